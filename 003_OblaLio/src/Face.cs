@@ -1,0 +1,352 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+
+using OblaLio;
+using OblaLio.Collections;
+using OblaLio.Geometry;
+using OblaLio.Modeler;
+
+internal partial class Face : IFace
+{
+    // Getters
+
+    public unsafe FACE* GetAcisFace()
+    {
+        // The native pointer is resolved from the key only on first use and then kept, so a later
+        // deletion of the face is not seen here; use IsDeleted to check.
+        if (m_acisFace == null)
+            m_acisFace = (FACE*)GetAcisPtrFromKey(m_key);
+
+        return m_acisFace;
+    }
+
+    /// <summary>
+    /// One wrapper per key: the lookup and insert happen under the table lock so two threads asking
+    /// for the same key get the same Face instance.
+    /// </summary>
+    public static unsafe Face GetFace(FACE* acisFace, int key)
+    {
+        // The table holds wrappers weakly, so an entry can vanish once no caller references it and
+        // a later call builds a fresh wrapper for the same key.
+        Face face = null;
+        lock (m_faceTable)
+        {
+            face = null;
+            if (!m_faceTable.TryGetValue(key, out face))
+            {
+                // The pointer passed in is stored only when a new wrapper is created; an existing
+                // wrapper keeps the pointer it already had.
+                face = new Face(acisFace, key);
+                m_faceTable[key] = face;
+            }
+            return face;
+        }
+    }
+
+    public static unsafe Face GetFace(FACE* acisFace)
+    {
+        if (acisFace == null)
+            return null;
+
+        // A null face yields null rather than a wrapper, so callers must check the result.
+        return GetFace(acisFace, GetKeyFromEntity((ENTITY*)acisFace));
+    }
+
+    public static unsafe Face GetFaceNoLock(FACE* acisFace)
+    {
+        if (acisFace == null)
+            return null;
+
+        // Only the key lookup skips locking; the table insert still goes through the locked
+        // GetFace.
+        return GetFace(acisFace, GetKeyFromEntityNoLock((ENTITY*)acisFace));
+    }
+
+    /// <summary>
+    /// The flag is swapped to zero before walking, so fillet info cached while the walk runs sets
+    /// it again and is flushed on the next call.
+    /// </summary>
+    public static void DecacheData()
+    {
+        if (Interlocked.Exchange(ref filletInfoCached, 0) != 0)
+        {
+            foreach (Face face in m_faceTable.WalkLiveValues)
+            {
+                if (face.FilletInfo != null)
+                {
+                    // A user-defined "none" marker is kept across flushes; only computed fillet
+                    // info is dropped.
+                    if (face.FilletInfo.IsUserDefinedNone)
+                        continue; // don't flush the UDNone flag
+                    face.FilletInfo = null;
+                }
+            }
+        }
+    }
+
+    public static unsafe string GetFaceString(FACE* face)
+    {
+        if (face == null)
+            return " -- NULL -- ";
+
+        // Example output: "Face 42 (plane)" for key 42, with the text after the key coming from
+        // GetSurfaceTypeMessage.
+        return String.Format("Face {0} ({1})", GetKeyFromEntity((ENTITY*)face), GetSurfaceTypeMessage(face));
+    }
+
+    public virtual IFaceGeometry Geometry
+    {
+        get { return new FaceGeometry(this); }
+    }
+
+    public virtual ICollection<ILoop> Loops
+    {
+        get { return new FaceLoops(this); }
+    }
+
+    public virtual ICollection<IEdge> Edges
+    {
+        get { return new FaceEdges(this); }
+    }
+
+    public virtual bool HasOverlap(Matrix transform, IFace otherface)
+    {
+        throw new NotImplementedException("Face::HasOverlap" + " Not implemented for ACIS Face.");
+    }
+
+    public virtual bool NativeFillet
+    {
+        set
+        {
+        }
+    }
+
+    public virtual ICollection<IEdge> GetLaminarEdges()
+    {
+        return FaceHelper.GetLaminarEdges(this);
+    }
+
+    /// <summary>
+    /// Passing true asks CalculateMassProperties to fill principalMomentsAndAxes as well; the
+    /// overload below passes false and a null list.
+    /// </summary>
+    public virtual unsafe Point3D GetCenterOfMass(ref IList<Pair<double, Direction>> principalMomentsAndAxes)
+    {
+        return CalculateMassProperties(GetAcisFace(), true, ref principalMomentsAndAxes);
+    }
+    public virtual unsafe Point3D GetCenterOfMass()
+    {
+        IList<Pair<double, Direction>> principalMomentsAndAxes = null;
+        return CalculateMassProperties(GetAcisFace(), false, ref principalMomentsAndAxes);
+    }
+
+    public virtual double GetEdgesVerticesPrecision()
+    {
+        // Starts at zero, so a face with no edges reports a precision of 0.
+        double precision = 0;
+        // Keeps the largest edge-with-vertices precision, e.g. edges at 1e-6 and 5e-6 give 5e-6.
+        foreach (IEdge edge in ((IFace)this).Edges)
+        {
+            double edgePrecisWithVertices = EdgeHelper.PrecisionWithVertices(edge);
+            if (edgePrecisWithVertices > precision)
+                precision = edgePrecisWithVertices;
+        }
+        return precision;
+    }
+
+    public virtual bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, ModelerBehavior modelerBehavior, ref Point3D extremePoint)
+    {
+        return TryGetExtremePoint(this, dir1, dir2, dir3, modelerBehavior, ref extremePoint);
+    }
+
+    public virtual bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, ref Point3D extremePoint)
+    {
+        return TryGetExtremePoint(this, dir1, dir2, dir3, ModelerBehavior.Default, ref extremePoint);
+    }
+
+    public virtual IFilletInfo FilletInfo
+    {
+        get { return m_filletInfo; }
+
+        // Setting null does not clear the global flag; only a non-null value marks that some face
+        // has fillet info to flush.
+        set
+        {
+            if (value != null)
+                Interlocked.Exchange(ref filletInfoCached, 1);
+            m_filletInfo = value;
+        }
+    }
+
+    public virtual bool Split(Point3D point, bool u_dir, ITracker tracker)
+    {
+        return Split(point, u_dir, tracker, false);
+    }
+
+    public virtual Key<IFace> Key
+    {
+        get
+        {
+            Key<IFace> key = new Key<IFace>(m_key, ModelerImplementation.Acis);
+
+            return key;
+        }
+
+    }
+
+    IBody ITopology.Body
+    {
+        get { return Body; }
+    }
+
+    public virtual IModel Model
+    {
+        get { throw new NotImplementedException("Obsolete function. Not implemented for ACIS."); }
+    }
+
+    public virtual unsafe bool IsDeleted
+    {
+        get
+        {
+            // Always resolves the key again instead of trusting the cached pointer, so a face
+            // removed from the kernel reports true here.
+            FACE* face = (FACE*)GetAcisPtrFromKey(m_key);
+
+            if (face == null)
+                return true;
+
+            // Fills the cache only when empty; an existing cached pointer is left unchanged.
+            if (m_acisFace == null)
+                m_acisFace = face;
+
+            return false;
+        }
+    }
+
+    Key<ITopology> ITopology.Key
+    {
+        get
+        {
+            Key<ITopology> key = new Key<ITopology>(m_key, ModelerImplementation.Acis);
+
+            return key;
+        }
+    }
+    public virtual TSurface GetSurface<TSurface>() where TSurface : class, ISurface
+    {
+        return this.GetGeometry<TSurface>();
+    }
+
+    public virtual ICollection<ISurfaceCurveIntPoint> IntersectCurves(IList<ITrimmedCurve> curves)
+    {
+        List<ISurfaceCurveIntPoint> csip = new List<ISurfaceCurveIntPoint>();
+
+        // Curves with no intersection result add nothing; points from all curves are concatenated
+        // in input order.
+        foreach (ITrimmedCurve curve in curves)
+        {
+            ICollection<ISurfaceCurveIntPoint> inter_points = IntersectCurve(curve);
+            if (inter_points != null)
+            {
+                foreach (ISurfaceCurveIntPoint p in inter_points)
+                    csip.Add(p);
+            }
+        }
+
+        return csip;
+    }
+
+    public virtual GeometryComparison CompareGeometry(IHasGeometry other)
+    {
+        // A non-surface argument becomes null through the "as" cast and is passed on as null.
+        return CompareFaceGeometry(this, other as IHasSurface);
+    }
+
+    public virtual UV<Bounds<bool>> IsSingular
+    {
+        get
+        {
+            return ((IHasSurface)Surface).IsSingular;
+        }
+    }
+
+    public virtual unsafe void SetAttribute(AttributeType type, string value)
+    {
+        FACE* face = GetAcisFace();
+        sbyte* attributeName = AttributeHelper.GetAttributeName(type);
+
+        AttributeHelper.SetAttribute((ENTITY*)face, attributeName, value);
+    }
+
+    public virtual unsafe string GetAttribute(AttributeType type)
+    {
+        FACE* face = GetAcisFace();
+        sbyte* attributeName = AttributeHelper.GetAttributeName(type);
+
+        return AttributeHelper.GetAttribute((ENTITY*)face, attributeName);
+    }
+
+    /// <summary>
+    /// The traversal argument is not used; attributes are removed from this face only.
+    /// </summary>
+    public virtual unsafe void RemoveAttributes(Traversal traversal)
+    {
+        FACE* face = GetAcisFace();
+        AttributeHelper.RemoveAttributes((ENTITY*)face);
+    }
+
+    public virtual string DebugToString()
+    {
+        return AcisModeler.PrintEntity(this);
+    }
+
+    public virtual void DebugWrite()
+    {
+        Debug.WriteLine(DebugToString());
+    }
+
+    // Additional methods
+    public static unsafe FACE* CreateFaceFromSurface(ISurface isurface)
+    {
+        return CreateFaceFromSurface(isurface, Box.Empty);
+    }
+
+    public static unsafe ISolidBody CreateSheetFromSurface(ISurface surface)
+    {
+        return AcisBodyWrapper.GetBody(CreateBodyFromSurface(surface, Box.Empty));
+    }
+
+    public static unsafe BODY* CreateBodyFromSurface(ISurface isurface)
+    {
+        return CreateBodyFromSurface(isurface, Box.Empty);
+    }
+
+    IGeometry IBoundedGeometry.Geometry
+    {
+        get { return Surface; }
+    }
+
+    private static void OnFilletInfoCached()
+    {
+        Interlocked.Exchange(ref filletInfoCached, 1);
+    }
+
+    private unsafe Face(FACE* acisFace, int key)
+    {
+        m_acisFace = acisFace;
+        m_key = key;
+        m_filletInfo = null;
+    }
+
+    /// <summary>
+    /// Weak table with compaction, holding wrappers per entity key; every access that may insert
+    /// goes through lock(m_faceTable).
+    /// </summary>
+    private static WeakDictionary<int, Face> m_faceTable = new WeakDictionary<int, Face>(CompactionPolicy.All, 100);
+    private static int filletInfoCached = 0;
+
+    private unsafe FACE* m_acisFace;
+    private int m_key;
+    private IFilletInfo m_filletInfo;
+}

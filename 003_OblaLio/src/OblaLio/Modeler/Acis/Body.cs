@@ -1,0 +1,838 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using System.Runtime.Serialization;
+using System.Threading;
+using OblaLio;
+using OblaLio.AcisFoundation;
+using OblaLio.Collections;
+using OblaLio.Geometry;
+using OblaLio.Modeler;
+using OblaLio.Xml.Serialization;
+namespace OblaLio.Modeler.Acis;
+[Serializable]
+[XmlSurrogate(typeof(BodySurrogate))]
+internal partial class Body : ISolidBody, ISerializable
+{
+	[ThreadStatic]
+	private static bool inDispose;
+
+	[NonSerialized]
+	private unsafe BODY* m_acisBody;
+
+	[NonSerialized]
+	private int m_key;
+
+	private static WeakDictionary<int, Body> m_bodyTable = new WeakDictionary<int, Body>(CompactionPolicy.Always, 100);
+
+	private static Dictionary<int, string> m_bodyAllocationTracebackTable = null;
+
+	private static bool UseVertexEdgesInSelection = true;
+
+	private static bool UseMultipleHitsInSelection = true;
+
+	/// <summary>
+	/// inDispose is thread-static and is restored in the finally block, so a nested dispose on the
+	/// same thread leaves the flag as it found it, and an exception in ReleaseEntity does not leave
+	/// it set.
+	/// </summary>
+	private void OnDispose()
+	{
+		bool flag = Body.inDispose;
+		try
+		{
+			Body.inDispose = true;
+			ReleaseEntity();
+		}
+		finally
+		{
+			Body.inDispose = flag;
+		}
+	}
+
+	public unsafe BODY* GetAcisBody()
+	{
+		// The pointer is looked up from the key lazily, because a wrapper built during
+		// deserialization holds only the key. Once found, the pointer is cached and not checked
+		// again; IsDeleted is the call that looks the key up afresh.
+		if (m_acisBody == null)
+		{
+			m_acisBody = (BODY*)Runtime.GetEntity(m_key);
+		}
+		return m_acisBody;
+	}
+
+	/// <summary>
+	/// Returns one wrapper per key: the lookup and the insert run under one lock on the table, so
+	/// two threads asking for the same key get the same Body. The table holds wrappers weakly, so
+	/// an unreferenced wrapper may be collected and a later call builds a new one for the same key.
+	/// </summary>
+	public unsafe static Body GetBody(BODY* acisBody, int key)
+	{
+		Monitor.Enter(Body.m_bodyTable);
+		try
+		{
+			Body body = null;
+			if (!Body.m_bodyTable.TryGetValue(key, out body))
+			{
+				body = new Body(acisBody, key);
+				Body.m_bodyTable[key] = body;
+			}
+			return body;
+		}
+		finally
+		{
+			Monitor.Exit(Body.m_bodyTable);
+		}
+	}
+
+	public unsafe static Body GetBody(BODY* acisBody)
+	{
+		if (acisBody == null)
+		{
+			return null;
+		}
+		return Body.GetBody(acisBody, Runtime.get_record((ENTITY*)acisBody));
+	}
+
+	public unsafe static Body GetBodyNoLock(BODY* acisBody)
+	{
+		if (acisBody == null)
+		{
+			return null;
+		}
+		return Body.GetBody(acisBody, Runtime.GetRecordNoLock((ENTITY*)acisBody));
+	}
+
+	public static void ClearBodyTable()
+	{
+		Monitor.Enter(Body.m_bodyTable);
+		try
+		{
+			Body.m_bodyTable.Clear();
+		}
+		finally
+		{
+			Monitor.Exit(Body.m_bodyTable);
+		}
+	}
+
+	public virtual ICollection<IFace> Faces => new BodyFaces(this);
+
+	public virtual ICollection<IEdge> Edges => new BodyEdges(this);
+
+	public virtual ICollection<IFace> RubberFaces
+	{
+		get
+		{
+			throw new NotImplementedException("Not implemented for ACIS.");
+		}
+	}
+
+	public virtual bool IsValid => Faces.Count > 0 || Edges.Count > 0 || Vertices.Count > 0;
+
+	public virtual bool ReplaceFacesWithSheet(ICollection<IFace> faces, ISolidBody sheet, ITracker tracker)
+	{
+		throw new NotImplementedException("Not implemented for ACIS.");
+	}
+
+	public virtual IMultiValueDictionary<IFace, IEdge> DeleteFilletFaces(ICollection<IFace> fillets, RemoveFilletOptions rfo, ITracker tracker, IModelerStatus status, out ICollection<IEdge> unmanagedEdges, bool doFailSafe, out ICollection<ITopology> failSafeEntities)
+	{
+		bool debugOutput = false;
+		// With the always-write option set, the first run writes the debug files and is not
+		// repeated. Otherwise a second run that writes them happens only when the first returned
+		// null and the on-failure option is set. That second run repeats the whole operation and
+		// overwrites the out parameters.
+		if (true == IncubatorOptions.GenACISFilesForRoundRemovalAlways)
+		{
+			debugOutput = true;
+		}
+		IMultiValueDictionary<IFace, IEdge> multiValueDictionary = this.DeleteFilletFacesDebug(fillets, rfo, tracker, status, debugOutput, out unmanagedEdges, doFailSafe, out failSafeEntities);
+		if (!debugOutput && multiValueDictionary == null && IncubatorOptions.GenACISFilesForRoundRemovalOnFailure)
+		{
+			multiValueDictionary = this.DeleteFilletFacesDebug(fillets, rfo, tracker, status, genAcisFiles: true, out unmanagedEdges, doFailSafe, out failSafeEntities);
+		}
+		return multiValueDictionary;
+	}
+
+	public virtual ISolidBody RemoveFaces(ICollection<IFace> faces, HealAction parentHealAction, HealAction childHealAction)
+	{
+		throw new NotImplementedException("Not implemented for ACIS.");
+	}
+
+	public virtual ICollection<IImprintFaceResult> ImprintFaces(ICollection<IFace> targetFaces, IBodyWithFaces toolBody, ICollection<IFace> toolFaces, ITracker tracker)
+	{
+		if (toolBody == null)
+		{
+			throw new ArgumentNullException("IBody.ImprintFaces", "IBody toolBody");
+		}
+		if (toolBody == this)
+		{
+			throw new ArgumentException("Tool and target bodies must be different.");
+		}
+		// A null collection differs from an empty one. An empty target or tool list gives an empty
+		// result at once, while null is passed on.
+		if ((targetFaces != null && targetFaces.Count == 0) || (toolFaces != null && toolFaces.Count == 0))
+		{
+			return EmptyCollection<IImprintFaceResult>.Default;
+		}
+		// The tracker decides the route: with a tracker the tool is imprinted without a copy, and
+		// without one a copy of the tool is used.
+		if (tracker != null)
+		{
+			return this.ImprintWithNoToolCopy(targetFaces, toolBody, toolFaces, tracker);
+		}
+		return this.ImprintWithToolCopy(targetFaces, toolBody, toolFaces);
+	}
+
+	public virtual ICollection<IEdgePair> IBody_ImprintFaces(ICollection<IFace> targetFaces, ICollection<IFace> toolFaces, bool imprintOnTool, ITracker tracker)
+	{
+		throw new NotImplementedException("Not implemented for ACIS.");
+	}
+
+	public virtual bool Fuse(ICollection<ISolidBody> tools, bool allowNonManifold, bool allowDisjoint, bool mergeImprinted, ITracker tracker, IModelerStatus modelerStatus)
+	{
+		bool tooManyRegions = false;
+		return Fuse(tools, allowNonManifold, allowDisjoint, mergeImprinted, tracker, out tooManyRegions, modelerStatus);
+	}
+
+	public virtual bool ProjectCurve(ITrimmedCurve curve, double accuracy, ITracker tracker)
+	{
+		throw new NotImplementedException("Not implemented for ACIS.");
+	}
+
+	public virtual IWireRendering GetWireRendering(RenderingMode renderingMode, Matrix trans)
+	{
+		if (trans == null)
+		{
+			throw new ArgumentNullException("IBody_GetWireRendering", "Matrix trans");
+		}
+		return this.GetWireframeRendering(CollectionHelper.Create(new ISolidBody[1] { this }), renderingMode, trans);
+	}
+
+	public virtual unsafe IBodyRendering GetFacetRenderingWithText(IEnumerable<KeyValuePair<IFace, IList<IList<ISolidBody>>>> faceToText, Dictionary<IFace, Pair<bool, ICollection<ITrimmedCurve>>> creases, TessellationInfo tessellationInfo)
+	{
+		return Acis.FacetBodyWithText(GetAcisBody(), faceToText, creases, tessellationInfo);
+	}
+
+	public virtual void RepairEdges(ICollection<IEdge> edges)
+	{
+		throw new NotImplementedException("Not implemented for ACIS.");
+	}
+
+	public virtual bool DeleteEdges(ICollection<IEdge> edges, ITracker tracker)
+	{
+		throw new NotImplementedException("Not implemented for ACIS.");
+	}
+
+	public virtual ICollection<IBlendedEdge> BlendEdges(ICollection<IBlendDetails> details, ITracker tracker)
+	{
+		return DoBlendEdges(details, tracker, chamfer: false);
+	}
+
+	public virtual ICollection<IBlendedEdge> ChamferEdges(ICollection<IBlendDetails> details, ITracker tracker)
+	{
+		return DoBlendEdges(details, tracker, chamfer: true);
+	}
+
+	public virtual ICollection<IEdgePair> ImprintBody(IBodyWithFaces tool, bool imprintOnTool, ITracker tracker)
+	{
+		throw new NotImplementedException("Not implemented for ACIS.");
+	}
+
+	public virtual CollisionType GetCollisionType(ISolidBody toolBody)
+	{
+		return GetCollisionType(toolBody, null, null);
+	}
+
+	public virtual int RegionCount
+	{
+		get
+		{
+			// Fixed counts: an open body counts as 1 region and a closed one as 2. The number of
+			// lumps or shells is not used.
+			if (!IsClosedBody)
+			{
+				return 1;
+			}
+			return 2;
+		}
+	}
+
+	public virtual bool Prune(ITracker tracker)
+	{
+		throw new NotImplementedException();
+	}
+
+	public virtual Key<ISolidBody> Key => new Key<ISolidBody>(m_key);
+
+	public virtual bool CoverByAdvanced(IDictionary<IEdge, bool> loopEdgesWithTangEnforcement, bool isTangent, IList<Pair<ITrimmedCurve, bool>> guideCurves, ITracker bodyTracker, out string message)
+	{
+		message = "Implemented for Acis";
+		return false;
+	}
+
+	/// <summary>
+	/// The numbers follow the lump, shell and face walk order, starting at 0 and rising by one. The
+	/// same numbers therefore come back only while the topology and its order stay unchanged.
+	/// </summary>
+	public virtual unsafe IAssociation<IFace, int> CreateFaceIdentifiers()
+	{
+		Association<IFace, int> association = new Association<IFace, int>();
+		int num = 0;
+		for (LUMP* ptr = body_parts(GetAcisBody()); ptr != null; ptr = lump_parts(ptr, PAT_NEXT_TYPE.PAT_NEXT_ALL))
+		{
+			for (SHELL* ptr2 = lump_shells(ptr); ptr2 != null; ptr2 = shell_parts(ptr2, PAT_NEXT_TYPE.PAT_NEXT_ALL))
+			{
+				for (FACE* ptr3 = shell_faces(ptr2); ptr3 != null; ptr3 = face_parts(ptr3, PAT_NEXT_TYPE.PAT_NEXT_ALL))
+				{
+					association.Add(OblaLio.Modeler.Acis.Face.GetFace(ptr3), num++);
+				}
+			}
+		}
+		return association;
+	}
+
+	public virtual IList<IList<IFace>> PatternFaces(IList<IFace> faces, IList<Matrix> transforms, int seedIndex, bool bPatternFacesConnected, ITracker tracker)
+	{
+		if (AcisPatternFaces(faces, transforms, seedIndex, tracker, out IList<IList<IFace>> patternedFaces))
+		{
+			return patternedFaces;
+		}
+		Debug.WriteLine("ACIS:Pattern has failed, trying general pattern");
+		return PatternHelper.PatternFaces(this, faces, transforms, seedIndex, bPatternFacesConnected, tracker);
+	}
+
+	public virtual IList<IList<IFace>> PatternFaces(IList<IFace> faces, IList<Matrix> transforms, int seedIndex, ITracker tracker)
+	{
+		return PatternFaces(faces, transforms, seedIndex, bPatternFacesConnected: true, tracker);
+	}
+
+	/// <summary>
+	/// Each edge is reached once from every coedge that uses it, for example twice on a manifold
+	/// solid, so the ContainsKey check gives each edge only its first number. The do-while assumes
+	/// every loop has a start coedge and that its coedges form a closed ring.
+	/// </summary>
+	public virtual unsafe IAssociation<IEdge, int> CreateEdgeIdentifiers()
+	{
+		Association<IEdge, int> association = new Association<IEdge, int>();
+		int num = 0;
+		for (LUMP* ptr = body_parts(GetAcisBody()); ptr != null; ptr = lump_parts(ptr, PAT_NEXT_TYPE.PAT_NEXT_ALL))
+		{
+			for (SHELL* ptr2 = lump_shells(ptr); ptr2 != null; ptr2 = shell_parts(ptr2, PAT_NEXT_TYPE.PAT_NEXT_ALL))
+			{
+				for (FACE* ptr3 = shell_faces(ptr2); ptr3 != null; ptr3 = face_parts(ptr3, PAT_NEXT_TYPE.PAT_NEXT_ALL))
+				{
+					for (LOOP* lp = face_loops(ptr3); lp != null; lp = loop_parts(lp, PAT_NEXT_TYPE.PAT_NEXT_ALL))
+					{
+						COEDGE* ptr4 = loop_start(lp);
+						COEDGE* ptr5 = ptr4;
+						do
+						{
+							IEdge edge = OblaLio.Modeler.Acis.Edge.GetEdge(coedge_edge(ptr5));
+							if (!association.ContainsKey(edge))
+							{
+								association.Add(edge, num++);
+							}
+							ptr5 = coedge_next_of_loop(ptr5);
+						}
+						while (ptr5 != ptr4);
+					}
+				}
+			}
+		}
+		return association;
+	}
+
+	public virtual ICollection<IVertex> Vertices => new BodyVertices(this);
+
+	public virtual bool DoubleOut(out double x)
+	{
+		x = 1.1;
+		return true;
+	}
+
+	public virtual bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, ModelerBehavior modelerBehavior, out Point3D extremePoint)
+	{
+		return Acis.GetBodyExtremePoint(this, dir1, dir2, dir3, modelerBehavior, out extremePoint);
+	}
+
+	public virtual bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, out Point3D extremePoint)
+	{
+		return Acis.GetBodyExtremePoint(this, dir1, dir2, dir3, ModelerBehavior.Current, out extremePoint);
+	}
+
+	public virtual Box GetExactCostlyBoundingBox(Matrix trans)
+	{
+		// Only a general rotation or skew needs the six extreme-point queries; a pure translation
+		// or a right-angled rotation keeps axis-aligned extents aligned, so the ordinary box from
+		// GetBoundingBox is exact for those.
+		Argument.IsNotNull("trans", trans);
+		if (!trans.IsTranslation(useToleranceInDetermination: true) && !trans.IsRightAngledRotation)
+		{
+			Box box = default(Box);
+			int num = 0;
+			Point3D extremePoint = default(Point3D);
+			// The transform's inverse axes are the world directions that map onto the output X, Y
+			// and Z. Each query below asks for the extreme point along a primary direction, with
+			// ties broken by the second and third, so the six calls give the maximum and minimum
+			// in each output axis.
+			Matrix matrix = trans.Inverse;
+			Direction dirX = matrix.DirX;
+			Direction dirY = matrix.DirY;
+			Direction dirZ = matrix.DirZ;
+			if (TryGetExtremePoint(dirX, dirY, dirZ, out extremePoint))
+			{
+				Point3D p = trans * extremePoint;
+				box += p;
+			}
+			else
+			{
+				num++;
+			}
+			// The negated triples give the minimum side. The tie-break axes are permuted along
+			// with the primary one so that each call has a distinct, fully ordered set of
+			// directions.
+			Direction dir = -matrix.DirZ;
+			Direction dir2 = -matrix.DirY;
+			Direction dir3 = -matrix.DirX;
+			if (TryGetExtremePoint(dir3, dir2, dir, out extremePoint))
+			{
+				Point3D p2 = trans * extremePoint;
+				box += p2;
+			}
+			else
+			{
+				num++;
+			}
+			if (TryGetExtremePoint(dirY, dirZ, dirX, out extremePoint))
+			{
+				Point3D p3 = trans * extremePoint;
+				box += p3;
+			}
+			else
+			{
+				num++;
+			}
+			Direction dir4 = -matrix.DirX;
+			Direction dir5 = -matrix.DirZ;
+			Direction dir6 = -matrix.DirY;
+			if (TryGetExtremePoint(dir6, dir5, dir4, out extremePoint))
+			{
+				Point3D p4 = trans * extremePoint;
+				box += p4;
+			}
+			else
+			{
+				num++;
+			}
+			if (TryGetExtremePoint(dirZ, dirX, dirY, out extremePoint))
+			{
+				Point3D p5 = trans * extremePoint;
+				box += p5;
+			}
+			else
+			{
+				num++;
+			}
+			Direction dir7 = -matrix.DirY;
+			Direction dir8 = -matrix.DirX;
+			Direction dir9 = -matrix.DirZ;
+			if (TryGetExtremePoint(dir9, dir8, dir7, out extremePoint))
+			{
+				Point3D p6 = trans * extremePoint;
+				box += p6;
+			}
+			else
+			{
+				num++;
+			}
+			// A failed query only skips that point, so the box can come out smaller than the body.
+			// The count of failures is written to the debug output only and is not returned.
+			bool flag = 0 < num;
+			System.Diagnostics.Debug.WriteLineIf(flag, "faultsQuant=" + num + " Transformed Box=" + box + Environment.NewLine + "trans=" + trans + Environment.NewLine);
+			return box;
+		}
+		return GetBoundingBox(trans, within: true);
+	}
+
+	public virtual unsafe bool JournalMassProperties(string journalName)
+	{
+		double relAccy = 0.0;
+		double volumeOrArea = 0.0;
+		IList<Pair<double, Direction>> principalMomentsAndAxes = null;
+		Point3D centerOfMass = default(Point3D);
+		Acis.CalculateMassProperties(GetAcisBody(), out volumeOrArea, out centerOfMass, true, out principalMomentsAndAxes, out relAccy, journalName);
+		return true;
+	}
+
+	public virtual unsafe bool TryGetMassProperties(out double volumeOrArea, out Point3D centerOfMass, bool doAxes, out IList<Pair<double, Direction>> principalMomentsAndAxes, out double relAccy)
+	{
+		return Acis.CalculateMassProperties(GetAcisBody(), out volumeOrArea, out centerOfMass, doAxes, out principalMomentsAndAxes, out relAccy, null);
+	}
+
+	[SpecialName]
+	public virtual Key<IBody> get_IBody_Key()
+	{
+		return new Key<IBody>(m_key);
+	}
+
+	IBody ITopology.Body => this;
+
+	public virtual IModel Model
+	{
+		get
+		{
+			throw new NotImplementedException("Not implemented for ACIS.");
+		}
+	}
+
+	public virtual unsafe bool IsDeleted
+	{
+		get
+		{
+			// This always asks the runtime by key, not through the cached pointer, so it reports
+			// true once the entity is gone, even when a pointer is still cached.
+			BODY* acisBody = (BODY*)Runtime.GetEntity(m_key);
+			if (acisBody == null)
+			{
+				return true;
+			}
+			if (m_acisBody == null)
+			{
+				m_acisBody = acisBody;
+			}
+			return false;
+		}
+	}
+
+	[SpecialName]
+	public virtual Key<ITopology> get_ITopology_Key()
+	{
+		return new Key<ITopology>(m_key);
+	}
+
+	public virtual Box GetBoundingBox(Matrix trans)
+	{
+		if (trans == null)
+		{
+			throw new ArgumentNullException("IBoundedSpatial.GetBoundingBox", "Matrix trans");
+		}
+		return GetBoundingBox(trans, within: false);
+	}
+
+	internal static string AllocationTracebackString(IBody body)
+	{
+		return string.Empty;
+	}
+
+	public unsafe static int BodyCountLumps(BODY* targetBody)
+	{
+		int num = 0;
+		for (LUMP* ptr = body_parts(targetBody); ptr != null; ptr = lump_parts(ptr, PAT_NEXT_TYPE.PAT_NEXT_ALL))
+		{
+			num++;
+		}
+		return num;
+	}
+
+	public unsafe static int BodyCountShells(BODY* targetBody)
+	{
+		int num = 0;
+		for (LUMP* ptr = body_parts(targetBody); ptr != null; ptr = lump_parts(ptr, PAT_NEXT_TYPE.PAT_NEXT_ALL))
+		{
+			for (SHELL* ptr2 = lump_shells(ptr); ptr2 != null; ptr2 = shell_parts(ptr2, PAT_NEXT_TYPE.PAT_NEXT_ALL))
+			{
+				num++;
+			}
+		}
+		return num;
+	}
+
+	public unsafe static int BodyCountFaces(BODY* targetBody)
+	{
+		int num = 0;
+		for (LUMP* ptr = body_parts(targetBody); ptr != null; ptr = lump_parts(ptr, PAT_NEXT_TYPE.PAT_NEXT_ALL))
+		{
+			for (SHELL* ptr2 = lump_shells(ptr); ptr2 != null; ptr2 = shell_parts(ptr2, PAT_NEXT_TYPE.PAT_NEXT_ALL))
+			{
+				for (FACE* ptr3 = shell_faces(ptr2); ptr3 != null; ptr3 = face_parts(ptr3, PAT_NEXT_TYPE.PAT_NEXT_ALL))
+				{
+					num++;
+				}
+			}
+		}
+		return num;
+	}
+
+	public unsafe static bool BodyStitchBodies(ENTITY_LIST* inputBodyList, double stitchTolerance, ENTITY_LIST* utputBodyList)
+	{
+		return Body.BodyStitchBodies(inputBodyList, stitchTolerance, mergeStitchedBody: true, utputBodyList);
+	}
+
+	public unsafe static bool BodyTestIntersectBodyBoolean(BODY* acisTarget, BODY* acisTool)
+	{
+		// Tries first with the tool's normals as they are, then once more with the tool's normals
+		// reversed. The result is true if either test reports an intersection.
+		if (Body.BodyTestIntersectBodyBoolean(acisTarget, acisTool, reverseToolBodyNormals: false))
+		{
+			return true;
+		}
+		return Body.BodyTestIntersectBodyBoolean(acisTarget, acisTool, reverseToolBodyNormals: true);
+	}
+
+	public unsafe static bool BodySeparateEdgeToManifold(BODY* acisBody, ENTITY_LIST* manifoldList)
+	{
+		return true;
+	}
+
+	public unsafe static int BodyCountAllowedNonManifold(ENTITY_LIST* targetList)
+	{
+		int num = 0;
+		ent_list_iterator(targetList);
+		for (ENTITY* ptr = ent_list_step(targetList); ptr != null; ptr = ent_list_step(targetList))
+		{
+			if (GetNMVOwnerOf(ptr) != null)
+			{
+				num++;
+			}
+		}
+		return num;
+	}
+
+	public unsafe static bool BodyCheckManifold(BODY* acisBody, ENTITY_LIST* bodyNonEdgeList, ENTITY_LIST* bodyNonVertexList)
+	{
+		return Body.BodyCheckManifold(acisBody, bodyNonEdgeList, bodyNonVertexList, null);
+	}
+
+	/// <summary>
+	/// Groups the faces into sets linked by shared vertices. A face already placed in a group is
+	/// skipped, so each face appears in exactly one group. An empty input gives an empty list.
+	/// </summary>
+	public static ICollection<ICollection<IFace>> GetVertexConnectedFaces(ICollection<IFace> faceCollection)
+	{
+		_ = faceCollection.Count;
+		int num = 0;
+		int num2 = 0;
+		List<ICollection<IFace>> list = new List<ICollection<IFace>>();
+		Set<IFace> set = new Set<IFace>(faceCollection.Count);
+		foreach (IFace current in faceCollection)
+		{
+			if (!set.Contains(current))
+			{
+				ICollection<IFace> collection = Body.FindVertexConnectdFaces(current);
+				int count = collection.Count;
+				num += count;
+				num2++;
+				set.AddRange(collection);
+				list.Add(collection);
+			}
+		}
+		return list;
+	}
+
+	public unsafe static ICollection<ICollection<IFace>> GetVertexConnectedFaces(ENTITY* acisBody)
+	{
+		return Body.GetVertexConnectedFaces(Acis.EntityGetFaces(acisBody));
+	}
+
+	/// <summary>
+	/// Only an edge with both end vertices that is not a wire edge is followed. Any other seed
+	/// comes back alone as a one-element list.
+	/// </summary>
+	public unsafe static IList<IEdge> GetLaminarEdgeLoop(EDGE* seedEdge)
+	{
+		bool flag = GetStartVertex(seedEdge) != null && GetEndVertex(seedEdge) != null;
+		bool flag2 = edge_wire_edge(seedEdge) != null;
+		if (flag && !flag2)
+		{
+			IList<IEdge> list = new List<IEdge>();
+			EDGE* ptr = seedEdge;
+			do
+			{
+				IEdge item = OblaLio.Modeler.Acis.Edge.GetEdge(ptr);
+				// Stops when the walk returns to an edge already collected, so a path that joins
+				// back into itself partway still ends.
+				if (list.Contains(item))
+				{
+					break;
+				}
+				list.Add(item);
+				// The next edge is looked for at the vertex the edge's first coedge runs toward:
+				// the end vertex when that coedge is FORWARD, otherwise the start vertex.
+				ptr = Body.GetNextLaminarEdge(ptr, coedge_direction(edge_coedge(ptr)) == SENSE.FORWARD ? GetEndVertex(ptr) : GetStartVertex(ptr));
+			}
+			while (ptr != null && ptr != seedEdge);
+			return list;
+		}
+		return ListHelper.Create(new IEdge[1] { OblaLio.Modeler.Acis.Edge.GetEdge(seedEdge) });
+	}
+
+	public unsafe static int GetLaminarEdgeLoop(EDGE* seedEdge, ENTITY_LIST* edgeList)
+	{
+		bool flag = GetStartVertex(seedEdge) != null && GetEndVertex(seedEdge) != null;
+		bool flag2 = edge_wire_edge(seedEdge) != null;
+		if (flag && !flag2)
+		{
+			EDGE* ptr = seedEdge;
+			// If the seed is already in the list nothing is added. The walk also stops at any edge
+			// the list already holds, so edges collected by earlier calls are not added twice. The
+			// return value is the length of the whole list, not the number added by this call.
+			if (ent_list_member(edgeList, (ENTITY*)seedEdge) <= 0)
+			{
+				do
+				{
+					list_add_entity(edgeList, (ENTITY*)ptr);
+					ptr = Body.GetNextLaminarEdge(ptr, coedge_direction(edge_coedge(ptr)) == SENSE.FORWARD ? GetEndVertex(ptr) : GetStartVertex(ptr));
+				}
+				while (ptr != null && ptr != seedEdge && ent_list_member(edgeList, (ENTITY*)ptr) <= 0);
+			}
+			return ent_list_length(edgeList);
+		}
+		list_add_entity(edgeList, (ENTITY*)seedEdge);
+		return 1;
+	}
+
+	public static IPlane BodyFindExtendPlane(Direction planeNormal, Box encloseBox)
+	{
+		double num = default(double);
+		Line line = new Line(Point3D.Origin, planeNormal);
+		bool flag = false;
+		Point3D point = default(Point3D);
+		Point3D[] corners = encloseBox.Corners;
+		for (int i = 0; i < corners.Length; i++)
+		{
+			Point3D point2 = corners[i];
+			ICurveEvaluation curveEvaluation = ((IHasCurve)line).ProjectPoint(point2);
+			// Keeps the box corner with the greatest projection along the normal, so the plane
+			// passes through the farthest corner. It returns null only when the box has no
+			// corners.
+			if (!flag || curveEvaluation.Param > num)
+			{
+				flag = true;
+				num = curveEvaluation.Param;
+				point = curveEvaluation.Point;
+			}
+		}
+		if (flag)
+		{
+			return new Plane(point, planeNormal);
+		}
+		return null;
+	}
+
+	public unsafe static bool TryFindExtendDirection(IList<IEdge> laminarEdgeList, Direction* planeNormal)
+	{
+		Set<IFace> set = new Set<IFace>();
+		foreach (IEdge item in laminarEdgeList)
+		{
+			_ = item;
+		}
+		return false;
+	}
+
+	public unsafe static bool BodyCheckManifoldEx(BODY* acisBody, ENTITY_LIST* bodyNonEdgeList, ENTITY_LIST* bodyNonVertexList)
+	{
+		bool flag = true;
+		int num = 0;
+		bool allowNonManifoldVertex = AcisModeler.GetAllowNonManifoldVertex();
+		bool allowNonManifoldEdge = AcisModeler.GetAllowNonManifoldEdge();
+		Body.BodyCheckManifold(acisBody, bodyNonEdgeList, bodyNonVertexList, null);
+		// Entities whose non-manifold owner is set are taken as allowed and left out of the count.
+		// For example, 5 non-manifold edges of which 2 have an owner leave 3.
+		int num2 = ent_list_length(bodyNonEdgeList) - Body.BodyCountAllowedNonManifold(bodyNonEdgeList);
+		int num3 = ent_list_length(bodyNonVertexList) - Body.BodyCountAllowedNonManifold(bodyNonVertexList);
+		// With non-manifold edges allowed, edges never fail the check; otherwise any remaining
+		// edge does. Vertices are checked the same way under their own option.
+		num = (allowNonManifoldEdge ? 0 : num2);
+		if (!allowNonManifoldVertex && num3 > 0)
+		{
+			num = 1;
+		}
+		if (num != 0)
+		{
+			flag = false;
+		}
+		return flag;
+	}
+
+	public virtual unsafe void SetAttribute(AttributeType type, string value)
+	{
+		BODY* acisBody = GetAcisBody();
+		sbyte* attributeName = AttributeHelper.GetAttributeName(type);
+		AttributeHelper.SetAttribute((ENTITY*)acisBody, attributeName, value);
+	}
+
+	public virtual unsafe void RemoveAttributes(Traversal traversal)
+	{
+		bool recurse = traversal == Traversal.Recursive;
+		AttributeHelper.RemoveBodyAttributes(GetAcisBody(), recurse);
+	}
+
+	public virtual string DebugToString()
+	{
+		return AcisModeler.PrintEntity(this);
+	}
+
+	public virtual void DebugWrite()
+	{
+		Debug.WriteLine(DebugToString());
+	}
+
+	private unsafe Body(BODY* acisBody, int key)
+	{
+		m_acisBody = acisBody;
+		m_key = key;
+		AcisDebugHelper.OnBodyWrapperCreated(this);
+	}
+
+	protected bool ReplaceFaceGeometry(ICollection<IFaceGeometry> faceGeometries, ICollection<IEdgeGeometry> edgeGeometries, ICollection<IVertexGeometry> vertexGeometries, RepairOptions repOptions, ITracker tracker, IModelerStatus status)
+	{
+		// The second run only writes debug files and repeats the whole replacement, and it happens
+		// only when the first run failed.
+		bool flag = ReplaceFaceGeometry(faceGeometries, edgeGeometries, vertexGeometries, repOptions, tracker, status, debugOutput: false);
+		if (!flag && IncubatorOptions.GenACISFilesForSimplifyFacesFailure)
+		{
+			flag = ReplaceFaceGeometry(faceGeometries, edgeGeometries, vertexGeometries, repOptions, tracker, status, debugOutput: true);
+		}
+		return flag;
+	}
+
+	protected unsafe bool BodyTestBodyIntersect(ISolidBody toolBody, bool tryReverseTool)
+	{
+		BODY* acisBody = GetAcisBody();
+		BODY* acisBody2 = ((Body)toolBody).GetAcisBody();
+		if (tryReverseTool)
+		{
+			if (Body.BodyTestIntersectBodyBoolean(acisBody, acisBody2, reverseToolBodyNormals: false))
+			{
+				return true;
+			}
+			return Body.BodyTestIntersectBodyBoolean(acisBody, acisBody2, reverseToolBodyNormals: true);
+		}
+		return Body.BodyTestIntersectBodyBoolean(acisBody, acisBody2, reverseToolBodyNormals: false);
+	}
+
+	[HandleProcessCorruptedStateExceptions]
+	protected virtual void Dispose(bool disposing)
+	{
+		// From the finalizer the entity is released without setting inDispose. An explicit Dispose
+		// goes through OnDispose, which sets the flag for the time of the release.
+		if (!disposing)
+		{
+			ReleaseEntity();
+		}
+		else
+		{
+			OnDispose();
+		}
+	}
+
+	public void Dispose()
+	{
+		Dispose(disposing: true);
+		GC.SuppressFinalize(this);
+	}
+}

@@ -1,0 +1,22 @@
+namespace OblaLio
+{
+    // Occurrence API
+
+    /// <summary>
+    /// Definition for flexible mesh settings for body.
+    /// </summary>
+    [ProductAccess(ProductType.Occurrence)]
+    [ProductAccess(ProductType.Occurrence, ProductType.CAE)]
+    public interface IAnalysisMeshBodySettingsOcc : IAnalysisMeshBodySettings, IObjectWithFlexibleParameters<AnalysisMeshSettingsParameterType>, IEvaluation, IDeleteStateProvider, IHasMoniker<IEvaluation>, IHasMoniker<IObjectWithFlexibleParameters<AnalysisMeshSettingsParameterType>>, IHasMoniker<IAnalysisMeshBodySettings>, IMelmedexMeshSettingsParameters, IOccurrence<IAnalysisMeshBodySettings>, IOccurrence, IHasMoniker<IOccurrence>, IObjectWithFlexibleParametersOcc<AnalysisMeshSettingsParameterType>, IOccurrence<IObjectWithFlexibleParameters<AnalysisMeshSettingsParameterType>>, IEvaluationOcc, IOccurrence<IEvaluation>
+    {
+        /// <summary>
+        /// Returns the base settings represented by this occurrence.
+        /// </summary>
+        IAnalysisMeshBodySettings Original { get; }
+        /// <summary>
+        /// The base settings for the part containing this node, or for this object if it is not in an occurrence.
+        /// </summary>
+        IAnalysisMeshBodySettings Master { get; }
+
+    }
+}

@@ -1,0 +1,149 @@
+using OblaLio.Geometry;
+using OblaLio.Xml.Serialization;
+using System.Collections.Generic;
+
+namespace OblaLio.Annotations
+{
+    /// <summary>
+    /// Alignment position to anchor (always logical or physical left-top corner in evaluated annotation space)
+    /// </summary>
+    public enum AnchorPosition
+    {
+        /// <summary>
+        /// Left Top
+        /// </summary>
+        LeftTop = 0,
+        /// <summary>
+        /// LeftBottom
+        /// </summary>
+        LeftBottom = 1,
+        /// <summary>
+        /// RighTop
+        /// </summary>
+        RightTop = 2,
+        /// <summary>
+        /// RightBottom
+        /// </summary>
+        RightBottom = 3,
+        /// <summary>
+        /// LeftCenter
+        /// </summary>
+        LeftCenter = 4,
+        /// <summary>
+        /// RightCenter
+        /// </summary>
+        RightCenter = 5,
+        /// <summary>
+        /// TopCenter
+        /// </summary>
+        TopCenter = 6,
+        /// <summary>
+        /// BottomCenter
+        /// </summary>
+        BottomCenter = 7,
+        /// <summary>
+        /// Center
+        /// </summary>
+        Center = 8
+    }
+    
+    /// <summary>
+    /// Evaluated annotation. Placement comes from Frame, PlaneLocation and AnchorPosition; size
+    /// comes from Width and Height.
+    /// </summary>
+    public interface IAnnotation : IEvaluation, IDeleteStateProvider, IHasMoniker<IEvaluation>,
+        IHasMoniker<IAnnotation>, IHasLayer, IHasVisibility, IHasModifiableMasterVisibility, IHasMasterVisibility,
+        IHasLinkedVisibility, IHasLocking, IHasLineWeight, IHasLinkedColor, IHasColor, IFramedEvaluation,
+        IHasMoniker<IFramedEvaluation>, IHasScaledDetailSettings,
+        IAnnotationBase, IBounded
+    {
+        IMoniker<IAnnotation> Moniker { get; }
+        IMoniker<IAnnotation> GetTargetMoniker(IEvalContext sourceContext);
+        IAnnotationDef Definition { get; }
+        BoxUV PlaneBox { get; }
+
+        ParamUV PlaneLocation { get; set; }
+
+        /// <summary>
+        /// selectionEps is nullable, so a frame can be set with or without a tolerance.
+        /// </summary>
+        void SetFrame(IFrame frame, double? selectionEps);
+
+        IFrame Frame { get; set; }
+
+        /// <summary>
+        /// TransformFromModel and TransformToModel map in opposite directions, as do their Scale
+        /// counterparts. Changing one side means keeping the pair consistent.
+        /// </summary>
+        Matrix TransformFromModel { get; }
+
+        Matrix TransformToModel { get; }
+
+        double TransformFromModelScale { get; }
+
+        double TransformToModelScale { get; }
+
+        double Width { get; set; }
+
+        double Height { get; set; }
+
+        void UpdateAnnotationLayout();
+
+        IEnumerable<IAnnotationConnectPointTag> ConnectPointTags { get; }
+
+        /// <summary>
+        /// Each connect point tag from ConnectPointTags gives an outer point, an inner point and a
+        /// normal. Every Try method returns false when that value cannot be produced.
+        /// </summary>
+        bool TryEvaluateOuterPoint(IAnnotationConnectPointTag tag, out Point3D point);
+
+        bool TryEvaluateInnerPoint(IAnnotationConnectPointTag tag, out Point3D point);
+
+        bool TryEvaluateNormal(IAnnotationConnectPointTag tag, out Direction direction);
+
+        /// <summary>
+        /// Used when a tag alone does not single out a connection point, yielding a tag that does.
+        /// </summary>
+        bool TryGetDisambiguationTag(IAnnotationConnectPointTag tag,
+            out IAnnotationConnectPointTag disambiguationTag);
+        void UpdateChildren();
+
+        IEvaluatedAnnotationFrame EvaluatedFrame { get; set; }
+
+        CosmeticSpaceType CosmeticSpace { get; set; }
+
+        ICollection<ITrimmedCurve> TrimmedCurves { get; }
+
+        AnchorPosition AnchorPosition { get; set; }
+
+        bool IsSuppressed { get; set; }
+
+        /// <summary>
+        /// Font and paragraph properties are read with a Try method that can return false. Callers
+        /// must not assume they exist.
+        /// </summary>
+        bool TryGetFontProperties(out IFontProperties fontProperties);
+        void SetFontProperties(IFontProperties fontProperties);
+        bool TryGetParagraphProperties(out IParagraphProperties paragraphProperties);
+        void SetParagraphProperties(IParagraphProperties paragraphProperties);
+
+        void IncrementWidthFactor(double increment);
+        void Backup();
+        bool CanBeRotated{ get; }
+        void Mirror();
+        /// <summary>
+        /// Master/slave link: Attach and Detach manage Slaves. TryGetMaster returns false for an
+        /// annotation that has no master.
+        /// </summary>
+        void Attach(IAnnotation slave);
+        void Detach(IAnnotation slave);
+        bool TryGetMaster(out IAnnotation master);
+        IEnumerable<IAnnotation> Slaves { get; }
+        /// <summary>
+        /// Returns false when there is no master frame to take, and the out frame is then not to be
+        /// used.
+        /// </summary>
+        bool TryGetFrameFromMaster(out IFrame frame);
+        void AdjustConnectionTag();
+    }
+}

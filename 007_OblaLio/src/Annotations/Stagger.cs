@@ -1,0 +1,13 @@
+namespace OblaLio.Annotations
+{
+    /// <summary>
+    /// Stagger placement of welds on either side.
+    /// </summary>
+    public enum Stagger
+    {
+        None,
+        Left,
+        Right,
+        ISO
+    }
+}

@@ -1,0 +1,14 @@
+namespace OblaLio.Annotations
+{
+    /// <summary>
+    /// Letter case applied to text.
+    /// </summary>
+    public enum StringFormatStyle
+    {
+        None,
+        Upper,
+        Lower,
+        First,
+        Title,
+    }
+}

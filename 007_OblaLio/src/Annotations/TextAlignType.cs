@@ -1,0 +1,14 @@
+namespace OblaLio.Annotations
+{
+    /// <summary>
+    /// Horizontal text alignment inside its frame.
+    /// </summary>
+    public enum TextAlignType
+    {
+        Left,
+        Center,
+        Right,
+        Justify,
+        Distributed
+    }
+}

@@ -1,0 +1,26 @@
+using OblaLio.Geometry;
+using OblaLio.Grid;
+using OblaLio.UserInterface;
+using OblaLio.UserInterface.Overlay;
+
+namespace OblaLio.Commands
+{
+    public class CreateNodeCommandInitializer : CommandInitializer, ISketchCommandInitializer
+    {
+        /// <summary>
+        /// Returns no command; this initializer only serves replay of CreateNoteCommand.
+        /// </summary>
+        public override ICommand GetCommand()
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// Never added to the pre-script.
+        /// </summary>
+        public bool AddToPreScript
+        {
+            get { return false; }
+        }
+    }
+}

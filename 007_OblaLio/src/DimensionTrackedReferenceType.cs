@@ -1,0 +1,15 @@
+using System.Xml.Serialization;
+using OblaLio.Capabilities;
+
+namespace OblaLio
+{
+	/// <summary>
+	/// Common base for tracked references whose target is a dimension.
+	/// </summary>
+	internal abstract class DimensionTrackedReferenceType : TrackedReferenceType
+	{
+		protected DimensionTrackedReferenceType()
+		{
+		}
+	}
+}

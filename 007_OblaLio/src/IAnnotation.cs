@@ -1,0 +1,5 @@
+namespace OblaLio
+{
+    using OblaLio.Annotations;
+    using OblaLio.Geometry;
+}

@@ -1,0 +1,17 @@
+using OblaLio.Geometry;
+using OblaLio.Annotations;
+using OblaLio;
+using OblaLio.Reporting;
+
+namespace OblaLio {
+  /// <summary>
+  /// Handle on a hole table axis label; IsX is true for the X axis and false for the Y axis.
+  /// </summary>
+  public interface IHoleTableAxisLabelHandle : IHoleTableHandle, IHasImplicitEvalIndex {
+
+    /// <summary>
+    /// True if this axis handle is X axis. False if it is Y axis.
+    /// </summary>
+    bool IsX { get; }
+  }
+}

@@ -1,0 +1,4 @@
+namespace OblaLio
+{
+    using OblaLio.Annotations;
+}

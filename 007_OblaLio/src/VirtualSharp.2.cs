@@ -1,0 +1,6 @@
+namespace OblaLio
+{
+    using OblaLio.Annotations;
+    using OblaLio.Geometry;
+
+}

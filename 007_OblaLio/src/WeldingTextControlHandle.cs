@@ -1,0 +1,52 @@
+using OblaLio.Graphics;
+using OblaLio.Graphics.Primitives;
+using OblaLio.Geometry;
+
+namespace OblaLio
+{
+    /// <summary>
+    /// Gives a dimension parent evaluation the chance to return a different derived geometry in
+    /// place of the input one.
+    /// </summary>
+    public delegate IDerivedGeometry RemapDerivedGeometry(IEvaluation dimParent, IDerivedGeometry inputGeom);
+
+    /// <summary>
+    /// Corner handles come first, then edge-midpoint handles, then Rotation and None. The implicit
+    /// values run SW = 0 through S = 7, Rotation = 8 and None = 9, so inserting a member shifts
+    /// every later value.
+    /// </summary>
+    public enum TextControlHandle
+    {
+        SW,
+        NW,
+        NE,
+        SE,
+        W,
+        N,
+        E,
+        S,
+
+        Rotation,
+        None,
+    }
+
+    public delegate void UserStringAcceptedHandler(object sender, string userString);
+
+    /// <summary>
+    /// Values are implicit and sequential (Main = 0 ... Number = 4, SecondaryFilletMain = 5). The
+    /// blank line does not restart numbering, so appending keeps existing values stable.
+    /// </summary>
+    public enum WeldDimensionType
+    {
+        Main,
+        Longitudinal,
+        Root,
+        Angle,
+        Number,
+
+        SecondaryFilletMain,
+        SecondaryFilletLongitudinal,
+        Depth,
+        IsoStaggeredSecondaryLongitudinal,
+    }
+}

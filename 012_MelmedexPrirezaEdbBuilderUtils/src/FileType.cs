@@ -1,0 +1,14 @@
+namespace Melmedex.Prireza.EdbBuilderUtils
+{
+    /// <summary>
+    /// When the file type is unavailable or unreliable, we could specify explicitly
+    /// the file type in the configuration file.
+    /// </summary>
+    public enum FileType
+    {
+        /// <summary>
+        /// Unknown is the value to use when no type can be determined.
+        /// </summary>
+        EDB, CadenceSPB, ODB, IPC2581, GDS, DXF, Xml, ANFv2, XFL, Unknown
+    }
+}

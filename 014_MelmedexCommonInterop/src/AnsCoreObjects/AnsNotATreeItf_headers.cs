@@ -1,0 +1,4 @@
+namespace Melmedex.Common.Interop.AnsCoreObjects
+{
+	using System.Runtime.InteropServices.ComTypes;
+}

@@ -1,0 +1,43 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace Melmedex.Common.Interop.DSPartMgr
+{
+	/// <summary>
+	/// Enumerator over attributes. COM binds its members by declared order, so don't insert or
+	/// reorder members.
+	/// </summary>
+	[ComImport]
+	[Guid("1ff05c30-510a-43ab-a103-6833ea5ab974")]
+	[InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+	public interface IPmEnumAttributes
+	{
+		/// <summary>
+		/// Check puiFetched before using the output. At the end it is zero, and S_FALSE raises no
+		/// exception.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		[DispId(1)]
+		void Next(
+			[In] uint uiNum, 
+			[MarshalAs(UnmanagedType.Interface)] 
+			out IPmAttribute ppiParams, 
+			out uint puiFetched);
+
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		[DispId(2)]
+		void Skip([In] uint uiNum);
+
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		[DispId(3)]
+		void Reset();
+
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		[DispId(4)]
+		void Clone(
+			[MarshalAs(UnmanagedType.Interface)] 
+			out IPmEnumAttributes ppiEnumParams);
+
+	}
+}

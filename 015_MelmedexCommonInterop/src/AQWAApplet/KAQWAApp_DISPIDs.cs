@@ -1,0 +1,141 @@
+namespace Melmedex.Common.Interop.AQWAApplet
+{
+/// <summary>
+/// Dispatch IDs the host uses to reach automation members by number. Each value must match the ID
+/// the COM side registers, so renumbering breaks late-bound calls. Values repeat across groups (12
+/// and 13 appear twice), so casting an int back to this enum can give either name.
+/// </summary>
+public enum KAQWAApp_DISPIDs
+{
+    /// <summary>
+    /// Parameter-attribute members occupy 1 to 13. Their last two values overlap the application
+    /// members that follow.
+    /// </summary>
+    DISPID_AQAppCPEAName = 1,
+    DISPID_AQAppCPEAParamId = 2,
+    DISPID_AQAppCPEAFolderDSId = 3,
+    DISPID_AQAppCPEAAccess = 4,
+    DISPID_AQAppCPEAType = 5,
+    DISPID_AQAppCPEAValue = 6,
+    DISPID_AQAppCPEAUnitString = 7,
+    DISPID_AQAppCPEAQuantityName = 8,
+    DISPID_AQAppCPEAExpression = 9,
+    DISPID_AQAppCPEAExpressionID = 10,
+    DISPID_AQAppCPEAUnitSystemName = 11,
+    DISPID_AQAppCPEAMaxVal = 12,
+    DISPID_AQAppCPEAMinVal = 13,
+    /// <summary>
+    /// Analytics IDs 201 to 220 must stay equal to the DispId attributes on _AQWAAnalyticsClass.
+    /// IDs 206, 207 and 211 to 215 are not defined here.
+    /// </summary>
+    DISPID_AQAnalyticsInitialise = 201,
+    DISPID_AQAnalyticsStart = 202,
+    DISPID_AQAnalyticsStop = 203,
+    DISPID_AQAnalyticsCheckIfEnabled = 204,
+    DISPID_AQAnalyticsIsEnabled = 205,
+    DISPID_AQAnalyticsHandleUserOptOut = 208,
+    DISPID_AQAnalyticsIsEnabledInInstall = 209,
+    DISPID_AQAnalyticsChangeAnalyticsSetting = 210,
+    DISPID_AQAnalyticsAddStringData = 216,
+    DISPID_AQAnalyticsAddIntData = 217,
+    DISPID_AQAnalyticsAddDoubleData = 218,
+    DISPID_AQAnalyticsSendData = 219,
+    DISPID_AQAnalyticsAddLocaleAndRAM = 220,
+    /// <summary>
+    /// Application members restart at 12 and run up to 171 with gaps. A new entry needs an unused
+    /// number within its own interface.
+    /// </summary>
+    DISPID_AQAppAllowTermination = 12,
+    DISPID_AQAppPreferenceManager = 13,
+    DISPID_AQAppScript = 14,
+    DISPID_AQAppTreeViewCtrl = 15,
+    DISPID_AQAppCanExit = 16,
+    DISPID_AQAppGFX = 17,
+    DISPID_AQAppAttach = 22,
+    DISPID_AQAppWB = 28,
+    DISPID_AQAppPM = 29,
+    DISPID_AQAppPartMgr = 30,
+    DISPID_AQAppSelectionManager = 31,
+    DISPID_AQAppProgress = 32,
+    DISPID_AQAppCallPopupProgressDialog = 33,
+    DISPID_AQAppMessageDatabase = 34,
+    /// <summary>
+    /// The ID of each member is followed by the ID of its callback or event counterpart in several
+    /// of the pairs below.
+    /// </summary>
+    DISPID_AQAppStoreInMessageDatabase = 35,
+    DISPID_AQAppClearOldMessages = 36,
+    DISPID_AQAppEventManager = 40,
+    DISPID_AQAppModelDir = 41,
+    DISPID_AQAppGetAnalysisFileExists = 42,
+    DISPID_AQAppGetResultsFileExists = 43,
+    DISPID_AQAppAnalysisFileExistsDelete = 44,
+    DISPID_AQAppResultsFileExistsDelete = 45,
+    DISPID_AQAppIsGuiLocked = 46,
+    DISPID_AQAppApplyGuiState = 47,
+    DISPID_AQAppStateCallback = 48,
+    DISPID_AQAppCallCloseProgressDialog = 49,
+    DISPID_AQAppInitialProject = 50,
+    DISPID_AQAppFileExists = 51,
+    DISPID_AQAppTerm = 52,
+    DISPID_AQAppInitPartMgr = 53,
+    DISPID_AQAppProgressType = 54,
+    DISPID_AQAppGetLicense = 55,
+    DISPID_AQAppShowLicRetry = 56,
+    DISPID_AQAppIsDebug = 57,
+    DISPID_AQAppWB2Connected = 58,
+    DISPID_AQAppCanSolve = 59,
+    DISPID_AQAppUpdatePreferences = 60,
+    DISPID_AQAppReleaseACLE = 61,
+    DISPID_AQAppSolverStopEval = 62,
+    DISPID_AQAppLicenseUsedString = 63,
+    DISPID_AQAppSolvedCallback = 64,
+    DISPID_AQAppSolved = 65,
+    DISPID_AQAppNewIconCallback = 66,
+    DISPID_AQAppNewIcon = 67,
+    DISPID_AQAppUserObjectCreatedCallback = 68,
+    DISPID_AQAppNewUserObjectCreated = 69,
+    DISPID_AQAppUserObjectResumedCallback = 70,
+    DISPID_AQAppUserObjectResumed = 71,
+    DISPID_AQAppParameterSet = 84,
+    DISPID_AQAppAddParameterSet = 85,
+    DISPID_AQAppCreateParameter = 86,
+    DISPID_AQAppAddParamAttribute = 87,
+    DISPID_AQAppApplyGuiDumb = 88,
+    DISPID_AQAppResumeParameters = 89,
+    DISPID_AQAppOnCreateParameter = 90,
+    DISPID_AQAppOnRemoveParameter = 91,
+    DISPID_AQAppOnAddParameterAttribute = 92,
+    DISPID_AQAppOnRemoveParameterAttribute = 93,
+    DISPID_AQAppOnChangeParameterAttribute = 94,
+    DISPID_AQAppOnOutputParameterChanged = 95,
+    DISPID_AQAppRemoveParam = 100,
+    DISPID_AQAppOutputParameterChanged = 101,
+    DISPID_AQAppOnCADParameterValueChanged = 102,
+    DISPID_AQAppGetParameterUnits = 103,
+    DISPID_AQAppChangeParameterValues = 105,
+    DISPID_AQAppParamValChange = 106,
+    DISPID_AQAppGetOutPutparam = 107,
+    DISPID_AQAppAQWATrace = 108,
+    DISPID_AQAppAQWAGetTraceVal = 109,
+    DISPID_AQAppAQWACheckTraceVal = 110,
+    DISPID_AQAppSetClientIdleTimer = 111,
+    DISPID_AQAppLockClientIdleTimer = 112,
+    DISPID_AQAppUnlockClientIdleTimer = 113,
+    DISPID_AQAppstoreInStickyMessageDatabase = 114,
+    DISPID_AQAppClearStickyMessages = 115,
+    DISPID_AQAppHasAcademicLicense = 116,
+    DISPID_AQAppIsFrozen = 117,
+    DISPID_AQAppHasLicense = 118,
+    DISPID_AQAppGetInstallDirectory = 119,
+    DISPID_AQAppGetReleaseInfo = 120,
+    DISPID_AQAppAqwaString = 121,
+    DISPID_AQAppGetACLE = 122,
+    DISPID_AQAppDefaultContextFile = 166,
+    DISPID_AQAppContextFile = 167,
+    DISPID_AQAppRegisterFile = 168,
+    DISPID_AQAppAnalytics = 169,
+    DISPID_AQAppIncrementSolveCount = 170,
+    DISPID_AQAppGetSolveCount = 171,
+}
+}

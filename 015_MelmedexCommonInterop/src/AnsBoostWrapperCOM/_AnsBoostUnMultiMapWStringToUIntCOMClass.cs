@@ -1,0 +1,34 @@
+namespace Melmedex.Common.Interop.AnsBoostWrapperCOM;
+
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// COM coclass for the string-to-number direction of the same two-way multimap pair.
+/// </summary>
+[ComImport()]
+[Guid("2ad5aade-7b52-4466-9f4f-cad9846c5b46")]
+[TypeLibType(TypeLibTypeFlags.FCanCreate)]
+[ClassInterface(ClassInterfaceType.None)]
+public class _AnsBoostUnMultiMapWStringToUIntCOMClass : IAnsBoostUnMultiMapWStringToUIntCOM
+{
+    /// <summary>
+    /// Key is marshalled as a BSTR, so a null string crosses as a null BSTR.
+    /// </summary>
+    [MethodImpl(MethodImplOptions.InternalCall)]
+    public virtual extern void Add([In][MarshalAs(UnmanagedType.BStr)] string key, [In] uint _value);
+    /// <summary>
+    /// Returns an iterator; compare it against End to tell whether the key was found.
+    /// </summary>
+    [MethodImpl(MethodImplOptions.InternalCall)]
+    [return: MarshalAs(UnmanagedType.Interface)]
+    public virtual extern IAnsBoostUnMultiMapWStringToUIntItrCOM Find([In][MarshalAs(UnmanagedType.BStr)] string key);
+    public virtual extern IAnsBoostUnMultiMapWStringToUIntItrCOM Begin { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+    public virtual extern IAnsBoostUnMultiMapWStringToUIntItrCOM End { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+    /// <summary>
+    /// The reverse view points back to the number-to-string map type, so the two maps can be
+    /// navigated in either direction.
+    /// </summary>
+    public virtual extern IAnsBoostUnMultiMapUIntToWStringCOM ReverseMapping { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+}

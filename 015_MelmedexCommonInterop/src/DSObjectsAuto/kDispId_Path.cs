@@ -1,0 +1,53 @@
+namespace Melmedex.Common.Interop.DSObjectsAuto
+{
+    /// <summary>
+    /// Dispatch IDs for result paths. Properties occupy 11 to 30 and methods and internal queries
+    /// start at 60, leaving 31 to 59 free for properties.
+    /// </summary>
+    public enum kDispId_Path : int
+    {
+        DISPID_PathSuppressed = 11,
+        /// <summary>
+        /// Start and end points use parallel blocks: selection, coordinate system, then X, Y, Z, at
+        /// 12 to 16 for the start and 17 to 21 for the end.
+        /// </summary>
+        DISPID_PathStartLocationSelection = 12,
+        DISPID_PathStartCoordinateSystemSelection = 13,
+        DISPID_PathStartLocationX = 14,
+        DISPID_PathStartLocationY = 15,
+        DISPID_PathStartLocationZ = 16,
+        DISPID_PathEndLocationSelection = 17,
+        DISPID_PathEndCoordinateSystemSelection = 18,
+        DISPID_PathEndLocationX = 19,
+        DISPID_PathEndLocationY = 20,
+        DISPID_PathEndLocationZ = 21,
+        DISPID_PathComments = 22,
+        DISPID_PathFigures = 23,
+        DISPID_PathImages = 24,
+        DISPID_PathNumberOfSamplingPoints = 25,
+        DISPID_PathCoordinateSystemSelection = 26,
+        DISPID_PathScopingType = 27,
+        DISPID_PathEdgeSelection = 28,
+        DISPID_PathSnapToMesh = 29,
+        DISPID_PathShowMesh = 30,
+        DISPID_PathAddComment = 60,
+        DISPID_PathAddFigure = 61,
+        DISPID_PathAddImage = 62,
+        DISPID_PathCreateTabbedFile = 63,
+        DISPID_PathUpdateEndPointsComputation = 64,
+        DISPID_PathRayNeedUpdate = 65,
+        DISPID_PathRayHitUseMesh = 66,
+        DISPID_PathDoSnapToMesh = 67,
+        DISPID_PathCanSnapToMesh = 68,
+        DISPID_PathDoFlip = 69,
+        DISPID_PathHasValidGeoSelection = 70,
+        DISPID_PathEdgeGeometryDefineBy = 71,
+        DISPID_PathEdgeComponentSelection = 72,
+        DISPID_PathNumberOfOffsetSubPaths = 73,
+        DISPID_PathOffsetShortEdgeGeometryDefineBy = 74,
+        DISPID_PathOffsetShortEdgeSelection = 75,
+        DISPID_PathOffsetShortEdgeComponentSelection = 76,
+        DISPID_PathOffsetGeoPathInfo = 77,
+        DISPID_PathEnvironment = 78,
+    }
+}

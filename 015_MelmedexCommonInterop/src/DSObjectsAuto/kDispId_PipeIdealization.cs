@@ -1,0 +1,26 @@
+namespace Melmedex.Common.Interop.DSObjectsAuto
+{
+    /// <summary>
+    /// Dispatch IDs for pipe idealization. The first six members carry no PipeIdealization prefix
+    /// but still belong to this interface at 10 to 15.
+    /// </summary>
+    public enum kDispId_PipeIdealization : int
+    {
+        DISPID_AllSectionDeformation = 10,
+        DISPID_RadialExpansion = 11,
+        DISPID_Ovalization = 12,
+        DISPID_Warping = 13,
+        DISPID_ShellRotationA = 14,
+        DISPID_ShellRotationT = 15,
+        DISPID_PipeIdealizationGeometryDefineBy = 16,
+        DISPID_PipeIdealizationGeometrySelection = 17,
+        DISPID_PipeIdealizationComponentSelection = 18,
+        DISPID_PipeIdealizationHasValidGeoSelection = 19,
+        DISPID_PipeIdealizationSuppressed = 20,
+        DISPID_PipeIdealizationFormulation = 21,
+        DISPID_PipeIdealizationGrowElementsBy = 22,
+        DISPID_PipeIdealizationFactor = 23,
+        DISPID_PipeIdealizationNumElements = 24,
+        DISPID_PipeIdealizationLength = 25,
+    }
+}

@@ -1,0 +1,145 @@
+namespace Melmedex.Common.Interop.DSPartMgrTypes;
+
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// ByValArray with SizeConst=3 inlines three doubles in the struct; xyz must hold exactly three
+/// elements, or marshalling fails or truncates.
+/// </summary>
+[StructLayout(LayoutKind.Sequential, CharSet=CharSet.Ansi)]
+public struct AnsPlaneVector
+{
+    [MarshalAs(UnmanagedType.ByValArray, SizeConst=3)]
+    public double[] xyz;
+}
+/// <summary>
+/// The values follow declaration order starting at 0, so inserting a member shifts every later
+/// value on both sides of the interop boundary.
+/// </summary>
+public enum eAttributeType
+{
+    kAttributeType_Empty,
+    kAttributeType_Double,
+    kAttributeType_Integer,
+    kAttributeType_String,
+    kAttributeType_Boolean,
+    kAttributeType_DoubleColl,
+    kAttributeType_XML,
+    kAttributeType_UINTColl,
+    kAttributeType_BSTRColl,
+}
+/// <summary>
+/// These are bit flags, and AllStates (7) is Active|Suppressed|Disabled; zero has no name.
+/// </summary>
+public enum eEntityState
+{
+    kEntityStateActive = 1,
+    kEntityStateSuppressed = 2,
+    kEntityStateDisabled = 4,
+    kEntityStateAllStates = 7,
+}
+public enum ePMAttributeType
+{
+    kpmAttriType_UNKNOWN,
+    kpmAttriType_Generic,
+    kpmAttriType_MATRL_PROP,
+    kpmAttriType_COORD_SYS,
+    kpmAttriType_COORD_SYS_SPHERICAL,
+    kpmAttriType_COORD_SYS_CYLINDRICAL,
+    kpmAttriType_CROSS_SEC,
+    kpmAttriType_OFFSET,
+    kpmAttriType_OFFSET_2,
+    kpmAttriType_ALIGNMENT,
+    kpmAttriType_ALIGNMENT_2,
+    kpmAttriType_BODY_NAME,
+    kpmAttriType_NAME_SEL_ABS,
+    kpmAttriType_MOTION_XFORM,
+    kpmAttriType_SHEET_THICK,
+    kpmAttriType_SPOT_WELD,
+    kpmAttriType_NON_TOPO_SPOT_WELD,
+    kpmAttriType_VIRTUAL_FACE,
+    kpmAttriType_VIRTUAL_EDGE,
+    kpmAttriType_VIRTUAL_EDGE_SPLIT,
+    kpmAttriType_VIRTUAL_FACE_SPLIT,
+    kpmAttriType_VIRTUAL_HARD_VERTEX,
+    kpmAttriType_VIRTUAL_FACE_DELETE,
+    kpmAttriType_VIRTUAL_HARD_ENTITY_REMOVAL,
+    kpmAttriType_ENCLOSURE,
+    kpmAttriType_SYMMETRY,
+    kpmAttriType_WORKPOINT,
+    kpmAttriType_OLD_PART_NAME,
+    kpmAttriType_EDA_MAT_ASSIGNED,
+    kpmAttriType_LOAD_FORCE,
+    kpmAttriType_PROBLEMATIC_FACE,
+    kpmAttriType_BAFFLE,
+    kpmAttriType_FACE_THICKNESS,
+    kpmAttriType_VARIABLE_FACE_THICKNESS,
+    kpmAttriType_DM_LABEL,
+    kpmAttriType_DM_GEOMTAG,
+    kpmAttriType_DM_MODEL_ID,
+    kpmAttriType_COLOR_ABS,
+    kpmAttriType_PARENT_ASSEMBLY,
+    kpmAttriType_ENTITY_NAME,
+    kpmAttriType_MODEL_DOCS,
+    kpmAttriType_SLICE_PLANE,
+    kpmAttriType_VARIABLE_THICKNESS,
+    kpmAttriType_SURFACE_OFFSET,
+    kpmAttriType_SHARED_TOPO,
+    kpmAttriType_NAMED_SELECTION_COLOR_ABS,
+    kpmAttriType_REFERENCE_POINT,
+    kpmAttriType_REFERENCE_POINT_NAME,
+    kpmAttriType_REFERENCE_POINT_TYPE,
+    kpmAttriType_REFERENCE_POINT_XYZ,
+    kpmAttriType_MA_FLAG,
+    kpmAttriType_MA_SOURCE_IDENTIFIER,
+    kpmAttriType_MA_SOURCE_TYPE,
+    kpmAttriType_MA_CAD_SOURCE,
+    kpmAttriType_MA_BODY_TRANSFER_ID,
+    kpmAttriType_MA_PART_TRANSFER_ID,
+    kpmAttriType_AXIAL_OFFSET,
+    kpmAttriType_SHEET_THICK_ID,
+    kpmAttriType_SHEET_THICK_OFFSET,
+    kpmAttriType_LINE_MODELTYPE,
+    kpmAttriType_CAD_SOURCES,
+    kpmAttriType_BODY_DATATYPE,
+    kpmAttriType_MATRL_NAME,
+    kpmAttriType_MA_VERSION,
+    kpmAttriType_LATTICE_DENSITY,
+    kpmAttriType_MA_MIRROR_TRANSFORM_FLAG,
+    kpmAttriType_GRANTA_MATRL_PROP,
+    kpmAttriType_CAD_WELD_DEFN,
+    kpmAttriType_BODY_SOURCE,
+    /// <summary>
+    /// The final member is a sentinel count that follows the last real attribute type, so new types
+    /// must be added above it to keep its meaning.
+    /// </summary>
+    kpmAttri_PM_MAX_Attri,
+}
+public enum eParameterType
+{
+    kParameterType_Unknown,
+    kParameterType_Integer,
+    kParameterType_Length,
+    kParameterType_Radius,
+    kParameterType_Diameter,
+    kParameterType_Angle,
+    kParameterType_Distance,
+    kParameterType_Offset,
+    kParameterType_Thickness,
+}
+public enum eSurfaceOffsetType
+{
+    eSurfaceOffsetType_Middle,
+    eSurfaceOffsetType_Top,
+    eSurfaceOffsetType_Bottom,
+    eSurfaceOffsetType_UserDefined,
+}
+public enum eWireBodyType
+{
+    eWireBody_Beam,
+    eWireBody_Fluid,
+    eWireBody_Pipe,
+    eWireBody_Link,
+    eWireBody_Spring,
+    eWireBody_Cable,
+}

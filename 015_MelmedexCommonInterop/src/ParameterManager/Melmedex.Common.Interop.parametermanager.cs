@@ -1,0 +1,3 @@
+namespace Melmedex.Common.Interop.ParameterManager
+{
+} //End of namespace

@@ -1,0 +1,13 @@
+namespace Melmedex.Common.Interop.WBPlugInPM {
+    /// <summary>
+    /// Members after the first take consecutive implicit values, so inserting one shifts every
+    /// later value.
+    /// </summary>
+    public enum eTargetApp {
+        kTargetApp_PartMgr = 0,
+        kTargetApp_DesignModeler,
+        kTargetApp_FluentMeshing,
+        kTargetApp_AIM,
+        kTargetApp_OblaLio
+    }
+}

@@ -1,0 +1,13 @@
+namespace Melmedex.Common.Interop.ansBMTypes
+{
+  /// <summary>
+  /// Zero is undefined; do not reorder, since the native side uses these values.
+  /// </summary>
+  public enum ansBMBladeOptionType
+  {
+    eBMBladeOptUndef,
+    eBMBladeOptCmbThk,
+    eBMBladeOptAirfoil,
+    eBMBladeOptProfilePoint,
+  }
+}

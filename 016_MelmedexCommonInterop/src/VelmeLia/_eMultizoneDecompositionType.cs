@@ -1,0 +1,11 @@
+namespace Melmedex.Common.Interop.VelmeLia;
+
+/// <summary>
+/// Indices 0 to 2.
+/// </summary>
+public enum _eMultizoneDecompositionType
+{
+    kMultizoneStandard,
+    kMultizoneThinSweep,
+    kMultizoneCartSweep
+}

@@ -1,0 +1,107 @@
+using Melmedex.Tracking.Managers;
+using RalvoLio.ViewModels;
+using RalvoLio.ViewModels.Script;
+using System;
+using OblaLio.Journal;
+using OblaLio.UserInterface;
+
+namespace Melmedex.HistoryTracking.Actions
+{
+    /// <summary>
+    /// Action for opening the options of a block
+    /// </summary>
+    public class ReplayOpenOptionsAction : JournalExecutableAction
+    {
+        /// <summary>
+        /// Unique Journal Name
+        /// </summary>
+        private const string JournalName = "ReplayOpenOptionsAction";
+
+        /// <summary>
+        /// The static instance of this JournalExecutableAction item.
+        /// </summary>
+        public static ReplayOpenOptionsAction Instance
+        {
+            // Resolves through OblaLio.Singleton, so registration and recording share one
+            // object per type.
+            get { return OblaLio.Singleton<ReplayOpenOptionsAction>.Instance; }
+        }
+
+        /// <summary>
+        /// Static method that registers this item with the JournalActionManager. This is required.
+        /// </summary>
+        public static void Register()
+        {
+            // Replay can only dispatch this action's journal lines once it has been added here.
+            JournalManager.Instance.JournalActionManager.Add(Instance);
+        }
+
+
+        /// <summary>
+        /// Constructor 
+        /// </summary>
+        private ReplayOpenOptionsAction() : base(JournalName, false)
+        {
+            // The handler is attached once, because the private constructor runs only for the
+            // singleton.
+            Execute += DoExecute;
+        }
+
+
+        /// <summary>
+        /// Build the parameter list
+        /// </summary>
+        /// <param name="objects"></param>
+        /// <returns></returns>
+        private object[] CreateParameterList(params object[] objects)
+        {
+            // Values are written in the order given, and DoExecute reads them back by position.
+            return objects;
+            //The parameters must be in order
+        }
+
+
+        //The record method is what you should call to record this journal
+        //   Notice that the record method record is rather than do
+        /// <summary>
+        /// Records this element of CommandHistory
+        /// </summary>
+        public void Record(int id)
+        {
+            // While a journal is replaying, nothing is recorded, so replaying a journal does not
+            // append its own steps again.
+            if (JournalManager.Instance.IsJournalRunning)
+            {
+                return;
+            }
+            // Record must call DoJournalOut 
+            DoJournalOut(JournalName, String.Empty, CreateParameterList(id));
+        }
+
+
+        /// <summary>
+        /// Called when the journal item is run back up.
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        void DoExecute(object sender, JournalActionEventArgs e)
+        {
+            // Exactly one value is expected, the block index.
+            if (e.Parameters.Length != 1)
+            {
+                throw new ArgumentException("Expecting 1 arguments.");
+            }
+            int id = int.Parse(e.Parameters[0]);
+
+            // Null checks along the whole chain let a missing session, context or block fall
+            // through to the silent return.
+            IFeatureTrackBlockViewModel target = (Session.Current?.ScriptingContext?.FeatureTrackEnvironment?.FeatureTrackManager as IFeatureTrackManager)?.GetFromIndex(id);
+            if(target == null)
+            {
+                return;
+            }
+
+            target.ShowOptions = true;
+        }
+    }
+}

@@ -1,0 +1,47 @@
+using System.Collections.ObjectModel;
+using System.Collections.Generic;
+
+using OblaLio;
+using OblaLio.Commands;
+using OblaLio.Scripting;
+using OblaLio.UserInterface;
+
+using RalvoLio.ViewModels.Script;
+
+using Melmedex.HistoryTracking.ViewModels;
+
+namespace Melmedex.Tracking.Managers
+{
+  /// <summary>
+  /// Feature-track manager that adds OblaLio document, sketch and block-collection access to
+  /// IFeatureTrackManager.
+  /// </summary>
+  public interface IOblaLioFeatureTrackManager : IFeatureTrackManager
+  {
+    bool OpeningSketch { get; set; }
+    IFeatureTrackBlockContext Context { get; }
+    IFeatureTrackSketchBlockViewModel ActiveSketchBlock { get; set; }
+    IFeatureTrackEnvironment ScriptEnvironment { get; }
+
+    IDocument Document { get; set; }
+
+    void LoadStart();
+    void CancelSketch(IFeatureTrackSketchBlockViewModel sketchBlock);
+    /// <summary>
+    /// Flag that is set while a file is loading.
+    /// </summary>
+    Flag FileLoading { get; }
+
+    ObservableCollection<IFeatureTrackBlockViewModel> BlockViews { get; }
+    ObservableCollection<IFeatureTrackBlockViewModel> ParameterViews { get; }
+
+    void OpenParameter(IFeatureTrackBlockViewModel item, IScriptParameter parameter);
+    void OpenSelectionTool(IScriptParameter parameter, IBlockBase block);
+    void OnSketchEnding();
+    /// <summary>
+    /// Collects blocks of a given type around startBlock. The three include flags choose the
+    /// previous blocks, startBlock itself and the following blocks.
+    /// </summary>
+    IList<IFeatureTrackBlockViewBase> GetBlocks( IFeatureTrackBlockViewBase startBlock, string type, bool includePrevious, bool includeSelf, bool includeNext, bool expressionsOnly );
+  }
+}

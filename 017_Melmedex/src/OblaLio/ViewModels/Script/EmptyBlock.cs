@@ -1,0 +1,78 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using OblaLio.Commands.FeatureTracking;
+using OblaLio.Scripting;
+using TypeDerivationContracts;
+
+namespace OblaLio.ViewModels.Script
+{
+	/// <summary>
+	/// A placeholder step with no script of its own: it reports itself initialized, hides nothing
+	/// behind a parent and runs only "pass".
+	/// </summary>
+	[DataContract]
+	public class EmptyBlock : IBlockBase, IFeatureTrackObject
+	{
+		public event EventHandler<ScriptChangedArgs> __ScriptUpdated;
+		public event EventHandler<IFeatureTrackExecutingContext> __ExecuteStarted;
+		public event EventHandler<IFeatureTrackExecutingContext> __ExecuteComplete;
+
+		public EmptyBlock(IFeatureTrackScriptMoniker moniker, string name)
+		{
+			__ScriptMoniker = moniker;
+			__Name = name;
+		}
+
+		[DataMember]
+		public IFeatureTrackMoniker Moniker
+		{
+			get
+			{
+				return __ScriptMoniker;
+			}
+		}
+		/// <summary>
+		/// Always empty, so this step carries no state into persistence.
+		/// </summary>
+		public string ScriptState
+		{
+			get
+			{
+				return string.Empty;
+			}
+		}
+		public IFeatureTrackScriptMoniker __ScriptMoniker { get; }
+		public bool __DoParseScript { get; set; }
+		public bool __Force { get; set; }
+		public string __Error { get; set; }
+		public string __Warning { get; set; }
+		[DataMember]
+		public string __Name { get; }
+		public string __ScriptName { get { return __Name; } }
+		public string __Script { get { return "pass"; } }
+		public Namespace.IScope __Scope { get { return null; } }
+		public IScriptInfo __ScriptInfo { get { return null; } }
+		/// <summary>
+		/// A fresh empty list on every read, so callers that add to it change nothing here.
+		/// </summary>
+		public IList<string> __ParameterNames { get { return new List<string>(); } }
+		public ICollection<IScriptObject> __InputScriptObjects { get { return new List<IScriptObject>(); } }
+		public bool __Initialized { get { return true; } }
+		public bool __CanHide { get; set; }
+		public bool __IsHidden { get; set; }
+		public IBlockBase __Parent { get { return null; } }
+
+		public void __ClearCommandData()
+		{
+		}
+
+		/// <summary>
+		/// Never matches any type name, so type-based lookups always skip this block.
+		/// </summary>
+		public bool __IsOfType(string type)
+		{
+			return false;
+		}
+	}
+}

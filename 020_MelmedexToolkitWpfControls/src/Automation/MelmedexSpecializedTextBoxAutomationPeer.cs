@@ -1,0 +1,107 @@
+using System.Windows;
+using System.Windows.Automation;
+using System.Windows.Automation.Peers;
+using System.Windows.Automation.Provider;
+using System.Windows.Controls;
+using System.Windows.Data;
+
+namespace Melmedex.Toolkit.Wpf.Controls.Automation
+{
+    /// <summary>
+    /// Exposes <see cref="MelmedexSpecializedTextBox" /> types to UI automation.
+    /// </summary>
+    public class MelmedexSpecializedTextBoxAutomationPeer : FrameworkElementAutomationPeer, IValueProvider
+    {
+        #region Fields (1)
+
+        /// <summary>
+        /// Kept so the value, read-only flag and SetValue can reach the inner text box.
+        /// </summary>
+        private MelmedexSpecializedTextBox _textBox;
+
+        #endregion Fields
+
+        #region Constructors (1)
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="MelmedexSpecializedTextBoxAutomationPeer" /> class.
+        /// </summary>
+        public MelmedexSpecializedTextBoxAutomationPeer(MelmedexSpecializedTextBox textBox) : base(textBox)
+        {
+            _textBox = textBox;
+        }
+
+        #endregion Constructors
+
+        #region Properties (2)
+
+        /// <summary>
+        /// Gets the value of the control.
+        /// </summary>
+        public string Value => _textBox.TextBox.Text;
+
+        /// <summary>
+        /// Gets a value indicating whether the value of a control is read-only.
+        /// </summary>
+        public bool IsReadOnly => _textBox.IsReadOnly;
+
+        #endregion Properties
+
+        #region Methods (3)
+
+        // Public Methods (2) 
+
+        /// <summary>
+        /// Gets the control pattern that is associated with the specified
+        /// <see cref="T:System.Windows.Automation.Peers.PatternInterface" />.
+        /// Called by the <see cref="M:System.Windows.Automation.Peers.AutomationPeer.GetPattern" /> methods.
+        /// </summary>
+        /// <param name="patternInterface">
+        /// A value from the enumeration.
+        /// </param>
+        /// <returns>
+        /// The object that supports the specified pattern, or null if unsupported.
+        /// </returns>
+        public override object GetPattern(PatternInterface patternInterface)
+        {
+            // This peer answers the value pattern itself; other patterns fall back to the
+            // framework element peer.
+            if (patternInterface == PatternInterface.Value)
+                return this;
+
+            return base.GetPattern(patternInterface);
+        }
+
+        /// <summary>
+        /// Sets the value of a control.
+        /// </summary>
+        /// <param name="value">The value to set.</param>
+        public void SetValue(string value)
+        {
+            // Text is written first, so the dirty check below sees the change.
+            _textBox.TextBox.Text = value;
+            // Throws when Text has no binding, because GetBindingExpression then returns null.
+            var expression = BindingOperations.GetBindingExpression(_textBox.TextBox, TextBox.TextProperty);
+
+            // The source is pushed at once, so the bound value changes without waiting for focus
+            // to leave the control.
+            if (expression.IsDirty)
+                expression.UpdateSource();
+        }
+
+        // Protected Methods (1) 
+
+        /// <summary>
+        /// When overridden in a derived class, is called by
+        /// <see cref="M:System.Windows.Automation.Peers.AutomationPeer.GetAutomationControlType" />
+        /// </summary>
+        /// <returns>The edit control type.</returns>
+        protected override AutomationControlType GetAutomationControlTypeCore()
+        {
+            // Reported as an edit field whatever the control's template holds.
+            return AutomationControlType.Edit;
+        }
+
+        #endregion Methods
+    }
+}

@@ -1,0 +1,22 @@
+namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Base
+{
+    using System.ComponentModel;
+
+    using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options;
+
+    /// <summary>
+    /// An integer tick slider view-model.
+    /// </summary>
+    public interface IBaseIntegerTickSliderViewModel : INotifyPropertyChanged
+    {
+        /// <summary>
+        /// Gets or sets tick placement.
+        /// </summary>
+        OptionTickPlacement TickPlacement { get; set; }
+
+        /// <summary>
+        /// Gets or sets ticks frequency.
+        /// </summary>
+        OptionTickFrequency TickFrequency { get; set; }
+    }
+}

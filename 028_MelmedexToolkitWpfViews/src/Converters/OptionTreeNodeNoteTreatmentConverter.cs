@@ -1,0 +1,18 @@
+using System;
+using System.Globalization;
+using System.Windows.Data;
+using Melmedex.Toolkit.Wpf.Controls.Tree;
+using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options;
+
+namespace Melmedex.Toolkit.Wpf.Views.Converters {
+  /// <summary>
+  /// Plain casts assume both enums share underlying values; a null value throws on unboxing.
+  /// </summary>
+  public class OptionTreeNodeNoteTreatmentConverter : IValueConverter {
+    public object Convert(object value, Type targetType, object parameter, CultureInfo culture) =>
+      (MelmedexTreeNodeNoteTreatment)value;
+
+    public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) =>
+      (OptionTreeNodeNoteTreatment)value;
+  }
+}

@@ -1,0 +1,28 @@
+#region Using Directives
+
+using System.Windows;
+
+#endregion
+
+namespace Melmedex.Toolkit.Wpf.Views.Selectors
+{
+    /// <summary>
+    /// Defines the system wide shared template selector module resource dictionary.
+    /// </summary>
+    public partial class OptionTemplates : ResourceDictionary
+    {
+        #region Constructors
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="OptionTemplates"/> class.
+        /// </summary>
+        public OptionTemplates()
+        {
+            // Loads the XAML markup that holds the option templates; the dictionary stays empty
+            // without this call.
+            InitializeComponent();
+        }
+
+        #endregion
+    }
+}

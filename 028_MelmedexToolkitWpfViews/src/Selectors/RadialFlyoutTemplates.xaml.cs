@@ -1,0 +1,28 @@
+#region Using Directives
+
+using System.Windows;
+
+#endregion
+
+namespace Melmedex.Toolkit.Wpf.Views.Selectors
+{
+    /// <summary>
+    /// Defines the system wide shared template selector module resource dictionary.
+    /// </summary>
+    public partial class RadialFlyoutTemplates : ResourceDictionary
+    {
+        #region Constructors
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="RadialFlyoutTemplates"/> class.
+        /// </summary>
+        public RadialFlyoutTemplates()
+        {
+            // Loads the XAML markup that holds the radial flyout templates; the dictionary stays
+            // empty without this call.
+            InitializeComponent();
+        }
+
+        #endregion
+    }
+}

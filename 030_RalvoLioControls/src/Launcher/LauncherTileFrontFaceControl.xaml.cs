@@ -1,0 +1,11 @@
+using System.Windows.Controls;
+
+namespace RalvoLio.Controls.Launcher
+{
+    /// <summary>
+    /// A marker type that styles and templates can target.
+    /// </summary>
+    public class LauncherTileFrontFaceControl : UserControl
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using System.Windows.Controls;
+
+namespace RalvoLio.Controls.Overlays
+{
+    /// <summary>
+    /// Adds no members of its own; all behaviour comes from UserControl.
+    /// </summary>
+    public class CockpitPropertiesPopupControl : UserControl
+    {
+        public CockpitPropertiesPopupControl()
+        {
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace RalvoLio.Controls.Overlays
+{
+    /// <summary>
+    /// Adds no members of its own; all behaviour comes from UserControl.
+    /// </summary>
+    public class FloatingHudDragAnchor : UserControl
+    {
+
+    }
+}

@@ -1,0 +1,13 @@
+using System.Windows.Controls;
+
+namespace RalvoLio.Controls.Script;
+
+/// <summary>
+/// Adds no members of its own to UserControl.
+/// </summary>
+public class ScriptEditorSmartVariableResultsTableCell : UserControl
+{
+    public ScriptEditorSmartVariableResultsTableCell()
+    {
+    }
+}

@@ -1,0 +1,28 @@
+namespace RalvoLio.ViewModels.Options
+{
+    /// <summary>
+    /// Defines the available image sizes.
+    /// </summary>
+    public enum ImageSize
+    {
+        /// <summary>
+        /// Small image.
+        /// </summary>
+        Small = 0,
+
+        /// <summary>
+        /// Medium image.
+        /// </summary>
+        Medium = 1,
+
+        /// <summary>
+        /// Large image.
+        /// </summary>
+        Large = 2,
+
+        /// <summary>
+        /// Extra large image.
+        /// </summary>
+        XLarge = 3,
+    }
+}

@@ -1,0 +1,10 @@
+namespace BriveVik.MeshModeler
+{
+	/// <summary>
+	/// Base mesh control; the element size is null when not given.
+	/// </summary>
+	public interface IMelmedexMeshControl
+	{
+		System.Nullable<double> ElementSize {get;}
+	}
+}

@@ -1,0 +1,60 @@
+namespace BriveVik.MeshModeler
+{
+    /// <summary>
+    /// The numeric values are spelled out explicitly, so members can be reordered in source without
+    /// changing any stored number.
+    /// </summary>
+    public enum MapMeshMethod
+    {
+        Quadrilaterals = 0,
+        Triangles = 1,
+        Automatic = 2,
+        SemiMapped = 3,
+        FreeQuad = 4,
+        QuadDominant = 5,
+        MappedTriangles = 6,
+        TrisPrime = 7,
+        QuadsPrime = 8
+    }
+
+    public enum MapMeshType
+    {
+        Mapped = 0,
+        Free = 1
+    }
+
+    public enum MatchTransformationOptions
+    {
+        Cyclic = 0,
+        /// <summary>
+        /// The member name is spelled this way; renaming it breaks any code that parses enum names.
+        /// </summary>
+        Arbitry = 1
+    }
+
+    /// <summary>
+    /// Values start at 1 and do not follow severity order, so Error sorts below Warning; do not
+    /// compare these numerically to rank severity.
+    /// </summary>
+    public enum MeshMessageType
+    {
+        Error = 2,
+        Information = 1,
+        Warning = 3,
+        Ignored = 4,
+        TimeInformation = 5
+    }
+
+    public enum OptionsGroupMode
+    {
+        ToolMode = 0,
+        EnhancedPropertyMode = 1
+    }
+
+    public enum ToolMode
+    {
+        SelectFaces = 0,
+        SelectEdges = 1,
+        SelectBodies = 2
+    }
+}

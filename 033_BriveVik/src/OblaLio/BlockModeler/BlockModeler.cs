@@ -1,0 +1,594 @@
+using System;
+using System.Collections.Generic;
+using OblaLio.Geometry;
+
+namespace OblaLio.BlockModeler
+{
+    #region Enumerations
+
+    /// <summary>
+    /// Members here have no explicit values, so each number is its position. Inserting or
+    /// reordering members shifts the numbers of those after it.
+    /// </summary>
+    public enum AlignVerticesType
+    {
+        Line,
+        Plane
+    }
+
+    public enum BlockEdgeCopyToParallel
+    {
+        No,
+        Yes
+    }
+
+    /// <summary>
+    /// Every nonzero member is a distinct power of two, so modes can be combined with bitwise OR.
+    /// MESH_DEFAULT is 0 and adds nothing to a combination. For example, MESH_FACES |
+    /// MESH_INCREMENTAL is 17. There is no [Flags] attribute, so ToString of a combination prints
+    /// the number rather than the member names.
+    /// </summary>
+    public enum BlockMeshingMode {
+        MESH_DEFAULT=0,             // All unmeshed and active block entities are meshed
+        MESH_FACES=1,               // Only block faces and edges are meshed
+        MESH_STRUCT_BLOCKS=2,       // Only structured blocks are meshed
+        MESH_ACTIVE_MATLS=4,        // Only blocks and faces in active materials are meshed
+        MESH_ACTIVE_BLOCKS=8,       // Only active blocks are meshed
+        MESH_INCREMENTAL=16,        // Only unmeshed/modified block entities are meshed
+        MESH_SKIP_LOCKED=32         // Locked block edge or face interior in multizone are not meshed (only for scripting API)
+
+    }
+
+    /// <summary>
+    /// The numbers come from declaration order, so new members belong at the end if stored values
+    /// must keep their meaning.
+    /// </summary>
+    public enum BlockingInitType
+    {
+        BoundingBox,
+        MultiZone2D,
+        MultiZone,
+        InsertExternal,
+        Automatic
+    }
+    public enum BlockingOperation
+    {
+        Create,
+        Modify,
+        Delete,
+        ModifyAll
+    }
+
+    /// <summary>
+    /// The values 1, 4 and 0x10 are separate bits. A combination such as INPROC_SERVER |
+    /// OUTPROC_SERVER (5) matches no single member.
+    /// </summary>
+    public enum BlockingServerType
+    {
+        INPROC_SERVER = 1,
+        OUTPROC_SERVER = 4,
+        REMOTE_SERVER = 0x10
+    }
+
+    public enum BlockingType
+    {
+        BlockVolume,
+        BlockFace,
+        BlockEdge,
+        BlockVertex
+    }
+
+    public enum ConvertBlockType
+    {
+        ToMapped,
+        ToSwept,
+        ToFree,
+        MappedToMapped,
+        ToMappedTri,
+        ToFreeAllQuad,
+        ToFreeQuadDom,
+        ToFreeTri,
+        ToFreeSemiMapped
+    }
+
+    public enum EdgeShapeOrLinkEdgeMode
+    {
+        AddPoint,
+        MovePoint,
+        SourceLink,
+        TargetLink,
+        RemovePointOrUnlink
+    }
+
+    /// <summary>
+    /// These are explicit codes 0 to 6. Unknown is 0, so a default-initialized field of this type
+    /// reads as Unknown.
+    /// </summary>
+    public enum HexaBlockType
+    {
+        Unknown = 0,			// Unknown block type
+        SuperBlock = 1,         // A mapped / multizone block
+        SweptBlock = 2,         // A 3D swept block in multizone
+        UnstructBlock = 3,      // A block meshed with TGrid
+        UBlockSuperFace = 4,    // A virtual face block in an uns. block with TGrid constraints
+        UBlockSweptFace = 5,    // A virtual face block in a swept block
+        SuperFace = 6           // A 2D face block in an Unstructured mesh
+    }
+
+    public enum HexaEdgeCurveType
+    {
+        EdgeLinear,
+        EdgeSmooth,
+        EdgeInterpolate,
+        EdgeBspline
+    }
+
+    #endregion
+
+    #region Interfaces
+
+    /// <summary>
+    /// An interface for PELRAVEX Blocking. This interface is created when a new block model is generated.
+    /// Only one IHexaBlocking object can exist for a part at any given time.
+    /// </summary>
+    public interface IHexaBlocking
+    {
+        /// <summary>
+        /// Is the HexaBlocking object still valid? i.e. has not DeleteBlocking been called on this object
+        /// </summary>
+        bool IsDeleted { get; }
+        /// <summary>
+        /// Deletes its block entities from the GUI tree and cleans up the Icem blocking object. The IHexaBlocking
+        /// object becomes invalid after this call. Any method calls on an invalidated IHexaBlocking object would result
+        /// in an error.
+        /// </summary>
+        void Delete();
+        /// <summary>
+        /// Gets the ScmBlockingId assigned by Scm to this HexaBlocking object.
+        /// When the application starts to edit geometry for a certain part, it creates a meshing data structure
+        /// and assigns an Scmblocking id to it.
+        /// In case the there is a failure in finding a valid IHexaBlocking object using this API, versionIndex will
+        /// be -1 and value will be 0.
+        /// </summary>
+        /// <param name="versionIndex">Version index for the id assigned by Scm</param>
+        /// <param name="value">Value of the unique Id assigned by Scm</param>
+        void GetScmBlockingId(out int versionIndex, out int value);
+        /// <summary>
+        /// Gets the document to which this blocking is attached.
+        /// </summary>
+        /// <returns></returns>
+        IDocument GetDocument();
+        /// <summary>
+        /// Tets the dimensionality of the blocking object. If it is a 2D Blocking, then dimension = 2, else 3.
+        /// </summary>
+        int BlockingDimension { get; }
+        /// <summary>
+        /// Returns true if the underlying blocking object contains block entities having a dimension
+        /// that does not agree with the dimension of the blocking object.
+        /// </summary>
+        bool MixedDimension { get; }
+        /// <summary>
+        /// Returns true if the blocking object contains one or more blocks in the 3D blocking. Edges or faces do not
+        /// have block entities.
+        /// </summary>
+        bool IsMultizoneBlocking { get; }
+        /// <summary>
+        /// Returns true if the blocking object contains a blocking in 2D
+        /// </summary>
+        bool IsMultizoneBlocking2D { get; }
+        /// <summary>
+        /// Returns true if the blocking is to be generated using top-down initialization. This means that the blocking was
+        /// initialized using the block-faces.
+        /// </summary>
+        bool IsTopDownBlocking { get; }
+        /// <summary>
+        /// Returns true if the blocking is to be generated using top-down initialization. This means that the blocking was
+        /// initialized using the block-faces.
+        /// </summary>
+        bool IsTopDownBlocking2D { get; }
+        /// <summary>
+        /// Gets the lists of face evals on which the blocking is applied in the GUI.
+        /// </summary>
+        ICollection<IEvaluation> BlockingSweepFaces { get; }
+        /// <summary>
+        /// Returns true if the underlying blocking object contains block entities having transforms that
+        /// do not agree with the transform of the blocking object.
+        /// </summary>
+        bool MixedTransform { get; }
+        /// <summary>
+        /// Local transform-to-master matrix of the blocking object(i.e component transform)
+        /// </summary>
+        Matrix TransformToMaster { get; set; }
+        /// <summary>
+        /// The object containing the information for the progress bar to be used during meshing
+        /// </summary>
+        BriveVik.Progress.IMeshingProgressData Progress { get; set; }
+        /// <summary>
+        /// Is meshing done?
+        /// </summary>
+        bool IsDone { get; set; }
+        /// <summary>
+        /// The name of the part to which the HexaModeler is attached, if the IHexaBlocking is attched to a component
+        /// </summary>
+        string ParentPartName { get; }
+        /// <summary>
+        /// The part id of the part to which the hexamodeler is attached, if the IHexaBlocking is attached to a component
+        /// </summary>
+        uint ParentPartId { get; }
+        /// <summary>
+        /// Write a blocking project
+        /// </summary>
+        /// <param name="fileName"></param>
+        /// <returns></returns>
+        bool WriteProject(string fileName);
+        /// <summary>
+        /// Write Icem hexa log file
+        /// </summary>
+        /// <param name="createLog">Should log file be created for write blocking / write mesh?</param>
+        void WriteLogFile(bool createLog);
+        /// <summary>
+        /// Print a line in the log file
+        /// </summary>
+        /// <param name="line"></param>
+        void PrintToLog(string line);
+        /// <summary>
+        /// To write a point they are tracking in a file ending with "_pts.rpt"
+        /// </summary>
+        /// <param name="str"></param>
+        void TrackPoint(string str);
+        /// <summary>
+        /// Write a blocking file
+        /// </summary>
+        /// <param name="blkFileName"></param>
+        /// <returns></returns>
+        bool WriteBlocking(string blkFileName);
+        /// <summary>
+        /// Write the exciting bunching to block file.
+        /// </summary>
+        /// <param name="blkMeshFileName"></param>
+        /// <returns></returns>
+        bool WriteBlockingMesh(string blkMeshFileName);
+        /// <summary>
+        /// Write the existing bunching into a file named MELMEDEXFluent_mesh.msh. This file may look like a .msh file but it
+        /// contains only a face-node-index, face-cell and cell sections.
+        /// </summary>
+        /// <param name="asfMeshFileName"></param>
+        /// <returns></returns>
+        bool WriteASFRefMesh(string asfMeshFileName);
+        /// <summary>
+        /// Load a mesh from this file to be used as a reference for automatic setup
+        /// </summary>
+        /// <param name="asfRefMeshFileName"></param>
+        /// <returns></returns>
+        bool LoadASFRefMesh(string asfRefMeshFileName);
+        /// <summary>
+        /// Load a block file
+        /// </summary>
+        /// <param name="blkFileName"></param>
+        /// <returns></returns>
+        bool LoadBlocking(string blkFileName);
+        /// <summary>
+        /// Load a tetin file
+        /// </summary>
+        /// <param name="tetinFileName"></param>
+        /// <returns></returns>
+        bool LoadTetin(string tetinFileName);
+        /// <summary>
+        /// Write a tetin file
+        /// </summary>
+        /// <param name="tetinFileName"></param>
+        /// <returns></returns>
+        bool WriteTetin(string tetinFileName);
+        /// <summary>
+        /// Write a .uns mesh file for all the blocking blocks.
+        /// </summary>
+        /// <param name="unsMeshFileName">.uns file name</param>
+        /// <param name="stat">Exit status will be passed out in this argument</param>
+        /// <returns></returns>
+        bool WriteUnstructMesh(string unsMeshFileName, ref int stat);
+        /// <summary>
+        /// Should the topology created in the blocking be exported as an engineering topology.
+        /// This will translate into a wire-body and the cross-references of the entities will be dropped.
+        /// </summary>
+        bool ExportAsEngineeringTopology { get; set; }
+        /// <summary>
+        /// Get the Icem blocking object that we are using to create the hexa-model.
+        /// This is written for a prototype and not supposed to be used by external consumers.
+        /// </summary>
+        /// <returns></returns>
+        Melmedex.Common.Interop.IcemGateway.IIcemHexaBlocking GetIcemHexaBlocking();
+        /// <summary>
+        /// Get the block faces that have a 2D projection to the provide blkface with dihedral angle <= angle
+        /// </summary>
+        /// <param name="blkFace">Reference block face</param>
+        /// <param name="angle">Angle between the two projected block faces</param>
+        /// <returns></returns>
+        ICollection<IEvaluation> GetAlignedBlockFaces(IEvaluation blkFace, double angle);
+        /// <summary>
+        /// Create the vertices of the blocking based on the blocking type i.e. 3D or 2D
+        /// </summary>
+        void CreateBlockVertices();
+        /// <summary>
+        /// Create the edges of the blocking based on the blocking type
+        /// </summary>
+        void CreateBlockEdges();
+        /// <summary>
+        /// Create the faces of the blocking based on the blocking type
+        /// </summary>
+        void CreateBlockFaces();
+        /// <summary>
+        /// Create all volume based blocks in the blocking
+        /// </summary>
+        void CreateBlockVolumes();
+        /// <summary>
+        /// Create all the materials as created in Icem.
+        /// </summary>
+        void CreateBlockMaterials();
+        /// <summary>
+        /// Update the blocking mesh after one or more block or block entity has been modified. If only block geometry mapping has
+        /// been modified, this operation is quick, else mesh will be updated from scratch.
+        /// Pass the clipPlanes, if you want to clip blocks in the mesh based on the planes.
+        /// </summary>
+        /// <param name="clipPlanes">The array of SCGeom planes to clip the mesh</param>
+        void UpdateBlockMesh(ICollection<IPlane> clipPlanes = null);
+        /// <summary>
+        /// Reset all the block entities, their bunching and projections in the blocking. Also update the mesh, if possible.
+        /// </summary>
+        void ResetBlockEntities();
+        /// <summary>
+        /// Update all block entities projections in the blocking to mesh geometry.
+        /// </summary>
+        void UpdateProjectedLocs();
+        /// <summary>
+        /// Update the edge shape of all block edges with resepct to mesh geometry.
+        /// </summary>
+        /// <param name="updateAttachedFaces"></param>
+        void UpdateProjectedEdgeShape(bool updateAttachedFaces);
+        /// <summary>
+        /// The array containing list of volume blocks that failed meshing
+        /// </summary>
+        IList<int> FailedBlockVolumes { get; }
+        /// <summary>
+        /// The array containing list of face blocks that failed meshing
+        /// </summary>
+        IList<int> FailedBlockFaces { get; }
+        /// <summary>
+        /// List of face blocks which meshque indicates that they could be transformed to allquader blocks
+        /// </summary>
+        IList<int> AllQuadBlockFacesWithTris { get; }
+        /// <summary>
+        /// List of superblocks that have adjacent super-faces with bad mesh on the periodic boundary
+        /// </summary>
+        IList<int> PeridocErrorSBlockFaces { get; }
+        /// <summary>
+        /// List of corners of superblocks that have adjacent super-faces with bad mesh on the periodic boundary
+        /// </summary>
+        IList<int[]> PeridocErrorSuperFaceCorners { get; }
+        /// <summary>
+        /// Get the volume block eval associated with a superblock number
+        /// </summary>
+        /// <param name="superb">The superblock number</param>
+        /// <param name="blkVolume">out: the block eval</param>
+        /// <returns></returns>
+        bool GetBlockVolume(int superb, out IEvaluation blkVolume);
+        /// <summary>
+        /// Get a 2D face block eval associated with a superblock number and a top option
+        /// </summary>
+        /// <param name="sbnum">The superblock number</param>
+        /// <param name="top">Top/Bottom option</param>
+        /// <param name="blkFace">out: The block face eval</param>
+        /// <returns></returns>
+        bool GetBlockFace(int sbnum, int top, out IEvaluation blkFace);
+        /// <summary>
+        /// Get a 1D block edge associated with two superblock numbers
+        /// </summary>
+        /// <param name="start">SourceSuperblock numer</param>
+        /// <param name="end">TargetSuperBlock Number</param>
+        /// <param name="blkEdge">Out: block edge</param>
+        /// <returns></returns>
+        bool GetBlockEdge(int start, int end, out IEvaluation blkEdge);
+        /// <summary>
+        /// Get block vertex associated with a superblock number
+        /// </summary>
+        /// <param name="sbnum">The superblock number</param>
+        /// <param name="blkVertex">out: The block Vertex</param>
+        /// <returns></returns>
+        bool GetBlockVertex(int sbnum, out IEvaluation blkVertex);
+        /// <summary>
+        /// Get a block face associated with a set of 4 superblock corner indices
+        /// </summary>
+        /// <param name="corners">4 superblock indices corresponding to the corners</param>
+        /// <param name="blkFace">out: Block face</param>
+        /// <returns></returns>
+        bool GetSuperBlockFace(int[] corners, out IEvaluation blkFace);
+        /// <summary>
+        /// Add an icem blocking undo event
+        /// </summary>
+        void AddUndoAction();
+        /// <summary>
+        /// The bool chooses the direction: redo when true, undo when false.
+        /// </summary>
+        void RollBack(bool redo);
+        /// <summary>
+        /// Begin and end calls are named as a pair around a group of edits. Callers should keep
+        /// them balanced.
+        /// </summary>
+        void UndoGroupBegin();
+        void UndoGroupEnd();
+        /// <summary>
+        /// SuspendUndo and ResumeUndo are named as a pair. IsUndoSuspended reports the current
+        /// state.
+        /// </summary>
+        void SuspendUndo();
+        void ResumeUndo();
+        bool IsUndoSuspended();
+        // Functions to maipulate block blocking entities.
+        void SetBlocksActive(int[] superb, bool active, bool addUndo = false);
+        /// <summary>
+        /// Two separate index arrays are taken here, one for superblocks and one for ublocks.
+        /// </summary>
+        void SetBlocksLocked(int[] superb, int[] ublocks, bool locked, bool addUndo = false);
+        void SetBlockMaterialsActive(String[] matlNames, bool active);
+        /// <summary>
+        /// The color and override flag use ref, not out, so the callee may leave the caller's
+        /// values as they were.
+        /// </summary>
+        void GetBlockMaterialColor(int matlId, ref int color, ref bool overrideColor);
+        string SetBlockMaterialName(int matlId, string name);
+        void SetBlockMaterialColor(int matlId, int color);
+        void UpdateBlockEntsVisibility();
+        /// <summary>
+        /// Coordinates go in and out as separate doubles rather than a point type, in the same
+        /// frame as the inputs.
+        /// </summary>
+        void ProjectPoint(double pointX, double pointY, double pointZ, out double projX, out double projY, out double projZ);
+        /// <summary>
+        /// This works like ProjectPoint but takes a hexa vertex number to choose the association.
+        /// </summary>
+        void ProjectToVertexAssoc(int hexaVertNum, double pointX, double pointY, double pointZ, out double projX, out double projY, out double projZ);
+        Matrix GetComponentTransform();
+        ICollection<IEvaluation> GetAssociatedDesignEvals(IEvaluation blkEntity);
+        ICollection<IEvaluation> GetCompositeSubEvals(IEvaluation desEdge);
+        /// <summary>
+        /// A size or height is given for each end of the edge, with a growth ratio for each end.
+        /// The returned spacings presumably depend on law and nDiv.
+        /// </summary>
+        double[] GetBunching(string law, int nDiv, double length, double maxSize, double leftHeight, double rightHeight,
+                             double leftGrowthRatio, double rightGrowthRatio);
+        double[] GetEdgeMeshSpacings(IEvaluation eval);
+        void GetLinkedBunchingSourceEdge(IEvaluation eval, out IEvaluation sourceBlkEdge);
+        bool MeshComputedFully();
+        bool GetPreMeshInfo();
+        int GetNumMeshNodes();
+        int GetNumNodeElements();
+        int GetNumBarElements();
+        int GetNumTriElements();
+        int GetNumQuadElements();
+        int GetNumTetraElements();
+        int GetNumPyraElements();
+        int GetNumPrismElements();
+        int GetNumHexaElements();
+        /// <summary>
+        /// The total sits alongside the per-type counts. Any code that expects them to agree should
+        /// check this against the implementation.
+        /// </summary>
+        int GetNumElements();
+        double GetMinElementQuality();
+        /// <summary>
+        /// This overload takes no material and returns IMelmedexBlockMesh. The materialId overload
+        /// returns IMelmedexRenderMesh instead, so the two are not interchangeable.
+        /// </summary>
+        IMelmedexBlockMesh GetBlockMesh();
+        IMelmedexRenderMesh GetBlockMesh(int materialId);
+        /// <summary>
+        /// These three methods default materialId to -1. Keep that default the same across all
+        /// three so calls made without an argument mean the same thing.
+        /// </summary>
+        void SetBlockMeshModified(int materialId = -1);
+        bool BlockMeshUpToDate(int materialId = -1);
+        bool BlockMeshValid(int materialId = -1);
+        void SetRegionMeshConfig(bool remove);
+        void ResetProgress();
+        void Stop();
+        /// <summary>
+        /// The message is passed by ref and may be replaced with text about the current stage, next
+        /// to the returned int.
+        /// </summary>
+        int GetProgress(ref string message);
+    }  // end of IHexaBlocking
+
+    public enum InflationMode
+    {
+        ApplyParams,
+        Create,
+        Update,
+        Delete,
+        RemoveAll
+    }
+
+    /// <summary>
+    /// The callback used for telling us if we got interrupted.
+    /// </summary>
+    /// <returns></returns>
+    public delegate bool Interrupted();
+
+    /// <summary>
+    /// VCorner is -1, below VSide (0) and VEnd (1), so code relying on 0 as a default gets VSide,
+    /// not VCorner.
+    /// </summary>
+    public enum MappedFaceVertexType
+    {
+        VCorner = -1,
+        VSide = 0,
+        VEnd = 1,
+    }
+
+    /// <summary>
+    /// Automatic comes after the explicit mapping kinds, so its implicit number is 5.
+    /// </summary>
+    public enum MappingType
+    {
+        None,
+        Standard,
+        Aggressive,
+        Cartesian,
+        ThinSweep,
+        Automatic,
+    }
+
+    public enum OGridLayerMethod
+    {
+        Relative,
+        Absolute
+    }
+
+    public enum OGridMethodType
+    {
+        Create,
+        Modify
+    }
+
+    public enum SourceEdgeBunchingOptions
+    {
+        Copy,
+        Link,
+        LinkIfPossible
+    }
+
+    public enum SplitFreeBlockMethodType
+    {
+        AtEdgeLocation,
+        AtEdges,
+        BlendAcrossLoops,
+        FromProjections,
+        ExtendEdge
+    }
+
+    /// <summary>
+    /// The first five members take implicit values 0 to 4. MTSemiStructured is set to 6, so 5 has
+    /// no member and casting 5 gives an unnamed value.
+    /// </summary>
+    public enum SurfaceMeshType
+    {
+        MTTris,
+        MTSTL,  // Tri
+        MTQuads,  // now also Allquad.
+        MTQuadsAndTris,
+        MTQuadsAndOneTri,
+        MTSemiStructured = 6,
+    }
+
+    /// <summary>
+    /// The values 1, 2, 5 and 9 leave gaps, so 0 (the default) and numbers such as 3 match no
+    /// member. Check with Enum.IsDefined when converting from integers.
+    /// </summary>
+    public enum UBlockType
+    {
+        UBHexCore = 1,
+        UBHexDom  = 2,
+        UBTGrid   = 5,
+        UBTGridNew = 9,
+    }
+
+    #endregion
+} // namespace OblaLio.BlockModeler

@@ -1,0 +1,231 @@
+namespace OblaLio
+{
+    public enum AddMeshBlockingToolMode
+    {
+        Bodies = 0,
+        Faces = 1,
+        Sweepfaces = 2
+    }
+
+    public enum AddMeshToolMode
+    {
+        GenerateMesh = 0,
+        EditSettings = 1
+    }
+
+    /// <summary>
+    /// Each member's number is written explicitly and the numbers run contiguously from 0 to 49;
+    /// append new members at the end with the next free value so stored numbers keep their meaning.
+    /// </summary>
+    public enum AnalysisMeshSettingsParameterType
+    {
+        Physics = 0,
+        RetryOnMeshFailure = 1,
+        SizeFunction = 2,
+        ElementShape = 3,
+        UseFixedSizeFunctionForSheets = 4,
+        SheetMinimumSize = 5,
+        SheetMaximumSize = 6,
+        MinimumSize = 7,
+        ProximityMinimumSize = 8,
+        MaximumFaceSize = 9,
+        MaximumSize = 10,
+        ProximitySizeFunctionSources = 11,
+        GrowthRate = 12,
+        CurvatureNormalAngle = 13,
+        NumberOfCellsAcrossGap = 14,
+        Smoothing = 15,
+        AdaptiveResolution = 16,
+        AutomaticElementSize = 17,
+        ElementSeedSize = 18,
+        ShapeChecking = 19,
+        MidsideNodes = 20,
+        ForceStraightEdgeSides = 21,
+        PatchConformingTriangleSurfaceMesher = 22,
+        MeshBasedDefeaturing = 23,
+        DefeaturingTolerance = 24,
+        RemoveSmallHoles = 25,
+        HoleRemovalTolerance = 26,
+        UseAllProcessors = 27,
+        ProcessorLimit = 28,
+        SheetMidsideNodes = 29,
+        SolidElementShape = 30,
+        BlockingDecomposition = 31,
+        ProximityDirection = 32,
+        CreateOGridInflation = 33,
+        ConnectTolerance = 34,
+        GrowthHeight = 35,
+        CartesianSize = 36,
+        KeyPointTolerance = 37,
+        CartesianGridSpacing = 38,
+        CartesianSizeType = 39,
+        BlockMaterialOption = 40,
+        ImproveAssociation = 41,
+        Thickness = 42,
+        SweepNumDivisions = 43,
+        MeshMethod = 44,
+        AssociateInner = 45,
+        NormalProjection = 46,
+        SplitAngle = 47,
+        CharacteristicLength = 48,
+        ElementQuality = 49
+    }
+
+    /// <summary>
+    /// Beyond the single-entity states, Partial and Mixed appear to describe groups of entities;
+    /// the Blocking states are kept apart from the direct meshing results.
+    /// </summary>
+    public enum MelmedexMeshState
+    {
+        UnMeshed = 0,
+        Defeatured = 1,
+        Meshed = 2,
+        Failed = 3,
+        Dirty = 4,
+        Partial = 5,
+        Mixed = 6,
+        BlockingMeshed = 7,
+        BlockingMeshFailed = 8
+    }
+
+    public enum MelmedexRefType
+    {
+        Body = 0,
+        Face = 1,
+        Edge = 2
+    }
+
+    public enum MelmedexSettingSource
+    {
+        Body = 0,
+        Face = 1,
+        Mixed = 2
+    }
+
+    public enum BlockMaterialOptionType
+    {
+        Body = 0,
+        Component = 1
+    }
+
+    /// <summary>
+    /// Unknown is 0, so a default-initialized field reads as Unknown rather than as a real
+    /// decomposition.
+    /// </summary>
+    public enum BlockingDecompositionType
+    {
+        Unknown = 0,
+        Standard = 1,
+        Aggressive = 2,
+        Free = 3,
+        BoundingBox = 4,
+        Load = 5,
+        Automatic = 6,
+        StandardMapped = 7,
+        StandardSwept = 8,
+        Cartesian = 9,
+        ThinSweep = 10,
+        DirectAutomatic = 11
+    }
+
+    public enum BlockingMeshingType
+    {
+        HexaBlocking = 0,
+        TetraBlocking = 1
+    }
+
+    public enum CartesianGridSpacingType
+    {
+        Uniform = 0,
+        KeyPointSplits = 1
+    }
+
+    public enum CartesianSizeType
+    {
+        AutomaticallyDetermined = 0,
+        UserDefined = 1,
+        Off = 2
+    }
+
+    public enum DeleteMeshSetting
+    {
+        None = 0,
+        DeleteAllSetting = 1,
+        DeleteBodySettingsOnly = 2,
+        DeleteLocalSettingsAndControlsOnly = 3,
+        DeleteBodySettingsWithNoUserDefined = 4
+    }
+
+    /// <summary>
+    /// Hexahedral2 and the Prime shapes were appended after Automatic; keep new shapes at the end
+    /// so stored numbers stay stable.
+    /// </summary>
+    public enum ElementShapeType
+    {
+        QuadDominant = 0,
+        Triangle = 1,
+        AllQuad = 2,
+        Tetrahedral = 3,
+        Hexahedral = 4,
+        Automatic = 5,
+        SemiMapped = 6,
+        Hexahedral2 = 7,
+        PrimeQuadDominant = 8,
+        PrimeTriangle = 9
+    }
+
+    public enum MeshBasedDefeaturingType
+    {
+        AutomaticallyDetermined = 0,
+        UserDefined = 1,
+        Off = 2
+    }
+
+    public enum MeshContext
+    {
+        Automatic = 0,
+        Solid = 1,
+        Surface = 2,
+        Edge = 3,
+        Vertex = 4
+    }
+
+    public enum MeshMethod
+    {
+        Default = 0,
+        Prime = 1
+    }
+
+    public enum MeshingType
+    {
+        Direct = 0,
+        Blocking = 1
+    }
+
+    public enum MidsideNodesType
+    {
+        Dropped = 0,
+        Kept = 1,
+        BasedOnPhysics = 2
+    }
+
+    public enum PatchConformingTriangleSurfaceMesherType
+    {
+        AutomaticallyDetermined = 0,
+        AdvancingFront = 1
+    }
+
+    public enum PhysicsType
+    {
+        Structural = 0,
+        FluidDynamics = 1,
+        Explicit = 2
+    }
+
+    /// <summary>
+    /// Delegates shared by the status and mesh-graphics events.
+    /// </summary>
+    public delegate void DynamicStatusEventHandler(object sender, DynamicStatusEventArgs e);
+
+    public delegate void OnUpdateMeshGraphicsHandler(object sender, MeshGraphicsEventArgs e);
+}

@@ -1,0 +1,58 @@
+namespace OblaLio
+{
+    /// <summary>
+    /// Values are explicit, so they stay fixed if members are reordered. Keep them unchanged
+    /// wherever the numbers are stored or passed on as integers.
+    /// </summary>
+    public enum ProximityDirectionType
+    {
+        Automatic = 0,
+        Outwards = 1,
+        Inwards = 2,
+        Both = 3
+    }
+    
+    public enum ProximitySizeFunctionSourcesType
+    {
+        FacesAndEdges = 0,
+        Faces = 1,
+        Edges = 2
+    }
+    
+    /// <summary>
+    /// BasedOnPhysics is 6, after None (5), so the numbers do not follow any ranking of the
+    /// options.
+    /// </summary>
+    public enum ShapeCheckingType
+    {
+        StandardMechanical = 0,
+        AggressiveMechanical = 1,
+        Electromagnetics = 2,
+        FluidFlow = 3,
+        Explicit = 4,
+        None = 5,
+        BasedOnPhysics = 6
+    }
+    
+    public enum SizeFunctionType
+    {
+        Adaptive = 0,
+        CurvatureAndProximity = 1,
+        Curvature = 2,
+        Proximity = 3,
+        Fixed = 4
+    }
+    
+    public enum SizingType
+    {
+        Uniform = 0,
+        SizeFunction = 1
+    }
+    
+    public enum SmoothingType
+    {
+        Low = 0,
+        Medium = 1,
+        High = 2
+    }
+}

@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+
+namespace ElroNia.Plugin
+{
+    /// <summary>
+    /// The values are ints starting at zero in declaration order, so inserting a member shifts the
+    /// numbers of those after it.
+    /// </summary>
+    public enum eExportFormat : int
+    {
+        AMMFormat,
+        MSHFormat,
+        MMDOCFormat
+    };
+    public interface IModelingPluginManager
+    {
+        void RegisterPlugin(IModelingPlugin plugin);
+    }
+
+    public interface IModelingPlugin
+    {
+        ulong ProcessId { get; }
+
+        string ActiveDocumentName { get; }
+
+        /// <summary>
+        /// The format argument selects the file type written to exportFilePath; the parameters
+        /// dictionary is passed through as given.
+        /// </summary>
+        void Export(string documentName, Dictionary<string, object> parameters, string exportFilePath, eExportFormat format);
+
+        bool IsActiveMeshModelingDocument();
+
+        bool IsMeshModelingDocument(string documentName);
+    }
+}

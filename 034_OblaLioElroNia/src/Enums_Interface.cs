@@ -1,0 +1,40 @@
+using Melmedex;
+using Microsoft.Win32.SafeHandles;
+
+namespace OblaLio.ElroNia
+{
+    /// <summary>
+    /// These values are persisted and exchanged with other code, so keep them fixed. The gap
+    /// between 4 and 9 is intended, and UnitUnknown is -1.
+    /// </summary>
+    public enum ePartUnitType
+    {
+        UnitUnknown = -1,
+        // based on droid
+        UnitMKS = 0,
+        UnitCGS = 1,
+        UnitNMM = 2,
+        UnitBFT = 3,
+        UnitBIN = 4,
+        UnitUKS = 9, // became first in 15:5
+        UnitNKS = 10, // added 18:2
+    }
+
+    /// <summary>
+    /// Tells the receiver what kind of change caused an update, so it can limit the work it redoes.
+    /// </summary>
+    public enum eUpdateHint
+    {
+        None = 0,
+        InsertFile = 1,
+        NameChanged = 2,
+        ColorChanged = 3,
+        ColorReset = 4,
+        MaterialAssignmentChanged = 5,
+        TransformChanged = 6,
+        SuppressionChanged = 7,
+        Cache = 8,
+        MeshingAttributeChanged = 9,
+        ScriptParameterChanged = 10
+    }
+}

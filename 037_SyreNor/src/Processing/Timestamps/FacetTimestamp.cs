@@ -1,0 +1,121 @@
+using OblaLio.Api.V23;
+using System;
+using System.Xml.Serialization;
+
+namespace SyreNor.Processing.Timestamps
+{
+    /// <summary>
+    /// Change stamp for facet quality; a struct so it is compared by value and never null.
+    /// </summary>
+    [XmlType("Facet")]
+    public struct FacetTimestamp : IEquatable<FacetTimestamp>
+    {
+        private int _quality;
+        private double? _customSurfaceTolerance;
+        private double? _customNormalTolerance;
+        private double? _customMaxEdgeLength;
+        private bool _isCustom;
+
+        public FacetTimestamp(RenderQuality quality)
+        {
+            _quality = quality.Quality;
+            _customSurfaceTolerance = quality.CustomSurfaceTolerance;
+            _customNormalTolerance = quality.CustomNormalTolerance;
+            _customMaxEdgeLength = quality.CustomMaxEdgeLength;
+            _isCustom = quality.IsCustom;
+        }
+
+        [XmlElement("Quality")]
+        public int Quality { get => _quality; set => _quality = value; }
+
+        [XmlElement("CustomSurfaceTolerance")]
+        public double? CustomSurfaceTolerance { get => _customSurfaceTolerance; set => _customSurfaceTolerance = value; }
+
+        [XmlElement("CustomNormalTolerance")]
+        public double? CustomNormalTolerance { get => _customNormalTolerance; set => _customNormalTolerance = value; }
+
+        [XmlElement("CustomMaxEdgeLength")]
+        public double? CustomMaxEdgeLength { get => _customMaxEdgeLength; set => _customMaxEdgeLength = value; }
+
+        [XmlElement("IsCustom")]
+        public bool IsCustom{ get => _isCustom; set => _isCustom = value; }
+
+        public bool Equals(FacetTimestamp other)
+        {
+            // Switching between preset and custom quality always counts as a change.
+            if (this.IsCustom != other._isCustom)
+            {
+                return false;
+            }
+
+            // Presets compare by level only; custom values are ignored when not custom.
+            if (!this.IsCustom && this._quality == other._quality)
+            {
+                return true;
+            }
+
+            // Custom tolerances compare exactly, null equal only to null.
+            if (_isCustom &&
+                _customSurfaceTolerance.Equals(other._customSurfaceTolerance) &&
+                _customNormalTolerance.Equals(other._customNormalTolerance) &&
+                _customMaxEdgeLength.Equals(other._customMaxEdgeLength))
+            {
+                return true;
+            }
+
+            return false;
+        }
+    }
+
+    internal static class FacetQualityHelper
+    {
+        /// <summary>
+        /// Returns 1 for any preset/custom mismatch regardless of order, so it is not a true
+        /// ordering.
+        /// </summary>
+        public static int Compare(RenderQuality a, RenderQuality b)
+        {
+            if (a.IsCustom != b.IsCustom) return 1;
+
+            // Two presets with different levels fall through and return 0, so a preset level
+            // change is not detected here.
+            if (!a.IsCustom&& a.Quality == b.Quality) { return 0; }
+
+            // Compare custom facet settings
+            if (a.IsCustom)
+            {
+                int result = 0;
+
+                // A tolerance set on only one side is skipped, so adding or clearing a custom
+                // value compares as equal.
+                if (a.CustomSurfaceTolerance.HasValue)
+                {
+                    if (b.CustomSurfaceTolerance.HasValue)
+                    {
+                        result = DoubleHelper.Compare(a.CustomSurfaceTolerance.Value, b.CustomSurfaceTolerance.Value);
+                        if (result != 0) return result;
+                    }
+                }
+
+                if (a.CustomNormalTolerance.HasValue)
+                {
+                    if (b.CustomNormalTolerance.HasValue)
+                    {
+                        result = DoubleHelper.Compare(a.CustomNormalTolerance.Value, b.CustomNormalTolerance.Value);
+                        if (result != 0) return result;
+                    }
+                }
+
+                if (a.CustomMaxEdgeLength.HasValue)
+                {
+                    if (b.CustomMaxEdgeLength.HasValue)
+                    {
+                        result = DoubleHelper.Compare(a.CustomMaxEdgeLength.Value, b.CustomMaxEdgeLength.Value);
+                        if (result != 0) return result;
+                    }
+                }
+            }
+            return 0;
+        }
+    }
+}

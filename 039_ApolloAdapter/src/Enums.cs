@@ -1,0 +1,59 @@
+using System;
+using ApolloAssemblyManager = ApolloEngineManaged.ApolloAssemblyManager;
+using ApolloGraphics = ApolloEngineManaged.ApolloGraphics;
+
+namespace ApolloAdapter
+{
+    /// <summary>
+    /// Chooses what a calculator does with earlier data.
+    /// </summary>
+    public enum CalcBehavior { AlwaysClear, Append, StartNew }
+    public enum CalculatorDisplayType { Chart, Probe, None }
+
+    public enum ComponentType
+    {
+        X,
+        Y,
+        Z,
+        SUM
+    }
+
+    public enum DisplayColorMode { Default, Results, Parts, Density, Surfaces }
+    public enum DisplayMode { Surface, IsoSurface, Composite, CompositeSurface, IsoSurfSurf, Mip, SphereCut, PlaneCut, InverseSurf, Compare, Morph, None, PlaneOnly, Minip, DensityDifference }
+    /// <summary>
+    /// Operator applied to a result field before it is reduced to a value.
+    /// </summary>
+    public enum DiscreteOperatorType
+    {
+        Value,
+        Gradient,
+        Laplacian,
+        Divergence,
+        Curl,
+        Unity
+    }
+
+    /// <summary>
+    /// Numeric values must match Apollo.Engine.GridType, because Adaptivity casts between the two.
+    /// </summary>
+    public enum GridType
+    {
+        Uniform,
+        Adaptive
+    }
+
+    /// <summary>
+    /// Bit flags that callers combine. NotHandled is 0, so test it by equality, not with HasFlag.
+    /// </summary>
+    [Flags]
+    public enum DrawFlags
+    {
+        NotHandled = 0,
+        Handled = 1 << 0,
+        UpdateStatic3D = 1 << 1,
+        UpdateAnimated3D = 1 << 2,
+        UpdateUI = 1 << 3,
+        UpdateCamera = 1 << 4,
+        UpdateLight = 1 << 5
+    }
+}

@@ -1,0 +1,10 @@
+namespace ApolloAdapter
+{
+    /// <summary>
+    /// FrequencyIndex selects which computed mode this calculator reports.
+    /// </summary>
+    public interface IApolloModalFrequencyCalculator : IApolloCalculator
+    {
+        int FrequencyIndex { get; set; }
+    }
+}

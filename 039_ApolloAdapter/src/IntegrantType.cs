@@ -1,0 +1,13 @@
+namespace ApolloAdapter
+{
+    /// <summary>
+    /// Each member name abbreviates the description in its comment.
+    /// </summary>
+    public enum IntegrantType
+    {
+        f = 0,  // Value
+        fN,     // Projected Norm Value
+        fND,    // Projected Norm Dot Direction Value
+        fD      // Projected Dot Direction Value
+    }
+}

@@ -1,0 +1,66 @@
+namespace ApolloAdapter
+{
+    /// <summary>
+    /// Values are explicit at 30 and 41, so inserting members earlier would shift later values.
+    /// </summary>
+    public enum ResultType
+    {
+        Deformation = 0,
+        Temperature,
+        Residual,
+        NormalStressX,
+        NormalStressY,
+        NormalStressZ,
+        ShearStressXY,
+        ShearStressYZ,
+        ShearStressXZ,
+        MaximumPrincipalStress,
+        MiddlePrincipalStress,
+        MinimumPrincipalStress,
+        StressIntensity,
+        VonMisesStress,
+        NODE_TGX, // Heatflux related
+        NODE_TGY,
+        NODE_TGZ,
+        NODE_TG_SUM,
+        NODE_TG_COMP,
+        HeatFlux,
+        Pressure,
+        Velocity,
+        VorticesLambda2,
+        Mass,
+        ElectricPotential,
+        Undefined,
+        LocalReactionForce,
+        ReactionResultant,
+        MaxDeformedShape,
+        /// <summary>
+        /// 30 is set explicitly, so members after it keep their values even if earlier ones change.
+        /// </summary>
+        ElectricField = 30,
+        MagneticField,
+        MaterialConductivity,
+        MaterialPermitivity,
+        Density,
+        StrainEnergy,
+        CurrentDensity,
+        JouleHeat,
+        ContactNormalPenetration,
+        ElectricDisplacementField,
+        /// <summary>
+        /// Explicitly 41; members above keep their values, so do not reorder them.
+        /// </summary>
+        NormalElasticStrain = 41, // Undocumented post processing suite results below this line
+        ShearElasticStrainXY,
+        ShearElasticStrainYZ,
+        ShearElasticStrainXZ,
+        MaximumPrincipalElasticStrain,
+        MiddlePrincipalElasticStrain,
+        MinimumPrincipalElasticStrain,
+        ElasticStrainIntensity,
+        VonMisesElasticStrain,
+        AccelerationLoad,
+        DynamicPressure,
+        TotalPressure,
+    }
+}

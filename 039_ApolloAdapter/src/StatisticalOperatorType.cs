@@ -1,0 +1,16 @@
+namespace ApolloAdapter
+{
+    /// <summary>
+    /// None is last, so it is not the default value.
+    /// </summary>
+    public enum StatisticalOperatorType
+    {
+        Min,
+        Max,
+        Mean,
+        Std,
+        Integral,
+        Histogram,
+        None,
+    }
+}

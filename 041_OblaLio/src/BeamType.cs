@@ -1,0 +1,34 @@
+namespace OblaLio
+{
+  /// <summary>
+  /// The <see cref="BeamType"/> enumeration defines the Analysis type of a <see cref = "OblaLio.IBeam" /> object.
+  /// </summary>
+  /// 
+  public enum BeamType
+  {
+    /// <summary>
+    /// Beam type used to represent structural elements.
+    /// </summary>
+    Beam = 0,
+    /// <summary>
+    /// Beam type used to represent structural elements which only work in tension of compression
+    /// </summary>
+    Spring = 1,
+    /// <summary>
+    /// Beam type used to represent structural elements which only work in tension || compression
+    /// </summary>
+    Truss = 2,
+    /// <summary>
+    /// Beam type used to simulate cable, that allows, in nonlinear static analysis, to produce geometric nonlinearities through its weight as well as sag and stretch phenomena under static loads.
+    /// </summary>
+    Cable = 3,
+    /// <summary>
+    /// Beam type used to simulate tube.
+    /// </summary>
+    Pipe = 4,
+    /// <summary>
+    /// Beam type used to simulate a hydraulic conduite for "1D + T" thermo-fluid simulation.
+    /// </summary>
+    ThermalFluid = 5
+  }
+}

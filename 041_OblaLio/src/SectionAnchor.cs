@@ -1,0 +1,15 @@
+namespace OblaLio
+{
+    /// <summary>
+    /// Anchor an object's coordinate frame to a certain location.
+    /// </summary>
+    public enum SectionAnchor
+    {
+        /// <summary>
+        /// Location anchors the frame at a given point instead of a computed section property.
+        /// </summary>
+        Centroid,
+        ShearCenter,
+        Location
+    }
+}

@@ -1,0 +1,12 @@
+namespace OblaLio
+{
+    /// <summary>
+    /// Shape used for the workpiece.
+    /// </summary>
+    public enum WorkpieceType
+    {
+        Box,
+        Cylinder,
+        Sphere
+    }
+}

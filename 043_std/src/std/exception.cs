@@ -1,0 +1,9 @@
+using System.Runtime.InteropServices;
+
+namespace std
+{
+    [StructLayout(LayoutKind.Sequential, Size = 24)]
+    unsafe struct exception
+    {
+    }
+}

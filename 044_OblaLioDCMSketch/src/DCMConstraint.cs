@@ -1,0 +1,102 @@
+using System;
+using System.Linq;
+using System.Runtime.CompilerServices;
+
+namespace OblaLio.DCMSketch
+{
+  /// <summary>
+  /// Base for solver constraints; the geometry list is fixed at construction, either from the given
+  /// array or from the owning proxy's selections.
+  /// </summary>
+  public abstract class DCMConstraint : IDCMConstraint, IHasGenericDCMProxy
+  {
+    protected System.Collections.Generic.IList<IDCMGeometry> _constraintGeoms;
+
+    #region Virtual methods
+    public abstract DCMConstraintType Identify();
+    #endregion
+
+    #region Non-virtual implementation
+    public IDCMConstraintProxy Owner { get; }
+
+    IGenericDCMProxy IHasGenericDCMProxy.Owner => (IGenericDCMProxy) Owner;
+
+    protected DCMConstraint(
+      IDCMGeometry[] geoms,
+      System.Collections.Generic.IList<OblaLio.Geometry.Point3D?> helpPoints,
+      DCMConstraintCreationType constraintCreationType)
+    {
+      this._constraintGeoms = (System.Collections.Generic.IList<IDCMGeometry>) ((System.Collections.Generic.IEnumerable<IDCMGeometry>) geoms).ToList<IDCMGeometry>();
+      // With no owner, HelpPoint always returns false and SetHelpPoint, GetStatus would
+      // dereference null.
+      this.Owner = (IDCMConstraintProxy) null;
+      this.ConstraintCreationType = constraintCreationType;
+    }
+
+    protected DCMConstraint(IDCMConstraintProxy ownerConstraint)
+    {
+      this.Owner = ownerConstraint;
+      // Geometry order must match the proxy's HelpPoints order, since HelpPoint indexes both lists
+      // by the same position.
+      this._constraintGeoms = (System.Collections.Generic.IList<IDCMGeometry>) this.Owner.DCMGeomSelections.ToList<IDCMGeometry>();
+      this.ConstraintCreationType = DCMConstraintCreationType.dcmUserdefined;
+    }
+
+    public DCMConstraintCreationType ConstraintCreationType { get; private set; }
+
+    public int GetNumGeoms() => this._constraintGeoms.Count;
+
+    public IDCMGeometry GetGeom(int index) => this._constraintGeoms[index];
+
+    public virtual bool HelpPoint(out double[] hpt, IDCMGeometry dcmGeom)
+    {
+      hpt = (double[]) new vec_2d(0.0, 0.0);
+      // Help points are only read when there is one per selected geometry; otherwise index lookups
+      // could misalign.
+      if (this.Owner == null || this.Owner.HelpPoints.Count != this.Owner.DCMGeomSelections.Count)
+        return false;
+      for (int index = 0; index < this._constraintGeoms.Count; ++index)
+      {
+        // Only the first matching geometry's help point is returned; a duplicate geometry gets the
+        // same point.
+        if (this._constraintGeoms[index].Equals((object)dcmGeom))
+        {
+          hpt = new double[2]
+          {
+            this.Owner.HelpPoints[index].Value.X,
+            this.Owner.HelpPoints[index].Value.Y
+          };
+          return true;
+        }
+      }
+      return false;
+    }
+
+    /// <summary>
+    /// The z coordinate is dropped on read and set to zero here, so only planar points round-trip.
+    /// </summary>
+    public virtual void SetHelpPoint(double[] hpt, IDCMGeometry dcmGeom) => this.Owner.SetHelpPoint(new OblaLio.Geometry.Point3D(hpt[0], hpt[1], 0.0), dcmGeom.Owner.GetISketchCurve);
+
+    public virtual double GetHelpParameter(IDCMGeometry g)
+    {
+      // Zero is returned when no help point is available.
+      double num = 0.0;
+      double[] hpt;
+      if (this.HelpPoint(out hpt, g))
+        num = g.GetParameterFromPoint(hpt);
+      return num;
+    }
+
+    public virtual void SetHelpParameter(double hpar, IDCMGeometry g)
+    {
+      double[] pointFromParameter = g.GetPointFromParameter(hpar);
+      this.SetHelpPoint(pointFromParameter, g);
+    }
+
+    /// <summary>
+    /// Assumes at least one selected geometry whose owner supplies the solver provider.
+    /// </summary>
+    public bool GetStatus() => ((IGetDCMProvider) this.Owner.DCMGeomSelections[0].Owner).GetProvider.GetConstraintStatus((IDCMConstraint) this);
+    #endregion
+  }
+}

@@ -1,0 +1,15 @@
+namespace OblaLio.Drawing
+{
+    /// <summary>
+    /// Kind of clipping applied to a view.
+    /// </summary>
+    public enum ClippingBoundaryType
+    {
+        /// <summary>
+        /// No clipping.
+        /// </summary>
+        None,
+        Partial,
+        Detail
+    }
+}

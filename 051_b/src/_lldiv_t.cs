@@ -1,0 +1,18 @@
+#pragma warning disable 0105
+using System.Runtime.InteropServices;
+using System.Runtime.CompilerServices;
+using System.Security;
+using System.Security.Permissions;
+using System.Security.Policy;
+
+
+/// <summary>
+/// A 16-byte native layout made of two 8-byte slots.
+/// </summary>
+[UnsafeValueType]
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size=16)]
+internal struct _lldiv_t
+{
+    private long value;
+}

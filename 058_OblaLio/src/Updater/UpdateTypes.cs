@@ -1,0 +1,9 @@
+namespace OblaLio.Updater
+{
+	public enum UpdateTypes
+	{
+		Critical,
+		Optional,
+		New,
+	}
+}

@@ -1,0 +1,46 @@
+using OblaLio.Modeler;
+using OblaLio.Settings;
+using OblaLio.Geometry;
+using OblaLio.DocumentModel;
+using OblaLio.Layout;
+using OblaLio.Sketch;
+using OblaLio.Labels;
+using OblaLio.Collections;
+using OblaLioAssembly = OblaLio.DocumentModel.Assembly;
+using OblaLio.Features;
+using OblaLio;
+
+
+namespace Idf.Reader
+{
+    /// <summary>
+    /// Wrapper that holds at most one board placement; the placement is null until it is assigned.
+    /// </summary>
+    public class BoardInstance
+    {
+        private BoardPartInstance m_boardPartInstance;
+
+        public BoardInstance()
+        {
+            m_boardPartInstance = null;
+        }
+
+        public BoardPartInstance BoardPartInstance
+        {
+            get { return m_boardPartInstance; }
+            set { m_boardPartInstance = value; }
+        }
+        
+    }
+
+    /// <summary>
+    /// Board placement; it adds nothing to PartInstance, so it carries only a name, reference
+    /// designator, location and rotation.
+    /// </summary>
+    public class BoardPartInstance: PartInstance
+    {
+        public BoardPartInstance(): base()
+        {
+        }
+    }
+}

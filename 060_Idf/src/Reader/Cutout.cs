@@ -1,0 +1,34 @@
+using OblaLio.Modeler;
+using OblaLio.Settings;
+using OblaLio.Geometry;
+using OblaLio.DocumentModel;
+using OblaLio.Layout;
+using OblaLio.Sketch;
+using OblaLio.Labels;
+using OblaLio.Collections;
+using OblaLioAssembly = OblaLio.DocumentModel.Assembly;
+using OblaLio.Features;
+using OblaLio;
+
+namespace Idf.Reader
+{
+    /// <summary>
+    /// Cutout feature defined only by its outline, which is null until set.
+    /// </summary>
+    public class Cutout: FeatureBase
+    {
+        private Outline m_outline;
+
+        public Cutout()
+        {
+            m_outline = null;
+        }
+
+        public Outline Outline
+        {
+            get { return m_outline; }
+            set { m_outline = value; }
+        }
+
+    }
+}

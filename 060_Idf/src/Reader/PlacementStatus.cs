@@ -1,0 +1,26 @@
+namespace Idf.Reader
+{
+    /// <summary>
+    /// Placement state of a component; MCAD and ECAD also say which tool controls its placement.
+    /// </summary>
+    public enum PlacementStatus
+    {
+        //
+        // Summary:
+        //     Component is Placed
+        PLACED,
+        //
+        // Summary:
+        //     Component is Unplaced
+        UNPLACED,
+        //
+        // Summary:
+        //     (MCAD) Only MCAD determines that part's placement
+        MCAD,
+
+        //
+        // Summary:
+        //     (ECAD) Only ECAD determines that part's placement
+        ECAD
+    }
+}

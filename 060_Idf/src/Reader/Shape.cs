@@ -1,0 +1,33 @@
+using OblaLio.Modeler;
+using OblaLio.Settings;
+using OblaLio.Geometry;
+using OblaLio.DocumentModel;
+using OblaLio.Layout;
+using OblaLio.Sketch;
+using OblaLio.Labels;
+using OblaLio.Collections;
+using OblaLioAssembly = OblaLio.DocumentModel.Assembly;
+using OblaLio.Features;
+using OblaLio;
+
+namespace Idf.Reader
+{
+    /// <summary>
+    /// Board or part shape; it holds just one extrusion, which is null until set.
+    /// </summary>
+    public class Shape
+    {
+        private Extrusion m_extrusion;
+
+        public Shape()
+        {
+            m_extrusion = null;
+        }
+
+        public Extrusion Extrusion
+        {
+            get { return m_extrusion; }
+            set { m_extrusion = value;  }
+       }
+    }
+}

@@ -1,0 +1,13 @@
+namespace OblaLio.Api.V13;
+
+/// <summary>
+/// Length units for ACIS data.
+/// </summary>
+public enum AcisUnits
+{
+	Meters,
+	Centimeters,
+	Millimeters,
+	Feet,
+	Inches
+}

@@ -1,0 +1,18 @@
+namespace OblaLio.Api.V13;
+
+/// <summary>
+/// Values equal the version number, so a cast to int gives it.
+/// </summary>
+public enum AcisVersion
+{
+	V22 = 22,
+	V21 = 21,
+	V20 = 20,
+	V19 = 19,
+	V18 = 18,
+	V17 = 17,
+	V16 = 16,
+	V15 = 15,
+	V7 = 7,
+	V6 = 6
+}

@@ -1,0 +1,10 @@
+namespace OblaLio.Api.V13;
+
+/// <summary>
+/// Whether an annotation lives in model space or view space.
+/// </summary>
+public enum AnnotationSpace
+{
+	Model,
+	View
+}

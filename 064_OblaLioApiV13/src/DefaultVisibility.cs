@@ -1,0 +1,11 @@
+namespace OblaLio.Api.V13;
+
+/// <summary>
+/// Unchanged leaves current visibility as it is.
+/// </summary>
+public enum DefaultVisibility
+{
+	Visible,
+	Hidden,
+	Unchanged
+}

@@ -1,0 +1,12 @@
+namespace OblaLio.Api.V13;
+
+/// <summary>
+/// Rendering styles for drawing views.
+/// </summary>
+public enum DrawingViewStyle
+{
+	Shaded,
+	WireFrame,
+	HiddenEdgesDashed,
+	HiddenEdgesRemoved
+}

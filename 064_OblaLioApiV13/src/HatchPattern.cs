@@ -1,0 +1,10 @@
+namespace OblaLio.Api.V13;
+
+/// <summary>
+/// Hatch line arrangements.
+/// </summary>
+public enum HatchPattern
+{
+	Rectangular,
+	Triangular
+}

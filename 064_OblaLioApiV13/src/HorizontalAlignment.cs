@@ -1,0 +1,11 @@
+namespace OblaLio.Api.V13;
+
+/// <summary>
+/// Horizontal placement of text or blocks.
+/// </summary>
+public enum HorizontalAlignment
+{
+	Left,
+	Center,
+	Right
+}

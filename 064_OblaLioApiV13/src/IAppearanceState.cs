@@ -1,0 +1,47 @@
+using System.Collections.Generic;
+using OblaLio.Api.V13.Geometry;
+
+namespace OblaLio.Api.V13;
+
+/// <summary>
+/// Saved appearance of a part, with optional shortcut, projection and captured visibility.
+/// </summary>
+public interface IAppearanceState : IDocObject, IKeepAliveObject, IHasDocument, IDeletable
+{
+	Moniker<IAppearanceState> Moniker { get; }
+
+	AppearanceState Master { get; }
+
+	IAppearanceState Original { get; }
+
+	IPart Parent { get; }
+
+	/// <summary>
+	/// Null means no shortcut is assigned.
+	/// </summary>
+	int? Shortcut { get; set; }
+
+	Matrix? Projection { get; set; }
+
+	DefaultVisibility DefaultVisibility { get; set; }
+
+	/// <summary>
+	/// True after CaptureVisibility until DeleteVisibility.
+	/// </summary>
+	bool HasVisibility { get; }
+
+	IAppearanceState GetOccurrence(IList<Instance> pathToMaster);
+
+	IAppearanceState GetOccurrence(Instance instance);
+
+	IAppearanceState GetOccurrence(IDocObject companionOcc);
+
+	void CaptureVisibility();
+
+	/// <summary>
+	/// The argument sets visibility for objects the saved state does not cover.
+	/// </summary>
+	void RestoreVisibility(DefaultVisibility defaultVisibility);
+
+	void DeleteVisibility();
+}

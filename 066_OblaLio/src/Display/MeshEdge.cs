@@ -1,0 +1,28 @@
+using OblaLio.Geometry;
+
+namespace OblaLio.Display
+{
+    class MeshEdge
+    {
+        public Point3D StartPosition { get; set; }
+        public Point3D EndPosition { get; set; }
+        public Direction StartNormal { get; set; }
+        public Direction EndNormal { get; set; }
+        public LineSegment Segment { get { return new LineSegment(StartPosition, EndPosition); } }
+
+        /// <summary>
+        /// True when the other edge runs over the same ends with matching normals at each end, in
+        /// either direction.
+        /// </summary>
+        public bool IsSmoothMatch(MeshEdge other)
+        {
+            if (other.StartPosition == other.EndPosition) // don't match degenerates
+                return false;
+            // Same start means same direction; otherwise the edge is taken as reversed, so the
+            // normals are swapped.
+            if (other.StartPosition == StartPosition)
+                return (other.StartNormal == StartNormal && other.EndNormal == EndNormal);
+            return (other.StartNormal == EndNormal && other.EndNormal == StartNormal);
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using OblaLio.Properties;
+
+namespace OblaLio
+{
+    public class ConvertDocumentException : Exception
+    {
+        public ConvertDocumentException()
+            : base(Resources.ShouldConvertDocument)
+        {
+        }
+    }
+}

@@ -1,0 +1,29 @@
+namespace OblaLio
+{
+	/// <summary>
+	/// Status of ExplicitMoniker Resolution
+	/// </summary>
+	public enum ExplicitMonikerResolveStatus
+	{
+		/// <summary>
+		/// No Error
+		/// </summary>
+		NoError = 0,
+
+		/// <summary>
+		/// Can't find document (use message for more details).
+		/// </summary>
+		NotFoundError = 1,
+
+		/// <summary>
+		/// Moniker doesn't point to an explicitly loadable doc.
+		/// </summary>
+		NonExplicitMonikerError = 2,
+
+		/// <summary>
+		/// Moniker points to a doc that is not loaded.
+		/// </summary>
+		NotLoadedError = 3,
+	}
+
+}

@@ -1,0 +1,30 @@
+using System;
+using System.Collections.Generic;
+using OblaLio.Documents;
+using OblaLio.Scripting;
+using OblaLio.Scripting.Command;
+
+namespace OblaLio
+{
+	/// <summary>
+	/// An inner undo stack that also handles sketches and feature track replay.
+	/// </summary>
+	internal interface IInnerUndoStack : IUndoStack
+	{
+		List<UndoStep> GetAllUndoSteps();
+
+        IFeatureTrackBlockManager FeatureTrackManager { get; set; }
+
+        void PurgeSketch();
+
+        /// <summary>
+        /// Returns an integer result from finalizing the sketch.
+        /// </summary>
+        Int32 FinalizeSketch();
+
+		/// <summary>
+		/// Splits a replayed step into a pre step and a temp step for feature tracking.
+		/// </summary>
+		void ParseReplayStep(UndoStep preStep, UndoStep temp, Boolean aborted, String commandName, out UndoStep featurePre, out UndoStep featureTemp, Boolean addToLastCommand);
+    }
+}

@@ -1,0 +1,10 @@
+namespace OblaLio
+{
+    /// <summary>
+    /// Runs an update after load.
+    /// </summary>
+    public interface IRefreshIgnoreEvaluation
+    {
+        void UpdateAfterLoad();
+    }
+}

@@ -1,0 +1,10 @@
+namespace OblaLio
+{
+    /// <summary>
+    /// Drops every replacement that involves id.
+    /// </summary>
+    public interface IReplayReplacementTable
+    {
+        void RemoveReplacements(ObjectId id);
+    }
+}

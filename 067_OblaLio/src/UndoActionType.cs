@@ -1,0 +1,28 @@
+namespace OblaLio
+{
+	/// <summary>
+	/// Different types of commands require different tracking to provide a good and
+	/// comprehensive undo mechanism.
+	/// </summary>
+	public enum UndoActionType
+	{
+		/// <summary>
+		/// All undoable state-changing commands must have this.  Many different commands can share
+		/// this type as well, since they are interactive commands which the user sees in the UI.
+		/// </summary>
+		Command,
+		
+		/// <summary>
+		/// Only used by intersect style of commands.  Multiple commands are batched together progressively
+		/// while the user drags.  They are separate steps, but they are merged for undo consideration.
+		/// </summary>
+		Mergeable,
+		
+		/// <summary>
+		/// This type can be used by commands which do not change a document, and hence can not result
+		/// in undo steps, but which may trigger mouse interactivity or some other interactive state such
+		/// as preview render mode on or off.  It may only be specified in BeginStep calls.
+		/// </summary>
+		Transparent
+	};
+}

@@ -1,0 +1,29 @@
+using OblaLio.Sketch;
+using OblaLio.UserInterface;
+using OblaLio.Geometry;
+using OblaLio.ComponentModel;
+using OblaLio.Api.V211.Commands;
+using OblaLio.PluginManager.Context;
+using Point = OblaLio.Api.V211.Point;
+using OblaLio.Api.V211.Geometry;
+
+namespace OblaLio.Commands
+{
+    /// <summary>
+    /// Registered under the delete-dimension command name so a replayed script resolves to this
+    /// initializer.
+    /// </summary>
+    [CommandHandler(DCMDeleteDimension.CommandName)]
+    public class DCMDeleteDimensionCommandInitializer : CommandInitializer, ISketchCommandInitializer
+    {
+        /// <summary>
+        /// Always returns null, so no command object is produced for this handler.
+        /// </summary>
+        public override ICommand GetCommand()
+        {
+            return null;
+        }
+
+        public bool AddToPreScript { get { return false; } }
+    }
+}

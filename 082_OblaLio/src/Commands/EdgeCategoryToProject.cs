@@ -1,0 +1,21 @@
+namespace OblaLio.Commands
+{
+    /// <summary>
+    /// Edges projected categories
+    /// </summary>
+    public enum EdgeCategoryToProject
+    {
+        /// <summary>
+        /// Projects all edges, including edges that are occluded from view.
+        /// </summary>
+        AllEdges,
+        /// <summary>
+        /// Projects all edges excluding edges that are occluded from view.
+        /// </summary>
+        AllEdgesExceptOccluded,
+        /// <summary>
+        /// Projects only those edges that are visible.
+        /// </summary>
+        VisibleEdges
+    }
+}

@@ -1,0 +1,30 @@
+namespace OblaLio.Commands
+{
+    /// <summary>
+    /// How an extrude combines with existing bodies.
+    /// </summary>
+    public enum ExtrudeType
+    {
+        /// <summary>
+        /// No extrude mode is chosen.
+        /// </summary>
+        None = 0,
+        /// <summary>
+        /// add from  surface bodies, otherwise force independent unless...
+        /// all selection is lying on the same plane, then create new surfaces on that plane and sketch.
+        /// </summary>
+        Add = 1,
+        /// <summary>
+        /// cut from surface bodies, otherwise force independent
+        /// </summary>
+        Cut = 2,
+        /// <summary>
+        /// The Force values apply one mode outright, without the fallbacks described for Add and
+        /// Cut.
+        /// </summary>
+        ForceAdd = 3,
+        ForceCut = 4,
+        ForceIndependent = 5,
+        ForceNewSurface = 6,
+    }
+}

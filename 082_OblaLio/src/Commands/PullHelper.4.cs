@@ -1,0 +1,553 @@
+using System;
+using System.Collections.Generic;
+using OblaLio.Geometry;
+using OblaLio.Modeler;
+using OblaLio.UserInterface;
+using OblaLio.Collections;
+
+namespace OblaLio.Commands
+{
+    public partial class PullHelper
+    {
+        /// <summary>
+        /// Reshapes the faces of the extrusion so that they follow the surfaces of neighbouring
+        /// faces, then reshapes the affected body's ruled faces to match. The affected body must
+        /// not be null or deleted, otherwise nothing happens. When context is null, bodies are not
+        /// filtered by visibility and the second pass on the affected body is skipped.
+        /// </summary>
+        public static void ShapeByTool(UserInterface.IDesignContext context, ExtrudeInfo extrudeInfo, IFace exceptFace, bool shapeModelerSurface)
+        {
+            INominalBody affectedBody = extrudeInfo.AffectedBody;
+            if (NominalBody.IsNullOrDeleted(affectedBody))
+            {
+                return;
+            }
+            // Holds the new geometry for extrusion faces, collected over all faces and applied in
+            // one ReplaceFaceGeometry call.
+            List<IFaceGeometry> list = new List<IFaceGeometry>();
+            // Maps an edge of the extruded face to the face beyond it on the affected body. These
+            // entries take priority over any reference face found on other bodies.
+            IDictionary<IEdge, IFace> dictionary = new Dictionary<IEdge, IFace>();
+            // Maps an edge to the reference face chosen from any visible nearby body, including
+            // the affected body itself.
+            IDictionary<IEdge, IFace> dictionary2 = new Dictionary<IEdge, IFace>();
+            // Maps each reference face to pairs of an extrusion face and a point on the reference
+            // face. The second pass uses this to reshape ruled reference faces the other way.
+            MultiValueDictionary<IFace, Pair<IFace, Geometry.Point3D>> multiValueDictionary = new MultiValueDictionary<IFace, Pair<IFace, Geometry.Point3D>>();
+            ISolidBody solidBody = ((IBodyForm)affectedBody.Form).Body;
+            IModelerStatus status;
+
+            foreach (IFace item in extrudeInfo.AllFaces)
+            {
+                if (((ITopology)(object)item).IsDeleted)
+                {
+                    continue;
+                }
+                // This is a copy, so edges can be removed as they are matched. An empty list means
+                // the face has no tracked edges and is skipped.
+                ICollection<IEdge> collection = new List<IEdge>(extrudeInfo.FaceEdges(item));
+                if (collection.Count == 0)
+                {
+                    continue;
+                }
+                ISurface surface = ((IHasSurface)item).Surface;
+                SurfaceType surfaceType = ((IHasSurface)item).SurfaceType;
+                foreach (IFace face in ((IBodyWithFacesInternal)(object)solidBody).Faces)
+                {
+                    // Only faces of the affected body lying on the same surface as the extruded
+                    // face can share its edges.
+                    if (((IHasSurface)face).SurfaceType == surfaceType && Geometry.GeometryComparisonHelper.CoincidentForms((IHasGeometry)(object)face, (IHasGeometry)(object)surface))
+                    {
+                        foreach (IEdge edge in face.Edges)
+                        {
+                            foreach (IEdge item2 in extrudeInfo.FaceEdges(item))
+                            {
+                                if (!((ITopology)(object)item2).IsDeleted && ((ISpatial)edge).ContainsPoint(((ITrimmedCurve)item2).MidPoint))
+                                {
+                                    // Records the body edge as a copy of the extrusion edge,
+                                    // unless both are the same object.
+                                    if (edge != item2)
+                                    {
+                                        ((ICopyEdgeTracker)(object)extrudeInfo.Tracker).OnCopyEdge(edge, item2);
+                                    }
+                                    IFace firstMember = CollectionHelper.GetFirstMember<IFace>((IEnumerable<IFace>)edge.Faces);
+                                    IFace adjacentFace = firstMember.GetAdjacentFace(edge);
+                                    if (adjacentFace != null)
+                                    {
+                                        bool flag = Geometry.GeometryComparisonHelper.CoincidentForms((IHasGeometry)(object)firstMember, (IHasGeometry)(object)surface);
+                                        bool flag2 = Geometry.GeometryComparisonHelper.CoincidentForms((IHasGeometry)(object)adjacentFace, (IHasGeometry)(object)surface);
+                                        // The neighbour is taken only when exactly one side of the
+                                        // edge lies on the extruded surface. If both sides or
+                                        // neither do, the edge gets no entry here.
+                                        if (flag && !flag2)
+                                        {
+                                            dictionary[item2] = adjacentFace;
+                                            extrudeInfo.StoreSmoothEdges(adjacentFace);
+                                        }
+                                        else if (!flag && flag2)
+                                        {
+                                            dictionary[item2] = firstMember;
+                                            extrudeInfo.StoreSmoothEdges(firstMember);
+                                        }
+                                    }
+                                    // Each extrusion edge is matched at most once per body edge.
+                                    // Once every edge is matched, the face loop stops early.
+                                    collection.Remove(item2);
+                                    break;
+                                }
+                            }
+                        }
+                        if (collection.Count == 0)
+                        {
+                            break;
+                        }
+                    }
+                }
+                // These boxes are used to cull distant bodies and faces before any exact geometric
+                // test.
+                Geometry.Box boundingBox = ((IBounded)(object)solidBody).GetBoundingBox(Geometry.Matrix.Identity);
+                Geometry.Box boundingBox2 = ((IBounded)(object)extrudeInfo.Extrusion).GetBoundingBox(Geometry.Matrix.Identity);
+                Geometry.Box boundingBox3 = ((IBounded)(object)item).GetBoundingBox(Geometry.Matrix.Identity);
+                Geometry.Direction direction = FaceGeometry.Normal(item);
+                // A negative height means the pull went the other way, so the direction is flipped
+                // to point along the pull.
+                if (extrudeInfo.Height < 0.0)
+                {
+                    direction = -direction;
+                }
+                IPart parent = extrudeInfo.AffectedBody.Parent;
+                IList<INominalBody> bodies = parent.Bodies;
+                MultiValueDictionary<IEdge, IFace> multiValueDictionary2 = new MultiValueDictionary<IEdge, IFace>();
+                foreach (INominalBody item3 in bodies)
+                {
+                    // Hidden bodies are ignored only when a context is given to judge visibility.
+                    if (context != null && !IsVisibleInSpecificContext(context, item3, parent))
+                    {
+                        continue;
+                    }
+                    ISolidBody solidBody2 = ((IBodyForm)item3.Form).Body;
+                    Geometry.Box boundingBox4 = ((IBounded)solidBody2).GetBoundingBox(Geometry.Matrix.Identity);
+                    // Skips a body whose box misses both the affected body and the extrusion.
+                    if (Geometry.Box.Intersect(boundingBox4, boundingBox).IsEmpty && Geometry.Box.Intersect(boundingBox4, boundingBox2).IsEmpty)
+                    {
+                        continue;
+                    }
+                    foreach (IFace item4 in ((IBodyWithFacesInternal)solidBody2).Faces)
+                    {
+                        // Faces on the extruded surface itself can never be a reference for its
+                        // edges.
+                        if (((ITopology)(object)item4).IsDeleted || Geometry.GeometryComparisonHelper.CoincidentForms((IHasGeometry)(object)item4, (IHasGeometry)(object)surface) || Geometry.Box.Intersect(((IBounded)(object)item4).GetBoundingBox(Geometry.Matrix.Identity), boundingBox3).IsEmpty)
+                        {
+                            continue;
+                        }
+                        foreach (IEdge item5 in extrudeInfo.FaceEdges(item))
+                        {
+                            IFace value;
+                            // Edges already resolved on the affected body are not reconsidered.
+                            if (((ITopology)(object)item5).IsDeleted || dictionary.TryGetValue(item5, out value))
+                            {
+                                continue;
+                            }
+                            // When an edge already has a candidate, a new face replaces it only if
+                            // its normal is at least as well aligned with the pull direction. Ties
+                            // go to the later face.
+                            if (dictionary2.TryGetValue(item5, out value) && Geometry.Vector.Dot(direction, FaceGeometry.Normal(value)) > Geometry.Vector.Dot(direction, FaceGeometry.Normal(item4)))
+                            {
+                                continue;
+                            }
+                            if (Geometry.Box.Intersect(((IBounded)(object)item5).GetBoundingBox(Geometry.Matrix.Identity), ((IBounded)(object)item4).GetBoundingBox(Geometry.Matrix.Identity)).IsEmpty)
+                            {
+                                continue;
+                            }
+                            // Straight edges on a cylinder are checked at the start, end and mid
+                            // points, which is cheaper than a full curve containment test.
+                            if (((IHasSurface)item4).SurfaceType == SurfaceType.Cylindrical && ((IHasGeometry)(object)item5).IsGeometry<ILine>() && ((ISpatial)item4).ContainsPoint(((ITrimmedCurve)item5).StartPoint) && ((ISpatial)item4).ContainsPoint(((ITrimmedCurve)item5).EndPoint) && ((ISpatial)item4).ContainsPoint(((ITrimmedCurve)item5).MidPoint))
+                            {
+                                dictionary2[item5] = item4;
+                            }
+                            else if (item4.ContainsCurve(new TrimmedCurve(((ITrimmedCurve)(object)item5).Curve, ((ITrimmedCurve)(object)item5).Interval), true))
+                            {
+                                dictionary2[item5] = item4;
+                            }
+                            else
+                            {
+                                // A face that touches the edge box but does not contain the edge
+                                // is kept only as a fallback candidate.
+                                multiValueDictionary2.Add(item5, item4);
+                            }
+                        }
+                    }
+                }
+                foreach (IEdge item6 in extrudeInfo.FaceEdges(item))
+                {
+                    IFace value2 = null;
+                    // Fallback for edges with no reference face: take the first common face of the
+                    // edge's vertices that is also a candidate and passes IsValidReferenceFace.
+                    if (!dictionary.TryGetValue(item6, out value2) && !dictionary2.TryGetValue(item6, out value2) && multiValueDictionary2.ContainsKey(item6))
+                    {
+                        ICollection<IFace> values = multiValueDictionary2.GetValues(item6);
+                        foreach (IFace item7 in SearchCommonFacesOfEdgeVertices(item, item6))
+                        {
+                            if (values.Contains(item7) && IsValidReferenceFace(item7, item6))
+                            {
+                                dictionary2[item6] = item7;
+                                break;
+                            }
+                        }
+                    }
+                }
+                // The edge list is rebuilt because the first pass emptied it.
+                collection = new List<IEdge>(extrudeInfo.FaceEdges(item));
+                foreach (IFace face in ((IBodyWithFacesInternal)extrudeInfo.Extrusion).Faces)
+                {
+                    if (((IHasSurface)face).SurfaceType != surfaceType || !Geometry.GeometryComparisonHelper.CoincidentForms((IHasGeometry)(object)face, (IHasGeometry)(object)surface))
+                    {
+                        continue;
+                    }
+                    foreach (IEdge edge2 in face.Edges)
+                    {
+                        foreach (IEdge item8 in extrudeInfo.FaceEdges(item))
+                        {
+                            if (((ITopology)(object)item8).IsDeleted)
+                            {
+                                continue;
+                            }
+                            Geometry.Point3D midPoint = edge2.MidPoint;
+                            // The tolerance is the larger of the edge's vertex precision and the
+                            // global length accuracy, so loosely toleranced edges still match.
+                            double val = Math.Max(EdgeHelper.PrecisionWithVertices(item8), Geometry.Accuracy.LengthAccuracy);
+                            if (!midPoint.IsInVicinity(((IHasCurve)item8).ProjectPoint(midPoint).Point, val))
+                            {
+                                continue;
+                            }
+                            IFace firstMember2 = CollectionHelper.GetFirstMember<IFace>((IEnumerable<IFace>)edge2.Faces);
+                            IFace adjacentFace2 = firstMember2.GetAdjacentFace(edge2);
+                            IFace value3;
+                            if (!dictionary.TryGetValue(item8, out value3))
+                            {
+                                dictionary2.TryGetValue(item8, out value3);
+                            }
+                            if (value3 != null)
+                            {
+                                IFace iFace;
+                                // The face to reshape is whichever side of the extrusion edge is
+                                // not on the extruded surface. When both sides or neither lie on
+                                // that surface, the edge is skipped.
+                                if (adjacentFace2 != null && Geometry.GeometryComparisonHelper.CoincidentForms((IHasGeometry)(object)firstMember2, (IHasGeometry)(object)surface))
+                                {
+                                    iFace = adjacentFace2;
+                                }
+                                else
+                                {
+                                    if (adjacentFace2 == null || !Geometry.GeometryComparisonHelper.CoincidentForms((IHasGeometry)(object)adjacentFace2, (IHasGeometry)(object)surface))
+                                    {
+                                        continue;
+                                    }
+                                    iFace = firstMember2;
+                                }
+                                // Ruled reference surfaces are skipped unless shapeModelerSurface
+                                // is set. Faces that already share the reference geometry also
+                                // need no change.
+                                if ((!shapeModelerSurface && ((IHasSurface)value3).SurfaceType == SurfaceType.RuledSurface) || Geometry.GeometryComparisonHelper.CoincidentForms((IHasGeometry)(object)iFace, (IHasGeometry)(object)value3))
+                                {
+                                    continue;
+                                }
+                                ISurfaceEvaluation surfaceEvaluation = ((IHasSurface)value3).ProjectPointToSurface(midPoint);
+                                ISurfaceEvaluation surfaceEvaluation2 = ((IHasSurface)iFace).ProjectPointToSurface(midPoint);
+                                double num = Geometry.Vector.Dot(surfaceEvaluation.Normal, surfaceEvaluation2.Normal);
+                                // Faces whose normals are nearly perpendicular are skipped, since
+                                // |dot| < 0.17 means an angle of roughly 80 to 100 degrees. A
+                                // negative dot means the normals are opposed, so the new face's
+                                // sense is flipped.
+                                if (Math.Abs(num) < 0.17)
+                                {
+                                    continue;
+                                }
+                                bool reversed = num < 0.0;
+                                // exceptFace is never reshaped, and no reverse pair is recorded
+                                // for it.
+                                if (iFace != exceptFace)
+                                {
+                                    list.Add((IFaceGeometry)(object)new FaceGeometry(iFace, ((IHasSurface)value3).Surface, iFace.IsReversed != reversed));
+                                    foreach (IEdge edge3 in value3.Edges)
+                                    {
+                                        // Looks for a point on the reference face that lies off
+                                        // the reshaped face, to use in the second pass. If none is
+                                        // found, the edge midpoint is kept.
+                                        Geometry.Point3D midPoint2 = edge3.MidPoint;
+                                        if (!((ISpatial)iFace).ContainsPoint(midPoint2))
+                                        {
+                                            midPoint = midPoint2;
+                                            break;
+                                        }
+                                    }
+                                    multiValueDictionary.Add(value3, new Pair<IFace, Geometry.Point3D>(iFace, midPoint));
+                                }
+                            }
+                            // Only the first matching extrusion edge is used for each face edge.
+                            collection.Remove(item8);
+                            break;
+                        }
+                    }
+                    if (collection.Count == 0)
+                    {
+                        break;
+                    }
+                }
+            }
+            status = (IModelerStatus)new ModelerStatus(false);
+            OblaLio.Collections.Set<IFace> set = new OblaLio.Collections.Set<IFace>();
+            bool flag3 = ((IBodyWithFacesInternal)extrudeInfo.Extrusion).ReplaceFaceGeometry((System.Collections.Generic.ICollection<IFaceGeometry>)list, EmptyCollection<IEdgeGeometry>.Default, (System.Collections.Generic.ICollection<IVertexGeometry>)null, (ReplaceGeometryHints)(object)null, (RepairOptions)null, (ITracker)null, status);
+            // If the batch replacement fails, the faces reported in status are dropped and the
+            // rest is retried once. Dropped faces go into set so the second pass leaves them out.
+            if (!flag3 && status.Faces.Count > 0)
+            {
+                bool flag4 = false;
+                using (CollectionModifier<IFaceGeometry> modifier = CollectionHelper.GetModifier<IFaceGeometry>((System.Collections.Generic.ICollection<IFaceGeometry>)list))
+                {
+                    foreach (IFaceGeometry item9 in list)
+                    {
+                        if (status.Faces.Contains(item9.Face))
+                        {
+                            flag4 = true;
+                            modifier.Remove(item9);
+                            set.Add(item9.Face);
+                        }
+                    }
+                }
+                if (flag4 && list.Count > 0)
+                {
+                    flag3 = ((IBodyWithFacesInternal)extrudeInfo.Extrusion).ReplaceFaceGeometry((System.Collections.Generic.ICollection<IFaceGeometry>)list, EmptyCollection<IEdgeGeometry>.Default, (System.Collections.Generic.ICollection<IVertexGeometry>)null, (ReplaceGeometryHints)(object)null, (RepairOptions)null, (ITracker)null, status);
+                }
+            }
+            // The second pass runs only with a context and after a successful first pass. It
+            // reshapes the affected body's non-rotational ruled faces onto the ruled surface of
+            // the matching extrusion face, taking the first usable pair per key.
+            if (flag3 && context != null)
+            {
+                list.Clear();
+                foreach (IFace key in multiValueDictionary.Keys)
+                {
+                    if (((ITopology)key).IsDeleted || ((IHasSurface)key).SurfaceType != SurfaceType.RuledSurface || key.Body != solidBody || key.IsRotational)
+                        continue;
+                    foreach (Pair<IFace, Geometry.Point3D> item10 in multiValueDictionary.GetValues(key))
+                    {
+                        if (!set.Contains(item10.First))
+                        {
+                            IFace first = item10.First;
+                            Geometry.Point3D second = item10.Second;
+                            if (!((ITopology)first).IsDeleted && ((IHasSurface)first).SurfaceType == SurfaceType.RuledSurface && !Geometry.GeometryComparisonHelper.CoincidentForms((IHasGeometry)key, (IHasGeometry)first))
+                            {
+                                list.Add((IFaceGeometry)new FaceGeometry(key, ((IHasSurface)first).Surface, second, false)
+                                {
+                                    FixEdgesVertices = true
+                                });
+                                break;
+                            }
+                        }
+                    }
+                }
+                BodyTracker bodyTracker = new BodyTracker(affectedBody, Array.Empty<INominalBody>());
+                // The tracker follows face changes on the affected body. This result is not
+                // returned.
+                flag3 = ((IBodyWithFacesInternal)solidBody).ReplaceFaceGeometry((System.Collections.Generic.ICollection<IFaceGeometry>)list, EmptyCollection<IEdgeGeometry>.Default, (System.Collections.Generic.ICollection<IVertexGeometry>)null, (ReplaceGeometryHints)(object)null, (RepairOptions)null, (ITracker)(object)bodyTracker, (IModelerStatus)null);
+            }
+        }
+
+        /// <summary>
+        /// Gives each side face of sourceBody that sits next to a face shared with toolBody the
+        /// surface of the matching side face of toolBody. Both bodies must be manifold and closed,
+        /// otherwise false is returned and nothing changes. The return value is the result of
+        /// ReplaceFaceGeometry.
+        /// </summary>
+        public static bool ShapeSideFaces(ISolidBody sourceBody, ISolidBody toolBody)
+        {
+            if (!((IBodyInternal)(object)sourceBody).IsManifold || !((IBodyWithFacesInternal)(object)sourceBody).IsClosedBody || !((IBodyInternal)(object)toolBody).IsManifold || !((IBodyWithFacesInternal)(object)toolBody).IsClosedBody)
+            {
+                return false;
+            }
+            // Pairs each source face with every tool face lying on the same surface.
+            MultiValueDictionary<IFace, IFace> source = new MultiValueDictionary<IFace, IFace>();
+            foreach (IFace item in ((IBodyWithFacesInternal)(object)sourceBody).Faces)
+            {
+                foreach (IFace item2 in ((IBodyWithFacesInternal)(object)toolBody).Faces)
+                {
+                    if (Geometry.GeometryComparisonHelper.CoincidentForms((IHasGeometry)(object)item, (IHasGeometry)(object)item2))
+                    {
+                        source.Add(item, item2);
+                    }
+                }
+            }
+            List<IFaceGeometry> list = new List<IFaceGeometry>();
+            Dictionary<IFace, IFace> dictionary = new Dictionary<IFace, IFace>();
+            foreach (IFace key in source.Keys)
+            {
+                ICollection<IFace> values = source.GetValues(key);
+                foreach (IEdge edge in key.Edges)
+                {
+                    // Only sharp convex edges bound a side face that can be matched.
+                    if (edge.Type != EdgeType.Convex || edge.IsSmooth)
+                    {
+                        continue;
+                    }
+                    IFace iFace = EdgeHelper.GetNeighborFace((IEdge)(object)edge, (IFace)(object)key);
+                    // The dictionary makes sure each side face gets at most one new geometry,
+                    // which is needed because Add would throw on a duplicate key.
+                    if (iFace == null || dictionary.ContainsKey(iFace))
+                    {
+                        continue;
+                    }
+                    bool flag = false;
+                    Geometry.Point3D midPoint = ((ITrimmedCurve)((ITrimmedCurve)(object)edge)).MidPoint;
+                    foreach (IFace item3 in values)
+                    {
+                        foreach (IEdge edge2 in item3.Edges)
+                        {
+                            // A tool edge matches when it is convex and passes through the source
+                            // edge's midpoint.
+                            if (edge2.Type != EdgeType.Convex || edge.IsSmooth || !((ISpatial)((ISpatial)edge2)).ContainsPoint(midPoint))
+                            {
+                                continue;
+                            }
+                            IFace iFace2 = EdgeHelper.GetNeighborFace((IEdge)(object)edge2, (IFace)(object)item3);
+                            if (iFace2 == null)
+                            {
+                                continue;
+                            }
+                            ISurfaceEvaluation surfaceEvaluation = ((IHasSurface)iFace2).ProjectPointToSurface(midPoint);
+                            ISurfaceEvaluation surfaceEvaluation2 = ((IHasSurface)iFace).ProjectPointToSurface(midPoint);
+                            double num = Geometry.Vector.Dot(surfaceEvaluation.Normal, surfaceEvaluation2.Normal);
+                            // The same near-perpendicular cutoff as in ShapeByTool: |dot| ≥ 0.17
+                            // is required, and a negative dot flips the face sense.
+                            if (!(Math.Abs(num) < 0.17))
+                            {
+                                dictionary.Add(iFace, iFace2);
+                                bool reversed = num < 0.0;
+                                list.Add((IFaceGeometry)(object)new FaceGeometry(iFace, ((IHasSurface)iFace2).Surface, iFace.IsReversed != reversed));
+                                flag = true;
+                                break;
+                            }
+                        }
+                        if (flag)
+                        {
+                            break;
+                        }
+                    }
+                }
+            }
+            IModelerStatus status = (IModelerStatus)new ModelerStatus(false);
+            return ((IBodyWithFacesInternal)(object)sourceBody).ReplaceFaceGeometry((System.Collections.Generic.ICollection<IFaceGeometry>)list, EmptyCollection<IEdgeGeometry>.Default, (System.Collections.Generic.ICollection<IVertexGeometry>)null, (ReplaceGeometryHints)(object)null, (RepairOptions)null, (ITracker)null, status);
+        }
+
+        /// <summary>
+        /// Returns a line segment from point1 to point2, with its parameter running from 0 to the
+        /// length. Returns null when the points are closer than the length accuracy.
+        /// </summary>
+        public static ITrimmedCurve CreateTrimmedLine(Geometry.Point3D point1, Geometry.Point3D point2)
+        {
+            Geometry.Vector vector = point2 - point1;
+            if (vector.Magnitude < Geometry.Accuracy.LengthAccuracy)
+            {
+                return null;
+            }
+            ILine line = (ILine)new Line(point1, vector.Direction);
+            double param = ((IHasCurve)(object)line).ProjectPoint(point2).Param;
+            // The projected parameter should not be negative for a line built along point2 -
+            // point1. The reversal keeps the interval increasing in any case.
+            if (param < 0.0)
+            {
+                line = line.Reverse;
+                param = 0.0 - param;
+            }
+            return TrimmedCurve.Create((ICurve)(object)line, new Geometry.Interval(0.0, param));
+        }
+
+        /// <summary>
+        /// Tells whether the faces could bound a volume. An empty set gives false. A single face
+        /// gives true only if it is non-planar and fully closed in a periodic direction, for
+        /// example a full cylinder. For several faces, false is returned if any face has no
+        /// adjacent faces, if all lie on one plane, or if any face touches fewer than two others in
+        /// the set.
+        /// </summary>
+        public static bool IsPotentialVolume(System.Collections.Generic.ICollection<INominalFace> nomFaces)
+        {
+            IList<int> list = new List<int>();
+            if (nomFaces.Count == 0)
+            {
+                return false;
+            }
+            if (nomFaces.Count == 1)
+            {
+                INominalFace firstMember = CollectionHelper.GetFirstMember<INominalFace>(nomFaces);
+                if (((IHasSurface)((IDesignFace)firstMember).ModelerFace).SurfaceType == SurfaceType.Planar)
+                {
+                    return false;
+                }
+                bool flag = false;
+                bool flag2 = false;
+                // Closed means the trimmed UV span equals the full period span within the length
+                // tolerance.
+                if (((IHasSurface)((IDesignFace)firstMember).ModelerFace).ParameterizationU.IsPeriodic && Geometry.Accuracy.LengthIsZero(((ITrimmedSurface)((IDesignFace)firstMember).ModelerFace).BoxUV.IntervalU.Span - ((IHasSurface)((IDesignFace)firstMember).ModelerFace).ParameterizationU.Range.Span))
+                {
+                    flag = true;
+                }
+                if (((IHasSurface)((IDesignFace)firstMember).ModelerFace).ParameterizationV.IsPeriodic && Geometry.Accuracy.LengthIsZero(((ITrimmedSurface)((IDesignFace)firstMember).ModelerFace).BoxUV.IntervalV.Span - ((IHasSurface)((IDesignFace)firstMember).ModelerFace).ParameterizationV.Range.Span))
+                {
+                    flag = true;
+                }
+                if (flag || flag2)
+                {
+                    return true;
+                }
+                return false;
+            }
+            // This stays null until the first face, is true while every face so far lies on the
+            // first face's plane, and becomes false for good once one does not.
+            bool? flag3 = null;
+            IPlane plane = null;
+            foreach (INominalFace nomFace in nomFaces)
+            {
+                if (nomFace.AdjacentFaces.Count == 0)
+                {
+                    return false;
+                }
+                if (!flag3.HasValue)
+                {
+                    plane = ((IHasSurface)((IDesignFace)nomFace).ModelerFace).GetSurface<IPlane>();
+                    flag3 = plane != null;
+                }
+                else if (flag3.Value)
+                {
+                    flag3 = Geometry.GeometryComparisonHelper.CoincidentForms((IGeometry)(object)plane, (IGeometry)(object)((IHasSurface)((IDesignFace)nomFace).ModelerFace).GetSurface<IPlane>());
+                }
+                int num = 0;
+                foreach (INominalFace adjacentFace in nomFace.AdjacentFaces)
+                {
+                    foreach (INominalFace item in nomFaces)
+                    {
+                        // Counts each adjacent face at most once if it is another member of the
+                        // set. For example, three faces meeting pairwise each score 2.
+                        if (item != nomFace && adjacentFace == item)
+                        {
+                            num++;
+                            break;
+                        }
+                    }
+                }
+                list.Add(num);
+            }
+            if (flag3.HasValue && flag3.Value)
+            {
+                return false;
+            }
+            for (int i = 0; i < list.Count; i++)
+            {
+                if (list[i] < 2)
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+    }
+}

@@ -1,0 +1,95 @@
+using OblaLio.Geometry;
+
+namespace OblaLio.Commands
+{
+    /// <summary>
+    /// Sketch commands types passed to a command starting event.
+    /// </summary>
+    public enum SketchCommandType
+    {
+        /// <summary>
+        /// Other, unknown type of command.
+        /// </summary>
+        Other = 0,
+
+        /// <summary>
+        /// Circle command.
+        /// </summary>
+        Circle = 1,
+
+        /// <summary>
+        /// Rectangle command.
+        /// </summary>
+        Rectangle = 2,
+
+        /// <summary>
+        /// Arc command.
+        /// </summary>
+        Arc = 3,
+
+        /// <summary>
+        /// Ellipse command.
+        /// </summary>
+        Ellipse = 4,
+
+        /// <summary>
+        /// Line command.
+        /// </summary>
+        Line = 5,
+
+        /// <summary>
+        /// Spline (freehand) command.
+        /// </summary>
+        Spline = 6,
+
+        /// <summary>
+        /// Polygon (convex, concave and star) command.
+        /// </summary>
+        Polygon = 7,
+
+        /// <summary>
+        /// Point command.
+        /// </summary>
+        Point = 8,
+
+        /// <summary>
+        /// Round (fillet) command.
+        /// </summary>
+        Round = 9,
+
+        /// <summary>
+        /// Project command.
+        /// </summary>
+        Project = 10,
+
+        /// <summary>
+        /// Split command.
+        /// </summary>
+        Split = 11,
+
+        /// <summary>
+        /// Offset command.
+        /// </summary>
+        Offset = 12,
+
+        /// <summary>
+        /// Trim command.
+        /// </summary>
+        Trim = 13,
+
+        /// <summary>
+        /// Corner command.
+        /// </summary>
+        Corner = 14,
+
+        /// <summary>
+        /// Blend command.
+        /// </summary>
+        Blend = 15,
+
+        /// <summary>
+        /// Constraint command.
+        /// </summary>
+        Constraint = 16
+    }
+}

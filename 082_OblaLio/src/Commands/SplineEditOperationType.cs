@@ -1,0 +1,20 @@
+namespace OblaLio.Commands
+{
+    /// <summary>
+    /// The type of edit to be performed on a curve
+    /// </summary>
+    public enum SplineEditOperationType
+    {
+        /// <summary>
+        /// Add Spline Point (to spline edit control in
+        /// creation mode)
+        /// </summary>
+        AddSplinePoint,
+
+        /// <summary>
+        /// Remove Spline Point (from spline edit control in
+        /// creation mode)
+        /// </summary>
+        RemoveSplinePoint,
+    }
+}

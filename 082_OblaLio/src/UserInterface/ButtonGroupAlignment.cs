@@ -1,0 +1,15 @@
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// describes how to align buttons in a tool tab group
+    /// </summary>
+    public enum ButtonGroupAlignment
+    {
+        /// <summary>
+        /// No particular alignment is applied.
+        /// </summary>
+        None,
+        Vertical,
+        Horizontal
+    }
+}

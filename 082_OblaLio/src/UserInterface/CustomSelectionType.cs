@@ -1,0 +1,87 @@
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// Used by the ICustomSelection interface: the type of selection mode,
+    /// either one of the standard types or a custom object that the containing
+    /// command created to indicate custom selection behavior.
+    /// </summary>
+    public enum CustomSelectionType
+    {
+        /// <summary>
+        /// Found via hit test at a window that is not facing this plane.
+        /// </summary>        
+        OffPlaneGeometry,
+
+        /// <summary>
+        /// Textual/geometric annotation (associative dimensions)
+        /// </summary>
+        AnnotationElements,
+        
+        /// <summary>
+        /// Selection indirectly through a drag operation.
+        /// </summary>
+        PreselectionWhileDragging,
+
+        /// <summary>
+        /// Selection
+        /// </summary>
+        Preselection,
+
+        /// <summary>
+        /// DimensionExtensionLines.
+        /// </summary>
+        DimensionExtensionLines,
+
+        /// <summary>
+        /// Datum axes
+        /// </summary>
+        ImplicitDatumAxes,
+
+        /// <summary>
+        /// Spline control points.
+        /// </summary>
+        SplineControlPoints,
+
+        /// <summary>
+        /// Geometry within an associative component.
+        /// </summary>
+        BlockInstanceContents,
+
+        /// <summary>
+        /// Use this when doing terminal/edge selection instead of handle selection.
+        /// </summary>
+        SmallerHandleBoxSelection,
+
+        /// <summary>
+        /// Selection of sketches through a section pick box.
+        /// </summary>
+        PickBoxSectionSketches,
+
+        /// <summary>
+        /// Dx Export.  Support for selection of face points and edge midpoints.
+        /// </summary>
+        FacePointsAndEdgeCenters,
+
+
+        /// <summary>
+        /// Dx Export.  Support for selection of view outlines only.
+        /// </summary>
+        SelectViewOutlinesOnly,
+
+
+        /// <summary>
+        /// Drafting notes.
+        /// </summary>
+        SelectNoteHandleBoxes,
+
+        /// <summary>
+        /// Sets whether GEO gridlines can be picked.
+        /// </summary>
+        CarGridLines,
+
+        /// <summary>
+        /// Models tree nodes that can be selected.
+        /// </summary>
+        Features,
+    }
+}

@@ -1,0 +1,33 @@
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// Describes the type of hit that was found in a HandleLocator's Hit test.
+    /// </summary>
+    public enum HandleHitTest
+    {
+        /// <summary>
+        /// Nothing hit
+        /// </summary>
+        Empty,
+
+        /// <summary>
+        /// Translate handle
+        /// </summary>
+        TranslateHandleAxis,
+
+        /// <summary>
+        /// Translate handle up to
+        /// </summary>
+        TranslateHandleUpTo,
+
+        /// <summary>
+        /// Translate handle ruler
+        /// </summary>
+        TranslateHandleRuler,
+
+        /// <summary>
+        /// Translate handle symmetry
+        /// </summary>
+        TranslateHandleSymmetry
+    }
+}

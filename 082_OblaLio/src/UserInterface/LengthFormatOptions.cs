@@ -1,0 +1,17 @@
+using System;
+
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// Bit flags, so options combine; for example AllowNegative | RoundDecimalValue gives 9.
+    /// </summary>
+    [Flags]
+    public enum LengthFormatOptions
+    {
+        None = 0,
+        AllowNegative = 1,
+        ForceSpaceFractionSeparator = 2,
+        AddDelimiters = 4,
+        RoundDecimalValue = 8
+    }
+}

@@ -1,0 +1,13 @@
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// Image size used for option buttons, from smallest to largest.
+    /// </summary>
+    public enum OptionImageSize
+    {
+        Small,
+        Medium,
+        Large,
+        XLarge
+    }
+}

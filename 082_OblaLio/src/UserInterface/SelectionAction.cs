@@ -1,0 +1,14 @@
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// Cause of a selection change, so listeners can treat undo or window resume apart from user
+    /// input.
+    /// </summary>
+    public enum SelectionAction
+    {
+        UserInput,
+        Undo,
+        WindowResume,
+        Unspecified,
+    }
+}

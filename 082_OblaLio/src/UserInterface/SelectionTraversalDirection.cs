@@ -1,0 +1,11 @@
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// Direction used to walk through stacked selection candidates.
+    /// </summary>
+    public enum SelectionTraversalDirection
+    {
+        Up,
+        Down
+    }
+}

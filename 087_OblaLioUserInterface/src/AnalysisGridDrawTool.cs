@@ -1,0 +1,35 @@
+using System.Drawing;
+
+namespace OblaLio.UserInterface
+{
+    public enum AnalysisGridShowFaceGridAs
+    {
+        /// <summary>
+        /// Wire draws grid lines; Shading uses a texture whose look is set by the shading option.
+        /// </summary>
+        Shading,
+        Wire
+    }
+    public enum AnalysisGridShowFaceGridShadingAs
+    {
+        Grid,
+        Checker
+    }
+  
+  
+    public interface IAnalysisGridOptions
+    {
+        bool ShowGrid { get; set; }
+        AnalysisGridShowFaceGridAs ShowFaceGridAs { get; set; }
+        /// <summary>
+        /// Used only when ShowFaceGridAs is Shading.
+        /// </summary>
+        AnalysisGridShowFaceGridShadingAs ShowFaceGridShadingAs { get; set; }
+        bool IsDefaultGridColor { get; set; }
+        Color GridColor { get; set; }
+        /// <summary>
+        /// Scale of the grid or checker texture.
+        /// </summary>
+        float FaceGridShadingTextureScale { get; set; }
+    }
+}

@@ -1,0 +1,18 @@
+using OblaLio.Modeler;
+
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// Every state but Alive gives the reason the section is out of date.
+    /// </summary>
+    public enum BodySectionStatus
+    {
+        DeadDeleted = 0,
+        DeadPlaneChanged,
+        DeadModified,
+        /// <summary>
+        /// Nominal body is just alive.
+        /// </summary>
+        Alive
+    }
+}

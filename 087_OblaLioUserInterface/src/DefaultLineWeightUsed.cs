@@ -1,0 +1,23 @@
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// Describes what default weight is used in case the line pattern can't be applied.
+    /// </summary>
+    public enum DefaultLineWeightUsed
+    {
+        /// <summary>
+        /// default thin
+        /// </summary>
+        Thin,
+  
+        /// <summary>
+        /// default medium
+        /// </summary>
+        Medium,
+  
+        /// <summary>
+        /// default thick 
+        /// </summary>
+        Thick
+    }
+}

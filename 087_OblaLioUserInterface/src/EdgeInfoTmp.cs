@@ -1,0 +1,22 @@
+namespace OblaLio.UserInterface
+{
+    internal struct EdgeInfoTmp
+    {
+        internal int modelerEdge;
+        internal OblaLio.UserInterface.FaceInfo faceInfo;
+        internal int faceEdgeTableIndex;
+        internal OblaLio.EdgeByType type;
+
+        /// <summary>
+        /// Copies the face, table index and kind from edgeInfo but takes the edge id from the
+        /// caller rather than from edgeInfo.
+        /// </summary>
+        internal EdgeInfoTmp(int modelerEdge, ref OblaLio.UserInterface.EdgeInfo edgeInfo)
+        {
+            this.modelerEdge = modelerEdge;
+            this.faceInfo = edgeInfo.faceInfo;
+            this.faceEdgeTableIndex = edgeInfo.faceEdgeTableIndex;
+            this.type = edgeInfo.type;
+        }
+    }
+}

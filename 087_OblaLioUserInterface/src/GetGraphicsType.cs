@@ -1,0 +1,24 @@
+using OblaLio.Geometry;
+using OblaLio.Modeler;
+
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// Bit values, so kinds can be combined, such as BodyDisplays | RenderList, which is 5.
+    /// </summary>
+    public enum GetGraphicsType
+    {
+        /// <summary>
+        /// Return the IGraphics instances from IBodyDisplay.
+        /// </summary>
+        BodyDisplays = 1,
+        /// <summary>
+        /// Return the IGraphics instances from ICurveDisplay.
+        /// </summary>
+        CurveDisplays = 1 << 1,
+        /// <summary>
+        /// Return the IGraphics instances from RenderList.
+        /// </summary>
+        RenderList = 1 << 2
+    }
+}

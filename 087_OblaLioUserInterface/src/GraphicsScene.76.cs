@@ -1,0 +1,793 @@
+using OblaLio;
+using OblaLio.Collections;
+using OblaLio.Geometry;
+using OblaLio.Modeler;
+using OblaLio.SheetMetal;
+using OblaLio.Sketch;
+using System;
+using System.Collections.Generic;
+
+namespace OblaLio.UserInterface
+{
+	public abstract partial class GraphicsScene : ISpinnable, IHasVisualOverrideProvider, IGraphics, IHasCursorRay, ICustomSelection, WpfInterop, INotifyDisposed, IDisposable
+	{
+		/// <summary>
+		/// Casts the cursor ray against every visible body that has a master evaluation and a
+		/// display, and returns the hits converted to occurrence hits. When addBodyToHitList is
+		/// set, each body that was hit also adds one hit on the body itself, placed at its nearest
+		/// face or edge hit.
+		/// </summary>
+		protected SelectionHitList SelectBodies(RenderList renderList, ICursorRay cursorRay)
+		{
+			// When set, loops are added next to every edge hit, but subdivision bodies are skipped
+			// further down. The setting applies always; the multi-touch setting applies only while
+			// touch is active.
+			bool flag=UserSettings.Default.QuerySelectLoopEdges || (GraphicsSceneContext.IsMultiTouchEnabled && UserSettings.Default.SelectEdgeLoopsMultiTouch && IsTouchActive);
+			bool flag2=(IsSelectionAllowed(CustomSelectionType.SelectFaceEdgePoints)).GetValueOrDefault() == true;
+			SelectionHitList selectionHitList=new SelectionHitList();
+			Matrix matrix=Matrix.Identity;
+			Matrix masterTransform=Matrix.Identity;
+			IAbstractView viewMasterOcc=null;
+			Matrix viewTransform=Matrix.Identity;
+			Matrix screenToWorld=Matrix.Identity;
+			// This is a hard cast, so any other ICursorRay implementation fails here with
+			// InvalidCastException.
+			CursorRay cursorRay2=(CursorRay)cursorRay;
+			bool addBodyToHitList=HostWindow.ActiveTool.AddBodyToHitList;
+			// In legacy mode a face or edge hit turns on the extra body hit for this body and for
+			// every body after it, because the local keeps its value across loop iterations.
+			bool flag3=LegacyBehavior.IsCurrent(1.331);
+			foreach (RenderPartItem part in renderList.parts)
+			{
+				// The master-space ray is computed once per part, and only when the part has a
+				// body that qualifies. A part made only of hidden bodies never pays for the ray
+				// transform.
+				CursorRay cursorRay3=null;
+				for (int i=0; i < part.bodies.Length; i++)
+				{
+					RenderBodyItem renderBodyItem=part.bodies[i];
+					if (!renderBodyItem.IsVisible || renderBodyItem.master.eval == null)
+					{
+						continue;
+					}
+					IBodyDisplay bodyDisplay=renderBodyItem.bodyDisplay;
+					if (bodyDisplay == null)
+					{
+						continue;
+					}
+					if (cursorRay3 == null)
+					{
+						// The matrices passed by ref are shared across parts, and ComputeMasterRay
+						// may read or update them.
+						cursorRay3 = part.ComputeMasterRay(cursorRay2, ref matrix, ref viewTransform, ref masterTransform, ref viewMasterOcc, ref screenToWorld);
+					}
+					// GetHitListOrNull can return null, so emptiness is checked with
+					// SelectionHitList.IsEmptyList rather than Count.
+					SelectionHitList selectionHitList2 = ((ISelectable)bodyDisplay).GetHitListOrNull(this, cursorRay3);
+					if (flag2)
+					{
+						bodyDisplay.SelectFaceEdgePoints(cursorRay3, ref selectionHitList2);
+					}
+					if (flag3 && !SelectionHitList.IsEmptyList(selectionHitList2))
+					{
+						foreach (SelectionHit item3 in (List<SelectionHit>)selectionHitList2)
+						{
+							SelectionHit selectionHit=item3.ConvertToOccurrenceHit(part.path, part.Transform);
+							if (selectionHit.TargetEvaluation is INominalFace || selectionHit.TargetEvaluation is INominalEdge)
+							{
+								addBodyToHitList=true;
+								break;
+							}
+						}
+					}
+					if (SelectionHitList.IsEmptyList(selectionHitList2))
+					{
+						continue;
+					}
+					// num2 tracks the index of the nearest hit and num3 its distance along the
+					// ray. The comparison uses the unconverted item4, so the distance is measured
+					// in the master ray's frame. For example, hits at 5.0, 2.5 and 3.0 give num2 =
+					// 1 and num3 = 2.5.
+					int num=0;
+					int num2=0;
+					double num3=double.MaxValue;
+					foreach (SelectionHit item4 in (List<SelectionHit>)selectionHitList2)
+					{
+						SelectionHit selectionHit2=item4.ConvertToOccurrenceHit(part.path, part.Transform);
+						if (flag && !(bodyDisplay is SubDivBodyDisplay))
+						{
+							if (selectionHit2.TargetEvaluation is INominalEdge nominalEdge)
+							{
+								// Loops are added to the output before the edge hit they come
+								// from, so they appear first in the list.
+								AddLoops(selectionHitList, nominalEdge, selectionHit2.ApproximatePoint, selectionHit2.DistanceAlong);
+							}
+						}
+						selectionHitList.Add(selectionHit2);
+						if (item4.DistanceAlong < num3)
+						{
+							num2 = num;
+							num3 = item4.DistanceAlong;
+						}
+						num++;
+					}
+					if (addBodyToHitList)
+					{
+						// The body hit reuses the nearest hit's approximate point and its
+						// distance, so in distance order it sorts together with that hit.
+						SelectionHit item = new SelectionHit(renderBodyItem.master.eval, ((List<SelectionHit>)selectionHitList2)[num2].ApproximatePoint, num3);
+						selectionHitList.Add(item.ConvertToOccurrenceHit(part.path, part.Transform));
+					}
+				}
+			}
+			return selectionHitList;
+		}
+
+		/// <summary>
+		/// Maps a master evaluation to its occurrence by walking the path from index start down to
+		/// index 0. Each component wraps the result of the one below it, so the order of the walk
+		/// matters. If start is -1, obj is returned unchanged.
+		/// </summary>
+		private static TEvaluation GetEquivalentOccurrence<TEvaluation>(IComponent[] path, int start, TEvaluation obj) where TEvaluation : class, IEvaluation
+		{
+			for (int num=start; num >= 0; num--)
+			{
+				obj = path[num].GetOccurrence(obj);
+			}
+			return obj;
+		}
+
+		/// <summary>
+		/// Hit-tests the glyph bodies of sheet-metal text on folded sheet-metal parts. Parts under
+		/// a modeling-scene root are skipped. Each glyph body contributes at most one hit, the one
+		/// nearest along the ray.
+		/// </summary>
+		private SelectionHitList SelectSheetMetalText(RenderList renderList, ICursorRay cursorRay)
+		{
+			SelectionHitList selectionHitList=new SelectionHitList();
+			Matrix matrix=Matrix.Identity;
+			Matrix masterTransform=Matrix.Identity;
+			IAbstractView viewMasterOcc=null;
+			Matrix viewTransform=Matrix.Identity;
+			Matrix screenToWorld=Matrix.Identity;
+			CursorRay cursorRay2=(CursorRay)cursorRay;
+			foreach (RenderPartItem part in renderList.parts)
+			{
+				if (part.part.Type != PartType.SheetMetal || part.rootPart.Type == PartType.ModelingScene)
+				{
+					continue;
+				}
+				// The ref arguments come in a different order here than in the other callers:
+				// screenToWorld and masterTransform swap places.
+				CursorRay cursorRay3=part.ComputeMasterRay(cursorRay2, ref matrix, ref viewTransform, ref screenToWorld, ref viewMasterOcc, ref masterTransform);
+				IPart part2=part.part;
+				// The last path entry is left out of the walk. For a path of length 1, num is -1
+				// and the master body is checked for visibility as it is.
+				int num=part.path.Length - 2;
+				foreach (ISheetMetalText child in part2.GetChildren<ISheetMetalText>())
+				{
+					INominalBody foldedMasterBody=child.GetFoldedMasterBody();
+					if (foldedMasterBody == null)
+					{
+						continue;
+					}
+					INominalBody equivalentOccurrence=((num >= 0) ? GetEquivalentOccurrence(part.path, num, foldedMasterBody) : foldedMasterBody);
+					if (!equivalentOccurrence.IsVisible(HostWindow.VisualOverrides))
+					{
+						continue;
+					}
+					IPart parent=foldedMasterBody.Parent;
+					if (parent.Type != PartType.SheetMetalFolded || !(GraphicsSceneContext.GetBodyDisplay((IDesignBody)foldedMasterBody) is BodyDisplay bodyDisplay && bodyDisplay.trySheetMetalText))
+					{
+						continue;
+					}
+					// Glyphs are built lazily the first time they are hit-tested, and only if
+					// WrapText succeeds. If it fails, FoldedGlyphsSheet may stay null and the text
+					// is skipped.
+					if (child.FoldedGlyphs == null && new SheetMetalTextHelper().WrapText(parent, child, includeGraphe: true, out var data))
+					{
+						child.SetGlyphs(data.FoldedNoteSheet, data.FoldedGlyphs, data.FlatGlyphs);
+					}
+					IReadOnlyDictionary<IEvaluation, ISolidBody> foldedGlyphsSheet=child.FoldedGlyphsSheet;
+					if (foldedGlyphsSheet == null)
+					{
+						continue;
+					}
+					foreach (KeyValuePair<IEvaluation, ISolidBody> item in foldedGlyphsSheet)
+					{
+						if (item.Value == null)
+						{
+							continue;
+						}
+						IList<ISelectedGeometry> list=((IBodyWithFacesInternal)item.Value).SelectGeometry(cursorRay3.Ray, null, cursorRay.HitRadius, isHitFirstOnly: false);
+						if (list.Count <= 0)
+						{
+							continue;
+						}
+						ISelectedGeometry selectedGeometry=null;
+						double num2=double.MaxValue;
+						foreach (ISelectedGeometry item2 in list)
+						{
+							if (item2 != null)
+							{
+								// The parameter is projected onto the world ray cursorRay.Ray,
+								// while the hit test above used the master-space ray
+								// cursorRay3.Ray.
+								double param=((IHasCurve)cursorRay.Ray).ProjectPoint(item2.Point).Param;
+								// A candidate replaces the current best only when it is closer by
+								// more than the length tolerance. Near-ties keep the first
+								// candidate found.
+								if (selectedGeometry == null || Accuracy.LengthIsNegative(param - num2))
+								{
+									selectedGeometry = item2;
+									num2 = param;
+								}
+							}
+						}
+						if (selectedGeometry != null)
+						{
+							SelectionHit item3 = new SelectionHit(item.Key, selectedGeometry.Point, num2, num2);
+							selectionHitList.Add(item3.ConvertToOccurrenceHit(part.path, part.Transform));
+						}
+					}
+				}
+			}
+			return selectionHitList;
+		}
+
+		/// <summary>
+		/// Builds the clip data for hit-testing from the cut planes and the clip view. Returns null
+		/// when neither is active, and callers pass that null on.
+		/// </summary>
+		public static HitTestClipInfo GetHitTestClipInfo(IHostWindow hostWindow, bool addSectionPlane, ILine ray)
+		{
+			HitTestClipInfo hitTestClipInfo=null;
+			if (hostWindow.GetCutPlanes(addSectionPlane, out IList<ClipDatumPlane> cutPlanes))
+			{
+				hitTestClipInfo=new HitTestClipInfo();
+				HitTestClipInfo.ClipPlane[] array=new HitTestClipInfo.ClipPlane[cutPlanes.Count];
+				for (int i=0; i < array.Length; i++)
+				{
+					ClipDatumPlane clipDatumPlane=cutPlanes[i];
+					IPlane plane=clipDatumPlane.Plane;
+					Direction direction=plane.DirZ;
+					// An autoflip plane is turned so its normal points along the ray, and only
+					// when the dot product is negative beyond tolerance. A null ray leaves it as
+					// it is. Inverse is ignored for autoflip planes.
+					if (clipDatumPlane.Autoflip)
+					{
+						if (ray != null && Accuracy.LengthIsNegative(Vector.Dot(direction, ray.Direction)))
+						{
+							direction = -direction;
+						}
+					}
+					else if (clipDatumPlane.Inverse)
+					{
+						direction = -direction;
+					}
+					array[i]=new HitTestClipInfo.ClipPlane
+					{
+						Origin=plane.Origin,
+						Direction=direction,
+						Union=clipDatumPlane.Union
+					};
+				}
+				hitTestClipInfo.ClipPlanes=array;
+			}
+			if (hostWindow.IsClipViewSet)
+			{
+				if (hitTestClipInfo == null)
+				{
+					hitTestClipInfo=new HitTestClipInfo();
+				}
+				IFrame clipViewFrame=hostWindow.ClipViewFrame;
+				hitTestClipInfo.ClipViewCenter=clipViewFrame.Origin;
+				hitTestClipInfo.ClipViewRadius=hostWindow.ClipViewRadius;
+				hitTestClipInfo.ClipViewShape=hostWindow.ClipViewShape;
+				if (hitTestClipInfo.ClipViewShape == ClipViewShape.Cube)
+				{
+					// Only the cube shape gets a box; other shapes rely on the center and the
+					// radius.
+					hitTestClipInfo.ClipViewBox=new ClipBox(clipViewFrame, hitTestClipInfo.ClipViewRadius);
+				}
+			}
+			return hitTestClipInfo;
+		}
+
+		internal SelectionHitList DebugSelectFacets(RenderList renderList, ICursorRay cursorRay, SelectedByEvalType selectedmeshPoints)
+		{
+			SelectionHitList selectionHitList=new SelectionHitList();
+			if (renderList.visibleBodyItems.Length == 0)
+			{
+				return selectionHitList;
+			}
+			IHostWindow hostWindow=HostWindow;
+			CursorRay cursorRay2=(CursorRay)cursorRay;
+			HitTestClipInfo hitTestClipInfo=GetHitTestClipInfo(hostWindow, hostWindow.ShowSection && !ShowFullBody, cursorRay2.Ray);
+			IAbstractView viewMasterOcc=null;
+			Matrix viewTransform=Matrix.Identity;
+			Matrix screenToWorld=Matrix.Identity;
+			Matrix masterTransform=Matrix.Identity;
+			Matrix matrix=Matrix.Identity;
+			foreach (RenderPartItem part in renderList.parts)
+			{
+				if (part.bodies == null)
+				{
+					continue;
+				}
+				CursorRay cursorRay3=null;
+				for (int i=0; i < part.bodies.Length; i++)
+				{
+					// A body with no master evaluation is tested even when it is hidden.
+					if (part.bodies[i].master.eval != null && !part.bodies[i].IsVisible)
+					{
+						continue;
+					}
+					if (cursorRay3 == null)
+					{
+						cursorRay3 = part.ComputeMasterRay(cursorRay2, ref viewTransform, ref matrix, ref masterTransform, ref viewMasterOcc, ref screenToWorld);
+					}
+					RenderBodyItem renderBodyItem=part.bodies[i];
+					BodyDisplay body=renderBodyItem.actualBodyDisplay;
+					if (body != null && !cursorRay3.QuickReject(body.BoundingBox) && body.TryGetMeshIntersection(cursorRay3.Ray, cursorRay3.HitRadius, hitTestClipInfo, part.transform, getPolyData: true, useShellTessellation: true, out var hitInfo))
+					{
+						// Hits on occurrences are moved into part space. Hits on masters are left
+						// in master space.
+						if (renderBodyItem.eval.eval is IOccurrence)
+						{
+							hitInfo = hitInfo.TransformedCopy(part.Transform);
+						}
+						SelectionHit item=new SelectionHit(hitInfo, hitInfo.HitPoint, hitInfo.Distance);
+						selectionHitList.Add(item);
+					}
+				}
+			}
+			return selectionHitList;
+		}
+
+		protected SelectionHitList SelectMeshes(RenderList renderList, ICursorRay cursorRay, SelectedByEvalType selectedmeshPoints)
+		{
+			SelectionHitList selectionHitList=new SelectionHitList();
+			if (renderList.visibleMeshItems.Length == 0)
+			{
+				return selectionHitList;
+			}
+			IHostWindow hostWindow=HostWindow;
+			// The table from the last pick maps each mesh to the point that was previewed. A new
+			// table replaces it at the end of the pick, so a mesh point is reused only from one
+			// pick to the next.
+			Dictionary<IEvaluation, IMeshPoint> meshHitTable=hostWindow.MeshHitTable;
+			Dictionary<IEvaluation, IMeshPoint> dictionary=new Dictionary<IEvaluation, IMeshPoint>();
+			CursorRay cursorRay2=(CursorRay)cursorRay;
+			HitTestClipInfo hitTestClipInfo=GetHitTestClipInfo(hostWindow, hostWindow.ShowSection && !ShowFullBody, cursorRay2.Ray);
+			// Persistent and selected mesh points are matched only when no sketch-curve tool is
+			// active.
+			bool flag=!(hostWindow.ActiveTool is ISketchCurveTool);
+			IAbstractView viewMasterOcc=null;
+			Matrix matrix=Matrix.Identity;
+			Matrix matrix2=Matrix.Identity;
+			Matrix screenToWorld=Matrix.Identity;
+			Matrix masterTransform=Matrix.Identity;
+			bool hitsoft=UserSettings.Default.MeshSelectionGranularity == MeshSelectionGranularity.Soft;
+			foreach (RenderPartItem part in renderList.parts)
+			{
+				if (part.meshes == null)
+				{
+					continue;
+				}
+				CursorRay cursorRay3=null;
+				for (int i=0; i < part.meshes.Length; i++)
+				{
+					RenderBodyItem renderBodyItem=part.meshes[i];
+					if (!renderBodyItem.IsVisible)
+					{
+						continue;
+					}
+					if (cursorRay3 == null)
+					{
+						cursorRay3 = part.ComputeMasterRay(cursorRay2, ref matrix, ref masterTransform, ref matrix2, ref viewMasterOcc, ref screenToWorld);
+					}
+					CursorRay cursorRay4=cursorRay3;
+					IMesh mesh=renderBodyItem.eval.mesh;
+					Matrix matrix3=part.transform;
+					Matrix matrix4=mesh.MasterTransform;
+					if (!matrix4.IsIdentity)
+					{
+						// The ray is moved into the mesh's own frame, and the display transform
+						// takes in the mesh transform, so the intersection and the clipping line
+						// up.
+						cursorRay4 = matrix4.Inverse * cursorRay4;
+						matrix3 *= matrix4;
+					}
+					BodyDisplay body=renderBodyItem.actualBodyDisplay;
+					if (body == null || cursorRay4.QuickReject(body.BoundingBox) || !body.TryGetMeshIntersection(cursorRay4.Ray, cursorRay4.HitRadius, hitTestClipInfo, matrix3, getPolyData: true, hitsoft, out var hitInfo))
+					{
+						continue;
+					}
+					ITrimmedCurve trimmedCurve=TrimmedCurve.Create(new PointGeometryCurve(hitInfo.HitPoint));
+					// flag2 becomes false when an already selected point matches the hit. That
+					// point is then reused without Update, which keeps the selected object as it
+					// is.
+					bool flag2=true;
+					IMeshPoint meshPoint=null;
+					IMeshPoint meshPoint2=null;
+					bool tryGetOccurrence=part.path.Length != 0;
+					if (flag)
+					{
+						if (selectedmeshPoints != null)
+						{
+							if (meshHitTable != null && meshHitTable.TryGetValue(mesh, out meshPoint) && meshPoint.IsDeleted)
+							{
+								meshPoint = null;
+							}
+							foreach (IMeshPoint key in selectedmeshPoints.Keys)
+							{
+								if (!(key.Parent == mesh))
+								{
+									continue;
+								}
+								if (key.Code == MeshPointCode.Polygon)
+								{
+									// A polygon match depends only on the first edge of the hit.
+									if (hitInfo.Code != MeshPointCode.Polygon || key.MeshHitInfoInternal.Edges[0] != hitInfo.Edges[0])
+									{
+										continue;
+									}
+									meshPoint2 = key is IMeshPointOcc meshPointOcc ? meshPointOcc.Master : key;
+									flag2 = false;
+									break;
+								}
+								if (key.Code == MeshPointCode.Facet)
+								{
+									if (meshPoint == null)
+									{
+										continue;
+									}
+									if (key.Facets.Contains(hitInfo.FacetIndex))
+									{
+										if (key.Facets.Contains(meshPoint.FacetIndex))
+										{
+											continue;
+										}
+										// Setting the table to null means the previous preview
+										// point is never reused when the hit facet and the
+										// previous point's facet fall on different sides of a
+										// selected facet group.
+										meshHitTable = null;
+										break;
+									}
+									if (key.Facets.Contains(meshPoint.FacetIndex))
+									{
+										meshHitTable = null;
+										break;
+									}
+									continue;
+								}
+								if (key.FacetIndex == hitInfo.FacetIndex)
+								{
+									meshPoint2 = key is IMeshPointOcc meshPointOcc2 ? meshPointOcc2.Master : key;
+									flag2 = false;
+									break;
+								}
+							}
+						}
+						IList<IPersistentMeshPoint> children=renderBodyItem.master.eval.GetChildren<IPersistentMeshPoint>();
+						if (children.Count > 0)
+						{
+							foreach (IPersistentMeshPoint item in children)
+							{
+								SelectionHit selectionHit;
+								if (((IMeshPoint)item).Code == MeshPointCode.Polygon)
+								{
+									if (hitInfo.Code == MeshPointCode.Polygon && ((IMeshPoint)item).MeshHitInfoInternal.Edges[0] == hitInfo.Edges[0])
+									{
+										// Persistent points that lie on the hit also produce hits
+										// of their own, added before the transient point.
+										selectionHit=new SelectionHit(item, matrix4*hitInfo.HitPoint, matrix4*hitInfo.Distance);
+										if (tryGetOccurrence)
+										{
+											selectionHit=selectionHit.ConvertToOccurrenceHit(part.path, part.Transform);
+										}
+										selectionHitList.Add(selectionHit);
+									}
+								}
+								else if (((IMeshPoint)item).Code == MeshPointCode.Facet)
+								{
+									if (((IMeshPoint)item).Facets.Contains(hitInfo.FacetIndex))
+									{
+										selectionHit=new SelectionHit(item, matrix4*hitInfo.HitPoint, matrix4*hitInfo.Distance);
+										if (tryGetOccurrence)
+										{
+											selectionHit=selectionHit.ConvertToOccurrenceHit(part.path, part.Transform);
+										}
+										selectionHitList.Add(selectionHit);
+									}
+								}
+								else if (((IMeshPoint)item).FacetIndex == hitInfo.FacetIndex)
+								{
+									selectionHit=new SelectionHit(item, matrix4*hitInfo.HitPoint, matrix4*hitInfo.Distance);
+									if (tryGetOccurrence)
+									{
+										selectionHit=selectionHit.ConvertToOccurrenceHit(part.path, part.Transform);
+									}
+									selectionHitList.Add(selectionHit);
+								}
+							}
+						}
+					}
+					// The previous preview point is reused only when it is not deleted and not
+					// already selected.
+					if (meshPoint2 == null && meshHitTable != null && meshHitTable.TryGetValue(mesh, out meshPoint) && !meshPoint.IsDeleted && (selectedmeshPoints == null || !selectedmeshPoints.ContainsKey(meshPoint)))
+					{
+						meshPoint2 = meshPoint is IMeshPointOcc meshPointOcc3 ? meshPointOcc3.Master : meshPoint;
+					}
+					if (meshPoint2 == null)
+					{
+						meshPoint2 = MeshPoint.Create(renderBodyItem.master.eval, hitInfo, trimmedCurve);
+					}
+					else if (flag2)
+					{
+						meshPoint2.Update(renderBodyItem.master.eval, hitInfo, trimmedCurve);
+					}
+					SelectionHit selectionHit2=new SelectionHit(meshPoint2, matrix4*hitInfo.HitPoint, matrix4*hitInfo.Distance);
+					if (tryGetOccurrence)
+					{
+						selectionHit2=selectionHit2.ConvertToOccurrenceHit(part.path, part.Transform);
+					}
+					selectionHitList.Add(selectionHit2);
+					// Dictionary.Add throws if the same mesh is hit twice in one pick.
+					dictionary.Add(mesh, (IMeshPoint)selectionHit2.TargetEvaluation);
+				}
+			}
+			hostWindow.MeshHitTable=dictionary;
+			return selectionHitList;
+		}
+
+		protected SelectionHitList SelectMeshSections(RenderList renderList, ICursorRay cursorRay, SelectedByEvalType selectedmeshPoints)
+		{
+			if (HostWindow.MeshSectionManager.EnableFitCurves)
+			{
+				return SelectMeshSectionsCurveFitter(renderList, cursorRay, selectedmeshPoints);
+			}
+			return SelectMeshSectionsStandard(renderList, cursorRay, selectedmeshPoints);
+		}
+
+		protected SelectionHitList SelectMeshSectionsStandard(RenderList renderList, ICursorRay cursorRay, SelectedByEvalType selectedmeshPoints)
+		{
+			SelectionHitList selectionHitList=new SelectionHitList();
+			MeshSectionManager meshSectionManager=HostWindow.MeshSectionManager;
+			if (!meshSectionManager.IsSet || renderList.visibleMeshItems.Length == 0)
+			{
+				return selectionHitList;
+			}
+			IMeshPoint meshPoint=null;
+			SelectionHit selectionHit=HostWindow.PreselectionHit;
+			// The current preselection point, unless it is selected, is reused and updated so that
+			// preselection keeps the same object from one pick to the next. Only MeshPoint masters
+			// qualify.
+			if (!selectionHit.IsEmpty && selectionHit.TargetEvaluation is IMeshPoint meshPoint2 && (selectedmeshPoints == null || !selectedmeshPoints.ContainsKey(meshPoint2)))
+			{
+				meshPoint=Occurrence.GetMaster(meshPoint2) as MeshPoint;
+			}
+			// The section displays have to be brought up to date before TryGetMeshSectionDisplay
+			// is called.
+			meshSectionManager.CheckUpdate(renderList);
+			ICursorRay cursorRay2=cursorRay;
+			foreach (RenderPartItem part in renderList.parts)
+			{
+                if (part.meshes == null)
+                {
+                    continue;
+                }
+				for (int i=0; i < part.meshes.Length; i++)
+				{
+					if (!part.meshes[i].IsVisible)
+					{
+						continue;
+					}
+					RenderBodyItem item=part.meshes[i];
+					if (meshSectionManager.TryGetMeshSectionDisplay(item.eval.eval, out var display) && display.TryGetMeshIntersection(cursorRay2.Ray, cursorRay2.HitRadius, getPolyData: true, out var hitInfo))
+					{
+						Point3D hitPoint=hitInfo.HitPoint;
+						if (!part.TransformIsIdentity)
+						{
+							// The section hit is in world space. It is moved back through the part
+							// transform and then the mesh transform to reach mesh master space.
+							hitPoint = part.Transform.Inverse*hitPoint;
+						}
+						Matrix matrix=((IMesh)item.master.eval).MasterTransform;
+						if (!matrix.IsIdentity)
+						{
+							hitPoint = matrix.Inverse*hitPoint;
+						}
+						ITrimmedCurve trimmedCurve=TrimmedCurve.Create(new PointGeometryCurve(hitPoint));
+						if (meshPoint == null && selectedmeshPoints != null)
+						{
+							foreach (IEvaluation key in selectedmeshPoints.Keys)
+							{
+								IMeshPoint master=Occurrence.GetMaster((IMeshPoint)key);
+								if (master.Poly == hitInfo.Poly)
+								{
+									// The single meshPoint is shared across all meshes. Once it is
+									// set, later hits update that same object and the
+									// selected-point search is skipped.
+									meshPoint = master;
+									break;
+								}
+							}
+						}
+						if (meshPoint == null)
+						{
+							meshPoint = MeshPoint.Create(item.master.eval, hitInfo, trimmedCurve);
+						}
+						else
+						{
+							meshPoint.Update(item.master.eval, hitInfo, trimmedCurve);
+						}
+						selectionHit = new SelectionHit(meshPoint, hitPoint, hitInfo.Distance);
+						if (item.eval.eval is IMeshOcc)
+						{
+							selectionHit = selectionHit.ConvertToOccurrenceHit(part.path, part.Transform);
+						}
+						selectionHitList.Add(selectionHit);
+					}
+                }
+			}
+			return selectionHitList;
+		}
+
+		protected SelectionHitList SelectMeshSectionsCurveFitter(RenderList renderList, ICursorRay cursorRay, SelectedByEvalType selectedmeshPoints)
+		{
+			SelectionHitList selectionHitList=new SelectionHitList();
+			MeshSectionManager meshSectionManager=HostWindow.MeshSectionManager;
+			if (!meshSectionManager.IsSet || renderList.visibleMeshItems.Length == 0)
+			{
+				return selectionHitList;
+			}
+			SelectionHit selectionHit=HostWindow.PreselectionHit;
+			if (!selectionHit.IsEmpty && selectionHit.TargetEvaluation is IMeshPoint master && (selectedmeshPoints == null || !selectedmeshPoints.ContainsKey(master)))
+			{
+				Occurrence.GetMaster(master);
+			}
+			meshSectionManager.CheckUpdate(renderList);
+			ICursorRay cursorRay2=cursorRay;
+			foreach (RenderPartItem part in renderList.parts)
+			{
+                if (part.meshes == null)
+                {
+                    continue;
+                }
+				for (int i=0; i < part.meshes.Length; i++)
+				{
+					if (!part.meshes[i].IsVisible)
+					{
+						continue;
+					}
+					RenderBodyItem item=part.meshes[i];
+					if (!meshSectionManager.TryGetMeshSectionDisplay(item.eval.eval, out var display) || !display.TryGetFitCurveIntersection(cursorRay2, cursorRay2.HitRadius, getPolyData: true, out var hitCurve, out var whichPoint, out var hitPoint, out var param))
+					{
+						continue;
+					}
+					IPlane sectionPlane=HostWindow.MeshSectionManager.SectionPlane;
+					IMesh mesh=item.eval.eval as IMesh;
+					IMeshSectionSketch meshSectionSketch=MeshSectionSketch.DemandMasterSketch(Occurrence.GetMaster(mesh as IMesh), sectionPlane);
+					Matrix inverse=TransformOcc.GetTransformFromMaster((IEvaluation)mesh).Inverse;
+					MeshSectionCurve meshSectionCurve=new MeshSectionCurve(meshSectionSketch, Occurrence.GetMaster(item.eval.eval as IMesh), TrimmedCurve.Create(hitCurve, inverse));
+					ICollection<ICurvePoint> endPoints=meshSectionCurve.GetEndPoints();
+					// If the curve has two end points and the hit is near one of them, an
+					// end-point hit is added before the curve hit. Both hits use the same point
+					// and the same parameter.
+					if (endPoints.Count == 2 && whichPoint != 0)
+					{
+						ICurvePoint target;
+						if (whichPoint == MeshSectionDisplay.WhichPoint.Start)
+						{
+							target=endPoints.GetFirstMember();
+						}
+						else if (whichPoint == MeshSectionDisplay.WhichPoint.End)
+						{
+							target=endPoints.GetLastMember();
+						}
+						else
+						{
+							target=null;
+						}
+						selectionHit=new SelectionHit(target, hitPoint, param);
+						if (item.eval.eval is IMeshOcc)
+						{
+							selectionHit=selectionHit.ConvertToOccurrenceHit(part.path, part.Transform);
+						}
+						selectionHitList.Add(selectionHit);
+					}
+					selectionHit=new SelectionHit(meshSectionCurve, hitPoint, param);
+					if (item.eval.eval is IMeshOcc)
+					{
+						selectionHit=selectionHit.ConvertToOccurrenceHit(part.path, part.Transform);
+					}
+					selectionHitList.Add(selectionHit);
+				}
+			}
+			return selectionHitList;
+		}
+
+		/// <summary>
+		/// Hit-tests placeholder bodies that have no evaluation, as unloaded parts do. Each hit
+		/// targets the part's occurrence at the top level, or the part itself when the path is
+		/// empty.
+		/// </summary>
+		protected SelectionHitList GetUnloadedPartsHitList(RenderList renderList, ICursorRay cursorRay)
+		{
+			SelectionHitList selectionHitList=new SelectionHitList();
+			CursorRay cursorRay2=(CursorRay)cursorRay;
+			HitTestClipInfo hitTestClipInfo=GetHitTestClipInfo(hostWindow, hostWindow.ShowSection && !ShowFullBody, cursorRay2.Ray);
+			IAbstractView viewMasterOcc=null;
+			Matrix viewTransform=Matrix.Identity;
+			Matrix screenToWorld=Matrix.Identity;
+			Matrix masterTransform=Matrix.Identity;
+			Matrix matrix=Matrix.Identity;
+			foreach (RenderPartItem part in renderList.parts)
+			{
+				CursorRay cursorRay3=null;
+				for (int i=0; i < part.bodies.Length; i++)
+				{
+					RenderBodyItem renderBodyItem=part.bodies[i];
+					// This is the inverse of the body filter: only bodies without an evaluation
+					// are kept.
+					if (!renderBodyItem.IsVisible || renderBodyItem.eval.eval != null)
+					{
+						continue;
+					}
+					if (cursorRay3 == null)
+					{
+						cursorRay3 = part.ComputeMasterRay(cursorRay2, ref viewTransform, ref matrix, ref masterTransform, ref viewMasterOcc, ref screenToWorld);
+					}
+					CursorRay cursorRay4=cursorRay3;
+					Matrix matrix2=part.transform;
+					if (renderBodyItem.transform != null)
+					{
+						cursorRay4 = renderBodyItem.transform.Inverse*cursorRay4;
+						matrix2 *= renderBodyItem.transform;
+					}
+					BodyDisplay body=renderBodyItem.actualBodyDisplay;
+					if (body == null || cursorRay4.QuickReject(body.BoundingBox) || !body.TryGetMeshIntersection(cursorRay4.Ray, cursorRay4.HitRadius, hitTestClipInfo, matrix2, getPolyData: true, useShellTessellation: true, out var hitInfo))
+					{
+						continue;
+					}
+					Point3D hitPoint=hitInfo.HitPoint;
+					double distance=hitInfo.Distance;
+					IEvaluation target;
+					if (part.path.Length == 0)
+					{
+						target=part.part;
+					}
+					else if (part.path.Length == 1)
+					{
+						target=part.path[0];
+					}
+					else
+					{
+						// The occurrence is built by wrapping the last path entry with each
+						// earlier component in turn, ending at index 0.
+						int num=part.path.Length - 1;
+						target=part.path[num];
+						num--;
+						for (; num >= 0; num--)
+						{
+							target=part.path[num].GetOccurrence(target);
+						}
+					}
+					// The hit point is mapped by viewTransform, which ComputeMasterRay has filled
+					// in, along with the body's own transform when it has one.
+					Matrix matrix3=viewTransform;
+					if (renderBodyItem.transform != null)
+					{
+						matrix3 *= renderBodyItem.transform;
+					}
+					SelectionHit item=new SelectionHit(target, matrix3*hitPoint, distance);
+					selectionHitList.Add(item);
+				}
+			}
+			return selectionHitList;
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// Dispose releases nothing.
+    /// </summary>
+    public class HoopsView
+    {
+        public void Dispose()
+        {
+        }
+    }
+}

@@ -1,0 +1,733 @@
+using DxWrapper;
+using OblaLio.Geometry;
+using OblaLio.Mesh;
+using OblaLio.Settings;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Linq;
+using Point = System.Drawing.Point;
+using System.Drawing.Imaging;
+using OblaLio.Utility;
+using Size = System.Drawing.Size;
+
+namespace OblaLio
+{
+	namespace UserInterface
+	{
+		public abstract partial class GraphicsScene : ISpinnable, IHasVisualOverrideProvider, IGraphics, IHasCursorRay, ICustomSelection, WpfInterop, INotifyDisposed, IDisposable
+		{
+			#region IGraphics
+
+			public void DrawLines(
+				ICollection<Point3D[]> lineChains,
+				LineAppearance appear
+			) {
+				while ( true ) {
+					bool flag = appear.DisplayStyle == OblaLio.DisplayStyle.Hidden;
+					int num = Gx.Device.SetBlendState(Device.BlendStateDoBlendDoWrite);
+					int num2 = Gx.Device.SetDepthState(Gx.DepthState(flag, false));
+					ICustomLine customLine = CustomLine;
+					using ( new CustomLine.Pen(customLine, appear.Width, appear.Pattern, appear.PatternScale, false) ) {
+						// An empty color falls back to the sketch rubber-band color.
+						Color color = (appear.Color.IsEmpty ? GetSketchDarkColor(RubberBandColor, AdjustSketchColor) : appear.Color);
+						foreach ( Point3D[] array in lineChains ) {
+							// Empty chains are skipped.
+							if ( array.Length != 0 ) {
+								customLine.Draw(ConvertPosition.ArrayToDirectX(array), color);
+							}
+						}
+					}
+					// Depth and blend states are restored from the values returned when they were
+					// set, so the caller's state survives.
+					Gx.Device.SetDepthState(num2);
+					Gx.Device.SetBlendState(num);
+					return;
+				}
+
+			}
+			#endregion
+
+			#region IGraphicsPrinting
+			public void DrawCursorCross(Point3D point, double endpoint, IPlane plane) {
+				while (true) {
+					// When off-grid snap cursors are hidden, a point off the visible grid draws
+					// nothing.
+					if (!ShowOffGridSnapCursor && !IsPointOnVisibleGrid(point)) {
+						return;
+					}
+					int num = Gx.Device.SetDepthState(Device.DepthState0);
+					Gx.Device.BeginThickLine(false, false, false);
+					Point3D     point2  = point - endpoint*plane.DirX;
+					Point3D     point3  = point + endpoint*plane.DirX;
+					Point3D     point4  = point - endpoint*plane.DirY;
+					Point3D     point5  = point + endpoint*plane.DirY;
+					// A white stroke three wide is drawn first, with a black two-wide stroke on
+					// top of it. This keeps the cross readable on both light and dark backgrounds.
+					// The negative widths are passed through unchanged.
+					Gx.Device.DrawThickLine( point2, point3, -3.0, Color.FromArgb(200, Color.White ) );
+					Gx.Device.DrawThickLine( point4, point5, -3.0, Color.FromArgb(200, Color.White ) );
+					Gx.Device.DrawThickLine( point2, point3, -2.0, Color.FromArgb(180, Color.Black ) );
+					Gx.Device.DrawThickLine( point4, point5, -2.0, Color.FromArgb(180, Color.Black ) );
+					Gx.Device.EndThickLine();
+					Gx.Device.SetDepthState(num);
+					return;
+				}
+
+			}
+
+			public void DrawGridSnapAxes(Point3D point, IPlane plane) {
+				while (true) {
+					Direction dirX = plane.DirX;
+					Direction dirY = plane.DirY;
+					int num        = Gx.Device.SetBlendState( Device.BlendStateDoBlendDoWrite );
+					int num2       = Gx.Device.SetDepthState( Device.DepthState0 );
+					// The window diagonal in pixels. Projected axes that extend this far from the
+					// point reach past every edge of the view.
+					double num3    = Math.Sqrt( (double)(Width*Width + Height*Height) );
+					Point3D point2 = point;
+					// Offsets of ten pixel sizes along each plane axis are projected, so the axis
+					// directions are measured in screen space.
+					Project(ref point2);
+					Point3D point3 = point + 10.0*this.pixelSize*dirX;
+					Project(ref point3);
+					Point3D point4 = point + 10.0*this.pixelSize*dirY;
+					Project(ref point4);
+					dirX = (point3 - point2).Direction;
+					dirY = (point4 - point2).Direction;
+					point3              = point2 + num3*dirX;
+					Point3D point5 = point2 - num3*dirX;
+					Point3D point6 = point2 + num3*dirY;
+					Point3D point7 = point2 - num3*dirY;
+					// Alpha 30 of 255 keeps the axes faint against the grid.
+					int argb = Color.FromArgb(30, this.GridLineColor).ToArgb();
+					GraphicsBufferTransformedColored dynamicTransformedColored = Gx.Device.DynamicTransformedColored;
+					EffectHandle effectHandle = Gx.Device.SetProgram(Device.ShaderTransformedColored);
+					// These are four pre-transformed screen vertices forming two line-list
+					// segments: +X to -X and +Y to -Y.
+					Gx.Device.DynamicSmall.Lock( 4, dynamicTransformedColored );
+					dynamicTransformedColored[0] = new CustomVertex.TransformedColored( (float)point3.X, (float)point3.Y, 0f, 1f, argb );
+					dynamicTransformedColored[1] = new CustomVertex.TransformedColored( (float)point5.X, (float)point5.Y, 0f, 1f, argb );
+					dynamicTransformedColored[2] = new CustomVertex.TransformedColored( (float)point6.X, (float)point6.Y, 0f, 1f, argb );
+					dynamicTransformedColored[3] = new CustomVertex.TransformedColored( (float)point7.X, (float)point7.Y, 0f, 1f, argb );
+					Gx.Device.DynamicSmall.Unlock();
+					Gx.Device.BeginProgram();
+					Gx.Device.SetVertexBuffer( 0, Gx.Device.DynamicSmall, 0, CustomVertex.TransformedColored.StrideSize );
+					Gx.Device.DrawPrimitives( PrimitiveType.LineList, 0, 4 );
+					Gx.Device.EndProgram();
+					Gx.Device.SetProgram( effectHandle );
+					Gx.Device.SetDepthState(num2);
+					Gx.Device.SetBlendState(num);
+					return;
+				}
+
+			}
+
+			public void DrawLine(
+				IList<Point3D> points,
+				float width,
+				int pattern,
+				float patternScale,
+				Color color
+			) {
+				while ( true ) {
+					// An empty list returns before any device state is changed.
+					if ( points.Count == 0 ) {
+						return;
+					}
+
+					int num = Gx.Device.SetDepthState( Device.DepthState0 );
+					int num2 = Gx.Device.SetBlendState( Device.BlendStateDoBlendDoWrite );
+					ICustomLine customLine = CustomLine;
+					using ( new CustomLine.Pen( customLine, width, pattern, patternScale, false ) ) {
+						color = ( color.IsEmpty ? GetSketchDarkColor( RubberBandColor, AdjustSketchColor ) : color );
+						customLine.Draw( ConvertPosition.ArrayToDirectX( points ), color );
+					}
+
+					Gx.Device.SetBlendState( num2 );
+					Gx.Device.SetDepthState( num );
+					return;
+				}
+
+			}
+
+			public void DrawLine(
+				IList<Point3D> points,
+				float width,
+				Color color,
+				bool useZBuffer = false
+			) {
+				while ( true ) {
+					int num = Gx.Device.SetDepthState( Gx.DepthState( useZBuffer, false ) );
+					int num2 = Gx.Device.SetBlendState( Device.BlendStateDoBlendDoWrite );
+					ICustomLine customLine = CustomLine;
+					using ( new CustomLine.Pen( customLine, width, -1, 1f, false ) ) {
+						color = ( color.IsEmpty ? GetSketchDarkColor( RubberBandColor, AdjustSketchColor ) : color );
+						customLine.Draw( ConvertPosition.ArrayToDirectX( points ), color );
+					}
+
+					Gx.Device.SetBlendState( num2 );
+					Gx.Device.SetDepthState( num );
+					return;
+				}
+
+			}
+			public void DrawLines(
+				IList<Point3D> points,
+				float width,
+				Color color,
+				bool useZBuffer
+			)
+			{
+				while ( true )
+				{
+					int num = Gx.Device.SetDepthState( Gx.DepthState( useZBuffer, false ) );
+					int num2 = Gx.Device.SetBlendState( Device.BlendStateDoBlendDoWrite );
+					ICustomLine customLine = CustomLine;
+					using ( new CustomLine.Pen( customLine, width, -1, 1f, false ) )
+					{
+						color = ( color.IsEmpty ? GetSketchDarkColor( RubberBandColor, AdjustSketchColor ) : color );
+
+						var xyz = ConvertPosition.ArrayToDirectX( points );
+						// Points are taken as independent pairs (0-1, 2-3, ...), each drawn as its
+						// own segment.
+						for ( int i = 0; i < points.Count; i += 2 )
+							customLine.Draw( xyz, i, 2, color );
+					}
+
+					Gx.Device.SetBlendState( num2 );
+					Gx.Device.SetDepthState( num );
+					return;
+				}
+			}
+			
+			public void DrawLines(
+				IEnumerable<Point3D[]> lineChains,
+				float width,
+				Color color
+			) {
+				
+				while ( true )
+				{
+					// Printing, or any width above one pixel, goes through the custom line pen.
+					// Only hairlines on screen take the batched line-list path below.
+					if ( IsPrinting || width > 1f )
+					{
+						ICustomLine customLine = CustomLine;
+						using ( new CustomLine.Pen( customLine, width, -1, 1f, false ) )
+						{
+							foreach ( Point3D[] array in lineChains )
+							{
+								customLine.Draw( ConvertPosition.ArrayToDirectX( array ), color );
+							}
+						}
+					}
+					else
+					{
+						int num = 0;
+						GraphicsBufferPositionColored dynamicPositionColored = Gx.Device.DynamicPositionColored;
+						EffectHandle effectHandle = Gx.Device.SetProgram( Device.ShaderPositionColored );
+						Gx.Device.SetAlphaScale( 1f );
+						// Vertices go out in pairs as a line list; a chain of n points yields n-1
+						// segments. A chain of 0 or 1 points adds nothing, because the loop runs
+						// while i < Length - 1.
+						Gx.Device.Dynamic.Lock( Gx.Device.DynamicSize, dynamicPositionColored );
+						Gx.Device.BeginProgram();
+						foreach ( Point3D[] array in lineChains )
+						{
+							for ( int i = 0; i < array.Length - 1; )
+							{
+								dynamicPositionColored[num++] = new CustomVertex.PositionColored( array[i].X, array[i].Y, array[i].Z, color );
+								i++;
+								dynamicPositionColored[num++] = new CustomVertex.PositionColored( array[i].X, array[i].Y, array[i].Z, color );
+								// Both vertices of a segment are written before this check, so a
+								// segment never straddles a flush. Once the buffer fills, it is
+								// drawn and locked again, and the count restarts at zero.
+								if ( num >= Gx.Device.DynamicSize )
+								{
+									Gx.Device.Dynamic.Unlock();
+									Gx.Device.SetVertexBuffer( 0, Gx.Device.Dynamic, 0, CustomVertex.PositionColored.StrideSize );
+									Gx.Device.DrawPrimitives( PrimitiveType.LineList, 0, num );
+									num = 0;
+									Gx.Device.Dynamic.Lock( Gx.Device.DynamicSize, dynamicPositionColored );
+								}
+							}
+						}
+						// The buffer is always unlocked after the loop. It is only drawn when
+						// vertices remain, so empty input issues no draw call.
+						Gx.Device.Dynamic.Unlock();
+						if ( num > 0 )
+						{
+							Gx.Device.SetVertexBuffer( 0, Gx.Device.Dynamic, 0, CustomVertex.PositionColored.StrideSize );
+							Gx.Device.DrawPrimitives( PrimitiveType.LineList, 0, num );
+						}
+						Gx.Device.EndProgram();
+						Gx.Device.SetProgram( effectHandle );
+					}
+					return;
+				}
+			}
+
+			/// <summary>
+			/// This function is the same as DrawLines except that the screen space pattern is calculated from the running length of the polyline,i.e. it 
+			/// will wrap around sections of polyline.
+			/// </summary>
+			public void DrawLines(
+				IEnumerable<Point3D[]> lineChains,
+				float width,
+				int pattern,
+				float patternScale,
+				Color color
+			) {
+				while ( true ) {
+					int num = Gx.Device.SetDepthState( Device.DepthState0 );
+					int num2 = Gx.Device.SetBlendState( Device.BlendStateDoBlendDoWrite );
+					ICustomLine customLine = CustomLine;
+					// While a thick-line batch is already open and the line is solid (-1), chains
+					// join that batch instead of going through the custom line pen.
+					if ( Gx.Device.IsThickLinePending && pattern == -1 ) {
+						foreach ( Point3D[] array in lineChains ) {
+							Gx.Device.DrawThickPolyLine( ConvertPosition.ArrayToDirectX( array ), color );
+						}
+					} else {
+						using ( new CustomLine.Pen(customLine, width, pattern, patternScale, false) ) {
+							foreach ( Point3D[] array in lineChains ) {
+								customLine.Draw( ConvertPosition.ArrayToDirectX( array ), color );
+							}
+						}
+					}
+
+					Gx.Device.SetBlendState( num2 );
+					Gx.Device.SetDepthState( num );
+					return;
+				}
+
+			}
+
+			public void DrawPoints(
+				IList<Point3D> points,
+				double diameter,
+				Color color
+			) {
+				while ( true ) {
+					int num = Gx.Device.SetDepthState( Device.DepthState0 );
+					int num2 = Gx.Device.SetBlendState( Device.BlendStateDoBlendDoWrite );
+					Gx.Device.BeginThickLine( true, false, false );
+					foreach ( Point3D point in points ) {
+						Gx.Device.DrawThickPoint( point, diameter, color );
+					}
+
+					Gx.Device.EndThickLine();
+					Gx.Device.SetBlendState( num2 );
+					Gx.Device.SetDepthState( num );
+					return;
+				}
+
+			}
+
+			public void DrawScreenLine(
+				Point3D[] points,
+				LineAppearance appear
+			) {
+				while ( true ) {
+					if ( points.Length == 0 ) {
+						return;
+					}
+
+					bool flag = appear.DisplayStyle == OblaLio.DisplayStyle.Hidden;
+					// Hidden display style turns on depth testing.
+					int num = Gx.Device.SetDepthState( Gx.DepthState( flag, false ) );
+					int num2 = Gx.Device.SetBlendState( Device.BlendStateDoBlendDoWrite );
+					DrawScreenLine( points, appear.Width, appear.Pattern, appear.PatternScale, appear.Color );
+					Gx.Device.SetBlendState( num2 );
+					Gx.Device.SetDepthState( num );
+					return;
+				}
+
+			}
+			#endregion
+			public void DrawScreenLine(
+				Point3D[] points,
+				float width,
+				int pattern,
+				float patternScale,
+				Color color
+			) {
+				while ( true ) {
+					if ( points.Length == 0 ) {
+						return;
+					}
+
+					Vector2[] array = new Vector2[points.Length];
+					for ( int i = 0; i < array.Length; i++ ) {
+						array[i] = new Vector2( points[i].X, points[i].Y );
+					}
+
+					ICustomLine customLine = CustomLine;
+					// The final true marks the points as screen coordinates; Z is dropped.
+					using ( new CustomLine.Pen( customLine, width, pattern, patternScale, true ) ) {
+						customLine.Draw( array, color );
+					}
+
+					return;
+				}
+
+			}
+
+			#region IPrinting
+			public void DrawLinesWithWeight<TPoint3DArrayCollection>(
+				IEnumerable<TPoint3DArrayCollection> lineChains,
+				bool isCurve,
+				bool isPeriodic,
+				float width,
+				float? secondaryWidth,
+				float widthScale,
+				Color color,
+				bool roundCap
+			) where TPoint3DArrayCollection : ICollection<Point3D[]> {
+				while ( true ) {
+					float num = ( secondaryWidth != null ? secondaryWidth.Value : width );
+					bool flag = true;
+					if ( printGraphics == null ) {
+						// A thick-line batch is only begun and ended here if none is pending.
+						// Otherwise the caller's batch is reused and its round-cap setting is
+						// restored afterwards.
+						bool flag2 = !Gx.Device.IsThickLinePending;
+						bool flag3 = false;
+						if ( flag2 ) {
+							Gx.Device.BeginThickLine( roundCap, false, false );
+						} else {
+							flag3 = Gx.Device.SetThickLineRoundCap( roundCap );
+						}
+
+						// Each outer collection toggles between the primary and secondary width.
+						// Even-indexed collections use width and odd-indexed ones use
+						// secondaryWidth, or width when no secondary is given.
+						foreach ( TPoint3DArrayCollection tpoint3DArrayCollection in lineChains ) {
+							foreach ( Point3D[] points in tpoint3DArrayCollection ) {
+								Gx.Device.DrawThickPolyLine( points, flag ? ((double)width) : ((double)num), color );
+							}
+							flag = !flag;
+						}
+
+						if ( flag2 ) {
+							Gx.Device.EndThickLine();
+						} else {
+							Gx.Device.SetThickLineRoundCap( flag3 );
+						}
+					} else {
+						// On a print surface, widths are scaled by widthScale before GetPenWidth
+						// converts them. Both pens use round caps.
+						float penWidth = GetPenWidth( width*widthScale );
+						float penWidth2 = GetPenWidth( num*widthScale );
+						using ( Pen pen = new Pen(color, penWidth) )
+						{
+							pen.EndCap = pen.StartCap = LineCap.Round;
+							using ( Pen pen2 = new Pen(color, penWidth2) )
+							{
+								pen2.EndCap = pen2.StartCap = LineCap.Round;
+							
+								foreach ( TPoint3DArrayCollection tpoint3DArrayCollection2 in lineChains ) {
+									foreach ( Point3D[] array in tpoint3DArrayCollection2 ) {
+										if ( array.Length != 0 ) {
+											// When the curve path succeeds it has already drawn
+											// the chain, so the projected polyline is skipped.
+											// Only chains of more than two points are tried as
+											// curves.
+											if ( IncubatorOptions.PrintCurves && isCurve && array.Length > 2 && this.PrintPolyAsCurve( array, isPeriodic, flag ? pen : pen2 ) ) {
+												continue;
+											}
+
+											PointF[] array2 = new PointF[array.Length];
+											for ( int j = 0; j < array.Length; j++ ) {
+												Point3D point = array[j];
+												// Points are projected to surface coordinates before
+												// being handed to System.Drawing.
+												Project( ref point );
+												array2[j] = new PointF( (float)point.X, (float)point.Y );
+											}
+
+											printGraphics.DrawLines( flag ? pen : pen2, array2 );
+										}
+									}
+									flag = !flag;
+								}
+							}
+						}
+					}
+
+					return;
+				}
+
+			}
+			#endregion
+
+			public void HighLightLine(IList<Point3D> points, Color baseColor, RenderingType renderingType) {
+				ColorHls colorHls = new ColorHls(baseColor);
+				// The highlight is drawn twice: a wide, translucent halo from lightness 0.6 and
+				// saturation 0.75, then a thin line in a darker shade of the same hue.
+				colorHls.Light = 0.6f;
+				colorHls.Saturation = 0.75f;
+				int num = Gx.Device.SetBlendState(Device.BlendStateDoBlendDoWrite);
+				if (renderingType == RenderingType.Wireframe) {
+					Color color = Color.FromArgb(120, (Color) colorHls);
+					DrawLine(points, 8.0f, color, false);
+					colorHls.Light = 0.25f;
+					colorHls.Saturation = 0.875f;
+					DrawLine(points, 1.0f, unchecked((int) 0xfcfcfcfc), 1.0f, (Color) colorHls);
+				} else if (renderingType == RenderingType.Shaded) {
+					Color color = Color.FromArgb(120, (Color) colorHls);
+					DrawLine(points, 16.0f, -1, 1.0f, color);
+					colorHls.Light = 0.125f;
+					colorHls.Saturation = 0.875f;
+					DrawLine(points, 1.0f, (Color) colorHls, false);
+				} else if (renderingType == RenderingType.Xray) {
+					Color color = Color.FromArgb(220, (Color) colorHls);
+					DrawLine(points, 4.0f, unchecked((int) 0xfcfcfcfc), 2.0f, color);
+					colorHls.Light = 0.25f;
+					colorHls.Saturation = 0.875f;
+					DrawLine(points, 1.0f, (Color) colorHls, false);
+				} else {
+					Color color = Color.FromArgb(120, (Color) colorHls);
+					DrawLine(points, 8.0f, -1, 1.0f, color);
+					colorHls.Light = 0.125f;
+					colorHls.Saturation = 0.875f;
+					DrawLine(points, 1.0f, (Color) colorHls, false);
+				}
+
+				Gx.Device.SetBlendState(num);
+				return;
+			}
+
+			#region IGraphics2D
+
+			public void DrawPlane(IPlane plane, BoxUV planeExtent, Color color) {
+				DrawPlane(plane, planeExtent, color, false);
+			}
+
+			public void DrawPlane(IPlane plane, BoxUV planeExtent, Color color, bool zBufferEnable) {
+				while ( true ) {
+					// A null plane or an empty extent draws nothing.
+					if ( plane == null || planeExtent.IsEmpty ) {
+						return;
+					}
+
+					int argb = color.ToArgb();
+					int num = Gx.Device.SetBlendState( Device.BlendStateDoBlendDoWrite );
+					int num2 = Gx.Device.SetDepthState( Gx.DepthState( zBufferEnable, false ) );
+					GraphicsBufferPositionColored dynamicPositionColored = Gx.Device.DynamicPositionColored;
+					Gx.Device.DynamicSmall.Lock( 4, dynamicPositionColored );
+					// A triangle strip takes corners in the order (0,0), (0,1), (1,0), (1,1).
+					// Changing this order would give two crossed triangles instead of the quad.
+					dynamicPositionColored[0] = new CustomVertex.PositionColored( plane.Evaluate( planeExtent[0.0, 0.0] ).Point, argb );
+					dynamicPositionColored[1] = new CustomVertex.PositionColored( plane.Evaluate( planeExtent[0.0, 1.0] ).Point, argb );
+					dynamicPositionColored[2] = new CustomVertex.PositionColored( plane.Evaluate( planeExtent[1.0, 0.0] ).Point, argb );
+					dynamicPositionColored[3] = new CustomVertex.PositionColored( plane.Evaluate( planeExtent[1.0, 1.0] ).Point, argb );
+					Gx.Device.DynamicSmall.Unlock();
+					EffectHandle effectHandle = Gx.Device.SetProgram( Device.ShaderPositionColored );
+					Gx.Device.SetAlphaScale( 1f );
+					Gx.Device.BeginProgram();
+					Gx.Device.SetVertexBuffer( 0, Gx.Device.DynamicSmall, 0, CustomVertex.PositionColored.StrideSize );
+					Gx.Device.DrawPrimitives( PrimitiveType.TriangleStrip, 0, 4 );
+					Gx.Device.EndProgram();
+					Gx.Device.SetProgram( effectHandle );
+					Gx.Device.SetBlendState(num);
+					Gx.Device.SetDepthState(num2);
+					return;
+				}
+
+			}
+
+			public void DrawRectangle(IPlane plane, BoxUV rect, Color color) {
+				while (true) {
+					if (plane != null && !rect.IsEmpty) {
+						int argb = color.ToArgb();
+						// The first corner is reused as the fifth vertex so that the line strip
+						// closes the outline.
+						CustomVertex.PositionColored positionColored = ConvertPosition.ToPositionColored( plane.Evaluate( rect[0.0, 0.0] ).Point, argb );
+						int num = Gx.Device.SetBlendState( Device.BlendStateDoBlendDoWrite );
+						int num2 = Gx.Device.SetDepthState( Device.DepthState0 );
+						GraphicsBufferPositionColored dynamicPositionColored = Gx.Device.DynamicPositionColored;
+						Gx.Device.DynamicSmall.Lock( 5, dynamicPositionColored );
+						dynamicPositionColored[0] = positionColored;
+						dynamicPositionColored[1] = ConvertPosition.ToPositionColored( plane.Evaluate( rect[0.0, 1.0] ).Point, argb );
+						dynamicPositionColored[2] = ConvertPosition.ToPositionColored( plane.Evaluate( rect[1.0, 1.0] ).Point, argb );
+						dynamicPositionColored[3] = ConvertPosition.ToPositionColored( plane.Evaluate( rect[1.0, 0.0] ).Point, argb );
+						dynamicPositionColored[4] = positionColored;
+						Gx.Device.DynamicSmall.Unlock();
+						EffectHandle effectHandle = Gx.Device.SetProgram( Device.ShaderPositionColored );
+						Gx.Device.SetAlphaScale( 1f );
+						Gx.Device.BeginProgram();
+						Gx.Device.SetVertexBuffer( 0, Gx.Device.DynamicSmall, 0, CustomVertex.PositionColored.StrideSize );
+						Gx.Device.DrawPrimitives( PrimitiveType.LineStrip, 0, 5 );
+						Gx.Device.EndProgram();
+						Gx.Device.SetProgram( effectHandle );
+						Gx.Device.SetBlendState(num);
+						Gx.Device.SetDepthState(num2);
+					}
+
+					return;
+				}
+
+			}
+			public void DrawPolyline(Point3D[] points, bool isConstruction, Color color, float width) {
+				while ( true ) {
+					// At least two points are needed to make a segment.
+					if ( points == null || points.Length < 2 ) {
+						return;
+					}
+
+					ICustomLine customLine = CustomLine;
+					int num = Gx.Device.SetDepthState( Device.DepthState0 );
+					int num2 = Gx.Device.SetBlendState( Device.BlendStateDoBlendDoWrite );
+					Vector3[] array = new Vector3[points.Length];
+					for ( int i = 0; i < points.Length; i++ ) {
+						array[i] = ConvertPosition.ToDirectX( points[i] );
+					}
+
+					if ( isConstruction ) {
+						// Construction lines use a fixed dash pattern at scale 3; other lines are
+						// solid (-1).
+						using ( new CustomLine.Pen( customLine, width, 1600085855, 3f, false ) ) {
+							customLine.Draw( array, color );
+						}
+					} else {
+						using ( new CustomLine.Pen( customLine, width, -1, 1f, false ) ) {
+							customLine.Draw( array, color );
+						}
+					}
+
+					Gx.Device.SetDepthState( num );
+					Gx.Device.SetBlendState( num2 );
+					return;
+				}
+
+			}
+			public void DrawPolyline(Point3D[] points, bool isConstruction, Color color, float width, bool zBufferEnable) {
+				while ( true ) {
+					if ( points == null || points.Length < 2 ) {
+						return;
+					}
+
+					ICustomLine customLine = CustomLine;
+					int num = Gx.Device.SetDepthState( Gx.DepthState( zBufferEnable, false ) );
+					int num2 = Gx.Device.SetBlendState( Device.BlendStateDoBlendDoWrite );
+					// The depth comparison is forced to Always, so the line draws over geometry
+					// whatever zBufferEnable says. The previous setting is restored at the end.
+					DepthBuffer depthBuffer = SetDepthBuffer( DepthBuffer.Always );
+					Vector3[] array = new Vector3[points.Length];
+					for ( int i = 0; i < points.Length; i++ ) {
+						array[i] = ConvertPosition.ToDirectX( points[i] );
+					}
+
+					if ( isConstruction ) {
+						using ( new CustomLine.Pen( customLine, width, 1600085855, 3f, false ) ) {
+							customLine.Draw( array, color );
+						}
+					} else {
+						using ( new CustomLine.Pen( customLine, width, -1, 1f, false ) ) {
+							customLine.Draw( array, color );
+						}
+					}
+
+					SetDepthBuffer( depthBuffer );
+					Gx.Device.SetBlendState( num2 );
+					Gx.Device.SetDepthState( num );
+					return;
+				}
+
+			}
+
+			#endregion
+
+			/// <summary>
+			/// Gets the default selection hit list params with the overrides from this scene.
+			/// </summary>
+			/// <returns>Selection hit list parameters</returns>
+			public SelectionHitListParams GetDefaultSelectionHitListParams() {
+				return new SelectionHitListParams( ShouldSelectSectionEdges, CanSelect3DGeometry, true);
+			}
+
+			public IEnumerable<IEvaluation> GetSelectionHitList( Point3D modelSpacePoint ) {
+				Point3D[] array = GetRay( modelSpacePoint );
+				if ( array != null && array.Length != 0 ) {
+					SelectionHitListParams defaultSelectionHitListParams = GetDefaultSelectionHitListParams();
+					System.Collections.Generic.List<IEvaluation> selectionHitList = GetSelectionHitList(array.ToRay(), defaultSelectionHitListParams);
+					EdgeSelectionMode edgeSelectionMode = HostWindow.EdgeSelectionMode;
+					// In body-toggle mode the hit list is queried again with body-first
+					// parameters, and only hits whose shape has a face set are kept. A null result
+					// becomes an empty list.
+					if (edgeSelectionMode == EdgeSelectionMode.ToggleBodySelection)
+					{
+						SelectionHitListParams parameters = default(SelectionHitListParams);
+						parameters.DesiredDistance = defaultSelectionHitListParams.DesiredDistance;
+						parameters.FirstConstruction = EvaluationType.None;
+						parameters.FirstBody = EvaluationType.Body;
+						parameters.AllowBackFacing = defaultSelectionHitListParams.AllowBackFacing;
+						selectionHitList = (GetSelectionHitList( array.ToRay(), parameters ) ?? new List<IEvaluation>());
+						return (from e in selectionHitList
+							where ((IShape) e.Shape).FaceSet != null
+							select e).ToList<IEvaluation>();
+					}
+					// Any other mode that is not None returns every hit, edges included. None
+					// keeps only hits that have a face set.
+					if (edgeSelectionMode != EdgeSelectionMode.None)
+					{
+						return selectionHitList;
+					}
+					return (from e in selectionHitList
+						where ((IShape) e.Shape).FaceSet != null
+						select e).ToList<IEvaluation>();
+				}
+				// When no ray can be built, an empty array is returned instead of null.
+				return new ValueEvaluation[0];
+			}
+
+			#region IGraphics
+			int IGraphics.Width
+			{
+				get { return Width; }
+			}
+			
+			int IGraphics.Height
+			{
+				get { return Height; }
+			}
+
+			public bool ShowCrossSections
+			{
+				get { return ActuallyShowBodyCrossSections; }
+			}
+
+			public IGraphics OriginalScene
+			{
+				get { return this; }
+			}
+
+			IHasVisualOverride IGraphics.VisualOverrides
+			{
+				get { return VisualOverrides; }
+			}
+			#endregion
+
+			/// <summary>
+			/// Whether or not line weights should be used.
+			/// </summary>
+			public bool IsLineWeightEnabled
+			{
+				get
+				{
+					while ( true )
+					{
+						// Printing and the image print pass always use line weights. On screen,
+						// weights apply only when the host enables them and the view is not
+						// wireframe.
+						return IsPrinting || printPass == PrintPass.Image || HostWindow.IsLineWeightEnabled && HostWindow.RenderingMode != ((OblaLio.ExtensibleEnum<RenderingMode>)RenderingMode.WireFrame);
+					}
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,359 @@
+using System;
+using System.Collections.Generic;
+using OblaLio.Collections;
+using OblaLio.Geometry;
+using OblaLio.Modeler;
+using OblaLio.UserInterface;
+
+namespace OblaLio
+{
+  class MeshPointHelper
+  {
+    /// <summary>
+    /// Lists the points of a picked spot: three per facet for a facet set, one to three for a node,
+    /// two for an edge, or the polygon outline. Points are moved by the parent's master transform
+    /// when asked. The method is lazy, so nothing is read until enumeration begins.
+    /// </summary>
+    public static IEnumerable<Geometry.Point3D> WalkPositions(IMeshPoint meshPoint, MeshHitInfoInternal info, bool transformFromMaster)
+    {
+      BodyDisplay display = GraphicsSceneContext.GetMeshDisplay(meshPoint.Parent);
+      ConnectedMesh cm = display.ConnectedMesh;
+      Geometry.Matrix localToGlobal = meshPoint.Parent.MasterTransform;
+      // Multiplying by an identity matrix changes nothing, so the transform is turned off in that
+      // case to skip the per-point multiply.
+      transformFromMaster = transformFromMaster && !localToGlobal.IsIdentity;
+      if (meshPoint.Facets != null)
+      {
+        if (cm == null)
+        {
+          foreach (FaceInfo fInfo in display.PerFaceInfoIncomplete.Values)
+          {
+            OblaLio.Modeler.FacetsVertices fVertices = ((FaceInfoInternal)fInfo).GetFacetsVertices();
+            List<int> fIndices = ((FaceInfoInternal)fInfo).GetFacetsIndices();
+            if (transformFromMaster)
+            {
+              foreach (int index in meshPoint.Facets)
+              {
+                // In the per-face vertex lists each facet owns three consecutive vertices, so
+                // facet n starts at vertex 3n. For example, facet 4 uses vertices 12, 13 and 14.
+                int vOfs = index * 3;
+                yield return localToGlobal * fVertices[vOfs++].Position;
+                yield return localToGlobal * fVertices[vOfs++].Position;
+                yield return localToGlobal * fVertices[vOfs].Position;
+              }
+            }
+            else
+            {
+              foreach (int index in meshPoint.Facets)
+              {
+                int vOfs = index * 3;
+                yield return fVertices[vOfs++].Position;
+                yield return fVertices[vOfs++].Position;
+                yield return fVertices[vOfs].Position;
+              }
+            }
+          }
+        }
+        else
+        {
+          ConnectedMesh.VerticesPositions cmVerts = cm.GetVerticesPositions();
+          ConnectedMesh.FaceList cmFaces = cm.Faces;
+          if (transformFromMaster)
+          {
+            foreach (int fIndex in meshPoint.Facets)
+            {
+              ConnectedMeshFace cmf = cmFaces[fIndex];
+              yield return localToGlobal * cmVerts[cmf.V0];
+              yield return localToGlobal * cmVerts[cmf.V1];
+              yield return localToGlobal * cmVerts[cmf.V2];
+            }
+          }
+          else
+          {
+            foreach (int fIndex in meshPoint.Facets)
+            {
+              ConnectedMeshFace cmf = cmFaces[fIndex];
+              yield return cmVerts[cmf.V0];
+              yield return cmVerts[cmf.V1];
+              yield return cmVerts[cmf.V2];
+            }
+          }
+        }
+      }
+      else
+      {
+        // Node0 stands for the whole hit facet and yields all three of its corners. Node1 to Node3
+        // each yield a single corner.
+        if (meshPoint.Code == MeshPointCode.Node0)
+        {
+          if (transformFromMaster)
+          {
+            yield return localToGlobal * info.P0;
+            yield return localToGlobal * info.P1;
+            yield return localToGlobal * info.P2;
+          }
+          else
+          {
+            yield return info.P0;
+            yield return info.P1;
+            yield return info.P2;
+          }
+        }
+        else
+          if (meshPoint.Code == MeshPointCode.Node1)
+          {
+            if (transformFromMaster)
+              yield return localToGlobal * info.P0;
+            else
+              yield return info.P0;
+          }
+          else
+            if (meshPoint.Code == MeshPointCode.Node2)
+            {
+              if (transformFromMaster)
+                yield return localToGlobal * info.P1; // in a facet, the order of the nodes may not match
+              else
+                yield return info.P1;
+            }
+            else
+              if (meshPoint.Code == MeshPointCode.Node3)
+              {
+                if (transformFromMaster)
+                  yield return localToGlobal * info.P2; // in a facet, the order of the nodes may not match
+                else
+                  yield return info.P2;
+              }
+              else
+                if (meshPoint.Code == MeshPointCode.Edge0 || meshPoint.Code == MeshPointCode.Edge1 || meshPoint.Code == MeshPointCode.Edge2)
+                {
+                  int edgeIndex = 0;
+                  switch (meshPoint.Code)
+                  {
+                    case MeshPointCode.Edge0:
+                      edgeIndex = 0;
+                      break;
+                    case MeshPointCode.Edge1:
+                      edgeIndex = 1;
+                      break;
+                    case MeshPointCode.Edge2:
+                      edgeIndex = 2;
+                      break;
+                  }
+
+                  OblaLio.Geometry.Point3D p0 = new Geometry.Point3D();
+                  OblaLio.Geometry.Point3D p1 = new Geometry.Point3D();
+                  if (cm != null)
+                  {
+                    ConnectedMesh.VerticesPositions verticesPositions = cm.GetVerticesPositions();
+                    ConnectedMesh.EdgeList edges = cm.Edges;
+                    // With a connected mesh the edge is looked up through the shared edge list, so
+                    // its end points follow that list's Start/End order rather than the facet's
+                    // node order.
+                    int index = cm.GetEdgeIndex(info.FacetIndex, edgeIndex);
+                    // An edge index outside the edge list ends the walk with no points instead of
+                    // indexing past the list.
+                    if (index < 0 || index >= edges.Count)
+                      yield break;
+
+                    p0 = verticesPositions[edges[index].Start];
+                    p1 = verticesPositions[edges[index].End];
+                  }
+                  else
+                  {
+                    // Without a connected mesh, edge k runs from facet node k to node k+1,
+                    // wrapping around, so Edge2 joins P2 back to P0.
+                    switch (meshPoint.Code)
+                    {
+                      case MeshPointCode.Edge0:
+                        p0 = info.P0;
+                        p1 = info.P1;
+                        break;
+                      case MeshPointCode.Edge1:
+                        p0 = info.P1;
+                        p1 = info.P2;
+                        break;
+                      case MeshPointCode.Edge2:
+                        p0 = info.P2;
+                        p1 = info.P0;
+                        break;
+                    }
+                  }
+
+                  if (transformFromMaster)
+                    yield return localToGlobal * p0;
+                  else
+                    yield return p0;
+
+                  if (transformFromMaster)
+                    yield return localToGlobal * p1;
+                  else
+                    yield return p1;
+                }
+                else
+                  if (meshPoint.Code == MeshPointCode.Arbitrary || meshPoint.Code == MeshPointCode.Polygonal)
+                  {
+                    // Arbitrary and polygonal picks carry their own outline points in Poly, which
+                    // are yielded in stored order. Any other code yields nothing.
+                    if (transformFromMaster)
+                    {
+                      for (int i = 0; i < meshPoint.Poly.Length; i++)
+                      {
+                        Geometry.Point3D p = meshPoint.Poly[i];
+
+                        yield return localToGlobal * p;
+                      }
+                    }
+                    else
+                    {
+                      for (int i = 0; i < meshPoint.Poly.Length; i++)
+                        yield return meshPoint.Poly[i];
+                    }
+                  }
+      }
+    }
+
+    /// <summary>
+    /// Yields one triangle with its normal per picked facet. When no facet set is picked, it yields
+    /// nothing.
+    /// </summary>
+    public static IEnumerable<Quadruple<Geometry.Point3D, Geometry.Point3D, Geometry.Point3D, Geometry.Direction>> WalkFacets(IMeshPoint meshPoint, MeshHitInfoInternal info, bool transformFromMaster)
+    {
+      if (meshPoint.Facets != null)
+      {
+        BodyDisplay display = GraphicsSceneContext.GetMeshDisplay(meshPoint.Parent);
+        ConnectedMesh cm = display.ConnectedMesh;
+        Geometry.Matrix localToGlobal = meshPoint.Parent.MasterTransform;
+        transformFromMaster = transformFromMaster && !localToGlobal.IsIdentity;
+        if (cm == null)
+        {
+          foreach (FaceInfo fInfo in display.PerFaceInfoIncomplete.Values)
+          {
+            OblaLio.Modeler.FacetsVertices fVertices = ((FaceInfoInternal)fInfo).GetFacetsVertices();
+            List<int> fIndices = ((FaceInfoInternal)fInfo).GetFacetsIndices();
+            if (transformFromMaster)
+            {
+              foreach (var index in meshPoint.Facets)
+              {
+                var vOfs = index * 3;
+                // The first vertex's normal is used as the facet normal.
+                var normal = localToGlobal * fVertices[vOfs].Normal;
+                var p0 = localToGlobal * fVertices[vOfs+0].Position;
+                var p1 = localToGlobal * fVertices[vOfs+1].Position;
+                var p2 = localToGlobal * fVertices[vOfs+2].Position;
+                yield return new Quadruple<Geometry.Point3D, Geometry.Point3D, Geometry.Point3D, Geometry.Direction>(p0, p1, p2, normal);
+              }
+            }
+            else
+            {
+              foreach (var index in meshPoint.Facets)
+              {
+                var vOfs = index * 3;
+                var p0 = fVertices[vOfs + 0].Position;
+                var p1 = fVertices[vOfs + 1].Position;
+                var p2 = fVertices[vOfs + 2].Position;
+                yield return new Quadruple<Geometry.Point3D, Geometry.Point3D, Geometry.Point3D, Geometry.Direction>(p0, p1, p2, fVertices[vOfs].Normal);
+              }
+            }
+          }
+        }
+        else
+        {
+          ConnectedMesh.VerticesPositions cmVerts = cm.GetVerticesPositions();
+          ConnectedMesh.FaceList cmFaces = cm.Faces;
+          if (transformFromMaster)
+          {
+            foreach (int fIndex in meshPoint.Facets)
+            {
+              ConnectedMeshFace cmf = cmFaces[fIndex];
+              // In the connected-mesh path the normal stored on the face is used directly.
+              var normal = localToGlobal * cmf.Normal;
+              var p0 = localToGlobal * cmVerts[cmf.V0];
+              var p1 = localToGlobal * cmVerts[cmf.V1];
+              var p2 = localToGlobal * cmVerts[cmf.V2];
+              yield return new Quadruple<Geometry.Point3D, Geometry.Point3D, Geometry.Point3D, Geometry.Direction>(p0, p1, p2, normal);
+            }
+          }
+          else
+          {
+            foreach (int fIndex in meshPoint.Facets)
+            {
+              ConnectedMeshFace cmf = cmFaces[fIndex];
+              yield return new Quadruple<Geometry.Point3D, Geometry.Point3D, Geometry.Point3D, Geometry.Direction>(cmVerts[cmf.V0], cmVerts[cmf.V1], cmVerts[cmf.V2], cmf.Normal);
+            }
+          }
+        }
+      }
+    }
+
+    /// <summary>
+    /// Reports through color whether the picked facets share one colour override. The ref arguments
+    /// act as a cache that is keyed on the mesh update state.
+    /// </summary>
+    public static void HasColorOverride(IMeshPoint meshPoint, ref ObjectId updateState, ref bool hasColorOverride, ref System.Drawing.Color? colorOverride, out System.Drawing.Color? color)
+    {
+      color = null;
+      IMesh mesh = meshPoint.Parent;
+      // The cached result is recomputed only when the mesh definition's update state differs from
+      // the one the caller holds, so callers must keep passing the same updateState,
+      // hasColorOverride and colorOverride variables between calls.
+      if (updateState != mesh.Definition.UpdateState)
+      {
+        colorOverride = null;
+        updateState = mesh.Definition.UpdateState;
+        // A mesh with no facet colours has no override at all.
+        if (mesh.FacetColor == null)
+          hasColorOverride = false;
+        else if (meshPoint.MeshHitInfoInternal.Facets == null)
+        {
+          // For a single hit facet, the first entry matching its index supplies the override.
+          foreach (OblaLio.Collections.Pair<int, ColorValue> cv in mesh.FacetColor)
+          {
+            if (cv.First == meshPoint.MeshHitInfoInternal.FacetIndex)
+            {
+              colorOverride = cv.Second.Color;
+              hasColorOverride = true;
+              break;
+            }
+          }
+        }
+        else
+        {
+          int value = 0;
+          int count = 0;
+          //look for the colour value, and count up the facets
+          foreach (OblaLio.Collections.Pair<int, ColorValue> cv in mesh.FacetColor)
+          {
+            // The hit facet counts as picked even when it is not in the Facets set, which can
+            // raise count above the number of picked facets.
+            if (cv.First == meshPoint.MeshHitInfoInternal.FacetIndex ||
+              meshPoint.MeshHitInfoInternal.Facets.Contains(cv.First))
+            {
+              count++;
+              if (!colorOverride.HasValue)
+              {
+                value = cv.Second.Value;
+                colorOverride = cv.Second.Color;
+              }
+              else
+                if (value != cv.Second.Value)
+                {
+                  colorOverride = null;
+                  break;
+                }
+              hasColorOverride = true;
+            }
+          }
+          // If fewer matching entries were found than facets were picked, some picked facet has no
+          // override, so there is no single shared colour. For example, 3 picked facets with only
+          // 2 coloured entries gives null.
+          if (count < meshPoint.MeshHitInfoInternal.Facets.Count)
+            colorOverride = null;
+        }
+      }
+
+      // The output always mirrors the cached override, so it is null whenever the facets do not
+      // share one colour.
+      color = colorOverride;
+    }
+  }
+}

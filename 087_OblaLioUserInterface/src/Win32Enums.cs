@@ -1,0 +1,16 @@
+namespace OblaLio.UserInterface
+{
+    public enum HitTestConnectTextCode
+    {
+        Undefined = 0,
+        Frame,
+        Position
+    }
+
+    internal enum HandleState
+    {
+        Undefined = 0,
+        Created,
+        Destroyed
+    }
+}

@@ -1,0 +1,13 @@
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// The kinds of bend operation a sheet metal bend tool can do.
+    /// </summary>
+    public enum SheetMetalBendToolMode
+    {
+        Bend,
+        Joggle,
+        Bead,
+        CrossBreak,
+    }
+}

@@ -1,0 +1,42 @@
+using ScriptFoundation.Source;
+using TypeDerivationContracts.Expressions;
+using TypeDerivationContracts.Namespace;
+
+namespace IronPythonTypeDerivationEngine.Expressions
+{
+    /// <summary>
+    /// When a context manager is declared, the first expression fills both it and the variable.
+    /// </summary>
+    public class WithStatement : StatementListWrapper
+    {
+        private readonly bool _hasContextManager;
+        private IExpression _contextManager;
+        private IExpression _variable;
+
+        public WithStatement(INode parent, ISourceSpan sourceSpan, string[] source, bool hasContextManager, IScope scope)
+            : base(parent, sourceSpan, source, scope)
+        {
+            _hasContextManager = hasContextManager;
+        }
+
+        protected override void DoProcessChild(INode child)
+        {
+            if (child is IExpression expression)
+            {
+                if (_hasContextManager && _contextManager == null)
+                {
+                    _contextManager = expression;
+                }
+
+                if (_variable == null)
+                {
+                    _variable = expression;
+                }
+            }
+
+            // Expression children also reach the body through this call, including those just
+            // stored as the manager or variable.
+            base.DoProcessChild(child);
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using System.Runtime.ConstrainedExecution;
+using System.Runtime.InteropServices;
+using System.Runtime.CompilerServices;
+using System.Security;
+
+/// <summary>
+/// Pointer-sized native value of 8 bytes.
+/// </summary>
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+internal struct CloudObjDist3Df
+{
+	private long data;
+}

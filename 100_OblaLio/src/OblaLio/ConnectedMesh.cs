@@ -1,0 +1,822 @@
+using OblaLio.Collections;
+using OblaLio.Geometry;
+using OblaLio.Modeler;
+using System;
+using System.Collections.Generic;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using System.Threading.Tasks;
+
+namespace OblaLio
+{
+  public partial class ConnectedMesh : IFaceInfo, IFacetBody, IDisposable
+  {
+    private ThicknessClass thicknessClass;
+    private HashSet<int> m_NonmanifoldVertices;
+    private Dictionary<int, Pair<int[], Point3D[]>> m_loops;
+    private HoleFiller holeFiller;
+    internal unsafe ConnectedMeshInternal* m_ptMesh;
+    internal int[] m_FaceRanges;
+    internal IProgressTrackerTask progressTracker;
+    internal CMWrapperProgress internalCMWrapperProgress;
+
+    public bool HasNonManifoldVertices
+    {
+      get
+      {
+        // The first access runs the search and caches the result as a set, which is empty if
+        // nothing was found.
+        if (this.m_NonmanifoldVertices == null)
+          this.FindNonManifoldVertices();
+        HashSet<int> nonmanifoldVertices = this.m_NonmanifoldVertices;
+        return nonmanifoldVertices != null && nonmanifoldVertices.Count > 0;
+      }
+    }
+
+    public int[] FaceRanges => this.m_FaceRanges;
+
+    public unsafe ConnectedMesh.FaceList Faces => new ConnectedMesh.FaceList(this.m_ptMesh);
+
+    public unsafe ConnectedMesh.EdgeList Edges => new ConnectedMesh.EdgeList(this.m_ptMesh);
+
+    public unsafe ConnectedMesh.VertexList Vertices => new ConnectedMesh.VertexList(this.m_ptMesh);
+
+    public bool HasThicknessClass => this.thicknessClass != null;
+
+    /// <summary>
+    /// Bounding box and normals are always computed. Edge and vertex angles are computed only when
+    /// full is true.
+    /// </summary>
+    internal unsafe ConnectedMesh(ConnectedMeshInternal* meshInternal, bool full)
+    {
+      this.m_ptMesh = meshInternal;
+      this.ComputeBoundingBox();
+      this.ComputeTriangleNormals();
+      if (!full)
+        return;
+      this.ComputeEdgeAngles();
+      this.ComputeVertexAngles();
+    }
+
+    internal unsafe ConnectedMesh()
+    {
+      // This leaves the mesh without native data; TestVertexForNonManifold and AverageEdgeLength
+      // check for this null pointer.
+      this.m_ptMesh = (ConnectedMeshInternal*) null;
+    }
+
+    public void SetProgressTracker(IProgressTrackerTask progressTracker)
+    {
+      this.progressTracker = progressTracker;
+      this.internalCMWrapperProgress = new CMWrapperProgress(progressTracker);
+    }
+
+    public void RemoveProgressTracker()
+    {
+      this.progressTracker = (IProgressTrackerTask) null;
+      (this.internalCMWrapperProgress as IDisposable)?.Dispose();
+    }
+
+    public unsafe nint MeshInternal => new IntPtr((void*) this.m_ptMesh);
+
+    /// <summary>
+    /// V - E + F. A closed mesh with no handles gives 2; for example, a triangulated cube has 8 -
+    /// 18 + 12 = 2.
+    /// </summary>
+    public int EulerNumber => this.FaceCount() + (this.VertexCount() - this.EdgeCount());
+
+    public ConnectedMesh Clone(bool copyInternal) => this.CreateCopy(copyInternal);
+
+    public unsafe ConnectedMesh GetCopy(Matrix transform) => (ConnectedMesh) new TriangleIndexMeshTransformed(this.m_ptMesh, transform);
+
+    public static ConnectedMesh Create(
+      float[] vertices,
+      int[] triangleIndices,
+      IProgressTrackerTask progressTracker)
+    {
+      return ConnectedMesh.Create(vertices, triangleIndices, progressTracker, (int[]) null);
+    }
+
+    public static ConnectedMesh Create(
+      float[] vertices,
+      int[] triangleIndices,
+      int[] edgeTuples,
+      IProgressTrackerTask progressTracker)
+    {
+      ConnectedMesh connectedMesh = ConnectedMesh.Create(vertices, triangleIndices, progressTracker, (int[]) null);
+      // Edges are marked only after the mesh has been fully built from the vertices and triangles.
+      connectedMesh.MarkEdges(edgeTuples);
+      return connectedMesh;
+    }
+
+    public unsafe void SetThicknessClass()
+    {
+      // A second call keeps the existing instance.
+      if (this.thicknessClass != null)
+        return;
+      this.thicknessClass = new ThicknessClass(this.m_ptMesh);
+    }
+
+    public void RemoveThicknessClass()
+    {
+      // The null-conditional call lets this run when no thickness class is set, or a second time.
+      this.thicknessClass?.Dispose();
+      this.thicknessClass = (ThicknessClass) null;
+    }
+
+    public unsafe void SetBVHf() => Module1.pmg(this.m_ptMesh);
+
+    public unsafe void RemoveBVHf() => Module1.pmh(this.m_ptMesh);
+
+    public unsafe void SetPNTriangles() => Module1.pmo(this.m_ptMesh);
+
+    public unsafe void RemovePNTriangles() => Module1.pmp(this.m_ptMesh);
+
+    public unsafe void ComputeNormalForTriangle(int i) => Module1.sla(this.m_ptMesh, i);
+
+    public unsafe void ComputeEdgeAngle(int i) => Module1.slk(this.m_ptMesh, i);
+
+    public unsafe void ReverseTriangle(int i) => Module1.pig(this.m_ptMesh, i);
+
+    public unsafe void ReverseVertexNormal(int i) => Module1.pih(this.m_ptMesh, i);
+
+    public unsafe void ComputeVertexAngle(int i) => Module1.slj(this.m_ptMesh, i);
+
+    public unsafe double ComputeVertexAngleDeficiencies(int vertexIndex, bool useArea) => Module1.sli(this.m_ptMesh, vertexIndex, useArea);
+
+    public unsafe void ComputeVertexNormal(int i) => Module1.sld(this.m_ptMesh, i);
+
+    public unsafe void ComputeVertexCurvature(int i) => Module1.slh(this.m_ptMesh, i);
+
+    public static void StartOpenVDB() => Module1.StartOpenVDBInternal();
+
+    public unsafe ConnectedMesh CreateRegularLatticeFromSeedMesh(
+      Point3D low,
+      Point3D high,
+      double sideLength,
+      double radius,
+      bool makeFull)
+    {
+      ConnectedMesh connectedMesh = (ConnectedMesh) null;
+      ConnectedMeshInternal* connectedMeshInternal = Module1.CreateConnectedMeshFromLatticeSeedMesh(this.m_ptMesh, low, high, sideLength, radius, makeFull);
+      if (connectedMeshInternal != null)
+        connectedMesh = new ConnectedMesh(connectedMeshInternal, false);
+      return connectedMesh;
+    }
+
+    public unsafe ConnectedMesh ExtendSheet(
+      double distance,
+      HashSet<int> edgeIndices,
+      bool stitch)
+    {
+      ConnectedMeshInternal* connectedMeshInternal1;
+      // Without stitch, Module1.pjk's result is wrapped. With stitch, the new native mesh is
+      // changed in place and returned, and the value Module1.pjk returns is not used.
+      if (!stitch)
+      {
+        connectedMeshInternal1 = Module1.pjk(this.m_ptMesh, distance, edgeIndices, false);
+      }
+      else
+      {
+        // The block is sized for the native mesh (144 bytes). It is handed to Module1.mws together
+        // with this mesh, and the result becomes the mesh that gets extended.
+        ConnectedMeshInternal* connectedMeshInternal2 = (ConnectedMeshInternal*) ((byte*) Module1.@new(144UL));
+        bool flag = false;
+        ConnectedMeshInternal* connectedMeshInternal3;
+        try
+        {
+          if (connectedMeshInternal2 != null)
+          {
+            connectedMeshInternal3 = Module1.mws(connectedMeshInternal2, this.m_ptMesh);
+            flag = true;
+          }
+          else
+          {
+            connectedMeshInternal3 = (ConnectedMeshInternal*) null;
+            flag = true;
+          }
+        }
+        finally
+        {
+          // The flag is set only once Module1.mws returns. If it throws, the flag stays false and
+          // the raw 144-byte block is released here instead of leaking.
+          if (!flag)
+            Module1.delete((void*) connectedMeshInternal2, 144UL);
+        }
+        connectedMeshInternal1 = connectedMeshInternal3;
+        Module1.pjk(connectedMeshInternal3, distance, edgeIndices, stitch);
+      }
+      return new ConnectedMesh(connectedMeshInternal1);
+    }
+
+    /// <summary>
+    /// This overload changes this mesh's own native data. The overload below works on a new native
+    /// mesh and returns it.
+    /// </summary>
+    public unsafe void Offset(double offset) => new OffsetClass(offset, this.m_ptMesh).Offset();
+
+    public unsafe ConnectedMesh Offset(int[] vertexIndexArray, double offset, HashSet<int> facetIndices)
+    {
+      ConnectedMeshInternal* connectedMeshInternal1;
+      // This uses the same allocate-then-construct pattern as ExtendSheet, so the offset is
+      // applied to the new native mesh built from this one.
+      ConnectedMeshInternal* connectedMeshInternal2 = (ConnectedMeshInternal*) ((byte*) Module1.@new(144UL));
+      bool flag = false;
+      ConnectedMeshInternal* connectedMeshInternal3;
+      try
+      {
+        if (connectedMeshInternal2 != null)
+        {
+          connectedMeshInternal3 = Module1.mws(connectedMeshInternal2, this.m_ptMesh);
+          flag = true;
+        }
+        else
+        {
+          connectedMeshInternal3 = (ConnectedMeshInternal*) null;
+          flag = true;
+        }
+      }
+      finally
+      {
+        if (!flag)
+          Module1.delete((void*) connectedMeshInternal2, 144UL);
+      }
+      connectedMeshInternal1 = connectedMeshInternal3;
+      new OffsetClass(offset, connectedMeshInternal3, vertexIndexArray, facetIndices).Offset();
+      return new ConnectedMesh(connectedMeshInternal1);
+    }
+
+    public unsafe int[] FindOverhangingTriangles(double angle, Direction up) => new OverhangClass(angle, up, this.m_ptMesh).FindOverhangingTriangles();
+
+    public unsafe bool FindSpikes(
+      double vertexAngle,
+      double edgeAngle,
+      int convexity,
+      ref int[] spikingVertices,
+      ref int[] spikingEdges)
+    {
+      // Spike detection is given the non-manifold set, so it is computed first if it is not cached
+      // yet.
+      if (this.m_NonmanifoldVertices == null)
+        this.FindNonManifoldVertices();
+      return new SpikeClass(vertexAngle, edgeAngle, convexity, this.m_ptMesh, this.m_NonmanifoldVertices).FindSpikes(ref spikingVertices, ref spikingEdges);
+    }
+
+    public unsafe void StripNonManifoldVolumes() => Module1.pms(this.m_ptMesh, true, 0.0);
+
+    public unsafe bool ComputeClosestPoints(
+      Point3D[] pts,
+      ref Point3D[] closestPts,
+      bool verify)
+    {
+      // This returns false until SetThicknessClass has been called. Initialise runs on every call.
+      if (this.thicknessClass == null)
+        return false;
+      // The tolerance is 100 times the fit tolerance; for example, a fit tolerance of 1e-5 gives
+      // 1e-3.
+      double lengthAccuracy = Accuracy.FitTolerance * 100.0;
+      this.thicknessClass.Initialise();
+      new RelaxGridPointsToMeshClass(pts, (Matrix) null, -1, -1, this.m_ptMesh, this.thicknessClass, lengthAccuracy, 0.0, false, false, false, false, false, false, 0, false).ComputeClosestPointsMT(ref closestPts);
+      return true;
+    }
+
+    public unsafe bool TryGetMassProperties(
+      double[] mp,
+      bool surfaceAreaOnly,
+      bool volumeOnly)
+    {
+      return Module1.sml(this.m_ptMesh, mp, surfaceAreaOnly, volumeOnly);
+    }
+
+    public unsafe double Volume() => Module1.smm(this.m_ptMesh, 0L, -1);
+
+    public bool SelectBoundaryEdgeLoop(
+      int facetIndex,
+      int edgeIndex,
+      out Pair<int[], Point3D[]> pair)
+    {
+      return this.SelectBoundaryEdgeLoop(facetIndex, edgeIndex, false, -1.0, out pair);
+    }
+
+    public unsafe int IsBoundaryTriangle(int facetIndex) => Module1.pmu(this.m_ptMesh, facetIndex);
+
+    public virtual Box FacetBodyBoundingBox() => this.BoundingBox;
+
+    public static unsafe ConnectedMesh LoadOpenVDB(
+      string filename,
+      IProgressTrackerTask progressTracker)
+    {
+      ConnectedMesh connectedMesh = (ConnectedMesh) null;
+      IntPtr hglobalAnsi = Marshal.StringToHGlobalAnsi(filename);
+      ConnectedMeshInternal* connectedMeshInternal = Module1.LoadOpenVDBInternal((sbyte*) ((void*) hglobalAnsi), progressTracker);
+      if (connectedMeshInternal != null)
+        connectedMesh = new ConnectedMesh(connectedMeshInternal);
+      return connectedMesh;
+    }
+
+    public unsafe bool SaveOpenVDB(string filename)
+    {
+      IntPtr hglobalAnsi = Marshal.StringToHGlobalAnsi(filename);
+      void* voidPointer = hglobalAnsi.ToPointer();
+      Box boundingBox = this.BoundingBox;
+      // The voxel side is the bounding-box diameter divided into 160 steps; for example, a
+      // diameter of 320 gives voxels of side 2.
+      float voxelSide = (float) boundingBox.Diameter / 160f;
+      return Module1.SaveOpenVDBInternal((sbyte*) voidPointer, this.m_ptMesh, voxelSide);
+    }
+
+    public unsafe ConnectedMesh CollapseShortEdges(double edgeLength)
+    {
+      ConnectedMesh mesh = this.CreateCopy(true);
+      // Normals are recomputed only when Module1.plt returns true.
+      if (Module1.plt(mesh.m_ptMesh, edgeLength))
+        mesh.ComputeTriangleNormals();
+      return mesh;
+    }
+
+    public unsafe ConnectedMesh ContractMesh()
+    {
+      ConnectedMeshInternal* connectedMeshInternal1;
+      // This uses the same allocate-then-construct pattern. Module1.uyh then runs on the new
+      // native mesh, and that mesh is wrapped and returned.
+      ConnectedMeshInternal* connectedMeshInternal2 = (ConnectedMeshInternal*) ((byte*) Module1.@new(144UL));
+      bool flag = false;
+      ConnectedMeshInternal* connectedMeshInternal3;
+      try
+      {
+        if (connectedMeshInternal2 != null)
+        {
+          connectedMeshInternal3 = Module1.mws(connectedMeshInternal2, this.m_ptMesh);
+          flag = true;
+        }
+        else
+        {
+          connectedMeshInternal3 = (ConnectedMeshInternal*) null;
+          flag = true;
+        }
+      }
+      finally
+      {
+        if (!flag)
+          Module1.delete((void*) connectedMeshInternal2, 144UL);
+      }
+      connectedMeshInternal1 = connectedMeshInternal3;
+      Module1.uyh(connectedMeshInternal3);
+      return new ConnectedMesh(connectedMeshInternal1);
+    }
+
+    public unsafe ConnectedMesh TransformVertices(int[] vertexIndices, Matrix transform)
+    {
+      ConnectedMeshInternal* connectedMeshInternal1;
+      // This uses the same allocate-then-construct pattern, so the vertex transform is applied to
+      // the new native mesh built from this one.
+      ConnectedMeshInternal* connectedMeshInternal2 = (ConnectedMeshInternal*) ((byte*) Module1.@new(144UL));
+      bool flag = false;
+      ConnectedMeshInternal* connectedMeshInternal3;
+      try
+      {
+        if (connectedMeshInternal2 != null)
+        {
+          connectedMeshInternal3 = Module1.mws(connectedMeshInternal2, this.m_ptMesh);
+          flag = true;
+        }
+        else
+        {
+          connectedMeshInternal3 = (ConnectedMeshInternal*) null;
+          flag = true;
+        }
+      }
+      finally
+      {
+        if (!flag)
+          Module1.delete((void*) connectedMeshInternal2, 144UL);
+      }
+      connectedMeshInternal1 = connectedMeshInternal3;
+      Module1.pie(connectedMeshInternal3, vertexIndices, transform);
+      // A mirror flips triangle winding, so this extra call is made only for mirroring transforms.
+      if (transform.IsMirror)
+        Module1.ForkConnectedMeshTasksPair(connectedMeshInternal3);
+      ConnectedMesh connectedMesh = new ConnectedMesh(connectedMeshInternal1);
+      // Face ranges are copied into a new array so the two meshes never share one.
+      if (this.m_FaceRanges != null)
+      {
+        int[] mFaceRanges = this.m_FaceRanges;
+        connectedMesh.m_FaceRanges = new int[mFaceRanges.Length];
+        mFaceRanges = this.m_FaceRanges;
+        Array.Copy((Array) mFaceRanges, (Array) connectedMesh.m_FaceRanges, mFaceRanges.Length);
+      }
+      return connectedMesh;
+    }
+
+    public unsafe int[] FindNonManifoldVertices()
+    {
+      HashSet<int> manifoldVertices = this.m_NonmanifoldVertices;
+      int[] nonmanifoldVertices;
+      // On the first call the seeker's array is returned as is, and it may be null. The set is
+      // cached, and is empty when the seeker returns null.
+      if (manifoldVertices == null)
+      {
+        int[] numArray = new NonManifoldVertexSeeker(this.m_ptMesh).Search();
+        if (numArray != null)
+          this.m_NonmanifoldVertices = new HashSet<int>((IEnumerable<int>) numArray);
+        else
+          this.m_NonmanifoldVertices = new HashSet<int>();
+        nonmanifoldVertices = numArray;
+      }
+      else
+      {
+        int[] numArray;
+        // On later calls the array is rebuilt from the set. It is null when the set is empty, and
+        // its order follows set enumeration rather than the seeker's order.
+        if (manifoldVertices.Count > 0)
+          numArray = new int[this.m_NonmanifoldVertices.Count];
+        else
+          numArray = (int[]) null;
+        nonmanifoldVertices = numArray;
+        int index = 0;
+        foreach (int nonmanifoldVertex in this.m_NonmanifoldVertices)
+        {
+          nonmanifoldVertices[index] = nonmanifoldVertex;
+          ++index;
+        }
+      }
+      return nonmanifoldVertices;
+    }
+
+    public unsafe bool TestVertexForNonManifold(int i)
+    {
+      ConnectedMeshInternal* mPtMesh = this.m_ptMesh;
+      // A mesh with no native data reports false.
+      return mPtMesh != null && Module1.pky(mPtMesh, i);
+    }
+
+    public unsafe bool SplitNonManifoldVertex(int i)
+    {
+      // This returns true only when the returned set is non-empty.
+      return Module1.pjv(this.m_ptMesh, new HashSet<int>() { i }).Count > 0;
+    }
+
+    public unsafe ConnectedMesh Stitch(ConnectedMesh other, bool stitchVoid)
+    {
+      // Stitching works on a copy. Because topology changes, box, normals, edge angles and vertex
+      // angles are all recomputed.
+      ConnectedMesh mesh = this.CreateCopy(true);
+      Module1.StitchMeshes(mesh.m_ptMesh, other.m_ptMesh, stitchVoid);
+      mesh.ComputeBoundingBox();
+      mesh.ComputeTriangleNormals();
+      mesh.ComputeEdgeAngles();
+      mesh.ComputeVertexAngles();
+      return mesh;
+    }
+
+    public unsafe ConnectedMesh CreateSideFaces(double offset, ConnectedMesh other)
+    {
+      ConnectedMesh connectedMesh = (ConnectedMesh) null;
+      ConnectedMeshInternal* connectedMeshInternal = Module1.pjl(this.m_ptMesh, offset, other.m_ptMesh);
+      if (connectedMeshInternal != null)
+        connectedMesh = new ConnectedMesh(connectedMeshInternal);
+      return connectedMesh;
+    }
+
+    public unsafe bool AddSideFaces(double offset, ConnectedMesh other, bool createFull)
+    {
+      bool flag = false;
+      // Derived data is refreshed only when side faces were actually added; on failure the mesh
+      // keeps its previous values.
+      if (Module1.pjj(this.m_ptMesh, offset, other.m_ptMesh, createFull))
+      {
+        flag = true;
+        this.ComputeBoundingBox();
+        this.ComputeTriangleNormals();
+        this.ComputeEdgeAngles();
+        this.ComputeVertexAngles();
+      }
+      return flag;
+    }
+
+    public bool CalculateMinimumThickness(double minThickness, ref float[] vertexDistances)
+    {
+      return this.thicknessClass != null;
+    }
+
+    public unsafe bool ComputeThickness(
+      ref double[] distanceArray,
+      ref Point3D[] pts,
+      IProgressTrackerTask progressTracker)
+    {
+      new ThicknessClass(ref distanceArray, ref pts, progressTracker, this.m_ptMesh).ComputeThickness();
+      return true;
+    }
+
+    public unsafe bool DeleteFacets(ICollection<int> facetsToDelete) => this.DeleteFacesInternal(facetsToDelete, 0L);
+
+    public unsafe ISolidBody ConvertToSolid(
+      Matrix trans,
+      bool mergeFaces,
+      IProgressTrackerTask progressTracker,
+      ref IBodyRendering bodyRendering)
+    {
+      return Module1.pjg(this.m_ptMesh, trans, mergeFaces, progressTracker, ref bodyRendering);
+    }
+
+    public unsafe bool Create2DBuckets(
+      int xCount,
+      int yCount,
+      double xStep,
+      double yStep,
+      double xStart,
+      double yStart,
+      ref IList<int>[,] buckets)
+    {
+      return Module1.SortTriangleIndicesIntoSquareBuckets(this.m_ptMesh, xCount, yCount, xStep, yStep, xStart, yStart, ref buckets);
+    }
+
+    public unsafe bool ThicknessCompute(
+      double[] dists1,
+      Point3D[] pts1,
+      double[] printDir,
+      IProgressTrackerTask progressTracker)
+    {
+      return new Thickness().Compute(this.m_ptMesh, dists1, pts1, printDir, progressTracker);
+    }
+
+    public unsafe double AverageEdgeLength()
+    {
+      // -1 is returned when there is no native mesh.
+      double original = -1.0;
+      ConnectedMeshInternal* mPtMesh = this.m_ptMesh;
+      if (mPtMesh != null)
+        original = Module1.plv(mPtMesh);
+      return original;
+    }
+
+    public static double ComputePercentageForHex3DStructure(
+      double sideLength,
+      double thickness)
+    {
+      return Module1.Hex3DPatternPercentage(sideLength, thickness);
+    }
+
+    public static unsafe ConnectedMesh CreateRegularCubeLattice(
+      Point3D low,
+      Point3D high,
+      double sideLength,
+      double thickness,
+      bool reverse)
+    {
+      return new ConnectedMesh(Module1.CreateConnectedMeshFromRegularCubeLattice(low, high, sideLength, thickness, (int[]) null));
+    }
+
+    public virtual unsafe void DebugDumpObj(string filename) => Module1.piq(this.m_ptMesh, filename);
+
+    public unsafe void DebugDumpObjWithGroups(
+      string filename,
+      List<int[]> groups,
+      List<string> groupNames)
+    {
+      // Each array is copied into a List<int> so that both overloads pass the same shape to
+      // Module1.pis.
+      List<List<int>> groups1 = new List<List<int>>();
+      foreach (int[] numArray in groups)
+      {
+        List<int> intList = new List<int>((IEnumerable<int>) numArray);
+        groups1.Add(intList);
+      }
+      Module1.pis(this.m_ptMesh, filename, groups1, groupNames);
+    }
+
+    public unsafe void DebugDumpObjWithGroups(
+      string filename,
+      List<List<int>> groups,
+      List<string> groupNames)
+    {
+      Module1.pis(this.m_ptMesh, filename, groups, groupNames);
+    }
+
+    public unsafe void DebugInfillDump() => Module1.pit(this.m_ptMesh);
+
+    /// <summary>
+    /// On .NET Framework 4 and later, this attribute lets the method handle corrupted-state
+    /// exceptions such as access violations.
+    /// </summary>
+    [HandleProcessCorruptedStateExceptions]
+    protected virtual void Dispose(bool disposing)
+    {
+      this.wsm();
+    }
+
+    public void Dispose()
+    {
+      this.Dispose(true);
+      // The finalizer is suppressed because Dispose has already released the native data.
+      GC.SuppressFinalize((object) this);
+    }
+
+    public delegate float CallbackFunc(float x, float y, float z);
+
+    private class UniqueVertexFinder
+    {
+      public connector[] m_index1;
+      public connector[] m_index2;
+      public unsafe NativeLayouts.EpHandle* m_uniqueVertices;
+      public unsafe NativeLayouts.TriangleVertexBuffer* m_triangleVertices;
+      public Point3D[] m_vertices;
+      public int m_length;
+      public double m_tol2;
+      public double m_lengthFactor;
+      public IProgressTrackerTask m_progressTracker;
+      public unsafe int* m_mapping;
+
+      public unsafe UniqueVertexFinder(
+        Point3D[] vertexArray,
+        double lengthFactor,
+        IProgressTrackerTask progressTracker)
+      {
+        this.m_vertices = vertexArray;
+        this.m_progressTracker = progressTracker;
+        int num1 = vertexArray.Length;
+        this.m_length = num1;
+        ulong num2 = (ulong) num1;
+        // The count is capped at 2^62-1 so that count*4 bytes cannot overflow a ulong; anything
+        // larger asks for ulong.MaxValue instead of a wrapped small size. For example, 1000
+        // vertices request 4000 bytes.
+        this.m_mapping = (int*) Module1.wfh(num2 <= 4611686018427387903UL ? num2 * 4UL : ulong.MaxValue);
+        this.m_lengthFactor = lengthFactor;
+        this.m_tol2 = Accuracy.LengthAccuracySquared;
+        int length = this.m_length;
+        this.m_index1 = new connector[length];
+        this.m_index2 = new connector[length];
+        int index = 0;
+        // With an empty vertex array no connectors are built, and Sort and SyncMates do nothing.
+        if (0 >= length)
+          return;
+        do
+        {
+          this.m_index1[index] = new connector();
+          ref connector local = ref this.m_index2[index];
+          local = new connector();
+          ref connector mate1 = ref this.m_index1[index];
+          ref connector mate2 = ref local;
+          // Each m_index1 connector and its m_index2 partner point at each other. After m_index1
+          // is reordered, vertex i can still find its sorted slot through m_index2[i].mate.
+          mate1.mate = mate2;
+          mate2.mate = mate1;
+          this.m_index1[index].index = index;
+          // old_index keeps the vertex's position in m_vertices, because index is overwritten with
+          // the sorted position in Sort.
+          this.m_index1[index].old_index = index;
+          this.m_index2[index].index = index;
+          ++index;
+        }
+        while (index < this.m_length);
+      }
+
+      public void Sort()
+      {
+        myPoint3DComparer comparer = new myPoint3DComparer();
+        comparer.vertices = this.m_vertices;
+        Array.Sort<connector>(this.m_index1, (IComparer<connector>) comparer);
+        int index = 0;
+        if (0 >= this.m_length)
+          return;
+        do
+        {
+          // index now holds the sorted position, which FindIndex starts from.
+          this.m_index1[index].index = index;
+          ++index;
+        }
+        while (index < this.m_length);
+      }
+
+      public void FindIndex(int i)
+      {
+        int index = this.m_index2[i].mate.index;
+        // Only neighbours in sort order are compared, and squared distance is tested against
+        // squared tolerance. Each step compares one adjacent pair, so a run of points can span
+        // more than the tolerance in total. For example, if sorted slots 5, 6 and 7 are each
+        // within tolerance of the previous one, the vertex in slot 7 maps to the vertex in slot 5.
+        while (index > 0 && Point3D.GetDistanceSquaredOfTwoPoints(this.m_vertices[this.m_index1[index].old_index], this.m_vertices[this.m_index1[index - 1].old_index]) <= this.m_tol2)
+          --index;
+        this.m_index2[i].index = this.m_index1[index].old_index;
+      }
+
+      /// <summary>
+      /// Each iteration writes only m_index2[i].index and only reads m_index1, so no two iterations
+      /// write the same slot.
+      /// </summary>
+      public void SyncMates() => Parallel.For(0, this.m_length, new Action<int>(this.FindIndex));
+    }
+
+    public class VerticesPositions
+    {
+      public readonly int Count;
+      internal unsafe MeshPosition* m_ptData;
+
+      internal unsafe VerticesPositions(int count, MeshPosition* ptData)
+      {
+        this.Count = count;
+        this.m_ptData = ptData;
+      }
+    }
+
+    public class VerticesNormals
+    {
+      public readonly int Count;
+      internal unsafe TriangleVertex* m_ptData;
+
+      internal unsafe VerticesNormals(int count, TriangleVertex* ptData)
+      {
+        this.Count = count;
+        this.m_ptData = ptData;
+      }
+    }
+
+    public class VerticesAngles
+    {
+      public readonly int Count;
+      internal unsafe TriangleVertex* m_ptData;
+
+      internal unsafe VerticesAngles(int count, TriangleVertex* ptData)
+      {
+        this.Count = count;
+        this.m_ptData = ptData;
+      }
+    }
+
+    public partial class FaceList
+    {
+      public readonly int Count;
+      internal unsafe ConnectedMeshInternal* m_ptMesh;
+    }
+
+    public partial class EdgeList
+    {
+      public readonly int Count;
+      internal unsafe ConnectedMeshInternal* m_ptMesh;
+    }
+
+    public partial class VertexList
+    {
+      public readonly int Count;
+      internal unsafe ConnectedMeshInternal* m_ptMesh;
+    }
+
+    private class FacetsIndicesInternal : FacetsIndices
+    {
+      internal unsafe ConnectedMeshInternal* m_ptMesh;
+
+      public override int this[int i]
+      {
+        // Face indices are the identity: entry i is face i.
+        get => i;
+        protected set => new NotSupportedException();
+      }
+
+      internal unsafe FacetsIndicesInternal(ConnectedMeshInternal* ptMesh, int count)
+        : base(count)
+      {
+        this.m_ptMesh = ptMesh;
+      }
+    }
+
+    private class FacetsVerticesInternal : FacetsVertices
+    {
+      internal unsafe ConnectedMeshInternal* m_ptMesh;
+
+      public override FaceVertex this[int i]
+      {
+        protected set
+        {
+          new NotSupportedException();
+        }
+      }
+
+      internal unsafe FacetsVerticesInternal(
+        ConnectedMeshInternal* ptMesh,
+        int count)
+        : base(count)
+      {
+        this.m_ptMesh = ptMesh;
+      }
+    }
+
+    private class MultipleCopyClass
+    {
+      private unsafe NativeLayouts.EtAllocator* connectedSets;
+      private ConnectedMesh[] returnArray;
+      private IProgressTrackerTask progressTracker;
+      private unsafe ConnectedMeshInternal* m_ptMesh;
+      private int step;
+      private bool interrupted;
+      private bool doCopy;
+    }
+
+    public enum BooleanType
+    {
+      Unite,
+      Subtract,
+      Intersect,
+      Unkown,
+    }
+  }
+}

@@ -1,0 +1,560 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using OblaLio.Collections;
+
+namespace OblaLio.Geometry
+{
+	public partial class TangencyHelper
+	{
+		public struct TangentTicket
+		{
+			public ITrimmedCurve curve;
+
+			public double Param;
+
+			public double ResultParam;
+
+			private int tangentDir;
+
+			public Point3D? checkPoint;
+
+			public Point3D ResultPoint => curve.Evaluate(ResultParam).Point;
+
+			public int TangentDirection
+			{
+				get
+				{
+					return tangentDir;
+				}
+				set
+				{
+					tangentDir = value;
+				}
+			}
+
+			public TangentTicket(ITrimmedCurveEvaluation p)
+			{
+				tangentDir = 0;
+				ResultParam = 0.0;
+				checkPoint = null;
+				curve = p.TrimmedCurveOwner;
+				Param = p.Param;
+			}
+
+			public TangentTicket(ITrimmedCurveEvaluation p, Point3D point)
+				: this(p)
+			{
+				SetTangentDirection(point);
+			}
+
+			public void SetTangentDirection(Point3D point)
+			{
+				checkPoint = point;
+				tangentDir = TangencyHelper.GetTangentDirection(curve.Evaluate(Param), point);
+			}
+
+			public bool CheckTangentDirection(double newParam)
+			{
+				// A ticket with no direction or no check point accepts any parameter.
+				if (tangentDir == 0 || !checkPoint.HasValue)
+				{
+					return true;
+				}
+				return tangentDir == TangencyHelper.GetTangentDirection(curve.Evaluate(newParam), checkPoint.Value);
+			}
+		}
+
+		public class OneCurveHelper : DefaultNewtonHelper
+		{
+			private readonly Direction tangent;
+
+			private readonly ITrimmedCurve curve;
+
+			public OneCurveHelper(Direction tangent, ITrimmedCurve curve)
+			{
+				this.tangent = tangent;
+				this.curve = curve;
+			}
+
+			public override void Calculate(double[] x, double[] fvec, double[,] fjac)
+			{
+				ICurveEvaluation curveEvaluation = curve.Evaluate(x[0]);
+				Vector vector = Vector.Cross(tangent, curveEvaluation.Derivative);
+				// Residual is zero where the curve derivative is parallel to the fixed tangent;
+				// the large factor lifts tiny squared magnitudes above the solver's zero
+				// tolerance.
+				fvec[0] = vector.MagnitudeSquared * 100000000.0;
+				fjac[0, 0] = 2.0 * Vector.Dot(vector, Vector.Cross(tangent, curveEvaluation.Derivative2)) * 100000000.0;
+			}
+
+			public override int GuessDomain(int variable, out double start, out double end)
+			{
+				start = curve.Interval.Start;
+				end = curve.Interval.End;
+				// The polyline point count tells the solver how many starting samples to try
+				// across the interval.
+				return curve.GetPolyline(new PolylineAccuracy(0)).Length;
+			}
+		}
+
+		public class PointAndCurvePerpendicularHelper : DefaultNewtonHelper
+		{
+			private readonly Point3D point;
+
+			private readonly ICurve curve;
+
+			private Interval interval;
+
+			private double speed;
+
+			public PointAndCurvePerpendicularHelper(Point3D point, ITrimmedCurve curve)
+			{
+				this.point = point;
+				this.curve = curve.Curve;
+				interval = curve.Interval;
+			}
+
+			public override void Calculate(double[] x, double[] fvec, double[,] fjac)
+			{
+				ICurveEvaluation curveEvaluation = curve.Evaluate(x[0]);
+				speed = curveEvaluation.Derivative.Magnitude;
+				Vector vector = curveEvaluation.Point - point;
+				fvec[0] = Vector.Dot(vector, curveEvaluation.Derivative);
+				fjac[0, 0] = Vector.Dot(curveEvaluation.Derivative, curveEvaluation.Derivative) + Vector.Dot(vector, curveEvaluation.Derivative2);
+			}
+
+			public override int GuessDomain(int variable, out double start, out double end)
+			{
+				start = interval.Start;
+				end = interval.End;
+				return curve.GetPolyline(interval, new PolylineAccuracy(0)).Length;
+			}
+		}
+
+		public partial class PointAndCurveTangentHelper : DefaultNewtonHelper
+		{
+			private readonly Point3D point;
+
+			private readonly ICurve curve;
+
+			private Interval interval;
+
+			private double scale;
+
+			private bool foundScale;
+
+			public override void Calculate(double[] x, double[] fvec, double[,] fjac)
+			{
+				ICurveEvaluation curveEvaluation = curve.Evaluate(x[0]);
+				Vector vector = curveEvaluation.Point - point;
+				Vector vector2 = Vector.Cross(vector, curveEvaluation.Derivative);
+				fvec[0] = vector2.MagnitudeSquared * scale;
+				// On the first evaluation only, scale is divided by ten until the residual is at
+				// most 1000. The scale then stays fixed, so later residuals and the Jacobian keep
+				// one consistent scale.
+				if (!foundScale)
+				{
+					foundScale = true;
+					while (fvec[0] > 1000.0)
+					{
+						scale /= 10.0;
+						fvec[0] = vector2.MagnitudeSquared * scale;
+					}
+				}
+				fjac[0, 0] = 2.0 * Vector.Dot(vector2, Vector.Cross(vector, curveEvaluation.Derivative2)) * scale;
+			}
+
+			public override int GuessDomain(int variable, out double start, out double end)
+			{
+				start = interval.Start;
+				end = interval.End;
+				return curve.GetPolyline(interval, new PolylineAccuracy(0)).Length;
+			}
+		}
+
+		public class TwoCurveHelper : DefaultNewtonHelper
+		{
+			private readonly ITrimmedCurve curve1;
+
+			private readonly ITrimmedCurve curve2;
+
+			public TwoCurveHelper(ITrimmedCurve curve1, ITrimmedCurve curve2)
+			{
+				this.curve1 = curve1;
+				this.curve2 = curve2;
+			}
+
+			public NewtonResult ConveredAcceptably(double[] x)
+			{
+				double[] vec = new double[2];
+				double[,] jac = new double[2, 2];
+				return Calculate(x, vec, jac, tight: false);
+			}
+
+			public override void Calculate(double[] x, double[] fvec, double[,] fjac)
+			{
+				Calculate(x, fvec, fjac, tight: true);
+			}
+
+			private NewtonResult Calculate(double[] x, double[] fvec, double[,] fjac, bool tight)
+			{
+				ICurveEvaluation curveEvaluation = this.curve1.Evaluate(x[0]);
+				ICurveEvaluation curveEvaluation2 = this.curve2.Evaluate(x[1]);
+				double magnitude = curveEvaluation.Derivative.Magnitude;
+				double magnitude2 = curveEvaluation2.Derivative.Magnitude;
+				Vector vector = Vector.Cross(curveEvaluation.Derivative, curveEvaluation2.Derivative);
+				// First equation: the two derivatives are parallel. Second: the chord between the
+				// points is parallel to the first curve's derivative. Together they make the chord
+				// a common tangent.
+				fvec[0] = vector.MagnitudeSquared * 10000000000.0;
+				fjac[0, 0] = 2.0 * Vector.Dot(vector, Vector.Cross(curveEvaluation.Derivative2, curveEvaluation2.Derivative)) * 10000000000.0;
+				fjac[0, 1] = 2.0 * Vector.Dot(vector, Vector.Cross(curveEvaluation.Derivative, curveEvaluation2.Derivative2)) * 10000000000.0;
+				Vector vector2 = curveEvaluation.Point - curveEvaluation2.Point;
+				Vector vector3 = Vector.Cross(vector2, curveEvaluation.Derivative);
+				fvec[1] = vector3.MagnitudeSquared * 10000000000.0;
+				fjac[1, 0] = 2.0 * Vector.Dot(vector3, Vector.Cross(vector2, curveEvaluation.Derivative2)) * 10000000000.0;
+				// The second residual has a nonzero partial in x[1], through the second point, but
+				// zero is used here.
+				fjac[1, 1] = 0.0;
+				if (Accuracy.LengthIsPositive(magnitude) && Accuracy.LengthIsPositive(magnitude2) && Accuracy.LengthIsPositive(vector2.Magnitude))
+				{
+					double num = Accuracy.AngleAccuracy;
+					if (tight)
+					{
+						num /= 10.0;
+					}
+					// Cross magnitude squared divided by both speeds, a size-independent measure
+					// of how far the derivatives are from parallel; the tight mode uses a tenfold
+					// smaller limit.
+					double num2 = Math.Abs(fvec[0] / magnitude) / magnitude2;
+					if (num2 > num)
+					{
+						return NewtonResult.RootNotFound;
+					}
+					return NewtonResult.RootNotFound;
+				}
+				return NewtonResult.RootNotFound;
+			}
+
+			public override int GuessDomain(int variable, out double start, out double end)
+			{
+				if (variable == 0)
+				{
+					start = curve1.Interval.Start;
+					end = curve1.Interval.End;
+					return curve1.GetPolyline(new PolylineAccuracy(0)).Length;
+				}
+				start = curve2.Interval.Start;
+				end = curve2.Interval.End;
+				return curve2.GetPolyline(new PolylineAccuracy(0)).Length;
+			}
+		}
+
+		public static bool TryGetNewInitialParam(ITrimmedCurveEvaluation old, ITrimmedCurve newCurve, ICurveEvaluation reevaluation, Point3D otherOld, Point3D other, out double param)
+		{
+			// On a closed curve a stored parameter may not carry over, so the re-evaluated point
+			// is kept and only its side of the tangent is corrected: half a turn if the direction
+			// flipped, or a quarter turn by the frame normal if it became zero.
+			if (newCurve.Parameterization.Type == ParamType.Closed)
+			{
+				IHasFrame geometry = newCurve.GetGeometry<IHasFrameGeometry>();
+				int tangentDirection = TangencyHelper.GetTangentDirection(old, otherOld);
+				if (tangentDirection == 0)
+				{
+					param = AngleHelper.ClampMin(reevaluation.Param, 0.0);
+					return true;
+				}
+				int tangentDirection2 = TangencyHelper.GetTangentDirection(reevaluation, other);
+				// Opposite signs mean the tangent now points the other way relative to the other
+				// end.
+				if (tangentDirection * tangentDirection2 < 0)
+				{
+					param = AngleHelper.ClampMin(reevaluation.Param + Math.PI, 0.0);
+				}
+				else if (tangentDirection2 == 0 && geometry != null)
+				{
+					tangentDirection2 = Accuracy.CompareDoubles(Vector.Tripple(reevaluation.Tangent, (other - reevaluation.Point).Direction, geometry.DirZ), 0.0);
+					param = AngleHelper.ClampMin(reevaluation.Param + tangentDirection * tangentDirection2 * Math.PI / 2.0, 0.0);
+				}
+				else
+				{
+					param = AngleHelper.ClampMin(reevaluation.Param, 0.0);
+				}
+				return true;
+			}
+			if (old.IsValidFor(newCurve))
+			{
+				param = AngleHelper.ClampMin(old.Clone(newCurve).Param, 0.0);
+				return true;
+			}
+			return TryGetHelper.Failed(out param);
+		}
+
+		/// <summary>
+		/// Returns +1, -1 or 0 for the sign of the tangent's component along the direction from
+		/// otherEnd to the point; 0 when the two points coincide, so no direction can be formed.
+		/// </summary>
+		public static int GetTangentDirection(ICurveEvaluation eval, Point3D otherEnd)
+		{
+			if (eval.Point == otherEnd)
+			{
+				return 0;
+			}
+			return Accuracy.CompareDoubles(Vector.Dot((eval.Point - otherEnd).Direction, eval.Tangent), 0.0);
+		}
+
+		public static bool GetTangentPosition(Direction tangent, ParamPoint paramPoint, out double resultParam)
+		{
+			double[] array = new double[1] { paramPoint.Param };
+			if (Newton.Solve(new OneCurveHelper(tangent, paramPoint.TrimmedCurveOwner), array) != 0)
+			{
+				return TryGetHelper.Failed(out resultParam);
+			}
+			resultParam = array[0];
+			return true;
+		}
+
+		public static bool GetTangentPosition(Point3D point, ref TangentTicket ticket)
+		{
+			double[] array = new double[1];
+			array[0] = (ticket.ResultParam = ticket.Param);
+			ticket.checkPoint = point;
+			NewtonResult newtonResult = NewtonResult.RootNotFound;
+			PointAndCurveTangentHelper nHelper = new PointAndCurveTangentHelper(point, ticket.curve);
+			NewtonResult newtonResult2 = Newton.Solve(nHelper, array);
+			if (newtonResult2 == NewtonResult.FunctionZero)
+			{
+				ticket.ResultParam = array[0];
+			}
+			if (newtonResult2 != 0 || !ticket.CheckTangentDirection(array[0]))
+			{
+				// Reflect the failed parameter through the foot of the perpendicular from the
+				// point, which starts the second solve on the other side, where the other tangent
+				// usually lies.
+				array[0] = 2.0 * ((IHasCurve)ticket.curve).ProjectPoint(point).Param - array[0];
+				newtonResult = Newton.Solve(nHelper, array);
+			}
+			// The second solve wins over the first, which matters when the first solve found a
+			// root with the wrong tangent direction.
+			if (newtonResult == NewtonResult.FunctionZero)
+			{
+				ticket.ResultParam = array[0];
+				return true;
+			}
+			if (newtonResult2 == NewtonResult.FunctionZero)
+			{
+				return true;
+			}
+			return false;
+		}
+
+		public static bool GetPerpendicularPosition(Point3D point, ParamPoint curveEval, out ICurveEvaluation perpendicularPoint)
+		{
+			// A line's projection is exact, but the foot counts only if it lies within the trimmed
+			// interval.
+			if (curveEval.Curve is ILine)
+			{
+				perpendicularPoint = curveEval.Curve.ProjectPoint(point);
+				return curveEval.TrimmedCurveOwner.ContainsPoint(perpendicularPoint.Point);
+			}
+			double[] array = new double[1] { curveEval.Param };
+			if (Newton.Solve(new PointAndCurvePerpendicularHelper(point, curveEval.TrimmedCurveOwner), array) == NewtonResult.FunctionZero)
+			{
+				perpendicularPoint = curveEval.Curve.Evaluate(array[0]);
+				return true;
+			}
+			return TryGetHelper.Failed(out perpendicularPoint);
+		}
+
+		private static Comparison<Pair<double, double>> GetComparison(double initial1, double initial2)
+		{
+			return delegate(Pair<double, double> a, Pair<double, double> b)
+			{
+				// Score a candidate by its summed distance from the start parameters, each value
+				// first wrapped near its start so a full turn adds no distance; the list is sorted
+				// by this, so the nearest candidate comes first.
+				double val = Math.Abs(initial1 - AngleHelper.ClampAround(a.First, initial1)) + Math.Abs(initial2 - AngleHelper.ClampAround(a.Second, initial2));
+				double val2 = Math.Abs(initial1 - AngleHelper.ClampAround(b.First, initial1)) + Math.Abs(initial2 - AngleHelper.ClampAround(b.Second, initial2));
+				return Accuracy.CompareAngle(val, val2);
+			};
+		}
+
+		/// <summary>
+		/// Returns null when either curve is not a circle, so the caller falls back to the Newton
+		/// solve; false means the circles are handled here but give no usable tangent. Only circles
+		/// that lie in one plane, with parallel or opposite normals, are solved.
+		/// </summary>
+		private static bool? GetTangentPositionCircles(ref TangentTicket ticket1, ref TangentTicket ticket2)
+		{
+			ICircle circle = ticket1.curve.GetCurve<ICircle>();
+			ICircle circle2 = ticket2.curve.GetCurve<ICircle>();
+			if (circle == null || circle2 == null)
+			{
+				return null;
+			}
+			if (circle.Origin == circle2.Origin)
+			{
+				return false;
+			}
+			double num = (circle.Origin - circle2.Origin).Magnitude;
+			// If the centre distance does not exceed the radius difference, one circle lies inside
+			// or touches the other and no outer tangent exists, so no tangent line is reported.
+			if (!Accuracy.LengthIsPositive(num - Math.Abs(circle.Radius - circle2.Radius)))
+			{
+				return false;
+			}
+			double d = Vector.Dot(circle.DirZ, circle2.DirZ);
+			if (!Accuracy.EqualLengths(Math.Abs(d), 1.0))
+			{
+				return false;
+			}
+			if (!Accuracy.LengthIsZero(Vector.Dot(circle.Origin - circle2.Origin, circle.DirZ)))
+			{
+				return false;
+			}
+			// When the normals are opposite, num2 is -1 and flips the sense of the second circle's
+			// parameter, so each candidate keeps the same tangent line on both circles.
+			int num2 = Math.Sign(d);
+			List<Pair<double, double>> list = new List<Pair<double, double>>(4);
+			// Angle between the centre line and the radius to an outer (same-side) tangent point.
+			// For example, radii 3 and 1 with centres 4 apart give Acos(0.5), 60 degrees, on the
+			// first circle and Acos(-0.5), 120 degrees, on the second.
+			double radians = AngleHelper.Acos((circle.Radius - circle2.Radius) / num);
+			double radians2 = AngleHelper.Acos((circle2.Radius - circle.Radius) / num);
+			double value = circle.ProjectPoint(circle2.Origin).Param;
+			double value2 = circle2.ProjectPoint(circle.Origin).Param;
+			// A candidate is dropped when a ticket already holds a tangent direction that the
+			// candidate would reverse; a direction of 0 allows every candidate.
+			if (ticket1.TangentDirection != -1 && ticket2.TangentDirection != num2)
+			{
+				list.Add(new Pair<double, double>(value + radians, value2 - num2 * radians2));
+			}
+			if (ticket1.TangentDirection != 1 && ticket2.TangentDirection != -num2)
+			{
+				list.Add(new Pair<double, double>(value - radians, value2 + num2 * radians2));
+			}
+			// Inner (crossing) tangents exist only when the circles are apart by more than the sum
+			// of their radii.
+			if (Accuracy.LengthIsPositive(num - (circle.Radius + circle2.Radius)))
+			{
+				double radians3 = AngleHelper.Acos((circle.Radius + circle2.Radius) / num);
+				if (ticket1.TangentDirection != -1 && ticket2.TangentDirection != -num2)
+				{
+					list.Add(new Pair<double, double>(value + radians3, value2 + num2 * radians3));
+				}
+				if (ticket1.TangentDirection != 1 && ticket2.TangentDirection != num2)
+				{
+					list.Add(new Pair<double, double>(value - radians3, value2 - num2 * radians3));
+				}
+			}
+			if (list.Count == 0)
+			{
+				return false;
+			}
+			double param = ticket1.Param;
+			double param2 = ticket2.Param;
+			list.Sort(GetComparison(param, param2));
+			ticket1.ResultParam = AngleHelper.ClampMin(list[0].First, 0.0);
+			ticket2.ResultParam = AngleHelper.ClampMin(list[0].Second, 0.0);
+			return true;
+		}
+
+		public static bool GetTangentPosition(ref TangentTicket ticket1, ref TangentTicket ticket2)
+		{
+			bool? tangentPositionCircles = GetTangentPositionCircles(ref ticket1, ref ticket2);
+			if (tangentPositionCircles.HasValue)
+			{
+				return tangentPositionCircles.Value;
+			}
+			double[] array = new double[2]
+			{
+				ticket1.ResultParam = ticket1.Param,
+				ticket2.ResultParam = ticket2.Param
+			};
+			TwoCurveHelper twoCurveHelper = new TwoCurveHelper(ticket1.curve, ticket2.curve);
+			NewtonResult newtonResult = Newton.Solve(twoCurveHelper, array);
+			// A solve that ends without an exact root is still taken when the looser angle check
+			// passes.
+			if (newtonResult != 0 && twoCurveHelper.ConveredAcceptably(array) == 0)
+			{
+				newtonResult = NewtonResult.FunctionZero;
+			}
+			if (newtonResult == NewtonResult.FunctionZero)
+			{
+				ticket1.ResultParam = array[0];
+				ticket2.ResultParam = array[1];
+			}
+			Point3D point = ticket2.curve.Evaluate(array[1]).Point;
+			Point3D point2 = ticket1.curve.Evaluate(array[0]).Point;
+			NewtonResult newtonResult2 = NewtonResult.RootNotFound;
+			// Retry only if the first solve failed or either end runs the wrong way; each
+			// parameter that fails its direction check is reflected through the projection of the
+			// other curve's point.
+			if (newtonResult != 0 || !ticket1.CheckTangentDirection(array[0]) || !ticket2.CheckTangentDirection(array[1]))
+			{
+				if (!ticket1.CheckTangentDirection(array[0]))
+				{
+					array[0] = 2.0 * ticket1.curve.ProjectPointToCurve(point).Param - array[0];
+				}
+				if (!ticket2.CheckTangentDirection(array[1]))
+				{
+					array[1] = 2.0 * ticket2.curve.ProjectPointToCurve(point2).Param - array[1];
+				}
+				newtonResult2 = Newton.Solve(twoCurveHelper, array);
+				if (newtonResult2 != 0 && twoCurveHelper.ConveredAcceptably(array) == 0)
+				{
+					newtonResult2 = NewtonResult.FunctionZero;
+				}
+			}
+			if (newtonResult2 == NewtonResult.FunctionZero)
+			{
+				ticket1.ResultParam = array[0];
+				ticket2.ResultParam = array[1];
+				return true;
+			}
+			if (newtonResult == NewtonResult.FunctionZero)
+			{
+				return true;
+			}
+			return false;
+		}
+
+		public static IList<Point3D> GetCircleTangentPoints(ICircle circle, Point3D point)
+		{
+			IList<Point3D> list = new List<Point3D>();
+			double radius = circle.Radius;
+			Vector vector = circle.Origin - point;
+			// Works only in the XY plane at the point's Z. A negative value means the point lies
+			// inside the circle's projection, so no tangent exists and the list stays empty.
+			double num = vector.X * vector.X + vector.Y * vector.Y - radius * radius;
+			if (num < 0.0)
+			{
+				return list;
+			}
+			double num2 = vector.Y * Math.Sqrt(num);
+			double num3 = vector.X * vector.X + vector.Y * vector.Y;
+			double value = ((0.0 - radius) * vector.X + num2) / num3;
+			double value2 = ((0.0 - radius) * vector.X - num2) / num3;
+			double num4 = AngleHelper.Acos(value);
+			double num5 = AngleHelper.Acos(value2);
+			double item = 0.0 - num4;
+			double item2 = 0.0 - num5;
+			// Each of the two Acos values gives two angles of opposite sign; only those whose
+			// chord runs parallel to the circle's tangent are kept.
+			foreach (double item3 in Walk.Over(num4, num5, item, item2))
+			{
+				double x = vector.X + radius * Math.Cos(item3) + point.X;
+				double y = vector.Y + radius * Math.Sin(item3) + point.Y;
+				Point3D point2 = new Point3D(x, y, point.Z);
+				Direction direction = circle.ProjectPoint(point2).Tangent;
+				Direction direction2 = (point2 - point).Direction;
+				if (!direction2.IsZero && direction.IsParallelTo(direction2))
+				{
+					list.Add(point2);
+				}
+			}
+			return list;
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace OblaLio.Modeler
+{
+  /// <summary>
+  /// The explicit values must stay stable; any stored or passed-on value depends on them.
+  /// </summary>
+  public enum BooleanOperation
+  {
+    Unite = 0,
+    Subtract = 1,
+    Intersect = 2,
+  }
+}

@@ -1,0 +1,23 @@
+namespace OblaLio.Modeler
+{
+  /// <summary>
+  /// Describes the collision status between two solids
+  /// </summary>
+  public enum CollisionType
+  {
+    /// <summary>There is no collision</summary>
+    None = 0,
+
+    /// <summary>The two solids are touching</summary>
+    Touch = 1,
+
+    /// <summary>The two solids intersect</summary>
+    Volume = 2,
+
+    /// <summary>The tool solid is entirely inside the target solid</summary>
+    Contained = 3,
+
+    /// <summary>The tool solid is entirely inside the target solid, and touching the boundary</summary>
+    ContainedTouch = 4,
+  }
+}

@@ -1,0 +1,17 @@
+namespace OblaLio.Modeler
+{
+  /// <summary>
+  /// Describes which ACIS converter was used to create a .sat file
+  /// </summary>
+  public enum ConverterType
+  {
+    /// <summary>The source cannot be determined</summary>
+    Unknown = -1,
+
+    /// <summary>The SC Documents Direct to ACIS converter was used</summary>
+    ScdocStride = 0,
+
+    /// <summary>The Inventor Part to ACIS convert was used</summary>
+    ScdocIOP = 1,
+  }
+}

@@ -1,0 +1,2467 @@
+using OblaLio.Collections;
+using OblaLio.Geometry;
+using OblaLio.Modeler.Spatial;
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+
+namespace OblaLio.Modeler
+{
+    public static partial class ExtendEdgesUpToBody
+    {
+        public static bool Extend(ISolidBody targetBody, ICollection<IList<IEdge>> laminarLoops, ICollection<bool> laminarLoopConcavities, ExtendFacesetType extendType, IList<ICollection<IEdge>> resultLaminarLoops, ITracker tracker)
+        {
+            return ExtendDriver(targetBody, laminarLoops, laminarLoopConcavities, extendType, resultLaminarLoops, tracker);
+        }
+
+        /// <summary>
+        /// Runs inside a transaction and a buffered tracker. Both are committed only on success, so
+        /// any failure or exception leaves the model and tracker unchanged. A deleted or faceless
+        /// target also counts as failure.
+        /// </summary>
+        private static bool ExtendDriver(ISolidBody targetBody, ICollection<IList<IEdge>> laminarLoops, ICollection<bool> laminarLoopConcavities, ExtendFacesetType extendType, IList<ICollection<IEdge>> resultLaminarLoops, ITracker tracker)
+        {
+            bool result;
+            using (BufferedTrackerBlock block = new BufferedTrackerBlock(tracker))
+            {
+                using (ModelerTransaction transaction = new ModelerTransaction())
+                {
+                    try
+                    {
+                        result = ExtendWorker(targetBody, laminarLoops, laminarLoopConcavities, extendType, resultLaminarLoops, block.Tracker);
+                        if (targetBody.IsDeleted || targetBody.Faces.Count == 0)
+                        {
+                            result = false;
+                        }
+                    }
+                    catch (Exception exception)
+                    {
+                        Trace.WriteLine(exception.Message);
+                        result = false;
+                    }
+                    if (result)
+                    {
+                        transaction.Commit();
+                    }
+                }
+                if (result)
+                {
+                    block.Commit();
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Copies the loops, so the caller's lists are not changed by removals or clears.
+        /// Complicate mode needs one concavity flag per loop, or it fails.
+        /// </summary>
+        private static bool ExtendWorker(ISolidBody targetBody, ICollection<IList<IEdge>> laminarLoops, ICollection<bool> laminarLoopConcavities, ExtendFacesetType extendType, IList<ICollection<IEdge>> resultLaminarLoops, ITracker tracker)
+        {
+            ICollection<IList<IEdge>> is2 = new List<IList<IEdge>>(laminarLoops.Count);
+            foreach (IList<IEdge> list in laminarLoops)
+            {
+                is2.Add(new List<IEdge>(list));
+            }
+            if (extendType == ExtendFacesetType.Complicate)
+            {
+                if ((laminarLoopConcavities == null) || (laminarLoopConcavities.Count != is2.Count))
+                {
+                    return false;
+                }
+                return ComplicateExtendWorker(targetBody, is2, laminarLoopConcavities, resultLaminarLoops, tracker);
+            }
+            ISolidBody laminarBody = null;
+            using (IEnumerator<IList<IEdge>> enumerator2 = is2.GetEnumerator())
+            {
+                while (enumerator2.MoveNext())
+                {
+                    using (IEnumerator<IEdge> enumerator3 = enumerator2.Current.GetEnumerator())
+                    {
+                        while (enumerator3.MoveNext())
+                        {
+                            // The sheet body is taken from the first edge found. All loops are
+                            // expected to lie on that body, and no loops at all leave it null.
+                            if (laminarBody == null)
+                            {
+                                laminarBody = enumerator3.Current.Body as ISolidBody;
+                            }
+                        }
+                    }
+                }
+            }
+            Box box = targetBody.GetBoundingBox(Matrix.Identity);
+            if (extendType == ExtendFacesetType.Depression)
+            {
+                // For a depression the sheet is reversed so that it faces the other way. Loops
+                // that can be capped flat are closed and removed.
+                laminarBody.Reverse(tracker);
+                using (CollectionModifier<IList<IEdge>> modifier = CollectionHelper.GetModifier<IList<IEdge>>(is2))
+                {
+                    foreach (IList<IEdge> list2 in is2)
+                    {
+                        if (laminarBody.CapOpening(list2, tracker, Box.Empty))
+                        {
+                            modifier.Remove(list2);
+                        }
+                    }
+                }
+            }
+            ICollection<IFace> newPlanarFaces = null;
+            IList<IEdge> list3 = null;
+            using (IEnumerator<IList<IEdge>> enumerator4 = is2.GetEnumerator())
+            {
+                if (enumerator4.MoveNext())
+                {
+                    list3 = enumerator4.Current;
+                }
+            }
+            if (!ExtendEdgesUpToBox(laminarBody, is2, box, tracker, out newPlanarFaces))
+            {
+                // If extension fails, a single loop may still be capped flat, or patched on a
+                // periodic face. Several loops cannot be recovered this way.
+                if (is2.Count > 1)
+                {
+                    return false;
+                }
+                else
+                {
+                    bool flag = laminarBody.CapOpening(list3, tracker, Box.Empty);
+                    newPlanarFaces = new List<IFace>();
+                    if (!flag && !TryFillPeridicFaceAndHole(laminarBody, box, out newPlanarFaces, tracker))
+                    {
+                        return false;
+                    }
+                }
+            }
+            if (extendType == ExtendFacesetType.Protrusion)
+            {
+                return ProtrusionWorker(targetBody, laminarBody, newPlanarFaces, tracker);
+            }
+            else if (extendType == ExtendFacesetType.Depression)
+            {
+                return DepressionWorker(targetBody, laminarBody, newPlanarFaces, tracker);
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Closes openings on a periodic face, such as a cylinder, that a planar cap cannot fill.
+        /// For each such face, two laminar edges touching the same neighbour are joined by two arcs
+        /// along the surface. This makes a four-sided trimmed sheet that is fused into the body.
+        /// The out set is a Set&lt;IFace&gt;, because the final loop casts it back to that type.
+        /// </summary>
+        private static bool TryFillPeridicFaceAndHole(ISolidBody laminarBody, Box encloseBox, out ICollection<IFace> newPlanarFaces, ITracker tracker)
+        {
+            newPlanarFaces = new Set<IFace>();
+            if (laminarBody.IsDeleted && !laminarBody.IsManifold)
+            {
+                return false;
+            }
+            Set<IEdge> set = new Set<IEdge>(laminarBody.Edges.Count);
+            bool flag = true;
+            bool flag2 = false;
+            // Each pass handles at most one face and then restarts, because a fuse replaces faces
+            // and the face list copied for this pass is then stale.
+            while (flag)
+            {
+                flag = false;
+                foreach (IFace face in CollectionHelper.Copy<IFace>(laminarBody.Faces))
+                {
+                    if (face.IsDeleted)
+                    {
+                        continue;
+                    }
+                    ISurface surface = face.Surface;
+                    if (!surface.ParameterizationU.IsPeriodic && !surface.ParameterizationV.IsPeriodic)
+                    {
+                        continue;
+                    }
+                    IEdge startLineEdge = null;
+                    IEdge endLineEdge = null;
+                    foreach (IFace face2 in face.AdjacentFaces)
+                    {
+                        foreach (IEdge edge3 in face.Edges)
+                        {
+                            if (edge3.Type != EdgeType.Laminar)
+                            {
+                                continue;
+                            }
+                            if (edge3.Start.Faces.Contains(face2) || edge3.End.Faces.Contains(face2))
+                            {
+                                if (startLineEdge == null)
+                                {
+                                    startLineEdge = edge3;
+                                }
+                                else if (endLineEdge == null)
+                                {
+                                    endLineEdge = edge3;
+                                    break;
+                                }
+                            }
+                        }
+                        if ((startLineEdge != null) && (endLineEdge != null))
+                        {
+                            break;
+                        }
+                    }
+                    // set remembers edges already used, so the same pair is never patched twice.
+                    // Without it the restart loop could repeat a patch forever.
+                    if ((startLineEdge == null) || (endLineEdge == null) || (startLineEdge == endLineEdge) || (set.Contains(startLineEdge) || set.Contains(endLineEdge)))
+                    {
+                        continue;
+                    }
+                    set.Add(startLineEdge);
+                    set.Add(endLineEdge);
+                    List<ITrimmedCurve> list = new List<ITrimmedCurve>();
+                    list.Add(startLineEdge);
+                    IFin fin = CollectionHelper.GetFirstMember<IFin>(startLineEdge.Fins);
+                    IFin fin2 = CollectionHelper.GetFirstMember<IFin>(endLineEdge.Fins);
+                    // The fin direction orders each edge's end points as they run around the face
+                    // loop. The patch outline can then go startLineEdge, arc, endLineEdge, arc
+                    // without crossing itself.
+                    Point3D point3D = fin.IsReversed ? startLineEdge.StartVertexPoint : startLineEdge.EndVertexPoint;
+                    Point3D point3D2 = fin.IsReversed ? startLineEdge.EndVertexPoint : startLineEdge.StartVertexPoint;
+                    Point3D point3D3 = fin2.IsReversed ? endLineEdge.StartVertexPoint : endLineEdge.EndVertexPoint;
+                    Point3D point3D4 = fin2.IsReversed ? endLineEdge.EndVertexPoint : endLineEdge.StartVertexPoint;
+                    // Arc 0 joins the start of startLineEdge to the end of endLineEdge. Arc 1
+                    // joins the start of endLineEdge to the end of startLineEdge. Inserting
+                    // endLineEdge at index 2 gives the order edge, arc, edge, arc.
+                    Point3D[] segBegains = new Point3D[] { point3D2, point3D4 };
+                    Point3D[] segEnds = new Point3D[] { point3D3, point3D };
+                    int i = 0;
+                    for (; i < 2; i++)
+                    {
+                        ITrimmedCurve extendEdge = GetExternTrimmedCurveOnPeridicFace(face, segBegains[i], segEnds[i]);
+                        list.Add(extendEdge);
+                    }
+                    list.Insert(2, endLineEdge);
+                    IList<ITrimmedCurve> edgesTrans = list;
+                    bool isHole = false;
+                    // The tolerance is slightly wider than length accuracy, so ends meeting only
+                    // within length accuracy still close the loop.
+                    ISolidBody other = DefaultModeler.Modeler.CreateModel().CreateTrimmedSheet(surface, edgesTrans, Accuracy.LengthAccuracy + Accuracy.DoubleAccuracy);
+                    if (other != null && other.IsManifold)
+                    {
+                        isHole = laminarBody.Fuse(CollectionHelper.Create<ISolidBody>(other), false, false, true, tracker, null);
+                        // If the fuse fails with one orientation, it is retried with the patch
+                        // reversed, because the patch normal has to agree with the sheet.
+                        if (!isHole)
+                        {
+                            other.Reverse(null);
+                            isHole = laminarBody.Fuse(CollectionHelper.Create<ISolidBody>(other), false, false, true, tracker, null);
+                        }
+                    }
+                    if (isHole)
+                    {
+                        flag2 = true;
+                        ICollection<IEdge> allEdges = CollectionHelper.Create<IEdge>(startLineEdge, endLineEdge);
+                        CombineHelper.RemoveDeletedTopology<IEdge>(allEdges);
+                        laminarBody.DeleteMergeableEdges(allEdges, tracker);
+                    }
+                    else
+                    {
+                        if (other != null)
+                        {
+                            other.Dispose();
+                        }
+                    }
+                    // flag is set again after any candidate face, even one whose patch failed. The
+                    // scan then restarts. It ends once every periodic face is skipped by the
+                    // checks above.
+                    flag = true;
+                    break;
+                }
+            }
+            // If no patch ever fused, the opening remains and the caller treats the fill as
+            // failed.
+            if (!flag2)
+            {
+                return false;
+            }
+            // The boundaries that remain after patching are extended to the box. Where that fails,
+            // they are capped flat.
+            foreach (ConnectedEdgeGroup edgeGroup in CombineHelper.FindConnectedEdgeGroups(CombineHelper.FindBoundaryEdges(laminarBody.Faces)))
+            {
+                ICollection<IFace> encloseNewFaces = null;
+                if (ExtendEdgesUpToBox(laminarBody, CollectionHelper.Create<IList<IEdge>>(new IList<IEdge>[] { edgeGroup.GroupEdges }), encloseBox, tracker, out encloseNewFaces))
+                {
+                    (newPlanarFaces as Set<IFace>).AddRange<IFace>(encloseNewFaces);
+                }
+                else
+                {
+                    laminarBody.CapOpening(edgeGroup.GroupEdges, tracker, Box.Empty);
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Returns the arc of a curve on a periodic face that joins point1 to point2. Returns null
+        /// if the face is deleted, the surface is not periodic in U or V, or no curve can be built.
+        /// </summary>
+        public static ITrimmedCurve GetExternTrimmedCurveOnPeridicFace(IFace face, Point3D point1, Point3D point2)
+        {
+            if (face.IsDeleted)
+            {
+                return null;
+            }
+            ISurface surface = face.Surface;
+            if (!surface.ParameterizationU.IsPeriodic && !surface.ParameterizationV.IsPeriodic)
+            {
+                return null;
+            }
+            Vector vector = point2 - point1;
+            Direction direction = vector.Direction;
+            // The curve is built on the surface between the two points. The chord direction is the
+            // hint for which way to leave point1.
+            ICurve segment = GeometryHelper.CreateCurveInSurface(surface, point1, point2, direction);
+            if (segment == null)
+            {
+                return null;
+            }
+            ITrimmedCurve extendEdge = null;
+            IParameterization param2 = segment.Parameterization;
+            double param3 = segment.ProjectPoint(point1).Param;
+            double param4 = segment.ProjectPoint(point2).Param;
+            Interval validRange = param2.CreateInterval(param3, param4);
+            extendEdge = new TrimmedCurve(segment, validRange);
+            // A non-periodic segment has only one arc between the two points, so no direction
+            // choice is needed.
+            if (!segment.Parameterization.IsPeriodic)
+            {
+                return extendEdge;
+            }
+            // useless stays null only if no face edge coincides with the segment and imprinting
+            // adds no edges. useless.Value below then throws, and the exception is caught in
+            // ExtendDriver as a failure.
+            Point3D? useless = null;
+            foreach (IEdge edge3 in face.Edges)
+            {
+                if (!GeometryComparisonHelper.CoincidentForms(segment, edge3))
+                {
+                    continue;
+                }
+                // An edge touching one of the two end points with nonzero length is the preferred
+                // sample. Otherwise the first coincident edge is kept as a fallback.
+                if (edge3.ContainsPoint(point1) || edge3.ContainsPoint(point2))
+                {
+                    if (!Accuracy.LengthIsZero(edge3.Length))
+                    {
+                        useless = new Point3D?(edge3.MidPoint);
+                        break;
+                    }
+                }
+                if (!useless.HasValue)
+                {
+                    useless = new Point3D?(edge3.MidPoint);
+                }
+            }
+            ITrimmedCurve maybe = TrimmedCurve.Create(segment);
+            // The imprint runs inside a transaction that is never committed, so it only probes
+            // where new edges would fall. The face itself is not meant to keep them.
+            using (new ModelerTransaction())
+            {
+                SubdivideTracker tracker;
+                if (face.ImprintCurve(maybe, tracker = new SubdivideTracker()))
+                {
+                    foreach (IEdge edge4 in tracker.NewEdges)
+                    {
+                        if (edge4.ContainsPoint(point1) || edge4.ContainsPoint(point2))
+                        {
+                            if (!Accuracy.LengthIsZero(edge4.Length))
+                            {
+                                useless = new Point3D?(edge4.MidPoint);
+                                break;
+                            }
+                        }
+                        if (!useless.HasValue)
+                        {
+                            useless = new Point3D?(edge4.MidPoint);
+                        }
+                    }
+                }
+            }
+            // useless holds the midpoint of an edge lying on the full periodic segment near point1
+            // or point2. Projecting it tells which way round the closed curve the edge between the
+            // two points runs.
+            double num5 = segment.ProjectPoint(useless.Value).Param;
+            // This interval runs from point1 to the sampled midpoint. If its end falls inside the
+            // point1-to-point2 range, that range covers the sampled edge, so the other arc is
+            // wanted.
+            Interval interval3 = param2.CreateInterval(param3, num5);
+            if (validRange.Contains(interval3.End))
+            {
+                // Swapping the bounds selects the complementary arc of the periodic curve. For a
+                // circle with param3 = 0 and param4 = π/2, the result runs from π/2 round to 0
+                // rather than from 0 to π/2.
+                validRange = param2.CreateInterval(param4, param3);
+                extendEdge = new TrimmedCurve(segment, validRange);
+            }
+            return extendEdge;
+        }
+        public static void GetSmoothEdges(ISolidBody body, ICollection<IEdge> smoothEdges)
+        {
+            if (((body == null) || body.IsDeleted) || (smoothEdges == null))
+            {
+                return;
+            }
+            foreach (IEdge edge in body.Edges)
+            {
+                if (edge.IsSmooth)
+                {
+                    smoothEdges.Add(edge);
+                }
+            }
+        }
+        /// <summary>
+        /// Smooth edges that exist before the call are protected by the merge attribute, so the
+        /// extension keeps them rather than merging across them.
+        /// </summary>
+        public static bool ExtendEdgesUpToBox(ISolidBody body, ICollection<IList<IEdge>> laminarLoops, Box pastBox, ITracker tracker, out ICollection<IFace> newPlanarFaces)
+        {
+            Set<IEdge> smoothEdgesBefore = new Set<IEdge>();
+            GetSmoothEdges(body, smoothEdgesBefore);
+            using (new MergeAttributeModifier<IEdge>(smoothEdgesBefore))
+            {
+                return body.ExtendEdgesUpToBox(laminarLoops, pastBox, tracker, out newPlanarFaces);
+            }
+        }
+        /// <summary>
+        /// Merges the sheet into the target as a protrusion. If no face was split, success requires
+        /// only that the target stays closed and manifold. With exactly one outside tool group,
+        /// faces inside both bodies are deleted. Otherwise the cap faces from the extension are
+        /// deleted and open manifolds and portals are removed.
+        /// </summary>
+        private static bool ProtrusionWorker(ISolidBody targetBody, ISolidBody laminarBody, ICollection<IFace> newPlanarFaces, ITracker tracker)
+        {
+            Set<IEdge> smoothEdgesBefore = new Set<IEdge>();
+            GetSmoothEdges(targetBody, smoothEdgesBefore);
+            GetSmoothEdges(laminarBody, smoothEdgesBefore);
+            IList<ISolidBody> list = new List<ISolidBody>();
+            list.Add(laminarBody);
+            SplitTargetToolTracker fragmentTracker;
+            CompoundTracker tracker2 = new CompoundTracker(new ITracker[] { tracker, fragmentTracker = new SplitTargetToolTracker(TrackerOptions.TrackFaces | TrackerOptions.TrackEdges, targetBody, list) });
+            MergeBodiesOptions options = new MergeBodiesOptions();
+            options.AllowNonManifold = true;
+            options.CombineAsSheets = true;
+            options.AllowDisjoint = true;
+            options.GetBodyFacesTypes = true;
+            if (!targetBody.Merge(list, options, tracker2, null))
+            {
+                return false;
+            }
+
+            BodyFaceSideTypes bodyFacesTypes = options.BodyFacesTypes;
+            Set<IFace> singleSidedBothOutside = bodyFacesTypes.SingleSidedBothOutside;
+            Set<IFace> doubleSidedBothInside = bodyFacesTypes.DoubleSidedBothInside;
+            Set<IFace> resultToolFaces;
+            Set<IFace> resultTargetFaces;
+            // A nonempty result from ClasifyFaces means some faces could not be classified, and
+            // the merge result is rejected.
+            if (fragmentTracker.ClasifyFaces(targetBody.Faces, out resultTargetFaces, out resultToolFaces).Count > 0)
+            {
+                return false;
+            }
+
+            if (fragmentTracker.NumFaceSplits == 0)
+            {
+                if (!targetBody.IsManifold)
+                {
+                    return false;
+                }
+                if (!targetBody.IsClosedBody)
+                {
+                    return false;
+                }
+                return true;
+            }
+            IList<ManifoldConnectedGroup> bodyGroups = new List<ManifoldConnectedGroup>();
+            IList<ManifoldConnectedGroup> list8 = new List<ManifoldConnectedGroup>();
+            IList<ManifoldConnectedGroup> list9 = new List<ManifoldConnectedGroup>();
+            IList<ManifoldConnectedGroup> list10 = new List<ManifoldConnectedGroup>();
+            List<IFace> faces = new List<IFace>(targetBody.Faces.Count);
+            faces.AddRange(targetBody.Faces);
+            foreach (ManifoldConnectedGroup group2 in CombineHelper.ListManifoldConnectedGroups(faces))
+            {
+                bodyGroups.Add(group2);
+                CombineHelper.ClasifyGroup(resultTargetFaces, resultToolFaces, group2);
+                bool hasToolFaces = group2.HasToolFaces;
+                bool hasOriginTargetFaces = group2.HasTargetFaces;
+                if (group2.HasLaminarEdges)
+                {
+                    list8.Add(group2);
+                }
+                if (hasToolFaces && !hasOriginTargetFaces)
+                {
+                    list9.Add(group2);
+                }
+                if (hasOriginTargetFaces && !hasToolFaces)
+                {
+                    list10.Add(group2);
+                }
+            }
+            IList<ManifoldConnectedGroup> list11 = new List<ManifoldConnectedGroup>();
+            foreach (ManifoldConnectedGroup group3 in list9)
+            {
+                foreach (IFace face in group3.GroupFaces)
+                {
+                    if (singleSidedBothOutside.Contains(face))
+                    {
+                        list11.Add(group3);
+                        break;
+                    }
+                }
+            }
+            Set<IEdge> set2 = new Set<IEdge>();
+            if (list11.Count == 0)
+            {
+                return false;
+            }
+            if (list11.Count == 1)
+            {
+                CombineHelper.DeleteBodyFaces(targetBody, doubleSidedBothInside, tracker);
+                if (!targetBody.IsManifold)
+                {
+                    return false;
+                }
+                if (!targetBody.IsClosedBody)
+                {
+                    return false;
+                }
+                CombineHelper.FixBodyFaceNormals(targetBody, tracker);
+                GetSmoothEdges(targetBody, set2);
+                // The smooth edges present before the merge are excluded, so only new seams are
+                // merged away.
+                CollectionHelper.RemoveRange<IEdge>(set2, smoothEdgesBefore);
+                targetBody.DeleteMergeableEdges(set2, tracker);
+                return true;
+            }
+            CombineHelper.DeleteBodyFaces(targetBody, newPlanarFaces, tracker);
+            if (!CombineHelper.RemoveOpenManifold(targetBody, tracker))
+            {
+                return false;
+            }
+            CombineHelper.DeletePortalFaces(targetBody, tracker);
+            bool flag2 = CombineHelper.FixBodyFaceNormals(targetBody, tracker);
+            GetSmoothEdges(targetBody, set2);
+            CollectionHelper.RemoveRange<IEdge>(set2, smoothEdgesBefore);
+            targetBody.DeleteMergeableEdges(set2, tracker);
+            return flag2;
+        }
+        private static bool ProtrusionWorkerOld(ISolidBody targetBody, ISolidBody laminarBody, ICollection<IFace> newPlanarFaces, ITracker tracker)
+        {
+            IList<ISolidBody> list = new List<ISolidBody>();
+            list.Add(laminarBody);
+            SplitTargetToolTracker fragmentTracker;
+            CompoundTracker tracker2 = new CompoundTracker(new ITracker[] { tracker, fragmentTracker = new SplitTargetToolTracker(TrackerOptions.TrackFaces | TrackerOptions.TrackEdges, targetBody, list) });
+            MergeBodiesOptions options = new MergeBodiesOptions();
+            options.AllowNonManifold = true;
+            options.CombineAsSheets = true;
+            options.AllowDisjoint = true;
+            options.GetBodyFacesTypes = true;
+            if (!targetBody.Merge(list, options, tracker2, null))
+            {
+                return false;
+            }
+            BodyFaceSideTypes bodyFacesTypes = options.BodyFacesTypes;
+            Set<IFace> set = bodyFacesTypes.SingleSidedBothOutside;
+            Set<IFace> set5;
+            Set<IFace> set6;
+            if (fragmentTracker.ClasifyFaces(targetBody.Faces, out set6, out set5).Count > 0)
+            {
+                return false;
+            }
+            IList<ManifoldConnectedGroup> list2 = new List<ManifoldConnectedGroup>();
+            IList<ManifoldConnectedGroup> list3 = new List<ManifoldConnectedGroup>();
+            IList<ManifoldConnectedGroup> list4 = new List<ManifoldConnectedGroup>();
+            IList<ManifoldConnectedGroup> list5 = new List<ManifoldConnectedGroup>();
+            List<IFace> list6 = new List<IFace>(targetBody.Faces.Count);
+            list6.AddRange(targetBody.Faces);
+            foreach (ManifoldConnectedGroup group2 in CombineHelper.ListManifoldConnectedGroups(list6))
+            {
+                list2.Add(group2);
+                CombineHelper.ClasifyGroup(set6, set5, group2);
+                bool hasToolFaces = group2.HasToolFaces;
+                bool hasOriginTargetFaces = group2.HasTargetFaces;
+                if (group2.HasLaminarEdges)
+                {
+                    list3.Add(group2);
+                }
+                if (hasToolFaces && !hasOriginTargetFaces)
+                {
+                    list4.Add(group2);
+                }
+                if (hasOriginTargetFaces && !hasToolFaces)
+                {
+                    list5.Add(group2);
+                }
+            }
+            IList<ManifoldConnectedGroup> list7 = new List<ManifoldConnectedGroup>();
+            foreach (ManifoldConnectedGroup group3 in list4)
+            {
+                foreach (IFace face in group3.GroupFaces)
+                {
+                    if (set.Contains(face))
+                    {
+                        list7.Add(group3);
+                        break;
+                    }
+                }
+            }
+            if (list7.Count > 1)
+            {
+                CombineHelper.DeleteBodyFaces(targetBody, newPlanarFaces, tracker);
+                if (!CombineHelper.RemoveOpenManifold(targetBody, tracker))
+                {
+                    return false;
+                }
+            }
+            else if (list7.Count == 0)
+            {
+                return false;
+            }
+            CombineHelper.DeletePortalFaces(targetBody, tracker);
+            bool flag2 = CombineHelper.FixBodyFaceNormals(targetBody, tracker);
+            targetBody.DeleteMergeableTopology(tracker);
+            return flag2;
+        }
+        /// <summary>
+        /// Merges the reversed sheet into the target as a depression. Deleted faces are tool faces
+        /// outside both bodies and target faces inside both. A result of several pieces is accepted
+        /// at once, without cleanup.
+        /// </summary>
+        private static bool DepressionWorker(ISolidBody targetBody, ISolidBody laminarBody, ICollection<IFace> newPlanarFaces, ITracker tracker)
+        {
+            bool flag = true;
+            Set<IEdge> smoothEdgesBefore = new Set<IEdge>();
+            GetSmoothEdges(targetBody, smoothEdgesBefore);
+            GetSmoothEdges(laminarBody, smoothEdgesBefore);
+            IList<ISolidBody> list = new List<ISolidBody>();
+            list.Add(laminarBody);
+            SplitTargetToolTracker fragmentTracker;
+            CompoundTracker tracker2 = new CompoundTracker(new ITracker[] { tracker, fragmentTracker = new SplitTargetToolTracker(TrackerOptions.TrackFaces | TrackerOptions.TrackEdges, targetBody, list) });
+            MergeBodiesOptions options = new MergeBodiesOptions();
+            options.AllowNonManifold = true;
+            options.CombineAsSheets = true;
+            options.AllowDisjoint = true;
+            options.GetBodyFacesTypes = true;
+
+            flag = targetBody.Merge(list, options, tracker2, null);
+            if (!flag)
+            {
+                return false;
+            }
+            if (targetBody.IsDeleted)
+            {
+                return false;
+            }
+            if (targetBody.PieceCount > 1)
+            {
+                return flag;
+            }
+            BodyFaceSideTypes bodyFacesTypes = options.BodyFacesTypes;
+            Set<IFace> set = bodyFacesTypes.SingleSidedBothOutside;
+            Set<IFace> set4 = bodyFacesTypes.DoubleSidedBothInside;
+            Set<IFace> set5;
+            Set<IFace> set6;
+            if (fragmentTracker.ClasifyFaces(targetBody.Faces, out set6, out set5).Count > 0)
+            {
+                return false;
+            }
+            List<IFace> list2 = new List<IFace>(set.Count);
+            foreach (IFace face in set)
+            {
+                if (set5.Contains(face))
+                {
+                    list2.Add(face);
+                }
+            }
+            List<IFace> list3 = new List<IFace>(set4.Count);
+            foreach (IFace face in set4)
+            {
+                if (set6.Contains(face))
+                {
+                    list3.Add(face);
+                }
+            }
+            List<IFace> list4 = new List<IFace>(list2.Count + list3.Count);
+            list4.AddRange(list2);
+            list4.AddRange(list3);
+            flag = CombineHelper.DeleteBodyFaces(targetBody, list4, tracker);
+            if (!flag)
+            {
+                return false;
+            }
+            IList<ISolidBody> newBodies = new List<ISolidBody>();
+            // Closed manifold pieces are separated, cleaned of new smooth seams, and then combined
+            // back as disjoint pieces of the target.
+            flag = CombineHelper.SeparateClosedManifold(targetBody, tracker, newBodies);
+            if (!flag)
+            {
+                return false;
+            }
+            foreach (ISolidBody body in newBodies)
+            {
+                Set<IEdge> set8 = new Set<IEdge>();
+                GetSmoothEdges(body, set8);
+                CollectionHelper.RemoveRange<IEdge>(set8, smoothEdgesBefore);
+                body.DeleteMergeableEdges(set8, tracker);
+            }
+            flag = CombineHelper.CombineDisjoint(targetBody, newBodies);
+            return flag;
+        }
+        /// <summary>
+        /// Complicate mode: each loop has a concavity flag. Convex loops are extended first to a
+        /// box 5% larger than the target. Concave loops are extended to the union of that box and
+        /// the grown sheet, again 5% larger. Their cap faces are deleted, and the cap boundary
+        /// becomes the top edges.
+        /// </summary>
+        private static bool ComplicateExtendWorker(ISolidBody targetBody, ICollection<IList<IEdge>> laminarLoops, ICollection<bool> laminarLoopConcavities, IList<ICollection<IEdge>> resultLaminarLoops, ITracker tracker)
+        {
+            if ((laminarLoops.Count == 0) || !targetBody.IsManifold)
+            {
+                return false;
+            }
+
+            ISolidBody laminarBody = CollectionHelper.GetFirstMember<IList<IEdge>>(laminarLoops).First<IEdge>().Body as ISolidBody;
+            bool[] flagArray = CollectionHelper.ToArray<bool>(laminarLoopConcavities);
+            ICollection<IList<IEdge>> laminarEdgeChains = targetBody.GetLaminarEdgeChains();
+            // Open chains on the target are capped first. If any remain, the target cannot act as
+            // a solid and the call fails.
+            if (laminarEdgeChains.Count > 0)
+            {
+                foreach (IList<IEdge> list2 in laminarEdgeChains)
+                {
+                    targetBody.CapOpening(list2, tracker, Box.Empty);
+                }
+                laminarEdgeChains = targetBody.GetLaminarEdgeChains();
+                if (laminarEdgeChains.Count > 0)
+                {
+                    return false;
+                }
+            }
+            foreach (IList<IEdge> list3 in laminarLoops)
+            {
+                // A loop that caps flat is cleared, so the later passes skip it.
+                if (laminarBody.CapOpening(list3, tracker, Box.Empty))
+                {
+                    list3.Clear();
+                }
+            }
+            int index = 0;
+            double num2 = 0.05;
+            Box box3 = Box.Empty;
+
+            Box box4 = targetBody.GetBoundingBox(Matrix.Identity);
+            // For example, a 100-unit target box grows by 5 units on every side.
+            box4 = box4.Inflate(box4.MaxEdgeLength * num2);
+            IList<LaminarExtension> laminarExtendsions = new List<LaminarExtension>();
+            // The transaction is never committed. This trial extension only measures how far the
+            // sheet grows, to size box3, and is then rolled back.
+            using (new ModelerTransaction())
+            {
+                foreach (IList<IEdge> list4 in laminarLoops)
+                {
+                    bool flag = flagArray[index++];
+                    CombineHelper.RemoveDeletedTopology<IEdge>(list4);
+                    if (!flag && (list4.Count != 0))
+                    {
+                        ICollection<IFace> encloseNewFaces = null;
+                        ExtendEdgesUpToBox(laminarBody, CollectionHelper.Create<IList<IEdge>>(new IList<IEdge>[] { list4 }), box4, null, out encloseNewFaces);
+                    }
+                }
+                box3 = Box.Unite(box4, laminarBody.GetBoundingBox(Matrix.Identity));
+                box3 = box3.Inflate(box3.MaxEdgeLength * num2);
+            }
+            index = 0;
+            foreach (IList<IEdge> list5 in laminarLoops)
+            {
+                bool flag2 = flagArray[index++];
+                CombineHelper.RemoveDeletedTopology<IEdge>(list5);
+                if (flag2 && (list5.Count != 0))
+                {
+                    LaminarExtension extension = null;
+                    ICollection<IFace> is2 = null;
+                    ExtendEdgesUpToBox(laminarBody, CollectionHelper.Create<IList<IEdge>>(new IList<IEdge>[] { list5 }), box3, tracker, out is2);
+                    if ((is2 != null) && (is2.Count > 0))
+                    {
+                        extension = new LaminarExtension(CombineHelper.FindBoundaryEdges(is2), is2, true);
+                        CombineHelper.DeleteBodyFaces(laminarBody, is2, tracker);
+                    }
+                    else
+                    {
+                        extension = new LaminarExtension(list5, null, true);
+                    }
+                    extension.IndexInLaminarLoops = index - 1;
+                    laminarExtendsions.Add(extension);
+                }
+            }
+            index = 0;
+            foreach (IList<IEdge> list6 in laminarLoops)
+            {
+                bool flag3 = flagArray[index++];
+                CombineHelper.RemoveDeletedTopology<IEdge>(list6);
+                if (!flag3 && (list6.Count != 0))
+                {
+                    // The split tracker follows the concave side faces, which are already stored,
+                    // through splits caused by the convex extension.
+                    SplitTracker tracker2 = new SplitTracker(TrackerOptions.TrackFaces);
+                    CompoundTracker tracker3 = new CompoundTracker(new ITracker[] { tracker, tracker2 });
+                    LaminarExtension extension2 = null;
+                    ICollection<IFace> is3 = null;
+                    ExtendEdgesUpToBox(laminarBody, CollectionHelper.Create<IList<IEdge>>(new IList<IEdge>[] { list6 }), box4, tracker3, out is3);
+                    if ((is3 != null) && (is3.Count > 0))
+                    {
+                        int num3 = -1;
+                        IFace face = null;
+                        foreach (IFace face2 in is3)
+                        {
+                            // The face with the most loops is kept as the cap, and the other new
+                            // faces are deleted. Its outer loop becomes the top boundary.
+                            if ((num3 < 0) || (face2.Loops.Count > num3))
+                            {
+                                face = face2;
+                                num3 = face2.Loops.Count;
+                            }
+                        }
+                        ILoop loop = null;
+                        foreach (ILoop loop2 in face.Loops)
+                        {
+                            if (loop2.IsOuter)
+                            {
+                                loop = loop2;
+                                break;
+                            }
+                        }
+                        ICollection<IFace> allCaps = CollectionHelper.Create<IFace>(new IFace[] { face });
+                        extension2 = new LaminarExtension(loop.Edges, allCaps, false);
+                        is3.Remove(face);
+                        CombineHelper.DeleteBodyFaces(laminarBody, is3, tracker);
+                    }
+                    else
+                    {
+                        extension2 = new LaminarExtension(list6, null, false);
+                    }
+                    foreach (LaminarExtension extension3 in laminarExtendsions)
+                    {
+                        UpdateFacesFromSplitTracker(extension3.SideFaces, tracker2);
+                    }
+                    extension2.IndexInLaminarLoops = index - 1;
+                    laminarExtendsions.Add(extension2);
+                }
+            }
+            foreach (LaminarExtension extension4 in laminarExtendsions)
+            {
+                extension4.UpdateTopBoundaryEdges();
+            }
+            // The result list is pre-filled with one null per input loop, so ComplicateWorker can
+            // assign by index.
+            if (resultLaminarLoops != null)
+            {
+                resultLaminarLoops.Clear();
+                index = 0;
+                while (index < laminarLoops.Count)
+                {
+                    resultLaminarLoops.Add(null);
+                    index++;
+                }
+            }
+            return ComplicateWorker(targetBody, laminarBody, laminarExtendsions, resultLaminarLoops, tracker);
+        }
+        private static bool ComplicateExtendWorkerOld(ISolidBody targetBody, ICollection<IList<IEdge>> laminarLoops, ICollection<bool> laminarLoopConcavities, ITracker tracker)
+        {
+            if (laminarLoops.Count == 0)
+            {
+                return false;
+            }
+            ISolidBody laminarBody = CollectionHelper.GetFirstMember<IList<IEdge>>(laminarLoops).First<IEdge>().Body as ISolidBody;
+            bool[] flagArray = CollectionHelper.ToArray<bool>(laminarLoopConcavities);
+            ICollection<IList<IEdge>> laminarEdgeChains = targetBody.GetLaminarEdgeChains();
+            if (laminarEdgeChains.Count > 0)
+            {
+                foreach (IList<IEdge> list2 in laminarEdgeChains)
+                {
+                    targetBody.CapOpening(list2, tracker, Box.Empty);
+                }
+                laminarEdgeChains = targetBody.GetLaminarEdgeChains();
+                if (laminarEdgeChains.Count > 0)
+                {
+                    return false;
+                }
+            }
+            foreach (IList<IEdge> list3 in laminarLoops)
+            {
+                if (laminarBody.CapOpening(list3, tracker, Box.Empty))
+                {
+                    list3.Clear();
+                }
+            }
+            IList<LaminarExtension> laminarExtendsions = new List<LaminarExtension>();
+            int num = 0;
+            Box box = targetBody.GetBoundingBox(Matrix.Identity);
+            foreach (IList<IEdge> list4 in laminarLoops)
+            {
+                bool flag = flagArray[num++];
+                if (!flag && (list4.Count != 0))
+                {
+                    LaminarExtension extension = null;
+                    ICollection<IFace> is2 = null;
+                    ExtendEdgesUpToBox(laminarBody, CollectionHelper.Create<IList<IEdge>>(new IList<IEdge>[] { list4 }), box, tracker, out is2);
+                    if ((is2 != null) && (is2.Count > 0))
+                    {
+                        extension = new LaminarExtension(CombineHelper.FindBoundaryEdges(is2), is2, false);
+                    }
+                    else
+                    {
+                        extension = new LaminarExtension(list4, null, false);
+                    }
+                    laminarExtendsions.Add(extension);
+                }
+            }
+            num = 0;
+            box = Box.Unite(box, laminarBody.GetBoundingBox(Matrix.Identity));
+            List<IFace> list5 = new List<IFace>();
+            foreach (IList<IEdge> list6 in laminarLoops)
+            {
+                bool flag2 = flagArray[num++];
+                if (flag2 && (list6.Count != 0))
+                {
+                    Set<IFace> set5;
+                    SplitTracker tracker2 = new SplitTracker(TrackerOptions.TrackFaces);
+                    CompoundTracker tracker3 = new CompoundTracker(new ITracker[] { tracker, tracker2 });
+                    Set<IFace> set3 = new Set<IFace>();
+                    using (IEnumerator<IEdge> enumerator5 = list6.GetEnumerator())
+                    {
+                        while (enumerator5.MoveNext())
+                        {
+                            IEdge edge = enumerator5.Current;
+                            set3.AddRange<IFace>(edge.Faces);
+                        }
+                    }
+                    Set<IEdge> set4 = CombineHelper.FindBoundaryEdges(set3);
+                    set4.RemoveRange<IEdge>(list6);
+                    LaminarExtension extension2 = null;
+                    ICollection<IFace> is3 = null;
+                    ExtendEdgesUpToBox(laminarBody, CollectionHelper.Create<IList<IEdge>>(new IList<IEdge>[] { list6 }), box, tracker3, out is3);
+                    if ((is3 != null) && (is3.Count > 0))
+                    {
+                        list5.AddRange(is3);
+                        extension2 = new LaminarExtension(CombineHelper.FindBoundaryEdges(is3), is3, set3, true);
+                    }
+                    else
+                    {
+                        set5 = CombineHelper.FindBoundaryEdges(set3);
+                        set5.RemoveRange<IEdge>(set4);
+                        extension2 = new LaminarExtension(set5, null, set3, true);
+                    }
+                    laminarExtendsions.Add(extension2);
+                    foreach (LaminarExtension extension3 in laminarExtendsions)
+                    {
+                        using (CollectionModifier<IFace> modifier = CollectionHelper.GetModifier<IFace>(extension3.CapPlanarFaces))
+                        {
+                            foreach (IFace face in extension3.CapPlanarFaces)
+                            {
+                                if (face.IsDeleted)
+                                {
+                                    foreach (KeyValuePair<IFace, IFace> pair in tracker2.FaceFragmentToOriginal)
+                                    {
+                                        if (pair.Value == face)
+                                        {
+                                            modifier.Remove(face);
+                                            modifier.Add(pair.Key);
+                                            break;
+                                        }
+                                    }
+                                }
+                            }
+                            continue;
+                        }
+                    }
+                }
+            }
+            CombineHelper.DeleteBodyFaces(laminarBody, list5, tracker);
+            return ComplicateWorker(targetBody, laminarBody, laminarExtendsions, null, tracker);
+        }
+
+        /// <summary>
+        /// Merges the extended sheet into the target. Convex extensions are cleaned first, and the
+        /// face groups are rebuilt before concave extensions are cleaned. Faces bounded by a single
+        /// concave-extension loop are then removed, followed by open manifolds, portals and
+        /// normals. When resultLaminarLoops is given, each extension's remaining laminar edges are
+        /// reported at its index.
+        /// </summary>
+        private static bool ComplicateWorker(ISolidBody targetBody, ISolidBody laminarBody, ICollection<LaminarExtension> laminarExtendsions, IList<ICollection<IEdge>> resultLaminarLoops, ITracker tracker)
+        {
+            bool flag = true;
+            IList<ISolidBody> list = new List<ISolidBody>();
+            list.Add(laminarBody);
+            Set<IEdge> set = new Set<IEdge>();
+            GetSmoothEdges(targetBody, set);
+            GetSmoothEdges(laminarBody, set);
+            SplitTargetToolTracker fragmentTracker;
+            CompoundTracker tracker2 = new CompoundTracker(new ITracker[] { tracker, fragmentTracker = new SplitTargetToolTracker(TrackerOptions.TrackFaces | TrackerOptions.TrackEdges, targetBody, list) });
+            MergeBodiesOptions options = new MergeBodiesOptions();
+            options.AllowNonManifold = true;
+            options.CombineAsSheets = true;
+            options.AllowDisjoint = true;
+            options.GetBodyFacesTypes = true;
+            flag = targetBody.Merge(list, options, tracker2, null);
+            if (!flag || targetBody.IsDeleted)
+            {
+                return false;
+            }
+
+            Set<IFace> set2;
+            Set<IFace> set3;
+            if (fragmentTracker.ClasifyFaces(targetBody.Faces, out set3, out set2).Count > 0)
+            {
+                return false;
+            }
+            List<IFace> list2 = new List<IFace>();
+            // list2 collects every face that took part in a split, both fragment and original.
+            // list3 is the target faces left untouched by the merge.
+            foreach (KeyValuePair<IFace, IFace> pair in fragmentTracker.FaceFragmentToOriginal)
+            {
+                list2.Add(pair.Key);
+                list2.Add(pair.Value);
+            }
+            List<IFace> list3 = new List<IFace>();
+            foreach (IFace face in set3)
+            {
+                if (!list2.Contains(face))
+                {
+                    list3.Add(face);
+                }
+            }
+
+            // The merge split faces and edges, so the extension sets are mapped to the fragments
+            // before any of them is used.
+            foreach (LaminarExtension extension in laminarExtendsions)
+            {
+                UpdateEdgesFromSplitTracker(extension.LaminarEdges, fragmentTracker);
+                UpdateFacesFromSplitTracker(extension.SideFaces, fragmentTracker);
+                UpdateFacesFromSplitTracker(extension.CapPlanarFaces, fragmentTracker);
+                UpdateEdgesFromSplitTracker(extension.TopBoundaryEdges, fragmentTracker);
+            }
+
+            IList<ManifoldConnectedGroup> list5 = CombineHelper.ListManifoldConnectedGroups(targetBody.Faces);
+            IDictionary<IFace, ManifoldConnectedGroup> dictionary = BuildFace2GroupMap(list5);
+            Set<IFace> set4 = new Set<IFace>();
+            foreach (LaminarExtension extension2 in laminarExtendsions)
+            {
+                if (!extension2.IsConcave)
+                {
+                    FindUnWantSideFaces_new(dictionary, extension2, options.BodyFacesTypes, laminarExtendsions, set4);
+                }
+            }
+            CombineHelper.DeleteBodyFaces(targetBody, set4, tracker);
+
+            // After deleting faces, the groups and map are rebuilt and the body re-merged, so the
+            // concave pass sees the current topology.
+            if (set4.Count > 0)
+            {
+                set4.Clear();
+                list5 = CombineHelper.ListManifoldConnectedGroups(targetBody.Faces);
+                dictionary = BuildFace2GroupMap(list5);
+                targetBody.Merge(new List<ISolidBody>(), options, tracker, null);
+            }
+
+            foreach (LaminarExtension extension3 in laminarExtendsions)
+            {
+                if (extension3.IsConcave)
+                {
+                    // set4 is passed twice. Faces already marked unwanted also count as unchanged
+                    // target faces in the volume check.
+                    FindUnWantSideFaces(dictionary, extension3, options.BodyFacesTypes, laminarExtendsions, set4, set4);
+                }
+            }
+            CombineHelper.DeleteBodyFaces(targetBody, set4, tracker);
+            foreach (LaminarExtension extension4 in laminarExtendsions)
+            {
+                extension4.UpdateGeneralEdgesOnsideFaces();
+            }
+
+            Set<IFace> facesToDestroy = new Set<IFace>();
+            if (set4.Count > 0)
+            {
+                list5 = CombineHelper.ListManifoldConnectedGroups(targetBody.Faces);
+                dictionary = BuildFace2GroupMap(list5);
+            }
+
+            foreach (ManifoldConnectedGroup group2 in list5)
+            {
+                if ((group2.GroupFaces.Count != 0) && (group2.GeneralFaces.Count != 0) && (group2.GeneralEdges.Count != 0))
+                {
+                    IFace face2 = group2.GroupFaces.First<IFace>();
+                    if (!set2.Contains(face2))
+                    {
+                        bool flag2 = false;
+                        foreach (IFace face3 in group2.GroupFaces)
+                        {
+                            if (list3.Contains(face3))
+                            {
+                                flag2 = true;
+                                break;
+                            }
+                        }
+                        if (!flag2)
+                        {
+                            IList<ConnectedEdgeGroup> list6 = CombineHelper.FindConnectedEdgeGroups(CombineHelper.FindBoundaryEdges(group2.GroupFaces));
+                            bool flag3 = false;
+                            int num = 0;
+                            int num3 = 0;
+                            foreach (ConnectedEdgeGroup group3 in list6)
+                            {
+                                if (!group3.IsClosed)
+                                {
+                                    flag3 = true;
+                                    break;
+                                }
+                                if (IsEdgesAllOnOneExtension(group3.GroupEdges, laminarExtendsions, true))
+                                {
+                                    num++;
+                                }
+                                else
+                                {
+                                    num3++;
+                                }
+                            }
+                            if (!flag3)
+                            {
+                                // A group whose only boundary is one closed loop lying wholly on a
+                                // concave extension is removed.
+                                if ((list6.Count == 1) && (num == 1))
+                                {
+                                    facesToDestroy.AddRange<IFace>(group2.GroupFaces);
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+            CombineHelper.DeleteBodyFaces(targetBody, facesToDestroy, tracker);
+            // Each of these calls overwrites flag, so only the normals fix and the final
+            // closed-body check decide the result.
+            flag = CombineHelper.RemoveOpenManifold(targetBody, tracker);
+            flag = DeletePortalFacesAndIsolateTargetGroupFaces(targetBody, tracker, set3, set2, list3);
+            flag = CombineHelper.FixBodyFaceNormals(targetBody, tracker);
+            Set<IEdge> smoothEdgesAfter = new Set<IEdge>();
+            GetSmoothEdges(targetBody, smoothEdgesAfter);
+            // Only smooth edges that are new since the merge are merged away. Smooth edges the
+            // inputs already had are kept.
+            CollectionHelper.RemoveRange<IEdge>(smoothEdgesAfter, set);
+            if (resultLaminarLoops == null)
+            {
+                targetBody.DeleteMergeableEdges(smoothEdgesAfter, tracker);
+            }
+            else
+            {
+                foreach (LaminarExtension extension5 in laminarExtendsions)
+                {
+                    using (CollectionModifier<IFace> modifier = CollectionHelper.GetModifier<IFace>(extension5.SideFaces))
+                    {
+                        foreach (IFace face4 in extension5.SideFaces)
+                        {
+                            if (face4.IsDeleted)
+                            {
+                                modifier.Remove(face4);
+                            }
+                        }
+                        continue;
+                    }
+                }
+                MergeTracker tracker3;
+                CompoundTracker tracker4 = new CompoundTracker(new ITracker[] { tracker, tracker3 = new MergeTracker(TrackerOptions.TrackFaces) });
+                // tracker4 is built, but tracker is passed here, so tracker3 sees no merges. The
+                // side faces then keep only their surviving members.
+                targetBody.DeleteMergeableEdges(smoothEdgesAfter, tracker);
+                foreach (LaminarExtension extension6 in laminarExtendsions)
+                {
+                    UpdateFacesFromMergeTracker(extension6.SideFaces, tracker3);
+                    extension6.UpdateLaminarEdges();
+                    // The index check guards against an index beyond the list the caller
+                    // pre-sized.
+                    if (extension6.IndexInLaminarLoops < resultLaminarLoops.Count)
+                    {
+                        resultLaminarLoops[extension6.IndexInLaminarLoops] = new List<IEdge>(extension6.LaminarEdges);
+                    }
+                }
+            }
+            return flag && targetBody.IsClosedBody;
+        }
+        private static bool ComplicateWorkerOld(ISolidBody targetBody, ISolidBody laminarBody, ICollection<IFace> sourceConcaveFaces, ICollection<IFace> newPlanarFaces, ITracker tracker)
+        {
+            IList<ISolidBody> list = new List<ISolidBody>();
+            list.Add(laminarBody);
+            SplitTargetToolTracker fragmentTracker;
+            CompoundTracker tracker2 = new CompoundTracker(new ITracker[] { tracker, fragmentTracker = new SplitTargetToolTracker(TrackerOptions.TrackFaces | TrackerOptions.TrackEdges, targetBody, list) });
+            MergeBodiesOptions options = new MergeBodiesOptions();
+            options.AllowNonManifold = true;
+            options.CombineAsSheets = true;
+            options.AllowDisjoint = true;
+            options.GetBodyFacesTypes = true;
+            if (!targetBody.Merge(list, options, tracker2, null) || targetBody.IsDeleted)
+            {
+                return false;
+            }
+            BodyFaceSideTypes bodyFacesTypes = options.BodyFacesTypes;
+            Set<IFace> set = bodyFacesTypes.SingleSidedBothOutside;
+            Set<IFace> set5;
+            Set<IFace> set6;
+            if (fragmentTracker.ClasifyFaces(targetBody.Faces, out set6, out set5).Count > 0)
+            {
+                return false;
+            }
+            Set<IFace> set7 = new Set<IFace>(sourceConcaveFaces);
+            UpdateFacesFromSplitTracker(set7, fragmentTracker);
+            Set<IEdge> set8 = new Set<IEdge>();
+            using (IEnumerator<IFace> enumerator = set7.GetEnumerator())
+            {
+                while (enumerator.MoveNext())
+                {
+                    foreach (IEdge edge2 in enumerator.Current.Edges)
+                    {
+                        if (edge2.Faces.Count > 2)
+                        {
+                            set8.Add(edge2);
+                        }
+                    }
+                }
+            }
+            List<IFace> list2 = new List<IFace>();
+            foreach (KeyValuePair<IFace, IFace> pair in fragmentTracker.FaceFragmentToOriginal)
+            {
+                list2.Add(pair.Key);
+                list2.Add(pair.Value);
+            }
+            List<IFace> list3 = new List<IFace>();
+            foreach (IFace face in set6)
+            {
+                if (!list2.Contains(face))
+                {
+                    list3.Add(face);
+                }
+            }
+            Set<IFace> set9 = new Set<IFace>();
+            IList<ManifoldConnectedGroup> list5 = CombineHelper.ListManifoldConnectedGroups(targetBody.Faces);
+            foreach (ManifoldConnectedGroup group3 in list5)
+            {
+                if ((group3.GroupFaces.Count != 0) && (group3.GeneralFaces.Count != 0) && (group3.GeneralEdges.Count != 0))
+                {
+                    IFace face3 = group3.GroupFaces.First<IFace>();
+                    if (!set5.Contains(face3))
+                    {
+                        bool flag2 = false;
+                        foreach (IFace face4 in group3.GroupFaces)
+                        {
+                            if (list3.Contains(face4))
+                            {
+                                flag2 = true;
+                                break;
+                            }
+                        }
+                        if (!flag2)
+                        {
+                            IList<ConnectedEdgeGroup> list6 = CombineHelper.FindConnectedEdgeGroups(CombineHelper.FindBoundaryEdges(group3.GroupFaces));
+                            bool flag3 = false;
+                            int num = 0;
+                            int num2 = 0;
+                            int num3 = 0;
+                            foreach (ConnectedEdgeGroup group4 in list6)
+                            {
+                                if (!group4.IsClosed)
+                                {
+                                    flag3 = true;
+                                    break;
+                                }
+                                int num4 = 0;
+                                foreach (IEdge edge3 in group4.GroupEdges)
+                                {
+                                    if (set8.Contains(edge3))
+                                    {
+                                        num4++;
+                                    }
+                                }
+                                if (num4 == 0)
+                                {
+                                    num3++;
+                                }
+                                else if (num4 < group4.GroupEdges.Count)
+                                {
+                                    num2++;
+                                }
+                                else
+                                {
+                                    num++;
+                                }
+                            }
+                            if (!flag3)
+                            {
+                                if ((list6.Count == 1) && (num == 1))
+                                {
+                                    set9.AddRange<IFace>(group3.GroupFaces);
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+            IList<ManifoldConnectedGroup> bodyGroups = new List<ManifoldConnectedGroup>();
+            IList<ManifoldConnectedGroup> list7 = new List<ManifoldConnectedGroup>();
+            IList<ManifoldConnectedGroup> list8 = new List<ManifoldConnectedGroup>();
+            IList<ManifoldConnectedGroup> list9 = new List<ManifoldConnectedGroup>();
+            foreach (ManifoldConnectedGroup group5 in list5)
+            {
+                bodyGroups.Add(group5);
+                CombineHelper.ClasifyGroup(set6, set5, group5);
+                bool hasToolFaces = group5.HasToolFaces;
+                bool hasOriginTargetFaces = group5.HasTargetFaces;
+                if (group5.HasLaminarEdges)
+                {
+                    list7.Add(group5);
+                }
+                if (hasToolFaces && !hasOriginTargetFaces)
+                {
+                    list8.Add(group5);
+                }
+                if (hasOriginTargetFaces && !hasToolFaces)
+                {
+                    list9.Add(group5);
+                }
+            }
+            IList<ManifoldConnectedGroup> list10 = new List<ManifoldConnectedGroup>();
+            foreach (ManifoldConnectedGroup group6 in list8)
+            {
+                foreach (IFace face5 in group6.GroupFaces)
+                {
+                    if (set.Contains(face5))
+                    {
+                        list10.Add(group6);
+                        break;
+                    }
+                }
+            }
+            Set<IFace> facesToDestroy = new Set<IFace>();
+            if (list10.Count != 1)
+            {
+                facesToDestroy.AddRange<IFace>(newPlanarFaces);
+            }
+            facesToDestroy.AddRange<IFace>(set9);
+            CombineHelper.DeleteBodyFaces(targetBody, facesToDestroy, tracker);
+            CombineHelper.RemoveOpenManifold(targetBody, tracker);
+            ICollection<IFace> portalFaces = null;
+            CombineHelper.DeletePortalFaces(targetBody, tracker, out portalFaces);
+            foreach (IFace face6 in set6)
+            {
+                portalFaces.Remove(face6);
+            }
+            CombineHelper.DeleteBodyFaces(targetBody, portalFaces, tracker);
+            bool flag4 = CombineHelper.FixBodyFaceNormals(targetBody, tracker);
+            targetBody.DeleteMergeableTopology(tracker);
+            return flag4;
+        }
+        public static bool DeletePortalFacesAndIsolateTargetGroupFaces(ISolidBody targetBody, ITracker tracker, ICollection<IFace> targetFaces, ICollection<IFace> toolFaces, ICollection<IFace> unChangedTargetFaces)
+        {
+            if (targetBody.Faces.Count == 0)
+            {
+                return false;
+            }
+            if (!targetBody.IsClosedBody)
+            {
+                return false;
+            }
+            // A closed manifold body needs no portal cleanup. A body that is not closed is
+            // reported as a failure before any merge.
+            if (targetBody.IsManifold)
+            {
+                return true;
+            }
+            MergeBodiesOptions mergeOptions = new MergeBodiesOptions();
+            mergeOptions.AllowNonManifold = true;
+            mergeOptions.CombineAsSheets = true;
+            mergeOptions.AllowDisjoint = true;
+            mergeOptions.GetBodyFacesTypes = true;
+            IList<ISolidBody> bodiesToCache = new List<ISolidBody>();
+            // An empty list re-merges the body with itself, so that the face side types needed
+            // below are filled in.
+            targetBody.Merge(bodiesToCache, mergeOptions, tracker, null);
+            List<IFace> faces2 = new List<IFace>(targetBody.Faces.Count);
+            faces2.AddRange(targetBody.Faces);
+            IList<ManifoldConnectedGroup> bodyGroups = null;
+            bodyGroups = CombineHelper.ListManifoldConnectedGroups(faces2);
+            IList<BodyVolume> list3 = null;
+            CombineHelper.FindBodyVolumes(targetBody, bodyGroups, out list3);
+
+            int num = 0;
+            IList<ManifoldConnectedGroup> list4 = new List<ManifoldConnectedGroup>();
+            foreach (BodyVolume volume in list3)
+            {
+                IList<ManifoldConnectedGroup> list5 = new List<ManifoldConnectedGroup>();
+                Set<IFace> volumeFaces = volume.VolumeFaces;
+                int num2 = volumeFaces.Count;
+                foreach (ManifoldConnectedGroup group2 in bodyGroups)
+                {
+                    bool flag = false;
+                    Set<IFace> groupFaces = group2.GroupFaces;
+                    foreach (IFace item in groupFaces)
+                    {
+                        if (!volumeFaces.Contains(item))
+                        {
+                            break;
+                        }
+                        flag = true;
+                        break;
+                    }
+                    if (flag)
+                    {
+                        list5.Add(group2);
+                        num2 -= groupFaces.Count;
+                        // UsageCount counts how many volumes use the group. A group in two or more
+                        // volumes is an internal wall between volumes.
+                        group2.UsageCount++;
+                    }
+                    // The check runs for every group after each volume, but list4 keeps each
+                    // shared group only once, so num counts each group's faces once.
+                    if ((group2.UsageCount > 1) && !list4.Contains(group2))
+                    {
+                        list4.Add(group2);
+                        num += group2.GroupFaces.Count;
+                    }
+                }
+                volume.ManifoldGroups = list5;
+            }
+            Set<IFace> set = new Set<IFace>(num);
+            foreach (ManifoldConnectedGroup group3 in list4)
+            {
+                set.AddRange<IFace>(group3.GroupFaces);
+            }
+
+            //get faces in no volume groups (isolated faces)
+            Set<IFace> set2 = new Set<IFace>();
+            foreach (ManifoldConnectedGroup group4 in bodyGroups)
+            {
+                if (group4.UsageCount == 0)
+                {
+                    set2.AddRange<IFace>(group4.GroupFaces);
+                }
+            }
+
+            //destroy target faces in multi volume groups
+            Set<IFace> set3 = new Set<IFace>(set);
+            // set3 is the shared faces minus tool faces, so it holds only the target-side walls.
+            // set4 keeps the tool-side walls for the later decision.
+            set3.RemoveRange<IFace>(toolFaces);
+            Set<IFace> set4 = new Set<IFace>(set);
+            set4.RemoveRange<IFace>(set3);
+
+            //destroy no volume faces
+            set3.AddRange<IFace>(set2);
+
+            // This deletion happens before the isolated-group search. Faces in set3 are therefore
+            // deleted when the map is built below.
+            CombineHelper.DeleteBodyFaces(targetBody, set3, tracker);
+
+            //get faces to destroy
+            Set<IFace> set5 = new Set<IFace>(set4);
+
+            IDictionary<IFace, ManifoldConnectedGroup> dictionary = BuildFace2GroupMap(bodyGroups);
+
+            Set<ManifoldConnectedGroup> set6 = FindIsolatedTargetFaceGroups(bodyGroups, dictionary, targetFaces, toolFaces, unChangedTargetFaces, mergeOptions.BodyFacesTypes.SingleSidedBothOutside);
+            // When isolated target groups exist, every volume bounded by one of them is dropped,
+            // and usage counts fall to match. Only the isolated groups and the walls still shared
+            // afterwards are deleted. The tool-side walls held in set4 are otherwise kept.
+            if (set6.Count > 0)
+            {
+                foreach (BodyVolume volume2 in list3)
+                {
+                    bool flag2 = false;
+                    foreach (ManifoldConnectedGroup group5 in volume2.ManifoldGroups)
+                    {
+                        if (set6.Contains(group5))
+                        {
+                            flag2 = true;
+                            break;
+                        }
+                    }
+                    if (flag2)
+                    {
+                        foreach (ManifoldConnectedGroup group6 in volume2.ManifoldGroups)
+                        {
+                            group6.UsageCount--;
+                        }
+                    }
+                }
+                set5.Clear();
+                foreach (ManifoldConnectedGroup group7 in set6)
+                {
+                    foreach (IFace face in group7.GroupFaces)
+                    {
+                        if (!face.IsDeleted)
+                        {
+                            set5.Add(face);
+                        }
+                    }
+                }
+                foreach (ManifoldConnectedGroup group8 in bodyGroups)
+                {
+                    if (group8.UsageCount > 1)
+                    {
+                        foreach (IFace face in group8.GroupFaces)
+                        {
+                            if (!face.IsDeleted)
+                            {
+                                set5.Add(face);
+                            }
+                        }
+                    }
+                }
+            }
+            CombineHelper.DeleteBodyFaces(targetBody, set5, tracker);
+
+            if (!targetBody.IsClosedBody)
+            {
+                return false;
+            }
+            if (!targetBody.IsManifold)
+            {
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// A group is isolated when it holds no tool faces and no unchanged target faces, and all
+        /// its faces lie outside both bodies on one side. It must also touch no other all-target
+        /// group and have exactly one closed boundary loop.
+        /// </summary>
+        public static Set<ManifoldConnectedGroup> FindIsolatedTargetFaceGroups(IList<ManifoldConnectedGroup> bodyGroups, IDictionary<IFace, ManifoldConnectedGroup> face2GroupMap, ICollection<IFace> targetFaces, ICollection<IFace> toolFaces, ICollection<IFace> unChangedTargetFaces, ICollection<IFace> singleSidedBothOutside)
+        {
+            Set<ManifoldConnectedGroup> set = new Set<ManifoldConnectedGroup>();
+            IList<ManifoldConnectedGroup> list = new List<ManifoldConnectedGroup>();
+
+            //find groups all target faces
+            foreach (ManifoldConnectedGroup group2 in bodyGroups)
+            {
+                if (group2.GroupFaces.Count != 0)
+                {
+                    CombineHelper.ClasifyGroup(targetFaces, toolFaces, group2);
+                    bool hasToolFaces = group2.HasToolFaces;
+                    if (!hasToolFaces)
+                    {
+                        list.Add(group2);
+                    }
+                }
+            }
+            foreach (ManifoldConnectedGroup group3 in list)
+            {
+                if (!CollectionHelper.ContainsAny<IFace>(group3.GroupFaces, unChangedTargetFaces) && CollectionHelper.ContainsAll<IFace>(singleSidedBothOutside, group3.GroupFaces))
+                {
+                    bool flag2 = false;
+                    Set<IFace> groupFaces = group3.GroupFaces;
+                    foreach (IFace face in groupFaces)
+                    {
+                        // A deleted face means the group is out of date, so it is rejected rather
+                        // than trusted.
+                        if (face.IsDeleted)
+                        {
+                            flag2 = true;
+                            break;
+                        }
+                        foreach (IFace face2 in face.AdjacentFaces)
+                        {
+                            ManifoldConnectedGroup theGroup = null;
+                            face2GroupMap.TryGetValue(face2, out theGroup);
+                            // theGroup is null for a neighbour missing from the map.
+                            // list.Contains(null) is false, so that neighbour does not disqualify
+                            // the group.
+                            if ((theGroup != group3) && list.Contains(theGroup))
+                            {
+                                flag2 = true;
+                                break;
+                            }
+                        }
+                    }
+                    if (!flag2 && (CombineHelper.FindConnectedEdgeGroups(CombineHelper.FindBoundaryEdges(groupFaces)).Count == 1))
+                    {
+                        set.Add(group3);
+                    }
+                }
+            }
+            return set;
+        }
+
+        /// <summary>
+        /// Each face must belong to one group only, because Dictionary.Add throws on a duplicate
+        /// key.
+        /// </summary>
+        public static IDictionary<IFace, ManifoldConnectedGroup> BuildFace2GroupMap(IList<ManifoldConnectedGroup> bodyGroups)
+        {
+            IDictionary<IFace, ManifoldConnectedGroup> dictionary = new Dictionary<IFace, ManifoldConnectedGroup>();
+            foreach (ManifoldConnectedGroup group in bodyGroups)
+            {
+                foreach (IFace face in group.GroupFaces)
+                {
+                    dictionary.Add(face, group);
+                }
+            }
+            return dictionary;
+        }
+
+        /// <summary>
+        /// Records the group of each live face. A face missing from the map adds a null group.
+        /// Groups are linked both ways whenever two faces in the set are adjacent across groups.
+        /// </summary>
+        public static void FindFaceGroupsAndConnections(ICollection<IFace> faces, IDictionary<IFace, ManifoldConnectedGroup> face2GroupMap, out Set<ManifoldConnectedGroup> findedBodyGroups, out MultiValueDictionary<ManifoldConnectedGroup, ManifoldConnectedGroup> connections)
+        {
+            findedBodyGroups = new Set<ManifoldConnectedGroup>();
+            connections = new MultiValueDictionary<ManifoldConnectedGroup, ManifoldConnectedGroup>();
+            foreach (IFace face in faces)
+            {
+                if (face.IsDeleted)
+                {
+                    continue;
+                }
+                ManifoldConnectedGroup group = null;
+                face2GroupMap.TryGetValue(face, out group);
+                findedBodyGroups.Add(group);
+                foreach (IFace face2 in face.AdjacentFaces)
+                {
+                    if (!faces.Contains(face2))
+                    {
+                        continue;
+                    }
+                    ManifoldConnectedGroup groupadj = null;
+                    face2GroupMap.TryGetValue(face2, out groupadj);
+                    if (groupadj != group)
+                    {
+                        connections.Add(group, groupadj);
+                        connections.Add(groupadj, group);
+                    }
+                }
+            }
+        }
+        /// <summary>
+        /// Collects the side faces of one extension that should be removed. Side groups are sorted
+        /// into three lists. Top groups lie outside both bodies. Bottom groups touch the top
+        /// boundary edges. The remaining list holds groups that touch the laminar edges. Groups
+        /// reachable from the bottom without crossing a splitting region are kept, and the rest are
+        /// marked unwanted.
+        /// </summary>
+        private static void FindUnWantSideFaces(IDictionary<IFace, ManifoldConnectedGroup> face2GroupMap, LaminarExtension extension, BodyFaceSideTypes bodyFaceTypes, ICollection<LaminarExtension> laminarExtendsions, ICollection<IFace> unChangedTargetFaces, Set<IFace> unwantFaces)
+        {
+            Set<ManifoldConnectedGroup> set;
+            MultiValueDictionary<ManifoldConnectedGroup, ManifoldConnectedGroup> dictionary;
+            FindFaceGroupsAndConnections(extension.SideFaces, face2GroupMap, out set, out dictionary);
+            Set<IFace> set4 = new Set<IFace>();
+            foreach (IEdge edge in extension.LaminarEdges)
+            {
+                // A laminar edge with only one face after the merge is still open. Its side group
+                // did not reach the target and is dropped as a whole.
+                if (!edge.IsDeleted && (edge.Faces.Count == 1))
+                {
+                    set4.Add(edge.Faces.First<IFace>());
+                }
+            }
+            if (set4.Count > 0)
+            {
+                foreach (ManifoldConnectedGroup group3 in set)
+                {
+                    if (CollectionHelper.ContainsAny<IFace>(group3.GroupFaces, set4))
+                    {
+                        unwantFaces.AddRange<IFace>(group3.GroupFaces);
+                        extension.SideFaces.RemoveRange<IFace>(group3.GroupFaces);
+                    }
+                }
+
+                // After the open groups are removed, the laminar edges are recomputed as the new
+                // side-face boundary minus the top edges.
+                Set<IEdge> set6 = CombineHelper.FindBoundaryEdges(extension.SideFaces);
+                set6.RemoveRange<IEdge>(extension.TopBoundaryEdges);
+                extension.LaminarEdges.Clear();
+                extension.LaminarEdges.AddRange<IEdge>(set6);
+
+                FindFaceGroupsAndConnections(extension.SideFaces, face2GroupMap, out set, out dictionary);
+            }
+
+            IList<ManifoldConnectedGroup> topGroups = new List<ManifoldConnectedGroup>();
+            IList<ManifoldConnectedGroup> bottomGroups = new List<ManifoldConnectedGroup>();
+            IList<ManifoldConnectedGroup> otherGroups = new List<ManifoldConnectedGroup>();
+
+            foreach (ManifoldConnectedGroup group4 in set)
+            {
+                bool flag2;
+                bool flag3;
+
+                foreach (IFace face3 in group4.GroupFaces)
+                {
+                    if (bodyFaceTypes.SingleSidedBothOutside.Contains(face3) || bodyFaceTypes.DoubleSidedBothOutside.Contains(face3))
+                    {
+                        topGroups.Add(group4);
+                        break;
+                    }
+                }
+                flag2 = false;
+                flag3 = false;
+                foreach (IFace face4 in group4.GroupFaces)
+                {
+                    if (face4.IsDeleted)
+                    {
+                        continue;
+                    }
+                    foreach (IEdge edge2 in face4.Edges)
+                    {
+                        if (extension.LaminarEdges.Contains(edge2))
+                        {
+                            flag3 = true;
+                        }
+                        if (extension.TopBoundaryEdges.Contains(edge2))
+                        {
+                            flag2 = true;
+                        }
+                        if (flag3 && flag2)
+                        {
+                            break;
+                        }
+                    }
+                }
+                if (flag2)
+                {
+                    bottomGroups.Add(group4);
+                }
+                if (flag3)
+                {
+                    otherGroups.Add(group4);
+                }
+            }
+
+            // A convex extension with exactly one outside group is left unchanged.
+            if (!extension.IsConcave && topGroups.Count == 1)
+            {
+                return;
+            }
+
+            if (bottomGroups.Count == 0)
+            {
+                return;
+            }
+
+            // If this extension's top edges are laminar edges of another extension, the two
+            // extensions are stacked, and this one is left unchanged.
+            if (extension.TopBoundaryEdges.Count > 0)
+            {
+                foreach (LaminarExtension extension2 in laminarExtendsions)
+                {
+                    if (extension2 == extension)
+                    {
+                        continue;
+                    }
+                    bool flag4 = false;
+                    foreach (IEdge edge3 in extension.TopBoundaryEdges)
+                    {
+                        if (!edge3.IsDeleted && extension2.LaminarEdges.Contains(edge3))
+                        {
+                            flag4 = true;
+                            break;
+                        }
+                    }
+                    if (flag4)
+                    {
+                        return;
+                    }
+                }
+            }
+            IList<ManifoldConnectedGroup> list3 = new List<ManifoldConnectedGroup>();
+            foreach (ManifoldConnectedGroup group5 in topGroups)
+            {
+                if (bottomGroups.Contains(group5) || otherGroups.Contains(group5))
+                {
+                    continue;
+                }
+                // For a concave extension, an outside group is not used as a splitter if either
+                // volume on its two sides reaches a convex extension's side faces. The check stops
+                // at the first volume holding unchanged target faces.
+                if (extension.IsConcave)
+                {
+                    IFace item = group5.GroupFaces.First<IFace>();
+
+                    List<BodyVolume> check_volumes = new List<BodyVolume>();
+                    BodyVolume volume_1 = item.Body.FaceEncloseVolume(item, true, false);
+                    BodyVolume volume_2 = item.Body.FaceEncloseVolume(item, false, false);
+                    check_volumes.Add(volume_1);
+                    check_volumes.Add(volume_2);
+
+                    bool flag6 = false;
+
+                    for (int checkvol = 0; checkvol < 2; checkvol++)
+                    {
+                        if (CollectionHelper.ContainsAny<IFace>(check_volumes[checkvol].VolumeFaces, unChangedTargetFaces))
+                        {
+                            break;
+                        }
+                        foreach (LaminarExtension extension2 in laminarExtendsions)
+                        {
+                            if ((extension2.IsConcave == false) && CollectionHelper.ContainsAny<IFace>(check_volumes[checkvol].VolumeFaces, extension2.SideFaces))
+                            {
+                                flag6 = true;
+                                break;
+                            }
+                        }
+                        if (flag6)
+                        {
+                            break;
+                        }
+                    }
+
+                    if (flag6)
+                    {
+                        continue;
+                    }
+                }
+                list3.Add(group5);
+            }
+            bool flag7 = false;
+            foreach (ManifoldConnectedGroup group5 in topGroups)
+            {
+                if (bottomGroups.Contains(group5) && otherGroups.Contains(group5))
+                {
+                    flag7 = true;
+                    break;
+                }
+            }
+            // Unless some outside group touches both the top and laminar edges, the cap faces of
+            // this extension are unwanted.
+            if (!flag7)
+            {
+                foreach (IFace face6 in extension.CapPlanarFaces)
+                {
+                    if (!face6.IsDeleted)
+                    {
+                        unwantFaces.Add(face6);
+                    }
+                }
+            }
+            if (list3.Count == 0)
+            {
+                return;
+            }
+            IList<ICollection<ManifoldConnectedGroup>> splitResultList = null;
+            SplitGroups(list3, set, dictionary, out splitResultList);
+            List<ManifoldConnectedGroup> list6 = new List<ManifoldConnectedGroup>();
+
+            foreach (ICollection<ManifoldConnectedGroup> set3 in splitResultList)
+            {
+                bool flag8 = CollectionHelper.ContainsAny<ManifoldConnectedGroup>(set3, bottomGroups);
+                bool flag9 = CollectionHelper.ContainsAny<ManifoldConnectedGroup>(set3, otherGroups);
+                // If one region holds both bottom and laminar-edge groups, the splitters do not
+                // separate them, and nothing more is marked.
+                if (flag8 && flag9)
+                {
+                    return;
+                }
+                if (flag8)
+                {
+                    list6.AddRange(set3);
+                }
+            }
+
+            IList<ICollection<ManifoldConnectedGroup>> separatingRegions = new List<ICollection<ManifoldConnectedGroup>>();
+            IList<ICollection<ManifoldConnectedGroup>> crossedRegions = new List<ICollection<ManifoldConnectedGroup>>();
+
+            int startIndex = 0;
+            // This is a breadth-first walk from the bottom side. It enters a splitter region only
+            // when that region cannot separate the bottom groups from the laminar-edge groups.
+            // Once a region is found to cross, every later group in it is taken as well.
+            while (startIndex < list6.Count)
+            {
+                ManifoldConnectedGroup group7 = list6[startIndex++];
+
+                foreach (ManifoldConnectedGroup group4 in dictionary.GetValues(group7))
+                {
+                    if (!list6.Contains(group4))
+                    {
+                        if (list3.Contains(group4))
+                        {
+                            ICollection<ManifoldConnectedGroup> frontGroupRegion = null;
+
+                            foreach (ICollection<ManifoldConnectedGroup> regionGroup in splitResultList)
+                            {
+                                if (regionGroup.Contains(group4))
+                                {
+                                    frontGroupRegion = regionGroup;
+                                    break;
+                                }
+                            }
+
+                            if (!separatingRegions.Contains(frontGroupRegion))
+                            {
+                                if (crossedRegions.Contains(frontGroupRegion))
+                                {
+                                    list6.Add(group4);
+                                }
+                                else if (CanSplitGroupsIntoTwoSides(frontGroupRegion, set, dictionary, bottomGroups, otherGroups))
+                                {
+                                    separatingRegions.Add(frontGroupRegion);
+                                }
+                                else
+                                {
+                                    crossedRegions.Add(frontGroupRegion);
+                                    list6.Add(group4);
+                                }
+                            }
+                        }
+                        else
+                        {
+                            list6.Add(group4);
+                        }
+                    }
+                }
+            }
+
+            // Side and cap faces in groups the walk did not reach are marked unwanted.
+            foreach (ManifoldConnectedGroup group10 in set)
+            {
+                if (list6.Contains(group10))
+                {
+                    continue;
+                }
+                foreach (IFace face7 in group10.GroupFaces)
+                {
+                    if (!face7.IsDeleted)
+                    {
+                        if (extension.SideFaces.Contains(face7) || extension.CapPlanarFaces.Contains(face7))
+                        {
+                            unwantFaces.Add(face7);
+                        }
+                    }
+                }
+            }
+        }
+        /// <summary>
+        /// The convex variant uses faces inside both bodies as the splitter. It acts only when they
+        /// cut the side groups into at least two regions that contain no splitter group.
+        /// </summary>
+        private static void FindUnWantSideFaces_new(IDictionary<IFace, ManifoldConnectedGroup> face2GroupMap, LaminarExtension extension, BodyFaceSideTypes bodyFaceTypes, ICollection<LaminarExtension> laminarExtendsions, Set<IFace> unwantFaces)
+        {
+            Set<ManifoldConnectedGroup> set;
+            MultiValueDictionary<ManifoldConnectedGroup, ManifoldConnectedGroup> dictionary;
+            FindFaceGroupsAndConnections(extension.SideFaces, face2GroupMap, out set, out dictionary);
+
+            IList<ManifoldConnectedGroup> topGroups = new List<ManifoldConnectedGroup>();
+            IList<ManifoldConnectedGroup> bottomGroups = new List<ManifoldConnectedGroup>();
+            IList<ManifoldConnectedGroup> otherGroups = new List<ManifoldConnectedGroup>();
+
+            foreach (ManifoldConnectedGroup group4 in set)
+            {
+                bool flag2;
+                bool flag3;
+
+                foreach (IFace face3 in group4.GroupFaces)
+                {
+                    if (bodyFaceTypes.DoubleSidedBothInside.Contains(face3))
+                    {
+                        topGroups.Add(group4);
+                        break;
+                    }
+                }
+                flag2 = false;
+                flag3 = false;
+                foreach (IFace face4 in group4.GroupFaces)
+                {
+                    if (face4.IsDeleted)
+                    {
+                        continue;
+                    }
+                    foreach (IEdge edge2 in face4.Edges)
+                    {
+                        if (extension.LaminarEdges.Contains(edge2))
+                        {
+                            flag3 = true;
+                        }
+                        if (extension.TopBoundaryEdges.Contains(edge2))
+                        {
+                            flag2 = true;
+                        }
+                        if (flag3 && flag2)
+                        {
+                            break;
+                        }
+                    }
+                }
+                if (flag2)
+                {
+                    bottomGroups.Add(group4);
+                }
+                if (flag3)
+                {
+                    otherGroups.Add(group4);
+                }
+            }
+
+            if (bottomGroups.Count == 0)
+            {
+                return;
+            }
+            if (topGroups.Count == 0)
+            {
+                return;
+            }
+
+            if (extension.TopBoundaryEdges.Count > 0)
+            {
+                foreach (LaminarExtension extension2 in laminarExtendsions)
+                {
+                    if (extension2 == extension)
+                    {
+                        continue;
+                    }
+                    bool flag4 = false;
+                    foreach (IEdge edge3 in extension.TopBoundaryEdges)
+                    {
+                        if (!edge3.IsDeleted && extension2.LaminarEdges.Contains(edge3))
+                        {
+                            flag4 = true;
+                            break;
+                        }
+                    }
+                    if (flag4)
+                    {
+                        return;
+                    }
+                }
+            }
+
+            IList<ICollection<ManifoldConnectedGroup>> splitResultList = null;
+            SplitGroups(topGroups, set, dictionary, out splitResultList);
+            int num3 = 0;
+            foreach (ICollection<ManifoldConnectedGroup> set3 in splitResultList)
+            {
+                if (!CollectionHelper.ContainsAny<ManifoldConnectedGroup>(topGroups, set3))
+                {
+                    num3++;
+                    if (num3 > 1)
+                    {
+                        break;
+                    }
+                }
+            }
+            if (num3 <= 1)
+            {
+                return;
+            }
+
+            List<ManifoldConnectedGroup> list6 = new List<ManifoldConnectedGroup>();
+
+            foreach (ICollection<ManifoldConnectedGroup> set5 in splitResultList)
+            {
+                bool flag8 = CollectionHelper.ContainsAny<ManifoldConnectedGroup>(set5, bottomGroups);
+                bool flag9 = CollectionHelper.ContainsAny<ManifoldConnectedGroup>(set5, otherGroups);
+                if (flag8 && flag9)
+                {
+                    return;
+                }
+                // A region is kept from the bottom only for a convex extension, and only when it
+                // has no splitter group.
+                bool flag10 = extension.IsConcave || CollectionHelper.ContainsAny<ManifoldConnectedGroup>(set5, topGroups);
+                if (flag8 && !flag10)
+                {
+                    list6.AddRange(set5);
+                }
+            }
+
+            IList<ICollection<ManifoldConnectedGroup>> separatingRegions = new List<ICollection<ManifoldConnectedGroup>>();
+            IList<ICollection<ManifoldConnectedGroup>> crossedRegions = new List<ICollection<ManifoldConnectedGroup>>();
+
+            int startIndex = 0;
+            while (startIndex < list6.Count)
+            {
+                ManifoldConnectedGroup group7 = list6[startIndex++];
+
+                foreach (ManifoldConnectedGroup group4 in dictionary.GetValues(group7))
+                {
+                    if (!list6.Contains(group4))
+                    {
+                        if (topGroups.Contains(group4))
+                        {
+                            ICollection<ManifoldConnectedGroup> frontGroupRegion = null;
+
+                            foreach (ICollection<ManifoldConnectedGroup> regionGroup in splitResultList)
+                            {
+                                if (regionGroup.Contains(group4))
+                                {
+                                    frontGroupRegion = regionGroup;
+                                    break;
+                                }
+                            }
+                            if (!separatingRegions.Contains(frontGroupRegion))
+                            {
+                                if (crossedRegions.Contains(frontGroupRegion))
+                                {
+                                    list6.Add(group4);
+                                }
+                                else if (CanSplitGroupsIntoTwoSides(frontGroupRegion, set, dictionary, bottomGroups, otherGroups))
+                                {
+                                    separatingRegions.Add(frontGroupRegion);
+                                }
+                                else
+                                {
+                                    crossedRegions.Add(frontGroupRegion);
+                                    list6.Add(group4);
+                                }
+                            }
+                        }
+                        else
+                        {
+                            list6.Add(group4);
+                        }
+                    }
+                }
+            }
+            foreach (ManifoldConnectedGroup group10 in set)
+            {
+                // Splitter groups are removed even when reached, except on a concave extension.
+                if (list6.Contains(group10) && (extension.IsConcave || !topGroups.Contains(group10)))
+                {
+                    continue;
+                }
+                foreach (IFace face7 in group10.GroupFaces)
+                {
+                    if (!face7.IsDeleted)
+                    {
+                        if (extension.SideFaces.Contains(face7) || extension.CapPlanarFaces.Contains(face7))
+                        {
+                            unwantFaces.Add(face7);
+                        }
+                    }
+                }
+            }
+        }
+        public static bool CanSplitGroupsIntoTwoSides(ICollection<ManifoldConnectedGroup> splitter, ICollection<ManifoldConnectedGroup> allGroups, MultiValueDictionary<ManifoldConnectedGroup, ManifoldConnectedGroup> connections, IList<ManifoldConnectedGroup> topGroups, IList<ManifoldConnectedGroup> bottomGroups)
+        {
+            IList<ICollection<ManifoldConnectedGroup>> splittedGroupGroups = null;
+            return CanSplitGroupsIntoTwoSides(splitter, allGroups, connections, topGroups, bottomGroups, out splittedGroupGroups);
+        }
+
+        /// <summary>
+        /// True when removing the splitter leaves two or more regions with no splitter group in
+        /// them. When topGroups and bottomGroups are both given, no region may contain a group from
+        /// each.
+        /// </summary>
+        public static bool CanSplitGroupsIntoTwoSides(ICollection<ManifoldConnectedGroup> splitter, ICollection<ManifoldConnectedGroup> allGroups, MultiValueDictionary<ManifoldConnectedGroup, ManifoldConnectedGroup> connections, IList<ManifoldConnectedGroup> topGroups, IList<ManifoldConnectedGroup> bottomGroups, out IList<ICollection<ManifoldConnectedGroup>> splittedGroupGroups)
+        {
+            SplitGroups(splitter, allGroups, connections, out splittedGroupGroups);
+            int num = 0;
+            foreach (ICollection<ManifoldConnectedGroup> set3 in splittedGroupGroups)
+            {
+                // Regions made of splitter groups themselves are not counted as sides.
+                if (!CollectionHelper.ContainsAny<ManifoldConnectedGroup>(splitter, set3))
+                {
+                    num++;
+                    if (num > 1)
+                    {
+                        break;
+                    }
+                }
+            }
+            if (num < 2)
+            {
+                return false;
+            }
+            if ((topGroups != null) && (bottomGroups != null))
+            {
+                foreach (ICollection<ManifoldConnectedGroup> set4 in splittedGroupGroups)
+                {
+                    bool flag = CollectionHelper.ContainsAny<ManifoldConnectedGroup>(set4, topGroups);
+                    bool flag2 = CollectionHelper.ContainsAny<ManifoldConnectedGroup>(set4, bottomGroups);
+                    if (flag && flag2)
+                    {
+                        return false;
+                    }
+                }
+                return true;
+            }
+            // This point is reached only with num of at least 2, so it returns true.
+            return (num > 1);
+        }
+
+        /// <summary>
+        /// Groups the connection graph into regions after cutting every link between a splitter
+        /// group and a group outside the splitter. Each result is one connected region, and the
+        /// splitter groups form regions of their own. UsageCount on allGroups is reset and reused
+        /// as the visited mark, so its earlier value is lost.
+        /// </summary>
+        public static void SplitGroups(ICollection<ManifoldConnectedGroup> splitter, ICollection<ManifoldConnectedGroup> allGroups, MultiValueDictionary<ManifoldConnectedGroup, ManifoldConnectedGroup> connections, out IList<ICollection<ManifoldConnectedGroup>> splittedGroupGroups)
+        {
+            splittedGroupGroups = new List<ICollection<ManifoldConnectedGroup>>();
+            if (allGroups.Count == 0)
+            {
+                return;
+            }
+            // Splitting works on a copy, so the caller's connections dictionary is left unchanged.
+            MultiValueDictionary<ManifoldConnectedGroup, ManifoldConnectedGroup> dictionary = new MultiValueDictionary<ManifoldConnectedGroup, ManifoldConnectedGroup>();
+            foreach (ManifoldConnectedGroup group in connections.Keys)
+            {
+                dictionary.AddRange<ManifoldConnectedGroup>(group, connections.GetValues(group));
+            }
+            foreach (ManifoldConnectedGroup group2 in splitter)
+            {
+                foreach (ManifoldConnectedGroup group3 in connections.GetValues(group2))
+                {
+                    if (!splitter.Contains(group3))
+                    {
+                        dictionary.Remove(group2, group3);
+                        dictionary.Remove(group3, group2);
+                    }
+                }
+            }
+            foreach (ManifoldConnectedGroup group4 in allGroups)
+            {
+                group4.UsageCount = 0;
+            }
+            foreach (ManifoldConnectedGroup group5 in allGroups)
+            {
+                if (group5.UsageCount > 0)
+                {
+                    continue;
+                }
+                IList<ManifoldConnectedGroup> sameSides = new List<ManifoldConnectedGroup>();
+                splittedGroupGroups.Add(sameSides);
+                sameSides.Add(group5);
+                group5.UsageCount++;
+                int startIndex = 0;
+                while (startIndex < sameSides.Count)
+                {
+                    ManifoldConnectedGroup group6 = sameSides[startIndex++];
+                    foreach (ManifoldConnectedGroup group7 in dictionary.GetValues(group6))
+                    {
+                        // sameSides.Contains is a linear search, so a region of n groups costs
+                        // O(n²) here.
+                        if (!sameSides.Contains(group7))
+                        {
+                            sameSides.Add(group7);
+                            group7.UsageCount++;
+                        }
+                    }
+                }
+            }
+        }
+
+        private static bool IsEdgesAllOnOneExtension(ICollection<IEdge> edges, ICollection<LaminarExtension> laminarExtendsions, bool isConcave)
+        {
+            foreach (LaminarExtension extension in laminarExtendsions)
+            {
+                if ((extension.IsConcave == isConcave) && CollectionHelper.ContainsAll<IEdge>(extension.GeneralEdgesOnsideFaces, edges))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+        /// <summary>
+        /// Drops deleted edges and adds each live fragment of a remaining original. Originals
+        /// already deleted are removed first, so their fragments are not picked up through them.
+        /// </summary>
+        public static void UpdateEdgesFromSplitTracker(ICollection<IEdge> oldEdges, SplitTracker splitTracker)
+        {
+            using (CollectionModifier<IEdge> modifier = CollectionHelper.GetModifier<IEdge>(oldEdges))
+            {
+                foreach (IEdge edge in oldEdges)
+                {
+                    if (edge.IsDeleted)
+                    {
+                        modifier.Remove(edge);
+                    }
+                }
+                foreach (KeyValuePair<IEdge, IEdge> pair in splitTracker.EdgeFragmentToOriginal)
+                {
+                    if ((oldEdges.Contains(pair.Value) && (pair.Key != null)) && !pair.Key.IsDeleted)
+                    {
+                        modifier.Add(pair.Key);
+                    }
+                }
+            }
+        }
+
+        public static void UpdateFacesFromSplitTracker(ICollection<IFace> oldFaces, SplitTracker splitTracker)
+        {
+            using (CollectionModifier<IFace> modifier = CollectionHelper.GetModifier<IFace>(oldFaces))
+            {
+                foreach (IFace face in oldFaces)
+                {
+                    if (face.IsDeleted)
+                    {
+                        modifier.Remove(face);
+                    }
+                }
+                foreach (KeyValuePair<IFace, IFace> pair in splitTracker.FaceFragmentToOriginal)
+                {
+                    if ((oldFaces.Contains(pair.Value) && (pair.Key != null)) && !pair.Key.IsDeleted)
+                    {
+                        modifier.Add(pair.Key);
+                    }
+                }
+            }
+        }
+
+        public static void UpdateFacesFromMergeTracker(ICollection<IFace> oldFaces, MergeTracker mergeTracker)
+        {
+            using (CollectionModifier<IFace> modifier = CollectionHelper.GetModifier<IFace>(oldFaces))
+            {
+                foreach (IFace face in oldFaces)
+                {
+                    if (face.IsDeleted)
+                    {
+                        modifier.Remove(face);
+                        IFace original = face;
+                        IFace mergedFace;
+                        // Follow the merge chain until a live face is reached. A face merged twice
+                        // (A into B, then B into C) ends on C. The loop stops on null when a
+                        // deleted face has no recorded successor.
+                        while ((original != null) && original.IsDeleted)
+                        {
+                            mergedFace = null;
+                            mergeTracker.OriginalFaceToMergedFace.TryGetValue(original, out mergedFace);
+                            original = mergedFace;
+                        }
+                        // The Contains check keeps two deleted faces that merged into the same
+                        // survivor from adding it twice.
+                        if (original != null && !original.IsDeleted && !modifier.Contains(original))
+                        {
+                            modifier.Add(original);
+                        }
+                    }
+                }
+            }
+        }
+
+        private partial class LaminarExtension
+        {
+            private Set<IEdge> laminarEdges;
+            private Set<IFace> capPlanarFaces;
+            private Set<IFace> sideFaces;
+            private bool isConcave;
+            private Set<IEdge> generalEdgesOnsideFaces;
+            private int index;
+            private Set<IEdge> topBoundaryEdges;
+
+            public Set<IEdge> LaminarEdges
+            {
+                get
+                {
+                    return laminarEdges;
+                }
+            }
+
+            public Set<IFace> CapPlanarFaces
+            {
+                get
+                {
+                    return capPlanarFaces;
+                }
+            }
+
+            public Set<IFace> SideFaces
+            {
+                get
+                {
+                    return sideFaces;
+                }
+            }
+
+            public bool IsConcave
+            {
+                get
+                {
+                    return isConcave;
+                }
+            }
+
+            public ICollection<IEdge> GeneralEdgesOnsideFaces
+            {
+                get
+                {
+                    return generalEdgesOnsideFaces;
+                }
+            }
+
+            public int IndexInLaminarLoops
+            {
+                get
+                {
+                    return index;
+                }
+                set
+                {
+                    index = value;
+                }
+            }
+
+            public Set<IEdge> TopBoundaryEdges
+            {
+                get
+                {
+                    return topBoundaryEdges;
+                }
+            }
+            /// <summary>
+            /// General edges have more than two faces. They mark where side faces meet the target
+            /// after the merge.
+            /// </summary>
+            public void UpdateGeneralEdgesOnsideFaces()
+            {
+                if (generalEdgesOnsideFaces == null)
+                {
+                    generalEdgesOnsideFaces = new Set<IEdge>();
+                }
+                generalEdgesOnsideFaces.Clear();
+                foreach (IFace face in sideFaces)
+                {
+                    if (face.IsDeleted)
+                    {
+                        continue;
+                    }
+                    foreach (IEdge edge in face.Edges)
+                    {
+                        if (edge.Faces.Count > 2)
+                        {
+                            generalEdgesOnsideFaces.Add(edge);
+                        }
+                    }
+                }
+            }
+            /// <summary>
+            /// The top boundary is the side-face boundary minus the laminar edges. With no side
+            /// faces it stays empty.
+            /// </summary>
+            public void UpdateTopBoundaryEdges()
+            {
+                if (topBoundaryEdges == null)
+                {
+                    topBoundaryEdges = new Set<IEdge>();
+                }
+                topBoundaryEdges.Clear();
+                if ((sideFaces != null) && (sideFaces.Count > 0))
+                {
+                    // FindBoundaryEdges returns a new set, so the cleared set is replaced rather
+                    // than reused.
+                    topBoundaryEdges = CombineHelper.FindBoundaryEdges(sideFaces);
+                    if ((laminarEdges != null) && (laminarEdges.Count > 0))
+                    {
+                        topBoundaryEdges.RemoveRange<IEdge>(laminarEdges);
+                    }
+                }
+            }
+            /// <summary>
+            /// This is the inverse of UpdateTopBoundaryEdges: the boundary minus the top edges. It
+            /// requires sideFaces and topBoundaryEdges to be set.
+            /// </summary>
+            public void UpdateLaminarEdges()
+            {
+                Set<IEdge> set = CombineHelper.FindBoundaryEdges(sideFaces);
+                set.RemoveRange<IEdge>(topBoundaryEdges);
+                laminarEdges = set;
+            }
+        }
+    }
+}

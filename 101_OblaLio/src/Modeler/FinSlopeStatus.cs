@@ -1,0 +1,14 @@
+namespace OblaLio.Modeler
+{
+  /// <summary>
+  /// NoError is zero, so a default-initialised status reads as success.
+  /// </summary>
+  public enum FinSlopeStatus
+  {
+    NoError = 0,
+
+    ErrorFailed = 1,
+
+    ErrorInfinite = 2,
+  }
+}

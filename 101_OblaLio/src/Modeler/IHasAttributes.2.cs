@@ -1,0 +1,15 @@
+namespace OblaLio.Modeler
+{
+    /// <summary>
+    /// Topology that can hold text attributes by type.
+    /// </summary>
+    public interface IHasAttributes
+    {
+        string GetAttribute(AttributeType type);
+        void SetAttribute(AttributeType type, string value);
+        /// <summary>
+        /// traversal selects which attributes are removed.
+        /// </summary>
+        void RemoveAttributes(Traversal traversal);
+    }
+}

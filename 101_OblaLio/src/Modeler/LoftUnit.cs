@@ -1,0 +1,793 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Shapes = OblaLio.Modeler;
+using Geoms = OblaLio.Geometry;
+using Collects = OblaLio.Collections;
+
+namespace OblaLio.Modeler
+{
+    public partial class LoftUnit : ICloneable<LoftUnit>, System.ICloneable
+    {
+        /// <summary>
+        /// Ordered profile sections; loop i of every section forms pipe i, so all sections are
+        /// expected to carry the same loop count.
+        /// </summary>
+        private List<NewLoftSection> sections;
+        /// <summary>
+        /// Maps each trimmed guide curve to the section loops it meets and the meeting point on the
+        /// guide, in section order.
+        /// </summary>
+        private Collects.MultiValueDictionary<Geoms.ITrimmedCurve, Collects.Pair<LoftSectionLoop, Geoms.Point3D>> guideXLoops;
+        /// <summary>
+        /// Largest gap seen between guide curves and profiles, plus length accuracy; it only grows
+        /// and is the tolerance for guide mapping curves.
+        /// </summary>
+        private double guideTolerance;
+        public Geoms.ITrimmedCurve centerLine;
+        public IList<ISolidBody> previewBodiesCache;
+        public bool WasEverFailed { get; set; }
+
+        /// <summary>
+        /// Deep-copies the sections, then rebuilds the guide map so it points at the cloned loops
+        /// instead of the originals.
+        /// </summary>
+        public LoftUnit Clone()
+        {
+            List<NewLoftSection> clonedSections = new List<NewLoftSection>();
+            foreach (NewLoftSection section in this.sections)
+            {
+                clonedSections.Add(section.Clone());
+            }
+            LoftUnit loftUnit = new LoftUnit(clonedSections);
+            loftUnit.WasEverFailed = this.WasEverFailed;
+            loftUnit.guideTolerance = this.guideTolerance;
+            // Each loop is found by its index within its section, so the clone keeps the same loop
+            // order as the source.
+            foreach (KeyValuePair<Geoms.ITrimmedCurve, ICollection<Collects.Pair<LoftSectionLoop, Geoms.Point3D>>> pair in guideXLoops)
+            {
+                for (int index = 0; index < clonedSections.Count; index++)
+                {
+                    foreach (Collects.Pair<LoftSectionLoop, Geoms.Point3D> value in (ICollection<Collects.Pair<LoftSectionLoop, Geoms.Point3D>>)pair.Value)
+                    {
+                        LoftSectionLoop first = value.First;
+                        int num = this.sections[index].Loops.IndexOf(first);
+                        // A loop missing from this section belongs to another section; it is
+                        // skipped here and matched on that section's pass.
+                        if (0 <= num)
+                        {
+                            LoftSectionLoop loop = loftUnit.sections[index].Loops[num];
+                            loftUnit.guideXLoops.Add(pair.Key, new Collects.Pair<LoftSectionLoop, Geoms.Point3D>(loop, value.Second));
+                        }
+                    }
+                }
+            }
+            return loftUnit;
+        }
+
+        object ICloneable.Clone()
+        {
+            return Clone();
+        }
+
+
+        public bool HasGuideCurves()
+        {
+            if (this.guideXLoops.KeyCount > 0)
+            {
+                return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Collects tangent-constrained edges whose face normal turned out parallel to a guide
+        /// curve during the guide check.
+        /// </summary>
+        public IList<IEdge> GetOverConstrainedEdges()
+        {
+            IList<IEdge> returnList = new List<IEdge>();
+            foreach (NewLoftSection section in this.Sections)
+            {
+                foreach (LoftSectionLoop loop in section.Loops)
+                {
+                    foreach (IEdge edge in loop.OverConstrained)
+                    {
+                        returnList.Add(edge);
+                    }
+                }
+            }
+            return returnList;
+        }
+
+        /// <summary>
+        /// True if any loop carries tangent constraints, i.e. it is not independent.
+        /// </summary>
+        public bool HasTangentConstraints()
+        {
+            foreach (NewLoftSection section in this.Sections)
+            {
+                foreach (LoftSectionLoop loop in section.Loops)
+                {
+                    if (!loop.Independent)
+                    {
+                        return true;
+                    }
+                }
+            }
+            return false;
+        }
+
+        public List<NewLoftSection> Sections
+        {
+            get
+            {
+                return sections;
+            }
+        }
+
+        /// <summary>
+        /// True only when every section is a face and all faces have the same number of inner
+        /// loops, at least one (e.g. 3 loops each gives 2 holes). Empty sections give false.
+        /// </summary>
+        public bool BlendFacesWithHoles
+        {
+            get
+            {
+                int? num = null;
+                foreach (NewLoftSection newLoftSection in this.sections)
+                {
+                    if (newLoftSection.Face == null)
+                        return false;
+                    if (!num.HasValue)
+                        num = newLoftSection.Loops.Count - 1;
+                    else if (num.Value != newLoftSection.Loops.Count - 1)
+                        return false;
+                }
+                return num.HasValue ? num.Value > 0 : false;
+            }
+        }
+
+        /// <summary>
+        /// Sections with differing multi-loop layouts that are not face-with-holes blends; lofting
+        /// refuses this case.
+        /// </summary>
+        public bool BlendMultiWires
+        {
+            get
+            {
+                if (this.sections.Count == 0 || this.BlendFacesWithHoles)
+                {
+                    return false;
+                }
+                foreach (NewLoftSection section in this.sections)
+                {
+                    if (section.Loops.Count > 1)
+                    {
+                        return true;
+                    }
+                }
+                return false;
+            }
+        }
+        public bool SinglePipe
+        {
+            get
+            {
+                return !this.BlendFacesWithHoles && !this.BlendMultiWires;
+            }
+        }
+
+        /// <summary>
+        /// False when the first and last sections disagree on closed versus open for the same loop
+        /// index; a loop collapsed to a single point is exempt, since a point can cap either kind.
+        /// </summary>
+        public bool CheckClosedAndOpen
+        {
+            get
+            {
+                if (this.BlendMultiWires)
+                {
+                    return true;
+                }
+                int num = ((this.sections.Count == 0) ? 0 : this.sections[0].Loops.Count);
+                for (int i = 0; i < num; i++)
+                {
+                    if (this.sections[0].Loops[i].Closed != this.sections[this.sections.Count - 1].Loops[i].Closed && !this.sections[0].Loops[i].IsSinglePoint() && !this.sections[this.sections.Count - 1].Loops[i].IsSinglePoint())
+                    {
+                        return false;
+                    }
+                }
+                return true;
+            }
+        }
+
+        /// <summary>
+        /// Merges each guide into one curve, checks it meets every section, trims or snaps it and
+        /// records the hits. Stops at the first failing guide, so earlier guides may already be
+        /// recorded.
+        /// </summary>
+        public bool CheckGuideCurves(IList<CompositeCurve> guideCurves, out string message, bool periodicLoft)
+        {
+            message = string.Empty;
+            IList<Geoms.ITrimmedCurve> list = new List<Geoms.ITrimmedCurve>();
+            foreach (CompositeCurve guideCurve in guideCurves)
+            {
+                // The vertex tolerance is squared, so its root gives the merge precision as a
+                // length.
+                double tolerance = Math.Sqrt(guideCurve.VertexSquaredTolerance);
+                Geoms.ITrimmedCurve guide = MergeTrimmedCurvesSmooth(new List<Geoms.ITrimmedCurve>(guideCurve.TrimmedCurves), tolerance);
+                if (guide != null)
+                {
+                    list.Add(guide);
+                    this.guideTolerance = Math.Max(this.guideTolerance, tolerance + Geoms.Accuracy.LengthAccuracy);
+                }
+                else
+                {
+                    message += "FailedToMergeGuideCurves";
+                    return false;
+                }
+            }
+            double xTolerance = Geoms.Accuracy.FitTolerance;
+            // Gaps up to five fit tolerances are absorbed by widening the guide tolerance; larger
+            // ones reshape the guide through snapping.
+            double snapTolerance = 5.0 * Geoms.Accuracy.FitTolerance;
+            foreach (Geoms.ITrimmedCurve guide2 in list)
+            {
+                List<Collects.Pair<LoftSectionLoop, Geoms.Point3D>> guideXLoops;
+                IList<Geoms.Point3D> xPointsOnGuide = new List<Geoms.Point3D>();
+                IList<Geoms.Point3D> xPointOnProfile = new List<Geoms.Point3D>();
+                double num = 0.0;
+                if (!CheckGuideCurve(guide2, this.sections, xTolerance, snapTolerance, out guideXLoops, out xPointsOnGuide, out xPointOnProfile, out num))
+                {
+                    message = message + " GuideCurveNotIntersect";
+                    return false;
+                }
+                // When snapping, the guide is moved onto the profiles, so the gap should not widen
+                // the tolerance.
+                bool needsSnapping = num > snapTolerance;
+                if (!needsSnapping)
+                {
+                    this.guideTolerance = Math.Max(this.guideTolerance, num);
+                }
+                Geoms.ITrimmedCurve item = TrimGuideCurve(guide2, periodicLoft, xPointsOnGuide, xPointOnProfile, needsSnapping);
+                this.guideXLoops.AddRange(item, guideXLoops);
+            }
+            // A periodic loop needs closed guides; this is checked after trimming, which has
+            // already returned a non-periodic guide unchanged.
+            if (periodicLoft)
+            {
+                foreach (Geoms.ITrimmedCurve item2 in list)
+                {
+                    if (!Geoms.TrimmedCurve.IsPeriodic(item2))
+                    {
+                        message += "PeriodicGuideCurveRequired";
+                        return false;
+                    }
+                }
+            }
+            return true;
+        }
+
+        public bool CheckCenterLine(Geoms.ITrimmedCurve centerLine)
+        {
+            this.centerLine = centerLine;
+            return true;
+        }
+
+        /// <summary>
+        /// Returns null for fewer than two sections or multi-wire blends. A failed loft sets
+        /// WasEverFailed, and the result (even null) replaces the preview cache.
+        /// </summary>
+        public IList<ISolidBody> DoLoft(UILoftOptions ops, CopyTracker startTracker, CopyTracker endTracker, out string message)
+        {
+            message = string.Empty;
+            if (this.sections.Count < 2)
+            {
+                return null;
+            }
+            if (this.BlendMultiWires)
+            {
+                return null;
+            }
+            IList<ISolidBody> result = this.LoftSections(ops, startTracker, endTracker, out message);
+            if (result == null || result.Count == 0)
+            {
+                this.WasEverFailed = true;
+            }
+            this.previewBodiesCache = result;
+            return result;
+        }
+
+        /// <summary>
+        /// Lofts one body per loop index. If any loop fails, bodies already built are disposed so
+        /// no partial set is returned.
+        /// </summary>
+        private IList<ISolidBody> LoftSections(UILoftOptions ops, CopyTracker startTracker, CopyTracker endTracker, out string message)
+        {
+            message = string.Empty;
+            int count = this.sections[0].Loops.Count;
+            if (count == 0)
+            {
+                return null;
+            }
+            bool flag = true;
+            IList<ISolidBody> list = new List<ISolidBody>();
+            if (!ops.SheetMetalBlend)
+            {
+                for (int i = 0; i < count; i++)
+                {
+                    string itemMessage = null;
+                    ISolidBody item = this.SingleLoft(i, ops, startTracker, endTracker, out itemMessage);
+                    message += itemMessage;
+                    if (item == null)
+                    {
+                        flag = false;
+                        break;
+                    }
+                    list.Add(item);
+                }
+            }
+            else
+            {
+                for (int j = 0; j < count; j++)
+                {
+                    string itemMessage2 = null;
+                    ISolidBody item2 = this.SheetMetalLoft(j, ops, startTracker, endTracker, out itemMessage2);
+                    message += itemMessage2;
+                    if (item2 == null)
+                    {
+                        flag = false;
+                        break;
+                    }
+                    list.Add(item2);
+                }
+            }
+            if (!flag)
+            {
+                foreach (ISolidBody item3 in list)
+                {
+                    item3.Dispose();
+                }
+                return null;
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// Tries a standard or center-line loft, then skinning after a body check error, then a
+        /// two-section reverse order attempt.
+        /// </summary>
+        private ISolidBody SingleLoft(int loopIndex, UILoftOptions ops, CopyTracker startTracker, CopyTracker endTracker, out string message)
+        {
+            IList<LoftSectionLoop> loftPipe = this.GetLoftPipe(loopIndex);
+            IList<MappingCurve> mappingCurves = this.GetMappingCurves(loftPipe);
+            ISolidBody solidBody = null;
+            if (this.centerLine == null)
+            {
+                solidBody = InteractiveLoft.DoStandardLoft(loftPipe, mappingCurves, ops, startTracker, endTracker, out message);
+            }
+            else
+            {
+                solidBody = InteractiveLoft.DoCenterLineLoft(loftPipe, this.centerLine, ops, startTracker, endTracker, out message);
+            }
+            // The skinning retry is skipped for tangent-constrained loops; with any such loop the
+            // method returns null at once.
+            if (solidBody == null && message.Contains("check_body_error"))
+            {
+                foreach (LoftSectionLoop loftSectionLoop in loftPipe)
+                {
+                    if (!loftSectionLoop.Independent)
+                    {
+                        return null;
+                    }
+                }
+                // The options are copied so the caller's object is left unchanged by the retry
+                // settings.
+                ops = new UILoftOptions(ops);
+                ops.PreferSkinning = true;
+                if (DefaultModeler.IsParasolid)
+                {
+                    ops.OptimizeTolerance = false;
+                }
+                solidBody = InteractiveLoft.DoStandardLoft(loftPipe, mappingCurves, ops, startTracker, endTracker, out message);
+            }
+            // Reversing only applies with exactly two sections, where swapping ends keeps the pipe
+            // valid.
+            if (solidBody == null && loftPipe.Count == 2)
+            {
+                loftPipe = Collects.ListHelper.ReverseList<LoftSectionLoop>(loftPipe);
+                ops = new UILoftOptions(ops);
+                ops.PreferSkinning = false;
+                if (DefaultModeler.IsParasolid)
+                {
+                    ops.OptimizeTolerance = false;
+                }
+                // Mapping curves must be reversed along with the pipe, or guides and their profile
+                // hits would pair with the wrong ends.
+                foreach (MappingCurve mappingCurve in mappingCurves)
+                {
+                    if (mappingCurve.ReversedGuide != null)
+                    {
+                        mappingCurve.ReversedGuide = new bool?(!mappingCurve.ReversedGuide.Value);
+                    }
+                    if (mappingCurve.IntersectionPointsWithProfiles != null)
+                    {
+                        mappingCurve.IntersectionPointsWithProfiles = Collects.ListHelper.ReverseList<Geoms.Point3D>(mappingCurve.IntersectionPointsWithProfiles);
+                    }
+                    if (mappingCurve.MappingPoints != null)
+                    {
+                        mappingCurve.ReverseMappingPoints();
+                    }
+                }
+                if (this.centerLine == null)
+                {
+                    // Trackers are swapped to match the reversed start and end sections.
+                    solidBody = InteractiveLoft.DoStandardLoft(loftPipe, mappingCurves, ops, endTracker, startTracker, out message);
+                }
+                else
+                {
+                    solidBody = InteractiveLoft.DoCenterLineLoft(loftPipe, this.centerLine, ops, startTracker, endTracker, out message);
+                }
+            }
+            return solidBody;
+        }
+
+        private ISolidBody SheetMetalLoft(int loopIndex, UILoftOptions ops, CopyTracker startTracker, CopyTracker endTracker, out string message)
+        {
+            IList<LoftSectionLoop> loftPipe = this.GetLoftPipe(loopIndex);
+            // Mapping curves are built but not passed to the sheet-metal loft.
+            this.GetMappingCurves(loftPipe);
+            return InteractiveLoft.DoSheetMetalLoft(loftPipe, ops, startTracker, endTracker, out message);
+        }
+
+        /// <summary>
+        /// Takes loop index from each section; throws if any section has fewer loops than index
+        /// plus one.
+        /// </summary>
+        public IList<LoftSectionLoop> GetLoftPipe(int index)
+        {
+            IList<LoftSectionLoop> list = new List<LoftSectionLoop>();
+            foreach (NewLoftSection section in this.sections)
+            {
+                list.Add(section.Loops[index]);
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// Builds a mapping curve per shared point index when all loops have equal point counts,
+        /// plus one per guide that touches every loop of the pipe.
+        /// </summary>
+        private IList<MappingCurve> GetMappingCurves(IList<LoftSectionLoop> pipe)
+        {
+            IList<MappingCurve> list = new List<MappingCurve>();
+            if (pipe == null || pipe.Count < 2)
+            {
+                return list;
+            }
+            int? num = null;
+            foreach (LoftSectionLoop loftSectionLoop in pipe)
+            {
+                if (num == null)
+                {
+                    num = loftSectionLoop.Points.Count;
+                }
+                else if (num.Value != loftSectionLoop.Points.Count)
+                {
+                    num = null;
+                    break;
+                }
+            }
+            if (num != null)
+            {
+                for (int i = 0; i < num.Value; i++)
+                {
+                    IList<BlendPoint> list2 = new List<BlendPoint>();
+                    foreach (LoftSectionLoop loftSectionLoop2 in pipe)
+                    {
+                        BlendPoint blendPoint = loftSectionLoop2.Points[i];
+                        BlendPoint item = new BlendPoint(blendPoint.Point, blendPoint.Type);
+                        // Points are moved into world space by the loop matrix so all mapping
+                        // curves use the identity matrix.
+                        if (loftSectionLoop2.Matrix != Geoms.Matrix.Identity)
+                        {
+                            item.Point = loftSectionLoop2.Matrix * item.Point;
+                        }
+                        list2.Add(item);
+                    }
+                    list.Add(new MappingCurve(list2, Geoms.Matrix.Identity, Geoms.Accuracy.LengthAccuracy));
+                }
+            }
+            Collects.Set<LoftSectionLoop> pipeSet = new Collects.Set<LoftSectionLoop>(pipe);
+            foreach (KeyValuePair<Geoms.ITrimmedCurve, ICollection<Collects.Pair<LoftSectionLoop, Geoms.Point3D>>> pair in this.guideXLoops)
+            {
+                Collects.Set<LoftSectionLoop> set = new Collects.Set<LoftSectionLoop>();
+                IList<Geoms.Point3D> list3 = new List<Geoms.Point3D>();
+                foreach (Collects.Pair<LoftSectionLoop, Geoms.Point3D> pair2 in (IEnumerable<Collects.Pair<LoftSectionLoop, Geoms.Point3D>>)pair.Value)
+                {
+                    set.Add(pair2.First);
+                    list3.Add(pair2.Second);
+                }
+                // A guide that misses any loop in this pipe belongs to another pipe and is left
+                // out.
+                Collects.Set<LoftSectionLoop> set2 = pipeSet - set;
+                if (0 == set2.Count)
+                {
+                    list.Add(new MappingCurve(pair.Key, list3, Geoms.Matrix.Identity, this.guideTolerance));
+                }
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// A single curve is returned as is. Otherwise, if smooth merging fails but every joint
+        /// angle is within the angular threshold, an approximate merge is accepted when its error
+        /// lies in range.
+        /// </summary>
+        private static Geoms.ITrimmedCurve MergeTrimmedCurvesSmooth(IList<Geoms.ITrimmedCurve> guide, double precision)
+        {
+            if (guide.Count == 1)
+            {
+                return Collects.CollectionHelper.GetFirstMember<Geoms.ITrimmedCurve>(guide);
+            }
+            IList<double> list = null;
+            Geoms.ITrimmedCurve trimmedCurve = DefaultModeler.Modeler.MergeTrimmedCurvesSmooth(guide, precision, out list);
+            // One angle per joint is expected; any other count means the merge did not reach the
+            // joints and no fallback is tried.
+            if (trimmedCurve == null && list != null && list.Count == guide.Count - 1)
+            {
+                bool flag = false;
+                foreach (double num in list)
+                {
+                    if (Geoms.UIAccuracy.AngularThreshold < num)
+                    {
+                        flag = true;
+                        break;
+                    }
+                }
+                if (!flag)
+                {
+                    double num2 = -1.0;
+                    trimmedCurve = DefaultModeler.Modeler.MergeTrimmedCurvesApproximately(guide, out num2);
+                    // A negative error means none was reported and is treated as failure, like one
+                    // above the larger of fit tolerance and precision.
+                    if (trimmedCurve != null && (num2 < 0.0 || num2 > Math.Max(Geoms.Accuracy.FitTolerance, precision)))
+                    {
+                        trimmedCurve = null;
+                    }
+                }
+            }
+            return trimmedCurve;
+        }
+
+        /// <summary>
+        /// For each section, finds the last profile curve near the guide and records the guide and
+        /// profile points. Fails if any section has no such curve.
+        /// </summary>
+        private static bool CheckGuideCurve(Geoms.ITrimmedCurve guide, IList<NewLoftSection> sections, double xTolerance, double snapTolerance, out List<Collects.Pair<LoftSectionLoop, Geoms.Point3D>> xLoops, out IList<Geoms.Point3D> xPointsOnGuide, out IList<Geoms.Point3D> xPointsOnProfile, out double xguideTolerance)
+        {
+            xLoops = new List<Collects.Pair<LoftSectionLoop, Geoms.Point3D>>();
+            xPointsOnGuide = new List<Geoms.Point3D>();
+            xPointsOnProfile = new List<Geoms.Point3D>();
+            xguideTolerance = 0.0;
+            foreach (NewLoftSection section in sections)
+            {
+                bool flag = false;
+                Geoms.Point3D right = Geoms.Point3D.Origin;
+                Geoms.Point3D point3D = Geoms.Point3D.Origin;
+                double num = 10000000000.0;
+                foreach (LoftSectionLoop loftSectionLoop in section.Loops)
+                {
+                    foreach (Geoms.ITrimmedCurve trimmedCurve in loftSectionLoop.MasterProfiles)
+                    {
+                        Geoms.ITrimmedCurve trimmedCurve2 = trimmedCurve;
+                        if (loftSectionLoop.Matrix != Geoms.Matrix.Identity)
+                        {
+                            trimmedCurve2 = Geoms.TrimmedCurve.Create(trimmedCurve, loftSectionLoop.Matrix);
+                        }
+                        Geoms.Point3D right2 = Geoms.Point3D.Origin;
+                        Geoms.Point3D point3D2 = Geoms.Point3D.Origin;
+                        bool flag2 = DefaultModeler.Modeler.TryGetClosestSpan(guide, trimmedCurve2, out right2, out point3D2, out num);
+                        // Nearness allows 1% of the profile length, at least xTolerance; e.g. a
+                        // 50-unit profile allows 0.5.
+                        double num4 = Math.Max(trimmedCurve2.Length * 0.01, xTolerance);
+                        if (flag2 && num < num4)
+                        {
+                            right = right2;
+                            point3D = point3D2;
+                            if (!Geoms.TrimmedCurve.IsPeriodic(trimmedCurve2))
+                            {
+                                double val = Geoms.Point3D.GetDistanceOfTwoPoints(point3D, trimmedCurve2.StartPoint);
+                                double val2 = Geoms.Point3D.GetDistanceOfTwoPoints(point3D, trimmedCurve2.EndPoint);
+                                // Close hits are pulled onto the ends of open curves, so the guide
+                                // meets profile vertices exactly.
+                                if (val < num4)
+                                {
+                                    point3D = trimmedCurve2.StartPoint;
+                                }
+                                else if (val2 < num4)
+                                {
+                                    point3D = trimmedCurve2.EndPoint;
+                                }
+                            }
+                            if (!Geoms.TrimmedCurve.IsPeriodic(guide))
+                            {
+                                double val3 = Geoms.Point3D.GetDistanceOfTwoPoints(right, guide.StartPoint);
+                                double val4 = Geoms.Point3D.GetDistanceOfTwoPoints(right, guide.EndPoint);
+                                if (val3 < num4)
+                                {
+                                    right = guide.StartPoint;
+                                }
+                                else if (val4 < num4)
+                                {
+                                    right = guide.EndPoint;
+                                }
+                            }
+                            double distanceOfTwoPoints = Geoms.Point3D.GetDistanceOfTwoPoints(point3D, right);
+                            // The measured gap is widened to the distance after endpoint snapping,
+                            // which may exceed the raw span distance.
+                            num = Math.Max(num, distanceOfTwoPoints);
+                            flag = true;
+                            xLoops.Add(new Collects.Pair<LoftSectionLoop, Geoms.Point3D>(loftSectionLoop, right));
+                            xguideTolerance = Math.Max(xguideTolerance, num + Geoms.Accuracy.LengthAccuracy);
+                            if (!loftSectionLoop.Independent)
+                            {
+                                foreach (Collects.Pair<IEdge, IFace> pair in loftSectionLoop.TangentEdgeFacePairs)
+                                {
+                                    if (pair.First == trimmedCurve)
+                                    {
+                                        Geoms.ISurfaceEvaluation surfaceEvaluation = pair.Second.ProjectPointToSurface(point3D);
+                                        Geoms.ICurveEvaluation curveEvaluation = guide.ProjectPointToCurve(right);
+                                        Geoms.Direction normal = surfaceEvaluation.Normal;
+                                        Geoms.Vector unitVector = normal.UnitVector;
+                                        Geoms.Vector derivative = curveEvaluation.Derivative;
+                                        normal = derivative.Direction;
+                                        double value = Geoms.Vector.Dot(unitVector, normal.UnitVector);
+                                        // A guide almost parallel to the tangent face normal
+                                        // clashes with the tangent constraint, so the edge is
+                                        // marked over-constrained.
+                                        if (Geoms.Accuracy.TangentDotTolerance > 1.0 - Math.Abs(value))
+                                        {
+                                            loftSectionLoop.OverConstrained.Add(pair.First);
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+                if (!flag)
+                {
+                    return false;
+                }
+                xPointsOnGuide.Add(right);
+                xPointsOnProfile.Add(point3D);
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Open loft: trims the guide to the span between its first and last hits. Periodic loft:
+        /// returns a full period starting at the first hit, aligned with the section order.
+        /// </summary>
+        private static Geoms.ITrimmedCurve TrimGuideCurve(Geoms.ITrimmedCurve guide, bool periodicLoft, IList<Geoms.Point3D> xPointsOnGuide, IList<Geoms.Point3D> xPointsOnProfile, bool needsSnapping)
+        {
+            if (!periodicLoft)
+            {
+                double param = guide.ProjectPoint(Collects.CollectionHelper.GetFirstMember<Geoms.Point3D>(xPointsOnGuide)).Param;
+                double param2 = guide.ProjectPoint(Collects.CollectionHelper.GetLastMember<Geoms.Point3D>(xPointsOnGuide)).Param;
+                Geoms.ITrimmedCurve trimmedCurve;
+                if (Geoms.TrimmedCurve.IsPeriodic(guide))
+                {
+                    double period = guide.Parameterization.Period;
+                    Geoms.ITrimmedCurve trimmedCurve2 = new Geoms.TrimmedCurve(guide.Curve, Geoms.Interval.CreatePositive(param, param2));
+                    // For a closed guide the two arcs between the hits are both built, by wrapping
+                    // the lower end by one period.
+                    double start = (param < param2) ? (param + period) : param;
+                    double end = (param < param2) ? param2 : (param2 + period);
+                    Geoms.ITrimmedCurve trimmedCurve3 = new Geoms.TrimmedCurve(guide.Curve, Geoms.Interval.CreatePositive(start, end));
+                    // With only two hits the shorter arc is used; with more, the arc holding every
+                    // middle hit.
+                    if (2 == xPointsOnGuide.Count)
+                    {
+                        if (trimmedCurve2.Length <= trimmedCurve3.Length)
+                        {
+                            trimmedCurve = trimmedCurve2;
+                        }
+                        else
+                        {
+                            trimmedCurve = trimmedCurve3;
+                        }
+                    }
+                    else
+                    {
+                        bool flag = true;
+                        for (int i = 1; i < xPointsOnGuide.Count - 1; i++)
+                        {
+                            if (!trimmedCurve2.ContainsPoint(xPointsOnGuide[i]))
+                            {
+                                flag = false;
+                                break;
+                            }
+                        }
+                        if (flag)
+                        {
+                            trimmedCurve = trimmedCurve2;
+                        }
+                        else
+                        {
+                            trimmedCurve = trimmedCurve3;
+                        }
+                    }
+                }
+                else if (needsSnapping)
+                {
+                    // The guide becomes a spline fitted through the profile points, then is
+                    // trimmed by parameters taken on the original guide.
+                    trimmedCurve = SnapGuideCurveToPoints(guide, xPointsOnProfile);
+                    Geoms.ICurve iCurve = trimmedCurve.Curve;
+                    Geoms.Interval interval = Geoms.Interval.CreatePositive(param, param2);
+                    trimmedCurve = new Geoms.TrimmedCurve(iCurve, interval);
+                }
+                else
+                {
+                    Geoms.ICurve iCurve2 = guide.Curve;
+                    Geoms.Interval interval = Geoms.Interval.CreatePositive(param, param2);
+                    trimmedCurve = new Geoms.TrimmedCurve(iCurve2, interval);
+                }
+                return trimmedCurve;
+            }
+            if (!Geoms.TrimmedCurve.IsPeriodic(guide))
+            {
+                return guide;
+            }
+            double param3 = guide.ProjectPoint(Collects.CollectionHelper.GetFirstMember<Geoms.Point3D>(xPointsOnGuide)).Param;
+            Geoms.ITrimmedCurve trimmedCurve4 = new Geoms.TrimmedCurve(guide.Curve, Geoms.Interval.CreatePositive(param3, param3 + guide.Parameterization.Period));
+            double num = double.MaxValue;
+            Geoms.Vector vector = Geoms.Vector.Zero;
+            Geoms.Point3D point3D = Geoms.Point3D.Origin;
+            // The nearest pair of consecutive hits, wrapping last to first, gives the direction
+            // the guide should run.
+            for (int j = 0; j < xPointsOnGuide.Count; j++)
+            {
+                int num2 = (j + 1 < xPointsOnGuide.Count) ? (j + 1) : 0;
+                Geoms.Vector vector2 = xPointsOnGuide[num2] - xPointsOnGuide[j];
+                if (vector2.Magnitude < num)
+                {
+                    num = vector2.Magnitude;
+                    vector = vector2;
+                    point3D = xPointsOnGuide[j];
+                }
+            }
+            Geoms.Point3D point3D2 = point3D + vector / 2.0;
+            double param4 = trimmedCurve4.ProjectPoint(point3D2).Param;
+            // The midpoint tangent opposing that step means the curve runs backwards, so it is
+            // reversed.
+            if (Geoms.Vector.Dot(guide.Evaluate(param4).Tangent, vector.Direction) < 0.0)
+            {
+                trimmedCurve4 = Geoms.TrimmedCurve.ReverseTrimmedCurve(trimmedCurve4);
+            }
+            return trimmedCurve4;
+        }
+
+        /// <summary>
+        /// Converts the guide to a spline and snaps it through the points; if any step fails the
+        /// original guide is returned.
+        /// </summary>
+        private static Geoms.ITrimmedCurve SnapGuideCurveToPoints(Geoms.ITrimmedCurve guide, IList<Geoms.Point3D> intPoints)
+        {
+            Geoms.ITrimmedCurve trimmedCurve = guide;
+            Geoms.ISpline spline = DefaultModeler.Modeler.ConvertToSpline(guide, true, Geoms.Accuracy.LengthAccuracy);
+            if (spline != null)
+            {
+                Geoms.ISpline spline2 = DefaultModeler.Modeler.SnapCurveToPoints(spline, intPoints);
+                if (spline2 != null)
+                {
+                    trimmedCurve = Geoms.TrimmedCurve.Create(spline2);
+                }
+            }
+            return trimmedCurve;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace OblaLio.Modeler
+{
+    /// <summary>
+    /// Values run 0 to 2 in declaration order, so reordering changes stored numbers.
+    /// </summary>
+    public enum OffsetCurveGapType : int
+    {
+        Arc,
+        Corner,
+        Natural,
+    }
+}

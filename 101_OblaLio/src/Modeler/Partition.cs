@@ -1,0 +1,11 @@
+namespace OblaLio.Modeler
+{
+    /// <summary>
+    /// Undoable is 0 and therefore the default.
+    /// </summary>
+    public enum Partition
+    {
+        Undoable,
+        NotUndoable,
+    }
+}

@@ -1,0 +1,12 @@
+namespace OblaLio.Modeler
+{
+    /// <summary>
+    /// Open is 0 and therefore the default.
+    /// </summary>
+    public enum ShellType
+    {
+        Open,
+        Outer,
+        Inner,
+    }
+}

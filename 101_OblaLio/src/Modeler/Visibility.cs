@@ -1,0 +1,49 @@
+using System;
+
+namespace OblaLio.Modeler
+{
+    [Flags]
+    public enum Visibility
+    {
+        /// <summary>
+        /// Zero, so HasFlag(Unknown) is true for every value; compare with equality instead.
+        /// </summary>
+        Unknown = 0,
+        VisibleRegular = 1 << 0,
+        VisibleLaminar = 1 << 1,
+        VisibleSilhouette = 1 << 2,
+        VisibleTangent = 1 << 3,
+        VisibleFlatBend = 1 << 4,
+        /// <summary>
+        /// Bits 0 to 4, value 31 (0x1F).
+        /// </summary>
+        Visible = VisibleRegular | VisibleLaminar | VisibleSilhouette | VisibleTangent | VisibleFlatBend,
+        /// <summary>
+        /// Thin and DetailViewClippedEdges are outside both Visible and Hidden.
+        /// </summary>
+        Thin = 1 << 5,
+        DetailViewClippedEdges = 1 << 6,
+        HiddenRegular = 1 << 7,
+        HiddenLaminar = 1 << 8,
+        HiddenSilhouette = 1 << 9,
+        HiddenTangent = 1 << 10,
+        HiddenFlatBend = 1 << 11,
+        /// <summary>
+        /// Bits 7 to 11, value 0xF80; bit 12 is left unnamed.
+        /// </summary>
+        Hidden = HiddenRegular | HiddenLaminar | HiddenSilhouette | HiddenTangent | HiddenFlatBend,
+        Interior = 1 << 13,
+        Exterior = 1 << 14,
+        /// <summary>
+        /// Omits Thin, DetailViewClippedEdges, Interior and Exterior.
+        /// </summary>
+        AllVisibilities = Visible | Hidden,
+        AllStates = Interior | Exterior,
+        AllVisibilitiesAndThicknesses = AllVisibilities | Thin | DetailViewClippedEdges,
+        AnySilhouette = VisibleSilhouette | HiddenSilhouette,
+        /// <summary>
+        /// Sets every bit, including the unnamed bit 12 and everything above bit 14.
+        /// </summary>
+        All = -1,
+    };
+}

@@ -1,0 +1,53 @@
+namespace Melmedex.Common.Interop.AnsCoreObjects
+{
+  using System;
+  using System.Runtime.CompilerServices;
+  using System.Runtime.InteropServices;
+
+
+  /// <summary>
+  /// Definition of interface _AnsEnumBSTRs
+  /// </summary>
+  [ComImport]
+  [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+  [Guid("2da9f459-2e47-47e1-a432-1784f34d8f47")]
+  public interface IAnsEnumBSTRs
+  {
+    /// <summary>
+    /// Interface implementation of Next
+    /// </summary>
+    /// <param name="ulNum">[in]  Parameter ulNum</param>
+    /// <param name="pdVals">[out]  Parameter pdVals</param>
+    /// <param name="pcFetched">[out]  Parameter pcFetched</param>
+    [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+    [DispId(1)]
+    void Next(
+    [In]UInt32 ulNum, 
+    [MarshalAs(UnmanagedType.BStr), Out]out String pdVals, 
+    [Out]out UInt32 pcFetched);
+
+    /// <summary>
+    /// Interface implementation of Skip
+    /// </summary>
+    /// <param name="ulNum">[in]  Parameter ulNum</param>
+    [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+    [DispId(2)]
+    void Skip([In]UInt32 ulNum);
+
+    /// <summary>
+    /// Interface implementation of Reset
+    /// </summary>
+    [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+    [DispId(3)]
+    void Reset();
+
+    /// <summary>
+    /// Interface implementation of Clone
+    /// </summary>
+    /// <param name="ppEnumBSTRs">[out]  Parameter ppEnumBSTRs</param>
+    [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+    [DispId(4)]
+    void Clone(
+    [MarshalAs(UnmanagedType.Interface), Out]out IAnsEnumBSTRs ppEnumBSTRs);
+  }
+}

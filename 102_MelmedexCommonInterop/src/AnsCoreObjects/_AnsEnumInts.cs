@@ -1,0 +1,53 @@
+namespace Melmedex.Common.Interop.AnsCoreObjects
+{
+  using System;
+  using System.Runtime.CompilerServices;
+  using System.Runtime.InteropServices;
+
+
+  /// <summary>
+  /// Definition of interface _AnsEnumInts
+  /// </summary>
+  [ComImport]
+  [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+  [Guid("efc1a290-89ee-4f38-b82a-0edb9393e058")]
+  public interface IAnsEnumInts
+  {
+    /// <summary>
+    /// Interface implementation of Next
+    /// </summary>
+    /// <param name="ulNum">[in]  Parameter ulNum</param>
+    /// <param name="pdVals">[out]  Parameter pdVals</param>
+    /// <param name="pcFetched">[out]  Parameter pcFetched</param>
+    [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+    [DispId(1)]
+    void Next(
+    [In]UInt32 ulNum, 
+    [Out]out Int32 pdVals, 
+    [Out]out UInt32 pcFetched);
+
+    /// <summary>
+    /// Interface implementation of Skip
+    /// </summary>
+    /// <param name="ulNum">[in]  Parameter ulNum</param>
+    [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+    [DispId(2)]
+    void Skip([In]UInt32 ulNum);
+
+    /// <summary>
+    /// Interface implementation of Reset
+    /// </summary>
+    [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+    [DispId(3)]
+    void Reset();
+
+    /// <summary>
+    /// Interface implementation of Clone
+    /// </summary>
+    /// <param name="ppEnumInts">[out]  Parameter ppEnumInts</param>
+    [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+    [DispId(4)]
+    void Clone(
+    [MarshalAs(UnmanagedType.Interface), Out]out IAnsEnumInts ppEnumInts);
+  }
+}

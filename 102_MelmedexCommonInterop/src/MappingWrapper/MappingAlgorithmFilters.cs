@@ -1,0 +1,33 @@
+namespace Melmedex.Common.Interop.MappingWrapper
+{
+	/// <summary>
+	/// Bit mask; bit 0x10 is unassigned, so GGI_ALGORITHM jumps to GRAPHICS_CONTROLS.
+	/// </summary>
+	public enum MappingAlgorithmFilters
+	{
+		POINTCLOUD_ALGORITHM = 0x1,
+		BUCKETSURFACE_ALGORITHM = 0x2,
+		BUCKETVOLUME_ALGORITHM = 0x4,
+		GGI_ALGORITHM = 0x8,
+		GRAPHICS_CONTROLS = 0x20,
+		NAMEDSELECTION_CONTROLS_NODAL = 0x40,
+		KRIGING_ALGORITHM = 0x80,
+		RIGID_TRANSFORMATIONS = 0x100,
+		NODE_IDS = 0x200,
+		LEGEND_SOURCE = 0x400,
+		BUCKET_TOLERANCE_CONTROLS = 0x800,
+		THICKNESS_FACTOR_CONTROLS = 0x1000,
+		SHAPE_FUNCTION_ONLY = 0x2000,
+		/// <summary>
+		/// Negative filters such as NO_UV_MAPPING and NO_KRIGING are separate bits from the
+		/// positive ones.
+		/// </summary>
+		NO_UV_MAPPING = 0x4000,
+		LEGEND_CONTROLS = 0x8000,
+		NO_KRIGING = 0x10000,
+		NAMEDSELECTION_CONTROLS_ELEMENTAL = 0x20000,
+		SURFACE_GEOMETRY_ONLY = 0x40000,
+		VOLUME_GEOMETRY_ONLY = 0x80000,
+		NO_MAPPING_CONTROLS = 0x100000
+	}
+}

@@ -1,0 +1,12 @@
+namespace Melmedex.Common.Interop.MappingWrapper
+{
+	/// <summary>
+	/// Zero means undefined mesh data.
+	/// </summary>
+	public enum MappingMeshData
+	{
+		MeshDataUndefined,
+		NodesOnly,
+		NodesAndElements
+	}
+}

@@ -1,0 +1,11 @@
+namespace Melmedex.Common.Interop.MappingWrapper
+{
+	/// <summary>
+	/// RelativeGap is 0, AbsoluteGap 1.
+	/// </summary>
+	public enum MappingToleranceKey
+	{
+		RelativeGap,
+		AbsoluteGap
+	}
+}

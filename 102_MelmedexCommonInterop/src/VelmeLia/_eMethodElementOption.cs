@@ -1,0 +1,12 @@
+namespace Melmedex.Common.Interop.VelmeLia
+{
+	/// <summary>
+	/// Values 0 to 2 select the element option.
+	/// </summary>
+	public enum _eMethodElementOption
+	{
+		kSolidShellElement = 0,
+		kSolidElement,
+		kGasketElement
+	}
+}

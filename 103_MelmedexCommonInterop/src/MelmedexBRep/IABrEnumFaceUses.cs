@@ -1,0 +1,27 @@
+namespace Melmedex.Common.Interop.MelmedexBRep
+{
+    using System;
+    using System.Runtime.CompilerServices;
+    using System.Runtime.InteropServices;
+
+    /// <summary>
+    /// IUnknown-only interface, so it is bound by vtable order; reordering these methods breaks
+    /// every call.
+    /// </summary>
+    [ComImport, InterfaceType(ComInterfaceType.InterfaceIsIUnknown), Guid("fb77f00c-7999-49ae-96cc-0cb01eadc11d")]
+    public interface IABrEnumFaceUses
+    {
+        /// <summary>
+        /// Only one face use can be returned, so ulNum above 1 has nowhere to go; a pcFetched of 0
+        /// marks the end.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.InternalCall), DispId(1)]
+        void Next([In] uint ulNum, [MarshalAs(UnmanagedType.Interface)] out IABrFaceUse piNext, out uint pcFetched);
+        [MethodImpl(MethodImplOptions.InternalCall), DispId(2)]
+        void Skip([In] uint ulNum);
+        [MethodImpl(MethodImplOptions.InternalCall), DispId(3)]
+        void Reset();
+        [MethodImpl(MethodImplOptions.InternalCall), DispId(4)]
+        void Clone([MarshalAs(UnmanagedType.Interface)] out IABrEnumFaceUses pEnum);
+    }
+}

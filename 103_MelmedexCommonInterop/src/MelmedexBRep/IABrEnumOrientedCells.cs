@@ -1,0 +1,27 @@
+namespace Melmedex.Common.Interop.MelmedexBRep
+{
+    using System;
+    using System.Runtime.CompilerServices;
+    using System.Runtime.InteropServices;
+
+    /// <summary>
+    /// IUnknown-only interface, so it is bound by vtable order; reordering these methods breaks
+    /// every call to it.
+    /// </summary>
+    [ComImport, Guid("1C4CCD10-FF57-4848-B8A7-1D4F9F6F7B5A"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+    public interface IABrEnumOrientedCells
+    {
+        /// <summary>
+        /// Only one cell can be returned, so ulNum above 1 has nowhere to go; a pcFetched of 0
+        /// marks the end.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.InternalCall), DispId(1)]
+        void Next([In] uint ulNum, [MarshalAs(UnmanagedType.Interface)] out IABrOrientedCell piCell, out uint pcFetched);
+        [MethodImpl(MethodImplOptions.InternalCall), DispId(2)]
+        void Skip([In] uint ulNum);
+        [MethodImpl(MethodImplOptions.InternalCall), DispId(3)]
+        void Reset();
+        [MethodImpl(MethodImplOptions.InternalCall), DispId(4)]
+        void Clone([MarshalAs(UnmanagedType.Interface)] out IABrEnumOrientedCells ppiEnumCells);
+    }
+}

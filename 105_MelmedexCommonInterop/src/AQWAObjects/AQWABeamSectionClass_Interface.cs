@@ -1,0 +1,4 @@
+namespace Melmedex.Common.Interop.AQWAObjects
+{
+    using System.Runtime.CompilerServices;
+}

@@ -1,0 +1,11 @@
+namespace Melmedex.Common.Interop.VelmeLia;
+
+/// <summary>
+/// Values 0 to 2 in declaration order.
+/// </summary>
+public enum _eNameTransferNameType
+{
+    kNameTransferNamedSelection,
+    kNameTransferBody,
+    kNameTransferPart
+}

@@ -1,0 +1,12 @@
+namespace Melmedex.Common.Interop.VelmeLia;
+
+/// <summary>
+/// Zero is invalid.
+/// </summary>
+public enum _eSymmetryType
+{
+    kSymmInvalid,
+    kSymmLinear,
+    kSymmCylindrical,
+    kSymmGeneral
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Melmedex.Common.Interop.VelmeLia;
+
+/// <summary>
+/// Holds only a native pointer to node ids.
+/// </summary>
+public struct _sExteriorFace
+{
+    public IntPtr piNodes;
+}

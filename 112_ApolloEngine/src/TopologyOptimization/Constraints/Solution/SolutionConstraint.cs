@@ -1,0 +1,9 @@
+namespace Apollo.Engine.TopologyOptimization.Constraints.Solution
+{
+    /// <summary>
+    /// Defines a constraint class that is used for the design
+    /// </summary>
+    public abstract class SolutionConstraint : IConstraint
+    {
+    }
+}

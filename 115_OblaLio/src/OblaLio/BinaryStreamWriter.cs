@@ -1,0 +1,73 @@
+using System;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+
+namespace OblaLio
+{
+    /// <summary>
+    /// Collects writes in a managed buffer and passes them to the stream only on Flush or Dispose.
+    /// </summary>
+    public class BinaryStreamWriter : IDisposable
+    {
+        // Constructors
+        public BinaryStreamWriter(System.IO.Stream stream, int bufferSize)
+        {
+            this.stream = stream;
+            this.bufferSize = bufferSize;
+            this.buffer = new byte[bufferSize];
+        }
+        // Methods
+        public void Flush()
+        {
+            int offset = this.offset;
+            // An empty buffer writes nothing, so repeated Flush calls are harmless.
+            if (offset != 0)
+            {
+                this.stream.Write(this.buffer, 0, offset);
+                this.offset = 0;
+            }
+        }
+
+        private void OnDispose()
+        {
+            this.Flush();
+            this.OnFinalize();
+        }
+
+        private void OnFinalize()
+        {
+            this.offset = 0;
+            this.stream = null;
+            this.buffer = null;
+        }
+
+        #region Proper dispose logic
+        [HandleProcessCorruptedStateExceptions]
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            // Only an explicit dispose flushes; the finalizer path drops buffered bytes, because
+            // the stream may already be gone.
+            if (disposing)
+            {
+                this.Flush();
+                this.OnFinalize();
+            }
+            else
+            {
+                this.OnFinalize();
+            }
+        }
+        #endregion
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+        // Fields
+        private System.IO.Stream stream;
+        private byte[] buffer;
+        private int offset;
+        private int bufferSize;
+    }
+}

@@ -1,0 +1,14 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// 16-byte native layout; only the declared size matters.
+/// </summary>
+[NativeCppClass]
+[UnsafeValueType]
+[StructLayout(LayoutKind.Sequential, Size = 16)]
+internal struct __s_GUID
+{
+    // Fields
+    private int value;
+}

@@ -1,0 +1,15 @@
+using System;
+
+partial class AnimationStyle3DObj : DictionaryObj
+{
+    /// <summary>
+    /// The animation style is linear, with /TM 1.0 and /PC -1.
+    /// </summary>
+    public override void Write()
+    {
+        m_writer.WriteLineSub("/Type /3DAnimationStyle" +
+                                   " /TM 1.0" +
+                                   " /PC -1" +
+                                   " /Subtype /Linear");
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+internal class LightingSchemeObj : DictionaryObj
+{
+    public override void Write()
+    {
+        // The trailing '>' is written inside the dictionary body together with the headlamp
+        // subtype.
+        m_writer.WriteLineSub("/Type /3DLightingScheme /Subtype /Headlamp>");
+    }
+}

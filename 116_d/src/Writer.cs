@@ -1,0 +1,564 @@
+using System;
+using System.CodeDom;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.ConstrainedExecution;
+using System.Runtime.InteropServices;
+using System.Text;
+using OblaLio.Collections;
+using OblaLio.Geometry;
+using OblaLio.Modeler;
+using OblaLio.TranslatorUtilities;
+
+partial class Writer : IDisposable
+{
+    public string m_inputFile;
+    public double m_scale;
+    public bool m_bImproveDataOnExport;
+    public int m_curveSetId;
+    public int m_bodySetId;
+    public int m_outBufferCount;
+    public byte[] m_outBuffer;
+    Pdf3d m_pdf3d;
+    IModel m_Model;
+    int m_firstObjectNum;
+    FileStream m_outputStream;
+    IList<xRefEntry> m_xRefList;
+    IList<BaseObject> m_objList;
+    IDictionary<string, int> m_NamesList;
+    string m_textContent;
+    string m_theDate;
+    string m_paperSize;
+    unsafe IFXNode* m_pWorldNode;
+    unsafe IFXCoreServices* m_pCoreServices;
+    int m_result;
+    Dictionary<int, int> m_colors;
+
+    internal Encoding m_BigEndianEncoding;
+    internal Encoding m_AsciiEncoding;
+    internal Dictionary<string, NodeGraphics> m_ResTable;
+
+    void StopModeler()
+    {
+        m_pdf3d.StopModeler();
+    }
+
+    public IModeler Modeler()
+    {
+        return m_pdf3d.Modeler();
+    }
+
+    public bool WritePRCData()
+    {
+        return m_pdf3d.IsPRCReadWrite();
+    }
+
+    public ITranslationProgressReporter ProgressReporter()
+    {
+        return m_pdf3d.ProgressReporter();
+    }
+
+    /// <summary>
+    /// Writes a comment line of high bytes followed by CR LF, so the file is treated as binary;
+    /// returns the offset after it.
+    /// </summary>
+    public int GarbageLine()
+    {
+        m_outputStream.WriteByte(0x25);
+        m_outputStream.WriteByte(0xe2);
+        m_outputStream.WriteByte(0xe3);
+        m_outputStream.WriteByte(0xcf);
+        m_outputStream.WriteByte(0xd3);
+
+        m_outputStream.WriteByte(0xd);
+        m_outputStream.WriteByte(0xa);
+        return (int)m_outputStream.Position;
+    }
+
+    public string GetDate()
+    {
+        return m_theDate;
+    }
+
+    public string GetInputFile()
+    {
+        return m_inputFile;
+    }
+
+    /// <summary>
+    /// Returns a name not yet in m_NamesList. A name seen before gets "_count" appended, and "_1"
+    /// is appended again until the result is free.
+    /// </summary>
+    public string GetUniqueName(string elementName)
+    {
+        string pNames2;
+        int count;
+        string pShortName;
+
+        pShortName = elementName;
+        pNames2 = elementName;
+
+        if (m_NamesList.TryGetValue(elementName, out count))
+        {
+            pNames2 = string.Format("{0}_{1}", elementName, count);
+        }
+
+        if (Module1.AlredyUsedNameOcc(m_NamesList, pNames2))
+        {
+            do
+            {
+                pShortName = pNames2;
+                pNames2 = string.Format("{0}_{1}", pNames2, 1);
+            }
+            while (Module1.AlredyUsedNameOcc(m_NamesList, pNames2));
+        }
+
+        // The counter lives under the last taken name in the chain. A brand-new name is stored
+        // under itself with a count of 1.
+        if (m_NamesList.TryGetValue(pShortName, out int num))
+        {
+            count = m_NamesList[pShortName] + 1;
+            m_NamesList[pShortName] = count;
+        }
+        else
+        {
+            m_NamesList.Add(pNames2, 1);
+        }
+
+        return pNames2;
+    }
+
+    /// <summary>
+    /// A fresh GUID per call makes each generated name distinct. The output has the form /IN(guid).
+    /// </summary>
+    public string GetNewName()
+    {
+        Guid guid = new Guid();
+
+        guid = System.Guid.NewGuid();
+
+        return "/IN(" + guid.ToString() + ")";
+    }
+
+    public string GetTextContext()
+    {
+        return m_textContent;
+    }
+
+    /// <summary>
+    /// The object number is m_firstObjectNum plus the list index. With the first number 1, index 2
+    /// becomes object 3. Returns -1 when no object has that name.
+    /// </summary>
+    public int GetId(string name)
+    {
+        int index = 0;
+        if (0 < m_objList.Count)
+        {
+            do
+            {
+                if (m_objList[index].Name() == name)
+                {
+                    return m_firstObjectNum + index;
+                }
+                index = index + 1;
+            } while (index < m_objList.Count);
+        }
+        return -1;
+    }
+
+    /// <summary>
+    /// Returns list indexes, not object numbers, so callers must index m_objList with them.
+    /// </summary>
+    public IList<int> GetList(string startName)
+    {
+        int index;
+        IList<int> list = new List<int>();
+        index = 0;
+        if (0 < m_objList.Count)
+        {
+            do
+            {
+                if (m_objList[index].Name().StartsWith(startName))
+                {
+                    list.Add(index);
+                }
+                index = index + 1;
+            } while (index < m_objList.Count);
+        }
+        return list;
+    }
+
+    /// <summary>
+    /// Takes the text between the last backslash and the last dot, so "C:\a\b.scdoc" gives "b". It
+    /// needs a dot after the last backslash, otherwise the length is negative.
+    /// </summary>
+    public string GetNameFromPath(string path)
+    {
+        int num = path.LastIndexOf('\\');
+        int num2 = path.LastIndexOf(".");
+        return path.Substring(num + 1, num2 - num - 1);
+    }
+
+    public int Header()
+    {
+        WriteLine1("%PDF-1.7");
+        return (int)m_outputStream.Position;
+    }
+
+    public string MakeRef(string name)
+    {
+        int id = GetId(name);
+        return id.ToString() + " 0 R ";
+    }
+
+    public string MakeRef(int id)
+    {
+        int num = id;
+        return num.ToString() + " 0 R ";
+    }
+
+    /// <summary>
+    /// Writes every object as "N 0 obj ... endobj" and records its start offset for the xref table.
+    /// Object numbers start at 1 in list order, and GetId relies on that same order.
+    /// </summary>
+    public int Objects(string inputFile)
+    {
+        int num, num2;
+        string messageText;
+        xRefEntry xRef;
+
+        int objListCount = m_objList.Count;
+        m_firstObjectNum = 1;
+
+        num = 0;
+        if (0 < objListCount)
+        {
+            do
+            {
+                int currPosition = (int)(m_outputStream.Position);
+                int num3, num4;
+                string messageText2;
+                int num5, num6;
+                int num7 = 0;
+                num6 = num + 1;
+                messageText2 = num6.ToString() + " " + num7.ToString() + " " + "obj";
+                xRef = new xRefEntry();
+                num5 = currPosition;
+                messageText = num5.ToString();
+                num2 = 0;
+
+                // Right-aligns the decimal offset into the 10-digit field of the xref entry. The
+                // offset 1234 fills positions 6 to 9. An offset of more than 10 digits would index
+                // out of range.
+                if (0 < messageText.Length)
+                {
+                    do
+                    {
+                        num4 = messageText[num2];
+                        num3 = num2 - messageText.Length + 10;
+                        xRef.entry[num3] = num4;
+                        num2 = num2 + 1;
+                    } while (num2 < messageText.Length);
+                }
+
+                WriteLine1(messageText2);
+                m_objList[num].StartWrite();
+                m_objList[num].Write();
+                m_objList[num].EndWrite();
+                // Stream objects get no CR here, because Stream and Stream3D begin their own
+                // "stream" line.
+                if (m_objList[num].Name() != "Contents" && m_objList[num].Name() != "Contents3D")
+                {
+                    m_outputStream.WriteByte(0xd);
+                }
+                if (m_objList[num].Name() == "Contents")
+                {
+                    Stream();
+                }
+                if (m_objList[num].Name() == "Contents3D")
+                {
+                    Stream3D();
+                }
+                WriteLine1("endobj");
+                m_xRefList.Add(xRef);
+                num = num + 1;
+            } while (num < objListCount);
+        }
+
+        return (int)m_outputStream.Position;
+    }
+
+    public IList<BaseObject> ObjectList()
+    {
+        return m_objList;
+    }
+
+    public string PaperSize()
+    {
+        return m_paperSize;
+    }
+
+    /// <summary>
+    /// Builds a PDF date string of the form YYYYMMDDHHmmSS+HH'mm'. A local offset of -330 minutes
+    /// gives -05'30'.
+    /// </summary>
+    public void SetDate()
+    {
+        bool local_1;
+        int num, num2;
+        string timeZoneSign, num3, num4, num5, num6, num7, num8, num9;
+
+        System.DateTime utcTime = System.DateTime.UtcNow;
+        System.DateTime localTime = System.DateTime.Now;
+        // The UTC and local times are read separately, so the difference can be off by a few
+        // ticks. Truncating to whole minutes absorbs that.
+        System.TimeSpan importantTime = localTime.Subtract(utcTime);
+        num = (int)importantTime.TotalMinutes;
+
+        local_1 = false;
+        num2 = Math.Abs(num) / 60;
+        int maxTimeZone = Math.Abs(num) - num2 * 60;
+        int num12;
+        if (num >= 0)
+        {
+            num12 = (local_1 ? 1 : 0);
+        }
+        else
+        {
+            num12 = 1;
+        }
+        local_1 = (num12 != 0);
+        num9 = localTime.Year.ToString();
+        num8 = localTime.Month.ToString("d2");
+        num7 = localTime.Day.ToString("d2");
+        num6 = localTime.Hour.ToString("d2");
+        num5 = localTime.Minute.ToString("d2");
+        num4 = localTime.Second.ToString("d2");
+        if (local_1)
+        {
+            timeZoneSign = "-";
+        }
+        else
+        {
+            timeZoneSign = "+";
+        }
+        num3 = num2.ToString("d2") + "'";
+        num = maxTimeZone;
+        string text2 = num.ToString("d2") + "'";
+        m_theDate = num9 + num8 + num7 + num6 + num5 + num4 + timeZoneSign + num3 + text2;
+    }
+
+    public void Stream()
+    {
+        WriteLine2("stream");
+        WriteLineSub(m_textContent);
+        WriteLine2("endstream");
+    }
+
+    /// <summary>
+    /// Writes only the first m_outBufferCount bytes of m_outBuffer between the stream markers. If
+    /// nothing is buffered, the stream is empty.
+    /// </summary>
+    public void Stream3D()
+    {
+        WriteLine2("stream");
+
+        FileStream outputStream = m_outputStream;
+        if (outputStream != null && m_outBufferCount > 0)
+            outputStream.Write(m_outBuffer, 0, m_outBufferCount);
+
+        WriteLine2("endstream");
+    }
+
+    public unsafe void CreateCurves(IFXSceneGraph* pSceneGraph, IFXModel* parentNode, string parentNodeName, IList<ISolidBody> wireBodies, ref int setid)
+    {
+        string UniqueName;
+
+        int num = 0;
+        List<Pair<Point3D[], uint>> list = new List<Pair<Point3D[], uint>>();
+        foreach (ISolidBody body in wireBodies)
+        {
+            // Used when the body has no colour (RGB of -1). It is a packed 32-bit colour value.
+            uint num2 = 4282400832u;
+            if (body.RGB != -1)
+            {
+                num2 = (uint)body.RGB;
+            }
+            foreach (IEdge curve in body.Edges)
+            {
+                PolylineAccuracy polylineAccuracy = PolylineAccuracy.Drawing;
+                Point3D[] polyline = curve.GetPolyline(polylineAccuracy);
+                int num3 = polyline.Length;
+                // Edges with an empty polyline are left out of both the point total and the line
+                // set.
+                if (num3 > 0)
+                {
+                    // num is the total point count over all kept polylines, and it is passed to
+                    // CreateLineSet.
+                    num += num3;
+                    UniqueName = curve.GetAttribute(AttributeType.ID);
+                    if (string.IsNullOrEmpty(UniqueName))
+                    {
+                        // The fallback name is built from the parent name and the current line
+                        // count. GetUniqueName still disambiguates it.
+                        UniqueName = string.Format("{0} curve {1}", parentNodeName, list.Count);
+                    }
+                    UniqueName = GetUniqueName(UniqueName);
+                    Pair<Point3D[], uint> item = new Pair<Point3D[], uint>(polyline, num2);
+                    list.Add(item);
+                }
+            }
+        }
+        // No line set is created when no edge produced points.
+        if (list.Count > 0)
+        {
+            CreateLineSet(pSceneGraph, parentNode, parentNodeName, list, num, ref setid);
+        }
+    }
+
+    public unsafe IFXCoreServices* U3DGetCoreServices()
+    {
+        return m_pCoreServices;
+    }
+
+    public unsafe IFXNode* U3DGetWorldNode()
+    {
+        return m_pWorldNode;
+    }
+
+    public unsafe void U3DSetCoreServices(IFXCoreServices* value)
+    {
+        m_pCoreServices = value;
+    }
+
+    public unsafe void U3DSetWorldNode(IFXNode* value)
+    {
+        m_pWorldNode = value;
+    }
+
+    /// <summary>
+    /// Writes the text as ASCII without a line end. Null or empty text writes nothing. Returns the
+    /// stream position after writing.
+    /// </summary>
+    public int WriteLineSub(string theLine)
+    {
+        if (!string.IsNullOrEmpty(theLine))
+        {
+            byte[] bytes = m_AsciiEncoding.GetBytes(theLine);
+            m_outputStream.Write(bytes, 0, bytes.Length);
+        }
+        return (int)m_outputStream.Position;
+    }
+
+    /// <summary>
+    /// Ends the line with CR only.
+    /// </summary>
+    public int WriteLine1(string theLine)
+    {
+        WriteLineSub(theLine);
+        m_outputStream.WriteByte(0xd);
+        return (int)m_outputStream.Position;
+    }
+
+    /// <summary>
+    /// Ends the line with CR LF, as the stream keywords and xref lines use here.
+    /// </summary>
+    public int WriteLine2(string theLine)
+    {
+        WriteLineSub(theLine);
+        m_outputStream.WriteByte(0xd);
+        m_outputStream.WriteByte(0xa);
+        return (int)m_outputStream.Position;
+    }
+
+    public int WriteBytes(byte[] bytes, int offset, int count)
+    {
+        m_outputStream.Write(bytes, offset, count);
+        return (int)m_outputStream.Position;
+    }
+
+    /// <summary>
+    /// Returns the offset of the "xref" keyword, which the trailer's startxref must point to.
+    /// </summary>
+    public int Xref()
+    {
+        WriteLine2("                ");
+        int num, index, num4;
+        int[] numArray;
+        xRefFreeEntry freeEntry;
+        string messageText2;
+
+        int currPosition = (int)(m_outputStream.Position);
+
+        WriteLine2("xref");
+        int inputStreamPos;
+        // The count includes the free entry for object 0, so it is the object count plus 1.
+        int num5 = m_xRefList.Count + 1;
+        inputStreamPos = m_firstObjectNum - 1;
+
+        messageText2 = inputStreamPos.ToString() + " " + num5.ToString();
+        WriteLine2(messageText2);
+        freeEntry = new xRefFreeEntry();
+
+        // Each xref entry is exactly 20 bytes (0x14), including its own line end.
+        num4 = 0;
+        do
+        {
+            m_outputStream.WriteByte((byte)freeEntry.entry[num4]);
+            num4 = num4 + 1;
+        } while (num4 < 0x14);
+
+        num = 0;
+        if (0 < m_xRefList.Count)
+        {
+            do
+            {
+                index = 0;
+                do
+                {
+                    numArray = m_xRefList[num].entry;
+                    m_outputStream.WriteByte((byte)numArray[index]);
+                    index = index + 1;
+                } while (index < 0x14);
+                num = num + 1;
+            } while (num < m_xRefList.Count);
+        }
+
+        return currPosition;
+    }
+
+    public unsafe void GetBackGroundColor(float* a, float* r, float* g, float* b)
+    {
+        m_pdf3d.GetBackGroundColor(a, r, g, b);
+    }
+
+    public ModelView[] GetViews()
+    {
+        return m_pdf3d.GetViews();
+    }
+
+    public bool IsPortrait()
+    {
+        return m_pdf3d.IsPortrait();
+    }
+
+    /// <summary>
+    /// Only the explicit Dispose path stops the modeler; no native state is released from a
+    /// finalizer.
+    /// </summary>
+    protected virtual void Dispose([MarshalAs(UnmanagedType.I1)] bool disposing)
+    {
+        if (disposing)
+        {
+            StopModeler();
+        }
+    }
+
+    public void Dispose()
+    {
+        Dispose(true);
+        System.GC.SuppressFinalize(this);
+    }
+}

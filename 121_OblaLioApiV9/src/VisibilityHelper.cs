@@ -1,0 +1,33 @@
+using OblaLio.UserInterface;
+
+namespace OblaLio.Api.V9
+{
+	internal static class VisibilityHelper
+	{
+		/// <summary>
+		/// Null means no interaction override is set for this object in the given context.
+		/// </summary>
+		public static bool? GetVisible(OblaLio.IHasVisibility eval, IAppearanceContext context)
+		{
+			// The context must be a DocObject; the argument name "context" is passed so unwrap
+			// failures report the caller's parameter.
+			var inner = (IHasVisualOverride)DocObject.Unwrap("context", (DocObject)context);
+			return AppearanceHelper.GetVisibleOverrideForSelf(eval, inner, OverrideType.Interaction);
+		}
+
+		public static void SetVisible(OblaLio.IHasVisibility eval, IAppearanceContext context, bool? visible)
+		{
+			var inner = (IHasVisualOverride)DocObject.Unwrap("context", (DocObject) context);
+			// Passing null clears the override instead of forcing a visibility.
+			AppearanceHelper.SetVisibleOverrideForSelf(eval, visible, inner, true);
+		}
+
+		public static bool IsVisible(OblaLio.IHasVisibility eval, IAppearanceContext context)
+		{
+			var inner = (IHasVisualOverride)DocObject.Unwrap("context", (DocObject)context);
+			// Returns the resulting visibility after overrides, unlike GetVisible, which reports
+			// only the override itself.
+			return AppearanceHelper.IsVisible(eval, inner);
+		}
+	}
+}

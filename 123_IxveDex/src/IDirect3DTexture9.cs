@@ -1,0 +1,10 @@
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// Opaque 8-byte block; the long field gives 8-byte alignment.
+/// </summary>
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+internal unsafe struct IDirect3DTexture9
+{
+    long alignment;
+}

@@ -1,0 +1,13 @@
+using System.Runtime.InteropServices;
+
+namespace IxveDex
+{
+    /// <summary>
+    /// A 120-byte opaque block; the long field gives 8-byte alignment.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Size = 120)]
+    internal struct CNativeLight
+    {
+        long alignment;
+    }
+}

@@ -1,0 +1,13 @@
+using System.Runtime.InteropServices;
+
+namespace IxveDex
+{
+    /// <summary>
+    /// A 32-byte opaque block; the size sets pointer stride.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Size = 32)]
+    internal unsafe struct CNativeStateBlock
+    {
+        long alignment;
+    }
+}

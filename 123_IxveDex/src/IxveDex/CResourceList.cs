@@ -1,0 +1,13 @@
+using System.Runtime.InteropServices;
+
+namespace IxveDex
+{
+    /// <summary>
+    /// A 16-byte opaque block; the long field forces 8-byte alignment.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Size = 16)]
+    internal unsafe struct CResourceList
+    {
+        long alignment;
+    }
+}

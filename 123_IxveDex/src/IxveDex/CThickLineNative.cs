@@ -1,0 +1,13 @@
+using System.Runtime.InteropServices;
+
+namespace IxveDex
+{
+    /// <summary>
+    /// A 72-byte opaque block; keep the size matched to native.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Size = 72)]
+    internal unsafe struct CThickLineNative
+    {
+        long alignment;
+    }
+}

@@ -1,0 +1,45 @@
+using System.Runtime.InteropServices;
+
+namespace IxveDex.Generic
+{
+    /// <summary>
+    /// Releases the native data when disposed, but only when the base marks it as owned through
+    /// m_free.
+    /// </summary>
+    public unsafe class GraphicsBuffer<T> : IxveDex.GraphicsBuffer
+        where T : struct //必须一个结构
+    {
+        /// <summary>
+        /// The memory must come from the same C runtime allocator, otherwise freeing it corrupts
+        /// the heap.
+        /// </summary>
+        [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl)]
+        static extern void free(void* ptr);
+
+        void DisposeManaged() { FreeData(); }
+        void FreeData()
+        {
+            if (m_ptData != null)
+            {
+                if (m_free)
+                {
+                    free(m_ptData);
+                }
+                // Clearing the pointer makes a second dispose do nothing and avoids a double free.
+                m_ptData = null;
+            }
+        }
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                // The finally block ensures the base dispose still runs if freeing throws.
+                try   { DisposeManaged(); } finally
+                { base.Dispose(true ); }
+            }
+            else
+            try   { FreeData(); } finally
+            { base.Dispose(false); }
+        }
+    }
+}

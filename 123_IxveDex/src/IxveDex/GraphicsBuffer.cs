@@ -1,0 +1,131 @@
+using System;
+
+namespace IxveDex
+{
+    public unsafe class GraphicsBufferPosition
+    {
+        public CustomVertex.PositionOnly* m_ptData;
+    }
+    public unsafe class GraphicsBufferPositionNormal
+    {
+        public CustomVertex.PositionNormal* m_ptData;
+    }
+    public unsafe class GraphicsBufferPositionNormalTextured
+    {
+        public CustomVertex.PositionNormalTextured* m_ptData;
+    }
+    public unsafe class GraphicsBufferPositionNormalColored
+    {
+        public CustomVertex.PositionNormalColored* m_ptData;
+    }
+    public unsafe class GraphicsBufferPositionTextured
+    {
+        public CustomVertex.PositionTextured* m_ptData;
+    }
+    public unsafe class GraphicsBufferPositionTextured4
+    {
+        public CustomVertex.PositionTextured4* m_ptData;
+    }
+    public unsafe class GraphicsBufferPositionColored
+    {
+        public CustomVertex.PositionColored* m_ptData;
+    }
+    public unsafe class GraphicsBufferPositionIndexed
+    {
+        public CustomVertex.PositionIndexed* m_ptData;
+    }
+    public unsafe class GraphicsBufferTransformedColored
+    {
+        public CustomVertex.TransformedColored* m_ptData;
+    }
+    public unsafe class GraphicsBufferTransformedColoredTextured
+    {
+        public CustomVertex.TransformedColoredTextured* m_ptData;
+    }
+    public unsafe class GraphicsBufferPositionColoredIndexed
+    {
+        public CustomVertex.PositionColoredIndexed* m_ptData;
+    }
+    public unsafe class GraphicsBufferTransformedTextured
+    {
+        public CustomVertex.TransformedTextured* m_ptData;
+    }
+    /// <summary>
+    /// The pitch is the row length in bytes as reported when the surface is locked, and it can
+    /// exceed width times element size because of padding.
+    /// </summary>
+    public unsafe struct GraphicsBufferR16
+    {
+        public readonly int Pitch;
+
+        /// <summary>
+        /// The pointer is not owned, so it stays valid only while the surface remains locked.
+        /// </summary>
+        Int16* m_ptData;
+        public GraphicsBufferR16(Int16* ptData, int pitch)
+        {
+            m_ptData = ptData; Pitch = pitch;
+        }
+    }
+    public unsafe struct GraphicsBufferR32
+    {
+        public readonly int Pitch;
+
+        Single* m_ptData;
+        public GraphicsBufferR32(Single* ptData, int pitch)
+        {
+            m_ptData = ptData; Pitch = pitch;
+        }
+    }
+    /// <summary>
+    /// Field order matches the G32R32 surface layout, with green stored first.
+    /// </summary>
+    public struct GreenRedPair
+    {
+        public Single Green;
+        public Single Red;
+
+        public override string ToString()
+        {
+            return string.Format("G: {0}, R: {1}", Green, Red);
+        }
+    }
+    /// <summary>
+    /// Each texel is 8 bytes, made up of two 32-bit floats.
+    /// </summary>
+    public unsafe struct GraphicsBufferG32R32
+    {
+        public readonly int Pitch;
+
+        GreenRedPair* m_ptData;
+        public GraphicsBufferG32R32(GreenRedPair* ptData, int pitch)
+        {
+            m_ptData = ptData; Pitch = pitch;
+        }
+    }
+    /// <summary>
+    /// Byte order in memory is red, green, blue, alpha, so it must match the locked surface format.
+    /// </summary>
+    public struct RGBA
+    {
+        public byte Red;
+        public byte Green;
+        public byte Blue;
+        public byte Alpha;
+
+        public override string ToString()
+        {
+            return string.Format("R: {0}, G: {1}, B: {2}, A: {3}", Red, Green, Blue, Alpha);
+        }
+    }
+    public unsafe struct GraphicsBufferRGBA
+    {
+        public readonly int Pitch;
+
+        RGBA* m_ptData;
+        public GraphicsBufferRGBA(RGBA* ptData, int pitch)
+        {
+            m_ptData = ptData; Pitch = pitch;
+        }
+    }
+}

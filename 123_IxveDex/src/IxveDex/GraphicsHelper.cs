@@ -1,0 +1,127 @@
+#define TRACE
+
+using System;
+using System.Diagnostics;
+
+namespace IxveDex
+{
+	public class GraphicsHelper
+	{
+		public static Device Device;
+		public static Stopwatch Stopwatch;
+		static GraphicsHelper()
+		{
+			// Measures time from the first use of this class.
+			GraphicsHelper.Stopwatch = new Stopwatch();
+			GraphicsHelper.Stopwatch.Start();
+		}
+		public static event EventHandler DeviceCreated;
+		public static void OnDeviceCreated()
+		{
+			EventHandler eventHandler = DeviceCreated;
+			if (eventHandler != null) eventHandler(Device, EventArgs.Empty);
+		}
+		public static bool CreateDevice(Renderer type, IntPtr handle, Int32 width, Int32 height, Int32 quality, out Device device)
+		{
+			Exception xC = null, xW = null;
+			device = null;
+			try
+			{
+				if (type == Renderer.DirectX_11 || type == Renderer.WARP)
+				{
+					device = Device.Create(handle, type, width, height, quality);
+				}
+			}
+			catch (Exception e1)
+			{
+				xC = e1;
+				Trace.WriteLine(String.Format("\n!Error creating {0}: {1}", type, xC.Message));
+			}
+			// Renderer types other than DirectX_11 and WARP skip the first attempt and go straight
+			// to WARP.
+			if (device == null)
+			{
+				// A failed WARP request is not retried.
+				if (type != Renderer.WARP)
+				{
+					try
+					{
+						device = Device.Create(handle, Renderer.WARP, width, height, quality);
+					}
+					catch (Exception e1)
+					{
+						xW = e1;
+						Trace.WriteLine(String.Format("\n!Error creating {0}: {1}", Renderer.WARP, xW.Message));
+					}
+				}
+				if (device == null)
+				{
+					return false;
+				}
+			}
+			// The static Device is set only on success and before the event, so handlers can read
+			// it.
+			Device = device;
+			OnDeviceCreated();
+			return true;
+		}
+		/// <summary>
+		/// Gives an index from 0 to 3; test on and write off gives 2.
+		/// </summary>
+		public static Int32 DepthState(bool depthTest, bool depthWrite)
+		{
+			return (depthTest ? 1 : 0) * 2 + (depthWrite ? 1 : 0);
+		}
+		public static Int32 BlendState(bool blend, bool colorWrite)
+		{
+			return (blend ? 1 : 0) * 2 + (colorWrite ? 1 : 0);
+		}
+		public static Int32 BlendState(bool blend)
+		{
+			return (blend ? 1 : 0) * 2 + 1; // always colorWrite
+		}
+		public static void Delete<T>(T[] disposable) where T : IDisposable // allow null element
+		{
+			if (disposable != null)
+			{
+				for (Int32 index = 0; index < disposable.Length; ++index)
+				{
+					(disposable[index] as IDisposable)?.Dispose();
+				}
+			}
+		}
+		public static void Delete<T>(ref T[] disposable) where T : IDisposable // allow null element
+		{
+			if (disposable != null)
+			{
+				for (Int32 index = 0; index < disposable.Length; ++index)
+				{
+					(disposable[index] as IDisposable)?.Dispose();
+				}
+				// Nulling the caller's reference makes a repeated call do nothing, so nothing is
+				// disposed twice.
+				disposable = null;
+			}
+		}
+		public static void Delete<T>(ref T disposable) where T : IDisposable // allow null element
+		{
+			if (disposable != null)
+			{
+				(disposable as IDisposable)?.Dispose();
+				disposable = default(T);
+			}
+		}
+		unsafe internal static bool IsTif(byte* ptBytes, Int32 size)
+		{
+			// Reads the first four bytes as one native-order word, so the buffer must hold at
+			// least four readable bytes. On a little-endian host "II*\0" reads as 0x002A4949.
+			switch (*(UInt32*)ptBytes)
+			{
+				case 0x002A4949: // little-endian TIFF
+				case 0x2A004D4D: // big-endian TIFF
+					return true;
+			}
+			return false;
+		}
+	}
+}

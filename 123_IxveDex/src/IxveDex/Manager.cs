@@ -1,0 +1,44 @@
+using System;
+using System.Resources;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+
+namespace IxveDex
+{
+    /// <summary>
+    /// Sealed, so Dispose(bool) is protected rather than virtual.
+    /// </summary>
+    public sealed class Manager : IDisposable
+    {
+        internal static Manager m_hInstance;
+        internal ResourceManager m_resourceManager;
+        /// <summary>
+        /// This is a raw COM interface pointer. The garbage collector does not release it.
+        /// </summary>
+        internal unsafe IWICImagingFactory* m_ptWicFactory;
+
+        private void DisposeManaged() {}
+        private void DisposeUnmanaged() {}
+
+        static Manager()
+        {
+        }
+
+        [HandleProcessCorruptedStateExceptions]
+        protected void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        {
+            if (A_0)
+            {
+                DisposeManaged();
+                return;
+            }
+            DisposeUnmanaged();
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+}

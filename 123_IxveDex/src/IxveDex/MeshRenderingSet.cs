@@ -1,0 +1,16 @@
+namespace IxveDex
+{
+    namespace Direct3D
+    {
+        /// <summary>
+        /// The two arrays are separate, and neither may be null.
+        /// </summary>
+        public struct MeshRenderingSet
+        {
+
+            public VertexBuffer[] Vertices;
+
+            public IndexBuffer[] Indices;
+        }
+    }
+}

@@ -1,0 +1,91 @@
+using System;
+using System.Drawing;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+
+namespace IxveDex
+{
+    public partial class Surface : IDisposable
+    {
+        /// <summary>
+        /// Set once in the constructor.
+        /// </summary>
+        public readonly int Width;
+        public readonly int Height;
+        internal Device m_device;
+        internal unsafe void* m_ptNative;
+
+        /// <summary>
+        /// The null check keeps DeleteNative from running when the surface has no native object.
+        /// </summary>
+        private unsafe void DisposeManaged()
+        {
+            if (m_ptNative != null)
+            {
+                DeleteNative();
+            }
+        }
+
+        private unsafe void DisposeUnmanaged()
+        {
+            if (m_ptNative != null)
+            {
+                DeleteNative();
+            }
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe virtual bool Lock(Rectangle? rect, LockFlags flags, out GraphicsBufferG32R32 buffer)
+        {
+            if (rect != null)
+            {
+                var rect2 = rect.Value;
+            }
+            buffer = new GraphicsBufferG32R32(0L, 0);
+            return false;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe virtual bool Lock(Rectangle? rect, LockFlags flags, out GraphicsBufferR32 buffer)
+        {
+            if (rect != null)
+            {
+                var rect2 = rect.Value;
+            }
+            buffer = new GraphicsBufferR32(0L, 0);
+            return false;
+        }
+
+        /// <summary>
+        /// ptNative is stored and added to device.m_surfaces before the surface is handed out.
+        /// </summary>
+        internal unsafe Surface(Device device, int width, int height, void* ptNative)
+        {
+            m_device = device;
+            Width = width;
+            Height = height;
+            m_ptNative = ptNative;
+            // This records the native pointer in the device's surface list.
+            device.Add(device.m_surfaces, ptNative);
+        }
+
+        [HandleProcessCorruptedStateExceptions]
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        {
+            if (A_0)
+            {
+                DisposeManaged();
+                return;
+            }
+            DisposeUnmanaged();
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            // Suppressing finalization after Dispose(true) keeps DisposeUnmanaged from running
+            // again.
+            GC.SuppressFinalize(this);
+        }
+    }
+}

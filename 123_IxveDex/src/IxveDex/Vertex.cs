@@ -1,0 +1,30 @@
+#region 引用命名空间
+using Microsoft.DirectX;
+#endregion 引用命名空间
+
+namespace IxveDex
+{
+    public struct Vertex
+    {
+        public Vector3 PositionVector;
+        public Vector3 NormalVector;
+        public float TextureU, TextureV;
+
+        /// <summary>
+        /// Each call builds a new value from the float fields, so precision is limited to float.
+        /// </summary>
+        public Point3D Position { get {var r = new Point3D(PositionVector.X, PositionVector.Y, PositionVector.Z); return r; } }
+        public Direction Normal { get {var r = new Direction(NormalVector.X, NormalVector.Y, NormalVector.Z); return r; } }
+        public ParamUV ParamUV { get {var r = new ParamUV(); r.U = TextureU; r.V = TextureV; return r; } }
+
+        public Vertex(double px, double py, double pz,
+                      double nx, double ny, double nz,
+                      float u, float v)
+        {
+            // Doubles are narrowed to float because the GPU vertex layout stores single precision.
+            PositionVector.X = (float)px; PositionVector.Y = (float)py; PositionVector.Z = (float)pz;
+            NormalVector.X = (float)nx; NormalVector.Y = (float)ny; NormalVector.Z = (float)nz;
+            TextureU=u;TextureV=v;
+        }
+    }
+}

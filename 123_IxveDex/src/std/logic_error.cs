@@ -1,0 +1,10 @@
+using System.Runtime.InteropServices;
+
+namespace std
+{
+    [StructLayout(LayoutKind.Sequential, Size = 24)]
+    unsafe struct logic_error
+    {
+        long alignment;
+    }
+}

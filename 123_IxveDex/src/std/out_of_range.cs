@@ -1,0 +1,10 @@
+using System.Runtime.InteropServices;
+
+namespace std
+{
+    [StructLayout(LayoutKind.Sequential, Size = 24)]
+    unsafe struct out_of_range
+    {
+        long alignment;
+    }
+}

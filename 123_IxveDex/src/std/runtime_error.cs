@@ -1,0 +1,10 @@
+using System.Runtime.InteropServices;
+
+namespace std
+{
+    [StructLayout(LayoutKind.Sequential, Size = 24)]
+    unsafe struct runtime_error
+    {
+        long alignment;
+    }
+}

@@ -1,0 +1,12 @@
+using OblaLio.Geometry;
+using OblaLio.Modeler;
+using interop = OblaLio.Base.Interop;
+namespace OblaLio{
+    public partial interface IEdgeTreatmentDef : IWrapperDef {
+        /// <summary>
+        /// Evaluating the definition in a context yields the treatment for that context.
+        /// </summary>
+        new IEdgeTreatment GetEvaluation(IEvalContext context);
+        double BlendRadius { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using OblaLio.Geometry;
+using OblaLio.Modeler;
+using interop = OblaLio.Base.Interop;
+namespace OblaLio{
+    
+    public partial interface IEquationSurfaceInfoDef : IWrapperDef {
+        /// <summary>
+        /// The definition holds the expression bundle and parameters that evaluations expose.
+        /// </summary>
+        IExpressionBundle Bundle { get; set; }
+        IList<System.Tuple<string,double>> Parameters { get; set; }
+        new IEquationSurfaceInfo GetEvaluation(IEvalContext context);
+    }
+}

@@ -1,0 +1,12 @@
+using OblaLio.Geometry;
+using OblaLio.Modeler;
+using interop = OblaLio.Base.Interop;
+namespace OblaLio{
+    public partial interface IFaceTreatmentDef : IWrapperDef {
+        /// <summary>
+        /// Evaluating the definition in a context yields the face treatment for that context.
+        /// </summary>
+        new IFaceTreatment GetEvaluation(IEvalContext context);
+        bool IsMachined { get; set; }
+    }
+}

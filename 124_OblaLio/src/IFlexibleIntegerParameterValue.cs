@@ -1,0 +1,6 @@
+namespace OblaLio{
+    public partial interface IFlexibleIntegerParameterValue : IFlexibleParameterValue {
+        
+        int Value { get; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace OblaLio{
+    public partial interface IFlexibleStringParameterValue : IFlexibleParameterValue {
+        
+        string Value { get; }
+    }
+}

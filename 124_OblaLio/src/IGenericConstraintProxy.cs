@@ -1,0 +1,5 @@
+namespace OblaLio{
+    public partial interface IGenericConstraintProxy : IGenericSCProxy {
+        IMoniker<IGenericConstraintProxy> Moniker { get; }
+    }
+}

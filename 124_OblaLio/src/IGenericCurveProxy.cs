@@ -1,0 +1,5 @@
+namespace OblaLio{
+    public partial interface IGenericCurveProxy : IGenericSCProxy {
+        IMoniker<IGenericCurveProxy> Moniker { get; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace OblaLio{
+    public partial interface IGenericDCMProxy{
+        bool IsEnabled { get; }
+        IDocument Document { get; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace OblaLio{
+    public partial interface IGeometricIntersection {
+        IGeometric First { get; }
+        IGeometric Second { get; }
+    }
+}

@@ -1,0 +1,5 @@
+namespace OblaLio{
+    public partial interface IHasDimensionProxy{
+        IGenericConstraintProxy DimensionProxy { get; set; }
+    }
+}

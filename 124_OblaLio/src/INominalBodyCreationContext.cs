@@ -1,0 +1,11 @@
+using System.Drawing;
+
+namespace OblaLio
+{
+	public interface INominalBodyCreationContext
+	{
+		ILayer CurrentLayer { get; }
+
+		Color? CreationColor { get; }
+	}
+}

@@ -1,0 +1,12 @@
+namespace OblaLio
+{
+    /// <summary>
+    /// The zero default is RFS.
+    /// </summary>
+    public enum MaterialConditionModifier
+    {
+        RFS,
+        LMC,
+        MMC
+    }
+}

@@ -1,0 +1,16 @@
+namespace OblaLio
+{
+    /// <summary>
+    /// The default value, zero, is Coaxial.
+    /// </summary>
+    public enum MatingConditionType
+    {
+        Coaxial,
+        Orientation,
+        Alignment,
+        FrameAlignment,
+        Anchor,
+        Gear,
+        Rigid
+    }
+}

@@ -1,0 +1,11 @@
+namespace OblaLio
+{
+    /// <summary>
+    /// Resolvable is zero and so is the default filter.
+    /// </summary>
+    public enum MatingDependencyFilter
+    { 
+        Resolvable,
+        All
+    }
+}

@@ -1,0 +1,328 @@
+using System.Collections.Generic;
+using System.IO;
+using OblaLio.Geometry;
+using OblaLio.Modeler;
+
+namespace OblaLio
+{
+    public enum AlignmentDirection
+    {
+        Horizontal,
+        Vertical,
+        Aligned
+    }
+
+    public enum AnnotationDisplayType
+    {
+        None,
+        DirectionArrow,
+        DirectionArrowThin,
+        RotationArrow,
+        SupportBall,
+        SupportCylindrical,
+        SupportHinged,
+        SupportPlaner,
+        FlowArrows,
+        DirectionArrowFixed,
+        DirectionArrowFree,
+        RotationArrowFixed,
+        RotationArrowNoAxis,
+        RotationFreeArrow,
+        ArrowAllDirectionalSolid,
+        ArrowBiDirectionalSolid,
+        ArrowBiDirectionalHollow,
+        ArrowQuadDirectionalHollow,
+        DirectionArrowDouble,
+        DirectionArrowThinDouble,
+        DirectionArrowThinWithPlane,
+        CylRadialArrowSolid,
+        CylRotationArrowBiDirectionalSolid,
+        CylRotationArrowBiDirectionalHollow
+    }
+
+    public struct AnnotationLocation
+    {
+        public IEvaluation Eval;
+        public Point3D Anchor;
+        public IList<ILocationDisplayInfo> ShapeLocations;
+    }
+
+    /// <summary>
+    /// Values start at 1, so a default-initialized field holds 0, which names no member.
+    /// </summary>
+    public enum AssociationTypes
+    {
+        Curve = 1,
+        Surface = 2,
+        Deleted = 3
+    }
+
+    public enum AxisType
+    {
+        X,
+        Y,
+        Z,
+        None
+    }
+
+    public enum BillOfMaterialsType
+    {
+        TopLevel,
+        PartsOnly,
+        Indented
+    }
+
+    public enum BlendType
+    {
+        ConstantRadiusEdgeBlend,
+        VariableRadiusEdgeBlend,
+        ThreeFacesBlend,
+        Chamfer,
+        Vertex2D
+    }
+
+    public enum BomColumnType
+    {
+        Custom,
+        ItemNumber,
+        PartNumber,
+        Qty
+    }
+
+    /// <summary>
+    /// Legacy and Default come before Undefined, so the default value 0 means Legacy, not
+    /// Undefined.
+    /// </summary>
+    public enum ChiralityFlag
+    {
+        Legacy,
+        Default,
+        Undefined,
+        MaxMax,
+        MaxMin,
+        MinMax,
+        MinMin,
+        Flip,
+        NoFlip
+    }
+
+    public enum ClickType
+    {
+        Single,
+        Double,
+        Triple
+    }
+
+    public enum CompositeSegmentType
+    {
+        Section,
+        OffsetStep,
+        ArcStep
+    }
+
+    /// <summary>
+    /// Members list every ordered combination of up to three datum kinds, starting with None.
+    /// Inserting members would shift the values of all later names.
+    /// </summary>
+    internal enum DatumSystemType
+    {
+        None,
+        Point,
+        PointPoint,
+        PointPointPoint,
+        PointPointAxis,
+        PointPointPlane,
+        PointPointCone,
+        PointAxis,
+        PointAxisPoint,
+        PointAxisAxis,
+        PointAxisPlane,
+        PointAxisCone,
+        PointPlane,
+        PointPlanePoint,
+        PointPlaneAxis,
+        PointPlanePlane,
+        PointPlaneCone,
+        PointCone,
+        PointConePoint,
+        PointConeAxis,
+        PointConePlane,
+        PointConeCone,
+        Axis,
+        AxisPoint,
+        AxisPointPoint,
+        AxisPointAxis,
+        AxisPointPlane,
+        AxisPointCone,
+        AxisAxis,
+        AxisAxisPoint,
+        AxisAxisAxis,
+        AxisAxisPlane,
+        AxisAxisCone,
+        AxisPlane,
+        AxisPlanePoint,
+        AxisPlaneAxis,
+        AxisPlanePlane,
+        AxisPlaneCone,
+        AxisCone,
+        AxisConePoint,
+        AxisConeAxis,
+        AxisConePlane,
+        AxisConeCone,
+        Plane,
+        PlanePoint,
+        PlanePointPoint,
+        PlanePointAxis,
+        PlanePointPlane,
+        PlanePointCone,
+        PlaneAxis,
+        PlaneAxisPoint,
+        PlaneAxisAxis,
+        PlaneAxisPlane,
+        PlaneAxisCone,
+        PlanePlane,
+        PlanePlanePoint,
+        PlanePlaneAxis,
+        PlanePlanePlane,
+        PlanePlaneCone,
+        PlaneCone,
+        PlaneConePoint,
+        PlaneConeAxis,
+        PlaneConePlane,
+        PlaneConeCone,
+        Cone,
+        ConePoint,
+        ConePointPoint,
+        ConePointAxis,
+        ConePointPlane,
+        ConePointCone,
+        ConeAxis,
+        ConeAxisPoint,
+        ConeAxisAxis,
+        ConeAxisPlane,
+        ConeAxisCone,
+        ConePlane,
+        ConePlanePoint,
+        ConePlaneAxis,
+        ConePlanePlane,
+        ConePlaneCone,
+        ConeCone,
+        ConeConePoint,
+        ConeConeAxis,
+        ConeConePlane,
+        ConeConeCone
+    }
+
+    public enum DatumTargetCircleType
+    {
+        ThreePointAxis,
+        Circle,
+        Band
+    }
+
+    public enum DatumTargetPointType
+    {
+        Point,
+        Circular,
+        Rectangular
+    }
+
+    public enum DatumType
+    {
+        Reference,
+        Mirror,
+        Blend,
+        Transparent,
+        Analysis,
+        Dispose
+    }
+
+    public enum DegreeOfFreedom
+    {
+        X,
+        Y,
+        Z,
+        U,
+        V,
+        W
+    }
+
+    /// <summary>
+    /// Backed by a byte, so values must stay within 0 to 255.
+    /// </summary>
+    public enum DesignBodyType : byte
+    {
+        Solid,
+        OpenForm,
+        Layout
+    }
+
+    public enum DimensionToleranceType
+    {
+        None,
+        Basic,
+        Limits,
+        PlusMinus,
+        PlusMinusSymmetric,
+        Min,
+        Max,
+        LimitsAndFits
+    }
+
+    public delegate void DocumentChangedHandler(MeshDef sender, OnDocumentChangedEventArgs e);
+
+    public enum EditMode
+    {
+        None,
+        Light,
+        Full
+    }
+
+    /// <summary>
+    /// Each value except None is a distinct power of two, so the values can be combined as bit
+    /// flags. For example, ConstantRound plus VariableRound gives 5.
+    /// </summary>
+    public enum EditingType
+    {
+        None = 0,
+        ConstantRound = 1,
+        ConstantChamfer = 2,
+        VariableRound = 4,
+        RoundToChamfer = 8,
+        ChamferToRound = 16,
+        /// <summary>
+        /// The member name is used as it stands. Renaming it would change its string form.
+        /// </summary>
+        ToVriableRound = 32
+    }
+
+    public delegate bool ExportMultipleModelerBodiesDelegate(ICollection<ISolidBody> modelerBody, ModelerImplementation modeler, IModelerVersion saveVersion, Stream oStream);
+
+    public enum ExtentType
+    {
+        XExtent,
+        YExtent,
+        ZExtent
+    }
+
+    public enum FaceOffsetSide
+    {
+        Any,
+        Normal,
+        OppositeToNormal
+    }
+
+    public enum FacePointType
+    {
+        ConeApex,
+        SphereCenter,
+        SkewConeApex
+    }
+
+    public enum FillPatternType
+    {
+        Grid,
+        Offset,
+        Skewed
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace OblaLio
+{
+    /// <summary>Modification lock type</summary>
+    [Flags]
+    public enum ModificationLockType
+    {
+        /// <summary>Bodies are not modification locked</summary>
+        None = 0x00,
+        /// <summary>Bodies are modification locked</summary>
+        DefinitionLocked = 0x01
+    }
+}

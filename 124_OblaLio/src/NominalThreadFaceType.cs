@@ -1,0 +1,12 @@
+namespace OblaLio
+{
+    /// <summary>
+    /// ThreadFace is the zero default.
+    /// </summary>
+    public enum NominalThreadFaceType
+    {
+        ThreadFace,
+        EndFace,
+        RunoutFace
+    }
+}

@@ -1,0 +1,21 @@
+using OblaLio.Xml.Serialization;
+
+namespace OblaLio
+{
+    /// <summary>
+    /// Control how thickness is applied to new faces when faces have relationships. <see 
+    /// href="TechDocs://Ribbon_Tab_Repair_Group_Command_Thicken/ThickenToolTrickyBehaviors.htm#relationshipabaseline"/>
+    /// </summary>
+    [XmlImmutableNotExtensibleEnumerationAttribute]
+    public enum OffsetRelationshipBaseline
+    {
+        /// <summary>
+        /// None is zero and marks no baseline. This enumeration is marked XML immutable and not
+        /// extensible, so its members and values must stay fixed.
+        /// </summary>
+        None = 0,
+        First = 1,
+        Second = 2,
+        Center = 3,
+    }
+}

@@ -1,0 +1,347 @@
+using System;
+using System.Collections.Generic;
+using OblaLio.Collections;
+using OblaLio.Geometry;
+using OblaLio.Xml.Serialization;
+
+using System.Linq;
+
+namespace OblaLio
+{
+	/// <summary>
+	/// Derived point that follows a datum target point's attachment point through its moniker, so
+	/// the point stays tied to the target as the model changes.
+	/// </summary>
+	[Serializable]
+	public class PointOfDatumTargetPoint : DerivedGeometryBase, IDerivedPointGeometry, IDerivedGeometry, IDerivedObject, IHasDeterminants, ICheckIsValid, ICopyRemappable<IDerivedObject>, IEquatable<IDerivedObject>, ICopyFreezeable<IDerivedObject>, ICopyReversible<IDerivedObject>, ICopyRemappable<IDerivedGeometry>, IEquatable<IDerivedGeometry>, IHasXmlUnknownData, IXmlUnknownDataEventProvider, ICopyFreezeable<IDerivedGeometry>, ICopyReversible<IDerivedGeometry>, IHasExtremes, IDerivedTrimmedCurveGeometry, IDerivedProjectedTrimmedCurve, IDerivedBoundedGeometry, IHasProjectedExtremes
+	{
+		#region Copier functions.
+
+		/// <summary>
+		/// A point has no direction, so the reversed copy is a plain shallow clone that shares the
+		/// moniker.
+		/// </summary>
+		public IDerivedGeometry GetReversedCopy()
+		{
+			return (IDerivedGeometry) base.MemberwiseClone();
+		}
+		IDerivedObject ICopyReversible<IDerivedObject>.GetReversedCopy()
+		{
+			return this.GetReversedCopy();
+		}
+
+		/// <summary>
+		/// Null when the target does not resolve in this context.
+		/// </summary>
+		public IDatumTargetPoint GetDatumTargetPoint(IEvalContext context)
+		{
+			return datumTargetPointMoniker.Resolve(context);
+		}
+
+		/// <summary>
+		/// The point is recomputed from the moniker on every call, so the frozen copy is a shallow
+		/// clone and the context and predicate go unused.
+		/// </summary>
+		public IDerivedGeometry GetFrozenCopy(IEvalContext context, Predicate<IEvaluation> freezePredicate)
+		{
+			return (IDerivedGeometry) base.MemberwiseClone();
+		}
+		IDerivedObject ICopyFreezeable<IDerivedObject>.GetFrozenCopy(IEvalContext context, Predicate<IEvaluation> freezePredicate)
+		{
+			return this.GetFrozenCopy(context, freezePredicate);
+		}
+
+		#endregion
+		#region Creation
+
+		public static PointOfDatumTargetPoint TryCreate(IDatumTargetPoint datumTargetPoint)
+		{
+			if (datumTargetPoint == null)
+			{
+				return null;
+			}
+			return new PointOfDatumTargetPoint(datumTargetPoint);
+		}
+
+		public PointOfDatumTargetPoint(IDatumTargetPoint dt)
+		{
+			this.datumTargetPointMoniker = dt.Moniker;
+		}
+
+		public PointOfDatumTargetPoint(IMoniker<IDatumTargetPoint> dt)
+		{
+			this.datumTargetPointMoniker = dt;
+		}
+
+		protected PointOfDatumTargetPoint()
+		{
+		}
+
+		#endregion
+
+		#region IDerivedObject
+		object IDerivedObject.DerivedObject(IEvalContext context, bool forcePaperSpace)
+		{
+			return this.GetDerivedGeometry(context, forcePaperSpace);
+		}
+
+
+		#endregion
+
+		#region IHasDeterminants
+		public ICollection<IEvaluation> Determinants(IEvalContext context)
+		{
+			return DerivedGeometryHelper.CreateSingleDeterminantCollection(context, this.datumTargetPointMoniker);
+		}
+		#endregion
+
+		#region ICheckIsValid
+		public bool IsValid(IDocument doc)
+		{
+			if (this.datumTargetPointMoniker == null)
+			{
+				return false;
+			}
+			return this.datumTargetPointMoniker.IsResolvable(doc, null);
+		}
+		/// <summary>
+		/// Returns true with an empty list when the target still resolves directly. Otherwise it
+		/// returns false and builds one replacement per survivor of the target.
+		/// </summary>
+		public bool IsValidOrGetSurvivors<T>(IDocument doc, out ICollection<T> survivors)
+		{
+			if (this.datumTargetPointMoniker == null)
+			{
+				return TryGetHelper.FailedCollection<T>(out survivors);
+			}
+			if (this.datumTargetPointMoniker.IsDirectlyResolvable(doc, null))
+			{
+				survivors = EmptyCollection<T>.Default;
+				return true;
+			}
+			// ToArray runs the query now, so the survivors are not looked up again each time the
+			// caller walks the list.
+			survivors = doc.GetSurvivors(this.datumTargetPointMoniker).Select(survivor => new PointOfDatumTargetPoint(survivor.ConvertToTypedMoniker<IDatumTargetPoint>())).Cast<T>().ToArray();
+			return false;
+		}
+		bool IDerivedPointGeometry.IsValidOrGetSurvivors(IDocument doc, out ICollection<IDerivedPointGeometry> survivors)
+		{
+			return IsValidOrGetSurvivors(doc, out survivors);
+		}
+
+		bool IDerivedTrimmedCurveGeometry.IsValidOrGetSurvivors(IDocument doc, out ICollection<IDerivedTrimmedCurveGeometry> survivors)
+		{
+			return IsValidOrGetSurvivors(doc, out survivors);
+		}
+
+		#endregion
+		#region IDependencyNode
+		/// <summary>
+		/// Only a datum target point that this moniker resolves to counts as a dependency; other
+		/// evaluations always give false.
+		/// </summary>
+		public bool IsDependentOn(IEvaluation eval)
+		{
+			if (this.datumTargetPointMoniker == null)
+			{
+				return false;
+			}
+			IDatumTargetPoint point = eval as IDatumTargetPoint;
+			if (point == null)
+			{
+				return false;
+			}
+			return this.datumTargetPointMoniker.ResolvesTo(point);
+		}
+		#endregion
+
+		IGeometry IDerivedGeometry.GetDerivedGeometry(IEvalContext context, bool forcePaperSpace)
+		{
+			return GetDerivedGeometry(context, forcePaperSpace);
+		}
+
+		#region IDerivedGeometry
+		protected override bool EqualData(IDerivedGeometry other)
+		{
+			var p = other as PointOfDatumTargetPoint;
+			if (p == null)
+				return false;
+			return Equals(datumTargetPointMoniker, p.datumTargetPointMoniker);
+		}
+
+		/// <summary>
+		/// Null when the target does not resolve in this context or has no attachment point; every
+		/// caller passes this null on as failure.
+		/// </summary>
+		Point3D? GetPoint(IEvalContext context)
+		{
+			IDatumTargetPoint dt = datumTargetPointMoniker.Resolve(context);
+			if (dt == null)
+			{
+				return null;
+			}
+			if (dt.TryGetAttachmentPoint(out Point3D result))
+			{
+				return result;
+			}
+			return null;
+		}
+		PointGeometryCurve GetDerivedPointGeometryCurve(IEvalContext context)
+		{
+			Point3D? point = GetPoint(context);
+			if (point == null)
+			{
+				return null;
+			}
+			return new PointGeometryCurve(point.Value);
+		}
+		public IPointCurve GetDerivedGeometry(IEvalContext context, bool forcePaperSpace)
+		{
+			return GetDerivedPointGeometryCurve(context);
+		}
+		/// <summary>
+		/// The point is always taken from the target's attachment point, so newPoint is ignored.
+		/// </summary>
+		public IDerivedPointGeometry CopyAndSetForm(IEvalContext context, Point3D newPoint)
+		{
+			return new PointOfDatumTargetPoint(datumTargetPointMoniker);
+		}
+		ITrimmedCurve IDerivedTrimmedCurveGeometry.GetDerivedGeometry(IEvalContext context, bool forcePaperSpace)
+		{
+			var curve = GetDerivedPointGeometryCurve(context);
+			// A null context also gives null here, even when a curve was found.
+			if (context == null || curve == null)
+			{
+				return null;
+			}
+			return TrimmedCurve.Create(curve);
+		}
+
+		#endregion
+
+		#region IDerivedBoundedGeometry
+		public IBoundedSpatial GetBoundedGeometry(IEvalContext context, IPlane plane, bool implicitSplineProjections, bool forcePaperSpace)
+		{
+			return GetProjectedGeometry(context, plane, implicitSplineProjections, forcePaperSpace);
+		}
+
+		#endregion
+
+		#region IDerivedProjectedTrimmedCurve
+		/// <summary>
+		/// The projected point is the perpendicular projection of the attachment point onto the
+		/// plane, as a trimmed curve of one point; a null context, null plane or unresolved point
+		/// gives null.
+		/// </summary>
+		public ITrimmedCurve GetProjectedGeometry(IEvalContext context, IPlane plane, bool implicitSplineProjections, bool forcePaperSpace)
+		{
+			return GetProjectedGeometry(context, plane, forcePaperSpace, () =>
+			{
+				if (context == null || plane == null)
+				{
+					return null;
+				}
+				Point3D? testPoint = GetPoint(context);
+				if (testPoint == null)
+				{
+					return null;
+				}
+				var testCurve = new PointGeometryCurve(plane.ProjectPoint(testPoint.Value).Point);
+				return TrimmedCurve.Create(testCurve);
+			});
+		}
+
+		#endregion
+
+		#region IHasProjectedExtremes
+		public bool TryGetProjectionReferenceHeight(IEvalContext context, IPlane plane, bool forcePaperSpace, out Interval heightRange, out double defaultHeight)
+		{
+			Point3D? point = GetPoint(context);
+			if (point == null)
+			{
+				heightRange = Interval.Empty;
+				defaultHeight = 0;
+				return false;
+			}
+			return DerivedGeometryHelper.TryGetDefaultProjectedReferenceHeight(point.Value, plane, out heightRange, out defaultHeight);
+		}
+		#endregion
+		#region IHasExtremes
+
+		/// <summary>
+		/// A single point is its own extreme in every direction, so the directions are ignored. On
+		/// failure the output is the origin, and callers must check the return value.
+		/// </summary>
+		public bool TryGetExtremePoint(IEvalContext context, bool forcePaperSpace, Direction dir1, Direction dir2, Direction dir3, out Point3D extremePoint)
+		{
+			var point = GetPoint(context);
+			if (point == null)
+			{
+				extremePoint = Point3D.Origin;
+				return false;
+			}
+			extremePoint = point.Value;
+			return true;
+		}
+
+		#endregion
+
+		#region ICopyRemappable
+		// Derived Geometry.
+		public bool TryCreateRemappedCopy(IEvalContext myOldContext, IEvalContext myNewContext, RemapEvaluation remapDelegate, out IDerivedObject copy)
+		{
+			bool returnResult = TryCreateRemappedCopy(myOldContext, myNewContext, remapDelegate, out IDerivedGeometry resultGeometry);
+			copy = resultGeometry;
+			return returnResult;
+		}
+		/// <summary>
+		/// Resolves the target in the old context and remaps the object. The result must still be a
+		/// datum target point, or the copy fails and stays null.
+		/// </summary>
+		public bool TryCreateRemappedCopy(IEvalContext myOldContext, IEvalContext myNewContext, RemapEvaluation remapDelegate, out IDerivedGeometry copy)
+		{
+			copy = null;
+			if (this.datumTargetPointMoniker == null)
+			{
+				return false;
+			}
+			IDatumTargetPoint datumTargetPoint = this.datumTargetPointMoniker.Resolve(myOldContext);
+			if (datumTargetPoint == null)
+			{
+				return false;
+			}
+			IDatumTargetPoint updatedDatum = remapDelegate(datumTargetPoint) as IDatumTargetPoint;
+			if (updatedDatum == null)
+			{
+				return false;
+			}
+			copy = new PointOfDatumTargetPoint(updatedDatum);
+			return true;
+		}
+		public bool TryCreateRemappedCopy(RemapMoniker remapDelegate, out IDerivedObject copy)
+		{
+			bool returnResult = TryCreateRemappedCopy(remapDelegate, out IDerivedGeometry resultGeometry);
+			copy = resultGeometry;
+			return returnResult;
+		}
+		/// <summary>
+		/// Remaps the moniker directly without resolving it; a result that is not a point moniker
+		/// fails.
+		/// </summary>
+		public bool TryCreateRemappedCopy(RemapMoniker remapDelegate, out IDerivedGeometry copy)
+		{
+			copy = null;
+			IMoniker<IDatumTargetPoint> remap = remapDelegate(this.datumTargetPointMoniker) as IMoniker<IDatumTargetPoint>;
+			if (remap == null)
+			{
+				return false;
+			}
+			copy = new PointOfDatumTargetPoint(remap);
+			return true;
+		}
+		#endregion
+
+		private IMoniker<IDatumTargetPoint> datumTargetPointMoniker;
+
+	}
+}

@@ -1,0 +1,13 @@
+namespace OblaLio
+{
+    /// <summary>
+    /// Top is the zero default.
+    /// </summary>
+    public enum RectangleSide
+    {
+        Top,
+        Bottom,
+        Left,
+        Right
+    }
+}

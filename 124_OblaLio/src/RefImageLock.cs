@@ -1,0 +1,19 @@
+using System;
+
+namespace OblaLio
+{
+    /// <summary>
+    /// Under Flags the implicit values are None 0, Size 1 and Location 2. All is 3, which equals
+    /// Size | Location.
+    /// </summary>
+    [Serializable]
+    [Flags]
+    public enum RefImageLock
+    {
+        None,
+        Size,
+        Location,
+
+        All
+    }
+}

@@ -1,0 +1,12 @@
+namespace OblaLio
+{
+    /// <summary>
+    /// Power is the zero default.
+    /// </summary>
+    public enum SelectType
+    {
+        Power,
+        Named,
+        Normal
+    }
+}

@@ -1,0 +1,32 @@
+#nullable enable
+
+namespace OblaLio.Serialization
+{
+    /// <summary>
+    /// Proxy for a conical surface datum feature; the record stores no fields of its own.
+    /// </summary>
+    internal class ConicalSurfaceDatumFeatureDef_v1 : DeserializationProxy, IDeserializationProxy, OblaLio.Xml.Serialization.IHasXmlUnknownData, OblaLio.Xml.Serialization.IXmlUnknownDataEventProvider
+    {
+        private OblaLio.ConicalSurfaceDatumFeatureDef? def;
+
+        /// <summary>
+        /// Nothing is read because this proxy declares no stored fields.
+        /// </summary>
+        public void Deserialize(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+        {
+        }
+        public void SetObjectData(object obj)
+        {
+            ((OblaLio.ConicalSurfaceDatumFeatureDef)obj).SetObjectData(this);
+        }
+        /// <summary>
+        /// Creates the definition once; later calls return the cached instance.
+        /// </summary>
+        public object GetRealObject()
+        {
+            if (def == null)
+                def = new OblaLio.ConicalSurfaceDatumFeatureDef(this);
+            return def;
+        }
+    }
+}

@@ -1,0 +1,32 @@
+#nullable enable
+
+namespace OblaLio.Serialization
+{
+    /// <summary>
+    /// Proxy for a datum target set datum feature; the record stores no fields of its own.
+    /// </summary>
+    internal class DatumTargetSetDatumFeatureDef_v1 : DeserializationProxy, IDeserializationProxy, OblaLio.Xml.Serialization.IHasXmlUnknownData, OblaLio.Xml.Serialization.IXmlUnknownDataEventProvider
+    {
+        private OblaLio.DatumTargetSetDatumFeatureDef? def;
+
+        /// <summary>
+        /// Nothing is read because this proxy declares no stored fields.
+        /// </summary>
+        public void Deserialize(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+        {
+        }
+        public void SetObjectData(object obj)
+        {
+            ((OblaLio.DatumTargetSetDatumFeatureDef)obj).SetObjectData(this);
+        }
+        /// <summary>
+        /// Creates the definition once; later calls return the cached instance.
+        /// </summary>
+        public object GetRealObject()
+        {
+            if (def == null)
+                def = new OblaLio.DatumTargetSetDatumFeatureDef(this);
+            return def;
+        }
+    }
+}

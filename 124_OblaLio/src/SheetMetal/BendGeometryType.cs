@@ -1,0 +1,13 @@
+namespace OblaLio.SheetMetal
+{
+    public enum BendGeometryType
+    {
+        /// <summary>
+        /// Cylinder is the zero default.
+        /// </summary>
+        Cylinder,
+        Cone,
+        GeneralizedCone,
+        Spline
+    }
+}

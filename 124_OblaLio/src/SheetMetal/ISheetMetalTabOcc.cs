@@ -1,0 +1,23 @@
+using OblaLio.Collections;
+#if !VNEXT
+using OblaLio.Core;
+#endif
+using OblaLio.Geometry;
+using OblaLio.Metadata;
+using OblaLio.Modeler;
+using OblaLio.Persistence;
+using OblaLio.RichData;
+using OblaLio.TemporaryGraphics;
+using OblaLio.Xml;
+using OblaLio.Xml.Serialization;
+using OblaLio.Util;
+using OblaLioXmlSerialization =  OblaLio.Xml.Serialization;
+
+namespace OblaLio.SheetMetal
+{
+	public interface ISheetMetalTabOcc : ISheetMetalTab, ISheetMetalObjectWithParameters<SheetMetalTabParameterType>, ISheetMetalObject, IHasMoniker<ISheetMetalObject>, ISheetMetalBase, IEvaluation, IDeleteStateProvider, IHasMoniker<IEvaluation>, IHasIndirectParentBody, IHasMoniker<ISheetMetalObjectWithParameters<SheetMetalTabParameterType>>, IHasMoniker<ISheetMetalTab>, ISheetMetalHasFrame, IOccurrence<ISheetMetalTab>, IOccurrence, IHasMoniker<IOccurrence>, ISheetMetalObjectWithParametersOcc<SheetMetalTabParameterType>, IOccurrence<ISheetMetalObjectWithParameters<SheetMetalTabParameterType>>, IEvaluationOcc, IOccurrence<IEvaluation>, ITransformOcc
+	{
+		ISheetMetalTab Original { get; }
+		ISheetMetalTab Master { get; }
+	}
+}

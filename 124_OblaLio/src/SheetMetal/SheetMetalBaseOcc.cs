@@ -1,0 +1,37 @@
+using OblaLio.Drawing;
+using OblaLio.Expressions;
+using OblaLio.Geometry;
+using OblaLio.Graphics;
+using OblaLio.Modeler;
+using OblaLio.Presentation.Customization;
+using OblaLio.Presentation.ElementProperties;
+using OblaLio.Properties;
+using OblaLio.ServiceBroker;
+
+namespace OblaLio.SheetMetal
+{
+    /// <summary>
+    /// Assembly-instance view of a sheet-metal base, typed over the transform occurrence it
+    /// extends.
+    /// </summary>
+    public class SheetMetalBaseOcc : TransformOcc, ISheetMetalBaseOcc, ISheetMetalBase, IEvaluation, IDeleteStateProvider, IHasMoniker<IEvaluation>, IOccurrence<ISheetMetalBase>, IOccurrence, IHasMoniker<IOccurrence>, IEvaluationOcc, IOccurrence<IEvaluation>
+    {
+        public SheetMetalBaseOcc(ITransformInstance instance, ISheetMetalBase original)
+            : base(instance, original)
+        {
+        }
+
+        public ISheetMetalBase Original => (ISheetMetalBase)base.Original;
+
+        public ISheetMetalBase Master => (ISheetMetalBase)base.Master;
+
+        /// <summary>
+        /// Passing this as the original lets occurrences nest. Unlike the marker's override, this
+        /// one is not sealed.
+        /// </summary>
+        public override IOccurrence CreateOccurrence(IInstance instance)
+        {
+            return new SheetMetalBaseOcc((ITransformInstance)instance, this);
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using OblaLio.Xml;
+using OblaLio.Xml.Serialization;
+using OblaLioXmlSerialization =  OblaLio.Xml.Serialization;
+
+namespace OblaLio.SheetMetal
+{
+	/// <summary>
+	/// Options for different kinds of BendRelief
+	/// </summary>
+	public enum SheetMetalBendReliefFaceType
+	{
+		/// <summary>
+		/// Numbering starts at 1, so the default value 0 is no named member.
+		/// </summary>
+		Width = 1,
+		Depth
+	}
+}

@@ -1,0 +1,28 @@
+using OblaLio.Xml;
+using OblaLio.Xml.Serialization;
+using OblaLioXmlSerialization =  OblaLio.Xml.Serialization;
+
+namespace OblaLio.SheetMetal
+{
+	/// <summary>
+	/// Options for different kinds of BendRelief
+	/// </summary>
+	public enum SheetMetalBendReliefType
+	{
+		/// <summary>
+		/// Order is persisted; append new types at the end.
+		/// </summary>
+		None = 0,
+		SquareNotch,
+		RoundedNotch,
+		/// <summary>
+		/// Readers that do not know this value load it as SquareNotch.
+		/// </summary>
+		[XmlFallbackEnumValue(SheetMetalBendReliefType.SquareNotch)]
+		Rip,
+		[XmlFallbackEnumValue(SheetMetalBendReliefType.SquareNotch)]
+		Circle,
+		[XmlFallbackEnumValue(SheetMetalBendReliefType.SquareNotch)]
+		Smooth
+	}
+}

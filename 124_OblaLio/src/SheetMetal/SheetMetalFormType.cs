@@ -1,0 +1,51 @@
+namespace OblaLio.SheetMetal
+{
+	using System;
+	using System.Xml.Serialization;
+	using OblaLio.Api.V23;
+	using OblaLio.Api.V23.Geometry;
+	using OblaLio.Api.V23.Modeler;
+	using OblaLio.Application;
+	using OblaLio.Application.Extensions;
+	using OblaLio.Geometry;
+	using OblaLio.Serialization.Xsd;
+	using OblaLio.Utilities;
+	using OblaLio.Xml.Serialization;
+	using Point = OblaLio.Api.V23.Geometry.Point;
+
+	/// <summary>
+	/// Values are fixed numbers so stored files keep meaning the same kind; renumbering or
+	/// reordering would change what existing data loads as.
+	/// </summary>
+	[Serializable]
+	public enum SheetMetalFormType
+	{
+		Punch = 0,
+		Countersink = 1,
+		FormCountersink = 2,
+		Knockout = 3,
+		Bridge = 4,
+		Extrusion = 5,
+		Louver = 6,
+		RoundedLouver = 7,
+		Dimple = 8,
+		Cup = 9,
+		CenterBoss = 10,
+		UserDefined = 11,
+		Circular = 12,
+		/// <summary>
+		/// Values from 13 onward carry a fallback to UserDefined, so a reader that does not know
+		/// them maps them to UserDefined instead of failing.
+		/// </summary>
+		[XmlFallbackEnumValue(SheetMetalFormType.UserDefined)]
+		Flange = 13,
+		[XmlFallbackEnumValue(SheetMetalFormType.UserDefined)]
+		ThreadPunch = 14,
+		[XmlFallbackEnumValue(SheetMetalFormType.UserDefined)]
+		CardGuide = 15,
+		[XmlFallbackEnumValue(SheetMetalFormType.UserDefined)]
+		Edge = 16,
+		[XmlFallbackEnumValue(SheetMetalFormType.UserDefined)]
+		Aerospace = 17,
+	}
+}

@@ -1,0 +1,19 @@
+namespace OblaLio.SheetMetal
+{
+	using System;
+	using OblaLio.Serialization.Xsd;
+	using OblaLio.Utilities;
+	using OblaLio.Xml.Serialization;
+
+	/// <summary>
+	/// Stored as a number, so existing values must keep their numbers.
+	/// </summary>
+	[Serializable]
+	public enum SheetMetalHemParameterType
+	{
+		Length = 0,
+		Gap = 1,
+		Height = 2,
+		Diameter = 3,
+	}
+}

@@ -1,0 +1,42 @@
+namespace OblaLio.SheetMetal
+{
+	using OblaLio.Xml.Serialization;
+
+	/// <summary>
+	/// Values 0 to 3 match SheetMetalOverlapJunctionType by number, so the two lists must stay in
+	/// step if either changes.
+	/// </summary>
+	public enum SheetMetalJunctionType
+	{
+		/// <summary>
+		/// An unknown junction.
+		/// </summary>
+		Unknown = 0,
+		/// <summary>
+		/// No material at the junction.
+		/// </summary>
+		NoOverlap = 1,
+		/// <summary>
+		/// The junction has a small amount of material, the projection perimeter corners will not touch.
+		/// </summary>
+		PartialOverlap = 2,
+		/// <summary>
+		/// The junction has a large amount of material, the projection perimeter corners will touch.
+		/// </summary>
+		FullOverlap = 3,
+		/// <summary>
+		/// A bend.
+		/// </summary>
+		Bend = 4,
+		/// <summary>
+		/// A flange.
+		/// </summary>
+		Flange = 5,
+		/// <summary>
+		/// Deprecated as of V200. This represented all non-overlap junction types, which are now represented with SharpNoOverlap, also includes
+		/// SharpBend and SharpFlange.
+		/// </summary>
+		[XmlFallbackEnumValue(SheetMetalJunctionType.Unknown)]
+		Sharp = 6,
+	}
+}

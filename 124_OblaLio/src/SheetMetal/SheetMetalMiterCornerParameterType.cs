@@ -1,0 +1,16 @@
+namespace OblaLio.SheetMetal
+{
+	using System;
+	using OblaLio.Serialization.Xsd;
+	using OblaLio.Utilities;
+	using OblaLio.Xml.Serialization;
+
+	/// <summary>
+	/// The single value keeps the enum non-empty; numbers must stay fixed for stored data.
+	/// </summary>
+	[Serializable]
+	public enum SheetMetalMiterCornerParameterType
+	{
+		Dummy = 0,
+	}
+}

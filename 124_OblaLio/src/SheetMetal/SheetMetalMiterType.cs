@@ -1,0 +1,15 @@
+namespace OblaLio.SheetMetal
+{
+	using System;
+	using OblaLio.Xml.Serialization;
+
+	/// <summary>
+	/// Stored as a number, so existing values must keep their numbers.
+	/// </summary>
+	[Serializable]
+	public enum SheetMetalMiterType
+	{
+		Bisector = 0,
+		Perpendicular = 1,
+	}
+}

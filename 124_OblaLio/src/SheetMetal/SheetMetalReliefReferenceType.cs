@@ -1,0 +1,16 @@
+namespace OblaLio.SheetMetal
+{
+	using System;
+	using OblaLio.Xml.Serialization;
+
+	/// <summary>
+	/// None is 0, so an unset value reads as no reference.
+	/// </summary>
+	[Serializable]
+	public enum SheetMetalReliefReferenceType
+	{
+		None = 0,
+		Corner = 1,
+		Middle = 2,
+	}
+}

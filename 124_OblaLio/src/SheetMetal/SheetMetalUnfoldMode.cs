@@ -1,0 +1,35 @@
+namespace OblaLio.SheetMetal
+{
+	using System;
+	using OblaLio.Xml.Serialization;
+
+	/// <summary>
+	/// Determines which unfold strategy will be used when recalculating the unfold.
+	/// </summary>
+	[Serializable]
+	public enum SheetMetalUnfoldMode
+	{
+		/// <summary>
+		/// The unfold will be created from scratch.
+		/// </summary>
+		Create = 0,
+		/// <summary>
+		/// The unfold will be recreated from the folded model, while preserving as much of 
+		/// the existing unfold structure (e.g. reliefs, cuts, etc) as possible. Some reliefs 
+		/// might be removed or repositioned.
+		/// </summary>
+		FullUpdate = 1,
+		/// <summary>
+		/// The unfold will be recreated from the folded model, while preserving as much 
+		/// of the existing unfold structure (e.g. reliefs, bends, cuts, etc) as possible. Some 
+		/// reliefs might be removed or repositioned.
+		/// </summary>
+		PartialUpdate = 2,
+		/// <summary>
+		/// Performs a dummy update which reunfolds the folded model without preserving 
+		/// any of the unfolded shape. The update is therefore faster. This option is used to initialise the unfold 
+		/// when loading old files.
+		/// </summary>
+		Dummy = 3
+	}
+}

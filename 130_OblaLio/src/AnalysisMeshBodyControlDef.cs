@@ -1,0 +1,14 @@
+using System;
+using OblaLio.Xml.Serialization;
+
+namespace OblaLio
+{
+	/// <summary>
+	/// Empty placeholder so files containing this obsolete type still load.
+	/// </summary>
+	[Serializable]
+	[XmlObsoleteType]
+	class AnalysisMeshBodyControlDef
+	{
+	}
+}

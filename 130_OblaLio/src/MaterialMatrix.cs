@@ -1,0 +1,12 @@
+namespace OblaLio
+{
+	public class MaterialMatrix
+	{
+		public double[] Matrix { get; private set; }
+
+		public MaterialMatrix(double[] matrix)
+		{
+			Matrix = matrix;
+		}
+	}
+}

@@ -1,0 +1,38 @@
+using OblaLio.Serialization;
+using OblaLio.Xml.Serialization;
+using System.Runtime.Serialization;
+
+namespace OblaLio.Serialization
+{
+  /// <summary>
+  /// Proxy with no saved fields for an abstract detail settings definition.
+  /// </summary>
+  class ObjectDetailSettingsDef_v1 : DeserializationProxy, IDeserializationProxy, IHasXmlUnknownData, IXmlUnknownDataEventProvider
+  {
+    /// <summary>
+    /// Deserializes this object.
+    /// </summary>
+    /// <param name="info"></param>
+    /// <param name="context"></param>
+    public void Deserialize(SerializationInfo info, StreamingContext context)
+    {
+    }
+
+    /// <summary>
+    /// Sets this object.
+    /// </summary>
+    /// <param name="obj"></param>
+    public void SetObjectData(object obj)
+    {
+      ((ObjectDetailSettingsDef)obj).SetObjectData(this);
+    }
+
+    /// <summary>
+    /// Always throws, because only the derived types produce the real object.
+    /// </summary>
+    public object GetRealObject()
+    {
+      throw Error.AbstractMemberException(this);
+    }
+  }
+}

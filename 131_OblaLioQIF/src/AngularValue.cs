@@ -1,0 +1,24 @@
+namespace OblaLio.QIF
+{
+    /// <summary>
+    /// Immutable angle value. DecimalPlaces and SignificantFigures are independent, and either may
+    /// be null.
+    /// </summary>
+    internal class AngularValue
+    {
+        private double value;
+        private int ? decimalPlaces;
+        private int ? significantFigures;
+
+        public AngularValue( double value, int ? decimalPlaces, int ? significantFigures )
+        {
+            this.value = value;
+            this.decimalPlaces = decimalPlaces;
+            this.significantFigures = significantFigures;
+        }
+        
+        public double Value => value;
+        public int ? DecimalPlaces => decimalPlaces;
+        public int ? SignificantFigures => significantFigures;
+    }
+}

@@ -1,0 +1,12 @@
+namespace ScriptEditorContracts.ViewModels
+{
+    /// <summary>
+    /// Tells a cut, copy or drag handler which operation produced the data.
+    /// </summary>
+    public enum CutCopyDragAction
+    {
+        Cut,
+        Copy,
+        Drag
+    }
+}

@@ -1,0 +1,10 @@
+namespace ScriptEditorContracts.ViewModels
+{
+    /// <summary>
+    /// Tab wrapper whose content is a console.
+    /// </summary>
+    public interface IConsoleTabViewModel: ITabItemWrapperViewModel
+    {
+        IConsoleViewModel Console { get; }
+    }
+}

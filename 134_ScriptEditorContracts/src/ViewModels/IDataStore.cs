@@ -1,0 +1,14 @@
+namespace ScriptEditorContracts.ViewModels
+{
+    /// <summary>
+    /// Format-keyed data exchange used for clipboard and drag-drop payloads.
+    /// </summary>
+    public interface IDataStore
+    {
+        /// <summary>
+        /// autoConvert follows the WPF DataObject meaning of allowing conversion to other formats.
+        /// </summary>
+        void SetData(string format, object data, bool autoConvert);
+        bool TryGetData(string format, out object value);
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZaltaVex.Licensing.v3
+{
+    /// <summary>
+    /// Signature used for Changed notifications raised by IChange implementers.
+    /// </summary>
+    internal delegate void ChangeEventHandler(object sender, ChangeEventArgs e);
+}

@@ -1,0 +1,7 @@
+namespace ZaltaVex.Licensing.v3
+{
+    /// <summary>
+    /// Signature used for network licensing message notifications.
+    /// </summary>
+    internal delegate void NetworkMessageEventHandler(object sender, NetworkMessageEventArgs e);
+}

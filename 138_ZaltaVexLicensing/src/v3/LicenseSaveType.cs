@@ -1,0 +1,12 @@
+namespace ZaltaVex.Licensing.v3
+{
+    /// <summary>
+    /// Selects the purpose of a license save: a normal save, signing, or a signature check.
+    /// </summary>
+    internal enum LicenseSaveType
+    {
+        Normal,
+        Signing,
+        SignatureCheck
+    }
+}

@@ -1,0 +1,619 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Xml;
+using System.Xml.Serialization;
+using System.Xml.Schema;
+using System.Reflection;
+using System.Threading;
+
+namespace ZaltaVex.Licensing.v4
+{
+	#region Collection
+	/// <summary>
+	/// A strongly-typed collection of <see cref="Limit"/> objects.
+	/// </summary>
+	[Serializable]
+	internal sealed class LimitCollection : WithEventsCollection
+	{
+		SecureLicense _license;
+		[NonSerialized]
+		int _refCount;
+		readonly object _owner;
+
+		public LimitCollection()
+		{
+		}
+
+		public SecureLicense License
+		{
+			get { return _license; }
+			set
+			{
+				Limit limit = _owner as Limit;
+				if (limit != null && value != limit.License) throw new SecureLicenseException("E_CannotChangeAssociatedLicense");				
+				_license = value;
+			}
+		}
+
+		public object Owner
+		{
+			get { return _owner; }
+		}
+
+		public Limit this[int index]
+		{
+			get { return List[index] as Limit; }
+			set { List[index] = value; }
+		}
+
+		public Limit this[Type type]
+		{
+			get { return FindLimitByType(type, true); }
+		}
+
+		public Limit this[string limitId]
+		{
+			get { return FindLimitById(limitId); }
+		}
+
+		/// <summary>
+		/// Adds a <see cref="Limit"/> with the specified value to the 
+		/// <see cref="LimitCollection"/>.
+		/// </summary>
+		/// <param name="limit">The <see cref="Limit"/> to add.</param>
+		public void Add(Limit limit)
+		{
+			List.Add(limit);
+		}
+
+		/// <summary>
+		/// Inserts a <see cref="Limit"/> into the <see cref="LimitCollection"/>.
+		/// </summary>
+		/// <param name="index">The zero-based index at which limit should be inserted.</param>
+		/// <param name="limit">The <see cref="Limit"/> to insert.</param>
+		public void Insert(int index, Limit limit)
+		{
+			List.Insert(index, limit);
+		}
+
+		public void Remove(Limit limit)
+		{
+			List.Remove(limit);
+		}
+
+		public void CopyTo(Limit[] array, int index)
+		{
+			List.CopyTo(array, index);
+		}
+
+		public int IndexOf(Limit limit)
+		{
+			return List.IndexOf(limit);
+		}
+
+		public bool Contains(Limit limit)
+		{
+			return List.Contains(limit);
+		}
+
+		public void DisposeLimits(bool disposing)
+		{
+			foreach (Limit limit in this)
+			{
+				limit.DisposeInternal(disposing);
+			}
+		}
+
+		protected override void OnChanged(CollectionEventArgs e)
+		{
+			Limit limit = e.Element as Limit;
+
+			if (e.Action == System.ComponentModel.CollectionChangeAction.Add)
+			{
+				if (limit._parentCollection == null) limit._parentCollection = this;
+				if ((_license != null) && (limit.License != _license)) limit.License = _license;
+			}
+			else if (e.Action == System.ComponentModel.CollectionChangeAction.Remove)
+			{
+				if (limit._parentCollection == this) limit._parentCollection = null;
+			}
+
+			base.OnChanged(e);
+		}
+
+		internal ValidationResult Validate(SecureLicenseContext context)
+		{
+			foreach (Limit limit in this)
+			{
+				ValidationResult result = limit.Validate(context);
+				limit._wasValidated = true;
+				if (result != ValidationResult.Valid) return result;
+			}
+
+			return ValidationResult.Valid;
+		}
+
+		internal ValidationResult Granted(SecureLicenseContext context)
+		{
+			foreach (Limit limit in this)
+			{
+				ValidationResult result = limit.Granted(context);
+				if (result != ValidationResult.Valid) return result;
+				limit._wasValidated = true;
+			}
+
+			return ValidationResult.Valid;
+		}
+
+		internal void ResetValidation()
+		{
+			foreach (Limit limit in this)
+			{
+				limit._wasValidated = false;
+				if (limit.HasChildLimits) limit.Limits.ResetValidation();
+			}
+		}
+
+		internal PeekResult Peek(SecureLicenseContext context)
+		{
+			PeekResult peek = PeekResult.Valid;
+			foreach (Limit limit in this)
+			{
+				PeekResult limitPeek = limit.Peek(context);
+				if (limitPeek < peek)
+				{
+					peek = limitPeek;
+					if (limitPeek == PeekResult.Invalid) return limitPeek;
+				}
+			}
+
+			return peek;
+		}
+
+		internal void AddRef()
+		{
+			Interlocked.Increment(ref _refCount);
+		}
+
+		internal bool ReleaseRef()
+		{
+			int count = Interlocked.Decrement(ref _refCount);
+			return count <= 0;
+		}
+
+		public Limit[] FindLimitsByType(Type limitType, bool includeDerived)
+		{
+			return FindLimitsByType(limitType, includeDerived, false);
+		}
+
+		public Limit[] FindLimitsByType(Type limitType, bool includeDerived, bool filterByState)
+		{
+			ArrayList list = new ArrayList();
+			AddLimitsByType(list, this, limitType, includeDerived, filterByState);
+			return (Limit[])list.ToArray(typeof(Limit));
+		}
+
+		private static void AddLimitsByType(ArrayList list, LimitCollection limits, Type limitType, bool includeDerived, bool filterbyState)
+		{
+			foreach (Limit limit in limits)
+			{
+				if (includeDerived)
+				{
+					if (limitType.IsAssignableFrom(limit.GetType())) list.Add(limit);
+				}
+				else
+				{
+					if (limit.GetType() == limitType) list.Add(limit);
+				}
+			}
+
+			foreach (Limit limit in limits)
+			{
+				if (limit.HasChildLimits)
+				{
+					if (filterbyState && (limit.State != null))
+					{
+						AddLimitsByType(list, limit.Limits.GetStateLimits(limit.State), limitType, includeDerived, filterbyState);
+					}
+					else
+					{
+						AddLimitsByType(list, limit.Limits, limitType, includeDerived, filterbyState);
+					}
+				}
+			}
+		}
+
+		public Limit FindLimitByType(Type limitType, bool includeDerived)
+		{
+			return FindLimitByType(limitType, includeDerived, false);
+		}
+
+		public Limit FindLimitByType(Type limitType, bool includeDerived, bool filterByState)
+		{
+			return FindLimitByType(limitType, includeDerived, filterByState, this);
+		}
+
+		private Limit FindLimitByType(Type limitType, bool includeDerived, bool filterByState, LimitCollection limits)
+		{
+			foreach (Limit limit in limits)
+			{
+				if (includeDerived)
+				{
+					if (limitType.IsAssignableFrom(limit.GetType())) return limit;
+				}
+				else
+				{
+					if (limitType == limit.GetType()) return limit;
+				}
+			}
+
+			foreach (Limit limit in limits)
+			{
+				if (limit.HasChildLimits)
+				{
+					if (filterByState && (limit.State != null))
+					{
+						Limit stateLimit = FindLimitByType(limitType, includeDerived, filterByState, limit.Limits.GetStateLimits(limit.State));
+						if (stateLimit != null) return stateLimit;
+					}
+					else
+					{
+						Limit childLimit = FindLimitByType(limitType, includeDerived, filterByState, limit.Limits);
+						if (childLimit != null) return childLimit;
+					}
+				}
+			}
+
+			return null;
+		}
+
+		public Limit FindLimitById(string limitId)
+		{
+			if ((limitId != null) && (limitId.Length > 0) && (limitId[0] == '#'))
+			{
+				Limit limit = Limit.CreateLimitFromName(limitId.Substring(1));
+				if (limit == null) return null;
+				return FindLimitByType(limit.GetType(), true);
+			}
+			return FindLimitById(limitId, this);
+		}
+
+		private static Limit FindLimitById(string limitId, LimitCollection limits)
+		{
+			foreach (Limit limit in limits)
+			{
+				if (string.Compare(limitId, limit.LimitId, true) == 0) return limit;
+			}
+
+			foreach (Limit limit in limits)
+			{
+				if (limit.HasChildLimits)
+				{
+					Limit childLimit = FindLimitById(limitId, limit.Limits);
+					if (childLimit != null) return childLimit;
+				}
+			}
+
+			return null;
+		}
+
+		public Limit FindLimitByOrdinal(int ordinal)
+		{
+			int currentOrdinal = 0;
+			return FindLimitByOrdinal(ordinal, this, ref currentOrdinal);
+		}
+
+		private static Limit FindLimitByOrdinal(int ordinal, LimitCollection limits, ref int currentOrdinal)
+		{
+			foreach (Limit limit in limits)
+			{
+				if (currentOrdinal == ordinal) return limit;
+
+				currentOrdinal++;
+				if (limit.HasChildLimits)
+				{
+					Limit childLimit = FindLimitByOrdinal(ordinal, limit.Limits, ref currentOrdinal);
+					if (childLimit != null) return childLimit;
+				}
+			}
+
+			return null;
+		}
+
+		public int CalculateOrdinal(Limit limit)
+		{
+			Check.NotNull(limit, "limit");
+
+			int currentOrdinal = 0;
+			return CalculateOrdinal((Limit)limit, this, ref currentOrdinal);
+		}
+
+		private static int CalculateOrdinal(Limit searchLimit, LimitCollection limits, ref int currentOrdinal)
+		{
+			foreach (Limit limit in limits)
+			{
+				if (limit == (Limit)searchLimit) return currentOrdinal;
+
+				currentOrdinal++;
+				if (limit.HasChildLimits)
+				{
+					int ordinal = CalculateOrdinal(searchLimit, limit.Limits, ref currentOrdinal);
+					if (ordinal > -1) return ordinal;
+				}
+			}
+			return -1;
+		}
+
+		public IList<Limit> FindStateLimits(string state)
+		{
+			List<Limit> list = new List<Limit>();
+
+			foreach (Limit limit in this)
+			{
+				StateLimit stateLimit = limit as StateLimit;
+				if (stateLimit == null)
+				{
+					if (state == null) list.Add(limit);
+				}
+				else if (stateLimit.States.Contains(state))
+				{
+					list.Add(stateLimit);
+				}
+			}
+
+			return list;
+		}
+
+		public bool HasStateLimits(string state)
+		{
+			if (state == null || state.Length == 0) throw new ArgumentNullException("state");
+
+			Limit limit = this.Owner as Limit;
+			if (limit != null)
+			{
+				if (limit.ValidationStates == null || limit.ValidationStates.Count == 0) return false;
+				if (!limit.ValidationStates.Contains(state)) throw new SecureLicenseException("E_UnknownValidationState", state, limit.Name);
+			}
+
+			foreach (Limit subLimit in this)
+			{
+				StateLimit stateLimit = subLimit as StateLimit;
+				if (stateLimit != null && stateLimit.States.Contains(state)) return true;
+			}
+
+			return false;
+		}
+
+		private void AddLimits(LimitCollection limits, System.Collections.IEnumerable collection)
+		{
+			foreach (Limit limit in collection) 
+			{
+				limits.Add(limit);
+			}
+		}
+
+		public LimitCollection GetStateLimits(string state)
+		{
+			if (state == null || state.Length == 0) throw new ArgumentNullException("state");
+
+			Limit limit = this.Owner as Limit;
+			if (limit != null)
+			{
+				if (limit.ValidationStates == null || limit.ValidationStates.Count == 0) return this;
+				if (!limit.ValidationStates.Contains(state)) throw new SecureLicenseException("E_UnknownValidationState", state, limit.Name);
+			}
+
+			LimitCollection list = new LimitCollection();
+			AddLimits(list, FindStateLimits(null));
+			AddLimits(list, FindStateLimits(state));
+			return list;
+
+		}
+
+		public Limit[] FindExtendableLimits(bool canExtendOnly)
+		{
+			if (Count == 0) return new Limit[0];
+
+			ArrayList list = new ArrayList();
+			AddLimitsByType(list, this, typeof(IExtendableLimit), true, false);
+
+			if (list.Count == 0) return new Limit[0];
+
+			if (canExtendOnly)
+			{
+				int i = 0;
+				while (i < list.Count)
+				{
+					if (!((IExtendableLimit)list[i]).CanExtend)
+					{
+						list.RemoveAt(i);
+					}
+					else i++;
+				}
+			}
+			return list.ToArray(typeof(Limit)) as Limit[];
+		}
+
+		public Limit[] FindExtendableLimits()
+		{
+			return FindExtendableLimits(false);
+		}
+
+		public IEnumerable<Limit> Find(Predicate<Limit> predicate)
+		{
+			if (predicate == null) yield break;
+
+			foreach (Limit limit in this)
+			{
+				if (predicate(limit)) yield return limit;
+				if (limit.HasChildLimits)
+				{
+					foreach (Limit childLimit in limit.Limits.Find(predicate)) yield return childLimit;
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// A strongly-typed collection of <see cref="string"/> objects.
+	/// </summary>
+	[Serializable]
+	internal class StringCollection : WithEventsCollection
+	{
+		bool _caseSensitive = false;
+
+		public StringCollection()
+		{
+		}
+
+		public string this[int index]
+		{
+			get { return List[index] as string; }
+			set { List[index] = value; }
+		}
+
+		public bool CaseSensitive
+		{
+			get { return _caseSensitive; }
+			set { _caseSensitive = value; }
+		}
+
+		/// <summary>
+		/// Adds a <see cref="string"/> with the specified value to the 
+		/// <see cref="StringCollection"/>.
+		/// </summary>
+		/// <param name="item">The <see cref="string"/> to add.</param>
+		public int Add(string item)
+		{
+			return List.Add(item);
+		}
+
+		public void AddRange(string[] items)
+		{
+			if (items == null) return;
+
+			foreach (string item in items)
+			{
+				Add(item);
+			}
+		}
+
+		public void AddRange(StringCollection items)
+		{
+			if (items == null) return;
+
+			foreach (string item in items)
+			{
+				Add(item);
+			}
+		}
+
+		/// <summary>
+		/// Inserts a <see cref="string"/> into the <see cref="StringCollection"/>.
+		/// </summary>
+		/// <param name="index">The zero-based index at which item should be inserted.</param>
+		/// <param name="item">The <see cref="string"/> to insert.</param>
+		public void Insert(int index, string item)
+		{
+			List.Insert(index, item);
+		}
+
+		public void Remove(string item)
+		{
+			List.Remove(item);
+		}
+
+		public void CopyTo(string[] array, int index)
+		{
+			List.CopyTo(array, index);
+		}
+
+		public int IndexOf(string item)
+		{
+			int index = List.IndexOf(item);
+			if (_caseSensitive || index >= 0) return index;
+
+			for (index = 0; index < this.Count; index++)
+			{
+				if (string.Compare(List[index] as string, item, true) == 0) return index;
+			}
+
+			return -1;
+		}
+
+		public bool Contains(string item)
+		{
+			return IndexOf(item) >= 0;
+		}
+
+		public void WriteToXml(XmlWriter writer, string collectionName, string itemName, string attributeName)
+		{
+			WriteToXml(writer, collectionName, itemName, attributeName, 0, Count);
+		}
+
+		public virtual void WriteToXml(XmlWriter writer, string collectionName, string itemName, string attributeName, int index, int count)
+		{
+			if (count == 0 || this.Count == 0) return;
+
+			Check.NotNull(writer, "writer");
+
+			if (itemName == null) itemName = "Item";
+			if (attributeName == null) attributeName = "value";
+
+			if (collectionName != null) writer.WriteStartElement(collectionName);
+			for (int i = index; i < index + count; i++)
+			{
+				writer.WriteStartElement(itemName);
+				writer.WriteAttributeString(attributeName, this[i]);
+				writer.WriteEndElement();
+			}
+			if (collectionName != null) writer.WriteEndElement();
+		}
+
+		public virtual bool ReadFromXml(XmlReader reader, string collectionName, string itemName, string attributeName, bool clear)
+		{
+			Check.NotNull(reader, "reader");
+
+			if (itemName == null) itemName = "Item";
+			if (attributeName == null) attributeName = "value";
+
+			if (collectionName != null)
+			{
+				if (reader.Name != collectionName) return false;
+				reader.Read();
+			}
+			if (clear) this.Clear();
+
+			while (!reader.EOF)
+			{
+				reader.MoveToContent();
+				if (reader.IsStartElement())
+				{
+					if (reader.Name == itemName)
+					{
+						string val = reader.GetAttribute(attributeName);
+						if (val != null) this.Add(val);
+
+						reader.Read();
+
+						if (collectionName == null) break;
+					}
+					else reader.Read();
+				}
+				else
+				{
+					reader.Read();
+					break;
+				}
+			}
+
+			if ((collectionName != null) && (reader.Name == collectionName)) reader.Read();
+
+			return true;
+		}
+	}
+	#endregion
+
+}

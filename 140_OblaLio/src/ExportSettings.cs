@@ -1,0 +1,289 @@
+using System.Drawing;
+using System.Xml.Serialization;
+
+namespace OblaLio
+{
+    /// <summary>
+    /// The numbering is contiguous from None (0) to AllSupported (83). All and AllSupported come
+    /// last, after every concrete format.
+    /// </summary>
+    public enum FileTypes
+    {
+        None = 0,
+        OblaLio = 1,
+        Inventor = 2,
+        SolidWorks = 3,
+        SolidEdge = 4,
+        CATIAV4 = 5,
+        CATIAV5 = 6,
+        CATIAV6 = 7,
+        OSDM = 8,
+        Fusion360 = 9,
+        DesignModeler = 10,
+        MelmedexPartManager = 11,
+        MelmedexMeshData = 12,
+        MelmedexMechData = 13,
+        MelmedexDesignSpaceData = 14,
+        MelmedexCfxMeshData = 15,
+        MelmedexElectroMagnetics = 16,
+        Icepak = 17,
+        MelmedexPMDBSTL = 18,
+        IGES = 19,
+        VDA = 20,
+        STEP = 21,
+        Parasolid = 22,
+        ACIS = 23,
+        ACAD = 24,
+        PROE = 25,
+        UG = 26,
+        XAML = 27,
+        GLTF = 28,
+        STL = 29,
+        VDB = 30,
+        AMF = 31,
+        JT = 32,
+        JTFacets = 33,
+        PlmXml = 34,
+        BMP = 35,
+        GIF = 36,
+        JPEG = 37,
+        PCX = 38,
+        PNG = 39,
+        TIFF = 40,
+        Rhino = 41,
+        Revit = 42,
+        Pdf3DGeometry = 43,
+        Pdf3DFacets = 44,
+        Pdf2D = 45,
+        SketchUp = 46,
+        QIF = 47,
+        ANF = 48,
+        VRML = 49,
+        PLY = 50,
+        Txt = 51,
+        IDF = 52,
+        OBJ = 53,
+        BIP = 54,
+        POV = 55,
+        AVI = 56,
+        WMV = 57,
+        FLV = 58,
+        MKV = 59,
+        MOV = 60,
+        MP4 = 61,
+        MPG = 62,
+        MPEG = 63,
+        OGM = 64,
+        VOB = 65,
+        Template = 66,
+        RS = 67,
+        MSH = 68,
+        CGNS = 69,
+        MELMEDEX = 70,
+        DYNA = 71,
+        AMM = 72,
+        MMDOC = 73,
+        UNS = 74,
+        TIN = 75,
+        TGF = 76,
+        Phoenix = 77,
+        StrideAcis = 78,
+        Stride = 79,
+        FMD = 80,
+        Discovery = 81,
+        All = 82,
+        AllSupported = 83,
+    }
+
+    public enum FluentMeshFormat
+    {
+        FaceBased = 0,
+        CellBased = 1,
+    }
+
+    public enum FluentMeshType
+    {
+        FacetedMesh = 0,
+        AssemblyMesh = 1,
+        BlockingMesh = 2,
+    }
+
+    public enum FluentOutputOption
+    {
+        FilePerDesign = 0,
+        FilePerComponent = 1,
+    }
+
+    public enum GDTStandard
+    {
+        ASME = 0,
+	ISO = 1,
+    }
+
+    public enum JTDataInputOptions
+    {
+        Brep = 0,
+        Facets = 1,
+    }
+
+    public enum JTFacetsInputOptions
+    {
+        ConnectedMesh = 0,
+        GraphicsOnly = 1,
+        Solid = 2,
+    }
+
+    public enum JTOpenImportMethod
+    {
+        /// <summary>
+        /// The numbering starts at 1, so 0 is not a defined member of this enum.
+        /// </summary>
+        Native = 1,
+        PS = 2,
+        ACIS = 3,
+    }
+
+    public enum JTVersionEnum
+    {
+        /// <summary>
+        /// Each member's value is the version with its dot removed; for example, V95 is 95 and V108
+        /// is 108.
+        /// </summary>
+        V80 = 80,
+        V81 = 81,
+        V82 = 82,
+        V90 = 90,
+        V91 = 91,
+        V92 = 92,
+        V93 = 93,
+        V94 = 94,
+        V95 = 95,
+        V100 = 100,
+        V101 = 101,
+        V102 = 102,
+        V103 = 103,
+        V104 = 104,
+        V105 = 105,
+        V106 = 106,
+        V107 = 107,
+        V108 = 108,
+    }
+
+    public enum JtkConfigFileUnits
+    {
+        Unknown = 0,
+        M = 1,
+        CM = 2,
+        MM = 3,
+        FEET = 4,
+        INCHES = 5,
+    }
+
+    /// <summary>
+    /// JtkConfigFile is listed alongside the preset resolutions. JtkConfigFileUnits gives the
+    /// length units that go with it.
+    /// </summary>
+    public enum JTResolutionType
+    {
+        Default = 0,
+        Coarse = 1,
+        Medium = 2,
+        Fine = 3,
+        Custom = 4,
+        JtkConfigFile = 5,
+    }
+
+    public enum PdfU3DInputOptions
+    {
+        ConnectedMesh = 0,
+        GraphicsOnly = 1,
+        Solid = 2,
+    }
+
+    public enum RhinoMeshInputOptions
+    {
+        ConnectedMesh = 0,
+        GraphicsOnly = 1,
+        Solid = 2,
+    }
+
+    public enum STLInputOptions
+    {
+        ConnectedMesh = 0,
+        GraphicsOnly = 1,
+        Solid = 2,
+    }
+
+    public enum ObjResolutionType
+    {
+        System = 0,
+        Coarse = 1,
+        Medium = 2,
+        Fine = 3,
+        Custom = 4,
+    }
+
+    public enum ParasolidVersion
+    {
+        /// <summary>
+        /// The numeric value of each member equals the version number, running from 12 through 34.
+        /// </summary>
+        V12 = 12,
+        V13 = 13,
+        V14 = 14,
+        V15 = 15,
+        V16 = 16,
+        V17 = 17,
+        V18 = 18,
+        V19 = 19,
+        V20 = 20,
+        V21 = 21,
+        V22 = 22,
+        V23 = 23,
+        V24 = 24,
+        V25 = 25,
+        V26 = 26,
+        V27 = 27,
+        V28 = 28,
+        V29 = 29,
+        V30 = 30,
+        V31 = 31,
+        V32 = 32,
+        V33 = 33,
+        V34 = 34,
+    }
+
+    /// <summary>
+    /// All fields are readonly and no constructor is shown, so in this form they keep their default
+    /// values.
+    /// </summary>
+    public class LogoData
+    {
+        public readonly Image Image;
+        public readonly Size Size;
+        public readonly Point Location;
+        public readonly Color Blend;
+    }
+
+    /// <summary>
+    /// No explicit values are given, so members number from 0 in listed order. Inserting a member
+    /// shifts every later value.
+    /// </summary>
+    public enum VisibilityItems
+    {
+        Graphics,
+        Wireframe,
+        Blanking,
+        Faces,
+        Silhouettes,
+        Xlines,
+        Components,
+        Granular,
+        Machining,
+        ConstructionGeometry,
+        SnapResults,
+        PresentationGeometry,
+        Tablature,
+        Appearance,
+    }
+}

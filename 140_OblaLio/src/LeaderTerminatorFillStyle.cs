@@ -1,0 +1,22 @@
+using OblaLio.Xml.Serialization;
+
+namespace OblaLio
+{
+    public enum LeaderTerminatorFillStyle
+    {
+        Default = 0,
+
+        Open = 1,
+
+        Closed = 2,
+
+        Filled = 3,
+
+        /// <summary>
+        /// When this value cannot be read back, it falls back to Closed.
+        /// </summary>
+        [XmlFallbackEnumValue(Closed)]
+        ClosedBlank = 4,
+    }
+
+}

@@ -1,0 +1,17 @@
+namespace OblaLio
+{
+    /// <summary>
+    /// Position of the leader terminator relative dimension line for linear dimensions
+    /// </summary>
+    public enum LeaderTerminatorPosition
+    {
+        /// <summary>
+        /// Smart is 0 and is therefore the default placement.
+        /// </summary>
+        Smart = 0,
+
+        InsideDimensionLine = 1,
+
+        OutsideDimensionLine = 2
+    }
+}

@@ -1,0 +1,14 @@
+using System.Xml.Serialization;
+
+namespace OblaLio
+{
+    public enum LightingScheme
+    {
+        /// <summary>
+        /// Classic is 0, so an unset value means Classic, not Default.
+        /// </summary>
+        Classic = 0,
+        Default = 1,
+        Custom = 2,
+    }
+}

@@ -1,0 +1,13 @@
+using System.Xml.Serialization;
+
+namespace OblaLio
+{
+    public enum MeshSelectionGranularity
+    {
+        /// <summary>
+        /// Fine is 0 and is therefore the default.
+        /// </summary>
+        Fine = 0,
+        Coarse = 1,
+    }
+}

@@ -1,0 +1,18 @@
+using OblaLio.Xml.Serialization;
+
+namespace OblaLio
+{
+	[XmlImmutableNotExtensibleEnumerationAttribute]
+	public enum MethodOfDesignating : byte
+	{
+		/// <summary>
+		/// ToleranceClass is 0 and is the default. The members run from class-only to
+		/// explicit-only, then Fit.
+		/// </summary>
+		ToleranceClass = 0,
+		ToleranceClassWithExplicitDeviationsReference = 1,
+		ExplicitDeviationsWithToleranceClassReference = 2,
+		ExplicitDeviations = 3,
+		Fit = 4,
+	}
+}

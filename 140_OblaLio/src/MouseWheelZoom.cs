@@ -1,0 +1,14 @@
+using System.Xml.Serialization;
+
+namespace OblaLio
+{
+    public enum MouseWheelZoom
+    {
+        /// <summary>
+        /// ZoomDefault is 0, so unset settings use it.
+        /// </summary>
+        ZoomDefault = 0,
+        ZoomInSpinPanZoom = 1,
+        ZoomAlways = 2,
+    }
+}

@@ -1,0 +1,14 @@
+using System.Xml.Serialization;
+
+namespace OblaLio
+{
+    public enum RibbonColorScheme
+    {
+        /// <summary>
+        /// Blue is 0 and is therefore the default.
+        /// </summary>
+        Blue = 0,
+        Black = 1,
+        Silver = 2,
+    }
+}

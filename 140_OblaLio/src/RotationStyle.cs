@@ -1,0 +1,13 @@
+using System.Xml.Serialization;
+
+namespace OblaLio
+{
+    public enum RotationStyle
+    {
+        /// <summary>
+        /// TurnTable is 0 and is therefore the default.
+        /// </summary>
+        TurnTable = 0,
+        ArcBall = 1,
+    }
+}

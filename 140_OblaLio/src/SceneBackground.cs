@@ -1,0 +1,17 @@
+using System;
+using System.Xml.Serialization;
+using System.Drawing;
+
+namespace OblaLio
+{
+    public enum SceneBackground
+    {
+        /// <summary>
+        /// Color is 0 and is therefore the default background.
+        /// </summary>
+        Color = 0,
+        Gradient = 1,
+        Environment = 2,
+        Automatic = 3,
+    }
+}

@@ -1,0 +1,23 @@
+using OblaLio.Xml.Serialization;
+
+namespace OblaLio
+{
+    /// <summary>
+    /// Specifies a value that indicates which direction is up for the Top View.
+    /// </summary>
+    public enum TopViewDirection
+    {
+        /// <summary>
+        /// X Positive with Y Positive up.
+        /// </summary>
+        Z,
+        /// <summary>
+        /// X positive with Z positive up.
+        /// </summary>
+        Y,
+        /// <summary>
+        /// Z Positive with Y positive up.
+        /// </summary>
+        X
+    }
+}

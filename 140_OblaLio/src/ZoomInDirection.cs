@@ -1,0 +1,11 @@
+namespace OblaLio
+{
+    /// <summary>
+    /// UpWards is 0 and therefore the default direction.
+    /// </summary>
+    public enum ZoomInDirection
+    {
+        UpWards,
+        DownWards
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+using System.Runtime.Serialization;
+using OblaLio.Sketch;
+using OblaLio.Xml.Serialization;
+
+namespace OblaLio.Serialization {
+	/// <summary>
+	/// Reads the version 1 fields of a point proxy definition.
+	/// </summary>
+	class SketchPointProxyDef_v1 : DeserializationProxy {
+		SketchPointProxyDef def;
+		internal IMoniker<IEvaluation> evalMoniker;
+		internal bool isReference;
+
+		public void Deserialize(SerializationInfo info, StreamingContext context) {
+			GetValue(info, "evalMoniker", out evalMoniker);
+			GetValue(info, "isReference", out isReference);
+		}
+
+		public void SetObjectData(Object obj) {
+			((SketchPointProxyDef) obj)?.SetObjectData(this);
+		}
+
+		/// <summary>
+		/// The real object is created once and then cached, so repeated calls return the same
+		/// instance.
+		/// </summary>
+		public object GetRealObject() =>
+			def ?? (def = new SketchPointProxyDef(this));
+	}
+}

@@ -1,0 +1,3 @@
+namespace OblaLio.Sketch
+{
+}

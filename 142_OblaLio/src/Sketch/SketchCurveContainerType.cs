@@ -1,0 +1,18 @@
+using System;
+
+namespace OblaLio.Sketch
+{
+    [Flags]
+    public enum SketchCurveContainerType
+    {
+        /// <summary>
+        /// Zero sets no flag, so a normal container tests false against every other member.
+        /// </summary>
+        Normal = 0,
+        /// <summary>
+        /// Single bit values, so kinds can be combined.
+        /// </summary>
+        Drafting = 1 << 0,
+        DCubed = 1 << 1,
+    }
+}

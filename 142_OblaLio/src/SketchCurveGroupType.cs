@@ -1,0 +1,21 @@
+namespace OblaLio
+{
+    /// <summary>
+    /// The type of ISketchCurveGroup
+    /// </summary>
+    public enum SketchCurveGroupType
+    {
+        /// <summary>
+        /// General type, default
+        /// </summary>
+        General,
+        /// <summary>
+        /// Group of curves that form a rectangle.
+        /// </summary>
+        Rectangle,
+        /// <summary>
+        /// Group of connected line segments.
+        /// </summary>
+        Polyline
+    }
+}

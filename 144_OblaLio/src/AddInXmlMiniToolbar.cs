@@ -1,0 +1,14 @@
+#if INTERNAL_BUILD && !MAIA_BUILD
+using System.Windows.Controls;
+using OblaLio.UserInterface;
+
+namespace OblaLio
+{
+    internal class AddInXmlMiniToolbar : XmlMiniToolbar
+    {
+        public AddInXmlMiniToolbar(string layoutXml, RibbonVersion ribbonVersion) : base(layoutXml, ribbonVersion)
+        {
+        }
+    }
+}
+#endif

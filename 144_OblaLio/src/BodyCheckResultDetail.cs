@@ -1,0 +1,384 @@
+using Application.UserInterface;
+using OblaLio.Collections;
+using OblaLio.DeleteProvider;
+using OblaLio.Geometry;
+using OblaLio.Modeler;
+using OblaLio.UserInterface;
+using DevComponents.DotNetBar;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using OblaLio.Properties;
+using OblaLio.CommandCapsule;
+
+namespace OblaLio
+{
+	public class BodyCheckResultDetail
+	{
+		private readonly BodyCheckResultBase parentResult;
+
+		public CheckMessage checkMessage;
+
+		public string displayText;
+
+		/// <summary>
+		/// Returns null for messages with no display text, such as MessageID None, so callers must
+		/// handle null.
+		/// </summary>
+		public static BodyCheckResultDetail Create(BodyCheckResultBase parentResult, CheckMessage checkMessage)
+		{
+			string text;
+			bool flag = BodyCheckResultDetail.TryGetDisplayText(checkMessage, out text);
+			BodyCheckResultDetail result;
+			if (flag)
+			{
+				result = new BodyCheckResultDetail(parentResult, checkMessage, text);
+			}
+			else
+			{
+				result = null;
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// Leaves parent and message null; Type and GetReferencedObjects will then throw, so only
+		/// use it when neither is read.
+		/// </summary>
+		internal BodyCheckResultDetail()
+		{
+			this.parentResult = null;
+			this.checkMessage = null;
+		}
+
+		internal BodyCheckResultDetail(BodyCheckResultBase parentResult, CheckMessage checkMessage, string displayText)
+		{
+			this.parentResult = parentResult;
+			this.checkMessage = checkMessage;
+			this.displayText = displayText;
+		}
+
+		public CheckMessageType Type
+		{
+			get
+			{
+				return this.checkMessage.MessageType;
+			}
+		}
+
+		public string DisplayText
+		{
+			get
+			{
+				return this.displayText;
+			}
+		}
+
+		public static bool TryGetDisplayText(CheckMessage message, out string displayText)
+		{
+			while (true)
+			{
+				displayText = string.Empty;
+			// Messages whose text starts with "psb." (in any case) are shown verbatim instead of
+			// being mapped by ID.
+			var flag = message.ModelerMessage.ToLower().StartsWith("psb.");
+				bool result;
+				if (flag)
+				{
+					displayText = message.ModelerMessage;
+					result = true;
+				}
+				else
+				{
+					CheckMessageID messageID = message.MessageID;
+					switch (messageID)
+					{
+					case CheckMessageID.None:
+						displayText = string.Empty;
+						break;
+					case CheckMessageID.NoError:
+						displayText = Resources.CheckGeometryNoErrorsMessage;
+						break;
+					case CheckMessageID.ErrorBody:
+						displayText = Resources.CheckErrorBody;
+						break;
+					case CheckMessageID.ErrorFace:
+						displayText = Resources.CheckErrorFace;
+						break;
+					case CheckMessageID.FaceTopoInconsistent:
+						displayText = Resources.FaceTopoIntersect;
+						break;
+					case CheckMessageID.ErrorFaceLoop:
+						displayText = Resources.CheckErrorFaceLoop;
+						break;
+					case CheckMessageID.IllegalFaceIntersection:
+						displayText = Resources.IllegalFaceIntersection;
+						break;
+					case CheckMessageID.ErrorFaceGeometry:
+						displayText = Resources.CheckErrorFaceGeometry;
+						break;
+					case CheckMessageID.ErrorFaceEdgeGeometry:
+						displayText = Resources.CheckErrorFaceEdgeGeometry;
+						break;
+					case CheckMessageID.ErrorEdgeGeometry:
+						displayText = Resources.CheckErrorEdgeGeometry;
+						break;
+					case CheckMessageID.ErrorNonmanifoldEdge:
+						displayText = Resources.CheckErrorNonmanifoldEdge;
+						break;
+					case CheckMessageID.InexactEdge:
+						displayText = Resources.InexactEdge;
+						break;
+					case CheckMessageID.ErrorEdgeSelfIntersecting:
+						displayText = Resources.CheckErrorEdgeSelfIntersecting;
+						break;
+					case CheckMessageID.ErrorEdgeTopopology:
+						displayText = Resources.CheckErrorEdgeTopology;
+						break;
+					case CheckMessageID.ErrorVertex:
+						displayText = Resources.CheckErrorVertex;
+						break;
+					case CheckMessageID.ErrorNonmanifoldVertex:
+						displayText = Resources.CheckErrorNonmanifoldVertex;
+						break;
+					case CheckMessageID.ErrorMeshSelfIntersecting:
+						displayText = Resources.CheckErrorMeshSelfIntersecting;
+						break;
+					case CheckMessageID.BadMeshOrientation:
+						displayText = Resources.BadMeshOrientation;
+						break;
+					case CheckMessageID.MeshHasDuplicates:
+						displayText = Resources.MeshHasFoldovers;
+						break;
+					case CheckMessageID.BodyMultiShells:
+						displayText = Resources.CheckWarningMultipleShells;
+						break;
+					case CheckMessageID.WarningNonManifoldOrDiscontinuousSurface:
+						displayText = Resources.GeometryIsNotCont;
+						break;
+					case CheckMessageID.CheckWarningGeomSelfIntersecting:
+						displayText = Resources.CheckWarningGeomSelfIntersecting;
+						break;
+					case CheckMessageID.ImproperClosedEdge:
+						displayText = Resources.ImproperClosedEdge;
+						break;
+					case CheckMessageID.CheckWarningCurveNotClosedProperly:
+						displayText = Resources.CheckWarningCurveNotClosedProperly;
+						break;
+					case CheckMessageID.CheckWarningSurfaceIsNotClosedProperly:
+						displayText = Resources.CheckWarningSurfaceIsNotClosedProperly;
+						break;
+					case CheckMessageID.ErrorMeshOpen:
+						displayText = Resources.CheckErrorMeshIsOpen;
+						break;
+					case CheckMessageID.ErrorMeshNonmanifold:
+						displayText = Resources.ErrorMeshIsNonManifold;
+						break;
+					case CheckMessageID.FaceGeometryError:
+						displayText = Resources.Face + " " + Resources.CheckErrorFaceGeometry;
+						break;
+					case CheckMessageID.EdgeGeometryError:
+						displayText = Resources.Edge + " " + Resources.CheckErrorEdgeGeometry;
+						break;
+					case CheckMessageID.ErrorUnknown:
+						displayText = Resources.CheckErrorUnknown;
+						break;
+					case CheckMessageID.CheckInfoFaceDiscontinuous:
+						displayText = Resources.CheckErrorFaceDisplay;
+						break;
+					case CheckMessageID.CheckInfoSliverFace:
+						displayText = Resources.CheckInfoSliverFace;
+						break;
+					case CheckMessageID.CheckInfoSliverEdge:
+						displayText = Resources.CheckInfoSliverEdge;
+						break;
+					// Unmapped IDs prefer the modeler's own text and fall back to the generic
+					// unknown-error text.
+					default:
+						displayText = Resources.CheckErrorUnknown;
+						if (!string.IsNullOrWhiteSpace(message.ModelerMessage))
+						{
+							displayText = message.ModelerMessage;
+						}
+						break;
+					}
+					result = !string.IsNullOrEmpty(displayText);
+				}
+				return result;
+			}
+		}
+
+		/// <summary>
+		/// Each found object is mapped to its equivalent occurrence under the checked body, so
+		/// selections land in the right instance.
+		/// </summary>
+		public virtual ICollection<IEvaluation> GetReferencedObjects()
+		{
+			INominalBody nominalBody = this.parentResult.Body;
+			List<IEvaluation> list = new List<IEvaluation>();
+			foreach (IEvaluation current in this.FindObjects(nominalBody, this.checkMessage))
+			{
+				list.Add(Occurrence.GetEquivalentOccurrence<IEvaluation>(nominalBody, current));
+			}
+			return list;
+		}
+
+		/// <summary>
+		/// Maps modeler topology to design objects. A missing or deleted face or edge, or a body
+		/// other than this one, stops the search and returns what was collected so far; vertices
+		/// only skip bad edges.
+		/// </summary>
+		private ICollection<IEvaluation> FindObjects(INominalBody nomBody, CheckMessage message)
+		{
+			while (true)
+			{
+				Set<IEvaluation> set = new Set<IEvaluation>();
+				var flag = message.ModelerEntities == null;
+				ICollection<IEvaluation> result;
+				if (flag)
+				{
+
+					result = set;
+				}
+				else
+				{
+					using (IEnumerator<ITopology> enumerator = message.ModelerEntities.GetEnumerator())
+					{
+						while (enumerator.MoveNext())
+						{
+							ITopology current = enumerator.Current;
+							ISolidBody solidBody = current as ISolidBody;
+							var flag2 = solidBody == null;
+							if (flag2)
+							{
+								IFace face = current as IFace;
+								var flag3 = face == null;
+								if (!flag3)
+								{
+									INominalFace designFace = nomBody.Form.GetDesignFace(face);
+									var flag4 = designFace == null || designFace.IsDeleted;
+									if (flag4)
+									{
+
+										result = set;
+                                        return result;
+                                    }
+									set.Add(designFace);
+								}
+								else
+								{
+									IEdge edge = current as IEdge;
+									var flag5 = edge != null;
+									if (!flag5)
+									{
+										IVertex vertex = current as IVertex;
+										var flag6 = vertex != null;
+										if (!flag6)
+										{
+											// A fin adds both its face and its edge.
+											IFin fin = current as IFin;
+											var flag7 = fin != null;
+											if (flag7)
+											{
+												IFace face2 = fin.Face;
+												var flag8 = face2 != null;
+												if (flag8)
+												{
+													var designFace = nomBody.Form.GetDesignFace(face2);
+													var flag9 = designFace == null || designFace.IsDeleted;
+													if (flag9)
+													{
+														result = set;
+                                                        return result;
+                                                    }
+													var flag10 = !set.Contains(designFace);
+													if (flag10)
+													{
+														set.Add(designFace);
+													}
+												}
+												IEdge edge2 = fin.Edge;
+												INominalEdge designEdge = nomBody.Form.GetDesignEdge(edge2);
+												var flag11 = designEdge == null || designEdge.IsDeleted;
+												if (flag11)
+												{
+													result = set;
+                                                    return result;
+                                                }
+												set.Add(designEdge);
+											}
+										}
+										else
+										{
+											// A vertex is shown through its edges and any edge
+											// points located at the vertex.
+											foreach (IEdge current2 in vertex.Edges)
+											{
+												INominalEdge designEdge2 = nomBody.Form.GetDesignEdge(current2);
+												var flag12 = designEdge2 == null || designEdge2.IsDeleted;
+												if (!flag12)
+												{
+													set.Add(designEdge2);
+													foreach (IEdgePoint current3 in designEdge2.GetChildren<IEdgePoint>())
+													{
+														var flag13 = current3 != null && vertex.ContainsPoint(current3.Point);
+														if (flag13)
+														{
+															set.Add(current3);
+														}
+													}
+												}
+											}
+										}
+									}
+									else
+									{
+										INominalEdge designEdge3 = nomBody.Form.GetDesignEdge(edge);
+										var flag14 = designEdge3 == null || designEdge3.IsDeleted;
+										if (flag14)
+										{
+											result = set;
+											return result;
+										}
+										set.Add(designEdge3);
+									}
+								}
+							}
+							else
+							{
+								var flag15 = nomBody.Form.Body != solidBody;
+								if (flag15)
+								{
+									result = set;
+									return result;
+								}
+								set.Add(nomBody);
+								// Edge points of the whole body are added only when the body has
+								// fewer than 10 edges, to keep the highlight small.
+								var flag16 = solidBody.Edges.Count < 10;
+								if (flag16)
+								{
+									foreach (INominalEdge current4 in nomBody.Edges)
+									{
+										foreach (IEdgePoint current5 in current4.GetChildren<IEdgePoint>())
+										{
+											var flag17 = current5 != null;
+											if (flag17)
+											{
+												set.Add(current5);
+											}
+										}
+									}
+								}
+							}
+						}
+						return set;
+					}
+				}
+				return result;
+			}
+		}
+	}
+}

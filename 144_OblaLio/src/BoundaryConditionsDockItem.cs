@@ -1,0 +1,17 @@
+namespace OblaLio
+{
+    /// <summary>
+    /// Class representing a dock item for boundary conditions in the user interface.
+    /// </summary>
+    partial class BoundaryConditionsDockItem : PanelDockItem
+    {
+        /// <summary>
+        /// Gets the title text for the boundary conditions dock item.
+        /// </summary>
+        protected override string TitleText
+        {
+            // Read from resources each time, so the title follows the current UI language.
+            get { return Properties.Resources.DockingBarBoundaryConditionsTitle; }
+        }
+    }
+}

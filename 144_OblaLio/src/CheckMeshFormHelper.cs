@@ -1,0 +1,92 @@
+using Application.UserInterface;
+using OblaLio.Collections;
+using OblaLio.Consumers.CommandHandler.CommandMethod.MeshCommandMethods;
+using OblaLio.Graphics;
+using OblaLio.Modeler;
+using OblaLio.UserInterface;
+using DevComponents.DotNetBar;
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using OblaLio.Properties;
+using OblaLio.CommandCapsule;
+
+namespace OblaLio
+{
+	/// <summary>
+	/// Runs the mesh check, reports success on the status line or shows the result form when there
+	/// are results.
+	/// </summary>
+	internal static class CheckMeshFormHelper
+	{
+		public static bool CheckMeshes(IEnumerable<IMesh> meshes, ModelerCheckLevel checkLevel, bool showWarnings)
+		{
+			IList<MeshCheckResult> list;
+			return CheckMeshFormHelper.CheckMeshes(meshes, checkLevel, showWarnings, out list);
+		}
+
+		/// <summary>
+		/// Returns true only when the check ran and no mesh produced any detail; the form is shown
+		/// only when there are results.
+		/// </summary>
+		public static bool CheckMeshes(IEnumerable<IMesh> meshes, ModelerCheckLevel checkLevel, bool showWarnings, out IList<MeshCheckResult> results)
+		{
+			while (true)
+			{
+				var flag = CheckMeshFormHelper.CheckMesh(meshes, checkLevel, showWarnings, out results);
+				if (flag)
+				{
+					Session.Current.StatusQueue.ReportStatus(Resources.CheckMeshNoErrorsMessage, StatusMessageType.Information);
+					var result = flag;
+					return result;
+				}
+				var count = results.Count;
+				var flag2 = count > 0;
+				if (flag2)
+				{
+					CheckMeshForm.Show(results, showWarnings);
+				}
+				return flag;
+			}
+		}
+
+		private static bool CheckMesh(IEnumerable<IMesh> meshes, ModelerCheckLevel checkLevel, bool showWarnings, out IList<MeshCheckResult> results)
+		{
+			while (true)
+			{
+				List<MeshCheckResult> list = new List<MeshCheckResult>();
+				IDictionary<IMesh, IList<CheckMessage>> messages = new Dictionary<IMesh, IList<CheckMessage>>();
+				var flag = !OblaLio.Commands.MeshCheckCommand.Execute(meshes, checkLevel, showWarnings, messages);
+				if (flag)
+				{
+					// When the command fails, an empty result list is returned rather than null so
+					// callers can still read Count.
+					results = EmptyList<MeshCheckResult>.Default;
+					var result = false;
+					return result;
+				}
+				var flag2 = true;
+				using (IEnumerator<KeyValuePair<IMesh, IList<CheckMessage>>> enumerator = messages.GetEnumerator())
+				{
+					while (enumerator.MoveNext())
+					{
+						KeyValuePair<IMesh, IList<CheckMessage>> current = enumerator.Current;
+						MeshCheckResult meshCheckResult = new MeshCheckResult(current.Key, current.Value);
+						var count = meshCheckResult.Details.Count;
+						var flag3 = count > 0;
+						if (flag3)
+						{
+							flag2 = false;
+						}
+						list.Add(meshCheckResult);
+					}
+				}
+				// Sorting relies on the comparison defined by MeshCheckResult.
+				list.Sort();
+				results = list;
+				var result2 = flag2;
+				return result2;
+			}
+		}
+	}
+}

@@ -1,0 +1,11 @@
+namespace OblaLio.Core
+{
+    /// <summary>
+    /// Reports that no command has a help video.
+    /// </summary>
+    internal class HelpSystemProxy : IHelpSystem
+    {
+        public bool CommandHasHelpVideo(string uiCommandName) => false;
+
+    }
+}

@@ -1,0 +1,682 @@
+using DevComponents.DotNetBar;
+using OblaLio.Collections;
+using OblaLio.Commands;
+using OblaLio.Drawing;
+using OblaLio.Geometry;
+using OblaLio.Modeler;
+using OblaLio.UICommands;
+using OblaLio.UserInterface;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+
+namespace OblaLio
+{
+	public partial class CoreCommandContainer : Component
+	{
+		private UICommandManager uiCommandManager1;
+
+		internal UICommand openViewsDropdownHelperCommand;
+
+		private bool animateViewChange;
+
+		private bool showCameraOptions;
+
+		/// <summary>
+		/// Finds faces repeating the selected faces along a plane taken from one secondary face,
+		/// then groups the selected faces and every match into one new pattern and adds the matches
+		/// to the selection. Does nothing when there is no design context, no primary face, or no
+		/// single planar secondary face.
+		/// </summary>
+		private void debugLinearPatternCommand_Execute(object sender, UICommandEventArgs e)
+		{
+			IDesignContext activeContext = GetActiveContext<IDesignContext>();
+			if (activeContext == null)
+			{
+				return;
+			}
+			List<INominalFace> list = new List<INominalFace>(activeContext.FilterSelection<INominalFace>());
+			if (list.Count == 0)
+			{
+				return;
+			}
+			IPlane plane = null;
+			// The reference plane comes only from exactly one secondary face; zero or several
+			// secondary faces leave the plane null and end the command.
+			if (CollectionHelper.TryGetSingleMember(activeContext.FilterSecondarySelection<INominalFace>(), out INominalFace member))
+			{
+				IPlane surface = member.ModelerFace.GetSurface<IPlane>();
+				if (surface != null)
+				{
+					plane = surface;
+				}
+			}
+			if (plane == null)
+			{
+				return;
+			}
+			// The body of the first selected face stands for the whole selection; faces from other
+			// bodies are still mapped through this body's occurrence.
+			INominalBody nomBody = CollectionHelper.GetFirstMember(list).Parent;
+			INominalBody master = Occurrence.GetMaster(nomBody);
+			// The finder works on the master body, so the plane picked in occurrence space is
+			// moved back by the inverse of the occurrence transform before the search.
+			plane = plane.CreateTransformedCopy(TransformOcc.GetTransformFromMaster(nomBody).Inverse);
+			IList<IFace> faces = ListHelper.ConvertAll(list, (INominalFace nomFace) => Occurrence.GetMaster(nomFace).ModelerFace);
+			INominalForm form = master.Form;
+			// A match count of zero means no repetition was found, and no pattern is created.
+			IList<MatchingFeature> list2 = new PlanarPatternFinder(form.Body, plane).FindPattern(faces);
+			if (list2.Count == 0)
+			{
+				return;
+			}
+			// This list holds one transform per match plus the identity for the original faces, so
+			// its length is the match count plus one; for 3 matches it holds 4 matrices. Nothing
+			// below reads it.
+			List<Matrix> list3 = new List<Matrix>(list2.Count + 1);
+			foreach (MatchingFeature item in list2)
+			{
+				list3.Add(item.Transform);
+			}
+			list3.Add(Matrix.Identity);
+			IPattern pattern = Pattern.Create(master.Parent, null);
+			foreach (MatchingFeature item2 in list2)
+			{
+				// Each match becomes a member carrying its own transform relative to the original
+				// faces.
+				PatternMember.Create(pattern, NominalHelper.GetNominalFaces(nomBody, item2.Faces)).Transform = item2.Transform;
+			}
+			// The original faces join as a member with no transform set, matching the identity
+			// entry added above.
+			PatternMember.Create(pattern, NominalHelper.GetNominalFaces(nomBody, faces));
+			List<IEvaluation> list4 = new List<IEvaluation>(activeContext.Selection);
+			foreach (MatchingFeature item3 in list2)
+			{
+				// Matched faces are master faces; each is turned back into the occurrence of the
+				// selected body so the added selection lies in the same space as the existing one.
+				list4.AddRange(ListHelper.ConvertAll(item3.Faces, (IFace face) => Occurrence.GetEquivalentOccurrence(nomBody, form.GetDesignFace(face))));
+			}
+			activeContext.Selection = list4;
+		}
+
+		private void debugLinearPatternCommand_Update(object sender, EventArgs e)
+		{
+			((UICommand)sender).Enabled = IsValidDesignContext();
+		}
+
+		/// <summary>
+		/// Same steps as the linear search, but the reference is the axis of one secondary face
+		/// with axis geometry, and matches are found around that axis.
+		/// </summary>
+		private void debugCircularPatternCommand_Execute(object sender, UICommandEventArgs e)
+		{
+			IDesignContext activeContext = GetActiveContext<IDesignContext>();
+			if (activeContext == null)
+			{
+				return;
+			}
+			List<INominalFace> list = new List<INominalFace>(activeContext.FilterSelection<INominalFace>());
+			if (list.Count == 0)
+			{
+				return;
+			}
+			ILine line = null;
+			// The axis comes only from exactly one secondary face whose geometry has an axis; a
+			// face without one leaves the line null and ends the command.
+			if (CollectionHelper.TryGetSingleMember(activeContext.FilterSecondarySelection<INominalFace>(), out INominalFace member))
+			{
+				IHasAxis geometry = member.ModelerFace.GetGeometry<IHasAxisGeometry>();
+				if (geometry != null)
+				{
+					line = geometry.Axis;
+				}
+			}
+			if (line == null)
+			{
+				return;
+			}
+			INominalBody nomBody = CollectionHelper.GetFirstMember(list).Parent;
+			INominalBody master = Occurrence.GetMaster(nomBody);
+			// The axis is moved from occurrence space into master space, as with the plane in the
+			// linear search.
+			line = line.CreateTransformedCopy(TransformOcc.GetTransformFromMaster(nomBody).Inverse);
+			IList<IFace> faces = ListHelper.ConvertAll(list, (INominalFace nomFace) => Occurrence.GetMaster(nomFace).ModelerFace);
+			INominalForm form = master.Form;
+			IList<MatchingFeature> list2 = new AxialPatternFinder(form.Body, line).FindPattern(faces);
+			if (list2.Count == 0)
+			{
+				return;
+			}
+			List<Matrix> list3 = new List<Matrix>(list2.Count + 1);
+			foreach (MatchingFeature item in list2)
+			{
+				list3.Add(item.Transform);
+			}
+			list3.Add(Matrix.Identity);
+			IPattern pattern = Pattern.Create(master.Parent, null);
+			foreach (MatchingFeature item2 in list2)
+			{
+				PatternMember.Create(pattern, NominalHelper.GetNominalFaces(nomBody, item2.Faces)).Transform = item2.Transform;
+			}
+			PatternMember.Create(pattern, NominalHelper.GetNominalFaces(nomBody, faces));
+			List<IEvaluation> list4 = new List<IEvaluation>(activeContext.Selection);
+			foreach (MatchingFeature item3 in list2)
+			{
+				list4.AddRange(ListHelper.ConvertAll(item3.Faces, (IFace face) => Occurrence.GetEquivalentOccurrence(nomBody, form.GetDesignFace(face))));
+			}
+			activeContext.Selection = list4;
+		}
+
+		private void debugCircularPatternCommand_Update(object sender, EventArgs e)
+		{
+			((UICommand)sender).Enabled = IsValidDesignContext();
+		}
+
+		private void makeThinCommand_Execute(object sender, UICommandEventArgs e)
+		{
+			if (GetMakeThinData(out double offset, out ICollection<INominalFace> nomFaces))
+			{
+				Session.Current.ExecuteCommand(new MakeThinCommand(offset, nomFaces, true));
+			}
+		}
+
+		private void makeThinCommand_Update(object sender, EventArgs e)
+		{
+			((UICommand)sender).Enabled = GetMakeThinData(out double _, out ICollection<INominalFace> _);
+		}
+
+		/// <summary>
+		/// Returns true only in an interaction context with at least one selected face. The offset
+		/// is the active window's minor grid size in user units and stays 0 whenever false is
+		/// returned.
+		/// </summary>
+		private bool GetMakeThinData(out double offset, out ICollection<INominalFace> nomFaces)
+		{
+			offset = 0.0;
+			if (!(ActiveRootContext is IInteractionContext interactionContext))
+			{
+				// An empty collection rather than null keeps the out value usable by callers when
+				// there is no interaction context.
+				nomFaces = EmptyCollection<INominalFace>.Default;
+				return false;
+			}
+			nomFaces = interactionContext.FilterSelection<INominalFace>();
+			if (nomFaces.Count == 0)
+			{
+				return false;
+			}
+			offset = ActiveWindow.MinorGridSizeInUserUnits;
+			return true;
+		}
+
+		private void ExecuteThinTool(object sender, UICommandEventArgs e)
+		{
+			UICommand uICommand = (UICommand)sender;
+			SetToolCommand.Execute(ActiveWindow, new ThinTool(ActiveWindow), uICommand.Text);
+		}
+
+		private void UpdateThinTool(object sender, EventArgs e)
+		{
+			UICommand uICommand = (UICommand)sender;
+			uICommand.Checked = (ActiveTool is ThinTool);
+			uICommand.Enabled = (!UpdateInfo.IsGeometryEmpty && UpdateInfo.IsCommandEnabledForActivePart(UpdatePartType.Normal | UpdatePartType.SheetMetalFolded));
+		}
+
+		private void shellCommand_Execute(object sender, UICommandEventArgs e)
+		{
+			if (MakeShellCommand.TryGetArguments(ActiveWindow, out double offset, out ICollection<INominalFace> nomFaces))
+			{
+				Session.Current.ExecuteCommand(new MakeShellCommand(ActiveWindow, offset, nomFaces, true));
+			}
+		}
+
+		private void shellCommand_Update(object sender, EventArgs e)
+		{
+			UICommand uICommand = (UICommand)sender;
+			bool enabled = false;
+			if (ActiveWindow != null)
+			{
+				enabled = MakeShellCommand.TryGetArguments(ActiveWindow, out double _, out ICollection<INominalFace> _);
+			}
+			uICommand.Enabled = enabled;
+		}
+
+		private void ExecuteShellTool(object sender, UICommandEventArgs e)
+		{
+			UICommand uICommand = (UICommand)sender;
+			SetToolCommand.Execute(ActiveWindow, new ShellTool(ActiveWindow), uICommand.Text);
+		}
+
+		private void UpdateShellTool(object sender, EventArgs e)
+		{
+			UICommand uICommand = (UICommand)sender;
+			uICommand.Checked = (ActiveTool is ShellTool);
+			uICommand.Enabled = (!UpdateInfo.IsGeometryEmpty && UpdateInfo.IsCommandEnabledForActivePart(UpdatePartType.Normal | UpdatePartType.SheetMetalFolded));
+		}
+
+		private void ExecuteSetAsThinBaseline(object sender, UICommandEventArgs e)
+		{
+			IDesignContext designContextFromSelection = DesignContextHelper.GetDesignContextFromSelection(InteractionWindow.ActiveWindow);
+			if (designContextFromSelection != null)
+			{
+				ICollection<INominalFace> collection = designContextFromSelection.FilterSelection<INominalFace>();
+				// A preselected face is added to the selected faces, so the command also acts on
+				// the face under the cursor. This adds it to the collection the filter returned.
+				if (designContextFromSelection.Preselection is INominalFace item)
+				{
+					collection.Add(item);
+				}
+				// Relationships are looked up on master faces, so several occurrences of one face
+				// map to the same master.
+				foreach (INominalFace master in Occurrence.GetMasters(collection))
+				{
+					// Faces without an offset relationship are skipped; one baseline command runs
+					// for each face that has one.
+					IOffsetRelationship iOffsetRelationship = OffsetRelationshipHelper.FindRelationship(master, (IPart)null);
+					if (iOffsetRelationship != null)
+					{
+						Session.Current.ExecuteCommand(new ModifyBaselineCommand(iOffsetRelationship, master));
+					}
+				}
+			}
+		}
+
+		internal bool CameraOptionsChecked
+		{
+			get
+			{
+				return showCameraOptions;
+			}
+			set
+			{
+				showCameraOptions = value;
+			}
+		}
+
+		internal bool AnimateViewChange
+		{
+			get
+			{
+				return animateViewChange;
+			}
+			set
+			{
+				animateViewChange = value;
+			}
+		}
+
+		internal void AddViewButtonItemEventHandlers()
+		{
+			foreach (ButtonItem viewButtonItem in GetViewButtonItems())
+			{
+				viewButtonItem.PopupOpen += viewButtonItem_PopupOpen;
+			}
+		}
+
+		/// <summary>
+		/// Rebuilds the named view items under every view drop-down button for the active window's
+		/// object. Nothing changes when there is no window, no design context or no object.
+		/// </summary>
+		internal void RefreshViewButtonItems()
+		{
+			bool showRoot = false;
+			IInteractionWindow activeWindow = InteractionWindow.ActiveWindow;
+			if (activeWindow == null)
+			{
+				return;
+			}
+			if (activeWindow.GetActiveContext<IDesignContext>() == null)
+			{
+				return;
+			}
+			IEvaluation @object = activeWindow.Object;
+			// A drawing sheet that is not a part asks for the root view to be included among the
+			// applicable views.
+			if (!(@object is IPart) && activeWindow.Object is DrawingSheet)
+			{
+				showRoot = true;
+			}
+			if (@object == null)
+			{
+				return;
+			}
+			List<ButtonItem> list = new List<ButtonItem>(GetViewButtonItems());
+			foreach (ButtonItem item in list)
+			{
+				// Layout stays suspended while items are cleared and added, and is resumed for all
+				// buttons at the end.
+				item.SuspendLayout = true;
+				ClearViewsDropdown(item);
+			}
+			IList<NamedProjectionView> orCreateApplicableViews = NamedProjectionView.GetOrCreateApplicableViews(@object, showRoot);
+			int num = 0;
+			foreach (ButtonItem item2 in list)
+			{
+				List<BaseItem> list2 = new List<BaseItem>();
+				foreach (NamedProjectionView item3 in orCreateApplicableViews)
+				{
+					// Views with no projection in this window get no item.
+					if (!(item3.GetProjection(activeWindow) == null))
+					{
+						ButtonItem buttonItem = new ButtonItem();
+						// The button index is added to the name so each drop-down's items stay
+						// unique across buttons that share the same view commands.
+						buttonItem.Name = item3.Command.CommandName.ToLower() + num + "ButtonItem";
+						list2.Add(buttonItem);
+						UICommandManager.Instance.SetUICommand(buttonItem, item3.Command);
+					}
+				}
+				item2.SubItems.AddRange(ArrayHelper.Create<BaseItem>(list2));
+				num++;
+			}
+			foreach (ButtonItem item4 in list)
+			{
+				item4.SuspendLayout = false;
+			}
+		}
+
+		private void ClearViewsDropdown(ButtonItem buttonItem)
+		{
+			IList<BaseItem> list = new List<BaseItem>();
+			// Items are first copied to a list and their commands unset, then removed together, so
+			// the collection is not changed while it is walked.
+			foreach (BaseItem subItem in buttonItem.SubItems)
+			{
+				list.Add(subItem);
+				uiCommandManager1.UnsetUICommand(subItem);
+			}
+			buttonItem.SubItems.RemoveRange(ArrayHelper.Create<BaseItem>(list));
+		}
+
+		/// <summary>
+		/// Opening any views drop-down goes through the helper command, which rebuilds the lists
+		/// just before they are shown.
+		/// </summary>
+		private void viewButtonItem_PopupOpen(object sender, PopupOpenEventArgs e)
+		{
+			openViewsDropdownHelperCommand.OnExecute();
+		}
+
+		private void openViewsDropdownHelper_Execute(object sender, UICommandEventArgs e)
+		{
+			RefreshViewButtonItems();
+		}
+
+		/// <summary>
+		/// Fills the window menu only while it is expanded, with one numbered entry per visible
+		/// window; the entry for the active window is checked.
+		/// </summary>
+		private void switchWindowsCommand_Initialize(object sender, UICommandEventArgs e)
+		{
+			ButtonItem buttonItem = (ButtonItem)e.Component;
+			if (!buttonItem.Expanded)
+			{
+				return;
+			}
+			UICommandHelper.ClearItems(buttonItem.SubItems);
+			IInteractionWindow activeWindow = ActiveWindow;
+			// -1 stands for no active window, so no entry is checked then.
+			int num = (activeWindow == null) ? (-1) : activeWindow.Id;
+			int num2 = 1;
+			foreach (GraphicsWindow item in InteractionWindows)
+			{
+				DockContainerItem dockContainerItem = MainForm.MainFormManager.DockingManager.GetDockContainerItem(item);
+				// The docked tab text is preferred; the display name is used otherwise, with
+				// ampersands escaped so they are not read as access keys.
+				string text = (dockContainerItem != null) ? dockContainerItem.Text : StringHelper.EscapeAmpersands(item.DisplayName);
+				if (!item.Visible)
+				{
+					continue;
+				}
+				int num3 = item.Id;
+				// The command name is built from the window id, so it is stable for one window.
+				// Any older command with that name is removed before the new one is registered.
+				string text2 = "ActivateWindow_" + num3;
+				ButtonItem buttonItem2 = new ButtonItem(text2 + "_ButtonItem");
+				buttonItem2.CanCustomize = false;
+				ButtonItem buttonItem3 = buttonItem2;
+				UICommandManager.Instance.RemoveUICommand(text2);
+				UICommand uICommand = new UICommand
+				{
+					CommandName = text2,
+					Text = string.Format("&{0} {1}", num2++, text),
+					Journal = false,
+					Tag = num3,
+					Checked = (num3 == num),
+					Image = item.Image
+				};
+				// When the name is newly added to the view-only updater, it is removed again once
+				// the command is disposed.
+				if (ViewOnlyCommandUpdater.Instance.AddCommand(text2))
+				{
+					uICommand.Disposed += delegate
+					{
+						ViewOnlyCommandUpdater.Instance.RemoveCommand(text2);
+					};
+				}
+				uICommand.Execute += switchWindowCommand_Execute;
+				UICommandManager.Instance.SetUICommand(buttonItem3, uICommand);
+				buttonItem.SubItems.Add(buttonItem3);
+			}
+		}
+
+		private void switchWindowsCommand_Update(object sender, EventArgs e)
+		{
+			UICommand uICommand = (UICommand)sender;
+			uICommand.Enabled = (InteractionWindows.Cast<GraphicsWindow>().Any((GraphicsWindow window) => window.Visible) && !ApplicationHelper.Instance.IsDisco);
+			if (ApplicationHelper.Instance.IsDisco)
+			{
+				uICommand.Visible = true;
+			}
+		}
+
+		private void switchWindowCommand_Execute(object sender, UICommandEventArgs e)
+		{
+			UICommand uICommand = sender as UICommand;
+			IInteractionWindow activeWindow = ActiveWindow;
+			int num = (activeWindow == null) ? (-1) : activeWindow.Id;
+			// The tag holds the window id set when the menu was built; selecting the window that
+			// is already active does nothing.
+			int num2 = (int)uICommand.Tag;
+			if (num2 != num)
+			{
+				InteractionWindow.ActiveWindow = InteractionWindow.FindWindow(num2);
+			}
+		}
+
+		private void showOriginCommand_Execute(object sender, UICommandEventArgs e)
+		{
+			// The setting is flipped once and then copied to every window, so all windows show the
+			// same state.
+			UserSettings.Default.ShowOrigin = !UserSettings.Default.ShowOrigin;
+			foreach (IInteractionWindow interactionWindow in InteractionWindows)
+			{
+				interactionWindow.ShowOrigin = UserSettings.Default.ShowOrigin;
+			}
+		}
+
+		private void showOriginCommand_Update(object sender, EventArgs e)
+		{
+			IInteractionWindow activeWindow = ActiveWindow;
+			UICommand uICommand = sender as UICommand;
+			// The origin cannot be toggled in drawing windows, and is shown unchecked there.
+			if (activeWindow is IDrawingWindow)
+			{
+				uICommand.Checked = false;
+				uICommand.Enabled = false;
+			}
+			else
+			{
+				uICommand.Checked = UserSettings.Default.ShowOrigin;
+				uICommand.Enabled = true;
+			}
+		}
+
+		private void showGridCommand_Execute(object sender, UICommandEventArgs e)
+		{
+			ActiveWindow.SelectedView.ShowGrid = !ActiveWindow.SelectedView.ShowGrid;
+		}
+
+		private void showGridCommand_Update(object sender, EventArgs e)
+		{
+			UICommand uICommand = (UICommand)sender;
+			IInteractionWindow activeWindow = ActiveWindow;
+			uICommand.Enabled = (activeWindow != null);
+			uICommand.Checked = (activeWindow != null && activeWindow.SelectedView.ShowGrid);
+		}
+
+		private void showOffsetBaselinesCommand_Execute(object sender, UICommandEventArgs e)
+		{
+			UserSettings.Default.ShowOffsetBaselineFaces = !UserSettings.Default.ShowOffsetBaselineFaces;
+		}
+
+		private void showOffsetBaselinesCommand_Update(object sender, EventArgs e)
+		{
+			((UICommand)sender).Checked = UserSettings.Default.ShowOffsetBaselineFaces;
+		}
+
+		private void showFaceHighlightSpotCommand_Execute(object sender, UICommandEventArgs e)
+		{
+			// The new value is stored and then passed to every window, so all windows share one
+			// state.
+			bool flag = UserSettings.Default.ShowFaceSpotlight = !UserSettings.Default.ShowFaceSpotlight;
+			foreach (IInteractionWindow interactionWindow in InteractionWindows)
+			{
+				interactionWindow.EnableShowFaceSpotlight(flag, false);
+			}
+		}
+
+		private void showFaceHighlightSpotCommand_Update(object sender, EventArgs e)
+		{
+			UICommand uICommand = sender as UICommand;
+			if (ActiveWindow != null)
+			{
+				uICommand.Checked = UserSettings.Default.ShowFaceSpotlight;
+				uICommand.Enabled = true;
+			}
+			else
+			{
+				uICommand.Enabled = false;
+			}
+		}
+
+		private void showBodyGlowCommand_Execute(object sender, UICommandEventArgs e)
+		{
+			bool flag = Session.Current.GlowBody = !Session.Current.GlowBody;
+			foreach (IInteractionWindow interactionWindow in InteractionWindows)
+			{
+				interactionWindow.EnableGlowBody(flag, true);
+			}
+		}
+
+		private void showBodyGlowCommand_Update(object sender, EventArgs e)
+		{
+			UICommand uICommand = sender as UICommand;
+			if (ActiveWindow != null)
+			{
+				uICommand.Checked = Session.Current.GlowBody;
+				uICommand.Enabled = true;
+			}
+			else
+			{
+				uICommand.Enabled = false;
+			}
+		}
+
+		private void showVerticesCommand_Execute(object sender, UICommandEventArgs e)
+		{
+			IInteractionWindow activeWindow = ActiveWindow;
+			if (activeWindow != null)
+			{
+				activeWindow.SetShowVertices(!activeWindow.ShowVertices, true);
+			}
+		}
+
+		private void showVerticesCommand_Update(object sender, EventArgs e)
+		{
+			UICommand uICommand = sender as UICommand;
+			IInteractionWindow activeWindow = ActiveWindow;
+			if (activeWindow == null)
+			{
+				uICommand.Enabled = false;
+				uICommand.Checked = false;
+				return;
+			}
+			uICommand.Enabled = true;
+			uICommand.Checked = activeWindow.ShowVertices;
+		}
+
+		private void showZoomLegendCommand_Execute(object sender, UICommandEventArgs e)
+		{
+			IInteractionWindow activeWindow = ActiveWindow;
+			if (activeWindow != null)
+			{
+				activeWindow.SetShowZoomLegend(!activeWindow.ShowZoomLegend, true);
+			}
+		}
+
+		private void showZoomLegendCommand_Update(object sender, EventArgs e)
+		{
+			UICommand uICommand = sender as UICommand;
+			IInteractionWindow activeWindow = ActiveWindow;
+			if (activeWindow == null)
+			{
+				uICommand.Enabled = false;
+				uICommand.Checked = false;
+				return;
+			}
+			uICommand.Enabled = true;
+			uICommand.Checked = activeWindow.ShowZoomLegend;
+		}
+
+		private void showFaceHighlightCommand_Execute(object sender, UICommandEventArgs e)
+		{
+			bool flag = UserSettings.Default.ShowFaceHighlight = !UserSettings.Default.ShowFaceHighlight;
+			foreach (IInteractionWindow interactionWindow in InteractionWindows)
+			{
+				interactionWindow.EnableShowFaceHighlight(flag, true);
+			}
+		}
+
+		private void showFaceHighlightCommand_Update(object sender, EventArgs e)
+		{
+			UICommand uICommand = sender as UICommand;
+			if (ActiveWindow != null)
+			{
+				uICommand.Checked = UserSettings.Default.ShowFaceHighlight;
+				uICommand.Enabled = true;
+			}
+			else
+			{
+				uICommand.Enabled = false;
+			}
+		}
+
+		private void changeHighlightSchemeCommand_Execute(object sender, UICommandEventArgs e)
+		{
+			GraphicsSceneContext.ChangeHighlightScheme(true);
+		}
+
+		private void changeMeshHighlightSchemeCommand_Execute(object sender, UICommandEventArgs e)
+		{
+			GraphicsSceneContext.ChangeMeshHighlightScheme(true);
+		}
+
+		private void changeDesignBackgroundCommand_Execute(object sender, UICommandEventArgs e)
+		{
+		}
+
+		private void changeLightingSchemeCommand_Execute(object sender, UICommandEventArgs e)
+		{
+			// Switches between four and six lights; any other current scheme goes to six lights.
+			LightingScheme lightingScheme = UserSettings.Default.LightingScheme switch
+			{
+				LightingScheme.FourLight => LightingScheme.SixLight,
+				LightingScheme.SixLight => LightingScheme.FourLight,
+				_ => LightingScheme.SixLight,
+			};
+			OblaLio.Commands.ChangeLightingSchemeCommand.Execute(lightingScheme);
+		}
+	}
+}

@@ -1,0 +1,26 @@
+using System.Windows.Forms;
+using OblaLio.Core;
+using OblaLio.Geometry;
+using OblaLio.Scene;
+using OblaLio.SessionCore;
+using OblaLio.SessionCore.Hosts;
+using OblaLio.UserInterface;
+using Command = OblaLio.Core.Command;
+
+namespace OblaLio
+{
+    [Extension(typeof(INominalFace))]
+    class FaceMiniToolbarExtension : IMiniToolbarExtension
+    {
+        MiniToolbarBase IMiniToolbarExtension.Create(IEvaluation eval)
+        {
+            // Returns null for anything that is not a face. The toolbar is bound to the window
+            // active when it is created.
+            var face = eval as INominalFace;
+            if (face == null)
+                return null;
+
+            return new FaceMiniToolbar(InteractionWindow.ActiveWindow, face);
+        }
+    }
+}

@@ -1,0 +1,30 @@
+namespace OblaLio
+{
+    /// <summary>
+    /// Tooltip for feature control frame symbol text. When a documentation provider is given, it
+    /// supplies the text and title instead of the handle's own. Other evaluations get null.
+    /// </summary>
+    [Extension(typeof(IFeatureControlFrameSymbolTextHandle))]
+    internal class FeatureControlFrameSymbolTextHandleObjectTooltipExtension : IObjectTooltipExtension
+    {
+        #region IObjectTooltipExtension Members
+
+        string IObjectTooltipExtension.GetTooltip(IEvaluation eval, IDocumentationProvider documentationProvider)
+        {
+            if (!(eval is IFeatureControlFrameSymbolTextHandle))
+                return null;
+            var text = (IFeatureControlFrameSymbolTextHandle)eval;
+            return documentationProvider == null ? text.Tooltip : documentationProvider.GetDocumentation(text);
+        }
+
+        string IObjectTooltipExtension.GetTooltipTitle(IEvaluation eval, IDocumentationProvider documentationProvider)
+        {
+            if (!(eval is IFeatureControlFrameSymbolTextHandle))
+                return null;
+            var text = (IFeatureControlFrameSymbolTextHandle)eval;
+            return documentationProvider == null ? text.TooltipTitle : documentationProvider.GetDocumentationTitle(text);
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,18 @@
+using System.Windows.Forms;
+using OblaLio.Geometry;
+using OblaLio.UserInterface;
+using OblaLio.UserInterface.Graphics;
+
+namespace OblaLio
+{
+    /// <summary>
+    /// How picked entities combine with the current group selection.
+    /// </summary>
+    public enum GroupEntitySelectMode
+    {
+        Add,
+        Replace,
+        Toggle,
+        Remove
+    }   
+}

@@ -1,0 +1,10 @@
+namespace OblaLio
+{
+    public interface IScriptExecutionProxyDef : INamedScriptGroupProxyDef
+    {
+        /// <summary>
+        /// Script text run by this proxy.
+        /// </summary>
+        string Script { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace OblaLio
+{
+    public interface ITopologyOptimizationNode
+    {
+        /// <summary>
+        /// Name shown as the node's link.
+        /// </summary>
+        string HyperlinkName { get; }
+    }
+}

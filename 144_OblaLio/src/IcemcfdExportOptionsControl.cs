@@ -1,0 +1,62 @@
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace OblaLio
+{
+	/// <summary>
+	/// Panel with one options button, laid out from the resource file.
+	/// </summary>
+	[ToolboxItem(false)]
+	public class IcemcfdExportOptionsControl : BaseFileDialogPanelControl
+	{
+		SaveFileDialogEx ParentDialog;
+
+		private System.ComponentModel.IContainer components;
+		private Button optionsButton;
+
+
+		/// <summary>
+		/// Designer components are released only on explicit disposal. The base class always runs
+		/// last.
+		/// </summary>
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && (components != null))
+			{
+				components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
+		#region Component Designer generated code
+        /// <summary> 
+        /// Required method for Designer support - do not modify 
+        /// the contents of this method with the code editor.
+        /// </summary>
+		private void InitializeComponent()
+		{
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(IcemcfdExportOptionsControl));
+			this.optionsButton = new System.Windows.Forms.Button();
+			this.SuspendLayout();
+			// 
+			// optionsButton
+			// 
+			resources.ApplyResources(this.optionsButton, "optionsButton");
+			this.optionsButton.Name = "optionsButton";
+            this.optionsButton.Tag = "shorttext";
+			this.optionsButton.UseVisualStyleBackColor = true;
+			// 
+			// IcemcfdExportOptionsControl
+			// 
+			resources.ApplyResources(this, "$this");
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			this.Controls.Add(this.optionsButton);
+			this.Name = "IcemcfdExportOptionsControl";
+			this.ResumeLayout(false);
+			this.PerformLayout();
+
+		}
+
+		#endregion
+	}   // IcemcfdExportOptionsControl
+}   // namespace OblaLio

@@ -1,0 +1,77 @@
+using System;
+using System.Windows.Forms;
+using OblaLio.Properties;
+
+namespace OblaLio
+{
+    [System.ComponentModel.ToolboxItem(false)]
+    internal partial class IgesFileOptionsControl : BaseFileOptionsPanel
+    {
+        private void UpdateRadioButtons()
+        {
+            // While the JAMA subset checkbox is checked, the body type choices are disabled.
+            if (exportUsingJAMAIgesSubsetCheckBox.Checked)
+            {
+                exportScBodyBox.Enabled = false;
+                exportScBodyAsMSBORadioButton.Enabled = false;
+                exportScBodyAsTrimmedSurfacesRadioButton.Enabled = false;
+                exportScBodyAsBoundedSurfacesRadioButton.Enabled = false;
+            }
+            else
+            {
+                exportScBodyBox.Enabled = true;
+                exportScBodyAsMSBORadioButton.Enabled = true;
+                exportScBodyAsTrimmedSurfacesRadioButton.Enabled = true;
+                exportScBodyAsBoundedSurfacesRadioButton.Enabled = true;
+            }
+
+            // VALDANO licences get their adjusted product name in place of "OblaLio"; all others
+            // go through the general OEM rename.
+            if (License.Instance.IsVALDANO)
+            {
+                exportScBodyBox.Text = exportScBodyBox.Text.Replace("OblaLio", OEMConfig.Instance.AdjustProductName(Resources.VALDANOProductName, true, true));
+            }
+            else
+            {
+                exportScBodyBox.Text = License.Instance.RenameForOEM(exportScBodyBox.Text);
+            }
+        }
+
+        public override bool SaveChanges()
+        {
+            IGESFileSettings settings = UserSettings.Default.FileSettings.IGES;
+
+            // If neither import option is checked, the stored method keeps its previous value.
+            if (useFacewiseConnectionsRadioButton.Checked)
+            {
+                settings.ImportIgesMethod =  ImportMethod.Facewise;
+            }
+            else if (importFacesIndependentlyRadioButton.Checked)
+            {
+                settings.ImportIgesMethod =  ImportMethod.Standalone;
+            }
+
+            // Disabled buttons still report Checked, so the body type is saved even with the JAMA
+            // subset on. If none is checked, the stored value stays unchanged.
+            if (exportScBodyAsMSBORadioButton.Checked)
+            {
+                settings.ExportBodyType = IgesExportBodyType.Msbo;
+            }
+            else if (exportScBodyAsTrimmedSurfacesRadioButton.Checked)
+            {
+                settings.ExportBodyType = IgesExportBodyType.Trimmed;
+            }
+            else if (exportScBodyAsBoundedSurfacesRadioButton.Checked)
+            {
+                settings.ExportBodyType = IgesExportBodyType.Bounded;
+            }
+
+            return base.SaveChanges();
+        }
+
+        private void exportUsingJAMAIgesSubsetCheckBox_CheckedChanged(object sender, EventArgs e)
+        {
+            UpdateRadioButtons();
+        }
+    }
+}

@@ -1,0 +1,32 @@
+namespace OblaLio
+{
+    using OblaLio.Properties;
+    using System.Drawing;
+
+    /// <summary>
+    /// Represents the Layer dock item.
+    /// </summary>
+    internal class LayerDockItem : PanelDockItem
+    {
+        /// <summary>
+        /// Backing field, returned as is by LayerEditorPanel.
+        /// </summary>
+        private LayerEditorPanel layerEditorPanel;
+
+        /// <summary>
+        /// Gets the layer editor panel.
+        /// </summary>
+        public LayerEditorPanel LayerEditorPanel =>
+            layerEditorPanel;
+
+        /// <summary>Gets the title.</summary>
+        protected override string TitleText =>
+            Resources.DockingBarLayerTitle;
+
+        /// <summary>
+        /// Gets the control padding.
+        /// </summary>
+        protected override Size ExtraControlPadding =>
+            new Size(1, 1);
+    }
+}

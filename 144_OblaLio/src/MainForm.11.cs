@@ -1,0 +1,737 @@
+#region Using directives
+
+using DevComponents.DotNetBar;
+using OblaLio.Collections;
+using OblaLio.Commands;
+using OblaLio.ContextMenu;
+using OblaLio.Drawing;
+using OblaLio.Forms;
+using OblaLio.Journal;
+using OblaLio.UICommands;
+using OblaLio.UserInterface;
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+
+#endregion
+
+namespace OblaLio
+{
+	public partial class MainForm : Office2007RibbonForm, IMainFormManager, IJournalAdapter, IHelpSystem, IStatusText, INotifyDisposed, IDisposable, ILoupe, IScreenKeys, IRadialMenu, IMainForm
+	{
+		/// <summary>
+		/// Returns null unless IsDisco is set and an active window exists and is not disposed;
+		/// otherwise x and y are taken as client coordinates of the active view and returned in
+		/// screen coordinates.
+		/// </summary>
+		public static global::System.Drawing.Point? ActiveViewPointToScreen(int x, int y)
+		{
+			global::System.Drawing.Point? result = null;
+			bool flag = ApplicationHelper.Instance.IsDisco;
+			if (flag)
+			{
+				IInteractionWindow activeWindow = InteractionWindow.ActiveWindow;
+				bool flag2 = activeWindow != null && !activeWindow.IsDisposed;
+				if (flag2)
+				{
+					result = new global::System.Drawing.Point?(activeWindow.ActiveView.PointToScreen(new global::System.Drawing.Point(x, y)));
+				}
+			}
+			return result;
+		}
+
+		internal static void JournalShowCursorCommand_Execute(object sender, UICommandEventArgs e)
+		{
+			try
+			{
+				// Any exception, including a null active window, is swallowed, so this command
+				// never surfaces an error.
+				using (ShowCursorAtXYForm showCursorAtXYForm = new ShowCursorAtXYForm(InteractionWindow.ActiveWindow.Control))
+				{
+					showCursorAtXYForm.ShowDialog(ApplicationHelper.Instance.TopWindow);
+					// The cursor is shown only when the dialog was not cancelled.
+					bool flag2 = showCursorAtXYForm.DialogResult == DialogResult.Cancel;
+					if (!flag2)
+					{
+						showCursorAtXYForm.ShowCursor();
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+			}
+		}
+
+		internal static void JournalAutoUpdateValidationsCommand_Execute(object sender, UICommandEventArgs e)
+		{
+			AmendValidationBetweenModelersForm amendValidationBetweenModelersForm = AmendValidationBetweenModelersForm.Create();
+			bool flag = amendValidationBetweenModelersForm != null;
+			if (flag)
+			{
+				amendValidationBetweenModelersForm.Show(ApplicationHelper.Instance.TopWindow);
+			}
+		}
+
+		public static void ExecuteJournalSaveAndContinue(object sender, UICommandEventArgs e)
+		{
+			// A null reader or a null current line means the journal has nothing left to replay,
+			// so the else branch reports it as already completed.
+			bool flag = Session.JournalReader != null && Session.JournalReader.CurrentLine != null;
+			if (flag)
+			{
+				// Replay resumes only when recorded window-size items exist; otherwise nothing
+				// happens and no message is shown.
+				bool flag2 = JournalRunner.Instance.HasOriginalWindowSizeItems && Session.JournalReader != null;
+				if (flag2)
+				{
+					// The interrupt flag is cleared, and the journal's recorded legacy version is
+					// made active and written, before the window size is restored and replay
+					// continues to BreakVal.
+					JournalRunner.Instance.InterruptJournal = false;
+					LegacyBehavior.SetActiveVersion(LegacyBehavior.LastReadInJournalVersion);
+					JournalManager.Instance.WriteLegacyBehaviorVersion();
+					JournalRunner.Instance.DoWindowSizeChangeJournalIn();
+					JournalRunner.Instance.ReplayJournal(Session.BreakVal);
+				}
+			}
+			else
+			{
+				string text = string.Format(OblaLio.Properties.Resources.JournalAlreadyCompleted, Path.GetFileNameWithoutExtension(JournalManager.Instance.CurrentRunningJournalFile));
+				bool flag3 = MainForm.Instance != null;
+				if (flag3)
+				{
+					MainForm.Instance.SetStatusText(text, true);
+					UIMessageBox.Show(MainForm.Instance, text);
+				}
+				else
+				{
+					UIMessageBox.Show(ApplicationHelper.Instance.TopWindow, text);
+				}
+			}
+		}
+
+		internal static void ExecuteJournalSaveCurrent(object sender, UICommandEventArgs e)
+		{
+			DirectoryInfo directoryInfo = new DirectoryInfo(Path.GetDirectoryName(UserSettings.Default.CurrentJournalLocation));
+			bool anyImagesToSave = false;
+			string text = FileHelper.GetSaveFileNameFromUserEx(string.Empty, delegate(SaveFileDialogEx dialog)
+			{
+				FileDialogHelper.SetInitialDirectory(dialog, UserSettings.Default.JournalFileDialogInitialDirectory);
+				dialog.Filter = MainForm.JournalFileDialogFilter;
+				dialog.DefaultExt = "scjournal";
+				dialog.Title = OblaLio.Properties.Resources.SaveJournalFileDialogTitle;
+				bool flag = anyImagesToSave;
+				if (flag)
+				{
+					SaveJournalOptionsControl saveJournalOptionsControl = new SaveJournalOptionsControl(dialog);
+					dialog.AddPanel(saveJournalOptionsControl);
+					dialog.AddUserPanel(saveJournalOptionsControl);
+				}
+			});
+			bool flag2 = !string.IsNullOrEmpty(text);
+			if (flag2)
+			{
+				// The suffix is the first dash-separated group of the image GUID. For example,
+				// "1b4e28ba-2fa1-11d2-883f-0016d3cca427" gives "1b4e28ba", so "Test.scjournal" is
+				// saved as "Test_1b4e28ba.scjournal".
+				bool flag3 = anyImagesToSave && Options.Default.AddImageIdSuffixToJournalFilenames;
+				if (flag3)
+				{
+					string text2 = AbstractValidateImageCommand.ImageGuid.Split(new char[]
+					{
+						'-'
+					})[0];
+					string directoryName = Path.GetDirectoryName(text);
+					string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(text);
+					string extension = Path.GetExtension(text);
+					text = Path.Combine(directoryName, string.Format("{0}_{1}{2}", fileNameWithoutExtension, text2, extension));
+				}
+				SaveJournalCommand.Execute(UserSettings.Default.CurrentJournalLocation, text);
+				// Baseline images are copied from the folder of the current journal to the folder
+				// of the saved journal.
+				SaveBaselineImageCommand.Execute(Path.GetDirectoryName(UserSettings.Default.CurrentJournalLocation), Path.GetDirectoryName(text));
+			}
+		}
+
+		internal static void ExecuteJournalSavePrevious(object sender, UICommandEventArgs e)
+		{
+			string text = FileHelper.GetSaveFileNameFromUser(string.Empty, delegate(SaveFileDialog dialog)
+			{
+				FileDialogHelper.SetInitialDirectory(dialog, UserSettings.Default.JournalFileDialogInitialDirectory);
+				dialog.Filter = MainForm.JournalFileDialogFilter;
+				dialog.DefaultExt = "scjournal";
+				// The title names the source journal, because this command saves the previous
+				// journal rather than the current one.
+				dialog.Title = "Saving " + UserSettings.Default.PreviousJournalLocation + " To";
+			});
+			bool flag = !string.IsNullOrEmpty(text);
+			if (flag)
+			{
+				SaveJournalCommand.Execute(UserSettings.Default.PreviousJournalLocation, text);
+			}
+		}
+
+		public static void ExecuteJournalStep(object sender, UICommandEventArgs e)
+		{
+			// One step replays up to the step after the current one, using the version recorded in
+			// the journal.
+			LegacyBehavior.SetActiveVersion(LegacyBehavior.LastReadInJournalVersion);
+			JournalManager.Instance.WriteLegacyBehaviorVersion();
+			JournalRunner.Instance.ReplayJournal(JournalManager.Instance.JournalReplayingStepNumber + 1L);
+			// The latest legacy version is restored afterwards, so commands run by hand after the
+			// step do not keep journal-era behavior.
+			LegacyBehavior.SetActiveVersion(LegacyBehavior.LatestVersion);
+			JournalManager.Instance.WriteLegacyBehaviorVersion();
+		}
+
+		internal static void ExecuteJournalCreateBook(object sender, UICommandEventArgs e)
+		{
+		}
+
+		internal static void ExecuteJournalInsertChapter(object sender, UICommandEventArgs e)
+		{
+		}
+
+		internal static void runChapterCommand_Execute(object sender, UICommandEventArgs e)
+		{
+			int num = 0;
+			int num2 = 0;
+			string text = string.Empty;
+			try
+			{
+				// IsRunningChapter stays true while chapters are queued and is reset on both the
+				// normal and the exception path.
+				JournalHelper.IsRunningChapter = true;
+				using (ChapteringForm chapteringForm = new ChapteringForm())
+				{
+					chapteringForm.BookName = Session.JournalFileSaveName;
+					chapteringForm.StartChapterNumber = "0";
+					chapteringForm.EndChapterNumber = "0";
+					chapteringForm.ShowDialog(ApplicationHelper.Instance.TopWindow);
+					bool flag = chapteringForm.DialogResult != DialogResult.OK;
+					if (!flag)
+					{
+						try
+						{
+							text = chapteringForm.BookName;
+							// If parsing fails, the chapter numbers keep whatever was parsed
+							// before the failure, and missing values stay 0. So a bad end number
+							// with start 0 still queues chapter 0.
+							num = Convert.ToInt32(chapteringForm.StartChapterNumber);
+							num2 = Convert.ToInt32(chapteringForm.EndChapterNumber);
+						}
+						catch (Exception ex)
+						{
+							Trace.WriteLine(ex.Message);
+						}
+						// The range is inclusive. Book "Book" with chapters 1 to 3 queues Book_1,
+						// Book_2 and Book_3 .scjournal, with a new document opened after each one.
+						// If start is greater than end, nothing is queued.
+						for (int i = num; i <= num2; i++)
+						{
+							string filePath = text + "_" + Convert.ToString(i) + ".scjournal";
+							JournalRunner.Instance.ReplayJournalFileLater(filePath, Session.BreakVal, false, 0, 0);
+							MainForm.commandContainer.OnNew(sender, e);
+						}
+					}
+				}
+			}
+			catch (Exception ex2)
+			{
+				JournalHelper.IsRunningChapter = false;
+			}
+			JournalHelper.IsRunningChapter = false;
+		}
+
+		private static bool ReplaceFilePathWithTempDir(string journalFileName, string exportImportFileName)
+		{
+			try
+			{
+				// The literal "%TEMP%" token is written into the journal, not an expanded path, so
+				// the stored path does not depend on this machine's temp folder.
+				string text = Path.Combine("%TEMP%", Path.GetFileName(exportImportFileName));
+				StreamReader streamReader = new StreamReader(journalFileName);
+				string text2 = streamReader.ReadToEnd();
+				streamReader.Close();
+				// Replace changes every exact, case-sensitive occurrence of the export path in the
+				// journal text.
+				text2 = text2.Replace(exportImportFileName, text);
+				StreamWriter streamWriter = new StreamWriter(journalFileName);
+				streamWriter.Write(text2);
+				streamWriter.Close();
+				return true;
+			}
+			catch (Exception ex)
+			{
+			}
+			// Any read or write failure returns false, which is then reported as a failed
+			// validation file creation.
+			return false;
+		}
+
+		internal static void debugCreateImportGroupTestCommand_Execute(object sender, UICommandEventArgs e)
+		{
+			bool flag = MainForm.runningJournalProblematic();
+			if (flag)
+			{
+				UIMessageBox.Show("Please restart OblaLio before creating Import Group Test");
+			}
+			else
+			{
+				IDictionary<string, ICustomFileOpenHandler> fileOpenHandlers;
+				IDictionary<string, string> fileOptions;
+				string[] array = FileHelper.ShowOpenFileDialog(out fileOpenHandlers, out fileOptions);
+				// Only a single selected file is handled; selecting no files or several files does
+				// nothing.
+				bool flag2 = array.Length == 1;
+				if (flag2)
+				{
+					string text = array[0];
+					string directoryName = Path.GetDirectoryName(array[0]);
+					string extension = Path.GetExtension(array[0]);
+					string exportedFile = "";
+					// Only native OblaLio files are opened and exported first. Other files go
+					// straight to the import step below with text as selected.
+					bool flag3 = !string.IsNullOrEmpty(extension) && string.Compare(extension, FileName.OblaLioFileExtension, true) == 0;
+					if (flag3)
+					{
+						string text2 = array.First<string>();
+						Session.Current.ExecuteCommand(new OpenDocumentCommand(array, ImportFilePersistenceData.CreatePersistenceData(array.FirstOrDefault<string>()), null));
+						BackgroundLoading.WaitForCompleted();
+						List<TaskDialogButton> list = new List<TaskDialogButton>();
+						List<string> list2 = new List<string>();
+						list2.Add(".3dm");
+						list2.Add(".dwg");
+						list2.Add(".dxf");
+						list2.Add(".CATProduct");
+						list2.Add(".CATPart");
+						list2.Add(".igs");
+						list2.Add(".jt");
+						list2.Add(".pdf");
+						list2.Add(".skp");
+						list2.Add(".stp");
+						list2.Add(".vda");
+						list2.Add(".x_t");
+						list2.Add(".tgf");
+						for (int i = 0; i < list2.Count; i++)
+						{
+							list.Add(new TaskDialogButton(i, list2[i]));
+						}
+						int num = UITaskDialog.ShowRadioBox(null, string.Empty, "Please select export format:", list);
+						// An index outside the list, such as a cancelled dialog, skips the export,
+						// so the native file itself is imported below.
+						bool flag4 = num >= 0 && num < list2.Count;
+						if (flag4)
+						{
+							// GetTempPath ends with a directory separator, so plain concatenation
+							// gives a valid path, for example "<temp>\Model.stp".
+							exportedFile = Path.GetTempPath() + Path.GetFileNameWithoutExtension(text2) + list2[num];
+							// For .tgf the expectation file is generated during the export itself,
+							// and the import below is skipped.
+							bool flag5 = string.Compare(list2[num], ".tgf", true) == 0;
+							if (flag5)
+							{
+								JournalManager.Instance.JournalValidateOp = "Generate";
+								string text3 = directoryName + "\\" + Path.GetFileNameWithoutExtension(text) + "_Expect.xml";
+								JournalManager.Instance.JournalActualValidationName = text3;
+								SaveDesignCommand.Execute(InteractionWindow.ActiveWindow, exportedFile);
+								JournalManager.Instance.WriteJournalCommentLine("Export validation properties file created: " + text3);
+							}
+							else
+							{
+								SaveDesignCommand.Execute(InteractionWindow.ActiveWindow, exportedFile);
+							}
+							// From here the exported file becomes the file to import, but
+							// expectation and journal names still use the folder of the originally
+							// selected file.
+							text = exportedFile;
+						}
+					}
+					bool flag6 = !string.IsNullOrEmpty(text);
+					if (flag6)
+					{
+						JournalManager.Instance.JournalValidateOp = "Generate";
+						string text4 = directoryName + "\\" + Path.GetFileNameWithoutExtension(text);
+						string text5 = text4 + "_Expect.xml";
+						JournalManager.Instance.JournalActualValidationName = text5;
+						// When nothing was exported, exportedFile is empty, its extension is empty
+						// and does not match ".tgf", so the selected file is imported.
+						bool flag7 = string.Compare(Path.GetExtension(exportedFile), ".tgf", true) != 0;
+						if (flag7)
+						{
+							ImportFilePersistenceData persistenceData = null;
+							if (Session.Current.ScriptingContext.ScriptRecordManager.IsRecordEnabled)
+							{
+								persistenceData = new ImportFilePersistenceData(text);
+							}
+							Session.Current.ExecuteCommand(new OpenDocumentCommand(CollectionHelper.Create<string>(text), persistenceData, null));
+							BackgroundLoading.WaitForCompleted();
+							JournalManager.Instance.WriteJournalCommentLine("Import validation properties file created: " + text5);
+						}
+						// The journal stream is flushed so that the saved copy contains the lines
+						// just recorded.
+						JournalManager.Instance.JournalStream.Flush();
+						string text6 = text4 + ".scjournal";
+						SaveJournalCommand.Execute(UserSettings.Default.CurrentJournalLocation, text6);
+						// Success requires both files to exist on disk and, when an export
+						// happened, the temp-path rewrite to succeed.
+						bool flag8 = File.Exists(text5) && File.Exists(text6);
+						if (flag8)
+						{
+							flag8 = true;
+							bool flag9 = !string.IsNullOrEmpty(exportedFile);
+							if (flag9)
+							{
+								flag8 = MainForm.ReplaceFilePathWithTempDir(text6, exportedFile);
+							}
+						}
+						bool flag10 = flag8;
+						if (flag10)
+						{
+							UIMessageBox.Show("Created validation files: \n1." + text5 + "\n2." + text6);
+						}
+						else
+						{
+							UIMessageBox.Show("Validation file creation failed.");
+						}
+					}
+				}
+			}
+		}
+
+		private static void InitializeContextMenus()
+		{
+			MenuManager.Instance.AddContextMenu(new UICommandContextMenuStrip(), MenuId.GraphicsScene);
+			MenuManager.Instance.AddContextMenu(new UICommandContextMenuStrip(), MenuId.StructureTree);
+			MenuManager.Instance.AddContextMenu(new UICommandContextMenuStrip(), MenuId.Layers);
+			MenuManager.Instance.AddContextMenu(new UICommandContextMenuStrip(), MenuId.Selection);
+			MenuManager.Instance.AddContextMenu(new UICommandContextMenuStrip(), MenuId.Groups);
+			MenuManager.Instance.AddContextMenu(new UICommandContextMenuStrip(), MenuId.Views);
+			// Extensions are registered after all menu strips are added.
+			MainForm.InitializeContextMenuExtensions();
+		}
+
+		internal static void InitializeContextMenuExtensions()
+		{
+			MenuManager.Instance.AddExtension(new ComponentContextMenuExtension());
+			MenuManager.Instance.AddExtension(new FaceContextMenuExtension());
+			MenuManager.Instance.AddExtension(new EdgeContextMenuExtension());
+			MenuManager.Instance.AddExtension(new BodyContextMenuExtension());
+			MenuManager.Instance.AddExtension(new DatumAxisContextMenuExtension());
+			MenuManager.Instance.AddExtension(new DatumPlaneContextMenuExtension());
+			MenuManager.Instance.AddExtension(new DatumLineContextMenuExtension());
+			MenuManager.Instance.AddExtension(new DatumPointContextMenuExtension());
+			MenuManager.Instance.AddExtension(new CoordinateSystemContextMenuExtension());
+			MenuManager.Instance.AddExtension(new CoordinateSystemAxisContextMenuExtension());
+			MenuManager.Instance.AddExtension(new NoteContextMenuExtension());
+			MenuManager.Instance.AddExtension(new DimensionLeaderPointContextMenuExtension());
+			MenuManager.Instance.AddExtension(new LeaderContextMenuExtension());
+			MenuManager.Instance.AddExtension(new DimensionCurveHandleContextMenuExtension());
+			MenuManager.Instance.AddExtension(new ExternalTerminalLeaderPointContextMenuExtension());
+			MenuManager.Instance.AddExtension(new SketchCurveContextMenuExtension());
+			MenuManager.Instance.AddExtension(new SketchCurveGroupContextMenuExtension());
+			MenuManager.Instance.AddExtension(new CurvePointContextMenuExtension());
+			MenuManager.Instance.AddExtension(new SketchConstraintTipContextMenuExtension());
+			MenuManager.Instance.AddExtension(new EvaluationContextMenuExtension());
+			MenuManager.Instance.AddExtension(new SpotWeldContextMenuExtension());
+			MenuManager.Instance.AddExtension(new BlockInstanceContextMenuExtension());
+			MenuManager.Instance.AddExtension(new BlockInstanceHandleContextMenuExtension());
+			MenuManager.Instance.AddExtension(new SheetMetalJoggleContextMenuExtension());
+			MenuManager.Instance.AddExtension(new SheetMetalJunctionContextMenuExtension());
+			MenuManager.Instance.AddExtension(new SheetMetalNotchContextMenuExtension());
+			MenuManager.Instance.AddExtension(new SheetMetalTabContextMenuExtension());
+			MenuManager.Instance.AddExtension(new SheetMetalHingeContextMenuExtension());
+			MenuManager.Instance.AddExtension(new SheetMetalFormContextMenuExtension());
+			MenuManager.Instance.AddExtension(new SheetMetalMiterContextMenuExtension());
+			MenuManager.Instance.AddExtension(new SheetMetalObjectContextMenuExtension());
+			MenuManager.Instance.AddExtension(new MeshContextMenuExtension());
+			MenuManager.Instance.AddExtension(new MeshPointContextMenuExtension());
+			MenuManager.Instance.AddExtension(new MeshEdgeSizeContextMenuExtension());
+			MenuManager.Instance.AddExtension(new MeshFaceSizeContextMenuExtension());
+			MenuManager.Instance.AddExtension(new MeshBoundaryLayersContextMenuExtension());
+			MenuManager.Instance.AddExtension(new MeshMapMeshContextMenuExtension());
+			MenuManager.Instance.AddExtension(new BlockVolumeContextMenuExtension());
+			MenuManager.Instance.AddExtension(new BlockFaceContextMenuExtension());
+			MenuManager.Instance.AddExtension(new BlockEdgeContextMenuExtension());
+			MenuManager.Instance.AddExtension(new BlockVertexContextMenuExtension());
+			MenuManager.Instance.AddExtension(new MeshMatchContextMenuExtension());
+			MenuManager.Instance.AddExtension(new HoleTableContextMenuExtension());
+			MenuManager.Instance.AddExtension(new HoleTableHandleContextMenuExtension());
+			MenuManager.Instance.AddExtension(new NominalHoleContextMenuExtension());
+			MenuManager.Instance.AddExtension(new PatternMemberContextMenuExtension());
+			MenuManager.Instance.AddExtension(new TableContextMenuExtension());
+			MenuManager.Instance.AddExtension(new AnnotationSelectionHandleContextMenuExtension());
+			MenuManager.Instance.HandleContextMenuInitialized(MenuManager.Instance, new MenuEventHandler(MainForm.MenuManager_ContextMenuInitialized));
+		}
+
+		private static void MenuManager_ContextMenuInitialized(object sender, MenuEventArgs e)
+		{
+			bool flag = e.MenuInfo.Id == MenuId.GraphicsScene;
+			if (flag)
+			{
+				MainForm.GraphicsSceneMenuStripOpening(e);
+			}
+		}
+
+		private static void GraphicsSceneMenuStripOpening(MenuEventArgs e)
+		{
+			ContextMenuStrip contextMenu = e.MenuInfo.ContextMenu;
+			IEvaluation evaluation = e.Target as IEvaluation;
+			bool flag = ApplicationHelper.Instance.SpecialResultsActive && evaluation == null;
+			if (flag)
+			{
+				e.AppendMenuSeparator();
+				e.AppendMenuItem("ShowAll");
+			}
+			else
+			{
+				ToolStripMenuItem toolStripMenuItem = UICommandHelper.GetSingleComponent("SelectSubmenu") as ToolStripMenuItem;
+				bool flag2 = toolStripMenuItem == null;
+				if (!flag2)
+				{
+					// IndexOf returns -1 when the submenu is not in this menu, which makes num 0,
+					// so items are inserted at the top.
+					int num = contextMenu.Items.IndexOf(toolStripMenuItem) + 1;
+					bool flag3 = evaluation == null;
+					if (flag3)
+					{
+						MainForm.AddShowHideAllSuppressedItems(e, ref num);
+						e.InsertMenuItem(num++, "InvertVisibility");
+						// The last insert does not advance num, because nothing is inserted after
+						// it in this branch.
+						e.InsertMenuItem(num, "ShowAll");
+					}
+					else
+					{
+						// The highlight object is used only to find the drawing view that decides
+						// whether LocateInTree is offered.
+						IEvaluation highlightObject = MainForm.GetHighlightObject(evaluation);
+						MainForm.AddSuppressContextMenuItems(e, ref num);
+						MainForm.AddShowHideAllSuppressedItems(e, ref num);
+						e.InsertMenuItem(num++, "Hide");
+						bool flag4 = InteractionWindow.ActiveWindow is IDrawingWindow;
+						if (flag4)
+						{
+							e.InsertMenuItem(num++, "HideInSelectedView");
+						}
+						// For an occurrence in a drawing view, IsolateInView replaces both Isolate
+						// and InvertVisibility.
+						bool flag5 = DrawingSheetHelper.TryGetViewOfOccurrence(evaluation, false) != null;
+						if (flag5)
+						{
+							e.InsertMenuItem(num++, "IsolateInView");
+						}
+						else
+						{
+							e.InsertMenuItem(num++, "Isolate");
+							e.InsertMenuItem(num++, "InvertVisibility");
+						}
+						e.InsertMenuItem(num++, "ShowAll");
+						bool flag6 = !License.Instance.IsViewer;
+						if (flag6)
+						{
+							bool flag7 = true;
+							IDrawingView view = DrawingViewHelper.TryGetView(highlightObject);
+							// Composite aligned cross-section views never get LocateInTree.
+							bool flag8 = view != null && view.IsCompositeAlignedCrossSectionView;
+							if (flag8)
+							{
+								flag7 = false;
+							}
+							bool flag9 = flag7;
+							if (flag9)
+							{
+								e.InsertMenuItem(num, "LocateInTree");
+							}
+						}
+					}
+				}
+			}
+		}
+
+		private static void AddShowHideAllSuppressedItems(MenuEventArgs menuEventArgs, ref int index)
+		{
+			bool showSuppressMensuItems = MainForm.ShowSuppressMensuItems;
+			if (showSuppressMensuItems)
+			{
+				// Both checks enumerate the suppressed children separately, so when some are
+				// visible and some are hidden, both items appear.
+				IEnumerable<IEvaluation> enumerable = SuppressCommandHelper.WalkAllSuppressedChildrenInPart(CurrentPartHelper.GetRootPart(InteractionWindow.ActiveWindow));
+				bool flag = enumerable.Any(delegate(IEvaluation s) { return AppearanceHelper.IsVisible(s as IHasVisibility, InteractionWindow.ActiveWindow.VisualOverrides); });
+				if (flag)
+				{
+					menuEventArgs.InsertMenuItem(index++, "HideAllSuppressed");
+				}
+				bool flag2 = enumerable.Any(delegate(IEvaluation s) { return !AppearanceHelper.IsVisible(s as IHasVisibility, InteractionWindow.ActiveWindow.VisualOverrides); });
+				if (flag2)
+				{
+					menuEventArgs.InsertMenuItem(index++, "ShowAllSuppressed");
+				}
+			}
+		}
+
+		/// <summary>
+		/// Suppress items appear only when suppression is enabled, the active window is not a
+		/// drawing window, and the document's design is not a redline design.
+		/// </summary>
+		private static bool ShowSuppressMensuItems
+		{
+			get
+			{
+				bool flag = !ApplicationHelper.Instance.EnableSuppress;
+				bool result;
+				if (flag)
+				{
+					result = false;
+				}
+				else
+				{
+					IInteractionWindow activeWindow = OblaLio.UserInterface.InteractionWindow.ActiveWindow;
+					bool flag2 = activeWindow is IDrawingWindow;
+					if (flag2)
+					{
+						result = false;
+					}
+					else
+					{
+						bool flag3 = Design.GetDesign(DocManager.Instance.GetContext(activeWindow.Document)) is IRedlineDesign;
+						result = !flag3;
+					}
+				}
+				return result;
+			}
+		}
+
+		/// <summary>
+		/// Precedence is: the enclosing nominal body, then the coordinate system, then the parent
+		/// of a mesh point, then the indirect parent body, and finally the object itself. The
+		/// result is null only for null input.
+		/// </summary>
+		private static IEvaluation GetHighlightObject(IEvaluation obj)
+		{
+			bool flag = obj == null;
+			IEvaluation result;
+			if (flag)
+			{
+				result = null;
+			}
+			else
+			{
+				IEvaluation evaluation = obj.GetParentOrSelf<INominalBody>();
+				bool flag2 = evaluation == null;
+				if (flag2)
+				{
+					evaluation = obj.GetParentOrSelf<ICoordinateSystem>();
+				}
+				bool flag3 = evaluation == null;
+				if (flag3)
+				{
+					IMeshPoint meshPoint = obj as IMeshPoint;
+					bool flag4 = meshPoint != null;
+					if (flag4)
+					{
+						evaluation = meshPoint.Parent;
+					}
+				}
+				bool flag5 = evaluation == null;
+				if (flag5)
+				{
+					IHasIndirectParentBody hasIndirectParentBody = obj as IHasIndirectParentBody;
+					bool flag6 = hasIndirectParentBody != null;
+					if (flag6)
+					{
+						evaluation = hasIndirectParentBody.ParentBody;
+					}
+				}
+				bool flag7 = evaluation == null;
+				if (flag7)
+				{
+					evaluation = obj;
+				}
+				result = evaluation;
+			}
+			return result;
+		}
+
+		public static void AddSuppressContextMenuItems(MenuEventArgs menuEventArgs, ref int index)
+		{
+			bool showSuppressMensuItems = MainForm.ShowSuppressMensuItems;
+			if (showSuppressMensuItems)
+			{
+				IEvaluation target = menuEventArgs.Target as IEvaluation;
+				bool flag = target is IPart || target is IComponent;
+				if (flag)
+				{
+					bool flag2 = false;
+					bool flag3 = false;
+					// A component is resolved through its source occurrence. Solid parts, and
+					// parts without an attribute table, get neither item.
+					IPart part = target as IPart ?? (target as IComponent).SourceOccurrence;
+					bool flag4 = part != null && part.Type != PartType.Solid;
+					if (flag4)
+					{
+						IAttributeTable attributeTable = SuppressAttributeHelper.GetAttributeTable(part);
+						bool flag5 = attributeTable != null;
+						if (flag5)
+						{
+							// The loop stops as soon as both a suppressed and an active child have
+							// been seen. With no children, neither item is added.
+							foreach (IEvaluation target2 in SuppressCommandHelper.WalkAllSuppressableChildrenInPart(part))
+							{
+								SuppressedAttribute attribute = attributeTable.GetAttribute<SuppressedAttribute>(target2);
+								// A missing attribute or a null IsSuppressed counts as active.
+								bool flag6 = attribute != null && attribute.IsSuppressed != null && attribute.IsSuppressed.Value;
+								if (flag6)
+								{
+									flag2 = true;
+								}
+								else
+								{
+									flag3 = true;
+								}
+								bool flag7 = flag2 && flag3;
+								if (flag7)
+								{
+									break;
+								}
+							}
+						}
+					}
+					bool flag8 = flag2;
+					if (flag8)
+					{
+						menuEventArgs.InsertMenuItem(index++, "ActivateForAnalysis");
+					}
+					bool flag9 = flag3;
+					if (flag9)
+					{
+						menuEventArgs.InsertMenuItem(index++, "SuppressForAnalysis");
+					}
+				}
+				else
+				{
+					IEvaluation evaluation = SuppressCommandHelper.ProcessSelectedEvalForSuppress(target);
+					bool flag10 = SuppressAttributeHelper.CanSuppress(evaluation) && !SuppressCommandHelper.IsEvalInBeamProfile(evaluation);
+					if (flag10)
+					{
+						// Single objects get exactly one item, chosen by their current state.
+						// Objects inside a beam profile get none.
+						menuEventArgs.InsertMenuItem(index++, SuppressAttributeHelper.IsSuppressed(evaluation) ? "ActivateForAnalysis" : "SuppressForAnalysis");
+					}
+				}
+			}
+		}
+
+		private static System.Windows.Forms.Form HelpForm
+		{
+			get
+			{
+				// The form is created lazily on first access and reused after that.
+				return MainForm.helpForm ?? (MainForm.helpForm = new System.Windows.Forms.Form());
+			}
+		}
+	}
+}

@@ -1,0 +1,59 @@
+using System.Security.Permissions;
+using System.Security.Principal;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using DevComponents.DotNetBar;
+using System.Windows.Interop;
+
+
+
+using om = OblaLio.ObjectModel;
+using attr = OblaLio.ObjectModel.Attributes;
+using OblaLio.Drawing;
+using OblaLio.Drawing.Drawing2D;
+using OblaLio.Drawing.Text;
+using Geom = OblaLio.Geometry;
+using OblaLio.UI.SplashScreen.Forms;
+using OblaLio.UI.SplashScreen.Wpf;
+using RalvoLio.Localization;
+using RalvoLio.ViewModels.Immersive;
+using RalvoLio.ViewModels.Immersive.VmInterfaces;
+using Melmedex.HistoryTracking;
+using RalvoLio.OblaLio.Integration.Authentication;
+using OblaLio.Wpf;
+using OblaLio.SpecialResultsFoundation;
+using OblaLio.UserInterface.Session;
+
+namespace OblaLio
+{
+    /// <summary>
+    /// Save/load manager that registers SpecialResultsInactiveArchiver on top of whatever the base
+    /// SaveLoadManager registers.
+    /// </summary>
+    public class SpecialResultsExternalComponentSaveLoadManager : SaveLoadManager
+    {
+        public SpecialResultsExternalComponentSaveLoadManager(GeometrySerializationOptions options, Document doc)
+            : base(options, doc)
+        {
+            RegisterArchiver(new SpecialResultsInactiveArchiver(this));
+        }
+    }
+
+    public class InsertSaveLoadManager : SaveLoadManager
+    {
+        public InsertSaveLoadManager(GeometrySerializationOptions options, Document doc, string fileName)
+            : base(options, doc)
+        {
+            // The blockings archiver is skipped while BlockingArchiverRequested is set. The
+            // inactive-results archiver below is registered in either case.
+            if (!MelmedexBlockingsArchiver.BlockingArchiverRequested)
+            {
+                RegisterArchiver(new MelmedexBlockingsArchiver(this));
+            }
+
+            RegisterArchiver(new SpecialResultsInactiveArchiver(this));
+        }
+    }
+
+
+}

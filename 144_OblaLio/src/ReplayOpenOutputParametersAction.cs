@@ -1,0 +1,76 @@
+namespace OblaLio
+{
+    using System;
+    using RalvoLio.ViewModels;
+    using Journal;
+    using UserInterface;
+
+    /// <summary>
+    /// Journal action that shows a block's output parameters panel.
+    /// </summary>
+    internal class ReplayOpenOutputParametersAction : JournalExecutableAction
+    {
+        /// <summary>
+        /// Journal step name written by Record and matched on replay.
+        /// </summary>
+        private const string JournalName = "ReplayOpenOutputParametersAction";
+
+        /// <summary>
+        /// Return the action instance
+        /// </summary>
+        public static ReplayOpenOutputParametersAction Instance
+        {
+            get { return Singleton<ReplayOpenOutputParametersAction>.Instance; }
+        }
+
+        /// <summary>
+        /// Register the instance action
+        /// </summary>
+        public static void Register()
+        {
+            JournalManager.Instance.JournalActionManager.Add(Instance);
+        }
+
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        private ReplayOpenOutputParametersAction()
+            : base(JournalName)
+        {
+            Execute += DoExecute;
+        }
+
+        private object[] CreateParameterList(params object[] objects)
+        {
+            return objects;
+        }
+
+        /// <summary>
+        /// Records the opening of the output parameters panel for the given id.
+        /// </summary>
+        /// <param name="id">The id to record changes for.</param>
+        public void Record(int id)
+        {
+            // Changes made while a journal is replaying are not recorded again.
+            if (JournalManager.Instance.IsJournalRunning)
+            {
+                return;
+            }
+
+            DoJournalOut(JournalName, string.Empty, CreateParameterList(id));
+        }
+
+        private void DoExecute(object sender, JournalActionEventArgs e)
+        {
+            // The step must hold exactly one value, the block index.
+            if (e.Parameters.Length != 1)
+            {
+                throw new ArgumentException("Expecting 1 arguments.");
+            }
+
+            // The block at this index must still exist when the step is replayed.
+            int id = int.Parse(e.Parameters[0]);
+            (Session.Current.ScriptingContext.FeatureTrackEnvironment.FeatureTrackManager as IFeatureTrackManager).GetFromIndex(id).SetOutputParameters();
+        }
+    }
+}

@@ -1,0 +1,137 @@
+using System;
+
+namespace OblaLio.Ribbon.V15
+{
+    /// <summary>
+    /// Attribute names of the V15 format, the same list as V14. Each string must equal the XML name
+    /// exactly, because XML names are case-sensitive. Changing one means V15 files spelled the old
+    /// way no longer match. Every version namespace reuses these class names, so importing two of
+    /// them with using makes AttributeName ambiguous and the build fails.
+    /// </summary>
+    static class AttributeName
+	{
+		public const string Command = "command";
+		public const string CommandAttributes = "commandAttributes";
+		public const string Size = "size";
+		public const string Id = "id";
+		public const string Label = "label";
+		public const string LayoutOrientation = "layoutOrientation";
+		public const string Width = "width";
+		public const string Height = "height";
+		public const string MinimumWidth = "minimumWidth";
+		public const string MinimumHeight = "minimumHeight";
+		public const string Text = "text";
+		public const string Type = "type";
+		public const string ItemHeight = "itemHeight";
+		public const string Style = "style";
+		public const string IsGroup = "isGroup";
+		public const string StartFromScratch = "startFromScratch";
+		public const string ItemSpacing = "itemSpacing";
+		public const string VerticalAlign = "verticalAlign";
+		public const string HorizontalAlign = "horizontalAlign";
+		public const string Popup = "popup";
+		public const string Align = "align";
+		public const string Position = "position";
+		public const string ShowOptionsButton = "showOptionsButton";
+		public const string Multiline = "multiline";
+		public const string TextEditable = "textEditable";
+		public const string MinimumValue = "minimumValue";
+		public const string MaximumValue = "maximumValue";
+		public const string Increment = "increment";
+		public const string DecimalPlaces = "decimalPlaces";
+		public const string LabelVisible = "labelVisible";
+		public const string AnchorRight = "anchorRight";
+		public const string ResizeItemsToFit = "resizeItemsToFit";
+		public const string AutoExpandOnClick = "autoExpandOnClick";
+		public const string InsertBefore = "insertBefore";
+        public const string WordWrap = "wordWrap";
+        /// <summary>
+        /// Same text as ElementName.TabGroup. A reader must know whether it is matching an
+        /// attribute or an element.
+        /// </summary>
+        public const string TabGroup = "tabGroup";
+        public const string PaddingLeft = "paddingLeft";
+        public const string PaddingRight = "paddingRight";
+        public const string PaddingTop = "paddingTop";
+        public const string PaddingBottom = "paddingBottom";
+        public const string MaximumLength = "maximumLength";
+        public const string Orientation = "orientation";
+        public const string Tag = "tag";
+        public const string PaddingHorizontal = "paddingHorizontal";
+        public const string ImagePaddingVertical = "imagePaddingVertical";
+        public const string ImagePaddingHorizontal = "imagePaddingHorizontal";
+        public const string DropDownHeight = "dropDownHeight";
+        public const string CanCustomize = "canCustomize";
+        public const string BackColor = "backColor";
+	}
+
+    /// <summary>
+    /// Allowed attribute values, identical to V14. True and False are lowercase, while
+    /// bool.ToString() gives "True" and "False". A formatted bool never equals them under an
+    /// ordinal comparison.
+    /// </summary>
+    static class AttributeValue
+    {
+        public const string True = "true";
+        public const string False = "false";
+        public const string Large = "large";
+        public const string Small = "small";
+        public const string Unknown = "unknown";
+        public const string Font = "font";
+        public const string Default = "default";
+        public const string New = "new";
+        public const string NewStart = "newStart";
+        public const string NewEnd = "newEnd";
+        public const string Open = "open";
+        public const string Save = "save";
+        public const string SaveStart = "saveStart";
+        public const string SaveEnd = "saveEnd";
+        public const string SaveAs = "saveAs";
+        public const string SaveAsStart = "saveAsStart";
+        public const string SaveAsEnd = "saveAsEnd";
+        public const string Print = "print";
+        public const string Close = "close";
+
+        public const string Vertical = "vertical";
+        public const string Horizontal = "horizontal";
+    }
+	
+	/// <summary>
+	/// Element names of the V15 format, the same list as V14. They must match the XML text exactly.
+	/// </summary>
+	static class ElementName
+	{
+		public const string CustomUI = "customUI";
+		public const string Ribbon = "ribbon";
+		public const string Menu = "menu";
+		public const string TabGroups = "tabGroups";
+		public const string TabGroup = "tabGroup";
+		public const string Tabs = "tabs";
+		public const string Tab = "tab";
+		public const string Group = "group";
+		public const string Panel = "panel";
+		public const string MiniToolbar = "miniToolbar";
+		public const string Container = "container";
+		public const string ControlContainer = "controlContainer";
+		public const string Button = "button";
+		public const string ColorButton = "colorButton";
+		public const string ComboBox = "comboBox";
+		public const string TextBox = "textBox";
+		/// <summary>
+		/// Same text as AttributeName.Label.
+		/// </summary>
+		public const string Label = "label";
+		public const string GalleryContainer = "galleryContainer";
+		public const string CheckBox = "checkBox";
+		public const string RadioButton = "radioButton";
+		/// <summary>
+		/// Named ComboBoxItem here, but the tag in the file is just "item".
+		/// </summary>
+		public const string ComboBoxItem = "item";
+		public const string SpinBox = "spinBox";
+		public const string Slider = "slider";
+		public const string Separator = "separator";
+		public const string Spacer = "spacer";
+	}
+
+}

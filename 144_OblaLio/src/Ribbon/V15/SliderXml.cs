@@ -1,0 +1,77 @@
+namespace OblaLio.Ribbon.V15
+{
+    using DevComponents.DotNetBar;
+    using System.Xml;
+
+    public class SliderXml : ItemXml
+    {
+        public void Read(SubItemsCollection parentSubItems, XmlNode node)
+        {
+            Create(parentSubItems, node);
+        }
+
+        private static void Create(SubItemsCollection parentSubItems, XmlNode node)
+        {
+            AutoSizeSliderItem item = DemandComponent<AutoSizeSliderItem>(parentSubItems, node);
+            // A positive width sets both the slider width and the preferred width used for
+            // auto-sizing.
+            int num = ItemXml.ReadSizeAttribute(node, "width", -1);
+            if (num > 0)
+            {
+                item.Width = num;
+                item.PreferredWidth = new int?(num);
+            }
+            item.AnchorRight = ItemXml.ReadBooleanAttribute(node, "anchorRight", false);
+            string str = ItemXml.ReadAttribute(node, "orientation");
+            if (!string.IsNullOrEmpty(str))
+            {
+                if (ItemXml.EqualNames(str, "vertical"))
+                {
+                    item.SliderOrientation = eOrientation.Vertical;
+                }
+                else if (ItemXml.EqualNames(str, "horizontal"))
+                {
+                    item.SliderOrientation = eOrientation.Horizontal;
+                }
+            }
+            // The value label is shown unless "labelVisible" turns it off.
+            item.LabelVisible = ItemXml.ReadBooleanAttribute(node, "labelVisible", true);
+            // -1 means the attribute is absent and keeps the slider's current bound or step.
+            int num2 = ItemXml.ReadIntegerAttribute(node, "minimumValue");
+            if (num2 != -1)
+            {
+                item.Minimum = num2;
+            }
+            int num3 = ItemXml.ReadIntegerAttribute(node, "maximumValue");
+            if (num3 != -1)
+            {
+                item.Maximum = num3;
+            }
+            int num4 = ItemXml.ReadIntegerAttribute(node, "increment");
+            if (num4 != -1)
+            {
+                item.Step = num4;
+            }
+            // Set after both bounds are read, so the slider starts at the configured minimum.
+            item.Value = item.Minimum;
+            ItemXml.ReadCanCustomizeAttribute(node, item);
+            ItemXml.ReadCommandAttributes(node, item);
+        }
+
+        public void Write(XmlWriter writer, System.ComponentModel.IComponent component)
+        {
+            // Components that are not a SliderItem write nothing.
+            SliderItem item = component as SliderItem;
+            if (item != null)
+            {
+                using (new XmlWriteElement(writer, "textBox"))
+                {
+                    writer.WriteAttributeString("id", item.Name);
+                    writer.WriteAttributeString("width", item.Size.Width.ToString());
+                    writer.WriteAttributeString("height", item.Size.Height.ToString());
+                    WriteCommandAttributes(writer, item);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,142 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System.Xml;
+using DevComponents.DotNetBar;
+using DevComponents.DotNetBar.Controls;
+using OblaLio.UICommands;
+using Ribbon;
+
+namespace OblaLio.Ribbon.V23
+{
+  public class ButtonXml : ItemXml
+  {
+    public void Read(SubItemsCollection parentSubItems, XmlNode node)
+    {
+      // Child elements become sub items of the button, read recursively through the shared
+      // dispatcher.
+      SubItemsCollection subItems = ButtonXml.CreateButton(parentSubItems, node).SubItems;
+      foreach (XmlNode childNode in node.ChildNodes)
+        ItemXml.ReadControl(subItems, childNode);
+    }
+
+    private static void InsertItem(SubItemsCollection parentSubItems, XmlNode node, ButtonItem button)
+    {
+      // -1 means no insertBefore match; the button then goes at the end.
+      int num = -1;
+      string attributeName = ItemXml.ReadAttribute(node, "insertBefore");
+      if (!string.IsNullOrEmpty(attributeName))
+      {
+        for (int index = 0; index < parentSubItems.Count; ++index)
+        {
+          BaseItem subItem = parentSubItems[index];
+          // Only ButtonItem siblings are matched by insertBefore, and the first match wins.
+          if (subItem is ButtonItem buttonItem && buttonItem.Name == attributeName)
+          {
+            num = index;
+            break;
+          }
+        }
+      }
+      if (num == -1)
+        parentSubItems.Add((BaseItem) button);
+      else
+        parentSubItems.Insert(num, (BaseItem) button);
+    }
+
+    private static ButtonItem CreateButton(SubItemsCollection parentSubItems, XmlNode node)
+    {
+      string str1 = ItemXml.ReadAttribute(node, "id");
+      ButtonItem component = ItemXml.FindRibbonItem(str1) as ButtonItem;
+      // Placement and subclass choice happen only for a new button; an existing one found by id
+      // keeps its position and type.
+      if (component == null)
+      {
+        int maximumLength = ItemXml.ReadIntegerAttribute(node, "maximumLength");
+        // A positive maximumLength makes a truncating button; a missing value reads as -1 and
+        // gives a plain button.
+        if (maximumLength > 0)
+        {
+          TruncatedButtonItem truncatedButtonItem = new TruncatedButtonItem();
+          truncatedButtonItem.Name = str1;
+          component = (ButtonItem) truncatedButtonItem;
+          ((TruncatedButtonItem) component).MaxTextLength = maximumLength;
+        }
+        else
+        {
+          ButtonItem buttonItem = new ButtonItem();
+          buttonItem.Name = str1;
+          component = buttonItem;
+        }
+        ButtonXml.InsertItem(parentSubItems, node, component);
+      }
+      string str2 = ItemXml.ReadAttribute(node, "size");
+      if (!string.IsNullOrEmpty(str2))
+      {
+        if (ItemXml.EqualNames(str2, "large"))
+        {
+          component.ImagePosition = eImagePosition.Top;
+          // A tag attribute below replaces this large-image tag, and command attributes then may
+          // replace the tag again.
+          component.Tag = (object) UICommandFormatAttributes.LargeImage;
+        }
+        else if (ItemXml.EqualNames(str2, "small"))
+          component.ImagePosition = eImagePosition.Left;
+      }
+      string str3 = ItemXml.ReadAttribute(node, "tag");
+      if (!string.IsNullOrEmpty(str3))
+        component.Tag = (object) str3;
+      ItemXml.ReadCanCustomizeAttribute(node, (IComponent) component);
+      ItemXml.ReadCommandAttributes(node, (IComponent) component);
+      string str4 = ItemXml.ReadAttribute(node, "style");
+      if (!string.IsNullOrEmpty(str4))
+      {
+        if (ItemXml.EqualNames(str4, eButtonStyle.Default))
+          component.ButtonStyle = eButtonStyle.Default;
+        else if (ItemXml.EqualNames(str4, eButtonStyle.ImageAndText))
+          component.ButtonStyle = eButtonStyle.ImageAndText;
+        else if (ItemXml.EqualNames(str4, eButtonStyle.TextOnlyAlways))
+          component.ButtonStyle = eButtonStyle.TextOnlyAlways;
+      }
+      // BeginGroup is reset to false when isGroup is absent, unlike the other flags which keep
+      // their current value.
+      component.BeginGroup = ItemXml.ReadBooleanAttribute(node, "isGroup", false);
+      component.RibbonWordWrap = ItemXml.ReadBooleanAttribute(node, "wordWrap", component.RibbonWordWrap);
+      // -1 is the "not given" marker, so a padding of -1 in the XML cannot be set.
+      int num1 = ItemXml.ReadSizeAttribute(node, "imagePaddingVertical");
+      if (num1 != -1)
+        component.ImagePaddingVertical = num1;
+      int num2 = ItemXml.ReadSizeAttribute(node, "imagePaddingHorizontal");
+      if (num2 != -1)
+        component.ImagePaddingHorizontal = num2;
+      component.AutoExpandOnClick = ItemXml.ReadBooleanAttribute(node, "autoExpandOnClick", component.AutoExpandOnClick);
+      component.AutoCollapseOnClick = ItemXml.ReadBooleanAttribute(node, "autoCollapseOnClick", component.AutoCollapseOnClick);
+      return component;
+    }
+
+    public void Write(XmlWriter writer, IComponent component)
+    {
+      ButtonItem buttonItem = component as ButtonItem;
+      using (new XmlWriteElement(writer, "button"))
+      {
+        writer.WriteAttributeString("id", buttonItem.Name);
+        writer.WriteAttributeString("label", buttonItem.Text);
+        if (buttonItem.ButtonStyle != eButtonStyle.Default)
+          writer.WriteAttributeString("style", buttonItem.ButtonStyle.ToString().ToLower());
+        if (buttonItem.Image != null)
+        {
+          // Images narrower than 32 write small, exactly 32 write large; wider images write no
+          // size.
+          if (buttonItem.Image.Width < 32)
+            writer.WriteAttributeString("size", "small");
+          else if (buttonItem.Image.Width == 32)
+            writer.WriteAttributeString("size", "large");
+        }
+        ItemXml.WriteCommandAttributes(writer, (IComponent) buttonItem);
+        foreach (BaseItem subItem in (CollectionBase) buttonItem.SubItems)
+          ItemXml.WriteControl(writer, (IComponent) subItem);
+      }
+    }
+  }
+}

@@ -1,0 +1,38 @@
+using DevComponents.DotNetBar;
+using System.ComponentModel;
+using System.Xml;
+
+namespace OblaLio.Ribbon.V8
+{
+  /// <summary>
+  /// Reads and writes the "checkBox" element.
+  /// </summary>
+  public class CheckBoxXml : ItemXml
+  {
+    public void Read(SubItemsCollection parentSubItems, XmlNode node)
+    {
+      CreateCheckBox(parentSubItems, node);
+    }
+
+    private static CheckBoxItem CreateCheckBox(SubItemsCollection parentSubItems, XmlNode node)
+    {
+      CheckBoxItem instance = DemandComponent<CheckBoxItem>(parentSubItems, node);
+      ReadCanCustomizeAttribute(node, (IComponent) instance);
+      ReadCommandAttributes(node, (IComponent) instance);
+      return instance;
+    }
+
+    public void Write(XmlWriter writer, IComponent component)
+    {
+      CheckBoxItem checkBoxItem = component as CheckBoxItem;
+      using (new XmlWriteElement(writer, "checkBox"))
+      {
+        writer.WriteAttributeString("id", checkBoxItem.Name);
+        // Saved as "text", but reading only applies "label", so this value is not restored on
+        // load.
+        writer.WriteAttributeString("text", checkBoxItem.Text);
+        WriteCommandAttributes(writer, (IComponent) checkBoxItem);
+      }
+    }
+  }
+}

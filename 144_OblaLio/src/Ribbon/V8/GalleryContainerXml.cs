@@ -1,0 +1,57 @@
+using DevComponents.DotNetBar;
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Xml;
+
+namespace OblaLio.Ribbon.V8
+{
+  /// <summary>
+  /// Reads and writes the "galleryContainer" element with nested items.
+  /// </summary>
+  public class GalleryContainerXml : ItemXml
+  {
+    public void Read(SubItemsCollection parentSubItems, XmlNode node)
+    {
+      SubItemsCollection subItems = CreateGalleryContainer(parentSubItems, node).SubItems;
+      foreach (XmlNode node1 in node.ChildNodes)
+        ReadControl(subItems, node1);
+    }
+
+    private static GalleryContainer CreateGalleryContainer(SubItemsCollection parentSubItems, XmlNode node)
+    {
+      GalleryContainer instance = DemandComponent<GalleryContainer>(parentSubItems, node);
+      int num1 = ReadSizeAttribute(node, "width");
+      int num2 = ReadSizeAttribute(node, "height");
+      // Both width and height must be positive; one missing size leaves DefaultSize unchanged.
+      if (num1 > 0 && num2 > 0)
+        instance.DefaultSize = new System.Drawing.Size(num1, num2);
+      int num3 = ReadSizeAttribute(node, "minimumWidth");
+      int num4 = ReadSizeAttribute(node, "minimumHeight");
+      if (num3 > 0 && num4 > 0)
+        instance.MinimumSize = new System.Drawing.Size(num3, num4);
+      string attribute = ReadAttribute(node, "popup");
+      if (!string.IsNullOrEmpty(attribute))
+        instance.EnableGalleryPopup = Convert.ToBoolean(attribute);
+      ReadCommandAttributes(node, (IComponent) instance);
+      return (GalleryContainer) instance;
+    }
+
+    public void Write(XmlWriter writer, IComponent component)
+    {
+      GalleryContainer galleryContainer = (GalleryContainer) component;
+      using (new XmlWriteElement(writer, "galleryContainer"))
+      {
+        writer.WriteAttributeString("id", galleryContainer.Name);
+        writer.WriteAttributeString("width", ((System.Drawing.Size) galleryContainer.DefaultSize).Width.ToString());
+        writer.WriteAttributeString("height", ((System.Drawing.Size) galleryContainer.DefaultSize).Height.ToString());
+        writer.WriteAttributeString("minimumWidth", ((System.Drawing.Size) galleryContainer.MinimumSize).Width.ToString());
+        writer.WriteAttributeString("minimumHeight", ((System.Drawing.Size) galleryContainer.MinimumSize).Height.ToString());
+        writer.WriteAttributeString("popup", galleryContainer.EnableGalleryPopup.ToString().ToLower());
+        WriteCommandAttributes(writer, (IComponent) galleryContainer);
+        foreach (BaseItem component1 in (CollectionBase) galleryContainer.SubItems)
+          WriteControl(writer, (IComponent) component1);
+      }
+    }
+  }
+}

@@ -1,0 +1,55 @@
+using OblaLio.Journal;
+using System;
+
+namespace OblaLio
+{
+    /// <summary>
+    /// Registered under its journal name. Record writes nothing, and replay only checks the
+    /// parameters.
+    /// </summary>
+    internal class ScriptCastTypeAction : JournalExecutableAction
+    {
+        private const string JournalName = "ScriptCastTypeAction";
+
+        public static ScriptCastTypeAction Instance
+        {
+            get
+            {
+                return Singleton<ScriptCastTypeAction>.Instance;
+            }
+        }
+
+        public static void Register()
+        {
+            JournalManager.Instance.JournalActionManager.Add((JournalAction)ScriptCastTypeAction.Instance);
+        }
+
+        private ScriptCastTypeAction()
+          : base("ScriptCastTypeAction", false)
+        {
+            Execute += new JournalActionEventHandler(DoExecute);
+        }
+
+        private object[] CreateParameterList(params object[] objects)
+        {
+            return objects;
+        }
+
+        public void Record(int id, int lineNumber, string line, int offset, string castName)
+        {
+        }
+
+        private void DoExecute(object sender, JournalActionEventArgs e)
+        {
+            // Five values in the order id, line number, line text, offset, cast name; the integer
+            // values must parse.
+            if (e.Parameters.Length != 5)
+                throw new ArgumentException("Expecting 5 arguments.");
+            int num1 = int.Parse(e.Parameters[0]);
+            int num2 = int.Parse(e.Parameters[1]);
+            string parameter1 = e.Parameters[2];
+            int num3 = int.Parse(e.Parameters[3]);
+            string parameter2 = e.Parameters[4];
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using OblaLio.Api.V221;
+using OblaLio.Api.V221.Modeler;
+using OblaLio.UserInterface;
+using OblaLio.Api.V221.Extensibility;
+using System.Windows.Forms;
+
+namespace OblaLio
+{
+    public class SpecialResultsExternalComponentSaveOptions : Session.SaveOptions
+    {
+        public SpecialResultsExternalComponentSaveOptions(GeometrySerializationOptions options, IDocument doc) 
+            : base(options, doc)
+        { }
+
+        /// <summary>
+        /// Saving through these options uses a SpecialResultsExternalComponentSaveLoadManager built
+        /// from the inherited serializationOptions.
+        /// </summary>
+        public override OblaLio.Serialization.Data.PackagePartArchiverManager CreatePartManager(Document doc)
+        {                    
+            return new SpecialResultsExternalComponentSaveLoadManager(serializationOptions, doc);
+        }
+
+    }
+
+}

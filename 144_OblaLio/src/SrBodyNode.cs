@@ -1,0 +1,18 @@
+using ApolloAdapter;
+using DevComponents.AdvTree;
+
+namespace OblaLio
+{
+    /// <summary>
+    /// Tree node whose Subject gives read-only access to the body evaluation it holds.
+    /// </summary>
+    internal class SrBodyNode : Node
+    {
+        protected readonly IEvaluation subject;
+
+        public IEvaluation Subject
+        {
+            get { return this.subject; }
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using OblaLio.Api.V231;
+using OblaLio.Api.V231.Extensibility;
+using OblaLio.Application;
+using OblaLio.UserInterface;
+using OblaLio.Utilities;
+
+namespace OblaLio
+{
+  public class SrExternalizeComponentSaveDesignOptions : SaveDesignOptions
+  {
+    public static SrExternalizeComponentSaveDesignOptions CreateExternalizeComponentSaveOptions(GeometrySerializationOptions serializationOptions, IDocument doc, string fileName, FileTypes? fileType)
+    {
+      var instance = new SrExternalizeComponentSaveDesignOptions(serializationOptions, doc, fileName, fileType);
+      return instance;
+    }
+
+
+    private SrExternalizeComponentSaveDesignOptions(GeometrySerializationOptions serializationOptions, IDocument doc, string fileName, FileTypes? fileType)
+      : base(serializationOptions, doc, fileName, fileType)
+    {
+    }
+    
+
+    // Set up archivers.
+    public override PackagePartArchiverManager CreatePartManager(Document doc)
+    {
+      // Save-time archiving for this option type goes through ExternalizeComponentSaveLoadManager.
+      return new ExternalizeComponentSaveLoadManager(this.serializationOptions, doc, this.FilePath);
+    }
+  }
+}

@@ -1,0 +1,12 @@
+namespace OblaLio
+{
+    /// <summary>
+    /// Kinds of target a script can act on.
+    /// </summary>
+    internal enum TargetType
+    {
+        SolutionItems,
+        NamedSelection,  
+        ScriptParameter
+    };
+}

@@ -1,0 +1,33 @@
+using Melmedex.ApplicationInterfaces;
+using Melmedex.Utilities;
+using OblaLio.Api.V231.Scripting;
+using OblaLio.Application;
+using OblaLio.Core.Interfaces;
+using OblaLio.Geometry;
+using OblaLio.Properties;
+using OblaLio.Repair;
+using OblaLio.Scripting;
+using OblaLio.Tools;
+using OblaLio.UserInterface;
+using OblaLio.Utilities;
+
+namespace OblaLio
+{
+  internal class AmiMeshStatisticsMiniToolbar : DynamicMiniToolbar
+  {
+    private readonly AmiMeshStatisticsHandler handler;
+    public TextInput numElementsInput;
+    public TextInput numNodesInput;
+    private DynamicItemContainer container1;
+    private DynamicItemContainer container2;
+
+    /// <summary>
+    /// Does nothing once the toolbar is disposed; a live toolbar also takes no action here on any
+    /// input change.
+    /// </summary>
+    public override void OnValueChanged(IToolOptionsPanelInput source)
+    {
+      if (IsDisposed) return;
+    }
+  }
+}

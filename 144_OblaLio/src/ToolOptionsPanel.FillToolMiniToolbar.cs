@@ -1,0 +1,21 @@
+using System.Drawing;
+using OblaLio.Api.V231.Geometry;
+using OblaLio.Geometry;
+using OblaLio.Properties;
+using OblaLio.Utilities;
+using Color=OblaLio.Api.V231.Color;
+
+namespace OblaLio
+{
+  internal class FillToolMiniToolbar : DynamicMiniToolbar
+  {
+    /// <summary>
+    /// The two strings are command names, and the buttons appear in the order they are added.
+    /// </summary>
+    public FillToolMiniToolbar()
+    {
+        ItemContainer.AddButton("FillToolPatchBlend");
+        ItemContainer.AddButton("FillToolTangentExtension");
+      }     
+    }
+}

@@ -1,0 +1,49 @@
+using RalvoLio.ViewModels.Immersive.Base;
+using OblaLio.Geometry;
+
+namespace OblaLio.UserInterface
+{
+    #region UI Analysis Deviation Tool
+
+    /// <summary>
+    /// Runs the deviation tool on the press of a click; the completed click does nothing.
+    /// </summary>
+    internal class AnalysisDeviationToolHandler : AbstractClickInteractionHandler
+    {
+        private AnalysisDeviationTool tool;
+
+        public AnalysisDeviationToolHandler(IInteractionWindow interactionWindow, AnalysisDeviationTool tool)
+            :
+            base(interactionWindow)
+        {
+            this.tool = tool;
+        }
+
+        public override void StartClick(ILine cursorRay)
+        {
+            tool.Click();
+        }
+
+        public override void Click(ILine cursorRay)
+        {
+        }
+
+        /// <summary>
+        /// Reports OverrideSelect as plain Select, and passes every other operation through
+        /// unchanged.
+        /// </summary>
+        public override MouseOperation MouseOperation
+        {
+            get
+            {
+                if(base.MouseOperation == MouseOperation.OverrideSelect)
+                {
+                    return MouseOperation.Select;
+                }
+                return base.MouseOperation;
+            }
+        }
+    }
+
+    #endregion  // UI Analysis Deviation Tool
+}

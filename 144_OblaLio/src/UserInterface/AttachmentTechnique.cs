@@ -1,0 +1,11 @@
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// The way an annotation is attached to its feature.
+    /// </summary>
+    public enum AttachmentTechnique
+    {
+        SizeCallout,
+        DirectedLeader
+    }
+}

@@ -1,0 +1,18 @@
+using OblaLio.Properties;
+
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// Options panel group for the curve filters; only its header text is set here.
+    /// </summary>
+    internal class AutoconstraintToolCurveOptionsPanelGroup : DynamicToolOptionsPanelGroupBuilder
+    {
+        protected override string HeaderText
+        {
+            get
+            {
+                return Resources.AdvSkAutoconstraintCurveOptionsPanelName;
+            }
+        }
+    }
+}

@@ -1,0 +1,939 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using OblaLio.Commands;
+using OblaLio.Modeler;
+using OblaLio.Geometry;
+using OblaLio.Collections;
+using System.Drawing;
+using OblaLio.Sketch;
+using System.Windows.Forms;
+
+namespace OblaLio.UserInterface
+{
+    partial class BlendPuller : BasePuller
+    {
+        private LoftSet loftSet;
+        private int primaryCount;
+        private PullHandle pullHandle;
+        private ICollection<IEvaluation> autoGuidesToAdd;
+        private ICollection<ITrimmedCurve> selectedTrimmedCurves;
+        private ICollection<INominalFace> selectedFaces;
+        private ICollection<IEvaluation> secondarySelectedObjects;
+        private IDictionary<IEvaluation, Point3D> selectedPhysicalPoints;
+        private bool isBlend;
+        private const double maxScale = 0.3;
+        private const double initialScale = 0.5;
+        private MultiValueDictionary<SphericalCoordinatesVector, TakeOffId> handleToVectors;
+        private ICollection<IEvaluation> pullerGuideObjects;
+        private ICollection<INominalEdge> selOrPreselEdges;
+        private bool isLoftProfileGuideSwap;
+        private Set<IEvaluation> selfIntersectingGuides;
+        private IList<ITrimmedCurve> multiCurvesGuides;
+        private string guideNumsStr;
+        private IDictionary<ISolidBody, BodyDisplay> previews;
+
+        internal IDictionary<ISolidBody, BodyDisplay> Previews
+        {
+            get
+            {
+                return this.previews;
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            try
+            {
+                if (disposing)
+                    this.ClearPreviews();
+            }
+            finally
+            {
+                base.Dispose(disposing);
+            }
+        }
+
+        public LoftSet LoftSet
+        {
+            get
+            {
+                return this.loftSet;
+            }
+        }
+
+        public int SectionCount
+        {
+            get
+            {
+                if (this.loftSet == null)
+                    return 0;
+                return this.loftSet.Sections.Count;
+            }
+        }
+
+        public override void SetupHandles()
+        {
+            base.SetupHandles();
+            this.ClearPreviews();
+            if (this.SelectionCache.SelectedOrPreselectedOrientedBox.Box.IsEmpty)
+                return;
+            // When tangent surfacing is possible, only its handle and a pull handle are shown. The
+            // blend loft is not built in that case.
+            if (this.Tool.IsPossibleToEnableTangentSurface())
+            {
+                this.Handles.Add((IInteractionHandler)new TangentSurfacingHandle(this.Window)
+                {
+                    IsEnabled = true
+                });
+                this.MakePullHandle();
+                return;
+            }
+            if (!this.MakeBlendHandle())
+                return;
+            if (this.Tool.Options.ShowBlendTakeOffVectors)
+                this.AddTakeOffVectorHandles();
+            this.MakePullHandle();
+        }
+
+        /// <summary>
+        /// Disposes preview bodies that are not already deleted, disposes their displays, and then
+        /// empties the map. Called on every SetupHandles and on Dispose.
+        /// </summary>
+        private void ClearPreviews()
+        {
+            foreach (KeyValuePair<ISolidBody, BodyDisplay> keyValuePair in (IEnumerable<KeyValuePair<ISolidBody, BodyDisplay>>)this.previews)
+            {
+                if (keyValuePair.Key != null && !keyValuePair.Key.IsDeleted)
+                    keyValuePair.Key.Dispose();
+                if (keyValuePair.Value != null)
+                    keyValuePair.Value.Dispose();
+            }
+            this.previews.Clear();
+        }
+
+        private bool MakeBlendHandle()
+        {
+            bool flag1 = false;
+            bool flag2 = false;
+            if (!CollectionHelper.Equals<ITrimmedCurve>(this.selectedTrimmedCurves, this.SelectionCache.SelectedTrimmedCurves))
+            {
+                flag1 = true;
+                flag2 = true;
+                this.selectedTrimmedCurves = this.SelectionCache.SelectedTrimmedCurves;
+            }
+            if (!CollectionHelper.Equals<INominalFace>(this.selectedFaces, this.SelectionCache.SelectedOrPreselectedFaces))
+            {
+                flag1 = true;
+                flag2 = true;
+                this.selectedFaces = this.SelectionCache.SelectedOrPreselectedFaces;
+            }
+            if (this.selectedPhysicalPoints == null || !CollectionHelper.Equals<IEvaluation>((IEnumerable<IEvaluation>)this.selectedPhysicalPoints.Keys, (IEnumerable<IEvaluation>)this.SelectionCache.SelectedPoints.Keys) || !CollectionHelper.Equals<Point3D>((IEnumerable<Point3D>)this.selectedPhysicalPoints.Values, (IEnumerable<Point3D>)this.SelectionCache.SelectedPoints.Values))
+            {
+                flag1 = true;
+                flag2 = true;
+                this.selectedPhysicalPoints = this.SelectionCache.SelectedPoints;
+            }
+            if (!CollectionHelper.Equals<IEvaluation>(this.secondarySelectedObjects, this.SelectionCache.SecondarySelection))
+            {
+                flag1 = true;
+                this.secondarySelectedObjects = this.SelectionCache.SecondarySelection;
+            }
+            // The loft set is rebuilt only when some selection input changed or none exists yet. A
+            // change only to the secondary selection forces a rebuild but not a new guide search.
+            if (flag1 || this.loftSet == null)
+                this.CreateLoftSet();
+            if (!this.isBlend || this.loftSet == null)
+            {
+                this.loftSet = (LoftSet)null;
+                return false;
+            }
+            BlendHandle blendHandle;
+            // Guides found on an earlier pass are appended to the secondary selection on the next
+            // pass, unless a selection change is being handled. They are added once and then
+            // cleared, and guides already selected are not duplicated.
+            if (this.autoGuidesToAdd != null && !this.Tool.HandlingSelectionChanged)
+            {
+                List<SelectionPoint> selectionPointList = new List<SelectionPoint>((IEnumerable<SelectionPoint>)this.CurrentContext.SecondarySelectionPoints);
+                foreach (IEvaluation evaluation in (IEnumerable<IEvaluation>)this.autoGuidesToAdd)
+                {
+                    if (!this.CurrentContext.SecondarySelection.Contains(evaluation))
+                        selectionPointList.Add(new SelectionPoint(evaluation, (ISelectionInfo)null));
+                }
+                this.CurrentContext.SecondarySelectionPoints = (ICollection<SelectionPoint>)selectionPointList;
+                this.autoGuidesToAdd = (ICollection<IEvaluation>)null;
+            }
+            else if (flag2)
+                this.autoGuidesToAdd = LoftCommand.TrySearchAroundForGuides(this.CurrentContext, this.loftSet);
+            this.loftSet.UseTakeOffVects = new UseTakeOffs(this.Tool.Options.ShowBlendTakeOffVectors, false, this.Tool.Options.ShowBlendTakeOffVectors);
+            blendHandle = new BlendHandle(this.Window, this.loftSet);
+            blendHandle.IsEnabled = true;
+            this.Handles.Add((IInteractionHandler)blendHandle);
+            return true;
+        }
+
+        private void MakePullHandle()
+        {
+            Point3D point3D = OblaLio.Geometry.Matrix.CreateTransformToFrame(this.SelectionCache.SelectedOrPreselectedOrientedBox.Frame) * this.SelectionCache.SelectedOrPreselectedOrientedBox.Box.Center;
+            IFrame frame;
+            if (!this.SelectionCache.SecondarySelectionOrientedBox.IsEmpty)
+                frame = this.SelectionCache.SecondarySelectionOrientedBox.Frame;
+            else
+                frame = this.SelectionCache.SelectedOrPreselectedOrientedBox.Frame;
+            Direction? nullable = new Direction?();
+            if (this.Tool.IsPossibleToEnableTangentSurface())
+            {
+                Direction direction;
+                Point3D targetPoint;
+                if (TangentSurfaceHelper.GetSectionDirection(this.SelectionCache.SecondarySelection, out direction, out targetPoint))
+                {
+                    nullable = new Direction?(direction);
+                    point3D = targetPoint;
+                }
+            }
+            else if (this.loftSet.GetType().Equals(typeof(LoftSetForCurves)) && this.loftSet.SectionsCount > 1 && this.loftSet.PointsCount > 0)
+            {
+                Point3D point3D1 = Point3D.UnDefined;
+                Point3D point3D2 = Point3D.UnDefined;
+                double num1 = Accuracy.MaxDouble;
+                for (int index = 0; index < this.loftSet.SectionsCount - 1; ++index)
+                {
+                    // Picks the adjacent section pair whose points are jointly closest to the box
+                    // centre, scored as the square root of the sum of both squared distances.
+                    // Example: distances 3 and 4 score 5. Only the first pair with the lowest
+                    // score is kept, because the comparison is strictly less-than.
+                    double num2 = (point3D - this.loftSet[index].Point).MagnitudeSquared;
+                    double num3 = (point3D - this.loftSet[index + 1].Point).MagnitudeSquared;
+                    double num4 = Math.Sqrt(num2 + num3);
+                    if (num4 < num1)
+                    {
+                        num1 = num4;
+                        Pair<object, Point3D>? selectedPhysicalPoint1 = this.loftSet.Sections[index].SelectedPhysicalPoint;
+                        point3D1 = selectedPhysicalPoint1.HasValue ? selectedPhysicalPoint1.Value.Second : Point3D.UnDefined;
+                        Pair<object, Point3D>? selectedPhysicalPoint2 = this.loftSet.Sections[index + 1].SelectedPhysicalPoint;
+                        point3D2 = selectedPhysicalPoint2.HasValue ? selectedPhysicalPoint2.Value.Second : Point3D.UnDefined;
+                    }
+                }
+                // A direction is made only when both sections carry a picked physical point and
+                // the two points differ; otherwise the pull direction falls through to the
+                // common-line search below.
+                if (point3D1.IsSet && point3D2.IsSet && point3D1 != point3D2)
+                    nullable = new Direction?((point3D2 - point3D1).Direction);
+                // The direction is computed from picked points in section space, so it is mapped
+                // through the first section's transform when that transform is present and not the
+                // identity.
+                if (this.loftSet[0].SectionTransform != (OblaLio.Geometry.Matrix)null && !this.loftSet[0].SectionTransform.IsIdentity && nullable.HasValue)
+                    nullable = new Direction?(this.loftSet[0].SectionTransform * nullable.Value);
+            }
+            // Used for the tangent-surface case when no section direction is found, and for lofts
+            // that yield no direction from point pairs.
+            if (!nullable.HasValue)
+            {
+                ICollection<IEvaluation> connectPoints;
+                ILine line = LineFactory.GetCommonLineOrAxisOrInterpolatedLineFromObjects((IEnumerable<IEvaluation>)this.SelectionCache.SecondarySelectionOrPreselection, out connectPoints, true);
+                if (line != null)
+                    nullable = new Direction?(line.Direction);
+            }
+            INominalFace firstNominalFace = CommandHelper.GetFirstNominalFace(this.SelectionCache.SelectionOrPreselection);
+            this.pullHandle = PullHandle.CreateFor3D(this.Tool, point3D, firstNominalFace, nullable, frame);
+            this.Handles.Add((IInteractionHandler)this.pullHandle);
+        }
+
+        public override bool IgnorePreselection
+        {
+            get
+            {
+                // Preselection is ignored as soon as anything is selected.
+                return this.Tool.SelectionCache.Selection.Count > 0;
+            }
+        }
+
+        private bool CreateLoftSet()
+        {
+            IList<IUILoftSection> blendSections;
+            IList<ITrimmedCurve> primaryStandaloneCurves;
+            IList<ITrimmedCurve> secondaryStandaloneCurves;
+            IList<IEvaluation> guidesFromUnspecifiedCurves;
+            bool flag = LoftHelper.PrepareFacesLoftSetMembers(this.SelectionCache.SelectedOrPreselectedFaces, out blendSections, out primaryStandaloneCurves, out secondaryStandaloneCurves, out guidesFromUnspecifiedCurves);
+            // At least two sections, curves or points are needed, or both groups of standalone
+            // curves must exist. Anything less is not a blend.
+            this.isBlend = blendSections != null && (blendSections.Count >= 2 || this.SelectionCache.SelectedTrimmedCurves.Count >= 2 || this.SelectionCache.SelectedPoints.Count >= 2 || primaryStandaloneCurves != null && secondaryStandaloneCurves != null);
+            if (!this.isBlend)
+                return false;
+            this.selOrPreselEdges = this.SelectionCache.SelectedOrPreselectedEdges;
+            this.pullerGuideObjects = this.SelectionCache.SecondarySelection;
+            if (this.IsToCreateLoftSet(flag, blendSections, secondaryStandaloneCurves))
+            {
+                this.UpdatePrimaryCount(blendSections.Count);
+                // Face-section path: sections are reordered before LoftSet is built. A
+                // construction or point-sort failure clears flag, which makes the method return
+                // false below.
+                if (this.primaryCount >= 2 && blendSections.Count >= 1 && primaryStandaloneCurves == null && secondaryStandaloneCurves == null)
+                {
+                    if (flag)
+                    {
+                        LoftHelper.ArrangeLoftSectionsOrderToFixAcisLack(ref blendSections);
+                        bool isOkay;
+                        this.loftSet = new LoftSet(blendSections, out isOkay);
+                        if (!isOkay || !this.loftSet.SortSectionPoints())
+                            flag = false;
+                        BlendHandle.ActiveBlendPointIndex = 0;
+                    }
+                }
+                else
+                {
+                    Dictionary<IEvaluation, Pair<Point3D, ITrimmedCurve>> picksToCurves = new Dictionary<IEvaluation, Pair<Point3D, ITrimmedCurve>>();
+                    foreach (KeyValuePair<IEvaluation, Point3D> selectedPhysicalPoint in (IEnumerable<KeyValuePair<IEvaluation, Point3D>>)this.selectedPhysicalPoints)
+                    {
+                        ITrimmedCurve trimmedCurve;
+                        if (selectedPhysicalPoint.Key is ISegmentPoint)
+                            trimmedCurve = ((ISegmentPoint)selectedPhysicalPoint.Key).Evaluation.TrimmedCurveOwner;
+                        else
+                            trimmedCurve = (ITrimmedCurve)TrimmedCurve.Create((ICurve)new PointGeometryCurve(selectedPhysicalPoint.Value));
+                        picksToCurves[selectedPhysicalPoint.Key] = new Pair<Point3D, ITrimmedCurve>(selectedPhysicalPoint.Value, trimmedCurve);
+                    }
+                    // Curve path: every selected edge or sketch curve must share one
+                    // master-to-selection transform; if they differ, the identity is used.
+                    if (this.SelectionCache.SelectedTrimmedCurves.Count >= 1 && (secondaryStandaloneCurves == null || secondaryStandaloneCurves.Count == 0))
+                    {
+                        Matrix masterToSelTransform = (Matrix)null;
+                        Matrix matrix = (Matrix)null;
+                        foreach (IEvaluation evaluation in (IEnumerable<IEvaluation>)this.SelectionCache.Selection)
+                        {
+                            INominalEdge nominalEdge;
+                            ISketchCurveOcc sketchCurveOcc;
+                            if ((nominalEdge = evaluation as INominalEdge) != null)
+                            {
+                                TransformedEdge modelerEdge = nominalEdge.ModelerEdge as TransformedEdge;
+                                if (modelerEdge != null)
+                                    matrix = modelerEdge.Transform;
+                            }
+                            else if ((sketchCurveOcc = evaluation as ISketchCurveOcc) != null)
+                                matrix = sketchCurveOcc.TransformFromMaster;
+                            else
+                                continue;
+                            // The first transform found is kept. Any later mismatch discards it
+                            // and stops the scan.
+                            if (masterToSelTransform == (OblaLio.Geometry.Matrix)null)
+                                masterToSelTransform = matrix;
+                            else if (!masterToSelTransform.Equals((object)matrix))
+                            {
+                                masterToSelTransform = (Matrix)null;
+                                break;
+                            }
+                        }
+                        if (masterToSelTransform == (OblaLio.Geometry.Matrix)null)
+                            masterToSelTransform = Matrix.Identity;
+                        // Two or more picked points build a LoftSetForCurves from those picks.
+                        // Otherwise the loft is built from the selected edges and sketch curves,
+                        // taken in selection order.
+                        if (this.selectedPhysicalPoints.Count >= 2)
+                        {
+                            this.loftSet = (LoftSet)new LoftSetForCurves(this.SelectionCache.SelectedTrimmedCurves, masterToSelTransform, this.SelectionCache.SelectedOrPreselectedEdges, EmptyCollection<INominalFace>.Default, (IDictionary<IEvaluation, Pair<Point3D, ITrimmedCurve>>)picksToCurves, out flag);
+                        }
+                        else
+                        {
+                            IList<IEvaluation> list = (IList<IEvaluation>)new List<IEvaluation>();
+                            foreach (IEvaluation evaluation in (IEnumerable<IEvaluation>)this.SelectionCache.SelectionOrPreselection)
+                            {
+                                INominalEdge nominalEdge;
+                                if ((nominalEdge = evaluation as INominalEdge) != null)
+                                {
+                                    if (this.SelectionCache.SelectedEdges.Contains(nominalEdge))
+                                        list.Add(evaluation);
+                                }
+                                else
+                                {
+                                    ISketchCurve sketchCurve = evaluation as ISketchCurve;
+                                    if (sketchCurve != null && this.SelectionCache.SelectedSketchCurves.Contains(sketchCurve))
+                                        list.Add(evaluation);
+                                }
+                            }
+                            this.loftSet = new LoftSet(list, masterToSelTransform, this.selOrPreselEdges, out flag);
+                        }
+                        if (!flag)
+                            this.loftSet = (LoftSet)null;
+                    }
+                    else if (primaryStandaloneCurves != null && secondaryStandaloneCurves != null && flag)
+                    {
+                        this.loftSet = new LoftSet((ICollection<ITrimmedCurve>)primaryStandaloneCurves, (ICollection<ITrimmedCurve>)secondaryStandaloneCurves, blendSections, out flag);
+                        if (!flag)
+                            this.loftSet = (LoftSet)null;
+                    }
+                    else
+                    {
+                        if (this.selectedPhysicalPoints != null && this.selectedPhysicalPoints.Count > 0 && !LoftHelper.BuildLoftSetForCurves(this.SelectionCache.SecondarySelection, (IDictionary<IEvaluation, Pair<Point3D, ITrimmedCurve>>)picksToCurves, out this.loftSet))
+                            this.loftSet = (LoftSet)null;
+                    }
+                    flag = this.loftSet != null;
+                    // LoftSetForCurves is exempt from SortSectionPoints; every other kind must
+                    // sort successfully to be usable.
+                    if (flag && !this.loftSet.GetType().Equals(typeof(LoftSetForCurves)) && !this.loftSet.SortSectionPoints())
+                        flag = false;
+                }
+            }
+            if (this.loftSet == null || !flag)
+            {
+                this.loftSet = (LoftSet)null;
+                return false;
+            }
+            // Default take-offs, periodic and rotational options, and guides are applied only
+            // after a valid loft set exists. Guide parsing also fills the self-intersection,
+            // multi-curve and guide-number data passed to LoftCommand.
+            this.loftSet.SetDefaultTakeOffs();
+            this.loftSet.Periodic = this.Tool.Options.PeriodicBlend;
+            this.loftSet.IgnoreRotationalGuides = !this.Tool.Options.RotationalBlend;
+            this.loftSet.TrySetGuidesFromSecondarySelection(this.pullerGuideObjects, out this.selfIntersectingGuides, out this.guideNumsStr, out this.multiCurvesGuides);
+            return true;
+        }
+
+        private bool IsToCreateLoftSet(bool isReady, IList<IUILoftSection> blendSections, IList<ITrimmedCurve> internStandaloneCurves)
+        {
+            if (this.loftSet == null)
+                return true;
+            bool flag1 = false;
+            // The cached loft set goes stale when any of its faces is deleted, has changed update
+            // state, or has left the selection. This is checked only when the face counts match.
+            if (isReady && this.loftSet.Sections.Count == this.SelectionCache.SelectedOrPreselectedFaces.Count)
+            {
+                foreach (LoftSection loftSection in this.loftSet.Sections)
+                {
+                    if (loftSection.NominalFace == null || loftSection.NominalFace.IsDeleted || !loftSection.FaceUpdateState.Equals(loftSection.NominalFace.UpdateState) || !this.SelectionCache.SelectedOrPreselectedFaces.Contains(loftSection.NominalFace))
+                    {
+                        flag1 = true;
+                        break;
+                    }
+                }
+            }
+            int num = this.primaryCount;
+            // A primaryCount of -1 means it was never set. A change in section, curve or point
+            // count also forces a rebuild.
+            if (num == -1 | flag1 || num != blendSections.Count)
+                return true;
+            if (this.SelectionCache.SelectedTrimmedCurves != null && this.SelectionCache.SelectedTrimmedCurves.Count > 0 && num != this.SelectionCache.SelectedTrimmedCurves.Count && internStandaloneCurves == null)
+                return true;
+            if (this.selectedPhysicalPoints != null && this.selectedPhysicalPoints.Count > 0 && num != this.SelectionCache.SelectedPoints.Count)
+                return true;
+            return false;
+        }
+
+        private void UpdatePrimaryCount(int defaultCount)
+        {
+            // Selected curves replace the section count unless every one of them is an edge of a
+            // selected face. In that case the curves only mark faces, and the face count stands.
+            this.primaryCount = defaultCount;
+            if (this.SelectionCache.SelectedTrimmedCurves == null || this.SelectionCache.SelectedTrimmedCurves.Count == 0)
+                return;
+            bool flag = true;
+            if (this.SelectionCache.HasSelectedFaces)
+            {
+                int num = 0;
+                foreach (ITrimmedCurve trimmedCurve in (IEnumerable<ITrimmedCurve>)this.SelectionCache.SelectedTrimmedCurves)
+                {
+                    IEdge edge = trimmedCurve as IEdge;
+                    if (edge != null)
+                    {
+                        foreach (INominalFace nominalFace in (IEnumerable<INominalFace>)this.SelectionCache.SelectedFaces)
+                        {
+                            if (nominalFace.ModelerFace.Edges.Contains(edge))
+                            {
+                                ++num;
+                                break;
+                            }
+                        }
+                    }
+                }
+                if (num == this.SelectionCache.SelectedTrimmedCurves.Count)
+                    flag = false;
+            }
+            if (flag)
+                this.primaryCount = this.SelectionCache.SelectedTrimmedCurves.Count;
+        }
+
+        private void AddTakeOffVectorHandles()
+        {
+            // One set of handles is built for the start group (index 0) using the first section's
+            // transform, and one for the end group (index 1) using the last section's transform.
+            this.handleToVectors.Clear();
+            this.AddTakeOffVectorHandles(this.loftSet.StartTakeOffs, this.loftSet[0].SectionTransform, 0, Color.Green);
+            this.AddTakeOffVectorHandles(this.loftSet.EndTakeOffs, this.loftSet[this.loftSet.SectionsCount - 1].SectionTransform, 1, Color.Green);
+        }
+
+        /// <summary>
+        /// Returns true if the point is already listed. Otherwise it appends the point and returns
+        /// false, so repeated calls act as a seen-set.
+        /// </summary>
+        private bool TakeoffAtPoint(ICollection<Point3D> points, Point3D point)
+        {
+            foreach (Point3D point3D in (IEnumerable<Point3D>)points)
+            {
+                if (point3D == point)
+                {
+                    return true;
+                }
+            }
+            points.Add(point);
+            return false;
+        }
+
+        private void AddTakeOffVectorHandles(IDictionary<ITrimmedCurve, LoftEdgeTakeOffVectors> takeOffs, OblaLio.Geometry.Matrix sectionTransform, int curveIndex, Color color)
+        {
+            if (takeOffs == null)
+                return;
+            List<TangentAverager> averagerList = new List<TangentAverager>();
+            foreach (ITrimmedCurve trimmedCurve in (IEnumerable<ITrimmedCurve>)takeOffs.Keys)
+            {
+                foreach (LoftEdgeTakeOffVectors.TakeOffLocation takeOffLocation in Enum.GetValues(typeof(LoftEdgeTakeOffVectors.TakeOffLocation)))
+                {
+                    TakeOffId takeOffId = new TakeOffId(curveIndex, trimmedCurve, takeOffLocation);
+                    ICurveEvaluation curveEvaluation = trimmedCurve.EvalProportion(LoftEdgeTakeOffVectors.GetParam(takeOffLocation));
+                    bool flag = false;
+                    // Take-offs from different curves that evaluate to the same point are merged
+                    // into one averager, so a shared corner gets one handle that drives every id
+                    // it holds. The match uses the untransformed point, while a new averager
+                    // stores the point after the section transform.
+                    foreach (TangentAverager tangentAverager in averagerList)
+                    {
+                        if (!(tangentAverager.point != curveEvaluation.Point))
+                        {
+                            tangentAverager.tangents.Add(curveEvaluation.Tangent);
+                            tangentAverager.ids.Add(takeOffId);
+                            flag = true;
+                            break;
+                        }
+                    }
+                    if (!flag)
+                    {
+                        Point3D point = curveEvaluation.Point;
+                        if (sectionTransform != (OblaLio.Geometry.Matrix)null)
+                            point = sectionTransform * point;
+                        averagerList.Add(new TangentAverager(point, curveEvaluation.Tangent, takeOffId));
+                    }
+                }
+            }
+            Dictionary<IEdge, INominalEdge> dictionary = new Dictionary<IEdge, INominalEdge>();
+            foreach (INominalEdge nominalEdge in (IEnumerable<INominalEdge>)this.SelectionCache.SelectedEdges)
+                dictionary.Add(nominalEdge.ModelerEdge, nominalEdge);
+            IList<ITrimmedCurve> selectedTrimmedCurves = ToolHelper.GetSelectedTrimmedCurves(this.SelectionCache.SecondarySelection);
+            Set<INominalFace> set = new Set<INominalFace>(this.SelectionCache.SecondarySelectedFaces);
+            foreach (TangentAverager tangentAverager in averagerList)
+            {
+                LoftEdgeTakeOffVectors takeOff = takeOffs[tangentAverager.FirstId.curve];
+                // The current take-off vector is drawn at maxScale * initialScale, which is 0.3 *
+                // 0.5 = 0.15 of its length. SetTakeOffVectors multiplies by 6.666..., which is 1 /
+                // 0.15, so a handle that is not moved writes back the same vector.
+                Vector vector = takeOff.GetAtLocation(tangentAverager.FirstId.takeOffLocation) * maxScale * initialScale;
+                // The default vector is scaled by maxScale alone (0.3), and its magnitude is
+                // passed to the handles as their reference length.
+                Vector defaultAtLocation = takeOff.GetDefaultAtLocation(tangentAverager.FirstId.takeOffLocation) * maxScale;
+                Point3D point3D1 = tangentAverager.point;
+                // A zero default direction would leave no primary axis to fall back on, so such
+                // locations get no handle at all.
+                if (!defaultAtLocation.Direction.IsZero)
+                {
+                    ICollection<Direction> directionCollection1 = (ICollection<Direction>)new List<Direction>((IEnumerable<Direction>)tangentAverager.tangents);
+                    ICollection<Direction> directionCollection2 = (ICollection<Direction>)new List<Direction>();
+                    Set<INominalFace> set1 = new Set<INominalFace>();
+                    directionCollection1.Add(defaultAtLocation.Direction);
+                    foreach (TakeOffId tangentAveragerId in tangentAverager.ids)
+                    {
+                        IEdge curve = tangentAveragerId.curve as IEdge;
+                        if (curve != null && dictionary.ContainsKey(curve))
+                        {
+                            foreach (INominalFace nominalFace in (IEnumerable<INominalFace>)dictionary[curve].Faces)
+                            {
+                                if (set.Contains(nominalFace))
+                                    set1.Add(nominalFace);
+                                directionCollection2.Add(FaceGeometry.Normal(nominalFace.ModelerFace, point3D1));
+                            }
+                        }
+                    }
+                    Direction direction1 = Direction.Zero;
+                    Direction direction2 = Direction.Zero;
+                    foreach (ITrimmedCurve trimmedCurve in (IEnumerable<ITrimmedCurve>)selectedTrimmedCurves)
+                    {
+                        // A secondary-selected curve that starts or ends at the handle point fixes
+                        // the handle's axis. End points use the negated tangent so that both cases
+                        // point away from the point, along the curve. If several curves match, the
+                        // last match wins.
+                        if (trimmedCurve.StartPoint == point3D1)
+                            direction1 = trimmedCurve.EvalProportion(0.0).Tangent;
+                        if (trimmedCurve.EndPoint == point3D1)
+                            direction1 = -trimmedCurve.EvalProportion(1.0).Tangent;
+                    }
+                    // Exactly one secondary-selected face adjacent to the edge supplies a normal
+                    // that constrains the handle.
+                    if (set1.Count == 1)
+                        direction2 = FaceGeometry.Normal(CollectionHelper.GetFirstMember<INominalFace>((IEnumerable<INominalFace>)set1).ModelerFace, point3D1);
+                    // With two such faces and no curve direction, the cross product of their
+                    // normals gives the direction along their common edge.
+                    if (direction1.IsZero && set1.Count == 2)
+                    {
+                        INominalFace firstMember = CollectionHelper.GetFirstMember<INominalFace>((IEnumerable<INominalFace>)set1);
+                        INominalFace lastMember = CollectionHelper.GetLastMember<INominalFace>((IEnumerable<INominalFace>)set1);
+                        Vector vector1 = Vector.Cross(FaceGeometry.Normal(firstMember.ModelerFace, point3D1), FaceGeometry.Normal(lastMember.ModelerFace, point3D1));
+                        direction1 = vector1.Direction;
+                    }
+                    // Start and end locations allow one more degree of freedom: handleKind rises
+                    // by one at those locations.
+                    bool isAtEndPoint = tangentAverager.FirstId.takeOffLocation == LoftEdgeTakeOffVectors.TakeOffLocation.ATSTART || tangentAverager.FirstId.takeOffLocation == LoftEdgeTakeOffVectors.TakeOffLocation.ATEND;
+                    Direction primaryAxis;
+                    Direction secondaryAxis;
+                    int handleKind;
+                    // handleKind 3 has no constraint and gets both a theta and a phi handle.
+                    // handleKind 2 is free to rotate in theta. handleKind 1 is locked along a
+                    // direction.
+                    if (direction1.IsZero)
+                    {
+                        if (direction2.IsZero)
+                        {
+                            primaryAxis = defaultAtLocation.Direction;
+                            secondaryAxis = tangentAverager.Average();
+                            handleKind = isAtEndPoint ? 3 : 2;
+                        }
+                        else
+                        {
+                            primaryAxis = tangentAverager.Average();
+                            secondaryAxis = direction2;
+                            handleKind = isAtEndPoint ? 2 : 1;
+                            // Projects the vector into the face's tangent plane. If the projection
+                            // vanishes because the vector lies along the normal, any perpendicular
+                            // is used and the length is kept.
+                            Vector vector1 = Vector.Cross(Vector.Cross(direction2, vector.Direction), direction2);
+                            Direction direction3 = vector1.Direction;
+                            vector = !direction3.IsZero ? vector.Magnitude * direction3 : vector.Magnitude * direction2.ArbitraryPerpendicular;
+                        }
+                    }
+                    else
+                    {
+                        // The axis is flipped when it opposes the default by more than the angle
+                        // tolerance, so the handle keeps the default's side.
+                        if (Vector.Dot(defaultAtLocation.Direction, direction1) < -Accuracy.AngleAccuracy)
+                            primaryAxis = -direction1;
+                        else
+                            primaryAxis = direction1;
+                        secondaryAxis = direction1.ArbitraryPerpendicular;
+                        // The vector is snapped onto the curve direction, keeping its length and
+                        // the sign of its projection.
+                        vector = Vector.Dot(vector, direction1) >= -Accuracy.AngleAccuracy ? vector.Magnitude * direction1 : -vector.Magnitude * direction1;
+                        handleKind = 1;
+                    }
+                    // Re-orthogonalises the secondary axis against the primary axis so the frame
+                    // is valid. If the axes are parallel, the cross product is zero and the
+                    // fallback below applies.
+                    Vector vector1_1 = Vector.Cross(primaryAxis, secondaryAxis);
+                    Vector vector1_2 = Vector.Cross(vector1_1.Direction, primaryAxis);
+                    secondaryAxis = vector1_2.Direction;
+                    if (primaryAxis.IsZero || secondaryAxis.IsZero)
+                    {
+                        primaryAxis = defaultAtLocation.Direction;
+                        secondaryAxis = primaryAxis.ArbitraryPerpendicular;
+                    }
+                    SphericalCoordinatesVector coordinatesVector = new SphericalCoordinatesVector(new Frame(tangentAverager.point, primaryAxis, secondaryAxis), vector);
+                    ThetaHandle thetaHandle = new ThetaHandle(this.Window, coordinatesVector, directionCollection1, directionCollection2, defaultAtLocation.Magnitude, color, handleKind >= 2);
+                    thetaHandle.IsEnabled = true;
+                    this.Handles.Add((IInteractionHandler)thetaHandle);
+                    if (handleKind == 3)
+                    {
+                        PhiHandle phiHandle = new PhiHandle(this.Window, coordinatesVector, directionCollection1, defaultAtLocation.Magnitude);
+                        phiHandle.IsEnabled = true;
+                        this.Handles.Add((IInteractionHandler)phiHandle);
+                    }
+                    // Records every take-off id behind this handle so a single drag updates all of
+                    // them in SetTakeOffVectors.
+                    this.handleToVectors.AddRange<TakeOffId>(coordinatesVector, (IEnumerable<TakeOffId>)tangentAverager.ids);
+                }
+            }
+        }
+
+        public override IInteractionHandler SelectedHandle
+        {
+            get
+            {
+                return (IInteractionHandler)this.pullHandle;
+            }
+        }
+
+        public override string Text
+        {
+            get
+            {
+                int count1 = this.selectedFaces.Count;
+                int count2 = this.selectedTrimmedCurves.Count;
+                int num = this.selectedPhysicalPoints == null ? 0 : this.selectedPhysicalPoints.Count;
+                if (ModifierKeyHelper.IsPressed(Keys.Control))
+                    return OblaLio.Properties.HintResources.BlendWithCtrl;
+                if (count1 > 1)
+                    return string.Format(OblaLio.Properties.HintResources.BlendFaces, (object)count1);
+                if (num > 1)
+                    return string.Format(OblaLio.Properties.HintResources.BlendPoints, (object)num);
+                if (count2 > 1)
+                    return string.Format(OblaLio.Properties.HintResources.BlendEdgesOrCurves, (object)count2);
+                if (num == 1)
+                    return OblaLio.Properties.HintResources.BlendOnePoint;
+                if (count1 == 1)
+                    return OblaLio.Properties.HintResources.BlendOneFace;
+                if (count2 == 1)
+                    return OblaLio.Properties.HintResources.BlendOneEdge;
+                return OblaLio.Properties.Resources.PullActionBlend;
+            }
+        }
+
+        private void SetTakeOffVectors()
+        {
+            foreach (SphericalCoordinatesVector key in (IEnumerable<SphericalCoordinatesVector>)this.handleToVectors.Keys)
+            {
+                foreach (TakeOffId takeOffId in this.handleToVectors.GetValues(key))
+                {
+                    LoftEdgeTakeOffVectors edgeTakeOffVectors;
+                    // curveGroupIndex 0 marks the start group and any other value marks the end,
+                    // matching the indices 0 and 1 passed in AddTakeOffVectorHandles.
+                    if (takeOffId.curveGroupIndex == 0)
+                        edgeTakeOffVectors = this.loftSet.StartTakeOffs[takeOffId.curve];
+                    else
+                        edgeTakeOffVectors = this.loftSet.EndTakeOffs[takeOffId.curve];
+                    edgeTakeOffVectors.SetAtLocation(takeOffId.takeOffLocation, 6.666666666666667 * key.Vector);
+                }
+            }
+        }
+
+        private OblaLio.Modeler.IFace LoftStartFace
+        {
+            get
+            {
+                return this.loftSet.StartFace;
+            }
+        }
+
+        private OblaLio.Modeler.IFace LoftEndFace
+        {
+            get
+            {
+                return this.loftSet.EndFace;
+            }
+        }
+
+        public override ICommand Pull(IInteractionHandler handle, double offset, PullResults pullResults)
+        {
+            bool flag = true;
+            PullHandle pullHandle = handle as PullHandle;
+            TangentSurfacingHandle tangentSurfacingHandle = handle as TangentSurfacingHandle;
+            if (pullHandle != null)
+            {
+                // Tangent surfacing is chosen for a TangentSurfacingHandle, or for a PullHandle
+                // flagged to work together with one. Every other handle produces a loft.
+                if (!pullHandle.TogetherWithTangentSurfacingHandle)
+                    flag = false;
+            }
+            else if (tangentSurfacingHandle == null)
+                flag = false;
+            if (!flag)
+                return this.TryGetLoftCommand(handle, offset, pullResults);
+            return this.TryGetTangentSurfacingCommand(handle, offset, pullResults);
+        }
+
+        private ICommand TryGetTangentSurfacingCommand(IInteractionHandler handle, double offset, PullResults pullResults)
+        {
+            PullHandle pullHandle = handle as PullHandle;
+            TangentSurfacingHandle tangentSurfacingHandle = handle as TangentSurfacingHandle;
+            if (pullHandle != null)
+            {
+                if (!pullHandle.TogetherWithTangentSurfacingHandle)
+                    return (ICommand)null;
+            }
+            else if (tangentSurfacingHandle == null)
+                return (ICommand)null;
+            if (!this.Tool.IsPossibleToEnableTangentSurface())
+                return (ICommand)null;
+            return BlendPuller.GetTangentSurfacingCommand(this.Window.RootContext, this.Window.GetActiveContext<IDesignContext>());
+        }
+
+        public static ICommand GetTangentSurfacingCommand(IRootContext rootContext, IDesignContext designContext)
+        {
+            Direction direction;
+            Point3D targetPoint;
+            if (!TangentSurfaceHelper.GetSectionDirection(designContext.SecondarySelection, out direction, out targetPoint))
+                return (ICommand)null;
+            INominalFace targetFace1;
+            IBoundedGeometry targetCurve1;
+            Point3D? targetPoint1 = new Point3D?();
+            Point3D? targetPoint2 = new Point3D?();
+            if (!TangentSurfaceHelper.GetTargets(designContext.SelectionPoints, designContext.PreselectionPoint, (ICursorRay)null, direction, out targetFace1, out targetCurve1, out targetPoint1, out targetPoint2))
+                return (ICommand)null;
+            return (ICommand)new TangentSurfacingCommand(rootContext, targetFace1, targetPoint1, targetCurve1, targetPoint2, direction);
+        }
+
+        private ICommand TryGetLoftCommand(IInteractionHandler handle, double offset, PullResults pullResults)
+        {
+            // Vector handles only edit take-offs and never produce a command. Take-off edits are
+            // written back before the loft is built.
+            if (handle is VectorHandle || this.loftSet == null)
+                return (ICommand)null;
+            this.SetTakeOffVectors();
+            double distance = offset;
+            if (this.loftSet != null)
+            {
+                this.loftSet.CreateRuledSurfaces = this.Tool.Options.CreateRuledSurfaceBlend;
+                this.loftSet.CreateGlobalGuideBlend = this.Tool.Options.CreateGlobalGuideBlend;
+                this.loftSet.ClockIt = this.Tool.Options.ClockIt;
+            }
+            ExtrudeType extrudeType = this.Tool.Options.ExtrudeType;
+            // A forced solid between two faces of the same body, non-periodic, becomes a cut when
+            // the face normals are near opposite and the first normal points toward the second
+            // face's midpoint by more than 0.1. Transformed faces are compared through their
+            // masters.
+            if (extrudeType == ExtrudeType.ForceSolid && !this.Tool.Options.PeriodicBlend && this.LoftStartFace != null && this.LoftEndFace != null)
+            {
+                TransformedFace startFace = this.LoftStartFace as TransformedFace;
+                TransformedFace endFace = this.LoftEndFace as TransformedFace;
+                Modeler.IFace face1;
+                if (startFace != null)
+                    face1 = startFace.Master;
+                else
+                    face1 = this.LoftStartFace;
+                // Only the start face is checked for deletion.
+                if (face1.IsDeleted)
+                    return (ICommand)null;
+                Modeler.IFace face2;
+                if (endFace != null)
+                    face2 = endFace.Master;
+                else
+                    face2 = this.LoftEndFace;
+                IBody body1 = face1.Body;
+                IBody body2 = face2.Body;
+                if (body1 != null && body2 != null && body1.Equals((object)body2))
+                {
+                    Direction n1 = FaceGeometry.Normal(face1);
+                    Direction n2 = FaceGeometry.Normal(face2);
+                    if (Vector.Dot(n1, n2) <= -Accuracy.AngularPerpendicularityThresholdCos)
+                    {
+                        Vector vector = new Vector(face1.EvalProportion(0.5, 0.5).Point, face2.EvalProportion(0.5, 0.5).Point);
+                        if (Vector.Dot(n1, vector) > 0.1)
+                            extrudeType = ExtrudeType.ForceCut;
+                    }
+                }
+            }
+            // When a profile and guide swap is active, guides count as unchanged if the secondary
+            // selection holds exactly the profile edges. Otherwise, a changed secondary selection
+            // becomes the new guide set.
+            bool flag = CollectionHelper.Equals<IEvaluation>(this.pullerGuideObjects, this.SelectionCache.SecondarySelection);
+            if (this.isLoftProfileGuideSwap && !flag && this.SelectionCache.SecondarySelection.Count == this.selOrPreselEdges.Count)
+            {
+                flag = true;
+                foreach (INominalEdge other in (IEnumerable<INominalEdge>)this.selOrPreselEdges)
+                {
+                    if (!this.SelectionCache.SecondarySelection.Contains((IEvaluation)other))
+                    {
+                        flag = false;
+                        break;
+                    }
+                }
+            }
+            if (!flag && !this.isLoftProfileGuideSwap)
+                this.pullerGuideObjects = this.SelectionCache.SecondarySelection;
+            bool isOkay = true;
+            ICommand loftCommand = (ICommand)new LoftCommand(this.Tool.Window.RootContext, (ICollection<INominalEdge>)new List<INominalEdge>((IEnumerable<INominalEdge>)this.selOrPreselEdges), this.SelectionCache.SelectedSketchCurves, this.pullerGuideObjects, this.selfIntersectingGuides, this.multiCurvesGuides, this.guideNumsStr, distance, extrudeType, this.loftSet, this.Tool.DefaultGeometryCommandOptions, pullResults, out isOkay);
+            if (!isOkay)
+                return (ICommand)null;
+            return loftCommand;
+        }
+
+        public override bool IsFullPullEnabled
+        {
+            get
+            {
+                return true;
+            }
+        }
+
+        public override bool TryFullPull()
+        {
+            PullHandle selectedHandle = this.SelectedHandle as PullHandle;
+            if (selectedHandle == null)
+                return false;
+            if (selectedHandle.IsEffectivelyLocked)
+                return false;
+            // A full pull moves the handle to relative value 1.0, unless the handle is locked.
+            selectedHandle.GoToRelativeValue(1.0, new bool?());
+            this.Tool.CleanupAfterFullPull();
+            return true;
+        }
+
+        public override PullAction Action
+        {
+            get
+            {
+                // Reading Action also invalidates the loft set. If any face section was deleted,
+                // has changed, or has been deselected, the blend is dropped and None is returned.
+                // This getter has side effects.
+                if (this.loftSet != null && this.isBlend && !this.loftSet.IsOfStandaloneCurves)
+                {
+                    bool flag = false;
+                    foreach (LoftSection loftSection in this.loftSet.Sections)
+                    {
+                        if (loftSection.NominalFace != null && !loftSection.NominalFace.IsDeleted && (!loftSection.FaceUpdateState.Equals(loftSection.NominalFace.UpdateState) || !this.SelectionCache.SelectedOrPreselectedFaces.Contains(loftSection.NominalFace)))
+                        {
+                            flag = true;
+                            break;
+                        }
+                    }
+                    if (flag)
+                    {
+                        this.isBlend = false;
+                        this.loftSet = (LoftSet)null;
+                        return PullAction.None;
+                    }
+                }
+                BlendHandle blendHandle = (BlendHandle)null;
+                ThetaHandle thetaHandle = (ThetaHandle)null;
+                // Take-offs are pushed into the loft set live only while a theta handle is being
+                // dragged and a blend handle exists.
+                for (int index = 0; (blendHandle == null || thetaHandle == null) && index < this.Handles.Count; ++index)
+                {
+                    BlendHandle candidateBlendHandle = this.Handles[index] as BlendHandle;
+                    if (candidateBlendHandle != null)
+                    {
+                        blendHandle = candidateBlendHandle;
+                    }
+                    else
+                    {
+                        ThetaHandle candidateThetaHandle = this.Handles[index] as ThetaHandle;
+                        if (candidateThetaHandle != null && candidateThetaHandle.IsDragging)
+                            thetaHandle = candidateThetaHandle;
+                    }
+                }
+                if (blendHandle != null && thetaHandle != null)
+                    this.SetTakeOffVectors();
+                return PullAction.Blend;
+            }
+        }
+
+        private partial class TangentAverager
+        {
+            public Point3D point;
+            public List<Direction> tangents;
+            public List<TakeOffId> ids;
+
+            public TakeOffId FirstId
+            {
+                get
+                {
+                    return CollectionHelper.GetFirstMember<TakeOffId>((IEnumerable<TakeOffId>)this.ids);
+                }
+            }
+
+            /// <summary>
+            /// Sums unit tangents with equal weight and normalises the result. Opposite tangents
+            /// cancel to a zero direction, which the axis fallback in AddTakeOffVectorHandles
+            /// handles.
+            /// </summary>
+            public Direction Average()
+            {
+                Vector zero = Vector.Zero;
+                foreach (Direction direction in this.tangents)
+                    zero += 1.0 * direction;
+                return zero.Direction;
+            }
+        }
+    }
+}

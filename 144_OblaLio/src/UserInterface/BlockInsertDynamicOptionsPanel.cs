@@ -1,0 +1,69 @@
+using Microsoft.Practices.Unity;
+using OblaLio.UI;
+using OblaLio.XTab;
+using System.Windows.Forms;
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// Creation options group that exposes model-space and sheet-space check boxes.
+    /// </summary>
+    internal class InsertBlockCreationPanelGroup : DynamicToolOptionsPanelGroupBuilder
+    {
+        private readonly ICheckBoxOption modelSpaceCheckBox;
+        private readonly ICheckBoxOption sheetSpaceCheckBox;
+
+        protected override string HeaderText
+        {
+            get { return Properties.Resources.CreationOptions; }
+        }
+        protected override System.Drawing.Image HeaderImage
+        {
+            // No image is shown in the group header.
+            get { return null; }
+        }
+        public ICheckBoxOption ModelSpaceCheckBox { get { return this.modelSpaceCheckBox; } }
+        public ICheckBoxOption SheetSpaceCheckBox { get { return this.sheetSpaceCheckBox; } }
+    }
+
+
+    /// <summary>
+    /// General options group for rotation, scale and the current text height check box.
+    /// </summary>
+    internal class InsertBlockOptionsPanelGroup : DynamicToolOptionsPanelGroupBuilder
+    {
+        private readonly INumericInputOption rotateField;
+        private readonly IInputOptionWithCheck scaleField;
+        private readonly ICheckBoxOption useCurrentTextHeightCheckBox;
+
+        protected override string HeaderText
+        {
+            get { return Properties.Resources.GeneralOptionsGroup; }
+        }
+        protected override System.Drawing.Image HeaderImage
+        {
+            get { return null; }
+        }
+        public IInputOptionWithCheck ScaleField { get { return this.scaleField; } }
+        public ICheckBoxOption UseCurrentTextHeightCheckBox { get { return this.useCurrentTextHeightCheckBox; } }
+        public INumericInputOption RotateField { get { return this.rotateField; } }
+    }
+
+    /// <summary>
+    /// Placement options group for override settings, attaching to and orienting by geometry, and
+    /// keeping the upward direction.
+    /// </summary>
+    internal class InsertBlockPlacementPanelGroup : DynamicToolOptionsPanelGroupBuilder
+    {
+        private readonly ICheckBoxOption useOverrideSettings;
+        private readonly ICheckBoxOption allowAttachToGeometry;
+        private readonly ICheckBoxOption orientPlacementToGeometry;
+        private readonly ICheckBoxOption maintainUpwardDirection;
+
+        protected override string HeaderText { get { return Properties.Resources.InsertSymbolToolPlacementOptions; } }
+        protected override System.Drawing.Image HeaderImage { get { return null; } }
+        public ICheckBoxOption UseOverrideSettings { get { return this.useOverrideSettings; } }
+        public ICheckBoxOption AllowAttachToGeometry { get { return this.allowAttachToGeometry; } }
+        public ICheckBoxOption OrientPlacementToGeometry { get { return this.orientPlacementToGeometry; } }
+        public ICheckBoxOption MaintainUpwardDirection { get { return this.maintainUpwardDirection; } }
+    }
+}

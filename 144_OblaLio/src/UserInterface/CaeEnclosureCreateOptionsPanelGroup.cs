@@ -1,0 +1,41 @@
+using OblaLio;
+using OblaLio.Commands;
+using OblaLio.Properties;
+using OblaLio.UserInterface;
+
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// Options group for the enclosure tool, which exposes the default cushion input to callers.
+    /// </summary>
+    internal sealed class CaeEnclosureCreateOptionsPanelGroup : DynamicToolOptionsPanelGroupBuilder
+    {
+        protected override string HeaderText
+        {
+            get
+            {
+                // The header reuses the create-options group text.
+                return Resources.MidsurfaceToolCreateOptionsGroup;
+            }
+        }
+
+        private readonly ILabelOption radioLabelItem;
+        private readonly ICheckBoxOption makeBoxCheckBoxItem;
+        private readonly ICheckBoxOption makeCylinderCheckBoxItem;
+        private readonly ICheckBoxOption makeSphereCheckBoxItem;
+        private readonly ICheckBoxOption makeCustomCheckBoxItem;
+        private readonly ICheckBoxOption symmetricDimensionsCheckBoxItem;
+
+        private readonly INumericInputOption defaultCushionInput;
+
+        private CaeEnclosureHandler handler;
+
+        public INumericInputOption DefaultCushionInput
+        {
+            get
+            {
+                return defaultCushionInput;
+            }
+        }
+    }
+}

@@ -1,0 +1,53 @@
+using System.Drawing;
+using OblaLio.Application;
+using OblaLio.Design;
+using OblaLio.Geometry;
+using OblaLio.InferenceTools;
+
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// Custom Volume Extraction Tool Panel
+    /// </summary>
+    public partial class CaeVolumeToolOptionsPanel
+    {
+        /// <summary>
+        /// The group is created once in the constructor, and this panel only passes the slider
+        /// through from it.
+        /// </summary>
+        private readonly VolumeToolOptionsPanelGroup @group;
+
+        public CaeVolumeToolOptionsPanel(IDynamicToolOptionsPanel panel, IHasIsActive hasIsActive)
+        {
+            group = new VolumeToolOptionsPanelGroup(panel, hasIsActive);
+        }
+
+        public ISliderOption<int> PreviewSlider
+        {
+            get { return group.PreviewSlider; }
+        }
+
+        private sealed partial class VolumeToolOptionsPanelGroup : DynamicToolOptionsPanelGroupBuilder
+        {
+           /// <summary>
+           /// This field is never assigned in the shown part of the class.
+           /// </summary>
+           private readonly ISliderOption<int> previewSliderItem;
+            
+            public ISliderOption<int> PreviewSlider
+            {
+                get { return previewSliderItem; }
+            }
+
+            protected override string HeaderText
+            {
+                get { return Properties.Resources.GeneralOptionsGroup; }
+            }
+
+            protected override Image HeaderImage
+            {
+                get { return Properties.ImageResources.ToolOptionsHeader16; }
+            }
+        }
+    }
+}

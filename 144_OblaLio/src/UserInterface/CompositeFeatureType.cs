@@ -1,0 +1,17 @@
+using OblaLio.Api.V222.Annotations;
+using OblaLio.Drawing;
+using OblaLio.Inference;
+
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// Composite feature kind; None means there is no composite feature.
+    /// </summary>
+    public enum CompositeFeatureType
+    {
+        None,
+        AllAround,
+        AllOver,
+        Between,
+    }
+}

@@ -1,0 +1,12 @@
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// Placeholder shown when no tool options are available.
+    /// </summary>
+    internal class EmptyToolOptionsPanel : DynamicToolOptionsPanel
+    {
+        public EmptyToolOptionsPanel()
+        {
+        }
+    }
+}

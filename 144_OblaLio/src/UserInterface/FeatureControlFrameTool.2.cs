@@ -1,0 +1,93 @@
+using System;
+using System.Drawing;
+using DevComponents.DotNetBar;
+using OblaLio.Annotations;
+using OblaLio.Commands;
+using OblaLio.Geometry;
+using OblaLio.Journal;
+using OblaLio.UICommands;
+using OblaLio.Sketch;
+using OblaLio.Design;
+using OblaLio.Extensibility;
+
+namespace OblaLio.UserInterface
+{ 
+    class FeatureControlFrameToolAttachmentTechniqueOptionsPanelGroup : DynamicToolOptionsPanelGroupBuilder
+    {
+        readonly ICheckBoxOption sizeCallout;
+        readonly ICheckBoxOption directedLeader;
+
+        protected override string HeaderText => Properties.Resources.AttachmentTechniqueHeaderText;
+
+	   void SetUICommand(String commandName,
+                         String text,
+						 UICommandEventHandler execute,
+						 EventHandler update,
+						 BaseItem item)
+	   {
+
+		   // Tag is the boxed int zero for every command created here.
+		   object tag = 0;
+		   UICommand command;
+		   // An existing command with this name is reused unchanged, so the text and handlers
+		   // passed in are ignored and never attached twice.
+		   if (!UICommandManager.Instance.UICommands.UICommandNameToCommands.TryGetValue(commandName, out command))
+		   {
+			   command = new UICommand()
+			     {
+                     CommandName = commandName,
+				     Image= null,
+				     Text= text,
+				     Hint= text,
+					 Tag= tag,
+				 };
+			   command.Execute += execute; 
+			   command.Update += update;
+			   UICommandManager.Instance.UICommands.Add(command);
+		   }
+		   UICommandManager.Instance.SetUICommand(item, command);
+           // The command and item are made visible even when an existing command is reused.
+           command.Visible= true;
+           item.Visible = true;
+        }
+	}
+
+    class FeatureControlFrameToolGeometricCharacteristicSymbolOptionsPanelGroup : DynamicToolOptionsPanelGroupBuilder
+    {
+        IOptionGroup CreateRow(string label, string[] commands)
+        {
+            IOptionGroup optionRow = CreateRowContainer();
+            optionRow.SubItems.Add(CreateLabel(() => label));
+
+            foreach (string commandName in commands)
+            {
+                AddGeometricCharacteristicSymbolButton(optionRow, commandName);
+            }
+
+            return optionRow;
+        }
+
+        protected override string HeaderText => Properties.Resources.CharacteristicSymbolHeaderText;
+
+        protected override Image HeaderImage => Properties.ImageResources.ToleranceGTOL;
+        
+        void AddGeometricCharacteristicSymbolButton(IOptionGroup parent, string commandName)
+        {
+            // Buttons bind to commands named with the "Semantic" prefix, so callers pass the bare
+            // symbol name.
+            commandName = "Semantic" + commandName;
+
+            // A missing command is skipped silently, so a row can contain fewer buttons than names
+            // given, or only its label.
+            if (!UICommandManager.Instance.UICommands.UICommandNameToCommands.TryGetValue(commandName, out UICommand command))
+            {
+                return;
+            }
+
+            IButtonOption optionButton = CreateButton(command.CommandName, OptionButtonStyle.ButtonAndText, null);
+            command.Visible = true;
+            optionButton.Visible = true;
+            parent.SubItems.Add(optionButton);
+        }
+    }
+}

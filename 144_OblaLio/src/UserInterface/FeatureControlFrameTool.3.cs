@@ -1,0 +1,44 @@
+using OblaLio.Api.V222.Annotations;
+using OblaLio.Api.V222.Drawing;
+using OblaLio.Api.V222.Geometry;
+using OblaLio.Annotations;
+using OblaLio.Cad;
+using OblaLio.Commands;
+using OblaLio.Drawing;
+using OblaLio.Geometry;
+using OblaLio.Inference;
+using OblaLio.Numeric;
+using OblaLio.Ribbon.V23;
+using OblaLio.Api.V231.Annotations;
+using OblaLio.Ribbon;
+using OblaLio.UserInterface.Annotations;
+
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// What the tool creates: the frame with its symbol, the symbol only, or just the size
+    /// dimension.
+    /// </summary>
+    public enum FeatureControlFrameToolMode
+    {
+        CreateNewFeatureControlFrameAndSymbol,
+        CreateNewFeatureControlFrameSymbolOnly,
+        ShowSizeDimensionOnly
+    }
+
+    /// <summary>
+    /// Steps of the frame tool. Datum references are chosen primary first, then secondary, then
+    /// tertiary, before the leader and the symbol are placed.
+    /// </summary>
+    enum FeatureControlFrameToolStep
+    {
+        SelectFeature,
+        SelectPrimaryReference,
+        SelectSecondaryReference,
+        SelectTertiaryReference,
+        SelectPatternMember,
+        SelectLeaderPosition,
+        PlaceAnnotationPlane,
+        PlaceSymbol,
+    }
+}

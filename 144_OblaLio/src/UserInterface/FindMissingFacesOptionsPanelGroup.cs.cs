@@ -1,0 +1,39 @@
+using Image = System.Drawing.Image;
+
+namespace OblaLio.UserInterface
+{
+    internal sealed partial class FindMissingFacesOptionsPanelGroup : DynamicToolOptionsPanelGroupBuilder
+    {
+        /// <summary>
+        /// Initialised outside this file. Exposed as AngleInput.
+        /// </summary>
+        private readonly INumericInputOption angleInput;
+        /// <summary>
+        /// Initialised outside this file. Exposed as DistanceInput.
+        /// </summary>
+        private readonly INumericInputOption distanceInput;
+
+        protected override string HeaderText
+        {
+            get { return Properties.Resources.FindFixToolFindOptionsGroup; }
+        }
+
+        protected override Image HeaderImage
+        {
+            get { return Properties.ImageResources.FindOptionsHeader16; }
+        }
+
+        /// <summary>
+        /// The value is in radians. The handler bounds it to 0 through 2π.
+        /// </summary>
+        public INumericInputOption AngleInput
+        {
+            get { return angleInput; }
+        }
+
+        public INumericInputOption DistanceInput
+        {
+            get { return distanceInput; }
+        }
+    }
+}

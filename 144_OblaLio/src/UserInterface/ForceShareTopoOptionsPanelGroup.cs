@@ -1,0 +1,16 @@
+using System.Drawing;
+using RalvoLio.ViewModels.Immersive;
+using OblaLio.Properties;
+using OblaLio.UserInterface;
+
+namespace OblaLio.UserInterface {
+    /// <summary>
+    /// Header of the force-share options panel, which shows a numeric tolerance input.
+    /// </summary>
+    internal class ForceShareTopoOptionsPanelGroup: DynamicToolOptionsPanelGroupBuilder {
+        readonly INumericInputOption toleranceInput;
+        protected override string HeaderText => Properties.Resources.ForceShareOptionsGroup;
+        protected override Image HeaderImage => Properties.ImageResources.ToolOptionsHeader16;
+        public INumericInputOption ToleranceInput => toleranceInput;
+    }
+}

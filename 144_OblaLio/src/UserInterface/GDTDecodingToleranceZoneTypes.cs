@@ -1,0 +1,3412 @@
+using OblaLio;
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using DevComponents.DotNetBar;
+using OblaLio.Collections;
+using OblaLio.Geometry;
+using OblaLio.Modeler;
+using OblaLio.Numeric;
+
+namespace OblaLio.UserInterface
+{
+	internal class GDTDecodingToleranceZoneTypes
+	{
+		private enum DatumFeatureType
+		{
+			Planar,
+			CylindricalConical,
+			SlabSlotLike,
+			CompoundCurvedSurfaces,
+			Spherical
+		}
+
+		private enum FCFModifierType
+		{
+			MaterialCondition,
+			FreeState,
+			TangentPlane,
+			StatisicalTolerance
+		}
+
+		public class GDTDecodingToleranceTypePosition : IGDTDecodingToleranceZone
+		{
+			private readonly List<BodyDisplayTmp> bodyDisplayList;
+
+			private readonly List<BodyDisplayTmp> modifierDisplayList;
+
+			private readonly IInteractionContext currentContext;
+
+			public IFeatureControlFrame FCF { get; set; }
+
+			public string TooltipText { get; private set; }
+
+			public string TooltipTitle { get; private set; }
+
+			/// <summary>
+			/// Chooses the position-zone shape from the localised feature name. Slots and slabs get
+			/// a median-plane zone, all-around features have their own builder, and everything else
+			/// is treated as cylindrical.
+			/// </summary>
+			public bool CreateToleranceZone(IFeature feature, double scale)
+			{
+				if (!NominalHelper.IsAlive(feature))
+				{
+					return false;
+				}
+				ITransformOcc transformOcc = feature as ITransformOcc;
+				Matrix transformFromMaster = ((transformOcc != null) ? transformOcc.TransformFromMaster : Matrix.Identity);
+				if (!GetNominalFaces(feature, out var nominalFaces))
+				{
+					return false;
+				}
+				Feature.TryGetResourceString("Slot", out var resultString);
+				Feature.TryGetResourceString("Slab", out var resultString2);
+				Feature.TryGetResourceString("AllAround", out var resultString3);
+				if (((IHasName)feature).Name == resultString || ((IHasName)feature).Name == resultString2)
+				{
+					return CreateSlabOrSlotToleranceZone(nominalFaces, scale, transformFromMaster, ((IHasName)feature).Name == resultString2);
+				}
+				if (((IHasName)feature).Name == resultString3)
+				{
+					return CreateAllAroundToleranceZone(nominalFaces, scale, transformFromMaster);
+				}
+				return CreateCylindricalToleranceZone(nominalFaces, scale, transformFromMaster);
+			}
+
+			public void GetToleranceZoneBodies(out GDTToleranceZoneDisplayBodies displayBodies)
+			{
+				displayBodies = new GDTToleranceZoneDisplayBodies(modifierDisplayList, bodyDisplayList);
+			}
+
+			public void ResetCache()
+			{
+				// Display bodies are disposed before the lists are cleared, so their graphics are
+				// released rather than left orphaned.
+				foreach (BodyDisplayTmp bodyDisplay in bodyDisplayList)
+				{
+					bodyDisplay.Dispose();
+				}
+				bodyDisplayList.Clear();
+				foreach (BodyDisplayTmp modifierDisplay in modifierDisplayList)
+				{
+					modifierDisplay.Dispose();
+				}
+				modifierDisplayList.Clear();
+			}
+
+			/// <summary>
+			/// Builds one cylindrical position zone per cylindrical face. The radius is the
+			/// tolerance times scale, and the length is the face's axial extent. A zero tolerance
+			/// adds no body, so the method then returns false even though tooltip text is set.
+			/// </summary>
+			private bool CreateCylindricalToleranceZone(List<INominalFace> nominalFaces, double scale, Matrix transformFromMaster)
+			{
+				double num = FindMmcSize(FCF);
+				bool isFullyConstrained = FCF.DatumSystem.DatumReferenceFrame.IsFullyConstrained;
+				int num2 = 0;
+				string.Format(Properties.Resources.GDTSymbolCFCPositionCylinderConeText, Properties.Resources.Axis);
+				double value = FCF.ToleranceValue.Value;
+				string text = string.Empty;
+				using (new SetPartition(Partition.Masters))
+				{
+					ISolidBody solidBody = null;
+					foreach (INominalFace nominalFace in nominalFaces)
+					{
+						IGeometry owner;
+						if (!nominalFace.TryGetGeometry(out owner))
+						{
+							return false;
+						}
+						ICylinder cylinder = owner as ICylinder;
+						if (cylinder != null)
+						{
+							num2++;
+							IFrame frame = cylinder.Frame;
+							ILine axis = cylinder.Axis;
+							if (!DetermineExtremePointsForCylindricalFaces(nominalFace, frame, axis, out var minValue, out var maxValue))
+							{
+								return false;
+							}
+							if (!maxValue.HasValue || !minValue.HasValue)
+							{
+								return false;
+							}
+							// The zone length is the distance between the axial extreme points,
+							// and it starts at the lower one.
+							double num3 = Math.Abs(maxValue.Value - minValue.Value);
+							Point3D point3D = axis.Evaluate(minValue.Value).Point;
+							Plane plane = new Plane(point3D, frame.DirX, frame.DirY);
+							if (FCF.ToleranceValue.Value != 0.0)
+							{
+								ISolidBody solidBody2 = ExtrudeCylinder(plane, new Circle(point3D, frame.DirZ, FCF.ToleranceValue.Value * scale), num3);
+								if (solidBody2 == null)
+								{
+									return false;
+								}
+								if (solidBody == null)
+								{
+									solidBody = solidBody2;
+								}
+								else
+								{
+									solidBody.CombineDisjoint(CollectionHelper.Collection(solidBody2));
+								}
+							}
+							foreach (SelectionHit item in ((IHostWindow)InteractionWindow.ActiveWindow).CurrentHitList)
+							{
+								if (!(item.Target is IToleranceValueElementHandle toleranceValueElementHandle))
+								{
+									continue;
+								}
+								ToleranceValueElementType type = toleranceValueElementHandle.Type;
+								Units units = ((IHasUnits)currentContext).Units.CreateLocalCopy();
+								string text2 = Properties.Resources.GDTUnitsMillimeters;
+								// Tooltip values are multiplied by 1000 for the millimetre label,
+								// and inch values are shown unscaled.
+								double num4 = num * 1000.0;
+								double num5 = FCF.ToleranceValue.Value * 1000.0;
+								if (units.UnitsType == UnitsType.English)
+								{
+									num5 = FCF.ToleranceValue.Value;
+									text2 = Properties.Resources.GDTUnitsInches;
+									num4 = num;
+								}
+								switch (type)
+								{
+								case ToleranceValueElementType.ToleranceValueType:
+									if (value != 0.0)
+									{
+										text = string.Format(Properties.Resources.GDTToleranceValueTemplate, Properties.Resources.GDTToleranceValueShapeCylindricalText, num5, text2);
+										text = ((!DoesFCFHaveModifier(FCF.ToleranceValue)) ? (text + Properties.Resources.GDTToleranceValueNoFollowingModifierText) : (text + " ... "));
+									}
+									else
+									{
+										text = string.Format(Properties.Resources.GDTToleranceValueZeroToleranceWithMMCModifier, num4, text2);
+									}
+									text = string.Concat("a tolerance zone of ", num5, " diameter at MMC and located with respect to a datum reference frame established by ...");
+									TooltipTitle = Properties.Resources.GDTToleranceZoneTitle;
+									break;
+								case ToleranceValueElementType.Modifier:
+								{
+									if (value != 0.0)
+									{
+										CreateMaterialConditionModifierZonesforBores(toleranceValueElementHandle, point3D, scale, frame, num3, num, num2, isFullyConstrained, out text);
+									}
+									else
+									{
+										text = string.Format(Properties.Resources.GDTToleranceValueZeroToleranceWithMMCModifier, num4, text2);
+									}
+									text = string.Concat("a tolerance zone of ", num5, " diameter at MMC and located with respect to a datum reference frame established by ...");
+									break;
+								}
+								case ToleranceValueElementType.TangentPlaneType:
+									text = Properties.Resources.GDTTangentPlaneSymbolText;
+									TooltipTitle = Properties.Resources.GDTTangentPlaneSymbolTitle;
+									break;
+								case ToleranceValueElementType.StatisticalToleranceType:
+									text = Properties.Resources.GDTStatisticalToleranceText;
+									TooltipTitle = Properties.Resources.GDTStatisticalToleranceTitle;
+									break;
+								case ToleranceValueElementType.PositionalModifierType:
+									string.Format(Properties.Resources.GDTSymbolCFCPositionCylinderConePText, Properties.Resources.Axis);
+									break;
+								}
+							}
+						}
+					}
+					if (text == string.Empty)
+					{
+						TooltipText = "<topic Topics/Position.htm>The position of this feature shall be within...";
+					}
+					else
+					{
+						TooltipText = "<topic Topics/Position.htm>" + text;
+					}
+					// The zone is built in the master partition and then moved to the occurrence
+					// before display.
+					if (solidBody != null)
+					{
+						solidBody.Transform(transformFromMaster);
+						BodyDisplayTmp bodyDisplayTmp = new BodyDisplayTmp(solidBody, createBodyCopy: true);
+						bodyDisplayTmp.EnsureGraphics();
+						bodyDisplayList.Add(bodyDisplayTmp);
+						return true;
+					}
+					return false;
+				}
+			}
+
+			/// <summary>
+			/// Builds the slab or slot zone on the median plane between paired faces. The partner
+			/// of each face is its neighbour in the list (odd index uses the previous face, even
+			/// index the next), so faces are expected in pairs.
+			/// </summary>
+			private bool CreateSlabOrSlotToleranceZone(List<INominalFace> nominalFaces, double scale, Matrix transformFromMaster, bool isSlab)
+			{
+				double value = FindMmcSize(FCF);
+				INominalFace nominalFace = null;
+				INominalFace nominalFace2 = null;
+				INominalEdge nominalEdge = null;
+				int num = 0;
+				bool result = false;
+				string text = string.Empty;
+				foreach (INominalFace nominalFace3 in nominalFaces)
+				{
+					foreach (INominalEdge edge in nominalFace3.Edges)
+					{
+						if (nominalEdge == null)
+						{
+							nominalEdge = edge;
+							nominalFace = nominalFace3;
+							nominalFace2 = nominalFaces[num + 1];
+						}
+						else if (((ITrimmedCurve)((IDesignEdge)nominalEdge).ModelerEdge).Length > ((ITrimmedCurve)((IDesignEdge)edge).ModelerEdge).Length)
+						{
+							nominalEdge = edge;
+							nominalFace = nominalFace3;
+							if (num % 2 != 0)
+							{
+								nominalFace2 = nominalFaces[num - 1];
+							}
+							else
+							{
+								nominalFace2 = nominalFaces[num + 1];
+							}
+						}
+					}
+					if (nominalFace == null)
+					{
+						return false;
+					}
+					// The face copy is moved by its distance to the median plane, inward for a
+					// slab and outward for a slot, so it lands on the median plane.
+					if (nominalFace.TryGetMedianPlane(nominalFace2, out var median))
+					{
+						using (new SetPartition(Partition.Masters))
+						{
+							double num2 = (median.ProjectPoint(((IDesignFace)nominalFace).ModelerFace.GetCenterOfMass()).Point - ((IDesignFace)nominalFace).ModelerFace.GetCenterOfMass()).Magnitude;
+							ISolidBody solidBody = ((IDesignBody)nominalFace.GetParent<INominalBody>().Form).Body.CopyFaces(new Collection<IFace> { ((IDesignFace)nominalFace).ModelerFace });
+							if (isSlab)
+							{
+								solidBody.Offset(0.0 - num2, true);
+							}
+							else
+							{
+								solidBody.Offset(num2, true);
+							}
+							solidBody.Thicken(FCF.ToleranceValue.Value / 2.0 * scale * scale, true);
+							solidBody.Transform(transformFromMaster);
+							BodyDisplayTmp bodyDisplayTmp = new BodyDisplayTmp(solidBody);
+							bodyDisplayTmp.EnsureGraphics();
+							bodyDisplayList.Add(bodyDisplayTmp);
+							result = true;
+						}
+					}
+					num++;
+				}
+				_ = Properties.Resources.GDTSymbolCFCOrientationTypesSlabsSlotsText;
+				foreach (SelectionHit item in ((IHostWindow)InteractionWindow.ActiveWindow).CurrentHitList)
+				{
+					if (!(item.Target is IToleranceValueElementHandle toleranceValueElementHandle))
+					{
+						continue;
+					}
+					ToleranceValueElementType type = toleranceValueElementHandle.Type;
+					Units units = ((IHasUnits)currentContext).Units.CreateLocalCopy();
+					switch (type)
+					{
+					case ToleranceValueElementType.PositionalModifierType:
+						continue;
+					case ToleranceValueElementType.Modifier:
+					{
+						TooltipTitle = Properties.Resources.GDTToleranceZoneSizeModifierTitle;
+						string arg = Properties.Resources.GDTModifierConstraintLocationSingleFeatureDatumReferencesText;
+						// The constraint wording for several features depends on whether the datum
+						// reference frame fully constrains them.
+						if (num > 1)
+						{
+							arg = ((!FCF.DatumSystem.DatumReferenceFrame.IsFullyConstrained) ? Properties.Resources.GDTModifierConstraintLocationFeaturesDRFFailToConstrainText : Properties.Resources.GDTModifierConstraintLocationFeaturesDRFFullyConstrainedText);
+						}
+						switch (toleranceValueElementHandle.Parent.ToleranceValue.Modifier)
+						{
+						case MaterialConditionModifier.MMC:
+						{
+							// Sizes are rounded to 5 decimals before the metric ×1000, so
+							// 0.0123456 is shown as 12.346.
+							value = Math.Round(value, 5);
+							if (units.UnitsType == UnitsType.Metric)
+							{
+								value *= 1000.0;
+							}
+							string arg2 = string.Format(Properties.Resources.GDTModifierModLMCText, value);
+							text = string.Format(Properties.Resources.GDTModifierFieldTemplateText, arg2, arg);
+							break;
+						}
+						case MaterialConditionModifier.LMC:
+						{
+							value = Math.Round(value, 5);
+							if (units.UnitsType == UnitsType.Metric)
+							{
+								value *= 1000.0;
+							}
+							string arg2 = string.Format(Properties.Resources.GDTModifierModMMCText, value);
+							text = string.Format(Properties.Resources.GDTModifierFieldTemplateText, arg2, arg);
+							break;
+						}
+						}
+						break;
+					}
+					case ToleranceValueElementType.ToleranceValueType:
+					{
+						double num3 = FCF.ToleranceValue.Value * 1000.0;
+						string text2 = Properties.Resources.GDTUnitsMillimeters;
+						if (units.UnitsType == UnitsType.English)
+						{
+							num3 = FCF.ToleranceValue.Value;
+							text2 = Properties.Resources.GDTUnitsInches;
+						}
+						text = string.Format(Properties.Resources.GDTToleranceValueTemplate, Properties.Resources.GDTToleranceValueShapeSlabLikeText, num3, text2);
+						text = ((!DoesFCFHaveModifier(FCF.ToleranceValue)) ? (text + Properties.Resources.GDTToleranceValueNoFollowingModifierText) : (text + " ... "));
+						TooltipTitle = Properties.Resources.GDTToleranceZoneTitle;
+						break;
+					}
+					case ToleranceValueElementType.TangentPlaneType:
+						text = Properties.Resources.GDTTangentPlaneSymbolText;
+						TooltipTitle = Properties.Resources.GDTTangentPlaneSymbolTitle;
+						break;
+					case ToleranceValueElementType.StatisticalToleranceType:
+						text = Properties.Resources.GDTStatisticalToleranceText;
+						TooltipTitle = Properties.Resources.GDTStatisticalToleranceTitle;
+						break;
+					}
+				}
+				return result;
+			}
+
+			private bool CreateAllAroundToleranceZone(List<INominalFace> nominalFaces, double scale, Matrix transformFromMaster)
+			{
+				return false;
+			}
+
+			/// <summary>
+			/// Writes the material-condition tooltip for bores. Only LMC also builds geometry: a
+			/// tube of radius mmcSize plus the scaled tolerance, extruded along the axis for the
+			/// face length.
+			/// </summary>
+			private void CreateMaterialConditionModifierZonesforBores(IToleranceValueElementHandle toleranceValueElementHandle, Point3D center, double scalar, IFrame cylFrame, double nominalDistance, double mmcSize, int numCylinders, bool fullyConstrained, out string tooltip)
+			{
+				IToleranceValue toleranceValue = toleranceValueElementHandle.Parent.ToleranceValue;
+				MaterialConditionModifier modifier = toleranceValue.Modifier;
+				double value = toleranceValue.Value;
+				tooltip = string.Empty;
+				TooltipTitle = Properties.Resources.GDTToleranceZoneSizeModifierTitle;
+				double radius = mmcSize;
+				Circle circle = new Circle(center, cylFrame.DirZ, radius + value * scalar);
+				double num = Math.Round(radius, 5) * 1000.0;
+				if (((IHasUnits)currentContext).Units.CreateLocalCopy().UnitsType == UnitsType.English)
+				{
+					num = radius;
+				}
+				string arg = Properties.Resources.GDTModifierConstraintLocationSingleFeatureDatumReferencesText;
+				if (numCylinders > 1)
+				{
+					arg = ((!fullyConstrained) ? Properties.Resources.GDTModifierConstraintLocationFeaturesDRFFailToConstrainText : Properties.Resources.GDTModifierConstraintLocationFeaturesDRFFullyConstrainedText);
+				}
+				switch (modifier)
+				{
+				case MaterialConditionModifier.MMC:
+				{
+					string arg2 = string.Format(Properties.Resources.GDTModifierModLMCText, num);
+					tooltip = string.Format(Properties.Resources.GDTModifierFieldTemplateText, arg2, arg);
+					break;
+				}
+				case MaterialConditionModifier.LMC:
+				{
+					string arg2 = string.Format(Properties.Resources.GDTModifierModMMCText, num);
+					tooltip = string.Format(Properties.Resources.GDTModifierFieldTemplateText, arg2, arg);
+					Direction direction = circle.Axis.Direction;
+					ITrimmedCurve path = new LineSegment(circle.Origin, circle.Origin + nominalDistance * direction);
+					IModel model = DefaultModeler.Modeler.CreateModel();
+					ITrimmedCurve trimmedCurve = TrimmedCurve.Create(circle);
+					BodyDisplayTmp bodyDisplayTmp = new BodyDisplayTmp(model.ExtrudeSketch(CollectionHelper.Collection(path), CollectionHelper.Collection(trimmedCurve)), createBodyCopy: true);
+					bodyDisplayTmp.EnsureGraphics();
+					modifierDisplayList.Add(bodyDisplayTmp);
+					break;
+				}
+				}
+			}
+		}
+
+		public class GDTDecodingToleranceTypeSurfaceProfile : IGDTDecodingToleranceZone
+		{
+			private readonly IInteractionContext currentContext;
+
+			private readonly List<BodyDisplayTmp> displayListRed;
+
+			private readonly List<BodyDisplayTmp> displayListYellow;
+
+			public IFeatureControlFrame FCF { get; set; }
+
+			public string TooltipText { get; private set; }
+
+			public string TooltipTitle { get; private set; }
+
+			/// <summary>
+			/// Builds the surface-profile zones. With an unequally disposed value, that value is
+			/// used for the inner side, and the tolerance value for the outer side.
+			/// </summary>
+			public bool CreateToleranceZone(IFeature feature, double scale)
+			{
+				// When the FCF relates to other tolerance-zone frameworks, the bodies are still
+				// added but the method reports false.
+				bool flag = FCF.FeatureRelatingToleranceZoneFrameworksCount != 0;
+				_ = string.Empty;
+				if (feature == null)
+				{
+					return false;
+				}
+				double? unequallyDisposedProfileValue = FCF.ToleranceValue.UnequallyDisposedProfileValue;
+				double num = FCF.ToleranceValue.Value;
+				if (unequallyDisposedProfileValue.HasValue)
+				{
+					num = unequallyDisposedProfileValue.Value;
+				}
+				foreach (SelectionHit item in ((IHostWindow)InteractionWindow.ActiveWindow).CurrentHitList)
+				{
+					if (!(item.Target is IToleranceValueElementHandle toleranceValueElementHandle))
+					{
+						continue;
+					}
+					ToleranceValueElementType type = toleranceValueElementHandle.Type;
+					Units units = ((IHasUnits)currentContext).Units.CreateLocalCopy();
+					switch (type)
+					{
+					case ToleranceValueElementType.Modifier:
+						continue;
+					case ToleranceValueElementType.FreeStateType:
+						continue;
+					case ToleranceValueElementType.ToleranceValueType:
+					case ToleranceValueElementType.DatumBasedToleranceValue:
+					{
+						string text = Properties.Resources.GDTUnitsMillimeters;
+						double num2 = FCF.ToleranceValue.Value * 1000.0;
+						double num3 = num * 1000.0;
+						if (units.UnitsType == UnitsType.English)
+						{
+							num2 = FCF.ToleranceValue.Value;
+							num3 = num;
+							text = Properties.Resources.GDTUnitsInches;
+						}
+						_ = string.Format(Properties.Resources.GDTToleranceValueTemplate, Properties.Resources.GDTToleranceValueShapeSurfaceProfileText, string.Format(Properties.Resources.GDTToleranceValueValueSkinLikeText, num2 * 2.0, text), string.Empty);
+						if (unequallyDisposedProfileValue.HasValue)
+						{
+							_ = string.Format(Properties.Resources.GDTToleranceValueTemplate, string.Empty, string.Format(Properties.Resources.GDTToleranceValueShapeSurfaceProfileUnequalText, num2, num3, text), string.Empty);
+						}
+						TooltipTitle = Properties.Resources.GDTToleranceZoneTitle;
+						break;
+					}
+					case ToleranceValueElementType.TangentPlaneType:
+						_ = Properties.Resources.GDTTangentPlaneSymbolText;
+						TooltipTitle = Properties.Resources.GDTTangentPlaneSymbolTitle;
+						break;
+					case ToleranceValueElementType.StatisticalToleranceType:
+						_ = Properties.Resources.GDTStatisticalToleranceText;
+						TooltipTitle = Properties.Resources.GDTStatisticalToleranceTitle;
+						break;
+					}
+				}
+				Feature.TryGetResourceString("AllAround", out var resultString);
+				ISolidBody innerBody = null;
+				ISolidBody outerBody = null;
+				int bodyCount = 0;
+				bool flag2 = true;
+				// An all-around feature is first tried as one sewn sheet. If that fails, or the
+				// feature is not all-around, each face is thickened separately.
+				if (((IHasName)feature).Name == resultString)
+				{
+					flag2 = CreateAllAroundZone(feature, num, FCF.ToleranceValue.Value, scale, out bodyCount, out innerBody, out outerBody);
+				}
+				if (!flag2)
+				{
+					outerBody = DoThicken(feature, num, FCF.ToleranceValue.Value, scale, simpleThicken: false, out innerBody, out bodyCount);
+				}
+				if (outerBody != null && innerBody != null)
+				{
+					BodyDisplayTmp bodyDisplayTmp = new BodyDisplayTmp(outerBody, createBodyCopy: true);
+					BodyDisplayTmp bodyDisplayTmp2 = new BodyDisplayTmp(innerBody, createBodyCopy: true);
+					bodyDisplayTmp.EnsureGraphics();
+					bodyDisplayTmp2.EnsureGraphics();
+					displayListYellow.Add(bodyDisplayTmp);
+					displayListRed.Add(bodyDisplayTmp2);
+					if (!flag)
+					{
+						return true;
+					}
+				}
+				else
+				{
+					return false;
+				}
+				return false;
+			}
+
+			/// <summary>
+			/// Sews all faces into one sheet and thickens copies outward and inward by half of each
+			/// side's value, scaled. The method returns false when both values are zero or the
+			/// feature is dead. bodyCount is always 2.
+			/// </summary>
+			private bool CreateAllAroundZone(IFeature feature, double minus, double plus, double scale, out int bodyCount, out ISolidBody innerBody, out ISolidBody outerBody)
+			{
+				bodyCount = 2;
+				innerBody = null;
+				outerBody = null;
+				using (new SetPartition(Partition.Masters))
+				{
+					if (plus == 0.0 && minus == 0.0)
+					{
+						return false;
+					}
+					if (!NominalHelper.IsAlive(feature))
+					{
+						return false;
+					}
+					ITransformOcc transformOcc = feature as ITransformOcc;
+					Matrix transform = ((transformOcc != null) ? transformOcc.TransformFromMaster : Matrix.Identity);
+					double num = minus / 2.0 * scale;
+					double num2 = plus / 2.0 * scale;
+					GetNominalFaces(feature, out var nominalFaces);
+					Collection<IFace> targets = new Collection<IFace>();
+					foreach (INominalFace item in nominalFaces)
+					{
+						targets.Add(item.ModelerFace);
+					}
+					ISolidBody solidBody = nominalFaces.GetFirstMember().GetParent<INominalBody>().Form.Body.CopyFaces(new Collection<IFace> { nominalFaces.GetFirstMember().ModelerFace });
+					int num3 = 0;
+					foreach (INominalFace item2 in nominalFaces)
+					{
+						INominalBody parent = item2.GetParent<INominalBody>();
+						Collection<IFace> target = new Collection<IFace> { item2.ModelerFace };
+						Collection<ISolidBody> collection = new Collection<ISolidBody> { parent.Form.Body.CopyFaces(target) };
+						// The first face already seeds the sheet, so only later faces are sewn
+						// onto it.
+						if (num3 != 0)
+						{
+							solidBody.Sew(collection, -1.0);
+						}
+						num3++;
+					}
+					outerBody = solidBody.Copy();
+					innerBody = solidBody.Copy();
+					bool flag = false;
+					bool flag2 = false;
+					bool flag3 = false;
+					if (Math.Abs(plus - minus) < 1E-10 || Math.Abs(Math.Abs(plus) - Math.Abs(minus)) < 1E-10)
+					{
+						flag3 = outerBody.Thicken(num2, false);
+						flag3 = innerBody.Thicken(0.0 - num2, false);
+					}
+					else
+					{
+						flag = outerBody.Thicken(num2, false);
+						if (num > 0.0)
+						{
+							// The inner thickness is forced negative, so it grows away from the
+							// outer side.
+							num *= -1.0;
+						}
+						flag2 = innerBody.Thicken(num, false);
+					}
+					outerBody.Transform(transform);
+					innerBody.Transform(transform);
+					return flag3 || (flag && flag2);
+				}
+			}
+
+			public void GetToleranceZoneBodies(out GDTToleranceZoneDisplayBodies displayBodies)
+			{
+				displayBodies = new GDTToleranceZoneDisplayBodies(null, displayListRed, displayListYellow);
+			}
+
+			public void ResetCache()
+			{
+				foreach (BodyDisplayTmp item in displayListRed)
+				{
+					item.Dispose();
+				}
+				displayListRed.Clear();
+				foreach (BodyDisplayTmp item2 in displayListYellow)
+				{
+					item2.Dispose();
+				}
+				displayListYellow.Clear();
+			}
+		}
+
+		public class GDTDecodingToleranceTypeCylinderDiameterDimension : IGDTDecodingToleranceZone
+		{
+			private readonly GDTDecodingOptionsPanel optionsPanel;
+
+			private IInteractionContext currentContext;
+
+			private readonly IDimension dimension;
+
+			private readonly List<BodyDisplayTmp> displayListRed;
+
+			private readonly List<BodyDisplayTmp> displayListYellow;
+
+			private readonly List<BodyDisplayTmp> displayListOrange;
+
+			private readonly List<Point3D[]> originalBodyEdges;
+
+			public IFeatureControlFrame FCF { get; set; }
+
+			public string TooltipText { get; private set; }
+
+			public string TooltipTitle { get; private set; }
+
+			/// <summary>
+			/// Builds the diameter-dimension zones for cylindrical faces. The tolerance explorer
+			/// slider (0-100) reveals three bands in turn: 0-25 grows the first band, 25-50 grows
+			/// the second, and above 50 grows the envelope band. The envelope band is shown only
+			/// when the envelope rule box is checked and the dimension does not suspend the rule.
+			/// </summary>
+			public bool CreateToleranceZone(IFeature feature, double scale)
+			{
+				if (!NominalHelper.IsAlive(feature))
+				{
+					return false;
+				}
+				ITransformOcc transformOcc = feature as ITransformOcc;
+				Matrix matrix = ((transformOcc != null) ? transformOcc.TransformFromMaster : Matrix.Identity);
+				if (!feature.TryGetGeometry(out var geom))
+				{
+					return false;
+				}
+				GDTDecodingToleranceZoneTypes.GetMinMaxDimensionThickness(dimension, out var minus, out var plus, out var max, out var minValue, out var maxValue, out var suspendEnvelopeRule);
+				bool isUnequalBilateralTolerance = GDTDecodingToleranceZoneTypes.IsUnequalBilateralTolerance(plus, minus);
+				// With no tolerance on either side there is no band to draw.
+				if (plus == 0.0 && minus == 0.0)
+				{
+					return false;
+				}
+				bool flag = optionsPanel.IsEnvelopeRuleBoxChecked();
+				GDTDecodingOptionsPanel.ToleranceExplorerPanelGroup toleranceExplorerGroup = optionsPanel.ToleranceExplorerGroup;
+				toleranceExplorerGroup.Visible = true;
+				bool flag2 = GDTExtensions.IsConvexFeatureOfRevolution(feature);
+				// The explorer receives the lower deviation as a negative number whatever sign the
+				// dimension stores.
+				toleranceExplorerGroup.UpdateValues(dimension.Value, plus, 0.0 - Math.Abs(minus), flag2);
+				int value = toleranceExplorerGroup.SliderActualSize.Value;
+				optionsPanel.Refresh();
+				TooltipTitle = Properties.Resources.GDTDimensionTitle;
+				GetNominalFaces(feature, out var nominalFaces);
+				foreach (INominalFace item in nominalFaces)
+				{
+					BoxUV boxUV = ((ITrimmedSurface)((IDesignFace)item).ModelerFace).BoxUV;
+					using (new SetPartition(Partition.Masters))
+					{
+						ISolidBody solidBody = ((IDesignBody)item.GetParent<INominalBody>().Form).Body.CopyFaces(new Collection<IFace> { ((IDesignFace)item).ModelerFace });
+						if (!item.TryGetGeometry(out geom))
+						{
+							return false;
+						}
+						if (!(geom is ICylinder cylinder))
+						{
+							continue;
+						}
+						foreach (IEdge item2 in ((IBodyWithEdgesInternal)solidBody).Edges)
+						{
+							originalBodyEdges.Add(((ITrimmedCurve)item2).GetPolyline(PolylineAccuracy.FinerForEndUserRepresentation));
+						}
+						int num = value;
+						// flag3 is true for a bore, meaning the face normal points toward the
+						// axis. Bores and shafts swap which band is red and which is yellow.
+						bool flag3 = !GDTDecodingToleranceZoneTypes.DetermineIfCylindricalFaceIsAShaft(item, cylinder);
+						double num2 = cylinder.Radius * 2.0;
+						double num3;
+						double num4;
+						if (isUnequalBilateralTolerance)
+						{
+							num3 = Math.Abs(minus) * scale;
+							num4 = plus * scale;
+							double num5 = (Math.Abs(minus) + plus) * scale;
+							// The inner and outer radii are set half of each scaled deviation away
+							// from the nominal radius.
+							double num6 = cylinder.Radius - num3 / 2.0;
+							double num7 = cylinder.Radius + num4 / 2.0;
+							// For a bore, the inner radius is kept from collapsing: below 5% of
+							// the diameter it is reset to 0.5% of the diameter, and the inner band
+							// width is recomputed to match.
+							if (flag3 && num6 < num2 * 0.05)
+							{
+								num6 = num2 * 0.005;
+								num3 = (cylinder.Radius - num6) * 2.0;
+							}
+							Cylinder cylinder2 = new Cylinder(cylinder.Origin, cylinder.DirX, cylinder.DirY, num6);
+							Cylinder cylinder3 = new Cylinder(cylinder.Origin, cylinder.DirX, cylinder.DirY, num7);
+							ISolidBody solidBody2 = DefaultModeler.Modeler.CreateModel().CreateSheet(cylinder2, boxUV);
+							ISolidBody solidBody3 = DefaultModeler.Modeler.CreateModel().CreateSheet(cylinder3, boxUV);
+							double num8 = 0.0;
+							double num9 = 0.0;
+							double num10 = 0.0;
+							if (flag3)
+							{
+								// Example at slider 40: the first band is fully shown and the
+								// second is at (40-25)/25 = 60% of its width.
+								if (num <= 25)
+								{
+									num8 = num3 * ((double)num / 25.0);
+								}
+								else if (num > 25 && num <= 50)
+								{
+									num8 = num3;
+									num9 = num4 * ((double)(num - 25) / 25.0);
+								}
+								else
+								{
+									num8 = num3;
+									num9 = num4;
+									// Above 50 the third band spans both deviations together,
+									// reaching its full width at 100.
+									num10 = num5 * ((double)(num - 50) / 50.0);
+								}
+								if (num8 != 0.0)
+								{
+									solidBody2.Thicken(num8 / 2.0, false);
+								}
+								if (num9 != 0.0)
+								{
+									solidBody.Thicken((0.0 - num9) / 2.0, false);
+								}
+								if (num10 != 0.0)
+								{
+									solidBody3.Thicken(num10 / 2.0, false);
+								}
+								solidBody2.Transform(matrix);
+								solidBody.Transform(matrix);
+								solidBody3.Transform(matrix);
+								BodyDisplayTmp bodyDisplayTmp = new BodyDisplayTmp(solidBody2, createBodyCopy: true);
+								bodyDisplayTmp.EnsureGraphics();
+								displayListYellow.Add(bodyDisplayTmp);
+								if (num > 25)
+								{
+									BodyDisplayTmp bodyDisplayTmp2 = new BodyDisplayTmp(solidBody, createBodyCopy: true);
+									bodyDisplayTmp2.EnsureGraphics();
+									displayListRed.Add(bodyDisplayTmp2);
+									if (num > 50 && flag && !suspendEnvelopeRule)
+									{
+										BodyDisplayTmp bodyDisplayTmp3 = new BodyDisplayTmp(solidBody3, createBodyCopy: true);
+										bodyDisplayTmp3.EnsureGraphics();
+										displayListOrange.Add(bodyDisplayTmp3);
+									}
+								}
+							}
+							else
+							{
+								if (num <= 25)
+								{
+									num10 = num4 * ((double)num / 25.0);
+								}
+								else if (num > 25 && num <= 50)
+								{
+									num10 = num4;
+									num9 = num3 * ((double)(num - 25) / 25.0);
+								}
+								else
+								{
+									num10 = num4;
+									num9 = num3;
+									num8 = num5 * ((double)(num - 50) / 50.0);
+								}
+								if (num8 != 0.0)
+								{
+									solidBody2.Thicken((0.0 - num8) / 2.0, false);
+								}
+								if (num9 != 0.0)
+								{
+									solidBody.Thicken((0.0 - num9) / 2.0, false);
+								}
+								if (num10 != 0.0)
+								{
+									solidBody3.Thicken((0.0 - num10) / 2.0, false);
+								}
+								solidBody2.Transform(matrix);
+								solidBody.Transform(matrix);
+								solidBody3.Transform(matrix);
+								BodyDisplayTmp bodyDisplayTmp4 = new BodyDisplayTmp(solidBody3, createBodyCopy: true);
+								bodyDisplayTmp4.EnsureGraphics();
+								displayListRed.Add(bodyDisplayTmp4);
+								if (num > 25)
+								{
+									BodyDisplayTmp bodyDisplayTmp5 = new BodyDisplayTmp(solidBody, createBodyCopy: true);
+									bodyDisplayTmp5.EnsureGraphics();
+									displayListYellow.Add(bodyDisplayTmp5);
+									if (num > 50 && flag && !suspendEnvelopeRule)
+									{
+										BodyDisplayTmp bodyDisplayTmp6 = new BodyDisplayTmp(solidBody2, createBodyCopy: true);
+										bodyDisplayTmp6.EnsureGraphics();
+										displayListOrange.Add(bodyDisplayTmp6);
+									}
+								}
+							}
+							// The unequal-bilateral case is complete, so the symmetric
+							// construction below is skipped for this face.
+							continue;
+						}
+						// Symmetric case: num11 is the limit radius. For example, D = 10 with plus
+						// = 0.1 gives val = |10.1 - 10| = 0.1 before scaling.
+						double num11 = (cylinder.Radius * 2.0 + plus) / 2.0;
+						// num12 sets the thicken direction: +1 for a bore and -1 for a shaft.
+						int num12 = -1;
+						if (flag3)
+						{
+							num11 = (cylinder.Radius * 2.0 - plus) / 2.0;
+							num12 = 1;
+						}
+						double val = Math.Abs(num11 * 2.0 - cylinder.Radius * 2.0);
+						double num13 = val * scale;
+						double num14 = cylinder.Radius * 2.0 / 2.0 + num13 / 2.0;
+						double num15 = cylinder.Radius * 2.0 / 2.0 - num13 / 2.0;
+						if (flag3)
+						{
+							num14 = cylinder.Radius * 2.0 / 2.0 - num13 / 2.0;
+							num15 = cylinder.Radius * 2.0 / 2.0 + num13 / 2.0;
+							// For a bore, the inner limit radius is held to at least 5% of the
+							// diameter, and the band is narrowed to match.
+							if (num14 < cylinder.Radius * 2.0 * 0.05)
+							{
+								num14 = cylinder.Radius * 2.0 * 0.05;
+								num13 = (cylinder.Radius * 2.0 / 2.0 - num14) * 2.0;
+							}
+						}
+						Cylinder cylinder4 = new Cylinder(cylinder.Origin, cylinder.DirX, cylinder.DirY, num14);
+						ISolidBody solidBody4 = DefaultModeler.Modeler.CreateModel().CreateSheet(cylinder4, boxUV);
+						Cylinder cylinder5 = new Cylinder(cylinder.Origin, cylinder.DirX, cylinder.DirY, num15);
+						ISolidBody solidBody5 = DefaultModeler.Modeler.CreateModel().CreateSheet(cylinder5, boxUV);
+						double num16 = 0.0;
+						double num17 = 0.0;
+						double num18 = 0.0;
+						if (num <= 25)
+						{
+							num16 = num13 * ((double)num / 25.0);
+						}
+						else if (num > 25 && num <= 50)
+						{
+							num16 = num13;
+							num17 = num13 * ((double)(num - 25) / 25.0);
+							// For a shaft, the second band is limited to 95% of the diameter so it
+							// cannot pass through the axis.
+							if (num17 > cylinder.Radius * 2.0 && !flag3)
+							{
+								num17 = cylinder.Radius * 2.0 - cylinder.Radius * 2.0 * 0.05;
+							}
+						}
+						else
+						{
+							num16 = num13;
+							num17 = num13;
+							if (num17 > cylinder.Radius * 2.0 && !flag3)
+							{
+								num17 = cylinder.Radius * 2.0 - cylinder.Radius * 2.0 * 0.05;
+							}
+							// The envelope band grows from 0 at slider 50 to twice the deviation
+							// at slider 100, scaled.
+							num18 = val * 2.0 * (double)(num - 50) / 50.0 * scale;
+						}
+						if (num16 != 0.0)
+						{
+							solidBody4.Thicken((double)num12 * (num16 / 2.0), false);
+						}
+						if (num17 != 0.0)
+						{
+							int num19 = num12;
+							if (flag3)
+							{
+								// The face-copy band thickens opposite to the limit-cylinder band
+								// for bores.
+								num19 *= -1;
+							}
+							solidBody.Thicken((double)num19 * (num17 / 2.0), false);
+						}
+						if (num18 != 0.0)
+						{
+							solidBody5.Thicken((double)num12 * (num18 / 2.0), false);
+						}
+						solidBody4.Transform(matrix);
+						solidBody.Transform(matrix);
+						solidBody5.Transform(matrix);
+						if (flag3)
+						{
+							BodyDisplayTmp bodyDisplayTmp7 = new BodyDisplayTmp(solidBody4, createBodyCopy: true);
+							bodyDisplayTmp7.EnsureGraphics();
+							displayListYellow.Add(bodyDisplayTmp7);
+							if (num > 25)
+							{
+								BodyDisplayTmp bodyDisplayTmp8 = new BodyDisplayTmp(solidBody, createBodyCopy: true);
+								bodyDisplayTmp8.EnsureGraphics();
+								displayListRed.Add(bodyDisplayTmp8);
+								if (num > 50 && flag && !suspendEnvelopeRule)
+								{
+									BodyDisplayTmp bodyDisplayTmp9 = new BodyDisplayTmp(solidBody5, createBodyCopy: true);
+									bodyDisplayTmp9.EnsureGraphics();
+									displayListOrange.Add(bodyDisplayTmp9);
+								}
+							}
+						}
+						else
+						{
+							BodyDisplayTmp bodyDisplayTmp10 = new BodyDisplayTmp(solidBody4, createBodyCopy: true);
+							bodyDisplayTmp10.EnsureGraphics();
+							displayListRed.Add(bodyDisplayTmp10);
+							if (num > 25)
+							{
+								BodyDisplayTmp bodyDisplayTmp11 = new BodyDisplayTmp(solidBody, createBodyCopy: true);
+								bodyDisplayTmp11.EnsureGraphics();
+								displayListYellow.Add(bodyDisplayTmp11);
+								if (num > 50 && flag && !suspendEnvelopeRule)
+								{
+									BodyDisplayTmp bodyDisplayTmp12 = new BodyDisplayTmp(solidBody5, createBodyCopy: true);
+									bodyDisplayTmp12.EnsureGraphics();
+									displayListOrange.Add(bodyDisplayTmp12);
+								}
+							}
+						}
+					}
+				}
+				return true;
+			}
+
+			public void GetToleranceZoneBodies(out GDTToleranceZoneDisplayBodies displayBodies)
+			{
+				displayBodies = new GDTToleranceZoneDisplayBodies(null, displayListRed, displayListYellow, displayListOrange, originalBodyEdges);
+			}
+
+			public void ResetCache()
+			{
+				foreach (BodyDisplayTmp item in displayListRed)
+				{
+					item.Dispose();
+				}
+				displayListRed.Clear();
+				foreach (BodyDisplayTmp item2 in displayListYellow)
+				{
+					item2.Dispose();
+				}
+				displayListYellow.Clear();
+				foreach (BodyDisplayTmp item3 in displayListOrange)
+				{
+					item3.Dispose();
+				}
+				displayListOrange.Clear();
+				originalBodyEdges.Clear();
+			}
+		}
+
+		public class GDTDecodingToleranceTypeAngularity : IGDTDecodingToleranceZone
+		{
+			private GDTDecodingOptionsPanel optionsPanel;
+
+			private readonly IInteractionContext currentContext;
+
+			private readonly List<BodyDisplayTmp> displayListRed;
+
+			public IFeatureControlFrame FCF { get; set; }
+
+			public string TooltipText { get; private set; }
+
+			public string TooltipTitle { get; private set; }
+
+			/// <summary>
+			/// Builds the angularity zone. Cylindrical faces get a tolerance-radius cylinder along
+			/// their extent, and other faces are thickened by the tolerance. All faces are merged
+			/// into one red body.
+			/// </summary>
+			public bool CreateToleranceZone(IFeature feature, double scale)
+			{
+				if (!NominalHelper.IsAlive(feature))
+				{
+					return false;
+				}
+				ITransformOcc transformOcc = feature as ITransformOcc;
+				Matrix matrix = ((transformOcc != null) ? transformOcc.TransformFromMaster : Matrix.Identity);
+				ISolidBody solidBody = null;
+				double value = FCF.ToleranceValue.Value;
+				int num = 0;
+				if (!GDTDecodingToleranceZoneTypes.GetNominalFaces(feature, out var nominalFaces))
+				{
+					return false;
+				}
+				GDTDecodingToleranceZoneTypes.DatumFeatureType featureType = GDTDecodingToleranceZoneTypes.GetFeatureType(((IHasName)feature).Name);
+				Feature.TryGetResourceString("Slot", out var resultString);
+				_ = resultString == ((IHasName)feature).Name;
+				using (new SetPartition(Partition.Masters))
+				{
+					foreach (INominalFace item in nominalFaces)
+					{
+						if (!item.TryGetGeometry(out var owner))
+						{
+							return false;
+						}
+						if (owner is Cylinder cylinder)
+						{
+							IFrame frame = cylinder.Frame;
+							ILine axis = cylinder.Axis;
+							double? minValue = null;
+							double? maxValue = null;
+							if (nominalFaces.Any((INominalFace face) => !DetermineExtremePointsForCylindricalFaces(face, frame, axis, out minValue, out maxValue)))
+							{
+								return false;
+							}
+							if (!maxValue.HasValue || !minValue.HasValue)
+							{
+								return false;
+							}
+							double length = Math.Abs(maxValue.Value - minValue.Value);
+							Point3D startPoint = axis.Evaluate(minValue.Value).Point;
+							ISolidBody solidBody3 = ExtrudeCylinder(new Plane(startPoint, frame.DirX, frame.DirY), new Circle(startPoint, frame.DirZ, value * scale), length);
+							if (solidBody3 == null)
+							{
+								return false;
+							}
+							if (solidBody == null)
+							{
+								solidBody = solidBody3;
+							}
+							else
+							{
+								solidBody.CombineDisjoint(CollectionHelper.Collection(solidBody3));
+							}
+						}
+						else
+						{
+							ISolidBody solidBody4 = ((IDesignBody)item.GetParent<INominalBody>().Form).Body.CopyFaces(new Collection<IFace> { ((IDesignFace)item).ModelerFace });
+							solidBody4.Thicken(value, true);
+							if (solidBody == null)
+							{
+								solidBody = solidBody4;
+							}
+							else
+							{
+								solidBody.CombineDisjoint(CollectionHelper.Collection(solidBody4));
+							}
+						}
+						num++;
+					}
+					string tooltipDisplaySize;
+					switch (featureType)
+					{
+					case GDTDecodingToleranceZoneTypes.DatumFeatureType.Planar:
+						_ = Properties.Resources.GDTAllPointsOn;
+						tooltipDisplaySize = Properties.Resources.GDTToleranceValueShapeSlabLikeText;
+						break;
+					case GDTDecodingToleranceZoneTypes.DatumFeatureType.CylindricalConical:
+						if (num > 1)
+						{
+							string.Format(Properties.Resources.GDTSymbolCFCOrientationBoreShaftText, Properties.Resources.GDTAxes);
+						}
+						else
+						{
+							string.Format(Properties.Resources.GDTSymbolCFCOrientationBoreShaftText, Properties.Resources.GDTAxis);
+						}
+						tooltipDisplaySize = Properties.Resources.GDTToleranceValueShapeCylindricalText;
+						break;
+					case GDTDecodingToleranceZoneTypes.DatumFeatureType.SlabSlotLike:
+						_ = Properties.Resources.GDTSymbolCFCOrientationSlabSlotText;
+						tooltipDisplaySize = Properties.Resources.GDTToleranceValueShapeSlabLikeText;
+						break;
+					default:
+						_ = Properties.Resources.GDTSymbolCFCOrientationStraightSurfaceLines;
+						tooltipDisplaySize = Properties.Resources.GDTToleranceValueShapeStraightRibbonLikeText;
+						break;
+					}
+					IInteractionWindow activeWindow = InteractionWindow.ActiveWindow;
+					string text = string.Empty;
+					double mmcSize = GDTDecodingToleranceZoneTypes.FindMmcSize(FCF);
+					foreach (SelectionHit item2 in ((IHostWindow)activeWindow).CurrentHitList)
+					{
+						if (!(item2.Target is IToleranceValueElementHandle toleranceValueElementHandle))
+						{
+							continue;
+						}
+						ToleranceValueElementType type = toleranceValueElementHandle.Type;
+						Units units = ((IHasUnits)currentContext).Units.CreateLocalCopy();
+						switch (type)
+						{
+						case ToleranceValueElementType.FreeStateType:
+							continue;
+						case ToleranceValueElementType.ToleranceValueType:
+						{
+							double num2 = FCF.ToleranceValue.Value * 1000.0;
+							string text2 = Properties.Resources.GDTUnitsMillimeters;
+							if (units.UnitsType == UnitsType.English)
+							{
+								num2 = FCF.ToleranceValue.Value;
+								text2 = Properties.Resources.GDTUnitsInches;
+							}
+							text = string.Format(Properties.Resources.GDTToleranceValueTemplate, tooltipDisplaySize, num2, text2);
+							text = ((!DoesFCFHaveModifier(FCF.ToleranceValue)) ? (text + Properties.Resources.GDTToleranceValueNoFollowingModifierText) : (text + " ... "));
+							TooltipTitle = Properties.Resources.GDTToleranceZoneTitle;
+							break;
+						}
+						case ToleranceValueElementType.Modifier:
+						{
+							TooltipTitle = Properties.Resources.GDTToleranceZoneSizeModifierTitle;
+							switch (toleranceValueElementHandle.Parent.ToleranceValue.Modifier)
+							{
+							case MaterialConditionModifier.MMC:
+							{
+								string arg = Properties.Resources.GDTModifierConstraintLocationFeaturesDRFFullyConstrainedText;
+								mmcSize = Math.Round(mmcSize, 5);
+								if (units.UnitsType == UnitsType.Metric)
+								{
+									mmcSize *= 1000.0;
+								}
+								text = string.Format(Properties.Resources.GDTModifierFieldTemplateText, string.Format(Properties.Resources.GDTModifierModLMCText, mmcSize), arg);
+								break;
+							}
+							case MaterialConditionModifier.LMC:
+							{
+								string arg = Properties.Resources.GDTModifierConstraintLocationFeaturesDRFFullyConstrainedText;
+								mmcSize = Math.Round(mmcSize, 5);
+								if (units.UnitsType == UnitsType.Metric)
+								{
+									mmcSize *= 1000.0;
+								}
+								text = string.Format(Properties.Resources.GDTModifierFieldTemplateText, string.Format(Properties.Resources.GDTModifierModMMCText, mmcSize), arg);
+								break;
+							}
+							}
+							break;
+						}
+						case ToleranceValueElementType.TangentPlaneType:
+							text = Properties.Resources.GDTTangentPlaneSymbolText;
+							TooltipTitle = Properties.Resources.GDTTangentPlaneSymbolTitle;
+							break;
+						case ToleranceValueElementType.StatisticalToleranceType:
+							text = Properties.Resources.GDTStatisticalToleranceText;
+							TooltipTitle = Properties.Resources.GDTStatisticalToleranceTitle;
+							break;
+						}
+					}
+					if (solidBody != null)
+					{
+						solidBody.Transform(matrix);
+						BodyDisplayTmp bodyDisplayTmp = new BodyDisplayTmp(solidBody);
+						bodyDisplayTmp.EnsureGraphics();
+						displayListRed.Add(bodyDisplayTmp);
+						return true;
+					}
+					return false;
+				}
+			}
+
+			public void GetToleranceZoneBodies(out GDTToleranceZoneDisplayBodies displayBodies)
+			{
+				displayBodies = new GDTToleranceZoneDisplayBodies(null, displayListRed);
+			}
+
+			public void ResetCache()
+			{
+				foreach (BodyDisplayTmp item in displayListRed)
+				{
+					item.Dispose();
+				}
+				displayListRed.Clear();
+			}
+		}
+
+		public class GDTDecodingToleranceTypeParallelism : IGDTDecodingToleranceZone
+		{
+			private GDTDecodingOptionsPanel optionsPanel;
+
+			private IInteractionContext currentContext;
+
+			private readonly List<BodyDisplayTmp> displayListRed;
+
+			public IFeatureControlFrame FCF { get; set; }
+
+			public string TooltipText { get; private set; }
+
+			public string TooltipTitle { get; private set; }
+
+			public bool CreateToleranceZone(IFeature feature, double scale)
+			{
+				if (!NominalHelper.IsAlive(feature))
+				{
+					return false;
+				}
+				if (!feature.TryGetGeometry(out var owner))
+				{
+					return false;
+				}
+				return true;
+			}
+
+			public void GetToleranceZoneBodies(out GDTToleranceZoneDisplayBodies displayBodies)
+			{
+				displayBodies = new GDTToleranceZoneDisplayBodies(null, displayListRed);
+			}
+
+			public void ResetCache()
+			{
+				foreach (BodyDisplayTmp item in displayListRed)
+				{
+					item.Dispose();
+				}
+				displayListRed.Clear();
+			}
+		}
+
+		public class GDTDecodingToleranceTypePerpendicularity : IGDTDecodingToleranceZone
+		{
+			private readonly IInteractionContext currentContext;
+
+			public IFeatureControlFrame FCF { get; set; }
+
+			public string TooltipText { get; private set; }
+
+			public string TooltipTitle { get; private set; }
+
+			public GDTDecodingToleranceTypePerpendicularity(IInteractionContext context)
+			{
+				TooltipText = string.Empty;
+				TooltipTitle = string.Empty;
+				currentContext = context;
+			}
+
+			public bool CreateToleranceZone(IFeature feature, double scale)
+			{
+				if (!GDTDecodingToleranceZoneTypes.GetNominalFaces(feature, out var nominalFaces))
+				{
+					return false;
+				}
+				int num = 0;
+				using (new SetPartition(Partition.Masters))
+				{
+					foreach (INominalFace item in nominalFaces)
+					{
+						num++;
+					}
+					GDTDecodingToleranceZoneTypes.DatumFeatureType featureType = GDTDecodingToleranceZoneTypes.GetFeatureType(((IHasName)feature).Name);
+					string tooltipDisplaySize;
+					switch (featureType)
+					{
+					case GDTDecodingToleranceZoneTypes.DatumFeatureType.Planar:
+						_ = Properties.Resources.GDTAllPointsOn;
+						tooltipDisplaySize = Properties.Resources.GDTToleranceValueShapeSlabLikeText;
+						break;
+					case GDTDecodingToleranceZoneTypes.DatumFeatureType.CylindricalConical:
+						if (num > 1)
+						{
+							string.Format(Properties.Resources.GDTSymbolCFCOrientationBoreShaftText, Properties.Resources.GDTAxes);
+						}
+						else
+						{
+							string.Format(Properties.Resources.GDTSymbolCFCOrientationBoreShaftText, Properties.Resources.GDTAxis);
+						}
+						tooltipDisplaySize = Properties.Resources.GDTToleranceValueShapeCylindricalText;
+						break;
+					case GDTDecodingToleranceZoneTypes.DatumFeatureType.SlabSlotLike:
+						_ = Properties.Resources.GDTSymbolCFCOrientationSlabSlotText;
+						tooltipDisplaySize = Properties.Resources.GDTToleranceValueShapeSlabLikeText;
+						break;
+					default:
+						_ = Properties.Resources.GDTSymbolCFCOrientationStraightSurfaceLines;
+						tooltipDisplaySize = Properties.Resources.GDTToleranceValueShapeStraightRibbonLikeText;
+						break;
+					}
+					IInteractionWindow activeWindow = InteractionWindow.ActiveWindow;
+					string arg = string.Empty;
+					double mmcSize = GDTDecodingToleranceZoneTypes.FindMmcSize(FCF);
+					foreach (SelectionHit item2 in ((IHostWindow)activeWindow).CurrentHitList)
+					{
+						if (!(item2.Target is IToleranceValueElementHandle toleranceValueElementHandle))
+						{
+							continue;
+						}
+						ToleranceValueElementType type = toleranceValueElementHandle.Type;
+						Units units = ((IHasUnits)currentContext).Units.CreateLocalCopy();
+						switch (type)
+						{
+						case ToleranceValueElementType.FreeStateType:
+							continue;
+						case ToleranceValueElementType.ToleranceValueType:
+						{
+							double num2 = FCF.ToleranceValue.Value * 1000.0;
+							string arg2 = Properties.Resources.GDTUnitsMillimeters;
+							if (units.UnitsType == UnitsType.English)
+							{
+								num2 = FCF.ToleranceValue.Value;
+								arg2 = Properties.Resources.GDTUnitsInches;
+							}
+							arg = string.Format(Properties.Resources.GDTToleranceValueTemplate, tooltipDisplaySize, num2, arg2);
+							arg = ((!DoesFCFHaveModifier(FCF.ToleranceValue)) ? (arg + Properties.Resources.GDTModifierConstraintNoConstraintsText) : (arg + " ... "));
+							TooltipTitle = Properties.Resources.GDTToleranceZoneTitle;
+							break;
+						}
+						case ToleranceValueElementType.Modifier:
+						{
+							TooltipTitle = Properties.Resources.GDTToleranceZoneSizeModifierTitle;
+							switch (toleranceValueElementHandle.Parent.ToleranceValue.Modifier)
+							{
+							case MaterialConditionModifier.MMC:
+							{
+								string text = Properties.Resources.GDTModifierConstraintLocationFeaturesDRFFullyConstrainedText;
+								mmcSize = Math.Round(mmcSize, 5);
+								if (units.UnitsType == UnitsType.Metric)
+								{
+									mmcSize *= 1000.0;
+								}
+								arg = string.Format(Properties.Resources.GDTModifierFieldTemplateText, string.Format(Properties.Resources.GDTModifierModLMCText, mmcSize), text);
+								break;
+							}
+							case MaterialConditionModifier.LMC:
+							{
+								string text = Properties.Resources.GDTModifierConstraintLocationFeaturesDRFFullyConstrainedText;
+								mmcSize = Math.Round(mmcSize, 5);
+								if (units.UnitsType == UnitsType.Metric)
+								{
+									mmcSize *= 1000.0;
+								}
+								arg = string.Format(Properties.Resources.GDTModifierFieldTemplateText, string.Format(Properties.Resources.GDTModifierModMMCText, mmcSize), text);
+								break;
+							}
+							}
+							break;
+						}
+						case ToleranceValueElementType.TangentPlaneType:
+							arg = Properties.Resources.GDTTangentPlaneSymbolText;
+							TooltipTitle = Properties.Resources.GDTTangentPlaneSymbolTitle;
+							break;
+						case ToleranceValueElementType.StatisticalToleranceType:
+							arg = Properties.Resources.GDTStatisticalToleranceText;
+							TooltipTitle = Properties.Resources.GDTStatisticalToleranceTitle;
+							break;
+						}
+					}
+				}
+				return true;
+			}
+
+			public void GetToleranceZoneBodies(out GDTToleranceZoneDisplayBodies displayBodies)
+			{
+				displayBodies = new GDTToleranceZoneDisplayBodies();
+			}
+
+			public void ResetCache()
+			{
+			}
+		}
+
+		public class GDTDecodingToleranceTypeCircularity : IGDTDecodingToleranceZone
+		{
+			private GDTDecodingOptionsPanel optionsPanel;
+
+			private IInteractionContext currentContext;
+
+			private readonly List<BodyDisplayTmp> displayListRed;
+
+			private readonly List<BodyDisplayTmp> displayListYellow;
+
+			public IFeatureControlFrame FCF { get; set; }
+
+			public string TooltipText { get; private set; }
+
+			public string TooltipTitle { get; private set; }
+
+			/// <summary>
+			/// Builds the circularity zones for cylindrical, conical or spherical features. Each
+			/// adds a red outer shell and a yellow inner shell.
+			/// </summary>
+			public bool CreateToleranceZone(IFeature feature, double scale)
+			{
+				if (feature == null)
+				{
+					return false;
+				}
+				if (!feature.TryGetGeometry(out var geom))
+				{
+					return false;
+				}
+				ISolidBody solidBody;
+				ISolidBody innerBody;
+				Cylinder cylinder = geom as Cylinder;
+				bool flag = cylinder != null;
+				bool flag2 = geom is Cone;
+				bool flag3 = geom is Sphere;
+				double value = FCF.ToleranceValue.Value;
+				TooltipText = "<topic Topics/Circularity.htm>";
+				bool flag4 = false;
+				int bodyCount = 0;
+				if (flag)
+				{
+					// The exaggeration is limited so the inner shell keeps at least half of the
+					// unscaled margin. For example, R = 10, tolerance 1 and scale 20 gives a
+					// margin of 9. Because 10 - 20 < 4.5, scale becomes 5.5 and the inner radius
+					// stays at 4.5.
+					double radiusMargin = cylinder.Radius - value;
+					double scaledTolerance = value * scale;
+					if (cylinder.Radius - scaledTolerance < 0.5 * radiusMargin)
+					{
+						scale = (cylinder.Radius - 0.5 * radiusMargin) / value;
+					}
+					solidBody = GDTDecodingToleranceZoneTypes.DoThicken(feature, value, value, scale, simpleThicken: false, out innerBody, out bodyCount);
+					if (solidBody != null && innerBody != null)
+					{
+						BodyDisplayTmp bodyDisplayTmp = new BodyDisplayTmp(solidBody, createBodyCopy: true);
+						BodyDisplayTmp bodyDisplayTmp2 = new BodyDisplayTmp(innerBody, createBodyCopy: true);
+						bodyDisplayTmp.EnsureGraphics();
+						bodyDisplayTmp2.EnsureGraphics();
+						displayListRed.Add(bodyDisplayTmp);
+						displayListYellow.Add(bodyDisplayTmp2);
+						flag4 = true;
+					}
+				}
+				if (flag2)
+				{
+					solidBody = GDTDecodingToleranceZoneTypes.DoThicken(feature, value, value, scale, simpleThicken: false, out innerBody, out bodyCount);
+					if (solidBody != null && innerBody != null)
+					{
+						BodyDisplayTmp bodyDisplayTmp3 = new BodyDisplayTmp(solidBody, createBodyCopy: true);
+						BodyDisplayTmp bodyDisplayTmp4 = new BodyDisplayTmp(innerBody, createBodyCopy: true);
+						bodyDisplayTmp3.EnsureGraphics();
+						bodyDisplayTmp4.EnsureGraphics();
+						displayListRed.Add(bodyDisplayTmp3);
+						displayListYellow.Add(bodyDisplayTmp4);
+						flag4 = true;
+					}
+				}
+				if (flag3)
+				{
+					solidBody = GDTDecodingToleranceZoneTypes.DoThicken(feature, value, value, scale, simpleThicken: false, out innerBody, out bodyCount);
+					if (solidBody != null && innerBody != null)
+					{
+						BodyDisplayTmp bodyDisplayTmp5 = new BodyDisplayTmp(solidBody, createBodyCopy: true);
+						BodyDisplayTmp bodyDisplayTmp6 = new BodyDisplayTmp(innerBody, createBodyCopy: true);
+						bodyDisplayTmp5.EnsureGraphics();
+						bodyDisplayTmp6.EnsureGraphics();
+						displayListRed.Add(bodyDisplayTmp5);
+						displayListYellow.Add(bodyDisplayTmp6);
+						flag4 = true;
+					}
+				}
+				if (flag4)
+				{
+					IInteractionWindow activeWindow = InteractionWindow.ActiveWindow;
+					string arg = string.Empty;
+					foreach (SelectionHit item in ((IHostWindow)activeWindow).CurrentHitList)
+					{
+						if (!(item.Target is IToleranceValueElementHandle toleranceValueElementHandle))
+						{
+							continue;
+						}
+						ToleranceValueElementType type = toleranceValueElementHandle.Type;
+						Units units = ((IHasUnits)currentContext).Units.CreateLocalCopy();
+						switch (type)
+						{
+						case ToleranceValueElementType.ToleranceValueType:
+						{
+							double num = FCF.ToleranceValue.Value * 1000.0;
+							string arg2 = Properties.Resources.GDTUnitsMillimeters;
+							if (units.UnitsType == UnitsType.English)
+							{
+								num = FCF.ToleranceValue.Value;
+								arg2 = Properties.Resources.GDTUnitsInches;
+							}
+							string arg3 = string.Format(Properties.Resources.GDTToleranceValueValueCylindricalText, num);
+							arg = string.Format(Properties.Resources.GDTToleranceValueTemplate, Properties.Resources.GDTToleranceValueShapeRadiusText, arg3, arg2);
+							arg = ((!DoesFCFHaveModifier(FCF.ToleranceValue)) ? (arg + Properties.Resources.GDTModifierConstraintNoConstraintsText) : (arg + " ... "));
+							TooltipTitle = Properties.Resources.GDTToleranceZoneTitle;
+							break;
+						}
+						case ToleranceValueElementType.TangentPlaneType:
+							arg = Properties.Resources.GDTTangentPlaneSymbolText;
+							TooltipTitle = Properties.Resources.GDTTangentPlaneSymbolTitle;
+							if (!DoesFCFHaveFollowingModifier(GDTDecodingToleranceZoneTypes.FCFModifierType.FreeState, FCF.ToleranceValue))
+							{
+								arg = arg + " " + Properties.Resources.GDTModifierConstraintNoConstraintsText;
+							}
+							else
+							{
+								arg += "...";
+							}
+							break;
+						case ToleranceValueElementType.StatisticalToleranceType:
+							arg = Properties.Resources.GDTStatisticalToleranceText;
+							TooltipTitle = Properties.Resources.GDTStatisticalToleranceTitle;
+							if (!DoesFCFHaveFollowingModifier(GDTDecodingToleranceZoneTypes.FCFModifierType.StatisicalTolerance, FCF.ToleranceValue))
+							{
+								arg = arg + " " + Properties.Resources.GDTModifierConstraintNoConstraintsText;
+							}
+							break;
+						}
+					}
+					return true;
+				}
+				return false;
+			}
+
+			public void GetToleranceZoneBodies(out GDTToleranceZoneDisplayBodies displayBodies)
+			{
+				displayBodies = new GDTToleranceZoneDisplayBodies(null, displayListRed, displayListYellow);
+			}
+
+			public void ResetCache()
+			{
+				foreach (BodyDisplayTmp item in displayListRed)
+				{
+					item.Dispose();
+				}
+				displayListRed.Clear();
+				foreach (BodyDisplayTmp item2 in displayListYellow)
+				{
+					item2.Dispose();
+				}
+				displayListYellow.Clear();
+			}
+		}
+
+		public class GDTDecodingToleranceTypeCylindricity : IGDTDecodingToleranceZone
+		{
+			private GDTDecodingOptionsPanel optionsPanel;
+
+			private readonly IInteractionContext currentContext;
+
+			private readonly List<BodyDisplayTmp> displayListRed;
+
+			private readonly List<BodyDisplayTmp> displayListYellow;
+
+			public IFeatureControlFrame FCF { get; set; }
+
+			public string TooltipText { get; private set; }
+
+			public string TooltipTitle { get; private set; }
+
+			public bool CreateToleranceZone(IFeature feature, double scale)
+			{
+				if (feature == null)
+				{
+					return false;
+				}
+				if (!feature.TryGetGeometry(out var owner))
+				{
+					return false;
+				}
+				GDTDecodingToleranceZoneTypes.GetNominalFaces(feature, out var _);
+				if (!(owner is ICylinder))
+				{
+					return false;
+				}
+				double value = FCF.ToleranceValue.Value;
+				ISolidBody solidBody = GDTDecodingToleranceZoneTypes.DoThicken(feature, value, value, scale, simpleThicken: false, out var innerBody, out var _);
+				IInteractionWindow activeWindow = InteractionWindow.ActiveWindow;
+				string arg = string.Empty;
+				foreach (SelectionHit item in ((IHostWindow)activeWindow).CurrentHitList)
+				{
+					if (!(item.Target is IToleranceValueElementHandle toleranceValueElementHandle))
+					{
+						continue;
+					}
+					ToleranceValueElementType type = toleranceValueElementHandle.Type;
+					Units units = ((IHasUnits)currentContext).Units.CreateLocalCopy();
+					switch (type)
+					{
+					case ToleranceValueElementType.ToleranceValueType:
+					{
+						double num = FCF.ToleranceValue.Value * 1000.0;
+						string arg2 = Properties.Resources.GDTUnitsMillimeters;
+						if (units.UnitsType == UnitsType.English)
+						{
+							num = FCF.ToleranceValue.Value;
+							arg2 = Properties.Resources.GDTUnitsInches;
+						}
+						string arg3 = string.Format(Properties.Resources.GDTToleranceValueValueTubeLikeCylindricityText, num);
+						arg = string.Format(Properties.Resources.GDTToleranceValueTemplate, Properties.Resources.GDTToleranceValueShapeTubeLikeText, arg3, arg2);
+						arg = ((!DoesFCFHaveModifier(FCF.ToleranceValue)) ? (arg + Properties.Resources.GDTModifierConstraintNoConstraintsText) : (arg + " ... "));
+						TooltipTitle = Properties.Resources.GDTToleranceZoneTitle;
+						break;
+					}
+					case ToleranceValueElementType.FreeStateType:
+						arg = Properties.Resources.GDTModifierModFreeStateText;
+						TooltipTitle = Properties.Resources.GDTFreeStateSymbolTitle;
+						if (!DoesFCFHaveFollowingModifier(GDTDecodingToleranceZoneTypes.FCFModifierType.FreeState, FCF.ToleranceValue))
+						{
+							arg = arg + " " + Properties.Resources.GDTModifierConstraintNoConstraintsText;
+						}
+						else
+						{
+							arg += "...";
+						}
+						break;
+					case ToleranceValueElementType.StatisticalToleranceType:
+						arg = Properties.Resources.GDTStatisticalToleranceText;
+						TooltipTitle = Properties.Resources.GDTStatisticalToleranceTitle;
+						if (!DoesFCFHaveFollowingModifier(GDTDecodingToleranceZoneTypes.FCFModifierType.StatisicalTolerance, FCF.ToleranceValue))
+						{
+							arg = arg + " " + Properties.Resources.GDTModifierConstraintNoConstraintsText;
+						}
+						break;
+					}
+				}
+				if (solidBody != null && innerBody != null)
+				{
+					BodyDisplayTmp bodyDisplayTmp = new BodyDisplayTmp(solidBody, createBodyCopy: true);
+					BodyDisplayTmp bodyDisplayTmp2 = new BodyDisplayTmp(innerBody, createBodyCopy: true);
+					bodyDisplayTmp.EnsureGraphics();
+					bodyDisplayTmp2.EnsureGraphics();
+					displayListRed.Add(bodyDisplayTmp);
+					displayListYellow.Add(bodyDisplayTmp2);
+					return true;
+				}
+				return false;
+			}
+
+			public void GetToleranceZoneBodies(out GDTToleranceZoneDisplayBodies displayBodies)
+			{
+				displayBodies = new GDTToleranceZoneDisplayBodies(null, displayListRed, displayListYellow);
+			}
+
+			public void ResetCache()
+			{
+				foreach (BodyDisplayTmp item in displayListRed)
+				{
+					item.Dispose();
+				}
+				displayListRed.Clear();
+				foreach (BodyDisplayTmp item2 in displayListYellow)
+				{
+					item2.Dispose();
+				}
+				displayListYellow.Clear();
+			}
+		}
+
+		public class GDTDecodingToleranceTypeFlatness : IGDTDecodingToleranceZone
+		{
+			private readonly IInteractionContext currentContext;
+
+			public IFeatureControlFrame FCF { get; set; }
+
+			public string TooltipText { get; private set; }
+
+			public string TooltipTitle { get; private set; }
+
+			public GDTDecodingToleranceTypeFlatness(IInteractionContext context)
+			{
+				TooltipText = string.Empty;
+				TooltipTitle = string.Empty;
+				currentContext = context;
+			}
+
+			public bool CreateToleranceZone(IFeature feature, double scale)
+			{
+				IInteractionWindow activeWindow = InteractionWindow.ActiveWindow;
+				if (feature == null)
+				{
+					return false;
+				}
+				if (!feature.TryGetGeometry(out var geom))
+				{
+					return false;
+				}
+				if (!(geom is IPlane))
+				{
+					return false;
+				}
+				double value = FCF.ToleranceValue.Value;
+				GDTDecodingToleranceZoneTypes.DoThicken(feature, value, value, scale, simpleThicken: false, out var _, out var _);
+				double mmcSize = GDTDecodingToleranceZoneTypes.FindMmcSize(FCF);
+				string text = string.Empty;
+				foreach (SelectionHit item in ((IHostWindow)activeWindow).CurrentHitList)
+				{
+					if (!(item.Target is IToleranceValueElementHandle toleranceValueElementHandle))
+					{
+						continue;
+					}
+					ToleranceValueElementType type = toleranceValueElementHandle.Type;
+					Units units = ((IHasUnits)currentContext).Units.CreateLocalCopy();
+					switch (type)
+					{
+					case ToleranceValueElementType.TangentPlaneType:
+						continue;
+					case ToleranceValueElementType.ToleranceValueType:
+					{
+						double num = FCF.ToleranceValue.Value * 1000.0;
+						string arg = Properties.Resources.GDTUnitsMillimeters;
+						if (units.UnitsType == UnitsType.English)
+						{
+							num = FCF.ToleranceValue.Value;
+							arg = Properties.Resources.GDTUnitsInches;
+						}
+						string arg2 = string.Format(Properties.Resources.GDTToleranceValueValueSlabLikeText, num);
+						text = string.Format(Properties.Resources.GDTToleranceValueTemplate, Properties.Resources.GDTToleranceValueShapeSlabLikeText, arg2, arg);
+						text = ((!DoesFCFHaveModifier(FCF.ToleranceValue)) ? (text + Properties.Resources.GDTModifierConstraintNoConstraintsText) : (text + " ... "));
+						TooltipTitle = Properties.Resources.GDTToleranceZoneTitle;
+						break;
+					}
+					case ToleranceValueElementType.Modifier:
+					{
+						TooltipTitle = Properties.Resources.GDTToleranceZoneSizeModifierTitle;
+						string arg3 = ((!DoesFCFHaveFollowingModifier(GDTDecodingToleranceZoneTypes.FCFModifierType.MaterialCondition, FCF.ToleranceValue)) ? Properties.Resources.GDTModifierConstraintNoConstraintsText : "... ");
+						switch (toleranceValueElementHandle.Parent.ToleranceValue.Modifier)
+						{
+						case MaterialConditionModifier.MMC:
+						{
+							mmcSize = Math.Round(mmcSize, 5);
+							if (units.UnitsType == UnitsType.Metric)
+							{
+								mmcSize *= 1000.0;
+							}
+							text = string.Format(Properties.Resources.GDTModifierFieldTemplateText, string.Format(Properties.Resources.GDTModifierModLMCText, mmcSize), arg3);
+							break;
+						}
+						case MaterialConditionModifier.LMC:
+						{
+							mmcSize = Math.Round(mmcSize, 5);
+							if (units.UnitsType == UnitsType.Metric)
+							{
+								mmcSize *= 1000.0;
+							}
+							text = string.Format(Properties.Resources.GDTModifierFieldTemplateText, string.Format(Properties.Resources.GDTModifierModMMCText, mmcSize), arg3);
+							break;
+						}
+						}
+						break;
+					}
+					case ToleranceValueElementType.FreeStateType:
+						text = Properties.Resources.GDTModifierModFreeStateText;
+						TooltipTitle = Properties.Resources.GDTFreeStateSymbolTitle;
+						if (!DoesFCFHaveFollowingModifier(GDTDecodingToleranceZoneTypes.FCFModifierType.FreeState, FCF.ToleranceValue))
+						{
+							text = text + " " + Properties.Resources.GDTModifierConstraintNoConstraintsText;
+						}
+						else
+						{
+							text += "...";
+						}
+						break;
+					case ToleranceValueElementType.StatisticalToleranceType:
+						text = Properties.Resources.GDTStatisticalToleranceText;
+						TooltipTitle = Properties.Resources.GDTStatisticalToleranceTitle;
+						if (!DoesFCFHaveFollowingModifier(GDTDecodingToleranceZoneTypes.FCFModifierType.StatisicalTolerance, FCF.ToleranceValue))
+						{
+							text = text + " " + Properties.Resources.GDTModifierConstraintNoConstraintsText;
+						}
+						break;
+					}
+				}
+				return true;
+			}
+
+			public void GetToleranceZoneBodies(out GDTToleranceZoneDisplayBodies displayBodies)
+			{
+				displayBodies = new GDTToleranceZoneDisplayBodies();
+			}
+
+			public void ResetCache()
+			{
+			}
+		}
+
+		public class GDTDecodingToleranceTypeStraightness : IGDTDecodingToleranceZone
+		{
+			private readonly bool isMedianLine;
+
+			private readonly IPlane plane;
+
+			private readonly IInteractionContext currentContext;
+
+			public IFeatureControlFrame FCF { get; set; }
+
+			public string TooltipText { get; private set; }
+
+			public string TooltipTitle { get; private set; }
+
+			public GDTDecodingToleranceTypeStraightness(IInteractionContext context, bool isMedLine, IPlane datumPlane)
+			{
+				currentContext = context;
+				isMedianLine = isMedLine;
+				plane = datumPlane;
+			}
+
+			/// <summary>
+			/// Builds straightness zones. For a median line, a cylinder of tolerance radius is made
+			/// along each cylindrical face. Otherwise two ribbons are made from the face's section
+			/// with the datum plane. A missing datum plane returns false.
+			/// </summary>
+			public bool CreateToleranceZone(IFeature feature, double scale)
+			{
+				ISolidBody solidBody = null;
+				if (!NominalHelper.IsAlive(feature))
+				{
+					return false;
+				}
+				if (plane == null)
+				{
+					return false;
+				}
+				double value = FCF.ToleranceValue.Value;
+				if (!feature.TryGetGeometry(out var owner))
+				{
+					return false;
+				}
+				Cylinder cylinder = owner as Cylinder;
+				if (!GDTDecodingToleranceZoneTypes.GetNominalFaces(feature, out var nominalFaces))
+				{
+					return false;
+				}
+				foreach (INominalFace item in nominalFaces)
+				{
+					if (cylinder != null)
+					{
+						if (isMedianLine)
+						{
+							if (!item.TryGetGeometry(out owner))
+							{
+								return false;
+							}
+							if (owner is Cylinder cylinder2)
+							{
+								IFrame frame = cylinder2.Frame;
+								ILine axis = cylinder2.Axis;
+								using (new SetPartition(Partition.Masters))
+								{
+									double? minValue = null;
+									double? maxValue = null;
+									if (nominalFaces.Any((INominalFace face) => !DetermineExtremePointsForCylindricalFaces(face, frame, axis, out minValue, out maxValue)))
+									{
+										return false;
+									}
+									if (!maxValue.HasValue || !minValue.HasValue)
+									{
+										return false;
+									}
+									double num = Math.Abs(maxValue.Value - minValue.Value);
+									Point3D point3D = axis.Evaluate(minValue.Value).Point;
+									ISolidBody solidBody2 = GDTDecodingToleranceZoneTypes.ExtrudeCylinder(new Plane(point3D, frame.DirX, frame.DirY), new Circle(point3D, frame.DirZ, value * scale), num);
+									if (solidBody == null)
+									{
+										solidBody = solidBody2;
+										continue;
+									}
+									if (solidBody2 != null)
+									{
+										solidBody.CombineDisjoint(CollectionHelper.Collection(solidBody2));
+									}
+									continue;
+								}
+							}
+						}
+						else
+						{
+							List<Point3D> list = new List<Point3D>();
+							INominalBody parent = Occurrence.GetMaster(feature.NominalFaces.GetFirstMember()).GetParent<INominalBody>();
+							using (new SetPartition(Partition.Masters))
+							{
+								ISolidBody solidBody3 = parent.Form.Body.CopyFaces(new Collection<IFace> { item.ModelerFace });
+								ICollection<IEdge> edges = ((IBodyWithEdgesInternal)solidBody3).Edges;
+								IFace firstMember = ((IBodyWithFacesInternal)solidBody3).Faces.GetFirstMember();
+								((IBodyWithFacesInternal)solidBody3).GetSliceIntersections(plane, out var intersection);
+								if (intersection != null)
+								{
+									ICollection<IVertex> vertices = intersection.Section.Vertices;
+									list.AddRange(vertices.Select((IVertex vertex) => vertex.Position));
+								}
+								else
+								{
+									IEdge iEdge = null;
+									IEdge iEdge2 = null;
+									bool flag = false;
+									foreach (IEdge item2 in edges)
+									{
+										if (!flag)
+										{
+											iEdge = item2;
+											flag = true;
+										}
+										else
+										{
+											iEdge2 = item2;
+										}
+									}
+									if (iEdge != null)
+									{
+										list.Add(iEdge.StartVertexPoint);
+										list.Add(iEdge.EndVertexPoint);
+										// A closed edge has identical start and end points, so its
+										// midpoint is used as the second point.
+										if (list[list.Count - 2] == list[list.Count - 1])
+										{
+											list[list.Count - 1] = ((ITrimmedCurve)iEdge).MidPoint;
+										}
+									}
+									if (iEdge2 != null)
+									{
+										list.Add(iEdge2.StartVertexPoint);
+										list.Add(iEdge2.EndVertexPoint);
+										if (list[list.Count - 2] == list[list.Count - 1])
+										{
+											list[list.Count - 1] = ((ITrimmedCurve)iEdge2).MidPoint;
+										}
+									}
+								}
+								// Exactly two lines, that is four points, are required to build
+								// the ribbons.
+								if (list.Count != 4)
+								{
+									return false;
+								}
+								// Points that share two coordinates lie on an axis-parallel line.
+								// The first test pairs 0 with 2, the second pairs 0 with 1, and
+								// otherwise 0 is paired with 3.
+								bool flag2 = Math.Abs(list[0].X - list[2].X) < 1E-05;
+								bool flag3 = Math.Abs(list[0].Y - list[2].Y) < 1E-05;
+								bool flag4 = Math.Abs(list[0].Z - list[2].Z) < 1E-05;
+								bool flag5 = (flag2 && flag3) || (flag2 && flag4) || (flag3 && flag4);
+								flag2 = Math.Abs(list[0].X - list[1].X) < 1E-05;
+								flag3 = Math.Abs(list[0].Y - list[1].Y) < 1E-05;
+								flag4 = Math.Abs(list[0].Z - list[1].Z) < 1E-05;
+								bool flag6 = (flag2 && flag3) || (flag2 && flag4) || (flag3 && flag4);
+								Point3D point3D2;
+								Point3D point3D3;
+								Point3D point3D4;
+								Point3D point3D5;
+								if (flag5)
+								{
+									point3D2 = list[0];
+									point3D3 = list[2];
+									point3D4 = list[1];
+									point3D5 = list[3];
+								}
+								else if (flag6)
+								{
+									point3D2 = list[0];
+									point3D3 = list[1];
+									point3D4 = list[2];
+									point3D5 = list[3];
+								}
+								else
+								{
+									point3D2 = list[0];
+									point3D3 = list[3];
+									point3D4 = list[1];
+									point3D5 = list[2];
+								}
+								double num2 = (point3D2.X + point3D3.X) / 2.0;
+								double num3 = (point3D2.Y + point3D3.Y) / 2.0;
+								double num4 = (point3D2.Z + point3D3.Z) / 2.0;
+								double num5 = (point3D4.X + point3D5.X) / 2.0;
+								double num6 = (point3D4.Y + point3D5.Y) / 2.0;
+								double num7 = (point3D4.Z + point3D5.Z) / 2.0;
+								Point3D point3D6 = new Point3D(num2, num3, num4);
+								Point3D point3D7 = new Point3D(num5, num6, num7);
+								Direction direction = FaceGeometry.Normal(firstMember, point3D6);
+								Direction direction2 = FaceGeometry.Normal(firstMember, point3D7);
+								// Each profile is a segment of length tolerance times scale along
+								// the face normal, centred on the line midpoint. Extruding it
+								// along the line gives the ribbon.
+								Point3D point3D8 = point3D6 - 0.5 * value * scale * direction;
+								Point3D point3D9 = point3D6 + 0.5 * value * scale * direction;
+								Point3D point3D10 = point3D7 - 0.5 * value * scale * direction2;
+								Point3D point3D11 = point3D7 + 0.5 * value * scale * direction2;
+								ITrimmedCurve firstLine = new LineSegment(point3D2, point3D3);
+								ITrimmedCurve secondLine = new LineSegment(point3D4, point3D5);
+								ITrimmedCurve firstProfile = new LineSegment(point3D8, point3D9);
+								ITrimmedCurve secondProfile = new LineSegment(point3D10, point3D11);
+								IModel model = DefaultModeler.Modeler.CreateModel();
+								ISolidBody solidBody4 = model.ExtrudeSketch(CollectionHelper.Collection(firstProfile), CollectionHelper.Collection(firstLine));
+								ISolidBody solidBody5 = model.ExtrudeSketch(CollectionHelper.Collection(secondProfile), CollectionHelper.Collection(secondLine));
+								if (solidBody5 != null)
+								{
+									solidBody4.CombineDisjoint(CollectionHelper.Collection(solidBody5));
+								}
+								if (solidBody == null)
+								{
+									solidBody = solidBody4;
+									continue;
+								}
+								if (solidBody4 != null)
+								{
+									solidBody.CombineDisjoint(CollectionHelper.Collection(solidBody4));
+								}
+								continue;
+							}
+						}
+					}
+				}
+				IInteractionWindow activeWindow = InteractionWindow.ActiveWindow;
+				string text = string.Empty;
+				double mmcSize = GDTDecodingToleranceZoneTypes.FindMmcSize(FCF);
+				foreach (SelectionHit item3 in ((IHostWindow)activeWindow).CurrentHitList)
+				{
+					if (!(item3.Target is IToleranceValueElementHandle toleranceValueElementHandle))
+					{
+						continue;
+					}
+					ToleranceValueElementType type = toleranceValueElementHandle.Type;
+					Units units = ((IHasUnits)currentContext).Units.CreateLocalCopy();
+					switch (type)
+					{
+					case ToleranceValueElementType.TangentPlaneType:
+						continue;
+					case ToleranceValueElementType.ToleranceValueType:
+					{
+						double num8 = FCF.ToleranceValue.Value * 1000.0;
+						string arg = Properties.Resources.GDTUnitsMillimeters;
+						if (units.UnitsType == UnitsType.English)
+						{
+							num8 = FCF.ToleranceValue.Value;
+							arg = Properties.Resources.GDTUnitsInches;
+						}
+						if (isMedianLine)
+						{
+							text = string.Format(Properties.Resources.GDTToleranceValueTemplate, Properties.Resources.GDTToleranceValueShapeCylindricalText, num8, arg);
+						}
+						else
+						{
+							text = string.Format(Properties.Resources.GDTToleranceValueTemplate, Properties.Resources.GDTToleranceValueShapeStraightRibbonLikeText, num8, arg);
+						}
+						text = ((!DoesFCFHaveModifier(FCF.ToleranceValue)) ? (text + Properties.Resources.GDTModifierConstraintNoConstraintsText) : (text + " ... "));
+						TooltipTitle = Properties.Resources.GDTToleranceZoneTitle;
+						break;
+					}
+					case ToleranceValueElementType.Modifier:
+					{
+						TooltipTitle = Properties.Resources.GDTToleranceZoneSizeModifierTitle;
+						string arg2 = ((!DoesFCFHaveFollowingModifier(GDTDecodingToleranceZoneTypes.FCFModifierType.MaterialCondition, FCF.ToleranceValue)) ? Properties.Resources.GDTModifierConstraintNoConstraintsText : "... ");
+						switch (toleranceValueElementHandle.Parent.ToleranceValue.Modifier)
+						{
+						case MaterialConditionModifier.MMC:
+						{
+							mmcSize = Math.Round(mmcSize, 5);
+							if (units.UnitsType == UnitsType.Metric)
+							{
+								mmcSize *= 1000.0;
+							}
+							text = string.Format(Properties.Resources.GDTModifierFieldTemplateText, string.Format(Properties.Resources.GDTModifierModLMCText, mmcSize), arg2);
+							break;
+						}
+						case MaterialConditionModifier.LMC:
+						{
+							mmcSize = Math.Round(mmcSize, 5);
+							if (units.UnitsType == UnitsType.Metric)
+							{
+								mmcSize *= 1000.0;
+							}
+							text = string.Format(Properties.Resources.GDTModifierFieldTemplateText, string.Format(Properties.Resources.GDTModifierModMMCText, mmcSize), arg2);
+							break;
+						}
+						}
+						break;
+					}
+					case ToleranceValueElementType.FreeStateType:
+						text = Properties.Resources.GDTModifierModFreeStateText;
+						TooltipTitle = Properties.Resources.GDTFreeStateSymbolTitle;
+						if (!DoesFCFHaveFollowingModifier(GDTDecodingToleranceZoneTypes.FCFModifierType.FreeState, FCF.ToleranceValue))
+						{
+							text = text + " " + Properties.Resources.GDTModifierConstraintNoConstraintsText;
+						}
+						else
+						{
+							text += "...";
+						}
+						break;
+					case ToleranceValueElementType.StatisticalToleranceType:
+						text = Properties.Resources.GDTStatisticalToleranceText;
+						TooltipTitle = Properties.Resources.GDTStatisticalToleranceTitle;
+						if (!DoesFCFHaveFollowingModifier(GDTDecodingToleranceZoneTypes.FCFModifierType.StatisicalTolerance, FCF.ToleranceValue))
+						{
+							text = text + " " + Properties.Resources.GDTModifierConstraintNoConstraintsText;
+						}
+						break;
+					}
+				}
+				return true;
+			}
+
+			public void GetToleranceZoneBodies(out GDTToleranceZoneDisplayBodies displayBodies)
+			{
+				displayBodies = new GDTToleranceZoneDisplayBodies();
+			}
+
+			public void ResetCache()
+			{
+			}
+		}
+
+		public class GDTDecodingToleranceTypeSphereDiameterDimension : IGDTDecodingToleranceZone
+		{
+			private readonly GDTDecodingOptionsPanel optionsPanel;
+
+			private IInteractionContext currentContext;
+
+			private readonly IDimension dimension;
+
+			private readonly List<BodyDisplayTmp> displayListRed;
+
+			public IFeatureControlFrame FCF { get; set; }
+
+			public string TooltipText { get; private set; }
+
+			public string TooltipTitle { get; private set; }
+
+			/// <summary>
+			/// Shows the sphere-diameter zone as a shell at the upper limit radius, thickened
+			/// inward by the envelope slider percentage. The method returns true even when no
+			/// sphere face produced a body.
+			/// </summary>
+			public bool CreateToleranceZone(IFeature feature, double scale)
+			{
+				ISolidBody solidBody = null;
+				if (!NominalHelper.IsAlive(feature))
+				{
+					return false;
+				}
+				ITransformOcc transformOcc = feature as ITransformOcc;
+				Matrix matrix = ((transformOcc != null) ? transformOcc.TransformFromMaster : Matrix.Identity);
+				if (!feature.TryGetGeometry(out var geom))
+				{
+					return false;
+				}
+				if (!(geom is Sphere sphere))
+				{
+					return false;
+				}
+				GDTDecodingToleranceZoneTypes.GetNominalFaces(feature, out var nominalFaces);
+				GDTDecodingToleranceZoneTypes.GetMinMaxDimensionThickness(dimension, out var minus, out var plus, out var _, out var _, out var _, out var _);
+				if (plus == 0.0 && minus == 0.0)
+				{
+					return false;
+				}
+				optionsPanel.EnvelopeRuleVisible = true;
+				int value = optionsPanel.EnvelopeRuleSliderItem.Value;
+				using (new SetPartition(Partition.Masters))
+				{
+					foreach (INominalFace item in nominalFaces)
+					{
+						BoxUV boxUV = ((ITrimmedSurface)((IDesignFace)item).ModelerFace).BoxUV;
+						if (!item.TryGetGeometry(out geom))
+						{
+							continue;
+						}
+						sphere = geom as Sphere;
+						if (sphere != null)
+						{
+							double num = sphere.Radius * 2.0;
+							double num2 = (Math.Abs(plus) + Math.Abs(minus)) * 2.0;
+							double num3 = num + plus - num2;
+							double radius = (num + plus) / 2.0;
+							Sphere surface = new Sphere(sphere.Origin, sphere.DirX, sphere.DirY, radius);
+							ISolidBody solidBody2 = DefaultModeler.Modeler.CreateModel().CreateSheet(surface, boxUV);
+							// This reduces to 2(|plus|+|minus|) × percent × scale. For example,
+							// ±0.1 at slider 50 with scale 1 gives 0.2.
+							double num4 = (num + plus - num3) * ((double)value / 100.0) * scale;
+							if (value != 0)
+							{
+								solidBody2.Thicken(0.0 - num4, false);
+							}
+							if (solidBody == null)
+							{
+								solidBody = solidBody2;
+							}
+							else
+							{
+								solidBody.CombineDisjoint(CollectionHelper.Collection(solidBody2));
+							}
+						}
+					}
+				}
+				if (solidBody != null)
+				{
+					solidBody.Transform(matrix);
+					BodyDisplayTmp bodyDisplayTmp = new BodyDisplayTmp(solidBody);
+					bodyDisplayTmp.EnsureGraphics();
+					displayListRed.Add(bodyDisplayTmp);
+				}
+				return true;
+			}
+
+			public void GetToleranceZoneBodies(out GDTToleranceZoneDisplayBodies displayBodies)
+			{
+				displayBodies = new GDTToleranceZoneDisplayBodies(null, displayListRed);
+			}
+
+			public void ResetCache()
+			{
+				foreach (BodyDisplayTmp item in displayListRed)
+				{
+					item.Dispose();
+				}
+				displayListRed.Clear();
+			}
+		}
+
+		public class GDTDecodingToleranceTypeTwoPickDimension : IGDTDecodingToleranceZone
+		{
+			private readonly GDTDecodingOptionsPanel optionsPanel;
+
+			private IInteractionContext currentContext;
+
+			private readonly IDimension dimension;
+
+			private readonly List<BodyDisplayTmp> displayListRed;
+
+			private readonly List<BodyDisplayTmp> displayListYellow;
+
+			private readonly List<BodyDisplayTmp> displayListOrange;
+
+			private readonly List<Point3D[]> originalBodyEdges;
+
+			public IFeatureControlFrame FCF { get; set; }
+
+			public string TooltipText { get; private set; }
+
+			public string TooltipTitle { get; private set; }
+
+			/// <summary>
+			/// Builds the dimension zones between two picked faces. Both deviations must be
+			/// non-zero. The same three-stage slider controls what is shown: yellow, then red, then
+			/// orange. Orange appears only when the envelope rule applies.
+			/// </summary>
+			public bool CreateToleranceZone(IFeature feature, double scale)
+			{
+				// The envelope checkbox is read before the panel is refreshed below.
+				bool flag = optionsPanel.IsEnvelopeRuleBoxChecked();
+				GDTDecodingToleranceZoneTypes.GetMinMaxDimensionThickness(dimension, out var minus, out var plus, out var max, out var minValue, out var maxValue, out var suspendEnvelopeRule);
+				if (minus == 0.0 || plus == 0.0)
+				{
+					return false;
+				}
+				ITransformOcc transformOcc = feature as ITransformOcc;
+				Matrix matrix = ((transformOcc != null) ? transformOcc.TransformFromMaster : Matrix.Identity);
+				GDTDecodingToleranceZoneTypes.GetNominalFaces(feature, out var nominalFaces);
+				GDTDecodingOptionsPanel.ToleranceExplorerPanelGroup toleranceExplorerGroup = optionsPanel.ToleranceExplorerGroup;
+				toleranceExplorerGroup.Visible = true;
+				toleranceExplorerGroup.UpdateValues(dimension.Value, plus, 0.0 - Math.Abs(minus), isFOR: false);
+				int value = toleranceExplorerGroup.SliderActualSize.Value;
+				optionsPanel.Refresh();
+				foreach (INominalFace item in nominalFaces)
+				{
+					using (new SetPartition(Partition.Masters))
+					{
+						INominalBody parent = item.GetParent<INominalBody>();
+						ISolidBody solidBody = parent.Form.Body.CopyFaces(new Collection<IFace> { item.ModelerFace });
+						ISolidBody solidBody2 = parent.Form.Body.CopyFaces(new Collection<IFace> { item.ModelerFace });
+						ISolidBody solidBody3 = parent.Form.Body.CopyFaces(new Collection<IFace> { item.ModelerFace });
+						foreach (IEdge item2 in ((IBodyWithEdgesInternal)solidBody2).Edges)
+						{
+							originalBodyEdges.Add(((ITrimmedCurve)item2).GetPolyline(PolylineAccuracy.FinerForEndUserRepresentation));
+						}
+						// Example with minus -0.1, plus 0.2 and scale 10: the offsets are 1 and 2,
+						// and the full envelope band is 3.
+						double num = Math.Abs(minus) * scale;
+						double num2 = plus * scale;
+						double num3 = (Math.Abs(minus) + plus) * scale;
+						// The first copy is moved out by the minus side and the third copy in by
+						// the plus side. Each is then thickened back toward the face, so the bands
+						// meet at the nominal face.
+						solidBody.Offset(num, true);
+						solidBody3.Offset(0.0 - num2, true);
+						double num7 = 0.0;
+						double num5 = 0.0;
+						double num6;
+						if (value <= 25)
+						{
+							num6 = num * ((double)value / 25.0);
+						}
+						else if (value > 25 && value <= 50)
+						{
+							num6 = num;
+							num7 = num2 * ((double)(value - 25) / 25.0);
+						}
+						else
+						{
+							num6 = num;
+							num7 = num2;
+							num5 = num3 * ((double)(value - 50) / 50.0);
+						}
+						if (num6 != 0.0)
+						{
+							solidBody.Thicken(0.0 - num6, false);
+						}
+						if (num7 != 0.0)
+						{
+							solidBody2.Thicken(0.0 - num7, false);
+						}
+						if (num5 != 0.0)
+						{
+							solidBody3.Thicken(0.0 - num5, false);
+						}
+						solidBody.Transform(matrix);
+						solidBody2.Transform(matrix);
+						solidBody3.Transform(matrix);
+						BodyDisplayTmp bodyDisplayTmp = new BodyDisplayTmp(solidBody, createBodyCopy: true);
+						bodyDisplayTmp.EnsureGraphics();
+						displayListYellow.Add(bodyDisplayTmp);
+						if (value > 25)
+						{
+							BodyDisplayTmp bodyDisplayTmp2 = new BodyDisplayTmp(solidBody2, createBodyCopy: true);
+							bodyDisplayTmp2.EnsureGraphics();
+							displayListRed.Add(bodyDisplayTmp2);
+							if (value > 50 && flag && !suspendEnvelopeRule)
+							{
+								BodyDisplayTmp bodyDisplayTmp3 = new BodyDisplayTmp(solidBody3, createBodyCopy: true);
+								bodyDisplayTmp3.EnsureGraphics();
+								displayListOrange.Add(bodyDisplayTmp3);
+							}
+						}
+					}
+				}
+				return true;
+			}
+
+			public void GetToleranceZoneBodies(out GDTToleranceZoneDisplayBodies displayBodies)
+			{
+				displayBodies = new GDTToleranceZoneDisplayBodies(null, displayListRed, displayListYellow, displayListOrange, originalBodyEdges);
+			}
+
+			public void ResetCache()
+			{
+				foreach (BodyDisplayTmp item in displayListRed)
+				{
+					item.Dispose();
+				}
+				displayListRed.Clear();
+				foreach (BodyDisplayTmp item2 in displayListYellow)
+				{
+					item2.Dispose();
+				}
+				displayListYellow.Clear();
+				foreach (BodyDisplayTmp item3 in displayListOrange)
+				{
+					item3.Dispose();
+				}
+				displayListOrange.Clear();
+				originalBodyEdges.Clear();
+			}
+		}
+
+		public class GDTDecodingToleranceTypeTotalRunout : IGDTDecodingToleranceZone
+		{
+			private readonly IInteractionContext currentContext;
+
+			private readonly List<BodyDisplayTmp> displayListRed;
+
+			private readonly List<BodyDisplayTmp> displayListYellow;
+
+			public IFeatureControlFrame FCF { get; set; }
+
+			public string TooltipText { get; private set; }
+
+			public string TooltipTitle { get; private set; }
+
+			/// <summary>
+			/// Total runout uses the symmetric per-face thicken: yellow is the outer shell and red
+			/// the inner one.
+			/// </summary>
+			public bool CreateToleranceZone(IFeature feature, double scale)
+			{
+				if (feature == null)
+				{
+					return false;
+				}
+				ISolidBody innerBody = null;
+				double value = FCF.ToleranceValue.Value;
+				IInteractionWindow activeWindow = InteractionWindow.ActiveWindow;
+				string arg = string.Empty;
+				double mmcSize = GDTDecodingToleranceZoneTypes.FindMmcSize(FCF);
+				ISolidBody solidBody = GDTDecodingToleranceZoneTypes.DoThicken(feature, value, value, scale, simpleThicken: false, out innerBody, out var _);
+				foreach (SelectionHit item in ((IHostWindow)activeWindow).CurrentHitList)
+				{
+					if (!(item.Target is IToleranceValueElementHandle toleranceValueElementHandle))
+					{
+						continue;
+					}
+					ToleranceValueElementType type = toleranceValueElementHandle.Type;
+					Units units = ((IHasUnits)currentContext).Units.CreateLocalCopy();
+					switch (type)
+					{
+					case ToleranceValueElementType.FreeStateType:
+						continue;
+					case ToleranceValueElementType.ToleranceValueType:
+					{
+						double num = FCF.ToleranceValue.Value * 1000.0;
+						string arg2 = Properties.Resources.GDTUnitsMillimeters;
+						if (units.UnitsType == UnitsType.English)
+						{
+							num = FCF.ToleranceValue.Value;
+							arg2 = Properties.Resources.GDTUnitsInches;
+						}
+						arg = string.Format(Properties.Resources.GDTToleranceValueTemplate, Properties.Resources.GDTToleranceValueShapeTotalRunoutText, num, arg2);
+						arg = ((!DoesFCFHaveModifier(FCF.ToleranceValue)) ? (arg + Properties.Resources.GDTToleranceValueNoFollowingModifierText) : (arg + " ... "));
+						TooltipTitle = Properties.Resources.GDTToleranceZoneTitle;
+						break;
+					}
+					case ToleranceValueElementType.Modifier:
+					{
+						TooltipTitle = Properties.Resources.GDTToleranceZoneSizeModifierTitle;
+						switch (toleranceValueElementHandle.Parent.ToleranceValue.Modifier)
+						{
+						case MaterialConditionModifier.MMC:
+						{
+							string text = Properties.Resources.GDTModifierConstraintLocationFeaturesDRFFullyConstrainedText;
+							mmcSize = Math.Round(mmcSize, 5);
+							if (units.UnitsType == UnitsType.Metric)
+							{
+								mmcSize *= 1000.0;
+							}
+							arg = string.Format(Properties.Resources.GDTModifierFieldTemplateText, string.Format(Properties.Resources.GDTModifierModLMCText, mmcSize), text);
+							break;
+						}
+						case MaterialConditionModifier.LMC:
+						{
+							string text = Properties.Resources.GDTModifierConstraintLocationFeaturesDRFFullyConstrainedText;
+							mmcSize = Math.Round(mmcSize, 5);
+							if (units.UnitsType == UnitsType.Metric)
+							{
+								mmcSize *= 1000.0;
+							}
+							arg = string.Format(Properties.Resources.GDTModifierFieldTemplateText, string.Format(Properties.Resources.GDTModifierModMMCText, mmcSize), text);
+							break;
+						}
+						}
+						break;
+					}
+					case ToleranceValueElementType.TangentPlaneType:
+						arg = Properties.Resources.GDTTangentPlaneSymbolText;
+						TooltipTitle = Properties.Resources.GDTTangentPlaneSymbolTitle;
+						break;
+					case ToleranceValueElementType.StatisticalToleranceType:
+						arg = Properties.Resources.GDTStatisticalToleranceText;
+						TooltipTitle = Properties.Resources.GDTStatisticalToleranceTitle;
+						break;
+					}
+				}
+				if (solidBody != null && innerBody != null)
+				{
+					BodyDisplayTmp bodyDisplayTmp = new BodyDisplayTmp(solidBody, createBodyCopy: true);
+					BodyDisplayTmp bodyDisplayTmp2 = new BodyDisplayTmp(innerBody, createBodyCopy: true);
+					bodyDisplayTmp.EnsureGraphics();
+					bodyDisplayTmp2.EnsureGraphics();
+					displayListYellow.Add(bodyDisplayTmp);
+					displayListRed.Add(bodyDisplayTmp2);
+					return true;
+				}
+				return false;
+			}
+
+			public void GetToleranceZoneBodies(out GDTToleranceZoneDisplayBodies displayBodies)
+			{
+				displayBodies = new GDTToleranceZoneDisplayBodies(null, displayListRed, displayListYellow);
+			}
+
+			public void ResetCache()
+			{
+				foreach (BodyDisplayTmp item in displayListRed)
+				{
+					item.Dispose();
+				}
+				displayListRed.Clear();
+				foreach (BodyDisplayTmp item2 in displayListYellow)
+				{
+					item2.Dispose();
+				}
+				displayListYellow.Clear();
+			}
+		}
+
+		public class GDTDecodingToleranceTypeCircularRunout : IGDTDecodingToleranceZone
+		{
+			private readonly IInteractionContext currentContext;
+
+			private readonly GDTDecodingOptionsPanel optionsPanel;
+
+			private readonly List<BodyDisplayTmp> displayListRed;
+
+			private readonly List<BodyDisplayTmp> displayListYellow;
+
+			public IFeatureControlFrame FCF { get; set; }
+
+			public string TooltipText { get; private set; }
+
+			public string TooltipTitle { get; private set; }
+
+			/// <summary>
+			/// Builds the circular-runout rings at one slice of the feature. The slider chooses the
+			/// slice: 0 is the start of the face parameter range, otherwise the value is a
+			/// percentage along it. Red holds the inner halves and yellow holds the outer halves.
+			/// </summary>
+			public bool CreateToleranceZone(IFeature feature, double scale)
+			{
+				if (!NominalHelper.IsAlive(feature))
+				{
+					return false;
+				}
+				ITransformOcc transformOcc = feature as ITransformOcc;
+				Matrix matrix = ((transformOcc != null) ? transformOcc.TransformFromMaster : Matrix.Identity);
+				if (!feature.TryGetGeometry(out var geom))
+				{
+					return false;
+				}
+				optionsPanel.CircularRunoutVisible = true;
+				ISolidBody solidBody = null;
+				ISolidBody solidBody2 = null;
+				double value = FCF.ToleranceValue.Value;
+				Cylinder cylinder = geom as Cylinder;
+				Plane plane = geom as Plane;
+				Cone cone = geom as Cone;
+				RevolvedSurface revolvedSurface = geom as RevolvedSurface;
+				bool isCylinder = cylinder != null;
+				bool isPlane = plane != null;
+				bool isCone = cone != null;
+				bool isRevolved = revolvedSurface != null;
+				int value2 = ((IValueOption<int>)optionsPanel.CircularRunoutSliderItem).Value;
+				bool atStart = value2 == 0;
+				string arg = string.Empty;
+				if (!GDTDecodingToleranceZoneTypes.GetNominalFaces(feature, out var nominalFaces))
+				{
+					return false;
+				}
+				foreach (INominalFace current in nominalFaces)
+				{
+					using (new SetPartition(Partition.Masters))
+					{
+						INominalBody parent = current.GetParent<INominalBody>();
+						BoxUV boxUV = ((ITrimmedSurface)((IDesignFace)current).ModelerFace).BoxUV;
+						double start = boxUV.IntervalV.Start;
+						double end = boxUV.IntervalV.End;
+						double startU = boxUV.IntervalU.Start;
+						double endU = boxUV.IntervalU.End;
+						ISolidBody solidBody3 = parent.Form.Body.CopyFaces(new Collection<IFace> { ((IDesignFace)current).ModelerFace });
+						if (isCylinder)
+						{
+							arg = Properties.Resources.GDTToleranceValueShapeCircularText;
+							ILine axis = cylinder.Axis;
+							Direction direction = cylinder.Direction;
+							double num = start;
+							if (!atStart)
+							{
+								// Example with a V range of 0..40 and the slider at 25: the slice
+								// is taken at V = 10.
+								double num2 = (end - start) * (double)value2 / 100.0;
+								num = start + num2;
+							}
+							ISurfaceEvaluation evaluation = ((IHasSurface)((IBodyWithFacesInternal)solidBody3).Faces.GetFirstMember()).Evaluate(new ParamUV(start, num));
+							// The slice plane passes through the axis point under the evaluated
+							// surface point and is normal to the axis, so it cuts the cylinder in
+							// a circle.
+							IPlane slicePlane = new Plane(axis.ProjectPoint(evaluation.Point).Point, direction);
+							((IBodyWithFacesInternal)solidBody3).GetSliceIntersections(slicePlane, out var intersection);
+							ICollection<IEdge> edges = ((IBodyWithEdgesInternal)intersection.Section).Edges;
+							Point3D center = default(Point3D);
+							foreach (IEdge item in edges)
+							{
+								if (item.Curve is Circle circle)
+								{
+									center = ((FrameBase)circle).Origin;
+								}
+								double radius = cylinder.Radius;
+								Point3D startVertexPoint = item.StartVertexPoint;
+								double num3 = value * scale;
+								// Exaggeration is capped at the radius so the inner ring cannot
+								// pass the centre. The capped value is written back to the panel,
+								// multiplied by 10000.
+								if (num3 > radius)
+								{
+									num3 = radius;
+									optionsPanel.ExaggerationGroup.TextBox.SetValue(num3 * 10000.0);
+								}
+								// The edge start point is scaled about the circle centre. With R =
+								// 5 and a scaled tolerance of 0.5, the ring runs from 0.9R to
+								// 1.1R.
+								double num4 = num3 / radius;
+								double num5 = 1.0 - num4;
+								double num6 = 1.0 + num4;
+								double num7 = (startVertexPoint.X - center.X) * num5 + center.X;
+								double num8 = (startVertexPoint.Y - center.Y) * num5 + center.Y;
+								double num9 = (startVertexPoint.Z - center.Z) * num5 + center.Z;
+								Point3D point3D = new Point3D(num7, num8, num9);
+								num7 = (startVertexPoint.X - center.X) * num6 + center.X;
+								num8 = (startVertexPoint.Y - center.Y) * num6 + center.Y;
+								num9 = (startVertexPoint.Z - center.Z) * num6 + center.Z;
+								Point3D endPoint = new Point3D(num7, num8, num9);
+								ITrimmedCurve innerSegment = new LineSegment(point3D, startVertexPoint);
+								ITrimmedCurve outerSegment = new LineSegment(startVertexPoint, endPoint);
+								ITrimmedCurve trimmedCurve = TrimmedCurve.Copy((ITrimmedCurve)item);
+								IModel model = DefaultModeler.Modeler.CreateModel();
+								ISolidBody solidBody4 = model.ExtrudeSketch(CollectionHelper.Collection(trimmedCurve), CollectionHelper.Collection(innerSegment));
+								ISolidBody solidBody5 = model.ExtrudeSketch(CollectionHelper.Collection(trimmedCurve), CollectionHelper.Collection(outerSegment));
+								// The first pair of rings seeds the results, and later pairs are
+								// merged only when both halves were created.
+								if (solidBody == null && solidBody2 == null)
+								{
+									solidBody = solidBody4;
+									solidBody2 = solidBody5;
+								}
+								else if (solidBody4 != null && solidBody5 != null)
+								{
+									if (solidBody != null)
+									{
+										solidBody.CombineDisjoint(CollectionHelper.Collection(solidBody4));
+									}
+									solidBody2.CombineDisjoint(CollectionHelper.Collection(solidBody5));
+								}
+							}
+						}
+						if (isPlane)
+						{
+							arg = Properties.Resources.GDTToleranceValueShapeCylindricalText;
+							Circle circle2 = ((IBodyWithEdgesInternal)solidBody3).Edges.GetFirstMember().Curve as Circle;
+							if (circle2 == null)
+							{
+								return false;
+							}
+							Point3D origin = ((FrameBase)circle2).Origin;
+							Direction normal = FaceGeometry.Normal(((IBodyWithFacesInternal)solidBody3).Faces.GetFirstMember(), origin);
+							// On a plane, the ring radius is 1% of the boundary circle radius at
+							// the start position, otherwise the slider percentage of that radius.
+							// The plane path requires the first edge of the face to be a circle.
+							double num10 = circle2.Radius * 0.01;
+							if (!atStart)
+							{
+								num10 = circle2.Radius * (double)value2 / 100.0;
+							}
+							ICurve profileCircle = new Circle(origin, ((FrameBase)circle2).DirX, ((FrameBase)circle2).DirY, num10);
+							// The disc straddles the face, half the scaled tolerance on each side
+							// along the normal, capped at the circle radius.
+							double num11 = 0.5 * value * scale;
+							if (num11 > circle2.Radius)
+							{
+								num11 = circle2.Radius;
+								optionsPanel.ExaggerationGroup.TextBox.SetValue(num11 * 10000.0);
+							}
+							Point3D lowerPoint = origin - num11 * normal;
+							Point3D upperPoint = origin + num11 * normal;
+							ITrimmedCurve lowerPath = new LineSegment(lowerPoint, origin);
+							ITrimmedCurve upperPath = new LineSegment(origin, upperPoint);
+							IModel model2 = DefaultModeler.Modeler.CreateModel();
+							ITrimmedCurve profile = TrimmedCurve.Create(profileCircle);
+							ISolidBody solidBody6 = model2.ExtrudeSketch(CollectionHelper.Collection(lowerPath), CollectionHelper.Collection(profile));
+							ISolidBody solidBody7 = model2.ExtrudeSketch(CollectionHelper.Collection(upperPath), CollectionHelper.Collection(profile));
+							if (solidBody == null && solidBody2 == null)
+							{
+								solidBody = solidBody6;
+								solidBody2 = solidBody7;
+							}
+							else if (solidBody6 != null && solidBody7 != null)
+							{
+								if (solidBody != null)
+								{
+									solidBody.CombineDisjoint(CollectionHelper.Collection(solidBody6));
+								}
+								solidBody2.CombineDisjoint(CollectionHelper.Collection(solidBody7));
+							}
+						}
+						if (isCone)
+						{
+							arg = Properties.Resources.GDTToleranceValueShapeConicalText;
+							ILine coneAxis = cone.Axis;
+							Direction coneDirection = cone.Direction;
+							double num12 = start;
+							if (!atStart)
+							{
+								double num13 = (end - start) * (double)value2 / 100.0;
+								num12 = start + num13;
+							}
+							ISurfaceEvaluation coneEvaluation = ((IHasSurface)((IBodyWithFacesInternal)solidBody3).Faces.GetFirstMember()).Evaluate(new ParamUV(start, num12));
+							IPlane conePlane = new Plane(coneAxis.ProjectPoint(coneEvaluation.Point).Point, coneDirection);
+							ICollection<ISolidBody> innerBodies = SweepSegmentAroundAxis(solidBody3, coneAxis, value, scale, conePlane, out var outerBodies);
+							if (solidBody == null && solidBody2 == null)
+							{
+								solidBody = CollectionHelper.GetFirstMember(innerBodies);
+								solidBody2 = CollectionHelper.GetFirstMember(outerBodies);
+							}
+							else if (CollectionHelper.GetFirstMember(outerBodies) != null && CollectionHelper.GetFirstMember(innerBodies) != null)
+							{
+								if (solidBody != null)
+								{
+									solidBody.CombineDisjoint(innerBodies);
+								}
+								solidBody2.CombineDisjoint(outerBodies);
+							}
+						}
+						if (isRevolved)
+						{
+							arg = Properties.Resources.GDTToleranceValueShapeConicalText;
+							ILine revolvedAxis = revolvedSurface.Axis;
+							Direction revolvedDirection = revolvedSurface.Direction;
+							// A revolved surface is positioned along its U range and evaluated at
+							// the end of V, unlike the cone and cylinder, which are positioned
+							// along V.
+							double num14 = startU;
+							if (!atStart)
+							{
+								double num15 = (endU - startU) * (double)value2 / 100.0;
+								num14 = startU + num15;
+							}
+							ISurfaceEvaluation revolvedEvaluation = ((IHasSurface)((IBodyWithFacesInternal)solidBody3).Faces.GetFirstMember()).Evaluate(new ParamUV(num14, end));
+							IPlane revolvedPlane = new Plane(revolvedAxis.ProjectPoint(revolvedEvaluation.Point).Point, revolvedDirection);
+							ICollection<ISolidBody> innerBodies2 = SweepSegmentAroundAxis(solidBody3, revolvedAxis, value, scale, revolvedPlane, out var outerBodies2);
+							if (solidBody == null && solidBody2 == null)
+							{
+								solidBody = CollectionHelper.GetFirstMember(innerBodies2);
+								solidBody2 = CollectionHelper.GetFirstMember(outerBodies2);
+								continue;
+							}
+							if (CollectionHelper.GetFirstMember(innerBodies2) != null && CollectionHelper.GetFirstMember(outerBodies2) != null)
+							{
+								if (solidBody != null)
+								{
+									solidBody.CombineDisjoint(innerBodies2);
+								}
+								solidBody2.CombineDisjoint(outerBodies2);
+							}
+						}
+					}
+				}
+				IInteractionWindow activeWindow = InteractionWindow.ActiveWindow;
+				string arg3 = string.Empty;
+				foreach (SelectionHit item3 in ((IHostWindow)activeWindow).CurrentHitList)
+				{
+					if (!(item3.Target is IToleranceValueElementHandle toleranceValueElementHandle))
+					{
+						continue;
+					}
+					ToleranceValueElementType type = toleranceValueElementHandle.Type;
+					Units units = ((IHasUnits)currentContext).Units.CreateLocalCopy();
+					switch (type)
+					{
+					case ToleranceValueElementType.ToleranceValueType:
+					{
+						double num28 = FCF.ToleranceValue.Value * 1000.0;
+						string arg4 = Properties.Resources.GDTUnitsMillimeters;
+						if (units.UnitsType == UnitsType.English)
+						{
+							num28 = FCF.ToleranceValue.Value;
+							arg4 = Properties.Resources.GDTUnitsInches;
+						}
+						arg3 = string.Format(Properties.Resources.GDTToleranceValueTemplate, string.Format(Properties.Resources.GDTToleranceValueShapeCircularRunoutText, arg), num28, arg4);
+						arg3 = ((!DoesFCFHaveModifier(FCF.ToleranceValue)) ? (arg3 + Properties.Resources.GDTToleranceValueNoFollowingModifierText) : (arg3 + " ... "));
+						TooltipTitle = Properties.Resources.GDTToleranceZoneTitle;
+						break;
+					}
+					case ToleranceValueElementType.TangentPlaneType:
+						arg3 = Properties.Resources.GDTTangentPlaneSymbolText;
+						TooltipTitle = Properties.Resources.GDTTangentPlaneSymbolTitle;
+						break;
+					case ToleranceValueElementType.StatisticalToleranceType:
+						arg3 = Properties.Resources.GDTStatisticalToleranceText;
+						TooltipTitle = Properties.Resources.GDTStatisticalToleranceTitle;
+						break;
+					}
+				}
+				if (solidBody != null && solidBody2 != null)
+				{
+					solidBody.Transform(matrix);
+					solidBody2.Transform(matrix);
+					BodyDisplayTmp bodyDisplayTmp8 = new BodyDisplayTmp(solidBody);
+					BodyDisplayTmp bodyDisplayTmp9 = new BodyDisplayTmp(solidBody2);
+					bodyDisplayTmp8.EnsureGraphics();
+					bodyDisplayTmp9.EnsureGraphics();
+					displayListRed.Add(bodyDisplayTmp8);
+					displayListYellow.Add(bodyDisplayTmp9);
+					return true;
+				}
+				return false;
+			}
+
+			/// <summary>
+			/// Sweeps a short segment normal to the face a full turn around the axis, for each edge
+			/// of the slice. The half toward the face normal forms the outer body and the other
+			/// half forms the inner body.
+			/// </summary>
+			private ICollection<ISolidBody> SweepSegmentAroundAxis(ISolidBody bodyCopy, ILine axis, double tolerance, double scale, IPlane intersectionPlane, out ICollection<ISolidBody> outerBody)
+			{
+				ICollection<ISolidBody> result = null;
+				outerBody = null;
+				IFace firstFace = ((IBodyWithFacesInternal)bodyCopy).Faces.GetFirstMember();
+				// Very small tolerances are raised to 0.00022 so the swept rings do not
+				// degenerate.
+				if (tolerance <= 0.0001)
+				{
+					tolerance = 0.00022;
+				}
+				((IBodyWithFacesInternal)bodyCopy).GetSliceIntersections(intersectionPlane, out var intersection);
+				ICollection<IEdge> edges = ((IBodyWithEdgesInternal)intersection.Section).Edges;
+				foreach (IEdge item in edges)
+				{
+					Point3D startVertexPoint = item.StartVertexPoint;
+					double num = 0.0;
+					if (item.Curve is Circle circle)
+					{
+						num = circle.Radius;
+					}
+					Direction direction = FaceGeometry.Normal(firstFace, startVertexPoint);
+					ILine line = new Line(startVertexPoint, direction);
+					_ = ((ICurve)axis).TryIntersectLine(default(Interval), line, 1000.0, out var _);
+					Direction direction2 = ((IHasDirection)line).Direction;
+					double num2 = tolerance / 2.0 * scale;
+					// The half-length is capped at the slice circle radius. A slice edge that is
+					// not a circle leaves that radius at 0, so its segment collapses.
+					if (num2 > num)
+					{
+						num2 = num;
+						optionsPanel.ExaggerationGroup.TextBox.SetValue(num * 10000.0);
+					}
+					Vector vector = direction2.UnitVector * num2;
+					Point3D point3D = startVertexPoint + vector;
+					Point3D point3D2 = startVertexPoint - vector;
+					ITrimmedCurve segment = new LineSegment(point3D, point3D2);
+					ITrimmedCurve outerSegment = new LineSegment(point3D, segment.MidPoint);
+					ITrimmedCurve innerSegment = new LineSegment(segment.MidPoint, point3D2);
+					ITrimmedCurve trajectory = ModelerPullHelper.GetCircularTrajectory(segment.MidPoint, axis, 2.0 * Math.PI, true);
+					List<IEdge> profileEdges = new List<IEdge>();
+					ICollection<ISolidBody> collection = ModelerPullHelper.SweepCurves(CollectionHelper.Create(innerSegment), CollectionHelper.Create(trajectory), profileEdges, true);
+					ICollection<ISolidBody> collection2 = ModelerPullHelper.SweepCurves(CollectionHelper.Create(outerSegment), CollectionHelper.Create(trajectory), profileEdges, true);
+					if (result == null && outerBody == null)
+					{
+						result = collection;
+						outerBody = collection2;
+					}
+					else
+					{
+						CollectionHelper.GetFirstMember(result).CombineDisjoint(collection);
+						CollectionHelper.GetFirstMember(outerBody).CombineDisjoint(collection2);
+					}
+				}
+				return result;
+			}
+
+			public void GetToleranceZoneBodies(out GDTToleranceZoneDisplayBodies displayBodies)
+			{
+				displayBodies = new GDTToleranceZoneDisplayBodies(null, displayListRed, displayListYellow);
+			}
+
+			public void ResetCache()
+			{
+				foreach (BodyDisplayTmp item in displayListRed)
+				{
+					item.Dispose();
+				}
+				displayListRed.Clear();
+				foreach (BodyDisplayTmp item2 in displayListYellow)
+				{
+					item2.Dispose();
+				}
+				displayListYellow.Clear();
+			}
+		}
+
+		public class GDTDecodingToleranceTypeLineProfile : IGDTDecodingToleranceZone
+		{
+			public IFeatureControlFrame FCF { get; set; }
+
+			public string TooltipText { get; private set; }
+
+			public string TooltipTitle { get; private set; }
+
+			public GDTDecodingToleranceTypeLineProfile()
+			{
+				TooltipText = string.Empty;
+				TooltipTitle = string.Empty;
+			}
+
+			public bool CreateToleranceZone(IFeature feature, double scale)
+			{
+				return true;
+			}
+
+			public void GetToleranceZoneBodies(out GDTToleranceZoneDisplayBodies displayBodies)
+			{
+				displayBodies = new GDTToleranceZoneDisplayBodies();
+			}
+
+			public void ResetCache()
+			{
+			}
+		}
+
+		public class GDTDecodingToleranceTypeConcentricity : IGDTDecodingToleranceZone
+		{
+			public IFeatureControlFrame FCF { get; set; }
+
+			public string TooltipText { get; private set; }
+
+			public string TooltipTitle { get; private set; }
+
+			public GDTDecodingToleranceTypeConcentricity()
+			{
+				TooltipTitle = string.Empty;
+				TooltipText = string.Empty;
+			}
+
+			public bool CreateToleranceZone(IFeature feature, double scale)
+			{
+				return true;
+			}
+
+			public void GetToleranceZoneBodies(out GDTToleranceZoneDisplayBodies displayBodies)
+			{
+				displayBodies = new GDTToleranceZoneDisplayBodies();
+			}
+
+			public void ResetCache()
+			{
+			}
+		}
+
+		public class GDTDecodingToleranceTypeSymmetry : IGDTDecodingToleranceZone
+		{
+			public IFeatureControlFrame FCF { get; set; }
+
+			public string TooltipText { get; private set; }
+
+			public string TooltipTitle { get; private set; }
+
+			public bool CreateToleranceZone(IFeature feature, double scale)
+			{
+				return true;
+			}
+
+			public void GetToleranceZoneBodies(out GDTToleranceZoneDisplayBodies displayBodies)
+			{
+				displayBodies = new GDTToleranceZoneDisplayBodies();
+			}
+
+			public void ResetCache()
+			{
+			}
+		}
+
+		/// <summary>
+		/// Collects the alive master faces of the feature. For a pattern, the faces of every
+		/// pattern member are included. The method returns false only when the feature itself is
+		/// not alive; the list can still come back empty when it returns true.
+		/// </summary>
+		private static bool GetNominalFaces(IFeature feature, out List<INominalFace> nominalFaces)
+		{
+			nominalFaces = new List<INominalFace>();
+			if (NominalHelper.IsAlive(feature))
+			{
+				if (feature.TryGetPattern(out var pattern))
+				{
+					nominalFaces.AddRange((from member in pattern.Members
+						from nominalFace in member.Faces.GetAliveNomFaces()
+						where NominalHelper.IsAlive(nominalFace)
+						select nominalFace).GetMasters().Cast<INominalFace>());
+				}
+				else
+				{
+					nominalFaces.AddRange(feature.NominalFaces.Where((INominalFace nominalFace) => NominalHelper.IsAlive(nominalFace)).GetMasters().Cast<INominalFace>());
+				}
+				return true;
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// Returns a size for the material-condition text from the dimension children of the FCF's
+		/// feature. An asymmetric tolerance returns at once with twice its plus value. Otherwise
+		/// the last child's |plus - minus| wins, for example plus 0.1 and minus -0.1 give 0.2. With
+		/// no children the result is 0.
+		/// </summary>
+		private static double FindMmcSize(IFeatureControlFrame fcf)
+		{
+			double num = 0.0;
+			foreach (IDimensionRepresentation child in ((IEvaluation)fcf.Feature).GetChildren<IDimensionRepresentation>())
+			{
+				DimensionTolerance tolerance = child.Tolerance;
+				double plus = tolerance.Plus;
+				double minus = tolerance.Minus;
+				num = Math.Abs(plus - minus);
+				if (tolerance.Type == DimensionToleranceType.Asymmetric)
+				{
+					return plus * 2.0;
+				}
+			}
+			return num;
+		}
+
+		/// <summary>
+		/// Finds the axial extent of a cylindrical face by taking its extreme points along +Z and
+		/// -Z of the frame and projecting them onto the axis. Both outputs stay null when no
+		/// extreme point is found, and the method then returns false. When it returns true, both
+		/// values are set.
+		/// </summary>
+		private static bool DetermineExtremePointsForCylindricalFaces(INominalFace face, IFrame frame, ILine axis, out double? minValue, out double? maxValue)
+		{
+			minValue = null;
+			maxValue = null;
+			foreach (Direction item in Walk.Over(frame.DirZ, -frame.DirZ))
+			{
+				if (!face.TryGetExtremePoint(item, frame.DirX, frame.DirY, out var point))
+				{
+					continue;
+				}
+				double param = axis.ProjectPoint(point).Param;
+				if (!minValue.HasValue || param < minValue)
+				{
+					minValue = param;
+				}
+				if (!maxValue.HasValue || param > maxValue)
+				{
+					maxValue = param;
+				}
+			}
+			return minValue.HasValue;
+		}
+
+		/// <summary>
+		/// Makes a solid disc-shaped zone: a trimmed planar sheet bounded by the circle, swept
+		/// along the circle's Z direction by extrusionAmount. The temporary sheet is disposed once
+		/// the volume exists. The result is null when the sheet cannot be created.
+		/// </summary>
+		private static ISolidBody ExtrudeCylinder(IPlane extrusionPlane, ICircle circle, double extrusionAmount)
+		{
+			ISolidBody result = null;
+			using (new SetPartition(Partition.Masters))
+			{
+				ISolidBody sheetBody = ClippingHelper.CreateTrimmedSheet(extrusionPlane, new ITrimmedCurve[1]
+				{
+					TrimmedCurve.Create(circle, Circle.CircleParameterization.Range)
+				});
+				if (sheetBody != null)
+				{
+					result = BodySection.CreateClippingVolume(sheetBody, new LineSegment(((IHasOrigin)circle).Origin, ((IHasOrigin)circle).Origin + ((IHasFrame)circle).DirZ * extrusionAmount), extrusionPlane, Matrix.Identity);
+					sheetBody.Dispose();
+				}
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// True when any modifier is present on the tolerance value. Tooltips use this to decide
+		/// between an open " ... " ending and the "no following modifier" sentence.
+		/// </summary>
+		private static bool DoesFCFHaveModifier(IToleranceValue value)
+		{
+			if (value.Modifier != 0)
+			{
+				return true;
+			}
+			if (value.NonUniformZone)
+			{
+				return true;
+			}
+			if (value.StatisticalTolerance)
+			{
+				return true;
+			}
+			if (value.TangentPlane)
+			{
+				return true;
+			}
+			if (value.UnequallyDisposedProfileValue.HasValue)
+			{
+				return true;
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// Modifiers are read in a fixed order: material condition, free state, tangent plane,
+		/// statistical. Each case reports whether a later one in that order is present, and for the
+		/// statistical case that means the median-feature flag.
+		/// </summary>
+		private static bool DoesFCFHaveFollowingModifier(FCFModifierType modifier, IToleranceValue value)
+		{
+			switch (modifier)
+			{
+			case FCFModifierType.MaterialCondition:
+				if (value.FreeState || value.StatisticalTolerance || value.TangentPlane)
+				{
+					return true;
+				}
+				return false;
+			case FCFModifierType.FreeState:
+				if (value.StatisticalTolerance || value.TangentPlane)
+				{
+					return true;
+				}
+				return false;
+			case FCFModifierType.TangentPlane:
+				if (value.StatisticalTolerance)
+				{
+					return true;
+				}
+				return false;
+			case FCFModifierType.StatisicalTolerance:
+				return value.MedianFeature;
+			default:
+				return false;
+			}
+		}
+
+		/// <summary>
+		/// Builds the zone shells for every face of the feature: the outer body is returned and the
+		/// inner body comes back through combinedInnerBody. It returns null when either side is
+		/// zero or the feature is not alive, so callers must check both bodies before displaying
+		/// anything. bodyCount ends equal to the number of faces processed.
+		/// </summary>
+		private static ISolidBody DoThicken(IFeature feature, double minus, double plus, double scale, bool simpleThicken, out ISolidBody combinedInnerBody, out int bodyCount)
+		{
+			bodyCount = 0;
+			using (new SetPartition(Partition.Masters))
+			{
+				ISolidBody solidBody = null;
+				bool flag = true;
+				combinedInnerBody = null;
+				if (minus == 0.0 || plus == 0.0)
+				{
+					return null;
+				}
+				if (!NominalHelper.IsAlive(feature))
+				{
+					return null;
+				}
+				ITransformOcc transformOcc = feature as ITransformOcc;
+				Matrix transformFromMaster = ((transformOcc != null) ? transformOcc.TransformFromMaster : Matrix.Identity);
+				GetNominalFaces(feature, out var nominalFaces);
+				foreach (INominalFace item in nominalFaces)
+				{
+					INominalBody parent = item.GetParent<INominalBody>();
+					// Each side gets half of its tolerance, scaled for visibility. For example,
+					// minus = plus = 0.02 with scale 10 gives 0.1 on each side of the face.
+					double num = minus / 2.0 * scale;
+					double num2 = plus / 2.0 * scale;
+					ISolidBody solidBody2 = parent.Form.Body.CopyFaces(new Collection<IFace> { item.ModelerFace });
+					ISolidBody iSolidBody = solidBody2.Copy();
+					// Equal values, or equal magnitudes with opposite signs, count as symmetric,
+					// so +0.02/-0.02 takes this branch as well as +0.02/+0.02.
+					if (Math.Abs(plus - minus) < 1E-10 || Math.Abs(Math.Abs(plus) - Math.Abs(minus)) < 1E-10)
+					{
+						if (simpleThicken)
+						{
+							solidBody2.Thicken(num2, true);
+						}
+						else
+						{
+							solidBody2.Thicken(num2, false);
+							iSolidBody.Thicken(0.0 - num2, false);
+						}
+					}
+					else
+					{
+						solidBody2.Thicken(num2, false);
+						// The inner offset must always point against the outer one, so a positive
+						// minus value is flipped to negative before thickening.
+						if (num > 0.0)
+						{
+							num *= -1.0;
+						}
+						iSolidBody.Thicken(num, false);
+						// With simpleThicken the two halves are fused into one body and no
+						// separate inner body is reported.
+						if (simpleThicken)
+						{
+							BooleanOptions options = new BooleanOptions
+							{
+								AllowDisjoint = false,
+								MergeImprintedEdges = true
+							};
+							solidBody2.Boolean(iSolidBody, BooleanOperation.Union, options);
+						}
+					}
+					// The first face seeds the result bodies, and every later face is merged in as
+					// a disjoint lump, so a multi-face feature yields one outer body and one inner
+					// body.
+					if (flag)
+					{
+						solidBody = solidBody2;
+						if (!simpleThicken)
+						{
+							combinedInnerBody = iSolidBody;
+						}
+						flag = false;
+					}
+					else
+					{
+						solidBody.CombineDisjoint(CollectionHelper.Collection(solidBody2));
+						if (!simpleThicken)
+						{
+							combinedInnerBody.CombineDisjoint(CollectionHelper.Collection(iSolidBody));
+						}
+					}
+					bodyCount++;
+				}
+				// Geometry is built in the master partition, so it is moved into the occurrence's
+				// placement only after all faces have been combined.
+				if (solidBody != null)
+				{
+					solidBody.Transform(transformFromMaster);
+				}
+				if (combinedInnerBody != null)
+				{
+					combinedInnerBody.Transform(transformFromMaster);
+				}
+				return solidBody;
+			}
+		}
+
+		/// <summary>
+		/// Same name matching as GetFeatureType, but returns descriptive text. Unmatched names get
+		/// the generic features text.
+		/// </summary>
+		private static string GetFeatureTooltipString(string nameFromFeature)
+		{
+			Feature.TryGetResourceString("Bore", out var resultString);
+			if (nameFromFeature == resultString)
+			{
+				return Properties.Resources.GDTSymbolFeatureBoreText;
+			}
+			Feature.TryGetResourceString("Shaft", out resultString);
+			if (nameFromFeature == resultString)
+			{
+				return Properties.Resources.GDTSymbolFeatureShaftText;
+			}
+			Feature.TryGetResourceString("CylindricalSurface", out resultString);
+			if (nameFromFeature == resultString)
+			{
+				return Properties.Resources.GDTSymbolFeatureCylindricalSurfaceText;
+			}
+			Feature.TryGetResourceString("ConicalSurface", out resultString);
+			if (nameFromFeature == resultString)
+			{
+				return Properties.Resources.GDTSymbolFeatureConicalSurfaceText;
+			}
+			Feature.TryGetResourceString("SphericalSurface", out resultString);
+			if (nameFromFeature == resultString)
+			{
+				return Properties.Resources.GDTSymbolFeatureSphericalSurfaceText;
+			}
+			Feature.TryGetResourceString("PlanarSurface", out resultString);
+			if (nameFromFeature == resultString)
+			{
+				return Properties.Resources.GDTSymbolFeaturePlanarSurfaceText;
+			}
+			Feature.TryGetResourceString("Slab", out resultString);
+			if (nameFromFeature == resultString)
+			{
+				return Properties.Resources.GDTSymbolFeatureSlabText;
+			}
+			Feature.TryGetResourceString("Slot", out resultString);
+			if (nameFromFeature == resultString)
+			{
+				return Properties.Resources.GDTSymbolFeatureSlotText;
+			}
+			return Properties.Resources.GDTSymbolFeatureFeaturesText;
+		}
+
+		/// <summary>
+		/// Normalises a dimension's tolerance into minus/plus and a value range. Limit and Fit copy
+		/// plus and minus as given. Asymmetric uses the plus value for both sides, so value 10 with
+		/// plus 0.1 gives a range of 9.9 to 10.1 and a max of 0.2. Any other type leaves minus and
+		/// plus at 0, which makes every caller return false.
+		/// </summary>
+		private static void GetMinMaxDimensionThickness(IDimension dim, out double minus, out double plus, out double max, out double minValue, out double maxValue, out bool suspendEnvelopeRule)
+		{
+			max = 0.0;
+			minus = (plus = 0.0);
+			DimensionTolerance tolerance = dim.Tolerance;
+			double value = dim.Value;
+			minValue = value;
+			maxValue = value;
+			suspendEnvelopeRule = tolerance.SpecialEnvelopeRequirement;
+			if (tolerance.Type == DimensionToleranceType.Limit || tolerance.Type == DimensionToleranceType.Fit)
+			{
+				max = tolerance.Plus - tolerance.Minus;
+				minus = tolerance.Minus;
+				plus = tolerance.Plus;
+				minValue = value + tolerance.Minus;
+				maxValue = value + tolerance.Plus;
+			}
+			else if (tolerance.Type == DimensionToleranceType.Asymmetric)
+			{
+				max = tolerance.Plus * 2.0;
+				minus = (plus = tolerance.Plus);
+				minValue = value - tolerance.Plus;
+				maxValue = value + tolerance.Plus;
+			}
+		}
+
+		/// <summary>
+		/// Unequal means the values differ by at least 1e-7 and their magnitudes also differ. Plus
+		/// 0.1 with minus -0.1 is therefore not unequal, while plus 0.2 with minus -0.1 is.
+		/// </summary>
+		private static bool IsUnequalBilateralTolerance(double plus, double minus)
+		{
+			bool result = Math.Abs(plus - minus) >= 0.0000001;
+			if (Math.Abs(Math.Abs(plus) - Math.Abs(minus)) < 1E-10)
+			{
+				result = false;
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// Steps from the face midpoint along its normal by one radius. The method returns false
+		/// only when that point lands on its own projection onto the axis, that is, when the normal
+		/// points toward the axis.
+		/// </summary>
+		private static bool DetermineIfCylindricalFaceIsAShaft(INominalFace nominalFace, ICylinder cylinder)
+		{
+			IFace modelerFace = ((IDesignFace)nominalFace).ModelerFace;
+			Direction normal = FaceGeometry.Normal(modelerFace);
+			Point3D point3D = FaceGeometry.MidPoint((ITrimmedSurface)modelerFace) + cylinder.Radius * normal;
+			Point3D point3D2 = cylinder.Axis.ProjectPoint(point3D).Point;
+			return point3D != point3D2;
+		}
+
+		/// <summary>
+		/// Classifies the feature by comparing its name with localised resource names, so the
+		/// result depends on the current resource language. Unmatched names fall back to
+		/// CompoundCurvedSurfaces.
+		/// </summary>
+		private static DatumFeatureType GetFeatureType(string featureName)
+		{
+			Feature.TryGetResourceString("Bore", out var resultString);
+			if (featureName == resultString)
+			{
+				return DatumFeatureType.CylindricalConical;
+			}
+			Feature.TryGetResourceString("Shaft", out resultString);
+			if (featureName == resultString)
+			{
+				return DatumFeatureType.CylindricalConical;
+			}
+			Feature.TryGetResourceString("CylindricalSurface", out resultString);
+			if (featureName == resultString)
+			{
+				return DatumFeatureType.CylindricalConical;
+			}
+			Feature.TryGetResourceString("ConicalSurface", out resultString);
+			if (featureName == resultString)
+			{
+				return DatumFeatureType.CylindricalConical;
+			}
+			Feature.TryGetResourceString("SphericalSurface", out resultString);
+			if (featureName == resultString)
+			{
+				return DatumFeatureType.Spherical;
+			}
+			Feature.TryGetResourceString("PlanarSurface", out resultString);
+			if (featureName == resultString)
+			{
+				return DatumFeatureType.Planar;
+			}
+			Feature.TryGetResourceString("Slab", out resultString);
+			if (featureName == resultString)
+			{
+				return DatumFeatureType.SlabSlotLike;
+			}
+			Feature.TryGetResourceString("Slot", out resultString);
+			if (featureName == resultString)
+			{
+				return DatumFeatureType.SlabSlotLike;
+			}
+			return DatumFeatureType.CompoundCurvedSurfaces;
+		}
+	}
+}

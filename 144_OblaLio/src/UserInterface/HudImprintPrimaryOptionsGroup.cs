@@ -1,0 +1,61 @@
+using OblaLio.Api.V231;
+using OblaLio.Api.V231.Display;
+using OblaLio.Api.V231.Extensibility;
+using OblaLio.Api.V231.Modeler;
+using OblaLio.Application.OblaLio.Commands.FindFix;
+using OblaLio.Attributes;
+using OblaLio.Commands;
+using OblaLio.Commands.FindFix;
+using OblaLio.Controls.Options;
+using OblaLio.Controls.Options.Inputs;
+using OblaLio.Controls.Options.Lists;
+using OblaLio.Controls.Options.Sliders;
+using OblaLio.Geometry;
+using OblaLio.Journal;
+using OblaLio.Modeler;
+using OblaLio.UICommands;
+using OblaLio.Utilities.TypeConverters;
+using SpaceMath.Geometry;
+
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// Class which handles all the inputs on the optionspanel
+    /// </summary>
+    internal sealed class HudImprintPrimaryOptionsGroup : DynamicToolOptionsPanelGroupBuilder
+    {
+        public INumericInputOption primaryToleranceInput;
+        /// <summary>
+        /// Construct a new instance of the options handler, whose controls will be shown on the
+        /// dynamic panel when the imprint tool is active.
+        /// </summary>
+        public HudImprintPrimaryOptionsGroup(IDynamicToolOptionsPanel primaryOptionsPanel)
+            : base(primaryOptionsPanel)
+        {
+
+        }
+
+        /// <summary>
+        /// Add the input control for the tolerance
+        /// </summary>
+        public void AddInputControls(CaeImprintHandler handler)
+        {
+            // The tolerance input is measured as a distance rather than a length and has no upper
+            // bound.
+            primaryToleranceInput = this.CreateTextInput(this.SubItems, OptionValueType.Distance, delegate { return OblaLio.Properties.Resources.FindFixToleranceLabel; }, handler, 0, 0);
+            // Only the lower bound is set, so any non-negative tolerance is accepted.
+            primaryToleranceInput.MinimumValue = 0;
+        }
+
+        /// <summary>
+        /// An empty header leaves this group untitled on the panel.
+        /// </summary>
+        protected override string HeaderText
+        {
+            get { return string.Empty; }
+        }
+
+        
+
+    }
+}

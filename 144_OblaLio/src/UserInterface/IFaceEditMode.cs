@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using OblaLio.Api.V222;
+using OblaLio.Api.V222.Annotations;
+using OblaLio.Api.V222.Geometry;
+using OblaLio.Api.V222.Drawing;
+using OblaLio.Drawing;
+using OblaLio.Geometry;
+using OblaLio.GraphicsScene;
+using OblaLio.Api.V222.Modeler;
+using Melmedex.UIToolkit.Docking;
+
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// A face-editing mode. StartMode returns false when the mode cannot begin with the given
+    /// faces.
+    /// </summary>
+    internal interface IFaceEditMode
+    {
+        bool StartMode(IInteractionWindow window, ICollection<INominalFace> faces);
+        ICollection<INominalFace> SubjectFaces(IInteractionWindow window);
+        /// <summary>
+        /// Ends the mode for this window; it pairs with a StartMode call that succeeded.
+        /// </summary>
+        void EndMode(IInteractionWindow window);
+    }
+}

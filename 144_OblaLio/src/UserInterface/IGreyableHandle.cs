@@ -1,0 +1,13 @@
+using OblaLio.Geometry;
+using OblaLio.Api.V222.Geometry;
+
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// Handle that can be drawn greyed out.
+    /// </summary>
+    internal interface IGreyableHandle
+    {
+        bool IsGreyed { get; set; }
+    }
+}

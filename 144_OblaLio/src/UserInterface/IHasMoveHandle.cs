@@ -1,0 +1,14 @@
+using OblaLio.Geometry;
+using OblaLio.Api.V222.Geometry;
+
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// Supplies the centre and frame used to place a move handle.
+    /// </summary>
+    internal interface IHasMoveHandle
+    {
+        Point3D Center { get; }
+        IFrame Frame { get; }
+    }
+}

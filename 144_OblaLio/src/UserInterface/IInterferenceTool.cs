@@ -1,0 +1,12 @@
+using OblaLio.Api.V222.Geometry;
+
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// Tool with a single click action.
+    /// </summary>
+    internal interface IInterferenceTool
+    {
+        void Click();
+    }
+}

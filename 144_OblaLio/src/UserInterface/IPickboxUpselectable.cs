@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+using Melmedex.Common.VisualizationTool.Engine;
+using OblaLio.Graphics;
+using OblaLio.Geometry;
+
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// Lets a type widen a pickbox selection.
+    /// </summary>
+    interface IPickboxUpselectable
+    {
+        /// <summary>
+        /// Returns the widened selection built from the given points.
+        /// </summary>
+        ICollection<SelectionPoint> UpselectPickbox(ICollection<SelectionPoint> selection);
+    }
+}

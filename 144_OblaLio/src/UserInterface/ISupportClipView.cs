@@ -1,0 +1,10 @@
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// Whether the view is clipped.
+    /// </summary>
+    interface ISupportClipView
+    {
+        bool ClipView { get; set; }
+    }
+}

@@ -1,0 +1,160 @@
+using System.Collections.Generic;
+using OblaLio.Collections;
+using OblaLio.Geometry;
+using OblaLio.Modeler;
+
+namespace OblaLio.UserInterface
+{
+  // Encapsulate intersection results from multi body intersection
+  // Provides accessibility to the underlying graph and provides rendering capability
+  public class IntersectionGraphWrapper
+  {
+    public IBodyIntersectionGraph Graph;
+    public BodyDisplayTmp SliceDisplay; // Possible body display for rendering the section
+    public int RefCount;
+    public Matrix Transform;
+
+    // Reference member for performance improvement
+    private readonly bool bWireSection;
+
+    // polyline representation for performance improvement
+    private readonly Dictionary<IEdge, Point3D[]> edgesPolylines;
+
+    /// <summary>
+    /// Builds render data lazily and only once: a solid section gets a body display, a wire section
+    /// gets one cached polyline per edge, so later calls do nothing.
+    /// </summary>
+    public void EnsureRendering()
+    {
+      if (!bWireSection)
+      {
+        if (SliceDisplay == null)
+        {
+          SliceDisplay = new BodyDisplayTmp(Graph.Section, true);
+          SliceDisplay.EnsureGraphics();
+        }
+      }
+      else if (edgesPolylines.IsEmpty())
+      {
+        foreach (var edge in Graph.Section.Edges)
+        {
+          Point3D[] polyline = edge.GetPolyline(PolylineAccuracy.InteractiveDisplay);
+          edgesPolylines.Add(edge, polyline);
+        }
+      }
+    }
+
+    public bool TryGetEdgePolyline(IEdge edge, out Point3D[] rendering)
+    {
+      rendering = null;
+      // A null edge or an edge not cached by EnsureRendering yields false with a null rendering.
+      bool result = edge != null && edgesPolylines.TryGetValue(edge, out rendering);
+      return result;
+    }
+
+    /// <summary>
+    /// Returns the slice face only when the nearest hit along the ray lies on it; solid sections
+    /// only, wire sections return null.
+    /// </summary>
+    public IFace SelectFace(IFace sliceFace, ICursorRay cursorRay, out Point3D point)
+    {
+      point = Point3D.Origin;
+      if (bWireSection)
+        return null;
+      return SelectFaceInternal();
+
+      IFace SelectFaceInternal()
+      {
+        IFace selectedFace = null;
+        double closestDistSq = double.MaxValue;
+        foreach (ISelectedGeometry selectedGeom in Graph.Section.SelectGeometry(cursorRay.Ray, null, cursorRay.HitRadius, false))
+        {
+          // Compares squared distances from the ray origin, which keeps the same order as true
+          // distances without a square root.
+          double distSq = new Vector(cursorRay.Ray.Origin, selectedGeom.Point).MagnitudeSquared;
+          if (closestDistSq > distSq)
+          {
+            closestDistSq = distSq;
+            // Each nearer hit resets the result first, so a nearer hit on another face hides a
+            // farther hit on the slice face.
+            point = Point3D.Origin;
+            selectedFace = null;
+            IEdge selectedEdge = selectedGeom.Target as IEdge;
+            if (selectedEdge != null)
+            {
+              // An edge hit counts when the slice face is one of the faces bounding that edge.
+              foreach (IFace face in selectedEdge.Faces)
+              {
+                if (face == sliceFace)
+                {
+                  point = selectedGeom.Point;
+                  selectedFace = face;
+                  break;
+                }
+              }
+            }
+            else
+            {
+              IFace face = selectedGeom.Target as IFace;
+              if (face == sliceFace)
+              {
+                point = selectedGeom.Point;
+                selectedFace = face;
+              }
+            }
+          }
+        }
+        return selectedFace;
+      }
+    }
+
+    /// <summary>
+    /// Same nearest-hit rule as SelectFace, but for wire sections and any edge in the given
+    /// collection.
+    /// </summary>
+    public IEdge SelectEdge(ICollection<IEdge> sliceEdges, ICursorRay cursorRay, out Point3D point)
+    {
+      point = Point3D.Origin;
+      if (!bWireSection)
+        return null;
+      return SelectHelper();
+
+      IEdge SelectHelper()
+      {
+        IEdge selectedEdge = null;
+        double closestDistSq = double.MaxValue;
+        foreach (ISelectedGeometry selectedGeom in Graph.Section.SelectGeometry(cursorRay.Ray, null, cursorRay.HitRadius, false))
+        {
+          double distSq = new Vector(cursorRay.Ray.Origin, selectedGeom.Point).MagnitudeSquared;
+          if (closestDistSq > distSq)
+          {
+            closestDistSq = distSq;
+            point = Point3D.Origin;
+            selectedEdge = null;
+            IEdge currentEdge = selectedGeom.Target as IEdge;
+            if (sliceEdges.Contains(currentEdge))
+            {
+              point = selectedGeom.Point;
+              selectedEdge = currentEdge;
+            }
+          }
+        }
+        return selectedEdge;
+      }
+    }
+
+    public bool TryDispose()
+    {
+      // Decrements first; resources are released only when the count reaches exactly zero, and a
+      // count already at zero goes negative without releasing.
+      bool result = --RefCount == 0;
+      if (result)
+      {
+        Graph.Dispose();
+        if (SliceDisplay != null)
+          SliceDisplay.Dispose();
+      }
+      return result;
+    }
+  }
+}

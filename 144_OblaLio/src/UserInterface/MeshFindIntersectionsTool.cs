@@ -1,0 +1,14 @@
+using OblaLio.Geometry;
+using OblaLio.Graphics;
+using OblaLio.UICommands;
+namespace OblaLio.UserInterface
+{
+    class MeshFindIntersectionsTool : BaseMeshTool
+    {
+        public MeshFindIntersectionsTool(IInteractionWindow window) : base(window)
+        {
+            // This tool only creates its handler and adds nothing else.
+            Handler = new MeshFindIntersectionsHandler(window);
+        }
+    }
+}

@@ -1,0 +1,97 @@
+namespace OblaLio.UserInterface
+{
+    using System.Collections.Generic;
+    using System.Drawing;
+    using Display;
+    using Geometry;
+
+    /// <summary>
+    /// Problem area for a flagged mesh region. Hit testing, box picking and drawing are all
+    /// delegated to its scene graph.
+    /// </summary>
+    internal sealed class MeshRegionProblemArea : SphereProblemArea<IMeshPoint>
+    {
+        private readonly ICollection<GeneralMeshPrimitive> meshPrimitives;
+        private readonly int regionIndex;
+        private readonly SceneGraph sceneGraph;
+
+        private static readonly Color fillColor = Color.FromArgb( 90, 255, 60, 60 );
+        private static readonly Color edgeColor = Color.FromArgb( 90, 200, 60, 60 );
+        private static readonly Color selectedFillColor = Color.FromArgb( 130, Color.DimGray );
+        private static readonly Color selectedEdgeColor = Color.FromArgb( 130, 180, 180, 180 );
+        private static readonly Color preselectedEdgeColor = Color.DarkOrange;
+        private static readonly Color boundaryColor = Color.FromArgb( 200, 100, 0, 0 );
+        private static readonly Color selectedBoundaryColor = Color.FromArgb( 200, Color.DimGray );
+
+        public int RegionIndex
+        {
+            get { return this.regionIndex; }
+        }
+
+        /// <summary>
+        /// Returns an empty hit when the area is no longer alive or cannot be selected, before the
+        /// scene graph is queried.
+        /// </summary>
+        public override SelectionHit GetFirstHit( IGraphics graphics, ICursorRay cursorRay )
+        {
+            if ( !IsAlive )
+            {
+                return SelectionHit.Empty;
+            }
+
+            if ( !this.CanSelect )
+            {
+                return SelectionHit.Empty;
+            }
+
+            Point3D hitPoint;
+            if ( this.sceneGraph.TrySelect( cursorRay, out hitPoint ) )
+            {
+                return new SelectionHit( this, hitPoint, cursorRay.Ray );
+            }
+
+            return SelectionHit.Empty;
+        }
+
+        /// <summary>
+        /// The pick box counts as hitting the region whenever the scene graph reports a hit inside
+        /// it.
+        /// </summary>
+        public override bool IsBoxSelected( PickBoxInfo pickBoxInfo )
+        {
+            var pickBoxEngine = new PickBoxEngine( pickBoxInfo );
+            return this.sceneGraph.TryPickBoxSelect( pickBoxEngine, null );
+        }
+
+        public override bool ProvidesBoxSelection
+        {
+            get { return true; }
+        }
+
+        /// <summary>
+        /// A highlighted region is drawn twice, once as preselected and then as selected or normal,
+        /// so both passes show in the same frame.
+        /// </summary>
+        public override bool Render( IGraphics graphics, double pixelSize, bool highlight )
+        {
+            if ( highlight )
+            {
+                this.sceneGraph.Render( graphics, pixelSize, SelectionType.Preselect, false, 0 );
+            }
+            if ( Selected )
+            {
+                this.sceneGraph.Render( graphics, pixelSize, SelectionType.Selected, false, 0 );
+            }
+            else
+            {
+                this.sceneGraph.Render( graphics, pixelSize, SelectionType.Normal, false, 0 );
+            }
+            return true;
+        }
+
+        public override IProblemArea Clone()
+        {
+            return new MeshPolylineProblemArea( null, TypedEvals, SelectionController );
+        }
+    }
+}

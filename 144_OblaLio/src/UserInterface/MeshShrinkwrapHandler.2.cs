@@ -1,0 +1,49 @@
+namespace OblaLio.UserInterface
+{
+   using OblaLio;
+   using OblaLio.Drawing;
+   using OblaLio.Properties;
+
+   internal partial class MeshShrinkwrapHandler
+   {
+      /// <summary>
+      /// Adds the tool options visible in the tool options window while the tool is active.
+      /// </summary>
+      public sealed partial class MeshShrinkwrapOptionsGroup : DynamicToolOptionsPanelGroupBuilder
+      {
+         #region Fields
+
+         /// <summary>
+         /// Gap input with a default, which SetDefaultValues replaces until the user edits it.
+         /// </summary>
+         private readonly INumericInputOptionWithDefault maxGapInput;
+         private readonly INumericInputOption angleThresholdInput;
+         /// <summary>
+         /// Inputs with a check box, whose check state mirrors the secondary-size and
+         /// curvature-dependent flags on activation.
+         /// </summary>
+         private readonly IInputOptionWithCheck secondarySizeInput;
+         private readonly IInputOptionWithCheck curvatureDependentInput;
+         private readonly INumericInputOption curvatureNormalAngleInput;
+
+         #endregion Fields
+
+         #region Properties
+
+         public INumericInputOptionWithDefault MaxGapInput => maxGapInput;
+
+         public INumericInputOption AngleThresholdInput => angleThresholdInput;
+
+         public IInputOptionWithCheck SecondarySizeInput => secondarySizeInput;
+
+         public IInputOptionWithCheck CurvatureDependentInput => curvatureDependentInput;
+
+         public INumericInputOption CurvatureNormalAngleInput => curvatureNormalAngleInput;
+         #endregion Properties
+
+         protected override string HeaderText => Resources.MeshShrinkwrapOptionsTitle;
+
+         protected override System.Drawing.Image HeaderImage => ImageResources.ToolOptionsHeader16;
+      }
+   }
+}

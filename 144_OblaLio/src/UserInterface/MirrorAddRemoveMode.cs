@@ -1,0 +1,11 @@
+namespace OblaLio.UserInterface
+{
+    public enum MirrorAddRemoveMode
+    {
+        /// <summary>
+        /// Whether mirroring adds or removes objects.
+        /// </summary>
+        MirrorAddMode,
+        MirrorRemoveMode
+    }
+}

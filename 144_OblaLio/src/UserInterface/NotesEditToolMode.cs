@@ -1,0 +1,20 @@
+using OblaLio.Annotations;
+
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// Specifies the editing and startup modes of the NoteEdit teool.
+    /// </summary>
+    public enum NotesEditToolMode
+    {
+        /// <summary>
+        /// The last three create and edit special note kinds.
+        /// </summary>
+        EditOnly,
+        CreateAndEdit,
+        StartInDragMode,
+        CreateAndEditGTOL,
+        CreateAndEditDatumSymbol,
+        CreateAndEditField
+    }
+}

@@ -1,0 +1,48 @@
+namespace OblaLio.UserInterface
+{
+	/// <summary>
+	/// None means no match; the other two tell whether the named view also matched or only the
+	/// orientation.
+	/// </summary>
+	public enum ViewMatch
+	{
+		None,
+		MatchedOrientationAndNamedView,
+		MatchedOrientation
+	}
+
+	public enum VolumeToolSelectionFilterInternal
+	{
+		Inlet,
+		Outlet,
+		Cap
+	}
+
+	public enum WindTunnelToolSelectionFilterInternal
+	{
+		InletDirection,
+		GroundPlane
+	}
+
+	/// <summary>
+	/// Which kind of pick the transform tool is expecting next; None means no pick is pending.
+	/// </summary>
+	internal enum TransformSelectMode
+	{
+		None,
+		Anchor,
+		UpTo,
+		Component,
+		Draft,
+		Direction,
+		OrientTo,
+		Trajectory,
+		RadialAxis
+	}
+
+	internal enum TransformToolMode
+	{
+		Objects,
+		SectionPlane,
+	}
+}

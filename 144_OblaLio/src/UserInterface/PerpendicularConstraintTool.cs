@@ -1,0 +1,22 @@
+using OblaLio.Geometry;
+using OblaLio.Collections;
+using OblaLio.DCMSketch;
+using OblaLio.Sketch;
+using OblaLio.UI;
+using OblaLio.Commands;
+using OblaLio.Serialization;
+
+namespace OblaLio.UserInterface
+{
+    #region Perpendicular Constraint Handler
+
+    /// <summary>
+    /// Tool that hosts the perpendicular constraint.
+    /// </summary>
+    internal class PerpendicularConstraintTool : ConstraintTool
+    {
+        #region CodeFromConstructor
+        #endregion
+    }
+    #endregion
+}

@@ -1,0 +1,11 @@
+namespace OblaLio.UserInterface
+{
+    internal enum SetAllAroundToolStep
+    {
+        /// <summary>
+        /// Steps of the all around tool, in order.
+        /// </summary>
+        SelectAllAroundEdge,
+        CompleteFeature
+    }
+}

@@ -1,0 +1,12 @@
+namespace OblaLio.UserInterface
+{
+    internal enum SetBetweenToolStep
+    {
+        /// <summary>
+        /// Steps in order: pick the from edge, then the to edge, then complete.
+        /// </summary>
+        SelectBetweenFromEdge,
+        SelectBetweenToEdge,
+        CompleteFeature
+    }
+}

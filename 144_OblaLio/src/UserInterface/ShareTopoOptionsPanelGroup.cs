@@ -1,0 +1,37 @@
+using OblaLio.Api.V231;
+using OblaLio.Api.V231.UI.Commands;
+using OblaLio.Geometry;
+using OblaLio.Properties;
+
+namespace OblaLio.UserInterface
+{
+    class ShareTopoOptionsPanelGroup : DynamicToolOptionsPanelGroupBuilder
+    {
+        /// <summary>
+        /// Readonly, so it can only be set at declaration or in a constructor. ToleranceInput hands
+        /// back this same instance.
+        /// </summary>
+        readonly INumericInputOption toleranceInput;
+        /// <summary>
+        /// Header title and icon come from resources, so they follow the resource files, including
+        /// any localisation.
+        /// </summary>
+        protected override string HeaderText
+        {
+            get { return Resources.FindFixToolShareOptionsGroup; }
+        }
+
+        protected override System.Drawing.Image HeaderImage
+        {
+            get { return Properties.ImageResources.FindOptionsHeader16; }
+        }
+
+        public INumericInputOption ToleranceInput
+        {
+            get
+            {
+                return toleranceInput;
+            }
+        }
+    }
+}

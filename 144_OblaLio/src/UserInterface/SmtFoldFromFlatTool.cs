@@ -1,0 +1,51 @@
+using System.Collections.Generic;
+using System.Linq;
+using OblaLio.Debug;
+using OblaLio.SolidModeling;
+using OblaLio.SolidModeling.Data;
+using OblaLio.UIFoundation.Toolbars.ToolbarClasses;
+using OblaLio.UIFoundation.Toolbars.Toolbars.NamedInterfaces;
+using OblaLio.UserInterface.InKernelCommands;
+using OblaLio.UserInterface.WindowSettings;
+using OblaLio.GX;
+using OblaLio.UserInterface.InKernelCommands.SheetMetal;
+
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// Sheet metal tool that folds flat patterns, active only in SmtProcess mode. Its hint comes
+    /// from the handler.
+    /// </summary>
+    class SmtFoldFromFlatTool : AbstractSmtBaseTool, IHasToolHints
+    {
+        public override SectionMode SupportedModes { get { return SectionMode.SmtProcess; } }
+        string IHasToolHints.Hint => this.Handler.Hint;
+
+        private class SmtFoldPickboxPlugin : PickboxPlugin
+        {
+            private readonly SmtFoldFromFlatHandler handler;
+
+            /// <summary>
+            /// An empty box selection is ignored. Otherwise only the selection targets are passed
+            /// to the handler, and originalSelection is not used.
+            /// </summary>
+            protected override void Select(IPickBox pickBox, ICollection<SelectionPoint> originalSelection, ICollection<SelectionPoint> pickboxSelection)
+            {
+                if (pickboxSelection.Any())
+                {
+                    handler.HandlePickBoxSelection(pickboxSelection.Select(selectionPoint => selectionPoint.Target).ToList());                    
+                }
+            }
+
+            /// <summary>
+            /// The base receives the tool, filter and show delegate. The handler is kept so box
+            /// selections go to it.
+            /// </summary>
+            public SmtFoldPickboxPlugin(SmtFoldFromFlatTool tool, SmtFoldFromFlatHandler handler, PickBoxFilter pickBoxFilter, ShowPickboxDelegate showDelegate)
+                : base(tool, pickBoxFilter, showDelegate, true)
+            {
+                this.handler = handler;
+            }
+        }
+    }
+}

@@ -1,0 +1,95 @@
+#region OblaLio Namespaces
+using OblaLio.Annotation;
+using OblaLio.AddinFramework.Services;
+using OblaLio.AppState;
+using OblaLio.Application.Science.Core;
+using OblaLio.Application.Science.Entities;
+using OblaLio.Application.Science.Utility;
+using OblaLio.Client.GraphicsUI.Utilities;
+using OblaLio.Core;
+using OblaLio.Drawing;
+using OblaLio.Foundation.Maths;
+using OblaLio.Geometry;
+using OblaLio.Graphics;
+using OblaLio.Internal.Interface;
+using OblaLio.Journal;
+using OblaLio.Math;
+using OblaLio.Math.Geometry;
+using OblaLio.Modeler;
+using OblaLio.Nominal;
+using OblaLio.NominalModels;
+using OblaLio.ScApp;
+using OblaLio.Sketch;
+using OblaLio.Storage;
+using OblaLio.Structure;
+using OblaLio.StructureWindow;
+using OblaLio.User;
+using OblaLio.User.Model;
+using OblaLio.User.Model.Dimensions;
+using OblaLio.User.Nominal;
+using OblaLio.User.Nominal.Geometry;
+using OblaLio.User.Nominal.Math.Geometry;
+using OblaLio.User.Nominal.Modeler;
+using OblaLio.UserInterface.Tools;
+using OblaLio.Utilities;
+using OblaLioPreferences.Customization;
+#endregion
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// Holds the tool mode and copies of the hole previews so that undo can restore them.
+    /// </summary>
+    class StandardHoleUndoState : IUIState
+	{
+		/// <summary>
+		/// The mode settings of the handler
+		/// </summary>
+		private BaseFacePlacementToolHandler.ToolMode mode;
+		internal BaseFacePlacementToolHandler.ToolMode Mode
+		{
+			get
+			{
+				return this.mode;
+			}
+			set
+			{
+				this.mode = value;
+			}
+		}
+
+		/// <summary>
+		/// The preview hole objects
+		/// </summary>
+		private ICollection<HolePreviewUIObject> holePreviewObjects;
+		internal ICollection<HolePreviewUIObject> HolePreviewObjects
+		{
+			set
+			{
+				// Each preview is cloned when it is stored, so later changes to the live previews
+				// do not alter this saved state. A null collection throws here.
+				this.holePreviewObjects = new List<HolePreviewUIObject>( value.Count );
+				foreach( HolePreviewUIObject holeObj in value )
+				{
+					this.holePreviewObjects.Add( holeObj.Clone() );
+				}
+			}
+			get
+			{
+				return this.holePreviewObjects;
+			}
+		}
+
+		public string Name
+		{
+			get
+			{
+				// This fixed name identifies the state for the standard hole handler.
+				return "StandardHoleHandler";
+			}
+		}
+	}
+}

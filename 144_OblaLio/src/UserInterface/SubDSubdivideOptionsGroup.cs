@@ -1,0 +1,14 @@
+using System.Drawing;
+using OblaLio.Properties;
+
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// Header for the subdivide options; no image is shown.
+    /// </summary>
+    internal sealed class SubDSubdivideOptionsGroup : DynamicToolOptionsPanelGroupBuilder
+    {
+        protected override string HeaderText => Resources.SubDSubdivideOptionsGroupHeaderText;
+        protected override Image HeaderImage => null;
+    }
+}

@@ -1,0 +1,11 @@
+namespace OblaLio.UserInterface
+{
+    internal enum SymmetryState
+    {
+        /// <summary>
+        /// Symmetry tool steps in order: axis, then curves.
+        /// </summary>
+        SelectingAxisOfSymmetry,
+        SelectingCurvesForSymmetry
+    }
+}

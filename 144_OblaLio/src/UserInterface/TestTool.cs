@@ -1,0 +1,9 @@
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    class TestTool
+    {
+    }
+}

@@ -1,0 +1,15 @@
+namespace OblaLio.UserInterface
+{
+    internal enum ToolState
+    {
+        /// <summary>
+        /// None means no tool state.
+        /// </summary>
+        None,
+        SelectingTarget,
+        SelectingTool,
+        SelectingLocalSlice,
+        MergeRegion,
+        RemoveRegion
+    }
+}

@@ -1,0 +1,14 @@
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// The dimension types associated to TrackHandle.
+    /// </summary>
+    internal enum TrackHandleUIDimensionType
+    {
+        /// <summary>
+        /// Whether the track handle dimension is shown as a percentage or a length.
+        /// </summary>
+        Percentage,
+        Length
+    }
+}

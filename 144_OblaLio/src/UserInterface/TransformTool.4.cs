@@ -1,0 +1,749 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using OblaLio.Collections;
+using OblaLio.Commands;
+using OblaLio.Geometry;
+using OblaLio.SheetMetal;
+using OblaLio.Sketch;
+using Plane = OblaLio.Geometry.Plane;
+namespace OblaLio.UserInterface
+{
+    internal partial class TransformTool : MoveableTool, IHasExpandedHudViewModelInfo, IHasHudViewModelInfo, 
+        IHasSmtToolPersonality, ICustomBackgroundRender, IHasToolOptions, 
+        IHasToolProxy, ITool, IUndoableState<TransformTool.UndoState>, ICustomCursor, 
+        IHasToolHints, Commands.IHasRulerDimension, ICustomUIDimensionSelectability, 
+        ITreeHandler, ICustomSortSelectionPostFilter, ISelectionPostFilter, 
+        IHasMinimalInfo, ICurveGroupTool
+    {
+        private Geometry.IFrame ModifyFrameForMoveAlongTrajectory(Geometry.IFrame currentFrame, out CurvedPatternGenerator moveAlongCurve)
+        {
+            moveAlongCurve = this.GetMoveAlongCurveFromSelection();
+            if (moveAlongCurve != null)
+            {
+                // The handle is snapped onto the path at the point closest to the current origin.
+                Geometry.ICurveEvaluation curveEvaluation = ((IHasCurve)moveAlongCurve.FullCurve).ProjectPoint(currentFrame.Origin);
+                // If Z already runs along the tangent the existing X and Y are kept; otherwise the
+                // frame is rebuilt from the tangent alone, which chooses new X and Y.
+                if (currentFrame.DirZ == curveEvaluation.Tangent)
+                {
+                    return new Frame(curveEvaluation.Point, currentFrame.DirX, currentFrame.DirY);
+                }
+                return new Frame(curveEvaluation.Point, curveEvaluation.Tangent);
+            }
+            return currentFrame;
+        }
+
+        private Geometry.IFrame ModifyFrameForAnchor(Geometry.IFrame currentFrame)
+        {
+            if (this.MoveToolHandle == null)
+            {
+                return currentFrame;
+            }
+            // The handle location may differ from the requested origin after the update, and that
+            // adjusted location becomes the new origin; the axes are kept.
+            this.MoveToolHandle.UpdateLocation(currentFrame.Origin);
+            return new Frame(
+                this.MoveToolHandle.Location, currentFrame.DirX, currentFrame.DirY);
+        }
+
+        private bool FindApproximateNeutralFace(ISheetMetalJoggle joggle,
+            INominalFace bendNomFace, out INominalFace adjacentNeutralFace,
+            out Point3D pt)
+        {
+            // Fails unless the joggle resolves to a single nominal body.
+            if (!NominalHelper.TryGetCommonNominalBody<ISheetMetalJoggle>(
+                    CollectionHelper.Collection<ISheetMetalJoggle>(joggle), out INominalBody _))
+            {
+                return TryGetHelper.Failed<INominalFace, Point3D>(out adjacentNeutralFace, out pt);
+            }
+            ICollection<INominalFace> neutralFaces = SheetMetalJoggle.FindNeutralFaces(joggle);
+            if (neutralFaces.Count == 0)
+            {
+                return TryGetHelper.Failed<INominalFace, Point3D>(out adjacentNeutralFace, out pt);
+            }
+            // Returns the midpoint of the first bend edge whose neighbouring face is a neutral
+            // face; edge order decides which one when several match.
+            foreach (INominalEdge edge in bendNomFace.Edges)
+            {
+                Modeler.IEdge modelerEdge = ((IDesignEdge)edge).ModelerEdge;
+                INominalFace adjacentFace = NominalFaceHelper.GetAdjacentFace(bendNomFace, edge);
+                if (neutralFaces.Contains(adjacentFace))
+                {
+                    pt = ((ITrimmedCurve)modelerEdge).MidPoint;
+                    adjacentNeutralFace = adjacentFace;
+                    return true;
+                }
+            }
+            return TryGetHelper.Failed<INominalFace, Point3D>(out adjacentNeutralFace, out pt);
+        }
+
+        /// <summary>
+        /// Only selections made entirely of edge points on open bodies qualify; one point of
+        /// another kind or on a closed body fails the whole call.
+        /// </summary>
+        private bool TryGetFrameForEdgePointsInLaminarFaces(ICollection<IEvaluation> selections, out Geometry.IFrame frame)
+        {
+            frame = (Geometry.IFrame)null;
+            // The frame origin is the centre of the selection box, not any edge point.
+            OrientedBox box = OrientedBox.GetSelectionBox(this.CurrentContext, (IEnumerable<IEvaluation>)
+                selections, (Geometry.IFrame)null, true);
+            if (box.IsEmpty)
+            {
+                return false;
+            }
+            Geometry.Point3D center = box.Center;
+            ICollection<IEdgePoint> edgePointCollection = (ICollection<IEdgePoint>)new Set<IEdgePoint>();
+            foreach (IEvaluation evaluation in (IEnumerable<IEvaluation>)selections)
+            {
+                if (!(evaluation is IEdgePoint edgePoint1) || ((Modeler.IBodyWithFacesInternal)
+                        Occurrence.GetMaster<IDesignBody>(edgePoint1.Parent.Parent).Form.Body)
+                    .IsClosedBody)
+                {
+                    return false;
+                }
+                edgePointCollection.Add(edgePoint1);
+            }
+            Geometry.Direction zero1 = Geometry.Direction.Zero;
+            Geometry.Direction zero2 = Geometry.Direction.Zero;
+            Geometry.Direction zero3 = Geometry.Direction.Zero;
+            foreach (IEdgePoint point in (IEnumerable<IEdgePoint>)edgePointCollection)
+            {
+                foreach (IDesignEdge adjacentEdge in (IEnumerable<IDesignEdge>)point.AdjacentEdges)
+                {
+                    // A tangent is taken from the first adjacent edge that does not have exactly
+                    // one face; the first point yielding one decides the frame.
+                    if (zero1.IsZero && adjacentEdge.Faces.Count != 1)
+                    {
+                        zero1 = adjacentEdge.TrimmedCurve.ProjectPointToCurve(point.Point).Tangent;
+                        break;
+                    }
+                }
+                if (!zero1.IsZero)
+                {
+                    if (CollectionHelper.TryGetFirstMember<IDesignFace>((IEnumerable<IDesignFace>)point
+                        .AdjacentFaces, out IDesignFace firstMember))
+                    {
+                        zero3 = firstMember.ModelerFace.ProjectPointToSurface(point.Point).Normal;
+                        // Y is normal × tangent, so with a face the frame is tangent, in-surface
+                        // perpendicular, face normal.
+                        zero2 = Geometry.Vector.Cross(zero3, zero1).Direction;
+                        frame = (Geometry.IFrame)new Geometry.Frame(center, zero1, zero2);
+                    }
+                    else
+                    {
+                        frame = (Geometry.IFrame)new Geometry.Frame(center, zero1);
+                    }
+                    return true;
+                }
+            }
+            // Fallback when no point had such an edge: use any adjacent face and edge, needing
+            // both.
+            foreach (IEdgePoint autoEvaluation in (IEnumerable<IEdgePoint>)edgePointCollection)
+            {
+                if (CollectionHelper.TryGetFirstMember<IDesignFace>((
+                    IEnumerable<IDesignFace>)autoEvaluation.AdjacentFaces, out IDesignFace firstMember))
+                {
+                    zero3 = firstMember.ModelerFace.ProjectPointToSurface(autoEvaluation.Point).Normal;
+                    if (CollectionHelper.TryGetFirstMember<IDesignEdge>((
+                        IEnumerable<IDesignEdge>)autoEvaluation.AdjacentEdges, out IDesignEdge
+                            firstMember2))
+                    {
+                        zero1 = firstMember2.ModelerEdge
+                            .ProjectPointToCurve(autoEvaluation
+                                .Point).Tangent;
+                        zero2 = Geometry.Vector.Cross(zero3, zero1).Direction;
+                        frame = (Geometry.IFrame)new Geometry.Frame(center, zero1, zero2);
+                        return true;
+                    }
+                }
+            }
+            return false;
+        }
+
+        private Geometry.IFrame GetFrameForObjects(
+            ICollection<IEvaluation> selections, Geometry.IFrame previousFrame, 
+            ref PlacementFreedomType freedom,
+            out Geometry.Transformations transformations)
+        {
+            // Patterns are replaced by their members before filtering, so reference images inside
+            // patterns are filtered as members.
+            selections = TransformTool.DownSelectPatternToMembers(selections);
+            List<IEvaluation> selections1 = new List<IEvaluation>(selections.Count);
+            foreach (IEvaluation evaluation in (IEnumerable<IEvaluation>)selections)
+            {
+                // Reference images are kept only when valid; every other selection is kept
+                // unconditionally.
+                if (!(evaluation is IRefImage) || this.IsValid(evaluation, false))
+                {
+                    selections1.Add(evaluation);
+                }
+            }
+            return TransformHelper.GetFrameForObjects((ICollection<IEvaluation>)selections1,
+                previousFrame, this.CurrentContext, this.SelectionCache.Selection,
+                this.SelectionCache.ModifiedSelection, this.SelectionCache.SelectionPoints,
+                this.SelectionCache.SelectedFaces, this.SelectionCache.FirstSelectedFace,
+                this.SelectionCache.SelectedFilletWelds,
+                this.SelectionCache.SelectedWeldPoints,
+                this.SelectionCache.IsFoldedSheetMetalPart,
+                this.SelectionCache.SheetMetalBehavior, ref freedom, out transformations,
+                false);
+        }
+
+        public static ICollection<IEvaluation> DownSelectPatternToMembers(
+            ICollection<IEvaluation> selections)
+        {
+            List<IEvaluation> source = new List<IEvaluation>((IEnumerable<IEvaluation>)selections);
+            foreach (IPattern pattern in Walk.Filter<IPattern>((IEnumerable)selections))
+            {
+                // A pattern is expanded only if every member has all its faces resolved; a member
+                // with a null face leaves the pattern selected as a whole.
+                if (!((IEnumerable<IPatternMember>)pattern.Members)
+                    .Any<IPatternMember>((Func<IPatternMember, bool>)(member =>
+                    ((IEnumerable<INominalFace>)member.Faces).Any<INominalFace>(
+                        (Func<INominalFace, bool>)(nomFace => nomFace == null)))))
+                {
+                    source.Remove((IEvaluation)pattern);
+                    source.AddRange((IEnumerable<IEvaluation>)((IEnumerable<IPatternMember>)pattern.Members)
+                        .Cast<IEvaluation>());
+                }
+            }
+            return (ICollection<IEvaluation>)source;
+        }
+
+        /// <summary>
+        /// Counts how many of a's axes are parallel to some axis of b, from 0 to 3; two of a's axes
+        /// may match the same axis of b.
+        /// </summary>
+        private static int MatchingAxes(Geometry.Matrix a, Geometry.Matrix b)
+        {
+            int num1 = -1;
+            int num2 = -1;
+            int num3 = -1;
+            for (int index = 0; index < 3; ++index)
+            {
+                if (a.DirX.IsParallelTo(b.GetAxisDirection(index)))
+                {
+                    num1 = index;
+                    break;
+                }
+            }
+            for (int index = 0; index < 3; ++index)
+            {
+                if (a.DirY.IsParallelTo(b.GetAxisDirection(index)))
+                {
+                    num2 = index;
+                    break;
+                }
+            }
+            for (int index = 0; index < 3; ++index)
+            {
+                if (a.DirZ.IsParallelTo(b.GetAxisDirection(index)))
+                {
+                    num3 = index;
+                    break;
+                }
+            }
+            int num4 = 0;
+            if (num1 != -1)
+            {
+                ++num4;
+            }
+            if (num2 != -1)
+            {
+                ++num4;
+            }
+            if (num3 != -1)
+            {
+                ++num4;
+            }
+            return num4;
+        }
+
+        private Geometry.IFrame ModifyFrameToForceGizmoOnPlane(Geometry.IFrame frame)
+        {
+            Geometry.IPlane sketchingPlane = this.CurrentContext.SketchingPlane;
+            Geometry.Point3D origin = frame.Origin;
+            // In section-plane mode the origin is projected onto the sketching plane and then
+            // moved to the plane's on-screen centre.
+            if (this.mode == TransformToolMode.SectionPlane && sketchingPlane != null)
+            {
+                origin = sketchingPlane.ProjectPoint(origin).Point;
+                origin = TransformHelper.GetCenterOnScreen(origin, sketchingPlane, this.CurrentContext);
+            }
+            if ((((IHostWindow)this.Window).SectionMode == SectionMode.Away ||
+                ((IHostWindow)this.Window).SectionMode == SectionMode.Toward) &&
+                sketchingPlane != null)
+            {
+                origin = sketchingPlane.ProjectPoint(origin).Point;
+                // Picks a frame axis lying in the sketching plane as X, trying Z, then X, then Y,
+                // else the plane's own X; Y then lies in the plane too, so the handle lies flat on
+                // it.
+                if (LegacyHelper.NewSectionModes)
+                {
+                    Geometry.Direction dirX;
+                    if (frame.DirZ.IsPerpendicularTo(sketchingPlane.DirZ))
+                    {
+                        dirX = frame.DirZ;
+                    }
+                    else if (frame.DirX.IsPerpendicularTo(sketchingPlane.DirZ))
+                    {
+                        dirX = frame.DirX;
+                    }
+                    else if (frame.DirY.IsPerpendicularTo(sketchingPlane.DirZ))
+                    {
+                        dirX = frame.DirY;
+                    }
+                    else
+                    {
+                        dirX = sketchingPlane.DirX;
+                    }
+                    Geometry.Direction dirY = Geometry.Vector.Cross(sketchingPlane.DirZ, dirX).Direction;
+                    if (!sketchingPlane.ContainsPoint(origin))
+                    {
+                        origin = sketchingPlane.ProjectPoint(origin).Point;
+                        origin = TransformHelper.GetCenterOnScreen(origin, sketchingPlane, this.CurrentContext);
+                    }
+                    frame = new Frame(origin, dirX, dirY);
+                }
+            }
+            // Axes come from the possibly rebuilt frame; only the origin is forced.
+            return new Frame(origin, frame.DirX, frame.DirY);
+        }
+
+        private Geometry.IFrame GetSelectionFrame(Geometry.IFrame previousFrame, 
+            ref PlacementFreedomType freedom, ICollection<IEvaluation> selections,
+            out Geometry.Transformations transformations)
+        {
+            // Cast of -1 to the flags type; this value is returned unchanged whenever the
+            // section-plane path runs, since only GetFrameForObjects assigns transformations.
+            transformations = (Geometry.Transformations)(-1);
+            IInteractionWindow window = this.Window;
+            // The cache is refreshed only when no cache update is already underway, so this method
+            // can run from inside that update without recursing.
+            if (!(bool)this.updatingSelectionCache)
+            {
+                this.selectionCache.Update(window);
+            }
+            if (this.mode == TransformToolMode.SectionPlane)
+            {
+                if (!((IHasSectionSite)window).ShowSection)
+                {
+                    return (Geometry.IFrame)null;
+                }
+                // The stored section datum is rebuilt only when it no longer matches the window's
+                // section plane; a null result below means no handle frame at all.
+                if (!this.IsSectionDatumValid(((IHasSectionSiteReadOnly)window).SectionPlane))
+                {
+                    this.sectionDatum = SectionPlaneHelper.GetSectionDatumForTransform(window);
+                }
+                if (this.sectionDatum == null)
+                {
+                    return (Geometry.IFrame)null;
+                }
+            }
+            Geometry.IFrame frame;
+            if (this.mode == TransformToolMode.SectionPlane)
+            {
+                frame = this.GetFrameForSectionPlane();
+            }
+            else
+            {
+                // An empty or null selection argument falls back to the whole cached selection, so
+                // callers passing null get the current selection's frame.
+                frame = this.GetFrameForObjects(selections == null || selections.Count == 0 ? 
+                    (ICollection<IEvaluation>)this.selectionCache.Selection : selections, 
+                    previousFrame, ref freedom, out transformations);
+                // With a section shown, the frame is turned a quarter turn about its Z axis: new X
+                // is old Y, new Y is old -X, Z is unchanged.
+                if (frame != null && ((IHasSectionSite)window).ShowSection)
+                {
+                    frame = new Frame(frame.Origin, frame.DirY, -frame.DirX);
+                }
+            }
+            return frame;
+        }
+
+        private Geometry.IFrame GetHandleFrame(out CurvedPatternGenerator moveAlongCurve,
+            out bool flipX, out bool flipY, out PlacementFreedomType freedom,
+            out Geometry.Transformations transformations)
+        {
+            moveAlongCurve = (CurvedPatternGenerator)null;
+            flipX = flipY = false;
+            freedom = (PlacementFreedomType)0;
+            // The selection frame is kept as currentFrame1 so the final transformations can be
+            // updated relative to where the selection itself sits, not the adjusted handle.
+            IFrame currentFrame1 = this.GetSelectionFrame((IFrame)null, ref freedom, (ICollection<IEvaluation>)null, out transformations);
+            if (currentFrame1 == null)
+            {
+                return (Geometry.IFrame)null;
+            }
+            IFrame frame = this.ModifyFrameForAnchor(currentFrame1);
+            IFrame currentFrame2 = TransformHelper.ModifyFrameForRadialMove(frame, currentFrame1, this.radialMoveInformation);
+            // Origin before stored orientation, saved handle state, sketched point, trajectory and
+            // plane adjustments; compared at the end to decide whether the anchor must be reset.
+            Geometry.Point3D origin = currentFrame2.Origin;
+            // A stored orientation for this selection replaces only the axes; the origin from
+            // anchor and radial adjustment is kept.
+            Geometry.Matrix orientation = StoreTransformToolOrientationCommand.GetStoredOrientation(this.Window).GetOrientation(this.SelectionCache.ModifiedSelection);
+            if (orientation != (Geometry.Matrix)null)
+            {
+                currentFrame2 = new Frame(currentFrame2.Origin, orientation.DirX, orientation.DirY);
+            }
+            // The remembered handle orientation and center are applied only outside the legacy
+            // behavior, and after the stored orientation, so they take precedence over it.
+            if (!LegacyBehavior.IsLegacy(1.143))
+            {
+                if (this.handleOrientation != null)
+                {
+                    // During a radial move the remembered orientation is reused only if its X axis
+                    // still fits the radial move at the handle position; otherwise flips stay
+                    // false too.
+                    if (this.radialMoveInformation == null || this.radialMoveInformation.IsHandleFitForRadial(
+                        this.handleCenter ?? currentFrame2.Origin, this.handleOrientation.DirX))
+                    {
+                        currentFrame2 = new Frame(currentFrame2.Origin, this.handleOrientation.DirX, this.handleOrientation.DirY);
+                        flipX = this.flipX;
+                        flipY = this.flipY;
+                    }
+                }
+                if (this.handleCenter.HasValue)
+                {
+                    currentFrame2 = new Frame(this.handleCenter.Value, currentFrame2.DirX, currentFrame2.DirY);
+                }
+            }
+            // In section-plane mode the last sketched point overrides every earlier origin,
+            // including the remembered handle center.
+            if (this.mode == TransformToolMode.SectionPlane && this.LastSketchedPoint.HasValue)
+            {
+                currentFrame2 = new Frame(this.LastSketchedPoint.Value, currentFrame2.DirX, currentFrame2.DirY);
+            }
+            if (this.mode != TransformToolMode.SectionPlane)
+            {
+                currentFrame2 = this.ModifyFrameForMoveAlongTrajectory(currentFrame2, out moveAlongCurve);
+            }
+            // Forcing onto the sketching plane runs last among the frame edits so that no later
+            // step can move the origin off that plane.
+            currentFrame2 = this.ModifyFrameToForceGizmoOnPlane(currentFrame2);
+            // If the origin moved away from the anchor-adjusted origin, the anchor is dropped so
+            // the move handle follows the new origin instead of pulling back to the old anchor.
+            if (this.MoveToolHandle != null && currentFrame2.Origin != origin)
+            {
+                this.MoveToolHandle.ResetAnchor();
+                this.MoveToolHandle.UpdateLocation(currentFrame2.Origin);
+            }
+            // For radial moves the transformations are set by ModifyHandlesForRadialMove instead
+            // of being derived from the two frames.
+            if (this.radialMoveInformation == null)
+            {
+                transformations = Geometry.TransformationsHelper.Update(transformations, currentFrame1, currentFrame2);
+            }
+            this.ModifyHandlesForRadialMove(currentFrame1, ref currentFrame2, ref transformations);
+            return currentFrame2;
+        }
+
+        private void ModifyHandlesForRadialMove(Geometry.IFrame selectionFrame, 
+            ref Geometry.IFrame currentFrame, ref Geometry.Transformations transformations)
+        {
+            if (this.radialMoveInformation == null)
+            {
+                return;
+            }
+            bool needRadialDirection = this.radialMoveInformation.NeedRadialDirection;
+            // Nothing changes unless a radial direction is needed or there is more than one input
+            // group.
+            if (!needRadialDirection && this.radialMoveInformation.NumberOfInputGroups <= 1)
+            {
+                return;
+            }
+            Geometry.Point3D point3D1 = this.handleCenter.HasValue
+                ? ((Geometry.IHasOrigin)currentFrame).Origin
+                : ((Geometry.IHasOrigin)this.radialMoveInformation.RadialMoveAxis).Origin;
+
+            Geometry.Direction direction = ((Geometry.IHasDirection)this.radialMoveInformation.RadialMoveAxis).Direction;
+            // Radial direction from the axis to the selection origin; it is zero when the
+            // selection origin lies on the axis.
+            Geometry.Direction direction1 = (((Geometry.IHasOrigin)selectionFrame).Origin - ((Geometry.IHasCurve)this.radialMoveInformation.RadialMoveAxis)
+                .ProjectPoint(((Geometry.IHasOrigin)selectionFrame).Origin).Point).Direction;
+            // The frame is realigned to the radial axes only when away/toward sectioning with a
+            // sketching plane is not active, so that forced plane alignment is kept.
+            if (((IHostWindow)this.Window).SectionMode != SectionMode.Away &&
+                ((IHostWindow)this.Window).SectionMode != SectionMode.Toward ||
+                this.CurrentContext.SketchingPlane == null)
+            {
+                Geometry.Direction dirX = this.handleOrientation != null
+                    ? ((Geometry.IHasFrame)currentFrame).DirX
+                    : direction1;
+                Geometry.Direction direction2 = this.handleOrientation != null
+                    ? ((Geometry.IHasFrame)currentFrame).DirY
+                    : Geometry.Vector.Cross(direction, dirX).Direction;
+                // When the radial direction is zero the frame is built from the axis direction
+                // alone.
+                if (!dirX.IsZero)
+                {
+                    currentFrame = (Geometry.IFrame)new Frame((Geometry.Point3D)point3D1, dirX, direction2);
+                }
+                else
+                {
+                    currentFrame = (Geometry.IFrame)new Frame((Geometry.Point3D)point3D1, direction);
+                }
+            }
+            if (!needRadialDirection)
+            {
+                return;
+            }
+            // The transformations value becomes 1, 2 or 4 depending on which handle axis lies
+            // closest to the radial direction: 1 for X, 2 for Y, 4 for Z.
+            transformations = (Geometry.Transformations)1;
+            double num1 = Math.Abs(Geometry.Vector.Dot((Geometry.Vector)direction1, ((Geometry.IHasFrame)currentFrame).DirX));
+            // If the radial direction is zero or has a component along X, X is kept unless X runs
+            // along the radial axis, when Y is used.
+            if (direction1.IsZero || !Geometry.Accuracy.LengthIsZero(num1))
+            {
+                if (((Geometry.IHasFrame)currentFrame).DirX.IsParallelTo(direction))
+                {
+                    transformations = (Geometry.Transformations)2;
+                    return;
+                }
+            }
+            else
+            {
+                // Otherwise X is perpendicular to the radial direction, and the larger of the Y
+                // and Z components decides between them; a tie keeps the earlier choice.
+                double num2 = Math.Abs(Geometry.Vector.Dot((Geometry.Vector)direction1, ((Geometry.IHasFrame)currentFrame).DirY));
+                if (num2 > num1)
+                {
+                    num1 = num2;
+                    transformations = (Geometry.Transformations)2;
+                }
+                double num3 = Math.Abs(Geometry.Vector.Dot((Geometry.Vector)direction1, ((Geometry.IHasFrame)currentFrame).DirZ));
+                if (num3 <= num1)
+                {
+                    return;
+                }
+                transformations = (Geometry.Transformations)4;
+            }
+        }
+
+        private Geometry.IFrame ModifyFrameToPointHandlesTowardUser(
+            Geometry.IFrame frame, out bool flipX, out bool flipY)
+        {
+            // The frame itself is returned unchanged; only the flip flags report which axes face
+            // away.
+            flipX = this.ShouldFlip(frame.DirX);
+            flipY = this.ShouldFlip(frame.DirY);
+            return frame;
+        }
+
+        private static Geometry.IPlane GetPlane(IDatumBase datum)
+        {
+            if (datum is IDatumPlanarBase datumPlanarBase)
+            {
+                return datumPlanarBase.Plane;
+            }
+            if (datum is IDatumLine datumLine)
+            {
+                Geometry.ILine line = datumLine.Line;
+                Geometry.Direction direction = ((Geometry.IHasDirection)line).Direction;
+                // A line datum gives a plane through the line containing its direction; the second
+                // direction is an arbitrary perpendicular, so the plane's roll about the line is
+                // not fixed.
+                Geometry.Direction arbitraryPerpendicular = 
+                    ((Geometry.IHasDirection)line).Direction.ArbitraryPerpendicular;
+                return (Geometry.IPlane)new Plane(((Geometry.IHasOrigin)line).Origin, direction, arbitraryPerpendicular);
+            }
+            // A point datum gives a plane through the point parallel to the world XY plane; any
+            // other datum gives null.
+            return !(datum is IDatumPoint datumPoint) ? (Geometry.IPlane)null : (Geometry.IPlane)new Plane(datumPoint.Point, Geometry.Direction.DirX, Geometry.Direction.DirY);
+        }
+
+        private void DetermineTransformSnapPlanes(
+            Geometry.IFrame frame, out Geometry.IPlane snapPlaneTranslate,
+            out Geometry.IPlane snapPlaneRotate, out IDatumBase datum)
+        {
+            datum = (IDatumBase)null;
+            // A deleted datum is treated as no datum.
+            if (this.selectionCache.ModifiedSelection.Count > 0)
+            {
+                datum = this.selectionCache.FirstSelectedObject as IDatumBase;
+                if (datum != null && datum.IsDeleted)
+                {
+                    datum = (IDatumBase)null;
+                }
+            }
+            snapPlaneTranslate = (Geometry.IPlane)null;
+            if (datum != null)
+            {
+                snapPlaneTranslate = TransformTool.GetPlane(datum);
+            }
+            else
+            {
+                // Without a datum the translate plane comes from a planar face of the first
+                // selection near the origin, then from the selected plane.
+                INominalFace nomFace = ToolHelper.TryFindFaceFromComponentOrSolid(
+                    this.selectionCache.FirstSelectedObject, frame.Origin);
+                if (nomFace != null)
+                {
+                    snapPlaneTranslate = 
+                        nomFace.ModelerFace.GetSurface<Geometry.IPlane>();
+                }
+                if (snapPlaneTranslate == null)
+                {
+                    snapPlaneTranslate = ToolHelper.GetSelectedPlane(
+                        this.Window, this.CurrentContext);
+                }
+            }
+            snapPlaneRotate = (Geometry.IPlane)null;
+            // Rotate-plane source in priority: first face, first edge, sketch curve (mode 0 only),
+            // coordinate system, reference image whose placement is not locked.
+            IEvaluation evaluation1 = CommandHelper.GetFirstNominalFace(
+                this.selectionCache.ModifiedSelection);
+            if (evaluation1 == null)
+            {
+                evaluation1 = ToolHelper.GetFirstObject<INominalEdge>(
+                    this.selectionCache.ModifiedSelection);
+            }
+            if (evaluation1 == null && this.Mode == 0)
+            {
+                evaluation1 = ToolHelper.GetFirstObject<ISketchCurve>(
+                    this.selectionCache.ModifiedSelection);
+            }
+            if (evaluation1 == null)
+            {
+                evaluation1 = this.selectionCache.FirstSelectedObject as ICoordinateSystem;
+            }
+            if (evaluation1 == null && this.selectionCache.FirstSelectedObject is IRefImage
+                    firstSelectedObject && (firstSelectedObject.Lock & RefImageLock.Placement) != RefImageLock.Placement)
+            {
+                evaluation1 = (IEvaluation)firstSelectedObject;
+            }
+            if (evaluation1 != null && evaluation1.IsDeleted)
+            {
+                evaluation1 = (IEvaluation)null;
+            }
+            // Section-plane mode always uses the section datum for rotation; otherwise the datum
+            // found above is the last fallback.
+            IEvaluation evaluation2 = mode != TransformToolMode.SectionPlane
+                ? (evaluation1 ?? (IEvaluation)datum)
+                : (IEvaluation)this.sectionDatum;
+            // A face gives a plane at its midpoint with its normal; a datum gives its own plane;
+            // anything else leaves the rotate plane null.
+            if (evaluation2 is INominalFace nominalFace)
+            {
+                Modeler.IFace modelerFace = nominalFace.ModelerFace;
+                snapPlaneRotate = (Geometry.IPlane)new Plane((Geometry.Point3D)Modeler.FaceGeometry.MidPoint(modelerFace), (Geometry.Direction)Modeler.FaceGeometry.Normal(modelerFace));
+            }
+            else
+            {
+                if (!(evaluation2 is IDatum datum1))
+                {
+                    return;
+                }
+                snapPlaneRotate = datum1.Plane;
+            }
+        }
+
+        protected override void RemoveHandles()
+        {
+            base.RemoveHandles();
+            this.setupFromProxy = false;
+        }
+
+        public override IInteractionHandler FocusedHandle
+        {
+            get => base.FocusedHandle;
+            set
+            {
+                // Any XYZ dimension is removed before focus changes and all handles are
+                // re-enabled, since that dimension may have disabled them.
+                TransformTool.XYZDimension xyzDimension = ((IEnumerable)((UIObject)this.Window.RootUIObject).UIObjects)
+                    .OfType<TransformTool.XYZDimension>().FirstOrDefault<TransformTool.XYZDimension>();
+                if (xyzDimension != null)
+                {
+                    ((UIObject)xyzDimension).Parent.Remove((IComponent)xyzDimension);
+                    foreach (IInteractionHandler handle in this.Handles)
+                        handle.IsEnabled = true;
+                }
+                // Compared before the base setter runs, so the command handle and ruler are
+                // rebuilt only on a real focus change; a symmetric plane blocks the command handle
+                // update.
+                bool flag = this.FocusedHandle != value;
+                if (flag && this.transformCommand.SymmetricPlane == null)
+                {
+                    this.UpdateTransformCommandHandle(value as TrackTransformHandle);
+                }
+                base.FocusedHandle = value;
+                this.SetupDimensionStalkers(this.selectionCache.ModifiedSelection, null);
+                if (flag && value is TranslateHandle && this.basePoint.HasValue)
+                {
+                    this.CreateRulerDimension(false);
+                }
+                TransformTool.SetFocusedDimensionText(value, this.Handles);
+                this.UpdateDimScheme();
+            }
+        }
+
+        private static void SetFocusedDimensionText(IInteractionHandler focusedHandle, IList<IInteractionHandler> handles)
+        {
+
+            if (focusedHandle == null)
+            {
+                return;
+            }
+
+            RotateBendWallHandle walldHandle = null;
+
+            // Only the last bend-wall handle in the list is used.
+            foreach (IInteractionHandler handle in Walk.InReverse<IInteractionHandler>((IList<IInteractionHandler>)handles))
+            {
+                if (handle is RotateBendWallHandle)
+                {
+                    walldHandle = handle as RotateBendWallHandle;
+                    break;
+                }
+            }
+
+            if (walldHandle == null)
+            {
+                return;
+            }
+
+            // Focusing a translate handle clears focus from the bend wall dimension; any other
+            // handle focuses its ruler text.
+            if (focusedHandle is TranslateHandle)
+            {
+                walldHandle.RootUIObject.ClearFocus();
+
+                return;
+            }
+
+            walldHandle.RootUIObject.SetFocus(walldHandle.RulerDimension.DimensionText);
+        }
+
+        protected override void ResetHandles()
+        {
+            TransformTool.XYZDimension xyzDimension = ((IEnumerable)((UIObject)this.Window.RootUIObject).UIObjects)
+                .OfType<TransformTool.XYZDimension>().FirstOrDefault<TransformTool.XYZDimension>();
+            if (xyzDimension != null)
+            {
+                ((UIObject)xyzDimension).Parent.Remove((IComponent)xyzDimension);
+            }
+            // The focused handle is captured before removal so SetupHandles can restore focus on
+            // the new handles.
+            IInteractionHandler focusedHandle = this.FocusedHandle;
+            this.RemoveHandles();
+            this.SetupHandles(focusedHandle, xyzDimension != null);
+            // The XYZ dimension is recreated only if one was showing before the reset.
+            if (xyzDimension != null)
+            {
+                this.SetupXYZDimension();
+            }
+            this.UpdateHudPanel();
+            ((IHostWindow)this.Window).UpdateScenes();
+        }
+
+        protected override void SetupHandles() => this.SetupHandles((IInteractionHandler)null, false);
+    }
+}

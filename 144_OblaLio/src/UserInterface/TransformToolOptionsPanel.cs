@@ -1,0 +1,252 @@
+using System;
+using System.Drawing;
+using OblaLio.Collections;
+using OblaLio.Geometry;
+using OblaLio.Input;
+using OblaLio.UICommands;
+using OblaLio.Properties;
+
+namespace OblaLio.UserInterface
+{
+    internal partial class TransformToolOptionsPanel : ICommandUpdateablePanel
+    {
+        #region Constructors
+
+        /// <summary>
+        /// All three groups are built up front; their visibility is decided later in
+        /// UpdatePanelGroupExpansion.
+        /// </summary>
+        public TransformToolOptionsPanel(IDynamicToolOptionsPanel panel, ITransformToolOptions options, bool includeSubD)
+        {
+            this.panel = panel;
+
+            transformOptionsGroup = new TransformOptionsPanelGroup(panel, options, includeSubD);
+            beamOptionsGroup = new TransformBeamOptionsPanelGroup(panel);
+            subDOptionsGroup = new TransformSubDOptionsPanelGroup(panel);
+        }
+
+        #endregion
+
+        #region Inner Classes and Constructor
+
+        /// <summary>
+        /// Responsible for generating the General Options panel group of the transform
+        /// </summary>
+        private sealed partial class TransformOptionsPanelGroup : DynamicToolOptionsPanelGroupBuilder
+        {
+            /// <summary>
+            /// UICommand for the orientation dropdown button
+            /// </summary>
+            private readonly OblaLio.UICommands.UICommand orientationsButtonCommand = UICommandHelper.CreateTemporaryCommand(
+                "TransformOptionsOrientation", string.Empty,
+                OblaLio.Properties.ImageResources.CoordinateSystemImage);
+
+            /// <summary>
+            /// Option for the orientation dropdown button.
+            /// </summary>
+            private readonly IDropdownButtonOption orientationButtonItem;
+
+            /// <summary>
+            /// Creates the same temporary command before any instance exists, so it is registered
+            /// ahead of the instance field's own call.
+            /// </summary>
+            static TransformOptionsPanelGroup()
+            {
+                UICommandHelper.CreateTemporaryCommand(
+                    "TransformOptionsOrientation", string.Empty,
+                    OblaLio.Properties.ImageResources.CoordinateSystemImage);
+            }
+
+            /// <summary>
+            /// Constructor for the General Options group builder
+            /// </summary>
+            public TransformOptionsPanelGroup(IDynamicToolOptionsPanel panel, ITransformToolOptions options, bool includeSubD) : base(panel)
+            {
+                // Built before the sub-items; it is not added to SubItems here.
+                orientationButtonItem = CreateDropdownButton(orientationsButtonCommand.Name, true);
+                if (includeSubD)
+                    SubItems.Add(CreateSubDSelectorTools());
+
+                SubItems.Add(CreateMesh());
+
+                // Created first but added last, so the direction projection combo ends up at the
+                // bottom of the group.
+                var dirProjOption = CreateComboBox(Properties.OptionNames.DirectionProjection);
+                SubItems.Add(CreateMoveAxisOption(options));
+                SubItems.Add(CreateMoveAxisJointOption());
+                SubItems.Add(CreatePlaneToPlaneOption());
+                SubItems.Add(CreateJointOption());
+                SubItems.Add(CreateSelectionModes(options));
+                SubItems.Add(dirProjOption);
+
+                // Runs after all items exist, so their axis visibility matches the options.
+                UpdateMoveAxisVisibility();
+            }
+            #endregion
+
+            #region OptionsPanelGroupBuilder Implementation
+            /// <summary>
+            /// The text of the group
+            /// </summary>
+            protected override string HeaderText
+            {
+                get { return Properties.Resources.GeneralOptionsGroup; }
+            }
+
+            /// <summary>
+            /// The image of the group
+            /// </summary>
+            protected override Image HeaderImage
+            {
+                get { return OblaLio.Properties.ImageResources.ToolOptionsHeader16; }
+            }
+
+            public void CloseOrientationPopup()
+            {
+                orientationButtonItem.ClosePopup();
+            }
+
+            /// <summary>
+            /// Refreshes only when the text actually changes, which avoids redundant redraws.
+            /// </summary>
+            public void SetOrientationPopupText(string newText)
+            {
+                if (orientationsButtonCommand.Text != newText)
+                {
+                    orientationsButtonCommand.Text = newText;
+                    Refresh();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Responsible for generating the Beam Options panel group of the transform
+        /// </summary>
+        private sealed class TransformBeamOptionsPanelGroup : DynamicToolOptionsPanelGroupBuilder
+        {
+            public TransformBeamOptionsPanelGroup(IDynamicToolOptionsPanel panel) : base(panel)
+            {
+                // Defaults to unchecked, so beam geometry is not reversed unless the user asks.
+                ICheckBoxOption reverseBeamGeometry = CreateCheckBox("ReverseMoveBeamGeometry", false);
+                SubItems.Add(reverseBeamGeometry);
+            }
+
+            protected override String HeaderText
+            {
+                get { return Properties.NameResources.Beams; }
+            }
+
+            protected override Image HeaderImage
+            {
+                get { return OblaLio.Properties.ImageResources.CaeOrientBeams; }
+            }
+        }
+
+        /// <summary>
+        /// Responsible for generating the SubD panel group of the transform
+        /// </summary>
+        public sealed partial class TransformSubDOptionsPanelGroup : DynamicToolOptionsPanelGroupBuilder
+        {
+            private readonly INumericInputOption proportionalRadiusInput;
+
+            /// <summary>
+            /// Writes every edit straight to the user settings so the radius persists.
+            /// </summary>
+            private void ProportionalRadiusInput_ValueChanged(object sender, EventArgs e)
+            {
+                UserSettings.Default.SubDProportionalRadius = proportionalRadiusInput.Value;
+            }
+
+            protected override String HeaderText
+            {
+                get { return Properties.Resources.SubDOptionsGroup; }
+            }
+
+            public INumericInputOption ProportionalRadiusInput
+            {
+                get { return proportionalRadiusInput; }
+            }
+
+            /// <summary>
+            /// The input is enabled only while proportional mode is on in the user settings.
+            /// </summary>
+            public void EnableProportionalInputControls()
+            {
+                proportionalRadiusInput.Enabled = UserSettings.Default.SubDProportionalMode;
+            }
+
+            public void VisibleProportionalInputControls(bool visible)
+            {
+                proportionalRadiusInput.Visible = visible;
+            }
+        }
+        #endregion
+
+        #region Fields
+        /// <summary>
+        /// Contains construction info regarding the Option Panel
+        /// </summary>
+        private readonly TransformOptionsPanelGroup transformOptionsGroup;
+
+        /// <summary>
+        /// Contains construction info regarding the Beam Option Panel
+        /// </summary>
+        private readonly TransformBeamOptionsPanelGroup beamOptionsGroup;
+
+        /// <summary>
+        /// Contains construction info regarding the SubD Option Panel
+        /// </summary>
+        private readonly TransformSubDOptionsPanelGroup subDOptionsGroup;
+
+        /// <summary>
+        /// The SubD options panel group
+        /// </summary>
+        public TransformSubDOptionsPanelGroup SubDOptions
+        {
+            get
+            {
+                return subDOptionsGroup;
+            }
+        }
+        #endregion
+
+        #region ICommandUpdateablePanel Implementation
+        /// <summary>
+        /// Returns the list of commands that need to update their availability since they are connected to this panel.
+        /// </summary>
+        public Set<string> GetCommandsToWatch()
+        {
+            // Only beam group commands are watched; the other groups add none.
+            Set<string> commands = new Set<string>();
+            OptionsPanelCommandUpdater.FindCommands(beamOptionsGroup, commands);
+            return commands;
+        }
+        #endregion
+
+        #region Methods
+        /// <summary>
+        /// This method checks if there has to be some beam related panel displays, and updates them and the panel accordingly
+        /// </summary>
+        public void UpdatePanelGroupExpansion(IInteractionWindow window)
+        {
+            // A group is shown only when at least one of its items is enabled, and the panel
+            // refreshes once after both groups are set.
+            beamOptionsGroup.Visible = OptionsPanelCommandUpdater.IsAnySubItemEnabled(beamOptionsGroup);
+            subDOptionsGroup.Visible = OptionsPanelCommandUpdater.IsAnySubItemEnabled(subDOptionsGroup);
+            panel.Refresh();
+        }
+        #endregion
+
+        private readonly IDynamicToolOptionsPanel panel;
+
+        public void CloseOrientationPopup()
+        {
+            transformOptionsGroup.CloseOrientationPopup();
+        }
+
+        public void SetOrientationPopupText(string newText)
+        {
+            transformOptionsGroup.SetOrientationPopupText(newText);
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using OblaLio.Commands;
+using OblaLio.ObjectModel;
+using OblaLio.Properties;
+
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// Vertical constraint tool; all of its behavior comes from ConstraintTool.
+    /// </summary>
+    internal class VerticalConstraintTool : ConstraintTool
+    {
+    }
+}

@@ -1,0 +1,157 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using Melmedex.HistoryTracking.Actions;
+using Melmedex.HistoryTracking.Commands;
+using Melmedex.HistoryTracking.ViewModels;
+using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options;
+using Melmedex.Tracking.Managers;
+using PythonDerivationContracts.Expressions;
+using OblaLio.Commands.FeatureTracking.Script;
+using OblaLio.Scripting;
+using OblaLio.UICommands;
+using OblaLio.UserInterface;
+using OblaLio.ViewModels.Toolkit.Options;
+using IFeatureTrackBlockViewModel = RalvoLio.ViewModels.Script.IFeatureTrackBlockViewModel;
+using IFeatureTrackManager = RalvoLio.ViewModels.Script.IFeatureTrackManager;
+
+namespace OblaLio.ViewModels.Script
+{
+	internal partial class BlockSelector : IReplayParameterButton
+	{
+		private readonly IOblaLioFeatureTrackManager _manager;
+		private readonly IBlockBase _block;
+		private readonly IScriptParameter _parameter;
+		private readonly IBlockSelector _selector;
+		private readonly IOblaLioFeatureTrackBlockViewModel _updateable;
+		private readonly IFeatureTrackBlockContext _context;
+		private readonly UICommand _uiCommand;
+
+		public MelmedexOptionSplitButtonViewModel SplitButton { get; }
+
+		public Type Type
+		{
+			get { return _parameter.Value.Type; }
+		}
+
+		/// <summary>
+		/// Checks the menu command only while the new value is a numeric expression whose parsed
+		/// node is a bare name, that is, a reference to another value. Any other value, including
+		/// null, leaves it unchecked.
+		/// </summary>
+		private void OnChanged(object sender, ParameterValueChangingArgs args)
+		{
+			var command = UICommandManager.Instance.GetUICommand(SplitButton.CommandName);
+			if (command == null)
+				return;
+
+			var value = args.NewValue as INumericalExpressionValue;
+			command.Checked = value != null && ((IParsedNode)value).Node is INameExpression;
+		}
+
+		/// <summary>
+		/// Rebuilds the menu from scratch on every call, so repeated calls never duplicate options.
+		/// Views that are not OblaLio block view models are skipped.
+		/// </summary>
+		public void Update(IList<IFeatureTrackBlockViewBase> blocks)
+		{
+			SplitButton.Checked = false;
+			SplitButton.Options.Clear();
+			SplitButton.Orientation = OptionLayoutOrientation.Vertical;
+			foreach (var view in blocks)
+			{
+				var block = view as IOblaLioFeatureTrackBlockViewModel;
+				if (block != null)
+					SplitButton.Options.Add(CreateButton(block));
+			}
+		}
+
+		public void SetExpanded(bool value)
+		{
+			SplitButton.Expanded = value;
+		}
+
+		private void SplitButtonOnPropertyChanged(object sender, PropertyChangedEventArgs e)
+		{
+			if (e.PropertyName != "Expanded")
+				return;
+
+			// The list is rebuilt each time the Expanded property changes, on closing as well as
+			// on opening, using the selector's previous, self and next filters.
+			var blocks = _manager.GetBlocks(_updateable, _selector.Type, _selector.IncludePrevious, _selector.IncludeSelf, _selector.IncludeNext, false);
+			BlockSelectorButtonOpenAction.Instance.Record(((IFeatureTrackObject)_parameter).Moniker.ToString());
+			Update(blocks);
+		}
+
+		private void OnCommandUpdating(IFeatureTrackUpdateable updateable, object sender, EventArgs args)
+		{
+			updateable.CommandUpdate(sender, args);
+			_uiCommand.Checked = false;
+		}
+
+		private void OnBlockSelected(string text, IOblaLioFeatureTrackBlockViewModel block)
+		{
+			_uiCommand.Text = text;
+			SplitButton.Text = text;
+			SplitButton.Expanded = false;
+			_selector.SelectedBlock = ((IFeatureTrackBlockViewBase)block).Block;
+
+			IExpressionValue value;
+			// Stops before changing anything unless the selector's code yields a primitive
+			// expression value; text, button state and SelectedBlock have already been updated by
+			// then.
+			if (!ExpressionValueFactory.Instance.TryCreate(_parameter, ((ICustomInput)_selector).Code, null, out value) || !(value is IPrimitiveExpressionValue))
+				return;
+
+			ChangeParameterValueCommand.Execute(_parameter, value, null, null, false);
+			// Only a test value moves the optimization regeneration point; ordinary selections
+			// stop after the parameter change.
+			if (!_selector.IsTestValue)
+				return;
+
+			var optimizationControl = Session.Current.ScriptingContext.FeatureTrackEnvironment.FeatureTrackManager.GetOptimizationControl(_block);
+			if (optimizationControl == null)
+				return;
+
+			var monikers = Session.Current.ScriptingContext.ActiveContext.BlockDependencyTracker.WalkUp(_block.__ScriptMoniker.GetBlockMoniker());
+			var blockViews = (Session.Current.ScriptingContext.FeatureTrackEnvironment.FeatureTrackManager as IOblaLioFeatureTrackManager)?.BlockViews;
+			if (blockViews == null)
+				return;
+
+			// Among the blocks the current block depends on, picks the one that comes earliest in
+			// BlockViews. Monikers that resolve to no view or to a view absent from the list are
+			// ignored.
+			var firstIndex = int.MaxValue;
+			IFeatureTrackBlockViewModel firstBlock = null;
+			foreach (var moniker in monikers)
+			{
+				var view = ScriptBlockHelper.GetBlock(moniker, Session.Current.ScriptingContext.ActiveContext)?.__ScriptMoniker?.GetBlockMoniker().Resolve(Session.Current.ScriptingContext.FeatureTrackEnvironment.FeatureTrackContext) as IFeatureTrackBlockViewModel;
+				if (view == null)
+					continue;
+
+				var index = blockViews.IndexOf(view);
+				if (index >= 0 && index < firstIndex)
+				{
+					firstIndex = index;
+					firstBlock = view;
+				}
+			}
+
+			// Stays null when no dependency was found in BlockViews, leaving no regeneration start
+			// block.
+			optimizationControl.RegenerateFrom = ((IFeatureTrackBlockViewBase)(firstBlock as IOblaLioFeatureTrackBlockViewModel))?.Block;
+		}
+
+		/// <summary>
+		/// Only the Previewing property triggers the highlight and selection of the hovered block.
+		/// </summary>
+		private void OnBlockButtonPropertyChanged(IOblaLioFeatureTrackBlockViewModel block, PropertyChangedEventArgs args)
+		{
+			if (args.PropertyName != "Previewing")
+				return;
+
+			((IFeatureTrackBlockViewModel)block).HighLight();
+			((IFeatureTrackManager)_manager).Select(block, false, false, false);
+		}
+	}
+}

@@ -1,0 +1,42 @@
+using OblaLio.Api.V16.Scripting;
+using System.Text;
+using OblaLio.Api.V16.Scripting.Internal;
+using OblaLio.Commands;
+using OblaLio.Commands.Script;
+using OblaLio.Collections;
+using System.Collections.Generic;
+using OblaLio.UserInterface;
+
+namespace OblaLio.Api.V16.ScriptGeneration
+{
+	/// <summary>
+	/// Records one Execute call per selected beam with the same rigidity value.
+	/// </summary>
+	public class SetBeamRigidityScriptGenerator : Api.Scripting.ScriptGenerator<SetBeamRigidityCommandInitializer>
+	{
+		/// <summary>
+		/// This builder is a field, so its text persists between calls: a second GenerateScript on
+		/// the same instance also returns the lines from earlier calls.
+		/// </summary>
+		StringBuilder command = new StringBuilder();
+		public override string GenerateScript(SetBeamRigidityCommandInitializer initializer)
+		{
+			foreach (var beam in initializer.Beams)
+			{
+				if (Session.Current.ScriptingContext.ScriptRecordManager.SelectionMode == ScriptSelectionMode.Objects)
+				{
+					var input = ScriptingHelper.ToObject(beam);
+					command.AppendLine(string.Format("result = SetBeamRigidity.Execute({0}.Item, {1})", input.Name,
+						ScriptingHelper.GenerateCodeForParameter(initializer.Rigidity)));
+				}
+				else
+				{
+					command.AppendLine(string.Format("beam = {0}", ScriptingHelper.GenerateSelection(ListHelper.List((ISelectionPoint)beam))));
+					command.AppendLine(string.Format("result = SetBeamRigidity.Execute(beam, {0})", ScriptingHelper.GenerateCodeForParameter(initializer.Rigidity)));
+				}
+			}
+
+			return command.ToString();
+		}
+	}
+}

@@ -1,0 +1,39 @@
+#pragma warning disable 1591
+namespace OblaLio.Api.V16.Scripting.Commands.CommandOptions
+{
+    using System;
+    using SCUserInterface = OblaLio.UserInterface;
+
+    /// <summary>
+    /// Options for FacetSmooth command
+    /// </summary>
+    public class FacetSmoothOptions
+    {
+
+        /// <summary>
+        /// Default value for angle tolerance
+        /// </summary>
+        public static readonly double DefaultAngleTolerance = Math.PI / 3;
+
+        /// <inheritdoc cref="SCUserInterface.SmoothMeshDialog.Regularize"/>
+        public bool Regularize { get; set; }
+
+        /// <inheritdoc cref="SCUserInterface.SmoothMeshDialog.LocalSmoothing"/>
+        public bool LocalSmoothing { get; set; }
+
+        /// <inheritdoc cref="SCUserInterface.SmoothMeshDialog.AngleTolerance"/>
+        public double AngleTolerance { get; set; }
+
+        /// <summary>
+        /// Create an instance of FacetSmoothOptions
+        /// </summary>
+        public FacetSmoothOptions()
+        {
+            // AngleTolerance is not assigned here, so it stays 0 until the caller sets it.
+            // DefaultAngleTolerance (pi/3, about 1.047 rad, which is 60 degrees) is not applied
+            // automatically.
+            Regularize = false;
+            LocalSmoothing = false;
+        }
+    }
+}

@@ -1,0 +1,29 @@
+namespace OblaLio.Api.V16.Scripting.Commands.CommandOptions
+{
+    public class SetColorOptions
+    {
+        public SetColorOptions()
+        {
+            // By default, faces are coloured per face and edges per body. RandomSeed 0 is only the
+            // initial value.
+            UseAlpha = true;
+            Exact = true;
+            RandomColor = false;
+            RandomSeed = 0;
+            FaceColorTarget = FaceColorTarget.Face;
+            EdgeColorTarget = EdgeColorTarget.Body;
+        }
+
+        public bool UseAlpha { get; set; }
+
+        public bool Exact { get; set; }
+
+        public bool RandomColor { get; set; }
+
+        public int RandomSeed { get; set; }
+
+        public FaceColorTarget FaceColorTarget { get; set; }
+
+        public EdgeColorTarget EdgeColorTarget { get; set; }
+    }
+}

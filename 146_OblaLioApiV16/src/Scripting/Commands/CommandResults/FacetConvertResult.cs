@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+
+namespace OblaLio.Api.V16.Scripting.Commands.CommandResults
+{
+    /// <summary>
+    /// The result of FacetConvert.
+    /// </summary>
+    public class FacetConvertResult : CommandResult
+    {
+        /// <summary>
+        /// Created bodies.
+        /// </summary>
+        public ICollection<IDesignMesh> CreatedBodies { get; private set; }
+
+        internal FacetConvertResult(bool success, ICollection<OblaLio.IMesh> subject = null) : base(success)
+        {
+
+            if (null != subject)
+            {
+                // When subject is null, CreatedBodies is left null instead of empty.
+                this.CreatedBodies = DesignMeshGeneral.Wrap(subject);
+            }
+
+        }
+    }
+}

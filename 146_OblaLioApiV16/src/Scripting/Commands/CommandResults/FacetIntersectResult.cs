@@ -1,0 +1,24 @@
+namespace OblaLio.Api.V16.Scripting.Commands.CommandResults
+{
+    /// <summary>
+    /// The result of FacetIntersect.
+    /// </summary>
+    public class FacetIntersectResult : CommandResult
+    {
+        /// <summary>
+        /// Created body.
+        /// </summary>
+        public IDesignMesh CreatedBody { get; private set; }
+
+        internal FacetIntersectResult(bool success, OblaLio.IMesh subject = null) : base(success)
+        {
+
+            if (null != subject)
+            {
+                // When subject is null, CreatedBody stays null.
+                this.CreatedBody = DesignMeshGeneral.Wrap(subject);
+            }
+
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using OblaLio.Api.V16.Scripting;
+
+namespace OblaLio.Api.V16.Scripting.Commands.CommandResults
+{
+    /// <summary>
+    /// Managed CommandResult object
+    /// Result of the Planar Body command script run
+    /// </summary>
+    public class PlanarBodyResult : CommandResult
+    {
+        /// <summary>
+        /// Output body if command succeeds
+        /// Null if command does not succeed
+        /// </summary>
+        public IDocObject CreatedBody { get; private set; }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="PlanarBodyResult"/> class.
+        /// </summary>
+        /// <param name="success">Whether the command succeeded.</param>
+        /// <param name="subject">The created planar body, if the command succeeded.</param>
+        public PlanarBodyResult(bool success, IDesignBody? subject = null)
+            : base(success)
+        {
+            // CreatedBody stays null when no planar body is given.
+            if (subject != null)
+            {
+                // The subject is already an IDesignBody, so it is stored as passed, unlike the
+                // nominal-body results that wrap.
+                CreatedBody = subject;
+            }
+        } // end Constructor
+    } // end PlanarBodyResult
+}

@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+namespace OblaLio.Api.V16.Scripting.Commands.CommandResults
+{
+    public class WorkpieceResult : CommandResult
+    {
+        public ICollection<IDesignBody> CreatedBodies { get; private set; }
+
+        internal WorkpieceResult(bool success,  ICollection<IDesignBody> subject = null) : base(success)
+        {
+
+            // If subject is null, CreatedBodies stays null rather than becoming an empty
+            // collection.
+            if (null != subject)
+            {
+                this.CreatedBodies = subject;
+            }
+
+        }
+    }
+}

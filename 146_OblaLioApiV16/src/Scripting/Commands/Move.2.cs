@@ -1,0 +1,3 @@
+namespace OblaLio.Api.V16.Scripting.Commands
+{
+}

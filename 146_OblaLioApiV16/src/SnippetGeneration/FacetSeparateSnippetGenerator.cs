@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using OblaLio.Api.Scripting;
+
+namespace OblaLio.Api.V16.SnippetGeneration
+{
+    /// <exclude />
+    public class FacetSeparateSnippetGenerator : SnippetGenerator
+    {
+        /// <summary>
+        /// Supplies one example that separates the faceted body in the active selection into its
+        /// pieces.
+        /// </summary>
+        static public void BuildSnippets()
+        {
+            Snippets = new List<Snippet>
+                {
+                    new Snippet("Separate Selection", @"Facet\Separate","result = FacetSeparate.Create(Selection.GetActive())", "Separates selected faceted body."),
+                };
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using ScriptFoundation.Source;
+
+namespace OblaLio.Api.V17.Scripting.Commands.CommandOptions
+{
+    /// <summary>
+    /// Values are numbered from zero in declaration order, so Normal is 0 and Reverse is 1; a
+    /// script that stores the number depends on this order.
+    /// </summary>
+    public enum ArcSense
+    {
+        Normal,
+        Reverse,
+    }
+}

@@ -1,0 +1,16 @@
+using ScriptFoundation.Source;
+
+namespace OblaLio.Api.V17.Scripting.Commands.CommandOptions
+{
+    /// <summary>
+    /// Rectangular is 0 and is the default value; Automatic is last at 4.
+    /// </summary>
+    public enum IcepakGrilleType
+    {    
+        Rectangular,
+        Circular,
+        Polygonal,
+        InclinedRectangular,
+        Automatic
+    }
+}

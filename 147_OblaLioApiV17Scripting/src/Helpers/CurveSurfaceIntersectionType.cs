@@ -1,0 +1,14 @@
+using ScriptFoundation.Source;
+
+namespace OblaLio.Api.V17.Scripting.Helpers
+{
+	/// <summary>
+	/// NoIntersection is 0 and is the default result.
+	/// </summary>
+	public enum CurveSurfaceIntersectionType
+	{
+		NoIntersection,
+		Intersection,
+		Overlap
+	}
+}

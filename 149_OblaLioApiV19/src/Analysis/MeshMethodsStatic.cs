@@ -1,0 +1,473 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Windows.Forms;
+using OblaLio.ElroNia;
+using OblaLio.ElroNia.ComponentReferences;
+using OblaLio.Api.V19.Analysis;
+using OblaLio.Api.V19.Scripting;
+using OblaLio.BlockModeler;
+using OblaLio.Collections;
+using OblaLio.Commands;
+using OblaLio.Geometry;
+using OblaLio.UICommands;
+using OblaLio.UserInterface;
+using Melmedex.Common.Interop.AnsCoreObjects.IrmGeoSvc;
+using Melmedex.Common.Interop.AnsCoreObjects.IrmGeoEnt;
+using Melmedex.Common.Interop.AnsCoreObjects.IrmPTools;
+using Melmedex.Common.Interop.HydraMesh.HydraIntgMntcServer;
+using IHMVerPTools = Melmedex.Common.Interop.HydraMesh.HydraIntgMntcServer;
+using IHMPTools = Melmedex.Common.Interop.AnsCoreObjects.IrmPTools;
+using IHMPntSet = Melmedex.Common.Interop.AnsCoreObjects.IrmPTools.IrmPTools;
+using IHMGeoEnt = Melmedex.Common.Interop.AnsCoreObjects.IrmGeoEnt;
+using IHMGeoSvc = Melmedex.Common.Interop.AnsCoreObjects.IrmGeoSvc;
+using Melmedex.Common.Interop.HydraMesh;
+using IHM = Melmedex.Common.Interop.HydraMesh;
+using OblaLio.Api.V19;
+
+namespace OblaLio.Api.V19.Analysis
+{
+    /// <summary>
+    /// Server-side implementation of the mesh API; every method unwraps the public wrappers to
+    /// document objects before touching the mesh modeler.
+    /// </summary>
+    internal class MeshMethodsStatic : RemoteStatic
+    {
+        private static readonly WrapperCreator<object, Base> meshNodeCreator = new MeshNode.Creator();
+        private static readonly WrapperCreator<object, Base> bodyMeshCreator = new BodyMesh.Creator();
+        private static readonly WrapperCreator<object, Base> hexWrapperCreator = new HexaBlocking.Creator();
+
+        /// <summary>
+        /// Wraps the region mesh configuration of the given document, which covers the whole
+        /// assembly.
+        /// </summary>
+        public AssemblyMesh GetAssemblyMesh(Document document)
+        {
+            var docOrig = Document.Unwrap("document", document);
+            return AssemblyMesh.Wrap(MelmedexSessionModelManager.Instance.GetDocMeshModeler((IDocument)docOrig).RegionMeshConfig);
+        }
+        #region  Export Mesh Methods
+
+        /// <summary>
+        /// Each export saves the active window's document; only the format name passed to
+        /// BlockingHelper.SaveMesh differs between these methods.
+        /// </summary>
+        public int SaveFluentMesh(string path)
+        {
+            return BlockingHelper.SaveMesh((OblaLio.Document)Window.Unwrap("window", Window.ActiveWindow).Document, path, "Fluent", true);
+        }
+
+        public int SaveCGNS(string path)
+        {
+            return BlockingHelper.SaveMesh((OblaLio.Document)Window.Unwrap("window", Window.ActiveWindow).Document, path, "CGNS", true);
+        }
+
+        public int SaveMELMEDEX(string path)
+        {
+            return BlockingHelper.SaveMesh((OblaLio.Document)Window.Unwrap("window", Window.ActiveWindow).Document, path, "MELMEDEX", true);
+        }
+
+        public int SaveDYNA(string path)
+        {
+            return BlockingHelper.SaveMesh((OblaLio.Document)Window.Unwrap("window", Window.ActiveWindow).Document, path, "LS-DYNA", true);
+        }
+
+
+        #endregion  Export Mesh Methods
+        /// <summary>
+        /// Returns null when the object's part has no region mesh, or when looking it up throws.
+        /// </summary>
+        public BodyMesh GetBodyMesh(IDocObject obj)
+        {
+            var docOrig = Document.Unwrap("document", obj.Document);
+            var modelingData = MelmedexSessionModelManager.Instance.GetDocModelingData((IDocument)docOrig);
+            var modelManager = modelingData.DocumentModelManager;
+            var meshModeler = modelingData.DocumentMeshModeler;
+            // With advanced tools on, the region mesh may not exist yet for blockings, so it is
+            // ensured before the lookup.
+            if (UserSettings.Default.BlockingSettings.EnableAdvancedTools)
+            {
+                BlockingHelper.EnsureRegionMeshExistsForBlockings(Window.Unwrap("window", Window.ActiveWindow), false);
+            }
+            var origObj = DocObjectGeneral.Unwrap("obj", obj);
+            IMelmedexTopologyReference topologyReference = modelManager.QueryHelper.GetTopologyReferenceFromMoniker((IMoniker)origObj.Moniker);
+            IRegionMesh regionMesh = null;
+            // A lookup failure is treated the same as a missing mesh, so callers see null rather
+            // than an exception.
+            try
+            {
+                regionMesh = meshModeler.RegionMeshConfig.GetRegionMesh(topologyReference.PartId);
+            }
+            catch(Exception)
+            {
+                regionMesh = null;
+            }
+
+            if (regionMesh is null)
+            {
+                return null;
+            }
+
+            IPrincipalRegionMesh principalRegionMesh = regionMesh.GetPrincipalRegionMesh(topologyReference.ReferenceId);
+            return (BodyMesh)bodyMeshCreator.CreateWrapper((object)principalRegionMesh);
+        }
+
+        /// <summary>
+        /// Only the first blocking child is used; any further blockings on the object are ignored.
+        /// </summary>
+        public HexaBlocking GetHexaBlocking(IDocObject obj)
+        {
+            var firstBlocking = DocObjectGeneral.Unwrap("obj", obj).GetChildren<IBlocking>().FirstOrDefault();
+            if (firstBlocking is null)
+                return null;
+
+            var blocking = firstBlocking.GetHexaBlocking();
+            // Called before wrapping, and its result is discarded.
+            blocking.GetPreMeshInfo();
+            return (HexaBlocking)hexWrapperCreator.CreateWrapper((object)blocking);
+        }
+
+        /// <summary>
+        /// Does nothing when the object has no blocking child.
+        /// </summary>
+        public void UpdateBlocking(IDocObject obj)
+        {
+            var firstBlocking = DocObjectGeneral.Unwrap("obj", obj).GetChildren<IBlocking>().FirstOrDefault();
+            if (firstBlocking is null)
+                return;
+
+            firstBlocking.UpdateBlockEntities(false, true);
+        }
+
+        /// <summary>
+        /// Returns an empty list, never null, when there is no region mesh or the topology is not a
+        /// body, face or edge.
+        /// </summary>
+        public ICollection<MeshNode> GetNodesForTopology(IDocObject obj)
+        {
+            var docOrig = Document.Unwrap("document", obj.Document);
+            var modelingData = MelmedexSessionModelManager.Instance.GetDocModelingData((IDocument)docOrig);
+            var modelManager = modelingData.DocumentModelManager;
+            var meshModeler = modelingData.DocumentMeshModeler;
+            var origObj = DocObjectGeneral.Unwrap("obj", obj);
+
+            List<MeshNode> meshNodes = new List<MeshNode>();
+            IAnsMINTColl SrcColl = null;
+
+            IMelmedexTopologyReference topologyReference = modelManager.QueryHelper.GetTopologyReferenceFromMoniker((IMoniker)origObj.Moniker);
+            IRegionMesh regionMesh = null;
+            try
+            {
+                regionMesh = meshModeler.RegionMeshConfig.GetRegionMesh(topologyReference.PartId);
+            }
+            catch (Exception)
+            {
+                regionMesh = null;
+            }
+
+            if (regionMesh is null)
+            {
+                return meshNodes;
+            }
+
+            // Each topology type has its own element info collection, but all three yield node ids
+            // through IdList.
+            if(topologyReference.TopologyType == eTopologyType.BODY)
+            {
+                IVolElemInfoColl pVolElemInfoColl;
+
+                regionMesh.GetVolElemInfoCollByRef(topologyReference.ReferenceId, ElementInfoEnum.AnsElemInfoNodeNums, out pVolElemInfoColl);
+                pVolElemInfoColl.IdList(out SrcColl);
+            }
+            else if(topologyReference.TopologyType == eTopologyType.FACE)
+            {
+                var regionMeshFaceCollectionInfo = regionMesh.GetFaceElemInfoCollByRef(topologyReference.ReferenceId, ElementInfoEnum.AnsElemInfoNodeNums);
+                regionMeshFaceCollectionInfo.IdList(out SrcColl);
+            }
+            else if (topologyReference.TopologyType == eTopologyType.EDGE)
+            {
+                IEdgeElemInfoColl pEdgeElemInfoColl;
+
+                regionMesh.GetEdgeElemInfoCollByRef(topologyReference.ReferenceId, ElementInfoEnum.AnsElemInfoNodeNums, out pEdgeElemInfoColl);
+                pEdgeElemInfoColl.IdList(out SrcColl);
+            }
+
+            if (SrcColl is null)
+            {
+                return meshNodes;
+            }
+
+            ulong count = SrcColl.Count;
+            // The collection is indexed from 1, so the loop runs 1..count inclusive; with count 3
+            // it reads indices 1, 2 and 3.
+            for (uint i = 1; i <= count; i++)
+            {
+                ulong node_id = SrcColl[(ulong)i];
+                var nodeInfo = regionMesh.GetNodeInfo(NodeInfoEnum.AnsNodeInfoElemNums, node_id);
+
+                meshNodes.Add((MeshNode)meshNodeCreator.CreateWrapper(nodeInfo));
+            }
+
+            return meshNodes;
+        }
+
+        /// <summary>
+        /// Splits the selection into direct (AMI) meshing and block meshing, then runs each as one
+        /// undoable command array.
+        /// </summary>
+        public void CreateMesh(Window window, ICollection<IDocObject> objects)
+        {
+            var winOrig = Window.Unwrap("window", window);
+            var origObjects = DocObjectGeneral.Unwrap("objects", objects);
+
+            // Windows and objects are captured.
+            if (origObjects.FirstOrDefault() is null)
+            {
+                return;
+            }
+
+            // Meshing may be loaded on demand, so it is enabled before any meshing command is
+            // built.
+            InitializeDelayedLoadedMeshing();
+
+            // Split up user selection by type.
+            var inputBodies = origObjects.OfType<INominalBody>().ToList();
+            var inputFaces = origObjects.OfType<INominalFace>().ToList();
+            var inputMeshes = origObjects.OfType<IMesh>().ToList();
+
+            List<ICommand> printCommand = new List<ICommand> { };
+            List<ICommand> blockCommand = new List<ICommand> { } ;
+            // Bodies for each type of meshing to be executed.
+            var bodySet = inputBodies.GetBodiesforDirectMeshing(); // for AMI Meshing
+            var blockBodySet = inputBodies.GetBodiesforBlockMeshing(); // for Blocking Meshing
+            var faceBodySet = inputFaces.GetBodiesforBlockMeshing(); // for Blocking Meshing
+
+            // Body settings are initialised for the selected bodies; selected faces are only used
+            // when no bodies were selected.
+            if (inputBodies.Any())
+            {
+                printCommand.Add(winOrig.CalculateDefaultsAndInitializeBodySettings(inputBodies));
+            }
+            else
+                if (faceBodySet.Any())
+            {
+                blockCommand.Add(winOrig.CalculateDefaultsAndInitializeBodySettings(faceBodySet));
+            }
+
+            // If neither set picks up a body, every selected body falls back to direct meshing.
+            if (!bodySet.Any() && !blockBodySet.Any() && !faceBodySet.Any())
+            {
+                // When no body commands are to be executed,
+                // create AMI Meshing commands for all input bodies.
+                bodySet.AddUnique(inputBodies); // for AMI Meshing
+            }
+
+            if (bodySet.Any())
+            {
+                // AMI Meshing for Bodies. (body-by-body)
+                List<IEvaluation> evalBodies = new List<IEvaluation>();
+                foreach (INominalBody body in bodySet)
+                {
+                    evalBodies.Add((IEvaluation)body);
+                }
+
+                printCommand.Add(new AmiMeshBodiesCommand(winOrig, evalBodies));
+
+
+                // The mesh is refreshed only if the command array ran.
+                if (Session.Current.ExecuteCommand(
+                     CommandArrayCommand.MakeCommandFromCommands(printCommand, "Add Bodies")))
+                {
+                    UpdateMesh();
+                }
+            }
+
+            // Startup Toolset(Blocking) or Melmedex Standard Toolset.
+            if (blockBodySet.Any() || faceBodySet.Any() || inputMeshes.Any())
+            {
+                {
+                    // Auto blocking is preferred when faces were selected, or when no selected
+                    // body is solid.
+                    var startupMeshModePreference = faceBodySet.Any();
+                    var hasSolidBodies = inputBodies.Any(item => item is not null && AmiMeshSettingsHelper.IsSolidBody(item));
+                    if (!startupMeshModePreference && !hasSolidBodies)
+                    {
+                        startupMeshModePreference = true;
+                    }
+
+                    // Selected faces override the body-based blocking set, so bodies owning those
+                    // faces are blocked instead.
+                    if (faceBodySet.Any())
+                    {
+                        blockBodySet = faceBodySet;
+                    }
+                    // Run Blocking
+                    {
+                        var vBodies = new Collection<INominalBody>();
+                        var vNoHoleFaces = new Collection<INominalFace>();
+                        var vSweepSourceFaces = new Collection<INominalFace>();
+                        BlockingDecompositionType? decompositionType = BlockingDecompositionType.Hex; //ant_hex default value Type
+                        double? defeaturingTolerance = null;
+                        BlockingInitType blockingInitType = BlockingInitType.ProtoType; //default is protoType
+                        bool generateAnnulusMesh = false;
+                        string targetMeshFolder = null;
+                        var logFile = BlockingDebugOptions.CreateLogFile;
+
+                        foreach (INominalBody body in blockBodySet)
+                        {
+                            var settings = AnalysisMeshBodySettings.GetSettings(body);
+
+                            decompositionType = settings.BlockingDecomposition;
+
+                            blockingInitType = BlockingHelper.GetBlockingInitType(body, decompositionType);
+                            if (blockingInitType == BlockingInitType.ProtoType && startupMeshModePreference)
+                            {
+                                blockingInitType = BlockingInitType.AutoBlocking;
+                            }
+                            // When solid bodies are present, a body that would be auto-blocked is
+                            // left out of blocking.
+                            if (hasSolidBodies && blockingInitType == BlockingInitType.AutoBlocking) continue;
+                            vBodies.AddUnique(body);
+
+                            // Gather info for block body.
+                            if (inputFaces.Any() && AmiMeshSettingsHelper.IsSolidBody(body))
+                            {
+                                if (blockingInitType == BlockingInitType.AutoBlocking)
+                                {
+                                    // Selected faces on the same body become no-hole faces, and
+                                    // only for auto blocking.
+                                    foreach (INominalFace face in inputFaces)
+                                    {
+                                        if (body == face.Parent)
+                                        {
+                                            vNoHoleFaces.AddUnique(face);
+                                        }
+                                    }
+                                }
+                            }
+
+                            vSweepSourceFaces.AddUnique(settings.SweepSourceFaces);
+
+                            // -1 stands for "no tolerance set" when the body has none.
+                            double defeaturingToleranceSetting = settings.DefeaturingTolerance.HasValue ? settings.DefeaturingTolerance.Value : -1;
+
+                            // Defeaturing tolerance is the same for all Blocking bodies.
+                            if (!defeaturingTolerance.HasValue)
+                            {
+                                defeaturingTolerance = defeaturingToleranceSetting;
+                            }
+
+                            // Once annulus meshing is on, it stays on; any later body, even one
+                            // with the setting false, keeps it true.
+                            if (generateAnnulusMesh == false && settings.CreateOGridInflation.HasValue)
+                            {
+                                generateAnnulusMesh = settings.CreateOGridInflation.Value;
+                            }
+                            else
+                            {
+                                generateAnnulusMesh = true;
+                            }
+                        }
+
+                        //Give the mesh defeaturing tolerance if there are no block bodies
+                        if (inputMeshes.Any() && defeaturingTolerance == null)
+                        {
+                            defeaturingTolerance = -1;
+                        }
+                        var mappingType = BlockingHelper.GetMappingType(decompositionType);
+
+                        // The blocking command always uses the last body's decomposition and init
+                        // type, even when vBodies is empty.
+                        blockCommand.Add(new CreateBlockingCommand(InteractionWindow.ActiveWindow, vBodies, inputMeshes, vNoHoleFaces, vSweepSourceFaces, blockingInitType, mappingType, generateAnnulusMesh, logFile, targetMeshFolder, defeaturingTolerance.Value, false, null, false, 0, 0, false));
+
+                        if (blockCommand.Any())
+                        {
+                            Session.Current.ExecuteCommand(CommandArrayCommand.MakeCommandFromCommands(blockCommand, "Add Blockbodies"));
+                        }
+                        
+                        // Without advanced tools, the region mesh is created for the new blockings
+                        // right away.
+                        if (UserSettings.Default.BlockingSettings.EnableAdvancedTools == false)
+                        {
+                            BlockingHelper.EnsureRegionMeshExistsForBlockings(winOrig, false);
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Returns early when there is no document or mesh modeler, so this can be called before
+        /// meshing is set up.
+        /// </summary>
+        public void UpdateMesh()
+        {
+            var window = Window.Unwrap("window", Window.ActiveWindow);
+            var document = (OblaLio.Document)window.Document;
+
+            if (document is null)
+            {
+                return;
+            }
+
+            if (MelmedexSessionModelManager.Instance.GetDocMeshModeler(document) is null)
+            {
+                return;
+            }
+
+            InitializeDelayedLoadedMeshing();
+
+            // Background meshing stays off during the refresh and goes back to its earlier state
+            // afterwards, even if the refresh throws.
+            using (new BackgroundMeshingDisabler())
+            {
+                {
+                    AmiMeshHelper.UpdateTrackers(true);
+                    AmiMeshHelper.UpdateMesh(document);
+                    BlockingHelper.UpdateBlockingsMeshDisplay(document);
+                    if (UserSettings.Default.BlockingSettings.EnableAdvancedTools == false)
+                    {
+                        BlockingHelper.EnsureRegionMeshExistsForBlockings(window, true);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Does nothing unless delayed loading is on and the enable command is registered.
+        /// </summary>
+        public void InitializeDelayedLoadedMeshing()
+        {
+            if (!IncubatorOptions.MelmedexMeshingIntegrationDelayedLoad)
+            {
+                return;
+            }
+
+            if (UICommandManager.Instance.GetUICommand("Ami.EnableMeshing") is not null)
+            {
+                UICommandManager.Instance.ExecuteUICommand("Ami.EnableMeshing");
+            }
+        }
+
+        /// <summary>
+        /// Saves the background-meshing flag, sets it to true, and puts the saved value back when
+        /// disposed.
+        /// </summary>
+        internal class BackgroundMeshingDisabler : IDisposable
+        {
+            private readonly bool _isBackgroundMeshingDisabled;
+            public BackgroundMeshingDisabler()
+            {
+                _isBackgroundMeshingDisabled = AmiMeshHelper.GetDisableMeshingBackground();
+                AmiMeshHelper.SetDisableMeshingBackground(true);
+            }
+
+            public void Dispose()
+            {
+                AmiMeshHelper.SetDisableMeshingBackground(_isBackgroundMeshingDisabled);
+            }
+        }
+    }
+}

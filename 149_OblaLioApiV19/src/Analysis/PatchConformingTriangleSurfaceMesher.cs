@@ -1,0 +1,11 @@
+namespace OblaLio.Api.V19.Analysis
+{
+    /// <summary>
+    /// Algorithm for patch-conforming triangle surface meshing.
+    /// </summary>
+    public enum PatchConformingTriangleSurfaceMesher
+    {
+        AutomaticallyDetermined,
+        AdvancingFront
+    }
+}

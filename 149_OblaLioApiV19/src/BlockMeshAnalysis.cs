@@ -1,0 +1,114 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using OblaLio.Api.V19.Extensibility;
+using OblaLio.Scripting;
+
+namespace OblaLio.Api.V19
+{
+	/// <summary>Mesh analysis of a design body, giving the node and element counts of its mesh.</summary>
+	public class BlockMeshAnalysis : DocObject, IBlockMeshAnalysis
+	{
+		/// <summary>
+		/// Only the Creator and the static Wrap path build instances, so each subject is wrapped
+		/// through the shared registry.
+		/// </summary>
+		internal BlockMeshAnalysis(OblaLio.IAnalysisMeshAspect subject) : base(subject) { }
+
+		/// <summary>
+		/// Resolved through Unwrap on every use, so a wrapper whose document object is gone fails
+		/// here instead of acting on a stale reference.
+		/// </summary>
+		private OblaLio.IAnalysisMeshAspect Subject { get { return (OblaLio.IAnalysisMeshAspect)Unwrap("this", this); } }
+
+		internal static new BlockMeshAnalysis Wrap(OblaLio.IAnalysisMeshAspect subject)
+		{
+			// The cast holds only while this class's Creator is registered for
+			// IAnalysisMeshAspect.
+			return (BlockMeshAnalysis)DocObject.Wrap(subject);
+		}
+		internal static new System.Collections.Generic.ICollection<BlockMeshAnalysis> Wrap(System.Collections.Generic.ICollection<OblaLio.IAnalysisMeshAspect> subjects)
+		{
+			return OblaLio.Collections.CollectionHelper.ToArray(subjects, new System.Converter<OblaLio.IAnalysisMeshAspect, BlockMeshAnalysis>(BlockMeshAnalysis.Wrap));
+		}
+		internal static new System.Collections.Generic.IList<BlockMeshAnalysis> Wrap(System.Collections.Generic.IList<OblaLio.IAnalysisMeshAspect> subjects)
+		{
+			return OblaLio.Collections.CollectionHelper.ToArray(subjects, new System.Converter<OblaLio.IAnalysisMeshAspect, BlockMeshAnalysis>(BlockMeshAnalysis.Wrap));
+		}
+		internal static new OblaLio.IAnalysisMeshAspect Unwrap(string argName, BlockMeshAnalysis wrapper)
+		{
+			return (OblaLio.IAnalysisMeshAspect)DocObject.Unwrap(argName, (DocObject)wrapper);
+		}
+		internal static new System.Collections.Generic.ICollection<OblaLio.IAnalysisMeshAspect> Unwrap(string argName, System.Collections.Generic.ICollection<BlockMeshAnalysis> wrappers)
+		{
+			return OblaLio.Collections.CollectionHelper.ToArray(wrappers, wrapper => BlockMeshAnalysis.Unwrap(argName, wrapper));
+		}
+		internal static new System.Collections.Generic.IList<OblaLio.IAnalysisMeshAspect> Unwrap(string argName, System.Collections.Generic.IList<BlockMeshAnalysis> wrappers)
+		{
+			return OblaLio.Collections.CollectionHelper.ToArray(wrappers, wrapper => BlockMeshAnalysis.Unwrap(argName, wrapper));
+		}
+		/// <summary>Creates a copy of the communication wrapper still pointing to the original document object</summary>
+		public OblaLio.Api.V19.Moniker<OblaLio.Api.V19.BlockMeshAnalysis> Moniker
+		{
+			// Typed to the concrete class; the explicit Moniker below serves callers holding the
+			// interface.
+			get { return OblaLio.Api.V19.Moniker<OblaLio.Api.V19.BlockMeshAnalysis>.GetMoniker(Subject); }
+		}
+		OblaLio.Api.V19.Moniker<OblaLio.Api.V19.IBlockMeshAnalysis> OblaLio.Api.V19.IBlockMeshAnalysis.Moniker
+		{
+			get { return OblaLio.Api.V19.Moniker<OblaLio.Api.V19.IBlockMeshAnalysis>.GetMoniker(Subject); }
+		}
+		/// <summary>
+		/// The master analysis is its own Master.
+		/// </summary>
+		OblaLio.Api.V19.BlockMeshAnalysis OblaLio.Api.V19.IBlockMeshAnalysis.Master { get { return this; } }
+		/// <summary>
+		/// Masters have no original, so Original is null.
+		/// </summary>
+		OblaLio.Api.V19.IBlockMeshAnalysis OblaLio.Api.V19.IBlockMeshAnalysis.Original { get { return null; } }
+		/// <summary>Gets a wrapper instance pointing to the specified occurrence of the current object</summary>
+		/// <param name="instancePath">A list of instances that identifies the occurrence to access</param>
+		/// <returns>A wrapper instance pointing to the specified occurrence of the current object</returns>
+		public OblaLio.Api.V19.IBlockMeshAnalysis GetOccurrence(System.Collections.Generic.IList<OblaLio.Api.V19.Instance> instancePath)
+		{
+			return (OblaLio.Api.V19.IBlockMeshAnalysis)base.GetOccurrence(instancePath);
+		}
+		/// <summary>Gets a wrapper instance pointing to the specified occurrence of the current object</summary>
+		/// <param name="instance">The single instance that identifies the occurrence to access</param>
+		/// <returns>A wrapper instance pointing to the specified occurrence of the current object</returns>
+		public OblaLio.Api.V19.IBlockMeshAnalysis GetOccurrence(OblaLio.Api.V19.Instance instance)
+		{
+			return (OblaLio.Api.V19.IBlockMeshAnalysis)base.GetOccurrence(instance);
+		}
+		/// <summary>Gets a wrapper instance pointing to the occurrence in the same context as the specified object</summary>
+		/// <param name="companionOcc">An object in the context to find the occurrence for</param>
+		/// <returns>A wrapper instance pointing to the occurrence of the current object in the same context as the specified object, if there is one; Null otherwise</returns>
+		public OblaLio.Api.V19.IBlockMeshAnalysis GetOccurrence(OblaLio.Api.V19.IDocObject companionOcc)
+		{
+			return (OblaLio.Api.V19.IBlockMeshAnalysis)base.GetOccurrence(companionOcc);
+		}
+		/// <summary>Returns the design body that is the parent of the mesh analysis</summary>
+		public new OblaLio.Api.V19.DesignBody Parent { get { return (OblaLio.Api.V19.DesignBody)base.Parent; } }
+		/// <summary>Returns the number of nodes in the mesh.</summary>
+		public int NodeCount { get { return RemoteObject.Result<int>(RemoteObject.Access.Read, RemoteObject.UseThread.Main, () => Subject.NodeCount); } }
+		/// <summary>Returns the number of elements in the mesh.</summary>
+		public int ElementCount { get { return RemoteObject.Result<int>(RemoteObject.Access.Read, RemoteObject.UseThread.Main, () => Subject.ElementCount); } }
+		/// <summary>
+		/// Explicit interface form returns the same DesignBody, typed as IDesignBody.
+		/// </summary>
+		OblaLio.Api.V19.IDesignBody OblaLio.Api.V19.IBlockMeshAnalysis.Parent { get { return this.Parent; } }
+		/// <summary>
+		/// Registers this creator for master mesh analysis subjects; occurrences are wrapped by
+		/// BlockMeshAnalysisGeneral.
+		/// </summary>
+		[Extension(typeof(OblaLio.IAnalysisMeshAspect))]
+		internal class Creator : OblaLio.Api.V19.Extensibility.WrapperCreator<OblaLio.IEvaluation, OblaLio.Api.V19.IDocObject>
+		{
+			public override OblaLio.Api.V19.IDocObject CreateWrapper(OblaLio.IEvaluation subject)
+			{
+				return new BlockMeshAnalysis((OblaLio.IAnalysisMeshAspect)subject);
+			}
+		}
+	}
+}

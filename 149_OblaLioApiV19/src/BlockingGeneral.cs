@@ -1,0 +1,157 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using OblaLio.Api.V19.Extensibility;
+using OblaLio.Scripting;
+using OblaLio.Api.V19.Database;
+
+namespace OblaLio.Api.V19
+{
+	/// <summary>
+	/// Occurrence form of a blocking; Blocking covers the master itself, so members that return
+	/// concrete types here go through Master.
+	/// </summary>
+	internal class BlockingGeneral : OblaLio.Api.V19.DocObjectGeneral, OblaLio.Api.V19.IBlocking
+	{
+		/// <summary>
+		/// Hides the base RawSubject with the occurrence type; the cast throws if the wrapped
+		/// subject is not an IBlockingOcc.
+		/// </summary>
+		internal new OblaLio.IBlockingOcc RawSubject { get { return (OblaLio.IBlockingOcc)base.RawSubject; } }
+		/// <summary>
+		/// Unlike RawSubject, this goes through Unwrap, so the check applied to arguments also runs
+		/// before each use of the wrapper itself.
+		/// </summary>
+		private OblaLio.IBlockingOcc Subject { get { return (OblaLio.IBlockingOcc)Unwrap("this", this); } }
+
+		internal BlockingGeneral(OblaLio.IBlockingOcc subject) : base(subject) { }
+
+		internal static new OblaLio.Api.V19.IBlocking Wrap(OblaLio.IBlocking subject)
+		{
+			// The cast is to the interface, so whichever wrapper the registry builds for the
+			// subject, master or occurrence, is accepted.
+			return (OblaLio.Api.V19.IBlocking)DocObjectGeneral.Wrap(subject);
+		}
+		internal static new System.Collections.Generic.ICollection<OblaLio.Api.V19.IBlocking> Wrap(System.Collections.Generic.ICollection<OblaLio.IBlocking> subjects)
+		{
+			return OblaLio.Collections.CollectionHelper.ToArray(subjects, new System.Converter<OblaLio.IBlocking, OblaLio.Api.V19.IBlocking>(OblaLio.Api.V19.BlockingGeneral.Wrap));
+		}
+		internal static new System.Collections.Generic.IList<OblaLio.Api.V19.IBlocking> Wrap(System.Collections.Generic.IList<OblaLio.IBlocking> subjects)
+		{
+			return OblaLio.Collections.CollectionHelper.ToArray(subjects, new System.Converter<OblaLio.IBlocking, OblaLio.Api.V19.IBlocking>(OblaLio.Api.V19.BlockingGeneral.Wrap));
+		}
+		internal static new OblaLio.IBlocking Unwrap(string argName, OblaLio.Api.V19.IBlocking wrapper)
+		{
+			return (OblaLio.IBlocking)DocObjectGeneral.Unwrap(argName, (OblaLio.Api.V19.IDocObject)wrapper);
+		}
+		internal static new System.Collections.Generic.ICollection<OblaLio.IBlocking> Unwrap(string argName, System.Collections.Generic.ICollection<OblaLio.Api.V19.IBlocking> wrappers)
+		{
+			return OblaLio.Collections.CollectionHelper.ToArray(wrappers, wrapper => OblaLio.Api.V19.BlockingGeneral.Unwrap(argName, wrapper));
+		}
+		internal static new System.Collections.Generic.IList<OblaLio.IBlocking> Unwrap(string argName, System.Collections.Generic.IList<OblaLio.Api.V19.IBlocking> wrappers)
+		{
+			return OblaLio.Collections.CollectionHelper.ToArray(wrappers, wrapper => OblaLio.Api.V19.BlockingGeneral.Unwrap(argName, wrapper));
+		}
+		/// <summary>Creates a copy of the communication wrapper still pointing to the original document object</summary>
+		public OblaLio.Api.V19.Moniker<OblaLio.Api.V19.IBlocking> Moniker
+		{
+			get { return OblaLio.Api.V19.Moniker<OblaLio.Api.V19.IBlocking>.GetMoniker(Subject); }
+		}
+		/// <summary>
+		/// For an occurrence the base class supplies the original; the master Blocking returns null
+		/// here instead.
+		/// </summary>
+		public new OblaLio.Api.V19.IBlocking Original { get { return (OblaLio.Api.V19.IBlocking)base.Original; } }
+		/// <summary>Gets a wrapper instance pointing to the master context object for the current object</summary>
+		/// <returns>A wrapper instance pointing to master context object for the current object</returns>
+		public OblaLio.Api.V19.Blocking Master { get { return (OblaLio.Api.V19.Blocking)base.Master; } }
+		/// <summary>Gets a wrapper instance pointing to the specified occurrence of the current object</summary>
+		/// <param name="instancePath">A list of instances that identifies the occurrence to access</param>
+		/// <returns>A wrapper instance pointing to the specified occurrence of the current object</returns>
+		public new OblaLio.Api.V19.IBlocking GetOccurrence(System.Collections.Generic.IList<OblaLio.Api.V19.Instance> instancePath)
+		{
+			return (OblaLio.Api.V19.IBlocking)base.GetOccurrence(instancePath);
+		}
+		/// <summary>Gets a wrapper instance pointing to the specified occurrence of the current object</summary>
+		/// <param name="instance">The single instance that identifies the occurrence to access</param>
+		/// <returns>A wrapper instance pointing to the specified occurrence of the current object</returns>
+		public new OblaLio.Api.V19.IBlocking GetOccurrence(OblaLio.Api.V19.Instance instance)
+		{
+			return (OblaLio.Api.V19.IBlocking)base.GetOccurrence(instance);
+		}
+		/// <summary>Gets a wrapper instance pointing to the occurrence in the same context as the specified object</summary>
+		/// <param name="companionOcc">An object in the context to find the occurrence for</param>
+		/// <returns>A wrapper instance pointing to the occurrence of the current object in the same context as the specified object, if there is one; Null otherwise</returns>
+		public new OblaLio.Api.V19.IBlocking GetOccurrence(OblaLio.Api.V19.IDocObject companionOcc)
+		{
+			return (OblaLio.Api.V19.IBlocking)base.GetOccurrence(companionOcc);
+		}
+		/// <summary>The parent part that owns this blocking</summary>
+		public new OblaLio.Api.V19.IPart Parent { get { return (OblaLio.Api.V19.IPart)base.Parent; } }
+		/// <summary>Collection of BlockVertex objects</summary>
+		public System.Collections.Generic.ICollection<OblaLio.Api.V19.IBlockVertex> BlockVertices
+		{
+			// Reads run through RemoteObject with read access on any thread; the subject is
+			// resolved inside the lambda, so document access happens under that guard.
+			get { return RemoteObject.Result<System.Collections.Generic.ICollection<OblaLio.Api.V19.IBlockVertex>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => OblaLio.Api.V19.BlockVertexGeneral.Wrap(Subject.BlockVertices)); }
+		}
+		/// <summary>Collection of BlockEdge objects</summary>
+		public System.Collections.Generic.ICollection<OblaLio.Api.V19.IBlockEdge> BlockEdges
+		{
+			get { return RemoteObject.Result<System.Collections.Generic.ICollection<OblaLio.Api.V19.IBlockEdge>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => OblaLio.Api.V19.BlockEdgeGeneral.Wrap(Subject.BlockEdges)); }
+		}
+		/// <summary>Collection of BlockMaterial objects</summary>
+		public System.Collections.Generic.ICollection<OblaLio.Api.V19.IBlockMaterial> BlockMaterials
+		{
+			get { return RemoteObject.Result<System.Collections.Generic.ICollection<OblaLio.Api.V19.IBlockMaterial>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => OblaLio.Api.V19.BlockMaterialGeneral.Wrap(Subject.BlockMaterials)); }
+		}
+		/// <summary>Collection of BlockVolume objects</summary>
+		public System.Collections.Generic.ICollection<OblaLio.Api.V19.IBlockVolume> BlockVolumes
+		{
+			get { return RemoteObject.Result<System.Collections.Generic.ICollection<OblaLio.Api.V19.IBlockVolume>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => OblaLio.Api.V19.BlockVolumeGeneral.Wrap(Subject.BlockVolumes)); }
+		}
+		/// <summary>
+		/// Visibility inherits from the master, so IHasVisibility's Master points at the master
+		/// Blocking, not at this occurrence.
+		/// </summary>
+		OblaLio.Api.V19.IHasLayer OblaLio.Api.V19.IHasVisibility.Master { get { return this.Master; } }
+		/// <summary>Returns a value to indicate the visibility status of the object for a given context.  Can have value Yes / No / Default.  Default means a value will be inherited from the master</summary>
+		/// <param name="context">The context object to evaluate.</param>
+		public System.Nullable<bool> GetVisibility(OblaLio.Api.V19.IAppearanceContext context)
+		{
+			// A null result means Default, so the value is inherited from the master and not set
+			// here.
+			return RemoteObject.Result<System.Nullable<bool>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => OblaLio.Api.V19.VisibilityHelper.GetVisible(Subject, context));
+		}
+		/// <summary>Specifies the visibility status for the current object under the input context.  Visibility status can have a value of Yes / No / Default.  Default means visibility will be inherited from the master</summary>
+		/// <param name="context">The context of the object.</param>
+		/// <param name="visible">The new state of visibility for the object under the given context.  Valid values are true = Yes / false = No / NULL = Default</param>
+		public void SetVisibility(OblaLio.Api.V19.IAppearanceContext context, System.Nullable<bool> visible)
+		{
+			// Writes take write access; passing null for visible resets the occurrence to inherit
+			// from the master.
+			RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, () => OblaLio.Api.V19.VisibilityHelper.SetVisible(Subject, context, visible));
+		}
+		/// <summary>Retrieves if the current object is visible</summary>
+		/// <param name="context">The context of the object.</param>
+		/// <returns>True if the current object is visible in the context object, False otherwise</returns>
+		public bool IsVisible(OblaLio.Api.V19.IAppearanceContext context)
+		{
+			// Unlike GetVisibility this resolves to a plain bool, with Default already settled by
+			// inheritance.
+			return RemoteObject.Result<bool>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => OblaLio.Api.V19.VisibilityHelper.IsVisible(Subject, context));
+		}
+		/// <summary>
+		/// Registered for IBlockingOcc, so occurrences get this wrapper while masters get Blocking.
+		/// </summary>
+		[Extension(typeof(OblaLio.IBlockingOcc))]
+		internal class Creator : OblaLio.Api.V19.Extensibility.WrapperCreator<OblaLio.IEvaluation, OblaLio.Api.V19.IDocObject>
+		{
+			public override OblaLio.Api.V19.IDocObject CreateWrapper(OblaLio.IEvaluation subject)
+			{
+				return new BlockingGeneral((OblaLio.IBlockingOcc)subject);
+			}
+		}
+	}
+}

@@ -1,0 +1,324 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace OblaLio.Api.V19
+{
+	/// <summary>This class represents a named line used for construction and annotation purposes.</summary>
+	public class DatumLine : DocObject
+		, IDatumLine
+		, Geometry.IHasCurveShape<Geometry.Line>
+	{
+		private static DatumLineStatic factory;
+		/// <summary>
+		/// Lazily creates the shared static helper on first use; with no lock, two threads racing
+		/// here may each create one, and one of them is kept.
+		/// </summary>
+		private static DatumLineStatic Static { get { return factory ?? (factory = SingleCall.Create<DatumLineStatic>()); } }
+		internal DatumLine(OblaLio.IDatumLine subject) : base(subject)
+		{ }
+
+		/// <summary>
+		/// Hides the base Subject with the datum line type and goes through the checked Unwrap
+		/// path.
+		/// </summary>
+		private new OblaLio.IDatumLine Subject { get { return Unwrap("this", this); } }
+
+		#region Conversions
+		internal new static DatumLine Wrap(OblaLio.IDatumLine subject)
+		{
+			return (DatumLine)DocObject.Wrap(subject);
+		}
+		/// <summary>The subjects should be contained in the same document.</summary>
+		internal new static System.Collections.Generic.ICollection<DatumLine> Wrap(System.Collections.Generic.ICollection<OblaLio.IDatumLine> subjects)
+		{
+			return Collections.CollectionHelper.ToArray(
+					subjects,
+					Wrap);
+		}
+		/// <summary>The subjects should be contained in the same document.</summary>
+		internal new static System.Collections.Generic.IList<DatumLine> Wrap(System.Collections.Generic.IList<OblaLio.IDatumLine> subjects)
+		{
+			return Collections.CollectionHelper.ToArray(
+					subjects,
+					Wrap);
+		}
+		internal new static OblaLio.IDatumLine Unwrap(string argName, DatumLine wrapper)
+		{
+			return (OblaLio.IDatumLine)DocObject.Unwrap(argName, wrapper);
+		}
+		internal new static System.Collections.Generic.ICollection<OblaLio.IDatumLine> Unwrap(string argName, System.Collections.Generic.ICollection<DatumLine> wrappers)
+		{
+			return Collections.CollectionHelper.ToArray(
+					wrappers,
+					delegate(DatumLine wrapper)
+					{
+						return Unwrap(argName, wrapper);
+					});
+		}
+		internal new static System.Collections.Generic.IList<OblaLio.IDatumLine> Unwrap(string argName, System.Collections.Generic.IList<DatumLine> wrappers)
+		{
+			return Collections.CollectionHelper.ToArray(
+					wrappers,
+					delegate(DatumLine wrapper)
+					{
+						return Unwrap(argName, wrapper);
+					});
+		}
+		#endregion
+		#region IDatumLine Members
+
+		public Moniker<DatumLine> Moniker
+		{
+			get
+			{
+				return Api.Moniker<DatumLine>.GetMoniker(Subject);
+			}
+		}
+
+		/// <summary>
+		/// Explicit interface version returns the moniker typed to the interface, while the public
+		/// property returns one typed to the class.
+		/// </summary>
+		Moniker<IDatumLine> IDatumLine.Moniker
+		{
+			get
+			{
+				return Api.Moniker<IDatumLine>.GetMoniker(Subject);
+			}
+		}
+
+		/// <summary>
+		/// A master line is its own master.
+		/// </summary>
+		DatumLine IDatumLine.Master
+		{
+			get
+			{
+				return this;
+			}
+		}
+
+		/// <summary>
+		/// A master line has no original occurrence, so this is always null.
+		/// </summary>
+		IDatumLine IDatumLine.Original
+		{
+			get
+			{
+				return null;
+			}
+		}
+
+		public new IDatumLine GetOccurrence(System.Collections.Generic.IList<Instance> instancePath)
+		{
+			return (IDatumLine)base.GetOccurrence(instancePath);
+		}
+
+		public new IDatumLine GetOccurrence(Instance instance)
+		{
+			return (IDatumLine)base.GetOccurrence(instance);
+		}
+
+		public new IDatumLine GetOccurrence(IDocObject companionOcc)
+		{
+			return (IDatumLine)base.GetOccurrence(companionOcc);
+		}
+
+		/// <summary>
+		/// Creates the line in the master part with the given fixed geometry.
+		/// </summary>
+		public static DatumLine Create(Part parent, string name, Geometry.Line line)
+		{
+			return Static.Create(parent, name, line);
+		}
+		/// <summary>
+		/// Occurrence form: the line is built in the parent's master and the occurrence in the
+		/// parent is returned.
+		/// </summary>
+		public static IDatumLine Create(IPart parent, string name, Geometry.Line line)
+		{
+			return Static.Create(parent, name, line);
+		}
+		/// <summary>The line will be computed based on the given determinants.</summary>
+		/// <remarks>All determinants must be contained in the same document.</remarks>
+		/// <param name="determinants">The points or curves that determine the line position.</param>
+		public static DatumLine Create(Part parent, string name, System.Collections.Generic.ICollection<IDocObject> determinants)
+		{
+			return Static.Create(parent, name, determinants);
+		}
+		/// <summary>
+		/// Computes the line without creating an object; null or empty determinants are rejected
+		/// before any remote access.
+		/// </summary>
+		public static Geometry.Line GetLine(System.Collections.Generic.ICollection<IDocObject> determinants)
+		{
+			Argument.ObjectIsNotNull("determinants", determinants);
+			Argument.CollectionIsNotEmpty("determinants", determinants);
+			return RemoteObject.Result(RemoteObject.Access.Read, delegate()
+			{
+				// Unlike Create, a null result from the factory is passed to Line.Wrap unchecked.
+				return Geometry.Line.Wrap(OblaLio.LineFactory.CreateLineFromObjects(DocObjectGeneral.Unwrap("determinants", determinants)));
+			});
+		}
+
+		public new Part Parent
+		{
+			get
+			{
+				return (Part)base.Parent;
+			}
+		}
+
+		IPart IDatumLine.Parent
+		{
+			get
+			{
+				return Parent;
+			}
+		}
+
+		public bool Pinned
+		{
+			get
+			{
+				return RemoteObject.Result(RemoteObject.Access.Read, delegate()
+				{
+					return Subject.Pinned;
+				});
+			}
+		}
+
+		/// <summary>
+		/// The pin references are the determinants, so a line created from geometry has whatever
+		/// the pin references hold.
+		/// </summary>
+		public System.Collections.Generic.ICollection<IDocObject> Determinants
+		{
+			get
+			{
+				return RemoteObject.Result(RemoteObject.Access.Read, delegate()
+				{
+					return DocObjectGeneral.Wrap(Subject.PinReferences);
+				});
+			}
+		}
+
+		#region ITransformable Members
+
+		public void Transform(OblaLio.Api.V19.Geometry.Matrix trans)
+		{
+			RemoteObject.Execute(RemoteObject.Access.Write, delegate()
+			{
+				Subject.Transform(Geometry.Matrix.Unwrap("trans", trans));
+			});
+		}
+
+		#endregion
+
+		#endregion
+		#region IHasLayer Members
+		public Layer Layer
+		{
+			get
+			{
+				return RemoteObject.Result(RemoteObject.Access.Read, delegate()
+				{
+					return LayerHelper.GetLayer(Subject);
+				});
+			}
+			set
+			{
+				RemoteObject.Execute(RemoteObject.Access.Write, delegate()
+				{
+					LayerHelper.SetLayer(Subject, value);
+				});
+			}
+		}
+
+		#endregion
+		#region IHasVisibility Members
+		/// <summary>
+		/// Always null for a master line.
+		/// </summary>
+		public bool? DefaultVisibility
+		{
+			get
+			{
+				return null;
+			}
+		}
+		/// <summary>
+		/// A master line acts as its own layer holder.
+		/// </summary>
+		IHasLayer IHasVisibility.Master { get { return this; } }
+		public bool? GetVisibility(IAppearanceContext context)
+		{
+			return RemoteObject.Result<bool?>(RemoteObject.Access.Read, delegate()
+			{
+				return VisibilityHelper.GetVisible(Subject, context);
+			});
+		}
+		public void SetVisibility(IAppearanceContext context, bool? visible)
+		{
+			RemoteObject.Execute(RemoteObject.Access.Write, delegate()
+			{
+				VisibilityHelper.SetVisible(Subject, context, visible);
+			});
+		}
+		public bool IsVisible(IAppearanceContext context)
+		{
+			return RemoteObject.Result(RemoteObject.Access.Read, delegate()
+			{
+				return VisibilityHelper.IsVisible(Subject, context);
+			});
+		}
+		#endregion
+		#region IHasName Members
+		/// <summary>
+		/// Names are read and written through the shared name helper inside remote access.
+		/// </summary>
+		public string Name
+		{
+			get
+			{
+				return RemoteObject.Result(RemoteObject.Access.Read, delegate()
+				{
+					return NameHelper.GetName(Subject);
+				});
+			}
+			set
+			{
+				RemoteObject.Execute(RemoteObject.Access.Write, delegate()
+				{
+					NameHelper.SetName(Subject, value);
+				});
+			}
+		}
+		#endregion
+		#region IHasShape Members
+		public Geometry.ICurveShape<Geometry.Line> Shape
+		{
+			get
+			{
+				return RemoteObject.Result(RemoteObject.Access.Read, delegate()
+				{
+					return new Geometry.CurveShape<Geometry.Line>(Geometry.Line.Wrap(Subject.Line), false);
+				});
+			}
+		}
+		Geometry.ICurveShape Geometry.IHasCurveShape.Shape { get { return Shape; } }
+		Geometry.IShape IHasShape.Shape { get { return Shape; } }
+		#endregion
+
+		#region WrapperCreator
+		[Extension(typeof(OblaLio.IDatumLine))]
+		internal new class Creator : WrapperCreator<IEvaluation, IDocObject>
+		{
+			public override IDocObject CreateWrapper(IEvaluation subject)
+			{
+				return new DatumLine((OblaLio.IDatumLine)subject);
+			}
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+using OblaLio.Api.V19.Display;
+using OblaLio.Api.V19.Geometry;
+
+namespace OblaLio.Api.V19.Display
+{
+  internal class GraphicStatic : RemoteStatic
+  {
+    private static GraphicStatic instance;
+    
+    public static GraphicStatic Instance
+    {
+      get
+      {
+        // The instance is made on first use; the null check has no lock, so two threads can each
+        // create one.
+        return instance ?? ( instance = SingleCall.Create<GraphicStatic> () );
+      }
+    }
+
+    /// <summary>
+    /// Texture stream and style are always null here, so graphics made this way have no texture;
+    /// null inputs go to the internal Unwrap calls.
+    /// </summary>
+    public Graphic CreateGraphic(GraphicStyle style, ICollection<Primitive> primitives, ICollection<Graphic> graphics, Matrix transform, MeshEdgeDisplay edgeDisplay)
+    { return RemoteObject.Result<Graphic>(RemoteObject.Access.ImmutableValue, RemoteObject.UseThread.Any, (GetValue<Graphic>)(() =>
+    { return Graphic.Wrap(new OblaLio.Display.Graphic(GraphicStyleHelper.ToInternal(style), Primitive.Unwrap("primitives", primitives), Graphic.Unwrap("graphics", graphics), Matrix.Unwrap("transform", transform), MeshEdgeDisplayHelper.ToInternal(edgeDisplay), (System.IO.MemoryStream)null, (OblaLio.Display.TextureStyle)null)); })); }
+  }
+}

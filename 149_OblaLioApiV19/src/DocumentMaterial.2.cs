@@ -1,0 +1,2 @@
+namespace OblaLio.Api.V19 {
+}

@@ -1,0 +1,10 @@
+namespace OblaLio.Api.V19.Extensibility
+{
+    /// <summary>
+    /// Runs after load to register commands.
+    /// </summary>
+    public interface ICommandExtensibility
+    {
+        void Initialize();
+    }
+}

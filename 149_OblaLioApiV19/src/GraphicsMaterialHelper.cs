@@ -1,0 +1,30 @@
+namespace OblaLio.Api.V19 {
+    using OblaLio;
+    using OblaLio.Api.V19;
+    using Geometry = OblaLio.Api.V19.Geometry;
+    using OblaLio.Geometry;
+    using OblaLio.Graphics;
+    
+    internal static class GraphicsMaterialHelper {
+        
+        /// <summary>
+        /// Null maps to null. The LuxMaterial check comes first, so a material matching both types
+        /// becomes a KeyShotSurfaceMaterial.
+        /// </summary>
+        public static SurfaceMaterial ToExternal(this OblaLio.Graphics.IColorMaterial materialInternal) {
+            if ((null == materialInternal)) {
+                return null;
+            }
+            var material = (materialInternal as LuxMaterial);
+            if ((null != material)) {
+                return new KeyShotSurfaceMaterial(material);
+            }
+            OblaLio.Graphics.ColorTextured texturedMaterial = (materialInternal as OblaLio.Graphics.ColorTextured);
+            if ((null != texturedMaterial)) {
+                return new TextureSurfaceMaterial(texturedMaterial);
+            }
+            // Any other material type gives null, just as a null input does.
+            return null;
+        }
+    }
+}

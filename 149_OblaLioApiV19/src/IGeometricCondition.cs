@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+
+namespace OblaLio.Api.V19 {
+	/// <summary>
+	/// A mating condition between two shaped objects that can be reversed and checked for validity.
+	/// </summary>
+	public interface IGeometricCondition : IMatingCondition {
+        //////////////////////////////////////////////////
+        /// master/occurrence object API
+        //////////////////////////////////////////////////
+        Moniker<IGeometricCondition> Moniker { get; }
+        /// <summary>
+        /// Same master and occurrence API as IDocObject, with types narrowed to geometric
+        /// conditions.
+        /// </summary>
+        GeometricCondition Master { get; }
+        IGeometricCondition Original { get; }
+        IGeometricCondition GetOccurrence(IList<Instance> pathToMaster);
+        IGeometricCondition GetOccurrence(Instance instance);
+        IGeometricCondition GetOccurrence(IDocObject companionOcc);
+        
+        //Getter
+		IHasShape GeometricA { get; }
+		/// <summary>
+		/// The two shapes constrained by this condition.
+		/// </summary>
+		IHasShape GeometricB { get; }
+        bool IsReversed { get; set; }
+        /// <summary>
+        /// Reports whether the condition can be applied with the current geometry.
+        /// </summary>
+        bool IsValid { get; }
+	}
+}

@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using OblaLio.Api.V19.Geometry;
+using System.Diagnostics.CodeAnalysis;
+
+namespace OblaLio.Api.V19 {
+    /// <summary>
+    /// A gusset sheet metal feature with a settable style.
+    /// </summary>
+    public interface IGusset : ISheetMetalFeature {
+        //////////////////////////////////////////////////
+        /// master/occurrence object API
+        //////////////////////////////////////////////////
+        Moniker<IGusset> Moniker { get; }
+        /// <summary>
+        /// Same master and occurrence API as IDocObject, with types narrowed to gussets.
+        /// </summary>
+        Gusset Master { get; }
+        IGusset Original { get; }
+        IGusset GetOccurrence(IList<Instance> pathToMaster);
+        IGusset GetOccurrence(Instance instance);
+        IGusset GetOccurrence(IDocObject companionOcc);
+
+        //Getters
+        GussetStyle Style { get; set; }
+    }
+}

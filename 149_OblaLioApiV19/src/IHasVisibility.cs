@@ -1,0 +1,14 @@
+using System.Runtime.CompilerServices;
+
+namespace OblaLio.Api.V19 {
+	/// <summary>
+	/// A null visibility means no value is set, so IsVisible gives the resolved result instead.
+	/// </summary>
+	public interface IHasVisibility : IDocObject {
+        IHasLayer Master { get; }
+
+        bool? GetVisibility(IAppearanceContext context);
+        void SetVisibility(IAppearanceContext context, bool? visible);       
+        bool IsVisible(IAppearanceContext context);
+    }
+}

@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+
+namespace OblaLio.Api.V19 {
+    /// <summary>
+    /// A joggle bend with angles, an inner radius and a height.
+    /// </summary>
+    public interface IJoggleBend : IBend, IHasBendRadius {
+        //////////////////////////////////////////////////
+        /// master/occurrence object API
+        //////////////////////////////////////////////////
+        Moniker<IJoggleBend> Moniker { get; }
+        /// <summary>
+        /// Same master and occurrence API as IDocObject, with types narrowed to joggle bends.
+        /// </summary>
+        JoggleBend Master { get; }
+        IJoggleBend Original { get; }
+        IJoggleBend GetOccurrence(IList<Instance> pathToMaster);
+        IJoggleBend GetOccurrence(Instance instance);
+        IJoggleBend GetOccurrence(IDocObject companionOcc);
+
+        JoggleAngles Angles { get; }
+        /// <summary>
+        /// Null when the joggle has no height set.
+        /// </summary>
+        double? Height { get; }
+        
+    }
+}

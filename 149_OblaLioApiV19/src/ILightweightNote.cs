@@ -1,0 +1,35 @@
+using System.Collections.Generic;
+using OblaLio.Api.V19.Geometry;
+
+namespace OblaLio.Api.V19 {
+	/// <summary>
+	/// A note on a part, anchored to a face and point, with read-only text and outline.
+	/// </summary>
+	public interface ILightweightNote : IDocObject {
+        //////////////////////////////////////////////////
+        /// master/occurrence object API
+        //////////////////////////////////////////////////
+        Moniker<ILightweightNote> Moniker { get; }
+        /// <summary>
+        /// Same master and occurrence API as IDocObject, with types narrowed to lightweight notes.
+        /// </summary>
+        LightweightNote Master { get; }
+        ILightweightNote Original { get; }
+        ILightweightNote GetOccurrence(IList<Instance> pathToMaster);
+        ILightweightNote GetOccurrence(Instance instance);
+        ILightweightNote GetOccurrence(IDocObject companionOcc);
+        
+        // Getters
+        IPart Parent { get; }
+        Lettering Type { get; }
+        /// <summary>
+        /// The anchor point and anchor face fix where the note is placed on the part.
+        /// </summary>
+        LocationPoint AnchorPoint { get; }
+        IDesignFace AnchorFace { get; }
+        HorizontalAlignment HorizontalAlignment { get; }
+        string Text { get; }
+        Point Location { get; }
+        ICollection<ITrimmedCurve> TextOutline { get; }
+    }
+}

@@ -1,0 +1,124 @@
+using System.Collections.Generic;
+using System.Linq;
+
+using OblaLio.Api.V19.Geometry;
+using Point = OblaLio.Api.V19.Geometry.Point;
+
+namespace OblaLio.Api.V19
+{
+    /// <summary>
+    /// Wrapper for a marker seen through a component instance; geometry is read from the master
+    /// marker, so this class adds no state of its own.
+    /// </summary>
+    internal class MarkerGeneral : DocObjectGeneral, IMarker, IDocObject, IKeepAliveObject, IHasDocument, IDeletable
+    {
+        internal MarkerGeneral(OblaLio.SheetMetal.ISheetMetalMarkerOcc subject)
+            : base(subject)
+        {
+        }
+
+        internal new OblaLio.SheetMetal.ISheetMetalMarkerOcc RawSubject
+        {
+            get { return (OblaLio.SheetMetal.ISheetMetalMarkerOcc)base.RawSubject; }
+        }
+
+        OblaLio.SheetMetal.ISheetMetalMarkerOcc Subject
+        {
+            get
+            {
+                // Unwrap checks the wrapper before any member reads the underlying object, so
+                // every property goes through this rather than RawSubject.
+                return (OblaLio.SheetMetal.ISheetMetalMarkerOcc)Unwrap("this", this);
+            }
+        }
+
+        internal static IMarker Wrap(OblaLio.SheetMetal.ISheetMetalMarker subject)
+        {
+            return (IMarker)DocObjectGeneral.Wrap(subject);
+        }
+
+        internal static ICollection<IMarker> Wrap(ICollection<OblaLio.SheetMetal.ISheetMetalMarker> subjects)
+        {
+            // The result is an array copy, so later changes to the source collection are not
+            // reflected in it.
+            return OblaLio.Collections.CollectionHelper.ToArray(subjects, Wrap);
+        }
+
+        internal static IList<IMarker> Wrap(IList<OblaLio.SheetMetal.ISheetMetalMarker> subjects)
+        {
+            return OblaLio.Collections.CollectionHelper.ToArray(subjects, Wrap);
+        }
+
+        internal static OblaLio.SheetMetal.ISheetMetalMarker Unwrap(string argName, IMarker wrapper)
+        {
+            return (OblaLio.SheetMetal.ISheetMetalMarker)DocObjectGeneral.Unwrap(argName, wrapper);
+        }
+
+        internal static ICollection<OblaLio.SheetMetal.ISheetMetalMarker> Unwrap(string argName, ICollection<IMarker> wrappers)
+        {
+            return OblaLio.Collections.CollectionHelper.ToArray(wrappers, wrapper => Unwrap(argName, wrapper));
+        }
+
+        internal static IList<OblaLio.SheetMetal.ISheetMetalMarker> Unwrap(string argName, IList<IMarker> wrappers)
+        {
+            return OblaLio.Collections.CollectionHelper.ToArray(wrappers, wrapper => Unwrap(argName, wrapper));
+        }
+
+        public Moniker<IMarker> Moniker
+        {
+            get { return OblaLio.Api.V19.Moniker<IMarker>.GetMoniker(Subject); }
+        }
+
+        public new IMarker Original
+        {
+            get { return (IMarker)base.Original; }
+        }
+
+        public new Marker Master
+        {
+            get { return (Marker)base.Master; }
+        }
+
+        public new IMarker GetOccurrence(IList<Instance> instancePath)
+        {
+            return (IMarker)base.GetOccurrence(instancePath);
+        }
+
+        public new IMarker GetOccurrence(Instance instance)
+        {
+            return (IMarker)base.GetOccurrence(instance);
+        }
+
+        public new IMarker GetOccurrence(IDocObject companionOcc)
+        {
+            return (IMarker)base.GetOccurrence(companionOcc);
+        }
+
+        public IDesignFace Face
+        {
+            // The face comes from the master and is then mapped into this occurrence, so it
+            // belongs to the same instance path as this marker.
+            get { return this.Master.Face.GetOccurrence(this); }
+        }
+
+        public PointUV Location
+        {
+            // The UV position is taken unchanged from the master, because face parameters do not
+            // change when a component is placed by an instance.
+            get { return Master.Location; }
+        }
+
+        /// <summary>
+        /// Registers this creator for occurrence subjects, so DocObjectGeneral.Wrap builds a
+        /// MarkerGeneral rather than a Marker for them.
+        /// </summary>
+        [Extension(typeof(OblaLio.SheetMetal.ISheetMetalMarkerOcc))]
+        internal class Creator : WrapperCreator<IEvaluation, IDocObject>
+        {
+            public override IDocObject CreateWrapper(IEvaluation subject)
+            {
+                return new MarkerGeneral((OblaLio.SheetMetal.ISheetMetalMarkerOcc)subject);
+            }
+        }
+    }
+}

@@ -1,0 +1,38 @@
+namespace OblaLio.Api.V19
+{
+    using OblaLio.Numeric;
+
+    /// <summary>
+    /// Base for material wrappers; Name comes from the subclass-supplied MaterialName.
+    /// </summary>
+    public abstract class Material : Base
+    {
+        internal Material(object subject)
+            : base(subject) { }
+
+        internal static bool TryParseDensity(string value, string units, out double density)
+        {
+            // Value and units are joined into one string, with no separator, before parsing.
+            double? density2 = Density.Parse(value + units, Units.Default);
+            density = density2 == null ? 0 : density2.Value;
+            // Only a strictly positive density succeeds. Zero, negative or unparsable input
+            // reports failure.
+            if (density > 0)
+                return true;
+            return TryGetHelper.Failed(out density);
+        }
+
+        internal abstract MaterialProperties InternalProperties { get; }
+
+        internal abstract bool TryGetDensity(out double density);
+
+        internal abstract string MaterialName { get; }
+
+        public string Name
+        {
+            get { return MaterialName; }
+        }
+
+        public abstract MaterialPropertyDictionary Properties { get; }
+    }
+}

@@ -1,0 +1,25 @@
+namespace OblaLio.Api.V19 {
+    /// <summary>
+    /// Translates the internal part type to the public one.
+    /// </summary>
+    internal static class PartTypeHelper {
+        
+        public static OblaLio.Api.V19.PartType ToExternal(this OblaLio.PartType type) {
+            switch (type) {
+                case OblaLio.PartType.BeamProfile:
+                    return OblaLio.Api.V19.PartType.BeamProfile;
+                case OblaLio.PartType.FlatPattern:
+                    return OblaLio.Api.V19.PartType.FlatPattern;
+                case OblaLio.PartType.Normal:
+                    return OblaLio.Api.V19.PartType.Normal;
+                case OblaLio.PartType.SheetMetal:
+                    return OblaLio.Api.V19.PartType.SheetMetal;
+                case OblaLio.PartType.Markup:
+                    return OblaLio.Api.V19.PartType.Markup;
+            }
+            // Any internal part type not listed falls back to Normal instead of throwing, unlike
+            // the hole helpers.
+            return OblaLio.Api.V19.PartType.Normal;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace OblaLio.Api.V19
+{
+	/// <summary>
+	/// A parameterless callback with no return value.
+	/// </summary>
+	public delegate void Task();
+}

@@ -1,0 +1,90 @@
+using System;
+using System.Collections.Generic;
+using OblaLio.Annotations;
+using OblaLio.Api.V19.Extensibility;
+using OblaLio.Collections;
+
+namespace OblaLio.Api.V19
+{
+    /// <summary>
+    /// Occurrence-side surface finish wrapper; identity members defer to the base class and finish
+    /// data to the master.
+    /// </summary>
+    internal class SurfaceFinishGeneral : DocObjectGeneral, ISurfaceFinish
+    {
+        internal SurfaceFinishGeneral(ISurfaceFinishOcc subject)
+            : base(subject)
+        {
+        }
+
+        /// <summary>
+        /// Casts the raw subject to the occurrence type the Creator always constructs this wrapper
+        /// with.
+        /// </summary>
+        internal new ISurfaceFinishOcc RawSubject => (ISurfaceFinishOcc) base.RawSubject;
+
+        private ISurfaceFinishOcc Subject => (ISurfaceFinishOcc) Unwrap("this", this);
+
+        internal static new ISurfaceFinish Wrap(OblaLio.Annotations.ISurfaceFinish subject) => (ISurfaceFinish) DocObjectGeneral.Wrap(subject);
+
+        /// <summary>
+        /// Collection overloads map each element through the single-item Wrap and return arrays.
+        /// </summary>
+        internal static new ICollection<ISurfaceFinish> Wrap(ICollection<OblaLio.Annotations.ISurfaceFinish> subjects) => CollectionHelper.ToArray(subjects, Wrap);
+
+        internal static new IList<ISurfaceFinish> Wrap(IList<OblaLio.Annotations.ISurfaceFinish> subjects) => 
+            CollectionHelper.ToArray(subjects, Wrap);
+
+        internal static new OblaLio.Annotations.ISurfaceFinish Unwrap(string argName, ISurfaceFinish wrapper) => (OblaLio.Annotations.ISurfaceFinish) DocObjectGeneral.Unwrap(argName, wrapper);
+
+        /// <summary>
+        /// Every element is unwrapped with the same argName, so an error names the collection
+        /// argument, not an index.
+        /// </summary>
+        internal static new ICollection<OblaLio.Annotations.ISurfaceFinish> Unwrap(string argName, ICollection<ISurfaceFinish> wrappers) => 
+            CollectionHelper.ToArray(wrappers, wrapper => Unwrap(argName, wrapper));
+
+        internal static new IList<OblaLio.Annotations.ISurfaceFinish> Unwrap(string argName, IList<ISurfaceFinish> wrappers) =>
+            CollectionHelper.ToArray(wrappers, wrapper => Unwrap(argName, wrapper));
+        
+
+        #region ISurfaceFinish Members
+
+        public new Moniker<ISurfaceFinish> Moniker => Moniker<ISurfaceFinish>.GetMoniker(Subject);
+
+        public new ISurfaceFinish Original => (ISurfaceFinish) base.Original;
+
+        public new SurfaceFinish Master => (SurfaceFinish) base.Master;
+
+        public new ISurfaceFinish GetOccurrence(IList<Instance> instancePath) =>
+            (ISurfaceFinish) base.GetOccurrence(instancePath);
+
+        public new ISurfaceFinish GetOccurrence(Instance instance) =>
+            (ISurfaceFinish) base.GetOccurrence(instance);
+
+        public new ISurfaceFinish GetOccurrence(IDocObject companionOcc) =>
+            (ISurfaceFinish) base.GetOccurrence(companionOcc);
+
+        public new IAnnotationParent Parent => (IAnnotationParent) base.Parent;
+
+        /// <summary>
+        /// Type and Parameters read from the master, so all occurrences of one finish report the
+        /// same values.
+        /// </summary>
+        public SurfaceFinishType Type => Master.Type;
+
+        public ICollection<SurfaceFinishParameter> Parameters => Master.Parameters;
+
+        #endregion
+
+        /// <summary>
+        /// Registers this wrapper for ISurfaceFinishOcc subjects so the wrapper engine builds it
+        /// for occurrences.
+        /// </summary>
+        [Extension(typeof(ISurfaceFinishOcc))]
+        internal sealed class Creator : WrapperCreator<IEvaluation, IDocObject>
+        {
+            public override IDocObject CreateWrapper(IEvaluation subject) => new SurfaceFinishGeneral((ISurfaceFinishOcc) subject);
+        }
+    }
+}

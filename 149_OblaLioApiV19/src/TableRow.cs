@@ -1,0 +1,145 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using OblaLio.Annotations;
+using ITable = OblaLio.Annotations.ITable;
+
+namespace OblaLio.Api.V19
+{
+    /// <summary>
+    /// Script-facing wrapper around one table row. It counts as deleted once the table is deleted
+    /// or the row leaves the grid.
+    /// </summary>
+    public class TableRow : RemoteObject, IDeletable
+    {
+        #region Internal
+
+        private Data data;
+
+        internal TableRow(ITable table, OblaLio.Annotations.TableRow row)
+        {
+            this.data = new Data(table, row);
+        }
+
+        private ITable Table
+        {
+            get
+            {
+                if (((IDeleteStateProvider)data.Table).IsDeleted)
+                    throw Argument.ObjectIsNotDeletedViolation("this");
+                return data.Table;
+            }
+        }
+
+        /// <summary>
+        /// Uses IsDeleted, so it throws both for a deleted table and for a row that was removed
+        /// from the grid.
+        /// </summary>
+        private OblaLio.Annotations.TableRow Row
+        {
+            get
+            {
+                if (this.IsDeleted)
+                    throw Argument.ObjectIsNotDeletedViolation("this");
+                return data.Row;
+            }
+        }
+
+        private struct Data
+        {
+            public readonly ITable Table;
+            public readonly OblaLio.Annotations.TableRow Row;
+            public Data(ITable table, OblaLio.Annotations.TableRow row)
+            {
+                this = new Data();
+                this.Table = table;
+                this.Row = row;
+            }
+        }
+
+        #endregion
+
+        /// <summary>
+        /// The position is looked up on each read, so it follows deletions of earlier rows.
+        /// </summary>
+        public int Index
+        {
+            get
+            {
+                return RemoteObject.Result<int>(Access.Read, UseThread.Any, 
+                    (GetValue<int>)(() =>
+                    {
+                        return this.Table.Grid.Rows.IndexOf(this.Row);
+                    }));
+            }
+        }
+
+        public double Height
+        {
+            get
+            {
+                return RemoteObject.Result<double>(Access.Read, UseThread.Any, 
+                    (GetValue<double>)(() =>
+                    {
+                        return this.Row.Height;
+                    }));
+            }
+            // The value is checked before the deferred write, so an invalid height fails in the
+            // caller without touching the table.
+            set
+            {
+                Argument.LengthIsPositive(nameof(value), value);
+                RemoteObject.Execute(Access.Write, UseThread.Any, 
+                    (Task)(() =>
+                    {
+                        this.Row.Height = value;
+                        ((IAnnotation)this.Table).UpdateAnnotationLayout();
+                    }));
+            }
+        }
+
+        /// <summary>
+        /// Cells are returned in the row's own order, which is the same order as the columns.
+        /// </summary>
+        public IList<TableCell> Cells
+        {
+            get
+            {
+                return RemoteObject.Result<TableCell[]>(Access.Read, UseThread.Any, 
+                    (GetValue<TableCell[]>)(() =>
+                    {
+                        ITable table = this.Table;
+                        return this.Row.Cells.Select<OblaLio.Annotations.TableCell, TableCell>((Func<OblaLio.Annotations.TableCell, TableCell>)(cell => new TableCell(table, cell))).ToArray<TableCell>();
+                    }));
+            }
+        }
+
+        /// <summary>
+        /// The index is resolved at call time, then one row is removed and the layout refreshed.
+        /// </summary>
+        public void Delete()
+        {
+            RemoteObject.Execute(Access.Write, UseThread.Any, 
+                (Task)(() =>
+                {
+                    ITable table = this.Table;
+                    ITableGrid grid = table.Grid;
+                    int index = grid.Rows.IndexOf(this.Row);
+                    grid.DeleteRows(index, 1);
+                    ((IAnnotation)table).UpdateAnnotationLayout();
+                }));
+        }
+
+        /// <summary>
+        /// Reads data directly rather than through Table or Row, so it never throws on a deleted
+        /// object.
+        /// </summary>
+        public bool IsDeleted
+        {
+            get
+            {
+                return ((IDeleteStateProvider)data.Table).IsDeleted || !data.Table.Grid.Rows.Contains(data.Row);
+            }
+        }
+    }
+}

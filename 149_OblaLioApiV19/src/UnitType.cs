@@ -1,0 +1,15 @@
+namespace OblaLio.Api.V19
+{
+    /// <summary>
+    /// Unit categories used internally.
+    /// </summary>
+    internal enum UnitType
+    {
+        Length,
+        Area,
+        Volume,
+        Angle,
+        Mass,
+        System
+    }
+}

@@ -1,0 +1,3 @@
+namespace OblaLio.Api.V19.Unsupported.RuledCutting
+{
+}

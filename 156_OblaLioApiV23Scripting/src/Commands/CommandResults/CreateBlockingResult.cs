@@ -1,0 +1,16 @@
+using OblaLio.Commands.Script;
+
+namespace OblaLio.Api.V23.Scripting.Commands.CommandResults
+{
+    /// <summary>
+    /// Carries only the success flag and command info from the base type.
+    /// </summary>
+    public class CreateBlockingResult : CommandResult
+    {
+
+
+        internal CreateBlockingResult( bool success, ICommandInfo info )
+            : base( success, info )
+        {}
+    }
+}

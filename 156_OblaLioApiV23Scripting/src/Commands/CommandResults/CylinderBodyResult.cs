@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+using OblaLio;
+using OblaLio.Api.V23;
+using OblaLio.Api.V23.Geometry;
+using OblaLio.Commands.Script;
+using OblaLio.Commands.ScriptObject.V1;
+using OblaLio.DirectModel;
+using OblaLio.Geometry;
+using OblaLio.Global;
+using OblaLio.Preview;
+
+namespace OblaLio.Api.V23.Scripting.Commands.CommandResults
+{
+	///<summary>
+	/// Returns information about the results of the cylinder command, which creates a cylindrical body.
+	///</summary>
+	public class CylinderBodyResult : CommandResult
+	{
+
+		/// <summary>
+		/// Returns the list of bodies created by the operation.
+		/// </summary>
+		public System.Collections.Generic.ICollection<IDesignBody> CreatedBodies { get; private set; } 
+
+        /// <summary>
+        /// CreatedBodies stays null when info is null. Otherwise it holds the created objects
+        /// filtered to IDesignBody.
+        /// </summary>
+        public CylinderBodyResult(bool success, ICommandInfo info) : base(success, info)
+        {
+            if (info != null)
+            {
+                CreatedBodies = this.GetCreated<IDesignBody>();
+            }
+        }
+    }
+}

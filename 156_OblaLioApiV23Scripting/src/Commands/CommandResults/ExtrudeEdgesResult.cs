@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+using OblaLio;
+using OblaLio.Api.V23;
+using OblaLio.Api.V23.Scripting;
+using OblaLio.Api.V23.Geometry;
+using OblaLio.Commands.Inference.OdtFeature;
+using OblaLio.Commands.Script;
+using OblaLio.Commands.ScriptObject.V1;
+using OblaLio.DirectModel;
+using OblaLio.Global;
+using OblaLio.Preview;
+
+namespace OblaLio.Api.V23.Scripting.Commands.CommandResults
+{
+	/// <summary>
+	/// Returns information about the results of an extrude edges command
+	/// </summary>
+	public class ExtrudeEdgesResult : CommandResult
+	{
+
+		/// <summary>
+		/// Returns the faces created by the operation.
+		/// </summary>
+		public System.Collections.Generic.ICollection<IDesignFace> CreatedFaces { get; private set; }
+
+		/// <summary>
+		/// Returns the edges created by the operation.
+		/// </summary>
+		public System.Collections.Generic.ICollection<IDesignEdge> CreatedEdges { get; private set; }
+
+		/// <summary>
+		/// Both lists stay null when info is null. Faces and edges are gathered separately by type.
+		/// </summary>
+		public ExtrudeEdgesResult(bool success, ICommandInfo info) : base(success, info)
+		{
+			if (info != null)
+			{
+				CreatedFaces = this.GetCreated<IDesignFace>();
+				CreatedEdges = this.GetCreated<IDesignEdge>();
+			}
+		}
+	}
+}

@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using OblaLio.Commands.Script;
+
+namespace OblaLio.Api.V23.Scripting.Commands.CommandResults
+{
+	///<summary>
+	///Returns information about the results of an extrude points command
+	///</summary>
+	public class ExtrudePointsCommandResult : OblaLio.Api.V23.Scripting.CommandResult
+	{
+		///<summary>
+		///Returns the curves created by the operation.
+		///</summary>
+		public System.Collections.Generic.ICollection<IDesignCurve> CreatedCurves { get; private set; }
+
+        /// <summary>
+        /// CreatedCurves stays null when info is null.
+        /// </summary>
+        internal ExtrudePointsCommandResult(bool success, ICommandInfo info) : base(success, info)
+        {
+			if (info != null)
+			{
+				CreatedCurves = this.GetCreated<IDesignCurve>();
+			}
+        }
+	}
+}

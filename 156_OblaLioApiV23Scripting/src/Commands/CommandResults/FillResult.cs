@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+using OblaLio;
+using OblaLio.Api.V23;
+using OblaLio.Api.V23.Scripting;
+using OblaLio.Api.V23.Geometry;
+using OblaLio.Commands.Inference.OdtFeature;
+using OblaLio.Commands.Script;
+using OblaLio.Commands.ScriptObject.V1;
+using OblaLio.DirectModel;
+using OblaLio.Global;
+using OblaLio.Preview;
+
+namespace OblaLio.Api.V23.Scripting.Commands.CommandResults
+{
+    ///<summary>
+    ///Returns information about the results of a fill operation.
+    ///</summary>
+    public class FillResult : CommandResult
+    {
+        ///<summary>
+        ///Returns the list of faces created by the operation.
+        ///</summary>
+        public System.Collections.Generic.ICollection<IDesignFace> CreatedFaces { get; private set; }
+
+        /// <summary>
+        /// CreatedFaces stays null when info is null, so scripts must check for null as well as for
+        /// an empty collection.
+        /// </summary>
+        public FillResult(bool success, ICommandInfo info) : base(success, info)
+        {
+            if (info != null)
+            {
+                CreatedFaces = this.GetCreated<IDesignFace>();
+            }
+        }
+    }
+}

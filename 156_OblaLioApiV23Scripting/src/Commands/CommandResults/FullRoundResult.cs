@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+
+using OblaLio.Api.V23.Geometry;
+
+using OblaLio.Commands;
+using OblaLio.Commands.Script;
+using OblaLio.Commands.ScriptObject.V1;
+using OblaLio.DirectModel;
+using OblaLio.Tools;
+using OblaLio.Tools.ScriptObject;
+using OblaLio.Commands.Inference.OdtFeature;
+using OblaLio.Geometry;
+using OblaLio.Global;
+using OblaLio.Global.Drawing;
+using OblaLio.Global.Model;
+using OblaLio.Global.Settings;
+using OblaLio.Drawing;
+using OblaLio.Processors.Rounds;
+using OblaLio.Preview;
+using OblaLio.Scripting;
+using OblaLio;
+
+namespace OblaLio.Api.V23.Scripting.Commands.CommandResults
+{
+    ///<summary>
+    ///Returns information about the results of the full round command.
+    ///</summary>
+    public class FullRoundResult : CommandResult
+    {
+        /// <summary>
+        /// Returns the list of faces created by the operation.
+        /// </summary>
+        public System.Collections.Generic.ICollection<IDesignFace> CreatedFaces { get; private set; }
+
+
+        /// <summary>
+        /// GetCreated is called with no check on info. CreatedFaces holds only the created objects
+        /// of type IDesignFace.
+        /// </summary>
+        internal FullRoundResult(bool success, ICommandInfo info) : base(success, info)
+        {
+            CreatedFaces = this.GetCreated<IDesignFace>();
+        }
+
+    }
+}

@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+
+
+
+using OblaLio.Commands.ScriptObject.V1;
+using OblaLio.DirectModel;
+using OblaLio.Geometry;
+using OblaLio.Global.BlendCurve;
+using OblaLio.Scripting;
+using Extensibility.ScriptFoundation.Source;
+using OblaLio.Global;
+
+namespace OblaLio.Api.V23.Scripting.Commands.CommandResults
+{
+    /// <summary>
+    /// Returns information about the created sketch blend curve.
+    /// </summary>
+    public class SketchBlendCurveResult : OblaLio.Api.V23.Scripting.CommandResult
+    {
+        ///<summary>
+        ///Returns the blend curve object created by the operation.
+        ///</summary>
+        public System.Collections.Generic.ICollection<IDesignCurve> createdCurve { get; private set; }
+
+        /// <summary>
+        /// createdCurve stays null when info is null. Despite the singular name, it holds every
+        /// created IDesignCurve.
+        /// </summary>
+        public SketchBlendCurveResult(bool success, OblaLio.Commands.Script.ICommandInfo info) : base(success, info)
+        {
+            if (info != null)
+            {
+                createdCurve = this.GetCreated<IDesignCurve>();
+            }
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using OblaLio.Scripting;
+using System.Collections.Generic;
+using OblaLio;
+using OblaLio.Api.V23;
+using OblaLio.Api.V23.Scripting;
+using OblaLio.Api.V23.Geometry;
+using OblaLio.Commands.Inference.OdtFeature;
+using OblaLio.Commands.Script;
+using OblaLio.Commands.ScriptObject.V1;
+using OblaLio.DirectModel;
+using OblaLio.Global;
+using OblaLio.Preview;
+using OblaLio.Processors.Rounds;
+
+namespace OblaLio.Api.V23.Scripting.Commands.CommandResults
+{
+	///<summary>
+	///Returns information about the results of a thicken faces operation.
+	///</summary>
+	public class ThickenFacesResult : CommandResult
+	{
+		///<summary>
+		///Returns the bodies created by the operation.
+		///</summary>
+		public System.Collections.Generic.ICollection<IDesignBody> CreatedBodies { get; private set; }
+
+		/// <summary>
+		/// CreatedBodies stays null when info is null. Otherwise it holds the created objects of
+		/// type IDesignBody.
+		/// </summary>
+		public ThickenFacesResult(bool success, ICommandInfo info) : base(success, info)
+		{
+			if (info != null)
+			{
+				CreatedBodies = this.GetCreated<IDesignBody>();
+			}
+		}
+	}
+}

@@ -1,0 +1,28 @@
+using PythonDerivationContracts.Expressions;
+using PythonDerivationContracts.Functions;
+using PythonDerivationContracts.Types;
+using OblaLio.Scripting;
+
+namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
+{
+    /// <summary>
+    /// Marker types: they add nothing to ReplayCommand and ReplayParameter beyond the option and
+    /// data interfaces.
+    /// </summary>
+    public class ReplayDataCommand : ReplayCommand, IReplayOptionCommand
+    {
+        public ReplayDataCommand(ICallExpression callExpression, IReflectedMemberInfo method,
+            string name)
+            : base(callExpression, method, name)
+        {
+        }
+    }
+
+    public class ReplayDataParameter : ReplayParameter, IReplayDataParameter
+    {
+        public ReplayDataParameter(string name, IReplayCommand command, bool isOutput) : base(name, command, isOutput)
+        {
+        }
+    }
+
+}

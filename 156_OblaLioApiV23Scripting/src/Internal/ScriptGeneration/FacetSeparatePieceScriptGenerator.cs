@@ -1,0 +1,59 @@
+using System.Text;
+
+using OblaLio.Collections;
+using OblaLio.Commands;
+using OblaLio.UserInterface;
+
+using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
+namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
+{
+    /// <summary>
+    /// Records detaching a piece, writing Manifold only when verbose or when it is false.
+    /// </summary>
+    public class FacetSeparatePieceScriptGenerator : OblaLio.Api.Scripting.ScriptGenerator<MeshDetachPieceCommandInitializer>
+    {
+        /// <summary>
+        /// Filled by GeneratePreScript before GenerateScript reads it.
+        /// </summary>
+        string _selectString;
+
+        /// <summary>
+        /// Generates code to run before selection is made.
+        /// </summary>
+        /// <param name="initializer">Initializer with user inputs</param>
+        public override void GeneratePreScript(MeshDetachPieceCommandInitializer initializer)
+        {
+            // Output the selection string
+            _selectString = string.Format("selection = {0}",
+                ScriptingHelper.GenerateSelection(initializer.Mesh.List()));
+        }
+
+        /// <summary>
+        /// Generates a string of code that can be saved to a file or put into the Script Editor, 
+        /// defining what should occur when a command is executed.
+        /// </summary>
+        /// <param name="initializer">Initializer with user inputs</param>
+        /// <returns>A code snippet that represents code needed to perform a OblaLio command with particular input</returns>
+        public override string GenerateScript(MeshDetachPieceCommandInitializer initializer)
+        {
+            StringBuilder sb = new StringBuilder();
+            // Manifold defaults to true, so only false forces the options object.
+            bool useOptions = (Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord ||
+                               !initializer.Manifold);
+
+            if (useOptions)
+            {
+                sb.AppendLine("options = FacetSeparateOptions()");
+                sb.AppendLine(string.Format("options.Manifold = {0}",
+                    ScriptingHelper.GenerateCodeForParameter(initializer.Manifold)));
+            }
+
+            sb.AppendLine(_selectString);
+            // The same FacetSeparate.Create call is used for single and multiple pieces, and only
+            // the selection differs.
+            sb.AppendLine(string.Format("result = FacetSeparate.Create(selection{0})", useOptions ? ", options" : string.Empty));
+
+            return sb.ToString();
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using System.Text;
+using OblaLio.Api.Scripting;
+using OblaLio.Commands;
+using OblaLio.DocData.Interfaces;
+namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
+{
+  /// <summary>
+  /// Records saving blockings to a file.
+  /// </summary>
+  public class SaveBlockingScriptGenerator : ScriptGenerator<SaveBlockingCommandInitializer>
+  {
+    public override string GenerateScript(SaveBlockingCommandInitializer initializer)
+    {
+      StringBuilder builder = new StringBuilder();
+
+      // A raw Python string keeps backslashes in Windows paths literal.
+      string fileName = $"r\"{initializer.FileName}\"";
+      builder.AppendLine("blockingSelection = " + initializer.BlockingSelection.GenerateSelection());
+      builder.AppendLine("fileName = " + fileName);
+
+      // The fileFormat line is written only when a format is set.
+      if (initializer.FileFormat != null)
+      {
+        string format = $"r\"{initializer.FileFormat}\"";
+        builder.AppendLine("fileFormat = " + format);
+      }
+
+      builder.AppendLine("result = SaveBlocking.Execute(blockingSelection, fileName, fileFormat)");
+
+      return builder.ToString();
+    }
+  }
+}

@@ -1,0 +1,64 @@
+using System.Text;
+using OblaLio.Api.Scripting;
+using OblaLio.Geometry;
+using OblaLio.Commands.CommandTransactions;
+using OblaLio.Api.V23.Scripting.Commands;
+using OblaLio.Commands;
+using OblaLio.Commands.Script;
+using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
+using OblaLio.Commands.Script.Transactions;
+using OblaLio.Display;
+using OblaLio.GraphicsSystem;
+using OblaLio.Inference;
+using OblaLio.InferenceSystem;
+using OblaLio.InferenceSystem.V23;
+using OblaLio.Mesh;
+using OblaLio.Modeler;
+using OblaLio.Modeler.Behaviors;
+using OblaLio.Nom;
+using OblaLio.PlaneBasedSelection;
+using OblaLio.PlaneBasedSelection.V11;
+using OblaLio.Presentation;
+using OblaLio.Selection;
+using OblaLio.Settings;
+using OblaLio.Sketch;
+using OblaLio.Sketch.Behaviors;
+using OblaLio.UserInterface;
+using OblaLio.UserInterface.Behaviors;
+
+namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
+{
+    /// <summary>
+    /// ScriptGenerator for ValidateMeshCommand
+    /// </summary>
+    public class ValidateMeshScriptGenerator : ScriptGenerator<ValidateMeshCommandInitializer>
+    {
+        /// <summary>
+        /// Writes the mesh selection first, then the four expected values as separate script
+        /// variables, then the call that reads them all.
+        /// </summary>
+        public override string GenerateScript(ValidateMeshCommandInitializer initializer)
+        {
+            StringBuilder sb = new StringBuilder();
+
+            ICommandInfo commandInfo = initializer.CommandInfo;
+            string name = commandInfo != null ? ", " + commandInfo.Name : string.Empty;
+
+            // The selection is written as an expression and bound to a variable, so that the
+            // Execute line stays short and the variable can be reused.
+            sb.AppendLine("meshSelection = " + initializer.MeshSelection.GenerateSelection(false));
+
+            // Each count and value is formatted with the current culture through string.Format, so
+            // a culture that writes decimals with a comma would give script text that Python reads
+            // differently.
+            sb.AppendLine(string.Format("nNodes = {0}", initializer.NumberNodes));
+            sb.AppendLine(string.Format("nElements = {0}", initializer.NumberElements));
+            sb.AppendLine(string.Format("quality = {0}", initializer.Quality));
+            sb.AppendLine(string.Format("tolerance = {0}", initializer.Tolerance));                    
+
+            sb.AppendLine("result = ValidateMesh.Execute(meshSelection, nNodes, nElements, quality, tolerance)");
+
+            return sb.ToString();
+        }
+    }
+}

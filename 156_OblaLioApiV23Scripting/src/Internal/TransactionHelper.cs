@@ -1,0 +1,26 @@
+using OblaLio.UserInterface;
+
+namespace OblaLio.Api.V23.Scripting.Internal
+{
+    public static class TransactionHelper
+    {
+        /// <summary>
+        /// Starts an undoable command on the main thread; pair each call with EndCommand.
+        /// </summary>
+        public static void BeginCommand(string label)
+        {
+            ScriptHelper.ExecuteAllOnMainThread(delegate
+            {
+                Session.Current.StartCommand(label, true, false, false);
+            });
+        }
+
+        public static void EndCommand()
+        {
+            ScriptHelper.ExecuteAllOnMainThread(delegate
+            {
+                Session.Current.EndCommand(false, false);
+            });
+        }
+    }
+}

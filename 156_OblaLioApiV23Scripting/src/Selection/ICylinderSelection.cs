@@ -1,0 +1,71 @@
+using System.Collections.Generic;
+using OblaLio.Api.V23;
+using OblaLio.Api.V23.Geometry;
+using OblaLio.Api.V23.Modeler;
+using OblaLio.Api.V23.Scripting;
+using OblaLio.Api.V23.Scripting.Commands;
+using OblaLio.Api.V23.Scripting.Selection;
+using OblaLio.Api.V23.Scripting.Selection.Advanced;
+using OblaLio.Api.V23.Scripting.Selection.Exceptions;
+using OblaLio.Api.V23.Unsupported;
+using OblaLio.Scripting;
+using ScriptFoundation.Source;
+
+namespace OblaLio.Api.V23.Scripting.Selection
+{
+	/// <summary>
+	/// Represents a selection of cylindrical faces.
+	/// </summary>
+	public interface ICylinderSelection : ITypedFaceSelection< ICylinderFaceItem, ICylinderSelection>
+	{
+		/// <summary>
+		/// Represents a collection of Cylinder geometry derived from the faces in this selection.
+		/// Throws an exception if the cylinders are inaccessible due to hidden/invisible selection items.
+		/// </summary>
+		ICollection<Cylinder> Cylinders { get; }
+
+		/// <summary>
+		/// Returns a Cylinder selection with radius between [min, max]
+		/// </summary>
+		/// <param name="min">Minimum radius</param>
+		/// <param name="max">Maximum radius</param>
+		/// <returns>The resulting Cylinder selection</returns>
+		[ScriptIntellisenseCustomUsage("Filter")]
+		ICylinderSelection FilterByRadius(double min, double? max);
+
+		/// <summary>
+		/// Returns a Cylinder selection with the maximum radius
+		/// </summary>
+		/// <returns>The resulting Cylinder selection</returns>
+		[ScriptIntellisenseCustomUsage("Filter")]
+		ICylinderSelection FilterMaxRadius();
+
+		/// <summary>
+		/// Returns a Cylinder selection of the minimum radius
+		/// </summary>
+		/// <returns>The resulting Cylinder selection</returns>
+		[ScriptIntellisenseCustomUsage("Filter")]
+		ICylinderSelection FilterMinRadius();
+
+		/// <summary>
+		/// Returns a selection of the objects with their center within the given distance to the point
+		/// </summary>
+		/// <param name="center">The center point</param>
+		/// <param name="distance">The distance from the center</param>
+		/// <returns>The resulting selection</returns>
+		[ScriptIntellisenseCustomUsage("Filter")]
+		[ValueParameter("distance", ScriptValueType.Distance, double.MinValue, double.MaxValue, true, "ScriptDistance", null)]
+		ICylinderSelection FilterByCenterDistance(Point center, double distance);
+
+		/// <summary>
+		/// Returns a selection of the objects with their axis direction within the given tolerance.
+		/// If the axis directions are perpendicular, the returned object are dropped in the result selection
+		/// </summary>
+		/// <param name="direction">The direction to check against the axis</param>
+		/// <param name="tolerance">The tolerance in degree.</param>
+		/// <param name="includeReverseDirection">Whether to include objects whose axis direction is the reverse of direction (or within tolerance of the reverse of the direction).  The default is true.</param>
+		/// <returns>The resulting selection</returns>
+		[ScriptIntellisenseCustomUsage("Filter")]
+		ICylinderSelection FilterByAxisDirection(Direction direction, double tolerance, bool includeReverseDirection = true);
+	}
+}

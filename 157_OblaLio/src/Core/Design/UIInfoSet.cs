@@ -1,0 +1,5 @@
+namespace OblaLio.Core.Design
+{
+/// <exclude />
+	public delegate void GetVisibilityForPMI(IEvaluation eval, out bool isChecked, out bool isVisible);
+}

@@ -1,0 +1,621 @@
+using System;
+using OblaLio.Xml.Serialization;
+
+namespace OblaLio
+{
+	/// <summary>
+	/// The buttons that can be shown on the progress popup.
+	/// </summary>
+	public enum ProgressPopupButton
+	{
+		/// <summary>
+		/// No button.
+		/// </summary>
+		None = 0,
+		/// <summary>
+		/// A button that stops the operation.
+		/// </summary>
+		Stop = 1,
+		/// <summary>
+		/// A button that pauses meshing.
+		/// </summary>
+		PauseMesh = 2
+	}
+
+	/// <summary>
+	/// Specifies what to recover when the abortive program termination occurs.
+	/// </summary>
+	[Flags]
+	public enum RecoveryOptions
+	{
+		/// <summary>
+		/// Recover nothing.
+		/// </summary>
+		None = 0,
+		/// <summary>
+		/// Recover the documents - location and content
+		/// </summary>
+		Documents = 0x1,
+		/// <summary>
+		/// Recover the modeler scene
+		/// </summary>
+		Modeler = 0x2,
+		/// <summary>
+		/// Recover items that do not exist without a document. Must be combined with Documents. By default the combination of Documents and DocumentRelated will be stored together in a container.
+		/// </summary>
+		DocumentRelated = 0x4,
+		/// <summary>
+		/// Only the active document/container is recovered.
+		/// </summary>
+		Active = 0x8,
+		/// <summary>
+		/// Recover the documents and items that don't refer to a document e.g. activation frame and named frames under datumobjects
+		/// </summary>
+		DocumentsAndRelated = 5,
+		/// <summary>
+		/// Recover everything into active container.
+		/// </summary>
+		All = Documents | Modeler | DocumentRelated,
+	};
+
+	/// <summary>
+	/// Describes whether the object is force rendered with only edges showing or faces showing. Does not include shaded, because that's just a render option.
+	/// </summary>
+	public enum Renderer
+	{
+		/// <summary>
+		/// No bound renderer
+		/// </summary>
+		Default,
+		/// <summary>
+		/// Disabled renderer. This renders nothing. You might play with this if you want something to render itself.
+		/// </summary>
+		Disabled,
+		/// <summary>
+		/// Disabled renderer. This renders nothing. You might play with this if you want something to render itself.
+		/// </summary>
+		Void = 1,
+		/// <summary>
+		/// An enumeration for selecting the Direct3D9 renderer.
+		/// </summary>
+		Direct3D9,
+		/// <summary>
+		/// An enumeration for selecting the Direct3D9 renderer.
+		/// </summary>
+		DirectX = 2,
+		/// <summary>
+		/// An enumeration for selecting the Direct3D11 renderer.
+		/// </summary>
+		Direct3D11,
+		/// <summary>
+		/// An enumeration for selecting the WARP renderer.
+		/// </summary>
+		WARP,
+		/// <summary>
+		/// An enumeration for selecting the OpenGL renderer.
+		/// </summary>
+		OpenGL
+	}
+
+	/// <summary>
+	/// The modes a parent replay block may have.
+	/// </summary>
+	public enum ReplayMode
+	{
+		/// <summary>
+		/// Replay mode where the only geometry is sketch geometry.
+		/// </summary>
+		Sketch,
+		/// <summary>
+		/// Replay mode where the only geometry is solid geometry.
+		/// </summary>
+		Solid
+	}
+
+	/// <summary>
+	/// Determines the mode of intelligence when selecting geometry to replay.
+	/// </summary>
+	public enum ReplaySelectionToolMode
+	{
+		/// <summary>
+		/// Special selections are not computable
+		/// </summary>
+		GeneralSelect,
+		/// <summary>
+		/// Special selections are computed
+		/// </summary>
+		SpecialSelect,
+		/// <summary>
+		/// DO NOT USE
+		/// </summary>
+		Manual
+	}
+
+	/// <summary>
+	/// The modes available for rendering geometry. Internally, served by a <see cref="Shell.IRenderStrategy"/>, and is either wireframe, hidden-line or shaded. The "setting" <see cref="Shell.IShell.SILHOUETTE"/> does not itself affect rendering, this is left to the renderer. It takes a parameter for whether to use silhohuettes.
+	/// </summary>
+	public enum RenderingMode
+	{
+		///<summary>
+		/// CenterApplication.RenderingMode == Undefined describes a mode that's undefined.
+		///</summary>
+		Undefined = -1,
+		/// <summary>
+		/// Visible faces are rendered with shading according to surface normal and lighting conditions. Visible edges are rendered as lines in their respective <see cref="BodyGraphics"/>.
+		/// </summary>
+		Shaded,
+
+		/// <summary>
+		/// CenterApplication.RenderingMode == ShadedPerspective describes a mode that's shaded with perspective.
+		/// </summary>
+		ShadedPerspective,
+		/// <summary>
+		/// Faces are not rendered (silhouettes are determined but nonfunctional). Visible edges are rendered as lines in their respective <see cref="BodyGraphics"/>.
+		/// </summary>
+		WireframeNoSilhouette,
+		/// <summary>
+		/// Faces are not rendered, edges are built from silhouettes and visible edges are rendered as lines in their respective <see cref="BodyGraphics"/>.
+		/// </summary>
+		WireframeSilhouette,
+		/// <summary>
+		/// Faces are not rendered, edges are built from silhouettes and visible edges are rendered as lines in their respective <see cref="BodyGraphics"/>. In addition, lighter colored surfaces and shadows are rendered as well as surface transparency and ambient occlusion.
+		/// </summary>
+		WireframeSilhouetteOnly,
+		/// <summary>
+		/// Visible faces are rendered as desaturated (grayscaled) shaded faces (and ignored if <see cref="Shell.IBodyGraphics.Pickable"/>=false). Faces are masked occlusion of edges involving face silhouettes. Edges are rendered as solid.
+		/// </summary>
+		HiddenLine,
+		/// <summary>
+		/// Mirrors HiddenLine with the exception that edge graphics are hidden if the graphic is no longer visible (i.e. edge already shows solid due to jogging). Visible edges are rendered as lines in their respective <see cref="BodyGraphics"/>.
+		/// </summary>
+		HiddenLineRemoved
+	}
+
+	/// <summary>
+	/// The environment the application runs in.
+	/// </summary>
+	public enum RuntimeEnvironment
+	{
+		/// <summary>
+		/// The desktop application.
+		/// </summary>
+		OblaLio = 0,
+		/// <summary>
+		/// The Disco environment.
+		/// </summary>
+		Disco = 1,
+		/// <summary>
+		/// A service without user interface.
+		/// </summary>
+		Service = 2
+	}
+
+	/// <summary>
+	/// Describes how shared topology is colored.
+	/// </summary>
+	public enum ShareTopoGraphics
+	{
+		///<summary>
+		/// CenterApplication.ShareTopoGraphics == Undefined describes a connectivity mode that's undefined.
+		///</summary>
+		Undefined = -1,
+
+		/// <summary>
+		/// Colors the body uniquely based on the connectivity of its edges and faces. Line colors distinguish the edge connectivity:
+		/// Red: No shared faces
+		/// Green: One shared face
+		/// Blue: Two shared faces
+		/// Cyan: Three shared faces
+		/// Magenta: More than three shared faces
+		/// </summary>
+		Connectivity,
+		/// <summary>
+		/// Grays out all non-solid objects. Overlaps one colored area per body using face color.
+		/// </summary>
+		BodyColor,
+		/// <summary>
+		/// Exclusive to TOPO_FACES, each body has a different color. If two bodies overlap, the topo will be drawn once for each body. Colors differentiate the following vertex connectivity:
+		/// Red: Single point of contact.
+		/// Green: Line contact of a single edge.
+		/// Blue: Two edges.
+		/// Cyan: Three edges.
+		/// Magenta: More than three edges.
+		/// </summary>
+		VertexConnectivity,
+		/// <summary>
+		/// One color per body using exclusive to vertex mode. Colors, on top of shaded faces, differentiate edge connectivity:
+		/// Red: Single point of contact.
+		/// Green: Line contact with single edge.
+		/// Blue: Two edges.
+		/// Cyan: Three edges.
+		/// Magenta: More than three edges.
+		/// </summary>
+		EdgeConnectivity,
+		/// <summary>
+		/// One color per body using exclusive to edge mode. Colors, on top of shaded faces, and differentiate boundary edge connectivity:
+		/// Red: Single point of contact.
+		/// Green: Line contact with single edge.
+		/// Blue: Two edges.
+		/// Cyan: Three edges.
+		/// Magenta: More than three edges.
+		/// </summary>
+		ObscuredEdgeConnectivity,
+		/// <summary>
+		/// Exclusive to TOPO_FACES, colors the face based on connectivity. No body color. Colors, on top of shaded faces and gray edges, differentiate face connectivity:
+		/// Red: No contiguous faces.
+		/// Green: Single contiguous face.
+		/// Blue: Two contiguous faces.
+		/// Yellow-to-Magenta: More than two faces contiguous, number of contiguous faces are mapped spectrally to yellow, green, cyan, blue, magenta.
+		/// </summary>
+		FaceConnectivity,
+		/// <summary>
+		/// Use only one color per body. Exclusive to TOPO_FACES. Colors, on top of shaded faces, differentiate face multiplicity:
+		/// Outline: multiple faces share the same face.
+		/// </summary>
+		DimShaded,
+		/// <summary>
+		/// Exclusive to TOPO_EDGES. Colors, on top of gray edges, differentiate edge connectivity:
+		/// Red: No attached face.
+		/// Green: Attached faces, no two edges are shared between the same two faces.
+		/// Blue: Pair of edges shared between two faces.
+		/// Cyan: Three or more edges shared between two faces.
+		/// Magenta: Three or more edges shared between three faces.
+		/// </summary>
+		SharedEdgeConnectivity,
+		/// <summary>
+		/// Exclusive to TOPO_EDGES. Colors, on top of gray edges based on edge connectivity.
+		/// Red: Single contiguous edge.
+		/// Green: Two edges shared between two faces.
+		/// Blue: Three edges shared between two faces.
+		/// Cyan: More than three edges shared between two faces.
+		/// Magenta: Three or more edges shared between three faces.
+		/// </summary>
+		DoubleSharedEdgeConnectivity,
+		/// <summary>
+		/// Exclusive to TOPO_EDGES.
+		/// Red: Single contiguous edge.
+		/// Green: Two edges shared between two faces.
+		/// Blue: Three edges shared between two faces.
+		/// Cyan: More than three edges shared between two faces.
+		/// Magenta: Three or more edges shared between three faces.
+		/// </summary>
+		TripleSharedEdgeConnectivity,
+		/// <summary>
+		/// Exclusive to TOPO_EDGES.
+		/// Red: Single contiguous edge.
+		/// Green: Two edges shared between two faces.
+		/// Blue: Three edges shared between two faces.
+		/// Cyan: More than three edges shared between two faces.
+		/// Magenta: Three or more edges shared between three faces.
+		/// </summary>
+		MultipleSharedEdgeConnectivity,
+		/// <summary>
+		/// Exclusive to TOPO_EDGES. Colors, on top of gray edges, differentiate edge connectivity:
+		/// Red: No attached face.
+		/// Green: Attached faces with no edges shared between the same two faces.
+		/// Blue: One edge shared between two faces.
+		/// Cyan: Two edges shared between two faces.
+		/// Magenta: Three or more edges shared between three faces.
+		/// </summary>
+		FreeEdgeConnectivity,
+		/// <summary>
+		/// Exclusive to TOPO_EDGES.
+		/// Red: No attached face.
+		/// Green: Attached faces with no edges shared between the same two faces.
+		/// Blue: One edge shared between two faces.
+		/// Cyan: Two edges shared between two faces.
+		/// Magenta: Three or more edges shared between three faces.
+		/// </summary>
+		FreeSingleEdgeConnectivity,
+		/// <summary>
+		/// Exclusive to TOPO_EDGES.
+		/// Red: No attached face.
+		/// Green: Attached faces with no edges shared between the same two faces.
+		/// Blue: One edge shared between two faces.
+		/// Cyan: Two edges shared between two faces.
+		/// Magenta: Three or more edges shared between three faces.
+		/// </summary>
+		FreeDoubleEdgeConnectivity,
+		/// <summary>
+		/// Exclusive to TOPO_EDGES. Colors, on top of gray edges, differentiate beam edge connectivity:
+		/// Red: No beam cross section attached.
+		/// Green: Body beam but no cross sections attached.
+		/// Blue: One beam section attached (No junction).
+		/// Cyan: Multiple beam sections attached (Junction).
+		/// </summary>
+		FreeBeamConnectivity,
+		/// <summary>
+		/// Exclusive to TOPO_EDGES.
+		/// Red: No beam cross section attached.
+		/// Green: Body beam but no cross sections attached.
+		/// Blue: One beam section attached (No junction).
+		/// Cyan: Multiple beam sections attached (Junction).
+		/// </summary>
+		SingleBeamConnectivity,
+		/// <summary>
+		/// Exclusive to TOPO_EDGES.
+		/// Red: No beam cross section attached.
+		/// Green: Body beam but no cross sections attached.
+		/// Blue: One beam section attached (No junction).
+		/// Cyan: Multiple beam sections attached (Junction).
+		/// </summary>
+		OnePointBeamConnectivity,
+		/// <summary>
+		/// Exclusive to TOPO_EDGES.
+		/// Red: No beam cross section attached.
+		/// Green: Body beam but no cross sections attached.
+		/// Blue: One beam section attached (No junction).
+		/// Cyan: Multiple beam sections attached (Junction).
+		/// </summary>
+		TwoPointBeamConnectivity,
+		/// <summary>
+		/// Takes the implicit value one past TwoPointBeamConnectivity, so inserting a member above
+		/// it changes its number and that of every member after it.
+		/// </summary>
+		FailedShareFaceConnectivity,
+	}
+
+	/// <summary>
+	/// Defines whether to render thin or thick lines
+	/// </summary>
+	public enum SharedEdgeThickenss
+	{
+		/// <summary>
+		/// Thin line
+		/// </summary>
+		Thin,
+
+		/// <summary>
+		/// Thick line
+		/// </summary>
+		Thick
+	}
+
+	/// <summary>
+	/// Defines whether to render thin or thick lines
+	/// </summary>
+	public enum ShellGraphics
+	{
+		///<summary>
+		/// CenterApplication.ShellGraphics == Undefined describes a graphics setting that's undefined.
+		///</summary>
+		Undefined = -1,
+
+		/// <summary>
+		/// Thin line
+		/// </summary>
+		Thin,
+
+		/// <summary>
+		/// Thick line
+		/// </summary>
+		Thick
+	}
+
+	/// <summary>
+	/// Describes the state of the smart variable.
+	/// </summary>
+	public enum SmartVariableState
+	{
+		/// <summary>
+		/// Describes the state of the variable when it is bound.
+		/// </summary>
+		Bound,
+		/// <summary>
+		/// Describes the state of the variable when it is bound and has been deleted.
+		/// </summary>
+		BoundDeleted,
+		/// <summary>
+		/// Describes the state of the variable when it is bound but has be previewed.
+		/// </summary>
+		TempBound,
+		/// <summary>
+		/// Describes the state of the variable when it is not bound.
+		/// </summary>
+		Unbound
+	}
+
+	/// <summary>
+	/// The possible types of messages that can be generated by the status bar.
+	/// </summary>
+	public enum StatusMessageType
+	{
+		/// <summary>
+		/// An error message.
+		/// </summary>
+		Error,
+		/// <summary>
+		/// An informational message.
+		/// </summary>
+		Information,
+		/// <summary>
+		/// A warning message.
+		/// </summary>
+		Warning
+	}
+
+	/// <summary>
+	/// What type of versions to include in the selection traversal.
+	/// </summary>
+	public enum Traversal
+	{
+		///<summary>
+		/// Direct dependents of selection.
+		/// </summary>
+		Shallow,
+		///<summary>
+		/// Transitive dependents of selection.
+		/// </summary>
+		Deep
+	}
+
+	/// <summary>
+	/// User-defined tolerance for points to be different
+	/// </summary>
+	public enum UITolerance
+	{
+		///<summary>
+		///Normal model
+		///</summary>
+		Normal,
+		///<summary>
+		///Centimeter model
+		///</summary>
+		Smaller,
+		///<summary>
+		///Millimeter model
+		///</summary>
+		Smallest,
+		///<summary>
+		///A small number in the user's unit.
+		///</summary>
+		SmallUnit
+	};
+
+	/// <summary>
+	/// The kind of value a script parameter holds, used for example to filter parameters by type.
+	/// Every member has an explicit number, so a stored or compared value stays the same if members
+	/// are reordered. A new member must take a number not yet used, 14 or above, rather than reuse
+	/// one.
+	/// </summary>
+	public enum ScriptValueType
+	{
+		/// <summary>
+		/// Each number is fixed on purpose. Renumbering a member changes the meaning of any value
+		/// already stored as an integer.
+		/// </summary>
+		Angle = 0,
+		Area = 1,
+		Curvature = 2,
+		Double = 3,
+		Length = 4,
+		/// <summary>
+		/// Kept apart from Length so that a parameter can carry the narrower kind separately.
+		/// </summary>
+		PositiveLength = 5,
+		PositiveInteger = 6,
+		PositiveDouble = 7,
+		NonNegativeDouble = 8,
+		/// <summary>
+		/// Kept apart from Double, so a percentage can be told apart from a plain number.
+		/// </summary>
+		Percentage = 9,
+		String = 10,
+		Volume = 11,
+		/// <summary>
+		/// Not a numeric kind. The enumeration also tags non-numeric script values.
+		/// </summary>
+		ExcludedProblemAreas = 12,
+		CommandInfo = 13
+	}
+
+	/// <summary>
+	/// The form in which a script is published. The values are implicit, Group being 0 and Button
+	/// 1, so Group is the default of an unset field.
+	/// </summary>
+	public enum PublishedScriptType
+	{
+		Group,
+		Button
+	}
+
+	/// <summary>
+	/// How a script picks its selection. The values are implicit, from 0 for SmartVariable up to 5
+	/// for Interactive. Inserting a member shifts every later value, and SmartVariable is the
+	/// default of an unset field.
+	/// </summary>
+	public enum ScriptSelectionMode
+	{
+		SmartVariable,
+		Id,
+		Index,
+		Ray,
+		Active,
+		Interactive
+	}
+
+	/// <summary>
+	/// Describes a type which can only have a finite number of mutually exclusive behaviors or states.
+	/// </summary>
+	[XmlImmutableNotExtensibleEnumeration]
+	public enum Ternary :
+	byte
+	{
+		/// <summary>
+		/// A value of <c>null</c>.
+		/// </summary>
+		Null = 0,
+		/// <summary>
+		/// True is 1 and False is 2, not 0. A zeroed value or default(Ternary) therefore reads as
+		/// Null, never as False. Casting a bool's numeric form straight to this type does not give
+		/// the matching member.
+		/// </summary>
+		True = 1,
+		False = 2
+	}
+
+	/// <summary>
+	/// Describes a type which can only have a finite number of mutually exclusive behaviors or states.
+	/// </summary>
+	[XmlImmutableNotExtensibleEnumeration]
+	public enum TernaryInt :
+	int
+	{
+		/// <summary>
+		/// A value of <c>null</c>.
+		/// </summary>
+		Null = 0,
+		/// <summary>
+		/// The same layout as Ternary but stored as an int: 0 is Null, 1 is True and 2 is False. A
+		/// zero value reads as Null, not False.
+		/// </summary>
+		True = 1,
+		False = 2
+	}
+
+	/// <summary>
+	/// Not a flags enumeration, so the two members are alternatives rather than bits to combine.
+	/// Normal is 0 and is therefore the default.
+	/// </summary>
+	public enum SerializationOptions
+	{
+		Normal = 0,
+		UseXmlElementAttribute = 1
+	}
+
+	/// <summary>
+	/// None is 0 and is therefore the default of an unset field.
+	/// </summary>
+	public enum WindowsSystem
+	{
+		None,
+		Windows
+	}
+
+	/// <summary>
+	/// Determines whether a borrowable's internals will be sparsified.
+	/// </summary>
+	public enum TrackMemoryUse
+	{
+		/// <summary>
+		/// Containers or mementos are not tracked.
+		/// </summary>
+		None = 0,
+		/// <summary>
+		/// Containers and mementos are tracked but internal collections are not sparsified.
+		/// </summary>
+		Partial = 1,
+		/// <summary>
+		/// Containers, mementos and internal collections are tracked.
+		/// </summary>
+		Full = 2,
+		/// <summary>
+		/// Containers and mementos are not tracked.
+		/// </summary>
+		False = 0,
+		/// <summary>
+		/// Containers, mementos and internal collections are sparsified.
+		/// </summary>
+		True = 2,
+	}
+}

@@ -1,0 +1,18 @@
+namespace OblaLio {
+	public enum GeometricCharacteristicSymbol {
+		STRAIGHTNESS = 0,
+		FLATNESS = 1,
+		CIRCULARITY = 2,
+		CYLINDRICITY = 3,
+		PROFILE_OF_A_LINE = 4,
+		PROFILE_OF_A_SURFACE = 5,
+		ANGULARITY = 6,
+		PERPENDICULARITY = 7,
+		PARALLELISM = 8,
+		POSITION = 9,
+		CONCENTRICITY = 10,
+		SYMMETRY = 11,
+		CIRCULAR_RUNOUT = 12,
+		TOTAL_RUNOUT = 13,
+	}
+}

@@ -1,0 +1,7 @@
+namespace OblaLio {
+	public enum GeometryLoadOptions {
+		Normal = 0,
+		TrySilent = 1,
+		ForceLoad = 2,
+	}
+}

@@ -1,0 +1,11 @@
+namespace OblaLio {
+	/// <summary>
+	/// Read-write name.
+	/// </summary>
+	public interface IHasName {
+		string Name {
+			get;
+			set;
+		}
+	}
+}

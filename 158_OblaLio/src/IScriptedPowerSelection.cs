@@ -1,0 +1,8 @@
+namespace OblaLio {
+	/// <summary>
+	/// Selection recorded by a scripter.
+	/// </summary>
+	public interface IScriptedPowerSelection {
+		IScripter Scripter { get; }
+	}
+}

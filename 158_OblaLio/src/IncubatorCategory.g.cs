@@ -1,0 +1,27 @@
+namespace OblaLio {
+	public enum IncubatorCategory {
+		None = 0,
+		Debug = 1,
+		ImportExport = 2,
+		SheetMetal = 3,
+		QA = 4,
+		KeepAroundForComparison = 5,
+		Polygonica = 6,
+		TGlib = 7,
+		AddIns = 8,
+		Sammy = 9,
+		Wolf = 10,
+		FM = 11,
+		Brian = 12,
+		Kranthi = 13,
+		Valdano = 14,
+		Speos = 15,
+		Gregg = 16,
+		Scdoc = 17,
+		Nikita = 18,
+		Disco = 19,
+		Ramon = 20,
+		Nataraj = 21,
+		Blocking = 22,
+	}
+}

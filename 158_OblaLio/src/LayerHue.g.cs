@@ -1,0 +1,16 @@
+namespace OblaLio {
+	public enum LayerHue : int {
+		Red = 0,
+		Orange = 30,
+		Yellow = 60,
+		Olive = 90,
+		Green = 120,
+		Teal = 150,
+		Cyan = 180,
+		Azure = 210,
+		Blue = 240,
+		Violet = 270,
+		Magenta = 300,
+		Rose = 330,
+	}
+}

@@ -1,0 +1,9 @@
+using System;
+namespace OblaLio {
+	[Flags]
+	public enum LoadModeType : int {
+		FullLoad = 0,
+		SkipPhysics = 1,
+		GeometryOnly = 3,
+	}
+}

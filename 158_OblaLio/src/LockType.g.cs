@@ -1,0 +1,6 @@
+namespace OblaLio {
+	public enum LockType {
+		Read = 0,
+		Write = 1,
+	}
+}

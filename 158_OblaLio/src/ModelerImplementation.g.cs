@@ -1,0 +1,10 @@
+namespace OblaLio {
+	public enum ModelerImplementation {
+		Unknown = -1,
+		Parasolid = 0,
+		Acis = 1,
+		Stride = 2,
+		SubD = 3,
+		Hybrid = 4,
+	}
+}

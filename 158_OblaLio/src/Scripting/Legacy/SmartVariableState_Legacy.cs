@@ -1,0 +1,17 @@
+namespace OblaLio.Scripting.Legacy
+{
+    /// <summary>
+    /// Binding state of a smart variable to a model selection.
+    /// </summary>
+    public enum SmartVariableState_Legacy
+    {
+        // A good match has been found and is bound
+        Bound,
+
+        // A good match has been bound but has since been deleted
+        BoundDeleted,
+
+        // We do not have a good bound selection
+        Unbound
+    }
+}

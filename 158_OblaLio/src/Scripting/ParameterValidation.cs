@@ -1,0 +1,240 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Runtime.Serialization;
+using OblaLio.Properties;
+
+namespace OblaLio.Scripting
+{
+    /// <summary>
+    /// Base for script parameter attributes. DisplayName is a resource key. Comment is a
+    /// comma-separated record whose first field names the kind.
+    /// </summary>
+    public abstract class BaseParameterValidationAttribute : Attribute, IParameterValidationAttribute, ILocalizedParameterAttribute
+    {
+        protected BaseParameterValidationAttribute(string name, string displayName, string hint)
+        {
+            ParameterName = name;
+            Hint = hint;
+            DisplayName = displayName;
+        }
+        public string ParameterName { get; protected set; }
+
+        protected string Hint { get; }
+
+        protected string DisplayName { get; }
+
+        /// <summary>
+        /// Accepts every value unless a subclass checks it.
+        /// </summary>
+        public virtual bool IsValid(string value)
+        {
+            return true;
+        }
+
+        public string GetLocalParameterName()
+        {
+            // Falls back to ParameterName when there is no DisplayName or no resource with that
+            // key.
+            var s = DisplayName == null ? ParameterName : Properties.Resources.ResourceManager.GetString(DisplayName) ?? ParameterName;
+            return s;
+        }
+
+        public string GetLocalParameterTip()
+        { 
+            var s = DisplayName == null ? ParameterName : Properties.Resources.ResourceManager.GetString(DisplayName) ?? ParameterName;
+            return s;
+        }
+
+        public abstract string Comment { get; }
+    }
+
+    public class FileOpenValidationAttribute : BaseParameterValidationAttribute
+    {
+        public FileOpenValidationAttribute(string name, string displayName, string hint) : base(name, displayName, hint)
+        {
+        }
+
+        public override string Comment => $"Validation_FileOpen, {DisplayName}, {Hint}";
+    }
+
+    public class FileSaveValidationAttribute : BaseParameterValidationAttribute
+    {
+        public FileSaveValidationAttribute(string name, string displayName, string hint) : base(name, displayName, hint)
+        {
+        }
+
+        public override string Comment => $"Validation_FileSave, {DisplayName}, {Hint}";
+    }
+
+    [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+    public class IntValidationAttribute : BaseParameterValidationAttribute
+    {
+        public int? Min { get; }
+        public int? Max { get; }
+        public bool Inclusive { get; }
+
+        public IntValidationAttribute(string name, int min, int max, bool inclusive, string displayName, string hint) : base(name, displayName, hint)
+        {
+            this.Min = min;
+            this.Max = max;
+            this.Inclusive = inclusive;
+        }
+
+        public override bool IsValid(string value)
+        {
+            // A reversed range disables the check, so every value passes.
+            if (Max < Min)
+                return true;
+            if (int.TryParse(value, out int result))
+            {
+                // Values strictly inside the range always pass; the bounds pass only when
+                // Inclusive. E.g. 0 to 10 exclusive: 5 passes, 0 and 10 fail.
+                if (result > Min && result < Max)
+                    return true;
+                if ((result == Min || result == Max) && Inclusive)
+                    return true;
+                return false;
+            }
+            // A number that is not an integer, such as "2.5", fails. Text that is not a number
+            // passes.
+            if (double.TryParse(value, out double dresult))
+                return false;
+
+            return true;
+        }
+
+        public override string Comment => $"Validation_Int, {Min}, {Max}, {Inclusive}, {DisplayName}, {Hint}";
+    }
+
+    public class IgnoreValidationAttribute : BaseParameterValidationAttribute
+    {
+        public IgnoreValidationAttribute(string name) : base(name, null, null)
+        {
+        }
+
+        public override string Comment => "Ignore";
+    }
+
+    [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
+    public class SelectionValidationAttribute : BaseParameterValidationAttribute, ISelectionValidationAttribute
+    {
+        [DataMember]
+        public string FeatureName { get; }
+
+        [DataMember]
+        public string Description { get; }
+
+        [DataMember]
+        public SelectionType Type { get; }
+
+        [DataMember]
+        public int Count { get; }
+
+        [DataMember]
+        public ValidationComparer Comparer { get; }
+
+        [DataMember]
+        public string ErrorMessage { get; }
+
+        public override string Comment => "Select";
+
+        public SelectionValidationAttribute(string featureName, string parameterName, string description, SelectionType type, int count, ValidationComparer comparer, string errorMessage) : base(parameterName, null, null)
+        {
+            FeatureName = featureName;
+            ParameterName = parameterName;
+            Description = description;
+            Type = type;
+            Count = count;
+            Comparer = comparer;
+            ErrorMessage = errorMessage;
+        }
+    }
+
+    [DataContract]
+    [AttributeUsage(AttributeTargets.Method | AttributeTargets.Property, AllowMultiple = true)]
+    public class SelectionValidationAttribute2 : BaseParameterValidationAttribute, ISelectionValidationAttribute
+    {
+        public string FeatureName { get; }
+
+        public string Description => GetLocalParameterTip();
+
+        public SelectionType Type { get; }
+
+        public int Count { get; }
+
+        public ValidationComparer Comparer { get; }
+
+        /// <summary>
+        /// When no resource has the key, the key text itself is shown.
+        /// </summary>
+        public string ErrorMessage => Properties.Resources.ResourceManager.GetString(_errorMessage) ?? _errorMessage;
+        private string _errorMessage { get; }
+
+        /// <summary>
+        /// Commas in Hint and the error message become "~~~" so they don't split the record, e.g.
+        /// "a, b" becomes "a~~~ b". Type and Comparer are written as integers.
+        /// </summary>
+        public override string Comment => $"Validation_Select, {FeatureName}, {(int) Type}, {Count}, {(int) Comparer}, {DisplayName}, {Hint?.Replace(",", "~~~")}, {_errorMessage?.Replace(",", "~~~")}";
+    }
+
+    [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+    public class LocalizedParameterAttribute : BaseParameterValidationAttribute
+    {
+        /// <summary>
+        /// The local name is stored as the DisplayName resource key and the tip as Hint. Values are
+        /// not checked.
+        /// </summary>
+        public LocalizedParameterAttribute(string parameterName, string localParameterName, string localParameterTip) : base(parameterName, localParameterName, localParameterTip)
+        {
+        }
+
+        public override string Comment => $"Validation_Local, {DisplayName}, {Hint}";
+    }
+
+    [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+    public class ValueParameterAttribute : BaseParameterValidationAttribute
+    {
+        public ScriptValueType Type { get; }
+
+        public double Min { get; } = double.MinValue;
+        public double Max { get; } = double.MaxValue;
+        public bool Inclusive { get; } = true;
+ 
+
+        public ValueParameterAttribute(string parameterName, ScriptValueType type, double min, double max, bool inclusive, string localParameterName, string localParameterTip) : base(parameterName, localParameterName, localParameterTip)
+        {
+            Type = type;
+
+            this.Min = min;
+            this.Max = max;
+            this.Inclusive = inclusive;
+        }
+
+        public override bool IsValid(string value)
+        {
+            if (Max < Min)
+                return true;
+            if (double.TryParse(value, out double result))
+            {
+                if (result > Min && result < Max)
+                    return true;
+                // Bounds match within 1e-12, which only matters outside the open range: with Min 0
+                // and Inclusive, -5e-13 passes.
+                if ((Math.Abs(result - Min) < 1.0e-12 || Math.Abs(result - Max) < 1.0e-12) && Inclusive)
+                    return true;
+                return false;
+            }
+            // Text that is not a number passes.
+            return true;
+        }
+
+        /// <summary>
+        /// Round-trip format with en-US keeps '.' as the decimal point, so a bound like 0.5 is
+        /// never written "0,5" and cannot split the record.
+        /// </summary>
+        public override string Comment => $"Validation_Value, {(int)Type}, {Min.ToString("R", new CultureInfo("en-US", true))}, {Max.ToString("R", new CultureInfo("en-US", true))}, {Inclusive}, {DisplayName}, {Hint}";
+    }
+
+}

@@ -1,0 +1,12 @@
+namespace OblaLio.Scripting
+{ 
+    /// <summary>
+    /// How a selection count is compared with the required Count.
+    /// </summary>
+    public enum ValidationComparer
+    {
+        GreaterThan,
+        LessThan,
+        Equal
+    }
+}

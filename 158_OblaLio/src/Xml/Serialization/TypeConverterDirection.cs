@@ -1,0 +1,8 @@
+namespace OblaLio.Xml.Serialization
+{
+	internal enum TypeConverterDirection
+	{
+		DoConvertFrom,
+		DoConvertTo,
+	}
+}

@@ -1,0 +1,57 @@
+using IxveDex;
+
+namespace BrasaLia
+{
+    /// <summary>
+    /// Application-provided information about the rendering representation of a face.
+    /// </summary>
+    public class FaceInfo : FaceInfoInternal
+    {
+        /// <summary>
+        /// MemberwiseClone copies this field into clones as it is.
+        /// </summary>
+        internal ObjectId updateState;
+
+        internal void Clear()
+        {
+            ClearInternal();
+        }
+
+        /// <summary>
+        /// Creates a new BrasaLia.FaceInfo object.
+        /// </summary>
+        public FaceInfo()
+        {
+        }
+
+        /// <summary>
+        /// Creates a new BrasaLia.FaceInfo object.
+        /// </summary>
+        public FaceInfo(ObjectId id)
+        {
+            updateState = id;
+        }
+
+        /// <summary>
+        /// The clone starts as a shallow copy; CloneInternal(false) then handles the inherited
+        /// state.
+        /// </summary>
+        internal FaceInfo Clone()
+        {
+            var other = (FaceInfo)MemberwiseClone();
+            other.CloneInternal(false);
+            return other;
+        }
+
+        /// <summary>
+        /// Same as Clone, except CloneInternal is given true, so modifiable arrays are handled
+        /// differently.
+        /// </summary>
+        internal FaceInfo CloneAndCopyModifiableArrays()
+        {
+            var other = (FaceInfo)MemberwiseClone();
+            other.CloneInternal(true);
+            return other;
+        }
+    }
+}

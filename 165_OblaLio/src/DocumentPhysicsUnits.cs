@@ -1,0 +1,128 @@
+#pragma warning disable 1591
+using System.Linq;
+using ApolloAdapter;
+using DesignSoftware;
+using DesignSoftware.Evaluation;
+using DesignSoftware.Evaluation.Design;
+using DesignSoftware.OpenSimulation;
+using DesignSoftware.Simulation.BoundaryConditions;
+using OblaLio.Api.V19;
+using OblaLio.PhysicsUnits;
+using SimulationBoundaryCondition = DesignSoftware.Simulation.BoundaryConditions.BoundaryCondition;
+
+namespace OblaLio
+{
+    /// <summary>
+    /// Evaluation-side view of the document's physics units; the values live in the definition
+    /// attached to the design's root part.
+    /// </summary>
+    public class DocumentPhysicsUnits : Evaluation, IDocumentPhysicsUnits
+    {
+        /// <inheritdoc />
+        public static IDocumentPhysicsUnits GetDocumentUnits(IDocument document)
+        {
+            // Returns null when the root part has no units child yet; use DemandUnits to create
+            // one.
+            Argument.IsNotNull(nameof(document), document);
+
+            var context = DocManager.Instance.GetContext(document);
+            var root = Design.GetDesign(context).RootPart;
+            var units = root.GetChildren<IDocumentPhysicsUnits>().FirstOrDefault();
+            return units;
+        }
+
+        /// <inheritdoc />
+        public static IDocumentPhysicsUnits DemandUnits(IEvalContext evalContext, bool isMetric)
+        {
+            var root = Design.GetDesign(evalContext).RootPart;
+            var units = root.GetChildren<IDocumentPhysicsUnits>().FirstOrDefault();
+            if (units != null)
+            {
+                return units;
+            }
+
+            var def = new DocumentPhysicsUnitsDef(root.Definition, isMetric);
+            // A new evaluation is built directly around the new definition rather than through
+            // GetEvaluation.
+            return new DocumentPhysicsUnits(evalContext, def);
+        }
+
+        /// <inheritdoc />
+        public static IDocumentPhysicsUnits DemandUnits(IDocument document)
+        {
+            Argument.IsNotNull(nameof(document), document);
+
+            var context = DocManager.Instance.GetContext(document);
+            var docUnits = DocumentUnitHelper.GetDocumentUnits(context);
+            // New units follow the metric or imperial system of the document's length units.
+            return DemandUnits(context, docUnits.Units.IsMetric);
+        }
+
+        protected internal DocumentPhysicsUnits(IEvalContext context, IDocumentPhysicsUnitsDef def) : base(context, def)
+        {
+        }
+
+        public new IPart Parent
+        {
+            get => (IPart)base.Parent;
+            set => base.Parent = value;
+        }
+
+        public override sealed IOccurrence CreateOccurrence(IInstance instance) => null; // 1.2.1 Not supported yet
+
+        public new IMoniker<IDocumentPhysicsUnits> GetTargetMoniker(IEvalContext sourceContext) =>
+            base.GetMoniker<IDocumentPhysicsUnits>(sourceContext);
+
+        public new IMoniker<IDocumentPhysicsUnits> Moniker => base.GetMoniker<IDocumentPhysicsUnits>(Context);
+
+        public new IDocumentPhysicsUnitsDef Definition => (IDocumentPhysicsUnitsDef)base.Definition;
+
+        public new IDocumentPhysicsUnitsDef DeletedDefinition => (IDocumentPhysicsUnitsDef)base.DefinitionEvenIfDeleted;
+
+        /// <summary>
+        /// Gets or sets the type of the speedUnit unit.
+        /// </summary>
+        public SpeedUnit SpeedUnit
+        {
+            get => Definition.SpeedUnit;
+            set => Definition.SpeedUnit = value;
+        }
+
+        /// <summary>
+        /// Gets or sets the type of the unit for Force.
+        /// </summary>
+        public ForceUnit ForceUnit
+        {
+            get => Definition.ForceUnit;
+            set => Definition.ForceUnit = value;
+        }
+
+        /// <summary>
+        /// Gets or sets the type of the unit for Pressure.
+        /// </summary>
+        public PressureUnit PressureUnit
+        {
+            get => Definition.PressureUnit;
+            set => Definition.PressureUnit = value;
+        }
+
+        /// <summary>
+        /// Gets or sets the units to be used for temperature.
+        /// </summary>
+        public TemperatureUnit TemperatureUnit
+        {
+            get => Definition.TemperatureUnit;
+            set => Definition.TemperatureUnit = value;
+        }
+
+        /// <summary>
+        /// Gets or sets the type of the unit for Heat Flux (Watts over Length^2).
+        /// </summary>
+        public HeatFluxUnit HeatFluxUnit
+        {
+            get => Definition.HeatFluxUnit;
+            set => Definition.HeatFluxUnit = value;
+        }
+    }
+}
+#pragma warning restore 1591

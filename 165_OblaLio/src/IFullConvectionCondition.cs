@@ -1,0 +1,13 @@
+namespace OblaLio
+{
+    /// <summary>
+    /// Convection boundary condition with a single fluid temperature.
+    /// </summary>
+    public interface IFullConvectionCondition : INominalBoundaryCondition
+    {
+        double FullConvectionTemperature
+        {
+            get; set;
+        }
+    }
+}

@@ -1,0 +1,94 @@
+using System;
+using System.Collections.Generic;
+using Apollo;
+using UnitsNet;
+using OblaLio;
+using OblaLio.VisualizationTool;
+using OblaLio.ApiBridge.Localization;
+using OblaLio.Geometry;
+
+namespace OblaLio
+{
+    public interface ISrResultDataDef : ISrVisualizationToolDataDef, IDefinition, System.ICloneable
+    {
+        int ResultType { get; set; }
+        bool CutPlaneOn { get; set; }
+        /// <summary>
+        /// Stored through ExtensibleEnum, so persisted data depends on the numeric values of
+        /// ResultsRenderMethod.
+        /// </summary>
+        ExtensibleEnum<OblaLio.VisualizationTool.ResultsRenderMethod> RenderMethod { get; set; }
+        ExtensibleEnum<OblaLio.VisualizationTool.ScComponentType> Component { get; set; }
+        bool ShowMaxMin { get; set; }
+        double CompositeBandwidth { get; set; }
+        double CompositeCenter { get; set; }
+        double Isovalue { get; set; }
+        int ModalSet { get; set; }
+        /// <summary>
+        /// Keyed by an int, which is read-only here; callers change entries in place rather than
+        /// replacing the dictionary.
+        /// </summary>
+        IDictionary<int, StoredLegendSettings> LegendSettings { get; }
+    }
+
+    /// <summary>
+    /// Values 0..2 match axis order X, Y, Z; SUM is 3 and sits outside that range.
+    /// </summary>
+    public enum ScComponentType
+    {
+        X = 0,
+        Y = 1,
+        Z = 2,
+        SUM = 3
+    }
+
+    // Do not change this order.
+    [Serializable()]
+    public enum ResultsRenderMethod
+    {
+        Surface = 0,
+        IsoSurface,
+        Composite,
+        CompositeSurface,
+        IsoSurfSurf,
+        MIP,
+        SphereCut,
+        PlaneCut,
+        InverseSurface,
+        Compare,
+        Morph,
+        None,
+        PlaneOnly,
+        Minip,
+    };
+
+    [Flags]
+    public enum SrSolutionType
+    {
+        /// <summary>
+        /// Undefined is zero, so testing HasFlag(Undefined) is always true; compare with equality
+        /// instead.
+        /// </summary>
+        Undefined = 0x00,
+        StructuralSolutionType = 0x01,
+        ThermalSolutionType = 0x02,
+        ModalSolutionType = 0x04,
+        FluidSolutionType = 0x08,
+        /// <summary>
+        /// ElectricSolutionType is 0x80, not the next free bit 0x10, so values are bit masks and
+        /// not a dense sequence; a solution can combine types, e.g. Structural | Thermal is 0x03.
+        /// </summary>
+        ElectricSolutionType = 0x80,
+    }
+
+    public enum SrTimeIntegrationType
+    {
+        /// <summary>
+        /// Values are explicit and out of declaration order; Undefined is -1, so a
+        /// default-initialized field reads as Static (0), not Undefined.
+        /// </summary>
+        Transient = 1,
+        Static = 0,
+        Undefined = -1,
+    }
+}

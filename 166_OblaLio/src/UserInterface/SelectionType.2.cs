@@ -1,0 +1,22 @@
+using System;
+
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// Bit flags that may be combined, for example Primary | Highlight = 5; None (0) means no flag
+    /// is set.
+    /// </summary>
+    [Flags]
+    public enum SelectionType
+    {
+        None = 0,
+        Primary = 1,
+        Secondary = 2,
+        Highlight = 4,
+        CustomHighlight = 8,
+        Custom = 16,
+        ByParent = 32,
+        SkipDraw = 64,
+        SketchMirror = 128
+    }
+}

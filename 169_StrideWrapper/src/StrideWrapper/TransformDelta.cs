@@ -1,0 +1,58 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+
+namespace StrideWrapper
+{
+  internal class TransformDelta : StrideDelta
+  {
+    public ValueType m_item;
+    public OblaLio.Geometry.Matrix m_trans;
+
+    public override void Sever()
+    {
+    }
+
+    public TransformDelta(StrideUndoStream stream, ValueType item, OblaLio.Geometry.Matrix trans)
+      : base(stream)
+    {
+      // Stays false if an assignment throws, so the finally block releases the base part of a
+      // half-built object.
+      bool flag = false;
+      try
+      {
+        m_item = item;
+        m_trans = trans;
+        flag = true;
+      }
+      finally
+      {
+        if (!flag)
+          base.Dispose(true);
+      }
+    }
+
+    [HandleProcessCorruptedStateExceptions]
+    protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    {
+      // True on an explicit Dispose; the transform holds nothing of its own, so only the base is
+      // released.
+      if (A_0)
+      {
+        try
+        {
+        }
+        finally
+        {
+          // In a finally block, so base cleanup runs on every path out of the try.
+          base.Dispose(true);
+        }
+      }
+      else
+      {
+        base.Dispose(false);
+      }
+    }
+  }
+}

@@ -1,0 +1,69 @@
+using OblaLio.Collections;
+using OblaLio.Commands;
+using OblaLio.Graphics;
+using OblaLio.Graphics.Inputs;
+using OblaLio.Journal;
+using OblaLio.UI.Ribbon;
+using OblaLio.UserInterface;
+using OblaLio.UserInterface.Desktop;
+using OblaLio.UserInterface.Layouts;
+using OblaLio.UserInterface.PageBarControls;
+using OblaLio.UserInterface.Presenters;
+using OblaLio.UserInterface.ViewHosts;
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Action = OblaLio.Journal.Action;
+
+namespace OblaLio
+{
+    /// <summary>
+    /// Placeholder node for a mesh boundary layers control: a leaf with a fixed icon.
+    /// </summary>
+    internal class AnalysisMeshBoundaryLayersControlNode : EvaluationNode<IAnalysisMeshBoundaryLayersControl>
+    {
+        public AnalysisMeshBoundaryLayersControlNode(StructureTreeView treeView, IAnalysisMeshBoundaryLayersControl obj)
+            : base(treeView, obj)
+        {
+        }
+
+        public override ICollection<IEvaluation> GetChildren()
+        {
+            return CollectionHelper.Collection<IEvaluation>(this.Evaluation);
+        }
+
+        public override bool CanHaveChildren
+        {
+            get
+            {
+                return false;
+            }
+        }
+
+        public override void MenuOpening(MenuEventArgs e, int index)
+        {
+            NodeHelper.AddDeleteRenameMenuItems(this, e, ref index);
+            // Cancels the menu when no delete or rename item was added.
+            e.Cancel = (index == 0);
+        }
+
+        protected override bool UpdateCore(UpdateChildren updateChildren, IAnalysisMeshBoundaryLayersControl evaluation, IInteractionContext nativeContext)
+        {
+            base.UpdateCore(updateChildren, evaluation, nativeContext);
+
+            ICaption caption = CaptionHelper.GetCaption(evaluation);
+            // The fixed English fallback name is used when there is no caption.
+            Text = caption != null ? caption.Name : "Mesh Boundary Layers Control";
+            // State is always reported as visible by layer; the object's own visibility is not
+            // consulted.
+            State = CheckState.YesByLayer;
+            return true;
+        }
+
+        public override int GetImage(out int overlayIndex)
+        {
+            overlayIndex = -1;
+            return StructureViewImages.TemporaryPlaceholder;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using Melmedex.Common.Interop.AnsConfigRuntimeInterop;
+using OblaLio.TranslatorUtilities;
+
+namespace OblaLio.Translator
+{
+    /// <summary>
+    /// Licence check callback. It returns whether the given file type may be translated.
+    /// </summary>
+    public delegate bool LicenseDelegate(FileTypes FileType);
+}

@@ -1,0 +1,11 @@
+namespace OblaLio
+{
+	/// <summary>
+	/// Only the names SoftLanding and HardLanding are given here.
+	/// </summary>
+	public enum AnimatorRatioType
+	{
+		SoftLanding,
+		HardLanding
+	}
+}

@@ -1,0 +1,34 @@
+namespace OblaLio
+{
+	/// <summary>
+	/// Lets a dialog host approve a collection change or a control property change before it takes
+	/// place.
+	/// </summary>
+	internal interface IDialogControlHost
+	{
+		bool IsCollectionChangeAllowed();
+
+		void ApplyCollectionChanged();
+
+		bool IsControlPropertyChangeAllowed(string propertyName, DialogControl control);
+
+		void ApplyControlPropertyChange(string propertyName, DialogControl control);
+	}
+
+    /// <summary>
+    /// Undefined (0) is the default value when no target has been chosen.
+    /// </summary>
+    public enum FaceColorTarget
+    {
+        Undefined = 0,
+        Face = 1,
+        Body = 2
+    }
+
+    public enum EdgeColorTarget
+    {
+        Undefined = 0,
+        Edge = 1,
+        Body = 2
+    }
+}

@@ -1,0 +1,73 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using System.Windows;
+using System.Windows.Forms;
+using OblaLio.Licensing;
+using OblaLio.Win32;
+
+namespace OblaLio
+{
+	public enum EmbeddingType
+	{
+		Full,
+		LightweightView,
+		None
+	}
+	/// <summary>
+	/// The setup callback configures the dialog before it opens; the return value is a file name
+	/// string.
+	/// </summary>
+	public delegate string GetOpenFileName(Action<OpenFileDialogEx> setup);
+	public interface IBaseModule
+	{
+		string RibbonXml { get; }
+
+		void OnRibbonLoaded();
+	}
+	public interface ICommandLineArgumentProvider
+	{
+		string[] Arguments { get; }
+	}
+	/// <summary>
+	/// The file-dialog members used by callers, so that more than one dialog class can be plugged
+	/// in.
+	/// </summary>
+	public interface IFileDialog
+	{
+		string DefaultExt { get; set; }
+
+		string FileName { get; set; }
+
+		/// <summary>
+		/// Read-only, because the dialog fills it in after it closes.
+		/// </summary>
+		string[] FileNames { get; }
+
+		string Filter { get; set; }
+
+		int FilterIndex { get; set; }
+
+		string InitialDirectory { get; set; }
+
+		string Title { get; set; }
+
+		DialogResult ShowDialog();
+	}
+	public interface IFilePanel
+	{
+		bool AlwaysShow { get; }
+
+		bool AlwaysShowOnImport { get; }
+
+		bool AlwaysShowOnExport { get; }
+
+		/// <summary>
+		/// Tells whether this panel applies to the given dialog filter string.
+		/// </summary>
+		bool FilterMatches(string filter);
+	}
+	public interface IHelpSystem
+	{
+		bool CommandHasHelpVideo(string uiCommandName);
+	}
+}

@@ -1,0 +1,12 @@
+namespace OblaLio.Updates
+{
+    /// <summary>
+    /// Category of an update entry.
+    /// </summary>
+    public enum UpdateTypes
+    {
+        Critical,
+        Optional,
+        New
+    }
+}

@@ -1,0 +1,332 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using    System.Drawing;
+using    System.Drawing.Drawing2D;
+using    System.Drawing.Imaging;
+using System.Runtime.InteropServices;
+
+using System.Windows.Forms;
+using OblaLio.Win32;
+using Point = System.Drawing.Point;
+
+namespace OblaLio.UserInterface
+{
+	/// <summary>
+	/// Helpers that recolour, rescale, pad and capture bitmaps; the pixel-loop methods edit the
+	/// given bitmap in place.
+	/// </summary>
+	public static class ImageOperations
+	{
+		public class ImageDifferenceData
+		{
+			public int PixelCount;
+
+			public Size DifferenceSize;
+
+			public Point DifferenceLocation;
+		}
+
+		/// <summary>
+		/// Overlays one 32bpp pixel in the byte order B, G, R, A, so a pointer to it can walk
+		/// locked 32bppArgb rows one pixel at a time.
+		/// </summary>
+		[StructLayout(LayoutKind.Explicit)]
+		private struct PixelData
+		{
+			[FieldOffset(0)]
+			public byte B;
+
+			[FieldOffset(1)]
+			public byte G;
+
+			[FieldOffset(2)]
+			public byte R;
+
+			[FieldOffset(3)]
+			public byte A;
+		}
+
+		/// <summary>
+		/// Copies the bitmap first and then draws the copy over a cleared surface, so transparent
+		/// pixels end up showing backColor; a null bitmap is ignored.
+		/// </summary>
+		public static void ApplyBackground(Bitmap bitmap, Color backColor)
+		{
+			if (bitmap == null)
+			{
+				return;
+			}
+			using (Bitmap image = new Bitmap(bitmap))
+			{
+				using (Graphics graphics = Graphics.FromImage(bitmap))
+				{
+					graphics.Clear(backColor);
+					graphics.DrawImage(image, 0, 0);
+				}
+			}
+		}
+
+		/// <summary>
+		/// A zero delta returns at once; any negative delta greys every pixel out instead of
+		/// shifting the hue.
+		/// </summary>
+		public unsafe static void IncrementHue(Bitmap bitmap, float hueDelta)
+		{
+			if (hueDelta == 0f)
+			{
+				return;
+			}
+			PixelFormat format = PixelFormat.Format32bppArgb;
+			Rectangle rect = new Rectangle(0, 0, bitmap.Width, bitmap.Height);
+			BitmapData bitmapData = bitmap.LockBits(rect, ImageLockMode.ReadWrite, format);
+			PixelData* ptr = (PixelData*)bitmapData.Scan0.ToPointer();
+			// Walks Width*Height pixels as one run, which relies on the locked 32bpp rows having
+			// no padding past Width*4 bytes.
+			int num = bitmap.Width * bitmap.Height;
+			for (int i = 0; i < num; i++)
+			{
+				Color color = Color.FromArgb(ptr->A, ptr->R, ptr->G, ptr->B);
+				ColorHls colorHls = color;
+				if (hueDelta < 0f)
+				{
+					// Saturation 0 makes the hue irrelevant, so the result is grey at the pixel's
+					// own lightness.
+					colorHls.Hue = 120f;
+					colorHls.Saturation = 0f;
+				}
+				else
+				{
+					colorHls.Hue += hueDelta;
+				}
+				// Keeps the source alpha so transparency is left unchanged by the hue change.
+				Color color2 = Color.FromArgb(color.A, colorHls);
+				ptr->A = color2.A;
+				ptr->R = color2.R;
+				ptr->G = color2.G;
+				ptr->B = color2.B;
+				ptr++;
+			}
+			bitmap.UnlockBits(bitmapData);
+		}
+
+		/// <summary>
+		/// With a negative tol, fails as soon as one listed point has three or more non-zero pixels
+		/// in its 3x3 neighbourhood, the point itself included; otherwise fails when any two points
+		/// lie closer than tol.
+		/// </summary>
+		private unsafe static bool IsDifferenceWithinTolerance(BitmapData bitmapData, Point[] differentPixels, int count, int tol)
+		{
+			if (tol < 0)
+			{
+				int num = 0;
+				int height = bitmapData.Height;
+				int width = bitmapData.Width;
+				uint* ptr = (uint*)bitmapData.Scan0.ToPointer();
+				for (int i = 0; i < count && num < 3; i++)
+				{
+					// The count restarts for each point, so only clusters around a single point
+					// are counted.
+					num = 0;
+					Point point = differentPixels[i];
+					for (int j = -1; j < 2 && num < 3; j++)
+					{
+						int num2 = point.Y + j;
+						if (num2 < 0 || num2 >= height)
+						{
+							continue;
+						}
+						num2 *= width;
+						for (int k = -1; k < 2; k++)
+						{
+							int num3 = point.X + k;
+							if (num3 >= 0 && num3 < width && ptr[num2 + num3] != 0 && ++num > 2)
+							{
+								return false;
+							}
+						}
+					}
+				}
+				return true;
+			}
+			// Compares squared distances to avoid square roots; with tol 3, points (0,0) and (2,2)
+			// give 8 < 9 and fail.
+			tol *= tol;
+			for (int l = 0; l < count; l++)
+			{
+				Point point2 = differentPixels[l];
+				for (int m = l + 1; m < count; m++)
+				{
+					Point point3 = differentPixels[m];
+					int num4 = point3.X - point2.X;
+					int num5 = point3.Y - point2.Y;
+					if ((double)(num4 * num4 + num5 * num5) < (double)tol)
+					{
+						return false;
+					}
+				}
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// Tints every pixel toward color while keeping its alpha; a grey target (R == G == B)
+		/// removes hue and pulls lightness halfway toward the target's brightness.
+		/// </summary>
+		public unsafe static void ChangeBitmapColor(Bitmap bitmap, Color color)
+		{
+			// The hue is rounded to whole degrees before it is added to each pixel's hue.
+			float num = (int)Math.Round(color.GetHue());
+			float saturation = color.GetSaturation();
+			float brightness = color.GetBrightness();
+			PixelFormat format = PixelFormat.Format32bppArgb;
+			Rectangle rect = new Rectangle(0, 0, bitmap.Width, bitmap.Height);
+			BitmapData bitmapData = bitmap.LockBits(rect, ImageLockMode.ReadWrite, format);
+			PixelData* ptr = (PixelData*)bitmapData.Scan0.ToPointer();
+			int num2 = bitmap.Width * bitmap.Height;
+			for (int i = 0; i < num2; i++)
+			{
+				Color color2 = Color.FromArgb(ptr->A, ptr->R, ptr->G, ptr->B);
+				ColorHls colorHls = new ColorHls(color2);
+				if (color.R == color.G && color.R == color.B)
+				{
+					colorHls.Hue = 0f;
+					colorHls.Light += (brightness - colorHls.Light) * 0.5f;
+				}
+				else
+				{
+					colorHls.Hue += num;
+				}
+				// Sets saturation to the target's value outright; written as an increment but it
+				// leaves no part of the old value.
+				colorHls.Saturation += saturation - colorHls.Saturation;
+				Color color3 = Color.FromArgb(color2.A, colorHls);
+				ptr->A = color3.A;
+				ptr->R = color3.R;
+				ptr->G = color3.G;
+				ptr->B = color3.B;
+				ptr++;
+			}
+			bitmap.UnlockBits(bitmapData);
+		}
+
+		/// <summary>
+		/// Scales saturation for every pixel but lightness only for mid-tones between 0.2 and 0.8,
+		/// so near-black and near-white pixels keep their lightness.
+		/// </summary>
+		public unsafe static void AdjustBitmapLightnessSaturation(Bitmap bitmap, float percentLight, float percentSaturation)
+		{
+			PixelFormat format = PixelFormat.Format32bppArgb;
+			Rectangle rect = new Rectangle(0, 0, bitmap.Width, bitmap.Height);
+			BitmapData bitmapData = bitmap.LockBits(rect, ImageLockMode.ReadWrite, format);
+			PixelData* ptr = (PixelData*)bitmapData.Scan0.ToPointer();
+			int num = bitmap.Width * bitmap.Height;
+			for (int i = 0; i < num; i++)
+			{
+				Color color = Color.FromArgb(ptr->A, ptr->R, ptr->G, ptr->B);
+				ColorHls colorHls = new ColorHls(color);
+				colorHls.Saturation *= percentSaturation;
+				if (colorHls.Light > 0.2f && colorHls.Light < 0.8f)
+				{
+					colorHls.Light *= percentLight;
+				}
+				Color color2 = Color.FromArgb(color.A, colorHls);
+				ptr->A = color2.A;
+				ptr->R = color2.R;
+				ptr->G = color2.G;
+				ptr->B = color2.B;
+				ptr++;
+			}
+			bitmap.UnlockBits(bitmapData);
+		}
+
+		/// <summary>
+		/// Returns a new bitmap that the caller must dispose; sizes are truncated, so 15 px at 1.5
+		/// gives 22 px, and a result of 0 px fails when the bitmap is created.
+		/// </summary>
+		public static Image ScaleImage(Image image, double scaleFactor, PixelFormat format = PixelFormat.Format32bppPArgb)
+		{
+			int num = (int)((double)image.Width * scaleFactor);
+			int num2 = (int)((double)image.Height * scaleFactor);
+			Bitmap bitmap = new Bitmap(num, num2, format);
+			using (Graphics graphics = Graphics.FromImage(bitmap))
+			{
+				Rectangle destRect = new Rectangle(0, 0, num, num2);
+				graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
+				graphics.DrawImage(image, destRect, 0, 0, image.Width, image.Height, GraphicsUnit.Pixel);
+			}
+			return bitmap;
+		}
+
+		/// <summary>
+		/// Keeps the image at its own size and centres it on a larger transparent canvas; at scale
+		/// 1.5 a 16 px image sits at offset 4 on a 24 px canvas.
+		/// </summary>
+		public static Image PadImage(Image image, double scale)
+		{
+			int num = (int)((double)image.Width * scale);
+			int num2 = (int)((double)image.Height * scale);
+			Bitmap bitmap = new Bitmap(num, num2, PixelFormat.Format32bppPArgb);
+			using (Graphics graphics = Graphics.FromImage(bitmap))
+			{
+				int x = (num - image.Width) / 2;
+				int y = (num2 - image.Height) / 2;
+				Rectangle destRect = new Rectangle(x, y, image.Width, image.Height);
+				graphics.DrawImage(image, destRect, 0, 0, image.Width, image.Height, GraphicsUnit.Pixel);
+			}
+			return bitmap;
+		}
+
+		public static Image ScaleImageToMatchDpiResolution(Image image, float dpiScale, double dpi)
+		{
+			// When enabled, images stored above the target dpi are shrunk to it: a 192 dpi image
+			// at dpi 96 is scaled by 0.5.
+			if (IncubatorOptions.ScaleImagesUsingDpiInfo && (int)image.HorizontalResolution > (int)dpi)
+			{
+				double scaleFactor = dpi / (double)image.HorizontalResolution;
+				return ScaleImage(image, scaleFactor);
+			}
+			if (dpiScale > 1.0)
+			{
+				return PadImage(image, dpiScale);
+			}
+			// The input itself comes back here, so callers cannot assume they own a fresh copy.
+			return image;
+		}
+
+		public static Bitmap GetScreenshot(ContainerControl control)
+		{
+			Rectangle displayRectangle = control.DisplayRectangle;
+			Bitmap bitmap = new Bitmap(displayRectangle.Width, displayRectangle.Height);
+			Graphics graphics = Graphics.FromImage(bitmap);
+			using (Brush brush = new SolidBrush(control.BackColor))
+			{
+				graphics.FillRectangle(brush, displayRectangle);
+			}
+			// The window paints itself into this device context; the Graphics may not be used
+			// again until ReleaseHdc.
+			IntPtr hdc = graphics.GetHdc();
+			// Scrolls to the top so that the captured content starts from the origin.
+			control.AutoScrollPosition = new Point(0, 0);
+			UnsafeNativeMethods.SendMessage(control.Handle, 791, hdc, (IntPtr)54);
+			graphics.ReleaseHdc();
+			graphics.Dispose();
+			return bitmap;
+		}
+
+		public static Bitmap GetScreenshot(Control control)
+		{
+			Rectangle displayRectangle = control.DisplayRectangle;
+			Bitmap bitmap = new Bitmap(displayRectangle.Width, displayRectangle.Height);
+			Graphics graphics = Graphics.FromImage(bitmap);
+			using (Brush brush = new SolidBrush(control.BackColor))
+			{
+				graphics.FillRectangle(brush, displayRectangle);
+			}
+			IntPtr hdc = graphics.GetHdc();
+			UnsafeNativeMethods.SendMessage(control.Handle, 791, hdc, (IntPtr)54);
+			graphics.ReleaseHdc();
+			graphics.Dispose();
+			return bitmap;
+		}
+	}
+}

@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+using Microsoft.Win32;
+using OblaLio.Commands;
+using Snippet = ScriptEditorContracts.Snippet;
+
+namespace OblaLio.Api.Scripting
+{
+    public abstract class SnippetGenerator
+    {
+        /// <summary>
+        /// Static, so every derived generator shares one collection; whichever subclass assigns it
+        /// last replaces the others' snippets.
+        /// </summary>
+        public static ICollection<Snippet> Snippets
+        {
+            get; protected set;
+        }
+
+        protected SnippetGenerator()
+        {
+       }
+    }
+}

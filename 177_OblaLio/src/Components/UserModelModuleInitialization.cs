@@ -1,0 +1,25 @@
+using BriveVik;
+using Microsoft.Practices.Unity;
+using OblaLio.Commands;
+using OblaLio.Commands.Users;
+
+namespace OblaLio.Components
+{
+    /// <summary>
+    /// Both hooks are deliberately empty, so loading this feature registers nothing in the Unity
+    /// container and changes no existing registrations.
+    /// </summary>
+    public class UserModelModuleInitialization : OblaLio.IoC.IApplicationFeature
+    {
+        ///<inheritdoc/>
+        public void Initialize(IUnityContainer container)
+        {
+                        
+        }
+
+        ///<inheritdoc/>
+        public void Configure(IUnityContainer container)
+        {
+                    }
+    }
+}

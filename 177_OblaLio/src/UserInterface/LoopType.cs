@@ -1,0 +1,13 @@
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// Kinds of loop a script can express.
+    /// </summary>
+    public enum LoopType
+    {
+        For,
+        While,
+        Selection,
+        Collection
+    }
+}

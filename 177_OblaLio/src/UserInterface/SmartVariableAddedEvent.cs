@@ -1,0 +1,15 @@
+using InterpreterContracts.Event;
+using InterpreterContracts.Results;
+using ScriptingContext;
+using ScriptingContext.Api;
+using ScriptingContextContracts.Events;
+using OblaLio;
+using TypeDerivationContracts.Namespace;
+
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// Raised with the smart variable object that was added.
+    /// </summary>
+    public delegate void SmartVariableAddedEvent(IScriptObject smartVariable);
+}
