@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Collections;
+using JetBrains.Annotations;
 
 namespace OblaLio
 {

@@ -12,7 +12,7 @@ using System.Windows.Forms;
 using System.Drawing.Design;
 using System.Windows.Forms.Design;
 using OblaLio.Commands;
-using Microsoft.Practices.Unity;
+using Unity;
 
 #pragma warning disable 1591
 namespace OblaLio

@@ -15,7 +15,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Xml;
 using RalvoLio.ViewModels;
-using Microsoft.Practices.Unity;
+using Unity;
 using Debug = OblaLio.Core.Debug;
 using Page = OblaLio.Drawing.Page;
 using OblaLio.AddInMenu;

@@ -34,7 +34,6 @@ using System.Diagnostics.Eventing.Reader;
 using System.Windows.Media.Effects;
 using Melmedex.ProTopology.AdvancedBM.Api.Shared.DataModel;
 using Melmedex.ProTopology.AdvancedBM.Core;
-using Microsoft.Practices.ObjectBuilder2;
 using OblaLio.Forms;
 using OblaLio.Persistence.Translators.OblaLio;
 using OblaLio.Commands;

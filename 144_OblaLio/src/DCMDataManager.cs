@@ -6,7 +6,7 @@ using OblaLio.Scripting;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
 using OblaLio.Geometry;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Linq;
 using System;
 

@@ -1,6 +1,5 @@
 using System;
 using RalvoLio.Controls.Immersive.Shapes;
-using Microsoft.Practices.Unity.Utility;
 using OblaLio.Commands;
 using OblaLio.Core;
 using OblaLio.UICommands;

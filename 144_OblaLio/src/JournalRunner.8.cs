@@ -33,7 +33,7 @@ namespace OblaLio
     using Immersive;
     using Immersive.FrontEnd;
     using Journal;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using Modeling;
     using Modeling.Profiling;
     using Modeling.Selection;

@@ -9,7 +9,7 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Rendering;
 using DevComponents.Editors;
 using DevComponents.Editors.IntegratedEditor;
-using Microsoft.Practices.Unity;
+using Unity;
 using OblaLio.RalvoLio.Controls.Immersive;
 using OblaLio.RalvoLio.Feature.ViewModels.Ui;
 using OblaLio.Analysis;

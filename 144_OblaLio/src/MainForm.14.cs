@@ -14,7 +14,7 @@ using OblaLio.UserInterface;
 using BriveVik;
 using ElroNia;
 using Melmedex.HistoryTracking;
-using Microsoft.Practices.Unity;
+using Unity;
 using OblaLio.Addins;
 using OblaLio.Api;
 using OblaLio.Api.V21;

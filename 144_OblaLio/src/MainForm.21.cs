@@ -1,5 +1,5 @@
 using System;
-using Microsoft.Practices.Unity;
+using Unity;
 using OblaLio.Commands;
 using OblaLio.SessionCore;
 using OblaLio.UserInterface;

@@ -11,7 +11,8 @@ using RalvoLio.ViewModels.Generic;
 
 using DevComponents.DotNetBar;
 
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 
 using OblaLio.Addins.Journaling.Apdl;
 using OblaLio.AddIns;

@@ -1,5 +1,5 @@
 using DevComponents.DotNetBar;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;

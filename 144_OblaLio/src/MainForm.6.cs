@@ -10,7 +10,7 @@ using System.Windows;
 using System.Windows.Forms;
 
 using DevComponents.DotNetBar;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using OblaLio;
 using OblaLio.UICommands;

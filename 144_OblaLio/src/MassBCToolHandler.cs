@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.SpecialResultsFoundation.Commands;

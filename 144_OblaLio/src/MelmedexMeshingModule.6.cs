@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Forms.Design;
-using Microsoft.Practices.Unity;
+using Unity;
 using OblaLio;
 using OblaLio.Analysis;
 using OblaLio.ElroNia;

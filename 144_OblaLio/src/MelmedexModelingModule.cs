@@ -1,7 +1,7 @@
 using Melmedex.Common.Interop.DsAppSrv;
 using RalvoLio.ViewModels.Immersive.Ribbon.Melmedex.Commands;
 using ElroNia.Plugin;
-using Microsoft.Practices.Unity;
+using Unity;
 using OblaLio.ElroNia;
 using OblaLio.ElroNia.Handlers.Document;
 using OblaLio.ElroNia.Messaging;

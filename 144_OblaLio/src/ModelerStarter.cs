@@ -4,7 +4,7 @@ using System.IO;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using RalvoLio.ViewModels.Generic;
-using Microsoft.Practices.Unity;
+using Unity;
 using OblaLio.FMKernel;
 using OblaLio.IoC;
 using OblaLio.Journal;

@@ -22,7 +22,7 @@ using System.Linq;
 using OblaLio.ViewModels.PrirezaPanels;
 using Melmedex.Common.Interop;
 using DevComponents.DotNetBar;
-using Microsoft.Practices.Unity;
+using Unity;
 using static OblaLio.UserInterface.WatchSelection;
 
 namespace OblaLio

@@ -146,7 +146,7 @@ namespace OblaLio
             // quantities go through the type-based lookup.
             if (qty is OblaLio.DimensionlessQuantity)
             {
-                value = qty.Value;
+                value = (double)qty.Value;
                 return true;
             }
 
@@ -164,7 +164,7 @@ namespace OblaLio
 
             if (currentUnit != null)
             {
-                value = qty.ToUnit(currentUnit).Value;
+                value = (double)qty.ToUnit(currentUnit).Value;
                 return true;
             }
             else

@@ -1,6 +1,6 @@
 namespace OblaLio
 {
-    using Microsoft.Practices.Unity;
+    using Unity;
     using OblaLio.Components;
     using OblaLio.IoC;
     using OblaLio.UserInterface;

@@ -15,7 +15,7 @@ using OblaLio.Properties;
 using System.ComponentModel;
 using RalvoLio.ViewModels;
 using OblaLio.IoC;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace OblaLio
 {

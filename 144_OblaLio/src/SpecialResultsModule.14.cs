@@ -1,7 +1,7 @@
 using Melmedex.Utilities;
 using RalvoLio.Controls.Immersive;
 using RalvoLio.ViewModels;
-using Microsoft.Practices.Unity;
+using Unity;
 using OblaLio.RalvoLio.FeatureTrackViewModels;
 using OblaLio.Collections;
 using OblaLio.Commands;

@@ -35,7 +35,7 @@ using System.IO;
 using System.Windows;
 using MelmedexIntegration.AisToJournalCommonInterrogator;
 using MelmedexIntegration.AisToJournalCommonInterrogator.V193;
-using Microsoft.Practices.Unity;
+using Unity;
 using Melmedex.Simulation.Core.Server;
 using MelmedexIntegrationLoggingService;
 using Melmedex.Utilities.LoggingService;

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using ApolloAdapter;
 using RalvoLio.Unity;
-using Microsoft.Practices.Unity;
+using Unity;
 using OblaLio.Features;
 using OblaLio.Geometry;
 using OblaLio.Live.Handles;

@@ -1,7 +1,7 @@
 using Melmedex.Common.CloudVisualization;
 using Melmedex.Common.Varioptimize;
 using Melmedex.IcingApp.ComponentDesigner;
-using Microsoft.Practices.Unity;
+using Unity;
 using OblaLio.Annotation;
 using OblaLio.Api.V221.Extensibility;
 using OblaLio.Drawing;

@@ -18,7 +18,7 @@ using RalvoLio.ViewModels;
 using RalvoLio.ViewModels.Immersive;
 using RalvoLio.ViewModels.Immersive.Palette;
 using CADFeatures;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Win32;
 using OblaLio.Api.V211;
 using OblaLio.Api.V211.Geometry;

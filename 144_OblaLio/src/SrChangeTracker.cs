@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using OblaLio.Api.V171;
 using OblaLio.Collections;
 using OblaLio.SpecialResultsFoundation;

@@ -1,4 +1,3 @@
-using Microsoft.Practices.ObjectBuilder2;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
 using System;

@@ -71,7 +71,7 @@ namespace OblaLio
 
             // The session manager is always given the volume in cubic meters, whatever unit was
             // typed.
-            TopologyOptimizationSessionManager.Instance.SetTargetVolume(settings, quantity.ToUnit(UnitsNet.Units.VolumeUnit.CubicMeter).Value);
+            TopologyOptimizationSessionManager.Instance.SetTargetVolume(settings, (double)quantity.ToUnit(UnitsNet.Units.VolumeUnit.CubicMeter).Value);
             return true;
         }
         bool IHyperlinkNode.TryGetInputValue(string hyperlinkName, out string value)

@@ -7,7 +7,7 @@ using OblaLio.IoC;
 using OblaLio.UserInterface;
 using OblaLio.HostAPI.Preferences;
 using OblaLio.HostAPI;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace OblaLio
 {

@@ -1,6 +1,6 @@
 namespace OblaLio
 {
-    using Microsoft.Practices.Unity;
+    using Unity;
     using NAS.Infrastructure.Presentation.Common.OblaLio.Extensions;
     using OblaLio.Framework.Components;
     using OblaLio.IoC;

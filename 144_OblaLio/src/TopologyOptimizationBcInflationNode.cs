@@ -86,7 +86,7 @@ namespace OblaLio
             }
 
             // we internally use m, so value needs to have this unit
-            var newValMeters = result.ToUnit(LengthUnit.Meter).Value;
+            var newValMeters = (double)result.ToUnit(LengthUnit.Meter).Value;
             // The size is set through the session manager, not written to the settings directly.
             TopologyOptimizationSessionManager.Instance.SetInflationSize(
                 this.settings, newValMeters);

@@ -8,7 +8,7 @@ using System.Collections.Generic;
 using System.Dynamic;
 using System.Linq;
 using RalvoLio.ViewModels;
-using Microsoft.Practices.Unity;
+using Unity;
 using OblaLio.IoC;
 namespace OblaLio
 {

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Globalization;
 using System.Reflection;
-using Microsoft.Practices.Unity;
+using Unity;
 
 // ================================================================================
 // The enum "type converter"

@@ -511,7 +511,7 @@ namespace OblaLio.SpecialResultsFoundation
 
 			var returnVal = qty.ToUnit(userUnitType); //converts the value to the document's currently selected unit
 
-			return returnVal.Value;
+			return (double)returnVal.Value;
         }
 
         /// <summary>
@@ -583,7 +583,7 @@ namespace OblaLio.SpecialResultsFoundation
             IQuantity qty = Quantity.From(valueToConvert, userUnitType);
             var convertedValue = qty.ToUnit(systemUnitType);
 
-            return convertedValue.Value;
+            return (double)convertedValue.Value;
         }
 
 
@@ -856,14 +856,14 @@ namespace OblaLio.SpecialResultsFoundation
             // Dimensionless values have no selectable document unit and are returned as they are.
             if (qty is DimensionlessQuantity)  //magnitude only. No conversion necessary.
             {
-                return qty.Value;
+                return (double)qty.Value;
             }
 
             int intValue;
             Enum userUnitType = GetCurrentUnitFromQuantityType(qty.Type, out intValue);
             var convertedValue = qty.ToUnit(userUnitType);
 
-            return convertedValue.Value;
+            return (double)convertedValue.Value;
         }
     }
 }

@@ -1,7 +1,7 @@
 namespace OblaLio
 {
     using System.Globalization;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using Microsoft.Win32;
 
     using OblaLio.Geometry;

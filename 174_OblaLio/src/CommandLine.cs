@@ -1,6 +1,6 @@
 using System;
 using System.Diagnostics;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace OblaLio
 {

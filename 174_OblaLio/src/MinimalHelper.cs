@@ -14,7 +14,7 @@ using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 using OblaLio.Win32;
 using OblaLio.IoC;
-using Microsoft.Practices.Unity;
+using Unity;
 using DevComponents.Editors;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;

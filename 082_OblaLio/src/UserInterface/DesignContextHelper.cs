@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using OblaLio.Annotations;
+using JetBrains.Annotations;
 
 namespace OblaLio.UserInterface
 {

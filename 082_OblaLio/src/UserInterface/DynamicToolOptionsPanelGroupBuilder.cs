@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using OblaLio.Annotations;
+using JetBrains.Annotations;
 
 namespace OblaLio.UserInterface
 {

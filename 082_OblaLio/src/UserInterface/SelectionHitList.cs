@@ -5,6 +5,7 @@ namespace OblaLio.UserInterface
   using System.Text;
 
   using OblaLio.Annotations;
+  using JetBrains.Annotations;
   using OblaLio.BaseInternal;
   using OblaLio.Collections;
   using OblaLio.Geometry;

@@ -1381,7 +1381,7 @@ namespace IronPythonTypeDerivationEngine.HelperTypes
                 {
                     // The built-in's own name is preferred; the target method's name is used only
                     // when the built-in has none.
-                    var marker = new PythonBuiltInFunction( builtinFunction.Name ?? methodBase.Name, methodBase,
+                    var marker = new PythonBuiltInFunction( builtinFunction.__name__ ?? methodBase.Name, methodBase,
                         builtinFunction.__doc__ );
                     builtInFunctions.Add( marker );
                 }

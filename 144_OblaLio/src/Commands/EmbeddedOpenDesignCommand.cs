@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using OblaLio.UserInterface;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Microsoft.Practices.ObjectBuilder2;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
 using OblaLio.Commands;
 using OblaLio.Components;
 using OblaLio.Components.Features;
@@ -156,7 +156,7 @@ namespace OblaLio.Core
         /// </summary>
         private void RegisterFeatures(IUnityContainer container)
         {
-            IList<IApplicationFeature> features = GetAllFeatures(container);
+            List<IApplicationFeature> features = new List<IApplicationFeature>(GetAllFeatures(container));
             features.ForEach(f => f.Configure(container));
             features.ForEach(f => f.Initialize(container));
         }

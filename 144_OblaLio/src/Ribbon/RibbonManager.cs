@@ -33,6 +33,7 @@ using OblaLio.Commands;
 using OblaLio.WaterfallLib;
 using System.Linq;
 using OblaLio.IoC;
+using Unity;
 
 namespace OblaLio.Ribbon
 {

@@ -4,7 +4,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Reflection;
 using System.Text;
-using Microsoft.Practices.Unity;
+using Unity;
 using ScriptFoundation.Source;
 using OblaLio.Commands.FeatureTracking;
 using OblaLio.Commands.FeatureTracking.Script;

@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using OblaLio.AmiMesh;
 using OblaLio.Assemblies;
 using OblaLio.Commands;

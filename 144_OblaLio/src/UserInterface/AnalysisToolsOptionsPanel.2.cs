@@ -5,7 +5,7 @@ using DevComponents.Customization;
 using DevComponents.DotNetBar;
 using Drawing = System.Drawing;
 
-using Microsoft.Practices.Unity;
+using Unity;
 using RalvoLio.ViewModels.Immersive;
 using RalvoLio.Controls.Immersive;
 using RalvoLio.FeatureTrackViewModels;

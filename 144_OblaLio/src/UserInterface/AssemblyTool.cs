@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using OblaLio.ComponentConstraintSolver;
 using OblaLio.Geometry;
 using OblaLio.SketchStyle;

@@ -1,7 +1,7 @@
 #region Using Directives
 
 using System;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Windows.Forms;
 using OblaLio.UI;
 using OblaLio.UI.Commands;

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using OblaLio.Components;
 using DevComponents.DotNetBar;
-using Microsoft.Practices.Unity;
+using Unity;
 using OblaLio.IoC;
 using OblaLio.Ribbon;
 

@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using OblaLio.UI;
 using OblaLio.XTab;
 using System.Windows.Forms;

@@ -9,6 +9,7 @@ using OblaLio.SessionCore;
 using OblaLio.UICommands;
 using System.Windows.Forms;
 using Keys = System.Windows.Forms.Keys;
+using JetBrains.Annotations;
 
 namespace OblaLio.UserInterface
 {

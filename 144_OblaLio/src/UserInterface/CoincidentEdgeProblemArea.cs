@@ -3,7 +3,7 @@ using System.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Collections;
 using OblaLio.Commands;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace OblaLio.UserInterface
 {

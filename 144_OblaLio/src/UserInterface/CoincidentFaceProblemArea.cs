@@ -5,7 +5,7 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Collections;
 using OblaLio.Commands;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace OblaLio.UserInterface
 {

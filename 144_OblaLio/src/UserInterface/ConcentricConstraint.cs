@@ -10,7 +10,7 @@ namespace OblaLio.UserInterface
     using Geometry;
     using Graphics.Renderer;
     using Graphics.Scene;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using Properties;
     using Sketch;
 

@@ -7,7 +7,7 @@ using OblaLio.Drawing;
 using OblaLio.Journal;
 using OblaLio.Modeler;
 using OblaLio.UICommands;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace OblaLio.UserInterface
 {

@@ -8,6 +8,7 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Properties;
 using ModelerQueryAccessor = OblaLio.Modeler.IQueryAccessor;
+using JetBrains.Annotations;
 
 namespace OblaLio.UserInterface
 {

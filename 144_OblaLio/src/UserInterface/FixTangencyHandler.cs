@@ -6,6 +6,7 @@ using OblaLio.Geometry;
 using OblaLio.Properties;
 using OblaLio.Modeler;
 using ModelerQueryAccessor = OblaLio.Modeler.IQueryAccessor;
+using JetBrains.Annotations;
 
 namespace OblaLio.UserInterface
 {

@@ -73,7 +73,7 @@ namespace OblaLio.UserInterface
                 // Parsed values are normalized to hertz, so "2 kHz" gives 2000. The units argument
                 // is not used.
                 Frequency unit = frequency.ToUnit(this.UnitType);
-                value = ((IQuantity)unit).Value;
+                value = (double)((IQuantity)unit).Value;
                 return true;
             }
             return false;

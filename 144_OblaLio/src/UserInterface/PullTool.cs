@@ -3,7 +3,7 @@ using Melmedex.OblaLio.UI.Commands;
 using Melmedex.OblaLio.Wpf;
 using Melmedex.OblaLio.Wpf.Controls;
 using RalvoLio.ViewModels.Immersive;
-using Microsoft.Practices.Unity;
+using Unity;
 using OblaLio.Commands;
 using OblaLio.Controls;
 using OblaLio.Hosting;

@@ -1,6 +1,6 @@
 namespace OblaLio.UserInterface
 {
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System.Collections.Generic;
     using UICommands;
     using Collections;

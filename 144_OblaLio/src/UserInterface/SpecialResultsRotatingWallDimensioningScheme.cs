@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DevComponents.DotNetBar;
-using Microsoft.Practices.ObjectBuilder2;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.SpecialResultsFoundation.Commands;

@@ -12,7 +12,7 @@ using OblaLio.Modeler;
 using OblaLio.SessionCore;
 using OblaLio.SpecialResultsFoundation.Commands;
 using OblaLio.UI;
-using Microsoft.Practices.Unity;
+using Unity;
 using OblaLio.UserInterface;
 
 namespace OblaLio.UserInterface

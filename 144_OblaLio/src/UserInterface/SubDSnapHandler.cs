@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using OblaLio.UICommands;
 using DevComponents.DotNetBar;
-using Microsoft.Practices.Unity;
+using Unity;
 using OblaLio.UserInterface;
 using OblaLio.Geometry;
 using OblaLio.Commands;

@@ -1,6 +1,6 @@
 using System;
 using DevComponents.DotNetBar;
-using Microsoft.Practices.Unity;
+using Unity;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using OblaLio.Geometry;

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using DevComponents.DotNetBar;
-using Microsoft.Practices.Unity;
+using Unity;
 using OblaLio.Commands;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 using OblaLio;
 using OblaLio.Application;
 using OblaLio.Api.V20;

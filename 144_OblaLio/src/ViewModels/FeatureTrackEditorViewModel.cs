@@ -12,7 +12,7 @@ using RalvoLio.ViewModels;
 using RalvoLio.ViewModels.Script;
 using InterpreterContracts.Events;
 using InterpreterContracts.Results;
-using Microsoft.Practices.Unity;
+using Unity;
 using ScriptEditorContracts.Document;
 using ScriptEditorContracts.ViewModels;
 using ScriptEditorViewModels.ViewModels;

@@ -3,7 +3,7 @@ using GalaSoft.MvvmLight.CommandWpf;
 using GxIL;
 using GxIL.Tools;
 using InterpreterContracts.Results;
-using Microsoft.Practices.Unity;
+using Unity;
 using ScriptEditorContracts.Document;
 using ScriptEditorContracts.ViewModels;
 using ScriptEditorViewModels.ViewModels;

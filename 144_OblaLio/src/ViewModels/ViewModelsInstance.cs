@@ -9,7 +9,7 @@ using OblaLio.ViewModels.Overlay;
 
 namespace OblaLio.ViewModels
 {
-   using Microsoft.Practices.Unity;
+   using Unity;
    using OblaLio.IoC;
 
    /// <summary>

@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using OblaLio.IoC;
 using OblaLio.Modeler;
 using OblaLio.UserInterface;

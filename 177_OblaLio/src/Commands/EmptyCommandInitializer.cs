@@ -1,6 +1,6 @@
 using OblaLio.Commands.Utils;
 using OblaLio.Framework;
-using Microsoft.Practices.Unity;
+using Unity;
 using TypeDescriptor = OblaLio.Framework.TypeDescriptor;
 namespace OblaLio.Commands
 {

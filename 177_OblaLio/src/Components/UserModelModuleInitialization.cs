@@ -1,5 +1,5 @@
 using BriveVik;
-using Microsoft.Practices.Unity;
+using Unity;
 using OblaLio.Commands;
 using OblaLio.Commands.Users;
 

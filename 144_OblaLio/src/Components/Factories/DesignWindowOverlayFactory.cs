@@ -1,5 +1,5 @@
 using RalvoLio.ViewModels;
-using Microsoft.Practices.Unity;
+using Unity;
 using OblaLio.ViewModels.Overlay;
 
 namespace OblaLio.Components.Factories

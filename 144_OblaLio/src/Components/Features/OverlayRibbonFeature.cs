@@ -1,5 +1,6 @@
 using OblaLio.IoC;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
 using RalvoLio.ViewModels;
 using RalvoLio.ViewModels.Mementos;
 using OblaLio.ViewModels;

@@ -34,7 +34,7 @@ using RalvoLio.ViewModels.Commands;
 using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Navigation;
 using RalvoLio.ViewModels.Common;
 using OblaLio.Geometry.Snapping;
-using Microsoft.Practices.Unity;
+using Unity;
 using Point = System.Windows.Point;
 
 namespace OblaLio.ViewModels.Overlay

@@ -1,6 +1,5 @@
 using Melmedex.Icons.Vector;
 using RalvoLio.ViewModels;
-using Microsoft.Practices.ServiceLocation;
 using OblaLio.Api.V211;
 using OblaLio.UserInterface.PrimaryMenu;
 

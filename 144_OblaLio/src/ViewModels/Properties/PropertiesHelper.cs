@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Windows.Forms;
 using Melmedex.OblaLio.Interop.v231;
-using Microsoft.Practices.Unity;
+using Unity;
 using OblaLio.Annotations;
 using OblaLio.Api.V22.Structure;
 using OblaLio.Bridge;

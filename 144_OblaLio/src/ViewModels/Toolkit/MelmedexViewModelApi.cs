@@ -3,7 +3,7 @@ using RalvoLio.ViewModels.Ribbon;
 using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options;
 using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Radial;
 using DevComponents.DotNetBar;
-using Microsoft.Practices.Unity;
+using Unity;
 using OblaLio.IoC;
 using OblaLio.ViewModels.Toolkit.Layout;
 using OblaLio.ViewModels.Toolkit.Options;
