@@ -517,9 +517,9 @@ internal partial class ScriptSelectToolHandler : BaseToolHandler
                     : parameter.HintText,
                 () =>
                 {
-                    // The value is dynamic; func_name is read at run time and names the script
+                    // The value is dynamic; __name__ is read at run time and names the script
                     // function this button calls.
-                    dynamic name = parameter.Value.func_name;
+                    dynamic name = parameter.Value.__name__;
                     // Interruptible-operation begin and end are raised only when no command is
                     // already running, so nested calls do not raise them a second time.
                     var flag = Session.Current.NestingLevel == 0;

@@ -340,7 +340,7 @@ namespace OblaLio.Api.V17.Scripting.Helpers
             {
                 // The button runs the function with no arguments, so a function that declares
                 // parameters is refused here.
-                if (function.func_code.co_argcount != 0)
+                if (function.__code__.co_argcount != 0)
                     throw new ArgumentException("Only parameterless functions allowed");
 
                 return new ParameterButtonInfo() { Value = function, OptionText = name, HintText = hint, ScriptName = null };

@@ -765,7 +765,7 @@ namespace OblaLio.Api.V20.Scripting.Helpers
     {
       // Only functions with no parameters are allowed, since the button calls the function without
       // any arguments.
-      if (function.func_code.co_argcount != 0) throw new ArgumentException("Only parameterless functions allowed");
+      if (function.__code__.co_argcount != 0) throw new ArgumentException("Only parameterless functions allowed");
 
       return new ParameterButtonInfo
                {

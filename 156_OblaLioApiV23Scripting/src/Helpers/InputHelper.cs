@@ -543,7 +543,7 @@ namespace OblaLio.Api.V23.Scripting.Helpers
             {
                 // Buttons run the function with no arguments, so a function that declares
                 // parameters is rejected when the button is created.
-                if (function.func_code.co_argcount != 0)
+                if (function.__code__.co_argcount != 0)
                 {
                     throw new ArgumentException("Only parameterless functions allowed");
                 }
