@@ -30,7 +30,7 @@ namespace ActiproSoftware.Windows.Controls.SyntaxEditor
     }
 
     /// <summary>A data store over a WPF data object.</summary>
-    public class DataStore : IDataStore
+    internal sealed class DataStore : IDataStore
     {
         private readonly DataObject _data;
 
