@@ -9,8 +9,8 @@ namespace OblaLio
 
 		public static void Setup()
 		{
-			Debug.Listeners.Remove("Default");
-			Debug.Listeners.Add(ExceptionAssertListener.Instance);
+			System.Diagnostics.Debug.Listeners.Remove("Default");
+			System.Diagnostics.Debug.Listeners.Add(ExceptionAssertListener.Instance);
 		}
 
 		public override void Fail(string message, string detailMessage)

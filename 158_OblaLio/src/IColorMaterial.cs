@@ -1,5 +1,4 @@
 namespace OblaLio {
-	using Drawing = System.Drawing;
 
 	/// <summary>
 	/// Color with a named material, texture placement and usage count.
@@ -25,6 +24,6 @@ namespace OblaLio {
 		void UpdateUsageCount( bool increment );
 		int UsageCount { get; }
 
-		Drawing.Image DefaultImage { get; }
+		System.Drawing.Image DefaultImage { get; }
 	}
 }

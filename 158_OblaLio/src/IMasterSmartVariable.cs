@@ -1,8 +1,4 @@
 namespace OblaLio {
-	/// <summary>
-	/// Raised when a master variable becomes bound.
-	/// </summary>
-	public delegate void VariableBoundHandler(IMasterSmartVariable sender);
 	public interface IMasterSmartVariable : ISmartVariable {
 		/// <summary>
 		/// WithParents variant also weighs parent variables in the match.

@@ -34,7 +34,7 @@ namespace OblaLio
                 return true;
 
             //Otherwise, not removing anything
-            if (RuntimeHelper.LoadMode == LoadModeType.Complete)
+            if (RuntimeHelper.LoadMode == LoadModeType.FullLoad)
                 return false;
             
             // HasFlag lets SkipPhysics combine with GeometryOnly; both blocks can apply in one
@@ -95,7 +95,7 @@ namespace OblaLio
             }
 
             //Otherwise, not removing anything
-            if (RuntimeHelper.LoadMode == LoadModeType.Complete)
+            if (RuntimeHelper.LoadMode == LoadModeType.FullLoad)
                 return false;
 
             if(RuntimeHelper.LoadMode.HasFlag(LoadModeType.SkipPhysics))

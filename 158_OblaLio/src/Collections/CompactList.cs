@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using OblaLio;
 using OblaLio.Serialization;
-using OblaLio.Interop;
 using System.Collections;
 
 namespace OblaLio.Collections

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
-using OblaLio.Interop;
 using OblaLio.Serialization;
 using OblaLio;
 using OblaLio.Collections;

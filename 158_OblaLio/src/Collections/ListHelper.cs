@@ -107,6 +107,18 @@ namespace OblaLio.Collections
         }
 
         /// <summary>
+        /// A new list holding the items that are of type TOutput.
+        /// </summary>
+        public static List<TOutput> Filter<TOutput>(this IEnumerable inputs)
+        {
+            var result = new List<TOutput>();
+            foreach (object input in inputs)
+                if (input is TOutput)
+                    result.Add((TOutput)input);
+            return result;
+        }
+
+        /// <summary>
         /// A new list holding the items that the filter accepts.
         /// </summary>
         public static IList<T> Filter<T>(IEnumerable<T> inputs, Predicate<T> filter)

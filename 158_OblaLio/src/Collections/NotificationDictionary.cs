@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using OblaLio.Helpers;
 
 namespace OblaLio.Collections
 {

@@ -1,0 +1,125 @@
+using System;
+using System.Diagnostics;
+using System.Reflection;
+
+namespace OblaLio
+{
+    /// <summary>
+    /// Type tests and the construction delegates the serializer caches per type.
+    /// </summary>
+    public static class TypeHelper
+    {
+        const BindingFlags AnyInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+        /// <summary>
+        /// True if the type is T or derives from or implements it; false for null.
+        /// </summary>
+        public static bool IsType<T>(this Type type)
+        {
+            return type != null && typeof(T).IsAssignableFrom(type);
+        }
+
+        /// <summary>
+        /// True if the type is baseType or derives from or implements it; false for null.
+        /// </summary>
+        public static bool IsType(Type type, Type baseType)
+        {
+            return type != null && baseType != null && baseType.IsAssignableFrom(type);
+        }
+
+        /// <summary>
+        /// True if the object is of the type; false for null.
+        /// </summary>
+        public static bool IsType(object obj, Type type)
+        {
+            return obj != null && IsType(obj.GetType(), type);
+        }
+
+        public static bool IsString(Type type)
+        {
+            return type == typeof(string);
+        }
+
+        /// <summary>
+        /// True for a type that can have instances of its own: a class or struct that is not abstract
+        /// and not an open generic.
+        /// </summary>
+        public static bool IsCreatableType(Type type)
+        {
+            return type != null && !type.IsAbstract && !type.IsInterface && !type.ContainsGenericParameters;
+        }
+
+        /// <summary>
+        /// True if an instance of instanceType can be held by a member of memberType.
+        /// </summary>
+        public static bool DoesMemberMatchType(Type memberType, Type instanceType)
+        {
+            return IsType(instanceType, memberType);
+        }
+
+        [Conditional("DEBUG")]
+        public static void AssertIsType<T>(Type type)
+        {
+            Debug.Assert(IsType<T>(type), "Type is not " + typeof(T).Name);
+        }
+
+        /// <summary>
+        /// Creates an instance through the constructor, of any visibility, that takes the arguments.
+        /// </summary>
+        public static object CreateInstance(this Type type, params object[] args)
+        {
+            return Activator.CreateInstance(type, AnyInstance, null, args, null);
+        }
+
+        /// <summary>
+        /// A delegate calling the type's constructor that takes (A1, A2), of any visibility; null if
+        /// the type has none.
+        /// </summary>
+        public static TwoArgumentConstructor<A1, A2> DoGetTwoArgumentConstructor<A1, A2>(Type type)
+        {
+            ConstructorInfo constructor = type.GetConstructor(AnyInstance, null, new[] { typeof(A1), typeof(A2) }, null);
+            if (constructor == null)
+                return null;
+            return (arg1, arg2) => constructor.Invoke(new object[] { arg1, arg2 });
+        }
+
+        /// <summary>
+        /// A delegate creating a one-dimensional array of the element type with the given length.
+        /// </summary>
+        public static OneArgumentConstructor<int> DoGetOneDimensionalArrayConstructor(Type elementType)
+        {
+            return length => Array.CreateInstance(elementType, length);
+        }
+
+        /// <summary>
+        /// A delegate calling the type's parameterless constructor, of any visibility, and then the
+        /// instance methods marked with the attribute that take one TArg, with the argument given;
+        /// null if the type has no parameterless constructor.
+        /// </summary>
+        public static OneArgumentConstructor<TArg> DoGetParameterlessConstructorWithCallbackAttributes<TArg>(Type type, Type attributeType)
+        {
+            ConstructorInfo constructor = type.GetConstructor(AnyInstance, null, Type.EmptyTypes, null);
+            if (constructor == null)
+                return null;
+
+            var callbacks = new System.Collections.Generic.List<MethodInfo>();
+            for (Type t = type; t != null; t = t.BaseType)
+            {
+                foreach (MethodInfo method in t.GetMethods(AnyInstance | BindingFlags.DeclaredOnly))
+                {
+                    ParameterInfo[] parameters = method.GetParameters();
+                    if (method.IsDefined(attributeType, false) && parameters.Length == 1 && parameters[0].ParameterType == typeof(TArg))
+                        callbacks.Insert(0, method);
+                }
+            }
+
+            return arg =>
+            {
+                object instance = constructor.Invoke(null);
+                foreach (MethodInfo callback in callbacks)
+                    callback.Invoke(instance, new object[] { arg });
+                return instance;
+            };
+        }
+    }
+}
