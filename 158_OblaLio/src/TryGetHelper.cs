@@ -119,6 +119,12 @@ namespace OblaLio
             return false;
         }
 
+        public static bool FailedDict<TKey, TValue>(out IDictionary<TKey, TValue> dictionary)
+        {
+            dictionary = null;
+            return false;
+        }
+
         public static bool FailedCollection<T>(out ICollection<T> collection)
         {
             collection = null;

@@ -81,6 +81,25 @@ namespace OblaLio.Collections
             list.RemoveAt(index);
         }
 
+        /// <summary>
+        /// Removes the items that match; returns how many were removed.
+        /// </summary>
+        public int RemoveAll(Predicate<T> match)
+        {
+            return list == null ? 0 : list.RemoveAll(match);
+        }
+
+        /// <summary>
+        /// A lazy list with its own copy of the items.
+        /// </summary>
+        public LazyList<T> Clone()
+        {
+            var clone = new LazyList<T>();
+            if (list != null)
+                clone.list = new List<T>(list);
+            return clone;
+        }
+
         public bool Contains(T item)
         {
             return list != null && list.Contains(item);
