@@ -62,7 +62,7 @@ namespace OblaLio.Collections
         /// <summary>
         /// Walks each item converted by the converter.
         /// </summary>
-        public static IEnumerable<TOutput> Convert<TInput, TOutput>(IEnumerable<TInput> items, Converter<TInput, TOutput> converter)
+        public static IEnumerable<TOutput> Convert<TInput, TOutput>(this IEnumerable<TInput> items, Converter<TInput, TOutput> converter)
         {
             foreach (TInput item in items)
                 yield return converter(item);
