@@ -20,6 +20,14 @@ namespace OblaLio.Collections
         }
 
         /// <summary>
+        /// Walks the one item.
+        /// </summary>
+        public static IEnumerable<T> Over<T>(this T item)
+        {
+            yield return item;
+        }
+
+        /// <summary>
         /// Walks the items of the collection in order.
         /// </summary>
         public static IEnumerable<T> Over<T>(ICollection<T> items)

@@ -32,7 +32,7 @@ namespace OblaLio.Xml
 			}
 		}
 
-		public static IEnumerable<TNode> WalkChildNodes<TNode>(XmlNode node) where TNode : XmlNode
+		public static IEnumerable<TNode> WalkChildNodes<TNode>(this XmlNode node) where TNode : XmlNode
 		{
 			return Walk.Filter<TNode>(WalkChildNodes(node, null));
 		}
