@@ -1,0 +1,23 @@
+// Stand-in for DevComponents.DotNetBar.CancelIntValueEventArgs (ribbon suite, no registry serves it): a new integer
+// value about to be set; a handler may cancel it.
+using System;
+
+namespace DevComponents.DotNetBar
+{
+    public delegate void CancelIntValueEventHandler(object sender, CancelIntValueEventArgs e);
+
+    public class CancelIntValueEventArgs : EventArgs
+    {
+        public CancelIntValueEventArgs(int newValue, eEventSource source)
+        {
+            NewValue = newValue;
+            EventSource = source;
+        }
+
+        public int NewValue { get; set; }
+
+        public eEventSource EventSource { get; }
+
+        public bool Cancel { get; set; }
+    }
+}

@@ -1,0 +1,64 @@
+// Stand-in for DevComponents.DotNetBar.Controls.ComboBoxEx (ribbon suite, no registry serves it): a combo box that
+// draws its items (their text, and the image of an item that has one) and tells when its list drops down or closes.
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace DevComponents.DotNetBar.Controls
+{
+    public delegate void DropDownChangeEventHandler(object sender, bool expanded);
+
+    public class ComboBoxEx : ComboBox
+    {
+        public ComboBoxEx()
+        {
+            DrawMode = DrawMode.OwnerDrawFixed;
+        }
+
+        public event DropDownChangeEventHandler DropDownChange;
+
+        public eDotNetBarStyle Style { get; set; } = eDotNetBarStyle.StyleManagerControlled;
+
+        public bool ThemeAware { get; set; }
+
+        public bool IsStandalone { get; set; } = true;
+
+        public bool UseCustomBackColor { get; set; }
+
+        protected override void OnDropDown(EventArgs e)
+        {
+            base.OnDropDown(e);
+            DropDownChange?.Invoke(this, true);
+        }
+
+        protected override void OnDropDownClosed(EventArgs e)
+        {
+            base.OnDropDownClosed(e);
+            DropDownChange?.Invoke(this, false);
+        }
+
+        protected override void OnDrawItem(DrawItemEventArgs e)
+        {
+            base.OnDrawItem(e);
+            if (e.Index < 0 || e.Index >= Items.Count) return;
+            e.DrawBackground();
+            DrawObjectItem(e);
+            e.DrawFocusRectangle();
+        }
+
+        /// <summary>Draws one item of the list: its image if it has one, then its text.</summary>
+        protected virtual void DrawObjectItem(DrawItemEventArgs e)
+        {
+            object item = Items[e.Index];
+            Rectangle r = e.Bounds;
+            // An item that has an Image property (a combo item of the editors) shows its image before the text.
+            if (TypeDescriptor.GetProperties(item)["Image"]?.GetValue(item) is Image image)
+            {
+                e.Graphics.DrawImage(image, r.X + 1, r.Y + (r.Height - image.Height) / 2);
+                r = Rectangle.FromLTRB(r.X + image.Width + 3, r.Y, r.Right, r.Bottom);
+            }
+            TextRenderer.DrawText(e.Graphics, GetItemText(item), e.Font, r, e.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
+        }
+    }
+}

@@ -1,0 +1,58 @@
+// Stand-in for DevComponents.DotNetBar.DockContainerItem (ribbon suite, no registry serves it): a dock tab of a dock
+// bar: it hosts a control, which shows while the tab is selected.
+using System.Drawing;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+
+namespace DevComponents.DotNetBar
+{
+    public class DockContainerItem : ImageItem
+    {
+        private Control control;
+        private bool selected;
+
+        public DockContainerItem() { }
+
+        public DockContainerItem(string name) : base(name, "") { }
+
+        public DockContainerItem(string name, string text) : base(name, text) { }
+
+        public Control Control
+        {
+            get => control;
+            set
+            {
+                control = value;
+                if (control != null) control.Visible = selected;
+            }
+        }
+
+        public Size DefaultFloatingSize { get; set; }
+
+        /// <summary>The tab's text without markup tags.</summary>
+        public string PlainText => Regex.Replace(Text ?? "", "<[^>]*>", "");
+
+        public bool Selected
+        {
+            get => selected;
+            set
+            {
+                SetSelected(value);
+                if (value && ContainerControl is Bar host)
+                {
+                    int index = host.Items.IndexOf(this);
+                    if (index >= 0 && host.SelectedDockTab != index) host.SelectedDockTab = index;
+                }
+            }
+        }
+
+        /// <summary>Room the bar keeps around the hosted control.</summary>
+        protected virtual Size ExtraControlPadding => Size.Empty;
+
+        internal void SetSelected(bool value)
+        {
+            selected = value;
+            if (control != null) control.Visible = value;
+        }
+    }
+}

@@ -1,0 +1,99 @@
+// Stand-in for DevComponents.DotNetBar.DotNetBarManager (ribbon suite, no registry serves it): the manager of a form's
+// bars and of the dock sites at the form's edges; it saves the bars' layout to a file and reads it back.
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using System.Xml;
+
+namespace DevComponents.DotNetBar
+{
+    public class DotNetBarManager : Component
+    {
+        public delegate void PopupOpenEventHandler(object sender, PopupOpenEventArgs e);
+
+        public DotNetBarManager() { }
+
+        public DotNetBarManager(IContainer container)
+        {
+            container?.Add(this);
+        }
+
+        public Bars Bars { get; } = new Bars();
+
+        public DockSite LeftDockSite { get; set; } = new DockSite(DockStyle.Left);
+
+        public DockSite RightDockSite { get; set; } = new DockSite(DockStyle.Right);
+
+        public DockSite TopDockSite { get; set; } = new DockSite(DockStyle.Top);
+
+        public DockSite BottomDockSite { get; set; } = new DockSite(DockStyle.Bottom);
+
+        public DockSite FillDockSite { get; set; } = new DockSite(DockStyle.Fill);
+
+        public bool IgnoreF10Key { get; set; }
+
+        public bool ShowCustomizeContextMenu { get; set; } = true;
+
+        /// <summary>While set, the bars are not laid out.</summary>
+        public bool SuspendLayout { get; set; }
+
+        /// <summary>Takes the bar off its dock site and out of the managed bars.</summary>
+        public void RemoveBar(Bar bar)
+        {
+            if (bar == null) return;
+            bar.Parent?.Controls.Remove(bar);
+            Bars.Remove(bar);
+        }
+
+        /// <summary>Writes each bar's name, state, dock side, size, selected tab and items (name and visibility).</summary>
+        public void SaveLayout(string fileName)
+        {
+            var settings = new XmlWriterSettings { Indent = true };
+            using (XmlWriter writer = XmlWriter.Create(fileName, settings))
+            {
+                writer.WriteStartElement("dotnetbarlayout");
+                foreach (Bar bar in Bars)
+                {
+                    writer.WriteStartElement("bar");
+                    writer.WriteAttributeString("name", bar.Name ?? "");
+                    writer.WriteAttributeString("state", bar.BarState.ToString());
+                    writer.WriteAttributeString("dockside", bar.DockSide.ToString());
+                    writer.WriteAttributeString("width", bar.Width.ToString());
+                    writer.WriteAttributeString("height", bar.Height.ToString());
+                    writer.WriteAttributeString("selectedtab", bar.SelectedDockTab.ToString());
+                    foreach (BaseItem item in bar.Items)
+                    {
+                        writer.WriteStartElement("item");
+                        writer.WriteAttributeString("name", item.Name ?? "");
+                        writer.WriteAttributeString("visible", item.Visible.ToString());
+                        writer.WriteEndElement();
+                    }
+                    writer.WriteEndElement();
+                }
+                writer.WriteEndElement();
+            }
+        }
+
+        /// <summary>Puts back what SaveLayout wrote onto the bars of the same names.</summary>
+        public void LoadLayout(string fileName)
+        {
+            var doc = new XmlDocument();
+            doc.Load(fileName);
+            foreach (XmlElement element in doc.SelectNodes("/dotnetbarlayout/bar"))
+            {
+                Bar bar = Bars[element.GetAttribute("name")];
+                if (bar == null) continue;
+                if (Enum.TryParse(element.GetAttribute("state"), out eBarState state)) bar.BarState = state;
+                if (Enum.TryParse(element.GetAttribute("dockside"), out eDockSide side)) bar.DockSide = side;
+                if (int.TryParse(element.GetAttribute("width"), out int width)) bar.Width = width;
+                if (int.TryParse(element.GetAttribute("height"), out int height)) bar.Height = height;
+                foreach (XmlElement itemElement in element.SelectNodes("item"))
+                {
+                    BaseItem item = bar.Items[itemElement.GetAttribute("name")];
+                    if (item != null && bool.TryParse(itemElement.GetAttribute("visible"), out bool visible)) item.Visible = visible;
+                }
+                if (int.TryParse(element.GetAttribute("selectedtab"), out int tab) && tab >= 0) bar.SelectedDockTab = tab;
+            }
+        }
+    }
+}

@@ -1,0 +1,8 @@
+// Part of the stand-in for the ribbon suite (DevComponents.DotNetBar): the program's files name these namespaces in
+// using lines without taking a type from them; each holds one internal marker so that the namespace exists.
+namespace DevComponents.DotNetBar.Layout { internal static class NamespaceMarker { } }
+namespace DevComponents.DotNetBar.Events { internal static class NamespaceMarker { } }
+namespace DevComponents.DotNetBar.Design { internal static class NamespaceMarker { } }
+namespace DevComponents.DotNetBar.SuperGrid { internal static class NamespaceMarker { } }
+namespace DevComponents.Dock { internal static class NamespaceMarker { } }
+namespace DevComponents.Customization { internal static class NamespaceMarker { } }

@@ -1,0 +1,46 @@
+// Stand-in for DevComponents.Editors.IntegerInput (editors of the ribbon suite, no registry serves it): an input box
+// for a whole number between MinValue and MaxValue, stepped by Increment (see NumericInput).
+namespace DevComponents.Editors
+{
+    public class IntegerInput : NumericInput
+    {
+        private int minValue = int.MinValue;
+        private int maxValue = int.MaxValue;
+
+        public int Value
+        {
+            get => (int)CurrentValue;
+            set => SetValue(value);
+        }
+
+        public int MinValue
+        {
+            get => minValue;
+            set
+            {
+                minValue = value;
+                Clamp();
+            }
+        }
+
+        public int MaxValue
+        {
+            get => maxValue;
+            set
+            {
+                maxValue = value;
+                Clamp();
+            }
+        }
+
+        public int Increment { get; set; } = 1;
+
+        protected override double IncrementValue => Increment;
+
+        protected override double Min => minValue;
+
+        protected override double Max => maxValue;
+
+        protected override string Format(double v) => ((int)v).ToString();
+    }
+}
