@@ -25,7 +25,6 @@ namespace DevComponents.AdvTree
 
         public event EventHandler SelectionChanged;
         public event AdvTreeNodeCancelEventHandler BeforeNodeSelect;
-        public event AdvTreeNodeEventHandler AfterNodeSelect;
         public event AdvTreeNodeEventHandler AfterExpand;
         public event TreeNodeMouseEventHandler NodeMouseHover;
         public event TreeNodeMouseEventHandler NodeClick;
@@ -39,7 +38,7 @@ namespace DevComponents.AdvTree
         public ElementStyleCollection Styles { get; } = new ElementStyleCollection();
 
         /// <summary>The selected nodes, in the order they were selected.</summary>
-        public List<Node> SelectedNodes { get; } = new List<Node>();
+        public NodeCollection SelectedNodes { get; } = new NodeCollection();
 
         public ElementStyle BackgroundStyle { get; } = new ElementStyle();
 
@@ -103,7 +102,6 @@ namespace DevComponents.AdvTree
             if (args.Cancel) return;
             if (!(add && MultiSelect)) SelectedNodes.Clear();
             if (node != null && !SelectedNodes.Contains(node)) SelectedNodes.Add(node);
-            AfterNodeSelect?.Invoke(this, new AdvTreeNodeEventArgs(action, node));
             SelectionChanged?.Invoke(this, EventArgs.Empty);
             Invalidate();
         }
@@ -226,7 +224,8 @@ namespace DevComponents.AdvTree
                         if (cell.HostedControl.Parent != this) Controls.Add(cell.HostedControl);
                         cell.HostedControl.Bounds = r;
                     }
-                    else
+                    cell.Bounds = r;
+                    if (cell.HostedControl == null)
                     {
                         TextRenderer.DrawText(e.Graphics, System.Text.RegularExpressions.Regex.Replace(cell.Text ?? "", "<[^>]*>", ""), Font, r, fore, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
                     }

@@ -26,6 +26,9 @@ namespace DevComponents.AdvTree
 
         public Node Parent { get; internal set; }
 
+        /// <summary>Where the cell is drawn in its tree.</summary>
+        public System.Drawing.Rectangle Bounds { get; internal set; }
+
         public override string ToString() => Text;
     }
 }

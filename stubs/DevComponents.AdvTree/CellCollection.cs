@@ -13,7 +13,11 @@ namespace DevComponents.AdvTree
             this.owner = owner;
         }
 
-        public Cell this[int index] => (Cell)List[index];
+        public Cell this[int index]
+        {
+            get => (Cell)List[index];
+            set => List[index] = value;
+        }
 
         public int Add(Cell cell) => List.Add(cell);
 

@@ -71,6 +71,10 @@ namespace DevComponents.AdvTree
 
         public ElementStyle Style { get; set; }
 
+        public ElementStyle StyleMouseOver { get; set; }
+
+        public ElementStyle StyleSelected { get; set; }
+
         public bool Expanded
         {
             get => expanded;

@@ -2,6 +2,7 @@
 // child nodes of a tree or a node, in order; adding a node makes the owner its parent.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 
 namespace DevComponents.AdvTree
 {
@@ -41,6 +42,11 @@ namespace DevComponents.AdvTree
         public bool Contains(Node node) => List.Contains(node);
 
         public int IndexOf(Node node) => List.IndexOf(node);
+
+        /// <summary>Sorts the nodes by their text.</summary>
+        public void Sort() => Sort(Comparer<Node>.Create((a, b) => string.Compare(a.Text, b.Text, StringComparison.CurrentCulture)));
+
+        public void CopyTo(Node[] array, int index) => List.CopyTo(array, index);
 
         /// <summary>Sorts the nodes with the given comparer.</summary>
         public void Sort(IComparer comparer)

@@ -1,5 +1,6 @@
 // Stand-in for DevComponents.DotNetBar.Bars (ribbon suite, no registry serves it): the bars a bar manager manages.
 using System.Collections;
+using System.Collections.Generic;
 
 namespace DevComponents.DotNetBar
 {
@@ -18,6 +19,12 @@ namespace DevComponents.DotNetBar
                 }
                 return null;
             }
+        }
+
+        /// <summary>The bars one by one, typed.</summary>
+        public new IEnumerator<Bar> GetEnumerator()
+        {
+            foreach (Bar bar in List) yield return bar;
         }
 
         public int Add(Bar bar) => List.Add(bar);

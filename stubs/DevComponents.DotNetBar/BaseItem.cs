@@ -44,8 +44,6 @@ namespace DevComponents.DotNetBar
 
         public string Name { get; set; }
 
-        public string GlobalName { get; set; }
-
         public object Tag { get; set; }
 
         public virtual string Text
@@ -138,10 +136,6 @@ namespace DevComponents.DotNetBar
 
         public string KeyTips { get; set; } = "";
 
-        public string AccessibleName { get; set; }
-
-        public string AccessibleDescription { get; set; }
-
         public AccessibleRole AccessibleRole { get; set; } = AccessibleRole.Default;
 
         public eDotNetBarStyle Style { get; set; } = eDotNetBarStyle.StyleManagerControlled;
@@ -152,19 +146,11 @@ namespace DevComponents.DotNetBar
 
         public bool ShowSubItems { get; set; } = true;
 
-        public bool IsOnMenu { get; set; }
-
-        public bool IsOnMenuBar { get; set; }
-
-        public bool IsOnCustomizeMenu { get; set; }
-
-        public bool IsOnCustomizeDialog { get; set; }
-
         public bool Displayed => Visible && ContainerControl != null;
 
         public bool Focused { get; set; }
 
-        public virtual bool IsContainer => false;
+        internal virtual bool IsContainer => false;
 
         public eOrientation Orientation { get; set; }
 
@@ -185,13 +171,13 @@ namespace DevComponents.DotNetBar
             set => bounds = value;
         }
 
-        public int LeftInternal { get => bounds.X; set => bounds.X = value; }
+        internal int LeftInternal { get => bounds.X; set => bounds.X = value; }
 
-        public int TopInternal { get => bounds.Y; set => bounds.Y = value; }
+        internal int TopInternal { get => bounds.Y; set => bounds.Y = value; }
 
         public int WidthInternal { get => bounds.Width; set => bounds.Width = value; }
 
-        public int HeightInternal { get => bounds.Height; set => bounds.Height = value; }
+        internal int HeightInternal { get => bounds.Height; set => bounds.Height = value; }
 
         /// <summary>The item's width; setting it fixes the width the item takes.</summary>
         public virtual int Width
@@ -255,12 +241,12 @@ namespace DevComponents.DotNetBar
         }
 
         /// <summary>Raises Click as a mouse click on the item does.</summary>
-        public virtual void RaiseClick()
+        internal virtual void RaiseClick()
         {
             RaiseClick(eEventSource.Code);
         }
 
-        public virtual void RaiseClick(eEventSource source)
+        internal virtual void RaiseClick(eEventSource source)
         {
             if (!Enabled) return;
             OnClick();
@@ -309,8 +295,6 @@ namespace DevComponents.DotNetBar
         public virtual void InternalMouseEnter() => MouseEnter?.Invoke(this, EventArgs.Empty);
 
         public virtual void InternalMouseLeave() => MouseLeave?.Invoke(this, EventArgs.Empty);
-
-        public virtual void InternalMouseHover() => MouseHover?.Invoke(this, EventArgs.Empty);
 
         public virtual void InternalKeyDown(KeyEventArgs e) => KeyDown?.Invoke(this, e);
 

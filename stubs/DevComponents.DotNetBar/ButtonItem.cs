@@ -33,10 +33,6 @@ namespace DevComponents.DotNetBar
 
         public Image PressedImage { get; set; }
 
-        public Image DisabledImage { get; set; }
-
-        public Image ImageSmall { get; set; }
-
         public Icon Icon { get; set; }
 
         public int ImageIndex { get; set; } = -1;
@@ -72,7 +68,7 @@ namespace DevComponents.DotNetBar
         public bool UseSmallImage { get; set; }
 
         /// <summary>True while the button pulses to draw the eye.</summary>
-        public bool IsPulsing { get; private set; }
+        internal bool IsPulsing { get; private set; }
 
         public void Pulse()
         {
@@ -97,10 +93,6 @@ namespace DevComponents.DotNetBar
 
         public bool SplitButton { get; set; }
 
-        public bool AutoCheckOnClick { get; set; }
-
-        public string OptionGroup { get; set; } = "";
-
         public Color HotForeColor { get; set; } = Color.Empty;
 
         public Color ForeColor { get; set; } = Color.Empty;
@@ -112,14 +104,6 @@ namespace DevComponents.DotNetBar
             {
                 if (isChecked == value) return;
                 isChecked = value;
-                if (isChecked && OptionGroup.Length > 0 && Parent != null)
-                {
-                    // Checking one button of an option group unchecks the others of the group.
-                    foreach (BaseItem item in Parent.SubItems)
-                    {
-                        if (item != this && item is ButtonItem b && b.OptionGroup == OptionGroup) b.Checked = false;
-                    }
-                }
                 CheckedChanged?.Invoke(this, EventArgs.Empty);
                 Refresh();
             }
@@ -127,7 +111,6 @@ namespace DevComponents.DotNetBar
 
         protected override void OnClick()
         {
-            if (AutoCheckOnClick) Checked = !Checked;
             base.OnClick();
             if (ShouldAutoExpandOnClick) Popup(PopupLocation);
         }
@@ -161,7 +144,7 @@ namespace DevComponents.DotNetBar
         {
             Rectangle r = DisplayRectangle;
             if (Checked || Expanded) p.Graphics.FillRectangle(SystemBrushes.ControlLight, r);
-            Image img = UseSmallImage && ImageSmall != null ? ImageSmall : Image;
+            Image img = Image;
             int textLeft = r.X + 2, textTop = r.Y;
             if (img != null && ButtonStyle != eButtonStyle.TextOnlyAlways)
             {

@@ -1,21 +1,12 @@
-// Stand-in for DevComponents.DotNetBar.CheckBoxChangeEventArgs (ribbon suite, no registry serves it): the new state
-// of a check box item and where the change came from; a CheckedChanging handler may cancel it.
-using System.ComponentModel;
+// Stand-in for DevComponents.DotNetBar.CheckBoxChangeEventArgs (ribbon suite, no registry serves it): a check box
+// item changed its state; the item is the sender.
+using System;
 
 namespace DevComponents.DotNetBar
 {
     public delegate void CheckBoxChangeEventHandler(object sender, CheckBoxChangeEventArgs e);
 
-    public class CheckBoxChangeEventArgs : CancelEventArgs
+    public class CheckBoxChangeEventArgs : EventArgs
     {
-        public CheckBoxChangeEventArgs(bool newChecked, eEventSource source)
-        {
-            NewChecked = newChecked;
-            EventSource = source;
-        }
-
-        public bool NewChecked { get; }
-
-        public eEventSource EventSource { get; }
     }
 }

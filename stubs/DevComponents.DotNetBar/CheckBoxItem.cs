@@ -1,5 +1,5 @@
 // Stand-in for DevComponents.DotNetBar.CheckBoxItem (ribbon suite, no registry serves it): a check box or radio button
-// item; a click toggles it (a radio button only checks) and raises CheckedChanging/CheckedChanged.
+// item; a click toggles it (a radio button only checks) and raises CheckedChanged.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -16,7 +16,6 @@ namespace DevComponents.DotNetBar
 
         public CheckBoxItem(string name, string text) : base(name, text) { }
 
-        public event CheckBoxChangeEventHandler CheckedChanging;
         public event CheckBoxChangeEventHandler CheckedChanged;
 
         public eCheckBoxStyle CheckBoxStyle { get; set; } = eCheckBoxStyle.CheckBox;
@@ -37,12 +36,9 @@ namespace DevComponents.DotNetBar
             set => SetChecked(value, eEventSource.Code);
         }
 
-        public void SetChecked(bool value, eEventSource source)
+        internal void SetChecked(bool value, eEventSource source)
         {
             if (isChecked == value) return;
-            var args = new CheckBoxChangeEventArgs(value, source);
-            CheckedChanging?.Invoke(this, args);
-            if (args.Cancel) return;
             isChecked = value;
             if (isChecked && CheckBoxStyle == eCheckBoxStyle.RadioButton && Parent != null)
             {
@@ -52,7 +48,7 @@ namespace DevComponents.DotNetBar
                     if (item != this && item is CheckBoxItem c && c.CheckBoxStyle == eCheckBoxStyle.RadioButton) c.SetChecked(false, source);
                 }
             }
-            CheckedChanged?.Invoke(this, args);
+            CheckedChanged?.Invoke(this, new CheckBoxChangeEventArgs());
             Refresh();
         }
 

@@ -18,6 +18,10 @@ namespace DevComponents.DotNetBar
 
         public Color BarDockedBorder { get; set; } = SystemColors.ControlDark;
 
+        public Color DockSiteBackColor { get; set; } = SystemColors.Control;
+
+        public Color DockSiteBackColor2 { get; set; } = SystemColors.Control;
+
         public Color ExplorerBarBackground { get; set; } = SystemColors.Control;
 
         public Color ExplorerBarBackground2 { get; set; } = SystemColors.Control;

@@ -10,8 +10,6 @@ namespace DevComponents.DotNetBar
     [ToolboxItem(false)]
     public class ElementStyle : Component
     {
-        public event EventHandler StyleChanged;
-
         public string Name { get; set; }
 
         public string Class { get; set; } = "";
@@ -149,7 +147,6 @@ namespace DevComponents.DotNetBar
             }
             BackColorBlend.Clear();
             foreach (BackgroundColorBlend blend in style.BackColorBlend) BackColorBlend.Add(new BackgroundColorBlend(blend.Color, blend.Position));
-            StyleChanged?.Invoke(this, EventArgs.Empty);
         }
 
         public ElementStyle Copy()

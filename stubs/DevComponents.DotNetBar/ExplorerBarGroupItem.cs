@@ -14,7 +14,7 @@ namespace DevComponents.DotNetBar
 
         public ExplorerBarGroupItem(string name, string text) : base(name, text) { }
 
-        public override bool IsContainer => true;
+        internal override bool IsContainer => true;
 
         public ElementStyle BackStyle { get; } = new ElementStyle();
 

@@ -23,6 +23,12 @@ namespace DevComponents.DotNetBar
 
         public bool StretchGallery { get; set; }
 
+        /// <summary>Scrolls the control that shows the gallery so that the item shows.</summary>
+        public void EnsureVisible(BaseItem item)
+        {
+            (ContainerControl as ItemControl)?.EnsureVisible(item);
+        }
+
         /// <summary>The gallery takes its default size, or its minimum size when that is larger.</summary>
         public override void RecalcSize()
         {

@@ -33,7 +33,7 @@ namespace DevComponents.DotNetBar
 
         internal bool IsRoot { get; set; }
 
-        public override bool IsContainer => true;
+        internal override bool IsContainer => true;
 
         public override void RecalcSize()
         {

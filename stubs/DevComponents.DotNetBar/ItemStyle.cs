@@ -24,8 +24,8 @@ namespace DevComponents.DotNetBar
 
         public StringAlignment Alignment { get; set; } = StringAlignment.Near;
 
-        public StringAlignment LineAlignment { get; set; } = StringAlignment.Center;
-
         public Font Font { get; set; }
+
+        public int MarginLeft { get; set; }
     }
 }

@@ -8,5 +8,8 @@ namespace DevComponents.DotNetBar
         {
             AutoExpandOnClick = true;
         }
+
+        /// <summary>Whether the button opens a backstage view instead of a menu.</summary>
+        public bool BackstageTabEnabled { get; set; }
     }
 }

@@ -14,7 +14,6 @@ namespace DevComponents.DotNetBar
         public event DotNetBarManager.PopupOpenEventHandler PopupOpen;
         public event EventHandler PopupShowing;
         public event EventHandler PopupClose;
-        public event EventHandler PopupFinalized;
 
         public ePopupAnimation PopupAnimation { get; set; } = ePopupAnimation.ManagerControlled;
 
@@ -26,7 +25,7 @@ namespace DevComponents.DotNetBar
 
         public Point PopupLocation { get; set; }
 
-        public bool PopupOpened { get; private set; }
+        internal bool PopupOpened { get; private set; }
 
         /// <summary>Opens the sub-items' popup unless a PopupOpen handler cancels it.</summary>
         public virtual void Popup(Point p)
@@ -55,7 +54,6 @@ namespace DevComponents.DotNetBar
             PopupManager.Closed(this);
             Expanded = false;
             PopupClose?.Invoke(this, EventArgs.Empty);
-            PopupFinalized?.Invoke(this, EventArgs.Empty);
         }
     }
 }

@@ -17,5 +17,11 @@ namespace DevComponents.DotNetBar
         internal SubItemsCollection QuickToolbarItems => QuickToolbarContainer.SubItems;
 
         internal RibbonControl Ribbon => ribbon;
+
+        public RibbonTabItem SelectedRibbonTabItem
+        {
+            get => ribbon.SelectedRibbonTabItem;
+            set => ribbon.SelectedRibbonTabItem = value;
+        }
     }
 }

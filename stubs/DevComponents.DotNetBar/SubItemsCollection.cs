@@ -15,7 +15,7 @@ namespace DevComponents.DotNetBar
             this.owner = owner;
         }
 
-        public event EventHandler ItemsChanged;
+        internal event EventHandler ItemsChanged;
 
         public BaseItem this[int index]
         {
@@ -83,6 +83,32 @@ namespace DevComponents.DotNetBar
         }
 
         public void CopyTo(BaseItem[] array, int index) => List.CopyTo(array, index);
+
+        /// <summary>Adds the items to the list.</summary>
+        public void CopyTo(IList list)
+        {
+            foreach (BaseItem item in List) list.Add(item);
+        }
+
+        public void InsertRange(int index, BaseItem[] items)
+        {
+            foreach (BaseItem item in items) Insert(index++, item);
+        }
+
+        public void RemoveRange(BaseItem[] items)
+        {
+            foreach (BaseItem item in items) Remove(item);
+        }
+
+        /// <summary>Removes every item and disposes it.</summary>
+        public void ClearItems()
+        {
+            foreach (BaseItem item in ToArray())
+            {
+                Remove(item);
+                item.Dispose();
+            }
+        }
 
         protected override void OnValidate(object value)
         {

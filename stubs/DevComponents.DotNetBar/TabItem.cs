@@ -15,6 +15,8 @@ namespace DevComponents.DotNetBar
 
         public Control AttachedControl { get; set; }
 
+        public object Tag { get; set; }
+
         /// <summary>Where the tab is drawn on its strip.</summary>
         public Rectangle DisplayRectangle { get; internal set; }
     }

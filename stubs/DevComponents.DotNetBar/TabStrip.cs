@@ -20,13 +20,25 @@ namespace DevComponents.DotNetBar
             };
         }
 
-        public event EventHandler SelectedTabChanged;
-
         public TabsCollection Tabs { get; } = new TabsCollection();
 
         public TabColorScheme ColorScheme { get; set; } = new TabColorScheme();
 
         public eTabStripStyle Style { get; set; }
+
+        public eTabLayoutType TabLayoutType { get; set; }
+
+        public bool ShowMdiChildIcon { get; set; }
+
+        public bool CloseButtonOnTabsVisible { get; set; }
+
+        public bool CloseButtonOnTabsAlwaysDisplayed { get; set; }
+
+        public eTabCloseButtonPosition CloseButtonPosition { get; set; } = eTabCloseButtonPosition.Right;
+
+        public Image TabCloseButtonNormal { get; set; }
+
+        public Image TabCloseButtonHot { get; set; }
 
         public TabItem SelectedTab
         {
@@ -39,7 +51,6 @@ namespace DevComponents.DotNetBar
                 {
                     if (tab.AttachedControl != null) tab.AttachedControl.Visible = tab == value;
                 }
-                SelectedTabChanged?.Invoke(this, EventArgs.Empty);
                 Invalidate();
             }
         }

@@ -18,8 +18,6 @@ namespace DevComponents.DotNetBar.Controls
 
         public Color WatermarkColor { get; set; } = SystemColors.GrayText;
 
-        public Font WatermarkFont { get; set; }
-
         public eWatermarkBehavior WatermarkBehavior { get; set; } = eWatermarkBehavior.HideOnFocus;
 
         /// <summary>Whether the watermark shows now: enabled, a text set, the box empty and, for HideOnFocus, not focused.</summary>
@@ -33,7 +31,7 @@ namespace DevComponents.DotNetBar.Controls
             {
                 using (Graphics g = CreateGraphics())
                 {
-                    TextRenderer.DrawText(g, WatermarkText, WatermarkFont ?? Font, ClientRectangle, WatermarkColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
+                    TextRenderer.DrawText(g, WatermarkText, Font, ClientRectangle, WatermarkColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
                 }
             }
         }

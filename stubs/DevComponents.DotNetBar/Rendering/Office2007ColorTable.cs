@@ -12,13 +12,9 @@ namespace DevComponents.DotNetBar.Rendering
         public Office2007ColorTable(eOffice2007ColorScheme scheme, Color blendColor)
         {
             Scheme = scheme;
-            BlendColor = blendColor;
         }
 
         public eOffice2007ColorScheme Scheme { get; }
-
-        /// <summary>The color the scheme colors are blended with; Color.Empty for none.</summary>
-        public Color BlendColor { get; }
 
         public Office2007ButtonItemColorTableCollection ButtonItemColors { get; } = new Office2007ButtonItemColorTableCollection();
 
@@ -29,6 +25,26 @@ namespace DevComponents.DotNetBar.Rendering
         public Dictionary<string, LabelColors> LabelItemColors { get; } = new Dictionary<string, LabelColors>();
 
         public ColorScheme LegacyColors { get; set; } = new ColorScheme();
+
+        public Office2007CheckBoxColorTable CheckBoxItem { get; set; } = new Office2007CheckBoxColorTable();
+
+        public Office2007ComboBoxColorTable ComboBox { get; set; } = new Office2007ComboBoxColorTable();
+
+        public Office2007FormColorTable Form { get; set; } = new Office2007FormColorTable();
+
+        public Office2007MenuColorTable Menu { get; set; } = new Office2007MenuColorTable();
+
+        public Office2007QuickAccessToolbarColorTable QuickAccessToolbar { get; set; } = new Office2007QuickAccessToolbarColorTable();
+
+        public Office2007RibbonBarColorTable RibbonBar { get; set; } = new Office2007RibbonBarColorTable();
+
+        public Office2007RibbonColorTable RibbonControl { get; set; } = new Office2007RibbonColorTable();
+
+        public Office2007ScrollBarColorTable ScrollBar { get; set; } = new Office2007ScrollBarColorTable();
+
+        public Office2007SliderColorTable Slider { get; set; } = new Office2007SliderColorTable();
+
+        public Office2007SuperTooltipColorTable SuperTooltip { get; set; } = new Office2007SuperTooltipColorTable();
 
         /// <summary>The key a control type is stored under in the per-control color tables.</summary>
         public static string GetContextualKey(Type type) => type.FullName;

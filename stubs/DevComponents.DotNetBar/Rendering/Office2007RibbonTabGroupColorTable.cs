@@ -8,5 +8,7 @@ namespace DevComponents.DotNetBar.Rendering
     public class Office2007RibbonTabGroupColorTable
     {
         public string Name { get; set; }
+
+        public System.Drawing.Color Text { get; set; } = System.Drawing.Color.Empty;
     }
 }
