@@ -29,6 +29,9 @@ namespace DevComponents.DotNetBar
 
         public Size DefaultFloatingSize { get; set; }
 
+        /// <summary>Whether the tab is on a bar.</summary>
+        public bool IsOnBar => ContainerControl is Bar;
+
         /// <summary>The tab's text without markup tags.</summary>
         public string PlainText => Regex.Replace(Text ?? "", "<[^>]*>", "");
 

@@ -1,11 +1,9 @@
-// Stand-in for DevComponents.DotNetBar.Office2007Form (ribbon suite, no registry serves it): a styled form.
-using System;
-using System.Drawing;
+// Stand-in for DevComponents.DotNetBar.Office2007Form (ribbon suite, no registry serves it): a styled form; it works as a Windows Forms form.
 using System.Windows.Forms;
 
 namespace DevComponents.DotNetBar
 {
-    public class Office2007Form : System.Windows.Forms.Form
+    public class Office2007Form : Form
     {
     }
 }

@@ -1,11 +1,9 @@
-// Stand-in for DevComponents.DotNetBar.OfficeForm (ribbon suite, no registry serves it): a styled form.
-using System;
-using System.Drawing;
+// Stand-in for DevComponents.DotNetBar.OfficeForm (ribbon suite, no registry serves it): a styled form; it works as a Windows Forms form.
 using System.Windows.Forms;
 
 namespace DevComponents.DotNetBar
 {
-    public class OfficeForm : System.Windows.Forms.Form
+    public class OfficeForm : Form
     {
     }
 }

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace DevComponents.DotNetBar
 {
-    public class PanelControl : Panel
+    public class PanelControl : System.Windows.Forms.Panel
     {
         public PanelControl()
         {

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace DevComponents.DotNetBar
 {
-    public class PanelEx : Panel
+    public class PanelEx : System.Windows.Forms.Panel
     {
         public PanelEx()
         {

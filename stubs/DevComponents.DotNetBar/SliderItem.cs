@@ -47,6 +47,8 @@ namespace DevComponents.DotNetBar
 
         public int Step { get; set; } = 1;
 
+        public eOrientation SliderOrientation { get; set; } = eOrientation.Horizontal;
+
         public bool LabelVisible { get; set; } = true;
 
         public int LabelWidth { get; set; } = 38;

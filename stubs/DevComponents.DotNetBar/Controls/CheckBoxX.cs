@@ -8,6 +8,9 @@ namespace DevComponents.DotNetBar.Controls
 {
     public class CheckBoxX : CheckBox
     {
+        /// <summary>Raised after the check state changed.</summary>
+        public event EventHandler CheckValueChanged;
+
         public ElementStyle BackgroundStyle { get; } = new ElementStyle();
 
         public eDotNetBarStyle Style { get; set; } = eDotNetBarStyle.StyleManagerControlled;
@@ -37,6 +40,7 @@ namespace DevComponents.DotNetBar.Controls
                 }
             }
             base.OnCheckedChanged(e);
+            CheckValueChanged?.Invoke(this, EventArgs.Empty);
         }
     }
 }

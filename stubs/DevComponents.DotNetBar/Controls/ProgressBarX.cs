@@ -35,6 +35,8 @@ namespace DevComponents.DotNetBar.Controls
 
         public Color ChunkColor { get; set; } = SystemColors.Highlight;
 
+        public Color ChunkColor2 { get; set; } = Color.Empty;
+
         public bool TextVisible { get; set; }
 
         public bool FocusCuesEnabled { get; set; } = true;
