@@ -228,7 +228,7 @@ namespace DevComponents.DotNetBar
             if (item == null) return;
             foreach (BaseItem sub in item.SubItems)
             {
-                if (sub.Expanded) CollapseAll(sub);
+                if (sub != null && sub.Expanded) CollapseAll(sub);
             }
             (item as PopupItem)?.ClosePopup();
             item.Expanded = false;
@@ -333,7 +333,7 @@ namespace DevComponents.DotNetBar
             copy.Enabled = Enabled;
             copy.BeginGroup = BeginGroup;
             copy.Tooltip = Tooltip;
-            foreach (BaseItem item in SubItems) copy.SubItems.Add(item.Copy());
+            foreach (BaseItem item in SubItems) copy.SubItems.Add(item?.Copy());
         }
 
         public Control GetOwner() => ContainerControl as Control;
@@ -346,7 +346,7 @@ namespace DevComponents.DotNetBar
         {
             if (disposing && subItems != null)
             {
-                foreach (BaseItem item in subItems.ToArray()) item.Dispose();
+                foreach (BaseItem item in subItems.ToArray()) item?.Dispose();
             }
             Parent?.SubItems.Remove(this);
             IsDisposed = true;

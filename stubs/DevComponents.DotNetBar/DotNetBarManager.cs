@@ -63,6 +63,7 @@ namespace DevComponents.DotNetBar
                     writer.WriteAttributeString("selectedtab", bar.SelectedDockTab.ToString());
                     foreach (BaseItem item in bar.Items)
                     {
+                        if (item == null) continue;
                         writer.WriteStartElement("item");
                         writer.WriteAttributeString("name", item.Name ?? "");
                         writer.WriteAttributeString("visible", item.Visible.ToString());

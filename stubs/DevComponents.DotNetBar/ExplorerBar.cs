@@ -45,6 +45,7 @@ namespace DevComponents.DotNetBar
         {
             foreach (BaseItem item in items)
             {
+                if (item == null) continue;
                 if (item.Focused) return item;
                 BaseItem found = Find(item.SubItems);
                 if (found != null) return found;

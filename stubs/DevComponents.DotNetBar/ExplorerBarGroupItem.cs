@@ -55,7 +55,7 @@ namespace DevComponents.DotNetBar
             int y = TopInternal + TitleHeight;
             foreach (BaseItem item in SubItems)
             {
-                if (!item.Visible || !Expanded) continue;
+                if (item == null || !item.Visible || !Expanded) continue;
                 item.RecalcSize();
                 item.LeftInternal = LeftInternal + 4;
                 item.TopInternal = y;

@@ -14,7 +14,7 @@ namespace DevComponents.DotNetBar
             int x = origin.X, y = origin.Y, w = 0, h = 0;
             foreach (BaseItem item in items)
             {
-                if (!item.Visible) continue;
+                if (item == null || !item.Visible) continue;
                 // A container lays out its own items from its place, so the place is set first.
                 item.LeftInternal = x;
                 item.TopInternal = y;
@@ -39,7 +39,7 @@ namespace DevComponents.DotNetBar
         {
             foreach (BaseItem item in items)
             {
-                if (item.Visible) item.Paint(p);
+                if (item != null && item.Visible) item.Paint(p);
             }
         }
 
@@ -48,7 +48,7 @@ namespace DevComponents.DotNetBar
         {
             foreach (BaseItem item in items)
             {
-                if (!item.Visible || !item.Bounds.Contains(pt)) continue;
+                if (item == null || !item.Visible || !item.Bounds.Contains(pt)) continue;
                 if (item.IsContainer) return HitTest(item.SubItems, pt) ?? item;
                 return item;
             }

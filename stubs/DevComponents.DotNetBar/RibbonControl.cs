@@ -65,13 +65,13 @@ namespace DevComponents.DotNetBar
         /// items of those names that the ribbon holds, in that order.</summary>
         public string QatLayout
         {
-            get => string.Join(",", QuickToolbarItems.Cast<BaseItem>().Where(i => !i.SystemItem).Select(i => i.Name));
+            get => string.Join(",", QuickToolbarItems.Cast<BaseItem>().Where(i => i != null && !i.SystemItem).Select(i => i.Name));
             set
             {
                 var names = (value ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                 foreach (BaseItem item in QuickToolbarItems.ToArray())
                 {
-                    if (!item.SystemItem) QuickToolbarItems.Remove(item);
+                    if (item != null && !item.SystemItem) QuickToolbarItems.Remove(item);
                 }
                 foreach (string name in names)
                 {
@@ -140,11 +140,11 @@ namespace DevComponents.DotNetBar
             if (panel == null) return;
             foreach (BaseItem item in QuickToolbarItems.ToArray())
             {
-                if (!item.SystemItem) QuickToolbarItems.Remove(item);
+                if (item != null && !item.SystemItem) QuickToolbarItems.Remove(item);
             }
             foreach (BaseItem item in panel.itemPanelQat.Items.ToArray())
             {
-                QuickToolbarItems.Add(item.Copy());
+                if (item != null) QuickToolbarItems.Add(item.Copy());
             }
             QatPositionedBelowRibbon = panel.checkQatBelowRibbon.Checked;
             QatLayoutChanged = true;
@@ -196,6 +196,7 @@ namespace DevComponents.DotNetBar
         {
             foreach (BaseItem item in items)
             {
+                if (item == null) continue;
                 if (item.Name == name) return item;
                 BaseItem found = FindItem(item.SubItems, name) ?? ((item as RibbonTabItem)?.Panel != null ? FindInPanel((RibbonTabItem)item) : null);
                 if (found != null) return found;

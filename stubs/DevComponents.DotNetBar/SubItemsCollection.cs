@@ -70,7 +70,7 @@ namespace DevComponents.DotNetBar
         {
             for (int i = 0; i < Count; i++)
             {
-                if (this[i].Name == name) return i;
+                if (this[i]?.Name == name) return i;
             }
             return -1;
         }
@@ -106,18 +106,31 @@ namespace DevComponents.DotNetBar
             foreach (BaseItem item in ToArray())
             {
                 Remove(item);
-                item.Dispose();
+                item?.Dispose();
             }
         }
 
+        /// <summary>Orders the items by their text.</summary>
+        public void Sort()
+        {
+            InnerList.Sort(Comparer<BaseItem>.Create((a, b) => string.Compare(a?.Text, b?.Text, StringComparison.CurrentCulture)));
+            Changed();
+        }
+
+        /// <summary>Items only; a null is taken as it is (callers add what a factory returned, null included).</summary>
         protected override void OnValidate(object value)
         {
-            if (!(value is BaseItem)) throw new ArgumentException("Only items can be added to the collection.");
+            if (value != null && !(value is BaseItem)) throw new ArgumentException("Only items can be added to the collection.");
         }
 
         protected override void OnInsertComplete(int index, object value)
         {
             BaseItem item = (BaseItem)value;
+            if (item == null)
+            {
+                Changed();
+                return;
+            }
             if (item.Parent != null && item.Parent != owner) item.Parent.SubItems.Remove(item);
             item.Parent = owner;
             Changed();
@@ -126,7 +139,7 @@ namespace DevComponents.DotNetBar
         protected override void OnRemoveComplete(int index, object value)
         {
             BaseItem item = (BaseItem)value;
-            if (item.Parent == owner) item.Parent = null;
+            if (item != null && item.Parent == owner) item.Parent = null;
             Changed();
         }
 
@@ -140,7 +153,7 @@ namespace DevComponents.DotNetBar
         {
             foreach (BaseItem item in InnerList)
             {
-                if (item.Parent == owner) item.Parent = null;
+                if (item != null && item.Parent == owner) item.Parent = null;
             }
         }
 

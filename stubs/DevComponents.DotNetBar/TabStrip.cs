@@ -28,6 +28,8 @@ namespace DevComponents.DotNetBar
 
         public eTabLayoutType TabLayoutType { get; set; }
 
+        public bool AntiAlias { get; set; }
+
         public bool ShowMdiChildIcon { get; set; }
 
         public bool CloseButtonOnTabsVisible { get; set; }

@@ -38,7 +38,7 @@ namespace DevComponents.DotNetBar.Ribbon
             itemPanelQat.Items.Clear();
             foreach (BaseItem item in ribbon.QuickToolbarItems)
             {
-                if (!item.SystemItem) itemPanelQat.Items.Add(item.Copy());
+                if (item != null && !item.SystemItem) itemPanelQat.Items.Add(item.Copy());
             }
             checkQatBelowRibbon.Checked = ribbon.QatPositionedBelowRibbon;
             if (comboCategories.Items.Count > 0) comboCategories.SelectedIndex = 0;
@@ -53,7 +53,7 @@ namespace DevComponents.DotNetBar.Ribbon
                 if (!(control is ItemControl bar)) continue;
                 foreach (BaseItem item in bar.Items)
                 {
-                    if (item.CanCustomize && !string.IsNullOrEmpty(item.Name)) itemPanelCommands.Items.Add(item.Copy());
+                    if (item != null && item.CanCustomize && !string.IsNullOrEmpty(item.Name)) itemPanelCommands.Items.Add(item.Copy());
                 }
             }
             itemPanelCommands.RecalcLayout();
