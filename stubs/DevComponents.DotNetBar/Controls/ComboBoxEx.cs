@@ -26,6 +26,9 @@ namespace DevComponents.DotNetBar.Controls
 
         public bool UseCustomBackColor { get; set; }
 
+        /// <summary>The text color of a disabled box; Color.Empty for the system's.</summary>
+        public Color DisabledForeColor { get; set; } = Color.Empty;
+
         /// <summary>The colors the items' text is drawn with; null for the system colors.</summary>
         public Rendering.Office2007ButtonItemColorTable ComboItemColors { get; set; }
 
@@ -61,7 +64,8 @@ namespace DevComponents.DotNetBar.Controls
                 e.Graphics.DrawImage(image, r.X + 1, r.Y + (r.Height - image.Height) / 2);
                 r = Rectangle.FromLTRB(r.X + image.Width + 3, r.Y, r.Right, r.Bottom);
             }
-            Color text = (e.State & DrawItemState.Selected) == 0 && ComboItemColors != null && !ComboItemColors.Default.Text.IsEmpty
+            Color text = !Enabled ? (DisabledForeColor.IsEmpty ? SystemColors.GrayText : DisabledForeColor)
+                : (e.State & DrawItemState.Selected) == 0 && ComboItemColors != null && !ComboItemColors.Default.Text.IsEmpty
                 ? ComboItemColors.Default.Text : e.ForeColor;
             TextRenderer.DrawText(e.Graphics, GetItemText(item), e.Font, r, text, TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
         }
