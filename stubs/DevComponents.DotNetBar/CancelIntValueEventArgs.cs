@@ -8,15 +8,12 @@ namespace DevComponents.DotNetBar
 
     public class CancelIntValueEventArgs : EventArgs
     {
-        public CancelIntValueEventArgs(int newValue, eEventSource source)
+        public CancelIntValueEventArgs(int newValue)
         {
             NewValue = newValue;
-            EventSource = source;
         }
 
         public int NewValue { get; set; }
-
-        public eEventSource EventSource { get; }
 
         public bool Cancel { get; set; }
     }

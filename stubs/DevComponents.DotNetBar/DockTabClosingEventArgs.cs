@@ -9,12 +9,9 @@ namespace DevComponents.DotNetBar
         public DockTabClosingEventArgs(DockContainerItem dockContainerItem, eEventSource source)
         {
             DockContainerItem = dockContainerItem;
-            EventSource = source;
         }
 
         public DockContainerItem DockContainerItem { get; }
-
-        public eEventSource EventSource { get; }
 
         public bool Cancel { get; set; }
 

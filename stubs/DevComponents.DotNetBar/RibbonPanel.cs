@@ -1,7 +1,5 @@
 // Stand-in for DevComponents.DotNetBar.RibbonPanel (ribbon suite, no registry serves it): the panel a ribbon tab shows:
 // it holds the tab's ribbon bars side by side.
-using System.Drawing;
-using System.Windows.Forms;
 
 namespace DevComponents.DotNetBar
 {

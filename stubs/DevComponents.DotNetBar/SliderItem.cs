@@ -66,7 +66,7 @@ namespace DevComponents.DotNetBar
         {
             newValue = Math.Max(minimum, Math.Min(maximum, newValue));
             if (newValue == value) return;
-            var args = new CancelIntValueEventArgs(newValue, source);
+            var args = new CancelIntValueEventArgs(newValue);
             ValueChanging?.Invoke(this, args);
             if (args.Cancel) return;
             value = Math.Max(minimum, Math.Min(maximum, args.NewValue));
