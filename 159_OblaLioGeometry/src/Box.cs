@@ -1,0 +1,327 @@
+using System;
+using System.Collections.Generic;
+
+namespace OblaLio.Geometry
+{
+    /// <summary>
+    /// An axis-aligned box, or the empty box that holds no point. The default value is the empty box.
+    /// </summary>
+    [Serializable]
+    public struct Box
+    {
+        public static readonly Box Empty = new Box();
+
+        readonly bool isNotEmpty;
+        readonly Point3D minimum;
+        readonly Point3D maximum;
+
+        public Box(Point3D point)
+        {
+            isNotEmpty = true;
+            minimum = point;
+            maximum = point;
+        }
+
+        /// <summary>
+        /// The smallest box holding all the points; no points give the empty box.
+        /// </summary>
+        public Box(params Point3D[] points)
+            : this((IEnumerable<Point3D>)points)
+        {
+        }
+
+        public Box(IEnumerable<Point3D> points)
+        {
+            isNotEmpty = false;
+            double minX = double.MaxValue, minY = double.MaxValue, minZ = double.MaxValue;
+            double maxX = double.MinValue, maxY = double.MinValue, maxZ = double.MinValue;
+            foreach (Point3D point in points)
+            {
+                isNotEmpty = true;
+                minX = Math.Min(minX, point.X);
+                minY = Math.Min(minY, point.Y);
+                minZ = Math.Min(minZ, point.Z);
+                maxX = Math.Max(maxX, point.X);
+                maxY = Math.Max(maxY, point.Y);
+                maxZ = Math.Max(maxZ, point.Z);
+            }
+            minimum = isNotEmpty ? new Point3D(minX, minY, minZ) : new Point3D();
+            maximum = isNotEmpty ? new Point3D(maxX, maxY, maxZ) : new Point3D();
+        }
+
+        /// <summary>
+        /// The box spanned by the two corner values on each axis, taken in either order.
+        /// </summary>
+        public Box(double x1, double y1, double z1, double x2, double y2, double z2)
+            : this(new Point3D(x1, y1, z1), new Point3D(x2, y2, z2))
+        {
+        }
+
+        public bool IsEmpty
+        {
+            get { return !isNotEmpty; }
+        }
+
+        public Point3D Minimum
+        {
+            get
+            {
+                CheckNotEmpty();
+                return minimum;
+            }
+        }
+
+        public Point3D Maximum
+        {
+            get
+            {
+                CheckNotEmpty();
+                return maximum;
+            }
+        }
+
+        public Point3D Center
+        {
+            get { return Point3D.GetMidPoint(Minimum, Maximum); }
+        }
+
+        /// <summary>
+        /// The extents along X, Y and Z.
+        /// </summary>
+        public Vector Size
+        {
+            get { return Maximum - Minimum; }
+        }
+
+        /// <summary>
+        /// The length of the diagonal; 0 for the empty box.
+        /// </summary>
+        public double Diameter
+        {
+            get { return IsEmpty ? 0 : Size.Magnitude; }
+        }
+
+        public double MaxEdgeLength
+        {
+            get
+            {
+                Vector size = Size;
+                return Math.Max(size.X, Math.Max(size.Y, size.Z));
+            }
+        }
+
+        /// <summary>
+        /// The eight corners: bit 0 of the index picks the X extreme, bit 1 the Y and bit 2 the Z.
+        /// </summary>
+        public Point3D[] Corners
+        {
+            get
+            {
+                Point3D min = Minimum;
+                Point3D max = Maximum;
+                Point3D[] corners = new Point3D[8];
+                for (int i = 0; i < 8; i++)
+                {
+                    corners[i] = new Point3D(
+                        (i & 1) == 0 ? min.X : max.X,
+                        (i & 2) == 0 ? min.Y : max.Y,
+                        (i & 4) == 0 ? min.Z : max.Z);
+                }
+                return corners;
+            }
+        }
+
+        /// <summary>
+        /// The twelve edges, as pairs of end points.
+        /// </summary>
+        public IList<Point3D> EdgePolyline
+        {
+            get
+            {
+                Point3D[] corners = Corners;
+                List<Point3D> edges = new List<Point3D>(24);
+                for (int i = 0; i < 8; i++)
+                {
+                    for (int bit = 1; bit < 8; bit <<= 1)
+                    {
+                        if ((i & bit) == 0)
+                        {
+                            edges.Add(corners[i]);
+                            edges.Add(corners[i | bit]);
+                        }
+                    }
+                }
+                return edges;
+            }
+        }
+
+        /// <summary>
+        /// True when the point lies in the box, within <see cref="Accuracy.LengthAccuracy"/>.
+        /// </summary>
+        public bool Contains(Point3D point)
+        {
+            if (IsEmpty)
+                return false;
+            double tol = Accuracy.LengthAccuracy;
+            return point.X >= minimum.X - tol && point.X <= maximum.X + tol
+                && point.Y >= minimum.Y - tol && point.Y <= maximum.Y + tol
+                && point.Z >= minimum.Z - tol && point.Z <= maximum.Z + tol;
+        }
+
+        /// <summary>
+        /// True when the other box lies in this one; the empty box lies in every box.
+        /// </summary>
+        public bool Contains(Box other)
+        {
+            if (other.IsEmpty)
+                return true;
+            return Contains(other.minimum) && Contains(other.maximum);
+        }
+
+        /// <summary>
+        /// The box grown by the extent on every side; the empty box stays empty.
+        /// </summary>
+        public Box Inflate(double extent)
+        {
+            if (IsEmpty)
+                return this;
+            Vector grow = new Vector(extent, extent, extent);
+            return new Box(minimum - grow, maximum + grow);
+        }
+
+        /// <summary>
+        /// The smallest box holding this box and the point.
+        /// </summary>
+        public Box Include(Point3D point)
+        {
+            return Unite(this, new Box(point));
+        }
+
+        /// <summary>
+        /// True when corners lie on both sides of the plane, or on it.
+        /// </summary>
+        public bool IntersectsPlane(IPlane plane)
+        {
+            if (IsEmpty)
+                return false;
+            bool below = false;
+            bool above = false;
+            foreach (Point3D corner in Corners)
+            {
+                double distance = Vector.Dot(corner - plane.Origin, plane.DirZ);
+                if (Accuracy.LengthIsZero(distance))
+                    return true;
+                if (distance < 0)
+                    below = true;
+                else
+                    above = true;
+            }
+            return below && above;
+        }
+
+        public static Box Unite(Box first, Box second)
+        {
+            if (first.IsEmpty)
+                return second;
+            if (second.IsEmpty)
+                return first;
+            return new Box(first.minimum, first.maximum, second.minimum, second.maximum);
+        }
+
+        /// <summary>
+        /// The common part of the two boxes; empty when they do not overlap.
+        /// </summary>
+        public static Box Intersect(Box first, Box second)
+        {
+            if (first.IsEmpty || second.IsEmpty)
+                return Empty;
+            double minX = Math.Max(first.minimum.X, second.minimum.X);
+            double minY = Math.Max(first.minimum.Y, second.minimum.Y);
+            double minZ = Math.Max(first.minimum.Z, second.minimum.Z);
+            double maxX = Math.Min(first.maximum.X, second.maximum.X);
+            double maxY = Math.Min(first.maximum.Y, second.maximum.Y);
+            double maxZ = Math.Min(first.maximum.Z, second.maximum.Z);
+            if (minX > maxX || minY > maxY || minZ > maxZ)
+                return Empty;
+            return new Box(new Point3D(minX, minY, minZ), new Point3D(maxX, maxY, maxZ));
+        }
+
+        /// <summary>
+        /// Clips the segment from start to end, taken in the frame that trans maps to the box's
+        /// space, against the box. Gives the points where it enters and leaves.
+        /// </summary>
+        public static bool IntersectSegment(Box box, Matrix trans, Point3D start, Point3D end, out Point3D enter, out Point3D exit)
+        {
+            enter = Point3D.UnDefined;
+            exit = Point3D.UnDefined;
+            if (box.IsEmpty)
+                return false;
+            start = trans * start;
+            end = trans * end;
+            Vector delta = end - start;
+            double t0 = 0;
+            double t1 = 1;
+            for (int axis = 0; axis < 3; axis++)
+            {
+                double min = box.minimum[axis];
+                double max = box.maximum[axis];
+                double s = start[axis];
+                double d = delta[axis];
+                if (d == 0)
+                {
+                    if (s < min - Accuracy.LengthAccuracy || s > max + Accuracy.LengthAccuracy)
+                        return false;
+                    continue;
+                }
+                double a = (min - s) / d;
+                double b = (max - s) / d;
+                if (a > b)
+                {
+                    double swap = a;
+                    a = b;
+                    b = swap;
+                }
+                t0 = Math.Max(t0, a);
+                t1 = Math.Min(t1, b);
+                if (t0 > t1)
+                    return false;
+            }
+            enter = start + t0 * delta;
+            exit = start + t1 * delta;
+            return true;
+        }
+
+        public static bool operator ==(Box first, Box second)
+        {
+            if (first.IsEmpty || second.IsEmpty)
+                return first.IsEmpty == second.IsEmpty;
+            return first.minimum == second.minimum && first.maximum == second.maximum;
+        }
+
+        public static bool operator !=(Box first, Box second)
+        {
+            return !(first == second);
+        }
+
+        public override bool Equals(object obj)
+        {
+            return obj is Box && this == (Box)obj;
+        }
+
+        public override int GetHashCode()
+        {
+            return IsEmpty ? 0 : minimum.GetHashCode() * 397 ^ maximum.GetHashCode();
+        }
+
+        public override string ToString()
+        {
+            return IsEmpty ? "Empty" : string.Format("{0} - {1}", minimum, maximum);
+        }
+
+        void CheckNotEmpty()
+        {
+            if (IsEmpty)
+                throw new InvalidOperationException("The box is empty.");
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+
+namespace OblaLio.Geometry
+{
+    /// <summary>
+    /// The kind of a curve.
+    /// </summary>
+    public enum CurveType
+    {
+        Other,
+        Line,
+        Circle,
+        Arc,
+        Ellipse,
+        Conic,
+        Spline,
+        Helix
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+using System.Collections.Generic;
+
+namespace OblaLio.Geometry
+{
+    public interface IBoundedSpatial : IBounded, ISpatial
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+using System.Collections.Generic;
+
+namespace OblaLio.Geometry
+{
+    public interface IHasAxisGeometry : IHasOriginGeometry, IHasDirectionGeometry, IGeometry, IHasGeometry, ISpatial, ICloneable, IHasOrigin, IHasDirection, IHasAxis
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+using System.Collections.Generic;
+
+namespace OblaLio.Geometry
+{
+    public interface IHasRadiusGeometry : IGeometry, IHasGeometry, ISpatial, ICloneable, IHasRadius
+    {
+    }
+}

@@ -1,0 +1,78 @@
+using System;
+
+namespace OblaLio.Geometry
+{
+    /// <summary>
+    /// A scale about a frame: each of the frame's axes is stretched by its own factor, with the
+    /// frame's origin kept in place.
+    /// </summary>
+    [Serializable]
+    public sealed class NonUniformScale
+    {
+        public static readonly NonUniformScale Identity = new NonUniformScale(Geometry.Frame.World, new Vector(1, 1, 1));
+
+        readonly IFrame frame;
+        readonly Vector scale;
+
+        public NonUniformScale(IFrame frame, Vector scale)
+        {
+            this.frame = frame;
+            this.scale = scale;
+        }
+
+        public IFrame Frame
+        {
+            get { return frame; }
+        }
+
+        /// <summary>
+        /// The factors along the frame's X, Y and Z axes.
+        /// </summary>
+        public Vector Scale
+        {
+            get { return scale; }
+        }
+
+        public bool IsIdentity
+        {
+            get
+            {
+                double uniform;
+                return TryGetUniformScale(out uniform) && Accuracy.EqualDoubles(uniform, 1);
+            }
+        }
+
+        /// <summary>
+        /// Succeeds when the three factors are equal, giving that factor.
+        /// </summary>
+        public bool TryGetUniformScale(out double uniformScale)
+        {
+            uniformScale = scale.X;
+            return Accuracy.EqualDoubles(scale.X, scale.Y) && Accuracy.EqualDoubles(scale.X, scale.Z);
+        }
+
+        public static Point3D operator *(NonUniformScale nonUniformScale, Point3D point)
+        {
+            IFrame frame = nonUniformScale.frame;
+            Vector offset = point - frame.Origin;
+            Vector scale = nonUniformScale.scale;
+            return frame.Origin
+                + Vector.Dot(offset, frame.DirX) * scale.X * frame.DirX
+                + Vector.Dot(offset, frame.DirY) * scale.Y * frame.DirY
+                + Vector.Dot(offset, frame.DirZ) * scale.Z * frame.DirZ;
+        }
+
+        /// <summary>
+        /// The same scale with its frame moved by the transform.
+        /// </summary>
+        public static NonUniformScale operator *(Matrix trans, NonUniformScale nonUniformScale)
+        {
+            return new NonUniformScale(nonUniformScale.frame.CreateTransformedCopy(trans), nonUniformScale.scale);
+        }
+
+        public override string ToString()
+        {
+            return string.Format("{0} {1}", frame, scale);
+        }
+    }
+}

@@ -1,0 +1,196 @@
+using System;
+using System.Collections.Generic;
+
+namespace OblaLio.Geometry
+{
+    /// <summary>
+    /// A position in 3D space. Two points are equal when they lie within
+    /// <see cref="Accuracy.LengthAccuracy"/> of each other.
+    /// </summary>
+    [Serializable]
+    public struct Point3D
+    {
+        public static readonly Point3D Origin = new Point3D(0, 0, 0);
+
+        /// <summary>
+        /// A point with no position: every coordinate is NaN, so it equals no point, itself included.
+        /// </summary>
+        public static readonly Point3D UnDefined = new Point3D(double.NaN, double.NaN, double.NaN);
+
+        readonly double x;
+        readonly double y;
+        readonly double z;
+
+        public Point3D(double x, double y, double z)
+        {
+            this.x = x;
+            this.y = y;
+            this.z = z;
+        }
+
+        public double X
+        {
+            get { return x; }
+        }
+
+        public double Y
+        {
+            get { return y; }
+        }
+
+        public double Z
+        {
+            get { return z; }
+        }
+
+        public double this[int i]
+        {
+            get
+            {
+                if (i == 0)
+                    return x;
+                if (i == 1)
+                    return y;
+                if (i == 2)
+                    return z;
+                throw new IndexOutOfRangeException("Dimensional index should be positive and less than 3");
+            }
+        }
+
+        /// <summary>
+        /// The vector from the origin to this point.
+        /// </summary>
+        public Vector Vector
+        {
+            get { return new Vector(x, y, z); }
+        }
+
+        /// <summary>
+        /// The vector from the origin to this point (the same as <see cref="Vector"/>).
+        /// </summary>
+        public Vector Vect
+        {
+            get { return Vector; }
+        }
+
+        /// <summary>
+        /// The squared distance from this point to the nearest point of the infinite line.
+        /// </summary>
+        public double GetDistanceSquaredToLine(ILine line)
+        {
+            return OblaLio.Geometry.Vector.Cross(this - line.Origin, line.Direction).MagnitudeSquared;
+        }
+
+        public bool IsInVicinity(Point3D other, double tolerance)
+        {
+            return GetDistanceSquaredOfTwoPoints(this, other) <= tolerance * tolerance;
+        }
+
+        public Point3D Mirror(IPlane plane)
+        {
+            return plane.MirrorPoint(this);
+        }
+
+        public static double GetDistanceSquaredOfTwoPoints(Point3D first, Point3D second)
+        {
+            double dx = first.x - second.x;
+            double dy = first.y - second.y;
+            double dz = first.z - second.z;
+            return dx * dx + dy * dy + dz * dz;
+        }
+
+        public static double GetDistanceOfTwoPoints(Point3D first, Point3D second)
+        {
+            return Math.Sqrt(GetDistanceSquaredOfTwoPoints(first, second));
+        }
+
+        public static Point3D GetMidPoint(Point3D first, Point3D second)
+        {
+            return new Point3D((first.x + second.x) * 0.5, (first.y + second.y) * 0.5, (first.z + second.z) * 0.5);
+        }
+
+        /// <summary>
+        /// The average of the points; an empty sequence has no centroid.
+        /// </summary>
+        public static Point3D GetCentroid(IEnumerable<Point3D> points)
+        {
+            double sx = 0, sy = 0, sz = 0;
+            int count = 0;
+            foreach (Point3D point in points)
+            {
+                sx += point.x;
+                sy += point.y;
+                sz += point.z;
+                count++;
+            }
+            if (count == 0)
+                throw new ArgumentException("No points", "points");
+            return new Point3D(sx / count, sy / count, sz / count);
+        }
+
+        public static Vector operator -(Point3D first, Point3D second)
+        {
+            return new Vector(first.x - second.x, first.y - second.y, first.z - second.z);
+        }
+
+        public static Point3D operator +(Point3D point, Vector vector)
+        {
+            return new Point3D(point.x + vector.X, point.y + vector.Y, point.z + vector.Z);
+        }
+
+        public static Point3D operator +(Vector vector, Point3D point)
+        {
+            return point + vector;
+        }
+
+        public static Point3D operator -(Point3D point, Vector vector)
+        {
+            return new Point3D(point.x - vector.X, point.y - vector.Y, point.z - vector.Z);
+        }
+
+        public static Point3D operator *(Point3D point, double scale)
+        {
+            return new Point3D(point.x * scale, point.y * scale, point.z * scale);
+        }
+
+        public static Point3D operator *(double scale, Point3D point)
+        {
+            return point * scale;
+        }
+
+        public static bool operator ==(Point3D first, Point3D second)
+        {
+            return GetDistanceSquaredOfTwoPoints(first, second) <= Accuracy.LengthAccuracySquared;
+        }
+
+        public static bool operator !=(Point3D first, Point3D second)
+        {
+            return !(first == second);
+        }
+
+        public bool Equals(Point3D other)
+        {
+            return this == other;
+        }
+
+        public override bool Equals(object obj)
+        {
+            return obj is Point3D && this == (Point3D)obj;
+        }
+
+        public override int GetHashCode()
+        {
+            return (x.GetHashCode() * 397 ^ y.GetHashCode()) * 397 ^ z.GetHashCode();
+        }
+
+        public override string ToString()
+        {
+            return ToString(Accuracy.DefaultDoubleFormat);
+        }
+
+        public string ToString(string format)
+        {
+            return string.Format("({0}, {1}, {2})", x.ToString(format), y.ToString(format), z.ToString(format));
+        }
+    }
+}
