@@ -52,6 +52,17 @@ namespace OblaLio.Geometry
         /// <summary>
         /// The box spanned by the two corner values on each axis, taken in either order.
         /// </summary>
+        /// <summary>
+        /// The box with the given corners, or the empty box when notEmpty is false (the form a
+        /// stored <see cref="PIBox"/> reads back).
+        /// </summary>
+        public Box(Point3D minimum, Point3D maximum, bool notEmpty)
+        {
+            isNotEmpty = notEmpty;
+            this.minimum = minimum;
+            this.maximum = maximum;
+        }
+
         public Box(double x1, double y1, double z1, double x2, double y2, double z2)
             : this(new Point3D(x1, y1, z1), new Point3D(x2, y2, z2))
         {

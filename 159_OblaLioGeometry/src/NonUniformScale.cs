@@ -51,6 +51,39 @@ namespace OblaLio.Geometry
             return Accuracy.EqualDoubles(scale.X, scale.Y) && Accuracy.EqualDoubles(scale.X, scale.Z);
         }
 
+        /// <summary>
+        /// Succeeds when the three factors are equal, giving the matrix that scales by that factor
+        /// about the frame's origin.
+        /// </summary>
+        public bool TryGetUniformScale(out Matrix uniformScale)
+        {
+            double factor;
+            if (!TryGetUniformScale(out factor))
+            {
+                uniformScale = null;
+                return false;
+            }
+            uniformScale = Matrix.CreateScaleAboutPoint(factor, frame.Origin);
+            return true;
+        }
+
+        public static Vector operator *(NonUniformScale nonUniformScale, Vector vector)
+        {
+            IFrame frame = nonUniformScale.frame;
+            Vector scale = nonUniformScale.scale;
+            return Vector.Dot(vector, frame.DirX) * scale.X * frame.DirX
+                + Vector.Dot(vector, frame.DirY) * scale.Y * frame.DirY
+                + Vector.Dot(vector, frame.DirZ) * scale.Z * frame.DirZ;
+        }
+
+        /// <summary>
+        /// The direction that the scaled unit vector points along.
+        /// </summary>
+        public static Direction operator *(NonUniformScale nonUniformScale, Direction direction)
+        {
+            return (nonUniformScale * new Vector(direction)).Direction;
+        }
+
         public static Point3D operator *(NonUniformScale nonUniformScale, Point3D point)
         {
             IFrame frame = nonUniformScale.frame;

@@ -26,6 +26,14 @@ namespace OblaLio.Geometry
             this.z = z;
         }
 
+        /// <summary>
+        /// The vector from start to end.
+        /// </summary>
+        public Vector(Point3D start, Point3D end)
+            : this(end.X - start.X, end.Y - start.Y, end.Z - start.Z)
+        {
+        }
+
         public Vector(Direction direction)
             : this(direction.X, direction.Y, direction.Z)
         {
@@ -190,6 +198,11 @@ namespace OblaLio.Geometry
         public static double Tripple(Vector first, Vector second, Vector third)
         {
             return Dot(first, Cross(second, third));
+        }
+
+        public static double Tripple(Vector first, Vector second, Direction third)
+        {
+            return Tripple(first, second, new Vector(third));
         }
 
         public static double Tripple(Direction first, Direction second, Direction third)
