@@ -91,6 +91,39 @@ namespace OblaLio.Geometry
             }
         }
 
+        /// <summary>
+        /// The corner with the smallest coordinates (the same as <see cref="Minimum"/>).
+        /// </summary>
+        public Point3D Min
+        {
+            get { return Minimum; }
+        }
+
+        /// <summary>
+        /// The corner with the largest coordinates (the same as <see cref="Maximum"/>).
+        /// </summary>
+        public Point3D Max
+        {
+            get { return Maximum; }
+        }
+
+        /// <summary>
+        /// True for a box that is not empty and whose corners are finite numbers in order.
+        /// </summary>
+        public bool IsSane
+        {
+            get
+            {
+                return !IsEmpty && minimum.IsValid && maximum.IsValid
+                    && minimum.X <= maximum.X && minimum.Y <= maximum.Y && minimum.Z <= maximum.Z;
+            }
+        }
+
+        public IEnumerable<Point3D> WalkCorners
+        {
+            get { return Corners; }
+        }
+
         public Point3D Center
         {
             get { return Point3D.GetMidPoint(Minimum, Maximum); }
@@ -180,6 +213,30 @@ namespace OblaLio.Geometry
         }
 
         /// <summary>
+        /// True when the point lies in the box seen along Z: only X and Y are tested.
+        /// </summary>
+        public bool Contains2D(Point3D point)
+        {
+            if (IsEmpty)
+                return false;
+            double tol = Accuracy.LengthAccuracy;
+            return point.X >= minimum.X - tol && point.X <= maximum.X + tol
+                && point.Y >= minimum.Y - tol && point.Y <= maximum.Y + tol;
+        }
+
+        /// <summary>
+        /// True when the boxes overlap seen along Z: only X and Y are tested.
+        /// </summary>
+        public bool Overlaps2D(Box other)
+        {
+            if (IsEmpty || other.IsEmpty)
+                return false;
+            double tol = Accuracy.LengthAccuracy;
+            return other.minimum.X <= maximum.X + tol && other.maximum.X >= minimum.X - tol
+                && other.minimum.Y <= maximum.Y + tol && other.maximum.Y >= minimum.Y - tol;
+        }
+
+        /// <summary>
         /// True when the other box lies in this one; the empty box lies in every box.
         /// </summary>
         public bool Contains(Box other)
@@ -228,6 +285,17 @@ namespace OblaLio.Geometry
                     above = true;
             }
             return below && above;
+        }
+
+        /// <summary>
+        /// The box of the curves after the transform.
+        /// </summary>
+        public static Box Create(IEnumerable<ITrimmedCurve> curves, Matrix trans)
+        {
+            Box box = Empty;
+            foreach (ITrimmedCurve curve in curves)
+                box = Unite(box, curve.GetBoundingBox(trans));
+            return box;
         }
 
         public static Box Unite(Box first, Box second)

@@ -32,6 +32,11 @@ namespace OblaLio.Geometry
 		{
 		}
 
+		protected FrameSurfaceBase(Point3D origin)
+			: base(origin, Direction.DirX, Direction.DirY)
+		{
+		}
+
 		protected FrameSurfaceBase(IHasFrame other)
 			: base(other)
 		{

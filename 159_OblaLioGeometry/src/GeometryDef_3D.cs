@@ -351,7 +351,7 @@ namespace OblaLio.Geometry
 	/// <summary>
 	/// One of the 4 cardinal points on a curve
 	/// </summary>
-	public sealed class CardinalPoint : TrimmedCurveEvaluationBase
+	public sealed class CardinalPoint : TrimmedCurveEvaluationBase, ITrimmedCurveEvaluation, ICurveEvaluation
 	{
 		internal static ITrimmedCurveEvaluationFactory Factory = new CardinalPointEvaluationFactory();
 
@@ -685,7 +685,7 @@ namespace OblaLio.Geometry
 	/// <summary>
 	/// Represents one of the two endpoints of a trimmed curve.
 	/// </summary>
-	public sealed class EndPoint : TrimmedCurveEvaluationBase
+	public sealed class EndPoint : TrimmedCurveEvaluationBase, ITrimmedCurveEvaluation, ICurveEvaluation
 	{
 		internal static ITrimmedCurveEvaluationFactory Factory = new EndPointEvaluationFactory();
 
@@ -884,7 +884,7 @@ namespace OblaLio.Geometry
 	/// <summary>
 	/// Represents the midpoint of a valid trimmed curve
 	/// </summary>
-	public sealed class MidPoint : TrimmedCurveEvaluationBase
+	public sealed class MidPoint : TrimmedCurveEvaluationBase, ITrimmedCurveEvaluation, ICurveEvaluation
 	{
 
 		internal static ITrimmedCurveEvaluationFactory Factory = new MidPointEvaluationFactory();

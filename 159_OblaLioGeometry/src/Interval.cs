@@ -23,6 +23,14 @@ namespace OblaLio.Geometry
             this.end = end;
         }
 
+        /// <summary>
+        /// The interval that holds the one parameter.
+        /// </summary>
+        public Interval(double param)
+            : this(param, param)
+        {
+        }
+
         public static Interval Create(double start, double end)
         {
             return new Interval(start, end);
@@ -52,6 +60,22 @@ namespace OblaLio.Geometry
         public double Span
         {
             get { return end - start; }
+        }
+
+        /// <summary>
+        /// The smaller end, whichever way the interval runs.
+        /// </summary>
+        public double Low
+        {
+            get { return Math.Min(start, end); }
+        }
+
+        /// <summary>
+        /// The larger end, whichever way the interval runs.
+        /// </summary>
+        public double High
+        {
+            get { return Math.Max(start, end); }
         }
 
         public bool IsEmpty
@@ -112,6 +136,17 @@ namespace OblaLio.Geometry
             double low = Math.Min(start, end);
             double high = Math.Max(start, end);
             return param >= low - tolerance && param <= high + tolerance;
+        }
+
+        /// <summary>
+        /// True when the parameter, wrapped by whole periods on a periodic parameterization,
+        /// lies in the interval within the parameterization's epsilon.
+        /// </summary>
+        public bool Contains(double param, IParameterization parameterization)
+        {
+            if (parameterization.IsPeriodic)
+                param = parameterization.ClampMin(param, Low);
+            return Contains(param, parameterization.Epsilon);
         }
 
         /// <summary>

@@ -33,13 +33,21 @@ namespace OblaLio.Geometry
             get { return scale; }
         }
 
-        public bool IsIdentity
+        /// <summary>
+        /// True when every factor is 1, so that nothing changes.
+        /// </summary>
+        public bool IsUnity
         {
             get
             {
                 double uniform;
                 return TryGetUniformScale(out uniform) && Accuracy.EqualDoubles(uniform, 1);
             }
+        }
+
+        public bool IsIdentity
+        {
+            get { return IsUnity; }
         }
 
         /// <summary>

@@ -86,6 +86,51 @@ namespace OblaLio.Geometry
             return GetDistanceSquaredOfTwoPoints(this, other) <= tolerance * tolerance;
         }
 
+        /// <summary>
+        /// False for <see cref="UnDefined"/>: a point is set when its coordinates are numbers.
+        /// </summary>
+        public bool IsSet
+        {
+            get { return !double.IsNaN(x) && !double.IsNaN(y) && !double.IsNaN(z); }
+        }
+
+        /// <summary>
+        /// True when every coordinate is a finite number.
+        /// </summary>
+        public bool IsValid
+        {
+            get { return Accuracy.ValidDoubleValues(x, y, z); }
+        }
+
+        /// <summary>
+        /// The point dropped onto the XY plane (Z set to 0).
+        /// </summary>
+        public Point3D To2D
+        {
+            get { return new Point3D(x, y, 0); }
+        }
+
+        /// <summary>
+        /// The signed distance of the point from the origin along the direction.
+        /// </summary>
+        public double GetProjection(Direction direction)
+        {
+            return x * direction.X + y * direction.Y + z * direction.Z;
+        }
+
+        public double GetDistanceToLine(ILine line)
+        {
+            return Math.Sqrt(GetDistanceSquaredToLine(line));
+        }
+
+        /// <summary>
+        /// The distance from the point to the plane, never negative.
+        /// </summary>
+        public double GetDistanceToPlane(IPlane plane)
+        {
+            return Math.Abs(OblaLio.Geometry.Vector.Dot(this - plane.Origin, plane.DirZ));
+        }
+
         public Point3D Mirror(IPlane plane)
         {
             return plane.MirrorPoint(this);

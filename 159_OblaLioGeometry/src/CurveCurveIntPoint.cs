@@ -1,0 +1,50 @@
+using System;
+using System.ComponentModel;
+
+namespace OblaLio.Geometry
+{
+    /// <summary>
+    /// A point where two trimmed curves meet, at param1 on the first and param2 on the second.
+    /// </summary>
+    public sealed class CurveCurveIntPoint : ICurveCurveIntPoint
+    {
+        readonly ITrimmedCurve curve1;
+        readonly ICurveEvaluation first;
+        readonly ICurveEvaluation second;
+
+        public CurveCurveIntPoint(ITrimmedCurve curve1, ITrimmedCurve curve2, double param1, double param2)
+        {
+            this.curve1 = curve1;
+            first = curve1.Evaluate(param1);
+            second = curve2.Evaluate(param2);
+        }
+
+        public ICurveEvaluation First
+        {
+            get { return first; }
+        }
+
+        public ICurveEvaluation Second
+        {
+            get { return second; }
+        }
+
+        /// <summary>
+        /// The point on the first curve.
+        /// </summary>
+        public Point3D Point
+        {
+            get { return first.Point; }
+        }
+
+        public IntersectionPointType Type
+        {
+            get { return IntersectionPointType.Basic; }
+        }
+
+        public IHasGeometry Geometry
+        {
+            get { return curve1; }
+        }
+    }
+}

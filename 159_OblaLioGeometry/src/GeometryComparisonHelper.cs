@@ -1,0 +1,39 @@
+using System;
+
+namespace OblaLio.Geometry
+{
+    public static class GeometryComparisonHelper
+    {
+        /// <summary>
+        /// True when the comparison says the two forms lie on each other, whatever their sense
+        /// or parameterization.
+        /// </summary>
+        public static bool CoincidentForms(this GeometryComparison comparison)
+        {
+            switch (comparison)
+            {
+                case GeometryComparison.Equal:
+                case GeometryComparison.EqualOpposite:
+                case GeometryComparison.Equivalent:
+                case GeometryComparison.Identical:
+                case GeometryComparison.Same:
+                case GeometryComparison.SameOpposite:
+                case GeometryComparison.SameUnknown:
+                case GeometryComparison.SameReversed:
+                case GeometryComparison.SameForm:
+                case GeometryComparison.OppositeForm:
+                case GeometryComparison.Coincident:
+                    return true;
+                default:
+                    return false;
+            }
+        }
+
+        public static bool CoincidentForms(this IHasGeometry first, IHasGeometry second)
+        {
+            if (first == null || second == null)
+                return false;
+            return first.CompareGeometry(second).CoincidentForms();
+        }
+    }
+}

@@ -1,0 +1,272 @@
+using System;
+using System.Collections.Generic;
+
+namespace OblaLio.Geometry
+{
+	/// <summary>
+	/// The part of a curve over a parameter interval.
+	/// </summary>
+	[Serializable]
+	public sealed class TrimmedCurve : ITrimmedCurve
+	{
+		private readonly ICurve curve;
+		private readonly Interval interval;
+
+		public TrimmedCurve(ICurve curve, Interval interval)
+		{
+			if (curve == null)
+				throw new ArgumentNullException("curve");
+			this.curve = curve;
+			this.interval = interval;
+		}
+
+		/// <summary>
+		/// The curve over its whole parameter range.
+		/// </summary>
+		public static ITrimmedCurve Create(ICurve curve)
+		{
+			return new TrimmedCurve(curve, curve.Parameterization.Range);
+		}
+
+		public static ITrimmedCurve Create(ICurve curve, Interval interval)
+		{
+			return new TrimmedCurve(curve, interval);
+		}
+
+		/// <summary>
+		/// A copy of the trimmed curve moved by the transform; the interval is kept.
+		/// </summary>
+		public static ITrimmedCurve Create(ITrimmedCurve trimmedCurve, Matrix trans)
+		{
+			return new TrimmedCurve(trimmedCurve.CurveCreateTransformedCopy(trans), trimmedCurve.Interval);
+		}
+
+		/// <summary>
+		/// True when the curve is periodic and the interval covers a whole period, so that the
+		/// trimmed curve has no ends (a full circle).
+		/// </summary>
+		public static bool IsPeriodic(ITrimmedCurve trimmedCurve)
+		{
+			IParameterization parameterization = trimmedCurve.Parameterization;
+			return parameterization.IsPeriodic && parameterization.IsFullPeriod(trimmedCurve.Interval);
+		}
+
+		/// <summary>
+		/// The kind of the underlying curve.
+		/// </summary>
+		public static CurveType GetCurveType(ITrimmedCurve trimmedCurve)
+		{
+			ICurve underlying = trimmedCurve.Curve;
+			if (underlying is ILine)
+				return CurveType.Line;
+			if (underlying is ICircle)
+				return CurveType.Circle;
+			if (underlying is IEllipse)
+				return CurveType.Ellipse;
+			if (underlying is ISpline)
+				return CurveType.Spline;
+			if (underlying is IHelix)
+				return CurveType.Helix;
+			return CurveType.Other;
+		}
+
+		/// <summary>
+		/// The same points run the other way: on the reversed curve the parameter t becomes -t.
+		/// </summary>
+		public static ITrimmedCurve ReverseTrimmedCurve(ITrimmedCurve trimmedCurve)
+		{
+			return Create(trimmedCurve.Curve.Reverse, new Interval(-trimmedCurve.Interval.End, -trimmedCurve.Interval.Start));
+		}
+
+		/// <summary>
+		/// True when the curve ends where it starts.
+		/// </summary>
+		public static bool IsClosed(ITrimmedCurve trimmedCurve)
+		{
+			return trimmedCurve.StartPoint == trimmedCurve.EndPoint;
+		}
+
+		public static bool IsClosed(ITrimmedCurve trimmedCurve, double tolerance)
+		{
+			return trimmedCurve.StartPoint.IsInVicinity(trimmedCurve.EndPoint, tolerance);
+		}
+
+		/// <summary>
+		/// One piece of the curve over all the intervals: from the lowest parameter to the highest.
+		/// </summary>
+		public static ITrimmedCurve MergeCurves(ICurve curve, IEnumerable<Interval> intervals)
+		{
+			Interval merged = Interval.Empty;
+			foreach (Interval interval in intervals)
+			{
+				merged = Interval.Include(merged, interval.Low);
+				merged = Interval.Include(merged, interval.High);
+			}
+			return Create(curve, merged);
+		}
+
+		/// <summary>
+		/// The box of the curve's polyline over the interval, for curves with no exact box of
+		/// their own.
+		/// </summary>
+		public static Box DefaultCurveGetBoundingBox(ICurve curve, Interval interval)
+		{
+			return new Box(curve.WalkPolyline(interval, new PolylineAccuracy(0)));
+		}
+
+		public static Box DefaultCurveGetBoundingBox(ICurve curve, Interval interval, Matrix transform)
+		{
+			List<Point3D> points = new List<Point3D>();
+			foreach (Point3D point in curve.WalkPolyline(interval, new PolylineAccuracy(0)))
+				points.Add(transform * point);
+			return new Box(points);
+		}
+
+		public ICurve Curve => curve;
+
+		public Interval Interval => interval;
+
+		public IParameterization Parameterization => curve.Parameterization;
+
+		public double Length => curve.GetLength(interval);
+
+		public Point3D StartPoint => curve.Evaluate(interval.Start).Point;
+
+		public Point3D EndPoint => curve.Evaluate(interval.End).Point;
+
+		public Point3D MidPoint => EvalProportion(0.5).Point;
+
+		/// <summary>
+		/// A simple trimmed curve is not made of pieces, so it has no sub-curves.
+		/// </summary>
+		public IList<ITrimmedCurve> SubCurves => new ITrimmedCurve[0];
+
+		public TCurve GetCurve<TCurve>() where TCurve : class, ICurve
+		{
+			return curve as TCurve;
+		}
+
+		public ICurveEvaluation Evaluate(double t)
+		{
+			return curve.Evaluate(t);
+		}
+
+		public ICurveEvaluation EvalProportion(double proportion)
+		{
+			return curve.Evaluate(interval[proportion]);
+		}
+
+		/// <summary>
+		/// The nearest point of the whole curve, which may lie outside the interval.
+		/// </summary>
+		public ICurveEvaluation ProjectPointToCurve(Point3D point)
+		{
+			return curve.ProjectPoint(point);
+		}
+
+		/// <summary>
+		/// The nearest point of the curve, moved onto the interval.
+		/// </summary>
+		public ICurveEvaluation ProjectPoint(Point3D point)
+		{
+			return curve.Evaluate(interval.Project(curve.ProjectPoint(point).Param, curve.Parameterization));
+		}
+
+		Point3D ISpatial.ProjectPoint(Point3D point)
+		{
+			return ProjectPoint(point).Point;
+		}
+
+		public bool ContainsPoint(Point3D point)
+		{
+			return ProjectPoint(point).Point == point;
+		}
+
+		public Point3D[] GetPolyline(PolylineAccuracy accuracy)
+		{
+			return curve.GetPolyline(interval, accuracy);
+		}
+
+		public ICurve CurveCreateTransformedCopy(Matrix trans)
+		{
+			return curve.CreateTransformedCopy(trans);
+		}
+
+		public bool TryFindMaximumCurvature(out double param)
+		{
+			return curve.TryFindMaximumCurvature(interval, out param);
+		}
+
+		public Box GetBoundingBox(Matrix trans)
+		{
+			return curve.GetBoundingBox(interval, trans);
+		}
+
+		public bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, out Point3D extremePoint)
+		{
+			return TryGetExtremePoint(dir1, dir2, dir3, ModelerBehavior.Current, out extremePoint);
+		}
+
+		/// <summary>
+		/// The point furthest along dir1, ties broken along dir2 and then dir3. A curve that finds
+		/// its own extreme points is asked; otherwise the polyline's vertices are searched.
+		/// </summary>
+		public bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, ModelerBehavior modelerBehavior, out Point3D extremePoint)
+		{
+			ITryGetExtremePointCurve extremeCurve = curve as ITryGetExtremePointCurve;
+			if (extremeCurve != null)
+				return extremeCurve.TryGetExtremePoint(interval, dir1, dir2, dir3, modelerBehavior, out extremePoint);
+
+			bool found = false;
+			extremePoint = Point3D.Origin;
+			foreach (Point3D point in curve.WalkPolyline(interval, new PolylineAccuracy(0)))
+			{
+				if (!found || CompareAlong(point, extremePoint, dir1, dir2, dir3) > 0)
+				{
+					extremePoint = point;
+					found = true;
+				}
+			}
+			return found;
+		}
+
+		private static int CompareAlong(Point3D point, Point3D other, Direction dir1, Direction dir2, Direction dir3)
+		{
+			foreach (Direction dir in new[] { dir1, dir2, dir3 })
+			{
+				int result = Accuracy.CompareLength(Vector.Dot(point - other, dir), 0);
+				if (result != 0)
+					return result;
+			}
+			return 0;
+		}
+
+		IGeometry IHasGeometry.Geometry => curve;
+
+		public TGeometry GetGeometry<TGeometry>() where TGeometry : class, IGeometry
+		{
+			return curve as TGeometry;
+		}
+
+		public bool IsGeometry<TGeometry>() where TGeometry : class, IGeometry
+		{
+			return curve is TGeometry;
+		}
+
+		/// <summary>
+		/// Compares the underlying curves only, so two pieces of one curve compare as the same
+		/// geometry.
+		/// </summary>
+		public GeometryComparison CompareGeometry(IHasGeometry otherGeom)
+		{
+			if (otherGeom == null)
+				return GeometryComparison.DifferentType;
+			return curve.CompareGeometry(otherGeom);
+		}
+
+		public override string ToString()
+		{
+			return string.Format("{0} {1}", curve, interval);
+		}
+	}
+}
