@@ -287,7 +287,7 @@ namespace OblaLio.Geometry
 
     public global::PISurface GetTransferObject()
     {
-      return new global::PISurface((ISurface)this);
+      return new global::PISurface(this);
     }
   }
 }

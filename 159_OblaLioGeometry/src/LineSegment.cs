@@ -22,7 +22,7 @@ namespace OblaLio.Geometry
     /// </para>
     /// </remarks>
     [Serializable]
-    public sealed class LineSegment : Base, ITrimmedCurve
+    public sealed class LineSegment : Base, ITrimmedCurve, ICloneable
     {
         /// <summary>
         /// The segment is stored as a start point, a unit direction and a length rather than two

@@ -93,6 +93,23 @@ namespace OblaLio.Geometry
 			this.dirty = true;
 		}
 
+		public bool Remove(Point3D point, TValue value)
+		{
+			// Looks only in the distance band of the point, as WalkValues does.
+			double dist = ListPointTable<TValue>.GetDistance(point);
+			for (int i = 0; i < this.list.Count; i++)
+			{
+				ListPointTable<TValue>.Data data = this.list[i];
+				if (Math.Abs(data.Distance - dist) <= Accuracy.LengthAccuracy && point == data.Point
+					&& EqualityComparer<TValue>.Default.Equals(data.Value, value))
+				{
+					this.list.RemoveAt(i);
+					return true;
+				}
+			}
+			return false;
+		}
+
 		public void Clear()
 		{
 			this.list.Clear();

@@ -232,7 +232,7 @@ namespace OblaLio.Geometry
                 IParameterization orig = original.Parameterization;
                 // Projection can break closure or open-range semantics, so Closed and Open are
                 // reported as Other while the bounds are kept.
-                return orig.Type == ParamType.Closed || orig.Type == ParamType.Open
+                return orig.Form == ParamForm.Closed || orig.Form == ParamForm.Open
                     ? new Parameterization(orig.Form, ParamType.Other, orig.Bounds)
                     : orig;
             }
