@@ -8,7 +8,7 @@ using OblaLio.EvalItems;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Serialization;
-using Point = OblaLio.Geometry.Point;
+using Point = OblaLio.Geometry.Point3D;
 
 namespace OblaLio
 {

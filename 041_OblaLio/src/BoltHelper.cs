@@ -15,7 +15,7 @@ namespace OblaLio
     using OblaLio.Serialization;
     using OblaLio.SupportContent;
 
-    using Point = OblaLio.Geometry.Point;
+    using Point = OblaLio.Geometry.Point3D;
 
     /// <summary>
     /// A collection of utility functions related to CAE fastners

@@ -7,7 +7,7 @@ using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.UserInterface;
-using Point = OblaLio.Geometry.Point;
+using Point = OblaLio.Geometry.Point3D;
 
 namespace OblaLio
 {

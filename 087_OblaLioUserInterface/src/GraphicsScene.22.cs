@@ -11,7 +11,7 @@ using OblaLio.DrawingModeler;
 using OblaLio.Editor;
 using OblaLio.Geometry;
 using OblaLio.UI.Settings;
-using Point=OblaLio.Geometry.Point;
+using Point=OblaLio.Geometry.Point3D;
 using OblaLio.UI.Settings.Theme;
 using OblaLio.QualityAnalysis;
 using OblaLio.Sketch;

@@ -27,7 +27,7 @@ using OblaLio.ElroNia.SynchronousCommands;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using Surface = OblaLio.Geometry.Surface;
-using Point = OblaLio.Geometry.Point;
+using Point = OblaLio.Geometry.Point3D;
 using OblaLio.Modeler;
 using OblaLio.Modeler.Entities;
 using OblaLio.Settings;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Threading;
-using Point = OblaLio.Geometry.Point;
+using Point = OblaLio.Geometry.Point3D;
 
 namespace OblaLio.Modeler
 {

@@ -16,7 +16,7 @@ using OblaLio.Journal;
 using OblaLio.Numeric;
 using OblaLio.Sketchpad;
 using OblaLio.UserInterface;
-using Point = OblaLio.Geometry.Point;
+using Point = OblaLio.Geometry.Point3D;
 using OblaLio.Direct;
 using System.Linq;
 using Melmedex.Common.Interop.DSSheetEng;

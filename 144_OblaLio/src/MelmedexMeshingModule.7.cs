@@ -15,7 +15,7 @@ using OblaLio.NominalGeometry.Modeler;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using OblaLio.UserInterface.Mechanical.StaticStructural;
-using Point = OblaLio.Geometry.Point;
+using Point = OblaLio.Geometry.Point3D;
 using System.Linq;
 
 namespace OblaLio

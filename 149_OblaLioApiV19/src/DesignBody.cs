@@ -15,7 +15,7 @@ using Color = System.Drawing.Color;
 using Frame = OblaLio.Api.V19.Geometry.Frame;
 using Matrix = OblaLio.Api.V19.Geometry.Matrix;
 using Point = OblaLio.Api.V19.Geometry.Point;
-using SclPoint = OblaLio.Geometry.Point;
+using SclPoint = OblaLio.Geometry.Point3D;
 using Vector = OblaLio.Geometry.Vector;
 
 namespace OblaLio.Api.V19

@@ -8,7 +8,7 @@ using OblaLio.Framework;
 using Color=System.Windows.Media.Color;
 using ColorConverter=System.Windows.Media.ColorConverter;
 using Matrix=OblaLio.Geometry.Matrix;
-using Point=OblaLio.Geometry.Point;
+using Point=OblaLio.Geometry.Point3D;
 using Vector=OblaLio.Geometry.Vector;
 using OblaLio.SheetMetal;
 using OblaLio.Analysis;

@@ -298,6 +298,29 @@ namespace OblaLio.Geometry
             return box;
         }
 
+        /// <summary>
+        /// The range of the corners' signed distances along the direction (from the world origin).
+        /// </summary>
+        public void GetProjection(Direction direction, out double min, out double max)
+        {
+            GetProjection(Point3D.Origin, direction, out min, out max);
+        }
+
+        /// <summary>
+        /// The range of the corners' parameters on the line through origin along direction.
+        /// </summary>
+        public void GetProjection(Point3D origin, Direction direction, out double min, out double max)
+        {
+            min = double.MaxValue;
+            max = double.MinValue;
+            foreach (Point3D corner in Corners)
+            {
+                double distance = Vector.Dot(corner - origin, direction);
+                min = Math.Min(min, distance);
+                max = Math.Max(max, distance);
+            }
+        }
+
         public static Box Unite(Box first, Box second)
         {
             if (first.IsEmpty)

@@ -52,6 +52,10 @@ namespace OblaLio.Geometry
         MirroredTangent,
         MirroredParallel,
         Translation,
-        InVicinity
+        InVicinity,
+        Contained,
+        Containing,
+        Shared,
+        Incoincident
     }
 }

@@ -8,6 +8,7 @@ namespace OblaLio.Geometry
         new ICone Clone();
         new ICone CreateTransformedCopy(Matrix trans);
         new ICone Mirror(IPlane plane);
+        ICurve Intersect(IPlane other);
         new ICone CreateOffsetSurface(double offset);
         double HalfAngle { get; }
         Point3D Apex { get; }

@@ -8,6 +8,7 @@ namespace OblaLio.Geometry
         new ICylinder Clone();
         new ICylinder CreateTransformedCopy(Matrix trans);
         new ICylinder Mirror(IPlane plane);
+        ICurve Intersect(IPlane other);
         new ICylinder CreateOffsetSurface(double offset);
     }
 }

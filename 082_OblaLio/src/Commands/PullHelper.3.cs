@@ -8,7 +8,7 @@ namespace OblaLio.Commands
 	using OblaLio.Geometry;
 	using OblaLio.Modeler;
 	using OblaLio.Modeler.Inference;
-	using Point = OblaLio.Geometry.Point;
+	using Point = OblaLio.Geometry.Point3D;
 	using OblaLio.MathUtilities;
 	using OblaLio.NominalDebugging;
 	using OblaLio.StoredSelections;

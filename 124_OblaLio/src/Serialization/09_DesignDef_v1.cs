@@ -4,7 +4,7 @@ using System.Security.Permissions;
 using OblaLio.Geometry;
 using OblaLio.Serialization;
 using OblaLio.Xml;
-using Point = OblaLio.Geometry.Point;
+using Point = OblaLio.Geometry.Point3D;
 
 namespace OblaLio.Serialization
 {

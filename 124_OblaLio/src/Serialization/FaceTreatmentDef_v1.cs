@@ -1,6 +1,6 @@
 #pragma warning disable 618
 using OblaLio.Xml.Serialization;
-using Point = OblaLio.Geometry.Point;
+using Point = OblaLio.Geometry.Point3D;
 using System.Drawing;
 using System.Runtime.Serialization;
 using System.Security;

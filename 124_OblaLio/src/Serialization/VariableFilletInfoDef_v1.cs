@@ -5,7 +5,7 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Serialization;
 using OblaLio.Xml;
-using Point = OblaLio.Geometry.Point;
+using Point = OblaLio.Geometry.Point3D;
 
 namespace OblaLio.Serialization
 {

@@ -5,7 +5,7 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Serialization;
 using Frame = OblaLio.Geometry.Frame;
-using Point = OblaLio.Geometry.Point;
+using Point = OblaLio.Geometry.Point3D;
 using OblaLio.Collections;
 using System.Linq;
 

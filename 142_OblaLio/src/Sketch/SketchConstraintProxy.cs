@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Geometry;
-using Point = OblaLio.Geometry.Point;
+using Point = OblaLio.Geometry.Point3D;
 using OblaLio.Collections;
 using OblaLio.DCMSketch;
 using Matrix = OblaLio.Geometry.Matrix;

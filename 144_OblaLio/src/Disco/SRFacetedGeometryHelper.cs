@@ -6,7 +6,7 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.SpecialResultsFoundation;
 using OblaLio.UserInterface;
-using Point = OblaLio.Geometry.Point;
+using Point = OblaLio.Geometry.Point3D;
 using Matrix = OblaLio.Geometry.Matrix;
 using IModelerObject = OblaLio.Geometry.IModelerObject;
 using System.Linq;

@@ -2,7 +2,7 @@
 
 using System.Drawing;
 using OblaLio.Geometry;
-using Point = OblaLio.Geometry.Point;
+using Point = OblaLio.Geometry.Point3D;
 #endregion
 
 namespace OblaLio.UserInterface

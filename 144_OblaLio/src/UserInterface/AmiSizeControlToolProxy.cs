@@ -19,7 +19,7 @@ using OblaLio.Properties;
 using ContextMenuCommand = Melmedex.ACT.Automation.OblaLio.UserInterface.ContextMenuCommand;
 using KeyboardKey = OblaLio.UserInterface.KeyboardKey;
 using MouseEvent = OblaLio.UserInterface.MouseEvent;
-using Point = OblaLio.Geometry.Point;
+using Point = OblaLio.Geometry.Point3D;
 using SelectionProxyType = OblaLio.SelectionProxyType;
 using ToolProxyType = OblaLio.ToolProxyType;
 using WindowAlert = OblaLio.UserInterface.WindowAlert;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using Point = OblaLio.Geometry.Point;
+using Point = OblaLio.Geometry.Point3D;
 
 namespace OblaLio.UserInterface
 {

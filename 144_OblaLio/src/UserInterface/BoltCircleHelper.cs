@@ -9,7 +9,7 @@ using OblaLio.Modeler;
 using OblaLio.Modeler.Nom;
 using OblaLio.UserInterface;
 
-using Point = OblaLio.Geometry.Point;
+using Point = OblaLio.Geometry.Point3D;
 
 namespace OblaLio.UserInterface
 {

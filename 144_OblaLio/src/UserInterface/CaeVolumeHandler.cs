@@ -13,7 +13,7 @@ using OblaLio.UICommands;
 using OblaLio.UserInterface.WorkingFrame;
 using Line = OblaLio.Geometry.Line;
 using Matrix = OblaLio.Geometry.Matrix;
-using Point = OblaLio.Geometry.Point;
+using Point = OblaLio.Geometry.Point3D;
 
 namespace OblaLio.UserInterface
 {

@@ -5,7 +5,7 @@ using System.IO;
 using System.Linq;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using Point = OblaLio.Geometry.Point;
+using Point = OblaLio.Geometry.Point3D;
 
 namespace OblaLio.UserInterface
 {

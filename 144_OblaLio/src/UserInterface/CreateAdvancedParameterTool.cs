@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Win32;
 using System.Windows.Forms;
-using Point = OblaLio.Geometry.Point;
+using Point = OblaLio.Geometry.Point3D;
 using Matrix = OblaLio.Geometry.Matrix;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;

@@ -18,7 +18,7 @@ using OblaLio.Sketch;
 using OblaLio.UndoRedo;
 using OblaLio.UserInterface.Snapping;
 using OblaLio.UserInterface.ToolGuide;
-using Point = OblaLio.Geometry.Point;
+using Point = OblaLio.Geometry.Point3D;
 using OblaLio.Collections;
 using OblaLio.Drawing;
 using OblaLio.Graphics;

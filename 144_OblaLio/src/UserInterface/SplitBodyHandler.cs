@@ -14,7 +14,7 @@ using OblaLio.UICommands;
 using OblaLio.SessionCore;
 using OblaLio.Commands;
 using OblaLio.Commands.Intersect;
-using Point = OblaLio.Geometry.Point;
+using Point = OblaLio.Geometry.Point3D;
 using Interval = OblaLio.Geometry.Interval;
 using OblaLio.UI;
 using OblaLio.Util;

@@ -16,7 +16,7 @@ using OblaLio.UserInterface;
 using OblaLio.UICommands;
 using UICommand = OblaLio.UICommands.UICommand;
 using Direction = OblaLio.Geometry.Direction;
-using Point = OblaLio.Geometry.Point;
+using Point = OblaLio.Geometry.Point3D;
 
 namespace OblaLio.UserInterface
 {

@@ -20,7 +20,7 @@ namespace OblaLio.Api.V23.Scripting.Commands {
 	using OblaLio.Api.V23.Drawing;
 	using OblaLio.Api.V23.Selection;
 	using OblaLio.Api.V23.Selection.Internal;
-	using Point = OblaLio.Geometry.Point;
+	using Point = OblaLio.Geometry.Point3D;
 	using Matrix = OblaLio.Geometry.Matrix;
 	using CommandCapsule = OblaLio.Api.V23.Commands.CommandCapsule;
 	

@@ -6,7 +6,7 @@ using System.Threading;
 using System.Windows.Threading;
 using OblaLio;
 using OblaLio.UserInterface;
-using Point = OblaLio.Geometry.Point;
+using Point = OblaLio.Geometry.Point3D;
 
 namespace OblaLio.ViewModels.Status
 {

@@ -9,7 +9,7 @@ using OblaLio.Commands;
 using OblaLio.Geometry;
 using DirectionE = OblaLio.Geometry.Direction;
 using ExtrudeTypeE = OblaLio.Commands.ExtrudeType;
-using PointE = OblaLio.Geometry.Point;
+using PointE = OblaLio.Geometry.Point3D;
 using PointD = OblaLio.Api.V16.Geometry.Point;
 using OblaLio.Commands.Script;
 

@@ -11,7 +11,7 @@ using System;
 using System.Collections.Generic;
 using DirectionE = OblaLio.Geometry.Direction;
 using ExtrudeTypeE = OblaLio.Commands.ExtrudeType;
-using PointE = OblaLio.Geometry.Point;
+using PointE = OblaLio.Geometry.Point3D;
 
 namespace OblaLio.Api.V16.Scripting.Commands
 {

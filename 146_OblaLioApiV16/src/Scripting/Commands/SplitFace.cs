@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Point = OblaLio.Geometry.Point;
+using Point = OblaLio.Geometry.Point3D;
 using IPoint = OblaLio.Geometry.IPoint;
 using IShape = OblaLio.Geometry.IShape;
 using Shape = OblaLio.Geometry.Shape;

@@ -10,7 +10,7 @@ using OblaLio.Geometry;
 using OblaLio.Sketch;
 using OblaLio.Api.V23.Geometry;
 using OblaLio.UserInterface;
-using Point = OblaLio.Geometry.Point;
+using Point = OblaLio.Geometry.Point3D;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
