@@ -45,7 +45,7 @@ namespace OblaLio.Geometry
 			{
 				startParam
 			};
-			if (Newton.Solve(new ParamHelper(curve, startParam, length), array) != InverseResult.Success)
+			if (Newton.Solve(new ParamHelper(curve, startParam, length), array) != NewtonResult.NewtonConverged)
 			{
 				return TryGetHelper.Failed<double>(out lengthParam);
 			}

@@ -221,6 +221,66 @@ namespace OblaLio.Geometry
 			return new RevolvedSurfaceEvaluation(this, param);
 		}
 
+		/// <summary>
+		/// The derivatives of P(u, v) = Origin + x(v) (cos u DirX + sin u DirY) + z(v) DirZ, where
+		/// x and z are the profile point's parts along DirX and DirZ. The meridian and the
+		/// parallel are the principal directions of a surface of revolution, so the principal
+		/// curvatures are the normal curvatures along the U and V derivatives.
+		/// </summary>
+		public ISurfaceMathEvaluation EvaluateMath(ParamUV param)
+		{
+			ISurfaceEvaluation eval = Evaluate(param);
+			ICurveEvaluation profile = generatrix.Evaluate(param.V);
+			Vector radial = Math.Cos(param.U) * DirX + Math.Sin(param.U) * DirY;
+			Vector around = -Math.Sin(param.U) * DirX + Math.Cos(param.U) * DirY;
+			double x = Vector.Dot(profile.Point - Origin, DirX);
+			Vector d1 = profile.Derivative;
+			Vector d2 = profile.Derivative2;
+			Vector uDerivative = x * around;
+			Vector vDerivative = Vector.Dot(d1, DirX) * radial + Vector.Dot(d1, DirZ) * DirZ;
+			Vector uuDerivative = -x * radial;
+			Vector uvDerivative = Vector.Dot(d1, DirX) * around;
+			Vector vvDerivative = Vector.Dot(d2, DirX) * radial + Vector.Dot(d2, DirZ) * DirZ;
+
+			Direction normal = eval.Normal;
+			double uCurvature = uDerivative.IsZero ? double.NaN : Vector.Dot(uuDerivative, normal) / uDerivative.MagnitudeSquared;
+			double vCurvature = vDerivative.IsZero ? double.NaN : Vector.Dot(vvDerivative, normal) / vDerivative.MagnitudeSquared;
+			double minCurvature = uCurvature;
+			double maxCurvature = vCurvature;
+			Direction minDir = uDerivative.Direction;
+			Direction maxDir = vDerivative.Direction;
+			if (minCurvature > maxCurvature)
+			{
+				minCurvature = vCurvature;
+				maxCurvature = uCurvature;
+				minDir = vDerivative.Direction;
+				maxDir = uDerivative.Direction;
+			}
+			return new SurfaceMathEvaluation(param, eval.Point, normal, uDerivative, vDerivative, uuDerivative, uvDerivative, vvDerivative,
+				minCurvature, minDir, maxCurvature, maxDir);
+		}
+
+		/// <summary>
+		/// The parallel at v: a circle about the axis through the profile point, starting on
+		/// the DirX side as U does (a point where the profile meets the axis).
+		/// </summary>
+		public ITrimmedCurve GetUParamCurve(double v)
+		{
+			Point3D point = Evaluate(new ParamUV(0.0, v)).Point;
+			Point3D center = Axis.ProjectPoint(point).Point;
+			if (point == center)
+				return TrimmedCurve.Create(new PointGeometryCurve(center));
+			return TrimmedCurve.Create(new Circle(center, DirX, DirY, (point - center).Magnitude));
+		}
+
+		/// <summary>
+		/// The meridian at u: the profile turned by u about the axis.
+		/// </summary>
+		public ITrimmedCurve GetVParamCurve(double u)
+		{
+			return TrimmedCurve.Create(generatrix, Matrix.CreateRotationAboutAxis(Axis, u));
+		}
+
 		public ISurfaceEvaluation ProjectPoint(Point3D point)
 		{
             // The circle's radius does not affect the projected angle; only the angle about the
