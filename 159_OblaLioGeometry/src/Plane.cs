@@ -342,7 +342,7 @@ namespace OblaLio.Geometry
 			if (circle != null)
 			{
 				return CollectionHelper.ConvertAll(IntersectPlaneAndCircle(this, circle),
-					p => new SurfaceCurveIntPoint(ProjectPoint(p), circle.ProjectPoint(p)));
+					p => (ISurfaceCurveIntPoint)new SurfaceCurveIntPoint(ProjectPoint(p), circle.ProjectPoint(p)));
 			}
 			else
 			{
