@@ -122,6 +122,127 @@ namespace OblaLio.Geometry
 			return new Box(points);
 		}
 
+		/// <summary>
+		/// The direction leaving the curve at its start: against the curve's tangent there.
+		/// </summary>
+		public static Direction StartTangentOut(ITrimmedCurve trimmedCurve)
+		{
+			return -trimmedCurve.EvalProportion(0).Tangent;
+		}
+
+		/// <summary>
+		/// The direction leaving the curve at its end: along the curve's tangent there.
+		/// </summary>
+		public static Direction EndTangentOut(ITrimmedCurve trimmedCurve)
+		{
+			return trimmedCurve.EvalProportion(1).Tangent;
+		}
+
+		/// <summary>
+		/// True when both lie on one form and cover the same stretch of it, run either way.
+		/// </summary>
+		public static bool AreCoincident(ITrimmedCurve first, ITrimmedCurve second)
+		{
+			if (first == null || second == null)
+				return false;
+			if (!first.CompareGeometry(second).CoincidentForms() || first.MidPoint != second.MidPoint)
+				return false;
+			return (first.StartPoint == second.StartPoint && first.EndPoint == second.EndPoint)
+				|| (first.StartPoint == second.EndPoint && first.EndPoint == second.StartPoint);
+		}
+
+		/// <summary>
+		/// True when both lie on one form and cover the same stretch of it in the same sense.
+		/// </summary>
+		public static bool AreEqual(ITrimmedCurve first, ITrimmedCurve second)
+		{
+			if (first == null || second == null)
+				return false;
+			return first.CompareGeometry(second).CoincidentForms()
+				&& first.StartPoint == second.StartPoint && first.EndPoint == second.EndPoint
+				&& first.MidPoint == second.MidPoint;
+		}
+
+		public static bool IsTiny(ITrimmedCurve trimmedCurve)
+		{
+			return IsTiny(trimmedCurve, Accuracy.LengthAccuracy);
+		}
+
+		/// <summary>
+		/// True when the curve is no longer than the tolerance.
+		/// </summary>
+		public static bool IsTiny(ITrimmedCurve trimmedCurve, double tolerance)
+		{
+			return trimmedCurve.Length <= tolerance;
+		}
+
+		/// <summary>
+		/// The parameter moved onto the curve's interval (by whole periods first when periodic).
+		/// </summary>
+		public static double Clamp(ITrimmedCurve trimmedCurve, double param)
+		{
+			return trimmedCurve.Interval.Project(param, trimmedCurve.Parameterization);
+		}
+
+		/// <summary>
+		/// A new trimmed curve over the same curve and interval.
+		/// </summary>
+		public static ITrimmedCurve Copy(ITrimmedCurve trimmedCurve)
+		{
+			return Create(trimmedCurve.Curve, trimmedCurve.Interval);
+		}
+
+		public static bool IsPlanarTrimmedCurve(ITrimmedCurve trimmedCurve, out IPlane plane)
+		{
+			return IsPlanarSet(new[] { trimmedCurve }, out plane);
+		}
+
+		/// <summary>
+		/// True when the curves lie in one plane, given in plane. Curves that all lie on one
+		/// straight line span no single plane, and give false.
+		/// </summary>
+		public static bool IsPlanarSet(IEnumerable<ITrimmedCurve> curves, out IPlane plane)
+		{
+			plane = null;
+			List<Point3D> points = new List<Point3D>();
+			foreach (ITrimmedCurve trimmedCurve in curves)
+			{
+				points.AddRange(trimmedCurve.GetPolyline(new PolylineAccuracy(0)));
+				points.Add(trimmedCurve.MidPoint);
+			}
+			if (points.Count < 3)
+				return false;
+
+			Point3D first = points[0];
+			Point3D far = first;
+			foreach (Point3D point in points)
+			{
+				if (Point3D.GetDistanceSquaredOfTwoPoints(first, point) > Point3D.GetDistanceSquaredOfTwoPoints(first, far))
+					far = point;
+			}
+			Direction along = (far - first).Direction;
+			if (along.IsZero)
+				return false;
+			Vector widest = Vector.Zero;
+			foreach (Point3D point in points)
+			{
+				Vector across = (point - first).RemoveComponent(along);
+				if (across.MagnitudeSquared > widest.MagnitudeSquared)
+					widest = across;
+			}
+			if (widest.IsZero)
+				return false;
+
+			Direction normal = Vector.Cross(along, widest).Direction;
+			foreach (Point3D point in points)
+			{
+				if (!Accuracy.LengthIsZero(Vector.Dot(point - first, normal)))
+					return false;
+			}
+			plane = new Plane(first, along, widest.Direction);
+			return true;
+		}
+
 		public ICurve Curve => curve;
 
 		public Interval Interval => interval;
