@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace OblaLio.Geometry
 {
-    public interface IBoundedSpatial : IBounded, ISpatial
+    public interface IBoundedSpatial : IBounded, ISpatial, IHasExtremePoints
     {
     }
 }
