@@ -17,9 +17,9 @@ namespace OblaLio.Geometry
         /// </summary>
         public static readonly Point3D UnDefined = new Point3D(double.NaN, double.NaN, double.NaN);
 
-        readonly double x;
-        readonly double y;
-        readonly double z;
+        double x;
+        double y;
+        double z;
 
         public Point3D(double x, double y, double z)
         {
@@ -31,16 +31,19 @@ namespace OblaLio.Geometry
         public double X
         {
             get { return x; }
+            internal set { x = value; }
         }
 
         public double Y
         {
             get { return y; }
+            internal set { y = value; }
         }
 
         public double Z
         {
             get { return z; }
+            internal set { z = value; }
         }
 
         public double this[int i]
