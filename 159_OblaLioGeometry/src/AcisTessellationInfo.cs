@@ -49,7 +49,7 @@ namespace OblaLio.Geometry
 
         public ModelerImplementation ModelerImplementation
         {
-            get { return ModelerImplementation.ACIS; }
+            get { return ModelerImplementation.Acis; }
         }
 
         public double SurfaceFactorDeviation

@@ -68,7 +68,7 @@ namespace OblaLio.Geometry
                     case ModelerImplementation.Parasolid:
                         ParasolidTessellationInfo.OverrideModelerTessellationInfo = null;
                         break;
-                    case ModelerImplementation.ACIS:
+                    case ModelerImplementation.Acis:
                         AcisTessellationInfo.OverrideModelerTessellationInfo = null;
                         break;
                 }
@@ -95,7 +95,7 @@ namespace OblaLio.Geometry
                     ParasolidTessellationInfo.OverrideModelerTessellationInfo = new ParasolidTessellationInfo(
                         surfaceFactorDeviation, curveFactorDeviation, quality.ToArray(), faceAngleDeviations.ToArray());
                     break;
-                case ModelerImplementation.ACIS:
+                case ModelerImplementation.Acis:
                     AcisTessellationInfo.OverrideModelerTessellationInfo = new AcisTessellationInfo(
                         surfaceFactorDeviation, curveFactorDeviation, quality.ToArray(), faceAngleDeviations.ToArray(),
                         edgeFactors.ToArray());
