@@ -64,6 +64,20 @@ namespace OblaLio.Geometry
         }
 
         /// <summary>
+        /// The summed length of the intervals.
+        /// </summary>
+        public double Span
+        {
+            get
+            {
+                double span = 0;
+                foreach (Interval interval in intervals)
+                    span += interval.Span;
+                return span;
+            }
+        }
+
+        /// <summary>
         /// Adds the interval, low end first; an empty interval adds nothing.
         /// </summary>
         public void Add(Interval interval)
@@ -109,6 +123,58 @@ namespace OblaLio.Geometry
         public IntervalSet RemoveOverlaps()
         {
             return Unite();
+        }
+
+        /// <summary>
+        /// Both sets' intervals, kept as they are (see <see cref="RemoveOverlaps"/>).
+        /// </summary>
+        public static IntervalSet operator +(IntervalSet first, IntervalSet second)
+        {
+            IntervalSet result = new IntervalSet(first.parameterization, first.intervals);
+            foreach (Interval interval in second.intervals)
+                result.Add(interval);
+            return result;
+        }
+
+        /// <summary>
+        /// Every interval scaled by the factor (a negative factor reverses them).
+        /// </summary>
+        public static IntervalSet operator *(double scale, IntervalSet set)
+        {
+            IntervalSet result = new IntervalSet(set.parameterization);
+            foreach (Interval interval in set.intervals)
+                result.Add(scale * interval);
+            return result;
+        }
+
+        /// <summary>
+        /// Every interval moved by the offset.
+        /// </summary>
+        public static IntervalSet operator +(double offset, IntervalSet set)
+        {
+            IntervalSet result = new IntervalSet(set.parameterization);
+            foreach (Interval interval in set.intervals)
+                result.Add(offset + interval);
+            return result;
+        }
+
+        /// <summary>
+        /// The rest of the parameter range: on a periodic parameterization, the rest of the period
+        /// that starts at the set's lowest parameter; otherwise the rest of the range.
+        /// </summary>
+        public static IntervalSet operator !(IntervalSet set)
+        {
+            Interval whole;
+            if (set.parameterization.IsPeriodic && !set.IsEmpty)
+            {
+                double start = set.OverallInterval.Start;
+                whole = new Interval(start, start + set.parameterization.Period);
+            }
+            else
+            {
+                whole = set.parameterization.Range;
+            }
+            return new IntervalSet(set.parameterization, whole) - set;
         }
 
         public static IntervalSet operator |(IntervalSet first, IntervalSet second)
