@@ -185,6 +185,26 @@ namespace OblaLio.Geometry
 		}
 
 		/// <summary>
+		/// The curve with one end moved to the parameter: the start when atStart, else the end.
+		/// </summary>
+		public static ITrimmedCurve Retrim(ITrimmedCurve trimmedCurve, double param, bool atStart)
+		{
+			Interval interval = trimmedCurve.Interval;
+			IParameterization parameterization = trimmedCurve.Parameterization;
+			return Create(trimmedCurve.Curve, atStart
+				? parameterization.CreateInterval(param, interval.End)
+				: parameterization.CreateInterval(interval.Start, param));
+		}
+
+		/// <summary>
+		/// The curve with one end moved to where the point projects onto the curve.
+		/// </summary>
+		public static ITrimmedCurve Retrim(ITrimmedCurve trimmedCurve, Point3D point, bool atStart)
+		{
+			return Retrim(trimmedCurve, trimmedCurve.ProjectPointToCurve(point).Param, atStart);
+		}
+
+		/// <summary>
 		/// A new trimmed curve over the same curve and interval.
 		/// </summary>
 		public static ITrimmedCurve Copy(ITrimmedCurve trimmedCurve)
