@@ -140,8 +140,8 @@ namespace OblaLio.Geometry
 		public static Box GetBoundingBox(ICircle circle, Interval interval, Matrix transform)
 		{
 			Point3D origin = transform * circle.Origin;
-			Vector dirX = transform * circle.DirX.UnitVector;
-			Vector dirY = transform * circle.DirY.UnitVector;
+			Vector dirX = (transform * circle.DirX).UnitVector;
+			Vector dirY = (transform * circle.DirY).UnitVector;
 			double r = transform * circle.Radius;
 			Func<double, Point3D> evaluate = t => origin + r * Math.Cos(t) * dirX + r * Math.Sin(t) * dirY;
 
