@@ -1,0 +1,390 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace OblaLio.UICommands
+{
+    /// <summary>
+    /// Holds the program's UI commands by name, which command each control (ribbon item, button, menu item) is bound
+    /// to, the updaters that refresh commands, and the shortcut and mnemonic tables; raises the events around a
+    /// command's execution and update.
+    /// </summary>
+    [ToolboxItem(false)]
+    public class UICommandManager : Component
+    {
+        static UICommandManager instance;
+
+        readonly UICommandCollection uiCommands = new UICommandCollection();
+        readonly Dictionary<IComponent, UICommand> componentCommands = new Dictionary<IComponent, UICommand>();
+        readonly List<UICommandUpdater> updaters = new List<UICommandUpdater>();
+        readonly Dictionary<char, UICommand> shortcutMnemonicCommands = new Dictionary<char, UICommand>();
+        readonly Dictionary<IComponent, UICommand> focusableCommands = new Dictionary<IComponent, UICommand>();
+        readonly Stack<UICommand> executing = new Stack<UICommand>();
+
+        /// <summary>
+        /// The first manager made (the main window's) becomes the one Instance returns.
+        /// </summary>
+        public UICommandManager()
+        {
+            if (instance == null)
+            {
+                instance = this;
+            }
+        }
+
+        public static UICommandManager Instance
+        {
+            get { return instance ?? (instance = new UICommandManager()); }
+        }
+
+        public event EventHandler BeginUpdate;
+        public event EventHandler EndUpdate;
+        public event EventHandler CommandExecuting;
+        public event EventHandler CommandExecuted;
+        public event EventHandler CommandUpdated;
+        public event EventHandler CommandInitialized;
+        public event EventHandler ComponentDisposed;
+        public event CancelEventHandler ComponentVisibilityChanging;
+        public event EventHandler<FormatTextEventArgs> ComponentFormatText;
+
+        public UICommandCollection UICommands
+        {
+            get { return uiCommands; }
+        }
+
+        public IEnumerable<UICommandUpdater> Updaters
+        {
+            get { return updaters; }
+        }
+
+        internal Dictionary<char, UICommand> ShortcutMnemonicCommands
+        {
+            get { return shortcutMnemonicCommands; }
+        }
+
+        internal Dictionary<IComponent, UICommand> FocusableCommands
+        {
+            get { return focusableCommands; }
+        }
+
+        /// <summary>
+        /// How many commands are executing inside each other: 1 while a command runs on its own.
+        /// </summary>
+        public int NestedCommandLevel
+        {
+            get { return executing.Count; }
+        }
+
+        /// <summary>
+        /// The innermost command executing now, or null.
+        /// </summary>
+        public UICommand CurrentlyExecuting
+        {
+            get { return executing.Count == 0 ? null : executing.Peek(); }
+        }
+
+        /// <summary>
+        /// The command registered under the name, or null.
+        /// </summary>
+        public UICommand GetUICommand(string commandName)
+        {
+            UICommand command;
+            if (commandName != null && uiCommands.UICommandNameToCommands.TryGetValue(commandName, out command))
+            {
+                return command;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The command the control is bound to, or null.
+        /// </summary>
+        public UICommand GetUICommand(IComponent component)
+        {
+            UICommand command;
+            if (component != null && componentCommands.TryGetValue(component, out command))
+            {
+                return command;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The command the shortcut key runs, or null.
+        /// </summary>
+        public UICommand GetUICommand(Keys shortcut)
+        {
+            string commandName;
+            if (UIShortcutCollection.ShortcutToCommandName.TryGetValue(shortcut, out commandName))
+            {
+                return GetUICommand(commandName);
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Binds the control to the command: the control takes the command's state and its Click (or the event its
+        /// kind raises) runs the command. A control bound to another command is unbound from that one first; a null
+        /// command only unbinds. The command is registered if it is not yet.
+        /// </summary>
+        public void SetUICommand(IComponent component, UICommand command)
+        {
+            UICommand old = GetUICommand(component);
+            if (old != null && old != command)
+            {
+                UnsetUICommand(component);
+            }
+
+            if (command == null)
+            {
+                return;
+            }
+
+            uiCommands.Add(command);
+            componentCommands[component] = command;
+            command.SetComponent(component, true);
+        }
+
+        /// <summary>
+        /// Binds the control to the command of that name, making and registering an empty command of that name
+        /// when there is none yet (its handlers are set later by the code that owns it).
+        /// </summary>
+        public UICommand SetUICommand(IComponent component, string commandName)
+        {
+            UICommand command = GetUICommand(commandName);
+            if (command == null)
+            {
+                command = new UICommand();
+                command.CommandName = commandName;
+                uiCommands.Add(command);
+            }
+            SetUICommand(component, command);
+            return command;
+        }
+
+        /// <summary>
+        /// Unbinds the control from its command; a click on it no longer runs the command.
+        /// </summary>
+        public void UnsetUICommand(IComponent component)
+        {
+            UICommand command = GetUICommand(component);
+            if (command == null)
+            {
+                return;
+            }
+            componentCommands.Remove(component);
+            if (!command.IsDisposed)
+            {
+                command.SetComponent(component, false);
+            }
+        }
+
+        public void RemoveUICommand(string commandName)
+        {
+            RemoveUICommand(GetUICommand(commandName));
+        }
+
+        /// <summary>
+        /// Unbinds every control of the command and takes it out of the registry.
+        /// </summary>
+        public void RemoveUICommand(UICommand command)
+        {
+            if (command == null)
+            {
+                return;
+            }
+            foreach (IComponent component in new List<IComponent>(command.Components))
+            {
+                UnsetUICommand(component);
+            }
+            uiCommands.Remove(command);
+        }
+
+        /// <summary>
+        /// Runs the named command as a click on it would (refreshed first; a disabled command does not run), or
+        /// as the API does when calledFromTheApi is set. An unknown name does nothing.
+        /// </summary>
+        public void ExecuteUICommand(string commandName, bool calledFromTheApi = false)
+        {
+            UICommand command = GetUICommand(commandName);
+            if (command == null)
+            {
+                return;
+            }
+            if (calledFromTheApi)
+            {
+                command.OnExecuteFromTheApi();
+            }
+            else
+            {
+                command.OnExecute();
+            }
+        }
+
+        public bool IsUICommandEnabled(string commandName, bool update = true)
+        {
+            return IsUICommandEnabled(GetUICommand(commandName), update);
+        }
+
+        /// <summary>
+        /// Whether the command is enabled, after refreshing it through every active updater when update is set.
+        /// No command is not enabled.
+        /// </summary>
+        public bool IsUICommandEnabled(UICommand command, bool update = true)
+        {
+            if (command == null)
+            {
+                return false;
+            }
+            if (update)
+            {
+                OnBeginUpdate();
+                command.OnUpdate(this, UICommandOnUpdateEventArgs.CreateFromAllUpdaters());
+                OnEndUpdate();
+            }
+            return command.Enabled;
+        }
+
+        public void AddCommandUpdater(UICommandUpdater updater)
+        {
+            if (updater != null && !updaters.Contains(updater))
+            {
+                updaters.Add(updater);
+            }
+        }
+
+        /// <summary>
+        /// Removes the updaters of the given updater's type, so a fresh instance removes the one registered before.
+        /// </summary>
+        public void RemoveCommandUpdater(UICommandUpdater updater)
+        {
+            if (updater == null)
+            {
+                return;
+            }
+            Type type = updater.GetType();
+            updaters.RemoveAll(registered => registered.GetType() == type);
+        }
+
+        /// <summary>
+        /// Runs the command the shortcut key is assigned to when it is enabled and visible; true if it ran.
+        /// </summary>
+        public bool ProcessShortcuts(Keys shortcut)
+        {
+            UICommand command = GetUICommand(shortcut);
+            if (command == null || !command.Enabled || !command.Visible)
+            {
+                return false;
+            }
+            command.OnExecute();
+            return true;
+        }
+
+        internal void OnBeginUpdate()
+        {
+            if (BeginUpdate != null)
+            {
+                BeginUpdate(this, EventArgs.Empty);
+            }
+        }
+
+        internal void OnEndUpdate()
+        {
+            if (EndUpdate != null)
+            {
+                EndUpdate(this, EventArgs.Empty);
+            }
+        }
+
+        internal void OnCommandExecuting(UICommand command)
+        {
+            executing.Push(command);
+            if (CommandExecuting != null)
+            {
+                CommandExecuting(command, EventArgs.Empty);
+            }
+        }
+
+        internal void OnCommandExecuted(UICommand command)
+        {
+            try
+            {
+                if (CommandExecuted != null)
+                {
+                    CommandExecuted(command, EventArgs.Empty);
+                }
+            }
+            finally
+            {
+                if (executing.Count > 0)
+                {
+                    executing.Pop();
+                }
+            }
+        }
+
+        internal void OnCommandUpdated(UICommand command)
+        {
+            if (CommandUpdated != null)
+            {
+                CommandUpdated(command, EventArgs.Empty);
+            }
+        }
+
+        internal void OnCommandInitialized(UICommand command)
+        {
+            if (CommandInitialized != null)
+            {
+                CommandInitialized(command, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>
+        /// The handler each bound control's Disposed event gets (an EventHandler, as the command hooks it by the
+        /// event's name).
+        /// </summary>
+        internal EventHandler OnComponentDisposed
+        {
+            get { return HandleComponentDisposed; }
+        }
+
+        /// <summary>
+        /// A bound control was disposed: it is unbound and the ComponentDisposed handlers hear of it.
+        /// </summary>
+        void HandleComponentDisposed(object sender, EventArgs e)
+        {
+            IComponent component = sender as IComponent;
+            if (component != null)
+            {
+                UnsetUICommand(component);
+            }
+            if (ComponentDisposed != null)
+            {
+                ComponentDisposed(sender, e);
+            }
+        }
+
+        internal void OnComponentVisibilityChanging(IComponent component, CancelEventArgs e)
+        {
+            if (ComponentVisibilityChanging != null)
+            {
+                ComponentVisibilityChanging(component, e);
+            }
+        }
+
+        /// <summary>
+        /// The text a control whose Tag holds "formattext" shows: the handlers may rewrite it.
+        /// </summary>
+        internal string OnComponentFormatText(UICommand command, IComponent component, string text)
+        {
+            if (ComponentFormatText == null)
+            {
+                return text;
+            }
+            FormatTextEventArgs e = new FormatTextEventArgs(command, component, text);
+            ComponentFormatText(component, e);
+            return e.Text;
+        }
+    }
+}
