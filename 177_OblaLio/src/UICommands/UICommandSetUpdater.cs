@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+
+namespace OblaLio.UICommands
+{
+    /// <summary>
+    /// An updater for a set of UI commands named up front (and added later by subclasses). Subclasses check
+    /// ContainsCommand in PreUpdate or PostUpdate to change only the commands of their set.
+    /// </summary>
+    public abstract class UICommandSetUpdater : UICommandUpdater
+    {
+        readonly string[] initialCommands;
+        readonly HashSet<string> commands;
+
+        protected UICommandSetUpdater(params string[] commands)
+        {
+            this.initialCommands = commands ?? new string[0];
+            this.commands = new HashSet<string>(this.initialCommands);
+        }
+
+        /// <summary>
+        /// The command names given to the constructor.
+        /// </summary>
+        protected IEnumerable<string> InitialCommands
+        {
+            get { return initialCommands; }
+        }
+
+        protected void AddCommand(string commandName)
+        {
+            commands.Add(commandName);
+        }
+
+        public bool ContainsCommand(string commandName)
+        {
+            return commandName != null && commands.Contains(commandName);
+        }
+    }
+}
