@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
+using DevComponents.DotNetBar;
 
 namespace OblaLio.UICommands
 {
@@ -119,6 +120,28 @@ namespace OblaLio.UICommands
             if (UIShortcutCollection.ShortcutToCommandName.TryGetValue(shortcut, out commandName))
             {
                 return GetUICommand(commandName);
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The command bound to the ribbon item or control of that name, or null.
+        /// </summary>
+        public UICommand GetComponentCommand(string componentName)
+        {
+            if (componentName == null)
+            {
+                return null;
+            }
+            foreach (KeyValuePair<IComponent, UICommand> pair in componentCommands)
+            {
+                BaseItem item = pair.Key as BaseItem;
+                Control control = pair.Key as Control;
+                string name = item != null ? item.Name : control != null ? control.Name : null;
+                if (name == componentName)
+                {
+                    return pair.Value;
+                }
             }
             return null;
         }
