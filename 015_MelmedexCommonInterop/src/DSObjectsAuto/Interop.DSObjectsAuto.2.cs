@@ -21,11 +21,11 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(1)]
         public virtual extern string Name {
             [System.Runtime.InteropServices.DispIdAttribute(1)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)]
             get;
             [System.Runtime.InteropServices.DispIdAttribute(1)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [param: System.Runtime.InteropServices.InAttribute()]
             [param: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)]
             set;
@@ -34,14 +34,14 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(2)]
         public virtual extern int ID {
             [System.Runtime.InteropServices.DispIdAttribute(2)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
         }
         
         [System.Runtime.InteropServices.DispIdAttribute(3)]
         public virtual extern int Class {
             [System.Runtime.InteropServices.DispIdAttribute(3)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
         }
         
@@ -53,7 +53,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(4)]
         public virtual extern object Parent {
             [System.Runtime.InteropServices.DispIdAttribute(4)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.IDispatch)]
             get;
         }
@@ -61,7 +61,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(5)]
         public virtual extern object Children {
             [System.Runtime.InteropServices.DispIdAttribute(5)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.IDispatch)]
             get;
         }
@@ -73,7 +73,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(7)]
         public virtual extern global::Melmedex.Common.Interop.DSObjectTypes.eObjectState State {
             [System.Runtime.InteropServices.DispIdAttribute(7)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
         }
         /// <summary>
@@ -82,7 +82,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         /// cannot be passed. Valid values are presumably below TagCount.
         /// </summary>
         [System.Runtime.InteropServices.DispIdAttribute(10006)]
-        [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)]
         public virtual extern string get_Tag([System.Runtime.InteropServices.InAttribute()] uint index);
         
@@ -91,15 +91,15 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         /// its DispId with get_Tag because the two form one indexed property.
         /// </summary>
         [System.Runtime.InteropServices.DispIdAttribute(10006)]
-        [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void set_Tag([System.Runtime.InteropServices.InAttribute()] uint index, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] string newVal);
 
         [System.Runtime.InteropServices.DispIdAttribute(10003)]
-        [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void AddTag([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] string newVal);
         
         [System.Runtime.InteropServices.DispIdAttribute(10004)]
-        [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void RemoveTag([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] string tagToRemove);
 
         /// <summary>
@@ -107,7 +107,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         /// exposed as a method, not a plain method call.
         /// </summary>
         [System.Runtime.InteropServices.DispIdAttribute(10005)]
-        [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern bool get_IsTagInUse([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] string tagToCheck);
         
         /// <summary>
@@ -117,14 +117,14 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(10002)]
         public virtual extern uint TagCount {
             [System.Runtime.InteropServices.DispIdAttribute(10002)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
         }
         
         [System.Runtime.InteropServices.DispIdAttribute(10)]
         public virtual extern object Comments {
             [System.Runtime.InteropServices.DispIdAttribute(10)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.IDispatch)]
             get;
         }
@@ -133,24 +133,24 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         /// same pattern, and their results then appear in Figures and Images.
         /// </summary>
         [System.Runtime.InteropServices.DispIdAttribute(14)]
-        [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.IDispatch)]
         public virtual extern object AddComment();
         
         [System.Runtime.InteropServices.DispIdAttribute(15)]
-        [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.IDispatch)]
         public virtual extern object AddFigure();
         
         [System.Runtime.InteropServices.DispIdAttribute(16)]
-        [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.IDispatch)]
         public virtual extern object AddImage();
 
         [System.Runtime.InteropServices.DispIdAttribute(12)]
         public virtual extern object Figures {
             [System.Runtime.InteropServices.DispIdAttribute(12)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.IDispatch)]
             get;
         }
@@ -158,7 +158,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(13)]
         public virtual extern object Images {
             [System.Runtime.InteropServices.DispIdAttribute(13)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.IDispatch)]
             get;
         }
@@ -170,7 +170,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(17)]
         public virtual extern object BeamSection {
             [System.Runtime.InteropServices.DispIdAttribute(17)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.IDispatch)]
             get;
         }
@@ -178,21 +178,21 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(18)]
         public virtual extern double CrossSectionArea {
             [System.Runtime.InteropServices.DispIdAttribute(18)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
         }
         
         [System.Runtime.InteropServices.DispIdAttribute(19)]
         public virtual extern double CrossSectionIYY {
             [System.Runtime.InteropServices.DispIdAttribute(19)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
         }
         
         [System.Runtime.InteropServices.DispIdAttribute(20)]
         public virtual extern double CrossSectionIZZ {
             [System.Runtime.InteropServices.DispIdAttribute(20)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
         }
         
@@ -203,7 +203,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(21)]
         public virtual extern global::Melmedex.Common.Interop.BeamEnums.eBeamType CrossSectionType {
             [System.Runtime.InteropServices.DispIdAttribute(21)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
         }
 
@@ -213,10 +213,10 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(42)]
         public virtual extern bool UserNameChange {
             [System.Runtime.InteropServices.DispIdAttribute(42)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
             [System.Runtime.InteropServices.DispIdAttribute(42)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [param: System.Runtime.InteropServices.InAttribute()]
             set;
         }
@@ -227,16 +227,16 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         /// code does not define.
         /// </summary>
         [System.Runtime.InteropServices.DispIdAttribute(46)]
-        [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern int get_UnitTypeByDispid([System.Runtime.InteropServices.InAttribute()] int dispid);
         
         [System.Runtime.InteropServices.DispIdAttribute(47)]
-        [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)]
         public virtual extern string get_UnitStringByDispid([System.Runtime.InteropServices.InAttribute()] int dispid);
         
         [System.Runtime.InteropServices.DispIdAttribute(48)]
-        [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)]
         public virtual extern string get_ParamNameByDispid([System.Runtime.InteropServices.InAttribute()] int dispid);
 
@@ -247,10 +247,10 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(27)]
         public virtual extern double CrossSectionWidth1 {
             [System.Runtime.InteropServices.DispIdAttribute(27)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
             [System.Runtime.InteropServices.DispIdAttribute(27)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [param: System.Runtime.InteropServices.InAttribute()]
             set;
         }
@@ -258,10 +258,10 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(28)]
         public virtual extern double CrossSectionWidth2 {
             [System.Runtime.InteropServices.DispIdAttribute(28)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
             [System.Runtime.InteropServices.DispIdAttribute(28)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [param: System.Runtime.InteropServices.InAttribute()]
             set;
         }
@@ -269,10 +269,10 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(29)]
         public virtual extern double CrossSectionWidth3 {
             [System.Runtime.InteropServices.DispIdAttribute(29)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
             [System.Runtime.InteropServices.DispIdAttribute(29)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [param: System.Runtime.InteropServices.InAttribute()]
             set;
         }
@@ -280,10 +280,10 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(41)]
         public virtual extern double CrossSectionWidth4 {
             [System.Runtime.InteropServices.DispIdAttribute(41)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
             [System.Runtime.InteropServices.DispIdAttribute(41)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [param: System.Runtime.InteropServices.InAttribute()]
             set;
         }
@@ -295,10 +295,10 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(23)]
         public virtual extern double CrossSectionHeight {
             [System.Runtime.InteropServices.DispIdAttribute(23)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
             [System.Runtime.InteropServices.DispIdAttribute(23)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [param: System.Runtime.InteropServices.InAttribute()]
             set;
         }
@@ -306,10 +306,10 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(24)]
         public virtual extern double CrossSectionRadius {
             [System.Runtime.InteropServices.DispIdAttribute(24)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
             [System.Runtime.InteropServices.DispIdAttribute(24)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [param: System.Runtime.InteropServices.InAttribute()]
             set;
         }
@@ -320,10 +320,10 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(30)]
         public virtual extern double CrossSectionThick1 {
             [System.Runtime.InteropServices.DispIdAttribute(30)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
             [System.Runtime.InteropServices.DispIdAttribute(30)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [param: System.Runtime.InteropServices.InAttribute()]
             set;
         }
@@ -331,10 +331,10 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(31)]
         public virtual extern double CrossSectionThick2 {
             [System.Runtime.InteropServices.DispIdAttribute(31)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
             [System.Runtime.InteropServices.DispIdAttribute(31)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [param: System.Runtime.InteropServices.InAttribute()]
             set;
         }
@@ -342,10 +342,10 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(32)]
         public virtual extern double CrossSectionThick3 {
             [System.Runtime.InteropServices.DispIdAttribute(32)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
             [System.Runtime.InteropServices.DispIdAttribute(32)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [param: System.Runtime.InteropServices.InAttribute()]
             set;
         }
@@ -353,10 +353,10 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(33)]
         public virtual extern double CrossSectionThick4 {
             [System.Runtime.InteropServices.DispIdAttribute(33)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
             [System.Runtime.InteropServices.DispIdAttribute(33)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [param: System.Runtime.InteropServices.InAttribute()]
             set;
         }
@@ -364,10 +364,10 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(34)]
         public virtual extern double CrossSectionThick5 {
             [System.Runtime.InteropServices.DispIdAttribute(34)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
             [System.Runtime.InteropServices.DispIdAttribute(34)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [param: System.Runtime.InteropServices.InAttribute()]
             set;
         }
@@ -375,10 +375,10 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(25)]
         public virtual extern double CrossSectionInnerRadius {
             [System.Runtime.InteropServices.DispIdAttribute(25)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
             [System.Runtime.InteropServices.DispIdAttribute(25)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [param: System.Runtime.InteropServices.InAttribute()]
             set;
         }
@@ -386,10 +386,10 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(26)]
         public virtual extern double CrossSectionOuterRadius {
             [System.Runtime.InteropServices.DispIdAttribute(26)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
             [System.Runtime.InteropServices.DispIdAttribute(26)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [param: System.Runtime.InteropServices.InAttribute()]
             set;
         }
@@ -398,13 +398,13 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         /// reachable by IDispatch late binding. Area, IYY and IZZ are otherwise read-only
         /// properties, so these methods are the only write path for them from managed code.
         /// </summary>
-        [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void Put_CrossSectionArea([System.Runtime.InteropServices.InAttribute()] double newVal);
         
-        [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void Put_CrossSectionIYY([System.Runtime.InteropServices.InAttribute()] double newVal);
         
-        [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void Put_CrossSectionIZZ([System.Runtime.InteropServices.InAttribute()] double newVal);
 
         /// <summary>
@@ -414,10 +414,10 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(35)]
         public virtual extern double Warping {
             [System.Runtime.InteropServices.DispIdAttribute(35)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
             [System.Runtime.InteropServices.DispIdAttribute(35)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [param: System.Runtime.InteropServices.InAttribute()]
             set;
         }
@@ -425,10 +425,10 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(36)]
         public virtual extern double Torsion {
             [System.Runtime.InteropServices.DispIdAttribute(36)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
             [System.Runtime.InteropServices.DispIdAttribute(36)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [param: System.Runtime.InteropServices.InAttribute()]
             set;
         }
@@ -440,10 +440,10 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(37)]
         public virtual extern double CentroidY {
             [System.Runtime.InteropServices.DispIdAttribute(37)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
             [System.Runtime.InteropServices.DispIdAttribute(37)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [param: System.Runtime.InteropServices.InAttribute()]
             set;
         }
@@ -451,10 +451,10 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(38)]
         public virtual extern double CentroidZ {
             [System.Runtime.InteropServices.DispIdAttribute(38)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
             [System.Runtime.InteropServices.DispIdAttribute(38)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [param: System.Runtime.InteropServices.InAttribute()]
             set;
         }
@@ -462,10 +462,10 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(39)]
         public virtual extern double ShearCenterY {
             [System.Runtime.InteropServices.DispIdAttribute(39)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
             [System.Runtime.InteropServices.DispIdAttribute(39)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [param: System.Runtime.InteropServices.InAttribute()]
             set;
         }
@@ -473,10 +473,10 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(40)]
         public virtual extern double ShearCenterZ {
             [System.Runtime.InteropServices.DispIdAttribute(40)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
             [System.Runtime.InteropServices.DispIdAttribute(40)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [param: System.Runtime.InteropServices.InAttribute()]
             set;
         }
@@ -487,10 +487,10 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(22)]
         public virtual extern double CrossSectionWidth {
             [System.Runtime.InteropServices.DispIdAttribute(22)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
             [System.Runtime.InteropServices.DispIdAttribute(22)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [param: System.Runtime.InteropServices.InAttribute()]
             set;
         }
@@ -513,11 +513,11 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(1)]
         public virtual extern string Name {
             [System.Runtime.InteropServices.DispIdAttribute(1)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)]
             get;
             [System.Runtime.InteropServices.DispIdAttribute(1)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [param: System.Runtime.InteropServices.InAttribute()]
             [param: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)]
             set;
@@ -526,21 +526,21 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(2)]
         public virtual extern int ID {
             [System.Runtime.InteropServices.DispIdAttribute(2)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
         }
         
         [System.Runtime.InteropServices.DispIdAttribute(3)]
         public virtual extern int Class {
             [System.Runtime.InteropServices.DispIdAttribute(3)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
         }
         
         [System.Runtime.InteropServices.DispIdAttribute(4)]
         public virtual extern object Parent {
             [System.Runtime.InteropServices.DispIdAttribute(4)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.IDispatch)]
             get;
         }
@@ -548,7 +548,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(5)]
         public virtual extern object Children {
             [System.Runtime.InteropServices.DispIdAttribute(5)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.IDispatch)]
             get;
         }
@@ -556,63 +556,63 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(7)]
         public virtual extern global::Melmedex.Common.Interop.DSObjectTypes.eObjectState State {
             [System.Runtime.InteropServices.DispIdAttribute(7)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
         }
         [System.Runtime.InteropServices.DispIdAttribute(10006)]
-        [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)]
         public virtual extern string get_Tag([System.Runtime.InteropServices.InAttribute()] uint index);
         
         [System.Runtime.InteropServices.DispIdAttribute(10006)]
-        [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void set_Tag([System.Runtime.InteropServices.InAttribute()] uint index, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] string newVal);
 
         [System.Runtime.InteropServices.DispIdAttribute(10003)]
-        [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void AddTag([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] string newVal);
         
         [System.Runtime.InteropServices.DispIdAttribute(10004)]
-        [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void RemoveTag([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] string tagToRemove);
 
         [System.Runtime.InteropServices.DispIdAttribute(10005)]
-        [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern bool get_IsTagInUse([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] string tagToCheck);
         
         [System.Runtime.InteropServices.DispIdAttribute(10002)]
         public virtual extern uint TagCount {
             [System.Runtime.InteropServices.DispIdAttribute(10002)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
         }
         
         [System.Runtime.InteropServices.DispIdAttribute(10)]
         public virtual extern object Comments {
             [System.Runtime.InteropServices.DispIdAttribute(10)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.IDispatch)]
             get;
         }
         [System.Runtime.InteropServices.DispIdAttribute(14)]
-        [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.IDispatch)]
         public virtual extern object AddComment();
         
         [System.Runtime.InteropServices.DispIdAttribute(15)]
-        [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.IDispatch)]
         public virtual extern object AddFigure();
         
         [System.Runtime.InteropServices.DispIdAttribute(16)]
-        [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.IDispatch)]
         public virtual extern object AddImage();
 
         [System.Runtime.InteropServices.DispIdAttribute(12)]
         public virtual extern object Figures {
             [System.Runtime.InteropServices.DispIdAttribute(12)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.IDispatch)]
             get;
         }
@@ -620,7 +620,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(13)]
         public virtual extern object Images {
             [System.Runtime.InteropServices.DispIdAttribute(13)]
-            [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.IDispatch)]
             get;
         }
@@ -631,7 +631,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         /// have to be unique within one interface.
         /// </summary>
         [System.Runtime.InteropServices.DispIdAttribute(18)]
-        [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.IDispatch)]
         public virtual extern object AddCrossSection([System.Runtime.InteropServices.InAttribute()] global::Melmedex.Common.Interop.BeamEnums.eBeamType newType);
         
@@ -641,7 +641,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         /// Name.
         /// </summary>
         [System.Runtime.InteropServices.DispIdAttribute(19)]
-        [System.Runtime.InteropServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void NameCrossSectionsUniquely();
     }
 }
