@@ -43,7 +43,7 @@ namespace WelsaFen.ConnectivityManager.COM
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
 		[return: MarshalAs(UnmanagedType.Interface)]
-		IMelvirenBSTRColl GetReferenceLabels([In] melvirenFamilyType familyType = melvirenFamilyType.melvirenFamilyType_ALLREFERENCE);
+		global::Melmedex.Common.Interop.AnsCoreObjects.IAnsBSTRColl GetReferenceLabels([In] melvirenFamilyType familyType = melvirenFamilyType.melvirenFamilyType_ALLREFERENCE);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
 		[return: MarshalAs(UnmanagedType.Interface)]

@@ -36,7 +36,7 @@ namespace WelsaFen.ConnectivityManager.COM
 
         [MethodImpl(MethodImplOptions.InternalCall)]
 		[return: MarshalAs(UnmanagedType.Interface)]
-		new IMelvirenBSTRColl GetReferenceLabels([In] melvirenFamilyType familyType = melvirenFamilyType.melvirenFamilyType_ALLREFERENCE);
+		new global::Melmedex.Common.Interop.AnsCoreObjects.IAnsBSTRColl GetReferenceLabels([In] melvirenFamilyType familyType = melvirenFamilyType.melvirenFamilyType_ALLREFERENCE);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
 		[return: MarshalAs(UnmanagedType.Interface)]

@@ -98,7 +98,7 @@ namespace Melmedex.Common.Interop {
             }
 
             [System.Runtime.InteropServices.DispIdAttribute(16)]
-            Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenUINTColl UINTColl {
+            Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl UINTColl {
                 [System.Runtime.InteropServices.DispIdAttribute(16)]
                 [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
                 [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -106,7 +106,7 @@ namespace Melmedex.Common.Interop {
             }
 
             [System.Runtime.InteropServices.DispIdAttribute(17)]
-            Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDoubleColl DoubleColl {
+            Melmedex.Common.Interop.AnsCoreObjects.IAnsDoubleColl DoubleColl {
                 [System.Runtime.InteropServices.DispIdAttribute(17)]
                 [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
                 [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -114,7 +114,7 @@ namespace Melmedex.Common.Interop {
             }
 
             [System.Runtime.InteropServices.DispIdAttribute(18)]
-            Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenBSTRColl BSTRColl {
+            Melmedex.Common.Interop.AnsCoreObjects.IAnsBSTRColl BSTRColl {
                 [System.Runtime.InteropServices.DispIdAttribute(18)]
                 [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
                 [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]

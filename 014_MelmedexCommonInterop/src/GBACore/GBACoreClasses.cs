@@ -90,9 +90,9 @@ namespace Melmedex.Common.Interop.GBACore
         /// can be passed back to ResumeFrom.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void SaveTo([In, MarshalAs(UnmanagedType.Interface)] Interop.MelvirenCoreObjects.IMelvirenMultiplatformStream pStream);
+        public virtual extern void SaveTo([In, MarshalAs(UnmanagedType.Interface)] Interop.AnsCoreObjects.IAnsMultiplatformStream pStream);
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void ResumeFrom([In, MarshalAs(UnmanagedType.Interface)] Interop.MelvirenCoreObjects.IMelvirenMultiplatformStream pStream);
+        public virtual extern void ResumeFrom([In, MarshalAs(UnmanagedType.Interface)] Interop.AnsCoreObjects.IAnsMultiplatformStream pStream);
     }
 
     /// <summary>
@@ -128,9 +128,9 @@ namespace Melmedex.Common.Interop.GBACore
             get; }
 
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void SaveTo([In, MarshalAs(UnmanagedType.Interface)] Interop.MelvirenCoreObjects.IMelvirenMultiplatformStream pStream);
+        public virtual extern void SaveTo([In, MarshalAs(UnmanagedType.Interface)] Interop.AnsCoreObjects.IAnsMultiplatformStream pStream);
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void ResumeFrom([In, MarshalAs(UnmanagedType.Interface)] Interop.MelvirenCoreObjects.IMelvirenMultiplatformStream pStream);
+        public virtual extern void ResumeFrom([In, MarshalAs(UnmanagedType.Interface)] Interop.AnsCoreObjects.IAnsMultiplatformStream pStream);
     }
 
     /// <summary>
@@ -193,9 +193,9 @@ namespace Melmedex.Common.Interop.GBACore
             get; }
 
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void SaveTo([In, MarshalAs(UnmanagedType.Interface)] Interop.MelvirenCoreObjects.IMelvirenMultiplatformStream pStream);
+        public virtual extern void SaveTo([In, MarshalAs(UnmanagedType.Interface)] Interop.AnsCoreObjects.IAnsMultiplatformStream pStream);
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void ResumeFrom([In, MarshalAs(UnmanagedType.Interface)] Interop.MelvirenCoreObjects.IMelvirenMultiplatformStream pStream);
+        public virtual extern void ResumeFrom([In, MarshalAs(UnmanagedType.Interface)] Interop.AnsCoreObjects.IAnsMultiplatformStream pStream);
     }
 
     /// <summary>
@@ -235,9 +235,9 @@ namespace Melmedex.Common.Interop.GBACore
             get; }
 
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void SaveTo([In, MarshalAs(UnmanagedType.Interface)] Interop.MelvirenCoreObjects.IMelvirenMultiplatformStream pStream);
+        public virtual extern void SaveTo([In, MarshalAs(UnmanagedType.Interface)] Interop.AnsCoreObjects.IAnsMultiplatformStream pStream);
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void ResumeFrom([In, MarshalAs(UnmanagedType.Interface)] Interop.MelvirenCoreObjects.IMelvirenMultiplatformStream pStream);
+        public virtual extern void ResumeFrom([In, MarshalAs(UnmanagedType.Interface)] Interop.AnsCoreObjects.IAnsMultiplatformStream pStream);
     }
 
     /// <summary>
@@ -267,9 +267,9 @@ namespace Melmedex.Common.Interop.GBACore
             get; }
 
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void SaveTo([In, MarshalAs(UnmanagedType.Interface)] Interop.MelvirenCoreObjects.IMelvirenMultiplatformStream pStream);
+        public virtual extern void SaveTo([In, MarshalAs(UnmanagedType.Interface)] Interop.AnsCoreObjects.IAnsMultiplatformStream pStream);
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void ResumeFrom([In, MarshalAs(UnmanagedType.Interface)] Interop.MelvirenCoreObjects.IMelvirenMultiplatformStream pStream);
+        public virtual extern void ResumeFrom([In, MarshalAs(UnmanagedType.Interface)] Interop.AnsCoreObjects.IAnsMultiplatformStream pStream);
     }
 
     /// <summary>
@@ -310,9 +310,9 @@ namespace Melmedex.Common.Interop.GBACore
             get; }
 
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void SaveTo([In, MarshalAs(UnmanagedType.Interface)] Interop.MelvirenCoreObjects.IMelvirenMultiplatformStream pStream);
+        public virtual extern void SaveTo([In, MarshalAs(UnmanagedType.Interface)] Interop.AnsCoreObjects.IAnsMultiplatformStream pStream);
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void ResumeFrom([In, MarshalAs(UnmanagedType.Interface)] Interop.MelvirenCoreObjects.IMelvirenMultiplatformStream pStream);
+        public virtual extern void ResumeFrom([In, MarshalAs(UnmanagedType.Interface)] Interop.AnsCoreObjects.IAnsMultiplatformStream pStream);
     }
 
     /// <summary>
@@ -370,13 +370,13 @@ namespace Melmedex.Common.Interop.GBACore
         [return: MarshalAs(UnmanagedType.Interface)]
         public virtual extern IGBAQuery CombineQueries([In] int iNumQueries, [In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = (short)(0))] IGBAQuery[] entities);
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void SaveQueryTo([In, MarshalAs(UnmanagedType.Interface)] Interop.MelvirenCoreObjects.IMelvirenMultiplatformStream pStream, [In, MarshalAs(UnmanagedType.Interface)] IGBAQuery pVal);
+        public virtual extern void SaveQueryTo([In, MarshalAs(UnmanagedType.Interface)] Interop.AnsCoreObjects.IAnsMultiplatformStream pStream, [In, MarshalAs(UnmanagedType.Interface)] IGBAQuery pVal);
         /// <summary>
         /// The resulting query comes back through the out parameter, not a return value, and the
         /// stream is passed in first.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void ResumeQueryFrom([In, MarshalAs(UnmanagedType.Interface)] Interop.MelvirenCoreObjects.IMelvirenMultiplatformStream pStream, [MarshalAs(UnmanagedType.Interface)] out IGBAQuery ppVal);
+        public virtual extern void ResumeQueryFrom([In, MarshalAs(UnmanagedType.Interface)] Interop.AnsCoreObjects.IAnsMultiplatformStream pStream, [MarshalAs(UnmanagedType.Interface)] out IGBAQuery ppVal);
         /// <summary>
         /// Tolerances are keyed by interface id, not by class. Each GUID passed here should match
         /// the one given to GetToleranceForQueryType.
@@ -456,9 +456,9 @@ namespace Melmedex.Common.Interop.GBACore
             get; }
 
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void SaveTo([In, MarshalAs(UnmanagedType.Interface)] Interop.MelvirenCoreObjects.IMelvirenMultiplatformStream pStream);
+        public virtual extern void SaveTo([In, MarshalAs(UnmanagedType.Interface)] Interop.AnsCoreObjects.IAnsMultiplatformStream pStream);
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void ResumeFrom([In, MarshalAs(UnmanagedType.Interface)] Interop.MelvirenCoreObjects.IMelvirenMultiplatformStream pStream);
+        public virtual extern void ResumeFrom([In, MarshalAs(UnmanagedType.Interface)] Interop.AnsCoreObjects.IAnsMultiplatformStream pStream);
     }
 
 }

@@ -47,9 +47,9 @@ namespace Melmedex.Common.Interop.GBACore
         public extern virtual Guid Clsid { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
 
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        public extern virtual void SaveTo([In, MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformStream pStream);
+        public extern virtual void SaveTo([In, MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformStream pStream);
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        public extern virtual void ResumeFrom([In, MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformStream pStream);
+        public extern virtual void ResumeFrom([In, MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformStream pStream);
     }
     
     /// <summary>
@@ -75,9 +75,9 @@ namespace Melmedex.Common.Interop.GBACore
         public extern virtual Guid Clsid { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
 
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        public extern virtual void SaveTo([In, MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformStream pStream);
+        public extern virtual void SaveTo([In, MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformStream pStream);
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        public extern virtual void ResumeFrom([In, MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformStream pStream);
+        public extern virtual void ResumeFrom([In, MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformStream pStream);
     }
     
     /// <summary>
@@ -101,9 +101,9 @@ namespace Melmedex.Common.Interop.GBACore
         public extern virtual Guid Clsid { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
 
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        public extern virtual void SaveTo([In, MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformStream pStream);
+        public extern virtual void SaveTo([In, MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformStream pStream);
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        public extern virtual void ResumeFrom([In, MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformStream pStream);
+        public extern virtual void ResumeFrom([In, MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformStream pStream);
     }
     
     /// <summary>
@@ -123,8 +123,8 @@ namespace Melmedex.Common.Interop.GBACore
         public extern virtual Guid Clsid { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
 
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        public extern virtual void SaveTo([In, MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformStream pStream);
+        public extern virtual void SaveTo([In, MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformStream pStream);
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        public extern virtual void ResumeFrom([In, MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformStream pStream);
+        public extern virtual void ResumeFrom([In, MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformStream pStream);
     }
 }

@@ -91,7 +91,7 @@ namespace Melmedex.Common.Interop.AGObjects {
         }
         
         [DispIdAttribute(8)]
-        ansYN AllowExternalShells {
+        melvirenYN AllowExternalShells {
             [MethodImplAttribute(MethodImplOptions.InternalCall)]
             [DispIdAttribute(8)]
             get;

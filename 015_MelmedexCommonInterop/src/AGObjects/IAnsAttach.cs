@@ -106,11 +106,11 @@ namespace Melmedex.Common.Interop.AGObjects
 		
 		#region ParasolidConversion
 		/// <summary>
-		/// Yes/no flags across this interface use the ansYN enumeration rather than bool, so the
+		/// Yes/no flags across this interface use the global::Melmedex.Common.Interop.agmTypes.melvirenYN enumeration rather than bool, so the
 		/// native side sees its own enumeration values instead of a VARIANT_BOOL.
 		/// </summary>
 		[System.Runtime.InteropServices.DispIdAttribute(6)]
-		Melmedex.Common.Interop.agmTypes.ansYN ParasolidConversion
+		Melmedex.Common.Interop.agmTypes.melvirenYN ParasolidConversion
 		{
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
 			[System.Runtime.InteropServices.DispIdAttribute(6)]
@@ -220,7 +220,7 @@ namespace Melmedex.Common.Interop.AGObjects
 		/// part of the numbering and must not be filled by shifting existing members.
 		/// </summary>
 		[System.Runtime.InteropServices.DispIdAttribute(20)]
-		Melmedex.Common.Interop.agmTypes.ansYN SolidBodies
+		Melmedex.Common.Interop.agmTypes.melvirenYN SolidBodies
 		{
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
 			[System.Runtime.InteropServices.DispIdAttribute(20)]
@@ -234,7 +234,7 @@ namespace Melmedex.Common.Interop.AGObjects
 		
 		#region SurfaceBodies
 		[System.Runtime.InteropServices.DispIdAttribute(21)]
-		Melmedex.Common.Interop.agmTypes.ansYN SurfaceBodies
+		Melmedex.Common.Interop.agmTypes.melvirenYN SurfaceBodies
 		{
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
 			[System.Runtime.InteropServices.DispIdAttribute(21)]
@@ -248,7 +248,7 @@ namespace Melmedex.Common.Interop.AGObjects
 		
 		#region LineBodies
 		[System.Runtime.InteropServices.DispIdAttribute(22)]
-		Melmedex.Common.Interop.agmTypes.ansYN LineBodies
+		Melmedex.Common.Interop.agmTypes.melvirenYN LineBodies
 		{
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
 			[System.Runtime.InteropServices.DispIdAttribute(22)]
@@ -262,7 +262,7 @@ namespace Melmedex.Common.Interop.AGObjects
 		
 		#region AttachParameters
 		/// <summary>
-		/// Integer rather than ansYN, unlike the neighbouring flags; values outside the native
+		/// Integer rather than global::Melmedex.Common.Interop.agmTypes.melvirenYN, unlike the neighbouring flags; values outside the native
 		/// side's accepted codes are not checked here.
 		/// </summary>
 		[System.Runtime.InteropServices.DispIdAttribute(23)]
@@ -280,7 +280,7 @@ namespace Melmedex.Common.Interop.AGObjects
 		
 		#region ParamKey
 		/// <summary>
-		/// Key strings paired with a matching ansYN switch (parameters, attributes, named
+		/// Key strings paired with a matching global::Melmedex.Common.Interop.agmTypes.melvirenYN switch (parameters, attributes, named
 		/// selections, coordinate systems) select which items the switch applies to.
 		/// </summary>
 		[System.Runtime.InteropServices.DispIdAttribute(24)]
@@ -300,7 +300,7 @@ namespace Melmedex.Common.Interop.AGObjects
 		
 		#region AutoPromoteParams
 		[System.Runtime.InteropServices.DispIdAttribute(25)]
-		Melmedex.Common.Interop.agmTypes.ansYN AutoPromoteParams
+		Melmedex.Common.Interop.agmTypes.melvirenYN AutoPromoteParams
 		{
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
 			[System.Runtime.InteropServices.DispIdAttribute(25)]
@@ -314,7 +314,7 @@ namespace Melmedex.Common.Interop.AGObjects
 		
 		#region Attributes
 		[System.Runtime.InteropServices.DispIdAttribute(26)]
-		Melmedex.Common.Interop.agmTypes.ansYN Attributes
+		Melmedex.Common.Interop.agmTypes.melvirenYN Attributes
 		{
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
 			[System.Runtime.InteropServices.DispIdAttribute(26)]
@@ -344,7 +344,7 @@ namespace Melmedex.Common.Interop.AGObjects
 		
 		#region NamedSelections
 		[System.Runtime.InteropServices.DispIdAttribute(28)]
-		Melmedex.Common.Interop.agmTypes.ansYN NamedSelections
+		Melmedex.Common.Interop.agmTypes.melvirenYN NamedSelections
 		{
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
 			[System.Runtime.InteropServices.DispIdAttribute(28)]
@@ -374,7 +374,7 @@ namespace Melmedex.Common.Interop.AGObjects
 		
 		#region ProcessMaterial
 		[System.Runtime.InteropServices.DispIdAttribute(30)]
-		Melmedex.Common.Interop.agmTypes.ansYN ProcessMaterial
+		Melmedex.Common.Interop.agmTypes.melvirenYN ProcessMaterial
 		{
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
 			[System.Runtime.InteropServices.DispIdAttribute(30)]
@@ -402,7 +402,7 @@ namespace Melmedex.Common.Interop.AGObjects
 		
 		#region UseAssociativity
 		[System.Runtime.InteropServices.DispIdAttribute(41)]
-		Melmedex.Common.Interop.agmTypes.ansYN UseAssociativity
+		Melmedex.Common.Interop.agmTypes.melvirenYN UseAssociativity
 		{
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
 			[System.Runtime.InteropServices.DispIdAttribute(41)]
@@ -416,7 +416,7 @@ namespace Melmedex.Common.Interop.AGObjects
 		
 		#region CoordSystems
 		[System.Runtime.InteropServices.DispIdAttribute(42)]
-		Melmedex.Common.Interop.agmTypes.ansYN CoordSystems
+		Melmedex.Common.Interop.agmTypes.melvirenYN CoordSystems
 		{
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
 			[System.Runtime.InteropServices.DispIdAttribute(42)]
@@ -446,7 +446,7 @@ namespace Melmedex.Common.Interop.AGObjects
 		
 		#region AttachPoints
 		[System.Runtime.InteropServices.DispIdAttribute(44)]
-		Melmedex.Common.Interop.agmTypes.ansYN AttachPoints
+		Melmedex.Common.Interop.agmTypes.melvirenYN AttachPoints
 		{
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
 			[System.Runtime.InteropServices.DispIdAttribute(44)]
@@ -460,7 +460,7 @@ namespace Melmedex.Common.Interop.AGObjects
 		
 		#region SaveModifiedCADFile
 		[System.Runtime.InteropServices.DispIdAttribute(45)]
-		Melmedex.Common.Interop.agmTypes.ansYN SaveModifiedCADFile
+		Melmedex.Common.Interop.agmTypes.melvirenYN SaveModifiedCADFile
 		{
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
 			[System.Runtime.InteropServices.DispIdAttribute(45)]
@@ -474,7 +474,7 @@ namespace Melmedex.Common.Interop.AGObjects
 		
 		#region UseInstances
 		[System.Runtime.InteropServices.DispIdAttribute(46)]
-		Melmedex.Common.Interop.agmTypes.ansYN UseInstances
+		Melmedex.Common.Interop.agmTypes.melvirenYN UseInstances
 		{
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
 			[System.Runtime.InteropServices.DispIdAttribute(46)]
@@ -488,7 +488,7 @@ namespace Melmedex.Common.Interop.AGObjects
 		
 		#region DoSmartUpdate
 		[System.Runtime.InteropServices.DispIdAttribute(47)]
-		Melmedex.Common.Interop.agmTypes.ansYN DoSmartUpdate
+		Melmedex.Common.Interop.agmTypes.melvirenYN DoSmartUpdate
 		{
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
 			[System.Runtime.InteropServices.DispIdAttribute(47)]
@@ -502,7 +502,7 @@ namespace Melmedex.Common.Interop.AGObjects
 		
 		#region ComparePartsOnUpdate
 		/// <summary>
-		/// Integer code, not ansYN, so it may carry more than two states.
+		/// Integer code, not global::Melmedex.Common.Interop.agmTypes.melvirenYN, so it may carry more than two states.
 		/// </summary>
 		[System.Runtime.InteropServices.DispIdAttribute(48)]
 		int ComparePartsOnUpdate
@@ -533,7 +533,7 @@ namespace Melmedex.Common.Interop.AGObjects
 		
 		#region DecomposeDisjointFaces
 		[System.Runtime.InteropServices.DispIdAttribute(50)]
-		Melmedex.Common.Interop.agmTypes.ansYN DecomposeDisjointFaces
+		Melmedex.Common.Interop.agmTypes.melvirenYN DecomposeDisjointFaces
 		{
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
 			[System.Runtime.InteropServices.DispIdAttribute(50)]
@@ -607,7 +607,7 @@ namespace Melmedex.Common.Interop.AGObjects
 		
 		#region STLCurvatureAlgorithmIgnoreSecondaryNodes
 		[System.Runtime.InteropServices.DispIdAttribute(55)]
-		Melmedex.Common.Interop.agmTypes.ansYN STLCurvatureAlgorithmIgnoreSecondaryNodes
+		Melmedex.Common.Interop.agmTypes.melvirenYN STLCurvatureAlgorithmIgnoreSecondaryNodes
 		{
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
 			[System.Runtime.InteropServices.DispIdAttribute(55)]
@@ -649,7 +649,7 @@ namespace Melmedex.Common.Interop.AGObjects
 		
 		#region CleanGeomOnImport
 		[System.Runtime.InteropServices.DispIdAttribute(58)]
-		Melmedex.Common.Interop.agmTypes.ansYN CleanGeomOnImport
+		Melmedex.Common.Interop.agmTypes.melvirenYN CleanGeomOnImport
 		{
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
 			[System.Runtime.InteropServices.DispIdAttribute(58)]
@@ -677,7 +677,7 @@ namespace Melmedex.Common.Interop.AGObjects
 		
 		#region SimplifyGeom
 		[System.Runtime.InteropServices.DispIdAttribute(60)]
-		Melmedex.Common.Interop.agmTypes.ansYN SimplifyGeom
+		Melmedex.Common.Interop.agmTypes.melvirenYN SimplifyGeom
 		{
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
 			[System.Runtime.InteropServices.DispIdAttribute(60)]
@@ -691,7 +691,7 @@ namespace Melmedex.Common.Interop.AGObjects
 		
 		#region Healing
 		[System.Runtime.InteropServices.DispIdAttribute(61)]
-		Melmedex.Common.Interop.agmTypes.ansYN Healing
+		Melmedex.Common.Interop.agmTypes.melvirenYN Healing
 		{
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
 			[System.Runtime.InteropServices.DispIdAttribute(61)]
@@ -733,7 +733,7 @@ namespace Melmedex.Common.Interop.AGObjects
 		
 		#region TrimNurbsSurfaces
 		[System.Runtime.InteropServices.DispIdAttribute(64)]
-		Melmedex.Common.Interop.agmTypes.ansYN TrimNurbsSurfaces
+		Melmedex.Common.Interop.agmTypes.melvirenYN TrimNurbsSurfaces
 		{
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
 			[System.Runtime.InteropServices.DispIdAttribute(64)]

@@ -94,7 +94,7 @@ namespace Melmedex.Common.Interop.AGObjects
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(20)]
-        void AutoConstraintGlobal([In] ansYN flag);
+        void AutoConstraintGlobal([In] melvirenYN flag);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(100)]
@@ -176,7 +176,7 @@ namespace Melmedex.Common.Interop.AGObjects
             [In] double depth1,
             [In] ansExType extent2,
             [In] double depth2,
-            [In] ansYN walled,
+            [In] melvirenYN walled,
             [In] double thickIn,
             [In] double thickOut);
 
@@ -193,7 +193,7 @@ namespace Melmedex.Common.Interop.AGObjects
             [In] ansExDirType exDir,
             [In] double angle1,
             [In] double angle2,
-            [In] ansYN walled,
+            [In] melvirenYN walled,
             [In] double thickIn,
             [In] double thickOut);
 
@@ -211,7 +211,7 @@ namespace Melmedex.Common.Interop.AGObjects
             [In] ansSweepAlignment align,
             [In] double scale,
             [In] double turns,
-            [In] ansYN walled,
+            [In] melvirenYN walled,
             [In] double thickIn,
             [In] double thickOut);
 
@@ -224,7 +224,7 @@ namespace Melmedex.Common.Interop.AGObjects
         [DispId(143)]
         IAnsSkin Skin(
             [In] valteFenType mType,
-            [In] ansYN walled,
+            [In] melvirenYN walled,
             [In] double thickIn,
             [In] double thickOut);
 
@@ -416,12 +416,12 @@ namespace Melmedex.Common.Interop.AGObjects
 
         /// <summary>
         /// This return is marshalled as I4, so the value arrives as a 32-bit integer that maps onto
-        /// ansYN.
+        /// melvirenYN.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.I4)]
         [DispId(401)]
-        ansYN GetLMS();
+        melvirenYN GetLMS();
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.I4)]
@@ -448,7 +448,7 @@ namespace Melmedex.Common.Interop.AGObjects
         int SetSessionUnits(
             [In] ansUnitType lengthUnit,
             [In] ansUnitType angleUnit,
-            [In] ansYN lms);
+            [In] melvirenYN lms);
 
         /// <summary>
         /// As with SetSessionUnits, the returned int is the only sign of whether the tolerance was

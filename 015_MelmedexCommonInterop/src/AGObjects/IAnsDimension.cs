@@ -33,12 +33,12 @@ namespace Melmedex.Common.Interop.AGObjects
         [DispId(6)]
         uint SeqNumber { [DispId(6), MethodImpl(MethodImplOptions.InternalCall)] get; }
         /// <summary>
-        /// The two flags use the ansYN type rather than bool, so they are assigned its members and
+        /// The two flags use the melvirenYN type rather than bool, so they are assigned its members and
         /// not true or false.
         /// </summary>
         [DispId(7)]
-        ansYN DimRefFlag { [DispId(7), MethodImpl(MethodImplOptions.InternalCall)] get; [DispId(7), MethodImpl(MethodImplOptions.InternalCall)] [param: In] set; }
+        melvirenYN DimRefFlag { [DispId(7), MethodImpl(MethodImplOptions.InternalCall)] get; [DispId(7), MethodImpl(MethodImplOptions.InternalCall)] [param: In] set; }
         [DispId(8)]
-        ansYN DimPosUpdate { [DispId(8), MethodImpl(MethodImplOptions.InternalCall)] get; [DispId(8), MethodImpl(MethodImplOptions.InternalCall)] [param: In] set; }
+        melvirenYN DimPosUpdate { [DispId(8), MethodImpl(MethodImplOptions.InternalCall)] get; [DispId(8), MethodImpl(MethodImplOptions.InternalCall)] [param: In] set; }
     }
 }

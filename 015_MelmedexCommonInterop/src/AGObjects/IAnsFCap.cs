@@ -63,11 +63,11 @@ namespace Melmedex.Common.Interop.AGObjects
         }
 
         /// <summary>
-        /// This uses ansYN instead of the int flags that the boolean interface uses, so the values
+        /// This uses melvirenYN instead of the int flags that the boolean interface uses, so the values
         /// must come from that enum.
         /// </summary>
         [DispId(8)]
-        agmTypes.ansYN PreserveCapingBodies
+        agmTypes.melvirenYN PreserveCapingBodies
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [DispId(8)]
@@ -83,7 +83,7 @@ namespace Melmedex.Common.Interop.AGObjects
         /// the native library defines it.
         /// </summary>
         [DispId(10)]
-        agmTypes.ansYN PreserveSolidBodies
+        agmTypes.melvirenYN PreserveSolidBodies
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [DispId(10)]

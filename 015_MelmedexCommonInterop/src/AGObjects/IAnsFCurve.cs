@@ -39,9 +39,9 @@ namespace Melmedex.Common.Interop.AGObjects
         [DispId(6)]
         valteFenType Operation { [MethodImpl(MethodImplOptions.InternalCall)] [DispId(6)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] [DispId(6)] set; }
         [DispId(7)]
-        ansYN CurveRefresh { [MethodImpl(MethodImplOptions.InternalCall)] [DispId(7)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] [DispId(7)] set; }
+        melvirenYN CurveRefresh { [MethodImpl(MethodImplOptions.InternalCall)] [DispId(7)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] [DispId(7)] set; }
         [DispId(8)]
-        ansYN MergeTopology { [MethodImpl(MethodImplOptions.InternalCall)] [DispId(8)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] [DispId(8)] set; }
+        melvirenYN MergeTopology { [MethodImpl(MethodImplOptions.InternalCall)] [DispId(8)] get; [param: In] [MethodImpl(MethodImplOptions.InternalCall)] [DispId(8)] set; }
         [DispId(9)]
         ansFeatureState State { [MethodImpl(MethodImplOptions.InternalCall)] [DispId(9)] get; }
 

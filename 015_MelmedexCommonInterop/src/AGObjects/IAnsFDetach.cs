@@ -76,10 +76,10 @@ namespace Melmedex.Common.Interop.AGObjects
         }
         
         /// <summary>
-        /// The getter and setter share DispId 6. The value is carried as the ansYN enum rather than
+        /// The getter and setter share DispId 6. The value is carried as the global::Melmedex.Common.Interop.agmTypes.melvirenYN enum rather than
         /// a bool, so it crosses as an integer.
         /// </summary>
-        Melmedex.Common.Interop.agmTypes.ansYN IsPreserveBodies
+        Melmedex.Common.Interop.agmTypes.melvirenYN IsPreserveBodies
         {
             [global::System.Runtime.InteropServices.DispIdAttribute(6)]
             [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -91,10 +91,10 @@ namespace Melmedex.Common.Interop.AGObjects
         }
         
         /// <summary>
-        /// The getter and setter share DispId 7, and the value is carried as the ansYN enum,
+        /// The getter and setter share DispId 7, and the value is carried as the global::Melmedex.Common.Interop.agmTypes.melvirenYN enum,
         /// crossing as an integer.
         /// </summary>
-        Melmedex.Common.Interop.agmTypes.ansYN ShareTopology
+        Melmedex.Common.Interop.agmTypes.melvirenYN ShareTopology
         {
             [global::System.Runtime.InteropServices.DispIdAttribute(7)]
             [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]

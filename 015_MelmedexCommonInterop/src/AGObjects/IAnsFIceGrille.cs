@@ -95,7 +95,7 @@ namespace Melmedex.Common.Interop.AGObjects
         /// Uses the modeller's yes/no enum rather than bool, so values cross COM unchanged.
         /// </summary>
         [DispId(8)]
-        Common.Interop.agmTypes.ansYN PreserveOpenings
+        Common.Interop.agmTypes.melvirenYN PreserveOpenings
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [DispId(8)]

@@ -102,7 +102,7 @@ namespace Melmedex.Common.Interop.AGObjects
         /// enum rather than bool.
         /// </summary>
         [DispId(9)]
-        Common.Interop.agmTypes.ansYN CleanUp
+        Common.Interop.agmTypes.melvirenYN CleanUp
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [DispId(9)]
@@ -113,7 +113,7 @@ namespace Melmedex.Common.Interop.AGObjects
             set;
         }
         [DispId(10)]
-        Common.Interop.agmTypes.ansYN Split
+        Common.Interop.agmTypes.melvirenYN Split
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [DispId(10)]
@@ -124,7 +124,7 @@ namespace Melmedex.Common.Interop.AGObjects
             set;
         }
         [DispId(11)]
-        Common.Interop.agmTypes.ansYN CreatePrimitives
+        Common.Interop.agmTypes.melvirenYN CreatePrimitives
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [DispId(11)]
@@ -149,7 +149,7 @@ namespace Melmedex.Common.Interop.AGObjects
             set;
         }
         [DispId(13)]
-        Common.Interop.agmTypes.ansYN EnforceFluidBlock
+        Common.Interop.agmTypes.melvirenYN EnforceFluidBlock
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [DispId(13)]
@@ -160,7 +160,7 @@ namespace Melmedex.Common.Interop.AGObjects
             set;
         }
         [DispId(14)]
-        Common.Interop.agmTypes.ansYN EnforceShell
+        Common.Interop.agmTypes.melvirenYN EnforceShell
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [DispId(14)]

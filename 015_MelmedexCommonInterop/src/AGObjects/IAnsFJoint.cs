@@ -42,7 +42,7 @@ namespace Melmedex.Common.Interop.AGObjects
         }
 
         [DispId(3)]
-        agmTypes.ansYN ShareTopology
+        agmTypes.melvirenYN ShareTopology
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [DispId(3)]
@@ -54,7 +54,7 @@ namespace Melmedex.Common.Interop.AGObjects
         }
 
         [DispId(4)]
-        agmTypes.ansYN MergeParts
+        agmTypes.melvirenYN MergeParts
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [DispId(4)]

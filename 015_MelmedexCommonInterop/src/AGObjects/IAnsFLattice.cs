@@ -220,7 +220,7 @@ namespace Melmedex.Common.Interop.AGObjects
 	}
 
         [DispId(19)]
-        agmTypes.ansYN LatticeMatrixEdit
+        agmTypes.melvirenYN LatticeMatrixEdit
 	{
             [MethodImpl(MethodImplOptions.InternalCall)]
             [DispId(19)]

@@ -1106,11 +1106,11 @@ namespace Melmedex.Common.Interop.AGObjects
         }
         
         /// <summary>
-        /// Uses the ansYN enum rather than bool. InnerThickness and OuterThickness follow it in the
+        /// Uses the global::Melmedex.Common.Interop.agmTypes.melvirenYN enum rather than bool. InnerThickness and OuterThickness follow it in the
         /// same block.
         /// </summary>
         [DispId(170)]
-        Melmedex.Common.Interop.agmTypes.ansYN Walled
+        Melmedex.Common.Interop.agmTypes.melvirenYN Walled
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [DispId(170)]

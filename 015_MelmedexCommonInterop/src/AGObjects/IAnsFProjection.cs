@@ -47,10 +47,10 @@ namespace Melmedex.Common.Interop.AGObjects
     string DirVector { [MethodImpl(MethodImplOptions.InternalCall), DispId(8)] [return: MarshalAs(UnmanagedType.BStr)] get; }
 
     [DispId(9)]
-    agmTypes.ansYN SplitOption { [MethodImpl(MethodImplOptions.InternalCall), DispId(9)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(9)] [param: In] set; }
+    agmTypes.melvirenYN SplitOption { [MethodImpl(MethodImplOptions.InternalCall), DispId(9)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(9)] [param: In] set; }
 
     [DispId(10)]
-    agmTypes.ansYN ExtendOption { [MethodImpl(MethodImplOptions.InternalCall), DispId(10)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(10)] [param: In] set; }
+    agmTypes.melvirenYN ExtendOption { [MethodImpl(MethodImplOptions.InternalCall), DispId(10)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(10)] [param: In] set; }
 
     [MethodImpl(MethodImplOptions.InternalCall)]
     [DispId(101)]

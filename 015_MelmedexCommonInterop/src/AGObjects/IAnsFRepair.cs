@@ -63,16 +63,16 @@ namespace Melmedex.Common.Interop.AGObjects
         [DispId(17)]
         int NumFaults { [MethodImpl(MethodImplOptions.InternalCall), DispId(17)] get; }
         /// <summary>
-        /// Typed as int rather than ansYN, unlike Find and the other switches, so values pass
+        /// Typed as int rather than global::Melmedex.Common.Interop.agmTypes.melvirenYN, unlike Find and the other switches, so values pass
         /// through unchecked on the managed side.
         /// </summary>
         [DispId(18)]
         int ShowFaults { [MethodImpl(MethodImplOptions.InternalCall), DispId(18)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(18)][param: In] set; }
         /// <summary>
-        /// ansYN switches carry yes/no as an enum value of the interop type, not a managed bool.
+        /// global::Melmedex.Common.Interop.agmTypes.melvirenYN switches carry yes/no as an enum value of the interop type, not a managed bool.
         /// </summary>
         [DispId(19)]
-        Melmedex.Common.Interop.agmTypes.ansYN Find { [MethodImpl(MethodImplOptions.InternalCall), DispId(19)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(19)][param: In] set; }
+        Melmedex.Common.Interop.agmTypes.melvirenYN Find { [MethodImpl(MethodImplOptions.InternalCall), DispId(19)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(19)][param: In] set; }
         [DispId(20)]
         double MinSeamWidthLimit { [MethodImpl(MethodImplOptions.InternalCall), DispId(20)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(20)][param: In] set; }
         [DispId(21)]
@@ -84,11 +84,11 @@ namespace Melmedex.Common.Interop.AGObjects
         [DispId(24)]
         Melmedex.Common.Interop.agmTypes.BodyFilterOption BodiesToSearch { [MethodImpl(MethodImplOptions.InternalCall), DispId(24)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(24)][param: In] set; }
         [DispId(25)]
-        Melmedex.Common.Interop.agmTypes.ansYN ProcessEdgeJoint { [MethodImpl(MethodImplOptions.InternalCall), DispId(25)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(25)][param: In] set; }
+        Melmedex.Common.Interop.agmTypes.melvirenYN ProcessEdgeJoint { [MethodImpl(MethodImplOptions.InternalCall), DispId(25)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(25)][param: In] set; }
         [DispId(26)]
-        Melmedex.Common.Interop.agmTypes.ansYN UpdateFaultAtGeneration { [MethodImpl(MethodImplOptions.InternalCall), DispId(26)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(26)][param: In] set; }
+        Melmedex.Common.Interop.agmTypes.melvirenYN UpdateFaultAtGeneration { [MethodImpl(MethodImplOptions.InternalCall), DispId(26)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(26)][param: In] set; }
         [DispId(27)]
-        Melmedex.Common.Interop.agmTypes.ansYN Preserve { [MethodImpl(MethodImplOptions.InternalCall), DispId(27)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(27)][param: In] set; }
+        Melmedex.Common.Interop.agmTypes.melvirenYN Preserve { [MethodImpl(MethodImplOptions.InternalCall), DispId(27)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(27)][param: In] set; }
         /// <summary>
         /// Casing differs from the other members; rename it only together with every caller, since
         /// the DispId, not the name, carries the binding.

@@ -94,7 +94,7 @@ public interface IAnsFSurfExt
     }
 
     [DispId(8)]
-    ansYN Find
+    melvirenYN Find
     {
         [DispId(8)]
         [MethodImpl(MethodImplOptions.InternalCall)]

@@ -18,11 +18,11 @@ namespace Melmedex.Common.Interop.AGObjects
         int NumBodies { [MethodImpl(MethodImplOptions.InternalCall)][DispId(2)]get; }
 
         /// <summary>
-        /// This property is typed with the ansYN enum, while the query methods on this interface
+        /// This property is typed with the global::Melmedex.Common.Interop.agmTypes.melvirenYN enum, while the query methods on this interface
         /// return int.
         /// </summary>
         [DispId(3)]
-        Melmedex.Common.Interop.agmTypes.ansYN FreezeOthers { [MethodImpl(MethodImplOptions.InternalCall)][DispId(3)]get; [MethodImpl(MethodImplOptions.InternalCall)][DispId(3)][param: In]set; }
+        Melmedex.Common.Interop.agmTypes.melvirenYN FreezeOthers { [MethodImpl(MethodImplOptions.InternalCall)][DispId(3)]get; [MethodImpl(MethodImplOptions.InternalCall)][DispId(3)][param: In]set; }
 
         [DispId(4)]
         int NumChildren { [MethodImpl(MethodImplOptions.InternalCall)][DispId(4)]get; }

@@ -107,11 +107,11 @@ namespace Melmedex.Common.Interop.AGObjects
         }
 
         /// <summary>
-        /// ansYN is a yes/no enum, not a bool, so its values must be passed as declared in
+        /// global::Melmedex.Common.Interop.agmTypes.melvirenYN is a yes/no enum, not a bool, so its values must be passed as declared in
         /// agmTypes.
         /// </summary>
         [DispId(8)]
-        Melmedex.Common.Interop.agmTypes.ansYN WindingTableEdit
+        Melmedex.Common.Interop.agmTypes.melvirenYN WindingTableEdit
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [DispId(8)]
@@ -123,7 +123,7 @@ namespace Melmedex.Common.Interop.AGObjects
         }
 
         [DispId(9)]
-        Melmedex.Common.Interop.agmTypes.ansYN WindingRefresh
+        Melmedex.Common.Interop.agmTypes.melvirenYN WindingRefresh
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [DispId(9)]
@@ -135,7 +135,7 @@ namespace Melmedex.Common.Interop.AGObjects
         }
 
         [DispId(10)]
-        Melmedex.Common.Interop.agmTypes.ansYN WindingClashDetect
+        Melmedex.Common.Interop.agmTypes.melvirenYN WindingClashDetect
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [DispId(10)]

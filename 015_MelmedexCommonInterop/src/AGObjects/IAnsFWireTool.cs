@@ -386,7 +386,7 @@ namespace Melmedex.Common.Interop.AGObjects
         /// </summary>
         [DispId(114)]
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        Melmedex.Common.Interop.agmTypes.ansWireToolType GetWireToolType();
+        Melmedex.Common.Interop.agmTypes.melvirenWireToolType GetWireToolType();
         
         /// <summary>
         /// isEditable Method.

@@ -88,7 +88,7 @@ namespace Melmedex.Common.Interop.AGObjects
         [return: MarshalAs(UnmanagedType.Interface)]
         [DispId(51)]
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        IAnsFShell Shell([In] ansShellSelectType type);
+        IMelvirenFShell Shell([In] ansShellSelectType type);
 
         [return: MarshalAs(UnmanagedType.Interface)]
         [DispId(12)]
@@ -103,7 +103,7 @@ namespace Melmedex.Common.Interop.AGObjects
         [DispId(14)]
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsFWireTool WireTool([In] ansWireToolType type);
+        IAnsFWireTool WireTool([In] melvirenWireToolType type);
 
         [return: MarshalAs(UnmanagedType.Interface)]
         [DispId(15)]
@@ -245,7 +245,7 @@ namespace Melmedex.Common.Interop.AGObjects
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
         [return: MarshalAs(UnmanagedType.Interface)]
         [DispId(42)]
-        IAnsFSPatch SurfacePatch();
+        IMelvirenFSPatch SurfacePatch();
 
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
         [DispId(43)]
@@ -367,7 +367,7 @@ namespace Melmedex.Common.Interop.AGObjects
         [return: MarshalAs(UnmanagedType.Interface)]
         [DispId(100)]
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        IAnsFSample Sample();
+        IMelvirenFSample Sample();
 
         [return: MarshalAs(UnmanagedType.Interface)]
         [DispId(102)]

@@ -95,7 +95,7 @@ namespace Melmedex.Common.Interop.AGObjects
 	    /// Is the body a solid body?
 	    /// 
 	    [DispId(7)]
-	    ansYN SolidBodies
+	    melvirenYN SolidBodies
         {
             // Solid, surface and line body loading are separate yes/no switches, each an enum
             // marshalled as a 4-byte integer.
@@ -112,7 +112,7 @@ namespace Melmedex.Common.Interop.AGObjects
 	    /// Is the body a surface body?
 	    /// 
 	    [DispId(8)]
-	    ansYN SurfaceBodies
+	    melvirenYN SurfaceBodies
         {
             // This flag is independent of SolidBodies; both can be set in the same import.
             [MethodImpl(MethodImplOptions.InternalCall)]
@@ -128,7 +128,7 @@ namespace Melmedex.Common.Interop.AGObjects
 	    /// Is the body a line body?
 	    /// 
 	    [DispId(9)]
-	    ansYN LineBodies
+	    melvirenYN LineBodies
         {
             // The line body switch is marshalled like the other two body kind flags.
             [MethodImpl(MethodImplOptions.InternalCall)]
@@ -174,7 +174,7 @@ namespace Melmedex.Common.Interop.AGObjects
 	    /// Remove small edges and simplify the geometry?
 	    /// 
 	    [DispId(12)]
-	    ansYN SimplifyGeometry
+	    melvirenYN SimplifyGeometry
         {
             // Geometry simplification and topology simplification are separate switches and can be
             // set independently.
@@ -191,7 +191,7 @@ namespace Melmedex.Common.Interop.AGObjects
 	    /// Simplify complex geometry?
 	    /// 
 	    [DispId(13)]
-	    ansYN SimplifyTopology
+	    melvirenYN SimplifyTopology
         {
             // The topology switch is marshalled the same way as the geometry one.
             [MethodImpl(MethodImplOptions.InternalCall)]
@@ -207,7 +207,7 @@ namespace Melmedex.Common.Interop.AGObjects
 	    /// Repair geometry problems?
 	    /// 
 	    [DispId(14)]
-	    ansYN Healing
+	    melvirenYN Healing
         {
             // Healing is a yes/no switch, while the amount of cleaning is set separately through
             // Cleaning.
@@ -240,7 +240,7 @@ namespace Melmedex.Common.Interop.AGObjects
 	    /// Surface body faces must be sewn to form a solid?
 	    /// 
 	    [DispId(16)]
-	    ansYN StitchSurfaces
+	    melvirenYN StitchSurfaces
         {
             // The sewing tolerance in StitchTolerance only matters when this switch asks for
             // surfaces to be sewn.
@@ -291,7 +291,7 @@ namespace Melmedex.Common.Interop.AGObjects
 	    /// Replaces missing faces or edges?
 	    /// 
 	    [DispId(19)]
-	    ansYN ReplaceMissingGeometry
+	    melvirenYN ReplaceMissingGeometry
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.I4)]
@@ -365,7 +365,7 @@ namespace Melmedex.Common.Interop.AGObjects
 	    /// Has refresh geometry been used?
 	    /// 
 	    [DispId(24)]
-	    ansYN Refresh
+	    melvirenYN Refresh
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.I4)]

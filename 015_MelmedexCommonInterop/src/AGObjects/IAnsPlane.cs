@@ -106,7 +106,7 @@ namespace Melmedex.Common.Interop.AGObjects
         }
 
         [DispIdAttribute(9)]
-        agmTypes.ansYN ArcEdges
+        agmTypes.melvirenYN ArcEdges
         {
             [MethodImplAttribute(MethodImplOptions.InternalCall)]
             [DispIdAttribute(9)]
@@ -303,7 +303,7 @@ namespace Melmedex.Common.Interop.AGObjects
         }
 
         [DispIdAttribute(32)]
-        agmTypes.ansYN OffsetBeforeRotate
+        agmTypes.melvirenYN OffsetBeforeRotate
         {
             [MethodImplAttribute(MethodImplOptions.InternalCall)]
             [DispIdAttribute(32)]
@@ -352,7 +352,7 @@ namespace Melmedex.Common.Interop.AGObjects
         /// for each slot. Only the type and value can be set. The axis is read-only here.
         /// </summary>
         [DispIdAttribute(101)]
-        agmTypes.ansXFormType TransformType1
+        agmTypes.melvirenXFormType TransformType1
         {
             [MethodImplAttribute(MethodImplOptions.InternalCall)]
             [DispIdAttribute(101)]
@@ -385,7 +385,7 @@ namespace Melmedex.Common.Interop.AGObjects
         }
 
         [DispIdAttribute(104)]
-        agmTypes.ansXFormType TransformType2
+        agmTypes.melvirenXFormType TransformType2
         {
             [MethodImplAttribute(MethodImplOptions.InternalCall)]
             [DispIdAttribute(104)]
@@ -418,7 +418,7 @@ namespace Melmedex.Common.Interop.AGObjects
         }
 
         [DispIdAttribute(107)]
-        agmTypes.ansXFormType TransformType3
+        agmTypes.melvirenXFormType TransformType3
         {
             [MethodImplAttribute(MethodImplOptions.InternalCall)]
             [DispIdAttribute(107)]
@@ -451,7 +451,7 @@ namespace Melmedex.Common.Interop.AGObjects
         }
 
         [DispIdAttribute(110)]
-        agmTypes.ansXFormType TransformType4
+        agmTypes.melvirenXFormType TransformType4
         {
             [MethodImplAttribute(MethodImplOptions.InternalCall)]
             [DispIdAttribute(110)]
@@ -484,7 +484,7 @@ namespace Melmedex.Common.Interop.AGObjects
         }
 
         [DispIdAttribute(113)]
-        agmTypes.ansXFormType TransformType5
+        agmTypes.melvirenXFormType TransformType5
         {
             [MethodImplAttribute(MethodImplOptions.InternalCall)]
             [DispIdAttribute(113)]
@@ -517,7 +517,7 @@ namespace Melmedex.Common.Interop.AGObjects
         }
 
         [DispIdAttribute(116)]
-        agmTypes.ansXFormType TransformType6
+        agmTypes.melvirenXFormType TransformType6
         {
             [MethodImplAttribute(MethodImplOptions.InternalCall)]
             [DispIdAttribute(116)]
@@ -550,7 +550,7 @@ namespace Melmedex.Common.Interop.AGObjects
         }
 
         [DispIdAttribute(119)]
-        agmTypes.ansXFormType TransformType7
+        agmTypes.melvirenXFormType TransformType7
         {
             [MethodImplAttribute(MethodImplOptions.InternalCall)]
             [DispIdAttribute(119)]
@@ -583,7 +583,7 @@ namespace Melmedex.Common.Interop.AGObjects
         }
 
         [DispIdAttribute(122)]
-        agmTypes.ansXFormType TransformType8
+        agmTypes.melvirenXFormType TransformType8
         {
             [MethodImplAttribute(MethodImplOptions.InternalCall)]
             [DispIdAttribute(122)]
@@ -616,7 +616,7 @@ namespace Melmedex.Common.Interop.AGObjects
         }
 
         [DispIdAttribute(125)]
-        agmTypes.ansXFormType TransformType9
+        agmTypes.melvirenXFormType TransformType9
         {
             [MethodImplAttribute(MethodImplOptions.InternalCall)]
             [DispIdAttribute(125)]
@@ -653,7 +653,7 @@ namespace Melmedex.Common.Interop.AGObjects
         void ProcessSelection([In()] int selProp);
 
         [DispIdAttribute(250)]
-        agmTypes.ansYN AdditionalTransform
+        agmTypes.melvirenYN AdditionalTransform
         {
             [MethodImplAttribute(MethodImplOptions.InternalCall)]
             [DispIdAttribute(250)]
@@ -665,7 +665,7 @@ namespace Melmedex.Common.Interop.AGObjects
         }
 
         [DispIdAttribute(253)]
-        agmTypes.ansYN ReverseNormal
+        agmTypes.melvirenYN ReverseNormal
         {
             [MethodImplAttribute(MethodImplOptions.InternalCall)]
             [DispIdAttribute(253)]
@@ -677,7 +677,7 @@ namespace Melmedex.Common.Interop.AGObjects
         }
 
         [DispIdAttribute(254)]
-        agmTypes.ansYN ReverseXAxis
+        agmTypes.melvirenYN ReverseXAxis
         {
             [MethodImplAttribute(MethodImplOptions.InternalCall)]
             [DispIdAttribute(254)]
@@ -689,7 +689,7 @@ namespace Melmedex.Common.Interop.AGObjects
         }
 
         [DispIdAttribute(255)]
-        agmTypes.ansYN ReverseAxes
+        agmTypes.melvirenYN ReverseAxes
         {
             [MethodImplAttribute(MethodImplOptions.InternalCall)]
             [DispIdAttribute(255)]
@@ -713,7 +713,7 @@ namespace Melmedex.Common.Interop.AGObjects
         }
 
         [DispIdAttribute(257)]
-        agmTypes.ansYN Multiplicity
+        agmTypes.melvirenYN Multiplicity
         {
             [MethodImplAttribute(MethodImplOptions.InternalCall)]
             [DispIdAttribute(257)]
@@ -737,7 +737,7 @@ namespace Melmedex.Common.Interop.AGObjects
         }
 
         [DispIdAttribute(259)]
-        agmTypes.ansYN RelativeOffset
+        agmTypes.melvirenYN RelativeOffset
         {
             [MethodImplAttribute(MethodImplOptions.InternalCall)]
             [DispIdAttribute(259)]
@@ -749,7 +749,7 @@ namespace Melmedex.Common.Interop.AGObjects
         }
 
         [DispIdAttribute(260)]
-        agmTypes.ansYN ExportCS
+        agmTypes.melvirenYN ExportCS
         {
             [MethodImplAttribute(MethodImplOptions.InternalCall)]
             [DispIdAttribute(260)]
@@ -1135,7 +1135,7 @@ namespace Melmedex.Common.Interop.AGObjects
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
         [DispIdAttribute(379)]
-        void AddTransform([In()] agmTypes.ansXFormType type, [In()] [MarshalAs(UnmanagedType.Struct)] object _value, [In()] [MarshalAs(UnmanagedType.Struct)] object edge);
+        void AddTransform([In()] agmTypes.melvirenXFormType type, [In()] [MarshalAs(UnmanagedType.Struct)] object _value, [In()] [MarshalAs(UnmanagedType.Struct)] object edge);
 
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
         [DispIdAttribute(380)]

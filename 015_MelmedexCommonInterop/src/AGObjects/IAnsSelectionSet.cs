@@ -38,17 +38,17 @@ namespace Melmedex.Common.Interop.AGObjects
         int NumChildren { [DispId(7), MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         /// <summary>
-        /// ansYN is an interop enum, so setting a value the server does not define passes straight
+        /// global::Melmedex.Common.Interop.agmTypes.melvirenYN is an interop enum, so setting a value the server does not define passes straight
         /// through without a managed check.
         /// </summary>
         [DispId(8)]
-        Melmedex.Common.Interop.agmTypes.ansYN PropagateNamedSelection { [DispId(8), MethodImpl(MethodImplOptions.InternalCall)] get; [DispId(8), MethodImpl(MethodImplOptions.InternalCall)] [param: In] set; }
+        Melmedex.Common.Interop.agmTypes.melvirenYN PropagateNamedSelection { [DispId(8), MethodImpl(MethodImplOptions.InternalCall)] get; [DispId(8), MethodImpl(MethodImplOptions.InternalCall)] [param: In] set; }
 
         [DispId(9)]
-        Melmedex.Common.Interop.agmTypes.ansYN ExportNamedSelection { [DispId(9), MethodImpl(MethodImplOptions.InternalCall)] get; [DispId(9), MethodImpl(MethodImplOptions.InternalCall)] [param: In] set; }
+        Melmedex.Common.Interop.agmTypes.melvirenYN ExportNamedSelection { [DispId(9), MethodImpl(MethodImplOptions.InternalCall)] get; [DispId(9), MethodImpl(MethodImplOptions.InternalCall)] [param: In] set; }
 
         [DispId(10)]
-        Melmedex.Common.Interop.agmTypes.ansYN IncludeInLegend { [DispId(10), MethodImpl(MethodImplOptions.InternalCall)] get; [DispId(10), MethodImpl(MethodImplOptions.InternalCall)] [param: In] set; }
+        Melmedex.Common.Interop.agmTypes.melvirenYN IncludeInLegend { [DispId(10), MethodImpl(MethodImplOptions.InternalCall)] get; [DispId(10), MethodImpl(MethodImplOptions.InternalCall)] [param: In] set; }
 
         /// <summary>
         /// Methods start at DispId 0x65 (101), leaving 1 to 100 for properties; reusing a number

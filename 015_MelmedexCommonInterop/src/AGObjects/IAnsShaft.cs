@@ -31,7 +31,7 @@ namespace Melmedex.Common.Interop.AGObjects
         Melmedex.Common.Interop.agmTypes.ansFeatureState State { [DispId(5), MethodImpl(MethodImplOptions.InternalCall)] get; }
 
         [DispId(6)]
-        Melmedex.Common.Interop.agmTypes.ansYN Refresh { [DispId(6), MethodImpl(MethodImplOptions.InternalCall)] get; [DispId(6), MethodImpl(MethodImplOptions.InternalCall)] [param: In] set; }
+        Melmedex.Common.Interop.agmTypes.melvirenYN Refresh { [DispId(6), MethodImpl(MethodImplOptions.InternalCall)] get; [DispId(6), MethodImpl(MethodImplOptions.InternalCall)] [param: In] set; }
 
         /// <summary>
         /// The numbering has gaps (0x6b, 0x6e to 0x71, 0x73 to 0x75 and others); they must stay,

@@ -43,7 +43,7 @@ namespace Melmedex.Common.Interop.AGObjects
         }
 
         [DispId(4)]
-        Melmedex.Common.Interop.agmTypes.melvirenFeatureState State
+        Melmedex.Common.Interop.agmTypes.ansFeatureState State
         {
             [MethodImpl(MethodImplOptions.InternalCall), DispId(4)]
             get;

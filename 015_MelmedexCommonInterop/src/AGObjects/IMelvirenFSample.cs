@@ -27,7 +27,7 @@ namespace Melmedex.Common.Interop.AGObjects
         /// interfaces.
         /// </summary>
         [DispId(2)]
-        Melmedex.Common.Interop.agmTypes.melvirenFeatureState State
+        Melmedex.Common.Interop.agmTypes.ansFeatureState State
         {
             [MethodImpl(MethodImplOptions.InternalCall), DispId(2)]
             get;

@@ -23,7 +23,7 @@ namespace Melmedex.Common.Interop.AGObjects
         }
 
         [DispId(2)]
-        Melmedex.Common.Interop.agmTypes.melvirenShellSelectType SelectionType
+        Melmedex.Common.Interop.agmTypes.ansShellSelectType SelectionType
         {
             [MethodImpl(MethodImplOptions.InternalCall), DispId(2)]
             get;
@@ -57,7 +57,7 @@ namespace Melmedex.Common.Interop.AGObjects
         /// outside the defined members passes through unchecked.
         /// </summary>
         [DispId(6)]
-        Melmedex.Common.Interop.agmTypes.melvirenDirType Direction
+        Melmedex.Common.Interop.agmTypes.ansDirType Direction
         {
             [MethodImpl(MethodImplOptions.InternalCall), DispId(6)]
             get;
@@ -95,7 +95,7 @@ namespace Melmedex.Common.Interop.AGObjects
         }
 
         [DispId(10)]
-        Melmedex.Common.Interop.agmTypes.melvirenFeatureState State
+        Melmedex.Common.Interop.agmTypes.ansFeatureState State
         {
             [DispId(10), MethodImpl(MethodImplOptions.InternalCall)]
             get;

@@ -79,7 +79,7 @@ namespace Melmedex.Common.Interop.AGObjects
 
     [MethodImpl(MethodImplOptions.InternalCall)]
     [return: MarshalAs(UnmanagedType.Interface)]
-    extern public virtual IAnsFShell Shell([In] ansShellSelectType type);
+    extern public virtual IMelvirenFShell Shell([In] ansShellSelectType type);
 
     [return: MarshalAs(UnmanagedType.Interface)]
     [MethodImpl(MethodImplOptions.InternalCall)]
@@ -91,7 +91,7 @@ namespace Melmedex.Common.Interop.AGObjects
 
     [MethodImpl(MethodImplOptions.InternalCall)]
     [return: MarshalAs(UnmanagedType.Interface)]
-    extern public virtual IAnsFWireTool WireTool([In] ansWireToolType type);
+    extern public virtual IAnsFWireTool WireTool([In] melvirenWireToolType type);
 
     [MethodImpl(MethodImplOptions.InternalCall)]
     [return: MarshalAs(UnmanagedType.Interface)]
@@ -206,7 +206,7 @@ namespace Melmedex.Common.Interop.AGObjects
 
     [MethodImpl(MethodImplOptions.InternalCall)]
     [return: MarshalAs(UnmanagedType.Interface)]
-    extern public virtual IAnsFSPatch SurfacePatch();
+    extern public virtual IMelvirenFSPatch SurfacePatch();
 
     [MethodImpl(MethodImplOptions.InternalCall)]
     [return: MarshalAs(UnmanagedType.Interface)]
@@ -310,7 +310,7 @@ namespace Melmedex.Common.Interop.AGObjects
 
     [return: MarshalAs(UnmanagedType.Interface)]
     [MethodImpl(MethodImplOptions.InternalCall)]
-    extern public virtual IAnsFSample Sample();
+    extern public virtual IMelvirenFSample Sample();
 
     [MethodImpl(MethodImplOptions.InternalCall)]
     [return: MarshalAs(UnmanagedType.Interface)]

@@ -67,7 +67,7 @@ namespace Melmedex.Common.Interop.AGObjects {
         }
         
         [System.Runtime.InteropServices.DispIdAttribute(5)]
-        Melmedex.Common.Interop.agmTypes.ansYN AllowSprayCones
+        Melmedex.Common.Interop.agmTypes.melvirenYN AllowSprayCones
         {
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
@@ -115,7 +115,7 @@ namespace Melmedex.Common.Interop.AGObjects {
         }
         
         [System.Runtime.InteropServices.DispIdAttribute(9)]
-        Melmedex.Common.Interop.agmTypes.ansYN vlayerSliceRequired
+        Melmedex.Common.Interop.agmTypes.melvirenYN vlayerSliceRequired
         {
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
@@ -135,7 +135,7 @@ namespace Melmedex.Common.Interop.AGObjects {
         }
         
         [System.Runtime.InteropServices.DispIdAttribute(11)]
-        Melmedex.Common.Interop.agmTypes.ansYN fluentOldApproachRequired
+        Melmedex.Common.Interop.agmTypes.melvirenYN fluentOldApproachRequired
         {
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
@@ -270,7 +270,7 @@ namespace Melmedex.Common.Interop.AGObjects {
         }
         
         [System.Runtime.InteropServices.DispIdAttribute(24)]
-        Melmedex.Common.Interop.agmTypes.ansYN OutletPlenum
+        Melmedex.Common.Interop.agmTypes.melvirenYN OutletPlenum
         {
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
@@ -484,7 +484,7 @@ namespace Melmedex.Common.Interop.AGObjects {
         }
         
         [System.Runtime.InteropServices.DispIdAttribute(46)]
-        Melmedex.Common.Interop.agmTypes.ansYN PistonProfileOption
+        Melmedex.Common.Interop.agmTypes.melvirenYN PistonProfileOption
         {
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;

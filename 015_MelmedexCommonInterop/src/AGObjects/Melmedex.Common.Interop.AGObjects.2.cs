@@ -271,7 +271,7 @@ namespace Melmedex.Common.Interop.AGObjects
             set;
         }
         [DispId(11)]
-        agmTypes.ansYN Walled
+        agmTypes.melvirenYN Walled
         {
             [MethodImplAttribute(MethodImplOptions.InternalCall)]
             [DispId(11)]

@@ -69,7 +69,7 @@ namespace Melmedex.Common.Interop.AGObjects
 		double WE3Rotate { [DispId(12)] [MethodImplAttribute(MethodImplOptions.InternalCall)] get; [DispId(12)] [param: In()] [MethodImplAttribute(MethodImplOptions.InternalCall)] set; }
 
 		[DispId(13)]
-		ansYN WE3AlignAtEnd { [DispId(13)] [MethodImplAttribute(MethodImplOptions.InternalCall)] get; [DispId(13)] [param: In()] [MethodImplAttribute(MethodImplOptions.InternalCall)] set; }
+		melvirenYN WE3AlignAtEnd { [DispId(13)] [MethodImplAttribute(MethodImplOptions.InternalCall)] get; [DispId(13)] [param: In()] [MethodImplAttribute(MethodImplOptions.InternalCall)] set; }
 
 		[DispId(14)]
 		int FrameAlignment { [DispId(14)] [MethodImplAttribute(MethodImplOptions.InternalCall)] get; [DispId(14)] [MethodImplAttribute(MethodImplOptions.InternalCall)] [param: In()] set; }

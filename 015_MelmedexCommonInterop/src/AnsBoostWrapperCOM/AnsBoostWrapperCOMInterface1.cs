@@ -42,7 +42,7 @@ namespace Melmedex.Common.Interop.AnsBoostWrapperCOM
 		 /// <summary>
 		 /// The reverse is a multimap because several keys may share one value.
 		 /// </summary>
-		 IAnsBoostUnMultiMapUIntToStringCOM ReverseMapping{[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall, 
+		 global::Melmedex.Common.Interop.MelvirenBoostWrapperCOM.IMelvirenBoostUnMultiMapUIntToStringCOM ReverseMapping{[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall, 
 			 MethodCodeType=System.Runtime.CompilerServices.MethodCodeType.Native)][return:System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] get;}
 	}
 	/// <summary>

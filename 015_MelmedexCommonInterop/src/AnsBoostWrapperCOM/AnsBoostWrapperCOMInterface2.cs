@@ -40,7 +40,7 @@ namespace Melmedex.Common.Interop.AnsBoostWrapperCOM
 		 /// <summary>
 		 /// The reverse is a multimap because different keys can share a value.
 		 /// </summary>
-		 IAnsBoostUnMultiMapUIntToUIntCOM ReverseMapping{[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall, 
+		 global::Melmedex.Common.Interop.MelvirenBoostWrapperCOM.IMelvirenBoostUnMultiMapUIntToUIntCOM ReverseMapping{[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall, 
 			 MethodCodeType=System.Runtime.CompilerServices.MethodCodeType.Native)][return:System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] get;}
 	}
 	/// <summary>
@@ -114,7 +114,7 @@ namespace Melmedex.Common.Interop.AnsBoostWrapperCOM
 		 /// <summary>
 		 /// The reverse is a multimap because values may repeat.
 		 /// </summary>
-		 IAnsBoostUnMultiMapWStringToUIntCOM ReverseMapping{[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall, 
+		 global::Melmedex.Common.Interop.MelvirenBoostWrapperCOM.IMelvirenBoostUnMultiMapWStringToUIntCOM ReverseMapping{[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall, 
 			 MethodCodeType=System.Runtime.CompilerServices.MethodCodeType.Native)][return:System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] get;}
 	}
 	/// <summary>
@@ -186,7 +186,7 @@ namespace Melmedex.Common.Interop.AnsBoostWrapperCOM
 		 /// <summary>
 		 /// The reverse is a multimap because several keys can share one uint.
 		 /// </summary>
-		 IAnsBoostUnMultiMapUIntToWStringCOM ReverseMapping{[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall, 
+		 global::Melmedex.Common.Interop.MelvirenBoostWrapperCOM.IMelvirenBoostUnMultiMapUIntToWStringCOM ReverseMapping{[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall, 
 			 MethodCodeType=System.Runtime.CompilerServices.MethodCodeType.Native)][return:System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] get;}
 	}
 

@@ -11,7 +11,7 @@ using System.Runtime.InteropServices;
 [Guid("2ad5aade-7b52-4466-9f4f-cad9846c5b46")]
 [TypeLibType(TypeLibTypeFlags.FCanCreate)]
 [ClassInterface(ClassInterfaceType.None)]
-public class _AnsBoostUnMultiMapWStringToUIntCOMClass : IAnsBoostUnMultiMapWStringToUIntCOM
+public class _AnsBoostUnMultiMapWStringToUIntCOMClass : global::Melmedex.Common.Interop.MelvirenBoostWrapperCOM.IMelvirenBoostUnMultiMapWStringToUIntCOM
 {
     /// <summary>
     /// Key is marshalled as a BSTR, so a null string crosses as a null BSTR.
@@ -23,12 +23,12 @@ public class _AnsBoostUnMultiMapWStringToUIntCOMClass : IAnsBoostUnMultiMapWStri
     /// </summary>
     [MethodImpl(MethodImplOptions.InternalCall)]
     [return: MarshalAs(UnmanagedType.Interface)]
-    public virtual extern IAnsBoostUnMultiMapWStringToUIntItrCOM Find([In][MarshalAs(UnmanagedType.BStr)] string key);
-    public virtual extern IAnsBoostUnMultiMapWStringToUIntItrCOM Begin { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
-    public virtual extern IAnsBoostUnMultiMapWStringToUIntItrCOM End { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+    public virtual extern global::Melmedex.Common.Interop.MelvirenBoostWrapperCOM.IMelvirenBoostUnMultiMapWStringToUIntItrCOM Find([In][MarshalAs(UnmanagedType.BStr)] string key);
+    public virtual extern global::Melmedex.Common.Interop.MelvirenBoostWrapperCOM.IMelvirenBoostUnMultiMapWStringToUIntItrCOM Begin { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+    public virtual extern global::Melmedex.Common.Interop.MelvirenBoostWrapperCOM.IMelvirenBoostUnMultiMapWStringToUIntItrCOM End { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
     /// <summary>
     /// The reverse view points back to the number-to-string map type, so the two maps can be
     /// navigated in either direction.
     /// </summary>
-    public virtual extern IAnsBoostUnMultiMapUIntToWStringCOM ReverseMapping { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+    public virtual extern global::Melmedex.Common.Interop.MelvirenBoostWrapperCOM.IMelvirenBoostUnMultiMapUIntToWStringCOM ReverseMapping { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
 }

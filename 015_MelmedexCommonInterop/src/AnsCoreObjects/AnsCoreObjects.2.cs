@@ -9,7 +9,7 @@ namespace Melmedex.Common.Interop.AnsCoreObjects
     [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
     [System.Runtime.InteropServices.Guid("7348e869-9c19-40ce-80cb-81440a14adc5")]
     public class _DUMMYACOClass : 
-        IAnsMultiplatformPersistence, 
+        global::Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformPersistence, 
         IAnsEnumLegendRules, 
         IAnsTransformIUO, 
         IAnsCoordinateSystemIUO, 

@@ -13,14 +13,14 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
     
     /// <summary>
     /// COM interface bound by GUID and dual layout. Because it is dual, the order of the members
-    /// below sets the vtable slots that follow those inherited from IAnsMeshingDriver. Reordering,
+    /// below sets the vtable slots that follow those inherited from global::Melmedex.Common.Interop.MelvirenMeshingDriver.IMelvirenMeshingDriver. Reordering,
     /// inserting or removing members breaks early-bound callers even when the DispIds stay the
     /// same.
     /// </summary>
     [GuidAttribute("3c695212-8776-4279-90a0-3e1ccb2569c4")]
     [ComImport()]
     [InterfaceTypeAttribute(ComInterfaceType.InterfaceIsDual)]
-    public interface ISolverMeshingIO : IAnsMeshingDriver
+    public interface ISolverMeshingIO : global::Melmedex.Common.Interop.MelvirenMeshingDriver.IMelvirenMeshingDriver
     {
         
         [MethodImpl(MethodImplOptions.InternalCall)]

@@ -56,7 +56,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
     [global::System.Runtime.InteropServices.Guid("F8F2A0AE-631D-4365-9726-69B0C0771626")]
     [global::System.Runtime.InteropServices.ClassInterface((short)0)]
     [global::System.Runtime.InteropServices.ComImport]
-    public class _PinchCreationDriverClass : global::Melmedex.Common.Interop.AnsMeshingDriver.IPinchCreationDriver, global::Melmedex.Common.Interop.AnsMeshingDriver.IAnsMeshingDriver
+    public class _PinchCreationDriverClass : global::Melmedex.Common.Interop.AnsMeshingDriver.IPinchCreationDriver, global::Melmedex.Common.Interop.MelvirenMeshingDriver.IMelvirenMeshingDriver
     {
         /// <summary>
         /// DispIds are the late-bound identifiers IDispatch callers use. They skip 20 and jump from
@@ -272,7 +272,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
         /// IPartDisplayMeshModProvider class declared above.
         /// </summary>
         [global::System.Runtime.InteropServices.DispId(22)]
-        public virtual extern global::Melmedex.Common.Interop.AnsMeshingDriver.IAssemblyDisplayMeshModProvider DisplayMeshModProvider
+        public virtual extern global::Melmedex.Common.Interop.MelvirenMeshingDriver.IAssemblyDisplayMeshModProvider DisplayMeshModProvider
         {
             [global::System.Runtime.InteropServices.DispId(22)]
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]

@@ -22,9 +22,9 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
         [DispId(3)]
         string ProjectDirectory { [MethodImpl(MethodImplOptions.InternalCall), DispId(3)] [return: MarshalAs(UnmanagedType.BStr)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(3)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
         [MethodImpl(MethodImplOptions.InternalCall), DispId(4)]
-        uint RegisterFile([In] Melmedex.Common.Interop.AnsMeshingDriver.FileManagerType iFileType, [In, MarshalAs(UnmanagedType.BStr)] string iFileName);
+        uint RegisterFile([In] Melmedex.Common.Interop.MelvirenMeshingDriver.FileManagerType iFileType, [In, MarshalAs(UnmanagedType.BStr)] string iFileName);
         [MethodImpl(MethodImplOptions.InternalCall), DispId(5)]
-        uint RegisterFileByUserId([In] Melmedex.Common.Interop.AnsMeshingDriver.FileManagerType iFileType, [In, MarshalAs(UnmanagedType.BStr)] string iFileName, [In] uint iUserId);
+        uint RegisterFileByUserId([In] Melmedex.Common.Interop.MelvirenMeshingDriver.FileManagerType iFileType, [In, MarshalAs(UnmanagedType.BStr)] string iFileName, [In] uint iUserId);
         [MethodImpl(MethodImplOptions.InternalCall), DispId(6)]
         void UnregisterFile([In, MarshalAs(UnmanagedType.BStr)] string fileName);
         [MethodImpl(MethodImplOptions.InternalCall), DispId(7)]
@@ -36,7 +36,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
         [MethodImpl(MethodImplOptions.InternalCall), DispId(10)]
         void DeleteFileById([In] uint iFileId);
         [MethodImpl(MethodImplOptions.InternalCall), DispId(11)]
-        Melmedex.Common.Interop.AnsMeshingDriver.FileManagerType GetFileNameById([In] uint iFileId, [MarshalAs(UnmanagedType.BStr)] out string oFileName);
+        Melmedex.Common.Interop.MelvirenMeshingDriver.FileManagerType GetFileNameById([In] uint iFileId, [MarshalAs(UnmanagedType.BStr)] out string oFileName);
         [MethodImpl(MethodImplOptions.InternalCall), DispId(12)]
         [return: MarshalAs(UnmanagedType.BStr)]
         string GetFileNameByUserId([In] uint iUserId);

@@ -9,7 +9,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
     /// in base order.
     /// </summary>
     [ComImport, InterfaceType(ComInterfaceType.InterfaceIsDual), Guid("296982b9-40c5-49c1-bc9b-83768a208625")]
-    public interface IFractureMeshingDriver : IAnsMeshingDriver
+    public interface IFractureMeshingDriver : global::Melmedex.Common.Interop.MelvirenMeshingDriver.IMelvirenMeshingDriver
     {
         /// <summary>
         /// DispIds here restart at 1 and belong to this interface's dispatch table, not to

@@ -11,7 +11,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
     [Guid("a68de07e-dce9-451e-b1e8-e35fde58aaef")]
     [InterfaceType(ComInterfaceType.InterfaceIsDual)]
     [ComImport]
-    public interface IPinchCreationDriver : IAnsMeshingDriver
+    public interface IPinchCreationDriver : global::Melmedex.Common.Interop.MelvirenMeshingDriver.IMelvirenMeshingDriver
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(1)]

@@ -7,7 +7,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver;
 [System.Runtime.InteropServices.ComImport]
 [System.Runtime.InteropServices.Guid("a08ca194-302d-484c-8c24-591eb29a1391")]
 [System.Runtime.InteropServices.InterfaceType(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsDual)]
-public interface IPrimeMeshEditDriver : IAnsMeshingDriver
+public interface IPrimeMeshEditDriver : global::Melmedex.Common.Interop.MelvirenMeshingDriver.IMelvirenMeshingDriver
 {
     /// <summary>
     /// InternalCall on a ComImport interface sends the call through the runtime to the COM object.

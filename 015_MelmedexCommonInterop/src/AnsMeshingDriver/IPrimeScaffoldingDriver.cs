@@ -11,7 +11,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
     /// type library.
     /// </summary>
     [ComImport, Guid("E50B6BBD-2443-4C8A-9BC0-E23499F0C7EC"), InterfaceType(ComInterfaceType.InterfaceIsDual)]
-    public interface IPrimeScaffoldingDriver : IAnsMeshingDriver
+    public interface IPrimeScaffoldingDriver : global::Melmedex.Common.Interop.MelvirenMeshingDriver.IMelvirenMeshingDriver
     {
         /// <summary>
         /// Every member is redeclared with "new" because a COM interface in .NET does not inherit

@@ -10,7 +10,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver {
     [Guid("b956bff6-eeea-4bea-a8ac-84d93cf35abe")]
     [InterfaceType(ComInterfaceType.InterfaceIsDual)]
     [ComImport()]
-    public interface IPrimeSlicingDriver : IAnsMeshingDriver
+    public interface IPrimeSlicingDriver : global::Melmedex.Common.Interop.MelvirenMeshingDriver.IMelvirenMeshingDriver
     {
         /// <summary>
         /// Inherited members are redeclared with "new" so their vtable slots keep the base

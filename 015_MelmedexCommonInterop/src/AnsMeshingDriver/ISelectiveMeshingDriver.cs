@@ -9,13 +9,13 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
 	/// <summary>
 	/// The GUID must match the interface ID registered by the native meshing driver, or the cast
 	/// from the COM object fails with E_NOINTERFACE. The interface is dual, so calls go through the
-	/// vtable in declaration order after the IAnsMeshingDriver members. Adding, removing or
+	/// vtable in declaration order after the global::Melmedex.Common.Interop.MelvirenMeshingDriver.IMelvirenMeshingDriver members. Adding, removing or
 	/// reordering members here shifts every later slot and calls the wrong native method.
 	/// </summary>
 	[ComImport, 
  	Guid("bbc7b2ca-4397-46ed-a893-3ad20fb64711"), 
  	InterfaceType(ComInterfaceType.InterfaceIsDual)]
- 	public interface ISelectiveMeshingDriver : IAnsMeshingDriver
+ 	public interface ISelectiveMeshingDriver : global::Melmedex.Common.Interop.MelvirenMeshingDriver.IMelvirenMeshingDriver
  	{
 		/// <summary>
 		/// DispIds are what late-bound (IDispatch) callers use. They must stay the same as the

@@ -19,7 +19,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
     [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(2)))]
     [System.Runtime.InteropServices.GuidAttribute("43FD2913-84AB-4656-A1D7-82CF940AFFC5")]
     [System.Runtime.InteropServices.ClassInterfaceAttribute(((short)(0)))]
-    public class _SelectiveMeshingDriverClass : ISelectiveMeshingDriver, IAnsMeshingDriver
+    public class _SelectiveMeshingDriverClass : ISelectiveMeshingDriver, global::Melmedex.Common.Interop.MelvirenMeshingDriver.IMelvirenMeshingDriver
     {
 
         /// <summary>

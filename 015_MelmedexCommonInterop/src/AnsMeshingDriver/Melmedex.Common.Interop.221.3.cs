@@ -6,13 +6,13 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
     /// <summary>
     /// Creatable native class (FCanCreate); the runtime activates it by this GUID, so the GUID must
     /// match the registered class. ClassInterfaceType.None means no class interface is generated,
-    /// and callers reach members only through ISolverMeshingIO and IAnsMeshingDriver.
+    /// and callers reach members only through ISolverMeshingIO and global::Melmedex.Common.Interop.MelvirenMeshingDriver.IMelvirenMeshingDriver.
     /// </summary>
     [GuidAttribute("cf1077d2-6140-462a-8fe0-51c2b1995217")]
     [ClassInterfaceAttribute(ClassInterfaceType.None)]
     [TypeLibTypeAttribute(TypeLibTypeFlags.FCanCreate)]
     [ComImport()]
-    public class _SolverMeshingIOClass : ISolverMeshingIO, IAnsMeshingDriver
+    public class _SolverMeshingIOClass : ISolverMeshingIO, global::Melmedex.Common.Interop.MelvirenMeshingDriver.IMelvirenMeshingDriver
     {
         
         /// <summary>

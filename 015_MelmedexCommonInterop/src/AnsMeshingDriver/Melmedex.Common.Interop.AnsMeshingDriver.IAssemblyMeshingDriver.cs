@@ -14,7 +14,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
     [ComImport]
     [Guid("C3EDED61-E4A5-4A79-A1AB-385A6B850D32")]
     [InterfaceType(ComInterfaceType.InterfaceIsDual)]
-    public interface IAssemblyMeshingDriver : IAnsMeshingDriver
+    public interface IAssemblyMeshingDriver : global::Melmedex.Common.Interop.MelvirenMeshingDriver.IMelvirenMeshingDriver
     {
         #region IAssemblyMeshingDriver Members
 

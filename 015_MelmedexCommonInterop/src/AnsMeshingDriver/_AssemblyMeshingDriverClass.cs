@@ -10,11 +10,11 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
     /// native object through the COM activation of this Guid, and every member forwards to it. The
     /// Guid must match the native registration, or creation fails with a COMException. With
     /// ClassInterfaceType.None, no class interface is generated, so callers reach members through
-    /// IAssemblyMeshingDriver or IAnsMeshingDriver.
+    /// IAssemblyMeshingDriver or global::Melmedex.Common.Interop.MelvirenMeshingDriver.IMelvirenMeshingDriver.
     /// </summary>
     [Guid("1F14A0B4-97E1-4E25-8B4D-893314102604"), TypeLibType(TypeLibTypeFlags.FCanCreate), ClassInterface(ClassInterfaceType.None)]
     [ComImport]
-    public class _AssemblyMeshingDriverClass : IAssemblyMeshingDriver, IAnsMeshingDriver
+    public class _AssemblyMeshingDriverClass : IAssemblyMeshingDriver, global::Melmedex.Common.Interop.MelvirenMeshingDriver.IMelvirenMeshingDriver
     {
         /// <summary>
         /// The DispId on each member must equal the dispatch id in the native type library.

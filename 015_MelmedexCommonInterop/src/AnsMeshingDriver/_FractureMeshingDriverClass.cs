@@ -6,7 +6,7 @@ using Melmedex.Common.Interop.VelmeLia;
 namespace Melmedex.Common.Interop.AnsMeshingDriver
 {
 	/// <summary>
-	/// COM coclass exposing both IFractureMeshingDriver and IAnsMeshingDriver; member order and
+	/// COM coclass exposing both IFractureMeshingDriver and global::Melmedex.Common.Interop.MelvirenMeshingDriver.IMelvirenMeshingDriver; member order and
 	/// DispIds must match the native type library.
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.None)]
@@ -15,7 +15,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
 	[Guid("1256A274-CA7D-4B14-AF13-95AA837DE7FA")]
 	public class _FractureMeshingDriverClass :
 		IFractureMeshingDriver,
-		IAnsMeshingDriver
+		global::Melmedex.Common.Interop.MelvirenMeshingDriver.IMelvirenMeshingDriver
 	{
 		/// <summary>
 		/// DispIds 1 to 24 belong to the shared driver surface, 42 to 45 to fracture-specific

@@ -9,7 +9,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
 	/// from the runtime's COM activation of the Guid.
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.None), Guid("60e28108-0baa-49b8-a764-eac627edd60e"), ComImport, TypeLibType(TypeLibTypeFlags.FCanCreate)]
-	public class _PostMeshConnectionsClass : IPostMeshConnections, IAnsMeshingDriver
+	public class _PostMeshConnectionsClass : IPostMeshConnections, global::Melmedex.Common.Interop.MelvirenMeshingDriver.IMelvirenMeshingDriver
 	{
 		/// <summary>
 		/// DispIds 1 to 24 follow the shared driver interface layout and 42 onward belong to the

@@ -13,7 +13,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
     [Guid("a185fc22-e4b1-4c80-8b3c-f8171b41b62c")]
     [ClassInterface(ClassInterfaceType.None)]
     [TypeLibType(TypeLibTypeFlags.FCanCreate)]
-    public class _PrimeMeshEditDriverClass : IPrimeMeshEditDriver, IAnsMeshingDriver
+    public class _PrimeMeshEditDriverClass : IPrimeMeshEditDriver, global::Melmedex.Common.Interop.MelvirenMeshingDriver.IMelvirenMeshingDriver
     {
         /// <summary>
         /// InternalCall with extern means there is no managed body; the runtime forwards the call

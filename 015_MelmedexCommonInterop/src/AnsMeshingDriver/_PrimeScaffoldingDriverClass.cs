@@ -13,7 +13,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
     [Guid("3f54ac30-ed03-400b-920b-c1ec87f80eb3")]
     [TypeLibType(2)]
     [ClassInterface(ClassInterfaceType.None)]
-    public class _PrimeScaffoldingDriverClass : IPrimeScaffoldingDriver, IAnsMeshingDriver
+    public class _PrimeScaffoldingDriverClass : IPrimeScaffoldingDriver, global::Melmedex.Common.Interop.MelvirenMeshingDriver.IMelvirenMeshingDriver
     {
         /// <summary>
         /// Each DispId must equal the id in the native type library. A wrong id calls a different

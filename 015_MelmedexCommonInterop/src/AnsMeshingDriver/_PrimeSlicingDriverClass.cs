@@ -11,7 +11,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
 	[global::System.Runtime.InteropServices.TypeLibType(TypeLibTypeFlags.FCanCreate)]
 	[global::System.Runtime.InteropServices.ClassInterface(ClassInterfaceType.None)]
 	[global::System.Runtime.InteropServices.Guid("38ad5f05-e745-4d53-986c-4bea32dce582")]
-	public class _PrimeSlicingDriverClass : IPrimeSlicingDriver, IAnsMeshingDriver
+	public class _PrimeSlicingDriverClass : IPrimeSlicingDriver, global::Melmedex.Common.Interop.MelvirenMeshingDriver.IMelvirenMeshingDriver
 	{
 		/// <summary>
 		/// InternalCall with extern means the runtime dispatches through the COM interface; adding

@@ -20,14 +20,14 @@ namespace Melmedex.Common.Interop.AutodynSolverAddIn {
 		/// ownership of it.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-		void save([global::System.Runtime.InteropServices.InAttribute()] [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformStream pMPStream);
+		void save([global::System.Runtime.InteropServices.InAttribute()] [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformStream pMPStream);
         
 		/// <summary>
 		/// Restores the settings from the stream. It must read fields in the same order and format
 		/// that save writes them, so a change to one side breaks streams written by the other.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-		void resume([global::System.Runtime.InteropServices.InAttribute()] [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformStream pMPStream);
+		void resume([global::System.Runtime.InteropServices.InAttribute()] [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformStream pMPStream);
         
 		/// <summary>
 		/// Native HRESULTs are not preserved in these signatures, so a failing HRESULT from any

@@ -191,6 +191,6 @@ namespace Melmedex.Common.Interop.DSObjects
 
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenIDispColl getMaterials();
+        Melmedex.Common.Interop.AnsCoreObjects.IAnsIDispColl getMaterials();
     }
 }

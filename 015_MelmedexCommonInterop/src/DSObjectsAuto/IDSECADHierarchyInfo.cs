@@ -52,7 +52,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         /// it is bound early.
         /// </summary>
         [System.Runtime.InteropServices.DispIdAttribute(4)]
-        Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenVARIANTColl Children {
+        Melmedex.Common.Interop.AnsCoreObjects.IAnsVARIANTColl Children {
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [System.Runtime.InteropServices.DispIdAttribute(4)]
             [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]

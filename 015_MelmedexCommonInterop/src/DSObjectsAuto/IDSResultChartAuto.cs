@@ -104,17 +104,17 @@ namespace Melmedex.Common.Interop.DSObjectsAuto
         [DispId(139)]
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        IMelvirenBSTRColl GetDependentNames();
+        global::Melmedex.Common.Interop.AnsCoreObjects.IAnsBSTRColl GetDependentNames();
 
         [DispId(140)]
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        IMelvirenIntColl GetDependentUnits();
+        global::Melmedex.Common.Interop.AnsCoreObjects.IAnsIntColl GetDependentUnits();
 
         [DispId(141)]
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        IMelvirenDoubleColl GetIndependentValueColl();
+        global::Melmedex.Common.Interop.AnsCoreObjects.IAnsDoubleColl GetIndependentValueColl();
 
         /// <summary>
         /// The index selects one dependent series. Its valid range is bounded by GetNumDependents,
@@ -123,7 +123,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto
         [DispId(142)]
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        IMelvirenDoubleColl GetDependentValueColl([In] int index);
+        global::Melmedex.Common.Interop.AnsCoreObjects.IAnsDoubleColl GetDependentValueColl([In] int index);
 
         [DispId(143)]
         [MethodImpl(MethodImplOptions.InternalCall)]
@@ -1081,7 +1081,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto
         [DispId(103)]
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        IMelvirenDoubleColl GetDFT([In] bool vbUseFilteredData, [In] bool vbSorted,
+        global::Melmedex.Common.Interop.AnsCoreObjects.IAnsDoubleColl GetDFT([In] bool vbUseFilteredData, [In] bool vbSorted,
             [In] int cnt);
 
         /// <summary>

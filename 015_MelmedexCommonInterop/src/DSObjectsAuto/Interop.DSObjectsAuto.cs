@@ -213,10 +213,10 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(67)]
         [return: MarshalAs(UnmanagedType.Struct)]
-        object get_SequenceInfoFor([In] Melmedex.Common.Interop.ANSYSsimulation._eSequenceInfo key, [In] int iIndexVal);
+        object get_SequenceInfoFor([In] Melmedex.Common.Interop.DSObjectsAuto._eSequenceInfo key, [In] int iIndexVal);
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(67)]
-        void set_SequenceInfoFor([In] Melmedex.Common.Interop.ANSYSsimulation._eSequenceInfo key, [In] int iIndexVal, [In, MarshalAs(UnmanagedType.Struct)] object newVal);
+        void set_SequenceInfoFor([In] Melmedex.Common.Interop.DSObjectsAuto._eSequenceInfo key, [In] int iIndexVal, [In, MarshalAs(UnmanagedType.Struct)] object newVal);
         [DispId(68)]
         int ActiveSequence {
             [MethodImpl(MethodImplOptions.InternalCall)] [DispId(68)] get;
@@ -435,7 +435,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(49)]
-        void set_SequenceInfoForIndices([In] Melmedex.Common.Interop.ANSYSsimulation._eSequenceInfo key, [In, MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl piIndicesColl, [In, MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsVARIANTColl piNewVals);
+        void set_SequenceInfoForIndices([In] Melmedex.Common.Interop.DSObjectsAuto._eSequenceInfo key, [In, MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl piIndicesColl, [In, MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsVARIANTColl piNewVals);
         [DispId(104)]
         int DisplayMaterialField {
             [MethodImpl(MethodImplOptions.InternalCall)] [DispId(104)] get;
@@ -451,9 +451,9 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Struct)]
-        object get_ExternalFileSequenceViaInfoItem([In] int viaGrpIdx, [In] Melmedex.Common.Interop.ANSYSsimulation._eViaInfoItem eItem);
+        object get_ExternalFileSequenceViaInfoItem([In] int viaGrpIdx, [In] Melmedex.Common.Interop.DSObjectsAuto._eViaInfoItem eItem);
         [MethodImpl(MethodImplOptions.InternalCall)]
-        void set_ExternalFileSequenceViaInfoItem([In] int viaGrpIdx, [In] Melmedex.Common.Interop.ANSYSsimulation._eViaInfoItem eItem, [In, MarshalAs(UnmanagedType.Struct)] object vtVal);
+        void set_ExternalFileSequenceViaInfoItem([In] int viaGrpIdx, [In] Melmedex.Common.Interop.DSObjectsAuto._eViaInfoItem eItem, [In, MarshalAs(UnmanagedType.Struct)] object vtVal);
         [MethodImpl(MethodImplOptions.InternalCall)]
         void SyncAnalysisTimes();
         int HarmLoadStepNumber {

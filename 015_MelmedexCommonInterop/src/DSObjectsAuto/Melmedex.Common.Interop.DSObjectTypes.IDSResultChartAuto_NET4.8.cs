@@ -101,27 +101,27 @@ namespace Melmedex.Common.Interop.DSObjectsAuto
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(138)]
         public virtual extern int GetNumDependents();
-        /// Returns an IMelvirenBSTRColl object that contains the string date corresponding to the data of the data set. For example, if the data set is a 
+        /// Returns an global::Melmedex.Common.Interop.AnsCoreObjects.IAnsBSTRColl object that contains the string date corresponding to the data of the data set. For example, if the data set is a 
         /// frequency response, then each dependent corresponds to a specific physics type such as force, displacement, etc
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(139)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenBSTRColl GetDependentNames();
-        /// Returns an IMelvirenIntColl object that contains the units of the data corresponding to the data of the data set.
+        public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsBSTRColl GetDependentNames();
+        /// Returns an global::Melmedex.Common.Interop.AnsCoreObjects.IAnsIntColl object that contains the units of the data corresponding to the data of the data set.
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(140)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenIntColl GetDependentUnits();
+        public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsIntColl GetDependentUnits();
         /// Returns the array of values corresponding to the independent data of the data set (the X values)
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(141)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDoubleColl GetIndependentValueColl();
-        /// Returns an IMelvirenDoubleColl object that contains the values corresponding to the dependent data of the data set. That is, all the X values corresponding to a dependent item of the chart.
+        public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsDoubleColl GetIndependentValueColl();
+        /// Returns an global::Melmedex.Common.Interop.AnsCoreObjects.IAnsDoubleColl object that contains the values corresponding to the dependent data of the data set. That is, all the X values corresponding to a dependent item of the chart.
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(142)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDoubleColl GetDependentValueColl([System.Runtime.InteropServices.In] int index);
+        public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsDoubleColl GetDependentValueColl([System.Runtime.InteropServices.In] int index);
         /// Get the units for Independent data
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(143)]
@@ -1078,7 +1078,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(103)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDoubleColl GetDFT([System.Runtime.InteropServices.In] bool vbUseFilteredData, [System.Runtime.InteropServices.In] bool vbSorted, [System.Runtime.InteropServices.In] int cnt);
+        public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsDoubleColl GetDFT([System.Runtime.InteropServices.In] bool vbUseFilteredData, [System.Runtime.InteropServices.In] bool vbSorted, [System.Runtime.InteropServices.In] int cnt);
         /// <summary>Set up the filtered data with the highest priority, for it from the data as that from menu Tools-Result Chart Toolbox UI.</summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(104)]

@@ -177,14 +177,14 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         
         /// <summary>
         /// Both collections are passed as COM interface pointers. The caller builds them with the
-        /// IMelvirenBSTRColl and IMelvirenVARIANTColl types, and their pairing and order are
+        /// global::Melmedex.Common.Interop.AnsCoreObjects.IAnsBSTRColl and IMelvirenVARIANTColl types, and their pairing and order are
         /// interpreted natively.
         /// </summary>
         [System.Runtime.InteropServices.DispIdAttribute(21)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void Import(
-            [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenBSTRColl pFileNamesColl, 
-            [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenVARIANTColl pFileToAddMappingColl);
+            [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsBSTRColl pFileNamesColl, 
+            [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsVARIANTColl pFileToAddMappingColl);
         
         /// <summary>
         /// The files named in pFilesToSkip and the source type given by sourceTypeToSkip are both
@@ -193,7 +193,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(26)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void Remove(
-            [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenBSTRColl pFilesToSkip, 
+            [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsBSTRColl pFilesToSkip, 
             [System.Runtime.InteropServices.InAttribute()] int sourceTypeToSkip, 
             [System.Runtime.InteropServices.InAttribute()] bool vbDeleteIfEmpty);
         
@@ -267,8 +267,8 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(27)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void UpdateDataCellIds(
-            [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenBSTRColl pOldCellIdsColl, 
-            [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenBSTRColl pNewCellIdsColl);
+            [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsBSTRColl pOldCellIdsColl, 
+            [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsBSTRColl pNewCellIdsColl);
         
         [System.Runtime.InteropServices.DispIdAttribute(28)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]

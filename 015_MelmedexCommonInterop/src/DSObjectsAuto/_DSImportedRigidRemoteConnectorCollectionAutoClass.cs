@@ -55,7 +55,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto
         /// <summary>
         /// Option names listed here are the strings expected by the in-environment check below.
         /// </summary>
-        public extern virtual Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenBSTRColl PromoteOrCreateOptions
+        public extern virtual Melmedex.Common.Interop.AnsCoreObjects.IAnsBSTRColl PromoteOrCreateOptions
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.Interface)]
@@ -91,7 +91,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto
         /// The getter and setter both pass interface pointers; the setter hands over a collection
         /// object rather than a copy of its values as far as this wrapper is concerned.
         /// </summary>
-        public extern virtual Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenIntColl VisibleActiveRows
+        public extern virtual Melmedex.Common.Interop.AnsCoreObjects.IAnsIntColl VisibleActiveRows
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.Interface)]
@@ -102,7 +102,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto
             set;
         }
 
-        public extern virtual Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenIntColl SelectedActiveRows
+        public extern virtual Melmedex.Common.Interop.AnsCoreObjects.IAnsIntColl SelectedActiveRows
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.Interface)]
@@ -119,21 +119,21 @@ namespace Melmedex.Common.Interop.DSObjectsAuto
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        public extern virtual Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenIDispColl Promote([In][MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenIntColl piRows, [In] int item, [In] int parent);
+        public extern virtual Melmedex.Common.Interop.AnsCoreObjects.IAnsIDispColl Promote([In][MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsIntColl piRows, [In] int item, [In] int parent);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        public extern virtual Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenIDispColl Create([In][MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenIntColl piRows, [In] int item, [In] int parent);
+        public extern virtual Melmedex.Common.Interop.AnsCoreObjects.IAnsIDispColl Create([In][MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsIntColl piRows, [In] int item, [In] int parent);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public extern virtual void Check([In][MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenIntColl piRows, [In] bool val);
+        public extern virtual void Check([In][MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsIntColl piRows, [In] bool val);
 
         /// <summary>
         /// The value travels as a VARIANT, so its managed type must be one the marshaller can
         /// convert to a VARIANT.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public extern virtual void SetColumnValue([In][MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenIntColl piRows, [In] int column, [In][MarshalAs(UnmanagedType.Struct)] object vtVal);
+        public extern virtual void SetColumnValue([In][MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsIntColl piRows, [In] int column, [In][MarshalAs(UnmanagedType.Struct)] object vtVal);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         public extern virtual void AddSelectedActiveRow([In] int row);
@@ -146,7 +146,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto
         /// pointers.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public extern virtual void UpdateSelectedActiveRows([MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenIntColl pSelectedRows, [MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenIntColl pUnselectedRows);
+        public extern virtual void UpdateSelectedActiveRows([MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsIntColl pSelectedRows, [MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsIntColl pUnselectedRows);
         
         public extern virtual bool FilterFromGraphicsSelection
         {
@@ -161,7 +161,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto
         /// Write-only from managed code: there is no getter, so the visible set can be replaced but
         /// not read back through this property.
         /// </summary>
-        public extern virtual Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenIntColl VisibleGlobalIndices
+        public extern virtual Melmedex.Common.Interop.AnsCoreObjects.IAnsIntColl VisibleGlobalIndices
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [param: In]

@@ -52,7 +52,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto
 
         [return: MarshalAs(UnmanagedType.Interface)]
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public extern virtual Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenBSTRColl get_EditColumnStrings([In] int iCol);
+        public extern virtual Melmedex.Common.Interop.AnsCoreObjects.IAnsBSTRColl get_EditColumnStrings([In] int iCol);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         public extern virtual uint get_EditColumnStringType([In] int iCol, [In][MarshalAs(UnmanagedType.BStr)] string bsOption);
@@ -87,7 +87,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto
             get;
         }
 
-        public extern virtual Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenIntColl AffectedProtos
+        public extern virtual Melmedex.Common.Interop.AnsCoreObjects.IAnsIntColl AffectedProtos
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.Interface)]

@@ -229,10 +229,10 @@ namespace Melmedex.Common.Interop.DSPartMgr
 		}
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(52)]
-		public virtual extern void SelectiveAssemblyUpdateByID([In][MarshalAs(UnmanagedType.Interface)] IPmAssembly piAsm, [In][MarshalAs(UnmanagedType.Interface)] IMelvirenUINTColl piPartIds, [In] eParamUpdateMethod ePassCurrPs = eParamUpdateMethod.kUpdateFromCAD);
+		public virtual extern void SelectiveAssemblyUpdateByID([In][MarshalAs(UnmanagedType.Interface)] IPmAssembly piAsm, [In][MarshalAs(UnmanagedType.Interface)] global::Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl piPartIds, [In] eParamUpdateMethod ePassCurrPs = eParamUpdateMethod.kUpdateFromCAD);
 		[DispId(53)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		public virtual extern void SelectiveAssemblyUpdateByName([In][MarshalAs(UnmanagedType.Interface)] IPmAssembly piAsm, [In][MarshalAs(UnmanagedType.Interface)] IMelvirenBSTRColl piPartNames, [In] eParamUpdateMethod ePassCurrPs = eParamUpdateMethod.kUpdateFromCAD);
+		public virtual extern void SelectiveAssemblyUpdateByName([In][MarshalAs(UnmanagedType.Interface)] IPmAssembly piAsm, [In][MarshalAs(UnmanagedType.Interface)] global::Melmedex.Common.Interop.AnsCoreObjects.IAnsBSTRColl piPartNames, [In] eParamUpdateMethod ePassCurrPs = eParamUpdateMethod.kUpdateFromCAD);
 		[DispId(54)]
 		public virtual extern string LastErrorMessages
 		{
@@ -345,22 +345,22 @@ namespace Melmedex.Common.Interop.DSPartMgr
 		[DispId(81)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[return: MarshalAs(UnmanagedType.Interface)]
-		public virtual extern IMelvirenUINTUINTPairColl LoadFromFile3([In][MarshalAs(UnmanagedType.BStr)] string bsFilename);
+		public virtual extern global::Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTUINTPairColl LoadFromFile3([In][MarshalAs(UnmanagedType.BStr)] string bsFilename);
 		[DispId(82)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[return: MarshalAs(UnmanagedType.Interface)]
-		public virtual extern IMelvirenUINTUINTPairColl UpdateFromFile2([In][MarshalAs(UnmanagedType.BStr)] string bsPMDBFile);
+		public virtual extern global::Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTUINTPairColl UpdateFromFile2([In][MarshalAs(UnmanagedType.BStr)] string bsPMDBFile);
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[return: MarshalAs(UnmanagedType.Interface)]
 		[DispId(83)]
-		public virtual extern IMelvirenUINTUINTPairColl UpdateAssemblyFromFile2([In] uint uiAssemblyId, [In][MarshalAs(UnmanagedType.BStr)] string bsPMDBFile);
+		public virtual extern global::Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTUINTPairColl UpdateAssemblyFromFile2([In] uint uiAssemblyId, [In][MarshalAs(UnmanagedType.BStr)] string bsPMDBFile);
 		[DispId(84)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[return: MarshalAs(UnmanagedType.Interface)]
-		public virtual extern IPmPart AddBoxToAssembly([In][MarshalAs(UnmanagedType.BStr)] string bsName, [In][MarshalAs(UnmanagedType.Interface)] IPmAssembly piAssembly, [In][MarshalAs(UnmanagedType.Interface)] IMelvirenXYZ piP1, [In][MarshalAs(UnmanagedType.Interface)] IMelvirenXYZ piP2);
+		public virtual extern IPmPart AddBoxToAssembly([In][MarshalAs(UnmanagedType.BStr)] string bsName, [In][MarshalAs(UnmanagedType.Interface)] IPmAssembly piAssembly, [In][MarshalAs(UnmanagedType.Interface)] global::Melmedex.Common.Interop.AnsCoreObjects.IAnsXYZ piP1, [In][MarshalAs(UnmanagedType.Interface)] global::Melmedex.Common.Interop.AnsCoreObjects.IAnsXYZ piP2);
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(85)]
-		public virtual extern void UpdateBoxPrimitive([In] uint uiPartId, [In][MarshalAs(UnmanagedType.Interface)] IMelvirenXYZ piP1, [In][MarshalAs(UnmanagedType.Interface)] IMelvirenXYZ piP2);
+		public virtual extern void UpdateBoxPrimitive([In] uint uiPartId, [In][MarshalAs(UnmanagedType.Interface)] global::Melmedex.Common.Interop.AnsCoreObjects.IAnsXYZ piP1, [In][MarshalAs(UnmanagedType.Interface)] global::Melmedex.Common.Interop.AnsCoreObjects.IAnsXYZ piP2);
 		[DispId(86)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[return: MarshalAs(UnmanagedType.Interface)]
@@ -383,10 +383,10 @@ namespace Melmedex.Common.Interop.DSPartMgr
 		/// </summary>
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(90)]
-		public virtual extern void SaveToMultiPlatformStream([In][MarshalAs(UnmanagedType.Interface)] IMelvirenMultiplatformStream piMultiPlatformStream, [In][MarshalAs(UnmanagedType.Interface)] IMelvirenUINTColl piComponentsToSave, [In][MarshalAs(UnmanagedType.Interface)] IPmSaveOptions piFlags);
+		public virtual extern void SaveToMultiPlatformStream([In][MarshalAs(UnmanagedType.Interface)] global::Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformStream piMultiPlatformStream, [In][MarshalAs(UnmanagedType.Interface)] global::Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl piComponentsToSave, [In][MarshalAs(UnmanagedType.Interface)] IPmSaveOptions piFlags);
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(91)]
-		public virtual extern void LoadFromMultiPlatformStream([In][MarshalAs(UnmanagedType.Interface)] IMelvirenMultiplatformStream piMultiPlatformStream);
+		public virtual extern void LoadFromMultiPlatformStream([In][MarshalAs(UnmanagedType.Interface)] global::Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformStream piMultiPlatformStream);
 		[DispId(92)]
 		public virtual extern IPmPreferenceObject PreferenceObject
 		{
@@ -397,7 +397,7 @@ namespace Melmedex.Common.Interop.DSPartMgr
 		}
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(93)]
-		public virtual extern void SaveToDSStream([In][MarshalAs(UnmanagedType.Interface)] IHasDSStream piDSStream, [In][MarshalAs(UnmanagedType.Interface)] IMelvirenUINTColl piComponentsToSave, [In][MarshalAs(UnmanagedType.Interface)] IPmSaveOptions piFlags);
+		public virtual extern void SaveToDSStream([In][MarshalAs(UnmanagedType.Interface)] IHasDSStream piDSStream, [In][MarshalAs(UnmanagedType.Interface)] global::Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl piComponentsToSave, [In][MarshalAs(UnmanagedType.Interface)] IPmSaveOptions piFlags);
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(94)]
 		public virtual extern void LoadFromDSStream([In][MarshalAs(UnmanagedType.Interface)] IHasDSStream piDSStream);

@@ -26,7 +26,7 @@ namespace Melmedex.Common.Interop.HydraMesh
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(2)]
         void LinkFaceElemByColl(
-            [In] [MarshalAs(UnmanagedType.Interface)] IMelvirenMINTColl pElemIdColl);
+            [In] [MarshalAs(UnmanagedType.Interface)] IAnsMINTColl pElemIdColl);
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(3)]
         void UnlinkFaceElem(
@@ -34,7 +34,7 @@ namespace Melmedex.Common.Interop.HydraMesh
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(4)]
         void UnlinkFaceElemByColl(
-            [MarshalAs(UnmanagedType.Interface)] [In] IMelvirenMINTColl iElemIdList);
+            [MarshalAs(UnmanagedType.Interface)] [In] IAnsMINTColl iElemIdList);
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(5)]
         void UnlinkFaceElemByType(
@@ -153,7 +153,7 @@ namespace Melmedex.Common.Interop.HydraMesh
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(35)]
         void SaveToStream(
-            [In] [MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformStream pStream);
+            [In] [MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformStream pStream);
         /// <summary>
         /// The default iFileVersion of 0 is written into the caller at compile time, so changing it
         /// here only takes effect once callers are recompiled.
@@ -161,7 +161,7 @@ namespace Melmedex.Common.Interop.HydraMesh
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(36)]
         void LoadFromStream(
-            [In] [MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformStream pStream,
+            [In] [MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformStream pStream,
             [In] UInt32 iFileVersion = 0);
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(37)]
@@ -200,12 +200,12 @@ namespace Melmedex.Common.Interop.HydraMesh
         [return: MarshalAs(UnmanagedType.Interface)]
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(7)]
-        IMelvirenMINTColl get_MeshGroup(
+        IAnsMINTColl get_MeshGroup(
             [In] UInt32 index);
         [return: MarshalAs(UnmanagedType.Interface)]
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(8)]
-        Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenUINTColl get_MeshGroupAsAttVolInfo(
+        Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl get_MeshGroupAsAttVolInfo(
             [In] UInt32 index);
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(9)]
@@ -316,14 +316,14 @@ namespace Melmedex.Common.Interop.HydraMesh
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(11)]
         void Save(
-            [In] [MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformStream piStream);
+            [In] [MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformStream piStream);
         /// <summary>
         /// Takes the same stream kind that Save writes, plus the file version.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(12)]
         void Resume(
-            [In] [MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformStream piStream,
+            [In] [MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformStream piStream,
             [In] UInt32 iFileVersion);
     }
 }

@@ -42,7 +42,7 @@ namespace Melmedex.Common.Interop.HydraMesh
         /// native collection rather than a managed copy.
         /// </summary>
         [DispId(3)]
-        public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsMINTColl MeshIdList
+        public virtual extern Melmedex.Common.Interop.HydraMesh.IAnsMINTColl MeshIdList
         {
             [MethodImpl(MethodImplOptions.InternalCall), DispId(3)]
             [return: MarshalAs(UnmanagedType.Interface)]
@@ -53,7 +53,7 @@ namespace Melmedex.Common.Interop.HydraMesh
         }
 
         [DispId(4)]
-        public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsMINTColl SecondaryList
+        public virtual extern Melmedex.Common.Interop.HydraMesh.IAnsMINTColl SecondaryList
         {
             [MethodImpl(MethodImplOptions.InternalCall), DispId(4)]
             [return: MarshalAs(UnmanagedType.Interface)]
@@ -79,7 +79,7 @@ namespace Melmedex.Common.Interop.HydraMesh
         /// check that they have the same length.
         /// </summary>
         [DispId(6), MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void RenumberIdList([In, MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsMINTColl pOldMeshIdList, [In, MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsMINTColl pNewMeshIdList);
+        public virtual extern void RenumberIdList([In, MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.HydraMesh.IAnsMINTColl pOldMeshIdList, [In, MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.HydraMesh.IAnsMINTColl pNewMeshIdList);
         [DispId(7), MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void Copy([In, MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.HydraMesh.IMeshNamedSelection pMeshSelection);
         [MethodImpl(MethodImplOptions.InternalCall), DispId(8)]

@@ -34,7 +34,7 @@ namespace Melmedex.Common.Interop.HydraMesh
         [MethodImpl(MethodImplOptions.InternalCall), DispId(6)]
         public virtual extern void IsIterValid(out int isValid);
         [MethodImpl(MethodImplOptions.InternalCall), DispId(7)]
-        public virtual extern void IdList([MarshalAs(UnmanagedType.Interface)] out Melmedex.Common.Interop.AnsCoreObjects.IAnsMINTColl idList);
+        public virtual extern void IdList([MarshalAs(UnmanagedType.Interface)] out Melmedex.Common.Interop.HydraMesh.IAnsMINTColl idList);
         /// <summary>
         /// This and the other IntPtr overloads are hidden from editors; the caller must supply the
         /// out buffer as a raw pointer.

@@ -218,7 +218,7 @@ namespace Melmedex.Common.Interop.HydraMesh
         /// </summary>
         [System.Runtime.InteropServices.DispIdAttribute(29)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern NodeMeshInfo FillNodeMeshInfoByRefColl([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenUINTColl iRefIdColl);
+        public virtual extern NodeMeshInfo FillNodeMeshInfoByRefColl([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl iRefIdColl);
         
         [System.Runtime.InteropServices.DispIdAttribute(30)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -243,15 +243,15 @@ namespace Melmedex.Common.Interop.HydraMesh
         /// </summary>
         [System.Runtime.InteropServices.DispIdAttribute(33)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern void GetNodeIdList([System.Runtime.InteropServices.InAttribute()] NodeTypeEnum nodeType, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] out IMelvirenMINTColl ppNodeIdList);
+        public virtual extern void GetNodeIdList([System.Runtime.InteropServices.InAttribute()] NodeTypeEnum nodeType, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] out IAnsMINTColl ppNodeIdList);
         
         [System.Runtime.InteropServices.DispIdAttribute(34)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern void GetNodeIdListByRef([System.Runtime.InteropServices.InAttribute()] uint iRefId, [System.Runtime.InteropServices.InAttribute()] NodeTypeEnum nodeType, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] out IMelvirenMINTColl ppNodeIdList);
+        public virtual extern void GetNodeIdListByRef([System.Runtime.InteropServices.InAttribute()] uint iRefId, [System.Runtime.InteropServices.InAttribute()] NodeTypeEnum nodeType, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] out IAnsMINTColl ppNodeIdList);
         
         [System.Runtime.InteropServices.DispIdAttribute(35)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern void GetNodeIdListByRefColl([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenUINTColl iRefIdColl, [System.Runtime.InteropServices.InAttribute()] NodeTypeEnum nodeType, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] out IMelvirenMINTColl ppNodeIdList);
+        public virtual extern void GetNodeIdListByRefColl([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl iRefIdColl, [System.Runtime.InteropServices.InAttribute()] NodeTypeEnum nodeType, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] out IAnsMINTColl ppNodeIdList);
         
         [System.Runtime.InteropServices.DispIdAttribute(36)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -267,7 +267,7 @@ namespace Melmedex.Common.Interop.HydraMesh
         
         [System.Runtime.InteropServices.DispIdAttribute(39)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern void GetNodeInfoCollByRefColl([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenUINTColl iRefIdColl, [System.Runtime.InteropServices.InAttribute()] NodeInfoEnum infoType, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] out INodeInfoColl ppNodalInfoList);
+        public virtual extern void GetNodeInfoCollByRefColl([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl iRefIdColl, [System.Runtime.InteropServices.InAttribute()] NodeInfoEnum infoType, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] out INodeInfoColl ppNodalInfoList);
         
         [System.Runtime.InteropServices.DispIdAttribute(40)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -276,7 +276,7 @@ namespace Melmedex.Common.Interop.HydraMesh
         [System.Runtime.InteropServices.DispIdAttribute(41)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern IMelvirenMINTColl GetNodeIdListByAttr([System.Runtime.InteropServices.InAttribute()] MeshAttributeIdEnum attrId);
+        public virtual extern IAnsMINTColl GetNodeIdListByAttr([System.Runtime.InteropServices.InAttribute()] MeshAttributeIdEnum attrId);
         
         /// <summary>
         /// pBoxData is passed by reference with InAttribute, so it is marshalled into the call
@@ -286,7 +286,7 @@ namespace Melmedex.Common.Interop.HydraMesh
         [System.Runtime.InteropServices.DispIdAttribute(42)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern IMelvirenMINTColl GetNodeIdListByOBBox([System.Runtime.InteropServices.InAttribute()] ref OBBoxData pBoxData, [System.Runtime.InteropServices.InAttribute()] bool isNodesInsideBox, [System.Runtime.InteropServices.InAttribute()] bool incNodesOnTheBox);
+        public virtual extern IAnsMINTColl GetNodeIdListByOBBox([System.Runtime.InteropServices.InAttribute()] ref OBBoxData pBoxData, [System.Runtime.InteropServices.InAttribute()] bool isNodesInsideBox, [System.Runtime.InteropServices.InAttribute()] bool incNodesOnTheBox);
         
         /// <summary>
         /// This overload filters an existing id list instead of scanning the whole mesh. The flags
@@ -295,12 +295,12 @@ namespace Melmedex.Common.Interop.HydraMesh
         [System.Runtime.InteropServices.DispIdAttribute(43)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern IMelvirenMINTColl FilterNodeIdListByOBBox([System.Runtime.InteropServices.InAttribute()] ref OBBoxData pBoxData, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] IMelvirenMINTColl pNodeIdList, [System.Runtime.InteropServices.InAttribute()] bool isNodesInsideBox, [System.Runtime.InteropServices.InAttribute()] bool incNodesOnTheBox);
+        public virtual extern IAnsMINTColl FilterNodeIdListByOBBox([System.Runtime.InteropServices.InAttribute()] ref OBBoxData pBoxData, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] IAnsMINTColl pNodeIdList, [System.Runtime.InteropServices.InAttribute()] bool isNodesInsideBox, [System.Runtime.InteropServices.InAttribute()] bool incNodesOnTheBox);
         
         [System.Runtime.InteropServices.DispIdAttribute(44)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern INodeInfoColl FillNodeInfoColl([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] IMelvirenMINTColl pNodeIdList, [System.Runtime.InteropServices.InAttribute()] NodeInfoEnum infoType);
+        public virtual extern INodeInfoColl FillNodeInfoColl([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] IAnsMINTColl pNodeIdList, [System.Runtime.InteropServices.InAttribute()] NodeInfoEnum infoType);
         
         /// <summary>
         /// minCoord and maxCoord are passed by value and give an axis-aligned box. Unlike the OBBox
@@ -309,7 +309,7 @@ namespace Melmedex.Common.Interop.HydraMesh
         [System.Runtime.InteropServices.DispIdAttribute(45)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern IMelvirenMINTColl GetNodeIdListByAxisBox([System.Runtime.InteropServices.InAttribute()] PointData minCoord, [System.Runtime.InteropServices.InAttribute()] PointData maxCoord, [System.Runtime.InteropServices.InAttribute()] bool isNodesInsideBox);
+        public virtual extern IAnsMINTColl GetNodeIdListByAxisBox([System.Runtime.InteropServices.InAttribute()] PointData minCoord, [System.Runtime.InteropServices.InAttribute()] PointData maxCoord, [System.Runtime.InteropServices.InAttribute()] bool isNodesInsideBox);
         
         /// <summary>
         /// Initialize and Clear come in pairs for nodes, faces and edges. Each pair takes an
@@ -319,7 +319,7 @@ namespace Melmedex.Common.Interop.HydraMesh
         /// </summary>
         [System.Runtime.InteropServices.DispIdAttribute(50)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern void InitializeNodeMeshQuery([System.Runtime.InteropServices.InAttribute()] NodeTypeEnum eNodeType, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] IMelvirenMINTColl pNodeIdList);
+        public virtual extern void InitializeNodeMeshQuery([System.Runtime.InteropServices.InAttribute()] NodeTypeEnum eNodeType, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] IAnsMINTColl pNodeIdList);
         
         [System.Runtime.InteropServices.DispIdAttribute(51)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -336,7 +336,7 @@ namespace Melmedex.Common.Interop.HydraMesh
         [System.Runtime.InteropServices.DispIdAttribute(53)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern IMelvirenMINTColl FindNearestNodeList([System.Runtime.InteropServices.InAttribute()] PointData pt, [System.Runtime.InteropServices.InAttribute()] uint iNumNodes);
+        public virtual extern IAnsMINTColl FindNearestNodeList([System.Runtime.InteropServices.InAttribute()] PointData pt, [System.Runtime.InteropServices.InAttribute()] uint iNumNodes);
         
         /// <summary>
         /// searchRadius is a distance in model units. The result holds the ids of every node within
@@ -345,7 +345,7 @@ namespace Melmedex.Common.Interop.HydraMesh
         [System.Runtime.InteropServices.DispIdAttribute(54)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern IMelvirenMINTColl FindNearestNodeByTol([System.Runtime.InteropServices.InAttribute()] PointData pt, [System.Runtime.InteropServices.InAttribute()] double searchRadius);
+        public virtual extern IAnsMINTColl FindNearestNodeByTol([System.Runtime.InteropServices.InAttribute()] PointData pt, [System.Runtime.InteropServices.InAttribute()] double searchRadius);
         
         /// <summary>
         /// isIntersect is an int rather than a bool, so whatever integer the caller passes is
@@ -354,7 +354,7 @@ namespace Melmedex.Common.Interop.HydraMesh
         [System.Runtime.InteropServices.DispIdAttribute(55)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern IMelvirenMINTColl FindNodesInsideBox([System.Runtime.InteropServices.InAttribute()] PointData minCoord, [System.Runtime.InteropServices.InAttribute()] PointData maxCoord, [System.Runtime.InteropServices.InAttribute()] int isIntersect);
+        public virtual extern IAnsMINTColl FindNodesInsideBox([System.Runtime.InteropServices.InAttribute()] PointData minCoord, [System.Runtime.InteropServices.InAttribute()] PointData maxCoord, [System.Runtime.InteropServices.InAttribute()] int isIntersect);
         
         /// <summary>
         /// refType limits the nearest-node search to one reference type.
@@ -381,7 +381,7 @@ namespace Melmedex.Common.Interop.HydraMesh
         
         [System.Runtime.InteropServices.DispIdAttribute(64)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern VolumeMeshInfo FillVolMeshInfoByRefColl([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenUINTColl iRegRefIdColl);
+        public virtual extern VolumeMeshInfo FillVolMeshInfoByRefColl([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl iRegRefIdColl);
         
         [System.Runtime.InteropServices.DispIdAttribute(65)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -393,15 +393,15 @@ namespace Melmedex.Common.Interop.HydraMesh
         
         [System.Runtime.InteropServices.DispIdAttribute(67)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern void GetVolElemIdList([System.Runtime.InteropServices.InAttribute()] VolElemTypeEnum elemType, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] out IMelvirenMINTColl ppElemIdList);
+        public virtual extern void GetVolElemIdList([System.Runtime.InteropServices.InAttribute()] VolElemTypeEnum elemType, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] out IAnsMINTColl ppElemIdList);
         
         [System.Runtime.InteropServices.DispIdAttribute(68)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern void GetVolElemIdListByRef([System.Runtime.InteropServices.InAttribute()] uint iRefId, [System.Runtime.InteropServices.InAttribute()] VolElemTypeEnum elemType, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] out IMelvirenMINTColl ppElemIdList);
+        public virtual extern void GetVolElemIdListByRef([System.Runtime.InteropServices.InAttribute()] uint iRefId, [System.Runtime.InteropServices.InAttribute()] VolElemTypeEnum elemType, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] out IAnsMINTColl ppElemIdList);
         
         [System.Runtime.InteropServices.DispIdAttribute(69)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern void GetVolElemIdListByRefColl([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenUINTColl iRefIdColl, [System.Runtime.InteropServices.InAttribute()] VolElemTypeEnum elemType, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] out IMelvirenMINTColl ppElemIdList);
+        public virtual extern void GetVolElemIdListByRefColl([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl iRefIdColl, [System.Runtime.InteropServices.InAttribute()] VolElemTypeEnum elemType, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] out IAnsMINTColl ppElemIdList);
         
         [System.Runtime.InteropServices.DispIdAttribute(70)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -417,7 +417,7 @@ namespace Melmedex.Common.Interop.HydraMesh
         
         [System.Runtime.InteropServices.DispIdAttribute(73)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern void GetVolElemInfoCollByRefColl([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenUINTColl iRefIdColl, [System.Runtime.InteropServices.InAttribute()] ElementInfoEnum infoType, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] out IVolElemInfoColl ppElemInfoColl);
+        public virtual extern void GetVolElemInfoCollByRefColl([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl iRefIdColl, [System.Runtime.InteropServices.InAttribute()] ElementInfoEnum infoType, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] out IVolElemInfoColl ppElemInfoColl);
         
         [System.Runtime.InteropServices.DispIdAttribute(74)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -426,7 +426,7 @@ namespace Melmedex.Common.Interop.HydraMesh
         [System.Runtime.InteropServices.DispIdAttribute(75)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern IMelvirenMINTColl GetVolIdListByAttr([System.Runtime.InteropServices.InAttribute()] MeshAttributeIdEnum attrId);
+        public virtual extern IAnsMINTColl GetVolIdListByAttr([System.Runtime.InteropServices.InAttribute()] MeshAttributeIdEnum attrId);
         
         /// <summary>
         /// RelationalOprEnum decides how attrInfo is compared against each element's attribute.
@@ -435,7 +435,7 @@ namespace Melmedex.Common.Interop.HydraMesh
         [System.Runtime.InteropServices.DispIdAttribute(76)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern IMelvirenMINTColl GetVolElemIdListByAttrRelation([System.Runtime.InteropServices.InAttribute()] MeshAttributeInfo attrInfo, [System.Runtime.InteropServices.InAttribute()] RelationalOprEnum oprId);
+        public virtual extern IAnsMINTColl GetVolElemIdListByAttrRelation([System.Runtime.InteropServices.InAttribute()] MeshAttributeInfo attrInfo, [System.Runtime.InteropServices.InAttribute()] RelationalOprEnum oprId);
         
         [System.Runtime.InteropServices.DispIdAttribute(77)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -448,7 +448,7 @@ namespace Melmedex.Common.Interop.HydraMesh
         [System.Runtime.InteropServices.DispIdAttribute(78)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern IMelvirenMINTColl GetVolElemIdListByOBBox([System.Runtime.InteropServices.InAttribute()] ref OBBoxData pBoxData, [System.Runtime.InteropServices.InAttribute()] bool isByCentroid, [System.Runtime.InteropServices.InAttribute()] bool incNodesOnTheBox);
+        public virtual extern IAnsMINTColl GetVolElemIdListByOBBox([System.Runtime.InteropServices.InAttribute()] ref OBBoxData pBoxData, [System.Runtime.InteropServices.InAttribute()] bool isByCentroid, [System.Runtime.InteropServices.InAttribute()] bool incNodesOnTheBox);
         
         [System.Runtime.InteropServices.DispIdAttribute(80)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -468,7 +468,7 @@ namespace Melmedex.Common.Interop.HydraMesh
         
         [System.Runtime.InteropServices.DispIdAttribute(84)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern FaceMeshInfo FillFaceMeshInfoByRefColl([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenUINTColl iFaceRefIdColl);
+        public virtual extern FaceMeshInfo FillFaceMeshInfoByRefColl([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl iFaceRefIdColl);
         
         [System.Runtime.InteropServices.DispIdAttribute(85)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -480,15 +480,15 @@ namespace Melmedex.Common.Interop.HydraMesh
         
         [System.Runtime.InteropServices.DispIdAttribute(87)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern void GetFaceElemIdList([System.Runtime.InteropServices.InAttribute()] FaceElemTypeEnum elemType, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] out IMelvirenMINTColl ppElemIdList);
+        public virtual extern void GetFaceElemIdList([System.Runtime.InteropServices.InAttribute()] FaceElemTypeEnum elemType, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] out IAnsMINTColl ppElemIdList);
         
         [System.Runtime.InteropServices.DispIdAttribute(88)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern void GetFaceElemIdListByRef([System.Runtime.InteropServices.InAttribute()] uint iRefId, [System.Runtime.InteropServices.InAttribute()] FaceElemTypeEnum elemType, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] out IMelvirenMINTColl ppElemIdList);
+        public virtual extern void GetFaceElemIdListByRef([System.Runtime.InteropServices.InAttribute()] uint iRefId, [System.Runtime.InteropServices.InAttribute()] FaceElemTypeEnum elemType, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] out IAnsMINTColl ppElemIdList);
         
         [System.Runtime.InteropServices.DispIdAttribute(89)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern void GetFaceElemIdListByRefColl([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenUINTColl iRefIdColl, [System.Runtime.InteropServices.InAttribute()] FaceElemTypeEnum elemType, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] out IMelvirenMINTColl ppElemIdList);
+        public virtual extern void GetFaceElemIdListByRefColl([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl iRefIdColl, [System.Runtime.InteropServices.InAttribute()] FaceElemTypeEnum elemType, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] out IAnsMINTColl ppElemIdList);
         
         [System.Runtime.InteropServices.DispIdAttribute(90)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -507,7 +507,7 @@ namespace Melmedex.Common.Interop.HydraMesh
         [System.Runtime.InteropServices.DispIdAttribute(93)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern IFaceElemInfoColl GetFaceElemInfoCollByRefColl([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenUINTColl iRefIdColl, [System.Runtime.InteropServices.InAttribute()] ElementInfoEnum infoType);
+        public virtual extern IFaceElemInfoColl GetFaceElemInfoCollByRefColl([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl iRefIdColl, [System.Runtime.InteropServices.InAttribute()] ElementInfoEnum infoType);
         
         [System.Runtime.InteropServices.DispIdAttribute(94)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -516,12 +516,12 @@ namespace Melmedex.Common.Interop.HydraMesh
         [System.Runtime.InteropServices.DispIdAttribute(95)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern IMelvirenMINTColl GetFaceIdListByAttr([System.Runtime.InteropServices.InAttribute()] MeshAttributeIdEnum attrId);
+        public virtual extern IAnsMINTColl GetFaceIdListByAttr([System.Runtime.InteropServices.InAttribute()] MeshAttributeIdEnum attrId);
         
         [System.Runtime.InteropServices.DispIdAttribute(96)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern IMelvirenMINTColl GetFaceElemIdListByAttrRelation([System.Runtime.InteropServices.InAttribute()] MeshAttributeInfo attrInfo, [System.Runtime.InteropServices.InAttribute()] RelationalOprEnum oprId);
+        public virtual extern IAnsMINTColl GetFaceElemIdListByAttrRelation([System.Runtime.InteropServices.InAttribute()] MeshAttributeInfo attrInfo, [System.Runtime.InteropServices.InAttribute()] RelationalOprEnum oprId);
         
         [System.Runtime.InteropServices.DispIdAttribute(97)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -538,11 +538,11 @@ namespace Melmedex.Common.Interop.HydraMesh
         [System.Runtime.InteropServices.DispIdAttribute(99)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern IMelvirenMINTColl GetFaceElemIdListByOBBox([System.Runtime.InteropServices.InAttribute()] ref OBBoxData pBoxData, [System.Runtime.InteropServices.InAttribute()] bool isByCentroid, [System.Runtime.InteropServices.InAttribute()] bool incNodesOnTheBox);
+        public virtual extern IAnsMINTColl GetFaceElemIdListByOBBox([System.Runtime.InteropServices.InAttribute()] ref OBBoxData pBoxData, [System.Runtime.InteropServices.InAttribute()] bool isByCentroid, [System.Runtime.InteropServices.InAttribute()] bool incNodesOnTheBox);
         
         [System.Runtime.InteropServices.DispIdAttribute(100)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern void InitializeFaceMeshQuery([System.Runtime.InteropServices.InAttribute()] FaceElemTypeEnum eFaceType, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] IMelvirenMINTColl pFaceIdList);
+        public virtual extern void InitializeFaceMeshQuery([System.Runtime.InteropServices.InAttribute()] FaceElemTypeEnum eFaceType, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] IAnsMINTColl pFaceIdList);
         
         [System.Runtime.InteropServices.DispIdAttribute(101)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -555,12 +555,12 @@ namespace Melmedex.Common.Interop.HydraMesh
         [System.Runtime.InteropServices.DispIdAttribute(103)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern IMelvirenMINTColl FindNearestFaceElemList([System.Runtime.InteropServices.InAttribute()] PointData pt, [System.Runtime.InteropServices.InAttribute()] uint iNumFaces);
+        public virtual extern IAnsMINTColl FindNearestFaceElemList([System.Runtime.InteropServices.InAttribute()] PointData pt, [System.Runtime.InteropServices.InAttribute()] uint iNumFaces);
         
         [System.Runtime.InteropServices.DispIdAttribute(104)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern IMelvirenMINTColl FindNearestFaceElemByTol([System.Runtime.InteropServices.InAttribute()] PointData pt, [System.Runtime.InteropServices.InAttribute()] double searchRadius);
+        public virtual extern IAnsMINTColl FindNearestFaceElemByTol([System.Runtime.InteropServices.InAttribute()] PointData pt, [System.Runtime.InteropServices.InAttribute()] double searchRadius);
         
         /// <summary>
         /// tolerance and iNumEntry both bound this stricter search: a distance limit and an entry
@@ -596,7 +596,7 @@ namespace Melmedex.Common.Interop.HydraMesh
         
         [System.Runtime.InteropServices.DispIdAttribute(114)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern EdgeMeshInfo FillEdgeMeshInfoByRefColl([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenUINTColl iEdgeRefIdColl);
+        public virtual extern EdgeMeshInfo FillEdgeMeshInfoByRefColl([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl iEdgeRefIdColl);
         
         [System.Runtime.InteropServices.DispIdAttribute(115)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -608,15 +608,15 @@ namespace Melmedex.Common.Interop.HydraMesh
         
         [System.Runtime.InteropServices.DispIdAttribute(117)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern void GetEdgeElemIdList([System.Runtime.InteropServices.InAttribute()] EdgeElemTypeEnum elemType, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] out IMelvirenMINTColl ppElemIdList);
+        public virtual extern void GetEdgeElemIdList([System.Runtime.InteropServices.InAttribute()] EdgeElemTypeEnum elemType, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] out IAnsMINTColl ppElemIdList);
         
         [System.Runtime.InteropServices.DispIdAttribute(118)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern void GetEdgeElemIdListByRef([System.Runtime.InteropServices.InAttribute()] uint iRefId, [System.Runtime.InteropServices.InAttribute()] EdgeElemTypeEnum elemType, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] out IMelvirenMINTColl ppElemIdList);
+        public virtual extern void GetEdgeElemIdListByRef([System.Runtime.InteropServices.InAttribute()] uint iRefId, [System.Runtime.InteropServices.InAttribute()] EdgeElemTypeEnum elemType, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] out IAnsMINTColl ppElemIdList);
         
         [System.Runtime.InteropServices.DispIdAttribute(119)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern void GetEdgeElemIdListByRefColl([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenUINTColl iRefIdColl, [System.Runtime.InteropServices.InAttribute()] EdgeElemTypeEnum elemType, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] out IMelvirenMINTColl ppElemIdList);
+        public virtual extern void GetEdgeElemIdListByRefColl([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl iRefIdColl, [System.Runtime.InteropServices.InAttribute()] EdgeElemTypeEnum elemType, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] out IAnsMINTColl ppElemIdList);
         
         [System.Runtime.InteropServices.DispIdAttribute(120)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -632,7 +632,7 @@ namespace Melmedex.Common.Interop.HydraMesh
         
         [System.Runtime.InteropServices.DispIdAttribute(123)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern void GetEdgeElemInfoCollByRefColl([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenUINTColl iRefIdColl, [System.Runtime.InteropServices.InAttribute()] ElementInfoEnum infoType, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] out IEdgeElemInfoColl ppElemInfoColl);
+        public virtual extern void GetEdgeElemInfoCollByRefColl([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl iRefIdColl, [System.Runtime.InteropServices.InAttribute()] ElementInfoEnum infoType, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] out IEdgeElemInfoColl ppElemInfoColl);
         
         [System.Runtime.InteropServices.DispIdAttribute(124)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -641,12 +641,12 @@ namespace Melmedex.Common.Interop.HydraMesh
         [System.Runtime.InteropServices.DispIdAttribute(125)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern IMelvirenMINTColl GetEdgeIdListByAttr([System.Runtime.InteropServices.InAttribute()] MeshAttributeIdEnum attrId);
+        public virtual extern IAnsMINTColl GetEdgeIdListByAttr([System.Runtime.InteropServices.InAttribute()] MeshAttributeIdEnum attrId);
         
         [System.Runtime.InteropServices.DispIdAttribute(126)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern IMelvirenMINTColl GetEdgeElemIdListByAttrRelation([System.Runtime.InteropServices.InAttribute()] MeshAttributeInfo attrInfo, [System.Runtime.InteropServices.InAttribute()] RelationalOprEnum oprId);
+        public virtual extern IAnsMINTColl GetEdgeElemIdListByAttrRelation([System.Runtime.InteropServices.InAttribute()] MeshAttributeInfo attrInfo, [System.Runtime.InteropServices.InAttribute()] RelationalOprEnum oprId);
         
         [System.Runtime.InteropServices.DispIdAttribute(127)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -655,11 +655,11 @@ namespace Melmedex.Common.Interop.HydraMesh
         [System.Runtime.InteropServices.DispIdAttribute(128)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern IMelvirenMINTColl GetEdgeElemIdListByOBBox([System.Runtime.InteropServices.InAttribute()] ref OBBoxData pBoxData, [System.Runtime.InteropServices.InAttribute()] bool isByCentroid, [System.Runtime.InteropServices.InAttribute()] bool incNodesOnTheBox);
+        public virtual extern IAnsMINTColl GetEdgeElemIdListByOBBox([System.Runtime.InteropServices.InAttribute()] ref OBBoxData pBoxData, [System.Runtime.InteropServices.InAttribute()] bool isByCentroid, [System.Runtime.InteropServices.InAttribute()] bool incNodesOnTheBox);
         
         [System.Runtime.InteropServices.DispIdAttribute(130)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern void InitializeEdgeMeshQuery([System.Runtime.InteropServices.InAttribute()] EdgeElemTypeEnum eEdgeType, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] IMelvirenMINTColl pEdgeIdList);
+        public virtual extern void InitializeEdgeMeshQuery([System.Runtime.InteropServices.InAttribute()] EdgeElemTypeEnum eEdgeType, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] IAnsMINTColl pEdgeIdList);
         
         [System.Runtime.InteropServices.DispIdAttribute(131)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -672,12 +672,12 @@ namespace Melmedex.Common.Interop.HydraMesh
         [System.Runtime.InteropServices.DispIdAttribute(133)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern IMelvirenMINTColl FindNearestEdgeElemList([System.Runtime.InteropServices.InAttribute()] PointData pt, [System.Runtime.InteropServices.InAttribute()] uint iNumEdges);
+        public virtual extern IAnsMINTColl FindNearestEdgeElemList([System.Runtime.InteropServices.InAttribute()] PointData pt, [System.Runtime.InteropServices.InAttribute()] uint iNumEdges);
         
         [System.Runtime.InteropServices.DispIdAttribute(134)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern IMelvirenMINTColl FindNearestEdgeElemByTol([System.Runtime.InteropServices.InAttribute()] PointData pt, [System.Runtime.InteropServices.InAttribute()] double searchRadius);
+        public virtual extern IAnsMINTColl FindNearestEdgeElemByTol([System.Runtime.InteropServices.InAttribute()] PointData pt, [System.Runtime.InteropServices.InAttribute()] double searchRadius);
         
         /// <summary>
         /// Despite the List in its name, this returns a single EdgeElementInfo, not a collection of
@@ -698,7 +698,7 @@ namespace Melmedex.Common.Interop.HydraMesh
         [System.Runtime.InteropServices.DispIdAttribute(142)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern IMelvirenMINTColl GetPointElemIdList();
+        public virtual extern IAnsMINTColl GetPointElemIdList();
         
         /// <summary>
         /// Point elements return their node id and topology reference through out parameters rather
@@ -715,7 +715,7 @@ namespace Melmedex.Common.Interop.HydraMesh
         [System.Runtime.InteropServices.DispIdAttribute(145)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern IMelvirenMINTColl GetPointElemIdListByOBBox([System.Runtime.InteropServices.InAttribute()] ref OBBoxData pBoxData, [System.Runtime.InteropServices.InAttribute()] bool incNodesOnTheBox);
+        public virtual extern IAnsMINTColl GetPointElemIdListByOBBox([System.Runtime.InteropServices.InAttribute()] ref OBBoxData pBoxData, [System.Runtime.InteropServices.InAttribute()] bool incNodesOnTheBox);
         
         [System.Runtime.InteropServices.DispIdAttribute(150)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -732,7 +732,7 @@ namespace Melmedex.Common.Interop.HydraMesh
         [System.Runtime.InteropServices.DispIdAttribute(153)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern IMelvirenMINTColl GetAuxiliaryElemIdList();
+        public virtual extern IAnsMINTColl GetAuxiliaryElemIdList();
         
         [System.Runtime.InteropServices.DispIdAttribute(154)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -745,12 +745,12 @@ namespace Melmedex.Common.Interop.HydraMesh
         [System.Runtime.InteropServices.DispIdAttribute(156)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern IMelvirenMINTColl GetAuxiliaryIdListByAttr([System.Runtime.InteropServices.InAttribute()] MeshAttributeIdEnum attrId);
+        public virtual extern IAnsMINTColl GetAuxiliaryIdListByAttr([System.Runtime.InteropServices.InAttribute()] MeshAttributeIdEnum attrId);
         
         [System.Runtime.InteropServices.DispIdAttribute(157)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern IMelvirenMINTColl GetAuxElemIdListByAttrRelation([System.Runtime.InteropServices.InAttribute()] MeshAttributeInfo attrInfo, [System.Runtime.InteropServices.InAttribute()] RelationalOprEnum oprId);
+        public virtual extern IAnsMINTColl GetAuxElemIdListByAttrRelation([System.Runtime.InteropServices.InAttribute()] MeshAttributeInfo attrInfo, [System.Runtime.InteropServices.InAttribute()] RelationalOprEnum oprId);
         
         [System.Runtime.InteropServices.DispIdAttribute(158)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -777,7 +777,7 @@ namespace Melmedex.Common.Interop.HydraMesh
         [System.Runtime.InteropServices.DispIdAttribute(163)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenUINTColl GetPrincipalRegionMeshIdList();
+        public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl GetPrincipalRegionMeshIdList();
         
         /// <summary>
         /// ppRegionMeshColl is passed by ref, so the caller's reference goes in and may be replaced
@@ -812,7 +812,7 @@ namespace Melmedex.Common.Interop.HydraMesh
         [System.Runtime.InteropServices.DispIdAttribute(173)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenUINTColl GetFaceRegionMeshIdList();
+        public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl GetFaceRegionMeshIdList();
         
         [System.Runtime.InteropServices.DispIdAttribute(180)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -831,7 +831,7 @@ namespace Melmedex.Common.Interop.HydraMesh
         [System.Runtime.InteropServices.DispIdAttribute(183)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenUINTColl GetEdgeRegionMeshIdList();
+        public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl GetEdgeRegionMeshIdList();
         
         /// <summary>
         /// The file name is marshalled as a BSTR. A file-system failure surfaces as an exception
@@ -850,7 +850,7 @@ namespace Melmedex.Common.Interop.HydraMesh
         
         [System.Runtime.InteropServices.DispIdAttribute(192)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern void SaveToStream([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformStream pStream);
+        public virtual extern void SaveToStream([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformStream pStream);
         
         /// <summary>
         /// iFileVersion defaults to 0, so C# callers that omit it pass 0 to the native loader.
@@ -858,7 +858,7 @@ namespace Melmedex.Common.Interop.HydraMesh
         /// </summary>
         [System.Runtime.InteropServices.DispIdAttribute(193)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern void LoadFromStream([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformStream pStream, [System.Runtime.InteropServices.InAttribute()] uint iFileVersion = 0);
+        public virtual extern void LoadFromStream([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformStream pStream, [System.Runtime.InteropServices.InAttribute()] uint iFileVersion = 0);
         
         /// <summary>
         /// eLogType selects which kind of log is written to iFileName.

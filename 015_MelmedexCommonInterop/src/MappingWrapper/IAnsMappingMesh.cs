@@ -399,8 +399,8 @@ namespace Melmedex.Common.Interop.MappingWrapper
         /// Get the skin of a mesh. This returns the same result as IAnsMappingMesh::get_SkinForKeys.
         /// </summary>
         /// <value>Mapped skin</value>
-        /// <returns><see cref="IAnsMappingSkin">Mapping skin</see>.</returns>
-        IAnsMappingSkin Skin { [MethodImpl(MethodImplOptions.InternalCall)][return: MarshalAs(UnmanagedType.Interface)]get; }
+        /// <returns><see cref="IMelvirenMappingSkin">Mapping skin</see>.</returns>
+        IMelvirenMappingSkin Skin { [MethodImpl(MethodImplOptions.InternalCall)][return: MarshalAs(UnmanagedType.Interface)]get; }
 
         /// <summary>
         /// Compute the vector components of the results along the specified directions.
@@ -440,7 +440,7 @@ namespace Melmedex.Common.Interop.MappingWrapper
         /// <returns>The skin</returns>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsMappingSkin get_SkinForKey([In][MarshalAs(UnmanagedType.BStr)] string key);
+        IMelvirenMappingSkin get_SkinForKey([In][MarshalAs(UnmanagedType.BStr)] string key);
 
         /// <summary>
         /// Returns an approximate external skin of the mesh based on element sides with the given keys.
@@ -450,7 +450,7 @@ namespace Melmedex.Common.Interop.MappingWrapper
         /// <returns>The approximate external skin of the mesh based on element sides.</returns>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsMappingSkin get_SkinForKeys([In][MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsBSTRColl pKeys);
+        IMelvirenMappingSkin get_SkinForKeys([In][MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsBSTRColl pKeys);
 
         /// <summary>
         /// Get the specified layer name. The <c>layerIdx</c> is 1-based.

@@ -18,17 +18,17 @@ namespace Melmedex.Common.Interop.MappingWrapper
         /// is filled with node indices or with node ids.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
-        void GetElementData([In] bool vbGetNodeIndices, [Out, MarshalAs(UnmanagedType.Interface)] out IMelvirenIntColl ppElemIds, [Out, MarshalAs(UnmanagedType.Interface)] out IMelvirenIntColl ppElemTypes, [Out, MarshalAs(UnmanagedType.Interface)] out IMelvirenIntColl ppElemNodeIds, [Out, MarshalAs(UnmanagedType.Interface)] out IMelvirenIntColl ppNodesPerElement);
+        void GetElementData([In] bool vbGetNodeIndices, [Out, MarshalAs(UnmanagedType.Interface)] out global::Melmedex.Common.Interop.AnsCoreObjects.IAnsIntColl ppElemIds, [Out, MarshalAs(UnmanagedType.Interface)] out global::Melmedex.Common.Interop.AnsCoreObjects.IAnsIntColl ppElemTypes, [Out, MarshalAs(UnmanagedType.Interface)] out global::Melmedex.Common.Interop.AnsCoreObjects.IAnsIntColl ppElemNodeIds, [Out, MarshalAs(UnmanagedType.Interface)] out global::Melmedex.Common.Interop.AnsCoreObjects.IAnsIntColl ppNodesPerElement);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
-        void GetNodeData([Out, MarshalAs(UnmanagedType.Interface)] out IMelvirenIntColl ppNodeIds, [Out, MarshalAs(UnmanagedType.Interface)] out IMelvirenDoubleColl ppNodeXYZs);
+        void GetNodeData([Out, MarshalAs(UnmanagedType.Interface)] out global::Melmedex.Common.Interop.AnsCoreObjects.IAnsIntColl ppNodeIds, [Out, MarshalAs(UnmanagedType.Interface)] out global::Melmedex.Common.Interop.AnsCoreObjects.IAnsDoubleColl ppNodeXYZs);
 
         /// <summary>
         /// Both variable calls return the extremes through out doubles alongside the values. Only
         /// the Copy variant states by its name that the data is a copy.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
-        void GetVariableData([In, MarshalAs(UnmanagedType.BStr)] string variable, [Out, MarshalAs(UnmanagedType.Interface)] out IMelvirenDoubleColl ppVariableData, out double pmax, out double pmin);
+        void GetVariableData([In, MarshalAs(UnmanagedType.BStr)] string variable, [Out, MarshalAs(UnmanagedType.Interface)] out global::Melmedex.Common.Interop.AnsCoreObjects.IAnsDoubleColl ppVariableData, out double pmax, out double pmin);
 
         /// <summary>
         /// Exposed as a property getter on the dual interface, so it maps a node id to its index.
@@ -37,13 +37,13 @@ namespace Melmedex.Common.Interop.MappingWrapper
         int get_NodeIndexForId([In] int nodeId);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
-        void GetVariableDataCopy([In, MarshalAs(UnmanagedType.BStr)] string variable, [Out, MarshalAs(UnmanagedType.Interface)] out IMelvirenDoubleColl ppVariableData, out double pmax, out double pmin);
+        void GetVariableDataCopy([In, MarshalAs(UnmanagedType.BStr)] string variable, [Out, MarshalAs(UnmanagedType.Interface)] out global::Melmedex.Common.Interop.AnsCoreObjects.IAnsDoubleColl ppVariableData, out double pmax, out double pmin);
 
         /// <summary>
         /// Takes a collection of variable names instead of one string and yields one magnitude per
         /// entry.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
-        void GetVariableMagnitudeDataCopy([In, MarshalAs(UnmanagedType.Interface)] IMelvirenBSTRColl pVariables, [Out, MarshalAs(UnmanagedType.Interface)] out IMelvirenDoubleColl ppVariableData, out double pmax, out double pmin);
+        void GetVariableMagnitudeDataCopy([In, MarshalAs(UnmanagedType.Interface)] global::Melmedex.Common.Interop.AnsCoreObjects.IAnsBSTRColl pVariables, [Out, MarshalAs(UnmanagedType.Interface)] out global::Melmedex.Common.Interop.AnsCoreObjects.IAnsDoubleColl ppVariableData, out double pmax, out double pmin);
     }
 }

@@ -14,7 +14,7 @@ using System.Runtime.InteropServices;
         [Guid("89d445ca-09a7-4ec9-bbe3-408fe086c088")]
         [ComImport]
         [TypeLibType(TypeLibTypeFlags.FCanCreate)]
-        public class _AnsMappingSkinClass : IAnsMappingSkin
+        public class _AnsMappingSkinClass : IMelvirenMappingSkin
         {
             /// <summary>
             /// When vbGetNodeIndices is true, the connectivity holds node indices instead of node

@@ -105,7 +105,7 @@ namespace Melmedex.Common.Interop.MappingWrapper
         public virtual extern IAnsBSTRColl Components { [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall)] get; }
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void GetElementData([In] bool vbGetNodeIndices, [MarshalAs(UnmanagedType.Interface)] out IAnsIntColl ppElemIds, [MarshalAs(UnmanagedType.Interface)] out IAnsIntColl ppElemTypes, [MarshalAs(UnmanagedType.Interface)] out IAnsIntColl ppElemNodeIds, [MarshalAs(UnmanagedType.Interface)] out IAnsIntColl ppNodesPerElement);
-        public virtual extern IAnsMappingSkin Skin { [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        public virtual extern IMelvirenMappingSkin Skin { [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall)] get; }
         /// <summary>
         /// dComponentVals is marshaled as a fixed 3-element native array. The caller must pass an
         /// array of at least 3 doubles, which receives the X, Y and Z components; the total comes
@@ -125,10 +125,10 @@ namespace Melmedex.Common.Interop.MappingWrapper
         public virtual extern IAnsMappingMesh get_ComponentAsMesh([In, MarshalAs(UnmanagedType.BStr)] string name, out MapComponentType pComponentType);
         [return: MarshalAs(UnmanagedType.Interface)]
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern IAnsMappingSkin get_SkinForKey([In, MarshalAs(UnmanagedType.BStr)] string key);
+        public virtual extern IMelvirenMappingSkin get_SkinForKey([In, MarshalAs(UnmanagedType.BStr)] string key);
         [return: MarshalAs(UnmanagedType.Interface)]
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern IAnsMappingSkin get_SkinForKeys([In, MarshalAs(UnmanagedType.Interface)] IAnsBSTRColl pKeys);
+        public virtual extern IMelvirenMappingSkin get_SkinForKeys([In, MarshalAs(UnmanagedType.Interface)] IAnsBSTRColl pKeys);
         [return: MarshalAs(UnmanagedType.BStr)]
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern string get_LayerName([In] int layerIdx);

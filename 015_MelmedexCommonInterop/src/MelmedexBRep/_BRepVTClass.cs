@@ -42,7 +42,7 @@ namespace Melmedex.Common.Interop.MelmedexBRep
 		/// may read as array starts; their expected lengths are not shown.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		public virtual extern void AutoMergeCells([In, MarshalAs(UnmanagedType.BStr)] string p_strategy, [In] int iMethod, [In] ref int iVTPar, [In] ref double dVTPar, [In, MarshalAs(UnmanagedType.IDispatch)] object piPart, [In, MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenUINTColl p_actives, [In] ref double customSettings, [In, MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenUINTColl namedCellUIntColl, out uint ulVTErr, [MarshalAs(UnmanagedType.Interface)] out IABrTopoCellColl p_vcells);
+		public virtual extern void AutoMergeCells([In, MarshalAs(UnmanagedType.BStr)] string p_strategy, [In] int iMethod, [In] ref int iVTPar, [In] ref double dVTPar, [In, MarshalAs(UnmanagedType.IDispatch)] object piPart, [In, MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl p_actives, [In] ref double customSettings, [In, MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl namedCellUIntColl, out uint ulVTErr, [MarshalAs(UnmanagedType.Interface)] out IABrTopoCellColl p_vcells);
 		public virtual extern IABrFaceColl Faces {[MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get;}
 		public virtual extern IABrEdgeColl Edges {[MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get;}
 		public virtual extern IABrTopoCellColl VirtualCells {[MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get;}
@@ -74,9 +74,9 @@ namespace Melmedex.Common.Interop.MelmedexBRep
 		/// piUnsuccessfulTopoIDs instead of raising an error.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		public virtual extern void DeleteVirtualCells([In] int num, [In] ref uint topoIds, [MarshalAs(UnmanagedType.Interface)] out Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenUINTColl piUnsuccessfulTopoIDs, [MarshalAs(UnmanagedType.Interface)] out Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenUINTColl deletedEntityTopoIds, [In, Out, Optional, DefaultParameterValue(null), MarshalAs(UnmanagedType.Interface)] ref Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenUINTColl createdEntityTopoIds);
+		public virtual extern void DeleteVirtualCells([In] int num, [In] ref uint topoIds, [MarshalAs(UnmanagedType.Interface)] out Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl piUnsuccessfulTopoIDs, [MarshalAs(UnmanagedType.Interface)] out Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl deletedEntityTopoIds, [In, Out, Optional, DefaultParameterValue(null), MarshalAs(UnmanagedType.Interface)] ref Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl createdEntityTopoIds);
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		public virtual extern void SplitFace([In] uint faceTopoId, [In] uint vertex1TopoId, [In] uint vertex2TopoId, [In, MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDoubleColl intermediateUVParams, [MarshalAs(UnmanagedType.Interface)] out IABrFaceColl ppiNewFaceColl, [MarshalAs(UnmanagedType.Interface)] out IABrEdgeColl ppiNewEdgeColl, [MarshalAs(UnmanagedType.Interface)] out IABrVertexColl ppiNewVertexColl, out uint pulError);
+		public virtual extern void SplitFace([In] uint faceTopoId, [In] uint vertex1TopoId, [In] uint vertex2TopoId, [In, MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsDoubleColl intermediateUVParams, [MarshalAs(UnmanagedType.Interface)] out IABrFaceColl ppiNewFaceColl, [MarshalAs(UnmanagedType.Interface)] out IABrEdgeColl ppiNewEdgeColl, [MarshalAs(UnmanagedType.Interface)] out IABrVertexColl ppiNewVertexColl, out uint pulError);
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[return: MarshalAs(UnmanagedType.Interface)]
 		public virtual extern IABrTopoCellColl get_Hosts([In] uint cellId);
@@ -103,17 +103,17 @@ namespace Melmedex.Common.Interop.MelmedexBRep
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		public virtual extern void UpdateHardVertexLocation([In, MarshalAs(UnmanagedType.IDispatch)] object piPart, [In] uint hostTopoId, [In] double newU, [In] double newV, out uint ulErr);
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		public virtual extern void get_ActiveGuests([In] uint hostTopoId, [MarshalAs(UnmanagedType.Interface)] out Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenUINTColl piRefIds);
+		public virtual extern void get_ActiveGuests([In] uint hostTopoId, [MarshalAs(UnmanagedType.Interface)] out Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl piRefIds);
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		public virtual extern void InsertVertexInTessellation([In] uint faceTopoId, [In] uint vertex1TopoId, out uint pulError);
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		public virtual extern void VirtualFaceDelete([In, MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenUINTColl pTopoList, out uint pulErr);
+		public virtual extern void VirtualFaceDelete([In, MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl pTopoList, out uint pulErr);
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		public virtual extern void VirtualHardEntityRemoval([In, MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenUINTColl pRefList, [MarshalAs(UnmanagedType.Interface)] out IABrFace ppiVFace, out uint pulErr);
+		public virtual extern void VirtualHardEntityRemoval([In, MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl pRefList, [MarshalAs(UnmanagedType.Interface)] out IABrFace ppiVFace, out uint pulErr);
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		public virtual extern void UndoVirtualFaceDelete([In, MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenUINTColl pTopoList, out uint pulErr);
+		public virtual extern void UndoVirtualFaceDelete([In, MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl pTopoList, out uint pulErr);
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		public virtual extern void GetHardEntitiesOfFace([In] uint face, [MarshalAs(UnmanagedType.Interface)] out Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenUINTColl pHardEntities);
+		public virtual extern void GetHardEntitiesOfFace([In] uint face, [MarshalAs(UnmanagedType.Interface)] out Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl pHardEntities);
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		public virtual extern void Initialize([MarshalAs(UnmanagedType.Interface)] IABrBRep pBRep);
 		/// <summary>

@@ -814,16 +814,16 @@ namespace Melmedex.Common.Interop.MelmedexWB
         int GetTickCount();
 
         /// <summary>
-        /// IMelvirenBSTRColl is a COM collection; release it with Marshal.ReleaseComObject when
+        /// global::Melmedex.Common.Interop.AnsCoreObjects.IAnsBSTRColl is a COM collection; release it with Marshal.ReleaseComObject when
         /// finished if deterministic cleanup matters.
         /// </summary>
         [DispId(106)]
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        IMelvirenBSTRColl GetAllActiveFeatureFlags();
+        global::Melmedex.Common.Interop.AnsCoreObjects.IAnsBSTRColl GetAllActiveFeatureFlags();
 
         [DispId(107)]
-        IMelvirenBSTRColl AllAvailableLicenses
+        global::Melmedex.Common.Interop.AnsCoreObjects.IAnsBSTRColl AllAvailableLicenses
         {
             [DispId(107)]
             [return: MarshalAs(UnmanagedType.Interface)]
@@ -841,7 +841,7 @@ namespace Melmedex.Common.Interop.MelmedexWB
         }
 
         [DispId(109)]
-        IMelvirenBSTRColl CheckedOutFeatureNames
+        global::Melmedex.Common.Interop.AnsCoreObjects.IAnsBSTRColl CheckedOutFeatureNames
         {
             [DispId(109)]
             [return: MarshalAs(UnmanagedType.Interface)]

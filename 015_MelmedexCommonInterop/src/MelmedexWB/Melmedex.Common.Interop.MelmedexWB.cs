@@ -133,16 +133,16 @@ namespace Melmedex.Common.Interop.MelmedexWB
         /// object, because the property itself cannot be assigned.
         /// </summary>
         [DispId(8)]
-        Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnClosed { [MethodImpl(MethodImplOptions.InternalCall), DispId(8)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+        Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnClosed { [MethodImpl(MethodImplOptions.InternalCall), DispId(8)] [return: MarshalAs(UnmanagedType.Interface)] get; }
 
         [DispId(9)]
-        Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnActivate { [MethodImpl(MethodImplOptions.InternalCall), DispId(9)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+        Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnActivate { [MethodImpl(MethodImplOptions.InternalCall), DispId(9)] [return: MarshalAs(UnmanagedType.Interface)] get; }
 
         [DispId(10)]
-        Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnDeactivate { [MethodImpl(MethodImplOptions.InternalCall), DispId(10)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+        Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnDeactivate { [MethodImpl(MethodImplOptions.InternalCall), DispId(10)] [return: MarshalAs(UnmanagedType.Interface)] get; }
 
         [DispId(11)]
-        Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnBeforeClose { [MethodImpl(MethodImplOptions.InternalCall), DispId(11)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+        Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnBeforeClose { [MethodImpl(MethodImplOptions.InternalCall), DispId(11)] [return: MarshalAs(UnmanagedType.Interface)] get; }
 
         [DispId(12), MethodImpl(MethodImplOptions.InternalCall)]
         void Hide();

@@ -78,28 +78,28 @@ namespace Melmedex.Common.Interop.MelmedexWB
         /// Each event hook is a get-only property returning a delegate object marshalled as a COM
         /// interface; callers subscribe through that object rather than with C# events.
         /// </summary>
-        public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnClosed
+        public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnClosed
         {
             [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
         }
 
-        public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnActivate
+        public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnActivate
         {
             [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
         }
 
-        public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnDeactivate
+        public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnDeactivate
         {
             [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
         }
 
-        public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnBeforeClose
+        public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnBeforeClose
         {
             [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]

@@ -54,7 +54,7 @@ namespace Melmedex.Common.Interop.MelvirenBoostWrapperCOM
         /// The reverse of a multimap is again a multimap, so one text value that several keys share
         /// yields several entries.
         /// </summary>
-        IMelvirenBoostUnMultiMapStringToUIntCOM ReverseMapping
+        global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMultiMapStringToUIntCOM ReverseMapping
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.Interface)]
@@ -308,16 +308,16 @@ namespace Melmedex.Common.Interop.MelvirenBoostWrapperCOM
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        public virtual extern IMelvirenBoostUnMapStringToUIntItrCOM Find([In(), MarshalAs(UnmanagedType.BStr)] string key);
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapStringToUIntItrCOM Find([In(), MarshalAs(UnmanagedType.BStr)] string key);
 
-        public virtual extern IMelvirenBoostUnMapStringToUIntItrCOM Begin
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapStringToUIntItrCOM Begin
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.Interface)]
             get;
         }
 
-        public virtual extern IMelvirenBoostUnMapStringToUIntItrCOM End
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapStringToUIntItrCOM End
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.Interface)]
@@ -347,23 +347,23 @@ namespace Melmedex.Common.Interop.MelvirenBoostWrapperCOM
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        public virtual extern IMelvirenBoostUnMapUIntToStringItrCOM Find([In()] uint key);
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapUIntToStringItrCOM Find([In()] uint key);
 
-        public virtual extern IMelvirenBoostUnMapUIntToStringItrCOM Begin
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapUIntToStringItrCOM Begin
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.Interface)]
             get;
         }
 
-        public virtual extern IMelvirenBoostUnMapUIntToStringItrCOM End
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapUIntToStringItrCOM End
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.Interface)]
             get;
         }
 
-        public virtual extern IMelvirenBoostUnMultiMapStringToUIntCOM ReverseMapping
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMultiMapStringToUIntCOM ReverseMapping
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.Interface)]
@@ -382,16 +382,16 @@ namespace Melmedex.Common.Interop.MelvirenBoostWrapperCOM
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        public virtual extern IMelvirenBoostUnMapUIntToUIntItrCOM Find([In()] uint key);
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapUIntToUIntItrCOM Find([In()] uint key);
 
-        public virtual extern IMelvirenBoostUnMapUIntToUIntItrCOM Begin
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapUIntToUIntItrCOM Begin
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.Interface)]
             get;
         }
 
-        public virtual extern IMelvirenBoostUnMapUIntToUIntItrCOM End
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapUIntToUIntItrCOM End
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.Interface)]
@@ -417,16 +417,16 @@ namespace Melmedex.Common.Interop.MelvirenBoostWrapperCOM
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        public virtual extern IMelvirenBoostUnMapUIntToWStringItrCOM Find([In()] uint key);
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapUIntToWStringItrCOM Find([In()] uint key);
 
-        public virtual extern IMelvirenBoostUnMapUIntToWStringItrCOM Begin
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapUIntToWStringItrCOM Begin
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.Interface)]
             get;
         }
 
-        public virtual extern IMelvirenBoostUnMapUIntToWStringItrCOM End
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapUIntToWStringItrCOM End
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.Interface)]
@@ -452,16 +452,16 @@ namespace Melmedex.Common.Interop.MelvirenBoostWrapperCOM
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        public virtual extern IMelvirenBoostUnMapWStringToUIntItrCOM Find([In(), MarshalAs(UnmanagedType.BStr)] string key);
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapWStringToUIntItrCOM Find([In(), MarshalAs(UnmanagedType.BStr)] string key);
 
-        public virtual extern IMelvirenBoostUnMapWStringToUIntItrCOM Begin
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapWStringToUIntItrCOM Begin
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.Interface)]
             get;
         }
 
-        public virtual extern IMelvirenBoostUnMapWStringToUIntItrCOM End
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapWStringToUIntItrCOM End
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.Interface)]
@@ -484,23 +484,23 @@ namespace Melmedex.Common.Interop.MelvirenBoostWrapperCOM
     [Guid("a331de6f-e4e5-4077-a35d-c914a0dc88b1")]
     [TypeLibType(2)]
     [ClassInterface(ClassInterfaceType.None)]
-    public class _MelvirenBoostUnMultiMapStringToUIntCOMClass : IMelvirenBoostUnMultiMapStringToUIntCOM
+    public class _MelvirenBoostUnMultiMapStringToUIntCOMClass : global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMultiMapStringToUIntCOM
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void Add([In(), MarshalAs(UnmanagedType.BStr)] string key, [In()] uint _value);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        public virtual extern IMelvirenBoostUnMultiMapStringToUIntItrCOM Find([In(), MarshalAs(UnmanagedType.BStr)] string key);
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMultiMapStringToUIntItrCOM Find([In(), MarshalAs(UnmanagedType.BStr)] string key);
 
-        public virtual extern IMelvirenBoostUnMultiMapStringToUIntItrCOM Begin
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMultiMapStringToUIntItrCOM Begin
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.Interface)]
             get;
         }
 
-        public virtual extern IMelvirenBoostUnMultiMapStringToUIntItrCOM End
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMultiMapStringToUIntItrCOM End
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.Interface)]
@@ -542,7 +542,7 @@ namespace Melmedex.Common.Interop.MelvirenBoostWrapperCOM
             get;
         }
 
-        public virtual extern IMelvirenBoostUnMultiMapStringToUIntCOM ReverseMapping
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMultiMapStringToUIntCOM ReverseMapping
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.Interface)]

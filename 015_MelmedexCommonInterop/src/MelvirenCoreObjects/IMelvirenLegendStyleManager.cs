@@ -22,7 +22,7 @@ namespace Melmedex.Common.Interop.MelvirenCoreObjects
         /// collection's default indexer, keyed by a style's guid string.
         /// </summary>
         [DispId(0)]
-        IMelvirenLegendStyle this[[In, MarshalAs(UnmanagedType.BStr)] string guid]
+        global::Melmedex.Common.Interop.AnsCoreObjects.IAnsLegendStyle this[[In, MarshalAs(UnmanagedType.BStr)] string guid]
         {
             [DispId(0)]
             [return: MarshalAs(UnmanagedType.Interface)]
@@ -45,7 +45,7 @@ namespace Melmedex.Common.Interop.MelvirenCoreObjects
         [DispId(5)]
         [return: MarshalAs(UnmanagedType.Interface)]
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        IMelvirenLegendStyle get_ItemByIndex([In] uint index);
+        global::Melmedex.Common.Interop.AnsCoreObjects.IAnsLegendStyle get_ItemByIndex([In] uint index);
 
         [DispId(6)]
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
@@ -93,11 +93,11 @@ namespace Melmedex.Common.Interop.MelvirenCoreObjects
 
         [DispId(20)]
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        void SaveStyles([In, MarshalAs(UnmanagedType.Interface)] IMelvirenMultiplatformStream pMPStream);
+        void SaveStyles([In, MarshalAs(UnmanagedType.Interface)] global::Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformStream pMPStream);
 
         [DispId(21)]
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        void LoadStyles([In, MarshalAs(UnmanagedType.Interface)] IMelvirenMultiplatformStream pMPStream);
+        void LoadStyles([In, MarshalAs(UnmanagedType.Interface)] global::Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformStream pMPStream);
 
         [DispId(22)]
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
@@ -111,7 +111,7 @@ namespace Melmedex.Common.Interop.MelvirenCoreObjects
         /// Read-only: callers reach the delegate through the getter and cannot replace it.
         /// </summary>
         [DispId(24)]
-        IMelvirenDelegate OnStyleDeleted
+        global::Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnStyleDeleted
         {
             [DispId(24)]
             [return: MarshalAs(UnmanagedType.Interface)]
@@ -125,11 +125,11 @@ namespace Melmedex.Common.Interop.MelvirenCoreObjects
         /// </summary>
         [DispId(25)]
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        void ImportStyles([In, MarshalAs(UnmanagedType.BStr)] string bsFileName, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenDelegate pOverWriteCallback, [In] bool bApply);
+        void ImportStyles([In, MarshalAs(UnmanagedType.BStr)] string bsFileName, [In, MarshalAs(UnmanagedType.Interface)] global::Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate pOverWriteCallback, [In] bool bApply);
 
         [DispId(26)]
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        void ExportStyles([In, MarshalAs(UnmanagedType.BStr)] string bsFileName, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenBSTRColl pStyles);
+        void ExportStyles([In, MarshalAs(UnmanagedType.BStr)] string bsFileName, [In, MarshalAs(UnmanagedType.Interface)] global::Melmedex.Common.Interop.AnsCoreObjects.IAnsBSTRColl pStyles);
 
         /// <summary>
         /// Marshalled as IDispatch, so any object set here must be exposed to COM with a dispatch

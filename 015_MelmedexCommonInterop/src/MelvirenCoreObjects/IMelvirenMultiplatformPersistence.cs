@@ -14,14 +14,14 @@ namespace Melmedex.Common.Interop.MelvirenCoreObjects
     public interface IMelvirenMultiplatformPersistence
     {
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        void SaveData([In, MarshalAs(UnmanagedType.Interface)] IMelvirenMultiplatformStream pStream);
+        void SaveData([In, MarshalAs(UnmanagedType.Interface)] global::Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformStream pStream);
 
         /// <summary>
         /// The version passed in tells the object which stored layout it is reading; it is separate
         /// from the Version property, which reports the object's own current layout.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        void LoadData([In, MarshalAs(UnmanagedType.Interface)] IMelvirenMultiplatformStream pStream, [In] uint version);
+        void LoadData([In, MarshalAs(UnmanagedType.Interface)] global::Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformStream pStream, [In] uint version);
 
         uint PID
         {

@@ -57,7 +57,7 @@ namespace Melmedex.Common.Interop.ParaMeshAddin {
         /// Get-only, returning an interface from another interop namespace.
         /// </summary>
         [System.Runtime.InteropServices.DispIdAttribute(6)]
-        Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnUpdateObject {
+        Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnUpdateObject {
             [System.Runtime.InteropServices.DispIdAttribute(6)]
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]

@@ -374,7 +374,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		/// interface.
 		/// </summary>
 		[DispId(50)]
-		Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnNotifyChange
+		Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnNotifyChange
 		{
 			[return: MarshalAs(UnmanagedType.Interface)]
 			[MethodImpl(MethodImplOptions.InternalCall)]

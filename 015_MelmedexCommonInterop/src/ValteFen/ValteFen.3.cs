@@ -73,7 +73,7 @@ namespace Melmedex.Common.Interop.ValteFen {
         [System.Runtime.InteropServices.DispIdAttribute(3)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IProperty addProperty(
+        public virtual extern Melmedex.Common.Interop.ValteFen.IProperty addProperty(
                     [System.Runtime.InteropServices.InAttribute()]
             [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Struct)] object vProperty, 
                     [System.Runtime.InteropServices.InAttribute()]
@@ -86,7 +86,7 @@ namespace Melmedex.Common.Interop.ValteFen {
         [System.Runtime.InteropServices.DispIdAttribute(5)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void removeProperty(
-                    [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IProperty pVal);
+                    [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.ValteFen.IProperty pVal);
         
         /// <summary>
         /// The identifier goes across as a VARIANT, so the same method serves every key type the
@@ -95,7 +95,7 @@ namespace Melmedex.Common.Interop.ValteFen {
         [System.Runtime.InteropServices.DispIdAttribute(6)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IProperty getProperty(
+        public virtual extern Melmedex.Common.Interop.ValteFen.IProperty getProperty(
                     [System.Runtime.InteropServices.InAttribute()]
             [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Struct)] object vPropertyID, 
                     [System.Runtime.InteropServices.InAttribute()]

@@ -138,7 +138,7 @@ namespace Melmedex.Common.Interop.ValteFen
         /// AddToIsLockedBy, AddToIsUsedBy and the matching Remove methods.
         /// </summary>
         [DispIdAttribute(10)]
-        public virtual extern IMelvirenBSTRColl IsLockedBy
+        public virtual extern global::Melmedex.Common.Interop.AnsCoreObjects.IAnsBSTRColl IsLockedBy
         {
             [MethodImplAttribute(MethodImplOptions.InternalCall)]
             [DispIdAttribute(10)]
@@ -147,7 +147,7 @@ namespace Melmedex.Common.Interop.ValteFen
         }
         
         [DispIdAttribute(11)]
-        public virtual extern IMelvirenBSTRColl IsUsedBy
+        public virtual extern global::Melmedex.Common.Interop.AnsCoreObjects.IAnsBSTRColl IsUsedBy
         {
             [MethodImplAttribute(MethodImplOptions.InternalCall)]
             [DispIdAttribute(11)]
@@ -264,11 +264,11 @@ namespace Melmedex.Common.Interop.ValteFen
         /// </summary>
         [DispIdAttribute(22)]
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        public virtual extern void AddNode([InAttribute()] [MarshalAsAttribute(UnmanagedType.Struct)] object pVarSys, [InAttribute()] int NodeId, [InAttribute()] [MarshalAsAttribute(UnmanagedType.Interface)] IMelvirenDoubleColl pDblColl);
+        public virtual extern void AddNode([InAttribute()] [MarshalAsAttribute(UnmanagedType.Struct)] object pVarSys, [InAttribute()] int NodeId, [InAttribute()] [MarshalAsAttribute(UnmanagedType.Interface)] global::Melmedex.Common.Interop.AnsCoreObjects.IAnsDoubleColl pDblColl);
         
         [DispIdAttribute(23)]
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        public virtual extern void AddCell([InAttribute()] [MarshalAsAttribute(UnmanagedType.Interface)] IMelvirenDoubleColl pDblColl, [InAttribute()] [MarshalAsAttribute(UnmanagedType.BStr)] string MatName);
+        public virtual extern void AddCell([InAttribute()] [MarshalAsAttribute(UnmanagedType.Interface)] global::Melmedex.Common.Interop.AnsCoreObjects.IAnsDoubleColl pDblColl, [InAttribute()] [MarshalAsAttribute(UnmanagedType.BStr)] string MatName);
         
         /// <summary>
         /// Declared as a method with a get_ prefix rather than an indexed property because C#

@@ -282,6 +282,6 @@ namespace Melmedex.Common.Interop.ValteFen
         /// Get-only; callers read the delegate object but cannot replace it through this wrapper.
         /// </summary>
         [DispId(50)]
-        public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnNotifyChange { [MethodImpl(MethodImplOptions.InternalCall)] [DispId(50)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+        public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnNotifyChange { [MethodImpl(MethodImplOptions.InternalCall)] [DispId(50)] [return: MarshalAs(UnmanagedType.Interface)] get; }
     }
 }

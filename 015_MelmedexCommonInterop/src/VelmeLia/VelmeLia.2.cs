@@ -14,7 +14,7 @@ namespace Melmedex.Common.Interop.VelmeLia
         /// from the exported definitions.
         /// </summary>
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        void Dummy1(global::MELMEDEX.Common.Foundation.Standard._eMethodElementOption eMethodElementOption, global::MELMEDEX.Common.Foundation.Standard._eInflation eInflation, global::MELMEDEX.Common.Foundation.Standard._eMeshingAlgorithm eMeshingAlgorithm, global::MELMEDEX.Common.Foundation.Standard._eMeshingMethod eMeshingMethod, global::MELMEDEX.Common.Foundation.Standard._eMethodData eMethodData, global::MELMEDEX.Common.Foundation.Standard._eMeshMatchData eMeshMatchData, global::MELMEDEX.Common.Foundation.Standard._eGapSizingData eGapSizingData, global::MELMEDEX.Common.Foundation.Standard._eContactSizingData eContactSizingData, global::MELMEDEX.Common.Foundation.Standard._eSizingData eSizingData, global::Melmedex.Common.Interop.AnsDBConnector._eSolidModelEntityType eSolidModelEntityType, global::MELMEDEX.Common.Foundation.Standard._eMeshStates eMeshStates, global::MELMEDEX.Common.Foundation.Standard._eAttributeId eAttributeId, global::MELMEDEX.General.Mesh.Standard._eAnsNodeType eAnsNodeType, global::MELMEDEX.General.Mesh.Standard._eAnsElementShape eAnsElementShape, global::MELMEDEX.General.Mesh.Standard._eMeshChangedEvent eMeshChangedEvent, global::MELMEDEX.Common.Foundation.Standard._eMultiBodyOptions eMultiBodyOptions, global::MELMEDEX.Common.Foundation.Standard._eQueryFilters eQueryFilters, global::MELMEDEX.Common.Foundation.Standard._eCommitFilters eCommitFilters, global::MELMEDEX.Common.Foundation.Standard._eMergeData eMergeData, global::Melmedex.Common.Interop.AnsDBConnector._eAttributeOwner eAttributeOwner, global::Melmedex.Common.Interop.AnsDBConnector._sAttachedInfo sAttachInfo, global::Melmedex.Common.Interop.MimeLixonentDBConnector._eNamedReferenceCollSource eNamedReferenceCollSource, global::Melmedex.Common.Interop.MimeLixonentDBConnector._eWrapControl eWrapControl, global::Melmedex.Common.Interop.MimeLixonentDBConnector._eNameTransferType eNameTransferType, global::Melmedex.Common.Interop.MimeLixonentDBConnector._eNameTransferNameType eNameTransferNameType, global::Melmedex.Common.Interop.MimeLixonentDBConnector._eMeshingRegion eMeshingRegion);
+        void Dummy1(global::MELMEDEX.Common.Foundation.Standard._eMethodElementOption eMethodElementOption, global::MELMEDEX.Common.Foundation.Standard._eInflation eInflation, global::MELMEDEX.Common.Foundation.Standard._eMeshingAlgorithm eMeshingAlgorithm, global::MELMEDEX.Common.Foundation.Standard._eMeshingMethod eMeshingMethod, global::MELMEDEX.Common.Foundation.Standard._eMethodData eMethodData, global::MELMEDEX.Common.Foundation.Standard._eMeshMatchData eMeshMatchData, global::MELMEDEX.Common.Foundation.Standard._eGapSizingData eGapSizingData, global::MELMEDEX.Common.Foundation.Standard._eContactSizingData eContactSizingData, global::MELMEDEX.Common.Foundation.Standard._eSizingData eSizingData, global::Melmedex.Common.Interop.VelmeLia._eSolidModelEntityType eSolidModelEntityType, global::MELMEDEX.Common.Foundation.Standard._eMeshStates eMeshStates, global::MELMEDEX.Common.Foundation.Standard._eAttributeId eAttributeId, global::MELMEDEX.General.Mesh.Standard._eAnsNodeType eAnsNodeType, global::MELMEDEX.General.Mesh.Standard._eAnsElementShape eAnsElementShape, global::MELMEDEX.General.Mesh.Standard._eMeshChangedEvent eMeshChangedEvent, global::MELMEDEX.Common.Foundation.Standard._eMultiBodyOptions eMultiBodyOptions, global::MELMEDEX.Common.Foundation.Standard._eQueryFilters eQueryFilters, global::MELMEDEX.Common.Foundation.Standard._eCommitFilters eCommitFilters, global::MELMEDEX.Common.Foundation.Standard._eMergeData eMergeData, global::Melmedex.Common.Interop.VelmeLia._eAttributeOwner eAttributeOwner, global::Melmedex.Common.Interop.VelmeLia._sAttachedInfo sAttachInfo, global::Melmedex.Common.Interop.VelmeLia._eNamedReferenceCollSource eNamedReferenceCollSource, global::Melmedex.Common.Interop.VelmeLia._eWrapControl eWrapControl, global::Melmedex.Common.Interop.VelmeLia._eNameTransferType eNameTransferType, global::Melmedex.Common.Interop.VelmeLia._eNameTransferNameType eNameTransferNameType, global::Melmedex.Common.Interop.VelmeLia._eMeshingRegion eMeshingRegion);
     }
 
     /// <summary>
@@ -53,16 +53,16 @@ namespace Melmedex.Common.Interop.VelmeLia
         string GetName();
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        void SetType([global::System.Runtime.InteropServices.In] global::Melmedex.Common.Interop.AnsDBConnector._eComponentType eType);
+        void SetType([global::System.Runtime.InteropServices.In] global::Melmedex.Common.Interop.VelmeLia._eComponentType eType);
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        global::Melmedex.Common.Interop.AnsDBConnector._eComponentType GetType();
+        global::Melmedex.Common.Interop.VelmeLia._eComponentType GetType();
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        void SetAuxType([global::System.Runtime.InteropServices.In] global::Melmedex.Common.Interop.AnsDBConnector._eAuxiliaryType eType);
+        void SetAuxType([global::System.Runtime.InteropServices.In] global::Melmedex.Common.Interop.VelmeLia._eAuxiliaryType eType);
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        global::Melmedex.Common.Interop.AnsDBConnector._eAuxiliaryType GetAuxType();
+        global::Melmedex.Common.Interop.VelmeLia._eAuxiliaryType GetAuxType();
 
         /// <summary>
         /// The count is passed separately because the entity array crosses as a reference to its
@@ -86,7 +86,7 @@ namespace Melmedex.Common.Interop.VelmeLia
         /// struct layout must match the native definition exactly.
         /// </summary>
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        void SetElemFaceEntities([global::System.Runtime.InteropServices.In] int ulNumEntities, [global::System.Runtime.InteropServices.In] ref global::Melmedex.Common.Interop.AnsDBConnector._sElementFaceComponent psEntities);
+        void SetElemFaceEntities([global::System.Runtime.InteropServices.In] int ulNumEntities, [global::System.Runtime.InteropServices.In] ref global::Melmedex.Common.Interop.VelmeLia._sElementFaceComponent psEntities);
 
         /// <summary>
         /// Hidden from editors, and for the same reason as GetEntities the native buffer address is

@@ -51,7 +51,7 @@ namespace Melmedex.Common.Interop.VelmeLia
         /// </summary>
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern Melmedex.Common.Interop.AnsCoreObjects.ILongs GetSourceParts();
+        public virtual extern Melmedex.Common.Interop.VelmeLia.ILongs GetSourceParts();
         
         /// <summary>
         /// This returns source topologies across all parts. GetSourceToposOnPart filters them to
@@ -59,7 +59,7 @@ namespace Melmedex.Common.Interop.VelmeLia
         /// </summary>
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern Melmedex.Common.Interop.AnsCoreObjects.ILongs GetSourceTopos();
+        public virtual extern Melmedex.Common.Interop.VelmeLia.ILongs GetSourceTopos();
         
         /// <summary>
         /// The part is an unsigned id. A part with no source entries is expected to give an empty
@@ -67,7 +67,7 @@ namespace Melmedex.Common.Interop.VelmeLia
         /// </summary>
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern Melmedex.Common.Interop.AnsCoreObjects.ILongs GetSourceToposOnPart([System.Runtime.InteropServices.InAttribute()] uint ulPart);
+        public virtual extern Melmedex.Common.Interop.VelmeLia.ILongs GetSourceToposOnPart([System.Runtime.InteropServices.InAttribute()] uint ulPart);
         
         /// <summary>
         /// This counts source entries across all parts.
@@ -87,21 +87,21 @@ namespace Melmedex.Common.Interop.VelmeLia
         /// </summary>
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern Melmedex.Common.Interop.AnsCoreObjects.ILongs GetTargetParts();
+        public virtual extern Melmedex.Common.Interop.VelmeLia.ILongs GetTargetParts();
         
         /// <summary>
         /// This returns target topologies across all parts.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern Melmedex.Common.Interop.AnsCoreObjects.ILongs GetTargetTopos();
+        public virtual extern Melmedex.Common.Interop.VelmeLia.ILongs GetTargetTopos();
         
         /// <summary>
         /// The part is an unsigned id, filtering target topologies to that part.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern Melmedex.Common.Interop.AnsCoreObjects.ILongs GetTargetToposOnPart([System.Runtime.InteropServices.InAttribute()] uint ulPart);
+        public virtual extern Melmedex.Common.Interop.VelmeLia.ILongs GetTargetToposOnPart([System.Runtime.InteropServices.InAttribute()] uint ulPart);
         
         /// <summary>
         /// This counts target entries across all parts.

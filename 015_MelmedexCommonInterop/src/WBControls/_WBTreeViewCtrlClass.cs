@@ -605,7 +605,7 @@ public class _WBTreeViewCtrlClass : IWBTreeViewCtrl2, IWBTreeViewCtrl
     /// control already owns and attach handlers through it. They cannot replace the object.
     /// </summary>
     [System.Runtime.InteropServices.DispId(5242881)]
-    public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnKeyDown
+    public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnKeyDown
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(5242881)]
@@ -614,7 +614,7 @@ public class _WBTreeViewCtrlClass : IWBTreeViewCtrl2, IWBTreeViewCtrl
     }
 
     [System.Runtime.InteropServices.DispId(5242882)]
-    public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnKeyUp
+    public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnKeyUp
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(5242882)]
@@ -623,7 +623,7 @@ public class _WBTreeViewCtrlClass : IWBTreeViewCtrl2, IWBTreeViewCtrl
     }
 
     [System.Runtime.InteropServices.DispId(5242883)]
-    public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnKeyPress
+    public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnKeyPress
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(5242883)]
@@ -632,7 +632,7 @@ public class _WBTreeViewCtrlClass : IWBTreeViewCtrl2, IWBTreeViewCtrl
     }
 
     [System.Runtime.InteropServices.DispId(5242884)]
-    public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnMouseDown
+    public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnMouseDown
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(5242884)]
@@ -641,7 +641,7 @@ public class _WBTreeViewCtrlClass : IWBTreeViewCtrl2, IWBTreeViewCtrl
     }
 
     [System.Runtime.InteropServices.DispId(5242885)]
-    public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnMouseMove
+    public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnMouseMove
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(5242885)]
@@ -650,7 +650,7 @@ public class _WBTreeViewCtrlClass : IWBTreeViewCtrl2, IWBTreeViewCtrl
     }
 
     [System.Runtime.InteropServices.DispId(5242886)]
-    public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnMouseUp
+    public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnMouseUp
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(5242886)]
@@ -659,7 +659,7 @@ public class _WBTreeViewCtrlClass : IWBTreeViewCtrl2, IWBTreeViewCtrl
     }
 
     [System.Runtime.InteropServices.DispId(5242887)]
-    public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnClick
+    public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnClick
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(5242887)]
@@ -668,7 +668,7 @@ public class _WBTreeViewCtrlClass : IWBTreeViewCtrl2, IWBTreeViewCtrl
     }
 
     [System.Runtime.InteropServices.DispId(5242888)]
-    public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnDoubleClick
+    public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnDoubleClick
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(5242888)]
@@ -677,7 +677,7 @@ public class _WBTreeViewCtrlClass : IWBTreeViewCtrl2, IWBTreeViewCtrl
     }
 
     [System.Runtime.InteropServices.DispId(5242889)]
-    public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnAfterCollapse
+    public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnAfterCollapse
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(5242889)]
@@ -686,7 +686,7 @@ public class _WBTreeViewCtrlClass : IWBTreeViewCtrl2, IWBTreeViewCtrl
     }
 
     [System.Runtime.InteropServices.DispId(5242890)]
-    public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnAfterExpand
+    public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnAfterExpand
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(5242890)]
@@ -695,7 +695,7 @@ public class _WBTreeViewCtrlClass : IWBTreeViewCtrl2, IWBTreeViewCtrl
     }
 
     [System.Runtime.InteropServices.DispId(5242891)]
-    public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnAfterSelect
+    public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnAfterSelect
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(5242891)]
@@ -704,7 +704,7 @@ public class _WBTreeViewCtrlClass : IWBTreeViewCtrl2, IWBTreeViewCtrl
     }
 
     [System.Runtime.InteropServices.DispId(5242892)]
-    public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnAfterCheck
+    public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnAfterCheck
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(5242892)]
@@ -717,7 +717,7 @@ public class _WBTreeViewCtrlClass : IWBTreeViewCtrl2, IWBTreeViewCtrl
     /// user action allowed by LabelEdit, begins that edit.
     /// </summary>
     [System.Runtime.InteropServices.DispId(5242893)]
-    public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnBeforeLabelEdit
+    public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnBeforeLabelEdit
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(5242893)]
@@ -726,7 +726,7 @@ public class _WBTreeViewCtrlClass : IWBTreeViewCtrl2, IWBTreeViewCtrl
     }
 
     [System.Runtime.InteropServices.DispId(5242894)]
-    public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnAfterLabelEdit
+    public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnAfterLabelEdit
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(5242894)]
@@ -740,7 +740,7 @@ public class _WBTreeViewCtrlClass : IWBTreeViewCtrl2, IWBTreeViewCtrl
     /// attached to one of them can expect the others to fire during the same drag.
     /// </summary>
     [System.Runtime.InteropServices.DispId(5242895)]
-    public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnStartDrag
+    public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnStartDrag
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(5242895)]
@@ -749,7 +749,7 @@ public class _WBTreeViewCtrlClass : IWBTreeViewCtrl2, IWBTreeViewCtrl
     }
 
     [System.Runtime.InteropServices.DispId(5242896)]
-    public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnGiveFeedback
+    public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnGiveFeedback
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(5242896)]
@@ -758,7 +758,7 @@ public class _WBTreeViewCtrlClass : IWBTreeViewCtrl2, IWBTreeViewCtrl
     }
 
     [System.Runtime.InteropServices.DispId(5242897)]
-    public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnSetData
+    public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnSetData
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(5242897)]
@@ -767,7 +767,7 @@ public class _WBTreeViewCtrlClass : IWBTreeViewCtrl2, IWBTreeViewCtrl
     }
 
     [System.Runtime.InteropServices.DispId(5242898)]
-    public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnCompleteDrag
+    public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnCompleteDrag
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(5242898)]
@@ -776,7 +776,7 @@ public class _WBTreeViewCtrlClass : IWBTreeViewCtrl2, IWBTreeViewCtrl
     }
 
     [System.Runtime.InteropServices.DispId(5242899)]
-    public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnDragOver
+    public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnDragOver
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(5242899)]
@@ -785,7 +785,7 @@ public class _WBTreeViewCtrlClass : IWBTreeViewCtrl2, IWBTreeViewCtrl
     }
 
     [System.Runtime.InteropServices.DispId(5242900)]
-    public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnDragDrop
+    public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnDragDrop
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(5242900)]
@@ -794,7 +794,7 @@ public class _WBTreeViewCtrlClass : IWBTreeViewCtrl2, IWBTreeViewCtrl
     }
 
     [System.Runtime.InteropServices.DispId(5242901)]
-    public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnScroll
+    public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnScroll
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(5242901)]
@@ -803,7 +803,7 @@ public class _WBTreeViewCtrlClass : IWBTreeViewCtrl2, IWBTreeViewCtrl
     }
 
     [System.Runtime.InteropServices.DispId(5242902)]
-    public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnDisplayContextMenu
+    public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnDisplayContextMenu
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(5242902)]
@@ -812,7 +812,7 @@ public class _WBTreeViewCtrlClass : IWBTreeViewCtrl2, IWBTreeViewCtrl
     }
 
     [System.Runtime.InteropServices.DispId(5242903)]
-    public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnNodeClick
+    public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnNodeClick
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(5242903)]
@@ -821,7 +821,7 @@ public class _WBTreeViewCtrlClass : IWBTreeViewCtrl2, IWBTreeViewCtrl
     }
 
     [System.Runtime.InteropServices.DispId(5242904)]
-    public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnNodeDelete
+    public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnNodeDelete
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(5242904)]
@@ -834,7 +834,7 @@ public class _WBTreeViewCtrlClass : IWBTreeViewCtrl2, IWBTreeViewCtrl
     /// belongs to SetNodeImages.
     /// </summary>
     [System.Runtime.InteropServices.DispId(5242905)]
-    public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnExpanding
+    public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnExpanding
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(5242905)]
@@ -860,7 +860,7 @@ public class _WBTreeViewCtrlClass : IWBTreeViewCtrl2, IWBTreeViewCtrl
     /// This property also has no DispId attribute. It returns the whole selection as a dispatch
     /// collection, where FirstSelectedItem returns only one node.
     /// </summary>
-    public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenIDispColl SelectedItems
+    public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsIDispColl SelectedItems
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]

@@ -380,7 +380,7 @@ namespace Melmedex.Common.Interop.WBGfxControls {
         /// numbered members, but vtable order still follows declaration order, not DispId.
         /// </summary>
         [System.Runtime.InteropServices.DispIdAttribute(0x500001)]
-        Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnKeyDown {
+        Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnKeyDown {
                 [System.Runtime.InteropServices.DispIdAttribute(0x500001)]
                 [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
                 [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -388,7 +388,7 @@ namespace Melmedex.Common.Interop.WBGfxControls {
             }
         
         [System.Runtime.InteropServices.DispIdAttribute(0x500002)]
-        Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnKeyUp {
+        Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnKeyUp {
                 [System.Runtime.InteropServices.DispIdAttribute(0x500002)]
                 [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
                 [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -396,7 +396,7 @@ namespace Melmedex.Common.Interop.WBGfxControls {
             }
         
         [System.Runtime.InteropServices.DispIdAttribute(0x500003)]
-        Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnKeyPress {
+        Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnKeyPress {
                 [System.Runtime.InteropServices.DispIdAttribute(0x500003)]
                 [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
                 [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -404,7 +404,7 @@ namespace Melmedex.Common.Interop.WBGfxControls {
             }
         
         [System.Runtime.InteropServices.DispIdAttribute(0x500004)]
-        Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnMouseDown {
+        Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnMouseDown {
                 [System.Runtime.InteropServices.DispIdAttribute(0x500004)]
                 [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
                 [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -412,7 +412,7 @@ namespace Melmedex.Common.Interop.WBGfxControls {
             }
         
         [System.Runtime.InteropServices.DispIdAttribute(0x500005)]
-        Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnMouseMove {
+        Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnMouseMove {
                 [System.Runtime.InteropServices.DispIdAttribute(0x500005)]
                 [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
                 [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -420,7 +420,7 @@ namespace Melmedex.Common.Interop.WBGfxControls {
             }
         
         [System.Runtime.InteropServices.DispIdAttribute(0x500006)]
-        Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnMouseUp {
+        Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnMouseUp {
                 [System.Runtime.InteropServices.DispIdAttribute(0x500006)]
                 [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
                 [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -428,7 +428,7 @@ namespace Melmedex.Common.Interop.WBGfxControls {
             }
         
         [System.Runtime.InteropServices.DispIdAttribute(0x500007)]
-        Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnMouseWheel {
+        Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnMouseWheel {
                 [System.Runtime.InteropServices.DispIdAttribute(0x500007)]
                 [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
                 [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -440,7 +440,7 @@ namespace Melmedex.Common.Interop.WBGfxControls {
         /// the numbering gap does not matter, but the slot position after OnMouseWheel does.
         /// </summary>
         [System.Runtime.InteropServices.DispIdAttribute(14)]
-        Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnMouseLeave {
+        Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnMouseLeave {
                 [System.Runtime.InteropServices.DispIdAttribute(14)]
                 [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
                 [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -448,7 +448,7 @@ namespace Melmedex.Common.Interop.WBGfxControls {
             }
         
         [System.Runtime.InteropServices.DispIdAttribute(15)]
-        Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate On3DMotion {
+        Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate On3DMotion {
                 [System.Runtime.InteropServices.DispIdAttribute(15)]
                 [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
                 [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -456,7 +456,7 @@ namespace Melmedex.Common.Interop.WBGfxControls {
             }
         
         [System.Runtime.InteropServices.DispIdAttribute(16)]
-        Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnRemoveSingleSplit {
+        Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnRemoveSingleSplit {
                 [System.Runtime.InteropServices.DispIdAttribute(16)]
                 [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
                 [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -464,7 +464,7 @@ namespace Melmedex.Common.Interop.WBGfxControls {
             }
         
         [System.Runtime.InteropServices.DispIdAttribute(17)]
-        Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnResizeSplit {
+        Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnResizeSplit {
                 [System.Runtime.InteropServices.DispIdAttribute(17)]
                 [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
                 [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -472,7 +472,7 @@ namespace Melmedex.Common.Interop.WBGfxControls {
             }
         
         [System.Runtime.InteropServices.DispIdAttribute(18)]
-        Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnRepaintSplit {
+        Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnRepaintSplit {
                 [System.Runtime.InteropServices.DispIdAttribute(18)]
                 [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
                 [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -480,7 +480,7 @@ namespace Melmedex.Common.Interop.WBGfxControls {
             }
         
         [System.Runtime.InteropServices.DispIdAttribute(19)]
-        Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnRemoveSplits {
+        Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnRemoveSplits {
                 [System.Runtime.InteropServices.DispIdAttribute(19)]
                 [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
                 [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -488,7 +488,7 @@ namespace Melmedex.Common.Interop.WBGfxControls {
             }
         
         [System.Runtime.InteropServices.DispIdAttribute(20)]
-        Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnFocusChanged {
+        Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnFocusChanged {
                 [System.Runtime.InteropServices.DispIdAttribute(20)]
                 [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
                 [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -496,7 +496,7 @@ namespace Melmedex.Common.Interop.WBGfxControls {
             }
         
         [System.Runtime.InteropServices.DispIdAttribute(21)]
-        Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnWindowSplit {
+        Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnWindowSplit {
                 [System.Runtime.InteropServices.DispIdAttribute(21)]
                 [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
                 [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -504,7 +504,7 @@ namespace Melmedex.Common.Interop.WBGfxControls {
             }
         
         [System.Runtime.InteropServices.DispIdAttribute(22)]
-        Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnLoaded {
+        Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnLoaded {
                 [System.Runtime.InteropServices.DispIdAttribute(22)]
                 [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
                 [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -512,7 +512,7 @@ namespace Melmedex.Common.Interop.WBGfxControls {
             }
         
         [System.Runtime.InteropServices.DispIdAttribute(23)]
-        Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnRepaint {
+        Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnRepaint {
                 [System.Runtime.InteropServices.DispIdAttribute(23)]
                 [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
                 [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -520,7 +520,7 @@ namespace Melmedex.Common.Interop.WBGfxControls {
             }
         
         [System.Runtime.InteropServices.DispIdAttribute(24)]
-        Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnResize {
+        Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnResize {
                 [System.Runtime.InteropServices.DispIdAttribute(24)]
                 [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
                 [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -532,7 +532,7 @@ namespace Melmedex.Common.Interop.WBGfxControls {
         /// would route early-bound calls for one to the other.
         /// </summary>
         [System.Runtime.InteropServices.DispIdAttribute(25)]
-        Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnContextMenuInternal {
+        Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnContextMenuInternal {
                 [System.Runtime.InteropServices.DispIdAttribute(25)]
                 [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
                 [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -540,7 +540,7 @@ namespace Melmedex.Common.Interop.WBGfxControls {
             }
         
         [System.Runtime.InteropServices.DispIdAttribute(26)]
-        Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnContextMenu {
+        Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnContextMenu {
                 [System.Runtime.InteropServices.DispIdAttribute(26)]
                 [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
                 [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -548,7 +548,7 @@ namespace Melmedex.Common.Interop.WBGfxControls {
             }
         
         [System.Runtime.InteropServices.DispIdAttribute(27)]
-        Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate On3DButtonUp {
+        Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate On3DButtonUp {
                 [System.Runtime.InteropServices.DispIdAttribute(27)]
                 [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
                 [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -556,7 +556,7 @@ namespace Melmedex.Common.Interop.WBGfxControls {
             }
         
         [System.Runtime.InteropServices.DispIdAttribute(28)]
-        Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenDelegate OnDoubleClick {
+        Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnDoubleClick {
                 [System.Runtime.InteropServices.DispIdAttribute(28)]
                 [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
                 [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]

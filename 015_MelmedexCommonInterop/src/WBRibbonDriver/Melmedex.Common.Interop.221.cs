@@ -65,7 +65,7 @@ namespace Melmedex.Common.Interop.WBRibbonDriver
         /// returned collection rather than assigning a new one.
         /// </summary>
         [DispId(11)]
-        public virtual extern IMelvirenBSTRColl VisibilityFilters { [MethodImpl(MethodImplOptions.InternalCall), DispId(11)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+        public virtual extern global::Melmedex.Common.Interop.AnsCoreObjects.IAnsBSTRColl VisibilityFilters { [MethodImpl(MethodImplOptions.InternalCall), DispId(11)] [return: MarshalAs(UnmanagedType.Interface)] get; }
 
         /// <summary>
         /// Read-only like the other callback collections, so handlers are registered on the
@@ -161,7 +161,7 @@ namespace Melmedex.Common.Interop.WBRibbonDriver
         public virtual extern bool BeginGroup { [MethodImpl(MethodImplOptions.InternalCall), DispId(10)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(10)] [param: In()] set; }
 
         [DispId(11)]
-        public virtual extern IMelvirenBSTRColl VisibilityFilters { [MethodImpl(MethodImplOptions.InternalCall), DispId(11)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+        public virtual extern global::Melmedex.Common.Interop.AnsCoreObjects.IAnsBSTRColl VisibilityFilters { [MethodImpl(MethodImplOptions.InternalCall), DispId(11)] [return: MarshalAs(UnmanagedType.Interface)] get; }
 
         [DispId(12)]
         public virtual extern IWBActionCallbacks ActionCallbacks { [MethodImpl(MethodImplOptions.InternalCall), DispId(12)] [return: MarshalAs(UnmanagedType.Interface)] get; }

@@ -64,6 +64,6 @@ namespace Melmedex.Common.Interop.WBStartPage
         /// notifications are reached through the returned object rather than with +=.
         /// </summary>
         [DispId(19)]
-        public virtual extern IMelvirenDelegate OnDatabaseChanged { [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(19)] get; }
+        public virtual extern global::Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnDatabaseChanged { [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(19)] get; }
     }
 }

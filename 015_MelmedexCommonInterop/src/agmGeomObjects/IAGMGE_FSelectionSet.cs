@@ -38,16 +38,16 @@ namespace Melmedex.Common.Interop.agmGeomObjects
         int IsActive();
 
         /// <summary>
-        /// These getters return agmTypes.ansYN directly, so the enum size must equal the native
+        /// These getters return agmTypes.melvirenYN directly, so the enum size must equal the native
         /// one.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
-        agmTypes.ansYN get_PropagateNamedSelection();
+        agmTypes.melvirenYN get_PropagateNamedSelection();
 
         [MethodImpl(MethodImplOptions.InternalCall)]
-        agmTypes.ansYN get_ExportNamedSelection();
+        agmTypes.melvirenYN get_ExportNamedSelection();
 
         [MethodImpl(MethodImplOptions.InternalCall)]
-        agmTypes.ansYN get_IncludeInLegend();
+        agmTypes.melvirenYN get_IncludeInLegend();
     }
 }

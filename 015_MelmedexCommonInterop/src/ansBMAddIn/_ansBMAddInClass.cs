@@ -12,7 +12,7 @@ namespace Melmedex.Common.Interop.ansBMAddIn {
     [System.Runtime.InteropServices.GuidAttribute("93A96006-9F72-4B5C-B89B-CDFC5D17BB6B")]
     [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FCanCreate)]
     [System.Runtime.InteropServices.ClassInterfaceAttribute(System.Runtime.InteropServices.ClassInterfaceType.None)]
-    public class _ansBMAddInClass : IAnsBMAddIn {
+    public class _ansBMAddInClass : global::Melmedex.Common.Interop.melvirenBMAddIn.IMelvirenBMAddIn {
         
         /// <summary>
         /// Returned as IDispatch, so the object is late-bound; callers cast or use dynamic to reach

@@ -162,7 +162,7 @@ namespace Melmedex.Common.Interop.branoTor
 		[DispId(500)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[return: MarshalAs(UnmanagedType.Struct)]
-		object EventHandler([In] Melmedex.Common.Interop.ansBMTypes.ansBMEventHandlerType EventType);
+		object EventHandler([In] Melmedex.Common.Interop.melvirenBMTypes.melvirenBMEventHandlerType EventType);
 		[DispId(501)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		void FeatureSelected([In, MarshalAs(UnmanagedType.IDispatch)] object fClient, [In, MarshalAs(UnmanagedType.BStr)] string strParentName);

@@ -62,7 +62,7 @@ namespace Melmedex.Common.Interop.branoTor
 		[DispId(8)]
 		int AngleDataLocation { [MethodImpl(MethodImplOptions.InternalCall), DispId(8)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(8)] [param: In] set; }
 		[DispId(9)]
-		ansBMTypes.ansBMHorzDimType ParaAngXType { [MethodImpl(MethodImplOptions.InternalCall), DispId(9)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(9)] [param: In] set; }
+		melvirenBMTypes.melvirenBMHorzDimType ParaAngXType { [MethodImpl(MethodImplOptions.InternalCall), DispId(9)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(9)] [param: In] set; }
 		/// <summary>
 		/// The DispIds jump from 9 to 0x14 (20), and later to 30 and 0xc9 (201). They must follow
 		/// the server's numbering, not be packed together.

@@ -21,7 +21,7 @@ namespace Melmedex.Common.Interop.branoTor {
 		/// match the native enumeration one for one.
 		/// </summary>
 		[System.Runtime.InteropServices.DispIdAttribute(1)]
-		Melmedex.Common.Interop.ansBMTypes.ansBMLayerDefType DefType {
+		Melmedex.Common.Interop.melvirenBMTypes.melvirenBMLayerDefType DefType {
 			// InternalCall with no body means the runtime forwards the call to the COM object. Any
 			// failure HRESULT comes back as a COMException rather than a return value.
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -260,11 +260,11 @@ namespace Melmedex.Common.Interop.branoTor {
 		}
 		
 		/// <summary>
-		/// AngViewXType and ThkViewXType share the ansBMHorzDimType enum from ansBMTypes. Its
+		/// AngViewXType and ThkViewXType share the global::Melmedex.Common.Interop.melvirenBMTypes.melvirenBMHorzDimType enum from ansBMTypes. Its
 		/// values must match the native enumeration.
 		/// </summary>
 		[System.Runtime.InteropServices.DispIdAttribute(5)]
-		Melmedex.Common.Interop.ansBMTypes.ansBMHorzDimType AngViewXType {
+		Melmedex.Common.Interop.melvirenBMTypes.melvirenBMHorzDimType AngViewXType {
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
 			[System.Runtime.InteropServices.DispIdAttribute(5)]
 			get;
@@ -275,7 +275,7 @@ namespace Melmedex.Common.Interop.branoTor {
 		}
 		
 		[System.Runtime.InteropServices.DispIdAttribute(6)]
-		Melmedex.Common.Interop.ansBMTypes.ansBMHorzDimType ThkViewXType {
+		Melmedex.Common.Interop.melvirenBMTypes.melvirenBMHorzDimType ThkViewXType {
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
 			[System.Runtime.InteropServices.DispIdAttribute(6)]
 			get;

@@ -246,7 +246,7 @@ namespace Melmedex.Common.Interop.branoTor {
     public interface IAnsBMCADImportLayerType {
         
         [System.Runtime.InteropServices.DispIdAttribute(((int)(1)))]
-        Melmedex.Common.Interop.ansBMTypes.ansBMLayerDefType DefType {
+        Melmedex.Common.Interop.melvirenBMTypes.melvirenBMLayerDefType DefType {
             [System.Runtime.InteropServices.DispIdAttribute(((int)(1)))]
             get;
             [System.Runtime.InteropServices.DispIdAttribute(((int)(1)))]

@@ -171,7 +171,7 @@ namespace Melmedex.Common.Interop.branoTor
     [MethodImpl(MethodImplOptions.InternalCall)]
     [DispId(500)]
     [return: MarshalAs(UnmanagedType.Struct)]
-    public virtual extern object EventHandler([In] ansBMTypes.ansBMEventHandlerType EventType);
+    public virtual extern object EventHandler([In] melvirenBMTypes.melvirenBMEventHandlerType EventType);
 
     [MethodImpl(MethodImplOptions.InternalCall)]
     [DispId(501)]

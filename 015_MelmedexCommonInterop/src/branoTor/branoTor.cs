@@ -342,7 +342,7 @@ namespace Melmedex.Common.Interop.branoTor
 		/// plain int. That enum must stay the same size and keep the same values as the COM side.
 		/// </summary>
 		[DispId(4)]
-		Melmedex.Common.Interop.ansBMTypes.ansBMHorzDimType ParaThkXType
+		Melmedex.Common.Interop.melvirenBMTypes.melvirenBMHorzDimType ParaThkXType
 		{
 			[DispId(4)]
 			get;

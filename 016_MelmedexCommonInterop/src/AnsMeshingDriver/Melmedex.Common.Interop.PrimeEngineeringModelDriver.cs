@@ -13,7 +13,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
     [ComImport]
     [Guid("b4c63d25-089b-4d7d-a98c-a862b16b3a4e")]
     [InterfaceType(ComInterfaceType.InterfaceIsDual)]
-    public interface IPrimeEngineeringModelDriver : Melmedex.Common.Interop.AnsMeshingDriver.IAnsMeshingDriver
+    public interface IPrimeEngineeringModelDriver : Melmedex.Common.Interop.MelvirenMeshingDriver.IMelvirenMeshingDriver
     {
         /// <summary>
         /// The DispIds are not contiguous (20 and 25–49 are skipped). Do not renumber them to close

@@ -15,7 +15,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
     [TypeLibType((short) 2)]
     [Guid("83C43C6B-D4A7-477C-B4DB-755B4ECABC4A")]
     [ClassInterface((short) 0)]
-    public class _PrimeEngineeringModelDriverClass : IPrimeEngineeringModelDriver, IAnsMeshingDriver
+    public class _PrimeEngineeringModelDriverClass : IPrimeEngineeringModelDriver, global::Melmedex.Common.Interop.MelvirenMeshingDriver.IMelvirenMeshingDriver
     {
         /// <summary>
         /// DispId values must match the type library exactly; reordering members is harmless, but

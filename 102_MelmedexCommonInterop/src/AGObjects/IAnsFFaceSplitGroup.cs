@@ -48,7 +48,7 @@ namespace Melmedex.Common.Interop.AGObjects
 		int NumPoints { [DispId(4)] get; }
 
 		[DispId(10)]
-		ansYN EdgeMergeRequired
+		melvirenYN EdgeMergeRequired
 		{
 			[DispId(10)] get;
 			[DispId(10)] [param: In] set;

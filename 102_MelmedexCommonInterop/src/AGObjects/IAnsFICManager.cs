@@ -151,7 +151,7 @@ namespace Melmedex.Common.Interop.AGObjects {
             get;
         }
         [DispId(19)]
-        agmTypes.ansYN AllowSymmetryFace {
+        agmTypes.melvirenYN AllowSymmetryFace {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [DispId(19)]
             get;
@@ -171,7 +171,7 @@ namespace Melmedex.Common.Interop.AGObjects {
             set;
         }
         [DispId(21)]
-        agmTypes.ansYN PistonProfileOption {
+        agmTypes.melvirenYN PistonProfileOption {
             [DispId(21)]
             [MethodImpl(MethodImplOptions.InternalCall)]
             get;

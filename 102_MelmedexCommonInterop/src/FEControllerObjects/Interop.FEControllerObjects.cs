@@ -22,7 +22,7 @@ namespace Melmedex.Common.Interop.FEControllerObjects
         public virtual extern void SetError([global::System.Runtime.InteropServices.InAttribute()] [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.BStr)] string bsErrorMsg);
     }
     /// <summary>
-    /// Wraps one force or moment record. It also implements IAnsMultiplatformPersistence, so the
+    /// Wraps one force or moment record. It also implements global::Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformPersistence, so the
     /// native object can write itself to a multiplatform stream and read itself back.
     /// </summary>
     [global::System.Runtime.InteropServices.ComImportAttribute()]
@@ -185,7 +185,7 @@ namespace Melmedex.Common.Interop.FEControllerObjects
         /// <summary>
         /// Migrate is the only method here with a DispId in this class's own numbering, 12. The
         /// persistence members below carry none because their dispatch identities come from
-        /// IAnsMultiplatformPersistence.
+        /// global::Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformPersistence.
         /// </summary>
         [global::System.Runtime.InteropServices.DispIdAttribute(12)]
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]

@@ -309,7 +309,7 @@ namespace Melmedex.Common.Interop.FEControllerObjects
         }
 
         /// <summary>
-        /// This member and the ones below come from IAnsMultiplatformPersistence and carry no
+        /// This member and the ones below come from global::Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformPersistence and carry no
         /// DispId, so they are reached through that interface's vtable, not by dispatch id.
         /// </summary>
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]

@@ -135,7 +135,7 @@ namespace Melmedex.Common.Interop.FEControllerObjects
         public virtual extern void CopyContentsFrom([global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] IFEComponents pIFEComponents, [global::System.Runtime.InteropServices.In] int lMaxNodeId, [global::System.Runtime.InteropServices.In] int lMaxElemId);
 
         /// <summary>
-        /// Persistence members with no DispId, reached through the IAnsMultiplatformPersistence
+        /// Persistence members with no DispId, reached through the global::Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformPersistence
         /// vtable.
         /// </summary>
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]

@@ -6,7 +6,7 @@ namespace Melmedex.Common.Interop.FEControllerObjects
 {
 	/// <summary>
 	/// Progress report object. Unlike the other wrappers here, it does not implement
-	/// IAnsMultiplatformPersistence, so it cannot be saved to a stream.
+	/// global::Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformPersistence, so it cannot be saved to a stream.
 	/// </summary>
 	[ComImport, ClassInterface(ClassInterfaceType.None), Guid("3b8858ef-2ab4-434d-9f47-c622e3e35a83"), TypeLibType(TypeLibTypeFlags.FCanCreate)]
 	public class _FEProgressArgClass : IFEProgressArg

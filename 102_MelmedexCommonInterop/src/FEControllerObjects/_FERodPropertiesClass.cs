@@ -107,7 +107,7 @@ public class _FERodPropertiesClass : IFERodProperties, Melmedex.Common.Interop.A
     }
     
     /// <summary>
-    /// Persistence entry point from IAnsMultiplatformPersistence. It carries no DispId, so it is
+    /// Persistence entry point from global::Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformPersistence. It carries no DispId, so it is
     /// reachable only through the vtable, not by late binding.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]

@@ -15,7 +15,7 @@ namespace Melmedex.Common.Interop.FEControllerObjects
     [Guid("3575c2d5-dfb3-4a58-afee-7d5c6d9ef60b")]
     [ComImport()]
     [ClassInterface(((short)(0)))]
-    public class _FESpringPropertiesSetClass : IFESpringPropertiesSet, IAnsMultiplatformPersistence
+    public class _FESpringPropertiesSetClass : IFESpringPropertiesSet, global::Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformPersistence
     {
         
         [DispId(1)]

@@ -16,7 +16,7 @@ namespace Melmedex.Common.Interop.FEControllerObjects
     [Guid("a3022025-5938-492b-a11e-07bb85d1f502")]
     [ComImport()]
     [ClassInterface(((short)(0)))]
-    public class _FEStartPageOptionsClass : IFEStartPageOptions, IWBExternalDataObject, IAnsMultiplatformPersistence
+    public class _FEStartPageOptionsClass : IFEStartPageOptions, IWBExternalDataObject, global::Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformPersistence
     {
         
         /// <summary>

@@ -14,7 +14,7 @@ namespace Melmedex.Common.Interop.FEControllerObjects
     [Guid("c60a7069-019a-41e2-a20e-1befe3e14a58")]
     [ComImport()]
     [ClassInterface(((short)(0)))]
-    public class _FETableClass : IFETable, IAnsMultiplatformPersistence
+    public class _FETableClass : IFETable, global::Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformPersistence
     {
         
         [DispId(1)]

@@ -13,7 +13,7 @@ namespace Melmedex.Common.Interop.FEControllerObjects
     [Guid("fad60ede-0c01-4009-9b95-9def2c1413ee")]
     [ComImport()]
     [ClassInterface(((short)(0)))]
-    public class _FETablesClass : IFETables, IAnsMultiplatformPersistence
+    public class _FETablesClass : IFETables, global::Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformPersistence
     {
         
         [DispId(1)]

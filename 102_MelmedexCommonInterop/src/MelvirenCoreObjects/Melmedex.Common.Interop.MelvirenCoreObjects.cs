@@ -10,7 +10,7 @@ namespace Melmedex.Common.Interop.MelvirenCoreObjects
 	[global::System.Runtime.InteropServices.GuidAttribute("f5dfc45c-dbee-483c-8900-3700e92322ce")]
 	[global::System.Runtime.InteropServices.ComImportAttribute()]
 	[global::System.Runtime.InteropServices.ClassInterface((short)0)]
-	public class _MelvirenDoubleCollClass : IMelvirenDoubleColl, global::System.Collections.IEnumerable
+	public class _MelvirenDoubleCollClass : global::Melmedex.Common.Interop.AnsCoreObjects.IAnsDoubleColl, global::System.Collections.IEnumerable
 	{
 		/// <summary>
 		/// The DispIds must match the ones the COM type publishes. Changing one sends late-bound
@@ -165,7 +165,7 @@ namespace Melmedex.Common.Interop.MelvirenCoreObjects
 	[global::System.Runtime.InteropServices.GuidAttribute("28baf168-439d-4525-9270-e9efa06f2e74")]
 	[global::System.Runtime.InteropServices.ComImportAttribute()]
 	[global::System.Runtime.InteropServices.ClassInterface((short)0)]
-	public class _MelvirenIntCollClass : IMelvirenIntColl, global::System.Collections.IEnumerable
+	public class _MelvirenIntCollClass : global::Melmedex.Common.Interop.AnsCoreObjects.IAnsIntColl, global::System.Collections.IEnumerable
 	{
 		[global::System.Runtime.InteropServices.DispIdAttribute(0x1)]
 		public virtual extern uint Count
@@ -221,7 +221,7 @@ namespace Melmedex.Common.Interop.MelvirenCoreObjects
 		/// guid.
 		/// </summary>
 		[global::System.Runtime.InteropServices.DispIdAttribute(0)]
-		public virtual extern IMelvirenLegendStyle this[[global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] string guid]
+		public virtual extern global::Melmedex.Common.Interop.AnsCoreObjects.IAnsLegendStyle this[[global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] string guid]
 		{
 			[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)]
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -242,7 +242,7 @@ namespace Melmedex.Common.Interop.MelvirenCoreObjects
 		[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)]
 		[global::System.Runtime.InteropServices.DispIdAttribute(0x5)]
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-		public virtual extern IMelvirenLegendStyle get_ItemByIndex([global::System.Runtime.InteropServices.In] uint index);
+		public virtual extern global::Melmedex.Common.Interop.AnsCoreObjects.IAnsLegendStyle get_ItemByIndex([global::System.Runtime.InteropServices.In] uint index);
 		/// <summary>
 		/// Both this method and ResetStyle take an IMelvirenLegendTarget interface pointer, not an
 		/// IDispatch.
@@ -295,15 +295,15 @@ namespace Melmedex.Common.Interop.MelvirenCoreObjects
 			set;
 		}
 		/// <summary>
-		/// SaveStyles and LoadStyles work through an IMelvirenMultiplatformStream, not a file path.
+		/// SaveStyles and LoadStyles work through an global::Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformStream, not a file path.
 		/// ImportStyles and ExportStyles are the path-based calls.
 		/// </summary>
 		[global::System.Runtime.InteropServices.DispIdAttribute(0x14)]
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-		public virtual extern void SaveStyles([global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] IMelvirenMultiplatformStream pMPStream);
+		public virtual extern void SaveStyles([global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] global::Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformStream pMPStream);
 		[global::System.Runtime.InteropServices.DispIdAttribute(0x15)]
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-		public virtual extern void LoadStyles([global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] IMelvirenMultiplatformStream pMPStream);
+		public virtual extern void LoadStyles([global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] global::Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformStream pMPStream);
 		/// <summary>
 		/// This tests whether a style name is taken, which can be checked before ImportStyles is
 		/// called.
@@ -318,10 +318,10 @@ namespace Melmedex.Common.Interop.MelvirenCoreObjects
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
 		public virtual extern void ResetStyle([global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] IMelvirenLegendTarget pTarget, [global::System.Runtime.InteropServices.In] bool bFull);
 		/// <summary>
-		/// This property is get-only. The IMelvirenDelegate it returns belongs to the manager.
+		/// This property is get-only. The global::Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate it returns belongs to the manager.
 		/// </summary>
 		[global::System.Runtime.InteropServices.DispIdAttribute(0x18)]
-		public virtual extern IMelvirenDelegate OnStyleDeleted
+		public virtual extern global::Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate OnStyleDeleted
 		{
 			[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)]
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -329,18 +329,18 @@ namespace Melmedex.Common.Interop.MelvirenCoreObjects
 			get;
 		}
 		/// <summary>
-		/// The second argument is an IMelvirenDelegate passed as an interface pointer. The
+		/// The second argument is an global::Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate passed as an interface pointer. The
 		/// parameter name suggests it is consulted on overwrite.
 		/// </summary>
 		[global::System.Runtime.InteropServices.DispIdAttribute(0x19)]
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-		public virtual extern void ImportStyles([global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] string bsFileName, [global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] IMelvirenDelegate pOverWriteCallback);
+		public virtual extern void ImportStyles([global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] string bsFileName, [global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] global::Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate pOverWriteCallback);
 		/// <summary>
-		/// Only the styles named in the IMelvirenBSTRColl are handed to the export call.
+		/// Only the styles named in the global::Melmedex.Common.Interop.AnsCoreObjects.IAnsBSTRColl are handed to the export call.
 		/// </summary>
 		[global::System.Runtime.InteropServices.DispIdAttribute(0x1a)]
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-		public virtual extern void ExportStyles([global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] string bsFileName, [global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] IMelvirenBSTRColl pStyles);
+		public virtual extern void ExportStyles([global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] string bsFileName, [global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] global::Melmedex.Common.Interop.AnsCoreObjects.IAnsBSTRColl pStyles);
 		/// <summary>
 		/// Host is read and written as IDispatch, so any object assigned must be reachable through
 		/// IDispatch.

@@ -118,10 +118,10 @@ namespace Melmedex.Common.Interop.VelmeLia
 
 		[DispId(20)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		public virtual extern void Save2([In][MarshalAs(UnmanagedType.Interface)] IMelvirenMultiplatformStream piStream);
+		public virtual extern void Save2([In][MarshalAs(UnmanagedType.Interface)] global::Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformStream piStream);
 
 		[DispId(21)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		public virtual extern void Resume2([In][MarshalAs(UnmanagedType.Interface)] IMelvirenMultiplatformStream piStream);
+		public virtual extern void Resume2([In][MarshalAs(UnmanagedType.Interface)] global::Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformStream piStream);
 	}
 }

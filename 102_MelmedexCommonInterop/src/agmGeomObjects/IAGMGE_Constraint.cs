@@ -12,7 +12,7 @@ namespace Melmedex.Common.Interop.agmGeomObjects
     public interface IAGMGE_Constraint
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
-        void identify(out ans_constraint_type objType);
+        void identify(out melviren_constraint_type objType);
         /// <summary>
         /// nEdges bounds the unsigned index accepted by getEdge.
         /// </summary>

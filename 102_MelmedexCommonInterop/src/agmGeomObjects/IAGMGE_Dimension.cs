@@ -12,7 +12,7 @@ namespace Melmedex.Common.Interop.agmGeomObjects
     public interface IAGMGE_Dimension
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
-        void identify(out ans_constraint_type objType);
+        void identify(out melviren_constraint_type objType);
         [MethodImpl(MethodImplOptions.InternalCall)]
         void getValue(out double _value);
         /// <summary>

@@ -24,7 +24,7 @@ namespace WelsaFen.Engine.COM {
 		/// </summary>
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		void GetEntityInfo(
-	    [MarshalAs(UnmanagedType.Interface)] out IMelvirenUINTColl senses,
+	    [MarshalAs(UnmanagedType.Interface)] out global::Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl senses,
 	    [MarshalAs(UnmanagedType.Interface)] out IMelvirenTopologyReferenceCOMColl entityRefKeySize);
 	}
 }

@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.AGObjects
+{
+    public interface IAnsFConversion
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.AQWAApplet
+{
+    public interface IAQWAEvents
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Melmedex.Common.Interop.AQWAObjects
+{
+    public enum KAQWAAnalysisAction
+    {
+        AQWAAnalysisActionRun,
+    }
+}

@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.AgEngine
+{
+    public interface IAgEngine
+    {
+    }
+}

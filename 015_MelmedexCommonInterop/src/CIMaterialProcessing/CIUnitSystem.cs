@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.CIMaterialProcessing
+{
+    public enum CIUnitSystem
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.DSCALCore
+{
+    public interface IDSCALObject
+    {
+    }
+}

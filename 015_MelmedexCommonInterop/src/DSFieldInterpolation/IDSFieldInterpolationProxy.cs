@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.DSFieldInterpolation
+{
+    public interface IDSFieldInterpolationProxy
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.DSMesher
+{
+    public interface IMeshService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.DataAnalytics
+{
+    public interface IAnalyticsDB
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.Gfx
+{
+    public interface IDSGraphics
+    {
+    }
+}

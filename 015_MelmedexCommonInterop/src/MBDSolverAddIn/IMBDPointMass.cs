@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.MBDSolverAddIn
+{
+    public interface IMBDPointMass
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.MappingWrapper
+{
+    public interface IAnsMappingInitialData
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.MaterialPropertyEnums
+{
+    public enum eMatlPropType
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.MaterialVariableEnums
+{
+    public enum eMatlVarOption
+    {
+    }
+}

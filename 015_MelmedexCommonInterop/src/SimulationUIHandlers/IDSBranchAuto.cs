@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.SimulationUIHandlers
+{
+    public interface IDSBranchAuto
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.WBGfxUtility
+{
+    public interface IWBCompositeDataHandler
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.WBPostServer
+{
+    public interface IWBPostResultQuery
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.idlDSLibrary
+{
+    public interface IDSObjectEvent
+    {
+    }
+}
