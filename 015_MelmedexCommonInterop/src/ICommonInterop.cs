@@ -4,7 +4,7 @@ namespace Melmedex.Common.Interop {
         [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FCanCreate)]
         [System.Runtime.InteropServices.ClassInterfaceAttribute(System.Runtime.InteropServices.ClassInterfaceType.None)]
         [System.Runtime.InteropServices.GuidAttribute("f035f9fb-a4bc-46fd-9c54-cd1e24e8630a")]
-        public class _MelvirenSolutionManagerClass : IMelvirenSolutionManager {
+        public class _MelvirenSolutionManagerClass : global::Melmedex.Common.Interop.SolutionManagerItfs.IAnsSolutionManager {
             /// <summary>
             /// Dispatch ids must match the type library; renumbering a member sends late-bound
             /// callers to a different native method.
@@ -56,7 +56,7 @@ namespace Melmedex.Common.Interop {
             [System.Runtime.InteropServices.DispIdAttribute(6)]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-            public virtual extern Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenEnumerator GetSupportedProperties([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] string category, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] string solverName, [System.Runtime.InteropServices.InAttribute()] Melmedex.Common.Interop.DSObjectTypes.DSPhysicsType physicsType, [System.Runtime.InteropServices.InAttribute()] Melmedex.Common.Interop.DSObjectTypes.DSSimulationType analysisType);
+            public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsEnumerator GetSupportedProperties([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] string category, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] string solverName, [System.Runtime.InteropServices.InAttribute()] Melmedex.Common.Interop.DSObjectTypes.DSPhysicsType physicsType, [System.Runtime.InteropServices.InAttribute()] Melmedex.Common.Interop.DSObjectTypes.DSSimulationType analysisType);
             
             /// <summary>
             /// Keyed by the descriptor a run returned; a descriptor never obtained from a run has
@@ -148,7 +148,7 @@ namespace Melmedex.Common.Interop {
         [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FCanCreate)]
         [System.Runtime.InteropServices.ClassInterfaceAttribute(System.Runtime.InteropServices.ClassInterfaceType.None)]
         [System.Runtime.InteropServices.GuidAttribute("3815b1e2-da31-4d48-b12a-df5accf28df5")]
-        public class _MelvirenTimeStepsClass : IMelvirenTimeSteps {
+        public class _MelvirenTimeStepsClass : global::Melmedex.Common.Interop.SolutionManagerItfs.IAnsTimeSteps {
             /// <summary>
             /// Count is writable, so resizing the step list may go through this setter as well as
             /// through AddStep and RemoveStep.

@@ -138,7 +138,7 @@ namespace Melmedex.Common.Interop {
             void GetReferenceData(out uint pAsmId, out uint pPartId, out uint refValue);
 
             [System.Runtime.InteropServices.DispIdAttribute(32)]
-            Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenReference Reference {
+            Melmedex.Common.Interop.AnsCoreObjects.IAnsReference Reference {
                 [System.Runtime.InteropServices.DispIdAttribute(32)]
                 [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
                 [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]

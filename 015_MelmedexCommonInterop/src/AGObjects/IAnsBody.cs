@@ -20,7 +20,6 @@ namespace Melmedex.Common.Interop.AGObjects
         /// <value>The name.</value>
         /// <returns></returns>
         [DispId(1)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         string Name { [return: MarshalAs(UnmanagedType.BStr)] [DispId(1)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [param: In,MarshalAs(UnmanagedType.BStr)] [DispId(1)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] set; }
 
         /// <summary>
@@ -29,7 +28,6 @@ namespace Melmedex.Common.Interop.AGObjects
         /// <value>The thick mode.</value>
         /// <returns></returns>
         [DispId(3)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         agmTypes.ansThicknessMode ThickMode { [DispId(3)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [param: In] [DispId(3)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] set; }
 
         /// <summary>
@@ -38,7 +36,6 @@ namespace Melmedex.Common.Interop.AGObjects
         /// <value>The thickness.</value>
         /// <returns></returns>
         [DispId(2)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         double Thickness { [DispId(2)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [param: In] [DispId(2)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] set; }
 
         /// <summary>
@@ -47,7 +44,6 @@ namespace Melmedex.Common.Interop.AGObjects
         /// <value>The material.</value>
         /// <returns></returns>
         [DispId(4)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         int Material { [DispId(4)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [param: In] [DispId(4)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] set; }
 
         /// <summary>
@@ -56,7 +52,6 @@ namespace Melmedex.Common.Interop.AGObjects
         /// <value>The volume.</value>
         /// <returns></returns>
         [DispId(5)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         double Volume { [DispId(5)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
 
         /// <summary>
@@ -65,7 +60,6 @@ namespace Melmedex.Common.Interop.AGObjects
         /// <value>The area.</value>
         /// <returns></returns>
         [DispId(6)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         double Area { [DispId(6)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
 
         /// <summary>
@@ -74,7 +68,6 @@ namespace Melmedex.Common.Interop.AGObjects
         /// <value>The faces.</value>
         /// <returns></returns>
         [DispId(7)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         int Faces { [DispId(7)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
 
         /// <summary>
@@ -83,7 +76,6 @@ namespace Melmedex.Common.Interop.AGObjects
         /// <value>The edges.</value>
         /// <returns></returns>
         [DispId(8)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         int Edges { [DispId(8)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
 
         /// <summary>
@@ -92,7 +84,6 @@ namespace Melmedex.Common.Interop.AGObjects
         /// <value>The vertices.</value>
         /// <returns></returns>
         [DispId(9)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         int Vertices { [DispId(9)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
 
         /// <summary>
@@ -101,7 +92,6 @@ namespace Melmedex.Common.Interop.AGObjects
         /// <value>The num spots.</value>
         /// <returns></returns>
         [DispId(10)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         int NumSpots { [DispId(10)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
 
         /// <summary>
@@ -110,7 +100,6 @@ namespace Melmedex.Common.Interop.AGObjects
         /// <value>The num spots expired.</value>
         /// <returns></returns>
         [DispId(11)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         int NumSpotsExpired { [DispId(11)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
 
         /// <summary>
@@ -119,7 +108,6 @@ namespace Melmedex.Common.Interop.AGObjects
         /// <value>The c sec.</value>
         /// <returns></returns>
         [DispId(12)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         int CSec { [DispId(12)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [param: In] [DispId(12)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] set; }
 
         /// <summary>
@@ -128,7 +116,6 @@ namespace Melmedex.Common.Interop.AGObjects
         /// <value>The type of the X sec offset.</value>
         /// <returns></returns>
         [DispId(13)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         agmTypes.csOffsetType XSecOffsetType { [DispId(13)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [param: In] [DispId(13)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] set; }
 
         /// <summary>
@@ -137,7 +124,6 @@ namespace Melmedex.Common.Interop.AGObjects
         /// <value>The offset x.</value>
         /// <returns></returns>
         [DispId(14)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         double OffsetX { [DispId(14)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [param: In] [DispId(14)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] set; }
 
         /// <summary>
@@ -146,7 +132,6 @@ namespace Melmedex.Common.Interop.AGObjects
         /// <value>The offset y.</value>
         /// <returns></returns>
         [DispId(15)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         double OffsetY { [DispId(15)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [param: In] [DispId(15)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] set; }
 
         /// <summary>
@@ -155,7 +140,6 @@ namespace Melmedex.Common.Interop.AGObjects
         /// <value>The body winding flag.</value>
         /// <returns></returns>
         [DispId(16)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         agmTypes.melvirenYN BodyWindingFlag { [DispId(16)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [param: In] [DispId(16)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] set; }
 
         /// <summary>
@@ -164,7 +148,6 @@ namespace Melmedex.Common.Interop.AGObjects
         /// <value>The wire turns.</value>
         /// <returns></returns>
         [DispId(17)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         int WireTurns { [DispId(17)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [param: In] [DispId(17)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] set; }
 
         /// <summary>
@@ -173,7 +156,6 @@ namespace Melmedex.Common.Interop.AGObjects
         /// <value>The length of the body cs.</value>
         /// <returns></returns>
         [DispId(18)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         double BodyCSLength { [DispId(18)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [param: In] [DispId(18)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] set; }
 
         /// <summary>
@@ -182,7 +164,6 @@ namespace Melmedex.Common.Interop.AGObjects
         /// <value>The width of the body cs.</value>
         /// <returns></returns>
         [DispId(19)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         double BodyCSWidth { [DispId(19)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [param: In] [DispId(19)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] set; }
 
         /// <summary>
@@ -191,7 +172,6 @@ namespace Melmedex.Common.Interop.AGObjects
         /// <value>The length of the wire.</value>
         /// <returns></returns>
         [DispId(20)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         double WireLength { [DispId(20)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
 
         /// <summary>
@@ -200,7 +180,6 @@ namespace Melmedex.Common.Interop.AGObjects
         /// <value>The type.</value>
         /// <returns></returns>
         [DispId(21)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         agmTypes.ansBodyType Type { [DispId(21)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
 
         /// <summary>
@@ -209,7 +188,6 @@ namespace Melmedex.Common.Interop.AGObjects
         /// <value>The icon.</value>
         /// <returns></returns>
         [DispId(22)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         string Icon { [return: MarshalAs(UnmanagedType.BStr)] [DispId(22)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
 
         /// <summary>
@@ -218,7 +196,6 @@ namespace Melmedex.Common.Interop.AGObjects
         /// <value>The body error.</value>
         /// <returns></returns>
         [DispId(23)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         uint BodyError { [DispId(23)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
 
         /// <summary>
@@ -227,7 +204,6 @@ namespace Melmedex.Common.Interop.AGObjects
         /// <value>The state.</value>
         /// <returns></returns>
         [DispId(24)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         agmTypes.ansFeatureState State { [DispId(24)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
 
         /// <summary>
@@ -236,7 +212,6 @@ namespace Melmedex.Common.Interop.AGObjects
         /// <value>The fluid solid.</value>
         /// <returns></returns>
         [DispId(25)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         agmTypes.ansFluidSolid FluidSolid { [DispId(25)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [param: In] [DispId(25)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] set; }
 
         /// <summary>
@@ -245,7 +220,6 @@ namespace Melmedex.Common.Interop.AGObjects
         /// <value>The shared topology.</value>
         /// <returns></returns>
         [DispId(37)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         agmTypes.ansBodySharedTopo SharedTopology { [DispId(37)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [param: In] [DispId(37)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] set; }
 
         /// <summary>
@@ -254,7 +228,6 @@ namespace Melmedex.Common.Interop.AGObjects
         /// <value>The shared topology from owner body group.</value>
         /// <returns></returns>
         [DispId(26)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         agmTypes.ansSharedTopo SharedTopologyFromOwnerBodyGroup { [DispId(26)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [param: In] [DispId(26)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] set; }
 
         /// <summary>
@@ -263,7 +236,6 @@ namespace Melmedex.Common.Interop.AGObjects
         /// <value>The material density.</value>
         /// <returns></returns>
         [DispId(27)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         double MaterialDensity { [DispId(27)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [param: In] [DispId(27)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] set; }
 
         /// <summary>
@@ -272,7 +244,6 @@ namespace Melmedex.Common.Interop.AGObjects
         /// <value>The label.</value>
         /// <returns></returns>
         [DispId(28)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         string Label { [return: MarshalAs(UnmanagedType.BStr)] [DispId(28)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
 
         /// <summary>
@@ -281,7 +252,6 @@ namespace Melmedex.Common.Interop.AGObjects
         /// <value>The sequence number.</value>
         /// <returns></returns>
         [DispId(29)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         uint SeqNumber { [DispId(29)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
 
         /// <summary>
@@ -290,7 +260,6 @@ namespace Melmedex.Common.Interop.AGObjects
         /// <value>The part identifier.</value>
         /// <returns></returns>
         [DispId(30)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         int PartID { [DispId(30)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
 
         /// <summary>
@@ -299,7 +268,6 @@ namespace Melmedex.Common.Interop.AGObjects
         /// <value>The instance identifier.</value>
         /// <returns></returns>
         [DispId(31)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         int InstanceID { [DispId(31)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
 
         /// <summary>
@@ -308,7 +276,6 @@ namespace Melmedex.Common.Interop.AGObjects
         /// <value>The universe.</value>
         /// <returns></returns>
         [DispId(32)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         uint Universe { [DispId(32)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
 
         /// <summary>
@@ -317,7 +284,6 @@ namespace Melmedex.Common.Interop.AGObjects
         /// <value>The type of the brep.</value>
         /// <returns></returns>
         [DispId(33)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         agmTypes.ansBRepType BrepType { [DispId(33)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
 
         /// <summary>
@@ -326,7 +292,6 @@ namespace Melmedex.Common.Interop.AGObjects
         /// <value>The baffle.</value>
         /// <returns></returns>
         [DispId(34)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         int Baffle { [DispId(34)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
 
         /// <summary>
@@ -335,7 +300,6 @@ namespace Melmedex.Common.Interop.AGObjects
         /// <value>The type of the ice geom.</value>
         /// <returns></returns>
         [DispId(35)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         agmTypes.ansIceGeometryType IceGeomType { [DispId(35)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
 
         /// <summary>
@@ -344,7 +308,6 @@ namespace Melmedex.Common.Interop.AGObjects
         /// <value>The type of the PCS.</value>
         /// <returns></returns>
         [DispId(36)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         int PCSType { [DispId(36)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
 
         /// <summary>
@@ -353,7 +316,6 @@ namespace Melmedex.Common.Interop.AGObjects
         /// <value>The dependency.</value>
         /// <returns></returns>
         [DispId(38)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         IntPtr Dependency { [DispId(38)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
 
         /// <summary>

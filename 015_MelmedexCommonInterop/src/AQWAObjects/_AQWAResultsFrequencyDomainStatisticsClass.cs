@@ -21,7 +21,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		#pragma warning disable 108
 		
 		[DispId(11)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual uint ID
 		{
 			// The getter repeats the property's DispId because each accessor is dispatched on its
@@ -38,7 +37,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		/// declarations reach the same COM member.
 		/// </summary>
 		[DispId(12)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual KAQWAClassID Class
 		{
 			[DispId(12)]
@@ -51,7 +49,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		/// a caller sees whatever the object keeps, not the .NET string instance it passed.
 		/// </summary>
 		[DispId(1)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual string Name
 		{
 			// Getter and setter carry the same DispId 1. Changing one alone splits read and write
@@ -71,7 +68,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		/// Read-only. No setter is declared, so assigning to it does not compile.
 		/// </summary>
 		[DispId(24)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual bool IsPropagated
 		{
 			[DispId(24)]
@@ -80,7 +76,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(25)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual bool IsLinked
 		{
 			[DispId(25)]
@@ -92,7 +87,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		/// Read-only BSTR. Its content is produced by the COM object.
 		/// </summary>
 		[DispId(23)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual string LinkedItemName
 		{
 			[DispId(23)]
@@ -105,7 +99,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		/// Read/write BSTR on DispId 5, also reached through IAQWAObjectCommonHelper.NameSuffix.
 		/// </summary>
 		[DispId(5)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual string NameSuffix
 		{
 			[DispId(5)]
@@ -123,7 +116,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		/// Read/write BSTR on DispId 6. The explicit helper Hash below uses the same id.
 		/// </summary>
 		[DispId(6)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual string Hash
 		{
 			[DispId(6)]
@@ -142,7 +134,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		/// getter. Code holding the helper interface cannot assign it.
 		/// </summary>
 		[DispId(13)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual string Image
 		{
 			[DispId(13)]
@@ -160,7 +151,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		/// Get-only through both this class and the helper interface.
 		/// </summary>
 		[DispId(14)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual string SelectedImage
 		{
 			[DispId(14)]
@@ -174,7 +164,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		/// when looping over get_Children with the same counter.
 		/// </summary>
 		[DispId(15)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual int ChildrenCount
 		{
 			[DispId(15)]
@@ -194,7 +183,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		/// Read/write enum on DispId 4, shared with the explicit helper UpdateType.
 		/// </summary>
 		[DispId(4)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual KAQWAUpdateType UpdateType
 		{
 			[DispId(4)]
@@ -210,7 +198,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		/// Read/write bool on DispId 7, shared with the explicit helper ShowIfBetaOnly.
 		/// </summary>
 		[DispId(7)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual bool ShowIfBetaOnly
 		{
 			[DispId(7)]
@@ -226,7 +213,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		/// Read-only enum state reported by the COM object.
 		/// </summary>
 		[DispId(20)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual KAQWAIconState UptoDateState
 		{
 			[DispId(20)]
@@ -235,7 +221,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 
 		[DispId(21)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual bool IsAnalysisSpecific
 		{
 			[DispId(21)]
@@ -244,7 +229,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(22)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual bool IsHiddenFromTree
 		{
 			[DispId(22)]
@@ -289,7 +273,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		/// per-group values below are get-only outputs.
 		/// </summary>
 		[DispId(296)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual KAQWAResultFDSMeasure Measure
 		{
 			[DispId(296)]
@@ -305,7 +288,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		/// Read/write double on DispId 297.
 		/// </summary>
 		[DispId(297)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double Duration
 		{
 			[DispId(297)]
@@ -321,7 +303,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		/// Read/write double on DispId 298.
 		/// </summary>
 		[DispId(298)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double Fractile
 		{
 			[DispId(298)]
@@ -337,7 +318,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		/// Read-only output on DispId 300, outside the 141–280 block used by the per-group values.
 		/// </summary>
 		[DispId(300)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double Tz
 		{
 			[DispId(300)]
@@ -352,7 +332,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		/// attribute must keep its own number.
 		/// </summary>
 		[DispId(141)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double X_1
 		{
 			// Accessor DispIds in every group must equal their property's DispId.
@@ -362,7 +341,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(142)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double Y_1
 		{
 			[DispId(142)]
@@ -371,7 +349,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(143)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double Z_1
 		{
 			[DispId(143)]
@@ -380,7 +357,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(144)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double RX_1
 		{
 			[DispId(144)]
@@ -389,7 +365,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(145)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double RY_1
 		{
 			[DispId(145)]
@@ -398,7 +373,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(146)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double RZ_1
 		{
 			[DispId(146)]
@@ -407,7 +381,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(147)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double VX_1
 		{
 			[DispId(147)]
@@ -416,7 +389,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(148)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double VY_1
 		{
 			[DispId(148)]
@@ -425,7 +397,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(149)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double VZ_1
 		{
 			[DispId(149)]
@@ -434,7 +405,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(150)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double VRX_1
 		{
 			[DispId(150)]
@@ -443,7 +413,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(151)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double VRY_1
 		{
 			[DispId(151)]
@@ -452,7 +421,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(152)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double VRZ_1
 		{
 			[DispId(152)]
@@ -461,7 +429,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(153)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double AX_1
 		{
 			[DispId(153)]
@@ -470,7 +437,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(154)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double AY_1
 		{
 			[DispId(154)]
@@ -479,7 +445,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(155)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double AZ_1
 		{
 			[DispId(155)]
@@ -488,7 +453,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(156)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double ARX_1
 		{
 			[DispId(156)]
@@ -497,7 +461,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(157)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double ARY_1
 		{
 			[DispId(157)]
@@ -506,7 +469,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(158)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double ARZ_1
 		{
 			[DispId(158)]
@@ -515,7 +477,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(159)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FX_1
 		{
 			[DispId(159)]
@@ -524,7 +485,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(160)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FY_1
 		{
 			[DispId(160)]
@@ -533,7 +493,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(161)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FZ_1
 		{
 			[DispId(161)]
@@ -542,7 +501,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(162)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FRX_1
 		{
 			[DispId(162)]
@@ -551,7 +509,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(163)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FRY_1
 		{
 			[DispId(163)]
@@ -560,7 +517,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(164)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FRZ_1
 		{
 			[DispId(164)]
@@ -572,7 +528,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		/// TS_1, TE_1, FF_1 and FC_1 close group 1 at DispIds 165–168. Group 2 then starts at 169.
 		/// </summary>
 		[DispId(165)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double TS_1
 		{
 			[DispId(165)]
@@ -581,7 +536,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(166)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double TE_1
 		{
 			[DispId(166)]
@@ -590,7 +544,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(167)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FF_1
 		{
 			[DispId(167)]
@@ -599,7 +552,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(168)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FC_1
 		{
 			[DispId(168)]
@@ -611,7 +563,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		/// Group 2 starts here at 141 + 28 = 169.
 		/// </summary>
 		[DispId(169)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double X_2
 		{
 			[DispId(169)]
@@ -620,7 +571,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(170)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double Y_2
 		{
 			[DispId(170)]
@@ -629,7 +579,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(171)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double Z_2
 		{
 			[DispId(171)]
@@ -638,7 +587,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(172)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double RX_2
 		{
 			[DispId(172)]
@@ -647,7 +595,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(173)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double RY_2
 		{
 			[DispId(173)]
@@ -656,7 +603,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(174)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double RZ_2
 		{
 			[DispId(174)]
@@ -665,7 +611,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(175)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double VX_2
 		{
 			[DispId(175)]
@@ -674,7 +619,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(176)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double VY_2
 		{
 			[DispId(176)]
@@ -683,7 +627,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(177)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double VZ_2
 		{
 			[DispId(177)]
@@ -692,7 +635,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(178)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double VRX_2
 		{
 			[DispId(178)]
@@ -701,7 +643,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(179)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double VRY_2
 		{
 			[DispId(179)]
@@ -710,7 +651,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(180)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double VRZ_2
 		{
 			[DispId(180)]
@@ -719,7 +659,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(181)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double AX_2
 		{
 			[DispId(181)]
@@ -728,7 +667,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(182)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double AY_2
 		{
 			[DispId(182)]
@@ -737,7 +675,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(183)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double AZ_2
 		{
 			[DispId(183)]
@@ -746,7 +683,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(184)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double ARX_2
 		{
 			[DispId(184)]
@@ -755,7 +691,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(185)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double ARY_2
 		{
 			[DispId(185)]
@@ -764,7 +699,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(186)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double ARZ_2
 		{
 			[DispId(186)]
@@ -773,7 +707,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(187)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FX_2
 		{
 			[DispId(187)]
@@ -782,7 +715,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(188)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FY_2
 		{
 			[DispId(188)]
@@ -791,7 +723,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(189)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FZ_2
 		{
 			[DispId(189)]
@@ -800,7 +731,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(190)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FRX_2
 		{
 			[DispId(190)]
@@ -809,7 +739,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(191)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FRY_2
 		{
 			[DispId(191)]
@@ -818,7 +747,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(192)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FRZ_2
 		{
 			[DispId(192)]
@@ -827,7 +755,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(193)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double TS_2
 		{
 			[DispId(193)]
@@ -836,7 +763,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(194)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double TE_2
 		{
 			[DispId(194)]
@@ -845,7 +771,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(195)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FF_2
 		{
 			[DispId(195)]
@@ -854,7 +779,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(196)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FC_2
 		{
 			[DispId(196)]
@@ -866,7 +790,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		/// Group 3 starts here at 141 + 56 = 197.
 		/// </summary>
 		[DispId(197)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double X_3
 		{
 			[DispId(197)]
@@ -875,7 +798,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(198)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double Y_3
 		{
 			[DispId(198)]
@@ -884,7 +806,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(199)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double Z_3
 		{
 			[DispId(199)]
@@ -893,7 +814,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(200)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double RX_3
 		{
 			[DispId(200)]
@@ -902,7 +822,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(201)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double RY_3
 		{
 			[DispId(201)]
@@ -911,7 +830,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(202)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double RZ_3
 		{
 			[DispId(202)]
@@ -920,7 +838,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(203)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double VX_3
 		{
 			[DispId(203)]
@@ -929,7 +846,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(204)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double VY_3
 		{
 			[DispId(204)]
@@ -938,7 +854,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(205)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double VZ_3
 		{
 			[DispId(205)]
@@ -947,7 +862,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(206)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double VRX_3
 		{
 			[DispId(206)]
@@ -956,7 +870,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(207)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double VRY_3
 		{
 			[DispId(207)]
@@ -965,7 +878,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(208)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double VRZ_3
 		{
 			[DispId(208)]
@@ -974,7 +886,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(209)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double AX_3
 		{
 			[DispId(209)]
@@ -983,7 +894,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(210)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double AY_3
 		{
 			[DispId(210)]
@@ -992,7 +902,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(211)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double AZ_3
 		{
 			[DispId(211)]
@@ -1001,7 +910,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(212)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double ARX_3
 		{
 			[DispId(212)]
@@ -1010,7 +918,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(213)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double ARY_3
 		{
 			[DispId(213)]
@@ -1019,7 +926,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(214)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double ARZ_3
 		{
 			[DispId(214)]
@@ -1028,7 +934,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(215)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FX_3
 		{
 			[DispId(215)]
@@ -1037,7 +942,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(216)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FY_3
 		{
 			[DispId(216)]
@@ -1046,7 +950,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(217)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FZ_3
 		{
 			[DispId(217)]
@@ -1055,7 +958,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(218)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FRX_3
 		{
 			[DispId(218)]
@@ -1064,7 +966,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(219)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FRY_3
 		{
 			[DispId(219)]
@@ -1073,7 +974,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(220)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FRZ_3
 		{
 			[DispId(220)]
@@ -1082,7 +982,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(221)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double TS_3
 		{
 			[DispId(221)]
@@ -1091,7 +990,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(222)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double TE_3
 		{
 			[DispId(222)]
@@ -1100,7 +998,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(223)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FF_3
 		{
 			[DispId(223)]
@@ -1109,7 +1006,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(224)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FC_3
 		{
 			[DispId(224)]
@@ -1121,7 +1017,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		/// Group 4 starts here at 141 + 84 = 225.
 		/// </summary>
 		[DispId(225)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double X_4
 		{
 			[DispId(225)]
@@ -1130,7 +1025,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(226)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double Y_4
 		{
 			[DispId(226)]
@@ -1139,7 +1033,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(227)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double Z_4
 		{
 			[DispId(227)]
@@ -1148,7 +1041,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(228)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double RX_4
 		{
 			[DispId(228)]
@@ -1157,7 +1049,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(229)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double RY_4
 		{
 			[DispId(229)]
@@ -1166,7 +1057,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(230)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double RZ_4
 		{
 			[DispId(230)]
@@ -1175,7 +1065,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(231)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double VX_4
 		{
 			[DispId(231)]
@@ -1184,7 +1073,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(232)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double VY_4
 		{
 			[DispId(232)]
@@ -1193,7 +1081,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(233)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double VZ_4
 		{
 			[DispId(233)]
@@ -1202,7 +1089,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(234)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double VRX_4
 		{
 			[DispId(234)]
@@ -1211,7 +1097,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(235)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double VRY_4
 		{
 			[DispId(235)]
@@ -1220,7 +1105,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(236)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double VRZ_4
 		{
 			[DispId(236)]
@@ -1229,7 +1113,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(237)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double AX_4
 		{
 			[DispId(237)]
@@ -1238,7 +1121,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(238)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double AY_4
 		{
 			[DispId(238)]
@@ -1247,7 +1129,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(239)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double AZ_4
 		{
 			[DispId(239)]
@@ -1256,7 +1137,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(240)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double ARX_4
 		{
 			[DispId(240)]
@@ -1265,7 +1145,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(241)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double ARY_4
 		{
 			[DispId(241)]
@@ -1274,7 +1153,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(242)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double ARZ_4
 		{
 			[DispId(242)]
@@ -1283,7 +1161,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(243)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FX_4
 		{
 			[DispId(243)]
@@ -1292,7 +1169,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(244)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FY_4
 		{
 			[DispId(244)]
@@ -1301,7 +1177,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(245)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FZ_4
 		{
 			[DispId(245)]
@@ -1310,7 +1185,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(246)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FRX_4
 		{
 			[DispId(246)]
@@ -1319,7 +1193,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(247)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FRY_4
 		{
 			[DispId(247)]
@@ -1328,7 +1201,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(248)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FRZ_4
 		{
 			[DispId(248)]
@@ -1337,7 +1209,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(249)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double TS_4
 		{
 			[DispId(249)]
@@ -1346,7 +1217,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(250)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double TE_4
 		{
 			[DispId(250)]
@@ -1355,7 +1225,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(251)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FF_4
 		{
 			[DispId(251)]
@@ -1364,7 +1233,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(252)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FC_4
 		{
 			[DispId(252)]
@@ -1376,7 +1244,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		/// Group 5 starts here at 141 + 112 = 253 and ends at FC_5 = 280.
 		/// </summary>
 		[DispId(253)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double X_5
 		{
 			[DispId(253)]
@@ -1385,7 +1252,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(254)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double Y_5
 		{
 			[DispId(254)]
@@ -1394,7 +1260,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(255)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double Z_5
 		{
 			[DispId(255)]
@@ -1403,7 +1268,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(256)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double RX_5
 		{
 			[DispId(256)]
@@ -1412,7 +1276,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(257)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double RY_5
 		{
 			[DispId(257)]
@@ -1421,7 +1284,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(258)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double RZ_5
 		{
 			[DispId(258)]
@@ -1430,7 +1292,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(259)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double VX_5
 		{
 			[DispId(259)]
@@ -1439,7 +1300,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(260)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double VY_5
 		{
 			[DispId(260)]
@@ -1448,7 +1308,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(261)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double VZ_5
 		{
 			[DispId(261)]
@@ -1457,7 +1316,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(262)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double VRX_5
 		{
 			[DispId(262)]
@@ -1466,7 +1324,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(263)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double VRY_5
 		{
 			[DispId(263)]
@@ -1475,7 +1332,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(264)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double VRZ_5
 		{
 			[DispId(264)]
@@ -1484,7 +1340,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(265)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double AX_5
 		{
 			[DispId(265)]
@@ -1493,7 +1348,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(266)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double AY_5
 		{
 			[DispId(266)]
@@ -1502,7 +1356,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(267)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double AZ_5
 		{
 			[DispId(267)]
@@ -1511,7 +1364,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(268)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double ARX_5
 		{
 			[DispId(268)]
@@ -1520,7 +1372,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(269)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double ARY_5
 		{
 			[DispId(269)]
@@ -1529,7 +1380,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(270)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double ARZ_5
 		{
 			[DispId(270)]
@@ -1538,7 +1388,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(271)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FX_5
 		{
 			[DispId(271)]
@@ -1547,7 +1396,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(272)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FY_5
 		{
 			[DispId(272)]
@@ -1556,7 +1404,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(273)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FZ_5
 		{
 			[DispId(273)]
@@ -1565,7 +1412,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(274)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FRX_5
 		{
 			[DispId(274)]
@@ -1574,7 +1420,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(275)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FRY_5
 		{
 			[DispId(275)]
@@ -1583,7 +1428,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(276)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FRZ_5
 		{
 			[DispId(276)]
@@ -1592,7 +1436,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(277)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double TS_5
 		{
 			[DispId(277)]
@@ -1601,7 +1444,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(278)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double TE_5
 		{
 			[DispId(278)]
@@ -1610,7 +1452,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(279)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FF_5
 		{
 			[DispId(279)]
@@ -1619,7 +1460,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(280)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual double FC_5
 		{
 			[DispId(280)]
@@ -1640,7 +1480,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		/// space.
 		/// </summary>
 		[DispId(306)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern public virtual uint NumberOfResultSources
 		{
 			[DispId(306)]
@@ -1759,7 +1598,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		/// member. Keep the two DispIds in step when either changes.
 		/// </summary>
 		[DispId(11)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern uint IAQWAObjectCommonHelper.ID
 		{
 			[DispId(11)]
@@ -1771,7 +1609,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		/// Same DispId 12 as the public Class.
 		/// </summary>
 		[DispId(12)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern KAQWAClassID IAQWAObjectCommonHelper.Class
 		{
 			[DispId(12)]
@@ -1783,7 +1620,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		/// Same DispId 1 as the public Name, with the same BSTR marshaling both ways.
 		/// </summary>
 		[DispId(1)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern string IAQWAObjectCommonHelper.Name
 		{
 			[DispId(1)]
@@ -1798,7 +1634,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 
 		[DispId(24)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern bool IAQWAObjectCommonHelper.IsPropagated
 		{
 			[DispId(24)]
@@ -1807,7 +1642,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(25)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern bool IAQWAObjectCommonHelper.IsLinked
 		{
 			[DispId(25)]
@@ -1816,7 +1650,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(23)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern string IAQWAObjectCommonHelper.LinkedItemName
 		{
 			[DispId(23)]
@@ -1829,7 +1662,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		/// Same DispId 5 as the public NameSuffix.
 		/// </summary>
 		[DispId(5)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern string IAQWAObjectCommonHelper.NameSuffix
 		{
 			[DispId(5)]
@@ -1847,7 +1679,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		/// Same DispId 6 as the public Hash.
 		/// </summary>
 		[DispId(6)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern string IAQWAObjectCommonHelper.Hash
 		{
 			[DispId(6)]
@@ -1865,7 +1696,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		/// Get-only through this interface, although the public Image also has a setter.
 		/// </summary>
 		[DispId(13)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern string IAQWAObjectCommonHelper.Image
 		{
 			[DispId(13)]
@@ -1875,7 +1705,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 
 		[DispId(14)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern string IAQWAObjectCommonHelper.SelectedImage
 		{
 			[DispId(14)]
@@ -1885,7 +1714,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(15)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern int IAQWAObjectCommonHelper.ChildrenCount
 		{
 			[DispId(15)]
@@ -1914,7 +1742,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		/// Same DispId 4 as the public UpdateType.
 		/// </summary>
 		[DispId(4)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern KAQWAUpdateType IAQWAObjectCommonHelper.UpdateType
 		{
 			[DispId(4)]
@@ -1930,7 +1757,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		/// Same DispId 7 as the public ShowIfBetaOnly.
 		/// </summary>
 		[DispId(7)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern bool IAQWAObjectCommonHelper.ShowIfBetaOnly
 		{
 			[DispId(7)]
@@ -1943,7 +1769,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(20)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern KAQWAIconState IAQWAObjectCommonHelper.UptoDateState
 		{
 			[DispId(20)]
@@ -1952,7 +1777,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(21)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern bool IAQWAObjectCommonHelper.IsAnalysisSpecific
 		{
 			[DispId(21)]
@@ -1961,7 +1785,6 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 		
 		[DispId(22)]
-		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern bool IAQWAObjectCommonHelper.IsHiddenFromTree
 		{
 			[DispId(22)]

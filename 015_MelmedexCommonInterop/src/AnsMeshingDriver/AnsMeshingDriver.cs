@@ -368,12 +368,12 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
       /// <param name="objKey">Unique key of the object.</param>
       /// <param name="objState">Object state.</param>
       [DispId(72)]
-      new void SetConnectionObjectState([In] ulong objKey, [In] ConnectionObjectState objState);
+      new void SetConnectionObjectState([In] ulong objKey, [In] global::Melmedex.Common.Interop.MelvirenMeshingDriver.ConnectionObjectState objState);
 
       /// <summary>GetConnectionObjectState method.</summary>
       /// <param name="objKey">Unique key of the object</param>
       [DispId(73)]
-      new ConnectionObjectState GetConnectionObjectState([In] ulong objKey);
+      new global::Melmedex.Common.Interop.MelvirenMeshingDriver.ConnectionObjectState GetConnectionObjectState([In] ulong objKey);
 
       /// <summary>GetActiveConfigurationState method.</summary>
       [DispId(74)]
@@ -403,12 +403,12 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
       /// <param name="objKey">Unique key of the object.</param>
       /// <param name="objState">Object state.</param>
       [DispId(91)]
-      new void SetExtrudeObjectState([In] ulong objKey, [In] ExtrudeObjectState objState);
+      new void SetExtrudeObjectState([In] ulong objKey, [In] global::Melmedex.Common.Interop.MelvirenMeshingDriver.ExtrudeObjectState objState);
 
       /// <summary>GetExtrudeObjectState method.</summary>
       /// <param name="objKey">Unique key of the object.</param>
       [DispId(92)]
-      new ExtrudeObjectState GetExtrudeObjectState([In] ulong objKey);
+      new global::Melmedex.Common.Interop.MelvirenMeshingDriver.ExtrudeObjectState GetExtrudeObjectState([In] ulong objKey);
 
       /// <summary>SaveToStream method.</summary>
       /// <param name="pStream">Object that implements ISMPStream interface.</param>
@@ -712,11 +712,11 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
       /// </summary>
       [MethodImpl(MethodImplOptions.InternalCall)]
       [DispId(72)]
-      public virtual extern void SetConnectionObjectState([In] ulong objKey, [In] ConnectionObjectState objState);
+      public virtual extern void SetConnectionObjectState([In] ulong objKey, [In] global::Melmedex.Common.Interop.MelvirenMeshingDriver.ConnectionObjectState objState);
 
       [MethodImpl(MethodImplOptions.InternalCall)]
       [DispId(73)]
-      public virtual extern ConnectionObjectState GetConnectionObjectState([In] ulong objKey);
+      public virtual extern global::Melmedex.Common.Interop.MelvirenMeshingDriver.ConnectionObjectState GetConnectionObjectState([In] ulong objKey);
 
       [MethodImpl(MethodImplOptions.InternalCall)]
       [DispId(74)]
@@ -785,11 +785,11 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
 
       [MethodImpl(MethodImplOptions.InternalCall)]
       [DispId(91)]
-      public virtual extern void SetExtrudeObjectState([In] ulong objKey, [In] ExtrudeObjectState objState);
+      public virtual extern void SetExtrudeObjectState([In] ulong objKey, [In] global::Melmedex.Common.Interop.MelvirenMeshingDriver.ExtrudeObjectState objState);
 
       [MethodImpl(MethodImplOptions.InternalCall)]
       [DispId(92)]
-      public virtual extern ExtrudeObjectState GetExtrudeObjectState([In] ulong objKey);
+      public virtual extern global::Melmedex.Common.Interop.MelvirenMeshingDriver.ExtrudeObjectState GetExtrudeObjectState([In] ulong objKey);
     }
 
     /// <summary>COM class of the global meshing state engine.</summary>

@@ -233,7 +233,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
         void SetLoggingOptions([In()] _LogLevelOption iLoggingLevel, [In()] _LogModeOption iLoggingMode, [In()] [MarshalAs(UnmanagedType.BStr)] string iLoggingDir);
 
         [DispId(22)]
-        IAssemblyDisplayMeshModProvider DisplayMeshModProvider
+        global::Melmedex.Common.Interop.MelvirenMeshingDriver.IAssemblyDisplayMeshModProvider DisplayMeshModProvider
         {
             [MethodImplAttribute(MethodImplOptions.InternalCall)]
             [DispId(22)]
@@ -502,7 +502,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
     }
     
     /// <summary>
-    /// Embeds CurvatureSizeInput and ProximitySizeInput by value. Changing the layout of either of
+    /// Embeds global::Melmedex.Common.Interop.MelvirenMeshingDriver.CurvatureSizeInput and ProximitySizeInput by value. Changing the layout of either of
     /// those structs also moves every field after it in this struct.
     /// </summary>
     public struct PrimeScaffolderInput
@@ -516,7 +516,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
         public int _EdgeMergeControl;
         public double _GrowthRate;
         public double _CoplanarAngleTol;
-        public CurvatureSizeInput _CurvatureSizing;
+        public global::Melmedex.Common.Interop.MelvirenMeshingDriver.CurvatureSizeInput _CurvatureSizing;
         public ProximitySizeInput _ProximitySizing;
         public int _UseQuadMeshing;
         public int _MergeBodies;
@@ -602,7 +602,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
         public int _QuadMeshing;
         public double _GrowthRate;
         public double _AbsoluteDistanceTolerance;
-        public CurvatureSizeInput _CurvatureSizing;
+        public global::Melmedex.Common.Interop.MelvirenMeshingDriver.CurvatureSizeInput _CurvatureSizing;
         public ProximitySizeInput _ProximitySizing;
         public int _MinimizeNumTriangles;
     }
@@ -634,7 +634,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
         /// </summary>
         public uint/* SizeFunctionType */ _SizeFunction;
         //curvature
-        public CurvatureSizeInput _CurvatureSFInput;
+        public global::Melmedex.Common.Interop.MelvirenMeshingDriver.CurvatureSizeInput _CurvatureSFInput;
         public ProximitySizeInput _ProximitySFInput;
         public double _GrowthRate;
         public double _ElemSize;
@@ -720,7 +720,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
     Guid("cc734c41-132c-45ba-8c13-8e36757454c5"), 
     ClassInterface(ClassInterfaceType.None)
     ]
-    public class _AssemblyDisplayMeshModProviderClass : IAssemblyDisplayMeshModProvider
+    public class _AssemblyDisplayMeshModProviderClass : global::Melmedex.Common.Interop.MelvirenMeshingDriver.IAssemblyDisplayMeshModProvider
     {
         
         /// <summary>

@@ -104,7 +104,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
         void SetLoggingOptions([In] _LogLevelOption iLoggingLevel, [In] _LogModeOption iLoggingMode, [In, MarshalAs(UnmanagedType.BStr)] string iLoggingDir);
 
         [DispId(22)]
-        IAssemblyDisplayMeshModProvider DisplayMeshModProvider { [MethodImpl(MethodImplOptions.InternalCall), DispId(22)][return: MarshalAs(UnmanagedType.Interface)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(22)][param: In, MarshalAs(UnmanagedType.Interface)] set; }
+        global::Melmedex.Common.Interop.MelvirenMeshingDriver.IAssemblyDisplayMeshModProvider DisplayMeshModProvider { [MethodImpl(MethodImplOptions.InternalCall), DispId(22)][return: MarshalAs(UnmanagedType.Interface)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(22)][param: In, MarshalAs(UnmanagedType.Interface)] set; }
         [DispId(23)]
         IMeshMessageTranslationService TranslationService { [MethodImpl(MethodImplOptions.InternalCall), DispId(23)][return: MarshalAs(UnmanagedType.Interface)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(23)][param: In, MarshalAs(UnmanagedType.Interface)] set; }
         [DispId(24)]

@@ -237,7 +237,7 @@ public interface IPrimeMeshEditDriver : global::Melmedex.Common.Interop.Melviren
     void SetLoggingOptions([System.Runtime.InteropServices.In] _LogLevelOption iLoggingLevel, [System.Runtime.InteropServices.In] _LogModeOption iLoggingMode, [System.Runtime.InteropServices.In, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string iLoggingDir);
     
     [System.Runtime.InteropServices.DispId(22)]
-    IAssemblyDisplayMeshModProvider DisplayMeshModProvider
+    global::Melmedex.Common.Interop.MelvirenMeshingDriver.IAssemblyDisplayMeshModProvider DisplayMeshModProvider
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(22)]

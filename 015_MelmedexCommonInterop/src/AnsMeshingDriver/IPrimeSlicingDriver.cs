@@ -172,7 +172,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver {
         new void SetLoggingOptions([In()] _LogLevelOption iLoggingLevel, [In()] _LogModeOption iLoggingMode, [In()] [MarshalAs(UnmanagedType.BStr)] string iLoggingDir);
         
         [DispId(22)]
-        new IAssemblyDisplayMeshModProvider DisplayMeshModProvider {
+        new global::Melmedex.Common.Interop.MelvirenMeshingDriver.IAssemblyDisplayMeshModProvider DisplayMeshModProvider {
             [DispId(22)]
             [return: MarshalAs(UnmanagedType.Interface)]
             get;

@@ -206,7 +206,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
  			[MarshalAs(UnmanagedType.BStr), In] string iLoggingDir);
  
 		[DispId(22)]
- 		IAssemblyDisplayMeshModProvider DisplayMeshModProvider 
+ 		global::Melmedex.Common.Interop.MelvirenMeshingDriver.IAssemblyDisplayMeshModProvider DisplayMeshModProvider 
  		{
 			[return: MarshalAs(UnmanagedType.Interface)]
 			[DispId(22)]

@@ -236,7 +236,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
         public virtual extern void SetLoggingOptions([System.Runtime.InteropServices.InAttribute()] _LogLevelOption iLoggingLevel, [System.Runtime.InteropServices.InAttribute()] _LogModeOption iLoggingMode, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] string iLoggingDir);
         
         [System.Runtime.InteropServices.DispIdAttribute(22)]
-        public virtual extern IAssemblyDisplayMeshModProvider DisplayMeshModProvider
+        public virtual extern global::Melmedex.Common.Interop.MelvirenMeshingDriver.IAssemblyDisplayMeshModProvider DisplayMeshModProvider
         {
             [System.Runtime.InteropServices.DispIdAttribute(22)]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]

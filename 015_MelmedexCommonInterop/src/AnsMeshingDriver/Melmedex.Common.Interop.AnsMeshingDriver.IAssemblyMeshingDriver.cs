@@ -252,7 +252,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
         void SetLoggingOptions([In] _LogLevelOption iLoggingLevel, [In] _LogModeOption iLoggingMode, [In] [MarshalAs(UnmanagedType.BStr)] string iLoggingDir);
 
         [DispId(22)]
-        IAssemblyDisplayMeshModProvider DisplayMeshModProvider
+        global::Melmedex.Common.Interop.MelvirenMeshingDriver.IAssemblyDisplayMeshModProvider DisplayMeshModProvider
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [DispId(22)]

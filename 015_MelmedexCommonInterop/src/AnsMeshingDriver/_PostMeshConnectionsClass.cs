@@ -182,7 +182,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
 		/// modifier on part displays while meshing is in progress
 		/// </summary>
 		[DispId(22)]
-		public virtual extern IAssemblyDisplayMeshModProvider DisplayMeshModProvider
+		public virtual extern global::Melmedex.Common.Interop.MelvirenMeshingDriver.IAssemblyDisplayMeshModProvider DisplayMeshModProvider
 		{
 			[DispId(22), MethodImpl(MethodImplOptions.InternalCall)][return: MarshalAs(UnmanagedType.Interface)]
 			get;

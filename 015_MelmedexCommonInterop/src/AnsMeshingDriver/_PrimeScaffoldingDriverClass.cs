@@ -242,7 +242,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
         public virtual extern void SetLoggingOptions([In] _LogLevelOption iLoggingLevel, [In] _LogModeOption iLoggingMode, [In] [MarshalAs(UnmanagedType.BStr)] string iLoggingDir);
 
         [DispId(22)]
-        public virtual extern IAssemblyDisplayMeshModProvider DisplayMeshModProvider
+        public virtual extern global::Melmedex.Common.Interop.MelvirenMeshingDriver.IAssemblyDisplayMeshModProvider DisplayMeshModProvider
         {
             [DispId(22)]
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]

@@ -129,7 +129,7 @@ public interface IAnsConnection
     /// </summary>
     [MethodImpl(MethodImplOptions.InternalCall)]
     [DispId(13)]
-    double get_Attribute([In] int index, [In] _pmattribute att);
+    double get_Attribute([In] int index, [In] global::Melmedex.Common.Interop.VelmeLia._pmattribute att);
 
     [DispId(14)]
     [MethodImpl(MethodImplOptions.InternalCall)]

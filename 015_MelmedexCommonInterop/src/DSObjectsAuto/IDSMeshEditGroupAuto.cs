@@ -18,8 +18,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto
 		/// late binding.
 		/// </summary>
 		[DispId(1)]
-		[MarshalAs(UnmanagedType.BStr)]
-		string Name { get; [param: MarshalAs(UnmanagedType.BStr)] [param: In] set; }
+		string Name { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] [param: In] set; }
 		
 		[DispId(2)]
 		int ID { get; }
@@ -30,13 +29,11 @@ namespace Melmedex.Common.Interop.DSObjectsAuto
 		
 		
 		[DispId(4)]
-		[MarshalAs(UnmanagedType.IDispatch)]
-		object Parent { get; }
+		object Parent { [return: MarshalAs(UnmanagedType.IDispatch)] get; }
 		
 		
 		[DispId(5)]
-		[MarshalAs(UnmanagedType.IDispatch)]
-		object Children { get; }
+		object Children { [return: MarshalAs(UnmanagedType.IDispatch)] get; }
 
         [DispId(7)]
         Melmedex.Common.Interop.DSObjectTypes.eObjectState State { get; }

@@ -14,8 +14,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto
     public interface IDSMeshExtrudeAuto
     {
         [DispId(1)]
-        [MarshalAs(UnmanagedType.BStr)]
-        string Name { get; [param: MarshalAs(UnmanagedType.BStr)][param: In] set; }
+        string Name { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)][param: In] set; }
 
 
         [DispId(2)]
@@ -27,13 +26,11 @@ namespace Melmedex.Common.Interop.DSObjectsAuto
 
 
         [DispId(4)]
-        [MarshalAs(UnmanagedType.IDispatch)]
-        object Parent { get; }
+        object Parent { [return: MarshalAs(UnmanagedType.IDispatch)] get; }
 
 
         [DispId(5)]
-        [MarshalAs(UnmanagedType.IDispatch)]
-        object Children { get; }
+        object Children { [return: MarshalAs(UnmanagedType.IDispatch)] get; }
 
         [DispId(7)]
         Melmedex.Common.Interop.DSObjectTypes.eObjectState State { get; }
@@ -129,15 +126,12 @@ namespace Melmedex.Common.Interop.DSObjectsAuto
         /// Both the getter and setter carry VariantBool, so the two directions stay symmetric.
         /// </summary>
         [DispId(23)]
-        [MarshalAs(UnmanagedType.VariantBool)]
-        bool Suppressed { get; [param: In][param: MarshalAs(UnmanagedType.VariantBool)] set; }
+        bool Suppressed { [return: MarshalAs(UnmanagedType.VariantBool)] get; [param: In][param: MarshalAs(UnmanagedType.VariantBool)] set; }
         [DispId(24)]
-        [MarshalAs(UnmanagedType.BStr)]
-        string MaterialName { get; [param: MarshalAs(UnmanagedType.BStr)][param: In] set; }
+        string MaterialName { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)][param: In] set; }
 
         [DispId(26)]
-        [MarshalAs(UnmanagedType.VariantBool)]
-        bool ExtrudeUpto { get; [param: In][param: MarshalAs(UnmanagedType.VariantBool)] set; }
+        bool ExtrudeUpto { [return: MarshalAs(UnmanagedType.VariantBool)] get; [param: In][param: MarshalAs(UnmanagedType.VariantBool)] set; }
         
         [DispId(27)]
         [param: In]
@@ -159,8 +153,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto
 
 
         [DispId(40)]
-        [MarshalAs(UnmanagedType.IDispatch)]
-        object Images { get; }
+        object Images { [return: MarshalAs(UnmanagedType.IDispatch)] get; }
 
         /// <summary>
         /// Each Add method pairs with the collection property declared just above it. It returns
@@ -172,8 +165,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto
 
 
         [DispId(42)]
-        [MarshalAs(UnmanagedType.IDispatch)]
-        object Comments { get; }
+        object Comments { [return: MarshalAs(UnmanagedType.IDispatch)] get; }
 
         [DispId(43)]
         [return: MarshalAs(UnmanagedType.IDispatch)]
@@ -181,8 +173,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto
 
 
         [DispId(44)]
-        [MarshalAs(UnmanagedType.IDispatch)]
-        object Figures { get; }
+        object Figures { [return: MarshalAs(UnmanagedType.IDispatch)] get; }
 
         [DispId(45)]
         [return: MarshalAs(UnmanagedType.IDispatch)]

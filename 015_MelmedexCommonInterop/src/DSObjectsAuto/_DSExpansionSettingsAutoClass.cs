@@ -169,7 +169,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         [System.Runtime.InteropServices.DispIdAttribute(16)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void PerformExpansionPass(
-            [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenProgress pProgress);
+            [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsProgress pProgress);
         
         [System.Runtime.InteropServices.DispIdAttribute(17)]
         public virtual extern string SolverFilesDirectory {

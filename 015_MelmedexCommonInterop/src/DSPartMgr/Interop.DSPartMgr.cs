@@ -171,10 +171,10 @@ namespace Melmedex.Common.Interop.DSPartMgr
 		}
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(43)]
-		public virtual extern int UpdateCoordinateSystems([In][MarshalAs(UnmanagedType.Interface)] IMelvirenCoordinateSystemColl piCSysColl);
+		public virtual extern int UpdateCoordinateSystems([In][MarshalAs(UnmanagedType.Interface)] global::Melmedex.Common.Interop.AnsCoreObjects.IAnsCoordinateSystemColl piCSysColl);
 		[DispId(44)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		public virtual extern int UpdateCoordinateSystem([In][MarshalAs(UnmanagedType.Interface)] IMelvirenCoordinateSystem piCSys);
+		public virtual extern int UpdateCoordinateSystem([In][MarshalAs(UnmanagedType.Interface)] global::Melmedex.Common.Interop.AnsCoreObjects.IAnsCoordinateSystem piCSys);
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(45)]
 		public virtual extern int DidLastUpdateChangeAssemblyComponents();

@@ -10,7 +10,7 @@ namespace Melmedex.Common.Interop.MelmedexBRep
 	/// </summary>
 	[ComImport, TypeLibType(TypeLibTypeFlags.FCanCreate), ClassInterface(ClassInterfaceType.None), 
 	 Guid("117543f7-9e09-4147-b90b-70a65a80dca1")]
-	public class _MelmedexNurbsCurveDataClass : IMelvirenNurbsCurveData
+	public class _MelmedexNurbsCurveDataClass : IAnsNurbsCurveData
 	{
 		/// <summary>
 		/// Flags are passed as ints rather than bool, so any nonzero value reaches the native side

@@ -10,7 +10,7 @@ namespace Melmedex.Common.Interop.MelmedexBRep
 	/// </summary>
 	[ComImport, TypeLibType(TypeLibTypeFlags.FCanCreate), ClassInterface(ClassInterfaceType.None), 
 	 Guid("5aad5eb7-0bf6-4be9-943c-588a88f953a7")]
-	public class _MelmedexNurbsSurfaceDataClass : IMelvirenNurbsSurfaceData
+	public class _MelmedexNurbsSurfaceDataClass : IAnsNurbsSurfaceData
 	{
 		/// <summary>
 		/// Same int-as-flag convention as the curve data, applied to the U direction.

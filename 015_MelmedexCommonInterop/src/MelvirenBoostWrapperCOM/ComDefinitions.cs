@@ -296,7 +296,7 @@ namespace Melmedex.Common.Interop.MelvirenBoostWrapperCOM
     [Guid("30f2efef-dca0-46a5-a621-fcbe91112f53")]
     [TypeLibType(2)]
     [ClassInterface(ClassInterfaceType.None)]
-    public class _MelvirenBoostUnMapStringToUIntCOMClass : IMelvirenBoostUnMapStringToUIntCOM
+    public class _MelvirenBoostUnMapStringToUIntCOMClass : global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapStringToUIntCOM
     {
         /// <summary>
         /// These members are extern InternalCall stubs. The runtime routes each call to the
@@ -340,7 +340,7 @@ namespace Melmedex.Common.Interop.MelvirenBoostWrapperCOM
     [Guid("c0b9d7c0-0dff-4c03-90ad-3be84ace64ea")]
     [TypeLibType(2)]
     [ClassInterface(ClassInterfaceType.None)]
-    public class _MelvirenBoostUnMapUIntToStringCOMClass : IMelvirenBoostUnMapUIntToStringCOM
+    public class _MelvirenBoostUnMapUIntToStringCOMClass : global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapUIntToStringCOM
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void Add([In()] uint key, [In(), MarshalAs(UnmanagedType.BStr)] string _value);
@@ -375,7 +375,7 @@ namespace Melmedex.Common.Interop.MelvirenBoostWrapperCOM
     [Guid("2792acf5-35e0-495e-a922-5ee89d96a3ec")]
     [TypeLibType(2)]
     [ClassInterface(ClassInterfaceType.None)]
-    public class _MelvirenBoostUnMapUIntToUIntCOMClass : IMelvirenBoostUnMapUIntToUIntCOM
+    public class _MelvirenBoostUnMapUIntToUIntCOMClass : global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapUIntToUIntCOM
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void Add([In()] uint key, [In()] uint _value);
@@ -410,7 +410,7 @@ namespace Melmedex.Common.Interop.MelvirenBoostWrapperCOM
     [Guid("fbb5364b-0fd8-44ee-beda-c64b4d97f1ba")]
     [TypeLibType(2)]
     [ClassInterface(ClassInterfaceType.None)]
-    public class _MelvirenBoostUnMapUIntToWStringCOMClass : IMelvirenBoostUnMapUIntToWStringCOM
+    public class _MelvirenBoostUnMapUIntToWStringCOMClass : global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapUIntToWStringCOM
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void Add([In()] uint key, [In(), MarshalAs(UnmanagedType.BStr)] string _value);
@@ -445,7 +445,7 @@ namespace Melmedex.Common.Interop.MelvirenBoostWrapperCOM
     [Guid("5b1f3a00-d46b-408d-84b0-dfbe735e3eef")]
     [TypeLibType(2)]
     [ClassInterface(ClassInterfaceType.None)]
-    public class _MelvirenBoostUnMapWStringToUIntCOMClass : IMelvirenBoostUnMapWStringToUIntCOM
+    public class _MelvirenBoostUnMapWStringToUIntCOMClass : global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapWStringToUIntCOM
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void Add([In(), MarshalAs(UnmanagedType.BStr)] string key, [In()] uint _value);

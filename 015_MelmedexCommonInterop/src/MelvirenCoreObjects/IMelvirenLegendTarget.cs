@@ -20,7 +20,7 @@ namespace Melmedex.Common.Interop.MelvirenCoreObjects
             get;
         }
 
-        _eMelvirenLegendTargetType Type
+        global::Melmedex.Common.Interop.AnsCoreObjects._eAnsLegendTargetType Type
         {
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
             get;

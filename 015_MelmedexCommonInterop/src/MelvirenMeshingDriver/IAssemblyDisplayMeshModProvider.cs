@@ -35,5 +35,5 @@ interface IAssemblyDisplayMeshModProvider
     GetPartDisplayMeshModProvider(
       [In] uint partId,
       [In, Out, MarshalAs(UnmanagedType.Interface)] ref
-      IPartDisplayMeshModProvider partMeshProvider);
+      global::Melmedex.Common.Interop.AnsMeshingDriver.IPartDisplayMeshModProvider partMeshProvider);
 }

@@ -42,7 +42,7 @@ interface IMelvirenMeshingDriver
     ]
     [MethodImpl(MethodImplOptions.InternalCall)]
     bool
-    Refresh([In] UpdateStateType updateType = UpdateStateType.DirtyAndSuppressionState);
+    Refresh([In] global::Melmedex.Common.Interop.AnsMeshingDriver.UpdateStateType updateType = global::Melmedex.Common.Interop.AnsMeshingDriver.UpdateStateType.DirtyAndSuppressionState);
 
     /// <summary>
     /// The configuration manager is passed as a plain IUnknown together with its id, so no type
@@ -88,7 +88,7 @@ interface IMelvirenMeshingDriver
     [
         DispId(8)
     ]
-    IMeshingProgress
+    global::Melmedex.Common.Interop.AnsMeshingDriver.IMeshingProgress
              MeshingProgress
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
@@ -126,7 +126,7 @@ interface IMelvirenMeshingDriver
     [
         DispId(10)
     ]
-    _MeshingContext
+    global::Melmedex.Common.Interop.AnsMeshingDriver._MeshingContext
              MeshingContext
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
@@ -295,8 +295,8 @@ interface IMelvirenMeshingDriver
     [MethodImpl(MethodImplOptions.InternalCall)]
     void
     SetLoggingOptions(
-      [In] _LogLevelOption iLoggingLevel,
-      [In] _LogModeOption iLoggingMode,
+      [In] global::Melmedex.Common.Interop.AnsMeshingDriver._LogLevelOption iLoggingLevel,
+      [In] global::Melmedex.Common.Interop.AnsMeshingDriver._LogModeOption iLoggingMode,
       [In, MarshalAs(UnmanagedType.BStr)] string iLoggingDir);
 
     [

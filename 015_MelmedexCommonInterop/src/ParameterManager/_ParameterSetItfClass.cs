@@ -12,7 +12,6 @@ namespace Melmedex.Common.Interop.ParameterManager {
     /// ID; the COM side decides which by the variant's type.
     /// </summary>
     [System.Runtime.InteropServices.DispId(0)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
     public virtual extern Melmedex.Common.Interop.ParameterManager.IParameterItf this[[System.Runtime.InteropServices.In, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Struct)] object vnt0BasedIdxOrId] {
       [System.Runtime.InteropServices.DispId(0)]

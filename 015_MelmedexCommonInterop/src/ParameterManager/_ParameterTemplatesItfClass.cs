@@ -12,7 +12,6 @@ namespace Melmedex.Common.Interop.ParameterManager {
     /// zero-based int position or a string ID.
     /// </summary>
     [System.Runtime.InteropServices.DispId(0)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
     public virtual extern Melmedex.Common.Interop.ParameterManager.IParameterTemplateItf this[[System.Runtime.InteropServices.In, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Struct)] object vt0BasedIdxOrId] {
       [System.Runtime.InteropServices.DispId(0)]

@@ -60,7 +60,7 @@ namespace Melmedex.Common.Interop.SolutionManagerItfs
     }
 
     [Guid("3815b1e2-da31-4d48-b12a-df5accf28df5")]
-    public class AnsTimeSteps : _AnsTimeStepsClass
+    public class AnsTimeSteps : _MelvirenTimeStepsClass
     {
         static AnsTimeSteps()
         {

@@ -134,7 +134,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		kEDDataType DataType { [MethodImpl(MethodImplOptions.InternalCall)][DispId(24)] get; }
 
 		[DispId(25)]
-		LoadVariationEnums.eLoadVariationVariableType Type { [MethodImpl(MethodImplOptions.InternalCall)][DispId(25)] get; [MethodImpl(MethodImplOptions.InternalCall)][DispId(25)][param: In] set; }
+		Melmedex.Common.Interop.LoadVariationEnums.eLoadVariationVariableType Type { [MethodImpl(MethodImplOptions.InternalCall)][DispId(25)] get; [MethodImpl(MethodImplOptions.InternalCall)][DispId(25)][param: In] set; }
 
 		/// <summary>
 		/// Both arguments are passed by value.
@@ -158,11 +158,11 @@ namespace Melmedex.Common.Interop.ValteFen
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(29)]
 		[return: MarshalAs(UnmanagedType.BStr)]
-		string getEnumLocaleString([In] LoadVariationEnums.eLoadVariationVariableType eVal);
+		string getEnumLocaleString([In] Melmedex.Common.Interop.LoadVariationEnums.eLoadVariationVariableType eVal);
 
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(30)]
-		LoadVariationEnums.eLoadVariationVariableType getEnumLocaleValue([In][MarshalAs(UnmanagedType.BStr)] string pVal);
+		Melmedex.Common.Interop.LoadVariationEnums.eLoadVariationVariableType getEnumLocaleValue([In][MarshalAs(UnmanagedType.BStr)] string pVal);
 
 		/// <summary>
 		/// Takes a double collection and a string collection together. bAppend defaults to false.
@@ -185,6 +185,6 @@ namespace Melmedex.Common.Interop.ValteFen
 		/// it by a fixed ID. It still holds its own vtable slot because of its position as the last
 		/// member.
 		/// </summary>
-		LoadVariationEnums.LoadVariationVariableKey TypeNew { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)][param: In] set; }
+		Melmedex.Common.Interop.LoadVariationEnums.LoadVariationVariableKey TypeNew { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)][param: In] set; }
 	}
 }

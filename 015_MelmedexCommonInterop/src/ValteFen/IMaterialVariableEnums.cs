@@ -33,7 +33,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		/// </summary>
 		[DispId(2)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		MaterialVariableEnums.eMatlVarType getEnumValue([In] [MarshalAs(UnmanagedType.BStr)] string bstrName);
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType getEnumValue([In] [MarshalAs(UnmanagedType.BStr)] string bstrName);
 		/// <summary>
 		/// The component allocates the returned BSTR. The interop layer copies it into a managed
 		/// string and then frees it, so callers have nothing to release.
@@ -41,14 +41,14 @@ namespace Melmedex.Common.Interop.ValteFen
 		[DispId(3)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[return: MarshalAs(UnmanagedType.BStr)]
-		string getEnumString([In] MaterialVariableEnums.eMatlVarType eVal);
+		string getEnumString([In] Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType eVal);
 		/// <summary>
 		/// This takes a name and returns the same enum type as getEnumValue. A caller holding
 		/// localized text uses this method, and one holding the plain name uses getEnumValue.
 		/// </summary>
 		[DispId(4)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		MaterialVariableEnums.eMatlVarType getEnumValueLocale([In] [MarshalAs(UnmanagedType.BStr)] string bstrName);
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType getEnumValueLocale([In] [MarshalAs(UnmanagedType.BStr)] string bstrName);
 		/// <summary>
 		/// The returned BSTR is owned the same way as in getEnumString. This method pairs with
 		/// getEnumValueLocale the way getEnumString pairs with getEnumValue.
@@ -56,7 +56,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		[DispId(5)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[return: MarshalAs(UnmanagedType.BStr)]
-		string getEnumLocaleString([In] MaterialVariableEnums.eMatlVarType eVal);
+		string getEnumLocaleString([In] Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType eVal);
 		/// <summary>
 		/// Each read of one of these properties is a separate call into the component. The
 		/// properties have no setter, so the vtable holds only one get slot per property. Adding a
@@ -64,7 +64,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		/// would then reach the wrong native method.
 		/// </summary>
 		[DispId(6)]
-		MaterialVariableEnums.eMatlVarType kMatlVarYoungsModulus
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarYoungsModulus
 		{
 			// The getter carries the same DispId as its property. Keep the two numbers equal when
 			// editing.
@@ -74,7 +74,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(7)]
-		MaterialVariableEnums.eMatlVarType kMatlVarTemperature
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarTemperature
 		{
 			[DispId(7)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -82,7 +82,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(8)]
-		MaterialVariableEnums.eMatlVarType kMatlVarYieldStrength
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarYieldStrength
 		{
 			[DispId(8)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -90,7 +90,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(9)]
-		MaterialVariableEnums.eMatlVarType kMatlVarTangentModulus
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarTangentModulus
 		{
 			[DispId(9)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -98,7 +98,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(10)]
-		MaterialVariableEnums.eMatlVarType kMatlVarMISOHardening
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarMISOHardening
 		{
 			[DispId(10)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -106,7 +106,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(11)]
-		MaterialVariableEnums.eMatlVarType kMatlVarKINHHardening
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarKINHHardening
 		{
 			[DispId(11)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -114,7 +114,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(12)]
-		MaterialVariableEnums.eMatlVarType kMatlVarCompressiveUltimateStrength
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarCompressiveUltimateStrength
 		{
 			[DispId(12)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -122,7 +122,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(13)]
-		MaterialVariableEnums.eMatlVarType kMatlVarCompressiveYieldStrength
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarCompressiveYieldStrength
 		{
 			[DispId(13)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -130,7 +130,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(14)]
-		MaterialVariableEnums.eMatlVarType kMatlVarDensity
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarDensity
 		{
 			[DispId(14)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -138,7 +138,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(15)]
-		MaterialVariableEnums.eMatlVarType kMatlVarDampRatio
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarDampRatio
 		{
 			[DispId(15)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -146,7 +146,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(16)]
-		MaterialVariableEnums.eMatlVarType kMatlVarDampFactor
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarDampFactor
 		{
 			[DispId(16)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -154,7 +154,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(17)]
-		MaterialVariableEnums.eMatlVarType kMatlVarPoissonRatio
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarPoissonRatio
 		{
 			[DispId(17)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -162,7 +162,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(18)]
-		MaterialVariableEnums.eMatlVarType kMatlVarStress
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarStress
 		{
 			[DispId(18)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -170,7 +170,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(19)]
-		MaterialVariableEnums.eMatlVarType kMatlVarStrain
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarStrain
 		{
 			[DispId(19)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -178,7 +178,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(20)]
-		MaterialVariableEnums.eMatlVarType kMatlVarPlasticStrain
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarPlasticStrain
 		{
 			[DispId(20)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -186,7 +186,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(21)]
-		MaterialVariableEnums.eMatlVarType kMatlVarTensileYieldStrength
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarTensileYieldStrength
 		{
 			[DispId(21)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -194,7 +194,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(22)]
-		MaterialVariableEnums.eMatlVarType kMatlVarTensileUltimateStrength
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarTensileUltimateStrength
 		{
 			[DispId(22)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -202,7 +202,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(23)]
-		MaterialVariableEnums.eMatlVarType kMatlVarReferenceTemperature
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarReferenceTemperature
 		{
 			[DispId(23)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -210,7 +210,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(24)]
-		MaterialVariableEnums.eMatlVarType kMatlVarCoeffThermalExpansion
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarCoeffThermalExpansion
 		{
 			[DispId(24)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -218,7 +218,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(25)]
-		MaterialVariableEnums.eMatlVarType kMatlVarSpecificHeat
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarSpecificHeat
 		{
 			[DispId(25)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -226,7 +226,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(26)]
-		MaterialVariableEnums.eMatlVarType kMatlVarThermalConductivity
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarThermalConductivity
 		{
 			[DispId(26)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -234,7 +234,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(27)]
-		MaterialVariableEnums.eMatlVarType kMatlVarRelativePermeability
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarRelativePermeability
 		{
 			[DispId(27)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -242,7 +242,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(28)]
-		MaterialVariableEnums.eMatlVarType kMatlVarElectricResistivity
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarElectricResistivity
 		{
 			[DispId(28)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -250,7 +250,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(29)]
-		MaterialVariableEnums.eMatlVarType kMatlVarResistivityX
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarResistivityX
 		{
 			[DispId(29)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -258,7 +258,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(30)]
-		MaterialVariableEnums.eMatlVarType kMatlVarResistivityY
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarResistivityY
 		{
 			[DispId(30)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -266,7 +266,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(31)]
-		MaterialVariableEnums.eMatlVarType kMatlVarResistivityZ
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarResistivityZ
 		{
 			[DispId(31)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -274,7 +274,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(32)]
-		MaterialVariableEnums.eMatlVarType kMatlVarRelativePermeabilityX
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarRelativePermeabilityX
 		{
 			[DispId(32)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -282,7 +282,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(33)]
-		MaterialVariableEnums.eMatlVarType kMatlVarRelativePermeabilityNLX
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarRelativePermeabilityNLX
 		{
 			[DispId(33)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -290,7 +290,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(34)]
-		MaterialVariableEnums.eMatlVarType kMatlVarRelativePermeabilityY
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarRelativePermeabilityY
 		{
 			[DispId(34)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -298,7 +298,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(35)]
-		MaterialVariableEnums.eMatlVarType kMatlVarRelativePermeabilityZ
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarRelativePermeabilityZ
 		{
 			[DispId(35)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -306,7 +306,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(36)]
-		MaterialVariableEnums.eMatlVarType kMatlVarRelativePermittivityX
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarRelativePermittivityX
 		{
 			[DispId(36)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -314,7 +314,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(37)]
-		MaterialVariableEnums.eMatlVarType kMatlVarRelativePermittivityY
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarRelativePermittivityY
 		{
 			[DispId(37)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -322,7 +322,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(38)]
-		MaterialVariableEnums.eMatlVarType kMatlVarRelativePermittivityZ
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarRelativePermittivityZ
 		{
 			[DispId(38)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -330,7 +330,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(39)]
-		MaterialVariableEnums.eMatlVarType kMatlVarCoerciveForceX
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarCoerciveForceX
 		{
 			[DispId(39)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -338,7 +338,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(40)]
-		MaterialVariableEnums.eMatlVarType kMatlVarCoerciveForceY
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarCoerciveForceY
 		{
 			[DispId(40)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -346,7 +346,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(41)]
-		MaterialVariableEnums.eMatlVarType kMatlVarCoerciveForceZ
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarCoerciveForceZ
 		{
 			[DispId(41)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -354,7 +354,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(42)]
-		MaterialVariableEnums.eMatlVarType kMatlVarResidualInductionHard
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarResidualInductionHard
 		{
 			[DispId(42)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -362,7 +362,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(43)]
-		MaterialVariableEnums.eMatlVarType kMatlVarFatigueInterpolation
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarFatigueInterpolation
 		{
 			[DispId(43)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -370,7 +370,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(44)]
-		MaterialVariableEnums.eMatlVarType kMatlVarFatigueMeanCurveType
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarFatigueMeanCurveType
 		{
 			[DispId(44)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -378,7 +378,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(45)]
-		MaterialVariableEnums.eMatlVarType kMatlVarAlternatingStress
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarAlternatingStress
 		{
 			[DispId(45)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -386,7 +386,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(46)]
-		MaterialVariableEnums.eMatlVarType kMatlVarFatigueStrengthCoefficient
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarFatigueStrengthCoefficient
 		{
 			[DispId(46)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -394,7 +394,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(47)]
-		MaterialVariableEnums.eMatlVarType kMatlVarFatigueDuctilityCoefficient
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarFatigueDuctilityCoefficient
 		{
 			[DispId(47)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -402,7 +402,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(48)]
-		MaterialVariableEnums.eMatlVarType kMatlVarFatigueStrengthExponent
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarFatigueStrengthExponent
 		{
 			[DispId(48)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -410,7 +410,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(49)]
-		MaterialVariableEnums.eMatlVarType kMatlVarFatigueDuctilityExponent
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarFatigueDuctilityExponent
 		{
 			[DispId(49)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -418,7 +418,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(50)]
-		MaterialVariableEnums.eMatlVarType kMatlVarFatigueRamburgOsgoodCoefficient
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarFatigueRamburgOsgoodCoefficient
 		{
 			[DispId(50)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -426,7 +426,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(51)]
-		MaterialVariableEnums.eMatlVarType kMatlVarFatigueRamburgOsgoodExponent
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarFatigueRamburgOsgoodExponent
 		{
 			[DispId(51)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -434,7 +434,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(52)]
-		MaterialVariableEnums.eMatlVarType kMatlVarMeanValue
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarMeanValue
 		{
 			[DispId(52)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -442,7 +442,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(53)]
-		MaterialVariableEnums.eMatlVarType kMatlVarCycles
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarCycles
 		{
 			[DispId(53)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -450,7 +450,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(54)]
-		MaterialVariableEnums.eMatlVarType kMatlVarReversals
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarReversals
 		{
 			[DispId(54)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -458,7 +458,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(55)]
-		MaterialVariableEnums.eMatlVarType kMatlVarStrainAmplitude
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarStrainAmplitude
 		{
 			[DispId(55)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -466,7 +466,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(56)]
-		MaterialVariableEnums.eMatlVarType kMatlVarHyperDeviatoricConstant1
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarHyperDeviatoricConstant1
 		{
 			[DispId(56)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -474,7 +474,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(57)]
-		MaterialVariableEnums.eMatlVarType kMatlVarHyperDeviatoricConstant2
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarHyperDeviatoricConstant2
 		{
 			[DispId(57)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -482,7 +482,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(58)]
-		MaterialVariableEnums.eMatlVarType kMatlVarHyperDeviatoricConstant3
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarHyperDeviatoricConstant3
 		{
 			[DispId(58)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -490,7 +490,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(59)]
-		MaterialVariableEnums.eMatlVarType kMatlVarHyperDeviatoricConstant4
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarHyperDeviatoricConstant4
 		{
 			[DispId(59)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -498,7 +498,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(60)]
-		MaterialVariableEnums.eMatlVarType kMatlVarHyperDeviatoricConstant5
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarHyperDeviatoricConstant5
 		{
 			[DispId(60)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -506,7 +506,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(61)]
-		MaterialVariableEnums.eMatlVarType kMatlVarHyperDeviatoricConstant6
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarHyperDeviatoricConstant6
 		{
 			[DispId(61)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -514,7 +514,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(62)]
-		MaterialVariableEnums.eMatlVarType kMatlVarHyperDeviatoricConstant7
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarHyperDeviatoricConstant7
 		{
 			[DispId(62)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -522,7 +522,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(63)]
-		MaterialVariableEnums.eMatlVarType kMatlVarHyperDeviatoricConstant8
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarHyperDeviatoricConstant8
 		{
 			[DispId(63)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -530,7 +530,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(64)]
-		MaterialVariableEnums.eMatlVarType kMatlVarHyperDeviatoricConstant9
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarHyperDeviatoricConstant9
 		{
 			[DispId(64)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -538,7 +538,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(65)]
-		MaterialVariableEnums.eMatlVarType kMatlVarHyperConstantMu1
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarHyperConstantMu1
 		{
 			[DispId(65)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -546,7 +546,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(66)]
-		MaterialVariableEnums.eMatlVarType kMatlVarHyperConstantMu2
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarHyperConstantMu2
 		{
 			[DispId(66)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -554,7 +554,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(67)]
-		MaterialVariableEnums.eMatlVarType kMatlVarHyperConstantMu3
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarHyperConstantMu3
 		{
 			[DispId(67)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -562,7 +562,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(68)]
-		MaterialVariableEnums.eMatlVarType kMatlVarHyperConstantAlpha1
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarHyperConstantAlpha1
 		{
 			[DispId(68)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -570,7 +570,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(69)]
-		MaterialVariableEnums.eMatlVarType kMatlVarHyperConstantAlpha2
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarHyperConstantAlpha2
 		{
 			[DispId(69)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -578,7 +578,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(70)]
-		MaterialVariableEnums.eMatlVarType kMatlVarHyperConstantAlpha3
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarHyperConstantAlpha3
 		{
 			[DispId(70)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -586,7 +586,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(71)]
-		MaterialVariableEnums.eMatlVarType kMatlVarHyperIncompressibilityParameter1
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarHyperIncompressibilityParameter1
 		{
 			[DispId(71)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -594,7 +594,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(72)]
-		MaterialVariableEnums.eMatlVarType kMatlVarHyperIncompressibilityParameter2
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarHyperIncompressibilityParameter2
 		{
 			[DispId(72)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -602,7 +602,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(73)]
-		MaterialVariableEnums.eMatlVarType kMatlVarHyperIncompressibilityParameter3
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarHyperIncompressibilityParameter3
 		{
 			[DispId(73)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -610,7 +610,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(74)]
-		MaterialVariableEnums.eMatlVarType kMatlVarHyperInitialShearModulus
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarHyperInitialShearModulus
 		{
 			[DispId(74)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -618,7 +618,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(75)]
-		MaterialVariableEnums.eMatlVarType kMatlVarMagneticB
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarMagneticB
 		{
 			[DispId(75)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -626,7 +626,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(76)]
-		MaterialVariableEnums.eMatlVarType kMatlVarMagneticH
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarMagneticH
 		{
 			[DispId(76)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -634,7 +634,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(77)]
-		MaterialVariableEnums.eMatlVarType kMatlVarDemagH
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarDemagH
 		{
 			[DispId(77)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -642,7 +642,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(78)]
-		MaterialVariableEnums.eMatlVarType kMatlVarPressure
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarPressure
 		{
 			[DispId(78)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -650,7 +650,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(79)]
-		MaterialVariableEnums.eMatlVarType kMatlVarClosure
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarClosure
 		{
 			[DispId(79)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -658,7 +658,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(80)]
-		MaterialVariableEnums.eMatlVarType kMatlVarGasketInitialGap
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarGasketInitialGap
 		{
 			[DispId(80)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -666,7 +666,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(81)]
-		MaterialVariableEnums.eMatlVarType kMatlVarGasketStableStiffness
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarGasketStableStiffness
 		{
 			[DispId(81)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -674,7 +674,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(82)]
-		MaterialVariableEnums.eMatlVarType kMatlVarGasketMaximumTension
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarGasketMaximumTension
 		{
 			[DispId(82)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -682,7 +682,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(83)]
-		MaterialVariableEnums.eMatlVarType kMatlVarGasketUnloadSlope
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarGasketUnloadSlope
 		{
 			[DispId(83)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -690,7 +690,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(84)]
-		MaterialVariableEnums.eMatlVarType kMatlVarGasketNLUnloadCurveID
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarGasketNLUnloadCurveID
 		{
 			[DispId(84)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -698,7 +698,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(85)]
-		MaterialVariableEnums.eMatlVarType kMatlVarGasketTransverseShearXY
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarGasketTransverseShearXY
 		{
 			[DispId(85)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -706,7 +706,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(86)]
-		MaterialVariableEnums.eMatlVarType kMatlVarGasketTransverseShearXZ
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarGasketTransverseShearXZ
 		{
 			[DispId(86)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -714,7 +714,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(87)]
-		MaterialVariableEnums.eMatlVarType kMatlVarYoungsModulusX
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarYoungsModulusX
 		{
 			[DispId(87)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -722,7 +722,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(88)]
-		MaterialVariableEnums.eMatlVarType kMatlVarYoungsModulusY
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarYoungsModulusY
 		{
 			[DispId(88)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -730,7 +730,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(89)]
-		MaterialVariableEnums.eMatlVarType kMatlVarYoungsModulusZ
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarYoungsModulusZ
 		{
 			[DispId(89)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -738,7 +738,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(90)]
-		MaterialVariableEnums.eMatlVarType kMatlVarPoissonRatioXY
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarPoissonRatioXY
 		{
 			[DispId(90)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -746,7 +746,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(91)]
-		MaterialVariableEnums.eMatlVarType kMatlVarPoissonRatioYZ
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarPoissonRatioYZ
 		{
 			[DispId(91)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -754,7 +754,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(92)]
-		MaterialVariableEnums.eMatlVarType kMatlVarPoissonRatioXZ
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarPoissonRatioXZ
 		{
 			[DispId(92)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -762,7 +762,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(93)]
-		MaterialVariableEnums.eMatlVarType kMatlVarShearModulusXY
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarShearModulusXY
 		{
 			[DispId(93)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -770,7 +770,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(94)]
-		MaterialVariableEnums.eMatlVarType kMatlVarShearModulusYZ
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarShearModulusYZ
 		{
 			[DispId(94)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -778,7 +778,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(95)]
-		MaterialVariableEnums.eMatlVarType kMatlVarShearModulusXZ
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarShearModulusXZ
 		{
 			[DispId(95)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -786,7 +786,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(96)]
-		MaterialVariableEnums.eMatlVarType kMatlVarThermalConductivityX
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarThermalConductivityX
 		{
 			[DispId(96)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -794,7 +794,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(97)]
-		MaterialVariableEnums.eMatlVarType kMatlVarThermalConductivityY
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarThermalConductivityY
 		{
 			[DispId(97)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -802,7 +802,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(98)]
-		MaterialVariableEnums.eMatlVarType kMatlVarThermalConductivityZ
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarThermalConductivityZ
 		{
 			[DispId(98)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -810,7 +810,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(99)]
-		MaterialVariableEnums.eMatlVarType kMatlVarRelativePermittivity
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarRelativePermittivity
 		{
 			[DispId(99)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -818,7 +818,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(100)]
-		MaterialVariableEnums.eMatlVarType kMatlVarElectricLossTangent
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarElectricLossTangent
 		{
 			[DispId(100)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -826,7 +826,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(101)]
-		MaterialVariableEnums.eMatlVarType kMatlVarSeebeckCoeff
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarSeebeckCoeff
 		{
 			[DispId(101)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -834,7 +834,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(102)]
-		MaterialVariableEnums.eMatlVarType kMatlVarSeebeckCoeffX
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarSeebeckCoeffX
 		{
 			[DispId(102)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -842,7 +842,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(103)]
-		MaterialVariableEnums.eMatlVarType kMatlVarSeebeckCoeffY
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarSeebeckCoeffY
 		{
 			[DispId(103)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -850,7 +850,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(104)]
-		MaterialVariableEnums.eMatlVarType kMatlVarSeebeckCoeffZ
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarSeebeckCoeffZ
 		{
 			[DispId(104)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -862,7 +862,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		/// comes from its position, not its prefix, so these cannot be split out or regrouped.
 		/// </summary>
 		[DispId(105)]
-		MaterialVariableEnums.eMatlVarType kExpVarPolynomialEOSBulkModulusA1
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kExpVarPolynomialEOSBulkModulusA1
 		{
 			[DispId(105)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -870,7 +870,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(106)]
-		MaterialVariableEnums.eMatlVarType kExpVarPolynomialEOSParamA2
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kExpVarPolynomialEOSParamA2
 		{
 			[DispId(106)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -878,7 +878,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(107)]
-		MaterialVariableEnums.eMatlVarType kExpVarPolynomialEOSParamA3
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kExpVarPolynomialEOSParamA3
 		{
 			[DispId(107)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -886,7 +886,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(108)]
-		MaterialVariableEnums.eMatlVarType kExpVarPolynomialEOSParamB0
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kExpVarPolynomialEOSParamB0
 		{
 			[DispId(108)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -894,7 +894,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(109)]
-		MaterialVariableEnums.eMatlVarType kExpVarPolynomialEOSParamB1
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kExpVarPolynomialEOSParamB1
 		{
 			[DispId(109)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -902,7 +902,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(110)]
-		MaterialVariableEnums.eMatlVarType kExpVarPolynomialEOSParamT1
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kExpVarPolynomialEOSParamT1
 		{
 			[DispId(110)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -910,7 +910,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(111)]
-		MaterialVariableEnums.eMatlVarType kExpVarPolynomialEOSParamT2
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kExpVarPolynomialEOSParamT2
 		{
 			[DispId(111)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -918,7 +918,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(112)]
-		MaterialVariableEnums.eMatlVarType kExpVarFailCSFlowRule
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kExpVarFailCSFlowRule
 		{
 			[DispId(112)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -926,7 +926,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(113)]
-		MaterialVariableEnums.eMatlVarType kExpVarDistributionType
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kExpVarDistributionType
 		{
 			[DispId(113)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -939,7 +939,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		/// would change the vtable layout.
 		/// </summary>
 		[DispId(114)]
-		MaterialVariableEnums.eMatlVarType kMatlVarCoeffThermalExpansionX
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarCoeffThermalExpansionX
 		{
 			[DispId(114)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -947,7 +947,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(115)]
-		MaterialVariableEnums.eMatlVarType kMatlVarCoeffThermalExpansionY
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarCoeffThermalExpansionY
 		{
 			[DispId(115)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -955,7 +955,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		}
 
 		[DispId(116)]
-		MaterialVariableEnums.eMatlVarType kMatlVarCoeffThermalExpansionZ
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarCoeffThermalExpansionZ
 		{
 			[DispId(116)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
@@ -967,7 +967,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		/// so that every existing slot and ID stays where the component expects it.
 		/// </summary>
 		[DispId(117)]
-		MaterialVariableEnums.eMatlVarType kMatlVarConstantStrDamping
+		Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType kMatlVarConstantStrDamping
 		{
 			[DispId(117)]
 			[MethodImpl(MethodImplOptions.InternalCall)]

@@ -706,7 +706,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(53)]
 		double getInterpolatedValue(
-			[In] MaterialVariableEnums.eMatlVarType eVarType,
+			[In] Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType eVarType,
 			[In][MarshalAs(UnmanagedType.Struct)] object pVarSys,
 			[In] double PrimaryIndVal,
 			[In][MarshalAs(UnmanagedType.Interface)] AnsCoreObjects.IAnsDoubleColl Values);
@@ -724,7 +724,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		[DispId(54)]
 		[return: MarshalAs(UnmanagedType.Interface)]
 		AnsCoreObjects.IAnsDoubleColl getInterpolatedValues(
-			[In] MaterialVariableEnums.eMatlVarType enumDependentVarType,
+			[In] Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType enumDependentVarType,
 			[In][MarshalAs(UnmanagedType.Struct)] object vtUnitSystem,
 			[In] bool vbUseVariation,
 			[In][MarshalAs(UnmanagedType.Interface)] AnsCoreObjects.IAnsIntColl enumIndependentVarColl,
@@ -742,7 +742,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		[DispId(55)]
 		[return: MarshalAs(UnmanagedType.Interface)]
 		AnsCoreObjects.IAnsDoubleColl getDependentValues(
-			[In] MaterialVariableEnums.eMatlVarType enumDependentVarType,
+			[In] Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType enumDependentVarType,
 			[In][MarshalAs(UnmanagedType.Struct)] object vtUnitSystem,
 			[In][MarshalAs(UnmanagedType.Interface)] AnsCoreObjects.IAnsIntColl enumIndependentVarColl,
 			[In][MarshalAs(UnmanagedType.Interface)] AnsCoreObjects.IAnsVARIANTColl vtIndependentVarColl);
@@ -782,7 +782,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[return: MarshalAs(UnmanagedType.Interface)]
 		AnsCoreObjects.IAnsDoubleColl getInterpolatedValuesNew(
-			[In] MaterialVariableEnums.eMatlVarType enumDependentVarType,
+			[In] Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType enumDependentVarType,
 			[In][MarshalAs(UnmanagedType.Struct)] object vtUnitSystem,
 			[In] bool vbUseVariation,
 			[In][MarshalAs(UnmanagedType.Interface)] AnsCoreObjects.IAnsVARIANTColl independentVarColl,
@@ -799,7 +799,7 @@ namespace Melmedex.Common.Interop.ValteFen
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[return: MarshalAs(UnmanagedType.Interface)]
 		AnsCoreObjects.IAnsDoubleColl getDependentValuesNew(
-			[In] MaterialVariableEnums.eMatlVarType enumDependentVarType,
+			[In] Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarType enumDependentVarType,
 			[In][MarshalAs(UnmanagedType.Struct)] object vtUnitSystem,
 			[In][MarshalAs(UnmanagedType.Interface)] AnsCoreObjects.IAnsVARIANTColl independentVarColl,
 			[In][MarshalAs(UnmanagedType.Interface)] AnsCoreObjects.IAnsVARIANTColl vtIndependentVarColl);

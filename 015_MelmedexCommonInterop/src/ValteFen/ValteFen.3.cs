@@ -113,7 +113,7 @@ namespace Melmedex.Common.Interop.ValteFen {
         /// This is the library the material belongs to, returned as a COM interface reference.
         /// </summary>
         [System.Runtime.InteropServices.DispIdAttribute(8)]
-        public virtual extern Melmedex.Common.Interop.AnsCoreObjects.ILibrary Library {
+        public virtual extern Melmedex.Common.Interop.ValteFen.ILibrary Library {
             [System.Runtime.InteropServices.DispIdAttribute(8)]
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
@@ -243,7 +243,7 @@ namespace Melmedex.Common.Interop.ValteFen {
         /// Read-only state enum, marshalled as a 32-bit integer.
         /// </summary>
         [System.Runtime.InteropServices.DispIdAttribute(21)]
-        public virtual extern Melmedex.Common.Interop.AnsCoreObjects.kEDAObjectState State {
+        public virtual extern Melmedex.Common.Interop.ValteFen.kEDAObjectState State {
             [System.Runtime.InteropServices.DispIdAttribute(21)]
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
@@ -253,7 +253,7 @@ namespace Melmedex.Common.Interop.ValteFen {
         /// Read-only class-type enum, marshalled as a 32-bit integer.
         /// </summary>
         [System.Runtime.InteropServices.DispIdAttribute(22)]
-        public virtual extern Melmedex.Common.Interop.AnsCoreObjects.kEDAClassType Class {
+        public virtual extern Melmedex.Common.Interop.ValteFen.kEDAClassType Class {
             [System.Runtime.InteropServices.DispIdAttribute(22)]
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;

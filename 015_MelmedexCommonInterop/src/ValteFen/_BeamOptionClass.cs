@@ -21,10 +21,10 @@ namespace Melmedex.Common.Interop.ValteFen
         public virtual extern IBeamSubOptions SubOptions { [MethodImpl(MethodImplOptions.InternalCall), DispId(2)] [return: MarshalAs(UnmanagedType.Interface)] get; }
 
         [DispId(3)]
-        public virtual extern BeamEnums.eBeamSubOption Value { [MethodImpl(MethodImplOptions.InternalCall), DispId(3)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(3)] [param: In] set; }
+        public virtual extern Melmedex.Common.Interop.BeamEnums.eBeamSubOption Value { [MethodImpl(MethodImplOptions.InternalCall), DispId(3)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(3)] [param: In] set; }
 
         [DispId(4)]
-        public virtual extern BeamEnums.eBeamOption Type { [MethodImpl(MethodImplOptions.InternalCall), DispId(4)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(4)] [param: In] set; }
+        public virtual extern Melmedex.Common.Interop.BeamEnums.eBeamOption Type { [MethodImpl(MethodImplOptions.InternalCall), DispId(4)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(4)] [param: In] set; }
 
 
         /// <summary>
@@ -33,7 +33,7 @@ namespace Melmedex.Common.Interop.ValteFen
         /// </summary>
         [DispId(5), MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        public virtual extern IBeamSubOption AddSubOption([In] BeamEnums.eBeamSubOption eSubOptType);
+        public virtual extern IBeamSubOption AddSubOption([In] Melmedex.Common.Interop.BeamEnums.eBeamSubOption eSubOptType);
 
         /// <summary>
         /// Loads the translated names used by getEnumLocaleString and getEnumLocaleValue; call it
@@ -44,17 +44,17 @@ namespace Melmedex.Common.Interop.ValteFen
 
         [DispId(7), MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.BStr)]
-        public virtual extern string getEnumString([In] BeamEnums.eBeamOption eVal);
+        public virtual extern string getEnumString([In] Melmedex.Common.Interop.BeamEnums.eBeamOption eVal);
 
         [DispId(8), MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern BeamEnums.eBeamOption getEnumValue([In, MarshalAs(UnmanagedType.BStr)] string pVal);
+        public virtual extern Melmedex.Common.Interop.BeamEnums.eBeamOption getEnumValue([In, MarshalAs(UnmanagedType.BStr)] string pVal);
 
         [DispId(9), MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.BStr)]
-        public virtual extern string getEnumLocaleString([In] BeamEnums.eBeamOption eVal);
+        public virtual extern string getEnumLocaleString([In] Melmedex.Common.Interop.BeamEnums.eBeamOption eVal);
 
         [DispId(10), MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern BeamEnums.eBeamOption getEnumLocaleValue([In, MarshalAs(UnmanagedType.BStr)] string pVal);
+        public virtual extern Melmedex.Common.Interop.BeamEnums.eBeamOption getEnumLocaleValue([In, MarshalAs(UnmanagedType.BStr)] string pVal);
 
         /// <summary>
         /// Compares against another IBeamOption in native code; this overload does not replace

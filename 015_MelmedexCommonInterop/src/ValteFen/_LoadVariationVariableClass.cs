@@ -171,7 +171,7 @@ Type { [MethodImpl(MethodImplOptions.InternalCall), DispId(25)] get; [MethodImpl
         /// This property has no DispId, so IDispatch callers cannot reach it by a fixed id and only
         /// vtable calls through an interface can.
         /// </summary>
-        public extern virtual LoadVariationEnums.LoadVariationVariableKey TypeNew
+        public extern virtual Melmedex.Common.Interop.LoadVariationEnums.LoadVariationVariableKey TypeNew
         {
 
             [MethodImpl(MethodImplOptions.InternalCall)] get;

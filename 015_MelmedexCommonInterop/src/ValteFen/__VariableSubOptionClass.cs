@@ -42,7 +42,7 @@ public class _VariableSubOptionClass :
     [
         DispId(2)
     ]
-    public virtual extern MaterialVariableEnums.eMatlVarSubOption
+    public virtual extern Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarSubOption
              Type
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
@@ -75,13 +75,13 @@ public class _VariableSubOptionClass :
     [MethodImpl(MethodImplOptions.InternalCall)]
     [return: MarshalAs(UnmanagedType.BStr)]
     public virtual extern string
-    getEnumString([In] MaterialVariableEnums.eMatlVarSubOption eVal);
+    getEnumString([In] Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarSubOption eVal);
 
     [
         DispId(5)
     ]
     [MethodImpl(MethodImplOptions.InternalCall)]
-    public virtual extern MaterialVariableEnums.eMatlVarSubOption
+    public virtual extern Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarSubOption
     getEnumValue([In, MarshalAs(UnmanagedType.BStr)] string pVal);
 
     [
@@ -90,12 +90,12 @@ public class _VariableSubOptionClass :
     [MethodImpl(MethodImplOptions.InternalCall)]
     [return: MarshalAs(UnmanagedType.BStr)]
     public virtual extern string
-    getEnumLocaleString([In] MaterialVariableEnums.eMatlVarSubOption eVal);
+    getEnumLocaleString([In] Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarSubOption eVal);
 
     [
         DispId(7)
     ]
     [MethodImpl(MethodImplOptions.InternalCall)]
-    public virtual extern MaterialVariableEnums.eMatlVarSubOption
+    public virtual extern Melmedex.Common.Interop.MaterialVariableEnums.eMatlVarSubOption
     getEnumLocaleValue([In, MarshalAs(UnmanagedType.BStr)] string pVal);
 }

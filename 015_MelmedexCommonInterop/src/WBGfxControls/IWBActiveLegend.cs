@@ -41,7 +41,7 @@ public interface IWBActiveLegend
         get;
     }
 
-    global::Melmedex.Common.Interop.AnsCoreObjects.IAnsLegendTarget Target
+    global::Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenLegendTarget Target
     {
         [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)]
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]

@@ -1,5 +1,6 @@
 namespace Melmedex.Common.Interop.WBGfxControls
 {
+	using System;
 	using System.Runtime.CompilerServices;
 	using System.Collections;
 	using System.Runtime.InteropServices;

@@ -7,7 +7,7 @@ namespace Melmedex.Common.Interop.WBPostMesh {
 	/// native method.
 	/// </summary>
 	[global::System.Runtime.InteropServices.ComImport()]
-	[global::System.Runtime.CompilerServices.TypeLibType(((short)(2)))]
+	[global::System.Runtime.InteropServices.TypeLibType(((short)(2)))]
 	[global::System.Runtime.InteropServices.ClassInterface(((short)(0)))]
 	[global::System.Runtime.InteropServices.Guid("c3867ef7-e715-4950-ae48-26f6b4debc34")]
 	public class _WBMeshClass : IWBMesh {

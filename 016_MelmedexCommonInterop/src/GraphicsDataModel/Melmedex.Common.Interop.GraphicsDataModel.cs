@@ -8,11 +8,11 @@ namespace Melmedex.Common.Interop.GraphicsDataModel
 
     /// <summary>
     /// ComImport with ClassInterface None means the runtime creates the native object from this
-    /// Guid and supplies every extern body. Callers reach members only through IDSLightItf, so this
+    /// Guid and supplies every extern body. Callers reach members only through global::Melmedex.Common.Interop.DSGStream.IDSLightItf, so this
     /// Guid must stay equal to the registered class id or activation fails.
     /// </summary>
     [Guid("e686b829-eb39-4c0b-ab12-ea375bd7b303"), TypeLibType((short) 2), ClassInterface(ClassInterfaceType.None), ComImport]
-    public class _DSLightItfClass : IDSLightItf
+    public class _DSLightItfClass : global::Melmedex.Common.Interop.DSGStream.IDSLightItf
     {
         /// <summary>
         /// Switch is an int rather than a bool, so any nonzero value passes through unchanged to

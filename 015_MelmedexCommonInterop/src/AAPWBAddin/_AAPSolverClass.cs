@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.AAPWBAddin
+{
+    public class _AAPSolverClass
+    {
+    }
+}

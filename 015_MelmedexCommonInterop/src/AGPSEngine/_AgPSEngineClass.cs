@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.AGPSEngine
+{
+    public class _AgPSEngineClass
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.AbaqusSolverAddin
+{
+    public class _AbaqusSolverProxyClass
+    {
+    }
+}

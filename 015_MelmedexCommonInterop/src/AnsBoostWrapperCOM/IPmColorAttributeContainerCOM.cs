@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.AnsBoostWrapperCOM
+{
+    public interface IPmColorAttributeContainerCOM
+    {
+    }
+}

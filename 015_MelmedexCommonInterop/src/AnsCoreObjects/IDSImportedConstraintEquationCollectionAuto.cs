@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.AnsCoreObjects
+{
+    public interface IDSImportedConstraintEquationCollectionAuto
+    {
+    }
+}

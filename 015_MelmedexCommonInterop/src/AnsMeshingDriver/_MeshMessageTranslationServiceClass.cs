@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.AnsMeshingDriver
+{
+    public class _MeshMessageTranslationServiceClass
+    {
+    }
+}

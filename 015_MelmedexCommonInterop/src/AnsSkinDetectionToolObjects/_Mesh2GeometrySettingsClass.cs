@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.AnsSkinDetectionToolObjects
+{
+    public class _Mesh2GeometrySettingsClass
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.DSGUIState
+{
+    public class _DSEnvironmentLayerClass
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.ExternalFileImportAddin
+{
+    public interface IExternalFileImportCapability
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.FECommandsModel
+{
+    public interface IImplementationWrapper
+    {
+    }
+}

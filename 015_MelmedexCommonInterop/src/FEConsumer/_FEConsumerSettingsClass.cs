@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.FEConsumer
+{
+    public class _FEConsumerSettingsClass
+    {
+    }
+}

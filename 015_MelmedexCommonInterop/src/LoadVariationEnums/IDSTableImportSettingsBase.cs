@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.LoadVariationEnums
+{
+    public interface IDSTableImportSettingsBase
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.MelmedexBRep
+{
+    public class _DSFacetedGeometryProviderCOMClass
+    {
+    }
+}

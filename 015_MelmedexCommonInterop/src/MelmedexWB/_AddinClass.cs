@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.MelmedexWB
+{
+    public class _AddinClass
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.ParaMeshAddin
+{
+    public class _ParameterUnlinkedEventArgsClass
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.ParaMeshAddin
+{
+    public enum eImportLegacyDBError
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.Preferences
+{
+    public interface IWBScriptErrorInfo
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.RSMItfs
+{
+    public interface IRSMFileUtilities
+    {
+    }
+}

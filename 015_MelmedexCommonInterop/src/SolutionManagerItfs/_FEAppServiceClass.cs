@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.SolutionManagerItfs
+{
+    public class _FEAppServiceClass
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.WBControls
+{
+    public interface IWBTreeViewCtrl2
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.WBGUIDriver
+{
+    public class _WBCustomEnumsClass
+    {
+    }
+}

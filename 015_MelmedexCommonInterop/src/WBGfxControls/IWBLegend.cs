@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.WBGfxControls
+{
+    public interface IWBLegend
+    {
+    }
+}

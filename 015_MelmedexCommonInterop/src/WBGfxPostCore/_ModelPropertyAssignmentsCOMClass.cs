@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.ModelConversion
+{
+    public class _ModelPropertyAssignmentsCOMClass
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.WBGfxPostCore
+{
+    public class _PostPartMeshClass
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.WBRibbonDriver
+{
+    public interface IWBTabChangedEventArgs
+    {
+    }
+}

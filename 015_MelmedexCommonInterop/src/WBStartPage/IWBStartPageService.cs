@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.WBUnitTypes
+{
+    public interface IWBStartPageService
+    {
+    }
+}

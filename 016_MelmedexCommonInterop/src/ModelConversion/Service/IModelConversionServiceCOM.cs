@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.ModelConversion.Service
+{
+    public interface IModelConversionServiceCOM
+    {
+    }
+}
