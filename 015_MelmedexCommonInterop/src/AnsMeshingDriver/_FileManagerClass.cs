@@ -38,14 +38,14 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
 		/// </summary>
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(4)]
-		public virtual extern uint RegisterFile([In] FileManagerType iFileType, [In, MarshalAs(UnmanagedType.BStr)] string iFileName);
+		public virtual extern uint RegisterFile([In] global::Melmedex.Common.Interop.MelvirenMeshingDriver.FileManagerType iFileType, [In, MarshalAs(UnmanagedType.BStr)] string iFileName);
 		/// <summary>
-		/// Registers unique file-name with respect to one of the predefined keys defined by the enum FileManagerType.
+		/// Registers unique file-name with respect to one of the predefined keys defined by the enum global::Melmedex.Common.Interop.MelvirenMeshingDriver.FileManagerType.
 		/// For instance, for iFileType = ODB_CONTROL_FILE, specific names can be retrieved like "assmesh", "PtMsh#", or "Reg#".
 		/// </summary>
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(5)]
-		public virtual extern uint RegisterFileByUserId([In] FileManagerType iFileType, [In, MarshalAs(UnmanagedType.BStr)] string iFileName, [In] uint iUserId);
+		public virtual extern uint RegisterFileByUserId([In] global::Melmedex.Common.Interop.MelvirenMeshingDriver.FileManagerType iFileType, [In, MarshalAs(UnmanagedType.BStr)] string iFileName, [In] uint iUserId);
 		/// <summary>
 		/// Unregisters a file-name for deletion.
 		/// </summary>
@@ -82,7 +82,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
 		/// </summary>
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(11)]
-        public virtual extern FileManagerType GetFileNameById([In] uint iFileId, [Out, MarshalAs(UnmanagedType.BStr)] out string oFileName);
+        public virtual extern global::Melmedex.Common.Interop.MelvirenMeshingDriver.FileManagerType GetFileNameById([In] uint iFileId, [Out, MarshalAs(UnmanagedType.BStr)] out string oFileName);
 		/// <summary>
 		/// Looks up a name registered through RegisterFileByUserId under this user id.
 		/// </summary>

@@ -1,6 +1,6 @@
 namespace Melmedex.Common.Interop.AnsMeshingDriver
 {
-    public enum _MeshingState
+    public interface _MeshingState
     {
     }
 }

@@ -1,6 +1,6 @@
 namespace Melmedex.Common.Interop.AnsMeshingDriver
 {
-    public enum _MeshingStateEngine
+    public interface _MeshingStateEngine
     {
     }
 }

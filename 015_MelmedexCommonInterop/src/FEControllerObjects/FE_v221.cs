@@ -4,49 +4,6 @@ namespace Melmedex.Common.Interop.FEControllerObjects
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
 
-    /// <summary>
-    /// Runtime-callable wrapper for the forces collection. The GUID is the coclass id used to
-    /// create the object, so it must stay unchanged. Each DispId must match the type library for
-    /// late-bound callers.
-    /// </summary>
-    [ComImport, Guid("0F0637DE-6823-473E-AD97-EF022DF8DAE2"), TypeLibType(TypeLibTypeFlags.FCanCreate), ClassInterface(ClassInterfaceType.None)]
-    public class _FEForcesClass : IFEForces
-    {
-        [DispId(1)]
-        public virtual extern int Count{ [MethodImpl(MethodImplOptions.InternalCall), DispId(1)] get; }
-        /// <summary>
-        /// Looks a force up by its position in the collection. get_ItemById and GetForceObj look it
-        /// up by force id instead.
-        /// </summary>
-        [MethodImpl(MethodImplOptions.InternalCall), DispId(2)]
-        [return: MarshalAs(UnmanagedType.Interface)]
-        public virtual extern IFEForce get_Item([In] int lIndex);
-
-        [MethodImpl(MethodImplOptions.InternalCall), DispId(3)]
-        [return: MarshalAs(UnmanagedType.Interface)]
-        public virtual extern IFEForce get_ItemById([In] int lId);
-
-        [DispId(4)]
-        public virtual extern int Set{ [MethodImpl(MethodImplOptions.InternalCall), DispId(4)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(4)] [param: In] set; }
-        [MethodImpl(MethodImplOptions.InternalCall), DispId(5)]
-        public virtual extern void Add([In, MarshalAs(UnmanagedType.Interface)] IFEForce pIFEForce);
-
-        [MethodImpl(MethodImplOptions.InternalCall), DispId(6)]
-        public virtual extern void Clear();
-
-        [MethodImpl(MethodImplOptions.InternalCall), DispId(7)]
-        public virtual extern void GetForceObj([In] int lId, [MarshalAs(UnmanagedType.Interface)] out IFEForce ppIFEForce);
-
-        /// <summary>
-        /// Removes by position. Use RemoveById to remove by force id.
-        /// </summary>
-        [MethodImpl(MethodImplOptions.InternalCall), DispId(8)]
-        public virtual extern void Remove([In] int lIndex);
-
-        [MethodImpl(MethodImplOptions.InternalCall), DispId(9)]
-        public virtual extern void RemoveById([In] int lId);
-    }
-
     [ComImport, ClassInterface(ClassInterfaceType.None), Guid("0FBEF7F1-6514-4606-892D-2EDCAAFE46D3"), TypeLibType(TypeLibTypeFlags.FCanCreate)]
     public class _FEGeneralDataClass : IFEGeneralData
     {

@@ -319,7 +319,7 @@ interface IMelvirenMeshingDriver
     [
         DispId(23)
     ]
-    IMeshMessageTranslationService
+    global::Melmedex.Common.Interop.AnsMeshingDriver.IMeshMessageTranslationService
              TranslationService
     {
         [MethodImpl(MethodImplOptions.InternalCall)]

@@ -1,4 +1,4 @@
-namespace Melmedex.Common.Interop.WBUnitTypes
+namespace Melmedex.Common.Interop.WBStartPage
 {
     public interface IWBStartPageService
     {

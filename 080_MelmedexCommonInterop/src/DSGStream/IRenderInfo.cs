@@ -77,15 +77,3 @@ public interface IRenderInfo
         set;
     }
 };
-
-/// <summary>
-/// Separate interface with a single Clear method; obtained by querying for this GUID.
-/// </summary>
-[ComImport]
-[InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
-[Guid("28A5879E-2C96-4E4C-98EC-AA4F46A8C35E")]
-public interface IVAOCachedScenegraph
-{
-    [MethodImpl(MethodImplOptions.InternalCall)]
-    void Clear();
-};

@@ -279,57 +279,6 @@ namespace Melmedex.Common.Interop.AnsCoreObjects {
     }
   }
 
-  public enum LegendColorMode {
-    eLegendColorsRainbow = 0,
-    eLegendColorsReverseRainbow = 1,
-    eLegendColorsGrayscale = 2,
-    eLegendColorsReverseGrayscale = 4,
-  }
-
-  /// <summary>
-  /// Each value packs a color as 0x00BBGGRR, with red in the low byte. For example, red 255 is
-  /// 0x0000FF, blue 16711680 is 0xFF0000 and white 16777215 is 0xFFFFFF.
-  /// </summary>
-  public enum LegendColors {
-    eLegendColorRed = 255,
-    eLegendColorBlue = 16711680,
-    eLegendColorTan = 10405883,
-    eLegendColorMagenta = 16711935,
-    eLegendColorBlack = 0,
-    eLegendColorWhite = 16777215,
-  }
-
-  public enum LegendIndBands {
-    eLegendIndBandsNone = 0,
-    eLegendIndBandsTop = 1,
-    eLegendIndBandsBottom = 2,
-    /// <summary>
-    /// This is numerically Top | Bottom (1 | 2 = 3), so a bitwise test against Top or Bottom also
-    /// matches Both.
-    /// </summary>
-    eLegendIndBandsBoth = 3,
-  }
-
-  public enum LegendMode {
-    eLegendModeContour = 1,
-    eLegendModeKey = 2,
-  }
-
-  /// <summary>
-  /// Each value is a distinct bit (1, 2, 4, 8).
-  /// </summary>
-  public enum LegendOrientation {
-    eLegendOrientationVerticalLeft = 1,
-    eLegendOrientationHorizontalLeft = 2,
-    eLegendOrientationVerticalRight = 4,
-    eLegendOrientationHorizontalRight = 8,
-  }
-
-  public enum LegendRuleType {
-    eLegendRuleTypeName = 1,
-    eLegendRuleTypeType = 2,
-  }
-
   /// <summary>
   /// Because the class is ComImport with a Guid and FCanCreate, new on it calls CoCreateInstance
   /// with that CLSID. It throws COMException when the class is not registered on the machine.

@@ -1,4 +1,4 @@
-namespace Melmedex.Common.Interop.SolutionManagerItfs
+namespace Melmedex.Common.Interop.MBDSolverAddIn
 {
     public class _MBDPointSourceClass
     {

@@ -1,4 +1,4 @@
-namespace Melmedex.Common.Interop.SolutionManagerItfs
+namespace Melmedex.Common.Interop.FEApplet
 {
     public class _WB2FEAppletHandlerClass
     {

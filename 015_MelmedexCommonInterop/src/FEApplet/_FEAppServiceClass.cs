@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.FEApplet
+{
+    public class _FEAppServiceClass
+    {
+    }
+}

@@ -1,6 +1,0 @@
-namespace Melmedex.Common.Interop.SolutionManagerItfs
-{
-    public class _FEAppServiceClass
-    {
-    }
-}

@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.ValteFen
+{
+    public interface IUnits
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.ParaMeshDefines
+{
+    public enum _eEntityType
+    {
+    }
+}
