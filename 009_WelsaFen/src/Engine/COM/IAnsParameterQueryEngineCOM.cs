@@ -15,12 +15,12 @@ namespace WelsaFen.Engine.COM
     public interface IAnsParameterQueryEngineCOM
     {
         [return: MarshalAs(UnmanagedType.BStr)]
-        string GetName([MarshalAs(UnmanagedType.Interface), In] IAnsParameterReferenceCOM paramReference);
+        string GetName([MarshalAs(UnmanagedType.Interface), In] IMelvirenParameterReferenceCOM paramReference);
 
         /// <summary>
         /// The value comes back as a VARIANT whose type depends on the parameter.
         /// </summary>
         [return: MarshalAs(UnmanagedType.Struct)]
-        object GetValue([MarshalAs(UnmanagedType.Interface), In] IAnsParameterReferenceCOM paramReference);
+        object GetValue([MarshalAs(UnmanagedType.Interface), In] IMelvirenParameterReferenceCOM paramReference);
     }
 }

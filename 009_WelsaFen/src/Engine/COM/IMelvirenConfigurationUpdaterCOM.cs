@@ -75,7 +75,7 @@ namespace WelsaFen.Engine.COM {
 	  /// interpret their contents.
 	  /// </summary>
 	  [MethodImpl(MethodImplOptions.InternalCall)]
-		void GetGeomDetails([In, MarshalAs(UnmanagedType.Interface)] IMelvirenTopologyReferenceCOM pEntityTopoRef, out eABrTopoType eType,
+		void GetGeomDetails([In, MarshalAs(UnmanagedType.Interface)] IMelvirenTopologyReferenceCOM pEntityTopoRef, out global::Melmedex.Common.Interop.MelmedexBRepTypes.eABrTopoType eType,
 		  out uint iSizeIntArray, [MarshalAs(UnmanagedType.LPArray)] out int [] iArray , out uint iSizeDblArray,
 		  [MarshalAs(UnmanagedType.LPArray)] out double [] dArray, [MarshalAs(UnmanagedType.Interface)] out IABrEvaluator piEval);
 	
@@ -93,10 +93,10 @@ namespace WelsaFen.Engine.COM {
 		void GetMassProperty([In, MarshalAs(UnmanagedType.Interface)] IMelvirenTopologyReferenceCOM volumeTopoRef, out double massProperty);
 
 		/// <summary>
-		/// Marshalled as a 4-byte integer, so eABrTopoType values must fit in an int.
+		/// Marshalled as a 4-byte integer, so global::Melmedex.Common.Interop.MelmedexBRepTypes.eABrTopoType values must fit in an int.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[return: MarshalAs(UnmanagedType.I4)]
-		eABrTopoType GetBodyType([In, MarshalAs(UnmanagedType.Interface)]IMelvirenTopologyReferenceCOM volumeTopoRef);
+		global::Melmedex.Common.Interop.MelmedexBRepTypes.eABrTopoType GetBodyType([In, MarshalAs(UnmanagedType.Interface)]IMelvirenTopologyReferenceCOM volumeTopoRef);
 	}
 }

@@ -18,7 +18,7 @@ namespace WelsaFen.Engine.COM {
 		/// Gets the frame classification
 		/// </summary>
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		void GetFrameClassification(out eABrFrameClass eClass);
+		void GetFrameClassification(out global::Melmedex.Common.Interop.MelmedexBRepTypes.eABrFrameClass eClass);
 	  /// <summary>
 		/// Gets the sense and entity information corresponding to the frame
 		/// </summary>

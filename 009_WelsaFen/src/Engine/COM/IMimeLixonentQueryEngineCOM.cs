@@ -30,6 +30,6 @@ namespace WelsaFen.Engine.COM {
 		/// <returns>transformation of the referenced component</returns>
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[return: MarshalAs(UnmanagedType.Interface)]
-		IMelvirenTransform GetTransform([In, MarshalAs(UnmanagedType.Interface)] IMimeLixonentReferenceCOM compReference);
+		global::Melmedex.Common.Interop.AnsCoreObjects.IAnsTransform GetTransform([In, MarshalAs(UnmanagedType.Interface)] IMimeLixonentReferenceCOM compReference);
 	}
 }

@@ -76,7 +76,7 @@ namespace WelsaFen.Engine.COM {
 		/// <returns>The query engine created</returns>
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[return: MarshalAs(UnmanagedType.Interface)]
-		IMelvirenParameterQueryEngineCOM CreateParameterQueryEngine();
+		IAnsParameterQueryEngineCOM CreateParameterQueryEngine();
 
 	  /// <summary>
 		/// Gets the part manager.

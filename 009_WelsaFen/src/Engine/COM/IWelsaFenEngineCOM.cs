@@ -67,67 +67,67 @@ namespace WelsaFen.Engine.COM
         /// bound to.
         /// </summary>
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsAttributeReferenceCOM CreateAndAttachAttribute([In, MarshalAs(UnmanagedType.Interface)] IMimeLixonentReferenceCOM componentReference,
+        IMelvirenAttributeReferenceCOM CreateAndAttachAttribute([In, MarshalAs(UnmanagedType.Interface)] IMimeLixonentReferenceCOM componentReference,
                                         [In, MarshalAs(UnmanagedType.BStr)] string name, [In] uint topoId,
                                         [In, MarshalAs(UnmanagedType.Struct)] object data);
 
-        void DeleteAttribute([In, MarshalAs(UnmanagedType.Interface)] IAnsAttributeReferenceCOM attributeReference);
+        void DeleteAttribute([In, MarshalAs(UnmanagedType.Interface)] IMelvirenAttributeReferenceCOM attributeReference);
 
         /// <summary>
         /// The new value is sent as a VARIANT, like the data in CreateAndAttachAttribute.
         /// </summary>
-        void SetAttributeValue([In, MarshalAs(UnmanagedType.Interface)] IAnsAttributeReferenceCOM attributeReference,
+        void SetAttributeValue([In, MarshalAs(UnmanagedType.Interface)] IMelvirenAttributeReferenceCOM attributeReference,
                                     [In, MarshalAs(UnmanagedType.Struct)] object newValue);
 
-        void SetAttributeName([In, MarshalAs(UnmanagedType.Interface)] IAnsAttributeReferenceCOM attributeReference,
+        void SetAttributeName([In, MarshalAs(UnmanagedType.Interface)] IMelvirenAttributeReferenceCOM attributeReference,
                                 [In, MarshalAs(UnmanagedType.BStr)] string name);
 
-        void SetAttributeTopoId([In, MarshalAs(UnmanagedType.Interface)] IAnsAttributeReferenceCOM attributeReference,
+        void SetAttributeTopoId([In, MarshalAs(UnmanagedType.Interface)] IMelvirenAttributeReferenceCOM attributeReference,
                                     [In] uint topoId);
 
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsParameterReferenceCOM AttachParameter([In] IPmParameter parameter,
+        IMelvirenParameterReferenceCOM AttachParameter([In] IPmParameter parameter,
                                                     [In, MarshalAs(UnmanagedType.Interface)] IMimeLixonentReferenceCOM componentReference);
 
         /// <summary>
         /// Parameter edits take both the parameter reference and the component reference, so the
         /// same parameter is addressed per component.
         /// </summary>
-        void DeleteParameter([In, MarshalAs(UnmanagedType.Interface)] IAnsParameterReferenceCOM parameterReference,
+        void DeleteParameter([In, MarshalAs(UnmanagedType.Interface)] IMelvirenParameterReferenceCOM parameterReference,
                              [In, MarshalAs(UnmanagedType.Interface)] IMimeLixonentReferenceCOM componentReference);
 
-        void SetParameterValue([In, MarshalAs(UnmanagedType.Interface)] IAnsParameterReferenceCOM parameterReference,
+        void SetParameterValue([In, MarshalAs(UnmanagedType.Interface)] IMelvirenParameterReferenceCOM parameterReference,
                                 [In, MarshalAs(UnmanagedType.Interface)] IMimeLixonentReferenceCOM componentReference,
                                 [In, MarshalAs(UnmanagedType.Struct)] object newValue);
 
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsAssemblyReferenceCOM CreateEmptyAssembly([In, MarshalAs(UnmanagedType.BStr)] string internalName,
+        IMelvirenAssemblyReferenceCOM CreateEmptyAssembly([In, MarshalAs(UnmanagedType.BStr)] string internalName,
                                                      [In, MarshalAs(UnmanagedType.BStr)] string displayName,
-                                                     [In, MarshalAs(UnmanagedType.Interface)] IAnsAssemblyReferenceCOM parentAssembly);
+                                                     [In, MarshalAs(UnmanagedType.Interface)] IMelvirenAssemblyReferenceCOM parentAssembly);
 
         /// <summary>
         /// The unit type is fixed when the part is created; parentAssembly decides where it sits in
         /// the tree.
         /// </summary>
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsPartReferenceCOM CreateEmptyPart([In, MarshalAs(UnmanagedType.Interface)] IAnsAssemblyReferenceCOM parentAssembly,
+        IMelvirenPartReferenceCOM CreateEmptyPart([In, MarshalAs(UnmanagedType.Interface)] IMelvirenAssemblyReferenceCOM parentAssembly,
                                              [In] eUnitType partUnit,
                                              [In, MarshalAs(UnmanagedType.BStr)] string internalName,
                                              [In, MarshalAs(UnmanagedType.BStr)] string displayName);
 
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsAssemblyReferenceCOM GroupComponentsIntoNewAssembly([In, MarshalAs(UnmanagedType.Interface)] IMimeLixonentReferenceCOMColl referencesToInclude,
-                                                                [In, MarshalAs(UnmanagedType.Interface)] IAnsAssemblyReferenceCOM parentAssembly);
+        IMelvirenAssemblyReferenceCOM GroupComponentsIntoNewAssembly([In, MarshalAs(UnmanagedType.Interface)] IMimeLixonentReferenceCOMColl referencesToInclude,
+                                                                [In, MarshalAs(UnmanagedType.Interface)] IMelvirenAssemblyReferenceCOM parentAssembly);
 
         void ReParentComponent([In, MarshalAs(UnmanagedType.Interface)] IMimeLixonentReferenceCOM component,
-                                [In, MarshalAs(UnmanagedType.Interface)] IAnsAssemblyReferenceCOM newParentAssembly);
+                                [In, MarshalAs(UnmanagedType.Interface)] IMelvirenAssemblyReferenceCOM newParentAssembly);
 
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsPartReferenceCOM CreatePartInstance([In, MarshalAs(UnmanagedType.Interface)] IAnsPartReferenceCOM partToInstance,
+        IMelvirenPartReferenceCOM CreatePartInstance([In, MarshalAs(UnmanagedType.Interface)] IMelvirenPartReferenceCOM partToInstance,
                                                 [In, MarshalAs(UnmanagedType.BStr)] string internalName,
                                                 [In, MarshalAs(UnmanagedType.BStr)] string displayName,
                                                 [In] IAnsTransform transform,
-                                                [In, MarshalAs(UnmanagedType.Interface)] IAnsAssemblyReferenceCOM parentAssembly);
+                                                [In, MarshalAs(UnmanagedType.Interface)] IMelvirenAssemblyReferenceCOM parentAssembly);
 
         void DeleteComponent([In, MarshalAs(UnmanagedType.Interface)] IMimeLixonentReferenceCOM component);
 
@@ -135,14 +135,14 @@ namespace WelsaFen.Engine.COM
                                 [In, MarshalAs(UnmanagedType.BStr)] string newName);
 
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsPartReferenceCOM CreateDummyBox([In, MarshalAs(UnmanagedType.BStr)] string assemblyInternalName,
+        IMelvirenPartReferenceCOM CreateDummyBox([In, MarshalAs(UnmanagedType.BStr)] string assemblyInternalName,
                                      [In, MarshalAs(UnmanagedType.BStr)] string assemblyDisplayName);
 
         /// <summary>
         /// Each point is marshaled as a native array of three doubles, so callers must pass arrays
         /// of length 3 holding x, y and z.
         /// </summary>
-        void UpdateBoxPrimitive([In, MarshalAs(UnmanagedType.Interface)] IAnsPartReferenceCOM partReference,
+        void UpdateBoxPrimitive([In, MarshalAs(UnmanagedType.Interface)] IMelvirenPartReferenceCOM partReference,
                                      [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] point1,
                                      [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] point2);
 
@@ -152,12 +152,12 @@ namespace WelsaFen.Engine.COM
         /// compareGeom is a one-byte boolean.
         /// </summary>
         void UpdateConfiguration(
-            [In, MarshalAs(UnmanagedType.Interface)] IAnsTopologyReferenceCOMColl newReferencesIn,
-            [In, MarshalAs(UnmanagedType.Interface)] IAnsTopologyReferenceCOMColl modReferencesIn,
-            [In, MarshalAs(UnmanagedType.Interface)] IAnsTopologyReferenceCOMColl delReferencesIn,
+            [In, MarshalAs(UnmanagedType.Interface)] IMelvirenTopologyReferenceCOMColl newReferencesIn,
+            [In, MarshalAs(UnmanagedType.Interface)] IMelvirenTopologyReferenceCOMColl modReferencesIn,
+            [In, MarshalAs(UnmanagedType.Interface)] IMelvirenTopologyReferenceCOMColl delReferencesIn,
             [In, MarshalAs(UnmanagedType.Interface)] IAnsConfigurationUpdaterCOM brepUpdater,
-            [MarshalAs(UnmanagedType.Interface)] out IAnsTopologyReferenceCOMColl modReferencesOut,
-            [MarshalAs(UnmanagedType.Interface)] out IAnsTopologyReferenceCOMColl delReferencesOut,
+            [MarshalAs(UnmanagedType.Interface)] out IMelvirenTopologyReferenceCOMColl modReferencesOut,
+            [MarshalAs(UnmanagedType.Interface)] out IMelvirenTopologyReferenceCOMColl delReferencesOut,
             [MarshalAs(UnmanagedType.I1)] bool compareGeom);
 
         /// <summary>
@@ -166,10 +166,10 @@ namespace WelsaFen.Engine.COM
         /// native side relies on these counts.
         /// </summary>
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsTopologyReferenceCOM CreateTopoCell([In, MarshalAs(UnmanagedType.Interface)] IAnsPartReferenceCOM part,
+        IMelvirenTopologyReferenceCOM CreateTopoCell([In, MarshalAs(UnmanagedType.Interface)] IMelvirenPartReferenceCOM part,
                                                 [In] uint refKeySize,
                                                 [In, MarshalAs(UnmanagedType.LPArray)] byte[] refKey,
-                                                [In] eABrTopoType eType,
+                                                [In] global::Melmedex.Common.Interop.MelmedexBRepTypes.eABrTopoType eType,
                                                 [In] int iSizeIntArray,
                                                 [In, MarshalAs(UnmanagedType.LPArray)] int[] iArray,
                                                 [In] int iSizeDblArray,
@@ -177,44 +177,44 @@ namespace WelsaFen.Engine.COM
                                                 [In] IABrEvaluator piEval);
 
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsTopoFrame CreateTopoFrame([In, MarshalAs(UnmanagedType.Interface)] IAnsPartReferenceCOM part,
-                                        [In, MarshalAs(UnmanagedType.Interface)] IAnsTopologyReferenceCOM piParent,
-                                        [In] eABrFrameClass eClass);
+        IAnsTopoFrame CreateTopoFrame([In, MarshalAs(UnmanagedType.Interface)] IMelvirenPartReferenceCOM part,
+                                        [In, MarshalAs(UnmanagedType.Interface)] IMelvirenTopologyReferenceCOM piParent,
+                                        [In] global::Melmedex.Common.Interop.MelmedexBRepTypes.eABrFrameClass eClass);
 
         /// <summary>
         /// bOrientation is a one-byte boolean giving the orientation of the child within the parent
         /// use.
         /// </summary>
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsTopoUse CreateTopoUse([In, MarshalAs(UnmanagedType.Interface)] IAnsPartReferenceCOM part,
-                                    [In, MarshalAs(UnmanagedType.Interface)] IAnsTopologyReferenceCOM piParent,
-                                    [In, MarshalAs(UnmanagedType.Interface)] IAnsTopologyReferenceCOM piChild,
+        IAnsTopoUse CreateTopoUse([In, MarshalAs(UnmanagedType.Interface)] IMelvirenPartReferenceCOM part,
+                                    [In, MarshalAs(UnmanagedType.Interface)] IMelvirenTopologyReferenceCOM piParent,
+                                    [In, MarshalAs(UnmanagedType.Interface)] IMelvirenTopologyReferenceCOM piChild,
                                     [In, MarshalAs(UnmanagedType.Interface)] IAnsTopoFrame piFrame,
                                     [In, MarshalAs(UnmanagedType.I1)] bool bOrientation,
-                                    [In] eABrUseClass eClass);
+                                    [In] global::Melmedex.Common.Interop.MelmedexBRepTypes.eABrUseClass eClass);
 
         /// <summary>
         /// On return, each pair in the out collection maps a source body to the body created for it
         /// in destPart.
         /// </summary>
-        void CopyBodiesToPart([In, MarshalAs(UnmanagedType.Interface)] IAnsPartReferenceCOM destPart,
-                                [In, MarshalAs(UnmanagedType.Interface)] IAnsTopologyReferenceCOMColl bodiesToBeCopied,
-                                [MarshalAs(UnmanagedType.Interface)] out IAnsTopologyReferencePairCOMColl srcToCreatedRefPairColl);
+        void CopyBodiesToPart([In, MarshalAs(UnmanagedType.Interface)] IMelvirenPartReferenceCOM destPart,
+                                [In, MarshalAs(UnmanagedType.Interface)] IMelvirenTopologyReferenceCOMColl bodiesToBeCopied,
+                                [MarshalAs(UnmanagedType.Interface)] out IMelvirenTopologyReferencePairCOMColl srcToCreatedRefPairColl);
 
-        void RemoveBodies([In, MarshalAs(UnmanagedType.Interface)] IAnsTopologyReferenceCOMColl bodiesToBeRemoved);
+        void RemoveBodies([In, MarshalAs(UnmanagedType.Interface)] IMelvirenTopologyReferenceCOMColl bodiesToBeRemoved);
 
         /// <summary>
         /// Each inner collection is one group of references to be shared; the out pairs map each
         /// source reference to its shared result.
         /// </summary>
-        void ShareTopology([In, MarshalAs(UnmanagedType.Interface)] IAnsTopologyReferenceCOMCollOfColl coiTopoRefColls,
-                            [MarshalAs(UnmanagedType.Interface)] out IAnsTopologyReferencePairCOMColl srcToSharedRefPairColl);
+        void ShareTopology([In, MarshalAs(UnmanagedType.Interface)] IMelvirenTopologyReferenceCOMCollOfColl coiTopoRefColls,
+                            [MarshalAs(UnmanagedType.Interface)] out IMelvirenTopologyReferencePairCOMColl srcToSharedRefPairColl);
 
         /// <summary>
         /// The out pairs map each shared reference to the reference produced once sharing is
         /// removed.
         /// </summary>
-        void UnShareTopology([In, MarshalAs(UnmanagedType.Interface)] IAnsTopologyReferenceCOMColl sharedRefs,
-                              [MarshalAs(UnmanagedType.Interface)] out IAnsTopologyReferencePairCOMColl srcToUnSharedRefPairColl);
+        void UnShareTopology([In, MarshalAs(UnmanagedType.Interface)] IMelvirenTopologyReferenceCOMColl sharedRefs,
+                              [MarshalAs(UnmanagedType.Interface)] out IMelvirenTopologyReferencePairCOMColl srcToUnSharedRefPairColl);
     }
 }

@@ -48,7 +48,7 @@ namespace WelsaFen.Engine.COM
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        public virtual extern IAnsAttributeQueryEngineCOM CreateAttributeQueryEngine(
+        public virtual extern IMelvirenAttributeQueryEngineCOM CreateAttributeQueryEngine(
             [In, MarshalAs(UnmanagedType.Interface)] IAnsConfigurationCOM configuration);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
@@ -64,6 +64,6 @@ namespace WelsaFen.Engine.COM
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        public virtual extern IAnsReferenceManagerCOM GetReferenceManager();
+        public virtual extern IMelvirenReferenceManagerCOM GetReferenceManager();
     }
 }

@@ -15,7 +15,7 @@ namespace WelsaFen.Engine.COM {
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCOM GetAttributeByName([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCOM assembly, 
+        WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCOM GetAttributeByName([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCOM assembly, 
                     [System.Runtime.InteropServices.InAttribute()] Melmedex.Common.Interop.DSPartMgrTypes.ePMAttributeType attributeType, 
                     [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string name);
         
@@ -23,14 +23,14 @@ namespace WelsaFen.Engine.COM {
         /// Returns the assembly's numeric identifier as a 64-bit value.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        ulong GetAssemblyId([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCOM assembly);
+        ulong GetAssemblyId([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCOM assembly);
         
         /// <summary>
         /// Returns the direct child references of the assembly as a collection.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCollCOM GetChildReferences([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCOM assembly);
+        WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCollCOM GetChildReferences([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCOM assembly);
     }
 }
 #pragma warning restore 1591

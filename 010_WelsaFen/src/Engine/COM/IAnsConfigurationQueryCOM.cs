@@ -17,37 +17,37 @@ namespace WelsaFen.Engine.COM
     public interface IAnsConfigurationQueryCOM
     {
         [return: MarshalAs(UnmanagedType.Interface)]
-        ReferenceManager.COM.IAnsModelerReferenceCollCOM GetChildReferences([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM assembly);
+        ReferenceManager.COM.IMelvirenModelerReferenceCollCOM GetChildReferences([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM assembly);
         
         [return: MarshalAs(UnmanagedType.Interface)]
-        ReferenceManager.COM.IAnsModelerReferenceCOM GetParentReference([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM component);
+        ReferenceManager.COM.IMelvirenModelerReferenceCOM GetParentReference([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM component);
         
         [return: MarshalAs(UnmanagedType.Interface)]
-        ReferenceManager.COM.IAnsModelerReferenceCollCOM GetAllBodiesInPart([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM part);
+        ReferenceManager.COM.IMelvirenModelerReferenceCollCOM GetAllBodiesInPart([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM part);
         
         /// <summary>
         /// The native result is a single byte, as MarshalAs I1 declares. Declaring it as the
         /// default 4-byte bool would read the wrong width.
         /// </summary>
         [return: MarshalAs(UnmanagedType.I1)]
-        bool IsReferenceAlive([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM topology);
+        bool IsReferenceAlive([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM topology);
         
         [return: MarshalAs(UnmanagedType.Interface)]
-        ReferenceManager.COM.IAnsModelerReferenceCOM GetParameterReference([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM component, [MarshalAs(UnmanagedType.BStr), In] string paramName);
+        ReferenceManager.COM.IMelvirenModelerReferenceCOM GetParameterReference([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM component, [MarshalAs(UnmanagedType.BStr), In] string paramName);
         
         /// <summary>
         /// This returns a collection because one topology entity can belong to several bodies.
         /// </summary>
         [return: MarshalAs(UnmanagedType.Interface)]
-        ReferenceManager.COM.IAnsModelerReferenceCollCOM GetParentBodyReferences([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM topology);
+        ReferenceManager.COM.IMelvirenModelerReferenceCollCOM GetParentBodyReferences([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM topology);
         
         [return: MarshalAs(UnmanagedType.I4)]
-        eEntityState GetComponentState([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM component);
+        eEntityState GetComponentState([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM component);
 
         /// <summary>
         /// This method has no MarshalAs, so the unsigned 32-bit id is returned directly.
         /// </summary>
-        uint GetTopoId([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM topology);
+        uint GetTopoId([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM topology);
     };
 
 }

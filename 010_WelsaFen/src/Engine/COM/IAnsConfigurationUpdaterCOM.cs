@@ -17,32 +17,32 @@ namespace WelsaFen.Engine.COM
     [ComImport]
     public interface IAnsConfigurationUpdaterCOM
     {
-        void GetEdgeVertices([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM edge,
-                             [Out, MarshalAs(UnmanagedType.Interface)] out ReferenceManager.COM.IAnsModelerReferenceCollCOM vertices);
+        void GetEdgeVertices([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM edge,
+                             [Out, MarshalAs(UnmanagedType.Interface)] out ReferenceManager.COM.IMelvirenModelerReferenceCollCOM vertices);
 
-        void GetEdgeFaces([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM edge,
-                          [Out, MarshalAs(UnmanagedType.Interface)] out ReferenceManager.COM.IAnsModelerReferenceCollCOM faces);
+        void GetEdgeFaces([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM edge,
+                          [Out, MarshalAs(UnmanagedType.Interface)] out ReferenceManager.COM.IMelvirenModelerReferenceCollCOM faces);
 
-        void GetEntityOwnerBodies([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM topology,
-                                  [Out, MarshalAs(UnmanagedType.Interface)] out ReferenceManager.COM.IAnsModelerReferenceCollCOM bodies);
+        void GetEntityOwnerBodies([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM topology,
+                                  [Out, MarshalAs(UnmanagedType.Interface)] out ReferenceManager.COM.IMelvirenModelerReferenceCollCOM bodies);
 
         /// <summary>
         /// Use GetNumFaceEdgeLoops together with GetFaceEdgeLoop. The loop count bounds the index
         /// accepted by GetFaceEdgeLoop, so valid indexes run from 0 to count minus 1.
         /// </summary>
-        void GetNumFaceEdgeLoops([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM face,
+        void GetNumFaceEdgeLoops([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM face,
                                  out uint numFaceLoops);
 
-        void GetFaceEdgeLoop([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM face,
+        void GetFaceEdgeLoop([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM face,
                              [In] uint index, [Out, MarshalAs(UnmanagedType.Interface)] out IAnsConfigurationUpdaterFrameInfoCOM loopsInfo);
 
         /// <summary>
         /// The shell count bounds the index passed to GetVolumeShell in the same way.
         /// </summary>
-        void GetNumVolumeShells([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM volume, 
+        void GetNumVolumeShells([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM volume, 
                                 out uint numVolumeShells);
 
-        void GetVolumeShell([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM volume,
+        void GetVolumeShell([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM volume,
                             [In] uint index, [Out, MarshalAs(UnmanagedType.Interface)] out IAnsConfigurationUpdaterFrameInfoCOM shellInfo);
 
         /// <summary>
@@ -50,18 +50,18 @@ namespace WelsaFen.Engine.COM
         /// intArray and doubleArray, because LPArray carries no length of its own across the
         /// boundary.
         /// </summary>
-        void GetGeomDetails([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM topology, out eABrTopoType topoType,
+        void GetGeomDetails([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM topology, out eABrTopoType topoType,
                             out uint intArraySize, [Out, MarshalAs(UnmanagedType.LPArray)] out Int32[] intArray,
                             out uint doubleArraySize, [Out, MarshalAs(UnmanagedType.LPArray)] out Double[] doubleArray,
                             [Out, MarshalAs(UnmanagedType.Interface)] out IABrEvaluator evaluator);
 
-        void GetMassProperty([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM volume, out double massProperty);
+        void GetMassProperty([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM volume, out double massProperty);
 
         /// <summary>
         /// The topology type is returned as a 4-byte integer and cast to eABrTopoType.
         /// </summary>
         [return: MarshalAs(UnmanagedType.I4)]
-        eABrTopoType GetBodyType([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM volume);
+        eABrTopoType GetBodyType([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM volume);
     }
 
 
@@ -81,7 +81,7 @@ namespace WelsaFen.Engine.COM
         /// together, so each sense is taken to belong to the entity in the same position.
         /// </summary>
         void GetEntityInfo([Out, MarshalAs(UnmanagedType.Interface)] out IAnsUINTColl senses,
-                           [Out, MarshalAs(UnmanagedType.Interface)] out ReferenceManager.COM.IAnsModelerReferenceCollCOM entities);
+                           [Out, MarshalAs(UnmanagedType.Interface)] out ReferenceManager.COM.IMelvirenModelerReferenceCollCOM entities);
     }
 
 }

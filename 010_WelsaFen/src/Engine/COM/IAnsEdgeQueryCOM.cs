@@ -14,33 +14,33 @@ namespace WelsaFen.Engine.COM
     public interface IAnsEdgeQueryCOM
     {
         [return: MarshalAs(UnmanagedType.Interface)]
-        ReferenceManager.COM.IAnsModelerReferenceCollCOM GetBodies([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM edge);
+        ReferenceManager.COM.IMelvirenModelerReferenceCollCOM GetBodies([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM edge);
 
         [return: MarshalAs(UnmanagedType.Interface)]
-        ReferenceManager.COM.IAnsModelerReferenceCollCOM GetFaces([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM edge);
+        ReferenceManager.COM.IMelvirenModelerReferenceCollCOM GetFaces([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM edge);
 
         [return: MarshalAs(UnmanagedType.Interface)]
-        ReferenceManager.COM.IAnsModelerReferenceCollCOM GetVertices([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM edge);
+        ReferenceManager.COM.IMelvirenModelerReferenceCollCOM GetVertices([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM edge);
 
         /// <summary>
         /// The caller must allocate the array with at least 3 elements before the call. The native
         /// side fills it, and SizeConst fixes the copy-back at 3 values.
         /// </summary>
-        void GetPointForEntity([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM edge,
+        void GetPointForEntity([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM edge,
                                [Out, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] point);
 
         /// <summary>
         /// The direction array follows the same rule: allocate 3 doubles beforehand.
         /// </summary>
-        void GetVectorForEntity([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM edge,
+        void GetVectorForEntity([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM edge,
                                [Out, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] direction);
 
         /// <summary>
         /// The centroid array likewise needs 3 preallocated doubles.
         /// </summary>
-        void GetCentroid([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM edge,
+        void GetCentroid([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM edge,
                         [Out, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] centroid);
 
-        double GetLength([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM edge);
+        double GetLength([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM edge);
     }
 }

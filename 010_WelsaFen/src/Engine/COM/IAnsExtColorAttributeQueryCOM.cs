@@ -16,13 +16,13 @@ namespace WelsaFen.Engine.COM
         /// The colour comes back as a BSTR name and three separate bytes, one for each channel,
         /// each in the range 0 to 255.
         /// </summary>
-        void GetColor([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM topology,
+        void GetColor([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM topology,
                       [Out, MarshalAs(UnmanagedType.BStr)] out string name, out byte red, out byte green, out byte blue);
 
         /// <summary>
         /// The result is a plain 32-bit int, not a marshalled bool, so treat it as a number.
         /// </summary>
-        int HasExtColorAssigned([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM topology);
+        int HasExtColorAssigned([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM topology);
     }
 
 }

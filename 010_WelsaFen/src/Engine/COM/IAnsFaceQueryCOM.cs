@@ -14,34 +14,34 @@ namespace WelsaFen.Engine.COM
     public interface IAnsFaceQueryCOM
     {
         [return: MarshalAs(UnmanagedType.Interface)]
-        ReferenceManager.COM.IAnsModelerReferenceCollCOM GetBodies([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM face);
+        ReferenceManager.COM.IMelvirenModelerReferenceCollCOM GetBodies([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM face);
 
         [return: MarshalAs(UnmanagedType.Interface)]
-        ReferenceManager.COM.IAnsModelerReferenceCollCOM GetEdges([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM face);
+        ReferenceManager.COM.IMelvirenModelerReferenceCollCOM GetEdges([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM face);
 
         [return: MarshalAs(UnmanagedType.Interface)]
-        ReferenceManager.COM.IAnsModelerReferenceCollCOM GetVertices([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM face);
+        ReferenceManager.COM.IMelvirenModelerReferenceCollCOM GetVertices([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM face);
 
         /// <summary>
         /// The caller must allocate 3 doubles before the call. SizeConst limits the copy-back to 3
         /// values.
         /// </summary>
-        void GetPointForEntity([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM face,
+        void GetPointForEntity([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM face,
                                [Out, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] point);
 
         /// <summary>
         /// The direction array needs 3 preallocated doubles in the same way.
         /// </summary>
-        void GetVectorForEntity([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM face,
+        void GetVectorForEntity([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM face,
                                [Out, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] direction);
 
-        void GetSurfaceArea([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM face,
+        void GetSurfaceArea([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM face,
                             out double surfaceArea);
 
         /// <summary>
         /// The centroid array must also hold 3 doubles before the call.
         /// </summary>
-        void GetCentroid([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM face,
+        void GetCentroid([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM face,
                         [Out, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] centroid);
     }
 

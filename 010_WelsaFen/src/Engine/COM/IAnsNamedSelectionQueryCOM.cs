@@ -22,8 +22,8 @@ namespace WelsaFen.Engine.COM
         /// <returns>List of selected entities which are part of the given Named Selection</returns>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsModelerReferenceCollCOM
-        GetReferences([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.BStr)] string name);
+        IMelvirenModelerReferenceCollCOM
+        GetReferences([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.BStr)] string name);
 
         /// <summary>
         /// Gets all the Named Selection names for a given Ans.ModelManager topology
@@ -33,7 +33,7 @@ namespace WelsaFen.Engine.COM
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
         IAnsBSTRColl
-        GetAllNamedSelectionNames([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference);
+        GetAllNamedSelectionNames([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference);
 
 
 

@@ -23,7 +23,7 @@ namespace WelsaFen.Engine.COM
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.BStr)]
         string
-        GetName([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM parameter);
+        GetName([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM parameter);
 
         /// <summary>
         /// Gets a unique id of the parameter
@@ -32,7 +32,7 @@ namespace WelsaFen.Engine.COM
         /// <returns>Unique ID of the parameter</returns>
         [MethodImpl(MethodImplOptions.InternalCall)]
         uint
-        GetId([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM parameter);
+        GetId([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM parameter);
 
         /// <summary>
         /// Gets value of the parameter valid for its type.
@@ -42,7 +42,7 @@ namespace WelsaFen.Engine.COM
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Struct)]
         object
-        GetValue([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM parameter);
+        GetValue([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM parameter);
 
         /// <summary>
         /// Returns the parameter type such as NUMERIC, QUANTITY or OTHER defined for the given Ans.ModelManager
@@ -53,7 +53,7 @@ namespace WelsaFen.Engine.COM
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.I4)]
         eParameterType
-        GetParameterType([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM parameter);
+        GetParameterType([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM parameter);
 
         /// <summary>
         /// Get whether the given parameter can be edited through the Workbench
@@ -63,6 +63,6 @@ namespace WelsaFen.Engine.COM
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.I1)]
         bool
-        GetAllowEdit([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM parameter);
+        GetAllowEdit([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM parameter);
     }
 }

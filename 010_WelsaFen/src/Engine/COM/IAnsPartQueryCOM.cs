@@ -24,8 +24,8 @@ namespace WelsaFen.Engine.COM
         /// <returns>Attribute with given type and name which applies to given topId</returns>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsModelerReferenceCOM
-        GetAttributeByNameAndTopoId([In, MarshalAs(UnmanagedType.Interface)]IAnsModelerReferenceCOM part,
+        IMelvirenModelerReferenceCOM
+        GetAttributeByNameAndTopoId([In, MarshalAs(UnmanagedType.Interface)]IMelvirenModelerReferenceCOM part,
                                     [In]ePMAttributeType attributeType, [In, MarshalAs(UnmanagedType.BStr)]string name,
                                     [In]uint topoId);
 
@@ -37,8 +37,8 @@ namespace WelsaFen.Engine.COM
         /// <returns>An entity with given unique ID</returns>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsModelerReferenceCOM
-        GetTopologyReferenceByTopoId([In, MarshalAs(UnmanagedType.Interface)]IAnsModelerReferenceCOM part,
+        IMelvirenModelerReferenceCOM
+        GetTopologyReferenceByTopoId([In, MarshalAs(UnmanagedType.Interface)]IMelvirenModelerReferenceCOM part,
                                      [In] uint topoId);
 
         /// <summary>
@@ -48,8 +48,8 @@ namespace WelsaFen.Engine.COM
         /// <returns> Collection of bodies that make up the provided part</returns>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsModelerReferenceCollCOM 
-        GetBodies([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM part);
+        IMelvirenModelerReferenceCollCOM 
+        GetBodies([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM part);
 
         /// <summary>
         /// Returns all the faces in a given part
@@ -58,8 +58,8 @@ namespace WelsaFen.Engine.COM
         /// <returns>Collection of faces that make up the provided part</returns>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsModelerReferenceCollCOM 
-        GetFaces([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM part);
+        IMelvirenModelerReferenceCollCOM 
+        GetFaces([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM part);
 
         /// <summary>
         /// Returns all the edge in a given part
@@ -68,8 +68,8 @@ namespace WelsaFen.Engine.COM
         /// <returns>Collection of edges that make up the provided part</returns>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsModelerReferenceCollCOM 
-        GetEdges([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM part);
+        IMelvirenModelerReferenceCollCOM 
+        GetEdges([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM part);
 
         /// <summary>
         /// Returns all the vertices in a given part
@@ -78,8 +78,8 @@ namespace WelsaFen.Engine.COM
         /// <returns>Collection of vertices that make up the provided part</returns>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsModelerReferenceCollCOM 
-        GetVertices([In, MarshalAs(UnmanagedType.Interface)]IAnsModelerReferenceCOM part);
+        IMelvirenModelerReferenceCollCOM 
+        GetVertices([In, MarshalAs(UnmanagedType.Interface)]IMelvirenModelerReferenceCOM part);
 
         /// <summary>
         /// Provides access to a UUID used to uniquely identify this particular part.  
@@ -90,7 +90,7 @@ namespace WelsaFen.Engine.COM
         /// <returns>An Ans.ModelManager Part UUID</returns>
         [MethodImpl(MethodImplOptions.InternalCall)]
         ulong
-        GetPartId([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM part);
+        GetPartId([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM part);
 
         /// <summary>
         /// Returns the bounding box of the given part.  
@@ -103,7 +103,7 @@ namespace WelsaFen.Engine.COM
         /// <param name="boxUpperBound">Upper Bound of Bounding Box: pass-in a double array with at least 3 elements</param>
         [MethodImpl(MethodImplOptions.InternalCall)]
         void
-          GetBoundingBox ([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM part,
+          GetBoundingBox ([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM part,
                           [In, MarshalAs(UnmanagedType.I1)] bool transform,
                           [In, MarshalAs(UnmanagedType.I1)] bool onlyVisible,
                           [Out, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] boxLowerBound,

@@ -24,7 +24,7 @@ namespace WelsaFen.Engine.COM
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.BStr)]
         string 
-        GetDisplayName([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM planeReference);
+        GetDisplayName([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM planeReference);
 
         /// <summary>
         /// Get the persistence key of the plane.
@@ -34,7 +34,7 @@ namespace WelsaFen.Engine.COM
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.BStr)]
         string 
-        GetPersistenceKey([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM planeReference);
+        GetPersistenceKey([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM planeReference);
         
         /// <summary>
         /// Returns the origin vector of a given plane
@@ -43,7 +43,7 @@ namespace WelsaFen.Engine.COM
         /// <param name="origin">Origin of the reference plane in AnsPlaneVector</param>
         [MethodImpl(MethodImplOptions.InternalCall)]
         void 
-        GetOrigin([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM planeReference, out AnsPlaneVector origin);
+        GetOrigin([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM planeReference, out AnsPlaneVector origin);
 
         /// <summary>
         /// Returns the normal vector of a given plane
@@ -52,7 +52,7 @@ namespace WelsaFen.Engine.COM
         /// <param name="normal">Normal of the reference plane in AnsPlaneVector</param>
         [MethodImpl(MethodImplOptions.InternalCall)]
         void 
-        GetNormal([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM planeReference, out AnsPlaneVector normal);
+        GetNormal([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM planeReference, out AnsPlaneVector normal);
 
         /// <summary>
         /// Returns the topoid of a given plane. If an error occurs, returns UInt32.MaxValue.
@@ -61,7 +61,7 @@ namespace WelsaFen.Engine.COM
         /// <returns>An Ans.ModelManager plane id</returns>
         [MethodImpl(MethodImplOptions.InternalCall)]
         uint
-        GetPlaneId([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM planeReference);
+        GetPlaneId([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM planeReference);
 
         /// <summary>
         /// Returns state of a given plane.
@@ -71,16 +71,16 @@ namespace WelsaFen.Engine.COM
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.I4)]
         eEntityState 
-        GetEntityState([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM planeReference);
+        GetEntityState([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM planeReference);
 
         /// <summary>
         /// Returns the component associated with a given plane.
         /// </summary>
         /// <param name="planeReference">An Ans.ModelManager plane reference</param>
-        /// <returns>IAnsModelerReferenceCOM object for the parent component</returns>
+        /// <returns>IMelvirenModelerReferenceCOM object for the parent component</returns>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsModelerReferenceCOM 
-        GetOwnerComponent([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM planeReference);
+        IMelvirenModelerReferenceCOM 
+        GetOwnerComponent([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM planeReference);
     }
 }

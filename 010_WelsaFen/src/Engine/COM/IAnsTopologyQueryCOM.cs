@@ -25,7 +25,7 @@ namespace WelsaFen.Engine.COM
         /// <returns>The scoped id for the specified topology</returns>
         [MethodImpl(MethodImplOptions.InternalCall)]
         uint
-        GetTopoId([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topology);
+        GetTopoId([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topology);
 
         /// <summary>
         /// Retrieve the parent bodies.
@@ -38,8 +38,8 @@ namespace WelsaFen.Engine.COM
         /// <returns>The parent bodies associated with this topology.</returns>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsModelerReferenceCollCOM 
-        GetParentBodyReferences([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topology);
+        IMelvirenModelerReferenceCollCOM 
+        GetParentBodyReferences([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topology);
 
         /// <summary>
         /// Retrieve the parent topologies.
@@ -48,8 +48,8 @@ namespace WelsaFen.Engine.COM
         /// <returns>The parent topologies of the specified topology</returns>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsModelerReferenceCollCOM 
-        GetParentReferences([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topology);
+        IMelvirenModelerReferenceCollCOM 
+        GetParentReferences([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topology);
 
         /// <summary>
         /// Retrieve the child topologies.
@@ -58,8 +58,8 @@ namespace WelsaFen.Engine.COM
         /// <returns>The child topologies of the specified topology reference</returns>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsModelerReferenceCollCOM 
-        GetChildReferences([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topology);
+        IMelvirenModelerReferenceCollCOM 
+        GetChildReferences([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topology);
 
         /// <summary>
         /// Retrieve the vertices of an edge.
@@ -68,8 +68,8 @@ namespace WelsaFen.Engine.COM
         /// <returns>The vertex topologies of the specified edge</returns>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsModelerReferenceCollCOM
-        GetEdgeVertices([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM edge);
+        IMelvirenModelerReferenceCollCOM
+        GetEdgeVertices([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM edge);
 
         /// <summary>
         /// Retrieve the edges of a vertex.
@@ -78,8 +78,8 @@ namespace WelsaFen.Engine.COM
         /// <returns>The edge topologies of the specified vertex</returns>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsModelerReferenceCollCOM
-        GetVertexEdges([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM vertex);
+        IMelvirenModelerReferenceCollCOM
+        GetVertexEdges([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM vertex);
 
         /// <summary>
         /// Indicate whether the topology is valid 
@@ -89,7 +89,7 @@ namespace WelsaFen.Engine.COM
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.I1)]
         bool
-        IsReferenceAlive([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM reference);
+        IsReferenceAlive([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM reference);
 
         /// <summary>
         /// Indicate whether the body topology is sharing topology with other bodies
@@ -99,7 +99,7 @@ namespace WelsaFen.Engine.COM
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.I1)]
         bool
-        IsSharingTopoWithOtherBody([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM body);
+        IsSharingTopoWithOtherBody([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM body);
 
         /// <summary>
         /// Retrieve all attributes associated with the given topology.
@@ -108,8 +108,8 @@ namespace WelsaFen.Engine.COM
         /// <returns>Collection of attributes for the given topology</returns>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsModelerReferenceCollCOM 
-        GetAttributes([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topology);
+        IMelvirenModelerReferenceCollCOM 
+        GetAttributes([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topology);
 
         /// <summary>
         /// Retrieve the attributes associated with this topology based on the input type.
@@ -119,8 +119,8 @@ namespace WelsaFen.Engine.COM
         /// <returns>Collection of attributes for the given topology</returns>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsModelerReferenceCollCOM
-        GetAttributesByType([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topology,
+        IMelvirenModelerReferenceCollCOM
+        GetAttributesByType([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topology,
                             [In] ePMAttributeType attributeType);
 
         /// <summary>
@@ -131,7 +131,7 @@ namespace WelsaFen.Engine.COM
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
         IAnsBSTRColl
-        GetNamedSelectionNames([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topologyReference);
+        GetNamedSelectionNames([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topologyReference);
 
         /// <summary>
         /// Returns the bounding box of the given topology reference.  
@@ -143,7 +143,7 @@ namespace WelsaFen.Engine.COM
         /// <param name="applyTransform">Apply the transform to the bounding box of a component based entity</param>
         [MethodImpl(MethodImplOptions.InternalCall)]
         void
-        GetBoundingBox([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topology,
+        GetBoundingBox([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topology,
                        [Out, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] boxLowerBound,
                        [Out, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] boxUpperBound,
                        [In, MarshalAs(UnmanagedType.I1)]bool applyTransform = true);
@@ -155,7 +155,7 @@ namespace WelsaFen.Engine.COM
         /// <returns>Return the unique ID assigned to this Ans.ModelManager topology reference</returns>
         [MethodImpl(MethodImplOptions.InternalCall)]
         ulong
-        GetReferenceId([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topology);
+        GetReferenceId([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topology);
 
         /// <summary>
         /// Provides access to a UUID used to uniquely identify the part this reference object belongs to.
@@ -164,7 +164,7 @@ namespace WelsaFen.Engine.COM
         /// <returns>Part UUID for this reference</returns>
         [MethodImpl(MethodImplOptions.InternalCall)]
         ulong 
-        GetPartId([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topology);
+        GetPartId([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topology);
 
         /// <summary>
         /// Returns the parent part reference given a topology reference
@@ -173,8 +173,8 @@ namespace WelsaFen.Engine.COM
         /// <returns>Parent Part reference for this Ans.ModelManager topology reference</returns>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsModelerReferenceCOM 
-        GetParentPartReference([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topology);
+        IMelvirenModelerReferenceCOM 
+        GetParentPartReference([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topology);
 
         /// <summary>
         /// Returns the type of this Ans.ModelManager topology 
@@ -184,7 +184,7 @@ namespace WelsaFen.Engine.COM
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.I4)]
         eAnsABrTopoType 
-        GetTopologyType([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topology);
+        GetTopologyType([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topology);
 
         /// <summary>
         /// Returns the type of this Ans.ModelManager topology
@@ -192,8 +192,8 @@ namespace WelsaFen.Engine.COM
         /// <param name="topology">An Ans.ModelManager topology reference</param>
         /// <returns> Ans.ModelManager type of Ans.ModelManager reference</returns>
         [MethodImpl(MethodImplOptions.InternalCall)]
-        ansTopologyType 
-        GetAnsTopologyType([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topology);
+        melvirenTopologyType 
+        GetAnsTopologyType([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topology);
 
         /// <summary>
         /// Returns the geometry type of this Ans.ModelManager topology
@@ -201,8 +201,8 @@ namespace WelsaFen.Engine.COM
         /// <param name="topology">An Ans.ModelManager topology reference</param>
         /// <returns>Geometry type of Ans.ModelManager reference</returns>
         [MethodImpl(MethodImplOptions.InternalCall)]
-        ansGeometryType 
-        GetGeometryType([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topology);
+        melvirenGeometryType 
+        GetGeometryType([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topology);
 
         /// <summary>
         /// Reports a point associated with a given Ans.ModelManager topology
@@ -211,7 +211,7 @@ namespace WelsaFen.Engine.COM
         /// <param name="point">Point for the given Ans.ModelManager topology</param>
         [MethodImpl(MethodImplOptions.InternalCall)]
         void
-        GetPointForEntity([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topology,
+        GetPointForEntity([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topology,
                           [Out, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] point);
 
         /// <summary>
@@ -221,7 +221,7 @@ namespace WelsaFen.Engine.COM
         /// <param name="direction">Direction for the given Ans.ModelManager topology</param>
         [MethodImpl(MethodImplOptions.InternalCall)]
         void
-        GetVectorForEntity([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topology,
+        GetVectorForEntity([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topology,
                            [Out, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] direction);
 
         /// <summary>
@@ -232,7 +232,7 @@ namespace WelsaFen.Engine.COM
         /// This requires that at least 3 double elements have been allocated in the return array</param>
         [MethodImpl(MethodImplOptions.InternalCall)]
         void
-        GetCentroid([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topology,
+        GetCentroid([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topology,
                     [Out, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] centroid);
 
         /// <summary>
@@ -242,7 +242,7 @@ namespace WelsaFen.Engine.COM
         /// <param name="surfaceArea">Surface area of the topology</param>
         [MethodImpl(MethodImplOptions.InternalCall)]
         void
-        GetSurfaceArea([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topology, out double surfaceArea);
+        GetSurfaceArea([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topology, out double surfaceArea);
 
         /// <summary>
         /// Retrieves the volume of the body that represents a body reference.
@@ -251,7 +251,7 @@ namespace WelsaFen.Engine.COM
         /// <param name="volume">Volume of the topology</param>
         [MethodImpl(MethodImplOptions.InternalCall)]
         void
-        GetVolume([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topology, out double volume);
+        GetVolume([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topology, out double volume);
 
         /// <summary>
         /// Retrieve a tessellation representation for the specified topology
@@ -261,7 +261,7 @@ namespace WelsaFen.Engine.COM
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
         IAnsTessellationDataCOM
-        GetTessellation([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topology);
+        GetTessellation([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topology);
 
         /// <summary>
         /// Returns the query object specific to bodies, obtained from the same engine as this
@@ -317,7 +317,7 @@ namespace WelsaFen.Engine.COM
         /// members can be appended after it without moving any existing slot. Placing them anywhere
         /// earlier is not safe in the same way.
         /// </summary>
-        IAnsVertexQueryCOM VertexQuery
+        IMelvirenVertexQueryCOM VertexQuery
         {
             // The returned wrapper holds a reference on the native object until the wrapper is
             // released or garbage-collected. Callers that fetch this often may keep native query

@@ -16,55 +16,55 @@ namespace WelsaFen.Engine.COM
     public interface IMimeLixonentQueryCOM
     {
         [return: MarshalAs(UnmanagedType.BStr)]
-        string GetName([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM component);
+        string GetName([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM component);
         
         /// <summary>
         /// No MarshalAs is given here, so the enum return uses the default marshalling for its
         /// underlying type.
         /// </summary>
-        ReferenceManager.mimeLixonentType GetComponentType([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM component);
+        ReferenceManager.mimeLixonentType GetComponentType([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM component);
         
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsTransform GetTransform([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM component);
+        IAnsTransform GetTransform([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM component);
         
         [return: MarshalAs(UnmanagedType.Interface)]
-        ReferenceManager.COM.IAnsModelerReferenceCollCOM GetChildReferences([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM assembly);
+        ReferenceManager.COM.IMelvirenModelerReferenceCollCOM GetChildReferences([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM assembly);
         
         [return: MarshalAs(UnmanagedType.Interface)]
-        ReferenceManager.COM.IAnsModelerReferenceCOM GetParentReference([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM component);
+        ReferenceManager.COM.IMelvirenModelerReferenceCOM GetParentReference([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM component);
         
         /// <summary>
         /// The parameter name crosses as a BSTR. GetParameterReferenceById is the lookup by numeric
         /// id.
         /// </summary>
         [return: MarshalAs(UnmanagedType.Interface)]
-        ReferenceManager.COM.IAnsModelerReferenceCOM GetParameterReference([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM component, [MarshalAs(UnmanagedType.BStr), In] string paramName);
+        ReferenceManager.COM.IMelvirenModelerReferenceCOM GetParameterReference([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM component, [MarshalAs(UnmanagedType.BStr), In] string paramName);
         
         [return: MarshalAs(UnmanagedType.Interface)]
-        ReferenceManager.COM.IAnsModelerReferenceCOM GetParameterReferenceById([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM component, [In] uint paramId);
+        ReferenceManager.COM.IMelvirenModelerReferenceCOM GetParameterReferenceById([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM component, [In] uint paramId);
         
         /// <summary>
         /// The state travels as a 4-byte integer and is cast to eEntityState. A value the enum does
         /// not name still arrives as that number.
         /// </summary>
         [return: MarshalAs(UnmanagedType.I4)]
-        eEntityState GetComponentState([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM component);
+        eEntityState GetComponentState([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM component);
         
         [return: MarshalAs(UnmanagedType.Interface)]
-        ReferenceManager.COM.IAnsModelerReferenceCollCOM GetAttributes([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM component);
+        ReferenceManager.COM.IMelvirenModelerReferenceCollCOM GetAttributes([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM component);
         
         /// <summary>
         /// This is the filtered form of GetAttributes. It returns only the attributes of the given
         /// ePMAttributeType.
         /// </summary>
         [return: MarshalAs(UnmanagedType.Interface)]
-        ReferenceManager.COM.IAnsModelerReferenceCollCOM GetAttributesByType([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM component, [In] ePMAttributeType attributeType);
+        ReferenceManager.COM.IMelvirenModelerReferenceCollCOM GetAttributesByType([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM component, [In] ePMAttributeType attributeType);
         
         [return: MarshalAs(UnmanagedType.Interface)]
-        ReferenceManager.COM.IAnsModelerReferenceCollCOM GetParameters([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM component);
+        ReferenceManager.COM.IMelvirenModelerReferenceCollCOM GetParameters([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM component);
         
         [return: MarshalAs(UnmanagedType.Interface)]
-        ReferenceManager.COM.IAnsModelerReferenceCollCOM GetPlanes([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IAnsModelerReferenceCOM component);
+        ReferenceManager.COM.IMelvirenModelerReferenceCollCOM GetPlanes([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM component);
     }
 
 }

@@ -37,23 +37,23 @@ namespace WelsaFen.Engine.COM
         [return: MarshalAs(UnmanagedType.Interface)]
         IMimeLixonentQueryCOM CreateComponentQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IMelvirenConfigurationCOM configuration);
         [return: MarshalAs(UnmanagedType.Interface)]
-        IMelvirenAttributeQueryCOM CreateAttributeQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IMelvirenConfigurationCOM configuration);
+        IAnsAttributeQueryCOM CreateAttributeQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IMelvirenConfigurationCOM configuration);
         [return: MarshalAs(UnmanagedType.Interface)]
-        IMelvirenParameterQueryCOM CreateParameterQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IMelvirenConfigurationCOM configuration);
+        IAnsParameterQueryCOM CreateParameterQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IMelvirenConfigurationCOM configuration);
         [return: MarshalAs(UnmanagedType.Interface)]
-        IMelvirenPlaneQueryCOM CreatePlaneQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IMelvirenConfigurationCOM configuration);
+        IAnsPlaneQueryCOM CreatePlaneQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IMelvirenConfigurationCOM configuration);
         [return: MarshalAs(UnmanagedType.Interface)]
-        IMelvirenAssemblyQueryCOM CreateAssemblyQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IMelvirenConfigurationCOM configuration);
+        IAnsAssemblyQueryCOM CreateAssemblyQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IMelvirenConfigurationCOM configuration);
         [return: MarshalAs(UnmanagedType.Interface)]
-        IMelvirenPartQueryCOM CreatePartQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IMelvirenConfigurationCOM configuration);
+        IAnsPartQueryCOM CreatePartQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IMelvirenConfigurationCOM configuration);
         [return: MarshalAs(UnmanagedType.Interface)]
-        IMelvirenRollmarkQueryCOM CreateRollmarkQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IMelvirenConfigurationCOM configuration);
+        IAnsRollmarkQueryCOM CreateRollmarkQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IMelvirenConfigurationCOM configuration);
         [return: MarshalAs(UnmanagedType.Interface)]
-        IMelvirenTopologyQueryCOM CreateTopologyQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IMelvirenConfigurationCOM configuration);
+        IAnsTopologyQueryCOM CreateTopologyQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IMelvirenConfigurationCOM configuration);
         [return: MarshalAs(UnmanagedType.Interface)]
-        IMelvirenNamedSelectionQueryCOM CreateNamedSelectionQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IMelvirenConfigurationCOM configuration);
+        IAnsNamedSelectionQueryCOM CreateNamedSelectionQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IMelvirenConfigurationCOM configuration);
         [return: MarshalAs(UnmanagedType.Interface)]
-        IMelvirenExtColorAttributeQueryCOM CreateExtColorAttributeQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IMelvirenConfigurationCOM configuration);
+        IAnsExtColorAttributeQueryCOM CreateExtColorAttributeQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IMelvirenConfigurationCOM configuration);
         /// <summary>
         /// Strings cross as BSTRs, so the server receives a length-prefixed copy allocated by the
         /// marshaler and freed after the call.

@@ -26,7 +26,7 @@ namespace WelsaFen.Engine.COM
         /// at the ModelManager documentation.</param>
         /// <returns>Returns the AnsTopoVertexColl that belongs to the new part.</returns>
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsModelerReferenceCollCOM CreateVertex([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference, [In] uint refKeySize, [In, MarshalAs(UnmanagedType.LPArray)] byte[] refKey);
+        IMelvirenModelerReferenceCollCOM CreateVertex([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In] uint refKeySize, [In, MarshalAs(UnmanagedType.LPArray)] byte[] refKey);
 
         /// <summary>
         /// Creates a new AnsTopoEdgeColl using a Keystring.
@@ -37,7 +37,7 @@ namespace WelsaFen.Engine.COM
         /// at the ModelManager documentation.</param>
         /// <returns>Returns the AnsTopoEdgeColl that belongs to the new part.</returns>
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsModelerReferenceCollCOM CreateEdge([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference, [In] uint refKeySize, [In, MarshalAs(UnmanagedType.LPArray)] byte[] refKey);
+        IMelvirenModelerReferenceCollCOM CreateEdge([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In] uint refKeySize, [In, MarshalAs(UnmanagedType.LPArray)] byte[] refKey);
 
         /// <summary>
         /// Creates a new AnsTopoFaceColl using a Keystring.
@@ -48,7 +48,7 @@ namespace WelsaFen.Engine.COM
         /// the ModelManager documentation.</param>
         /// <returns>Returns the AnsTopoFaceColl that belongs to the new part.</returns>
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsModelerReferenceCollCOM CreateFace([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference, [In] uint refKeySize, [In, MarshalAs(UnmanagedType.LPArray)] byte[] refKey);
+        IMelvirenModelerReferenceCollCOM CreateFace([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In] uint refKeySize, [In, MarshalAs(UnmanagedType.LPArray)] byte[] refKey);
 
         /// <summary>
         /// Creates a new AnsTopoVolumeColl using a Keystring.
@@ -61,7 +61,7 @@ namespace WelsaFen.Engine.COM
         /// <param name="massProperty">Optional: Set the initial value for the volume mass in the mechanical kernel.</param>
         /// <returns>Returns the AnsTopoVolumeColl that belongs to the new part.</returns>
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsModelerReferenceCollCOM CreateVolume([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference, [In] uint refKeySize, [In, MarshalAs(UnmanagedType.LPArray)] byte[] refKey, [In] eABrTopoType volueType, [In, Optional, DefaultParameterValue(-1.0)] double massProperty);
+        IMelvirenModelerReferenceCollCOM CreateVolume([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In] uint refKeySize, [In, MarshalAs(UnmanagedType.LPArray)] byte[] refKey, [In] eABrTopoType volueType, [In, Optional, DefaultParameterValue(-1.0)] double massProperty);
 
         /// <summary>
         /// Set the bounding box for a given edge with size of 3x1.
@@ -70,7 +70,7 @@ namespace WelsaFen.Engine.COM
         /// <param name="topoReference">The edge that shall get the bounding box</param>
         /// <param name="boundingBoxMin">The minimum of the bounding box.</param>
         /// <param name="boundingBoxMax">The maximum of the bounding box.</param>
-        void SetBoundingBoxForEdge([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topoReference, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[]/*size = 3*/ boundingBoxMin, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[]/*size = 3*/ boundingBoxMax);
+        void SetBoundingBoxForEdge([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topoReference, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[]/*size = 3*/ boundingBoxMin, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[]/*size = 3*/ boundingBoxMax);
 
         /// <summary>
         /// Set the bounding box for a given volume with size of 3x1.
@@ -79,7 +79,7 @@ namespace WelsaFen.Engine.COM
         /// <param name="topoReference">The volume that shall get the bounding box</param>
         /// <param name="boundingBoxMin">The minimum of the bounding box.</param>
         /// <param name="boundingBoxMax">The maximum of the bounding box.</param>
-        void SetBoundingBoxForVolume([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topoReference, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[]/*size = 3*/ boundingBoxMin, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[]/*size = 3*/ boundingBoxMax);
+        void SetBoundingBoxForVolume([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topoReference, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[]/*size = 3*/ boundingBoxMin, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[]/*size = 3*/ boundingBoxMax);
 
         /// <summary>
         /// Creates a point of a given part and keystring.
@@ -87,14 +87,14 @@ namespace WelsaFen.Engine.COM
         /// <param name="partReference"> The part reference.</param>
         /// <param name="topoReference"> The topo reference.</param>
         /// <param name="location"> Location of the point</param>
-        void CreatePoint([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topoReference, [In] idlDSGePoint3d location);
+        void CreatePoint([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topoReference, [In] idlDSGePoint3d location);
 
         /// <summary>
         /// Creates a NoGeometry curve of a given part and keystring.
         /// </summary>
         /// <param name="partReference"> The part reference.</param>
         /// <param name="topoReference"> The topo reference.</param>
-        void CreateNoGeometryCurve([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topoReference);
+        void CreateNoGeometryCurve([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topoReference);
 
         /// <summary>
         /// Creates a line from the specified part.
@@ -103,7 +103,7 @@ namespace WelsaFen.Engine.COM
         /// <param name="topoReference">The topo reference.</param>
         /// <param name="start">Start point of the line.</param>
         /// <param name="end">End point of the line.</param>
-        void CreateLine([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topoReference, [In] idlDSGePoint3d start, [In] idlDSGePoint3d end);
+        void CreateLine([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topoReference, [In] idlDSGePoint3d start, [In] idlDSGePoint3d end);
 
         /// <summary>
         /// Creates a circle from the specified parameters.
@@ -116,7 +116,7 @@ namespace WelsaFen.Engine.COM
         /// <param name="startPoint">The start point.</param>
         /// <param name="endPoint">The end point.</param>
         /// <param name="orientation">Signifies the orientation of the circle.</param>
-        void CreateCircle([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topoReference, [In] idlDSGePoint3d center, [In] idlDSGeVector3d zDirection, [In] double radius, [In] idlDSGePoint3d startPoint, [In] idlDSGePoint3d endPoint, [In, MarshalAs(UnmanagedType.I1)] bool orientation);
+        void CreateCircle([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topoReference, [In] idlDSGePoint3d center, [In] idlDSGeVector3d zDirection, [In] double radius, [In] idlDSGePoint3d startPoint, [In] idlDSGePoint3d endPoint, [In, MarshalAs(UnmanagedType.I1)] bool orientation);
 
         /// <summary>
         /// Creates a nurbs curve of a given part and keystring.
@@ -125,7 +125,7 @@ namespace WelsaFen.Engine.COM
         /// <param name="topoReference"> The topo reference.</param>
         /// <param name="curveData"> Nurbs spline data.</param>
         /// <param name="orientation"> Sets the orientation of the nurbs.</param>
-        void CreateNurbsCurve([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topoReference, [In] IAnsNurbsCurveData curveData, [In, MarshalAs(UnmanagedType.I1)] bool orientation);
+        void CreateNurbsCurve([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topoReference, [In] IAnsNurbsCurveData curveData, [In, MarshalAs(UnmanagedType.I1)] bool orientation);
 
         /// <summary>
         /// Creates a nurbs curve of a given part and keystring according
@@ -137,7 +137,7 @@ namespace WelsaFen.Engine.COM
         /// <param name="sMax"> Maximum s parameter.</param>
         /// <param name="cadCurve"> An evaluator object.</param>
         /// <param name="orientation"> Sets the orientation.</param>
-        void CreateNurbsCurveByFitting([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topoReference, [In] double sMin, [In] double sMax, [In] IABrEvaluator cadCurve, [In, MarshalAs(UnmanagedType.I1)] bool orientation);
+        void CreateNurbsCurveByFitting([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topoReference, [In] double sMin, [In] double sMax, [In] IABrEvaluator cadCurve, [In, MarshalAs(UnmanagedType.I1)] bool orientation);
 
         /// <summary>
         /// Creates a calculated curve of a given part and keystring according to an interpolation function.
@@ -148,14 +148,14 @@ namespace WelsaFen.Engine.COM
         /// <param name="sMax"> Maximum s parameter.</param>
         /// <param name="cadCurve"> An evaluator object.</param>
         /// <param name="orientation"> Sets the orientation.</param>
-        void CreateCalculatedCurve([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topoReference, [In] double sMin, [In] double sMax, [In] IABrEvaluator cadCurve, [In, MarshalAs(UnmanagedType.I1)] bool orientation);
+        void CreateCalculatedCurve([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topoReference, [In] double sMin, [In] double sMax, [In] IABrEvaluator cadCurve, [In, MarshalAs(UnmanagedType.I1)] bool orientation);
 
         /// <summary>
         /// Creates a NoGeometry surface of a given part and keystring.
         /// </summary>
         /// <param name="partReference"> The part reference.</param>
         /// <param name="topoReference"> The topo reference.</param>
-        void CreateNoGeometrySurface([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topoReference);
+        void CreateNoGeometrySurface([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topoReference);
 
         /// <summary>
         /// Creates a plane from the specified parameters.
@@ -167,7 +167,7 @@ namespace WelsaFen.Engine.COM
         /// <param name="orientation">Signifies the orientation of the plane.</param>
         /// <param name="boundingBoxMin">The minimum of the bounding box.</param>
         /// <param name="boundingBoxMax">The maximum of the bounding box.</param>
-        void CreatePlane([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topoReference, [In] idlDSGePoint3d origin, [In] idlDSGeVector3d normal, [In, MarshalAs(UnmanagedType.I1)] bool orientation, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] /*size = 3*/ boundingBoxMin, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] /*size = 3*/ boundingBoxMax);
+        void CreatePlane([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topoReference, [In] idlDSGePoint3d origin, [In] idlDSGeVector3d normal, [In, MarshalAs(UnmanagedType.I1)] bool orientation, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] /*size = 3*/ boundingBoxMin, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] /*size = 3*/ boundingBoxMax);
 
         /// <summary>
         /// Creates a plane from the specified parameters including an x direction.
@@ -180,7 +180,7 @@ namespace WelsaFen.Engine.COM
         /// <param name="orientation">Signifies the orientation of the plane.</param>
         /// <param name="boundingBoxMin">The minimum of the bounding box.</param>
         /// <param name="boundingBoxMax">The maximum of the bounding box.</param>
-        void CreatePlaneWithXDirection([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topoReference, [In] idlDSGePoint3d origin, [In] idlDSGeVector3d normal, [In] idlDSGeVector3d xDirection, [In, MarshalAs(UnmanagedType.I1)] bool orientation, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[]/*size = 3*/boundingBoxMin, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] /*size = 3*/ boundingBoxMax);
+        void CreatePlaneWithXDirection([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topoReference, [In] idlDSGePoint3d origin, [In] idlDSGeVector3d normal, [In] idlDSGeVector3d xDirection, [In, MarshalAs(UnmanagedType.I1)] bool orientation, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[]/*size = 3*/boundingBoxMin, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] /*size = 3*/ boundingBoxMax);
 
         /// <summary>
         /// Creates a cylinder from the specified parameters.
@@ -193,7 +193,7 @@ namespace WelsaFen.Engine.COM
         /// <param name="orientation">Signifies the orientation of the cylinder.</param>
         /// <param name="boundingBoxMin">The minimum of the bounding box.</param>
         /// <param name="boundingBoxMax">The maximum of the bounding box.</param>
-        void CreateCylinder([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topoReference, [In] idlDSGePoint3d origin, [In] idlDSGeVector3d axis, [In] double radius, [In, MarshalAs(UnmanagedType.I1)] bool orientation, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[]/*size = 3*/boundingBoxMin, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] /*size = 3*/boundingBoxMax);
+        void CreateCylinder([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topoReference, [In] idlDSGePoint3d origin, [In] idlDSGeVector3d axis, [In] double radius, [In, MarshalAs(UnmanagedType.I1)] bool orientation, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[]/*size = 3*/boundingBoxMin, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] /*size = 3*/boundingBoxMax);
 
         /// <summary>
         /// Creates a cylinder from the specified parameters including an x direction.
@@ -207,7 +207,7 @@ namespace WelsaFen.Engine.COM
         /// <param name="orientation">Signifies the orientation of the cylinder</param>
         /// <param name="boundingBoxMin">The minimum of the bounding box.</param>
         /// <param name="boundingBoxMax">The maximum of the bounding box.</param>
-        void CreateCylinderWithXDirection([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topoReference, [In] idlDSGePoint3d origin, [In] idlDSGeVector3d axis, [In] idlDSGeVector3d xDirection, [In] double radius, [In, MarshalAs(UnmanagedType.I1)] bool orientation, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[]/*size = 3*/boundingBoxMin, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] /*size = 3*/boundingBoxMax);
+        void CreateCylinderWithXDirection([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topoReference, [In] idlDSGePoint3d origin, [In] idlDSGeVector3d axis, [In] idlDSGeVector3d xDirection, [In] double radius, [In, MarshalAs(UnmanagedType.I1)] bool orientation, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[]/*size = 3*/boundingBoxMin, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] /*size = 3*/boundingBoxMax);
 
         /// <summary>
         /// Creates a cone from the specified parameters.
@@ -222,7 +222,7 @@ namespace WelsaFen.Engine.COM
         /// <param name="orientation">Signifies the orientation of the cone.</param>
         /// <param name="boundingBoxMin">The minimum of the bounding box.</param>
         /// <param name="boundingBoxMax">The maximum of the bounding box.</param>
-        void CreateCone([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topoReference, [In] idlDSGePoint3d origin, [In] idlDSGeVector3d axis, [In] double radius, [In] double halfSine, [In] double halfCosine, [In, MarshalAs(UnmanagedType.I1)] bool orientation, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[]/*size = 3*/boundingBoxMin, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] /*size = 3*/boundingBoxMax);
+        void CreateCone([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topoReference, [In] idlDSGePoint3d origin, [In] idlDSGeVector3d axis, [In] double radius, [In] double halfSine, [In] double halfCosine, [In, MarshalAs(UnmanagedType.I1)] bool orientation, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[]/*size = 3*/boundingBoxMin, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] /*size = 3*/boundingBoxMax);
 
         /// <summary>
         /// Creates a cone from the specified parameters with an X direction
@@ -238,7 +238,7 @@ namespace WelsaFen.Engine.COM
         /// <param name="orientation">Signifies the orientation of the cone.</param>
         /// <param name="boundingBoxMin">The minimum of the bounding box.</param>
         /// <param name="boundingBoxMax">The maximum of the bounding box.</param>
-        void CreateConeWithXDirection([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topoReference, [In] idlDSGePoint3d origin, [In] idlDSGeVector3d axis, [In] idlDSGeVector3d xDirection, [In] double radius, [In] double halfSine, [In] double halfCosine, [In, MarshalAs(UnmanagedType.I1)] bool orientation, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[]/*size = 3*/boundingBoxMin, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] /*size = 3*/boundingBoxMax);
+        void CreateConeWithXDirection([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topoReference, [In] idlDSGePoint3d origin, [In] idlDSGeVector3d axis, [In] idlDSGeVector3d xDirection, [In] double radius, [In] double halfSine, [In] double halfCosine, [In, MarshalAs(UnmanagedType.I1)] bool orientation, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[]/*size = 3*/boundingBoxMin, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] /*size = 3*/boundingBoxMax);
 
         /// <summary>
         /// Creates a sphere from the specified parameters.
@@ -250,7 +250,7 @@ namespace WelsaFen.Engine.COM
         /// <param name="orientation">Signifies the orientation of the sphere.</param>
         /// <param name="boundingBoxMin">The minimum of the bounding box.</param>
         /// <param name="boundingBoxMax">The maximum of the bounding box.</param>
-        void CreateSphere([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topoReference, [In] idlDSGePoint3d origin, [In] double radius, [In, MarshalAs(UnmanagedType.I1)] bool orientation, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[]/*size = 3*/boundingBoxMin, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] /*size = 3*/boundingBoxMax);
+        void CreateSphere([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topoReference, [In] idlDSGePoint3d origin, [In] double radius, [In, MarshalAs(UnmanagedType.I1)] bool orientation, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[]/*size = 3*/boundingBoxMin, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] /*size = 3*/boundingBoxMax);
 
         /// <summary>
         /// Creates a sphere from the specified parameters with an X direction.
@@ -264,7 +264,7 @@ namespace WelsaFen.Engine.COM
         /// <param name="orientation">Signifies the orientation of the sphere.</param>
         /// <param name="boundingBoxMin">The minimum of the bounding box.</param>
         /// <param name="boundingBoxMax">The maximum of the bounding box.</param>
-        void CreateSphereWithXDirection([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topoReference, [In] idlDSGePoint3d origin, [In] idlDSGeVector3d xDirection, [In] idlDSGeVector3d zDirection, [In] double radius, [In, MarshalAs(UnmanagedType.I1)] bool orientation, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[]/*size = 3*/boundingBoxMin, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] /*size = 3*/boundingBoxMax);
+        void CreateSphereWithXDirection([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topoReference, [In] idlDSGePoint3d origin, [In] idlDSGeVector3d xDirection, [In] idlDSGeVector3d zDirection, [In] double radius, [In, MarshalAs(UnmanagedType.I1)] bool orientation, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[]/*size = 3*/boundingBoxMin, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] /*size = 3*/boundingBoxMax);
 
         /// <summary>
         /// Creates a torus from the specified parameters.
@@ -278,7 +278,7 @@ namespace WelsaFen.Engine.COM
         /// <param name="orientation">Signifies the orientation of he torus.</param>
         /// <param name="boundingBoxMin">The minimum of the bounding box.</param>
         /// <param name="boundingBoxMax">The maximum of the bounding box.</param>
-        void CreateTorus([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topoReference, [In] idlDSGePoint3d origin, [In] idlDSGeVector3d axis, [In] double majoRadius, [In] double minorRadius, [In, MarshalAs(UnmanagedType.I1)] bool orientation, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[]/*size = 3*/boundingBoxMin, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] /*size = 3*/boundingBoxMax);
+        void CreateTorus([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topoReference, [In] idlDSGePoint3d origin, [In] idlDSGeVector3d axis, [In] double majoRadius, [In] double minorRadius, [In, MarshalAs(UnmanagedType.I1)] bool orientation, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[]/*size = 3*/boundingBoxMin, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] /*size = 3*/boundingBoxMax);
 
         /// <summary>
         /// Creates a torus from the specified parameters with an X Direction.
@@ -293,7 +293,7 @@ namespace WelsaFen.Engine.COM
         /// <param name="orientation">Signifies the orientation of he torus.</param>
         /// <param name="boundingBoxMin">The minimum of the bounding box.</param>
         /// <param name="boundingBoxMax">The maximum of the bounding box.</param>
-        void CreateTorusWithXDirection([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topoReference, [In] idlDSGePoint3d origin, [In] idlDSGeVector3d xDirection, [In] idlDSGeVector3d zDirection, [In] double majoRadius, [In] double minorRadius, [In, MarshalAs(UnmanagedType.I1)] bool orientation, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[]/*size = 3*/boundingBoxMin, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] /*size = 3*/boundingBoxMax);
+        void CreateTorusWithXDirection([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topoReference, [In] idlDSGePoint3d origin, [In] idlDSGeVector3d xDirection, [In] idlDSGeVector3d zDirection, [In] double majoRadius, [In] double minorRadius, [In, MarshalAs(UnmanagedType.I1)] bool orientation, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[]/*size = 3*/boundingBoxMin, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] /*size = 3*/boundingBoxMax);
 
         /// <summary>
         /// Creates a nurbs surface of a given part and keystring.
@@ -308,7 +308,7 @@ namespace WelsaFen.Engine.COM
         /// <param name="isTrimmed">Sets if the surface is trimmed.</param>
         /// <param name="boundingBoxMin">The minimum of the bounding box.</param>
         /// <param name="boundingBoxMax">The maximum of the bounding box.</param>
-        void CreateNurbsSurface([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topoReference, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 2)] double[]/*size = 2*/ sMinMax, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 2)] double[]/*size = 2*/ tMinMax, [In] IABrEvaluator cadSurface, [In] IAnsNurbsSurfaceData surfaceData, [In, MarshalAs(UnmanagedType.I1)] bool orientation, [In, MarshalAs(UnmanagedType.I1)] bool isTrimmed, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] /*size = 3*/ boundingBoxMin, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] /*size = 3*/ boundingBoxMax);
+        void CreateNurbsSurface([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topoReference, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 2)] double[]/*size = 2*/ sMinMax, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 2)] double[]/*size = 2*/ tMinMax, [In] IABrEvaluator cadSurface, [In] IAnsNurbsSurfaceData surfaceData, [In, MarshalAs(UnmanagedType.I1)] bool orientation, [In, MarshalAs(UnmanagedType.I1)] bool isTrimmed, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] /*size = 3*/ boundingBoxMin, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] /*size = 3*/ boundingBoxMax);
 
         /// <summary>
         /// Creates a calculated surface of a given part and keystring according to an interpolation function.
@@ -321,7 +321,7 @@ namespace WelsaFen.Engine.COM
         /// <param name="orientation"> Sets the orientation.</param>
         /// <param name="boundingBoxMin">The minimum of the bounding box.</param>
         /// <param name="boundingBoxMax">The maximum of the bounding box.</param>
-        void CreateCalculatedSurface([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topoReference, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 2)] double[]/*size = 2*/ sMinMax, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 2)] double[]/*size = 2*/ tMinMax, [In] IABrEvaluator cadSurface, [In, MarshalAs(UnmanagedType.I1)] bool orientation, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] /*size = 3*/ boundingBoxMin, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] /*size = 3*/ boundingBoxMax);
+        void CreateCalculatedSurface([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topoReference, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 2)] double[]/*size = 2*/ sMinMax, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 2)] double[]/*size = 2*/ tMinMax, [In] IABrEvaluator cadSurface, [In, MarshalAs(UnmanagedType.I1)] bool orientation, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] /*size = 3*/ boundingBoxMin, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] /*size = 3*/ boundingBoxMax);
 
         /// <summary>
         /// Sets the points and indices of an edge for
@@ -333,7 +333,7 @@ namespace WelsaFen.Engine.COM
         ///<param name="indexList">The list of vertex indices.</param>
         /// <param name="numPoints">The number of vertices.</param>
         /// <param name="vertexList">The list of vertex coordinates.</param>
-        void SetTessellationForEdge([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topoReference, [In] uint numIndices, [In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 1)] uint[]/*size = numIndices*/ indexList, [In] uint numPoints, [In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 3)] idlDSGePoint3d[]/*size = numPoints*/ vertexList);
+        void SetTessellationForEdge([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topoReference, [In] uint numIndices, [In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 1)] uint[]/*size = numIndices*/ indexList, [In] uint numPoints, [In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 3)] idlDSGePoint3d[]/*size = numPoints*/ vertexList);
 
         /// <summary>
         /// Sets the points and indices of a face for
@@ -346,7 +346,7 @@ namespace WelsaFen.Engine.COM
         /// <param name="numPoints">The number of vertices.</param>
         /// <param name="vertexList">The list of vertex coordinates.</param>
         /// <param name="normalList">The normal of each vertex.</param>
-        void SetTessellationForFace([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topoReference, [In] uint numFacets, [In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 1)] AnsFacetIndex[]/*size = numFacets*/ indexList, [In] uint numPoints, [In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 3)] idlDSGePoint3d[]/*size = numPoints*/ vertexList, [In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 3)] idlDSGeVector3d[] /*size = numPoints*/normalList);
+        void SetTessellationForFace([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topoReference, [In] uint numFacets, [In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 1)] AnsFacetIndex[]/*size = numFacets*/ indexList, [In] uint numPoints, [In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 3)] idlDSGePoint3d[]/*size = numPoints*/ vertexList, [In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 3)] idlDSGeVector3d[] /*size = numPoints*/normalList);
 
         /// <summary>
         /// Check parastic offset of a given edge on a circle.
@@ -356,7 +356,7 @@ namespace WelsaFen.Engine.COM
         /// <param name="sMin">The minimum parameter.</param>
         /// <param name="sMax">The maximum parameter.</param>        
         /// <param name="cadCurve">The geometry evaluator of the underlying circle.</param>
-        void MakeSureEdgeAlignsWithCircle([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topoReference, [In] double sMin, [In] double sMax, [In] IABrEvaluator cadCurve);
+        void MakeSureEdgeAlignsWithCircle([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topoReference, [In] double sMin, [In] double sMax, [In] IABrEvaluator cadCurve);
 
         /// <summary>
         /// Check parastic offset of a given edge on a nurbs curve.
@@ -366,7 +366,7 @@ namespace WelsaFen.Engine.COM
         /// <param name="sMin">The minimum parameter.</param>
         /// <param name="sMax">The maximum parameter.</param>        
         /// <param name="cadCurve">The geometry evaluator of the underlying nurbs curve.</param>
-        void MakeSureEdgeAlignsWithNurbsCurve([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topoReference, [In] double sMin, [In] double sMax, [In] IABrEvaluator cadCurve);
+        void MakeSureEdgeAlignsWithNurbsCurve([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topoReference, [In] double sMin, [In] double sMax, [In] IABrEvaluator cadCurve);
 
         /// <summary>
         /// Check parastic offset of a given face on a plane.
@@ -376,7 +376,7 @@ namespace WelsaFen.Engine.COM
         /// <param name="sMinMax">The minimum and maximum s parameter.</param>
         /// <param name="tMinMax">The minimum and maximum t parameter.</param>
         /// <param name="cadSurface">The geometry evaluator.</param>
-        void MakeSureFaceAlignsWithPlane([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topoReference, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 2)]double[]/*size = 2*/sMinMax, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 2)] double[]/*size = 2*/tMinMax, [In] IABrEvaluator cadSurface);
+        void MakeSureFaceAlignsWithPlane([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topoReference, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 2)]double[]/*size = 2*/sMinMax, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 2)] double[]/*size = 2*/tMinMax, [In] IABrEvaluator cadSurface);
 
         /// <summary>
         /// Check parastic offset of a given face on a cylinder.
@@ -386,7 +386,7 @@ namespace WelsaFen.Engine.COM
         /// <param name="sMinMax">The minimum and maximum s parameter.</param>
         /// <param name="tMinMax">The minimum and maximum t parameter.</param>
         /// <param name="cadSurface">The geometry evaluator.</param>
-        void MakeSureFaceAlignsWithCylinder([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topoReference, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 2)]double[]/*size = 2*/sMinMax, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 2)] double[]/*size = 2*/tMinMax, [In] IABrEvaluator cadSurface);
+        void MakeSureFaceAlignsWithCylinder([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topoReference, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 2)]double[]/*size = 2*/sMinMax, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 2)] double[]/*size = 2*/tMinMax, [In] IABrEvaluator cadSurface);
 
         /// <summary>
         /// Check parastic offset of a given face on a cone.
@@ -396,7 +396,7 @@ namespace WelsaFen.Engine.COM
         /// <param name="sMinMax">The minimum and maximum s parameter.</param>
         /// <param name="tMinMax">The minimum and maximum t parameter.</param>
         /// <param name="cadSurface">The geometry evaluator.</param>
-        void MakeSureFaceAlignsWithCone([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topoReference, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 2)]double[]/*size = 2*/sMinMax, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 2)] double[]/*size = 2*/tMinMax, [In] IABrEvaluator cadSurface);
+        void MakeSureFaceAlignsWithCone([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topoReference, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 2)]double[]/*size = 2*/sMinMax, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 2)] double[]/*size = 2*/tMinMax, [In] IABrEvaluator cadSurface);
 
         /// <summary>
         /// Check parastic offset of a given face on a sphere.
@@ -406,7 +406,7 @@ namespace WelsaFen.Engine.COM
         /// <param name="sMinMax">The minimum and maximum s parameter.</param>
         /// <param name="tMinMax">The minimum and maximum t parameter.</param>
         /// <param name="cadSurface">The geometry evaluator.</param>
-        void MakeSureFaceAlignsWithSphere([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topoReference, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 2)]double[]/*size = 2*/sMinMax, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 2)] double[]/*size = 2*/tMinMax, [In] IABrEvaluator cadSurface);
+        void MakeSureFaceAlignsWithSphere([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topoReference, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 2)]double[]/*size = 2*/sMinMax, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 2)] double[]/*size = 2*/tMinMax, [In] IABrEvaluator cadSurface);
 
         /// <summary>
         /// Check parastic offset of a given face on a torus.
@@ -416,7 +416,7 @@ namespace WelsaFen.Engine.COM
         /// <param name="sMinMax">The minimum and maximum s parameter.</param>
         /// <param name="tMinMax">The minimum and maximum t parameter.</param>
         /// <param name="cadSurface">The geometry evaluator.</param>
-        void MakeSureFaceAlignsWithTorus([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topoReference, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 2)]double[]/*size = 2*/sMinMax, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 2)] double[]/*size = 2*/tMinMax, [In] IABrEvaluator cadSurface);
+        void MakeSureFaceAlignsWithTorus([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topoReference, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 2)]double[]/*size = 2*/sMinMax, [In, MarshalAs(UnmanagedType.LPArray, SizeConst = 2)] double[]/*size = 2*/tMinMax, [In] IABrEvaluator cadSurface);
 
         /// <summary>
         /// Creates a new TopoUse object.
@@ -429,7 +429,7 @@ namespace WelsaFen.Engine.COM
         /// <param name="classification">classification.</param>
         /// <returns>New parent or child.</returns>
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsTopoUse CreateTopoUse([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM parentTopoReference, [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM childTopoReference, [In, MarshalAs(UnmanagedType.Interface)] IAnsTopoFrame frame, [In, MarshalAs(UnmanagedType.I1)] bool orientation, [In] eABrUseClass classification);
+        IAnsTopoUse CreateTopoUse([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM parentTopoReference, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM childTopoReference, [In, MarshalAs(UnmanagedType.Interface)] IAnsTopoFrame frame, [In, MarshalAs(UnmanagedType.I1)] bool orientation, [In] eABrUseClass classification);
 
         /// <summary>
         /// Creates a new TopoFrame.
@@ -439,7 +439,7 @@ namespace WelsaFen.Engine.COM
         /// <param name="classification">The classification.</param>
         /// <returns>A new frame.</returns>
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsTopoFrame CreateTopoFrame([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM parentTopoReference, [In] eABrFrameClass classification);
+        IAnsTopoFrame CreateTopoFrame([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partReference, [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM parentTopoReference, [In] eABrFrameClass classification);
 
         /// <summary>
         /// Unlike the other creators, this takes no part reference or key and returns one reference
@@ -451,6 +451,6 @@ namespace WelsaFen.Engine.COM
         /// than a return value, and a null interface pointer comes back as null.
         /// </summary>
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsModelerReferenceCOM CreatePrimitiveBoxAssemblyAndPart([In, MarshalAs(UnmanagedType.BStr)] System.String assemblyInternalName, [In, MarshalAs(UnmanagedType.BStr)] String assemblyDisplayName, [In] idlDSGePoint3d point1, [In] idlDSGePoint3d point2);
+        IMelvirenModelerReferenceCOM CreatePrimitiveBoxAssemblyAndPart([In, MarshalAs(UnmanagedType.BStr)] System.String assemblyInternalName, [In, MarshalAs(UnmanagedType.BStr)] String assemblyDisplayName, [In] idlDSGePoint3d point1, [In] idlDSGePoint3d point2);
     }
 }

@@ -72,13 +72,13 @@ namespace WelsaFen.Engine.COM
         /// reference.
         /// </summary>
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsModelerReferenceCOM AttachAssembly([In, MarshalAs(UnmanagedType.BStr)] string plugInName, [In, MarshalAs(UnmanagedType.BStr)] string docName);
+        IMelvirenModelerReferenceCOM AttachAssembly([In, MarshalAs(UnmanagedType.BStr)] string plugInName, [In, MarshalAs(UnmanagedType.BStr)] string docName);
 
         /// <summary>
         /// Unlike AttachAssembly, this returns a collection of references rather than one.
         /// </summary>
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsModelerReferenceCollCOM AttachPMDB([In, MarshalAs(UnmanagedType.BStr)] string docName);
+        IMelvirenModelerReferenceCollCOM AttachPMDB([In, MarshalAs(UnmanagedType.BStr)] string docName);
 
         /// <summary>
         /// The bool is marshalled as a single byte (I1), so the native parameter must be one byte
@@ -86,7 +86,7 @@ namespace WelsaFen.Engine.COM
         /// mismatch it.
         /// </summary>
         void SetComponentSuppressionState(
-            [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCollCOM components,
+            [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCollCOM components,
             [MarshalAs(UnmanagedType.I1), In] bool suppressed);
 
         /// <summary>
@@ -94,7 +94,7 @@ namespace WelsaFen.Engine.COM
         /// marshalling.
         /// </summary>
         void SetComponentTransform(
-            [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM component,
+            [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM component,
             [In] IAnsTransform transform);
         
         #endregion
@@ -106,8 +106,8 @@ namespace WelsaFen.Engine.COM
         /// attached attribute.
         /// </summary>
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsModelerReferenceCOM CreateAndAttachAssemblyAttribute(
-	        /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM assembly,
+        IMelvirenModelerReferenceCOM CreateAndAttachAssemblyAttribute(
+	        /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM assembly,
 	        /*[in]*/ [In]                                     ePMAttributeType      attributeType,
 	        /*[in]*/ [In, MarshalAs(UnmanagedType.BStr)]      string                name,
 	        /*[in]*/ [In, MarshalAs(UnmanagedType.Struct)]    object                data);
@@ -116,49 +116,49 @@ namespace WelsaFen.Engine.COM
         /// Unlike the assembly variant, this also takes the topology the attribute is bound to.
         /// </summary>
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsModelerReferenceCOM CreateAndAttachPartAttribute(
-            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM part,
+        IMelvirenModelerReferenceCOM CreateAndAttachPartAttribute(
+            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM part,
             /*[in]*/ [In]                                     ePMAttributeType      attributeType,
             /*[in]*/ [In, MarshalAs(UnmanagedType.BStr)]      string                name,
-            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topology,
+            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topology,
             /*[in]*/ [In, MarshalAs(UnmanagedType.Struct)]    object                data);
 
 	    /// <summary>
 	    /// The returned reference identifies the copy, not the source attribute passed in.
 	    /// </summary>
 	    [return: MarshalAs(UnmanagedType.Interface)]
-	    IAnsModelerReferenceCOM CopyAndAttachPartAttribute(
-	        /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM part,
-	        /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM attribute,
-	        /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topology);
+	    IMelvirenModelerReferenceCOM CopyAndAttachPartAttribute(
+	        /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM part,
+	        /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM attribute,
+	        /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topology);
 
 	    /// <summary>
 	    /// The reference passed here should not be used for further attribute edits after this
 	    /// call.
 	    /// </summary>
-	    void DeleteAttribute([In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM attribute);
+	    void DeleteAttribute([In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM attribute);
 
         /// <summary>
         /// The new value crosses as a VARIANT, so its boxed managed type determines the variant
         /// type the engine receives.
         /// </summary>
         void SetAttributeValue(
-	        /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM attribute,
+	        /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM attribute,
 	        /*[in]*/ [In, MarshalAs(UnmanagedType.Struct)]    object                newValue);
 
 	    /// <summary>
 	    /// The new name crosses as a BSTR.
 	    /// </summary>
 	    void SetAttributeName(
-	        /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM attribute,
+	        /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM attribute,
 	        /*[in]*/ [In, MarshalAs(UnmanagedType.BStr)]      string                newName);
 
 	    /// <summary>
 	    /// This rebinds an existing attribute to other topology without recreating it.
 	    /// </summary>
 	    void SetAttributeTopology(
-	        /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM attribute,
-	        /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topology);
+	        /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM attribute,
+	        /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topology);
 
 	    #endregion
 	        
@@ -166,34 +166,34 @@ namespace WelsaFen.Engine.COM
 
 	    //  Create a set
         void CreateOrAddToNamedSelections(
-            [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM part,
+            [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM part,
             [In, MarshalAs(UnmanagedType.BStr)]      string                name,
-            [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCollCOM topologies);
+            [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCollCOM topologies);
 
 	    //  Rename a set
         void ChangeNamedSelectionName(
-            [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM part,
+            [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM part,
             [In, MarshalAs(UnmanagedType.BStr)]      string                oldName,
             [In, MarshalAs(UnmanagedType.BStr)]      string                newName);
 	    
 	    //  Edit set
         void AddTopologyToNamedSelection(
-            [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM part,
+            [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM part,
             [In, MarshalAs(UnmanagedType.BStr)]      string                name,
-            [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topology);
+            [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topology);
 	    
         /// <summary>
         /// The selection is found through the part together with its name, so the name must match
         /// the one used when the selection was created.
         /// </summary>
         void RemoveTopologyFromNamedSelection(
-            [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM part,
+            [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM part,
             [In, MarshalAs(UnmanagedType.BStr)]      string                name,
-            [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topology);
+            [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topology);
 
 	    //  Delete a set
         void RemoveNamedSelection(
-            [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM part,
+            [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM part,
             [In, MarshalAs(UnmanagedType.BStr)]      string                name);
 
 	    #endregion
@@ -202,7 +202,7 @@ namespace WelsaFen.Engine.COM
 	    //  add extcolor to topology
 	    //  red, green and blue: 0..255
 	    void AddExtColorAttribute(
-	        /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topology,
+	        /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topology,
 	        /*[in]*/ [In, MarshalAs(UnmanagedType.BStr)]      string                name,
 	        /*[in]*/ [In]                                     byte                  red,
 	        /*[in]*/ [In]                                     byte                  green,
@@ -210,29 +210,29 @@ namespace WelsaFen.Engine.COM
 
 	    //  remove extcolor from topology
 	    void RemoveExtColorAttribute(
-	        /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topology);
+	        /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topology);
         #endregion
 
         #region Parameters
 
 	    //  attach parameter
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsModelerReferenceCOM AttachParameter(
+        IMelvirenModelerReferenceCOM AttachParameter(
             /*[in]*/ [In] IPmParameter parameter,
-            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM component);
+            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM component);
 
 	    //  delete parameter
         void DeleteParameter(
-            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM parameter,
-            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM component);
+            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM parameter,
+            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM component);
 
         /// <summary>
         /// The parameter is located through both its own reference and the owning component. The
         /// value crosses as a VARIANT.
         /// </summary>
         void SetParameterValue(
-            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM parameter,
-            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM component,
+            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM parameter,
+            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM component,
             /*[in]*/ [MarshalAs(UnmanagedType.Struct), In] object newValue);
 
         #endregion
@@ -241,32 +241,32 @@ namespace WelsaFen.Engine.COM
 
 	    //  create plane and attach to given assembly
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsModelerReferenceCOM CreateAndAddPlane(
-            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM component);
+        IMelvirenModelerReferenceCOM CreateAndAddPlane(
+            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM component);
 
 	    //  create plane based on other plane and attach to given assembly
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsModelerReferenceCOM CopyAndAddPlane(
-            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM component,
-            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM copyPlane);
+        IMelvirenModelerReferenceCOM CopyAndAddPlane(
+            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM component,
+            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM copyPlane);
 
 	    //  delete the indicated plane
         void DeletePlane(
-            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM planeToDelete);
+            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM planeToDelete);
 
 
         /// <summary>
         /// The name crosses as a BSTR.
         /// </summary>
         void SetPlaneName(
-            [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM planeReference,
+            [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM planeReference,
             [In, MarshalAs(UnmanagedType.BStr)]      string                name);
 	    
         /// <summary>
         /// The key is a separate string from the display name set by SetPlaneName.
         /// </summary>
         void SetPlaneKey(
-            [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM planeReference,
+            [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM planeReference,
             [In, MarshalAs(UnmanagedType.BStr)]      string                key);
 
         /// <summary>
@@ -274,14 +274,14 @@ namespace WelsaFen.Engine.COM
         /// definition field for field.
         /// </summary>
         void SetPlaneOrigin(
-            [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM planeReference,
+            [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM planeReference,
             [In]                                     AnsPlaneVector        origin);
 	    
         /// <summary>
         /// The normal uses the same AnsPlaneVector layout as the origin.
         /// </summary>
         void SetPlaneNormal(
-            [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM planeReference,
+            [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM planeReference,
             [In]                                     AnsPlaneVector        normal);
 
 	    #endregion
@@ -293,10 +293,10 @@ namespace WelsaFen.Engine.COM
 	    /// display name.
 	    /// </summary>
 	    [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsModelerReferenceCOM CreateEmptyAssembly(
+        IMelvirenModelerReferenceCOM CreateEmptyAssembly(
 	        /*[in]*/ [In, MarshalAs(UnmanagedType.BStr)]      string                internalName,
 	        /*[in]*/ [In, MarshalAs(UnmanagedType.BStr)]      string                displayName,
-	        /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM parentAssembly);
+	        /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM parentAssembly);
 
 	    #endregion
 
@@ -304,46 +304,46 @@ namespace WelsaFen.Engine.COM
 
 	    //  Create an empty part in a given parent assembly
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsModelerReferenceCOM CreateEmptyPart(
+        IMelvirenModelerReferenceCOM CreateEmptyPart(
             [In]                                     eUnitType             partUnit,
             [In, MarshalAs(UnmanagedType.BStr)]      string                internalName,
             [In, MarshalAs(UnmanagedType.BStr)]      string                displayName,
-            [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM parentAssembly);
+            [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM parentAssembly);
 
 	    //  Create a new alias assembly containing two or more components from a single parent assembly
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsModelerReferenceCOM GroupComponentsIntoNewAssembly(
-            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCollCOM componentsToInclude,
-            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM    parentAssembly);
+        IMelvirenModelerReferenceCOM GroupComponentsIntoNewAssembly(
+            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCollCOM componentsToInclude,
+            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM    parentAssembly);
 
 	    //  Change component's parent assembly to another assembly
         void ReParentComponent(
-            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM component,
-            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM newParentAssembly);
+            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM component,
+            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM newParentAssembly);
 
         /// <summary>
         /// The instance refers back to partToInstance and is placed by the transform within
         /// parentAssembly.
         /// </summary>
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsModelerReferenceCOM CreatePartInstance(
-            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM partToInstance,
+        IMelvirenModelerReferenceCOM CreatePartInstance(
+            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM partToInstance,
             /*[in]*/ [In, MarshalAs(UnmanagedType.BStr)]      string                internalName,
             /*[in]*/ [In, MarshalAs(UnmanagedType.BStr)]      string                displayName,
             /*[in]*/ [In]                                     IAnsTransform         transform,
-            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM parentAssembly);
+            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM parentAssembly);
 
 	    /// <summary>
 	    /// After this call the reference passed in should not be used for further edits.
 	    /// </summary>
 	    void DeleteComponent(
-            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM component);
+            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM component);
 
         /// <summary>
         /// The new name crosses as a BSTR.
         /// </summary>
         void SetComponentName(
-            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM component,
+            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM component,
             /*[in]*/ [In, MarshalAs(UnmanagedType.BStr)]      string                newName);
         #endregion
 
@@ -351,7 +351,7 @@ namespace WelsaFen.Engine.COM
 
 	    //  create box assembly and box part
 	    [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsModelerReferenceCOM CreatePrimitiveBoxAssemblyAndPart(
+        IMelvirenModelerReferenceCOM CreatePrimitiveBoxAssemblyAndPart(
 	        /*[in]*/ [In, MarshalAs(UnmanagedType.BStr)]      string                assemblyInternalName,
 	        /*[in]*/ [In, MarshalAs(UnmanagedType.BStr)]      string                assemblyDisplayName,
 	        /*[in]*/ [In, MarshalAs(UnmanagedType.LPArray, SizeConst=3)] double[] point1,
@@ -359,7 +359,7 @@ namespace WelsaFen.Engine.COM
 
 	    // update box dimensions
         void UpdateBoxPrimitive(
-	        /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM                 boxPart,
+	        /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM                 boxPart,
 	        /*[in]*/ [In, MarshalAs(UnmanagedType.LPArray, SizeConst=3)] double[] point1,
 	        /*[in]*/ [In, MarshalAs(UnmanagedType.LPArray, SizeConst=3)] double[] point2);
 
@@ -369,12 +369,12 @@ namespace WelsaFen.Engine.COM
 
 	    //  compare and update Topology adapter-side cache given collections of new, changed and deleted cells from an in-process query driver
 	    void UpdateConfiguration(
-	        /*[in]*/ [In,  MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCollCOM newReferencesIn,
-	        /*[in]*/ [In,  MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCollCOM modReferencesIn,
-	        /*[in]*/ [In,  MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCollCOM delReferencesIn,
+	        /*[in]*/ [In,  MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCollCOM newReferencesIn,
+	        /*[in]*/ [In,  MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCollCOM modReferencesIn,
+	        /*[in]*/ [In,  MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCollCOM delReferencesIn,
 	        /*[in]*/ [In,  MarshalAs(UnmanagedType.Interface)] IAnsConfigurationUpdaterCOM brepUpdater,
-	        /*[out]*/     [MarshalAs(UnmanagedType.Interface)] out IAnsModelerReferenceCollCOM modReferencesOut,
-	        /*[out]*/     [MarshalAs(UnmanagedType.Interface)] out IAnsModelerReferenceCollCOM delReferencesOut,
+	        /*[out]*/     [MarshalAs(UnmanagedType.Interface)] out IMelvirenModelerReferenceCollCOM modReferencesOut,
+	        /*[out]*/     [MarshalAs(UnmanagedType.Interface)] out IMelvirenModelerReferenceCollCOM delReferencesOut,
 	        /*[in]*/ [MarshalAs(UnmanagedType.I1), In] bool compareGeom);
 
         /// <summary>
@@ -384,8 +384,8 @@ namespace WelsaFen.Engine.COM
         /// empty array goes with 0.
         /// </summary>
         void UpdateTopoCellInfo(
-	        /*[in]*/  [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM part,
-	        /*[in]*/  [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM topology,
+	        /*[in]*/  [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM part,
+	        /*[in]*/  [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM topology,
 	        /*[in]*/  [In] eABrTopoType eType,
 	        /*[in]*/  [In] uint intArraySize,
 	        /*[in]*/  [In, MarshalAs(UnmanagedType.LPArray)] int[] iArray,
@@ -395,8 +395,8 @@ namespace WelsaFen.Engine.COM
 
 	    //  Create one topology cell
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsModelerReferenceCollCOM CreateTopoCell(
-	        /*[in]*/  [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM part,
+        IMelvirenModelerReferenceCollCOM CreateTopoCell(
+	        /*[in]*/  [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM part,
 	        /*[in]*/  [In] uint refKeySize,
 	        /*[in]*/  [In, MarshalAs(UnmanagedType.LPArray)] byte[] refKey,
 	        /*[in]*/  [In] eABrTopoType eType,
@@ -409,16 +409,16 @@ namespace WelsaFen.Engine.COM
 	    //  Create a TopoFrame
         [return: MarshalAs(UnmanagedType.Interface)]
         IAnsTopoFrame CreateTopoFrame(
-	        /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM part,
-	        /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM parent,
+	        /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM part,
+	        /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM parent,
 	        /*[in]*/ [In] eABrFrameClass classification);
 
 	    //  Create a TopoUse
         [return: MarshalAs(UnmanagedType.Interface)]
         IAnsTopoUse CreateTopoUse(
-	        /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM part,
-	        /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM parent,
-	        /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM child,
+	        /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM part,
+	        /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM parent,
+	        /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM child,
 	        /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsTopoFrame topoFrame,
 	        /*[in]*/ [MarshalAs(UnmanagedType.I1), In] bool orientation,
 	        /*[in]*/ [In] eABrUseClass eClass);
@@ -428,30 +428,30 @@ namespace WelsaFen.Engine.COM
 	    /// correspondence after the copy.
 	    /// </summary>
 	    [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsModelerReferenceCollMapCOM CopyBodiesToPart(
-            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCOM destPart,
-            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCollCOM bodiesToBeCopied);
+        IMelvirenModelerReferenceCollMapCOM CopyBodiesToPart(
+            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCOM destPart,
+            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCollCOM bodiesToBeCopied);
 
         /// <summary>
         /// The deleted bodies come back as a collection of references.
         /// </summary>
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsModelerReferenceCollCOM DeleteBodies(
-            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCollCOM bodiesToBeRemoved);
+        IMelvirenModelerReferenceCollCOM DeleteBodies(
+            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCollCOM bodiesToBeRemoved);
 
         /// <summary>
         /// Each entry in the map groups the topology that is to be shared.
         /// </summary>
         void ShareTopology(
-            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCollMapCOM topologyGroups);
+            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCollMapCOM topologyGroups);
 
         /// <summary>
         /// The result is a nested map that callers use to find the topology produced by unsharing
         /// for each body.
         /// </summary>
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsModelerReferenceMapMapCOM UnShareTopology(
-            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IAnsModelerReferenceCollMapCOM sharedTopoToBodiesToUnShare);
+        IMelvirenModelerReferenceMapMapCOM UnShareTopology(
+            /*[in]*/ [In, MarshalAs(UnmanagedType.Interface)] IMelvirenModelerReferenceCollMapCOM sharedTopoToBodiesToUnShare);
         #endregion
     }
 }

@@ -8,7 +8,7 @@ namespace WelsaFen.ReferenceManager.COM {
     /// below.
     /// </summary>
     [System.Runtime.InteropServices.GuidAttribute("5778e7d4-a2df-44b2-aad4-e77d74ebcf55")]
-    public class AnsModelerReferenceCOMColl : _AnsModelerReferenceCOMCollClass {
+    public class AnsModelerReferenceCOMColl : _MelvirenModelerReferenceCOMCollClass {
         
         /// <summary>
         /// Registering here, in the static constructor, routes every later construction through the

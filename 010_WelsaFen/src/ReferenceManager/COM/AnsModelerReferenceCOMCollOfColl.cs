@@ -8,7 +8,7 @@ namespace WelsaFen.ReferenceManager.COM {
     /// factory callback below.
     /// </summary>
     [System.Runtime.InteropServices.GuidAttribute("1427f266-7189-4760-a389-c316526d6329")]
-    public class AnsModelerReferenceCOMCollOfColl : _AnsModelerReferenceCOMCollOfCollClass {
+    public class AnsModelerReferenceCOMCollOfColl : _MelvirenModelerReferenceCOMCollOfCollClass {
         
         /// <summary>
         /// Registering here, in the static constructor, routes every later construction through the

@@ -8,7 +8,7 @@ namespace WelsaFen.ReferenceManager.COM {
     /// callback below.
     /// </summary>
     [System.Runtime.InteropServices.GuidAttribute("52b62951-b002-4957-870d-5e6a383d2f49")]
-    public class AnsModelerReferenceCollMapCOM : _AnsModelerReferenceCollMapCOMClass {
+    public class AnsModelerReferenceCollMapCOM : _MelvirenModelerReferenceCollMapCOMClass {
         
         /// <summary>
         /// Registering here, in the static constructor, routes every later construction through the

@@ -7,7 +7,7 @@ namespace WelsaFen.ReferenceManager.COM {
     /// Managed wrapper for a reference map, created through the registered factory callback below.
     /// </summary>
     [System.Runtime.InteropServices.GuidAttribute("fec23cd1-6ef1-44ab-be15-2db25a7438d1")]
-    public class AnsModelerReferenceMapCOM : _AnsModelerReferenceMapCOMClass {
+    public class AnsModelerReferenceMapCOM : _MelvirenModelerReferenceMapCOMClass {
         
         /// <summary>
         /// Registering here, in the static constructor, routes every later construction through the

@@ -20,7 +20,7 @@ namespace WelsaFen.Adapter.Configuration.COM {
         /// References to the components directly under this configuration, returned as a COM
         /// collection.
         /// </summary>
-        WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCollCOM ChildComponents {
+        WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCollCOM ChildComponents {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
             get;
@@ -29,7 +29,7 @@ namespace WelsaFen.Adapter.Configuration.COM {
         /// <summary>
         /// Assemblies that belong to this configuration.
         /// </summary>
-        WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCollCOM AssembliesInConfiguration {
+        WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCollCOM AssembliesInConfiguration {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
             get;
@@ -38,7 +38,7 @@ namespace WelsaFen.Adapter.Configuration.COM {
         /// <summary>
         /// Parts that belong to this configuration.
         /// </summary>
-        WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCollCOM PartsInConfiguration {
+        WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCollCOM PartsInConfiguration {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
             get;

@@ -30,6 +30,6 @@ namespace WelsaFen.RollmarkManager.Configuration.COM
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        WelsaFen.ChangeRecord.Part.COM.IAnsPartChangeRecordCollectionCOM GetChangesForPart([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCOM partReference);
+        WelsaFen.ChangeRecord.Part.COM.IAnsPartChangeRecordCollectionCOM GetChangesForPart([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCOM partReference);
     }
 }
