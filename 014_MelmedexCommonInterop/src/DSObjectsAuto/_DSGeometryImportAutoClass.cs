@@ -174,5 +174,14 @@ namespace Melmedex.Common.Interop.DSObjectsAuto
         public virtual extern object AddFigure();
         [return: MarshalAs(UnmanagedType.IDispatch)] [MethodImpl(MethodImplOptions.InternalCall), DispId(0x85)]
         public virtual extern object AddImage();
+        [DispId(10001)]
+        public virtual extern string DisplayName { [return: MarshalAs(UnmanagedType.BStr)] [DispId(10001)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; }
+
+        [DispId(106)]
+        public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl PrototypeIds { [return: MarshalAs(UnmanagedType.Interface)] [DispId(106)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; }
+
+        [DispId(134)]
+        public virtual extern uint ImportFacetQuality { [DispId(134)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; }
+
     }
 }

@@ -76,6 +76,9 @@ namespace Melmedex.Common.Interop.ModelConversion {
         // Clear
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void Clear();
+        [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern IModelPropertyCOM get_ItemById([In]int iModelPropertyId);
+
     }
     
     [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(2)))]

@@ -332,5 +332,8 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		/// Gets the parent ID.
 		/// </summary>
 		public virtual extern uint ParentID { [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        [DispId(56)]
+        public virtual extern int PropertiesCount { [DispId(56)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; }
+
     }
 }

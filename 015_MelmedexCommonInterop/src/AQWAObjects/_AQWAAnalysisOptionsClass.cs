@@ -2014,4 +2014,7 @@ public class _AQWAAnalysisOptionsClass : IAQWAAnalysisOptions, IAQWAObjectCommon
         [DispId(22)]
         get;
     }
+        [DispId(56)]
+        public virtual extern int PropertiesCount { [DispId(56)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; }
+
 }

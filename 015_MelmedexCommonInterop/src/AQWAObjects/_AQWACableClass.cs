@@ -2725,5 +2725,8 @@ namespace Melmedex.Common.Interop.AQWAObjects
 			[MethodImpl(MethodImplOptions.InternalCall)]
 			get;
 		}
+        [DispId(56)]
+        public virtual extern int PropertiesCount { [DispId(56)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; }
+
 	}
 }

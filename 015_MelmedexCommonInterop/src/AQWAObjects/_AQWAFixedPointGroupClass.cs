@@ -167,5 +167,8 @@ namespace Melmedex.Common.Interop.AQWAObjects
 
         [DispId(2)]
         extern string IAQWAObjectCommonHelper.Visibility { [return: MarshalAs(UnmanagedType.BStr)][MethodImpl(MethodImplOptions.InternalCall), DispId(2)] get; [param: In][MethodImpl(MethodImplOptions.InternalCall), DispId(2)] set; }
+        [DispId(56)]
+        public virtual extern int PropertiesCount { [DispId(56)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; }
+
     }
 }

@@ -345,5 +345,8 @@ namespace Melmedex.Common.Interop.AQWAObjects
 			[DispId(22)]
 			get;
 		}
+        [DispId(56)]
+        public virtual extern int PropertiesCount { [DispId(56)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; }
+
 	}
 }

@@ -1799,5 +1799,8 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		}
 
 		#endregion
+        [DispId(56)]
+        public virtual extern int PropertiesCount { [DispId(56)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; }
+
 	}
 }

@@ -735,5 +735,8 @@ namespace Melmedex.Common.Interop.AQWAObjects
         /// shown, so its getter depends on the runtime's default binding for this coclass.
         /// </summary>
         public virtual extern uint ParentID { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        [DispId(56)]
+        public virtual extern int PropertiesCount { [DispId(56)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; }
+
     }
 }

@@ -198,5 +198,8 @@ namespace Melmedex.Common.Interop.AQWAObjects
         /// The identifier is unsigned, matching the type of ID.
         /// </summary>
         public extern virtual uint ParentID { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        [DispId(56)]
+        public virtual extern int PropertiesCount { [DispId(56)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; }
+
     }
 }

@@ -444,5 +444,8 @@ namespace Melmedex.Common.Interop.AQWAObjects
         /// IAQWAObjectCommonHelper as declared here.
         /// </summary>
         public virtual extern uint ParentID {[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get;}
+        [DispId(56)]
+        public virtual extern int PropertiesCount { [DispId(56)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; }
+
     }
 }

@@ -416,5 +416,8 @@ namespace Melmedex.Common.Interop.AQWAObjects {
         /// class's own members, not by a dispatch id from the shared list.
         /// </summary>
         public virtual extern uint ParentID { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        [DispId(56)]
+        public virtual extern int PropertiesCount { [DispId(56)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; }
+
     }
 }

@@ -251,6 +251,9 @@ namespace Melmedex.Common.Interop.DSPartMgr
             [System.Runtime.InteropServices.DispId(23)]
             get;
         }
+        [DispId(20)]
+        public virtual extern IPmAttribute Copy { [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; }
+
     }
 
     /// <summary>

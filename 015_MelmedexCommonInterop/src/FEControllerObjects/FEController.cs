@@ -252,6 +252,9 @@ namespace Melmedex.Common.Interop.FEControllerObjects
         [global::System.Runtime.InteropServices.DispId(12)]
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void RemoveById([global::System.Runtime.InteropServices.In] int lId);
+        [System.Runtime.InteropServices.DispId(10)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void CopyContentsFrom([System.Runtime.InteropServices.In, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] IFEBarPropertiesSet pIFEBarPropertiesSet, [System.Runtime.InteropServices.In] int lMasterUnitSystem, [System.Runtime.InteropServices.In] int lUnitSystem, [System.Runtime.InteropServices.In] ref int barIn, out int barOut);
+
     }
 
     /// <summary>

@@ -201,6 +201,9 @@ namespace Melmedex.Common.Interop.FEControllerObjects {
 		[global::System.Runtime.InteropServices.DispIdAttribute(9)]
 		[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)]
 		public virtual extern IFEJointProperties GetJointPropertiesObj([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.I4)] int lId);
+        [System.Runtime.InteropServices.DispIdAttribute(10)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void CopyContentsFrom([System.Runtime.InteropServices.In()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] IFEJointPropertiesSet pIFEJointPropertiesSet, [System.Runtime.InteropServices.In()] int lMasterUnitSystem, [System.Runtime.InteropServices.In()] int lUnitSystem, [System.Runtime.InteropServices.In()] ref int JointIn, [System.Runtime.InteropServices.Out()] out int JointOut);
+
 	}
 	
 	/// <summary>

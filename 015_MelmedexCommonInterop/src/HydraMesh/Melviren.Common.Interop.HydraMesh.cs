@@ -102,6 +102,169 @@ namespace Melmedex.Common.Interop.HydraMesh
         public virtual extern void AddAttribute([In] ref MeshAttributeInfo piAttributeInfo);
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void RemoveAttribute([In] MeshAttributeIdEnum attrId);
+        [global::System.Runtime.InteropServices.DispIdAttribute(5)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void WriteLogFile([global::System.Runtime.InteropServices.InAttribute, global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.BStr)] string iFileName, [global::System.Runtime.InteropServices.InAttribute] global::Melmedex.Common.Interop.HydraMesh.LogFileTypeEnum eLogType);
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(40)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern global::Melmedex.Common.Interop.HydraMesh.VolumeMeshInfo FillVolMeshInfo();
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(41)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern ulong NumVolElemByType([global::System.Runtime.InteropServices.InAttribute] global::Melmedex.Common.Interop.HydraMesh.VolElemTypeEnum elemType);
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(42)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern ulong NumVolElem();
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(43)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void GetVolElemIdList([global::System.Runtime.InteropServices.InAttribute] global::Melmedex.Common.Interop.HydraMesh.VolElemTypeEnum elemType, [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface), global::System.Runtime.InteropServices.OutAttribute] out global::Melmedex.Common.Interop.HydraMesh.IAnsMINTColl ppElemIdList);
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(44)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern global::Melmedex.Common.Interop.HydraMesh.VolElementInfo GetVolElemInfo([global::System.Runtime.InteropServices.InAttribute] global::Melmedex.Common.Interop.HydraMesh.ElementInfoEnum infoType, [global::System.Runtime.InteropServices.InAttribute] ulong iElemId);
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(45)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void GetVolElemInfoColl([global::System.Runtime.InteropServices.InAttribute] global::Melmedex.Common.Interop.HydraMesh.VolElemTypeEnum elemType, [global::System.Runtime.InteropServices.InAttribute] global::Melmedex.Common.Interop.HydraMesh.ElementInfoEnum infoType, [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface), global::System.Runtime.InteropServices.OutAttribute] out global::Melmedex.Common.Interop.HydraMesh.IVolElemInfoColl ppElemInfoColl);
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(46)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void GetVolElemInfoCollByRef([global::System.Runtime.InteropServices.InAttribute] uint iRefId, [global::System.Runtime.InteropServices.InAttribute] global::Melmedex.Common.Interop.HydraMesh.ElementInfoEnum infoType, [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface), global::System.Runtime.InteropServices.OutAttribute] out global::Melmedex.Common.Interop.HydraMesh.IVolElemInfoColl ppElemInfoColl);
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(47)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void GetVolElemInfoCollByRefColl([global::System.Runtime.InteropServices.InAttribute, global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface)] global::Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl iRefIdColl, [global::System.Runtime.InteropServices.InAttribute] global::Melmedex.Common.Interop.HydraMesh.ElementInfoEnum infoType, [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface), global::System.Runtime.InteropServices.OutAttribute] out global::Melmedex.Common.Interop.HydraMesh.IVolElemInfoColl ppElemInfoColl);
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(48)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void MinMaxVolElemId([global::System.Runtime.InteropServices.OutAttribute] out ulong iMinId, [global::System.Runtime.InteropServices.OutAttribute] out ulong iMaxId);
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(60)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern global::Melmedex.Common.Interop.HydraMesh.FaceMeshInfo FillFaceMeshInfo();
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(61)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern ulong NumFaceElemByType([global::System.Runtime.InteropServices.InAttribute] global::Melmedex.Common.Interop.HydraMesh.FaceElemTypeEnum elemType);
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(62)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern ulong NumFaceElem();
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(63)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void GetFaceElemIdList([global::System.Runtime.InteropServices.InAttribute] global::Melmedex.Common.Interop.HydraMesh.FaceElemTypeEnum elemType, [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface), global::System.Runtime.InteropServices.OutAttribute] out global::Melmedex.Common.Interop.HydraMesh.IAnsMINTColl ppElemIdList);
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(64)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern global::Melmedex.Common.Interop.HydraMesh.FaceElementInfo GetFaceElemInfo([global::System.Runtime.InteropServices.InAttribute] global::Melmedex.Common.Interop.HydraMesh.ElementInfoEnum infoType, [global::System.Runtime.InteropServices.InAttribute] ulong iElemId);
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(66)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void GetFaceElemInfoCollByRef([global::System.Runtime.InteropServices.InAttribute] uint iRefId, [global::System.Runtime.InteropServices.InAttribute] global::Melmedex.Common.Interop.HydraMesh.ElementInfoEnum infoType, [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface), global::System.Runtime.InteropServices.OutAttribute] out global::Melmedex.Common.Interop.HydraMesh.IFaceElemInfoColl ppElemInfoColl);
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(67)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void GetFaceElemInfoCollByRefColl([global::System.Runtime.InteropServices.InAttribute, global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface)] global::Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl iRefIdColl, [global::System.Runtime.InteropServices.InAttribute] global::Melmedex.Common.Interop.HydraMesh.ElementInfoEnum infoType, [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface), global::System.Runtime.InteropServices.OutAttribute] out global::Melmedex.Common.Interop.HydraMesh.IFaceElemInfoColl ppElemInfoColl);
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(68)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void MinMaxFaceElemId([global::System.Runtime.InteropServices.OutAttribute] out ulong iMinId, [global::System.Runtime.InteropServices.OutAttribute] out ulong iMaxId);
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(100)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void Initialize([global::System.Runtime.InteropServices.InAttribute] uint id, [global::System.Runtime.InteropServices.InAttribute, global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface)] global::Melmedex.Common.Interop.HydraMesh.IPrincipalRegionMesh pRegionMesh);
+
+        [global::System.Runtime.InteropServices.DispIdAttribute(101)]
+        public virtual extern global::Melmedex.Common.Interop.HydraMesh.IPrincipalRegionMesh PrincipalRegionMesh { [global::System.Runtime.InteropServices.DispIdAttribute(101)] [return: global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; }
+
+        [DispIdAttribute(5)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void WriteLogFile(
+                    [InAttribute()] [MarshalAsAttribute(UnmanagedType.BStr)] string iFileName, 
+                    [InAttribute()] LogFileTypeEnum eLogType);
+
+        [DispIdAttribute(40)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern VolumeMeshInfo FillVolMeshInfo();
+
+        [DispIdAttribute(41)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern ulong NumVolElemByType(
+                            [InAttribute()] VolElemTypeEnum elemType);
+
+        [DispIdAttribute(42)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern ulong NumVolElem();
+
+        [DispIdAttribute(43)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void GetVolElemIdList(
+                        [InAttribute()] VolElemTypeEnum elemType, 
+                        [OutAttribute()] [MarshalAsAttribute(UnmanagedType.Interface)] out IAnsMINTColl ppElemIdList);
+
+        [DispIdAttribute(44)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern VolElementInfo GetVolElemInfo(
+                                [InAttribute()] ElementInfoEnum infoType, 
+                                [InAttribute()] ulong iElemId);
+
+        [DispIdAttribute(45)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void GetVolElemInfoColl(
+                        [InAttribute()] VolElemTypeEnum elemType, 
+                        [InAttribute()] ElementInfoEnum infoType, 
+                        [OutAttribute()] [MarshalAsAttribute(UnmanagedType.Interface)] out IVolElemInfoColl ppElemInfoColl);
+
+        [DispIdAttribute(46)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void GetVolElemInfoCollByRef(
+                                [InAttribute()] uint iRefId, 
+                                [InAttribute()] ElementInfoEnum infoType, 
+                                [OutAttribute()] [MarshalAsAttribute(UnmanagedType.Interface)] out IVolElemInfoColl ppElemInfoColl);
+
+        [DispIdAttribute(47)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void GetVolElemInfoCollByRefColl(
+                                [InAttribute()] [MarshalAsAttribute(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl iRefIdColl, 
+                                [InAttribute()] ElementInfoEnum infoType, 
+                                [OutAttribute()] [MarshalAsAttribute(UnmanagedType.Interface)] out IVolElemInfoColl ppElemInfoColl);
+
+        [DispIdAttribute(48)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void MinMaxVolElemId(
+                        [OutAttribute()] out ulong iMinId, 
+                        [OutAttribute()] out ulong iMaxId);
+
+        [DispIdAttribute(60)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern FaceMeshInfo FillFaceMeshInfo();
+
+        [DispIdAttribute(61)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern ulong NumFaceElemByType(
+                            [InAttribute()] FaceElemTypeEnum elemType);
+
+        [DispIdAttribute(62)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern ulong NumFaceElem();
+
+        [DispIdAttribute(63)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void GetFaceElemIdList(
+                        [InAttribute()] FaceElemTypeEnum elemType, 
+                        [OutAttribute()] [MarshalAsAttribute(UnmanagedType.Interface)] out IAnsMINTColl ppElemIdList);
+
+        [DispIdAttribute(64)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern FaceElementInfo GetFaceElemInfo(
+                                [InAttribute()] ElementInfoEnum infoType, 
+                                [InAttribute()] ulong iElemId);
+
+        [DispIdAttribute(66)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void GetFaceElemInfoCollByRef(
+                                [InAttribute()] uint iRefId, 
+                                [InAttribute()] ElementInfoEnum infoType, 
+                                [OutAttribute()] [MarshalAsAttribute(UnmanagedType.Interface)] out IFaceElemInfoColl ppElemInfoColl);
+
+        [DispIdAttribute(67)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void GetFaceElemInfoCollByRefColl(
+                                [InAttribute()] [MarshalAsAttribute(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl iRefIdColl, 
+                                [InAttribute()] ElementInfoEnum infoType, 
+                                [OutAttribute()] [MarshalAsAttribute(UnmanagedType.Interface)] out IFaceElemInfoColl ppElemInfoColl);
+
+        [DispIdAttribute(68)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void MinMaxFaceElemId(
+                        [OutAttribute()] out ulong iMinId, 
+                        [OutAttribute()] out ulong iMaxId);
+
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void LinkNode([In] ulong iNodeId);
+
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void LinkNodeByColl([In, MarshalAs(UnmanagedType.Interface)] IAnsMINTColl pNodalIdList);
+
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void UnlinkNode([In] ulong iNodeId);
+
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void UnlinkNodeByColl([In, MarshalAs(UnmanagedType.Interface)] IAnsMINTColl iNodeIdList);
+
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void UnlinkNodeByType([In] NodeTypeEnum nodeType);
+
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void AddAttribute([In] ref _MeshAttributeInfo piAttributeInfo);
+
     }
 
     /// <summary>

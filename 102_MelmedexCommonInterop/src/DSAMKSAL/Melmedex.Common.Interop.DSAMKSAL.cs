@@ -374,6 +374,9 @@ namespace Melmedex.Common.Interop.DSAMKSAL {
 
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void SetFeederType(Melmedex.Common.Interop.DSObjectTypes.AnalysisType type);
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void Solve2([In] [MarshalAs(UnmanagedType.Interface)] ISharedUCharArray input, [MarshalAs(UnmanagedType.Interface)] out ISharedUCharArray output);
+
     }
     
     /// <summary>

@@ -7,7 +7,7 @@ namespace Melmedex.Common.Interop.DSGStream
     /// factory knows for this type.
     /// </summary>
     [Guid("2b406b15-6d43-4b33-b8ef-6dc274cd21a0")]
-    public class DSCameraItf : _DSCameraItfClass
+    public class DSCameraItf : global::Melmedex.Common.Interop.GraphicsDataModel._DSCameraItfClass
     {
         /// <summary>
         /// Registration happens once per type, when the static constructor runs on first use.

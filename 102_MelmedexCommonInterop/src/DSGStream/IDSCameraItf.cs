@@ -101,7 +101,7 @@ namespace Melmedex.Common.Interop.DSGStream
         /// A scene passed here is presumably released through releaseScene.
         /// </summary>
         [DispId(14), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        void useScene([MarshalAs(UnmanagedType.Interface)] IDSSceneItf iScene);
+        void useScene([MarshalAs(UnmanagedType.Interface)] global::Melmedex.Common.Interop.GraphicsDataModel.IDSSceneItf iScene);
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(15)]
         void releaseScene();
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x13)]

@@ -25,9 +25,9 @@ namespace Melmedex.Common.Interop.DSGStream
         [MethodImpl(MethodImplOptions.InternalCall)]
         void setCamera([MarshalAs(UnmanagedType.Interface)] IDSCameraItf pCamera);
         [MethodImpl(MethodImplOptions.InternalCall)]
-        void getScene([MarshalAs(UnmanagedType.Interface)] out IDSSceneItf iScene);
+        void getScene([MarshalAs(UnmanagedType.Interface)] out global::Melmedex.Common.Interop.GraphicsDataModel.IDSSceneItf iScene);
         [MethodImpl(MethodImplOptions.InternalCall)]
-        void setScene([MarshalAs(UnmanagedType.Interface)] IDSSceneItf iScene);
+        void setScene([MarshalAs(UnmanagedType.Interface)] global::Melmedex.Common.Interop.GraphicsDataModel.IDSSceneItf iScene);
         [MethodImpl(MethodImplOptions.InternalCall)]
         void resize_event([In] int cx, [In] int cy);
         [MethodImpl(MethodImplOptions.InternalCall)]

@@ -2302,5 +2302,626 @@ namespace Melmedex.Common.Interop.DSObjectsAuto
             [param: In]
             set;
         }
+        [DispId(40)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void InitializeObjectForTypes([In()] Melmedex.Common.Interop.DSObjectTypes.DSSimulationType eSimulationType, [In()] Melmedex.Common.Interop.DSObjectTypes.DSPhysicsType ePhysicsType, [In()] [MarshalAs(UnmanagedType.BStr)] string bsSolverTargetName, [In()] int bIsRigidDynamic, [In()] int bIsMultiphysics);
+
+        [DispId(215)]
+        public virtual extern bool HasMultipleRpms { [DispId(215)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(215)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(216)]
+        public virtual extern uint NumberOfRpms { [DispId(216)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(216)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(224)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern double get_RpmByRpm([In()] uint ulRpmNumber);
+
+        [DispId(224)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_RpmByRpm([In()] uint ulRpmNumber, [In()] double newVal);
+
+        [DispId(225)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern Melmedex.Common.Interop.DSObjectTypes.DSFrequencySpacingType get_RpmFrequencySpacingTypeByRpm([In()] uint ulRpmNumber);
+
+        [DispId(226)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern double get_RpmFrequencyMinByRpm([In()] uint ulRpmNumber);
+
+        [DispId(226)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_RpmFrequencyMinByRpm([In()] uint ulRpmNumber, [In()] double newVal);
+
+        [DispId(227)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern double get_RpmFrequencyMaxByRpm([In()] uint ulRpmNumber);
+
+        [DispId(227)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_RpmFrequencyMaxByRpm([In()] uint ulRpmNumber, [In()] double newVal);
+
+        [DispId(228)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern int get_RpmFrequencyIntervalsByRpm([In()] uint ulRpmNumber);
+
+        [DispId(228)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_RpmFrequencyIntervalsByRpm([In()] uint ulRpmNumber, [In()] int newVal);
+
+        [DispId(229)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern int get_RpmFrequencyClusterDensityByRpm([In()] uint ulRpmNumber);
+
+        [DispId(229)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_RpmFrequencyClusterDensityByRpm([In()] uint ulRpmNumber, [In()] int newVal);
+
+        [DispId(2002)]
+        public virtual extern bool SymmetricFormulation { [DispId(2002)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(2002)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3242)] [return: MarshalAs(UnmanagedType.Struct)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern object GetPropertyPerStep([In()] uint ulStepNumber, [In()] [MarshalAs(UnmanagedType.BStr)] string propName);
+
+        [DispId(3533)]
+        public virtual extern Melmedex.Common.Interop.DSObjectTypes.DSDampingType DampingDefineBy { [DispId(3533)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3533)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3405)]
+        public virtual extern double ConstantStructuralDampingCoefficient { [DispId(3405)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3405)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(1002)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_CarryOverTimeStepByStep([In()] uint ulStepNumber, [In()] bool newVal);
+
+        [DispId(1003)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_InitialStepsByStep([In()] uint ulStepNumber, [In()] uint newVal);
+
+        [DispId(1004)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_MinimumStepsByStep([In()] uint ulStepNumber, [In()] uint newVal);
+
+        [DispId(1005)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_MaximumStepsByStep([In()] uint ulStepNumber, [In()] uint newVal);
+
+        [DispId(1012)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceForceToleranceByStep([In()] uint ulStepNumber, [In()] Melmedex.Common.Interop.DSObjectTypes.DSConvergenceToleranceType newVal);
+
+        [DispId(1013)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceForceToleranceValue2ByStep([In()] uint ulStepNumber, [In()] double newVal);
+
+        [DispId(1014)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceForceToleranceValueByStep([In()] uint ulStepNumber, [In()] double newVal);
+
+        [DispId(1016)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceForceToleranceMinRefByStep([In()] uint ulStepNumber, [In()] double newVal);
+
+        [DispId(1017)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceMomentToleranceByStep([In()] uint ulStepNumber, [In()] Melmedex.Common.Interop.DSObjectTypes.DSConvergenceToleranceType newVal);
+
+        [DispId(1018)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceMomentToleranceValue2ByStep([In()] uint ulStepNumber, [In()] double newVal);
+
+        [DispId(1019)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceMomentToleranceValueByStep([In()] uint ulStepNumber, [In()] double newVal);
+
+        [DispId(1021)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceMomentToleranceMinRefByStep([In()] uint ulStepNumber, [In()] double newVal);
+
+        [DispId(1022)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceDisplacementToleranceByStep([In()] uint ulStepNumber, [In()] Melmedex.Common.Interop.DSObjectTypes.DSConvergenceToleranceType newVal);
+
+        [DispId(1023)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceDisplacementToleranceValue2ByStep([In()] uint ulStepNumber, [In()] double newVal);
+
+        [DispId(1025)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceDisplacementToleranceValueByStep([In()] uint ulStepNumber, [In()] double newVal);
+
+        [DispId(1027)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceDisplacementToleranceMinRefByStep([In()] uint ulStepNumber, [In()] double newVal);
+
+        [DispId(1028)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceRotationToleranceByStep([In()] uint ulStepNumber, [In()] Melmedex.Common.Interop.DSObjectTypes.DSConvergenceToleranceType newVal);
+
+        [DispId(1029)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceRotationToleranceValue2ByStep([In()] uint ulStepNumber, [In()] double newVal);
+
+        [DispId(1030)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceRotationToleranceValueByStep([In()] uint ulStepNumber, [In()] double newVal);
+
+        [DispId(1031)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceRotationToleranceMinRefByStep([In()] uint ulStepNumber, [In()] double newVal);
+
+        [DispId(1040)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_LineSearchByStep([In()] uint ulStepNumber, [In()] Melmedex.Common.Interop.DSObjectTypes.DSLineSearchType newVal);
+
+        [DispId(1070)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_StabilizationByStep([In()] uint ulStepNumber, [In()] Melmedex.Common.Interop.DSObjectTypes.DSStabilizationType newVal);
+
+        [DispId(1071)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_StabilizationMethodByStep([In()] uint ulStepNumber, [In()] Melmedex.Common.Interop.DSObjectTypes.DSStabilizationMethod newVal);
+
+        [DispId(1072)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_StabilizationEnergyDissipationRatioByStep([In()] uint ulStepNumber, [In()] double newVal);
+
+        [DispId(1073)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_StabilizationDampingFactorByStep([In()] uint ulStepNumber, [In()] double newVal);
+
+        [DispId(1074)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_StabilizationFirstSubstepOptionByStep([In()] uint ulStepNumber, [In()] Melmedex.Common.Interop.DSObjectTypes.DSStabilizationFirstSubstepOption newVal);
+
+        [DispId(1075)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_StabilizationForceLimitByStep([In()] uint ulStepNumber, [In()] double newVal);
+
+        [DispId(1062)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_CalculateResultsAtTimePointsByStep([In()] uint ulStepNumber, [In()] Melmedex.Common.Interop.DSObjectTypes.DSTimePointsOptions newVal);
+
+        [DispId(1063)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_NumberOfEqaullySpacedResultsByStep([In()] uint ulStepNumber, [In()] uint newVal);
+
+        [DispId(2001)]
+        public virtual extern bool CalculateEnergy { [DispId(2001)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(2001)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3243)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void UpdateMaxRestartTimeOnAMStepChanges([In()] uint newVal);
+
+        [DispId(455)]
+        public virtual extern Melmedex.Common.Interop.DSObjectTypes.DSGeneralMiscOption GeneralMiscOption { [DispId(455)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(455)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(456)]
+        public virtual extern bool ExportLayerEndTemperature { [DispId(456)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(456)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(457)]
+        public virtual extern bool ExportRecoaterInterference { [DispId(457)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(457)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(1201)]
+        public virtual extern Melmedex.Common.Interop.DSObjectTypes.DSMeshRestartControlsType MeshRestartControls { [DispId(1201)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; }
+
+        [DispId(3400)]
+        public virtual extern uint MaxNumIntermediateResFiles { [DispId(3400)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3400)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3401)]
+        public virtual extern uint MaxNumIterations { [DispId(3401)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3401)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3402)]
+        public virtual extern double MinNormalizedDensity { [DispId(3402)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3402)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3403)]
+        public virtual extern double ConvergenceAccuracyPercent { [DispId(3403)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3403)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(264)]
+        public virtual extern string LoadCaseIdentifier { [DispId(264)] [return: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(264)] [param: In()] [param: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(290)] [return: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern string GetLoadCaseIdentifierAtStep([In()] uint ulStepNumber);
+
+        [DispId(291)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void SetLoadCaseIdentifierAtStep([In()] uint ulStepNumber, [In()] [MarshalAs(UnmanagedType.BStr)] string newVal);
+
+        [DispId(3420)]
+        public virtual extern Melmedex.Common.Interop.DSObjectTypes.DSTopoNonLinearContact NonLinearContact { [DispId(3420)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3420)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3421)]
+        public virtual extern bool NonLinearContactSelection { [DispId(3421)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3421)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3422)]
+        public virtual extern uint MaxOuterIterations { [DispId(3422)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3422)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3423)]
+        public virtual extern double OuterConvergenceTolerance { [DispId(3423)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3423)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3424)]
+        public virtual extern Melmedex.Common.Interop.DSObjectTypes.DSTopoOptimizationOutputLog OptimizationOutputLog { [DispId(3424)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3424)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3431)]
+        public virtual extern Melmedex.Common.Interop.DSObjectTypes.DSRestartType TopoOptRestartType { [DispId(3431)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3431)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3432)]
+        public virtual extern Melmedex.Common.Interop.DSObjectTypes.DSRestartControlsType TopoOptGenerateRestartPoints { [DispId(3432)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3432)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3433)]
+        public virtual extern uint TopoOptFrequencyRestartsPoints { [DispId(3433)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3433)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3434)]
+        public virtual extern uint TopoOptCurrentRestartPoint { [DispId(3434)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3434)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(520)]
+        public virtual extern Melmedex.Common.Interop.DSObjectTypes.DSScatteredFieldFormulation ScatteredFieldFormulation { [DispId(520)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(520)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(521)]
+        public virtual extern Melmedex.Common.Interop.DSObjectTypes.DSScatteringOutPutType ScatteringOutPutType { [DispId(521)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(521)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(522)]
+        public virtual extern Melmedex.Common.Interop.DSObjectTypes.DSEquivalentSourceSurface EquivalentSourceSurface { [DispId(522)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(522)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3308)]
+        public virtual extern uint NonlinearAdaptivityNumSculptedLayersVal2 { [DispId(3308)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3308)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3309)]
+        public virtual extern double NonlinearAdaptivityGlobalSizeRatioVal2 { [DispId(3309)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3309)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3311)]
+        public virtual extern double NonlinearAdaptivityRemeshingTolerance { [DispId(3311)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3311)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3312)]
+        public virtual extern double NonlinearAdaptivityRemeshingToleranceVal2 { [DispId(3312)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3312)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3302)]
+        public virtual extern Melmedex.Common.Interop.DSObjectTypes.DSNonlinearAdaptivityControlsRefinementAlgorithmType NonlinearAdaptivityRefinementAlgorithm { [DispId(3302)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3302)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3425)]
+        public virtual extern double PowerLawStiff { [DispId(3425)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3425)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3426)]
+        public virtual extern Melmedex.Common.Interop.DSObjectTypes.DSAnalysisSettingsContactSummary ContactSummary { [DispId(3426)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3426)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3427)]
+        public virtual extern Melmedex.Common.Interop.DSObjectTypes.DSAnalysisSettingsAMReferenceTemperatureType AMReferenceTemperatureType { [DispId(3427)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3427)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3228)]
+        public virtual extern double AMReferenceTemperatureValue { [DispId(3228)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3228)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3435)]
+        public virtual extern Melmedex.Common.Interop.DSObjectTypes.DSAnalysisSettingsAMRelaxationTemperatureType AMRelaxationTemperatureType { [DispId(3435)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3435)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3436)]
+        public virtual extern double AMRelaxationTemperatureValue { [DispId(3436)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3436)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3437)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern double GetAMRelaxationTemperatureValue();
+
+        [DispId(3430)]
+        public virtual extern Melmedex.Common.Interop.DSObjectTypes.DSAnalysisSettingsAMCooldownTimeType AMCooldownTimeType { [DispId(3430)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3430)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3231)]
+        public virtual extern double AMCooldownTimeValue { [DispId(3231)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3231)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3429)]
+        public virtual extern int AMLayersToBuild { [DispId(3429)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3429)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3232)]
+        public virtual extern Melmedex.Common.Interop.DSObjectTypes.DSAMProcessStepType AMStepType { [DispId(3232)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3232)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3233)]
+        public virtual extern int AMCooldownNumberOfSteps { [DispId(3233)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3233)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3234)]
+        public virtual extern int AMBuildNumberOfStepsToApplyHeat { [DispId(3234)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3234)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3235)]
+        public virtual extern int AMBuildNumberOfStepsBetweenHeating { [DispId(3235)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3235)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3236)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern Melmedex.Common.Interop.DSObjectTypes.DSAMProcessStepType GetAMStepTypeAtStep([In()] uint ulStepNumber);
+
+        [DispId(3237)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void SetAMStepTypeAtStep([In()] uint ulStepNumber, [In()] Melmedex.Common.Interop.DSObjectTypes.DSAMProcessStepType newVal);
+
+        [DispId(3238)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern int GetAMRemovalIdAtStep([In()] uint ulStepNumber);
+
+        [DispId(3239)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void SetAMRemovalIdAtStep([In()] uint ulStepNumber, [In()] int newVal);
+
+        [DispId(3240)]
+        public virtual extern Melmedex.Common.Interop.DSObjectTypes.DSExclusionParticipantType RegionOfManufacturingConstraint { [DispId(3240)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3240)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3241)]
+        public virtual extern Melmedex.Common.Interop.DSObjectTypes.DSExclusionParticipantType RegionOfMinMemberSize { [DispId(3241)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3241)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(56)]
+        public virtual extern bool EqvDampingFromModal { [DispId(56)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(56)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3406)]
+        public virtual extern double MassFraction { [DispId(3406)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3406)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void setHasMultipleRpms(bool newVal);
+
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void setNumberOfRpms(uint newVal);
+
+        [DispId(217)]
+        public virtual extern uint CurrentRpmNumber { [DispId(217)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; }
+
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void setCurrentRpmNumber(uint newVal);
+
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void Put_CurrentRpmNumber([In()] uint newVal);
+
+        [DispId(218)]
+        public virtual extern double Rpm { [DispId(218)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; }
+
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void setRpm(double newVal);
+
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void Put_Rpm([In()] double newVal);
+
+        [DispId(219)]
+        public virtual extern Melmedex.Common.Interop.DSObjectTypes.DSFrequencySpacingType RpmFrequencySpacingType { [DispId(219)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(219)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(220)]
+        public virtual extern double RpmFrequencyMin { [DispId(220)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(220)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(221)]
+        public virtual extern double RpmFrequencyMax { [DispId(221)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; }
+
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void setRpmFrequencyMax(double newVal);
+
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void Put_RpmFrequencyMax([In()] double newVal);
+
+        [DispId(222)]
+        public virtual extern int RpmFrequencyIntervals { [DispId(222)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; }
+
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void setRpmFrequencyIntervals(int newVal);
+
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void Put_RpmFrequencyIntervals([In()] int newVal);
+
+        [DispId(223)]
+        public virtual extern int RpmFrequencyClusterDensity { [DispId(223)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(223)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(1500)]
+        public virtual extern double RpmMinimumFrequencyMin { [DispId(1500)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; }
+
+        [DispId(1501)]
+        public virtual extern double RpmMaximumFrequencyMax { [DispId(1501)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; }
+
+        [DispId(1502)]
+        public virtual extern int RpmTotalFrequencyIntervals { [DispId(1502)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; }
+
+        [DispId(3407)]
+        public virtual extern bool AcousticsIgnoreDamping { [DispId(3407)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3407)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3408)]
+        public virtual extern double MoveLimit { [DispId(3408)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3408)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3438)]
+        public virtual extern bool MSUPSkipExpansion { [DispId(3438)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3438)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3549)]
+        public virtual extern bool OnDemandModeShapes { [DispId(3549)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3549)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3501)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern bool get_CalculateCurrentDensityByStep([In()] uint ulStepNumber);
+
+        [DispId(3503)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern bool get_CalculateBackStressByStep([In()] uint ulStepNumber);
+
+        [DispId(3505)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern bool get_CalculateSurfaceStressByStep([In()] uint ulStepNumber);
+
+        [DispId(3507)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern bool get_CalculateHeatGenerationRateByStep([In()] uint ulStepNumber);
+
+        [DispId(3509)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern bool get_CalculateElectromagneticNodalForcesByStep([In()] uint ulStepNumber);
+
+        [DispId(3511)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern bool get_CalculateElementContactDataByStep([In()] uint ulStepNumber);
+
+        [DispId(3513)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern bool get_CalculateElementNonlinearDataByStep([In()] uint ulStepNumber);
+
+        [DispId(3500)]
+        public virtual extern bool CalculateCurrentDensity { [DispId(3500)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3500)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3502)]
+        public virtual extern bool CalculateBackStress { [DispId(3502)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3502)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3504)]
+        public virtual extern bool CalculateSurfaceStress { [DispId(3504)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3504)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3506)]
+        public virtual extern bool CalculateHeatGenerationRate { [DispId(3506)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3506)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3508)]
+        public virtual extern bool CalculateElectromagneticNodalForces { [DispId(3508)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3508)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3510)]
+        public virtual extern bool CalculateElementContactData { [DispId(3510)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3510)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3512)]
+        public virtual extern bool CalculateElementNonlinearData { [DispId(3512)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3512)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3439)]
+        public virtual extern Melmedex.Common.Interop.DSObjectTypes.DSExclusionParticipantType RegionOfAMOverhangConstraint { [DispId(3439)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3439)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3319)]
+        public virtual extern Melmedex.Common.Interop.DSObjectTypes.DSNLADControlAggressiveRemeshing NonlinearAdaptivityAggressiveRemeshing { [DispId(3319)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3319)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3499)]
+        public virtual extern Melmedex.Common.Interop.DSObjectTypes.DSResultFileCompressionType ResultFileCompression { [DispId(3499)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; }
+
+        [DispId(3517)]
+        public virtual extern bool InverseSolving { [DispId(3517)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3517)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3518)]
+        public virtual extern uint InverseSolvingEndStep { [DispId(3518)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3518)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3519)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern bool get_UseTimeIntegrationByPhysicsByStep([In()] Melmedex.Common.Interop.DSObjectTypes.DSPhysicsType ePhysicsType, [In()] uint ulStepNumber);
+
+        [DispId(3520)]
+        public virtual extern Melmedex.Common.Interop.DSObjectTypes.DSContactSplitType ContactSplit { [DispId(3520)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3520)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3521)]
+        public virtual extern uint ContactSplitMaxNum { [DispId(3521)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3521)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3522)]
+        public virtual extern bool CalculateElementEulerAngles { [DispId(3522)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3522)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3523)]
+        public virtual extern bool CalculateElementEnergies { [DispId(3523)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3523)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3524)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern double GetAMReferenceTemperatureValue();
+
+        [DispId(3525)]
+        public virtual extern Melmedex.Common.Interop.DSObjectTypes.DSTopoOptimizationDensityFilter TopoOptDensityFilter { [DispId(3525)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3525)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void MigrateTransientNumericalDampingValue();
+
+        [DispId(3526)]
+        public virtual extern Melmedex.Common.Interop.DSObjectTypes.DSTransientApplicationType TransientApplicationType { [DispId(3526)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3526)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3527)]
+        public virtual extern double TransientApplicationUserSpecified { [DispId(3527)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3527)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3528)]
+        public virtual extern bool QuasiStaticOption { [DispId(3528)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3528)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3530)]
+        public virtual extern bool ExportDensityFile { [DispId(3530)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3530)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3536)]
+        public virtual extern Melmedex.Common.Interop.DSObjectTypes.DSTopoOptimizationExportDesignProperties ExportDesignProperties { [DispId(3536)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3536)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3537)]
+        public virtual extern Melmedex.Common.Interop.DSObjectTypes.DSTopoOptimizationExportDesignPropertiesFileFormat ExportDesignPropertiesFileFormat { [DispId(3537)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3537)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3531)]
+        public virtual extern bool EnablesCatCoupling { [DispId(3531)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3531)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3532)]
+        public virtual extern Melmedex.Common.Interop.DSObjectTypes.DSSemiImplicitType SemiImplicit { [DispId(3532)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3532)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void ForceSetRestartItemSelection([In()] uint newVal);
+
+        
+        public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsDoubleColl HarmonicUserForcingFrequencySteps2 { [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; }
+
+        [DispId(1171)]
+        public virtual extern Melmedex.Common.Interop.DSObjectTypes.DSRestartSaveAtLoadStep SaveAtLoadStep { [DispId(1171)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; }
+
+        [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IAnsIntColl GetAffectedSteps();
+
+        [DispId(1032)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceHeatToleranceByStep([In()] uint ulStepNumber, [In()] Melmedex.Common.Interop.DSObjectTypes.DSConvergenceToleranceType newVal);
+
+        [DispId(1033)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceHeatToleranceValue2ByStep([In()] uint ulStepNumber, [In()] double newVal);
+
+        [DispId(1034)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceHeatToleranceValueByStep([In()] uint ulStepNumber, [In()] double newVal);
+
+        [DispId(1035)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceHeatToleranceMinRefByStep([In()] uint ulStepNumber, [In()] double newVal);
+
+        [DispId(1036)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceTemperatureToleranceByStep([In()] uint ulStepNumber, [In()] Melmedex.Common.Interop.DSObjectTypes.DSConvergenceToleranceType newVal);
+
+        [DispId(1037)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceTemperatureToleranceValue2ByStep([In()] uint ulStepNumber, [In()] double newVal);
+
+        [DispId(1038)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceTemperatureToleranceValueByStep([In()] uint ulStepNumber, [In()] double newVal);
+
+        [DispId(1039)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceTemperatureToleranceMinRefByStep([In()] uint ulStepNumber, [In()] double newVal);
+
+        [DispId(3534)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceTemperatureToleranceValueOptionByStep([In()] uint ulStepNumber, [In()] Melmedex.Common.Interop.DSObjectTypes.DSConvergenceToleranceValueOption newVal);
+
+        [DispId(1100)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceVoltageToleranceByStep([In()] uint ulStepNumber, [In()] Melmedex.Common.Interop.DSObjectTypes.DSConvergenceToleranceType newVal);
+
+        [DispId(1101)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceVoltageToleranceValue2ByStep([In()] uint ulStepNumber, [In()] double newVal);
+
+        [DispId(1102)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceVoltageToleranceValueByStep([In()] uint ulStepNumber, [In()] double newVal);
+
+        [DispId(1103)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceVoltageToleranceMinRefByStep([In()] uint ulStepNumber, [In()] double newVal);
+
+        [DispId(1110)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceCurrentToleranceByStep([In()] uint ulStepNumber, [In()] Melmedex.Common.Interop.DSObjectTypes.DSConvergenceToleranceType newVal);
+
+        [DispId(1111)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceCurrentToleranceValue2ByStep([In()] uint ulStepNumber, [In()] double newVal);
+
+        [DispId(1112)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceCurrentToleranceValueByStep([In()] uint ulStepNumber, [In()] double newVal);
+
+        [DispId(1113)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceCurrentToleranceMinRefByStep([In()] uint ulStepNumber, [In()] double newVal);
+
+        [DispId(1123)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceEmagCSGToleranceByStep([In()] uint ulStepNumber, [In()] Melmedex.Common.Interop.DSObjectTypes.DSConvergenceToleranceType newVal);
+
+        [DispId(1124)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceEmagCSGToleranceValue2ByStep([In()] uint ulStepNumber, [In()] double newVal);
+
+        [DispId(1125)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceEmagCSGToleranceValueByStep([In()] uint ulStepNumber, [In()] double newVal);
+
+        [DispId(1126)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceEmagCSGToleranceMinRefByStep([In()] uint ulStepNumber, [In()] double newVal);
+
+        [DispId(1127)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceEmagAMPSToleranceByStep([In()] uint ulStepNumber, [In()] Melmedex.Common.Interop.DSObjectTypes.DSConvergenceToleranceType newVal);
+
+        [DispId(1128)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceEmagAMPSToleranceValue2ByStep([In()] uint ulStepNumber, [In()] double newVal);
+
+        [DispId(1129)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceEmagAMPSToleranceValueByStep([In()] uint ulStepNumber, [In()] double newVal);
+
+        [DispId(1130)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceEmagAMPSToleranceMinRefByStep([In()] uint ulStepNumber, [In()] double newVal);
+
+        [DispId(1006)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_NumberOfSubStepsByStep([In()] uint ulStepNumber, [In()] uint newVal);
+
+        [DispId(1010)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_TimeStepByStep([In()] uint ulStepNumber, [In()] double newVal);
+
+        [DispId(1011)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_UseTimeIntegrationByStep([In()] uint ulStepNumber, [In()] bool newVal);
+
+        [DispId(3519)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_UseTimeIntegrationByPhysicsByStep([In()] Melmedex.Common.Interop.DSObjectTypes.DSPhysicsType ePhysicsType, [In()] uint ulStepNumber, [In()] bool newVal);
+
+        [DispId(3534)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern Melmedex.Common.Interop.DSObjectTypes.DSConvergenceToleranceValueOption get_ConvergenceTemperatureToleranceValueOptionByStep([In()] uint ulStepNumber);
+
+        [DispId(3535)]
+        public virtual extern Melmedex.Common.Interop.DSObjectTypes.DSNLADControlProjectToGeometry NonlinearAdaptivityProjectToGeometry { [DispId(3535)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3535)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(1066)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern bool get_CalculateVelocityByStep([In()] uint ulStepNumber);
+
+        [DispId(1067)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern bool get_CalculateEnergyByStep([In()] uint ulStepNumber);
+
+        [DispId(3538)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern Melmedex.Common.Interop.DSObjectTypes.DSConvergenceToleranceType get_ConvergenceChargeToleranceByStep([In()] uint ulStepNumber);
+
+        [DispId(3539)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern double get_ConvergenceChargeToleranceValue2ByStep([In()] uint ulStepNumber);
+
+        [DispId(3540)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern double get_ConvergenceChargeToleranceValueByStep([In()] uint ulStepNumber);
+
+        [DispId(3541)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern double get_ConvergenceChargeToleranceMinRefByStep([In()] uint ulStepNumber);
+
+        [DispId(3538)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceChargeToleranceByStep([In()] uint ulStepNumber, [In()] Melmedex.Common.Interop.DSObjectTypes.DSConvergenceToleranceType newVal);
+
+        [DispId(3539)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceChargeToleranceValue2ByStep([In()] uint ulStepNumber, [In()] double newVal);
+
+        [DispId(3540)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceChargeToleranceValueByStep([In()] uint ulStepNumber, [In()] double newVal);
+
+        [DispId(3541)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_ConvergenceChargeToleranceMinRefByStep([In()] uint ulStepNumber, [In()] double newVal);
+
+        [DispId(3547)]
+        public virtual extern int CyclicEngineOrder { [DispId(3547)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3547)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3548)]
+        public virtual extern bool CyclicMSUP { [DispId(3548)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3548)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void setCyclicMSUP(bool newVal);
+
+        [DispId(59)]
+        public virtual extern Melmedex.Common.Interop.DSObjectTypes.DSRestartRetainFilesType RestartRetainFiles { [DispId(59)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(59)] [param: In()] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
     }
 }

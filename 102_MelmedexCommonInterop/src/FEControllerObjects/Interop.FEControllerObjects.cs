@@ -29,7 +29,7 @@ namespace Melmedex.Common.Interop.FEControllerObjects
     [global::System.Runtime.InteropServices.GuidAttribute("d3240faa-cb8f-42e9-86b6-f3008c2e226c")]
     [global::System.Runtime.InteropServices.TypeLibTypeAttribute(global::System.Runtime.InteropServices.TypeLibTypeFlags.FCanCreate)]
     [global::System.Runtime.InteropServices.ClassInterfaceAttribute(global::System.Runtime.InteropServices.ClassInterfaceType.None)]
-    public  class _FEForceClass : Melmedex.Common.Interop.FEControllerObjects.IFEForce, Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformPersistence
+    public  class _FEForceClass : Melmedex.Common.Interop.FEControllerObjects.IFEForce, Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformPersistence
     {
         
         /// <summary>
@@ -235,7 +235,7 @@ namespace Melmedex.Common.Interop.FEControllerObjects
     [global::System.Runtime.InteropServices.GuidAttribute("0f0637de-6823-473e-ad97-ef022df8dae2")]
     [global::System.Runtime.InteropServices.TypeLibTypeAttribute(global::System.Runtime.InteropServices.TypeLibTypeFlags.FCanCreate)]
     [global::System.Runtime.InteropServices.ClassInterfaceAttribute(global::System.Runtime.InteropServices.ClassInterfaceType.None)]
-    public  class _FEForcesClass : Melmedex.Common.Interop.FEControllerObjects.IFEForces, Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformPersistence
+    public  class _FEForcesClass : Melmedex.Common.Interop.FEControllerObjects.IFEForces, Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformPersistence
     {
         
         /// <summary>
@@ -349,7 +349,7 @@ namespace Melmedex.Common.Interop.FEControllerObjects
     [global::System.Runtime.InteropServices.GuidAttribute("6616b901-add0-4bc6-b919-5f2ba074fd2a")]
     [global::System.Runtime.InteropServices.TypeLibTypeAttribute(global::System.Runtime.InteropServices.TypeLibTypeFlags.FCanCreate)]
     [global::System.Runtime.InteropServices.ClassInterfaceAttribute(global::System.Runtime.InteropServices.ClassInterfaceType.None)]
-    public  class _FEGeomToBodyMapClass : Melmedex.Common.Interop.FEControllerObjects.IFEGeomToBodyMap, Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformPersistence
+    public  class _FEGeomToBodyMapClass : Melmedex.Common.Interop.FEControllerObjects.IFEGeomToBodyMap, Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformPersistence
     {
         
         [global::System.Runtime.InteropServices.DispIdAttribute(1)]
@@ -435,7 +435,7 @@ namespace Melmedex.Common.Interop.FEControllerObjects
     [global::System.Runtime.InteropServices.GuidAttribute("38bfcb01-e2a0-4fe2-a0d9-332ddbc21cae")]
     [global::System.Runtime.InteropServices.TypeLibTypeAttribute(global::System.Runtime.InteropServices.TypeLibTypeFlags.FCanCreate)]
     [global::System.Runtime.InteropServices.ClassInterfaceAttribute(global::System.Runtime.InteropServices.ClassInterfaceType.None)]
-    public  class _FEGeometricEntityDataClass : Melmedex.Common.Interop.FEControllerObjects.IFEGeometricEntityData, Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformPersistence
+    public  class _FEGeometricEntityDataClass : Melmedex.Common.Interop.FEControllerObjects.IFEGeometricEntityData, Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformPersistence
     {
         
         [global::System.Runtime.InteropServices.DispIdAttribute(1)]
@@ -510,7 +510,7 @@ namespace Melmedex.Common.Interop.FEControllerObjects
     [global::System.Runtime.InteropServices.GuidAttribute("372f4f64-c878-484e-b30c-b62d3fe0b791")]
     [global::System.Runtime.InteropServices.TypeLibTypeAttribute(global::System.Runtime.InteropServices.TypeLibTypeFlags.FCanCreate)]
     [global::System.Runtime.InteropServices.ClassInterfaceAttribute(global::System.Runtime.InteropServices.ClassInterfaceType.None)]
-    public  class _FEGeometricEntityDataCollectionClass : Melmedex.Common.Interop.FEControllerObjects.IFEGeometricEntityDataCollection, Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformPersistence
+    public  class _FEGeometricEntityDataCollectionClass : Melmedex.Common.Interop.FEControllerObjects.IFEGeometricEntityDataCollection, Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformPersistence
     {
         
         [global::System.Runtime.InteropServices.DispIdAttribute(1)]

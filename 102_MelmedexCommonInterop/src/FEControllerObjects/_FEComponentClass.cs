@@ -9,7 +9,7 @@ namespace Melmedex.Common.Interop.FEControllerObjects
     [global::System.Runtime.InteropServices.Guid("0fd2099c-7559-4132-97c8-c3f4e9c7aa73")]
     [global::System.Runtime.InteropServices.ComImport]
     [global::System.Runtime.InteropServices.ClassInterface(global::System.Runtime.InteropServices.ClassInterfaceType.None)]
-    public class _FEComponentClass : IFEComponent, global::Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformPersistence
+    public class _FEComponentClass : IFEComponent, global::Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformPersistence
     {
         [global::System.Runtime.InteropServices.DispId(1)]
         public virtual extern int Id

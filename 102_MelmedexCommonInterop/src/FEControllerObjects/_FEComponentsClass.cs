@@ -8,7 +8,7 @@ namespace Melmedex.Common.Interop.FEControllerObjects
     [global::System.Runtime.InteropServices.Guid("75a142e8-fc84-449c-8ecc-91c395f432b7")]
     [global::System.Runtime.InteropServices.ComImport]
     [global::System.Runtime.InteropServices.ClassInterface(global::System.Runtime.InteropServices.ClassInterfaceType.None)]
-    public class _FEComponentsClass : IFEComponents, global::Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformPersistence
+    public class _FEComponentsClass : IFEComponents, global::Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformPersistence
     {
         [global::System.Runtime.InteropServices.DispId(1)]
         public virtual extern int Count

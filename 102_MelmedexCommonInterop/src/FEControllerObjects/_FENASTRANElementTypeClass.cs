@@ -267,5 +267,8 @@ namespace Melmedex.Common.Interop.FEControllerObjects
 			[param: In, MarshalAs(UnmanagedType.IUnknown)]
 			set;
 		}
+        [DispId(58)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void Init3([In,MarshalAs(UnmanagedType.Interface)] object ansStream, [In] _eAnsStreamType eStreamType);
+
 	}
 }

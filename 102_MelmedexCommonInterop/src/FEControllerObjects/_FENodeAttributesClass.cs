@@ -12,7 +12,7 @@ namespace Melmedex.Common.Interop.FEControllerObjects
 	[Guid("b8b9ec4d-71a1-49f6-8d92-0e4c9b82adf9")]
 	[ClassInterface(ClassInterfaceType.None)]
 	[ComImport]
-	public class _FENodeAttributesClass : IFENodeAttributes, Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformPersistence
+	public class _FENodeAttributesClass : IFENodeAttributes, Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformPersistence
 	{
 		// Methods
 		[MethodImpl(MethodImplOptions.InternalCall)]

@@ -8,7 +8,7 @@ namespace Melmedex.Common.Interop.FEControllerObjects
 	/// Wrapper for a native plot entry that holds indexed data values.
 	/// </summary>
 	[ComImport, ClassInterface(ClassInterfaceType.None), Guid("e5efee71-bb06-4b7d-a3b1-210c1189eda3"), TypeLibType(TypeLibTypeFlags.FCanCreate)]
-	public class _FEPlotClass : IFEPlot, AnsCoreObjects.IAnsMultiplatformPersistence
+	public class _FEPlotClass : IFEPlot, MelvirenCoreObjects.IMelvirenMultiplatformPersistence
 	{
 		[DispId(1)]
 		public virtual extern int Id

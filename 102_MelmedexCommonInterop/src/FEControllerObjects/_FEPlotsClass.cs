@@ -9,7 +9,7 @@ namespace Melmedex.Common.Interop.FEControllerObjects
 	/// RemoveById.
 	/// </summary>
 	[ComImport, ClassInterface(ClassInterfaceType.None), Guid("eb930972-3cfe-4443-ae45-63662b1c5029"), TypeLibType(TypeLibTypeFlags.FCanCreate)]
-	public class _FEPlotsClass : IFEPlots, AnsCoreObjects.IAnsMultiplatformPersistence
+	public class _FEPlotsClass : IFEPlots, MelvirenCoreObjects.IMelvirenMultiplatformPersistence
 	{
 		[DispId(1)]
 		public virtual extern int Count

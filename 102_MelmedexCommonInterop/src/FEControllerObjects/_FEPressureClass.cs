@@ -10,7 +10,7 @@ namespace Melmedex.Common.Interop.FEControllerObjects
 	/// is extern and the runtime forwards each call to the native object.
 	/// </summary>
 	[ComImport, ClassInterface(ClassInterfaceType.None), Guid("4501740a-ab0a-45c0-b342-041e0e23fe7f"), TypeLibType(TypeLibTypeFlags.FCanCreate)]
-	public class _FEPressureClass : IFEPressure, AnsCoreObjects.IAnsMultiplatformPersistence
+	public class _FEPressureClass : IFEPressure, MelvirenCoreObjects.IMelvirenMultiplatformPersistence
 	{
 		/// <summary>
 		/// Dispatch ids must match those the native type publishes. The getter and setter share id

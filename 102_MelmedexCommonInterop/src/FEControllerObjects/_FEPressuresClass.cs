@@ -9,7 +9,7 @@ namespace Melmedex.Common.Interop.FEControllerObjects
 	/// Remove) or by id (get_ItemById, RemoveById).
 	/// </summary>
 	[ComImport, ClassInterface(ClassInterfaceType.None), Guid("92e91572-426d-41ad-ad68-e5f356be4559"), TypeLibType(TypeLibTypeFlags.FCanCreate)]
-	public class _FEPressuresClass : IFEPressures, AnsCoreObjects.IAnsMultiplatformPersistence
+	public class _FEPressuresClass : IFEPressures, MelvirenCoreObjects.IMelvirenMultiplatformPersistence
 	{
 		[DispId(1)]
 		public virtual extern int Count

@@ -9,7 +9,7 @@ namespace Melmedex.Common.Interop.FEControllerObjects
 	/// pressure class Component is an interface.
 	/// </summary>
 	[ComImport, ClassInterface(ClassInterfaceType.None), Guid("c72edb8f-db41-487b-9fde-efbc7505de32"), TypeLibType(TypeLibTypeFlags.FCanCreate)]
-	public class _FEResultClass : IFEResult, AnsCoreObjects.IAnsMultiplatformPersistence
+	public class _FEResultClass : IFEResult, MelvirenCoreObjects.IMelvirenMultiplatformPersistence
 	{
 		[DispId(1)]
 		public virtual extern int Id

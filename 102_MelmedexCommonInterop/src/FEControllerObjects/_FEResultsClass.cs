@@ -8,7 +8,7 @@ namespace Melmedex.Common.Interop.FEControllerObjects
 	/// Wrapper for a native collection of results. It has no positional Remove.
 	/// </summary>
 	[ComImport, ClassInterface(ClassInterfaceType.None), Guid("c7893ecc-5653-4fc9-9743-7692ca93ade1"), TypeLibType(TypeLibTypeFlags.FCanCreate)]
-	public class _FEResultsClass : IFEResults, AnsCoreObjects.IAnsMultiplatformPersistence
+	public class _FEResultsClass : IFEResults, MelvirenCoreObjects.IMelvirenMultiplatformPersistence
 	{
 		[DispId(1)]
 		public virtual extern int Count

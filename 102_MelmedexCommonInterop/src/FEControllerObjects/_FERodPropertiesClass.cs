@@ -9,7 +9,7 @@ namespace Melmedex.Common.Interop.FEControllerObjects
 [System.Runtime.InteropServices.ComImportAttribute()]
 [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FCanCreate)]
 [System.Runtime.InteropServices.GuidAttribute("9C8E7277-503C-4E25-9214-AAB8098531D3")]
-public class _FERodPropertiesClass : IFERodProperties, Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformPersistence {
+public class _FERodPropertiesClass : IFERodProperties, Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformPersistence {
     
     /// <summary>
     /// DispId 1 is shared by the getter and setter, which is how late-bound IDispatch callers reach

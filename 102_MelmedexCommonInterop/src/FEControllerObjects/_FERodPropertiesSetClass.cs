@@ -8,7 +8,7 @@ namespace Melmedex.Common.Interop.FEControllerObjects
 [System.Runtime.InteropServices.ComImportAttribute()]
 [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FCanCreate)]
 [System.Runtime.InteropServices.GuidAttribute("EDB98D9D-E872-4815-A1D3-036A78CF7A72")]
-public class _FERodPropertiesSetClass : IFERodPropertiesSet, Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformPersistence {
+public class _FERodPropertiesSetClass : IFERodPropertiesSet, Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformPersistence {
     
     /// <summary>
     /// Returns a new set holding the members that compare equal to the argument, as judged by the

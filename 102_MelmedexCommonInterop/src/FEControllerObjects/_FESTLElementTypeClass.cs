@@ -308,5 +308,8 @@ public class _FESTLElementTypeClass : IFESTLElementType, Melmedex.Common.Interop
     
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
     public virtual extern void writeLONGS2([System.Runtime.InteropServices.In()] ref int pVal, [System.Runtime.InteropServices.In()] ulong iCount);
+        [DispId(58)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void Init3([In,MarshalAs(UnmanagedType.Interface)] object ansStream, [In] _eAnsStreamType eStreamType);
+
 }
 }

@@ -46,5 +46,11 @@ namespace Melmedex.Common.Interop.FEControllerObjects
             [return: MarshalAs(UnmanagedType.IDispatch)]
             get;
         }
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void Import2([In, MarshalAs(UnmanagedType.Interface)] IFECInputMeshImportInfo pIFECInputMeshImportInfo);
+
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void ImportMaterialsOnly([MarshalAs(UnmanagedType.BStr)] string bsInputFilePath, [MarshalAs(UnmanagedType.BStr)] string bsUnitSystem, [MarshalAs(UnmanagedType.BStr)] string bsOutputFilePath);
+
     }
 }

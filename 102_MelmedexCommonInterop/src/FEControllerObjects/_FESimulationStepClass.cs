@@ -8,7 +8,7 @@ namespace Melmedex.Common.Interop.FEControllerObjects
     /// written to and read back from a stream.
     /// </summary>
     [ComImport, Guid("36afeaac-964a-4d94-bbfe-7d089a8248c0"), TypeLibType(2), ClassInterface((short)0)]
-    public class _FESimulationStepClass : IFESimulationStep, Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformPersistence
+    public class _FESimulationStepClass : IFESimulationStep, Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformPersistence
     {
         /// <summary>
         /// Every accessor carries the same DispId as its property, so late-bound automation

@@ -7,7 +7,7 @@ namespace Melmedex.Common.Interop.FEControllerObjects
     /// Collection of simulation steps, reachable by position or by Id and persisted as a whole.
     /// </summary>
     [ComImport, TypeLibType(2), Guid("78d7bb1d-9d9a-40cc-9f93-7036d2cf4885"), ClassInterface((short)0)]
-    public class _FESimulationStepsClass : IFESimulationSteps, Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformPersistence
+    public class _FESimulationStepsClass : IFESimulationSteps, Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformPersistence
     {
         [DispId(1)]
         public virtual extern int Count

@@ -8,7 +8,7 @@ namespace Melmedex.Common.Interop.FEControllerObjects
     /// stream format.
     /// </summary>
     [ComImport, Guid("9308b843-e014-46cf-af40-d42aae1e3f1c"), TypeLibType(2), ClassInterface((short)0)]
-    public class _FESpotWeldPropertiesClass : IFESpotWeldProperties, Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformPersistence
+    public class _FESpotWeldPropertiesClass : IFESpotWeldProperties, Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformPersistence
     {
         /// <summary>
         /// Both counts are read-only, so the native object alone fills the source and target id

@@ -8,7 +8,7 @@ namespace Melmedex.Common.Interop.FEControllerObjects
     /// get_IndexOf.
     /// </summary>
     [ComImport, Guid("8dcb13aa-7a66-4198-b9ac-c30434689c55"), TypeLibType(2), ClassInterface((short)0)]
-    public class _FESpotWeldPropertiesSetClass : IFESpotWeldPropertiesSet, Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformPersistence
+    public class _FESpotWeldPropertiesSetClass : IFESpotWeldPropertiesSet, Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformPersistence
     {
         [DispId(1)]
         public virtual extern int Count

@@ -8,7 +8,7 @@ namespace Melmedex.Common.Interop.FEControllerObjects
     /// stream format.
     /// </summary>
     [ComImport, ClassInterface((short)0), TypeLibType(2), Guid("b8b1b02a-7cce-4370-a469-c35efbcff0ac")]
-    public class _FESpringPropertiesClass : IFESpringProperties, Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformPersistence
+    public class _FESpringPropertiesClass : IFESpringProperties, Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformPersistence
     {
         [DispId(1)]
         public virtual extern int Id

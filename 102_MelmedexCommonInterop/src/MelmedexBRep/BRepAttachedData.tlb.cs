@@ -300,7 +300,7 @@ namespace Melmedex.Common.Interop.MelmedexBRep
         /// <param name="iSizeDblArray">iSizeDblArray Method Parameter</param>
         /// <param name="dArray">dArray Method Parameter</param>
         [DispIdAttribute(111)]
-        void GetAnaGeomBRepCreatData([InAttribute()] [OutAttribute()] ref Melmedex.Common.Interop.MelmedexBRep.eABrTopoType eType, [InAttribute()] [OutAttribute()] ref int iSizeIntArray, [InAttribute()] ref System.IntPtr iArray, [InAttribute()] [OutAttribute()] ref int iSizeDblArray, [InAttribute()] ref System.IntPtr dArray);
+        void GetAnaGeomBRepCreatData([InAttribute()] [OutAttribute()] ref Melmedex.Common.Interop.MelmedexBRepTypes.eABrTopoType eType, [InAttribute()] [OutAttribute()] ref int iSizeIntArray, [InAttribute()] ref System.IntPtr iArray, [InAttribute()] [OutAttribute()] ref int iSizeDblArray, [InAttribute()] ref System.IntPtr dArray);
         
         /// <summary>
         /// GetNurbsSurfaceData Interface Method
@@ -459,7 +459,7 @@ namespace Melmedex.Common.Interop.MelmedexBRep
         /// SurfaceType Property
         /// </summary>
         [DispIdAttribute(8)]
-        Melmedex.Common.Interop.MelmedexBRep.eABrSurfaceType SurfaceType
+        Melmedex.Common.Interop.MelmedexBRepTypes.eABrSurfaceType SurfaceType
         {
             // The surface kind is the eABrSurfaceType enum. Marshaling carries it as its
             // underlying integer, so a native value with no named member still arrives unchecked.

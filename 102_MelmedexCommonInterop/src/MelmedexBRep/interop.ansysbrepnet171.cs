@@ -457,7 +457,7 @@ namespace Melmedex.Common.Interop.MelmedexBRep
         // Summary:
         //     classification of the loop
         [DispId(5)]
-        eABrFrameClass Classification
+        global::Melmedex.Common.Interop.MelmedexBRepTypes.eABrFrameClass Classification
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [DispId(5)]

@@ -61,14 +61,14 @@ namespace Melmedex.Common.Interop.MelvirenCoreObjects
 	}
 
 	/// <summary>
-	/// This is a creatable COM wrapper whose only member hands out an IMelvirenEnumerator. It does
+	/// This is a creatable COM wrapper whose only member hands out an global::Melmedex.Common.Interop.AnsCoreObjects.IAnsEnumerator. It does
 	/// not implement IEnumerable, so foreach cannot use it directly.
 	/// </summary>
 	[global::System.Runtime.InteropServices.TypeLibTypeAttribute((short)2)]
 	[global::System.Runtime.InteropServices.GuidAttribute("c191fe7d-9c79-480b-acb6-3d3aeb4a34e3")]
 	[global::System.Runtime.InteropServices.ComImportAttribute()]
 	[global::System.Runtime.InteropServices.ClassInterface((short)0)]
-	public class _MelvirenEnumerableClass : IMelvirenEnumerable
+	public class _MelvirenEnumerableClass : global::Melmedex.Common.Interop.AnsCoreObjects.IAnsEnumerable
 	{
 		/// <summary>
 		/// DispId 1 here is an ordinary member, not DISPID_NEWENUM. Callers must drive the returned
@@ -77,7 +77,7 @@ namespace Melmedex.Common.Interop.MelvirenCoreObjects
 		[global::System.Runtime.InteropServices.DispIdAttribute(0x1)]
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
 		[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)]
-		public virtual extern IMelvirenEnumerator GetEnumerator();
+		public virtual extern global::Melmedex.Common.Interop.AnsCoreObjects.IAnsEnumerator GetEnumerator();
 	}
 
 	/// <summary>
@@ -88,7 +88,7 @@ namespace Melmedex.Common.Interop.MelvirenCoreObjects
 	[global::System.Runtime.InteropServices.GuidAttribute("7d518e0d-737c-45ca-8a0b-1e17ed4cece7")]
 	[global::System.Runtime.InteropServices.ComImportAttribute()]
 	[global::System.Runtime.InteropServices.ClassInterface((short)0)]
-	public class _MelvirenEnumeratorClass : IMelvirenEnumerator
+	public class _MelvirenEnumeratorClass : global::Melmedex.Common.Interop.AnsCoreObjects.IAnsEnumerator
 	{
 		/// <summary>
 		/// Call this before the first read of Current.
@@ -122,7 +122,7 @@ namespace Melmedex.Common.Interop.MelvirenCoreObjects
 	[global::System.Runtime.InteropServices.GuidAttribute("9691c7f5-b8ca-40b0-918b-0bb694d126b5")]
 	[global::System.Runtime.InteropServices.ComImportAttribute()]
 	[global::System.Runtime.InteropServices.ClassInterface((short)0)]
-	public class _MelvirenIDispCollClass : IMelvirenIDispColl, global::System.Collections.IEnumerable
+	public class _MelvirenIDispCollClass : global::Melmedex.Common.Interop.AnsCoreObjects.IAnsIDispColl, global::System.Collections.IEnumerable
 	{
 		[global::System.Runtime.InteropServices.DispIdAttribute(0x1)]
 		public virtual extern uint Count
@@ -358,5 +358,17 @@ namespace Melmedex.Common.Interop.MelvirenCoreObjects
 			[param: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.IDispatch)]
 			set;
 		}
+        [DispId(25)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void ImportStyles([In, MarshalAs(UnmanagedType.BStr)] string bsFileName, [In, MarshalAs(UnmanagedType.Interface)] global::Melmedex.Common.Interop.AnsCoreObjects.IAnsDelegate pOverWriteCallback, [In] bool bApply);
+
+        [DispId(28)]
+        public virtual extern string ImportedStyle { [DispId(28)] [return: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(28)] [param: In] [param: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(29)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern void set_LegendStyleDefaultOptions([In] LegendStyleDefaultOptions option, [In] int _value);
+
+        [DispId(29)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        public virtual extern int get_LegendStyleDefaultOptions([In] LegendStyleDefaultOptions option);
+
 	}
 }

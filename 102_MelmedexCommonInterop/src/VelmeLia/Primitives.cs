@@ -55,7 +55,7 @@ namespace Melmedex.Common.Interop.VelmeLia
 
 
     [Guid("58ca1a2d-df03-47fa-b26c-631f66a3360d")]
-    public class AnsBC : _AnsBCClass
+    public class AnsBC : global::Melmedex.Common.Interop.CAERepObjects._AnsBCClass
     {
         /// <summary>
         /// Same static-constructor-only rule as AnsConnection.

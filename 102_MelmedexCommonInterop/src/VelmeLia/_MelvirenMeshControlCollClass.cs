@@ -14,7 +14,7 @@ namespace Melmedex.Common.Interop.VelmeLia
 	[Guid("8D1877BC-F493-48F4-9236-82CC461489BC")]
 	[TypeLibType(2)]
 	[ClassInterface(ClassInterfaceType.None)]
-	public class _MelvirenMeshControlCollClass : IMelvirenMeshControlColl
+	public class _MelvirenMeshControlCollClass : IAnsMeshControlColl
 	{
 		[DispId(1)]
 		public virtual extern int Count
@@ -27,15 +27,15 @@ namespace Melmedex.Common.Interop.VelmeLia
 		[DispId(2)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[return: MarshalAs(UnmanagedType.Interface)]
-		public virtual extern IMelvirenMeshControl get_Item([In] int lNum);
+		public virtual extern IAnsMeshControl get_Item([In] int lNum);
 
 		[DispId(3)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		public virtual extern void Add([In][MarshalAs(UnmanagedType.Interface)] IMelvirenMeshControl piControl);
+		public virtual extern void Add([In][MarshalAs(UnmanagedType.Interface)] IAnsMeshControl piControl);
 
 		[DispId(4)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		public virtual extern void Remove([In][MarshalAs(UnmanagedType.Interface)] IMelvirenMeshControl piControl);
+		public virtual extern void Remove([In][MarshalAs(UnmanagedType.Interface)] IAnsMeshControl piControl);
 
 		[DispId(5)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
@@ -61,7 +61,7 @@ namespace Melmedex.Common.Interop.VelmeLia
 
 		[DispId(10)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		public virtual extern void Copy([In][MarshalAs(UnmanagedType.Interface)] IMelvirenMeshControlColl piColl);
+		public virtual extern void Copy([In][MarshalAs(UnmanagedType.Interface)] IAnsMeshControlColl piColl);
 
 		/// <summary>
 		/// Kept as a separate entry point from Copy; the difference between the two lives in the
@@ -69,15 +69,15 @@ namespace Melmedex.Common.Interop.VelmeLia
 		/// </summary>
 		[DispId(11)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		public virtual extern void ShallowCopy([In][MarshalAs(UnmanagedType.Interface)] IMelvirenMeshControlColl piColl);
+		public virtual extern void ShallowCopy([In][MarshalAs(UnmanagedType.Interface)] IAnsMeshControlColl piColl);
 
 		[DispId(12)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		public virtual extern _eControlCollCompare Compare([In][MarshalAs(UnmanagedType.Interface)] IMelvirenMeshControlColl piColl);
+		public virtual extern _eControlCollCompare Compare([In][MarshalAs(UnmanagedType.Interface)] IAnsMeshControlColl piColl);
 
 		[DispId(13)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		public virtual extern int Contains([In][MarshalAs(UnmanagedType.Interface)] IMelvirenMeshControl piControl);
+		public virtual extern int Contains([In][MarshalAs(UnmanagedType.Interface)] IAnsMeshControl piControl);
 
 		/// <summary>
 		/// Returns an int rather than bool, following COM's convention of integer flags.
@@ -94,7 +94,7 @@ namespace Melmedex.Common.Interop.VelmeLia
 		[DispId(16)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[return: MarshalAs(UnmanagedType.Interface)]
-		public virtual extern IMelvirenMeshControl CreateNewControl();
+		public virtual extern IAnsMeshControl CreateNewControl();
 
 		[DispId(17)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
@@ -114,7 +114,7 @@ namespace Melmedex.Common.Interop.VelmeLia
 		[DispId(19)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[return: MarshalAs(UnmanagedType.Interface)]
-		public virtual extern IMelvirenMeshControl get_EnabledItem([In] int lNum);
+		public virtual extern IAnsMeshControl get_EnabledItem([In] int lNum);
 
 		[DispId(20)]
 		[MethodImpl(MethodImplOptions.InternalCall)]

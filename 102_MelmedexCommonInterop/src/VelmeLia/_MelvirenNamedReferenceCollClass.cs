@@ -14,7 +14,7 @@ namespace Melmedex.Common.Interop.VelmeLia
 	[Guid("D03C163D-359F-45A5-AC04-1C9B0EF6699C")]
 	[ClassInterface(ClassInterfaceType.None)]
 	[TypeLibType(2)]
-	public class _MelvirenNamedReferenceCollClass : IMelvirenNamedReferenceColl, IMelvirenReferenceColl, IEnumerable
+	public class _MelvirenNamedReferenceCollClass : IAnsNamedReferenceColl, global::Melmedex.Common.Interop.AnsCoreObjects.IAnsReferenceColl, IEnumerable
 	{
 		[DispId(1)]
 		public virtual extern uint Count
@@ -26,14 +26,14 @@ namespace Melmedex.Common.Interop.VelmeLia
 
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(2)]
-		public virtual extern void AddReference([MarshalAs(UnmanagedType.Interface)] IMelvirenReference piReference);
+		public virtual extern void AddReference([MarshalAs(UnmanagedType.Interface)] global::Melmedex.Common.Interop.AnsCoreObjects.IAnsReference piReference);
 
 		/// <summary>
 		/// DispId 0 marks this as the default member, so late-bound callers can index the
 		/// collection directly.
 		/// </summary>
 		[DispId(0)]
-		public virtual extern IMelvirenReference this[[In] uint lNum]
+		public virtual extern global::Melmedex.Common.Interop.AnsCoreObjects.IAnsReference this[[In] uint lNum]
 		{
 			[MethodImpl(MethodImplOptions.InternalCall)]
 			[DispId(0)]
@@ -53,7 +53,7 @@ namespace Melmedex.Common.Interop.VelmeLia
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(3)]
 		[return: MarshalAs(UnmanagedType.Interface)]
-		public virtual extern IMelvirenReferenceColl Clone();
+		public virtual extern global::Melmedex.Common.Interop.AnsCoreObjects.IAnsReferenceColl Clone();
 
 		[DispId(4)]
 		public virtual extern string Name
@@ -83,6 +83,6 @@ namespace Melmedex.Common.Interop.VelmeLia
 
 		[DispId(6)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		public virtual extern void InitFromMelvirenReferenceColl([In][MarshalAs(UnmanagedType.Interface)] IMelvirenReferenceColl piRefColl, [In][MarshalAs(UnmanagedType.BStr)] string bsName, [In] _eNamedReferenceCollSource val);
+		public virtual extern void InitFromMelvirenReferenceColl([In][MarshalAs(UnmanagedType.Interface)] global::Melmedex.Common.Interop.AnsCoreObjects.IAnsReferenceColl piRefColl, [In][MarshalAs(UnmanagedType.BStr)] string bsName, [In] _eNamedReferenceCollSource val);
 	}
 }

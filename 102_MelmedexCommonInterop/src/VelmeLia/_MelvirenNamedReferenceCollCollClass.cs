@@ -12,7 +12,7 @@ namespace Melmedex.Common.Interop.VelmeLia
 	[Guid("8A1A41EB-E496-42E8-8322-E6A249054B82")]
 	[TypeLibType(2)]
 	[ClassInterface(ClassInterfaceType.None)]
-	public class _MelvirenNamedReferenceCollCollClass : IMelvirenNamedReferenceCollColl, IEnumerable
+	public class _MelvirenNamedReferenceCollCollClass : IAnsNamedReferenceCollColl, IEnumerable
 	{
 		[DispId(1)]
 		public virtual extern uint Count
@@ -24,13 +24,13 @@ namespace Melmedex.Common.Interop.VelmeLia
 
 		[DispId(2)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		public virtual extern void AddNamedReferenceColl([MarshalAs(UnmanagedType.Interface)] IMelvirenNamedReferenceColl piReferenceColl);
+		public virtual extern void AddNamedReferenceColl([MarshalAs(UnmanagedType.Interface)] IAnsNamedReferenceColl piReferenceColl);
 
 		/// <summary>
 		/// Default member with a uint index, so negative indices cannot be passed.
 		/// </summary>
 		[DispId(0)]
-		public virtual extern IMelvirenNamedReferenceColl this[[In] uint lNum]
+		public virtual extern IAnsNamedReferenceColl this[[In] uint lNum]
 		{
 			[MethodImpl(MethodImplOptions.InternalCall)]
 			[DispId(0)]

@@ -11,7 +11,7 @@ namespace Melmedex.Common.Interop.VelmeLia
 	[Guid("A7951CC1-6B5D-48a4-B6AE-60613A60031E")]
 	[TypeLibType(TypeLibTypeFlags.FCanCreate)]
 	[ClassInterface(ClassInterfaceType.None)]
-	public class _MelvirenObjectFactoryClass : IMelvirenObjectFactory
+	public class _MelvirenObjectFactoryClass : IAnsObjectFactory
 	{
 		[DispId(1)]
 		[MethodImpl(MethodImplOptions.InternalCall)]

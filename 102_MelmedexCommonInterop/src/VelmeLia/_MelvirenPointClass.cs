@@ -12,7 +12,7 @@ namespace Melmedex.Common.Interop.VelmeLia
 	[TypeLibType(2)]
 	[Guid("90B4969C-60F8-4701-83C2-E203F3ABA5E9")]
 	[ClassInterface(ClassInterfaceType.None)]
-	public class _MelvirenPointClass : IMelvirenPoint
+	public class _MelvirenPointClass : IAnsPoint
 	{
 		[DispId(1)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
@@ -24,7 +24,7 @@ namespace Melmedex.Common.Interop.VelmeLia
 
 		[DispId(3)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		public virtual extern void Copy([In][MarshalAs(UnmanagedType.Interface)] IMelvirenPoint pDisp);
+		public virtual extern void Copy([In][MarshalAs(UnmanagedType.Interface)] IAnsPoint pDisp);
 
 		[DispId(4)]
 		[MethodImpl(MethodImplOptions.InternalCall)]

@@ -13,7 +13,7 @@ namespace Melmedex.Common.Interop.VelmeLia
 	[Guid("270ED310-4A89-4586-A988-19E7B9F9731B")]
 	[TypeLibType(2)]
 	[ClassInterface(ClassInterfaceType.None)]
-	public class _MelvirenSymmetryClass : IMelvirenSymmetry
+	public class _MelvirenSymmetryClass : IAnsSymmetry
 	{
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[DispId(1)]
@@ -28,7 +28,7 @@ namespace Melmedex.Common.Interop.VelmeLia
 		[DispId(3)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[return: MarshalAs(UnmanagedType.Interface)]
-		public virtual extern IMelvirenTopoListPairCollection GetTopoPairs();
+		public virtual extern IAnsTopoListPairCollection GetTopoPairs();
 
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(4)]

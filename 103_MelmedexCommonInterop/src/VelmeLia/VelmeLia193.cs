@@ -228,7 +228,7 @@ namespace Melmedex.Common.Interop.VelmeLia
     /// The point wrapper is also activated through the callback registered below.
     /// </summary>
     [global::System.Runtime.InteropServices.Guid("90b4969c-60f8-4701-83c2-e203f3aba5e9")]
-    public class AnsPoint : _AnsPointClass
+    public class AnsPoint : _MelvirenPointClass
     {
         static AnsPoint()
         {

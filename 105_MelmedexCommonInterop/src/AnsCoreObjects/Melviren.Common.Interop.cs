@@ -34,7 +34,7 @@ namespace Melmedex.Common.Interop.AnsCoreObjects {
     }
 
     [DispId(4)]
-    _eProximityGrouping EntityGrouping {
+    global::Melmedex.Common.Interop.ProximityDetection._eProximityGrouping EntityGrouping {
       [DispId(4)]
       [MethodImpl(MethodImplOptions.InternalCall)]
       get;

@@ -266,7 +266,7 @@ namespace Melmedex.Common.Interop.AnsCoreObjects
     [Guid("4e8aad33-036c-4aa6-a3c4-5f656fdb5680")]
     [ComImport()]
     [ClassInterface(ClassInterfaceType.None)]
-    public class _AnsLegendStyleManagerClass : IAnsLegendStyleManager
+    public class _AnsLegendStyleManagerClass : global::Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenLegendStyleManager
     {
         /// <summary>
         /// Method Remove for the coclass _AnsLegendStyleManagerClass.
@@ -316,7 +316,7 @@ namespace Melmedex.Common.Interop.AnsCoreObjects
         /// </summary>
         [DispId(6)]
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void ApplyRule([In()] [MarshalAs(UnmanagedType.Interface)] IAnsLegendTarget pTarget);
+        public virtual extern void ApplyRule([In()] [MarshalAs(UnmanagedType.Interface)] global::Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenLegendTarget pTarget);
 
         /// <summary>
         /// Get Method for property DefaultStyle of the coclass _AnsLegendStyleManagerClass.
@@ -402,7 +402,7 @@ namespace Melmedex.Common.Interop.AnsCoreObjects
         /// </summary>
         [DispId(23)]
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void ResetStyle([In()] [MarshalAs(UnmanagedType.Interface)] IAnsLegendTarget pTarget, [In()] bool bFull);
+        public virtual extern void ResetStyle([In()] [MarshalAs(UnmanagedType.Interface)] global::Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenLegendTarget pTarget, [In()] bool bFull);
 
         /// <summary>
         /// Get Method for property OnStyleDeleted of the coclass _AnsLegendStyleManagerClass.

@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.AQWAObjects
+{
+    public enum KAQWAExtMeshControlType
+    {
+    }
+}

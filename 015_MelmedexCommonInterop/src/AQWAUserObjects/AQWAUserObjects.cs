@@ -1,0 +1,4 @@
+// The Melmedex.Common.Interop.AQWAUserObjects namespace that the interop files name in a using directive: nothing of it is used here.
+namespace Melmedex.Common.Interop.AQWAUserObjects
+{
+}

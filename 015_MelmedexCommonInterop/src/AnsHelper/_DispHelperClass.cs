@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.AnsHelper
+{
+    public class _DispHelperClass
+    {
+    }
+}

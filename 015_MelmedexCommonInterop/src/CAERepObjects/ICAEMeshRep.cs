@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.CAERepObjects
+{
+    public interface ICAEMeshRep
+    {
+    }
+}

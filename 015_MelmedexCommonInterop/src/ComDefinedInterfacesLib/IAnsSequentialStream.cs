@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.ComDefinedInterfacesLib
+{
+    public interface IAnsSequentialStream
+    {
+    }
+}

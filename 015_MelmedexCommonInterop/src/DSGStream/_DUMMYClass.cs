@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.DSGStream
+{
+    public class _DUMMYClass
+    {
+    }
+}

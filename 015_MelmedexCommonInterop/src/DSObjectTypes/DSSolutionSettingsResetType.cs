@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.DSObjectTypes
+{
+    public enum DSSolutionSettingsResetType
+    {
+    }
+}

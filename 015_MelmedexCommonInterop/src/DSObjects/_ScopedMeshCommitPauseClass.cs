@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.DSObjects
+{
+    public class _ScopedMeshCommitPauseClass
+    {
+    }
+}

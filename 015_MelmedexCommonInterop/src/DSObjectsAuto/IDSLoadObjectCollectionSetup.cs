@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.DSObjectsAuto
+{
+    public interface IDSLoadObjectCollectionSetup
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.DSPartMgr
+{
+    public interface IPmPlane
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.DSWBApplet
+{
+    public interface IDSAlbionSimAddinCaller
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.DesignAssessmentAssembly
+{
+    public class _ControllerClass
+    {
+    }
+}

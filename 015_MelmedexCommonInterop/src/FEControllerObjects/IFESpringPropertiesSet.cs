@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.FEControllerObjects
+{
+    public interface IFESpringPropertiesSet
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Melmedex
+{
+    public enum ComponentSystem
+    {
+        Interop,
+    }
+}

@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.MeshingController
+{
+    public interface IFractureMeshingController
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.ParameterManager
+{
+    public class _DistributionManagerItfClass
+    {
+    }
+}

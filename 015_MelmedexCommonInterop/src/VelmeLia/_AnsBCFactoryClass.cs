@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.VelmeLia
+{
+    public class _AnsBCFactoryClass
+    {
+    }
+}

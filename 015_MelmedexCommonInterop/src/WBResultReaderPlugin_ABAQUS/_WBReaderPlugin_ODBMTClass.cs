@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.WBResultReaderPlugin_ABAQUS
+{
+    public class _WBReaderPlugin_ODBMTClass
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.WBStartPage
+{
+    public class _WBProjectClass
+    {
+    }
+}

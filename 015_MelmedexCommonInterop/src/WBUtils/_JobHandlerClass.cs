@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.WBUtils
+{
+    public class _JobHandlerClass
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.ansBMAddIn
+{
+    public class _BMEventsClass
+    {
+    }
+}
