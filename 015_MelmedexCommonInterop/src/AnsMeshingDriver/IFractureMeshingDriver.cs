@@ -9,7 +9,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
     /// in base order.
     /// </summary>
     [ComImport, InterfaceType(ComInterfaceType.InterfaceIsDual), Guid("296982b9-40c5-49c1-bc9b-83768a208625")]
-    public interface IFractureMeshingDriver : IAnsMeshingDriver
+    public interface IFractureMeshingDriver : global::Melmedex.Common.Interop.MelvirenMeshingDriver.IMelvirenMeshingDriver
     {
         /// <summary>
         /// DispIds here restart at 1 and belong to this interface's dispatch table, not to
@@ -62,7 +62,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
         [MethodImpl(MethodImplOptions.InternalCall), DispId(21)]
         void SetLoggingOptions([In] _LogLevelOption iLoggingLevel, [In] _LogModeOption iLoggingMode, [In, MarshalAs(UnmanagedType.BStr)] string iLoggingDir);
         [DispId(22)]
-        IAssemblyDisplayMeshModProvider DisplayMeshModProvider { [MethodImpl(MethodImplOptions.InternalCall), DispId(22)] [return: MarshalAs(UnmanagedType.Interface)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(22)] [param: In, MarshalAs(UnmanagedType.Interface)] set; }
+        global::Melmedex.Common.Interop.MelvirenMeshingDriver.IAssemblyDisplayMeshModProvider DisplayMeshModProvider { [MethodImpl(MethodImplOptions.InternalCall), DispId(22)] [return: MarshalAs(UnmanagedType.Interface)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(22)] [param: In, MarshalAs(UnmanagedType.Interface)] set; }
         [DispId(23)]
         IMeshMessageTranslationService TranslationService { [MethodImpl(MethodImplOptions.InternalCall), DispId(23)] [return: MarshalAs(UnmanagedType.Interface)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(23)] [param: In, MarshalAs(UnmanagedType.Interface)] set; }
         [DispId(24)]

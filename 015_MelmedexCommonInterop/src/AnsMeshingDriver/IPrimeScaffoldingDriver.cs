@@ -11,7 +11,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
     /// type library.
     /// </summary>
     [ComImport, Guid("E50B6BBD-2443-4C8A-9BC0-E23499F0C7EC"), InterfaceType(ComInterfaceType.InterfaceIsDual)]
-    public interface IPrimeScaffoldingDriver : IAnsMeshingDriver
+    public interface IPrimeScaffoldingDriver : global::Melmedex.Common.Interop.MelvirenMeshingDriver.IMelvirenMeshingDriver
     {
         /// <summary>
         /// Every member is redeclared with "new" because a COM interface in .NET does not inherit
@@ -90,7 +90,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
         new void SetLoggingOptions([In] _LogLevelOption iLoggingLevel, [In] _LogModeOption iLoggingMode, [MarshalAs(UnmanagedType.BStr), In] string iLoggingDir);
 
         [DispId(0x16)]
-        new IAssemblyDisplayMeshModProvider DisplayMeshModProvider { [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(0x16)] get; [param: In, MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(0x16)] set; }
+        new global::Melmedex.Common.Interop.MelvirenMeshingDriver.IAssemblyDisplayMeshModProvider DisplayMeshModProvider { [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(0x16)] get; [param: In, MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(0x16)] set; }
 
         [DispId(0x17)]
         new IMeshMessageTranslationService TranslationService { [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(0x17)] get; [param: In, MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(0x17)] set; }

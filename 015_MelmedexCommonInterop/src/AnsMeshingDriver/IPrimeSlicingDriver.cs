@@ -10,7 +10,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver {
     [Guid("b956bff6-eeea-4bea-a8ac-84d93cf35abe")]
     [InterfaceType(ComInterfaceType.InterfaceIsDual)]
     [ComImport()]
-    public interface IPrimeSlicingDriver : IAnsMeshingDriver
+    public interface IPrimeSlicingDriver : global::Melmedex.Common.Interop.MelvirenMeshingDriver.IMelvirenMeshingDriver
     {
         /// <summary>
         /// Inherited members are redeclared with "new" so their vtable slots keep the base
@@ -172,7 +172,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver {
         new void SetLoggingOptions([In()] _LogLevelOption iLoggingLevel, [In()] _LogModeOption iLoggingMode, [In()] [MarshalAs(UnmanagedType.BStr)] string iLoggingDir);
         
         [DispId(22)]
-        new IAssemblyDisplayMeshModProvider DisplayMeshModProvider {
+        new global::Melmedex.Common.Interop.MelvirenMeshingDriver.IAssemblyDisplayMeshModProvider DisplayMeshModProvider {
             [DispId(22)]
             [return: MarshalAs(UnmanagedType.Interface)]
             get;

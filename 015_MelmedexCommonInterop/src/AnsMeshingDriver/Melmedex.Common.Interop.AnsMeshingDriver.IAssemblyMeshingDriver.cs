@@ -14,7 +14,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
     [ComImport]
     [Guid("C3EDED61-E4A5-4A79-A1AB-385A6B850D32")]
     [InterfaceType(ComInterfaceType.InterfaceIsDual)]
-    public interface IAssemblyMeshingDriver : IAnsMeshingDriver
+    public interface IAssemblyMeshingDriver : global::Melmedex.Common.Interop.MelvirenMeshingDriver.IMelvirenMeshingDriver
     {
         #region IAssemblyMeshingDriver Members
 
@@ -252,7 +252,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
         void SetLoggingOptions([In] _LogLevelOption iLoggingLevel, [In] _LogModeOption iLoggingMode, [In] [MarshalAs(UnmanagedType.BStr)] string iLoggingDir);
 
         [DispId(22)]
-        IAssemblyDisplayMeshModProvider DisplayMeshModProvider
+        global::Melmedex.Common.Interop.MelvirenMeshingDriver.IAssemblyDisplayMeshModProvider DisplayMeshModProvider
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [DispId(22)]

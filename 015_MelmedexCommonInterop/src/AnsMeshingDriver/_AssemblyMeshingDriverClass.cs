@@ -10,11 +10,11 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
     /// native object through the COM activation of this Guid, and every member forwards to it. The
     /// Guid must match the native registration, or creation fails with a COMException. With
     /// ClassInterfaceType.None, no class interface is generated, so callers reach members through
-    /// IAssemblyMeshingDriver or IAnsMeshingDriver.
+    /// IAssemblyMeshingDriver or global::Melmedex.Common.Interop.MelvirenMeshingDriver.IMelvirenMeshingDriver.
     /// </summary>
     [Guid("1F14A0B4-97E1-4E25-8B4D-893314102604"), TypeLibType(TypeLibTypeFlags.FCanCreate), ClassInterface(ClassInterfaceType.None)]
     [ComImport]
-    public class _AssemblyMeshingDriverClass : IAssemblyMeshingDriver, IAnsMeshingDriver
+    public class _AssemblyMeshingDriverClass : IAssemblyMeshingDriver, global::Melmedex.Common.Interop.MelvirenMeshingDriver.IMelvirenMeshingDriver
     {
         /// <summary>
         /// The DispId on each member must equal the dispatch id in the native type library.
@@ -108,7 +108,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
         [MethodImpl(MethodImplOptions.InternalCall), DispId(21)]
         public virtual extern void SetLoggingOptions([In] _LogLevelOption iLoggingLevel, [In] _LogModeOption iLoggingMode, [In, MarshalAs(UnmanagedType.BStr)] string iLoggingDir);
         [DispId(22)]
-        public virtual extern IAssemblyDisplayMeshModProvider DisplayMeshModProvider { [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(22)] get; [param: In, MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(22)] set; }
+        public virtual extern global::Melmedex.Common.Interop.MelvirenMeshingDriver.IAssemblyDisplayMeshModProvider DisplayMeshModProvider { [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(22)] get; [param: In, MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(22)] set; }
         [DispId(23)]
         public virtual extern IMeshMessageTranslationService TranslationService { [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(23)] get; [param: In, MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall), DispId(23)] set; }
         [DispId(24)]

@@ -6,7 +6,7 @@ using Melmedex.Common.Interop.VelmeLia;
 namespace Melmedex.Common.Interop.AnsMeshingDriver
 {
 	/// <summary>
-	/// COM coclass exposing both IFractureMeshingDriver and IAnsMeshingDriver; member order and
+	/// COM coclass exposing both IFractureMeshingDriver and global::Melmedex.Common.Interop.MelvirenMeshingDriver.IMelvirenMeshingDriver; member order and
 	/// DispIds must match the native type library.
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.None)]
@@ -15,7 +15,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
 	[Guid("1256A274-CA7D-4B14-AF13-95AA837DE7FA")]
 	public class _FractureMeshingDriverClass :
 		IFractureMeshingDriver,
-		IAnsMeshingDriver
+		global::Melmedex.Common.Interop.MelvirenMeshingDriver.IMelvirenMeshingDriver
 	{
 		/// <summary>
 		/// DispIds 1 to 24 belong to the shared driver surface, 42 to 45 to fracture-specific
@@ -137,7 +137,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
         /// Provider for display-mesh modifications at assembly level.
         /// </summary>
         [DispId(22)]
-		public virtual extern IAssemblyDisplayMeshModProvider DisplayMeshModProvider { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; [MethodImpl(MethodImplOptions.InternalCall)] [param: In, MarshalAs(UnmanagedType.Interface)] set; }
+		public virtual extern global::Melmedex.Common.Interop.MelvirenMeshingDriver.IAssemblyDisplayMeshModProvider DisplayMeshModProvider { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; [MethodImpl(MethodImplOptions.InternalCall)] [param: In, MarshalAs(UnmanagedType.Interface)] set; }
         /// <summary>
         /// Service used to translate mesh messages.
         /// </summary>

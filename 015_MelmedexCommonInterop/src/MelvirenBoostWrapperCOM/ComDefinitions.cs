@@ -54,7 +54,7 @@ namespace Melmedex.Common.Interop.MelvirenBoostWrapperCOM
         /// The reverse of a multimap is again a multimap, so one text value that several keys share
         /// yields several entries.
         /// </summary>
-        IMelvirenBoostUnMultiMapStringToUIntCOM ReverseMapping
+        global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMultiMapStringToUIntCOM ReverseMapping
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.Interface)]
@@ -296,7 +296,7 @@ namespace Melmedex.Common.Interop.MelvirenBoostWrapperCOM
     [Guid("30f2efef-dca0-46a5-a621-fcbe91112f53")]
     [TypeLibType(2)]
     [ClassInterface(ClassInterfaceType.None)]
-    public class _MelvirenBoostUnMapStringToUIntCOMClass : IMelvirenBoostUnMapStringToUIntCOM
+    public class _MelvirenBoostUnMapStringToUIntCOMClass : global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapStringToUIntCOM
     {
         /// <summary>
         /// These members are extern InternalCall stubs. The runtime routes each call to the
@@ -308,16 +308,16 @@ namespace Melmedex.Common.Interop.MelvirenBoostWrapperCOM
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        public virtual extern IMelvirenBoostUnMapStringToUIntItrCOM Find([In(), MarshalAs(UnmanagedType.BStr)] string key);
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapStringToUIntItrCOM Find([In(), MarshalAs(UnmanagedType.BStr)] string key);
 
-        public virtual extern IMelvirenBoostUnMapStringToUIntItrCOM Begin
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapStringToUIntItrCOM Begin
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.Interface)]
             get;
         }
 
-        public virtual extern IMelvirenBoostUnMapStringToUIntItrCOM End
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapStringToUIntItrCOM End
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.Interface)]
@@ -340,30 +340,30 @@ namespace Melmedex.Common.Interop.MelvirenBoostWrapperCOM
     [Guid("c0b9d7c0-0dff-4c03-90ad-3be84ace64ea")]
     [TypeLibType(2)]
     [ClassInterface(ClassInterfaceType.None)]
-    public class _MelvirenBoostUnMapUIntToStringCOMClass : IMelvirenBoostUnMapUIntToStringCOM
+    public class _MelvirenBoostUnMapUIntToStringCOMClass : global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapUIntToStringCOM
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void Add([In()] uint key, [In(), MarshalAs(UnmanagedType.BStr)] string _value);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        public virtual extern IMelvirenBoostUnMapUIntToStringItrCOM Find([In()] uint key);
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapUIntToStringItrCOM Find([In()] uint key);
 
-        public virtual extern IMelvirenBoostUnMapUIntToStringItrCOM Begin
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapUIntToStringItrCOM Begin
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.Interface)]
             get;
         }
 
-        public virtual extern IMelvirenBoostUnMapUIntToStringItrCOM End
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapUIntToStringItrCOM End
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.Interface)]
             get;
         }
 
-        public virtual extern IMelvirenBoostUnMultiMapStringToUIntCOM ReverseMapping
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMultiMapStringToUIntCOM ReverseMapping
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.Interface)]
@@ -375,23 +375,23 @@ namespace Melmedex.Common.Interop.MelvirenBoostWrapperCOM
     [Guid("2792acf5-35e0-495e-a922-5ee89d96a3ec")]
     [TypeLibType(2)]
     [ClassInterface(ClassInterfaceType.None)]
-    public class _MelvirenBoostUnMapUIntToUIntCOMClass : IMelvirenBoostUnMapUIntToUIntCOM
+    public class _MelvirenBoostUnMapUIntToUIntCOMClass : global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapUIntToUIntCOM
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void Add([In()] uint key, [In()] uint _value);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        public virtual extern IMelvirenBoostUnMapUIntToUIntItrCOM Find([In()] uint key);
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapUIntToUIntItrCOM Find([In()] uint key);
 
-        public virtual extern IMelvirenBoostUnMapUIntToUIntItrCOM Begin
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapUIntToUIntItrCOM Begin
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.Interface)]
             get;
         }
 
-        public virtual extern IMelvirenBoostUnMapUIntToUIntItrCOM End
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapUIntToUIntItrCOM End
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.Interface)]
@@ -410,23 +410,23 @@ namespace Melmedex.Common.Interop.MelvirenBoostWrapperCOM
     [Guid("fbb5364b-0fd8-44ee-beda-c64b4d97f1ba")]
     [TypeLibType(2)]
     [ClassInterface(ClassInterfaceType.None)]
-    public class _MelvirenBoostUnMapUIntToWStringCOMClass : IMelvirenBoostUnMapUIntToWStringCOM
+    public class _MelvirenBoostUnMapUIntToWStringCOMClass : global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapUIntToWStringCOM
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void Add([In()] uint key, [In(), MarshalAs(UnmanagedType.BStr)] string _value);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        public virtual extern IMelvirenBoostUnMapUIntToWStringItrCOM Find([In()] uint key);
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapUIntToWStringItrCOM Find([In()] uint key);
 
-        public virtual extern IMelvirenBoostUnMapUIntToWStringItrCOM Begin
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapUIntToWStringItrCOM Begin
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.Interface)]
             get;
         }
 
-        public virtual extern IMelvirenBoostUnMapUIntToWStringItrCOM End
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapUIntToWStringItrCOM End
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.Interface)]
@@ -445,23 +445,23 @@ namespace Melmedex.Common.Interop.MelvirenBoostWrapperCOM
     [Guid("5b1f3a00-d46b-408d-84b0-dfbe735e3eef")]
     [TypeLibType(2)]
     [ClassInterface(ClassInterfaceType.None)]
-    public class _MelvirenBoostUnMapWStringToUIntCOMClass : IMelvirenBoostUnMapWStringToUIntCOM
+    public class _MelvirenBoostUnMapWStringToUIntCOMClass : global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapWStringToUIntCOM
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void Add([In(), MarshalAs(UnmanagedType.BStr)] string key, [In()] uint _value);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        public virtual extern IMelvirenBoostUnMapWStringToUIntItrCOM Find([In(), MarshalAs(UnmanagedType.BStr)] string key);
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapWStringToUIntItrCOM Find([In(), MarshalAs(UnmanagedType.BStr)] string key);
 
-        public virtual extern IMelvirenBoostUnMapWStringToUIntItrCOM Begin
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapWStringToUIntItrCOM Begin
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.Interface)]
             get;
         }
 
-        public virtual extern IMelvirenBoostUnMapWStringToUIntItrCOM End
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMapWStringToUIntItrCOM End
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.Interface)]
@@ -484,23 +484,23 @@ namespace Melmedex.Common.Interop.MelvirenBoostWrapperCOM
     [Guid("a331de6f-e4e5-4077-a35d-c914a0dc88b1")]
     [TypeLibType(2)]
     [ClassInterface(ClassInterfaceType.None)]
-    public class _MelvirenBoostUnMultiMapStringToUIntCOMClass : IMelvirenBoostUnMultiMapStringToUIntCOM
+    public class _MelvirenBoostUnMultiMapStringToUIntCOMClass : global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMultiMapStringToUIntCOM
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void Add([In(), MarshalAs(UnmanagedType.BStr)] string key, [In()] uint _value);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        public virtual extern IMelvirenBoostUnMultiMapStringToUIntItrCOM Find([In(), MarshalAs(UnmanagedType.BStr)] string key);
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMultiMapStringToUIntItrCOM Find([In(), MarshalAs(UnmanagedType.BStr)] string key);
 
-        public virtual extern IMelvirenBoostUnMultiMapStringToUIntItrCOM Begin
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMultiMapStringToUIntItrCOM Begin
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.Interface)]
             get;
         }
 
-        public virtual extern IMelvirenBoostUnMultiMapStringToUIntItrCOM End
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMultiMapStringToUIntItrCOM End
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.Interface)]
@@ -542,7 +542,7 @@ namespace Melmedex.Common.Interop.MelvirenBoostWrapperCOM
             get;
         }
 
-        public virtual extern IMelvirenBoostUnMultiMapStringToUIntCOM ReverseMapping
+        public virtual extern global::Melmedex.Common.Interop.AnsBoostWrapperCOM.IAnsBoostUnMultiMapStringToUIntCOM ReverseMapping
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [return: MarshalAs(UnmanagedType.Interface)]

@@ -73,7 +73,7 @@ namespace Melmedex.Common.Interop.ValteFen {
         [System.Runtime.InteropServices.DispIdAttribute(3)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IProperty addProperty(
+        public virtual extern Melmedex.Common.Interop.ValteFen.IProperty addProperty(
                     [System.Runtime.InteropServices.InAttribute()]
             [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Struct)] object vProperty, 
                     [System.Runtime.InteropServices.InAttribute()]
@@ -86,7 +86,7 @@ namespace Melmedex.Common.Interop.ValteFen {
         [System.Runtime.InteropServices.DispIdAttribute(5)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void removeProperty(
-                    [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IProperty pVal);
+                    [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.ValteFen.IProperty pVal);
         
         /// <summary>
         /// The identifier goes across as a VARIANT, so the same method serves every key type the
@@ -95,7 +95,7 @@ namespace Melmedex.Common.Interop.ValteFen {
         [System.Runtime.InteropServices.DispIdAttribute(6)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
-        public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IProperty getProperty(
+        public virtual extern Melmedex.Common.Interop.ValteFen.IProperty getProperty(
                     [System.Runtime.InteropServices.InAttribute()]
             [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Struct)] object vPropertyID, 
                     [System.Runtime.InteropServices.InAttribute()]
@@ -113,7 +113,7 @@ namespace Melmedex.Common.Interop.ValteFen {
         /// This is the library the material belongs to, returned as a COM interface reference.
         /// </summary>
         [System.Runtime.InteropServices.DispIdAttribute(8)]
-        public virtual extern Melmedex.Common.Interop.AnsCoreObjects.ILibrary Library {
+        public virtual extern Melmedex.Common.Interop.ValteFen.ILibrary Library {
             [System.Runtime.InteropServices.DispIdAttribute(8)]
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]
@@ -243,7 +243,7 @@ namespace Melmedex.Common.Interop.ValteFen {
         /// Read-only state enum, marshalled as a 32-bit integer.
         /// </summary>
         [System.Runtime.InteropServices.DispIdAttribute(21)]
-        public virtual extern Melmedex.Common.Interop.AnsCoreObjects.kEDAObjectState State {
+        public virtual extern Melmedex.Common.Interop.ValteFen.kEDAObjectState State {
             [System.Runtime.InteropServices.DispIdAttribute(21)]
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;
@@ -253,7 +253,7 @@ namespace Melmedex.Common.Interop.ValteFen {
         /// Read-only class-type enum, marshalled as a 32-bit integer.
         /// </summary>
         [System.Runtime.InteropServices.DispIdAttribute(22)]
-        public virtual extern Melmedex.Common.Interop.AnsCoreObjects.kEDAClassType Class {
+        public virtual extern Melmedex.Common.Interop.ValteFen.kEDAClassType Class {
             [System.Runtime.InteropServices.DispIdAttribute(22)]
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             get;

@@ -22,14 +22,14 @@ namespace Melmedex.Common.Interop.FEControllerObjects
         public virtual extern void SetError([global::System.Runtime.InteropServices.InAttribute()] [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.BStr)] string bsErrorMsg);
     }
     /// <summary>
-    /// Wraps one force or moment record. It also implements IAnsMultiplatformPersistence, so the
+    /// Wraps one force or moment record. It also implements global::Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformPersistence, so the
     /// native object can write itself to a multiplatform stream and read itself back.
     /// </summary>
     [global::System.Runtime.InteropServices.ComImportAttribute()]
     [global::System.Runtime.InteropServices.GuidAttribute("d3240faa-cb8f-42e9-86b6-f3008c2e226c")]
     [global::System.Runtime.InteropServices.TypeLibTypeAttribute(global::System.Runtime.InteropServices.TypeLibTypeFlags.FCanCreate)]
     [global::System.Runtime.InteropServices.ClassInterfaceAttribute(global::System.Runtime.InteropServices.ClassInterfaceType.None)]
-    public  class _FEForceClass : Melmedex.Common.Interop.FEControllerObjects.IFEForce, Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformPersistence
+    public  class _FEForceClass : Melmedex.Common.Interop.FEControllerObjects.IFEForce, Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformPersistence
     {
         
         /// <summary>
@@ -185,7 +185,7 @@ namespace Melmedex.Common.Interop.FEControllerObjects
         /// <summary>
         /// Migrate is the only method here with a DispId in this class's own numbering, 12. The
         /// persistence members below carry none because their dispatch identities come from
-        /// IAnsMultiplatformPersistence.
+        /// global::Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformPersistence.
         /// </summary>
         [global::System.Runtime.InteropServices.DispIdAttribute(12)]
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -235,7 +235,7 @@ namespace Melmedex.Common.Interop.FEControllerObjects
     [global::System.Runtime.InteropServices.GuidAttribute("0f0637de-6823-473e-ad97-ef022df8dae2")]
     [global::System.Runtime.InteropServices.TypeLibTypeAttribute(global::System.Runtime.InteropServices.TypeLibTypeFlags.FCanCreate)]
     [global::System.Runtime.InteropServices.ClassInterfaceAttribute(global::System.Runtime.InteropServices.ClassInterfaceType.None)]
-    public  class _FEForcesClass : Melmedex.Common.Interop.FEControllerObjects.IFEForces, Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformPersistence
+    public  class _FEForcesClass : Melmedex.Common.Interop.FEControllerObjects.IFEForces, Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformPersistence
     {
         
         /// <summary>
@@ -343,103 +343,13 @@ namespace Melmedex.Common.Interop.FEControllerObjects
         }
     }
     /// <summary>
-    /// Wraps report metadata as strings. This class is not persistable through the multiplatform
-    /// stream, unlike the other classes here.
-    /// </summary>
-    [global::System.Runtime.InteropServices.ComImportAttribute()]
-    [global::System.Runtime.InteropServices.GuidAttribute("0fbef7f1-6514-4606-892d-2edcaafe46d3")]
-    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(global::System.Runtime.InteropServices.TypeLibTypeFlags.FCanCreate)]
-    [global::System.Runtime.InteropServices.ClassInterfaceAttribute(global::System.Runtime.InteropServices.ClassInterfaceType.None)]
-    public  class _FEGeneralDataClass : Melmedex.Common.Interop.FEControllerObjects.IFEGeneralData
-    {
-        
-        /// <summary>
-        /// Every string property here is marshalled as a BSTR in both directions.
-        /// </summary>
-        [global::System.Runtime.InteropServices.DispIdAttribute(1)]
-        public virtual extern string Author
-        {
-            [global::System.Runtime.InteropServices.DispIdAttribute(1)]
-            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-            [return: global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.BStr)]
-            get;
-            [global::System.Runtime.InteropServices.DispIdAttribute(1)]
-            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-            [param: global::System.Runtime.InteropServices.InAttribute()]
-            [param: global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.BStr)]
-            set;
-        }
-        
-        [global::System.Runtime.InteropServices.DispIdAttribute(2)]
-        public virtual extern string Subject
-        {
-            [global::System.Runtime.InteropServices.DispIdAttribute(2)]
-            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-            [return: global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.BStr)]
-            get;
-            [global::System.Runtime.InteropServices.DispIdAttribute(2)]
-            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-            [param: global::System.Runtime.InteropServices.InAttribute()]
-            [param: global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.BStr)]
-            set;
-        }
-        
-        [global::System.Runtime.InteropServices.DispIdAttribute(3)]
-        public virtual extern string PreparedFor
-        {
-            [global::System.Runtime.InteropServices.DispIdAttribute(3)]
-            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-            [return: global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.BStr)]
-            get;
-            [global::System.Runtime.InteropServices.DispIdAttribute(3)]
-            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-            [param: global::System.Runtime.InteropServices.InAttribute()]
-            [param: global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.BStr)]
-            set;
-        }
-        
-        /// <summary>
-        /// Read-only, with no setter.
-        /// </summary>
-        [global::System.Runtime.InteropServices.DispIdAttribute(4)]
-        public virtual extern string Date
-        {
-            [global::System.Runtime.InteropServices.DispIdAttribute(4)]
-            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-            [return: global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.BStr)]
-            get;
-        }
-        
-        /// <summary>
-        /// Takes an _eDateInfo to choose which date to return. It is exposed as a method because it
-        /// is a parameterized property.
-        /// </summary>
-        [global::System.Runtime.InteropServices.DispIdAttribute(5)]
-        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        [return: global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.BStr)]
-        public virtual extern string get_DateFor(Melmedex.Common.Interop.FEControllerObjects._eDateInfo eDateInfo);
-        
-        /// <summary>
-        /// Returned as IDispatch and typed as object. Callers have to use late binding to invoke
-        /// it.
-        /// </summary>
-        [global::System.Runtime.InteropServices.DispIdAttribute(6)]
-        public virtual extern object OnModified
-        {
-            [global::System.Runtime.InteropServices.DispIdAttribute(6)]
-            [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-            [return: global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.IDispatch)]
-            get;
-        }
-    }
-    /// <summary>
     /// Wraps a map from integer keys to bodies, and is persisted through the multiplatform stream.
     /// </summary>
     [global::System.Runtime.InteropServices.ComImportAttribute()]
     [global::System.Runtime.InteropServices.GuidAttribute("6616b901-add0-4bc6-b919-5f2ba074fd2a")]
     [global::System.Runtime.InteropServices.TypeLibTypeAttribute(global::System.Runtime.InteropServices.TypeLibTypeFlags.FCanCreate)]
     [global::System.Runtime.InteropServices.ClassInterfaceAttribute(global::System.Runtime.InteropServices.ClassInterfaceType.None)]
-    public  class _FEGeomToBodyMapClass : Melmedex.Common.Interop.FEControllerObjects.IFEGeomToBodyMap, Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformPersistence
+    public  class _FEGeomToBodyMapClass : Melmedex.Common.Interop.FEControllerObjects.IFEGeomToBodyMap, Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformPersistence
     {
         
         [global::System.Runtime.InteropServices.DispIdAttribute(1)]
@@ -525,7 +435,7 @@ namespace Melmedex.Common.Interop.FEControllerObjects
     [global::System.Runtime.InteropServices.GuidAttribute("38bfcb01-e2a0-4fe2-a0d9-332ddbc21cae")]
     [global::System.Runtime.InteropServices.TypeLibTypeAttribute(global::System.Runtime.InteropServices.TypeLibTypeFlags.FCanCreate)]
     [global::System.Runtime.InteropServices.ClassInterfaceAttribute(global::System.Runtime.InteropServices.ClassInterfaceType.None)]
-    public  class _FEGeometricEntityDataClass : Melmedex.Common.Interop.FEControllerObjects.IFEGeometricEntityData, Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformPersistence
+    public  class _FEGeometricEntityDataClass : Melmedex.Common.Interop.FEControllerObjects.IFEGeometricEntityData, Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformPersistence
     {
         
         [global::System.Runtime.InteropServices.DispIdAttribute(1)]
@@ -600,7 +510,7 @@ namespace Melmedex.Common.Interop.FEControllerObjects
     [global::System.Runtime.InteropServices.GuidAttribute("372f4f64-c878-484e-b30c-b62d3fe0b791")]
     [global::System.Runtime.InteropServices.TypeLibTypeAttribute(global::System.Runtime.InteropServices.TypeLibTypeFlags.FCanCreate)]
     [global::System.Runtime.InteropServices.ClassInterfaceAttribute(global::System.Runtime.InteropServices.ClassInterfaceType.None)]
-    public  class _FEGeometricEntityDataCollectionClass : Melmedex.Common.Interop.FEControllerObjects.IFEGeometricEntityDataCollection, Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformPersistence
+    public  class _FEGeometricEntityDataCollectionClass : Melmedex.Common.Interop.FEControllerObjects.IFEGeometricEntityDataCollection, Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformPersistence
     {
         
         [global::System.Runtime.InteropServices.DispIdAttribute(1)]

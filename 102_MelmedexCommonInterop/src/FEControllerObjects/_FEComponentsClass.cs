@@ -8,7 +8,7 @@ namespace Melmedex.Common.Interop.FEControllerObjects
     [global::System.Runtime.InteropServices.Guid("75a142e8-fc84-449c-8ecc-91c395f432b7")]
     [global::System.Runtime.InteropServices.ComImport]
     [global::System.Runtime.InteropServices.ClassInterface(global::System.Runtime.InteropServices.ClassInterfaceType.None)]
-    public class _FEComponentsClass : IFEComponents, global::Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformPersistence
+    public class _FEComponentsClass : IFEComponents, global::Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformPersistence
     {
         [global::System.Runtime.InteropServices.DispId(1)]
         public virtual extern int Count
@@ -135,7 +135,7 @@ namespace Melmedex.Common.Interop.FEControllerObjects
         public virtual extern void CopyContentsFrom([global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] IFEComponents pIFEComponents, [global::System.Runtime.InteropServices.In] int lMaxNodeId, [global::System.Runtime.InteropServices.In] int lMaxElemId);
 
         /// <summary>
-        /// Persistence members with no DispId, reached through the IAnsMultiplatformPersistence
+        /// Persistence members with no DispId, reached through the global::Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformPersistence
         /// vtable.
         /// </summary>
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]

@@ -9,7 +9,7 @@ namespace Melmedex.Common.Interop.FEControllerObjects
 [System.Runtime.InteropServices.ComImportAttribute()]
 [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FCanCreate)]
 [System.Runtime.InteropServices.GuidAttribute("9C8E7277-503C-4E25-9214-AAB8098531D3")]
-public class _FERodPropertiesClass : IFERodProperties, Melmedex.Common.Interop.AnsCoreObjects.IAnsMultiplatformPersistence {
+public class _FERodPropertiesClass : IFERodProperties, Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformPersistence {
     
     /// <summary>
     /// DispId 1 is shared by the getter and setter, which is how late-bound IDispatch callers reach
@@ -107,7 +107,7 @@ public class _FERodPropertiesClass : IFERodProperties, Melmedex.Common.Interop.A
     }
     
     /// <summary>
-    /// Persistence entry point from IAnsMultiplatformPersistence. It carries no DispId, so it is
+    /// Persistence entry point from global::Melmedex.Common.Interop.MelvirenCoreObjects.IMelvirenMultiplatformPersistence. It carries no DispId, so it is
     /// reachable only through the vtable, not by late binding.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]

@@ -18,13 +18,13 @@ namespace WelsaFen.Engine.COM {
 		/// Gets the frame classification
 		/// </summary>
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		void GetFrameClassification(out eABrFrameClass eClass);
+		void GetFrameClassification(out global::Melmedex.Common.Interop.MelmedexBRepTypes.eABrFrameClass eClass);
 	  /// <summary>
 		/// Gets the sense and entity information corresponding to the frame
 		/// </summary>
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		void GetEntityInfo(
-	    [MarshalAs(UnmanagedType.Interface)] out IMelvirenUINTColl senses,
+	    [MarshalAs(UnmanagedType.Interface)] out global::Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl senses,
 	    [MarshalAs(UnmanagedType.Interface)] out IMelvirenTopologyReferenceCOMColl entityRefKeySize);
 	}
 }

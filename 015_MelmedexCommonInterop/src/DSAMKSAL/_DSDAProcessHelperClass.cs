@@ -1,0 +1,6 @@
+namespace Melmedex.Common.Interop.DSAMKSAL
+{
+    public class _DSDAProcessHelperClass
+    {
+    }
+}
