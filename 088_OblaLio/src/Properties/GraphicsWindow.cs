@@ -10,37 +10,7 @@ using OblaLio.UserInterface;
 
 
 namespace OblaLio.Properties {
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "16.0.0.0")]
-    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal class Resources {
-        /// <summary>
-        /// Created on first use. There is no lock, so two threads that arrive at once may each
-        /// build a manager, and whichever is assigned last is kept.
-        /// </summary>
-        private static global::System.Resources.ResourceManager resourceMan;
-        private static global::System.Globalization.CultureInfo resourceCulture;
-        internal Resources() {
-        }
-        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
-        internal static global::System.Resources.ResourceManager ResourceManager {
-            get {
-                if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("OblaLio.Properties.Resources", typeof(Resources).Assembly);
-                    resourceMan = temp;
-                }
-                return resourceMan;
-            }
-        }
-        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
-        internal static global::System.Globalization.CultureInfo Culture {
-            get {
-                return resourceCulture;
-            }
-            set {
-                resourceCulture = value;
-            }
-        }
+    internal partial class Resources {
         internal static string ApplyViewState {
             get {
                 return ResourceManager.GetString("ApplyViewState", resourceCulture);
@@ -49,11 +19,6 @@ namespace OblaLio.Properties {
         internal static string AutoscaleCommandName {
             get {
                 return ResourceManager.GetString("AutoscaleCommandName", resourceCulture);
-            }
-        }
-        internal static string ChangeDetailSettingsCommandName {
-            get {
-                return ResourceManager.GetString("ChangeDetailSettingsCommandName", resourceCulture);
             }
         }
         internal static string ChangeSketchPlane {
@@ -84,11 +49,6 @@ namespace OblaLio.Properties {
         internal static string FailedToSetGridSizeException {
             get {
                 return ResourceManager.GetString("FailedToSetGridSizeException", resourceCulture);
-            }
-        }
-        internal static string FeatureTracksNotSupportedError {
-            get {
-                return ResourceManager.GetString("FeatureTracksNotSupportedError", resourceCulture);
             }
         }
         internal static string HideSectionPlaneCommandName {

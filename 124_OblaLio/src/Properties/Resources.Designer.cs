@@ -6,45 +6,7 @@ namespace OblaLio.Properties {
     // class via a tool like ResGen or Visual Studio.
     // To add or remove a member, edit your .ResX file then rerun ResGen
     // with the /str option, or rebuild your VS project.
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "16.0.0.0")]
-    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal class Resources {
-        private static global::System.Resources.ResourceManager resourceMan;
-
-        private static global::System.Globalization.CultureInfo resourceCulture;
-
-        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-        internal Resources() {
-        }
-
-        /// <summary>
-        ///  Returns the cached ResourceManager instance used by this class.
-        /// </summary>
-        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
-        internal static global::System.Resources.ResourceManager ResourceManager {
-            get {
-                if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("OblaLio.Properties.Resources", typeof(Resources).Assembly);
-                    resourceMan = temp;
-                }
-                return resourceMan;
-            }
-        }
-
-        /// <summary>
-        ///  Overrides the current thread's CurrentUICulture property for all
-        ///  resource lookups using this strongly typed resource class.
-        /// </summary>
-        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
-        internal static global::System.Globalization.CultureInfo Culture {
-            get {
-                return resourceCulture;
-            }
-            set {
-                resourceCulture = value;
-            }
-        }
+    internal partial class Resources {
 
         internal static string Align {
             get {
@@ -55,18 +17,6 @@ namespace OblaLio.Properties {
         internal static string AlignFramesMate {
             get {
                 return ResourceManager.GetString("AlignFramesMate", resourceCulture);
-            }
-        }
-
-        internal static string AllAround {
-            get {
-                return ResourceManager.GetString("AllAround", resourceCulture);
-            }
-        }
-
-        internal static string AllOver {
-            get {
-                return ResourceManager.GetString("AllOver", resourceCulture);
             }
         }
 
@@ -82,21 +32,9 @@ namespace OblaLio.Properties {
             }
         }
 
-        internal static string AmiElementSize {
-            get {
-                return ResourceManager.GetString("AmiElementSize", resourceCulture);
-            }
-        }
-
         internal static string AmiEndVertexNotOnTheFace {
             get {
                 return ResourceManager.GetString("AmiEndVertexNotOnTheFace", resourceCulture);
-            }
-        }
-
-        internal static string AmiNumberOfDivisions {
-            get {
-                return ResourceManager.GetString("AmiNumberOfDivisions", resourceCulture);
             }
         }
 
@@ -109,18 +47,6 @@ namespace OblaLio.Properties {
         internal static string AnchorMate {
             get {
                 return ResourceManager.GetString("AnchorMate", resourceCulture);
-            }
-        }
-
-        internal static string Angle {
-            get {
-                return ResourceManager.GetString("Angle", resourceCulture);
-            }
-        }
-
-        internal static string ArcRadius {
-            get {
-                return ResourceManager.GetString("ArcRadius", resourceCulture);
             }
         }
 
@@ -220,12 +146,6 @@ namespace OblaLio.Properties {
             }
         }
 
-        internal static string Between {
-            get {
-                return ResourceManager.GetString("Between", resourceCulture);
-            }
-        }
-
         internal static string BomColumnPropertyUnknown {
             get {
                 return ResourceManager.GetString("BomColumnPropertyUnknown", resourceCulture);
@@ -316,12 +236,6 @@ namespace OblaLio.Properties {
             }
         }
 
-        internal static string CoaxialFeatures {
-            get {
-                return ResourceManager.GetString("CoaxialFeatures", resourceCulture);
-            }
-        }
-
         internal static string ComponentNotLoaded {
             get {
                 return ResourceManager.GetString("ComponentNotLoaded", resourceCulture);
@@ -373,12 +287,6 @@ namespace OblaLio.Properties {
         internal static string DatumTargetSet {
             get {
                 return ResourceManager.GetString("DatumTargetSet", resourceCulture);
-            }
-        }
-
-        internal static string Diameter {
-            get {
-                return ResourceManager.GetString("Diameter", resourceCulture);
             }
         }
 
@@ -457,12 +365,6 @@ namespace OblaLio.Properties {
         internal static string FeatureOfWidth {
             get {
                 return ResourceManager.GetString("FeatureOfWidth", resourceCulture);
-            }
-        }
-
-        internal static string FeatureTracksNotSupportedError {
-            get {
-                return ResourceManager.GetString("FeatureTracksNotSupportedError", resourceCulture);
             }
         }
 
@@ -562,12 +464,6 @@ namespace OblaLio.Properties {
             }
         }
 
-        internal static string InvalidAngle {
-            get {
-                return ResourceManager.GetString("InvalidAngle", resourceCulture);
-            }
-        }
-
         internal static string InvalidDatumFeature {
             get {
                 return ResourceManager.GetString("InvalidDatumFeature", resourceCulture);
@@ -604,21 +500,9 @@ namespace OblaLio.Properties {
             }
         }
 
-        internal static string InvalidLength {
-            get {
-                return ResourceManager.GetString("InvalidLength", resourceCulture);
-            }
-        }
-
         internal static string KFactor {
             get {
                 return ResourceManager.GetString("KFactor", resourceCulture);
-            }
-        }
-
-        internal static string Length {
-            get {
-                return ResourceManager.GetString("Length", resourceCulture);
             }
         }
 
@@ -631,18 +515,6 @@ namespace OblaLio.Properties {
         internal static string LockedFeaturesCannotBeRemoved {
             get {
                 return ResourceManager.GetString("LockedFeaturesCannotBeRemoved", resourceCulture);
-            }
-        }
-
-        internal static string MajorDiameter {
-            get {
-                return ResourceManager.GetString("MajorDiameter", resourceCulture);
-            }
-        }
-
-        internal static string Mass {
-            get {
-                return ResourceManager.GetString("Mass", resourceCulture);
             }
         }
 
@@ -661,12 +533,6 @@ namespace OblaLio.Properties {
         internal static string MeshDefaultName {
             get {
                 return ResourceManager.GetString("MeshDefaultName", resourceCulture);
-            }
-        }
-
-        internal static string MinorDiameter {
-            get {
-                return ResourceManager.GetString("MinorDiameter", resourceCulture);
             }
         }
 
@@ -1216,12 +1082,6 @@ namespace OblaLio.Properties {
             }
         }
 
-        internal static string Tangent {
-            get {
-                return ResourceManager.GetString("Tangent", resourceCulture);
-            }
-        }
-
         internal static string Temperature {
             get {
                 return ResourceManager.GetString("Temperature", resourceCulture);
@@ -1276,12 +1136,6 @@ namespace OblaLio.Properties {
             }
         }
 
-        internal static string Units {
-            get {
-                return ResourceManager.GetString("Units", resourceCulture);
-            }
-        }
-
         internal static string Unknown {
             get {
                 return ResourceManager.GetString("Unknown", resourceCulture);
@@ -1297,12 +1151,6 @@ namespace OblaLio.Properties {
         internal static string UserTermination {
             get {
                 return ResourceManager.GetString("UserTermination", resourceCulture);
-            }
-        }
-
-        internal static string Volume {
-            get {
-                return ResourceManager.GetString("Volume", resourceCulture);
             }
         }
 

@@ -10,46 +10,7 @@ namespace OblaLio.Properties {
     // class via a tool like ResGen or Visual Studio.
     // To add or remove a member, edit your .ResX file then rerun ResGen
     // with the /str option, or rebuild your VS project.
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
-    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
     internal partial class Resources {
-        
-        private static global::System.Resources.ResourceManager resourceMan;
-        
-        private static global::System.Globalization.CultureInfo resourceCulture;
-        
-        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-        internal Resources() {
-        }
-        
-        /// <summary>
-        ///   Returns the cached ResourceManager instance used by this class.
-        /// </summary>
-        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
-        internal static global::System.Resources.ResourceManager ResourceManager {
-            get {
-                if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("OblaLio.Properties.Resources", typeof(Resources).Assembly);
-                    resourceMan = temp;
-                }
-                return resourceMan;
-            }
-        }
-        
-        /// <summary>
-        ///   Overrides the current thread's CurrentUICulture property for all
-        ///   resource lookups using this strongly typed resource class.
-        /// </summary>
-        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
-        internal static global::System.Globalization.CultureInfo Culture {
-            get {
-                return resourceCulture;
-            }
-            set {
-                resourceCulture = value;
-            }
-        }
         
         /// <summary>
         ///   Looks up a localized string similar to Arc.
@@ -156,15 +117,6 @@ namespace OblaLio.Properties {
         internal static string Ellipse {
             get {
                 return ResourceManager.GetString("Ellipse", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Enclosure.
-        /// </summary>
-        internal static string Enclosure {
-            get {
-                return ResourceManager.GetString("Enclosure", resourceCulture);
             }
         }
         
@@ -300,15 +252,6 @@ namespace OblaLio.Properties {
         internal static string LineStyleZigZag {
             get {
                 return ResourceManager.GetString("LineStyleZigZag", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Mass.
-        /// </summary>
-        internal static string Mass {
-            get {
-                return ResourceManager.GetString("Mass", resourceCulture);
             }
         }
         
@@ -511,24 +454,6 @@ namespace OblaLio.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Solid.
-        /// </summary>
-        internal static string Solid {
-            get {
-                return ResourceManager.GetString("Solid", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Spline.
-        /// </summary>
-        internal static string Spline {
-            get {
-                return ResourceManager.GetString("Spline", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to Surface.
         /// </summary>
         internal static string Surface {
@@ -678,15 +603,6 @@ namespace OblaLio.Properties {
         internal static string ViewTrimetric {
             get {
                 return ResourceManager.GetString("ViewTrimetric", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Volume.
-        /// </summary>
-        internal static string Volume {
-            get {
-                return ResourceManager.GetString("Volume", resourceCulture);
             }
         }
         

@@ -434,12 +434,6 @@ namespace OblaLio.Properties {
             }
         }
         
-        internal static string LicenseBorrowed {
-            get {
-                return ResourceManager.GetString("LicenseBorrowed", resourceCulture);
-            }
-        }
-        
         internal static string LicenseCFDPrepPost {
             get {
                 return ResourceManager.GetString("LicenseCFDPrepPost", resourceCulture);

@@ -925,12 +925,6 @@ namespace OblaLio.Properties {
             }
         }
 
-        internal static string Point {
-            get {
-                return ResourceManager.GetString("Point", resourceCulture);
-            }
-        }
-
         internal static string PointColumnLabel {
             get {
                 return ResourceManager.GetString("PointColumnLabel", resourceCulture);

@@ -763,13 +763,6 @@ namespace OblaLio.Properties {
                 return ResourceManager.GetString("SendOutlookSucceeded", resourceCulture);
             }
         }
-        internal static string SeparateRequirements
-        {
-            get
-            {
-                return ResourceManager.GetString("SeparateRequirements", resourceCulture);
-            }
-        }
         internal static string SeparateRequirementsCommand
         {
             get

@@ -181,12 +181,6 @@ namespace OblaLio.Properties {
             }
         }
         
-        internal static string SimultaneousRequirements {
-            get {
-                return ResourceManager.GetString("SimultaneousRequirements", resourceCulture);
-            }
-        }
-        
         internal static string SimultaneousRequirementsCommand {
             get {
                 return ResourceManager.GetString("SimultaneousRequirementsCommand", resourceCulture);
@@ -232,12 +226,6 @@ namespace OblaLio.Properties {
         internal static string SizingBehaviorHint {
             get {
                 return ResourceManager.GetString("SizingBehaviorHint", resourceCulture);
-            }
-        }
-        
-        internal static string Sketch {
-            get {
-                return ResourceManager.GetString("Sketch", resourceCulture);
             }
         }
         

@@ -931,12 +931,6 @@ namespace OblaLio.Properties {
             }
         }
         
-        internal static string Stopping {
-            get {
-                return ResourceManager.GetString("Stopping", resourceCulture);
-            }
-        }
-        
         internal static string StoreScriptGroupCommandFailed {
             get {
                 return ResourceManager.GetString("StoreScriptGroupCommandFailed", resourceCulture);
@@ -970,12 +964,6 @@ namespace OblaLio.Properties {
         internal static string StreamlineHandleYRadius {
             get {
                 return ResourceManager.GetString("StreamlineHandleYRadius", resourceCulture);
-            }
-        }
-        
-        internal static string String1 {
-            get {
-                return ResourceManager.GetString("String1", resourceCulture);
             }
         }
         

@@ -415,12 +415,6 @@ namespace OblaLio.Properties {
             }
         }
         
-        internal static string Thin {
-            get {
-                return ResourceManager.GetString("Thin", resourceCulture);
-            }
-        }
-        
         internal static string ThinGroup {
             get {
                 return ResourceManager.GetString("ThinGroup", resourceCulture);

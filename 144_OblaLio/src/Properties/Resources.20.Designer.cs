@@ -366,8 +366,6 @@ namespace OblaLio.Properties
 
         internal static string VelocityValueInfoName => ResourceManager.GetString("VelocityValueInfoName", resourceCulture);
 
-        internal static string Version => ResourceManager.GetString("Version", resourceCulture);
-
         internal static string VeryLooseCharacterSpacingCommandName => ResourceManager.GetString("VeryLooseCharacterSpacingCommandName", resourceCulture);
 
         internal static string VeryTightCharacterSpacingCommandName => ResourceManager.GetString("VeryTightCharacterSpacingCommandName", resourceCulture);

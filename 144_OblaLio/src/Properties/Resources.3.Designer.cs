@@ -565,18 +565,6 @@ namespace OblaLio.Properties {
             }
         }
         
-        internal static string Axes {
-            get {
-                return ResourceManager.GetString("Axes", resourceCulture);
-            }
-        }
-        
-        internal static string Axis {
-            get {
-                return ResourceManager.GetString("Axis", resourceCulture);
-            }
-        }
-        
         internal static string BackGroundColorMore {
             get {
                 return ResourceManager.GetString("BackGroundColorMore", resourceCulture);

@@ -34,12 +34,6 @@ namespace OblaLio.Properties {
             }
         }
         
-        internal static string Component {
-            get {
-                return ResourceManager.GetString("Component", resourceCulture);
-            }
-        }
-        
         internal static string CompositeFeatureType {
             get {
                 return ResourceManager.GetString("CompositeFeatureType", resourceCulture);
@@ -277,48 +271,6 @@ namespace OblaLio.Properties {
         internal static string ConnectUploading {
             get {
                 return ResourceManager.GetString("ConnectUploading", resourceCulture);
-            }
-        }
-        
-        internal static string ConstraintCoincident {
-            get {
-                return ResourceManager.GetString("ConstraintCoincident", resourceCulture);
-            }
-        }
-        
-        internal static string ConstraintConcentric {
-            get {
-                return ResourceManager.GetString("ConstraintConcentric", resourceCulture);
-            }
-        }
-        
-        internal static string ConstraintEqualRadius {
-            get {
-                return ResourceManager.GetString("ConstraintEqualRadius", resourceCulture);
-            }
-        }
-        
-        internal static string ConstraintFixed {
-            get {
-                return ResourceManager.GetString("ConstraintFixed", resourceCulture);
-            }
-        }
-        
-        internal static string ConstraintParallel {
-            get {
-                return ResourceManager.GetString("ConstraintParallel", resourceCulture);
-            }
-        }
-        
-        internal static string ConstraintPerpendicular {
-            get {
-                return ResourceManager.GetString("ConstraintPerpendicular", resourceCulture);
-            }
-        }
-        
-        internal static string Constraints {
-            get {
-                return ResourceManager.GetString("Constraints", resourceCulture);
             }
         }
         
@@ -853,12 +805,6 @@ namespace OblaLio.Properties {
         internal static string CurvatureNormalAngleConflictHint {
             get {
                 return ResourceManager.GetString("CurvatureNormalAngleConflictHint", resourceCulture);
-            }
-        }
-        
-        internal static string Curve {
-            get {
-                return ResourceManager.GetString("Curve", resourceCulture);
             }
         }
         

@@ -1099,12 +1099,6 @@ namespace OblaLio.Properties {
             }
         }
         
-        internal static string Error {
-            get {
-                return ResourceManager.GetString("Error", resourceCulture);
-            }
-        }
-        
         internal static string ErrorGeometryRibbon {
             get {
                 return ResourceManager.GetString("ErrorGeometryRibbon", resourceCulture);

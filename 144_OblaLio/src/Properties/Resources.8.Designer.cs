@@ -421,12 +421,6 @@ namespace OblaLio.Properties {
             }
         }
         
-        internal static string FileNotFound {
-            get {
-                return ResourceManager.GetString("FileNotFound", resourceCulture);
-            }
-        }
-        
         internal static string FileReportFormPleaseSpecifyFile {
             get {
                 return ResourceManager.GetString("FileReportFormPleaseSpecifyFile", resourceCulture);

@@ -6,52 +6,7 @@ namespace OblaLio.Properties {
     // class via a tool like ResGen or Visual Studio.
     // To add or remove a member, edit your .ResX file then rerun ResGen
     // with the /str option, or rebuild your VS project.
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "16.0.0.0")]
-    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal class Resources {
-        
-        private static global::System.Resources.ResourceManager resourceMan;
-        
-        private static global::System.Globalization.CultureInfo resourceCulture;
-        
-        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-        internal Resources() {
-        }
-        
-        /// <summary>
-        ///   Returns the cached ResourceManager instance used by this class.
-        /// </summary>
-        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
-        internal static global::System.Resources.ResourceManager ResourceManager {
-            get {
-                if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("OblaLio.Properties.Resources", typeof(Resources).Assembly);
-                    resourceMan = temp;
-                }
-                return resourceMan;
-            }
-        }
-        
-        /// <summary>
-        ///   Overrides the current thread's CurrentUICulture property for all
-        ///   resource lookups using this strongly typed resource class.
-        /// </summary>
-        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
-        internal static global::System.Globalization.CultureInfo Culture {
-            get {
-                return resourceCulture;
-            }
-            set {
-                resourceCulture = value;
-            }
-        }
-        
-        internal static string AlignFramesMate {
-            get {
-                return ResourceManager.GetString("AlignFramesMate", resourceCulture);
-            }
-        }
+    internal partial class Resources {
         
         internal static string AlignPlanesMate {
             get {
@@ -102,12 +57,6 @@ namespace OblaLio.Properties {
             get {
                 object obj = ResourceManager.GetObject("AnalysisSuppressedState", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
-            }
-        }
-        
-        internal static string AnchorMate {
-            get {
-                return ResourceManager.GetString("AnchorMate", resourceCulture);
             }
         }
         
@@ -339,13 +288,6 @@ namespace OblaLio.Properties {
             }
         }
         
-        internal static System.Drawing.Bitmap Barcode {
-            get {
-                object obj = ResourceManager.GetObject("Barcode", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
-            }
-        }
-        
         internal static string BarCodes {
             get {
                 return ResourceManager.GetString("BarCodes", resourceCulture);
@@ -497,13 +439,6 @@ namespace OblaLio.Properties {
             }
         }
         
-        internal static System.Drawing.Bitmap Bore {
-            get {
-                object obj = ResourceManager.GetObject("Bore", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
-            }
-        }
-        
         internal static string CenterAxesMate {
             get {
                 return ResourceManager.GetString("CenterAxesMate", resourceCulture);
@@ -579,13 +514,6 @@ namespace OblaLio.Properties {
             }
         }
         
-        internal static System.Drawing.Bitmap ConicalSurface {
-            get {
-                object obj = ResourceManager.GetObject("ConicalSurface", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
-            }
-        }
-        
         internal static System.Drawing.Bitmap CoordinateSystemImage {
             get {
                 object obj = ResourceManager.GetObject("CoordinateSystemImage", resourceCulture);
@@ -607,29 +535,9 @@ namespace OblaLio.Properties {
             }
         }
         
-        internal static string Curves {
-            get {
-                return ResourceManager.GetString("Curves", resourceCulture);
-            }
-        }
-        
         internal static string CurveSubFolderTooltip {
             get {
                 return ResourceManager.GetString("CurveSubFolderTooltip", resourceCulture);
-            }
-        }
-        
-        internal static System.Drawing.Bitmap CylindricalSurface {
-            get {
-                object obj = ResourceManager.GetObject("CylindricalSurface", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
-            }
-        }
-        
-        internal static System.Drawing.Bitmap DatumPoint {
-            get {
-                object obj = ResourceManager.GetObject("DatumPoint", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -667,20 +575,6 @@ namespace OblaLio.Properties {
             }
         }
         
-        internal static System.Drawing.Bitmap Diameter {
-            get {
-                object obj = ResourceManager.GetObject("Diameter", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
-            }
-        }
-        
-        internal static System.Drawing.Bitmap Dimension {
-            get {
-                object obj = ResourceManager.GetObject("Dimension", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
-            }
-        }
-        
         internal static System.Drawing.Bitmap Drawing {
             get {
                 object obj = ResourceManager.GetObject("Drawing", resourceCulture);
@@ -691,13 +585,6 @@ namespace OblaLio.Properties {
         internal static System.Drawing.Bitmap DrawingSheet {
             get {
                 object obj = ResourceManager.GetObject("DrawingSheet", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
-            }
-        }
-        
-        internal static System.Drawing.Bitmap DrawingView {
-            get {
-                object obj = ResourceManager.GetObject("DrawingView", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -798,13 +685,6 @@ namespace OblaLio.Properties {
         internal static System.Drawing.Bitmap ExternalSharedComponentIcon {
             get {
                 object obj = ResourceManager.GetObject("ExternalSharedComponentIcon", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
-            }
-        }
-        
-        internal static System.Drawing.Bitmap Feature {
-            get {
-                object obj = ResourceManager.GetObject("Feature", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -1053,19 +933,6 @@ namespace OblaLio.Properties {
             }
         }
         
-        internal static string MirrorComponentSuffix {
-            get {
-                return ResourceManager.GetString("MirrorComponentSuffix", resourceCulture);
-            }
-        }
-        
-        internal static System.Drawing.Bitmap Mixed {
-            get {
-                object obj = ResourceManager.GetObject("Mixed", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
-            }
-        }
-        
         internal static string MoreBarCodes {
             get {
                 return ResourceManager.GetString("MoreBarCodes", resourceCulture);
@@ -1152,29 +1019,9 @@ namespace OblaLio.Properties {
             }
         }
         
-        internal static string OrientDirectionsMate {
-            get {
-                return ResourceManager.GetString("OrientDirectionsMate", resourceCulture);
-            }
-        }
-        
-        internal static System.Drawing.Bitmap Pattern {
-            get {
-                object obj = ResourceManager.GetObject("Pattern", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
-            }
-        }
-        
         internal static string PatternLabel {
             get {
                 return ResourceManager.GetString("PatternLabel", resourceCulture);
-            }
-        }
-        
-        internal static System.Drawing.Bitmap PatternOfFeatures {
-            get {
-                object obj = ResourceManager.GetObject("PatternOfFeatures", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -1195,13 +1042,6 @@ namespace OblaLio.Properties {
         internal static System.Drawing.Bitmap Placeholder16 {
             get {
                 object obj = ResourceManager.GetObject("Placeholder16", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
-            }
-        }
-        
-        internal static System.Drawing.Bitmap PlanarSurface {
-            get {
-                object obj = ResourceManager.GetObject("PlanarSurface", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -1288,12 +1128,6 @@ namespace OblaLio.Properties {
             }
         }
         
-        internal static string Rigid {
-            get {
-                return ResourceManager.GetString("Rigid", resourceCulture);
-            }
-        }
-        
         internal static System.Drawing.Bitmap RsStructureTreeIcon {
             get {
                 object obj = ResourceManager.GetObject("RsStructureTreeIcon", resourceCulture);
@@ -1337,13 +1171,6 @@ namespace OblaLio.Properties {
         internal static string Sections {
             get {
                 return ResourceManager.GetString("Sections", resourceCulture);
-            }
-        }
-        
-        internal static System.Drawing.Bitmap Shaft {
-            get {
-                object obj = ResourceManager.GetObject("Shaft", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -1457,20 +1284,6 @@ namespace OblaLio.Properties {
             }
         }
         
-        internal static System.Drawing.Bitmap Slab {
-            get {
-                object obj = ResourceManager.GetObject("Slab", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
-            }
-        }
-        
-        internal static System.Drawing.Bitmap Slot {
-            get {
-                object obj = ResourceManager.GetObject("Slot", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
-            }
-        }
-        
         internal static System.Drawing.Bitmap SourceQuiltImage {
             get {
                 object obj = ResourceManager.GetObject("SourceQuiltImage", resourceCulture);
@@ -1481,20 +1294,6 @@ namespace OblaLio.Properties {
         internal static System.Drawing.Bitmap OblaLio16 {
             get {
                 object obj = ResourceManager.GetObject("OblaLio16", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
-            }
-        }
-        
-        internal static System.Drawing.Bitmap SphericalDiameter {
-            get {
-                object obj = ResourceManager.GetObject("SphericalDiameter", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
-            }
-        }
-        
-        internal static System.Drawing.Bitmap SphericalSurface {
-            get {
-                object obj = ResourceManager.GetObject("SphericalSurface", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -1522,12 +1321,6 @@ namespace OblaLio.Properties {
         internal static string SpotWeldNodeName {
             get {
                 return ResourceManager.GetString("SpotWeldNodeName", resourceCulture);
-            }
-        }
-        
-        internal static string Tangent {
-            get {
-                return ResourceManager.GetString("Tangent", resourceCulture);
             }
         }
         

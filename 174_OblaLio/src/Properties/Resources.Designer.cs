@@ -9,46 +9,7 @@ namespace OblaLio.Properties {
     // class via a tool like ResGen or Visual Studio.
     // To add or remove a member, edit your .ResX file then rerun ResGen
     // with the /str option, or rebuild your VS project.
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
-    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal class Resources {
-        
-        private static global::System.Resources.ResourceManager resourceMan;
-        
-        private static global::System.Globalization.CultureInfo resourceCulture;
-        
-        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-        internal Resources() {
-        }
-        
-        /// <summary>
-        ///   Returns the cached ResourceManager instance used by this class.
-        /// </summary>
-        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
-        internal static global::System.Resources.ResourceManager ResourceManager {
-            get {
-                if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("OblaLio.Properties.Resources", typeof(Resources).Assembly);
-                    resourceMan = temp;
-                }
-                return resourceMan;
-            }
-        }
-        
-        /// <summary>
-        ///   Overrides the current thread's CurrentUICulture property for all
-        ///   resource lookups using this strongly typed resource class.
-        /// </summary>
-        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
-        internal static global::System.Globalization.CultureInfo Culture {
-            get {
-                return resourceCulture;
-            }
-            set {
-                resourceCulture = value;
-            }
-        }
+    internal partial class Resources {
 
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
@@ -230,15 +191,6 @@ namespace OblaLio.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to No updates available at this time..
-        /// </summary>
-        internal static string NoUpdatesAvailable {
-            get {
-                return ResourceManager.GetString("NoUpdatesAvailable", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to Open.
         /// </summary>
         internal static string OpenDlg {
@@ -352,42 +304,6 @@ namespace OblaLio.Properties {
         internal static string UpdaterAlreadyRunning {
             get {
                 return ResourceManager.GetString("UpdaterAlreadyRunning", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Could not connect to software update server. Please check your Internet connection and web proxy settings, and click the Check for Updates button to try again..
-        /// </summary>
-        internal static string Updates_CouldNotConnectToServer {
-            get {
-                return ResourceManager.GetString("Updates_CouldNotConnectToServer", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to The software update service has provided an incorrectly formed status file. Please try again later..
-        /// </summary>
-        internal static string Updates_ErrorInXmlFile {
-            get {
-                return ResourceManager.GetString("Updates_ErrorInXmlFile", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to The selected updates will be installed once &lt;|DefaultTabBrand|&gt; is closed.
-        /// </summary>
-        internal static string Updates_InstallationCanceled {
-            get {
-                return ResourceManager.GetString("Updates_InstallationCanceled", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to &lt;|DefaultTabBrand|&gt; updates are available.
-        /// </summary>
-        internal static string UpdatesAvailable {
-            get {
-                return ResourceManager.GetString("UpdatesAvailable", resourceCulture);
             }
         }
         
