@@ -2829,5 +2829,43 @@ namespace OblaLio.Properties {
                 return ((System.Drawing.Icon)(obj));
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap MultiTouchCursor {
+            get {
+                object obj = ResourceManager.GetObject("MultiTouchCursor", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap MultiTouchCursorAlt {
+            get {
+                object obj = ResourceManager.GetObject("MultiTouchCursorAlt", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Duplicate entry exception.
+        /// </summary>
+        internal static string DuplicateEntryException {
+            get {
+                return ResourceManager.GetString("DuplicateEntryException", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Error moving temp file to permanent location in save exception: {0}, {1}.
+        /// </summary>
+        internal static string ErrorMovingTempFileToPermanentLocationInSaveException {
+            get {
+                return ResourceManager.GetString("ErrorMovingTempFileToPermanentLocationInSaveException", resourceCulture);
+            }
+        }
     }
 }
