@@ -218,11 +218,5 @@ namespace Melmedex.Common.Interop.AQWAObjects
 			get; }
 		public extern virtual uint ParentID { [MethodImpl(MethodImplOptions.InternalCall)]
 			get; }
-        [DispId(56)]
-        public virtual extern int PropertiesCount { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; }
-
-        [DispId(56)]
-        public virtual extern int PropertiesCount { [DispId(56)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; }
-
 	}
 }

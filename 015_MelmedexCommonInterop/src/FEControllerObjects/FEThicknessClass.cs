@@ -231,9 +231,6 @@ namespace Melmedex.Common.Interop.FEControllerObjects
 		[DispId(11)]
 		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
 		public virtual extern void RemoveById([In] int lId);
-        [System.Runtime.InteropServices.DispIdAttribute(12)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        public virtual extern void CopyContentsFrom([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)] IFEThicknesses pIFEThicknesses, [System.Runtime.InteropServices.InAttribute()] int lMasterUnitSystem, [System.Runtime.InteropServices.InAttribute()] int lUnitSystem, [System.Runtime.InteropServices.InAttribute()] ref int thickIn, out int thickOut);
-
 	}
 
 	/// <summary>
@@ -496,11 +493,5 @@ namespace Melmedex.Common.Interop.FEControllerObjects
 		
 		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
 		public virtual extern _eSourceType DetermineFileType2([In] [MarshalAs(UnmanagedType.BStr)] string bsFilePath);
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)] [System.Runtime.InteropServices.DispIdAttribute(5)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        public virtual extern void AllocPropArrays([System.Runtime.InteropServices.InAttribute()] int n, [System.Runtime.InteropServices.InAttribute()] System.IntPtr bstr, [System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.OutAttribute()] System.IntPtr cVals);
-
-        [System.Runtime.InteropServices.DispIdAttribute(7)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        public virtual extern int GetFileVersion([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)] string bsFileName);
-
 	}
 }

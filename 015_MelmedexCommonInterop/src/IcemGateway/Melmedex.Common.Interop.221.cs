@@ -437,9 +437,6 @@ namespace Melmedex.Common.Interop.IcemGateway
         [System.Runtime.InteropServices.DispIdAttribute(74)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void GetMixedOrderDummyNodes([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl mixedOrderDummyNodes);
-        [DispId(74)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        public virtual extern void GetMixedOrderDummyNodes([MarshalAs(UnmanagedType.Interface)] Ans.AnsCoreObjects.IAnsUINTColl mixedOrderDummyNodes);
-
     }
 
     /// <summary>

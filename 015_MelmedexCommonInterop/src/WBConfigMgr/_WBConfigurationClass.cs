@@ -463,11 +463,5 @@ namespace Melmedex.Common.Interop.WBConfigMgr
 			[return: MarshalAs(UnmanagedType.Interface)]
 			get;
 		}
-        [DispId(202)] [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        public virtual extern Melmedex.Common.Interop.ProximityDetection.IProximityPairColl DetectProximity([In][MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.ProximityDetection.IProximityDetectionSettings pSettings, [In][MarshalAs(UnmanagedType.Interface)] IWBConfigurationComponentColl pComponents, [In] double dPercentDistance, [In][Out] ref double dDistanceMax, [In][Out] ref double dDistanceMin);
-
-        [DispId(203)] [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        public virtual extern Melmedex.Common.Interop.ProximityDetection.IProximityPairColl DetectProximity2([In][MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.ProximityDetection.IProximityDetectionSettings pSettings, [In][MarshalAs(UnmanagedType.Interface)] IWBConfigurationComponentColl pComponents, [In][MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl piSuppressedComponentColl, [In][MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl piSuppressedTopoColl, [In] double dPercentDistance, [In][Out] ref double dDistanceMax, [In][Out] ref double dDistanceMin);
-
 	}
 }

@@ -378,14 +378,5 @@ namespace Melmedex.Common.Interop.HydraMesh
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void RemoveAttribute([In] MeshAttributeIdEnum attrId);
-        [DispId(10)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        public virtual extern void FinalizeMeshData(
-            [In] bool isForceNodeUpdate,
-            [In] bool isForceElemUpdate);
-
-        [DispId(12)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        public virtual extern void AddAttribute(
-            [In] ref MeshAttributeInfo piAttributeInfo);
-
     }
 }

@@ -6,6 +6,48 @@ namespace WelsaFen.ReferenceManager.COM
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
     
+    
+    /// <summary>
+    /// Since the interface derives only from IUnknown, the member order here is the vtable order.
+    /// Adding, removing or reordering a member changes which native method each call reaches.
+    /// </summary>
+    [ComImportAttribute()]
+    [GuidAttribute("d38ca700-552a-42b8-9ed0-1094e6c3b0e1")]
+    [InterfaceTypeAttribute(ComInterfaceType.InterfaceIsIUnknown)]
+    public interface IMelvirenReferenceManagerCOM
+    {
+        
+        // Method added in order to expose an IMelvirenReferenceManager handle
+        // as an IMelvirenReferenceManagerCOM interface pointer
+        //
+        [MethodImplAttribute(MethodImplOptions.InternalCall)]
+        void GetHandle(IntPtr DONOTUSE);
+        
+        /// <summary>
+        /// A UInt64 id is passed by value. The result is marshalled as an interface pointer to the
+        /// topology reference.
+        /// </summary>
+        [MethodImplAttribute(MethodImplOptions.InternalCall)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        IMelvirenTopologyReferenceCOM GetTopologyReference([InAttribute()] UInt64 refId);
+        
+        [MethodImplAttribute(MethodImplOptions.InternalCall)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        IMelvirenPartReferenceCOM GetPartReference([InAttribute()] UInt64 refId);
+        
+        [MethodImplAttribute(MethodImplOptions.InternalCall)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        IMelvirenAssemblyReferenceCOM GetAssemblyReference([InAttribute()] UInt64 refId);
+        
+        /// <summary>
+        /// The parameter is named attrId rather than refId, although it is a UInt64 like the other
+        /// lookups.
+        /// </summary>
+        [MethodImplAttribute(MethodImplOptions.InternalCall)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        IMelvirenAttributeReferenceCOM GetAttributeReference([InAttribute()] UInt64 attrId);
+    }
+    
     [ComImportAttribute()]
     [GuidAttribute("345873b4-d734-4555-8702-a3d103656a58")]
     [InterfaceTypeAttribute(ComInterfaceType.InterfaceIsIUnknown)]
@@ -336,6 +378,25 @@ namespace WelsaFen.ReferenceManager.COM
 
     }
 
+    [ComImportAttribute()]
+    [GuidAttribute("e4610f42-9081-4c4b-9f50-78663c20d57f")]
+    [InterfaceTypeAttribute(ComInterfaceType.InterfaceIsIUnknown)]
+    public interface IMelvirenModelerReferenceCOM
+    {
+        [MethodImplAttribute(MethodImplOptions.InternalCall)]
+        void GetHandle(IntPtr DONOTUSE);
+
+        /// <summary>
+        /// This id is a 32-bit uint, unlike the UInt64 ids of the topology, part and assembly
+        /// lookups.
+        /// </summary>
+        uint Id
+        {
+            [MethodImplAttribute(MethodImplOptions.InternalCall)]
+            get;
+        }
+    }
+
     /// <summary>
     /// The base members GetHandle and Id are declared again here, first and in the base's order.
     /// The attribute methods follow them in vtable order, so moving any of them would make calls
@@ -366,7 +427,7 @@ namespace WelsaFen.ReferenceManager.COM
         uint GetAttributeId();
 
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        ansAttributeType GetAttributeType();
+        melvirenAttributeType GetAttributeType();
 
         /// <summary>
         /// Returns the component an attribute belongs to, typed as the common base interface. The
@@ -583,6 +644,23 @@ namespace WelsaFen.ReferenceManager.COM
 
 namespace WelsaFen.ReferenceManager
 {
+    /// <summary>
+    /// These numbers must equal the native values, because the enum crosses the COM boundary as a
+    /// plain integer. Renumbering would remap every component type.
+    /// </summary>
+    public enum mimeLixonentType
+    {
+        /// <summary>
+        /// 0 is the default value of the enum, so an unset field reads as unknown.
+        /// </summary>
+        COMP_TYPE_UNKNOWN = 0,
+        COMP_TYPE_ASSEMBLY = 1,
+        COMP_TYPE_PART = 2,
+        COMP_TYPE_ASSEMBLY_MESH = 3,
+        COMP_TYPE_PART_MESH = 4,
+        COMP_TYPE_MESH_REGION = 5,
+        COMP_TYPE_GROUP = 6
+    } 
 
     /// <summary>
     /// The numbers must stay equal to the native values. PARAM_TYPE_UNKNOWN is 0, which is also
