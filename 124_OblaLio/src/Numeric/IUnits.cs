@@ -1,0 +1,25 @@
+namespace OblaLio.Numeric
+{
+    /// <summary>
+    /// The units values are shown and entered in. Values are held in the system units (metres,
+    /// radians, kilograms); the factors give the shown units per system unit.
+    /// </summary>
+    public interface IUnits
+    {
+        UnitsType UnitsType { get; }
+        bool IsMetric { get; }
+        LengthProperties LengthProperties { get; }
+        AngularUnits AngularUnits { get; }
+        MassType MassType { get; }
+        /// <summary>Shown length units per metre.</summary>
+        double LengthFactor { get; }
+        /// <summary>Shown angle units per radian.</summary>
+        double AngleFactor { get; }
+        /// <summary>Shown mass units per kilogram.</summary>
+        double MassFactor { get; }
+        bool IsLengthScaleSmall { get; }
+        bool IsLengthScaleLarge { get; }
+        Units CreateLocalCopy();
+        bool SameUnitSystemAs(IUnits other);
+    }
+}

@@ -1,0 +1,67 @@
+using System;
+
+namespace OblaLio.Numeric
+{
+    /// <summary>
+    /// How lengths are shown: the unit, its scale and the places after the decimal point, and
+    /// the precision of angles shown beside them.
+    /// </summary>
+    public class LengthProperties
+    {
+        public LengthType Type { get; set; }
+        public LengthScale LengthScale { get; set; }
+        public int DecimalPlaces { get; set; } = 3;
+        public bool TrailingZeros { get; set; }
+        public int AngularPrecision { get; set; } = 2;
+        public bool AngularTrailingZeros { get; set; }
+
+        /// <summary>Shown units per metre.</summary>
+        public double Factor
+        {
+            get { return 1.0 / Units.LengthConversionFactorToModeler(Type); }
+        }
+
+        public string Symbol
+        {
+            get { return GetSymbol(Type); }
+        }
+
+        public LengthProperties CreateLocalCopy()
+        {
+            var copy = new LengthProperties();
+            copy.CopyFrom(this);
+            return copy;
+        }
+
+        public void CopyFrom(LengthProperties other)
+        {
+            Type = other.Type;
+            LengthScale = other.LengthScale;
+            DecimalPlaces = other.DecimalPlaces;
+            TrailingZeros = other.TrailingZeros;
+            AngularPrecision = other.AngularPrecision;
+            AngularTrailingZeros = other.AngularTrailingZeros;
+        }
+
+        public static string GetSymbol(LengthType type)
+        {
+            switch (type)
+            {
+                case LengthType.Meter: return "m";
+                case LengthType.Centimeter: return "cm";
+                case LengthType.Millimeter: return "mm";
+                case LengthType.Micrometer: return "µm";
+                case LengthType.Nanometer: return "nm";
+                case LengthType.Kilometer: return "km";
+                case LengthType.Inch: return "in";
+                case LengthType.Foot:
+                case LengthType.FeetAndInches: return "ft";
+                case LengthType.Mil: return "mil";
+                case LengthType.Yard: return "yd";
+                case LengthType.Mile: return "mi";
+                case LengthType.Angstroms: return "Å";
+                default: throw new ArgumentOutOfRangeException(nameof(type));
+            }
+        }
+    }
+}

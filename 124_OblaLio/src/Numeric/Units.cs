@@ -1,0 +1,211 @@
+using System;
+
+namespace OblaLio.Numeric
+{
+    /// <summary>
+    /// A set of units to show values in. The program keeps one set per units system (metric,
+    /// imperial, and the secondary units shown beside each); Default is the set of the active
+    /// system.
+    /// </summary>
+    public class Units : IUnits
+    {
+        private const double MetersPerInch = 0.0254;
+        private const double MetersPerFoot = 0.3048;
+
+        public static Units Metric { get; set; } = CreateDefaultMetricUnits();
+        public static Units Imperial { get; set; } = CreateDefaultImperialUnits();
+        public static Units SecondaryToMetric { get; set; } = CreateDefaultImperialUnits();
+        public static Units SecondaryToImperial { get; set; } = CreateDefaultMetricMMUnits();
+        public static Units Default { get; set; } = Metric;
+        public static Units DefaultSecondary { get; set; } = SecondaryToMetric;
+
+        private readonly LengthProperties lengthProperties;
+
+        internal Units(UnitsType unitsType, LengthType lengthType, AngularUnits angularUnits, MassType massType)
+        {
+            UnitsType = unitsType;
+            lengthProperties = new LengthProperties { Type = lengthType };
+            AngularUnits = angularUnits;
+            MassType = massType;
+        }
+
+        public UnitsType UnitsType { get; set; }
+
+        public bool IsMetric
+        {
+            get { return UnitsType == UnitsType.Metric; }
+        }
+
+        public LengthProperties LengthProperties
+        {
+            get { return lengthProperties; }
+        }
+
+        public AngularUnits AngularUnits { get; set; }
+
+        public MassType MassType { get; set; }
+
+        public double LengthFactor
+        {
+            get { return lengthProperties.Factor; }
+        }
+
+        public double AngleFactor
+        {
+            get
+            {
+                switch (AngularUnits)
+                {
+                    case AngularUnits.Radian: return 1.0;
+                    case AngularUnits.Grads: return 200.0 / Math.PI;
+                    default: return 180.0 / Math.PI;
+                }
+            }
+        }
+
+        /// <summary>Shown mass units per kilogram.</summary>
+        public double MassFactor
+        {
+            get { return 1.0 / KilogramsPer(MassType); }
+        }
+
+        public bool IsLengthScaleSmall
+        {
+            get { return lengthProperties.LengthScale == LengthScale.Small || lengthProperties.LengthScale == LengthScale.Micro; }
+        }
+
+        public bool IsLengthScaleLarge
+        {
+            get { return lengthProperties.LengthScale == LengthScale.Large; }
+        }
+
+        public Units CreateLocalCopy()
+        {
+            var copy = new Units(UnitsType, lengthProperties.Type, AngularUnits, MassType);
+            copy.lengthProperties.CopyFrom(lengthProperties);
+            return copy;
+        }
+
+        public bool SameUnitSystemAs(IUnits other)
+        {
+            return other != null && other.UnitsType == UnitsType;
+        }
+
+        public override bool Equals(object obj)
+        {
+            var other = obj as Units;
+            if (other == null)
+                return false;
+            var a = lengthProperties;
+            var b = other.lengthProperties;
+            return UnitsType == other.UnitsType && AngularUnits == other.AngularUnits && MassType == other.MassType
+                && a.Type == b.Type && a.LengthScale == b.LengthScale && a.DecimalPlaces == b.DecimalPlaces
+                && a.TrailingZeros == b.TrailingZeros && a.AngularPrecision == b.AngularPrecision
+                && a.AngularTrailingZeros == b.AngularTrailingZeros;
+        }
+
+        public override int GetHashCode()
+        {
+            return ((int)UnitsType * 31 + (int)lengthProperties.Type) * 31 + (int)AngularUnits;
+        }
+
+        public static Units CreateDefaultMetricUnits()
+        {
+            return new Units(UnitsType.Metric, LengthType.Meter, AngularUnits.Degree, MassType.Kilogram);
+        }
+
+        public static Units CreateDefaultMetricMMUnits()
+        {
+            return new Units(UnitsType.Metric, LengthType.Millimeter, AngularUnits.Degree, MassType.Kilogram);
+        }
+
+        public static Units CreateDefaultImperialUnits()
+        {
+            return new Units(UnitsType.English, LengthType.Inch, AngularUnits.Degree, MassType.Pound);
+        }
+
+        /// <summary>
+        /// Units of the named length type (a LengthType name such as "Millimeter"), in the
+        /// system the type belongs to.
+        /// </summary>
+        public static Units CreateUnitsFromInvariantTypeString(string value)
+        {
+            LengthType type = LengthTypeFromString(value);
+            Units units = IsMetricType(type) ? CreateDefaultMetricUnits() : CreateDefaultImperialUnits();
+            units.lengthProperties.Type = type;
+            return units;
+        }
+
+        /// <summary>
+        /// The length type of a name ("Millimeters", "inch") or symbol ("mm", "in"), case
+        /// ignored.
+        /// </summary>
+        public static LengthType LengthTypeFromString(string value)
+        {
+            if (value == null)
+                throw new ArgumentNullException(nameof(value));
+            string text = value.Trim();
+            LengthType type;
+            if (!int.TryParse(text, out _) && Enum.TryParse(text, true, out type))
+                return type;
+            foreach (LengthType each in Enum.GetValues(typeof(LengthType)))
+            {
+                if (string.Equals(LengthProperties.GetSymbol(each), text, StringComparison.OrdinalIgnoreCase))
+                    return each;
+            }
+            throw new ArgumentException(value, nameof(value));
+        }
+
+        /// <summary>
+        /// Metres (the modeler's length unit) per one of the given length units.
+        /// </summary>
+        public static double LengthConversionFactorToModeler(LengthType type)
+        {
+            switch (type)
+            {
+                case LengthType.Meter: return 1.0;
+                case LengthType.Centimeter: return 0.01;
+                case LengthType.Millimeter: return 0.001;
+                case LengthType.Micrometer: return 1e-6;
+                case LengthType.Nanometer: return 1e-9;
+                case LengthType.Kilometer: return 1000.0;
+                case LengthType.Inch: return MetersPerInch;
+                case LengthType.Foot:
+                case LengthType.FeetAndInches: return MetersPerFoot;
+                case LengthType.Mil: return MetersPerInch / 1000.0;
+                case LengthType.Yard: return 3 * MetersPerFoot;
+                case LengthType.Mile: return 5280 * MetersPerFoot;
+                case LengthType.Angstroms: return 1e-10;
+                default: throw new ArgumentOutOfRangeException(nameof(type));
+            }
+        }
+
+        private static double KilogramsPer(MassType type)
+        {
+            switch (type)
+            {
+                case MassType.Kilogram: return 1.0;
+                case MassType.Gram: return 0.001;
+                case MassType.Pound: return 0.45359237;
+                case MassType.Ounce: return 0.45359237 / 16;
+                default: throw new ArgumentOutOfRangeException(nameof(type));
+            }
+        }
+
+        private static bool IsMetricType(LengthType type)
+        {
+            switch (type)
+            {
+                case LengthType.Inch:
+                case LengthType.Foot:
+                case LengthType.FeetAndInches:
+                case LengthType.Mil:
+                case LengthType.Yard:
+                case LengthType.Mile:
+                    return false;
+                default:
+                    return true;
+            }
+        }
+    }
+}
