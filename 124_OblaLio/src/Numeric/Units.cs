@@ -14,10 +14,13 @@ namespace OblaLio.Numeric
 
         public static Units Metric { get; set; } = CreateDefaultMetricUnits();
         public static Units Imperial { get; set; } = CreateDefaultImperialUnits();
-        public static Units SecondaryToMetric { get; set; } = CreateDefaultImperialUnits();
-        public static Units SecondaryToImperial { get; set; } = CreateDefaultMetricMMUnits();
+        public static Units SecondaryToMetric { get; set; } = CreateDefaultSecondaryToMetricUnits();
+        public static Units SecondaryToImperial { get; set; } = CreateDefaultSecondaryToImperialUnits();
         public static Units Default { get; set; } = Metric;
         public static Units DefaultSecondary { get; set; } = SecondaryToMetric;
+        /// <summary>The alternate (dual dimension) units shown beside the default ones.</summary>
+        public static Units Alternate { get; set; } = CreateDefaultImperialUnits();
+        public static Units AlternateSecondary { get; set; } = CreateDefaultSecondaryToImperialUnits();
 
         private readonly LengthProperties lengthProperties;
 
@@ -82,8 +85,17 @@ namespace OblaLio.Numeric
         public Units CreateLocalCopy()
         {
             var copy = new Units(UnitsType, lengthProperties.Type, AngularUnits, MassType);
-            copy.lengthProperties.CopyFrom(lengthProperties);
+            copy.CopyFrom(this);
             return copy;
+        }
+
+        /// <summary>Takes every setting of the other units.</summary>
+        public void CopyFrom(IUnits other)
+        {
+            UnitsType = other.UnitsType;
+            AngularUnits = other.AngularUnits;
+            MassType = other.MassType;
+            lengthProperties.CopyFrom(other.LengthProperties);
         }
 
         public bool SameUnitSystemAs(IUnits other)
@@ -122,6 +134,18 @@ namespace OblaLio.Numeric
         public static Units CreateDefaultImperialUnits()
         {
             return new Units(UnitsType.English, LengthType.Inch, AngularUnits.Degree, MassType.Pound);
+        }
+
+        /// <summary>The secondary units shown beside metric units: imperial.</summary>
+        public static Units CreateDefaultSecondaryToMetricUnits()
+        {
+            return CreateDefaultImperialUnits();
+        }
+
+        /// <summary>The secondary units shown beside imperial units: metric millimetres.</summary>
+        public static Units CreateDefaultSecondaryToImperialUnits()
+        {
+            return CreateDefaultMetricMMUnits();
         }
 
         /// <summary>
