@@ -21,7 +21,7 @@ namespace OblaLio.Tests.Base
             Assert.Equal(type, units.LengthProperties.Type);
             Assert.Equal(expected, Length.ConvertTo(1.0, units), 9);
             Assert.Equal(1.0, Length.ConvertFrom(Length.ConvertTo(1.0, units), units), 12);
-            Assert.Equal(1.0 / expected, Units.LengthConversionFactorToModeler(type), 12);
+            Assert.Equal(1.0 / expected, units.LengthConversionFactorToModeler(type), 12);
         }
 
         [Fact]

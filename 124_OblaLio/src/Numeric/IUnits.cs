@@ -17,8 +17,11 @@ namespace OblaLio.Numeric
         double AngleFactor { get; }
         /// <summary>Shown mass units per kilogram.</summary>
         double MassFactor { get; }
+        string MassSymbol { get; }
         bool IsLengthScaleSmall { get; }
         bool IsLengthScaleLarge { get; }
+        /// <summary>Metres (the modeler's length unit) per one of the given length units.</summary>
+        double LengthConversionFactorToModeler(LengthType type);
         Units CreateLocalCopy();
         bool SameUnitSystemAs(IUnits other);
     }

@@ -88,7 +88,7 @@ namespace OblaLio.Numeric
                     return false;
                 }
             }
-            value = number * Units.LengthConversionFactorToModeler(type);
+            value = number * Units.MetersPer(type);
             return true;
         }
 

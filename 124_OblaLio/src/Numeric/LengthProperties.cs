@@ -18,7 +18,7 @@ namespace OblaLio.Numeric
         /// <summary>Shown units per metre.</summary>
         public double Factor
         {
-            get { return 1.0 / Units.LengthConversionFactorToModeler(Type); }
+            get { return 1.0 / Units.MetersPer(Type); }
         }
 
         public string Symbol

@@ -72,6 +72,21 @@ namespace OblaLio.Numeric
             get { return 1.0 / KilogramsPer(MassType); }
         }
 
+        public string MassSymbol
+        {
+            get
+            {
+                switch (MassType)
+                {
+                    case MassType.Kilogram: return "kg";
+                    case MassType.Gram: return "g";
+                    case MassType.Pound: return "lb";
+                    case MassType.Ounce: return "oz";
+                    default: throw new InvalidOperationException();
+                }
+            }
+        }
+
         public bool IsLengthScaleSmall
         {
             get { return lengthProperties.LengthScale == LengthScale.Small || lengthProperties.LengthScale == LengthScale.Micro; }
@@ -183,7 +198,12 @@ namespace OblaLio.Numeric
         /// <summary>
         /// Metres (the modeler's length unit) per one of the given length units.
         /// </summary>
-        public static double LengthConversionFactorToModeler(LengthType type)
+        public double LengthConversionFactorToModeler(LengthType type)
+        {
+            return MetersPer(type);
+        }
+
+        internal static double MetersPer(LengthType type)
         {
             switch (type)
             {
