@@ -1,0 +1,28 @@
+namespace OblaLio.Numeric
+{
+    /// <summary>
+    /// The units values are shown and entered in. Values are held in the system units (metres,
+    /// radians, kilograms); the factors give the shown units per system unit.
+    /// </summary>
+    public interface IUnits
+    {
+        UnitsType UnitsType { get; }
+        bool IsMetric { get; }
+        LengthProperties LengthProperties { get; }
+        AngularUnits AngularUnits { get; }
+        MassType MassType { get; }
+        /// <summary>Shown length units per metre.</summary>
+        double LengthFactor { get; }
+        /// <summary>Shown angle units per radian.</summary>
+        double AngleFactor { get; }
+        /// <summary>Shown mass units per kilogram.</summary>
+        double MassFactor { get; }
+        string MassSymbol { get; }
+        bool IsLengthScaleSmall { get; }
+        bool IsLengthScaleLarge { get; }
+        /// <summary>Metres (the modeler's length unit) per one of the given length units.</summary>
+        double LengthConversionFactorToModeler(LengthType type);
+        Units CreateLocalCopy();
+        bool SameUnitSystemAs(IUnits other);
+    }
+}
