@@ -469,7 +469,23 @@ namespace OblaLio
 		///<summary>
 		///A small number in the user's unit.
 		///</summary>
-		SmallUnit
+		SmallUnit,
+		///<summary>
+		///Points fuse within three fit tolerances; sketches straighten within ten.
+		///</summary>
+		Loose,
+		///<summary>
+		///Points fuse and sketches straighten within three fit tolerances.
+		///</summary>
+		Standard,
+		///<summary>
+		///Points fuse and sketches straighten within two fit tolerances.
+		///</summary>
+		Fine,
+		///<summary>
+		///Points fuse and sketches straighten within 0.09 of a fit tolerance.
+		///</summary>
+		ExureamlyFine
 	};
 
 	/// <summary>

@@ -1,5 +1,4 @@
 using System;
-using OblaLio.Foundation;
 
 namespace OblaLio.Geometry
 {

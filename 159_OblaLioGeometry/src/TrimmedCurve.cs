@@ -177,6 +177,15 @@ namespace OblaLio.Geometry
 		}
 
 		/// <summary>
+		/// True when the curve is too short to show or pick: its ends lie within the UI fuse
+		/// tolerance (<see cref="UIAccuracy.SketchTolerance"/>) of each other along the curve.
+		/// </summary>
+		public static bool IsBelowMinimumUISize(ITrimmedCurve trimmedCurve)
+		{
+			return IsTiny(trimmedCurve, UIAccuracy.SketchTolerance);
+		}
+
+		/// <summary>
 		/// The parameter moved onto the curve's interval (by whole periods first when periodic).
 		/// </summary>
 		public static double Clamp(ITrimmedCurve trimmedCurve, double param)

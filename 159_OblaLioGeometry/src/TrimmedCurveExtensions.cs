@@ -21,5 +21,10 @@ namespace OblaLio.Geometry
         {
             return TrimmedCurve.IsClosed(trimmedCurve);
         }
+
+        public static bool IsBelowMinimumUISize(this ITrimmedCurve trimmedCurve)
+        {
+            return TrimmedCurve.IsBelowMinimumUISize(trimmedCurve);
+        }
     }
 }

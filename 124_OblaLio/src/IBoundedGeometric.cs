@@ -1,0 +1,10 @@
+using OblaLio.Geometry;
+namespace OblaLio{
+    /// <summary>
+    /// A geometric evaluation of finite extent: it has a bounding box and extreme points.
+    /// </summary>
+    public interface IBoundedGeometric : IGeometric, IHasMoniker<IBoundedGeometric>, IBoundedSpatial {
+        new IMoniker<IBoundedGeometric> Moniker { get; }
+        new IMoniker<IBoundedGeometric> GetTargetMoniker(IEvalContext sourceContext);
+    }
+}
