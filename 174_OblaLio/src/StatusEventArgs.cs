@@ -2,8 +2,6 @@ using System;
 
 namespace OblaLio
 {
-    public delegate void StatusEventHandler(object sender, StatusEventArgs e);
-
     public class StatusEventArgs : EventArgs, IStatusLog
     {
         readonly string message;
