@@ -247,6 +247,25 @@ namespace OblaLio.Geometry
         }
 
         /// <summary>
+        /// The corner at the given side on each axis.
+        /// </summary>
+        public Point3D GetCorner(BoxSide x, BoxSide y, BoxSide z)
+        {
+            return new Point3D(
+                x == BoxSide.Min ? minimum.X : maximum.X,
+                y == BoxSide.Min ? minimum.Y : maximum.Y,
+                z == BoxSide.Min ? minimum.Z : maximum.Z);
+        }
+
+        /// <summary>
+        /// The corner at the given side on X and Y, seen along Z (its Z is zero).
+        /// </summary>
+        public Point3D GetCorner2D(BoxSide x, BoxSide y)
+        {
+            return GetCorner(x, y, BoxSide.Min).To2D;
+        }
+
+        /// <summary>
         /// The box grown by the extent on every side; the empty box stays empty.
         /// </summary>
         public Box Inflate(double extent)
