@@ -6,5 +6,9 @@ namespace OblaLio{
     public interface IBoundedGeometric : IGeometric, IHasMoniker<IBoundedGeometric>, IBoundedSpatial {
         new IMoniker<IBoundedGeometric> Moniker { get; }
         new IMoniker<IBoundedGeometric> GetTargetMoniker(IEvalContext sourceContext);
+        /// <summary>
+        /// The bounded geometry (box, extreme points and span) of this evaluation, where it has one.
+        /// </summary>
+        bool TryGetBoundedGeometry(out IBoundedSpatialWithExtremePointsAndSpan boundedGeometry);
     }
 }

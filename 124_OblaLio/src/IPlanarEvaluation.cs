@@ -6,7 +6,7 @@ namespace OblaLio{
     public interface IPlanarEvaluation : IFramedEvaluation, IHasMoniker<IPlanarEvaluation> {
         new IMoniker<IPlanarEvaluation> Moniker { get; }
         new IMoniker<IPlanarEvaluation> GetTargetMoniker(IEvalContext sourceContext);
-        Plane Plane { get; }
+        IPlane Plane { get; }
         /// <summary>
         /// True when the plane is frozen and cannot be moved or resized.
         /// </summary>

@@ -1,0 +1,9 @@
+namespace OblaLio{
+    public interface IBoundedGeometricOcc : IBoundedGeometric, IOccurrence<IBoundedGeometric>, IGeometricOcc{
+        /// <summary>
+        /// Typed redeclarations of the original and master.
+        /// </summary>
+        new IBoundedGeometric Original { get; }
+        new IBoundedGeometric Master { get; }
+    }
+}
