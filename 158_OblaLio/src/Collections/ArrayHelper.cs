@@ -30,7 +30,7 @@ namespace OblaLio.Collections
             return items;
         }
 
-        public static T[] Create<T>(IEnumerable<T> items)
+        public static T[] Create<T>(this IEnumerable<T> items)
         {
             Argument.IsNotNull("items", items);
             return new LazyList<T>(items).ToArray();

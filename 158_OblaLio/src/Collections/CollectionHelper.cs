@@ -696,7 +696,7 @@ namespace OblaLio.Collections
         /// <param name="collection">The collection of items.</param>
         /// <param name="getScore">A delegate to determine what score an item should have.</param>
         /// <returns>The item with the highest score</returns>
-        public static TItem GetBestItem<TItem, TScore>(ICollection<TItem> collection, Converter<TItem, TScore> getScore, out TScore bestScore)
+        public static TItem GetBestItem<TItem, TScore>(this ICollection<TItem> collection, Converter<TItem, TScore> getScore, out TScore bestScore)
             where TScore : IComparable<TScore>
         {
             Argument.IsNotNull("collection", collection);

@@ -21,7 +21,7 @@ namespace OblaLio.Xml.Serialization
             return entry.HasValue ? entry.Value.Key : null;
         }
 
-        public static string GetName(KeyValuePair<string, XmlFieldData> entry)
+        public static string GetName(this KeyValuePair<string, XmlFieldData> entry)
         {
             return entry.Key;
         }
@@ -42,7 +42,7 @@ namespace OblaLio.Xml.Serialization
             return (data != null) ? data.MemberType : null;
         }
 
-        public static Type GetFieldType(KeyValuePair<string, XmlFieldData> entry)
+        public static Type GetFieldType(this KeyValuePair<string, XmlFieldData> entry)
         {
             return entry.Value.MemberType;
         }
@@ -53,7 +53,7 @@ namespace OblaLio.Xml.Serialization
             return (data != null) ? data.MemberInfo : null;
         }
 
-        public static MemberInfo GetFieldMemberInfo(KeyValuePair<string, XmlFieldData> entry)
+        public static MemberInfo GetFieldMemberInfo(this KeyValuePair<string, XmlFieldData> entry)
         {
             return entry.Value.MemberInfo;
         }

@@ -74,6 +74,14 @@ namespace OblaLio.Xml.Serialization
             get { return memberInfo; }
         }
 
+        /// <summary>
+        /// The type that declares the member.
+        /// </summary>
+        public Type InstanceType
+        {
+            get { return memberInfo.DeclaringType; }
+        }
+
         public FieldInfo FieldInfo
         {
             get { return memberInfo as FieldInfo; }
