@@ -16,7 +16,7 @@ namespace OblaLio.Xml.Serialization
         public static XmlAttributes GetXmlAttributes(MemberInfo field)
         {
             XmlAttributes attributes = new XmlAttributes();
-            foreach (Attribute attr in field.GetCustomAttributes(false))
+            foreach (System.Attribute attr in field.GetCustomAttributes(false))
             {
                 if (attr is XmlIgnoreAttribute)
                     attributes.XmlIgnore = true;
@@ -33,7 +33,7 @@ namespace OblaLio.Xml.Serialization
         public static XmlAttributes GetXmlAttributes(Type type)
         {
             XmlAttributes attributes = new XmlAttributes();
-            foreach (Attribute attr in type.GetCustomAttributes(false))
+            foreach (System.Attribute attr in type.GetCustomAttributes(false))
             {
                 if (attr is XmlTypeAttribute)
                     attributes.XmlType = ((XmlTypeAttribute)attr);

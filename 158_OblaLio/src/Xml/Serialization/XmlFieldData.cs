@@ -378,7 +378,7 @@ namespace OblaLio.Xml.Serialization
             return valueType != memberType;
         }
 
-        TAttribute GetCustomAttribute<TAttribute>() where TAttribute : Attribute
+        TAttribute GetCustomAttribute<TAttribute>() where TAttribute : System.Attribute
         {
             return memberInfo.GetCustomAttribute<TAttribute>();
         }

@@ -541,12 +541,12 @@ namespace OblaLio.Xml.Serialization
       }
     }
 
-    private bool IsCustomAttributeDefined<T>() where T : Attribute
+    private bool IsCustomAttributeDefined<T>() where T : System.Attribute
     {
       return GetCustomAttribute<T>() != null;
     }
 
-    private TAttribute GetCustomAttribute<TAttribute>() where TAttribute : Attribute
+    private TAttribute GetCustomAttribute<TAttribute>() where TAttribute : System.Attribute
     {
       return typeImpl.GetCustomAttribute<TAttribute>();
     }
