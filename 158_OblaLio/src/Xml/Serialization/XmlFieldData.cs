@@ -6,7 +6,6 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.Xml.Schema;
 using OblaLio.Geometry;
-using OblaLio.Interaction;
 
 namespace OblaLio.Xml.Serialization
 {

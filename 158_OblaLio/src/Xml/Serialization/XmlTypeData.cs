@@ -9,8 +9,6 @@ using System.Xml.Schema;
 using System.Xml.Serialization;
 using System.Threading;
 using OblaLio.Collections;
-using OblaLio.IO;
-using OblaLio.Xml.Serialization.Diagnostics;
 
 namespace OblaLio.Xml.Serialization
 {
