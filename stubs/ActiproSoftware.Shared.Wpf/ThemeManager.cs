@@ -1,7 +1,5 @@
 // Stand-in for the control suite's theme manager: the current theme's name, the theme names the code picks from,
 // and the resource keys of themed styles. The stand-in ships no themed styles, so a style key is null.
-using System;
-
 namespace ActiproSoftware.Windows.Themes
 {
     public enum ThemeName
@@ -14,22 +12,9 @@ namespace ActiproSoftware.Windows.Themes
 
     public static class ThemeManager
     {
-        private static string _currentTheme = ThemeName.MetroLight.ToString();
-
-        public static string CurrentTheme
-        {
-            get => _currentTheme;
-            set
-            {
-                if (_currentTheme == value) return;
-                _currentTheme = value;
-                CurrentThemeChanged?.Invoke(null, EventArgs.Empty);
-            }
-        }
+        public static string CurrentTheme { get; set; } = ThemeName.MetroLight.ToString();
 
         public static bool AreNativeThemesEnabled { get; set; }
-
-        public static event EventHandler CurrentThemeChanged;
     }
 
     public static class SharedResourceKeys
