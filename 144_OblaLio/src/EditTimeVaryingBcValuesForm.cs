@@ -61,7 +61,7 @@ namespace OblaLio
                 if (!NominalHelper.IsAlive(bc))
                     return;
 
-                var newFormQuantityTypes = BcQuantityHelper.GetQuantitiesFromBc(bc).Select(q => q.Type).ToList();
+                var newFormQuantityTypes = BcQuantityHelper.GetQuantitiesFromBc(bc).Select(q => q.GetQuantityType()).ToList();
 
                 EditTimeVaryingBcValuesForm existingForm;
 
@@ -70,7 +70,7 @@ namespace OblaLio
                     // If the quantity types changed, for example from scalar to vector, the old
                     // form's columns no longer fit, so execution falls through and a new form is
                     // built.
-                    if (CollectionHelper.Equals<UnitsNet.QuantityType>(existingForm.bcQuantities.Select(q => q.Type).ToList(), newFormQuantityTypes))
+                    if (CollectionHelper.Equals<QuantityType>(existingForm.bcQuantities.Select(q => q.GetQuantityType()).ToList(), newFormQuantityTypes))
                     {
                         if (!existingForm.Visible)
                         {
@@ -227,9 +227,9 @@ namespace OblaLio
             while (true)
             {
 	            if (NominalHelper.IsAlive(this.bc) &&
-	                CollectionHelper.Equals<UnitsNet.QuantityType>(
-		                BcQuantityHelper.GetQuantitiesFromBc(this.bc).Select(q => q.Type).ToList(),
-		                this.bcQuantities.Select(q => q.Type).ToList()))
+	                CollectionHelper.Equals<QuantityType>(
+		                BcQuantityHelper.GetQuantitiesFromBc(this.bc).Select(q => q.GetQuantityType()).ToList(),
+		                this.bcQuantities.Select(q => q.GetQuantityType()).ToList()))
 		            break;
 	            if (this.Visible)
 		            this.Hide();

@@ -19,7 +19,7 @@ namespace OblaLio
         public static UnitsNet.IQuantity[] SyncVectorValues(UnitsNet.IQuantity[] vectorQuantities, int changedIndex)
         {
             UnitsNet.IQuantity[] quantityList = vectorQuantities;
-            var vector = new OblaLio.Geometry.Vector(quantityList[1].Value, quantityList[2].Value, quantityList[3].Value);
+            var vector = new OblaLio.Geometry.Vector((double)quantityList[1].Value, (double)quantityList[2].Value, (double)quantityList[3].Value);
             if (changedIndex == 0)
             {
                 // magnitude is edited by user, update vector
@@ -39,7 +39,7 @@ namespace OblaLio
                 {
                     // The old direction is kept and rescaled. Example: components (3,4,0) with a
                     // new magnitude of 10 become (6,8,0).
-                    OblaLio.Geometry.Vector vector2 = quantityList[0].Value * vector.Direction;
+                    OblaLio.Geometry.Vector vector2 = (double)quantityList[0].Value * vector.Direction;
                     UnitsNet.IQuantity quantity1 = UnitsNet.Quantity.From(quantityList[0].Value, quantityList[0].Unit);
 
                     var result = new List<UnitsNet.IQuantity> { quantity1 };
@@ -151,7 +151,7 @@ namespace OblaLio
             }
 
             //get the current unit
-            var valueInfo = OblaLio.UserInterface.SpecialResultsValueInfoHelper.GetValueInfoFromQuantityType(qty.Type);
+            var valueInfo = OblaLio.UserInterface.SpecialResultsValueInfoHelper.GetValueInfoFromQuantityType(qty.GetQuantityType());
             if (valueInfo != null)
                 currentUnit = valueInfo.GetUnitType(units);
             else
@@ -159,7 +159,7 @@ namespace OblaLio
                 // Types without a value info use the foundation's current unit. The preference it
                 // returns is not used.
                 int unitPreference = -1;
-                currentUnit = OblaLio.SpecialResultsFoundation.ApolloUnits.GetCurrentUnitFromQuantityType(qty.Type, out unitPreference);
+                currentUnit = OblaLio.SpecialResultsFoundation.ApolloUnits.GetCurrentUnitFromQuantityType(qty.GetQuantityType(), out unitPreference);
             }
 
             if (currentUnit != null)

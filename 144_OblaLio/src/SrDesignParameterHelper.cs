@@ -527,7 +527,7 @@ namespace OblaLio
             {
                 if(domain is IApolloVolumeDomain && monitor.Integrant == IntegrantType.Scalar && monitor.DiscreteOperator == DiscreteOperatorType.None && monitor.StatisticalOperator == StatisticalOperatorType.Total)
                 {
-                    calcValue = ApolloUnits.GetValueInCurrentUnit(outValue, UnitsNet.QuantityType.Volume, UnitsNet.Units.VolumeUnit.CubicMeter);
+                    calcValue = ApolloUnits.GetValueInCurrentUnit(outValue, QuantityType.Volume, UnitsNet.Units.VolumeUnit.CubicMeter);
                     return true;
                 }
                 return false;

@@ -824,7 +824,7 @@ namespace OblaLio.SpecialResultsFoundation
         /// <param name="userValue"></param>
         /// <param name="quantityType"></param>
         /// <returns></returns>
-        public static IQuantity GetQuantityInSystemUnits(double userValue, UnitsNet.QuantityType quantityType)
+        public static IQuantity GetQuantityInSystemUnits(double userValue, QuantityType quantityType)
         {
             // A null unit for Mass or an unhandled type is passed straight to Quantity.From, which
             // does not accept it.
@@ -839,7 +839,7 @@ namespace OblaLio.SpecialResultsFoundation
         /// <param name="userValue"></param>
         /// <param name="quantityType"></param>
         /// <returns></returns>
-        public static IQuantity GetQuantityInCurrentUnits(double userValue, UnitsNet.QuantityType quantityType)
+        public static IQuantity GetQuantityInCurrentUnits(double userValue, QuantityType quantityType)
         {
             Enum userUnit = GetCurrentUnitFromQuantityType(quantityType, out int intValue);
 
@@ -860,7 +860,7 @@ namespace OblaLio.SpecialResultsFoundation
             }
 
             int intValue;
-            Enum userUnitType = GetCurrentUnitFromQuantityType(qty.Type, out intValue);
+            Enum userUnitType = GetCurrentUnitFromQuantityType(qty.GetQuantityType(), out intValue);
             var convertedValue = qty.ToUnit(userUnitType);
 
             return (double)convertedValue.Value;

@@ -36,6 +36,17 @@ namespace OblaLio
 
         public double Value => (value);
 
+        QuantityValue IQuantity.Value => value;
+
+        /// <summary>
+        /// Both are plain numbers, so they are equal when they differ by no more than the
+        /// tolerance's value.
+        /// </summary>
+        bool IQuantity.Equals(IQuantity other, IQuantity tolerance)
+        {
+            return other is DimensionlessQuantity && Math.Abs(value - (double)other.Value) <= (double)tolerance.Value;
+        }
+
         /// <summary>
         /// Any requested unit is ignored and the raw number is returned unchanged.
         /// </summary>

@@ -32,14 +32,14 @@ namespace OblaLio.UserInterface
             if (qty is OblaLio.DimensionlessQuantity)
                 return SrUnitlessDoubleValueInfo.Instance;
 
-            return SpecialResultsValueInfoHelper.GetValueInfoFromQuantityType(qty.Type);
+            return SpecialResultsValueInfoHelper.GetValueInfoFromQuantityType(qty.GetQuantityType());
         }
 
         /// <summary>
         /// Returns null for any quantity type not listed. Callers treat null as unsupported or fall
         /// back to other unit lookups.
         /// </summary>
-        public static ISpecialResultsValueInfo GetValueInfoFromQuantityType(UnitsNet.QuantityType qtyType)
+        public static ISpecialResultsValueInfo GetValueInfoFromQuantityType(QuantityType qtyType)
         {
             switch (qtyType)
             {

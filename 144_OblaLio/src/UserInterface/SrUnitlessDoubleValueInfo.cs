@@ -22,7 +22,7 @@ namespace OblaLio.UserInterface
         }
 
         public Enum SIUnitType => (Enum)null;
-        public UnitsNet.QuantityType QuantityType => UnitsNet.QuantityType.Undefined;
+        public QuantityType QuantityType => QuantityType.Undefined;
 
         /// <summary>
         /// Uses the current culture at full precision, with no unit suffix.

@@ -46,7 +46,7 @@ namespace OblaLio.UserInterface
 		{
 			get
 			{
-				return UnitsNet.QuantityType.Length;
+				return QuantityType.Length;
 			}
 		}
 
