@@ -7,7 +7,6 @@ using ActiproSoftware.Text.Utility;
 using ActiproSoftware.Windows.Controls.SyntaxEditor;
 using ActiproSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt;
 using ActiproSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt.Implementation;
-using ScriptEditorControls.ActiproExtensions.Editors;
 using System.Diagnostics.CodeAnalysis;
 
 namespace ScriptEditorControls.ActiproExtensions.Providers
