@@ -397,7 +397,7 @@ namespace OblaLio.SpecialResultsFoundation
             }
             else if (unitModExp == 1)
             {
-                return string.Format(template, abbrev, unitDisplay, Length.GetAbbreviation(ApolloUnits.LengthResultUnit));
+                return string.Format(template, abbrev, unitDisplay, UnitsNet.Length.GetAbbreviation(ApolloUnits.LengthResultUnit));
             }
             else
             {

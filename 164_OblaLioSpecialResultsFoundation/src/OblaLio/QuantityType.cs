@@ -32,12 +32,10 @@ namespace OblaLio
         Torque,
         Volume,
 
-        /// <summary>
-        /// The value infos' own names for quantities that UnitsNet names otherwise: each value info
-        /// listed under one of these in SpecialResultsValueInfoHelper works in the units of the
-        /// quantity it stands for (convection: heat transfer coefficient, current density: electric
-        /// current density, moment: torque, velocity: speed, angular velocity: rotational speed).
-        /// </summary>
+        // The value infos' own names for quantities that UnitsNet names otherwise: each value info
+        // listed under one of these in SpecialResultsValueInfoHelper works in the units of the
+        // quantity it stands for (convection: heat transfer coefficient, current density: electric
+        // current density, moment: torque, velocity: speed, angular velocity: rotational speed).
         Convection = HeatTransferCoefficient,
         CurrentDensity = ElectricCurrentDensity,
         Moment = Torque,
