@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using OblaLio;
-using OblaLio.UserModel.Services;
 using System.Drawing.Design;
 using DevComponents.DotNetBar;
 using System.ComponentModel.Design;

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using OblaLio;
 using OblaLio.Controls;
 using OblaLio.UICommands;
-using OblaLio.UserModel.Services;
 using System.Drawing.Design;
 using System.Collections.Generic;
 using System.ComponentModel.Design;

@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+
+namespace OblaLio.Journal
+{
+    /// <summary>
+    /// The journal actions by name. An action registered again under the same name takes the place of the
+    /// one before, so registering twice is harmless.
+    /// </summary>
+    public class JournalActionManager
+    {
+        private readonly Dictionary<string, JournalAction> actions = new Dictionary<string, JournalAction>();
+
+        public void Add(JournalAction action)
+        {
+            actions[action.Name] = action;
+        }
+
+        /// <summary>
+        /// The action registered under the name, or null.
+        /// </summary>
+        public JournalAction FindName(string name)
+        {
+            JournalAction action;
+            return name != null && actions.TryGetValue(name, out action) ? action : null;
+        }
+    }
+}
