@@ -64,6 +64,9 @@ namespace Melmedex.Common.Interop.AQWAObjects
 		[DispId(15)]
 		public extern virtual int ChildrenCount { [MethodImpl(MethodImplOptions.InternalCall)][DispId(15)]
 			get; }
+		[DispId(56)]
+		public extern virtual int PropertiesCount { [MethodImpl(MethodImplOptions.InternalCall)][DispId(56)]
+			get; }
 		/// <summary>
 		/// dispid names the property whose button was pressed; pDisp is marshalled as an IDispatch
 		/// pointer, so the argument must be a COM-visible object.

@@ -3,8 +3,6 @@ namespace Melmedex.Common.Interop.CAERepObjects
 	using System.Runtime;
 	using System.Runtime.InteropServices;
 	using System.Runtime.CompilerServices;
-	using Ans.CompSys1.IBase1;
-	using Ans.CompSys1.IComponentDoc;
 
 #pragma warning disable 1591
 

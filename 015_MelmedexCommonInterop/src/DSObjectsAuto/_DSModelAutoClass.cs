@@ -23,13 +23,6 @@ namespace Melmedex.Common.Interop.DSObjectsAuto
     [ComImport, Guid("b75cfd05-c5f1-4ab2-876b-967b0ce2273e"), TypeLibType(TypeLibTypeFlags.FCanCreate), ClassInterface(ClassInterfaceType.None)]
     public class _DSModelAutoClass : IDSModelAuto
     {
-        /// <summary>
-        /// This constructor has no managed body. The runtime activates the registered COM class, so
-        /// it fails if that class is not registered on the machine or cannot be loaded in the
-        /// current process bitness.
-        /// </summary>
-        [MethodImpl(MethodImplOptions.InternalCall)]
-        public extern _DSModelAutoClass();
         [DispId(1)]
         public virtual extern string Name { [MethodImpl(MethodImplOptions.InternalCall), DispId(1)] [return: MarshalAs(UnmanagedType.BStr)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(1)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
         [DispId(2)]

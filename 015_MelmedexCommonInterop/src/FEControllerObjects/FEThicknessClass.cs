@@ -231,6 +231,10 @@ namespace Melmedex.Common.Interop.FEControllerObjects
 		[DispId(11)]
 		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
 		public virtual extern void RemoveById([In] int lId);
+
+		[DispId(12)]
+		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+		public virtual extern void CopyContentsFrom([In] [MarshalAs(UnmanagedType.Interface)] IFEThicknesses pIFEThicknesses, [In] int lMasterUnitSystem, [In] int lUnitSystem, [In] ref int thickIn, out int thickOut);
 	}
 
 	/// <summary>
@@ -471,7 +475,7 @@ namespace Melmedex.Common.Interop.FEControllerObjects
 		
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-		extern void IFEUtils.AllocPropArrays([In] int n, [In] IntPtr bstr, IntPtr stringsOut, IntPtr cookies, [In] [Out] IntPtr cVals);
+		extern void IFEUtils.AllocPropArrays([In] int n, [In] IntPtr bstr, [In] [Out] IntPtr cVals);
 		extern object IFEUtils.StringTable
 		{
 			[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
@@ -479,6 +483,9 @@ namespace Melmedex.Common.Interop.FEControllerObjects
 			[param: MarshalAs(UnmanagedType.IDispatch)]
 			set;
 		}
+
+		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+		public virtual extern int GetFileVersion([In] [MarshalAs(UnmanagedType.BStr)] string bsFileName);
 
 		/// <summary>
 		/// IFEUtils2 members; they return BSTR strings instead of the enum source type.

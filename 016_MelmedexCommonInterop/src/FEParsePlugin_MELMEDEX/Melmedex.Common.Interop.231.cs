@@ -692,6 +692,9 @@ namespace Melmedex.Common.Interop.FEParsePlugin_MELMEDEX
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void Serialize(out nint ppStream, out ulong pLength, out int pVersion);
 
+        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        extern void Melmedex.Common.Interop.FECommandsModel.ICommandRepository.Serialize(out nint ppStream, out ulong pLength);
+
         /// <summary>
         /// SizeParamIndex = 1 names the length parameter as the element count of pStream. Pass
         /// pStream.Length as length so that the declared count and the real array size agree.
