@@ -48,104 +48,6 @@ namespace Melmedex.Common.Interop
             public virtual extern void Clear();
         }
 
-        /// <summary>
-        /// ClassInterface 0 is ClassInterfaceType.None, so no extra class interface is generated
-        /// and callers go through ICoordinateSystem.
-        /// </summary>
-        [Guid("e0ec93d1-f487-41e2-a99d-7a7d9d70cfaf")]
-        [TypeLibType((short)2)]
-        [ClassInterface((short)0)]
-        [ComImport()]
-        public class _CoordinateSystemClass : ICoordinateSystem
-        {
-            /// <summary>
-            /// dirOfAxis is passed through as a raw int together with one axis vector; its meaning
-            /// is decided natively.
-            /// </summary>
-            [DispId(1)]
-            [MethodImpl(MethodImplOptions.InternalCall)]
-            public virtual extern void InitCoordinateSystem(
-                [In] double originX,
-                [In] double originY,
-                [In] double originZ,
-                [In] int dirOfAxis,
-                [In] double axisX,
-                [In] double axisY,
-                [In] double axisZ);
-
-            [DispId(2)]
-            [MethodImpl(MethodImplOptions.InternalCall)]
-            public virtual extern void InitAsGlobal();
-
-
-            [DispId(3)]
-            [MethodImpl(MethodImplOptions.InternalCall)]
-            public virtual extern void SetOrigin(
-                [In] double dOriginX,
-                [In] double dOriginY,
-                [In] double dOriginZ);
-
-
-            [DispId(4)]
-            [MethodImpl(MethodImplOptions.InternalCall)]
-            public virtual extern void SetType([In] int iCoordinateSystemType);
-
-
-            /// <summary>
-            /// The local point comes back through the three ref parameters, so callers must pass
-            /// writable variables. Their incoming values are only overwritten.
-            /// </summary>
-            [DispId(5)]
-            [MethodImpl(MethodImplOptions.InternalCall)]
-            public virtual extern void WorldToLocal(
-                [In] double dGlobalX,
-                [In] double dGlobalY,
-                [In] double dGlobalZ,
-                [In] ref double dLocalX,
-                [In] ref double dLocalY,
-                [In] ref double dLocalZ);
-
-            /// <summary>
-            /// Mirror of WorldToLocal; results come back through the three global ref parameters.
-            /// </summary>
-            [DispId(6)]
-            [MethodImpl(MethodImplOptions.InternalCall)]
-            public virtual extern void LocalToWorld(
-                [In] double dLocalX,
-                [In] double dLocalY,
-                [In] double dLocalZ,
-                [In] ref double dGlobalX,
-                [In] ref double dGlobalY,
-                [In] ref double dGlobalZ);
-
-            /// <summary>
-            /// Hidden from editor completion but still public and callable.
-            /// </summary>
-            [MethodImpl(MethodImplOptions.InternalCall)]
-            [DispId(7)]
-            [EditorBrowsable(EditorBrowsableState.Never)]
-            public virtual extern void Save();
-
-            /// <summary>
-            /// Hidden from editor completion like Save; both stay public members of the interface.
-            /// </summary>
-            [MethodImpl(MethodImplOptions.InternalCall)]
-            [DispId(8)]
-            [EditorBrowsable(EditorBrowsableState.Never)]
-            public virtual extern void Resume();
-
-            /// <summary>
-            /// Same direction and axis arguments as InitCoordinateSystem, but without an origin.
-            /// </summary>
-            [DispId(9)]
-            [MethodImpl(MethodImplOptions.InternalCall)]
-            public virtual extern void SetTransformByDir(
-                [In] int dirOfAxis,
-                [In] double axisX,
-                [In] double axisY,
-                [In] double axisZ);
-        }
-
         [Guid("2a703cc1-5610-4592-8ed3-92a63bce23f1")]
         [TypeLibType((short)2)]
         [ClassInterface((short)0)]
@@ -272,6 +174,14 @@ namespace Melmedex.Common.Interop
             public virtual extern int Type
             {
                 [DispId(12)]
+                [MethodImpl(MethodImplOptions.InternalCall)]
+                get;
+            }
+
+            [DispId(13)]
+            public virtual extern int AttachedVolElemId
+            {
+                [DispId(13)]
                 [MethodImpl(MethodImplOptions.InternalCall)]
                 get;
             }

@@ -380,7 +380,7 @@ namespace Melmedex.Common.Interop.IcemGateway {
 
 		[DispId(74)]
 		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-		void GetMixedOrderDummyNodes([MarshalAs(UnmanagedType.Interface)] Ans.AnsCoreObjects.IAnsUINTColl mixedOrderDummyNodes);
+		void GetMixedOrderDummyNodes([MarshalAs(UnmanagedType.Interface)] Ans::AnsCoreObjects.IAnsUINTColl mixedOrderDummyNodes);
 		#endregion
 	}
 }

@@ -41,7 +41,7 @@ namespace Melmedex.Common.Interop.ValteFen {
         /// managed copy.
         /// </summary>
         [System.Runtime.InteropServices.DispIdAttribute(1)]
-        public virtual extern Melmedex.Common.Interop.AnsCoreObjects.IProperties Properties {
+        public virtual extern Melmedex.Common.Interop.ValteFen.IProperties Properties {
             [System.Runtime.InteropServices.DispIdAttribute(1)]
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)]

@@ -225,42 +225,4 @@ namespace Melmedex.Common.Interop.VelmeLia
 
     };
 
-    /// <summary>
-    /// Wrapper created through the suite's loader.
-    /// </summary>
-    [Guid("bcd6deb1-acc9-400d-ae7f-199a2aed0ea8")]
-    public class AnsTopoListPair
-    : _AnsTopoListPairClass
-    {
-        static AnsTopoListPair()
-        {
-            ExtensibleClassFactory.RegisterObjectCreationCallback(new ObjectCreationDelegate(ClassFactoryCreateObjectDelegate));
-        }
-
-        static IntPtr ClassFactoryCreateObjectDelegate(IntPtr aggr)
-        {
-            return MiniCom.AnsCoCreateInstance(typeof(AnsTopoListPair), System.IntPtr.Zero);
-        }
-
-    };
-
-    /// <summary>
-    /// Wrapper created through the suite's loader.
-    /// </summary>
-    [Guid("270ed310-4a89-4586-a988-19e7b9f9731b")]
-    public class AnsSymmetry
-    : _AnsSymmetryClass
-    {
-        static AnsSymmetry()
-        {
-            ExtensibleClassFactory.RegisterObjectCreationCallback(new ObjectCreationDelegate(ClassFactoryCreateObjectDelegate));
-        }
-
-        static IntPtr ClassFactoryCreateObjectDelegate(IntPtr aggr)
-        {
-            return MiniCom.AnsCoCreateInstance(typeof(AnsSymmetry), System.IntPtr.Zero);
-        }
-
-    };
-
 }

@@ -4,6 +4,8 @@ using System.Runtime.InteropServices;
 using Melmedex.Common.Interop.AnsCoreObjects;
 using Melmedex.Common.Interop.DSPartMgr;
 using Melmedex.Common.Interop.ProximityDetection;
+using IProximityDetectionSettings = Melmedex.Common.Interop.ProximityDetection.IProximityDetectionSettings;
+using IProximityPairColl = Melmedex.Common.Interop.ProximityDetection.IProximityPairColl;
 
 namespace Melmedex.Common.Interop.WBConfigMgr
 {

@@ -236,7 +236,7 @@ namespace Melmedex.Common.Interop.WBPostTools
     [global::System.Runtime.InteropServices.TypeLibType(global::System.Runtime.InteropServices.TypeLibTypeFlags.FCanCreate)]
     [global::System.Runtime.InteropServices.ClassInterface(global::System.Runtime.InteropServices.ClassInterfaceType.None)]
     [global::System.Runtime.InteropServices.Guid("6d2b702c-727b-4af8-a354-b0a6a3c8bc98")]
-    public class _RunCutPlaneToolItfClass : global::Melmedex.Common.Interop.WBPostTools.IRunCutPlaneToolItf, global::ComDefinedInterfacesLib.IAnsPersistStream
+    public class _RunCutPlaneToolItfClass : global::Melmedex.Common.Interop.WBPostTools.IRunCutPlaneToolItf, global::Melmedex.Common.Interop.ComDefinedInterfacesLib.IAnsPersistStream
     {
         /// <summary>
         /// This is read-only. Planes are added and removed only through the tool's methods.
@@ -408,7 +408,7 @@ namespace Melmedex.Common.Interop.WBPostTools
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void Load(
             [global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)]
-            global::ComDefinedInterfacesLib.IAnsStream pStm);
+            global::Melmedex.Common.Interop.ComDefinedInterfacesLib.IAnsStream pStm);
 
         /// <summary>
         /// The parameter is typed and marshalled as IAnsStream whatever its name says, so callers
@@ -417,7 +417,7 @@ namespace Melmedex.Common.Interop.WBPostTools
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void Save(
             [global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)]
-            global::ComDefinedInterfacesLib.IAnsStream fClearDirty);
+            global::Melmedex.Common.Interop.ComDefinedInterfacesLib.IAnsStream fClearDirty);
 
         /// <summary>
         /// The size comes back as a 32-bit int.

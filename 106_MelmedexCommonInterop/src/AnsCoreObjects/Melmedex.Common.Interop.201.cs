@@ -473,5 +473,13 @@ namespace Melmedex.Common.Interop.AnsCoreObjects
             [param: MarshalAs(UnmanagedType.BStr)]
             set;
         }
+
+        [DispId(29)]
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void set_LegendStyleDefaultOptions([In()] LegendStyleDefaultOptions option, [In()] int _value);
+
+        [DispId(29)]
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern int get_LegendStyleDefaultOptions([In()] LegendStyleDefaultOptions option);
     }
 }

@@ -3,13 +3,12 @@ using System.Runtime.InteropServices;
 using Microsoft.Win32;
 
 using Ans.ComponentSystem.Interop;
-using Guid   = System.Runtime.InteropServices.GuidAttribute;
 
 namespace Melmedex.Common.Interop.WBStartPage
 {
 	/// <summary>
-	/// The alias above makes Guid mean GuidAttribute here, so this is the interop attribute. These
-	/// classes join the WBStartPage namespace used by the start page file.
+	/// Guid here is the interop GuidAttribute. These classes join the WBStartPage namespace used by
+	/// the start page file.
 	/// </summary>
 	[Guid("a854770b-e72c-4208-a7e3-e07815d0a7d2")]
 	public class WBDB : _WBDBClass

@@ -1,6 +1,0 @@
-namespace Melmedex.Common.Interop.AnsCoreObjects
-{
-    public interface IProperties
-    {
-    }
-}
