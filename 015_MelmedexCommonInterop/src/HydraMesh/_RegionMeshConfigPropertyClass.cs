@@ -155,5 +155,37 @@ namespace Melmedex.Common.Interop.HydraMesh
     [return: MarshalAs(UnmanagedType.Interface)]
     public virtual extern IMeshGrouping FindThinGaps([In()] [MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl pPrinRegIdList, 
                 [In()] double iTol);
+
+    [DispId(30)]
+    [MethodImpl(MethodImplOptions.InternalCall)]
+    public virtual extern void ComputeNodeDeviation([In()] [MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl pPrinRegIdList, out double oMinDeviation, out double oMaxDeviation);
+
+    [DispId(31)]
+    [MethodImpl(MethodImplOptions.InternalCall)]
+    public virtual extern void ComputeFaceDeviation([In()] [MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl pPrinRegIdList, out double oMinDeviation, out double oMaxDeviation);
+
+    [DispId(41)]
+    [MethodImpl(MethodImplOptions.InternalCall)]
+    public virtual extern double TotalVolume([In()] VolElemTypeEnum eVolElemType, [In()] [MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl pRegIdList);
+
+    [DispId(43)]
+    [MethodImpl(MethodImplOptions.InternalCall)]
+    public virtual extern double TotalArea([In()] FaceElemTypeEnum eFaceElemType, [In()] [MarshalAs(UnmanagedType.Interface)] Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl pRegIdList);
+
+    [DispId(40)]
+    [MethodImpl(MethodImplOptions.InternalCall)]
+    public virtual extern double TotalVolumeByIdList([In()] [MarshalAs(UnmanagedType.Interface)] IAnsMINTColl pElemIdList);
+
+    [DispId(42)]
+    [MethodImpl(MethodImplOptions.InternalCall)]
+    public virtual extern double TotalAreaByIdList([In()] [MarshalAs(UnmanagedType.Interface)] IAnsMINTColl pElemIdList);
+
+    [DispId(52)]
+    [MethodImpl(MethodImplOptions.InternalCall)]
+    public virtual extern MetricSummary GetVolMeshMetricSummary([In()] VolElemTypeEnum eVolElemType, [In()] MetricTypeEnum eMetricType);
+
+    [DispId(53)]
+    [MethodImpl(MethodImplOptions.InternalCall)]
+    public virtual extern MetricSummary GetFaceMeshMetricSummary([In()] FaceElemTypeEnum eFaceElemType, [In()] MetricTypeEnum eMetricType);
   }
 }
