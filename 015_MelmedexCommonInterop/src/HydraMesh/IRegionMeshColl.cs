@@ -50,7 +50,7 @@ namespace Melmedex.Common.Interop.HydraMesh
 
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(7)]
-		void IdList([MarshalAs(UnmanagedType.Interface)] out IMelvirenUINTColl idList);
+		void IdList([MarshalAs(UnmanagedType.Interface)] out Melmedex.Common.Interop.AnsCoreObjects.IAnsUINTColl idList);
 
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(8)]
