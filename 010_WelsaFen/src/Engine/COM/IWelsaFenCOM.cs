@@ -18,49 +18,49 @@ namespace WelsaFen.Engine.COM
         /// with Marshal.ReleaseComObject when deterministic cleanup matters.
         /// </summary>
         [return: MarshalAs(UnmanagedType.Interface)]
-        WelsaFen.ReferenceManager.COM.IMelvirenReferenceManagerCOM GetReferenceManager([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IMelvirenConfigurationCOM configuration);
+        WelsaFen.ReferenceManager.COM.IMelvirenReferenceManagerCOM GetReferenceManager([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IAnsConfigurationCOM configuration);
         [return: MarshalAs(UnmanagedType.Interface)]
-        IWelsaFenEngineCOM CreateEngineWithConfiguration([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IMelvirenConfigurationCOM configuration);
+        IWelsaFenEngineCOM CreateEngineWithConfiguration([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IAnsConfigurationCOM configuration);
         [return: MarshalAs(UnmanagedType.Interface)]
-        IWelsaFenCreatorEngineCOM CreateBRepCreatorEngine([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IMelvirenConfigurationCOM configuration);
+        IWelsaFenCreatorEngineCOM CreateBRepCreatorEngine([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IAnsConfigurationCOM configuration);
         [return: MarshalAs(UnmanagedType.Interface)]
-        WelsaFen.Adapter.Configuration.COM.IMelvirenConfigurationCOM CreateConfiguration();
-        void DeleteConfiguration([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IMelvirenConfigurationCOM configuration);
+        WelsaFen.Adapter.Configuration.COM.IAnsConfigurationCOM CreateConfiguration();
+        void DeleteConfiguration([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IAnsConfigurationCOM configuration);
         /// <summary>
         /// Looks up a configuration by its 64-bit identifier; a failing HRESULT from the server
         /// surfaces as a COMException.
         /// </summary>
         [return: MarshalAs(UnmanagedType.Interface)]
-        WelsaFen.Adapter.Configuration.COM.IMelvirenConfigurationCOM GetConfiguration([In] UInt64 configId);
+        WelsaFen.Adapter.Configuration.COM.IAnsConfigurationCOM GetConfiguration([In] UInt64 configId);
         [return: MarshalAs(UnmanagedType.Interface)]
-        IMelvirenConfigurationQueryCOM CreateConfigurationQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IMelvirenConfigurationCOM configuration);
+        IAnsConfigurationQueryCOM CreateConfigurationQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IAnsConfigurationCOM configuration);
         [return: MarshalAs(UnmanagedType.Interface)]
-        IMimeLixonentQueryCOM CreateComponentQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IMelvirenConfigurationCOM configuration);
+        IMimeLixonentQueryCOM CreateComponentQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IAnsConfigurationCOM configuration);
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsAttributeQueryCOM CreateAttributeQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IMelvirenConfigurationCOM configuration);
+        IAnsAttributeQueryCOM CreateAttributeQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IAnsConfigurationCOM configuration);
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsParameterQueryCOM CreateParameterQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IMelvirenConfigurationCOM configuration);
+        IAnsParameterQueryCOM CreateParameterQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IAnsConfigurationCOM configuration);
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsPlaneQueryCOM CreatePlaneQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IMelvirenConfigurationCOM configuration);
+        IAnsPlaneQueryCOM CreatePlaneQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IAnsConfigurationCOM configuration);
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsAssemblyQueryCOM CreateAssemblyQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IMelvirenConfigurationCOM configuration);
+        IAnsAssemblyQueryCOM CreateAssemblyQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IAnsConfigurationCOM configuration);
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsPartQueryCOM CreatePartQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IMelvirenConfigurationCOM configuration);
+        IAnsPartQueryCOM CreatePartQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IAnsConfigurationCOM configuration);
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsRollmarkQueryCOM CreateRollmarkQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IMelvirenConfigurationCOM configuration);
+        IAnsRollmarkQueryCOM CreateRollmarkQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IAnsConfigurationCOM configuration);
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsTopologyQueryCOM CreateTopologyQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IMelvirenConfigurationCOM configuration);
+        IAnsTopologyQueryCOM CreateTopologyQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IAnsConfigurationCOM configuration);
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsNamedSelectionQueryCOM CreateNamedSelectionQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IMelvirenConfigurationCOM configuration);
+        IAnsNamedSelectionQueryCOM CreateNamedSelectionQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IAnsConfigurationCOM configuration);
         [return: MarshalAs(UnmanagedType.Interface)]
-        IAnsExtColorAttributeQueryCOM CreateExtColorAttributeQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IMelvirenConfigurationCOM configuration);
+        IAnsExtColorAttributeQueryCOM CreateExtColorAttributeQuery([In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IAnsConfigurationCOM configuration);
         /// <summary>
         /// Strings cross as BSTRs, so the server receives a length-prefixed copy allocated by the
         /// marshaler and freed after the call.
         /// </summary>
-        void SaveConfigurationToFile([In, MarshalAs(UnmanagedType.BStr)] string fileName, [In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IMelvirenConfigurationCOM configuration);
+        void SaveConfigurationToFile([In, MarshalAs(UnmanagedType.BStr)] string fileName, [In, MarshalAs(UnmanagedType.Interface)] WelsaFen.Adapter.Configuration.COM.IAnsConfigurationCOM configuration);
         [return: MarshalAs(UnmanagedType.Interface)]
-        WelsaFen.Adapter.Configuration.COM.IMelvirenConfigurationCOM LoadConfigurationFromFile([In, MarshalAs(UnmanagedType.BStr)] string fileName);
+        WelsaFen.Adapter.Configuration.COM.IAnsConfigurationCOM LoadConfigurationFromFile([In, MarshalAs(UnmanagedType.BStr)] string fileName);
         /// <summary>
         /// A managed listener passed here is wrapped in a COM callable wrapper that the server may
         /// hold, which keeps the managed object alive until it is unsubscribed.
