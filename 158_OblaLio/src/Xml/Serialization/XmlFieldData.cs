@@ -25,11 +25,11 @@ namespace OblaLio.Xml.Serialization
         int cacheForcePolymorphicType;
         static readonly object dummyDefaultValue = new object();
         object defaultValue = dummyDefaultValue;
-        static readonly XmlObsoleteFieldAttribute dummyXmlObsoleteFieldAttribute = new XmlObsoleteFieldAttribute(BuildVersion.MajorReleaseVersions.v13);
+        static readonly XmlObsoleteFieldAttribute dummyXmlObsoleteFieldAttribute = new XmlObsoleteFieldAttribute(BuildVersion.MajorReleaseVersions.Release13);
         XmlObsoleteFieldAttribute xmlObsoleteFieldAttribute = dummyXmlObsoleteFieldAttribute;
         static readonly XmlSkipCreationOnDeserializeAttribute dummyXmlSkipCreationOnDeserializeAttribute = new XmlSkipCreationOnDeserializeAttribute();
         XmlSkipCreationOnDeserializeAttribute xmlSkipCreationOnDeserializeAttribute = dummyXmlSkipCreationOnDeserializeAttribute;
-        static XmlIntroducedInAttribute dummyXmlIntroducedInAttribute = new XmlIntroducedInAttribute(BuildVersion.MajorReleaseVersions.v12);
+        static XmlIntroducedInAttribute dummyXmlIntroducedInAttribute = new XmlIntroducedInAttribute(BuildVersion.MajorReleaseVersions.Release12);
         XmlIntroducedInAttribute xmlIntroducedInAttribute = dummyXmlIntroducedInAttribute;
         static readonly Type dummyNullableType = typeof(object);
         Type nullableType = dummyNullableType;
