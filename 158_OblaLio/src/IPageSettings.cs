@@ -8,7 +8,7 @@ namespace OblaLio {
 	public interface IPageSettings {
 		Printing.PaperSize PaperSize { get; }
 		Printing.Margins Margins { get; }
-		Drawing.RectangleF PrintableArea { get; }
+		System.Drawing.RectangleF PrintableArea { get; }
 		float HardMarginX { get; }
 		float HardMarginY { get; }
 		bool Landscape { get; set; }

@@ -13,7 +13,7 @@ namespace OblaLio {
 		string Name { get; set; }
 		string Script { get; set; }
 		int UndoId { get; set; }
-		Drawing.Image Image { get; set; }
+		System.Drawing.Image Image { get; set; }
 		bool MergeHistoryTracking { get; set; }
 		/// <summary>
 		/// Keyed by parameter name, giving its replacement value.

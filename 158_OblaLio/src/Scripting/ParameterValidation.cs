@@ -172,6 +172,15 @@ namespace OblaLio.Scripting
         public string ErrorMessage => Properties.Resources.ResourceManager.GetString(_errorMessage) ?? _errorMessage;
         private string _errorMessage { get; }
 
+        public SelectionValidationAttribute2(string featureName, string parameterName, SelectionType type, int count, ValidationComparer comparer, string displayName, string hint, string errorMessage) : base(parameterName, displayName, hint)
+        {
+            FeatureName = featureName;
+            Type = type;
+            Count = count;
+            Comparer = comparer;
+            _errorMessage = errorMessage;
+        }
+
         /// <summary>
         /// Commas in Hint and the error message become "~~~" so they don't split the record, e.g.
         /// "a, b" becomes "a~~~ b". Type and Comparer are written as integers.
