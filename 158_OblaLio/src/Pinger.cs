@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.Threading;
-using System.Windows.Forms;
 
 namespace OblaLio {
     /// <summary>
@@ -69,7 +68,7 @@ namespace OblaLio {
                 progress += step;
 
             // Only the thread that runs the message loop pumps it, never from inside a ping.
-            if (!Application.MessageLoop || pingDepth > 0)
+            if (!System.Windows.Forms.Application.MessageLoop || pingDepth > 0)
                 return;
             lock (sinceLastPing) {
                 if (sinceLastPing.ElapsedMilliseconds < PingIntervalMilliseconds)
@@ -79,7 +78,7 @@ namespace OblaLio {
 
             Interlocked.Increment(ref pingDepth);
             try {
-                Application.DoEvents();
+                System.Windows.Forms.Application.DoEvents();
             }
             finally {
                 Interlocked.Decrement(ref pingDepth);
