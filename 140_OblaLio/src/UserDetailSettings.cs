@@ -1048,7 +1048,7 @@ namespace OblaLio
             userDetailSettings.showAuxiliaryViewArrows = false;
             userDetailSettings.projectionArrowLength = 0.014;
 
-            userDetailSettings.SystemOfFits = SystemOfFits.HoleBasis;
+            userDetailSettings.SystemOfFits = SystemOfFits.METRIC_HOLE;
             userDetailSettings.HoleFundamentalDeviation = FundamentalDeviation.H_H;
             userDetailSettings.ShaftFundamentalDeviation = FundamentalDeviation.S_h;
             userDetailSettings.HoleInternationalToleranceGrade = InternationalToleranceGrade.IT7;
