@@ -94,5 +94,80 @@ namespace OblaLio.Tests.Base
                 Thread.CurrentThread.CurrentCulture = culture;
             }
         }
+            [Fact]
+        public void AnglesFormatInTheAngularUnitsAndParseBackToRadians()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+            try
+            {
+                double angle = Angle.ToRadians(16.38);
+                double value;
+
+                Assert.Equal("16.38°", Angle.Format(angle, 2, false, AngularUnits.Degree));
+                Assert.Equal("16°22'48\"", Angle.Format(angle, 0, false, AngularUnits.DegreeMinuteSecond));
+                Assert.Equal("16°22.8'", Angle.Format(angle, 1, false, AngularUnits.DegreeMinute));
+                Assert.Equal("0.2859rad", Angle.Format(angle, 4, false, AngularUnits.Radian));
+                Assert.Equal("1°0'0\"", Angle.Format(Angle.ToRadians(59.99999 / 60), 0, false, AngularUnits.DegreeMinuteSecond));
+
+                foreach (string text in new[] { "16.38°", "16°22'48\"", "0.285884931476671rad", "16.38deg", "18.2grad" })
+                {
+                    Assert.True(Angle.Parse(text, out value), text);
+                    Assert.Equal(angle, value, 9);
+                }
+                Assert.True(Angle.Parse("-16°22'48\"", out value));
+                Assert.Equal(-angle, value, 9);
+                Assert.True(Angle.Parse("30", out value, false));
+                Assert.Equal(30.0, value, 9);
+                Assert.False(Angle.Parse("16°-22'", out value));
+                Assert.False(Angle.Parse("abc", out value));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void FormatOptionsDecideSignRoundingPlacesAndSeparators()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+            try
+            {
+                Units mm = Units.CreateDefaultMetricMMUnits();
+
+                Assert.Equal("12.5mm", Length.Format(-0.0125, mm, Length.FormatOptions.Default));
+                Assert.Equal("-12.5mm", Length.Format(-0.0125, mm, Length.FormatOptions.DefaultAllowNegative));
+                Assert.Equal("1,234.5mm", Length.Format(1.2345, mm, Length.FormatOptions.DefaultStatusBarFormatting));
+                Assert.Equal("12.34567", Length.Format(0.01234567, mm, false, new Length.FormatOptions(false, false, false, null)));
+                Assert.Equal("12.3457mm", Length.Format(0.01234567, mm, options: new Length.FormatOptions { OverrideDecimalPlaces = 4 }));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void SquaredAndCubedUnitsConvertByThePowerOfTheLengthFactor()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+            try
+            {
+                Units mm = Units.CreateDefaultMetricMMUnits();
+
+                Assert.Equal(1e6, Length.ConvertTo(1.0, mm.Squared), 6);
+                Assert.Equal(1e9, Length.ConvertTo(1.0, mm.CreateLocalCopy().Cubed), 3);
+                Assert.Equal("2mm²", Length.Format(2e-6, mm.Squared));
+                Assert.Equal("1.5in³", Length.Format(1.5 * 0.0254 * 0.0254 * 0.0254, Units.CreateDefaultImperialUnits().Cubed));
+                Assert.Equal(1000.0, Length.ConvertTo(1.0, mm), 9);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
     }
 }

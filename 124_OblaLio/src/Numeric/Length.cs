@@ -6,7 +6,7 @@ namespace OblaLio.Numeric
     /// <summary>
     /// Lengths held in metres, converted to, shown in and read from the units given.
     /// </summary>
-    public static class Length
+    public static partial class Length
     {
         /// <summary>The length in the shown units of <paramref name="units"/>.</summary>
         public static double ConvertTo(double systemValue, IUnits units)
@@ -24,19 +24,32 @@ namespace OblaLio.Numeric
         /// The length in the shown units, rounded to their decimal places, with the unit symbol
         /// when <paramref name="includeLabel"/> is set. Feet and inches show as 1' 6".
         /// </summary>
-        public static string Format(double value, IUnits units, bool includeLabel = true)
+        public static string Format(double value, IUnits units, bool includeLabel = true, FormatOptions options = null)
         {
+            options = options ?? FormatOptions.Default;
             LengthProperties properties = units.LengthProperties;
-            if (properties.Type == LengthType.FeetAndInches)
+            int decimalPlaces = options.OverrideDecimalPlaces ?? properties.DecimalPlaces;
+            if (!options.AllowNegative)
+                value = Math.Abs(value);
+            int power = Power(units);
+            if (properties.Type == LengthType.FeetAndInches && power == 1)
             {
-                double inches = Math.Round(Math.Abs(value) / 0.0254, properties.DecimalPlaces);
+                double inches = Math.Abs(value) / 0.0254;
+                if (options.RoundDecimalValue)
+                    inches = Math.Round(inches, decimalPlaces);
                 double feet = Math.Floor(inches / 12);
                 inches -= feet * 12;
                 string sign = value < 0 && (feet != 0 || inches != 0) ? "-" : "";
-                return sign + FormatNumber(feet, 0, false) + "' " + FormatNumber(inches, properties.DecimalPlaces, properties.TrailingZeros) + "\"";
+                return sign + FormatNumber(feet, 0, false, options.AddDelimiters) + "' " + FormatNumber(inches, decimalPlaces, properties.TrailingZeros, false, options.RoundDecimalValue) + "\"";
             }
-            string text = FormatNumber(ConvertTo(value, units), properties.DecimalPlaces, properties.TrailingZeros);
-            return includeLabel ? text + properties.Symbol : text;
+            string text = FormatNumber(ConvertTo(value, units), decimalPlaces, properties.TrailingZeros, options.AddDelimiters, options.RoundDecimalValue);
+            return includeLabel ? text + properties.Symbol + PowerSuffix(power) : text;
+        }
+
+        /// <summary>The length with its unit symbol, as <paramref name="options"/> say.</summary>
+        public static string Format(double value, IUnits units, FormatOptions options)
+        {
+            return Format(value, units, true, options);
         }
 
         /// <summary>
@@ -97,11 +110,34 @@ namespace OblaLio.Numeric
             return double.TryParse(text.Trim(), NumberStyles.Float, CultureInfo.CurrentCulture, out number);
         }
 
-        private static string FormatNumber(double number, int decimalPlaces, bool trailingZeros)
+        internal static string FormatNumber(double number, int decimalPlaces, bool trailingZeros, bool addDelimiters = false, bool round = true)
         {
-            string format = trailingZeros ? "F" + decimalPlaces : "0." + new string('#', decimalPlaces);
-            string text = Math.Round(number, decimalPlaces).ToString(format, CultureInfo.CurrentCulture);
+            string text;
+            if (!round)
+                text = number.ToString(addDelimiters ? "#,##0.###############" : "0.###############", CultureInfo.CurrentCulture);
+            else
+            {
+                string format = (addDelimiters ? "#,##0" : "0") + (trailingZeros ? (decimalPlaces > 0 ? "." + new string('0', decimalPlaces) : "") : (decimalPlaces > 0 ? "." + new string('#', decimalPlaces) : ""));
+                text = Math.Round(number, decimalPlaces).ToString(format, CultureInfo.CurrentCulture);
+            }
             return text == "-0" ? "0" : text;
+        }
+
+        /// <summary>1 for a length, 2 for an area (<see cref="Units.Squared"/>), 3 for a volume.</summary>
+        private static int Power(IUnits units)
+        {
+            var concrete = units as Units;
+            return concrete == null ? 1 : concrete.LengthPower;
+        }
+
+        private static string PowerSuffix(int power)
+        {
+            switch (power)
+            {
+                case 2: return "²";
+                case 3: return "³";
+                default: return "";
+            }
         }
     }
 }

@@ -48,9 +48,32 @@ namespace OblaLio.Numeric
 
         public MassType MassType { get; set; }
 
+        /// <summary>Shown length units per metre; for areas and volumes, raised to their power.</summary>
         public double LengthFactor
         {
-            get { return lengthProperties.Factor; }
+            get { return Math.Pow(lengthProperties.Factor, LengthPower); }
+        }
+
+        /// <summary>1 for lengths; 2 for the areas of <see cref="Squared"/>, 3 for the volumes of <see cref="Cubed"/>.</summary>
+        internal int LengthPower { get; private set; } = 1;
+
+        /// <summary>These units for areas: the square of the length unit.</summary>
+        public Units Squared
+        {
+            get { return WithPower(2); }
+        }
+
+        /// <summary>These units for volumes: the cube of the length unit.</summary>
+        public Units Cubed
+        {
+            get { return WithPower(3); }
+        }
+
+        private Units WithPower(int power)
+        {
+            Units copy = CreateLocalCopy();
+            copy.LengthPower = power;
+            return copy;
         }
 
         public double AngleFactor
@@ -111,6 +134,8 @@ namespace OblaLio.Numeric
             AngularUnits = other.AngularUnits;
             MassType = other.MassType;
             lengthProperties.CopyFrom(other.LengthProperties);
+            var units = other as Units;
+            LengthPower = units == null ? 1 : units.LengthPower;
         }
 
         public bool SameUnitSystemAs(IUnits other)
@@ -125,7 +150,7 @@ namespace OblaLio.Numeric
                 return false;
             var a = lengthProperties;
             var b = other.lengthProperties;
-            return UnitsType == other.UnitsType && AngularUnits == other.AngularUnits && MassType == other.MassType
+            return UnitsType == other.UnitsType && LengthPower == other.LengthPower && AngularUnits == other.AngularUnits && MassType == other.MassType
                 && a.Type == b.Type && a.LengthScale == b.LengthScale && a.DecimalPlaces == b.DecimalPlaces
                 && a.TrailingZeros == b.TrailingZeros && a.AngularPrecision == b.AngularPrecision
                 && a.AngularTrailingZeros == b.AngularTrailingZeros;
