@@ -270,17 +270,17 @@ namespace OblaLio
         {
             switch (axis)
             {
-                case AxisId.AxisY:
+                case AxisId.Y:
                     negativeSuffix = YNegativeSuffix;
                     zeroSuffix     = YZeroSuffix;
                     positiveSuffix = YPositiveSuffix;
                     break;
-                case AxisId.AxisZ:
+                case AxisId.Z:
                     negativeSuffix = ZNegativeSuffix;
                     zeroSuffix     = ZZeroSuffix;
                     positiveSuffix = ZPositiveSuffix;
                     break;
-                case AxisId.AxisX:
+                case AxisId.X:
                 default:
                     negativeSuffix = XNegativeSuffix;
                     zeroSuffix     = XZeroSuffix;
@@ -296,17 +296,17 @@ namespace OblaLio
         {
             switch (axis)
             {
-                case AxisId.AxisY:
+                case AxisId.Y:
                     YNegativeSuffix = negativeSuffix;
                     YZeroSuffix     = zeroSuffix;
                     YPositiveSuffix = positiveSuffix;
                     break;
-                case AxisId.AxisZ:
+                case AxisId.Z:
                     ZNegativeSuffix = negativeSuffix;
                     ZZeroSuffix     = zeroSuffix;
                     ZPositiveSuffix = positiveSuffix;
                     break;
-                case AxisId.AxisX:
+                case AxisId.X:
                 default:
                     XNegativeSuffix = negativeSuffix;
                     XZeroSuffix     = zeroSuffix;
@@ -324,15 +324,15 @@ namespace OblaLio
             negativePrefix = positivePrefix=string.Empty;
             switch (axisType)
             {
-                case AxisId.AxisX:
+                case AxisId.X:
                     negativePrefix = XNegativeAxisPrefix;
                     positivePrefix = XPositiveAxisPrefix;
                     break;
-                case AxisId.AxisY:
+                case AxisId.Y:
                     negativePrefix = YNegativeAxisPrefix;
                     positivePrefix = YPositiveAxisPrefix;
                     break;
-                case AxisId.AxisZ:
+                case AxisId.Z:
                     negativePrefix = ZNegativeAxisPrefix;
                     positivePrefix = ZPositiveAxisPrefix;
                     break;
@@ -349,15 +349,15 @@ namespace OblaLio
         {
             switch (id)
             {
-                case AxisId.AxisY:
+                case AxisId.Y:
                     YNegativeAxisPrefix = negativePrefix;
                     YPositiveAxisPrefix = positivePrefix;
                     break;
-                case AxisId.AxisZ:
+                case AxisId.Z:
                     ZNegativeAxisPrefix = negativePrefix;
                     ZPositiveAxisPrefix = positivePrefix;
                     break;
-                case AxisId.AxisX:
+                case AxisId.X:
                 default:
                     XNegativeAxisPrefix = negativePrefix;
                     XPositiveAxisPrefix = positivePrefix;
@@ -471,9 +471,9 @@ namespace OblaLio
         {
             switch (id)
             {
-                case AxisId.AxisY: return YAxisName;
-                case AxisId.AxisZ: return ZAxisName;
-                case AxisId.AxisX:
+                case AxisId.Y: return YAxisName;
+                case AxisId.Z: return ZAxisName;
+                case AxisId.X:
                 default:
                     return XAxisName;
             }
