@@ -1,7 +1,6 @@
 using Melmedex.Subscription.Api;
 using VeltaLia;
-using VeltaLia.ResourceLoad;
-using VeltaLia.UnlockProcess;
+using static VeltaLia.ResourceLoad;
 using OblaLio.Api.V211;
 using OblaLio.Api.V211.Extensibility;
 using System;

@@ -82,13 +82,14 @@ namespace OblaLio.Numeric
         {
             value = 0;
             double radians;
-            if (!TryParseRadians(text, out radians))
+            if (!TryParse(text, Units.Default.AngularUnits, out radians))
                 return false;
             value = toRadians ? radians : ToDegrees(radians);
             return true;
         }
 
-        private static bool TryParseRadians(string text, out double radians)
+        /// <summary>Reads an angle into radians; a plain number is in <paramref name="units"/>.</summary>
+        internal static bool TryParse(string text, AngularUnits units, out double radians)
         {
             radians = 0;
             if (text == null)
@@ -114,7 +115,6 @@ namespace OblaLio.Numeric
                 double number;
                 if (!TryParseNumber(body, out number))
                     return false;
-                AngularUnits units = Units.Default.AngularUnits;
                 double factor = units == AngularUnits.Radian ? 1.0 : units == AngularUnits.Grads ? Math.PI / 200.0 : Math.PI / 180.0;
                 radians = (negative ? -number : number) * factor;
                 return true;

@@ -105,6 +105,26 @@ namespace OblaLio.Numeric
             return true;
         }
 
+        /// <summary>
+        /// Reads an area (<paramref name="power"/> 2) or volume (3) typed as a number, with or
+        /// without the symbol of the length unit and its power (mm², in³), into square or cubic metres.
+        /// </summary>
+        internal static bool ParsePower(string text, IUnits units, int power, out double value)
+        {
+            value = 0;
+            if (text == null)
+                return false;
+            text = text.Trim();
+            string suffix = units.LengthProperties.Symbol + PowerSuffix(power);
+            if (text.EndsWith(suffix, StringComparison.OrdinalIgnoreCase))
+                text = text.Substring(0, text.Length - suffix.Length);
+            double number;
+            if (!TryParseNumber(text, out number))
+                return false;
+            value = number / Math.Pow(units.LengthProperties.Factor, power);
+            return true;
+        }
+
         private static bool TryParseNumber(string text, out double number)
         {
             return double.TryParse(text.Trim(), NumberStyles.Float, CultureInfo.CurrentCulture, out number);

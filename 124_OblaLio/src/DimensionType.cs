@@ -1,0 +1,17 @@
+namespace OblaLio
+{
+    /// <summary>
+    /// The kind of dimension that measures a value: what <see cref="Numeric.ValueInfo.GetDimensionType"/>
+    /// gives for each value info.
+    /// </summary>
+    public enum DimensionType
+    {
+        Linear,
+        Radius,
+        Diameter,
+        Angular,
+        Area,
+        Volume,
+        Mass,
+    }
+}
