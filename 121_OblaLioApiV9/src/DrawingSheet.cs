@@ -139,7 +139,7 @@ namespace OblaLio.Api.V9
         {
             // A null answer from the helper is read as false, meaning the sheet follows the
             // document units.
-            get { return RemoteObject.Result<bool>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => OblaLio.Numeric.DocumentUnitHelper.HasIndependentOverrideUnits(Subject) ?? false)); }
+            get { return RemoteObject.Result<bool>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => OblaLio.DocumentUnitHelper.HasIndependentOverrideUnits(Subject) ?? false)); }
             set
             {
                 // Returns early when the value is unchanged, so no units command is recorded.
@@ -147,8 +147,8 @@ namespace OblaLio.Api.V9
                     return;
                 RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Main, new Task(() => {
                     OblaLio.Drawing.IDrawingSheet subject = Subject;
-                    OblaLio.Numeric.IUnits units = OblaLio.Numeric.DocumentUnitHelper.GetUnits(subject);
-                    OblaLio.Numeric.IUnits altUnits = OblaLio.Numeric.DocumentUnitHelper.GetAlternateUnits(subject);
+                    OblaLio.Numeric.IUnits units = OblaLio.DocumentUnitHelper.GetUnits(subject);
+                    OblaLio.Numeric.IUnits altUnits = OblaLio.DocumentUnitHelper.GetAlternateUnits(subject);
                     // The requested value becomes the toggle flag. The current primary and
                     // alternate units are passed back unchanged.
                     bool? toggleOverrideUnits = value;
@@ -186,7 +186,7 @@ namespace OblaLio.Api.V9
 
         public UnitsSystem UnitsSystem
         {
-            get { return RemoteObject.Result<UnitsSystem>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => OblaLio.Numeric.DocumentUnitHelper.GetUnits(Subject).IsMetric ? UnitsSystem.Metric : UnitsSystem.Imperial)); }
+            get { return RemoteObject.Result<UnitsSystem>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => OblaLio.DocumentUnitHelper.GetUnits(Subject).IsMetric ? UnitsSystem.Metric : UnitsSystem.Imperial)); }
             set
             {
                 // Returns early when nothing changes, so no units command is issued.
@@ -196,8 +196,8 @@ namespace OblaLio.Api.V9
                 // Both are local copies, so the command gets its own objects.
                 RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Main, new Task(() => {
                     OblaLio.Drawing.IDrawingSheet subject = Subject;
-                    OblaLio.Numeric.Units units = OblaLio.Numeric.DocumentUnitHelper.GetUnits(subject).CreateLocalCopy();
-                    OblaLio.Numeric.Units altUnits = OblaLio.Numeric.DocumentUnitHelper.GetAlternateUnits(subject).CreateLocalCopy();
+                    OblaLio.Numeric.Units units = OblaLio.DocumentUnitHelper.GetUnits(subject).CreateLocalCopy();
+                    OblaLio.Numeric.Units altUnits = OblaLio.DocumentUnitHelper.GetAlternateUnits(subject).CreateLocalCopy();
                     // The null override flag leaves the override state of the units as it is.
                     OblaLio.Commands.UserSetUnitsCommand.Execute(subject, altUnits, units, false, true, new bool?());
                 }));
@@ -207,14 +207,14 @@ namespace OblaLio.Api.V9
         {
             // Derived from the primary length units: the minor tick interval gives the minor grid
             // size, and minors-in-major gives the count per major line.
-            get { return RemoteObject.Result<GridSettings>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => GridSettings.CreateFromMinorSize(OblaLio.Numeric.DocumentUnitHelper.GetUnits(Subject).LengthProperties.MinorTickInterval, OblaLio.Numeric.DocumentUnitHelper.GetUnits(Subject).LengthProperties.MinorsInMajor))); }
+            get { return RemoteObject.Result<GridSettings>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => GridSettings.CreateFromMinorSize(OblaLio.DocumentUnitHelper.GetUnits(Subject).LengthProperties.MinorTickInterval, OblaLio.DocumentUnitHelper.GetUnits(Subject).LengthProperties.MinorsInMajor))); }
             set
             {
                 // No command is run when the new settings equal the current ones.
                 if (value == this.GridSettings) return;
                 RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Main, new Task(() => {
                     OblaLio.Drawing.IDrawingSheet subject = Subject;
-                    OblaLio.Numeric.Units local = OblaLio.Numeric.DocumentUnitHelper.GetUnits(subject).CreateLocalCopy();
+                    OblaLio.Numeric.Units local = OblaLio.DocumentUnitHelper.GetUnits(subject).CreateLocalCopy();
                     local.LengthProperties.MinorTickInterval = value.MinorGridSize;
                     local.LengthProperties.MinorsInMajor = value.MinorsPerMajor;
                     // Only the primary units are replaced. Passing null for the alternate units

@@ -18,7 +18,7 @@ using OblaLio.SpecialResultsFoundation.TopologyOptimization;
 using OblaLio.Tools;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using DocumentUnits = OblaLio.Numeric.DocumentUnits;
+using DocumentUnits = OblaLio.IDocumentUnits;
 using IUnits = OblaLio.Numeric.IUnits;
 using Units = OblaLio.Numeric.Units;
 

@@ -6,7 +6,6 @@ using System.Text.RegularExpressions;
 using OblaLio.Collections;
 using OblaLio.Numeric;
 
-using Quantity = OblaLio.Numeric.Quantity;
 
 namespace OblaLio.Annotations
 {

@@ -8,8 +8,6 @@ using OblaLio.Collections;
 using OblaLio.Numeric;
 using OblaLio.SheetMetal;
 
-using Quantity = OblaLio.Numeric.Quantity;
-using Unit = OblaLio.Numeric.Unit;
 
 namespace OblaLio.Annotations
 {

@@ -5,7 +5,6 @@ using System.Text;
 using OblaLio.Collections;
 using OblaLio.Numeric;
 
-using Quantity = OblaLio.Numeric.Quantity;
 
 namespace OblaLio.Annotations
 {

@@ -1,15 +1,25 @@
 namespace OblaLio.Numeric
 {
     /// <summary>
-    /// The size range of the lengths a document works in.
+    /// The size range of the lengths a document works in. Auto takes the range from the length
+    /// unit (<see cref="UnitsHelper.GetLengthScale"/>); None stands for a file that stores no range.
+    /// The modeler's own scale, in metres, is the standard one.
     /// </summary>
     public enum LengthScale
     {
         Standard,
         Normal = Standard,
         Regular = Standard,
+        One = Standard,
+        Base = Standard,
+        Native = Standard,
+        Meter = Standard,
+        User = Standard,
         Small,
         Micro,
         Large,
+        Macro = Large,
+        Auto,
+        None,
     }
 }
