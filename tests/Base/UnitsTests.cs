@@ -169,5 +169,40 @@ namespace OblaLio.Tests.Base
                 Thread.CurrentThread.CurrentCulture = culture;
             }
         }
+
+        [Fact]
+        public void AlternateUnitsStayInTheOtherSystemWhenTheMainUnitsChange()
+        {
+            Units main = Units.CreateDefaultMetricMMUnits();
+            Units alternate = Units.CreateDefaultImperialUnits();
+            Units imperialFeet = Units.CreateUnitsFromInvariantTypeString("Foot");
+
+            Units.CopyIntoUnits(ref main, imperialFeet, ref alternate, false);
+
+            Assert.Equal(LengthType.Foot, main.LengthProperties.Type);
+            Assert.NotSame(imperialFeet, main);
+            Assert.True(alternate.IsMetric);
+            Assert.Equal(LengthType.Millimeter, alternate.LengthProperties.Type);
+
+            Units.CopyIntoUnits(ref main, Units.CreateDefaultImperialUnits(), ref alternate, false);
+            Assert.Equal(LengthType.Inch, main.LengthProperties.Type);
+            Assert.Equal(LengthType.Millimeter, alternate.LengthProperties.Type);
+        }
+
+        [Fact]
+        public void LengthRangesFollowTheUnitAndReadBackFromTheirNames()
+        {
+            Assert.Equal(LengthScale.Micro, UnitsHelper.GetLengthScale(LengthType.Micrometer, LengthScale.Standard));
+            Assert.Equal(LengthScale.Large, UnitsHelper.GetLengthScale(LengthType.Mile));
+            Assert.Equal(LengthScale.Small, UnitsHelper.GetLengthScale(LengthType.Millimeter, LengthScale.Small));
+            Assert.True(UnitsHelper.IsSmallUnit(LengthType.Mil));
+            Assert.False(UnitsHelper.IsSmallUnit(LengthType.Inch));
+            Assert.Equal(1000.0, UnitsHelper.GetModelerLengthFactor(LengthType.Millimeter), 9);
+
+            Assert.Equal(LengthScale.Micro, Units.LengthScaleFromString(Units.LengthScaleToString(LengthScale.Micro)));
+            Assert.Equal(LengthScale.Standard, Units.LengthScaleFromString(LengthScale.Standard.ToString()));
+            Assert.Equal(LengthScale.None, Units.LengthScaleFromString(""));
+            Assert.Equal(LengthScale.None, Units.LengthScaleFromString("7"));
+        }
     }
 }

@@ -221,6 +221,51 @@ namespace OblaLio.Numeric
         }
 
         /// <summary>
+        /// Sets <paramref name="target"/> to a copy of <paramref name="value"/>. The units shown
+        /// beside it (<paramref name="paired"/>: the alternate units of main units, or the
+        /// reverse) stay in the other system: when they are in the system the target now has,
+        /// they take the target's former units if those were of the other system, else the
+        /// default units of the other system. When <paramref name="creating"/> is set the target
+        /// had no units before.
+        /// </summary>
+        public static void CopyIntoUnits(ref Units target, IUnits value, ref Units paired, bool creating)
+        {
+            if (value == null)
+                throw new ArgumentNullException(nameof(value));
+            Units previous = creating ? null : target;
+            target = value.CreateLocalCopy();
+            if (paired == null || !paired.SameUnitSystemAs(target))
+                return;
+            if (previous != null && !previous.SameUnitSystemAs(target))
+                paired = previous;
+            else
+                paired = target.IsMetric ? CreateDefaultImperialUnits() : CreateDefaultMetricMMUnits();
+        }
+
+        /// <summary>The name of a length range as files store it and messages show it.</summary>
+        public static string LengthScaleToString(LengthScale scale)
+        {
+            switch (scale)
+            {
+                case LengthScale.Standard: return "Standard";
+                case LengthScale.Small: return "Small";
+                case LengthScale.Micro: return "Micro";
+                case LengthScale.Large: return "Large";
+                case LengthScale.Auto: return "Auto";
+                default: return "None";
+            }
+        }
+
+        /// <summary>The length range a file stores by name (any of its names, case ignored); None when it stores none or an unknown one.</summary>
+        public static LengthScale LengthScaleFromString(string value)
+        {
+            LengthScale scale;
+            if (string.IsNullOrWhiteSpace(value) || int.TryParse(value.Trim(), out _) || !Enum.TryParse(value.Trim(), true, out scale))
+                return LengthScale.None;
+            return scale;
+        }
+
+        /// <summary>
         /// Metres (the modeler's length unit) per one of the given length units.
         /// </summary>
         public double LengthConversionFactorToModeler(LengthType type)
