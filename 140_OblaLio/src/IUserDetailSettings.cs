@@ -2,13 +2,13 @@ using System;
 using System.Drawing;
 using System.Xml.Serialization;
 using System.Diagnostics.CodeAnalysis;
-using Melmedex.OblaLio.Drawing;
 using PressureUnit = UnitsNet.Units.PressureUnit;
 using DensityUnit = UnitsNet.Units.DensityUnit;
 using OblaLio.Fonts;
 using System.Drawing.Drawing2D;
 using System.Security.Cryptography.X509Certificates;
 using OblaLio.Xml.Serialization;
+using CosmeticSpaceType = OblaLio.Annotations.CosmeticSpaceType;
 
 namespace OblaLio
 {

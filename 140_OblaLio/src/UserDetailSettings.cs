@@ -9,6 +9,7 @@ using OblaLio.Framework.SystemServices;
 using OblaLio.Threading;
 using OblaLio.Tolerances;
 using OblaLio.Xml.Serialization;
+using CosmeticSpaceType = OblaLio.Annotations.CosmeticSpaceType;
 namespace OblaLio
 {
     [Serializable]

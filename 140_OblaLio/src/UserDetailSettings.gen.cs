@@ -2,7 +2,6 @@
 // *********************  GENERATED CODE  **************************
 ///////////////////////////////////////////////////////////////////////////// //
 
-using Melmedex.OblaLio.Drawing;
 using System;
 using OblaLio.Xml.Serialization;
 using Tkey = System.String;

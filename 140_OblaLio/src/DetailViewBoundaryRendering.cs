@@ -1,0 +1,11 @@
+namespace OblaLio
+{
+    /// <summary>
+    /// The line the boundary of a detail view is drawn with.
+    /// </summary>
+    public enum DetailViewBoundaryRendering
+    {
+        ContinuousThin,
+        PhantomThin,
+    }
+}
