@@ -12,18 +12,18 @@ namespace OblaLio
         {
         }
 
-        /// <summary>A pair whose names are the settings' shared string instances where there are such.</summary>
+        /// <summary>A pair whose names share one string instance with every equal name (interned).</summary>
         public LineStyleAssignmentPair(string lineStyleId, string lineWeight)
         {
-            LineStyleId = UserDetailSettings.GetStandardString(lineStyleId);
-            LineWeight = UserDetailSettings.GetStandardString(lineWeight);
+            LineStyleId = lineStyleId == null ? null : string.Intern(lineStyleId);
+            LineWeight = lineWeight == null ? null : string.Intern(lineWeight);
         }
 
         public string LineStyleId { get; set; }
 
         public string LineWeight { get; set; }
 
-        /// <summary>A pair that keeps the strings given, for use while the shared strings are being built.</summary>
+        /// <summary>A pair that keeps the string instances given.</summary>
         public static LineStyleAssignmentPair CreateWithoutCompressingNames(string lineStyleId, string lineWeight)
         {
             return new LineStyleAssignmentPair { LineStyleId = lineStyleId, LineWeight = lineWeight };
