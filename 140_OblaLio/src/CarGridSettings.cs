@@ -135,14 +135,14 @@ namespace OblaLio
         {
             // The invariant conversion keeps the text the same regardless of the machine's
             // culture, so files load the same on any locale.
-            get { return carGridColor.ConvertToInvariantString(); }
+            get { return StringHelper.ConvertToInvariantString(carGridColor); }
             set
             {
                 // If the text cannot be parsed, the previous colour is kept. A damaged or unknown
                 // colour entry then does not stop the rest of the settings from loading.
                 try
                 {
-                    carGridColor = value.ConvertFromInvariantStringTo<Color>();
+                    carGridColor = StringHelper.ConvertFromInvariantStringTo<Color>(value);
                 }
                 catch (Exception)
                 {
