@@ -204,5 +204,39 @@ namespace OblaLio.Tests.Base
             Assert.Equal(LengthScale.None, Units.LengthScaleFromString(""));
             Assert.Equal(LengthScale.None, Units.LengthScaleFromString("7"));
         }
+
+        [Fact]
+        public void PercentagesMassesAndAreasParseBackFromWhatIsShown()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+            try
+            {
+                Units imperial = Units.CreateDefaultImperialUnits();
+                Units mm = Units.CreateDefaultMetricMMUnits();
+                double value;
+
+                Assert.Equal("12.5%", Percentage.Format(0.125, 6));
+                Assert.True(Percentage.Parse("12.5%", true, out value));
+                Assert.Equal(0.125, value, 12);
+                Assert.True(Percentage.Parse("50", false, out value));
+                Assert.Equal(0.5, value, 12);
+                Assert.False(Percentage.Parse("50", true, out value));
+
+                Assert.Equal("2.205lb", Mass.FormatMass(1.0, imperial));
+                Assert.True(Mass.Parse("2.205lb", imperial, out value));
+                Assert.Equal(1.0, value, 3);
+                Assert.Equal("1000000kg\u00B7mm\u00B2", Mass.FormatMoment(1.0, mm));
+
+                Assert.True(Length.ParsePowerofLength("2mm\u00B2", mm, 2, out value));
+                Assert.Equal(2e-6, value, 15);
+                Assert.True(Length.ParsePowerofLength("1.5", imperial, 3, out value));
+                Assert.Equal(1.5 * 0.0254 * 0.0254 * 0.0254, value, 15);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
     }
 }

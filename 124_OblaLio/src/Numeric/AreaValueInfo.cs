@@ -30,7 +30,7 @@ namespace OblaLio.Numeric
 
         public override bool TryParse(string valueString, IUnits units, out double value)
         {
-            return Length.ParsePower(valueString, units, 2, out value);
+            return Length.ParsePowerofLength(valueString, units, 2, out value);
         }
 
         public override int Compare(double valueA, double valueB)

@@ -109,7 +109,7 @@ namespace OblaLio.Numeric
         /// Reads an area (<paramref name="power"/> 2) or volume (3) typed as a number, with or
         /// without the symbol of the length unit and its power (mm², in³), into square or cubic metres.
         /// </summary>
-        internal static bool ParsePower(string text, IUnits units, int power, out double value)
+        public static bool ParsePowerofLength(string text, IUnits units, int power, out double value)
         {
             value = 0;
             if (text == null)

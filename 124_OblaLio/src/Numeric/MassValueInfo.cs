@@ -24,24 +24,12 @@ namespace OblaLio.Numeric
 
         public override string Format(double value, IUnits units)
         {
-            LengthProperties properties = units.LengthProperties;
-            return Length.FormatNumber(ConvertTo(value, units), properties.DecimalPlaces, properties.TrailingZeros) + units.MassSymbol;
+            return Mass.FormatMass(value, units);
         }
 
-        /// <summary>A number in the mass units given, with or without their symbol.</summary>
         public override bool TryParse(string valueString, IUnits units, out double value)
         {
-            value = 0;
-            if (valueString == null)
-                return false;
-            string text = valueString.Trim();
-            if (text.EndsWith(units.MassSymbol, System.StringComparison.OrdinalIgnoreCase))
-                text = text.Substring(0, text.Length - units.MassSymbol.Length);
-            double number;
-            if (!double.TryParse(text.Trim(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.CurrentCulture, out number))
-                return false;
-            value = ConvertFrom(number, units);
-            return true;
+            return Mass.Parse(valueString, units, out value);
         }
 
         public override int Compare(double valueA, double valueB)

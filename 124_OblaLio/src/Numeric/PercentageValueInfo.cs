@@ -1,5 +1,3 @@
-using System.Globalization;
-
 namespace OblaLio.Numeric
 {
     /// <summary>
@@ -31,23 +29,13 @@ namespace OblaLio.Numeric
 
         public override string Format(double value, IUnits units)
         {
-            return Length.FormatNumber(ConvertTo(value, units), units.LengthProperties.DecimalPlaces, units.LengthProperties.TrailingZeros) + "%";
+            return Percentage.Format(value, units.LengthProperties.DecimalPlaces);
         }
 
         /// <summary>Reads "50%" or "50" as 0.5.</summary>
         public override bool TryParse(string valueString, IUnits units, out double value)
         {
-            value = 0;
-            if (valueString == null)
-                return false;
-            string text = valueString.Trim();
-            if (text.EndsWith("%"))
-                text = text.Substring(0, text.Length - 1);
-            double percent;
-            if (!double.TryParse(text.Trim(), NumberStyles.Float, CultureInfo.CurrentCulture, out percent))
-                return false;
-            value = ConvertFrom(percent, units);
-            return true;
+            return Percentage.Parse(valueString, false, out value);
         }
 
         public override int Compare(double valueA, double valueB)
