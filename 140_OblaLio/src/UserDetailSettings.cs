@@ -981,7 +981,7 @@ namespace OblaLio
             UserDetailSettings userDetailSettings = new UserDetailSettings();
             userDetailSettings.DefaultDimensionTextLocation = TextSideConnectPointLocation.BelowBottomLine;
             userDetailSettings.DefaultGtolFontName = Fonts.FontHelper.IsoFontName;
-            userDetailSettings.DefaultGtolFontGdtStandard = GdtStandard.Iso;
+            userDetailSettings.DefaultGtolFontGdtStandard = GdtStandard.ISO;
             userDetailSettings.DefaultViewProjection = MultiViewProjection.FirstAngle;
             userDetailSettings.DefaultViewLayout = OblaLio.DefaultViewLayout.ThreeViewsInSquareGridWithFrontAtTopLeft;
             userDetailSettings.DimensionTextIsHorizontal = false;
@@ -1285,9 +1285,9 @@ namespace OblaLio
                     return;
 
                 if (value == FontHelper.IsoFontName)
-                    this.defaultGtolFontGdtStandard = GdtStandard.Iso;
+                    this.defaultGtolFontGdtStandard = GdtStandard.ISO;
                 else if (value == FontHelper.AsmeFontName)
-                    this.defaultGtolFontGdtStandard = GdtStandard.Asme;
+                    this.defaultGtolFontGdtStandard = GdtStandard.ASME;
                 else
                 {
                     //Unsupported font name
@@ -1312,10 +1312,10 @@ namespace OblaLio
 
                 switch (value)
                 {
-                    case GdtStandard.Iso:
+                    case GdtStandard.ISO:
                         this.defaultGtolFontName = FontHelper.IsoFontName;
                         break;
-                    case GdtStandard.Asme:
+                    case GdtStandard.ASME:
                         this.defaultGtolFontName = FontHelper.AsmeFontName;
                         break;
                 }
@@ -2039,14 +2039,14 @@ namespace OblaLio
         public virtual void OnDeserialization(object sender)
         {
             if (this.defaultGtolFontName == FontHelper.IsoFontName)
-                this.defaultGtolFontGdtStandard = GdtStandard.Iso;
+                this.defaultGtolFontGdtStandard = GdtStandard.ISO;
             else if (this.defaultGtolFontName == FontHelper.AsmeFontName)
-                this.defaultGtolFontGdtStandard = GdtStandard.Asme;
+                this.defaultGtolFontGdtStandard = GdtStandard.ASME;
             else
             {
                 // An unknown or missing font falls back to the ASME font.
                 this.defaultGtolFontName = FontHelper.AsmeFontName;
-                this.defaultGtolFontGdtStandard = GdtStandard.Asme;
+                this.defaultGtolFontGdtStandard = GdtStandard.ASME;
             }
 
             this.TryUpgrade_useCrossSectionArrowPenetrationDistance(this.useCrossSectionArrowPenetrationDistance);
