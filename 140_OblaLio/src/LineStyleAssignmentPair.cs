@@ -1,3 +1,5 @@
+using System;
+
 namespace OblaLio
 {
     /// <summary>
@@ -27,6 +29,15 @@ namespace OblaLio
         public static LineStyleAssignmentPair CreateWithoutCompressingNames(string lineStyleId, string lineWeight)
         {
             return new LineStyleAssignmentPair { LineStyleId = lineStyleId, LineWeight = lineWeight };
+        }
+
+        /// <summary>The system line style the pair names; null when the name is not a system style's.</summary>
+        public OblaLio.LineStyleId GetLineStyleId()
+        {
+            SystemLineStyleId.SystemLineStyleType type;
+            if (string.IsNullOrEmpty(LineStyleId) || int.TryParse(LineStyleId, out _) || !Enum.TryParse(LineStyleId, out type))
+                return null;
+            return SystemLineStyleId.GetSystemId(type);
         }
 
         /// <summary>The name a system line style is assigned by; null for a style that is not a system one.</summary>

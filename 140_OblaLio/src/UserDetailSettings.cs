@@ -5,9 +5,7 @@ using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using OblaLio.Collections;
 using OblaLio.Fonts;
-using OblaLio.Framework.SystemServices;
 using OblaLio.Threading;
-using OblaLio.Tolerances;
 using OblaLio.Xml.Serialization;
 using CosmeticSpaceType = OblaLio.Annotations.CosmeticSpaceType;
 namespace OblaLio
