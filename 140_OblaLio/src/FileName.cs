@@ -3,7 +3,6 @@ namespace OblaLio
     using System;
     using System.IO.Packaging;
     using System.Linq;
-    using OblaLio.Licensing;
 
     /// <summary>
     /// Recognises native, template and specially tagged CAD file names and works out the native
