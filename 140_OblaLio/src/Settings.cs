@@ -6,9 +6,6 @@ using System.Configuration;
 using OblaLio.Properties;
 using UnitsNet;
 using System.IO.IsolatedStorage;
-using OblaLio.Main.SettingsValues;
-using OblaLio.UserSettingsDialogs;
-using OblaLio.SettingsDialog;
 
 namespace OblaLio
 {
