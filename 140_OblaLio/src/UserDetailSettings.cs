@@ -1127,6 +1127,11 @@ namespace OblaLio
             return userDetailSettings;
         }
 
+        /// <summary>Settings with the field defaults; the presets and the copy constructor start from it.</summary>
+        public UserDetailSettings()
+        {
+        }
+
         /// <summary>
         /// Copies through CopyFrom after the default constructor, so values the source rejects,
         /// such as an empty font name, keep their defaults.
