@@ -48,9 +48,32 @@ namespace OblaLio.Numeric
 
         public MassType MassType { get; set; }
 
+        /// <summary>Shown length units per metre; for areas and volumes, raised to their power.</summary>
         public double LengthFactor
         {
-            get { return lengthProperties.Factor; }
+            get { return Math.Pow(lengthProperties.Factor, LengthPower); }
+        }
+
+        /// <summary>1 for lengths; 2 for the areas of <see cref="Squared"/>, 3 for the volumes of <see cref="Cubed"/>.</summary>
+        internal int LengthPower { get; private set; } = 1;
+
+        /// <summary>These units for areas: the square of the length unit.</summary>
+        public Units Squared
+        {
+            get { return WithPower(2); }
+        }
+
+        /// <summary>These units for volumes: the cube of the length unit.</summary>
+        public Units Cubed
+        {
+            get { return WithPower(3); }
+        }
+
+        private Units WithPower(int power)
+        {
+            Units copy = CreateLocalCopy();
+            copy.LengthPower = power;
+            return copy;
         }
 
         public double AngleFactor
@@ -111,6 +134,8 @@ namespace OblaLio.Numeric
             AngularUnits = other.AngularUnits;
             MassType = other.MassType;
             lengthProperties.CopyFrom(other.LengthProperties);
+            var units = other as Units;
+            LengthPower = units == null ? 1 : units.LengthPower;
         }
 
         public bool SameUnitSystemAs(IUnits other)
@@ -125,7 +150,7 @@ namespace OblaLio.Numeric
                 return false;
             var a = lengthProperties;
             var b = other.lengthProperties;
-            return UnitsType == other.UnitsType && AngularUnits == other.AngularUnits && MassType == other.MassType
+            return UnitsType == other.UnitsType && LengthPower == other.LengthPower && AngularUnits == other.AngularUnits && MassType == other.MassType
                 && a.Type == b.Type && a.LengthScale == b.LengthScale && a.DecimalPlaces == b.DecimalPlaces
                 && a.TrailingZeros == b.TrailingZeros && a.AngularPrecision == b.AngularPrecision
                 && a.AngularTrailingZeros == b.AngularTrailingZeros;
@@ -193,6 +218,51 @@ namespace OblaLio.Numeric
                     return each;
             }
             throw new ArgumentException(value, nameof(value));
+        }
+
+        /// <summary>
+        /// Sets <paramref name="target"/> to a copy of <paramref name="value"/>. The units shown
+        /// beside it (<paramref name="paired"/>: the alternate units of main units, or the
+        /// reverse) stay in the other system: when they are in the system the target now has,
+        /// they take the target's former units if those were of the other system, else the
+        /// default units of the other system. When <paramref name="creating"/> is set the target
+        /// had no units before.
+        /// </summary>
+        public static void CopyIntoUnits(ref Units target, IUnits value, ref Units paired, bool creating)
+        {
+            if (value == null)
+                throw new ArgumentNullException(nameof(value));
+            Units previous = creating ? null : target;
+            target = value.CreateLocalCopy();
+            if (paired == null || !paired.SameUnitSystemAs(target))
+                return;
+            if (previous != null && !previous.SameUnitSystemAs(target))
+                paired = previous;
+            else
+                paired = target.IsMetric ? CreateDefaultImperialUnits() : CreateDefaultMetricMMUnits();
+        }
+
+        /// <summary>The name of a length range as files store it and messages show it.</summary>
+        public static string LengthScaleToString(LengthScale scale)
+        {
+            switch (scale)
+            {
+                case LengthScale.Standard: return "Standard";
+                case LengthScale.Small: return "Small";
+                case LengthScale.Micro: return "Micro";
+                case LengthScale.Large: return "Large";
+                case LengthScale.Auto: return "Auto";
+                default: return "None";
+            }
+        }
+
+        /// <summary>The length range a file stores by name (any of its names, case ignored); None when it stores none or an unknown one.</summary>
+        public static LengthScale LengthScaleFromString(string value)
+        {
+            LengthScale scale;
+            if (string.IsNullOrWhiteSpace(value) || int.TryParse(value.Trim(), out _) || !Enum.TryParse(value.Trim(), true, out scale))
+                return LengthScale.None;
+            return scale;
         }
 
         /// <summary>
