@@ -43,14 +43,12 @@ namespace OblaLio
             set { this["AmiMeshSettings"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public ColorValue AnalysisDefeaturedMeshFaceColor
         {
             get { return (ColorValue)this["AnalysisDefeaturedMeshFaceColor"]; }
             set { this["AnalysisDefeaturedMeshFaceColor"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public ColorValue AnalysisFailedMeshFaceColor
@@ -59,14 +57,12 @@ namespace OblaLio
             set { this["AnalysisFailedMeshFaceColor"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public ColorValue AnalysisGoodMeshFaceColor
         {
             get { return (ColorValue)this["AnalysisGoodMeshFaceColor"]; }
             set { this["AnalysisGoodMeshFaceColor"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public ColorValue AnalysisModifiedMeshFaceColor
@@ -75,14 +71,12 @@ namespace OblaLio
             set { this["AnalysisModifiedMeshFaceColor"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public ColorValue AnalysisSectionedMeshFaceColor
         {
             get { return (ColorValue)this["AnalysisSectionedMeshFaceColor"]; }
             set { this["AnalysisSectionedMeshFaceColor"] = value; }
         }
-
 
         [UserScopedSetting, SettingsSerializeAs(SettingsSerializeAs.Xml)]
         public BlockingSettings BlockingSettings
@@ -91,14 +85,12 @@ namespace OblaLio
             set { this["BlockingSettings"] = value; }
         }
 
-
         [UserScopedSetting, SettingsSerializeAs(SettingsSerializeAs.Xml)]
         public CarGridSettings CarGridSettings
         {
             get { return GetOrCreate<CarGridSettings>("CarGridSettings"); }
             set { this["CarGridSettings"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public DefaultDrawingScaleFormat DefaultDrawingScaleFormatOption
@@ -107,14 +99,12 @@ namespace OblaLio
             set { this["DefaultDrawingScaleFormatOption"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public DefaultFormatSetting DefaultFormatSetting
         {
             get { return (DefaultFormatSetting)this["DefaultFormatSetting"]; }
             set { this["DefaultFormatSetting"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public GradientType DesignBackgroundGradient
@@ -123,14 +113,12 @@ namespace OblaLio
             set { this["DesignBackgroundGradient"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public GradientType DesignBackgroundGradientDefault
         {
             get { return (GradientType)this["DesignBackgroundGradientDefault"]; }
             set { this["DesignBackgroundGradientDefault"] = value; }
         }
-
 
         [UserScopedSetting, SettingsSerializeAs(SettingsSerializeAs.Xml)]
         public UserDetailSettings DetailSettings
@@ -139,7 +127,6 @@ namespace OblaLio
             set { this["DetailSettings"] = value; }
         }
 
-
         [UserScopedSetting, SettingsSerializeAs(SettingsSerializeAs.Xml)]
         public FileSettings FileSettings
         {
@@ -147,14 +134,22 @@ namespace OblaLio
             set { this["FileSettings"] = value; }
         }
 
+        partial void AddInternalSettings()
+        {
+            var fixWorkingField = new SettingsProperty(Properties["MaxMruEntries"])
+            {
+                Name = "FixWorkingField",
+                PropertyType = typeof(UserInterface.BaseFixHandler.WorkingField),
+                DefaultValue = "0",
+            };
+            Properties.Add(fixWorkingField);
+        }
 
-        [UserScopedSetting, DefaultSettingValue("0")]
         internal UserInterface.BaseFixHandler.WorkingField FixWorkingField
         {
             get { return (UserInterface.BaseFixHandler.WorkingField)this["FixWorkingField"]; }
             set { this["FixWorkingField"] = value; }
         }
-
 
         [UserScopedSetting, SettingsSerializeAs(SettingsSerializeAs.Xml)]
         public InflationSettings InflationSettings
@@ -163,14 +158,12 @@ namespace OblaLio
             set { this["InflationSettings"] = value; }
         }
 
-
         [UserScopedSetting, SettingsSerializeAs(SettingsSerializeAs.Xml)]
         public MeshSettings MeshSettings
         {
             get { return GetOrCreate<MeshSettings>("MeshSettings"); }
             set { this["MeshSettings"] = value; }
         }
-
 
         [UserScopedSetting, SettingsSerializeAs(SettingsSerializeAs.Xml)]
         public SheetMetalSettings SheetMetalSettings

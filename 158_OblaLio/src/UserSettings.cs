@@ -27,6 +27,17 @@ namespace OblaLio
             get { return defaultInstance; }
         }
 
+        public UserSettings()
+        {
+            AddInternalSettings();
+        }
+
+        /// <summary>
+        /// Adds the settings whose type is internal: the settings base class finds only public
+        /// properties, so these are added by hand (UserSettings.2.cs).
+        /// </summary>
+        partial void AddInternalSettings();
+
         #region Types
         /// <summary>Which geometry a mixed import keeps.</summary>
         public enum NoneSelect
@@ -61,7 +72,6 @@ namespace OblaLio
         public static event EventHandler SubDExtrudePullModeChanged;
         public static event EventHandler SubDProportionalModeChanged;
         public static event EventHandler SubDProportionalRadiusChanged;
-
 
         public static event System.Action<SharedEdgeThickenss> SharedDoubleEdgeThicknessChanged;
         public static event System.Action<SharedEdgeThickenss> SharedTripleEdgeThicknessChanged;
@@ -286,14 +296,12 @@ namespace OblaLio
             set { this["AddDatumsToSceneImage"] = value; }
         }
 
-
         [UserScopedSetting, SettingsSerializeAs(SettingsSerializeAs.Xml)]
         public SettingsDictionary AddIns
         {
             get { return GetOrCreate<SettingsDictionary>("AddIns"); }
             set { this["AddIns"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool AddToolGraphicsToSceneImage
@@ -302,14 +310,12 @@ namespace OblaLio
             set { this["AddToolGraphicsToSceneImage"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool AdjustMelmedexSettings
         {
             get { return (bool)this["AdjustMelmedexSettings"]; }
             set { this["AdjustMelmedexSettings"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool AdjustOEMSettings
@@ -318,14 +324,12 @@ namespace OblaLio
             set { this["AdjustOEMSettings"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool AdvSketching
         {
             get { return (bool)this["AdvSketching"]; }
             set { this["AdvSketching"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool AllowXMLErrors
@@ -334,14 +338,12 @@ namespace OblaLio
             set { this["AllowXMLErrors"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("Degree")]
         public OblaLio.Numeric.AngularUnits AngularUnits
         {
             get { return (OblaLio.Numeric.AngularUnits)this["AngularUnits"]; }
             set { this["AngularUnits"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool AnimateFullPull
@@ -350,14 +352,12 @@ namespace OblaLio
             set { this["AnimateFullPull"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool Animation
         {
             get { return (bool)this["Animation"]; }
             set { this["Animation"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public int AntiAliasing
@@ -366,14 +366,12 @@ namespace OblaLio
             set { this["AntiAliasing"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool AutoCalculatePowerSelection
         {
             get { return (bool)this["AutoCalculatePowerSelection"]; }
             set { this["AutoCalculatePowerSelection"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool Autosave
@@ -382,14 +380,12 @@ namespace OblaLio
             set { this["Autosave"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public int AutosaveInterval
         {
             get { return (int)this["AutosaveInterval"]; }
             set { this["AutosaveInterval"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("")]
         public string AutosaveLocation
@@ -398,14 +394,12 @@ namespace OblaLio
             set { this["AutosaveLocation"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public double AutosavePurgeInterval
         {
             get { return (double)this["AutosavePurgeInterval"]; }
             set { this["AutosavePurgeInterval"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool AutoscaleDrawingOption
@@ -414,14 +408,12 @@ namespace OblaLio
             set { this["AutoscaleDrawingOption"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool BetaOptions
         {
             get { return (bool)this["BetaOptions"]; }
             set { this["BetaOptions"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("")]
         public string BomTemplateFileLocation
@@ -430,14 +422,12 @@ namespace OblaLio
             set { this["BomTemplateFileLocation"] = value; }
         }
 
-
         [UserScopedSetting, SettingsSerializeAs(SettingsSerializeAs.Xml)]
         public StringCollection BorrowLicenseExclusions
         {
             get { return GetOrCreate<StringCollection>("BorrowLicenseExclusions"); }
             set { this["BorrowLicenseExclusions"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public int CatiaTimeout
@@ -446,14 +436,12 @@ namespace OblaLio
             set { this["CatiaTimeout"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool CheckForUpdatesOnStartup
         {
             get { return (bool)this["CheckForUpdatesOnStartup"]; }
             set { this["CheckForUpdatesOnStartup"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool CheckGeometryOnImport
@@ -462,14 +450,12 @@ namespace OblaLio
             set { this["CheckGeometryOnImport"] = value; }
         }
 
-
-        [UserScopedSetting, DefaultSettingValue("False")]
+        [UserScopedSetting, DefaultSettingValue("True")]
         public bool CheckLoadTime
         {
             get { return (bool)this["CheckLoadTime"]; }
             set { this["CheckLoadTime"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool CheckOblaLioLicense
@@ -478,14 +464,12 @@ namespace OblaLio
             set { this["CheckOblaLioLicense"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("")]
         public Color ClipFaceColor
         {
             get { return (Color)this["ClipFaceColor"]; }
             set { this["ClipFaceColor"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ClipSceneWithGrid
@@ -494,14 +478,12 @@ namespace OblaLio
             set { this["ClipSceneWithGrid"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ClipViewClipSelection
         {
             get { return (bool)this["ClipViewClipSelection"]; }
             set { this["ClipViewClipSelection"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("")]
         public Color ClipViewPreviewColor
@@ -510,14 +492,12 @@ namespace OblaLio
             set { this["ClipViewPreviewColor"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool CockpitHintsShown
         {
             get { return (bool)this["CockpitHintsShown"]; }
             set { this["CockpitHintsShown"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool CockpitOptionsCollapsed
@@ -526,14 +506,12 @@ namespace OblaLio
             set { this["CockpitOptionsCollapsed"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool CockpitTreeCollapsed
         {
             get { return (bool)this["CockpitTreeCollapsed"]; }
             set { this["CockpitTreeCollapsed"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool CockpitTreePinned
@@ -542,14 +520,12 @@ namespace OblaLio
             set { this["CockpitTreePinned"] = value; }
         }
 
-
         [UserScopedSetting, SettingsSerializeAs(SettingsSerializeAs.Xml)]
         public int[] ColorDialogCustomColors
         {
             get { return (int[])this["ColorDialogCustomColors"]; }
             set { this["ColorDialogCustomColors"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public int ColorScheme
@@ -558,14 +534,12 @@ namespace OblaLio
             set { this["ColorScheme"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("")]
         public Color ColorSchemeBaseColor
         {
             get { return (Color)this["ColorSchemeBaseColor"]; }
             set { this["ColorSchemeBaseColor"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("")]
         public string ConfigFileName
@@ -574,14 +548,12 @@ namespace OblaLio
             set { this["ConfigFileName"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ConfigurationAnimation
         {
             get { return (bool)this["ConfigurationAnimation"]; }
             set { this["ConfigurationAnimation"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public System.DateTime ConfigurationWriteTime
@@ -590,14 +562,12 @@ namespace OblaLio
             set { this["ConfigurationWriteTime"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ConnectOverrideDefaultServer
         {
             get { return (bool)this["ConnectOverrideDefaultServer"]; }
             set { this["ConnectOverrideDefaultServer"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("")]
         public string ConnectServerAddress
@@ -606,14 +576,12 @@ namespace OblaLio
             set { this["ConnectServerAddress"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ConsumeMelmedexLicensesForSession
         {
             get { return (bool)this["ConsumeMelmedexLicensesForSession"]; }
             set { this["ConsumeMelmedexLicensesForSession"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ConsumeTranslatorLicensesForSession
@@ -622,14 +590,12 @@ namespace OblaLio
             set { this["ConsumeTranslatorLicensesForSession"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool Convergence
         {
             get { return (bool)this["Convergence"]; }
             set { this["Convergence"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool CreateAreaCrossSections
@@ -638,14 +604,12 @@ namespace OblaLio
             set { this["CreateAreaCrossSections"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool CreateDynamicConstraints
         {
             get { return (bool)this["CreateDynamicConstraints"]; }
             set { this["CreateDynamicConstraints"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("")]
         public string CurrentJournalLocation
@@ -654,14 +618,12 @@ namespace OblaLio
             set { this["CurrentJournalLocation"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public int CursorHintsTransparency
         {
             get { return (int)this["CursorHintsTransparency"]; }
             set { this["CursorHintsTransparency"] = value; }
         }
-
 
         [UserScopedSetting, SettingsSerializeAs(SettingsSerializeAs.Xml)]
         public SettingsDictionary CustomizedPanelTabs
@@ -670,14 +632,12 @@ namespace OblaLio
             set { this["CustomizedPanelTabs"] = value; }
         }
 
-
         [UserScopedSetting, SettingsSerializeAs(SettingsSerializeAs.Xml)]
         public SettingsDictionary CustomizedRibbonTabs
         {
             get { return GetOrCreate<SettingsDictionary>("CustomizedRibbonTabs"); }
             set { this["CustomizedRibbonTabs"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public double CustomTessMaxEdgeLength
@@ -686,14 +646,12 @@ namespace OblaLio
             set { this["CustomTessMaxEdgeLength"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public double CustomTessNormalTol
         {
             get { return (double)this["CustomTessNormalTol"]; }
             set { this["CustomTessNormalTol"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public double CustomTessSurfaceTol
@@ -702,14 +660,12 @@ namespace OblaLio
             set { this["CustomTessSurfaceTol"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public double DefaultDrawingScaleOption
         {
             get { return (double)this["DefaultDrawingScaleOption"]; }
             set { this["DefaultDrawingScaleOption"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("")]
         public string DefaultFontForNewWindows
@@ -718,14 +674,12 @@ namespace OblaLio
             set { this["DefaultFontForNewWindows"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public RenderingMode DefaultGraphicsStyle
         {
             get { return (RenderingMode)this["DefaultGraphicsStyle"]; }
             set { this["DefaultGraphicsStyle"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public HatchFillStyle DefaultHatchFillStyle
@@ -734,14 +688,12 @@ namespace OblaLio
             set { this["DefaultHatchFillStyle"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("")]
         public string DefaultOpenLocation
         {
             get { return (string)this["DefaultOpenLocation"]; }
             set { this["DefaultOpenLocation"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("")]
         public string DefaultSaveLocation
@@ -750,14 +702,12 @@ namespace OblaLio
             set { this["DefaultSaveLocation"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public SceneBackground DesignBackground
         {
             get { return (SceneBackground)this["DesignBackground"]; }
             set { this["DesignBackground"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("")]
         public Color DesignBackGroundColor
@@ -766,14 +716,12 @@ namespace OblaLio
             set { this["DesignBackGroundColor"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("")]
         public Color DesignBackGroundColorBlackScheme
         {
             get { return (Color)this["DesignBackGroundColorBlackScheme"]; }
             set { this["DesignBackGroundColorBlackScheme"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("")]
         public Color DesignBackGroundColorWhiteScheme
@@ -782,14 +730,12 @@ namespace OblaLio
             set { this["DesignBackGroundColorWhiteScheme"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("")]
         public Color DesignBgGradientColor1
         {
             get { return (Color)this["DesignBgGradientColor1"]; }
             set { this["DesignBgGradientColor1"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("")]
         public Color DesignBgGradientColor1Default
@@ -798,14 +744,12 @@ namespace OblaLio
             set { this["DesignBgGradientColor1Default"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("")]
         public Color DesignBgGradientColor2
         {
             get { return (Color)this["DesignBgGradientColor2"]; }
             set { this["DesignBgGradientColor2"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("")]
         public Color DesignBgGradientColor2Default
@@ -814,14 +758,12 @@ namespace OblaLio
             set { this["DesignBgGradientColor2Default"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("")]
         public string DesignEnvironment
         {
             get { return (string)this["DesignEnvironment"]; }
             set { this["DesignEnvironment"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("")]
         public Color DesignGridLineColor
@@ -830,14 +772,12 @@ namespace OblaLio
             set { this["DesignGridLineColor"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("")]
         public Color DesignGridLineColorBlackScheme
         {
             get { return (Color)this["DesignGridLineColorBlackScheme"]; }
             set { this["DesignGridLineColorBlackScheme"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("")]
         public Color DesignGridLineColorWhiteScheme
@@ -846,14 +786,12 @@ namespace OblaLio
             set { this["DesignGridLineColorWhiteScheme"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("")]
         public Color DesignGridXAxisColor
         {
             get { return (Color)this["DesignGridXAxisColor"]; }
             set { this["DesignGridXAxisColor"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("")]
         public Color DesignGridXAxisColorBlackScheme
@@ -862,14 +800,12 @@ namespace OblaLio
             set { this["DesignGridXAxisColorBlackScheme"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("")]
         public Color DesignGridXAxisColorWhiteScheme
         {
             get { return (Color)this["DesignGridXAxisColorWhiteScheme"]; }
             set { this["DesignGridXAxisColorWhiteScheme"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("")]
         public Color DesignGridYAxisColor
@@ -878,14 +814,12 @@ namespace OblaLio
             set { this["DesignGridYAxisColor"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("")]
         public Color DesignGridYAxisColorBlackScheme
         {
             get { return (Color)this["DesignGridYAxisColorBlackScheme"]; }
             set { this["DesignGridYAxisColorBlackScheme"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("")]
         public Color DesignGridYAxisColorWhiteScheme
@@ -894,14 +828,12 @@ namespace OblaLio
             set { this["DesignGridYAxisColorWhiteScheme"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("")]
         public Color DesignRulerDimensionColor
         {
             get { return (Color)this["DesignRulerDimensionColor"]; }
             set { this["DesignRulerDimensionColor"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("")]
         public Color DesignRulerDimensionColorBlackScheme
@@ -910,14 +842,12 @@ namespace OblaLio
             set { this["DesignRulerDimensionColorBlackScheme"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("")]
         public Color DesignRulerDimensionColorWhiteScheme
         {
             get { return (Color)this["DesignRulerDimensionColorWhiteScheme"]; }
             set { this["DesignRulerDimensionColorWhiteScheme"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool DimSceneUnderGrid
@@ -926,14 +856,12 @@ namespace OblaLio
             set { this["DimSceneUnderGrid"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("")]
         public Color DoubleSharedEdgeColor
         {
             get { return (Color)this["DoubleSharedEdgeColor"]; }
             set { this["DoubleSharedEdgeColor"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public int DragThresholdMiliseconds
@@ -942,14 +870,12 @@ namespace OblaLio
             set { this["DragThresholdMiliseconds"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("")]
         public Color DrawingBackGroundColor
         {
             get { return (Color)this["DrawingBackGroundColor"]; }
             set { this["DrawingBackGroundColor"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public float DrawingExportImageQuality
@@ -958,14 +884,12 @@ namespace OblaLio
             set { this["DrawingExportImageQuality"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool DrawingPreferShadedEnhanced
         {
             get { return (bool)this["DrawingPreferShadedEnhanced"]; }
             set { this["DrawingPreferShadedEnhanced"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("")]
         public string DsmLocale
@@ -974,14 +898,12 @@ namespace OblaLio
             set { this["DsmLocale"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool EnableAutoExtrude
         {
             get { return (bool)this["EnableAutoExtrude"]; }
             set { this["EnableAutoExtrude"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool EnableLefthandMirrorTransforms
@@ -990,14 +912,12 @@ namespace OblaLio
             set { this["EnableLefthandMirrorTransforms"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("")]
         public Color FacePrimaryHighlightColor
         {
             get { return (Color)this["FacePrimaryHighlightColor"]; }
             set { this["FacePrimaryHighlightColor"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("")]
         public Color FacePrimaryHighlightSelectColor
@@ -1006,14 +926,12 @@ namespace OblaLio
             set { this["FacePrimaryHighlightSelectColor"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("")]
         public Color FacePrimarySelectColor
         {
             get { return (Color)this["FacePrimarySelectColor"]; }
             set { this["FacePrimarySelectColor"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("")]
         public Color FaceSecondaryHighlightColor
@@ -1022,14 +940,12 @@ namespace OblaLio
             set { this["FaceSecondaryHighlightColor"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("")]
         public Color FaceSecondaryHighlightSelectColor
         {
             get { return (Color)this["FaceSecondaryHighlightSelectColor"]; }
             set { this["FaceSecondaryHighlightSelectColor"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("")]
         public Color FaceSecondarySelectColor
@@ -1038,14 +954,12 @@ namespace OblaLio
             set { this["FaceSecondarySelectColor"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public double FacetsExtendSelectionSharpAngle
         {
             get { return (double)this["FacetsExtendSelectionSharpAngle"]; }
             set { this["FacetsExtendSelectionSharpAngle"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public int FailedSharedFaceColor
@@ -1054,14 +968,12 @@ namespace OblaLio
             set { this["FailedSharedFaceColor"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool FastImport
         {
             get { return (bool)this["FastImport"]; }
             set { this["FastImport"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("")]
         public string FileOpenDialogInitialDirectory
@@ -1070,14 +982,12 @@ namespace OblaLio
             set { this["FileOpenDialogInitialDirectory"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("")]
         public string FileSaveDialogFilter
         {
             get { return (string)this["FileSaveDialogFilter"]; }
             set { this["FileSaveDialogFilter"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("")]
         public string FileSaveDialogInitialDirectory
@@ -1086,14 +996,12 @@ namespace OblaLio
             set { this["FileSaveDialogInitialDirectory"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool FillToolShowDeviation
         {
             get { return (bool)this["FillToolShowDeviation"]; }
             set { this["FillToolShowDeviation"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public int FindFixResultsLimit
@@ -1102,14 +1010,12 @@ namespace OblaLio
             set { this["FindFixResultsLimit"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool FIPSCompliance
         {
             get { return (bool)this["FIPSCompliance"]; }
             set { this["FIPSCompliance"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("")]
         public Color FirstLayerColor
@@ -1118,14 +1024,12 @@ namespace OblaLio
             set { this["FirstLayerColor"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("")]
         public Color FreeBeamCurveColor
         {
             get { return (Color)this["FreeBeamCurveColor"]; }
             set { this["FreeBeamCurveColor"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public int FullLoadTimeThreshold
@@ -1134,14 +1038,12 @@ namespace OblaLio
             set { this["FullLoadTimeThreshold"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public GridGuidePosition GridGuidePosition
         {
             get { return (GridGuidePosition)this["GridGuidePosition"]; }
             set { this["GridGuidePosition"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public GridGuideSize GridGuideSize
@@ -1150,14 +1052,12 @@ namespace OblaLio
             set { this["GridGuideSize"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public HighlightColorScheme HighlightColorScheme
         {
             get { return (HighlightColorScheme)this["HighlightColorScheme"]; }
             set { this["HighlightColorScheme"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public int HitRadius
@@ -1166,14 +1066,12 @@ namespace OblaLio
             set { this["HitRadius"] = value; }
         }
 
-
         [UserScopedSetting, SettingsSerializeAs(SettingsSerializeAs.Xml)]
         public HoleSettings HoleSettings
         {
             get { return GetOrCreate<HoleSettings>("HoleSettings"); }
             set { this["HoleSettings"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public HyperShotCamera HyperShotCamera
@@ -1182,14 +1080,12 @@ namespace OblaLio
             set { this["HyperShotCamera"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool IgnoreFindFixLimit
         {
             get { return (bool)this["IgnoreFindFixLimit"]; }
             set { this["IgnoreFindFixLimit"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public double ImageCompareTolerance
@@ -1198,14 +1094,12 @@ namespace OblaLio
             set { this["ImageCompareTolerance"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ImportCreatesExternalAssembly
         {
             get { return (bool)this["ImportCreatesExternalAssembly"]; }
             set { this["ImportCreatesExternalAssembly"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public OblaLio.Numeric.LengthType ImportObjUnits
@@ -1214,14 +1108,12 @@ namespace OblaLio
             set { this["ImportObjUnits"] = value; }
         }
 
-
         [UserScopedSetting]
         public OblaLio.Numeric.LengthType? ImportStlUnits
         {
             get { return (OblaLio.Numeric.LengthType?)this["ImportStlUnits"]; }
             set { this["ImportStlUnits"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool IncrementalTessellation
@@ -1230,14 +1122,12 @@ namespace OblaLio
             set { this["IncrementalTessellation"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public int InitialLoadTimeThreshold
         {
             get { return (int)this["InitialLoadTimeThreshold"]; }
             set { this["InitialLoadTimeThreshold"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool IsReducedELMEVIK
@@ -1246,14 +1136,12 @@ namespace OblaLio
             set { this["IsReducedELMEVIK"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("")]
         public string JournalFileDialogInitialDirectory
         {
             get { return (string)this["JournalFileDialogInitialDirectory"]; }
             set { this["JournalFileDialogInitialDirectory"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("")]
         public string JournalPixelOrPercentage
@@ -1262,14 +1150,12 @@ namespace OblaLio
             set { this["JournalPixelOrPercentage"] = value; }
         }
 
-
         [UserScopedSetting, SettingsSerializeAs(SettingsSerializeAs.Xml)]
         public JournalSettings JournalSettings
         {
             get { return GetOrCreate<JournalSettings>("JournalSettings"); }
             set { this["JournalSettings"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool KeyShotInstalled
@@ -1278,14 +1164,12 @@ namespace OblaLio
             set { this["KeyShotInstalled"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("")]
         public Color LaminarEdgeColor
         {
             get { return (Color)this["LaminarEdgeColor"]; }
             set { this["LaminarEdgeColor"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public System.DateTime LastSettingsSaveTime
@@ -1294,14 +1178,12 @@ namespace OblaLio
             set { this["LastSettingsSaveTime"] = value; }
         }
 
-
         [UserScopedSetting, SettingsSerializeAs(SettingsSerializeAs.Xml)]
         public StringCollection LicenseExclusions
         {
             get { return GetOrCreate<StringCollection>("LicenseExclusions"); }
             set { this["LicenseExclusions"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public LightingScheme LightingScheme
@@ -1310,14 +1192,12 @@ namespace OblaLio
             set { this["LightingScheme"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool LightweightAssemblies
         {
             get { return (bool)this["LightweightAssemblies"]; }
             set { this["LightweightAssemblies"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool LockSpinInDrawings
@@ -1326,14 +1206,12 @@ namespace OblaLio
             set { this["LockSpinInDrawings"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public int LogFilesToKeep
         {
             get { return (int)this["LogFilesToKeep"]; }
             set { this["LogFilesToKeep"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public int MaxMruEntries
@@ -1342,14 +1220,12 @@ namespace OblaLio
             set { this["MaxMruEntries"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public int MaxUndoSteps
         {
             get { return (int)this["MaxUndoSteps"]; }
             set { this["MaxUndoSteps"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public int MeasureAngularPrecision
@@ -1358,14 +1234,12 @@ namespace OblaLio
             set { this["MeasureAngularPrecision"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public int MeasureLengthPrecision
         {
             get { return (int)this["MeasureLengthPrecision"]; }
             set { this["MeasureLengthPrecision"] = value; }
         }
-
 
         [UserScopedSetting, SettingsSerializeAs(SettingsSerializeAs.Xml)]
         public StringCollection MelmedexLicenseInclusions
@@ -1374,14 +1248,12 @@ namespace OblaLio
             set { this["MelmedexLicenseInclusions"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("")]
         public Color MeshBackFaceColor
         {
             get { return (Color)this["MeshBackFaceColor"]; }
             set { this["MeshBackFaceColor"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool MeshBackFaceColorEnabled
@@ -1390,14 +1262,12 @@ namespace OblaLio
             set { this["MeshBackFaceColorEnabled"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public HighlightColorScheme MeshHighlightColorScheme
         {
             get { return (HighlightColorScheme)this["MeshHighlightColorScheme"]; }
             set { this["MeshHighlightColorScheme"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public int MeshingLicenseID
@@ -1406,14 +1276,12 @@ namespace OblaLio
             set { this["MeshingLicenseID"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public int MeshPaintSelectionRadius
         {
             get { return (int)this["MeshPaintSelectionRadius"]; }
             set { this["MeshPaintSelectionRadius"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("")]
         public Color MeshPrimaryHighlightColor
@@ -1422,14 +1290,12 @@ namespace OblaLio
             set { this["MeshPrimaryHighlightColor"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("")]
         public Color MeshPrimaryHighlightSelectColor
         {
             get { return (Color)this["MeshPrimaryHighlightSelectColor"]; }
             set { this["MeshPrimaryHighlightSelectColor"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("")]
         public Color MeshPrimarySelectColor
@@ -1438,14 +1304,12 @@ namespace OblaLio
             set { this["MeshPrimarySelectColor"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("")]
         public Color MeshSecondaryHighlightColor
         {
             get { return (Color)this["MeshSecondaryHighlightColor"]; }
             set { this["MeshSecondaryHighlightColor"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("")]
         public Color MeshSecondaryHighlightSelectColor
@@ -1454,14 +1318,12 @@ namespace OblaLio
             set { this["MeshSecondaryHighlightSelectColor"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("")]
         public Color MeshSecondarySelectColor
         {
             get { return (Color)this["MeshSecondarySelectColor"]; }
             set { this["MeshSecondarySelectColor"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool MeshSectionFitCurves
@@ -1470,14 +1332,12 @@ namespace OblaLio
             set { this["MeshSectionFitCurves"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public MeshSelectionGranularity MeshSelectionGranularity
         {
             get { return (MeshSelectionGranularity)this["MeshSelectionGranularity"]; }
             set { this["MeshSelectionGranularity"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool MfgCurveTableCreateTableForMfg
@@ -1486,14 +1346,12 @@ namespace OblaLio
             set { this["MfgCurveTableCreateTableForMfg"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool MfgCurveTableUseAbsIJKForArcCenter
         {
             get { return (bool)this["MfgCurveTableUseAbsIJKForArcCenter"]; }
             set { this["MfgCurveTableUseAbsIJKForArcCenter"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool MfgCurveTableUseDiamAboutAxis
@@ -1502,14 +1360,12 @@ namespace OblaLio
             set { this["MfgCurveTableUseDiamAboutAxis"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool MfgCurveTableUseIJKForArcCenter
         {
             get { return (bool)this["MfgCurveTableUseIJKForArcCenter"]; }
             set { this["MfgCurveTableUseIJKForArcCenter"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public double MiniToolbarMaxOpacity
@@ -1518,14 +1374,12 @@ namespace OblaLio
             set { this["MiniToolbarMaxOpacity"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("")]
         public string MinorGridSize
         {
             get { return (string)this["MinorGridSize"]; }
             set { this["MinorGridSize"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public int MinorsInMajor
@@ -1534,14 +1388,12 @@ namespace OblaLio
             set { this["MinorsInMajor"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public ModelerImplementation Modeler
         {
             get { return (ModelerImplementation)this["Modeler"]; }
             set { this["Modeler"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public MouseWheelZoom MouseWheelZoom
@@ -1550,14 +1402,12 @@ namespace OblaLio
             set { this["MouseWheelZoom"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool MoveApplyToFrames
         {
             get { return (bool)this["MoveApplyToFrames"]; }
             set { this["MoveApplyToFrames"] = value; }
         }
-
 
         [UserScopedSetting, SettingsSerializeAs(SettingsSerializeAs.Xml)]
         public StringCollection MruFileList
@@ -1566,14 +1416,12 @@ namespace OblaLio
             set { this["MruFileList"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("")]
         public Color MultiSharedEdgeColor
         {
             get { return (Color)this["MultiSharedEdgeColor"]; }
             set { this["MultiSharedEdgeColor"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool MultiThreadedFaceting
@@ -1582,14 +1430,12 @@ namespace OblaLio
             set { this["MultiThreadedFaceting"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool MultiTouch
         {
             get { return (bool)this["MultiTouch"]; }
             set { this["MultiTouch"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public MultiTouchGizmo MultiTouchGizmo
@@ -1598,14 +1444,12 @@ namespace OblaLio
             set { this["MultiTouchGizmo"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public MultiTouchQueryNextDirection MultiTouchQueryNextDirection
         {
             get { return (MultiTouchQueryNextDirection)this["MultiTouchQueryNextDirection"]; }
             set { this["MultiTouchQueryNextDirection"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public MultiTouchStyle MultiTouchStyle
@@ -1614,14 +1458,12 @@ namespace OblaLio
             set { this["MultiTouchStyle"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool NotSetPullToolOn3DMode
         {
             get { return (bool)this["NotSetPullToolOn3DMode"]; }
             set { this["NotSetPullToolOn3DMode"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public SharedEdgeThickenss NotSharedDoubleEdgeThickness
@@ -1630,14 +1472,12 @@ namespace OblaLio
             set { this["NotSharedDoubleEdgeThickness"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("")]
         public Color NotSharedEdgeColor
         {
             get { return (Color)this["NotSharedEdgeColor"]; }
             set { this["NotSharedEdgeColor"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public SharedEdgeThickenss NotSharedSingleEdgeThickness
@@ -1646,14 +1486,12 @@ namespace OblaLio
             set { this["NotSharedSingleEdgeThickness"] = value; }
         }
 
-
         [UserScopedSetting, SettingsSerializeAs(SettingsSerializeAs.Xml)]
         public NudgeSettings NudgeSettings
         {
             get { return GetOrCreate<NudgeSettings>("NudgeSettings"); }
             set { this["NudgeSettings"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public ObjectColorScheme ObjectColorScheme
@@ -1662,14 +1500,12 @@ namespace OblaLio
             set { this["ObjectColorScheme"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool OblaLioColorScheme
         {
             get { return (bool)this["OblaLioColorScheme"]; }
             set { this["OblaLioColorScheme"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("")]
         public string OemFileExtension
@@ -1678,14 +1514,12 @@ namespace OblaLio
             set { this["OemFileExtension"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("")]
         public Color OnePointBeamCurveColor
         {
             get { return (Color)this["OnePointBeamCurveColor"]; }
             set { this["OnePointBeamCurveColor"] = value; }
         }
-
 
         [UserScopedSetting]
         public Point? OptionsFormLocation
@@ -1694,14 +1528,12 @@ namespace OblaLio
             set { this["OptionsFormLocation"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0, 0")]
         public Size OptionsFormSize
         {
             get { return (Size)this["OptionsFormSize"]; }
             set { this["OptionsFormSize"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool OverlayVectorEdges
@@ -1710,14 +1542,12 @@ namespace OblaLio
             set { this["OverlayVectorEdges"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public NavigationStyle PanStyle
         {
             get { return (NavigationStyle)this["PanStyle"]; }
             set { this["PanStyle"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool Pdf2DSaveAllSheets
@@ -1726,7 +1556,6 @@ namespace OblaLio
             set { this["Pdf2DSaveAllSheets"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public int Pdf2DShadedQuality
         {
@@ -1734,6 +1563,21 @@ namespace OblaLio
             set { this["Pdf2DShadedQuality"] = value; }
         }
 
+        /// <summary>The units of physics results in imperial documents; null until the user picks some.</summary>
+        [UserScopedSetting, SettingsSerializeAs(SettingsSerializeAs.Xml)]
+        public PhysicsUnitsSettings PhysicsImperialUnitsSettings
+        {
+            get { return (PhysicsUnitsSettings)this["PhysicsImperialUnitsSettings"]; }
+            set { this["PhysicsImperialUnitsSettings"] = value; }
+        }
+
+        /// <summary>The units of physics results in metric documents; null until the user picks some.</summary>
+        [UserScopedSetting, SettingsSerializeAs(SettingsSerializeAs.Xml)]
+        public PhysicsUnitsSettings PhysicsUnitsSettings
+        {
+            get { return (PhysicsUnitsSettings)this["PhysicsUnitsSettings"]; }
+            set { this["PhysicsUnitsSettings"] = value; }
+        }
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool PowerSelection
@@ -1742,14 +1586,12 @@ namespace OblaLio
             set { this["PowerSelection"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public double PowerSelectionAbsoluteTolerance
         {
             get { return (double)this["PowerSelectionAbsoluteTolerance"]; }
             set { this["PowerSelectionAbsoluteTolerance"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public double PowerSelectionRelativeTolerance
@@ -1758,14 +1600,12 @@ namespace OblaLio
             set { this["PowerSelectionRelativeTolerance"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool PreferShadedEnhanced
         {
             get { return (bool)this["PreferShadedEnhanced"]; }
             set { this["PreferShadedEnhanced"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public double PreviewAutoThreshold
@@ -1774,14 +1614,12 @@ namespace OblaLio
             set { this["PreviewAutoThreshold"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public PreviewMode PreviewMode
         {
             get { return (PreviewMode)this["PreviewMode"]; }
             set { this["PreviewMode"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("")]
         public string PreviousJournalLocation
@@ -1790,14 +1628,12 @@ namespace OblaLio
             set { this["PreviousJournalLocation"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public int PrimaryLicenseID
         {
             get { return (int)this["PrimaryLicenseID"]; }
             set { this["PrimaryLicenseID"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("")]
         public string QATLayout
@@ -1806,7 +1642,6 @@ namespace OblaLio
             set { this["QATLayout"] = value; }
         }
 
-
         [UserScopedSetting, SettingsSerializeAs(SettingsSerializeAs.Xml)]
         public StringCollection QATMru
         {
@@ -1814,14 +1649,12 @@ namespace OblaLio
             set { this["QATMru"] = value; }
         }
 
-
-        [UserScopedSetting, DefaultSettingValue("False")]
+        [UserScopedSetting, DefaultSettingValue("True")]
         public bool QuerySelectLoopEdges
         {
             get { return (bool)this["QuerySelectLoopEdges"]; }
             set { this["QuerySelectLoopEdges"] = value; }
         }
-
 
         [UserScopedSetting, SettingsSerializeAs(SettingsSerializeAs.Xml)]
         public RadialMenuSettings RadialMenuSettings
@@ -1830,14 +1663,12 @@ namespace OblaLio
             set { this["RadialMenuSettings"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public Renderer Renderer
         {
             get { return (Renderer)this["Renderer"]; }
             set { this["Renderer"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("")]
         public string RenderingEnvironmentsDefaultFolder
@@ -1846,14 +1677,12 @@ namespace OblaLio
             set { this["RenderingEnvironmentsDefaultFolder"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("")]
         public string RenderingEnvironmentsFolder
         {
             get { return (string)this["RenderingEnvironmentsFolder"]; }
             set { this["RenderingEnvironmentsFolder"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ResetSelectionFilterOnToolChange
@@ -1862,14 +1691,12 @@ namespace OblaLio
             set { this["ResetSelectionFilterOnToolChange"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public RibbonBackgroundStyle RibbonBackgroundStyle
         {
             get { return (RibbonBackgroundStyle)this["RibbonBackgroundStyle"]; }
             set { this["RibbonBackgroundStyle"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("")]
         public Color RibbonBaseColor
@@ -1878,14 +1705,12 @@ namespace OblaLio
             set { this["RibbonBaseColor"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("")]
         public Color RibbonCanvasColor
         {
             get { return (Color)this["RibbonCanvasColor"]; }
             set { this["RibbonCanvasColor"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public RibbonColorGenerator RibbonColorGenerator
@@ -1894,14 +1719,12 @@ namespace OblaLio
             set { this["RibbonColorGenerator"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public RibbonStyle RibbonStyle
         {
             get { return (RibbonStyle)this["RibbonStyle"]; }
             set { this["RibbonStyle"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool RotateAboutPreselected
@@ -1910,14 +1733,12 @@ namespace OblaLio
             set { this["RotateAboutPreselected"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public RotationStyle RotationStyle
         {
             get { return (RotationStyle)this["RotationStyle"]; }
             set { this["RotationStyle"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public RotationType RotationType
@@ -1926,14 +1747,12 @@ namespace OblaLio
             set { this["RotationType"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool SaveAfterImport
         {
             get { return (bool)this["SaveAfterImport"]; }
             set { this["SaveAfterImport"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool SceneAsImageTransparentBackground
@@ -1942,14 +1761,12 @@ namespace OblaLio
             set { this["SceneAsImageTransparentBackground"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool SearchSpecialFolders
         {
             get { return (bool)this["SearchSpecialFolders"]; }
             set { this["SearchSpecialFolders"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool SelectEdgeLoopsMultiTouch
@@ -1958,14 +1775,12 @@ namespace OblaLio
             set { this["SelectEdgeLoopsMultiTouch"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool SettingsReset
         {
             get { return (bool)this["SettingsReset"]; }
             set { this["SettingsReset"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public SharedEdgeThickenss SharedDoubleEdgeThickness
@@ -1974,14 +1789,12 @@ namespace OblaLio
             set { this["SharedDoubleEdgeThickness"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("")]
         public Color SharedFaceColor
         {
             get { return (Color)this["SharedFaceColor"]; }
             set { this["SharedFaceColor"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public SharedEdgeThickenss SharedMultipleEdgeThickness
@@ -1990,7 +1803,6 @@ namespace OblaLio
             set { this["SharedMultipleEdgeThickness"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public SharedEdgeThickenss SharedTripleEdgeThickness
         {
@@ -1998,14 +1810,12 @@ namespace OblaLio
             set { this["SharedTripleEdgeThickness"] = value; }
         }
 
-
-        [UserScopedSetting, DefaultSettingValue("False")]
+        [UserScopedSetting, DefaultSettingValue("True")]
         public bool ShowAimPopup
         {
             get { return (bool)this["ShowAimPopup"]; }
             set { this["ShowAimPopup"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowAmiControlsRibbonTab
@@ -2014,14 +1824,12 @@ namespace OblaLio
             set { this["ShowAmiControlsRibbonTab"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowApolloMinimumFeatureSize
         {
             get { return (bool)this["ShowApolloMinimumFeatureSize"]; }
             set { this["ShowApolloMinimumFeatureSize"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowCoaxialFaces
@@ -2030,14 +1838,12 @@ namespace OblaLio
             set { this["ShowCoaxialFaces"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowCrossSections
         {
             get { return (bool)this["ShowCrossSections"]; }
             set { this["ShowCrossSections"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowCrossSectionsFaces
@@ -2046,14 +1852,12 @@ namespace OblaLio
             set { this["ShowCrossSectionsFaces"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowCursorHints
         {
             get { return (bool)this["ShowCursorHints"]; }
             set { this["ShowCursorHints"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowCurvesCenters
@@ -2062,14 +1866,12 @@ namespace OblaLio
             set { this["ShowCurvesCenters"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowDebugTooltips
         {
             get { return (bool)this["ShowDebugTooltips"]; }
             set { this["ShowDebugTooltips"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowDesignEnvironment
@@ -2078,22 +1880,19 @@ namespace OblaLio
             set { this["ShowDesignEnvironment"] = value; }
         }
 
-
-        [UserScopedSetting, DefaultSettingValue("False")]
+        [UserScopedSetting, DefaultSettingValue("True")]
         public bool ShowDiscoveryLastError
         {
             get { return (bool)this["ShowDiscoveryLastError"]; }
             set { this["ShowDiscoveryLastError"] = value; }
         }
 
-
-        [UserScopedSetting, DefaultSettingValue("False")]
+        [UserScopedSetting, DefaultSettingValue("True")]
         public bool ShowDiscoveryUndoStackClearedMessage
         {
             get { return (bool)this["ShowDiscoveryUndoStackClearedMessage"]; }
             set { this["ShowDiscoveryUndoStackClearedMessage"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowFaceHighlight
@@ -2102,14 +1901,12 @@ namespace OblaLio
             set { this["ShowFaceHighlight"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowFaceSpotlight
         {
             get { return (bool)this["ShowFaceSpotlight"]; }
             set { this["ShowFaceSpotlight"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowGestureTrail
@@ -2118,14 +1915,12 @@ namespace OblaLio
             set { this["ShowGestureTrail"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowGetKeyShotTab
         {
             get { return (bool)this["ShowGetKeyShotTab"]; }
             set { this["ShowGetKeyShotTab"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowHybridBodyColors
@@ -2134,14 +1929,12 @@ namespace OblaLio
             set { this["ShowHybridBodyColors"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowJournalRibbonTab
         {
             get { return (bool)this["ShowJournalRibbonTab"]; }
             set { this["ShowJournalRibbonTab"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowKeyShotTab
@@ -2150,14 +1943,12 @@ namespace OblaLio
             set { this["ShowKeyShotTab"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowKeyTips
         {
             get { return (bool)this["ShowKeyTips"]; }
             set { this["ShowKeyTips"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowMeshSelectionOccluded
@@ -2166,14 +1957,12 @@ namespace OblaLio
             set { this["ShowMeshSelectionOccluded"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowMiniToolbarOnSelection
         {
             get { return (bool)this["ShowMiniToolbarOnSelection"]; }
             set { this["ShowMiniToolbarOnSelection"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowOblaLioDefaultFormatsInTheUserInterface
@@ -2182,7 +1971,6 @@ namespace OblaLio
             set { this["ShowOblaLioDefaultFormatsInTheUserInterface"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowOffsetBaselineFaces
         {
@@ -2190,14 +1978,12 @@ namespace OblaLio
             set { this["ShowOffsetBaselineFaces"] = value; }
         }
 
-
-        [UserScopedSetting, DefaultSettingValue("False")]
+        [UserScopedSetting, DefaultSettingValue("True")]
         public bool ShowOrigin
         {
             get { return (bool)this["ShowOrigin"]; }
             set { this["ShowOrigin"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowPreviewBar
@@ -2206,14 +1992,12 @@ namespace OblaLio
             set { this["ShowPreviewBar"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowProgressPopup
         {
             get { return (bool)this["ShowProgressPopup"]; }
             set { this["ShowProgressPopup"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowProportionalRadius
@@ -2222,14 +2006,12 @@ namespace OblaLio
             set { this["ShowProportionalRadius"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowRsAlliedRibbonTab
         {
             get { return (bool)this["ShowRsAlliedRibbonTab"]; }
             set { this["ShowRsAlliedRibbonTab"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowRsAlliedRibbonTabModifiedOnce
@@ -2238,14 +2020,12 @@ namespace OblaLio
             set { this["ShowRsAlliedRibbonTabModifiedOnce"] = value; }
         }
 
-
-        [UserScopedSetting, DefaultSettingValue("False")]
+        [UserScopedSetting, DefaultSettingValue("True")]
         public bool ShowRsBlankPartNumberWarning
         {
             get { return (bool)this["ShowRsBlankPartNumberWarning"]; }
             set { this["ShowRsBlankPartNumberWarning"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowScrollBars
@@ -2254,14 +2034,12 @@ namespace OblaLio
             set { this["ShowScrollBars"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowSectionPoints
         {
             get { return (bool)this["ShowSectionPoints"]; }
             set { this["ShowSectionPoints"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowSpinCenter
@@ -2270,14 +2048,12 @@ namespace OblaLio
             set { this["ShowSpinCenter"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowSplash
         {
             get { return (bool)this["ShowSplash"]; }
             set { this["ShowSplash"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowStandardHoles
@@ -2286,14 +2062,12 @@ namespace OblaLio
             set { this["ShowStandardHoles"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowStatusBarBalloonPopup
         {
             get { return (bool)this["ShowStatusBarBalloonPopup"]; }
             set { this["ShowStatusBarBalloonPopup"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowStatusInView
@@ -2302,7 +2076,6 @@ namespace OblaLio
             set { this["ShowStatusInView"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowStoredSelection
         {
@@ -2310,14 +2083,12 @@ namespace OblaLio
             set { this["ShowStoredSelection"] = value; }
         }
 
-
-        [UserScopedSetting, DefaultSettingValue("False")]
+        [UserScopedSetting, DefaultSettingValue("True")]
         public bool ShowSuppressPopup
         {
             get { return (bool)this["ShowSuppressPopup"]; }
             set { this["ShowSuppressPopup"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowTooltips
@@ -2326,14 +2097,12 @@ namespace OblaLio
             set { this["ShowTooltips"] = value; }
         }
 
-
-        [UserScopedSetting, DefaultSettingValue("False")]
+        [UserScopedSetting, DefaultSettingValue("True")]
         public bool ShowTorbeFenStepWarning
         {
             get { return (bool)this["ShowTorbeFenStepWarning"]; }
             set { this["ShowTorbeFenStepWarning"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowTouchSpots
@@ -2342,14 +2111,12 @@ namespace OblaLio
             set { this["ShowTouchSpots"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowViewOrientation
         {
             get { return (bool)this["ShowViewOrientation"]; }
             set { this["ShowViewOrientation"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowWelcomeScreen
@@ -2358,14 +2125,12 @@ namespace OblaLio
             set { this["ShowWelcomeScreen"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public double SkipFastMouseThreshold
         {
             get { return (double)this["SkipFastMouseThreshold"]; }
             set { this["SkipFastMouseThreshold"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool SkipReadOnlyFiles
@@ -2374,14 +2139,12 @@ namespace OblaLio
             set { this["SkipReadOnlyFiles"] = value; }
         }
 
-
         [UserScopedSetting, SettingsSerializeAs(SettingsSerializeAs.Xml)]
         public SnapSettings SnapSettings
         {
             get { return GetOrCreate<SnapSettings>("SnapSettings"); }
             set { this["SnapSettings"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public double SpinSpeed
@@ -2390,14 +2153,12 @@ namespace OblaLio
             set { this["SpinSpeed"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public NavigationStyle SpinStyle
         {
             get { return (NavigationStyle)this["SpinStyle"]; }
             set { this["SpinStyle"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public int SplashAssemblyCount
@@ -2406,14 +2167,12 @@ namespace OblaLio
             set { this["SplashAssemblyCount"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("")]
         public Color StandardHoleColor
         {
             get { return (Color)this["StandardHoleColor"]; }
             set { this["StandardHoleColor"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public int StatusMessageLimit
@@ -2422,14 +2181,12 @@ namespace OblaLio
             set { this["StatusMessageLimit"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool SubDExtrudePullMode
         {
             get { return (bool)this["SubDExtrudePullMode"]; }
             set { this["SubDExtrudePullMode"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool SubDProportionalMode
@@ -2438,14 +2195,12 @@ namespace OblaLio
             set { this["SubDProportionalMode"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public double SubDProportionalRadius
         {
             get { return (double)this["SubDProportionalRadius"]; }
             set { this["SubDProportionalRadius"] = value; }
         }
-
 
         [UserScopedSetting, SettingsSerializeAs(SettingsSerializeAs.Xml)]
         public StringCollection SymbolFileSearchPath
@@ -2454,14 +2209,12 @@ namespace OblaLio
             set { this["SymbolFileSearchPath"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("")]
         public string TemplateFileLocation
         {
             get { return (string)this["TemplateFileLocation"]; }
             set { this["TemplateFileLocation"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public int TessellationQuality
@@ -2470,14 +2223,12 @@ namespace OblaLio
             set { this["TessellationQuality"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("Png")]
         public ImageFormat ThumbnailStorageFormat
         {
             get { return (ImageFormat)this["ThumbnailStorageFormat"]; }
             set { this["ThumbnailStorageFormat"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public ToolGuidePosition ToolGuidePosition
@@ -2486,14 +2237,12 @@ namespace OblaLio
             set { this["ToolGuidePosition"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public TopViewDirection TopViewDirection
         {
             get { return (TopViewDirection)this["TopViewDirection"]; }
             set { this["TopViewDirection"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("")]
         public Color TripleSharedEdgeColor
@@ -2502,14 +2251,12 @@ namespace OblaLio
             set { this["TripleSharedEdgeColor"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("")]
         public Color TwoPointBeamCurveColor
         {
             get { return (Color)this["TwoPointBeamCurveColor"]; }
             set { this["TwoPointBeamCurveColor"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("")]
         public string UICulture
@@ -2518,14 +2265,12 @@ namespace OblaLio
             set { this["UICulture"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("3")]
         public int UnitsDecimalPlaces
         {
             get { return (int)this["UnitsDecimalPlaces"]; }
             set { this["UnitsDecimalPlaces"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("Kilogram")]
         public OblaLio.Numeric.MassType UnitsDensityMassType
@@ -2534,14 +2279,12 @@ namespace OblaLio
             set { this["UnitsDensityMassType"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public OblaLio.Numeric.LengthScale UnitsLengthScale
         {
             get { return (OblaLio.Numeric.LengthScale)this["UnitsLengthScale"]; }
             set { this["UnitsLengthScale"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("Inch")]
         public OblaLio.Numeric.LengthType UnitsLengthType
@@ -2550,14 +2293,12 @@ namespace OblaLio
             set { this["UnitsLengthType"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public OblaLio.Numeric.LengthScale UnitsMetricLengthScale
         {
             get { return (OblaLio.Numeric.LengthScale)this["UnitsMetricLengthScale"]; }
             set { this["UnitsMetricLengthScale"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("Meter")]
         public OblaLio.Numeric.LengthType UnitsMetricLengthType
@@ -2566,7 +2307,6 @@ namespace OblaLio
             set { this["UnitsMetricLengthType"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("Kilogram")]
         public OblaLio.Numeric.MassType UnitsMetricMassType
         {
@@ -2574,6 +2314,19 @@ namespace OblaLio
             set { this["UnitsMetricMassType"] = value; }
         }
 
+        [UserScopedSetting, DefaultSettingValue("0")]
+        public int UnitsMetricMinorsInMajor
+        {
+            get { return (int)this["UnitsMetricMinorsInMajor"]; }
+            set { this["UnitsMetricMinorsInMajor"] = value; }
+        }
+
+        [UserScopedSetting, DefaultSettingValue("0")]
+        public double UnitsMetricMinorTickInterval
+        {
+            get { return (double)this["UnitsMetricMinorTickInterval"]; }
+            set { this["UnitsMetricMinorTickInterval"] = value; }
+        }
 
         [UserScopedSetting, DefaultSettingValue("")]
         public string UnitsMetricSymbol
@@ -2582,6 +2335,19 @@ namespace OblaLio
             set { this["UnitsMetricSymbol"] = value; }
         }
 
+        [UserScopedSetting, DefaultSettingValue("0")]
+        public int UnitsMinorsInMajor
+        {
+            get { return (int)this["UnitsMinorsInMajor"]; }
+            set { this["UnitsMinorsInMajor"] = value; }
+        }
+
+        [UserScopedSetting, DefaultSettingValue("0")]
+        public double UnitsMinorTickInterval
+        {
+            get { return (double)this["UnitsMinorTickInterval"]; }
+            set { this["UnitsMinorTickInterval"] = value; }
+        }
 
         [UserScopedSetting, DefaultSettingValue("")]
         public string UnitsSymbol
@@ -2590,7 +2356,6 @@ namespace OblaLio
             set { this["UnitsSymbol"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("Metric")]
         public OblaLio.Numeric.UnitsType UnitsType
         {
@@ -2598,14 +2363,12 @@ namespace OblaLio
             set { this["UnitsType"] = value; }
         }
 
-
-        [UserScopedSetting, DefaultSettingValue("False")]
+        [UserScopedSetting, DefaultSettingValue("True")]
         public bool UpgradeSettings
         {
             get { return (bool)this["UpgradeSettings"]; }
             set { this["UpgradeSettings"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool UseBackgroundLoading
@@ -2614,14 +2377,12 @@ namespace OblaLio
             set { this["UseBackgroundLoading"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool UseBomTemplateFile
         {
             get { return (bool)this["UseBomTemplateFile"]; }
             set { this["UseBomTemplateFile"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool UseDefaultOpen
@@ -2630,14 +2391,12 @@ namespace OblaLio
             set { this["UseDefaultOpen"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool UseDefaultSave
         {
             get { return (bool)this["UseDefaultSave"]; }
             set { this["UseDefaultSave"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool UseTemplateFile
@@ -2646,14 +2405,12 @@ namespace OblaLio
             set { this["UseTemplateFile"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool UseWorkbenchLanguage
         {
             get { return (bool)this["UseWorkbenchLanguage"]; }
             set { this["UseWorkbenchLanguage"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ViewProjectionAnimation
@@ -2662,14 +2419,12 @@ namespace OblaLio
             set { this["ViewProjectionAnimation"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0, 0")]
         public Point WindowLocation
         {
             get { return (Point)this["WindowLocation"]; }
             set { this["WindowLocation"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0, 0")]
         public Size WindowSize
@@ -2678,14 +2433,12 @@ namespace OblaLio
             set { this["WindowSize"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public System.Windows.Forms.FormWindowState WindowState
         {
             get { return (System.Windows.Forms.FormWindowState)this["WindowState"]; }
             set { this["WindowState"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("")]
         public string WorkbenchLanguage
@@ -2694,14 +2447,12 @@ namespace OblaLio
             set { this["WorkbenchLanguage"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ZipArchive
         {
             get { return (bool)this["ZipArchive"]; }
             set { this["ZipArchive"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public double ZoomFactor
@@ -2710,14 +2461,12 @@ namespace OblaLio
             set { this["ZoomFactor"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public ZoomInDirection ZoomInDirection
         {
             get { return (ZoomInDirection)this["ZoomInDirection"]; }
             set { this["ZoomInDirection"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public ZoomInDirection ZoomInWheelDirection
@@ -2726,14 +2475,12 @@ namespace OblaLio
             set { this["ZoomInWheelDirection"] = value; }
         }
 
-
         [UserScopedSetting, DefaultSettingValue("0")]
         public double ZoomSpeed
         {
             get { return (double)this["ZoomSpeed"]; }
             set { this["ZoomSpeed"] = value; }
         }
-
 
         [UserScopedSetting, DefaultSettingValue("0")]
         public NavigationStyle ZoomStyle

@@ -1,0 +1,127 @@
+using System;
+using System.Configuration;
+using System.Xml;
+using OblaLio.Numeric;
+using Xunit;
+
+namespace OblaLio.Tests.Base
+{
+    // UserSettings.Default is one instance kept in one settings file: every test that changes it
+    // is in this class, so none runs beside another, and each puts the defaults back.
+    public class UserSettingsTests : IDisposable
+    {
+        private readonly UserSettings settings = UserSettings.Default;
+
+        public void Dispose()
+        {
+            settings.Reset();
+            settings.Save();
+        }
+
+        [Fact]
+        public void ChangedSettingsAreSavedToTheSettingsFileAndReadBackFromIt()
+        {
+            settings.MaxMruEntries = 17;
+            settings.SnapSettings.SnapSketchAngleIncrement = 7.5;
+            settings.Save();
+
+            // A second instance has nothing in memory: it reads what the settings file holds.
+            var fromFile = new UserSettings();
+            Assert.Equal(17, fromFile.MaxMruEntries);
+            Assert.Equal(7.5, fromFile.SnapSettings.SnapSketchAngleIncrement);
+
+            settings.MaxMruEntries = 3;
+            settings.SnapSettings.SnapSketchAngleIncrement = 1;
+            settings.Reload();
+
+            Assert.Equal(17, settings.MaxMruEntries);
+            Assert.Equal(7.5, settings.SnapSettings.SnapSketchAngleIncrement);
+        }
+
+        [Fact]
+        public void TheJournalXmlRestoresWhatItHoldsAndBadXmlThrowsXmlException()
+        {
+            settings.ShowOrigin = false;
+            settings.SnapSettings.SnapGrid = false;
+            string xml = settings.SaveToXmlString();
+
+            settings.ShowOrigin = true;
+            settings.SnapSettings = new SnapSettings(true);
+            settings.MaxMruEntries = 12;
+            settings.RestoreFromXmlString(xml.Replace("<MaxMruEntries>0</MaxMruEntries>", ""));
+
+            Assert.False(settings.ShowOrigin);
+            Assert.False(settings.SnapSettings.SnapGrid);
+            Assert.True(settings.SnapSettings.SnapEdge);
+            Assert.Equal(12, settings.MaxMruEntries);
+            // Journal replay catches only XmlException from a damaged settings step.
+            Assert.Throws<XmlException>(() => settings.RestoreFromXmlString("<UserSettings><ShowOrigin>"));
+        }
+
+        [Fact]
+        public void ResetOfOneSettingGivesItsDefaultBackAndLeavesTheOthers()
+        {
+            // Replaying an old journal turns these off first, so they are on by default.
+            Assert.True(settings.GetInitialValue<bool>("QuerySelectLoopEdges"));
+            Assert.True(settings.GetInitialValue<bool>("ShowOrigin"));
+
+            settings.ShowOrigin = false;
+            settings.QuerySelectLoopEdges = false;
+            settings.Reset("ShowOrigin");
+
+            Assert.True(settings.ShowOrigin);
+            Assert.False(settings.QuerySelectLoopEdges);
+        }
+
+        [Fact]
+        public void AChangedSettingRaisesItsStaticEventWithTheNewValue()
+        {
+            SharedEdgeThickenss? passed = null;
+            Action<SharedEdgeThickenss> handler = value => passed = value;
+            UserSettings.NotSharedSingleEdgeThicknessChanged += handler;
+            try
+            {
+                settings.NotSharedSingleEdgeThickness = SharedEdgeThickenss.Thick;
+            }
+            finally
+            {
+                UserSettings.NotSharedSingleEdgeThicknessChanged -= handler;
+            }
+            Assert.Equal(SharedEdgeThickenss.Thick, passed);
+        }
+
+        [Fact]
+        public void UnitsSetForTheDefaultAndTheOtherSystemComeBackAsDefaultAndAlternateUnits()
+        {
+            Units feet = Units.CreateDefaultImperialUnits();
+            feet.LengthProperties.Type = LengthType.Foot;
+            Units millimetres = Units.CreateDefaultMetricMMUnits();
+
+            settings.SetFromUnits(feet);
+            settings.SetSecondaryFromUnits(millimetres);
+
+            Assert.Equal(UnitsType.English, settings.UnitsType);
+            Assert.Equal(LengthType.Foot, settings.DefaultUnits.LengthProperties.Type);
+            Assert.True(settings.DefaultAlternateUnits.IsMetric);
+            Assert.Equal(LengthType.Millimeter, settings.DefaultAlternateUnits.LengthProperties.Type);
+        }
+
+        [Fact]
+        public void OnlySettingsFileErrorsAreWorthRetrying()
+        {
+            Assert.True(UserSettings.IsConfigException(new InvalidOperationException("reload", new ConfigurationErrorsException("locked"))));
+            Assert.False(UserSettings.IsConfigException(new ArgumentException("x")));
+        }
+
+        [Fact]
+        public void SnapSettingsTurnANamedSnapOnInACopyOnly()
+        {
+            var copy = new SnapSettings(SnapSettings.AllSketchDisabled);
+            copy.SetState("SnapCurveTangent", true);
+
+            Assert.True(copy.SnapCurveTangent);
+            Assert.False(SnapSettings.AllSketchDisabled.SnapCurveTangent);
+            Assert.Throws<ArgumentException>(() => copy.SetState("NoSuchSnap", true));
+        }
+    }
+}
