@@ -81,6 +81,30 @@ namespace OblaLio
         private WorkbenchSettings workbenchSettings = new WorkbenchSettings();
         public WorkbenchSettings WorkbenchSettings { get => workbenchSettings; set => workbenchSettings = value; }
 
+        private ImportProcessingFileSettings importProcessing = new ImportProcessingFileSettings();
+        public ImportProcessingFileSettings ImportProcessing { get => importProcessing; set => importProcessing = value; }
+
+        private LightWeightFileSettings lightWeight = new LightWeightFileSettings();
+        public LightWeightFileSettings LightWeight { get => lightWeight; set => lightWeight = value; }
+
+        private ParasolidFileSettings parasolid = new ParasolidFileSettings();
+        public ParasolidFileSettings Parasolid { get => parasolid; set => parasolid = value; }
+
+        private PdfFileSettings pdf = new PdfFileSettings();
+        public PdfFileSettings Pdf { get => pdf; set => pdf = value; }
+
+        private StepFileSettings step = new StepFileSettings();
+        public StepFileSettings Step { get => step; set => step = value; }
+
+        private StlFileSettings stl = new StlFileSettings();
+        public StlFileSettings Stl { get => stl; set => stl = value; }
+
+        private VrmlFileSettings vrml = new VrmlFileSettings();
+        public VrmlFileSettings Vrml { get => vrml; set => vrml = value; }
+
+        private XamlFileSettings xaml = new XamlFileSettings();
+        public XamlFileSettings Xaml { get => xaml; set => xaml = value; }
+
         private string beamProfilesFolder = string.Empty;
         public string BeamProfilesFolder { get => beamProfilesFolder; set => beamProfilesFolder = value; }
 
