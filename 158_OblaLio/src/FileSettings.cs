@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Specialized;
 
 namespace OblaLio
@@ -140,5 +141,40 @@ namespace OblaLio
 
         private bool rememberMissingFileDirectories;
         public bool RememberMissingFileDirectories { get => rememberMissingFileDirectories; set => rememberMissingFileDirectories = value; }
+
+        private static readonly string[] FolderVariables =
+        {
+            "APPDATA", "LOCALAPPDATA", "USERPROFILE", "PUBLIC", "ProgramData", "ProgramFiles", "ProgramFiles(x86)", "CommonProgramFiles",
+        };
+
+        /// <summary>
+        /// The path with the longest folder that an environment variable names written as that
+        /// variable (%APPDATA%\...), so that it names the same place on another machine once
+        /// expanded; a path under none of them is returned as it is.
+        /// </summary>
+        public static string CompressFormatPath(string path)
+        {
+            if (string.IsNullOrEmpty(path))
+                return path;
+            string bestVariable = null;
+            string bestFolder = null;
+            foreach (string variable in FolderVariables)
+            {
+                string folder = Environment.GetEnvironmentVariable(variable);
+                if (string.IsNullOrEmpty(folder))
+                    continue;
+                folder = folder.TrimEnd('\\', '/');
+                if (folder.Length == 0 || !path.StartsWith(folder, StringComparison.OrdinalIgnoreCase))
+                    continue;
+                if (path.Length > folder.Length && path[folder.Length] != '\\' && path[folder.Length] != '/')
+                    continue;
+                if (bestFolder == null || folder.Length > bestFolder.Length)
+                {
+                    bestVariable = variable;
+                    bestFolder = folder;
+                }
+            }
+            return bestFolder == null ? path : "%" + bestVariable + "%" + path.Substring(bestFolder.Length);
+        }
     }
 }

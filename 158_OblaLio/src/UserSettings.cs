@@ -27,6 +27,12 @@ namespace OblaLio
             get { return defaultInstance; }
         }
 
+        /// <summary>The tessellation quality the user chose, for the graphics to start with.</summary>
+        public static int UserTessellationQuality
+        {
+            get { return Default.TessellationQuality; }
+        }
+
         public UserSettings()
         {
             AddInternalSettings();
@@ -884,10 +890,10 @@ namespace OblaLio
             set { this["DrawingExportImageQuality"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("False")]
-        public bool DrawingPreferShadedEnhanced
+        [UserScopedSetting]
+        public bool? DrawingPreferShadedEnhanced
         {
-            get { return (bool)this["DrawingPreferShadedEnhanced"]; }
+            get { return (bool?)this["DrawingPreferShadedEnhanced"]; }
             set { this["DrawingPreferShadedEnhanced"] = value; }
         }
 
@@ -961,10 +967,10 @@ namespace OblaLio
             set { this["FacetsExtendSelectionSharpAngle"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("0")]
-        public int FailedSharedFaceColor
+        [UserScopedSetting, DefaultSettingValue("")]
+        public Color FailedSharedFaceColor
         {
-            get { return (int)this["FailedSharedFaceColor"]; }
+            get { return (Color)this["FailedSharedFaceColor"]; }
             set { this["FailedSharedFaceColor"] = value; }
         }
 
@@ -1101,10 +1107,10 @@ namespace OblaLio
             set { this["ImportCreatesExternalAssembly"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("0")]
-        public OblaLio.Numeric.LengthType ImportObjUnits
+        [UserScopedSetting]
+        public OblaLio.Numeric.LengthType? ImportObjUnits
         {
-            get { return (OblaLio.Numeric.LengthType)this["ImportObjUnits"]; }
+            get { return (OblaLio.Numeric.LengthType?)this["ImportObjUnits"]; }
             set { this["ImportObjUnits"] = value; }
         }
 
