@@ -1065,7 +1065,7 @@ namespace OblaLio
             set { this["HighlightColorScheme"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("0")]
+        [UserScopedSetting, DefaultSettingValue("5")]
         public int HitRadius
         {
             get { return (int)this["HitRadius"]; }
@@ -1219,14 +1219,14 @@ namespace OblaLio
             set { this["LogFilesToKeep"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("0")]
+        [UserScopedSetting, DefaultSettingValue("10")]
         public int MaxMruEntries
         {
             get { return (int)this["MaxMruEntries"]; }
             set { this["MaxMruEntries"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("0")]
+        [UserScopedSetting, DefaultSettingValue("20")]
         public int MaxUndoSteps
         {
             get { return (int)this["MaxUndoSteps"]; }
@@ -1739,7 +1739,7 @@ namespace OblaLio
             set { this["RotateAboutPreselected"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("0")]
+        [UserScopedSetting, DefaultSettingValue("ArcBall")]
         public RotationStyle RotationStyle
         {
             get { return (RotationStyle)this["RotationStyle"]; }
@@ -2152,7 +2152,7 @@ namespace OblaLio
             set { this["SnapSettings"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("0")]
+        [UserScopedSetting, DefaultSettingValue("1")]
         public double SpinSpeed
         {
             get { return (double)this["SpinSpeed"]; }
@@ -2460,7 +2460,7 @@ namespace OblaLio
             set { this["ZipArchive"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("0")]
+        [UserScopedSetting, DefaultSettingValue("1.25")]
         public double ZoomFactor
         {
             get { return (double)this["ZoomFactor"]; }
@@ -2481,7 +2481,7 @@ namespace OblaLio
             set { this["ZoomInWheelDirection"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("0")]
+        [UserScopedSetting, DefaultSettingValue("1")]
         public double ZoomSpeed
         {
             get { return (double)this["ZoomSpeed"]; }

@@ -1,5 +1,6 @@
 using System;
 using System.Configuration;
+using System.Text.RegularExpressions;
 using System.Xml;
 using OblaLio.Numeric;
 using Xunit;
@@ -48,7 +49,7 @@ namespace OblaLio.Tests.Base
             settings.ShowOrigin = true;
             settings.SnapSettings = new SnapSettings(true);
             settings.MaxMruEntries = 12;
-            settings.RestoreFromXmlString(xml.Replace("<MaxMruEntries>0</MaxMruEntries>", ""));
+            settings.RestoreFromXmlString(Regex.Replace(xml, "<MaxMruEntries>[^<]*</MaxMruEntries>", ""));
 
             Assert.False(settings.ShowOrigin);
             Assert.False(settings.SnapSettings.SnapGrid);
@@ -64,6 +65,9 @@ namespace OblaLio.Tests.Base
             // Replaying an old journal turns these off first, so they are on by default.
             Assert.True(settings.GetInitialValue<bool>("QuerySelectLoopEdges"));
             Assert.True(settings.GetInitialValue<bool>("ShowOrigin"));
+            // The navigation page's restore-defaults sets both speeds to 1.
+            Assert.Equal(1.0, settings.GetInitialValue<double>("ZoomSpeed"));
+            Assert.Equal(1.0, settings.GetInitialValue<double>("SpinSpeed"));
 
             settings.ShowOrigin = false;
             settings.QuerySelectLoopEdges = false;
