@@ -918,42 +918,42 @@ namespace OblaLio
             set { this["EnableLefthandMirrorTransforms"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("")]
+        [UserScopedSetting, DefaultSettingValue("255, 216, 0")]
         public Color FacePrimaryHighlightColor
         {
             get { return (Color)this["FacePrimaryHighlightColor"]; }
             set { this["FacePrimaryHighlightColor"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("")]
+        [UserScopedSetting, DefaultSettingValue("127, 51, 0")]
         public Color FacePrimaryHighlightSelectColor
         {
             get { return (Color)this["FacePrimaryHighlightSelectColor"]; }
             set { this["FacePrimaryHighlightSelectColor"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("")]
+        [UserScopedSetting, DefaultSettingValue("255, 106, 0")]
         public Color FacePrimarySelectColor
         {
             get { return (Color)this["FacePrimarySelectColor"]; }
             set { this["FacePrimarySelectColor"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("")]
+        [UserScopedSetting, DefaultSettingValue("0, 148, 255")]
         public Color FaceSecondaryHighlightColor
         {
             get { return (Color)this["FaceSecondaryHighlightColor"]; }
             set { this["FaceSecondaryHighlightColor"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("")]
+        [UserScopedSetting, DefaultSettingValue("0, 19, 127")]
         public Color FaceSecondaryHighlightSelectColor
         {
             get { return (Color)this["FaceSecondaryHighlightSelectColor"]; }
             set { this["FaceSecondaryHighlightSelectColor"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("")]
+        [UserScopedSetting, DefaultSettingValue("0, 38, 255")]
         public Color FaceSecondarySelectColor
         {
             get { return (Color)this["FaceSecondarySelectColor"]; }
@@ -1289,42 +1289,42 @@ namespace OblaLio
             set { this["MeshPaintSelectionRadius"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("")]
+        [UserScopedSetting, DefaultSettingValue("255, 216, 0")]
         public Color MeshPrimaryHighlightColor
         {
             get { return (Color)this["MeshPrimaryHighlightColor"]; }
             set { this["MeshPrimaryHighlightColor"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("")]
+        [UserScopedSetting, DefaultSettingValue("127, 51, 0")]
         public Color MeshPrimaryHighlightSelectColor
         {
             get { return (Color)this["MeshPrimaryHighlightSelectColor"]; }
             set { this["MeshPrimaryHighlightSelectColor"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("")]
+        [UserScopedSetting, DefaultSettingValue("255, 106, 0")]
         public Color MeshPrimarySelectColor
         {
             get { return (Color)this["MeshPrimarySelectColor"]; }
             set { this["MeshPrimarySelectColor"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("")]
+        [UserScopedSetting, DefaultSettingValue("0, 148, 255")]
         public Color MeshSecondaryHighlightColor
         {
             get { return (Color)this["MeshSecondaryHighlightColor"]; }
             set { this["MeshSecondaryHighlightColor"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("")]
+        [UserScopedSetting, DefaultSettingValue("0, 19, 127")]
         public Color MeshSecondaryHighlightSelectColor
         {
             get { return (Color)this["MeshSecondaryHighlightSelectColor"]; }
             set { this["MeshSecondaryHighlightSelectColor"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("")]
+        [UserScopedSetting, DefaultSettingValue("0, 38, 255")]
         public Color MeshSecondarySelectColor
         {
             get { return (Color)this["MeshSecondarySelectColor"]; }
@@ -2173,7 +2173,7 @@ namespace OblaLio
             set { this["SplashAssemblyCount"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("")]
+        [UserScopedSetting, DefaultSettingValue("0, 195, 218")]
         public Color StandardHoleColor
         {
             get { return (Color)this["StandardHoleColor"]; }
