@@ -701,6 +701,13 @@ namespace OblaLio
             set { this["DefaultOpenLocation"] = value; }
         }
 
+        [UserScopedSetting, DefaultSettingValue("OptionTab")]
+        public DefaultPullExtrudeBehavior DefaultPullExtrudeBehavior
+        {
+            get { return (DefaultPullExtrudeBehavior)this["DefaultPullExtrudeBehavior"]; }
+            set { this["DefaultPullExtrudeBehavior"] = value; }
+        }
+
         [UserScopedSetting, DefaultSettingValue("")]
         public string DefaultSaveLocation
         {
@@ -881,6 +888,13 @@ namespace OblaLio
         {
             get { return (Color)this["DrawingBackGroundColor"]; }
             set { this["DrawingBackGroundColor"] = value; }
+        }
+
+        [UserScopedSetting, DefaultSettingValue("Scene")]
+        public DrawingExportImageContent DrawingExportImageContent
+        {
+            get { return (DrawingExportImageContent)this["DrawingExportImageContent"]; }
+            set { this["DrawingExportImageContent"] = value; }
         }
 
         [UserScopedSetting, DefaultSettingValue("0")]
