@@ -716,6 +716,56 @@ namespace OblaLio
         }
 
         [UserScopedSetting, DefaultSettingValue("0")]
+        public RestoreVisibilityBehavior DefaultViewStateRestoreVisibilityBehavior
+        {
+            get { return (RestoreVisibilityBehavior)this["DefaultViewStateRestoreVisibilityBehavior"]; }
+            set { this["DefaultViewStateRestoreVisibilityBehavior"] = value; }
+        }
+
+        /// <summary>The shortcut new named views get: 0 to 9, or -1 for none.</summary>
+        [UserScopedSetting, DefaultSettingValue("-1")]
+        public int DefaultViewStateShortcut
+        {
+            get { return (int)this["DefaultViewStateShortcut"]; }
+            set { this["DefaultViewStateShortcut"] = value; }
+        }
+
+        [UserScopedSetting, DefaultSettingValue("False")]
+        public bool DefaultViewStateStoreEntityGraphics
+        {
+            get { return (bool)this["DefaultViewStateStoreEntityGraphics"]; }
+            set { this["DefaultViewStateStoreEntityGraphics"] = value; }
+        }
+
+        [UserScopedSetting, DefaultSettingValue("False")]
+        public bool DefaultViewStateStoreEntityVisibility
+        {
+            get { return (bool)this["DefaultViewStateStoreEntityVisibility"]; }
+            set { this["DefaultViewStateStoreEntityVisibility"] = value; }
+        }
+
+        [UserScopedSetting, DefaultSettingValue("False")]
+        public bool DefaultViewStateStoreLayerGraphics
+        {
+            get { return (bool)this["DefaultViewStateStoreLayerGraphics"]; }
+            set { this["DefaultViewStateStoreLayerGraphics"] = value; }
+        }
+
+        [UserScopedSetting, DefaultSettingValue("False")]
+        public bool DefaultViewStateStoreLayerVisibility
+        {
+            get { return (bool)this["DefaultViewStateStoreLayerVisibility"]; }
+            set { this["DefaultViewStateStoreLayerVisibility"] = value; }
+        }
+
+        [UserScopedSetting, DefaultSettingValue("False")]
+        public bool DefaultViewStateStoreOrientation
+        {
+            get { return (bool)this["DefaultViewStateStoreOrientation"]; }
+            set { this["DefaultViewStateStoreOrientation"] = value; }
+        }
+
+        [UserScopedSetting, DefaultSettingValue("0")]
         public SceneBackground DesignBackground
         {
             get { return (SceneBackground)this["DesignBackground"]; }
