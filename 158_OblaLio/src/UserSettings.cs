@@ -5,6 +5,7 @@ using System.Configuration;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using OblaLio.Numeric;
@@ -174,7 +175,8 @@ namespace OblaLio
             var doc = new XmlDocument();
             XmlElement root = doc.CreateElement("UserSettings");
             doc.AppendChild(root);
-            foreach (SettingsProperty property in Properties)
+            // In name order, so that the same settings always give the same text.
+            foreach (SettingsProperty property in Properties.Cast<SettingsProperty>().OrderBy(p => p.Name, StringComparer.Ordinal))
             {
                 var value = new SettingsPropertyValue(property) { PropertyValue = this[property.Name] };
                 XmlElement element = doc.CreateElement(property.Name);
