@@ -43,35 +43,35 @@ namespace OblaLio
             set { this["AmiMeshSettings"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("0")]
+        [UserScopedSetting, DefaultSettingValue("")]
         public ColorValue AnalysisDefeaturedMeshFaceColor
         {
             get { return (ColorValue)this["AnalysisDefeaturedMeshFaceColor"]; }
             set { this["AnalysisDefeaturedMeshFaceColor"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("0")]
+        [UserScopedSetting, DefaultSettingValue("")]
         public ColorValue AnalysisFailedMeshFaceColor
         {
             get { return (ColorValue)this["AnalysisFailedMeshFaceColor"]; }
             set { this["AnalysisFailedMeshFaceColor"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("0")]
+        [UserScopedSetting, DefaultSettingValue("")]
         public ColorValue AnalysisGoodMeshFaceColor
         {
             get { return (ColorValue)this["AnalysisGoodMeshFaceColor"]; }
             set { this["AnalysisGoodMeshFaceColor"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("0")]
+        [UserScopedSetting, DefaultSettingValue("")]
         public ColorValue AnalysisModifiedMeshFaceColor
         {
             get { return (ColorValue)this["AnalysisModifiedMeshFaceColor"]; }
             set { this["AnalysisModifiedMeshFaceColor"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("0")]
+        [UserScopedSetting, DefaultSettingValue("")]
         public ColorValue AnalysisSectionedMeshFaceColor
         {
             get { return (ColorValue)this["AnalysisSectionedMeshFaceColor"]; }
@@ -92,17 +92,17 @@ namespace OblaLio
             set { this["CarGridSettings"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("0")]
+        [UserScopedSetting, SettingsSerializeAs(SettingsSerializeAs.Xml)]
         public DefaultDrawingScaleFormat DefaultDrawingScaleFormatOption
         {
-            get { return (DefaultDrawingScaleFormat)this["DefaultDrawingScaleFormatOption"]; }
+            get { return GetOrCreate<DefaultDrawingScaleFormat>("DefaultDrawingScaleFormatOption"); }
             set { this["DefaultDrawingScaleFormatOption"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("0")]
+        [UserScopedSetting, SettingsSerializeAs(SettingsSerializeAs.Xml)]
         public DefaultFormatSetting DefaultFormatSetting
         {
-            get { return (DefaultFormatSetting)this["DefaultFormatSetting"]; }
+            get { return GetOrCreate<DefaultFormatSetting>("DefaultFormatSetting"); }
             set { this["DefaultFormatSetting"] = value; }
         }
 
