@@ -50,9 +50,6 @@ namespace OblaLio.Geometry
         }
 
         /// <summary>
-        /// The box spanned by the two corner values on each axis, taken in either order.
-        /// </summary>
-        /// <summary>
         /// The box with the given corners, or the empty box when notEmpty is false (the form a
         /// stored <see cref="PIBox"/> reads back).
         /// </summary>
@@ -61,6 +58,20 @@ namespace OblaLio.Geometry
             isNotEmpty = notEmpty;
             this.minimum = minimum;
             this.maximum = maximum;
+        }
+
+        /// <summary>
+        /// The smallest box holding the points after the transform.
+        /// </summary>
+        public Box(Matrix trans, IEnumerable<Point3D> points)
+            : this(Transform(trans, points))
+        {
+        }
+
+        static IEnumerable<Point3D> Transform(Matrix trans, IEnumerable<Point3D> points)
+        {
+            foreach (Point3D point in points)
+                yield return trans * point;
         }
 
         public Box(double x1, double y1, double z1, double x2, double y2, double z2)
@@ -122,6 +133,22 @@ namespace OblaLio.Geometry
         public IEnumerable<Point3D> WalkCorners
         {
             get { return Corners; }
+        }
+
+        /// <summary>
+        /// The low corner without the check for the empty box (whose corner is the origin).
+        /// </summary>
+        public Point3D MinNoCheck
+        {
+            get { return minimum; }
+        }
+
+        /// <summary>
+        /// The high corner without the check for the empty box (whose corner is the origin).
+        /// </summary>
+        public Point3D MaxNoCheck
+        {
+            get { return maximum; }
         }
 
         public Point3D Center
@@ -237,6 +264,101 @@ namespace OblaLio.Geometry
         }
 
         /// <summary>
+        /// True when the other box lies in this one seen along Z: only X and Y are tested.
+        /// </summary>
+        public bool Contains2D(Box other)
+        {
+            if (other.IsEmpty)
+                return true;
+            return Contains2D(other.minimum) && Contains2D(other.maximum);
+        }
+
+        /// <summary>
+        /// True when the triangle and the box overlap seen along Z (only X and Y count): no axis
+        /// of the box and no edge normal of the triangle separates them.
+        /// </summary>
+        public bool IntersectsTriangle2D(Point3D p1, Point3D p2, Point3D p3)
+        {
+            if (IsEmpty)
+                return false;
+            double tol = Accuracy.LengthAccuracy;
+            if (Math.Max(p1.X, Math.Max(p2.X, p3.X)) < minimum.X - tol || Math.Min(p1.X, Math.Min(p2.X, p3.X)) > maximum.X + tol)
+                return false;
+            if (Math.Max(p1.Y, Math.Max(p2.Y, p3.Y)) < minimum.Y - tol || Math.Min(p1.Y, Math.Min(p2.Y, p3.Y)) > maximum.Y + tol)
+                return false;
+            Point3D[] triangle = { p1, p2, p3 };
+            for (int i = 0; i < 3; i++)
+            {
+                Point3D a = triangle[i];
+                Point3D b = triangle[(i + 1) % 3];
+                // The normal of the edge in the XY plane; a zero-length edge separates nothing.
+                double nx = b.Y - a.Y;
+                double ny = a.X - b.X;
+                if (nx == 0 && ny == 0)
+                    continue;
+                double c = triangle[(i + 2) % 3].X * nx + triangle[(i + 2) % 3].Y * ny;
+                double e = a.X * nx + a.Y * ny;
+                double triMin = Math.Min(c, e);
+                double triMax = Math.Max(c, e);
+                double boxMin = double.MaxValue;
+                double boxMax = double.MinValue;
+                for (int k = 0; k < 4; k++)
+                {
+                    double d = ((k & 1) == 0 ? minimum.X : maximum.X) * nx + ((k & 2) == 0 ? minimum.Y : maximum.Y) * ny;
+                    boxMin = Math.Min(boxMin, d);
+                    boxMax = Math.Max(boxMax, d);
+                }
+                double slack = tol * Math.Sqrt(nx * nx + ny * ny);
+                if (boxMax < triMin - slack || boxMin > triMax + slack)
+                    return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The parameters on the infinite line where it enters and leaves the box; false when it
+        /// misses the box.
+        /// </summary>
+        public bool Intersect(ILine line, out double low, out double high)
+        {
+            low = double.MinValue;
+            high = double.MaxValue;
+            if (IsEmpty)
+                return false;
+            Point3D origin = line.Origin;
+            Direction dir = line.Direction;
+            double tol = Accuracy.LengthAccuracy;
+            for (int axis = 0; axis < 3; axis++)
+            {
+                double min = minimum[axis] - tol;
+                double max = maximum[axis] + tol;
+                double o = origin[axis];
+                double d = dir[axis];
+                if (d == 0)
+                {
+                    if (o < min || o > max)
+                        return false;
+                    continue;
+                }
+                double a = (min - o) / d;
+                double b = (max - o) / d;
+                low = Math.Max(low, Math.Min(a, b));
+                high = Math.Min(high, Math.Max(a, b));
+                if (low > high)
+                    return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The range of the corners' parameters on the line.
+        /// </summary>
+        public void ProjectToLine(ILine line, out double nearParam, out double farParam)
+        {
+            GetProjection(line.Origin, line.Direction, out nearParam, out farParam);
+        }
+
+        /// <summary>
         /// True when the other box lies in this one; the empty box lies in every box.
         /// </summary>
         public bool Contains(Box other)
@@ -340,6 +462,23 @@ namespace OblaLio.Geometry
             }
         }
 
+        /// <summary>
+        /// The box with every axis that has no extent (a flat or point-like box) grown on both
+        /// sides to a width of relativeSize times the box's diameter, and to at least minimumSize.
+        /// </summary>
+        public static Box ExpandBoxIfDegenerate(Box box, double relativeSize, double minimumSize)
+        {
+            if (box.IsEmpty)
+                return box;
+            double width = Math.Max(relativeSize * box.Diameter, minimumSize);
+            Vector size = box.Size;
+            Vector grow = new Vector(
+                Accuracy.LengthIsZero(size.X) ? width * 0.5 : 0,
+                Accuracy.LengthIsZero(size.Y) ? width * 0.5 : 0,
+                Accuracy.LengthIsZero(size.Z) ? width * 0.5 : 0);
+            return new Box(box.minimum - grow, box.maximum + grow);
+        }
+
         public static Box Unite(Box first, Box second)
         {
             if (first.IsEmpty)
@@ -410,6 +549,43 @@ namespace OblaLio.Geometry
             enter = start + t0 * delta;
             exit = start + t1 * delta;
             return true;
+        }
+
+        /// <summary>
+        /// The box of the eight corners after the transform; the empty box stays empty.
+        /// </summary>
+        public static Box operator *(Matrix trans, Box box)
+        {
+            if (box.IsEmpty)
+                return box;
+            return new Box(trans, box.Corners);
+        }
+
+        /// <summary>
+        /// The union of the two boxes (see <see cref="Unite"/>).
+        /// </summary>
+        public static Box operator +(Box first, Box second)
+        {
+            return Unite(first, second);
+        }
+
+        /// <summary>
+        /// The box grown to hold the point (see <see cref="Include"/>).
+        /// </summary>
+        public static Box operator +(Box box, Point3D point)
+        {
+            return box.Include(point);
+        }
+
+        /// <summary>
+        /// True when both are empty, or both corners agree exactly, with no tolerance.
+        /// </summary>
+        public bool ExactlyEquals(Box other)
+        {
+            if (IsEmpty || other.IsEmpty)
+                return IsEmpty == other.IsEmpty;
+            return minimum.X == other.minimum.X && minimum.Y == other.minimum.Y && minimum.Z == other.minimum.Z
+                && maximum.X == other.maximum.X && maximum.Y == other.maximum.Y && maximum.Z == other.maximum.Z;
         }
 
         public static bool operator ==(Box first, Box second)

@@ -282,6 +282,11 @@ namespace OblaLio.Geometry
             return new Interval(scale * interval.start, scale * interval.end);
         }
 
+        public static Interval operator *(Interval interval, double scale)
+        {
+            return scale * interval;
+        }
+
         public static Interval operator +(double offset, Interval interval)
         {
             return new Interval(offset + interval.start, offset + interval.end);

@@ -27,6 +27,21 @@ namespace OblaLio.Geometry
             get { return v; }
         }
 
+        /// <summary>
+        /// U for 0, V for 1.
+        /// </summary>
+        public double this[int i]
+        {
+            get
+            {
+                if (i == 0)
+                    return u;
+                if (i == 1)
+                    return v;
+                throw new IndexOutOfRangeException("Parameter index should be 0 or 1");
+            }
+        }
+
         public static VectorUV operator -(ParamUV first, ParamUV second)
         {
             return new VectorUV(first.u - second.u, first.v - second.v);

@@ -28,6 +28,11 @@ namespace OblaLio.Geometry
             this.z = z;
         }
 
+        public Point3D(Point3D point)
+            : this(point.x, point.y, point.z)
+        {
+        }
+
         public double X
         {
             get { return x; }
@@ -57,6 +62,17 @@ namespace OblaLio.Geometry
                 if (i == 2)
                     return z;
                 throw new IndexOutOfRangeException("Dimensional index should be positive and less than 3");
+            }
+            internal set
+            {
+                if (i == 0)
+                    x = value;
+                else if (i == 1)
+                    y = value;
+                else if (i == 2)
+                    z = value;
+                else
+                    throw new IndexOutOfRangeException("Dimensional index should be positive and less than 3");
             }
         }
 
@@ -152,6 +168,27 @@ namespace OblaLio.Geometry
             return Math.Sqrt(GetDistanceSquaredOfTwoPoints(first, second));
         }
 
+        public double DistanceTo(Point3D other)
+        {
+            return GetDistanceOfTwoPoints(this, other);
+        }
+
+        /// <summary>
+        /// Orders points by X, then Y, then Z; coordinates within the tolerance count as equal.
+        /// </summary>
+        public int CompareXYZ(Point3D other, double tolerance)
+        {
+            for (int i = 0; i < 3; i++)
+            {
+                double difference = this[i] - other[i];
+                if (difference < -tolerance)
+                    return -1;
+                if (difference > tolerance)
+                    return 1;
+            }
+            return 0;
+        }
+
         public static Point3D GetMidPoint(Point3D first, Point3D second)
         {
             return new Point3D((first.x + second.x) * 0.5, (first.y + second.y) * 0.5, (first.z + second.z) * 0.5);
@@ -189,6 +226,15 @@ namespace OblaLio.Geometry
         public static Point3D operator +(Vector vector, Point3D point)
         {
             return point + vector;
+        }
+
+        /// <summary>
+        /// The coordinate-wise sum, for weighted sums of points such as centroids (the weights
+        /// summing to one).
+        /// </summary>
+        public static Point3D operator +(Point3D first, Point3D second)
+        {
+            return new Point3D(first.x + second.x, first.y + second.y, first.z + second.z);
         }
 
         public static Point3D operator -(Point3D point, Vector vector)

@@ -118,6 +118,16 @@ namespace OblaLio.Geometry
 
         public bool NoPolesOnSphere { get; set; }
 
+        /// <summary>
+        /// The diameter of the body being faceted, set by the display that asks for the facets.
+        /// </summary>
+        public double BodyDiameter { get; set; }
+
+        /// <summary>
+        /// The task that counts faceting progress, face by face; null for none.
+        /// </summary>
+        public IProgressTrackerTask ProgressTracker { get; set; }
+
         public string ProgressTrackerText { get; set; }
     }
 }

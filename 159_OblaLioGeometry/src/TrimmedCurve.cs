@@ -232,6 +232,14 @@ namespace OblaLio.Geometry
 		/// </summary>
 		public static bool IsPlanarSet(IEnumerable<ITrimmedCurve> curves, out IPlane plane)
 		{
+			return IsPlanarSet(curves, Accuracy.LengthAccuracy, out plane);
+		}
+
+		/// <summary>
+		/// True when the curves lie in one plane within the tolerance, given in plane.
+		/// </summary>
+		public static bool IsPlanarSet(IEnumerable<ITrimmedCurve> curves, double tolerance, out IPlane plane)
+		{
 			plane = null;
 			List<Point3D> points = new List<Point3D>();
 			foreach (ITrimmedCurve trimmedCurve in curves)
@@ -265,7 +273,7 @@ namespace OblaLio.Geometry
 			Direction normal = Vector.Cross(along, widest).Direction;
 			foreach (Point3D point in points)
 			{
-				if (!Accuracy.LengthIsZero(Vector.Dot(point - first, normal)))
+				if (Math.Abs(Vector.Dot(point - first, normal)) > tolerance)
 					return false;
 			}
 			plane = new Plane(first, along, widest.Direction);

@@ -13,6 +13,8 @@ namespace OblaLio.Geometry
         /// <summary>
         /// A vector with no value: every component is NaN (see <see cref="IsNaN"/>).
         /// </summary>
+        public static readonly Vector UnitX = new Vector(1, 0, 0);
+
         public static readonly Vector NaN = new Vector(double.NaN, double.NaN, double.NaN);
 
         readonly double x;
@@ -203,6 +205,11 @@ namespace OblaLio.Geometry
         public static double Tripple(Vector first, Vector second, Direction third)
         {
             return Tripple(first, second, new Vector(third));
+        }
+
+        public static double Tripple(Direction first, Direction second, Vector third)
+        {
+            return Tripple(new Vector(first), new Vector(second), third);
         }
 
         public static double Tripple(Direction first, Direction second, Direction third)
