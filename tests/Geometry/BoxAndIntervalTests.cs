@@ -29,6 +29,28 @@ namespace OblaLio.Tests.Geometry
         }
 
         [Fact]
+        public void BoxTransformsByAllItsCornersAndClipsALine()
+        {
+            var unit = new Box(Point3D.Origin, new Point3D(1, 1, 1));
+            double h = System.Math.Sqrt(0.5);
+            Matrix turn45 = Matrix.CreateRotation(new Direction(1, 1, 0), new Direction(-1, 1, 0));
+
+            Assert.Equal(new Box(new Point3D(-h, 0, 0), new Point3D(h, 2 * h, 1)), turn45 * unit);
+            Assert.True((turn45 * Box.Empty).IsEmpty);
+            Assert.Equal(new Box(Point3D.Origin, new Point3D(3, 1, 1)), unit + new Point3D(3, 0, 0));
+
+            var box = new Box(Point3D.Origin, new Point3D(4, 2, 2));
+            Assert.True(box.Intersect(new Line(new Point3D(5, 1, 1), new Direction(-1, 0, 0)), out double low, out double high));
+            Assert.Equal(1, low, 6);
+            Assert.Equal(5, high, 6);
+            Assert.True(box.Intersect(new Line(new Point3D(0, 0, 0), new Direction(1, 1, 1)), out low, out high));
+            Assert.Equal(0, low, 6);
+            Assert.Equal(2 * System.Math.Sqrt(3), high, 6);
+            Assert.False(box.Intersect(new Line(new Point3D(-1, 3, 1), Direction.DirX), out low, out high));
+            Assert.False(box.Intersect(new Line(new Point3D(0, 3, 1), new Direction(1, 1, 0)), out low, out high));
+        }
+
+        [Fact]
         public void EmptyBoxHoldsNothingAndLeavesAUnionUnchanged()
         {
             var box = new Box(new Point3D(0, 0, 0), new Point3D(1, 1, 1));

@@ -20,6 +20,7 @@ namespace OblaLio.Tests.Geometry
             Assert.Equal(new Vector(1.5, 2, 0), d / 2);
             Assert.Equal(new Vector(-3, -4, 0), -d);
             Assert.Equal(new Point3D(2.5, 4, 3), Point3D.GetMidPoint(a, b));
+            Assert.Equal(Point3D.GetMidPoint(a, b), 0.5 * a + 0.5 * b);
             Assert.Equal(5, Point3D.GetDistanceOfTwoPoints(a, b), 12);
         }
 
