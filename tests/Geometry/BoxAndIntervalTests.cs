@@ -101,5 +101,26 @@ namespace OblaLio.Tests.Geometry
             Assert.True(Interval.Empty == Interval.Empty);
             Assert.True(Interval.Empty != a);
         }
+
+        [Fact]
+        public void IntervalSetsUniteIntersectSubtractAndComplement()
+        {
+            var closed = new Parameterization(ParamForm.Closed, ParamType.Linear, new Bounds<double?>(0, 10));
+            var a = new IntervalSet(closed, new[] { new Interval(0, 2), new Interval(4, 1), new Interval(6, 8) });
+            var b = new IntervalSet(closed, new Interval(3, 7));
+
+            Assert.Equal(new[] { new Interval(0, 4), new Interval(6, 8) }, a.Unite().Intervals);
+            Assert.Equal(new[] { new Interval(3, 4), new Interval(6, 7) }, (a & b).Intervals);
+            Assert.Equal(new[] { new Interval(0, 3), new Interval(7, 8) }, (a - b).Intervals);
+            Assert.Equal(new[] { new Interval(4, 6), new Interval(8, 10) }, (!a).Intervals);
+            Assert.True(a.Contains(4 + Accuracy.LengthAccuracy / 2));
+            Assert.False(a.Contains(5));
+
+            var circle = new Parameterization(ParamForm.Periodic, ParamType.Circular, new Bounds<double?>(0, 2 * System.Math.PI));
+            var arc = new IntervalSet(circle, new Interval(5, 7));
+            Assert.Equal(new[] { new Interval(7, 5 + 2 * System.Math.PI) }, (!arc).Intervals);
+            Assert.True(new Interval(5, 7).Contains(0.5, circle));
+            Assert.False(new Interval(5, 7).Contains(1.5, circle));
+        }
     }
 }
