@@ -235,6 +235,23 @@ namespace OblaLio.Geometry
         }
 
         /// <summary>
+        /// The part of the interval that lies in clamp. With a positive period the interval is
+        /// first moved by whole periods to start at or after the start of clamp (within
+        /// <see cref="Accuracy.LengthAccuracy"/>); a period of zero or less means not periodic.
+        /// </summary>
+        public static Interval Clamp(Interval interval, Interval clamp, double period)
+        {
+            if (interval.IsEmpty || clamp.IsEmpty)
+                return Empty;
+            if (period > 0)
+            {
+                double start = interval.start - Math.Floor((interval.start - clamp.start + Accuracy.LengthAccuracy) / period) * period;
+                interval = new Interval(start, start + interval.Span);
+            }
+            return Intersect(interval, clamp);
+        }
+
+        /// <summary>
         /// The interval fitted to the parameterization: on a periodic one it is moved by whole
         /// periods so that Start lies in the base range, and a span over a period is cut to one.
         /// </summary>

@@ -42,6 +42,18 @@ namespace OblaLio.Geometry
 		}
 
 		/// <summary>
+		/// A copy of the trimmed curve under the scale. The scaled curve may be parameterized
+		/// afresh, so its interval runs between the parameters of the scaled end points.
+		/// </summary>
+		public static ITrimmedCurve Create(ITrimmedCurve trimmedCurve, NonUniformScale scale)
+		{
+			ICurve curve = trimmedCurve.Curve.CreateScaledCopy(scale);
+			double start = curve.ProjectPoint(scale * trimmedCurve.StartPoint).Param;
+			double end = curve.ProjectPoint(scale * trimmedCurve.EndPoint).Param;
+			return new TrimmedCurve(curve, curve.Parameterization.CreateInterval(start, end));
+		}
+
+		/// <summary>
 		/// True when the curve is periodic and the interval covers a whole period, so that the
 		/// trimmed curve has no ends (a full circle).
 		/// </summary>
