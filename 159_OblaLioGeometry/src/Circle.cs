@@ -189,10 +189,10 @@ namespace OblaLio.Geometry
 		/// A closed polygon of sides segments inscribed in the circle about center in the plane of
 		/// u and v, starting along u; the first point is repeated at the end.
 		/// </summary>
-		public static Point3D[] GetPolyline(Point3D center, Vector u, Vector v, double radius, int sides)
+		public static Point3D[] GetPolyline(Point3D center, Direction u, Direction v, double radius, int sides)
 		{
-			Vector dirU = u.Direction.UnitVector;
-			Vector dirV = v.Direction.UnitVector;
+			Vector dirU = u.UnitVector;
+			Vector dirV = v.UnitVector;
 			Point3D[] points = new Point3D[sides + 1];
 			for (int i = 0; i < sides; i++)
 			{
