@@ -68,6 +68,14 @@ namespace OblaLio.Geometry
         {
         }
 
+        /// <summary>
+        /// The box with the given corners, moved by the transform (the box of its eight moved corners).
+        /// </summary>
+        public Box(Matrix trans, Point3D minimum, Point3D maximum)
+            : this(trans, new Box(minimum, maximum).Corners)
+        {
+        }
+
         static IEnumerable<Point3D> Transform(Matrix trans, IEnumerable<Point3D> points)
         {
             foreach (Point3D point in points)

@@ -139,6 +139,15 @@ namespace OblaLio.Geometry
         }
 
         /// <summary>
+        /// True when both ends of the other interval lie in this one, within
+        /// <see cref="Accuracy.LengthAccuracy"/>.
+        /// </summary>
+        public bool Contains(Interval other)
+        {
+            return Contains(other.start) && Contains(other.end);
+        }
+
+        /// <summary>
         /// True when the parameter, wrapped by whole periods on a periodic parameterization,
         /// lies in the interval within the parameterization's epsilon.
         /// </summary>

@@ -207,6 +207,11 @@ namespace OblaLio.Geometry
             return Tripple(first, second, new Vector(third));
         }
 
+        public static double Tripple(Direction first, Vector second, Vector third)
+        {
+            return Tripple(new Vector(first), second, third);
+        }
+
         public static double Tripple(Direction first, Direction second, Vector third)
         {
             return Tripple(new Vector(first), new Vector(second), third);
@@ -229,6 +234,11 @@ namespace OblaLio.Geometry
             }
             angle = Math.Atan2(Cross(first, second).Magnitude, Dot(first, second));
             return true;
+        }
+
+        public static bool TryGetAngleBetween(Direction first, Vector second, out double angle)
+        {
+            return TryGetAngleBetween(new Vector(first), second, out angle);
         }
 
         public static bool TryGetAngleBetween(Direction first, Direction second, out double angle)
@@ -259,6 +269,14 @@ namespace OblaLio.Geometry
         public static bool TryGetAngleClockwiseViewedInDir(Direction first, Direction second, Direction viewDir, out double angle)
         {
             return TryGetAngleClockwiseViewedInDir(new Vector(first), new Vector(second), viewDir, out angle);
+        }
+
+        /// <summary>
+        /// The unit vector along the direction (the zero vector for the zero direction).
+        /// </summary>
+        public static explicit operator Vector(Direction direction)
+        {
+            return new Vector(direction);
         }
 
         public static Vector operator +(Vector first, Vector second)
