@@ -29,6 +29,28 @@ namespace OblaLio.Tests.Geometry
         }
 
         [Fact]
+        public void BoxTransformsByAllItsCornersAndClipsALine()
+        {
+            var unit = new Box(Point3D.Origin, new Point3D(1, 1, 1));
+            double h = System.Math.Sqrt(0.5);
+            Matrix turn45 = Matrix.CreateRotation(new Direction(1, 1, 0), new Direction(-1, 1, 0));
+
+            Assert.Equal(new Box(new Point3D(-h, 0, 0), new Point3D(h, 2 * h, 1)), turn45 * unit);
+            Assert.True((turn45 * Box.Empty).IsEmpty);
+            Assert.Equal(new Box(Point3D.Origin, new Point3D(3, 1, 1)), unit + new Point3D(3, 0, 0));
+
+            var box = new Box(Point3D.Origin, new Point3D(4, 2, 2));
+            Assert.True(box.Intersect(new Line(new Point3D(5, 1, 1), new Direction(-1, 0, 0)), out double low, out double high));
+            Assert.Equal(1, low, 6);
+            Assert.Equal(5, high, 6);
+            Assert.True(box.Intersect(new Line(new Point3D(0, 0, 0), new Direction(1, 1, 1)), out low, out high));
+            Assert.Equal(0, low, 6);
+            Assert.Equal(2 * System.Math.Sqrt(3), high, 6);
+            Assert.False(box.Intersect(new Line(new Point3D(-1, 3, 1), Direction.DirX), out low, out high));
+            Assert.False(box.Intersect(new Line(new Point3D(0, 3, 1), new Direction(1, 1, 0)), out low, out high));
+        }
+
+        [Fact]
         public void EmptyBoxHoldsNothingAndLeavesAUnionUnchanged()
         {
             var box = new Box(new Point3D(0, 0, 0), new Point3D(1, 1, 1));
@@ -78,6 +100,27 @@ namespace OblaLio.Tests.Geometry
             Assert.False(a.SameAs(new Interval(0, 2.001)));
             Assert.True(Interval.Empty == Interval.Empty);
             Assert.True(Interval.Empty != a);
+        }
+
+        [Fact]
+        public void IntervalSetsUniteIntersectSubtractAndComplement()
+        {
+            var closed = new Parameterization(ParamForm.Closed, ParamType.Linear, new Bounds<double?>(0, 10));
+            var a = new IntervalSet(closed, new[] { new Interval(0, 2), new Interval(4, 1), new Interval(6, 8) });
+            var b = new IntervalSet(closed, new Interval(3, 7));
+
+            Assert.Equal(new[] { new Interval(0, 4), new Interval(6, 8) }, a.Unite().Intervals);
+            Assert.Equal(new[] { new Interval(3, 4), new Interval(6, 7) }, (a & b).Intervals);
+            Assert.Equal(new[] { new Interval(0, 3), new Interval(7, 8) }, (a - b).Intervals);
+            Assert.Equal(new[] { new Interval(4, 6), new Interval(8, 10) }, (!a).Intervals);
+            Assert.True(a.Contains(4 + Accuracy.LengthAccuracy / 2));
+            Assert.False(a.Contains(5));
+
+            var circle = new Parameterization(ParamForm.Periodic, ParamType.Circular, new Bounds<double?>(0, 2 * System.Math.PI));
+            var arc = new IntervalSet(circle, new Interval(5, 7));
+            Assert.Equal(new[] { new Interval(7, 5 + 2 * System.Math.PI) }, (!arc).Intervals);
+            Assert.True(new Interval(5, 7).Contains(0.5, circle));
+            Assert.False(new Interval(5, 7).Contains(1.5, circle));
         }
     }
 }
