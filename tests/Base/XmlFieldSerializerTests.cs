@@ -3,6 +3,7 @@ using System.Globalization;
 using System.IO;
 using System.Threading;
 using System.Xml;
+using OblaLio.Xml.Serialization;
 using Xunit;
 
 namespace OblaLio.Tests.Base
@@ -25,6 +26,16 @@ namespace OblaLio.Tests.Base
         {
             public int Value;
             public NoDefaultConstructor(int value) { Value = value; }
+        }
+
+        [Serializable]
+        public class VersionedPart
+        {
+            public int Plain;
+            [XmlIntroducedIn(BuildVersion.MajorReleaseVersions.Release12)]
+            public int Added;
+            [XmlObsoleteField(BuildVersion.MajorReleaseVersions.Release13)]
+            public int Dropped;
         }
 
         public class NotMarkedSerializable
@@ -78,6 +89,24 @@ namespace OblaLio.Tests.Base
             {
                 Thread.CurrentThread.CurrentCulture = culture;
             }
+        }
+
+        [Fact]
+        public void OnlyFieldsMarkedWithAVersionCarryItInTheirElement()
+        {
+            var text = new StringWriter();
+            using (XmlWriter writer = XmlWriter.Create(text))
+                new XmlFieldSerializer().Serialize(new VersionedPart { Plain = 1, Added = 2, Dropped = 3 }, writer);
+            var doc = new XmlDocument();
+            doc.LoadXml(text.ToString());
+
+            XmlElement plain = doc.DocumentElement["Plain"], added = doc.DocumentElement["Added"], dropped = doc.DocumentElement["Dropped"];
+            Assert.Equal(0, plain.Attributes.Count);
+            Assert.Equal(((int)BuildVersion.MajorReleaseVersions.Release12).ToString(), added.GetAttribute("version"));
+            Assert.False(added.HasAttribute("obsolete"));
+            Assert.Equal(((int)BuildVersion.MajorReleaseVersions.Release13).ToString(), dropped.GetAttribute("obsolete"));
+            Assert.False(dropped.HasAttribute("version"));
+            Assert.Equal("3", dropped.InnerText);
         }
 
         [Fact]
