@@ -801,7 +801,7 @@ namespace OblaLio
             debugButtonItem.SubItems.Remove(debugIncubatorOptionsButtonItem);
             debugButtonItem.SubItems.Remove(debugDeveloperOptionsButtonItem);
 
-            AddMenuItems(IncubatorOptionType.Acis, debugAcisDeveloperOptionsButtonItem);
+            AddMenuItems(IncubatorOptionType.AcisDebugOption, debugAcisDeveloperOptionsButtonItem);
         }
 
         private void AddMenuItems(IncubatorOptionType incubatorOptionType, ButtonItem buttonItem)

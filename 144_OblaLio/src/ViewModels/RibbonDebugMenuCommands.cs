@@ -133,10 +133,10 @@ namespace OblaLio.ViewModels
             PopulateIncubatorOptionsMenus(IncubatorOptionType.Incubator, incubatorRoot);
 
             var developerRoot = Wrap("DebugMenuDeveloperOptionsSubmenu");
-            PopulateIncubatorOptionsMenus(IncubatorOptionType.Developer, developerRoot);
+            PopulateIncubatorOptionsMenus(IncubatorOptionType.DeveloperOption, developerRoot);
 
             var acisRoot = Wrap("DebugMenuAcisOptionsSubmenu");
-            PopulateIncubatorOptionsMenus(IncubatorOptionType.Acis, acisRoot);
+            PopulateIncubatorOptionsMenus(IncubatorOptionType.AcisDebugOption, acisRoot);
 
             // Submenus come first, then a null, then the plain commands. The order here is the
             // order shown.
