@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using InterpreterContracts.Results;
-using ScriptingFoundation;
 using OblaLio.Scripting_Legacy;
 using TypeDerivationContracts.Expressions;
 using TypeDerivationContracts.Namespace;

@@ -1,0 +1,7 @@
+namespace OblaLio {
+	/// <summary>
+	/// Stored-script environment that a background script runs in.
+	/// </summary>
+	public interface IBackgroundScriptEnvironment : IStoredScriptEnvironment {
+	}
+}
