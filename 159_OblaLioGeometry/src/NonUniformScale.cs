@@ -7,7 +7,7 @@ namespace OblaLio.Geometry
     /// frame's origin kept in place.
     /// </summary>
     [Serializable]
-    public sealed class NonUniformScale
+    public sealed class NonUniformScale : IGeometryMapping
     {
         public static readonly NonUniformScale Identity = new NonUniformScale(Geometry.Frame.World, new Vector(1, 1, 1));
 
@@ -109,6 +109,35 @@ namespace OblaLio.Geometry
         public static NonUniformScale operator *(Matrix trans, NonUniformScale nonUniformScale)
         {
             return new NonUniformScale(nonUniformScale.frame.CreateTransformedCopy(trans), nonUniformScale.scale);
+        }
+
+        /// <summary>
+        /// A scaled copy of a curve or a trimmed curve; other geometry throws ArgumentException.
+        /// </summary>
+        public TValue Map<TValue>(TValue old) where TValue : IHasGeometry
+        {
+            ICurve curve = old as ICurve;
+            if (curve != null)
+                return (TValue)(object)curve.CreateScaledCopy(this);
+
+            ITrimmedCurve trimmedCurve = old as ITrimmedCurve;
+            if (trimmedCurve != null)
+                return (TValue)(object)TrimmedCurve.Create(trimmedCurve, this);
+
+            throw new ArgumentException();
+        }
+
+        public Point3D Map(Point3D old)
+        {
+            return this * old;
+        }
+
+        /// <summary>
+        /// The same scale taken into the space the transform maps to: its frame moved by it.
+        /// </summary>
+        public IGeometryMapping CreateTransformedCopy(Matrix matrix)
+        {
+            return matrix * this;
         }
 
         public override string ToString()
