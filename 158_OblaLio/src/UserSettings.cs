@@ -41,7 +41,7 @@ namespace OblaLio
 
         /// <summary>
         /// Adds the settings whose type is internal: the settings base class finds only public
-        /// properties, so these are added by hand (UserSettings.2.cs).
+        /// properties, so these are added by hand (UserSettings.3.cs).
         /// </summary>
         partial void AddInternalSettings();
 
@@ -80,6 +80,16 @@ namespace OblaLio
         public static event EventHandler SubDProportionalModeChanged;
         public static event EventHandler SubDProportionalRadiusChanged;
 
+        public static event System.Action<ColorValue> SharedFaceColorChanged;
+        public static event System.Action<ColorValue> DoubleSharedEdgeColorChanged;
+        public static event System.Action<ColorValue> TripleSharedEdgeColorChanged;
+        public static event System.Action<ColorValue> MultiSharedEdgeColorChanged;
+        public static event System.Action<ColorValue> LaminarEdgeColorChanged;
+        public static event System.Action<ColorValue> NotSharedEdgeColorChanged;
+        public static event System.Action<ColorValue> FreeBeamCurveColorChanged;
+        public static event System.Action<ColorValue> OnePointBeamCurveColorChanged;
+        public static event System.Action<ColorValue> TwoPointBeamCurveColorChanged;
+
         public static event System.Action<SharedEdgeThickenss> SharedDoubleEdgeThicknessChanged;
         public static event System.Action<SharedEdgeThickenss> SharedTripleEdgeThicknessChanged;
         public static event System.Action<SharedEdgeThickenss> SharedMultipleEdgeThicknessChanged;
@@ -109,17 +119,22 @@ namespace OblaLio
                 case "SubDExtrudePullMode": Raise(SubDExtrudePullModeChanged); break;
                 case "SubDProportionalMode": Raise(SubDProportionalModeChanged); break;
                 case "SubDProportionalRadius": Raise(SubDProportionalRadiusChanged); break;
+                case "SharedFaceColor": SharedFaceColorChanged?.Invoke(SharedFaceColor); break;
+                case "DoubleSharedEdgeColor": DoubleSharedEdgeColorChanged?.Invoke(DoubleSharedEdgeColor); break;
+                case "TripleSharedEdgeColor": TripleSharedEdgeColorChanged?.Invoke(TripleSharedEdgeColor); break;
+                case "MultiSharedEdgeColor": MultiSharedEdgeColorChanged?.Invoke(MultiSharedEdgeColor); break;
+                case "LaminarEdgeColor": LaminarEdgeColorChanged?.Invoke(LaminarEdgeColor); break;
+                case "NotSharedEdgeColor": NotSharedEdgeColorChanged?.Invoke(NotSharedEdgeColor); break;
+                case "FreeBeamCurveColor": FreeBeamCurveColorChanged?.Invoke(FreeBeamCurveColor); break;
+                case "OnePointBeamCurveColor": OnePointBeamCurveColorChanged?.Invoke(OnePointBeamCurveColor); break;
+                case "TwoPointBeamCurveColor": TwoPointBeamCurveColorChanged?.Invoke(TwoPointBeamCurveColor); break;
                 case "SharedDoubleEdgeThickness": SharedDoubleEdgeThicknessChanged?.Invoke(SharedDoubleEdgeThickness); break;
                 case "SharedTripleEdgeThickness": SharedTripleEdgeThicknessChanged?.Invoke(SharedTripleEdgeThickness); break;
                 case "SharedMultipleEdgeThickness": SharedMultipleEdgeThicknessChanged?.Invoke(SharedMultipleEdgeThickness); break;
                 case "NotSharedSingleEdgeThickness": NotSharedSingleEdgeThicknessChanged?.Invoke(NotSharedSingleEdgeThickness); break;
                 case "NotSharedDoubleEdgeThickness": NotSharedDoubleEdgeThicknessChanged?.Invoke(NotSharedDoubleEdgeThickness); break;
             }
-            OnSettingChanged(e.PropertyName);
         }
-
-        /// <summary>Raises the change events that UserSettings.2.cs declares.</summary>
-        partial void OnSettingChanged(string settingName);
 
         private void Raise(EventHandler handler)
         {
@@ -346,6 +361,48 @@ namespace OblaLio
             set { this["AllowXMLErrors"] = value; }
         }
 
+        [UserScopedSetting, SettingsSerializeAs(SettingsSerializeAs.Xml)]
+        public AmiMeshSettings AmiMeshSettings
+        {
+            get { return GetOrCreate<AmiMeshSettings>("AmiMeshSettings"); }
+            set { this["AmiMeshSettings"] = value; }
+        }
+
+        [UserScopedSetting, DefaultSettingValue("")]
+        public ColorValue AnalysisDefeaturedMeshFaceColor
+        {
+            get { return (ColorValue)this["AnalysisDefeaturedMeshFaceColor"]; }
+            set { this["AnalysisDefeaturedMeshFaceColor"] = value; }
+        }
+
+        [UserScopedSetting, DefaultSettingValue("")]
+        public ColorValue AnalysisFailedMeshFaceColor
+        {
+            get { return (ColorValue)this["AnalysisFailedMeshFaceColor"]; }
+            set { this["AnalysisFailedMeshFaceColor"] = value; }
+        }
+
+        [UserScopedSetting, DefaultSettingValue("")]
+        public ColorValue AnalysisGoodMeshFaceColor
+        {
+            get { return (ColorValue)this["AnalysisGoodMeshFaceColor"]; }
+            set { this["AnalysisGoodMeshFaceColor"] = value; }
+        }
+
+        [UserScopedSetting, DefaultSettingValue("")]
+        public ColorValue AnalysisModifiedMeshFaceColor
+        {
+            get { return (ColorValue)this["AnalysisModifiedMeshFaceColor"]; }
+            set { this["AnalysisModifiedMeshFaceColor"] = value; }
+        }
+
+        [UserScopedSetting, DefaultSettingValue("")]
+        public ColorValue AnalysisSectionedMeshFaceColor
+        {
+            get { return (ColorValue)this["AnalysisSectionedMeshFaceColor"]; }
+            set { this["AnalysisSectionedMeshFaceColor"] = value; }
+        }
+
         [UserScopedSetting, DefaultSettingValue("Degree")]
         public OblaLio.Numeric.AngularUnits AngularUnits
         {
@@ -423,6 +480,13 @@ namespace OblaLio
             set { this["BetaOptions"] = value; }
         }
 
+        [UserScopedSetting, SettingsSerializeAs(SettingsSerializeAs.Xml)]
+        public BlockingSettings BlockingSettings
+        {
+            get { return GetOrCreate<BlockingSettings>("BlockingSettings"); }
+            set { this["BlockingSettings"] = value; }
+        }
+
         [UserScopedSetting, DefaultSettingValue("")]
         public string BomTemplateFileLocation
         {
@@ -435,6 +499,13 @@ namespace OblaLio
         {
             get { return GetOrCreate<StringCollection>("BorrowLicenseExclusions"); }
             set { this["BorrowLicenseExclusions"] = value; }
+        }
+
+        [UserScopedSetting, SettingsSerializeAs(SettingsSerializeAs.Xml)]
+        public CarGridSettings CarGridSettings
+        {
+            get { return GetOrCreate<CarGridSettings>("CarGridSettings"); }
+            set { this["CarGridSettings"] = value; }
         }
 
         [UserScopedSetting, DefaultSettingValue("0")]
@@ -668,6 +739,13 @@ namespace OblaLio
             set { this["CustomTessSurfaceTol"] = value; }
         }
 
+        [UserScopedSetting, SettingsSerializeAs(SettingsSerializeAs.Xml)]
+        public DefaultDrawingScaleFormat DefaultDrawingScaleFormatOption
+        {
+            get { return GetOrCreate<DefaultDrawingScaleFormat>("DefaultDrawingScaleFormatOption"); }
+            set { this["DefaultDrawingScaleFormatOption"] = value; }
+        }
+
         [UserScopedSetting, DefaultSettingValue("0")]
         public double DefaultDrawingScaleOption
         {
@@ -680,6 +758,13 @@ namespace OblaLio
         {
             get { return (string)this["DefaultFontForNewWindows"]; }
             set { this["DefaultFontForNewWindows"] = value; }
+        }
+
+        [UserScopedSetting, SettingsSerializeAs(SettingsSerializeAs.Xml)]
+        public DefaultFormatSetting DefaultFormatSetting
+        {
+            get { return GetOrCreate<DefaultFormatSetting>("DefaultFormatSetting"); }
+            set { this["DefaultFormatSetting"] = value; }
         }
 
         [UserScopedSetting, DefaultSettingValue("0")]
@@ -793,6 +878,20 @@ namespace OblaLio
         {
             get { return (Color)this["DesignBackGroundColorWhiteScheme"]; }
             set { this["DesignBackGroundColorWhiteScheme"] = value; }
+        }
+
+        [UserScopedSetting, DefaultSettingValue("0")]
+        public GradientType DesignBackgroundGradient
+        {
+            get { return (GradientType)this["DesignBackgroundGradient"]; }
+            set { this["DesignBackgroundGradient"] = value; }
+        }
+
+        [UserScopedSetting, DefaultSettingValue("0")]
+        public GradientType DesignBackgroundGradientDefault
+        {
+            get { return (GradientType)this["DesignBackgroundGradientDefault"]; }
+            set { this["DesignBackgroundGradientDefault"] = value; }
         }
 
         [UserScopedSetting, DefaultSettingValue("")]
@@ -1068,6 +1167,13 @@ namespace OblaLio
             set { this["FileSaveDialogInitialDirectory"] = value; }
         }
 
+        [UserScopedSetting, SettingsSerializeAs(SettingsSerializeAs.Xml)]
+        public FileSettings FileSettings
+        {
+            get { return GetOrCreate<FileSettings>("FileSettings"); }
+            set { this["FileSettings"] = value; }
+        }
+
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool FillToolShowDeviation
         {
@@ -1192,6 +1298,13 @@ namespace OblaLio
         {
             get { return (bool)this["IncrementalTessellation"]; }
             set { this["IncrementalTessellation"] = value; }
+        }
+
+        [UserScopedSetting, SettingsSerializeAs(SettingsSerializeAs.Xml)]
+        public InflationSettings InflationSettings
+        {
+            get { return GetOrCreate<InflationSettings>("InflationSettings"); }
+            set { this["InflationSettings"] = value; }
         }
 
         [UserScopedSetting, DefaultSettingValue("0")]
@@ -1409,6 +1522,13 @@ namespace OblaLio
         {
             get { return (MeshSelectionGranularity)this["MeshSelectionGranularity"]; }
             set { this["MeshSelectionGranularity"] = value; }
+        }
+
+        [UserScopedSetting, SettingsSerializeAs(SettingsSerializeAs.Xml)]
+        public MeshSettings MeshSettings
+        {
+            get { return GetOrCreate<MeshSettings>("MeshSettings"); }
+            set { this["MeshSettings"] = value; }
         }
 
         [UserScopedSetting, DefaultSettingValue("False")]
