@@ -7,7 +7,6 @@ using OblaLio.Annotations;
 using OblaLio.ComponentModel;
 using OblaLio.Geometry;
 using OblaLio.Sketch;
-using OblaLio.Settings;
 
 namespace OblaLio
 {

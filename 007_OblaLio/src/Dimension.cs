@@ -14,7 +14,6 @@ using OblaLio.Nominals;
 using OblaLio.Numeric;
 using OblaLio.Pmi;
 using OblaLio.Serialization;
-using OblaLio.Settings;
 using OblaLio.Sketch;
 using OblaLio.UserInterface.Session;
 

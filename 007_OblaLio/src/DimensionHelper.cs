@@ -11,7 +11,6 @@ using OblaLio.Geometry;
 using OblaLio.Sketch;
 using OblaLio.Modeler;
 using OblaLio.UserInterface;
-using OblaLio.Settings;
 
 namespace OblaLio
 {

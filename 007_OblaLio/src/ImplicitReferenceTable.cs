@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Settings;
 
 namespace OblaLio
 {

@@ -5,7 +5,6 @@ using System.Linq;
 using OblaLio.Documents;
 using OblaLio.Geometry;
 using OblaLio.Annotations;
-using OblaLio.Settings;
 using OblaLio.Documents.HoopsExchange;
 using OblaLio.Annotations.TextParagraphCreationLib;
 using SC.Shell.Features.Annotations;

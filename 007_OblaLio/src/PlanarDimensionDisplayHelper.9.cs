@@ -4,7 +4,6 @@ namespace OblaLio
   using System.Collections.Generic;
   using OblaLio.Annotations;
   using OblaLio.Geometry;
-  using OblaLio.Settings;
 
 public static partial class PlanarDimensionDisplayHelper
   {

@@ -5,7 +5,6 @@ using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Presentation;
-using OblaLio.Settings;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
 using OblaLio.UserInterface.Session;

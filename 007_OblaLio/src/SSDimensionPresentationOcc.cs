@@ -1,7 +1,6 @@
 using OblaLio.Annotations;
 using OblaLio.Geometry;
 using OblaLio.Presentation;
-using OblaLio.Settings;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
 using OblaLio.UserInterface.Session;

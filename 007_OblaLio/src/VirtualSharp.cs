@@ -1,7 +1,6 @@
 using System;
 using OblaLio.Annotations;
 using OblaLio.Geometry;
-using OblaLio.Settings;
 
 namespace OblaLio
 {

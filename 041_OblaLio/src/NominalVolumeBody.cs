@@ -12,7 +12,6 @@ namespace OblaLio
 	using OblaLio.Geometry;
 	
 	using OblaLio.Modeler;
-	using OblaLio.Settings;
 	using OblaLio.Util;
 	
 	/// <summary>

@@ -9,7 +9,6 @@ namespace OblaLio
 	using OblaLio.Collections;
 	using OblaLio.Geometry;
 	
-	using OblaLio.Settings;
 	using OblaLio.Util;
 
 	/// <summary>

@@ -19,7 +19,6 @@ using OblaLio.Parts;
 using OblaLio.SessionCore;
 using OblaLio.SessionCore.Diagnostics;
 using OblaLio.SessionCore.Evaluation;
-using OblaLio.Settings;
 using OblaLio.UserInterface;
 using OblaLio.UserInterface.GraphicsScene;
 using OblaLio.Utilities.Debug;

@@ -5,7 +5,6 @@ using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Xml.Serialization;
-using OblaLio.Settings;
 namespace OblaLio {
 	/// <summary>
 	/// Derives one straight arm of a crossed center line, in model space: the vertical arm when

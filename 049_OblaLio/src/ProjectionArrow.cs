@@ -7,7 +7,6 @@ using OblaLio.Annotations.Xml;
 using OblaLio.Geometry;
 using System.Drawing;
 using OblaLio.Drawing;
-using OblaLio.Settings;
 using OblaLio.UserInterface;
 namespace OblaLio {
 

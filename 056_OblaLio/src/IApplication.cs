@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using OblaLio.TranslatorUtilities;
-using OblaLio.Settings;
 using OblaLio.SheetMetal;
 using OblaLio.Annotations;
 

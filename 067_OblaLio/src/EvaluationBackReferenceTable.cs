@@ -6,7 +6,6 @@ using Microsoft.Win32;
 using OblaLio.Collections;
 using OblaLio.Diagnostics;
 using OblaLio.Serialization;
-using OblaLio.Settings;
 
 namespace OblaLio
 {

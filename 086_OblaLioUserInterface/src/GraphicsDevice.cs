@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 using DxWrapper;
-using OblaLio.Settings;
 using OblaLio.Win32;
 using System.Drawing;
 using System.Drawing.Imaging;

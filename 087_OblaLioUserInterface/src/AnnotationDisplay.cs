@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using OblaLio.Hints;
 using OblaLio.Geometry;
-using OblaLio.Settings;
 using OblaLio.Annotations;
 
 namespace OblaLio.UserInterface

@@ -1,6 +1,5 @@
 using OblaLio.Geometry;
 using System.Windows.Forms;
-using OblaLio.Settings;
 using OblaLio.Collections;
 
 namespace OblaLio.UserInterface

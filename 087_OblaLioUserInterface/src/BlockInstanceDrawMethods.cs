@@ -11,7 +11,6 @@ using OblaLio.Annotations;
 using OblaLio.Persistence;
 using OblaLio.Renderer;
 using System.Diagnostics;
-using OblaLio.Settings;
 
 #endregion
 

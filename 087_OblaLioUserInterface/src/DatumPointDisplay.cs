@@ -1,5 +1,4 @@
 using OblaLio.Geometry;
-using OblaLio.Settings;
 using OblaLio.Sketch;
 using OblaLio.Collections;
 using System.Drawing;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Settings;
 using DxWrapper;
 
 namespace OblaLio.UserInterface

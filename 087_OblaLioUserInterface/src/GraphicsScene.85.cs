@@ -5,7 +5,6 @@ using OblaLio.Commands;
 using OblaLio.Document;
 using OblaLio.Geometry;
 using OblaLio.Journal;
-using OblaLio.Settings;
 using OblaLio.Sketch;
 using System;
 using System.Diagnostics;

@@ -14,7 +14,6 @@ using OblaLio.Collections;
 using OblaLio.Document;
 using OblaLio.Pick;
 using OblaLio.Plugin;
-using OblaLio.Settings;
 using OblaLio.Util;
 using OblaLio.Geometry;
 using OblaLio.Modeler;

@@ -4,7 +4,6 @@ using OblaLio.Geometry;
 using OblaLio.Mesh;
 using OblaLio.Modeler;
 using OblaLio.SheetMetal;
-using OblaLio.Settings;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -21,7 +21,6 @@ using OblaLio.Geometry;
 using DirectShow;
 using OblaLio.Modeler;
 using Mesh = OblaLio.Geometry.Mesh;
-using OblaLio.Settings;
 using BoundingBox = OblaLio.Geometry.BoundingBox;
 using OblaLio.GraphicsInterop;
 using OblaLio.Adams;

@@ -17,7 +17,6 @@ using OblaLio.Api.V231.Application.Melmedex.Physics;
 using DcsProxy;
 using SpWbDirectProxy.Mesher;
 using SpWbDirectProxy;
-using OblaLio.Settings;
 using OblaLio.WmStateInfo;
 
 namespace OblaLio.UserInterface

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Settings;
 
 namespace OblaLio.UserInterface
 {

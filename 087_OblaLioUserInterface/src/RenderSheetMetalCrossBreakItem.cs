@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using OblaLio.Geometry;
 using OblaLio.SheetMetal;
-using OblaLio.Settings;
 
 namespace OblaLio.UserInterface
 {

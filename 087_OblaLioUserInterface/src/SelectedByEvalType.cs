@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using OblaLio.Api.V20.Extensibility;
 using OblaLio.Nom;
 using OblaLio.Nominal;
-using OblaLio.Settings;
 
 namespace OblaLio.UserInterface
 {

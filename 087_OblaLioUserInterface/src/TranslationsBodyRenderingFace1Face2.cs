@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Settings;
 
 namespace OblaLio.UserInterface
 {

@@ -30,7 +30,6 @@ using Surface = OblaLio.Geometry.Surface;
 using Point = OblaLio.Geometry.Point3D;
 using OblaLio.Modeler;
 using OblaLio.Modeler.Entities;
-using OblaLio.Settings;
 using OblaLio.Application.Melmedex;
 
 #pragma warning disable 618, 162, 108, 414

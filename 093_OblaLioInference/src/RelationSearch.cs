@@ -6,7 +6,6 @@ using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Nom.Vertices;
 using OblaLio.OceExtensions;
-using OblaLio.Settings;
 using OblaLio.Sketch;
 using OblaLio.SheetMetal;
 using OblaLio.UserInterface;

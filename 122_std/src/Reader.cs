@@ -6,7 +6,6 @@ using Microsoft.Win32;
 using OblaLio.Modeler;
 using OblaLio.TranslatorUtilities;
 using OblaLio.Geometry;
-using OblaLio.Settings;
 using OblaLio.Pmi;
 
 #pragma warning disable 0168

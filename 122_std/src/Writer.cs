@@ -7,7 +7,6 @@ using Microsoft.Win32;
 using OblaLio.Modeler;
 using OblaLio.TranslatorUtilities;
 using OblaLio.Geometry;
-using OblaLio.Settings;
 using OblaLio.Pmi;
 
 partial class Writer : ModelerEngine, IDisposable

@@ -5,7 +5,6 @@ using OblaLio.Geometry;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.BlockModeler;
-using OblaLio.Settings;
 using OblaLio.ElroNia;
 using OblaLio.BriveVik.MeshModeler;
 using OblaLio.UserInterface;

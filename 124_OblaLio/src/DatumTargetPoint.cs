@@ -7,7 +7,6 @@ using OblaLio.Geometry;
 using OblaLio.Messaging;
 using OblaLio.Modeler;
 using OblaLio.Services.Settings;
-using OblaLio.Settings;
 
 namespace OblaLio
 {

@@ -7,7 +7,6 @@ using OblaLio.Geometry;
 using OblaLio.GraphBuilder;
 using OblaLio.Interop;
 using OblaLio.Serialization;
-using OblaLio.Settings;
 using Size = OblaLio.Geometry.Size;
 
 namespace OblaLio

@@ -7,7 +7,6 @@ using OblaLio.Modeler;
 using OblaLio.Collections;
 using OblaLio.Evaluator.Design;
 using OblaLio.Evaluator.Geometric;
-using OblaLio.Settings;
 
 namespace OblaLio
 {

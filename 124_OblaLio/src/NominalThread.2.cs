@@ -2,7 +2,6 @@ using ElroNia;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Settings;
 using System.Collections.Generic;
 using System;
 

@@ -7,7 +7,6 @@ using OblaLio.Dimensions.Evaluation;
 using OblaLio.Foundation;
 using OblaLio.Fonts;
 using OblaLio.Geometry;
-using OblaLio.Settings;
 using OblaLio.Views.Evaluation;
 using OblaLio.Commands.Experimental;
 

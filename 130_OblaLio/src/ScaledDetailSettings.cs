@@ -6,7 +6,6 @@ using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Math;
-using OblaLio.Settings;
 using OblaLio.Internal.Measures;
 using OblaLio.UserInterface;
 using OblaLio.Xml.Serialization;

@@ -11,7 +11,6 @@ using OblaLio.Core;
 using OblaLio.Geometry;
 using OblaLio.Pmi;
 using OblaLio.Presentation;
-using OblaLio.Settings;
 using OblaLio.Tools;
 using OblaLio.TranslatorUtilities;
 

@@ -10,7 +10,6 @@ namespace OblaLio.QIF
     using System;
     using System.Globalization;
     using System.Text;
-    using OblaLio.Settings;
     using OblaLio.Modeler;
 
     public partial class QIFWriter

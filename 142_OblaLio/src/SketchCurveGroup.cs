@@ -1,6 +1,5 @@
 using Nom;
 using OblaLio.Geometry;
-using OblaLio.Settings;
 using OblaLio.Sketch;
 using System;
 using System.Collections.Generic;

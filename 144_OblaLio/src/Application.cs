@@ -29,7 +29,6 @@ using OblaLio.Geometry;
 using OblaLio.IoC;
 using OblaLio.Journal;
 using OblaLio.Properties;
-using OblaLio.Settings;
 using OblaLio.Setup;
 using OblaLio.Sketch;
 using OblaLio.SheetMetal;

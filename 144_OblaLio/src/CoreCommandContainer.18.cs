@@ -3,7 +3,6 @@ using System.Linq;
 using OblaLio.Collections;
 using OblaLio.Inference;
 using OblaLio.Modeler;
-using OblaLio.Settings;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 

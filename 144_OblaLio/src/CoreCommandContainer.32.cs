@@ -39,7 +39,6 @@ using System.Drawing.Design;
 using System.Diagnostics;
 using OblaLio.Scripting;
 using OblaLio.Scripting.UI.UIToolkit;
-using OblaLio.Settings;
 using OblaLio.SketchModeler;
 using OblaLio.SketchModeler.Graphics;
 using OblaLio.SketchModeler.Templates;

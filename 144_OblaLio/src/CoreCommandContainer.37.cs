@@ -14,7 +14,6 @@ using OblaLio.Commands;
 using OblaLio.Designer.Visualization;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
-using OblaLio.Settings;
 using OblaLio.Sketch;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;

@@ -13,7 +13,6 @@ using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Journal;
 using OblaLio.Journal.Proxies;
-using OblaLio.Settings;
 using OblaLio.Stats;
 using OblaLio.TranslatorUtilities;
 using OblaLio.UICommands;

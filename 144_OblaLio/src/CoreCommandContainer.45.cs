@@ -12,7 +12,6 @@ using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using OblaLio.Drawing;
 using OblaLio.Commands;
-using OblaLio.Settings;
 using OblaLio.Annotation;
 using OblaLio.Win32;
 using OblaLio.Properties;

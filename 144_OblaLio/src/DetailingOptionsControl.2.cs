@@ -12,7 +12,6 @@ using OblaLio.Controls;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
 using OblaLio.Properties;
-using OblaLio.Settings;
 using OblaLio.Settings.Global;
 using OblaLio.Settings.UserPreferences;
 using OblaLio.UserInterface;

@@ -9,7 +9,6 @@ using RalvoLio.ViewModels.Options;
 using OblaLio.UserInterface;
 using OblaLio.ViewModels.Options;
 using OblaLio.ViewModels.Toolkit.Options;
-using OblaLio.Settings;
 using System.Drawing;
 using OblaLio.Melmedex.Private.DesignWindow.Options;
 

@@ -8,7 +8,6 @@ using OblaLio.Drawing;
 using OblaLio.Fonts;
 using OblaLio.Journal;
 using OblaLio.Numeric;
-using OblaLio.Settings;
 using OblaLio.UserInterface;
 
 namespace OblaLio

@@ -12,7 +12,6 @@ using OblaLio.Collections;
 using OblaLio.Internal;
 using OblaLio.Journal;
 using OblaLio.Forms;
-using OblaLio.Settings;
 using OblaLio.Xml;
 using OblaLio.Drawing;
 using OblaLio.Nom;

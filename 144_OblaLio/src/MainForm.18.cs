@@ -32,7 +32,6 @@ using OblaLio.Utility;
 using OblaLio.Commands;
 using OblaLio.Annotation;
 using OblaLio.Geometry.ModelProperties;
-using OblaLio.Settings;
 using OblaLio.SpecialResults;
 using OblaLio.StoredSelection;
 

@@ -5,7 +5,6 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Rendering;
 using OblaLio.Geometry;
 using OblaLio.Ribbon;
-using OblaLio.Settings;
 using OblaLio.Sketch;
 using OblaLio.UICommands;
 using OblaLio.UIFoundation;

@@ -36,7 +36,6 @@ namespace OblaLio
 	using OblaLio.Notifications;
 	using OblaLio.Options;
 	using OblaLio.OrientationHelper;
-	using OblaLio.Settings;
 	using OblaLio.UICommands;
 	using OblaLio.UserInterface;
 	using OblaLio.UserInterface.Explorer;

@@ -20,7 +20,6 @@ using OblaLio.Geometry;
 using OblaLio.Journal;
 using OblaLio.Options;
 using OblaLio.SessionCore;
-using OblaLio.Settings;
 using OblaLio.Support;
 using OblaLio.UI;
 using OblaLio.UICommands;

@@ -14,7 +14,6 @@ using OblaLio.Collections;
 using OblaLio.Eventing;
 using OblaLio.Properties;
 using OblaLio.Selection;
-using OblaLio.Settings;
 
 namespace OblaLio
 {

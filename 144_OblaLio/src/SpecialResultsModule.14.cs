@@ -7,7 +7,6 @@ using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Eastwood.UserInterface;
 using OblaLio.Mdo.ModelerBridge;
-using OblaLio.Settings;
 using OblaLio.TranslatorUtilities;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;

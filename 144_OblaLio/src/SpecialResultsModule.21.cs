@@ -8,7 +8,6 @@ using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Geometry.Helpers;
 using OblaLio.MeshMetaData;
-using OblaLio.Settings;
 using OblaLio.SpecialResultsFoundation;
 using OblaLio.SpecialResultsFoundation.Interfaces;
 using OblaLio.Tools.HistoryTrack.CommandViewModels;

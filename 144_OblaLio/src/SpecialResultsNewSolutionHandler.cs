@@ -6,7 +6,6 @@ using OblaLio.UICommands;
 using OblaLio.Geometry;
 using OblaLio.Properties;
 using OblaLio.SessionCore;
-using OblaLio.Settings;
 using OblaLio.SpecialResultsFoundation;
 using OblaLio.UserInterface;
 using scmove = OblaLio.UserInterface;

@@ -21,7 +21,6 @@ using OblaLio.Ipt;
 using OblaLio.Mesh;
 using OblaLio.Modules.SpecialResults;
 using OblaLio.Options;
-using OblaLio.Settings;
 using OblaLio.Sketch;
 using OblaLio.Structure;
 using OblaLio.UICommands;

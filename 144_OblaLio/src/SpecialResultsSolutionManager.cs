@@ -10,7 +10,6 @@ using OblaLio.Analysis.Engineering;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.Settings;
 using OblaLio.SpecialResultsFoundation;
 using OblaLio.Analysis;
 using OblaLio.Diagnostics;

@@ -9,7 +9,6 @@ namespace OblaLio
     using OblaLio.Commands;
     using OblaLio.Geometry;
     using OblaLio.SessionCore;
-    using OblaLio.Settings;
     using OblaLio.SpecialResultsFoundation;
     using OblaLio.SpecialResultsFoundation.Commands;
     using OblaLio.SpecialResultsFoundation.History;

@@ -6,7 +6,6 @@ using DevComponents.DotNetBar;
 using OblaLio.Annotations;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.Settings;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using OblaLio.Properties;

@@ -6,7 +6,6 @@ namespace OblaLio.Api.V19
     using System.ComponentModel;
     using OblaLio.Api.V19;
     using OblaLio.Nom;
-    using OblaLio.Settings;
     using OblaLio.Util;
 
     /// <summary>

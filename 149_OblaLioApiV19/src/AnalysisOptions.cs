@@ -5,7 +5,6 @@ namespace OblaLio.Api.V19
     using System;
     using System.ComponentModel;
     using System.Drawing;
-    using OblaLio.Settings;
     using OblaLio.Util;
 
     /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using OblaLio.DataModel;
 using OblaLio.Drawing;
 using OblaLio.JournalSchema;
-using OblaLio.Settings;
 
 namespace OblaLio.Api.V19
 {

@@ -8,7 +8,6 @@ using OblaLio.Commands;
 using OblaLio.Graphics;
 using OblaLio.Modeler;
 using OblaLio.Selection;
-using OblaLio.Settings;
 using OblaLio.Undo;
 using Plane = OblaLio.Api.V19.Geometry.Plane;
 using Point = OblaLio.Api.V19.Geometry.Point;

@@ -16,7 +16,6 @@ using OblaLio.Graphics.Styles;
 using OblaLio.Message;
 using OblaLio.Presentation;
 using OblaLio.Selection;
-using OblaLio.Settings;
 using OblaLio.Undo;
 using Point = OblaLio.Api.V19.Geometry.Point;
 using Plane = OblaLio.Api.V19.Geometry.Plane;

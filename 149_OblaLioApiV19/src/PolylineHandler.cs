@@ -8,7 +8,6 @@ using OblaLio.Geometry;
 using OblaLio.Graphics.Styles;
 using OblaLio.Presentation;
 using OblaLio.Presentation.Annotations;
-using OblaLio.Settings;
 using Point = OblaLio.Api.V19.Geometry.Point;
 
 namespace OblaLio.Api.V19

@@ -7,7 +7,6 @@ namespace OblaLio.Api.V19
     using System.Diagnostics;
     using OblaLio.Api.V19;
     using OblaLio.Nom;
-    using OblaLio.Settings;
     using OblaLio.Util;
 
     /// <summary>

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Journal;
-using OblaLio.Settings;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using OblaLio.UserInterface.PickboxGesture;

@@ -10,7 +10,6 @@ namespace OblaLio
     using OblaLio.Collections;
     using OblaLio.Geometry;
     using OblaLio.Serialization;
-    using OblaLio.Settings;
 
     /// <summary>
     /// PostProcessing based solution definition class.

@@ -3,7 +3,6 @@ namespace OblaLio
     #region using directives
     using OblaLio.UserInterface;
     using OblaLio.Collections;
-    using OblaLio.Settings;
     using System.Collections.Generic;
     using OblaLio.Sketch;
     using System.Linq;

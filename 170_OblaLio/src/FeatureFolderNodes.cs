@@ -4,7 +4,6 @@ using System.Linq;
 using OblaLio.Collections;
 using OblaLio.UserInterface;
 using OblaLio.DefinitionClasses;
-using OblaLio.Settings;
 using OblaLio.AnalysisCommon;
 using OblaLio.ApplicationDefinitions;
 

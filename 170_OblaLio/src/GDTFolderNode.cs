@@ -4,7 +4,6 @@ using OblaLio.Collections;
 using OblaLio.UserInterface;
 using OblaLio.DefinitionClasses;
 using System.Linq;
-using OblaLio.Settings;
 using OblaLio.AnalysisCommon;
 using OblaLio.ApplicationDefinitions;
 

@@ -40,7 +40,6 @@ using OblaLio.UICommands;
 using OblaLio.GeometryFrameworkTools;
 using OblaLio.Sketch;
 using OblaLio.Tools;
-using OblaLio.Settings;
 
 #endregion
 

@@ -5,7 +5,6 @@ namespace OblaLio
     using OblaLio.UICommands;
     using OblaLio.UI;
     using OblaLio.UserInterface.ViewportExtensions;
-    using OblaLio.Settings;
     #endregion
 
     class ThreadNode : BaseBodyNode<INominalThread>

@@ -5,7 +5,6 @@ using OblaLio.Definition;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Serialization;
-using OblaLio.Settings;
 
 namespace OblaLio.Annotations {
 

@@ -13,7 +13,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Runtime.Serialization;
-using OblaLio.Settings;
 using OblaLio.Serialization;
 
 namespace OblaLio.Annotations

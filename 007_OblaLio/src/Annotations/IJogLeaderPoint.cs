@@ -4,7 +4,6 @@ using OblaLio.Geometry;
 using OblaLio.Api.V20;
 using OblaLio.Api.V20.Sketch;
 using OblaLio.ApiInternal.V20;
-using OblaLio.Settings;
 using OblaLio.Sketch;
 using OblaLio.Core;
 using OblaLio.Core.Sketch;

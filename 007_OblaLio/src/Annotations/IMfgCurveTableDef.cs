@@ -8,7 +8,6 @@ using OblaLio.DatumFeature;
 using OblaLio.Sketch;
 using OblaLio.Core;
 using OblaLio.Core.Sketch;
-using OblaLio.Settings;
 
 namespace OblaLio.Annotations
 {

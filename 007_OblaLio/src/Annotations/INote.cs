@@ -5,7 +5,6 @@ using OblaLio.Api.V20.Sketch;
 using System;
 using OblaLio.Core.Sketch;
 using OblaLio.Core;
-using OblaLio.Settings;
 using OblaLio.Fonts;
 
 namespace OblaLio.Annotations

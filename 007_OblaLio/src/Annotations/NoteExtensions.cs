@@ -8,7 +8,6 @@ using OblaLio.UI;
 using OblaLio.Geometry;
 using OblaLio.SpecRep;
 using OblaLio.Collections;
-using OblaLio.Settings;
 
 namespace OblaLio.Annotations
 {

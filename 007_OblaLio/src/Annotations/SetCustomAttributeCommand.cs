@@ -1,5 +1,4 @@
 using OblaLio.Api.V231;
-using OblaLio.Settings;
 using OblaLio.Geometry;
 using OblaLio.UserInterface.V231;
 

@@ -11,7 +11,6 @@ using OblaLio.Markup;
 using OblaLio.Modeler;
 using Modeler = OblaLio.Modeler;
 using OblaLio.UI.Form;
-using OblaLio.Settings;
 using OblaLio.Collections;
 using OblaLio.SpecRep;
 

@@ -1,7 +1,6 @@
 using OblaLio;
 using OblaLio.Annotations;
 using OblaLio.Geometry;
-using OblaLio.Settings;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;

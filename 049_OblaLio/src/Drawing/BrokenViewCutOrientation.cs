@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using OblaLio.Geometry;
 using OblaLio.Nom;
-using OblaLio.Settings;
 using OblaLio.Drawing;
 using OblaLio.Modeler;
 

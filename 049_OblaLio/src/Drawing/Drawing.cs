@@ -15,7 +15,6 @@ using System.Windows.Forms;
 using OblaLio.UI.Scalars;
 using OblaLio.Sketch;
 using Math = System.Math;
-using OblaLio.Settings;
 
 namespace OblaLio.Drawing {
 	[Serializable]

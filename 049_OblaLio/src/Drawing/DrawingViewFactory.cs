@@ -10,7 +10,6 @@ using OblaLio.Collections;
 using OblaLio.Annotations;
 using OblaLio.Sketching;
 using OblaLio.Drafting;
-using OblaLio.Settings;
 using OblaLio.Drafting.PMI;
 using OblaLio.Scene;
 using OblaLio.Scene.Draft;

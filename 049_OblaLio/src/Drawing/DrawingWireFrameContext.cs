@@ -6,7 +6,6 @@ using OblaLio.Geometry;
 using OblaLio.Graphics;
 using OblaLio.Modeler;
 using OblaLio.Section;
-using OblaLio.Settings;
 using OblaLio.UserInterface;
 using OblaLio.Xml.Serialization;
 

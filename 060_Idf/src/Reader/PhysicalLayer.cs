@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Modeler;
-using OblaLio.Settings;
 using OblaLio.Geometry;
 using OblaLio.DocumentModel;
 using OblaLio.Layout;

@@ -1,6 +1,5 @@
 using System;
 using OblaLio.Modeler;
-using OblaLio.Settings;
 using OblaLio.Geometry;
 using OblaLio.DocumentModel;
 using OblaLio.Layout;

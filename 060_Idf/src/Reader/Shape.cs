@@ -1,5 +1,4 @@
 using OblaLio.Modeler;
-using OblaLio.Settings;
 using OblaLio.Geometry;
 using OblaLio.DocumentModel;
 using OblaLio.Layout;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using OblaLio.Modeler;
-using OblaLio.Settings;
 using OblaLio.Geometry;
 using OblaLio.DocumentModel;
 using OblaLio.Layout;

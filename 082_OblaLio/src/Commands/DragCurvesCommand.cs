@@ -7,7 +7,6 @@ using OblaLio.DCMSketch;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Properties;
-using OblaLio.Settings;
 using OblaLio.Sketch;
 using OblaLio.Sketch.DraggingOperations;
 using OblaLio.UserInterface;

@@ -1,7 +1,6 @@
 using DxWrapper;
 using OblaLio.Geometry;
 using OblaLio.Mesh;
-using OblaLio.Settings;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -8,7 +8,6 @@ using OblaLio.Geometry;
 using OblaLio.Inference;
 using OblaLio.Inference.SnapTypes;
 using OblaLio.Options;
-using OblaLio.Settings;
 using OblaLio.SheetMetal;
 using OblaLio.UI;
 

@@ -11,7 +11,6 @@ using System.Globalization;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Settings;
 using OblaLio.TranslatorUtilities;
 
 namespace OblaLio

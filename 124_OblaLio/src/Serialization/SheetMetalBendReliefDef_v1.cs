@@ -4,7 +4,6 @@ using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Serialization;
-using OblaLio.Settings;
 using OblaLio.SheetMetal;
 using OblaLio.SheetMetal.Commands;
 using OblaLio.UI;

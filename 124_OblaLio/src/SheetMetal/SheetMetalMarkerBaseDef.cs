@@ -2,7 +2,6 @@ using System;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Serialization;
-using OblaLio.Settings;
 using System.Runtime.Serialization;
 
 

@@ -9,7 +9,6 @@ using System;
 using System.Collections.Generic;
 using OblaLio.DCMSketch;
 using OblaLio.Sketch.Dimensions;
-using OblaLio.Settings;
 
 #endregion
 

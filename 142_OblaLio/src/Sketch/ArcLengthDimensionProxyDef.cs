@@ -8,7 +8,6 @@ using Runtime = System.Runtime.Serialization;
 using System;
 using System.Collections.Generic;
 using OblaLio.DCMSketch;
-using OblaLio.Settings;
 
 #endregion
 

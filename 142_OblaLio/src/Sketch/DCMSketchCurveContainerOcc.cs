@@ -1,5 +1,4 @@
 using OblaLio.Geometry;
-using OblaLio.Settings;
 
 namespace OblaLio.Sketch
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using OblaLio.Geometry;
 using OblaLio.Section;
-using OblaLio.Settings;
 
 namespace OblaLio.Sketch
 {

@@ -5,7 +5,6 @@ using OblaLio.Foundation;
 using OblaLio.Geometry;
 using OblaLio.Collections;
 using ST = System.Threading;
-using OblaLio.Settings;
 using System.Collections;
 using OblaLio.Core;
 using OblaLio.User;

@@ -8,7 +8,6 @@ using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Serialization;
-using OblaLio.Settings;
 using OblaLio.Creator;
 
 namespace OblaLio.Sketch

@@ -4,7 +4,6 @@ using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Persistence;
 using OblaLio.Serialization;
-using OblaLio.Settings;
 using OblaLio.DCMSketch;
 using OblaLio.Reflection;
 

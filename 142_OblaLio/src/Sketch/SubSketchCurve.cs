@@ -6,7 +6,6 @@ using OblaLio.Modeler;
 using OblaLio.Monikers;
 using OblaLio.PropertyPages;
 using OblaLio.Serialization;
-using OblaLio.Settings;
 using System;
 using System.Collections.Generic;
 

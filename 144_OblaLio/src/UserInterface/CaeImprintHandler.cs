@@ -24,7 +24,6 @@ using OblaLio.Journal;
 using OblaLio.Math;
 using OblaLio.Modeler;
 using OblaLio.Nom;
-using OblaLio.Settings;
 using OblaLio.Switchable;
 using OblaLio.UICommands;
 using OblaLio.Collections;

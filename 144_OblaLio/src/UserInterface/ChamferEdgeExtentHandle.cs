@@ -8,7 +8,6 @@ using OblaLio.Core.Design;
 using OblaLio.Geometry;
 using OblaLio.Graphics;
 using OblaLio.Modeler;
-using OblaLio.Settings;
 using OblaLio.Tools;
 using OblaLio.UserInterface;
 using DrawingColor = System.Drawing.Color;

@@ -7,7 +7,6 @@ using OblaLio.Cad;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Inference;
-using OblaLio.Settings;
 
 namespace OblaLio.UserInterface
 {

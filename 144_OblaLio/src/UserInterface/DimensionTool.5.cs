@@ -16,7 +16,6 @@ using OblaLio.Geometry;
 using OblaLio.Inference;
 using OblaLio.Numeric;
 using OblaLio.Ribbon.V23;
-using OblaLio.Settings;
 using OblaLio.Settings.Legacy;
 using OblaLio.Settings.OptionPage;
 using int64 = System.Int64;

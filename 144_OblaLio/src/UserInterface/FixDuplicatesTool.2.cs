@@ -4,7 +4,6 @@ using OblaLio.Geometry;
 using OblaLio.Graphics;
 using OblaLio.MeshData;
 using OblaLio.Modeler;
-using OblaLio.Settings;
 using OblaLio.UICommands;
 using OblaLio.Utility;
 using System;

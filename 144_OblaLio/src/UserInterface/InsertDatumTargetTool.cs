@@ -6,7 +6,6 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Modeler.Serialization;
 using OblaLio.Properties;
-using OblaLio.Settings;
 using OblaLio.SessionCore;
 using OblaLio.UICommands;
 using OblaLio.UserInterface.Handles;

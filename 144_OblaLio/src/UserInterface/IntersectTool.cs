@@ -22,7 +22,6 @@ using OblaLio.GraphicsSystem;
 using OblaLio.GraphicsWindow;
 using OblaLio.HudUserInterface;
 using OblaLio.Overlay.Engine;
-using OblaLio.Settings;
 using OblaLio.Sketch;
 using OblaLio.StoredSelection;
 using ToolState = OblaLio.Application.Shell.ToolState;

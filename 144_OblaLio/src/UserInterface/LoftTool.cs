@@ -15,7 +15,6 @@ using OblaLio.Geometry;
 using OblaLio.GraphicsWindows;
 using OblaLio.Modeler;
 using OblaLio.Properties;
-using OblaLio.Settings;
 using OblaLio.Sketch;
 using OblaLio.Tools;
 using OblaLio.UICommands;

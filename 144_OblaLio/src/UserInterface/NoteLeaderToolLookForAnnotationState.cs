@@ -20,7 +20,6 @@ using OblaLio.Nominal.Mechanical;
 using OblaLio.Numeric;
 using OblaLio.Properties;
 using OblaLio.SessionCore;
-using OblaLio.Settings;
 using OblaLio.UserInterface.Ribbon;
 using OblaLio.UserInterface.Ribbon.Appearance;
 using OblaLio.Utility;

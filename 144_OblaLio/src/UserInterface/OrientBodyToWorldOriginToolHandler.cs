@@ -6,7 +6,6 @@ using OblaLio.Customization;
 using OblaLio.Geometry;
 using OblaLio.Graphics;
 using OblaLio.Graphics.Primitives;
-using OblaLio.Settings;
 using OblaLio.UICommands;
 using OblaLio.Utility;
 using System;

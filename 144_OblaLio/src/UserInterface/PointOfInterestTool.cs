@@ -2,7 +2,6 @@ using Application.UserInterface;
 using OblaLio.Action;
 using OblaLio.Drawing;
 using OblaLio.Graphics;
-using OblaLio.Settings;
 using OblaLio.Tools.MathExpressions;
 using OblaLio.UserInterface;
 using DevComponents.DotNetBar;

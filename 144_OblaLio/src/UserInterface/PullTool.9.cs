@@ -13,7 +13,6 @@ using OblaLio.Geometry;
 using OblaLio.Icons;
 using OblaLio.Modeler;
 using OblaLio.Scene;
-using OblaLio.Settings;
 using OblaLio.Sketch;
 using OblaLio.UndoRedo;
 using OblaLio.UserInterface.Snapping;

@@ -4,7 +4,6 @@ using System.Linq;
 using OblaLio.Sketch;
 using OblaLio;
 using OblaLio.Geometry;
-using OblaLio.Settings;
 using System.Windows.Forms;
 
 namespace OblaLio.UserInterface

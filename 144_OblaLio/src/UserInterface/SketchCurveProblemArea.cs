@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using OblaLio.Sketch;
 using OblaLio;
 using OblaLio.Geometry;
-using OblaLio.Settings;
 using System.Windows.Forms;
 
 namespace OblaLio.UserInterface

@@ -5,7 +5,6 @@ using OblaLio.Geometry;
 using OblaLio.Grips;
 using OblaLio.Math;
 using OblaLio.Numeric;
-using OblaLio.Settings;
 using OblaLio.UICommands;
 
 namespace OblaLio.UserInterface

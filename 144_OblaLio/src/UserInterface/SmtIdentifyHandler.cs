@@ -8,7 +8,6 @@ using OblaLio.Commands.SheetMetal;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Settings;
 using OblaLio.SheetMetal;
 using OblaLio.UICommands;
 using OblaLio.UserInterface.Options;

@@ -9,7 +9,6 @@ using OblaLio.Core;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Settings;
 using Line = OblaLio.Geometry.Line;
 using Plane = OblaLio.Geometry.Plane;
 

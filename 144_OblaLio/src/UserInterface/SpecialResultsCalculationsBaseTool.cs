@@ -7,7 +7,6 @@ using OblaLio.Commands;
 using OblaLio.Controls;
 using OblaLio.Geometry;
 using OblaLio.Properties;
-using OblaLio.Settings;
 using OblaLio.SpecialResultsFoundation;
 using OblaLio.SpecialResultsFoundation.Commands.Calculators;
 

@@ -5,7 +5,6 @@ using OblaLio.Commands;
 using OblaLio.Customization.Services.SelectionPostFilter;
 using OblaLio.Geometry;
 using OblaLio.Properties;
-using OblaLio.Settings;
 using OblaLio.UICommands;
 using OblaLio.UserInterface.HUD;
 

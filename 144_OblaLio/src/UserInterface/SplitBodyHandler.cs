@@ -9,7 +9,6 @@ using OblaLio.Collections;
 using OblaLio.ComponentModel;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Settings;
 using OblaLio.UICommands;
 using OblaLio.SessionCore;
 using OblaLio.Commands;

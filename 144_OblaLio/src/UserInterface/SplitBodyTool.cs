@@ -4,7 +4,6 @@ using OblaLio.Collections;
 using OblaLio.Core;
 using OblaLio.HudUserInterface;
 using OblaLio.PreferencesFramework;
-using OblaLio.Settings;
 using OblaLio.StoredSelection;
 using OblaLio.UICommands;
 using System.Windows.Forms;

@@ -17,7 +17,6 @@ using OblaLio.UI.Busy;
 using OblaLio.UserInterface.Immersive;
 using OblaLio.UserInterface.Snap;
 using OblaLio.Utils;
-using OblaLio.Settings;
 using VisualOverride = OblaLio.UI.VisualOverride;
 using OblaLio.SheetMetal;
 using OblaLio.Modeler;

@@ -4,7 +4,6 @@ using OblaLio.Api.V23.Scripting.Internal;
 
 using OblaLio.Events;
 using OblaLio.Scripting;
-using OblaLio.Settings;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -13,7 +13,6 @@ using OblaLio.Geometry;
 using OblaLio.Inference;
 using OblaLio.Math;
 using OblaLio.Scripting;
-using OblaLio.Settings;
 using OblaLio.Structure;
 using OblaLio.UserInterface;
 using OblaLio.UserInterface.Workbench;

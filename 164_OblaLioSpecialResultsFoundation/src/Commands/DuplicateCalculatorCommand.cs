@@ -8,7 +8,6 @@ using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.NumberFormatting;
-using OblaLio.Settings;
 using OblaLio.SpecialResultsFoundation.Commands.Calculators;
 using OblaLio.SpecialResultsFoundation.Properties;
 using OblaLio.UserInterface;

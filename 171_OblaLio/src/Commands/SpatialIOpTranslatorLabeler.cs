@@ -11,7 +11,6 @@ namespace OblaLio.Commands
     using OblaLio.DefIdMonikerHolder;
     using OblaLio.Modeler;
     using OblaLio.PersistenceMapInterfaces;
-    using OblaLio.Settings;
     using OblaLio.Translator;
     using OblaLio.TranslatorUtilities;
 

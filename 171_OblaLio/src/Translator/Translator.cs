@@ -5,7 +5,6 @@ using OblaLio.Geometry;
 using OblaLio.Interop;
 using OblaLio.Journal;
 using OblaLio.NexIDInterface;
-using OblaLio.Settings;
 using OblaLio.TranslatorUtilities;
 using OblaLio.UserInterface;
 using OblaLio.UserInterface.Content.FileExchange;

@@ -2,7 +2,6 @@
 
 using OblaLio.Api.V20.Graphics;
 using OblaLio.Geometry;
-using OblaLio.Settings;
 using OblaLio.UserInterface;
 
 using OblaLio.Properties;

@@ -3,7 +3,6 @@ using OblaLio.Api.V10.Scripting.Internal.SmartPaths;
 using OblaLio.CAEFramework;
 using OblaLio.Geometry;
 using OblaLio.Scripting_Legacy;
-using OblaLio.Settings;
 using OblaLio.UserInterface;
 using OblaLio.Util;
 using System;

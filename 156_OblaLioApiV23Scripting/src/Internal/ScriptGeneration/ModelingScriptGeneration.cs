@@ -9,7 +9,6 @@ using OblaLio.Inference;
 using OblaLio.Modeler;
 using OblaLio.Modeler.Behaviors;
 using OblaLio.Nom;
-using OblaLio.Settings;
 using OblaLio.Sketch;
 using OblaLio.Sketch.Behaviors;
 using OblaLio.UserInterface;

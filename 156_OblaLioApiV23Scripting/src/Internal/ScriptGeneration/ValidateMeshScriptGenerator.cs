@@ -20,7 +20,6 @@ using OblaLio.PlaneBasedSelection;
 using OblaLio.PlaneBasedSelection.V11;
 using OblaLio.Presentation;
 using OblaLio.Selection;
-using OblaLio.Settings;
 using OblaLio.Sketch;
 using OblaLio.Sketch.Behaviors;
 using OblaLio.UserInterface;

@@ -14,7 +14,6 @@ using OblaLio.Commands.FeatureTracking;
 using OblaLio.Commands.Scripting;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
-using OblaLio.Settings;
 using OblaLio.UserInterface;
 using OblaLio.UserInterface.FeatureTracking;
 using OblaLio.ViewModels.Script.ReplayData.V2;

@@ -4,7 +4,6 @@ using System.Linq;
 using OblaLio;
 using OblaLio.UserInterface;
 using OblaLio.Commands;
-using OblaLio.Settings;
 using OblaLio.BlockModeler;
 using OblaLio.Api.V19.Analysis;
 
