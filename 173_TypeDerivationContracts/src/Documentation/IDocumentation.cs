@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+
+namespace TypeDerivationContracts.Documentation
+{
+    /// <summary>
+    /// The documentation of a type, member or parameter that intellisense and quick info show.
+    /// </summary>
+    public interface IDocumentation
+    {
+        /// <summary>
+        /// Gets the documented name.
+        /// </summary>
+        string Name { get; }
+        /// <summary>
+        /// Gets the documentation of the parameters, or null where there are none.
+        /// </summary>
+        IList<IDocumentation> Parameters { get; }
+        /// <summary>
+        /// Gets the remarks, or null.
+        /// </summary>
+        string Remarks { get; }
+        /// <summary>
+        /// Gets the summary, or null.
+        /// </summary>
+        string Summary { get; }
+
+        /// <summary>
+        /// Gets the documentation as html; text is escaped with htmlEscape, summary and remarks too
+        /// when forceEscape is true.
+        /// </summary>
+        string GetHtml(Func<string, string> htmlEscape, bool forceEscape = false);
+    }
+}

@@ -1,0 +1,28 @@
+using ScriptFoundation.Source;
+
+namespace TypeDerivationContracts.Expressions
+{
+    /// <summary>
+    /// A node of a parsed script (a statement or an expression) with the span of text it covers.
+    /// </summary>
+    public interface INode : ILinkedItem<INode>
+    {
+        /// <summary>
+        /// Gets the span of the script the node covers.
+        /// </summary>
+        ISourceSpan SourceSpan { get; }
+        /// <summary>
+        /// Gets the text the node covers.
+        /// </summary>
+        string Text { get; }
+
+        /// <summary>
+        /// Gets true if running the node may change state beyond giving its value.
+        /// </summary>
+        bool HasSideEffects();
+        /// <summary>
+        /// Gets the node's text from its start up to the location.
+        /// </summary>
+        string TextUpTo(ISourceLocation location);
+    }
+}

@@ -1,0 +1,41 @@
+using ScriptFoundation.Source;
+using System.Collections.Generic;
+using TypeDerivationContracts.Types;
+
+namespace TypeDerivationContracts.Namespace
+{
+    /// <summary>
+    /// The names a script document sees: its imports, its declarations and the types loaded for it.
+    /// </summary>
+    public interface IDocumentNamespace
+    {
+        /// <summary>
+        /// Gets or sets the name (the scope path) of the namespace.
+        /// </summary>
+        string Name { get; set; }
+
+        /// <summary>
+        /// Gets the names that can be imported.
+        /// </summary>
+        IList<INamedTypeProxy> GetImportScope();
+        /// <summary>
+        /// Gets the type an import name stands for.
+        /// </summary>
+        IParsedType GetImportType(string name);
+        /// <summary>
+        /// Gets the names visible at the location, by name; with includeParent those of the enclosing
+        /// namespaces too.
+        /// </summary>
+        IDictionary<string, ITypeProxy> GetScope(ISourceLocation location, bool includeParent = true);
+        /// <summary>
+        /// Gets the types derived from baseType (all types when it is null) that are loaded at the location,
+        /// and those only referenced.
+        /// </summary>
+        void GetTypeBranch(IParsedType baseType, ISourceLocation location, out IDictionary<string, IParsedType> loadedTypes,
+            out ICollection<IParsedType> referencedTypes);
+        /// <summary>
+        /// Gets true if no name of this namespace (and of its parents with checkParent) is the name.
+        /// </summary>
+        bool IsNameFree(string name, bool checkParent);
+    }
+}
