@@ -42,6 +42,18 @@ namespace OblaLio.Geometry
 		}
 
 		/// <summary>
+		/// A copy of the trimmed curve under the scale. The scaled curve may be parameterized
+		/// afresh, so its interval runs between the parameters of the scaled end points.
+		/// </summary>
+		public static ITrimmedCurve Create(ITrimmedCurve trimmedCurve, NonUniformScale scale)
+		{
+			ICurve curve = trimmedCurve.Curve.CreateScaledCopy(scale);
+			double start = curve.ProjectPoint(scale * trimmedCurve.StartPoint).Param;
+			double end = curve.ProjectPoint(scale * trimmedCurve.EndPoint).Param;
+			return new TrimmedCurve(curve, curve.Parameterization.CreateInterval(start, end));
+		}
+
+		/// <summary>
 		/// True when the curve is periodic and the interval covers a whole period, so that the
 		/// trimmed curve has no ends (a full circle).
 		/// </summary>
@@ -232,6 +244,14 @@ namespace OblaLio.Geometry
 		/// </summary>
 		public static bool IsPlanarSet(IEnumerable<ITrimmedCurve> curves, out IPlane plane)
 		{
+			return IsPlanarSet(curves, Accuracy.LengthAccuracy, out plane);
+		}
+
+		/// <summary>
+		/// True when the curves lie in one plane within the tolerance, given in plane.
+		/// </summary>
+		public static bool IsPlanarSet(IEnumerable<ITrimmedCurve> curves, double tolerance, out IPlane plane)
+		{
 			plane = null;
 			List<Point3D> points = new List<Point3D>();
 			foreach (ITrimmedCurve trimmedCurve in curves)
@@ -265,7 +285,7 @@ namespace OblaLio.Geometry
 			Direction normal = Vector.Cross(along, widest).Direction;
 			foreach (Point3D point in points)
 			{
-				if (!Accuracy.LengthIsZero(Vector.Dot(point - first, normal)))
+				if (Math.Abs(Vector.Dot(point - first, normal)) > tolerance)
 					return false;
 			}
 			plane = new Plane(first, along, widest.Direction);

@@ -94,5 +94,149 @@ namespace OblaLio.Tests.Base
                 Thread.CurrentThread.CurrentCulture = culture;
             }
         }
+            [Fact]
+        public void AnglesFormatInTheAngularUnitsAndParseBackToRadians()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+            try
+            {
+                double angle = Angle.ToRadians(16.38);
+                double value;
+
+                Assert.Equal("16.38°", Angle.Format(angle, 2, false, AngularUnits.Degree));
+                Assert.Equal("16°22'48\"", Angle.Format(angle, 0, false, AngularUnits.DegreeMinuteSecond));
+                Assert.Equal("16°22.8'", Angle.Format(angle, 1, false, AngularUnits.DegreeMinute));
+                Assert.Equal("0.2859rad", Angle.Format(angle, 4, false, AngularUnits.Radian));
+                Assert.Equal("1°0'0\"", Angle.Format(Angle.ToRadians(59.99999 / 60), 0, false, AngularUnits.DegreeMinuteSecond));
+
+                foreach (string text in new[] { "16.38°", "16°22'48\"", "0.285884931476671rad", "16.38deg", "18.2grad" })
+                {
+                    Assert.True(Angle.Parse(text, out value), text);
+                    Assert.Equal(angle, value, 9);
+                }
+                Assert.True(Angle.Parse("-16°22'48\"", out value));
+                Assert.Equal(-angle, value, 9);
+                Assert.True(Angle.Parse("30", out value, false));
+                Assert.Equal(30.0, value, 9);
+                Assert.False(Angle.Parse("16°-22'", out value));
+                Assert.False(Angle.Parse("abc", out value));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void FormatOptionsDecideSignRoundingPlacesAndSeparators()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+            try
+            {
+                Units mm = Units.CreateDefaultMetricMMUnits();
+
+                Assert.Equal("12.5mm", Length.Format(-0.0125, mm, Length.FormatOptions.Default));
+                Assert.Equal("-12.5mm", Length.Format(-0.0125, mm, Length.FormatOptions.DefaultAllowNegative));
+                Assert.Equal("1,234.5mm", Length.Format(1.2345, mm, Length.FormatOptions.DefaultStatusBarFormatting));
+                Assert.Equal("12.34567", Length.Format(0.01234567, mm, false, new Length.FormatOptions(false, false, false, null)));
+                Assert.Equal("12.3457mm", Length.Format(0.01234567, mm, options: new Length.FormatOptions { OverrideDecimalPlaces = 4 }));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void SquaredAndCubedUnitsConvertByThePowerOfTheLengthFactor()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+            try
+            {
+                Units mm = Units.CreateDefaultMetricMMUnits();
+
+                Assert.Equal(1e6, Length.ConvertTo(1.0, mm.Squared), 6);
+                Assert.Equal(1e9, Length.ConvertTo(1.0, mm.CreateLocalCopy().Cubed), 3);
+                Assert.Equal("2mm²", Length.Format(2e-6, mm.Squared));
+                Assert.Equal("1.5in³", Length.Format(1.5 * 0.0254 * 0.0254 * 0.0254, Units.CreateDefaultImperialUnits().Cubed));
+                Assert.Equal(1000.0, Length.ConvertTo(1.0, mm), 9);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void AlternateUnitsStayInTheOtherSystemWhenTheMainUnitsChange()
+        {
+            Units main = Units.CreateDefaultMetricMMUnits();
+            Units alternate = Units.CreateDefaultImperialUnits();
+            Units imperialFeet = Units.CreateUnitsFromInvariantTypeString("Foot");
+
+            Units.CopyIntoUnits(ref main, imperialFeet, ref alternate, false);
+
+            Assert.Equal(LengthType.Foot, main.LengthProperties.Type);
+            Assert.NotSame(imperialFeet, main);
+            Assert.True(alternate.IsMetric);
+            Assert.Equal(LengthType.Millimeter, alternate.LengthProperties.Type);
+
+            Units.CopyIntoUnits(ref main, Units.CreateDefaultImperialUnits(), ref alternate, false);
+            Assert.Equal(LengthType.Inch, main.LengthProperties.Type);
+            Assert.Equal(LengthType.Millimeter, alternate.LengthProperties.Type);
+        }
+
+        [Fact]
+        public void LengthRangesFollowTheUnitAndReadBackFromTheirNames()
+        {
+            Assert.Equal(LengthScale.Micro, UnitsHelper.GetLengthScale(LengthType.Micrometer, LengthScale.Standard));
+            Assert.Equal(LengthScale.Large, UnitsHelper.GetLengthScale(LengthType.Mile));
+            Assert.Equal(LengthScale.Small, UnitsHelper.GetLengthScale(LengthType.Millimeter, LengthScale.Small));
+            Assert.True(UnitsHelper.IsSmallUnit(LengthType.Mil));
+            Assert.False(UnitsHelper.IsSmallUnit(LengthType.Inch));
+            Assert.Equal(1000.0, UnitsHelper.GetModelerLengthFactor(LengthType.Millimeter), 9);
+
+            Assert.Equal(LengthScale.Micro, Units.LengthScaleFromString(Units.LengthScaleToString(LengthScale.Micro)));
+            Assert.Equal(LengthScale.Standard, Units.LengthScaleFromString(LengthScale.Standard.ToString()));
+            Assert.Equal(LengthScale.None, Units.LengthScaleFromString(""));
+            Assert.Equal(LengthScale.None, Units.LengthScaleFromString("7"));
+        }
+
+        [Fact]
+        public void PercentagesMassesAndAreasParseBackFromWhatIsShown()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+            try
+            {
+                Units imperial = Units.CreateDefaultImperialUnits();
+                Units mm = Units.CreateDefaultMetricMMUnits();
+                double value;
+
+                Assert.Equal("12.5%", Percentage.Format(0.125, 6));
+                Assert.True(Percentage.Parse("12.5%", true, out value));
+                Assert.Equal(0.125, value, 12);
+                Assert.True(Percentage.Parse("50", false, out value));
+                Assert.Equal(0.5, value, 12);
+                Assert.False(Percentage.Parse("50", true, out value));
+
+                Assert.Equal("2.205lb", Mass.FormatMass(1.0, imperial));
+                Assert.True(Mass.Parse("2.205lb", imperial, out value));
+                Assert.Equal(1.0, value, 3);
+                Assert.Equal("1000000kg\u00B7mm\u00B2", Mass.FormatMoment(1.0, mm));
+
+                Assert.True(Length.ParsePowerofLength("2mm\u00B2", mm, 2, out value));
+                Assert.Equal(2e-6, value, 15);
+                Assert.True(Length.ParsePowerofLength("1.5", imperial, 3, out value));
+                Assert.Equal(1.5 * 0.0254 * 0.0254 * 0.0254, value, 15);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
     }
 }
