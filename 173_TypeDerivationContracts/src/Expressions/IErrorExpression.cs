@@ -5,5 +5,9 @@ namespace TypeDerivationContracts.Expressions
     /// </summary>
     public interface IErrorExpression : INode
     {
+        /// <summary>
+        /// Gets what is wrong with the text.
+        /// </summary>
+        string Message { get; }
     }
 }

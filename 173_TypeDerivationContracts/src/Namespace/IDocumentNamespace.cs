@@ -13,6 +13,10 @@ namespace TypeDerivationContracts.Namespace
         /// Gets or sets the name (the scope path) of the namespace.
         /// </summary>
         string Name { get; set; }
+        /// <summary>
+        /// Gets the type casts the user gave, by the expression they apply to.
+        /// </summary>
+        IDictionary<ITypeCastKey, ITypeCast> TypeCasts { get; }
 
         /// <summary>
         /// Gets the names that can be imported.
