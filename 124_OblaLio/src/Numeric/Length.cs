@@ -21,8 +21,10 @@ namespace OblaLio.Numeric
         }
 
         /// <summary>
-        /// The length in the shown units, rounded to their decimal places, with the unit symbol
-        /// when <paramref name="includeLabel"/> is set. Feet and inches show as 1' 6".
+        /// The length in the shown units, with the unit symbol when <paramref name="includeLabel"/>
+        /// is set, as <paramref name="options"/> say (without them as <see cref="FormatOptions.Default"/>
+        /// says: rounded to the decimal places of the units, without a sign). Feet and inches show
+        /// as 1' 6".
         /// </summary>
         public static string Format(double value, IUnits units, bool includeLabel = true, FormatOptions options = null)
         {

@@ -242,7 +242,7 @@ namespace OblaLio.Numeric
                 paired = target.IsMetric ? CreateDefaultImperialUnits() : CreateDefaultMetricMMUnits();
         }
 
-        /// <summary>The name of a length range as files store it and messages show it.</summary>
+        /// <summary>The name of a length range as messages show it.</summary>
         public static string LengthScaleToString(LengthScale scale)
         {
             switch (scale)
