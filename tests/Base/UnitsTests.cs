@@ -1,3 +1,4 @@
+using System;
 using System.Globalization;
 using System.Threading;
 using OblaLio.Numeric;
@@ -237,6 +238,26 @@ namespace OblaLio.Tests.Base
             {
                 Thread.CurrentThread.CurrentCulture = culture;
             }
+        }
+
+        [Fact]
+        public void ExpressionsFollowPrecedenceAndReadLengthsInMetres()
+        {
+            var parser = new ExpressionParser();
+
+            Assert.Equal(7.0, parser.Parse("1 + 2 * 3").Value, 12);
+            Assert.Equal(9.0, parser.Parse("(1 + 2) * 3").Value, 12);
+            Assert.Equal(-4.0, parser.Parse("-2^2").Value, 12);
+            Assert.Equal(512.0, parser.Parse("2^3^2").Value, 12);
+            Assert.Equal(2.5, parser.Parse("10 / 4", null, CultureInfo.InvariantCulture).Value, 12);
+            Assert.Equal(1.5, parser.Parse("1,5", null, CultureInfo.GetCultureInfo("de-DE")).Value, 12);
+            Assert.Equal(0.0254 + 0.003, parser.Parse("1in + 3mm", Units.CreateDefaultMetricMMUnits(), CultureInfo.InvariantCulture).Value, 12);
+
+            Assert.Throws<FormatException>(() => parser.Parse("1 +", null, CultureInfo.InvariantCulture));
+            Assert.Throws<FormatException>(() => parser.Parse("(1 + 2", null, CultureInfo.InvariantCulture));
+            Assert.Throws<FormatException>(() => parser.Parse("3mm", null, CultureInfo.InvariantCulture));
+            Expression byZero = parser.Parse("1 / 0", null, CultureInfo.InvariantCulture);
+            Assert.Throws<ArithmeticException>(() => byZero.Value);
         }
     }
 }
