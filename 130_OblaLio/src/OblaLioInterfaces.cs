@@ -223,11 +223,6 @@ namespace OblaLio
 
   public enum BinaryArrayType { NotBinary, Integer, Float, Double, Color };
 
-  /// <summary>
-  /// Indicates the method used to construct the new solid for a surface-based Boolean operation.
-  /// </summary>
-  public enum Boolean { Unite, Intersect }
-
   public enum CaptionType { Mutable, Normal }
 
   /// <summary>
