@@ -1,24 +1,12 @@
-using OblaLio.Api.V22.Extensibility;
-using OblaLio.Applications.MultiBody;
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.ComponentModel.Design;
-using OblaLio.DataContracts;
-using OblaLio.DialogTasks;
 using OblaLio.DocumentArchive;
 using OblaLio.Geometry;
-using OblaLio.IO;
 using OblaLio.Journal;
 using OblaLio.Journal.Validation;
 using OblaLio.Modeler;
-using OblaLio.Modeler.DefaultModeler;
-using OblaLio.RecoveryManager;
-using OblaLio.SessionCore.Internal;
-using OblaLio.SessionCore.Model;
 using OblaLio.SessionCore.Properties;
-using OblaLio.UnitsData;
 using OblaLio.UserInterface;
-using OblaLio.Utility;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -1124,11 +1112,11 @@ namespace OblaLio.SessionCore
 				{
 					recoveryOptions |= RecoveryOptions.Modeler;
 				}
-				foreach (IUndoable undoable in Transaction.WalkAllUndoables(RecoveryOptions.Document | RecoveryOptions.Transaction))
+				foreach (IUndoable undoable in Transaction.WalkAllUndoables(RecoveryOptions.Documents | RecoveryOptions.DocumentRelated))
 				{
 					if (SessionCore.CreateUndoableUndoMark(undoable))
 					{
-						recoveryOptions |= (RecoveryOptions.Document | RecoveryOptions.Transaction);
+						recoveryOptions |= (RecoveryOptions.Documents | RecoveryOptions.DocumentRelated);
 					}
 				}
 			}
@@ -1138,7 +1126,7 @@ namespace OblaLio.SessionCore
 				{
 					if (SessionCore.CreateUndoableUndoMark(doc))
 					{
-						recoveryOptions |= RecoveryOptions.Document;
+						recoveryOptions |= RecoveryOptions.Documents;
 					}
 				}
 				// Commands that use background loading or replay are not given modeler or
@@ -1153,7 +1141,7 @@ namespace OblaLio.SessionCore
 					{
 						if (SessionCore.CreateUndoableUndoMark(undoable))
 						{
-							recoveryOptions |= RecoveryOptions.Transaction;
+							recoveryOptions |= RecoveryOptions.DocumentRelated;
 						}
 					}
 				}

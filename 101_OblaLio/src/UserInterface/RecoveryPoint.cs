@@ -14,7 +14,7 @@ namespace OblaLio.UserInterface
 
 		public void Mark()
 		{
-			Mark(RecoveryOptions.Part | RecoveryOptions.Document | RecoveryOptions.OutsideDocument);
+			Mark(RecoveryOptions.All);
 		}
 
 		public void Mark(RecoveryOptions options)
@@ -49,7 +49,7 @@ namespace OblaLio.UserInterface
 		public void StoreCurrentMarks()
 		{
 			Clear();
-			foreach (IUndoable undoable in Transaction.WalkAllUndoables(RecoveryOptions.Part | RecoveryOptions.Document | RecoveryOptions.OutsideDocument))
+			foreach (IUndoable undoable in Transaction.WalkAllUndoables(RecoveryOptions.All))
 			{
 				using (UndoHelper.LockIfLockable(undoable))
 				{
@@ -67,7 +67,7 @@ namespace OblaLio.UserInterface
 		{
 			// All three categories requested means every entry goes, so the per-entry category
 			// lookup is skipped; zero options removes nothing.
-			if ((options & (RecoveryOptions.Part | RecoveryOptions.Document | RecoveryOptions.OutsideDocument)) == (RecoveryOptions.Part | RecoveryOptions.Document | RecoveryOptions.OutsideDocument))
+			if ((options & (RecoveryOptions.All)) == (RecoveryOptions.All))
 			{
 				undoMarks.Clear();
 			}
