@@ -1131,7 +1131,7 @@ namespace OblaLio.SessionCore
 				}
 				// Commands that use background loading or replay are not given modeler or
 				// transaction marks here.
-				if (!SessionCore.CommandUsesBackgroundLoading && SessionCore.NonMergeableCommandIsInProgress && !(this.CurrentCommand is IReplayCommand))
+				if (!SessionCore.CommandUsesBackgroundLoading && SessionCore.NonMergeableCommandIsInProgress && !(this.CurrentCommand is Scripting.IReplayCommand))
 				{
 					if (SessionCore.CreateModelerUndoMark())
 					{
@@ -1459,7 +1459,7 @@ namespace OblaLio.SessionCore
 					}
 					else
 					{
-						UndoManagerBase.Instance.AddUndoAction(new UndoDocument(undoable, undoMarkToUse), UndoActionType.AnyUndoAction);
+						UndoManagerBase.Instance.AddUndoAction(new UndoDocument(undoable, undoMarkToUse), UndoActionType.Command);
 						result = true;
 					}
 				}
@@ -1494,7 +1494,7 @@ namespace OblaLio.SessionCore
 					}
 					else
 					{
-						UndoManagerBase.Instance.AddUndoAction(new UndoModeler(modeler, undoMarkToUse, SessionCore.SessionHelper), UndoActionType.AnyUndoAction);
+						UndoManagerBase.Instance.AddUndoAction(new UndoModeler(modeler, undoMarkToUse, SessionCore.SessionHelper), UndoActionType.Command);
 						result = true;
 					}
 				}
