@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using OblaLio.Diagnostics;
 
 namespace OblaLio
 {

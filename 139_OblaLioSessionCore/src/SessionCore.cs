@@ -1057,7 +1057,7 @@ namespace OblaLio.SessionCore
 		/// </summary>
 		protected void DoUpdateWorld()
 		{
-			using (new Document.TraversalLock(LockType.Updating))
+			using (new Document.TraversalLock(LockType.Write))
 			{
 				this.DeregisterAllPendingUpdates();
 				if (IncubatorOptions.ValdanoMark)
