@@ -5,10 +5,9 @@ using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using OblaLio.Collections;
 using OblaLio.Fonts;
-using OblaLio.Framework.SystemServices;
 using OblaLio.Threading;
-using OblaLio.Tolerances;
 using OblaLio.Xml.Serialization;
+using CosmeticSpaceType = OblaLio.Annotations.CosmeticSpaceType;
 namespace OblaLio
 {
     [Serializable]
@@ -980,7 +979,7 @@ namespace OblaLio
             UserDetailSettings userDetailSettings = new UserDetailSettings();
             userDetailSettings.DefaultDimensionTextLocation = TextSideConnectPointLocation.BelowBottomLine;
             userDetailSettings.DefaultGtolFontName = Fonts.FontHelper.IsoFontName;
-            userDetailSettings.DefaultGtolFontGdtStandard = GdtStandard.Iso;
+            userDetailSettings.DefaultGtolFontGdtStandard = GdtStandard.ISO;
             userDetailSettings.DefaultViewProjection = MultiViewProjection.FirstAngle;
             userDetailSettings.DefaultViewLayout = OblaLio.DefaultViewLayout.ThreeViewsInSquareGridWithFrontAtTopLeft;
             userDetailSettings.DimensionTextIsHorizontal = false;
@@ -1048,7 +1047,7 @@ namespace OblaLio
             userDetailSettings.showAuxiliaryViewArrows = false;
             userDetailSettings.projectionArrowLength = 0.014;
 
-            userDetailSettings.SystemOfFits = SystemOfFits.HoleBasis;
+            userDetailSettings.SystemOfFits = SystemOfFits.METRIC_HOLE;
             userDetailSettings.HoleFundamentalDeviation = FundamentalDeviation.H_H;
             userDetailSettings.ShaftFundamentalDeviation = FundamentalDeviation.S_h;
             userDetailSettings.HoleInternationalToleranceGrade = InternationalToleranceGrade.IT7;
@@ -1126,6 +1125,11 @@ namespace OblaLio
             userDetailSettings.ThreadDiameterDimensionDesignationTextOption = OblaLio.ThreadDiameterDimensionDesignationTextOption.PerThreadTableIfUnitsMatch;
 
             return userDetailSettings;
+        }
+
+        /// <summary>Settings with the field defaults; the presets and the copy constructor start from it.</summary>
+        public UserDetailSettings()
+        {
         }
 
         /// <summary>
@@ -1284,9 +1288,9 @@ namespace OblaLio
                     return;
 
                 if (value == FontHelper.IsoFontName)
-                    this.defaultGtolFontGdtStandard = GdtStandard.Iso;
+                    this.defaultGtolFontGdtStandard = GdtStandard.ISO;
                 else if (value == FontHelper.AsmeFontName)
-                    this.defaultGtolFontGdtStandard = GdtStandard.Asme;
+                    this.defaultGtolFontGdtStandard = GdtStandard.ASME;
                 else
                 {
                     //Unsupported font name
@@ -1311,10 +1315,10 @@ namespace OblaLio
 
                 switch (value)
                 {
-                    case GdtStandard.Iso:
+                    case GdtStandard.ISO:
                         this.defaultGtolFontName = FontHelper.IsoFontName;
                         break;
-                    case GdtStandard.Asme:
+                    case GdtStandard.ASME:
                         this.defaultGtolFontName = FontHelper.AsmeFontName;
                         break;
                 }
@@ -2038,14 +2042,14 @@ namespace OblaLio
         public virtual void OnDeserialization(object sender)
         {
             if (this.defaultGtolFontName == FontHelper.IsoFontName)
-                this.defaultGtolFontGdtStandard = GdtStandard.Iso;
+                this.defaultGtolFontGdtStandard = GdtStandard.ISO;
             else if (this.defaultGtolFontName == FontHelper.AsmeFontName)
-                this.defaultGtolFontGdtStandard = GdtStandard.Asme;
+                this.defaultGtolFontGdtStandard = GdtStandard.ASME;
             else
             {
                 // An unknown or missing font falls back to the ASME font.
                 this.defaultGtolFontName = FontHelper.AsmeFontName;
-                this.defaultGtolFontGdtStandard = GdtStandard.Asme;
+                this.defaultGtolFontGdtStandard = GdtStandard.ASME;
             }
 
             this.TryUpgrade_useCrossSectionArrowPenetrationDistance(this.useCrossSectionArrowPenetrationDistance);
