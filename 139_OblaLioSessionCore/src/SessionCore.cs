@@ -1539,7 +1539,7 @@ namespace OblaLio.SessionCore
 						docsWereChanged = true;
 						if (updateAutosave && RuntimeHelper.Current != RuntimeEnvironment.Xenith)
 						{
-							Autosave.Instance.UpdateAutosaveChangeState(document, AutosaveChangeState.DataForRecovery);
+							Autosave.Instance.UpdateAutosaveChangeState(document, AutosaveChangeState.Modifying);
 						}
 					}
 				}
@@ -1969,7 +1969,7 @@ namespace OblaLio.SessionCore
 				using (document)
 				{
 					context = this.LoadPackage(document, this.specialLoadOrder);
-					result = (context != null) ? SaveLoadResult.Success : SaveLoadResult.Failure;
+					result = context != null;
 				}
 				return result;
 			}
