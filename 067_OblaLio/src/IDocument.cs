@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using OblaLio.Extensibility;
-using OblaLio.Graphics;
 using OblaLio.Serialization;
-using OblaLio.Serialization.V6;
 
 namespace OblaLio
 {
