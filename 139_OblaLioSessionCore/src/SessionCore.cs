@@ -1,24 +1,12 @@
-using OblaLio.Api.V22.Extensibility;
-using OblaLio.Applications.MultiBody;
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.ComponentModel.Design;
-using OblaLio.DataContracts;
-using OblaLio.DialogTasks;
 using OblaLio.DocumentArchive;
 using OblaLio.Geometry;
-using OblaLio.IO;
 using OblaLio.Journal;
 using OblaLio.Journal.Validation;
 using OblaLio.Modeler;
-using OblaLio.Modeler.DefaultModeler;
-using OblaLio.RecoveryManager;
-using OblaLio.SessionCore.Internal;
-using OblaLio.SessionCore.Model;
 using OblaLio.SessionCore.Properties;
-using OblaLio.UnitsData;
 using OblaLio.UserInterface;
-using OblaLio.Utility;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -1069,7 +1057,7 @@ namespace OblaLio.SessionCore
 		/// </summary>
 		protected void DoUpdateWorld()
 		{
-			using (new Document.TraversalLock(LockType.Updating))
+			using (new Document.TraversalLock(LockType.Write))
 			{
 				this.DeregisterAllPendingUpdates();
 				if (IncubatorOptions.ValdanoMark)
@@ -1124,11 +1112,11 @@ namespace OblaLio.SessionCore
 				{
 					recoveryOptions |= RecoveryOptions.Modeler;
 				}
-				foreach (IUndoable undoable in Transaction.WalkAllUndoables(RecoveryOptions.Document | RecoveryOptions.Transaction))
+				foreach (IUndoable undoable in Transaction.WalkAllUndoables(RecoveryOptions.Documents | RecoveryOptions.DocumentRelated))
 				{
 					if (SessionCore.CreateUndoableUndoMark(undoable))
 					{
-						recoveryOptions |= (RecoveryOptions.Document | RecoveryOptions.Transaction);
+						recoveryOptions |= (RecoveryOptions.Documents | RecoveryOptions.DocumentRelated);
 					}
 				}
 			}
@@ -1138,12 +1126,12 @@ namespace OblaLio.SessionCore
 				{
 					if (SessionCore.CreateUndoableUndoMark(doc))
 					{
-						recoveryOptions |= RecoveryOptions.Document;
+						recoveryOptions |= RecoveryOptions.Documents;
 					}
 				}
 				// Commands that use background loading or replay are not given modeler or
 				// transaction marks here.
-				if (!SessionCore.CommandUsesBackgroundLoading && SessionCore.NonMergeableCommandIsInProgress && !(this.CurrentCommand is IReplayCommand))
+				if (!SessionCore.CommandUsesBackgroundLoading && SessionCore.NonMergeableCommandIsInProgress && !(this.CurrentCommand is Scripting.IReplayCommand))
 				{
 					if (SessionCore.CreateModelerUndoMark())
 					{
@@ -1153,7 +1141,7 @@ namespace OblaLio.SessionCore
 					{
 						if (SessionCore.CreateUndoableUndoMark(undoable))
 						{
-							recoveryOptions |= RecoveryOptions.Transaction;
+							recoveryOptions |= RecoveryOptions.DocumentRelated;
 						}
 					}
 				}
@@ -1471,7 +1459,7 @@ namespace OblaLio.SessionCore
 					}
 					else
 					{
-						UndoManagerBase.Instance.AddUndoAction(new UndoDocument(undoable, undoMarkToUse), UndoActionType.AnyUndoAction);
+						UndoManagerBase.Instance.AddUndoAction(new UndoDocument(undoable, undoMarkToUse), UndoActionType.Command);
 						result = true;
 					}
 				}
@@ -1506,7 +1494,7 @@ namespace OblaLio.SessionCore
 					}
 					else
 					{
-						UndoManagerBase.Instance.AddUndoAction(new UndoModeler(modeler, undoMarkToUse, SessionCore.SessionHelper), UndoActionType.AnyUndoAction);
+						UndoManagerBase.Instance.AddUndoAction(new UndoModeler(modeler, undoMarkToUse, SessionCore.SessionHelper), UndoActionType.Command);
 						result = true;
 					}
 				}
@@ -1551,7 +1539,7 @@ namespace OblaLio.SessionCore
 						docsWereChanged = true;
 						if (updateAutosave && RuntimeHelper.Current != RuntimeEnvironment.Xenith)
 						{
-							Autosave.Instance.UpdateAutosaveChangeState(document, AutosaveChangeState.DataForRecovery);
+							Autosave.Instance.UpdateAutosaveChangeState(document, AutosaveChangeState.Modifying);
 						}
 					}
 				}
@@ -1981,7 +1969,7 @@ namespace OblaLio.SessionCore
 				using (document)
 				{
 					context = this.LoadPackage(document, this.specialLoadOrder);
-					result = (context != null) ? SaveLoadResult.Success : SaveLoadResult.Failure;
+					result = context != null;
 				}
 				return result;
 			}

@@ -22,6 +22,15 @@ namespace OblaLio {
 		}
 
 		/// <summary>
+		/// The mark to record an undo action with: the recovery mark when there is one, else a new
+		/// mark of the undoable's state now. False when there is no usable mark.
+		/// </summary>
+		public static bool CreateUndoMarkFromRecoveryMarkIfNeeded(IUndoable undoable, IUndoMark recoveryMark, out IUndoMark undoMarkToUse) {
+			undoMarkToUse = recoveryMark ?? undoable.CreateUndoMark();
+			return undoMarkToUse != null && !undoMarkToUse.IsDeleted;
+		}
+
+		/// <summary>
 		/// Moves the undoable back to the mark; false when it did not move (no usable mark of
 		/// this undoable, or it stands at the mark already).
 		/// </summary>
