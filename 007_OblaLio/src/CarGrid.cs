@@ -1,7 +1,6 @@
 namespace OblaLio
 {
     using Matrix = Geometry.Matrix;
-    using Point = Geometry.Point;
     using System;
 
     #region Public Classes

@@ -7,7 +7,7 @@ using OblaLio.Geometry;
 using OblaLio.ObjectModel;
 using OblaLio.OM;
 using OblaLio.Xml.Serialization;
-using Error = OblaLio.Geometry.Error;
+using Error = OblaLio.Error;
 
 namespace OblaLio
 {

@@ -8,7 +8,6 @@ using System.Linq;
 using System.Runtime.Remoting;
 using static DraveVia.DCM2;
 using Point3D = OblaLio.Geometry.Point3D;
-using Vector3D = OblaLio.Geometry.Vector3D;
 
 namespace OblaLio.DCMSketch
 {

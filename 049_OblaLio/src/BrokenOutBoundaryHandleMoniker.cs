@@ -7,7 +7,6 @@ using OblaLio.Collections;
 using OblaLio.Drawing;
 using OblaLio.Factories;
 using OblaLio.Geometry;
-using OblaLio.Geometry.Curves;
 using OblaLio.Input.AddIn;
 using OblaLio.Math;
 using OblaLio.SessionCore;

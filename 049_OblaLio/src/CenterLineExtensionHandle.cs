@@ -8,7 +8,6 @@ using OblaLio.Drawing;
 using OblaLio.Drawing.Properties;
 using OblaLio.FaceUtilities;
 using OblaLio.Geometry;
-using OblaLio.Geometry.PolyLines;
 using OblaLio.Graphics;
 using OblaLio.IO;
 using OblaLio.Modeler;

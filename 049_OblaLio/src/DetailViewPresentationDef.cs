@@ -8,7 +8,6 @@ using OblaLio.Drawing.Commands;
 using OblaLio.Drawing.Properties;
 using OblaLio.Exchange;
 using OblaLio.Geometry;
-using OblaLio.Geometry.PolyLines;
 using OblaLio.Persistence;
 using OblaLio.Private;
 using OblaLio.Serialization;

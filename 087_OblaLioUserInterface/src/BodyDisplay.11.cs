@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using OblaLio.Geometry;
-using OblaLio.Geometry.RTree;
 using OblaLio.Graphics.Meshes;
 using OblaLio.Graphics.Utilities;
 using OblaLio.Graphics.Viewport;

@@ -25,9 +25,7 @@ namespace OblaLio.UserInterface
 	using Matrix = OblaLio.Geometry.Matrix;
 	using IObjectProvider = OblaLio.IObjectProvider;
 	using ColorValue = OblaLio.ColorValue;
-	using Ray2 = OblaLio.Geometry.Ray2;
     using System.Linq;
-    using OblaLio.Geometry.Tolerant;
     using BriveVik.MeshModeler;
     using OblaLio.CAEH.Conversions;
     using OblaLio.CAEH.Annotation;

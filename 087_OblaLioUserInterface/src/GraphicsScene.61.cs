@@ -5,8 +5,6 @@ using OblaLio.Api.V241.Utilities;
 using OblaLio.AttributeTypes;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Geometry.Curved;
-using OblaLio.Geometry.Surface;
 using OblaLio.Graphics.VisualOverride;
 using OblaLio.Modeler;
 using OblaLio.SheetMetal;

@@ -24,7 +24,6 @@ using OblaLio.UserInterface.FringeWork;
 using OblaLio.UserInterface.Handles;
 using OblaLio.UserInterface.Highlight;
 using Array = System.Array;
-using BoundingBox = OblaLio.Geometry.BoundingBox;
 using Control = System.Windows.Forms.Control;
 using Matrix = OblaLio.Geometry.Matrix;
 using Object = System.Object;

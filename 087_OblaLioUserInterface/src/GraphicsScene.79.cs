@@ -14,13 +14,10 @@ using OblaLio.Modeler;
 using OblaLio.Ordinate;
 using OblaLio.Sketch;
 using ModelerAPI;
-using Content = OblaLio.Geometry.Content;
 using Frame = OblaLio.Geometry.Frame;
 using Interval = OblaLio.Geometry.Interval;
 using Matrix = OblaLio.Geometry.Matrix;
-using Point2D = OblaLio.Geometry.Point2D;
 using Point3D = OblaLio.Geometry.Point3D;
-using Texture = OblaLio.Geometry.Texture;
 using Vector = OblaLio.Geometry.Vector;
 
 namespace OblaLio.UserInterface

@@ -7,7 +7,6 @@ using OblaLio.Connect;
 using OblaLio.Drawing;
 using OblaLio.GraphicsInternal;
 using OblaLio.Geometry;
-using OblaLio.Geometry.Meshing;
 using OblaLio.Text;
 using OblaLio.UICommands;
 using OblaLio.UserInterface.DrawHelpers;

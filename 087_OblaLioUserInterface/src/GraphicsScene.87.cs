@@ -21,7 +21,6 @@ using ICommand = OblaLio.Commands.ICommand;
 using Matrix = OblaLio.Geometry.Matrix;
 using Monitor = System.Threading.Monitor;
 using Point = System.Drawing.Point;
-using Rectangle = OblaLio.Geometry.Rectangle;
 using RectangleF = System.Drawing.RectangleF;
 
 #endregion

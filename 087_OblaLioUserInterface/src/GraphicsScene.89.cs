@@ -40,7 +40,6 @@ using Rectangle = System.Drawing.Rectangle;
 using Matrix = OblaLio.Geometry.Matrix;
 using Plane = OblaLio.Geometry.Plane;
 using Interval = OblaLio.Geometry.Interval;
-using Point2D = OblaLio.Geometry.Point2D;
 using Disposable = OblaLio.Disposable;
 using DxWrapper;
 using Annotations = OblaLio.Annotations;

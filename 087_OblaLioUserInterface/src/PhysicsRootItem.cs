@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using OblaLio.Geometry;
-using OblaLio.Geometry.GxiGxfConverter;
 using DxWrapper;
 
 namespace OblaLio.UserInterface

@@ -4,7 +4,6 @@ using System.Windows;
 using OblaLio.Annotations;
 using OblaLio.Geometry;
 using OblaLio.Controls.Render;
-using OblaLio.Geometry.Annotations;
 using Brush = System.Drawing.Brush;
 using Color = System.Drawing.Color;
 using Font = System.Drawing.Font;

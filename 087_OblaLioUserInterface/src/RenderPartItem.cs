@@ -9,8 +9,6 @@ using OblaLio.Geometry;
 using OblaLio.GraphicsDevice.DescriptionStructures;
 using OblaLio.GraphicsEngine.PassData;
 using OblaLio.Settings.Resources;
-using Bounded = OblaLio.Geometry.Bounded;
-using BoundingBox = OblaLio.Geometry.BoundingBox;
 using Matrix = OblaLio.Geometry.Matrix;
 namespace OblaLio.UserInterface
 {

@@ -9,8 +9,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.IO;
 using OblaLio.Geometry;
-using OblaLio.Geometry.Nurbs;
-using OblaLio.Geometry.Evaluators;
 using OblaLio.Topology;
 using OblaLio.CAE;
 using OblaLio.DesignerModeler;

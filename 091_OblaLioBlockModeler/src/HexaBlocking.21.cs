@@ -26,7 +26,6 @@ using OblaLio.ElroNia.SynchronousCommands;
 
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using Surface = OblaLio.Geometry.Surface;
 using Point = OblaLio.Geometry.Point3D;
 using OblaLio.Modeler;
 using OblaLio.Modeler.Entities;

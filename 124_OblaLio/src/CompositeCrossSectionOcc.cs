@@ -7,7 +7,6 @@ using OblaLio.Api.V20;
 using OblaLio.Geometry;
 using OblaLio.Stride.Api.Internal;
 using Plane = OblaLio.Geometry.Plane;
-using Surface = OblaLio.Geometry.Surface;
 
 namespace OblaLio
 {

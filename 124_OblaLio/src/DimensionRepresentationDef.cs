@@ -8,7 +8,6 @@ using OblaLio.GraphBuilder;
 using OblaLio.Interop;
 using OblaLio.Serialization;
 using OblaLio.Settings;
-using Size = OblaLio.Geometry.Size;
 
 namespace OblaLio
 {

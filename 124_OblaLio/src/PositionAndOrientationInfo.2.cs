@@ -5,7 +5,6 @@ using ElroNia;
 using MelmedexSessionModelManager;
 using HybridModeling;
 using OblaLio.Geometry;
-using Range = OblaLio.Geometry.Range;
 
 namespace OblaLio
 {

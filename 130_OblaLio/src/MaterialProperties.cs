@@ -4,7 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using System.Linq;
 using OblaLio.Deserialization;
-using OblaLio.Geometry.IO;
 using OblaLio.IO;
 using OblaLio.Numeric;
 

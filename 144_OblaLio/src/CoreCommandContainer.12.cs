@@ -19,7 +19,6 @@ using OblaLio.Services.FeatureTrackerApp;
 using OblaLio.Tools.Core;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using Quaternion = OblaLio.Geometry.Quaternion;
 using Win32 = OblaLio.HTML.Win32;
 using Melmedex.OblaLio.Wpf.Views.Delegates;
 using Melmedex.OblaLio.Wpf.Views.UI.ImmersiveUI.Utilities;

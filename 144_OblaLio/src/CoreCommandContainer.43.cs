@@ -12,7 +12,6 @@ using OblaLio.UICommands;
 using OblaLio.Commands;
 using OblaLio.Annotations.CarGrid;
 
-using Size = OblaLio.Geometry.Size;
 using OblaLio.Ribbon;
 using OblaLio.Collections;
 using OblaLio.Drawing.Graphics;

@@ -12,7 +12,6 @@ using OblaLio.Core.Design;
 using OblaLio.Core.Primitives;
 using OblaLio.Core.Services;
 using OblaLio.Geometry;
-using OblaLio.Geometry.Vector3DExtensions;
 using OblaLio.Math.Vector;
 using OblaLio.Properties;
 using OblaLio.UICommands;

@@ -15,7 +15,7 @@ using System.Windows.Forms;
 using static OblaLio.SpecialResultsFoundation.SrDesignParameterHelper;
 using Resources = OblaLio.Properties.Resources;
 using ImageResources = OblaLio.Properties.ImageResources;
-using DimensionValueType = OblaLio.Geometry.DimensionValueType;
+using DimensionValueType = OblaLio.DimensionValueType;
 using Accuracy = OblaLio.Geometry.Accuracy;
 
 namespace OblaLio

@@ -63,7 +63,6 @@ using ISketch = OblaLio.Sketch.ISketch;
 using Line = OblaLio.Geometry.Line;
 using Matrix = OblaLio.Geometry.Matrix;
 using NamedSelection = OblaLio.Commands.NamedSelection;
-using Quaternion = OblaLio.Geometry.Quaternion;
 using IDesign = OblaLio.Application.IDesign;
 using IDocument = OblaLio.Application.IDocument;
 using IEvalContext = OblaLio.Application.IEvalContext;

@@ -10,7 +10,6 @@ using OblaLio.Commands;
 using OblaLio.Controls;
 using OblaLio.Core;
 using OblaLio.Geometry;
-using OblaLio.Geometry.Planar;
 using OblaLio.Graphics;
 using OblaLio.Journal;
 using OblaLio.Numeric;

@@ -7,7 +7,6 @@ using OblaLio.Commands;
 using OblaLio.Core;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
-using OblaLio.Geometry.FacetedGeometry;
 using OblaLio.Properties;
 using OblaLio.TranslatorUtilities;
 using OblaLio.UICommands;

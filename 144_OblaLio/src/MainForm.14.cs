@@ -25,7 +25,6 @@ using OblaLio.Application.Customizations;
 using OblaLio.Commands;
 using OblaLio.Configurations;
 using OblaLio.Core;
-using OblaLio.Geometry.Modeler;
 using OblaLio.Scripting;
 using OblaLio.ViewModels.Script;
 using DataStoreMgr = Melmedex.AIX.Common.ExtAPIDataStoreConnectionManager;

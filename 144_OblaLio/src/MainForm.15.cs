@@ -36,7 +36,6 @@ using OblaLio.UserInterface.MonolithicViews;
 using OblaLio.UserInterface.Views;
 using OblaLio.UserInterface.Windows;
 using OblaLio.Geometry;
-using OblaLio.Geometry.External;
 using OblaLio.Graphics;
 using OblaLio.Graphics.Models;
 using OblaLio.Api.V21;

@@ -16,8 +16,6 @@ using OblaLio.DocumentSystem.Customization.GlobalData;
 using OblaLio.DocumentSystem.Customization.Loupe;
 using OblaLio.DocumentSystem.Customization.Palette;
 using OblaLio.Geometry;
-using OblaLio.Geometry.Algorithms;
-using OblaLio.Geometry.SafeIterators;
 using OblaLio.Journal;
 using OblaLio.MouseEmulator;
 using OblaLio.NodeCleanup;

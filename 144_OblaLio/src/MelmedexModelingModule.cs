@@ -19,7 +19,6 @@ using OblaLio.Application;
 using OblaLio.Commands;
 using OblaLio.Core.Design;
 using OblaLio.Geometry;
-using OblaLio.Geometry.Evaluation;
 using OblaLio.Modules.Melmedex_Modeling.Handlers;
 using OblaLio.Modules.Melmedex_Modeling.Implementation.Ribbon.Structures;
 using OblaLio.Modules.Melmedex_Modeling.Interfaces;

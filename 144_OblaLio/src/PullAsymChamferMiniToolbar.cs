@@ -4,7 +4,6 @@ using OblaLio.UserInterface;
 using DevComponents.DotNetBar;
 using OblaLio;
 using OblaLio.Geometry;
-using OblaLio.Geometry.Extensions;
 using OblaLio.Numeric;
 using OblaLio.SubObjects;
 using OblaLio.Tools;

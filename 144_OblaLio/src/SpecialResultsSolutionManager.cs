@@ -23,7 +23,6 @@ using OblaLio.SpecialResultsFoundation.StructuralVerification;
 using OblaLio.SpecialResultsFoundation.TopologyOptimization;
 using OblaLio.UserInterface;
 using OblaLio.VisualizationTool;
-using OblaLio.Geometry.Numeric;
 using System.Diagnostics;
 using System.Globalization;
 using UnitsNet.Units;

@@ -5,7 +5,6 @@ using OblaLio.Commands.SheetMetal;
 using NominalEssence;
 using OblaLio.SheetMetal;
 using OblaLio.UserInterface;
-using Quaternion = OblaLio.Geometry.Quaternion;
 using Frame = OblaLio.Api.V19.Geometry.Frame;
 using System.Collections.Generic;
 namespace OblaLio.Api.V19

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using OblaLio.SheetMetal;
-using Quaternion = OblaLio.Geometry.Quaternion;
 using Frame = OblaLio.Api.V19.Geometry.Frame;
 namespace OblaLio.Api.V19
 {

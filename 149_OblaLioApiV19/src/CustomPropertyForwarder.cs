@@ -67,12 +67,12 @@ namespace OblaLio.Api.V19
         /// Assumes every display implements IHasPropertyGetter; one that does not throws on the
         /// cast.
         /// </summary>
-        public string GetValue(OblaLio.Geometry.IEvaluation obj)
+        public string GetValue(OblaLio.IEvaluation obj)
         {
             return ((IHasPropertyGetter)display).GetValue(DocObjectGeneral.Wrap(obj));
         }
 
-        public bool SetValue(OblaLio.Geometry.IEvaluation obj, string value)
+        public bool SetValue(OblaLio.IEvaluation obj, string value)
         {
             IHasPropertySetter setter = display as IHasPropertySetter;
             if (setter == null)

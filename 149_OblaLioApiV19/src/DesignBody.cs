@@ -5,7 +5,6 @@ using OblaLio.Api.V19.Geometry;
 using OblaLio.Api.V19.Modeler;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Geometry.Types;
 using OblaLio.Modeler;
 using OblaLio.UserInterface;
 using SCG = System.Collections.Generic;

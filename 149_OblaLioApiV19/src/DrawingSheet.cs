@@ -365,7 +365,7 @@ namespace OblaLio.Api.V19
 		/// </summary>
 		public ICollection<DesignCurveGroup> CurveGroups
 		{
-			get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => DesignCurveGroup.Wrap(OblaLio.Collections.EmptyCollection<OblaLio.Geometry.ISketchCurveGroup>.Default)); }
+			get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => DesignCurveGroup.Wrap(OblaLio.Collections.EmptyCollection<OblaLio.ISketchCurveGroup>.Default)); }
 		}
 		
 		ICollection<IDesignCurve> IDesignCurveParent.Curves
@@ -375,7 +375,7 @@ namespace OblaLio.Api.V19
 		
 		ICollection<IDesignCurveGroup> IDesignCurveParent.CurveGroups
 		{
-			get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => DesignCurveGroupGeneral.Wrap(OblaLio.Collections.EmptyCollection<OblaLio.Geometry.ISketchCurveGroup>.Default)); }
+			get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => DesignCurveGroupGeneral.Wrap(OblaLio.Collections.EmptyCollection<OblaLio.ISketchCurveGroup>.Default)); }
 		}
 		
 		public ICollection<Image> Images

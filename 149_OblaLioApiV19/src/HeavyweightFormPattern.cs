@@ -28,7 +28,7 @@ namespace OblaLio.Api.V19
             // Only the first face of the form is used to find its pattern. A form with no faces
             // makes First throw here, before any search.
             var face = form.Faces.First();
-            var part = ((OblaLio.Geometry.IEvaluation)face).GetParent<OblaLio.IPart>();
+            var part = ((OblaLio.IEvaluation)face).GetParent<OblaLio.IPart>();
             foreach (var pattern in part.GetChildren<IPattern>())
             {
                 // The first pattern whose members contain that face wins. If no pattern in the
@@ -91,7 +91,7 @@ namespace OblaLio.Api.V19
             {
                 // Deletion goes through the shared delete helper on the whole pattern subject, and
                 // it must run on the main thread for write access.
-                OblaLio.Commands.DeleteHelper.DeleteObjects(Walk.Over<OblaLio.Geometry.IEvaluation>(Subject));
+                OblaLio.Commands.DeleteHelper.DeleteObjects(Walk.Over<OblaLio.IEvaluation>(Subject));
             });
 
         /// <inheritdoc/>

@@ -29,16 +29,16 @@ namespace OblaLio.Api.V19
                 {
                     return null;
                 }
-                OblaLio.Geometry.INominalFace anchorFace = text.GetAnchorFace();
-                OblaLio.Geometry.INominalFace face2 = unfoldInfo.GetUnfoldedNominalFaces(anchorFace).FirstOrDefault<OblaLio.Geometry.INominalFace>();
+                OblaLio.INominalFace anchorFace = text.GetAnchorFace();
+                OblaLio.INominalFace face2 = unfoldInfo.GetUnfoldedNominalFaces(anchorFace).FirstOrDefault<OblaLio.INominalFace>();
                 if (face2 == null)
                 {
                     return null;
                 }
-                return Occurrence.GetEquivalentOccurrence<OblaLio.Geometry.INominalFace>(parent, face2);
+                return Occurrence.GetEquivalentOccurrence<OblaLio.INominalFace>(parent, face2);
             }
-            OblaLio.Geometry.INominalFace face = text.GetAnchorFace();
-            return Occurrence.GetEquivalentOccurrence<OblaLio.Geometry.INominalFace>(parent, face);
+            OblaLio.INominalFace face = text.GetAnchorFace();
+            return Occurrence.GetEquivalentOccurrence<OblaLio.INominalFace>(parent, face);
         }
 
         /// <summary>
@@ -54,13 +54,13 @@ namespace OblaLio.Api.V19
 
                 case OblaLio.PartType.FlatPattern:
                 {
-                    OblaLio.Geometry.INominalFace anchorFace = text.GetAnchorFace();
+                    OblaLio.INominalFace anchorFace = text.GetAnchorFace();
                     OblaLio.SheetMetal.ISheetMetalUnfoldInfo unfoldInfo = OblaLio.SheetMetal.SheetMetalUnfoldInfo.GetUnfoldInfo(parent);
                     if (unfoldInfo == null)
                     {
                         return null;
                     }
-                    OblaLio.Geometry.INominalFace face2 = unfoldInfo.GetUnfoldedNominalFaces(anchorFace).FirstOrDefault<OblaLio.Geometry.INominalFace>();
+                    OblaLio.INominalFace face2 = unfoldInfo.GetUnfoldedNominalFaces(anchorFace).FirstOrDefault<OblaLio.INominalFace>();
                     if (face2 == null)
                     {
                         return null;
@@ -102,8 +102,8 @@ namespace OblaLio.Api.V19
                     {
                         throw new InvalidOperationException("Could not get flat pattern info.");
                     }
-                    OblaLio.Geometry.INominalFace anchorFace = text.GetAnchorFace();
-                    OblaLio.Geometry.INominalFace face = unfoldInfo.GetUnfoldedNominalFaces(anchorFace).FirstOrDefault<OblaLio.Geometry.INominalFace>();
+                    OblaLio.INominalFace anchorFace = text.GetAnchorFace();
+                    OblaLio.INominalFace face = unfoldInfo.GetUnfoldedNominalFaces(anchorFace).FirstOrDefault<OblaLio.INominalFace>();
                     if (face == null)
                     {
                         throw new InvalidOperationException("Could not get unfolded face.");

@@ -14,7 +14,6 @@ using OblaLio.Collections;
 using SC = OblaLio.Utility.Constraints;
 using OblaLio.Api.V19.Extensibility.Constraints;
 using System;
-using OblaLio.Geometry.Constraints;
 using OblaLio.Api.V19.Geometry.Constraints;
 using System.Collections.Concurrent;
 

@@ -13,7 +13,6 @@ using OblaLio.ElroNia;
 using System.Xml.Serialization;
 using Melmedex.Common.Interop.AnsXMLCOMWrapper;
 using Ans.XML.Components;
-using OblaLio.Geometry.BoundingVolume;
 using OblaLio.UserInterface;
 using OblaLio.Sketch;
 

@@ -10,8 +10,6 @@ namespace OblaLio.Drawing
 {
     using System.Drawing;
     using OblaLio.Geometry;
-    using Point = OblaLio.Geometry.Point2D;
-    using Rectangle = OblaLio.Geometry.Box2D;
     using OblaLio.UserInterface;
 
     /// <summary>

@@ -4,11 +4,9 @@ using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using ScaleTransform = OblaLio.Geometry.ScaleTransform;
 using Matrix = OblaLio.Geometry.Matrix;
 using Interval = OblaLio.Geometry.Interval;
 using Pair = OblaLio.Collections.Pair;
-using EdgeCurve = OblaLio.Geometry.EdgeCurve;
 
 namespace OblaLio.Drawing
 {

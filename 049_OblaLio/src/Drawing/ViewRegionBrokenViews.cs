@@ -8,7 +8,6 @@ using OblaLio.Drawing.Generation;
 using OblaLio.Drawing.Visualization;
 using OblaLio.Foundation;
 using OblaLio.Geometry;
-using OblaLio.Geometry.Splines;
 using OblaLio.Collections;
 using OblaLio.Modeler;
 using OblaLio.UserInterface;

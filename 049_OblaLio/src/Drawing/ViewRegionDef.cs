@@ -9,7 +9,6 @@ namespace OblaLio.Drawing
 	using OblaLio.Core;
 	using OblaLio.Geometry;
 	using OblaLio.Modeler;
-	using OblaLio.Geometry.Persistence;
 	using OblaLio.Serialization;
 
 	[Serializable]

@@ -9,7 +9,6 @@ using OblaLio.RenderingTypes;
 using OblaLio.Shapes;
 using OblaLio.Util;
 using Annotation = OblaLio.Annotation;
-using Vector3D = OblaLio.Geometry.Vector3D;
 
 namespace OblaLio.UserInterface
 {

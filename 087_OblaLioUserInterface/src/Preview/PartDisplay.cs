@@ -12,7 +12,6 @@ using HlsCone = OblaLio.HlsCone;
 using Point = DxWrapper.Point;
 using Rectangle = DxWrapper.Rectangle;
 using Box = OblaLio.Box;
-using OblaLio.Geometry.Native;
 
 namespace Preview
 {

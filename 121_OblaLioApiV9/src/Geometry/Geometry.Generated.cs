@@ -6,8 +6,6 @@ namespace OblaLio.Api.V9.Geometry
     using OblaLio.Api.V9.Extensibility;
     using OblaLio.Api.V9;
     using OblaLio.Modeler;
-    using ICrvPointProximity = OblaLio.Geometry.ICrvPointProximity;
-    using ISrfPointProximity = OblaLio.Geometry.ISrfPointProximity;
     using IBoundedSpatialWithExtremePointsAndSpan = OblaLio.Geometry.IBoundedSpatialWithExtremePointsAndSpan;
     using V9 = OblaLio.Api.V9;
 

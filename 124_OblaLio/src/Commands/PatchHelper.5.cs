@@ -7,9 +7,7 @@ using OblaLio.Dispatcher;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using GS = OblaLio.Geometry.Settings;
 using SC = OblaLio.Modeler;
-using Point2D = OblaLio.Geometry.Point2D;
 
 namespace OblaLio.Commands
 {

@@ -8,7 +8,6 @@ using OblaLio.Modeler;
 using OblaLio.Serialization;
 using OblaLio.Properties;
 using OblaLio.Collections;
-using OblaLio.Geometry.Nom;
 
 namespace OblaLio.Sketch
 {

@@ -7,7 +7,6 @@ using OblaLio.SessionCore;
 using OblaLio.Sounds;
 using OblaLio.Annotations;
 using OblaLio.Drawing;
-using OblaLio.Geometry.Data;
 using OblaLio.Drawing.Data;
 using OblaLio.Properties;
 using OblaLio.Sketch;

@@ -10,7 +10,6 @@ using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Core.Design;
 using OblaLio.Geometry;
-using OblaLio.Geometry.Topology;
 using OblaLio.GraphicsScene;
 using OblaLio.UI.ActiveDocument.Visual;
 using OblaLio.UserInterface.UIActiveDocument;

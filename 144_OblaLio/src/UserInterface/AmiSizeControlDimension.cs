@@ -12,7 +12,6 @@ using Microsoft.Practices.CompositeUI;
 using OblaLio.Api.V231.Modeler.Structure;
 using OblaLio.Explorer;
 using OblaLio.Api.V231.Connect;
-using OblaLio.Geometry.Faceted;
 using Melmedex.Graphics;
 using OblaLio.Explorer.Interfaces;
 using OblaLio.UserInterface.Commands;

@@ -7,7 +7,6 @@ using OblaLio.Api.V231.Display;
 using OblaLio.Api.V231.HistoryObjects.Sketch;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.Geometry.Math.Numerics;
 using OblaLio.MiniToolbar;
 using OblaLio.Numeric;
 using OblaLio.UserInterface.Options;

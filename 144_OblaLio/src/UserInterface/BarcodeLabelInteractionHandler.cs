@@ -6,7 +6,6 @@ using OblaLio.Commands;
 using OblaLio.DesignWindow;
 using OblaLio.DesignWindow.Commands;
 using OblaLio.Geometry;
-using OblaLio.Geometry.Calculus;
 using System.Linq;
 using OblaLio.Annotations;
 using System.Windows.Forms;

@@ -26,13 +26,10 @@ using GraphicalProperty = OblaLio.UI.GraphicalProperty;
 using OptionDateTimePicker = OblaLio.UI.OptionDateTimePicker;
 using IButtonOptionList = OblaLio.UI.IButtonOptionList;
 using ConnectAppletOptions = OblaLio.Connect.ConnectAppletOptions;
-using Matrix44 = OblaLio.Geometry.Matrix44;
 using PlotEditor = OblaLio.UI.PlotEditor;
 using EditPlot = OblaLio.UI.EditPlot;
 using EditMaterialPropertiesData = OblaLio.UI.EditMaterialPropertiesData;
 using DesignView3D = OblaLio.UI.DesignView3D;
-using Matrix3x3 = OblaLio.Geometry.Matrix3x3;
-using Matrix4x4 = OblaLio.Geometry.Matrix4x4;
 using XTabFilePart = OblaLio.XTab.XTabFilePart;
 #endregion
 

@@ -4,7 +4,6 @@ using OblaLio;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 
-using Curve = OblaLio.Geometry.Curve;
 using OblaLio.Journal;
 using OblaLio.Modeler;
 using OblaLio.UICommands;

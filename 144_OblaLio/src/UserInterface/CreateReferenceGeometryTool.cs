@@ -4,7 +4,6 @@ using OblaLio.Application.Shell.Views.Immersive;
 using OblaLio.Controls;
 using OblaLio.Geometry;
 using OblaLio.UICommands;
-using OblaLio.Geometry.Graphite;
 using OblaLio.Core.Design;
 using OblaLio.Scene;
 

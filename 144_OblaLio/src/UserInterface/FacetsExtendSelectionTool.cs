@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Graphics;
-using OblaLio.Geometry.Geometry;
 using OblaLio.Properties;
 using OblaLio.UICommands;
 

@@ -3,7 +3,6 @@ using OblaLio.GraphicsScene;
 using OblaLio.Geometry;
 using OblaLio.Drawing;
 using OblaLio.Api.V222.Geometry;
-using OblaLio.Geometry.Curves;
 
 namespace OblaLio.UserInterface
 {

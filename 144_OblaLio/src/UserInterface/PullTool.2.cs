@@ -27,7 +27,6 @@ using System.Windows.Forms;
 using System.Windows.Input;
 using OblaLio.Commands;
 using OblaLio.Extensions;
-using OblaLio.Geometry.Selection;
 using OblaLio.Journal.SessionParser;
 using OblaLio.Mesh;
 using OblaLio.UICommands;

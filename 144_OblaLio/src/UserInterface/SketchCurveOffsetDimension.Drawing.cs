@@ -7,7 +7,6 @@ using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Numeric;
 using OblaLio.Geometry;
-using OblaLio.Geometry.Shapes;
 using OblaLio.Sketch;
 using OblaLio.UserInterface.Snap;
 

@@ -8,8 +8,6 @@ using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Commands.SheetMetal;
 using Point3D = OblaLio.Geometry.Point3D;
-using Curve = OblaLio.Geometry.Curve;
-using Vector3D = OblaLio.Geometry.Vector3D;
 
 
 namespace OblaLio.UserInterface

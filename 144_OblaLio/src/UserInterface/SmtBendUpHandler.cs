@@ -8,7 +8,6 @@ using OblaLio.Commands;
 using OblaLio.Commands.FaceSplitter;
 using OblaLio.Commands.SheetMetal;
 using OblaLio.Geometry;
-using OblaLio.Geometry.Conversions;
 using OblaLio.Modeler;
 using OblaLio.Modeler.Conversions;
 using OblaLio.Modeler.Geometry;

@@ -14,10 +14,7 @@ using OblaLio.ProgressTracking;
 using OblaLio.UserInterface;
 using OblaLio.Xsd.OblaLio;
 using OblaLio.UICommands;
-using OblaLio.Geometry.Plotting;
 using OblaLio.Scripting;
-using OblaLio.Geometry.Libraries;
-using OblaLio.Geometry.Rendering;
 
 namespace OblaLio.ViewModels {
     class RibbonMenuViewModel : ToolOptionsBaseViewModel, IRibbonMenuViewModel

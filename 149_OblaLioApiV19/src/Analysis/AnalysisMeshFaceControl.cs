@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using OblaLio.Api.V19.Annotations;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Api.V19.Modeler;
-using OblaLio.Geometry.Intersections;
 
 namespace OblaLio.Api.V19.Analysis
 {

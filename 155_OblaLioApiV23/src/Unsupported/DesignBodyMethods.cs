@@ -1,14 +1,11 @@
 using OblaLio.Api.V23.Geometry;
 using OblaLio.Api.V23.Modeler;
 using OblaLio.Api.V23.Unsupported;
-using OblaLio.Geometry.Topology;
 using System;
 using System.Collections.Generic;
 using SCMarshalling = global::OblaLio.Delivery.Marshalling;
 using Modeler = OblaLio.Api.V23.Modeler;
 using ModelerLocal = OblaLio.Modeler;
-using GeopSurface = OblaLio.Geometry.Surface;
-using GeopTopol = OblaLio.Geometry.Topology;
 using OblaLio.UserInterface.Rendering;
 using OblaLio.Modeler.Topology.Recognition;
 using OblaLio.Modeler.Topology.Inspect;

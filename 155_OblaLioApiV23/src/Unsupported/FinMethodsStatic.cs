@@ -6,7 +6,6 @@ using OblaLio.Collections;
 
 using System.Linq;
 using SCGeometry = OblaLio.Geometry;
-using SCGeopTopol = OblaLio.Geometry.Topology;
 using SCModeler = OblaLio.Modeler;
 using SCGeometry2D = OblaLio.Geometry2D;
 using SCRuntimeMarshalling = OblaLio.Delivery.Marshalling;

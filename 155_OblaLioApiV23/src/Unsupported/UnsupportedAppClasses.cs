@@ -7,7 +7,6 @@ using Microsoft.Win32;
 using OblaLio;
 using OblaLio.Api.V23.Unsupported;
 using Modeler = OblaLio.Api.V23.Modeler;
-using GeopTopol = OblaLio.Geometry.Topology;
 
 using Geometry = OblaLio.Api.V23.Geometry;
 using Geometry2D = OblaLio.Geometry2D;
@@ -18,7 +17,6 @@ using Point3D = OblaLio.Geometry.Point3D;
 using OblaLio.UICommands;
 using System.Linq.Expressions;
 using OblaLio.Geometry;
-using OblaLio.Geometry.Topology;
 
 namespace OblaLio.Api.V23.Unsupported
 {

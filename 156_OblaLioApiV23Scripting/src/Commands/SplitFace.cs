@@ -16,7 +16,6 @@ using OblaLio.Commands.Attachments;
 using OblaLio.Commands.Script;
 using OblaLio.Api.V23.Scripting.Commands.Helpers.Id;
 using OblaLio.Geometry;
-using OblaLio.Geometry.Exceptions;
 using OblaLio.Preferences;
 using OblaLio.Modeler;
 using OblaLio.Api.V23.Unsupported;

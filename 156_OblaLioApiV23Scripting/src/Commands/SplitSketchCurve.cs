@@ -13,7 +13,6 @@ using OblaLio.UserInterface;
 using OblaLio.Sketch;
 using DrawingMode = OblaLio.Api.V23.Scripting.Commands.CommandOptions.BoxOptions.DrawingMode;
 using OblaLio.Api.V23.Scripting.Selection.SelectionOptions;
-using OblaLio.Geometry.Nurbs;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {

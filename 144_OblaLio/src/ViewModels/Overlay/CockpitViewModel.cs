@@ -33,7 +33,6 @@ using OblaLio.Noms;
 using RalvoLio.ViewModels.Commands;
 using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Navigation;
 using RalvoLio.ViewModels.Common;
-using OblaLio.Geometry.Snapping;
 using Unity;
 using Point = System.Windows.Point;
 

@@ -23,7 +23,6 @@ using Melmedex.HistoryTracking.ViewModels;
 using IDataModelObject = Melmedex.EXT.IDataModelObject;
 using Melmedex.HistoryTracking.Modeler;
 using OblaLio.Commands;
-using OblaLio.Geometry.Design;
 using OblaLio.Journaling;
 using Melmedex.HistoryTracking.Model;
 using OblaLio.Scripting.Context;

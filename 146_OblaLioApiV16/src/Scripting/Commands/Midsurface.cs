@@ -10,7 +10,6 @@ using OblaLio.Collections;
 using OblaLio.UserInterface;
 using OblaLio.Core.Extensions;
 using OblaLio.Geometry;
-using OblaLio.Geometry.Extensions;
 using OblaLio.UserInterface.Extensions;
 
 namespace OblaLio.Api.V16.Scripting.Commands

@@ -13,7 +13,6 @@ using OblaLio.Commands.Script;
 using OblaLio.Geometry;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
-using Point2D = OblaLio.Geometry.Point2D;
 
 namespace OblaLio.Api.V16.Scripting.Commands
 {

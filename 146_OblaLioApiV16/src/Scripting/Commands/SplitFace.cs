@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Point = OblaLio.Geometry.Point3D;
-using IPoint = OblaLio.Geometry.IPoint;
-using IShape = OblaLio.Geometry.IShape;
-using Shape = OblaLio.Geometry.Shape;
-using Fit = OblaLio.Geometry.Fit;
 using DocObject = OblaLio.Api.V16.DocObjectGeneral;
 using OblaLio.Api.V16.Geometry;
 

@@ -8,7 +8,6 @@ using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.Core.Extensions;
 using OblaLio.Geometry;
-using OblaLio.Geometry.Extensions;
 using OblaLio.UserInterface;
 using OblaLio.UserInterface.Extensions;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Api.V19.Extensibility;
 using OblaLio.Geometry;
-using OblaLio.Geometry.Topology;
 using OblaLio.SessionCore;
 using OblaLio.Api.V19.Modeler;
 using OblaLio.Api.V19.IDesign;

@@ -1,6 +1,5 @@
 using OblaLio.Api.V19.Extensibility;
 using OblaLio.Geometry;
-using OblaLio.Geometry.Topology;
 using System.Collections.Generic;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.SessionCore;

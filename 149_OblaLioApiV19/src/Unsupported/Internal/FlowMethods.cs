@@ -24,7 +24,6 @@ using DesignBody = OblaLio.Api.V19.DesignBody;
 using FaceGeneral=OblaLio.Api.V19.Modeler.FaceGeneral;
 using Face=OblaLio.Api.V19.Modeler.Face;
 using Plane=OblaLio.Api.V19.Geometry.Plane;
-using PlaneImp=OblaLio.Geometry.PlaneImp;
 using HeaderInternal=OblaLio.Api.V19.Modeler.HeaderInternal;
 
 namespace OblaLio.Api.V19.Unsupported.Internal

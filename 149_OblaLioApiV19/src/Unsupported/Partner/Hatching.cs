@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using OblaLio.Api.V19.Extensibility;
 using OblaLio.Appearance;
 using OblaLio.Api.V19.Geometry;
-using Curve = OblaLio.Geometry.Curve;
 
 namespace OblaLio.Api.V19.Unsupported.Partner
 {
