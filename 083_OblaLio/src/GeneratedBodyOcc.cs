@@ -6,7 +6,6 @@ namespace OblaLio
   using OblaLio.Annotations;
 
   using Geometry;
-  using Math = Geometry.Math;
 
   public class GeneratedBodyOcc : DesignBodyOcc, IGeneratedBodyOcc
   {

@@ -1,5 +1,4 @@
 namespace OblaLio {
-	using Geometry.Collection;
 	using Modeler;
 	using System;
 	using System.Collections.Generic;

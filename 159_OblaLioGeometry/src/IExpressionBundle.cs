@@ -9,6 +9,11 @@ namespace OblaLio.Geometry
     public interface IExpressionBundle
     {
         /// <summary>
+        /// The bundle's name, which the equation tool shows as the selected preset.
+        /// </summary>
+        string Name { get; }
+
+        /// <summary>
         /// The equations as written, one per coordinate for parametric equations.
         /// </summary>
         string[] Equations { get; }

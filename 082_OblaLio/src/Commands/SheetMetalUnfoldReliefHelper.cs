@@ -239,7 +239,7 @@ namespace OblaLio.Commands
                 return false;
             if (!surface1.DirZ.IsParallelTo(surface2.DirZ))
                 return false;
-            OblaLio.Geometry.Geometry3DResult<OblaLio.Geometry.Point3DResult> surface3 = ((OblaLio.Geometry.ITrimmedSurface)modelerFace1).EvalProportion(0.5, 0.5);
+            OblaLio.Geometry.ISurfaceEvaluation surface3 = ((OblaLio.Geometry.ITrimmedSurface)modelerFace1).EvalProportion(0.5, 0.5);
             OblaLio.Geometry.Point3D point = surface3.Point;
             OblaLio.Geometry.Matrix translation = OblaLio.Geometry.Matrix.CreateTranslation(modelerFace2.ProjectPointToSurface(point).Point - point);
             OblaLio.Modeler.RepairOptions repairOptions = new OblaLio.Modeler.RepairOptions();
