@@ -22,6 +22,7 @@ using DirectShow;
 using OblaLio.Modeler;
 using Mesh = OblaLio.Geometry.Mesh;
 using BoundingBox = OblaLio.Geometry.BoundingBox;
+using OblaLio.Settings;
 using OblaLio.GraphicsInterop;
 using OblaLio.Adams;
 using OblaLio.PlotGeometry;

@@ -8,6 +8,7 @@ using OblaLio.GraphBuilder;
 using OblaLio.Interop;
 using OblaLio.Serialization;
 using Size = OblaLio.Geometry.Size;
+using OblaLio.Settings;
 
 namespace OblaLio
 {
