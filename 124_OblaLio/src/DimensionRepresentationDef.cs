@@ -7,8 +7,6 @@ using OblaLio.Geometry;
 using OblaLio.GraphBuilder;
 using OblaLio.Interop;
 using OblaLio.Serialization;
-using Size = OblaLio.Geometry.Size;
-using OblaLio.Settings;
 
 namespace OblaLio
 {

@@ -31,8 +31,6 @@ using OblaLio.UserInterface.Annotation.LineFormat;
 using OblaLio.Utility;
 using OblaLio.Commands;
 using OblaLio.Annotation;
-using OblaLio.Geometry.ModelProperties;
-using OblaLio.Settings;
 using OblaLio.SpecialResults;
 using OblaLio.StoredSelection;
 
