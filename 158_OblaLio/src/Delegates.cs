@@ -493,7 +493,31 @@ namespace OblaLio.Collections
 		/// <summary>
 		/// Duplicate values are treated as common.
 		/// </summary>
-		DuplicateValuesAreCommon
+		DuplicateValuesAreCommon,
+		/// <summary>
+		/// A key has one value; a value may have several keys.
+		/// </summary>
+		Default,
+		/// <summary>
+		/// One value to many keys.
+		/// </summary>
+		OneToMany,
+		/// <summary>
+		/// Several keys may map to one value.
+		/// </summary>
+		TolerateMultipleKeys,
+		/// <summary>
+		/// Many-to-many: a key may be added under several values and a value under several keys.
+		/// </summary>
+		KeysHaveMultipleValuesAndValuesHaveMultipleKeys,
+		/// <summary>
+		/// Kept as a dictionary each way.
+		/// </summary>
+		ToAndFroDictionaries,
+		/// <summary>
+		/// Each value keeps its keys in a list.
+		/// </summary>
+		List
 	};
 }
 

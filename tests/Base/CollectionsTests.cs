@@ -109,5 +109,69 @@ namespace OblaLio.Tests.Base
             Assert.False(ListHelper.Equals(new[] { "a" }, new[] { "a", "b" }));
             Assert.Equal(new[] { 3, 2, 1 }, ListHelper.ReverseList(new[] { 1, 2, 3 }));
         }
+        [Fact]
+        public void LazyListReadsAsEmptyUntilTheFirstAddThenCopiesShareItAndACloneDoesNot()
+        {
+            var empty = default(LazyList<int>);
+            Assert.Empty(empty);
+            Assert.False(empty.Remove(1));
+            Assert.Equal(-1, empty.IndexOf(1));
+            Assert.Throws<ArgumentOutOfRangeException>(() => empty[0]);
+
+            var list = new LazyList<int>();
+            list.Add(1);
+            var copy = list;
+            copy.Add(2);
+            var clone = list.Clone();
+            clone.Add(3);
+
+            Assert.Equal(new[] { 1, 2 }, list.ToArray());
+            Assert.False(list.AddUnique(2));
+            Assert.Equal(new[] { 1, 2, 3 }, clone.ToArray());
+        }
+
+        [Fact]
+        public void TwoWayDictionaryMovesARemappedKeyAndDropsAValueLeftWithoutKeys()
+        {
+            var threads = new TwoWayDictionary<string, int>(TwoWayDictionaryType.TolerateMultipleKeys);
+            threads.Add("a", 1);
+            threads.Add("b", 1);
+            threads.Add("c", 2);
+            Assert.Equal(new[] { "a", "b" }, threads.GetKeys(1).OrderBy(k => k));
+
+            threads.Add("c", 1);
+            int value;
+            Assert.True(threads.TryGetValue("c", out value));
+            Assert.Equal(1, value);
+            Assert.False(threads.ContainsValue(2));
+            Assert.Equal(3, threads.GetKeys(1).Count);
+
+            Assert.True(threads.RemoveValue(1));
+            Assert.Equal(0, threads.KeyCount);
+            Assert.Empty(threads.UniqueValues);
+        }
+
+        [Fact]
+        public void ManyToManyTwoWayDictionaryKeepsEveryPairBothWays()
+        {
+            var faces = new TwoWayDictionary<string, int>(TwoWayDictionaryType.KeysHaveMultipleValuesAndValuesHaveMultipleKeys);
+            faces.Add("line1", 10);
+            faces.Add("line1", 20);
+            faces.Add("line1", 20);
+            faces.Add("line2", 20);
+
+            Assert.Equal(new[] { "line1", "line2" }, faces.GetKeys(20).OrderBy(k => k));
+            Assert.Equal(new[] { "line1" }, faces.GetKeys(10));
+
+            Assert.True(faces.RemoveValue(10));
+            int value;
+            Assert.True(faces.TryGetValue("line1", out value));
+            Assert.Equal(20, value);
+
+            Assert.True(faces.RemoveKey("line1"));
+            Assert.Equal(new[] { "line2" }, faces.GetKeys(20));
+            Assert.True(faces.RemoveKey("line2"));
+            Assert.False(faces.ContainsValue(20));
+        }
     }
 }

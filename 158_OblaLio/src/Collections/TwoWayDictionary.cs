@@ -7,12 +7,14 @@ namespace OblaLio.Collections
     /// <summary>
     /// Maps each key to one value and, the other way, each value to all the keys that map to it.
     /// The <see cref="TwoWayDictionaryType"/> says whether a value is expected to have one key
-    /// (the reverse side then keeps single keys until a second one comes) or many.
+    /// (the reverse side then keeps single keys until a second one comes) or many; with
+    /// <see cref="TwoWayDictionaryType.KeysHaveMultipleValuesAndValuesHaveMultipleKeys"/> a key keeps
+    /// every value it is added under.
     /// </summary>
     [DebuggerDisplay("KeyCount = {KeyCount}")]
     public class TwoWayDictionary<TKey, TValue>
     {
-        readonly Dictionary<TKey, TValue> keyToValue = new Dictionary<TKey, TValue>();
+        readonly Dictionary<TKey, List<TValue>> keyToValues = new Dictionary<TKey, List<TValue>>();
         readonly Dictionary<TValue, List<TKey>> valueToKeys = new Dictionary<TValue, List<TKey>>();
         readonly TwoWayDictionaryType type;
 
@@ -26,12 +28,22 @@ namespace OblaLio.Collections
         }
 
         /// <summary>
-        /// Maps the key to the value, replacing the value the key had before.
+        /// Maps the key to the value, replacing the value the key had before (many-to-many: adding
+        /// the value to the key's values).
         /// </summary>
         public void Add(TKey key, TValue value)
         {
-            RemoveKey(key);
-            keyToValue.Add(key, value);
+            List<TValue> values;
+            if (type != TwoWayDictionaryType.KeysHaveMultipleValuesAndValuesHaveMultipleKeys)
+                RemoveKey(key);
+            else if (keyToValues.TryGetValue(key, out values) && values.Contains(value))
+                return;
+            if (!keyToValues.TryGetValue(key, out values))
+            {
+                values = new List<TValue>(1);
+                keyToValues.Add(key, values);
+            }
+            values.Add(value);
             List<TKey> keys;
             if (!valueToKeys.TryGetValue(value, out keys))
             {
@@ -42,23 +54,26 @@ namespace OblaLio.Collections
         }
 
         /// <summary>
-        /// Removes the key and its value; a value left with no key is removed too.
+        /// Removes the key and its values; a value left with no key is removed too.
         /// </summary>
         public bool RemoveKey(TKey key)
         {
-            TValue value;
-            if (!keyToValue.TryGetValue(key, out value))
+            List<TValue> values;
+            if (!keyToValues.TryGetValue(key, out values))
                 return false;
-            keyToValue.Remove(key);
-            List<TKey> keys = valueToKeys[value];
-            keys.Remove(key);
-            if (keys.Count == 0)
-                valueToKeys.Remove(value);
+            keyToValues.Remove(key);
+            foreach (TValue value in values)
+            {
+                List<TKey> keys = valueToKeys[value];
+                keys.Remove(key);
+                if (keys.Count == 0)
+                    valueToKeys.Remove(value);
+            }
             return true;
         }
 
         /// <summary>
-        /// Removes the value and every key that maps to it.
+        /// Removes the value and every key that maps to it (many-to-many: a key left with no value).
         /// </summary>
         public bool RemoveValue(TValue value)
         {
@@ -67,13 +82,28 @@ namespace OblaLio.Collections
                 return false;
             valueToKeys.Remove(value);
             foreach (TKey key in keys)
-                keyToValue.Remove(key);
+            {
+                List<TValue> values = keyToValues[key];
+                values.Remove(value);
+                if (values.Count == 0)
+                    keyToValues.Remove(key);
+            }
             return true;
         }
 
+        /// <summary>
+        /// The key's value (many-to-many: the first it was added under).
+        /// </summary>
         public bool TryGetValue(TKey key, out TValue value)
         {
-            return keyToValue.TryGetValue(key, out value);
+            List<TValue> values;
+            if (keyToValues.TryGetValue(key, out values))
+            {
+                value = values[0];
+                return true;
+            }
+            value = default(TValue);
+            return false;
         }
 
         /// <summary>
@@ -89,7 +119,7 @@ namespace OblaLio.Collections
 
         public bool ContainsKey(TKey key)
         {
-            return keyToValue.ContainsKey(key);
+            return keyToValues.ContainsKey(key);
         }
 
         public bool ContainsValue(TValue value)
@@ -99,7 +129,7 @@ namespace OblaLio.Collections
 
         public ICollection<TKey> Keys
         {
-            get { return keyToValue.Keys; }
+            get { return keyToValues.Keys; }
         }
 
         /// <summary>
@@ -112,17 +142,17 @@ namespace OblaLio.Collections
 
         public int KeyCount
         {
-            get { return keyToValue.Count; }
+            get { return keyToValues.Count; }
         }
 
         public int Count
         {
-            get { return keyToValue.Count; }
+            get { return keyToValues.Count; }
         }
 
         public void Clear()
         {
-            keyToValue.Clear();
+            keyToValues.Clear();
             valueToKeys.Clear();
         }
     }

@@ -16,6 +16,16 @@ namespace OblaLio.Journal
         }
 
         /// <summary>
+        /// Takes the action out, if it is the one registered under its name.
+        /// </summary>
+        public void Remove(JournalAction action)
+        {
+            JournalAction registered;
+            if (actions.TryGetValue(action.Name, out registered) && registered == action)
+                actions.Remove(action.Name);
+        }
+
+        /// <summary>
         /// The action registered under the name, or null.
         /// </summary>
         public JournalAction FindName(string name)

@@ -1,3 +1,8 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Text;
+
 namespace OblaLio.Journal
 {
     /// <summary>
@@ -21,6 +26,43 @@ namespace OblaLio.Journal
         public JournalActionManager JournalActionManager
         {
             get { return journalActionManager; }
+        }
+
+        /// <summary>
+        /// True while a journal is being replayed; actions then run from the journal and write nothing.
+        /// </summary>
+        public bool IsJournalRunning { get; internal set; }
+
+        /// <summary>
+        /// Where the journal being recorded is written; null when none is.
+        /// </summary>
+        public TextWriter JournalStream { get; set; }
+
+        /// <summary>
+        /// Writes one step: the comment (if any) as a "//" line, then the line with its values, each quoted
+        /// ("" inside a value stands for one quote), in brackets: <c>Name("1", "True")</c>.
+        /// </summary>
+        public void WriteJournalStepLine(string comment, string line, params object[] parameters)
+        {
+            TextWriter stream = JournalStream;
+            if (stream == null)
+                return;
+            if (!String.IsNullOrEmpty(comment))
+                stream.WriteLine("// " + comment);
+            StringBuilder text = new StringBuilder(line);
+            if (parameters != null && parameters.Length > 0)
+            {
+                text.Append('(');
+                for (int i = 0; i < parameters.Length; i++)
+                {
+                    if (i > 0)
+                        text.Append(", ");
+                    string value = Convert.ToString(parameters[i], CultureInfo.InvariantCulture) ?? String.Empty;
+                    text.Append('"').Append(value.Replace("\"", "\"\"")).Append('"');
+                }
+                text.Append(')');
+            }
+            stream.WriteLine(text.ToString());
         }
     }
 }
