@@ -1,4 +1,5 @@
 using OblaLio.Api.V19.Geometry;
+using OblaLio.Collections;
 using OblaLio.Drawing;
 using OblaLio.TranslatorUtilities;
 using OblaLio.UserInterface;

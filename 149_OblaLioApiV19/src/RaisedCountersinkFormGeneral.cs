@@ -21,7 +21,6 @@ namespace OblaLio.Api.V19 {
     using OblaLio.Api.V19.SheetMetal;
     using OblaLio.Api.V19.UserInterface;
     using OblaLio.Api.V19.Utilities;
-    using Chain = OblaLio.Collections.Chain;
     using Error = OblaLio.Api.V19.ApiError;
     using CommandCapsule = OblaLio.Api.V19.Implementation.CommandCapsule<OblaLio.Api.V19.Error>;
 

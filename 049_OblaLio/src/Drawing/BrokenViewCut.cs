@@ -1,5 +1,6 @@
 using System;
 using OblaLio;
+using OblaLio.Collections;
 using OblaLio.Geometry;
 using System.Collections.Generic;
 

@@ -3,6 +3,7 @@
 using System.Collections.Generic;
 using OblaLio.Annotations;
 using OblaLio.Commands;
+using OblaLio.Collections;
 using OblaLio.Geometry;
 
 #endregion
