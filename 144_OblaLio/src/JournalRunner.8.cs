@@ -358,18 +358,18 @@ namespace OblaLio
             // alternate sets; the secondary sets are not touched.
             if (LegacyBehavior.IsLegacy(1.186))
             {
-                units.LengthProperties.MinorsInMajor = Settings.UserSettings.Default.MinorsInMajor;
-                alternateUnits.LengthProperties.MinorsInMajor = Settings.UserSettings.Default.MinorsInMajor;
+                units.LengthProperties.MinorsInMajor = OblaLio.UserSettings.Default.MinorsInMajor;
+                alternateUnits.LengthProperties.MinorsInMajor = OblaLio.UserSettings.Default.MinorsInMajor;
                 // The tick interval is assigned only when the stored grid size parses in that
                 // set's units, otherwise the journal or existing value stays.
-                if (Length.Parse(Settings.UserSettings.Default.MinorGridSize, units, out double minorGridSize))
+                if (Length.Parse(OblaLio.UserSettings.Default.MinorGridSize, units, out double minorGridSize))
                 {
                     units.LengthProperties.MinorTickInterval = minorGridSize;
                 }
 
                 // Parsed again against the alternate set so the value is read in that set's own
                 // length units.
-                if (Length.Parse(Settings.UserSettings.Default.MinorGridSize, alternateUnits, out minorGridSize))
+                if (Length.Parse(OblaLio.UserSettings.Default.MinorGridSize, alternateUnits, out minorGridSize))
                 {
                     alternateUnits.LengthProperties.MinorTickInterval = minorGridSize;
                 }

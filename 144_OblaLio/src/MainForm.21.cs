@@ -726,7 +726,7 @@ namespace OblaLio
                 gestureToCommand.Clear();
             }
 
-            foreach (string s in OblaLio.UserInterface.Settings.UserSettings.Default.MouseGestures)
+            foreach (string s in OblaLio.UserSettings.Default.MouseGestures)
             {
                 string[] v = s.Split(',');
                 if (v.Length == 2)

@@ -833,7 +833,7 @@ namespace OblaLio
 
             ColorPicker.OpenUI = FileHelper.GetOpenFileNameFromUser;
 
-            ToolTipsEnabled = OblaLio.Properties.UserSettings.Default.ShowTooltips;
+            ToolTipsEnabled = OblaLio.UserSettings.Default.ShowTooltips;
 
             // help video
             InitializeHelpVideos();

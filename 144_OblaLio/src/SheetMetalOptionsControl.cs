@@ -47,7 +47,7 @@ namespace OblaLio
             InitializeDxfExportControls();
             EnableControls();
 
-            SheetMetalSettings settings = OblaLio.Properties.UserSettings.Default.SheetMetalSettings;
+            SheetMetalSettings settings = OblaLio.UserSettings.Default.SheetMetalSettings;
 
             // Each handler is attached before the stored colour is assigned. Any change event
             // raised by that assignment then reaches SetColorButtonColor and its previous-colour
@@ -818,7 +818,7 @@ namespace OblaLio
 
             // This is the same object as UserSettings.Default.SheetMetalSettings used above, held
             // in a local for the colour writes.
-            SheetMetalSettings settings = OblaLio.Properties.UserSettings.Default.SheetMetalSettings;
+            SheetMetalSettings settings = OblaLio.UserSettings.Default.SheetMetalSettings;
             settings.BaseColor = this.baseColorDropDown.SelectedColor;
             settings.JunctionColor = this.junctionColorDropDown.SelectedColor;
             settings.EdgeReliefColor = this.edgeReliefColorDropDown.SelectedColor;

@@ -192,7 +192,7 @@ namespace OblaLio.Api.V19
         /// Captures the current user settings into a detached snapshot; later changes to settings
         /// do not affect it.
         /// </summary>
-        internal ExportOptions(OblaLio.Settings.UserSettings settings)
+        internal ExportOptions(OblaLio.UserSettings settings)
         {
             CleanUpBodies = CleanUpBodiesSetting.GetValue(settings);
             ExportNames = ExportNamesSetting.GetValue(settings);
@@ -208,7 +208,7 @@ namespace OblaLio.Api.V19
         /// Writes every property back, so each unchanged value is rewritten too; sub-options are
         /// applied after the top-level flags.
         /// </summary>
-        internal void Apply(OblaLio.Settings.UserSettings settings)
+        internal void Apply(OblaLio.UserSettings settings)
         {
             CleanUpBodiesSetting.SetValue(settings, CleanUpBodies);
             ExportNamesSetting.SetValue(settings, ExportNames);
@@ -220,12 +220,12 @@ namespace OblaLio.Api.V19
             Obj.Apply(settings);
         }
 
-        IOptions IOptions.Capture(OblaLio.Settings.UserSettings settings)
+        IOptions IOptions.Capture(OblaLio.UserSettings settings)
         {
             return new ExportOptions(settings);
         }
 
-        void IOptions.Apply(OblaLio.Settings.UserSettings settings)
+        void IOptions.Apply(OblaLio.UserSettings settings)
         {
             Apply(settings);
         }
@@ -237,11 +237,11 @@ namespace OblaLio.Api.V19
             /// string must match the setting path or change events will not fire.
             /// </summary>
             public const string Name = "FileSettings.ExportProcessing.ImproveDataOnExport";
-            public static bool GetValue(OblaLio.Settings.UserSettings settings)
+            public static bool GetValue(OblaLio.UserSettings settings)
             {
                 return settings.FileSettings.ExportProcessing.ImproveDataOnExport;
             }
-            public static void SetValue(OblaLio.Settings.UserSettings settings, bool value)
+            public static void SetValue(OblaLio.UserSettings settings, bool value)
             {
                 settings.FileSettings.ExportProcessing.ImproveDataOnExport = value;
             }
@@ -250,11 +250,11 @@ namespace OblaLio.Api.V19
         static class ExportNamesSetting
         {
             public const string Name = "FileSettings.ExportProcessing.ExportObjectNames";
-            public static bool GetValue(OblaLio.Settings.UserSettings settings)
+            public static bool GetValue(OblaLio.UserSettings settings)
             {
                 return settings.FileSettings.ExportProcessing.ExportObjectNames;
             }
-            public static void SetValue(OblaLio.Settings.UserSettings settings, bool value)
+            public static void SetValue(OblaLio.UserSettings settings, bool value)
             {
                 settings.FileSettings.ExportProcessing.ExportObjectNames = value;
             }
@@ -302,13 +302,13 @@ namespace OblaLio.Api.V19
         {
             OptionsHelper.SetDefaults(this);
         }
-        internal AcisExportOptions(OblaLio.Settings.UserSettings settings)
+        internal AcisExportOptions(OblaLio.UserSettings settings)
         {
             Version = VersionSetting.GetValue(settings);
             Units = UnitsSetting.GetValue(settings);
         }
 
-        internal void Apply(OblaLio.Settings.UserSettings settings)
+        internal void Apply(OblaLio.UserSettings settings)
         {
             VersionSetting.SetValue(settings, Version);
             UnitsSetting.SetValue(settings, Units);
@@ -317,11 +317,11 @@ namespace OblaLio.Api.V19
         static class VersionSetting
         {
             public const string Name = "FileSettings.Acis.ExportVersion";
-            public static AcisVersion GetValue(OblaLio.Settings.UserSettings settings)
+            public static AcisVersion GetValue(OblaLio.UserSettings settings)
             {
                 return settings.FileSettings.Acis.ExportVersion.ToExternal();
             }
-            public static void SetValue(OblaLio.Settings.UserSettings settings, AcisVersion value)
+            public static void SetValue(OblaLio.UserSettings settings, AcisVersion value)
             {
                 settings.FileSettings.Acis.ExportVersion = value.ToInternal();
             }
@@ -338,7 +338,7 @@ namespace OblaLio.Api.V19
                 "FileSettings.Acis.NewUnits" 
             };
             public static readonly string Name = string.Join("|", names);
-            public static AcisUnits GetValue(OblaLio.Settings.UserSettings settings)
+            public static AcisUnits GetValue(OblaLio.UserSettings settings)
             {
                 // When override is off the stored unit is ignored and Meters is reported.
                 return settings.FileSettings.Acis.OverrideUnits ?
@@ -349,7 +349,7 @@ namespace OblaLio.Api.V19
             /// sets it. Example: choosing Meters stores Meters with override off, which reads back
             /// as Meters.
             /// </summary>
-            public static void SetValue(OblaLio.Settings.UserSettings settings, AcisUnits value)
+            public static void SetValue(OblaLio.UserSettings settings, AcisUnits value)
             {
                 settings.FileSettings.Acis.NewUnits = value.ToInternal();
                 // Compares the converted internal value, so the flag follows what was actually
@@ -387,12 +387,12 @@ namespace OblaLio.Api.V19
         {
             OptionsHelper.SetDefaults(this);
         }
-        internal ParasolidExportOptions(OblaLio.Settings.UserSettings settings)
+        internal ParasolidExportOptions(OblaLio.UserSettings settings)
         {
             Version = VersionSetting.GetValue(settings);
         }
 
-        internal void Apply(OblaLio.Settings.UserSettings settings)
+        internal void Apply(OblaLio.UserSettings settings)
         {
             VersionSetting.SetValue(settings, Version);
         }
@@ -404,11 +404,11 @@ namespace OblaLio.Api.V19
         static class VersionSetting
         {
             public const string Name = "FileSettings.Parasolid.ExportVersion";
-            public static ParasolidVersion GetValue(OblaLio.Settings.UserSettings settings)
+            public static ParasolidVersion GetValue(OblaLio.UserSettings settings)
             {
                 return settings.FileSettings.Parasolid.ExportVersion.ToExternal();
             }
-            public static void SetValue(OblaLio.Settings.UserSettings settings, ParasolidVersion value)
+            public static void SetValue(OblaLio.UserSettings settings, ParasolidVersion value)
             {
                 settings.FileSettings.Parasolid.ExportVersion = value.ToInternal();
             }
@@ -457,13 +457,13 @@ namespace OblaLio.Api.V19
             OptionsHelper.SetDefaults(this);
         }
 
-        internal CatiaExportOptions(OblaLio.Settings.UserSettings settings)
+        internal CatiaExportOptions(OblaLio.UserSettings settings)
         {
             Version = VersionSetting.GetValue(settings);
             SimplifySplineSurfaces = SimplifySplineSurfacesSetting.GetValue(settings);
         }
 
-        internal void Apply(OblaLio.Settings.UserSettings settings)
+        internal void Apply(OblaLio.UserSettings settings)
         {
             VersionSetting.SetValue(settings, Version);
             SimplifySplineSurfacesSetting.SetValue(settings, SimplifySplineSurfaces);
@@ -472,11 +472,11 @@ namespace OblaLio.Api.V19
         static class VersionSetting
         {
             public const string Name = "FileSettings.Catia.ExportVersion";
-            public static CatiaVersion GetValue(OblaLio.Settings.UserSettings settings)
+            public static CatiaVersion GetValue(OblaLio.UserSettings settings)
             {
                 return settings.FileSettings.Catia.ExportVersion.ToExternal();
             }
-            public static void SetValue(OblaLio.Settings.UserSettings settings, CatiaVersion value)
+            public static void SetValue(OblaLio.UserSettings settings, CatiaVersion value)
             {
                 settings.FileSettings.Catia.ExportVersion = value.ToInternal();
             }
@@ -489,11 +489,11 @@ namespace OblaLio.Api.V19
             /// face boundaries; the public name differs from the stored name.
             /// </summary>
             public const string Name = "FileSettings.Catia.ExportTrimControlPointsOutsideFaceBoundaries";
-            public static bool GetValue(OblaLio.Settings.UserSettings settings)
+            public static bool GetValue(OblaLio.UserSettings settings)
             {
                 return settings.FileSettings.Catia.ExportTrimControlPointsOutsideFaceBoundaries;
             }
-            public static void SetValue(OblaLio.Settings.UserSettings settings, bool value)
+            public static void SetValue(OblaLio.UserSettings settings, bool value)
             {
                 settings.FileSettings.Catia.ExportTrimControlPointsOutsideFaceBoundaries = value;
             }
@@ -527,12 +527,12 @@ namespace OblaLio.Api.V19
         {
             OptionsHelper.SetDefaults(this);
         }
-        internal StepExportOptions(OblaLio.Settings.UserSettings settings)
+        internal StepExportOptions(OblaLio.UserSettings settings)
         {
             ExportIdentifiers = ExportIdentifiersSetting.GetValue(settings);
         }
 
-        internal void Apply(OblaLio.Settings.UserSettings settings)
+        internal void Apply(OblaLio.UserSettings settings)
         {
             ExportIdentifiersSetting.SetValue(settings, ExportIdentifiers);
         }
@@ -543,11 +543,11 @@ namespace OblaLio.Api.V19
             /// ExportIdentifiers is backed by the setting for face and edge object ids.
             /// </summary>
             public const string Name = "FileSettings.Step.ExportFaceAndEdgeObjectIds";
-            public static bool GetValue(OblaLio.Settings.UserSettings settings)
+            public static bool GetValue(OblaLio.UserSettings settings)
             {
                 return settings.FileSettings.Step.ExportFaceAndEdgeObjectIds;
             }
-            public static void SetValue(OblaLio.Settings.UserSettings settings, bool value)
+            public static void SetValue(OblaLio.UserSettings settings, bool value)
             {
                 settings.FileSettings.Step.ExportFaceAndEdgeObjectIds = value;
             }
@@ -649,14 +649,14 @@ namespace OblaLio.Api.V19
         {
             OptionsHelper.SetDefaults(this);
         }
-        internal StlExportOptions(OblaLio.Settings.UserSettings settings)
+        internal StlExportOptions(OblaLio.UserSettings settings)
         {
             Format = FormatSetting.GetValue(settings);
             FileGranularity = FileGranularitySetting.GetValue(settings);
             Tessellation = TessellationSetting.GetValue(settings);
         }
 
-        internal void Apply(OblaLio.Settings.UserSettings settings)
+        internal void Apply(OblaLio.UserSettings settings)
         {
             FormatSetting.SetValue(settings, Format);
             FileGranularitySetting.SetValue(settings, FileGranularity);
@@ -670,11 +670,11 @@ namespace OblaLio.Api.V19
             /// saved as Text.
             /// </summary>
             public const string Name = "FileSettings.Stl.IsBinary";
-            public static StlExportFormat GetValue(OblaLio.Settings.UserSettings settings)
+            public static StlExportFormat GetValue(OblaLio.UserSettings settings)
             {
                 return settings.FileSettings.Stl.IsBinary ? StlExportFormat.Binary : StlExportFormat.Text;
             }
-            public static void SetValue(OblaLio.Settings.UserSettings settings, StlExportFormat value)
+            public static void SetValue(OblaLio.UserSettings settings, StlExportFormat value)
             {
                 settings.FileSettings.Stl.IsBinary = value == StlExportFormat.Binary;
             }
@@ -683,11 +683,11 @@ namespace OblaLio.Api.V19
         static class FileGranularitySetting
         {
             public const string Name = "FileSettings.Stl.OutputOption";
-            public static StlFileGranularity GetValue(OblaLio.Settings.UserSettings settings)
+            public static StlFileGranularity GetValue(OblaLio.UserSettings settings)
             {
                 return settings.FileSettings.Stl.OutputOption.ToExternal();
             }
-            public static void SetValue(OblaLio.Settings.UserSettings settings, StlFileGranularity value)
+            public static void SetValue(OblaLio.UserSettings settings, StlFileGranularity value)
             {
                 settings.FileSettings.Stl.OutputOption = value.ToInternal();
             }
@@ -711,7 +711,7 @@ namespace OblaLio.Api.V19
             /// or edge length reads as 0, which ties in with SetValue turning 0 back into the
             /// Medium preset.
             /// </summary>
-            public static Modeler.TessellationOptions GetValue(OblaLio.Settings.UserSettings settings)
+            public static Modeler.TessellationOptions GetValue(OblaLio.UserSettings settings)
             {
                 return new Modeler.TessellationOptions(
                     settings.FileSettings.Stl.Deviation,
@@ -725,7 +725,7 @@ namespace OblaLio.Api.V19
             /// Medium preset value, so 0 does not survive a round trip. The aspect ratio is
             /// truncated to int: 4.7 is stored as 4.
             /// </summary>
-            public static void SetValue(OblaLio.Settings.UserSettings settings, Modeler.TessellationOptions value)
+            public static void SetValue(OblaLio.UserSettings settings, Modeler.TessellationOptions value)
             {
                 settings.FileSettings.Stl.Deviation = value.SurfaceDeviation;
                 settings.FileSettings.Stl.Angle = OblaLio.Numeric.Angle.ToDegrees(value.AngleDeviation);
@@ -762,12 +762,12 @@ namespace OblaLio.Api.V19
         {
             OptionsHelper.SetDefaults(this);
         }
-        internal ObjExportOptions(OblaLio.Settings.UserSettings settings)
+        internal ObjExportOptions(OblaLio.UserSettings settings)
         {
             Tessellation = TessellationSetting.GetValue(settings);
         }
 
-        internal void Apply(OblaLio.Settings.UserSettings settings)
+        internal void Apply(OblaLio.UserSettings settings)
         {
             TessellationSetting.SetValue(settings, Tessellation);
         }
@@ -788,7 +788,7 @@ namespace OblaLio.Api.V19
             /// <summary>
             /// Negative stored limits read as 0; the angle goes from degrees to radians.
             /// </summary>
-            public static Modeler.TessellationOptions GetValue(OblaLio.Settings.UserSettings settings)
+            public static Modeler.TessellationOptions GetValue(OblaLio.UserSettings settings)
             {
                 return new Modeler.TessellationOptions(
                     settings.FileSettings.Obj.Deviation,
@@ -801,7 +801,7 @@ namespace OblaLio.Api.V19
             /// A 0 limit becomes the Obj Medium preset and the aspect ratio is truncated to int, so
             /// values read back can differ from those written.
             /// </summary>
-            public static void SetValue(OblaLio.Settings.UserSettings settings, Modeler.TessellationOptions value)
+            public static void SetValue(OblaLio.UserSettings settings, Modeler.TessellationOptions value)
             {
                 settings.FileSettings.Obj.Deviation = value.SurfaceDeviation;
                 settings.FileSettings.Obj.Angle = OblaLio.Numeric.Angle.ToDegrees(value.AngleDeviation);

@@ -464,8 +464,8 @@ namespace OblaLio
 
             // A locale setting of "default" or empty means the current UI culture is used; all
             // names are lower-cased invariantly so the comparisons below match.
-            string currentCultureName = (Settings.UserSettings.Default.DsmLocale.ToLower(System.Globalization.CultureInfo.InvariantCulture) == "default" || string.IsNullOrEmpty(Settings.UserSettings.Default.DsmLocale)) ?
-                System.Globalization.CultureInfo.CurrentCulture.Name.ToLower(System.Globalization.CultureInfo.InvariantCulture) : Settings.UserSettings.Default.DsmLocale.ToLower(System.Globalization.CultureInfo.InvariantCulture);
+            string currentCultureName = (OblaLio.UserSettings.Default.DsmLocale.ToLower(System.Globalization.CultureInfo.InvariantCulture) == "default" || string.IsNullOrEmpty(OblaLio.UserSettings.Default.DsmLocale)) ?
+                System.Globalization.CultureInfo.CurrentCulture.Name.ToLower(System.Globalization.CultureInfo.InvariantCulture) : OblaLio.UserSettings.Default.DsmLocale.ToLower(System.Globalization.CultureInfo.InvariantCulture);
             // A missing in-BOM attribute counts as not in the BOM.
             if (bomInclude ?? (idfInBom.HasValue && idfInBom.Value))
             {

@@ -125,11 +125,11 @@ namespace OblaLio.Api.V19.Unsupported.Internal
             return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any,
                 (GetValue<MetricUnits>)delegate
                 {
-                    IUnits newDocumentUnits = Settings.UserSettings.Default.DefaultUnits;
+                    IUnits newDocumentUnits = OblaLio.UserSettings.Default.DefaultUnits;
                     // If the primary defaults are not metric, the metric settings are read from
                     // the alternate defaults. This relies on one of the pair being metric.
                     if (!newDocumentUnits.IsMetric)
-                        newDocumentUnits = Settings.UserSettings.Default.DefaultAlternateUnits;
+                        newDocumentUnits = OblaLio.UserSettings.Default.DefaultAlternateUnits;
                     return new MetricUnits(newDocumentUnits.LengthProperties.Type,
                         newDocumentUnits.MassType.Value,
                         newDocumentUnits.AngularUnits.Value);
@@ -145,9 +145,9 @@ namespace OblaLio.Api.V19.Unsupported.Internal
             {
                 IObjectUnits objectUnits = Units.Unwrap("sourceUnits", sourceUnits);
                 Numeric.Units localNewDocumentUnits =
-                    Settings.UserSettings.Default.DefaultUnits.CreateLocalCopy();
+                    OblaLio.UserSettings.Default.DefaultUnits.CreateLocalCopy();
                 Numeric.Units localNewDocumentAlternateUnits =
-                    Settings.UserSettings.Default.DefaultAlternateUnits.CreateLocalCopy();
+                    OblaLio.UserSettings.Default.DefaultAlternateUnits.CreateLocalCopy();
 
                 // The metric values go into whichever slot currently holds the metric system: the
                 // primary defaults if they are metric, otherwise the alternate ones. The other
@@ -186,11 +186,11 @@ namespace OblaLio.Api.V19.Unsupported.Internal
             return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any,
                 (GetValue<ImperialUnits>)delegate
                 {
-                    IUnits newDocumentUnits = Settings.UserSettings.Default.DefaultUnits;
+                    IUnits newDocumentUnits = OblaLio.UserSettings.Default.DefaultUnits;
                     // If the primary defaults are metric, the imperial settings are read from the
                     // alternate defaults.
                     if (newDocumentUnits.IsMetric)
-                        newDocumentUnits = Settings.UserSettings.Default.DefaultAlternateUnits;
+                        newDocumentUnits = OblaLio.UserSettings.Default.DefaultAlternateUnits;
                     return new ImperialUnits(newDocumentUnits.LengthProperties.Type,
                         newDocumentUnits.MassType.Value,
                         newDocumentUnits.AngularUnits.Value);
@@ -206,9 +206,9 @@ namespace OblaLio.Api.V19.Unsupported.Internal
             {
                 IObjectUnits objectUnits = Units.Unwrap("sourceUnits", sourceUnits);
                 Numeric.Units localNewDocumentUnits =
-                    Settings.UserSettings.Default.DefaultUnits.CreateLocalCopy();
+                    OblaLio.UserSettings.Default.DefaultUnits.CreateLocalCopy();
                 Numeric.Units localNewDocumentAlternateUnits =
-                    Settings.UserSettings.Default.DefaultAlternateUnits.CreateLocalCopy();
+                    OblaLio.UserSettings.Default.DefaultAlternateUnits.CreateLocalCopy();
 
                 // This mirrors the metric setter. Imperial values go into the alternate slot when
                 // the primary defaults are metric, and into the primary slot otherwise.
@@ -245,7 +245,7 @@ namespace OblaLio.Api.V19.Unsupported.Internal
             return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any,
                 (GetValue<UnitsSystemType>)delegate
                 {
-                    return (Settings.UserSettings.Default.DefaultUnits.IsMetric
+                    return (OblaLio.UserSettings.Default.DefaultUnits.IsMetric
                         ? UnitsSystemType.Metric
                         : UnitsSystemType.Imperial);
                 });
@@ -263,9 +263,9 @@ namespace OblaLio.Api.V19.Unsupported.Internal
             {
                 IObjectUnits objectUnits = Units.Unwrap("sourceUnits", sourceUnits);
                 Numeric.Units localNewDocumentUnits =
-                    Settings.UserSettings.Default.DefaultUnits.CreateLocalCopy();
+                    OblaLio.UserSettings.Default.DefaultUnits.CreateLocalCopy();
                 Numeric.Units localNewDocumentAlternateUnits =
-                    Settings.UserSettings.Default.DefaultAlternateUnits.CreateLocalCopy();
+                    OblaLio.UserSettings.Default.DefaultAlternateUnits.CreateLocalCopy();
 
                 // Switching the system is done by passing the alternate units as primary and the
                 // primary units as alternate, which swaps the two sets.
@@ -294,7 +294,7 @@ namespace OblaLio.Api.V19.Unsupported.Internal
         {
             get
             {
-                return new RenderQuality(Settings.UserSettings.Default);
+                return new RenderQuality(OblaLio.UserSettings.Default);
             }
         }
 
