@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using OblaLio.Collections;
-using OblaLio.GraphicsToolkit;
-using OblaLio.MeshToolkit;
-using OblaLio.OpenGLToolkit;
 using OblaLio.Xml;
 using System.Xml.Serialization;
 

@@ -1,6 +1,5 @@
 #region CodeMaid Usings
 using System.Resources;
-using OblaLio.BackwardsCompatibility;
 #endregion
 
 namespace OblaLio

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio;
-using OblaLio.Xml.Remote.Serialization;
 
 namespace OblaLio
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using OblaLio.Collections;
 using OblaLio.Serialization;
-using OblaLio.SerializationV2;
 using OblaLio.Xml.Serialization;
 
 namespace OblaLio

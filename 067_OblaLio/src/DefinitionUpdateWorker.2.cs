@@ -6,9 +6,7 @@ using System.Linq;
 using System.Xml.Serialization;
 using OblaLio.Collections;
 using OblaLio.Serialization;
-using OblaLio.UndoableTable;
 using OblaLio.Xml.Serialization;
-using OblaLio.Utility;
 
 namespace OblaLio
 {

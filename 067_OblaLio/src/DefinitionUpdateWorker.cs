@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using OblaLio.Collections;
-using OblaLio.Scripting.Geometry;
-using OblaLio.Topology;
-using OblaLio.Topology.Geometry;
 
 namespace OblaLio
 {

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Xml;
 using OblaLio.Xml;
 using OblaLio.Collections;
-using OblaLio.Shapes;
 using Debug = OblaLio.Core.Debug;
 using Resources = OblaLio.Properties.Resources;
 

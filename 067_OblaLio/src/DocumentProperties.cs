@@ -32,6 +32,18 @@ namespace OblaLio
         private string title;
         private string version;
 
+        public DocumentProperties()
+        {
+        }
+
+        /// <summary>
+        /// A detached copy of the values: no owning document, no change handler.
+        /// </summary>
+        public DocumentProperties(DocumentProperties other)
+        {
+            Copy(other);
+        }
+
         /// <summary>
         /// Overwrites every stored value without undo marks or change notices. Only undo and redo
         /// use it.

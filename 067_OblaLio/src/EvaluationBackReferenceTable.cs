@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using Microsoft.Win32;
 using OblaLio.Collections;
-using OblaLio.Diagnostics;
 using OblaLio.Serialization;
 
 namespace OblaLio

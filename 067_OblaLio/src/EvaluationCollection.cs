@@ -37,7 +37,7 @@ namespace OblaLio
             {
                 throw new InvalidMemberException();
             }
-            return member.Moniker;
+            return ((IHasMoniker<TEvaluation>)member).Moniker;
         }
 
         protected IEvalContext Context

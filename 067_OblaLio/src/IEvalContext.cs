@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using OblaLio.Configurations;
-using OblaLio.Extensibility;
-using OblaLio.Graphics;
 
 namespace OblaLio
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using OblaLio.Documents;
 using OblaLio.Scripting;
-using OblaLio.Scripting.Command;
 
 namespace OblaLio
 {

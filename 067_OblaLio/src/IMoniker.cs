@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using OblaLio.Diagnostics;
 using OblaLio.Xml.Serialization;
 
 namespace OblaLio

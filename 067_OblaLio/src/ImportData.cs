@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.IO;
 using OblaLio.Scripting;
-using Util;
 using System.Security.Cryptography;
 
 namespace OblaLio

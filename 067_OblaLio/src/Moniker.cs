@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Xml.Serialization;
 using OblaLio.Collections;
-using OblaLio.Utility;
 using OblaLio.Xml.Serialization;
 
 namespace OblaLio

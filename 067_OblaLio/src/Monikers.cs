@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using OblaLio.Collections;
-using OblaLio.UI;
 using OblaLio.Xml;
 
 namespace OblaLio

@@ -7,7 +7,6 @@ using System.Xml;
 using System.IO;
 using System.Threading;
 using OblaLio.Serialization;
-using OblaLio.Collections.Sketching;
 using OblaLio.Xml.Serialization;
 using System.Linq;
 

@@ -1,7 +1,5 @@
 using System;
 using System.Runtime.CompilerServices;
-using OblaLio.Communication.Serializers;
-using OblaLio.Xml.Remote.Serialization;
 using OblaLio;
 using OblaLio.Xml.Serialization;
 

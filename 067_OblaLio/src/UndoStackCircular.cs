@@ -5,8 +5,6 @@ using System.Linq;
 using System.Text;
 using OblaLio.Collections;
 using OblaLio.Scripting;
-using OblaLio.Util;
-using OblaLio.Util.Synchronization;
 
 namespace OblaLio
 {

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using OblaLio.Serialization;
-using OblaLio.Collections.Sketching;
 using OblaLio.Xml.Serialization;
 
 namespace OblaLio

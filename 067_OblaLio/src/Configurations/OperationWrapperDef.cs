@@ -1,4 +1,3 @@
-using OblaLio.Architecture;
 using OblaLio.Collections;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using OblaLio.Serialization;
-using OblaLio.Collections.Sketching;
 using OblaLio.Xml.Serialization;
 
 namespace OblaLio.Serialization
