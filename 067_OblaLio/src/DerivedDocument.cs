@@ -1,4 +1,3 @@
-using Settings;
 using System;
 using System.Collections.Generic;
 using System.Linq;

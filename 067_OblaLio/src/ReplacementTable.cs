@@ -6,7 +6,6 @@ using System.Runtime.CompilerServices;
 using OblaLio;
 using JetBrains.Annotations;
 using OblaLio.Serialization;
-using Settings;
 
 namespace OblaLio
 {
@@ -500,7 +499,7 @@ namespace OblaLio
             {
                 foreach (var monikerSurvivor in monikerArray)
                 {
-                    if (monikerSurvivor.IsDirectlyResolvable(document))
+                    if (monikerSurvivor.IsDirectlyResolvable(document, null))
                     {
                         result[0].Add(monikerSurvivor);
                     }
@@ -523,7 +522,7 @@ namespace OblaLio
         {
             // A moniker that still resolves has no survivors by definition. This also stops the
             // recursion at live links.
-            if (moniker.IsDirectlyResolvable(document))
+            if (moniker.IsDirectlyResolvable(document, null))
                 return false;
 
             ObjectId[] survivors;
@@ -548,7 +547,7 @@ namespace OblaLio
             {
                 foreach (var monikerSurvivor in monikerArray)
                 {
-                    if (monikerSurvivor.IsDirectlyResolvable(document))
+                    if (monikerSurvivor.IsDirectlyResolvable(document, null))
                     {
                         return true;
                     }
@@ -564,7 +563,7 @@ namespace OblaLio
         {
             // A resolvable moniker returns an empty list. Otherwise all generations are flattened
             // with the nearest ones first.
-            if (moniker.IsDirectlyResolvable(document))
+            if (moniker.IsDirectlyResolvable(document, null))
             {
                 return EmptyList<IMoniker>.Default;
             }
@@ -637,7 +636,7 @@ namespace OblaLio
                     // An id-backed replacement counts as dead when its id is deleted. A moniker
                     // with no id counts as dead when it no longer resolves directly in the
                     // document.
-                    if (origId.IsEmpty ? !id.IsDirectlyResolvable(document) : document.IdIsDeleted(origId))
+                    if (origId.IsEmpty ? !id.IsDirectlyResolvable(document, null) : document.IdIsDeleted(origId))
                     {
                         if (!origId.IsEmpty)
                         {

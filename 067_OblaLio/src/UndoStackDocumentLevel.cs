@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Collections;
 using OblaLio.Scripting;
-using Settings;
 
 namespace OblaLio
 {

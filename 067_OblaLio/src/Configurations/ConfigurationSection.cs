@@ -2,7 +2,6 @@ using OblaLio.Serialization;
 using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
-using Settings;
 
 namespace OblaLio.Configurations
 {

@@ -3,7 +3,6 @@ using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using OblaLio;
 using OblaLio.Xml.Serialization;
-using Settings;
 
 namespace OblaLio.Serialization
 {
