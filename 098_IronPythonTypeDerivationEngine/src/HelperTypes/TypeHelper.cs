@@ -1315,8 +1315,6 @@ namespace IronPythonTypeDerivationEngine.HelperTypes
                     return IronPythonOperator.Subtract;
                 case PythonOperator.Multiply:
                     return IronPythonOperator.Multiply;
-                case PythonOperator.Divide:
-                    return IronPythonOperator.Divide;
                 case PythonOperator.TrueDivide:
                     return IronPythonOperator.TrueDivide;
                 case PythonOperator.Mod:

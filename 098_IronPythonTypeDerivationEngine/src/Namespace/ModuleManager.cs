@@ -216,8 +216,7 @@ namespace IronPythonTypeDerivationEngine.Namespace {
                 try {
                     // Only these runtime kinds are passed to getdoc; every other object, and any
                     // failure, yields an empty string.
-                    if (obj is OldInstance
-                        || obj is OldClass
+                    if (obj is IPythonObject
                         || obj is Method
                         || obj is PythonType
                         || obj is IronPython.Runtime.PythonFunction
@@ -266,10 +265,6 @@ namespace IronPythonTypeDerivationEngine.Namespace {
                 }
 
                 switch (value) {
-                    case OldClass oldClass:
-                        returnValue[key] = new PythonImportedType(key, oldClass);
-                        break;
-
                     case PythonType pthonType:
                         returnValue[key] = new PythonImportedType(key, pthonType);
                         break;

@@ -46,7 +46,7 @@ namespace IronPythonTypeDerivationEngine.Types
             // never sets one.
             switch (_obj)
             {
-                case OldInstance _:
+                case IPythonObject _:
                     FilterType = UsageFilter.Source;
                     ProxyType = ProxyType.Variable;
                     break;
@@ -92,7 +92,7 @@ namespace IronPythonTypeDerivationEngine.Types
             // A match here must give the same kind of result the constructor chose for ProxyType.
             switch (_obj)
             {
-                case OldInstance o:
+                case IPythonObject o:
                     return new PythonImportedType(Name, o).ToInstance();
                 case PythonType type:
                     return new PythonImportedType(Name, type);

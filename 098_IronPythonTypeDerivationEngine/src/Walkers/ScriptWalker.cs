@@ -85,20 +85,6 @@ namespace IronPythonTypeDerivationEngine.Walkers
 			return false;
 		}
 
-		public override bool Walk(AST.BackQuoteExpression node)
-		{
-			if (Abort) return false;
-
-			if (node == null) return false;
-			var derivationNode = new BackQuoteExpression(CurrentNode, node.GetMelmedexSpan(_lineOffset, _indentOffset), Source);
-
-			using (new ExpressionSwap(this, derivationNode))
-			{
-				node.Expression?.Walk(this);
-			}
-			return false;
-		}
-
 		public override bool Walk(AST.BinaryExpression node)
 		{
 			if (Abort) return false;
@@ -130,6 +116,10 @@ namespace IronPythonTypeDerivationEngine.Walkers
 				// Leaving here with no arguments also skips the CLR call check below.
 				if (node.Args == null) return false;
 				foreach (var item in node.Args)
+				{
+					item?.Walk(this);
+				}
+				foreach (var item in node.Kwargs)
 				{
 					item?.Walk(this);
 				}
@@ -548,7 +538,7 @@ namespace IronPythonTypeDerivationEngine.Walkers
 			{
 				// Each part sets Mode just before it is walked. A missing part is skipped, so the
 				// node never sees a child for it.
-				derivationNode.HasStep = node.StepProvided;
+				derivationNode.HasStep = node.SliceStep != null;
 				if (node.SliceStart != null)
 				{
 					derivationNode.Mode = SliceExpression.ProcessMode.Start;
@@ -592,7 +582,7 @@ namespace IronPythonTypeDerivationEngine.Walkers
 
 			if (node == null) return false;
 			var derivationNode = new UnaryExpression(CurrentNode, node.GetMelmedexSpan(_lineOffset, _indentOffset), Source,
-				node.Op.GetInternal());
+				node.Operator.GetInternal());
 
 			using (new ExpressionSwap(this, derivationNode))
 			{
@@ -775,22 +765,6 @@ namespace IronPythonTypeDerivationEngine.Walkers
 			using (new ExpressionSwap(this, derivationNode))
 			{
 
-			}
-			return false;
-		}
-
-		public override bool Walk(AST.ExecStatement node)
-		{
-			if (Abort) return false;
-
-			if (node == null) return false;
-			var derivationNode = new ExecStatement(CurrentNode, node.GetMelmedexSpan(_lineOffset, _indentOffset), Source);
-
-			using (new ExpressionSwap(this, derivationNode))
-			{
-				node.Code?.Walk(this);
-				node.Globals?.Walk(this);
-				node.Locals?.Walk(this);
 			}
 			return false;
 		}
@@ -1001,27 +975,6 @@ namespace IronPythonTypeDerivationEngine.Walkers
 			return false;
 		}
 
-		public override bool Walk(AST.PrintStatement node)
-		{
-			if (Abort) return false;
-
-			if (node == null) return false;
-			var derivationNode = new PrintStatement(CurrentNode, node.GetMelmedexSpan(_lineOffset, _indentOffset), Source);
-
-			using (new ExpressionSwap(this, derivationNode))
-			{
-				if (node.Expressions != null)
-				{
-					foreach (var item in node.Expressions)
-					{
-						item.Walk(this);
-					}
-
-				}
-			}
-			return false;
-		}
-
 		public override bool Walk(AST.RaiseStatement node)
 		{
 			if (Abort) return false;
@@ -1031,9 +984,8 @@ namespace IronPythonTypeDerivationEngine.Walkers
 
 			using (new ExpressionSwap(this, derivationNode))
 			{
-				node.ExceptType?.Walk(this);
-				node.Traceback?.Walk(this);
-				node.Value?.Walk(this);
+				node.Exception?.Walk(this);
+				node.Cause?.Walk(this);
 			}
 			return false;
 		}
@@ -1146,7 +1098,7 @@ namespace IronPythonTypeDerivationEngine.Walkers
 
 		#region TMP (Walk(AST.Parameter/Arg))
 
-		public override bool Walk(AST.Arg node)
+		public override bool Walk(AST.Keyword node)
 		{
 			if (Abort) return false;
 

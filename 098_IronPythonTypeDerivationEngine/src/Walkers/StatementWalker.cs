@@ -107,11 +107,6 @@ namespace IronPythonTypeDerivationEngine.Walkers
             return ContainsStatement(node);
         }
 
-        public override bool Walk(BackQuoteExpression node)
-        {
-            return ContainsStatement(node);
-        }
-
         public override bool Walk(BinaryExpression node)
         {
             return ContainsStatement(node);
@@ -252,11 +247,6 @@ namespace IronPythonTypeDerivationEngine.Walkers
             return ContainsStatement(node);
         }
 
-        public override bool Walk(ExecStatement node)
-        {
-            return ContainsStatement(node);
-        }
-
         public override bool Walk(ExpressionStatement node)
         {
             return ContainsStatement(node);
@@ -288,11 +278,6 @@ namespace IronPythonTypeDerivationEngine.Walkers
         }
 
         public override bool Walk(ImportStatement node)
-        {
-            return ContainsStatement(node);
-        }
-
-        public override bool Walk(PrintStatement node)
         {
             return ContainsStatement(node);
         }
@@ -332,7 +317,7 @@ namespace IronPythonTypeDerivationEngine.Walkers
             return ContainsStatement(node);
         }
 
-        public override bool Walk(Arg node)
+        public override bool Walk(Keyword node)
         {
             return ContainsStatement(node);
         }
@@ -368,11 +353,6 @@ namespace IronPythonTypeDerivationEngine.Walkers
         }
 
         public override bool Walk(RelativeModuleName node)
-        {
-            return ContainsStatement(node);
-        }
-
-        public override bool Walk(SublistParameter node)
         {
             return ContainsStatement(node);
         }
