@@ -695,10 +695,10 @@ namespace IronPythonInterpreter.Interpreter
 					// The Guid is used as the source path, which lets parsed nodes be tied back to
 					// their document.
 					ScriptSource source = this._engine.CreateScriptSourceFromString(code, id.ToString(), SourceCodeKind.AutoDetect);
-					Parser parser = Parser.CreateParser(
+					IronPython.Compiler.Parser parser = IronPython.Compiler.Parser.CreateParser(
 						new CompilerContext(HostingHelpers.GetSourceUnit(source), new PythonCompilerOptions(),
 							ErrorSink.Default),
-						new PythonOptions());
+						new IronPython.Runtime.PythonOptions());
 					if (parser != null)
 					{
 						// Parse errors are sent to the null sink, so malformed code yields a

@@ -7,7 +7,7 @@ using InterpreterContracts.Events;
 using InterpreterContracts.Exceptions;
 using InterpreterContracts.Results;
 using IronPython.Runtime.Exceptions;
-using IronPython.Runtime.Exceptions.PythonExceptions;
+using static IronPython.Runtime.Exceptions.PythonExceptions;
 using IronPythonInterpreter.Interpreter;
 using ScriptFoundation.Services;
 using TypeDerivationContracts.Namespace;
@@ -148,7 +148,7 @@ namespace IronPythonInterpreter.RunContext
                         builder.AppendLine(error);
                         continue;
                      case BaseException python:
-                        builder.AppendLine(python.message?.ToString() ?? "Python error");
+                        builder.AppendLine(python.ToString() ?? "Python error");
                         continue;
                      case Exception exception:
                         builder.AppendLine(exception.Message);

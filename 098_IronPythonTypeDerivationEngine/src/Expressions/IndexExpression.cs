@@ -132,7 +132,7 @@ namespace IronPythonTypeDerivationEngine.Expressions
             {
                 case PythonImportedType pythonImportedType:
                 {
-                    var importedType = pythonImportedType.ImportedType as Type;
+                    var importedType = pythonImportedType.ImportedType == null ? null : (Type) pythonImportedType.ImportedType;
                     if (importedType == null || !importedType.IsGenericType) return null;
                     var genParams = importedType.GetGenericArguments();
                     var gen = GetGenMap(genParams, documentNamespace);

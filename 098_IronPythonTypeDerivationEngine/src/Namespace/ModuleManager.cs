@@ -12,6 +12,7 @@ using IronPython.Runtime.Types;
 using IronPythonTypeDerivationEngine.HelperTypes;
 using IronPythonTypeDerivationEngine.Types;
 using Microsoft.Scripting.Hosting;
+using PythonType = IronPython.Runtime.Types.PythonType;
 using PythonDerivationContracts.Namespace;
 using PythonDerivationContracts.Types;
 using TypeDerivationContracts.Types;

@@ -18,7 +18,7 @@ namespace IronPythonTypeDerivationEngine.Types
     {
         private readonly Type _type;
 
-        public PythonBuiltInType(string name, PythonType type)
+        public PythonBuiltInType(string name, IronPython.Runtime.Types.PythonType type)
             : base(name, type)
         {
             // The reflected CLR type is kept so methods can be enumerated and equality can compare

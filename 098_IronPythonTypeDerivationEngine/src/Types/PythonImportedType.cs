@@ -23,7 +23,7 @@ namespace IronPythonTypeDerivationEngine.Types
         private string _documentation;
         private bool _inspected;
 
-        public PythonImportedType(string name, PythonType importedType) : base(name)
+        public PythonImportedType(string name, IronPython.Runtime.Types.PythonType importedType) : base(name)
         {
             this.ImportedObject = importedType;
             this.ImportedType = importedType;
@@ -100,7 +100,7 @@ namespace IronPythonTypeDerivationEngine.Types
 
         public object ImportedObject { get; }
 
-        public PythonType ImportedType { get; }
+        public IronPython.Runtime.Types.PythonType ImportedType { get; }
 
         public ICollection<IPythonFunctionBase> Methods
         {

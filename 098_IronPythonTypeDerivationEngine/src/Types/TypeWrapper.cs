@@ -50,12 +50,12 @@ namespace IronPythonTypeDerivationEngine.Types
                     FilterType = UsageFilter.Source;
                     ProxyType = ProxyType.Variable;
                     break;
-                case PythonType _:
+                case IronPython.Runtime.Types.PythonType _:
                     FilterType = TypeHelper.GetFiltersPython(Name);
                     ProxyType = ProxyType.Class;
                     break;
                 case BuiltinFunction _:
-                case PythonFunction _:
+                case IronPython.Runtime.PythonFunction _:
                     FilterType = TypeHelper.GetFiltersPython(Name);
                     ProxyType = ProxyType.Function;
                     break;
@@ -94,11 +94,11 @@ namespace IronPythonTypeDerivationEngine.Types
             {
                 case IPythonObject o:
                     return new PythonImportedType(Name, o).ToInstance();
-                case PythonType type:
+                case IronPython.Runtime.Types.PythonType type:
                     return new PythonImportedType(Name, type);
                 case BuiltinFunction function:
                     return TypeHelper.GetParsedType(function, Name);
-                case PythonFunction func:
+                case IronPython.Runtime.PythonFunction func:
                     return new PythonImportedFunction(Name, func);
                 case IronPython.Runtime.PythonModule python:
                     return new PythonModule(Name, python);

@@ -6,6 +6,7 @@ using ScriptingContext.Intellisense;
 using ScriptFoundation.Commands;
 using ScriptFoundation.Services;
 using ScriptFoundation.Source;
+using SourceSpan = ScriptFoundation.Source.SourceSpan;
 using IronPythonScriptingContext.HelperTypes;
 using IronPythonScriptingContext.Snippets;
 using PythonDerivationContracts.Types;
