@@ -20,8 +20,6 @@ using Size = OblaLio.GraphicsInterop.Size;
 using OblaLio.Geometry;
 using DirectShow;
 using OblaLio.Modeler;
-using Mesh = OblaLio.Geometry.Mesh;
-using BoundingBox = OblaLio.Geometry.BoundingBox;
 using OblaLio.GraphicsInterop;
 using OblaLio.Adams;
 using OblaLio.PlotGeometry;
