@@ -12,6 +12,7 @@ using IronPython.Runtime.Types;
 using IronPythonTypeDerivationEngine.HelperTypes;
 using IronPythonTypeDerivationEngine.Types;
 using Microsoft.Scripting.Hosting;
+using PythonType = IronPython.Runtime.Types.PythonType;
 using PythonDerivationContracts.Namespace;
 using PythonDerivationContracts.Types;
 using TypeDerivationContracts.Types;
@@ -216,8 +217,7 @@ namespace IronPythonTypeDerivationEngine.Namespace {
                 try {
                     // Only these runtime kinds are passed to getdoc; every other object, and any
                     // failure, yields an empty string.
-                    if (obj is OldInstance
-                        || obj is OldClass
+                    if (obj is IPythonObject
                         || obj is Method
                         || obj is PythonType
                         || obj is IronPython.Runtime.PythonFunction
@@ -266,10 +266,6 @@ namespace IronPythonTypeDerivationEngine.Namespace {
                 }
 
                 switch (value) {
-                    case OldClass oldClass:
-                        returnValue[key] = new PythonImportedType(key, oldClass);
-                        break;
-
                     case PythonType pthonType:
                         returnValue[key] = new PythonImportedType(key, pthonType);
                         break;

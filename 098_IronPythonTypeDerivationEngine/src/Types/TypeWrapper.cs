@@ -46,16 +46,16 @@ namespace IronPythonTypeDerivationEngine.Types
             // never sets one.
             switch (_obj)
             {
-                case OldInstance _:
+                case IPythonObject _:
                     FilterType = UsageFilter.Source;
                     ProxyType = ProxyType.Variable;
                     break;
-                case PythonType _:
+                case IronPython.Runtime.Types.PythonType _:
                     FilterType = TypeHelper.GetFiltersPython(Name);
                     ProxyType = ProxyType.Class;
                     break;
                 case BuiltinFunction _:
-                case PythonFunction _:
+                case IronPython.Runtime.PythonFunction _:
                     FilterType = TypeHelper.GetFiltersPython(Name);
                     ProxyType = ProxyType.Function;
                     break;
@@ -92,13 +92,13 @@ namespace IronPythonTypeDerivationEngine.Types
             // A match here must give the same kind of result the constructor chose for ProxyType.
             switch (_obj)
             {
-                case OldInstance o:
+                case IPythonObject o:
                     return new PythonImportedType(Name, o).ToInstance();
-                case PythonType type:
+                case IronPython.Runtime.Types.PythonType type:
                     return new PythonImportedType(Name, type);
                 case BuiltinFunction function:
                     return TypeHelper.GetParsedType(function, Name);
-                case PythonFunction func:
+                case IronPython.Runtime.PythonFunction func:
                     return new PythonImportedFunction(Name, func);
                 case IronPython.Runtime.PythonModule python:
                     return new PythonModule(Name, python);
