@@ -12,7 +12,6 @@ using System.Linq;
 using System.Runtime.Serialization;
 using System.Text;
 using System.Threading;
-using Microsoft.Dynamic;
 using OblaLio.Scripting_Legacy.Interfaces;
 using ThreadState = System.Threading.ThreadState;
 

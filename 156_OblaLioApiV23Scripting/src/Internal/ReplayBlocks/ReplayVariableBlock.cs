@@ -12,7 +12,6 @@ using System.Runtime.Serialization;
 using System.Security.Authentication.ExtendedProtection;
 using System.Text;
 using System.Text.RegularExpressions;
-using Microsoft.Dynamic;
 using OblaLio.Scripting.ScriptObjects.Builders;
 using OblaLio.Store;
 

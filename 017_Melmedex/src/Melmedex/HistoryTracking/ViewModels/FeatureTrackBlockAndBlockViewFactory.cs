@@ -1,7 +1,6 @@
 using Melmedex.Tracking.Managers;
 using RalvoLio.ViewModels.Script;
 using RalvoLio.ViewModels.Toolbox;
-using Microsoft.Dynamic.Utils;
 using PythonDerivationContracts.Expressions;
 using OblaLio.Commands.FeatureTracking;
 using OblaLio.Commands.FeatureTracking.Context;
