@@ -8,7 +8,6 @@ using OblaLio.UserInterface.InteractionContexts;
 using OblaLio.Api.V231.Modeler;
 using Line = OblaLio.Api.V231.Geometry.Line;
 using Melmedex.ACT.Core;
-using Microsoft.Practices.CompositeUI;
 using OblaLio.Api.V231.Modeler.Structure;
 using OblaLio.Explorer;
 using OblaLio.Api.V231.Connect;

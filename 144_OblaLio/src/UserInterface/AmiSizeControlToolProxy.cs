@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Security;
 using System.Windows.Interop;
 using System.Xml.Serialization;
-using Microsoft.Practices.CompositeUI;
 using OblaLio;
 using OblaLio.Collections;
 using OblaLio.Geometry;
