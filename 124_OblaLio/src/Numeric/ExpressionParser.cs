@@ -1,5 +1,7 @@
 using System;
 using System.Globalization;
+using System.Linq;
+using System.Reflection;
 
 namespace OblaLio.Numeric
 {
@@ -14,6 +16,7 @@ namespace OblaLio.Numeric
         private int position;
         private IUnits units;
         private CultureInfo culture;
+        private Func<string, double> variables;
 
         /// <summary>Reads plain numbers in the current culture.</summary>
         public Expression Parse(string text)
@@ -24,12 +27,28 @@ namespace OblaLio.Numeric
         /// <summary>A FormatException when the text is not an expression.</summary>
         public Expression Parse(string text, IUnits units, CultureInfo culture)
         {
+            return Parse(text, units, null, culture);
+        }
+
+        /// <summary>
+        /// Also reads [name], whose value <paramref name="variables"/> gives at each evaluation,
+        /// and calls of System.Math functions such as Sin([t]) or Pow(2.0, 0.5); numbers are read
+        /// in the invariant culture.
+        /// </summary>
+        internal Expression Parse(string text, Func<string, double> variables)
+        {
+            return Parse(text, null, variables, CultureInfo.InvariantCulture);
+        }
+
+        private Expression Parse(string text, IUnits units, Func<string, double> variables, CultureInfo culture)
+        {
             if (text == null)
                 throw new ArgumentNullException(nameof(text));
             this.text = text;
             this.position = 0;
             this.units = units;
             this.culture = culture ?? CultureInfo.CurrentCulture;
+            this.variables = variables;
             Func<double> result = ParseSum();
             SkipSpaces();
             if (position < text.Length)
@@ -104,6 +123,12 @@ namespace OblaLio.Numeric
                 position++;
                 return inner;
             }
+            if (variables != null)
+            {
+                Func<double> named = ParseNamed();
+                if (named != null)
+                    return named;
+            }
             int start = position;
             string separator = culture.NumberFormat.NumberDecimalSeparator;
             while (position < text.Length && (char.IsDigit(text[position]) || string.CompareOrdinal(text, position, separator, 0, separator.Length) == 0))
@@ -139,6 +164,57 @@ namespace OblaLio.Numeric
             }
             double metres = number * Units.MetersPer(type);
             return () => metres;
+        }
+
+        private Func<double> ParseNamed()
+        {
+            if (Peek() == '[')
+            {
+                int end = text.IndexOf(']', position);
+                if (end < 0)
+                    throw Error();
+                string name = text.Substring(position + 1, end - position - 1);
+                position = end + 1;
+                Func<string, double> values = variables;
+                return () => values(name);
+            }
+            int start = position;
+            while (position < text.Length && char.IsLetterOrDigit(text[position]) && !(position == start && char.IsDigit(text[position])))
+                position++;
+            if (position == start)
+                return null;
+            string function = text.Substring(start, position - start);
+            SkipSpaces();
+            if (Peek() != '(')
+                throw Error();
+            var arguments = new System.Collections.Generic.List<Func<double>>();
+            do
+            {
+                position++;
+                arguments.Add(ParseSum());
+                SkipSpaces();
+            }
+            while (Peek() == ',');
+            if (Peek() != ')')
+                throw Error();
+            position++;
+            MethodInfo method = typeof(Math).GetMethod(function, BindingFlags.Public | BindingFlags.Static | BindingFlags.IgnoreCase, null,
+                                                      arguments.Select(a => typeof(double)).ToArray(), null);
+            if (method == null || method.ReturnType != typeof(double))
+                throw Error();
+            Func<double> first = arguments[0];
+            if (arguments.Count == 1)
+            {
+                var call = (Func<double, double>)Delegate.CreateDelegate(typeof(Func<double, double>), method);
+                return () => call(first());
+            }
+            Func<double> second = arguments[1];
+            if (arguments.Count == 2)
+            {
+                var call = (Func<double, double, double>)Delegate.CreateDelegate(typeof(Func<double, double, double>), method);
+                return () => call(first(), second());
+            }
+            return () => (double)method.Invoke(null, arguments.Select(a => (object)a()).ToArray());
         }
 
         private char Peek()
