@@ -1,5 +1,6 @@
 namespace OblaLio
 {
+    using System.Linq;
     using OblaLio.Geometry;
 
     /// <summary>
@@ -18,6 +19,18 @@ namespace OblaLio
         public double _scale;
         public string[] _equations;
         public ParamDefaults[] _parameterDefaults;
+
+        public ExpressionBundleXmlSerializeProxy() { }
+        public ExpressionBundleXmlSerializeProxy(Numeric.ExpressionBundle bundle)
+        {
+            this._name = bundle.Name;
+            this._type = bundle.Type;
+            this._space = bundle.Space;
+            this._limitT = bundle.LimitT;
+            this._scale = bundle.UnitScale;
+            this._equations = bundle.Equations;
+            this._parameterDefaults = bundle.ParameterDefaults.Select(p => new ParamDefaults(p.Key, p.Value)).ToArray();
+        }
 
         public class ParamDefaults
         {
