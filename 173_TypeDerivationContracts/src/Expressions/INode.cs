@@ -1,4 +1,7 @@
+using System.Collections.Generic;
 using ScriptFoundation.Source;
+using TypeDerivationContracts.Contexts;
+using TypeDerivationContracts.Namespace;
 
 namespace TypeDerivationContracts.Expressions
 {
@@ -16,6 +19,15 @@ namespace TypeDerivationContracts.Expressions
         /// </summary>
         string Text { get; }
 
+        /// <summary>
+        /// Gives every node below this one.
+        /// </summary>
+        IList<INode> GetAllChildren();
+        /// <summary>
+        /// Gives the completion context at the location; isMember tells that the location follows a member access.
+        /// </summary>
+        IContext GetContext(ISourceLocation location, IScope scope, IDocumentNamespace ns,
+            ScriptFoundation.Services.IServiceProvider provider, bool isMember);
         /// <summary>
         /// Gets true if running the node may change state beyond giving its value.
         /// </summary>
