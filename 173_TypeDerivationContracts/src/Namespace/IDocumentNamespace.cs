@@ -1,4 +1,5 @@
 using ScriptFoundation.Source;
+using System;
 using System.Collections.Generic;
 using TypeDerivationContracts.Types;
 
@@ -17,6 +18,12 @@ namespace TypeDerivationContracts.Namespace
         /// Gets the type casts the user gave, by the expression they apply to.
         /// </summary>
         IDictionary<ITypeCastKey, ITypeCast> TypeCasts { get; }
+
+        /// <summary>
+        /// Gives the extension methods visible in the namespace for the type, its bases and its
+        /// interfaces, by method name.
+        /// </summary>
+        IDictionary<string, ExtensionMethodPair> GetExtensionMethods(Type type);
 
         /// <summary>
         /// Gets the names that can be imported.
