@@ -1,0 +1,16 @@
+using System.Reflection;
+using TypeDerivationContracts.Types;
+
+namespace PythonDerivationContracts.Types
+{
+    /// <summary>
+    /// A .NET member (type, method, property, field...) found by reflection.
+    /// </summary>
+    public interface IReflectedMemberInfo : IParsedType
+    {
+        /// <summary>
+        /// Gets the reflected member.
+        /// </summary>
+        MemberInfo MemberInfo { get; }
+    }
+}
