@@ -11,6 +11,10 @@ namespace TypeDerivationContracts.Expressions
     public interface INode : ILinkedItem<INode>
     {
         /// <summary>
+        /// Gets the node this one lies in, or null at the top.
+        /// </summary>
+        INode Parent { get; }
+        /// <summary>
         /// Gets the span of the script the node covers.
         /// </summary>
         ISourceSpan SourceSpan { get; }
@@ -23,6 +27,14 @@ namespace TypeDerivationContracts.Expressions
         /// Gives every node below this one.
         /// </summary>
         IList<INode> GetAllChildren();
+        /// <summary>
+        /// Finds the deepest node covering the line.
+        /// </summary>
+        INode GetInnerChild(int line);
+        /// <summary>
+        /// Finds the deepest node covering the position.
+        /// </summary>
+        INode GetInnerChild(ISourceLocation position);
         /// <summary>
         /// Gives the completion context at the location; isMember tells that the location follows a member access.
         /// </summary>

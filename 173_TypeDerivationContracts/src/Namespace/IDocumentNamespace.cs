@@ -1,6 +1,7 @@
 using ScriptFoundation.Source;
 using System;
 using System.Collections.Generic;
+using TypeDerivationContracts.Expressions;
 using TypeDerivationContracts.Types;
 
 namespace TypeDerivationContracts.Namespace
@@ -18,6 +19,26 @@ namespace TypeDerivationContracts.Namespace
         /// Gets the type casts the user gave, by the expression they apply to.
         /// </summary>
         IDictionary<ITypeCastKey, ITypeCast> TypeCasts { get; }
+
+        /// <summary>
+        /// Registers the declaration's name in the namespace.
+        /// </summary>
+        void AddDeclaration(IDeclaration declaration);
+
+        /// <summary>
+        /// Makes the expression text resolve to the given type from now on.
+        /// </summary>
+        void AddHardCast(string expression, IParsedType type);
+
+        /// <summary>
+        /// Caches the type derived for the expression.
+        /// </summary>
+        void CacheType(INode expression, IParsedType type);
+
+        /// <summary>
+        /// Gives the type cached for the expression, if any.
+        /// </summary>
+        bool TryGetFromCache(INode expression, out IParsedType type);
 
         /// <summary>
         /// Gives the extension methods visible in the namespace for the type, its bases and its

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Threading;
 using ScriptFoundation.Source;
-using TypeDerivationContracts.Expressions;
 using TypeDerivationContracts.Namespace;
 using TypeDerivationContracts.Types;
 
@@ -36,8 +35,6 @@ namespace PythonDerivationContracts.Namespace
         /// </summary>
         bool AddClrReferenceFromFile(IEnumerable<string> references);
 
-        void AddDeclaration(IDeclaration declaration);
-
         /// <summary>
         /// Adds the extension methods of the referenced assemblies; false when one failed.
         /// </summary>
@@ -47,7 +44,6 @@ namespace PythonDerivationContracts.Namespace
         bool AddImport(string rootName, string name, string asName);
         bool AddImportStar(string name, CancellationToken cancellationToken);
         bool AddType(IParsedType type);
-        void CacheType(INode expression, IParsedType type);
         void GetLoadedTypeBranch(IParsedType baseType, ISourceLocation location, out IDictionary<string, IParsedType> loadedTypes);
         ICollection<string> GetSearchPath();
         IParsedType GetType(string name, ISourceLocation location);
