@@ -23,7 +23,7 @@ namespace OblaLio
     /// their live wrappers.</para>
     /// </remarks>
     public class
-        ActiveWrapperCollection<TParentDef, TWrapperDef, TWrapper> : ReadOnlyCollection<TWrapper>
+        ActiveWrapperCollection<TParentDef, TWrapperDef, TWrapper> : OblaLio.Collections.ReadOnlyCollection<TWrapper>
         where TParentDef : class, IDefinition
         where TWrapperDef : class, IWrapperDef
         where TWrapper : class, IWrapper

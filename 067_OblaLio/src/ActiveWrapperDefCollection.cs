@@ -8,7 +8,7 @@ namespace OblaLio
     /// </summary>
     /// <typeparam name="TParentDef">the type of the parent definition.</typeparam>
     /// <typeparam name="TWrapperDef">the type of the wrapper definition.</typeparam>
-    public class ActiveWrapperDefCollection<TParentDef, TWrapperDef> : ReadOnlyCollection<TWrapperDef>
+    public class ActiveWrapperDefCollection<TParentDef, TWrapperDef> : OblaLio.Collections.ReadOnlyCollection<TWrapperDef>
         where TParentDef : class, IDefinition
         where TWrapperDef : class, IWrapperDef
     {

@@ -283,7 +283,7 @@ namespace OblaLio
     [Conditional("DEBUG")]
     private static void AssertNotRolling(IDocument document)
     {
-      Debug.Assert(!document.IsRolling);
+      Debug.Assert(!UndoManagerBase.Instance.IsRolling);
     }
 
     /// <summary>
@@ -2148,6 +2148,14 @@ namespace OblaLio
         private readonly int createUpdateState;
         private readonly int deleteUpdateState;
 
+        public BackupDefinitionGlobackUpdateStateTracker(DefinitionGlobalUpdateStateTracker<TDefinition> tracker)
+        {
+          this.tracker = tracker;
+          this.updateState = tracker.updateState;
+          this.createUpdateState = tracker.createUpdateState;
+          this.deleteUpdateState = tracker.deleteUpdateState;
+        }
+
         public IUndoAction GetRedoAction()
         {
           return new BackupDefinitionGlobackUpdateStateTracker(tracker);
@@ -2218,6 +2226,14 @@ namespace OblaLio
     protected class VersionedListFieldWrapper<T, TDefinition> : ListFieldWrapperBase<T, TDefinition>
       where TDefinition : Definition
     {
+      public VersionedListFieldWrapper(TDefinition def, GetValue<TDefinition, IList<T>> getListFromDefinition)
+        : base(def, getListFromDefinition)
+      {
+        ItemAdded += ListItemAdded;
+        ItemRemoved += ListItemRemoved;
+        ItemChanged += ListItemChanged;
+      }
+
       void ListItemAdded(object sender, SubjectEventArgs<Pair<T, int>> e)
       {
         AddUndoAction(() => new BackupAddListItem(Definition.Document, Definition, getListFromDefinition, e.Subject));
@@ -2587,6 +2603,15 @@ namespace OblaLio
       private readonly SaveIdList saveIdList;
       private readonly ObjectId updateState;
 
+      public BackupAssumeId(IDocument doc, Definition def, ObjectId oldId, ObjectId newId, SaveIdList saveIdList)
+        : base(doc, def)
+      {
+        this.oldId = oldId;
+        this.newId = newId;
+        this.saveIdList = saveIdList;
+        this.updateState = def.updateState;
+      }
+
       public override IUndoAction GetRedoAction()
       {
         Definition def = Definition;
@@ -2726,6 +2751,22 @@ namespace OblaLio
       private readonly LazyList<ObjectId> sourceChildIds;
       private readonly ObjectId sourceParentId;
       private readonly SaveIdList saveIdList;
+
+      public UndoAssumeIdentity(IDocument doc, Definition target, Definition source, SaveIdList saveIdList)
+        : base(doc, target)
+      {
+        this.originalTarget = target;
+        this.targetId = target.id;
+        this.targetUpdateState = target.updateState;
+        this.targetChildIds = target.childIds.Clone();
+        this.targetParentId = target.parentId;
+        this.source = source;
+        this.sourceId = source.id;
+        this.sourceUpdateState = source.updateState;
+        this.sourceChildIds = source.childIds.Clone();
+        this.sourceParentId = source.parentId;
+        this.saveIdList = saveIdList;
+      }
 
       private Definition CurrentTarget
       {
@@ -2873,6 +2914,14 @@ namespace OblaLio
     protected class VersionedDictionaryFieldWrapper<TKey, TValue, TDefinition> : DictionaryFieldWrapperBase<TKey, TValue, TDefinition>
       where TDefinition : Definition
     {
+      public VersionedDictionaryFieldWrapper(TDefinition def, GetValue<TDefinition, IDictionary<TKey, TValue>> getDictionaryFromDefinition)
+        : base(def, getDictionaryFromDefinition)
+      {
+        ItemAdded += DictionaryItemAdded;
+        ItemRemoved += DictionaryItemRemoved;
+        ItemChanged += DictionaryItemChanged;
+      }
+
       void DictionaryItemAdded(object sender, SubjectEventArgs<KeyValuePair<TKey, TValue>> e)
       {
         AddUndoAction(() => new BackupAddDictionaryItem(Definition.Document, Definition, getDictionaryFromDefinition, e.Subject));
@@ -3006,6 +3055,13 @@ namespace OblaLio
     protected class VersionedAssociationFieldWrapper<TKey, TValue, TDefinition> : AssociationFieldWrapperBase<TKey, TValue, TDefinition>
       where TDefinition : Definition
     {
+      public VersionedAssociationFieldWrapper(TDefinition def, GetValue<TDefinition, IAssociation<TKey, TValue>> getAssociationFromDefinition)
+        : base(def, getAssociationFromDefinition)
+      {
+        ItemAdded += AssociationItemAdded;
+        ItemRemoved += AssociationItemRemoved;
+      }
+
       void AssociationItemAdded(object sender, SubjectEventArgs<KeyValuePair<TKey, TValue>> e)
       {
         AddUndoAction(() => new BackupAddAssociationItem(Definition.Document, Definition, getAssociationFromDefinition, e.Subject));

@@ -8,7 +8,7 @@ namespace OblaLio
     /// Read-only view that shows the definition of each evaluation; the count and order follow the
     /// underlying collection.
     /// </summary>
-    internal class DefCollection<TDefinition, TEvaluation> : ReadOnlyCollection<TDefinition>
+    internal class DefCollection<TDefinition, TEvaluation> : OblaLio.Collections.ReadOnlyCollection<TDefinition>
         where TDefinition : IDefinition
         where TEvaluation : IEvaluation
     {
@@ -45,7 +45,7 @@ namespace OblaLio
     /// <summary>
     /// Read-only view that shows the moniker of each evaluation.
     /// </summary>
-    internal class MonikerCollection<TEvaluation> : ReadOnlyCollection<IMoniker<TEvaluation>> where TEvaluation : class, IEvaluation, IHasMoniker<TEvaluation>
+    internal class MonikerCollection<TEvaluation> : OblaLio.Collections.ReadOnlyCollection<IMoniker<TEvaluation>> where TEvaluation : class, IEvaluation, IHasMoniker<TEvaluation>
     {
         private ICollection<TEvaluation> evals;
 

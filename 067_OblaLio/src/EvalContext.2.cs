@@ -101,7 +101,7 @@ namespace OblaLio
     }
     #endregion
 
-    class EvalCollectionFromMonikers<TEvaluation> : ReadOnlyCollection<TEvaluation>
+    class EvalCollectionFromMonikers<TEvaluation> : OblaLio.Collections.ReadOnlyCollection<TEvaluation>
         where TEvaluation : class, IEvaluation
     {
         IEvalContext context;
@@ -150,7 +150,7 @@ namespace OblaLio
         }
     }
 
-    class EvalCollectionFromIds<TEvaluation> : ReadOnlyCollection<TEvaluation>
+    class EvalCollectionFromIds<TEvaluation> : OblaLio.Collections.ReadOnlyCollection<TEvaluation>
         where TEvaluation : class, IEvaluation
     {
         IEvalContext context;

@@ -8,7 +8,7 @@ namespace OblaLio
     /// <summary>
     /// A base implementation of IInstance.  Instances are contained by other evaluations (belong to the same document)
     /// </summary>
-    public class Instance : Evaluation, IInstance
+    public class Instance : Evaluation, IInstance, IValueProvider<IEvaluation, IOccurrence>
     {
         #region IInstance static method factory
         /// <summary>

@@ -7,7 +7,7 @@ namespace OblaLio
     /// Read-only view that maps each source item to its occurrence in the instance. Occurrences are
     /// produced during enumeration, so Count always equals the count of originals.
     /// </summary>
-    internal class OccurrenceCollection<TEvaluation> : ReadOnlyCollection<TEvaluation> where TEvaluation : class, IEvaluation
+    internal class OccurrenceCollection<TEvaluation> : OblaLio.Collections.ReadOnlyCollection<TEvaluation> where TEvaluation : class, IEvaluation
     {
         private readonly IInstance instance;
         private readonly ICollection<TEvaluation> originals;

@@ -9,7 +9,7 @@ namespace OblaLio {
             Id = id;
         }
     }
-    public abstract class Wrapper : Evaluation, IWrapper {
+    public abstract class Wrapper : Evaluation, IWrapper, IValueProvider<IDefinition, IEvaluation> {
         protected IWrapper IWrapper {
             get { return this; }
         }

@@ -91,7 +91,15 @@ namespace OblaLio.Collections
 		/// <summary>
 		/// Automatic compaction is disabled and a call to Compact() is required to make space.
 		/// </summary>
-		None
+		None,
+		/// <summary>
+		/// Compaction occurs after a random number of additions, up to the threshold.
+		/// </summary>
+		IncrementalRandom,
+		/// <summary>
+		/// Compaction occurs when the number of keys reaches the square of those kept by the last compaction.
+		/// </summary>
+		Square
 	};
 
 	/// <summary>
