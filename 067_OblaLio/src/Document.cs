@@ -1142,6 +1142,17 @@ namespace OblaLio
             List<IUndoMark> undoMarks;
             BasicUndoMark currentMark;
 
+            /// <summary>
+            /// The list of marks starts with one mark, which is also the current mark.
+            /// </summary>
+            public DocumentUndoable(Document document)
+            {
+                this.document = document;
+                undoMarks = new List<IUndoMark>();
+                currentMark = new BasicUndoMark();
+                undoMarks.Add(currentMark);
+            }
+
             public override IUndoMark CurrentUndoMark
             {
                 get
@@ -4522,6 +4533,36 @@ namespace OblaLio
             readonly DefinitionGlobalUpdateStateList definitionGlobalUpdateStates;
             readonly bool locked;
 
+            /// <summary>
+            /// Keeps the contents the document holds now; the global update states are copied,
+            /// since the document changes its own list in place.
+            /// </summary>
+            public UndoDocumentContents(Document doc)
+            {
+                this.doc = doc;
+                idToDef = doc.idToDef;
+                sectionToRootId = doc.sectionToRootId;
+                nextId = doc.nextId;
+                updateState = doc.updateState;
+                replacementTable = doc.replacementTable;
+                versions = doc.versions;
+                previousVersions = doc.previousVersions;
+                newVersionPending = doc.newVersionPending;
+                undoHelper = doc.undoHelper;
+                currentMarkCounter = doc.currentMarkCounter;
+                edition = doc.edition;
+                lockboxes = doc.lockboxes;
+                isNotCompletable = doc.isNotCompletable;
+                importPath = doc.ImportPath;
+                importComponentName = doc.importComponentName;
+                importTimestamp = doc.importTimestamp;
+                xmlUnknownData = doc.XmlUnknownData;
+                lastDefinitionAddedUpdateState = doc.lastDefinitionAddedUpdateState;
+                lastDefinitionRemovedUpdateState = doc.lastDefinitionRemovedUpdateState;
+                definitionGlobalUpdateStates = doc.definitionGlobalUpdateStates.Clone();
+                locked = doc.locked;
+            }
+
             public IUndoAction GetRedoAction()
             {
                 return new UndoDocumentContents(doc);
@@ -4594,6 +4635,14 @@ namespace OblaLio
             readonly bool isComplete;
             readonly bool isNotCompletable;
             readonly IDictionary<string, IDocument> relationshipIdToTargetDoc;
+
+            public UndoCompleteDocument(Document doc)
+            {
+                this.doc = doc;
+                isComplete = doc.isComplete;
+                isNotCompletable = doc.isNotCompletable;
+                relationshipIdToTargetDoc = DocManager.Instance.GetRelationships(doc);
+            }
 
             public IUndoAction GetRedoAction()
             {
@@ -4760,6 +4809,15 @@ namespace OblaLio
             readonly ObjectId lastDefinitionAddedUpdateState;
             readonly ObjectId lastDocumentUpdatedUpdateState;
             readonly ObjectId updateState;
+
+            public BackupDocumentUpdateStates(Document doc)
+            {
+                this.doc = doc;
+                lastDefinitionRemovedUpdateState = doc.lastDefinitionRemovedUpdateState;
+                lastDefinitionAddedUpdateState = doc.lastDefinitionAddedUpdateState;
+                lastDocumentUpdatedUpdateState = doc.lastDocumentUpdatedUpdateState;
+                updateState = doc.updateState;
+            }
 
             public IUndoAction GetRedoAction()
             {
