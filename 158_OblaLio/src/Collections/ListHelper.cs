@@ -159,7 +159,7 @@ namespace OblaLio.Collections
         /// <summary>
         /// The first item; an empty list throws ArgumentOutOfRangeException.
         /// </summary>
-        public static T GetHead<T>(IList<T> list)
+        public static T GetHead<T>(this IList<T> list)
         {
             return list[0];
         }
@@ -167,7 +167,7 @@ namespace OblaLio.Collections
         /// <summary>
         /// The last item; an empty list throws ArgumentOutOfRangeException.
         /// </summary>
-        public static T GetTail<T>(IList<T> list)
+        public static T GetTail<T>(this IList<T> list)
         {
             return list[list.Count - 1];
         }
@@ -180,7 +180,7 @@ namespace OblaLio.Collections
             return true;
         }
 
-        public static bool TryGetTail<T>(IList<T> list, out T tail)
+        public static bool TryGetTail<T>(this IList<T> list, out T tail)
         {
             if (list == null || list.Count == 0)
                 return TryGetHelper.Failed(out tail);
@@ -209,7 +209,7 @@ namespace OblaLio.Collections
         /// <summary>
         /// Inserts count copies of the value at the index.
         /// </summary>
-        public static void InsertMultiple<T>(IList<T> list, T value, int index, int count)
+        public static void InsertMultiple<T>(this IList<T> list, T value, int index, int count)
         {
             for (int i = 0; i < count; i++)
                 list.Insert(index, value);

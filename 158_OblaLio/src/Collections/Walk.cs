@@ -89,7 +89,7 @@ namespace OblaLio.Collections
         /// <summary>
         /// Walks the list from its last item to its first.
         /// </summary>
-        public static IEnumerable<T> InReverse<T>(IList<T> items)
+        public static IEnumerable<T> InReverse<T>(this IList<T> items)
         {
             for (int i = items.Count - 1; i >= 0; i--)
                 yield return items[i];
