@@ -8,6 +8,7 @@ using Xunit;
 
 namespace OblaLio.Tests.Base
 {
+    [Collection("XmlFieldSerializer")]
     public class XmlFieldSerializerTests
     {
         [Serializable]

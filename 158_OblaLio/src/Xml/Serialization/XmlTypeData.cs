@@ -943,7 +943,7 @@ namespace OblaLio.Xml.Serialization
     {
       var lazyList = default(LazyList<string>);
       // Inherited attributes are included, so ignored names declared on base types also apply.
-      foreach (var item in (Attribute[])Attribute.GetCustomAttributes(typeImpl, inherit: true))
+      foreach (var item in System.Attribute.GetCustomAttributes(typeImpl, inherit: true))
       {
         if (item is XmlIgnoredObsoleteFieldAttribute xmlIgnoredObsoleteFieldAttribute && !string.IsNullOrEmpty(xmlIgnoredObsoleteFieldAttribute.IgnoredFieldName))
         {
