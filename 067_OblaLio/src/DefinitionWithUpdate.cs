@@ -95,7 +95,7 @@ namespace OblaLio
 
 namespace OblaLio.Serialization
 {
-	internal class DefinitionWithUpdate_v1 : DeserializationProxy
+	internal class DefinitionWithUpdate_v1 : DeserializationProxy, IDeserializationProxy
 	{
         #region ISerializable Members
 

@@ -4146,6 +4146,31 @@ namespace OblaLio
 
         #region Conversions
 
+        protected internal Document()
+        {
+            this.replacementTable = new ReplacementTable(this);
+        }
+
+        /// <summary>
+        /// A copy of the other document's counters and import data; CloneContents then copies its
+        /// definitions, versions and tables.
+        /// </summary>
+        protected internal Document(Document other) : base(other)
+        {
+            this.nextId = other.nextId;
+            this.updateState = other.updateState;
+            this.definitionGlobalUpdateStates.CopyFrom(other.definitionGlobalUpdateStates);
+            this.newVersionPending = other.newVersionPending;
+            this.isComplete = other.isComplete;
+            this.isNotCompletable = other.isNotCompletable;
+            this.importPath = other.importPath;
+            this.importComponentName = other.importComponentName;
+            this.importTimestamp = other.importTimestamp;
+            this.loadTime = other.loadTime;
+            this.highestSavedFromReleaseVersionTable = other.highestSavedFromReleaseVersionTable;
+            this.replacementTable = new ReplacementTable(this);
+        }
+
         protected internal Document(IDeserializationProxy proxy) : base(proxy)
         {
             this.newVersionPending = true;

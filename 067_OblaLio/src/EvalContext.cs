@@ -88,6 +88,21 @@ namespace OblaLio
         private int contextUpdateState;
         private readonly List<EvaluationBackReferenceTable> backReferenceTables;
 
+        /// <summary>
+        /// A context of the document with empty tables, at an update state of its own.
+        /// </summary>
+        public EvalContext(IDocument doc)
+        {
+            this.doc = doc;
+            this.access = new object();
+            this.evalTable = new EvalTable(this);
+            this.explicitUpdateStateTable = new Dictionary<ObjectId, UpdateData>();
+            this.implicitUpdateStateTable = new Dictionary<IMoniker<IEvaluation>, UpdateData>();
+            this.secondaryPool = new Collections.WeakDictionary<Collections.Pair<ObjectId, Type>, IEvaluation>();
+            this.backReferenceTables = new List<EvaluationBackReferenceTable>();
+            this.contextUpdateState = System.Threading.Interlocked.Increment(ref EvalContext.nextContextUpdateState);
+        }
+
         public static System.Collections.Generic.ICollection<TEvaluation> GetEvaluations<TEvaluation>(OblaLio.IEvalContext context, System.Collections.Generic.ICollection<IMoniker<TEvaluation>> monikers)
             where TEvaluation : class, IEvaluation
         {

@@ -44,6 +44,17 @@ namespace OblaLio
 		// of this table
 		private ObjectId lastUpdateStateOfAllDocuments;
 
+		/// <summary>
+		/// Starts empty; the first CheckUpdate fills in the states.
+		/// </summary>
+		public EvaluationBackReferenceTable(IEvalContext context)
+		{
+			this.context = context;
+			this.doc = context.Document;
+			this.docUpdateStates = new LittleDictionary<IDocument, ObjectId>();
+			this.backReferenceCache = new MultiValueDictionary<ObjectId, TEvaluation>();
+		}
+
 
 		/// <summary>
 		/// Entries whose document is no longer known, or whose evaluation is not a TEvaluation, are

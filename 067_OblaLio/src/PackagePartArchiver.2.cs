@@ -32,6 +32,31 @@ namespace OblaLio
         private readonly PackagePartArchiver[] archivers;
 
         /// <summary>
+        /// A slot for each part id; the archivers the ArchiversRequested handlers give are
+        /// registered first, then those of the subclass.
+        /// </summary>
+        public PackagePartArchiverManager(Document doc)
+        {
+            this.doc = doc;
+            int count = 0;
+            foreach (DocPackagePartId id in Enum.GetValues(typeof(DocPackagePartId)))
+                count = Math.Max(count, (int)id + 1);
+            archivers = new PackagePartArchiver[count];
+
+            ArchiversRequestedHandler requested = ArchiversRequested;
+            if (requested == null)
+                return;
+            foreach (ArchiversRequestedHandler handler in requested.GetInvocationList())
+            {
+                ICollection<PackagePartArchiver> requestedArchivers = handler(this);
+                if (requestedArchivers == null)
+                    continue;
+                foreach (PackagePartArchiver archiver in requestedArchivers)
+                    RegisterArchiver(archiver);
+            }
+        }
+
+        /// <summary>
         /// Filled only through the property setter, which copies the values into a new dictionary.
         /// </summary>
         private IDictionary<System.Guid, int> highestSavedFromReleaseVersionTableOriginal;

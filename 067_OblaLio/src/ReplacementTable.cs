@@ -21,6 +21,31 @@ namespace OblaLio
         [NonSerialized]
         Dictionary<IMoniker, IMoniker> replacementToOriginals = null; 
 
+        public ReplacementTable(IInternalDocument document)
+        {
+            this.document = document;
+        }
+
+        /// <summary>
+        /// A copy of other's entries for the document; with copyUpdateState a cleanup other has
+        /// pending stays pending in the copy. The reverse cache is rebuilt on demand.
+        /// </summary>
+        public ReplacementTable(IInternalDocument document, ReplacementTable other, bool copyUpdateState)
+            : this(document)
+        {
+            foreach (var originalAndReplacements in other.originalToReplacements)
+                originalToReplacements[originalAndReplacements.Key] = ArrayHelper.Copy(originalAndReplacements.Value);
+            foreach (var originalAndReplacements in other.monikerOriginalToReplacements)
+                monikerOriginalToReplacements[originalAndReplacements.Key] = ArrayHelper.Copy(originalAndReplacements.Value);
+            foreach (var replacementAndOriginal in other.replacementsToOriginals)
+                replacementsToOriginals[replacementAndOriginal.Key] = replacementAndOriginal.Value;
+            if (copyUpdateState)
+            {
+                updateState = other.updateState;
+                lastCleanupState = other.lastCleanupState;
+            }
+        }
+
         public void Clear()
         {
             replacementsToOriginals?.Clear();

@@ -21,6 +21,14 @@ namespace OblaLio
 
     private readonly object _classLock;
 
+    private ReplayIdMap ( IDocument doc )
+    {
+      _doc = doc.RuntimeKey;
+      _tables = new HashSet < IReplayWrapperBackRefTable > ( );
+      _oldToNewMap = new Dictionary < ObjectId, ObjectId > ( );
+      _classLock = new object ( );
+    }
+
     /// <summary>
     /// One map per document runtime key, created on first request; entries are never removed here.
     /// </summary>
@@ -134,6 +142,14 @@ namespace OblaLio
       private readonly ReplayIdMap _map;
 
       private readonly Dictionary < ObjectId, ObjectId > _oldToNewMapRemove;
+
+      /// <summary>
+      /// Adds the pairs and takes none out.
+      /// </summary>
+      public AddToMapUndoAction ( ReplayIdMap map, Dictionary < ObjectId, ObjectId > oldToNewMapAdd )
+        : this ( map, oldToNewMapAdd, new Dictionary < ObjectId, ObjectId > ( ) )
+      {
+      }
 
       public AddToMapUndoAction (
         ReplayIdMap map,

@@ -161,6 +161,15 @@ namespace OblaLio
             private readonly DefinitionGlobalUpdateState myLastDefinitionGlobalUpdateState;
             private readonly int currentMarkSetCounterAtLastBackup;
 
+            public BackupState(ResolvableDeterminantDefinitionUpdateWorker worker)
+            {
+                this.worker = worker;
+                this.lastDefinitionRemovedUpdateState = worker.lastDefinitionRemovedUpdateState;
+                this.lastDocUpdateState = worker.lastDocUpdateState;
+                this.myLastDefinitionGlobalUpdateState = worker.myLastDefinitionGlobalUpdateState;
+                this.currentMarkSetCounterAtLastBackup = worker.currentMarkSetCounterAtLastBackup;
+            }
+
             /// <summary>
             /// The redo action snapshots the worker's current fields, which are the values the undo
             /// is about to replace.

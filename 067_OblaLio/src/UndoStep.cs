@@ -169,6 +169,19 @@ namespace OblaLio
             return changeWind;
         }
 
+        /// <summary>
+        /// An empty step: undoable and mergeable until an action says otherwise.
+        /// </summary>
+        public UndoStep(string name)
+        {
+            this.name = name;
+            rolling = new Flag(false);
+            mergeable = true;
+            undoable = true;
+            undoActions = new LazyList<IndexedUndoAction>();
+            ActionDocuments = new List<IDocument>();
+        }
+
         public UndoStep(string name, IDocument document, bool autoComplete) : this(name)
         {
             tag = document;

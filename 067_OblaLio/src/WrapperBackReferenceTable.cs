@@ -209,7 +209,7 @@ namespace OblaLio
             if (isCheckUpdateSuspended) return;
             // Refreshing happens under a modify traversal lock, so the parent's children cannot
             // change while the table is rebuilt.
-            using (new Document.TraversalLock(LockType.Modify))
+            using (new Document.TraversalLock(LockType.Write))
             {
                 var parent = Parent;
                 var docCompleteState = doc.IsComplete;
@@ -548,6 +548,20 @@ namespace OblaLio
             private readonly System.IDisposable undoDebugKey;
             private readonly ObjectId docUpdateState;
             private readonly bool oldIsCheckUpdateSuspended;
+
+            /// <summary>
+            /// Brings the table up to date, then holds a read traversal lock, so the document does
+            /// not change while checks are off.
+            /// </summary>
+            private WrapperDefBackReferenceTableSuspendCheckUpdate(WrapperDefBackReferenceTable<TParentDef, TWrapperDef> parent)
+            {
+                parent.CheckUpdate();
+                this.parent = parent;
+                this.traversalLock = new Document.TraversalLock(LockType.Read);
+                this.docUpdateState = parent.doc.UpdateState;
+                this.oldIsCheckUpdateSuspended = parent.isCheckUpdateSuspended;
+                parent.isCheckUpdateSuspended = true;
+            }
 
             internal static WrapperDefBackReferenceTableSuspendCheckUpdate Create(
                 WrapperDefBackReferenceTable<TParentDef, TWrapperDef> parent)

@@ -19,6 +19,12 @@ namespace OblaLio.Configurations
             private readonly IConfiguration configuration;
             private readonly EquatableByItemList<KeyValuePair<IMoniker<IParameter>, Object>> overrideParameters;
 
+            public DocumentKey(IConfiguration configuration, IList<KeyValuePair<IMoniker<IParameter>, Object>> overrideParameters)
+            {
+                this.configuration = configuration;
+                this.overrideParameters = new EquatableByItemList<KeyValuePair<IMoniker<IParameter>, Object>>(overrideParameters);
+            }
+
             public IConfiguration Configuration
             {
                 get { return configuration; }
@@ -198,7 +204,7 @@ namespace OblaLio.Configurations
                     {
                         // Protect lock keeps the documents from being traversed or changed by
                         // others while this one is brought up to date.
-                        using (new Document.TraversalLock(LockType.Protect))
+                        using (new Document.TraversalLock(LockType.Write))
                         {
                             configDoc.CheckUpdate();
                             configDoc.Context.Update(false);

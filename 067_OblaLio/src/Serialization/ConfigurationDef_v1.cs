@@ -7,7 +7,7 @@ namespace OblaLio.Serialization
     /// <summary>
     /// Class ConfigurationDef_v1.
     /// </summary>
-    class ConfigurationDef_v1 : DeserializationProxy, IHasXmlUnknownData
+    class ConfigurationDef_v1 : DeserializationProxy, IDeserializationProxy, IHasXmlUnknownData
     {
         /// <summary>
         /// The definition

@@ -7,7 +7,7 @@ namespace OblaLio.Serialization
     /// <summary>
     /// Class ConfigurationSectionDef_v1.
     /// </summary>
-    class ConfigurationSectionDef_v1 : DeserializationProxy, IHasXmlUnknownData
+    class ConfigurationSectionDef_v1 : DeserializationProxy, IDeserializationProxy, IHasXmlUnknownData
     {
         /// <summary>
         /// The definition

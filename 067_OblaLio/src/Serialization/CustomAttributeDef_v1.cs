@@ -5,7 +5,7 @@ using OblaLio.Xml.Serialization;
 
 namespace OblaLio.Serialization
 {
-	class CustomAttributeDef_v1 : DeserializationProxy, IHasXmlUnknownData
+	class CustomAttributeDef_v1 : DeserializationProxy, IDeserializationProxy, IHasXmlUnknownData
 	{
 		internal String name;
 

@@ -7,7 +7,7 @@ namespace OblaLio.Serialization
     /// This is the load proxy for the number definition. The field data is applied through the
     /// generic proxy, so Deserialize reads nothing here.
     /// </summary>
-    internal class CustomUserNumberAttributeDef_v1 : DeserializationProxy, IHasXmlUnknownData, IXmlUnknownDataEventProvider
+    internal class CustomUserNumberAttributeDef_v1 : DeserializationProxy, IDeserializationProxy, IHasXmlUnknownData, IXmlUnknownDataEventProvider
     {
         CustomUserNumberAttributeDef def;
 

@@ -7,7 +7,7 @@ namespace OblaLio.Serialization
     /// This is the load proxy for the text definition. The field data is applied through the
     /// generic proxy, so Deserialize reads nothing here.
     /// </summary>
-    internal class CustomUserTextAttributeDef_v1 : DeserializationProxy, IHasXmlUnknownData, IXmlUnknownDataEventProvider
+    internal class CustomUserTextAttributeDef_v1 : DeserializationProxy, IDeserializationProxy, IHasXmlUnknownData, IXmlUnknownDataEventProvider
     {
         CustomUserTextAttributeDef def;
 

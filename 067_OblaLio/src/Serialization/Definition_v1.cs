@@ -12,7 +12,7 @@ namespace OblaLio.Serialization
 	/// <para>This class provides the serialization proxy for the <see cref="OblaLio.Definition"/> class.</para>
 	/// <para>Version 1 is based on the OblaLio.Serialization.Definition_v1_RC17.</para>
 	/// </summary>
-	class Definition_v1 : DeserializationProxy
+	class Definition_v1 : DeserializationProxy, IDeserializationProxy
 	{
 		/// <summary>
 		/// Default constructor for serialization.

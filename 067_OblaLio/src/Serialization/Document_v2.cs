@@ -11,7 +11,7 @@ namespace OblaLio.Serialization
 	/// <para>This class provides the deserialization proxy for the <see cref="OblaLio.Document"/> class.</para>
 	/// <para>Version 1 is based on the OblaLio.Serialization.Document_v2_RC17.</para>
 	/// </summary>
-	class Document_v2 : DeserializationProxy
+	class Document_v2 : DeserializationProxy, IDeserializationProxy
 	{
 		/// <summary>
 		/// Default constructor for serialization.

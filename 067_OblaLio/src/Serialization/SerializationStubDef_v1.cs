@@ -5,7 +5,7 @@ namespace OblaLio.Serialization
 {
     // Proxy for deserializing SerializationStubDef, filling in with deserialized data.
 
-    internal class SerializationStubDef_v1 : DeserializationProxy
+    internal class SerializationStubDef_v1 : DeserializationProxy, IDeserializationProxy
     {
         /// <summary>
         /// No fields are read; the stub is built from the proxy alone.

@@ -6,7 +6,7 @@ namespace OblaLio.Serialization
 {
     // Proxy for deserializing UsageCountedDefinition, filling in with deserialized data.
 
-    internal class UsageCountedDefinition_v1 : DeserializationProxy
+    internal class UsageCountedDefinition_v1 : DeserializationProxy, IDeserializationProxy
     {
         public void Deserialize(SerializationInfo info, StreamingContext context)
         {

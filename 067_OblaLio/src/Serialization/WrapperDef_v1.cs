@@ -6,7 +6,7 @@ namespace OblaLio.Serialization
   /// <summary>
   /// Load proxy carrying the subject ID into a WrapperDef.
   /// </summary>
-  internal class WrapperDef_v1 : DeserializationProxy
+  internal class WrapperDef_v1 : DeserializationProxy, IDeserializationProxy
   {
     internal ObjectId subjectId;
 

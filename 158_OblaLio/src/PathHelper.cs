@@ -1,0 +1,45 @@
+using System;
+using System.IO;
+
+namespace OblaLio
+{
+    /// <summary>
+    /// File path checks as the program makes them: Windows paths, compared without regard to case.
+    /// </summary>
+    public static class PathHelper
+    {
+        /// <summary>
+        /// A null, empty or blank path names no file (a document never saved has one).
+        /// </summary>
+        public static bool IsPathEmpty(string path)
+        {
+            return string.IsNullOrWhiteSpace(path);
+        }
+
+        /// <summary>
+        /// True when both paths name the same file once simplified, or both are empty.
+        /// </summary>
+        public static bool EqualPaths(string path1, string path2)
+        {
+            if (IsPathEmpty(path1) || IsPathEmpty(path2))
+                return IsPathEmpty(path1) && IsPathEmpty(path2);
+            return string.Equals(Simplify(path1), Simplify(path2), StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// A rooted path without its '.\' and '..\' steps; a relative or invalid path is returned
+        /// as it is.
+        /// </summary>
+        public static string Simplify(string path)
+        {
+            try
+            {
+                return Path.IsPathRooted(path) ? Path.GetFullPath(path) : path;
+            }
+            catch (Exception)
+            {
+                return path;
+            }
+        }
+    }
+}
