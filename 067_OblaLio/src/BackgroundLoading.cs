@@ -44,7 +44,7 @@ namespace OblaLio
                 {
                     task();
                 }
-            }));
+            })) != null;
             if (!startedThread)
             {
                 backgroundLoading.Dispose();
@@ -62,7 +62,7 @@ namespace OblaLio
                 {
                     task();
                 }
-            }));
+            })) != null;
             if (!startedThread)
             {
                 backgroundLoading.Dispose();

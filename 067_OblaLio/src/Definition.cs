@@ -1904,7 +1904,7 @@ namespace OblaLio
     XmlUnknownDataEventStatus IXmlUnknownDataEventConsumer.OnUnknownDataInSelfOrChildren(XmlUnknownDataEventType eventType)
     {
       OblaLio.Document.XmlDocument.Current.UnknownDataLog.LogUnknownData(this);
-      return XmlUnknownDataEventStatus.Accepted;
+      return XmlUnknownDataEventStatus.EventConsumed;
     }
     #endregion
     #endregion
@@ -2117,9 +2117,9 @@ namespace OblaLio
             updateState = CreateUpdateState();
             // Creation and deletion states follow the shared counter only when their flag is
             // passed. Any moves updateState alone.
-            if ((flags & DefinitionGlobalUpdateStateIncrement.Creation) != DefinitionGlobalUpdateStateIncrement.None)
+            if ((flags & DefinitionGlobalUpdateStateIncrement.Creation) != DefinitionGlobalUpdateStateIncrement.Any)
               createUpdateState = this.updateState;
-            if ((flags & DefinitionGlobalUpdateStateIncrement.Deletion) != DefinitionGlobalUpdateStateIncrement.None)
+            if ((flags & DefinitionGlobalUpdateStateIncrement.Deletion) != DefinitionGlobalUpdateStateIncrement.Any)
               deleteUpdateState = this.updateState;
 
             OnUpdateStateIncremented(updateState, flags);

@@ -120,18 +120,18 @@ namespace OblaLio
                 Dictionary<ObjectId, Set<Pair<RuntimeDocumentKey, ObjectId>>> docTable;
                 if (!this.determinantsToDependents.TryGetValue(doc.RuntimeKey, out docTable))
                     return null;
-                // TrackOnlyName looks up only the exact id. The other two rules also collect
+                // TrackNoSurvivors looks up only the exact id. The other two rules also collect
                 // references made to the original names this id survives from.
                 switch (TrackedReferenceSurvivorRule)
                 {
-                    case TrackedReferenceSurvivorRule.TrackOnlyName:
+                    case TrackedReferenceSurvivorRule.TrackNoSurvivors:
                         // If you have ever seen this document, you should have an entry in the doc references, but it might be empty
                         Set<Pair<RuntimeDocumentKey, ObjectId>> existing;
                         if (docTable.TryGetValue(id, out existing))
                             return existing.AsReadOnly();
 
                         return null;
-                    case TrackedReferenceSurvivorRule.TrackFamilyName:
+                    case TrackedReferenceSurvivorRule.TrackAllSurvivors:
                     case TrackedReferenceSurvivorRule.TrackPrimarySurvivor:
                         Set<Pair<RuntimeDocumentKey, ObjectId>> set = null;
                         if (docTable.TryGetValue(id, out existing))

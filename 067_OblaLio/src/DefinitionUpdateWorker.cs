@@ -105,9 +105,9 @@ namespace OblaLio
         /// <param name="def"></param>
         protected void MarkUpdated( Document doc, IDefinitionWithUpdate def )
         {
-            // Marking a definition UpdateCompleted is the step that CallUpdate deliberately leaves
+            // Marking a definition SelfAndParentUpdated is the step that CallUpdate deliberately leaves
             // out; leaving it out is what keeps the definition eligible for a post update.
-            doc.SetDefUpdateStatus( def, DefUpdateStatus.UpdateCompleted );
+            doc.SetDefUpdateStatus( def, DefUpdateStatus.SelfAndParentUpdated );
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.Serialization;
+using System.Xml.Serialization;
 using OblaLio.Collections;
 using OblaLio.Serialization;
 using OblaLio.Xml.Serialization;

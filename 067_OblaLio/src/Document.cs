@@ -199,7 +199,7 @@ namespace OblaLio
                                 newPackage = new FakeDocPackage(this);
                                 DocPackage.CurrentDocPackage = newPackage;
 
-                                XmlClipboardDocument<CopyWrapper> doc = XmlClipboardDocument<CopyWrapper>.Create(defCopy);
+                                XmlClipboardDocument<CopyWrapper> doc = XmlClipboardDocument<CopyWrapper>.Create(new object[] { defCopy });
                                 bool hasOccurrenceMoniker = false;
                                 bool anyFound = false;
                                 doc.XmlFieldSerializer.SerializingField += (sender, args) =>
@@ -241,7 +241,7 @@ namespace OblaLio
                                 XmlClipboardDocument<CopyWrapper> result = new XmlClipboardDocument<CopyWrapper>();
                                 result.LoadWithReferences(text);
 
-                                newDocDef = result.RealDocument;
+                                newDocDef = (ICollection<object>)result.RealDocument;
                                 foreach (object obj in newDocDef)
                                 {
                                     CopyWrapper wrapper = obj as CopyWrapper;

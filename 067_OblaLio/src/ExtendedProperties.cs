@@ -5,7 +5,7 @@ using System.Reflection;
 namespace OblaLio
 {
     [Serializable]
-    [Xml.XmlRoot("Properties", Namespace = "http://www.oblalio.com/designDocument/appProperties")]
+    [System.Xml.Serialization.XmlRoot("Properties", Namespace = "http://www.oblalio.com/designDocument/appProperties")]
     public class ExtendedProperties
     {
         string application;

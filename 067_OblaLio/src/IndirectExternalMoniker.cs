@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using OblaLio.Collections;
 
 namespace OblaLio
@@ -195,7 +196,7 @@ namespace OblaLio
             }
             IDefinition tempDef;
             var status = explicitInstanceMoniker.TryResolveDefinition(doc, out tempDef);
-            if (status != ExplicitMonikerResolveStatus.OK)
+            if (status != ExplicitMonikerResolveStatus.NoError)
             {
                 def = null;
                 return status;

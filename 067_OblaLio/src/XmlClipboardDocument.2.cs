@@ -9,38 +9,6 @@ namespace OblaLio
     using OblaLio.Collections;
 
     /// <summary>
-    /// Handles xml serialization of wrappers in an xml clip board.
-    /// </summary>
-    /// <typeparam name="TWrapper"> the wrapper type to serialize. </typeparam>
-    internal class XmlClipboardDocument<TWrapper> : XmlDefinitionDocument, IXmlSerialized
-    {
-
-        #region Constructors
-        /// <summary>
-        /// Initializes a new instance of the <see cref="XmlClipboardDocument{TWrapper}"/> class.
-        /// </summary>
-        /// <param name="list">the object list to serialize.</param>
-        /// <param name="doc">the def document the wrappers are hooked to.</param>
-        protected internal XmlClipboardDocument(List<object> list, Document doc)
-            : base(list, doc)
-        {
-        }
-
-        /// <summary>
-        /// Initializes a new instance of the <see cref="XmlClipboardDocument{TWrapper}"/> class.
-        /// </summary>
-        /// <param name="objectType">the type of the XmlObjectList externally serialized created.</param>
-        /// <param name="doc">the def document the wrappers are hooked to.</param>
-        protected internal XmlClipboardDocument(Type objectType, Document doc) : base(objectType, doc)
-        { 
-        }
-        #endregion
-
-    }
-
-
-
-    /// <summary>
     /// Handles xml serialization of wrappers in an xml clip board list.
     /// </summary>
     /// <typeparam name="TWrapper"> the wrapper type to serialize. </typeparam>

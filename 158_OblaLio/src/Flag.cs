@@ -9,6 +9,14 @@ namespace OblaLio
     {
         bool flagValue;
 
+        /// <summary>
+        /// A flag that starts unset.
+        /// </summary>
+        public Flag()
+            : this( false )
+        {
+        }
+
         public Flag( bool flagValue )
         {
             this.flagValue = flagValue;
@@ -114,6 +122,14 @@ namespace OblaLio
         readonly bool autoDispose;
 
         bool inDispose;
+
+        /// <summary>
+        /// Sets the flag until disposed.
+        /// </summary>
+        public SetFlag( Flag flag )
+            : this( flag, true )
+        {
+        }
 
         public SetFlag( Flag flag, bool newValue, bool autoDispose = true )
         {

@@ -151,7 +151,7 @@ namespace OblaLio.Collections
             return result;
         }
 
-        public static IList<T> AsReadOnly<T>(IList<T> list)
+        public static IList<T> AsReadOnly<T>(this IList<T> list)
         {
             return new System.Collections.ObjectModel.ReadOnlyCollection<T>(list);
         }

@@ -99,6 +99,12 @@ namespace OblaLio.Xml
 			return text.ToString();
 		}
 
+		public override void Save(Stream outStream)
+		{
+			using (XmlWriter writer = XmlWriter.Create(outStream))
+				Save(writer);
+		}
+
 		public override void Save(XmlWriter writer)
 		{
 			Argument.IsNotNull("RealDocument", realDocument);
