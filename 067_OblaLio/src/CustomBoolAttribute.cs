@@ -2,36 +2,6 @@ using System;
 
 namespace OblaLio
 {
-    class CustomBoolAttributeDef : CustomAttributeDef, ICustomBoolAttributeDef
-    {
-        bool value;
-
-        public bool Value
-        {
-            get { return value; }
-            set
-            {
-                if (this.value == value) return;
-                // Setting the same value does nothing, so no invalidation or recalculation runs.
-                EvaluationContext.Invalidate(this, this.value);
-                Evaluation<ICustomBoolAttribute, ICustomBoolAttributeDef>.ClearDeleteInfo(this);
-                this.value = value;
-                EvaluationContext.Recalc(this);
-            }
-        }
-
-        internal CustomBoolAttributeDef(IDesignDef parent, string name, bool value) : base(parent, name)
-        {
-            this.value = value;
-        }
-        internal override ICustomAttribute Create(IEvalContext context)
-        {
-            return new CustomBoolAttribute(context, this);
-        }
-
-
-    }
-
     /// <summary>
     /// Represents custom attached attributes on model items.
     /// </summary>
