@@ -499,6 +499,7 @@ namespace OblaLio
                             otherDoc.nextId = dependentDefNewId.Value + 1;
                     }
 
+                    HashSet<Definition> skippedDefs;
                     using (Transaction transaction = new Transaction())
                     {
                         // Delete any definitions in the other doc that should not be merged
@@ -518,7 +519,6 @@ namespace OblaLio
                             deleteDef.Delete();
                         }
 
-                        HashSet<Definition> skippedDefs;
                         if (CheckConflictingDefs(originalUpdateStates, otherDoc, mergeDefs, out skippedDefs))
                         {
                             foreach (KeyValuePair<ObjectId, IDefinition> definitionPair in otherDoc.idToDef)
@@ -1200,7 +1200,7 @@ namespace OblaLio
         {
             get
             {
-                return new NotPossibleException(Properties.Resources.AttemptToModifyIncompleteDocException);
+                return new NotPossibleException(OblaLio.Properties.Resources.AttemptToModifyIncompleteDocException);
             }
         }
 
@@ -3604,7 +3604,7 @@ namespace OblaLio
             lock (access)
             {
                 if (ContainsRootSectionNoLock(section))
-                    throw new ArgumentException(string.Format(Properties.Resources.RootAlreadyExixtsException, section));
+                    throw new ArgumentException(string.Format(OblaLio.Properties.Resources.RootAlreadyExixtsException, section));
 
                 ObjectId id = CreateDefinitionObjectId();
                 RecordDefinition(def, id);

@@ -55,6 +55,22 @@ namespace OblaLio
 
         private List<IHasDefinitionId> references;
 
+        /// <summary>
+        /// Calls the action with the definition of this element, then with those of the nested
+        /// definition elements, parents before children.
+        /// </summary>
+        internal void ForEachTreeElement(Action<IDefinition> action)
+        {
+            ForEachTreeElement(this, action);
+        }
+
+        private static void ForEachTreeElement(Definition.XmlElement element, Action<IDefinition> action)
+        {
+            action(element.RealObject);
+            foreach (Definition.XmlElement child in element.WalkChildElements<Definition.XmlElement>())
+                ForEachTreeElement(child, action);
+        }
+
         internal void AddReference(IHasDefinitionId refObj)
         {
             if (this.references == null)
