@@ -119,6 +119,13 @@ namespace OblaLio
             return false;
         }
 
+        public static bool FailedList<T>(out IList<T> list1, out IList<T> list2)
+        {
+            list1 = null;
+            list2 = null;
+            return false;
+        }
+
         public static bool FailedDict<TKey, TValue>(out IDictionary<TKey, TValue> dictionary)
         {
             dictionary = null;

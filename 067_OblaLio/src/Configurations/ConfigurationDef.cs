@@ -42,6 +42,28 @@ namespace OblaLio.Configurations
             new Dictionary<IMoniker<IInstance>, IMoniker<IConfiguration>>();
         #endregion
 
+        /// <summary>
+        /// A configuration under the parent definition, of the document the reference points at;
+        /// its parent document is the one the parent definition is in.
+        /// </summary>
+        public ConfigurationDef(IDefinition parent, string name, ExternalMoniker<IEvaluation> sourceDocumentReference)
+            : base(parent)
+        {
+            this.name = name;
+            this.sourceDocumentReference = sourceDocumentReference;
+            this.parentDocument = parent.Document;
+        }
+
+        public ConfigurationDef(ConfigurationDef other)
+            : base(other)
+        {
+            this.name = other.name;
+            this.sourceDocumentReference = other.sourceDocumentReference;
+            this.parentDocument = other.parentDocument;
+            foreach (var pair in other.externalComponentConfigurations)
+                this.externalComponentConfigurations.Add(pair.Key, pair.Value);
+        }
+
         #region IConfigurationDef Members
 
         /// <summary>

@@ -16,6 +16,14 @@ namespace OblaLio.Configurations
 
         private ExternalConfigurationMoniker() { }
 
+        private ExternalConfigurationMoniker(PersistentId id, ExternalMoniker<TEvaluation> externalMoniker, IMoniker<IConfiguration> configurationMoniker, KeyValuePair<IMoniker<IParameter>, Object>[] overrideParameters)
+            : base(id)
+        {
+            this.externalMoniker = externalMoniker;
+            this.configurationMoniker = configurationMoniker;
+            this.overrideParameters = overrideParameters;
+        }
+
         public IMoniker<IConfiguration> ConfigurationMoniker
         {
             get { return configurationMoniker; }

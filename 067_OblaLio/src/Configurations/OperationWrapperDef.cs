@@ -22,6 +22,23 @@ namespace OblaLio.Configurations
         private IMoniker<IEvaluation>[] targets;
         private IMoniker<IEvaluation> userInterfaceHelper;
 
+        public OperationWrapperDef(IDefinition parent, IOperation operation, IMoniker<IEvaluation>[] targets, IList<object> parameterValues)
+            : base(parent)
+        {
+            this.operation = operation;
+            this.targets = targets;
+            this.parameterValues = System.Linq.Enumerable.ToArray(parameterValues);
+        }
+
+        public OperationWrapperDef(OperationWrapperDef other)
+            : base(other)
+        {
+            this.operation = other.operation;
+            this.targets = (IMoniker<IEvaluation>[])other.targets.Clone();
+            this.parameterValues = (object[])other.parameterValues.Clone();
+            this.userInterfaceHelper = other.userInterfaceHelper;
+        }
+
         public override IDefinition Clone()
         {
             return (IDefinition)new OperationWrapperDef(this);

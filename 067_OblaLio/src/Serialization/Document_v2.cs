@@ -20,6 +20,21 @@ namespace OblaLio.Serialization
 		{
 		}
 
+		/// <summary>
+		/// The v2 form of what a v1 document holds; v1 kept no replacement table, so it is empty.
+		/// </summary>
+		public Document_v2(Document_v1 v1)
+		{
+			nextId = v1.nextId;
+			nextUpdateState = v1.nextUpdateState;
+			undoMarks = v1.undoMarks;
+			currentMark = v1.currentMark;
+			originalToReplacements_Keys = new ObjectId[0];
+			originalToReplacements_Values = new ObjectId[0][];
+			monikerOriginalToReplacements_Keys = new IMoniker[0];
+			monikerOriginalToReplacements_Values = new IMoniker[0][];
+		}
+
 		/// <see cref="OblaLio.Serialization.IDeserializationProxy.Deserialize"/>
 		public void Deserialize(SerializationInfo info, StreamingContext context)
 		{
