@@ -7,7 +7,6 @@ namespace OblaLio
     using System.IO;
     using System.Windows.Forms;
 
-    using LicenseSpring;
     using Microsoft.Win32;
 
     using VeltaLia;
@@ -163,7 +162,7 @@ namespace OblaLio
                 // value, the add-in loads without a licence.
                 case "FlowSequenceAddinV1":
                     {
-                        if (this.journalRunning || !string.IsNullOrEmpty(Environment.GetEnvironmentVariable("LOAD_FLOW_ADDIN")))
+                        if (journalRunning || !string.IsNullOrEmpty(Environment.GetEnvironmentVariable("LOAD_FLOW_ADDIN")))
                         {
                             return true;
                         }
@@ -176,7 +175,7 @@ namespace OblaLio
                 case "FlowSequenceAddin2D": return this.FlowAddin && this.IsFlow2D;
                 case "FlowSequenceAddin3D":
                     {
-                        if (this.journalRunning || !string.IsNullOrEmpty(Environment.GetEnvironmentVariable("LOAD_FLOW_ADDIN")))
+                        if (journalRunning || !string.IsNullOrEmpty(Environment.GetEnvironmentVariable("LOAD_FLOW_ADDIN")))
                         {
                             return true;
                         }
@@ -1285,7 +1284,7 @@ namespace OblaLio
                         appKey.Close();
                         return true;
                     }
-                    var bom = File.Exists(Path.Combine(this.GetAppDataFolder(), "bom.html"));
+                    var bom = File.Exists(Path.Combine(GetAppDataFolder(), "bom.html"));
                     if (bom)
                     {
                         return true;
@@ -1304,19 +1303,19 @@ namespace OblaLio
             {
                 // An explicitly configured tool path decides on its own, and the other checks run
                 // only when no path is set.
-                if (!string.IsNullOrEmpty(this.SMTLicenseTool))
+                if (!string.IsNullOrEmpty(SMTLicenseTool))
                 {
-                    return File.Exists(this.SMTLicenseTool);
+                    return File.Exists(SMTLicenseTool);
                 }
 
-                if (File.Exists(this.ExeDirectory + "\\smt.txt"))
+                if (File.Exists(ExeDirectory + "\\smt.txt"))
                 {
                     return true;
                 }
 
                 // The parent of the executable's folder is stored in SMTDirectory as a side effect
                 // of reading this property.
-                string thisPath = Path.GetDirectoryName(Application.ExecutablePath);
+                string thisPath = Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath);
                 this.SMTDirectory = System.IO.Path.GetDirectoryName(thisPath);
 
                 if (!Directory.Exists(this.SMTDirectory))

@@ -1,8 +1,6 @@
 using Melmedex.Subscription.Api;
 using VeltaLia;
 using static VeltaLia.ResourceLoad;
-using OblaLio.Api.V211;
-using OblaLio.Api.V211.Extensibility;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -737,7 +737,7 @@ namespace OblaLio
                 if (exeDirectory == null)
                 {
                     Trace.WriteLine("License.Initialize not called. Using default location");
-                    exeDirectory = Path.GetDirectoryName(Application.ExecutablePath);
+                    exeDirectory = Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath);
                 }
                 return exeDirectory;
             }
@@ -767,7 +767,7 @@ namespace OblaLio
             // The result is %APPDATA% combined with the executable name without its extension.
             return Path.Combine(
                 Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
-                Path.GetFileNameWithoutExtension(Application.ExecutablePath)
+                Path.GetFileNameWithoutExtension(System.Windows.Forms.Application.ExecutablePath)
             );
         }
 

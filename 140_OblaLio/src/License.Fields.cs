@@ -1,0 +1,255 @@
+using System;
+using System.Collections.Generic;
+using VeltaLia;
+
+namespace OblaLio
+{
+    // The state that the other License pieces read and write. Every flag starts false (nothing is
+    // licensed, checked out or installed) and is set only by the licence checks in those pieces.
+    public partial class License
+    {
+        #region Start-up state (written by the static Initialize)
+
+        private static string exeDirectory;
+        private static bool runningEmbedded;
+        private static bool skipAlgoryx;
+        private static bool assumeMelmedexInstallation;
+        private static bool takeAdditivePrep;
+        private static bool startedFromAPI;
+        private static bool journalRunning;
+        private static bool scriptRunning;
+        private static string SMTLicenseTool;
+
+        private static bool isDisco;
+        private static bool discoCommandLineLicense;
+        private static bool discoInitialized;
+        private static int discoUserPreferenceChange = -1;
+        private static int discoLevel;
+        private static bool isServer;
+        private static bool isSubscription;
+
+        #endregion
+
+        #region Licence object and wrappers
+
+        private ResourceLoad LicenseObject;
+        private FlexClass.Flex flexWrapper;
+        private QuameLor.MelmedexLicense melmedexWrapper;
+
+        private ResourceLoad.LicenseTypes licenseType;
+        private ResourceLoad.ErrorCodes LastErrorCode;
+        private string LicenseNumber;
+        private bool validSoftwareLicense;
+        private bool usingCryFiles;
+        private string editionString;
+        private string displayEditionString;
+        private string exploreDate;
+        private string PrimaryErrorMessage;
+        private int daysUntilExpiration;
+        private DateTime expirationDate;
+        private bool checkUpdates;
+        private LogoData logo;
+
+        #endregion
+
+        #region Translator licences
+
+        // One slot per file type: the tables are indexed by (int)FileTypes.
+        private static readonly int NumTranslators = Enum.GetValues(typeof(FileTypes)).Length;
+
+        // The JT slot ((int)FileTypes.JT), which is also the bit width that RotateRight turns a UInt32 by.
+        private const int FenroLorDX1 = 32;
+
+        private bool[] ExportLicenses = new bool[NumTranslators];
+        private bool[] ImportLicenses = new bool[NumTranslators];
+        private bool[] TranslatorLicenseOut = new bool[NumTranslators];
+        private bool[] MelmedexLicenseOut = new bool[NumTranslators];
+        private bool[] GALVONIXLicenseOut = new bool[NumTranslators];
+        private bool[] TRUMPFLicenseOut = new bool[NumTranslators];
+
+        private bool translator1;
+        private bool translator3;
+        private bool translator4;
+        private bool translator5;
+        private bool translator6;
+        private bool translator7;
+        private bool translator8;
+        private bool translator9;
+        private bool translator35;
+        private bool oldDX;
+        private bool newDX;
+
+        private bool isCatiaLicenseOut;
+        private bool isDXLicenseOut;
+        private bool isJTLicenseOut;
+        private bool isPDFLicenseOut;
+        private bool isPDXLicenseOut;
+
+        // The dynamic CATIA seat: taken on first use, its checkin deferred by a timer.
+        private enum DynamicCatiaStates
+        {
+            NotUsed,
+            CheckedOut,
+            CheckinPending,
+            CheckedIn,
+        }
+
+        private bool DynamicCatia;
+        private DynamicCatiaStates DynamicCatiaState;
+        private System.Windows.Forms.Timer DynamicLicenseTimer;
+
+        #endregion
+
+        #region Add-ons
+
+        private bool keyShotPro;
+        private bool keyShotHD;
+        private bool keyShotVR;
+        private bool keyShotAnimation;
+        private bool additiveMfg;
+        private bool additivePrep;
+        private bool algoryx;
+        private bool gdt;
+        private bool dsmUpgradePresent;
+        private bool specialResults;
+        private bool crySpecialResults;
+        private bool flow;
+        private bool flow2D;
+        private bool isFlow2D;
+        private bool flowAddin;
+        private bool superSketcherEnabledFlag;
+        private bool runShrinkwrapFileExist;
+        private bool savingRSDoc;
+
+        #endregion
+
+        #region Products and installations
+
+        private bool MelmedexInstallation;
+        private bool MelmedexPrimary;
+        private bool MelmedexCmdLine;
+        private bool GALVONIXInstallation;
+        private bool ITPInstallation;
+        private bool ADTInstallation;
+        private bool limitStateInstallation;
+        private bool LimitStatePrimary;
+        private bool ELLEVIAPrimary;
+        private bool NovaMethodPrimary;
+
+        private bool isFlex;
+        private bool isSMT;
+        private bool isSyrevex;
+        private bool isTorbeFen;
+        private bool isWellaria;
+        private bool isELMEVIK;
+        private bool isELMEVIKConvertMode;
+        private bool startupReducedELMEVIKSetting;
+        private bool isRapidCAM;
+        private bool isRapidCAMStandard;
+        private bool isRapidCAMPro;
+        private bool isMetalCAM;
+        private bool isFenroLor;
+        private bool isGardaTraLevel2;
+        private bool isGardaTraLevel3;
+        private bool isHeadless;
+
+        private bool isVallalia;
+        private int vallaliaLevel;
+        private int vallaliaLevelFromLicense;
+        private bool vallaliaDesign;
+        private bool vallaliaInsert;
+        private bool vallaliaDisplay;
+        private bool vallaliaMeasure;
+        private bool vallaliaDetail;
+        private bool vallaliaDetailFromLicense;
+        private bool vallaliaMesh;
+        private bool vallaliaMeshFromLicense;
+        private bool vallaliaPDX;
+        private bool vallaliaPDXFromLicense;
+        private bool vallaliaRepair;
+        private bool vallaliaRepairFromLicense;
+
+        private bool isSYRIRA;
+        private bool syriraSheetMetal;
+        // Read by IsSYRIRAFeatureEnabled before any SYRIRA check has run.
+        private bool[] syriraLicenses = new bool[0];
+
+        private bool isTRUMPF;
+        private bool isTRUMPFMark;
+        private bool isCell;
+        private bool usedTrumpfInterfaceLicense;
+        private string primaryTrumpfLicense;
+        private byte[] trumpfChallenge;
+        private Dictionary<uint, uint> TrumpfHandleMap = new Dictionary<uint, uint>();
+
+        // -1: no GALVONIX licence of that kind is checked out.
+        private int GALVONIXPrimaryLicenseID = -1;
+        private int GALVONIXCatiaLicenseID = -1;
+        private int GTIDXLicenseID = -1;
+        private int GTIJTLicenseID = -1;
+        private int GTIPDFLicenseID = -1;
+        private int GTISTLPrepLicenseID = -1;
+
+        private string SMTDirectory;
+        private string licensingToolPath;
+        private string licensingToolPathWithQuotes;
+        private IDisposable SMTLicensehandle;
+
+        private Random r = new Random();
+
+        #endregion
+
+        #region Melmedex licensing
+
+        private Dictionary<FileTypes, int> MelmedexLicenseMap = new Dictionary<FileTypes, int>();
+        private List<string> melmedexCheckoutList = new List<string>();
+        private List<int> sharingContexts = new List<int>();
+        private int melmedexPrimaryLicenseID;
+        private int melmedexMeshLicenseID;
+        private bool melmedexAcademic;
+        private bool melmedexAcademicLogo;
+        private string clientName;
+        private Melmedex.Subscription.Api.SubscriptionService _subscriptionService;
+        // Command-line licence feature names (upper case) to Melmedex product codes.
+        private Dictionary<string, int> LicenseFeatureMap = new Dictionary<string, int>();
+
+        private bool usingAcles;
+        private bool acleHeld;
+        private bool acleFailed;
+        private bool acleSet;
+        private DateTime acleFailureTime;
+
+        #endregion
+
+        #region Flex licensing
+
+        private string flexLicensePath;
+        private string primaryFlexFeature;
+        private string failedFeatureName;
+        private List<FlexClass.FlexBorrowInfo> BorrowList = new List<FlexClass.FlexBorrowInfo>();
+        private List<string> BorrowedLicenseList = new List<string>();
+        private bool borrowListIntialized;
+        private bool checkedBorrowStatus;
+        private bool returnPending;
+        private bool borrowedLicensesReturned;
+        private DateTime returnedLicenseExpiration;
+
+        #endregion
+
+        #region Connection and RapidSelect
+
+        private string connectServer;
+        private bool connect;
+        private bool cloudActive;
+
+        private string rSActivationCode;
+        private string rSUserID;
+        private string rsLicenseID;
+        private string rsUserFirstName;
+        private string rsUserFamilyName;
+        private string rsUserCompany;
+        private string rsUserJobRole;
+
+        #endregion
+    }
+}
