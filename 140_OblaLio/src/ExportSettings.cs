@@ -255,8 +255,7 @@ namespace OblaLio
     }
 
     /// <summary>
-    /// All fields are readonly and no constructor is shown, so in this form they keep their default
-    /// values.
+    /// All fields are readonly: they are set once, by the constructor.
     /// </summary>
     public class LogoData
     {
@@ -264,6 +263,14 @@ namespace OblaLio
         public readonly Size Size;
         public readonly Point Location;
         public readonly Color Blend;
+
+        public LogoData(Image image, Size size, Point location, Color blend)
+        {
+            Image = image;
+            Size = size;
+            Location = location;
+            Blend = blend;
+        }
     }
 
     /// <summary>

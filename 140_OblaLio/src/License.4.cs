@@ -12,6 +12,7 @@ using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Windows.Forms;
 using _pidex;
+using LicenseModeManager = Trumpf.Licensing.LicenseModeManager;
 
 namespace OblaLio
 {

@@ -20,6 +20,9 @@ namespace OblaLio
         private static bool scriptRunning;
         private static string SMTLicenseTool;
 
+        // Tells whether KeyShot is installed; the program sets it at start-up.
+        public static Func<bool> FindKeyShot;
+
         private static bool isDisco;
         private static bool discoCommandLineLicense;
         private static bool discoInitialized;
@@ -196,6 +199,9 @@ namespace OblaLio
         private IDisposable SMTLicensehandle;
 
         private Random r = new Random();
+
+        // The MetalCam dongle library, loaded by InitializeMetalCamDelegates.
+        private IntPtr MetalCamDLL;
 
         #endregion
 
