@@ -89,8 +89,8 @@ namespace OblaLio.UICommands
         /// Hangs the handlers on the command's Execute and Update events (add) or takes them off (add false);
         /// adding a handler that is already there does not add it twice. With triggerOnCheck the command also
         /// runs when a ribbon button bound to it becomes checked, as a ribbon tab's command does when its tab is
-        /// selected. With hideWhileCommandRunning the command is hidden while the session runs a command (after
-        /// the update handler has run). Returns the command.
+        /// selected. With hideWhileCommandRunning each update (after the update handler) hides the command while
+        /// the session runs a command and shows it when none runs. Returns the command.
         /// </summary>
         public static UICommand SetCommandHandlers(this UICommand command, UICommandEventHandler execute, EventHandler update = null, bool add = true, bool triggerOnCheck = false, bool hideWhileCommandRunning = false)
         {
