@@ -166,9 +166,9 @@ namespace OblaLio.Api.V9
 						// Explicit dimensions are reported as Linear.
 						case LegacyGeometry.DimensionType.Explicit:
 							return DimensionType.Linear;
-						case LegacyGeometry.DimensionType.Diametric:
+						case LegacyGeometry.DimensionType.Diameter:
 							return DimensionType.Diametric;
-						case LegacyGeometry.DimensionType.Radial:
+						case LegacyGeometry.DimensionType.Radius:
 							return DimensionType.Radial;
 					}
 					// Any other length dimension type falls back to Linear.

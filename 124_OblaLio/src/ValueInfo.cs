@@ -60,7 +60,7 @@ namespace OblaLio
             {
                 if (info is LengthValueInfo) return DimensionValueType.Length;
                 if (info is AngleValueInfo) return DimensionValueType.Angle;
-                if (info is CountValueInfo) return DimensionValueType.Number;
+                if (info is CountValueInfo) return DimensionValueType.Count;
                 if (info is PercentageValueInfo) return DimensionValueType.Percentage;
                 if (info is AreaValueInfo) return DimensionValueType.Area;
                 if (info is VolumeValueInfo) return DimensionValueType.Volume;

@@ -15,7 +15,7 @@ using System.Windows.Forms;
 using static OblaLio.SpecialResultsFoundation.SrDesignParameterHelper;
 using Resources = OblaLio.Properties.Resources;
 using ImageResources = OblaLio.Properties.ImageResources;
-using DimensionValueType = OblaLio.DimensionValueType;
+using DimensionValueType = OblaLio.Geometry.DimensionValueType;
 using Accuracy = OblaLio.Geometry.Accuracy;
 
 namespace OblaLio
@@ -1243,7 +1243,7 @@ namespace OblaLio
                     {
                         switch (dimensionValueType)
                         {
-                            case DimensionValueType.Integer:
+                            case DimensionValueType.Count:
                                 {
                                     if (int.TryParse(e.Value.ToString(), out int intValue))
                                     {

@@ -2092,12 +2092,12 @@ namespace OblaLio
     private static bool TryGetDimensionValue(IEvaluation eval, out double value, out DimensionType dimensionType, out DimensionValueType dimensionValueType)
     {
       value = 0;
-      dimensionType = DimensionType.Length;
+      dimensionType = DimensionType.Linear;
       dimensionValueType = DimensionValueType.Device;
 
       bool result = false;
       double tempValue = 0;
-      DimensionType tempDimensionType = DimensionType.Length;
+      DimensionType tempDimensionType = DimensionType.Linear;
       DimensionValueType tempValueType = DimensionValueType.Device; ;
 
       INamedSelection drivenParameter = eval as INamedSelection;
@@ -2128,13 +2128,13 @@ namespace OblaLio
             switch (drivenScriptParameter.UnitType)
             {
               case NamedScriptParameterUnitType.Default:
-                tempDimensionType = DimensionType.Length;
+                tempDimensionType = DimensionType.Linear;
                 break;
               case NamedScriptParameterUnitType.Length:
-                tempDimensionType = DimensionType.Length;
+                tempDimensionType = DimensionType.Linear;
                 break;
               case NamedScriptParameterUnitType.Angle:
-                tempDimensionType = DimensionType.Angle;
+                tempDimensionType = DimensionType.Angular;
                 break;
             }
 

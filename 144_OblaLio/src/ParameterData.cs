@@ -119,7 +119,7 @@ namespace OblaLio
             var hasDimensionValueType = this as IHasDesignParameterDimensionValueType;
             if (hasDimensionValueType != null && !hasDimensionValueType.IgnoreDimensionValueType)
             {
-                if (hasDimensionValueType.DimensionValueType == DimensionValueType.Integer)
+                if (hasDimensionValueType.DimensionValueType == DimensionValueType.Count)
                 {
                     // The cast drops the fraction toward zero, so 2.9 is shown as 2 and -2.9 as
                     // -2.

@@ -53,7 +53,7 @@ namespace OblaLio
                     this.DimensionValueType = DimensionValueType.Mass;
                     break;
                 case SrDesignParameterValueId.TopoOptVolumeReductionValue:
-                    this.DimensionValueType = DimensionValueType.Percent;
+                    this.DimensionValueType = DimensionValueType.Percentage;
                     break;
                 case SrDesignParameterValueId.TopoOptMaximumThicknessValue:
                 case SrDesignParameterValueId.TopoOptBcInflationSizeValue:

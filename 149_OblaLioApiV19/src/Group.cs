@@ -260,9 +260,9 @@ namespace OblaLio.Api.V19
           {
             case OblaLio.Geometry.DimensionType.Linear:
               return DimType.Linear;
-            case OblaLio.Geometry.DimensionType.Diametric:
+            case OblaLio.Geometry.DimensionType.Diameter:
               return DimType.Diametric;
-            case OblaLio.Geometry.DimensionType.Radial:
+            case OblaLio.Geometry.DimensionType.Radius:
               return DimType.Radial;
             default:
               return DimType.Linear;

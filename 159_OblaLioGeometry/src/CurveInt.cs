@@ -772,6 +772,8 @@ namespace OblaLio.Geometry
         RotateY       = 0x10,
         RotateZ       = 0x20,
         Translate3DOnly = TranslateX | TranslateY | TranslateZ,
+        Rotate          = RotateX | RotateY | RotateZ,
+        Scale           = 0x40,
         /// <summary>
         /// Because All is -1, (flags &amp; X) != 0 is true for every X when flags is All, and also
         /// for future members.

@@ -534,14 +534,14 @@ namespace OblaLio.UserInterface
         #region Getter
         #region Live Interaction
         /// <summary>
-        /// Only Linear and Angular values are snapped; any other value type, or a zero step,
+        /// Only Length and Angle values are snapped; any other value type, or a zero step,
         /// returns the value unchanged. For example, 23.4 with a step of 5 gives Math.Round(4.68) *
         /// 5 = 25.
         /// </summary>
         public static double Snap(IInteractionContext context, double value, DimensionValueType valueType)
         {
             double increment;
-            if (valueType == DimensionValueType.Linear)
+            if (valueType == DimensionValueType.Length)
             {
                 increment = GetLinearStepSize(context);
 
@@ -552,7 +552,7 @@ namespace OblaLio.UserInterface
             }
             else
             {
-                if (valueType != DimensionValueType.Angular)
+                if (valueType != DimensionValueType.Angle)
                 {
                     return value;
                 }

@@ -318,7 +318,7 @@ namespace OblaLio
 
             // If we have a # dim variable valueType, then we want to round
             // the input value of step
-            if (this.valueType == DimensionValueType.NumDim)
+            if (this.valueType == DimensionValueType.Count)
             {
                 for (int i = 0; i < this.steps; i++)
                 {

@@ -33,7 +33,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
 
             // Integer dimensions are rounded half up before storing, so 2.5 becomes 3 and -2.5
             // becomes -2.
-            if (dimValueType == DimensionValueType.Int)
+            if (dimValueType == DimensionValueType.Count)
             {
                 parm.Value = (int)Math.Floor(dimValue + 0.5);
             }
@@ -70,15 +70,15 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
         {
             switch (dimType)
             {
-                case DimensionType.Length:
+                case DimensionType.Linear:
                     return eParameterType.LENGTH;
-                case DimensionType.Angle:
+                case DimensionType.Angular:
                     return eParameterType.ANGLE;
                 case DimensionType.Offset:
                     return eParameterType.INPUT;
                 case DimensionType.None:
                 default:
-                    if (dimValueType == DimensionValueType.Int)
+                    if (dimValueType == DimensionValueType.Count)
                     {
                         return eParameterType.INTEGERNUMBER;
                     }

@@ -9,7 +9,7 @@ namespace OblaLio.Api.V9.Geometry
     {
       // Starts with no bits set and adds only the six translate and rotate flags, so any other
       // external bit is dropped.
-      OblaLio.Geometry.Transformations internals = OblaLio.Geometry.Transformations.NoTransformation;
+      OblaLio.Geometry.Transformations internals = OblaLio.Geometry.Transformations.None;
 
       // Each flag is tested on its own, so the mapping does not depend on the two enums having the
       // same bit values.

@@ -217,7 +217,7 @@ namespace OblaLio.UserInterface
             get
             {
                 double num = this.Height * this.HeightToAngleRatio;
-                num = ToolHelper.Snap(this.CurrentContext, num, DimensionValueType.Rotate);
+                num = ToolHelper.Snap(this.CurrentContext, num, DimensionValueType.Angle);
                 if (!this.Tool.Options.HelixRightHanded)
                     return -num;
                 return num;

@@ -88,7 +88,7 @@ namespace OblaLio.UserInterface
 
             // Snap the resulting radius itself, not the drag, so typed grid steps fall on round
             // radii.
-            length = ToolHelper.Snap(CurrentContext, startRadius - length, DimensionValueType.Linear);
+            length = ToolHelper.Snap(CurrentContext, startRadius - length, DimensionValueType.Length);
             // The radius never goes below zero; for example, start 2 with snapped result -1 gives
             // -2, which means a radius of 0.
             if (length < 0)

@@ -313,7 +313,7 @@ namespace OblaLio.UserInterface
                 // and translation 7.3 snapped to 9.5, the result is 7.5.
                 if (!this.TrySnapOffset(out offset))
                     offset = ToolHelper.Snap(this.CurrentContext, translation.Magnitude + this.DimensionReferenceOffset,
-                        DimensionValueType.Distance) - this.DimensionReferenceOffset;
+                        DimensionValueType.Length) - this.DimensionReferenceOffset;
                 translation = translation.Direction * offset;
 
                 return Matrix.CreateTranslation(translation);

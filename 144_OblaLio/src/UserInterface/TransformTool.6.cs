@@ -153,7 +153,7 @@ namespace OblaLio.UserInterface
 					return true;
 				}
 
-				int translate = TransformationsHelper.Contains(lastTransformations, Transformations.Translate) ? 1 : 0;
+				int translate = TransformationsHelper.Contains(lastTransformations, Transformations.Translate3DOnly) ? 1 : 0;
 				int rotate = TransformationsHelper.Contains(lastTransformations, Transformations.Rotate) ? 1 : 0;
 				int scale = TransformationsHelper.Contains(lastTransformations, Transformations.Scale) ? 1 : 0;
 				return translate + rotate + scale > 1;

@@ -1,4 +1,4 @@
-namespace OblaLio
+namespace OblaLio.Geometry
 {
     /// <summary>
     /// The kind of dimension that measures a value: what <see cref="Numeric.ValueInfo.GetDimensionType"/>
@@ -13,5 +13,9 @@ namespace OblaLio
         Area,
         Volume,
         Mass,
+        Value,
+        Explicit,
+        Offset,
+        None,
     }
 }
