@@ -192,7 +192,7 @@ namespace OblaLio.Api.V19
                 {
                     // Scales relative to the given frame's axes. With factors 2, 1, 1, lengths
                     // along the frame's X axis double and the others stay the same.
-                    GEO.Scale scale = new GEO.NonUniformScale(Frame.Unwrap("frame", frame), new GEO.Vector(scaleX, scaleY, scaleZ));
+                    GEO.NonUniformScale scale = new GEO.NonUniformScale(Frame.Unwrap("frame", frame), new GEO.Vector(scaleX, scaleY, scaleZ));
                     GEO.ITrimmedCurve newCurve = GEO.TrimmedCurve.Create(this.Subject.TrimmedCurve, scale);
                     // When Create returns null, the existing curve is kept and OperationFailed is
                     // thrown.

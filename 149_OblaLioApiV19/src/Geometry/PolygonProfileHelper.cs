@@ -18,7 +18,7 @@ namespace OblaLio.Api.V19.Geometry
                 {
 					if (points.Count < 3)
 						throw new ArgumentException("Need 3 or more points to define a polygon.");
-					var facePlane = OblaLio.Geometry.PlaneFactory.CreatePlaneFromPoints(Point.Unwrap("points", points));
+					var facePlane = OblaLio.PlaneFactory.CreatePlaneFromPoints(Point.Unwrap("points", points));
 					if (facePlane == null)
 						throw new ArgumentException("Points are not coplanar.");
 					if (!OblaLio.Geometry.Plane.Coincident(Plane.Unwrap("plane", plane), facePlane))

@@ -24,7 +24,7 @@ namespace OblaLio.Api.V19.Geometry
         }
 
         internal Space(OblaLio.Geometry.Space subject)
-            : base((OblaLio.Geometry.Geometry)subject)
+            : base((OblaLio.Geometry.IGeometry)subject)
         {
         }
 
