@@ -252,7 +252,7 @@ namespace OblaLio
                 else
                 {
                     LineIntersection intersection = CurvesHelper.TryIntersectLines(line0, line1, out pt00);
-                    if (intersection != LineIntersection.Intersect)
+                    if (intersection != LineIntersection.OK)
                         return false;
 
                     // The bit flips one direction so the bisector formed from the difference picks

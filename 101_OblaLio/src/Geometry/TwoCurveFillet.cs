@@ -181,7 +181,7 @@ namespace OblaLio.Geometry
             // distance between the picked points.
             var x = new[] { curve1point.Param, 0.7 * (curve1point.Point - curve2point.Point).Magnitude };
 
-            if (Newton.Solve(new Fillet2DCreationHelper(curve1point.Curve, sign1, curve2point, sign2, plane), x) != NewtonResult.Success)
+            if (Newton.Solve(new Fillet2DCreationHelper(curve1point.Curve, sign1, curve2point, sign2, plane), x) != NewtonResult.NewtonConverged)
                 return TryGetHelper.Failed(out fillet);
 
             var curve1Point = curve1point.Curve.Evaluate(x[0]).Point;

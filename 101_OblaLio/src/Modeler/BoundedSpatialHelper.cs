@@ -51,8 +51,8 @@ namespace OblaLio.Modeler
 
         public static bool TryGetExtremePoint(IHasExtremePoints boundedSpatial, Direction dir1, Direction dir2, Direction dir3, out Point3D extremePoint)
         {
-            // Overloads without a behavior argument use ModelerBehavior.Rev100.
-            return TryGetExtremePoint(boundedSpatial, dir1, dir2, dir3, ModelerBehavior.Rev100, out extremePoint);
+            // Overloads without a behavior argument use ModelerBehavior.Release5.
+            return TryGetExtremePoint(boundedSpatial, dir1, dir2, dir3, ModelerBehavior.Release5, out extremePoint);
         }
 
         /// <summary>
@@ -104,7 +104,7 @@ namespace OblaLio.Modeler
         /// </summary>
         private static int GetFrameForExtrema(Direction dir1, Direction dir2, Direction dir3, ModelerBehavior modelerBehavior, out Direction useDir1, out Direction useDir2, out Direction useDir3)
         {
-            if (modelerBehavior < ModelerBehavior.Rev100)
+            if (modelerBehavior < ModelerBehavior.Release5)
             {
                 return GetCompleteFrameForExtrema(dir1, dir2, dir3, out useDir1, out useDir2, out useDir3);
             }
@@ -251,12 +251,12 @@ namespace OblaLio.Modeler
 
         public static bool TryGetExtremePoint<THasExtremePoints>(IEnumerable<THasExtremePoints> items, Direction dir1, Direction dir2, Direction dir3, out Point3D extremePoint) where THasExtremePoints : class, IHasExtremePoints
         {
-            return TryGetExtremePoint<THasExtremePoints>(items, dir1, dir2, dir3, ModelerBehavior.Rev100, out extremePoint);
+            return TryGetExtremePoint<THasExtremePoints>(items, dir1, dir2, dir3, ModelerBehavior.Release5, out extremePoint);
         }
 
         public static bool TryGetExtremePoint(IEnumerable<IBoundedSpatial> items, Direction dir1, Direction dir2, Direction dir3, out Point3D extremePoint)
         {
-            return TryGetExtremePoint<IBoundedSpatial>(items, dir1, dir2, dir3, ModelerBehavior.Rev100, out extremePoint);
+            return TryGetExtremePoint<IBoundedSpatial>(items, dir1, dir2, dir3, ModelerBehavior.Release5, out extremePoint);
         }
 
         public static bool TryGetExtremePoint(IEnumerable<IBoundedSpatial> items, Direction dir1, Direction dir2, Direction dir3, ModelerBehavior modelerBehavior, out Point3D extremePoint)

@@ -33,13 +33,13 @@ namespace OblaLio.Modeler
                     bool vEqual = Accuracy.EqualDoubles(Start.V, End.V);
                     if (uEqual && !vEqual)
                     {
-                        return UorV.Param_U;
+                        return UorV.uDir;
                     }
                     else
                     {
                         if (vEqual && !uEqual)
                         {
-                            return UorV.Param_V;
+                            return UorV.vDir;
                         }
                         else
                         {

@@ -77,7 +77,7 @@ namespace OblaLio.Modeler
 						// lines are not parallel, maybe they intersect near their end points.
 						double param1;
 						double param2;
-						if (CurvesHelper.TryIntersectLines(line1, line2, out param1, out param2) == LineIntersection.Intersecting)
+						if (CurvesHelper.TryIntersectLines(line1, line2, out param1, out param2) == LineIntersection.OK)
 						{
 							Point3D intersectionPoint = curve1.Evaluate(param1).Point;
 							// make sure intersection point is closer to both ends than the other ends are

@@ -160,7 +160,7 @@ namespace OblaLio.Modeler
       var helper = new ClosestPointsHelper( section, tangentCurve.TrimmedCurveOwner, startCurve );
       // The solver finds where the two curves' tangents are parallel in the plane. A failure, or a
       // root outside the tangent curve's trimmed interval, gives no result.
-      if( Newton.Solve( helper, uv ) != NewtonResult.Success || !tangentCurve.TrimmedCurveOwner.Interval.Contains( uv[ 0 ] ) )
+      if( Newton.Solve( helper, uv ) != NewtonResult.NewtonConverged || !tangentCurve.TrimmedCurveOwner.Interval.Contains( uv[ 0 ] ) )
         return EmptyCollection<ITrimmedCurve>.Default;
 
       Point3D userPoint = tangentCurve.Curve.Evaluate( uv[ 0 ] ).Point;

@@ -718,7 +718,7 @@ namespace OblaLio.Modeler
 				// The solve result counts only when it converged and both parameters lie inside
 				// the trimmed ranges.
 				if (Newton.Solve(new OffsetHelper.ClosestPointsHelper(section, curve1, curve2),
-												 guess) == NewtonResult.Converged
+												 guess) == NewtonResult.NewtonConverged
 						&& curve1.Interval.Contains(guess[0])
 						&& curve2.Interval.Contains(guess[1]))
 				{

@@ -98,7 +98,7 @@ namespace OblaLio.SheetMetal
       foreach (var nominalFace in resolveSet)
       {
         var face = nominalFace.ModelerFace;
-        if (face.SurfaceType != SurfaceType.Planar)
+        if (face.SurfaceType != SurfaceType.Plane)
           continue;
         // The same UV is evaluated on each candidate, so the marker keeps its parameter position
         // and moves to the face it lands on.
