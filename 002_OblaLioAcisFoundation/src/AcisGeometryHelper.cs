@@ -35,7 +35,7 @@ namespace OblaLio.AcisFoundation
             }
             SurfaceType surfaceType1 = face1.SurfaceType;
             SurfaceType surfaceType2 = face2.SurfaceType;
-            if (surfaceType1 == SurfaceType.Planar && surfaceType2 == SurfaceType.Planar && !edge.IsGeometry<ILine>())
+            if (surfaceType1 == SurfaceType.Plane && surfaceType2 == SurfaceType.Plane && !edge.IsGeometry<ILine>())
             {
                 ILine curveGeometry = face1.GetSurface<IPlane>().Intersect(face2.GetSurface<IPlane>());
                 if (curveGeometry != null)
@@ -58,13 +58,13 @@ namespace OblaLio.AcisFoundation
                 return TryGetHelper.Failed(out curve);
             }
 
-            if (surfaceType1 == SurfaceType.Planar && surfaceType2 == SurfaceType.Torus)
+            if (surfaceType1 == SurfaceType.Plane && surfaceType2 == SurfaceType.Torus)
             {
                 return TryGetPlaneXTorusCurve(edge, face1, face2, out curve);
             }
             // The helper takes the faces in plane, torus order, so the pair is swapped when the
             // torus comes first.
-            if (surfaceType2 == SurfaceType.Planar && surfaceType1 == SurfaceType.Torus)
+            if (surfaceType2 == SurfaceType.Plane && surfaceType1 == SurfaceType.Torus)
             {
                 return TryGetPlaneXTorusCurve(edge, face2, face1, out curve);
             }

@@ -241,7 +241,7 @@ namespace OblaLio
                 var horizontal = new LineSegment(pointsAlongContour[1][0], pointsAlongContour[3][0]);
 
                 //Get our intersection point; it will always be zero as we recompute our contour sides from the zero intervals we found
-                if (CurvesHelper.TryIntersectLines(vertical.Axis, horizontal.Axis, out intersectionPoint) != LineIntersection.Intersecting)
+                if (CurvesHelper.TryIntersectLines(vertical.Axis, horizontal.Axis, out intersectionPoint) != LineIntersection.OK)
                     return InvalidCarGridGeometry.Instance;
             }
             else

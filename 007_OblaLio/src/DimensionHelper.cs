@@ -1003,7 +1003,7 @@ namespace OblaLio
 
 		public static bool TryGetIntersection(ILine line1, ILine line2, out Point3D intersectionPoint)
 		{
-			return line1.TryIntersectLines(line2, out intersectionPoint) == LineIntersection.UniquePoint;
+			return line1.TryIntersectLines(line2, out intersectionPoint) == LineIntersection.OK;
 		} // TryGetIntersection
 
 

@@ -329,7 +329,7 @@ namespace OblaLio
             LineSegment lineSegment = new LineSegment(dimensionCurveChain[index], dimensionCurveChain[index + 1]);
             double paramA;
             double paramB;
-            if (CurvesHelper.TryIntersectLines(line, lineSegment.Axis, out paramA, out paramB) == LineIntersection.OneIntersection)
+            if (CurvesHelper.TryIntersectLines(line, lineSegment.Axis, out paramA, out paramB) == LineIntersection.OK)
             {
               if (lineSegment.ContainsPoint(lineSegment.Evaluate(paramB).Point))
               {

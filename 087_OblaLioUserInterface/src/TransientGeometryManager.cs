@@ -521,7 +521,7 @@ namespace OblaLio.UserInterface
 			if (line != null && line2 != null)
 			{
 				lineIntersection = CurvesHelper.TryIntersectLines(line, line2, out point6);
-				if (lineIntersection == LineIntersection.Crossing)
+				if (lineIntersection == LineIntersection.OK)
 				{
 					// Two segments already meet at their curve intersection, added below, so the
 					// crossing point is not added a second time.
@@ -555,7 +555,7 @@ namespace OblaLio.UserInterface
 						}
 					}
 				}
-				else if (lineIntersection == LineIntersection.Skew)
+				else if (lineIntersection == LineIntersection.NonCoplanar)
 				{
 					Vector vector2 = line2.Origin - line.Origin;
 					Direction direction2 = line.Direction;

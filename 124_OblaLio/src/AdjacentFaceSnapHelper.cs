@@ -44,7 +44,7 @@ namespace OblaLio
                 return false;
             if (face.SurfaceType == SurfaceType.Mesh)
                 return false;
-            if (face.SurfaceType == SurfaceType.Planar)
+            if (face.SurfaceType == SurfaceType.Plane)
             {
                 switch (snapCandidateTypes)
                 {

@@ -352,7 +352,7 @@ namespace OblaLio
 
                                     var point = segmentLines[(i) - 1].Evaluate(param).Point;
 
-                                    if (CurvesHelper.TryIntersectLines(new Line(point, Direction.Cross(segmentLines[(i) - 1].Direction, profilePlane.DirZ)), line, out Point3D breakLocation) != LineIntersection.Point)
+                                    if (CurvesHelper.TryIntersectLines(new Line(point, Direction.Cross(segmentLines[(i) - 1].Direction, profilePlane.DirZ)), line, out Point3D breakLocation) != LineIntersection.OK)
                                     {
                                         return ArcResult.SectionFail;
                                     }
@@ -388,7 +388,7 @@ namespace OblaLio
                             // Parallel directions need no arc. The previous piece is rewritten to
                             // end at the foot of the perpendicular from the arc point onto the
                             // next line.
-                            if (CurvesHelper.TryIntersectLines(new Line(arcParamPoint, Direction.Cross(segmentLines[(i) - 1].Direction, profilePlane.DirZ)), segmentLines[(i) - 1], out var endOfArc) != LineIntersection.Point)
+                            if (CurvesHelper.TryIntersectLines(new Line(arcParamPoint, Direction.Cross(segmentLines[(i) - 1].Direction, profilePlane.DirZ)), segmentLines[(i) - 1], out var endOfArc) != LineIntersection.OK)
                             {
                                 return ArcResult.SectionFail;
                             }
@@ -417,7 +417,7 @@ namespace OblaLio
                         {
                             circles.Add(null);
 
-                            if (CurvesHelper.TryIntersectLines(new Line(arcParamPoint, Direction.Cross(segmentLines[(i) - 1].Direction, profilePlane.DirZ)), segmentLines[(i) - 1], out var endOfArc) != LineIntersection.Point)
+                            if (CurvesHelper.TryIntersectLines(new Line(arcParamPoint, Direction.Cross(segmentLines[(i) - 1].Direction, profilePlane.DirZ)), segmentLines[(i) - 1], out var endOfArc) != LineIntersection.OK)
                             {
                                 return ArcResult.SectionFail;
                             }
@@ -582,12 +582,12 @@ namespace OblaLio
 
                 var i1 = CurvesHelper.TryIntersectLines(lastLine, line, out var p1);
 
-                if (i1 != LineIntersection.Point && i1 != LineIntersection.ParallelCoincident)
+                if (i1 != LineIntersection.OK && i1 != LineIntersection.Parallel)
                 {
                     return SectionDataStatus.Failed;
                 }
 
-                if (i1 == LineIntersection.Point)
+                if (i1 == LineIntersection.OK)
                 {
                     if (i == 1)
                     {
@@ -709,7 +709,7 @@ namespace OblaLio
 
                     // The offset step runs from the break point, perpendicular to the previous
                     // line within the profile plane, until it meets the next line.
-                    if (CurvesHelper.TryIntersectLines(new Line(toAdd, Direction.Cross(lastLine.Direction, profilePlane.DirZ)), line, out var endOfArc) != LineIntersection.Point)
+                    if (CurvesHelper.TryIntersectLines(new Line(toAdd, Direction.Cross(lastLine.Direction, profilePlane.DirZ)), line, out var endOfArc) != LineIntersection.OK)
                     {
                         return SectionDataStatus.Failed;
                     }
@@ -1406,7 +1406,7 @@ namespace OblaLio
 
                     var currCrossSectionLine = new Line(profilePlane.ProjectPoint(curveLine.Origin).Point, curveLine.Direction);
 
-                    if (CurvesHelper.TryIntersectLines(currLine, currCrossSectionLine, out var intersection) != LineIntersection.Point)
+                    if (CurvesHelper.TryIntersectLines(currLine, currCrossSectionLine, out var intersection) != LineIntersection.OK)
                         return false;
 
                     var param = currLine.ProjectPoint(intersection).Param;

@@ -352,7 +352,7 @@ namespace OblaLio
                   Line newLine1 = new Line(frontLine1.StartPoint, (frontLine1.StartPoint - frontLine1.EndPoint).Direction);
                   Point3D intersectionPoint;
                   double angleBetween;
-                  if (CurvesHelper.TryIntersectLines(line0, newLine1, out intersectionPoint) == LineIntersection.Intersection
+                  if (CurvesHelper.TryIntersectLines(line0, newLine1, out intersectionPoint) == LineIntersection.OK
                     && Vector.TryGetAngleBetween(line0.Direction, newLine1.Direction, out angleBetween))
                   {
                     line0 = new Line(intersectionPoint, line0.Direction);
@@ -390,7 +390,7 @@ namespace OblaLio
                     Line newLine1 = new Line(frontLine1.StartPoint, (frontLine1.StartPoint - frontLine1.EndPoint).Direction);
                     Point3D intersectionPoint;
                     double angleBetween;
-                    if (CurvesHelper.TryIntersectLines(line0, newLine1, out intersectionPoint) == LineIntersection.Intersection
+                    if (CurvesHelper.TryIntersectLines(line0, newLine1, out intersectionPoint) == LineIntersection.OK
                       && Vector.TryGetAngleBetween(line0.Direction, newLine1.Direction, out angleBetween))
                     {
                       line0 = new Line(intersectionPoint, line0.Direction);

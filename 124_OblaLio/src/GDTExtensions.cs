@@ -1019,7 +1019,7 @@ namespace OblaLio
         {
             Point3D intersectionPoint;
 
-            if (CurvesHelper.TryIntersectLines(thisLine, otherLine, out intersectionPoint) != LineIntersection.None)
+            if (CurvesHelper.TryIntersectLines(thisLine, otherLine, out intersectionPoint) != LineIntersection.OK)
             {
                 return Line.Coincident(thisLine, otherLine);
             }

@@ -71,7 +71,7 @@ namespace OblaLio
                 List<IFace> createdFaces = new List<IFace>();
                 foreach (IFace face in orgCreatedFaces)
                 {
-                    if (face.SurfaceType != SurfaceType.Planar)
+                    if (face.SurfaceType != SurfaceType.Plane)
                     {
                         createdFaces.Add(face);
                     }

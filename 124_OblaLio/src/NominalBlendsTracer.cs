@@ -788,7 +788,7 @@ namespace OblaLio
          if ((filter.SearchType & FilletSearchType.OnlyChamfer) != 0 &&
             Chamfer3DHelper.IsChamferFace(other))
          {
-            if (face.ModelerFace.SurfaceType == SurfaceType.PlanarType)
+            if (face.ModelerFace.SurfaceType == SurfaceType.Plane)
             {
                if (Chamfer3DHelper.TryGetSideFaces(other).Contains(face))
                {
@@ -796,7 +796,7 @@ namespace OblaLio
                }
             }
             else if(face.ModelerFace.SurfaceType == SurfaceType.SphericalType
-               && other.ModelerFace.SurfaceType == SurfaceType.PlanarType
+               && other.ModelerFace.SurfaceType == SurfaceType.Plane
                && !(edge.ModelerEdge.GetCurve<ILine>() != null))
             {
                return false;
@@ -1261,7 +1261,7 @@ namespace OblaLio
          foreach (INominalEdge edge in theFace.Edges)
          {
             IFace adajcent = theFace.ModelerFace.GetAdjacentFace(edge.ModelerEdge);
-            if (adajcent == null || adajcent.SurfaceType == SurfaceType.PlanarType)
+            if (adajcent == null || adajcent.SurfaceType == SurfaceType.Plane)
             {
                continue;
             }
@@ -1299,7 +1299,7 @@ namespace OblaLio
          {
             IFace adajcent = seedFace.ModelerFace.GetAdjacentFace(edge.ModelerEdge);
             INominalFace adajcentNominal = seedFace.Parent.Form.GetDesignFace(adajcent);
-            if (adajcent == null || adajcent.SurfaceType == SurfaceType.PlanarType)
+            if (adajcent == null || adajcent.SurfaceType == SurfaceType.Plane)
             {
                continue;
             }
@@ -1374,7 +1374,7 @@ namespace OblaLio
                   }
 
                   IFace adajcent = currentFace.ModelerFace.GetAdjacentFace(edge.ModelerEdge);
-                  if (adajcent == null || adajcent.SurfaceType == SurfaceType.PlanarType)
+                  if (adajcent == null || adajcent.SurfaceType == SurfaceType.Plane)
                   {
                      continue;
                   }
@@ -1578,7 +1578,7 @@ namespace OblaLio
                   }
 
                   IFace adajcent = currentFace.ModelerFace.GetAdjacentFace(edge.ModelerEdge);
-                  if (adajcent == null || adajcent.SurfaceType == SurfaceType.PlanarType)
+                  if (adajcent == null || adajcent.SurfaceType == SurfaceType.Plane)
                   {
                      continue;
                   }

@@ -1324,7 +1324,7 @@ namespace OblaLio
                 // a replaced planar face, is the mapping marked unreliable.
                 if (normalCylindericalFillets.Contains(filletFace) && nomfaces.Count == normalCylindericalFillets.Count)
                 {
-                    if (!doReplaceForBackup || filletFace.IsDeleted || filletFace.SurfaceType != SurfaceType.PlaneSurface)
+                    if (!doReplaceForBackup || filletFace.IsDeleted || filletFace.SurfaceType != SurfaceType.Plane)
                     {
                         unreliableFaces.Add(filletFace);
                     }
@@ -3204,7 +3204,7 @@ namespace OblaLio
                         }
 
                         // planar supports are tried first
-                        if (insideFace.SurfaceType == SurfaceType.PlaneSurface)
+                        if (insideFace.SurfaceType == SurfaceType.Plane)
                         {
                             newGeometryFaces.Insert(0, replaceFaces);
                         }
@@ -3231,7 +3231,7 @@ namespace OblaLio
                         }
 
                         // planar supports are tried first
-                        if (outsideFace.SurfaceType == SurfaceType.PlaneSurface)
+                        if (outsideFace.SurfaceType == SurfaceType.Plane)
                         {
                             newGeometryFaces.Insert(0, replaceFaces);
                         }
@@ -3268,7 +3268,7 @@ namespace OblaLio
                                 handleToFaceGeometry[newFaceGeometry] = nomBody.Form.GetDesignFace(foundAdj);
 
                                 // planar supports are tried first
-                                if (foundAdj.SurfaceType == SurfaceType.PlaneSurface)
+                                if (foundAdj.SurfaceType == SurfaceType.Plane)
                                 {
                                     newGeometryFaces.Insert(0, toList);
                                 }
@@ -3673,7 +3673,7 @@ namespace OblaLio
                     return true;
                 }
 
-                if (mainType == SurfaceType.PlaneSurface)
+                if (mainType == SurfaceType.Plane)
                 {
                     ILine l0 = edge0.GetCurve<ILine>();
                     ILine l1 = edge1.GetCurve<ILine>();

@@ -229,7 +229,7 @@ namespace OblaLio
 
             Geo.LineSegment clippedLine = lineSegment;
             if (Geo.CurvesHelper.TryIntersectLines(outwardAxisLine, lineSegment.Line, out var _, out double theirParam) ==
-                Geo.LineIntersection.Point)
+                Geo.LineIntersection.OK)
             {
                 if (lineSegment.Interval.Contains(theirParam))
                 {

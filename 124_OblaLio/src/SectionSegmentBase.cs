@@ -122,7 +122,7 @@ namespace OblaLio
         public static StaticSegment Create(ILine line, ILine paramLine, IPlane profilePlane, double breakLocation, SectionStepType stepType)
         {
             Point3D pt;
-            if (CurvesHelper.TryIntersectLines(line, paramLine, out pt) != LineIntersection.Point)
+            if (CurvesHelper.TryIntersectLines(line, paramLine, out pt) != LineIntersection.OK)
             {
                 return null;
             }

@@ -275,7 +275,7 @@ namespace OblaLio.QIF
             var frameLine = Line.Create(textLocation, -1.0 * textNote.Frame.DirX);
             // Intersects the infinite dimension line with a line through the text location along
             // the text's negative X direction. projectPoint holds a meaningful value only when the
-            // result is LineIntersection.Point.
+            // result is LineIntersection.OK.
             var projectLine = CurvesHelper.TryIntersectLines(dimensionLine, frameLine, out Point3D projectPoint);
 
             if (dimPresentation.Dimension is LengthDimension || dimPresentation.Dimension is TwoPickLinearDimension)
@@ -284,7 +284,7 @@ namespace OblaLio.QIF
                 // dimension line outside the drawn dimension curve, meaning the text sits beyond
                 // the arrows. Otherwise the text's perpendicular foot on the dimension line is
                 // used instead.
-                if (projectLine == LineIntersection.Point && !dimPresentation.DimensionCurve.ContainsPoint(projectPoint))
+                if (projectLine == LineIntersection.OK && !dimPresentation.DimensionCurve.ContainsPoint(projectPoint))
                 {
                     LeaderDoubleHeadExtend headExtendLeader = new LeaderDoubleHeadExtend(matrix.Inverse * part1, matrix.Inverse * projectPoint, form1, form2, arrowHeadLength, matrix.Inverse * part2, matrix.Inverse * textLocation);
                     leaderList.Add(headExtendLeader);
@@ -301,7 +301,7 @@ namespace OblaLio.QIF
             }
             else if (dimPresentation.Dimension is DiameterDimension)
             {
-                if (projectLine == LineIntersection.Point)
+                if (projectLine == LineIntersection.OK)
                 {
                     // Comparing to true lets a null value count as two terminators, if the
                     // property is nullable.
@@ -336,7 +336,7 @@ namespace OblaLio.QIF
             }
             else if (dimPresentation.Dimension is RadialDimension)
             {
-                if (projectLine == LineIntersection.Point)
+                if (projectLine == LineIntersection.OK)
                 {
                     LeaderExtend headExtendLeader = new LeaderExtend(matrix.Inverse * part1, matrix.Inverse * projectPoint, matrix.Inverse * textLocation, form2, arrowHeadLength);
                     leaderList.Add(headExtendLeader);

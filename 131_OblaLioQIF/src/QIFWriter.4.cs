@@ -435,7 +435,7 @@ namespace OblaLio.QIF
             Point3D intersectionPoint;
             // A leader is added only when the two lines cross at exactly one point; parallel or
             // coincident lines give no leader.
-            if (CurvesHelper.TryIntersectLines( lineOfExtension, lineOfNote ,out intersectionPoint) == LineIntersection.SingleCrossing)
+            if (CurvesHelper.TryIntersectLines( lineOfExtension, lineOfNote ,out intersectionPoint) == LineIntersection.OK)
             {
                 // Get arrow head shape
                 LeaderHeadForm startArrowExtend = ConvertLeaderHeadForm(dimPresentation.Arrow1EffectiveShape, dimPresentation.Arrow1EffectiveFillStyle);

@@ -251,7 +251,7 @@ namespace OblaLio.Geometry
 
 		public UorV IsDevelopable
 		{
-			get { return UorV.uDir; }
+			get { return UorV.U; }
 		}
 
 		public IParameterization ParameterizationU

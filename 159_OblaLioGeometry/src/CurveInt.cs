@@ -748,10 +748,10 @@ namespace OblaLio.Geometry
     [XmlImmutableNotExtensibleEnumeration]
     public enum UorV
     {
-        uDir = 1,
-        vDir = 2,
+        U = 1,
+        V = 2,
         /// <summary>
-        /// This is int.MinValue, so the all-bits pattern differs from uDir | vDir (3); test with
+        /// This is int.MinValue, so the all-bits pattern differs from U | V (3); test with
         /// equality, not bitwise masks.
         /// </summary>
         unknownDir = -2147483648

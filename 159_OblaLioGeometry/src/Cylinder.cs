@@ -148,7 +148,7 @@ namespace OblaLio.Geometry
     {
       get
       {
-        return UorV.uDir;
+        return UorV.U;
       }
     }
 

@@ -183,7 +183,7 @@ namespace OblaLio.Geometry
 			{
 				if (!((ISurface)this).IsRuled.V)
 					return UorV.unknownDir;
-				return UorV.uDir;
+				return UorV.U;
 			}
 		}
 

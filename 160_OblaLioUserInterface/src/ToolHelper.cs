@@ -1079,7 +1079,7 @@ namespace OblaLio.UserInterface
             ILine vecLine = line2;
 
             // No intersection, can not find
-            if (CurvesHelper.TryIntersectLines(dirLine, vecLine, out Point3D point) != LineIntersection.Intersect)
+            if (CurvesHelper.TryIntersectLines(dirLine, vecLine, out Point3D point) != LineIntersection.OK)
             {
                 return null;
             }

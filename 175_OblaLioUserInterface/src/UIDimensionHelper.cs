@@ -92,7 +92,7 @@ namespace OblaLio.UserInterface
                 {
                     point = Point3D.GetMidPoint(startAnchorLine.Origin, endAnchorLine.Origin);
                 }
-                else if (intersection != LineIntersection.Intersecting)
+                else if (intersection != LineIntersection.OK)
                 {
                     return null;
                 }

@@ -219,7 +219,7 @@ namespace OblaLio.UserInterface
 					}
 				}
 			}
-			if (CurvesHelper.TryIntersectLines(startAnchor, endAnchor, out var startParam, out var endParam) == LineIntersection.Intersecting)
+			if (CurvesHelper.TryIntersectLines(startAnchor, endAnchor, out var startParam, out var endParam) == LineIntersection.OK)
 			{
 				if (Accuracy.CompareLength(defaultOffset, startParam) == 1)
 				{

@@ -3539,7 +3539,7 @@ namespace OblaLio.Drawing
                 solution[1] = placeRelationships[startIndex].dependentView.Placement.Position[1];
 
                 if (Newton.Solve(new MoveViewSolver(placeRelationships[startIndex].dependentView, placeRelationships, startIndex, newStartIndex - 1,
-                                                                                newPositions), solution) == NewtonResult.Success)
+                                                                                newPositions), solution) == NewtonResult.NewtonConverged)
                 {
                     // Save the result for use with other relationships.
                     Point3D tempPoint = placeRelationships[startIndex].dependentView.Placement.UserPosition;

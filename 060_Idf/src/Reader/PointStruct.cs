@@ -142,7 +142,7 @@ namespace Idf.Reader
 
                         // The perpendicular bisectors of the first two segments meet at the centre
                         // of the circle through their three points.
-                        if (CurvesHelper.TryIntersectLines(a0, a1, out intersect) == LineIntersection.OneIntersection)
+                        if (CurvesHelper.TryIntersectLines(a0, a1, out intersect) == LineIntersection.OK)
                         {
                             var radOut = (OutlineVar.LoopEntityList[0].Curve.StartPoint - intersect).Magnitude; // first circle point
                             var radMid = (OutlineVar.LoopEntityList[1].Curve.EndPoint - intersect).Magnitude;  // first midpoint

@@ -259,7 +259,7 @@ namespace OblaLio.Commands
                     LineSegment lineSegment1 = LineSegment.Create(controlPoint1.Position, controlPoint3.Position);
                     LineSegment lineSegment2 = LineSegment.Create(controlPoint2.Position, controlPoint4.Position);
                     Point3D point;
-                    if (CurvesHelper.TryIntersectLines(lineSegment1.Line, lineSegment2.Line, out point) == LineIntersection.OnLines)
+                    if (CurvesHelper.TryIntersectLines(lineSegment1.Line, lineSegment2.Line, out point) == LineIntersection.OK)
                     {
                         newPoints[0, 0] = new ControlPoint(point, newPoints[0, 0].Weight);
                         newPoints[0, data.vN - 1] = new ControlPoint(point, newPoints[0, data.vN - 1].Weight);

@@ -227,7 +227,7 @@ namespace OblaLio.Commands
                         Point3D midPoint = e.ModelerEdge.MidPoint;
                         foreach (INominalFace nomFace in e.Faces)
                         {
-                            if (nomFace.ModelerFace.SurfaceType == SurfaceType.Planar &&
+                            if (nomFace.ModelerFace.SurfaceType == SurfaceType.Plane &&
                                 !foldedFormFaces.Contains(nomFace))
                             {
                                 INominalFace mateFace =

@@ -479,7 +479,7 @@ namespace OblaLio.Commands
             if (nomFaces.Count == 1)
             {
                 INominalFace firstMember = CollectionHelper.GetFirstMember<INominalFace>(nomFaces);
-                if (((IHasSurface)((IDesignFace)firstMember).ModelerFace).SurfaceType == SurfaceType.Planar)
+                if (((IHasSurface)((IDesignFace)firstMember).ModelerFace).SurfaceType == SurfaceType.Plane)
                 {
                     return false;
                 }

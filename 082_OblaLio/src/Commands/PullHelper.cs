@@ -526,7 +526,7 @@ namespace OblaLio.Commands
 
                         IFace adjFace = face.GetAdjacentFace(edge);
                         // A convex smooth edge is only accepted if the face across it is planar.
-                        if (adjFace.SurfaceType != SurfaceType.Planar)
+                        if (adjFace.SurfaceType != SurfaceType.Plane)
                             return false;
                     }
                 }

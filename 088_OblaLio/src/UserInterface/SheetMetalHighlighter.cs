@@ -549,7 +549,7 @@ namespace OblaLio.UserInterface
                                     var nomBody = baseline.GetParent<INominalBody>();
                                     // Only planar baselines are kept, and only on visible bodies.
                                     // A baseline whose body cannot be found is kept.
-                                    if ((nomBody == null || AppearanceHelper.IsVisible(nomBody, window.VisualOverrides)) && baseline.ModelerFace.SurfaceType == SurfaceType.Planar)
+                                    if ((nomBody == null || AppearanceHelper.IsVisible(nomBody, window.VisualOverrides)) && baseline.ModelerFace.SurfaceType == SurfaceType.Plane)
                                         bodyInfo.BaselineFaces.Add(baseline);
                                 }
                             }

@@ -90,7 +90,7 @@ namespace OblaLio.Geometry
                 NewtonResult solveResult = Newton.Solve(
                     new Fillet2DBy2PointsNCurveHelper(e1.Curve, sign, point1, point2, plane), guess);
 
-                if (solveResult != NewtonResult.Converged)
+                if (solveResult != NewtonResult.NewtonConverged)
                     return false;
 
                 circle = new Circle(plane.Evaluate(new ParamUV(guess[1], guess[2])).Point, plane.DirZ, guess[3]);
@@ -132,7 +132,7 @@ namespace OblaLio.Geometry
                 NewtonResult solveResult = Newton.Solve(helper, guess);
 
                 //Solve so that the circle is tangent to the curve at the second Param
-                if (solveResult != NewtonResult.Converged)
+                if (solveResult != NewtonResult.NewtonConverged)
                     return false;
 
                 ICurveEvaluation curveEvaluation = eval.Curve.Evaluate(guess[0]);
@@ -195,7 +195,7 @@ namespace OblaLio.Geometry
                     eval.Curve, sign, point, centerLine.Curve, plane), guess);
 
                 //Solve so that the circle is tangent to the curve at the second Param
-                if (solveResult != NewtonResult.Converged)
+                if (solveResult != NewtonResult.NewtonConverged)
                     return false;
 
                 center = plane.Evaluate(new ParamUV(guess[2], guess[3])).Point;
@@ -821,7 +821,7 @@ namespace OblaLio.Geometry
                 NewtonResult solveResult = Newton.Solve(helper, guess);
 
                 //Solve so that the circle is tangent to the curve at the second Param
-                if (solveResult != NewtonResult.Converged)
+                if (solveResult != NewtonResult.NewtonConverged)
                     return false;
 
                 var radius = guess[4];

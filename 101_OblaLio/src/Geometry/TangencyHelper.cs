@@ -230,11 +230,11 @@ namespace OblaLio.Geometry
 					double num2 = Math.Abs(fvec[0] / magnitude) / magnitude2;
 					if (num2 > num)
 					{
-						return NewtonResult.RootNotFound;
+						return NewtonResult.NewtonDiverged;
 					}
-					return NewtonResult.RootNotFound;
+					return NewtonResult.NewtonDiverged;
 				}
-				return NewtonResult.RootNotFound;
+				return NewtonResult.NewtonDiverged;
 			}
 
 			public override int GuessDomain(int variable, out double start, out double end)
@@ -320,10 +320,10 @@ namespace OblaLio.Geometry
 			double[] array = new double[1];
 			array[0] = (ticket.ResultParam = ticket.Param);
 			ticket.checkPoint = point;
-			NewtonResult newtonResult = NewtonResult.RootNotFound;
+			NewtonResult newtonResult = NewtonResult.NewtonDiverged;
 			PointAndCurveTangentHelper nHelper = new PointAndCurveTangentHelper(point, ticket.curve);
 			NewtonResult newtonResult2 = Newton.Solve(nHelper, array);
-			if (newtonResult2 == NewtonResult.FunctionZero)
+			if (newtonResult2 == NewtonResult.NewtonConverged)
 			{
 				ticket.ResultParam = array[0];
 			}
@@ -337,12 +337,12 @@ namespace OblaLio.Geometry
 			}
 			// The second solve wins over the first, which matters when the first solve found a
 			// root with the wrong tangent direction.
-			if (newtonResult == NewtonResult.FunctionZero)
+			if (newtonResult == NewtonResult.NewtonConverged)
 			{
 				ticket.ResultParam = array[0];
 				return true;
 			}
-			if (newtonResult2 == NewtonResult.FunctionZero)
+			if (newtonResult2 == NewtonResult.NewtonConverged)
 			{
 				return true;
 			}
@@ -359,7 +359,7 @@ namespace OblaLio.Geometry
 				return curveEval.TrimmedCurveOwner.ContainsPoint(perpendicularPoint.Point);
 			}
 			double[] array = new double[1] { curveEval.Param };
-			if (Newton.Solve(new PointAndCurvePerpendicularHelper(point, curveEval.TrimmedCurveOwner), array) == NewtonResult.FunctionZero)
+			if (Newton.Solve(new PointAndCurvePerpendicularHelper(point, curveEval.TrimmedCurveOwner), array) == NewtonResult.NewtonConverged)
 			{
 				perpendicularPoint = curveEval.Curve.Evaluate(array[0]);
 				return true;
@@ -478,16 +478,16 @@ namespace OblaLio.Geometry
 			// passes.
 			if (newtonResult != 0 && twoCurveHelper.ConveredAcceptably(array) == 0)
 			{
-				newtonResult = NewtonResult.FunctionZero;
+				newtonResult = NewtonResult.NewtonConverged;
 			}
-			if (newtonResult == NewtonResult.FunctionZero)
+			if (newtonResult == NewtonResult.NewtonConverged)
 			{
 				ticket1.ResultParam = array[0];
 				ticket2.ResultParam = array[1];
 			}
 			Point3D point = ticket2.curve.Evaluate(array[1]).Point;
 			Point3D point2 = ticket1.curve.Evaluate(array[0]).Point;
-			NewtonResult newtonResult2 = NewtonResult.RootNotFound;
+			NewtonResult newtonResult2 = NewtonResult.NewtonDiverged;
 			// Retry only if the first solve failed or either end runs the wrong way; each
 			// parameter that fails its direction check is reflected through the projection of the
 			// other curve's point.
@@ -504,16 +504,16 @@ namespace OblaLio.Geometry
 				newtonResult2 = Newton.Solve(twoCurveHelper, array);
 				if (newtonResult2 != 0 && twoCurveHelper.ConveredAcceptably(array) == 0)
 				{
-					newtonResult2 = NewtonResult.FunctionZero;
+					newtonResult2 = NewtonResult.NewtonConverged;
 				}
 			}
-			if (newtonResult2 == NewtonResult.FunctionZero)
+			if (newtonResult2 == NewtonResult.NewtonConverged)
 			{
 				ticket1.ResultParam = array[0];
 				ticket2.ResultParam = array[1];
 				return true;
 			}
-			if (newtonResult == NewtonResult.FunctionZero)
+			if (newtonResult == NewtonResult.NewtonConverged)
 			{
 				return true;
 			}

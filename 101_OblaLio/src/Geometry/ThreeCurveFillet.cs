@@ -106,7 +106,7 @@ namespace OblaLio.Geometry
               e1.Curve, sign1,
               e2.Curve, sign2,
               e3.Curve, sign3,
-              plane), x) != NewtonResult.Converged ||
+              plane), x) != NewtonResult.NewtonConverged ||
             Accuracy.LengthIsVeryLarge(x[3]) ||
             Accuracy.LengthIsVeryLarge(x[4]) ||
             Accuracy.LengthIsVeryLarge(x[5]))
@@ -176,7 +176,7 @@ namespace OblaLio.Geometry
           curve2point.Curve, sign2,
           point,
           plane), x);
-        if (result != NewtonResult.Converged)
+        if (result != NewtonResult.NewtonConverged)
         {
           return TryGetHelper.Failed(out fillet);
         }

@@ -869,7 +869,7 @@ namespace OblaLio.Geometry
 				}
 				switch (CurvesHelper.TryIntersectLines(line, line2, out var paramOnFirst, out var paramOnSecond))
 				{
-					case LineIntersection.LinesCoincident:
+					case LineIntersection.Parallel:
 						{
 							// Coincident here means parallel. The lines overlap only if one origin
 							// lies along the other's direction, and otherwise they never meet.
@@ -889,7 +889,7 @@ namespace OblaLio.Geometry
 							double endOnSecond = line2.ProjectPoint(line.Evaluate(overlap.End).Point).Param;
 							return CollectionHelper.Create<IIntersectionGeometry>(new CurveCurveIntersectionCurve(line, overlap.Start, startOnSecond, overlap.End, endOnSecond));
 						}
-					case LineIntersection.PointFound:
+					case LineIntersection.OK:
 						return CollectionHelper.Create<IIntersectionGeometry>(new CurveCurveIntPoint(curve1, curve2, paramOnFirst, paramOnSecond));
 					default:
 						return EmptyCollection<IIntersectionGeometry>.Default;
@@ -942,13 +942,13 @@ namespace OblaLio.Geometry
 			{
 				switch (CurvesHelper.TryIntersectLines(line, line2, out var paramOnFirst, out var paramOnSecond))
 				{
-					case LineIntersection.PointFound:
+					case LineIntersection.OK:
 						if (curve1.Interval.Contains(paramOnFirst, Accuracy.LengthAccuracy) && curve2.Interval.Contains(paramOnSecond, Accuracy.LengthAccuracy))
 						{
 							return CollectionHelper.Create<IIntersectionGeometry>(new CurveCurveIntPoint(curve1, curve2, paramOnFirst, paramOnSecond));
 						}
 						return EmptyCollection<IIntersectionGeometry>.Default;
-					case LineIntersection.LinesCoincident:
+					case LineIntersection.Parallel:
 						{
 							// TryIntersectLines reports parallel lines as coincident too. Lines
 							// whose origins are more than LengthAccuracy apart still need the

@@ -171,7 +171,7 @@ namespace OblaLio.Geometry
 
             var x = new[] { point1eval.Param, point2eval.Param, plane.ProjectPoint(midPoint).Param.U, plane.ProjectPoint(midPoint).Param.V };
 
-            if (Newton.Solve(new Fillet2DByRadiusHelper(curve1, sign1, curve2, sign2, radius, plane), x) != NewtonResult.Success)
+            if (Newton.Solve(new Fillet2DByRadiusHelper(curve1, sign1, curve2, sign2, radius, plane), x) != NewtonResult.NewtonConverged)
                 return TryGetHelper.Failed(out fillet);
 
             point1 = curve1.Evaluate(x[0]).Point;

@@ -33,13 +33,13 @@ namespace OblaLio.Modeler
                     bool vEqual = Accuracy.EqualDoubles(Start.V, End.V);
                     if (uEqual && !vEqual)
                     {
-                        return UorV.uDir;
+                        return UorV.U;
                     }
                     else
                     {
                         if (vEqual && !uEqual)
                         {
-                            return UorV.vDir;
+                            return UorV.V;
                         }
                         else
                         {

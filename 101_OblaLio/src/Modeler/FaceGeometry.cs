@@ -576,9 +576,9 @@ namespace OblaLio.Modeler
       if (face == null || testCurve == null)
         return;
       ISurface surf = face.Surface;
-      // Only a periodic parameter can wrap. A non-periodic parameter, or UorV.None, leaves the
+      // Only a periodic parameter can wrap. A non-periodic parameter, or UorV.unknownDir, leaves the
       // bounds untouched.
-      if (uOrv == UorV.None || (uOrv == UorV.U && !surf.ParameterizationU.IsPeriodic)
+      if (uOrv == UorV.unknownDir || (uOrv == UorV.U && !surf.ParameterizationU.IsPeriodic)
         || (uOrv == UorV.V && !surf.ParameterizationV.IsPeriodic))
         return;
       if (!testCurve.ContainsPoint(extremePoint))

@@ -195,17 +195,17 @@ namespace OblaLio.Modeler
             bool vIsPeriodic = face.ParameterizationV.IsPeriodic;
             if (uIsPeriodic && !vIsPeriodic)
             {
-                return UorV.Param_U;
+                return UorV.U;
             }
             else
             {
                 if (vIsPeriodic && !uIsPeriodic)
                 {
-                    return UorV.Param_V;
+                    return UorV.V;
                 }
                 else
                 {
-                    return UorV.Param_U;
+                    return UorV.U;
                 }
             }
         }
@@ -296,11 +296,11 @@ namespace OblaLio.Modeler
                 int comparison = Accuracy.CompareDoubles(face1Gridsum, face2Grisum);
                 if (comparison < 0)
                 {
-                    preferred = UorV.Param_U;
+                    preferred = UorV.U;
                 }
                 else if (comparison > 0)
                 {
-                    preferred = UorV.Param_V;
+                    preferred = UorV.V;
                 }
 
                 foreach (int i in bestMatches)
@@ -331,8 +331,8 @@ namespace OblaLio.Modeler
         /// </summary>
         private static void GetConfiguration(int value, out UorV face1Dir, out UorV face2Dir)
         {
-            face1Dir = value == 0 || value == 1 ? UorV.Param_U : UorV.Param_V;
-            face2Dir = value == 0 || value == 2 ? UorV.Param_U : UorV.Param_V;
+            face1Dir = value == 0 || value == 1 ? UorV.U : UorV.V;
+            face2Dir = value == 0 || value == 2 ? UorV.U : UorV.V;
         }
 
         private static double CrossAll(Direction d1, Direction d2, Vector normalCross)
@@ -414,8 +414,8 @@ namespace OblaLio.Modeler
                     ISurfaceMathEvaluation face1Eval = face1.EvaluateMath(face1.ProjectPointToSurface(eval.Point).Param);
                     ISurfaceMathEvaluation face2Eval = face2.EvaluateMath(face2.ProjectPointToSurface(eval.Point).Param);
 
-                    Direction face1Dir = uOrV1 == UorV.Param_V ? face1Eval.UDerivative.Direction : face1Eval.VDerivative.Direction;
-                    Direction face2Dir = uOrV2 == UorV.Param_V ? face2Eval.UDerivative.Direction : face2Eval.VDerivative.Direction;
+                    Direction face1Dir = uOrV1 == UorV.V ? face1Eval.UDerivative.Direction : face1Eval.VDerivative.Direction;
+                    Direction face2Dir = uOrV2 == UorV.V ? face2Eval.UDerivative.Direction : face2Eval.VDerivative.Direction;
 
                     sumDots += Vector.Dot(face1Dir, face2Dir);
                 }

@@ -224,7 +224,7 @@ namespace OblaLio.Modeler
                 return FilletInfo.NonFillet;
 
             FilletInfo filletInfo = null;
-            if (finCount == 3 && face.SurfaceType == SurfaceType.ModelerSurf &&
+            if (finCount == 3 && face.SurfaceType == SurfaceType.Modeler &&
                 CreateInfoForTriangluarFace(face, finCount, ref filletInfo))
             {
                 return filletInfo;
@@ -278,7 +278,7 @@ namespace OblaLio.Modeler
         /// </summary>
         private static bool CreateInfoForTriangluarFace(IFace face, int finCount, ref FilletInfo filletInfo)
         {
-            if (face.SurfaceType != SurfaceType.ModelerSurf)
+            if (face.SurfaceType != SurfaceType.Modeler)
                 return false;
 
             bool nativeFillet = face.NativeFillet;
@@ -310,7 +310,7 @@ namespace OblaLio.Modeler
                             adjIsFillet = false;
                         }
                     }
-                    else if (adjFace.Edges.Count != 3 || adjFace.SurfaceType != SurfaceType.ModelerSurf)
+                    else if (adjFace.Edges.Count != 3 || adjFace.SurfaceType != SurfaceType.Modeler)
                     {
                         FilletFace adjFillet = null;
                         if (GetFilletFace(adjFace, out adjFillet) && adjFillet != null &&
@@ -569,7 +569,7 @@ namespace OblaLio.Modeler
                                         isCrossEdgeSmooth = true;
                                     }
                                     // Tangent with Loft-Bases or ruled Faces may be accepted.
-                                    else if (adjFaceType == SurfaceType.ModelerSurf && adjFace.Edges.Count > 3)
+                                    else if (adjFaceType == SurfaceType.Modeler && adjFace.Edges.Count > 3)
                                     {
                                         if (IsFilletFace(adjFace))
                                         {
@@ -1212,7 +1212,7 @@ namespace OblaLio.Modeler
 
             // Only modeler surfaces reach the UV-grid checks. Analytic faces without springs end
             // as NonFillet.
-            if (face.SurfaceType == SurfaceType.ModelerSurf)
+            if (face.SurfaceType == SurfaceType.Modeler)
             {
 
                 // maybe UV-Grid check can approve our semi-fixed Result.
@@ -1655,7 +1655,7 @@ namespace OblaLio.Modeler
 
                 if (!tangent)
                 {
-                    if (!adjacentFace.SurfaceType.Equals(SurfaceType.ModelerSurf))
+                    if (!adjacentFace.SurfaceType.Equals(SurfaceType.Modeler))
                     {
                         isNonTangToAnalytical = true;
                     }
@@ -1676,7 +1676,7 @@ namespace OblaLio.Modeler
             {
                 if (!neighbourFaces.Contains(otherFace))
                 {
-                    if (!otherFace.SurfaceType.Equals(SurfaceType.ModelerSurf))
+                    if (!otherFace.SurfaceType.Equals(SurfaceType.Modeler))
                     {
                         int orthoCount = 0;
                         // This assumes each such neighbour shares at least one edge with the face.
@@ -2381,7 +2381,7 @@ namespace OblaLio.Modeler
             }
             IFace face = filletFace.Face;
             if (filletFace.IsAlongV ||
-                (DefaultModeler.IsAcis && face.SurfaceType == SurfaceType.ModelerSurf && (!face.IsNurbs))
+                (DefaultModeler.IsAcis && face.SurfaceType == SurfaceType.Modeler && (!face.IsNurbs))
                )
             {
                 Point3D start = face.EvalProportion(0, proportion).Point;
@@ -2921,7 +2921,7 @@ namespace OblaLio.Modeler
             double signedRadius = -info.BlendRadius.SignedRadius;
             if (face.Edges.Count != 4)
             {
-                if (face.SurfaceType == SurfaceType.ModelerSurf)
+                if (face.SurfaceType == SurfaceType.Modeler)
                 {
                     return
                         false;

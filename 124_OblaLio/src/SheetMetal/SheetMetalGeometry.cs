@@ -1162,7 +1162,7 @@ namespace OblaLio.SheetMetal
             Point3D apexT;
             if (intPnts.Count != 1)
             {
-                if (TryIntersectLinesWithInputPrecision(boundLine, boundLine2, distanceTolerance, out apexT) != LineIntersection.Intersects)
+                if (TryIntersectLinesWithInputPrecision(boundLine, boundLine2, distanceTolerance, out apexT) != LineIntersection.OK)
                     return false;
             }
             else
@@ -1600,7 +1600,7 @@ namespace OblaLio.SheetMetal
                         // Each ruling is intersected with the previous one. Consecutive apex
                         // points must stay within 100 times the fit tolerance, so slow drift along
                         // the sequence is accepted while a jump is not.
-                        if (TryIntersectLinesWithInputPrecision(baseRule, currentRule, offsetAcc, out apexPoint) != LineIntersection.Intersects)
+                        if (TryIntersectLinesWithInputPrecision(baseRule, currentRule, offsetAcc, out apexPoint) != LineIntersection.OK)
                         {
                             failRun = true;
                             break;
@@ -1667,7 +1667,7 @@ namespace OblaLio.SheetMetal
             }
             if (Accuracy.CompareWithTolerance(Math.Abs(Vector.Dot((transTangentLine1).Origin - (transTangentLine2).Origin, vector)), accuracy, accuracy, accuracy) == 1)
             {
-                return LineIntersection.Skew;
+                return LineIntersection.NonCoplanar;
             }
             Plane plane = new Plane((transTangentLine1).Origin, vector.Direction);
             Line transTangentLine3 = new Line((plane).ProjectPoint((transTangentLine2).Origin).Point, (transTangentLine2).Direction);

@@ -404,7 +404,7 @@ namespace OblaLio.Sketch
                 return MGeom.Matrix.CreateTranslation(newSectionLine.Origin - oldSectionLine.Origin);
 
             MGeom.Point3D postIntersect;
-            if (MGeom.CurvesHelper.TryIntersectLines(newSectionLine, oldSectionLine, out postIntersect) == MGeom.LineIntersection.Intersect)
+            if (MGeom.CurvesHelper.TryIntersectLines(newSectionLine, oldSectionLine, out postIntersect) == MGeom.LineIntersection.OK)
             {
                 MGeom.Direction axis = MGeom.Vector.Cross(oldSectionLine.Direction, dirNewSectionLine).Direction;
                 // Signed rotation angle about the axis normal to both lines: atan2 of the sine

@@ -78,9 +78,9 @@ namespace OblaLio.Sketch
 			List<int> removedUIndices = new List<int>();
 			foreach ( Pair<UorV, int> knot in removedKnots )
 			{
-				if ( knot.First == UorV.Vee )
+				if ( knot.First == UorV.V )
 					removedVIndices.Add( knot.Second );
-				else if ( knot.First == UorV.Uee )
+				else if ( knot.First == UorV.U )
 					removedUIndices.Add( knot.Second );
 			}
 			SortedDictionary<double, ITrimmedCurve> vCurves = new SortedDictionary<double, ITrimmedCurve>();
@@ -94,7 +94,7 @@ namespace OblaLio.Sketch
 				{
 					ITrimmedCurve trimmedCurve;
 					if ( changes.TryGetValue( uvCurve.ImplicitEvalIndex, out trimmedCurve ) )
-						fitUCurves = ( uvCurve.UorV == UorV.Uee );
+						fitUCurves = ( uvCurve.UorV == UorV.U );
 					else
 						trimmedCurve = uvCurve.TrimmedCurve;
 					// Lines and arcs are converted to splines so that points can be removed from
@@ -102,7 +102,7 @@ namespace OblaLio.Sketch
 					if ( trimmedCurve.GetCurveType() != CurveType.Spline )
 						trimmedCurve = TrimmedCurve.Create( DefaultModeler.Modeler.ConvertToSpline( trimmedCurve ) );
 					ISpline spline = trimmedCurve.GetGeometry<ISpline>();
-					if ( uvCurve.UorV == UorV.Vee )
+					if ( uvCurve.UorV == UorV.V )
 					{
 						if ( removedUIndices.Count > 0 )
 						{
@@ -134,7 +134,7 @@ namespace OblaLio.Sketch
 			// the longest one is resampled at maxKnotCount evenly spaced parameters.
 			if ( fitUCurves )
 			{
-				IList<ISpline> isoCurves = GetIsoCurvesToFitSurface( vPeriodic, UorV.Uee, uCurves );
+				IList<ISpline> isoCurves = GetIsoCurvesToFitSurface( vPeriodic, UorV.U, uCurves );
 				int curveCount = isoCurves.Count;
 				int maxKnotCount = 0;
 				for ( int i = 0; i < isoCurves.Count; i++ )
@@ -159,7 +159,7 @@ namespace OblaLio.Sketch
 			}
 			else
 			{
-				IList<ISpline> isoCurves = GetIsoCurvesToFitSurface( uPeriodic, UorV.Vee, vCurves );
+				IList<ISpline> isoCurves = GetIsoCurvesToFitSurface( uPeriodic, UorV.V, vCurves );
 				int curveCount = isoCurves.Count;
 				int maxKnotCount = 0;
 				for ( int m = 0; m < isoCurves.Count; m++ )
@@ -217,7 +217,7 @@ namespace OblaLio.Sketch
 				}
 				ITrimmedCurve curve = null;
 				double parameter = keys[ gapIndex ] + maxGap / 2.0;
-				if ( dir == UorV.Vee )
+				if ( dir == UorV.V )
 				{
 					curve = masterFace.ModelerFace.GetUParamCurve( parameter );
 					curve = TrimmedCurve.Create( curve.Curve, masterFace.ModelerFace.BoxUV.IntervalU );

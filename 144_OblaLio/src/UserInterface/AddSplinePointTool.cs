@@ -202,7 +202,7 @@ namespace OblaLio.UserInterface
                 }
 
                 if (face != null)
-                    return new SurfacePointAdder(face, UorV.Invalid);
+                    return new SurfacePointAdder(face, UorV.unknownDir);
 
                 IUVSketchCurve uvCurve = evaluation as IUVSketchCurve;
                 if (uvCurve != null)

@@ -1625,7 +1625,7 @@ namespace OblaLio.UserInterface
                             else
                             {
                                 if (Geometry.CurvesHelper.TryIntersectLines(curLine, curve, out Point3D intersectPt) ==
-                                    LineIntersection.Intersects)
+                                    LineIntersection.OK)
                                 {
                                     outputPt = intersectPt;
                                     return true;

@@ -922,7 +922,7 @@ namespace OblaLio.UserInterface
                 return false;
 
             IFace fromModelerFace = ((IDesignFace)fromFace).ModelerFace;
-            if (fromModelerFace.SurfaceType != OblaLio.Geometry.SurfaceType.Planar)
+            if (fromModelerFace.SurfaceType != OblaLio.Geometry.SurfaceType.Plane)
                 return false;
 
             ILine fromNormal = fromModelerFace.NormalLine();

@@ -181,7 +181,7 @@ namespace OblaLio.UserInterface
                 }
 
                 // Deliberately convert the geometry to only the lines, to stop the points from outside the bounds causing issues
-                if (CurvesHelper.TryIntersectLines(lineOriginOfMeasurement1, lineOfOrigin2, out Point3D origin) == LineIntersection.Intersecting)
+                if (CurvesHelper.TryIntersectLines(lineOriginOfMeasurement1, lineOfOrigin2, out Point3D origin) == LineIntersection.OK)
                 {
                     originsOfMeasurement.Add(new OriginOfMeasurement(faceFirstPair, workFacePair, firstFace, origin));
                 }
@@ -271,7 +271,7 @@ namespace OblaLio.UserInterface
                 ILine axisY = baseFacePlane.Intersect(workReferenceFrames.Item3[2]);
 
                 // Deliberately convert the geometry to only the lines, to stop the points from outside the bounds causing issues
-                if (CurvesHelper.TryIntersectLines(axisX, axisY, out Point3D origin) == LineIntersection.Intersecting)
+                if (CurvesHelper.TryIntersectLines(axisX, axisY, out Point3D origin) == LineIntersection.OK)
                 {
                     originsOfMeasurement.Add(new OriginOfMeasurement(faceOfOrigin, datumX, datumY, origin));
                 }

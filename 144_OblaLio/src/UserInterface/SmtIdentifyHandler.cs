@@ -1492,7 +1492,7 @@ namespace OblaLio.UserInterface
                     if (nomFace.Parent.Form.GetDesignFace(neighborFace).IsSheetFace() ||
                       SheetMetalGeometry.IsUnfoldableSurface(neighborFace))
                     {
-                      var faceParam = UorV.Both;
+                      var faceParam = UorV.unknownDir;
                       var surface = modelerFace.Surface;
                       var closestPointOnSurface = surface.ProjectPoint(edge.MidPoint);
                       // We need to find the u/v curve of the intersection of the cylinder with a line plane such that this axis lies exactly along an edge going
@@ -1502,17 +1502,17 @@ namespace OblaLio.UserInterface
                       if (UParamCurveTest.ContainsPoint(edge.StartPoint) &&
                           UParamCurveTest.ContainsPoint(edge.EndPoint))
                       {
-                        faceParam = UorV.VParam;
+                        faceParam = UorV.V;
                       }
                       var VParamCurveTest = surface.GetVParamCurve(closestPointOnSurface.Param.U);
                       if (VParamCurveTest.ContainsPoint(edge.StartPoint) &&
                           VParamCurveTest.ContainsPoint(edge.EndPoint))
                       {
-                        faceParam = UorV.UParam;
+                        faceParam = UorV.U;
                       }
-                      if (faceParam != UorV.Both)
+                      if (faceParam != UorV.unknownDir)
                       {
-                        ITrimmedCurve curve = faceParam == UorV.VParam ? VParamCurveTest : UParamCurveTest;
+                        ITrimmedCurve curve = faceParam == UorV.V ? VParamCurveTest : UParamCurveTest;
 
                         // Get the length of this parametric curve
                         // Intersect this curve with the edges of the outer loop to find the left and right edge of the exact curve we need to measure.

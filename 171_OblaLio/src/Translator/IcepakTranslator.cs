@@ -1780,7 +1780,7 @@ namespace OblaLio.Translator
             Box box = copy.GetBoundingBox(Matrix.Identity);
             foreach (IFace face in ((IBodyWithFacesInternal)copy).Faces)
             {
-                if (face.SurfaceType == SurfaceType.Planar)
+                if (face.SurfaceType == SurfaceType.Plane)
                 {
                     Box faceBox = face.GetBoundingBox(Matrix.Identity);
 
@@ -2060,7 +2060,7 @@ namespace OblaLio.Translator
             IList<IFace> bodyFaces = ((IBodyWithFacesInternal)modelerBody).Faces.ToList();
             foreach (IFace item in ((IBodyWithFacesInternal)modelerBody).Faces)
             {
-                if (item.SurfaceType == SurfaceType.Planar)
+                if (item.SurfaceType == SurfaceType.Plane)
                 {
                     int numOfEdges = item.Edges.Count;
                     // The first planar face with the largest edge count sets index1. Any later
@@ -2306,7 +2306,7 @@ namespace OblaLio.Translator
             foreach (INominalFace face in nomBody.Faces)
             {
                 IFace modelerFace = face.ModelerFace;
-                if (modelerFace.SurfaceType == SurfaceType.Planar)
+                if (modelerFace.SurfaceType == SurfaceType.Plane)
                 {
                     // Only the first edge of each planar face is examined for an ellipse. A face
                     // whose first edge is not elliptic leaves that face's data at zero.
