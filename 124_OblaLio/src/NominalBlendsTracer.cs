@@ -795,7 +795,7 @@ namespace OblaLio
                   return true;
                }
             }
-            else if(face.ModelerFace.SurfaceType == SurfaceType.SphericalType
+            else if(face.ModelerFace.SurfaceType == SurfaceType.Sphere
                && other.ModelerFace.SurfaceType == SurfaceType.Plane
                && !(edge.ModelerEdge.GetCurve<ILine>() != null))
             {
@@ -1478,7 +1478,7 @@ namespace OblaLio
                      // a roll-on fillet
                      else if (isSorth && !ignoreChildren)
                      {
-                        if (adajcent.SurfaceType != SurfaceType.SphericalType)
+                        if (adajcent.SurfaceType != SurfaceType.Sphere)
                         {
                            BoxUV bigger = EdgeHelper.GetFin(edge.ModelerEdge, currentFace.ModelerFace).BoxUV;
                            BoxUV smaller = ((ITrimmedSurface)currentFace.ModelerFace).BoxUV;
@@ -1640,7 +1640,7 @@ namespace OblaLio
                      // a rolled-on fillet
                      else if (isSorth && !ignoreChildren)
                      {
-                        if (adajcent.SurfaceType != SurfaceType.SphericalType ||
+                        if (adajcent.SurfaceType != SurfaceType.Sphere ||
                            (filter != null && filter.IncludeRollOns && !Fillet3DHelper.IsCrossSectionEdge(edge)))
                         {
                            BoxUV bigger = EdgeHelper.GetFin(edge.ModelerEdge, currentFace.ModelerFace).BoxUV;

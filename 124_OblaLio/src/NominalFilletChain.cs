@@ -1352,7 +1352,7 @@ namespace OblaLio
                         Point3D lastMidPnt = modelerFaceToMidPoint[filletIFace];
                         ILine lastLine = null;
                         modelerFaceToAxis.TryGetValue(filletIFace, out lastLine);
-                        if (IsConstant && lastLine != null && modelerFaceToType[filletIFace] == SurfaceType.CylinderSurface)
+                        if (IsConstant && lastLine != null && modelerFaceToType[filletIFace] == SurfaceType.Cylinder)
                         {
                             ILine newLine = createdEdge2.GetCurve<ILine>();
                             if (newLine == null)
@@ -1631,7 +1631,7 @@ namespace OblaLio
 
                 // For constant rounds, the replacing edge must follow the face: a line parallel to
                 // a cylinder's axis, or a circle about a torus axis.
-                if (IsConstant && faceAxis != null && faceType == SurfaceType.CylinderSurface)
+                if (IsConstant && faceAxis != null && faceType == SurfaceType.Cylinder)
                 {
                     var newLine = edge.GetCurve<ILine>();
                     if (newLine == null)
@@ -1645,7 +1645,7 @@ namespace OblaLio
                     }
                 }
 
-                if (IsConstant && faceAxis != null && faceType == SurfaceType.TorusSurface)
+                if (IsConstant && faceAxis != null && faceType == SurfaceType.Torus)
                 {
                     var newCircle = edge.GetCurve<Geometry.ICircle>();
                     if (newCircle == null)
@@ -1662,7 +1662,7 @@ namespace OblaLio
                 var edgeGeom = edge.GetGeometry<IHasAxisGeometry>();
                 // An edge whose axis coincides with the face axis is taken at once, before the
                 // distance test.
-                if (faceType != SurfaceType.TorusSurface && faceAxis != null && edgeGeom != null)
+                if (faceType != SurfaceType.Torus && faceAxis != null && edgeGeom != null)
                 {
                     if (Line.Coincident(edgeGeom.Axis, faceAxis, null))
                     {
@@ -3650,7 +3650,7 @@ namespace OblaLio
 
 
                 SurfaceType mainType = mainFace.SurfaceType;
-                if (mainType == SurfaceType.ConeSurface || mainType == SurfaceType.CylinderSurface)
+                if (mainType == SurfaceType.Cone || mainType == SurfaceType.Cylinder)
                 {
                     // The side planes must be perpendicular to the axis of the main face.
                     Direction dirOfMainFace = ((IHasDirection)mainFace.GetGeometry<IHasAxisGeometry>()).Direction;

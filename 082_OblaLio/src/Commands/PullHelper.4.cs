@@ -161,7 +161,7 @@ namespace OblaLio.Commands
                             }
                             // Straight edges on a cylinder are checked at the start, end and mid
                             // points, which is cheaper than a full curve containment test.
-                            if (((IHasSurface)item4).SurfaceType == SurfaceType.Cylindrical && ((IHasGeometry)(object)item5).IsGeometry<ILine>() && ((ISpatial)item4).ContainsPoint(((ITrimmedCurve)item5).StartPoint) && ((ISpatial)item4).ContainsPoint(((ITrimmedCurve)item5).EndPoint) && ((ISpatial)item4).ContainsPoint(((ITrimmedCurve)item5).MidPoint))
+                            if (((IHasSurface)item4).SurfaceType == SurfaceType.Cylinder && ((IHasGeometry)(object)item5).IsGeometry<ILine>() && ((ISpatial)item4).ContainsPoint(((ITrimmedCurve)item5).StartPoint) && ((ISpatial)item4).ContainsPoint(((ITrimmedCurve)item5).EndPoint) && ((ISpatial)item4).ContainsPoint(((ITrimmedCurve)item5).MidPoint))
                             {
                                 dictionary2[item5] = item4;
                             }

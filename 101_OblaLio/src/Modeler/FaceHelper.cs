@@ -917,7 +917,7 @@ namespace OblaLio.Modeler
 
     public static ICone GetDirectionCone(IFace torusFace)
     {
-      if (torusFace == null || torusFace.IsDeleted || torusFace.SurfaceType != SurfaceType.TorusSurface)
+      if (torusFace == null || torusFace.IsDeleted || torusFace.SurfaceType != SurfaceType.Torus)
         return null;
 
       ITorus torus = torusFace.GetGeometry<ITorus>();

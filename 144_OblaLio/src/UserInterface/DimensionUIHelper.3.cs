@@ -190,7 +190,7 @@ namespace OblaLio.UserInterface
                 // For a cylindrical face, the circle is replaced by one built from the cylinder
                 // itself. A deleted or missing face stops the pick. The replacement from TryCreate
                 // can be null and is passed on as it is.
-                if (faceSurfaceType == SurfaceType.Cylindrical)
+                if (faceSurfaceType == SurfaceType.Cylinder)
                 {
                     INominalFace face = dimensionSpaceDatumTargetCircle.Face;
                     if (face == null || face.IsDeleted)

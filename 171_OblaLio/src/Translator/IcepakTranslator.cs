@@ -2414,7 +2414,7 @@ namespace OblaLio.Translator
             foreach (INominalFace face in nomBody.Faces)
             {
                 IFace modelerFace = face.ModelerFace;
-                if (modelerFace.SurfaceType == SurfaceType.Cylindrical)
+                if (modelerFace.SurfaceType == SurfaceType.Cylinder)
                 {
                     ICylinder tempCylinder = modelerFace.GetGeometry<ICylinder>();
 
