@@ -1127,9 +1127,13 @@ namespace OblaLio
             return userDetailSettings;
         }
 
-        /// <summary>Settings with the field defaults; the presets and the copy constructor start from it.</summary>
+        /// <summary>
+        /// Settings with the field defaults and no line style assignment yet (each is stored with
+        /// its initial style when first read); the presets and the copy constructor start from it.
+        /// </summary>
         public UserDetailSettings()
         {
+            this.assignmentArray = EmptyArray<LineStyleAssignment>.Default;
         }
 
         /// <summary>

@@ -1,5 +1,7 @@
 using System;
 using System.Configuration;
+using System.Drawing;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Xml;
 using OblaLio.Numeric;
@@ -37,6 +39,62 @@ namespace OblaLio.Tests.Base
 
             Assert.Equal(17, settings.MaxMruEntries);
             Assert.Equal(7.5, settings.SnapSettings.SnapSketchAngleIncrement);
+        }
+
+        [Fact]
+        public void DetailAndSheetMetalSettingsAreSavedToTheSettingsFileAsXmlAndReadBackFromIt()
+        {
+            settings.DetailSettings.FractionalScaleDivider = " / ";
+            settings.DetailSettings.ChangeAssignment(UserDetailSettings.CenterLinesType,
+                new LineStyleAssignmentPair(LineStyleAssignmentPair.GetLineStyleString(SystemLineStyleId.SystemDashId), UserDetailSettings.ThickValue));
+            settings.SheetMetalSettings.LayerForms = new SheetMetalUnfoldedLayerSetting
+            {
+                Color = Color.FromArgb(10, 20, 30),
+                LineStyleType = SystemLineStyleId.SystemLineStyleType.ZigZag,
+            };
+            settings.SheetMetalSettings.ToolOptionsSetting = new SheetMetalToolOptionsSetting(
+                SheetMetalToolOptionsSetting.SheetMetalSheetSide.FromInside, null, SheetMetalToolOptionsSetting.HemCreationOption.Outside);
+            settings.Save();
+
+            var fromFile = new UserSettings();
+            Assert.Equal(" / ", fromFile.DetailSettings.FractionalScaleDivider);
+            Assert.True(fromFile.DetailSettings.TryGetLineStyleAssignment(UserDetailSettings.CenterLinesType, out LineStyleAssignmentPair centerLines));
+            Assert.Same(SystemLineStyleId.SystemDashId, centerLines.GetLineStyleId());
+            Assert.Equal(UserDetailSettings.ThickValue, centerLines.LineWeight);
+            Assert.Equal(Color.FromArgb(10, 20, 30).ToArgb(), fromFile.SheetMetalSettings.LayerForms.Color.ToArgb());
+            Assert.Equal(SystemLineStyleId.SystemLineStyleType.ZigZag, fromFile.SheetMetalSettings.LayerForms.LineStyleType);
+            SheetMetalToolOptionsSetting toolOptions = fromFile.SheetMetalSettings.ToolOptionsSetting;
+            Assert.Equal(SheetMetalToolOptionsSetting.SheetMetalSheetSide.FromInside, toolOptions.SheetSide);
+            // An option the tool did not give is kept as None, which the tool reads as "keep yours".
+            Assert.Equal(SheetMetalToolOptionsSetting.SheetMetalPullDimensionReference.None, toolOptions.DimensionReference);
+            // The tool's hem options map onto the stored ones by name; one with no stored counterpart maps to null.
+            Assert.Equal(OblaLio.SheetMetal.HemCreationOption.Outside,
+                SheetMetalToolOptionsSetting.EnumConverter<OblaLio.SheetMetal.HemCreationOption, SheetMetalToolOptionsSetting.HemCreationOption>(toolOptions.HemOption));
+            Assert.Null(SheetMetalToolOptionsSetting.EnumConverter<OblaLio.SheetMetal.HemCreationOption, SheetMetalToolOptionsSetting.HemCreationOption>(
+                SheetMetalToolOptionsSetting.HemCreationOption.None));
+        }
+
+        [Fact]
+        public void DetailSettingsStartFromTheInitialLineStylesAndTheDefaultScaleDivider()
+        {
+            var detail = new UserDetailSettings();
+            Assert.Equal(FractionalScaleDividers.DefaultFractionalDivider, detail.FractionalScaleDivider);
+            detail.FractionalScaleDivider = "";
+            Assert.Equal(FractionalScaleDividers.DefaultFractionalDivider, detail.FractionalScaleDivider);
+
+            // Reading a line kind the settings do not hold yet stores its initial style and weight.
+            Assert.Empty(detail.AssignmentArray);
+            Assert.True(detail.TryGetLineStyleAssignment(UserDetailSettings.DrawingVisibleEdgesType, out LineStyleAssignmentPair visible));
+            Assert.Same(SystemLineStyleId.SystemSolidId, visible.GetLineStyleId());
+            Assert.Equal(UserDetailSettings.ThickValue, visible.LineWeight);
+            Assert.Equal(new[] { UserDetailSettings.DrawingVisibleEdgesType }, detail.AssignmentArray.Select(a => a.Key));
+            Assert.False(detail.TryGetLineStyleAssignment("NoSuchLine", out _));
+
+            // The ISO preset keeps the initial style of the area section borders and thins them.
+            UserDetailSettings iso = UserDetailSettings.CreateDefaultISODetailSettings();
+            Assert.True(iso.TryGetLineStyleAssignment(UserDetailSettings.AreaCrossHatchingBorderLinesType, out LineStyleAssignmentPair border));
+            Assert.Same(SystemLineStyleId.SystemSolidId, border.GetLineStyleId());
+            Assert.Equal(UserDetailSettings.ThinValue, border.LineWeight);
         }
 
         [Fact]
