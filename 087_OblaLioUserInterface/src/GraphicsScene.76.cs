@@ -284,9 +284,9 @@ namespace OblaLio.UserInterface
 				hitTestClipInfo.ClipViewCenter=clipViewFrame.Origin;
 				hitTestClipInfo.ClipViewRadius=hostWindow.ClipViewRadius;
 				hitTestClipInfo.ClipViewShape=hostWindow.ClipViewShape;
-				if (hitTestClipInfo.ClipViewShape == ClipViewShape.Cube)
+				if (hitTestClipInfo.ClipViewShape == ClipViewShape.Box)
 				{
-					// Only the cube shape gets a box; other shapes rely on the center and the
+					// Only the box shape gets a box; other shapes rely on the center and the
 					// radius.
 					hitTestClipInfo.ClipViewBox=new ClipBox(clipViewFrame, hitTestClipInfo.ClipViewRadius);
 				}

@@ -67,7 +67,7 @@ namespace OblaLio
                     UserSettings.Default.ZoomInDirection = ZoomInDirection.Forward;
                     UserSettings.Default.ZoomInWheelDirection = ZoomInDirection.Forward;
                     UserSettings.Default.TopViewDirection = TopViewDirection.Bottom;
-                    UserSettings.Default.ClipViewShape = ClipViewShape.Rectangle;
+                    UserSettings.Default.ClipViewShape = ClipViewShape.Box;
 
                     // Block modeling ribbon and architecture
                     // in embedded situation (WorkbenchSC)

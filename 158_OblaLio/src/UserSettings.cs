@@ -571,6 +571,17 @@ namespace OblaLio
             set { this["ClipViewPreviewColor"] = value; }
         }
 
+        /// <summary>
+        /// The shape the clip view tool and the clip-from-selection command give a new clip view: a
+        /// sphere, unless the user (or the simulation suite's settings, which take a box) chose another.
+        /// </summary>
+        [UserScopedSetting, DefaultSettingValue("Sphere")]
+        public UserInterface.ClipViewShape ClipViewShape
+        {
+            get { return (UserInterface.ClipViewShape)this["ClipViewShape"]; }
+            set { this["ClipViewShape"] = value; }
+        }
+
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool CockpitHintsShown
         {
@@ -1147,6 +1158,13 @@ namespace OblaLio
         }
 
         [UserScopedSetting, DefaultSettingValue("")]
+        public string FileOpenDialogFilter
+        {
+            get { return (string)this["FileOpenDialogFilter"]; }
+            set { this["FileOpenDialogFilter"] = value; }
+        }
+
+        [UserScopedSetting, DefaultSettingValue("")]
         public string FileOpenDialogInitialDirectory
         {
             get { return (string)this["FileOpenDialogInitialDirectory"]; }
@@ -1585,6 +1603,14 @@ namespace OblaLio
         {
             get { return (ModelerImplementation)this["Modeler"]; }
             set { this["Modeler"] = value; }
+        }
+
+        /// <summary>The user's mouse gestures, each "gesture,command" (a gesture such as "U" or "LR+").</summary>
+        [UserScopedSetting, SettingsSerializeAs(SettingsSerializeAs.Xml)]
+        public StringCollection MouseGestures
+        {
+            get { return GetOrCreate<StringCollection>("MouseGestures"); }
+            set { this["MouseGestures"] = value; }
         }
 
         [UserScopedSetting, DefaultSettingValue("0")]
