@@ -233,12 +233,12 @@ namespace OblaLio
             }
         }
 
-        private T GetOrCreate<T>(string settingName) where T : class
+        private T GetOrCreate<T>(string settingName, Func<T> create = null) where T : class
         {
             var value = (T)this[settingName];
             if (value == null)
             {
-                value = (T)Activator.CreateInstance(typeof(T), true);
+                value = create != null ? create() : (T)Activator.CreateInstance(typeof(T), true);
                 PropertyValues[settingName].PropertyValue = value;
             }
             return value;

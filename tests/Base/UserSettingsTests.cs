@@ -75,6 +75,19 @@ namespace OblaLio.Tests.Base
         }
 
         [Fact]
+        public void AUserWithoutSheetMetalSettingsGetsTheDefaultFeatureColoursAndEveryLayer()
+        {
+            settings.Reset();
+
+            SheetMetalSettings sheetMetal = settings.SheetMetalSettings;
+            Assert.Equal(SheetMetalSettings.DefaultBaseColor, sheetMetal.BaseColor);
+            Assert.Equal(SheetMetalSettings.DefaultPanelBendColor, sheetMetal.PanelBendColor);
+            Assert.Equal(SystemLineStyleId.SystemLineStyleType.Solid, sheetMetal.LayerBendLinesUp.LineStyleType);
+            Assert.Equal(SystemLineStyleId.SystemLineStyleType.Dash, sheetMetal.LayerBendLinesDown.LineStyleType);
+            Assert.NotNull(sheetMetal.LayerMarkers);
+        }
+
+        [Fact]
         public void DetailSettingsStartFromTheInitialLineStylesAndTheDefaultScaleDivider()
         {
             var detail = new UserDetailSettings();
