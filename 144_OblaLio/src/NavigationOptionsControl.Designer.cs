@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using OblaLio.Controls;
 using DevComponents.DotNetBar.Controls;
+using OblaLio.UserInterface;
 
 namespace OblaLio
 {
