@@ -7,7 +7,6 @@ using OblaLio.ComponentModel;
 using OblaLio.Geometry;
 using OblaLio.Journal;
 using OblaLio.Modeler;
-using OblaLio.Units;
 using OblaLio.Win32;
 using System;
 using System.Collections;

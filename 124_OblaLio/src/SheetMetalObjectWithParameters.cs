@@ -2,7 +2,6 @@ using System;
 
 using OblaLio.Geometry;
 using OblaLio.Serialization;
-using OblaLio.Units;
 
 namespace OblaLio
 {

@@ -53,7 +53,6 @@ using System.Collections;
 using OblaLio.Scripting.Implementation.Architecture;
 using OblaLio.UserInterface.Popups;
 using OblaLio.UserInterface;
-using OblaLio.Units;
 using System.Drawing.Drawing2D;
 using OblaLio.Ribbon.Layout;
 using OblaLio.Ribbon;

@@ -15,7 +15,6 @@ using OblaLio.Properties;
 using OblaLio.SheetMetal;
 using OblaLio.Sketch;
 using OblaLio.UICommands;
-using OblaLio.Units;
 using OblaLio.UserInterface;
 using OblaLio.Util;
 

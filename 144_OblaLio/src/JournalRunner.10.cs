@@ -5,6 +5,7 @@ using System;
 using System.Linq;
 using System.ComponentModel;
 using OblaLio.Journal;
+using OblaLio.Numeric;
 using System.Diagnostics;
 using System.Drawing;
 using OblaLio.Content;

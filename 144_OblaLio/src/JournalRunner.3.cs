@@ -255,7 +255,7 @@ namespace OblaLio
             {
                 MethodInfo[] newControlMethods =
                     Array.ConvertAll(
-                        type.FindMembers(MemberTypes.Method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static, FilterMembersByAttributeType, typeof(JournalMethod)),
+                        type.FindMembers(MemberTypes.Method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static, FilterMembersByAttributeType, typeof(JournalMethodAttribute)),
                         original => original as MethodInfo);
                 previousControlMethods = methodInfos = newControlMethods;
                 previousControlType = type;

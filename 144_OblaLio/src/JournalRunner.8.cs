@@ -33,6 +33,7 @@ namespace OblaLio
     using Immersive;
     using Immersive.FrontEnd;
     using Journal;
+    using Numeric;
     using Unity;
     using Modeling;
     using Modeling.Profiling;

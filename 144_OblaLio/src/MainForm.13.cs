@@ -79,8 +79,6 @@ using OblaLio.Selection.SR.Events;
 using OblaLio.Setup;
 using OblaLio.Setup.Analysis;
 using OblaLio.Setup.EM;
-using OblaLio.Units.QtyConversion;
-using OblaLio.Units.UnitBooleanConversions;
 using OblaLio.Annotation;
 
 namespace OblaLio

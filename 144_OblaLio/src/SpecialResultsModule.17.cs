@@ -23,7 +23,6 @@ using OblaLio.Mesh.Python;
 using OblaLio.Tools;
 using OblaLio.UICommands;
 using OblaLio.UIObjects;
-using OblaLio.Units;
 using OblaLio.Util;
 using OblaLio.Wpf;
 using Melmedex.WpfControls;

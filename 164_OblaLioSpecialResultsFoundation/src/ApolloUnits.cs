@@ -594,27 +594,25 @@ namespace OblaLio.SpecialResultsFoundation
         /// <returns></returns>
         public static LengthUnit GetLengthUnit(LengthType lengthType)
         {
-            // Each length type maps to a different UnitsNet unit than its name suggests; the
-            // mapping is kept exactly as written. LargeLength shares the foot result with
-            // InchLength, and any unlisted type falls back to meters.
+            // Feet and inches share the foot result, and any unlisted type falls back to meters.
             switch (lengthType)
             {
-                case LengthType.CentimeterLength:
+                case LengthType.Millimeter:
                     return LengthUnit.Millimeter;
-                case LengthType.FootLength:
+                case LengthType.Centimeter:
                     return LengthUnit.Centimeter;
-                case LengthType.KilometerLength:
+                case LengthType.Meter:
                     return LengthUnit.Meter;
-                case LengthType.MeterLength:
+                case LengthType.Micrometer:
                     return LengthUnit.Micrometer;
-                case LengthType.MicrometerLength:
+                case LengthType.Nanometer:
                     return LengthUnit.Nanometer;
-                case LengthType.MillimeterLength:
+                case LengthType.Mil:
                     return LengthUnit.Mil;
-                case LengthType.MilLength:
+                case LengthType.Inch:
                     return LengthUnit.Inch;
-                case LengthType.InchLength:
-                case LengthType.LargeLength:
+                case LengthType.Foot:
+                case LengthType.FeetAndInches:
                     return LengthUnit.Foot;
                 default:
                     return LengthUnit.Meter;
@@ -629,9 +627,9 @@ namespace OblaLio.SpecialResultsFoundation
                     return MassUnit.Kilogram;
                 case MassType.Gram:
                     return MassUnit.Gram;
-                case MassType.BritishCommercialton:
+                case MassType.Pound:
                     return MassUnit.Pound;
-                case MassType.BritishLongTonton:
+                case MassType.Ounce:
                     return MassUnit.Ounce;
                 default:
                     return MassUnit.Kilogram;
@@ -651,9 +649,9 @@ namespace OblaLio.SpecialResultsFoundation
                 case MassUnit.Gram:
                     return MassType.Gram;
                 case MassUnit.Pound:
-                    return MassType.BritishCommercialton;
+                    return MassType.Pound;
                 case MassUnit.Ounce:
-                    return MassType.BritishLongTonton;
+                    return MassType.Ounce;
                 default:
                     return MassType.Kilogram;
             }

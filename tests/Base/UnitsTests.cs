@@ -43,6 +43,14 @@ namespace OblaLio.Tests.Base
             copy.LengthProperties.Type = LengthType.Meter;
             Assert.Equal(LengthType.Millimeter, metric.LengthProperties.Type);
             Assert.NotEqual(metric, copy);
+
+            metric.AnnotationSymbolDisplay = false;
+            metric.NearestFractionLargestDenominator = 64;
+            copy = metric.CreateLocalCopy();
+            Assert.False(copy.AnnotationSymbolDisplay);
+            Assert.True(copy.SymbolDisplay);
+            Assert.Equal(64, copy.NearestFractionLargestDenominator);
+            Assert.Equal(metric, copy);
         }
 
         [Fact]
@@ -61,6 +69,12 @@ namespace OblaLio.Tests.Base
             Assert.Equal(LengthType.Millimeter, Units.LengthTypeFromString("mm"));
             Assert.Equal(LengthType.Inch, Units.LengthTypeFromString("IN"));
             Assert.Equal(1000.0, Length.ConvertTo(1.0, Units.CreateUnitsFromInvariantTypeString("Millimetres")), 9);
+            Assert.Equal(LengthType.Mil, LengthType.ImperialExtraSmallLength);
+            Assert.Equal(LengthType.Micrometer, LengthType.MetricSmallMicrons);
+            Assert.Equal(LengthType.FeetAndInches, LengthType.ft_inch);
+            Assert.Equal(1.0, UnitsHelper.GetModelerLengthFactor(LengthType.Model), 12);
+            Assert.Equal(LengthScale.Large, Units.LengthScaleFromString("Km"));
+            Assert.Equal(LengthScale.None, Units.LengthScaleFromString("Unknown"));
         }
 
         [Fact]
@@ -233,6 +247,36 @@ namespace OblaLio.Tests.Base
                 Assert.Equal(2e-6, value, 15);
                 Assert.True(Length.ParsePowerofLength("1.5", imperial, 3, out value));
                 Assert.Equal(1.5 * 0.0254 * 0.0254 * 0.0254, value, 15);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void ScaleDigitsFollowWhatWasTypedAndFractionsReduce()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+            try
+            {
+                int digits;
+                Assert.True(Length.ParseNumberOfDigits("2.50", 2.5, 1e-12, out digits));
+                Assert.Equal(2, digits);
+                Assert.True(Length.ParseNumberOfDigits("2 * 1.25", 2.5, 1e-12, out digits));
+                Assert.Equal(2, digits);
+                Assert.False(Length.ParseNumberOfDigits("1/8", 0.125, 1e-12, out digits));
+
+                Assert.Equal(2, Length.GetGcd(10, 8));
+                Assert.Equal(5, Length.GetGcd(0, -5));
+
+                var text = new System.Text.StringBuilder("2.5");
+                Length.AddTrailingZeros(text, 3);
+                Assert.Equal("2.500", text.ToString());
+                text = new System.Text.StringBuilder("2");
+                Length.AddTrailingZeros(text, 2);
+                Assert.Equal("2.00", text.ToString());
             }
             finally
             {

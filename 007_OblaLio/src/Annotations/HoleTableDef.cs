@@ -6,7 +6,6 @@ using OblaLio.Graphics;
 using OblaLio.Numeric;
 using OblaLio.Modeler;
 using OblaLio.Pmi;
-using OblaLio.Units;
 using OblaLio.Presentation.Serialization;
 using System;
 using System.Collections.Generic;

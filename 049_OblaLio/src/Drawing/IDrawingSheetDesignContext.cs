@@ -3,6 +3,7 @@ using System.Linq;
 using OblaLio.Annotations;
 using OblaLio.Application.Base;
 using OblaLio.Collections;
+using OblaLio.Numeric;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Drawing

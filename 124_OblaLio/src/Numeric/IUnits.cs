@@ -20,6 +20,13 @@ namespace OblaLio.Numeric
         string MassSymbol { get; }
         bool IsLengthScaleSmall { get; }
         bool IsLengthScaleLarge { get; }
+        /// <summary>Whether the length range is other than the standard one: small or large.</summary>
+        bool IsLengthScaleExtreme { get; }
+        /// <summary>The largest denominator a length shown as its nearest fraction may have; 0 for none.</summary>
+        int NearestFractionLargestDenominator { get; }
+        /// <summary>Whether a length shown as its nearest fraction shows the nearest fractions below and above it.</summary>
+        bool ShowNearestFromBothSides { get; }
+        bool UseTightTolerance { get; }
         /// <summary>Metres (the modeler's length unit) per one of the given length units.</summary>
         double LengthConversionFactorToModeler(LengthType type);
         Units CreateLocalCopy();

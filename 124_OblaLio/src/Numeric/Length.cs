@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Text;
 
 namespace OblaLio.Numeric
 {
@@ -18,6 +19,76 @@ namespace OblaLio.Numeric
         public static double ConvertFrom(double userValue, IUnits units)
         {
             return userValue / units.LengthFactor;
+        }
+
+        /// <summary>The length in metres of a number of micrometres.</summary>
+        public static double FromMicrons(double microns)
+        {
+            return microns * Units.MetersPer(LengthType.Micrometer);
+        }
+
+        /// <summary>The length in metres of a number of metres.</summary>
+        public static double FromMeters(double meters)
+        {
+            return meters * Units.MetersPer(LengthType.Meter);
+        }
+
+        /// <summary>The greatest common divisor of two whole numbers (of their sizes); the other one when one is 0.</summary>
+        public static int GetGcd(int a, int b)
+        {
+            a = Math.Abs(a);
+            b = Math.Abs(b);
+            while (b != 0)
+            {
+                int rest = a % b;
+                a = b;
+                b = rest;
+            }
+            return a;
+        }
+
+        /// <summary>
+        /// The decimal places to show <paramref name="value"/> with, read from the
+        /// <paramref name="text"/> it was typed as (a number, or an expression such as 2*1.5): the
+        /// most places typed after a decimal separator. False when the value, shown to that many
+        /// places, is off by more than <paramref name="accuracy"/> (1/8 typed as an expression).
+        /// </summary>
+        public static bool ParseNumberOfDigits(string text, double value, double accuracy, out int numberOfDigits)
+        {
+            numberOfDigits = 0;
+            if (text == null || double.IsNaN(value) || double.IsInfinity(value))
+                return false;
+            string separator = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+            for (int at = text.IndexOf(separator, StringComparison.Ordinal); at >= 0; at = text.IndexOf(separator, at + 1, StringComparison.Ordinal))
+            {
+                int typed = 0;
+                for (int i = at + separator.Length; i < text.Length && char.IsDigit(text[i]); i++)
+                    typed++;
+                numberOfDigits = Math.Max(numberOfDigits, typed);
+            }
+            return numberOfDigits <= 15 && Math.Abs(Math.Round(value, numberOfDigits) - value) <= accuracy;
+        }
+
+        /// <summary>
+        /// Pads the number in <paramref name="text"/> with zeros (and the decimal separator where it
+        /// has none) to <paramref name="numberOfDigits"/> decimal places: 2.5 to 3 places is 2.500.
+        /// </summary>
+        public static void AddTrailingZeros(StringBuilder text, int numberOfDigits)
+        {
+            string separator = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+            string number = text.ToString();
+            int at = number.IndexOf(separator, StringComparison.Ordinal);
+            int places = 0;
+            if (at < 0)
+            {
+                if (numberOfDigits <= 0)
+                    return;
+                text.Append(separator);
+            }
+            else
+                places = number.Length - at - separator.Length;
+            if (places < numberOfDigits)
+                text.Append('0', numberOfDigits - places);
         }
 
         /// <summary>

@@ -14,6 +14,10 @@ namespace OblaLio.Numeric
         public bool TrailingZeros { get; set; }
         public int AngularPrecision { get; set; } = 2;
         public bool AngularTrailingZeros { get; set; }
+        /// <summary>Whether values show their unit symbol.</summary>
+        public bool SymbolDisplay { get; set; } = true;
+        /// <summary>Whether the values of annotations (dimensions, notes) show their unit symbol.</summary>
+        public bool AnnotationSymbolDisplay { get; set; } = true;
 
         /// <summary>Shown units per metre.</summary>
         public double Factor
@@ -41,6 +45,8 @@ namespace OblaLio.Numeric
             TrailingZeros = other.TrailingZeros;
             AngularPrecision = other.AngularPrecision;
             AngularTrailingZeros = other.AngularTrailingZeros;
+            SymbolDisplay = other.SymbolDisplay;
+            AnnotationSymbolDisplay = other.AnnotationSymbolDisplay;
         }
 
         public static string GetSymbol(LengthType type)
@@ -60,6 +66,7 @@ namespace OblaLio.Numeric
                 case LengthType.Yard: return "yd";
                 case LengthType.Mile: return "mi";
                 case LengthType.Angstroms: return "Å";
+                case LengthType.SystemUnits: return "m";
                 default: throw new ArgumentOutOfRangeException(nameof(type));
             }
         }

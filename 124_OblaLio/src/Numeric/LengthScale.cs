@@ -3,7 +3,8 @@ namespace OblaLio.Numeric
     /// <summary>
     /// The size range of the lengths a document works in. Auto takes the range from the length
     /// unit (<see cref="UnitsHelper.GetLengthScale"/>); None stands for a file that stores no range.
-    /// The modeler's own scale, in metres, is the standard one.
+    /// The modeler's own scale, in metres, is the standard one. Small, Micro and Large are also
+    /// named by the unit they suit (Mm, Micrometer, Km); Unset and Unknown are None.
     /// </summary>
     public enum LengthScale
     {
@@ -16,10 +17,15 @@ namespace OblaLio.Numeric
         Meter = Standard,
         User = Standard,
         Small,
+        Mm = Small,
         Micro,
+        Micrometer = Micro,
         Large,
         Macro = Large,
+        Km = Large,
         Auto,
         None,
+        Unset = None,
+        Unknown = None,
     }
 }

@@ -2,7 +2,8 @@ namespace OblaLio.Numeric
 {
     /// <summary>
     /// The unit a length is shown in. Callers name several units both in the singular and the
-    /// plural (and by symbol); those names are one value each.
+    /// plural (and by symbol), or by the scale they suit (ImperialSmallLength: inches,
+    /// ImperialExtraSmallLength: mils, MetricSmallMicrons...); those names are one value each.
     /// </summary>
     public enum LengthType
     {
@@ -14,43 +15,65 @@ namespace OblaLio.Numeric
         Centimeters = Centimeter,
         CentiMeters = Centimeter,
         CM = Centimeter,
+        MetricLargeCentimeters = Centimeter,
         Millimeter,
         Millimeters = Millimeter,
         MilliMeters = Millimeter,
         Millimetres = Millimeter,
         MM = Millimeter,
+        MetricSmallMillimeters = Millimeter,
         Micrometer,
         Micrometers = Micrometer,
         Micron = Micrometer,
         Microns = Micrometer,
         UM = Micrometer,
+        uM = Micrometer,
+        MetricSmallMicrons = Micrometer,
         Nanometer,
         Nanometers = Nanometer,
         NM = Nanometer,
+        nM = Nanometer,
         Kilometer,
         Kilometers = Kilometer,
         KM = Kilometer,
+        MetricLargeKilometers = Kilometer,
         Inch,
         Inches = Inch,
+        inch = Inch,
+        ImperialSmallLength = Inch,
         Foot,
         Feet = Foot,
+        ft = Foot,
+        ImperialLargeFoot = Foot,
         /// <summary>Feet, shown as feet and inches.</summary>
         FeetAndInches,
         FeetAndInch = FeetAndInches,
         Feetandinch = FeetAndInches,
         FtInch = FeetAndInches,
+        ft_inch = FeetAndInches,
+        ImperialFeetAndInches = FeetAndInches,
         /// <summary>A thousandth of an inch.</summary>
         Mil,
         Mils = Mil,
         MILS = Mil,
         Millinch = Mil,
         MillInch = Mil,
+        mil = Mil,
+        ImperialExtraSmallLength = Mil,
         Yard,
         Yards = Yard,
         Mile,
         Miles = Mile,
         MILE = Mile,
         StatuteMile = Mile,
+        ImperialLargeMiles = Mile,
         Angstroms,
+        /// <summary>
+        /// The modeler's own values (metres), taken as they are: writers and script code given
+        /// these units convert nothing.
+        /// </summary>
+        SystemUnits,
+        Model = SystemUnits,
+        Unknown = SystemUnits,
     }
 }

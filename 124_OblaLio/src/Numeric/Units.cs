@@ -120,6 +120,31 @@ namespace OblaLio.Numeric
             get { return lengthProperties.LengthScale == LengthScale.Large; }
         }
 
+        public bool IsLengthScaleExtreme
+        {
+            get { return IsLengthScaleSmall || IsLengthScaleLarge; }
+        }
+
+        /// <summary>Whether values show their unit symbol (<see cref="LengthProperties.SymbolDisplay"/>).</summary>
+        public bool SymbolDisplay
+        {
+            get { return lengthProperties.SymbolDisplay; }
+            set { lengthProperties.SymbolDisplay = value; }
+        }
+
+        /// <summary>Whether annotation values show their unit symbol (<see cref="LengthProperties.AnnotationSymbolDisplay"/>).</summary>
+        public bool AnnotationSymbolDisplay
+        {
+            get { return lengthProperties.AnnotationSymbolDisplay; }
+            set { lengthProperties.AnnotationSymbolDisplay = value; }
+        }
+
+        public int NearestFractionLargestDenominator { get; set; }
+
+        public bool ShowNearestFromBothSides { get; set; }
+
+        public bool UseTightTolerance { get; set; }
+
         public Units CreateLocalCopy()
         {
             var copy = new Units(UnitsType, lengthProperties.Type, AngularUnits, MassType);
@@ -134,6 +159,9 @@ namespace OblaLio.Numeric
             AngularUnits = other.AngularUnits;
             MassType = other.MassType;
             lengthProperties.CopyFrom(other.LengthProperties);
+            NearestFractionLargestDenominator = other.NearestFractionLargestDenominator;
+            ShowNearestFromBothSides = other.ShowNearestFromBothSides;
+            UseTightTolerance = other.UseTightTolerance;
             var units = other as Units;
             LengthPower = units == null ? 1 : units.LengthPower;
         }
@@ -153,7 +181,9 @@ namespace OblaLio.Numeric
             return UnitsType == other.UnitsType && LengthPower == other.LengthPower && AngularUnits == other.AngularUnits && MassType == other.MassType
                 && a.Type == b.Type && a.LengthScale == b.LengthScale && a.DecimalPlaces == b.DecimalPlaces
                 && a.TrailingZeros == b.TrailingZeros && a.AngularPrecision == b.AngularPrecision
-                && a.AngularTrailingZeros == b.AngularTrailingZeros;
+                && a.AngularTrailingZeros == b.AngularTrailingZeros && a.SymbolDisplay == b.SymbolDisplay
+                && a.AnnotationSymbolDisplay == b.AnnotationSymbolDisplay && NearestFractionLargestDenominator == other.NearestFractionLargestDenominator
+                && ShowNearestFromBothSides == other.ShowNearestFromBothSides && UseTightTolerance == other.UseTightTolerance;
         }
 
         public override int GetHashCode()
@@ -290,6 +320,7 @@ namespace OblaLio.Numeric
                 case LengthType.Yard: return 3 * MetersPerFoot;
                 case LengthType.Mile: return 5280 * MetersPerFoot;
                 case LengthType.Angstroms: return 1e-10;
+                case LengthType.SystemUnits: return 1.0;
                 default: throw new ArgumentOutOfRangeException(nameof(type));
             }
         }

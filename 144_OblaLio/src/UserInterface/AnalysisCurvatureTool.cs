@@ -35,7 +35,6 @@ using OblaLio.UserInterface.WPF.Services;
 using OblaLio.UserInterface.WPF.ViewModels;
 using OblaLio.UserInterface.WPF.Views;
 using OblaLio.UserInterface.WPFToolOptions;
-using OblaLio.Units;
 using OblaLio.Utility.Acis;
 using OblaLio.Utility.Communication;
 using OblaLio.Utility.Core;

@@ -3,7 +3,6 @@ using OblaLio.Commands.SheetMetal;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.SheetMetal;
-using OblaLio.Units;
 using System;
 
 namespace OblaLio.UserInterface

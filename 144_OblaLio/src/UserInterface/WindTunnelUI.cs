@@ -5,6 +5,7 @@ namespace OblaLio.UserInterface
     using Immersive;
     using OblaLio;
     using OblaLio.Collections;
+    using OblaLio.Numeric;
     using OblaLio.UICommands;
     using System;
     using System.Collections.Generic;

@@ -11,6 +11,7 @@ using OblaLio.Commands.FeatureTracking.Serializable;
 using OblaLio.Commands.Scripting;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
+using OblaLio.Numeric;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
 using OblaLio.UserInterface.SpaceNetgraph;
