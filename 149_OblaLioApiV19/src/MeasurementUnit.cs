@@ -92,7 +92,7 @@ namespace OblaLio.Api.V19
                         length = length ?? (LengthProperties)this.subject.LengthProperties.CreateLocalCopy();
                         return length.FormatSymbol(3);
                     case UnitType.Angle:
-                        return Angle.GetSymbol(this.subject.AngularUnits.Value);
+                        return Angle.GetSymbol(this.subject.AngularUnits);
                     case UnitType.Mass:
                         return this.subject.MassSymbol;
                     case UnitType.System:

@@ -107,8 +107,8 @@ namespace OblaLio.Api.V19
                                                                IUnits filteredUnits = units.Units;
                                                                if (!filteredUnits.IsMetric)
                                                                    filteredUnits = units.AlternateUnits;
-                                                               return new MetricUnits(filteredUnits.LengthProperties.Type, filteredUnits.MassType.Value,
-                                                                                      filteredUnits.AngularUnits.Value);
+                                                               return new MetricUnits(filteredUnits.LengthProperties.Type, filteredUnits.MassType,
+                                                                                      filteredUnits.AngularUnits);
                                                            });
             }
             set
@@ -171,8 +171,8 @@ namespace OblaLio.Api.V19
                                                                // is not metric is returned.
                                                                if (filteredUnits.IsMetric)
                                                                    filteredUnits = units.AlternateUnits;
-                                                               return new ImperialUnits(filteredUnits.LengthProperties.Type, filteredUnits.MassType.Value,
-                                                                                      filteredUnits.AngularUnits.Value);
+                                                               return new ImperialUnits(filteredUnits.LengthProperties.Type, filteredUnits.MassType,
+                                                                                      filteredUnits.AngularUnits);
                                                            });
             }
             set

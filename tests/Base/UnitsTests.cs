@@ -21,6 +21,7 @@ namespace OblaLio.Tests.Base
 
             Assert.Equal(type, units.LengthProperties.Type);
             Assert.Equal(expected, Length.ConvertTo(1.0, units), 9);
+            Assert.Equal(expected, Length.ConvertTo(1.0, type), 9);
             Assert.Equal(1.0, Length.ConvertFrom(Length.ConvertTo(1.0, units), units), 12);
             Assert.Equal(1.0 / expected, units.LengthConversionFactorToModeler(type), 12);
         }
@@ -72,7 +73,7 @@ namespace OblaLio.Tests.Base
             Assert.Equal(LengthType.Mil, LengthType.ImperialExtraSmallLength);
             Assert.Equal(LengthType.Micrometer, LengthType.MetricSmallMicrons);
             Assert.Equal(LengthType.FeetAndInches, LengthType.ft_inch);
-            Assert.Equal(1.0, UnitsHelper.GetModelerLengthFactor(LengthType.Model), 12);
+            Assert.Equal(2.5, Length.ConvertTo(2.5, LengthType.SystemUnits), 12);
             Assert.Equal(LengthScale.Large, Units.LengthScaleFromString("Km"));
             Assert.Equal(LengthScale.None, Units.LengthScaleFromString("Unknown"));
         }

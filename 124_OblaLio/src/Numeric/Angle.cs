@@ -30,6 +30,17 @@ namespace OblaLio.Numeric
             return Format(radians, properties.AngularPrecision, properties.AngularTrailingZeros, units.AngularUnits);
         }
 
+        /// <summary>The symbol of the angular units: rad, grad, else ° (the degree-minute forms show degrees first).</summary>
+        public static string GetSymbol(AngularUnits angularUnits)
+        {
+            switch (angularUnits)
+            {
+                case AngularUnits.Radian: return RadianSymbol;
+                case AngularUnits.Grads: return GradSymbol;
+                default: return DegreeSymbol;
+            }
+        }
+
         /// <summary>
         /// The angle with its unit symbol; <paramref name="precision"/> is the places after the
         /// decimal point of the last part shown (the seconds of a degree-minute-second angle).

@@ -15,6 +15,12 @@ namespace OblaLio.Numeric
             return systemValue * units.LengthFactor;
         }
 
+        /// <summary>The length in units of <paramref name="type"/> (millimetres, inches...).</summary>
+        public static double ConvertTo(double systemValue, LengthType type)
+        {
+            return systemValue / Units.MetersPer(type);
+        }
+
         /// <summary>The length in metres of a value in the shown units of <paramref name="units"/>.</summary>
         public static double ConvertFrom(double userValue, IUnits units)
         {

@@ -14,6 +14,19 @@ namespace OblaLio.Numeric
         public bool TrailingZeros { get; set; }
         public int AngularPrecision { get; set; } = 2;
         public bool AngularTrailingZeros { get; set; }
+        /// <summary>The grid spacing, in metres; 0 when none is set.</summary>
+        public double MinorTickInterval { get; set; }
+        /// <summary>The minor grid lines to one major one; 0 when none is set.</summary>
+        public int MinorsInMajor { get; set; }
+        /// <summary>The largest denominator of lengths shown as fractions (1 1/2"); 0 shows decimals.</summary>
+        public int LargestDenominator { get; set; }
+
+        /// <summary>Whether lengths are shown as fractions.</summary>
+        public bool IsFractional
+        {
+            get { return LargestDenominator > 0; }
+        }
+
         /// <summary>Whether values show their unit symbol.</summary>
         public bool SymbolDisplay { get; set; } = true;
         /// <summary>Whether the values of annotations (dimensions, notes) show their unit symbol.</summary>
@@ -45,6 +58,9 @@ namespace OblaLio.Numeric
             TrailingZeros = other.TrailingZeros;
             AngularPrecision = other.AngularPrecision;
             AngularTrailingZeros = other.AngularTrailingZeros;
+            MinorTickInterval = other.MinorTickInterval;
+            MinorsInMajor = other.MinorsInMajor;
+            LargestDenominator = other.LargestDenominator;
             SymbolDisplay = other.SymbolDisplay;
             AnnotationSymbolDisplay = other.AnnotationSymbolDisplay;
         }

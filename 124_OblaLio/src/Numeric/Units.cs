@@ -182,6 +182,7 @@ namespace OblaLio.Numeric
                 && a.Type == b.Type && a.LengthScale == b.LengthScale && a.DecimalPlaces == b.DecimalPlaces
                 && a.TrailingZeros == b.TrailingZeros && a.AngularPrecision == b.AngularPrecision
                 && a.AngularTrailingZeros == b.AngularTrailingZeros && a.SymbolDisplay == b.SymbolDisplay
+                && a.MinorTickInterval == b.MinorTickInterval && a.MinorsInMajor == b.MinorsInMajor && a.LargestDenominator == b.LargestDenominator
                 && a.AnnotationSymbolDisplay == b.AnnotationSymbolDisplay && NearestFractionLargestDenominator == other.NearestFractionLargestDenominator
                 && ShowNearestFromBothSides == other.ShowNearestFromBothSides && UseTightTolerance == other.UseTightTolerance;
         }

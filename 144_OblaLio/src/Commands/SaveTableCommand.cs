@@ -238,7 +238,7 @@ namespace OblaLio.Commands
 							// lines.
 							sw.WriteLine(Properties.Resources.TableCsvHeaderCreatedTime, rootdoc.Properties.Created.HasValue ? rootdoc.Properties.Created.ToString() : String.Empty);
 							sw.WriteLine(Properties.Resources.TableCsvHeaderLastSavedTime, rootdoc.Properties.Modified.HasValue ? rootdoc.Properties.Modified.ToString() : String.Empty);
-							sw.WriteLine(Properties.Resources.TableCsvHeaderUnits, doc.Units.Name, doc.Units.LengthProperties.Symbol, doc.Units.MassSymbol, doc.Units.AngularUnits.Value);
+							sw.WriteLine(Properties.Resources.TableCsvHeaderUnits, doc.Units.Name, doc.Units.LengthProperties.Symbol, doc.Units.MassSymbol, doc.Units.AngularUnits);
 							sw.WriteLine("");
 
 							if (License.Instance.IsTorbeFen)

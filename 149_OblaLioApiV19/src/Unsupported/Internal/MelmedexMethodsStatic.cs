@@ -131,8 +131,8 @@ namespace OblaLio.Api.V19.Unsupported.Internal
                     if (!newDocumentUnits.IsMetric)
                         newDocumentUnits = OblaLio.UserSettings.Default.DefaultAlternateUnits;
                     return new MetricUnits(newDocumentUnits.LengthProperties.Type,
-                        newDocumentUnits.MassType.Value,
-                        newDocumentUnits.AngularUnits.Value);
+                        newDocumentUnits.MassType,
+                        newDocumentUnits.AngularUnits);
                 });
         }
 
@@ -192,8 +192,8 @@ namespace OblaLio.Api.V19.Unsupported.Internal
                     if (newDocumentUnits.IsMetric)
                         newDocumentUnits = OblaLio.UserSettings.Default.DefaultAlternateUnits;
                     return new ImperialUnits(newDocumentUnits.LengthProperties.Type,
-                        newDocumentUnits.MassType.Value,
-                        newDocumentUnits.AngularUnits.Value);
+                        newDocumentUnits.MassType,
+                        newDocumentUnits.AngularUnits);
                 });
         }
 
