@@ -37,6 +37,13 @@ namespace OblaLio.Tests.Base
             Assert.False(metric.SameUnitSystemAs(imperial));
             Assert.Equal(180.0 / System.Math.PI, metric.AngleFactor, 12);
             Assert.Equal(1.0 / 0.45359237, imperial.MassFactor, 12);
+            Assert.Equal(0.0254 * 0.0254 * 0.0254 / 0.45359237, imperial.DensityFactor, 15);
+            Assert.Equal("lb/in³", imperial.DensitySymbol);
+            imperial.DensityTypeMass = MassType.Kilogram;
+            imperial.DensityTypeLength = LengthType.Meter;
+            Assert.Equal(1.0, imperial.DensityFactor, 12);
+            imperial.DerivedDensity = true;
+            Assert.Equal("lb/in³", imperial.DensitySymbol);
             Assert.False(Units.CreateUnitsFromInvariantTypeString("Feet").IsMetric);
 
             Units copy = metric.CreateLocalCopy();
@@ -47,7 +54,9 @@ namespace OblaLio.Tests.Base
 
             metric.AnnotationSymbolDisplay = false;
             metric.NearestFractionLargestDenominator = 64;
+            metric.ExtendedDisplay = ExtendedDimensionDisplay.DualDisplayBelow;
             copy = metric.CreateLocalCopy();
+            Assert.True(copy.DualDimensionDisplay);
             Assert.False(copy.AnnotationSymbolDisplay);
             Assert.True(copy.SymbolDisplay);
             Assert.Equal(64, copy.NearestFractionLargestDenominator);

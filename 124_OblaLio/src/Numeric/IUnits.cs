@@ -27,6 +27,18 @@ namespace OblaLio.Numeric
         /// <summary>Whether a length shown as its nearest fraction shows the nearest fractions below and above it.</summary>
         bool ShowNearestFromBothSides { get; }
         bool UseTightTolerance { get; }
+        /// <summary>The mass unit of densities when they are not derived; null: the mass unit of these units.</summary>
+        MassType? DensityTypeMass { get; }
+        /// <summary>The length unit of densities when they are not derived; null: the length unit of these units.</summary>
+        LengthType? DensityTypeLength { get; }
+        /// <summary>Whether densities are shown in the mass unit per cubed length unit of these units.</summary>
+        bool DerivedDensity { get; }
+        /// <summary>Shown density units per kilogram per cubic metre.</summary>
+        double DensityFactor { get; }
+        /// <summary>How dimensions show their values.</summary>
+        ExtendedDimensionDisplay ExtendedDisplay { get; }
+        /// <summary>Whether dimensions show their values in the alternate units too.</summary>
+        bool DualDimensionDisplay { get; }
         /// <summary>Metres (the modeler's length unit) per one of the given length units.</summary>
         double LengthConversionFactorToModeler(LengthType type);
         Units CreateLocalCopy();

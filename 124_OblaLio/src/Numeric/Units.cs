@@ -97,16 +97,50 @@ namespace OblaLio.Numeric
 
         public string MassSymbol
         {
-            get
+            get { return GetMassSymbol(MassType); }
+        }
+
+        public MassType? DensityTypeMass { get; set; }
+
+        public LengthType? DensityTypeLength { get; set; }
+
+        public bool DerivedDensity { get; set; }
+
+        /// <summary>
+        /// Shown density units per kilogram per cubic metre: densities are shown in the mass unit
+        /// per cubed length unit of these units when derived (or when no density unit is set),
+        /// else in the density units.
+        /// </summary>
+        public double DensityFactor
+        {
+            get { return Math.Pow(MetersPer(DensityLengthType), 3) / KilogramsPer(DensityMassType); }
+        }
+
+        /// <summary>The symbol of the density units, such as kg/m³.</summary>
+        public string DensitySymbol
+        {
+            get { return GetMassSymbol(DensityMassType) + "/" + LengthProperties.GetSymbol(DensityLengthType) + "³"; }
+        }
+
+        private MassType DensityMassType
+        {
+            get { return DerivedDensity || DensityTypeMass == null ? MassType : DensityTypeMass.Value; }
+        }
+
+        private LengthType DensityLengthType
+        {
+            get { return DerivedDensity || DensityTypeLength == null ? lengthProperties.Type : DensityTypeLength.Value; }
+        }
+
+        private static string GetMassSymbol(MassType massType)
+        {
+            switch (massType)
             {
-                switch (MassType)
-                {
-                    case MassType.Kilogram: return "kg";
-                    case MassType.Gram: return "g";
-                    case MassType.Pound: return "lb";
-                    case MassType.Ounce: return "oz";
-                    default: throw new InvalidOperationException();
-                }
+                case MassType.Kilogram: return "kg";
+                case MassType.Gram: return "g";
+                case MassType.Pound: return "lb";
+                case MassType.Ounce: return "oz";
+                default: throw new InvalidOperationException();
             }
         }
 
@@ -145,6 +179,13 @@ namespace OblaLio.Numeric
 
         public bool UseTightTolerance { get; set; }
 
+        public ExtendedDimensionDisplay ExtendedDisplay { get; set; }
+
+        public bool DualDimensionDisplay
+        {
+            get { return ExtendedDisplay == ExtendedDimensionDisplay.DualDimensions; }
+        }
+
         public Units CreateLocalCopy()
         {
             var copy = new Units(UnitsType, lengthProperties.Type, AngularUnits, MassType);
@@ -162,6 +203,10 @@ namespace OblaLio.Numeric
             NearestFractionLargestDenominator = other.NearestFractionLargestDenominator;
             ShowNearestFromBothSides = other.ShowNearestFromBothSides;
             UseTightTolerance = other.UseTightTolerance;
+            DensityTypeMass = other.DensityTypeMass;
+            DensityTypeLength = other.DensityTypeLength;
+            DerivedDensity = other.DerivedDensity;
+            ExtendedDisplay = other.ExtendedDisplay;
             var units = other as Units;
             LengthPower = units == null ? 1 : units.LengthPower;
         }
@@ -184,7 +229,9 @@ namespace OblaLio.Numeric
                 && a.AngularTrailingZeros == b.AngularTrailingZeros && a.SymbolDisplay == b.SymbolDisplay
                 && a.MinorTickInterval == b.MinorTickInterval && a.MinorsInMajor == b.MinorsInMajor && a.LargestDenominator == b.LargestDenominator
                 && a.AnnotationSymbolDisplay == b.AnnotationSymbolDisplay && NearestFractionLargestDenominator == other.NearestFractionLargestDenominator
-                && ShowNearestFromBothSides == other.ShowNearestFromBothSides && UseTightTolerance == other.UseTightTolerance;
+                && ShowNearestFromBothSides == other.ShowNearestFromBothSides && UseTightTolerance == other.UseTightTolerance
+                && ExtendedDisplay == other.ExtendedDisplay && DensityTypeMass == other.DensityTypeMass
+                && DensityTypeLength == other.DensityTypeLength && DerivedDensity == other.DerivedDensity;
         }
 
         public override int GetHashCode()
