@@ -3032,7 +3032,7 @@ namespace OblaLio
       if (iUnits == null)
         return;
 
-      bool useSmallUnits = userUnitInfo.LengthUnitType == OblaLio.Numeric.LengthScale.Micrometer;
+      bool useSmallUnits = userUnitInfo.LengthUnitType == OblaLio.Numeric.LengthScale.Micro;
 
       if (iUnits.IsLengthScaleSmall != useSmallUnits && !UnitsTypeChangeAllowed(part))
         return;

@@ -83,8 +83,6 @@ namespace OblaLio.Tests.Base
             Assert.Equal(LengthType.Micrometer, LengthType.MetricSmallMicrons);
             Assert.Equal(LengthType.FeetAndInches, LengthType.ft_inch);
             Assert.Equal(2.5, Length.ConvertTo(2.5, LengthType.SystemUnits), 12);
-            Assert.Equal(LengthScale.Large, Units.LengthScaleFromString("Km"));
-            Assert.Equal(LengthScale.None, Units.LengthScaleFromString("Unknown"));
         }
 
         [Fact]

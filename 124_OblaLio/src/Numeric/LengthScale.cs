@@ -3,8 +3,7 @@ namespace OblaLio.Numeric
     /// <summary>
     /// The size range of the lengths a document works in. Auto takes the range from the length
     /// unit (<see cref="UnitsHelper.GetLengthScale"/>); None stands for a file that stores no range.
-    /// The modeler's own scale, in metres, is the standard one. Small, Micro and Large are also
-    /// named by the unit they suit (Mm, Micrometer, Km); Unset and Unknown are None.
+    /// The modeler's own scale, in metres, is the standard one.
     /// </summary>
     public enum LengthScale
     {
@@ -17,15 +16,10 @@ namespace OblaLio.Numeric
         Meter = Standard,
         User = Standard,
         Small,
-        Mm = Small,
         Micro,
-        Micrometer = Micro,
         Large,
         Macro = Large,
-        Km = Large,
         Auto,
         None,
-        Unset = None,
-        Unknown = None,
     }
 }

@@ -624,7 +624,7 @@ namespace OblaLio.Commands
 
 
                 LengthScale newUnit = UserSettings.Default.DefaultUnits.LengthProperties.LengthScale;
-                LengthScale oldUnit = LengthScale.Unset;
+                LengthScale oldUnit = LengthScale.None;
 
                var windows = MainForm.InteractionWindowsByTab.ToArray();
                 bool willPromptForLengthUnitSizeChange = false;

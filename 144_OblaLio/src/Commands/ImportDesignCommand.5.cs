@@ -144,7 +144,7 @@ namespace OblaLio.Commands
                         // A Parasolid-based Spatial translator in a kilometre document is told to
                         // import in km. ProcessImportedData then uses a scale of 1.0 so the
                         // geometry is not scaled twice.
-                        if (spatialIopTranslator != null && translator.IsModelerParasolid() && DocumentUnitHelper.GetDocumentLengthScale(design.RootPart.Context) == LengthScale.Km)
+                        if (spatialIopTranslator != null && translator.IsModelerParasolid() && DocumentUnitHelper.GetDocumentLengthScale(design.RootPart.Context) == LengthScale.Large)
                         {
                             spatialIopTranslator.SpatialTranslatorImportUnits = "KM";
                         }
@@ -378,7 +378,7 @@ namespace OblaLio.Commands
                             // Spatial translator means geometry outside the Parasolid size range.
                             // It is reported with a specific message; other failures are rethrown
                             // unchanged.
-                            if (ex.Message == "Could not scale body" && spatialIopTranslator != null && spatialIopTranslator.IsModelerParasolid() && DocumentUnitHelper.GetDocumentLengthScale(design.RootPart.Context) == LengthScale.Mm)
+                            if (ex.Message == "Could not scale body" && spatialIopTranslator != null && spatialIopTranslator.IsModelerParasolid() && DocumentUnitHelper.GetDocumentLengthScale(design.RootPart.Context) == LengthScale.Small)
                             {
                                 throw CommandException.Create(string.Format(
                                     (ApplicationHelper.Instance.IsDisco) ? Properties.Resources.SomeGeometryIsLyingOutsideParasolidRangeInSmallScaleDisco : Properties.Resources.SomeGeometryIsLyingOutsideParasolidRangeInSmallScale, this.fileName));

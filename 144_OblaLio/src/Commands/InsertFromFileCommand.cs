@@ -131,7 +131,7 @@ namespace OblaLio.Commands
 					Numeric.LengthScale incomingDocLengthScale = Numeric.Units.LengthScaleFromString(DocFile.GetLengthScaleAsString(fileName));
 					// Falls back to the length type when the file stores no length scale, so older
 					// files still get a scale to compare against.
-					if (incomingDocLengthScale == Numeric.LengthScale.Unknown)
+					if (incomingDocLengthScale == Numeric.LengthScale.None)
 						incomingDocLengthScale = Numeric.UnitsHelper.GetLengthScale(Numeric.Units.LengthTypeFromString(DocFile.GetLengthTypeAsString(fileName)));
 
 					// get active document length scale
