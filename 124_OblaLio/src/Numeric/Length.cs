@@ -222,21 +222,23 @@ namespace OblaLio.Numeric
             return text == "-0" ? "0" : text;
         }
 
-        /// <summary>1 for a length, 2 for an area (<see cref="Units.Squared"/>), 3 for a volume.</summary>
+        /// <summary>1 for a length, 2 for an area (<see cref="Units.Squared"/>), 3 for a volume (or the power of <see cref="Units.RaiseToPower"/>).</summary>
         private static int Power(IUnits units)
         {
             var concrete = units as Units;
             return concrete == null ? 1 : concrete.LengthPower;
         }
 
+        /// <summary>The power in superscript digits (² for areas, ³ for volumes, ⁵ for volume moments); none for a length.</summary>
         private static string PowerSuffix(int power)
         {
-            switch (power)
-            {
-                case 2: return "²";
-                case 3: return "³";
-                default: return "";
-            }
+            if (power == 1)
+                return "";
+            const string superscripts = "⁰¹²³⁴⁵⁶⁷⁸⁹";
+            var text = new StringBuilder();
+            foreach (char digit in power.ToString(CultureInfo.InvariantCulture))
+                text.Append(digit == '-' ? '⁻' : superscripts[digit - '0']);
+            return text.ToString();
         }
     }
 }

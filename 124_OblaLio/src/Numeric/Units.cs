@@ -54,7 +54,7 @@ namespace OblaLio.Numeric
             get { return Math.Pow(lengthProperties.Factor, LengthPower); }
         }
 
-        /// <summary>1 for lengths; 2 for the areas of <see cref="Squared"/>, 3 for the volumes of <see cref="Cubed"/>.</summary>
+        /// <summary>1 for lengths; 2 for the areas of <see cref="Squared"/>, 3 for the volumes of <see cref="Cubed"/>, or that of <see cref="RaiseToPower"/>.</summary>
         internal int LengthPower { get; private set; } = 1;
 
         /// <summary>These units for areas: the square of the length unit.</summary>
@@ -67,6 +67,12 @@ namespace OblaLio.Numeric
         public Units Cubed
         {
             get { return WithPower(3); }
+        }
+
+        /// <summary>These units for quantities in the length unit raised to <paramref name="power"/> (5 for volume moments).</summary>
+        public Units RaiseToPower(int power)
+        {
+            return WithPower(power);
         }
 
         private Units WithPower(int power)
@@ -237,6 +243,12 @@ namespace OblaLio.Numeric
         public override int GetHashCode()
         {
             return ((int)UnitsType * 31 + (int)lengthProperties.Type) * 31 + (int)AngularUnits;
+        }
+
+        /// <summary>New default imperial units (inches), whatever <see cref="Imperial"/> is set to.</summary>
+        public static Units DefaultImperialUnits
+        {
+            get { return CreateDefaultImperialUnits(); }
         }
 
         public static Units CreateDefaultMetricUnits()
