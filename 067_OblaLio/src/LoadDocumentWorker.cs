@@ -24,5 +24,21 @@ namespace OblaLio
         /// Documents already completed by CompleteDocumentTree.
         /// </summary>
         Set<IDocument> done;
+
+        /// <summary>
+        /// A worker that opens packages from the database, loading their parts in the given order (the
+        /// package's own order when null). The result it accumulates starts as a success.
+        /// </summary>
+        public LoadDocumentWorker(IDocPackageDatabase database, DocPackagePartId[] specialLoadOrder)
+        {
+            this.database = database;
+            this.specialLoadOrder = specialLoadOrder;
+            docsLoaded = new List<IDocument>();
+            result = true;
+            originalsToReplacements = new Dictionary<string, string>();
+            previousPaths = new List<string>();
+            restoredFiles = new List<string>();
+            done = new Set<IDocument>();
+        }
     }
 }

@@ -1100,7 +1100,7 @@ namespace OblaLio.SessionCore
 		/// <summary>
 		/// Adds undo actions that capture modified state and returns which recovery options were
 		/// marked. With force set, the modeler and all transaction undoables are marked; otherwise
-		/// only open or retiring documents are, plus the modeler and document-related undoables
+		/// only the documents are, plus the modeler and document-related undoables
 		/// when the command cannot be merged.
 		/// </summary>
 		protected RecoveryOptions CreateUndoMarksForModifiedUndoables(bool forceModelerUndoMark)
@@ -1122,7 +1122,7 @@ namespace OblaLio.SessionCore
 			}
 			else
 			{
-				foreach (IDocument doc in DocManager.Instance.WalkDocuments(DocumentStates.DocumentOpen | DocumentStates.Retiring))
+				foreach (IDocument doc in DocManager.Instance.WalkDocuments(DocumentStates.All))
 				{
 					if (SessionCore.CreateUndoableUndoMark(doc))
 					{
@@ -1485,7 +1485,7 @@ namespace OblaLio.SessionCore
 			bool result;
 			using (((ILockableUndoable)modeler).Lock())
 			{
-				using (new SetPartition(Partition.MainlineBodies))
+				using (new SetPartition(Partition.Undoable))
 				{
 					IUndoMark undoMarkToUse = recoveryMark;
 					if (!UndoHelper.CreateUndoMarkFromRecoveryMarkIfNeeded(modeler, recoveryMark, out undoMarkToUse))
@@ -1537,7 +1537,7 @@ namespace OblaLio.SessionCore
 						this.OnCommandUpdateShareTopology(action);
 						num++;
 						docsWereChanged = true;
-						if (updateAutosave && RuntimeHelper.Current != RuntimeEnvironment.Xenith)
+						if (updateAutosave && RuntimeHelper.Current != RuntimeEnvironment.Service)
 						{
 							Autosave.Instance.UpdateAutosaveChangeState(document, AutosaveChangeState.Modifying);
 						}
@@ -1815,7 +1815,7 @@ namespace OblaLio.SessionCore
 				}
 			}
 
-			protected override void SetupSerializer(XmlFieldSerializer serializer)
+			protected internal override void SetupSerializer(XmlFieldSerializer serializer)
 			{
 				this.bodiesCollector = new XmlSerializationCollector<INominalBodyDef>();
 				this.threadCollector = new XmlSerializationCollector<INominalThreadDef>();
@@ -1931,11 +1931,11 @@ namespace OblaLio.SessionCore
 			/// With no options given, new packages load with full options; old packages use the
 			/// base options.
 			/// </summary>
-			protected override SaveLoadOptions LoadOptions
+			protected override DocumentArchive.SaveLoadOptions LoadOptions
 			{
 				get
 				{
-					SaveLoadOptions result;
+					DocumentArchive.SaveLoadOptions result;
 					if (!this.loadingOldPackage)
 					{
 						SaveLoadOptions saveLoadOptions = this.options;
@@ -1986,10 +1986,10 @@ namespace OblaLio.SessionCore
 				if (!String.IsNullOrEmpty(SessionHelper.CommandLineScript) &&
 				    PackagePartArchiverManager.UseBackgroundThread &&
 				    specialLoadOrder == null &&
-				    RuntimeHelper.LoadMode == LoadModeType.Lazy &&
+				    RuntimeHelper.LoadMode == LoadModeType.FullLoad &&
 				    File.Exists(SessionHelper.CommandLineScript))
 				{
-					using (IDocPackagePart p = package.GetPart(DocPackagePartId.Journal))
+					using (IDocPackagePart p = package.GetPart(DocPackagePartId.Replay))
 					{
 						if (p != null && p.Storages != null && p.Storages.Count > 0)
 						{
@@ -2085,7 +2085,7 @@ namespace OblaLio.SessionCore
 			{
 				get
 				{
-					return IncubatorOptions.ScdocRecoveryMode || RuntimeHelper.GeometryLoadOptions == GeometryLoadOptions.Unsafe;
+					return IncubatorOptions.ScdocRecoveryMode || RuntimeHelper.GeometryLoadOptions == GeometryLoadOptions.ForceLoad;
 				}
 			}
 
@@ -2232,7 +2232,7 @@ namespace OblaLio.SessionCore
 								IPartDef partDef = doc.GetDefinition(doc.GetObjectId(first)) as IPartDef;
 								if (partDef != null)
 								{
-									nomBodyDef = NominalBodyDef.CreateCompleteSlow(partDef, second, LabelOptions.UseExistingLabels);
+									nomBodyDef = NominalBodyDef.CreateCompleteSlow(partDef, second, LabelOptions.None);
 								}
 							}
 							if (nomBodyDef == null)

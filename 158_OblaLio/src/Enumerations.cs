@@ -187,7 +187,15 @@ namespace OblaLio
 		/// <summary>
 		/// A service without user interface.
 		/// </summary>
-		Service = 2
+		Service = 2,
+		/// <summary>
+		/// The scripting user interface.
+		/// </summary>
+		ScriptingUI = 3,
+		/// <summary>
+		/// A program driving the application through the automation API.
+		/// </summary>
+		AutomationAPI = 4
 	}
 
 	/// <summary>

@@ -85,7 +85,7 @@ namespace OblaLio
         /// <summary>
         /// Keeps the status in the history and raises it, unless events are skipped.
         /// </summary>
-        void Report(StatusEventArgs status)
+        internal void Report(StatusEventArgs status)
         {
             Argument.IsNotNull("status", status);
             lock (history)
