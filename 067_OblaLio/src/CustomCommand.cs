@@ -2,7 +2,7 @@ using OblaLio.Commands;
 
 namespace OblaLio
 {
-	public class CustomCommand : ICommand, ICustomInterruptibleCommand
+	public class CustomCommand : ICommand, ICustomInterruptibleCommand, ICustomCommand
 	{
 		private readonly string name;
 		private readonly Task task;
