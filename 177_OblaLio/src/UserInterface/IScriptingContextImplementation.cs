@@ -4,12 +4,10 @@ using System.Reflection;
 using System.Threading.Tasks;
 using ScriptFoundation.Services;
 using ScriptingContext.Api;
-using Melmedex.Core.Units;
 using RalvoLio.ViewModels.Script;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
 using OblaLio.Scripting.Legacy;
-using OblaLio.ScriptSync;
 using OblaLio.UICommands;
 
 namespace OblaLio.UserInterface
