@@ -47,7 +47,7 @@ namespace OblaLio
                 // show here; a null value gives an empty table, never null.
                 highestSavedFromReleaseVersionTableOriginal = new Dictionary<Guid, int>();
                 if (value != null)
-                    highestSavedFromReleaseVersionTableOriginal.AddRange(value);
+                    DictionaryHelper.AddRange(highestSavedFromReleaseVersionTableOriginal, value);
             }
         }
 
@@ -223,11 +223,11 @@ namespace OblaLio
                         // part failure is only traced, and the loop goes on to the next part.
                         if (archiver.IsRequired || e is OutOfMemoryException)
                         {
-                            if (RuntimeHelper.Current == RuntimeEnvironment.Server)
+                            if (RuntimeHelper.Current == RuntimeEnvironment.Service)
                             {
-                                // On the server the failure is also recorded for the user, because
+                                // On a service the failure is also recorded for the user, because
                                 // the trace alone would not reach them.
-                                SerializationError.Add(String.Format(Resources.FileSaveError, package.TargetPath), StatusMessageType.Failure);
+                                SerializationError.Add(String.Format(Resources.FileSaveError, package.TargetPath), StatusMessageType.Error);
                             }
                             throw new SaveLoadException(Resources.FailedToSaveDocument, package, e);
                         }

@@ -195,7 +195,11 @@ namespace OblaLio
 		/// <summary>
 		/// A program driving the application through the automation API.
 		/// </summary>
-		AutomationAPI = 4
+		AutomationAPI = 4,
+		/// <summary>
+		/// A client: documents load with <see cref="LoadModeType.ClientLoad"/> added to the load mode.
+		/// </summary>
+		Client = 5
 	}
 
 	/// <summary>

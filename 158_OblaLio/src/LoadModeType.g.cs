@@ -5,5 +5,7 @@ namespace OblaLio {
 		FullLoad = 0,
 		SkipPhysics = 1,
 		GeometryOnly = 3,
+		ClientLoad = 4,
+		PartialBody = 8,
 	}
 }
