@@ -7,5 +7,6 @@ namespace OblaLio {
 		GeometryOnly = 3,
 		ClientLoad = 4,
 		PartialBody = 8,
+		Advanced = 16,
 	}
 }
