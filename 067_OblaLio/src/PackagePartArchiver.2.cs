@@ -90,26 +90,6 @@ namespace OblaLio
         };
 
         /// <summary>
-        /// A manager that saves and loads the given document, with the archivers of the document's own parts
-        /// registered; a derived manager registers those of the parts it adds.
-        /// </summary>
-        public PackagePartArchiverManager(Document doc)
-        {
-            this.doc = doc;
-            archivers = new PackagePartArchiver[Enum.GetValues(typeof(DocPackagePartId)).Length];
-            RegisterArchiver(new SchemaArchiver(this));
-            RegisterArchiver(new LockBoxArchiver(this));
-            RegisterArchiver(new ForeignArchiver(this));
-            RegisterArchiver(new VersionHistoryArchiver(this));
-            RegisterArchiver(new MainDocumentArchiver(this));
-            RegisterArchiver(new LightweightDocumentArchiver(this));
-            RegisterArchiver(new DocumentCompletionPlaceholderArchiver(this));
-            RegisterArchiver(new AppPropertiesArchiver(this));
-            RegisterArchiver(new CorePropertiesArchiver(this));
-            RegisterArchiver(new CustomPropertiesArchiver(this));
-        }
-
-        /// <summary>
         /// HACK: do not call this method (it's for hacking into the load logic)
         /// </summary>
         public Document Document => doc;
