@@ -83,6 +83,15 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// Stops an interrupted operation as an interrupted modeler operation stops: with the exception of a
+        /// command the user terminated.
+        /// </summary>
+        public void ModelerThrowInterruptException()
+        {
+            throw new CommandInterruptedException(global::OblaLio.Properties.Resources.UserTermination);
+        }
+
+        /// <summary>
         /// True while graphics are suspended (<see cref="SuspendGraphics"/>).
         /// </summary>
         public bool GraphicsSuspended
@@ -249,7 +258,7 @@ namespace OblaLio.UserInterface
 
             public long JournalReplayingStepNumber
             {
-                get { return 0; }
+                get { return JournalManager.Instance.JournalReplayingStepNumber; }
             }
 
             public void AbortScript()

@@ -34,6 +34,11 @@ namespace OblaLio.Journal
         public bool IsJournalRunning { get; internal set; }
 
         /// <summary>
+        /// The number of the journal step being replayed (0 before the first).
+        /// </summary>
+        public long JournalReplayingStepNumber { get; internal set; }
+
+        /// <summary>
         /// Where the journal being recorded is written; null when none is.
         /// </summary>
         public TextWriter JournalStream { get; set; }
