@@ -1,8 +1,6 @@
 using Melmedex.Subscription.Api;
 using VeltaLia;
 using static VeltaLia.ResourceLoad;
-using OblaLio.Api.V211;
-using OblaLio.Api.V211.Extensibility;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -14,6 +12,7 @@ using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Windows.Forms;
 using _pidex;
+using LicenseModeManager = Trumpf.Licensing.LicenseModeManager;
 
 namespace OblaLio
 {
