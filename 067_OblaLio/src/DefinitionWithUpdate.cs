@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.Serialization;
+using System.Xml.Serialization;
 using OblaLio.Collections;
 using OblaLio.Serialization;
 using OblaLio.Xml.Serialization;
@@ -95,7 +96,7 @@ namespace OblaLio
 
 namespace OblaLio.Serialization
 {
-	internal class DefinitionWithUpdate_v1 : DeserializationProxy
+	internal class DefinitionWithUpdate_v1 : DeserializationProxy, IDeserializationProxy
 	{
         #region ISerializable Members
 

@@ -199,7 +199,7 @@ namespace OblaLio
                                 newPackage = new FakeDocPackage(this);
                                 DocPackage.CurrentDocPackage = newPackage;
 
-                                XmlClipboardDocument<CopyWrapper> doc = XmlClipboardDocument<CopyWrapper>.Create(defCopy);
+                                XmlClipboardDocument<CopyWrapper> doc = XmlClipboardDocument<CopyWrapper>.Create(new object[] { defCopy });
                                 bool hasOccurrenceMoniker = false;
                                 bool anyFound = false;
                                 doc.XmlFieldSerializer.SerializingField += (sender, args) =>
@@ -241,7 +241,7 @@ namespace OblaLio
                                 XmlClipboardDocument<CopyWrapper> result = new XmlClipboardDocument<CopyWrapper>();
                                 result.LoadWithReferences(text);
 
-                                newDocDef = result.RealDocument;
+                                newDocDef = (ICollection<object>)result.RealDocument;
                                 foreach (object obj in newDocDef)
                                 {
                                     CopyWrapper wrapper = obj as CopyWrapper;
@@ -1141,6 +1141,17 @@ namespace OblaLio
             Document document;
             List<IUndoMark> undoMarks;
             BasicUndoMark currentMark;
+
+            /// <summary>
+            /// The list of marks starts with one mark, which is also the current mark.
+            /// </summary>
+            public DocumentUndoable(Document document)
+            {
+                this.document = document;
+                undoMarks = new List<IUndoMark>();
+                currentMark = new BasicUndoMark();
+                undoMarks.Add(currentMark);
+            }
 
             public override IUndoMark CurrentUndoMark
             {
@@ -4135,6 +4146,31 @@ namespace OblaLio
 
         #region Conversions
 
+        protected internal Document()
+        {
+            this.replacementTable = new ReplacementTable(this);
+        }
+
+        /// <summary>
+        /// A copy of the other document's counters and import data; CloneContents then copies its
+        /// definitions, versions and tables.
+        /// </summary>
+        protected internal Document(Document other) : base(other)
+        {
+            this.nextId = other.nextId;
+            this.updateState = other.updateState;
+            this.definitionGlobalUpdateStates.CopyFrom(other.definitionGlobalUpdateStates);
+            this.newVersionPending = other.newVersionPending;
+            this.isComplete = other.isComplete;
+            this.isNotCompletable = other.isNotCompletable;
+            this.importPath = other.importPath;
+            this.importComponentName = other.importComponentName;
+            this.importTimestamp = other.importTimestamp;
+            this.loadTime = other.loadTime;
+            this.highestSavedFromReleaseVersionTable = other.highestSavedFromReleaseVersionTable;
+            this.replacementTable = new ReplacementTable(this);
+        }
+
         protected internal Document(IDeserializationProxy proxy) : base(proxy)
         {
             this.newVersionPending = true;
@@ -4522,6 +4558,36 @@ namespace OblaLio
             readonly DefinitionGlobalUpdateStateList definitionGlobalUpdateStates;
             readonly bool locked;
 
+            /// <summary>
+            /// Keeps the contents the document holds now; the global update states are copied,
+            /// since the document changes its own list in place.
+            /// </summary>
+            public UndoDocumentContents(Document doc)
+            {
+                this.doc = doc;
+                idToDef = doc.idToDef;
+                sectionToRootId = doc.sectionToRootId;
+                nextId = doc.nextId;
+                updateState = doc.updateState;
+                replacementTable = doc.replacementTable;
+                versions = doc.versions;
+                previousVersions = doc.previousVersions;
+                newVersionPending = doc.newVersionPending;
+                undoHelper = doc.undoHelper;
+                currentMarkCounter = doc.currentMarkCounter;
+                edition = doc.edition;
+                lockboxes = doc.lockboxes;
+                isNotCompletable = doc.isNotCompletable;
+                importPath = doc.ImportPath;
+                importComponentName = doc.importComponentName;
+                importTimestamp = doc.importTimestamp;
+                xmlUnknownData = doc.XmlUnknownData;
+                lastDefinitionAddedUpdateState = doc.lastDefinitionAddedUpdateState;
+                lastDefinitionRemovedUpdateState = doc.lastDefinitionRemovedUpdateState;
+                definitionGlobalUpdateStates = doc.definitionGlobalUpdateStates.Clone();
+                locked = doc.locked;
+            }
+
             public IUndoAction GetRedoAction()
             {
                 return new UndoDocumentContents(doc);
@@ -4594,6 +4660,14 @@ namespace OblaLio
             readonly bool isComplete;
             readonly bool isNotCompletable;
             readonly IDictionary<string, IDocument> relationshipIdToTargetDoc;
+
+            public UndoCompleteDocument(Document doc)
+            {
+                this.doc = doc;
+                isComplete = doc.isComplete;
+                isNotCompletable = doc.isNotCompletable;
+                relationshipIdToTargetDoc = DocManager.Instance.GetRelationships(doc);
+            }
 
             public IUndoAction GetRedoAction()
             {
@@ -4760,6 +4834,15 @@ namespace OblaLio
             readonly ObjectId lastDefinitionAddedUpdateState;
             readonly ObjectId lastDocumentUpdatedUpdateState;
             readonly ObjectId updateState;
+
+            public BackupDocumentUpdateStates(Document doc)
+            {
+                this.doc = doc;
+                lastDefinitionRemovedUpdateState = doc.lastDefinitionRemovedUpdateState;
+                lastDefinitionAddedUpdateState = doc.lastDefinitionAddedUpdateState;
+                lastDocumentUpdatedUpdateState = doc.lastDocumentUpdatedUpdateState;
+                updateState = doc.updateState;
+            }
 
             public IUndoAction GetRedoAction()
             {

@@ -748,10 +748,10 @@ namespace OblaLio.Geometry
     [XmlImmutableNotExtensibleEnumeration]
     public enum UorV
     {
-        uDir = 1,
-        vDir = 2,
+        U = 1,
+        V = 2,
         /// <summary>
-        /// This is int.MinValue, so the all-bits pattern differs from uDir | vDir (3); test with
+        /// This is int.MinValue, so the all-bits pattern differs from U | V (3); test with
         /// equality, not bitwise masks.
         /// </summary>
         unknownDir = -2147483648
@@ -772,6 +772,8 @@ namespace OblaLio.Geometry
         RotateY       = 0x10,
         RotateZ       = 0x20,
         Translate3DOnly = TranslateX | TranslateY | TranslateZ,
+        Rotate          = RotateX | RotateY | RotateZ,
+        Scale           = 0x40,
         /// <summary>
         /// Because All is -1, (flags &amp; X) != 0 is true for every X when flags is All, and also
         /// for future members.

@@ -21,6 +21,7 @@ namespace OblaLio.Tests.Base
 
             Assert.Equal(type, units.LengthProperties.Type);
             Assert.Equal(expected, Length.ConvertTo(1.0, units), 9);
+            Assert.Equal(expected, Length.ConvertTo(1.0, type), 9);
             Assert.Equal(1.0, Length.ConvertFrom(Length.ConvertTo(1.0, units), units), 12);
             Assert.Equal(1.0 / expected, units.LengthConversionFactorToModeler(type), 12);
         }
@@ -36,6 +37,13 @@ namespace OblaLio.Tests.Base
             Assert.False(metric.SameUnitSystemAs(imperial));
             Assert.Equal(180.0 / System.Math.PI, metric.AngleFactor, 12);
             Assert.Equal(1.0 / 0.45359237, imperial.MassFactor, 12);
+            Assert.Equal(0.0254 * 0.0254 * 0.0254 / 0.45359237, imperial.DensityFactor, 15);
+            Assert.Equal("lb/in³", imperial.DensitySymbol);
+            imperial.DensityTypeMass = MassType.Kilogram;
+            imperial.DensityTypeLength = LengthType.Meter;
+            Assert.Equal(1.0, imperial.DensityFactor, 12);
+            imperial.DerivedDensity = true;
+            Assert.Equal("lb/in³", imperial.DensitySymbol);
             Assert.False(Units.CreateUnitsFromInvariantTypeString("Feet").IsMetric);
 
             Units copy = metric.CreateLocalCopy();
@@ -43,6 +51,16 @@ namespace OblaLio.Tests.Base
             copy.LengthProperties.Type = LengthType.Meter;
             Assert.Equal(LengthType.Millimeter, metric.LengthProperties.Type);
             Assert.NotEqual(metric, copy);
+
+            metric.AnnotationSymbolDisplay = false;
+            metric.NearestFractionLargestDenominator = 64;
+            metric.ExtendedDisplay = ExtendedDimensionDisplay.DualDisplayBelow;
+            copy = metric.CreateLocalCopy();
+            Assert.True(copy.DualDimensionDisplay);
+            Assert.False(copy.AnnotationSymbolDisplay);
+            Assert.True(copy.SymbolDisplay);
+            Assert.Equal(64, copy.NearestFractionLargestDenominator);
+            Assert.Equal(metric, copy);
         }
 
         [Fact]
@@ -61,6 +79,10 @@ namespace OblaLio.Tests.Base
             Assert.Equal(LengthType.Millimeter, Units.LengthTypeFromString("mm"));
             Assert.Equal(LengthType.Inch, Units.LengthTypeFromString("IN"));
             Assert.Equal(1000.0, Length.ConvertTo(1.0, Units.CreateUnitsFromInvariantTypeString("Millimetres")), 9);
+            Assert.Equal(LengthType.Mil, LengthType.ImperialExtraSmallLength);
+            Assert.Equal(LengthType.Micrometer, LengthType.MetricSmallMicrons);
+            Assert.Equal(LengthType.FeetAndInches, LengthType.ft_inch);
+            Assert.Equal(2.5, Length.ConvertTo(2.5, LengthType.SystemUnits), 12);
         }
 
         [Fact]
@@ -162,6 +184,7 @@ namespace OblaLio.Tests.Base
                 Assert.Equal(1e6, Length.ConvertTo(1.0, mm.Squared), 6);
                 Assert.Equal(1e9, Length.ConvertTo(1.0, mm.CreateLocalCopy().Cubed), 3);
                 Assert.Equal("2mm²", Length.Format(2e-6, mm.Squared));
+                Assert.Equal("3mm⁵", Length.Format(3e-15, mm.RaiseToPower(5)));
                 Assert.Equal("1.5in³", Length.Format(1.5 * 0.0254 * 0.0254 * 0.0254, Units.CreateDefaultImperialUnits().Cubed));
                 Assert.Equal(1000.0, Length.ConvertTo(1.0, mm), 9);
             }
@@ -233,6 +256,36 @@ namespace OblaLio.Tests.Base
                 Assert.Equal(2e-6, value, 15);
                 Assert.True(Length.ParsePowerofLength("1.5", imperial, 3, out value));
                 Assert.Equal(1.5 * 0.0254 * 0.0254 * 0.0254, value, 15);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void ScaleDigitsFollowWhatWasTypedAndFractionsReduce()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+            try
+            {
+                int digits;
+                Assert.True(Length.ParseNumberOfDigits("2.50", 2.5, 1e-12, out digits));
+                Assert.Equal(2, digits);
+                Assert.True(Length.ParseNumberOfDigits("2 * 1.25", 2.5, 1e-12, out digits));
+                Assert.Equal(2, digits);
+                Assert.False(Length.ParseNumberOfDigits("1/8", 0.125, 1e-12, out digits));
+
+                Assert.Equal(2, Length.GetGcd(10, 8));
+                Assert.Equal(5, Length.GetGcd(0, -5));
+
+                var text = new System.Text.StringBuilder("2.5");
+                Length.AddTrailingZeros(text, 3);
+                Assert.Equal("2.500", text.ToString());
+                text = new System.Text.StringBuilder("2");
+                Length.AddTrailingZeros(text, 2);
+                Assert.Equal("2.00", text.ToString());
             }
             finally
             {

@@ -54,7 +54,7 @@ namespace OblaLio.Numeric
             get { return Math.Pow(lengthProperties.Factor, LengthPower); }
         }
 
-        /// <summary>1 for lengths; 2 for the areas of <see cref="Squared"/>, 3 for the volumes of <see cref="Cubed"/>.</summary>
+        /// <summary>1 for lengths; 2 for the areas of <see cref="Squared"/>, 3 for the volumes of <see cref="Cubed"/>, or that of <see cref="RaiseToPower"/>.</summary>
         internal int LengthPower { get; private set; } = 1;
 
         /// <summary>These units for areas: the square of the length unit.</summary>
@@ -67,6 +67,12 @@ namespace OblaLio.Numeric
         public Units Cubed
         {
             get { return WithPower(3); }
+        }
+
+        /// <summary>These units for quantities in the length unit raised to <paramref name="power"/> (5 for volume moments).</summary>
+        public Units RaiseToPower(int power)
+        {
+            return WithPower(power);
         }
 
         private Units WithPower(int power)
@@ -97,16 +103,50 @@ namespace OblaLio.Numeric
 
         public string MassSymbol
         {
-            get
+            get { return GetMassSymbol(MassType); }
+        }
+
+        public MassType? DensityTypeMass { get; set; }
+
+        public LengthType? DensityTypeLength { get; set; }
+
+        public bool DerivedDensity { get; set; }
+
+        /// <summary>
+        /// Shown density units per kilogram per cubic metre: densities are shown in the mass unit
+        /// per cubed length unit of these units when derived (or when no density unit is set),
+        /// else in the density units.
+        /// </summary>
+        public double DensityFactor
+        {
+            get { return Math.Pow(MetersPer(DensityLengthType), 3) / KilogramsPer(DensityMassType); }
+        }
+
+        /// <summary>The symbol of the density units, such as kg/m³.</summary>
+        public string DensitySymbol
+        {
+            get { return GetMassSymbol(DensityMassType) + "/" + LengthProperties.GetSymbol(DensityLengthType) + "³"; }
+        }
+
+        private MassType DensityMassType
+        {
+            get { return DerivedDensity || DensityTypeMass == null ? MassType : DensityTypeMass.Value; }
+        }
+
+        private LengthType DensityLengthType
+        {
+            get { return DerivedDensity || DensityTypeLength == null ? lengthProperties.Type : DensityTypeLength.Value; }
+        }
+
+        private static string GetMassSymbol(MassType massType)
+        {
+            switch (massType)
             {
-                switch (MassType)
-                {
-                    case MassType.Kilogram: return "kg";
-                    case MassType.Gram: return "g";
-                    case MassType.Pound: return "lb";
-                    case MassType.Ounce: return "oz";
-                    default: throw new InvalidOperationException();
-                }
+                case MassType.Kilogram: return "kg";
+                case MassType.Gram: return "g";
+                case MassType.Pound: return "lb";
+                case MassType.Ounce: return "oz";
+                default: throw new InvalidOperationException();
             }
         }
 
@@ -118,6 +158,38 @@ namespace OblaLio.Numeric
         public bool IsLengthScaleLarge
         {
             get { return lengthProperties.LengthScale == LengthScale.Large; }
+        }
+
+        public bool IsLengthScaleExtreme
+        {
+            get { return IsLengthScaleSmall || IsLengthScaleLarge; }
+        }
+
+        /// <summary>Whether values show their unit symbol (<see cref="LengthProperties.SymbolDisplay"/>).</summary>
+        public bool SymbolDisplay
+        {
+            get { return lengthProperties.SymbolDisplay; }
+            set { lengthProperties.SymbolDisplay = value; }
+        }
+
+        /// <summary>Whether annotation values show their unit symbol (<see cref="LengthProperties.AnnotationSymbolDisplay"/>).</summary>
+        public bool AnnotationSymbolDisplay
+        {
+            get { return lengthProperties.AnnotationSymbolDisplay; }
+            set { lengthProperties.AnnotationSymbolDisplay = value; }
+        }
+
+        public int NearestFractionLargestDenominator { get; set; }
+
+        public bool ShowNearestFromBothSides { get; set; }
+
+        public bool UseTightTolerance { get; set; }
+
+        public ExtendedDimensionDisplay ExtendedDisplay { get; set; }
+
+        public bool DualDimensionDisplay
+        {
+            get { return ExtendedDisplay == ExtendedDimensionDisplay.DualDimensions; }
         }
 
         public Units CreateLocalCopy()
@@ -134,6 +206,13 @@ namespace OblaLio.Numeric
             AngularUnits = other.AngularUnits;
             MassType = other.MassType;
             lengthProperties.CopyFrom(other.LengthProperties);
+            NearestFractionLargestDenominator = other.NearestFractionLargestDenominator;
+            ShowNearestFromBothSides = other.ShowNearestFromBothSides;
+            UseTightTolerance = other.UseTightTolerance;
+            DensityTypeMass = other.DensityTypeMass;
+            DensityTypeLength = other.DensityTypeLength;
+            DerivedDensity = other.DerivedDensity;
+            ExtendedDisplay = other.ExtendedDisplay;
             var units = other as Units;
             LengthPower = units == null ? 1 : units.LengthPower;
         }
@@ -153,12 +232,23 @@ namespace OblaLio.Numeric
             return UnitsType == other.UnitsType && LengthPower == other.LengthPower && AngularUnits == other.AngularUnits && MassType == other.MassType
                 && a.Type == b.Type && a.LengthScale == b.LengthScale && a.DecimalPlaces == b.DecimalPlaces
                 && a.TrailingZeros == b.TrailingZeros && a.AngularPrecision == b.AngularPrecision
-                && a.AngularTrailingZeros == b.AngularTrailingZeros;
+                && a.AngularTrailingZeros == b.AngularTrailingZeros && a.SymbolDisplay == b.SymbolDisplay
+                && a.MinorTickInterval == b.MinorTickInterval && a.MinorsInMajor == b.MinorsInMajor && a.LargestDenominator == b.LargestDenominator
+                && a.AnnotationSymbolDisplay == b.AnnotationSymbolDisplay && NearestFractionLargestDenominator == other.NearestFractionLargestDenominator
+                && ShowNearestFromBothSides == other.ShowNearestFromBothSides && UseTightTolerance == other.UseTightTolerance
+                && ExtendedDisplay == other.ExtendedDisplay && DensityTypeMass == other.DensityTypeMass
+                && DensityTypeLength == other.DensityTypeLength && DerivedDensity == other.DerivedDensity;
         }
 
         public override int GetHashCode()
         {
             return ((int)UnitsType * 31 + (int)lengthProperties.Type) * 31 + (int)AngularUnits;
+        }
+
+        /// <summary>New default imperial units (inches), whatever <see cref="Imperial"/> is set to.</summary>
+        public static Units DefaultImperialUnits
+        {
+            get { return CreateDefaultImperialUnits(); }
         }
 
         public static Units CreateDefaultMetricUnits()
@@ -290,6 +380,7 @@ namespace OblaLio.Numeric
                 case LengthType.Yard: return 3 * MetersPerFoot;
                 case LengthType.Mile: return 5280 * MetersPerFoot;
                 case LengthType.Angstroms: return 1e-10;
+                case LengthType.SystemUnits: return 1.0;
                 default: throw new ArgumentOutOfRangeException(nameof(type));
             }
         }
