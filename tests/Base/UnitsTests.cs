@@ -185,6 +185,7 @@ namespace OblaLio.Tests.Base
                 Assert.Equal(1e9, Length.ConvertTo(1.0, mm.CreateLocalCopy().Cubed), 3);
                 Assert.Equal("2mm²", Length.Format(2e-6, mm.Squared));
                 Assert.Equal("3mm⁵", Length.Format(3e-15, mm.RaiseToPower(5)));
+                Assert.Equal("mm³", mm.LengthProperties.FormatSymbol(3));
                 Assert.Equal("1.5in³", Length.Format(1.5 * 0.0254 * 0.0254 * 0.0254, Units.CreateDefaultImperialUnits().Cubed));
                 Assert.Equal(1000.0, Length.ConvertTo(1.0, mm), 9);
             }

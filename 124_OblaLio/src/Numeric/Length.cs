@@ -230,7 +230,7 @@ namespace OblaLio.Numeric
         }
 
         /// <summary>The power in superscript digits (² for areas, ³ for volumes, ⁵ for volume moments); none for a length.</summary>
-        private static string PowerSuffix(int power)
+        internal static string PowerSuffix(int power)
         {
             if (power == 1)
                 return "";

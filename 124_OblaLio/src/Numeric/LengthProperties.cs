@@ -43,6 +43,12 @@ namespace OblaLio.Numeric
             get { return GetSymbol(Type); }
         }
 
+        /// <summary>The symbol of the length unit raised to <paramref name="power"/>: mm² for 2, mm³ for 3.</summary>
+        public string FormatSymbol(int power)
+        {
+            return Symbol + Length.PowerSuffix(power);
+        }
+
         public LengthProperties CreateLocalCopy()
         {
             var copy = new LengthProperties();
