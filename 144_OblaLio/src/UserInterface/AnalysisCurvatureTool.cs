@@ -44,7 +44,6 @@ using OblaLio.View;
 using OblaLio.View.Camera;
 using OblaLio.Xml.Design;
 using OblaLioXmlTypes.GapAnalysis;
-using Units.Framework;
 
 namespace OblaLio.UserInterface
 {
