@@ -32,6 +32,31 @@ namespace OblaLio
         private readonly PackagePartArchiver[] archivers;
 
         /// <summary>
+        /// A slot for each part id; the archivers the ArchiversRequested handlers give are
+        /// registered first, then those of the subclass.
+        /// </summary>
+        public PackagePartArchiverManager(Document doc)
+        {
+            this.doc = doc;
+            int count = 0;
+            foreach (DocPackagePartId id in Enum.GetValues(typeof(DocPackagePartId)))
+                count = Math.Max(count, (int)id + 1);
+            archivers = new PackagePartArchiver[count];
+
+            ArchiversRequestedHandler requested = ArchiversRequested;
+            if (requested == null)
+                return;
+            foreach (ArchiversRequestedHandler handler in requested.GetInvocationList())
+            {
+                ICollection<PackagePartArchiver> requestedArchivers = handler(this);
+                if (requestedArchivers == null)
+                    continue;
+                foreach (PackagePartArchiver archiver in requestedArchivers)
+                    RegisterArchiver(archiver);
+            }
+        }
+
+        /// <summary>
         /// Filled only through the property setter, which copies the values into a new dictionary.
         /// </summary>
         private IDictionary<System.Guid, int> highestSavedFromReleaseVersionTableOriginal;
@@ -47,7 +72,7 @@ namespace OblaLio
                 // show here; a null value gives an empty table, never null.
                 highestSavedFromReleaseVersionTableOriginal = new Dictionary<Guid, int>();
                 if (value != null)
-                    highestSavedFromReleaseVersionTableOriginal.AddRange(value);
+                    DictionaryHelper.AddRange(highestSavedFromReleaseVersionTableOriginal, value);
             }
         }
 
@@ -203,11 +228,11 @@ namespace OblaLio
                         // part failure is only traced, and the loop goes on to the next part.
                         if (archiver.IsRequired || e is OutOfMemoryException)
                         {
-                            if (RuntimeHelper.Current == RuntimeEnvironment.Server)
+                            if (RuntimeHelper.Current == RuntimeEnvironment.Service)
                             {
-                                // On the server the failure is also recorded for the user, because
+                                // On a service the failure is also recorded for the user, because
                                 // the trace alone would not reach them.
-                                SerializationError.Add(String.Format(Resources.FileSaveError, package.TargetPath), StatusMessageType.Failure);
+                                SerializationError.Add(String.Format(Resources.FileSaveError, package.TargetPath), StatusMessageType.Error);
                             }
                             throw new SaveLoadException(Resources.FailedToSaveDocument, package, e);
                         }
