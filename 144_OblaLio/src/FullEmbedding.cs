@@ -52,6 +52,7 @@ using ICyroTra = OblaLio.ElroNia.ICyroTra;
 using LengthScale = OblaLio.Numeric.LengthScale;
 using LengthType = OblaLio.Numeric.LengthType;
 using UnitsType = OblaLio.Numeric.UnitsType;
+using UnitsHelper = OblaLio.Numeric.UnitsHelper;
 using Box = OblaLio.Geometry.Box;
 using Direction = OblaLio.Geometry.Direction;
 using IMelmedexNativeConfiguration = global::ElroNia.IMelmedexNativeConfiguration;
