@@ -292,7 +292,7 @@ namespace OblaLio
         {
             // Registered once per type, so the undo system can enumerate session documents as
             // undoables.
-            Transaction.RegisterProvider(RecoveryOptions.DocumentLevelRecovery, new DocManagerUndoableProvider());
+            Transaction.RegisterProvider(RecoveryOptions.Documents, new DocManagerUndoableProvider());
         }
 
         public static DocManager Instance

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Xml;
 using OblaLio.Xml;
 using OblaLio.Collections;
-using Debug = OblaLio.Core.Debug;
+using Debug = OblaLio.Debug;
 using Resources = OblaLio.Properties.Resources;
 
 namespace OblaLio
@@ -151,7 +151,7 @@ namespace OblaLio
                         // is up to date. This should usually be the case for standalone 'bundling' scenarios.
                         if (versionHistory == null)
                         {
-                            newDocument.ResetVersions(updateOpenedVersions: true);
+                            newDocument.ResetVersions(clearHistory: false);
                         }
                         else // otherwise set the version history manually
                         {

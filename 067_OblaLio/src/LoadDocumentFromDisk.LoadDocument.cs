@@ -196,9 +196,9 @@ namespace OblaLio
             var doc = Document.CreateIncomplete();
             IEvalContext context = AddDocument(doc, package.Path);
 
-            // The undo target guard is only created when the modeler environment is not Legacy. A
+            // The undo target guard is only created when the modeler environment is known. A
             // null in a using statement is allowed and is simply not disposed.
-            using (ModelerEnvironment.Current != ModelerImplementation.Legacy ?
+            using (ModelerEnvironment.Current != ModelerImplementation.Unknown ?
                        new UndoManager.TargetGuard((int)doc.RuntimeKey) :
                        null)
             {

@@ -32,7 +32,8 @@ namespace OblaLio
         private readonly PackagePartArchiver[] archivers;
 
         /// <summary>
-        /// A slot for each part id; the archivers the ArchiversRequested handlers give are
+        /// A slot for each part id; the archivers of the document's own parts (built only here: the main
+        /// document archiver's constructor is internal) and those the ArchiversRequested handlers give are
         /// registered first, then those of the subclass.
         /// </summary>
         public PackagePartArchiverManager(Document doc)
@@ -42,6 +43,16 @@ namespace OblaLio
             foreach (DocPackagePartId id in Enum.GetValues(typeof(DocPackagePartId)))
                 count = Math.Max(count, (int)id + 1);
             archivers = new PackagePartArchiver[count];
+            RegisterArchiver(new SchemaArchiver(this));
+            RegisterArchiver(new LockBoxArchiver(this));
+            RegisterArchiver(new ForeignArchiver(this));
+            RegisterArchiver(new VersionHistoryArchiver(this));
+            RegisterArchiver(new MainDocumentArchiver(this));
+            RegisterArchiver(new LightweightDocumentArchiver(this));
+            RegisterArchiver(new DocumentCompletionPlaceholderArchiver(this));
+            RegisterArchiver(new AppPropertiesArchiver(this));
+            RegisterArchiver(new CorePropertiesArchiver(this));
+            RegisterArchiver(new CustomPropertiesArchiver(this));
 
             ArchiversRequestedHandler requested = ArchiversRequested;
             if (requested == null)

@@ -203,7 +203,7 @@ namespace OblaLio
         {
             // Registers once per process, so partial undo transactions can walk the document
             // related undoables.
-            Transaction.RegisterProvider(RecoveryOptions.PartialUndo, new UndoManagerUndoableProvider());
+            Transaction.RegisterProvider(RecoveryOptions.DocumentRelated, new UndoManagerUndoableProvider());
         }
 
         public override void Initialize(int maxSteps)
