@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using OblaLio.Collections;
+using OblaLio.Scripting;
+using OblaLio.Api.V16.Extensibility;
 
 namespace OblaLio
 {
@@ -886,6 +888,37 @@ namespace OblaLio
                     // in the list, so more actions can be added to it.
                     return this.tempSteps.GetTail().Recover();
                 }
+            }
+            finally
+            {
+                ThreadHelper.Monitor.Exit(this.access);
+            }
+        }
+
+        /// <summary>
+        /// The name of the step at the index of <see cref="UndoSteps"/> (the undo steps that have a name).
+        /// </summary>
+        public override string GetUndoStepName(int index)
+        {
+            return GetNamedUndoStep(index).Name;
+        }
+
+        /// <summary>
+        /// The action descriptions of the step at the index of <see cref="UndoSteps"/>.
+        /// </summary>
+        public override IList<string> GetUndoStepActions(int index)
+        {
+            return GetNamedUndoStep(index).UndoActions;
+        }
+
+        UndoStep GetNamedUndoStep(int index)
+        {
+            if (!this.IsInitialized)
+                throw new ArgumentOutOfRangeException("index");
+            ThreadHelper.Monitor.Enter(this.access);
+            try
+            {
+                return this.undoStack.GetUndoSteps().Where(s => !string.IsNullOrEmpty(s.Name)).ElementAt(index);
             }
             finally
             {
