@@ -241,18 +241,18 @@ namespace OblaLio
         }
 
         /// <summary>
-        /// A permanent action makes the step unmergeable; temporary actions leave mergeability as
-        /// it is.
+        /// A command's action makes the step unmergeable; mergeable and transparent actions leave
+        /// mergeability as it is.
         /// </summary>
         public void AddUndoAction(IUndoAction action, UndoActionType actionType, IDocument document, int target)
         {
             switch (actionType)
             {
-                case UndoActionType.Permanent:
+                case UndoActionType.Command:
                     mergeable = false;
                     break;
-                case UndoActionType.TemporaryBefore:
-                case UndoActionType.TemporaryAfter:
+                case UndoActionType.Mergeable:
+                case UndoActionType.Transparent:
                     break;
             }
 
