@@ -11,6 +11,11 @@ namespace OblaLio
 	{
 		List<UndoStep> GetAllUndoSteps();
 
+		/// <summary>
+		/// Adds a step after the last one (the oldest step is dropped when the stack is full).
+		/// </summary>
+		void AddUndoStep(UndoStep step);
+
         IFeatureTrackBlockManager FeatureTrackManager { get; set; }
 
         void PurgeSketch();

@@ -291,6 +291,17 @@ namespace OblaLio
             stack.CommitSteps(outerTempStep, tempStep, addToLastCommand);
         }
 
+        /// <summary>
+        /// The pre-step goes to the history of its document (the active one when it has none).
+        /// </summary>
+        public void AppendPreStep(UndoStep preStep)
+        {
+            foreach (IInnerUndoStack stack in GetRelatedActiveStacks(preStep.Tag))
+            {
+                stack.AppendPreStep(preStep);
+            }
+        }
+
         public void RemoveFutureSteps(UndoStep preStep, IDocument document = null)
         {
             foreach (IInnerUndoStack stack in GetRelatedActiveStacks(document))

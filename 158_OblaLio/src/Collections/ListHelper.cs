@@ -18,6 +18,14 @@ namespace OblaLio.Collections
         }
 
         /// <summary>
+        /// A new list holding the item: <c>item.List()</c>.
+        /// </summary>
+        public static List<T> List<T>(this T item)
+        {
+            return new List<T> { item };
+        }
+
+        /// <summary>
         /// A list holding the given items; the params array itself is returned, not a copy.
         /// </summary>
         public static IList<T> Create<T>(params T[] items)
