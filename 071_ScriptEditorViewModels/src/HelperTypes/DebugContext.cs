@@ -131,7 +131,7 @@ namespace ScriptEditorViewModels.HelperTypes
             
             switch (args.Type)
             {
-                case DebugType.Enter:
+                case DebugType.EnteringScope:
                     {
                         // Entering a new scope. 
                         if (State == DebugState.StepIn)
@@ -155,7 +155,7 @@ namespace ScriptEditorViewModels.HelperTypes
                         ExecutingDocument = doc;
                         break;
                     }
-                case DebugType.Statement:
+                case DebugType.ExecutingLine:
                     {
                         // On each statement. 
                         ExecutingNode = current;
@@ -220,7 +220,7 @@ namespace ScriptEditorViewModels.HelperTypes
                         }
                         break;
                     }
-                case DebugType.Exit:
+                case DebugType.LeavingScope:
                     {
                         // An exit with nothing on the stack is ignored, so an unmatched exit
                         // cannot empty the trace.

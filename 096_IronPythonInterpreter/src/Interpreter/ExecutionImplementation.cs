@@ -28,6 +28,7 @@ using TypeDerivationContracts.Expressions;
 using TypeDerivationContracts.Helpers;
 using TypeDerivationContracts.HelperTypes;
 using TypeDerivationContracts.Namespace;
+using Disposable = OblaLio.Disposable;
 
 namespace IronPythonInterpreter.Interpreter
 {
@@ -686,7 +687,7 @@ namespace IronPythonInterpreter.Interpreter
 		/// Creates an abstract syntax tree from the provided code. This will not declare any new
 		/// functions and will not establish the contexts, etc.
 		/// </summary>
-		internal Tuple<PythonAst, ScriptSource> CreateAst(string code, Guid id, int? wait)
+		internal Tuple<PythonAst, ScriptSource> CreateAst(string code, Guid id, int? wait = null)
 		{
 			return TryRunWithLock(this._engineLock, () =>
 			{

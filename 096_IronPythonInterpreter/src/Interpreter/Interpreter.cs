@@ -16,6 +16,7 @@ using TypeDerivationContracts.Expressions;
 using TypeDerivationContracts.HelperTypes;
 using TypeDerivationContracts.Namespace;
 using TypeDerivationContracts.Types;
+using Disposable = OblaLio.Disposable;
 
 namespace IronPythonInterpreter.Interpreter
 {
@@ -34,7 +35,7 @@ namespace IronPythonInterpreter.Interpreter
             _scopeMap = new ConcurrentDictionary<Guid, IDocumentScope>();
             // Must be created before Namespace and _parser, since both are built from its scope.
             _mainImplementation = new ExecutionImplementation(this, scope: null);
-            Namespace = new IronPythonTypeDerivationEngine.Namespace.InterpreterNamespace(_mainImplementation.Scope, baseProvider: this);            
+            Namespace = new IronPythonTypeDerivationEngine.Namespace.InterpreterNamespace(_mainImplementation.Scope, interpreter: this);            
             _parser = new Parser(_mainImplementation, Namespace);            
         }
 
@@ -121,8 +122,8 @@ namespace IronPythonInterpreter.Interpreter
                 // A null result from the finished task is replaced by a generic error result, so
                 // the complete event always gets a result to report.
                 var result = t?.Result ?? new ScriptResult(
-                    scope: null, 
-                    error: new ScriptError(sourceSpan: null, text: "Unexpected error"));
+                    code: null, 
+                    error: new ScriptError(span: null, message: "Unexpected error"), value: null);
 
                 // Raised on the thread that finished the task because the continuation runs
                 // synchronously; handlers that touch Windows Forms controls must marshal to the UI

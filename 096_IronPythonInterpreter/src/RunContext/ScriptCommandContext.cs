@@ -5,7 +5,7 @@ using InterpreterContracts.Exceptions;
 using InterpreterContracts.Results;
 using IronPython.Runtime;
 using IronPython.Runtime.Exceptions;
-using IronPython.Runtime.Exceptions.PythonExceptions;
+using static IronPython.Runtime.Exceptions.PythonExceptions;
 using IronPythonInterpreter.Interpreter;
 using IronPythonTypeDerivationEngine.Namespace;
 using ScriptFoundation.Services;
@@ -45,7 +45,7 @@ namespace IronPythonInterpreter.RunContext
 
          var type = ScriptRunContext.GetType(result);
 
-         if (type == DebugType.Call && _debugContext != null)
+         if (type == DebugType.EnteringScope && _debugContext != null)
          {
             if (frame?.f_locals is PythonDictionary values)
             {
@@ -72,7 +72,7 @@ namespace IronPythonInterpreter.RunContext
             }
          }
 
-         if (type == DebugType.Return)
+         if (type == DebugType.LeavingScope)
          {
             if (_debugContext?.Namespace.StackTrace != null)
             {

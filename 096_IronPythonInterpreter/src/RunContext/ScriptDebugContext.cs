@@ -79,7 +79,7 @@ namespace IronPythonInterpreter.RunContext
 
          // Only call and line steps wait for pending async work; return and exception events go on
          // at once.
-         if (type == DebugType.Call || type == DebugType.Line)
+         if (type == DebugType.EnteringScope || type == DebugType.ExecutingLine)
          {
             DoEventsUntilAsyncDoneWaiting();
          }
@@ -156,7 +156,7 @@ namespace IronPythonInterpreter.RunContext
       {
          switch (type)
          {
-            case DebugType.Call:
+            case DebugType.EnteringScope:
             {
                // The first call has no start expression yet, so it is handled as a line step in
                // the top-level code.
@@ -171,12 +171,12 @@ namespace IronPythonInterpreter.RunContext
                      frame, lineNumber, scope.StartLocation);
                }
             }
-            case DebugType.Line:
+            case DebugType.ExecutingLine:
             {
                return GetDocumentDebugArgsExecuteLine(scope,
                   lineNumber, scope.StartLocation);
             }
-            case DebugType.Return:
+            case DebugType.LeavingScope:
             {
                return GetDocumentDebugArgsLeavingScope(scope,
                   frame, lineNumber, scope.StartLocation);
@@ -229,7 +229,7 @@ namespace IronPythonInterpreter.RunContext
                new NodeOffset(expression, start != null ? (start.Line - 1) : 0),
                scope.Document.Path), Namespace.StackTrace, frame?.f_locals, newScope);
 
-         var args = new ScriptDebugEventArgs(DebugType.Call,
+         var args = new ScriptDebugEventArgs(DebugType.EnteringScope,
             new NodeOffset(expression, start != null ? (start.Line - 1) : 0),
             realLine, null, scope.Document,
             Namespace, _pause);
@@ -299,7 +299,7 @@ namespace IronPythonInterpreter.RunContext
 
          var realLine = (scope.StartLocation?.Line ?? 1) + lineNumber - 1;
 
-         var args = new ScriptDebugEventArgs(DebugType.Line,
+         var args = new ScriptDebugEventArgs(DebugType.ExecutingLine,
             new NodeOffset(expression, start != null ? (start.Line - 1) : 0)
             , realLine,
             null, scope.Document,
@@ -336,7 +336,7 @@ namespace IronPythonInterpreter.RunContext
          //
          // Create tracing event.
          //
-         var args = new ScriptDebugEventArgs(DebugType.Return,
+         var args = new ScriptDebugEventArgs(DebugType.LeavingScope,
             new NodeOffset(expression, start != null ? (start.Line - 1) : 0),
             realLine, null, scope.Document,
             Namespace, _pause);
@@ -370,7 +370,7 @@ namespace IronPythonInterpreter.RunContext
             //
             // Update internal tracing information.
             //
-            case DebugType.Call:
+            case DebugType.EnteringScope:
             {
                //
                // Update stack trace information.
@@ -381,7 +381,7 @@ namespace IronPythonInterpreter.RunContext
 
                break;
             }
-            case DebugType.Return:
+            case DebugType.LeavingScope:
             {
                //
                // Update stack trace information.
@@ -390,7 +390,7 @@ namespace IronPythonInterpreter.RunContext
 
                break;
             }
-            case DebugType.Line:
+            case DebugType.ExecutingLine:
                break;
             case DebugType.Exception:
                break;

@@ -65,7 +65,7 @@ namespace IronPythonInterpreter.RunContext
          lock (_classLock)
          {
             var type = ProcessTraceback(frame, result, payload);
-            if (type == DebugType.Call || type == DebugType.Line)
+            if (type == DebugType.EnteringScope || type == DebugType.ExecutingLine)
                DoEventsUntilAsyncDoneWaiting();
             return OnTraceBackReceived;
          }
@@ -79,15 +79,15 @@ namespace IronPythonInterpreter.RunContext
          switch (result)
          {
             case "call":
-               return DebugType.Call;
+               return DebugType.EnteringScope;
             case "line":
-               return DebugType.Line;
+               return DebugType.ExecutingLine;
             case "return":
-               return DebugType.Return;
+               return DebugType.LeavingScope;
             case "exception":
                return DebugType.Exception;
             default:
-               return DebugType.Line;
+               return DebugType.ExecutingLine;
          }
       }
 
@@ -105,6 +105,24 @@ namespace IronPythonInterpreter.RunContext
          }
       }
 
+      /// <summary>
+      /// The frame's place: in a document scope when the frame's file name is the Guid of a
+      /// compiled script (lines then count from the scope's start), else in the named file.
+      /// </summary>
+      private IFrame GetFrame(TraceBackFrame frame)
+      {
+         var fileName = frame.f_code?.co_filename;
+         var lineNumber = frame.f_lineno is int line ? line : 1;
+
+         if (Guid.TryParse(fileName, out var guid) && Interpreter.TryGetScope(guid, out var scope))
+         {
+            return new Frame(scope.Document, (scope.StartLocation?.Line ?? 1) + lineNumber - 1,
+               scope.GetInnerExpression(lineNumber), scope.Document?.Path);
+         }
+
+         return new Frame(null, lineNumber, null, fileName);
+      }
+
       protected virtual IStackTrace GetTrace(TraceBackFrame frame)
       {
          if (frame == null)
@@ -119,7 +137,7 @@ namespace IronPythonInterpreter.RunContext
          _lastFrame = frame;
          var type = GetType(result);
 
-         if (type == DebugType.Line || type == DebugType.Call)
+         if (type == DebugType.ExecutingLine || type == DebugType.EnteringScope)
          {
             // Abort is checked only on call and line steps, so returns and exceptions still
             // finish.
@@ -162,7 +180,7 @@ namespace IronPythonInterpreter.RunContext
             Exception = new ScriptException(builder.ToString(),
                GetTrace(frame), payload);
          }
-         else if (type != DebugType.Exception && type != DebugType.Return &&
+         else if (type != DebugType.Exception && type != DebugType.LeavingScope &&
             Exception != null)
             Exception = null;
 

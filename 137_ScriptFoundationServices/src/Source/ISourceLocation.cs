@@ -11,5 +11,10 @@ namespace ScriptFoundation.Source
         int Line { get; }
 
         int LineOffset { get; }
+
+        /// <summary>
+        /// The same place moved down by the given number of lines.
+        /// </summary>
+        ISourceLocation Offset(int lines);
     }
 }

@@ -11,5 +11,10 @@ namespace ScriptFoundation.Source
         public int LineOffset => 0;
 
         public int CompareTo(ISourceLocation other) => SourceLocation.Compare(this, other);
+
+        /// <summary>
+        /// No location moves: it stays none.
+        /// </summary>
+        public ISourceLocation Offset(int lines) => this;
     }
 }

@@ -2,6 +2,7 @@ namespace ScriptFoundation.Source
 {
     /// <summary>
     /// A line and an offset in it, both 1-based: the first character of a script is at (1, 1).
+    /// Two locations at the same place are equal.
     /// </summary>
     public class SourceLocation : ISourceLocation
     {
@@ -16,6 +17,13 @@ namespace ScriptFoundation.Source
         public int LineOffset { get; }
 
         public int CompareTo(ISourceLocation other) => Compare(this, other);
+
+        public ISourceLocation Offset(int lines) => new SourceLocation(Line + lines, LineOffset);
+
+        public override bool Equals(object obj) =>
+            obj is ISourceLocation other && !(other is NullLocation) && Compare(this, other) == 0;
+
+        public override int GetHashCode() => Line * 397 ^ LineOffset;
 
         /// <summary>
         /// By line, then by offset in the line; any location comes after none.

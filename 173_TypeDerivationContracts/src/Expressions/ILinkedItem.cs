@@ -9,20 +9,25 @@ namespace TypeDerivationContracts.Expressions
         /// Gets the item after this one, or null at the end of the chain.
         /// </summary>
         ILinkedItem NextItem { get; }
+
+        /// <summary>
+        /// Links the object after this one when it is an item of the same kind; returns whether it was linked.
+        /// </summary>
+        bool TrySetNext(object obj);
     }
 
     /// <summary>
     /// An item of a chain of siblings of one kind.
     /// </summary>
-    public interface ILinkedItem<out T> : ILinkedItem
+    public interface ILinkedItem<T> : ILinkedItem
     {
         /// <summary>
-        /// Gets the sibling after this one, or null at the end of the chain.
+        /// Gets or sets the sibling after this one, or null at the end of the chain.
         /// </summary>
-        T Next { get; }
+        T Next { get; set; }
         /// <summary>
-        /// Gets the sibling before this one, or null at the start of the chain.
+        /// Gets or sets the sibling before this one, or null at the start of the chain.
         /// </summary>
-        T Previous { get; }
+        T Previous { get; set; }
     }
 }

@@ -22,6 +22,31 @@ namespace TypeDerivationContracts.Expressions
         /// Gets the text the node covers.
         /// </summary>
         string Text { get; }
+        /// <summary>
+        /// Gets the error nodes found among this node's children.
+        /// </summary>
+        IList<INode> Errors { get; }
+
+        /// <summary>
+        /// Adds a child node, keyed by its span; an overlap with another child throws SpanOverlapWrapperException.
+        /// </summary>
+        void AddChild(INode child);
+        /// <summary>
+        /// Gives a view of the node moved down by the given number of lines.
+        /// </summary>
+        INodeOffsetWrapper CreateOffset(int offset);
+        /// <summary>
+        /// Gives the child covering the position, or null.
+        /// </summary>
+        INode GetChild(ISourceLocation position);
+        /// <summary>
+        /// Gives the child covering the location, else the nearest child before it.
+        /// </summary>
+        bool TryGetPreviousChild(ISourceLocation location, out INode child);
+        /// <summary>
+        /// Re-keys a child under its new span; false if the child is not there or the new span overlaps.
+        /// </summary>
+        bool UpdateChildSpan(ISourceSpan span, INode child);
 
         /// <summary>
         /// Gives every node below this one.

@@ -1,3 +1,4 @@
+using ScriptFoundation.Document;
 using ScriptFoundation.Source;
 
 namespace TypeDerivationContracts.Namespace
@@ -11,6 +12,11 @@ namespace TypeDerivationContracts.Namespace
         /// Gets where the document's script starts.
         /// </summary>
         ISourceLocation StartLocation { get; }
+
+        /// <summary>
+        /// Gets the document the script was compiled from.
+        /// </summary>
+        IDocument Document { get; }
 
         /// <summary>
         /// Runs the compiled script, in the interpreter scope given as data where there is one.
