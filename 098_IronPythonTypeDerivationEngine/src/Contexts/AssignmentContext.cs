@@ -1,6 +1,5 @@
 using ScriptFoundation.Services;
 using ScriptFoundation.Source;
-using TypeDerivationContracts.Binding;
 using TypeDerivationContracts.Expressions;
 using TypeDerivationContracts.Namespace;
 using TypeDerivationContracts.Types;

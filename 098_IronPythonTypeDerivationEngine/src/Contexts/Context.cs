@@ -1,10 +1,8 @@
 using ScriptFoundation.Services;
 using ScriptFoundation.Source;
 using System.Collections.Generic;
-using TypeDerivationContracts.Binding;
 using TypeDerivationContracts.Contexts;
 using TypeDerivationContracts.Expressions;
-using TypeDerivationContracts.Helper;
 using TypeDerivationContracts.Namespace;
 using TypeDerivationContracts.Types;
 

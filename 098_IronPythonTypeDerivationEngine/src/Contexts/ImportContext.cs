@@ -1,6 +1,5 @@
 using ScriptFoundation.Services;
 using ScriptFoundation.Source;
-using TypeDerivationContracts.Binding;
 using TypeDerivationContracts.Contexts;
 using TypeDerivationContracts.Expressions;
 using TypeDerivationContracts.Namespace;

@@ -1,10 +1,7 @@
 using ScriptFoundation.Services;
 using ScriptFoundation.Source;
-using TypeDerivationContracts.Binding;
 using TypeDerivationContracts.Contexts;
 using TypeDerivationContracts.Expressions;
-using TypeDerivationContracts.Files;
-using TypeDerivationContracts.Helper;
 using TypeDerivationContracts.Namespace;
 using TypeDerivationContracts.Types;
 

@@ -4,7 +4,6 @@ using IronPythonTypeDerivationEngine.Types;
 using PythonDerivationContracts.Expressions;
 using PythonDerivationContracts.Types;
 using IronPythonTypeDerivationEngine.Namespace;
-using PythonDerivationContracts.Contexts;
 using PythonDerivationContracts.Namespace;
 using ScriptFoundation.Services;
 using ScriptFoundation.Source;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using IronPythonTypeDerivationEngine.Contexts;
 using IronPythonTypeDerivationEngine.Namespace;
 using PythonDerivationContracts.Expressions;
-using PythonDerivationContracts.Contexts;
 using PythonDerivationContracts.Namespace;
 using ScriptFoundation.Services;
 using ScriptFoundation.Source;

@@ -44,7 +44,7 @@ namespace IronPythonTypeDerivationEngine.HelperTypes
             return new NameTree<T>();
         }
 
-        public bool AddValue(T value, string[] names)
+        public bool AddValue(T value, params string[] names)
         {
             return DoAddValue(value, names, 0);
         }

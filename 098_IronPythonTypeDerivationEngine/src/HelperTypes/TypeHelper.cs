@@ -627,8 +627,8 @@ namespace IronPythonTypeDerivationEngine.HelperTypes
         /// from every listed type are grouped into one entry, so overloads stay together. Returns
         /// null for a null type.
         /// </summary>
-        public static IList<IParsedType> GetMembers( this Type type, bool isStatic,
-            IDictionary<Type, IParsedType> genericTypeMap )
+        public static IList<IParsedType> GetMembers( this Type type, bool isStatic = false,
+            IDictionary<Type, IParsedType> genericTypeMap = null )
         {
             if ( type == null )
             {
@@ -918,7 +918,7 @@ namespace IronPythonTypeDerivationEngine.HelperTypes
         /// found in typeMap is shown through its mapped parsed type, and nested generic arguments
         /// are named recursively.
         /// </summary>
-        public static string GetScriptName( this MemberInfo info, IDictionary<Type, IParsedType> typeMap )
+        public static string GetScriptName( this MemberInfo info, IDictionary<Type, IParsedType> typeMap = null )
         {
             if ( info == null )
             {
@@ -1111,7 +1111,7 @@ namespace IronPythonTypeDerivationEngine.HelperTypes
                 : null;
         }
 
-        public static IList<Type> GetTupleType( Type type )
+        public static IList<Type> GetTupleType( this Type type )
         {
             // Only System.Tuple definitions of arity 1 to 8 are recognised. For the 8-arity tuple,
             // the last argument returned is the nested rest tuple, not a single element type.

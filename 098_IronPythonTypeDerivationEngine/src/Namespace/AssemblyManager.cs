@@ -6,10 +6,8 @@ using System.Linq;
 using System.Reflection;
 using System.Xml.Serialization;
 using ScriptFoundation.Services;
-using IronPythonTypeDerivationEngine.Core;
 using IronPythonTypeDerivationEngine.Documentation;
 using IronPythonTypeDerivationEngine.HelperTypes;
-using IronPythonTypeDerivationEngine.Resolvers;
 using IronPythonTypeDerivationEngine.Types;
 
 namespace IronPythonTypeDerivationEngine.Namespace

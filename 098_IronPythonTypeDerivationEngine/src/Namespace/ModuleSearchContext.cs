@@ -13,9 +13,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using TypeDerivationContracts.Namespace;
 using TypeDerivationContracts.Types;
-using TypeDerivationContracts.Stubs;
 using IronPythonTypeDerivationEngine.HelperTypes;
-using PythonDerivationContracts.HelperTypes;
 using IronPythonTypeDerivationEngine.Expressions;
 
 namespace IronPythonTypeDerivationEngine.Namespace

@@ -15,7 +15,7 @@ namespace IronPythonTypeDerivationEngine.Types
     /// Class-side model of a Python class. Instance and static members sit in separate maps, and
     /// the name sets are what equality compares.
     /// </summary>
-    public sealed class PythonType : ParsedTypeBase, IPythonType, IEquatable<PythonType>
+    public sealed class PythonType : ParsedTypeBase, IPythonType, IUserType, IEquatable<PythonType>
     {
         private readonly SortedSet<string> _fieldNames = new SortedSet<string>();
 

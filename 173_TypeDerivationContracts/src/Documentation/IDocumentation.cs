@@ -24,6 +24,10 @@ namespace TypeDerivationContracts.Documentation
         /// Gets the summary, or null.
         /// </summary>
         string Summary { get; }
+        /// <summary>
+        /// Gets the name of the documented thing's type (a parameter's, a field's), or null.
+        /// </summary>
+        string Type { get; }
 
         /// <summary>
         /// Gets the documentation as html; text is escaped with htmlEscape, summary and remarks too

@@ -9,7 +9,7 @@ namespace TypeDerivationContracts.Namespace
     /// <summary>
     /// The names a script document sees: its imports, its declarations and the types loaded for it.
     /// </summary>
-    public interface IDocumentNamespace
+    public interface IDocumentNamespace : ITypedNamespace
     {
         /// <summary>
         /// Gets or sets the name (the scope path) of the namespace.
@@ -19,6 +19,27 @@ namespace TypeDerivationContracts.Namespace
         /// Gets the type casts the user gave, by the expression they apply to.
         /// </summary>
         IDictionary<ITypeCastKey, ITypeCast> TypeCasts { get; }
+        /// <summary>
+        /// Gets the names the script gave to the CLR modules it imports.
+        /// </summary>
+        ICollection<string> ClrNames { get; }
+        /// <summary>
+        /// Gets the name each loaded object (module, type, member) is known by in the script.
+        /// </summary>
+        Dictionary<object, string> LoadedMap { get; }
+
+        /// <summary>
+        /// Gives the type the name has at the location.
+        /// </summary>
+        IParsedType GetType(string name, ISourceLocation location);
+        /// <summary>
+        /// Readies the namespace for the lookups of a new query.
+        /// </summary>
+        void StartQuery();
+        /// <summary>
+        /// Gets the cast the user gave for the key's expression, made for the assumed type; false if none.
+        /// </summary>
+        bool TryGetCast(ITypeCastKey key, IParsedType assumedType, out ITypeCast typeCast);
 
         /// <summary>
         /// Registers the declaration's name in the namespace.
@@ -55,19 +76,10 @@ namespace TypeDerivationContracts.Namespace
         /// </summary>
         IParsedType GetImportType(string name);
         /// <summary>
-        /// Gets the names visible at the location, by name; with includeParent those of the enclosing
-        /// namespaces too.
-        /// </summary>
-        IDictionary<string, ITypeProxy> GetScope(ISourceLocation location, bool includeParent = true);
-        /// <summary>
         /// Gets the types derived from baseType (all types when it is null) that are loaded at the location,
         /// and those only referenced.
         /// </summary>
         void GetTypeBranch(IParsedType baseType, ISourceLocation location, out IDictionary<string, IParsedType> loadedTypes,
             out ICollection<IParsedType> referencedTypes);
-        /// <summary>
-        /// Gets true if no name of this namespace (and of its parents with checkParent) is the name.
-        /// </summary>
-        bool IsNameFree(string name, bool checkParent);
     }
 }

@@ -16,7 +16,19 @@ namespace TypeDerivationContracts.Types
         Property,
         Field,
         Module,
-        Namespace
+        Namespace,
+        Unknown,
+        None,
+        Instance,
+        Value,
+        Method,
+        Type,
+        TypeReference,
+        Concrete,
+        Keyword,
+        Package,
+        Static,
+        Snippet
     }
 
     /// <summary>

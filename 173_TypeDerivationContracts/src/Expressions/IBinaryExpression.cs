@@ -1,0 +1,9 @@
+namespace TypeDerivationContracts.Expressions
+{
+    /// <summary>
+    /// An operator applied to two expressions.
+    /// </summary>
+    public interface IBinaryExpression : IExpression
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using TypeDerivationContracts.Expressions;
+
+namespace PythonDerivationContracts.Expressions
+{
+    /// <summary>
+    /// A class statement: declares a class by name and opens its scope.
+    /// </summary>
+    public interface IClassStatement : IDeclaration, IScopedStatement
+    {
+        string Name { get; }
+    }
+}
