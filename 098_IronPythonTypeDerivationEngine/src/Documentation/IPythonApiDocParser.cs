@@ -13,8 +13,8 @@ namespace IronPythonTypeDerivationEngine.Documentation
 		private readonly bool _isInterface;
 		private readonly bool _isStatic;
 
-		public ClassDocumentation(string name, string summary, string remarks, bool isEnum, bool doEscape, bool isStatic,
-			bool isAbstract, bool isInterface)
+		public ClassDocumentation(string name, string summary = null, string remarks = null, bool isEnum = false, bool doEscape = false, bool isStatic = false,
+			bool isAbstract = false, bool isInterface = false)
 		{
 			_doEscape = doEscape;
 			_isStatic = isStatic;
@@ -522,7 +522,7 @@ namespace IronPythonTypeDerivationEngine.Documentation
 		private readonly List<ParameterDocumentation> _outParameters;
 
 		public FunctionDocumentation(string name, IList<ParameterDocumentation> parameters, string summary,
-			string type, string remarks, bool doEscape)
+			string type, string remarks = null, bool doEscape = true)
 		{
 			_doEscape = doEscape;
 			Name = name;

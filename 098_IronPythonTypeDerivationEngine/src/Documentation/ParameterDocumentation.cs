@@ -27,7 +27,7 @@ namespace IronPythonTypeDerivationEngine.Documentation
         /// Copies another documentation entry as a parameter with a new default value. Out, ref and
         /// escaping are always cleared here.
         /// </summary>
-        public ParameterDocumentation(IDocumentation other, string defaultValue)
+        public ParameterDocumentation(IDocumentation other, string defaultValue = null)
         {
             string name = other.Name;
 

@@ -399,7 +399,7 @@ namespace IronPythonTypeDerivationEngine.HelperTypes
                             case "object":
                                 return typeof ( object );
                             case "list":
-                                return typeof ( List );
+                                return typeof ( PythonList );
                             case "dict":
                                 return typeof ( PythonDictionary );
                             case "str":

@@ -118,7 +118,7 @@ namespace IronPythonTypeDerivationEngine.Types
 
                 // Python lists are reported as the editor's list type. When the doc string says
                 // what the list holds, the element type is added as auxiliary information.
-                if (typeof(List).IsAssignableFrom(resultType)) {
+                if (typeof(PythonList).IsAssignableFrom(resultType)) {
                     // try to specify the type of content of the list
                     var returnedType = ModuleManager.Instance.GetPythonListType();
                     if (returnedType == null) {

@@ -55,6 +55,36 @@ namespace IronPythonTypeDerivationEngine.Types
 
         public IList<IPythonFunction> Overloads { get; }
 
+        public IList<IParsedType> Decorators => Overloads.FirstOrDefault()?.Decorators;
+
+        public string Documentation => Overloads.FirstOrDefault()?.Documentation;
+
+        public bool IsGenerator => Overloads.FirstOrDefault()?.IsGenerator ?? false;
+
+        public bool IsLambda => Overloads.FirstOrDefault()?.IsLambda ?? false;
+
+        public IList<IPythonParameter> Parameters => Overloads.FirstOrDefault()?.Parameters;
+
+        public IParsedType ReturnType => Overloads.FirstOrDefault()?.ReturnType;
+
+        /// <summary>
+        /// The arguments suit the group when they suit any of its overloads.
+        /// </summary>
+        public bool AreParametersValid(IList<IParsedType> parameterTypes)
+        {
+            return Overloads.Any(o => o != null && o.AreParametersValid(parameterTypes));
+        }
+
+        public IParsedType GetParameterType(int index)
+        {
+            return Overloads.FirstOrDefault()?.GetParameterType(index);
+        }
+
+        public bool HasParameters()
+        {
+            return Overloads.FirstOrDefault()?.HasParameters() ?? false;
+        }
+
         public static bool operator ==(PythonFunctionGroup left, IParsedType right)
         {
             return Equals(left, right);

@@ -221,7 +221,7 @@ namespace IronPythonTypeDerivationEngine.Types
             return base.GetHashCode();
         }
 
-        public IParsedType GetMember(string name, bool isStatic)
+        public IParsedType GetMember(string name, bool isStatic = true)
         {
             if (!_inspected)
             {

@@ -34,7 +34,7 @@ namespace IronPythonTypeDerivationEngine.Types
         /// <param name="isStatic">
         ///     A value indicating whether this is a static member.
         /// </param>
-        public PythonMemberType([NotNull] string name, [CanBeNull] IParsedType type, [CanBeNull] string documentation, bool isStatic)
+        public PythonMemberType([NotNull] string name, [CanBeNull] IParsedType type, [CanBeNull] string documentation = null, bool isStatic = true)
             : base(name)
         {
             IsStatic = isStatic;

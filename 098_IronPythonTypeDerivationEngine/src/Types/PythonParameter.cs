@@ -23,7 +23,7 @@ namespace IronPythonTypeDerivationEngine.Types
         /// <param name="isDictionary">true if the parameter is a key word argument list, false otherwise.</param>
         /// <param name="isList">true if the parameter is an argument list, false otherwise.</param>
         /// <param name="isOptional">true if this parameter is optional, false otherwise.</param>
-        public PythonParameter(string name, string defaultExpression, IParsedType defaultType, bool isDictionary, bool isList, bool isOptional = false)
+        public PythonParameter(string name, string defaultExpression, IParsedType defaultType, bool isDictionary = false, bool isList = false, bool isOptional = false)
             : base(name)
         {
             // Inference runs only when no type was supplied. A caller-given type is never replaced

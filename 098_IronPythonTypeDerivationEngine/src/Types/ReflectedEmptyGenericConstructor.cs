@@ -34,7 +34,7 @@ namespace IronPythonTypeDerivationEngine.Types
             // The return documentation is null; summary and remarks come from the type's own
             // documentation.
             return new FunctionDocumentation(scriptName, parameters, scriptDocumentation.Summary, null,
-                scriptDocumentation.Remarks);
+                scriptDocumentation.Remarks, false);
         }
     }
 }

@@ -14,6 +14,16 @@ namespace IronPythonTypeDerivationEngine.Types
     public sealed partial class ReflectedGenericGroup : ParsedTypeBase, IReflectedMemberGroup, IEquatable<ReflectedGenericGroup>
     {
         /// <summary>
+        /// A group is named as its members are, by the first one's name without generic arguments.
+        /// </summary>
+        public ReflectedGenericGroup(ICollection<MemberInfo> memberInfos, IDictionary<Type, IParsedType> genericMap)
+            : base(TypeHelper.GetNonGenericName(memberInfos.FirstOrDefault()))
+        {
+            MemberInfos = memberInfos;
+            GenericMap = genericMap;
+        }
+
+        /// <summary>
         /// Represents several same-named generic members, as overloads. First throws when the
         /// collection is empty, so every member that uses it below requires at least one entry.
         /// </summary>

@@ -205,7 +205,7 @@ namespace IronPythonTypeDerivationEngine.Types
             return true;
         }
 
-        internal static IParsedType ProcessExtensionMethod(Type myBaseTypeDefined, MethodInfo extMethod, IDictionary<Type, IParsedType> genMap)
+        internal static IParsedType ProcessExtensionMethod(Type myBaseTypeDefined, MethodInfo extMethod, IDictionary<Type, IParsedType> genMap = null)
         {
             // A method with no open generic parameters can be used as is.
             if (!extMethod.ContainsGenericParameters)

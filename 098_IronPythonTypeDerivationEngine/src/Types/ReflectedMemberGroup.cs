@@ -13,6 +13,15 @@ namespace IronPythonTypeDerivationEngine.Types
 	public sealed partial class ReflectedMemberGroup : ParsedTypeBase, IReflectedMemberGroup, System.IEquatable<ReflectedMemberGroup>
 	{
 		/// <summary>
+		/// A group is named as its members are, by the first one's name without generic arguments.
+		/// </summary>
+		public ReflectedMemberGroup(ICollection<MemberInfo> memberInfos)
+			: base(TypeHelper.GetNonGenericName(memberInfos.FirstOrDefault()))
+		{
+			MemberInfos = memberInfos;
+		}
+
+		/// <summary>
 		/// Throws on an empty group. Assign, Call, ResolveName and GetMethodInfo all depend on the
 		/// first overload being present.
 		/// </summary>
