@@ -1,0 +1,25 @@
+using DerivationHelper = IronPythonTypeDerivationEngine.HelperTypes.TypeHelper;
+using Xunit;
+using PythonInterpreter = IronPythonInterpreter.Interpreter.Interpreter;
+
+namespace OblaLio.Tests.Scripting
+{
+    /// <summary>
+    /// The interpreter parses a script and walks it (098's ScriptWalker) into scopes in which a name
+    /// has, at each place, the type derived from what it was last bound to there.
+    /// </summary>
+    public class TypeDerivationTests
+    {
+        [Fact]
+        public void ANameTakesTheTypeOfTheValueItIsBoundTo()
+        {
+            using (var interpreter = new PythonInterpreter())
+            {
+                var scope = interpreter.CompileScript("x = 'text'\ny = x\n");
+
+                Assert.Equal(typeof(string), DerivationHelper.GetDotNetType(scope.ResolveType("y", 3, 1)));
+                Assert.Null(scope.ResolveType("y", 1, 1));
+            }
+        }
+    }
+}
