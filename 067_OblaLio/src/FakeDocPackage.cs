@@ -139,5 +139,133 @@ namespace OblaLio
 		}
 
 		public Document Document { get { return document; } }
+
+		/// <summary>
+		/// What a save writes to this package is held here, so that a load from the same package
+		/// reads it back.
+		/// </summary>
+		private IList<DocumentVersion> versionHistory;
+		private IDictionary<Guid, int> highestSavedFromReleaseVersions;
+		private DocumentProperties documentProperties;
+		private readonly List<IDocPackageExtension> extensions = new List<IDocPackageExtension>();
+
+		/// <summary>
+		/// There is no file to keep open, so a usage holds nothing.
+		/// </summary>
+		public IDisposable AddUsage()
+		{
+			return new Usage();
+		}
+
+		private class Usage : IDisposable
+		{
+			public void Dispose()
+			{
+			}
+		}
+
+		/// <summary>
+		/// There is no file to copy, so this throws NotSupportedException.
+		/// </summary>
+		public IDocPackage OpenTemporaryCopy(FileMode mode, FileAccess access)
+		{
+			throw new NotSupportedException();
+		}
+
+		public Guid DocumentId
+		{
+			get { return document.Id; }
+		}
+
+		public Guid DocumentVersion
+		{
+			get { return document.Version; }
+		}
+
+		public IList<DocumentVersion> VersionHistory
+		{
+			get { return versionHistory; }
+		}
+
+		public void SetVersionAndReleaseHistory(IList<DocumentVersion> versionHistory, IDictionary<Guid, int> highestSavedFromReleaseVersions)
+		{
+			this.versionHistory = versionHistory;
+			this.highestSavedFromReleaseVersions = highestSavedFromReleaseVersions;
+		}
+
+		/// <summary>
+		/// Nothing was read from a file, so the original table is the one that was written.
+		/// </summary>
+		public void GetVersionAndReleaseHistory(out IList<DocumentVersion> versionHistoryList, out IDictionary<Guid, int> highestSavedFromReleaseVersions, out IDictionary<Guid, int> highestSavedFromReleaseVersionsOriginal)
+		{
+			versionHistoryList = versionHistory;
+			highestSavedFromReleaseVersions = this.highestSavedFromReleaseVersions;
+			highestSavedFromReleaseVersionsOriginal = this.highestSavedFromReleaseVersions;
+		}
+
+		public ICollection<IDocPackageRelationship> Relationships
+		{
+			get { return relationships.Cast<IDocPackageRelationship>().ToList(); }
+		}
+
+		/// <summary>
+		/// The target is found as DemandRelationship finds it; null when it is not open.
+		/// </summary>
+		public IDocPackageRelationship CreateRelationship(string targetAbsolutePath, string relationshipType, Guid targetDocId, Guid targetDocVersion)
+		{
+			return DemandRelationship(targetAbsolutePath, relationshipType, targetDocId, targetDocVersion);
+		}
+
+		/// <summary>
+		/// The package has no parts, so this throws NotSupportedException.
+		/// </summary>
+		public IDocPackagePart GetPart(DocPackagePartId partId)
+		{
+			throw new NotSupportedException();
+		}
+
+		/// <summary>
+		/// False when the extension is already added.
+		/// </summary>
+		public bool AddExtension(IDocPackageExtension extension)
+		{
+			if (extensions.Contains(extension))
+				return false;
+			extensions.Add(extension);
+			return true;
+		}
+
+		public bool RemoveExtension(IDocPackageExtension extension)
+		{
+			return extensions.Remove(extension);
+		}
+
+		/// <summary>
+		/// The first added extension of the type, or null.
+		/// </summary>
+		public TDocPackageExtension GetExtension<TDocPackageExtension>() where TDocPackageExtension : class, IDocPackageExtension
+		{
+			return extensions.OfType<TDocPackageExtension>().FirstOrDefault();
+		}
+
+		public void SetDocumentProperties(DocumentProperties docProps)
+		{
+			documentProperties = new DocumentProperties(docProps);
+		}
+
+		/// <summary>
+		/// Sets the values that were written to this package; leaves docProps as it is when none were.
+		/// </summary>
+		public void GetDocumentProperties(DocumentProperties docProps)
+		{
+			if (documentProperties == null)
+				return;
+			foreach (DocumentPropertyName property in Enum.GetValues(typeof(DocumentPropertyName)))
+			{
+				object value = documentProperties.GetValue(property);
+				if (value != null)
+					docProps.SetValue(property, value);
+			}
+		}
 	}
 }

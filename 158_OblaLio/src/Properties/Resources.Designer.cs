@@ -2867,5 +2867,23 @@ namespace OblaLio.Properties {
                 return ResourceManager.GetString("ErrorMovingTempFileToPermanentLocationInSaveException", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Attempt to modify an incomplete document..
+        /// </summary>
+        internal static string AttemptToModifyIncompleteDocException {
+            get {
+                return ResourceManager.GetString("AttemptToModifyIncompleteDocException", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to A root already exists for section {0}..
+        /// </summary>
+        internal static string RootAlreadyExixtsException {
+            get {
+                return ResourceManager.GetString("RootAlreadyExixtsException", resourceCulture);
+            }
+        }
     }
 }
