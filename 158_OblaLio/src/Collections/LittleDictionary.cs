@@ -7,12 +7,12 @@ namespace OblaLio.Collections
 {
     /// <summary>
     /// A dictionary for a handful of entries: the pairs are kept in a list in the order added and
-    /// looked up by a linear search, which for few keys is cheaper than hashing.
+    /// looked up by a linear search, which for few keys is cheaper than hashing. It is that list, so
+    /// callers may also read the pairs by position.
     /// </summary>
     [DebuggerDisplay("Count = {Count}")]
-    public class LittleDictionary<TKey, TValue> : IDictionary<TKey, TValue>, IReadOnlyDictionary<TKey, TValue>
+    public class LittleDictionary<TKey, TValue> : List<KeyValuePair<TKey, TValue>>, IDictionary<TKey, TValue>, IReadOnlyDictionary<TKey, TValue>
     {
-        readonly List<KeyValuePair<TKey, TValue>> entries;
         readonly IEqualityComparer<TKey> comparer;
 
         public LittleDictionary()
@@ -28,8 +28,8 @@ namespace OblaLio.Collections
         { }
 
         public LittleDictionary(int capacity, IEqualityComparer<TKey> comparer)
+            : base(capacity)
         {
-            entries = new List<KeyValuePair<TKey, TValue>>(capacity);
             this.comparer = comparer ?? EqualityComparer<TKey>.Default;
         }
 
@@ -44,8 +44,8 @@ namespace OblaLio.Collections
         {
             if (key == null)
                 throw new ArgumentNullException("key");
-            for (int i = 0; i < entries.Count; i++)
-                if (comparer.Equals(entries[i].Key, key))
+            for (int i = 0; i < this.Count; i++)
+                if (comparer.Equals(base[i].Key, key))
                     return i;
             return -1;
         }
@@ -54,7 +54,7 @@ namespace OblaLio.Collections
         {
             if (Find(key) >= 0)
                 throw new ArgumentException("An item with the same key has already been added.");
-            entries.Add(new KeyValuePair<TKey, TValue>(key, value));
+            base.Add(new KeyValuePair<TKey, TValue>(key, value));
         }
 
         public bool ContainsKey(TKey key)
@@ -67,7 +67,7 @@ namespace OblaLio.Collections
             int i = Find(key);
             if (i < 0)
                 return false;
-            entries.RemoveAt(i);
+            base.RemoveAt(i);
             return true;
         }
 
@@ -79,7 +79,7 @@ namespace OblaLio.Collections
                 value = default(TValue);
                 return false;
             }
-            value = entries[i].Value;
+            value = base[i].Value;
             return true;
         }
 
@@ -90,26 +90,26 @@ namespace OblaLio.Collections
                 int i = Find(key);
                 if (i < 0)
                     throw new KeyNotFoundException();
-                return entries[i].Value;
+                return base[i].Value;
             }
             set
             {
                 int i = Find(key);
                 if (i < 0)
-                    entries.Add(new KeyValuePair<TKey, TValue>(key, value));
+                    base.Add(new KeyValuePair<TKey, TValue>(key, value));
                 else
-                    entries[i] = new KeyValuePair<TKey, TValue>(key, value);
+                    base[i] = new KeyValuePair<TKey, TValue>(key, value);
             }
         }
 
         public ICollection<TKey> Keys
         {
-            get { return entries.ConvertAll(e => e.Key); }
+            get { return this.ConvertAll(e => e.Key); }
         }
 
         public ICollection<TValue> Values
         {
-            get { return entries.ConvertAll(e => e.Value); }
+            get { return this.ConvertAll(e => e.Value); }
         }
 
         IEnumerable<TKey> IReadOnlyDictionary<TKey, TValue>.Keys
@@ -122,50 +122,25 @@ namespace OblaLio.Collections
             get { return Values; }
         }
 
-        public int Count
-        {
-            get { return entries.Count; }
-        }
-
         public bool IsReadOnly
         {
             get { return false; }
         }
 
-        public void Add(KeyValuePair<TKey, TValue> item)
+        public new void Add(KeyValuePair<TKey, TValue> item)
         {
             Add(item.Key, item.Value);
         }
 
-        public void Clear()
-        {
-            entries.Clear();
-        }
-
-        public bool Contains(KeyValuePair<TKey, TValue> item)
+        public new bool Contains(KeyValuePair<TKey, TValue> item)
         {
             TValue value;
             return TryGetValue(item.Key, out value) && EqualityComparer<TValue>.Default.Equals(value, item.Value);
         }
 
-        public void CopyTo(KeyValuePair<TKey, TValue>[] array, int arrayIndex)
-        {
-            entries.CopyTo(array, arrayIndex);
-        }
-
-        public bool Remove(KeyValuePair<TKey, TValue> item)
+        public new bool Remove(KeyValuePair<TKey, TValue> item)
         {
             return Contains(item) && Remove(item.Key);
-        }
-
-        public IEnumerator<KeyValuePair<TKey, TValue>> GetEnumerator()
-        {
-            return entries.GetEnumerator();
-        }
-
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return GetEnumerator();
         }
     }
 }
