@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text; 
 using OblaLio.Api.V16.Geometry;
 using OblaLio.Api.V16.ScriptGeneration;
+using OblaLio.Api.V16.Scripting.Internal;
 using OblaLio.UserInterface;
 using Geometry = OblaLio.Api.V16.Geometry;
 
