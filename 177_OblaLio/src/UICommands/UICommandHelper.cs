@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using OblaLio.UserInterface;
 
@@ -168,6 +171,226 @@ namespace OblaLio.UICommands
                 }
             }
 
+            return command;
+        }
+
+        /// <summary>
+        /// The selection tool's command ("Select"); its text names the tool when the selection tool is set.
+        /// </summary>
+        public static UICommand SelectCommand
+        {
+            get { return UICommandManager.Instance.GetUICommand("Select"); }
+        }
+
+        /// <summary>
+        /// The command registered under the name, or null when there is none or it has been disposed.
+        /// </summary>
+        public static UICommand GetValidatedUICommand(string commandName)
+        {
+            UICommand command = UICommandManager.Instance.GetUICommand(commandName);
+            if (command == null || command.IsDisposed)
+            {
+                return null;
+            }
+            return command;
+        }
+
+        /// <summary>
+        /// Makes a command made in code (a tool guide button, a gesture hint, a ribbon tab or group added at run
+        /// time) and registers it with the manager under the name, so controls and handlers find it by name.
+        /// A command registered under the name before stays in the list, but the name now finds the new one.
+        /// imageResource is the key into the image libraries (ImageResource).
+        /// </summary>
+        public static UICommand CreateTemporaryCommand(string commandName, string text = null, Image image = null, string hint = null, string imageResource = null)
+        {
+            return RegisterNewCommand(commandName, text, image, hint, imageResource);
+        }
+
+        /// <summary>
+        /// As CreateTemporaryCommand; callers use it for commands whose name is built from stable ids (a
+        /// definition's persistent id, a calculation type and domain) and that take their text again on
+        /// ChangeLanguage.
+        /// </summary>
+        public static UICommand CreateInvariantCommand(string commandName, string text = null, Image image = null, string hint = null, string imageResource = null)
+        {
+            return RegisterNewCommand(commandName, text, image, hint, imageResource);
+        }
+
+        /// <summary>
+        /// Makes a command, registers it with the manager under the name and hangs execute (when given) on its
+        /// Execute event. Callers that reuse a name look it up first.
+        /// </summary>
+        public static UICommand AddCommand(string commandName, string text = null, string hint = null, Image image = null, UICommandEventHandler execute = null)
+        {
+            UICommand command = RegisterNewCommand(commandName, text, image, hint, null);
+            if (execute != null)
+            {
+                command.Execute += execute;
+            }
+            return command;
+        }
+
+        /// <summary>
+        /// As AddCommand(commandName, text, null, image, execute).
+        /// </summary>
+        public static UICommand AddCommand(string commandName, string text, Image image, UICommandEventHandler execute)
+        {
+            return AddCommand(commandName, text, null, image, execute);
+        }
+
+        /// <summary>
+        /// The one control the command is bound to (its ribbon bar, tab, button or menu item); null when it is
+        /// bound to none or to more than one.
+        /// </summary>
+        public static IComponent GetSingleComponent(this UICommand command)
+        {
+            if (command == null || command.Components.Count != 1)
+            {
+                return null;
+            }
+            foreach (IComponent component in command.Components)
+            {
+                return component;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// As GetSingleComponent for the command registered under the name; null for an unknown name.
+        /// </summary>
+        public static IComponent GetSingleComponent(string commandName)
+        {
+            return GetSingleComponent(UICommandManager.Instance.GetUICommand(commandName));
+        }
+
+        /// <summary>
+        /// The type names of the controls the command is bound to, each once.
+        /// </summary>
+        public static ICollection<string> GetComponentTypes(UICommand command)
+        {
+            List<string> types = new List<string>();
+            foreach (IComponent component in command.Components)
+            {
+                string type = component.GetType().FullName;
+                if (!types.Contains(type))
+                {
+                    types.Add(type);
+                }
+            }
+            return types;
+        }
+
+        /// <summary>
+        /// Empties the collection so it can be filled again: each item is taken out, unbound from its command
+        /// (so an item for that command can be bound again later) and disposed.
+        /// </summary>
+        public static void ClearItems(this SubItemsCollection items)
+        {
+            List<BaseItem> removed = new List<BaseItem>();
+            foreach (BaseItem item in items)
+            {
+                removed.Add(item);
+            }
+            items.Clear();
+            foreach (BaseItem item in removed)
+            {
+                UICommandManager.Instance.UnsetUICommand(item);
+                item.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// Inserts at index a menu item bound to the command of that name (an unknown name gets an empty command,
+        /// as SetUICommand makes) and returns it; the item takes its text, image, state and click from the
+        /// command. formatAttributes goes into the item's Tag, which the command reads for its format words
+        /// (UICommandFormatAttributes). A null name gives an item bound to no command.
+        /// </summary>
+        public static ToolStripMenuItem AddMenuItem(this ContextMenuStrip menu, int index, string commandName, string formatAttributes = null)
+        {
+            return InsertMenuItem(menu.Items, index, commandName, formatAttributes);
+        }
+
+        /// <summary>
+        /// As AddMenuItem on a menu, into the submenu of the item.
+        /// </summary>
+        public static ToolStripMenuItem AddMenuItem(this ToolStripMenuItem subMenu, int index, string commandName, string formatAttributes = null)
+        {
+            return InsertMenuItem(subMenu.DropDownItems, index, commandName, formatAttributes);
+        }
+
+        /// <summary>
+        /// Inserts a separator at index.
+        /// </summary>
+        public static void AddMenuSeparator(this ContextMenuStrip menu, int index)
+        {
+            menu.Items.Insert(index, new ToolStripSeparator());
+        }
+
+        /// <summary>
+        /// Inserts a separator at index of the item's submenu.
+        /// </summary>
+        public static void AddMenuSeparator(this ToolStripMenuItem subMenu, int index)
+        {
+            subMenu.DropDownItems.Insert(index, new ToolStripSeparator());
+        }
+
+        /// <summary>
+        /// A menu item bound to the root command whose submenu holds an item for each command, in order.
+        /// </summary>
+        public static ToolStripMenuItem MakeSubMenu(string rootCommandName, params string[] commandNames)
+        {
+            ToolStripMenuItem root = new ToolStripMenuItem();
+            BindMenuItem(root, rootCommandName, null);
+            for (int i = 0; i < commandNames.Length; i++)
+            {
+                AddMenuItem(root, i, commandNames[i]);
+            }
+            return root;
+        }
+
+        /// <summary>
+        /// The index of the menu's item bound to the command of that name, or -1.
+        /// </summary>
+        public static int GetMenuItemIndex(ContextMenuStrip menu, string commandName)
+        {
+            UICommandManager manager = UICommandManager.Instance;
+            for (int i = 0; i < menu.Items.Count; i++)
+            {
+                UICommand command = manager.GetUICommand(menu.Items[i]);
+                if (command != null && command.CommandName == commandName)
+                {
+                    return i;
+                }
+            }
+            return -1;
+        }
+
+        static ToolStripMenuItem InsertMenuItem(ToolStripItemCollection items, int index, string commandName, string formatAttributes)
+        {
+            ToolStripMenuItem item = new ToolStripMenuItem();
+            items.Insert(index, item);
+            BindMenuItem(item, commandName, formatAttributes);
+            return item;
+        }
+
+        static void BindMenuItem(ToolStripMenuItem item, string commandName, string formatAttributes)
+        {
+            item.Tag = formatAttributes;
+            if (commandName != null)
+            {
+                UICommandManager.Instance.SetUICommand(item, commandName);
+            }
+        }
+
+        static UICommand RegisterNewCommand(string commandName, string text, Image image, string hint, string imageResource)
+        {
+            UICommand command = new UICommand();
+            command.CommandName = commandName;
+            command.Text = text;
+            command.Image = image;
+            command.Hint = hint;
+            command.ImageResource = imageResource;
+            UICommandManager.Instance.UICommands.Add(command);
             return command;
         }
 
