@@ -131,6 +131,29 @@ namespace OblaLio.Tests.Base
         }
 
         [Fact]
+        public void CircularListDropsItsOldestItemWhenFullAndKeepsTheRunningIndices()
+        {
+            var steps = new CircularList<string>(3);
+            Assert.Null(steps.Add("a"));
+            Assert.Null(steps.Add("b"));
+            Assert.Null(steps.Add("c"));
+            Assert.Equal("a", steps.Add("d"));
+            Assert.Equal(1, steps.Start);
+            Assert.Equal(3, steps.Count);
+            Assert.Equal("b", steps[1]);
+            Assert.Equal("d", steps[3]);
+
+            steps.RemoveRange(1, 1);
+            Assert.Equal(2, steps.Start);
+            Assert.Equal("c", steps[2]);
+            steps.Add("e");
+            steps.RemoveRange(3, 1);
+            Assert.Equal(2, steps.Start);
+            Assert.Equal("e", steps[3]);
+            Assert.Throws<ArgumentOutOfRangeException>(() => steps.RemoveRange(1, 1));
+        }
+
+        [Fact]
         public void TwoWayDictionaryMovesARemappedKeyAndDropsAValueLeftWithoutKeys()
         {
             var threads = new TwoWayDictionary<string, int>(TwoWayDictionaryType.TolerateMultipleKeys);
