@@ -18,7 +18,7 @@ namespace OblaLio
         /// The cache starts Off, so every method does nothing and reports false until the state is
         /// changed.
         /// </summary>
-        private BeamCacheMode _state = BeamCacheMode.Off;
+        private BeamCacheMode _state = BeamCacheMode.Disabled;
 
         /// <summary>
         /// The state of the cache (on, off, no entries).
@@ -50,7 +50,7 @@ namespace OblaLio
         public bool Add(string id, object beam)
         {
             // Writes need ReadWrite mode; reads only need the mode not to be Off.
-            if (_state != BeamCacheMode.ReadWrite)
+            if (_state != BeamCacheMode.ReadAndWrite)
             {
                 return false;
             }
@@ -126,7 +126,7 @@ namespace OblaLio
         /// <returns></returns>
         public bool Remove(string id)
         {
-            if (_state != BeamCacheMode.ReadWrite)
+            if (_state != BeamCacheMode.ReadAndWrite)
             {
                 return false;
             }
@@ -169,7 +169,7 @@ namespace OblaLio
         /// <returns></returns>
         public bool Remove(object beam)
         {
-            if (_state != BeamCacheMode.ReadWrite)
+            if (_state != BeamCacheMode.ReadAndWrite)
             {
                 return false;
             }
@@ -213,7 +213,7 @@ namespace OblaLio
         /// <returns></returns>
         public bool Contains(object beam)
         {
-            if (_state == BeamCacheMode.Off)
+            if (_state == BeamCacheMode.Disabled)
             {
                 return false;
             }
@@ -244,7 +244,7 @@ namespace OblaLio
         public bool GetBeam(string id, out object beam)
         {
             beam = null;
-            if (_state == BeamCacheMode.Off)
+            if (_state == BeamCacheMode.Disabled)
             {
                 return false;
             }
@@ -273,7 +273,7 @@ namespace OblaLio
         public bool GetId(object beam, out string id)
         {
             id = null;
-            if (_state == BeamCacheMode.Off)
+            if (_state == BeamCacheMode.Disabled)
             {
                 return false;
             }
@@ -306,7 +306,7 @@ namespace OblaLio
         /// <returns></returns>
         public bool Clear()
         {
-            if (_state != BeamCacheMode.ReadWrite)
+            if (_state != BeamCacheMode.ReadAndWrite)
             {
                 return false;
             }

@@ -10,6 +10,19 @@ namespace OblaLio
 	{
     private BeamCacheMode? _prevState;
 
+		/// <summary>
+		/// Puts the autosave beam cache into the given mode and records the mode it had; with no
+		/// beam cache nothing is recorded.
+		/// </summary>
+		public BeamCacheModeGuard(BeamCacheMode state)
+		{
+		  IBeamCache beamCache = Autosave.Instance.BeamCache;
+		  if (beamCache == null)
+		    return;
+		  _prevState = beamCache.State;
+		  beamCache.State = state;
+		}
+
 		#region IDisposable Members
 
 		public void Dispose()

@@ -151,7 +151,7 @@ namespace OblaLio
 			// non-undoable.
 			UndoManagerBase.Instance.AddUndoAction(
 				new CreationUndoAction( this, true ),
-				BackgroundLoading.IsBackgroundLoadingThread == false ? UndoActionType.Command : UndoActionType.NonUndoable
+				BackgroundLoading.IsBackgroundLoadingThread == false ? UndoActionType.Command : UndoActionType.Transparent
 				);
 		}
 
@@ -350,7 +350,7 @@ namespace OblaLio
 							// background text saving has to schedule undos as non-undoable
 							// in case the user does a save and a background text save is in progress, because
 							// the main thread will be in the undos
-							UndoManagerBase.Instance.AddUndoAction(creationUndoAction, BackgroundLoading.IsBackgroundLoadingThread == false ? UndoActionType.Command : UndoActionType.NonUndoable);
+							UndoManagerBase.Instance.AddUndoAction(creationUndoAction, BackgroundLoading.IsBackgroundLoadingThread == false ? UndoActionType.Command : UndoActionType.Transparent);
 							// Backups belong to one rebuild and must be empty before the next one.
 							backups.Clear();
 
