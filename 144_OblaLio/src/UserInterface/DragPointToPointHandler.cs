@@ -50,7 +50,7 @@ namespace OblaLio.UserInterface
             // handled.
             if (((IHasRootContext)Window).RootContext == null)
                 return false;
-            IEvaluation preselection = ((IHasSelection)((IHasRootContext)Window).RootContext).PreselectionPoint;
+            IEvaluation preselection = ((IHasSelection)((IHasRootContext)Window).RootContext).PreselectionPoint.Target;
             // The command is re-applied only when the destination actually changed, which avoids
             // recomputing the model on every mouse move.
             if (command.SetDestination(preselection, cursorRay))
@@ -63,7 +63,7 @@ namespace OblaLio.UserInterface
             Window.UpdatePreselection();
             if (((IHasRootContext)Window).RootContext == null)
                 return;
-            IEvaluation preselection = ((IHasSelection)((IHasRootContext)Window).RootContext).PreselectionPoint;
+            IEvaluation preselection = ((IHasSelection)((IHasRootContext)Window).RootContext).PreselectionPoint.Target;
             // The command is completed only if the final destination is accepted. The drag handles
             // are removed in either case.
             if (command.SetDestination(preselection, cursorRay))
