@@ -121,7 +121,7 @@ namespace OblaLio.UserInterface
         /// </summary>
         public bool GetSavedPointIfUpToDate(out Point3D point)
         {
-            if (savedPoint.HasValue && !target.IsDeleted && Equals(savedState, target.UpdateState))
+            if (savedPoint.HasValue && target != null && !target.IsDeleted && Equals(savedState, target.UpdateState))
             {
                 point = savedPoint.Value;
                 return true;
