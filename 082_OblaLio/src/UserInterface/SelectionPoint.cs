@@ -63,6 +63,15 @@ namespace OblaLio.UserInterface
             this.selectionInfo = selectionInfo;
         }
 
+        /// <summary>
+        /// The other selection point (saved point and selection info) moved onto another target,
+        /// such as the target's survivor or its counterpart in another context.
+        /// </summary>
+        public SelectionPoint(SelectionPoint other, IEvaluation target)
+            : this(target, other.savedPoint, other.selectionInfo)
+        {
+        }
+
         public IEvaluation Target
         {
             get { return target; }
