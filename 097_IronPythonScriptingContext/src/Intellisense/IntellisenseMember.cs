@@ -316,7 +316,7 @@ namespace IronPythonScriptingContext.Intellisense
 			// only get one outside an IndexEnd context.
 			if (this.Proxy.ProxyType == ProxyType.Function || this.Proxy.ProxyType == ProxyType.Static && startContext.ContextType != ContextType.IndexEnd)
 			{
-				if (this.Proxy.Resolve() is PythonDerivationContracts.Types.IMethod method)
+				if (this.Proxy.Resolve() is TypeDerivationContracts.Types.IMethod method)
 				{
 					InsertMethod(commandProvider, this.Proxy.Resolve()?.Name, method.HasParameters());
 				}

@@ -34,5 +34,9 @@ namespace TypeDerivationContracts.Documentation
         /// when forceEscape is true.
         /// </summary>
         string GetHtml(Func<string, string> htmlEscape, bool forceEscape = false);
+        /// <summary>
+        /// Gives the HTML of a call's documentation with the parameter at index marked.
+        /// </summary>
+        string GetMethodHtml(Func<string, string> htmlEscape, int index, bool forceEscape = false);
     }
 }

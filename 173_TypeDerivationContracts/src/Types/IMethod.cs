@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace TypeDerivationContracts.Types
 {
     /// <summary>
@@ -5,5 +7,17 @@ namespace TypeDerivationContracts.Types
     /// </summary>
     public interface IMethod : IParsedType
     {
+        /// <summary>
+        /// Gets true if arguments of these types can be passed to it.
+        /// </summary>
+        bool AreParametersValid(IList<IParsedType> parameterTypes);
+        /// <summary>
+        /// Gives the type of the parameter at the index, or null.
+        /// </summary>
+        IParsedType GetParameterType(int index);
+        /// <summary>
+        /// Gets true if it takes any parameter.
+        /// </summary>
+        bool HasParameters();
     }
 }

@@ -12,5 +12,10 @@ namespace PythonDerivationContracts.Types
         /// Gets the reflected member.
         /// </summary>
         MemberInfo MemberInfo { get; }
+
+        /// <summary>
+        /// Gives what a call of the member calls: a type's constructors, else the member itself.
+        /// </summary>
+        IParsedType GetMethodInfo();
     }
 }
