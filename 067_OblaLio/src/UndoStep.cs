@@ -169,6 +169,19 @@ namespace OblaLio
             return changeWind;
         }
 
+        /// <summary>
+        /// An empty step: undoable and mergeable until an action says otherwise.
+        /// </summary>
+        public UndoStep(string name)
+        {
+            this.name = name;
+            rolling = new Flag(false);
+            mergeable = true;
+            undoable = true;
+            undoActions = new LazyList<IndexedUndoAction>();
+            ActionDocuments = new List<IDocument>();
+        }
+
         public UndoStep(string name, IDocument document, bool autoComplete) : this(name)
         {
             tag = document;
@@ -228,18 +241,18 @@ namespace OblaLio
         }
 
         /// <summary>
-        /// A permanent action makes the step unmergeable; temporary actions leave mergeability as
-        /// it is.
+        /// A command's action makes the step unmergeable; mergeable and transparent actions leave
+        /// mergeability as it is.
         /// </summary>
         public void AddUndoAction(IUndoAction action, UndoActionType actionType, IDocument document, int target)
         {
             switch (actionType)
             {
-                case UndoActionType.Permanent:
+                case UndoActionType.Command:
                     mergeable = false;
                     break;
-                case UndoActionType.TemporaryBefore:
-                case UndoActionType.TemporaryAfter:
+                case UndoActionType.Mergeable:
+                case UndoActionType.Transparent:
                     break;
             }
 

@@ -233,12 +233,12 @@ namespace OblaLio
             }
         }
 
-        private T GetOrCreate<T>(string settingName) where T : class
+        private T GetOrCreate<T>(string settingName, Func<T> create = null) where T : class
         {
             var value = (T)this[settingName];
             if (value == null)
             {
-                value = (T)Activator.CreateInstance(typeof(T), true);
+                value = create != null ? create() : (T)Activator.CreateInstance(typeof(T), true);
                 PropertyValues[settingName].PropertyValue = value;
             }
             return value;
@@ -569,6 +569,17 @@ namespace OblaLio
         {
             get { return (Color)this["ClipViewPreviewColor"]; }
             set { this["ClipViewPreviewColor"] = value; }
+        }
+
+        /// <summary>
+        /// The shape the clip view tool and the clip-from-selection command give a new clip view: a
+        /// sphere, unless the user (or the simulation suite's settings, which take a box) chose another.
+        /// </summary>
+        [UserScopedSetting, DefaultSettingValue("Sphere")]
+        public UserInterface.ClipViewShape ClipViewShape
+        {
+            get { return (UserInterface.ClipViewShape)this["ClipViewShape"]; }
+            set { this["ClipViewShape"] = value; }
         }
 
         [UserScopedSetting, DefaultSettingValue("False")]
@@ -1147,6 +1158,13 @@ namespace OblaLio
         }
 
         [UserScopedSetting, DefaultSettingValue("")]
+        public string FileOpenDialogFilter
+        {
+            get { return (string)this["FileOpenDialogFilter"]; }
+            set { this["FileOpenDialogFilter"] = value; }
+        }
+
+        [UserScopedSetting, DefaultSettingValue("")]
         public string FileOpenDialogInitialDirectory
         {
             get { return (string)this["FileOpenDialogInitialDirectory"]; }
@@ -1585,6 +1603,14 @@ namespace OblaLio
         {
             get { return (ModelerImplementation)this["Modeler"]; }
             set { this["Modeler"] = value; }
+        }
+
+        /// <summary>The user's mouse gestures, each "gesture,command" (a gesture such as "U" or "LR+").</summary>
+        [UserScopedSetting, SettingsSerializeAs(SettingsSerializeAs.Xml)]
+        public StringCollection MouseGestures
+        {
+            get { return GetOrCreate<StringCollection>("MouseGestures"); }
+            set { this["MouseGestures"] = value; }
         }
 
         [UserScopedSetting, DefaultSettingValue("0")]

@@ -11,13 +11,28 @@ namespace OblaLio.Serialization
 	/// <para>This class provides the deserialization proxy for the <see cref="OblaLio.Document"/> class.</para>
 	/// <para>Version 1 is based on the OblaLio.Serialization.Document_v2_RC17.</para>
 	/// </summary>
-	class Document_v2 : DeserializationProxy
+	class Document_v2 : DeserializationProxy, IDeserializationProxy
 	{
 		/// <summary>
 		/// Default constructor for serialization.
 		/// </summary>		
 		public Document_v2()
 		{
+		}
+
+		/// <summary>
+		/// The v2 form of what a v1 document holds; v1 kept no replacement table, so it is empty.
+		/// </summary>
+		public Document_v2(Document_v1 v1)
+		{
+			nextId = v1.nextId;
+			nextUpdateState = v1.nextUpdateState;
+			undoMarks = v1.undoMarks;
+			currentMark = v1.currentMark;
+			originalToReplacements_Keys = new ObjectId[0];
+			originalToReplacements_Values = new ObjectId[0][];
+			monikerOriginalToReplacements_Keys = new IMoniker[0];
+			monikerOriginalToReplacements_Values = new IMoniker[0][];
 		}
 
 		/// <see cref="OblaLio.Serialization.IDeserializationProxy.Deserialize"/>

@@ -14,6 +14,23 @@ namespace OblaLio.Numeric
         public bool TrailingZeros { get; set; }
         public int AngularPrecision { get; set; } = 2;
         public bool AngularTrailingZeros { get; set; }
+        /// <summary>The grid spacing, in metres; 0 when none is set.</summary>
+        public double MinorTickInterval { get; set; }
+        /// <summary>The minor grid lines to one major one; 0 when none is set.</summary>
+        public int MinorsInMajor { get; set; }
+        /// <summary>The largest denominator of lengths shown as fractions (1 1/2"); 0 shows decimals.</summary>
+        public int LargestDenominator { get; set; }
+
+        /// <summary>Whether lengths are shown as fractions.</summary>
+        public bool IsFractional
+        {
+            get { return LargestDenominator > 0; }
+        }
+
+        /// <summary>Whether values show their unit symbol.</summary>
+        public bool SymbolDisplay { get; set; } = true;
+        /// <summary>Whether the values of annotations (dimensions, notes) show their unit symbol.</summary>
+        public bool AnnotationSymbolDisplay { get; set; } = true;
 
         /// <summary>Shown units per metre.</summary>
         public double Factor
@@ -24,6 +41,12 @@ namespace OblaLio.Numeric
         public string Symbol
         {
             get { return GetSymbol(Type); }
+        }
+
+        /// <summary>The symbol of the length unit raised to <paramref name="power"/>: mm² for 2, mm³ for 3.</summary>
+        public string FormatSymbol(int power)
+        {
+            return Symbol + Length.PowerSuffix(power);
         }
 
         public LengthProperties CreateLocalCopy()
@@ -41,6 +64,11 @@ namespace OblaLio.Numeric
             TrailingZeros = other.TrailingZeros;
             AngularPrecision = other.AngularPrecision;
             AngularTrailingZeros = other.AngularTrailingZeros;
+            MinorTickInterval = other.MinorTickInterval;
+            MinorsInMajor = other.MinorsInMajor;
+            LargestDenominator = other.LargestDenominator;
+            SymbolDisplay = other.SymbolDisplay;
+            AnnotationSymbolDisplay = other.AnnotationSymbolDisplay;
         }
 
         public static string GetSymbol(LengthType type)
@@ -60,6 +88,7 @@ namespace OblaLio.Numeric
                 case LengthType.Yard: return "yd";
                 case LengthType.Mile: return "mi";
                 case LengthType.Angstroms: return "Å";
+                case LengthType.SystemUnits: return "m";
                 default: throw new ArgumentOutOfRangeException(nameof(type));
             }
         }

@@ -35,7 +35,6 @@ using OblaLio.UserInterface.WPF.Services;
 using OblaLio.UserInterface.WPF.ViewModels;
 using OblaLio.UserInterface.WPF.Views;
 using OblaLio.UserInterface.WPFToolOptions;
-using OblaLio.Units;
 using OblaLio.Utility.Acis;
 using OblaLio.Utility.Communication;
 using OblaLio.Utility.Core;
@@ -45,7 +44,6 @@ using OblaLio.View;
 using OblaLio.View.Camera;
 using OblaLio.Xml.Design;
 using OblaLioXmlTypes.GapAnalysis;
-using Units.Framework;
 
 namespace OblaLio.UserInterface
 {
