@@ -203,6 +203,14 @@ namespace IronPythonActiproModuleManager.Types {
         private Dictionary<string, TypeDerivationContracts.Types.IParsedType> _otherMembers;
         private bool _isComplete;
 
+        /// <summary>
+        /// A null name becomes empty so the base always gets a string.
+        /// </summary>
+        public ActiproModule(IModuleDefinition module) : base(module.Name ?? string.Empty) {
+            _module = module;
+            _members = new Dictionary<string, TypeDerivationContracts.Types.IParsedType>();
+        }
+
         public string Documentation {
             get {
                 return null;

@@ -464,7 +464,7 @@ namespace IronPythonTypeDerivationEngine.Documentation
 		private readonly bool _doEscape;
 		private readonly bool _isEnum;
 
-		public FieldDocumentation(string name, string summary, string type, string remarks, bool doEscape, bool isEnum = false)
+		public FieldDocumentation(string name, string summary, string type, string remarks = null, bool doEscape = true, bool isEnum = false)
 		{
 			_doEscape = doEscape;
 			_isEnum = isEnum;

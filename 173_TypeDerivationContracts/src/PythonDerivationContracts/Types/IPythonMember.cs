@@ -7,7 +7,6 @@ namespace PythonDerivationContracts.Types
     /// </summary>
     public interface IPythonMember : ITypeWrapper
     {
-        string Documentation { get; }
         bool IsStatic { get; }
     }
 }
