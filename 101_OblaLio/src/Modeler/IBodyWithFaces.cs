@@ -532,6 +532,13 @@ namespace OblaLio.Modeler
     bool SetFaceAttributes(AttributeType type, IDictionary<IFace, string> faceToValue);
   }
 
+  /// <summary>
+  /// Public body type that has faces, edges and vertices.
+  /// </summary>
+  public interface IBodyWithFaces : IBodyWithEdges, IBodyWithFacesInternal
+  {
+  }
+
   #region Enums
 
   /// <summary>
