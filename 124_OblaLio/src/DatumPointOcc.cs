@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using OblaLio.Graphics.HwDirectX.BufferObjects;
 using OblaLio.Graphics.HwDirectX.ShaderObjects;
 using OblaLio.Loft.BRep;

@@ -1,6 +1,4 @@
 using OblaLio.Geometry;
-using OblaLio.Graphics;
-using OblaLio.Mechanical;
 using OblaLio.Properties;
 
 namespace OblaLio

@@ -1,5 +1,4 @@
 using OblaLio;
-using OblaLio.Graphics;
 using OblaLio.Interop.Eyrenics;
 using OblaLio.Properties;
 

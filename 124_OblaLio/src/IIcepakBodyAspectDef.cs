@@ -1,6 +1,5 @@
 using System;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using OblaLio.Interop.Eyrenics;
 using OblaLio.Properties;
 

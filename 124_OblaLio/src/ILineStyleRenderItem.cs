@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using OblaLio.Properties;
 
 namespace OblaLio

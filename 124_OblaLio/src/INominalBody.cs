@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
-using OblaLio.LabelMaster;
-using OblaLio.Mechanical;
 using OblaLio.Modeler;
 using OblaLio.Properties;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using OblaLio;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using OblaLio.Properties;
 
 namespace OblaLio

@@ -6,5 +6,6 @@ namespace OblaLio {
 		Stride = 2,
 		SubD = 3,
 		Hybrid = 4,
+		Lightweight = 5,
 	}
 }

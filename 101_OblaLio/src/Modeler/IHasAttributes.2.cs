@@ -3,7 +3,7 @@ namespace OblaLio.Modeler
     /// <summary>
     /// Topology that can hold text attributes by type.
     /// </summary>
-    public interface IHasAttributes
+    public partial interface IHasAttributes
     {
         string GetAttribute(AttributeType type);
         void SetAttribute(AttributeType type, string value);

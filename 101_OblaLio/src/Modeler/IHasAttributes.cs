@@ -3,7 +3,7 @@ namespace OblaLio.Modeler
   /// <summary>
   /// Attributes are looked up by string name, not by AttributeType.
   /// </summary>
-  public interface IHasAttributes
+  public partial interface IHasAttributes
   {
     bool HasAttribute(string attribName);
 

@@ -3,7 +3,6 @@ using System.IO;
 
 using OblaLio.Core;
 using OblaLio.Geometry;
-using OblaLio.UnitSystem;
 
 namespace OblaLio.Modeler
 {

@@ -58,7 +58,7 @@ namespace OblaLio.Modeler
                 {
                     baseModeler = mixedModeler.LightweightModeler;
                 }
-                else if (this.modeler == ModelerImplementation.Subdiv)
+                else if (this.modeler == ModelerImplementation.SubD)
                 {
                     baseModeler = mixedModeler.SubDivModeler;
                 }

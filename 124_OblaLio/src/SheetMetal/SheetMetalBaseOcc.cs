@@ -1,7 +1,6 @@
 using OblaLio.Drawing;
 using OblaLio.Expressions;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using OblaLio.Modeler;
 using OblaLio.Presentation.Customization;
 using OblaLio.Presentation.ElementProperties;

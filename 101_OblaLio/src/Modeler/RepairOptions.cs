@@ -1,0 +1,19 @@
+namespace OblaLio.Modeler
+{
+    /// <summary>
+    /// Options for repairing a body after its geometry changed. Both checks are on unless a
+    /// caller turns them off.
+    /// </summary>
+    public class RepairOptions
+    {
+        /// <summary>
+        /// Whether faces that share no topology are checked against each other for intersections.
+        /// </summary>
+        public bool CheckRemoteFaceFaceIntersections { get; set; } = true;
+
+        /// <summary>
+        /// Whether self-intersections found in the body are repaired.
+        /// </summary>
+        public bool RepairSelfIntersections { get; set; } = true;
+    }
+}

@@ -1,0 +1,9 @@
+namespace OblaLio.Modeler
+{
+    /// <summary>
+    /// Options for thickening a body.
+    /// </summary>
+    public class ThickenOptions
+    {
+    }
+}
