@@ -21,6 +21,12 @@ namespace OblaLio.Modeler
             : this(options, 17)
         {
         }
+        public CopyTracker(TrackerOptions options, int capacity)
+        {
+            this.options = options;
+            this.oldFaceToNewFace = new Association<IFace, IFace>(capacity);
+            this.oldEdgeToNewEdge = new Association<IEdge, IEdge>(capacity);
+        }
         public TrackerOptions Options { get { return this.options; } }
         public bool IsEmpty()
         {
