@@ -44,7 +44,7 @@ using InterfaceExtensions = OblaLio.ViewModels.ScriptViewModels.InterfaceExtensi
 
 namespace OblaLio.ViewModels
 {
-  public sealed partial class FeatureTrackEditorViewModel : ScriptViewModelBase, IOblaLioFeatureTrackViewModel, RalvoLio.ViewModels.IFeatureTrackViewModel
+  public sealed partial class FeatureTrackEditorViewModel : ScriptViewModelBase, IHistoryTrackViewModel, RalvoLio.ViewModels.IFeatureTrackViewModel
   {
     private ScriptSelectionMode _selectionMode;
 

@@ -1,9 +1,8 @@
-using InterpreterContracts.Event;
+using InterpreterContracts.Events;
 using InterpreterContracts.Interpreter;
 using InterpreterContracts.Results;
 using ScriptingContext;
 using ScriptingContext.Api;
-using ScriptingContextContracts.Events;
 using OblaLio;
 using System;
 using System.Collections.Generic;

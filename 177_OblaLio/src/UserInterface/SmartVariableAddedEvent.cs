@@ -1,8 +1,7 @@
-using InterpreterContracts.Event;
+using InterpreterContracts.Events;
 using InterpreterContracts.Results;
 using ScriptingContext;
 using ScriptingContext.Api;
-using ScriptingContextContracts.Events;
 using OblaLio;
 using TypeDerivationContracts.Namespace;
 

@@ -37,7 +37,7 @@ using System.Text.RegularExpressions;
 
 namespace OblaLio.ViewModels.Script
 {
- public sealed partial class FeatureTrackEditorViewModel : ScriptViewModelBase, IOblaLioFeatureTrackViewModel
+ public sealed partial class FeatureTrackEditorViewModel : ScriptViewModelBase, IHistoryTrackViewModel
  {
   private ScriptSelectionMode _selectionMode;
   private UICommand _scriptStep;
