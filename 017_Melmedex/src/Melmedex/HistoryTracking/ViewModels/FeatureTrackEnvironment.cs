@@ -20,7 +20,6 @@ using OblaLio.Commands;
 using OblaLio.Commands.FeatureTracking.Context;
 using OblaLio.Commands.Scripting;
 using OblaLio.IronPythonScriptingContext;
-using OblaLio.ScriptingContextContracts;
 using OblaLio.UserInterface;
 
 namespace Melmedex.HistoryTracking.ViewModels
