@@ -603,6 +603,8 @@ namespace OblaLio.SpecialResultsFoundation
                     return LengthUnit.Centimeter;
                 case LengthType.Meter:
                     return LengthUnit.Meter;
+                case LengthType.Kilometer:
+                    return LengthUnit.Kilometer;
                 case LengthType.Micrometer:
                     return LengthUnit.Micrometer;
                 case LengthType.Nanometer:
