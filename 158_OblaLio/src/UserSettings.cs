@@ -2441,6 +2441,13 @@ namespace OblaLio
             set { this["TessellationQuality"] = value; }
         }
 
+        [UserScopedSetting, DefaultSettingValue("Points")]
+        public OblaLio.Numeric.TextHeightUnits TextHeightUnits
+        {
+            get { return (OblaLio.Numeric.TextHeightUnits)this["TextHeightUnits"]; }
+            set { this["TextHeightUnits"] = value; }
+        }
+
         [UserScopedSetting, DefaultSettingValue("Png")]
         public ImageFormat ThumbnailStorageFormat
         {

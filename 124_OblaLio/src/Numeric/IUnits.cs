@@ -39,6 +39,8 @@ namespace OblaLio.Numeric
         ExtendedDimensionDisplay ExtendedDisplay { get; }
         /// <summary>Whether dimensions show their values in the alternate units too.</summary>
         bool DualDimensionDisplay { get; }
+        /// <summary>The unit text heights are shown and entered in.</summary>
+        TextHeightUnits TextHeightUnits { get; set; }
         /// <summary>Metres (the modeler's length unit) per one of the given length units.</summary>
         double LengthConversionFactorToModeler(LengthType type);
         Units CreateLocalCopy();

@@ -192,6 +192,8 @@ namespace OblaLio.Numeric
             get { return ExtendedDisplay == ExtendedDimensionDisplay.DualDimensions; }
         }
 
+        public TextHeightUnits TextHeightUnits { get; set; }
+
         public Units CreateLocalCopy()
         {
             var copy = new Units(UnitsType, lengthProperties.Type, AngularUnits, MassType);
@@ -213,6 +215,7 @@ namespace OblaLio.Numeric
             DensityTypeLength = other.DensityTypeLength;
             DerivedDensity = other.DerivedDensity;
             ExtendedDisplay = other.ExtendedDisplay;
+            TextHeightUnits = other.TextHeightUnits;
             var units = other as Units;
             LengthPower = units == null ? 1 : units.LengthPower;
         }
@@ -237,7 +240,8 @@ namespace OblaLio.Numeric
                 && a.AnnotationSymbolDisplay == b.AnnotationSymbolDisplay && NearestFractionLargestDenominator == other.NearestFractionLargestDenominator
                 && ShowNearestFromBothSides == other.ShowNearestFromBothSides && UseTightTolerance == other.UseTightTolerance
                 && ExtendedDisplay == other.ExtendedDisplay && DensityTypeMass == other.DensityTypeMass
-                && DensityTypeLength == other.DensityTypeLength && DerivedDensity == other.DerivedDensity;
+                && DensityTypeLength == other.DensityTypeLength && DerivedDensity == other.DerivedDensity
+                && TextHeightUnits == other.TextHeightUnits;
         }
 
         public override int GetHashCode()
