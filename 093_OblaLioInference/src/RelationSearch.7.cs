@@ -10,7 +10,6 @@ using OblaLio.Analysis;
 using OblaLio.Analysis.Inference;
 using OblaLio.Application;
 using OblaLio.Collections;
-using OblaLio.Collections.Extensions;
 using OblaLio.Geometry;
 using OblaLio.Internal;
 using OblaLio.Internal.CAEFluent;

@@ -25,7 +25,7 @@ namespace OblaLio
       {
         get
         { 
-          return OblaLio.Collections.Singleton<LayerDef.GlobalUpdateStateTracker>.Instance;
+          return Singleton<LayerDef.GlobalUpdateStateTracker>.Instance;
         }
       }
     }

@@ -9,7 +9,6 @@ using OblaLio.Modeler;
 using OblaLio.Journal;
 using OblaLio.Exceptions;
 using OblaLio.UserInterface;
-using OblaLio.Collections.Generic;
 using OblaLio.Drawing;
 
 namespace OblaLio

@@ -6,7 +6,6 @@ using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Plugins;
 using OblaLio.PubAPI;
-using OblaLio.Numerics;
 using OblaLio.NativeDoc;
 using OblaLio.DirectModeling;
 using OblaLio.Scene;

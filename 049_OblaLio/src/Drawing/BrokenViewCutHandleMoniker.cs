@@ -6,7 +6,6 @@ using OblaLio.Collections;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Graphics;
-using OblaLio.Numerics;
 using OblaLio.NativeDoc;
 using OblaLio.Plugins;
 using OblaLio.PubAPI;

@@ -2,7 +2,6 @@ using System;
 using OblaLio.Geometry;
 using OblaLio.Sketch;
 using OblaLio.Collections;
-using OblaLio.Numeric.Modeling;
 
 namespace OblaLio.UserInterface
 {

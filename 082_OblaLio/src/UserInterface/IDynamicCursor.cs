@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using OblaLio.Geometry;
 using OblaLio.Collections;
 using OblaLio.Scripting;
-using OblaLio.Numeric.Modeling;
 
 namespace OblaLio.UserInterface
 {

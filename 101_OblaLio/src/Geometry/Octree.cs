@@ -1,7 +1,6 @@
 #region Using directives
 
 using System;
-using Collections = System.Collections.Generic;
 using System.Linq;
 
 using OblaLio.Collections;
@@ -10,6 +9,7 @@ using OblaLio.Collections;
 
 namespace OblaLio.Geometry
 {
+  using Collections = System.Collections.Generic;
   /// <summary>
   /// A bounding volume hierarchy using <see cref="Box"/> hulls.
   /// </summary>

@@ -5,7 +5,6 @@ using OblaLio.Graphics.Tessellation;
 using OblaLio.Math;
 using OblaLio.Metering;
 using OblaLio.Modeler;
-using OblaLio.Numerics;
 using OblaLio.Presentation.Customization;
 using OblaLio.Presentation.ElementProperties;
 using OblaLio.Properties;

@@ -19,7 +19,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 
 using System.Windows.Forms;
-using OblaLio.Collections.Generic;
 using OblaLio.Commands;
 using OblaLio.Transactions;
 using OblaLio.UserInterface.DialogueBars.Options;

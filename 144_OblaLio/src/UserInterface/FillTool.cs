@@ -3,7 +3,6 @@
 using DxWrapper;
 using Microsoft.Win32;
 using OblaLio.Collections;
-using OblaLio.Collections.Generic;
 using OblaLio.Commands;
 using OblaLio.Commands.SheetMetal;
 using OblaLio.Drawing;

@@ -12,7 +12,6 @@ using OblaLio.Collections;
 using OblaLio.Drawing;
 using OblaLio.Graphics;
 using OblaLio.Sketch;
-using OblaLio.Collections.Generic;
 
 namespace OblaLio.UserInterface
 {
