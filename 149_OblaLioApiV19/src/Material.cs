@@ -13,7 +13,7 @@ namespace OblaLio.Api.V19
         internal static bool TryParseDensity(string value, string units, out double density)
         {
             // Value and units are joined into one string, with no separator, before parsing.
-            double? density2 = Density.Parse(value + units, Units.Default);
+            double? density2 = Density.Parse(value + units, Numeric.Units.Default);
             density = density2 == null ? 0 : density2.Value;
             // Only a strictly positive density succeeds. Zero, negative or unparsable input
             // reports failure.

@@ -1,7 +1,9 @@
 namespace OblaLio.Numeric
 {
     /// <summary>
-    /// The unit a mass is shown in; singular, plural and "...Mass" names are one value each.
+    /// The unit a mass is shown in; singular, plural and "...Mass" names are one value each, as
+    /// are the force-based names the scripting API gives its imperial pounds and ounces
+    /// (lbf_sec2_in, ozf_sec2_in).
     /// </summary>
     public enum MassType
     {
@@ -14,7 +16,9 @@ namespace OblaLio.Numeric
         Pound,
         Pounds = Pound,
         PoundMass = Pound,
+        lbf_sec2_in = Pound,
         Ounce,
         Ounces = Ounce,
+        ozf_sec2_in = Ounce,
     }
 }
