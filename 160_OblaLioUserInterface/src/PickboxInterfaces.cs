@@ -44,7 +44,9 @@ namespace OblaLio.UserInterface
     {
         Replace,
         Add,
+        Union = Add,
         Remove,
+        Difference = Remove,
         Toggle
     }
 
