@@ -38,10 +38,23 @@ namespace OblaLio.Numeric
             get { return 1.0 / Units.MetersPer(Type); }
         }
 
+        private string symbol;
+
+        /// <summary>
+        /// The symbol shown after lengths: the unit's own until one is set (the options and the
+        /// units journal set their own, which may be empty).
+        /// </summary>
         public string Symbol
         {
-            get { return GetSymbol(Type); }
+            get { return symbol ?? GetSymbol(Type); }
+            set { symbol = value; }
         }
+
+        /// <summary>The symbol of the smaller unit of lengths shown in two units (the inches of feet and inches); empty for none.</summary>
+        public string SecondSymbol { get; set; } = string.Empty;
+
+        /// <summary>What stands between the whole number and the fraction of a length shown as a fraction (1 1/2).</summary>
+        public string FractionSeparator { get; set; } = " ";
 
         /// <summary>The symbol of the length unit raised to <paramref name="power"/>: mm² for 2, mm³ for 3.</summary>
         public string FormatSymbol(int power)
@@ -69,6 +82,9 @@ namespace OblaLio.Numeric
             LargestDenominator = other.LargestDenominator;
             SymbolDisplay = other.SymbolDisplay;
             AnnotationSymbolDisplay = other.AnnotationSymbolDisplay;
+            symbol = other.symbol;
+            SecondSymbol = other.SecondSymbol;
+            FractionSeparator = other.FractionSeparator;
         }
 
         public static string GetSymbol(LengthType type)

@@ -237,7 +237,8 @@ namespace OblaLio.Numeric
                 && a.TrailingZeros == b.TrailingZeros && a.AngularPrecision == b.AngularPrecision
                 && a.AngularTrailingZeros == b.AngularTrailingZeros && a.SymbolDisplay == b.SymbolDisplay
                 && a.MinorTickInterval == b.MinorTickInterval && a.MinorsInMajor == b.MinorsInMajor && a.LargestDenominator == b.LargestDenominator
-                && a.AnnotationSymbolDisplay == b.AnnotationSymbolDisplay && NearestFractionLargestDenominator == other.NearestFractionLargestDenominator
+                && a.AnnotationSymbolDisplay == b.AnnotationSymbolDisplay && a.Symbol == b.Symbol && a.SecondSymbol == b.SecondSymbol
+                && a.FractionSeparator == b.FractionSeparator && NearestFractionLargestDenominator == other.NearestFractionLargestDenominator
                 && ShowNearestFromBothSides == other.ShowNearestFromBothSides && UseTightTolerance == other.UseTightTolerance
                 && ExtendedDisplay == other.ExtendedDisplay && DensityTypeMass == other.DensityTypeMass
                 && DensityTypeLength == other.DensityTypeLength && DerivedDensity == other.DerivedDensity
