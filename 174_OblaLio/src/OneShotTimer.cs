@@ -10,6 +10,14 @@ namespace OblaLio
         private readonly OneShotHandler handler;
         private object data;
 
+        /// <summary>A timer that calls <paramref name="handler"/> once, <paramref name="delay"/> milliseconds after each Start.</summary>
+        public OneShotTimer(int delay, OneShotHandler handler)
+        {
+            this.handler = handler;
+            timer = new Timer(delay);
+            timer.Elapsed += timer_Elapsed;
+        }
+
         public void Start(object data)
         {
             // The payload is stored before restarting so a pending expiry reports the newest data.

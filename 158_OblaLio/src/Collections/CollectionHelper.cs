@@ -373,7 +373,7 @@ namespace OblaLio.Collections
 
         #region ContainsAll, ContainsAny
 
-        public static bool ContainsAll<T>(ICollection<T> itemsA, ICollection<T> itemsB)
+        public static bool ContainsAll<T>(this ICollection<T> itemsA, ICollection<T> itemsB)
         {
             // Either collection being empty gives false. An itemsB with a larger Count than itemsA
             // is rejected without any lookup.
@@ -389,7 +389,7 @@ namespace OblaLio.Collections
             return true;
         }
 
-        public static bool ContainsAny<T>(ICollection<T> itemsA, ICollection<T> itemsB)
+        public static bool ContainsAny<T>(this ICollection<T> itemsA, ICollection<T> itemsB)
         {
             // Either collection being empty gives false. Otherwise the check stops at the first
             // item of itemsB that itemsA contains.
