@@ -733,7 +733,7 @@ namespace OblaLio.UserInterface
                     y += Properties.Resources.BrokenBrick.Height + 4;
                     string str = Properties.Resources.ErrorMessage;
                     str = License.Instance.RenameForOEM(str);
-                    if (License.Instance.IsVALDANO)
+                    if (License.Instance.IsTRUMPF)
                     {
                         str = str.Replace("OblaLio", OEMConfig.Instance.AdjustProductName("Northwind Studio", true, true));
                     }

@@ -152,6 +152,7 @@ namespace OblaLio
         private bool isRapidCAMPro;
         private bool isMetalCAM;
         private bool isFenroLor;
+        private bool isMelreNex;
         private bool isGardaTraLevel2;
         private bool isGardaTraLevel3;
         private bool isHeadless;
@@ -255,6 +256,79 @@ namespace OblaLio
         private string rsUserFamilyName;
         private string rsUserCompany;
         private string rsUserJobRole;
+
+        #endregion
+
+        #region Licence data (not in the repository)
+
+        // The licence data (licence-number prefixes) is not in the repository: no prefix is known,
+        // so no licence number is taken for one of these kinds (StartsWith(null) refuses by throwing).
+        private static readonly string EvalPrefix = null;
+        private static readonly string NewEvalPrefix = null;
+        private static readonly string NodeLockedPrefix = null;
+        private static readonly string NewNodeLockedPrefix = null;
+        private static readonly string JewelPrefix = null;
+        private static readonly string FireStormPrefix = null;
+        private static readonly string FireStormStudentPrefix = null;
+        private static readonly string LimitStatePrefix = null;
+        private static readonly string EvvetecPrefix = null;
+        private static readonly string DSMExchangePrefix = null;
+        private static readonly string DSMDrawingPrefix = null;
+        private static readonly string DSMPremiumPrefix = null;
+        private static readonly string FlowPrefix = null;
+        private static readonly string RhinoPrefix = null;
+        private static readonly string AlgorPrefix = null;
+        private static readonly string CatalPrefix = null;
+        private static readonly string NewCatalPrefix = null;
+        private static readonly string ComsolPrefix = null;
+        private static readonly string ExplorePrefix = null;
+        private static readonly string MelmedexPrefix = null;
+        private static readonly string ELLEVIAPrefix = null;
+
+        // The licence data (the ADT add-in key) is not in the repository.
+        private const int ADT_KEY = 0;
+
+        // The licence data (the TRUMPF firm code) is not in the repository.
+        private readonly uint trumpfFirm = 0;
+
+        // The licence data (the RSA public key that signs TRUMPF responses) is not in the repository:
+        // the key is empty, so no response verifies.
+        private readonly System.Security.Cryptography.RSAParameters rp = new System.Security.Cryptography.RSAParameters();
+
+        // The licence data (the SYRIRA licence library and its type) is not in the repository.
+        private const string DLL_NAME_PIDEX = null;
+        private const string TYPE_NAME_PIDEX = null;
+
+        // The licence data (the licensing tool that SMT installations ship) is not in the repository.
+        private const string SMTLicenseToolExecutable = "";
+
+        // The licence data (Melmedex client names) is not in the repository.
+        private const string OblaLioClientName = null;
+        private const string LiveClientName = null;
+        private const string DiscoClientName = null;
+
+        // The licence data (the KeyShot registry keys each KeyShot licence sets) is not in the repository.
+        private static readonly string[] keyShotProRegKeys = new string[0];
+        private static readonly string[] keyShotHDRegKeys = new string[0];
+        private static readonly string[] keyShotAnimationRegKeys = new string[0];
+        private static readonly string[] keyShotVRRegKeys = new string[0];
+
+        // The licence data (the FenroLor dongle module of the second data exchange) is not in the repository.
+        private const int FenroLorDX2 = 0;
+
+        // The licence data (the primary Melmedex licences offered) is not in the repository: the list is empty.
+        private static readonly List<MelmedexLicenseID> MelmedexPrimaryLicenseIDs = new List<MelmedexLicenseID>();
+
+        #endregion
+
+        #region Further state
+
+        // The Discovery licence preferences (set by Initialize and the licence form).
+        private static MelmedexLicensePreference melmedexLicPref1;
+        private static MelmedexLicensePreference melmedexLicPref2;
+
+        private ErrorTypes FlexError;
+        private BorrowErrors BorrowError;
 
         #endregion
     }

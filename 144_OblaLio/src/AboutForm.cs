@@ -131,7 +131,7 @@ namespace OblaLio
 
             // This replaces everything built so far, so version and licence lines are not shown
             // for this licence.
-            if (License.Instance.IsVALDANO)
+            if (License.Instance.IsTRUMPF)
                 about = new StringBuilder(OEMConfig.Instance.AdjustProductName("Partner Suite", true, true));
             textLabel.Text = about.ToString();
 
@@ -170,7 +170,7 @@ namespace OblaLio
                 rtf = rtf + "\n\n" + Resources.FlowCopyright;
                 richTextBox1.Text = rtf;
             }
-            else if (License.Instance.IsVALDANO)
+            else if (License.Instance.IsTRUMPF)
             {
                 var rtf = richTextBox1.Text;
                 rtf = Resources.VALDANOCopyright + "\n\n" + rtf;

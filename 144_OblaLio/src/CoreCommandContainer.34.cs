@@ -228,7 +228,7 @@ namespace OblaLio
 				Process.Start( OblaLio.Properties.Resources.ContactUsUrlPELSAREX );
 			else if( License.Instance.IsOblaVel )
 				Process.Start( OblaLio.Properties.Resources.ContactUsUrlOblaVel );
-			else if( License.Instance.IsVALDANO )
+			else if( License.Instance.IsTRUMPF )
 				Process.Start( OblaLio.Properties.Resources.ContactUsUrlVALDANO );
 			else if( License.Instance.IsGALVONIX )
 				Process.Start( OblaLio.Properties.Resources.ContactUsUrlGALVONIX );

@@ -27,7 +27,7 @@ namespace OblaLio
 
             // VALDANO licences get their adjusted product name in place of "OblaLio"; all others
             // go through the general OEM rename.
-            if (License.Instance.IsVALDANO)
+            if (License.Instance.IsTRUMPF)
             {
                 exportScBodyBox.Text = exportScBodyBox.Text.Replace("OblaLio", OEMConfig.Instance.AdjustProductName(Resources.VALDANOProductName, true, true));
             }

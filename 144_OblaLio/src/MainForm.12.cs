@@ -277,7 +277,7 @@ namespace OblaLio
                         name = "OblaVel";
                     else if (License.Instance.IsGALVONIX)
                         name = "GT-OblaLio";
-                    else if (License.Instance.IsVALDANO)
+                    else if (License.Instance.IsTRUMPF)
                         name = "DradaRio Boost - Design / Bend";
                     else if (License.Instance.IsELLEVIA)
                         name = "Modeling Option";
@@ -357,7 +357,7 @@ namespace OblaLio
                         title = "OblaVel";
                     else if (License.Instance.IsGALVONIX)
                         title = "GT-OBLALIO";
-                    else if (License.Instance.IsVALDANO)
+                    else if (License.Instance.IsTRUMPF)
                         title = "DradaRio Boost - Design / Bend";
                     else if (License.Instance.IsELLEVIA)
                         title = "Modeling Option";

@@ -247,7 +247,7 @@ namespace OblaLio
                 UserSettings.Default.UseTemplateFile = false;
             }
             // Beginning of VALDANO related settings.
-            else if (License.Instance.IsVALDANO && UserSettings.Default.AdjustOEMSettings)
+            else if (License.Instance.IsTRUMPF && UserSettings.Default.AdjustOEMSettings)
             {
                 UserSettings.Default.ClipSceneWithGrid = false;
                 UserSettings.Default.ShowSplash = false;
@@ -265,7 +265,7 @@ namespace OblaLio
                 // This is a chained assignment, so both KeyShot tab settings become false.
                 UserSettings.Default.ShowGetKeyShotTab = UserSettings.Default.ShowKeyShotTab = false;
 
-                if (License.Instance.IsVALDANOCell)
+                if (License.Instance.IsTRUMPFCell)
                 {
                     UserSettings.Default.PreferShadedEnhanced = false;
                 }

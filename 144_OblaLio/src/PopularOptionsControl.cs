@@ -213,7 +213,7 @@ namespace OblaLio
                 SIPCheckbox.Enabled = SIPCheckbox.Visible = false;
             }
 
-            if (License.Instance.IsVALDANO)
+            if (License.Instance.IsTRUMPF)
             {
                 SIPCheckbox.Enabled = SIPCheckbox.Visible = false;
             }

@@ -293,7 +293,7 @@ namespace OblaLio
 		{
 			(sender as UICommand).Enabled = true;
 			(sender as UICommand).Checked = this.multipleSelectionMode == MultipleSelectionMode.Or;
-			(sender as UICommand).Visible = License.Instance.IsVALDANO;
+			(sender as UICommand).Visible = License.Instance.IsTRUMPF;
 		}
 
 		public void PowerSelectionMultipleAnd_Execute(object sender, UICommandEventArgs e)
@@ -306,7 +306,7 @@ namespace OblaLio
 		{
 			(sender as UICommand).Enabled = true;
 			(sender as UICommand).Checked = this.multipleSelectionMode == MultipleSelectionMode.And;
-			(sender as UICommand).Visible = License.Instance.IsVALDANO;
+			(sender as UICommand).Visible = License.Instance.IsTRUMPF;
 		}
 		#endregion
 

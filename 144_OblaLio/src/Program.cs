@@ -283,7 +283,7 @@ namespace OblaLio
                         break;
                     }
 
-                    if (License.Instance.IsVALDANO || License.Instance.IsWellaria)
+                    if (License.Instance.IsTRUMPF || License.Instance.IsWellaria)
                     {
                         return false;
                     }
@@ -1152,7 +1152,7 @@ namespace OblaLio
             }
 
             // From series-24 onwards, no SplashForm (only EmbeddedSplashShell) whether journaling or command-line specified.
-            if (string.IsNullOrEmpty(CommandLine.Instance.JournalFile) && CommandLine.Instance.ShowSplash && !License.IsVALDANOInstallation)
+            if (string.IsNullOrEmpty(CommandLine.Instance.JournalFile) && CommandLine.Instance.ShowSplash && !License.IsTRUMPFInstallation)
             {
                 SplashForm.Start();
                 License.SaveStringToRegistry("Software\\OblaLio\\Splash", "Show", bool.TrueString);
@@ -1816,7 +1816,7 @@ namespace OblaLio
                 return false;
             }
 
-            if (License.Instance.IsVALDANO)
+            if (License.Instance.IsTRUMPF)
             {
                 return false;
             }
@@ -1835,7 +1835,7 @@ namespace OblaLio
                 return false;
             }
 
-            if (License.Instance.IsVALDANO)
+            if (License.Instance.IsTRUMPF)
             {
                 return false;
             }

@@ -30,7 +30,7 @@ namespace OblaLio
                 {
                     aboutCommand.Hint = aboutCommand.Hint + " (" + ApplicationHelper.DecodeVersionNumber(Application.FileVersion) + ")";
                 }
-                else if (License.Instance.IsVALDANO)
+                else if (License.Instance.IsTRUMPF)
                 {
                     aboutCommand.Hint = string.Empty;
                     aboutCommand.DisabledHint = aboutCommand.DisabledHint.Replace("OblaLio", "TruTops Boost - Design / Bend");
@@ -60,7 +60,7 @@ namespace OblaLio
 
             // Materials and update rows are left out entirely for these editions and while special
             // results are active. Contact and About rows are not affected by this check.
-            if (!(License.Instance.IsOblaVel || License.Instance.IsVALDANO || License.Instance.IsELLEVIA || License.Instance.IsVallalia || License.Instance.IsReducedELMEVIK || UserInterface.GraphicsSceneContext.SpecialResultsActive))
+            if (!(License.Instance.IsOblaVel || License.Instance.IsTRUMPF || License.Instance.IsELLEVIA || License.Instance.IsVallalia || License.Instance.IsReducedELMEVIK || UserInterface.GraphicsSceneContext.SpecialResultsActive))
             {
                 if (!License.Instance.IsTorbeFen)
                 {
@@ -75,7 +75,7 @@ namespace OblaLio
                 }
             }
 
-            if (!License.Instance.IsVALDANO)
+            if (!License.Instance.IsTRUMPF)
             {
                 AddRow(j++, "ResourcesContactUs", 1);
             }

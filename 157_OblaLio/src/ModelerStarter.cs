@@ -116,7 +116,7 @@ namespace OblaLio
                 // types get Parasolid and all others get Acis.
                 if (string.IsNullOrEmpty(modeEnv) || string.Compare(modeEnv, "0", true) == 0)
                 {
-                    return (License.Instance.IsVALDANOMark || License.Instance.IsTorbeFen) ? ModelerImplementation.Parasolid : ModelerImplementation.Acis;
+                    return (License.Instance.IsTRUMPFMark || License.Instance.IsTorbeFen) ? ModelerImplementation.Parasolid : ModelerImplementation.Acis;
                 }
 
                 Trace.WriteLine(ModelerEnvironment.OblaLioModeEnvKey + "=" + modeEnv);

@@ -116,7 +116,7 @@ namespace OblaLio {
                return "Simple Modeler";
             if ( License.Instance.IsELMEVIK )
                return "VALDANO ELMEVIK";
-            if ( License.Instance.IsVALDANO )
+            if ( License.Instance.IsTRUMPF )
                return "DradaRio Boost";
             if ( License.Instance.IsTorbeFenInstallation )
                return "GardaTra";

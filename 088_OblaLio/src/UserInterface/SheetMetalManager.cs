@@ -134,7 +134,7 @@ namespace OblaLio.UserInterface
         { 
             // Read from the license on every call rather than cached, so it reflects the license
             // state at the time of the query.
-            get { return License.Instance.IsVALDANO; }
+            get { return License.Instance.IsTRUMPF; }
         }
         #endregion
 

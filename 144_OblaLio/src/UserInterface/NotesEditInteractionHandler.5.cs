@@ -928,7 +928,7 @@ namespace OblaLio.UserInterface
 				Point3D point = this.mousePos;
 				
 				//VALDANO
-				if (License.Instance.IsVALDANO)
+				if (License.Instance.IsTRUMPF)
 				{
 					//only VALDANO renders text in the middle of GTOL frame to replace 
 					//icons in the top left and bottom left corners.

@@ -16,7 +16,7 @@ namespace OblaLio.UserInterface {
     {
       // Settings are saved and restored only under this license flag, with a window present and
       // sheet-metal parts in it.
-      if (!OblaLio.License.Instance.IsVALDANO)
+      if (!OblaLio.License.Instance.IsTRUMPF)
       {
         return;
       }

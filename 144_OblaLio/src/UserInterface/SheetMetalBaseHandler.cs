@@ -142,7 +142,7 @@ namespace OblaLio.UserInterface
 		private void ProcessSheetMetalToolOptionsSettings(bool restore)
 		{
 			// Nothing is saved or restored without this license.
-			if (!License.Instance.IsVALDANO)
+			if (!License.Instance.IsTRUMPF)
 				return;
 
 			var toolOptionsSetting = UserSettings.Default.SheetMetalSettings.ToolOptionsSetting;

@@ -116,7 +116,7 @@ namespace OblaLio.UserInterface.DxUI
         {
             get
             {
-                if (License.Instance.IsVALDANO)
+                if (License.Instance.IsTRUMPF)
                 {
                     switch (this.buttonEffect)
                     {

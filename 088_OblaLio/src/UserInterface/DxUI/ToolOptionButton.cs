@@ -110,7 +110,7 @@ namespace OblaLio.UserInterface.DxUI
         {
             get
             {
-                if (License.Instance.IsVALDANO)
+                if (License.Instance.IsTRUMPF)
                 {
                     switch (this.buttonSize)
                     {
@@ -136,7 +136,7 @@ namespace OblaLio.UserInterface.DxUI
         {
             get
             {
-                if (License.Instance.IsVALDANO)
+                if (License.Instance.IsTRUMPF)
                 {
                     switch (this.buttonSize)
                     {

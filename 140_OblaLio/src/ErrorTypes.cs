@@ -1,0 +1,9 @@
+namespace OblaLio
+{
+    // The outcome of the last FLEX licence checkout.
+    public enum ErrorTypes
+    {
+        NoError,
+        CheckOutFailed,
+    }
+}
