@@ -4,8 +4,8 @@ using System.Drawing;
 namespace OblaLio
 {
     // The configuration a reseller (OEM) ships with the product: its name, images, files and the
-    // commands, tabs and resources it hides. Every Adjust method gives back what it is given when the
-    // configuration sets nothing for it.
+    // commands, tabs and resources it hides. An Adjust method gives back what it is given unless the
+    // configuration sets something for it (the product name replaced by the OEM's).
     // The product's OEM configuration is not in the repository: no OEM value is set, so the product
     // shows as itself.
     public class OEMConfig
@@ -60,20 +60,6 @@ namespace OblaLio
 
         public string WelcomeScreen { get; private set; }
 
-        private string EULAFile { get; set; }
-
-        private string SupportHelpFile { get; set; }
-
-        private string ContactUsLink { get; set; }
-
-        private string LicenseString { get; set; }
-
-        private string Title { get; set; }
-
-        private Image ApplicationButtonTooltipImage { get; set; }
-
-        private bool? UpdateCheck { get; set; }
-
         // True when the configuration hides any command.
         public bool OEMCommandsDisabled
         {
@@ -114,27 +100,27 @@ namespace OblaLio
 
         public string AdjustTitle(string title)
         {
-            return string.IsNullOrEmpty(Title) ? AdjustProductName(title, true, true) : Title;
+            return AdjustProductName(title, true, true);
         }
 
         public string AdjustLicenseString(string licenseString)
         {
-            return string.IsNullOrEmpty(LicenseString) ? licenseString : LicenseString;
+            return licenseString;
         }
 
         public string AdjustEULA(string path)
         {
-            return string.IsNullOrEmpty(EULAFile) ? path : EULAFile;
+            return path;
         }
 
         public string AdjustSupportHelpFile(string helpFile)
         {
-            return string.IsNullOrEmpty(SupportHelpFile) ? helpFile : SupportHelpFile;
+            return helpFile;
         }
 
         public string AdjustContactUsLink(string link)
         {
-            return string.IsNullOrEmpty(ContactUsLink) ? link : ContactUsLink;
+            return link;
         }
 
         public string AdjustWelcomeScreen(string welcomeScreen)
@@ -144,7 +130,7 @@ namespace OblaLio
 
         public bool AdjustUpdateCheck(bool checkUpdates)
         {
-            return UpdateCheck ?? checkUpdates;
+            return checkUpdates;
         }
 
         public Icon AdjustOEMApplicationIcon(Icon icon)
@@ -158,7 +144,7 @@ namespace OblaLio
 
         public Image AdjustApplicationButtonTooltip(Image image)
         {
-            return ApplicationButtonTooltipImage ?? image;
+            return image;
         }
     }
 }
