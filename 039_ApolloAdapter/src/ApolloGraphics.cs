@@ -5,7 +5,6 @@ using System.Numerics;
 using ApolloEngineManaged;
 using ApolloSolutionDefinitionManaged;
 using Graphics = ApolloEngineManaged.ApolloGraphics;
-using RHError = ApolloSolutionDefinitionManaged.RHError;
 
 namespace ApolloAdapter
 {

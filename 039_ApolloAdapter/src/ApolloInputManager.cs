@@ -463,11 +463,11 @@ namespace ApolloAdapter
 
         /// <summary>
         /// Quietly does nothing, with no file and no event, unless the engine's available results
-        /// include DISPLACEMENT. This holds whatever resultType is asked for.
+        /// include Deformation. This holds whatever resultType is asked for.
         /// </summary>
         public void ExportDeformedSurfaceResultsAsGltf(string filePath, ResultType resultType, float deformationScale = 1.0f)
         {
-            if (!inputManager.GetAvailableResults().Select(r => r.Type).Contains(ResultType.DISPLACEMENT))
+            if (!inputManager.GetAvailableResults().Select(r => r.Type).Contains(ResultType.Deformation))
                 return;
             inputManager.ExportDeformedSurfaceResultsAsGltf(filePath, resultType, deformationScale);
         }

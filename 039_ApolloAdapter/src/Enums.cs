@@ -1,5 +1,4 @@
 using System;
-using ApolloAssemblyManager = ApolloEngineManaged.ApolloAssemblyManager;
 using ApolloGraphics = ApolloEngineManaged.ApolloGraphics;
 
 namespace ApolloAdapter

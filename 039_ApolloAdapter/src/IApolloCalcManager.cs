@@ -30,7 +30,7 @@ namespace ApolloAdapter
         /// Tells callers how many components a result has once the discrete operator is applied, so
         /// they can size their outputs.
         /// </summary>
-        int QueryNumberOfComponents(ApolloEngineManaged.ResultType resultType, DiscreteOperatorType discreteOperatorType);
+        int QueryNumberOfComponents(ResultType resultType, DiscreteOperatorType discreteOperatorType);
         void RemoveCalculator(IApolloCalculator item);
     }
 
@@ -75,7 +75,7 @@ namespace ApolloAdapter
         IntegrantType Integrant { get; }
         StatisticalOperatorType StatisticalOperator { get; }
         DiscreteOperatorType DiscreteOperator { get; }
-        ApolloEngineManaged.ResultType ResultType { get; }
+        ResultType ResultType { get; }
 
         IApolloCalculatorDomain GetCalculationDomain();
     }
@@ -91,7 +91,7 @@ namespace ApolloAdapter
         IntegrantType Integrant { get; set; }
         StatisticalOperatorType StatisticalOperator { get; set; }
         DiscreteOperatorType DiscreteOperator { get; set; }
-        ApolloEngineManaged.ResultType ResultType { get; set; }
+        ResultType ResultType { get; set; }
     }
 
     /// <summary>

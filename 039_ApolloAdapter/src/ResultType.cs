@@ -62,5 +62,16 @@ namespace ApolloAdapter
         AccelerationLoad,
         DynamicPressure,
         TotalPressure,
+        // Additive manufacturing (build process) results; the adapter filters them out of the available results.
+        FillAmount,
+        Porosity,
+        SolidThickness,
+        SolidLocation,
+        VoidThickness,
+        VoidLocation,
+        LandingRadius,
+        OverhangArea,
+        // Joule heat given by the current density and the potential gradient; the engine gives it no unit.
+        ElectricCurrentDensityGradientJouleHeat,
     }
 }
