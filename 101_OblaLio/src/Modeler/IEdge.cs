@@ -8,7 +8,7 @@ namespace OblaLio.Modeler
     /// <summary>
     /// Edges link vertices and have a unique curve geometry, and multiple fins associated with faces.
     /// </summary>
-    public interface IEdge : ITopologyWithPrecision, IBoundedSpatialWithExtremePointsAndSpan, IHasCurve, IHasAttributes
+    public interface IEdge : ITopologyWithPrecision, ITrimmedCurve, IBoundedSpatialWithExtremePointsAndSpan, IHasCurve, IHasAttributes
     {
         /// <summary>
         /// The unique key associated with this edge
