@@ -7,7 +7,7 @@ namespace OblaLio.Modeler
     /// <summary>
     /// Faces referrenece the underlying geometry surface and a collection of one or more loops that define the face boundaries.
     /// </summary>
-    public interface IFace : ITopology, IBoundedSpatialWithExtremePointsAndSpan, IHasSurface, IHasAttributes
+    public interface IFace : ITopology, ITrimmedSurface, IBoundedSpatialWithExtremePointsAndSpan, IHasSurface, IHasAttributes
     {
         /// <summary>
         /// The unique key associated with this face.

@@ -1,0 +1,13 @@
+namespace OblaLio
+{
+    /// <summary>
+    /// The severity of a <see cref="CheckMessage"/>.
+    /// </summary>
+    public enum CheckMessageType
+    {
+        Unknown,
+        Information,
+        Warning,
+        Error,
+    }
+}

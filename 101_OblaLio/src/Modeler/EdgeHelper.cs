@@ -1,0 +1,237 @@
+using System.Collections.Generic;
+using OblaLio.Collections;
+using OblaLio.Geometry;
+
+namespace OblaLio.Modeler
+{
+    /// <summary>
+    /// Helpers that read an edge in its own direction, from its start vertex to its end vertex.
+    /// Curve evaluations run along the curve, which is the other way when the edge is reversed
+    /// (the same rule FinHelper applies to fins).
+    /// </summary>
+    public static class EdgeHelper
+    {
+        /// <summary>
+        /// The location of the start vertex, read from the curve.
+        /// </summary>
+        public static Point3D Start(this IEdge edge)
+        {
+            return edge.IsReversed ? edge.EndPoint : edge.StartPoint;
+        }
+
+        public static Point3D End(this IEdge edge)
+        {
+            return edge.IsReversed ? edge.StartPoint : edge.EndPoint;
+        }
+
+        /// <summary>
+        /// The point at the given proportion of the edge's length, measured from its start vertex.
+        /// </summary>
+        public static Point3D Point(this IEdge edge, double proportion)
+        {
+            return edge.EvalProportion(edge.IsReversed ? 1 - proportion : proportion).Point;
+        }
+
+        /// <summary>
+        /// The edge tangent at the given proportion, pointing from the start vertex to the end
+        /// vertex.
+        /// </summary>
+        public static Direction Tangent(this IEdge edge, double proportion)
+        {
+            Direction tangent = edge.EvalProportion(edge.IsReversed ? 1 - proportion : proportion).Tangent;
+            return edge.IsReversed ? -tangent : tangent;
+        }
+
+        /// <summary>
+        /// The edge tangent at the point of the edge nearest to point, in the edge's direction.
+        /// </summary>
+        public static Direction GetEdgeTangent(this IEdge edge, Point3D point)
+        {
+            Direction tangent = edge.ProjectPointToCurve(point).Tangent;
+            return edge.IsReversed ? -tangent : tangent;
+        }
+
+        /// <summary>
+        /// The tangent line through the point of the edge nearest to point.
+        /// </summary>
+        public static ILine TangentLine(this IEdge edge, Point3D point)
+        {
+            ICurveEvaluation eval = edge.ProjectPointToCurve(point);
+            return new Line(eval.Point, edge.IsReversed ? -eval.Tangent : eval.Tangent);
+        }
+
+        public static ILine TangentLine(this IEdge edge, double proportion)
+        {
+            return new Line(Point(edge, proportion), Tangent(edge, proportion));
+        }
+
+        /// <summary>
+        /// The direction leaving the start vertex along the edge.
+        /// </summary>
+        public static Direction StartTangentOut(this IEdge edge)
+        {
+            return Tangent(edge, 0);
+        }
+
+        /// <summary>
+        /// The direction leaving the end vertex along the edge, back towards the start.
+        /// </summary>
+        public static Direction EndTangentOut(this IEdge edge)
+        {
+            return -Tangent(edge, 1);
+        }
+
+        /// <summary>
+        /// The direction leaving the given end vertex along the edge.
+        /// </summary>
+        public static Direction TangentOut(this IEdge edge, IVertex vertex)
+        {
+            return vertex == edge.Start ? StartTangentOut(edge) : EndTangentOut(edge);
+        }
+
+        /// <summary>
+        /// The precision of the edge widened to that of its vertices, so a point within it of the
+        /// edge counts as on the edge at either end too.
+        /// </summary>
+        public static double PrecisionWithVertices(this IEdge edge)
+        {
+            double precision = edge.Precision;
+            foreach (IVertex vertex in GetVertices(edge))
+            {
+                if (vertex.Precision > precision)
+                    precision = vertex.Precision;
+            }
+            return precision;
+        }
+
+        /// <summary>
+        /// True when point lies within the edge's precision (with its vertices) of the edge.
+        /// </summary>
+        public static bool IsPointOnEdgeImplyingTolerance(this IEdge edge, Point3D point)
+        {
+            return (edge.ProjectPointToCurve(point).Point - point).Magnitude <= PrecisionWithVertices(edge);
+        }
+
+        /// <summary>
+        /// The start and end vertex, once each (a closed edge has one).
+        /// </summary>
+        public static ICollection<IVertex> GetVertices(this IEdge edge)
+        {
+            var vertices = new List<IVertex>(2);
+            if (edge.Start != null)
+                vertices.Add(edge.Start);
+            if (edge.End != null && edge.End != edge.Start)
+                vertices.Add(edge.End);
+            return vertices;
+        }
+
+        /// <summary>
+        /// The fin of the edge that lies on face, or null when the edge does not bound face.
+        /// </summary>
+        public static IFin GetFin(this IEdge edge, IFace face)
+        {
+            foreach (IFin fin in edge.Fins)
+            {
+                if (fin.Face == face)
+                    return fin;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The face on the other side of the edge from face, or null when there is none (an open
+        /// edge, or one with face on both sides).
+        /// </summary>
+        public static IFace GetNeighborFace(this IEdge edge, IFace face)
+        {
+            foreach (IFace other in edge.Faces)
+            {
+                if (other != face)
+                    return other;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The faces that every one of the edges bounds.
+        /// </summary>
+        public static Set<IFace> GetCommonFaces(IEnumerable<IEdge> edges)
+        {
+            Set<IFace> common = null;
+            foreach (IEdge edge in edges)
+            {
+                if (common == null)
+                    common = new Set<IFace>(edge.Faces);
+                else
+                    common.IntersectWith(edge.Faces);
+            }
+            return common ?? new Set<IFace>();
+        }
+
+        /// <summary>
+        /// The edge after this one in the loop of face that holds it, or null when the edge does
+        /// not bound face.
+        /// </summary>
+        public static IEdge GetNextEdge(this IEdge edge, IFace face)
+        {
+            IFin fin = GetFin(edge, face);
+            return fin?.Next.Edge;
+        }
+
+        public static IEdge GetPreviousEdge(this IEdge edge, IFace face)
+        {
+            IFin fin = GetFin(edge, face);
+            return fin?.Previous.Edge;
+        }
+
+        /// <summary>
+        /// The direction in face, across the edge and away from face, at the given proportion of
+        /// the edge.
+        /// </summary>
+        public static Direction OutwardNormal(IFace face, IEdge edge, double proportion)
+        {
+            return FinHelper.OutwardNormal(GetFin(edge, face), Point(edge, proportion));
+        }
+
+        public static Direction OutwardNormal(IFace face, IEdge edge, Point3D location)
+        {
+            return FinHelper.OutwardNormal(GetFin(edge, face), location);
+        }
+
+        public static bool EdgeIsSmooth(this IEdge edge)
+        {
+            return edge.IsSmooth;
+        }
+
+        public static bool EdgeIsSeam(this IEdge edge)
+        {
+            return edge.IsSeam;
+        }
+
+        /// <summary>
+        /// True for an edge inside one face: both its fins lie on the same face and it is not the
+        /// seam of a closed surface.
+        /// </summary>
+        public static bool EdgeIsInterior(this IEdge edge)
+        {
+            return edge.Fins.Count == 2 && edge.Faces.Count == 1 && !edge.IsSeam;
+        }
+
+        /// <summary>
+        /// True when the edge is straight; line is then the line it lies on.
+        /// </summary>
+        public static bool IsLinearEdge(this IEdge edge, out ILine line)
+        {
+            line = CurveSimplifyHelper.SimplifyCurveToLine(edge);
+            return line != null;
+        }
+
+        /// <summary>
+        /// The line the edge lies on, or null when it is not straight.
+        /// </summary>
+        public static ILine SimplifyCurveToLine(this IEdge edge)
+        {
+            return CurveSimplifyHelper.SimplifyCurveToLine(edge);
+        }
+    }
+}
