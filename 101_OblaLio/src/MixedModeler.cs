@@ -598,7 +598,7 @@ namespace OblaLio
         /// Both the bodies being processed and the keys of the output dictionary must belong to the
         /// primary modeler.
         /// </summary>
-        public IList<ICollection<ISolidBody>> DetectAndUnhookCoincidentFaces(IList<Pair<ISolidBody, ITracker>> bodyToTracker, double tol, IMultiValueDictionary<ISolidBody, IFace> newCoinfaceBodyToOldCoinfaceDict)
+        public IList<IList<ISolidBody>> DetectAndUnhookCoincidentFaces(IList<Pair<ISolidBody, ITracker>> bodyToTracker, double tol, IMultiValueDictionary<ISolidBody, IFace> newCoinfaceBodyToOldCoinfaceDict)
         {
             foreach (Pair<ISolidBody, ITracker> pair in bodyToTracker)
                 ThrowIfNotPrimaryModeler(pair.First);
@@ -1831,6 +1831,45 @@ namespace OblaLio
             IUndoMark subDivMark;
 
             /// <summary>
+            /// A root mark stands for the modelers' current marks on a target that has none yet;
+            /// any other mark creates a mark in each modeler present.
+            /// </summary>
+            public MixedModelerUndoMark(MixedModeler modeler, bool isRoot)
+            {
+                this.modeler = modeler;
+                target = modeler.primaryModeler.ActiveTarget;
+                wasRoot = isRoot;
+                primaryMarked = !isRoot;
+                primaryMark = isRoot ? modeler.primaryModeler.CurrentUndoMark : modeler.primaryModeler.CreateUndoMark();
+                if (modeler.lightweightModeler != null)
+                {
+                    lightweightMarked = !isRoot;
+                    lightweightMark = isRoot ? modeler.lightweightModeler.CurrentUndoMark : modeler.lightweightModeler.CreateUndoMark();
+                }
+                if (modeler.subDivModeler != null)
+                {
+                    subDivMarked = !isRoot;
+                    subDivMark = isRoot ? modeler.subDivModeler.CurrentUndoMark : modeler.subDivModeler.CreateUndoMark();
+                }
+            }
+
+            public MixedModelerUndoMark(MixedModeler modeler, int target, bool isReversed, IUndoMark primaryMark,
+                IUndoMark lightweightMark, IUndoMark subDivMark, bool primaryMarked, bool lightweightMarked,
+                bool subDivMarked, bool wasRoot)
+            {
+                this.modeler = modeler;
+                this.target = target;
+                this.isReversed = isReversed;
+                this.primaryMark = primaryMark;
+                this.lightweightMark = lightweightMark;
+                this.subDivMark = subDivMark;
+                this.primaryMarked = primaryMarked;
+                this.lightweightMarked = lightweightMarked;
+                this.subDivMarked = subDivMarked;
+                this.wasRoot = wasRoot;
+            }
+
+            /// <summary>
             /// Builds the redo mark from each modeler's redo mark with the reversed flag inverted.
             /// The marked flags and wasRoot are copied from the current mark, not from this one.
             /// </summary>
@@ -2026,6 +2065,21 @@ namespace OblaLio
             ITransaction lightweightTransaction;
             ITransaction subDivTransaction;
             MixedModelerUndoMark mark;
+
+            /// <summary>
+            /// Opens a transaction in each modeler present and keeps the target's current mark,
+            /// which Dispose restores unless the transaction is committed.
+            /// </summary>
+            public MixedModelerTransaction(MixedModeler modeler)
+            {
+                this.modeler = modeler;
+                primaryTransaction = modeler.primaryModeler.CreateTransaction();
+                if (modeler.lightweightModeler != null)
+                    lightweightTransaction = modeler.lightweightModeler.CreateTransaction();
+                if (modeler.subDivModeler != null)
+                    subDivTransaction = modeler.subDivModeler.CreateTransaction();
+                modeler.currentMarkDictionary.TryGetValue(modeler.ActiveTarget, out mark);
+            }
 
             /// <summary>
             /// Commits the primary transaction first, then the secondary ones that exist.

@@ -21,6 +21,28 @@ namespace OblaLio.Modeler
         private Set<IEdge> originalToolEdges;
 
         /// <summary>
+        /// Records the faces and edges the target and tool bodies hold before the operation.
+        /// </summary>
+        public SplitTargetToolTracker(TrackerOptions options, ISolidBody targetBody, ISolidBody toolBody)
+            : this(options, targetBody, new[] { toolBody })
+        {
+        }
+
+        public SplitTargetToolTracker(TrackerOptions options, ISolidBody targetBody, ICollection<ISolidBody> toolBodies)
+            : base(options)
+        {
+            originalTargetFaces = new Set<IFace>(targetBody.Faces);
+            originalTargetEdges = new Set<IEdge>(targetBody.Edges);
+            originalToolFaces = new Set<IFace>();
+            originalToolEdges = new Set<IEdge>();
+            foreach (ISolidBody toolBody in toolBodies)
+            {
+                originalToolFaces.AddRange(toolBody.Faces);
+                originalToolEdges.AddRange(toolBody.Edges);
+            }
+        }
+
+        /// <summary>
         /// These count entries in the fragment-to-original maps, so each fragment counts once, not
         /// each split operation.
         /// </summary>

@@ -9,6 +9,18 @@ namespace OblaLio.Modeler
 
         Dictionary<IFace, IFace> faceFragmentToOriginal;
         Dictionary<IEdge, IEdge> edgeFragmentToOriginal;
+
+        /// <summary>
+        /// A fragment map is kept only for the kinds the options track.
+        /// </summary>
+        public SplitTracker(TrackerOptions options)
+        {
+            trackOptions = options;
+            if ((options & TrackerOptions.TrackFaces) != 0)
+                faceFragmentToOriginal = new Dictionary<IFace, IFace>();
+            if ((options & TrackerOptions.TrackEdges) != 0)
+                edgeFragmentToOriginal = new Dictionary<IEdge, IEdge>();
+        }
         public IDictionary<IFace, IFace> FaceFragmentToOriginal
         {
             get

@@ -1,6 +1,5 @@
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.InternalSystems;
 
 namespace OblaLio.Modeler
 {

@@ -3,11 +3,12 @@ using System;
 namespace OblaLio.Modeler
 {
     /// <summary>
-    /// No zero member, so a default value names no option.
+    /// None (the default value) tracks nothing.
     /// </summary>
     [Flags]
     public enum TrackerOptions
     {
+        None = 0x00,
         TrackFaces = 0x01,
         TrackEdges = 0x02,
     }
