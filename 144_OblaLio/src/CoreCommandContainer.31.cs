@@ -82,7 +82,7 @@ namespace OblaLio
                 // same converted value is used for the icon and for each button.
                 UpdateSharedTopoColorImage(sharedFaceColorImage, (System.Drawing.Color)color);
                 command.Image = sharedFaceColorImage;
-                foreach (IComponent button in command.Components)
+                foreach (System.ComponentModel.IComponent button in command.Components)
                 {
                     // Components can hold more than ColorButtons. Only ColorButtons are updated,
                     // and other components are skipped.
@@ -112,7 +112,7 @@ namespace OblaLio
             {
                 UpdateSharedTopoColorImage(sharedDoubleEdgeColorImage, (System.Drawing.Color)color);
                 command.Image = sharedDoubleEdgeColorImage;
-                foreach (IComponent button in command.Components)
+                foreach (System.ComponentModel.IComponent button in command.Components)
                 {
                     if (button is ColorButton colorButton)
                         colorButton.SetCurrentColor((System.Drawing.Color)color, true);
@@ -140,7 +140,7 @@ namespace OblaLio
             {
                 UpdateSharedTopoColorImage(sharedTripleEdgeColorImage, (System.Drawing.Color)color);
                 command.Image = sharedTripleEdgeColorImage;
-                foreach (IComponent button in command.Components)
+                foreach (System.ComponentModel.IComponent button in command.Components)
                 {
                     if (button is ColorButton colorButton)
                         colorButton.SetCurrentColor((System.Drawing.Color)color, true);
@@ -168,7 +168,7 @@ namespace OblaLio
             {
                 UpdateSharedTopoColorImage(sharedMultipleEdgeColorImage, (System.Drawing.Color)color);
                 command.Image = sharedMultipleEdgeColorImage;
-                foreach (IComponent button in command.Components)
+                foreach (System.ComponentModel.IComponent button in command.Components)
                 {
                     if (button is ColorButton colorButton)
                         colorButton.SetCurrentColor((System.Drawing.Color)color, true);
@@ -198,7 +198,7 @@ namespace OblaLio
             {
                 UpdateSharedTopoColorImage(freeBeamColorImage, (System.Drawing.Color)color);
                 command.Image = freeBeamColorImage;
-                foreach (IComponent button in command.Components)
+                foreach (System.ComponentModel.IComponent button in command.Components)
                 {
                     if (button is ColorButton colorButton)
                         colorButton.SetCurrentColor((System.Drawing.Color)color, true);
@@ -226,7 +226,7 @@ namespace OblaLio
             {
                 UpdateSharedTopoColorImage(onePointBeamColorImage, (System.Drawing.Color)color);
                 command.Image = onePointBeamColorImage;
-                foreach (IComponent button in command.Components)
+                foreach (System.ComponentModel.IComponent button in command.Components)
                 {
                     if (button is ColorButton colorButton)
                         colorButton.SetCurrentColor((System.Drawing.Color)color, true);
@@ -254,7 +254,7 @@ namespace OblaLio
             {
                 UpdateSharedTopoColorImage(twoPointBeamColorImage, (System.Drawing.Color)color);
                 command.Image = twoPointBeamColorImage;
-                foreach (IComponent button in command.Components)
+                foreach (System.ComponentModel.IComponent button in command.Components)
                 {
                     if (button is ColorButton colorButton)
                         colorButton.SetCurrentColor((System.Drawing.Color)color, true);
@@ -284,7 +284,7 @@ namespace OblaLio
             {
                 UpdateSharedTopoColorImage(freeSingleEdgeColorImage, (System.Drawing.Color)color);
                 command.Image = freeSingleEdgeColorImage;
-                foreach (IComponent button in command.Components)
+                foreach (System.ComponentModel.IComponent button in command.Components)
                 {
                     if (button is ColorButton colorButton)
                         colorButton.SetCurrentColor((System.Drawing.Color)color, true);
@@ -312,7 +312,7 @@ namespace OblaLio
             {
                 UpdateSharedTopoColorImage(freeDoubleEdgeColorImage, (System.Drawing.Color)color);
                 command.Image = freeDoubleEdgeColorImage;
-                foreach (IComponent button in command.Components)
+                foreach (System.ComponentModel.IComponent button in command.Components)
                 {
                     if (button is ColorButton colorButton)
                         colorButton.SetCurrentColor((System.Drawing.Color)color, true);

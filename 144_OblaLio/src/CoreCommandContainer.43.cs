@@ -568,7 +568,7 @@ namespace OblaLio
             }
         }
 
-        private void scaleCommand_Execute(IComponent sender)
+        private void scaleCommand_Execute(System.ComponentModel.IComponent sender)
         {
             if (sender == null)
                 return;
@@ -652,7 +652,7 @@ namespace OblaLio
         /// </summary>
         private void scaleCommand_Execute(object sender, EventArgs e)
         {
-            scaleCommand_Execute(sender as IComponent);
+            scaleCommand_Execute(sender as System.ComponentModel.IComponent);
         }
 
         /// <summary>

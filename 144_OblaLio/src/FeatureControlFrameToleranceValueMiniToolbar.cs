@@ -740,7 +740,7 @@ namespace OblaLio
             }
             // Binding and visibility are applied on every call, even for an existing command, so
             // each toolbar gets its own item bound and shown or hidden.
-            UICommandManager.Instance.SetUICommand((IComponent)item, command);
+            UICommandManager.Instance.SetUICommand((System.ComponentModel.IComponent)item, command);
             command.Visible = visible;
             item.Visible = visible;
             return command;

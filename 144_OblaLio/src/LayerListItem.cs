@@ -217,7 +217,7 @@ namespace OblaLio
                 cmd.Enabled = InteractionWindow.ActiveWindow != null;
                 if (!cmd.Enabled)
                     break;
-                foreach (IComponent component in cmd.Components)
+                foreach (System.ComponentModel.IComponent component in cmd.Components)
                 {
                     var item = component as LayerListItem;
                     if (item != null && item.Parent != null && item.NeedsUpdate)

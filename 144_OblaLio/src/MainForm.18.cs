@@ -351,7 +351,7 @@ namespace OblaLio
 
     			// A non-UICommand sender gives null here. The loop then throws and the catch only
     			// traces it.
-    			foreach (IComponent component in command.Components)
+    			foreach (System.ComponentModel.IComponent component in command.Components)
     			{
     				BaseItem ribbonItem = component as BaseItem;
     				if (ribbonItem != null)
@@ -383,7 +383,7 @@ namespace OblaLio
     		UICommand command = sender as UICommand;
     		try
     		{
-    			foreach (IComponent component in command.Components)
+    			foreach (System.ComponentModel.IComponent component in command.Components)
     			{
     				ExplorerBar toolOptionsExplorerBar = this.TryGetExplorerBar(component);
     				if (toolOptionsExplorerBar != null)
@@ -416,7 +416,7 @@ namespace OblaLio
     		}
     	}
 
-		private ExplorerBar TryGetExplorerBar(IComponent component)
+		private ExplorerBar TryGetExplorerBar(System.ComponentModel.IComponent component)
 		{
 			ExplorerBarGroupItem toolOptionExplorerBarGroupItem = component as ExplorerBarGroupItem;
 			if (toolOptionExplorerBarGroupItem == null)

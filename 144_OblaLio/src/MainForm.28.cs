@@ -84,7 +84,7 @@ namespace OblaLio
                     isChecked = null;
                     if (uICommand != null)
                     {
-                        foreach (IComponent component in uICommand.Components)
+                        foreach (System.ComponentModel.IComponent component in uICommand.Components)
                         {
                             if (FormHelper.TryGetPropertyValue(component, "Checked", out bool value))
                             {

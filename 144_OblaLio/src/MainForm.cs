@@ -314,7 +314,7 @@ namespace OblaLio
 
         private void uiCommandManager1_ComponentVisibilityChanging(object sender, CancelEventArgs e)
         {
-            IComponent component = (IComponent)sender;
+            System.ComponentModel.IComponent component = (System.ComponentModel.IComponent)sender;
             // avoid cutting off buttons at the end of a group if you go past the edge of the screen
             if (Ribbon.RibbonManager.Instance.IsComponentInQat(component))
                 this.ribbonControl1.RecalcLayout();
@@ -322,7 +322,7 @@ namespace OblaLio
 
         private void uiCommandManager1_ComponentDisposed(object sender, EventArgs e)
         {
-            IComponent component = (IComponent)sender;
+            System.ComponentModel.IComponent component = (System.ComponentModel.IComponent)sender;
             // The tooltip is detached from a disposed component so the tooltip manager does not
             // keep a reference to it.
             if (this.superTooltip1.GetSuperTooltip(component) != null)
@@ -520,7 +520,7 @@ namespace OblaLio
         /// Value-bearing components show their current value through the slider title format. An
         /// empty string is returned only when the command has no text.
         /// </summary>
-        private string GetCommandText(UICommand command, IComponent component)
+        private string GetCommandText(UICommand command, System.ComponentModel.IComponent component)
         {
             if (command.Text == null)
                 return string.Empty;

@@ -74,7 +74,7 @@ namespace OblaLio
             writer.Write(text + "\r\n");
         }
 
-        public static string GetControlName(IComponent component)
+        public static string GetControlName(System.ComponentModel.IComponent component)
         {
             UICommand command = UICommandManager.Instance.GetUICommand(component);
             if (command == null) return String.Empty;

@@ -32,7 +32,7 @@ namespace OblaLio
         public const int TightControlSpacing = 5;
         public const int ControlSpacing = 10;
 
-        public delegate void ComponentMethod(IComponent thisComponent);
+        public delegate void ComponentMethod(System.ComponentModel.IComponent thisComponent);
 
         public delegate void ControlMethod(Control thisControl);
 
@@ -447,7 +447,7 @@ namespace OblaLio
         /// <summary>
         /// This method returns true if it can read the property as the specified value. False if it cannot.
         /// </summary>
-        public static bool TryGetPropertyValue<T>(IComponent uiComponent, string name, out T value)
+        public static bool TryGetPropertyValue<T>(System.ComponentModel.IComponent uiComponent, string name, out T value)
         {
             if (name == null || uiComponent == null)
             {
@@ -482,7 +482,7 @@ namespace OblaLio
         /// <summary>
         /// This method returns true if it can set the property to the specified value. False if it cannot.
         /// </summary>
-        public static bool TrySetPropertyValue<T>(IComponent uiComponent, string name, T value)
+        public static bool TrySetPropertyValue<T>(System.ComponentModel.IComponent uiComponent, string name, T value)
         {
             if (name == null || uiComponent == null)
                 return false;
@@ -528,16 +528,16 @@ namespace OblaLio
             return GetParentOrSelf<T>(control.Parent);
         }
 
-        public static void TraverseSystemComponents(IComponent rootComponent, ComponentMethod preMethod,
+        public static void TraverseSystemComponents(System.ComponentModel.IComponent rootComponent, ComponentMethod preMethod,
             ComponentMethod postMethod)
         {
             // The visited set stops a component reached by two paths from being handled twice, and
             // stops cycles among components.
-            TraverseSystemComponents(rootComponent, preMethod, postMethod, new Set<IComponent>());
+            TraverseSystemComponents(rootComponent, preMethod, postMethod, new Set<System.ComponentModel.IComponent>());
         }
 
-        private static void TraverseSystemComponents(IComponent component, ComponentMethod preMethod,
-            ComponentMethod postMethod, Set<IComponent> visited)
+        private static void TraverseSystemComponents(System.ComponentModel.IComponent component, ComponentMethod preMethod,
+            ComponentMethod postMethod, Set<System.ComponentModel.IComponent> visited)
         {
             if (component == null)
                 return;
@@ -577,7 +577,7 @@ namespace OblaLio
 
                     foreach (var obj in list)
                     {
-                        if (obj is IComponent childComponent)
+                        if (obj is System.ComponentModel.IComponent childComponent)
                         {
                             TraverseSystemComponents(childComponent, preMethod, postMethod, visited);
                         }

@@ -62,7 +62,7 @@ namespace OblaLio
         /// This method sets all the base item colors. If the parameter isAppOptions is true, then
         /// the code will also set the colors of the ItemPanel class and the PanelEx class.
         /// </summary>
-        private void SetBaseItemColors(IComponent component, bool isAppOptions)
+        private void SetBaseItemColors(System.ComponentModel.IComponent component, bool isAppOptions)
         {
             // Stays null unless the component is an ItemPanel, RibbonBar, Bar or ItemContainer;
             // any other component returns before the item loop.
@@ -113,7 +113,7 @@ namespace OblaLio
 
             // Each item is also passed back in recursively, so ItemContainers nested at any depth
             // get their own sub-items recoloured.
-            foreach (IComponent item in subItems)
+            foreach (System.ComponentModel.IComponent item in subItems)
             {
                 var checkBoxItem = item as CheckBoxItem;
                 if (checkBoxItem != null)

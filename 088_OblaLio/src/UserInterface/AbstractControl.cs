@@ -5,6 +5,7 @@ using System.Windows.Forms;
 
 namespace OblaLio.UserInterface
 {
+	using IComponent = System.ComponentModel.IComponent;
 	/// <summary>
 	/// Form-free facade over a WindowsUserControl. Every forwarder casts this to GraphicsWindow, so
 	/// instances of any other type throw on the first forwarded event.

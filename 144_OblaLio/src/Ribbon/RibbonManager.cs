@@ -37,6 +37,7 @@ using Unity;
 
 namespace OblaLio.Ribbon
 {
+  using IComponent = System.ComponentModel.IComponent;
   internal class RibbonManager
   {
     #region Member Variables

@@ -255,7 +255,7 @@ namespace OblaLio.UserInterface
 
     private static void setDefaultGapCommand_Execute(object sender, EventArgs e)
     {
-      BrokenViewTool.setDefaultGapCommand_Execute(sender as IComponent);
+      BrokenViewTool.setDefaultGapCommand_Execute(sender as System.ComponentModel.IComponent);
     }
 
     private static void setDefaultGapCommand_Execute(object sender, UICommandEventArgs e)
@@ -267,7 +267,7 @@ namespace OblaLio.UserInterface
     /// The value pushed by the command is the current formatted gap text. The flag is passed along
     /// so updates raised by the panel itself are suppressed.
     /// </summary>
-    private static void setDefaultGapCommand_Execute(IComponent sender)
+    private static void setDefaultGapCommand_Execute(System.ComponentModel.IComponent sender)
     {
       BrokenViewTool activeBrokenViewTool = BrokenViewTool.ActiveBrokenViewTool;
       if (activeBrokenViewTool == null)

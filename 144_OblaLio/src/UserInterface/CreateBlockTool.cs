@@ -590,10 +590,10 @@ namespace OblaLio.UserInterface
             {
                 if (!TextHeightCommandShouldBeEnabled())
                     return;
-                textHeightCommand_Execute(sender as IComponent);
+                textHeightCommand_Execute(sender as System.ComponentModel.IComponent);
             }
 
-            private static void textHeightCommand_Execute(IComponent sender)
+            private static void textHeightCommand_Execute(System.ComponentModel.IComponent sender)
             {
                 if (sender == null) return;
                 var window = InteractionWindow.ActiveWindow;

@@ -10,6 +10,7 @@ using OblaLio.Geometry;
 
 namespace OblaLio.UserInterface
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Shared helpers for tool option panels. They wire keyboard and focus handlers onto editable
     /// combo boxes and turn a typed value into a command on the active window.

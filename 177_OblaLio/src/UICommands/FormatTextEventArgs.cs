@@ -3,6 +3,7 @@ using System.ComponentModel;
 
 namespace OblaLio.UICommands
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Data of the manager's ComponentFormatText event: a handler may replace the text a bound control is about to
     /// show (the control's Tag holds "formattext").

@@ -12,6 +12,7 @@ using System.Diagnostics.CodeAnalysis;
 
 namespace OblaLio.UICommands
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// The class describes an updater for the UI command.
     /// </summary>

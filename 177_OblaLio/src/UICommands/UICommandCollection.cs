@@ -5,6 +5,7 @@ using OblaLio.Collections;
 
 namespace OblaLio.UICommands
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// A list that also keeps a command-name index. The index holds the last command added for each
     /// name. Base-class mutators that are not hidden here bypass the index.

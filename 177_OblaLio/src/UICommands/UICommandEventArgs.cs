@@ -6,6 +6,7 @@ using DevComponents.DotNetBar;
 
 namespace OblaLio.UICommands
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Data of a command's Execute, Initialize and ComponentAdded events: the bound control that raised it
     /// (null when the command runs from a shortcut, the API or code).

@@ -8,6 +8,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.UICommands
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Helpers for the UI commands that the ribbon, menus and tooltips share.
     /// </summary>

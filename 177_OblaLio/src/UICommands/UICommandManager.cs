@@ -6,6 +6,7 @@ using DevComponents.DotNetBar;
 
 namespace OblaLio.UICommands
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Holds the program's UI commands by name, which command each control (ribbon item, button, menu item) is bound
     /// to, the updaters that refresh commands, and the shortcut and mnemonic tables; raises the events around a

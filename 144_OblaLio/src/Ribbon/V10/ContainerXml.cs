@@ -6,6 +6,7 @@ using System;
 
 namespace OblaLio.Ribbon.V10
 {
+	using IComponent = System.ComponentModel.IComponent;
 	/// <summary>
 	/// Reads a "container" element into an ItemContainer and then reads each child node into that
 	/// container's SubItems, so nested layouts build depth-first.

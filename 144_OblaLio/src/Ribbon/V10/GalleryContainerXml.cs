@@ -7,6 +7,7 @@ using System.Drawing;
 
 namespace OblaLio.Ribbon.V10
 {
+	using IComponent = System.ComponentModel.IComponent;
 	/// <summary>
 	/// Reads a "galleryContainer" element and then its child items into the gallery.
 	/// </summary>

@@ -7,6 +7,7 @@ using System.Drawing;
 
 namespace OblaLio.Ribbon.V10
 {
+	using IComponent = System.ComponentModel.IComponent;
 	#region Slider
 	/// <summary>
 	/// Reads a "slider" element into a SliderItem with optional width, range and step.

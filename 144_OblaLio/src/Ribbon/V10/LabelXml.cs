@@ -7,6 +7,7 @@ using System.Drawing;
 
 namespace OblaLio.Ribbon.V10
 {
+	using IComponent = System.ComponentModel.IComponent;
 	#region Label
 	/// <summary>
 	/// Reads a "label" element into a LabelItem with optional width and alignment.

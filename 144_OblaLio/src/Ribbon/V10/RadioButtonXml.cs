@@ -5,6 +5,7 @@ using OblaLio.UICommands;
 
 namespace OblaLio.Ribbon.V10
 {
+	using IComponent = System.ComponentModel.IComponent;
 	#region RadioButton
 	/// <summary>
 	/// Reads a "radioButton" element as a CheckBoxItem with the radio style.

@@ -6,6 +6,7 @@ using System.Drawing;
 
 namespace OblaLio.Ribbon.V10
 {
+	using IComponent = System.ComponentModel.IComponent;
 	#region RibbonTabGroup
 	/// <summary>
 	/// Defines group of Ribbon Tabs. These are colored tabs with centered title reside

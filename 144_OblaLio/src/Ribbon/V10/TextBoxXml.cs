@@ -7,6 +7,7 @@ using System.Windows.Forms;
 
 namespace OblaLio.Ribbon.V10
 {
+	using IComponent = System.ComponentModel.IComponent;
 	#region TextBox
 	/// <summary>
 	/// Reads a "textBox" element as a TextBoxX hosted in an AutoSizeControlContainerItem.

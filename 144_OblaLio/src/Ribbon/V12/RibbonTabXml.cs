@@ -10,6 +10,7 @@ using Environment = System.Environment;
 
 namespace OblaLio.Ribbon.V12
 {
+	using IComponent = System.ComponentModel.IComponent;
 	#region Using directives
 
 	using OblaLio.UICommands;

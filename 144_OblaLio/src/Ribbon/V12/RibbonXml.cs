@@ -7,6 +7,7 @@ using DevComponents.DotNetBar;
 
 namespace OblaLio.Ribbon.V12
 {
+	using IComponent = System.ComponentModel.IComponent;
 	#region Using directives
 
 	using OblaLio.UICommands;

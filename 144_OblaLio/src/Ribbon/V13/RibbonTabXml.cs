@@ -12,6 +12,7 @@ using Environment = System.Environment;
 
 namespace OblaLio.Ribbon.V13
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Builds one ribbon tab from a "tab" element, or reuses the tab with that id, and writes a tab
     /// back to XML.

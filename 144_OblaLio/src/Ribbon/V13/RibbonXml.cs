@@ -9,6 +9,7 @@ using DevComponents.DotNetBar;
 
 namespace OblaLio.Ribbon.V13
 {
+    using IComponent = System.ComponentModel.IComponent;
     #region Using directives
     using OblaLio.UICommands;
     using System.ComponentModel;

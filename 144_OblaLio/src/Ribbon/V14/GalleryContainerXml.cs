@@ -6,6 +6,7 @@ using DevComponents.DotNetBar;
 
 namespace OblaLio.Ribbon.V14
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Reads a gallery container and then each child node as a control inside it; Write does the
     /// reverse recursively.

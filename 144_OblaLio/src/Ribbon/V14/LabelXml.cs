@@ -6,6 +6,7 @@ using DevComponents.DotNetBar;
 
 namespace OblaLio.Ribbon.V14
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Builds a label item from a layout node and writes it back as a "label" element.
     /// </summary>

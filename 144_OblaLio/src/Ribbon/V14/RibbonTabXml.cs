@@ -10,6 +10,7 @@ using OblaLio.UserInterface;
 using OblaLio.UICommands;
 namespace OblaLio.Ribbon.V14
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Reads one tab definition into the ribbon, reusing an existing panel with the same id or
     /// creating and positioning a new one, and writes a panel back out as a tab element.

@@ -10,6 +10,7 @@ using OblaLio.UICommands;
 
 namespace OblaLio.Ribbon.V14
 {
+	using IComponent = System.ComponentModel.IComponent;
 	/// <summary>
 	/// Base for the per-element XML readers and writers. Reading reuses an existing item found by
 	/// id and only adds a new one when none exists, so loading a layout a second time updates items

@@ -9,6 +9,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Ribbon.V14
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Top level of a ribbon definition: optionally clears the ribbon, then dispatches menu, tab
     /// group and tab sections, treating any other child as a control.

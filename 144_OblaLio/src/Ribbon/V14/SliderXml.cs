@@ -7,6 +7,7 @@ using DevComponents.DotNetBar;
 
 namespace OblaLio.Ribbon.V14
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Builds a slider from a layout node; the range and step are whole numbers.
     /// </summary>

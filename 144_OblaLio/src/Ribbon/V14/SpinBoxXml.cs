@@ -7,6 +7,7 @@ using System.Drawing;
 
 namespace OblaLio.Ribbon.V14
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Builds a numeric spinner (a DoubleInput) from a layout node.
     /// </summary>

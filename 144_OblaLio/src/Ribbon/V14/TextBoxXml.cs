@@ -8,6 +8,7 @@ using System.Windows.Forms;
 
 namespace OblaLio.Ribbon.V14
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Builds a text box from a layout node and writes text boxes back as a "textBox" element.
     /// </summary>

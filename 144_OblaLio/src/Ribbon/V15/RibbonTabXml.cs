@@ -11,6 +11,7 @@ using OblaLio.UICommands;
 
 namespace OblaLio.Ribbon.V15
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Reads one tab definition into the ribbon, reusing an existing panel with the same id or
     /// creating and positioning a new one, and writes a panel back out as a tab element.

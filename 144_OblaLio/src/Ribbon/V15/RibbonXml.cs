@@ -9,6 +9,7 @@ using Melmedex.OblaLio.Api.V15.RibbonCustomization;
 
 namespace OblaLio.Ribbon.V15
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Top level of a ribbon definition: optionally clears the ribbon, then dispatches menu, tab
     /// group and tab sections, treating any other child as a control.

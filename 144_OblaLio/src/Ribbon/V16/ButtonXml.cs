@@ -8,6 +8,7 @@ using OblaLio.UICommands;
 
 namespace OblaLio.Ribbon.V16
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Reads a button and its nested controls, and writes buttons back to XML.
     /// </summary>

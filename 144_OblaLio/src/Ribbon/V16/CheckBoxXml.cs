@@ -5,6 +5,7 @@ using DevComponents.DotNetBar;
 
 namespace OblaLio.Ribbon.V16
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Reads and writes check boxes. Existing check boxes found by id are updated.
     /// </summary>

@@ -10,6 +10,7 @@ using DevComponents.DotNetBar.Controls;
 
 namespace OblaLio.Ribbon.V16
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Base for the XML readers and writers of ribbon items: attribute parsing, dispatch by element
     /// name or item type, and binding items to UI commands.

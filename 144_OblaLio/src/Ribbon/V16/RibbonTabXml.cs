@@ -7,6 +7,7 @@ using OblaLio.UICommands;
 
 namespace OblaLio.Ribbon.V16
 {
+  using IComponent = System.ComponentModel.IComponent;
   public class RibbonTabXml : ItemXml
   {
     /// <summary>

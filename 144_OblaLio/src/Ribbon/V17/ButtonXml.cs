@@ -5,6 +5,7 @@ using DevComponents.DotNetBar;
 
 namespace OblaLio.Ribbon.V17
 {
+    using IComponent = System.ComponentModel.IComponent;
     public class ButtonXml : ItemXml
     {
         public void Read(SubItemsCollection parentSubItems, XmlNode node)

@@ -6,6 +6,7 @@ using DevComponents.DotNetBar;
 
 namespace OblaLio.Ribbon.V17
 {
+    using IComponent = System.ComponentModel.IComponent;
     public class ContainerXml : ItemXml
     {
         /// <summary>

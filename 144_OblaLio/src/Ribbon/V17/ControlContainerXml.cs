@@ -4,6 +4,7 @@ using DevComponents.DotNetBar;
 
 namespace OblaLio.Ribbon.V17
 {
+    using IComponent = System.ComponentModel.IComponent;
     public class ControlContainerXml : ItemXml
     {
         public void Read(SubItemsCollection parentSubItems, XmlNode node)

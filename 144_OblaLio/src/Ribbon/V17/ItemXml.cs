@@ -8,6 +8,7 @@ using OblaLio.UICommands;
 
 namespace OblaLio.Ribbon.V17
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Shared helpers that read and write ribbon items as XML. Attribute lookups return empty,
     /// never null, when an attribute is absent.

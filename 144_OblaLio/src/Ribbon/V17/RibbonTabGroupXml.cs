@@ -6,6 +6,7 @@ using System.Drawing;
 
 namespace OblaLio.Ribbon.V17
 {
+    using IComponent = System.ComponentModel.IComponent;
     public class RibbonTabGroupXml : ItemXml
     {
         public void Read(XmlNode node)

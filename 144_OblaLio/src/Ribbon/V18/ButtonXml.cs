@@ -6,6 +6,7 @@ using OblaLio.UICommands;
 
 namespace OblaLio.Ribbon.V18
 {
+	using IComponent = System.ComponentModel.IComponent;
 	public class ButtonXml : ItemXml
 	{
 

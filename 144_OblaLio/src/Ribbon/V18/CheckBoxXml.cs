@@ -5,6 +5,7 @@ using OblaLio.UICommands;
 
 namespace OblaLio.Ribbon.V18
 {
+    using IComponent = System.ComponentModel.IComponent;
     public class CheckBoxXml : ItemXml
     {
 		public void Read(SubItemsCollection parentSubItems, XmlNode node)

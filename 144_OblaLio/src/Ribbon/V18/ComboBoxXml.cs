@@ -10,6 +10,7 @@ using OblaLio.UICommands;
 
 namespace OblaLio.Ribbon.V18
 {
+	using IComponent = System.ComponentModel.IComponent;
 	public class ComboBoxXml : ItemXml
 	{
 		public void Read(SubItemsCollection parentSubItems, XmlNode node)

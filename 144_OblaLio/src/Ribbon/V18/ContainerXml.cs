@@ -6,6 +6,7 @@ using System.Drawing;
 
 namespace OblaLio.Ribbon.V18
 {
+	using IComponent = System.ComponentModel.IComponent;
 	public class ContainerXml : ItemXml
 	{
 		public void Read(SubItemsCollection parentSubItems, XmlNode node)

@@ -4,6 +4,7 @@ using DevComponents.DotNetBar;
 
 namespace OblaLio.Ribbon.V18
 {
+    using IComponent = System.ComponentModel.IComponent;
     public class ControlContainerXml : ItemXml
     {
         public void Read(DevComponents.DotNetBar.SubItemsCollection parentSubItems, System.Xml.XmlNode node)

@@ -10,6 +10,7 @@ using OblaLio.UICommands;
 
 namespace OblaLio.Ribbon.V18
 {
+	using IComponent = System.ComponentModel.IComponent;
 	/// <summary>
 	/// Base for the ribbon XML readers and writers. Reading finds an existing ribbon item by id and
 	/// reconfigures it, or creates and appends one, so a layout file can both build and patch the

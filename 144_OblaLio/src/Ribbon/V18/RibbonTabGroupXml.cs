@@ -9,6 +9,7 @@ using OblaLio.Ribbon.V16;
 
 namespace OblaLio.Ribbon.V18
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Reads a ribbon tab group element and writes one back; a group whose id already names a
     /// ribbon item is reused rather than duplicated.

@@ -5,6 +5,7 @@ using DevComponents.DotNetBar;
 
 namespace OblaLio.Ribbon.V18
 {
+  using IComponent = System.ComponentModel.IComponent;
   public class RibbonXml : ItemXml
   {
     public void Read(XmlNode node)

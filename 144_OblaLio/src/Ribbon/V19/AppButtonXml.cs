@@ -12,6 +12,7 @@ using OblaLio.V19;
 
 namespace OblaLio.Ribbon.V19
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Builds an application menu button and its menu entries from XML; unlike the ribbon readers
     /// it always creates new items and never looks an id up first.

@@ -20,6 +20,7 @@ using static OblaLio.Ribbon.V19.ItemXml;
 
 namespace OblaLio.Ribbon.V19
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Reads and writes ribbon buttons, including their nested child controls.
     /// </summary>

@@ -13,6 +13,7 @@ using static OblaLio.Ribbon.V19.ItemXml;
 
 namespace OblaLio.Ribbon.V19
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Reads and writes check box items; reading reuses an existing item with the same id.
     /// </summary>

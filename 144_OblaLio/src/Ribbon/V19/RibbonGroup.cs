@@ -11,6 +11,7 @@ using OblaLio.Interop.UserInterface;
 
 namespace OblaLio.Ribbon.V19
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Applies a mini toolbar element: an optional orientation, then each child node read into the
     /// toolbar's item container.

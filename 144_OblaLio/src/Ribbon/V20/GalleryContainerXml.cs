@@ -9,6 +9,7 @@ using DevComponents.DotNetBar.Layout;
 
 namespace OblaLio.Ribbon.V20
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Reads and writes "galleryContainer" elements, whose child elements become its sub-items.
     /// </summary>

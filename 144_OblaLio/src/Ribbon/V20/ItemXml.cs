@@ -7,6 +7,7 @@ using System.ComponentModel;
 
 namespace OblaLio.Ribbon.V20
 {
+	using IComponent = System.ComponentModel.IComponent;
 	/// <summary>
 	/// Base for the per-element XML readers and writers; each subclass handles one ribbon element,
 	/// and the static helpers here dispatch between them by element name or item type.

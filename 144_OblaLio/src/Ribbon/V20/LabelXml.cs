@@ -8,6 +8,7 @@ using OblaLio.UICommands;
 
 namespace OblaLio.Ribbon.V20
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Reads and writes "label" elements as LabelItem.
     /// </summary>

@@ -5,6 +5,7 @@ using OblaLio.UICommands;
 
 namespace OblaLio.Ribbon.V20
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Radio buttons are CheckBoxItem objects switched to radio-button style.
     /// </summary>

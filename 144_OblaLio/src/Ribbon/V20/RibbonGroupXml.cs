@@ -7,6 +7,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 namespace OblaLio.Ribbon.V20
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Reads and writes ribbon "group" elements as RibbonBar controls. A group whose id is already
     /// found is reused.

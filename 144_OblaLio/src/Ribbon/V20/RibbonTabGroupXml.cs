@@ -11,6 +11,7 @@ using static OblaLio.Ribbon.V19.ItemXml;
 
 namespace OblaLio.Ribbon.V20
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Reads and writes a ribbon tab group element; only the id is written back, the label and
     /// command attributes are not.

@@ -5,6 +5,7 @@ using System.ComponentModel;
 
 namespace OblaLio.Ribbon.V20
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Reads sliders as AutoSizeSliderItem; no height attribute is read.
     /// </summary>

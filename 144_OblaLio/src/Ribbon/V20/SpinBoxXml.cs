@@ -7,6 +7,7 @@ using OblaLio.UICommands;
 
 namespace OblaLio.Ribbon.V20
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Reads spin boxes as DoubleInput editors hosted in an auto-size container.
     /// </summary>

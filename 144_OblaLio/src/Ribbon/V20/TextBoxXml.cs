@@ -8,6 +8,7 @@ using System.Windows.Forms;
 
 namespace OblaLio.Ribbon.V20
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Reads and writes "textBox" elements. On read, the editor is a TextBoxX hosted in an
     /// AutoSizeControlContainerItem rather than an item of its own.

@@ -6,6 +6,7 @@ using OblaLio.UICommands;
 
 namespace OblaLio.Ribbon.V21
 {
+	using IComponent = System.ComponentModel.IComponent;
 	/// <summary>
 	/// Reads and writes ribbon button elements, including their nested child controls.
 	/// </summary>

@@ -4,6 +4,7 @@ using DevComponents.DotNetBar;
 
 namespace OblaLio.Ribbon.V21
 {
+	using IComponent = System.ComponentModel.IComponent;
 	/// <summary>
 	/// Reads and writes checkBox elements; the id lookup lets a second read update an existing box.
 	/// </summary>

@@ -8,6 +8,7 @@ using OblaLio.UICommands;
 
 namespace OblaLio.Ribbon.V21
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Xml serialization for ComboBoxes
     /// </summary>

@@ -6,6 +6,7 @@ using DevComponents.DotNetBar;
 
 namespace OblaLio.Ribbon.V21
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Serialization for containers
     /// </summary>

@@ -6,6 +6,7 @@ using System.Drawing;
 
 namespace OblaLio.Ribbon.V21
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Serialization for gallery containers
     /// </summary>

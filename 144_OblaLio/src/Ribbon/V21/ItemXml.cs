@@ -8,6 +8,7 @@ using OblaLio.UICommands;
 
 namespace OblaLio.Ribbon.V21
 {
+	using IComponent = System.ComponentModel.IComponent;
 	/// <summary>
 	/// Shared XML reading and writing helpers and type dispatch for the ribbon item readers.
 	/// </summary>

@@ -7,6 +7,7 @@ using OblaLio.UICommands;
 
 namespace OblaLio.Ribbon.V21
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Serialization for labels.
     /// </summary>

@@ -4,6 +4,7 @@ using DevComponents.DotNetBar;
 
 namespace OblaLio.Ribbon.V21
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Reads and Writes radio buttons to Xml.
     /// </summary>

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.Xml;
 namespace OblaLio.Ribbon.V21
 {
+	using IComponent = System.ComponentModel.IComponent;
 	public class RibbonGroupXml : ItemXml
 	{
 		private const int defaultGroupItemSpacing = 7;

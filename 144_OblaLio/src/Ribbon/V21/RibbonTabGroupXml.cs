@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Xml;
 namespace OblaLio.Ribbon.V21
 {
+	using IComponent = System.ComponentModel.IComponent;
 	public class RibbonTabGroupXml : ItemXml
 	{
 		/// <summary>

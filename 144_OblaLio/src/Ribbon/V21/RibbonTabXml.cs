@@ -9,6 +9,7 @@ using System.Drawing;
 
 namespace OblaLio.Ribbon.V21
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Builds one ribbon tab and its groups from a "tab" element, or writes one back. Tabs already
     /// on the ribbon are reused, not duplicated.

@@ -6,6 +6,7 @@ using DevComponents.DotNetBar;
 
 namespace OblaLio.Ribbon.V21
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Reads or writes the whole ribbon element. Child sections are applied in document order.
     /// </summary>

@@ -4,6 +4,7 @@ using DevComponents.DotNetBar;
 
 namespace OblaLio.Ribbon.V21
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// An Xml serializer for Sliders.
     /// </summary>

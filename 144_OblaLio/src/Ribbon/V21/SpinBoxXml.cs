@@ -6,6 +6,7 @@ using DevComponents.Editors;
 
 namespace OblaLio.Ribbon.V21
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// An Xml serializer for spin boxes.
     /// </summary>

@@ -7,6 +7,7 @@ using DevComponents.DotNetBar.Controls;
 
 namespace OblaLio.Ribbon.V21
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Serialization for text boxes.
     /// </summary>

@@ -4,6 +4,7 @@ using DevComponents.DotNetBar;
 using OblaLio.UICommands;
 namespace OblaLio.Ribbon.V22
 {
+	using IComponent = System.ComponentModel.IComponent;
 	/// <summary>
 	/// Reads and writes the button element, including nested sub-items.
 	/// </summary>

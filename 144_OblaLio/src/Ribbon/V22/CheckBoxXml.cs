@@ -4,6 +4,7 @@ using DevComponents.DotNetBar;
 using OblaLio.UICommands;
 namespace OblaLio.Ribbon.V22
 {
+	using IComponent = System.ComponentModel.IComponent;
 	/// <summary>
 	/// Reads and writes the checkBox element. On read, only id, canCustomize and command attributes
 	/// apply.

@@ -8,6 +8,7 @@ using OblaLio.UICommands;
 using ComboBox = System.Windows.Forms.ComboBox;
 namespace OblaLio.Ribbon.V22
 {
+	using IComponent = System.ComponentModel.IComponent;
 	/// <summary>
 	/// Reads and writes the combo box element.
 	/// </summary>

@@ -5,6 +5,7 @@ using System.Xml;
 using DevComponents.DotNetBar;
 namespace OblaLio.Ribbon.V22
 {
+	using IComponent = System.ComponentModel.IComponent;
 	/// <summary>
 	/// Reads and writes the container element with its layout and nested controls.
 	/// </summary>

@@ -3,6 +3,7 @@ using System.Xml;
 using DevComponents.DotNetBar;
 namespace OblaLio.Ribbon.V22
 {
+	using IComponent = System.ComponentModel.IComponent;
 	/// <summary>
 	/// Reads and writes the control container element. Its flags are fixed in code, not read from
 	/// XML.

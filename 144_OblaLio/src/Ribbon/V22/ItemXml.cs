@@ -7,6 +7,7 @@ using System.Drawing;
 using DevComponents.DotNetBar.Controls;
 namespace OblaLio.Ribbon.V22
 {
+	using IComponent = System.ComponentModel.IComponent;
 	/// <summary>
 	/// Base for the per-element XML readers and writers of the ribbon layout. Element names and
 	/// attribute values are matched case-insensitively with the invariant culture.

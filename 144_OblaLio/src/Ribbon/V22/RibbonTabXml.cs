@@ -5,6 +5,7 @@ using System;
 
 namespace OblaLio.Ribbon.V22
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Xml element parser for RibbonTab elements.
     /// </summary>

@@ -9,6 +9,7 @@ using Ribbon;
 
 namespace OblaLio.Ribbon.V23
 {
+  using IComponent = System.ComponentModel.IComponent;
   /// <summary>
   /// Reads one application-menu button definition and its child label and button entries into the
   /// main form's application menu.

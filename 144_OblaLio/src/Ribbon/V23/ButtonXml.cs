@@ -10,6 +10,7 @@ using Ribbon;
 
 namespace OblaLio.Ribbon.V23
 {
+  using IComponent = System.ComponentModel.IComponent;
   public class ButtonXml : ItemXml
   {
     public void Read(SubItemsCollection parentSubItems, XmlNode node)

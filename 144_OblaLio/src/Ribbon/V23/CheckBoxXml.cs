@@ -7,6 +7,7 @@ using Ribbon;
 
 namespace OblaLio.Ribbon.V23
 {
+  using IComponent = System.ComponentModel.IComponent;
   public class CheckBoxXml : ItemXml
   {
     /// <summary>

@@ -14,6 +14,7 @@ using OblaLio.UICommands;
 
 namespace OblaLio.Ribbon.V23
 {
+  using IComponent = System.ComponentModel.IComponent;
   public abstract class ItemXml
   {
     /// <summary>

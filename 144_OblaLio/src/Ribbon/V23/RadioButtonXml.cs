@@ -4,6 +4,7 @@ using System.ComponentModel;
 
 namespace OblaLio.Ribbon.V23
 {
+	using IComponent = System.ComponentModel.IComponent;
 	/// <summary>
 	/// This class defines how to read/write in XML a CheckBoxItem instance trough RadioButtonXml XML
 	/// </summary>

@@ -3,6 +3,7 @@ using System.Xml;
 
 namespace OblaLio.Ribbon.V23
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Xml element parser for Ribbon elements.
     /// </summary>

@@ -6,6 +6,7 @@ using OblaLio.UICommands;
 
 namespace OblaLio.Ribbon.V6
 {
+	using IComponent = System.ComponentModel.IComponent;
 	public class CheckBoxXml : ItemXml
 	{
 		public void Read(SubItemsCollection parentSubItems, XmlNode node)

@@ -8,6 +8,7 @@ using OblaLio.UICommands;
 
 namespace OblaLio.Ribbon.V6
 {
+	using IComponent = System.ComponentModel.IComponent;
 	public class ComboBoxXml : ItemXml
 	{
 		public void Read(SubItemsCollection parentSubItems, XmlNode node)

@@ -9,6 +9,7 @@ using OblaLio.UICommands;
 
 namespace OblaLio.Ribbon.V6
 {
+	using IComponent = System.ComponentModel.IComponent;
 	public class GalleryContainerXml : ItemXml
 	{
 		public void Read(SubItemsCollection parentSubItems, XmlNode node)

@@ -9,6 +9,7 @@ using OblaLio.UICommands;
 
 namespace OblaLio.Ribbon.V6
 {
+	using IComponent = System.ComponentModel.IComponent;
 	public class GroupXml : ItemXml
 	{
 		private const int defaultGroupItemSpacing = 7;

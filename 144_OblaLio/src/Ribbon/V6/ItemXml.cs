@@ -8,6 +8,7 @@ using OblaLio.UICommands;
 
 namespace OblaLio.Ribbon.V6
 {
+	using IComponent = System.ComponentModel.IComponent;
 	/// <summary>
 	/// Base for the XML readers and writers of ribbon items. Reading updates items already in the
 	/// ribbon by id instead of duplicating them.

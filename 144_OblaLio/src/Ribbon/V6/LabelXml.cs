@@ -11,6 +11,7 @@ using System.Xml;
 
 namespace OblaLio.Ribbon.V6
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Reads and writes the "label" element of a ribbon layout, reusing a label that already exists
     /// under the same id.

@@ -10,6 +10,7 @@ using System.Windows.Forms;
 
 namespace OblaLio.Ribbon.V6
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Top-level reader and writer for a whole ribbon element: tabs, the application menu and any
     /// loose controls.

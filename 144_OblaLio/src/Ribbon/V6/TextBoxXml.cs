@@ -6,6 +6,7 @@ using System.Xml;
 
 namespace OblaLio.Ribbon.V6
 {
+	using IComponent = System.ComponentModel.IComponent;
 	public class TextBoxXml : ItemXml
 	{
 		public void Read(SubItemsCollection parentSubItems, XmlNode node)

@@ -8,6 +8,7 @@ using DevComponents.DotNetBar.Controls;
 
 namespace OblaLio.Ribbon.V7
 {
+    using IComponent = System.ComponentModel.IComponent;
     public class ComboBoxXml : ItemXml
     {
         #region Read

@@ -6,6 +6,7 @@ using DevComponents.DotNetBar;
 
 namespace OblaLio.Ribbon.V7
 {
+    using IComponent = System.ComponentModel.IComponent;
     public class ContainerXml : ItemXml
     {
         #region Read

@@ -7,6 +7,7 @@ using DevComponents.DotNetBar;
 
 namespace OblaLio.Ribbon.V7
 {
+    using IComponent = System.ComponentModel.IComponent;
     public class GalleryContainerXml : ItemXml
     {
         #region Read

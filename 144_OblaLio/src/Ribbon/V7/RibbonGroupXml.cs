@@ -8,6 +8,7 @@ using DevComponents.DotNetBar;
 
 namespace OblaLio.Ribbon.V7
 {
+    using IComponent = System.ComponentModel.IComponent;
     public class RibbonGroupXml : ItemXml
     {
         #region Read

@@ -7,6 +7,7 @@ using System.Drawing;
 
 namespace OblaLio.Ribbon.V7
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Reads and writes one ribbon tab and its groups.
     /// </summary>

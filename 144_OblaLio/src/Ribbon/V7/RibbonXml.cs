@@ -5,6 +5,7 @@ using DevComponents.DotNetBar;
 
 namespace OblaLio.Ribbon.V7
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Reads and writes the whole ribbon description: the application menu buttons, tabs, and any
     /// other controls.

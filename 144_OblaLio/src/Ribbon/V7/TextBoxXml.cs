@@ -7,6 +7,7 @@ using DevComponents.DotNetBar.Controls;
 
 namespace OblaLio.Ribbon.V7
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// LabelXml and TextBoxXml share this file.
     /// </summary>

@@ -7,6 +7,7 @@ using System.Xml;
 
 namespace OblaLio.Ribbon.V8
 {
+  using IComponent = System.ComponentModel.IComponent;
   /// <summary>
   /// Reads and writes the "button" element, including nested child items.
   /// </summary>

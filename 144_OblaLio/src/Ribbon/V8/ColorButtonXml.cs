@@ -5,6 +5,7 @@ using System.Xml;
 
 namespace OblaLio.Ribbon.V8
 {
+  using IComponent = System.ComponentModel.IComponent;
   /// <summary>
   /// Only reads; the item is always bound to the "Color" command regardless of attributes.
   /// </summary>

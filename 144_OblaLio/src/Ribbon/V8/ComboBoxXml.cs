@@ -6,6 +6,7 @@ using System.Windows.Forms;
 
 namespace OblaLio.Ribbon.V8
 {
+  using IComponent = System.ComponentModel.IComponent;
   public class ComboBoxXml : ItemXml
   {
     public void Read(SubItemsCollection parentSubItems, XmlNode node)

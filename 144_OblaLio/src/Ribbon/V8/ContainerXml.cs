@@ -6,6 +6,7 @@ using System.Xml;
 
 namespace OblaLio.Ribbon.V8
 {
+  using IComponent = System.ComponentModel.IComponent;
   /// <summary>
   /// Reads and writes the "container" element with its nested items.
   /// </summary>

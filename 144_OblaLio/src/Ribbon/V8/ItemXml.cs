@@ -8,6 +8,7 @@ using System.Windows.Forms;
 
 namespace OblaLio.Ribbon.V8
 {
+  using IComponent = System.ComponentModel.IComponent;
   /// <summary>
   /// Base for the per-element readers and writers that map ribbon items to and from XML elements;
   /// every helper is static and shared by the subclasses.

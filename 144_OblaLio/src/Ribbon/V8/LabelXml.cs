@@ -5,6 +5,7 @@ using System.Xml;
 
 namespace OblaLio.Ribbon.V8
 {
+  using IComponent = System.ComponentModel.IComponent;
   /// <summary>
   /// Reads and writes the "label" element.
   /// </summary>

@@ -8,6 +8,7 @@ using System.Drawing;
 
 namespace OblaLio.Ribbon.V8
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Reads and writes one ribbon tab and its groups, plus optional horizontal padding and tab
     /// group for a new tab.

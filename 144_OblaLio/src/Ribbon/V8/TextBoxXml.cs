@@ -8,6 +8,7 @@ using System.Drawing;
 
 namespace OblaLio.Ribbon.V8
 {
+  using IComponent = System.ComponentModel.IComponent;
   /// <summary>
   /// Reads text boxes as a TextBoxX hosted in a ControlContainerItem; writes either that control or
   /// a TextBoxItem.

@@ -12,6 +12,7 @@ using System.Xml;
 
 namespace OblaLio.Ribbon.V9
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Reads and writes a "button" element, including its nested controls, which become the
     /// button's sub-items.

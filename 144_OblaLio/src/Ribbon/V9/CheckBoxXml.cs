@@ -9,6 +9,7 @@ using System.Xml;
 
 namespace OblaLio.Ribbon.V9
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Reads and writes a "checkBox" element, reusing an existing check box with the same id.
     /// </summary>

@@ -13,6 +13,7 @@ using System.Xml;
 
 namespace OblaLio.Ribbon.V9
 {
+    using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Shared helpers for reading and writing ribbon items as XML: attribute parsing, command
     /// binding and dispatch by element or item type.

@@ -25,6 +25,7 @@ using OblaLio.Interfaces;
 
 namespace OblaLio.Ribbon.V9
 {
+    using IComponent = System.ComponentModel.IComponent;
     #region class ComboBoxXml
 
     /// <summary>
