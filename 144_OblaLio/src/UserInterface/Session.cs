@@ -102,9 +102,9 @@ namespace OblaLio.UserInterface
         /// <summary>
         /// Suspends graphics until the result is disposed; suspensions nest.
         /// </summary>
-        public IDisposable SuspendGraphics()
+        public IGraphicsSuspended SuspendGraphics()
         {
-            return new SetFlag(graphicsSuspended, true);
+            return new GraphicsSuspension(graphicsSuspended);
         }
 
         /// <summary>
@@ -218,6 +218,17 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// Holds graphics suspended until disposed; disposing gives the flag back the value it had.
+        /// </summary>
+        private sealed class GraphicsSuspension : SetFlag, IGraphicsSuspended
+        {
+            public GraphicsSuspension(Flag suspended)
+                : base(suspended, true)
+            {
+            }
+        }
+
+        /// <summary>
         /// What the core session asks of the program: the journal, the running script, the status queue and the graphics.
         /// </summary>
         private sealed class Helper : ISessionHelper
@@ -234,7 +245,7 @@ namespace OblaLio.UserInterface
 
             public bool IsJournalReportingPicky
             {
-                get { return false; }
+                get { return JournalHelper.IsJournalReportingPicky; }
             }
 
             public bool IsScriptRunning

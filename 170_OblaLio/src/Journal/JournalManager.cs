@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Text;
@@ -39,9 +40,23 @@ namespace OblaLio.Journal
         public long JournalReplayingStepNumber { get; internal set; }
 
         /// <summary>
+        /// The path of the journal being replayed.
+        /// </summary>
+        public string CurrentRunningJournalFile { get; set; }
+
+        /// <summary>
         /// Where the journal being recorded is written; null when none is.
         /// </summary>
         public TextWriter JournalStream { get; set; }
+
+        /// <summary>
+        /// Logs a difference that replay validation found (or validation data it could not read) to the trace log,
+        /// which an unattended run leaves behind in place of a dialog.
+        /// </summary>
+        public static void LogValidationError(string message)
+        {
+            Trace.WriteLine(message);
+        }
 
         /// <summary>
         /// Writes one step: the comment (if any) as a "//" line, then the line with its values, each quoted
