@@ -3,6 +3,8 @@ using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Text;
+using System.Threading;
+using System.Windows.Forms;
 
 namespace OblaLio.Journal
 {
@@ -14,6 +16,10 @@ namespace OblaLio.Journal
         private static readonly JournalManager instance = new JournalManager();
 
         private readonly JournalActionManager journalActionManager = new JournalActionManager();
+
+        private int pendingAsyncOperations;
+
+        private Action scriptSync;
 
         private JournalManager()
         {
@@ -48,6 +54,58 @@ namespace OblaLio.Journal
         /// Where the journal being recorded is written; null when none is.
         /// </summary>
         public TextWriter JournalStream { get; set; }
+
+        /// <summary>
+        /// True while work posted through <see cref="JournalBeginInvoke"/> has not yet run; a script waits for it
+        /// so that it sees what that work does.
+        /// </summary>
+        public bool IsWaitingForAsyncOperation
+        {
+            get { return Volatile.Read(ref pendingAsyncOperations) > 0; }
+        }
+
+        /// <summary>
+        /// Posts the method to the control's thread (as <see cref="Control.BeginInvoke(Delegate)"/>), counted as
+        /// an operation that replay and scripts wait for until it has run.
+        /// </summary>
+        public void JournalBeginInvoke(Control control, MethodInvoker method)
+        {
+            Interlocked.Increment(ref pendingAsyncOperations);
+            try
+            {
+                control.BeginInvoke(new MethodInvoker(delegate
+                {
+                    try
+                    {
+                        method();
+                    }
+                    finally
+                    {
+                        EndAsyncOperation();
+                    }
+                }));
+            }
+            catch
+            {
+                EndAsyncOperation();
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Script sync: once the last posted operation has run, the journal runs the given action (the session's
+        /// appended commands) in place of a script polling <see cref="IsWaitingForAsyncOperation"/>.
+        /// </summary>
+        public void SetUseScriptSync(Action sync)
+        {
+            scriptSync = sync;
+        }
+
+        private void EndAsyncOperation()
+        {
+            if (Interlocked.Decrement(ref pendingAsyncOperations) == 0 && scriptSync != null)
+                scriptSync();
+        }
 
         /// <summary>
         /// Logs a difference that replay validation found (or validation data it could not read) to the trace log,
