@@ -215,7 +215,7 @@ namespace OblaLio
         {
             // Dimensions created before V103 never go to paper space. Newer ones do only when
             // their parent is a new-style view annotation frame.
-            if (createdInVersion < BuildVersion.MajorReleaseVersions.V103)
+            if (createdInVersion < BuildVersion.MajorReleaseVersions.Release5SP1)
                 return false;
             return parent is IViewAnnotationFrameNewBase;
         }
@@ -631,7 +631,7 @@ namespace OblaLio
         /// </summary>
         public static void CreateSSDimensionLabels(IDictionary<Guid, int> highestSavedFromReleaseVersionTableOriginal, IDocument doc, DocumentObsoleteFields obsoleteFields, IDocPackage docPackage, bool isLightweight, BuildVersion.MajorReleaseVersions lastSavedVersion)
         {
-            if (lastSavedVersion > BuildVersion.MajorReleaseVersions.V540 || !License.Instance.IsSuperSketcherEnabled)
+            if (lastSavedVersion > BuildVersion.MajorReleaseVersions.Release202Dev || !License.Instance.IsSuperSketcherEnabled)
                 return;
 
             if (doc == null)

@@ -354,7 +354,7 @@ namespace OblaLio
 					// skipped below unless it is an annotation pick.
 					dimGeom = CreatePlanarLinearCylinderDimensionGeometry(circle, Matrix.Identity, Matrix.Identity, pair.Second.View, null,
 																		   true, true, plane,
-																		   pair.Second.DimensionSpaceDerivedCurveContext, BuildVersion.MajorReleaseVersions._600);
+																		   pair.Second.DimensionSpaceDerivedCurveContext, BuildVersion.MajorReleaseVersions.Release231Dev);
 				}
 				
 				// be tricky about a pick on annotation. For those picks, we're showing the UI to the user in the view
@@ -377,7 +377,7 @@ namespace OblaLio
 					{
 						geometry = CreatePlanarLinearCylinderDimensionGeometry(circle, overall, overall, pair.Second.View, null,
 																			   true, true, plane,
-																			   pair.Second.DimensionSpaceDerivedCurveContext, BuildVersion.MajorReleaseVersions._600);
+																			   pair.Second.DimensionSpaceDerivedCurveContext, BuildVersion.MajorReleaseVersions.Release231Dev);
 					}
 				}
 				else
@@ -876,7 +876,7 @@ namespace OblaLio
                                 }
                             }
 
-                            const BuildVersion.MajorReleaseVersions releaseVersion = BuildVersion.MajorReleaseVersions._600;
+                            const BuildVersion.MajorReleaseVersions releaseVersion = BuildVersion.MajorReleaseVersions.Release231Dev;
                             // When no concentric reference is found, planarLinearDimGeo stays
                             // null, so for a pick in the same space this pair yields nothing and
                             // the next pair is tried.
@@ -977,7 +977,7 @@ namespace OblaLio
                                         }
                                     }
 
-                                    const BuildVersion.MajorReleaseVersions releaseVersion = BuildVersion.MajorReleaseVersions._600;
+                                    const BuildVersion.MajorReleaseVersions releaseVersion = BuildVersion.MajorReleaseVersions.Release231Dev;
                                     geometry = CreatePlanarMainLinearDimensionGeometry(first.DimensionSpaceDerivedCurve, second.DimensionSpaceDerivedCurve, firstOverall, secondOverall,
                                                 first.View, second.View, true, true, plane, horizontal, null, first.DimensionSpaceDerivedCurveContext, releaseVersion, true, false, false, out finalisedProjectedCurves);
 

@@ -146,7 +146,7 @@ namespace OblaLio
 			// Dimensions created in v162 or later reject point curves and instead fall back on the
 			// line direction for zero-length results. Older ones keep the zero-length point
 			// comparison, so existing files evaluate as they did.
-			bool validate0IsPointCurve = (createdInVersion >= BuildVersion.MajorReleaseVersions.v162);
+			bool validate0IsPointCurve = (createdInVersion >= BuildVersion.MajorReleaseVersions.Release7Dev3);
 			bool between0And1 = false;
 			var derivedCurve0Line = trimmedCurves[0].GetGeometry<ILine>();
 			var derivedCurve1Line = trimmedCurves[1].GetGeometry<ILine>();

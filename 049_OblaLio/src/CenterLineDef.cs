@@ -292,8 +292,8 @@ namespace OblaLio
             private void TryUpgrade()
             {
                 CenterLineDef def = Definition;
-                if (def.CreatedInVersion < BuildVersion.MajorReleaseVersions.Version80)
-                    def.CreatedInVersion = BuildVersion.MajorReleaseVersions.Version80;
+                if (def.CreatedInVersion < BuildVersion.MajorReleaseVersions.Release4)
+                    def.CreatedInVersion = BuildVersion.MajorReleaseVersions.Release4;
             }
 
             private void DictionaryItemAdded(object sender, SubjectEventArgs<KeyValuePair<ExtensibleEnum<CenterLineOffsetType>, double?>> e)

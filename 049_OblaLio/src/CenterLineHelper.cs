@@ -145,7 +145,7 @@ namespace OblaLio
                 {
                     // Only definitions older than Version80 reject a zero-length interval here.
                     // Newer ones accept it.
-                    if (createdInVersion < BuildVersion.MajorReleaseVersions.Version80 && Accuracy.EqualDoubles(north, south))
+                    if (createdInVersion < BuildVersion.MajorReleaseVersions.Release4 && Accuracy.EqualDoubles(north, south))
                         return InvalidCenterLineData.Instance;
 
                     centerLineData.NorthSouthLineInterval = new Interval(south,north);

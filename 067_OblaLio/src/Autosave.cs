@@ -324,8 +324,9 @@ namespace OblaLio
                     return;
 
                 // The guard's mode is chosen before the lock is taken: Modifying and Closing
-                // increment, Saving decrements, and it is released on every return.
-                using (new BeamCacheModeGuard(AutosaveChangeState == AutosaveChangeState.Modifying || AutosaveChangeState == AutosaveChangeState.Closing ? BeamCacheMode.Increment : BeamCacheMode.Decrement))
+                // open the beam cache for writing (Closing clears it), Saving for lookups only,
+                // and it is released on every return.
+                using (new BeamCacheModeGuard(AutosaveChangeState == AutosaveChangeState.Modifying || AutosaveChangeState == AutosaveChangeState.Closing ? BeamCacheMode.ReadAndWrite : BeamCacheMode.ReadOnly))
                 {
                     lock (access)
                     {

@@ -29,7 +29,7 @@ namespace OblaLio
     {
         #region Fields
 
-        [XmlIntroducedIn(OblaLio.BuildVersion.MajorReleaseVersions.v10)]
+        [XmlIntroducedIn(OblaLio.BuildVersion.MajorReleaseVersions.Release2)]
         private DateTime importTimestamp;
         private ReplacementTable replacementTable;
         private DocumentUndoable undoHelper;
@@ -753,7 +753,7 @@ namespace OblaLio
 
         // Not serialized in Document so it is faster to look it up here.
         private string importPath = string.Empty;
-        [XmlIntroducedIn(OblaLio.BuildVersion.MajorReleaseVersions.v10)]
+        [XmlIntroducedIn(OblaLio.BuildVersion.MajorReleaseVersions.Release2)]
         private string importComponentName = string.Empty;
 
         private string ImportPath
@@ -5168,7 +5168,7 @@ namespace OblaLio
                             savedReleaseVersion = 0;
                             break;
                         case 1:
-                            savedReleaseVersion = (int)BuildVersion.MajorReleaseVersions.v10;
+                            savedReleaseVersion = (int)BuildVersion.MajorReleaseVersions.Release2;
                             break;
                     }
                 } while (false);

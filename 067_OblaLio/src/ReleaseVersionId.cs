@@ -39,7 +39,7 @@ namespace OblaLio
       }
     }
 
-    public static ReleaseVersionId CurrentWildcard => new ReleaseVersionId ( BuildVersion.MajorReleaseVersions.V600, -1 );
+    public static ReleaseVersionId CurrentWildcard => new ReleaseVersionId ( BuildVersion.MajorReleaseVersions.Release231Dev, -1 );
 
     private ReleaseVersionId( int version, short sp )
     {

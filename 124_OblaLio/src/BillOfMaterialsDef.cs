@@ -598,7 +598,7 @@ namespace OblaLio {
         // For definitions created in R17_2 or earlier, any component at all makes the part an
         // assembly. For later versions, a component is ignored if it is concealed inside the part
         // or is sheet-metal text inside it.
-        if (CreatedInVersion <= BuildVersion.MajorReleaseVersions.R17_2 ||
+        if (CreatedInVersion <= BuildVersion.MajorReleaseVersions.Release172Dev ||
             !subpart.IsConcealedInside(part) && !subpart.IsSheetMetalTextInside(part)) {
           return false;
         }

@@ -19,7 +19,7 @@ namespace OblaLio
         {
             // New definitions are stamped with the current release, while cloned and deserialized
             // ones keep their stored value.
-            this.createdInVersion = (int)BuildVersion.MajorReleaseVersions.v251;
+            this.createdInVersion = (int)BuildVersion.MajorReleaseVersions.Release10SP1;
             this.explicitMating = explicitMating;
             // The three lists are copied, so later changes to the caller's lists do not reach this
             // definition; a null argument throws here.
@@ -337,7 +337,7 @@ namespace OblaLio
         {
             // Uses the protected setter, so the change is backed up unless the version is already
             // current.
-            this.CreatedInVersion = BuildVersion.MajorReleaseVersions.v251;
+            this.CreatedInVersion = BuildVersion.MajorReleaseVersions.Release10SP1;
         }
 
         public BuildVersion.MajorReleaseVersions CreatedInVersion

@@ -98,7 +98,7 @@ namespace OblaLio
 
             // Only documents saved before f132 are touched; from that release on, captions are
             // left as they are.
-            if (lastSavedVersion >= BuildVersion.MajorReleaseVersions.f132)
+            if (lastSavedVersion >= BuildVersion.MajorReleaseVersions.Release6SP0)
                 return;
 
             // Dang.  These need to be cached, because iterator blocks can't manipulate the values out from under them.
@@ -143,7 +143,7 @@ namespace OblaLio
 
             // The comparison is strictly greater than, so documents last saved at f160 itself are
             // still converted.
-            if (lastSavedVersion > BuildVersion.MajorReleaseVersions.f160)
+            if (lastSavedVersion > BuildVersion.MajorReleaseVersions.Release7Dev1)
                 return;
 
             // Dang.  These need to be cached, because iterator blocks can't manipulate the values out from under them.
@@ -430,7 +430,7 @@ namespace OblaLio
 
             // Same cutoff as caption cleanup: only documents saved before f132 have their angular
             // precision reset.
-            if (lastSavedVersion >= BuildVersion.MajorReleaseVersions.f132)
+            if (lastSavedVersion >= BuildVersion.MajorReleaseVersions.Release6SP0)
                 return;
 
             foreach (IDimensionPresentationDef dimensionPresentation in Walk.Filter<IDimensionPresentationDef>(doc.Definitions))

@@ -285,7 +285,7 @@ namespace OblaLio.Annotations {
                 // frames created in release 18 or later use it.
                 if (LegacyBehavior.IsLegacy(1.216))
                     return false;
-                return CreatedInVersion >= BuildVersion.MajorReleaseVersions.MajorRelease18_0;
+                return CreatedInVersion >= BuildVersion.MajorReleaseVersions.Release180Dev;
             }
         }
 
@@ -373,13 +373,13 @@ namespace OblaLio.Annotations {
             // 600, so the fresh clone designs with the current rules. The inner recursion runs
             // only when 600 counts as release 18 or later. Otherwise control falls through and
             // this old frame is designed as it stands.
-            if (CreatedInVersion < BuildVersion.MajorReleaseVersions.MajorRelease18_0) {
+            if (CreatedInVersion < BuildVersion.MajorReleaseVersions.Release180Dev) {
                 // the clone will inherit the version of the source
                 var clone = (EvaluatedAnnotationFrameBase)((ICloneable<IEvaluatedAnnotationFrame>)this.IEvaluatedAnnotationFrame).Clone();
                 // treat the clone as new. i.e. allow it to update
                 clone.createdInVersion = 600;
                 // when designer creates a schemaless def it should behave latest major release
-                if (clone.CreatedInVersion >= BuildVersion.MajorReleaseVersions.MajorRelease18_0)
+                if (clone.CreatedInVersion >= BuildVersion.MajorReleaseVersions.Release180Dev)
                     return clone.CopyAndSetForm(frame, owner, selectionEps, updateSchema);                
             }
 

@@ -577,7 +577,7 @@ namespace OblaLio.Annotations
 				return;
 			if (highestSavedFromReleaseVersionTableOriginal == null) //duplicates were not allowed before this list existed
 				return;
-			if (lastSavedVersion > BuildVersion.MajorReleaseVersions.R19_1)
+			if (lastSavedVersion > BuildVersion.MajorReleaseVersions.Release191Dev)
 				return;
 			var templates = new HashSet<SurfaceFinishTemplateDef>(doc.Definitions.Filter<SurfaceFinishTemplateDef>());
 			// No more templates than known names means there can be no duplicates to remove.

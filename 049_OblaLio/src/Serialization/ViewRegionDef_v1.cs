@@ -22,7 +22,7 @@ namespace OblaLio.Serialization
 		/// Still read, so that files which store the direct cross-section moniker keep loading; the
 		/// field is marked obsolete as of the X161 release.
 		/// </summary>
-		[XmlObsoleteFieldAttribute(BuildVersion.MajorReleaseVersions.X161)]
+		[XmlObsoleteFieldAttribute(BuildVersion.MajorReleaseVersions.Release7Dev2)]
 		internal IMoniker<OblaLio.ICrossSection> crossSectionMoniker;
 
 		internal IMoniker<ICrossSectionInfo> crossSectionInfo;

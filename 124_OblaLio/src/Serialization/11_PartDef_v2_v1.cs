@@ -27,9 +27,9 @@ namespace OblaLio.Serialization
         /// Obsolete from v400 but still read, so older files keep their topology flags next to
         /// shareTopologyOption.
         /// </summary>
-        [XmlObsoleteField(BuildVersion.MajorReleaseVersions.v400)]
+        [XmlObsoleteField(BuildVersion.MajorReleaseVersions.Release13Dev)]
         internal bool shareTopology = default;
-        [XmlObsoleteField(BuildVersion.MajorReleaseVersions.v400)]
+        [XmlObsoleteField(BuildVersion.MajorReleaseVersions.Release13Dev)]
         internal bool mergeTopology = default;
 
         public PartDef_v2()

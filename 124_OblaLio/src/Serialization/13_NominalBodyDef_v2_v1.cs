@@ -30,7 +30,7 @@ namespace OblaLio.Serialization
         /// <summary>
         /// Obsolete visibility fields are declared but never read, so both stay null.
         /// </summary>
-        [XmlObsoleteField(BuildVersion.MajorReleaseVersions.v161)]
+        [XmlObsoleteField(BuildVersion.MajorReleaseVersions.Release7Dev2)]
         internal bool? overrideVisibility;
         [System.Obsolete]
         internal bool? visibility;

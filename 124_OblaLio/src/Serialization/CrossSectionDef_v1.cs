@@ -25,19 +25,19 @@ namespace OblaLio.Serialization
         /// The per-segment points were replaced by segment pairs in later files; the field stays so
         /// older files still load.
         /// </summary>
-        [XmlObsoleteField(BuildVersion.MajorReleaseVersions.V220)]
+        [XmlObsoleteField(BuildVersion.MajorReleaseVersions.Release9Dev1)]
         internal Geometry.Point3D?[] lastEvaluatedValidSegmentPoints;
         internal Geometry.Matrix lastEvaluatedArrowOrientation;
         /// <summary>
         /// These four fields come only from older files and are read so those files still load.
         /// </summary>
-        [XmlObsoleteField(BuildVersion.MajorReleaseVersions.V192)]
+        [XmlObsoleteField(BuildVersion.MajorReleaseVersions.Release8Dev3)]
         internal Geometry.ITrimmedCurve[] lastEvaluatedProfile;
-        [XmlObsoleteField(BuildVersion.MajorReleaseVersions.V192)]
+        [XmlObsoleteField(BuildVersion.MajorReleaseVersions.Release8Dev3)]
         internal bool[] lastEvaluatedAssociativity;
-        [XmlObsoleteField(BuildVersion.MajorReleaseVersions.V192)]
+        [XmlObsoleteField(BuildVersion.MajorReleaseVersions.Release8Dev3)]
         internal int[] lastEvaluatedIndexes;
-        [XmlObsoleteField(BuildVersion.MajorReleaseVersions.V192)]
+        [XmlObsoleteField(BuildVersion.MajorReleaseVersions.Release8Dev3)]
         internal bool[] lastEvaluatedDefiniteSteps;
         /// <summary>
         /// One entry per intersection; null marks an intersection that was not valid at the last

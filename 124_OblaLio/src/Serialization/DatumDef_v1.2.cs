@@ -27,7 +27,7 @@ namespace OblaLio.Serialization
         /// <summary>
         /// Marked obsolete from v161 and never read in Deserialize, so it stays null.
         /// </summary>
-        [XmlObsoleteField(BuildVersion.MajorReleaseVersions.v161)]
+        [XmlObsoleteField(BuildVersion.MajorReleaseVersions.Release7Dev2)]
         internal bool? visible;
 
         [SecurityPermission(SecurityAction.Demand, SerializationFormatter = true)]

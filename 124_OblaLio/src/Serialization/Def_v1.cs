@@ -212,7 +212,7 @@ namespace OblaLio.Serialization
 		/// The key is a string and int pair, while the v1 cache is keyed by a string alone, so the
 		/// two caches cannot be copied across directly.
 		/// </summary>
-		[XmlObsoleteField(BuildVersion.MajorReleaseVersions.RV192)]
+		[XmlObsoleteField(BuildVersion.MajorReleaseVersions.Release8Dev3)]
 		internal KeyValuePair<Pair<string, int>, Pair<string, Pair<double, string>>>[] materialCache;
 
 		public SpecialResultsBodyTableDef_v2()
@@ -274,7 +274,7 @@ namespace OblaLio.Serialization
 		/// <summary>
 		/// Read only so the stored field is taken in; the upgrade to v2 does not use it.
 		/// </summary>
-		[XmlObsoleteField(BuildVersion.MajorReleaseVersions.RV192)]
+		[XmlObsoleteField(BuildVersion.MajorReleaseVersions.Release8Dev3)]
 		internal KeyValuePair<string, Pair<string, Pair<double, string>>>[] materialCache;
 
 		public void Deserialize(Runtime::SerializationInfo info, Runtime::StreamingContext context)

@@ -18,7 +18,7 @@ namespace OblaLio.Serialization
     /// <summary>
     /// Added in a later release, so files from before it do not contain this field.
     /// </summary>
-    [XmlIntroducedIn(BuildVersion.MajorReleaseVersions.v101)]
+    [XmlIntroducedIn(BuildVersion.MajorReleaseVersions.Release5Dev2)]
     internal ExtensibleEnum<OblaLio.SheetMetal.SheetMetalScalingOptions> innerRadiusScaling;
     internal ExtensibleEnum<KFactorType> kFactorType;
     internal double kFactor;

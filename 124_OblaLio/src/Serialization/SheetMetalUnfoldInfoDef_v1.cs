@@ -82,7 +82,7 @@ namespace OblaLio.Serialization
     /// <summary>
     /// Marked obsolete from a given major release and not read in Deserialize.
     /// </summary>
-    [XmlObsoleteField(BuildVersion.MajorReleaseVersions.v220)]
+    [XmlObsoleteField(BuildVersion.MajorReleaseVersions.Release9Dev1)]
     internal KeyValuePair<IMoniker<OblaLio.IEvaluation>, ObjectId>[] foldedBodyUpdateStates;
 
     public void Deserialize(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)

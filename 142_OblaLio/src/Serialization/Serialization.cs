@@ -242,7 +242,7 @@ namespace OblaLio.Serialization
 		/// <summary>
 		/// The obsolete marker tags this field with a release; Deserialize still reads it.
 		/// </summary>
-		[XmlObsoleteField(BuildVersion.MajorReleaseVersions.Version220)]
+		[XmlObsoleteField(BuildVersion.MajorReleaseVersions.Release9Dev1)]
 		internal bool isDrafting;
 
 		public void Deserialize(SerializationInfo info, StreamingContext context)
@@ -302,7 +302,7 @@ namespace OblaLio.Serialization
 		internal bool? masterVisible;
 		internal LineStyleId lineStyleId;
 		internal LineWeight lineWeight;
-		[XmlObsoleteField(BuildVersion.MajorReleaseVersions.Version120)]
+		[XmlObsoleteField(BuildVersion.MajorReleaseVersions.Release6Dev1)]
 		internal bool? visible;
 
 		public void Deserialize(SerializationInfo info, StreamingContext context)
@@ -330,7 +330,7 @@ namespace OblaLio.Serialization
 	{
 		private Sketch.PartSketchCurveContainerDef def;
 		internal ExtensibleEnum<Sketch.SketchCurveContainerType> sketchType;
-		[XmlObsoleteField(BuildVersion.MajorReleaseVersions.Version220)]
+		[XmlObsoleteField(BuildVersion.MajorReleaseVersions.Release9Dev1)]
 		internal bool isDrafting;
 
 		public void Deserialize(SerializationInfo info, StreamingContext context)
@@ -515,7 +515,7 @@ namespace OblaLio.Serialization
 		internal bool isConstruction;
 		internal bool isInfinite;
 		internal ITrimmedCurve originalCurve;
-		[XmlObsoleteField(BuildVersion.MajorReleaseVersions.Version101)]
+		[XmlObsoleteField(BuildVersion.MajorReleaseVersions.Release5Dev2)]
 		internal bool isFilletCorner;
 
 		public void Deserialize(SerializationInfo info, StreamingContext context)

@@ -83,7 +83,7 @@ namespace OblaLio.UserInterface
                             // This first geometry is built with identity transforms. It serves as
                             // a gate, and it is also the result when the presentation shares the
                             // dimension space.
-                            ILinearDimensionGeometry planarMainLinearDimensionGeometry = DimensionCreationHelper.CreatePlanarMainLinearDimensionGeometry(createPanel0_Selection, createPanel1_Selection, Matrix.Identity, Matrix.Identity, firstPickResult.View, geometryPickResult.View, false, false, plane, new bool?(isHorizontal), new Direction?(), firstPickResult.DimensionSpaceDerivedCurveContext, BuildVersion.MajorReleaseVersions.Version_600, true, false, false, out ITrimmedCurve[] _);
+                            ILinearDimensionGeometry planarMainLinearDimensionGeometry = DimensionCreationHelper.CreatePlanarMainLinearDimensionGeometry(createPanel0_Selection, createPanel1_Selection, Matrix.Identity, Matrix.Identity, firstPickResult.View, geometryPickResult.View, false, false, plane, new bool?(isHorizontal), new Direction?(), firstPickResult.DimensionSpaceDerivedCurveContext, BuildVersion.MajorReleaseVersions.Release231Dev, true, false, false, out ITrimmedCurve[] _);
                             firstPickResult.DimensionSpaceDerivedCurve = createPanel0_Selection;
                             geometryPickResult.DimensionSpaceDerivedCurve = createPanel1_Selection;
                             // A zero-length dimension, for example when both extremes coincide, is
@@ -118,7 +118,7 @@ namespace OblaLio.UserInterface
                                     }
                                     // The rebuilt geometry is not checked for zero length again.
                                     // Only validity is checked below.
-                                    geometry = DimensionCreationHelper.CreatePlanarMainLinearDimensionGeometry(createPanel0_Selection, createPanel1_Selection, identity, identity, firstPickResult.View, geometryPickResult.View, false, false, plane, new bool?(isHorizontal), new Direction?(), firstPickResult.DimensionSpaceDerivedCurveContext, BuildVersion.MajorReleaseVersions.Version_600, true, false, false, out ITrimmedCurve[] _);
+                                    geometry = DimensionCreationHelper.CreatePlanarMainLinearDimensionGeometry(createPanel0_Selection, createPanel1_Selection, identity, identity, firstPickResult.View, geometryPickResult.View, false, false, plane, new bool?(isHorizontal), new Direction?(), firstPickResult.DimensionSpaceDerivedCurveContext, BuildVersion.MajorReleaseVersions.Release231Dev, true, false, false, out ITrimmedCurve[] _);
                                     firstPickResult.DimensionSpaceDerivedCurve = createPanel0_Selection;
                                     geometryPickResult.DimensionSpaceDerivedCurve = createPanel1_Selection;
                                 }
@@ -233,7 +233,7 @@ namespace OblaLio.UserInterface
                                                 // ifaceGeometry, the possibly occurrence-level face,
                                                 // even when the cylinder was taken from the
                                                 // original.
-                                                geometry = DimensionCreationHelper.CreatePlanarLinearCylinderDimensionGeometry((IDerivedCircleGeometry)source, Matrix.Identity, Matrix.Identity, pair.Second.View, (IAnnotationView)null, true, true, plane, pairPickResult.DimensionSpaceDerivedCurveContext, BuildVersion.MajorReleaseVersions.Version_600);
+                                                geometry = DimensionCreationHelper.CreatePlanarLinearCylinderDimensionGeometry((IDerivedCircleGeometry)source, Matrix.Identity, Matrix.Identity, pair.Second.View, (IAnnotationView)null, true, true, plane, pairPickResult.DimensionSpaceDerivedCurveContext, BuildVersion.MajorReleaseVersions.Release231Dev);
                                                 pairPickResult.DimensionSpaceDerivedCurve = (IDerivedBoundedGeometry)source;
                                                 createDiamDimWithLinearDisplay = true;
                                             }
@@ -268,7 +268,7 @@ namespace OblaLio.UserInterface
                                                     }, cursorPosition, axis.Direction) != DimensionUIHelper.CursorCylinderPosition.Middle)
                                                     {
                                                         CircleOfCylinder source = new CircleOfCylinder(ifaceGeometry, new ResolutionInstruction?());
-                                                        geometry = DimensionCreationHelper.CreatePlanarLinearCylinderDimensionGeometry((IDerivedCircleGeometry)source, identity, identity, pair.Second.View, (IAnnotationView)null, true, true, plane, pairPickResult.DimensionSpaceDerivedCurveContext, BuildVersion.MajorReleaseVersions.Version_600);
+                                                        geometry = DimensionCreationHelper.CreatePlanarLinearCylinderDimensionGeometry((IDerivedCircleGeometry)source, identity, identity, pair.Second.View, (IAnnotationView)null, true, true, plane, pairPickResult.DimensionSpaceDerivedCurveContext, BuildVersion.MajorReleaseVersions.Release231Dev);
                                                         pairPickResult.DimensionSpaceDerivedCurve = (IDerivedBoundedGeometry)source;
                                                         createDiamDimWithLinearDisplay = true;
                                                     }

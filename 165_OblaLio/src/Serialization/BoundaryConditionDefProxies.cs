@@ -158,19 +158,19 @@ namespace OblaLio.Serialization
         /// Kept as obsolete fields so older files that still contain these keys can be read; newer
         /// files may lack them.
         /// </summary>
-        [XmlObsoleteField(BuildVersion.MajorReleaseVersions.V22_2_0)]
+        [XmlObsoleteField(BuildVersion.MajorReleaseVersions.Release222Dev)]
         internal bool isGravity;
-        [XmlObsoleteField(BuildVersion.MajorReleaseVersions.V22_1_0)]
+        [XmlObsoleteField(BuildVersion.MajorReleaseVersions.Release221Dev)]
         internal double? lastKnownValue;
-        [XmlObsoleteField(BuildVersion.MajorReleaseVersions.V22_1_0)]
+        [XmlObsoleteField(BuildVersion.MajorReleaseVersions.Release221Dev)]
         internal Vector? lastKnownVectorValue;
-        [XmlObsoleteField(BuildVersion.MajorReleaseVersions.V22_1_0)]
+        [XmlObsoleteField(BuildVersion.MajorReleaseVersions.Release221Dev)]
         internal double? lastKnownFullConvectionAmbientTemp;
-        [XmlObsoleteField(BuildVersion.MajorReleaseVersions.V22_1_0)]
+        [XmlObsoleteField(BuildVersion.MajorReleaseVersions.Release221Dev)]
         internal Point3D? lastKnownRotationalVelocityOriginValue;
-        [XmlObsoleteField(BuildVersion.MajorReleaseVersions.V22_1_0)]
+        [XmlObsoleteField(BuildVersion.MajorReleaseVersions.Release221Dev)]
         internal ExtensibleEnum<BoundaryConditionType>? lastKnownType;
-        [XmlObsoleteField(BuildVersion.MajorReleaseVersions.V22_1_0)]
+        [XmlObsoleteField(BuildVersion.MajorReleaseVersions.Release221Dev)]
         internal bool lastKnownIsVector;
 
         internal Direction? vectorDirection;
