@@ -34,17 +34,6 @@ namespace OblaLio
             get { return Default.TessellationQuality; }
         }
 
-        public UserSettings()
-        {
-            AddInternalSettings();
-        }
-
-        /// <summary>
-        /// Adds the settings whose type is internal: the settings base class finds only public
-        /// properties, so these are added by hand (UserSettings.3.cs).
-        /// </summary>
-        partial void AddInternalSettings();
-
         #region Types
         /// <summary>Which geometry a mixed import keeps.</summary>
         public enum NoneSelect

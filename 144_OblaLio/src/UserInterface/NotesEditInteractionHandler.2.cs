@@ -7,7 +7,6 @@ using OblaLio.Annotations;
 using OblaLio.Api.V231.Views;
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.Commands.UserSettings;
 using OblaLio.Controls.ImmersiveWpf.Interop;
 using OblaLio.Geometry;
 using OblaLio.Persistence;
