@@ -761,7 +761,7 @@ namespace OblaLio
                     officeColorTable.LabelItemColors[statusBarColorKeyValue] = melmedexBarColors;
 
                     // RibbonLikeMetro Doc tabs color fix
-                    ColorScheme legacyColorSchemes = officeColorTable.LegacyColors;
+                    var legacyColorSchemes = officeColorTable.LegacyColors;
                     officeColorTable.LegacyColors.BarCaptionBackground = ColorHelper.BlendColors(
                        legacyColorSchemes.BarCaptionBackground,
                        legacyColorSchemes.BarCaptionInactiveBackground,

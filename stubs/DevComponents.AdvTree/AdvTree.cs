@@ -24,6 +24,7 @@ namespace DevComponents.AdvTree
         }
 
         public event EventHandler SelectionChanged;
+        public event MarkupLinkClickEventHandler MarkupLinkClick;
         public event AdvTreeNodeCancelEventHandler BeforeNodeSelect;
         public event AdvTreeNodeEventHandler AfterExpand;
         public event TreeNodeMouseEventHandler NodeMouseHover;
@@ -179,6 +180,12 @@ namespace DevComponents.AdvTree
                 if (i++ == row) return node;
             }
             return null;
+        }
+
+        /// <summary>Raises MarkupLinkClick for a link clicked in a cell (the sender).</summary>
+        protected virtual void OnMarkupLinkClick(object sender, MarkupLinkClickEventArgs e)
+        {
+            MarkupLinkClick?.Invoke(sender, e);
         }
 
         protected override void OnPaint(PaintEventArgs e)

@@ -100,7 +100,22 @@ namespace DevComponents.DotNetBar
             set
             {
                 layoutType = value;
-                if (value == eLayoutType.DockContainer && DockTabControl == null) DockTabControl = new TabStrip();
+                if (value == eLayoutType.DockContainer && DockTabControl == null)
+                {
+                    DockTabControl = new TabStrip();
+                    Items.ItemsChanged += (s, e) => SyncDockTabs();
+                    SyncDockTabs();
+                }
+            }
+        }
+
+        /// <summary>A dock bar shows one tab a dock container item, in the order of its items.</summary>
+        private void SyncDockTabs()
+        {
+            DockTabControl.Tabs.Clear();
+            foreach (BaseItem item in Items)
+            {
+                if (item is DockContainerItem) DockTabControl.Tabs.Add(new TabItem { Text = item.Text, AttachedItem = item });
             }
         }
         private eLayoutType layoutType;

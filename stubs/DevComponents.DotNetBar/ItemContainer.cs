@@ -20,6 +20,9 @@ namespace DevComponents.DotNetBar
 
         public bool MultiLine { get; set; }
 
+        /// <summary>Set by the program for a container laid out independently of the others; this stand-in lays out every container alike.</summary>
+        public bool IsLayoutPass { get; set; }
+
         public Size MinimumSize { get; set; }
 
         /// <summary>A size the container keeps whatever its items; a zero side is left to the items.</summary>

@@ -15,6 +15,9 @@ namespace DevComponents.DotNetBar
 
         public Control AttachedControl { get; set; }
 
+        /// <summary>The item a dock bar's tab stands for (its dock container item).</summary>
+        public BaseItem AttachedItem { get; set; }
+
         public object Tag { get; set; }
 
         /// <summary>Where the tab is drawn on its strip.</summary>
