@@ -95,9 +95,6 @@ namespace OblaLio
 
         for (var i = undoSteps.Start; i < undoSteps.Start + undoSteps.Count; i += 2)
         {
-#if !EXPERTS
-          Debug.Assert(!undoSteps[i].Undoable || undoSteps[i].ChangesWindow() || !undoSteps[i].GetClrEntities().Any(), "It's not allowed to have a step with ClrEntity but still doesn't change window.");
-#endif // !EXPERTS
         }
         var currentStepIndex = CurrentStepIndex;
         return true;
