@@ -1,9 +1,5 @@
 using System;
-using Melmedex.CustomGui;
-using Melmedex.OblaLio.Settings;
 using ElroNia;
-using MelmedexSessionModelManager;
-using HybridModeling;
 using OblaLio.Geometry;
 
 namespace OblaLio
@@ -19,7 +15,7 @@ namespace OblaLio
         {
             // A primary point always fixes all three translations, whatever the secondary and
             // tertiary datums are.
-            SetPosition(simulatedPoints[0].Value, locationX: true, locationY: true, locationZ: true);
+            SetPosition(simulatedPoints[0].Value, x: true, y: true, z: true);
             // The axes are reset to zero so that any axis the case below does not set reads as
             // unconstrained. The IsZero checks further down rely on this.
             dirX = Direction.Zero;

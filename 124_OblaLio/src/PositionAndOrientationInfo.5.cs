@@ -2,7 +2,7 @@ using System;
 using OblaLio.Geometry;
 namespace OblaLio {
     /// <summary>Defines position and orientation of simulated datum system as a set of known degrees of freedom.</summary>
-    internal class PositionAndOrientationInfo {
+    internal partial class PositionAndOrientationInfo {
         /// <summary>X direction, this value is set to zero direction if simulated datum system can't constrain the orientation to this axis.</summary>
         internal Nullable<Direction> dirX;
         /// <summary>Y direction, this value is set to zero direction if simulated datum system can't constrain the orientation to this axis.</summary>

@@ -2,7 +2,7 @@ using OblaLio.Geometry;
 
 namespace OblaLio
 {
-    internal class PositionAndOrientationInfo
+    internal partial class PositionAndOrientationInfo
     {
 		/// <summary>
 		/// Each of the three slots is read as one datum. A point alone means Point, an axis alone

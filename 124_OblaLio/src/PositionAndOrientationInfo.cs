@@ -16,13 +16,9 @@ namespace OblaLio
     internal readonly bool[] constrainedBySecondary = new bool[6];
     internal readonly bool[] constrainedByTertiary = new bool[6];
     internal Point3D? position;
-    internal Direction? dirX;
-    internal Direction? dirY;
-    internal Direction? dirZ;
     internal double? originX;
     internal double? originY;
     internal double? originZ;
-    internal bool? overConstrained;
     internal bool? swapX;
     internal bool? swapZ;
 

@@ -1,0 +1,10 @@
+namespace OblaLio
+{
+    /// <summary>
+    /// The stored definition of a composite cross section proxy.
+    /// </summary>
+    public interface ICompositeCrossSectionProxyDef : ICompositeCrossSectionDef
+    {
+        new ICompositeCrossSectionProxy GetEvaluation(IEvalContext context);
+    }
+}
