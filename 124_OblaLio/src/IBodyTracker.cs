@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using OblaLio.Collections;
 using OblaLio.Modeler;
 
 namespace OblaLio
@@ -9,5 +11,13 @@ namespace OblaLio
     /// </summary>
     public interface IBodyTracker : ISplitFaceTracker, IMergeFaceTracker, ICreateFaceTracker, IDeleteFaceTracker, IChangeFaceTracker, ISplitEdgeTracker, IMergeEdgeTracker, ICreateEdgeTracker, IDeleteEdgeTracker, IChangeEdgeTracker, IDisposable
     {
+        ICollection<IFace> CreatedFaces { get; }
+        ICollection<IEdge> CreatedEdges { get; }
+        ICollection<IFace> ChangedFaces { get; }
+        ICollection<IEdge> ChangedEdges { get; }
+        MultiValueDictionary<IFace, IFace> FaceToFragments { get; }
+        MultiValueDictionary<IEdge, IEdge> EdgeToFragments { get; }
+
+        ICollection<INominalBody> SeparateBodies();
     }
 }

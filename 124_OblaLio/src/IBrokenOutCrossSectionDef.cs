@@ -14,5 +14,8 @@ namespace OblaLio
         IDerivedPointGeometry RegionAttachmentPoint { get; set; }
         IMoniker<ITransformInstance> OrientationMoniker { get; }
         double Depth { get; set; }
+        Point3D? LastEvaluatedPoint { get; set; }
+        IPlane LastEvaluatedPlane { get; set; }
+        Matrix LastEvaluatedArrowViewOrientation { get; set; }
     }
 }

@@ -20,7 +20,6 @@ namespace OblaLio
         bool IsAligned { get; }
         bool HasSlantedSections { get; }
         IDerivedPlanarGeometry PrincipalPlanarGeometry { get; set; }
-        ITransformInstance Orientation { get; }
         ISectionSegment[] Segments { get; set; }
         IDictionary<int, Pair<int, int>> SectionChunksDictionary { get; }
         IDictionary<int, Matrix> CombinedAlignmentTransforms { get; }

@@ -6,5 +6,9 @@ namespace OblaLio
     public interface ICompositeCrossSectionProxyDef : ICompositeCrossSectionDef
     {
         new ICompositeCrossSectionProxy GetEvaluation(IEvalContext context);
+
+        IMoniker<ICompositeCrossSection> OriginalCompositeCrossSection { get; }
+        ISectionSegment[] LastOriginalSegments { get; set; }
+        string LastEvaluatedName { get; set; }
     }
 }

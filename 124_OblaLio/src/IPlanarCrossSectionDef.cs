@@ -10,5 +10,6 @@ namespace OblaLio
         new IPlanarCrossSection GetEvaluation(IEvalContext context);
 
         IDerivedPlanarGeometry SectionPlaneDerivation { get; set; }
+        IPlane LastEvaluatedPlane { get; set; }
     }
 }

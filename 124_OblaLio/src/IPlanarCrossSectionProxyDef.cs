@@ -8,5 +8,6 @@ namespace OblaLio
         new IPlanarCrossSectionProxy GetEvaluation(IEvalContext context);
 
         IMoniker<IPlanarCrossSection> OriginalPlanarCrossSection { get; }
+        string LastEvaluatedName { get; set; }
     }
 }

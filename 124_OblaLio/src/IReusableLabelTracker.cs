@@ -23,6 +23,7 @@ namespace OblaLio
         void SetRelation(ITopology child, ITopology parent, bool negtiveParentKey);
         bool ContainsChild(ITopology child);
         void Apply(ICollection<Set<INominalEdge>> mergedEdgeGroups = null);
+        void Complete();
         bool TryReplaceFaceLabel(INominalBody targetBody, IFace face, INominalFace oldNomFace);
     }
 }
