@@ -14,7 +14,6 @@ namespace OblaLio
         new IPointPatternDef Definition { get; }
 
         new IList<IPointPatternMember> Members { get; }
-        IPatternGenerator Generator { get; }
         new IPart Parent { get; set; }
         Matrix Transform { get; }
         ITrimmedCurve Path { get; }

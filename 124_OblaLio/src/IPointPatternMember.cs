@@ -16,7 +16,6 @@ namespace OblaLio
         double Percent { get; }
         Point3D Position { get; }
         ITrimmedCurve Curve { get; }
-        ITrimmedCurve FullCurve { get; }
         bool LiesOnEdgePoint { get; }
     }
 }
