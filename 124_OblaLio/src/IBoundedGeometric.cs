@@ -3,7 +3,7 @@ namespace OblaLio{
     /// <summary>
     /// A geometric evaluation of finite extent: it has a bounding box and extreme points.
     /// </summary>
-    public interface IBoundedGeometric : IGeometric, IHasMoniker<IBoundedGeometric>, IBoundedSpatial {
+    public interface IBoundedGeometric : IEvaluation, IHasMoniker<IBoundedGeometric>, IBoundedSpatial {
         new IMoniker<IBoundedGeometric> Moniker { get; }
         new IMoniker<IBoundedGeometric> GetTargetMoniker(IEvalContext sourceContext);
         /// <summary>

@@ -1,5 +1,5 @@
 namespace OblaLio{
-    public interface IBoundedGeometricOcc : IBoundedGeometric, IOccurrence<IBoundedGeometric>, IGeometricOcc{
+    public interface IBoundedGeometricOcc : IBoundedGeometric, IOccurrence<IBoundedGeometric>, IEvaluationOcc{
         /// <summary>
         /// Typed redeclarations of the original and master.
         /// </summary>

@@ -7,7 +7,7 @@ using interop = OblaLio.Base.Interop;
 using Double = System.Double;
 namespace OblaLio{
     
-    public partial interface IFaceColor : IWrapper, IHasMoniker<IFaceColor>, IColor {
+    public partial interface IFaceColor : IWrapper, IHasMoniker<IFaceColor>, IColor, IFaceColorProvider {
         IMoniker<IFaceColor> Moniker { get; }
         IMoniker<IFaceColor> GetTargetMoniker(IEvalContext sourceContext);
         IFaceColorDef Definition { get; }
