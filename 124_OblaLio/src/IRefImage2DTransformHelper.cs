@@ -3,10 +3,9 @@ namespace OblaLio
     /// <summary>
     /// A handle of a reference image in a 2D window that moves, scales or rotates the image.
     /// </summary>
-    public interface IRefImage2DTransformHelper : IEvaluation, IHasMoniker<IRefImage2DTransformHelper>
+    public interface IRefImage2DTransformHelper : IEvaluation
     {
-        new IMoniker<IRefImage2DTransformHelper> Moniker { get; }
-        new IMoniker<IRefImage2DTransformHelper> GetTargetMoniker(IEvalContext sourceContext);
+        IMoniker<IRefImage2DTransformHelper> GetTargetMoniker(IEvalContext sourceContext);
 
         new IRefImage Parent { get; }
         RefImage2DTransformType Type { get; }

@@ -9,10 +9,8 @@ namespace OblaLio.SheetMetal
     /// Stored form definition; its evaluation against a context yields the object that reads and
     /// sets form parameters.
     /// </summary>
-    public interface ISheetMetalFormDef : ISheetMetalObjectWithParametersDef<SheetMetalFormParameterType>, ISheetMetalObjectDef, IDefinition, ICloneable
+    public partial interface ISheetMetalFormDef : ISheetMetalObjectWithParametersDef<SheetMetalFormParameterType>, ISheetMetalObjectDef, IDefinition, ICloneable
     {
-        ISheetMetalForm GetEvaluation(IEvalContext context);
-
         SheetMetalFormType Type { get; }
 
         SheetMetalFormShape Shape { get; }

@@ -11,7 +11,7 @@ namespace OblaLio.SheetMetal
     /// <summary>
     /// Definition of the base sheet metal form
     /// </summary>
-    public interface ISheetMetalFormDef :
+    public partial interface ISheetMetalFormDef :
         ISheetMetalObjectWithParametersDef<SheetMetalFormParameterType>
     {
         /// <summary>
