@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using OblaLio.Geometry;
 using OblaLio.Collections;
 using OblaLio.BlockModeler;
-using OblaLio.Evaluations.Meshing;
 
 namespace OblaLio
 {

@@ -1,6 +1,5 @@
 using OblaLio;
 using OblaLio.BlockModeler;
-using OblaLio.DevelopmentTools;
 using OblaLio.Geometry;
 
 namespace OblaLio

@@ -3,8 +3,6 @@ using OblaLio.Geometry;
 using OblaLio.BlockModeler;
 using System.Collections.Generic;
 using OblaLio.Collections;
-using OblaLio.DoubleFace;
-using OblaLio.SpatialTree;
 
 namespace OblaLio
 {

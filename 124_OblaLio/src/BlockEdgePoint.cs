@@ -1,7 +1,6 @@
 using System;
 using OblaLio;
 using OblaLio.BlockModeler;
-using OblaLio.DevelopmentTools;
 using OblaLio.Geometry;
 
 namespace OblaLio

@@ -6,8 +6,6 @@ using OblaLio.BlockModeler;
 using System.Collections.Generic;
 using ResourceIds = OblaLio.Light.ResourceElements.ResourceIds;
 using OblaLio.Collections;
-using OblaLio.DevelopmentTools;
-using OblaLio.Light.ResourceElements;
 using System.Collections;
 
 namespace OblaLio

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Security;
 using OblaLio;
-using OblaLio.Editor;
-using OblaLio.Evaluation;
 using OblaLio.Geometry;
 using OblaLio.ManagedPart;
 using OblaLio.BlockModeler;

@@ -6,7 +6,6 @@ using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.BlockModeler;
 using OblaLio.ElroNia;
-using OblaLio.BriveVik.MeshModeler;
 using OblaLio.UserInterface;
 using System.Runtime.CompilerServices;
 

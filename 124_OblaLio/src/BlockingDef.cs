@@ -7,7 +7,6 @@ using Matrix = OblaLio.Geometry.Matrix;
 using OblaLio.Serialization;
 using OblaLio.Collections;
 using OblaLio.Core;
-using OblaLio.Foundation;
 using OblaLio;
 using BriveVik;
 using StrideWrapper;

@@ -1,4 +1,3 @@
-using OblaLio.Api.V221.Extensibility;
 using OblaLio.BlockModeler;
 using OblaLio.Collections;
 using OblaLio.Geometry;

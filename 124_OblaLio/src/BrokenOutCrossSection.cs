@@ -3,7 +3,6 @@ namespace OblaLio
     using System;
     using System.Diagnostics;
     using System.Diagnostics.CodeAnalysis;
-    using OblaLio.Core.Elementary;
     using OblaLio.Geometry;
     using OblaLio.Modeler;
 

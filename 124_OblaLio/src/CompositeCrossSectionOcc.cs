@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Api.V20;
 using OblaLio.Geometry;
-using OblaLio.Stride.Api.Internal;
 using Plane = OblaLio.Geometry.Plane;
 
 namespace OblaLio

@@ -1,5 +1,4 @@
 using System;
-using OblaLio.Attributes;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Serialization;

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using OblaLio.Caches;
 using OblaLio.Geometry;
 using OblaLio.Serialization;
 

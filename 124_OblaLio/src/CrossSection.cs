@@ -1,11 +1,7 @@
 namespace OblaLio
 {
 	using System.Drawing.Design;
-	using OblaLio.Attributes;
-	using OblaLio.Attributes.Evaluations;
 	using OblaLio.Collections;
-	using OblaLio.Evaluations;
-	using OblaLio.Evaluations.Undos;
 	using OblaLio.Geometry;
 	using OblaLio.UserInterface;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using OblaLio;
-using OblaLio.DCM;
 using OblaLio.Geometry;
 
 namespace OblaLio

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Reference;
-using OblaLio.Stride.Reference;
 using OblaLio.UserInterface;
 
 namespace OblaLio

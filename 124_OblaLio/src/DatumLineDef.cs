@@ -2,7 +2,6 @@ namespace OblaLio
 {
     using OblaLio.Collections;
     using OblaLio.Geometry;
-    using OblaLio.Messaging;
     using OblaLio.Serialization;
     using System;
     using System.Collections.Generic;

@@ -3,11 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Graphics.HwDirectX.BufferObjects;
-using OblaLio.Graphics.HwDirectX.ShaderObjects;
-using OblaLio.Loft.BRep;
-using OblaLio.Reference;
-using OblaLio.Stride.Reference;
 using OblaLio.UserInterface;
 
 namespace OblaLio

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using OblaLio.Collections;
-using OblaLio.GenericTags;
 using OblaLio.Geometry;
 using OblaLio.Serialization;
 using OblaLio.Validation;

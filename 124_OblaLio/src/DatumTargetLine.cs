@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 
-using OblaLio.Animation;
 using OblaLio.Collections;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Reporting;
 using OblaLio.Serialization;
 
 namespace OblaLio

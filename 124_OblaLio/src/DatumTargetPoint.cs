@@ -4,9 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Messaging;
 using OblaLio.Modeler;
-using OblaLio.Services.Settings;
 
 namespace OblaLio
 {

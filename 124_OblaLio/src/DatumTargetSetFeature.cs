@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using OblaLio.GDT.API;
 using OblaLio.Geometry;
 
 namespace OblaLio

@@ -1,4 +1,3 @@
-using MelmedexModel;
 
 using OblaLio.Collections;
 

@@ -1,16 +1,10 @@
 using System;
 using System.Collections.Generic;
 
-using OblaLio.ConstantImpl;
-using OblaLio.Exceptions;
 using OblaLio.Geometry;
-using OblaLio.RuleEngine;
 using OblaLio.Xml.Serialization;
-using OblaLio.DocData.Layout;
-using OblaLio.DocData.Evaluables;
 using OblaLio.Api;
 using OblaLio.Drawing;
-using OblaLio.Mathematics;
 using OblaLio.Collections;
 using OblaLio;
 

@@ -2,10 +2,7 @@ namespace OblaLio
 {
 	using System;
 	using System.Collections.Generic;
-	using OblaLio.Attributes;
-	using OblaLio.Attributes.Evaluations;
 	using OblaLio.Collections;
-	using OblaLio.Evaluations;
 	using OblaLio.UserInterface;
 
 	public class Design : Evaluation, IDesign, IRootEvaluation

@@ -2,9 +2,7 @@ namespace OblaLio
 {
 	using System;
 	using System.Collections.Generic;
-	using OblaLio.Attributes;
 	using OblaLio.Collections;
-	using OblaLio.Evaluations;
 	using OblaLio.Geometry;
 	using OblaLio.Modeler;
 

@@ -4,8 +4,6 @@ using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.GraphBuilder;
-using OblaLio.Interop;
 using OblaLio.Serialization;
 
 namespace OblaLio

@@ -1,6 +1,5 @@
 using System;
 
-using BEID;
 
 namespace OblaLio
 {

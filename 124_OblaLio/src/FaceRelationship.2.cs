@@ -4,7 +4,6 @@ namespace OblaLio
 
 	using OblaLio.Application;
 	using OblaLio.Collections;
-	using OblaLio.DeepEdit;
 	using OblaLio.Geometry;
 	using OblaLio.Modeler;
 

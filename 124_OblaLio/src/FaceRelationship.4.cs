@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Modeler;
 using OblaLio.Geometry;
-using OblaLio.Model;
 using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 using System.Windows;

@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 
-using OblaLio.Evaluator;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Collections;
-using OblaLio.Evaluator.Design;
-using OblaLio.Evaluator.Geometric;
 
 namespace OblaLio
 {

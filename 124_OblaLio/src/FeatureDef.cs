@@ -4,18 +4,14 @@ using System.Linq;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using OblaLio.Api.V20;
-using OblaLio.Api.V20.Extensibility;
 using OblaLio.Collections;
 using OblaLio.Core;
 using OblaLio.Geometry;
 using OblaLio.Serialization;
-using OblaLio.Api.V20.Evaluation;
 using OblaLio.Api.V20.Modeler;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Security.Permissions;
 using System.Collections;
-using DND;
-using Stride;
 
 namespace OblaLio
 {

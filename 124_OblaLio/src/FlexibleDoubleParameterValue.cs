@@ -4,7 +4,6 @@ using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
 using OblaLio.Modeler;
-using OblaLio.Meshing;
 
 namespace OblaLio
 {

@@ -1,15 +1,9 @@
 using System;
 
-using OblaLio.ConstantImpl;
-using OblaLio.Exceptions;
 using OblaLio.Geometry;
-using OblaLio.RuleEngine;
 using OblaLio.Xml.Serialization;
-using OblaLio.DocData.Layout;
-using OblaLio.DocData.Evaluables;
 using OblaLio.Api;
 using OblaLio.Drawing;
-using OblaLio.Mathematics;
 using OblaLio.Collections;
 using OblaLio;
 

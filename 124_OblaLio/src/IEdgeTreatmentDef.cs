@@ -1,6 +1,5 @@
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using interop = OblaLio.Base.Interop;
 namespace OblaLio{
     public partial interface IEdgeTreatmentDef : IWrapperDef {
         /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using interop = OblaLio.Base.Interop;
 namespace OblaLio{
     
     public partial interface IEquationSurfaceInfo : IWrapper, IHasMoniker<IEquationSurfaceInfo> {

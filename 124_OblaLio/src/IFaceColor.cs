@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using Color = System.Drawing.Color;
-using interop = OblaLio.Base.Interop;
 using Double = System.Double;
 namespace OblaLio{
     

@@ -1,7 +1,6 @@
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using Color = System.Drawing.Color;
-using interop = OblaLio.Base.Interop;
 namespace OblaLio{
     public partial interface IFaceColorDef : IWrapperDef, IDefinitionWithTrackedReferences, IColor {
         

@@ -1,5 +1,4 @@
 using System;
-using OblaLio.Base;
 using OblaLio.Geometry;
 using OblaLio.Properties;
 using OblaLio.Xml.Serialization;

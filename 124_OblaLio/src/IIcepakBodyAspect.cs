@@ -1,5 +1,4 @@
 using OblaLio;
-using OblaLio.Interop.Eyrenics;
 using OblaLio.Properties;
 
 namespace OblaLio

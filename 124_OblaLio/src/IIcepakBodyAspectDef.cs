@@ -1,6 +1,5 @@
 using System;
 using OblaLio.Geometry;
-using OblaLio.Interop.Eyrenics;
 using OblaLio.Properties;
 
 namespace OblaLio

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Xml.Serialization;
-using BriveVik.SessionModelManager;
-using Engineering.SessionManager.Coordinates;
 using OblaLio.Geometry;
 
 namespace OblaLio

@@ -1,8 +1,6 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Xml.Serialization;
-using BriveVik.SessionModelManager;
-using Engineering.SessionManager.Coordinates;
 using OblaLio.Geometry;
 
 namespace OblaLio

@@ -1,7 +1,5 @@
 using System;
 using System.Xml.Serialization;
-using BriveVik.SessionModelManager;
-using Engineering.SessionManager.Coordinates;
 
 namespace OblaLio
 {

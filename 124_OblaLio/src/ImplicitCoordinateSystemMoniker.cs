@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using BriveVik.SessionModelManager;
 
 namespace OblaLio
 {

@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using OblaLio.Geometry;
-using OblaLio.XDoc;
 using System.Xml.Serialization;
 
 #endregion

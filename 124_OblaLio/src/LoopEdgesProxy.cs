@@ -1,5 +1,4 @@
 using OblaLio.Drawing;
-using OblaLio.Modeling;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Interface;
 using OblaLio.Numeric;
 using OblaLio.Properties;
 

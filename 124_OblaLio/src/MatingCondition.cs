@@ -1,11 +1,8 @@
 using System;
 using System.Runtime.CompilerServices;
-using Melmedex.Utilities;
 using OblaLio.ComponentConstraintSolver;
 using OblaLio.ConstraintSolver;
-using OblaLio.Feedback;
 using OblaLio.Geometry;
-using OblaLio.ModelManagement.ModelNode;
 using OblaLio.Numeric;
 using OblaLio.Settings.Present;
 

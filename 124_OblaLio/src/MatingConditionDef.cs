@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using Melmedex.HybridModeling;
 
 namespace OblaLio {
     [System.Serializable()]

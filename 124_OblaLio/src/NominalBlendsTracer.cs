@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Melmedex.Geometry.Common;
-using Melmedex.Geometry.MasterData.DesignStates;
 using OblaLio.Geometry;
 using OblaLio.Collections;
 using OblaLio.Modeler;

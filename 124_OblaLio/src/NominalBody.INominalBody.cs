@@ -4,10 +4,7 @@ using Common;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.PropertyGrid;
 using OblaLio.SheetMetal;
-using OblaLio.UndoableTransaction;
-using OblaLio.View;
 
 namespace OblaLio
 {

@@ -8,18 +8,10 @@ using System.Linq;
 using System.Xml.Serialization;
 using Common;
 using OblaLio.Collections;
-using OblaLio.DataItem;
 using OblaLio.Geometry;
-using OblaLio.IncubatorCode;
-using OblaLio.Licensing;
 using OblaLio.Modeler;
-using OblaLio.PropertyGrid;
 using OblaLio.SheetMetal;
-using OblaLio.SpatialLogic;
-using OblaLio.UndoableTransaction;
 using OblaLio.UserInterface;
-using OblaLio.Utility;
-using OblaLio.View;
 
 namespace OblaLio
 {

@@ -5,9 +5,7 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Collections;
 using SpaceProperty = OblaLio.Properties.Property;
-using OblaLio.Util.Flags;
 using System.Diagnostics;
-using MelmedexModel;
 namespace OblaLio {
     /// <summary>
     /// Nominal body to body cross reference table.

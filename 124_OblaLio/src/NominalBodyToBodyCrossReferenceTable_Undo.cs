@@ -4,9 +4,7 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Collections;
 using SpaceProperty = OblaLio.Properties.Property;
-using OblaLio.Util.Flags;
 
-using MelmedexModel;
 
 namespace OblaLio
 {

@@ -1,7 +1,6 @@
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Topology.Imp;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

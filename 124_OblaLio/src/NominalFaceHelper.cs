@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-using Melmedex.MELMEDEX.ServiceFramework;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;

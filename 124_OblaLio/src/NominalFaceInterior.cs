@@ -5,7 +5,6 @@ using System.Resources;
 using OblaLio.MelmedexSessionModelManager;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Services.Targets;
 using OblaLio.Modeler;
 
 

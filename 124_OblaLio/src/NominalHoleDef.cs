@@ -12,7 +12,6 @@ using OblaLio.Serialization;
 using Serialization = OblaLio.Serialization;
 
 using OblaLio.Application.Core.Settings.Holes;
-using OblaLio.PluginUtils.Modeling;
 
 namespace OblaLio
 {

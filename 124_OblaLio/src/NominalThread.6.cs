@@ -4,7 +4,6 @@ namespace OblaLio
     using OblaLio.Collections;
     using OblaLio.Geometry;
     using OblaLio.Modeler;
-    using OblaLio.Rendering;
     using System;
     using System.Collections.Generic;
     using System.Windows.Controls;

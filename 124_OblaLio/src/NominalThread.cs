@@ -3,13 +3,8 @@ using System.Collections.Generic;
 
 using OblaLio;
 using OblaLio.Collections;
-using OblaLio.Dictionaries;
-using OblaLio.Evaluator;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Topology;
-using OblaLio.Topology.Entity;
-using OblaLio.Visualization;
 using Microsoft.Win32;
 
 namespace OblaLio

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using OblaLio.Collections;
-using OblaLio.DocumentAPI;
-using OblaLio.DocumentAPI.Instances;
-using OblaLio.DocumentAPI.Nominals;
 using OblaLio.Geometry;
 
 namespace OblaLio

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using OblaLio.Evaluation;
 using OblaLio.Serialization;
 
 namespace OblaLio

@@ -3,15 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
-using OblaLio.Api.V202;
-using OblaLio.Api.V202.Extensibility;
-using OblaLio.Utilities;
 using OblaLio.Collections;
-using OblaLio.DesignGeometry;
 using OblaLio.Geometry;
-using OblaLio.Services;
 using OblaLio.SheetMetal;
-using OblaLio.UI;
 using OblaLio.Properties;
 
 namespace OblaLio

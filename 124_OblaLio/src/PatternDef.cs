@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
-using OblaLio.MelmedexSerialization;
 using OblaLio.Geometry;
 using OblaLio.Serialization;
 using BF = System.Reflection.BindingFlags;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using OblaLio.MelmedexModelManagement;
 using OblaLio.Geometry;
 
 namespace OblaLio

@@ -1,9 +1,5 @@
-using OblaLio.Api.V202;
-using OblaLio.Api.V202.Extensibility;
 using OblaLio.Geometry;
 using OblaLio.Collections;
-using OblaLio.Internal.Interop;
-using OblaLio.Services;
 using System.Collections.Generic;
 
 namespace OblaLio

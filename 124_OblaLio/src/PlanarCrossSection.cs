@@ -1,7 +1,3 @@
-using OblaLio.AddInLibrary;
-using OblaLio.Api.V212;
-using OblaLio.Api.V212.Extensibility;
-using OblaLio.Drawing.Dexels;
 using OblaLio.Geometry;
 using System;
 using System.Xml.Serialization;

@@ -1,10 +1,6 @@
 using System;
 using OblaLio.Geometry;
-using OblaLio.Api.V212;
 using System.Xml.Serialization;
-using OblaLio.AddInLibrary;
-using OblaLio.Api.V212.Extensibility;
-using OblaLio.Drawing.Dexels;
 
 namespace OblaLio
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Collections;
-using OblaLio.Extensions;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using OblaLio.ConstantImpl;
 using OblaLio.Geometry;
 using OblaLio.Xml.Serialization;
-using OblaLio.DocData.Evaluables;
 using OblaLio;
 
 namespace OblaLio

@@ -6,8 +6,6 @@ using Microsoft.Win32;
 
 using OblaLio.Geometry;
 using OblaLio.Collections;
-using OblaLio.Guiding;
-using OblaLio.UISupport;
 
 namespace OblaLio
 {

@@ -7,7 +7,6 @@ namespace OblaLio
     using Geometry;
     using Modeler;
     using Properties;
-    using Attachments;
 
     public class RefImage : Evaluation, IRefImage, ITransformable, IVersionedEvaluation, IBounded, IHasLayer, IHasVisibility, IHasColor, IHasMasterVisibility, IHasLinkedVisibility, IHasLocking, IHasOccurrenceVisibility, IUsesVisualOverrides, ICopyToNewParent<IPart>, IHasMasterColor
     {

@@ -1,8 +1,5 @@
 using System;
 using System.Drawing.Drawing2D;
-using Melmedex.Utilities;
-using OblaLio.Bodies;
-using OblaLio.DocumentManagement;
 using OblaLio.Geometry;
 
 namespace OblaLio;

@@ -1,9 +1,4 @@
-using Melmedex.Core.Geometry.Mathematics;
-using Melmedex.Platform.Base.BaseInterop.Numeric;
-using Melmedex.Settings.Runtime;
-using BarDevs.ACM;
 using OblaLio.Collections;
-using OblaLio.ComponentModel;
 using OblaLio.Geometry;
 using OblaLio.Xml.Serialization;
 using System;

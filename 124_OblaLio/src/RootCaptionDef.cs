@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 using OblaLio.Geometry;
 using OblaLio.Serialization;
-using OblaLio.Caches;
 
 namespace OblaLio
 {

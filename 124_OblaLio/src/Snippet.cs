@@ -5,7 +5,6 @@ namespace OblaLio
     using Geometry;
     using Modeler;
     using Properties;
-    using Attachments;
 
     public class Snippet : Evaluation, ISnippet
     {

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.Serialization;
 using OblaLio.Collections;
-using OblaLio.Extensions;
 using OblaLio.Modeler;
 using OblaLio.Serialization;
 using OblaLio.Geometry;   

@@ -1,7 +1,6 @@
 using System;
 using OblaLio.Geometry;
 using static OblaLio.SheetMetal.SheetMetalHelper;
-using OblaLio.Data;
 
 
 namespace OblaLio

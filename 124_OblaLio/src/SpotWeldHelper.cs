@@ -3,14 +3,10 @@ namespace OblaLio
     using System;
     using System.Collections.Generic;
     using OblaLio.Geometry;
-    using MelmedexSettings;
-    using OblaLio.AttributeData;
     using OblaLio.AttributeHelper;
     using OblaLio.Collections;
-    using OblaLio.Editor;
     using OblaLio.Modeler;
     using OblaLio.SheetMetal;
-    using OblaLio.Telemetry;
 
 public class SpotWeldHelper
     {

@@ -6,7 +6,6 @@ namespace OblaLio
     using Geometry;
     using Modeler;
     using Collections;
-    using Stride;
 
     #region VertexFilletChain2D
     /// <summary>

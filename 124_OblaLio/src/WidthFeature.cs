@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using OblaLio.MelmedexModelManagement;
 using OblaLio.Geometry;
 
 namespace OblaLio

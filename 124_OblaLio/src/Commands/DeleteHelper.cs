@@ -5,16 +5,11 @@ using System.Linq;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Api.V18;
-using OblaLio.Api.V18.Extensibility;
 using OblaLio;
-using OblaLio.Exceptions;
 using OblaLio.Collections;
-using OblaLio.View;
 using OblaLio.Properties;
 
 using OblaLio.SheetMetal;
-using OblaLio.PinchOff;
-using OblaLio.PinchOff.Internal;
 
 namespace OblaLio.Commands
 {

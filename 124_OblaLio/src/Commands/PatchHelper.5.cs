@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using AM = Melmedex.AutomationModel;
 using OblaLio.Collections;
-using OblaLio.Dispatcher;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Modeler;

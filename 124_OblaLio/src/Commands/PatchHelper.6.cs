@@ -11,7 +11,6 @@ using GeomLine = OblaLio.Geometry.Line;
 using GeomPoint = OblaLio.Geometry.Point3D;
 using GeomVector = OblaLio.Geometry.Direction;
 using ModelerPoint = OblaLio.Modeler.IVertex;
-using OblaLio.Foundation;
 using OblaLio.Nominal;
 
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 using OblaLio.Xml.Serialization;
 using OblaLio.Collections;
-using MelmedexCsharpCommon;
 
 namespace OblaLio.Serialization
 {

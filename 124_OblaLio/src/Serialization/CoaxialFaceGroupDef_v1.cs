@@ -1,16 +1,7 @@
-using Melmedex.ACT.Automation;
-using Melmedex.ACT.Interfaces;
-using Melmedex.UI;
 using OblaLio;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Serialization;
-using OblaLio.SketchedModel;
-using OblaLio.SketchedModel.Commands;
-using OblaLio.SketchedModel.SketchedProperties;
-using OblaLio.SketchedModel.SketchedSecondaryProperties;
-using OblaLio.SketchedModel.Tools;
-using OblaLio.UI;
 using OblaLio.Xml.Serialization;
 using System;
 using System.Xml;

@@ -2,7 +2,6 @@ using System;
 using OblaLio.Geometry;
 using System.Runtime.Serialization;
 using OblaLio.Modeler;
-using MelmedexCsharpCommon;
 using OblaLio.Xml;
 using OblaLio.Collections;
 using OblaLio.Xml.Serialization;

@@ -7,8 +7,6 @@ using System.Security;
 using System.Security.Permissions;
 using System.Windows.Media.Media3D;
 using OblaLio.Geometry;
-using OblaLio.InternalGeometry;
-using OblaLio.Modeler.Document;
 using OblaLio.Serialization;
 using OblaLio.Xml;
 

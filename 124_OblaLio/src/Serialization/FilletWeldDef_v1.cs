@@ -4,7 +4,6 @@ using System.Runtime.Serialization;
 using System.Security.Permissions;
 using System.Security.Policy;
 using OblaLio.Geometry;
-using OblaLio.InternalGeometry;
 using OblaLio.Modeler;
 using OblaLio.Serialization;
 using OblaLio.Xml;

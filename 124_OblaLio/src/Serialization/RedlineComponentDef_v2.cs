@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MelmedexCsharpCommon;
 using BriveVik.MeshModeler;
 using System.Runtime.Serialization;
 using OblaLio.Geometry;

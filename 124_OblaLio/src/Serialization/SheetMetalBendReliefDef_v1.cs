@@ -1,14 +1,9 @@
-using Melmedex.UI;
 using OblaLio;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Serialization;
 using OblaLio.SheetMetal;
-using OblaLio.SheetMetal.Commands;
-using OblaLio.UI;
-using OblaLio.UI.Commands;
-using OblaLio.UI.Forms;
 using OblaLio.Xml.Serialization;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.SM.Utils;
 using OblaLio.Serialization;
 using static OblaLio.SheetMetal.SheetMetalUtils;
 

@@ -1,6 +1,5 @@
 namespace OblaLio.SheetMetal
 {
-    using ComponentModel;
 
     /// <summary>
     /// This is the base interface for the Supports feature for sheet metal and defines the properties and operations 

@@ -1,6 +1,5 @@
 namespace OblaLio.SheetMetal
 {
-    using ComponentModel;
 
     /// <summary>Definition for the Behavior of an SheetMetalPart.</summary>
     public interface ISheetMetalBehaviorDef : IDefinition

@@ -1,7 +1,6 @@
 namespace OblaLio.SheetMetal
 {
     using System.Collections.Generic;
-    using ComponentModel;
     using Modeler;
     using Geometry;
 

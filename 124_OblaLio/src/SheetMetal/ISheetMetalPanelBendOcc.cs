@@ -3,11 +3,7 @@ using OblaLio.Collections;
 using OblaLio.Core;
 #endif
 using OblaLio.Geometry;
-using OblaLio.Metadata;
 using OblaLio.Modeler;
-using OblaLio.Persistence;
-using OblaLio.RichData;
-using OblaLio.Util;
 
 namespace OblaLio.SheetMetal
 {

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.SheetMetal.Utilities;
-using OblaLio.Util;
 
 namespace OblaLio.SheetMetal
 {

@@ -3,14 +3,9 @@ using OblaLio.Collections;
 using OblaLio.Core;
 #endif
 using OblaLio.Geometry;
-using OblaLio.Metadata;
 using OblaLio.Modeler;
-using OblaLio.Persistence;
-using OblaLio.RichData;
-using OblaLio.TemporaryGraphics;
 using OblaLio.Xml;
 using OblaLio.Xml.Serialization;
-using OblaLio.Util;
 using OblaLioXmlSerialization =  OblaLio.Xml.Serialization;
 
 namespace OblaLio.SheetMetal

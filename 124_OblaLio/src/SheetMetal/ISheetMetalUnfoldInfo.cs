@@ -2,11 +2,7 @@ using System;
 using System.Collections.Generic;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Metadata;
 using OblaLio.Modeler;
-using OblaLio.Persistence;
-using OblaLio.RichData;
-using OblaLio.Util;
 
 namespace OblaLio.SheetMetal
 {

@@ -1,11 +1,9 @@
 using OblaLio.Drawing;
-using OblaLio.Expressions;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Presentation.Customization;
 using OblaLio.Presentation.ElementProperties;
 using OblaLio.Properties;
-using OblaLio.ServiceBroker;
 
 namespace OblaLio.SheetMetal
 {

@@ -1,8 +1,5 @@
 using System;
-using OblaLio.Api.V18.Settings;
-using Geometry;
 using OblaLio.Api.V18;
-using OblaLio.Api.V18.Extensibility;
 using OblaLio.Geometry;
 
 namespace OblaLio.SheetMetal

@@ -1,4 +1,3 @@
-using OblaLio.CyroTraInterfaces;
 
 namespace OblaLio.SheetMetal;
 

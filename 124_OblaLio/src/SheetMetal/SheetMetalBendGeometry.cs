@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using OblaLio.AttributeSystem.NominalSupport;
-using OblaLio.Base;
 using OblaLio.Collections;
 using OblaLio.Drawing;
 using OblaLio.Drawing.Shapes;

@@ -2,13 +2,10 @@ namespace OblaLio.SheetMetal
 {
     using System;
     using System.Collections.Generic;
-    using OblaLio.Analysis;
     using OblaLio.Collections;
     using OblaLio.Geometry;
     using OblaLio.Modeler;
     using OblaLio.Nominal;
-    using OblaLio.Utilities;
-    using OblaLio.Workflow;
 
     public class SheetMetalCrossBreak : SheetMetalMarkerBase, ISheetMetalCrossBreak
     {

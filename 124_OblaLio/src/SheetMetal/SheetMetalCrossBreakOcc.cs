@@ -1,12 +1,9 @@
 namespace OblaLio.SheetMetal
 {
     using System.Collections.Generic;
-    using OblaLio.Analysis;
     using OblaLio.Geometry;
     using OblaLio.Modeler;
     using OblaLio.Nominal;
-    using OblaLio.Utilities;
-    using OblaLio.Workflow;
 
     /// <summary>
     /// Class used to define crossbreaks

@@ -8,8 +8,6 @@ namespace OblaLio.SheetMetal
 	using OblaLio.Application;
 	using OblaLio.Application.Extensions;
 	using OblaLio.Geometry;
-	using OblaLio.Serialization.Xsd;
-	using OblaLio.Utilities;
 	using OblaLio.Xml.Serialization;
 	using Point = OblaLio.Api.V23.Geometry.Point;
 

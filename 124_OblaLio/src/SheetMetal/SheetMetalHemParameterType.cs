@@ -1,8 +1,6 @@
 namespace OblaLio.SheetMetal
 {
 	using System;
-	using OblaLio.Serialization.Xsd;
-	using OblaLio.Utilities;
 	using OblaLio.Xml.Serialization;
 
 	/// <summary>

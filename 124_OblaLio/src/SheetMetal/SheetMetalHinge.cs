@@ -4,9 +4,6 @@ using System.Linq;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 
-using OblaLio.Analysis.Worksheet.Settings;
-using OblaLio.CADIntegration;
-using OblaLio.CADInterop;
 using OblaLio.Collections;
 using OblaLio.Controls;
 using OblaLio.Geometry;

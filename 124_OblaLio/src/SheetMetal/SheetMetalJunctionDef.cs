@@ -1,8 +1,6 @@
 using Microsoft.Win32;
 using OblaLio.Collections;
 using OblaLio.Serialization;
-using Melmedex.OblaLio.Graphics;
-using Melmedex.Utilities.Core;
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;

@@ -1,6 +1,4 @@
-using OblaLio.CyroTraInterfaces;
 using OblaLio.Geometry;
-using OblaLio.InternalAttributes;
 using OblaLio.Modeler;
 using System.Collections.Generic;
 

@@ -1,14 +1,9 @@
 using OblaLio.Drawing;
-using OblaLio.Expressions;
 using OblaLio.Geometry;
-using OblaLio.Graphics.Tessellation;
-using OblaLio.Math;
-using OblaLio.Metering;
 using OblaLio.Modeler;
 using OblaLio.Presentation.Customization;
 using OblaLio.Presentation.ElementProperties;
 using OblaLio.Properties;
-using OblaLio.ServiceBroker;
 
 namespace OblaLio.SheetMetal
 {

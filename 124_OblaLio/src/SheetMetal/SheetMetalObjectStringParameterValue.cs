@@ -1,8 +1,6 @@
 using System;
 using OblaLio.Geometry;
-using OblaLio.Metering;
 using OblaLio.Modeler;
-using OblaLio.ServiceBroker;
 
 namespace OblaLio.SheetMetal
 {

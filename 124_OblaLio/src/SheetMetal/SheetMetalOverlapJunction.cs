@@ -1,6 +1,4 @@
 using OblaLio.Api.V18;
-using CoreGeometry;
-using CoreGeometry.Surfaces;
 using OblaLio.SheetMetal;
 
 namespace OblaLio.SheetMetal

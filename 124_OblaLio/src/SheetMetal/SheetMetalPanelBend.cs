@@ -4,12 +4,9 @@ using System.Linq;
 using System.Runtime.Serialization;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.GeometryComparison;
 using OblaLio.Modeler;
 using OblaLio.Numeric;
-using OblaLio.Permissions;
 using OblaLio.Serialization;
-using OblaLio.Filtering;
 
 namespace OblaLio.SheetMetal
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using OblaLio.Collections;
 using OblaLio.Modeler;
-using OblaLio.SM.Utils;
 using OblaLio.Geometry;
 using OblaLio.Serialization;
 using static OblaLio.SheetMetal.SheetMetalUtils;
