@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using OblaLio.Commands;
@@ -115,6 +116,242 @@ namespace OblaLio.UserInterface
             if (exception == null)
                 return;
             Current.StatusQueue.ReportStatus(exception.Message, StatusMessageType.Error);
+        }
+
+        /// <summary>
+        /// What the main program offers the rest of the program (the main window sets it as it starts).
+        /// </summary>
+        public static IApplicationContext ApplicationContext { get; set; }
+
+        /// <summary>
+        /// Completes documents that were loaded incomplete and cannot be completed from their package (the main
+        /// window sets it).
+        /// </summary>
+        public IImportedDocumentCompleter DocumentCompleter { get; set; }
+
+        /// <summary>
+        /// A long operation that the user may interrupt began.
+        /// </summary>
+        public event EventHandler BeginInterruptibleOperation;
+
+        /// <summary>
+        /// A long operation that the user may interrupt ended.
+        /// </summary>
+        public event EventHandler EndInterruptibleOperation;
+
+        public void OnBeginInterruptibleOperation(EventArgs e)
+        {
+            if (BeginInterruptibleOperation != null)
+                BeginInterruptibleOperation(this, e);
+        }
+
+        public void OnEndInterruptibleOperation(EventArgs e)
+        {
+            if (EndInterruptibleOperation != null)
+                EndInterruptibleOperation(this, e);
+        }
+
+        /// <summary>
+        /// True while a command runs or a command frame is open.
+        /// </summary>
+        public bool InCommand
+        {
+            get { return NestingLevel > 0; }
+        }
+
+        /// <summary>
+        /// True while a command runs and the world does not yet show what it changed.
+        /// </summary>
+        public bool InCommandAndWorldIsOutOfDate
+        {
+            get { return InCommand && WorldNeedsUpdate(false); }
+        }
+
+        /// <summary>
+        /// True while the commands appended during CommandCompleted run.
+        /// </summary>
+        public bool RunningDeferredCommands
+        {
+            get { return runningDeferredCommands; }
+        }
+
+        public void AssertWithinCommand()
+        {
+            System.Diagnostics.Debug.Assert(InCommand, "Not within a command.");
+        }
+
+        /// <summary>
+        /// Stops the running command when the user interrupted it or it was aborted.
+        /// </summary>
+        public void CheckCommandAborted()
+        {
+            if (interrupted)
+                ModelerThrowInterruptException();
+            if (CurrentCommand != null && CurrentCommand.IsAborted)
+                throw CommandException.Create(OblaLio.SessionCore.Properties.Resources.CommandTerminated);
+        }
+
+        /// <summary>
+        /// Updates the document given (if any) and the world while a command runs, so that what follows sees it.
+        /// </summary>
+        public void UpdateWorldInCommand(IDocument document)
+        {
+            if (document != null)
+                UpdateDocument(document);
+            UpdateWorld();
+        }
+
+        /// <summary>
+        /// Forgets the recovery point, so a failure no longer rolls back to it.
+        /// </summary>
+        public static void ClearRecoveryPoint()
+        {
+            recoveryPoint.Clear();
+        }
+
+        /// <summary>
+        /// Adds an action to the undo step of the running command.
+        /// </summary>
+        public void AddUndoAction(IUndoAction action)
+        {
+            AddUndoAction(action, UndoActionType.Command);
+        }
+
+        public void AddUndoAction(IUndoAction action, UndoActionType actionType)
+        {
+            UndoManagerBase.Instance.AddUndoAction(action, actionType);
+        }
+
+        /// <summary>
+        /// Runs a command whole (prepare, apply, complete) as one undo step, and completes a command begun with
+        /// <see cref="ApplyCommand"/>. Within a running command it runs as part of that command. False when it fails
+        /// or a <see cref="SessionCore.SessionCore.BeforeExecuteCommand"/> handler cancels it.
+        /// </summary>
+        public bool ExecuteCommand(ICommand command)
+        {
+            return Play(command, true, null);
+        }
+
+        /// <summary>
+        /// Runs a task as a command of the given name.
+        /// </summary>
+        public bool ExecuteCommand(string name, Task task)
+        {
+            return ExecuteCommand(new CustomCommand(name, task));
+        }
+
+        public bool ExecuteCommand(string name, Task task, bool canInterrupt)
+        {
+            return ExecuteCommand(new CustomCommand(name, task, canInterrupt));
+        }
+
+        /// <summary>
+        /// Runs a task as a command that a replay leaves out.
+        /// </summary>
+        public bool ExecuteNoReplayCommand(string name, Task task)
+        {
+            return ExecuteCommand(new CustomCommand(name, task, true, true));
+        }
+
+        /// <summary>
+        /// Runs a command and then, in a further stage of the same undo step, what depends on its result; false
+        /// (and both undone) when either fails.
+        /// </summary>
+        public bool ExecuteCommandInStages(ICommand command, GetValue<bool> nextStage)
+        {
+            Argument.IsNotNull("nextStage", nextStage);
+            return Play(command, true, nextStage);
+        }
+
+        /// <summary>
+        /// Applies a command without completing it (a preview while the user drags or types): the command stays
+        /// current and each further apply replaces what the last one made; <see cref="ExecuteCommand(ICommand)"/>
+        /// or <see cref="SessionCore.SessionCore.CompleteCommand(bool, bool)"/> completes it.
+        /// </summary>
+        public bool ApplyCommand(ICommand command)
+        {
+            return Play(command, false, null);
+        }
+
+        /// <summary>
+        /// Plays a command: a command not yet current is begun as a new undo step and prepared, then it is applied;
+        /// with complete, the next stage (if any) runs and the command is completed, and a failure aborts it.
+        /// </summary>
+        private bool Play(ICommand command, bool complete, GetValue<bool> nextStage)
+        {
+            Argument.IsNotNull("command", command);
+            BeforeExecuteEventArgs before = new BeforeExecuteEventArgs(command);
+            OnBeforeExecuteCommand(before);
+            if (before.Cancel)
+                return false;
+
+            if (NestingLevel > 0)
+            {
+                // Part of the command that runs: its undo step and its completion are that command's.
+                SessionCore.CommandActions nested = complete ? SessionCore.CommandActions.All : SessionCore.CommandActions.Prepare | SessionCore.CommandActions.Apply;
+                return PlayCommand(command, nested, false) && (nextStage == null || nextStage());
+            }
+
+            SessionCore.CommandActions actions = SessionCore.CommandActions.Apply;
+            if (command != CurrentCommand)
+            {
+                if (CurrentCommand != null)
+                    TerminateCurrentCommand(command);
+                LogChange();
+                UndoManagerBase.Instance.StartCommand(GetUndoStepNameFromCommandName(command.Name), command, GetCommandAttribute(command).AutoComplete);
+                recoveryPoint.StoreCurrentMarks();
+                CurrentCommand = command;
+                actions |= SessionCore.CommandActions.Prepare;
+            }
+
+            bool applied = PlayCommand(command, actions, false);
+            if (!complete)
+                return applied;
+            if (applied && nextStage != null)
+            {
+                UndoManagerBase.Instance.StartStage();
+                applied = nextStage();
+            }
+            if (!applied)
+            {
+                AbortCommand(false, false);
+                return false;
+            }
+            return CompleteCommand(false, false);
+        }
+
+        /// <summary>
+        /// Completes the documents from their packages (with recursive, also the documents they refer to); a
+        /// document its package cannot complete goes to <see cref="DocumentCompleter"/>.
+        /// </summary>
+        public void CompleteDocuments(ICollection<IDocument> documents, CompletionFilters filters, bool recursive)
+        {
+            try
+            {
+                LoadDocumentFromFile worker = new LoadDocumentFromFile(this, FilePackageDatabase.Instance, null);
+                foreach (IDocument document in documents)
+                    worker.CompleteDocument(document, DocumentCompleter, filters, recursive);
+            }
+            catch (SaveLoadException exception)
+            {
+                ReportSaveLoadException(exception);
+            }
+        }
+
+        /// <summary>
+        /// Completes the documents as <see cref="CompleteDocuments"/> does, on a background loading thread.
+        /// </summary>
+        public void CompleteDocumentsInBackground(ICollection<IDocument> documents, CompletionFilters filters, bool recursive)
+        {
+            BackgroundLoading.StartBackgroundLoadingThread(new Task(() => CompleteDocuments(documents, filters, recursive)));
+        }
+
+        /// <summary>
+        /// Completes a document and every document it refers to, in the background.
+        /// </summary>
+        public void CompleteDocumentTreeInBackground(IDocument document)
+        {
+            CompleteDocumentsInBackground(new List<IDocument> { document }, CompletionFilters.All, true);
         }
 
         /// <summary>
