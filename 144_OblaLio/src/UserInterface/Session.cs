@@ -119,6 +119,121 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// The hit radius (pixels) that user settings start with.
+        /// </summary>
+        public const int HitRadiusDefault = 5;
+
+        /// <summary>
+        /// The zoom factor that user settings start with.
+        /// </summary>
+        public const double ZoomFactorDefault = 1.25;
+
+        /// <summary>
+        /// How near (pixels) the cursor must be to an object to hit it; the main window takes it from user settings.
+        /// </summary>
+        public static int HitRadius { get; set; } = HitRadiusDefault;
+
+        /// <summary>
+        /// The factor a zoom step scales the view by; the main window takes it from user settings.
+        /// </summary>
+        public static double ZoomFactor { get; set; } = ZoomFactorDefault;
+
+        /// <summary>
+        /// Whether curve centers are drawn (from user settings).
+        /// </summary>
+        public static bool ShowCurvesCenters { get; set; }
+
+        /// <summary>
+        /// Whether cross sections are shown (from user settings).
+        /// </summary>
+        public static bool ShowCrossSections { get; set; }
+
+        /// <summary>
+        /// Whether cross section faces are drawn (from user settings).
+        /// </summary>
+        public static bool ShowCrossSectionsFaces { get; set; }
+
+        /// <summary>
+        /// Whether an edge color goes to the edge or to its body.
+        /// </summary>
+        public static EdgeColorTarget EdgeColorTarget { get; set; }
+
+        /// <summary>
+        /// Whether a face color goes to the face or to its body.
+        /// </summary>
+        public static FaceColorTarget FaceColorTarget { get; set; }
+
+        /// <summary>
+        /// The store of binary command data by document (the main window sets it).
+        /// </summary>
+        public static ICommandDataManager CommandDataManager { get; set; }
+
+        /// <summary>
+        /// The store of binary command data by id that scripts use (the main window sets it).
+        /// </summary>
+        public static IScriptCommandDataManager ScriptCommandDataManager { get; set; }
+
+        /// <summary>
+        /// The journal step a replay stops at.
+        /// </summary>
+        public static int BreakVal { get; set; }
+
+        /// <summary>
+        /// The pause (milliseconds) between the steps of this journal's replay.
+        /// </summary>
+        public static int ThisJournalSleepValue { get; set; }
+
+        /// <summary>
+        /// The step from which a replay slows down.
+        /// </summary>
+        public static int JournalSlowDownStep { get; set; }
+
+        /// <summary>
+        /// True once a file was named to record the replay to.
+        /// </summary>
+        public static bool AVINameSpecified { get; set; }
+
+        /// <summary>
+        /// True when the journal to run was given on the command line.
+        /// </summary>
+        public static bool IsJournalCmdLineSpecified { get; set; }
+
+        /// <summary>
+        /// True when the journal replayed holds its own line that starts recording the replay.
+        /// </summary>
+        public static bool IsStartInJournalFile { get; set; }
+
+        /// <summary>
+        /// The path the replayed journal is echoed to; null when it is not echoed.
+        /// </summary>
+        public static string EchoJournalPath { get; set; }
+
+        /// <summary>
+        /// The name (without chapter and extension) that journal chapters are saved under.
+        /// </summary>
+        public static string JournalFileSaveName { get; set; }
+
+        /// <summary>
+        /// True while journal chapters are written.
+        /// </summary>
+        public static bool WritingChapters { get; set; }
+
+        /// <summary>
+        /// What the chapter numbers of a replay are offset by (one below the chapter of the document opened).
+        /// </summary>
+        public static int JournalOffsetChapter { get; set; }
+
+        /// <summary>
+        /// True while the program ends with the user's session (Windows shutting down or logging off).
+        /// </summary>
+        public bool ProcessingEndSession { get; set; }
+
+        /// <summary>
+        /// Whether bodies glow.
+        /// </summary>
+        public bool GlowBody { get; set; }
+
+        /// <summary>
         /// What the main program offers the rest of the program (the main window sets it as it starts).
         /// </summary>
         public static IApplicationContext ApplicationContext { get; set; }
