@@ -22,6 +22,8 @@ namespace OblaLio.UserInterface
 
         private readonly Flag graphicsSuspended = new Flag(false);
 
+        private readonly Flag forceCommandCompression = new Flag(false);
+
         private volatile bool interrupted;
 
         private Session()
@@ -433,6 +435,92 @@ namespace OblaLio.UserInterface
                 return false;
             }
             return CompleteCommand(false, false);
+        }
+
+        /// <summary>
+        /// Set while commands are to be compressed into one undo step (nudging).
+        /// </summary>
+        public Flag ForceCommandCompression
+        {
+            get { return forceCommandCompression; }
+        }
+
+        /// <summary>
+        /// Undoes steps and shows the result.
+        /// </summary>
+        public void Undo(int steps)
+        {
+            StartRoll(SessionCore.RollEventType.Commit, SessionCore.RollDirection.Undo);
+            try
+            {
+                UndoManagerBase.Instance.Undo(steps);
+            }
+            finally
+            {
+                EndRoll(SessionCore.RollEventType.Commit, SessionCore.RollDirection.Undo);
+            }
+            UpdateWorld();
+        }
+
+        /// <summary>
+        /// Redoes steps and shows the result.
+        /// </summary>
+        public void Redo(int steps)
+        {
+            StartRoll(SessionCore.RollEventType.Commit, SessionCore.RollDirection.Redo);
+            try
+            {
+                UndoManagerBase.Instance.Redo(steps);
+            }
+            finally
+            {
+                EndRoll(SessionCore.RollEventType.Commit, SessionCore.RollDirection.Redo);
+            }
+            UpdateWorld();
+        }
+
+        /// <summary>
+        /// Shows the world again as the documents now are.
+        /// </summary>
+        public void RefreshWorld()
+        {
+            UpdateWorld();
+        }
+
+        /// <summary>
+        /// Runs the commands appended while a command completed.
+        /// </summary>
+        public void RunAppendedCommands()
+        {
+            RunDeferredAppendedCommands();
+        }
+
+        /// <summary>
+        /// Runs a task with an undo action as a command merged into the last undo step, so one undo reverts both.
+        /// </summary>
+        public void AddUndoActionMergingWithTask(IUndoAction action, Task task)
+        {
+            AppendCommand(String.Empty, new Task(() =>
+            {
+                AddUndoAction(action);
+                task();
+            }));
+        }
+
+        /// <summary>
+        /// Writes a UI command to the journal by its name.
+        /// </summary>
+        public void JournalCommand(UICommand command)
+        {
+            JournalManager.Instance.WriteJournalStepLine(null, "UI_CMD=" + command.CommandName);
+        }
+
+        /// <summary>
+        /// Reports an error to the user through the status queue.
+        /// </summary>
+        public void ReportError(string message)
+        {
+            statusQueue.ReportStatus(message, StatusMessageType.Error);
         }
 
         /// <summary>
