@@ -166,6 +166,70 @@ namespace OblaLio.UserInterface
         public static FaceColorTarget FaceColorTarget { get; set; }
 
         /// <summary>
+        /// The message when every tessellation tolerance is zero.
+        /// </summary>
+        public static string TessellationZeroError
+        {
+            get { return global::OblaLio.Properties.Resources.TessellationZeroError; }
+        }
+
+        /// <summary>
+        /// The name of the surface tolerance field, in the message on empty fields.
+        /// </summary>
+        public static string TessellationSurfaceTolerance
+        {
+            get { return global::OblaLio.Properties.Resources.TessellationSurfaceTolerance; }
+        }
+
+        /// <summary>
+        /// The name of the normal tolerance field, in the message on empty fields.
+        /// </summary>
+        public static string TessellationNoamrlTolerance
+        {
+            get { return global::OblaLio.Properties.Resources.TessellationNoamrlTolerance; }
+        }
+
+        /// <summary>
+        /// The name of the maximum edge length field, in the message on empty fields.
+        /// </summary>
+        public static string TessellationMaxEdgelength
+        {
+            get { return global::OblaLio.Properties.Resources.TessellationMaxEdgelength; }
+        }
+
+        /// <summary>
+        /// The end of the message on empty tessellation fields.
+        /// </summary>
+        public static string TessellationEmptyError
+        {
+            get { return global::OblaLio.Properties.Resources.TessellationEmptyError; }
+        }
+
+        /// <summary>
+        /// The label of the image performance end of the image quality slider.
+        /// </summary>
+        public static string ImagePerformanceText
+        {
+            get { return global::OblaLio.Properties.Resources.ImagePerformanceText; }
+        }
+
+        /// <summary>
+        /// The label of the image quality end of the image quality slider.
+        /// </summary>
+        public static string ImageQualityText
+        {
+            get { return global::OblaLio.Properties.Resources.ImageQualityText; }
+        }
+
+        /// <summary>
+        /// The label of a custom image quality.
+        /// </summary>
+        public static string ImageQualityCustom
+        {
+            get { return global::OblaLio.Properties.Resources.ImageQualityCustom; }
+        }
+
+        /// <summary>
         /// The store of binary command data by document (the main window sets it).
         /// </summary>
         public static ICommandDataManager CommandDataManager { get; set; }
@@ -194,6 +258,29 @@ namespace OblaLio.UserInterface
         /// True once a file was named to record the replay to.
         /// </summary>
         public static bool AVINameSpecified { get; set; }
+
+        /// <summary>
+        /// The video file a replay is recorded to; empty when none.
+        /// </summary>
+        public static string AVIName { get; set; } = String.Empty;
+
+        /// <summary>
+        /// True when the recorded replay keeps every frame.
+        /// </summary>
+        public static bool DoNotSkipFrames { get; set; }
+
+        /// <summary>
+        /// Gives the replay values (break step, slow-down step, sleep, recording) the values they start with.
+        /// </summary>
+        public static void SetInitialJournalValues()
+        {
+            BreakVal = 0;
+            JournalSlowDownStep = 0;
+            ThisJournalSleepValue = 0;
+            AVINameSpecified = false;
+            AVIName = String.Empty;
+            DoNotSkipFrames = false;
+        }
 
         /// <summary>
         /// True when the journal to run was given on the command line.
