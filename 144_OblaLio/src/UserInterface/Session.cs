@@ -156,16 +156,6 @@ namespace OblaLio.UserInterface
         public static bool ShowCrossSectionsFaces { get; set; }
 
         /// <summary>
-        /// Whether an edge color goes to the edge or to its body.
-        /// </summary>
-        public static EdgeColorTarget EdgeColorTarget { get; set; }
-
-        /// <summary>
-        /// Whether a face color goes to the face or to its body.
-        /// </summary>
-        public static FaceColorTarget FaceColorTarget { get; set; }
-
-        /// <summary>
         /// The message when every tessellation tolerance is zero.
         /// </summary>
         public static string TessellationZeroError
