@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using OblaLio.Commands;
@@ -20,6 +21,8 @@ namespace OblaLio.UserInterface
         private readonly StatusQueue statusQueue = new StatusQueue();
 
         private readonly Flag graphicsSuspended = new Flag(false);
+
+        private readonly Flag forceCommandCompression = new Flag(false);
 
         private volatile bool interrupted;
 
@@ -115,6 +118,520 @@ namespace OblaLio.UserInterface
             if (exception == null)
                 return;
             Current.StatusQueue.ReportStatus(exception.Message, StatusMessageType.Error);
+        }
+
+        /// <summary>
+        /// The hit radius (pixels) that user settings start with.
+        /// </summary>
+        public const int HitRadiusDefault = 5;
+
+        /// <summary>
+        /// The zoom factor that user settings start with.
+        /// </summary>
+        public const double ZoomFactorDefault = 1.25;
+
+        /// <summary>
+        /// How near (pixels) the cursor must be to an object to hit it; the main window takes it from user settings.
+        /// </summary>
+        public static int HitRadius { get; set; } = HitRadiusDefault;
+
+        /// <summary>
+        /// The factor a zoom step scales the view by; the main window takes it from user settings.
+        /// </summary>
+        public static double ZoomFactor { get; set; } = ZoomFactorDefault;
+
+        /// <summary>
+        /// Whether curve centers are drawn (from user settings).
+        /// </summary>
+        public static bool ShowCurvesCenters { get; set; }
+
+        /// <summary>
+        /// Whether cross sections are shown (from user settings).
+        /// </summary>
+        public static bool ShowCrossSections { get; set; }
+
+        /// <summary>
+        /// Whether cross section faces are drawn (from user settings).
+        /// </summary>
+        public static bool ShowCrossSectionsFaces { get; set; }
+
+        /// <summary>
+        /// The message when every tessellation tolerance is zero.
+        /// </summary>
+        public static string TessellationZeroError
+        {
+            get { return global::OblaLio.Properties.Resources.TessellationZeroError; }
+        }
+
+        /// <summary>
+        /// The name of the surface tolerance field, in the message on empty fields.
+        /// </summary>
+        public static string TessellationSurfaceTolerance
+        {
+            get { return global::OblaLio.Properties.Resources.TessellationSurfaceTolerance; }
+        }
+
+        /// <summary>
+        /// The name of the normal tolerance field, in the message on empty fields.
+        /// </summary>
+        public static string TessellationNoamrlTolerance
+        {
+            get { return global::OblaLio.Properties.Resources.TessellationNoamrlTolerance; }
+        }
+
+        /// <summary>
+        /// The name of the maximum edge length field, in the message on empty fields.
+        /// </summary>
+        public static string TessellationMaxEdgelength
+        {
+            get { return global::OblaLio.Properties.Resources.TessellationMaxEdgelength; }
+        }
+
+        /// <summary>
+        /// The end of the message on empty tessellation fields.
+        /// </summary>
+        public static string TessellationEmptyError
+        {
+            get { return global::OblaLio.Properties.Resources.TessellationEmptyError; }
+        }
+
+        /// <summary>
+        /// The label of the image performance end of the image quality slider.
+        /// </summary>
+        public static string ImagePerformanceText
+        {
+            get { return global::OblaLio.Properties.Resources.ImagePerformanceText; }
+        }
+
+        /// <summary>
+        /// The label of the image quality end of the image quality slider.
+        /// </summary>
+        public static string ImageQualityText
+        {
+            get { return global::OblaLio.Properties.Resources.ImageQualityText; }
+        }
+
+        /// <summary>
+        /// The label of a custom image quality.
+        /// </summary>
+        public static string ImageQualityCustom
+        {
+            get { return global::OblaLio.Properties.Resources.ImageQualityCustom; }
+        }
+
+        /// <summary>
+        /// The store of binary command data by document (the main window sets it).
+        /// </summary>
+        public static ICommandDataManager CommandDataManager { get; set; }
+
+        /// <summary>
+        /// The store of binary command data by id that scripts use (the main window sets it).
+        /// </summary>
+        public static IScriptCommandDataManager ScriptCommandDataManager { get; set; }
+
+        /// <summary>
+        /// The journal step a replay stops at.
+        /// </summary>
+        public static int BreakVal { get; set; }
+
+        /// <summary>
+        /// The pause (milliseconds) between the steps of this journal's replay.
+        /// </summary>
+        public static int ThisJournalSleepValue { get; set; }
+
+        /// <summary>
+        /// The step from which a replay slows down.
+        /// </summary>
+        public static int JournalSlowDownStep { get; set; }
+
+        /// <summary>
+        /// True once a file was named to record the replay to.
+        /// </summary>
+        public static bool AVINameSpecified { get; set; }
+
+        /// <summary>
+        /// The video file a replay is recorded to; empty when none.
+        /// </summary>
+        public static string AVIName { get; set; } = String.Empty;
+
+        /// <summary>
+        /// True when the recorded replay keeps every frame.
+        /// </summary>
+        public static bool DoNotSkipFrames { get; set; }
+
+        /// <summary>
+        /// Gives the replay values (break step, slow-down step, sleep, recording) the values they start with.
+        /// </summary>
+        public static void SetInitialJournalValues()
+        {
+            BreakVal = 0;
+            JournalSlowDownStep = 0;
+            ThisJournalSleepValue = 0;
+            AVINameSpecified = false;
+            AVIName = String.Empty;
+            DoNotSkipFrames = false;
+        }
+
+        /// <summary>
+        /// True when the journal to run was given on the command line.
+        /// </summary>
+        public static bool IsJournalCmdLineSpecified { get; set; }
+
+        /// <summary>
+        /// True when the journal replayed holds its own line that starts recording the replay.
+        /// </summary>
+        public static bool IsStartInJournalFile { get; set; }
+
+        /// <summary>
+        /// The path the replayed journal is echoed to; null when it is not echoed.
+        /// </summary>
+        public static string EchoJournalPath { get; set; }
+
+        /// <summary>
+        /// The name (without chapter and extension) that journal chapters are saved under.
+        /// </summary>
+        public static string JournalFileSaveName { get; set; }
+
+        /// <summary>
+        /// True while journal chapters are written.
+        /// </summary>
+        public static bool WritingChapters { get; set; }
+
+        /// <summary>
+        /// What the chapter numbers of a replay are offset by (one below the chapter of the document opened).
+        /// </summary>
+        public static int JournalOffsetChapter { get; set; }
+
+        /// <summary>
+        /// True while the program ends with the user's session (Windows shutting down or logging off).
+        /// </summary>
+        public bool ProcessingEndSession { get; set; }
+
+        /// <summary>
+        /// Whether bodies glow.
+        /// </summary>
+        public bool GlowBody { get; set; }
+
+        /// <summary>
+        /// What the main program offers the rest of the program (the main window sets it as it starts).
+        /// </summary>
+        public static IApplicationContext ApplicationContext { get; set; }
+
+        /// <summary>
+        /// Completes documents that were loaded incomplete and cannot be completed from their package (the main
+        /// window sets it).
+        /// </summary>
+        public IImportedDocumentCompleter DocumentCompleter { get; set; }
+
+        /// <summary>
+        /// A long operation that the user may interrupt began.
+        /// </summary>
+        public event EventHandler BeginInterruptibleOperation;
+
+        /// <summary>
+        /// A long operation that the user may interrupt ended.
+        /// </summary>
+        public event EventHandler EndInterruptibleOperation;
+
+        public void OnBeginInterruptibleOperation(EventArgs e)
+        {
+            if (BeginInterruptibleOperation != null)
+                BeginInterruptibleOperation(this, e);
+        }
+
+        public void OnEndInterruptibleOperation(EventArgs e)
+        {
+            if (EndInterruptibleOperation != null)
+                EndInterruptibleOperation(this, e);
+        }
+
+        /// <summary>
+        /// True while a command runs or a command frame is open.
+        /// </summary>
+        public bool InCommand
+        {
+            get { return NestingLevel > 0; }
+        }
+
+        /// <summary>
+        /// True while a command runs and the world does not yet show what it changed.
+        /// </summary>
+        public bool InCommandAndWorldIsOutOfDate
+        {
+            get { return InCommand && WorldNeedsUpdate(false); }
+        }
+
+        /// <summary>
+        /// True while the commands appended during CommandCompleted run.
+        /// </summary>
+        public bool RunningDeferredCommands
+        {
+            get { return runningDeferredCommands; }
+        }
+
+        public void AssertWithinCommand()
+        {
+            System.Diagnostics.Debug.Assert(InCommand, "Not within a command.");
+        }
+
+        /// <summary>
+        /// Stops the running command when the user interrupted it or it was aborted.
+        /// </summary>
+        public void CheckCommandAborted()
+        {
+            if (interrupted)
+                ModelerThrowInterruptException();
+            if (CurrentCommand != null && CurrentCommand.IsAborted)
+                throw CommandException.Create(OblaLio.SessionCore.Properties.Resources.CommandTerminated);
+        }
+
+        /// <summary>
+        /// Updates the document given (if any) and the world while a command runs, so that what follows sees it.
+        /// </summary>
+        public void UpdateWorldInCommand(IDocument document)
+        {
+            if (document != null)
+                UpdateDocument(document);
+            UpdateWorld();
+        }
+
+        /// <summary>
+        /// Forgets the recovery point, so a failure no longer rolls back to it.
+        /// </summary>
+        public static void ClearRecoveryPoint()
+        {
+            recoveryPoint.Clear();
+        }
+
+        /// <summary>
+        /// Adds an action to the undo step of the running command.
+        /// </summary>
+        public void AddUndoAction(IUndoAction action)
+        {
+            AddUndoAction(action, UndoActionType.Command);
+        }
+
+        public void AddUndoAction(IUndoAction action, UndoActionType actionType)
+        {
+            UndoManagerBase.Instance.AddUndoAction(action, actionType);
+        }
+
+        /// <summary>
+        /// Runs a command whole (prepare, apply, complete) as one undo step, and completes a command begun with
+        /// <see cref="ApplyCommand"/>. Within a running command it runs as part of that command. False when it fails
+        /// or a <see cref="SessionCore.SessionCore.BeforeExecuteCommand"/> handler cancels it.
+        /// </summary>
+        public bool ExecuteCommand(ICommand command)
+        {
+            return Play(command, true, null);
+        }
+
+        /// <summary>
+        /// Runs a task as a command of the given name.
+        /// </summary>
+        public bool ExecuteCommand(string name, Task task)
+        {
+            return ExecuteCommand(new CustomCommand(name, task));
+        }
+
+        public bool ExecuteCommand(string name, Task task, bool canInterrupt)
+        {
+            return ExecuteCommand(new CustomCommand(name, task, canInterrupt));
+        }
+
+        /// <summary>
+        /// Runs a task as a command that a replay leaves out.
+        /// </summary>
+        public bool ExecuteNoReplayCommand(string name, Task task)
+        {
+            return ExecuteCommand(new CustomCommand(name, task, true, true));
+        }
+
+        /// <summary>
+        /// Runs a command and then, in a further stage of the same undo step, what depends on its result; false
+        /// (and both undone) when either fails.
+        /// </summary>
+        public bool ExecuteCommandInStages(ICommand command, GetValue<bool> nextStage)
+        {
+            Argument.IsNotNull("nextStage", nextStage);
+            return Play(command, true, nextStage);
+        }
+
+        /// <summary>
+        /// Applies a command without completing it (a preview while the user drags or types): the command stays
+        /// current and each further apply replaces what the last one made; <see cref="ExecuteCommand(ICommand)"/>
+        /// or <see cref="SessionCore.SessionCore.CompleteCommand(bool, bool)"/> completes it.
+        /// </summary>
+        public bool ApplyCommand(ICommand command)
+        {
+            return Play(command, false, null);
+        }
+
+        /// <summary>
+        /// Plays a command: a command not yet current is begun as a new undo step and prepared, then it is applied;
+        /// with complete, the next stage (if any) runs and the command is completed, and a failure aborts it.
+        /// </summary>
+        private bool Play(ICommand command, bool complete, GetValue<bool> nextStage)
+        {
+            Argument.IsNotNull("command", command);
+            BeforeExecuteEventArgs before = new BeforeExecuteEventArgs(command);
+            OnBeforeExecuteCommand(before);
+            if (before.Cancel)
+                return false;
+
+            if (NestingLevel > 0)
+            {
+                // Part of the command that runs: its undo step and its completion are that command's.
+                SessionCore.CommandActions nested = complete ? SessionCore.CommandActions.All : SessionCore.CommandActions.Prepare | SessionCore.CommandActions.Apply;
+                return PlayCommand(command, nested, false) && (nextStage == null || nextStage());
+            }
+
+            SessionCore.CommandActions actions = SessionCore.CommandActions.Apply;
+            if (command != CurrentCommand)
+            {
+                if (CurrentCommand != null)
+                    TerminateCurrentCommand(command);
+                LogChange();
+                UndoManagerBase.Instance.StartCommand(GetUndoStepNameFromCommandName(command.Name), command, GetCommandAttribute(command).AutoComplete);
+                recoveryPoint.StoreCurrentMarks();
+                CurrentCommand = command;
+                actions |= SessionCore.CommandActions.Prepare;
+            }
+
+            bool applied = PlayCommand(command, actions, false);
+            if (!complete)
+                return applied;
+            if (applied && nextStage != null)
+            {
+                UndoManagerBase.Instance.StartStage();
+                applied = nextStage();
+            }
+            if (!applied)
+            {
+                AbortCommand(false, false);
+                return false;
+            }
+            return CompleteCommand(false, false);
+        }
+
+        /// <summary>
+        /// Set while commands are to be compressed into one undo step (nudging).
+        /// </summary>
+        public Flag ForceCommandCompression
+        {
+            get { return forceCommandCompression; }
+        }
+
+        /// <summary>
+        /// Undoes steps and shows the result.
+        /// </summary>
+        public void Undo(int steps)
+        {
+            StartRoll(SessionCore.RollEventType.Commit, SessionCore.RollDirection.Undo);
+            try
+            {
+                UndoManagerBase.Instance.Undo(steps);
+            }
+            finally
+            {
+                EndRoll(SessionCore.RollEventType.Commit, SessionCore.RollDirection.Undo);
+            }
+            UpdateWorld();
+        }
+
+        /// <summary>
+        /// Redoes steps and shows the result.
+        /// </summary>
+        public void Redo(int steps)
+        {
+            StartRoll(SessionCore.RollEventType.Commit, SessionCore.RollDirection.Redo);
+            try
+            {
+                UndoManagerBase.Instance.Redo(steps);
+            }
+            finally
+            {
+                EndRoll(SessionCore.RollEventType.Commit, SessionCore.RollDirection.Redo);
+            }
+            UpdateWorld();
+        }
+
+        /// <summary>
+        /// Shows the world again as the documents now are.
+        /// </summary>
+        public void RefreshWorld()
+        {
+            UpdateWorld();
+        }
+
+        /// <summary>
+        /// Runs the commands appended while a command completed.
+        /// </summary>
+        public void RunAppendedCommands()
+        {
+            RunDeferredAppendedCommands();
+        }
+
+        /// <summary>
+        /// Runs a task with an undo action as a command merged into the last undo step, so one undo reverts both.
+        /// </summary>
+        public void AddUndoActionMergingWithTask(IUndoAction action, Task task)
+        {
+            AppendCommand(String.Empty, new Task(() =>
+            {
+                AddUndoAction(action);
+                task();
+            }));
+        }
+
+        /// <summary>
+        /// Writes a UI command to the journal by its name.
+        /// </summary>
+        public void JournalCommand(UICommand command)
+        {
+            JournalManager.Instance.WriteJournalStepLine(null, "UI_CMD=" + command.CommandName);
+        }
+
+        /// <summary>
+        /// Reports an error to the user through the status queue.
+        /// </summary>
+        public void ReportError(string message)
+        {
+            statusQueue.ReportStatus(message, StatusMessageType.Error);
+        }
+
+        /// <summary>
+        /// Completes the documents from their packages (with recursive, also the documents they refer to); a
+        /// document its package cannot complete goes to <see cref="DocumentCompleter"/>.
+        /// </summary>
+        public void CompleteDocuments(ICollection<IDocument> documents, CompletionFilters filters, bool recursive)
+        {
+            try
+            {
+                LoadDocumentFromFile worker = new LoadDocumentFromFile(this, FilePackageDatabase.Instance, null);
+                foreach (IDocument document in documents)
+                    worker.CompleteDocument(document, DocumentCompleter, filters, recursive);
+            }
+            catch (SaveLoadException exception)
+            {
+                ReportSaveLoadException(exception);
+            }
+        }
+
+        /// <summary>
+        /// Completes the documents as <see cref="CompleteDocuments"/> does, on a background loading thread.
+        /// </summary>
+        public void CompleteDocumentsInBackground(ICollection<IDocument> documents, CompletionFilters filters, bool recursive)
+        {
+            BackgroundLoading.StartBackgroundLoadingThread(new Task(() => CompleteDocuments(documents, filters, recursive)));
+        }
+
+        /// <summary>
+        /// Completes a document and every document it refers to, in the background.
+        /// </summary>
+        public void CompleteDocumentTreeInBackground(IDocument document)
+        {
+            CompleteDocumentsInBackground(new List<IDocument> { document }, CompletionFilters.All, true);
         }
 
         /// <summary>
