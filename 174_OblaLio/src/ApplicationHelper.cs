@@ -639,7 +639,7 @@ namespace OblaLio
                     }
                     else
                     {
-                        exeFilePath = Application.ExecutablePath;
+                        exeFilePath = System.Windows.Forms.Application.ExecutablePath;
                     }
                 }
                 return exeFilePath;
@@ -660,7 +660,7 @@ namespace OblaLio
         public string ExeNameWithoutExtension
         {
             // Do not use the EXE File Path here, because even for embedded in the same directory, we want _this_ executable name, not the setup-owner name.
-            get { return Path.GetFileNameWithoutExtension(Instance.EmbeddingType == EmbeddingType.LightweightView ? Application.ExecutablePath : ExeFilePath); }
+            get { return Path.GetFileNameWithoutExtension(Instance.EmbeddingType == EmbeddingType.LightweightView ? System.Windows.Forms.Application.ExecutablePath : ExeFilePath); }
         }
 
         /// <summary>

@@ -2231,7 +2231,7 @@ namespace OblaLio
         /// <summary>
         /// Horizontal alpha slider. pos runs from 0 to 1, and a negative value hides the markers.
         /// </summary>
-        public class AlphaPickStrip : Panel
+        public class AlphaPickStrip : System.Windows.Forms.Panel
         {
             Bitmap bmp;
             public ColorPicker ColorPicker;
@@ -2292,8 +2292,8 @@ namespace OblaLio
             public static void DrawAlphaStrip(Graphics graphics, Rectangle box, Color color, double alpha)
             {
 				Rectangle rect = new Rectangle(box.Left + 2, box.Top + 5, box.Width - 6, box.Height - 11);
-				Region prevClip = graphics.Clip;
-				graphics.Clip = new Region( rect );
+				System.Drawing.Region prevClip = graphics.Clip;
+				graphics.Clip = new System.Drawing.Region( rect );
 				Size size = Properties.Resources.Checkerboard96.Size;
 				Point pt = new Point( 0, box.Top );
 				do
@@ -2532,7 +2532,7 @@ namespace OblaLio
         /// Vertical slider with 1 at the top and 0 at the bottom. pos stays -1 until it is first
         /// set.
         /// </summary>
-        public class ColorPickStrip : Panel
+        public class ColorPickStrip : System.Windows.Forms.Panel
         {
             Bitmap bmp;
             public ColorPicker ColorPicker;
@@ -2672,7 +2672,7 @@ namespace OblaLio
         /// <summary>
         /// Two-axis picker. x and y are fractions from 0 to 1 of the inner bitmap.
         /// </summary>
-        class ColorPickPlane : Panel
+        class ColorPickPlane : System.Windows.Forms.Panel
         {
             Bitmap bmp;
             public ColorPicker ColorPicker;
@@ -3879,7 +3879,7 @@ namespace OblaLio
         /// <summary>
         /// Colour swatch painted over a checkerboard so alpha shows.
         /// </summary>
-        class ColorPreview : Panel
+        class ColorPreview : System.Windows.Forms.Panel
         {
             Color color = Color.LightGray;
 

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Forms;
-using OblaLio.Licensing;
 using OblaLio.Win32;
 
 namespace OblaLio

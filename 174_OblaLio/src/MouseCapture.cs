@@ -37,7 +37,7 @@ namespace OblaLio
         {
             if (this.messageFilter != null)
             {
-                Application.RemoveMessageFilter(this.messageFilter);
+                System.Windows.Forms.Application.RemoveMessageFilter(this.messageFilter);
                 this.messageFilter = null;
             }
         }
@@ -48,7 +48,7 @@ namespace OblaLio
             if (this.messageFilter != null)
                 return;
             this.messageFilter = new CaptureMessageFilter();
-            Application.AddMessageFilter(this.messageFilter);
+            System.Windows.Forms.Application.AddMessageFilter(this.messageFilter);
         }
     }
 }

@@ -43,6 +43,11 @@ namespace OblaLio
         /// <summary>
         /// Internal option type.
         /// </summary>
-        Internal
+        Internal,
+
+        /// <summary>
+        /// Options listed in the command-line options report.
+        /// </summary>
+        External
     }
 }

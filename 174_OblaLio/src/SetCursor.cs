@@ -19,6 +19,29 @@ namespace OblaLio
         private const int cursorDelay = 750;
 
         /// <summary>
+        /// Sets the cursor now, or with delay after cursorDelay milliseconds (so short operations
+        /// do not flash it); the cursor current before is restored on dispose.
+        /// </summary>
+        public SetCursor(Cursor cursor, bool delay = false)
+        {
+            this.oldCursor = Cursor.Current;
+            this.cursor = cursor;
+            if (cursor == null)
+                return;
+            if (delay)
+            {
+                this.mainThreadId = UnsafeNativeMethods.GetCurrentThreadId();
+                this.cursorTimer = new System.Timers.Timer(cursorDelay);
+                this.cursorTimer.Elapsed += new ElapsedEventHandler(this.timer_Elapsed);
+                this.cursorTimer.Start();
+            }
+            else
+            {
+                Cursor.Current = cursor;
+            }
+        }
+
+        /// <summary>
         /// A System.Timers timer fires on a pool thread. Attaching to the main thread's input lets
         /// Cursor.Current affect that thread's cursor. The timer is stopped first so this runs only
         /// once.
