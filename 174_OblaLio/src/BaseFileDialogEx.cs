@@ -67,6 +67,15 @@ namespace OblaLio
 
         #endregion
 
+        public BaseFileDialogEx()
+        {
+            displayedPanels = new List<Control>();
+            allPanels = new List<Control>();
+            DlgTemplate = BuildDialogTemplate();
+            InitializeBuffers();
+            InitializeOfn();
+        }
+
         private void InitializeOfn()
         {
             // lStructSize has to match the marshalled size, because the dialog checks it before it

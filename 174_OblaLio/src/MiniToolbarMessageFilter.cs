@@ -25,6 +25,22 @@ namespace OblaLio
         private readonly int maxFadeDistance;
         private bool visited;
 
+        /// <summary>
+        /// Distances are in screen pixels: the cursor may move minMoveDistance from the toolbar
+        /// before it closes, and maxMoveDistance once it has been over it; the fade distances
+        /// likewise.
+        /// </summary>
+        public MiniToolbarMessageFilter(MiniToolbarBase miniToolbarForm, int minMoveDistance, int maxMoveDistance, int minFadeDistance, int maxFadeDistance)
+        {
+            this.id = nextId++;
+            this.miniToolbarForm = miniToolbarForm;
+            this.minMoveDistance = minMoveDistance;
+            this.maxMoveDistance = maxMoveDistance;
+            this.minFadeDistance = minFadeDistance;
+            this.maxFadeDistance = maxFadeDistance;
+            this.opacity = 1;
+        }
+
         public double Opacity
         {
             get { return this.opacity; }

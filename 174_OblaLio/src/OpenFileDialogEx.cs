@@ -23,6 +23,13 @@ namespace OblaLio
 
 		public IDictionary<string, string> FileNameToConfig => fileNameToConfig;
 
+		public OpenFileDialogEx()
+		{
+			openDialog = new CommonOpenFileDialog();
+			openDialog.FileTypeChanged += openDialog_FileTypeChanged;
+			openDialog.SelectionChanged += openDialog_SelectionChanged;
+		}
+
 		/// <summary>
 		/// Disposes the modern dialog before the base, and only once; the base dispose runs even if
 		/// that throws.

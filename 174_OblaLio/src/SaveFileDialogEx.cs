@@ -13,6 +13,12 @@ namespace OblaLio
     {
         private CommonSaveFileDialog saveDialog;
 
+        public SaveFileDialogEx()
+        {
+            saveDialog = new CommonSaveFileDialog();
+            saveDialog.FileTypeChanged += saveDialog_FileTypeChanged;
+        }
+
         protected override void Dispose(bool disposing)
         {
             try
