@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Threading;
 using OblaLio.Collections;
 using OblaLio.Win32;
-using OblaLio.Api.V20;
 
 #endregion
 
@@ -497,6 +496,22 @@ namespace OblaLio
 		public Animator(T startValue, T endValue, int numberSteps, int stepInterval, bool wait)
 			: this(startValue, endValue, numberSteps, stepInterval, wait, false)
 		{
+		}
+
+		/// <summary>
+		/// Steps from startValue to endValue in numberSteps steps, one each stepInterval
+		/// milliseconds; wait makes Animate return only when done, and skipToEnd raises only the
+		/// final step. Steps reach the main form's thread as InvokeType says.
+		/// </summary>
+		public Animator(T startValue, T endValue, int numberSteps, int stepInterval, bool wait, bool skipToEnd)
+		{
+			this.startValue = startValue;
+			this.endValue = endValue;
+			this.numberSteps = numberSteps;
+			this.stepInterval = stepInterval;
+			this.wait = wait;
+			this.skipToEnd = skipToEnd;
+			this.mainForm = ApplicationHelper.Instance.MainForm;
 		}
 
 		public delegate void AnimatorEventHandler(object sender, AnimatorEventArgs<T> e);
