@@ -283,6 +283,12 @@ namespace OblaLio
         [CommandLineOption("VallaliaLicense", "Simulates a specified combination of Vallalia licenses", OptionType.License)]
         public string VallaliaLicense { get; private set; }
 
+        [CommandLineOption("WbLicenseName", "Specifies the license id passed on to the workbench", OptionType.License)]
+        public string WbLicenseName { get; private set; }
+
+        [CommandLineOption("MelmedexLicenseDirectory", "Specifies the license directory passed on to the workbench", OptionType.License)]
+        public string MelmedexLicenseDirectory { get; private set; }
+
         [CommandLineOption("ValdanoLicense", "Specifies which Valdano license (Boost, Cell, or Mark) to check first", OptionType.License, "Boost")]
         public string ValdanoLicense { get; private set; }
 
