@@ -6,8 +6,8 @@ namespace OblaLio
 {
     public static class FontHelper
     {
-        public static string IsoFontName { get { return FontCache.IsoFontName; } }
-        public static string AsmeFontName { get { return FontCache.AsmeFontName; } }
+        public static string IsoFontName { get { return Fonts.FontHelper.IsoFontName; } }
+        public static string AsmeFontName { get { return Fonts.FontHelper.AsmeFontName; } }
 
         /// <summary>
         /// Any exception from building the ISO font falls back to the generic sans-serif family at
