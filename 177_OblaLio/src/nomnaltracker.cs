@@ -41,6 +41,55 @@ namespace OblaLio
             // Any map built earlier does not reflect the merged changes, so it is cleared here.
             this.EvalCompressedMap = null;
         }
+
+        /// <summary>
+        /// Builds EvalCompressedMap from every recorded change: each replaced item maps to the items that
+        /// survive it in the end, following a survivor that was replaced in turn to its own survivors. An
+        /// item that survives itself ends its chain.
+        /// </summary>
+        public void Compress()
+        {
+            var direct = new Dictionary<TEval, HashSet<TEval>>();
+            foreach (EntityChange<TEval> change in this.EvalChanges)
+            {
+                foreach (TEval source in change.SourceEntities)
+                {
+                    HashSet<TEval> targets;
+                    if (!direct.TryGetValue(source, out targets))
+                    {
+                        targets = new HashSet<TEval>();
+                        direct.Add(source, targets);
+                    }
+                    targets.UnionWith(change.TargetEntities);
+                }
+            }
+
+            var compressed = new Dictionary<TEval, HashSet<TEval>>();
+            foreach (TEval source in direct.Keys)
+            {
+                var survivors = new HashSet<TEval>();
+                CollectSurvivors(source, direct, new HashSet<TEval>(), survivors);
+                compressed.Add(source, survivors);
+            }
+            this.EvalCompressedMap = compressed;
+        }
+
+        static void CollectSurvivors(TEval item, Dictionary<TEval, HashSet<TEval>> direct, HashSet<TEval> chain, HashSet<TEval> survivors)
+        {
+            chain.Add(item);
+            foreach (TEval target in direct[item])
+            {
+                if (!chain.Contains(target) && direct.ContainsKey(target))
+                {
+                    CollectSurvivors(target, direct, chain, survivors);
+                }
+                else
+                {
+                    survivors.Add(target);
+                }
+            }
+            chain.Remove(item);
+        }
     }
 
     /// <summary>

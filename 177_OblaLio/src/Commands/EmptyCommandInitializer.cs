@@ -1,7 +1,4 @@
-using OblaLio.Commands.Utils;
-using OblaLio.Framework;
 using Unity;
-using TypeDescriptor = OblaLio.Framework.TypeDescriptor;
 namespace OblaLio.Commands
 {
     public class EmptyCommandInitializer : CommandInitializer

@@ -10,15 +10,4 @@ namespace OblaLio.Commands
 	{
 		INominalBodyTracker NominalBodyTracker { get; set; }
 	}
-
-    /// <summary>
-    /// Implemented by <see cref="ICommand"/> objects that allow themselves to be interrupted.
-    /// </summary>
-    public interface ICustomInterruptibleCommand
-    {
-        /// <summary>
-        /// Specifies whether the <see cref="ICommand"/> that implements this interface can be interruped.
-        /// </summary>
-        bool CanInterrupt { get; }
-    }
 }

@@ -1,7 +1,6 @@
 using BriveVik;
 using Unity;
 using OblaLio.Commands;
-using OblaLio.Commands.Users;
 
 namespace OblaLio.Components
 {

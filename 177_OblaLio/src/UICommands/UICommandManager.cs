@@ -23,6 +23,7 @@ namespace OblaLio.UICommands
         readonly Dictionary<char, UICommand> shortcutMnemonicCommands = new Dictionary<char, UICommand>();
         readonly Dictionary<IComponent, UICommand> focusableCommands = new Dictionary<IComponent, UICommand>();
         readonly Stack<UICommand> executing = new Stack<UICommand>();
+        readonly Dictionary<string, OriginalShortcuts> originalShortcuts = new Dictionary<string, OriginalShortcuts>();
 
         /// <summary>
         /// The first manager made (the main window's) becomes the one Instance returns.
@@ -303,6 +304,147 @@ namespace OblaLio.UICommands
             }
             command.OnExecute();
             return true;
+        }
+
+        /// <summary>
+        /// Gives the command the mnemonic as its single key; the command that had it loses it. Both keep what they
+        /// had before the first change, for RestoreShortcuts.
+        /// </summary>
+        public void ChangeCommandMnemonic(string commandName, char mnemonic)
+        {
+            UICommand command = GetUICommand(commandName);
+            if (command == null)
+            {
+                return;
+            }
+            UICommand holder;
+            if (shortcutMnemonicCommands.TryGetValue(mnemonic, out holder))
+            {
+                KeepOriginalShortcuts(holder);
+            }
+            KeepOriginalShortcuts(command);
+            command.ShortcutMnemonic = mnemonic;
+        }
+
+        /// <summary>
+        /// Makes the key combination the command's only one; the command that had it loses it. Both keep what
+        /// they had before the first change, for RestoreShortcuts.
+        /// </summary>
+        public void ChangeCommandShortcut(string commandName, Keys keys)
+        {
+            UICommand command = GetUICommand(commandName);
+            if (command == null)
+            {
+                return;
+            }
+            KeepOriginalShortcuts(command);
+            TakeKeyFromOtherCommands(command, keys);
+            command.Shortcuts.Clear();
+            command.Shortcuts.Add(keys);
+        }
+
+        /// <summary>
+        /// Takes every key combination and the mnemonic off the command (they are kept for RestoreShortcuts).
+        /// </summary>
+        public void RemoveAllShortcuts(string commandName)
+        {
+            UICommand command = GetUICommand(commandName);
+            if (command == null)
+            {
+                return;
+            }
+            KeepOriginalShortcuts(command);
+            command.Shortcuts.Clear();
+            command.ShortcutMnemonic = '\0';
+        }
+
+        /// <summary>
+        /// Gives the command back the keys and mnemonic it had before the first change, taking them from the
+        /// commands that hold them now. A command never changed keeps what it has.
+        /// </summary>
+        public void RestoreShortcuts(string commandName)
+        {
+            UICommand command = GetUICommand(commandName);
+            OriginalShortcuts original;
+            if (command == null || !originalShortcuts.TryGetValue(commandName, out original))
+            {
+                return;
+            }
+            originalShortcuts.Remove(commandName);
+            command.Shortcuts.Clear();
+            foreach (Keys keys in original.KeyCombinations)
+            {
+                TakeKeyFromOtherCommands(command, keys);
+                command.Shortcuts.Add(keys);
+            }
+            UICommand holder;
+            if (original.Mnemonic != '\0' && shortcutMnemonicCommands.TryGetValue(original.Mnemonic, out holder) && holder != command)
+            {
+                KeepOriginalShortcuts(holder);
+            }
+            command.ShortcutMnemonic = original.Mnemonic;
+        }
+
+        /// <summary>
+        /// The command the shortcut's mnemonic (or, for a key combination, its keys) belonged to before any change,
+        /// or null.
+        /// </summary>
+        public UICommand GetOriginalShortcutCommand(Shortcut shortcut)
+        {
+            if (shortcut == null)
+            {
+                return null;
+            }
+            foreach (UICommand command in uiCommands)
+            {
+                OriginalShortcuts original;
+                if (!originalShortcuts.TryGetValue(command.CommandName ?? string.Empty, out original))
+                {
+                    original = new OriginalShortcuts(command);
+                }
+                if (shortcut.IsMnemonic ? original.Mnemonic == shortcut.MnemonicChar
+                    : shortcut.Keys != Keys.None && Array.IndexOf(original.KeyCombinations, shortcut.Keys) >= 0)
+                {
+                    return command;
+                }
+            }
+            return null;
+        }
+
+        void KeepOriginalShortcuts(UICommand command)
+        {
+            if (command.CommandName != null && !originalShortcuts.ContainsKey(command.CommandName))
+            {
+                originalShortcuts.Add(command.CommandName, new OriginalShortcuts(command));
+            }
+        }
+
+        void TakeKeyFromOtherCommands(UICommand command, Keys keys)
+        {
+            foreach (UICommand other in uiCommands)
+            {
+                if (other != command && other.Shortcuts.Contains(keys))
+                {
+                    KeepOriginalShortcuts(other);
+                    other.Shortcuts.Remove(keys);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The key combinations and mnemonic a command had before the user changed them.
+        /// </summary>
+        sealed class OriginalShortcuts
+        {
+            public OriginalShortcuts(UICommand command)
+            {
+                KeyCombinations = command.Shortcuts.ToArray();
+                Mnemonic = command.ShortcutMnemonic;
+            }
+
+            public Keys[] KeyCombinations { get; private set; }
+
+            public char Mnemonic { get; private set; }
         }
 
         internal void OnBeginUpdate()
