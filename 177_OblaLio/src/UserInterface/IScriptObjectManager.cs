@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using OblaLio.Api.V15.Scripting;
-using OblaLio.Api.V18.Scripting;
 
 namespace OblaLio.UserInterface
 {
