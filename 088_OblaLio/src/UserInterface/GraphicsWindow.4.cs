@@ -699,9 +699,9 @@ namespace OblaLio.UserInterface
 				if (showScrollBars)
 				{
 					// This is the corner square where the two scroll bars meet, inside the frame.
-					int left = ClientSize.Width - this.frameThickness - this.vScrollBarWidth;
-					int top = ClientSize.Height - this.frameThickness - this.hScrollBarHeight;
-					Rectangle iRect = new Rectangle(left, top, this.vScrollBarWidth, hScrollBarHeight);
+					int left = ClientSize.Width - this.frameThickness - this.vScrollWidth;
+					int top = ClientSize.Height - this.frameThickness - this.hScrollHeight;
+					Rectangle iRect = new Rectangle(left, top, this.vScrollWidth, hScrollHeight);
 					e.Graphics.FillRectangle(brush, iRect);
 
 					//
@@ -714,8 +714,8 @@ namespace OblaLio.UserInterface
 						// The corner square is split into four cells, one per scene index: 0
 						// top-left, 1 top-right, 2 bottom-right, 3 bottom-left. For example, a
 						// 17-pixel bar gives cells 7 pixels wide.
-						int width = vScrollBarWidth / 2 - 1;
-						int height = hScrollBarHeight / 2 - 1;
+						int width = vScrollWidth / 2 - 1;
+						int height = hScrollHeight / 2 - 1;
 
 						switch (this.selectedScene.SceneIndex)
 						{
@@ -787,28 +787,28 @@ namespace OblaLio.UserInterface
 										//
 										// The bottom panel 
 										if (viewHostVisible[3] == false)
-											height += hScrollBarHeight;
+											height += hScrollHeight;
 
 										//
 										// If the right panel is showing then nothing is needed
 										// else add a vertical scroll bar width
 										if (viewHostVisible[1] == false)
-											width += vScrollBarWidth;
+											width += vScrollWidth;
 										break;
 									case 1:
-										width += vScrollBarWidth;
+										width += vScrollWidth;
 										if (viewHostVisible[2] == false)
-											height += hScrollBarHeight;
+											height += hScrollHeight;
 										break;
 									case 2:
-										width += vScrollBarWidth;
-										height += hScrollBarHeight;
+										width += vScrollWidth;
+										height += hScrollHeight;
 										break;
 									case 3:
-										height += hScrollBarHeight;
+										height += hScrollHeight;
 
 										if (viewHostVisible[2] == false)
-											width += vScrollBarWidth;
+											width += vScrollWidth;
 
 										break;
 								}

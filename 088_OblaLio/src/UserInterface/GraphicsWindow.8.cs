@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using DxWrapper;
+
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// The window's state that the other pieces of GraphicsWindow read and write.
+    /// </summary>
+    public abstract partial class GraphicsWindow
+    {
+        // The graphics scenes (views) of the window, one per view of the arrangement.
+        private readonly List<GraphicsScene> scenes = new List<GraphicsScene>();
+
+        // Mouse gesture tracking: the recognized movements, the raw cursor trail, the trail to
+        // draw and the timer that cancels a gesture left idle.
+        private readonly List<MouseGestureMovement> gesture = new List<MouseGestureMovement>();
+        private readonly List<Point> gestureMouseTrail = new List<Point>();
+        private readonly List<Vector2> gestureMouseTrailToDraw = new List<Vector2>();
+        private readonly System.Windows.Forms.Timer gestureTimer = new System.Windows.Forms.Timer();
+
+        // View manipulation: the current drag mode and the modes pushed by Shift/Ctrl, restored
+        // on key-up.
+        private ViewManipulation viewManipulation;
+        private readonly Stack<ViewManipulation> viewManipulationStack = new Stack<ViewManipulation>();
+
+        // Hits under the cursor.
+        private SelectionHitList currentHitList;
+        private SelectionHit currentHit;
+
+        // Selection drawing.
+        private readonly SelectionByType selected = new SelectionByType();
+        private SelectionUpdateState oldSelectionListUpdateState;
+        private SelectionPoint lastPreselection = SelectionPoint.Empty;
+        private bool drawSelection = true;
+        private bool drawPrehighlightEnabled = true;
+        private bool preSelectionChanged;
+        private readonly Flag watchScenePreselection = new Flag(true);
+        private readonly Flag watchContextPreselection = new Flag(true);
+        private readonly Flag overrideValidSelectionCheck = new Flag(false);
+        private readonly List<ISelectionPostFilter> selectionPostFilters = new List<ISelectionPostFilter>();
+
+        // Display options of the window.
+        private bool showWorldOrigin;
+        private bool showSpinCenter;
+        private bool showLayoutCurves;
+        private bool isShowFaceHighlightEnabled = UserSettings.Default.ShowFaceHighlight;
+        private bool isShowFaceSpotlightEnabled = UserSettings.Default.ShowFaceSpotlight;
+        private bool isGlowBodyEnabled;
+        private EdgeDisplayOptions edgeDisplayOptions;
+        private MelmedexMeshControlVisibility meshControlVisibility;
+
+        // False while a results animation drives drawing.
+        private bool updateSceneNow = true;
+
+        private bool saveSettings;
+
+        /// <summary>
+        /// The view that has the focus of the window's input. Setting another view raises
+        /// ActiveViewChanged.
+        /// </summary>
+        public GraphicsScene ActiveView
+        {
+            get { return activeScene; }
+            set
+            {
+                if (activeScene == value)
+                    return;
+                GraphicsScene old = activeScene;
+                activeScene = value;
+                ActiveViewChanged?.Invoke(this, new ValueChangedEventArgs<GraphicsScene>(old, value));
+            }
+        }
+
+        public event EventHandler<ValueChangedEventArgs<GraphicsScene>> ActiveViewChanged;
+
+        /// <summary>
+        /// The view whose scroll bars the window shows (see SetSelectedView).
+        /// </summary>
+        public GraphicsScene SelectedView
+        {
+            get { return selectedScene; }
+        }
+
+        public IList<GraphicsScene> Views
+        {
+            get { return scenes; }
+        }
+
+        /// <summary>
+        /// The window's selection, preselection and highlight.
+        /// </summary>
+        public IHasSelection WindowContext
+        {
+            get { return windowContext; }
+        }
+
+        internal WindowContext InternalWindowContext
+        {
+            get { return windowContext; }
+        }
+    }
+}
