@@ -100,5 +100,58 @@ namespace OblaLio.UserInterface
         {
             get { return windowContext; }
         }
+
+        public int Id
+        {
+            get { return id; }
+        }
+
+        public bool ControlSelection
+        {
+            get { return controlSelection; }
+            set { controlSelection = value; }
+        }
+
+        public bool NextSelectionAlt
+        {
+            get { return nextSelectionAlt; }
+            set { nextSelectionAlt = value; }
+        }
+
+        public IMirrorDatumDisplay MirrorDatumDisplay
+        {
+            get { return mirrorDatumDisplay; }
+        }
+
+        public bool InMirrorTool
+        {
+            get { return inMirrorTool; }
+            set { inMirrorTool = value; }
+        }
+
+        public event SelectionEventHandler SelectionChanged;
+        public event EventHandler HighlightChanged;
+        public event EventHandler PreselectionChanged;
+        public event EventHandler PreselectionHitChanged;
+
+        public virtual void OnSelectionChanged(SelectionEventArgs e)
+        {
+            SelectionChanged?.Invoke(this, e);
+        }
+
+        internal void OnHighlightChanged(EventArgs e)
+        {
+            HighlightChanged?.Invoke(this, e);
+        }
+
+        internal void OnPreselectionChanged(EventArgs e)
+        {
+            PreselectionChanged?.Invoke(this, e);
+        }
+
+        internal void OnPreselectionHitChanged(EventArgs e)
+        {
+            PreselectionHitChanged?.Invoke(this, e);
+        }
     }
 }
