@@ -51,6 +51,21 @@ namespace OblaLio.UserInterface
         private EdgeDisplayOptions edgeDisplayOptions;
         private MelmedexMeshControlVisibility meshControlVisibility;
 
+        private BoltGraphics boltGraphics;
+        private SceneBackground background;
+        private string backgroundEnvironment;
+        private MeshSectionManager meshSectionManager;
+        private readonly TransientGeometryManager transientGeometryManager = new TransientGeometryManager();
+        private bool isSketchConversionEnabled;
+
+        // Overlay appearances keyed by master, physics appearances keyed by the evaluation itself.
+        private readonly Dictionary<IEvaluation, OverlayAppearance> overlayAppearTable = new Dictionary<IEvaluation, OverlayAppearance>();
+        private readonly Dictionary<IEvaluation, OverlayAppearance> physicsAppearTable = new Dictionary<IEvaluation, OverlayAppearance>();
+        private bool appearTableDirty;
+
+        private OblaLio.ModificationOptions modificationOptions;
+        private readonly Dictionary<Guid, ConnectMarkupPoi> pointsOfInterest = new Dictionary<Guid, ConnectMarkupPoi>();
+
         // False while a results animation drives drawing.
         private bool updateSceneNow = true;
 
@@ -121,6 +136,11 @@ namespace OblaLio.UserInterface
         public IMirrorDatumDisplay MirrorDatumDisplay
         {
             get { return mirrorDatumDisplay; }
+        }
+
+        public TransientGeometryManager TransientGeometryManager
+        {
+            get { return transientGeometryManager; }
         }
 
         public bool InMirrorTool
