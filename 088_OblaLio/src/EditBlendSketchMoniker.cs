@@ -38,7 +38,7 @@ namespace OblaLio
 				return false;
 			else
 				return otherMoniker.bodyMoniker == bodyMoniker &&
-					this.faceMonikers.Equals<IMoniker<INominalFace>>(otherMoniker.faceMonikers);
+					ArrayHelper.Equals<IMoniker<INominalFace>>(this.faceMonikers, otherMoniker.faceMonikers);
 		}
 
 		public override int GetHashCode()
