@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using DxWrapper;
+using OblaLio.Collections;
 
 namespace OblaLio.UserInterface
 {
@@ -65,6 +66,8 @@ namespace OblaLio.UserInterface
 
         private OblaLio.ModificationOptions modificationOptions;
         private readonly Dictionary<Guid, ConnectMarkupPoi> pointsOfInterest = new Dictionary<Guid, ConnectMarkupPoi>();
+
+        private readonly List<IImplicitCustomObject> implicitCustomObjects = new List<IImplicitCustomObject>();
 
         // False while a results animation drives drawing.
         private bool updateSceneNow = true;
@@ -147,6 +150,19 @@ namespace OblaLio.UserInterface
         {
             get { return inMirrorTool; }
             set { inMirrorTool = value; }
+        }
+
+        /// <summary>
+        /// The add-ins' lightweight objects shown in this window.
+        /// </summary>
+        public ICollection<IImplicitCustomObject> ImplicitCustomObjects
+        {
+            get { return ListHelper.AsReadOnly(implicitCustomObjects); }
+        }
+
+        public void AddImplicitCustomObject(IImplicitCustomObject custom)
+        {
+            implicitCustomObjects.Add(custom);
         }
 
         public event SelectionEventHandler SelectionChanged;
