@@ -42,6 +42,11 @@ namespace DevComponents.DotNetBar
         public event EventHandler LostFocus;
         public event KeyEventHandler KeyDown;
 
+        private static int lastId;
+
+        /// <summary>A number that tells this item from every other item made in this process.</summary>
+        public int Id { get; } = System.Threading.Interlocked.Increment(ref lastId);
+
         public string Name { get; set; }
 
         public object Tag { get; set; }
