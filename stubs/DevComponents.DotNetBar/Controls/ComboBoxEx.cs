@@ -32,6 +32,13 @@ namespace DevComponents.DotNetBar.Controls
         /// <summary>The colors the items' text is drawn with; null for the system colors.</summary>
         public Rendering.Office2007ButtonItemColorTable ComboItemColors { get; set; }
 
+        /// <summary>Fills the list with the names of the installed font families.</summary>
+        public void LoadFonts()
+        {
+            Items.Clear();
+            foreach (FontFamily family in FontFamily.Families) Items.Add(family.Name);
+        }
+
         protected override void OnDropDown(EventArgs e)
         {
             base.OnDropDown(e);
