@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using OblaLio.Collections;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
-using OblaLio.Util;
 
 namespace OblaLio.UserInterface
 {

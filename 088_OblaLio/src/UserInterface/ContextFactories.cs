@@ -1,7 +1,6 @@
 using System;
 using OblaLio.Collections;
 using OblaLio.UICommands;
-using OblaLio.Util;
 
 namespace OblaLio.UserInterface
 {
