@@ -346,11 +346,11 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
-        /// True while a command runs or a command frame is open.
+        /// True while a command runs, is open (applied, not yet completed) or a command frame is open.
         /// </summary>
         public bool InCommand
         {
-            get { return NestingLevel > 0; }
+            get { return NestingLevel > 0 || CurrentCommand != null; }
         }
 
         /// <summary>
