@@ -515,7 +515,7 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
-        /// Set while commands are to be compressed into one undo step (nudging).
+        /// Set by callers while the commands they run are to be recorded compressed (a nudge).
         /// </summary>
         public Flag ForceCommandCompression
         {
