@@ -3,11 +3,10 @@ using System.Collections.Generic;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using Color = System.Drawing.Color;
-using interop = OblaLio.Base.Interop;
 using Double = System.Double;
 namespace OblaLio{
     
-    public partial interface IFaceColor : IWrapper, IHasMoniker<IFaceColor>, IColor {
+    public partial interface IFaceColor : IWrapper, IHasMoniker<IFaceColor>, IColor, IFaceColorProvider {
         IMoniker<IFaceColor> Moniker { get; }
         IMoniker<IFaceColor> GetTargetMoniker(IEvalContext sourceContext);
         IFaceColorDef Definition { get; }
