@@ -346,11 +346,11 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
-        /// True while a command runs or a command frame is open.
+        /// True while a command runs, is open (applied, not yet completed) or a command frame is open.
         /// </summary>
         public bool InCommand
         {
-            get { return NestingLevel > 0; }
+            get { return NestingLevel > 0 || CurrentCommand != null; }
         }
 
         /// <summary>
@@ -515,7 +515,7 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
-        /// Set while commands are to be compressed into one undo step (nudging).
+        /// Set by callers while the commands they run are to be recorded compressed (a nudge).
         /// </summary>
         public Flag ForceCommandCompression
         {
