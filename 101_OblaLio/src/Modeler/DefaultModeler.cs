@@ -57,7 +57,7 @@ namespace OblaLio.Modeler
         {
             get
             {
-                return Type == ModelerImplementation.ACIS;
+                return Type == ModelerImplementation.Acis;
             }
         }
 

@@ -1095,7 +1095,7 @@ namespace OblaLio.Commands
                     // A Parasolid file newer than the translator's supported major version is
                     // first downgraded; the version is passed as that number with "0" appended. If
                     // the downgrade fails, the original input is used.
-                    if (modeler == ModelerImplementation.PARASOLID && localDefualtConverterType == ConverterType.Netvlies && TryParseVersionNumber(modelerVersion, out int major, out int minor))
+                    if (modeler == ModelerImplementation.Parasolid && localDefualtConverterType == ConverterType.Netvlies && TryParseVersionNumber(modelerVersion, out int major, out int minor))
                     {
                         int defaultVersion = (int)TranslationEnvironment.GetSpatialTranslatorParasolidVersion();
                         if (major > defaultVersion)
@@ -1103,7 +1103,7 @@ namespace OblaLio.Commands
                             // downgrade to lower version
                             string tempName = Path.ChangeExtension(Path.GetRandomFileName(), tempInputExtension);
                             inputDowngraded = Path.Combine(translator.TempFilesFolder, tempName);
-                            if (TranslatorHelper.TranslateParasolidToParasolid(ModelerImplementation.PARASOLID, tempInput, inputDowngraded, defaultVersion.ToString() + "0"))
+                            if (TranslatorHelper.TranslateParasolidToParasolid(ModelerImplementation.Parasolid, tempInput, inputDowngraded, defaultVersion.ToString() + "0"))
                             {
                                 // replace original translation input with the downgraded version
                                 tempInput = inputDowngraded;
