@@ -898,7 +898,7 @@ namespace OblaLio
     /// The parent is null for a root and for a deleted definition; the deleted case also avoids
     /// dereferencing a null family.
     /// </summary>
-    private IDefinitionParent Parent
+    internal IDefinitionParent Parent
     {
       get
       {

@@ -159,6 +159,14 @@ namespace OblaLio
         public abstract void AddUndoAction( IUndoAction action, UndoActionType actionType );
 
         /// <summary>
+        /// Adds an action of a state-changing command (UndoActionType.Command).
+        /// </summary>
+        public void AddUndoAction( IUndoAction action )
+        {
+            AddUndoAction( action, UndoActionType.Command );
+        }
+
+        /// <summary>
         /// The autoComplete argument is passed straight to the implementation; this base class does
         /// not interpret it.
         /// </summary>
