@@ -3443,6 +3443,15 @@ namespace OblaLio
             }
         }
 
+        /// <summary>
+        /// Takes the traversal lock for reading until disposed, so that background loading does not
+        /// change documents during the traversal.
+        /// </summary>
+        public static TraversalLock ReadLock()
+        {
+            return new TraversalLock(LockType.Read);
+        }
+
         public static event EventHandler<SubjectEventArgs<IDocument>> DocumentCompleted;
 
         protected static void OnDocumentCompleted(SubjectEventArgs<IDocument> args)

@@ -3,8 +3,9 @@ using System.Collections.Generic;
 namespace OblaLio
 {
     /// <summary>
-    /// Extension forms of Occurrence.GetMaster and Occurrence.GetMasters: an occurrence gives the
-    /// master it stands for, any other evaluation gives itself.
+    /// Extension forms of Occurrence's static helpers: GetMaster (also called Master) and GetMasters,
+    /// where an occurrence gives the master it stands for and any other evaluation gives itself;
+    /// GetPathToMaster; GetEquivalentOccurrence(s) in the context of an evaluation or along a path.
     /// </summary>
     public static class OccurrenceExtensions
     {
@@ -16,6 +17,31 @@ namespace OblaLio
         public static ICollection<TEvaluation> GetMasters<TEvaluation>(this IEnumerable<TEvaluation> evals) where TEvaluation : class, IEvaluation
         {
             return Occurrence.GetMasters(evals);
+        }
+
+        public static TEvaluation Master<TEvaluation>(this TEvaluation eval) where TEvaluation : class, IEvaluation
+        {
+            return Occurrence.GetMaster(eval);
+        }
+
+        public static IList<IInstance> GetPathToMaster(this IEvaluation possibleOcc)
+        {
+            return Occurrence.GetPathToMaster(possibleOcc);
+        }
+
+        public static TEvaluation GetEquivalentOccurrence<TEvaluation>(this IEvaluation possibleOcc, TEvaluation obj) where TEvaluation : class, IEvaluation
+        {
+            return Occurrence.GetEquivalentOccurrence(possibleOcc, obj);
+        }
+
+        public static TEvaluation GetEquivalentOccurrence<TEvaluation, TInstance>(this IList<TInstance> path, TEvaluation obj) where TEvaluation : class, IEvaluation where TInstance : class, IInstance
+        {
+            return Occurrence.GetEquivalentOccurrence(path, obj);
+        }
+
+        public static ICollection<TEvaluation> GetEquivalentOccurrences<TEvaluation>(this IEvaluation possibleOcc, IEnumerable<TEvaluation> evals) where TEvaluation : class, IEvaluation
+        {
+            return Occurrence.GetEquivalentOccurrences(possibleOcc, evals);
         }
     }
 }
