@@ -13,7 +13,7 @@ namespace OblaLio
     public abstract class Evaluation : Base, IEvaluation, IDeleteStateProvider, IHasMoniker<IEvaluation>
     {
         private IEvalContext context;
-        private readonly IDefinition definition;
+        protected readonly IDefinition definition;
 
         protected Evaluation(IEvalContext context, IDefinition def)
         {
@@ -285,6 +285,30 @@ namespace OblaLio
             foreach (TEvaluation eval in evals)
                 monikers.Add(((IHasMoniker<TEvaluation>)eval).Moniker);
             return monikers;
+        }
+
+        /// <summary>
+        /// The definitions the evaluations are made for, in the order of the evaluations.
+        /// </summary>
+        public static ICollection<TDefinition> GetDefinitions<TDefinition, TEvaluation>(ICollection<TEvaluation> evals) where TDefinition : class, IDefinition where TEvaluation : class, IEvaluation
+        {
+            var definitions = new List<TDefinition>(evals.Count);
+            foreach (TEvaluation eval in evals)
+                definitions.Add((TDefinition)eval.Definition);
+            return definitions;
+        }
+
+        /// <summary>
+        /// True when any of the evaluations is deleted.
+        /// </summary>
+        public static bool AnyDeleted(IEnumerable<IEvaluation> evals)
+        {
+            foreach (IEvaluation eval in evals)
+            {
+                if (eval.IsDeleted)
+                    return true;
+            }
+            return false;
         }
 
         /// <summary>
