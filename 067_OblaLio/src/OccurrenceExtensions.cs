@@ -24,6 +24,14 @@ namespace OblaLio
             return Occurrence.GetMaster(eval);
         }
 
+        /// <summary>
+        /// The master of any evaluation, typed as asked.
+        /// </summary>
+        public static TEvaluation Master<TEvaluation>(this IEvaluation eval) where TEvaluation : class, IEvaluation
+        {
+            return (TEvaluation)Occurrence.GetMaster(eval);
+        }
+
         public static IList<IInstance> GetPathToMaster(this IEvaluation possibleOcc)
         {
             return Occurrence.GetPathToMaster(possibleOcc);
