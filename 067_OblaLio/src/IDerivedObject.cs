@@ -8,7 +8,10 @@ namespace OblaLio
     /// </summary>
     public interface IDerivedObject : IHasDeterminants, ICheckIsValid, ICopyRemappable<IDerivedObject>, IEquatable<IDerivedObject>, ICopyFreezeable<IDerivedObject>, ICopyReversible<IDerivedObject>
     {
-        object DerivedObject(IEvalContext context, bool forcePaperSpace);
+        /// <summary>
+        /// forcePaperSpace is false unless given (callers that pass only the context).
+        /// </summary>
+        object DerivedObject(IEvalContext context, bool forcePaperSpace = false);
         /// <summary>
         /// Equivalent is declared apart from IEquatable, so it can compare more loosely than
         /// Equals.
