@@ -199,7 +199,11 @@ namespace OblaLio
 		/// <summary>
 		/// A client: documents load with <see cref="LoadModeType.ClientLoad"/> added to the load mode.
 		/// </summary>
-		Client = 5
+		Client = 5,
+		/// <summary>
+		/// A console program without a main form, so nothing is marshalled to a user interface thread.
+		/// </summary>
+		Console = 6
 	}
 
 	/// <summary>

@@ -24,5 +24,25 @@ namespace OblaLio
             get { return (bool)this["EnableRecoveryModeWhenLoadingDocument"]; }
             set { this["EnableRecoveryModeWhenLoadingDocument"] = value; }
         }
+
+        /// <summary>
+        /// How JT Open files are imported, a JTOpenImportMethod value (numbered from 1; 1 is Native).
+        /// </summary>
+        [UserScopedSetting, DefaultSettingValue("1")]
+        public int DebugJTOpenImportMethod
+        {
+            get { return (int)this["DebugJTOpenImportMethod"]; }
+            set { this["DebugJTOpenImportMethod"] = value; }
+        }
+
+        /// <summary>
+        /// Replays journals for show: with the animations and without the journal's sleep between steps.
+        /// </summary>
+        [UserScopedSetting, DefaultSettingValue("False")]
+        public bool JournalCosmeticReplay
+        {
+            get { return (bool)this["JournalCosmeticReplay"]; }
+            set { this["JournalCosmeticReplay"] = value; }
+        }
     }
 }

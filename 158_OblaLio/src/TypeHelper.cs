@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Reflection;
 
@@ -33,6 +34,15 @@ namespace OblaLio
         public static bool IsType(object obj, Type type)
         {
             return obj != null && IsType(obj.GetType(), type);
+        }
+
+        /// <summary>
+        /// The public properties of the object's type.
+        /// </summary>
+        public static ICollection<PropertyInfo> GetProperties(object obj)
+        {
+            Argument.IsNotNull(nameof(obj), obj);
+            return obj.GetType().GetProperties();
         }
 
         public static bool IsString(Type type)
