@@ -72,13 +72,13 @@ namespace OblaLio
 		}
 
 		// update state tracking.
-		protected override void Added(IDocument doc)
+		protected internal override void Added(IDocument doc)
 		{
 			base.Added(doc);
 			GlobalUpdateStateTracker.Instance.OnAdded(doc);
 		}
 
-		protected override void DeleteUnmanagedData()
+		protected internal override void DeleteUnmanagedData()
 		{
 			// Capture the document before the base call, because the tracker is still notified
 			// with it after the base cleanup has run.

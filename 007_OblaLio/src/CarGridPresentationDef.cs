@@ -141,13 +141,13 @@ namespace OblaLio
 			zAxisName = settings.FormatSettings.ZAxisName;
 		}
 
-		protected override void Added(IDocument doc)
+		protected internal override void Added(IDocument doc)
 		{
 			base.Added(doc);
 			GlobalUpdateStateTracker.Instance.OnAdded(doc);
 		}
 
-		protected override void DeleteUnmanagedData()
+		protected internal override void DeleteUnmanagedData()
 		{
 			// The document is read before the base call because base.DeleteUnmanagedData may
 			// detach it, and the tracker still needs the document it belonged to.
@@ -162,7 +162,7 @@ namespace OblaLio
 			GlobalUpdateStateTracker.Instance.OnDocumentChanged(oldDoc, newDoc);
 		}
 
-		protected override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
+		protected internal override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
 		{
 			base.AdjustObjectIds(convertOldIdToNewId);
 			GlobalUpdateStateTracker.Instance.OnIdChanged(base.Document);

@@ -576,7 +576,7 @@ namespace OblaLio
         /// <summary>
         /// Creates a backup copy of the dimension definition to be used by the undo system to undo changes
         /// </summary>
-        protected override Definition CreateBackup()
+        protected internal override Definition CreateBackup()
         {
             return new DimensionPresentationDef(this, true);
         }
@@ -772,7 +772,7 @@ namespace OblaLio
         /// <summary>
         /// Remove any unmanaged data (note that GetEvaluation() call will fail after this)
         /// </summary>
-        protected override void DeleteUnmanagedData()
+        protected internal override void DeleteUnmanagedData()
         {
             base.DeleteUnmanagedData();
 

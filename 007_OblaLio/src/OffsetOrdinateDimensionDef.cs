@@ -85,7 +85,7 @@ namespace OblaLio
 			return new OffsetOrdinateDimensionDef(this, backup: false);
 		}
 
-		protected override Definition CreateBackup()
+		protected internal override Definition CreateBackup()
 		{
 			return new OffsetOrdinateDimensionDef(this, backup: true);
 		}
@@ -103,7 +103,7 @@ namespace OblaLio
 			return refs.List;
 		}
 
-		protected override void DeleteUnmanagedData()
+		protected internal override void DeleteUnmanagedData()
 		{
 			base.DeleteUnmanagedData();
 			// Stops tracking under the current document and id once unmanaged data is released.
@@ -122,7 +122,7 @@ namespace OblaLio
 			DefinitionBackReferenceManagerHelper.HandleIdChanged(this, oldId, newId, ref backReferenceLoggingInitiated);
 		}
 
-		protected override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
+		protected internal override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
 		{
 			// Back-reference handling runs before the base class remaps ids, unlike the document
 			// and id change handlers, which run after the base.

@@ -116,14 +116,14 @@ namespace OblaLio
 			return true;
 		}
 
-		protected override void WalkObjectIds(Action<ObjectId> action)
+		protected internal override void WalkObjectIds(Action<ObjectId> action)
 		{
 			base.WalkObjectIds(action);
 			// Only the layer id is reported, so it is the only id remapped when ids are adjusted.
 			action(layerId);
 		}
 
-		protected override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
+		protected internal override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
 		{
 			base.AdjustObjectIds(convertOldIdToNewId);
 			layerId = convertOldIdToNewId(layerId);

@@ -68,13 +68,13 @@ namespace OblaLio
 		/// These overrides keep the shared update state in step with adds, deletes, document moves,
 		/// id changes and backups of any beam.
 		/// </summary>
-		protected override void Added( IDocument doc )
+		protected internal override void Added( IDocument doc )
 		{
 			base.Added( doc );
 			GlobalUpdateStateTracker.Instance.OnAdded( doc );
 		}
 
-		protected override void DeleteUnmanagedData()
+		protected internal override void DeleteUnmanagedData()
 		{
 			// The document is read before the base call, so the tracker is still told which
 			// document the data belonged to after cleanup.

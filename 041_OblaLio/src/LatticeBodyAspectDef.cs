@@ -81,7 +81,7 @@ namespace OblaLio
         /// In otherwords, it isn't a live Definition object
         /// </summary>
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods", MessageId = "0")]
-		protected override Definition CreateBackup()
+		protected internal override Definition CreateBackup()
         {
             return new LatticeBodyAspectDef(this, true);
         }

@@ -113,7 +113,7 @@ namespace OblaLio {
         #endregion
         #region Internals
 
-        protected override OblaLio.Definition CreateBackup() {
+        protected internal override OblaLio.Definition CreateBackup() {
             return new VertexDisplacementAspectDef(this, true);
         }
         /// <summary>

@@ -324,7 +324,7 @@ namespace OblaLio
         }
 
         /// <inheritdoc/>
-        protected override void Added(IDocument doc)
+        protected internal override void Added(IDocument doc)
         {
             base.Added(doc);
 
@@ -333,7 +333,7 @@ namespace OblaLio
         }
 
         /// <inheritdoc/>
-        protected override void DeleteUnmanagedData()
+        protected internal override void DeleteUnmanagedData()
         {
             var doc = Document;
             base.DeleteUnmanagedData();
@@ -352,7 +352,7 @@ namespace OblaLio
         }
 
         /// <inheritdoc/>
-        protected override bool ShouldMerge(IDocument newDoc)
+        protected internal override bool ShouldMerge(IDocument newDoc)
         {
             // Always declines merging; entries are moved instead by PrepareForMerge into the
             // single attribute table of the target document.
@@ -360,7 +360,7 @@ namespace OblaLio
         }
 
         /// <inheritdoc/>
-        protected override void PrepareForMerge(IDocument newDoc)
+        protected internal override void PrepareForMerge(IDocument newDoc)
         {
             base.PrepareForMerge(newDoc);
             // Only a table whose parent is the presentation definition gets copied. If the target
@@ -414,7 +414,7 @@ namespace OblaLio
         }
 
         /// <inheritdoc/>
-        protected override void WalkObjectIds(Action<ObjectId> action)
+        protected internal override void WalkObjectIds(Action<ObjectId> action)
         {
             base.WalkObjectIds(action);
             // Walk only those object ids that point into this document.
@@ -433,7 +433,7 @@ namespace OblaLio
         }
 
         /// <inheritdoc/>
-        protected override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
+        protected internal override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
         {
             base.AdjustObjectIds(convertOldIdToNewId);
 

@@ -73,7 +73,7 @@ namespace OblaLio
 			}
 		}
 
-		protected override bool ShouldMerge(IDocument newDoc)
+		protected internal override bool ShouldMerge(IDocument newDoc)
 		{
 			// This definition is never merged into a newly created document.
 			return false;

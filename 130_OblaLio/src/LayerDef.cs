@@ -107,7 +107,7 @@ namespace OblaLio
       }
     }
 
-    protected override void Added(IDocument doc)
+    protected internal override void Added(IDocument doc)
     {
       // pass through
       base.Added(doc);
@@ -115,7 +115,7 @@ namespace OblaLio
       LayerDef.GlobalUpdateStateTracker.Instance.OnAdded(doc);
     }
 
-    protected override void DeleteUnmanagedData()
+    protected internal override void DeleteUnmanagedData()
     {
       // The document is captured before the base call so the tracker still receives it after the
       // data is deleted.
@@ -135,7 +135,7 @@ namespace OblaLio
       LayerDef.GlobalUpdateStateTracker.Instance.OnDocumentChanged(oldDoc, newDoc);
     }
 
-    protected override bool ShouldMerge(IDocument newDoc)
+    protected internal override bool ShouldMerge(IDocument newDoc)
     {
       if (!base.ShouldMerge(newDoc))
         return false;
@@ -147,7 +147,7 @@ namespace OblaLio
       return GetMergedLayerId(newDoc, out mergedLayerName) == this;
     }
 
-    protected override void PrepareForMerge(IDocument newDoc)
+    protected internal override void PrepareForMerge(IDocument newDoc)
     {
       // pass through
       base.PrepareForMerge(newDoc);
@@ -223,7 +223,7 @@ namespace OblaLio
       return true;
     }
 
-    protected override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
+    protected internal override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
     {
       // pass to base
       base.AdjustObjectIds(convertOldIdToNewId);

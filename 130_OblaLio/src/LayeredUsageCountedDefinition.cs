@@ -64,7 +64,7 @@ namespace OblaLio
         /// <summary>
         /// Walks all object ids within this definition.
         /// </summary>
-        protected override void WalkObjectIds(Action<ObjectId> action)
+        protected internal override void WalkObjectIds(Action<ObjectId> action)
         {
             base.WalkObjectIds(action);
             action(layerId);
@@ -74,7 +74,7 @@ namespace OblaLio
         /// Adjusts all referenced ids within this definition.
         /// </summary>
         /// <param name="convertOldIdToNewId"></param>
-        protected override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
+        protected internal override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
         {
             base.AdjustObjectIds(convertOldIdToNewId);
             layerId = convertOldIdToNewId(layerId);
@@ -84,7 +84,7 @@ namespace OblaLio
         /// Performs any preparation before merging this definition into another document.
         /// </summary>
         /// <param name="newDoc"></param>
-        protected override void PrepareForMerge(IDocument newDoc)
+        protected internal override void PrepareForMerge(IDocument newDoc)
         {
             // Base merge preparation runs first, then the layer id is mapped into newDoc.
             base.PrepareForMerge(newDoc);

@@ -44,7 +44,7 @@ namespace OblaLio
         }
 
         // Merge in the material if the document does not already have a material with that name.
-        protected override bool ShouldMerge(IDocument newDoc)
+        protected internal override bool ShouldMerge(IDocument newDoc)
         {
             // A material is merged into another document only when no material with the same name
             // exists there. A document without settings also yields null, so the merge goes ahead.

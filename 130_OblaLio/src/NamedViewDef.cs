@@ -39,14 +39,14 @@ namespace OblaLio
         }
 
         /// <inheritdoc />
-        protected override void Added(IDocument doc)
+        protected internal override void Added(IDocument doc)
         {
             base.Added(doc);
             GlobalUpdateStateTracker.Instance.OnAdded(doc);
         }
 
         /// <inheritdoc />
-        protected override void DeleteUnmanagedData()
+        protected internal override void DeleteUnmanagedData()
         {
             // The document is captured before the base call, which may clear it, so the tracker
             // still learns which document lost this definition.
@@ -67,14 +67,14 @@ namespace OblaLio
         #region DefinitionActionItem overrides
 
         /// <inheritdoc />
-        protected override bool ShouldMerge(IDocument newDoc)
+        protected internal override bool ShouldMerge(IDocument newDoc)
         {
             // Named views are never merged into another document.
             return false;
         }
 
         /// <inheritdoc />
-        protected override void WalkObjectIds(Action<ObjectId> action)
+        protected internal override void WalkObjectIds(Action<ObjectId> action)
         {
             base.WalkObjectIds(action);
 
@@ -94,7 +94,7 @@ namespace OblaLio
         }
 
         /// <inheritdoc />
-        protected override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
+        protected internal override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
         {
             base.AdjustObjectIds(convertOldIdToNewId);
 

@@ -142,7 +142,7 @@ namespace OblaLio
 			return changeHistory.WalkChanges(sinceState);
 		}
 
-		protected override void AdjustObjectIds(Converter convertOldIdToNewId)
+		protected internal override void AdjustObjectIds(Converter convertOldIdToNewId)
 		{
 			base.AdjustObjectIds(convertOldIdToNewId);
 			RecordGeneralChildChangeIfNotRolling();

@@ -66,7 +66,7 @@ namespace OblaLio
 		#endregion
 
 		#region IMergeableDef Members
-		protected override bool ShouldMerge(IDocument newDoc)
+		protected internal override bool ShouldMerge(IDocument newDoc)
 		{
 			if (!base.ShouldMerge(newDoc))
 				return false;
@@ -77,7 +77,7 @@ namespace OblaLio
 			return GetMergedTemplateId(newDoc, out dummy) == this;
 		}
 
-		protected override void PrepareForMerge(IDocument newDoc)
+		protected internal override void PrepareForMerge(IDocument newDoc)
 		{
 			base.PrepareForMerge(newDoc);
 

@@ -286,7 +286,7 @@ namespace OblaLio
             return location;
         }
 
-        protected override bool ShouldMerge(IDocument newDoc)
+        protected internal override bool ShouldMerge(IDocument newDoc)
         {
             return false;
         }
@@ -1389,7 +1389,7 @@ namespace OblaLio
             }
         }
 
-        protected override Definition CreateBackup()
+        protected internal override Definition CreateBackup()
         {
             // Solver-side values live outside the definition, so they are captured before the base
             // backup to be restored on undo.

@@ -44,7 +44,7 @@ namespace OblaLio
             this.monitor = other.monitor;
         }
 
-        protected override bool ShouldMerge(IDocument newDoc)
+        protected internal override bool ShouldMerge(IDocument newDoc)
         {
             return false;
             }

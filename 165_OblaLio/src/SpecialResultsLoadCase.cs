@@ -350,7 +350,7 @@ namespace OblaLio
         /// <summary>
         /// Returning false means this definition is never merged into another document.
         /// </summary>
-        protected override bool ShouldMerge(IDocument newDoc) { return false; }
+        protected internal override bool ShouldMerge(IDocument newDoc) { return false; }
 
         static SpecialResultsLoadCaseDef()
         {

@@ -46,7 +46,7 @@ namespace OblaLio
         /// </summary>
         /// <param name="newDoc">New document.</param>
         /// <returns>False.</returns>
-        protected override bool ShouldMerge(IDocument newDoc)
+        protected internal override bool ShouldMerge(IDocument newDoc)
         {
             // Solution definitions are never merged into the new document during the update flow;
             // they are relinked through the static mapping table instead.
@@ -535,7 +535,7 @@ namespace OblaLio
         /// Creates a definition backup.
         /// </summary>
         /// <returns>Definition backup.</returns>
-        protected override Definition CreateBackup()
+        protected internal override Definition CreateBackup()
         {
             // The name is captured before the base backup is made, so undo can restore the wrapper
             // name, which lives outside this definition.

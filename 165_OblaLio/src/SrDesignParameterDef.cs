@@ -42,7 +42,7 @@ namespace OblaLio
             this.valueType = valueType;
         }
 
-        protected override bool ShouldMerge(IDocument newDoc)
+        protected internal override bool ShouldMerge(IDocument newDoc)
         {
             return false;
         }

@@ -96,7 +96,7 @@ namespace OblaLio
         /// <summary>
         /// If false, merging is not performed.
         /// </summary>
-        protected override bool ShouldMerge(IDocument newDoc)
+        protected internal override bool ShouldMerge(IDocument newDoc)
         {
             // Parameter studies are never merged into another document.
             return false;

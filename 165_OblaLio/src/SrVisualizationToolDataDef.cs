@@ -43,7 +43,7 @@ namespace OblaLio
         /// <summary>
         /// Returning false means this definition is never merged into a new document.
         /// </summary>
-        protected override bool ShouldMerge(IDocument newDoc)
+        protected internal override bool ShouldMerge(IDocument newDoc)
         {
             return false;
         }

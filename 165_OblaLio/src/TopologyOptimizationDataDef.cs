@@ -635,7 +635,7 @@ namespace OblaLio
         }
 
         /// <inheritdoc/>
-        protected override bool ShouldMerge(IDocument newDoc) => false;
+        protected internal override bool ShouldMerge(IDocument newDoc) => false;
 
         /// <inheritdoc cref="ITopologyOptimizationDataDef.GetEvaluation"/>
         public new ITopologyOptimizationData GetEvaluation(IEvalContext context)

@@ -119,7 +119,7 @@ namespace OblaLio
         /// <summary>
         /// Never merged into another document.
         /// </summary>
-        protected sealed override bool ShouldMerge(IDocument newDoc)
+        protected internal sealed override bool ShouldMerge(IDocument newDoc)
         {
             return false;
         }

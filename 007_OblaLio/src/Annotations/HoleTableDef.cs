@@ -251,7 +251,7 @@ namespace OblaLio.Annotations
             // Set appropriate BuildVersion for backward compatibility
             int version;
             BuildVersion.MajorReleaseVersions? unarchivedVersion = null;
-            if (Document.TryGetSavedVersion(Document, out version))
+            if (OblaLio.Document.TryGetSavedVersion(Document, out version))
             {
                 // The saved version stays null when the document has none, and the texts are given
                 // that null.

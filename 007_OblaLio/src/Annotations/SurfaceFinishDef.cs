@@ -111,7 +111,7 @@ namespace OblaLio.Annotations
 			}
 			int savedVersion;
 			BuildVersion.MajorReleaseVersions? savedRelease = null;
-			if (Document.TryGetSavedVersion(Document, out savedVersion))
+			if (OblaLio.Document.TryGetSavedVersion(Document, out savedVersion))
 				savedRelease = (BuildVersion.MajorReleaseVersions)savedVersion;
 			foreach (var p in this.fields)
 			{

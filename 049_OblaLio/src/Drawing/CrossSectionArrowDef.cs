@@ -124,7 +124,7 @@ namespace OblaLio.Drawing
       int savedVersion;
       // Only documents that report a saved version and whose version is below 40 are reset; when
       // no saved version is available, the loaded R4 offsets and depth are kept as they were read.
-      if(this.Document.TryGetSavedVersion(out savedVersion) && savedVersion < 40)
+      if(OblaLio.Document.TryGetSavedVersion(this.Document, out savedVersion) && savedVersion < 40)
       {
         // Older documents: blank out the R4 optional fields
         this.leftExtentOffsetR4 = null;

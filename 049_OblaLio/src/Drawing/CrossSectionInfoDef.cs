@@ -188,7 +188,7 @@ namespace OblaLio.Drawing {
             int savedVersion;
             // Files saved before version 10 kept their rendering in the view. Marking the
             // rendering as current makes it be drawn afresh and stored here.
-            if (Document.TryGetSavedVersion(Document,out savedVersion) && (savedVersion < 10)) {
+            if (OblaLio.Document.TryGetSavedVersion(Document,out savedVersion) && (savedVersion < 10)) {
                 // At last save, the rendering definitions of drawing views were stored in DrawingViewDef.
                 // They should have gotten freshly drawed to store the cached definitions in CrossSectionInfoDef.
                 renderingUpdateState = IDefinition.UpdateState;

@@ -632,11 +632,11 @@ namespace OblaLio.Drawing
 			return new ViewRegionDef(this,false);
 		}
 
-		protected override Definition CreateBackup()
+		protected internal override Definition CreateBackup()
 		{
 			return new ViewRegionDef(this,true);
 		}
-		protected override void DeleteUnmanagedData()
+		protected internal override void DeleteUnmanagedData()
 		{
 			base.DeleteUnmanagedData();
 			DefinitionBackReferenceManager.StopTrackingReferences(this.Document, this.Id);
@@ -654,7 +654,7 @@ namespace OblaLio.Drawing
 			DefinitionBackReferenceManagerHelper.HandleIdChanged(this, oldId, newId, ref backReferenceLoggingInitiated);
 		}
 
-		protected override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
+		protected internal override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
 		{
 			// Back-reference bookkeeping runs before the ids are remapped by the base class.
 			DefinitionBackReferenceManagerHelper.HandleAdjustObjectIds(this, ref backReferenceLoggingInitiated);

@@ -41,7 +41,7 @@ namespace OblaLio.Sketch
 		public void OnDeserialization(object sender)
 		{
 			int savedVersion;
-			if (this.Document.TryGetSavedVersion(out savedVersion))
+			if (OblaLio.Document.TryGetSavedVersion(this.Document, out savedVersion))
 			{
 				// Files saved before version 420 have no stored container type, so it is derived
 				// from the old drafting flag, for example true becomes Drafting.

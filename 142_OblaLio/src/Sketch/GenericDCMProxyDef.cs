@@ -74,7 +74,7 @@ namespace OblaLio.Sketch
             base.Delete();
         }
 
-        protected override void DeleteUnmanagedData()
+        protected internal override void DeleteUnmanagedData()
         {
             base.DeleteUnmanagedData();
         }

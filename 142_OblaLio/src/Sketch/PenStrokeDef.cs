@@ -92,12 +92,12 @@ namespace OblaLio.Sketch
                 return GlobalUpdateStateTracker.Instance.Key;
             }
         }
-        protected override void Added(IDocument doc)
+        protected internal override void Added(IDocument doc)
         {
             base.Added(doc);
             GlobalUpdateStateTracker.Instance.OnAdded(doc);
         }
-        protected override void DeleteUnmanagedData()
+        protected internal override void DeleteUnmanagedData()
         {
             // Document is captured before the base call so the tracker is still told which
             // document the stroke belonged to.

@@ -52,7 +52,7 @@ namespace OblaLio.Sketch
             get { return globalUpdateStateKey; }
         }
 
-        protected override void DeleteUnmanagedData()
+        protected internal override void DeleteUnmanagedData()
         {
             base.DeleteUnmanagedData();
             // These lifecycle overrides call the base first and then notify the shared tracker,
@@ -139,7 +139,7 @@ namespace OblaLio.Sketch
             return new SketchCurve(context, this);
         }
 
-        protected override void Added(IDocument doc)
+        protected internal override void Added(IDocument doc)
         {
             base.Added(doc);
             SketchCurveDef.GlobalUpdateStateTracker.Instance.OnAdded(doc);

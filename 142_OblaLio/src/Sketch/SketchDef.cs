@@ -220,13 +220,13 @@ namespace OblaLio.Sketch
         /// Each lifecycle override below calls the base first and then tells the tracker, so the
         /// tracker sees the state after the change.
         /// </summary>
-        protected override void Added(IDocument doc)
+        protected internal override void Added(IDocument doc)
         {
             base.Added(doc);
             GlobalUpdateStateTracker.Instance.OnAdded(doc);
         }
 
-        protected override void DeleteUnmanagedData()
+        protected internal override void DeleteUnmanagedData()
         {
             // The document is captured before the base call, which may detach it, so the tracker
             // still gets the document it belonged to.
@@ -241,7 +241,7 @@ namespace OblaLio.Sketch
             GlobalUpdateStateTracker.Instance.OnDocumentChanged(oldDoc, newDoc);
         }
 
-        protected override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
+        protected internal override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
         {
             base.AdjustObjectIds(convertOldIdToNewId);
             GlobalUpdateStateTracker.Instance.OnIdChanged(Document);
