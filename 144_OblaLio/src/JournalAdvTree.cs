@@ -13,12 +13,10 @@ namespace OblaLio
     /// in a node's text, renaming a node in place) are written to the journal as steps of the
     /// control named in <see cref="Initialize"/>, and reach listeners through the Journal events,
     /// both when the user acts and when a journal replays the step. Nodes are named in the steps by
-    /// their index path from the top ("0/2/1").
+    /// their index path from the top.
     /// </summary>
     public class JournalAdvTree : AdvTree
     {
-        private const char PathSeparatorChar = '/';
-
         private string typeName;
         private Node clickedNode;
         private bool selectionPending;
@@ -76,6 +74,19 @@ namespace OblaLio
             BeginEdit(node);
         }
 
+        /// <summary>
+        /// Takes every node off the tree.
+        /// </summary>
+        public void Clear()
+        {
+            EndEdit(false);
+            clickedNode = null;
+            selectionPending = false;
+            SelectedNodes.Clear();
+            Nodes.Clear();
+            Invalidate();
+        }
+
         protected override void OnMouseDown(MouseEventArgs e)
         {
             EndEdit(true);
@@ -118,7 +129,7 @@ namespace OblaLio
 
             var paths = new List<string>();
             foreach (Node node in SelectedNodes)
-                paths.Add(GetNodePath(node));
+                paths.Add(GetIndexPath(node));
             OnJournalStepSelect(paths.ToArray());
         }
 
@@ -162,7 +173,7 @@ namespace OblaLio
             if (hyperlinkNode == null || !hyperlinkNode.TryGetInputValue(e.HRef, out value))
                 return;
 
-            OnJournalStepHyperlinkClick(GetNodePath(node), e.HRef, value);
+            OnJournalStepHyperlinkClick(GetIndexPath(node), e.HRef, value);
         }
 
         protected override void Dispose(bool disposing)
@@ -192,7 +203,7 @@ namespace OblaLio
                 var nodes = new List<Node>();
                 foreach (string path in nodePaths)
                 {
-                    Node node = FindNodeByPath(path);
+                    Node node = FindNodeByIndexPath(path);
                     if (node != null)
                         nodes.Add(node);
                 }
@@ -220,7 +231,7 @@ namespace OblaLio
             try
             {
                 WriteJournalStep("MouseHover", nodePath);
-                Node node = FindNodeByPath(nodePath);
+                Node node = FindNodeByIndexPath(nodePath);
                 if (node != null && JournalMouseHover != null)
                     JournalMouseHover(this, new JournalAdvTreeEventArgs(node));
             }
@@ -239,7 +250,7 @@ namespace OblaLio
             try
             {
                 WriteJournalStep("HyperlinkClick", nodePath, hyperlinkName, value);
-                Node node = FindNodeByPath(nodePath);
+                Node node = FindNodeByIndexPath(nodePath);
                 if (node == null)
                     return false;
 
@@ -264,7 +275,7 @@ namespace OblaLio
             try
             {
                 WriteJournalStep("EditNode", nodePath, newText);
-                var editable = FindNodeByPath(nodePath) as IEditableNode;
+                var editable = FindNodeByIndexPath(nodePath) as IEditableNode;
                 if (editable == null)
                     return false;
                 editable.SetName(newText);
@@ -285,7 +296,7 @@ namespace OblaLio
         {
             if (IsClosed || e.Node == null)
                 return;
-            OnJournalStepMouseHover(GetNodePath(e.Node));
+            OnJournalStepMouseHover(GetIndexPath(e.Node));
         }
 
         private void WriteJournalStep(string stepName, params object[] values)
@@ -308,26 +319,41 @@ namespace OblaLio
         }
 
         /// <summary>
-        /// The node's index path from the top, e.g. "0/2/1".
+        /// The node's index path from the top, the indices joined by <see cref="AdvTree.PathSeparator"/>
+        /// ("0;2;1").
         /// </summary>
-        private static string GetNodePath(Node node)
+        public string GetIndexPath(Node node)
         {
             var indices = new List<string>();
             for (Node current = node; current != null; current = current.Parent)
                 indices.Insert(0, current.Index.ToString(CultureInfo.InvariantCulture));
-            return string.Join(PathSeparatorChar.ToString(), indices.ToArray());
+            return string.Join(PathSeparator, indices.ToArray());
         }
 
-        private Node FindNodeByPath(string path)
+        /// <summary>
+        /// The texts of the node and its parents from the top, joined by <see cref="AdvTree.PathSeparator"/>.
+        /// </summary>
+        public string GetNamePath(Node node)
         {
-            if (string.IsNullOrEmpty(path))
+            var names = new List<string>();
+            for (Node current = node; current != null; current = current.Parent)
+                names.Insert(0, current.Text);
+            return string.Join(PathSeparator, names.ToArray());
+        }
+
+        /// <summary>
+        /// The node at the index path, or null when the tree has no such node.
+        /// </summary>
+        public Node FindNodeByIndexPath(string indexPath)
+        {
+            if (string.IsNullOrEmpty(indexPath))
                 return null;
             NodeCollection nodes = Nodes;
             Node node = null;
-            foreach (string part in path.Split(PathSeparatorChar))
+            foreach (string part in indexPath.Split(new[] { PathSeparator }, StringSplitOptions.None))
             {
                 int index;
-                if (nodes == null || !int.TryParse(part, NumberStyles.Integer, CultureInfo.InvariantCulture, out index)
+                if (!int.TryParse(part, NumberStyles.Integer, CultureInfo.InvariantCulture, out index)
                     || index < 0 || index >= nodes.Count)
                     return null;
                 node = nodes[index];
@@ -400,7 +426,7 @@ namespace OblaLio
             editNode = null;
             editBox.Visible = false;
             if (commit && editBox.Text != node.Text && !IsClosed)
-                OnJournalStepEditNode(GetNodePath(node), editBox.Text);
+                OnJournalStepEditNode(GetIndexPath(node), editBox.Text);
         }
 
         private void EditBox_KeyDown(object sender, KeyEventArgs e)
