@@ -81,7 +81,7 @@ namespace OblaLio
 		private readonly string path;
 		private readonly string contentType;
 		private readonly CompressionOption compression;
-		private readonly LazyList<PartRelationshipData> partRelationships;
+		private LazyList<PartRelationshipData> partRelationships;
 		private LazyList<PackageRelationshipData> packageRelationships;
 
 		public ForeignPartStorageData(PackagePart part)
@@ -205,7 +205,7 @@ namespace OblaLio
 				if (rel.TargetMode == TargetMode.External) continue;
 
 				string relationshipType = rel.RelationshipType;
-				if (relationshipType.StartsWith("http://www.oblalio.com/relationships/internal/")) continue;
+				if (relationshipType.StartsWith("http://www.oblalio.example/relationships/internal/")) continue;
 				if (WellKnownRelationshipType.Contains(relationshipType)) continue;
 
 				Uri partUri = UriHelper.GetTargetUri(rel);
