@@ -206,6 +206,10 @@ namespace OblaLio
             {
                 return false;
             }
+            catch (FormatException)
+            {
+                return false;
+            }
         }
 
         #endregion
