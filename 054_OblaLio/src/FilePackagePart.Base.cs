@@ -97,7 +97,7 @@ namespace OblaLio
 
         /// <summary>
         /// The existing package parts of this part: targets of its relationship type whose path
-        /// round-trips through GetStorageName and GetPath.
+        /// round-trips through GetStorageName and GetPath, or is the default storage's path.
         /// </summary>
         protected virtual IEnumerable<PackagePart> WalkWellKnownPackageParts()
         {
@@ -107,20 +107,30 @@ namespace OblaLio
                 foreach (var rel in WalkInternalRelationshipsToExistingParts(RelationshipType, fromPackage))
                 {
                     var part = PackageRelationshipToPackagePart(rel);
-                    if (seen.Add(part.Uri) && GetPath(GetStorageName(part)) == GetPackagePartPath(part))
+                    if (seen.Add(part.Uri) && (IsPathOf(part, GetPath(GetStorageName(part))) || IsPathOf(part, GetPath(null))))
                         yield return part;
                 }
             }
         }
 
+        /// <summary>
+        /// The existing package part at the path of the named storage; a null name gives the
+        /// default storage, and a part with a fixed path has it for every name.
+        /// </summary>
         protected PackagePart GetWellKnownPackagePart(string name)
         {
+            var path = GetPath(name);
             foreach (var part in WalkWellKnownPackageParts())
             {
-                if (GetStorageName(part) == name)
+                if (IsPathOf(part, path))
                     return part;
             }
             return null;
+        }
+
+        private static bool IsPathOf(PackagePart part, string path)
+        {
+            return !string.IsNullOrEmpty(path) && part.Uri == PackUriHelper.CreatePartUri(new Uri(path, UriKind.Relative));
         }
 
         public ICollection<string> StorageNames

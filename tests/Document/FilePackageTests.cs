@@ -8,7 +8,7 @@ namespace OblaLio.Tests.Document
     public class FilePackageTests
     {
         [Fact]
-        public void AWrittenPackageIsCommittedToItsPathAndReadsBackItsDocumentAndVersions()
+        public void AWrittenPackageIsCommittedToItsPathAndReadsBackItsPartsAndVersions()
         {
             var folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(folder);
@@ -22,6 +22,8 @@ namespace OblaLio.Tests.Document
                     var storage = package.GetPart(DocPackagePartId.MainDocument).GetStorage("document.xml", true);
                     using (var writer = new StreamWriter(storage.Open(FileMode.Create, FileAccess.Write)))
                         writer.Write("<document/>");
+                    using (var writer = new StreamWriter(package.GetPart(DocPackagePartId.AppProperties).GetStorage(null, true).Open(FileMode.Create, FileAccess.Write)))
+                        writer.Write("<properties/>");
                     package.SetVersionAndReleaseHistory(
                         new List<DocumentVersion> { new DocumentVersion(first, Guid.Empty), new DocumentVersion(second, first) },
                         new Dictionary<Guid, int> { { second, 7 } });
@@ -35,6 +37,8 @@ namespace OblaLio.Tests.Document
                     var storage = package.GetPart(DocPackagePartId.MainDocument).GetStorage(null, false);
                     using (var reader = new StreamReader(storage.Open(FileMode.Open, FileAccess.Read)))
                         Assert.Equal("<document/>", reader.ReadToEnd());
+                    using (var reader = new StreamReader(package.GetPart(DocPackagePartId.AppProperties).GetStorage(null, false).Open(FileMode.Open, FileAccess.Read)))
+                        Assert.Equal("<properties/>", reader.ReadToEnd());
                     Assert.Equal(first, package.DocumentId);
                     Assert.Equal(second, package.DocumentVersion);
                     IList<DocumentVersion> history;
