@@ -16,15 +16,6 @@ namespace OblaLio
         public abstract ItemPanel ItemPanel { get; }
 
         /// <summary>
-        /// Asked to close (on a tool change); closes and returns true unless a toolbar refuses.
-        /// </summary>
-        public virtual bool TryClose(EventArgs e)
-        {
-            Close();
-            return true;
-        }
-
-        /// <summary>
         /// Lays out the panel's items and fits the window to them, with the panel's padding.
         /// </summary>
         public override void RecalcSize()

@@ -11,6 +11,15 @@ namespace OblaLio
     /// </summary>
     public class MiniToolbarBase : Form
     {
+        /// <summary>
+        /// Asked to close (on a tool change); closes and returns true unless a toolbar refuses.
+        /// </summary>
+        public virtual bool TryClose(EventArgs e)
+        {
+            Close();
+            return true;
+        }
+
         // Distances in pixels at normal scaling: the cursor may move this far from the toolbar
         // before it closes (and fully fades), narrower until the cursor has been over it.
         private const int MinMoveDistance = 100;

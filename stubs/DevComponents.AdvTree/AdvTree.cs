@@ -16,6 +16,7 @@ namespace DevComponents.AdvTree
         private const int Indent = 16;
         private int updating;
         private Node mouseOverNode;
+        private Node dragNode;
 
         public AdvTree()
         {
@@ -74,6 +75,13 @@ namespace DevComponents.AdvTree
         public Color ExpandBackColor { get; set; } = Color.Empty;
 
         public bool GridRowLines { get; set; }
+
+        public bool GridColumnLines { get; set; } = true;
+
+        /// <summary>Whether cells may be edited in place.</summary>
+        public bool CellEdit { get; set; }
+
+        public ElementStyle CellStyleMouseOver { get; set; }
 
         public bool IsCellEditing { get; private set; }
 
@@ -170,6 +178,24 @@ namespace DevComponents.AdvTree
             }
         }
 
+        /// <summary>The node drawn at a point of the tree, or null.</summary>
+        public Node GetNodeAt(int x, int y) => NodeAt(new Point(x, y));
+
+        /// <summary>The cell drawn at a point of the tree, or null.</summary>
+        public Cell GetCellAt(int x, int y)
+        {
+            Node node = GetNodeAt(x, y);
+            if (node == null) return null;
+            foreach (Cell cell in node.Cells)
+            {
+                if (cell.Bounds.Contains(x, y)) return cell;
+            }
+            return null;
+        }
+
+        /// <summary>Called when the mouse starts dragging the selected node (the sender) with DragDropEnabled.</summary>
+        protected virtual void OnNodeDragStart(object sender, EventArgs e) { }
+
         private Node NodeAt(Point p)
         {
             int row = (p.Y - HeaderHeight) / RowHeight;
@@ -254,6 +280,7 @@ namespace DevComponents.AdvTree
                 return;
             }
             Select(node, eTreeAction.Mouse, (ModifierKeys & Keys.Control) != 0);
+            dragNode = e.Button == MouseButtons.Left ? node : null;
             node.RaiseClick();
             NodeClick?.Invoke(this, new TreeNodeMouseEventArgs(node, e.Button, e.Clicks, e.Delta, e.X, e.Y));
         }
@@ -268,6 +295,11 @@ namespace DevComponents.AdvTree
         {
             base.OnMouseMove(e);
             Node node = NodeAt(e.Location);
+            if (dragNode != null && e.Button == MouseButtons.Left && node != dragNode && DragDropEnabled)
+            {
+                OnNodeDragStart(dragNode, EventArgs.Empty);
+                dragNode = null;
+            }
             if (node != mouseOverNode)
             {
                 mouseOverNode?.RaiseMouseLeave();

@@ -48,6 +48,8 @@ namespace DevComponents.AdvTree
 
         public void CopyTo(Node[] array, int index) => List.CopyTo(array, index);
 
+        public void CopyTo(Node[] array) => List.CopyTo(array, 0);
+
         /// <summary>Sorts the nodes with the given comparer.</summary>
         public void Sort(IComparer comparer)
         {
