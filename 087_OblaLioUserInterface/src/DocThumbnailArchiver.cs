@@ -19,7 +19,7 @@ namespace OblaLio.UserInterface
             get
             {
                 // Autosaves never write a thumbnail.
-                if (Autosave.Instance.IsAutosave(null, this.Manager.Document, AutosaveDirection.Save))
+                if (Autosave.Instance.IsAutosave(null, this.Manager.Document, AutosaveDirection.Saving))
                     return false;
 
                 // Fetched once and cached; Save relies on HasContentsToSave having set it, or

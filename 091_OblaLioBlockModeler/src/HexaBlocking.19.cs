@@ -576,7 +576,7 @@ namespace OblaLio.BlockModeler
                     // Only definitions that resolve successfully are kept; unresolved monikers are
                     // skipped silently.
                     if (nominalBody != null || status != ExplicitMonikerResolveStatus.NotInContext)
-                        if (status == ExplicitMonikerResolveStatus.Success)
+                        if (status == ExplicitMonikerResolveStatus.NoError)
                         {
                             INominalBodyDef nbodyDef = nominalBody as INominalBodyDef;
                             if (nbodyDef != null)

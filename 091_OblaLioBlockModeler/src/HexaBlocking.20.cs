@@ -371,7 +371,7 @@ namespace OblaLio.BlockModeler
                 foreach (var meshMoniker in ScmBlockingDef.Meshes)
                 {
                     IDefinition iDef;
-                    if (Moniker.TryResolveDefinition(meshMoniker, ((IDefinition)ScmBlockingDef).Document, out iDef) == ExplicitMonikerResolveStatus.Success)
+                    if (Moniker.TryResolveDefinition(meshMoniker, ((IDefinition)ScmBlockingDef).Document, out iDef) == ExplicitMonikerResolveStatus.NoError)
                     {
                         IMeshDef meshDef = iDef as IMeshDef;
                         if (meshDef != null)

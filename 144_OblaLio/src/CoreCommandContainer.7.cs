@@ -195,7 +195,7 @@ namespace OblaLio
                                             foreach (IMoniker<INote> c in newBlock.Definition.VariableNoteOriginals)
                                             {
                                                 IDefinition def;
-                                                if (Moniker.TryResolveDefinition((IMoniker)c, newBlock.Definition.Document, out def) == ExplicitMonikerResolveStatus.Success)
+                                                if (Moniker.TryResolveDefinition((IMoniker)c, newBlock.Definition.Document, out def) == ExplicitMonikerResolveStatus.NoError)
                                                 {
                                                     varNoteOrigMap.Add(def, c);
                                                 }

@@ -195,7 +195,7 @@ namespace OblaLio
                     if (sourceMoniker != null)
                     {
                         IDefinition sourceDef;
-                        if (sourceMoniker.TryResolveDefinition(doc, out sourceDef) == ExplicitMonikerResolveStatus.Success)
+                        if (sourceMoniker.TryResolveDefinition(doc, out sourceDef) == ExplicitMonikerResolveStatus.NoError)
                         {
                             IDrawingDef formatDef = overlayDef.GetParent<IDrawingDef>();
                             // An overlay whose source resolves to a definition in this same
@@ -251,7 +251,7 @@ namespace OblaLio
                     {
                         IDefinition resultDef;
                         ExplicitMonikerResolveStatus status = crossSectionInfoMoniker.TryResolveDefinition(doc, out resultDef);
-                        if (status == ExplicitMonikerResolveStatus.Success)
+                        if (status == ExplicitMonikerResolveStatus.NoError)
                         {
                             ICrossSectionInfoDef crossSectionInfoDef = resultDef as ICrossSectionInfoDef;
                             if (crossSectionInfoDef != null)
@@ -260,7 +260,7 @@ namespace OblaLio
                                 if (crossSectionMoniker != null)
                                 {
                                     status = crossSectionMoniker.TryResolveDefinition(doc, out resultDef);
-                                    if (status == ExplicitMonikerResolveStatus.Success)
+                                    if (status == ExplicitMonikerResolveStatus.NoError)
                                     {
                                         IPlanarCrossSectionDef crossSectionDef = resultDef as IPlanarCrossSectionDef;
                                         if (crossSectionDef != null)
@@ -283,7 +283,7 @@ namespace OblaLio
                                                     if (elementMoniker != null)
                                                     {
                                                         status = Moniker.TryResolveDefinition(moniker, doc, out resultDef);
-                                                        if (status != ExplicitMonikerResolveStatus.Success)
+                                                        if (status != ExplicitMonikerResolveStatus.NoError)
                                                             return null;
 
                                                         IOrientationElementDef orientationElementDef = resultDef as IOrientationElementDef;
@@ -306,7 +306,7 @@ namespace OblaLio
                                                             return null;
 
                                                         status = Moniker.TryResolveDefinition(viewMoniker, doc, out resultDef);
-                                                        if (status != ExplicitMonikerResolveStatus.Success)
+                                                        if (status != ExplicitMonikerResolveStatus.NoError)
                                                             return null;
 
                                                         IDrawingViewDef drawingViewDef = resultDef as IDrawingViewDef;
@@ -383,7 +383,7 @@ namespace OblaLio
                         if (occurrenceMoniker != null)
                         {
                             IDefinition resultDef;
-                            if (occurrenceMoniker.InstanceMoniker != null && Moniker.TryResolveDefinition(occurrenceMoniker.InstanceMoniker, doc, out resultDef) == ExplicitMonikerResolveStatus.Success)
+                            if (occurrenceMoniker.InstanceMoniker != null && Moniker.TryResolveDefinition(occurrenceMoniker.InstanceMoniker, doc, out resultDef) == ExplicitMonikerResolveStatus.NoError)
                             {
                                 if (resultDef is IStandardComponentDef)
                                 {
@@ -436,7 +436,7 @@ namespace OblaLio
             foreach (IDimensionPresentationDef dimensionPresentation in Walk.Filter<IDimensionPresentationDef>(doc.Definitions))
             {
                 IDefinition dimensionDefinition;
-                if (dimensionPresentation.DimensionMoniker.TryResolveDefinition(doc, out dimensionDefinition) == ExplicitMonikerResolveStatus.Success)
+                if (dimensionPresentation.DimensionMoniker.TryResolveDefinition(doc, out dimensionDefinition) == ExplicitMonikerResolveStatus.NoError)
                 {
                     // Null means the decimal places are not set on the dimension presentation
                     // itself.
@@ -462,7 +462,7 @@ namespace OblaLio
                             foreach (IMoniker moniker in dimensionReference.WalkMonikers)
                             {
                                 IDefinition dimensionDefinition;
-                                if (moniker.TryResolveDefinition(doc, out dimensionDefinition) == ExplicitMonikerResolveStatus.Success)
+                                if (moniker.TryResolveDefinition(doc, out dimensionDefinition) == ExplicitMonikerResolveStatus.NoError)
                                 {
                                     if (dimensionDefinition is IAngularDimensionDef)
                                     {

@@ -28,7 +28,7 @@ namespace OblaLio
     public override void Save(IDocPackagePart part)
     {
       // Thumbnails are skipped for autosaves.
-      if (Autosave.Instance.IsAutosave(part.Package.TargetPath, null, AutosaveDirection.Save))
+      if (Autosave.Instance.IsAutosave(part.Package.TargetPath, null, AutosaveDirection.Saving))
         return;
 
       foreach (var drawing in this.drawings) 

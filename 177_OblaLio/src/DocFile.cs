@@ -443,7 +443,7 @@ namespace OblaLio
                 {
                     // A stored thumbnail image is preferred. If there is none, the thumbnail is
                     // looked for inside the main document's XML.
-                    Stream preview = DocPackage.OpenDocumentStreamForRead(package, DocPackagePartId.ThumbnailImage);
+                    Stream preview = DocPackage.OpenDocumentStreamForRead(package, DocPackagePartId.DocThumbnail);
                     if (preview != null)
                     {
                         return new PackageStream(package, preview, true);

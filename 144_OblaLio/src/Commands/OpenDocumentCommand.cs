@@ -377,7 +377,7 @@ namespace OblaLio.Commands
                                     InteractionWindow.ActiveWindow.SectionMode = SectionMode.Style;
                                 }
                             }
-                            else if (Autosave.Instance.IsAutosave(actualFileName, null, AutosaveDirection.Restore))
+                            else if (Autosave.Instance.IsAutosave(actualFileName, null, AutosaveDirection.Restoring))
                             {
                                 BackgroundLoading.WaitForCompleted();
 
