@@ -9,5 +9,21 @@ namespace OblaLio.Journal
         /// The text of a UI command changed in its bound control (a text box, combo box or value box).
         /// </summary>
         public const string UI_CMD_TEXTCHANGED = "UI_CMD_TEXTCHANGED";
+
+        public const string CLICK = "CLICK";
+
+        public const string Percentage = "Percentage";
+
+        public const string Pixel = "Pixel";
+
+        public const string STEP = "STEP";
+
+        public const string UI_CMD = "UI_CMD";
+
+        public const string UI_CMD_INITIALIZED = "UI_CMD_INITIALIZED";
+
+        public const string VC = "VC";
+
+        public const string WINDOWSIZE = "WINDOWSIZE";
     }
 }
