@@ -331,7 +331,7 @@ namespace OblaLio
         #region Implementation
 
         /// <inheritdoc/>
-        public void RecordUpdateState(IUpdateState state)
+        public override void RecordUpdateState(IUpdateState state)
         {
             // Until a datum feature has been found, which happens only in the Name getter, the
             // parent's update state is not recorded and the rename check is skipped.

@@ -25,7 +25,7 @@ namespace OblaLio.Serialization
     {
     }
 
-    public void SetObjectData(object obj) => ((OblaLio.CoaxialFaceGroupDef) obj).SetObjectData((OblaLio.Serialization.IDeserializationProxy) this);
+    public void SetObjectData(object obj) => ((OblaLio.CoaxialFaceGroupDef) obj).SetObjectData(this);
 
     public object GetRealObject()
     {

@@ -31,7 +31,7 @@ namespace OblaLio.Serialization
       DeserializationProxy.GetValue<bool>(info, "leftHanded", out this.leftHanded);
     }
 
-    public void SetObjectData(object obj) => ((OblaLio.CoordinateSystemDef) obj).SetObjectData((OblaLio.Serialization.IDeserializationProxy) this);
+    public void SetObjectData(object obj) => ((OblaLio.CoordinateSystemDef) obj).SetObjectData(this);
 
     /// <summary>
     /// Same lazy caching as the other proxies, written with ??: the first call builds the object,

@@ -13,7 +13,7 @@ namespace OblaLio.Serialization
 
     public void Deserialize(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) => DeserializationProxy.GetValue<int>(info, "createdInVersion", out this.createdInVersion);
 
-    public void SetObjectData(object obj) => ((OblaLio.CrossSectionDef) obj).SetObjectData((OblaLio.Serialization.IDeserializationProxy) this);
+    public void SetObjectData(object obj) => ((OblaLio.CrossSectionDef) obj).SetObjectData(this);
 
     /// <summary>
     /// Abstract here: each concrete cross-section proxy builds its own live object.

@@ -22,7 +22,7 @@ namespace OblaLio.Serialization
       DeserializationProxy.GetValue<string>(info, "name", out this.name);
     }
 
-    public void SetObjectData(object obj) => ((OblaLio.FaceGroupDef) obj).SetObjectData((OblaLio.Serialization.IDeserializationProxy) this);
+    public void SetObjectData(object obj) => ((OblaLio.FaceGroupDef) obj).SetObjectData(this);
 
     /// <summary>
     /// Always throws; the concrete face group proxies have to supply the live object.

@@ -31,7 +31,7 @@ namespace OblaLio.Serialization
       DeserializationProxy.GetValue<string>(info, "name", out this.name);
     }
 
-    public void SetObjectData(object obj) => ((OblaLio.PlanarCrossSectionDef) obj).SetObjectData((OblaLio.Serialization.IDeserializationProxy) this);
+    public void SetObjectData(object obj) => ((OblaLio.PlanarCrossSectionDef) obj).SetObjectData(this);
 
     public object GetRealObject()
     {

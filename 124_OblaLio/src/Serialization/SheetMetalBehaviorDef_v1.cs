@@ -50,7 +50,7 @@ namespace OblaLio.Serialization
       DeserializationProxy.GetValue<ExtensibleEnum<FlattenFormType>>(info, "flattenFormType", out this.flattenFormType);
     }
 
-    public void SetObjectData(object obj) => ((OblaLio.SheetMetal.SheetMetalBehaviorDef) obj).SetObjectData((OblaLio.Serialization.IDeserializationProxy) this);
+    public void SetObjectData(object obj) => ((OblaLio.SheetMetal.SheetMetalBehaviorDef) obj).SetObjectData(this);
 
     public object GetRealObject()
     {

@@ -46,7 +46,7 @@ namespace OblaLio.Serialization
       DeserializationProxy.GetValue<KeyValuePair<OblaLio.IMoniker<OblaLio.INominalFace>, ExtensibleEnum<OblaLio.SheetMetal.SheetMetalBendReliefFaceType>>[]>(info, "faces", out this.faces);
     }
 
-    public void SetObjectData(object obj) => ((OblaLio.SheetMetal.SheetMetalBendReliefDef) obj).SetObjectData((OblaLio.Serialization.IDeserializationProxy) this);
+    public void SetObjectData(object obj) => ((OblaLio.SheetMetal.SheetMetalBendReliefDef) obj).SetObjectData(this);
 
     public object GetRealObject()
     {

@@ -37,7 +37,7 @@ namespace OblaLio.Serialization
     /// <summary>
     /// The cast throws InvalidCastException if obj is not a SheetMetalCornerReliefDef.
     /// </summary>
-    public void SetObjectData(object obj) => ((OblaLio.SheetMetal.SheetMetalCornerReliefDef) obj).SetObjectData((OblaLio.Serialization.IDeserializationProxy) this);
+    public void SetObjectData(object obj) => ((OblaLio.SheetMetal.SheetMetalCornerReliefDef) obj).SetObjectData(this);
 
     public object GetRealObject()
     {

@@ -31,7 +31,7 @@ namespace OblaLio.Serialization
       DeserializationProxy.GetValue<Direction>(info, "dirV", out this.dirV);
     }
 
-    public void SetObjectData(object obj) => ((OblaLio.SheetMetal.SheetMetalMarkerBaseDef) obj).SetObjectData((OblaLio.Serialization.IDeserializationProxy) this);
+    public void SetObjectData(object obj) => ((OblaLio.SheetMetal.SheetMetalMarkerBaseDef) obj).SetObjectData(this);
 
     public object GetRealObject()
     {

@@ -20,7 +20,7 @@ namespace OblaLio.Serialization
     /// </summary>
     public void Deserialize(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) => DeserializationProxy.GetValue<ExtensibleEnum<OblaLio.SheetMetal.SheetMetalOverlapJunctionType>>(info, "overlapType", out this.overlapType);
 
-    public void SetObjectData(object obj) => ((OblaLio.SheetMetal.SheetMetalOverlapJunctionDef) obj).SetObjectData((OblaLio.Serialization.IDeserializationProxy) this);
+    public void SetObjectData(object obj) => ((OblaLio.SheetMetal.SheetMetalOverlapJunctionDef) obj).SetObjectData(this);
 
     public object GetRealObject()
     {

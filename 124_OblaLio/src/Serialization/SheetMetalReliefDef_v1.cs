@@ -23,7 +23,7 @@ namespace OblaLio.Serialization
     /// <summary>
     /// TEnum must match the live relief's type argument, or the cast fails.
     /// </summary>
-    public void SetObjectData(object obj) => ((OblaLio.SheetMetal.SheetMetalReliefDef<TEnum>) obj).SetObjectData((OblaLio.Serialization.IDeserializationProxy) this);
+    public void SetObjectData(object obj) => ((OblaLio.SheetMetal.SheetMetalReliefDef<TEnum>) obj).SetObjectData(this);
 
     /// <summary>
     /// Never builds an object itself: a concrete relief proxy has to supply the live object.

@@ -33,7 +33,7 @@ namespace OblaLio.Serialization
       DeserializationProxy.GetValue<ExtensibleEnum<OblaLio.SheetMetal.SheetMetalTextType>>(info, "type", out this.type);
     }
 
-    public void SetObjectData(object obj) => ((OblaLio.SheetMetal.SheetMetalTextDef) obj).SetObjectData((OblaLio.Serialization.IDeserializationProxy) this);
+    public void SetObjectData(object obj) => ((OblaLio.SheetMetal.SheetMetalTextDef) obj).SetObjectData(this);
 
     public object GetRealObject()
     {

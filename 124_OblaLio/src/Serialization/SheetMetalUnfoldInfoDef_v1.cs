@@ -121,7 +121,7 @@ namespace OblaLio.Serialization
       DeserializationProxy.GetValue<KeyValuePair<IMoniker<ISheetMetalGusset>, ExtensibleEnum<FlattenFormType>>[]>(info, "gussetToFlattenTypeOverride", out this.gussetToFlattenTypeOverride);
     }
 
-    public void SetObjectData(object obj) => ((OblaLio.SheetMetal.SheetMetalUnfoldInfoDef) obj).SetObjectData((OblaLio.Serialization.IDeserializationProxy) this);
+    public void SetObjectData(object obj) => ((OblaLio.SheetMetal.SheetMetalUnfoldInfoDef) obj).SetObjectData(this);
 
     public object GetRealObject()
     {
