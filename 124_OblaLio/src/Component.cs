@@ -29,7 +29,7 @@ namespace OblaLio
             Argument.IsNotNull("source", source);
 
             IEvalContext context = parent.Context;
-            ComponentDef def = new ComponentDef(parent.Definition, source.GetTargetMoniker(context), componentObjectId);
+            ComponentDef def = new ComponentDef(parent.Definition, ((IEvaluation)source).GetTargetMoniker(context), componentObjectId);
             return def.GetEvaluation(context);
         }
 

@@ -210,7 +210,7 @@ namespace OblaLio
             return modEdges.Count > 0;
         }
 
-        public static INominalFace GetNominalFace(INominalBody nomBody, IFace face)
+        public static INominalFace GetNominalFace(this INominalBody nomBody, IFace face)
         {
             INominalFace occurrence = nomBody.Form.GetDesignFace(face);
             return Occurrence.GetEquivalentOccurrence(nomBody, occurrence);
@@ -502,7 +502,7 @@ namespace OblaLio
             return GetAliveObjects(nomEdges);
         }
 
-        public static ICollection<INominalFace> GetAliveNomFaces(IEnumerable<INominalFace> nomFaces)
+        public static ICollection<INominalFace> GetAliveNomFaces(this IEnumerable<INominalFace> nomFaces)
         {
             return GetAliveObjects(nomFaces);
         }

@@ -15,7 +15,7 @@ namespace OblaLio
             Argument.IsNotNull("basePart", basePart);
 
             IEvalContext context = parent.Context;
-            RedlineComponentDef def = new RedlineComponentDef(parent.Definition, basePart.GetTargetMoniker(context));
+            RedlineComponentDef def = new RedlineComponentDef(parent.Definition, ((IEvaluation)basePart).GetTargetMoniker(context));
             return def.GetEvaluation(context);
         }
 
