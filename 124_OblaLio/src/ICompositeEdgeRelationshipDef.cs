@@ -16,6 +16,6 @@ namespace OblaLio
 
 		void RemoveEdge(IMoniker<INominalEdge> nomEdgeMoniker);
 
-		Point3D Origin { get; set; }
+		Point3D Origin { get; }
 	}
 }
