@@ -3,10 +3,8 @@ using System.Runtime.CompilerServices;
 using System.Security;
 using OblaLio;
 using OblaLio.Geometry;
-using OblaLio.ManagedPart;
 using OblaLio.BlockModeler;
 using OblaLio.Evaluation.Options;
-using OblaLio.ManagedPart.Produce;
 
 namespace OblaLio
 {

@@ -4,10 +4,8 @@ using System.Linq;
 using System.Runtime.Serialization;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.MenuCommands;
 using OblaLio.Scripting;
 using OblaLio.Serialization;
-using OblaLio.Sketching;
 
 namespace OblaLio
 {

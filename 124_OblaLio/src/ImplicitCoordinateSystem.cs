@@ -12,7 +12,7 @@ namespace OblaLio
     /// <see cref="IPart" />. A part only has one of these.
     /// </summary>
     [SuppressMessage("Microsoft.Naming", "CA1710:IdentifiersShouldHaveCorrectSuffix", MessageId = "Evaluation")]
-    public class ImplicitCoordinateSystem : ImplicitEvaluation<ICoordinateSystem>, ICoordinateSystem, IFramedEvaluation
+    public class ImplicitCoordinateSystem : ImplicitEvaluation<ICoordinateSystem>, ICoordinateSystem, IFramedEvaluation, IHasMasterVisibility
     {
         /// <summary>
         /// Set once in the constructor; every position, direction, bound and geometry query reads

@@ -8,7 +8,7 @@ namespace OblaLio
     /// An instance's view of a pattern. Members, path and pattern data all come from the original
     /// or the master, and nothing is stored here.
     /// </summary>
-    public class PointPatternOcc : TransformOcc, IPointPatternOcc
+    public class PointPatternOcc : TransformOcc, IPointPatternOcc, IHasDrawMethods
     {
         public PointPatternOcc(ITransformInstance instance, IPointPattern original) : base(instance, original) { }
 

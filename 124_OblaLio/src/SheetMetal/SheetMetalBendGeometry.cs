@@ -3,10 +3,8 @@ using System.Collections.Generic;
 
 using OblaLio.Collections;
 using OblaLio.Drawing;
-using OblaLio.Drawing.Shapes;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Nominal.Annotations;
 
 namespace OblaLio.SheetMetal
 {
