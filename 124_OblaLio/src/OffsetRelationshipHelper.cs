@@ -132,7 +132,7 @@ namespace OblaLio
             }
         }
 
-        public static INominalFace FindNearestThicknessRelationshipFace(INominalFace nomFace, double? thickness, Point3D? seedPoint,
+        public static INominalFace FindNearestThicknessRelationshipFace(INominalFace nomFace, double? thickness = null, Point3D? seedPoint = null,
             IPart part = null)
         {
             var rel = FindNearestThicknessRelationship(nomFace, thickness, seedPoint, part);
