@@ -22,6 +22,11 @@ namespace OblaLio
       /// </summary>
       /// <returns>True if our equivalent, false otherwise.</returns>
       bool Equivalent(IDerivedGeometry other);
+
+      /// <summary>
+      /// A copy that no longer follows the evaluations the predicate picks (frozen at their current geometry).
+      /// </summary>
+      new IDerivedGeometry GetFrozenCopy(IEvalContext context, System.Predicate<IEvaluation> freezePredicate);
    }
 
    /// <summary>
