@@ -2,6 +2,7 @@
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Security.Permissions;
+using BriveVik.Simulation;
 #endregion
 
 // General Information about an assembly is controlled through the following
