@@ -81,7 +81,9 @@ namespace OblaLio
                 Argument.IsNotNull("value", value);
                 if (value == lastEvaluatedTrans)
                     return;
-                Backup();
+                // Recorded as an internal undo action, as the other last evaluated data is: undo
+                // restores it without a step of its own.
+                UndoManagerBase.Instance.AddUndoAction(new UndoLastEvaluated(Document, this), UndoActionType.Internal);
                 lastEvaluatedTrans = value;
             }
         }
@@ -96,7 +98,7 @@ namespace OblaLio
             {
                 if (value == lastAccuracy)
                     return;
-                Backup();
+                UndoManagerBase.Instance.AddUndoAction(new UndoLastEvaluated(Document, this), UndoActionType.Internal);
                 lastAccuracy = value;
             }
         }
@@ -143,6 +145,34 @@ namespace OblaLio
             trans = data.trans;
             lastEvaluatedTrans = data.lastEvaluatedTrans;
             lastAccuracy = data.lastAccuracy;
+        }
+
+        /// <summary>
+        /// Captures the last evaluated transform and accuracy when built; the redo action captures
+        /// them as they stand when the undo runs.
+        /// </summary>
+        private class UndoLastEvaluated : Definition.BackupDefinition<ComponentDef>
+        {
+            private readonly Matrix lastEvaluatedTrans;
+            private readonly double lastAccuracy;
+
+            public UndoLastEvaluated(IDocument doc, ComponentDef def)
+                : base(doc, def)
+            {
+                lastEvaluatedTrans = def.lastEvaluatedTrans;
+                lastAccuracy = def.lastAccuracy;
+            }
+
+            public override IUndoAction GetRedoAction()
+            {
+                return new UndoLastEvaluated(Document, Definition);
+            }
+
+            public override void Apply()
+            {
+                Definition.lastEvaluatedTrans = lastEvaluatedTrans;
+                Definition.lastAccuracy = lastAccuracy;
+            }
         }
     }
 }
