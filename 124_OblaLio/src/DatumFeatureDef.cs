@@ -115,7 +115,7 @@ namespace OblaLio
         private ObjectId layerId;
 
         /// <inheritdoc />
-        protected override void WalkObjectIds(Action<ObjectId> action)
+        protected internal override void WalkObjectIds(Action<ObjectId> action)
         {
             base.WalkObjectIds(action);
             // The layer id is walked together with the base ids, so id remapping during copy or
@@ -124,7 +124,7 @@ namespace OblaLio
         }
 
         /// <inheritdoc />
-        protected override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
+        protected internal override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
         {
             base.AdjustObjectIds(convertOldIdToNewId);
             // The layer id must be converted here, or it would keep pointing at the old id after

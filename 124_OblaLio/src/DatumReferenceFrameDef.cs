@@ -302,13 +302,13 @@ namespace OblaLio
     /// The layer id is visited and remapped together with the base ids, so that it stays valid when
     /// ids are renumbered during a copy or merge.
     /// </summary>
-    protected override void WalkObjectIds(Action<ObjectId> action)
+    protected internal override void WalkObjectIds(Action<ObjectId> action)
     {
       base.WalkObjectIds(action);
       action(layerId);
     }
 
-    protected override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
+    protected internal override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
     {
       base.AdjustObjectIds(convertOldIdToNewId);
       layerId = convertOldIdToNewId(layerId);

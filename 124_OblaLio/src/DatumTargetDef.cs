@@ -70,7 +70,7 @@ namespace OblaLio
 		}
 
 
-		protected override void WalkObjectIds(System.Action<OblaLio.ObjectId> action)
+		protected internal override void WalkObjectIds(System.Action<OblaLio.ObjectId> action)
 		{
 			base.WalkObjectIds(action);
 			// The layer id is the only id this class adds, so it must be both walked and remapped
@@ -79,7 +79,7 @@ namespace OblaLio
 		}
 
 
-		protected override void AdjustObjectIds(System.Converter<OblaLio.ObjectId, OblaLio.ObjectId> convertOldIdToNewId)
+		protected internal override void AdjustObjectIds(System.Converter<OblaLio.ObjectId, OblaLio.ObjectId> convertOldIdToNewId)
 		{
 			base.AdjustObjectIds(convertOldIdToNewId);
 			layerId = convertOldIdToNewId(layerId);

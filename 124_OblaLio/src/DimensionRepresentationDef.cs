@@ -22,12 +22,12 @@ namespace OblaLio
 		/// The layer is an object id this class owns, so it must be walked and remapped with the
 		/// base ids or a copied definition would point at the old layer.
 		/// </summary>
-		protected override void WalkObjectIds(Action<ObjectId> action)
+		protected internal override void WalkObjectIds(Action<ObjectId> action)
 		{
 			base.WalkObjectIds(action);
 			action.Invoke(this.layerId);
 		}
-		protected override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
+		protected internal override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
 		{
 			base.AdjustObjectIds(convertOldIdToNewId);
 			this.layerId = convertOldIdToNewId.Invoke(this.layerId);

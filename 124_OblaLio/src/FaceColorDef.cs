@@ -54,12 +54,12 @@ namespace OblaLio
             return new FaceColorDef(this, false);
         }
 
-        protected override Definition CreateBackup()
+        protected internal override Definition CreateBackup()
         {
             return new FaceColorDef(this, true);
         }
 
-        protected override void DeleteUnmanagedData()
+        protected internal override void DeleteUnmanagedData()
         {
             base.DeleteUnmanagedData();
             // Base cleanup runs first, then tracking stops for this id so the manager keeps no
@@ -82,7 +82,7 @@ namespace OblaLio
             DefinitionBackReferenceManagerHelper.HandleIdChanged(this, oldId, newId, ref backReferenceLoggingInitiated);
         }
 
-        protected override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
+        protected internal override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
         {
             // This runs before the base remaps ids so the helper acts while the old ids are still
             // in place.

@@ -202,13 +202,13 @@ namespace OblaLio
         /// Walks the layer id after the base ids, so that id remapping also covers the layer
         /// reference.
         /// </summary>
-        protected override void WalkObjectIds(Action<ObjectId> action)
+        protected internal override void WalkObjectIds(Action<ObjectId> action)
         {
             base.WalkObjectIds(action);
             action(layerId);
         }
 
-        protected override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
+        protected internal override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
         {
             base.AdjustObjectIds(convertOldIdToNewId);
             layerId = convertOldIdToNewId(layerId);

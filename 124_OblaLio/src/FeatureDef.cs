@@ -313,13 +313,13 @@ namespace OblaLio
         /// <summary>
         /// The layer id joins the base ids so copy and remap operations keep the layer link valid.
         /// </summary>
-        protected override void WalkObjectIds(Action<ObjectId> action)
+        protected internal override void WalkObjectIds(Action<ObjectId> action)
         {
             base.WalkObjectIds(action);
             action(layerId);
         }
 
-        protected override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
+        protected internal override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
         {
             base.AdjustObjectIds(convertOldIdToNewId);
             layerId = convertOldIdToNewId(layerId);

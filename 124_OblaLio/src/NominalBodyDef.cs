@@ -121,7 +121,7 @@ namespace OblaLio
             }
         }
 
-        protected override void WalkObjectIds(Action<ObjectId> action)
+        protected internal override void WalkObjectIds(Action<ObjectId> action)
         {
             base.WalkObjectIds(action);
             action(materialId);
@@ -131,7 +131,7 @@ namespace OblaLio
         /// The old id is read before the base call changes it, so the cross-reference table entry
         /// can be re-keyed.
         /// </summary>
-        protected override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
+        protected internal override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
         {
             ObjectId oldId = Id;
             base.AdjustObjectIds(convertOldIdToNewId);
@@ -634,7 +634,7 @@ namespace OblaLio
         /// The material is rebound by name to a material in the target document. If that document
         /// has no material of the same name, the old id is kept.
         /// </summary>
-        protected override void PrepareForMerge(IDocument newDoc)
+        protected internal override void PrepareForMerge(IDocument newDoc)
         {
             base.PrepareForMerge(newDoc);
             if (!materialId.IsEmpty)
@@ -801,17 +801,17 @@ namespace OblaLio
             return changeHistory.WalkChanges(sinceState);
         }
 
-        protected override Definition CreateBackup()
+        protected internal override Definition CreateBackup()
         {
             return new NominalBodyDef(this, true);
         }
 
-        protected override Definition Clone(bool copyUnmanagedData)
+        protected internal override Definition Clone(bool copyUnmanagedData)
         {
             return new NominalBodyDef(this, !copyUnmanagedData);
         }
 
-        protected override void Added(IDocument doc)
+        protected internal override void Added(IDocument doc)
         {
             base.Added(doc);
             GlobalUpdateStateTracker.Instance.OnAdded(doc);
@@ -1287,7 +1287,7 @@ namespace OblaLio
             OnModelerBodyChanged(oldBody, null);
         }
 
-        protected override void DeleteUnmanagedData()
+        protected internal override void DeleteUnmanagedData()
         {
             IDocument doc = Document;
             base.DeleteUnmanagedData();

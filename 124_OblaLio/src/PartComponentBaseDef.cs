@@ -87,12 +87,12 @@ namespace OblaLio {
       get { return SourceRelationshipType; }
     }
 
-    protected override void Added(IDocument doc) {
+    protected internal override void Added(IDocument doc) {
       base.Added(doc);
       GlobalUpdateStateTracker.Instance.OnAdded(doc);
     }
 
-    protected override void DeleteUnmanagedData() {
+    protected internal override void DeleteUnmanagedData() {
       // Read the document before the base call, which may detach this object and leave Document
       // unusable for the tracker.
       var doc = Document;
@@ -109,7 +109,7 @@ namespace OblaLio {
     /// Remapped ids count as an id change for the whole document, reported once after the base has
     /// applied the mapping.
     /// </summary>
-    protected override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId) {
+    protected internal override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId) {
       base.AdjustObjectIds(convertOldIdToNewId);
       GlobalUpdateStateTracker.Instance.OnIdChanged(Document);
     }

@@ -244,13 +244,13 @@ namespace OblaLio
                 UsageCount.Decrement();
         }
 
-        protected override void Added(IDocument doc)
+        protected internal override void Added(IDocument doc)
         {
             base.Added(doc);
             GlobalUpdateStateTracker.Instance.OnAdded(doc);
         }
 
-        protected override void DeleteUnmanagedData()
+        protected internal override void DeleteUnmanagedData()
         {
             // Document is captured before the base call, because that call clears it and the
             // tracker still needs the document.
@@ -265,7 +265,7 @@ namespace OblaLio
             GlobalUpdateStateTracker.Instance.OnDocumentChanged(oldDoc, newDoc);
         }
 
-        protected override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
+        protected internal override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
         {
             base.AdjustObjectIds(convertOldIdToNewId);
             // The material reference is remapped together with the other ids. Without this it
@@ -644,13 +644,13 @@ namespace OblaLio
             }
         }
 
-        protected override void WalkObjectIds(Action<ObjectId> action)
+        protected internal override void WalkObjectIds(Action<ObjectId> action)
         {
             base.WalkObjectIds(action);
             action(this.materialId);
         }
 
-        protected override void PrepareForMerge(IDocument newDoc)
+        protected internal override void PrepareForMerge(IDocument newDoc)
         {
             base.PrepareForMerge(newDoc);
             // An empty material id is skipped. Otherwise the part is moved to a material of the

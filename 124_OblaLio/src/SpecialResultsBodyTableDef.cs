@@ -46,7 +46,7 @@ namespace OblaLio
         /// <summary>
         /// Never merged into another document.
         /// </summary>
-        protected override bool ShouldMerge(IDocument newDoc) => false;
+        protected internal override bool ShouldMerge(IDocument newDoc) => false;
 
         static SpecialResultsBodyTableDef()
         {

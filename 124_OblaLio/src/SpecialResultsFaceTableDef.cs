@@ -99,7 +99,7 @@ namespace OblaLio
             }
         }
 
-        protected override bool ShouldMerge(IDocument newDoc)
+        protected internal override bool ShouldMerge(IDocument newDoc)
         {
             return false;
         }

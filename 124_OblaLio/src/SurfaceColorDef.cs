@@ -125,7 +125,7 @@ namespace OblaLio
 			return new SurfaceColorDef(this, backup: false);
 		}
 
-		protected override Definition CreateBackup()
+		protected internal override Definition CreateBackup()
 		{
 			return new SurfaceColorDef(this, backup: true);
 		}
@@ -152,13 +152,13 @@ namespace OblaLio
 			return true;
 		}
 
-		protected override void Added(IDocument doc)
+		protected internal override void Added(IDocument doc)
 		{
 			base.Added(doc);
 			GlobalUpdateStateTracker.Instance.OnAdded(doc);
 		}
 
-		protected override void DeleteUnmanagedData()
+		protected internal override void DeleteUnmanagedData()
 		{
 			base.DeleteUnmanagedData();
 			if (material != null)
@@ -185,7 +185,7 @@ namespace OblaLio
 			GlobalUpdateStateTracker.Instance.OnIdChanged(base.Document);
 		}
 
-		protected override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
+		protected internal override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
 		{
 			// Back references are handled before the base class rewrites the ids.
 			DefinitionBackReferenceManagerHelper.HandleAdjustObjectIds(this, ref backReferenceLoggingInitiated);

@@ -108,7 +108,7 @@ namespace OblaLio.SheetMetal
         /// Disposes every cached bend body before the base cleanup runs. Backup comes first so undo
         /// captures the cache before it is cleared. An empty cache records no undo entry.
         /// </summary>
-        protected override void DeleteUnmanagedData()
+        protected internal override void DeleteUnmanagedData()
         {
             ICollection<ISolidBody> bodies = this.BendCache.Values;
             if (bodies.Count > 0)
@@ -331,7 +331,7 @@ namespace OblaLio.SheetMetal
         /// Rewrites the recorded state ids in place when object ids are remapped, for example after
         /// a copy or merge. A null array is left as is.
         /// </summary>
-        protected override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
+        protected internal override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
         {
             base.AdjustObjectIds(convertOldIdToNewId);
 
