@@ -395,6 +395,21 @@ namespace OblaLio
             return ((IHasAttributes)Master).GetAttribute(type);
         }
 
+        public bool HasAttribute(string attribName)
+        {
+            return ((IHasAttributes)Master).HasAttribute(attribName);
+        }
+
+        public string GetStringAttribute(string attribName, string defaultAttrib = null)
+        {
+            return ((IHasAttributes)Master).GetStringAttribute(attribName, defaultAttrib);
+        }
+
+        public bool SetStringAttribute(string attribName, string value)
+        {
+            return ((IHasAttributes)Master).SetStringAttribute(attribName, value);
+        }
+
         public void RemoveAttributes(Traversal traversal)
         {
             ((IHasAttributes)Master).RemoveAttributes(traversal);

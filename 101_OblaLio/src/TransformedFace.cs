@@ -4,6 +4,7 @@ namespace OblaLio
     using System.Collections.Generic;
     using OblaLio.Collections;
     using OblaLio.Geometry;
+    using OblaLio.Geometry.Internal;
     using OblaLio.Modeler;
     using Point3D = OblaLio.Geometry.Point3D;
 
@@ -338,6 +339,21 @@ namespace OblaLio
         public string GetAttribute(AttributeType type)
         {
             return ((IHasAttributes)Master).GetAttribute(type);
+        }
+
+        public bool HasAttribute(string attribName)
+        {
+            return ((IHasAttributes)Master).HasAttribute(attribName);
+        }
+
+        public string GetStringAttribute(string attribName, string defaultAttrib = null)
+        {
+            return ((IHasAttributes)Master).GetStringAttribute(attribName, defaultAttrib);
+        }
+
+        public bool SetStringAttribute(string attribName, string value)
+        {
+            return ((IHasAttributes)Master).SetStringAttribute(attribName, value);
         }
 
         public new void RemoveAttributes(Traversal traversal)

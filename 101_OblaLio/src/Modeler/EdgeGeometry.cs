@@ -32,6 +32,44 @@ namespace OblaLio.Modeler
 
 
         /// <summary>
+        /// The edge's own curve and sense.
+        /// </summary>
+        public EdgeGeometry(IEdge edge)
+            : this(edge, edge.Curve, edge.IsReversed)
+        {
+        }
+
+        public EdgeGeometry(IEdge edge, ICurve curve, bool reversed)
+            : this(edge, curve, reversed, false)
+        {
+        }
+
+        public EdgeGeometry(IEdge edge, ICurve curve, bool reversed, bool edgeFixed)
+            : this(edge, curve, reversed, edgeFixed, edge.Precision)
+        {
+        }
+
+        public EdgeGeometry(IEdge edge, ICurve curve, bool reversed, bool edgeFixed, double tolerance)
+        {
+            this.edge = edge;
+            this.curve = curve;
+            this.reversed = reversed;
+            this.edgeFixed = edgeFixed;
+            this.tolerance = tolerance;
+        }
+
+        /// <summary>
+        /// The curve is reversed when its tangent at testPoint (the edge's mid point when none is
+        /// given) runs against the edge's.
+        /// </summary>
+        public EdgeGeometry(IEdge edge, ICurve curve, Point3D? testPoint, double tolerance)
+            : this(edge, curve, false, false, tolerance)
+        {
+            Point3D point = testPoint ?? edge.MidPoint;
+            this.reversed = Vector.Dot(edge.ProjectPointToCurve(point).Tangent, ((IHasCurve)curve).ProjectPoint(point).Tangent) < 0;
+        }
+
+        /// <summary>
         /// Constructor for implementations in this library.
         /// </summary>
         public EdgeGeometry(IEdge edge, ICurve curve, Point3D? testPoint)

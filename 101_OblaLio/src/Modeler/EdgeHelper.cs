@@ -169,6 +169,45 @@ namespace OblaLio.Modeler
         }
 
         /// <summary>
+        /// Splits the edges into groups connected through shared vertices; false when no edge is given.
+        /// </summary>
+        public static bool GetConnectedGroup(IEnumerable<IEdge> edges, out ICollection<Set<IEdge>> groups)
+        {
+            groups = new List<Set<IEdge>>();
+            var remaining = new List<IEdge>(edges);
+            while (remaining.Count > 0)
+            {
+                var group = new Set<IEdge>();
+                var vertices = new Set<IVertex>();
+                group.Add(remaining[0]);
+                vertices.AddRange(GetVertices(remaining[0]));
+                remaining.RemoveAt(0);
+                bool grown = true;
+                while (grown)
+                {
+                    grown = false;
+                    for (int i = remaining.Count - 1; i >= 0; i--)
+                    {
+                        ICollection<IVertex> ends = GetVertices(remaining[i]);
+                        foreach (IVertex vertex in ends)
+                        {
+                            if (vertices.Contains(vertex))
+                            {
+                                group.Add(remaining[i]);
+                                vertices.AddRange(ends);
+                                remaining.RemoveAt(i);
+                                grown = true;
+                                break;
+                            }
+                        }
+                    }
+                }
+                groups.Add(group);
+            }
+            return groups.Count > 0;
+        }
+
+        /// <summary>
         /// The edge after this one in the loop of face that holds it, or null when the edge does
         /// not bound face.
         /// </summary>

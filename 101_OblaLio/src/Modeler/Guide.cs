@@ -35,6 +35,24 @@ namespace OblaLio.Modeler
         {
         }
 
+        /// <summary> Constructs Guide from one ITrimmedCurve with its precision and transform.</summary>
+        public Guide(OblaLio.Geometry.ITrimmedCurve guideTcurve, double precision, OblaLio.Geometry.Matrix transform) :
+            this(guideTcurve, precision, transform, null)
+        {
+        }
+
+        /// <summary> Constructs Guide; the guide curve starts the list of its curves, and the relationships to the profiles are recorded later when null.</summary>
+        public Guide(OblaLio.Geometry.ITrimmedCurve guideTcurve, double precision, OblaLio.Geometry.Matrix transform, IDictionary<int, Hashtable> relationshipToProfiles)
+        {
+            this.guideTcurve = guideTcurve;
+            this.allTcurvesInGuide = new List<OblaLio.Geometry.ITrimmedCurve>();
+            if (guideTcurve != null)
+                this.allTcurvesInGuide.Add(guideTcurve);
+            this.precision = precision;
+            this.transform = transform;
+            this.relationshipToProfiles = relationshipToProfiles;
+        }
+
         /// <summary> This is the primary curve for which a Guide is being built.  This curve should not be closed. </summary>
         public OblaLio.Geometry.ITrimmedCurve GuideTcurve
         {

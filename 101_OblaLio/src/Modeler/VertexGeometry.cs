@@ -28,6 +28,27 @@ namespace OblaLio.Modeler
 		bool vertexFixed;
 		double tolerance;
 
+		/// <summary>
+		/// The vertex at its own position.
+		/// </summary>
+		public VertexGeometry(IVertex vertex)
+			: this(vertex, vertex.Position)
+		{
+		}
+
+		public VertexGeometry(IVertex vertex, Point3D point)
+			: this(vertex, point, false)
+		{
+		}
+
+		public VertexGeometry(IVertex vertex, Point3D point, bool vertexFixed)
+		{
+			this.vertex = vertex;
+			this.point = point;
+			this.vertexFixed = vertexFixed;
+			this.tolerance = vertex.Precision;
+		}
+
 		#region IVertexGeometry Members
 
 		public IVertex Vertex
