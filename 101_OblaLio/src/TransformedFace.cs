@@ -578,7 +578,7 @@ namespace OblaLio
         {
             return CollectionHelper.ConvertAll(
                 ((ITrimmedSurface)Master).IntersectCurve(TrimmedCurve.Create(curve, Transform.Inverse)),
-                intersection => new SurfaceCurveIntPoint(new TransformedSurfaceEvaluation(intersection.First, Transform),
+                intersection => (ISurfaceCurveIntPoint)new SurfaceCurveIntPoint(new TransformedSurfaceEvaluation(intersection.First, Transform),
                             new TransformedCurveEvaluation(intersection.Second, Transform), intersection.Type));
         }
 
@@ -598,7 +598,7 @@ namespace OblaLio
                 }
                 return CollectionHelper.ConvertAll(
                     ((ITrimmedSurface)Master).IntersectCurves(curvesInner),
-                    intersection => new SurfaceCurveIntPoint(new TransformedSurfaceEvaluation(intersection.First, Transform),
+                    intersection => (ISurfaceCurveIntPoint)new SurfaceCurveIntPoint(new TransformedSurfaceEvaluation(intersection.First, Transform),
                             new TransformedCurveEvaluation(intersection.Second, Transform), intersection.Type));
             }
         }

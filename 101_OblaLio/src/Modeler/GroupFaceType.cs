@@ -14,5 +14,10 @@ namespace OblaLio.Modeler
     HasToolFaces,
 
     HasTargetFaces,
+
+    /// <summary>
+    /// No bit set; the same value as HasUnknownType, for mask tests.
+    /// </summary>
+    NotSet = 0,
   }
 }

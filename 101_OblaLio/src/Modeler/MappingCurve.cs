@@ -101,7 +101,7 @@ namespace OblaLio.Modeler
 
         public void ReverseMappingPoints()
         {
-            mappingPoints = mappingPoints.ReverseList();
+            mappingPoints = ListHelper.ReverseList(mappingPoints);
         }
 
         public MappingCurve(IList<BlendPoint> mappingPoints, Matrix transform, double precision) :

@@ -468,7 +468,7 @@ namespace OblaLio.Modeler
             // If every face is non-tangent, nothing is left to keep tangency to, so a wire is
             // enough.
             if (faces.Count == 0 || faces.Count == nonTangent.Count)
-                return CreateIndependentSection(edges.ConvertAll<IEdge, ITrimmedCurve>(), out section, out copyBody);
+                return CreateIndependentSection(edges.ConvertAll<IEdge, ITrimmedCurve>(edge => edge), out section, out copyBody);
 
             ISolidBody body = faces.GetFirstMember().Body as ISolidBody;
             CopyTracker tracker = new CopyTracker(TrackerOptions.TrackFaces | TrackerOptions.TrackEdges);
@@ -2187,18 +2187,18 @@ namespace OblaLio.Modeler
                 foreach (MappingCurve map in mapCurves)
                 {
                     Point3D pre = map.IntersectionPointsWithProfiles[preIndex];
-                    Point3D next = map.IntersectionPointsWithProfiles[nextIndex];
+                    Point3D nextPoint = map.IntersectionPointsWithProfiles[nextIndex];
 
                     if (prePoints.Count == 0)
                     {
                         prePoints.Add(pre);
-                        nextPoints.Add(next);
+                        nextPoints.Add(nextPoint);
                     }
                     else if (Point3D.GetDistanceOfTwoPoints(pre, prePoints.GetLastMember()) > 5e-05 &&
-                             Point3D.GetDistanceOfTwoPoints(next, nextPoints.GetLastMember()) > 5e-05)
+                             Point3D.GetDistanceOfTwoPoints(nextPoint, nextPoints.GetLastMember()) > 5e-05)
                     {
                         prePoints.Add(pre);
-                        nextPoints.Add(next);
+                        nextPoints.Add(nextPoint);
                     }
 
                     if (prePoints.Count == minPointCount)
