@@ -104,6 +104,19 @@ namespace OblaLio.Modeler
             mappingPoints = ListHelper.ReverseList(mappingPoints);
         }
 
+        /// <summary>
+        /// The guide is the guide curves joined into one curve (a single curve is used as is).
+        /// </summary>
+        public MappingCurve(ICollection<ITrimmedCurve> guideCurves, IList<BlendPoint> mappingPoints, Matrix transform, double precision)
+        {
+            this.originGuideCurve = guideCurves == null ? new List<ITrimmedCurve>() : new List<ITrimmedCurve>(guideCurves);
+            if (this.originGuideCurve.Count > 0)
+                this.singleGuide = CurveChain.CreateSingleTrimmedCurve(this.originGuideCurve, true);
+            this.mappingPoints = mappingPoints ?? new List<BlendPoint>();
+            this.transform = transform;
+            this.precision = precision;
+        }
+
         public MappingCurve(IList<BlendPoint> mappingPoints, Matrix transform, double precision) :
             this((ICollection<ITrimmedCurve>)null, mappingPoints, transform, precision)
         {
