@@ -4,6 +4,7 @@ namespace OblaLio
     using System.Collections.Generic;
     using OblaLio.Collections;
     using OblaLio.Geometry;
+    using OblaLio.Geometry.Internal;
     using OblaLio.Modeler;
     using Point3D = OblaLio.Geometry.Point3D;
 
@@ -340,6 +341,21 @@ namespace OblaLio
             return ((IHasAttributes)Master).GetAttribute(type);
         }
 
+        public bool HasAttribute(string attribName)
+        {
+            return ((IHasAttributes)Master).HasAttribute(attribName);
+        }
+
+        public string GetStringAttribute(string attribName, string defaultAttrib = null)
+        {
+            return ((IHasAttributes)Master).GetStringAttribute(attribName, defaultAttrib);
+        }
+
+        public bool SetStringAttribute(string attribName, string value)
+        {
+            return ((IHasAttributes)Master).SetStringAttribute(attribName, value);
+        }
+
         public new void RemoveAttributes(Traversal traversal)
         {
             ((IHasAttributes)Master).RemoveAttributes(traversal);
@@ -562,7 +578,7 @@ namespace OblaLio
         {
             return CollectionHelper.ConvertAll(
                 ((ITrimmedSurface)Master).IntersectCurve(TrimmedCurve.Create(curve, Transform.Inverse)),
-                intersection => new SurfaceCurveIntPoint(new TransformedSurfaceEvaluation(intersection.First, Transform),
+                intersection => (ISurfaceCurveIntPoint)new SurfaceCurveIntPoint(new TransformedSurfaceEvaluation(intersection.First, Transform),
                             new TransformedCurveEvaluation(intersection.Second, Transform), intersection.Type));
         }
 
@@ -582,7 +598,7 @@ namespace OblaLio
                 }
                 return CollectionHelper.ConvertAll(
                     ((ITrimmedSurface)Master).IntersectCurves(curvesInner),
-                    intersection => new SurfaceCurveIntPoint(new TransformedSurfaceEvaluation(intersection.First, Transform),
+                    intersection => (ISurfaceCurveIntPoint)new SurfaceCurveIntPoint(new TransformedSurfaceEvaluation(intersection.First, Transform),
                             new TransformedCurveEvaluation(intersection.Second, Transform), intersection.Type));
             }
         }
