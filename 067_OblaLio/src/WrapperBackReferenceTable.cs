@@ -119,6 +119,16 @@ namespace OblaLio
         private int replayUpdateState;
 
         /// <summary>
+        /// An empty table of the wrappers that the parent's document holds under the parent.
+        /// </summary>
+        public WrapperDefBackReferenceTable(TParentDef parent)
+        {
+            doc = parent.Document;
+            parentId = parent.Id;
+            wrapperIdTable = new Association<ObjectId, ObjectId<TWrapperDef>>();
+        }
+
+        /// <summary>
         /// Returns true if the specified change corresponds to an addition or removal of a wrapper, or a
         /// change to one of the parent's children (which may have changed arbitrarily into another wrapper def).
         /// </summary>
