@@ -1,6 +1,4 @@
 using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Base;
-using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Commands;
-using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Levels;
 
 namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
 {
