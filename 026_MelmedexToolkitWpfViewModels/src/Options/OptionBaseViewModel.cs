@@ -16,6 +16,7 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Options
         private bool _previewingEnabled;
         private ObservableCollection<IOptionContextMenuBaseViewModel> _contextMenu;
         private OptionContextMenuTreatment _contextMenuTreatment;
+        private string _automationId;
 
         /// <summary>
         /// Gets or sets boolean indicating if view-model is visible.
@@ -78,6 +79,15 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Options
         {
             get => _contextMenuTreatment;
             set => SetProperty(ref _contextMenuTreatment, value);
+        }
+
+        /// <summary>
+        /// Gets or sets automation identifier.
+        /// </summary>
+        public string AutomationId
+        {
+            get => _automationId;
+            set => SetProperty(ref _automationId, value);
         }
     }
 }
