@@ -37,6 +37,7 @@ using DevComponents.DotNetBar.Ribbon;
 
 namespace OblaLio
 {
+   using Component = System.ComponentModel.Component;
    public partial class CoreCommandContainer : Component
    {
         internal UICommands.UICommand copyTextToJournalClipboardCommand;

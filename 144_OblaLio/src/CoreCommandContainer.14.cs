@@ -15,6 +15,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio
 {
+    using Component = System.ComponentModel.Component;
     public partial class CoreCommandContainer : Component
     {
 

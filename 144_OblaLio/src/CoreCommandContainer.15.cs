@@ -16,6 +16,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio
 {
+	using Component = System.ComponentModel.Component;
 	/// <summary>
 	/// Provides handlers for the commands and lists availability for
 	/// commands that are closely related to the core functionality of OblaLio

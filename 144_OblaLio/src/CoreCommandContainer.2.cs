@@ -19,6 +19,7 @@ using OblaLio.UICommands;
 using OblaLio.UserInterface;
 
 namespace OblaLio {
+using Component = System.ComponentModel.Component;
 public partial class CoreCommandContainer : Component {
         private void SetupEmbeddingCommands() {
               if (FullEmbedding.ShowScriptEditor) {

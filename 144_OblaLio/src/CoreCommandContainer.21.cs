@@ -1,5 +1,6 @@
 namespace OblaLio
 {
+    using Component = System.ComponentModel.Component;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

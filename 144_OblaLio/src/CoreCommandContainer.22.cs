@@ -14,6 +14,7 @@ using System.Diagnostics;
 
 namespace OblaLio
 {
+    using Component = System.ComponentModel.Component;
     public partial class CoreCommandContainer : Component
     {
         #region commands

@@ -47,6 +47,7 @@ using Melmedex.Common.Interop.HydraMesh;
 
 namespace OblaLio
 {
+    using Component = System.ComponentModel.Component;
     public partial class CoreCommandContainer : Component
     {
         #region Fields

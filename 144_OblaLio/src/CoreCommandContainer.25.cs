@@ -11,6 +11,7 @@ using System.ComponentModel;
 
 namespace OblaLio
 {
+	using Component = System.ComponentModel.Component;
 	public partial class CoreCommandContainer : Component
 	{
 		private void debugValidateOptionsPanelListCommand_Execute(object sender, OblaLio.UICommands.UICommandEventArgs e)

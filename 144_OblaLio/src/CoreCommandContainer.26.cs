@@ -13,6 +13,7 @@ using System.Linq;
 
 namespace OblaLio
 {
+	using Component = System.ComponentModel.Component;
 	public partial class CoreCommandContainer : Component
 	{
 		private UICommandManager uiCommandManager1;

@@ -1,5 +1,6 @@
 namespace OblaLio
 {
+    using Component = System.ComponentModel.Component;
     using OblaLio.Commands;
     using OblaLio.Drawing;
     using OblaLio.Geometry;

@@ -6,6 +6,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio
 {
+  using Component = System.ComponentModel.Component;
   public partial class CoreCommandContainer : Component
   {
 

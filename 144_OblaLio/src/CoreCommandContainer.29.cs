@@ -11,6 +11,7 @@ using OblaLio.Foundation;
 
 namespace OblaLio
 {
+    using Component = System.ComponentModel.Component;
     public class CoreCommandContainer : Component
     {
         /// <summary>

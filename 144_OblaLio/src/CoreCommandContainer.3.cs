@@ -26,6 +26,7 @@ using MethodInvoker = System.Windows.Forms.MethodInvoker;
 
 namespace OblaLio
 {
+    using Component = System.ComponentModel.Component;
     public partial class CoreCommandContainer : Component
     {
         internal UICommand startConnectSessionCommand;

@@ -62,6 +62,7 @@ using OblaLio.Sketch;
 
 namespace OblaLio
 {
+    using Component = System.ComponentModel.Component;
     public partial class CoreCommandContainer : Component
     {
         internal UICommand trackFeaturesCommand;

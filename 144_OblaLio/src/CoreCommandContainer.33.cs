@@ -12,6 +12,7 @@ using OblaLio.Modeler;
 
 namespace OblaLio
 {
+    using Component = System.ComponentModel.Component;
     /// <summary>
     /// This class contains the commands (menu items, tool bar buttons) that are provided by the application core. Instead of holding a reference to this
     /// object, references can be obtained using <see cref="UICommand.Find">UICommand.Find</see>.<para/>

@@ -20,6 +20,7 @@ using OblaLio.Util;
 
 namespace OblaLio
 {
+	using Component = System.ComponentModel.Component;
 	public partial class CoreCommandContainer : Component
 	{
 		private void deleteCommand_Update(object sender, EventArgs e)

@@ -21,6 +21,7 @@ using SheetMetalHelper = OblaLio.SheetMetal.SheetMetalHelper;
 
 namespace OblaLio
 {
+    using Component = System.ComponentModel.Component;
     public partial class CoreCommandContainer : Component
     {
         internal UICommand createLayoutCommand;

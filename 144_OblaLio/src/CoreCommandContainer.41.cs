@@ -19,6 +19,7 @@ using System.Drawing.Printing;
 
 namespace OblaLio
 {
+	using Component = System.ComponentModel.Component;
 	/// <summary>
 	/// CoreCommandContainer
 	/// </summary>

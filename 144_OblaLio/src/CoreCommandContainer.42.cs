@@ -25,6 +25,7 @@ using Application = OblaLio.Application.Application;
 
 namespace OblaLio
 {
+    using Component = System.ComponentModel.Component;
     /// <summary>
     /// This provides functionality to create, modify or overwrite commands in the OblaLio session.
     /// </summary>

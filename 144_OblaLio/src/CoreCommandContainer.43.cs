@@ -20,6 +20,7 @@ using OblaLio.Commands.Automation;
 
 namespace OblaLio
 {
+    using Component = System.ComponentModel.Component;
     public partial class CoreCommandContainer : Component 
     {
         internal UICommand detailingRibbonTabCommand;

@@ -20,6 +20,7 @@ using OblaLio.Extension.Controls;
 
 namespace OblaLio
 {
+	using Component = System.ComponentModel.Component;
 	/// <summary>
 	/// Component holding the UI commands
 	/// </summary>

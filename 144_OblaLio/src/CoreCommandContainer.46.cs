@@ -18,6 +18,7 @@ using System.Drawing;
 
 namespace OblaLio
 {
+  using Component = System.ComponentModel.Component;
   public partial class CoreCommandContainer : Component
   {
     internal UICommand dimArrowStyleClosedCommand;

@@ -21,6 +21,7 @@ using Xml = System.Xml;
 
 namespace OblaLio
 {
+    using Component = System.ComponentModel.Component;
     /// <summary>
     /// Contains handlers for command execution.
     /// </summary>

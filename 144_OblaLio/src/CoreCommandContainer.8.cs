@@ -22,6 +22,7 @@ using OblaLio.Numeric;
 
 namespace OblaLio
 {
+	using Component = System.ComponentModel.Component;
 	public partial class CoreCommandContainer : Component
 	{
 		private ButtonItem MakeBlockButton(IInteractionWindow window, IEvalContext context, Pair<bool, Pair<IMoniker<IBlock>, string>> block, int index, out UICommand command)

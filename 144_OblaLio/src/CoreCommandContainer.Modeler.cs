@@ -30,6 +30,7 @@ using OblaLio.Core;
 
 namespace OblaLio
 {
+    using Component = System.ComponentModel.Component;
     public partial class CoreCommandContainer : Component
     {
 

@@ -2,6 +2,7 @@ using Melmedex.OblaLio.Compatibility.Globalization;
 
 namespace OblaLio
 {
+	using Component = System.ComponentModel.Component;
 	using System;
 	using System.ComponentModel;
 	using System.Collections.Generic;

@@ -6,6 +6,7 @@ using System.Linq;
 
 namespace OblaLio
 {
+    using Component = System.ComponentModel.Component;
     public partial class CoreCommandContainer : Component
     {
         void insertDatumSymbolCommand_Update(object sender, EventArgs e)

@@ -94,7 +94,31 @@ namespace OblaLio
 		/// <summary>
 		/// An enumeration for selecting the OpenGL renderer.
 		/// </summary>
-		OpenGL
+		OpenGL,
+		/// <summary>
+		/// An enumeration for selecting the Direct3D12 renderer.
+		/// </summary>
+		DirectX12,
+		/// <summary>
+		/// An enumeration for selecting the Vulkan renderer.
+		/// </summary>
+		Vulkan,
+		/// <summary>
+		/// The Direct3D9 renderer, as the options and the command line name it.
+		/// </summary>
+		DirectX9 = Direct3D9,
+		/// <summary>
+		/// The Direct3D9 renderer, as the options name it.
+		/// </summary>
+		Dx9 = Direct3D9,
+		/// <summary>
+		/// The Direct3D11 renderer, as the options and the command line name it.
+		/// </summary>
+		DirectX11 = Direct3D11,
+		/// <summary>
+		/// The renderer of the null device, which renders nothing.
+		/// </summary>
+		Null = Disabled
 	}
 
 	/// <summary>

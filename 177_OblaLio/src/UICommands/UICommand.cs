@@ -1,4 +1,5 @@
 namespace OblaLio.UICommands {
+    using Component = System.ComponentModel.Component;
     using System;
     using System.Collections;
     using System.Collections.Generic;

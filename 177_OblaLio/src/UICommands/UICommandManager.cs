@@ -6,6 +6,7 @@ using DevComponents.DotNetBar;
 
 namespace OblaLio.UICommands
 {
+    using Component = System.ComponentModel.Component;
     using IComponent = System.ComponentModel.IComponent;
     /// <summary>
     /// Holds the program's UI commands by name, which command each control (ribbon item, button, menu item) is bound
