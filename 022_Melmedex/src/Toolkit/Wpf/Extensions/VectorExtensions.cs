@@ -52,6 +52,18 @@ namespace Melmedex.Toolkit.Wpf.Extensions
         }
 
         /// <summary>
+        /// Convert an angle in degrees to the unit vector at that angle, measured from the +X axis toward +Y
+        /// (the inverse of <see cref="ToAngleDegrees"/>).
+        /// </summary>
+        /// <param name="degrees">The angle in degrees.</param>
+        /// <returns>The unit <see cref="Vector"/> at <paramref name="degrees"/>.</returns>
+        public static Vector DegreesToVector(this double degrees)
+        {
+            double radians = degrees.DegreesToRadians();
+            return new Vector(Math.Cos(radians), Math.Sin(radians));
+        }
+
+        /// <summary>
         /// Convert vector to angle in radians.
         /// </summary>
         /// <param name="vector"><see cref="Vector"/> to convert.</param>
