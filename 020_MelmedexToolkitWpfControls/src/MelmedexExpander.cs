@@ -1,5 +1,7 @@
+using Melmedex.Toolkit.Wpf.Guides;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Media;
 
 namespace Melmedex.Toolkit.Wpf.Controls
 {
@@ -7,7 +9,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
     /// The toolkit's expander: an <see cref="Expander"/> that also raises routed events as it starts to
     /// expand or collapse and whenever <see cref="Expander.IsExpanded"/> toggles.
     /// </summary>
-    public class MelmedexExpander : Expander
+    public class MelmedexExpander : Expander, IMelmedexControlGuideGeometryProvider
     {
         /// <summary>
         /// Identifies the <see cref="Expanding"/> routed event.
@@ -77,6 +79,14 @@ namespace Melmedex.Toolkit.Wpf.Controls
             RaiseEvent(new RoutedEventArgs(CollapsingEvent, this));
             base.OnCollapsed();
             RaiseEvent(new RoutedEventArgs(IsExpandedToggledEvent, this));
+        }
+
+        /// <summary>
+        /// Gets the outline the control guides draw around the control: its bounds.
+        /// </summary>
+        public virtual System.Windows.Media.Geometry GetControlGuideGeometry()
+        {
+            return new RectangleGeometry(new Rect(0, 0, ActualWidth, ActualHeight));
         }
     }
 }

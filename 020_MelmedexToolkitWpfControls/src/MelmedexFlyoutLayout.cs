@@ -102,7 +102,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
 			// rebuilds it from the current size, standoff, target and shape.
 			GeometryPropertyKey = DependencyProperty.RegisterReadOnly(
 				"Geometry",
-				typeof(Geometry),
+				typeof(System.Windows.Media.Geometry),
 				typeof(MelmedexFlyoutLayout),
 				new FrameworkPropertyMetadata(null, null, GeometryPropertyCoerceValue));
 
@@ -241,9 +241,9 @@ namespace Melmedex.Toolkit.Wpf.Controls
 		/// <summary>
 		/// Gets the background geometry of the flyout.
 		/// </summary>
-		public Geometry Geometry
+		public System.Windows.Media.Geometry Geometry
 		{
-			get { return (Geometry)GetValue(GeometryProperty); }
+			get { return (System.Windows.Media.Geometry)GetValue(GeometryProperty); }
 		}
 
 		/// <summary>

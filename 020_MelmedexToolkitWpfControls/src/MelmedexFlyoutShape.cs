@@ -18,7 +18,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
 		/// <param name="target">The point the triangle points to.</param>
 		/// <param name="triangleWidthFactor">The factor applied to the triangle width.</param>
 		/// <returns>The combined geometry.</returns>
-		public static Geometry GetGeometry(Rect rect, CornerRadius cornerRadius, Point target, double triangleWidthFactor = 1.0)
+		public static System.Windows.Media.Geometry GetGeometry(Rect rect, CornerRadius cornerRadius, Point target, double triangleWidthFactor = 1.0)
 		{
 			// Only the top-left radius is used, so all four corners of the background are rounded
 			// the same.
@@ -59,7 +59,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
 			return new CombinedGeometry(GeometryCombineMode.Union, background, path);
 		}
 
-		public Geometry GetGeometry(Rect rect, CornerRadius cornerRadius, Rect target, double triangleWidthFactor = 1.0)
+		public System.Windows.Media.Geometry GetGeometry(Rect rect, CornerRadius cornerRadius, Rect target, double triangleWidthFactor = 1.0)
 		{
 			var center = rect.GetCenter();
 			var targetCenter = target.GetCenter();
@@ -72,7 +72,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
 			return GetGeometry(rect, cornerRadius, p1, triangleWidthFactor);
 		}
 
-		public Geometry GetGeometry(Rect rect, CornerRadius cornerRadius, double layoutCutout, Rect target)
+		public System.Windows.Media.Geometry GetGeometry(Rect rect, CornerRadius cornerRadius, double layoutCutout, Rect target)
 		{
 			var triangleRadius = cornerRadius.TopLeft;
 

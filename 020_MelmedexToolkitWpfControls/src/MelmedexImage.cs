@@ -250,7 +250,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
             return true;
         }
 
-        private static bool AreGeometryEqual(Geometry geom1, Geometry geom2)
+        private static bool AreGeometryEqual(System.Windows.Media.Geometry geom1, System.Windows.Media.Geometry geom2)
         {
             if (geom1 == null || geom2 == null)
                 return false;

@@ -47,7 +47,7 @@ public class MelmedexLegendMaskItem : MelmedexLegendBaseItem
         // Any change to size, orientation, the low/high range, scaling or the full-mask flag moves
         // the masked regions, so the clip is rebuilt before the base handler runs.
         if (e.Property == ActualWidthProperty || e.Property == ActualHeightProperty || e.Property == MelmedexLegend.OrientationProperty ||
-            e.Property == LowValueProperty || e.Property == HighValueProperty || e.Property == IsScaledToMaximaProperty ||
+            e.Property == MelmedexValueRangeBase.LowValueProperty || e.Property == MelmedexValueRangeBase.HighValueProperty || e.Property == IsScaledToMaximaProperty ||
             e.Property == IsFullMaskProperty)
         {
             Update();
@@ -93,8 +93,8 @@ public class MelmedexLegendMaskItem : MelmedexLegendBaseItem
         }
 
         // Compute the percentages of which the high and low can be rendered
-        var highValue = GetHighValue(this);
-        var lowValue = GetLowValue(this);
+        var highValue = MelmedexValueRangeBase.GetHighValue(this);
+        var lowValue = MelmedexValueRangeBase.GetLowValue(this);
 
         // Fractions of the range, e.g. Minimum 0, Maximum 100, high 80, low 20 give high 0.8 and
         // low 0.2. Values outside the range give fractions below 0 or above 1.

@@ -59,7 +59,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
         /// </summary>
         public static readonly DependencyProperty ShapeProperty = DependencyProperty.Register(
             "Shape",
-            typeof(Geometry),
+            typeof(System.Windows.Media.Geometry),
             typeof(MelmedexProgressBorder),
             new PropertyMetadata(null));
 
@@ -309,9 +309,9 @@ namespace Melmedex.Toolkit.Wpf.Controls
         /// <summary>
         /// Gets or sets the shape that the <see cref="MelmedexProgressBorder"/> shows progress on.
         /// </summary>
-        public Geometry Shape
+        public System.Windows.Media.Geometry Shape
         {
-            get => (Geometry)GetValue(ShapeProperty);
+            get => (System.Windows.Media.Geometry)GetValue(ShapeProperty);
             set => SetValue(ShapeProperty, value);
         }
 

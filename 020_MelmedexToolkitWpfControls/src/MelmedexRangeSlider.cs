@@ -40,7 +40,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
         /// <summary>
         /// One shared geometry instance serves as the default ThumbShape for every slider.
         /// </summary>
-        private static readonly Geometry _defaultThumbShape = new EllipseGeometry
+        private static readonly System.Windows.Media.Geometry _defaultThumbShape = new EllipseGeometry
             {
                 RadiusX = 14,
                 RadiusY = 14,
@@ -52,7 +52,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
         public static readonly DependencyProperty ThumbShapeProperty =
             DependencyProperty.Register(
                 nameof(ThumbShape),
-                typeof(Geometry),
+                typeof(System.Windows.Media.Geometry),
                 typeof(MelmedexRangeSlider),
                 new PropertyMetadata(_defaultThumbShape));
 
@@ -296,9 +296,9 @@ namespace Melmedex.Toolkit.Wpf.Controls
         /// <summary>
         /// Gets or sets the shape of the thumb.
         /// </summary>
-        public Geometry ThumbShape
+        public System.Windows.Media.Geometry ThumbShape
         {
-            get => (Geometry)GetValue(ThumbShapeProperty);
+            get => (System.Windows.Media.Geometry)GetValue(ThumbShapeProperty);
             set => SetValue(ThumbShapeProperty, value);
         }
 

@@ -329,7 +329,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
         /// Gets the control guide geometry of the ribbon.
         /// </summary>
         /// <returns>The control guide geometry.</returns>
-        public override Geometry GetControlGuideGeometry()
+        public override System.Windows.Media.Geometry GetControlGuideGeometry()
         {
             var group = new GeometryGroup();
             // Every part is translated into ribbon coordinates, so the union lines up with the

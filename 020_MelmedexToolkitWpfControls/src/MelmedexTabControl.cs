@@ -1,14 +1,16 @@
 using Melmedex.Toolkit.Wpf.Controls.Automation;
+using Melmedex.Toolkit.Wpf.Guides;
 using System.Windows;
 using System.Windows.Automation.Peers;
 using System.Windows.Controls;
+using System.Windows.Media;
 
 namespace Melmedex.Toolkit.Wpf.Controls
 {
     /// <summary>
     /// The toolkit's tab control; its items are <see cref="MelmedexTabItem"/>s.
     /// </summary>
-    public class MelmedexTabControl : TabControl
+    public class MelmedexTabControl : TabControl, IMelmedexControlGuideGeometryProvider
     {
         static MelmedexTabControl()
         {
@@ -37,6 +39,14 @@ namespace Melmedex.Toolkit.Wpf.Controls
         protected override AutomationPeer OnCreateAutomationPeer()
         {
             return new MelmedexTabControlAutomationPeer(this);
+        }
+
+        /// <summary>
+        /// Gets the outline the control guides draw around the control: its bounds.
+        /// </summary>
+        public virtual System.Windows.Media.Geometry GetControlGuideGeometry()
+        {
+            return new RectangleGeometry(new Rect(0, 0, ActualWidth, ActualHeight));
         }
     }
 }

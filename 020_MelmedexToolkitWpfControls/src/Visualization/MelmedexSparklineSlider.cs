@@ -23,7 +23,7 @@ namespace Melmedex.Toolkit.Wpf.Controls.Visualization
     {
         private Path _path;
 
-        private static readonly Geometry _defaultThumbShape = 
+        private static readonly System.Windows.Media.Geometry _defaultThumbShape = 
             new EllipseGeometry { RadiusX = 14, RadiusY = 14 };
 
         /// <summary>
@@ -39,14 +39,14 @@ namespace Melmedex.Toolkit.Wpf.Controls.Visualization
 
         private static readonly DependencyPropertyKey SparklinePropertyKey = DependencyProperty.RegisterReadOnly(
             "Sparkline",
-            typeof(Geometry),
+            typeof(System.Windows.Media.Geometry),
             typeof(MelmedexSparklineSlider),
             new PropertyMetadata(null));
         public static readonly DependencyProperty SparklineProperty = SparklinePropertyKey.DependencyProperty;
 
         private static readonly DependencyPropertyKey IndicatorLinePropertyKey = DependencyProperty.RegisterReadOnly(
             "IndicatorLine",
-            typeof(Geometry),
+            typeof(System.Windows.Media.Geometry),
             typeof(MelmedexSparklineSlider),
             new PropertyMetadata(null));
         public static readonly DependencyProperty IndicatorLineProperty = IndicatorLinePropertyKey.DependencyProperty;
@@ -90,7 +90,7 @@ namespace Melmedex.Toolkit.Wpf.Controls.Visualization
 
         public static readonly DependencyProperty ThumbShapeProperty = DependencyProperty.Register(
             "ThumbShape",
-            typeof(Geometry),
+            typeof(System.Windows.Media.Geometry),
             typeof(MelmedexSparklineSlider),
             new PropertyMetadata(_defaultThumbShape));
 
@@ -191,9 +191,9 @@ namespace Melmedex.Toolkit.Wpf.Controls.Visualization
             set => SetValue(GradientStopsProperty, value);
         }
 
-        public Geometry IndicatorLine
+        public System.Windows.Media.Geometry IndicatorLine
         {
-            get => (Geometry)GetValue(IndicatorLineProperty);
+            get => (System.Windows.Media.Geometry)GetValue(IndicatorLineProperty);
             private set => SetValue(IndicatorLinePropertyKey, value);
         }
 
@@ -223,15 +223,15 @@ namespace Melmedex.Toolkit.Wpf.Controls.Visualization
             set => SetValue(ThumbWidthProperty, value);
         }
 
-        public Geometry ThumbShape
+        public System.Windows.Media.Geometry ThumbShape
         {
-            get => (Geometry)GetValue(ThumbShapeProperty);
+            get => (System.Windows.Media.Geometry)GetValue(ThumbShapeProperty);
             set => SetValue(ThumbShapeProperty, value);
         }
 
-        public Geometry Sparkline
+        public System.Windows.Media.Geometry Sparkline
         {
-            get => (Geometry)GetValue(SparklineProperty);
+            get => (System.Windows.Media.Geometry)GetValue(SparklineProperty);
             private set => SetValue(SparklinePropertyKey, value);
         }
 

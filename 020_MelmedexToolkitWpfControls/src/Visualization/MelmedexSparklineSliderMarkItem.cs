@@ -13,7 +13,7 @@ namespace Melmedex.Toolkit.Wpf.Controls.Visualization
     {
         private static readonly DependencyPropertyKey LinePropertyKey = DependencyProperty.RegisterReadOnly(
             "Line",
-            typeof(Geometry),
+            typeof(System.Windows.Media.Geometry),
             typeof(MelmedexSparklineSliderMarkItem),
             new PropertyMetadata(null));
         public static readonly DependencyProperty LineProperty = LinePropertyKey.DependencyProperty;
@@ -23,9 +23,9 @@ namespace Melmedex.Toolkit.Wpf.Controls.Visualization
             DefaultStyleKeyProperty.OverrideMetadata(typeof(MelmedexSparklineSliderMarkItem), new FrameworkPropertyMetadata(typeof(MelmedexSparklineSliderMarkItem)));
         }
 
-        public Geometry Line
+        public System.Windows.Media.Geometry Line
         {
-            get => (Geometry)GetValue(LineProperty);
+            get => (System.Windows.Media.Geometry)GetValue(LineProperty);
             private set => SetValue(LinePropertyKey, value);
         }
 

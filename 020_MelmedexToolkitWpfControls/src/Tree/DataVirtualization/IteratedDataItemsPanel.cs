@@ -27,16 +27,16 @@ public class IteratedDataItemsPanel : Panel
     // Using a DependencyProperty as the backing store for Lines.  This enables animation, styling, binding, etc...
     public static readonly DependencyProperty LinesProperty =
         DependencyProperty.RegisterAttached("Lines",
-                                            typeof(Geometry),
+                                            typeof(System.Windows.Media.Geometry),
                                             typeof(IteratedDataItemsPanel),
                                             new PropertyMetadata(null));
 
-    public static Geometry GetLines(DependencyObject obj)
+    public static System.Windows.Media.Geometry GetLines(DependencyObject obj)
     {
-        return (Geometry)obj.GetValue(LinesProperty);
+        return (System.Windows.Media.Geometry)obj.GetValue(LinesProperty);
     }
 
-    public static void SetLines(DependencyObject obj, Geometry value)
+    public static void SetLines(DependencyObject obj, System.Windows.Media.Geometry value)
     {
         obj.SetValue(LinesProperty, value);
     }

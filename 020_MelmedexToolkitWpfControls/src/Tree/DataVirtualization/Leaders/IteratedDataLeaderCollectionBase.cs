@@ -14,7 +14,7 @@ namespace Melmedex.Toolkit.Wpf.Controls.Tree.DataVirtualization.Leaders
     {
         private static readonly DependencyPropertyKey GeometryPropertyKey =
             DependencyProperty.RegisterReadOnly(nameof(Geometry),
-                typeof(Geometry),
+                typeof(System.Windows.Media.Geometry),
                 typeof(IteratedDataLeaderCollectionBase),
                 new PropertyMetadata(null));
 
@@ -44,9 +44,9 @@ namespace Melmedex.Toolkit.Wpf.Controls.Tree.DataVirtualization.Leaders
 
         public static readonly DependencyProperty LinesProperty = LinesPropertyKey.DependencyProperty;
 
-        public Geometry Geometry
+        public System.Windows.Media.Geometry Geometry
         {
-            get => (Geometry)GetValue(GeometryProperty);
+            get => (System.Windows.Media.Geometry)GetValue(GeometryProperty);
             private set => SetValue(GeometryPropertyKey, value);
         }
 
