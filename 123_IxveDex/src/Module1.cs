@@ -7,7 +7,7 @@ using System.Runtime.ConstrainedExecution;
 using System.Runtime.InteropServices;
 using System.Security;
 using System.Threading;
-using IxveDex;
+using DxWrapper;
 
 #pragma warning disable 1591
 

@@ -3,7 +3,7 @@ using System.IO;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 
-namespace IxveDex
+namespace DxWrapper
 {
     /// <summary>
     /// Buffers writes and passes them to the stream only on Flush.

@@ -1,4 +1,4 @@
-namespace IxveDex
+namespace DxWrapper
 {
     /// <summary>
     /// Represents the 3D bounding box.

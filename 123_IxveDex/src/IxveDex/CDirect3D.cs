@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-namespace IxveDex
+namespace DxWrapper
 {
     /// <summary>
     /// Opaque 8-byte native object block, used by pointer.

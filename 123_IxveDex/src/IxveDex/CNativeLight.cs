@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-namespace IxveDex
+namespace DxWrapper
 {
     /// <summary>
     /// A 120-byte opaque block; the long field gives 8-byte alignment.

@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-namespace IxveDex
+namespace DxWrapper
 {
     /// <summary>
     /// A 16-byte opaque block; the long field forces 8-byte alignment.

@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-namespace IxveDex
+namespace DxWrapper
 {
     /// <summary>
     /// A 72-byte opaque block; keep the size matched to native.

@@ -1,4 +1,4 @@
-namespace IxveDex
+namespace DxWrapper
 {
     namespace Direct3D
     {

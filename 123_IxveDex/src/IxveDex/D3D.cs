@@ -11,7 +11,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 
-namespace IxveDex;
+namespace DxWrapper;
 
 public partial class Device : IDisposable
 {

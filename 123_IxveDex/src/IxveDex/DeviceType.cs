@@ -1,4 +1,4 @@
-namespace IxveDex
+namespace DxWrapper
 {
     public enum DeviceType
     {

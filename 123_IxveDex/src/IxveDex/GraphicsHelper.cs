@@ -3,17 +3,17 @@
 using System;
 using System.Diagnostics;
 
-namespace IxveDex
+namespace DxWrapper
 {
-	public class GraphicsHelper
+	public class Gx
 	{
 		public static Device Device;
 		public static Stopwatch Stopwatch;
-		static GraphicsHelper()
+		static Gx()
 		{
 			// Measures time from the first use of this class.
-			GraphicsHelper.Stopwatch = new Stopwatch();
-			GraphicsHelper.Stopwatch.Start();
+			Gx.Stopwatch = new Stopwatch();
+			Gx.Stopwatch.Start();
 		}
 		public static event EventHandler DeviceCreated;
 		public static void OnDeviceCreated()

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 
-namespace IxveDex
+namespace DxWrapper
 {
     namespace Direct3D
     {

@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-namespace IxveDex
+namespace DxWrapper
 {
     /// <summary>
     /// A 92-byte block; the size must match native exactly.

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using SC;
 
-namespace IxveDex {
+namespace DxWrapper {
   public unsafe class Line4 : IDisposable {
     internal Device m_device;
     internal void* m_ptNative;

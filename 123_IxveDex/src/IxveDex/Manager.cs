@@ -3,7 +3,7 @@ using System.Resources;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 
-namespace IxveDex
+namespace DxWrapper
 {
     /// <summary>
     /// Sealed, so Dispose(bool) is protected rather than virtual.

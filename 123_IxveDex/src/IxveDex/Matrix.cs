@@ -1,7 +1,7 @@
 using System;
 using System.Diagnostics;
 
-namespace IxveDex
+namespace DxWrapper
 {
     /// <summary>
     /// Rigid transform with uniform scale, stored as a 4x4 matrix whose bottom row is (A30, A31,

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.CompilerServices;
 
-namespace IxveDex {
+namespace DxWrapper {
   public unsafe class ObjReader : IDisposable {
     internal ObjNative* m_ptObj;
 

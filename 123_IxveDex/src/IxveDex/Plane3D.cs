@@ -1,6 +1,6 @@
 using System.Diagnostics;
 
-namespace IxveDex
+namespace DxWrapper
 {
     /// <summary>
     /// Represents a plane in 3D.

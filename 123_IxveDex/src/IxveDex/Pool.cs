@@ -1,6 +1,6 @@
 using System.Linq;
 
-namespace IxveDex
+namespace DxWrapper
 {
     namespace Direct3D
     {

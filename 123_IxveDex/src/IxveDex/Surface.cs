@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 
-namespace IxveDex
+namespace DxWrapper
 {
     public partial class Surface : IDisposable
     {

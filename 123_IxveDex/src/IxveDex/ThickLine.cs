@@ -5,7 +5,7 @@ using System.Security.Permissions;
 using Microsoft.VisualC;
 using System.Resources;
 
-namespace IxveDex
+namespace DxWrapper
 {
 	public partial class ThickLine : IDisposable
 	{

@@ -1,6 +1,6 @@
 using System;
 
-namespace IxveDex
+namespace DxWrapper
 {
     public unsafe partial class TriangleIndexMesh : IDisposable
     {

@@ -2,7 +2,7 @@
 using Microsoft.DirectX;
 #endregion 引用命名空间
 
-namespace IxveDex
+namespace DxWrapper
 {
     public struct Vertex
     {

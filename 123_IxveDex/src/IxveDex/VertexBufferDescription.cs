@@ -1,6 +1,6 @@
 using System;
 
-namespace IxveDex
+namespace DxWrapper
 {
     namespace Direct3D
     {

@@ -5,7 +5,7 @@ using System.Runtime.ExceptionServices;
 using System.Runtime.CompilerServices;
 using System.Drawing;
 
-namespace IxveDex
+namespace DxWrapper
 {
     /// <summary>
     /// Pairs a plane with an operator value that is stored as given, without interpretation here.
@@ -354,7 +354,7 @@ namespace IxveDex
     }
 }
 
-namespace IxveDex.Direct3D
+namespace DxWrapper.Direct3D
 {
     /// <summary>
     /// All three values are truncated to 16 bits, so values above 65535 wrap. For example a start
@@ -378,7 +378,7 @@ namespace IxveDex.Direct3D
 }
 
 
-namespace IxveDex.Direct3D
+namespace DxWrapper.Direct3D
 {
     /// <summary>
     /// Only block and start are narrowed to ushort. The entry count keeps its full int range.
@@ -400,7 +400,7 @@ namespace IxveDex.Direct3D
     }
 }
 
-namespace IxveDex.Direct3D
+namespace DxWrapper.Direct3D
 {
     public sealed class Manager
 	{
@@ -408,7 +408,7 @@ namespace IxveDex.Direct3D
 	}
 }
 
-namespace IxveDex.Direct3D
+namespace DxWrapper.Direct3D
 {
     public class Capabilities : IDisposable
 	{
@@ -516,7 +516,7 @@ namespace IxveDex.Direct3D
 		}
 	}
 }
-namespace IxveDex.Direct3D
+namespace DxWrapper.Direct3D
 {
     /// <summary>
     /// Colour terms are stored packed as ARGB. Power is stored as given.
@@ -544,7 +544,7 @@ namespace IxveDex.Direct3D
         { get { return Color.FromArgb((int)EmissiveColor.m_color); } }
 	}
 }
-namespace IxveDex.Direct3D
+namespace DxWrapper.Direct3D
 {
     public partial class VertexDeclaration : IDisposable
 	{
@@ -590,7 +590,7 @@ namespace IxveDex.Direct3D
 	}
 
 }
-namespace IxveDex.Direct3D
+namespace DxWrapper.Direct3D
 {
     public partial class StateBlock : IDisposable
 	{
@@ -622,7 +622,7 @@ namespace IxveDex.Direct3D
 	}
 
 }
-namespace IxveDex.Direct3D
+namespace DxWrapper.Direct3D
 { 
     public sealed class RenderStateManager
 	{
@@ -638,7 +638,7 @@ namespace IxveDex.Direct3D
 	}
 }
 
-namespace IxveDex.Direct3D
+namespace DxWrapper.Direct3D
 {
     public sealed class TextureStateManagerCollection : IDisposable
 	{
@@ -695,7 +695,7 @@ namespace IxveDex.Direct3D
 	}
 
 }
-namespace IxveDex.Direct3D
+namespace DxWrapper.Direct3D
 {
     public sealed class SamplerStateManagerCollection : IDisposable
 	{
@@ -748,7 +748,7 @@ namespace IxveDex.Direct3D
 	}
 
 }
-namespace IxveDex.Direct3D
+namespace DxWrapper.Direct3D
 {
     public class PresentParameters : IDisposable
 	{
@@ -809,7 +809,7 @@ namespace IxveDex.Direct3D
 	}
 }
 
-namespace IxveDex.Direct3D
+namespace DxWrapper.Direct3D
 {
     public class AdapterCollection
 	{
@@ -819,7 +819,7 @@ namespace IxveDex.Direct3D
 		public AdapterCollection() { }
 	}
 }
-namespace IxveDex.Direct3D
+namespace DxWrapper.Direct3D
 {
     /// <summary>
     /// Pixel rectangle plus depth range. Depth values are normally kept within 0..1.
@@ -869,7 +869,7 @@ namespace IxveDex.Direct3D
 		}
 	}
 }
-namespace IxveDex.Direct3D
+namespace DxWrapper.Direct3D
 {
     public partial class Surface : IDisposable
 	{
@@ -939,7 +939,7 @@ namespace IxveDex.Direct3D
 	}
 
 }
-namespace IxveDex.Direct3D
+namespace DxWrapper.Direct3D
 {
     /// <summary>
     /// Soft tells handlers whether the loss is the recoverable kind. It is fixed at construction.

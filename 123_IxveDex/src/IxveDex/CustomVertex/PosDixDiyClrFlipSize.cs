@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 using Microsoft.DirectX;
 #endregion 引用命名空间
 
-namespace IxveDex.CustomVertex
+namespace DxWrapper.CustomVertex
 {
     /// <summary>
     /// Sequential layout keeps the fields in declared order so the stride matches what the shader

@@ -3,7 +3,7 @@ using Microsoft.DirectX;
 using Microsoft.DirectX.Direct3D;
 #endregion 引用命名空间
 
-namespace IxveDex.CustomVertex
+namespace DxWrapper.CustomVertex
 {
     public struct PositionNormalColoredTexturedTextured
     {

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 using Microsoft.DirectX;
 #endregion 引用命名空间
 
-namespace IxveDex.CustomVertex
+namespace DxWrapper.CustomVertex
 {
     /// <summary>
     /// Holds both ends of a line segment in one vertex, 24 bytes with two Vector3 values.

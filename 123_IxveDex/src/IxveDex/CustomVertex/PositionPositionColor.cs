@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 using Microsoft.DirectX;
 #endregion 引用命名空间
 
-namespace IxveDex.CustomVertex
+namespace DxWrapper.CustomVertex
 {
     /// <summary>
     /// Both ends share one colour, giving a stride of 28 bytes.

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 using Microsoft.DirectX;
 #endregion 引用命名空间
 
-namespace IxveDex.CustomVertex
+namespace DxWrapper.CustomVertex
 {
     /// <summary>
     /// Separate start and end colours allow a gradient along the segment, giving a stride of 32

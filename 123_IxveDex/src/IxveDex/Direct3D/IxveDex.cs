@@ -8,7 +8,7 @@ using System.Drawing;
 using System.Resources;
 using System.IO;
 
-namespace IxveDex.Direct3D
+namespace DxWrapper.Direct3D
 {
     public partial class Device : IDisposable
 	{
@@ -440,7 +440,7 @@ namespace IxveDex.Direct3D
 	}
 }
 
-namespace IxveDex.Direct3D
+namespace DxWrapper.Direct3D
 {
 	public partial class OcclusionQuery : IDisposable
 	{
@@ -472,7 +472,7 @@ namespace IxveDex.Direct3D
 	}
 }
 
-namespace IxveDex.Direct3D
+namespace DxWrapper.Direct3D
 {
 	public partial class Mesh : IDisposable
 	{
@@ -515,7 +515,7 @@ namespace IxveDex.Direct3D
 	}
 }
 
-namespace IxveDex.Direct3D
+namespace DxWrapper.Direct3D
 {
 	public partial class Sprite : IDisposable
 	{
@@ -547,7 +547,7 @@ namespace IxveDex.Direct3D
 	}
 }
 
-namespace IxveDex.Direct3D
+namespace DxWrapper.Direct3D
 {
 	public partial class Font : IDisposable
 	{
@@ -579,7 +579,7 @@ namespace IxveDex.Direct3D
 	}
 }
 
-namespace IxveDex.Direct3D
+namespace DxWrapper.Direct3D
 {
 	public class Include : IDisposable
 	{
@@ -616,7 +616,7 @@ namespace IxveDex.Direct3D
 	}
 }
 
-namespace IxveDex.Direct3D
+namespace DxWrapper.Direct3D
 {
 	public class EffectHandle : IDisposable
 	{
@@ -676,7 +676,7 @@ namespace IxveDex.Direct3D
 	}
 }
 
-namespace IxveDex.Direct3D
+namespace DxWrapper.Direct3D
 {
 	public class EffectPool : IDisposable
 	{
@@ -713,7 +713,7 @@ namespace IxveDex.Direct3D
 	}
 }
 
-namespace IxveDex.Direct3D
+namespace DxWrapper.Direct3D
 {
 	public partial class Effect : IDisposable
 	{
@@ -763,7 +763,7 @@ namespace IxveDex.Direct3D
 	}
 }
 
-namespace IxveDex.Direct3D
+namespace DxWrapper.Direct3D
 {
 	public sealed class TextureStateManager
 	{
@@ -783,7 +783,7 @@ namespace IxveDex.Direct3D
 	}
 }
 
-namespace IxveDex.Direct3D
+namespace DxWrapper.Direct3D
 {
 	public sealed class SamplerStateManager
 	{
@@ -802,7 +802,7 @@ namespace IxveDex.Direct3D
 	}
 }
 
-namespace IxveDex.Direct3D
+namespace DxWrapper.Direct3D
 {
 	public partial class Texture : IDisposable
 	{
@@ -886,7 +886,7 @@ namespace IxveDex.Direct3D
 	}
 }
 
-namespace IxveDex.Direct3D
+namespace DxWrapper.Direct3D
 {
 	public partial class CubeTexture : IDisposable
 	{
@@ -923,7 +923,7 @@ namespace IxveDex.Direct3D
 	}
 }
 
-namespace IxveDex.Direct3D
+namespace DxWrapper.Direct3D
 {
 	public partial class Line : IDisposable
 	{
@@ -955,7 +955,7 @@ namespace IxveDex.Direct3D
 	}
 }
 
-namespace IxveDex.Direct3D
+namespace DxWrapper.Direct3D
 {
 	public class Light : IDisposable
 	{
@@ -1006,7 +1006,7 @@ namespace IxveDex.Direct3D
 	}
 }
 
-namespace IxveDex.Direct3D
+namespace DxWrapper.Direct3D
 {
 	public sealed class LightCollection : IDisposable
 	{
@@ -1057,7 +1057,7 @@ namespace IxveDex.Direct3D
 	}
 }
 
-namespace IxveDex.Direct3D
+namespace DxWrapper.Direct3D
 {
 	public class VertexShader : IDisposable
 	{
@@ -1094,7 +1094,7 @@ namespace IxveDex.Direct3D
 	}
 }
 
-namespace IxveDex.Direct3D
+namespace DxWrapper.Direct3D
 {
 	public class PixelShader : IDisposable
 	{

@@ -2,7 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using System.Runtime.ExceptionServices;
 
-namespace IxveDex.Direct3D
+namespace DxWrapper.Direct3D
 {
     public partial class VertexBuffer : System.IDisposable
     {

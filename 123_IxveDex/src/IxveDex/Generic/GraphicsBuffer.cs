@@ -1,12 +1,12 @@
 using System.Runtime.InteropServices;
 
-namespace IxveDex.Generic
+namespace DxWrapper.Generic
 {
     /// <summary>
     /// Releases the native data when disposed, but only when the base marks it as owned through
     /// m_free.
     /// </summary>
-    public unsafe class GraphicsBuffer<T> : IxveDex.GraphicsBuffer
+    public unsafe class GraphicsBuffer<T> : DxWrapper.GraphicsBuffer
         where T : struct //必须一个结构
     {
         /// <summary>
