@@ -6,7 +6,7 @@ namespace OblaLio.UserInterface
 	using System.Linq;
 
 	using OblaLio;
-	using OblaLio.DxWrapper;
+	using DxWrapper;
 	using OblaLio.Geometry;
 
     public abstract unsafe partial class GraphicsScene : ISpinnable, IHasVisualOverrideProvider, IGraphics, IHasCursorRay, ICustomSelection, WpfInterop, INotifyDisposed, IDisposable

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using OblaLio.DxWrapper;
+using DxWrapper;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.AnalysisMesh;

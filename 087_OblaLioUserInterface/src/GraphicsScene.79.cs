@@ -6,7 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using OblaLio.Annotations;
 using OblaLio.Collections;
-using OblaLio.DxWrapper;
+using DxWrapper;
 using OblaLio.Geometry;
 using OblaLio.Internal.SpecialResults;
 using OblaLio.InternalServices;

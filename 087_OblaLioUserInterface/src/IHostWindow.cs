@@ -10,7 +10,7 @@ using OblaLio.Modeler;
 using OblaLio.Sketch;
 using AmiQualities;
 using Interop.Draco;
-using OblaLio.DxWrapper;
+using DxWrapper;
 using OblaLio.Soup;
 using OblaLio.UI;
 using OblaLio.Api.V231.Application.Melmedex.Physics;

@@ -6,7 +6,7 @@ namespace DxWrapper
 	/// <summary>
 	/// A 4x4 double transform in the device's convention: a point is a row vector multiplied on
 	/// the left, so <c>a * b</c> applies a first, the translation is in A30..A32, and a point is
-	/// divided by its W after the transform. A geometry <see cref="Matrix"/> (column vectors) is
+	/// divided by its W after the transform. A geometry <see cref="OblaLio.Geometry.Matrix"/> (column vectors) is
 	/// taken transposed, so its A33, the reciprocal of its scale, stays in A33.
 	/// </summary>
 	public struct Transform4
@@ -30,7 +30,7 @@ namespace DxWrapper
 		public double A32;
 		public double A33;
 
-		public Transform4(Matrix matrix)
+		public Transform4(OblaLio.Geometry.Matrix matrix)
 		{
 			A00 = matrix.A00; A01 = matrix.A10; A02 = matrix.A20; A03 = matrix.A30;
 			A10 = matrix.A01; A11 = matrix.A11; A12 = matrix.A21; A13 = matrix.A31;
@@ -48,6 +48,23 @@ namespace DxWrapper
 			A31 = y;
 			A32 = z;
 		}
+
+		/// <summary>
+		/// The sixteen values row by row.
+		/// </summary>
+		public Transform4(double a00, double a01, double a02, double a03, double a10, double a11, double a12, double a13,
+			double a20, double a21, double a22, double a23, double a30, double a31, double a32, double a33)
+		{
+			A00 = a00; A01 = a01; A02 = a02; A03 = a03;
+			A10 = a10; A11 = a11; A12 = a12; A13 = a13;
+			A20 = a20; A21 = a21; A22 = a22; A23 = a23;
+			A30 = a30; A31 = a31; A32 = a32; A33 = a33;
+		}
+
+		/// <summary>
+		/// Where the z axis goes: the third row.
+		/// </summary>
+		public Direction DirZ => new Direction(A20, A21, A22);
 
 		public bool IsIdentity
 		{
@@ -113,6 +130,35 @@ namespace DxWrapper
 			A30 = inv[12] * f; A31 = inv[13] * f; A32 = inv[14] * f; A33 = inv[15] * f;
 		}
 
+		public void Transpose()
+		{
+			double t;
+			t = A01; A01 = A10; A10 = t;
+			t = A02; A02 = A20; A20 = t;
+			t = A03; A03 = A30; A30 = t;
+			t = A12; A12 = A21; A21 = t;
+			t = A13; A13 = A31; A31 = t;
+			t = A23; A23 = A32; A32 = t;
+		}
+
+		/// <summary>
+		/// Takes the box given by the six values, transforms its eight corners and gives back the
+		/// box around them in the same six values.
+		/// </summary>
+		public void GetBox2D(ref double minX, ref double minY, ref double minZ, ref double maxX, ref double maxY, ref double maxZ)
+		{
+			double x0 = minX, y0 = minY, z0 = minZ, x1 = maxX, y1 = maxY, z1 = maxZ;
+			minX = minY = minZ = double.MaxValue;
+			maxX = maxY = maxZ = double.MinValue;
+			for (int corner = 0; corner < 8; corner++)
+			{
+				Point3D p = this * new Point3D((corner & 1) == 0 ? x0 : x1, (corner & 2) == 0 ? y0 : y1, (corner & 4) == 0 ? z0 : z1);
+				minX = Math.Min(minX, p.X); maxX = Math.Max(maxX, p.X);
+				minY = Math.Min(minY, p.Y); maxY = Math.Max(maxY, p.Y);
+				minZ = Math.Min(minZ, p.Z); maxZ = Math.Max(maxZ, p.Z);
+			}
+		}
+
 		/// <summary>
 		/// a then b.
 		/// </summary>
@@ -148,6 +194,41 @@ namespace DxWrapper
 			double z = p.X * t.A02 + p.Y * t.A12 + p.Z * t.A22 + t.A32;
 			double w = p.X * t.A03 + p.Y * t.A13 + p.Z * t.A23 + t.A33;
 			return new Point3D(x / w, y / w, z / w);
+		}
+
+		/// <summary>
+		/// The geometry matrix then t.
+		/// </summary>
+		public static Transform4 operator *(OblaLio.Geometry.Matrix m, Transform4 t)
+		{
+			return new Transform4(m) * t;
+		}
+
+		/// <summary>
+		/// The direction turned by the transform (its translation and W left out).
+		/// </summary>
+		public static Direction operator *(Transform4 t, Direction d)
+		{
+			return new Direction(
+				d.X * t.A00 + d.Y * t.A10 + d.Z * t.A20,
+				d.X * t.A01 + d.Y * t.A11 + d.Z * t.A21,
+				d.X * t.A02 + d.Y * t.A12 + d.Z * t.A22);
+		}
+
+		/// <summary>
+		/// The box around the transformed corners; an empty box stays empty.
+		/// </summary>
+		public static OblaLio.Geometry.Box operator *(Transform4 t, OblaLio.Geometry.Box box)
+		{
+			if (box.IsEmpty)
+			{
+				return OblaLio.Geometry.Box.Empty;
+			}
+
+			double minX = box.Minimum.X, minY = box.Minimum.Y, minZ = box.Minimum.Z;
+			double maxX = box.Maximum.X, maxY = box.Maximum.Y, maxZ = box.Maximum.Z;
+			t.GetBox2D(ref minX, ref minY, ref minZ, ref maxX, ref maxY, ref maxZ);
+			return new OblaLio.Geometry.Box(minX, minY, minZ, maxX, maxY, maxZ);
 		}
 
 		public static Transform4 Scale(double x, double y, double z)

@@ -42,5 +42,19 @@ namespace DxWrapper
 			: this(direction.X, direction.Y, direction.Z)
 		{
 		}
+
+		/// <summary>
+		/// Scales to length 1 in place; a zero vector stays zero.
+		/// </summary>
+		public void Normalize()
+		{
+			float length = (float)System.Math.Sqrt(X * X + Y * Y + Z * Z);
+			if (length > 0f)
+			{
+				X /= length;
+				Y /= length;
+				Z /= length;
+			}
+		}
 	}
 }
