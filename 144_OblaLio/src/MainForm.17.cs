@@ -498,7 +498,7 @@ namespace OblaLio
 
             UICommandHelper.ClearItems(mruItemContainer.SubItems);
             mruItemContainer.SubItems.Add(mruHeaderLabelItem);
-            this.uiCommandManager1.SetUICommand(mruHeaderLabelItem, this.commandContainer.recentDocumentsCommand);
+            this.uiCommandManager1.SetUICommand(mruHeaderLabelItem, commandContainer.recentDocumentsCommand);
             AddRegularMruItems(mruItemContainer.SubItems);
 
             UICommandHelper.ClearItems(bsRecentDocumentsItemPanel.Items);

@@ -42,7 +42,7 @@ namespace OblaLio
 				{
 					InitializeReplay();
 					OpenReplayPanel();
-					this.replayEditorDockItem.ViewModel.InitializeFeatureTracking();
+					replayEditorDockItem.ViewModel.InitializeFeatureTracking();
 				}
 				// When feature tracking is already the active environment, it is set up from the
 				// tester.
@@ -66,7 +66,7 @@ namespace OblaLio
 
 		public void FocusReplayPanel()
 		{
-			this.replayEditorDockItem.Focus();
+			replayEditorDockItem.Focus();
 		}
 
 		public void OpenReplay(string filePath, bool openNewWindow = true)
@@ -83,7 +83,7 @@ namespace OblaLio
 				{
 					InitializeReplay();
 					OpenReplayPanel();
-					this.replayEditorDockItem.ViewModel.InitializeFeatureTracking();
+					replayEditorDockItem.ViewModel.InitializeFeatureTracking();
 				}
 				if (!string.IsNullOrEmpty(filePath))
 				{

@@ -21,11 +21,11 @@ namespace OblaLio
                 var commandArgs = e as CommandStatusEventArgs;
                 if (commandArgs != null && commandArgs.Command != null)
                 {
-                    this.commandContainer.statusCommand.Text = commandArgs.Command.Name;
+                    commandContainer.statusCommand.Text = commandArgs.Command.Name;
                 }
                 else
                 {
-                    this.commandContainer.statusCommand.Text = GetStatusMessageTypeString(e.Type);
+                    commandContainer.statusCommand.Text = GetStatusMessageTypeString(e.Type);
                 }
 
                 // The status button flashes for plain status messages and for commands that
@@ -36,8 +36,8 @@ namespace OblaLio
                 // aborted command updates the button but never flashes its objects.
                 bool flashItemData = commandArgs == null || commandArgs.Notification == CommandStatusEventArgs.NotificationType.Complete;
 
-                this.commandContainer.statusCommand.Hint = e.Message;
-                this.commandContainer.statusCommand.LargeImage = GetStatusMessageTypeLargeImage(e.Type);
+                commandContainer.statusCommand.Hint = e.Message;
+                commandContainer.statusCommand.LargeImage = GetStatusMessageTypeLargeImage(e.Type);
 
                 System.Collections.Generic.List<ListViewItemData> windowStatusSync = null;
                 var activeWindow = InteractionWindow.ActiveWindow;
@@ -58,15 +58,15 @@ namespace OblaLio
                 // Messages raised with no active window get window id -1. They go only into the
                 // visible list, never into a per-window history.
                 var itemData = new ListViewItemData(activeWindow != null ? activeWindow.Id : -1, e);
-                this.commandContainer.statusCommand.Tag = itemData;
+                commandContainer.statusCommand.Tag = itemData;
                 if (windowStatusSync != null)
                 {
                     windowStatusSync.Add(itemData);
                 }
                 this.StatusListBox.Items.Add(itemData);
-                FormHelper.ScrollListBoxToEnd(this.statusListView);
+                FormHelper.ScrollListBoxToEnd(statusListView);
 
-                this.commandContainer.statusCommand.Enabled = this.StatusListBox.Items.Count > 0;
+                commandContainer.statusCommand.Enabled = this.StatusListBox.Items.Count > 0;
 
                 // Flash count is 3 with full animation enabled, otherwise 1. The status timer is
                 // built once, so its count is fixed by the setting at the first message.
@@ -81,7 +81,7 @@ namespace OblaLio
                 this.statusTimer.Tag = itemData;
                 this.statusTimer.Start();
 
-                this.commandContainer.statusCommand.Image = GetStatusMessageTypeImage(itemData.Status.Type, true, true);
+                commandContainer.statusCommand.Image = GetStatusMessageTypeImage(itemData.Status.Type, true, true);
 
                 if (flashItemData && CanFlashItemData)
                 {
@@ -105,7 +105,7 @@ namespace OblaLio
                             : false;
                         if (flashButton && UserSettings.Default.ShowStatusBarBalloonPopup && show)
                         {
-                            this.ShowBalloonInfo(this.commandStatusButtonItem, this.commandContainer.statusCommand.Text, itemData);
+                            this.ShowBalloonInfo(this.commandStatusButtonItem, commandContainer.statusCommand.Text, itemData);
                         }
                     }
                     else if (flashButton &&
@@ -113,7 +113,7 @@ namespace OblaLio
                             this.Visible &&
                             this.WindowState != System.Windows.Forms.FormWindowState.Minimized)
                     {
-                        this.ShowBalloonInfo(this.commandStatusButtonItem, this.commandContainer.statusCommand.Text, itemData);
+                        this.ShowBalloonInfo(this.commandStatusButtonItem, commandContainer.statusCommand.Text, itemData);
                     }
                 }
             }
@@ -131,7 +131,7 @@ namespace OblaLio
         {
             get
             {
-                var tool = this.ActiveTool;
+                var tool = ActiveTool;
                 if (tool == null)
                 {
                     return true;
@@ -161,7 +161,7 @@ namespace OblaLio
         private System.Collections.Generic.List<ListViewItemData> UpdateWindowStatusList()
         {
             var activeWindow = InteractionWindow.ActiveWindow;
-            if (this.statusListView == null || activeWindow == null)
+            if (statusListView == null || activeWindow == null)
             {
                 return null;
             }
@@ -183,11 +183,11 @@ namespace OblaLio
                 activeWindow.Disposed += new EventHandler(this.Window_Disposed);
             }
             bool windowChanged = false;
-            if (this.statusListView.Items.Count > 0)
+            if (statusListView.Items.Count > 0)
             {
-                if ((this.statusListView.Items[0] as ListViewItemData).WindowId != activeWindow.Id)
+                if ((statusListView.Items[0] as ListViewItemData).WindowId != activeWindow.Id)
                 {
-                    this.statusListView.Items.Clear();
+                    statusListView.Items.Clear();
                     windowChanged = true;
                 }
             }
@@ -201,9 +201,9 @@ namespace OblaLio
             {
                 foreach (ListViewItemData itemData in commandStatus)
                 {
-                    this.statusListView.Items.Add(itemData);
+                    statusListView.Items.Add(itemData);
                 }
-                FormHelper.ScrollListBoxToEnd(this.statusListView);
+                FormHelper.ScrollListBoxToEnd(statusListView);
             }
             return commandStatus;
         }
@@ -344,7 +344,7 @@ namespace OblaLio
             ListViewItemData itemData = ((FlashTimer)sender).Tag as ListViewItemData;
             // The icon is large on the off phase and small on the on phase, so the button appears
             // to pulse.
-            this.commandContainer.statusCommand.Image = GetStatusMessageTypeImage(itemData.Status.Type, !e.FlashOn, true);
+            commandContainer.statusCommand.Image = GetStatusMessageTypeImage(itemData.Status.Type, !e.FlashOn, true);
         }
 
         private static System.Drawing.Image GetStatusMessageTypeLargeImage(StatusMessageType type)
@@ -926,7 +926,7 @@ namespace OblaLio
                     this.qatUndoButtonItem.SubItems.Clear();
                     this.dummyUndoButtonItem = null;
                     DevComponents.DotNetBar.ButtonItem purgeButton = new DevComponents.DotNetBar.ButtonItem { Name = "purgeUndoButtonItem", BeginGroup = true };
-                    UICommands.UICommandManager.Instance.SetUICommand(purgeButton, this.commandContainer.purgeUndoCommand);
+                    UICommands.UICommandManager.Instance.SetUICommand(purgeButton, commandContainer.purgeUndoCommand);
                     this.qatUndoButtonItem.SubItems.Add(purgeButton);
                 }
                 // The trailing 1 and 0 differ between undo and redo; the undo menu holds the purge

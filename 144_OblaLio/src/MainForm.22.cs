@@ -906,7 +906,7 @@ namespace OblaLio
                 return;
 
             this.fileButtonItem.Text = Properties.Resources.EmbeddedFileButtonLabel;
-            this.commandContainer.showOptionsCommand.Text = this.commandContainer.showOptionsCommand.ShortText;
+            commandContainer.showOptionsCommand.Text = commandContainer.showOptionsCommand.ShortText;
 
             // Either of these commands may not be registered, in which case its text is left as it
             // is. Only the menu hint has its HTML stripped.

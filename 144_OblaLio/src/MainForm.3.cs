@@ -726,7 +726,7 @@ namespace OblaLio
             if (window == null || (part != null && !PartHelper.IsEmpty(part)))
             {
                 // start new file
-                this.commandContainer.OnNew(sender, e);
+                commandContainer.OnNew(sender, e);
             }
             else
             {

@@ -314,7 +314,7 @@ namespace OblaLio
 		/// </summary>
 		private void CreateFloatingOptionDockBar()
 		{
-			this.floatingToolOptionsBar = this.MainFormManager.DockingManager.CreateDockingBar("toolOptionsSideBar", Resources.DockingBarToolOptionsTitle, eLayoutType.DockContainer, eDockSide.None);
+			this.floatingToolOptionsBar = MainFormManager.DockingManager.CreateDockingBar("toolOptionsSideBar", Resources.DockingBarToolOptionsTitle, eLayoutType.DockContainer, eDockSide.None);
 			this.floatingToolOptionsBar.CanDockTop = false;
 			this.floatingToolOptionsBar.CanDockBottom = false;
 			this.floatingToolOptionsBar.CanDockLeft = false;
@@ -563,7 +563,7 @@ namespace OblaLio
 			// After tab visibility changes, the layout is recalculated and each interaction
 			// window's scene is cleared.
 			this.ribbonControl1.RecalcLayout();
-			foreach (OblaLio.UserInterface.IInteractionWindow item in this.InteractionWindows)
+			foreach (OblaLio.UserInterface.IInteractionWindow item in InteractionWindows)
 			{
 				item.UpdateScenes(UpdateSceneType.Clear, false, false);
 			}
@@ -600,7 +600,7 @@ namespace OblaLio
 
 		private void UpdateSpecialResultsDetailRibbon()
 		{
-			this.commandContainer.toplevelNoteLeaderCommand.Image = ImageResources.NoteLeader32;
+			commandContainer.toplevelNoteLeaderCommand.Image = ImageResources.NoteLeader32;
 			this.LightenDarkImages();
 			this.noteLeaderButtonItem.ButtonStyle = eButtonStyle.ImageAndText;
 			this.noteLeaderButtonItem.ImagePosition = eImagePosition.Top;
@@ -637,7 +637,7 @@ namespace OblaLio
 				baseItem.Visible = false;
 			}
 			this.annotateRibbonBar.DialogLauncherVisible = false;
-			this.commandContainer.sheetSetupRibbonGroupCommand.Text = Resources.Scale;
+			commandContainer.sheetSetupRibbonGroupCommand.Text = Resources.Scale;
 		}
 
 		/// <summary>

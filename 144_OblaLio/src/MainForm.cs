@@ -70,7 +70,7 @@ namespace OblaLio
 
             if (context.SingleSelection is OblaLio.Annotations.INote)
             {
-                this.UpdateGtolControls();
+                UpdateGtolControls();
             }
 
             UpdateSelectionStatusLabel(context);
