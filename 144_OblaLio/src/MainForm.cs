@@ -206,7 +206,7 @@ namespace OblaLio
         {
             UICommand uiCommand = (UICommand)sender;
             if (uiCommand.Journal)
-                JournalManager.Instance.JournalActionManager.FindName(JournalKeys.UI_CMD_INITIALIZED).DoJournalOut(uiCommand.CommandName);
+                JournalManager.Instance.JournalActionManager.FindName(JournalKeys.UI_CMD_INITIALIZED).DoJournalOut(uiCommand.CommandName, String.Empty);
         }
 
         private void uiCommandManager1_CommandExecuting(object sender, EventArgs eventArgs)
@@ -485,7 +485,7 @@ namespace OblaLio
                     {
                         tip.FooterVisible = true;
                         string debugLabelText = string.Empty;
-                        if (command.ShortcutMnemonic != System.Windows.Forms.Keys.None)
+                        if (command.ShortcutMnemonic != '\0')
                         {
                             debugLabelText = command.ShortcutMnemonic.ToString().ToUpper();
                         }
@@ -714,7 +714,7 @@ namespace OblaLio
             using (new TemporaryDocumentHolder(design.Context.Document))
             {
                 IDocumentUnits initialUnits = DocumentUnitHelper.GetDocumentUnits(design.Context);
-                SetUnitsCommand.Execute(design, initialUnits.Units, initialUnits.AlternateUnits, initialUnits.UnitsSecondary, initialUnits.AlternateUnitsSecondary);
+                SetUnitsCommand.Execute(design, initialUnits.Units, initialUnits.AlternateUnits, initialUnits.UnitsSecondary, initialUnits.AlternateUnitsSecondary, false, true, null);
                 // Window creation and detail setup happen with graphics suspended and inside a
                 // creation undo block, so none of it redraws midway.
                 using (new GraphicsWindow.WindowCreationUndoBlock())
