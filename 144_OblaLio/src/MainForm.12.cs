@@ -20,7 +20,6 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Annotation;
 using OblaLio.IO;
-using OblaLio.Mesh;
 using OblaLio.Journal;
 using OblaLio.SpaceScript;
 using OblaLio.Builder;

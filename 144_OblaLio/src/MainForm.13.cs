@@ -50,7 +50,6 @@ using OblaLio.Ribbon;
 using SRPanels;
 using Point = System.Drawing.Point;
 using Size = System.Drawing.Size;
-using OblaLio.Application;
 using OblaLio.AdmInterop;
 using OblaLio.Api.V211.Modeler.FEM;
 using OblaLio.Api.V211.Ribbons.SR;

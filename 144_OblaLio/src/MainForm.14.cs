@@ -20,7 +20,6 @@ using OblaLio.Api;
 using OblaLio.Api.V21;
 using OblaLio.Api.V21.Application;
 using OblaLio.Api.V21.Structure.Actions;
-using OblaLio.Application;
 using OblaLio.Application.Customizations;
 using OblaLio.Commands;
 using OblaLio.Configurations;
@@ -36,7 +35,6 @@ using OblaLio.Addins.SpecialResults.Api;
 using OblaLio.Addins.SpecialResults.Dependency;
 using OblaLio.Commands.Staging.Job;
 using OblaLio.Engine;
-using OblaLio.Options;
 using OblaLio.UI.Ribbon.Views;
 using ToolBar = OblaLio.UserInterface.ToolBar;
 

@@ -27,7 +27,6 @@ using OblaLio.Events;
 using OblaLio.IncubatorCore.FlightDeckCommon;
 using OblaLio.IncubatorCore.FlightDeckCommon.LicenseManagerWpfClient;
 using OblaLio.Journal;
-using OblaLio.Loupe;
 using OblaLio.Modeler;
 using OblaLio.Properties;
 using OblaLio.Ribbon;

@@ -335,7 +335,7 @@ namespace OblaLio
 
         #region Drag and Drop
 
-        protected override void OnDragDrop(DragEventArgs dragEvent)
+        protected override void OnDragDrop(System.Windows.Forms.DragEventArgs dragEvent)
         {
             // While a drop is still waiting for its timer to fire, any further drops are ignored.
             if (_dragAndDropTimer != null)
@@ -401,7 +401,7 @@ namespace OblaLio
             }
         }
 
-        protected override void OnDragEnter(DragEventArgs dragEvent)
+        protected override void OnDragEnter(System.Windows.Forms.DragEventArgs dragEvent)
         {
             dragEvent.Effect = (dragEvent.Data.GetDataPresent(DataFormats.FileDrop) || dragEvent.Data.GetDataPresent("FileGroupDescriptor")) ? DragDropEffects.Copy : DragDropEffects.None;
         }
@@ -410,7 +410,7 @@ namespace OblaLio
         {
         }
 
-        protected override void OnDragOver(DragEventArgs dragEvent)
+        protected override void OnDragOver(System.Windows.Forms.DragEventArgs dragEvent)
         {
             dragEvent.Effect = (dragEvent.Data.GetDataPresent(DataFormats.FileDrop) || dragEvent.Data.GetDataPresent("FileGroupDescriptor")) ? DragDropEffects.Copy : DragDropEffects.None;
         }

@@ -32,7 +32,6 @@ using OblaLio.Utility;
 using OblaLio.Commands;
 using OblaLio.Annotation;
 using OblaLio.SpecialResults;
-using OblaLio.StoredSelection;
 
 namespace OblaLio
 {

@@ -34,7 +34,6 @@ namespace OblaLio
 	using OblaLio.Ledger;
 	using OblaLio.NatUpdater;
 	using OblaLio.Notifications;
-	using OblaLio.Options;
 	using OblaLio.OrientationHelper;
 	using OblaLio.UICommands;
 	using OblaLio.UserInterface;
@@ -45,10 +44,8 @@ namespace OblaLio
 	using SpecialResultsFoundation.Pictures;
     using OblaLio.Interop;
 
-    using DevComponents.Editors.IntegerInput;
 	using Environment = System.Environment;
 	using OblaLio.Internal.GpcApi;
-	using OblaLio.Debug;
 	using JournalManager = OblaLio.Journal.JournalManager;
 	using AmiCommon;
     using System.Runtime.CompilerServices;

@@ -803,15 +803,6 @@ namespace OblaLio
 			}
 		}
 
-		private class InterruptInfo
-		{
-			public System.Drawing.Size Size;
-
-			public System.Drawing.Point Location;
-
-			public IWin32Window Window;
-		}
-
 		private class Win32Window : IWin32Window
 		{
 			private readonly IntPtr handle;

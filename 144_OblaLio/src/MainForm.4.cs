@@ -18,7 +18,6 @@ using OblaLio.DocumentOptions.UI.Representations;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Journal;
-using OblaLio.Options;
 using OblaLio.SessionCore;
 using OblaLio.Support;
 using OblaLio.UI;

@@ -22,6 +22,8 @@ namespace OblaLio
         private ButtonItem qatSavebuttonItem;
         private ButtonItem qatUndoButtonItem;
         private ButtonItem qatRedoButtonItem;
+        private ButtonItem dummyUndoButtonItem;
+        private ButtonItem dummyRedoButtonItem;
         private ButtonItem helpButtonItem;
         private ItemContainer menuFileContainer;
         private ItemContainer menuFileTwoColumnContainer;
@@ -164,6 +166,8 @@ namespace OblaLio
             this.qatSavebuttonItem = new ButtonItem();
             this.qatUndoButtonItem = new ButtonItem();
             this.qatRedoButtonItem = new ButtonItem();
+            this.dummyUndoButtonItem = new ButtonItem();
+            this.dummyRedoButtonItem = new ButtonItem();
             this.helpButtonItem = new ButtonItem();
             this.menuFileContainer = new ItemContainer();
             this.menuFileTwoColumnContainer = new ItemContainer();
@@ -297,6 +301,8 @@ namespace OblaLio
             this.qatSavebuttonItem.Name = "qatSavebuttonItem";
             this.qatUndoButtonItem.Name = "qatUndoButtonItem";
             this.qatRedoButtonItem.Name = "qatRedoButtonItem";
+            this.dummyUndoButtonItem.Name = "dummyUndoButtonItem";
+            this.dummyRedoButtonItem.Name = "dummyRedoButtonItem";
             this.helpButtonItem.Name = "helpButtonItem";
             this.menuFileContainer.Name = "menuFileContainer";
             this.menuFileTwoColumnContainer.Name = "menuFileTwoColumnContainer";
@@ -423,6 +429,10 @@ namespace OblaLio
             this.ribbonControl1.Dock = DockStyle.Top;
             this.ribbonControl1.QuickToolbarItems.AddRange(new BaseItem[] { this.fileButtonItem, this.qatOpenButtonItem, this.qatSavebuttonItem, this.qatUndoButtonItem, this.qatRedoButtonItem, this.qatCustomizeItem1 });
             this.ribbonControl1.Items.Add(this.helpButtonItem);
+            // The undo and redo buttons hold a placeholder until their list is first opened, so
+            // they show as drop-down buttons.
+            this.qatUndoButtonItem.SubItems.Add(this.dummyUndoButtonItem);
+            this.qatRedoButtonItem.SubItems.Add(this.dummyRedoButtonItem);
             this.fileButtonItem.SubItems.Add(this.menuFileContainer);
             this.menuFileContainer.SubItems.Add(this.menuFileTwoColumnContainer);
             this.menuFileTwoColumnContainer.SubItems.AddRange(new BaseItem[] { this.menuFileItemsContainer, this.mruItemContainer });

@@ -1,0 +1,71 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using OblaLio.Commands;
+using OblaLio.UICommands;
+using OblaLio.UserInterface;
+
+namespace OblaLio
+{
+    /// <summary>
+    /// Members of the main window that the other pieces call and none declares.
+    /// </summary>
+    public partial class MainForm
+    {
+        /// <summary>
+        /// The command of the item whose super tooltip was shown last, or null when the item has
+        /// no command or no tooltip has been shown.
+        /// </summary>
+        private UICommand GetUICommandFromSuperTooltip()
+        {
+            System.ComponentModel.IComponent component = tooltipEventArgs?.Source as System.ComponentModel.IComponent;
+            if (component == null)
+                return null;
+            return UICommandManager.Instance.GetUICommand(component);
+        }
+
+        /// <summary>
+        /// Caches the screen location and size of the interrupt placeholder on the status bar and
+        /// the status bar's colors, so the interrupt thread can show its button there without
+        /// touching this form's controls.
+        /// </summary>
+        private void SetCachedInterruptButtonLocation()
+        {
+            // The form is resized and moved while it is being built, before the status bar and
+            // its window exist.
+            if (statusBar == null || !IsHandleCreated)
+                return;
+
+            cachedLocation = ButtonLocation;
+            cachedSize = ButtonSize;
+            cachedColor1 = statusBar.ColorScheme.BarBackground;
+            cachedColor2 = statusBar.ColorScheme.BarBackground2;
+        }
+
+        /// <summary>
+        /// Detaches the interrupt button from the session's interruptible operations and stops
+        /// the interrupt thread, when the window closes.
+        /// </summary>
+        private void DeinitializeInterruptButton()
+        {
+            Session.Current.BeginInterruptibleOperation -= Session_BeginInterruptibleOperation;
+            Session.Current.EndInterruptibleOperation -= Session_EndInterruptibleOperation;
+            StopInterruptThread();
+        }
+
+        /// <summary>
+        /// Opens the files as one command, with the persistence data of the first file.
+        /// </summary>
+        private void OpenFiles(ICollection<string> fileNames)
+        {
+            Session.Current.ExecuteCommand(new OpenDocumentCommand(fileNames, ImportFilePersistenceData.CreatePersistenceData(fileNames.FirstOrDefault()), null));
+        }
+        /// <summary>
+        /// Whether a help video is registered for the command.
+        /// </summary>
+        public bool CommandHasHelpVideo(string uiCommandName)
+        {
+            return helpVideoManager.HasVideo(uiCommandName);
+        }
+    }
+}
