@@ -363,7 +363,7 @@ namespace OblaLio
 			// Styles each visible document-docked bar. A missing renderer, tab strip, color table
 			// or color scheme ends the loop with break, so later document bars are not styled at
 			// all.
-			using (IEnumerator enumerator = DotNetBarManager.Bars.GetEnumerator())
+			IEnumerator enumerator = DotNetBarManager.Bars.GetEnumerator();
 			{
 				while (enumerator.MoveNext())
 				{
@@ -470,7 +470,7 @@ namespace OblaLio
 					"AdditiveMfgRibbonTab"
 				};
 			}
-			using (IEnumerator enumerator = RibbonManager.Instance.RibbonControl.Items.GetEnumerator())
+			IEnumerator enumerator = RibbonManager.Instance.RibbonControl.Items.GetEnumerator();
 			{
 				while (enumerator.MoveNext())
 				{
@@ -534,7 +534,7 @@ namespace OblaLio
 					"AdditiveMfgRibbonTab"
 				};
 			}
-			using (IEnumerator enumerator = RibbonManager.Instance.RibbonControl.Items.GetEnumerator())
+			IEnumerator enumerator = RibbonManager.Instance.RibbonControl.Items.GetEnumerator();
 			{
 				while (enumerator.MoveNext())
 				{
