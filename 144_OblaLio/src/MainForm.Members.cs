@@ -67,5 +67,46 @@ namespace OblaLio
         {
             return helpVideoManager.HasVideo(uiCommandName);
         }
+        private string appTitlePrefix;
+        private string appTitleSuffix;
+
+        /// <summary>
+        /// Text shown before the product title in the title bar.
+        /// </summary>
+        public string AppTitlePrefix
+        {
+            get { return appTitlePrefix; }
+            set
+            {
+                appTitlePrefix = value;
+                SetWindowTitle();
+            }
+        }
+
+        /// <summary>
+        /// Text shown after the product title in the title bar.
+        /// </summary>
+        public string AppTitleSuffix
+        {
+            get { return appTitleSuffix; }
+            set
+            {
+                appTitleSuffix = value;
+                SetWindowTitle();
+            }
+        }
+
+        /// <summary>
+        /// Sets the title bar to the licensed product title with the prefix and suffix, followed
+        /// by the display name of the active window, if there is one.
+        /// </summary>
+        public void SetWindowTitle()
+        {
+            string title = appTitlePrefix + defaultAppTitle + appTitleSuffix;
+            IInteractionWindow window = InteractionWindow.ActiveWindow;
+            if (window != null && !string.IsNullOrEmpty(window.DisplayName))
+                title += " - " + window.DisplayName;
+            Text = title;
+        }
     }
 }
