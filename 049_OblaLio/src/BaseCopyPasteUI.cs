@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Linq;
 using OblaLio.Collections;
-using OblaLio.Foundation.Kernel;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.UserInterface;

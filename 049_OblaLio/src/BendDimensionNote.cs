@@ -1,36 +1,12 @@
 using OblaLio.Collections;
 using OblaLio.Annotations;
-using OblaLio.Density;
-using OblaLio.Design;
-using OblaLio.Factories;
 using OblaLio.Display;
 using OblaLio.Drawing;
-using OblaLio.Drawing.Display;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
-using OblaLio.Input.AddIn;
-using OblaLio.Math;
-using OblaLio.Mathematics;
 using OblaLio.Modeler;
-using OblaLio.Parts;
 using OblaLio.SessionCore;
-using OblaLio.SessionCore.Diagnostics;
-using OblaLio.SessionCore.Evaluation;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.GraphicsScene;
-using OblaLio.Utilities.Debug;
-using OblaLio.Design.Evaluation;
-using OblaLio.Drawing.Serialization;
-using OblaLio.Input;
-using OblaLio.Measurement;
-using OblaLio.Task;
 using static OblaLio.Task.TaskOptions;
-using OblaLio.Drawing.Input;
-using OblaLio.Drawing.DisplayResults;
-using OblaLio.Graphics.Scene;
-using OblaLio.Display.Internal.ReferenceObjects;
-using OblaLio.Graphics.DirectX.Gdi;
-using OblaLio.ApiImplementation;
 
 
 

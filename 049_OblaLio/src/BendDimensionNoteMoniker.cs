@@ -2,19 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization.Formatters;
 using System.Security.Permissions;
-using OblaLio.Input;
 using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Drawing;
-using OblaLio.Factories;
 using OblaLio.Geometry;
-using OblaLio.Input.AddIn;
-using OblaLio.Math;
 using OblaLio.SessionCore;
-using OblaLio.SessionCore.Evaluation;
-using OblaLio.Drawing.Serialization;
 using OblaLio.UserInterface;
-using OblaLio.Parts;
 
 
 

@@ -5,12 +5,8 @@ using System.Security.Permissions;
 using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Drawing;
-using OblaLio.Factories;
 using OblaLio.Geometry;
-using OblaLio.Input.AddIn;
-using OblaLio.Math;
 using OblaLio.SessionCore;
-using OblaLio.SessionCore.Evaluation;
 
 #pragma warning disable CS0618
 

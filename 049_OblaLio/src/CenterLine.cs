@@ -1,12 +1,10 @@
 using OblaLio.Annotations;
-using OblaLio.Persistence;
 using OblaLio.Geometry;
 using OblaLio.Drawing;
 using System;
 using SystemPoint3D = System.Drawing.Point;
 using System.Collections.Generic;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Annotations;
 using OblaLio.Collections;
 using System.Linq;
 using System.Drawing;

@@ -1,25 +1,14 @@
 using System;
 using Microsoft.Win32.SafeHandles;
 using OblaLio.Annotations;
-using OblaLio.Annotations.Snap;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Drawing;
 using OblaLio.Drawing.Properties;
-using OblaLio.FaceUtilities;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
-using OblaLio.IO;
 using OblaLio.Modeler;
-using OblaLio.Reporting;
-using OblaLio.Rhino;
 using OblaLio.Serialization;
-using OblaLio.Trackers;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Commands;
-using OblaLio.UserInterface.KeyboardHandler;
-using OblaLio.UserInterface.UnitHandling;
-using OblaLio.Utilities;
 
 namespace OblaLio
 {

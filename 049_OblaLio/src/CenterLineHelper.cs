@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Utilities;
 using UI = OblaLio.UserInterface;
 
 namespace OblaLio

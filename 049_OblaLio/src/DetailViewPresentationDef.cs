@@ -1,19 +1,12 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.Serialization;
-using OblaLio.AddInLibrary;
 using OblaLio.Collections;
 using OblaLio.Drawing;
-using OblaLio.Drawing.Commands;
 using OblaLio.Drawing.Properties;
-using OblaLio.Exchange;
 using OblaLio.Geometry;
-using OblaLio.Persistence;
-using OblaLio.Private;
 using OblaLio.Serialization;
-using OblaLio.Serialization.Previous;
 using OblaLio.UserInterface;
-using OblaLio.Utilities;
 using Tool = OblaLio.UserInterface.Commands.Tool;
 
 namespace OblaLio

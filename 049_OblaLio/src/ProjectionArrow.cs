@@ -1,9 +1,7 @@
 using System;
 using OblaLio.Annotations;
 using System.Collections.Generic;
-using OblaLio.Text;
 using OblaLio.Collections;
-using OblaLio.Annotations.Xml;
 using OblaLio.Geometry;
 using System.Drawing;
 using OblaLio.Drawing;

@@ -1,14 +1,9 @@
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using OblaLio.Annotations;
-using OblaLio.Drawing.Annotations;
 using OblaLio.Drawing.Properties;
 using OblaLio.Geometry;
-using OblaLio.IO;
-using OblaLio.Trackers;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Commands;
-using OblaLio.UserInterface.KeyboardHandler;
 using Command=OblaLio.Commands.Command;
 
 namespace OblaLio

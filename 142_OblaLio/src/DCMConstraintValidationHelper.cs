@@ -1,20 +1,11 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using Core;
-using DCMSketch;
-using OblaLio.Api.V20.Geometry;
-using OblaLio.Fitting;
+using OblaLio.Core;
+using OblaLio.DCMSketch;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
-using OblaLio.Inventor;
-using OblaLio.Model;
-using OblaLio.Persistence;
-using OblaLio.Section;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Session;
-using OblaLio.Utility;
 
 namespace OblaLio
 {

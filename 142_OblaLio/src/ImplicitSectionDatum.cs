@@ -7,7 +7,6 @@ namespace OblaLio
     using Geometry;
     using Sketch;
     using UserInterface;
-    using ZeroG;
 
     /// <summary>
     /// Moniker for an implicit section datum, identified by its part moniker and a plane. Resolving

@@ -1,4 +1,3 @@
-using Nom;
 using OblaLio.Geometry;
 using OblaLio.Sketch;
 using System;

@@ -1,11 +1,7 @@
 namespace OblaLio.Annotations
 {
   using OblaLio;
-  using OblaLio.Attributes;
   using OblaLio.Geometry;
-  using OblaLio.Graphics;
-  using OblaLio.Graphics.Styling;
-  using OblaLio.Guides;
   using OblaLio.Scripting;
 
   /// <summary>

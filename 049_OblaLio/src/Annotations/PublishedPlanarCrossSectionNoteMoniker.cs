@@ -3,10 +3,8 @@ namespace OblaLio.Annotations
   using System;
   using System.Collections.Generic;
   using OblaLio;
-  using OblaLio.Attributes;
   using OblaLio.Collections;
   using OblaLio.Geometry;
-  using OblaLio.Graphics.Styling;
   using OblaLio.Scripting;
 
   /// <summary>

@@ -1,19 +1,10 @@
 using System;
 using OblaLio.Annotations;
 using OblaLio.Collections;
-using OblaLio.DesignContext;
-using OblaLio.DesignContext.Commands;
-using OblaLio.Drawing.Commands;
 using OblaLio.Drawing.Properties;
-using OblaLio.FaceUtilities;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Trackers;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Commands;
-using OblaLio.UserInterface.KeyboardHandler;
-using OblaLio.UserInterface.OptionsPages;
-using OblaLio.UserInterface.UnitHandling;
 using Command=OblaLio.Commands.Command;
 
 namespace OblaLio.Commands

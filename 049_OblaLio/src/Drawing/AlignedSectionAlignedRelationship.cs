@@ -1,23 +1,11 @@
 using OblaLio.Serialization;
 using System;
 using OblaLio;
-using OblaLio.Annotation;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Plugins;
-using OblaLio.PubAPI;
-using OblaLio.NativeDoc;
-using OblaLio.DirectModeling;
-using OblaLio.Scene;
-using OblaLio.Graphics;
-using OblaLio.Signals;
-using OblaLio.Session;
 using OblaLio.Xml.Serialization;
 using OblaLio.Drawing;
 using OblaLio.SheetMetal;
-using OblaLio.Sketching;
-using OblaLio.Features;
-using OblaLio.Tools.AdvancedQuery;
 
 namespace OblaLio.Drawing
 {

@@ -5,7 +5,6 @@ namespace OblaLio.Drawing
   using Collections;
   using Geometry;
   using Modeler;
-  using Section;
   using Xml.Serialization;
 
   /// <summary>

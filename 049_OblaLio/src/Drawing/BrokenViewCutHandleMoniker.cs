@@ -1,23 +1,11 @@
 using OblaLio.Serialization;
 using System;
 using System.Collections.Generic;
-using OblaLio.Annotation;
 using OblaLio.Collections;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
-using OblaLio.NativeDoc;
-using OblaLio.Plugins;
-using OblaLio.PubAPI;
-using OblaLio.Scene;
-using OblaLio.Session;
-using OblaLio.Signals;
-using OblaLio.Sketching;
-using OblaLio.DirectModeling;
 using OblaLio.SheetMetal;
-using OblaLio.Math;
 using OblaLio;
-using OblaLio.Tools.AdvancedQuery;
 
 namespace OblaLio.Drawing
 {

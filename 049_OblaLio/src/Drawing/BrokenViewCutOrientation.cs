@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using OblaLio.Geometry;
-using OblaLio.Nom;
 using OblaLio.Drawing;
 using OblaLio.Modeler;
 

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using OblaLio;
 using OblaLio.Collections;
-using OblaLio.SpaceTime;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using OblaLio.SpaceTime;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using OblaLio.UserInterface;
-using Drawing.Control;
 
 
 #region

@@ -10,7 +10,6 @@ using OblaLio.Drawing.Properties;
 using OblaLio.Geometry;
 using OblaLio.Threading;
 using OblaLio.UserInterface;
-using OblaLio.Utilities;
 #pragma warning disable CS0618
 #pragma warning disable CS0612
 #pragma warning disable CS0067

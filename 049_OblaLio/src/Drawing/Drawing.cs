@@ -12,7 +12,6 @@ using System.Drawing.Imaging;
 using System.Linq;
 using OblaLio.Serialization;
 using System.Windows.Forms;
-using OblaLio.UI.Scalars;
 using OblaLio.Sketch;
 using Math = System.Math;
 

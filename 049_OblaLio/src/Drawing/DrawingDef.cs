@@ -1,4 +1,3 @@
-using OblaLio.Base;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Serialization;

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.GraphicsScene;
 using OblaLio.Modeler;
-using OblaLio.Scene;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Drawing

@@ -5,15 +5,12 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Text;
-using OblaLio.Api.V221.Setup;
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.Drawing.Utils;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
 using OblaLio.SessionCore;
 using OblaLio.Sketch;
-using OblaLio.StoredSelection;
 using OblaLio.UserInterface;
 
 #endregion

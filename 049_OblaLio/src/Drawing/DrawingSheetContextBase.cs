@@ -4,13 +4,11 @@ using System.Linq;
 using System.Text;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Framework.Graphics;
 using OblaLio.Numeric;
 using OblaLio.Properties;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
 using OblaLio.UserInterface.Snap;
-using OblaLio.Utils;
 
 namespace OblaLio.Drawing
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Framework.Graphics;
 using System.Diagnostics;
 using System.Linq;
 using OblaLio.UserInterface;

@@ -1,6 +1,5 @@
 #region Using directives
 
-using OblaLio.Document;
 using System;
 
 #endregion

@@ -5,14 +5,8 @@ using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Nom;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.DesignWindow;
-using OblaLio.UserInterface.Drawing;
-using OblaLio.UserInterface.DrawingWindow;
-using OblaLio.UserInterface.RibbonTab.DrawingTab;
-using OblaLio.UserInterface.UpdateAndHistory;
 
 namespace OblaLio.Drawing
 {

@@ -1,10 +1,8 @@
 using OblaLio.Annotations;
-using OblaLio.Application.Core;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
 using OblaLio.Drawing.Properties;
-using OblaLio.Rendering;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing;

@@ -5,11 +5,8 @@ using System.Collections;
 using System.Xml.Serialization;
 using System.Linq;
 using OblaLio.Collections;
-using OblaLio.DirectModeler;
-using OblaLio.DirectModeler.Orientation;
 using OblaLio.Geometry;
 using OblaLio.Serialization;
-using OblaLio.AnalysisDefinition;
 using BuildVersion = OblaLio.BuildVersion;
 
 namespace OblaLio.Drawing

@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MelmedexSoftware.Interfaces;
 using OblaLio.Collections;
 using OblaLio.Drawing;
-using OblaLio.Evaluation;
 using OblaLio.Geometry;
-using OblaLio.Metrics;
 using OblaLio.Serialization;
 using OblaLio.UserInterface;
 

@@ -1,6 +1,5 @@
 using System;
 using OblaLio.Collections;
-using OblaLio.Evaluation;
 using OblaLio.Geometry;
 using OblaLio.Serialization;
 

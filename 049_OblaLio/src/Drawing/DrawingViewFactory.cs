@@ -3,19 +3,11 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 
-using SC;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
 using OblaLio.Collections;
 using OblaLio.Annotations;
-using OblaLio.Sketching;
-using OblaLio.Drafting;
-using OblaLio.Drafting.PMI;
-using OblaLio.Scene;
-using OblaLio.Scene.Draft;
-using OblaLio.Scene.Drawing;
 using OblaLio.SheetMetal;
-using OblaLio.Settings.Manufacturing;
 
 namespace OblaLio.Drawing
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using OblaLio.Collections;
-using OblaLio.Controller;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.UserInterface;

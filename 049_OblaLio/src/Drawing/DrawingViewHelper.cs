@@ -1,11 +1,8 @@
 using OblaLio.Annotations;
-using OblaLio.Application;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.Gxi;
 using OblaLio.Modeler;
-using OblaLio.Nom;
 using OblaLio.Numeric;
 using OblaLio.SessionCore;
 using OblaLio.UserInterface;

@@ -4,7 +4,6 @@ using System.Linq;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Section;
 using OblaLio.UserInterface;
 
 // Ignore Obsolete warnings

@@ -3,7 +3,6 @@ using System;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.UserInterface;
-using OblaLio.DrawingSheet;
 
 namespace OblaLio.Drawing
 {

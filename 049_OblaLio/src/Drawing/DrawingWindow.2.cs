@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using OblaLio.Annotations;
 using OblaLio.Collections;
-using OblaLio.Content;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
 

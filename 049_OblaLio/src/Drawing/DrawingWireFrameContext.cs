@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using OblaLio.Modeler;
-using OblaLio.Section;
 using OblaLio.UserInterface;
 using OblaLio.Xml.Serialization;
 

@@ -5,7 +5,6 @@ using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
 using OblaLio.Xml.Serialization;
-using OblaLio.SpaceTime;
 
 namespace OblaLio.Drawing {
 	[Serializable]

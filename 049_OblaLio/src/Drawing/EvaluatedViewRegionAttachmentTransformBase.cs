@@ -1,9 +1,6 @@
 using System;
 using System.Xml.Serialization;
-using OblaLio.Controller;
 using OblaLio.Geometry;
-using OblaLio.Section;
-using OblaLio.Tool;
 using OblaLio.Xml.Serialization;
 
 namespace OblaLio.Drawing

@@ -1,4 +1,3 @@
-using OblaLio.Application.Base;
 using OblaLio.Geometry;
 using OblaLio.Xml.Serialization;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using OblaLio.Annotations;
-using OblaLio.Application.Base;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using OblaLio.Annotations;
-using OblaLio.Application.Base;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;

@@ -1,4 +1,3 @@
-using OblaLio.Application.Base;
 
 namespace OblaLio.Drawing
 {

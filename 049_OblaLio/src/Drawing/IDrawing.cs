@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using OblaLio.Annotations;
-using OblaLio.Application.Base;
 using OblaLio.Collections;
 using OblaLio.Numeric;
 

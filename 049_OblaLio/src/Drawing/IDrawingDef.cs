@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using OblaLio.Annotations;
-using OblaLio.Application.Base;
 
 namespace OblaLio.Drawing
 {

@@ -1,5 +1,4 @@
 using OblaLio.Annotations;
-using OblaLio.Application.Base;
 using OblaLio.Numeric;
 
 namespace OblaLio.Drawing

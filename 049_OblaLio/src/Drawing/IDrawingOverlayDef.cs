@@ -1,6 +1,5 @@
 using System;
 using OblaLio.Annotations;
-using OblaLio.Application.Base;
 using OblaLio.Geometry;
 using OblaLio.Xml.Serialization;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Annotations;
-using OblaLio.Application.Base;
 using OblaLio.Numeric;
 using OblaLio.UserInterface;
 

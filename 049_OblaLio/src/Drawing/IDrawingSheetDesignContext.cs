@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using OblaLio.Annotations;
-using OblaLio.Application.Base;
 using OblaLio.Collections;
 using OblaLio.Numeric;
 using OblaLio.UserInterface;

@@ -1,7 +1,4 @@
 using OblaLio.Annotations;
-using OblaLio.Application.Base;
-using OblaLio.Application.Undo;
-using OblaLio.Application.Undo.Change;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 

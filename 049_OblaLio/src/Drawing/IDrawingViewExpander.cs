@@ -1,7 +1,5 @@
-using OblaLio.Application.Base;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Interop.ScEntity;
 
 namespace OblaLio.Drawing
 {

@@ -1,6 +1,4 @@
-using OblaLio.Application.Base;
 using OblaLio.Geometry;
-using OblaLio.Interop.ScEntity;
 
 namespace OblaLio.Drawing
 {

@@ -1,4 +1,3 @@
-using OblaLio.Application.Base;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;

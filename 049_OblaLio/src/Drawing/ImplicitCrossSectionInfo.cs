@@ -3,7 +3,6 @@ using OblaLio;
 using OblaLio.Geometry;
 using OblaLio.Collections;
 using OblaLio.UserInterface;
-using OblaLio.Section;
 
 namespace OblaLio.Drawing
 {

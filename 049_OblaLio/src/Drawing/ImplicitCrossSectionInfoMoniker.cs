@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using OblaLio.Collections;
-using OblaLio.Controller;
 using OblaLio.Xml.Serialization;
 
 namespace OblaLio.Drawing

@@ -1,4 +1,3 @@
-using OblaLio.Base;
 using OblaLio.Geometry;
 using OblaLio.Serialization;
 using System;

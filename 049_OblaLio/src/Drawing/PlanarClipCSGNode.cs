@@ -2,7 +2,6 @@ namespace OblaLio.Drawing
 {
 	using System;
 	using OblaLio.Modeler;
-	using OblaLio.Section;
 
 	internal sealed class PlanarClipCSGNode : Disposable, IClipCSGNode
 	{

@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 using OblaLio;
 using OblaLio.Collections;
-using OblaLio.ColorPalette;
 using OblaLio.Geometry;
-using OblaLio.Nom;
 using OblaLio.Xml;
 using OblaLio.UserInterface;
-using OblaLio.UI.Controls;
 
 namespace OblaLio.Drawing {
   /// <summary>

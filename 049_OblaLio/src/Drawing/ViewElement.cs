@@ -1,4 +1,3 @@
-using OblaLio.Annotation;
 using System.Collections.Generic;
 
 namespace OblaLio.Drawing

@@ -2,17 +2,11 @@
 
 using System;
 using System.Collections.Generic;
-using OblaLio.Drawing.Design;
-using OblaLio.Drawing.Design.WellKnownEditors;
-using OblaLio.Drawing.Generation;
-using OblaLio.Drawing.Visualization;
-using OblaLio.Foundation;
 using OblaLio.Geometry;
 using OblaLio.Collections;
 using OblaLio.Modeler;
 using OblaLio.UserInterface;
 using OblaLio.Sketch;
-using OblaLio.Drawing.Curve2D;
 
 #endregion
 

@@ -4,7 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Section;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Drawing

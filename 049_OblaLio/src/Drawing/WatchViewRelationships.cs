@@ -5,7 +5,6 @@ using OblaLio.Geometry;
 using OblaLio.SessionCore;
 using OblaLio.Annotations;
 using OblaLio.UserInterface;
-using OblaLio.RepDetail;
 
 namespace OblaLio.Drawing
 {

@@ -2,22 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Annotations;
-using OblaLio.Annotations.Evaluators;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
 using OblaLio.SheetMetal;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Commands;
-using OblaLio.UserInterface.Dialogs;
-using OblaLio.UserInterface.Drawing;
-using OblaLio.UserInterface.SelectionHandler;
-using OblaLio.UserInterface.Tools;
 using OblaLio.Drawing.Properties;
-using OblaLio.UserInterface.TaskPane;
-using OblaLio.Document;
-using OblaLio.Drawing.Commands;
-using OblaLio.Drawing.TaskPane;
 
 namespace OblaLio.Drawing
 {

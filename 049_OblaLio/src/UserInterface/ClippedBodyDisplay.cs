@@ -3,11 +3,7 @@ using System.Collections.Generic;
 using OblaLio.Geometry;
 using OblaLio.Collections;
 using OblaLio.Drawing;
-using OblaLio.GraphicsSystem;
 using OblaLio.Modeler;
-using OblaLio.RenderingTypes;
-using OblaLio.Shapes;
-using OblaLio.Util;
 using Annotation = OblaLio.Annotation;
 
 namespace OblaLio.UserInterface

@@ -11,7 +11,6 @@ using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
 using OblaLio.Modeler;
-using OblaLio.Section;
 
 using BoundingBox = OblaLio.Geometry.Box;
 

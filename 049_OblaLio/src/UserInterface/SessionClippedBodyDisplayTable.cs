@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
-using OblaLio.Annotation;
 using OblaLio.Collections;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
-using OblaLio.Graphics.Presentation;
-using OblaLio.Graphics.Rendering;
 using OblaLio.Modeler;
 using OblaLio.Numeric;
 using OblaLio.Sketch;

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Runtime.Serialization;
 using System.Collections;
 using OblaLio.Geometry;
-using OblaLio.InternalConstants;
 using OblaLio.Xml.Serialization;
 
 namespace OblaLio.Serialization

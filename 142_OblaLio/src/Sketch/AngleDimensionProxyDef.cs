@@ -3,12 +3,10 @@
 using OblaLio.Geometry;
 using OblaLio.Numeric;
 using OblaLio.Serialization;
-using OblaLio.Sketch.Tristate;
 using Runtime = System.Runtime.Serialization;
 using System;
 using System.Collections.Generic;
 using OblaLio.DCMSketch;
-using OblaLio.Sketch.Dimensions;
 
 #endregion
 

@@ -5,7 +5,6 @@ using OblaLio.Geometry;
 using OblaLio.SuperSketcher;
 using OblaLio.SuperSketcher.Constraints;
 using OblaLio.SuperSketcher.Dimensions;
-using OblaLio.SuperSketcher.Proxies;
 
 namespace OblaLio.Sketch
 {

@@ -3,7 +3,6 @@
 using OblaLio.Geometry;
 using OblaLio.Numeric;
 using OblaLio.Serialization;
-using OblaLio.Sketch.Tristate;
 using Runtime = System.Runtime.Serialization;
 using System;
 using System.Collections.Generic;

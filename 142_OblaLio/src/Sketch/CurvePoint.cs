@@ -1,12 +1,6 @@
 using System.Collections.Generic;
 using OblaLio.Geometry;
-using OblaLio.Math;
-using OblaLio.SharedTypes;
-using OblaLio.Foundation;
 using OblaLio.Collections;
-using OblaLio.DCM;
-using OblaLio.SketchDomain;
-using OblaLio.DesignContract;
 
 namespace OblaLio.Sketch
 {

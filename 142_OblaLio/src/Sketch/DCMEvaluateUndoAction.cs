@@ -1,4 +1,3 @@
-using OblaLio.UserInterfaceCommands.Details;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Sketch

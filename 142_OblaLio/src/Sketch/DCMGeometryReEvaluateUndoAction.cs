@@ -1,6 +1,5 @@
 using OblaLio.DCMSketch;
 using OblaLio.UserInterface;
-using OblaLio.UserInterfaceCommands.Details;
 using System.Collections.Generic;
 
 namespace OblaLio.Sketch

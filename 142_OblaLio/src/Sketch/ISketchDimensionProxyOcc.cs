@@ -5,7 +5,6 @@ namespace OblaLio.Sketch
 	using Core;
 	using Collections;
 	using Geometry;
-	using Settings;
 
 #pragma warning disable 434, 108
 

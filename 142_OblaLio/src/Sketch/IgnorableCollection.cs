@@ -1,6 +1,5 @@
 using OblaLio.Collections;
 using OblaLio.Properties;
-using OblaLio.UserModel.Guard;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using OblaLio.Implementation;
 using OblaLio.Geometry;
 
 namespace OblaLio.Sketch

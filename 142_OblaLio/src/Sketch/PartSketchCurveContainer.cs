@@ -2,7 +2,6 @@ using OblaLio.Geometry;
 using OblaLio.Collections;
 using OblaLio.Serialization;
 using OblaLio.Modeler;
-using OblaLio.Dev.Interop;
 using System.Collections.Generic;
 
 namespace OblaLio.Sketch

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Geometry;
-using OblaLio.Application.Core;
 using OblaLio.Serialization;
 using System.Runtime.Serialization;
 

@@ -1,5 +1,4 @@
 using OblaLio.Geometry;
-using OblaLio.SuperSketcher.PatternFeatures;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,4 @@
 using OblaLio.Modeler;
-using OblaLio.Section;
 using OblaLio.UserInterface;
 using System.Collections.Generic;
 using System.Linq;

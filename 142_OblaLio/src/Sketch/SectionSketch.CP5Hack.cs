@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using OblaLio.Geometry;
-using OblaLio.Section;
 using OblaLio.Collections;
 
 namespace OblaLio.Sketch

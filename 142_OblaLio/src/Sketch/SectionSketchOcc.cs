@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using OblaLio.Geometry;
-using OblaLio.Section;
 
 namespace OblaLio.Sketch
 {

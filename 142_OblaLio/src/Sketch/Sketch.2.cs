@@ -4,9 +4,6 @@ using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
 using OblaLio.Geometry;
 using OblaLio.Collections;
-using OblaLio.Creator;
-using OblaLio.IO;
-using OblaLio.Metadata.IO.Binary;
 using OblaLio.Properties;
 using OblaLio.Serialization;
 

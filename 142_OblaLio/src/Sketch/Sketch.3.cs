@@ -1,14 +1,11 @@
 using OblaLio.Numeric;
 using System;
 using System.Collections.Generic;
-using OblaLio.Foundation;
 using OblaLio.Geometry;
 using OblaLio.Collections;
 using ST = System.Threading;
 using System.Collections;
 using OblaLio.Core;
-using OblaLio.User;
-using OblaLio.Part;
 using OblaLio.DCMSketch;
 
 

@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Runtime.Serialization;
-using Melmedex.Core.Hosting;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Serialization;
-using OblaLio.Creator;
 
 namespace OblaLio.Sketch
 {

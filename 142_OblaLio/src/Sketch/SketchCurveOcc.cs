@@ -1,7 +1,6 @@
 using OblaLio.Api.V19;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Api.V19.Modeler;
-using OblaLio.Api.V19.Sketch;
 
 namespace OblaLio.Sketch
 {

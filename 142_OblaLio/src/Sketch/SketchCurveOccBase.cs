@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using OblaLio.DCMSketchInterface.V21;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Sketch;

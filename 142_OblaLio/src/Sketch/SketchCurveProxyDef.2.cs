@@ -2,10 +2,8 @@ using System;
 using System.Runtime.Serialization;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Persistence;
 using OblaLio.Serialization;
 using OblaLio.DCMSketch;
-using OblaLio.Reflection;
 
 namespace OblaLio.Sketch
 {

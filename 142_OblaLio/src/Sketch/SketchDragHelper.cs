@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Attributes;
-using OblaLio.MathUtils;
 using OblaLio.Sketch.DraggingOperations;
 using OblaLio.Modeler;
 using OblaLio.Collections;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Collections;
 using OblaLio.DCMSketch;
-using OblaLio.DSP.Layout.Shared.Constraint;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.UserInterface;

@@ -5,7 +5,6 @@ using System.Linq;
 using OblaLio;
 using OblaLio.Geometry;
 using OblaLio.Collections;
-using OblaLio.Bib;
 
 namespace OblaLio.Sketch
 {

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Modeler;
-using OblaLio.Foundation;
 using OblaLio.Geometry;
 using OblaLio.Collections;
 using OblaLio.DCMSketch;

@@ -1,10 +1,7 @@
 using OblaLio.Collections;
 using OblaLio.DCMSketch;
 using OblaLio.Geometry;
-using OblaLio.MathExtensions;
 using OblaLio.Modeler;
-using OblaLio.Monikers;
-using OblaLio.PropertyPages;
 using OblaLio.Serialization;
 using System;
 using System.Collections.Generic;

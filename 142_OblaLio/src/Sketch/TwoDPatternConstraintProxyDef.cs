@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using OblaLio.Geometry;
 using OblaLio.Commands;
 using OblaLio.DCMSketch;
-using OblaLio.Application.Core;
 using OblaLio.Serialization;
 using System.Runtime.Serialization;
 using OblaLio.Collections;

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using Nom.Query;
 using OblaLio.Collections;
-using OblaLio.Framework;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 

@@ -1,5 +1,4 @@
 using System;
-using OblaLio.Backstage;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 

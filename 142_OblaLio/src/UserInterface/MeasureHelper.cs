@@ -1,5 +1,4 @@
 using System;
-using OblaLio.ObjectModel;
 using OblaLio.Geometry;
 using OblaLio.Sketch;
 using OblaLio.Properties;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Plugins;
 
 namespace OblaLio.Sketch.DraggingOperations
 {

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Plugins;
-using OblaLio.Utility;
 
 namespace OblaLio.Sketch.DraggingOperations
 {
