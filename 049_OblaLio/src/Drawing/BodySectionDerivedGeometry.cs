@@ -5,6 +5,7 @@ namespace OblaLio.Drawing
   using Collections;
   using Geometry;
   using Modeler;
+  using Section;
   using Xml.Serialization;
 
   /// <summary>

@@ -4,6 +4,7 @@ using System.Linq;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
+using OblaLio.Section;
 using OblaLio.UserInterface;
 
 // Ignore Obsolete warnings

@@ -4,6 +4,7 @@ using System.Drawing;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
+using OblaLio.Section;
 using OblaLio.UserInterface;
 using OblaLio.Xml.Serialization;
 

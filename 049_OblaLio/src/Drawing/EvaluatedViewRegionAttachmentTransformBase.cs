@@ -1,6 +1,7 @@
 using System;
 using System.Xml.Serialization;
 using OblaLio.Geometry;
+using OblaLio.Section;
 using OblaLio.Xml.Serialization;
 
 namespace OblaLio.Drawing

@@ -3,6 +3,7 @@ namespace OblaLio.Drawing
 	using System;
 	using OblaLio.Geometry;
 	using OblaLio.Modeler;
+	using OblaLio.Section;
 
 	internal class GeneralClipCSGNode : Disposable, IClipCSGNode
 	{

@@ -3,6 +3,7 @@ using OblaLio;
 using OblaLio.Geometry;
 using OblaLio.Collections;
 using OblaLio.UserInterface;
+using OblaLio.Section;
 
 namespace OblaLio.Drawing
 {

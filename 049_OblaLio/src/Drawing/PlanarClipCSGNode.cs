@@ -2,6 +2,7 @@ namespace OblaLio.Drawing
 {
 	using System;
 	using OblaLio.Modeler;
+	using OblaLio.Section;
 
 	internal sealed class PlanarClipCSGNode : Disposable, IClipCSGNode
 	{

@@ -4,6 +4,7 @@ using System.Diagnostics.CodeAnalysis;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
+using OblaLio.Section;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Drawing

@@ -11,6 +11,7 @@ using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
 using OblaLio.Modeler;
+using OblaLio.Section;
 
 using BoundingBox = OblaLio.Geometry.Box;
 

@@ -2,6 +2,7 @@ using OblaLio.Collections;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
+using OblaLio.Section;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -1,4 +1,5 @@
 using OblaLio.Modeler;
+using OblaLio.Section;
 using OblaLio.UserInterface;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using OblaLio.Geometry;
+using OblaLio.Section;
 using OblaLio.Collections;
 
 namespace OblaLio.Sketch

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using OblaLio.Geometry;
+using OblaLio.Section;
 
 namespace OblaLio.Sketch
 {
