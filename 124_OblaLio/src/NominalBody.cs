@@ -939,6 +939,13 @@ namespace OblaLio
             }
         }
         /// <summary>
+        /// Every body type starts with the default fill, under which the body colour gives its own alpha.
+        /// </summary>
+        internal static void GetDefaultFillStyleFromBodyType(DesignBodyType type, out FillStyle fillStyle)
+        {
+            fillStyle = FillStyle.Default;
+        }
+        /// <summary>
         /// Null falls back to Solid. A body that is not a nominal body is Solid if its modeler body
         /// is closed and OpenForm otherwise.
         /// </summary>

@@ -4,7 +4,6 @@ using System.Linq;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Collections;
-using SpaceProperty = OblaLio.Properties.Property;
 using System.Diagnostics;
 namespace OblaLio {
     /// <summary>
@@ -139,7 +138,7 @@ public sealed partial class NominalBodyToBodyCrossReferenceTable : DocumentRelat
 
         internal bool TryGetExistingNominalBodyIdAndDocumentFromModelerBody(Key<ISolidBody> bodyKey, out RuntimeDocumentKey docKey, out ObjectId id)
         {
-            Pair<RuntimeDocumentKey, ObjectId<INominalBodyDef>> docID = null;
+            Pair<RuntimeDocumentKey, ObjectId<INominalBodyDef>> docID = default;
             // A body with no entry reports failure with default out values.
             if (!modelerBodyToNomBodyDictionary.TryGetValue(bodyKey, out docID))
                 return TryGetHelper.Failed<RuntimeDocumentKey, ObjectId>(out docKey, out id);
@@ -241,7 +240,7 @@ public sealed partial class NominalBodyToBodyCrossReferenceTable : DocumentRelat
         }
         internal bool TryGetExistingNominalBodyDocumentFromModelerBody(Key<ISolidBody> bodyKey, out IDocument doc, out ObjectId<INominalBodyDef> id)
         {
-            Pair<RuntimeDocumentKey, ObjectId<INominalBodyDef>> docId = null;
+            Pair<RuntimeDocumentKey, ObjectId<INominalBodyDef>> docId = default;
             if (!modelerBodyToNomBodyDictionary.TryGetValue(bodyKey, out docId))
                 return TryGetHelper.Failed<IDocument, ObjectId<INominalBodyDef>>(out doc, out id);
 
@@ -261,7 +260,7 @@ public sealed partial class NominalBodyToBodyCrossReferenceTable : DocumentRelat
         {
             using (Lock())
             {
-                Pair<RuntimeDocumentKey, ObjectId<INominalBodyDef>> docId = null;
+                Pair<RuntimeDocumentKey, ObjectId<INominalBodyDef>> docId = default;
                 if (!modelerBodyToNomBodyDictionary.TryGetValue(bodyKey, out docId))
                     return null;
 

@@ -3,7 +3,6 @@ using System.Linq;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Collections;
-using SpaceProperty = OblaLio.Properties.Property;
 
 
 namespace OblaLio

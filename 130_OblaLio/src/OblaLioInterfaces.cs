@@ -223,7 +223,7 @@ namespace OblaLio
 
   public enum BinaryArrayType { NotBinary, Integer, Float, Double, Color };
 
-  public enum CaptionType { Mutable, Normal }
+  public enum CaptionType { Mutable, Normal, Root }
 
   /// <summary>
   /// Values are fixed explicitly so stored numbers keep their meaning if members are reordered.

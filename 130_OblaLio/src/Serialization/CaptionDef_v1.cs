@@ -5,7 +5,7 @@ namespace OblaLio.Serialization
   /// <summary>
   /// Stored form of a CaptionDef holding name, description and caption type.
   /// </summary>
-  internal class CaptionDef_v1: DeserializationProxy
+  internal class CaptionDef_v1: DeserializationProxy, IDeserializationProxy
   {
             OblaLio.CaptionDef def;
    internal string name;
@@ -15,20 +15,20 @@ namespace OblaLio.Serialization
    /// </summary>
    [OblaLio.Xml.Serialization.XmlIntroducedIn(OblaLio.BuildVersion.MajorReleaseVersions.V18)]
    internal OblaLio.ExtensibleEnum<CaptionType> type;
-            override public void Deserialize(SerializationInfo info, StreamingContext context) 
+            public void Deserialize(SerializationInfo info, StreamingContext context) 
     {
      GetValue(info, "name", out name);
      GetValue(info, "description", out description);
      GetValue(info, "type", out type);
     }
-   public override void SetObjectData(object obj)
+   public void SetObjectData(object obj)
    {
     ((CaptionDef)obj).SetObjectData(this);
    }
    /// <summary>
    /// Creates the caption once and returns that same object on every call.
    /// </summary>
-   public override object GetRealObject()
+   public object GetRealObject()
    {
     if (object.ReferenceEquals(def, null))
     {
