@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using OblaLio.Api.V20;
 using OblaLio.Collections;
-using OblaLio.Api.V20.Display;
 using OblaLio.Properties;
 using OblaLio.UserInterface;
 

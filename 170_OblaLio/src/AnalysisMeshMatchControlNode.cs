@@ -1,15 +1,7 @@
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.Graphics;
-using OblaLio.Graphics.Inputs;
 using OblaLio.Journal;
-using OblaLio.UI.Ribbon;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Desktop;
-using OblaLio.UserInterface.Layouts;
-using OblaLio.UserInterface.PageBarControls;
-using OblaLio.UserInterface.Presenters;
-using OblaLio.UserInterface.ViewHosts;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

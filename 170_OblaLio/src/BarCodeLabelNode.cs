@@ -5,14 +5,9 @@ using System.Windows.Forms;
 
 using OblaLio.Annotations;
 using OblaLio.Api.V20;
-using OblaLio.Api.V20.Commands;
-using OblaLio.Api.V20.Display;
 using OblaLio.Api.V20.Modeler;
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.Commands.Delete;
-using OblaLio.Commands.Properties;
-using OblaLio.Commands.Rename;
 using OblaLio.Geometry;
 using OblaLio.Journal;
 using OblaLio.Modeler;

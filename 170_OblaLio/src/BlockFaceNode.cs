@@ -4,7 +4,6 @@ using OblaLio.Collections;
 using OblaLio.Properties;
 using OblaLio.UserInterface;
 using OblaLio.Api.V20;
-using OblaLio.Api.V20.BlockModeler;
 
 namespace OblaLio {
     /// <summary>

@@ -7,7 +7,6 @@ using OblaLio.BlockModeler;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.UserInterface;
-using OblaLio.Utilities;
 using Drawing = System.Drawing;
 
 namespace OblaLio

@@ -10,7 +10,6 @@ namespace OblaLio
     using OblaLio.Commands;
     using OblaLio.Properties;
     using OblaLio.Sketch;
-    using OblaLio.UI;
     using OblaLio.UserInterface;
     #endregion
 

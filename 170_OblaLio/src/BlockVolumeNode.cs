@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Linq;
 using OblaLio.Api.V20;
-using OblaLio.Api.V20.BlockModeler;
-using OblaLio.Api.V20.Commands;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;

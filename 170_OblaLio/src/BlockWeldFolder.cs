@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
-using OblaLio.ApplicationDefinitions;
 using OblaLio.Collections;
-using OblaLio.FileFormats.Dgn;
 using OblaLio.Modeler;
-using OblaLio.Model.Sweeping;
 using OblaLio;
-using OblaLio.Modeler.Tessellation.BlockModeler;
 
 namespace OblaLio
 {

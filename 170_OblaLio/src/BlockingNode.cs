@@ -6,7 +6,6 @@ using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using OblaLio.Visuals2D;
 
 namespace OblaLio
 {

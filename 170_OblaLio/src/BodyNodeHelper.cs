@@ -1,5 +1,3 @@
-using Melmedex.OblaLio.DrillDown.Icepak;
-using Melmedex.OblaLio.DrillDown.ICEPAK;
 using OblaLio.Commands;
 using OblaLio.Modeler;
 using OblaLio.UserInterface;

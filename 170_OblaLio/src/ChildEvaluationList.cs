@@ -1,7 +1,6 @@
 namespace OblaLio
 {
     #region using directives
-    using OblaLio.GroupEdit;
     using OblaLio.UserInterface;
     using OblaLio.Collections;
     using System.Collections.Generic;

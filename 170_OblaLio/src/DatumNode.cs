@@ -3,8 +3,6 @@ using DevComponents.DotNetBar;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Drawing;
-using OblaLio.Graphics;
-using OblaLio.Model;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using OblaLio.Annotations;

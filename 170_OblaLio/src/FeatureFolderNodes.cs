@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Collections;
 using OblaLio.UserInterface;
-using OblaLio.DefinitionClasses;
-using OblaLio.AnalysisCommon;
-using OblaLio.ApplicationDefinitions;
 
 namespace OblaLio
 {

@@ -5,7 +5,6 @@ using OblaLio.Api.Scripting;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
-using OblaLio.Named;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 

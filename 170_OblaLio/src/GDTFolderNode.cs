@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using OblaLio.Collections;
 using OblaLio.UserInterface;
-using OblaLio.DefinitionClasses;
 using System.Linq;
-using OblaLio.AnalysisCommon;
-using OblaLio.ApplicationDefinitions;
 
 namespace OblaLio
 {

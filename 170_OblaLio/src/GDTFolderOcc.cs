@@ -3,9 +3,6 @@
 using System.Collections.Generic;
 using OblaLio.Geometry;
 using System.Xml.XPath;
-using OblaLio.Reporting;
-using OblaLio.Rendering;
-using OblaLio.Persistence;
 
 #endregion Using directives
 

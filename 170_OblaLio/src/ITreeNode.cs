@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using OblaLio.Properties;
-using OblaLio.Modeling;
 
 #endregion
 

@@ -8,23 +8,14 @@ using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.ModelView;
 using OblaLio.Win32;
 using System.Collections.Generic;
 using System.Drawing.Drawing2D;
 using System.Drawing.Text;
-using OblaLio.Billing;
-using OblaLio.CrossApplication;
-using OblaLio.Demo;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
-using OblaLio.Import;
-using OblaLio.Kernel.Bodies;
-using OblaLio.Overlay;
-using OblaLio.Persistence;
 using OblaLio.Properties;
 using OblaLio.Scripting;
-using OblaLio.UserInterface.Inspection;
 
 #endregion
 

@@ -11,7 +11,6 @@ using OblaLio.SheetMetal;
 using OblaLio.Structure;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using OblaLio.Utilities;
 
 namespace OblaLio
 {

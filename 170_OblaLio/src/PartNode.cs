@@ -1,11 +1,8 @@
 #region Using directives
 
-using OblaLio.Bom;
-using OblaLio.DCM;
 using OblaLio.Collections;
 using OblaLio.Annotations;
 using OblaLio.Commands;
-using OblaLio.Dcm.Application.CutTool.Commands;
 using OblaLio.Drawing;
 
 using OblaLio.Geometry;
@@ -32,12 +29,10 @@ using Point = System.Drawing.Point;
 
 using OblaLio.SheetMetal;
 
-using OblaLio.Attributes;
 
 using OblaLio.UserInterface;
 
 using OblaLio.UICommands;
-using OblaLio.GeometryFrameworkTools;
 using OblaLio.Sketch;
 using OblaLio.Tools;
 

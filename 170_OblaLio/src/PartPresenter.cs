@@ -3,24 +3,13 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Linq;
-using OblaLio.Annotation;
-using OblaLio.Evaluation;
 using OblaLio.Modeler;
 using OblaLio.Properties;
-using OblaLio.Topology;
-using OblaLio.UndoSystem;
 using OblaLio.UserInterface;
-using OblaLio.Remoting;
 using OblaLio.Structure;
 using OblaLio.Geometry;
 using Version = System.Version;
-using OblaLio.Workplane;
-using OblaLio.Mathematics;
-using OblaLio.UI;
-using OblaLio.Commands.Drawing;
-using OblaLio.Application;
 using OblaLio.Commands;
-using OblaLio.Grid;
 
 namespace OblaLio
 {

@@ -6,9 +6,6 @@ using System.Linq;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using System.Xml.XPath;
-using OblaLio.Reporting;
-using OblaLio.Rendering;
-using OblaLio.Persistence;
 using System.IO;
 
 #endregion Using directives

@@ -8,9 +8,7 @@ using OblaLio.Collections;
 using OblaLio.Drawing;
 using OblaLio.SheetMetal;
 using OblaLio.Sketch;
-using OblaLio.Transactions;
 using OblaLio.UserInterface;
-using OblaLio.InteropServices;
 
 namespace OblaLio
 {

@@ -7,22 +7,12 @@ using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
-using OblaLio.Graphics.Inputs;
-using OblaLio.Graphics.Selection;
-using OblaLio.Graphics.Sketch;
 using OblaLio.Journal;
-using OblaLio.Math;
 
-using OblaLio.Scene;
 using OblaLio.Sketch;
 using OblaLio.UICommands;
 
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Desktop;
-using OblaLio.UserInterface.Layouts;
-using OblaLio.UserInterface.Presenters;
-using OblaLio.UserInterface.Views.Tools;
 using Action = OblaLio.Journal.Action;
 using TreeNode = System.Windows.Forms.TreeNode;
 

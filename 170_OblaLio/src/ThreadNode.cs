@@ -3,8 +3,6 @@ namespace OblaLio
     #region using directives
     using OblaLio.UserInterface;
     using OblaLio.UICommands;
-    using OblaLio.UI;
-    using OblaLio.UserInterface.ViewportExtensions;
     #endregion
 
     class ThreadNode : BaseBodyNode<INominalThread>

@@ -7,7 +7,6 @@ using OblaLio.Api.V20;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.Api.V20.Display;
 using OblaLio.Properties;
 using OblaLio.UserInterface;
 

@@ -5,7 +5,6 @@ namespace OblaLio.Commands
     using System.Drawing;
     using System.Linq;
     using OblaLio.Modeler;
-    using OblaLio.Modeler.Mesh;
     using OblaLio.Properties;
     using OblaLio.UserInterface;
 

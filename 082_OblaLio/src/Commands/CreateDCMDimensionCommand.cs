@@ -1,7 +1,6 @@
 #region Using directives
 
 using OblaLio.Collections;
-using OblaLio.Commands.UserExceptions;
 using OblaLio.DCMSketch;
 using OblaLio.Properties;
 using OblaLio.Sketch;

@@ -5,9 +5,6 @@ using OblaLio.Sketch;
 using OblaLio.Collections;
 using OblaLio.Annotations;
 using OblaLio.Geometry;
-using OblaLio.Settings.OptionsPageItems.AnnotationPlacementGroup;
-using OblaLio.Gxi;
-using OblaLio.UserInterface.Keyboard;
 
 namespace OblaLio.Commands
 {

@@ -2,11 +2,7 @@ using System.Collections.Generic;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
 using OblaLio.Geometry;
-using OblaLio.ComponentModel;
-using OblaLio.Api.V211.Commands;
-using OblaLio.PluginManager.Context;
 using Point = OblaLio.Api.V211.Point;
-using OblaLio.Api.V211.Geometry;
 using OblaLio.DCMSketch;
 
 namespace OblaLio.Commands

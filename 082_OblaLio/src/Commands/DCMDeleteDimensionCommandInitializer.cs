@@ -1,11 +1,7 @@
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
 using OblaLio.Geometry;
-using OblaLio.ComponentModel;
-using OblaLio.Api.V211.Commands;
-using OblaLio.PluginManager.Context;
 using Point = OblaLio.Api.V211.Point;
-using OblaLio.Api.V211.Geometry;
 
 namespace OblaLio.Commands
 {

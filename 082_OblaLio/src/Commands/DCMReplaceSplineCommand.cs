@@ -3,10 +3,8 @@ using System.Linq;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
 using OblaLio.Collections;
-using OblaLio.Compatibility;
 using OblaLio.DCMSketch;
 using OblaLio.Sketch;
-using OblaLio.UserInterface.Controls;
 
 namespace OblaLio.Commands
 {

@@ -1,5 +1,3 @@
-using MelmedexBuildControl;
-using OblaLio.DCMDataManager;
 using OblaLio.Numeric;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;

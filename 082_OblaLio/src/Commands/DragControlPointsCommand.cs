@@ -5,7 +5,6 @@ using System.Linq;
 using OblaLio.Sketch;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
-using OblaLio.Graphics;
 using OblaLio.Collections;
 using OblaLio.Modeler;
 

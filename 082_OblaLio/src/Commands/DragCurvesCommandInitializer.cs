@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
@@ -75,6 +76,27 @@ namespace OblaLio.Commands
         {
             // Always false, so this command is never added to the pre-script.
             get { return false; }
+        }
+
+        /// <summary>
+        /// The drag again, in the active window: the curves and points are moved (or copied) by the recorded
+        /// transform on the guide plane, among the curves of the sketches they belong to, without snapping.
+        /// </summary>
+        public override ICommand GetCommand()
+        {
+            IInteractionWindow window = InteractionWindow.ActiveWindow;
+            List<ISketchCurve> allCurves = new List<ISketchCurve>();
+            foreach (ISketchCurveContainer sketch in this.SketchCurves.Select(c => c.Parent)
+                .Concat(this.CurvePoints.Select(p => p.Parent.Parent)).Distinct())
+            {
+                allCurves.AddRange(sketch.SketchCurves);
+            }
+            IEvaluation preselected = (IEvaluation)this.SketchCurves.FirstOrDefault() ?? this.CurvePoints.FirstOrDefault();
+            DragCurvesCommand command = new DragCurvesCommand(this.Context, window.GetActiveContext<IInteractionContext>(),
+                new SketchDragContext(allCurves, this.GuidePlane), this.SketchCurves, this.CurvePoints, preselected, null,
+                this.Rescale, Matrix.Identity, false);
+            command.Update(this.DoCopy, this.Transform, EmptyList<SketchCurveSnapRequestData>.Default, null, false);
+            return command;
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using OblaLio.Modeler;
 using OblaLio.Properties;
 using OblaLio.Sketch;

@@ -3,10 +3,8 @@
 namespace OblaLio.Commands
 {
     using System;
-    using OblaLio.Modeler.Mesh;
     using OblaLio.Properties;
     using OblaLio.UserInterface;
-    using OblaLio.UserInterface.Session;
 
     [Serializable]
     public class MeshValidationWrapper : ValidationWrapper

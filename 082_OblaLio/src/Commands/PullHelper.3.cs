@@ -7,11 +7,7 @@ namespace OblaLio.Commands
 	using OblaLio.Collections;
 	using OblaLio.Geometry;
 	using OblaLio.Modeler;
-	using OblaLio.Modeler.Inference;
 	using Point = OblaLio.Geometry.Point3D;
-	using OblaLio.MathUtilities;
-	using OblaLio.NominalDebugging;
-	using OblaLio.StoredSelections;
 	using OblaLio.UserInterface;
 
 	public partial class PullHelper

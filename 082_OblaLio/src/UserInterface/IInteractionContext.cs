@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using OblaLio.Sketch;
 using OblaLio.UserInterface.Snap;
 using OblaLio.Collections;

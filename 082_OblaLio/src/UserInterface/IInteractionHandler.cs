@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using OblaLio.Geometry;
-using OblaLio.Graphics.Rendering;
 
 namespace OblaLio.UserInterface
 {

@@ -1,4 +1,3 @@
-using OblaLio.Graphics;
 using OblaLio.Geometry;
 using OblaLio.UICommands;
 namespace OblaLio.UserInterface

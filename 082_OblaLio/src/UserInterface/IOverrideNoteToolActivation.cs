@@ -1,5 +1,3 @@
-using OblaLio.Graphics;
-using OblaLio.Graphics.Utility.Models;
 using OblaLio.UICommands;
 using System.Windows.Forms;
 

@@ -1,4 +1,3 @@
-using OblaLio.Graphics.Rendering;
 
 namespace OblaLio.UserInterface
 {

@@ -1,4 +1,3 @@
-using OblaLio.AddInEx.Debugger;
 
 namespace OblaLio.UserInterface
 {

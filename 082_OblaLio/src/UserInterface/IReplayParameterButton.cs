@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using OblaLio.Base.Extensions;
 using OblaLio.Scripting;
 using Type = System.Type;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using OblaLio.Geometry;
 using OblaLio.Collections;
 using OblaLio.Scripting;
-using OblaLio.Modeler.General;
 
 namespace OblaLio.UserInterface
 {

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Section;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
 

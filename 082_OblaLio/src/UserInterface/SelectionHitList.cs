@@ -6,7 +6,6 @@ namespace OblaLio.UserInterface
 
   using OblaLio.Annotations;
   using JetBrains.Annotations;
-  using OblaLio.BaseInternal;
   using OblaLio.Collections;
   using OblaLio.Geometry;
   using Geometry;

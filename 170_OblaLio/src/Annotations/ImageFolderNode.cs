@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using OblaLio.UserInterface;
 using OblaLio.Properties;
 using OblaLio.Collections;
-using OblaLio.UserInterface.Drawing;
 
 namespace OblaLio.Annotations {
     /// <summary>

@@ -6,7 +6,6 @@ using System.Collections;
 using System.Collections.Generic;
 using OblaLio.Drawing;
 using OblaLio.UserInterface;
-using OblaLio.GeometryModeling;
 using OblaLio.Properties;
 using System.Windows.Forms;
 

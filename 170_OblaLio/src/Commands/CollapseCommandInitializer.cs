@@ -1,5 +1,4 @@
 using OblaLio;
-using OblaLio.Commands.Internal;
 using OblaLio.Drawing;
 using OblaLio.Properties;
 using OblaLio.UserInterface;

@@ -1,7 +1,6 @@
 #region Using directives
 
 using OblaLio;
-using OblaLio.Camera;
 using OblaLio.UserInterface;
 using System.Collections.Generic;
 using OblaLio.Sketch;

@@ -4,7 +4,6 @@ using OblaLio;
 using System;
 using OblaLio.Drawing;
 using OblaLio.UserInterface;
-using OblaLio.GeometryModeling;
 using OblaLio.Properties;
 using System.Windows.Forms;
 

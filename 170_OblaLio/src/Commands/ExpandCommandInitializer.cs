@@ -1,7 +1,6 @@
 #region Using directives
 
 using OblaLio;
-using OblaLio.Commands.Internal;
 using OblaLio.Drawing;
 using OblaLio.UserInterface;
 

@@ -2,7 +2,6 @@ using Scripting.SM;
 using Scripting.SM.Selection;
 using OblaLio;
 using OblaLio.Api.Scripting;
-using OblaLio.Attributes;
 using OblaLio.Collections;
 using OblaLio.Commands.Script;
 using OblaLio.Geometry;

@@ -10,6 +10,8 @@ namespace OblaLio.Journal
     {
         private readonly Dictionary<string, JournalAction> actions = new Dictionary<string, JournalAction>();
 
+        private readonly Dictionary<string, object> controls = new Dictionary<string, object>();
+
         public void Add(JournalAction action)
         {
             actions[action.Name] = action;
@@ -32,6 +34,24 @@ namespace OblaLio.Journal
         {
             JournalAction action;
             return name != null && actions.TryGetValue(name, out action) ? action : null;
+        }
+
+        /// <summary>
+        /// Registers a control under the name its journal steps are written with, so that replay finds the
+        /// control a step names; a control registered again under the same name takes the place of the one before.
+        /// </summary>
+        public void AddControl(string name, object control)
+        {
+            controls[name] = control;
+        }
+
+        /// <summary>
+        /// The control registered under the name, or null.
+        /// </summary>
+        public object FindControl(string name)
+        {
+            object control;
+            return name != null && controls.TryGetValue(name, out control) ? control : null;
         }
     }
 }

@@ -10,7 +10,6 @@ using OblaLio;
 using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Drawing;
-using OblaLio.Graphics;
 using OblaLio.Sketch;
 
 namespace OblaLio.UserInterface

@@ -1,8 +1,5 @@
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.Graphics;
-using OblaLio.UserInterface.Drawing;
-using OblaLio.UserInterface.Presenter;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -15,7 +15,6 @@ using OblaLio.Journal;
 using OblaLio.SheetMetal;
 using OblaLio.Sketch;
 using OblaLio.UICommands;
-using OblaLio.UIFoundation;
 using Point = System.Drawing.Point;
 
 namespace OblaLio.UserInterface

@@ -1,6 +1,5 @@
 #region Using directives
 
-using OblaLio.Api.V20.Graphics;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
 

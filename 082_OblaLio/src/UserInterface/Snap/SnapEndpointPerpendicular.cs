@@ -2,13 +2,11 @@
 
 using System.Collections.Generic;
 
-using OblaLio.Api.V20.Graphics;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
 using OblaLio.UserInterface.Snap;
 
 using OblaLio.Properties;
-using OblaLio.Rendering;
 
 #endregion
 

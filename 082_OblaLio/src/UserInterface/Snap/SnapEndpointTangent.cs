@@ -2,11 +2,9 @@
 
 using System.Collections.Generic;
 
-using OblaLio.Api.V20.Graphics;
 using OblaLio.Geometry;
 
 using OblaLio.Properties;
-using OblaLio.Rendering;
 
 using System.Drawing;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using OblaLio;
 using OblaLio.Modeler;
 using OblaLio.Geometry;
-using OblaLio.UI;
 using OblaLio.Collections;
 
 namespace OblaLio.UserInterface.Snap

@@ -1,11 +1,9 @@
 #region Using directives
 
-using OblaLio.Api.V20.Graphics;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
 
 using OblaLio.Properties;
-using OblaLio.Rendering;
 
 #endregion
 

@@ -2,12 +2,10 @@
 
 using System.Collections.Generic;
 
-using OblaLio.Api.V20.Graphics;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
 
 using OblaLio.Properties;
-using OblaLio.Rendering;
 
 #endregion
 

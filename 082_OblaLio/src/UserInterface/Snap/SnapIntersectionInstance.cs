@@ -3,14 +3,11 @@
 using System.Collections.Generic;
 using System.Linq;
 
-using OblaLio.Api.V20.Graphics;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Utility;
 using OblaLio.UserInterface;
 
 using OblaLio.Properties;
-using OblaLio.Rendering;
 
 #endregion
 

@@ -4,7 +4,6 @@ using System.Drawing;
 using OblaLio;
 using OblaLio.Modeler;
 using OblaLio.Geometry;
-using OblaLio.UI;
 using OblaLio.Sketch;
 
 namespace OblaLio.UserInterface.Snap

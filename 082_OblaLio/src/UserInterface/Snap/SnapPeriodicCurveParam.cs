@@ -2,14 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 
-using OblaLio.Api.V20.Graphics;
 using OblaLio.Geometry;
-using OblaLio.Rendering.Graphics;
-using OblaLio.Utility;
 using OblaLio.UserInterface;
 
 using OblaLio.Properties;
-using OblaLio.Rendering;
 
 namespace OblaLio.UserInterface.Snap
 {

@@ -1,20 +1,12 @@
 using System.Collections.Generic;
 using System.Linq;
-using OblaLio.Annotation;
-using OblaLio.Application;
 using OblaLio.Collections;
-using OblaLio.Evaluation;
 using OblaLio.Modeler;
 using OblaLio.Properties;
-using OblaLio.UndoSystem;
 using OblaLio.UserInterface;
-using OblaLio.Remoting;
 using OblaLio.Structure;
 using OblaLio.Structure.Children;
 using OblaLio.Geometry;
-using OblaLio.Selection;
-using OblaLio.Topology;
-using OblaLio.UI;
 using OblaLio.Sketch;
 
 namespace OblaLio.Structure.Children

@@ -1,15 +1,9 @@
 using System.Collections.Generic;
-using OblaLio.Annotation;
 using OblaLio.Collections;
-using OblaLio.Evaluation;
-using OblaLio.UndoSystem;
 using OblaLio.UserInterface;
 using OblaLio.UICommands;
-using OblaLio.Application;
 using OblaLio.Modeler;
 using OblaLio.Geometry;
-using OblaLio.Topology;
-using OblaLio.UI;
 
 namespace OblaLio.Structure.Nodes
 {

@@ -1,20 +1,11 @@
 using System.Collections.Generic;
-using OblaLio.Annotation;
 using OblaLio.Collections;
-using OblaLio.Evaluation;
-using OblaLio.UndoSystem;
 using OblaLio.UserInterface;
 using OblaLio.UICommands;
-using OblaLio.Application;
 using OblaLio.Geometry;
-using OblaLio.Mathematics;
 using OblaLio.Modeler;
 using OblaLio.Structure;
-using OblaLio.Structure.Commands;
-using OblaLio.Topology;
-using OblaLio.UI;
 using OblaLio.Sketch;
-using OblaLio.Commands.Sketching;
 
 namespace OblaLio.Structure.Nodes
 {
