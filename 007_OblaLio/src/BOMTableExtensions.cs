@@ -1,5 +1,4 @@
 using OblaLio.Annotations;
-using OblaLio.Annotations.Implementation;
 using OblaLio.Collections;
 using OblaLio.Numeric;
 using System.Collections.Generic;

@@ -4,9 +4,7 @@ using System.Runtime.Serialization;
 
 using OblaLio.Annotations;
 using OblaLio.Geometry;
-using OblaLio.Math;
 using OblaLio.Serialization;
-using OblaLio.Math.Intersection;
 
 namespace OblaLio
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using OblaLio;
 
 using OblaLio.Annotations;
-using OblaLio.ComponentModel;
 using OblaLio.Geometry;
 using OblaLio.Sketch;
 

@@ -5,7 +5,6 @@ using System.Runtime.Serialization;
 using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Render;
 using OblaLio.Serialization;
 using OblaLio.Sketch;
 using Definition = OblaLio.Definition;

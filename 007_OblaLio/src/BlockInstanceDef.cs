@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Collections.Generic;
 using OblaLio.Annotations;
 using OblaLio.Collections;
-using OblaLio.DocumentRelationships;
 using OblaLio.Geometry;
 using OblaLio.Serialization;
 namespace OblaLio

@@ -5,11 +5,8 @@ using System.Drawing;
 using System.Linq;
 
 using OblaLio.Annotations;
-using OblaLio.Annotations.Geometry;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Licensing;
-using OblaLio.PMI;
 using OblaLio.Presentation;
 using OblaLio.UserInterface;
 using OblaLio.Validation;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Runtime.Serialization;
 using OblaLio.Annotations;
-using OblaLio.Dim;
-using OblaLio.EvalItems;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Serialization;

@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Reflection.Debugging;
-using OblaLio.SASL;
-using OblaLio.SASL.Interpreter.Core;
-using OblaLio.SASL.Library.Functions;
 
 namespace OblaLio
 {

@@ -4,7 +4,6 @@ using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Feature;
 using OblaLio.Geometry;
-using OblaLio.Model;
 using OblaLio.Numeric;
 using OblaLio.Sketch;
 

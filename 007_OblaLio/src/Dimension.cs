@@ -10,7 +10,6 @@ using OblaLio.Application;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Nominals;
 using OblaLio.Numeric;
 using OblaLio.Pmi;
 using OblaLio.Serialization;

@@ -1,7 +1,5 @@
 using OblaLio.Geometry;
 using OblaLio.Annotations;
-using OblaLio.Drafting.Annotations;
-using OblaLio.PMI.Annotations;
 
 namespace OblaLio
 {

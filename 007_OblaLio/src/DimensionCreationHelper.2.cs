@@ -6,7 +6,6 @@ using System.Linq;
 using SCS = OblaLio.Sketch;
 using OblaLio.Annotations;
 using OblaLio.Collections;
-using OblaLio.Exceptions;
 using OblaLio.Geometry;
 
 

@@ -1,8 +1,6 @@
 using System.Linq;
 using OblaLio.Annotations;
 using OblaLio.Geometry;
-using OblaLio.Measurement;
-using OblaLio.Measurement.Reference.Structure;
 using OblaLio.Modeler;
 using OblaLio.Sketch;
 using Accuracy = OblaLio.Geometry.Accuracy;

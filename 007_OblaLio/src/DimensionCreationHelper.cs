@@ -4,7 +4,6 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using OblaLio.Geometry;
 using OblaLio.Collections;
-using OblaLio.Runtime;
 using OblaLio.Annotations;
 using System.Diagnostics.CodeAnalysis;
 

@@ -1,5 +1,4 @@
 using OblaLio.Collections;
-using OblaLio.Dmf;
 using OblaLio.Geometry;
 using System;
 

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using OblaLio.Annotations;
-using OblaLio.DCM.Sketch;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;

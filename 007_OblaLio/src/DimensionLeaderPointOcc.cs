@@ -1,11 +1,6 @@
 namespace OblaLio
 {
     using System;
-    using OblaLio.Api.V20;
-    using OblaLio.Api.V20.Annotation;
-    using OblaLio.Api.V20.Extensibility;
-    using OblaLio.Api.V20.Geometry;
-    using OblaLio.Api.V20.Modeler;
 
     /// <summary>
     /// Occurrence of a dimension leader point seen through a transformed instance. Index, arrow

@@ -7,7 +7,6 @@ namespace OblaLio
     using OblaLio.Collections;
     using OblaLio.Geometry;
     using System.Drawing;
-    using OblaLio.Graphics;
     using OblaLio.SessionCore;
     using OblaLio.Sketch;
     using OblaLio.UserInterface;

@@ -1,5 +1,4 @@
 using System.Xml.Serialization;
-using OblaLio.Capabilities;
 
 namespace OblaLio
 {

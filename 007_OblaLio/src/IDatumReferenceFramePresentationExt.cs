@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using OblaLio.Annotations;
-using OblaLio.GraphicsCore;
 
 namespace OblaLio
 {

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using OblaLio.Geometry;
 using OblaLio.Annotations;
-using OblaLio.Clients;
-using OblaLio.Annotations.FeatureControlFrame;
 using OblaLio.Xml.Serialization;
 using OblaLio.Sketch;
 

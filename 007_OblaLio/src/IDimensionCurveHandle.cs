@@ -1,4 +1,3 @@
-using OblaLio.Clients;
 
 namespace OblaLio
 {

@@ -1,4 +1,3 @@
-using OblaLio.Clients;
 using OblaLio.Geometry;
 
 namespace OblaLio

@@ -1,7 +1,6 @@
 using OblaLio.Geometry;
 using OblaLio.Annotations;
 using OblaLio;
-using OblaLio.Reporting;
 
 namespace OblaLio {
   /// <summary>

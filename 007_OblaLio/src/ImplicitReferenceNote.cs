@@ -4,10 +4,8 @@ namespace OblaLio
     using System.Collections.Generic;
     using System.Linq;
     using OblaLio.Annotations;
-    using OblaLio.Annotations.Display;
     using OblaLio.Fonts;
     using OblaLio.Geometry;
-    using OblaLio.Graphics;
     using OblaLio.Writer;
 
     /// <summary>

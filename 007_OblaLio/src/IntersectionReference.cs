@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Modeler;
 
 using OblaLio.Collections;
 using OblaLio.Geometry;

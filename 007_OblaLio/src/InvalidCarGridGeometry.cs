@@ -4,8 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.ObjectModel;
-using OblaLio.OM;
 using OblaLio.Xml.Serialization;
 using Error = OblaLio.Error;
 

@@ -1,9 +1,6 @@
 namespace OblaLio
 {
     using System.Xml.Serialization;
-    using OblaLio.Api.V20.Annotation;
-    using OblaLio.Api.V20.Extensibility;
-    using OblaLio.Api.V20.Geometry;
 
     /// <summary>
     /// Base for linear dimensions. Subclasses supply the geometry; the IDimension members here

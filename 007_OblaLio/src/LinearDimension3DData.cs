@@ -4,7 +4,6 @@ using System;
 using System.Linq;
 using OblaLio.Annotations;
 using OblaLio.Geometry;
-using OblaLio.Shapes;
 
 namespace OblaLio
 {

@@ -1,5 +1,4 @@
 using OblaLio;
-using OblaLio.Annotation;
 using OblaLio.Serialization;
 using OblaLio.Collections;
 using System;
@@ -7,9 +6,7 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using OblaLio.Geometry;
-using OblaLio.Creation;
 using OblaLio.Evaluation;
-using OblaLio.Utils;
 
 namespace OblaLio
 {

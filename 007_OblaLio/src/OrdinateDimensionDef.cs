@@ -1,14 +1,11 @@
 using OblaLio;
-using OblaLio.Annotation;
 using OblaLio.Serialization;
 using System.Runtime.Serialization;
 using System;
 using System.Security.Permissions;
 using System.Xml.Serialization;
 using OblaLio.Geometry;
-using OblaLio.Creation;
 using OblaLio.Evaluation;
-using OblaLio.Utils;
 
 namespace OblaLio
 {

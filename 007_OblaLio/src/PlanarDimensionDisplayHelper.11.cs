@@ -1,11 +1,8 @@
-using OblaLio.AddInLibrary;
 using OblaLio.Annotations;
-using OblaLio.Edits;
 using OblaLio.Geometry;
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using OblaLio.Math;
 using OblaLio;
 
 namespace OblaLio

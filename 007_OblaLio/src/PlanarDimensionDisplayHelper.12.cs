@@ -2,19 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using OblaLio.Documents;
 using OblaLio.Geometry;
 using OblaLio.Annotations;
-using OblaLio.Documents.HoopsExchange;
-using OblaLio.Annotations.TextParagraphCreationLib;
-using SC.Shell.Features.Annotations;
-using SC.Shell.Model;
-using SC.Shell.Session;
-using SC.Shell.Links;
-using SC.Shell.CommandParamArgument;
-using SC.Shell.Prompting;
-using SC.Shell.UI;
-using SC.Shell.UI.Graphics;
 using Math = System.Math;
 
 namespace OblaLio

@@ -4,8 +4,6 @@ namespace OblaLio
     using System.Diagnostics;
     using OblaLio.Geometry;
     using OblaLio.Annotations;
-    using OblaLio.UserInterface.Drawing;
-    using OblaLio.Utility;
     using OblaLio.UserInterface.Session;
     using System;
     using OblaLio.UserInterface;

@@ -1,7 +1,6 @@
 using System.Linq;
 
 using OblaLio.Geometry;
-using OblaLio.Monikering;
 
 namespace OblaLio
 {

@@ -1,6 +1,5 @@
 using OblaLio;
 using OblaLio.Annotations;
-using OblaLio.Camera;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;

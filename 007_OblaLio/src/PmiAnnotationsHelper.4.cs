@@ -7,21 +7,14 @@ using System.Linq;
 using System.Resources;
 using System.Text;
 using System.Text.RegularExpressions;
-using OblaLio.Animation;
 using OblaLio.Annotations;
-using OblaLio.Annotations.CommandHelper;
-using OblaLio.Api.V201;
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.DocData.EvaluationGraph;
-using OblaLio.DrawingSheets;
-using OblaLio.EvalData;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
 using OblaLio.Pmi;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
-using OblaLio.VisualSettings;
 
 namespace OblaLio
 {

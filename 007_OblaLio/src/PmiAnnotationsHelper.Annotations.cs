@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Geometry;
 using OblaLio.Collections;
-using OblaLio.Extensions;
 using OblaLio.Pmi;
 using OblaLio.Annotations;
 

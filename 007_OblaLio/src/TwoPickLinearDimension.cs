@@ -1,5 +1,4 @@
 using OblaLio.Geometry;
-using OblaLio.Model;
 using OblaLio.Numeric;
 using OblaLio.Sketch;
 

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.Serialization;
 using OblaLio.Serialization;
 using OblaLio.Geometry;
-using OblaLio.Model.Interface;
 
 namespace OblaLio
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 
-using OblaLio.Api.V23.Extensibility;
 using OblaLio.Serialization;
 
 using SC = OblaLio;

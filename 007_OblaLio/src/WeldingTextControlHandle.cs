@@ -1,5 +1,3 @@
-using OblaLio.Graphics;
-using OblaLio.Graphics.Primitives;
 using OblaLio.Geometry;
 
 namespace OblaLio

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 
 using OblaLio.Numeric;
-using OblaLio.Nom;
 
 namespace OblaLio.Annotations {
     /// <summary>

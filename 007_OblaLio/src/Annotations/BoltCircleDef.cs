@@ -1,5 +1,4 @@
 using System;
-using OblaLio.Api.V242;
 using System.Runtime.Serialization;
 
 [assembly: CLSCompliant(true)]

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using OblaLio.Api.V20;
 using OblaLio.Geometry;
 using Frame = OblaLio.Geometry.Frame;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using OblaLio;
-using OblaLio.Annotations.Modification;
 using OblaLio.Numeric;
 using OblaLio.Properties;
 using OblaLio.UserInterface.Session;

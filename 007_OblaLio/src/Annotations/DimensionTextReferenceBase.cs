@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using OblaLio.Analysis;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
-using OblaLio.Internal.Text;
-using OblaLio.IO;
-using OblaLio.Text;
 using OblaLio.Collections;
 using OblaLio.Annotations;
 using Math = System.Math;

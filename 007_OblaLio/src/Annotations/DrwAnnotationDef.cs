@@ -1,4 +1,3 @@
-using OblaLio.AttributesData;
 using OblaLio.Xml.Serialization;
 
 namespace OblaLio.Annotations

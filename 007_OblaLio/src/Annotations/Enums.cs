@@ -1,5 +1,4 @@
 using OblaLio.Numeric;
-using OblaLio.Api.V20;
 
 namespace OblaLio.Annotations
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using OblaLio.Attributes;
 using OblaLio.Geometry;
-using OblaLio.Linker;
 
 
 namespace OblaLio.Annotations

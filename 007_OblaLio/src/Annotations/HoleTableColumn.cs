@@ -7,7 +7,6 @@ using OblaLio;
 using OblaLio.Dimension;
 using OblaLio.Numeric;
 using OblaLio.Properties;
-using OblaLio.UnitManaging;
 
 namespace OblaLio.Annotations
 {

@@ -1,8 +1,5 @@
 using OblaLio;
 using OblaLio.Geometry;
-using OblaLio.Annotations.TolerancingTypes;
-using OblaLio.Annotations.Dimensions;
-using OblaLio.Graphics;
 using OblaLio.Numeric;
 using OblaLio.Modeler;
 using OblaLio.Pmi;

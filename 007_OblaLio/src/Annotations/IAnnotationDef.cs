@@ -1,4 +1,3 @@
-using OblaLio.AttributesData;
 using System;
 using System.Collections.Generic;
 using OblaLio.Xml.Serialization;

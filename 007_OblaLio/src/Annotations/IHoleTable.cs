@@ -1,7 +1,4 @@
-using OblaLio.ApiInternal.V20;
-using OblaLio.Api.V20;
 using OblaLio.Geometry;
-using OblaLio.Core.Defeaturing;
 using OblaLio.DatumFeature;
 using System.Collections;
 using System.Collections.Generic;

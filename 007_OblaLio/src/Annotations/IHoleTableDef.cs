@@ -1,5 +1,3 @@
-using OblaLio.Api.V20;
-using OblaLio.ApiInternal.V20;
 using OblaLio.Core;
 using System;
 using System.Collections.Generic;

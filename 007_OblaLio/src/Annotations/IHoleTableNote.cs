@@ -1,11 +1,8 @@
-using OblaLio.ApiInternal.V20;
-using OblaLio.Api.V20;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
 using OblaLio.DatumFeature;
 using OblaLio.Sketch;
 using OblaLio.Core;
-using OblaLio.Core.Sketch;
 
 namespace OblaLio.Annotations
 {

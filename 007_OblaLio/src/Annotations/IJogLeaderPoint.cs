@@ -1,12 +1,8 @@
 using System;
 
 using OblaLio.Geometry;
-using OblaLio.Api.V20;
-using OblaLio.Api.V20.Sketch;
-using OblaLio.ApiInternal.V20;
 using OblaLio.Sketch;
 using OblaLio.Core;
-using OblaLio.Core.Sketch;
 
 namespace OblaLio.Annotations
 {

@@ -1,10 +1,6 @@
-using OblaLio.ApiInternal.V20;
-using OblaLio.Api.V20;
 using OblaLio.Geometry;
-using OblaLio.Api.V20.Sketch;
 using System;
 using System.Collections.Generic;
-using OblaLio.Core.Sketch;
 
 namespace OblaLio.Annotations
 {

@@ -1,6 +1,5 @@
 using OblaLio.Geometry;
 using OblaLio.Properties;
-using OblaLio.View;
 using OblaLio.Annotations;
 using System;
 using System.Collections.Generic;

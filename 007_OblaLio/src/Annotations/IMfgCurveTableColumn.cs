@@ -1,5 +1,3 @@
-using OblaLio.Api.V20;
-using OblaLio.ApiInternal.V20;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
 

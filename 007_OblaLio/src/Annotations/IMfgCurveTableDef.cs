@@ -1,5 +1,3 @@
-using OblaLio.ApiInternal.V20;
-using OblaLio.Api.V20;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
 using System;
@@ -7,7 +5,6 @@ using System.Collections.Generic;
 using OblaLio.DatumFeature;
 using OblaLio.Sketch;
 using OblaLio.Core;
-using OblaLio.Core.Sketch;
 
 namespace OblaLio.Annotations
 {

@@ -1,9 +1,5 @@
-using OblaLio.ApiInternal.V20;
-using OblaLio.Api.V20;
 using OblaLio.Geometry;
-using OblaLio.Api.V20.Sketch;
 using System;
-using OblaLio.Core.Sketch;
 using OblaLio.Core;
 using OblaLio.Fonts;
 

@@ -1,5 +1,3 @@
-using OblaLio.ApiInternal.V20;
-using OblaLio.Api.V20;
 
 namespace OblaLio.Annotations
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using Pmi.Ui.NoteFactory;
 
 using OblaLio.Collections;
 using OblaLio.Fonts;

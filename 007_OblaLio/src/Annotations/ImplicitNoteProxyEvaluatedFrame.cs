@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Pmi.Ui.NoteFactory;
 
 using OblaLio.Collections;
 using OblaLio.Geometry;

@@ -1,8 +1,5 @@
 using System;
 using System.Text;
-using OblaLio.Preview;
-using OblaLio.Api.V20.Annotations;
-using OblaLio.Model;
 using System.Runtime.Serialization;
 using OblaLio.Serialization;
 

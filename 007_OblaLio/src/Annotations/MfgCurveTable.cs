@@ -4,12 +4,8 @@ using OblaLio;
 using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Sketch.Chart;
 using OblaLio.UserInterface;
-using OblaLio.UIScripting;
 using OblaLio.Sketch;
-using OblaLio.Sketch.Internals;
-using OblaLio.Sketch.Internals.Chart;
 
 namespace OblaLio.Annotations
 {

@@ -3,7 +3,6 @@ using OblaLio.Numeric;
 using OblaLio.Properties;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
-using OblaLio.View;
 
 namespace OblaLio.Annotations
 {

@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
-using OblaLio.Api.V242;
 using System.Linq.Expressions;
 using System.Linq;
 using System.Runtime.Serialization;
-using OblaLio.AttributeDefinitions;
 using OblaLio.BuildVersion;
-using ManagedCAD;
 using OblaLio.Commands;
-using AnnotationSCAddIn.Properties;
 
 namespace OblaLio.Annotations
 {

@@ -2,8 +2,6 @@ using OblaLio;
 using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Sketch.Chart;
-using OblaLio.Sketch.Internals.Chart;
 using OblaLio.Sketch;
 using System.Collections.Generic;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 using System.Xml.Serialization;
-using OblaLio.Annotations.MasterData;
 using OblaLio.BuildVersion;
 using OblaLio.Geometry;
 using OblaLio.Serialization;

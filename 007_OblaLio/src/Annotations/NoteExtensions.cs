@@ -1,12 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio;
-using OblaLio.DocData;
-using OblaLio.Markup;
 using OblaLio.SheetMetal;
-using OblaLio.UI;
 using OblaLio.Geometry;
-using OblaLio.SpecRep;
 using OblaLio.Collections;
 
 namespace OblaLio.Annotations

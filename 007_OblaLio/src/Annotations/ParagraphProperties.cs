@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using OblaLio.IO;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 

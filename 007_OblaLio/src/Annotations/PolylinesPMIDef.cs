@@ -6,7 +6,6 @@ using System.Runtime.Serialization;
 using OblaLio.Geometry;
 
 using OblaLio.Serialization;
-using OblaLio.Direct;
 
 namespace OblaLio.Annotations
 {

@@ -1,6 +1,5 @@
 using OblaLio.Geometry;
 using System.Collections.Generic;
-using Nom;
 
 namespace OblaLio.Annotations
 {

@@ -7,15 +7,10 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
 using System.Text;
-using OblaLio.Api.V20.Annotations;
 using OblaLio.Evaluation;
-using OblaLio.Preview;
 using OblaLio.Core;
-using OblaLio.StyleSheet;
 using OblaLio.Geometry;
-using OblaLio.Linq;
 using OblaLio.Serialization;
-using OblaLio.Util;
 
 namespace OblaLio.Annotations
 {

@@ -1,6 +1,4 @@
-using Nom;
 using OblaLio.Geometry;
-using OblaLio.CurveEval;
 using OblaLio.Collections;
 
 namespace OblaLio.Annotations

@@ -1,6 +1,4 @@
-using OblaLio.Api.V231;
 using OblaLio.Geometry;
-using OblaLio.UserInterface.V231;
 
 namespace OblaLio.Annotations
 {

@@ -1,12 +1,7 @@
 using System;
-using OblaLio.Analysis;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
-using OblaLio.Internal.Text;
-using OblaLio.IO;
-using OblaLio.Text;
 using OblaLio.Collections;
-using OblaLio.Internal.Annotations;
 using OblaLio.Annotations;
 using Math = System.Math;
 

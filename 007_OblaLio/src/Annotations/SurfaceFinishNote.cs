@@ -5,14 +5,10 @@ using System.Collections.Generic;
 using System.Linq;
 
 using OblaLio;
-using OblaLio.UI;
 using OblaLio.Geometry;
-using OblaLio.Markup;
 using OblaLio.Modeler;
 using Modeler = OblaLio.Modeler;
-using OblaLio.UI.Form;
 using OblaLio.Collections;
-using OblaLio.SpecRep;
 
 #endregion
 

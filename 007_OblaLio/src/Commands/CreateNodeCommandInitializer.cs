@@ -1,7 +1,5 @@
 using OblaLio.Geometry;
-using OblaLio.Grid;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Overlay;
 
 namespace OblaLio.Commands
 {

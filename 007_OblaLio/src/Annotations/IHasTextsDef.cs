@@ -1,0 +1,9 @@
+namespace OblaLio.Annotations
+{
+  /// <summary>
+  /// A definition that holds texts; callers enumerate them through <see cref="IHasTexts.Texts"/>.
+  /// </summary>
+  public interface IHasTextsDef : IHasTexts
+  {
+  }
+}

@@ -1,0 +1,9 @@
+namespace OblaLio
+{
+  /// <summary>
+  /// Marks an object whose geometry is dimensioned by a radius.
+  /// </summary>
+  public interface IHasRadiusDimension
+  {
+  }
+}
