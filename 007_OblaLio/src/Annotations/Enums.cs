@@ -101,30 +101,6 @@ namespace OblaLio.Annotations
 		BlankSpaces,
 	}
 
-	public enum CircularTextType : int
-	{
-		None,
-		TextJustify, // utilize Text Justify to locate the TextArea
-		CenterJustify, // utilize Center Justify to locate the TextArea
-	}
-
-	public enum FlagnoteType : int
-	{
-		None,
-		Circle,
-		Triangle,
-		Square,
-		Pentagon,
-		Hexagon,
-		Heptagon,
-		Octagon,
-		Nonagon,
-		Decagon,
-		HorizontalUnderline,
-		VerticalUnderline,
-		Auto,
-	}
-
 	/// <summary>
 	/// The underlying int is the position, not the width: Width1_00 is 13.
 	/// </summary>
