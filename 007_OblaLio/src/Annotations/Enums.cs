@@ -1,5 +1,4 @@
 using OblaLio.Numeric;
-using OblaLio.Api.V20;
 
 namespace OblaLio.Annotations
 {
@@ -100,30 +99,6 @@ namespace OblaLio.Annotations
 		Underscores,
 		BlankSpace,
 		BlankSpaces,
-	}
-
-	public enum CircularTextType : int
-	{
-		None,
-		TextJustify, // utilize Text Justify to locate the TextArea
-		CenterJustify, // utilize Center Justify to locate the TextArea
-	}
-
-	public enum FlagnoteType : int
-	{
-		None,
-		Circle,
-		Triangle,
-		Square,
-		Pentagon,
-		Hexagon,
-		Heptagon,
-		Octagon,
-		Nonagon,
-		Decagon,
-		HorizontalUnderline,
-		VerticalUnderline,
-		Auto,
 	}
 
 	/// <summary>
