@@ -478,7 +478,7 @@ namespace OblaLio
         {
             // must force update here.  Without this, things like drawing selection from a GPU view do not
             // show the correct rendering in the context menu.
-            Application.RaiseIdle(ForcedIdleEventArgs.Empty);
+            System.Windows.Forms.Application.RaiseIdle(ForcedIdleEventArgs.Empty);
 
             // When the radial menu handles the rocker gesture, the context menu is cancelled
             // before any menu events are raised.

@@ -5,7 +5,6 @@ using OblaLio.UserInterface;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Action = OblaLio.Journal.Action;
 
 namespace OblaLio
 {

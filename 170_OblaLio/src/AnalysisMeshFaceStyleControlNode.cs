@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using OblaLio.Api.V20;
 using OblaLio.Collections;
 using OblaLio.Properties;
 using OblaLio.UserInterface;

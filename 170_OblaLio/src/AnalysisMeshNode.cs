@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using OblaLio.Api.V20;
 
 using OblaLio.Collections;
 using OblaLio.Commands;
@@ -12,9 +11,9 @@ namespace OblaLio {
     /// Leaf node for an analysis mesh aspect; its check state follows the visibility of the object
     /// that owns the mesh.
     /// </summary>
-    [NodeHelperType(typeof(AspNomAnalysis.IAnalysisMeshAspect)), TargetInfo(typeof(object))]
-    class AnalysisMeshNode : EvaluationNode<AspNomAnalysis.IAnalysisMeshAspect> {
-        public AnalysisMeshNode(StructureTreeView treeView, AspNomAnalysis.IAnalysisMeshAspect obj)
+    [NodeHelperType(typeof(IAnalysisMeshAspect)), TargetInfo(typeof(object))]
+    class AnalysisMeshNode : EvaluationNode<IAnalysisMeshAspect> {
+        public AnalysisMeshNode(StructureTreeView treeView, IAnalysisMeshAspect obj)
             : base(treeView, obj) {
         }
 
@@ -31,9 +30,9 @@ namespace OblaLio {
             e.InsertMenuItem(index++, "Blocking.Validate");
             e.Cancel = (index == 0);
         }
-        protected override bool UpdateCore(UpdateChildren updateChildren, AspNomAnalysis.IAnalysisMeshAspect evaluation, IInteractionContext nativeContext) {
+        protected override bool UpdateCore(UpdateChildren updateChildren, IAnalysisMeshAspect evaluation, IInteractionContext nativeContext) {
             base.UpdateCore(updateChildren, evaluation, nativeContext);
-            AspNomAnalysis.IAnalysisMeshAspect mesh = evaluation;
+            IAnalysisMeshAspect mesh = evaluation;
             this.Text = Resources.AnalysisMesh;
             IInteractionWindow iw = InteractionWindow.ActiveWindow;
             IEvaluation ev = null;

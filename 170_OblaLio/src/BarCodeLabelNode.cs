@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using OblaLio.Annotations;
-using OblaLio.Api.V20;
-using OblaLio.Api.V20.Modeler;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;

@@ -17,7 +17,7 @@ namespace OblaLio
         where T : class, IEvaluation
     {
         private IEvaluation beam;
-        public BeamNode(StructureTreeView treeView, T obj, IEvaluation beam)
+        public BeamNode(StructureTreeView treeView, T obj, IEvaluation beam = null)
             : base(treeView, obj)
         {
             this.beam = beam;
@@ -25,7 +25,7 @@ namespace OblaLio
 
         public override ICollection<IEvaluation> GetChildren()
         {
-            return CollectionHelper.Collection(Evaluation);
+            return CollectionHelper.Collection<IEvaluation>(Evaluation);
         }
 
         public override bool CanHaveChildren

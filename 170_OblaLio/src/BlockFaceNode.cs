@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using OblaLio.Collections;
 using OblaLio.Properties;
 using OblaLio.UserInterface;
-using OblaLio.Api.V20;
 
 namespace OblaLio {
     /// <summary>

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Linq;
-using OblaLio.Api.V20;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;

@@ -20,7 +20,7 @@ namespace OblaLio
 
 		public override ICollection<IEvaluation> GetChildren()
 		{
-			return CollectionHelper.Collection(Evaluation);
+			return CollectionHelper.Collection<IEvaluation>(Evaluation);
 		}
 
 		public override bool CanHaveChildren

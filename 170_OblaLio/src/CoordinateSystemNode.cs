@@ -25,7 +25,7 @@ namespace OblaLio
         /// </summary>
         public override ICollection<IEvaluation> GetChildren()
         {
-            return CollectionHelper.Collection(Evaluation);
+            return CollectionHelper.Collection<IEvaluation>(Evaluation);
         }
 
         public override bool CanHaveChildren
@@ -66,7 +66,7 @@ namespace OblaLio
 
             // Child coordinate systems are still synchronised into Nodes, and they are fully
             // rebuilt only when updateChildren is Yes.
-            UpdateNodes<IEvaluation>(treeView, this, nativeContext, Nodes, CompoundCollection<IEvaluation>.Create(
+            UpdateNodes(treeView, this, nativeContext, Nodes, CompoundCollection<IEvaluation>.Create(
                 new CollectionConverter<ICoordinateSystem, IEvaluation>(coordinateSystem.GetChildren<ICoordinateSystem>())), (updateChildren == UpdateChildren.Yes));
             return true;
         }

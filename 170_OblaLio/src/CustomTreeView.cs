@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using OblaLio.Journal;
 using OblaLio.UserInterface;
+using DragEventArgs = System.Windows.Forms.DragEventArgs;
 
 namespace OblaLio
 {

@@ -49,7 +49,7 @@ namespace OblaLio
         public override ICollection<IEvaluation> GetChildren()
         {
             if (body == null)
-                return CollectionHelper.Collection(Evaluation);
+                return CollectionHelper.Collection<IEvaluation>(Evaluation);
             return EmptyCollection<IEvaluation>.Default;
         }
 

@@ -16,6 +16,7 @@ using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Properties;
 using OblaLio.Scripting;
+using DragEventArgs = System.Windows.Forms.DragEventArgs;
 
 #endregion
 

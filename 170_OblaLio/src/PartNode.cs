@@ -34,6 +34,7 @@ using OblaLio.UserInterface;
 
 using OblaLio.UICommands;
 using OblaLio.Sketch;
+using OblaLio.Structure.Children;
 using OblaLio.Tools;
 
 #endregion

@@ -8,6 +8,7 @@ using OblaLio.Collections;
 using OblaLio.Drawing;
 using OblaLio.SheetMetal;
 using OblaLio.Sketch;
+using OblaLio.Structure.Nodes;
 using OblaLio.UserInterface;
 
 namespace OblaLio

@@ -6,11 +6,11 @@ using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Drawing;
 using OblaLio.Sketch;
+using OblaLio.Structure.Nodes;
 using OblaLio.Commands;
 using OblaLio.Journal;
 using OblaLio.UserInterface;
 using OblaLio.UICommands;
-using Action = OblaLio.Journal.Action;
 using TreeNode = System.Windows.Forms.TreeNode;
 namespace OblaLio
 {

@@ -13,7 +13,6 @@ using OblaLio.Sketch;
 using OblaLio.UICommands;
 
 using OblaLio.UserInterface;
-using Action = OblaLio.Journal.Action;
 using TreeNode = System.Windows.Forms.TreeNode;
 
 namespace OblaLio

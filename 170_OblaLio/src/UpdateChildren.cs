@@ -8,5 +8,7 @@ namespace OblaLio
         No = 0,
         IfExpanded = 1,
         Yes = 2,
+        None = No,
+        IfVisible = IfExpanded,
     }
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
-using OblaLio.Api.V20;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;

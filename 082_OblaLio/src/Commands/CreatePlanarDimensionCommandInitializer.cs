@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
 using OblaLio.Geometry;
-using Point = OblaLio.Api.V211.Point;
 using OblaLio.DCMSketch;
 
 namespace OblaLio.Commands

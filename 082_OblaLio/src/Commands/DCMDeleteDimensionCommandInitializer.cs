@@ -1,7 +1,6 @@
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
 using OblaLio.Geometry;
-using Point = OblaLio.Api.V211.Point;
 
 namespace OblaLio.Commands
 {

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using OblaLio.Drawing;
 using OblaLio.UserInterface;
 using OblaLio.Properties;
+using OblaLio.Structure.Nodes;
 using System.Windows.Forms;
 
 #endregion

@@ -122,7 +122,36 @@ namespace OblaLio.Journal
         /// </summary>
         public void WriteJournalStepLine(string comment, string line, params object[] parameters)
         {
-            TextWriter stream = JournalStream;
+            WriteJournalStepLine(JournalStream, comment, line, parameters);
+        }
+
+        /// <summary>
+        /// Writes a click on a control as a step: <c>key=controlName,CLICK=value</c> and the values.
+        /// </summary>
+        public void WriteJournalStepClick(string key, string controlName, string value, params object[] parameters)
+        {
+            WriteJournalStepLine(string.Empty, key + "=" + controlName + "," + JournalKeys.CLICK + "=" + value, parameters);
+        }
+
+        /// <summary>
+        /// Writes what a control does as a step: <c>key=controlName,valueKey=value</c> (the command or action it
+        /// runs) and the values.
+        /// </summary>
+        public void WriteJournalClick(string key, string controlName, string value, string valueKey, params object[] parameters)
+        {
+            WriteJournalClick(JournalStream, key, controlName, value, valueKey, parameters);
+        }
+
+        /// <summary>
+        /// As <see cref="WriteJournalClick(string, string, string, string, object[])"/>, to the given journal.
+        /// </summary>
+        public void WriteJournalClick(TextWriter stream, string key, string controlName, string value, string valueKey, params object[] parameters)
+        {
+            WriteJournalStepLine(stream, string.Empty, key + "=" + controlName + "," + valueKey + "=" + value, parameters);
+        }
+
+        private static void WriteJournalStepLine(TextWriter stream, string comment, string line, object[] parameters)
+        {
             if (stream == null)
                 return;
             if (!String.IsNullOrEmpty(comment))

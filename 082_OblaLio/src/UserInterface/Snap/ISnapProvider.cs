@@ -13,7 +13,7 @@ namespace OblaLio.UserInterface.Snap
     /// that were hit by the ray when the user first enters OnCurve.  The user can slide along those paths, or snap to
     /// any point in the scene (both modes update the snap infos).
     /// </remarks>
-    public interface ISnapProvider
+    public partial interface ISnapProvider
     {
         /// <summary>
         /// Resets the snap provider.
