@@ -21,6 +21,10 @@ namespace OblaLio.UserInterface
 		// StructureViewImages entries
 		public static List<Image> Images = new List<Image>();
 
+		/// <summary>No image, and no overlay: the index a node gives when it shows none.</summary>
+		public const int NoImage = -1;
+		public const int NoOverlay = -1;
+
 		public static int AnalysisMesh;
 
 		public static int AssemblyAlignFramesMate;
