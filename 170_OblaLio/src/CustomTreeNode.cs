@@ -24,6 +24,11 @@ namespace OblaLio
             NoByLayer,
             MixedByLayer,
             NoAndNoByLayer,
+            Unknown,
+            None = Unknown,
+            YesPartial = Mixed,
+            SomeByLayer = MixedByLayer,
+            YesByLayerPartial = MixedByLayer,
         }
 
         protected StructureTreeView treeView;

@@ -34,6 +34,13 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// Nothing to restore after deserializing: the generator holds only what it was made with.
+        /// </summary>
+        public void OnDeserialize(bool copy)
+        {
+        }
+
+        /// <summary>
         /// Always false, so this record is never left out of replay.
         /// </summary>
         public bool IgnoreReplay => false;
