@@ -22,7 +22,6 @@ using OblaLio.Caching;
 using OblaLio.Core;
 using OblaLio.Core.DesignDocument;
 using OblaLio.Core.Properties;
-using OblaLio.Debug;
 using OblaLio.Design.UI.BackstageView.ViewModels;
 using OblaLio.Dialogs;
 using OblaLio.Diff.SpecialResults;
@@ -58,7 +57,6 @@ using OblaLio.UI;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using OblaLio.UserInterface.AddinsBindingSources;
-using OblaLio.UserInterface.Session;
 using OblaLio.UserInterface.Session.SessionsWindow;
 using OblaLio.ViewModels;
 using OblaLio.Views;
@@ -906,7 +904,7 @@ namespace OblaLio
                 return;
 
             this.fileButtonItem.Text = Properties.Resources.EmbeddedFileButtonLabel;
-            this.commandContainer.showOptionsCommand.Text = this.commandContainer.showOptionsCommand.ShortText;
+            commandContainer.showOptionsCommand.Text = commandContainer.showOptionsCommand.ShortText;
 
             // Either of these commands may not be registered, in which case its text is left as it
             // is. Only the menu hint has its HTML stripped.

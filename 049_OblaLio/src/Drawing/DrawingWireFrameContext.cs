@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using OblaLio.Modeler;
 using OblaLio.Section;
 using OblaLio.UserInterface;
