@@ -10,6 +10,7 @@ using System.Runtime;
 using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 using System.Threading;
+using Renderer = OblaLio.Renderer;
 
 namespace DxWrapper;
 

@@ -2,6 +2,7 @@
 
 using System;
 using System.Diagnostics;
+using Renderer = OblaLio.Renderer;
 
 namespace DxWrapper
 {
@@ -27,7 +28,7 @@ namespace DxWrapper
 			device = null;
 			try
 			{
-				if (type == Renderer.DirectX_11 || type == Renderer.WARP)
+				if (type == Renderer.DirectX11 || type == Renderer.WARP)
 				{
 					device = Device.Create(handle, type, width, height, quality);
 				}
