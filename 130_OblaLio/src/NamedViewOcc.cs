@@ -8,15 +8,6 @@ using System.ComponentModel;
 namespace OblaLio
 {
     /// <summary>
-    /// Occurrence form of a named view. It exposes the full INamedView contract so callers can use
-    /// an occurrence wherever a view is expected.
-    /// </summary>
-    [LimitImplementations]
-    [Browsable(false)]
-    public interface INamedViewOcc : IOccurrence<INamedView>, IOccurrence, IHasMoniker<IOccurrence>, IEvaluationOcc, IOccurrence<IEvaluation>, INamedView, IEvaluation, IIgnoreHistoryTrack, IHasName
-    { }
-
-    /// <summary>
     /// A named view seen through an instance. All view state is read from and written to Master, so
     /// a setter on any occurrence changes the one definition shared by every occurrence of that
     /// view.

@@ -13,7 +13,7 @@ namespace OblaLio.Serialization
    /// <summary>
    /// The type field only exists in documents saved from V18 onward.
    /// </summary>
-   [OblaLio.Xml.Serialization.XmlIntroducedIn(OblaLio.BuildVersion.MajorReleaseVersions.V18)]
+   [OblaLio.Xml.Serialization.XmlIntroducedIn(OblaLio.BuildVersion.MajorReleaseVersions.Release180Dev)]
    internal OblaLio.ExtensibleEnum<CaptionType> type;
             public void Deserialize(SerializationInfo info, StreamingContext context) 
     {
