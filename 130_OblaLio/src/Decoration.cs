@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Runtime.Serialization;
 using OblaLio.Collections;
-using OblaLio.Metroline.DocSlayer;
 using OblaLio.Serialization;
 
 namespace OblaLio

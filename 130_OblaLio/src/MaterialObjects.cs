@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using OblaLio.Metroline.Parts;
 using OblaLio.Serialization;
 
 namespace OblaLio

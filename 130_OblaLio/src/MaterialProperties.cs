@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using System.Linq;
-using OblaLio.Deserialization;
-using OblaLio.IO;
 using OblaLio.Numeric;
 
 namespace OblaLio

@@ -6,7 +6,7 @@ namespace OblaLio.Serialization
   /// Stored form of a PresentationDef; the decoration table is written as two arrays that pair up
   /// by index.
   /// </summary>
-  internal class PresentationDef_v1: DeserializationProxy
+  internal class PresentationDef_v1: DeserializationProxy, IDeserializationProxy
   {
             OblaLio.PresentationDef def;
    /// <summary>
@@ -15,20 +15,20 @@ namespace OblaLio.Serialization
    internal int nextLayerHue;
    internal string[] decorationTableKeys;
    internal Decoration[] decorationTableValues;
-            override public void Deserialize(SerializationInfo info, StreamingContext context) 
+            public void Deserialize(SerializationInfo info, StreamingContext context) 
     {
      GetValue(info, "nextLayerHue", out nextLayerHue);
      GetValue(info, "decorationTableKeys", out decorationTableKeys);
      GetValue(info, "decorationTableValues", out decorationTableValues);
     }
-   public override void SetObjectData(object obj)
+   public void SetObjectData(object obj)
    {
     ((PresentationDef)obj).SetObjectData(this);
    }
    /// <summary>
    /// Creates the presentation object once and reuses it afterwards.
    /// </summary>
-   public override object GetRealObject()
+   public object GetRealObject()
    {
     if (object.ReferenceEquals(def, null))
     {
