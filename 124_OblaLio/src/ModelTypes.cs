@@ -254,7 +254,8 @@ namespace OblaLio
     {
         Solid,
         OpenForm,
-        Layout
+        Layout,
+        Surface
     }
 
     public enum DimensionToleranceType

@@ -1942,7 +1942,7 @@ namespace OblaLio
 
                     // The hanging face and edge defs are deleted, so that no def points at missing
                     // topology.
-                    foreach (IDefinition leftOver in hangingFaces.Over(hangingEdges))
+                    foreach (IDefinition leftOver in Walk.Over<IDefinition>(hangingFaces, hangingEdges))
                     {
                         leftOver.Delete();
                     }
@@ -1976,7 +1976,7 @@ namespace OblaLio
                     (storageModeler != null) &&
                     (storageModeler != DefaultModeler.Modeler.Type))
                 {
-                    bodyDef.ChangeState = new ModelerChange((ModelerImplementation) storageModeler, DefaultModeler.Modeler.Type);
+                    ((Definition)bodyDef).ChangeState = new ModelerChange((ModelerImplementation) storageModeler, DefaultModeler.Modeler.Type);
                 }
             }
             finally

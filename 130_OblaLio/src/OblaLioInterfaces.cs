@@ -233,7 +233,7 @@ namespace OblaLio
   /// <summary>
   /// Byte backed; Empty is the zero value, so an unset field reads as Empty.
   /// </summary>
-  public enum FillStyle : byte { Empty, Opaque, OpaqueMetal, Transparent, Default }
+  public enum FillStyle : byte { Empty, Opaque, OpaqueMetal, Transparent, Default, Hollow }
 
   /// <summary>
   /// Byte backed with Empty as the zero value, like FillStyle.

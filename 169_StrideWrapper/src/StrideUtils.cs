@@ -1,6 +1,6 @@
 using System;
 
-public class StrideUtils
+public partial class StrideUtils
 {
     /// <summary>
     /// Fills the kernel quality record at a and returns the same pointer, so the call can be nested

@@ -12,5 +12,9 @@ namespace OblaLio.Modeler
     Load,
 
     FutureVersion,
+
+    WriteFailure = Save,
+
+    ReadFailure = Load,
   }
 }

@@ -13,5 +13,8 @@ namespace OblaLio.Modeler
 
     /// <summary>The Inventor Part to ACIS convert was used</summary>
     ScdocIOP = 1,
+
+    /// <summary>The cached B-rep exporter was used</summary>
+    ExportedCachedBrep = 2,
   }
 }

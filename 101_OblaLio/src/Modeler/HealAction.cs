@@ -7,6 +7,8 @@ namespace OblaLio.Modeler
   {
     CapWithSurface = 0,
 
-    HealShrinkOrGrow = 1
+    HealShrinkOrGrow = 1,
+
+    Heal = HealShrinkOrGrow
   }
 }

@@ -153,7 +153,7 @@ namespace OblaLio.Modeler
     /// <summary>
     /// Removes the faces, and the status reports failures.
     /// </summary>
-    bool DeleteFaces(ICollection<IFace> faces, ITracker tracker, IModelerStatus status);
+    bool DeleteFaces(ICollection<IFace> faces, ITracker tracker = null, IModelerStatus status = null);
 
     /// <summary>
     /// Covers a laminar loop with fillSheet and returns the new faces; tryRemoveLoop asks for
@@ -329,7 +329,7 @@ namespace OblaLio.Modeler
     /// The heal action decides how the gap left by the faces is closed.
     /// </summary>
     bool DeleteFaces(ICollection<IFace> faces,
-      HealAction healAction, ITracker tracker, IModelerStatus status);
+      HealAction healAction, ITracker tracker, IModelerStatus status = null);
 
     /// <summary>
     /// Deletes those of the given faces that are thinner than tolerance.

@@ -8,8 +8,9 @@ namespace OblaLio.Modeler
         string GetAttribute(AttributeType type);
         void SetAttribute(AttributeType type, string value);
         /// <summary>
-        /// traversal selects which attributes are removed.
+        /// traversal selects which attributes are removed; Deep, the default, also takes those of the
+        /// faces and edges.
         /// </summary>
-        void RemoveAttributes(Traversal traversal);
+        void RemoveAttributes(Traversal traversal = Traversal.Deep);
     }
 }

@@ -7,5 +7,6 @@ namespace OblaLio.Modeler
     {
         Undoable,
         NotUndoable,
+        Lightweight,
     }
 }

@@ -11,5 +11,6 @@ namespace OblaLio.Modeler
         None = 0x00,
         TrackFaces = 0x01,
         TrackEdges = 0x02,
+        EdgesAndFaces = TrackFaces | TrackEdges,
     }
 }
