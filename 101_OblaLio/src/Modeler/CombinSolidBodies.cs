@@ -853,7 +853,7 @@ namespace OblaLio.Modeler
                 // Target faces are sorted into faces attached to the original body and faces from
                 // the tool. Any edge that comes back unchanged means the tool did not split
                 // against the target as required.
-                IList<IEdge> unchangedEdges = splitTracker.ClassifyFaces(targetBody.Faces,
+                IList<IFace> unchangedEdges = splitTracker.ClassifyFaces(targetBody.Faces,
                     out originalBodyAttachedFaces, out toolBodyFaces);
 
                 // The unchanged edges are edges of the original body and of only one of its faces.

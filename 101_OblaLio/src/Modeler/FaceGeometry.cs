@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using OblaLio.Collections;
 using OblaLio.Geometry;
+using Coordinate = System.Double;
 namespace OblaLio.Modeler
 {
   public class FaceGeometry : IFaceGeometryReplacement, IFaceGeometry

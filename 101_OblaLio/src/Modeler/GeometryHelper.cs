@@ -58,8 +58,8 @@ namespace OblaLio.Modeler
                 {
                     // Determine if face is a fillet.
                     FilletFace ff;
-                    IFin leftFin;
-                    IFin rightFin;
+                    IFin leftFin = null;
+                    IFin rightFin = null;
                     // The ff variable is read only after GetFilletFace succeeds, because && stops
                     // evaluation early.
                     bool isFillet = FilletFace.GetFilletFace(face, out ff) && FilletFace.TryFindSpringFins(face, ff.Info, out leftFin, out rightFin);
@@ -1814,11 +1814,11 @@ namespace OblaLio.Modeler
                     {
                         if (endPointList[i].First != endPointList[j].First)
                         {
-                            double distance = Point3D.GetDistanceOfTwoPoints(endPointList[i].Second, endPointList[j].Second);
-                            if (null == closestDistance || Accuracy.CompareLength(closestDistance.Value, distance) == 1)
+                            double endPointDistance = Point3D.GetDistanceOfTwoPoints(endPointList[i].Second, endPointList[j].Second);
+                            if (null == closestDistance || Accuracy.CompareLength(closestDistance.Value, endPointDistance) == 1)
                             {
                                 closestIndex = j;
-                                closestDistance = distance;
+                                closestDistance = endPointDistance;
                             }
                         }
                     }

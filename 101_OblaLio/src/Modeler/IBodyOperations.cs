@@ -9,7 +9,7 @@ namespace OblaLio.Modeler
   public interface IBodyOperations<TBody>
     where TBody : class, IBody
   {
-    TBody Copy(ITracker tracker);
+    TBody Copy(ITracker tracker = null);
 
     bool GetNonManifoldTopology(out ICollection<IEdge> edges, out ICollection<IVertex> vertices);
 

@@ -44,7 +44,7 @@ namespace OblaLio.Modeler
     /// Reverses face orientation, turning the body inside out; the tracker records the changed
     /// faces.
     /// </summary>
-    void Reverse(ITracker tracker);
+    void Reverse(ITracker tracker = null);
 
     /// <summary>
     /// Returns false when the normals could not be made consistent.
