@@ -272,5 +272,87 @@ namespace OblaLio.Modeler
         {
             return CurveSimplifyHelper.SimplifyCurveToLine(edge);
         }
+
+        /// <summary>
+        /// Sorts the curves into chains joined end to end, each ordered from one free end to the
+        /// other; chainEnds holds each chain's first and last point (the same point for a closed
+        /// chain). Fails, leaving both lists empty, where more than two curve ends meet at a point,
+        /// as the chains cannot then be told apart.
+        /// </summary>
+        public static bool TryAssortByChains<T>(IEnumerable<T> curves, out IList<IList<T>> chains,
+            out IList<Pair<Point3D, Point3D>> chainEnds) where T : ITrimmedCurve
+        {
+            chains = new List<IList<T>>();
+            chainEnds = new List<Pair<Point3D, Point3D>>();
+            List<T> remaining = new List<T>(curves);
+
+            foreach (T curve in remaining)
+            {
+                foreach (Point3D end in new[] { curve.StartPoint, curve.EndPoint })
+                {
+                    int meeting = 0;
+                    foreach (T other in remaining)
+                    {
+                        if (other.StartPoint == end) meeting++;
+                        if (other.EndPoint == end) meeting++;
+                    }
+                    if (meeting > 2) return false;
+                }
+            }
+
+            while (remaining.Count > 0)
+            {
+                T first = remaining[0];
+                remaining.RemoveAt(0);
+                List<T> chain = new List<T> { first };
+                Point3D start = first.StartPoint;
+                Point3D end = first.EndPoint;
+
+                // Forward from the end, then backward from the start, until the chain closes or no
+                // curve meets its free end.
+                int next;
+                while (start != end && (next = remaining.FindIndex(c => c.StartPoint == end || c.EndPoint == end)) >= 0)
+                {
+                    T curve = remaining[next];
+                    remaining.RemoveAt(next);
+                    chain.Add(curve);
+                    end = curve.StartPoint == end ? curve.EndPoint : curve.StartPoint;
+                }
+                while (start != end && (next = remaining.FindIndex(c => c.StartPoint == start || c.EndPoint == start)) >= 0)
+                {
+                    T curve = remaining[next];
+                    remaining.RemoveAt(next);
+                    chain.Insert(0, curve);
+                    start = curve.EndPoint == start ? curve.StartPoint : curve.EndPoint;
+                }
+
+                chains.Add(chain);
+                chainEnds.Add(new Pair<Point3D, Point3D>(start, end));
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Sorts the edges into closed loops, each ordered around the loop; the edges of open chains
+        /// go to otherEdges. Fails where more than two edge ends meet at a point.
+        /// </summary>
+        public static bool TryGetClosedLoops(ICollection<IEdge> edges, out Set<IList<IEdge>> closedLoops, out Set<IEdge> otherEdges)
+        {
+            closedLoops = new Set<IList<IEdge>>();
+            otherEdges = new Set<IEdge>();
+            IList<IList<IEdge>> chains;
+            IList<Pair<Point3D, Point3D>> chainEnds;
+            if (!TryAssortByChains(edges, out chains, out chainEnds))
+                return false;
+
+            for (int i = 0; i < chains.Count; i++)
+            {
+                if (chainEnds[i].First == chainEnds[i].Second)
+                    closedLoops.Add(chains[i]);
+                else
+                    otherEdges.AddRange(chains[i]);
+            }
+            return true;
+        }
     }
 }
