@@ -274,6 +274,32 @@ namespace OblaLio.Modeler
         }
 
         /// <summary>
+        /// Whether the edge's two faces meet smoothly (their normals within the angle accuracy) at
+        /// one end of the edge at least; smoothAtProportion is the proportion of that end, 0 or 1
+        /// (0.5 where neither is).
+        /// </summary>
+        public static bool IsEdgeSmoothAtOneVergeAtLeast(IEdge edge, out double smoothAtProportion)
+        {
+            smoothAtProportion = 0.5;
+            List<IFace> faces = new List<IFace>(edge.Faces);
+            if (faces.Count != 2)
+                return false;
+
+            foreach (double proportion in new[] { 0.0, 1.0 })
+            {
+                double angle;
+                if (Vector.TryGetAngleBetween(FaceGeometry.Normal(faces[0], edge, proportion),
+                        FaceGeometry.Normal(faces[1], edge, proportion), out angle) &&
+                    System.Math.Abs(angle) < Accuracy.AngleAccuracy)
+                {
+                    smoothAtProportion = proportion;
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
         /// Sorts the curves into chains joined end to end, each ordered from one free end to the
         /// other; chainEnds holds each chain's first and last point (the same point for a closed
         /// chain). Fails, leaving both lists empty, where more than two curve ends meet at a point,

@@ -141,7 +141,7 @@ namespace OblaLio.Modeler
 
                 bool internalEdge; 
                 {
-                    bool? faceIsInternal = edge.Faces.TestAll( face => faces.Contains(face) );
+                    bool? faceIsInternal = CollectionHelper.TestAll(edge.Faces, face => faces.Contains(face) );
                     const bool desiredResult = true;
                     // TestAll gives null when it is undecided, and that case counts as a boundary
                     // edge.
