@@ -2593,7 +2593,7 @@ namespace OblaLio.Drawing
             get { return sheet; }
         }
 
-        protected override bool IsComplete
+        protected internal override bool IsComplete
         {
             get { return sheet != null; }
         }
@@ -2632,7 +2632,7 @@ namespace OblaLio.Drawing
             return drawingWindow.GetActiveContext<TInteractionContext>();
         }
 
-        protected override bool TryGetSketchItem(OblaLio.Sketch.ISketchCurveContainer parent, out RenderSketchItem sketchItem)
+        protected internal override bool TryGetSketchItem(OblaLio.Sketch.ISketchCurveContainer parent, out RenderSketchItem sketchItem)
         {
             IDrawingView view = Occurrence.GetRootInstance((IEvaluation)parent) as IDrawingView;
             if (view != null)

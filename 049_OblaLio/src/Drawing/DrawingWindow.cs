@@ -121,7 +121,7 @@ namespace OblaLio.Drawing
         /// Always a single-element array holding the current design section, which may be a null
         /// section.
         /// </summary>
-        protected override IDesignSection[] BodySectionsCore
+        protected internal override IDesignSection[] BodySectionsCore
         {
             get
             {
@@ -129,7 +129,7 @@ namespace OblaLio.Drawing
             }
         }
 
-        protected override IDesignSection DesignSectionCore
+        protected internal override IDesignSection DesignSectionCore
         {
             get
             {

@@ -305,7 +305,7 @@ namespace OblaLio.UserInterface
 
 		public override ISolidBody SolidBody => this.tempBody != null ? this.tempBody : this.Body.Form.Body;
 
-		protected override void Reset()
+		protected internal override void Reset()
 		{
 		}
 

@@ -110,7 +110,7 @@ namespace OblaLio.Sketch
             base.DocumentChanged(oldDoc, newDoc);
             GlobalUpdateStateTracker.Instance.OnDocumentChanged(oldDoc, newDoc);
         }
-        protected override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
+        protected internal override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
         {
             base.AdjustObjectIds(convertOldIdToNewId);
             GlobalUpdateStateTracker.Instance.OnIdChanged(Document);

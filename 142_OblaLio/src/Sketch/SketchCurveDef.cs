@@ -72,7 +72,7 @@ namespace OblaLio.Sketch
             SketchCurveDef.GlobalUpdateStateTracker.Instance.OnIdChanged(base.Document);
         }
 
-        protected override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
+        protected internal override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
         {
             base.AdjustObjectIds(convertOldIdToNewId);
             SketchCurveDef.GlobalUpdateStateTracker.Instance.OnIdChanged(base.Document);
