@@ -259,7 +259,7 @@ namespace OblaLio
         private ScreenKeys screenKeys;
         private MessageFilter messageFilter;
         private DragTimer _dragAndDropTimer;
-        private SmartSelectionFilterPanel smartSelectionFilterPanel;
+        internal static SmartSelectionFilterPanel smartSelectionFilterPanel;
         private ModelerStarter modelerStarter;
         private static IDebugDump debugDump;
         private string systemEventsThreadString;

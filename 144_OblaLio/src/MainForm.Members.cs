@@ -16,7 +16,7 @@ namespace OblaLio
         /// The command of the item whose super tooltip was shown last, or null when the item has
         /// no command or no tooltip has been shown.
         /// </summary>
-        private UICommand GetUICommandFromSuperTooltip()
+        internal UICommand GetUICommandFromSuperTooltip()
         {
             System.ComponentModel.IComponent component = tooltipEventArgs?.Source as System.ComponentModel.IComponent;
             if (component == null)

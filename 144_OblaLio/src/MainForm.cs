@@ -634,7 +634,7 @@ namespace OblaLio
                 OblaLio.Commands.ChangeObjectVisibilityCommand.Execute(ActiveWindow, visible, arg2);
             }
         }
-        internal IInteractionWindow CreateEmptyDesignWindow(IDesign design)
+        internal static IInteractionWindow CreateEmptyDesignWindow(IDesign design)
         {
             return CreateEmptyDesignWindow(design, true, false, false);
         }
