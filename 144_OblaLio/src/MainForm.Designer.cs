@@ -478,11 +478,39 @@ namespace OblaLio
             this.barFillDockSite.Dock = DockStyle.Fill;
             this.dotNetBarManager1.FillDockSite = this.barFillDockSite;
 
+            // Command manager events
+            this.uiCommandManager1.CommandInitialized += new System.EventHandler(this.uiCommandManager1_CommandInitialized);
+            this.uiCommandManager1.CommandExecuting += new System.EventHandler(this.uiCommandManager1_CommandExecuting);
+            this.uiCommandManager1.CommandExecuted += new System.EventHandler(this.uiCommandManager1_CommandExecuted);
+            this.uiCommandManager1.CommandUpdated += new System.EventHandler(this.uiCommandManager1_CommandUpdated);
+            this.uiCommandManager1.ComponentDisposed += new System.EventHandler(this.uiCommandManager1_ComponentDisposed);
+            this.uiCommandManager1.ComponentVisibilityChanging += new System.ComponentModel.CancelEventHandler(this.uiCommandManager1_ComponentVisibilityChanging);
+            this.uiCommandManager1.ComponentFormatText += new System.EventHandler<OblaLio.UICommands.FormatTextEventArgs>(this.uiCommandManager1_ComponentFormatText);
+
+            // The opacity buttons preview their value while the mouse is over them
+            this.lwOpacity13ButtonItem.MouseEnter += new System.EventHandler(this.lwOpacity13ButtonItem_MouseEnter);
+            this.lwOpacity13ButtonItem.MouseLeave += new System.EventHandler(this.lwOpacity13ButtonItem_MouseLeave);
+            this.lwOpacity25ButtonItem.MouseEnter += new System.EventHandler(this.lwOpacity25ButtonItem_MouseEnter);
+            this.lwOpacity25ButtonItem.MouseLeave += new System.EventHandler(this.lwOpacity25ButtonItem_MouseLeave);
+            this.lwOpacity38ButtonItem.MouseEnter += new System.EventHandler(this.lwOpacity38ButtonItem_MouseEnter);
+            this.lwOpacity38ButtonItem.MouseLeave += new System.EventHandler(this.lwOpacity38ButtonItem_MouseLeave);
+            this.lwOpacity50ButtonItem.MouseEnter += new System.EventHandler(this.lwOpacity50ButtonItem_MouseEnter);
+            this.lwOpacity50ButtonItem.MouseLeave += new System.EventHandler(this.lwOpacity50ButtonItem_MouseLeave);
+            this.lwOpacity63ButtonItem.MouseEnter += new System.EventHandler(this.lwOpacity63ButtonItem_MouseEnter);
+            this.lwOpacity63ButtonItem.MouseLeave += new System.EventHandler(this.lwOpacity63ButtonItem_MouseLeave);
+            this.lwOpacity75ButtonItem.MouseEnter += new System.EventHandler(this.lwOpacity75ButtonItem_MouseEnter);
+            this.lwOpacity75ButtonItem.MouseLeave += new System.EventHandler(this.lwOpacity75ButtonItem_MouseLeave);
+            this.lwOpacity88ButtonItem.MouseEnter += new System.EventHandler(this.lwOpacity88ButtonItem_MouseEnter);
+            this.lwOpacity88ButtonItem.MouseLeave += new System.EventHandler(this.lwOpacity88ButtonItem_MouseLeave);
+            this.lwOpacity100ButtonItem.MouseEnter += new System.EventHandler(this.lwOpacity100ButtonItem_MouseEnter);
+            this.lwOpacity100ButtonItem.MouseLeave += new System.EventHandler(this.lwOpacity100ButtonItem_MouseLeave);
+
             // Form
             this.Controls.Add(this.barFillDockSite);
             this.Controls.Add(this.statusBar);
             this.Controls.Add(this.ribbonControl1);
             this.Name = "MainForm";
+            this.FormClosed += new FormClosedEventHandler(this.MainForm_FormClosed);
             this.ResumeLayout(false);
         }
     }
