@@ -42,6 +42,18 @@ namespace OblaLio
             {
             }
 
+            /// <summary>
+            /// An entry of the status list: the message of the status, raised in the window with
+            /// the given id (-1 for none).
+            /// </summary>
+            public ListViewItemData(int windowId, StatusEventArgs status)
+            {
+                this.windowId = windowId;
+                this.status = status;
+                text = status.Message;
+                Text = text;
+            }
+
             public override string ToString()
             {
                 return text;
