@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using System.Collections.Generic;
 using OblaLio.Collections;
 using OblaLio.Geometry;
@@ -302,30 +304,22 @@ namespace OblaLio.Modeler
         /// <summary>
         /// Sorts the curves into chains joined end to end, each ordered from one free end to the
         /// other; chainEnds holds each chain's first and last point (the same point for a closed
-        /// chain). Fails, leaving both lists empty, where more than two curve ends meet at a point,
-        /// as the chains cannot then be told apart.
+        /// chain). A chain goes on only through points where exactly two curve ends meet, so where
+        /// more meet, chains end there. Fails, leaving both lists empty, when there are no curves.
         /// </summary>
         public static bool TryAssortByChains<T>(IEnumerable<T> curves, out IList<IList<T>> chains,
             out IList<Pair<Point3D, Point3D>> chainEnds) where T : ITrimmedCurve
         {
             chains = new List<IList<T>>();
             chainEnds = new List<Pair<Point3D, Point3D>>();
-            List<T> remaining = new List<T>(curves);
+            List<T> all = new List<T>(curves);
+            if (all.Count == 0)
+                return false;
 
-            foreach (T curve in remaining)
-            {
-                foreach (Point3D end in new[] { curve.StartPoint, curve.EndPoint })
-                {
-                    int meeting = 0;
-                    foreach (T other in remaining)
-                    {
-                        if (other.StartPoint == end) meeting++;
-                        if (other.EndPoint == end) meeting++;
-                    }
-                    if (meeting > 2) return false;
-                }
-            }
+            Func<Point3D, int> endsMeetingAt = point =>
+                all.Count(c => c.StartPoint == point) + all.Count(c => c.EndPoint == point);
 
+            List<T> remaining = new List<T>(all);
             while (remaining.Count > 0)
             {
                 T first = remaining[0];
@@ -334,17 +328,19 @@ namespace OblaLio.Modeler
                 Point3D start = first.StartPoint;
                 Point3D end = first.EndPoint;
 
-                // Forward from the end, then backward from the start, until the chain closes or no
-                // curve meets its free end.
+                // Forward from the end, then backward from the start, until the chain closes or
+                // its free end is not met by exactly one other curve.
                 int next;
-                while (start != end && (next = remaining.FindIndex(c => c.StartPoint == end || c.EndPoint == end)) >= 0)
+                while (start != end && endsMeetingAt(end) == 2 &&
+                       (next = remaining.FindIndex(c => c.StartPoint == end || c.EndPoint == end)) >= 0)
                 {
                     T curve = remaining[next];
                     remaining.RemoveAt(next);
                     chain.Add(curve);
                     end = curve.StartPoint == end ? curve.EndPoint : curve.StartPoint;
                 }
-                while (start != end && (next = remaining.FindIndex(c => c.StartPoint == start || c.EndPoint == start)) >= 0)
+                while (start != end && endsMeetingAt(start) == 2 &&
+                       (next = remaining.FindIndex(c => c.StartPoint == start || c.EndPoint == start)) >= 0)
                 {
                     T curve = remaining[next];
                     remaining.RemoveAt(next);
@@ -360,7 +356,7 @@ namespace OblaLio.Modeler
 
         /// <summary>
         /// Sorts the edges into closed loops, each ordered around the loop; the edges of open chains
-        /// go to otherEdges. Fails where more than two edge ends meet at a point.
+        /// go to otherEdges. Fails when there are no edges.
         /// </summary>
         public static bool TryGetClosedLoops(ICollection<IEdge> edges, out Set<IList<IEdge>> closedLoops, out Set<IEdge> otherEdges)
         {
