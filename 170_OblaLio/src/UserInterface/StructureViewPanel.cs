@@ -15,6 +15,7 @@ using OblaLio.Journal;
 using OblaLio.SheetMetal;
 using OblaLio.Sketch;
 using OblaLio.UICommands;
+using OblaLio.UIFoundation;
 using Point = System.Drawing.Point;
 
 namespace OblaLio.UserInterface
