@@ -51,6 +51,12 @@ namespace OblaLio.Journal
         public string CurrentRunningJournalFile { get; set; }
 
         /// <summary>
+        /// The object whose validation the journal lines being written belong to; its type names the step's class
+        /// (VC=) and replay checks against it. Writers set it around their lines and put back what was there.
+        /// </summary>
+        public object JournalValidateClass { get; set; }
+
+        /// <summary>
         /// Where the journal being recorded is written; null when none is.
         /// </summary>
         public TextWriter JournalStream { get; set; }
