@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Drawing;
-using OblaLio.Metroline.DocSlayer;
 
 namespace OblaLio
 {
@@ -18,7 +17,7 @@ namespace OblaLio
 		public override bool HasContentsToSave => DecorationTable.Count > 0;
 
 		public CustomImageArchiver(PackagePartArchiverManager manager)
-			: base(manager, DocPackagePartId.Decorations)
+			: base(manager, DocPackagePartId.CustomImage)
 		{
 		}
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
-using OblaLio.Metroline.DocSlayer;
 
 namespace OblaLio
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
-using OblaLio.Metroline.DocSlayer;
 
 namespace OblaLio
 {

@@ -138,7 +138,7 @@ namespace OblaLio.Numeric
             get { return DerivedDensity || DensityTypeLength == null ? lengthProperties.Type : DensityTypeLength.Value; }
         }
 
-        private static string GetMassSymbol(MassType massType)
+        internal static string GetMassSymbol(MassType massType)
         {
             switch (massType)
             {
@@ -390,7 +390,7 @@ namespace OblaLio.Numeric
             }
         }
 
-        private static double KilogramsPer(MassType type)
+        internal static double KilogramsPer(MassType type)
         {
             switch (type)
             {

@@ -25,7 +25,7 @@ namespace OblaLio.Serialization
         public System.Drawing.Image[] imageData = null;
 
         // For Backwards compatibility with 149, where all images stored in the document were stored as simple strings
-        [XmlObsoleteField(BuildVersion.MajorReleaseVersions.Current)]
+        [XmlObsoleteField(BuildVersion.MajorReleaseVersions.Release231Dev)]
         public string[] images = null;
 
         /// <summary>
