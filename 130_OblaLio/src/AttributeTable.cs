@@ -86,9 +86,10 @@ namespace OblaLio
 
         private bool UseLayerTable()
         {
-            // Only tables created in vnext or later store layer attributes by layer name; older
+            // Only tables created in the current release (Release231Dev, the version new tables are
+            // created in) or later store layer attributes by layer name; older
             // tables store layers by path and object id like other evaluations.
-            return CreatedInVersion >= BuildVersion.MajorReleaseVersions.vnext;
+            return CreatedInVersion >= BuildVersion.MajorReleaseVersions.Release231Dev;
         }
 
         public T GetAttribute<T>(IEvaluation key)
