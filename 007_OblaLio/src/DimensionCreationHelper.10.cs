@@ -7,7 +7,7 @@ namespace OblaLio
 	/// Static helpers that build dimension objects and their presentations from picked geometry,
 	/// and clamp points to a measured segment.
 	/// </summary>
-	public class DimensionCreationHelper
+	public partial class DimensionCreationHelper
 	{
 		/// <summary>
 		/// Creates the radial dimension, then a presentation bound to it, and sets the position

@@ -7,7 +7,7 @@ namespace OblaLio
 	using OblaLio.Numeric;
 
 	/// <summary>Provides methods to create dimensions.</summary>
-	public class DimensionCreationHelper
+	public partial class DimensionCreationHelper
 	{
 		/// <summary>Creates a static datum angular dimension.</summary>
 		/// <param name="dimensionParent">The parent for the dimension.</param>

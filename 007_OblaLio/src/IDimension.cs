@@ -7,10 +7,6 @@ using OblaLio.Sketch;
 namespace OblaLio
 {
     /// <summary>
-    /// Raised with no arguments when a user-entered dimension string is accepted.
-    /// </summary>
-    public delegate void UserStringAcceptedHandler();
-    /// <summary>
     /// Evaluated dimension: its value, tolerance, geometry, fit deviations and optional
     /// user-entered text.
     /// </summary>

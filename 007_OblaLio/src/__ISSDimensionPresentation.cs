@@ -1,6 +1,7 @@
 namespace OblaLio
 {
     using OblaLio.Annotations;
+    using OblaLio.Geometry;
 
     /// <summary>
     /// Presentation of a dimension in a drawing view, with layer, color, visibility, detail

@@ -47,7 +47,7 @@ namespace OblaLio.Annotations
         { }
 
         /// Serialization GetObjectData
-        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        public new virtual void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             base.GetObjectData(info, context);
             // Records the versioned proxy type in the stream, so that on reading,

@@ -32,15 +32,6 @@ namespace OblaLio.Annotations
 		EC8 = 7,
 	}
 
-	public enum TextAlignType : int
-	{
-		Unspecified,
-		Left,
-		Center,
-		Right,
-		Justify,
-	}
-
 	public enum ObjectFieldName : int
 	{
 		Unknown,
@@ -125,14 +116,4 @@ namespace OblaLio.Annotations
 		Width1_75,
 		Width2_00,
 	}
-
-	/// <summary>
-	/// The order X=0, Y=1, Z=2 matches the turning axis values given in IMfgCurveTable.
-	/// </summary>
-	public enum MfgCurveTableTurningAxis : int
-    {
-		X,
-		Y,
-		Z,
-    }
 }

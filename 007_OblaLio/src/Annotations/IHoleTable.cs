@@ -1,5 +1,4 @@
 using OblaLio.Geometry;
-using OblaLio.DatumFeature;
 using System.Collections;
 using System.Collections.Generic;
 

@@ -1,6 +1,5 @@
 using OblaLio.Geometry;
 using OblaLio.Numeric;
-using OblaLio.DatumFeature;
 using OblaLio.Sketch;
 using OblaLio.Core;
 

@@ -2,7 +2,6 @@ using OblaLio.Geometry;
 using OblaLio.Numeric;
 using System;
 using System.Collections.Generic;
-using OblaLio.DatumFeature;
 using OblaLio.Sketch;
 using OblaLio.Core;
 

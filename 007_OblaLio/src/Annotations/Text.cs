@@ -1088,7 +1088,7 @@ namespace OblaLio.Annotations
         /// Gives a chance for text fields to do some setup (like ensure name is unique)
         /// </summary>
         /// <param name="def">current definition instance that contains this text</param>
-        public void OnDefinitionDeserialization(IDefinition def, MajorReleaseVersions? version)
+        public void OnDefinitionDeserialization(IDefinition def, BuildVersion.MajorReleaseVersions? version)
         {
             List<Pair<IText, IReferenceTextRun>> stack = new List<Pair<IText, IReferenceTextRun>>();
             OnDefinitionDeserializationRecursive(def, version, stack);
@@ -1101,7 +1101,7 @@ namespace OblaLio.Annotations
         /// so we can get a new unique name
         /// </summary>
         /// <param name="def">current definition instance that contains this text</param>
-        private void OnDefinitionDeserializationRecursive(IDefinition def, MajorReleaseVersions? version, List<Pair<IText, IReferenceTextRun>> stack)
+        private void OnDefinitionDeserializationRecursive(IDefinition def, BuildVersion.MajorReleaseVersions? version, List<Pair<IText, IReferenceTextRun>> stack)
         {
             using (TextHelper.DisabledLayoutUpdate(this))
             {

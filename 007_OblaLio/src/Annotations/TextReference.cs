@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using OblaLio.Evaluation;
 using OblaLio.Core;
 using OblaLio.Collections;
 using OblaLio.Geometry;
