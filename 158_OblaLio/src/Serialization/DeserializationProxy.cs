@@ -10,7 +10,7 @@ namespace OblaLio.Serialization
     /// Helpers for reading older saved data. SetType redirects a SerializationInfo to a wrapper
     /// type, and proxies chain when several are applied to the same info.
     /// </summary>
-    public class DeserializationProxy
+    public class DeserializationProxy : IDeserializationProxy
     {
         /// <summary>
         /// Per thread, so deserializations on different threads each see their own current info.
@@ -98,6 +98,28 @@ namespace OblaLio.Serialization
         public XmlUnknownData XmlUnknownData { get; private set; }
 
         public bool HasXmlUnknownData => XmlUnknownData != null && XmlUnknownData.Count > 0;
+
+        /// <summary>
+        /// Reads the proxy's fields; a proxy that overrides it calls the base first. This one has no fields.
+        /// </summary>
+        public virtual void Deserialize(SerializationInfo info, StreamingContext context)
+        {
+        }
+
+        /// <summary>
+        /// Hands the read fields to the real object; this one has none to hand.
+        /// </summary>
+        public virtual void SetObjectData(object obj)
+        {
+        }
+
+        /// <summary>
+        /// The real object comes from a concrete proxy, which overrides this.
+        /// </summary>
+        public virtual object GetRealObject()
+        {
+            throw Error.AbstractMemberException(this);
+        }
     }
 
     /// <summary>
