@@ -17,7 +17,7 @@ namespace OblaLio.Serialization
     #region Serialized Classes
 
     #region AbstractJogLeaderPointDef_v1
-    internal class AbstractJogLeaderPointDef_v1 : DeserializationProxy
+    internal class AbstractJogLeaderPointDef_v1 : DeserializationProxy, IDeserializationProxy
     {
         /// <summary>
         /// Nothing is read because the base class stores no fields in this format. The proxy still
@@ -43,7 +43,7 @@ namespace OblaLio.Serialization
     #endregion
 
     #region AnnotationDef_v1
-    internal class AnnotationDef_v1 : DeserializationProxy
+    internal class AnnotationDef_v1 : DeserializationProxy, IDeserializationProxy
     {
         /// <summary>
         /// This field is not part of the stored data; the constructor sets it.
@@ -122,7 +122,7 @@ namespace OblaLio.Serialization
     #endregion
 
     #region AnnotationLeaderPointDef_v1
-    internal class AnnotationLeaderPointDef_v1 : DeserializationProxy
+    internal class AnnotationLeaderPointDef_v1 : DeserializationProxy, IDeserializationProxy
     {
         /// <summary>
         /// Nothing is stored at this level; the method exists only to meet the proxy contract.
@@ -145,7 +145,7 @@ namespace OblaLio.Serialization
     #endregion
 
     #region AngularDimensionDef_v1
-    internal class AngularDimensionDef_v1 : DeserializationProxy
+    internal class AngularDimensionDef_v1 : DeserializationProxy, IDeserializationProxy
     {
         AngularDimensionDef realObject;
 
@@ -184,7 +184,7 @@ namespace OblaLio.Serialization
     #endregion
 
     #region BarcodeLabelDef_v1
-    internal class BarcodeLabelDef_v1 : DeserializationProxy
+    internal class BarcodeLabelDef_v1 : DeserializationProxy, IDeserializationProxy
     {
         BarcodeLabelDef def;
 
@@ -214,7 +214,7 @@ namespace OblaLio.Serialization
     #endregion
 
     #region BaseOrdinateDimensionDef_v1
-    internal class BaseOrdinateDimensionDef_v1 : DeserializationProxy
+    internal class BaseOrdinateDimensionDef_v1 : DeserializationProxy, IDeserializationProxy
     {
         BaseOrdinateDimensionDef realObject;
 
@@ -244,7 +244,7 @@ namespace OblaLio.Serialization
     #endregion
 
     #region BlockInstanceDef_v1
-    internal class BlockInstanceDef_v1 : DeserializationProxy
+    internal class BlockInstanceDef_v1 : DeserializationProxy, IDeserializationProxy
     {
         BlockInstanceDef realObject;
 
@@ -334,7 +334,7 @@ namespace OblaLio.Serialization
     #endregion
 
     #region BlockDef_v1    
-    internal class BlockDef_v1 : DeserializationProxy
+    internal class BlockDef_v1 : DeserializationProxy, IDeserializationProxy
     {
         BlockDef realObject;
         internal ITrimmedCurve[] connectPointLocations;
@@ -375,7 +375,7 @@ namespace OblaLio.Serialization
     #endregion
 
     #region BoltCircleDef_v1
-    internal class BoltCircleDef_v1 : DeserializationProxy
+    internal class BoltCircleDef_v1 : DeserializationProxy, IDeserializationProxy
     {
         BoltCircleDef def;
 
@@ -403,7 +403,7 @@ namespace OblaLio.Serialization
     #endregion
 
     #region CarGridDef_v1
-    internal class CarGridDef_v1 : DeserializationProxy
+    internal class CarGridDef_v1 : DeserializationProxy, IDeserializationProxy
     {
         CarGridDef realObject;
 
@@ -431,7 +431,7 @@ namespace OblaLio.Serialization
     #endregion
 
     #region CarGridPresentationDef_v1
-    internal class CarGridPresentationDef_v1 : DeserializationProxy
+    internal class CarGridPresentationDef_v1 : DeserializationProxy, IDeserializationProxy
     {
         CarGridPresentationDef realObject;
 
@@ -542,7 +542,7 @@ namespace OblaLio.Serialization
     #endregion
 
     #region ArcLengthDimensionDef_v1
-    internal class ArcLengthDimensionDef_v1 : DeserializationProxy
+    internal class ArcLengthDimensionDef_v1 : DeserializationProxy, IDeserializationProxy
     {
         ArcLengthDimensionDef realObject;
 
@@ -572,7 +572,7 @@ namespace OblaLio.Serialization
     #endregion
 
     #region ChamferDimensionDef_v1
-    internal class ChamferDimensionDef_v1 : DeserializationProxy
+    internal class ChamferDimensionDef_v1 : DeserializationProxy, IDeserializationProxy
     {
         ChamferDimensionDef realObject;
 
@@ -600,7 +600,7 @@ namespace OblaLio.Serialization
     #endregion
 
     #region MfgCurveTableDef_v1
-    internal class MfgCurveTableDef_v1 : DeserializationProxy
+    internal class MfgCurveTableDef_v1 : DeserializationProxy, IDeserializationProxy
     {
         private MfgCurveTableDef def;
 
