@@ -8,7 +8,7 @@ namespace OblaLio.Serialization
     /// <summary>
     /// Reads the single picked item of a diameter or radial dimension.
     /// </summary>
-    internal class DiaRadDimensionDef_v1 : global::OblaLio.Serialization.DeserializationProxy
+    internal class DiaRadDimensionDef_v1 : global::OblaLio.Serialization.DeserializationProxy, IDeserializationProxy
     {
         private DiaRadDimensionDef realObject = null;
 

@@ -8,7 +8,7 @@ namespace OblaLio.Serialization
     /// <summary>
     /// Reads only the thread designation flag, which is the one field this dimension stores.
     /// </summary>
-    internal class DiameterDimensionDef_v1 : global::OblaLio.Serialization.DeserializationProxy
+    internal class DiameterDimensionDef_v1 : global::OblaLio.Serialization.DeserializationProxy, IDeserializationProxy
     {
         private DiameterDimensionDef realObject = null;
 

@@ -9,7 +9,7 @@ namespace OblaLio.Serialization
     /// First version of the common dimension data: text position, position instruction, tolerance
     /// and the representation link.
     /// </summary>
-    internal class DimensionDef_v1 : global::OblaLio.Serialization.DeserializationProxy
+    internal class DimensionDef_v1 : global::OblaLio.Serialization.DeserializationProxy, IDeserializationProxy
     {
         internal enum DimensionType
         {

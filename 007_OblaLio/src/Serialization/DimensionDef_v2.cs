@@ -9,7 +9,7 @@ namespace OblaLio.Serialization
     /// Second version of the common dimension data, adding the sketch proxy, the label and the
     /// expression to the version 1 fields.
     /// </summary>
-    internal class DimensionDef_v2 : global::OblaLio.Serialization.DeserializationProxy
+    internal class DimensionDef_v2 : global::OblaLio.Serialization.DeserializationProxy, IDeserializationProxy
     {
         internal enum DimensionType
         {

@@ -11,7 +11,7 @@ namespace OblaLio.Serialization
     /// Reads the display settings of one dimension: the views, arrows, extension lines, the note
     /// data and the foreshortening.
     /// </summary>
-    internal class DimensionPresentationDef_v1 : global::OblaLio.Serialization.DeserializationProxy
+    internal class DimensionPresentationDef_v1 : global::OblaLio.Serialization.DeserializationProxy, IDeserializationProxy
     {
         private DimensionPresentationDef realObject = null;
 

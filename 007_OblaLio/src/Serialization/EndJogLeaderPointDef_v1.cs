@@ -9,7 +9,7 @@ namespace OblaLio.Serialization
     /// <summary>
     /// Adds no fields beyond the shared jog data and builds the end jog point.
     /// </summary>
-    internal class EndJogLeaderPointDef_v1 : global::OblaLio.Serialization.DeserializationProxy
+    internal class EndJogLeaderPointDef_v1 : global::OblaLio.Serialization.DeserializationProxy, IDeserializationProxy
     {
         private EndJogLeaderPointDef realObject = null;
 

@@ -9,7 +9,7 @@ namespace OblaLio.Serialization
     /// <summary>
     /// Reads the geometry reference of an external leader end and its saved location and direction.
     /// </summary>
-    internal class ExternalTerminalLeaderPointDef_v1 : global::OblaLio.Serialization.DeserializationProxy
+    internal class ExternalTerminalLeaderPointDef_v1 : global::OblaLio.Serialization.DeserializationProxy, IDeserializationProxy
     {
         private ExternalTerminalLeaderPointDef realObject = null;
 

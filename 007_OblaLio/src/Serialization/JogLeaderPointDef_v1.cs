@@ -6,7 +6,7 @@ namespace OblaLio.Serialization
     /// <summary>
     /// Shared base data of start and end jog points: the jog distance and its offset direction.
     /// </summary>
-    internal class JogLeaderPointDef_v1 : global::OblaLio.Serialization.DeserializationProxy
+    internal class JogLeaderPointDef_v1 : global::OblaLio.Serialization.DeserializationProxy, IDeserializationProxy
     {
         internal double distance;
         internal Geometry.Direction offsetDirection;

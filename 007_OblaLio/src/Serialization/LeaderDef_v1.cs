@@ -12,7 +12,7 @@ namespace OblaLio.Serialization
     /// Reads a leader: its ordered point references, the all-around flag, visibility, color and
     /// line weight.
     /// </summary>
-    internal class LeaderDef_v1 : global::OblaLio.Serialization.DeserializationProxy
+    internal class LeaderDef_v1 : global::OblaLio.Serialization.DeserializationProxy, IDeserializationProxy
     {
         private LeaderDef realObject = null;
 

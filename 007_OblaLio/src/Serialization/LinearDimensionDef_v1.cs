@@ -6,7 +6,7 @@ namespace OblaLio.Serialization
     /// <summary>
     /// A linear dimension carries no fields of its own; subtype readers supply the data.
     /// </summary>
-    internal class LinearDimensionDef_v1 : global::OblaLio.Serialization.DeserializationProxy
+    internal class LinearDimensionDef_v1 : global::OblaLio.Serialization.DeserializationProxy, IDeserializationProxy
     {
         public override void Deserialize(SerializationInfo info, StreamingContext context)
         {

@@ -9,7 +9,7 @@ namespace OblaLio.Serialization
     /// <summary>
     /// Reads a note's text, an optional frame master note and the transform taken from that master.
     /// </summary>
-    internal class NoteDef_v1 : global::OblaLio.Serialization.DeserializationProxy
+    internal class NoteDef_v1 : global::OblaLio.Serialization.DeserializationProxy, IDeserializationProxy
     {
         private NoteDef realObject = null;
 

@@ -10,7 +10,7 @@ namespace OblaLio.Serialization
     /// Reads a leader end fixed to its parent annotation: the connect tag and the last resolved
     /// points and direction.
     /// </summary>
-    internal class ParentTerminalLeaderPointDef_v1 : global::OblaLio.Serialization.DeserializationProxy
+    internal class ParentTerminalLeaderPointDef_v1 : global::OblaLio.Serialization.DeserializationProxy, IDeserializationProxy
     {
         private ParentTerminalLeaderPointDef realObject = null;
 

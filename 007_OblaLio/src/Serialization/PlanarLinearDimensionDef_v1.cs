@@ -6,7 +6,7 @@ namespace OblaLio.Serialization
     /// <summary>
     /// Carries no fields of its own, so this reader only passes itself on.
     /// </summary>
-    internal class PlanarLinearDimensionDef_v1 : global::OblaLio.Serialization.DeserializationProxy
+    internal class PlanarLinearDimensionDef_v1 : global::OblaLio.Serialization.DeserializationProxy, IDeserializationProxy
     {
         public override void Deserialize(SerializationInfo info, StreamingContext context)
         {

@@ -8,7 +8,7 @@ namespace OblaLio.Serialization
     /// <summary>
     /// Reads no fields of its own; the live radial dimension is still built from this reader.
     /// </summary>
-    internal class RadialDimensionDef_v1 : global::OblaLio.Serialization.DeserializationProxy
+    internal class RadialDimensionDef_v1 : global::OblaLio.Serialization.DeserializationProxy, IDeserializationProxy
     {
         private RadialDimensionDef realObject = null;
 

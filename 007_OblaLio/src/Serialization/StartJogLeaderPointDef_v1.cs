@@ -9,7 +9,7 @@ namespace OblaLio.Serialization
     /// <summary>
     /// Adds no fields beyond the shared jog data and builds the start jog point.
     /// </summary>
-    internal class StartJogLeaderPointDef_v1 : global::OblaLio.Serialization.DeserializationProxy
+    internal class StartJogLeaderPointDef_v1 : global::OblaLio.Serialization.DeserializationProxy, IDeserializationProxy
     {
         private StartJogLeaderPointDef realObject = null;
 

@@ -9,7 +9,7 @@ namespace OblaLio.Serialization
     /// Reads the two picked geometry items and the alignment setting of a two-pick linear
     /// dimension, then hands them to the live dimension it builds.
     /// </summary>
-    internal class TwoPickLinearDimensionDef_v1 : global::OblaLio.Serialization.DeserializationProxy
+    internal class TwoPickLinearDimensionDef_v1 : global::OblaLio.Serialization.DeserializationProxy, IDeserializationProxy
     {
         private TwoPickLinearDimensionDef realObject = null;
 

@@ -9,7 +9,7 @@ namespace OblaLio.Serialization
     /// <summary>
     /// Reads welding symbol text properties and its reference lines as an array.
     /// </summary>
-    internal class WeldingSymbolDef_v1 : global::OblaLio.Serialization.DeserializationProxy
+    internal class WeldingSymbolDef_v1 : global::OblaLio.Serialization.DeserializationProxy, IDeserializationProxy
     {
         private Annotations.WeldingSymbolDef def;
 
