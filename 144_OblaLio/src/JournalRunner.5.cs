@@ -9,7 +9,7 @@ using OblaLio.Geometry;
 using OblaLio.UserInterface;
 using OblaLio.Journal;
 using OblaLio.Modeler;
-using OblaLio.DxWrapper;
+using DxWrapper;
 
 namespace OblaLio
 {

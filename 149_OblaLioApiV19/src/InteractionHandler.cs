@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using OblaLio.Collections;
 using OblaLio.Display;
-using OblaLio.DxWrapper;
+using DxWrapper;
 using OblaLio.Geometry;
 using OblaLio.NominalCore;
 using OblaLio.UserInterface;

@@ -1,4 +1,4 @@
-using OblaLio.DxWrapper;
+using DxWrapper;
 
 namespace OblaLio.Display
 {

@@ -1,5 +1,5 @@
-using OblaLio.DxWrapper;
-using OblaLio.DxWrapper.CustomVertex;
+using DxWrapper;
+using DxWrapper.CustomVertex;
 using OblaLio.Geometry;
 
 namespace OblaLio.Display

@@ -122,7 +122,51 @@ namespace OblaLio.UserInterface
         public int Id
         {
             get { return id; }
+            set { id = value; }
         }
+
+        /// <summary>
+        /// The open windows, in order of creation.
+        /// </summary>
+        public static ICollection<GraphicsWindow> AllWindows
+        {
+            get { return ListHelper.AsReadOnly(windows); }
+        }
+
+        /// <summary>
+        /// The window with the given id, or null if none is open.
+        /// </summary>
+        public static GraphicsWindow FromId(int id)
+        {
+            return windows.Find(w => w.id == id);
+        }
+
+        /// <summary>
+        /// The window at the given position in AllWindows, or null if there is none.
+        /// </summary>
+        public static GraphicsWindow FromIndex(int index)
+        {
+            return index >= 0 && index < windows.Count ? windows[index] : null;
+        }
+
+        public string DisplayName
+        {
+            get { return displayName ?? DefaultDisplayName; }
+        }
+
+        /// <summary>
+        /// Marks window creation while it lasts; blocks nest.
+        /// </summary>
+        public sealed class WindowCreationUndoBlock : SetFlag
+        {
+            public WindowCreationUndoBlock()
+                : base(creatingWindow)
+            {
+            }
+        }
+
+        // Set while a WindowCreationUndoBlock is open.
+        private static readonly Flag creatingWindow = new Flag(false);
 
         public bool ControlSelection
         {

@@ -20,7 +20,8 @@ namespace OblaLio.UserInterface
         /// <summary>
         /// Four quadrent views.
         /// </summary>
-        Four
+        Four,
+        Single = One
     }
 
     /// <summary>

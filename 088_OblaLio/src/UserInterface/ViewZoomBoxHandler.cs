@@ -4,11 +4,11 @@ using System.Reflection;
 using System.Windows.Forms;
 
 using OblaLio.Commands;
-using OblaLio.DxWrapper;
+using DxWrapper;
 using OblaLio.Geometry;
 using OblaLio.Sounds;
 
-using CustomVertex = OblaLio.DxWrapper.CustomVertex;
+using CustomVertex = DxWrapper.CustomVertex;
 
 namespace OblaLio.UserInterface
 {

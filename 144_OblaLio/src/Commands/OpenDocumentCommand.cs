@@ -44,6 +44,15 @@ namespace OblaLio.Commands
             this.fileNameToConfig = fileNameToConfig;
         }
 
+        public OpenDocumentCommand(ICollection<String> fileNames, bool createNewDesign, bool strictImport, bool isTemplate, ImportFilePersistenceData persistence)
+        {
+            this.fileNames = fileNames.ToArray();
+            this.createNewDesign = createNewDesign;
+            this.strictImport = strictImport;
+            this.isTemplate = isTemplate;
+            this.melmedexIdToObjectId = persistence;
+        }
+
         public IHasExecutableCommand StartExecutableCommand()
         {
             return commandInitializer = new OpenDocumentCommandInitializer(fileNames, createNewDesign, strictImport, this.isTemplate, melmedexIdToObjectId);

@@ -10,7 +10,7 @@ using Microsoft.Win32;
 using OblaLio.Commands;
 using OblaLio.Diagnostics;
 using OblaLio.Display;
-using OblaLio.DxWrapper;
+using DxWrapper;
 using OblaLio.Geometry;
 using OblaLio.GraphicsWindows;
 using OblaLio.Modeler;

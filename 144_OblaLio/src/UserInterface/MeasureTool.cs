@@ -64,6 +64,11 @@ namespace OblaLio.UserInterface
             selectOriginCursor = new ColorCursor(executingAssembly, "OblaLio.Resources.SelectOrigin.cur");
         }
 
+        public MeasureTool(IInteractionWindow window)
+            : base(window)
+        {
+        }
+
         #region IHasExpandedHudViewModelInfo
 
         bool _isExpanded;

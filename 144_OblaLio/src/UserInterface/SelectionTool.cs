@@ -144,6 +144,17 @@ namespace OblaLio.UserInterface
             altShiftClick.ClickGesture = UICommand.ClickGestureType.ShiftClick;
         }
 
+        public SelectionTool(IInteractionWindow window, SelectionToolMode mode)
+            : base(window)
+        {
+            toolMode = mode;
+            isPull2D = mode == SelectionToolMode.LegacyPull2D ? 1 : 0;
+            minimalToolGuideCommands = new List<UICommand>();
+            patternDimensioningSchemeManager = new PatternDimensioningSchemeManager();
+            handler2D = new Selection2DHandler(window);
+            SetHandler(handler2D);
+        }
+
         public IDynamicToolOptionsPanelGroup PrimaryOptions { get; set; }
 
         //IHasExpandedHudViewModelInfo
