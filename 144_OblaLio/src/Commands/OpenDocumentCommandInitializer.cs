@@ -11,6 +11,15 @@ namespace OblaLio.Commands
     /// </summary>
     public sealed class OpenDocumentCommandInitializer : ScriptOpenCommandInitializer
     {
+        public OpenDocumentCommandInitializer(ICollection<string> fileNames, bool createNewDesign, bool strictImport, bool isTemplate, ImportFilePersistenceData melmedexIdToObjectId)
+        {
+            FileNames = fileNames;
+            this.createNewDesign = createNewDesign;
+            this.strictImport = strictImport;
+            this.isTemplate = isTemplate;
+            this.melmedexIdToObjectId = melmedexIdToObjectId;
+        }
+
         /// <summary>
         /// Names of files to be opened.
         /// </summary>
@@ -20,8 +29,6 @@ namespace OblaLio.Commands
         /// </summary>
         public override ICommand GetCommand()
         {
-            // createNewDesign, strictImport and isTemplate are never assigned in this class, so
-            // they are always false.
             return new OpenDocumentCommand(FileNames, createNewDesign, strictImport, isTemplate, melmedexIdToObjectId);
         }
 
