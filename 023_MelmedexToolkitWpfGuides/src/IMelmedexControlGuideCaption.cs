@@ -1,0 +1,13 @@
+namespace Melmedex.Toolkit.Wpf.Guides
+{
+    /// <summary>
+    /// A caption of a guide topic, placed on its control.
+    /// </summary>
+    public interface IMelmedexControlGuideCaption
+    {
+        /// <summary>
+        /// Gets where the caption is placed.
+        /// </summary>
+        MelmedexControlGuideCaptionPosition Position { get; }
+    }
+}

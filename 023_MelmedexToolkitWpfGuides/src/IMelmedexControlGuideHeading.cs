@@ -1,0 +1,9 @@
+namespace Melmedex.Toolkit.Wpf.Guides
+{
+    /// <summary>
+    /// A heading in guide text content.
+    /// </summary>
+    public interface IMelmedexControlGuideHeading : IMelmedexControlGuideInline
+    {
+    }
+}
