@@ -3,7 +3,7 @@ namespace Melmedex.Toolkit.Wpf.Guides
     /// <summary>
     /// A caption of a guide topic, placed on its control.
     /// </summary>
-    public interface IMelmedexControlGuideCaption
+    public interface IMelmedexControlGuideCaption : IMelmedexControlGuideInline, IMelmedexControlGuideConditionalItem
     {
         /// <summary>
         /// Gets where the caption is placed.

@@ -3,7 +3,7 @@ namespace Melmedex.Toolkit.Wpf.Guides
     /// <summary>
     /// A link of a guide navigator to another topic.
     /// </summary>
-    public interface IMelmedexControlGuideNavigatorLink
+    public interface IMelmedexControlGuideNavigatorLink : IMelmedexControlGuideConditionalItem
     {
         /// <summary>
         /// Gets the id of the topic linked to.

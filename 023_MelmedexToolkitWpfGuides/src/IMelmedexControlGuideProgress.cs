@@ -3,7 +3,7 @@ namespace Melmedex.Toolkit.Wpf.Guides
     /// <summary>
     /// A progress indicator of a guide navigator.
     /// </summary>
-    public interface IMelmedexControlGuideProgress
+    public interface IMelmedexControlGuideProgress : IMelmedexControlGuideConditionalItem
     {
         /// <summary>
         /// Gets the step reached.

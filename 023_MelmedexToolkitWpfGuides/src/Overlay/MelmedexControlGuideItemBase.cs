@@ -23,6 +23,15 @@ namespace Melmedex.Toolkit.Wpf.Guides.Overlay
         public static readonly DependencyProperty InlinesProperty = InlinesPropertyKey.DependencyProperty;
 
         /// <summary>
+        /// Initializes a new instance of the <see cref="MelmedexControlGuideItemBase"/> class with no inline and no
+        /// element, for items that build their content themselves.
+        /// </summary>
+        protected MelmedexControlGuideItemBase(IMelmedexControlGuideResources resources, IMelmedexControlGuideTopicProperties properties)
+            : this(resources, properties, null, null)
+        {
+        }
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="MelmedexControlGuideItemBase"/> class.
         /// </summary>
         /// <param name="resources">The set of resources associated with the highlight.</param>
