@@ -1,6 +1,6 @@
 using System.Windows;
 
-namespace Melmedex.Toolkit.Wpf.Controls.Events
+namespace Melmedex.Toolkit.Wpf.Extensions.Events
 {
     /// <summary>
     /// Provides data for an escape pressed event.

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Input;
 
-namespace Melmedex.Toolkit.Wpf.Controls.Events
+namespace Melmedex.Toolkit.Wpf.Extensions.Events
 {
     /// <summary>
     /// Represents a container for toolkit events.

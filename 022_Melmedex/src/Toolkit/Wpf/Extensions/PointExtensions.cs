@@ -13,6 +13,17 @@ namespace Melmedex.Toolkit.Wpf.Extensions
     public static class PointExtensions
     {
         /// <summary>
+        /// Creates the rectangle of <paramref name="size"/> centered on <paramref name="point"/>.
+        /// </summary>
+        /// <param name="point">The center.</param>
+        /// <param name="size">The size of the rectangle.</param>
+        /// <returns>The rectangle.</returns>
+        public static Rect CreateCentered(this Point point, Size size)
+        {
+            return new Rect(new Point(point.X - size.Width / 2, point.Y - size.Height / 2), size);
+        }
+
+        /// <summary>
         /// Round a point.
         /// </summary>
         /// <param name="point"><see cref="Point"/> to round.</param>
