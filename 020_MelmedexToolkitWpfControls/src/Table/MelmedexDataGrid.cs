@@ -55,7 +55,7 @@ namespace Melmedex.Toolkit.Wpf.Controls.Table
         /// is inherited so rows and cells can read it through GetGridSelectionUnit.
         /// </summary>
         private static readonly DependencyPropertyKey GridSelectionUnitPropertyKey =
-            DependencyProperty.RegisterAttachedReadOnly(nameof(GridSelectionUnit), typeof(DataGridSelectionUnit), typeof(MelmedexDataGrid),
+            DependencyProperty.RegisterAttachedReadOnly("GridSelectionUnit", typeof(DataGridSelectionUnit), typeof(MelmedexDataGrid),
                 new FrameworkPropertyMetadata(DataGridSelectionUnit.FullRow, FrameworkPropertyMetadataOptions.Inherits));
 
         /// <summary>

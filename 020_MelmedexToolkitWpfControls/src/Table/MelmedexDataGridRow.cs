@@ -17,7 +17,7 @@ namespace Melmedex.Toolkit.Wpf.Controls.Table
         /// read the row's hover state through GetIsRowMouseOver without a binding to the row.
         /// </summary>
         private static readonly DependencyPropertyKey IsRowMouseOverPropertyKey = DependencyProperty.RegisterAttachedReadOnly(
-            nameof(IsRowMouseOver),
+            "IsRowMouseOver",
             typeof(bool),
             typeof(MelmedexDataGridRow),
             new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.Inherits));
@@ -32,7 +32,7 @@ namespace Melmedex.Toolkit.Wpf.Controls.Table
         /// state. The key stays private, so only this class can write the value.
         /// </summary>
         private static readonly DependencyPropertyKey IsRowSelectedPropertyKey = DependencyProperty.RegisterAttachedReadOnly(
-            nameof(IsRowSelected), 
+            "IsRowSelected", 
             typeof(bool),
             typeof(MelmedexDataGridRow), 
             new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.Inherits));
