@@ -20,6 +20,10 @@ namespace OblaLio
 		/// <summary>
 		/// The document has been modified by being converted to a lightweight upon saving.
 		/// </summary>	
-		ConvertedToLightweight
+		ConvertedToLightweight,
+		/// <summary>
+		/// The document has been changed by an automatic repair that should not mark it modified.
+		/// </summary>
+		Manual
 	}
 }

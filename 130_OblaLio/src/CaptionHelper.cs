@@ -19,7 +19,7 @@ namespace OblaLio
 		/// The caption of the evaluation in its presentation, or null when it has none. A caption
 		/// names itself.
 		/// </summary>
-		public static ICaption GetCaption(IEvaluation eval)
+		public static ICaption GetCaption(this IEvaluation eval)
 		{
 			if (eval == null)
 				return null;

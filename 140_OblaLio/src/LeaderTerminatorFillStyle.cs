@@ -17,6 +17,8 @@ namespace OblaLio
         /// </summary>
         [XmlFallbackEnumValue(Closed)]
         ClosedBlank = 4,
+
+        Empty = 5,
     }
 
 }

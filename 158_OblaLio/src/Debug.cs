@@ -779,12 +779,12 @@ namespace OblaLio
         }
 
 
-        public static string FormatExceptionDebugOutput(Exception e)
+        public static string FormatExceptionDebugOutput(this Exception e)
         {
             return FormatExceptionDebugOutput(e, "Exception occurred: ");
         }
 
-        public static string FormatExceptionDebugOutput(Exception e, string label)
+        public static string FormatExceptionDebugOutput(this Exception e, string label)
         {
             return FormatExceptionDebugOutput(e, label, "   ");
         }
@@ -793,7 +793,7 @@ namespace OblaLio
         /// Each nested level of the text starts with prefix. An inner exception is written by
         /// calling this method again with "InnerException: " added and three more spaces of indent.
         /// </summary>
-        public static string FormatExceptionDebugOutput(Exception e, string label, string prefix)
+        public static string FormatExceptionDebugOutput(this Exception e, string label, string prefix)
         {
             if (e == null)
                 return string.Empty;
