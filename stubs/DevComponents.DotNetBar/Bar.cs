@@ -22,6 +22,9 @@ namespace DevComponents.DotNetBar
         public event BarStateChangedEventHandler BarStateChanged;
         public event BarClosingEventHandler Closing;
 
+        /// <summary>The manager whose bars this bar is one of, or null; it raises the manager's bar events.</summary>
+        internal DotNetBarManager Owner { get; set; }
+
         public eBarType BarType { get; set; }
 
         public eBarState BarState
@@ -30,8 +33,13 @@ namespace DevComponents.DotNetBar
             set
             {
                 if (barState == value) return;
+                // Hiding the bar closes it, unless a Closing handler cancels.
+                if (value == eBarState.Hidden && !RaiseClosing()) return;
+                eBarState old = barState;
                 barState = value;
                 BarStateChanged?.Invoke(this, new BarStateChangedEventArgs());
+                if (value == eBarState.Floating && (old == eBarState.Docked || old == eBarState.AutoHide)) Owner?.OnBarUndock(this);
+                else if (value == eBarState.Docked && old == eBarState.Floating) Owner?.OnBarDock(this);
             }
         }
 
@@ -54,6 +62,13 @@ namespace DevComponents.DotNetBar
         public bool CanDockBottom { get; set; } = true;
 
         public bool CanDockTop { get; set; } = true;
+
+        public bool CanDockLeft { get; set; } = true;
+
+        public bool CanDockRight { get; set; } = true;
+
+        /// <summary>Whether other bars' tabs may be docked onto this bar as tabs.</summary>
+        public bool CanDockTab { get; set; } = true;
 
         public bool CanDockDocument { get; set; }
 
@@ -103,6 +118,7 @@ namespace DevComponents.DotNetBar
                 if (value == eLayoutType.DockContainer && DockTabControl == null)
                 {
                     DockTabControl = new TabStrip();
+                    DockTabControl.TabCloseClick += tab => CloseDockTab(tab.AttachedItem as DockContainerItem);
                     Items.ItemsChanged += (s, e) => SyncDockTabs();
                     SyncDockTabs();
                 }
@@ -112,6 +128,16 @@ namespace DevComponents.DotNetBar
         /// <summary>A dock bar shows one tab a dock container item, in the order of its items.</summary>
         private void SyncDockTabs()
         {
+            if (syncingDockTabs) return;
+            syncingDockTabs = true;
+            try
+            {
+                Owner?.OnBeforeDockTabDisplay(this);
+            }
+            finally
+            {
+                syncingDockTabs = false;
+            }
             DockTabControl.Tabs.Clear();
             foreach (BaseItem item in Items)
             {
@@ -119,6 +145,19 @@ namespace DevComponents.DotNetBar
             }
         }
         private eLayoutType layoutType;
+        private bool syncingDockTabs;
+
+        /// <summary>Closes a dock tab unless it may not be closed or a DocumentClosing handler cancels; the tab leaves
+        /// the bar when the handler says so, else it is hidden.</summary>
+        internal void CloseDockTab(DockContainerItem item)
+        {
+            if (item == null || item.CanClose == eDockContainerClose.No) return;
+            var args = new DockTabClosingEventArgs(item, eEventSource.Mouse);
+            Owner?.OnDocumentClosing(this, args);
+            if (args.Cancel) return;
+            if (args.RemoveDockTab) Items.Remove(item);
+            else item.Visible = false;
+        }
 
         public int PaddingBottom { get; set; }
 
@@ -134,6 +173,7 @@ namespace DevComponents.DotNetBar
             get => selectedDockTab;
             set
             {
+                bool changed = selectedDockTab != value;
                 selectedDockTab = value;
                 for (int i = 0; i < Items.Count; i++)
                 {
@@ -141,6 +181,10 @@ namespace DevComponents.DotNetBar
                     {
                         dock.SetSelected(i == value);
                     }
+                }
+                if (changed && SelectedDockContainerItem != null)
+                {
+                    Owner?.OnDockTabChange(this, new DockTabChangeEventArgs { NewTab = SelectedDockContainerItem });
                 }
             }
         }
@@ -158,6 +202,7 @@ namespace DevComponents.DotNetBar
         {
             var args = new BarClosingEventArgs();
             Closing?.Invoke(this, args);
+            Owner?.OnBarClosing(this, args);
             return !args.Cancel;
         }
     }

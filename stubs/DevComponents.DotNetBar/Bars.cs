@@ -6,6 +6,14 @@ namespace DevComponents.DotNetBar
 {
     public class Bars : CollectionBase
     {
+        private readonly DotNetBarManager owner;
+
+        public Bars() { }
+
+        internal Bars(DotNetBarManager owner)
+        {
+            this.owner = owner;
+        }
         public Bar this[int index] => (Bar)List[index];
 
         /// <summary>The bar of this name, or null.</summary>
@@ -35,5 +43,24 @@ namespace DevComponents.DotNetBar
         }
 
         public bool Contains(Bar bar) => List.Contains(bar);
+
+        /// <summary>A bar the manager holds raises the manager's events.</summary>
+        protected override void OnInsertComplete(int index, object value)
+        {
+            if (value is Bar bar) bar.Owner = owner;
+        }
+
+        protected override void OnRemoveComplete(int index, object value)
+        {
+            if (value is Bar bar && bar.Owner == owner) bar.Owner = null;
+        }
+
+        protected override void OnClear()
+        {
+            foreach (Bar bar in InnerList)
+            {
+                if (bar.Owner == owner) bar.Owner = null;
+            }
+        }
     }
 }

@@ -10,6 +10,7 @@ namespace DevComponents.DotNetBar
     {
         private Control control;
         private bool selected;
+        private Size minimumSize;
 
         public DockContainerItem() { }
 
@@ -23,11 +24,29 @@ namespace DevComponents.DotNetBar
             set
             {
                 control = value;
-                if (control != null) control.Visible = selected;
+                if (control != null)
+                {
+                    control.Visible = selected;
+                    control.MinimumSize = minimumSize;
+                }
             }
         }
 
         public Size DefaultFloatingSize { get; set; }
+
+        /// <summary>Whether the tab may be closed; Inherit leaves it to the bar.</summary>
+        public eDockContainerClose CanClose { get; set; }
+
+        /// <summary>The smallest size of the tab; the hosted control is not made smaller.</summary>
+        public Size MinimumSize
+        {
+            get => minimumSize;
+            set
+            {
+                minimumSize = value;
+                if (control != null) control.MinimumSize = value;
+            }
+        }
 
         /// <summary>Whether the tab is on a bar.</summary>
         public bool IsOnBar => ContainerControl is Bar;

@@ -4,6 +4,8 @@ using System;
 
 namespace DevComponents.DotNetBar
 {
+    public delegate void DockTabChangeEventHandler(object sender, DockTabChangeEventArgs e);
+
     public class DockTabChangeEventArgs : EventArgs
     {
         public BaseItem NewTab { get; set; }

@@ -4,6 +4,8 @@ using System;
 
 namespace DevComponents.DotNetBar
 {
+    public delegate void DockTabClosingEventHandler(object sender, DockTabClosingEventArgs e);
+
     public class DockTabClosingEventArgs : EventArgs
     {
         public DockTabClosingEventArgs(DockContainerItem dockContainerItem, eEventSource source)

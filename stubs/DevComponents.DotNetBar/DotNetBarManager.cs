@@ -11,14 +11,42 @@ namespace DevComponents.DotNetBar
     {
         public delegate void PopupOpenEventHandler(object sender, PopupOpenEventArgs e);
 
-        public DotNetBarManager() { }
+        public DotNetBarManager()
+        {
+            Bars = new Bars(this);
+        }
 
-        public DotNetBarManager(IContainer container)
+        public DotNetBarManager(IContainer container) : this()
         {
             container?.Add(this);
         }
 
-        public Bars Bars { get; } = new Bars();
+        /// <summary>A bar of this manager is closing (hidden); the bar is the sender.</summary>
+        public event BarClosingEventHandler BarClosing;
+
+        /// <summary>A floating bar of this manager docked; the bar is the sender.</summary>
+        public event EventHandler BarDock;
+
+        /// <summary>A docked bar of this manager became floating; the bar is the sender.</summary>
+        public event EventHandler BarUndock;
+
+        /// <summary>A dock tab was torn off a bar into a floating bar of its own; the new bar is the sender. The stand-in
+        /// has no tab dragging, so it does not tear tabs off.</summary>
+        public event EventHandler BarTearOff;
+
+        /// <summary>A dock bar is about to show its dock tabs; the bar is the sender.</summary>
+        public event EventHandler BeforeDockTabDisplay;
+
+        /// <summary>A dock bar changed its selected tab; the bar is the sender.</summary>
+        public event DockTabChangeEventHandler DockTabChange;
+
+        /// <summary>A dock tab is closing; the bar is the sender.</summary>
+        public event DockTabClosingEventHandler DocumentClosing;
+
+        /// <summary>An item was removed from a bar of this manager (or from an item on it); the item is the sender.</summary>
+        public event ItemRemovedEventHandler ItemRemoved;
+
+        public Bars Bars { get; }
 
         public DockSite LeftDockSite { get; set; } = new DockSite(DockStyle.Left);
 
@@ -44,6 +72,20 @@ namespace DevComponents.DotNetBar
             bar.Parent?.Controls.Remove(bar);
             Bars.Remove(bar);
         }
+
+        internal void OnBarClosing(Bar bar, BarClosingEventArgs e) => BarClosing?.Invoke(bar, e);
+
+        internal void OnBarDock(Bar bar) => BarDock?.Invoke(bar, EventArgs.Empty);
+
+        internal void OnBarUndock(Bar bar) => BarUndock?.Invoke(bar, EventArgs.Empty);
+
+        internal void OnBeforeDockTabDisplay(Bar bar) => BeforeDockTabDisplay?.Invoke(bar, EventArgs.Empty);
+
+        internal void OnDockTabChange(Bar bar, DockTabChangeEventArgs e) => DockTabChange?.Invoke(bar, e);
+
+        internal void OnDocumentClosing(Bar bar, DockTabClosingEventArgs e) => DocumentClosing?.Invoke(bar, e);
+
+        internal void OnItemRemoved(BaseItem item, BaseItem parent) => ItemRemoved?.Invoke(item, new ItemRemovedEventArgs { Parent = parent });
 
         /// <summary>Writes each bar's name, state, dock side, size, selected tab and items (name and visibility).</summary>
         public void SaveLayout(string fileName)

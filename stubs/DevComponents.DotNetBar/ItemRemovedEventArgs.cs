@@ -4,6 +4,8 @@ using System;
 
 namespace DevComponents.DotNetBar
 {
+    public delegate void ItemRemovedEventHandler(object sender, ItemRemovedEventArgs e);
+
     public class ItemRemovedEventArgs : EventArgs
     {
         public BaseItem Parent { get; set; }

@@ -1,5 +1,6 @@
 // Stand-in for DevComponents.DotNetBar.RibbonControl (ribbon suite, no registry serves it): the ribbon: a strip of
-// tabs (each shows its panel of ribbon bars when selected), the quick access toolbar and the tab groups.
+// tabs (each shows its panel of ribbon bars when selected), the quick access toolbar and the tab groups. On a collapsed
+// ribbon a click on a tab shows its panel as a popup (popup mode) until the popup is closed.
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -12,6 +13,8 @@ namespace DevComponents.DotNetBar
     {
         private bool expanded = true;
         private RibbonTabItem selectedTab;
+        private bool popupMode;
+        private eBackgroundImagePosition backgroundImagePosition = eBackgroundImagePosition.Stretch;
 
         public RibbonControl()
         {
@@ -43,6 +46,31 @@ namespace DevComponents.DotNetBar
         public RibbonLocalization SystemText { get; } = new RibbonLocalization();
 
         public eDotNetBarStyle Style { get; set; } = eDotNetBarStyle.StyleManagerControlled;
+
+        /// <summary>Where the background image is drawn.</summary>
+        public eBackgroundImagePosition BackgroundImagePosition
+        {
+            get => backgroundImagePosition;
+            set
+            {
+                backgroundImagePosition = value;
+                Invalidate();
+            }
+        }
+
+        /// <summary>Whether the selected tab's panel shows as a popup over the collapsed ribbon.</summary>
+        public bool IsPopupMode => popupMode;
+
+        /// <summary>The font of the tabs on the ribbon strip.</summary>
+        public Font RibbonStripFont
+        {
+            get => RibbonStrip.Font;
+            set
+            {
+                RibbonStrip.Font = value;
+                RibbonStrip.RecalcLayout();
+            }
+        }
 
         public bool AutoUpdatePadding { get; set; } = true;
 
@@ -89,6 +117,7 @@ namespace DevComponents.DotNetBar
             set
             {
                 if (expanded == value) return;
+                if (popupMode) CloseRibbonPanelPopup();
                 expanded = value;
                 if (selectedTab?.Panel != null) selectedTab.Panel.Visible = value;
                 ExpandedChanged?.Invoke(this, EventArgs.Empty);
@@ -101,6 +130,7 @@ namespace DevComponents.DotNetBar
             set
             {
                 if (selectedTab == value) return;
+                if (popupMode) CloseRibbonPanelPopup();
                 RibbonTabItem old = selectedTab;
                 selectedTab = value;
                 if (old != null)
@@ -179,12 +209,70 @@ namespace DevComponents.DotNetBar
         {
             var args = new CancelEventArgs();
             BeforeRibbonPanelPopup?.Invoke(this, args);
-            return !args.Cancel;
+            if (args.Cancel) return false;
+            RibbonPanel panel = selectedTab?.Panel;
+            if (!expanded && panel != null)
+            {
+                if (panel.Parent != this) Controls.Add(panel);
+                panel.Dock = DockStyle.Fill;
+                panel.Visible = true;
+                panel.BringToFront();
+                popupMode = true;
+            }
+            return true;
         }
 
+        /// <summary>Closes the panel popup; the panel hides again while the ribbon is collapsed.</summary>
         internal void CloseRibbonPanelPopup()
         {
             BeforeRibbonPanelPopupClose?.Invoke(this, new RibbonPopupCloseEventArgs());
+            if (!popupMode) return;
+            popupMode = false;
+            if (selectedTab?.Panel != null) selectedTab.Panel.Visible = expanded;
+        }
+
+        /// <summary>Paints the back color and the background image at its position.</summary>
+        protected override void OnPaintBackground(PaintEventArgs e)
+        {
+            Image image = BackgroundImage;
+            if (image == null)
+            {
+                base.OnPaintBackground(e);
+                return;
+            }
+            Rectangle r = ClientRectangle;
+            using (var brush = new SolidBrush(BackColor)) e.Graphics.FillRectangle(brush, r);
+            Size s = image.Size;
+            switch (backgroundImagePosition)
+            {
+                case eBackgroundImagePosition.Stretch:
+                    e.Graphics.DrawImage(image, r);
+                    return;
+                case eBackgroundImagePosition.Tile:
+                    using (var brush = new TextureBrush(image)) e.Graphics.FillRectangle(brush, r);
+                    return;
+                case eBackgroundImagePosition.Center:
+                    e.Graphics.DrawImage(image, new Rectangle(r.X + (r.Width - s.Width) / 2, r.Y + (r.Height - s.Height) / 2, s.Width, s.Height));
+                    return;
+                case eBackgroundImagePosition.Left:
+                    e.Graphics.DrawImage(image, new Rectangle(r.X, r.Y + (r.Height - s.Height) / 2, s.Width, s.Height));
+                    return;
+                case eBackgroundImagePosition.Right:
+                    e.Graphics.DrawImage(image, new Rectangle(r.Right - s.Width, r.Y + (r.Height - s.Height) / 2, s.Width, s.Height));
+                    return;
+                case eBackgroundImagePosition.TopLeft:
+                    e.Graphics.DrawImage(image, new Rectangle(r.X, r.Y, s.Width, s.Height));
+                    return;
+                case eBackgroundImagePosition.TopRight:
+                    e.Graphics.DrawImage(image, new Rectangle(r.Right - s.Width, r.Y, s.Width, s.Height));
+                    return;
+                case eBackgroundImagePosition.BottomLeft:
+                    e.Graphics.DrawImage(image, new Rectangle(r.X, r.Bottom - s.Height, s.Width, s.Height));
+                    return;
+                case eBackgroundImagePosition.BottomRight:
+                    e.Graphics.DrawImage(image, new Rectangle(r.Right - s.Width, r.Bottom - s.Height, s.Width, s.Height));
+                    return;
+            }
         }
 
         private void SelectFirstVisibleTabIfNone()

@@ -1,5 +1,6 @@
 // Stand-in for DevComponents.DotNetBar.RibbonTabItem (ribbon suite, no registry serves it): a ribbon tab: clicking it
-// selects it on its ribbon, which shows the tab's panel.
+// selects it on its ribbon, which shows the tab's panel; on a collapsed ribbon the panel pops up, and a second click
+// closes the popup.
 namespace DevComponents.DotNetBar
 {
     public class RibbonTabItem : ButtonItem
@@ -33,6 +34,12 @@ namespace DevComponents.DotNetBar
         protected override void OnClick()
         {
             Checked = true;
+            RibbonControl ribbon = Ribbon;
+            if (ribbon != null && !ribbon.Expanded)
+            {
+                if (ribbon.IsPopupMode) ribbon.CloseRibbonPanelPopup();
+                else ribbon.PopupRibbonPanel();
+            }
             base.OnClick();
         }
     }

@@ -1,5 +1,6 @@
 // Stand-in for DevComponents.DotNetBar.SubItemsCollection (ribbon suite, no registry serves it): the ordered items
-// an item, bar or container holds. Adding an item makes its owner the item's parent; removing clears it.
+// an item, bar or container holds. Adding an item makes its owner the item's parent; removing clears it and, on a bar
+// a bar manager holds, raises the manager's ItemRemoved.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -9,6 +10,7 @@ namespace DevComponents.DotNetBar
     public class SubItemsCollection : CollectionBase
     {
         private readonly BaseItem owner;
+        private BaseItem[] clearing;
 
         public SubItemsCollection(BaseItem owner)
         {
@@ -53,6 +55,8 @@ namespace DevComponents.DotNetBar
         {
             if (List.Contains(item)) List.Remove(item);
         }
+
+        public void Remove(int index) => RemoveAt(index);
 
         public void Remove(string name)
         {
@@ -141,6 +145,12 @@ namespace DevComponents.DotNetBar
             BaseItem item = (BaseItem)value;
             if (item != null && item.Parent == owner) item.Parent = null;
             Changed();
+            if (item != null) RaiseItemRemoved(item);
+        }
+
+        private void RaiseItemRemoved(BaseItem item)
+        {
+            ((owner?.ContainerControl as Bar)?.Owner)?.OnItemRemoved(item, owner);
         }
 
         protected override void OnSetComplete(int index, object oldValue, object newValue)
@@ -151,13 +161,23 @@ namespace DevComponents.DotNetBar
 
         protected override void OnClear()
         {
+            clearing = ToArray();
             foreach (BaseItem item in InnerList)
             {
                 if (item != null && item.Parent == owner) item.Parent = null;
             }
         }
 
-        protected override void OnClearComplete() => Changed();
+        protected override void OnClearComplete()
+        {
+            Changed();
+            BaseItem[] removed = clearing;
+            clearing = null;
+            foreach (BaseItem item in removed ?? new BaseItem[0])
+            {
+                if (item != null) RaiseItemRemoved(item);
+            }
+        }
 
         private void Changed()
         {

@@ -27,6 +27,9 @@ namespace DevComponents.DotNetBar
 
         public bool PositionBelowControl { get; set; } = true;
 
+        /// <summary>The smallest size a tooltip window takes.</summary>
+        public Size MinimumTooltipSize { get; set; }
+
         /// <summary>The window that shows the tooltip now, or null.</summary>
         public Control SuperTooltipControl => window;
 
@@ -72,7 +75,7 @@ namespace DevComponents.DotNetBar
                 AutoSizeMode = AutoSizeMode.GrowAndShrink,
                 BackColor = SystemColors.Info,
             };
-            if (!info.CustomSize.IsEmpty) window.MinimumSize = info.CustomSize;
+            window.MinimumSize = info.CustomSize.IsEmpty ? MinimumTooltipSize : info.CustomSize;
             window.Controls.Add(label);
             window.Show();
         }

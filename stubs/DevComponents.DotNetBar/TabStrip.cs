@@ -1,5 +1,6 @@
 // Stand-in for DevComponents.DotNetBar.TabStrip (ribbon suite, no registry serves it): a strip of tabs side by side;
-// a click on a tab selects it, and the selected tab's attached control is the one that shows.
+// a click on a tab selects it, and the selected tab's attached control is the one that shows; a click on a tab's close
+// button reports the tab to the strip's owner.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -8,6 +9,7 @@ namespace DevComponents.DotNetBar
 {
     public class TabStrip : Control
     {
+        private const int CloseBoxSize = 14;
         private TabItem selectedTab;
 
         public TabStrip()
@@ -42,6 +44,9 @@ namespace DevComponents.DotNetBar
 
         public Image TabCloseButtonHot { get; set; }
 
+        /// <summary>Raised with the tab whose close button was clicked.</summary>
+        internal event Action<TabItem> TabCloseClick;
+
         public TabItem SelectedTab
         {
             get => selectedTab;
@@ -68,10 +73,20 @@ namespace DevComponents.DotNetBar
             int x = 0;
             foreach (TabItem tab in Tabs)
             {
-                int w = TextRenderer.MeasureText(g, tab.Text, Font).Width + 12;
+                int w = TextRenderer.MeasureText(g, tab.Text, Font).Width + 12 + (CloseButtonOnTabsVisible ? CloseBoxSize + 2 : 0);
                 tab.DisplayRectangle = new Rectangle(x, 0, w, Height);
                 x += w;
             }
+        }
+
+        private bool ShowsCloseButton(TabItem tab) => CloseButtonOnTabsVisible && (CloseButtonOnTabsAlwaysDisplayed || tab == selectedTab);
+
+        /// <summary>The close button's square at the tab's left or right end.</summary>
+        private Rectangle CloseBox(TabItem tab)
+        {
+            Rectangle r = tab.DisplayRectangle;
+            int x = CloseButtonPosition == eTabCloseButtonPosition.Left ? r.Left + 2 : r.Right - CloseBoxSize - 2;
+            return new Rectangle(x, r.Top + (r.Height - CloseBoxSize) / 2, CloseBoxSize, CloseBoxSize);
         }
 
         protected override void OnPaint(PaintEventArgs e)
@@ -88,6 +103,20 @@ namespace DevComponents.DotNetBar
                 }
                 Color text = tab == selectedTab ? ColorScheme.TabItemSelectedText : ColorScheme.TabItemText;
                 TextRenderer.DrawText(e.Graphics, tab.Text, Font, r, text.IsEmpty ? ForeColor : text, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+                if (ShowsCloseButton(tab))
+                {
+                    Rectangle box = CloseBox(tab);
+                    if (TabCloseButtonNormal != null) e.Graphics.DrawImage(TabCloseButtonNormal, box);
+                    else
+                    {
+                        using (var pen = new Pen(text.IsEmpty ? ForeColor : text))
+                        {
+                            box.Inflate(-3, -3);
+                            e.Graphics.DrawLine(pen, box.Left, box.Top, box.Right, box.Bottom);
+                            e.Graphics.DrawLine(pen, box.Left, box.Bottom, box.Right, box.Top);
+                        }
+                    }
+                }
             }
         }
 
@@ -97,6 +126,11 @@ namespace DevComponents.DotNetBar
             using (Graphics g = CreateGraphics()) LayoutTabs(g);
             foreach (TabItem tab in Tabs)
             {
+                if (ShowsCloseButton(tab) && CloseBox(tab).Contains(e.Location))
+                {
+                    TabCloseClick?.Invoke(tab);
+                    break;
+                }
                 if (tab.DisplayRectangle.Contains(e.Location))
                 {
                     SelectedTab = tab;

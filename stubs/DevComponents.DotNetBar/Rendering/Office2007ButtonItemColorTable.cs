@@ -18,5 +18,11 @@ namespace DevComponents.DotNetBar.Rendering
         public Office2007ButtonItemStateColorTable Checked { get; set; } = new Office2007ButtonItemStateColorTable();
 
         public Office2007ButtonItemStateColorTable Disabled { get; set; } = new Office2007ButtonItemStateColorTable();
+
+        /// <summary>The colors of a button whose popup is open.</summary>
+        public Office2007ButtonItemStateColorTable Expanded { get; set; } = new Office2007ButtonItemStateColorTable();
+
+        /// <summary>The colors of the part of a split button the mouse is not over.</summary>
+        public Office2007ButtonItemStateColorTable MouseOverSplitInactive { get; set; } = new Office2007ButtonItemStateColorTable();
     }
 }

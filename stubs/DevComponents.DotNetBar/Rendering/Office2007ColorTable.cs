@@ -5,7 +5,7 @@ using System.Drawing;
 
 namespace DevComponents.DotNetBar.Rendering
 {
-    public class Office2007ColorTable
+    public class Office2007ColorTable : IDisposable
     {
         public Office2007ColorTable() : this(eOffice2007ColorScheme.Blue, Color.Empty) { }
 
@@ -48,5 +48,17 @@ namespace DevComponents.DotNetBar.Rendering
 
         /// <summary>The key a control type is stored under in the per-control color tables.</summary>
         public static string GetContextualKey(Type type) => type.FullName;
+
+        /// <summary>The key a control type is stored under when it shows in the named context (a status bar, say).</summary>
+        public static string GetContextualKey(Type type, string context) => type.FullName + "/" + context;
+
+        /// <summary>Lets go of the per-control color tables this table holds.</summary>
+        public void Dispose()
+        {
+            ButtonItemColors.Clear();
+            RibbonTabItemColors.Clear();
+            RibbonTabGroupColors.Clear();
+            LabelItemColors.Clear();
+        }
     }
 }
