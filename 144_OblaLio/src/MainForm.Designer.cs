@@ -478,6 +478,16 @@ namespace OblaLio
             this.barFillDockSite.Dock = DockStyle.Fill;
             this.dotNetBarManager1.FillDockSite = this.barFillDockSite;
 
+            // Bar manager events
+            this.dotNetBarManager1.BarClosing += new BarClosingEventHandler(this.dotNetBarManager1_BarClosing);
+            this.dotNetBarManager1.BarDock += new System.EventHandler(this.dotNetBarManager1_BarDock);
+            this.dotNetBarManager1.BarUndock += new System.EventHandler(this.dotNetBarManager1_BarUndock);
+            this.dotNetBarManager1.BarTearOff += new System.EventHandler(this.dotNetBarManager1_BarTearOff);
+            this.dotNetBarManager1.BeforeDockTabDisplay += new System.EventHandler(this.dotNetBarManager1_BeforeDockTabDisplay);
+            this.dotNetBarManager1.DockTabChange += new DockTabChangeEventHandler(this.dotNetBarManager1_DockTabChange);
+            this.dotNetBarManager1.DocumentClosing += new DockTabClosingEventHandler(this.dotNetBarManager1_DocumentClosing);
+            this.dotNetBarManager1.ItemRemoved += new ItemRemovedEventHandler(this.dotNetBarManager1_ItemRemoved);
+
             // Command manager events
             this.uiCommandManager1.CommandInitialized += new System.EventHandler(this.uiCommandManager1_CommandInitialized);
             this.uiCommandManager1.CommandExecuting += new System.EventHandler(this.uiCommandManager1_CommandExecuting);
