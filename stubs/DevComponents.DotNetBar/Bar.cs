@@ -1,5 +1,6 @@
 // Stand-in for DevComponents.DotNetBar.Bar (ribbon suite, no registry serves it): a tool, status or dock bar: it holds
-// items (dock tabs in a dock bar, of which one is selected), can be docked, floating, hidden or auto-hidden.
+// items (dock tabs in a dock bar, of which one is selected, shown on its tab strip), can be docked, floating, hidden or
+// auto-hidden. A dock tab dragged off the tab strip is torn off into a floating bar of its own.
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -105,7 +106,16 @@ namespace DevComponents.DotNetBar
         /// <summary>The tab strip a dock bar shows its dock tabs on; null for other bars.</summary>
         public TabStrip DockTabControl { get; internal set; }
 
-        public bool DockTabVisible { get; set; } = true;
+        public bool DockTabVisible
+        {
+            get => dockTabVisible;
+            set
+            {
+                dockTabVisible = value;
+                if (DockTabControl != null) DockTabControl.Visible = value;
+            }
+        }
+        private bool dockTabVisible = true;
 
         public eGrabHandleStyle GrabHandleStyle { get; set; }
 
@@ -117,8 +127,14 @@ namespace DevComponents.DotNetBar
                 layoutType = value;
                 if (value == eLayoutType.DockContainer && DockTabControl == null)
                 {
-                    DockTabControl = new TabStrip();
+                    DockTabControl = new TabStrip
+                    {
+                        Dock = DockTabAlignment == eTabStripAlignment.Top ? DockStyle.Top : DockStyle.Bottom,
+                        Visible = DockTabVisible,
+                    };
                     DockTabControl.TabCloseClick += tab => CloseDockTab(tab.AttachedItem as DockContainerItem);
+                    DockTabControl.TabDraggedOut += tab => TearOffDockTab(tab.AttachedItem as DockContainerItem);
+                    Controls.Add(DockTabControl);
                     Items.ItemsChanged += (s, e) => SyncDockTabs();
                     SyncDockTabs();
                 }
@@ -146,6 +162,35 @@ namespace DevComponents.DotNetBar
         }
         private eLayoutType layoutType;
         private bool syncingDockTabs;
+
+        /// <summary>Moves a dock tab to a new floating bar of its own, in a floating window at the mouse, and adds that
+        /// bar to the manager.</summary>
+        internal void TearOffDockTab(DockContainerItem item)
+        {
+            if (item == null || !CanTearOffTabs || Items.Count < 2 || !Items.Contains(item)) return;
+            var bar = new Bar(item.Text) { Name = item.Name, Dock = DockStyle.Fill };
+            bar.LayoutType = eLayoutType.DockContainer;
+            bar.barState = eBarState.Floating;
+            int index = Items.IndexOf(item);
+            Items.Remove(item);
+            // The tab that showed here shows again: the one after the torn-off tab when that one showed.
+            if (selectedDockTab > index) selectedDockTab--;
+            else if (selectedDockTab == index) SelectedDockTab = Math.Min(index, Items.Count - 1);
+            bar.Items.Add(item);
+            Owner?.Bars.Add(bar);
+            var window = new FloatingContainer
+            {
+                Text = item.Text,
+                ShowInTaskbar = false,
+                StartPosition = FormStartPosition.Manual,
+                Location = Cursor.Position,
+                Size = item.DefaultFloatingSize.IsEmpty ? Size : item.DefaultFloatingSize,
+            };
+            window.Controls.Add(bar);
+            bar.SelectedDockTab = 0;
+            window.Show(FindForm());
+            Owner?.OnBarTearOff(bar);
+        }
 
         /// <summary>Closes a dock tab unless it may not be closed or a DocumentClosing handler cancels; the tab leaves
         /// the bar when the handler says so, else it is hidden.</summary>

@@ -30,8 +30,7 @@ namespace DevComponents.DotNetBar
         /// <summary>A docked bar of this manager became floating; the bar is the sender.</summary>
         public event EventHandler BarUndock;
 
-        /// <summary>A dock tab was torn off a bar into a floating bar of its own; the new bar is the sender. The stand-in
-        /// has no tab dragging, so it does not tear tabs off.</summary>
+        /// <summary>A dock tab was torn off a bar into a floating bar of its own; the new bar is the sender.</summary>
         public event EventHandler BarTearOff;
 
         /// <summary>A dock bar is about to show its dock tabs; the bar is the sender.</summary>
@@ -78,6 +77,8 @@ namespace DevComponents.DotNetBar
         internal void OnBarDock(Bar bar) => BarDock?.Invoke(bar, EventArgs.Empty);
 
         internal void OnBarUndock(Bar bar) => BarUndock?.Invoke(bar, EventArgs.Empty);
+
+        internal void OnBarTearOff(Bar bar) => BarTearOff?.Invoke(bar, EventArgs.Empty);
 
         internal void OnBeforeDockTabDisplay(Bar bar) => BeforeDockTabDisplay?.Invoke(bar, EventArgs.Empty);
 

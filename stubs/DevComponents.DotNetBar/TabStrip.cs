@@ -1,6 +1,6 @@
 // Stand-in for DevComponents.DotNetBar.TabStrip (ribbon suite, no registry serves it): a strip of tabs side by side;
 // a click on a tab selects it, and the selected tab's attached control is the one that shows; a click on a tab's close
-// button reports the tab to the strip's owner.
+// button, or a tab dragged off the strip, is reported to the strip's owner.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -11,6 +11,7 @@ namespace DevComponents.DotNetBar
     {
         private const int CloseBoxSize = 14;
         private TabItem selectedTab;
+        private TabItem pressedTab;
 
         public TabStrip()
         {
@@ -46,6 +47,9 @@ namespace DevComponents.DotNetBar
 
         /// <summary>Raised with the tab whose close button was clicked.</summary>
         internal event Action<TabItem> TabCloseClick;
+
+        /// <summary>Raised with the tab the mouse dragged off the strip.</summary>
+        internal event Action<TabItem> TabDraggedOut;
 
         public TabItem SelectedTab
         {
@@ -134,9 +138,27 @@ namespace DevComponents.DotNetBar
                 if (tab.DisplayRectangle.Contains(e.Location))
                 {
                     SelectedTab = tab;
+                    pressedTab = tab;
                     break;
                 }
             }
+        }
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            if (pressedTab != null && e.Button == MouseButtons.Left && !ClientRectangle.Contains(e.Location))
+            {
+                TabItem tab = pressedTab;
+                pressedTab = null;
+                TabDraggedOut?.Invoke(tab);
+            }
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            pressedTab = null;
         }
     }
 }
