@@ -1,5 +1,6 @@
 // Stand-in for DevComponents.DotNetBar.Bar (ribbon suite, no registry serves it): a tool, status or dock bar: it holds
-// items (dock tabs in a dock bar, of which one is selected), can be docked, floating, hidden or auto-hidden.
+// items (dock tabs in a dock bar, of which one is selected, shown on its tab strip), can be docked, floating, hidden or
+// auto-hidden. A dock tab dragged off the tab strip is torn off into a floating bar of its own.
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -22,6 +23,9 @@ namespace DevComponents.DotNetBar
         public event BarStateChangedEventHandler BarStateChanged;
         public event BarClosingEventHandler Closing;
 
+        /// <summary>The manager whose bars this bar is one of, or null; it raises the manager's bar events.</summary>
+        internal DotNetBarManager Owner { get; set; }
+
         public eBarType BarType { get; set; }
 
         public eBarState BarState
@@ -30,8 +34,13 @@ namespace DevComponents.DotNetBar
             set
             {
                 if (barState == value) return;
+                // Hiding the bar closes it, unless a Closing handler cancels.
+                if (value == eBarState.Hidden && !RaiseClosing()) return;
+                eBarState old = barState;
                 barState = value;
                 BarStateChanged?.Invoke(this, new BarStateChangedEventArgs());
+                if (value == eBarState.Floating && (old == eBarState.Docked || old == eBarState.AutoHide)) Owner?.OnBarUndock(this);
+                else if (value == eBarState.Docked && old == eBarState.Floating) Owner?.OnBarDock(this);
             }
         }
 
@@ -54,6 +63,13 @@ namespace DevComponents.DotNetBar
         public bool CanDockBottom { get; set; } = true;
 
         public bool CanDockTop { get; set; } = true;
+
+        public bool CanDockLeft { get; set; } = true;
+
+        public bool CanDockRight { get; set; } = true;
+
+        /// <summary>Whether other bars' tabs may be docked onto this bar as tabs.</summary>
+        public bool CanDockTab { get; set; } = true;
 
         public bool CanDockDocument { get; set; }
 
@@ -90,7 +106,16 @@ namespace DevComponents.DotNetBar
         /// <summary>The tab strip a dock bar shows its dock tabs on; null for other bars.</summary>
         public TabStrip DockTabControl { get; internal set; }
 
-        public bool DockTabVisible { get; set; } = true;
+        public bool DockTabVisible
+        {
+            get => dockTabVisible;
+            set
+            {
+                dockTabVisible = value;
+                if (DockTabControl != null) DockTabControl.Visible = value;
+            }
+        }
+        private bool dockTabVisible = true;
 
         public eGrabHandleStyle GrabHandleStyle { get; set; }
 
@@ -102,7 +127,14 @@ namespace DevComponents.DotNetBar
                 layoutType = value;
                 if (value == eLayoutType.DockContainer && DockTabControl == null)
                 {
-                    DockTabControl = new TabStrip();
+                    DockTabControl = new TabStrip
+                    {
+                        Dock = DockTabAlignment == eTabStripAlignment.Top ? DockStyle.Top : DockStyle.Bottom,
+                        Visible = DockTabVisible,
+                    };
+                    DockTabControl.TabCloseClick += tab => CloseDockTab(tab.AttachedItem as DockContainerItem);
+                    DockTabControl.TabDraggedOut += tab => TearOffDockTab(tab.AttachedItem as DockContainerItem);
+                    Controls.Add(DockTabControl);
                     Items.ItemsChanged += (s, e) => SyncDockTabs();
                     SyncDockTabs();
                 }
@@ -112,6 +144,16 @@ namespace DevComponents.DotNetBar
         /// <summary>A dock bar shows one tab a dock container item, in the order of its items.</summary>
         private void SyncDockTabs()
         {
+            if (syncingDockTabs) return;
+            syncingDockTabs = true;
+            try
+            {
+                Owner?.OnBeforeDockTabDisplay(this);
+            }
+            finally
+            {
+                syncingDockTabs = false;
+            }
             DockTabControl.Tabs.Clear();
             foreach (BaseItem item in Items)
             {
@@ -119,6 +161,48 @@ namespace DevComponents.DotNetBar
             }
         }
         private eLayoutType layoutType;
+        private bool syncingDockTabs;
+
+        /// <summary>Moves a dock tab to a new floating bar of its own, in a floating window at the mouse, and adds that
+        /// bar to the manager.</summary>
+        internal void TearOffDockTab(DockContainerItem item)
+        {
+            if (item == null || !CanTearOffTabs || Items.Count < 2 || !Items.Contains(item)) return;
+            var bar = new Bar(item.Text) { Name = item.Name, Dock = DockStyle.Fill };
+            bar.LayoutType = eLayoutType.DockContainer;
+            bar.barState = eBarState.Floating;
+            int index = Items.IndexOf(item);
+            Items.Remove(item);
+            // The tab that showed here shows again: the one after the torn-off tab when that one showed.
+            if (selectedDockTab > index) selectedDockTab--;
+            else if (selectedDockTab == index) SelectedDockTab = Math.Min(index, Items.Count - 1);
+            bar.Items.Add(item);
+            Owner?.Bars.Add(bar);
+            var window = new FloatingContainer
+            {
+                Text = item.Text,
+                ShowInTaskbar = false,
+                StartPosition = FormStartPosition.Manual,
+                Location = Cursor.Position,
+                Size = item.DefaultFloatingSize.IsEmpty ? Size : item.DefaultFloatingSize,
+            };
+            window.Controls.Add(bar);
+            bar.SelectedDockTab = 0;
+            window.Show(FindForm());
+            Owner?.OnBarTearOff(bar);
+        }
+
+        /// <summary>Closes a dock tab unless it may not be closed or a DocumentClosing handler cancels; the tab leaves
+        /// the bar when the handler says so, else it is hidden.</summary>
+        internal void CloseDockTab(DockContainerItem item)
+        {
+            if (item == null || item.CanClose == eDockContainerClose.No) return;
+            var args = new DockTabClosingEventArgs(item, eEventSource.Mouse);
+            Owner?.OnDocumentClosing(this, args);
+            if (args.Cancel) return;
+            if (args.RemoveDockTab) Items.Remove(item);
+            else item.Visible = false;
+        }
 
         public int PaddingBottom { get; set; }
 
@@ -134,6 +218,7 @@ namespace DevComponents.DotNetBar
             get => selectedDockTab;
             set
             {
+                bool changed = selectedDockTab != value;
                 selectedDockTab = value;
                 for (int i = 0; i < Items.Count; i++)
                 {
@@ -141,6 +226,10 @@ namespace DevComponents.DotNetBar
                     {
                         dock.SetSelected(i == value);
                     }
+                }
+                if (changed && SelectedDockContainerItem != null)
+                {
+                    Owner?.OnDockTabChange(this, new DockTabChangeEventArgs { NewTab = SelectedDockContainerItem });
                 }
             }
         }
@@ -158,6 +247,7 @@ namespace DevComponents.DotNetBar
         {
             var args = new BarClosingEventArgs();
             Closing?.Invoke(this, args);
+            Owner?.OnBarClosing(this, args);
             return !args.Cancel;
         }
     }

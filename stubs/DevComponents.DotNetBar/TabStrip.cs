@@ -1,5 +1,6 @@
 // Stand-in for DevComponents.DotNetBar.TabStrip (ribbon suite, no registry serves it): a strip of tabs side by side;
-// a click on a tab selects it, and the selected tab's attached control is the one that shows.
+// a click on a tab selects it, and the selected tab's attached control is the one that shows; a click on a tab's close
+// button, or a tab dragged off the strip, is reported to the strip's owner.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -8,7 +9,9 @@ namespace DevComponents.DotNetBar
 {
     public class TabStrip : Control
     {
+        private const int CloseBoxSize = 14;
         private TabItem selectedTab;
+        private TabItem pressedTab;
 
         public TabStrip()
         {
@@ -42,6 +45,12 @@ namespace DevComponents.DotNetBar
 
         public Image TabCloseButtonHot { get; set; }
 
+        /// <summary>Raised with the tab whose close button was clicked.</summary>
+        internal event Action<TabItem> TabCloseClick;
+
+        /// <summary>Raised with the tab the mouse dragged off the strip.</summary>
+        internal event Action<TabItem> TabDraggedOut;
+
         public TabItem SelectedTab
         {
             get => selectedTab;
@@ -68,10 +77,20 @@ namespace DevComponents.DotNetBar
             int x = 0;
             foreach (TabItem tab in Tabs)
             {
-                int w = TextRenderer.MeasureText(g, tab.Text, Font).Width + 12;
+                int w = TextRenderer.MeasureText(g, tab.Text, Font).Width + 12 + (CloseButtonOnTabsVisible ? CloseBoxSize + 2 : 0);
                 tab.DisplayRectangle = new Rectangle(x, 0, w, Height);
                 x += w;
             }
+        }
+
+        private bool ShowsCloseButton(TabItem tab) => CloseButtonOnTabsVisible && (CloseButtonOnTabsAlwaysDisplayed || tab == selectedTab);
+
+        /// <summary>The close button's square at the tab's left or right end.</summary>
+        private Rectangle CloseBox(TabItem tab)
+        {
+            Rectangle r = tab.DisplayRectangle;
+            int x = CloseButtonPosition == eTabCloseButtonPosition.Left ? r.Left + 2 : r.Right - CloseBoxSize - 2;
+            return new Rectangle(x, r.Top + (r.Height - CloseBoxSize) / 2, CloseBoxSize, CloseBoxSize);
         }
 
         protected override void OnPaint(PaintEventArgs e)
@@ -88,6 +107,20 @@ namespace DevComponents.DotNetBar
                 }
                 Color text = tab == selectedTab ? ColorScheme.TabItemSelectedText : ColorScheme.TabItemText;
                 TextRenderer.DrawText(e.Graphics, tab.Text, Font, r, text.IsEmpty ? ForeColor : text, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+                if (ShowsCloseButton(tab))
+                {
+                    Rectangle box = CloseBox(tab);
+                    if (TabCloseButtonNormal != null) e.Graphics.DrawImage(TabCloseButtonNormal, box);
+                    else
+                    {
+                        using (var pen = new Pen(text.IsEmpty ? ForeColor : text))
+                        {
+                            box.Inflate(-3, -3);
+                            e.Graphics.DrawLine(pen, box.Left, box.Top, box.Right, box.Bottom);
+                            e.Graphics.DrawLine(pen, box.Left, box.Bottom, box.Right, box.Top);
+                        }
+                    }
+                }
             }
         }
 
@@ -97,12 +130,35 @@ namespace DevComponents.DotNetBar
             using (Graphics g = CreateGraphics()) LayoutTabs(g);
             foreach (TabItem tab in Tabs)
             {
+                if (ShowsCloseButton(tab) && CloseBox(tab).Contains(e.Location))
+                {
+                    TabCloseClick?.Invoke(tab);
+                    break;
+                }
                 if (tab.DisplayRectangle.Contains(e.Location))
                 {
                     SelectedTab = tab;
+                    pressedTab = tab;
                     break;
                 }
             }
+        }
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            if (pressedTab != null && e.Button == MouseButtons.Left && !ClientRectangle.Contains(e.Location))
+            {
+                TabItem tab = pressedTab;
+                pressedTab = null;
+                TabDraggedOut?.Invoke(tab);
+            }
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            pressedTab = null;
         }
     }
 }
