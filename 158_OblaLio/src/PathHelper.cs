@@ -41,5 +41,25 @@ namespace OblaLio
                 return path;
             }
         }
+
+        /// <summary>
+        /// True for an absolute http or https address, such as a file opened from the web.
+        /// </summary>
+        public static bool IsHttpUrl(string path)
+        {
+            Uri uri;
+            return !string.IsNullOrEmpty(path) && Uri.TryCreate(path, UriKind.Absolute, out uri)
+                && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps);
+        }
+
+        /// <summary>
+        /// True for an address written as a file URL ("file:///C:/a.chm"); a plain path is not one.
+        /// </summary>
+        public static bool IsFileUrl(string path)
+        {
+            Uri uri;
+            return !string.IsNullOrEmpty(path) && path.StartsWith(Uri.UriSchemeFile + ":", StringComparison.OrdinalIgnoreCase)
+                && Uri.TryCreate(path, UriKind.Absolute, out uri) && uri.IsFile;
+        }
     }
 }

@@ -206,7 +206,7 @@ namespace OblaLio {
 
         // converts object to culture invariant string
         // Exceptions: If obj is null, ArgumentNullException is thrown.
-        static public string ConvertToInvariantString(object obj) {
+        static public string ConvertToInvariantString(this object obj) {
             return ConvertToString(obj, true);
         }
 
@@ -260,7 +260,7 @@ namespace OblaLio {
 
         // converts a string to the type specified
         // throws an exception in case of failure
-        static public T ConvertFromInvariantStringTo<T>(string value) {
+        static public T ConvertFromInvariantStringTo<T>(this string value) {
             return ConvertFromStringTo<T>(value, true);
         }
 

@@ -45,6 +45,30 @@ namespace OblaLio
             return obj.GetType().GetProperties();
         }
 
+        /// <summary>
+        /// Reads the public, readable, non-indexed property of that name from the object; false when
+        /// there is none or its getter throws.
+        /// </summary>
+        public static bool TryGetPropertyValue(object obj, string propertyName, out object value)
+        {
+            foreach (PropertyInfo property in GetProperties(obj))
+            {
+                if (property.Name != propertyName || !property.CanRead || property.GetIndexParameters().Length != 0)
+                    continue;
+                try
+                {
+                    value = property.GetValue(obj, null);
+                    return true;
+                }
+                catch (TargetInvocationException)
+                {
+                    break;
+                }
+            }
+            value = null;
+            return false;
+        }
+
         public static bool IsString(Type type)
         {
             return type == typeof(string);

@@ -496,7 +496,7 @@ namespace OblaLio.Collections
             return new DictionaryModifier<TKey, TValue>(dict);
         }
 
-        public static MultiValueDictionaryModifier<TKey, TValue> GetModifier<TKey, TValue>(IMultiValueDictionary<TKey, TValue> dict)
+        public static MultiValueDictionaryModifier<TKey, TValue> GetModifier<TKey, TValue>(this IMultiValueDictionary<TKey, TValue> dict)
         {
             // Same null result when the dictionary has no keys.
             if ((dict == null) || (dict.KeyCount == 0))
@@ -708,6 +708,14 @@ namespace OblaLio.Collections
     {
         Dictionary<DoubleKey, TValue> dictionary;
         bool keysAreOrdered;
+
+        /// <summary>
+        /// An empty dictionary with unordered keys: (a, b) and (b, a) name the same entry.
+        /// </summary>
+        public DoubleKeyDictionary()
+            : this(false)
+        {
+        }
 
         public DoubleKeyDictionary(bool keysAreOrdered, params DoubleKeyValuePair<TKey, TValue>[] entries)
         {
