@@ -448,6 +448,17 @@ namespace OblaLio.Geometry
         }
 
         /// <summary>
+        /// The box of the bounded items after the transform.
+        /// </summary>
+        public static Box Create(IEnumerable<IBounded> items, Matrix trans)
+        {
+            Box box = Empty;
+            foreach (IBounded item in items)
+                box = Unite(box, item.GetBoundingBox(trans));
+            return box;
+        }
+
+        /// <summary>
         /// The range of the corners' signed distances along the direction (from the world origin).
         /// </summary>
         public void GetProjection(Direction direction, out double min, out double max)

@@ -525,7 +525,10 @@ namespace OblaLio.Geometry
         Sphere,
         Torus,
         Modeler,
-        SubDiv
+        SubDiv,
+        SystemGenerated,
+        Nurbs = Modeler,
+        BSpline = Modeler
     }
 
     public interface ISurface : IGeometry, IHasGeometry, ISpatial, ICloneable, IHasSurface
@@ -806,6 +809,8 @@ namespace OblaLio.Geometry
         Release3 = 30,
         Release4 = 40,
         Release5 = 100,
-        Current = 100
+        Current = 100,
+        Standard = Current,
+        DefaultWith3DProjection = Current
     }
 }

@@ -35,5 +35,25 @@ namespace OblaLio.Geometry
                 return false;
             return first.CompareGeometry(second).CoincidentForms();
         }
+
+        /// <summary>
+        /// True when the two lie on one form with the same sense, whatever their parameterization.
+        /// </summary>
+        public static bool EqualForms(this IHasGeometry first, IHasGeometry second)
+        {
+            if (first == null || second == null)
+                return false;
+            switch (first.CompareGeometry(second))
+            {
+                case GeometryComparison.Equal:
+                case GeometryComparison.Equivalent:
+                case GeometryComparison.Identical:
+                case GeometryComparison.Same:
+                case GeometryComparison.SameForm:
+                    return true;
+                default:
+                    return false;
+            }
+        }
     }
 }

@@ -83,7 +83,13 @@ namespace OblaLio.Geometry
         {
             success,
             failure,
-            unwieldySurface
+            unwieldySurface,
+            uvGrid_TO_BE_CHECKED,
+            uvGrid_CONDITION_MET_UPON_AND_SUCCEEDED = success,
+            uvGrid_CONDITION_MET_UPON_BUT_FAILED = failure,
+            Success = success,
+            MasterData = success,
+            Error = failure
         }
 
         public enum AdvancedCoveringFailureType

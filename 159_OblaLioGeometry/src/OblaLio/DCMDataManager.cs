@@ -90,7 +90,31 @@ namespace OblaLio
         MinMax = 5,
         MinMin = 6,
         Flip = 7,
-        NoFlip = 8
+        NoFlip = 8,
+        Positive = 9,
+        Negative = 10,
+        DistanceBothInPositive = 11,
+        DistanceOneInPositiveSecondInNegative = 12,
+        DistanceOneInSecondHorizontalInFirstVertical = 13,
+        DistanceOneInSecondVerticalInFirstHorizontal = 14,
+        ReverseCenter = 15,
+        Tangent = 16,
+        ForwardCenter = 17,
+        Concentric = 18,
+        SameSide = 19,
+        OppositeSide = 20,
+        Collinear = 21,
+        None = Undefined,
+        NONE = Undefined,
+        ChiralityNotProvided = Undefined,
+        Automatic = Default,
+        FlipSecond = Flip,
+        ReversedOne = Flip,
+        NotReversedOne = NoFlip,
+        Max_Max = MaxMax,
+        Max_Min = MaxMin,
+        Min_Max = MinMax,
+        Min_Min = MinMin
     }
 
     /// <summary>
