@@ -39,7 +39,9 @@ namespace OblaLio.DCMSketch
 		/// <summary>
 		/// Possible is 0, so an unset DCMCheckResult reads as possible, not as not evaluated.
 		/// </summary>
-		dcmCheckPossible, dcmCheckUnknown, dcmCheckNotPossible, dcmCheckNotEvaluated
+		dcmCheckPossible, dcmCheckUnknown, dcmCheckNotPossible, dcmCheckNotEvaluated,
+		dcmCheckNormal = dcmCheckPossible,
+		dcmCheckError = dcmCheckNotPossible
 	}
 
 	/// <summary>
@@ -104,6 +106,43 @@ namespace OblaLio.DCMSketch
 		dcmConstraintPattern2DValue2,
 		dcmConstraintEqualRelativeTransform,
 		dcmConstraintArcLength,
+		constraintAngle = dcmConstraintAngle,
+		constraintArcLength = dcmConstraintArcLength,
+		constraintCoincident = dcmConstraintCoincident,
+		constraintConcentric = dcmConstraintConcentric,
+		constraintDependence = dcmConstraintDependence,
+		constraintDistance = dcmConstraintDistance,
+		constraintEqualDistance = dcmConstraintEqualDistance,
+		constraintEqualLength = dcmConstraintEqualLength,
+		constraintEqualRadius = dcmConstraintEqualRadius,
+		constraintFixed = dcmConstraintFixed,
+		constraintHorizontal = dcmConstraintHorizontal,
+		constraintIdentical = dcmConstraintIdentical,
+		constraintLength = dcmConstraintLength,
+		constraintMidpoint = dcmConstraintMidpoint,
+		constraintParallel = dcmConstraintParallel,
+		constraintPatterned = dcmConstraintPatterned,
+		constraintPatterned2D = dcmConstraintPatterned2D,
+		constraintPerpendicular = dcmConstraintPerpendicular,
+		constraintRadius = dcmConstraintRadius,
+		constraintSymmetric = dcmConstraintSymmetric,
+		constraintTangent = dcmConstraintTangent,
+		constraintUnknown = dcmConstraintUnknown,
+		constraintVertical = dcmConstraintVertical,
+		Coincident = dcmConstraintCoincident,
+		Concentric = dcmConstraintConcentric,
+		EqualDistance = dcmConstraintEqualDistance,
+		EqualLength = dcmConstraintEqualLength,
+		EqualRadius = dcmConstraintEqualRadius,
+		Fixed = dcmConstraintFixed,
+		Horizontal = dcmConstraintHorizontal,
+		Midpoint = dcmConstraintMidpoint,
+		Parallel = dcmConstraintParallel,
+		Perpendicular = dcmConstraintPerpendicular,
+		Radius = dcmConstraintRadius,
+		Symmetric = dcmConstraintSymmetric,
+		Tangent = dcmConstraintTangent,
+		Vertical = dcmConstraintVertical,
 	}
 
 	/// <summary>
@@ -149,7 +188,18 @@ namespace OblaLio.DCMSketch
 		dcmGeomConic = 6,
 		dcmGeomScalableSet = 7,
 		dcmGeomUniScalableSet = 8,
-		dcmGeomSet = 9
+		dcmGeomSet = 9,
+		NONE = dcmGeomUnknown,
+		Point = dcmGeomPoint,
+		POINT = dcmGeomPoint,
+		Line = dcmGeomLine,
+		DCMLine = dcmGeomLine,
+		DCMGeomType_Line = dcmGeomLine,
+		Circle = dcmGeomCircle,
+		DCMGeomType_Arc = dcmGeomCircle,
+		Ellipse = dcmGeomEllipse,
+		ELLIPSE = dcmGeomEllipse,
+		DCMEllipse = dcmGeomEllipse
 	}
 
 	public enum DCMHelpDataType
@@ -218,7 +268,64 @@ namespace OblaLio.DCMSketch
 		dcmPointSplineStart,
 		dcmPointSplineEnd,
 		dcmPointSplineControl,
-		dcmPointSplineFit
+		dcmPointSplineFit,
+		None = dcmPointUnknown,
+		Unknown = dcmPointUnknown,
+		DCMPointUnknown = dcmPointUnknown,
+		Undefined = dcmPointUnknown,
+		FreePoint = dcmPointIndependent,
+		LineStart = dcmPointLineStart,
+		DCMLineStart = dcmPointLineStart,
+		StartPoint = dcmPointLineStart,
+		Start = dcmPointLineStart,
+		LineEnd = dcmPointLineEnd,
+		DCMLineEnd = dcmPointLineEnd,
+		EndPoint = dcmPointLineEnd,
+		End = dcmPointLineEnd,
+		CircleCenter = dcmPointCircleCenter,
+		CenterPoint = dcmPointCircleCenter,
+		DCMCircleCenterPoint = dcmPointCircleCenter,
+		ArcCenter = dcmPointCircleCenter,
+		CircleStart = dcmPointCircleStart,
+		ArcStartPoint = dcmPointCircleStart,
+		DCMCircleStartPoint = dcmPointCircleStart,
+		ArcStart = dcmPointCircleStart,
+		CircleEnd = dcmPointCircleEnd,
+		ArcEndPoint = dcmPointCircleEnd,
+		DCMCircleEndPoint = dcmPointCircleEnd,
+		ArcEnd = dcmPointCircleEnd,
+		EllipseCenter = dcmPointEllipseCenter,
+		EllipseCenterPoint = dcmPointEllipseCenter,
+		DCMEllipseCenterPoint = dcmPointEllipseCenter,
+		EllipseStart = dcmPointEllipseStart,
+		EllipseStartPoint = dcmPointEllipseStart,
+		DCMEllipseStartPoint = dcmPointEllipseStart,
+		EllipseEnd = dcmPointEllipseEnd,
+		EllipseEndPoint = dcmPointEllipseEnd,
+		DCMEllipseEndPoint = dcmPointEllipseEnd,
+		EllipseAxis1Start = dcmPointEllipseMajorFirst,
+		EllipseAxis1End = dcmPointEllipseMajorSecond,
+		EllipseAxis2Start = dcmPointEllipseMinorFirst,
+		EllipseAxis2End = dcmPointEllipseMinorSecond,
+		SplineStart = dcmPointSplineStart,
+		DCMSplineStart = dcmPointSplineStart,
+		SplineFitStart = dcmPointSplineStart,
+		SplineEnd = dcmPointSplineEnd,
+		DCMSplineEnd = dcmPointSplineEnd,
+		SplineFitEnd = dcmPointSplineEnd,
+		// Point types with no DCM point of their own; they follow dcmPointSplineFit.
+		ArcCenterPoint = 17,
+		TPoint = 18,
+		TTPoint = 19,
+		C2CP = 20,
+		CS = 21,
+		MidPoint = 22,
+		IntersectionPoint = 23,
+		OffsetPoint = 24,
+		DCMQuadrant1Start = 25,
+		DCMQuadrant2Start = 26,
+		DCMQuadrant3Start = 27,
+		DCMQuadrant4Start = 28
 	}
 
 	/* Solve modes offered: */
@@ -231,7 +338,12 @@ namespace OblaLio.DCMSketch
 		dcmSolveModeMinimumMoveSolve = 0,
 		dcmSolveModeStandardSolve,
 		dcmSolveModeRelaxationSolve,
-		dcmSolveModeWeightedStandardSolve
+		dcmSolveModeWeightedStandardSolve,
+		MinimumMove = dcmSolveModeMinimumMoveSolve,
+		AutomaticallyChooseSolver = 4,
+		ForceSoftDCM = 5,
+		DCMSolve_DEED_Validation = 6,
+		DeleteOnConflict = 7
 	}
 
 	/// <summary>A spline can be defined in one of two ways: either by a polygon
