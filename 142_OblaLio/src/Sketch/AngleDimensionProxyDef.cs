@@ -126,7 +126,7 @@ namespace OblaLio.Sketch
 				OblaLio.DCMSketch.DCMDimensionProxy dcmProxy = new OblaLio.DCMSketch.DCMDimensionProxy(DCMProviderManager.Instance.GetDcmProvider(proxy).GetDCMProvider, ConstraintType);
 				// Links the solver proxy to the evaluation so later solver results can be matched
 				// to this dimension.
-				OblaLio.DCMSketch.DCMDataManagerBase.Instance.AddProxyRelationship(dcmProxy, proxy);
+				OblaLio.DCMDataManagerBase.Instance.AddProxyRelationship(dcmProxy, proxy);
 			}
 			return proxy;
 		}

@@ -111,7 +111,7 @@ namespace OblaLio.Sketch
 				// The constraintArcLength type chosen in the constructor decides which kind of
 				// solver proxy is built.
 				OblaLio.DCMSketch.DCMDimensionProxy dcmProxy = new OblaLio.DCMSketch.DCMDimensionProxy(DCMProviderManager.Instance.GetDcmProvider(proxy).GetDCMProvider, ConstraintType);
-				OblaLio.DCMSketch.DCMDataManagerBase.Instance.AddProxyRelationship(dcmProxy, proxy);
+				OblaLio.DCMDataManagerBase.Instance.AddProxyRelationship(dcmProxy, proxy);
 			}
 			return proxy;
 		}

@@ -62,7 +62,7 @@ namespace OblaLio.Sketch
           if (this.DCMHelper == null)
           {
             var dimensionNode = new DCMDimensionProxy(OblaLio.Sketch.DCMProviderManager.Instance.GetDcmProvider(proxy).GetDCMProvider,this.ConstraintType);
-            OblaLio.DCMSketch.DCMDataManagerBase.Instance.AddProxyRelationship(dimensionNode, proxy);
+            OblaLio.DCMDataManagerBase.Instance.AddProxyRelationship(dimensionNode, proxy);
           }
           return proxy;
         }
