@@ -1168,6 +1168,14 @@ namespace OblaLio
             set { License.startedFromAPI = value; }
         }
 
+        /// <summary>
+        /// True when the program was started through the API, so that the work it does runs in an API call.
+        /// </summary>
+        public bool InApiCall
+        {
+            get { return License.StartedFromAPI; }
+        }
+
         public bool StartedFromMELMEDEX
         {
             get
