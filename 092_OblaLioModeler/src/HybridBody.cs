@@ -1,6 +1,5 @@
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Transactions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -1820,6 +1819,1495 @@ namespace OblaLio.Modeler
             {
                 innerBody.Transform(transform);
             }
+        }
+
+        #endregion
+
+        #region Handed to the inner bodies
+
+        // The inner faces of the given hybrid faces that lie in the inner body; null stays null
+        private static List<IFace> InnerFaces(IEnumerable<IFace> faces, ISolidBody innerBody)
+        {
+            return faces?.Select(face => ((HybridFace)face).geomFace).Where(face => face.Body == innerBody).ToList();
+        }
+
+        // The inner edges of the given hybrid edges that lie in the inner body; null stays null
+        private static List<IEdge> InnerEdges(IEnumerable<IEdge> edges, ISolidBody innerBody)
+        {
+            return edges?.Select(edge => ((HybridEdge)edge).geomEdge).Where(edge => edge.Body == innerBody).ToList();
+        }
+
+        // The inner vertices of the given hybrid vertices that lie in the inner body
+        private static List<IVertex> InnerVertices(IEnumerable<IVertex> vertices, ISolidBody innerBody)
+        {
+            return vertices.Select(vertex => ((HybridVertex)vertex).geomVertex).Where(vertex => vertex.Body == innerBody).ToList();
+        }
+
+        // The inner face, edge or vertex of a hybrid one; other topology is passed as is
+        private static ITopology Inner(ITopology topology)
+        {
+            if (topology is HybridFace face)
+                return face.geomFace;
+            if (topology is HybridEdge edge)
+                return edge.geomEdge;
+            if (topology is HybridVertex vertex)
+                return vertex.geomVertex;
+            return topology;
+        }
+
+        // The inner body that holds the inner topology of a hybrid face, edge or vertex
+        private static ISolidBody InnerBody(ITopology topology)
+        {
+            return (ISolidBody)Inner(topology).Body;
+        }
+
+        // The hybrid face, edge or vertex of an inner one; other topology is dropped
+        private ITopology ResolveInner(ITopology innerTopology)
+        {
+            if (innerTopology is IFace face)
+                return HybridFace.Resolve(this, face);
+            if (innerTopology is IEdge edge)
+                return HybridEdge.Resolve(this, edge);
+            if (innerTopology is IVertex vertex)
+                return HybridVertex.Resolve(this, vertex);
+            return null;
+        }
+
+        // The inner results of every inner body, resolved to hybrid topology
+        private List<T> ResolveAll<T>(Func<ISolidBody, IEnumerable<T>> call) where T : class, ITopology
+        {
+            return modelerBodies.SelectMany(innerBody => call(innerBody) ?? Enumerable.Empty<T>()).Select(inner => (T)ResolveInner(inner)).Distinct().ToList();
+        }
+
+        // Calls every inner body; true if any inner body succeeded
+        private bool AnyInner(Func<ISolidBody, bool> call)
+        {
+            bool isSuccess = false;
+
+            foreach (ISolidBody innerBody in modelerBodies)
+            {
+                isSuccess |= call(innerBody);
+            }
+
+            return isSuccess;
+        }
+
+        // Calls each inner body that holds some of the faces with its own faces; true if any succeeded
+        private bool AnyInner(IEnumerable<IFace> faces, Func<ISolidBody, List<IFace>, bool> call)
+        {
+            return AnyInner(innerBody => { List<IFace> innerFaces = InnerFaces(faces, innerBody); return innerFaces.Any() && call(innerBody, innerFaces); });
+        }
+
+        // Calls each inner body that holds some of the edges with its own edges; true if any succeeded
+        private bool AnyInner(IEnumerable<IEdge> edges, Func<ISolidBody, List<IEdge>, bool> call)
+        {
+            return AnyInner(innerBody => { List<IEdge> innerEdges = InnerEdges(edges, innerBody); return innerEdges.Any() && call(innerBody, innerEdges); });
+        }
+
+        // Calls every inner body; true only if every inner body passed
+        private bool AllInner(Func<ISolidBody, bool> call)
+        {
+            bool isSuccess = true;
+
+            foreach (ISolidBody innerBody in modelerBodies)
+            {
+                isSuccess &= call(innerBody);
+            }
+
+            return isSuccess;
+        }
+
+        // A new hybrid body of the inner results, or null when no inner body gave one
+        private static ISolidBody CreateFrom(IEnumerable<ISolidBody> newBodies)
+        {
+            List<ISolidBody> bodies = newBodies.Where(body => body != null).ToList();
+            return bodies.Any() ? HybridBody.Create(bodies) : null;
+        }
+
+        // The inner bodies of a hybrid body, or the body itself
+        private static IEnumerable<ISolidBody> InnerBodiesOf(IBody body)
+        {
+            return body is HybridBody hybridBody ? hybridBody.modelerBodies : new List<ISolidBody> { (ISolidBody)body };
+        }
+
+        public ISolidBody SeparateFaces(ICollection<IFace> faces, ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return CreateFrom(modelerBodies.Select(innerBody => InnerFaces(faces, innerBody)).Where(innerFaces => innerFaces.Any()).Select(innerFaces => ((ISolidBody)innerFaces[0].Body).SeparateFaces(innerFaces, hybridTracker)).ToList());
+        }
+
+        public bool SeparateEachFace(ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return AnyInner(innerBody => innerBody.SeparateEachFace(hybridTracker));
+        }
+
+        public ICollection<ISolidBody> CopyFaces2(ICollection<IFace> faces, ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return modelerBodies.Select(innerBody => InnerFaces(faces, innerBody)).Where(innerFaces => innerFaces.Any()).SelectMany(innerFaces => ((ISolidBody)innerFaces[0].Body).CopyFaces2(innerFaces, hybridTracker)).ToList();
+        }
+
+        public ISolidBody CopyFacesIntoNewBody(ICollection<IFace> faces)
+        {
+            return CopyFaces(faces, null);
+        }
+
+        public bool FormsBaffle(IBody surface, Matrix transform, Matrix surfaceTransform, double tol)
+        {
+            return AnyInner(innerBody => innerBody.FormsBaffle(surface, transform, surfaceTransform, tol));
+        }
+
+        public bool HasIntersections(IBody surface, double tol)
+        {
+            return AnyInner(innerBody => innerBody.HasIntersections(surface, tol));
+        }
+
+        public bool UncoverFaces(ICollection<IFace> faces)
+        {
+            return AnyInner(faces, (innerBody, innerFaces) => innerBody.UncoverFaces(innerFaces));
+        }
+
+        public ISolidBody RemoveFaces(ICollection<IFace> faces, HealAction parentHealAction, HealAction childHealAction)
+        {
+            return CreateFrom(modelerBodies.Select(innerBody => InnerFaces(faces, innerBody)).Where(innerFaces => innerFaces.Any()).Select(innerFaces => ((ISolidBody)innerFaces[0].Body).RemoveFaces(innerFaces, parentHealAction, childHealAction)).ToList());
+        }
+
+        // As CapOpening with a fill sheet: only inner bodies of the sheet's modeler are changed.
+        public bool ReplaceFacesWithSheet(ICollection<IFace> faces, ISolidBody sheet, ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return AnyInner(faces, (innerBody, innerFaces) => sheet.Key.Modeler == innerBody.Key.Modeler && innerBody.ReplaceFacesWithSheet(innerFaces, sheet, hybridTracker));
+        }
+
+        public bool ProjectAndImprintWireBody(IBody wireToProject, out IList<IEdge> newEdges, ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            List<IEdge> hybridEdges = new List<IEdge>();
+            bool isSuccess = AnyInner(innerBody =>
+            {
+                IList<IEdge> innerEdges;
+                bool innerSuccess = innerBody.ProjectAndImprintWireBody(wireToProject, out innerEdges, hybridTracker);
+                hybridEdges.AddRange((innerEdges ?? new List<IEdge>()).Select(innerEdge => (IEdge)HybridEdge.Resolve(this, innerEdge)));
+                return innerSuccess;
+            });
+
+            newEdges = hybridEdges;
+            return isSuccess;
+        }
+
+        public bool ProjectAndImprintWireBody(IBody wireToProject, out IList<IEdge> newEdges, ITracker tracker, double tolerance)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            List<IEdge> hybridEdges = new List<IEdge>();
+            bool isSuccess = AnyInner(innerBody =>
+            {
+                IList<IEdge> innerEdges;
+                bool innerSuccess = innerBody.ProjectAndImprintWireBody(wireToProject, out innerEdges, hybridTracker, tolerance);
+                hybridEdges.AddRange((innerEdges ?? new List<IEdge>()).Select(innerEdge => (IEdge)HybridEdge.Resolve(this, innerEdge)));
+                return innerSuccess;
+            });
+
+            newEdges = hybridEdges;
+            return isSuccess;
+        }
+
+        // Sewing is done by SewNew only
+        public bool Sew(ICollection<ISolidBody> tools, double gapWidth, bool allowNonManifold, ITracker tracker, IProgressTrackerTask progressTask)
+        {
+            throw new NotSupportedException();
+        }
+
+        public ISewHandle SewInit(ICollection<ISolidBody> tools, double gapWidth, bool allowNonManifold, bool doPreview, ITracker tracker, IProgressTrackerTask progressTask)
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool SewApply(ISewHandle handle, bool doClean, ITracker tracker, IProgressTrackerTask progressTask)
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool SewNonManifold(ICollection<ISolidBody> tools, double gapWidth, ITracker tracker, IProgressTrackerTask progressTask)
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool AssignGhostSurfaces(IMultiValueDictionary<IFace, FilletGhost> allFacesEdgesToOwnedGhosts)
+        {
+            return AnyInner(innerBody =>
+            {
+                MultiValueDictionary<IFace, FilletGhost> innerGhosts = new MultiValueDictionary<IFace, FilletGhost>();
+                foreach (KeyValuePair<IFace, ICollection<FilletGhost>> pair in allFacesEdgesToOwnedGhosts)
+                {
+                    IFace innerFace = ((HybridFace)pair.Key).geomFace;
+                    if (innerFace.Body == innerBody)
+                    {
+                        innerGhosts.AddRange(innerFace, pair.Value);
+                    }
+                }
+
+                return innerGhosts.KeyCount > 0 && innerBody.AssignGhostSurfaces(innerGhosts);
+            });
+        }
+
+        // When several inner bodies hold edges, the message of the last one is returned.
+        public bool CoverByAdvanced(IDictionary<IEdge, bool> loopEdgesWithTangEnforcement, bool isTangent, IList<Pair<ITrimmedCurve, bool>> guideCurves, ITracker bodyTracker, out string message)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, bodyTracker);
+            string innerMessage = null;
+            bool isSuccess = AnyInner(innerBody =>
+            {
+                Dictionary<IEdge, bool> innerEdges = loopEdgesWithTangEnforcement.Where(pair => ((HybridEdge)pair.Key).geomEdge.Body == innerBody).ToDictionary(pair => ((HybridEdge)pair.Key).geomEdge, pair => pair.Value);
+                return innerEdges.Any() && innerBody.CoverByAdvanced(innerEdges, isTangent, guideCurves, hybridTracker, out innerMessage);
+            });
+
+            message = innerMessage;
+            return isSuccess;
+        }
+
+        [Obsolete("No longer necessary since solid bodies can be incomplete", true)]
+        public void ConvertToSheet()
+        {
+            throw new NotSupportedException();
+        }
+
+        public IList<ISolidBody> IcepakSimplify(ITracker bodyTracker, int simplifyLevel, Matrix transform, bool cleanup, bool split, int enforceAxis, int pointsOnArc, double lengthThreshold)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int IcepakIdentify(ITracker bodyTracker, bool searchForExtrusionWithCurvedEdges, Matrix transform, bool allowShelledBox)
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool IcepakFacets(ITracker tracker, int facetQuality, Matrix transform, out int numNodes, out IList<double> nodes, out int numFacets, out IList<int> facets)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IList<ISolidBody> IcepakOpening(ITracker tracker, IFace face, bool createValidIcepakOpenings)
+        {
+            throw new NotSupportedException();
+        }
+
+        public ISolidBody IcepakFan(ITracker tracker, IFace face1, IFace face2, Matrix face1BodyTransform, Matrix face2BodyTransform, ISolidBody otherBody, out int errorCode)
+        {
+            throw new NotSupportedException();
+        }
+
+        public ISolidBody IcepakGrilleFromOpenings(ITracker tracker, IList<ISolidBody> openings, int grilleType, out double freeAreaRatio)
+        {
+            throw new NotSupportedException();
+        }
+
+        public ISolidBody IcepakGrilleFromPolygonalSheet(ITracker tracker, IFace face, out double freeAreaRatio)
+        {
+            throw new NotSupportedException();
+        }
+
+        public ISolidBody IcepakEnclosure(ITracker tracker, IList<bool> thinOptions, out bool warningNeeded)
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool IcepakEnclosureParameters(ITracker tracker, Matrix transform, out IList<bool> openSides, out IList<double> sidesThickness)
+        {
+            throw new NotSupportedException();
+        }
+
+        // Every inner body is shelled, each with its own pierce faces.
+        public IDictionary<IFace, IFace> Shell(double offset, ICollection<IFace> pierceFaces, ITracker tracker, IModelerStatus status)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            Dictionary<IFace, IFace> offsetFaces = new Dictionary<IFace, IFace>();
+
+            foreach (ISolidBody innerBody in modelerBodies)
+            {
+                IDictionary<IFace, IFace> innerOffsetFaces = innerBody.Shell(offset, InnerFaces(pierceFaces, innerBody), hybridTracker, status);
+                if (innerOffsetFaces != null)
+                {
+                    foreach (KeyValuePair<IFace, IFace> pair in innerOffsetFaces)
+                    {
+                        offsetFaces[HybridFace.Resolve(this, pair.Key)] = HybridFace.Resolve(this, pair.Value);
+                    }
+                }
+            }
+
+            return offsetFaces;
+        }
+
+        public bool SelectivelySplit(ICollection<Pair<IFace, IFace>> facePairs, ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return AnyInner(innerBody =>
+            {
+                List<Pair<IFace, IFace>> innerPairs = facePairs.Select(pair => new Pair<IFace, IFace>(((HybridFace)pair.First).geomFace, ((HybridFace)pair.Second).geomFace)).Where(pair => pair.First.Body == innerBody && pair.Second.Body == innerBody).ToList();
+                return innerPairs.Any() && innerBody.SelectivelySplit(innerPairs, hybridTracker);
+            });
+        }
+
+        public bool Prune(ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return AnyInner(innerBody => innerBody.Prune(hybridTracker));
+        }
+
+        // Passes only when every inner body passes, as IsValid.
+        public bool Check(ModelerCheckLevel level, bool showWarnings, IList<CheckMessage> checkMessages)
+        {
+            return AllInner(innerBody => innerBody.Check(level, showWarnings, checkMessages));
+        }
+
+        public bool CheckEntities(ICollection<ITopology> entities, ModelerCheckLevel level, bool showWarnings, IList<CheckMessage> checkMessages)
+        {
+            return AllInner(innerBody =>
+            {
+                List<ITopology> innerEntities = entities.Select(Inner).Where(entity => entity.Body == innerBody).ToList();
+                return !innerEntities.Any() || innerBody.CheckEntities(innerEntities, level, showWarnings, checkMessages);
+            });
+        }
+
+        public bool CheckDiscontinuities(IList<IFace> errorFaces, IList<IEdge> errorEdges)
+        {
+            return AnyInner(innerBody =>
+            {
+                List<IFace> innerFaces = new List<IFace>();
+                List<IEdge> innerEdges = new List<IEdge>();
+                bool isFound = innerBody.CheckDiscontinuities(innerFaces, innerEdges);
+
+                foreach (IFace innerFace in innerFaces)
+                {
+                    errorFaces.Add(HybridFace.Resolve(this, innerFace));
+                }
+                foreach (IEdge innerEdge in innerEdges)
+                {
+                    errorEdges.Add(HybridEdge.Resolve(this, innerEdge));
+                }
+
+                return isFound;
+            });
+        }
+
+        public bool Repair(int repairLevel, double repairTolerance, ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return AnyInner(innerBody => innerBody.Repair(repairLevel, repairTolerance, hybridTracker));
+        }
+
+        public bool RemoveTinyEdges(double tolerance, ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return AnyInner(innerBody => innerBody.RemoveTinyEdges(tolerance, hybridTracker));
+        }
+
+        public bool Warp(string lawString, ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return AnyInner(innerBody => innerBody.Warp(lawString, hybridTracker));
+        }
+
+        public bool Warp(ISurface surfaceToWarp, ISurface warpLawSurface, ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return AnyInner(innerBody => innerBody.Warp(surfaceToWarp, warpLawSurface, hybridTracker));
+        }
+
+        public bool Warp(ICollection<IFace> bendFaceCopies, ICollection<IEdge> fixedEdges, ICollection<IFace> adjFaceCopies, double bendAllowance, double chordLength, ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return AnyInner(bendFaceCopies, (innerBody, innerFaces) => innerBody.Warp(innerFaces, InnerEdges(fixedEdges, innerBody), InnerFaces(adjFaceCopies, innerBody), bendAllowance, chordLength, hybridTracker));
+        }
+
+        public ICollection<Quadruple<IFace, Point3D[], int, int>> FindFacesToReduce(double complexity, int maxKnotNumber)
+        {
+            return modelerBodies.SelectMany(innerBody => innerBody.FindFacesToReduce(complexity, maxKnotNumber)).Select(found => new Quadruple<IFace, Point3D[], int, int>(HybridFace.Resolve(this, found.First), found.Second, found.Third, found.Fourth)).ToList();
+        }
+
+        public bool ReduceFace(IFace face, ITracker tracker, double shapeValue, bool keepParameterization, int subsubDivisions)
+        {
+            return InnerBody(face).ReduceFace((IFace)Inner(face), new HybridTracker(this, tracker), shapeValue, keepParameterization, subsubDivisions);
+        }
+
+        public bool ReplaceEdgesWithTVertices(ICollection<IEdge> edgesToCollapse, double tolerance, ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return AnyInner(edgesToCollapse, (innerBody, innerEdges) => innerBody.ReplaceEdgesWithTVertices(innerEdges, tolerance, hybridTracker));
+        }
+
+        public ISolidBody ConvertToSpline()
+        {
+            return CreateFrom(modelerBodies.Select(innerBody => innerBody.ConvertToSpline()).ToList());
+        }
+
+        public ICollection<ITrimmedCurve> IntersectCurve(ITrimmedCurve curve)
+        {
+            return modelerBodies.SelectMany(innerBody => innerBody.IntersectCurve(curve)).ToList();
+        }
+
+        // The face boxes are given by index into one body's faces
+        public ICollection<IFace> CheckForGapFaces(double clearance, Box box, Box[] faceBoxes, ProgressTrackerTask progressTask, int stepSize, ref int counter, ref int nextStep)
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool CheckForBadFaceting(TessellationInfo tessellationInfo, out ICollection<IFace> badFaces, out ICollection<IEdge> badEdges)
+        {
+            List<IFace> hybridFaces = new List<IFace>();
+            List<IEdge> hybridEdges = new List<IEdge>();
+            bool isFound = AnyInner(innerBody =>
+            {
+                ICollection<IFace> innerFaces;
+                ICollection<IEdge> innerEdges;
+                bool innerFound = innerBody.CheckForBadFaceting(tessellationInfo, out innerFaces, out innerEdges);
+                hybridFaces.AddRange((innerFaces ?? new List<IFace>()).Select(innerFace => (IFace)HybridFace.Resolve(this, innerFace)));
+                hybridEdges.AddRange((innerEdges ?? new List<IEdge>()).Select(innerEdge => (IEdge)HybridEdge.Resolve(this, innerEdge)));
+                return innerFound;
+            });
+
+            badFaces = hybridFaces;
+            badEdges = hybridEdges;
+            return isFound;
+        }
+
+        // A hybrid body is no wire (beam) body
+        public ISolidBody SplitBeamAtPoints(Point3D[] splitPts)
+        {
+            throw new NotSupportedException();
+        }
+
+        public ICollection<IFace> GetFaces(Box box)
+        {
+            return ResolveAll(innerBody => innerBody.GetFaces(box));
+        }
+
+        public ICollection<IFace> GetNonAdjacentFaces(IFace seedFace, Box box)
+        {
+            return InnerBody(seedFace).GetNonAdjacentFaces((IFace)Inner(seedFace), box).Select(innerFace => (IFace)HybridFace.Resolve(this, innerFace)).ToList();
+        }
+
+        public IAssociation<IFace, int> CreateFaceIdentifiers()
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool DebugBody(DebugBodyOptions options, ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return AnyInner(innerBody => innerBody.DebugBody(options, hybridTracker));
+        }
+
+        public void Reverse(ITracker tracker = null)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            foreach (ISolidBody innerBody in modelerBodies)
+            {
+                innerBody.Reverse(hybridTracker);
+            }
+        }
+
+        public bool FixFaceNormals(ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return AnyInner(innerBody => innerBody.FixFaceNormals(hybridTracker));
+        }
+
+        public ICollection<IBodyIntersectionResult> GetIntersections(Matrix targetTransform, ICollection<IFace> targetFaces, IBodyWithFaces toolBody, Matrix toolTransform, ICollection<IFace> toolFaces, double tolerance = 0.0)
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool GetSliceIntersections(ISurface slicePlaneOrCyl, out IBodyIntersectionGraph intGraph)
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool FinishChop(ICollection<IBodyIntersectionGraph> intersectionGraphs, ICollection<IFace> selectedFaces, ICollection<IEdge> selectedEdges, ITracker tracker)
+        {
+            throw new NotSupportedException();
+        }
+
+        public CollisionType GetCollisionType(ISolidBody toolBody)
+        {
+            return GetCollisionType(toolBody, Matrix.Identity, Matrix.Identity);
+        }
+
+        // The first collision found between an inner body and an inner body of the tool
+        public CollisionType GetCollisionType(ISolidBody toolBody, Matrix transform, Matrix toolTransform)
+        {
+            foreach (ISolidBody innerBody in modelerBodies)
+            {
+                foreach (ISolidBody innerTool in InnerBodiesOf(toolBody))
+                {
+                    CollisionType collision = innerBody.GetCollisionType(innerTool, transform, toolTransform);
+                    if (collision != CollisionType.None)
+                    {
+                        return collision;
+                    }
+                }
+            }
+
+            return CollisionType.None;
+        }
+
+        public ICollection<IImprintFaceResult> ImprintFaces(ICollection<IFace> targetFaces, IBodyWithFaces toolBody, ICollection<IFace> toolFaces, ITracker tracker)
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool ImprintBodies(IBodyWithFaces toolBody, ITracker tracker)
+        {
+            throw new NotSupportedException();
+        }
+
+        [Obsolete("Not implemented for ACIS. Use other form of ImprintFaces instead.")]
+        public ICollection<IEdgePair> ImprintFaces(ICollection<IFace> targetFaces, ICollection<IFace> toolFaces, bool imprintOnTool, ITracker tracker)
+        {
+            throw new NotSupportedException();
+        }
+
+        [Obsolete("Not implemented for ACIS. Use GetIntersections or ImprintFaces instead.")]
+        public ICollection<IEdgePair> ImprintBody(IBodyWithFaces tool, bool imprintOnTool, ITracker tracker)
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool ImprintWire(ISolidBody tool)
+        {
+            return AnyInner(innerBody => tool.Key.Modeler == innerBody.Key.Modeler && innerBody.ImprintWire(tool));
+        }
+
+        // As CapOpening with a fill sheet: only inner bodies of the tool's modeler are imprinted.
+        public bool ImprintWire(ISolidBody tool, double tol, ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return AnyInner(innerBody => tool.Key.Modeler == innerBody.Key.Modeler && innerBody.ImprintWire(tool, tol, hybridTracker));
+        }
+
+        public IMultiValueDictionary<ITrimmedCurve, IEdge> ImprintCurves(IEnumerable<ITrimmedCurve> curves)
+        {
+            return ImprintCurves(curves, null, null, null);
+        }
+
+        public IMultiValueDictionary<ITrimmedCurve, IEdge> ImprintCurves(IEnumerable<ITrimmedCurve> curves, ICollection<IFace> facesToUse, ITracker tracker)
+        {
+            return ImprintCurves(curves, facesToUse, tracker, null);
+        }
+
+        // A null facesToUse imprints on every inner body.
+        public IMultiValueDictionary<ITrimmedCurve, IEdge> ImprintCurves(IEnumerable<ITrimmedCurve> curves, ICollection<IFace> facesToUse, ITracker tracker, IProgressTrackerTask progressTracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            MultiValueDictionary<ITrimmedCurve, IEdge> imprinted = new MultiValueDictionary<ITrimmedCurve, IEdge>();
+
+            foreach (ISolidBody innerBody in modelerBodies)
+            {
+                List<IFace> innerFaces = InnerFaces(facesToUse, innerBody);
+                if (innerFaces == null || innerFaces.Any())
+                {
+                    IMultiValueDictionary<ITrimmedCurve, IEdge> innerImprinted = innerBody.ImprintCurves(curves, innerFaces, hybridTracker, progressTracker);
+                    if (innerImprinted != null)
+                    {
+                        foreach (KeyValuePair<ITrimmedCurve, ICollection<IEdge>> pair in innerImprinted)
+                        {
+                            imprinted.AddRange(pair.Key, pair.Value.Select(innerEdge => (IEdge)HybridEdge.Resolve(this, innerEdge)));
+                        }
+                    }
+                }
+            }
+
+            return imprinted;
+        }
+
+        public ICollection<ITrimmedCurve> GetImprintedCurves(IEnumerable<ITrimmedCurve> curves, ICollection<IFace> facesToUse)
+        {
+            return modelerBodies.Where(innerBody => facesToUse == null || InnerFaces(facesToUse, innerBody).Any()).SelectMany(innerBody => innerBody.GetImprintedCurves(curves, InnerFaces(facesToUse, innerBody))).ToList();
+        }
+
+        public bool TightenEdges(ICollection<IEdge> edges)
+        {
+            return AnyInner(edges, (innerBody, innerEdges) => innerBody.TightenEdges(innerEdges));
+        }
+
+        [Obsolete("Not implemented for ACIS.")]
+        public bool ProjectCurve(ITrimmedCurve curve, double accuracy, ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return AnyInner(innerBody => innerBody.ProjectCurve(curve, accuracy, hybridTracker));
+        }
+
+        // As the single-ray SelectGeometry: each ray's selections of every inner body, faces passed unchanged.
+        public IList<IList<ISelectedGeometry>> SelectGeometry(Direction rayDirection, double rayRadius, ICollection<Point3D> rayOrigins, ICollection<IFace> faces = null, bool tightTolerance = false, double maxDist = -1.0, bool needUV = false)
+        {
+            List<IList<ISelectedGeometry>> geometryFound = rayOrigins.Select(origin => (IList<ISelectedGeometry>)new List<ISelectedGeometry>()).ToList();
+
+            foreach (ISolidBody innerBody in modelerBodies)
+            {
+                IList<IList<ISelectedGeometry>> selected = innerBody.SelectGeometry(rayDirection, rayRadius, rayOrigins, faces, tightTolerance, maxDist, needUV);
+                for (int i = 0; i < selected.Count && i < geometryFound.Count; i++)
+                {
+                    ((List<ISelectedGeometry>)geometryFound[i]).AddRange(selected[i]);
+                }
+            }
+
+            return geometryFound;
+        }
+
+        public bool IsGeometrySelected(ILine ray, ICollection<IFace> faces, double maxDist)
+        {
+            return AnyInner(innerBody => innerBody.IsGeometrySelected(ray, faces, maxDist));
+        }
+
+        public bool SewEdges(ICollection<IEdge> edges, double tol, ITracker tracker, bool combineFirst, bool runMultiThreaded = false, bool removeSplitVertices = false)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return AnyInner(edges, (innerBody, innerEdges) => innerBody.SewEdges(innerEdges, tol, hybridTracker, combineFirst, runMultiThreaded, removeSplitVertices));
+        }
+
+        public bool SewEdges(ICollection<KeyValuePair<IEdge, IEdge>> edgepairs, double tol, ITracker tracker, bool combineFirst, bool runMultiThreaded = false, bool removeSplitVertices = false)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return AnyInner(innerBody =>
+            {
+                List<KeyValuePair<IEdge, IEdge>> innerPairs = edgepairs.Select(pair => new KeyValuePair<IEdge, IEdge>(((HybridEdge)pair.Key).geomEdge, ((HybridEdge)pair.Value).geomEdge)).Where(pair => pair.Key.Body == innerBody && pair.Value.Body == innerBody).ToList();
+                return innerPairs.Any() && innerBody.SewEdges(innerPairs, tol, hybridTracker, combineFirst, runMultiThreaded, removeSplitVertices);
+            });
+        }
+
+        public ICollection<IList<IEdge>> GetLaminarEdgeChains()
+        {
+            return modelerBodies.SelectMany(innerBody => innerBody.GetLaminarEdgeChains()).Select(chain => (IList<IEdge>)chain.Select(innerEdge => (IEdge)HybridEdge.Resolve(this, innerEdge)).ToList()).ToList();
+        }
+
+        public ICollection<IEdge> GetLaminarEdges()
+        {
+            return ResolveAll(innerBody => innerBody.GetLaminarEdges());
+        }
+
+        public ICollection<ICollection<IFace>> GetInnerFaces()
+        {
+            return modelerBodies.SelectMany(innerBody => innerBody.GetInnerFaces()).Select(faces => (ICollection<IFace>)faces.Select(innerFace => (IFace)HybridFace.Resolve(this, innerFace)).ToList()).ToList();
+        }
+
+        public bool Extend(ICollection<IEdge> edges, double distance, ICollection<IEdge> outEdges = null, ITracker tracker = null)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return AnyInner(edges, (innerBody, innerEdges) => AddResolved(outEdges, innerOutEdges => innerBody.Extend(innerEdges, distance, innerOutEdges, hybridTracker)));
+        }
+
+        public bool Extend(ICollection<IEdge> edges, double distance, SheetExtendOptions options, ICollection<IEdge> outEdges = null, ITracker tracker = null)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return AnyInner(edges, (innerBody, innerEdges) => AddResolved(outEdges, innerOutEdges => innerBody.Extend(innerEdges, distance, options, innerOutEdges, hybridTracker)));
+        }
+
+        // Runs the call with a list for its inner out edges, then adds them resolved to outEdges (if given)
+        private bool AddResolved(ICollection<IEdge> outEdges, Func<ICollection<IEdge>, bool> call)
+        {
+            List<IEdge> innerOutEdges = outEdges == null ? null : new List<IEdge>();
+            bool isSuccess = call(innerOutEdges);
+
+            if (outEdges != null)
+            {
+                foreach (IEdge innerEdge in innerOutEdges)
+                {
+                    outEdges.Add(HybridEdge.Resolve(this, innerEdge));
+                }
+            }
+
+            return isSuccess;
+        }
+
+        // The inner loops of the given hybrid loops that lie in the inner body
+        private static List<IList<IEdge>> InnerLoops(IEnumerable<IList<IEdge>> loops, ISolidBody innerBody)
+        {
+            return loops.Select(loop => (IList<IEdge>)InnerEdges(loop, innerBody)).Where(loop => loop.Any()).ToList();
+        }
+
+        public bool ExtendEdgesUpToBox(ICollection<IList<IEdge>> laminarLoops, Box pastBox, ITracker tracker, out ICollection<IFace> newPlanarFaces)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            List<IFace> hybridFaces = new List<IFace>();
+            bool isSuccess = AnyInner(innerBody =>
+            {
+                List<IList<IEdge>> innerLoops = InnerLoops(laminarLoops, innerBody);
+                ICollection<IFace> innerFaces = null;
+                bool innerSuccess = innerLoops.Any() && innerBody.ExtendEdgesUpToBox(innerLoops, pastBox, hybridTracker, out innerFaces);
+                hybridFaces.AddRange((innerFaces ?? new List<IFace>()).Select(innerFace => (IFace)HybridFace.Resolve(this, innerFace)));
+                return innerSuccess;
+            });
+
+            newPlanarFaces = hybridFaces;
+            return isSuccess;
+        }
+
+        public bool ExtendLaminarLoops(ICollection<IList<IEdge>> laminarLoops, double extendDistance, SheetExtendOptions extendOptions, ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return AnyInner(innerBody => { List<IList<IEdge>> innerLoops = InnerLoops(laminarLoops, innerBody); return innerLoops.Any() && innerBody.ExtendLaminarLoops(innerLoops, extendDistance, extendOptions, hybridTracker); });
+        }
+
+        public bool CombineLaminarLoops(IList<IEdge> loopOne, IList<IEdge> loopTwo, ITracker tracker)
+        {
+            ISolidBody innerBody = InnerBody(loopOne.First());
+            return innerBody.CombineLaminarLoops(InnerEdges(loopOne, innerBody), InnerEdges(loopTwo, innerBody), new HybridTracker(this, tracker));
+        }
+
+        public bool SimplifyFaceSurface(IFace targetFace, SimplifySurfaceOptions simpOptions, out SimplifySurfaceResults simpResults)
+        {
+            return InnerBody(targetFace).SimplifyFaceSurface((IFace)Inner(targetFace), simpOptions, out simpResults);
+        }
+
+        public bool ReplaceFaceSurface(IFace targetFace, ReplaceFaceOptions options, ITracker tracker)
+        {
+            return InnerBody(targetFace).ReplaceFaceSurface((IFace)Inner(targetFace), options, new HybridTracker(this, tracker));
+        }
+
+        public bool SimplifyFaceSurfaceModeler(IFace targetFace, ITracker tracker, double tol)
+        {
+            return InnerBody(targetFace).SimplifyFaceSurfaceModeler((IFace)Inner(targetFace), new HybridTracker(this, tracker), tol);
+        }
+
+        public bool MakeFaceNormalConsistentWithSurface()
+        {
+            return AnyInner(innerBody => innerBody.MakeFaceNormalConsistentWithSurface());
+        }
+
+        public bool ReplaceEdgeGeometry(ICollection<IEdgeGeometry> edgeGeometries, ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return AnyInner(innerBody =>
+            {
+                List<IEdgeGeometry> innerEdgeGeometries = edgeGeometries.Where(edgeGeom => ((HybridEdge)edgeGeom.Edge).geomEdge.Body == innerBody).Select(edgeGeom => (IEdgeGeometry)new HybridEdgeGeometry(edgeGeom)).ToList();
+                return innerEdgeGeometries.Any() && innerBody.ReplaceEdgeGeometry(innerEdgeGeometries, hybridTracker);
+            });
+        }
+
+        public bool TransformFaces(ICollection<IFace> facesToTransform, Matrix matrix, RepairOptions transformOptions, ITracker tracker, IModelerStatus status)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return AnyInner(facesToTransform, (innerBody, innerFaces) => innerBody.TransformFaces(innerFaces, matrix, transformOptions, hybridTracker, status));
+        }
+
+        // Each loop goes with its concavity to the inner body that holds it.
+        public bool ExtendEdgesUptoBody(ICollection<IList<IEdge>> laminarLoops, ICollection<bool> laminarLoopConcavities, ExtendFacesetType extendType, IList<ICollection<IEdge>> resultLaminarLoops, ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return AnyInner(innerBody =>
+            {
+                List<IList<IEdge>> innerLoops = new List<IList<IEdge>>();
+                List<bool> innerConcavities = new List<bool>();
+                foreach (var loop in laminarLoops.Zip(laminarLoopConcavities, (edges, concavity) => new { Edges = InnerEdges(edges, innerBody), Concavity = concavity }).Where(loop => loop.Edges.Any()))
+                {
+                    innerLoops.Add(loop.Edges);
+                    innerConcavities.Add(loop.Concavity);
+                }
+
+                List<ICollection<IEdge>> innerResultLoops = new List<ICollection<IEdge>>();
+                bool innerSuccess = innerLoops.Any() && innerBody.ExtendEdgesUptoBody(innerLoops, innerConcavities, extendType, innerResultLoops, hybridTracker);
+                foreach (ICollection<IEdge> innerLoop in innerResultLoops)
+                {
+                    resultLaminarLoops?.Add(innerLoop.Select(innerEdge => (IEdge)HybridEdge.Resolve(this, innerEdge)).ToList());
+                }
+
+                return innerSuccess;
+            });
+        }
+
+        // As DeleteFilletFaces: any inner failure gives null.
+        public IMultiValueDictionary<IFace, IEdge> DeleteFilletFaces2(ICollection<IFace> fillets, RemoveFilletOptions rfo, ITracker tracker, IModelerStatus status, IMultiValueDictionary<IFace, IEdge> capInfo)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            MultiValueDictionary<IFace, IEdge> collectCapInfo = new MultiValueDictionary<IFace, IEdge>();
+
+            foreach (ISolidBody innerBody in modelerBodies)
+            {
+                List<IFace> innerFillets = InnerFaces(fillets, innerBody);
+                if (innerFillets.Any())
+                {
+                    MultiValueDictionary<IFace, IEdge> innerCapInfo = null;
+                    if (capInfo != null)
+                    {
+                        innerCapInfo = new MultiValueDictionary<IFace, IEdge>();
+                        foreach (KeyValuePair<IFace, ICollection<IEdge>> pair in capInfo)
+                        {
+                            if (((HybridFace)pair.Key).geomFace.Body == innerBody)
+                            {
+                                innerCapInfo.AddRange(((HybridFace)pair.Key).geomFace, InnerEdges(pair.Value, innerBody));
+                            }
+                        }
+                    }
+
+                    IMultiValueDictionary<IFace, IEdge> result = innerBody.DeleteFilletFaces2(innerFillets, rfo, hybridTracker, status, innerCapInfo);
+                    if (result == null)
+                    {
+                        return null;
+                    }
+
+                    foreach (KeyValuePair<IFace, ICollection<IEdge>> pair in result)
+                    {
+                        collectCapInfo.AddRange(HybridFace.Resolve(this, pair.Key), pair.Value.Select(edge => (IEdge)HybridEdge.Resolve(this, edge)));
+                    }
+                }
+            }
+
+            return collectCapInfo;
+        }
+
+        public bool MakeSolidFromFaces(ICollection<IFace> faceList, ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return AnyInner(faceList, (innerBody, innerFaces) => innerBody.MakeSolidFromFaces(innerFaces, hybridTracker));
+        }
+
+        public BodyVolume FaceEncloseVolume(IFace seedFace, bool seedForward, bool fixFaceSideUse)
+        {
+            return InnerBody(seedFace).FaceEncloseVolume((IFace)Inner(seedFace), seedForward, fixFaceSideUse);
+        }
+
+        public bool RepairSelfIntersections(ICollection<IFace> faces, ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return AnyInner(faces, (innerBody, innerFaces) => innerBody.RepairSelfIntersections(innerFaces, hybridTracker));
+        }
+
+        public void OffsetByThicken(double distance, ITracker tracker, IModelerStatus status)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            foreach (ISolidBody innerBody in modelerBodies)
+            {
+                innerBody.OffsetByThicken(distance, hybridTracker, status);
+            }
+        }
+
+        public bool Offset(double offset, bool allowNonManifold, ITracker tracker, IModelerStatus status)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return AnyInner(innerBody => innerBody.Offset(offset, allowNonManifold, hybridTracker, status));
+        }
+
+        public bool TaperFaces(ICollection<IFace> faces, IPlane partingPlane, double taperAngle, ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return AnyInner(faces, (innerBody, innerFaces) => innerBody.TaperFaces(innerFaces, partingPlane, taperAngle, hybridTracker));
+        }
+
+        public bool EdgeTaperFaces(ICollection<KeyValuePair<IFace, IEdge>> faceEdges, Direction taperDirection, double taperAngle, ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return AnyInner(innerBody =>
+            {
+                List<KeyValuePair<IFace, IEdge>> innerFaceEdges = faceEdges.Select(pair => new KeyValuePair<IFace, IEdge>(((HybridFace)pair.Key).geomFace, ((HybridEdge)pair.Value).geomEdge)).Where(pair => pair.Key.Body == innerBody).ToList();
+                return innerFaceEdges.Any() && innerBody.EdgeTaperFaces(innerFaceEdges, taperDirection, taperAngle, hybridTracker);
+            });
+        }
+
+        public bool ShadowTaperFaces(ICollection<IFace> faces, Direction taperDirection, double taperAngle, ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return AnyInner(faces, (innerBody, innerFaces) => innerBody.ShadowTaperFaces(innerFaces, taperDirection, taperAngle, hybridTracker));
+        }
+
+        public bool Thicken(double distance, bool bothSides, ITracker tracker, IModelerStatus status, bool checkRemoteFaceFaceIntersections = true, bool checkResult = true)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return AnyInner(innerBody => innerBody.Thicken(distance, bothSides, hybridTracker, status, checkRemoteFaceFaceIntersections, checkResult));
+        }
+
+        public bool Thicken(double distance, ThickenOptions options = null, ITracker tracker = null, IModelerStatus status = null, ThickenErrorInfo errorInfo = null)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return AnyInner(innerBody => innerBody.Thicken(distance, options, hybridTracker, status, errorInfo));
+        }
+
+        public IWireRendering GetWireRendering(RenderingMode renderingMode, Matrix transform, Visibility? visibility)
+        {
+            throw new NotSupportedException();
+        }
+
+        // As GetFacetRendering: each inner body renders its own faces, keyed by hybrid face.
+        public IBodyRendering GetFacetRendering(TessellationInfo bodyTessInfo, IEnumerable<KeyValuePair<IFace, TessellationInfo>> tessellationInfo)
+        {
+            HybridBodyRendering resultRenderings = new HybridBodyRendering();
+
+            foreach (ISolidBody innerBody in modelerBodies)
+            {
+                List<KeyValuePair<IFace, TessellationInfo>> innerInfo = tessellationInfo?.Select(pair => new KeyValuePair<IFace, TessellationInfo>(((HybridFace)pair.Key).geomFace, pair.Value)).Where(pair => pair.Key.Body == innerBody).ToList();
+                foreach (KeyValuePair<IFace, IFaceRendering> innerFaceRendering in innerBody.GetFacetRendering(bodyTessInfo, innerInfo).FaceRendering)
+                {
+                    resultRenderings.AddFaceRendering(HybridFace.Resolve(this, innerFaceRendering.Key), innerFaceRendering.Value, innerFaceRendering.Key.Key.Modeler);
+                }
+            }
+
+            return resultRenderings;
+        }
+
+        public IBodyRendering GetFacetRenderingWithText(IEnumerable<KeyValuePair<IFace, IList<IList<ISolidBody>>>> faceToText, Dictionary<IFace, Pair<bool, ICollection<ITrimmedCurve>>> creases, TessellationInfo tessellationInfo)
+        {
+            throw new NotSupportedException();
+        }
+
+        public void RepairEdges(ICollection<IEdge> edges)
+        {
+            AnyInner(edges, (innerBody, innerEdges) => { innerBody.RepairEdges(innerEdges); return true; });
+        }
+
+        // The facet body holds one mesh
+        public bool GetGlobalMesh(IFacetBody fb, TessellationInfo tessellationInfo)
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool RepairFins(ICollection<IFace> faces, ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return AnyInner(faces, (innerBody, innerFaces) => innerBody.RepairFins(innerFaces, hybridTracker));
+        }
+
+        public bool SimplifyEdgeCurves(ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return AnyInner(innerBody => innerBody.SimplifyEdgeCurves(hybridTracker));
+        }
+
+        public bool DeleteEdges(ICollection<IEdge> edges, ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return AnyInner(edges, (innerBody, innerEdges) => innerBody.DeleteEdges(innerEdges, hybridTracker));
+        }
+
+        // The inner blended edges resolved as in BlendEdges (contributing faces are not tracked)
+        private IEnumerable<IBlendedEdge> ResolveBlended(IEnumerable<IBlendedEdge> innerBlendedEdges)
+        {
+            return innerBlendedEdges.Select(newEdge => (IBlendedEdge)new BlendedEdge(newEdge.Face == null ? null : HybridFace.Resolve(this, newEdge.Face), newEdge.Edge == null ? null : HybridEdge.Resolve(this, newEdge.Edge), null));
+        }
+
+        public ICollection<IBlendedEdge> VertexBlendEdges(ICollection<IEdge> edges, double radius, ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return modelerBodies.Select(innerBody => InnerEdges(edges, innerBody)).Where(innerEdges => innerEdges.Any()).SelectMany(innerEdges => ResolveBlended(((ISolidBody)innerEdges[0].Body).VertexBlendEdges(innerEdges, radius, hybridTracker))).ToList();
+        }
+
+        // As BlendEdges: each detail keeps the edges and chamfer stops of the inner body.
+        public ICollection<IBlendedEdge> ChamferEdges(ICollection<IBlendDetails> details, ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            List<IBlendedEdge> newEdges = new List<IBlendedEdge>();
+
+            foreach (ISolidBody innerBody in modelerBodies)
+            {
+                List<IBlendDetails> newDetails = new List<IBlendDetails>();
+                foreach (IBlendDetails detail in details)
+                {
+                    MultiValueDictionary<IEdge, IChamferStop> innerChamferToStop = null;
+                    if (detail.EdgeToChamferStops != null)
+                    {
+                        innerChamferToStop = new MultiValueDictionary<IEdge, IChamferStop>();
+                        foreach (KeyValuePair<IEdge, ICollection<IChamferStop>> pair in detail.EdgeToChamferStops.Where(pair => ((HybridEdge)pair.Key).geomEdge.Body == innerBody))
+                        {
+                            innerChamferToStop.AddRange(((HybridEdge)pair.Key).geomEdge, pair.Value);
+                        }
+                    }
+
+                    List<IEdge> innerEdges = InnerEdges(detail.Edges, innerBody);
+                    if (innerEdges.Any())
+                    {
+                        newDetails.Add(new BlendDetails(innerEdges, detail.LeftDistance, detail.RightDistance, innerChamferToStop));
+                    }
+                }
+
+                if (newDetails.Any())
+                {
+                    newEdges.AddRange(ResolveBlended(innerBody.ChamferEdges(newDetails, hybridTracker)));
+                }
+            }
+
+            return newEdges;
+        }
+
+        public ICollection<IFace> BlendFaces(ICollection<IFace> supports1, ICollection<IFace> supports2, double radius, EdgeConvexity convexity, Point3D? helpPos, ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return ResolveAll(innerBody => InnerFaces(supports1, innerBody).Any() && InnerFaces(supports2, innerBody).Any() ? innerBody.BlendFaces(InnerFaces(supports1, innerBody), InnerFaces(supports2, innerBody), radius, convexity, helpPos, hybridTracker) : null);
+        }
+
+        public ICollection<IFace> ApplyEntityEntityBlend(ITopology ent1, ITopology ent2, double radius, Point3D? helpPnt, ITracker tracker)
+        {
+            return InnerBody(ent1).ApplyEntityEntityBlend(Inner(ent1), Inner(ent2), radius, helpPnt, new HybridTracker(this, tracker)).Select(innerFace => (IFace)HybridFace.Resolve(this, innerFace)).ToList();
+        }
+
+        // Each face goes with its sense to the inner body that holds it.
+        public bool FacesContainPoint(Point3D point, IList<IFace> facesList, IList<int> facesSense)
+        {
+            return AnyInner(innerBody =>
+            {
+                var innerFaces = facesList.Zip(facesSense, (face, sense) => new { Face = ((HybridFace)face).geomFace, Sense = sense }).Where(pair => pair.Face.Body == innerBody).ToList();
+                return innerFaces.Any() && innerBody.FacesContainPoint(point, innerFaces.Select(pair => pair.Face).ToList(), innerFaces.Select(pair => pair.Sense).ToList());
+            });
+        }
+
+        public bool Tolerize(ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return AnyInner(innerBody => innerBody.Tolerize(hybridTracker));
+        }
+
+        public bool MoveSeams(ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return AnyInner(innerBody => innerBody.MoveSeams(hybridTracker));
+        }
+
+        public IList<IList<IFace>> PatternFaces(IList<IFace> faces, IList<Matrix> transforms, int seedIndex, ITracker tracker)
+        {
+            return ResolvePattern(InnerBody(faces.First()).PatternFaces(faces.Select(face => (IFace)Inner(face)).ToList(), transforms, seedIndex, new HybridTracker(this, tracker)));
+        }
+
+        public IList<IList<IFace>> PatternFaces(IList<IFace> faces, IList<Matrix> transforms, int seedIndex, bool bPatternFacesConnected, ITracker tracker)
+        {
+            return ResolvePattern(InnerBody(faces.First()).PatternFaces(faces.Select(face => (IFace)Inner(face)).ToList(), transforms, seedIndex, bPatternFacesConnected, new HybridTracker(this, tracker)));
+        }
+
+        // The inner faces of each pattern instance resolved to hybrid faces
+        private IList<IList<IFace>> ResolvePattern(IList<IList<IFace>> innerPattern)
+        {
+            return innerPattern?.Select(instance => (IList<IFace>)instance.Select(innerFace => (IFace)HybridFace.Resolve(this, innerFace)).ToList()).ToList();
+        }
+
+        public ICollection<IEdge> GetEdges(Box box)
+        {
+            return ResolveAll(innerBody => innerBody.GetEdges(box));
+        }
+
+        public IAssociation<IEdge, int> CreateEdgeIdentifiers()
+        {
+            throw new NotSupportedException();
+        }
+
+        public void SetEdgesMergeAttribute(ICollection<IEdge> edges, bool merge)
+        {
+            AnyInner(edges, (innerBody, innerEdges) => { innerBody.SetEdgesMergeAttribute(innerEdges, merge); return true; });
+        }
+
+        public void DeleteMergeableVertices(ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            foreach (ISolidBody innerBody in modelerBodies)
+            {
+                innerBody.DeleteMergeableVertices(hybridTracker);
+            }
+        }
+
+        public void DeleteMergeableVertices(ICollection<IVertex> vertices, ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            foreach (ISolidBody innerBody in modelerBodies)
+            {
+                List<IVertex> innerVertices = InnerVertices(vertices, innerBody);
+                if (innerVertices.Any())
+                {
+                    innerBody.DeleteMergeableVertices(innerVertices, hybridTracker);
+                }
+            }
+        }
+
+        public void SetVerticesMergeAttribute(ICollection<IVertex> vertices, bool merge)
+        {
+            foreach (ISolidBody innerBody in modelerBodies)
+            {
+                List<IVertex> innerVertices = InnerVertices(vertices, innerBody);
+                if (innerVertices.Any())
+                {
+                    innerBody.SetVerticesMergeAttribute(innerVertices, merge);
+                }
+            }
+        }
+
+        // The nearest projection over the inner bodies
+        public Point3D ProjectPoint(Point3D point, out ITopology topy)
+        {
+            Point3D nearest = point;
+            ITopology nearestTopology = null;
+            double nearestDistance = double.MaxValue;
+
+            foreach (ISolidBody innerBody in modelerBodies)
+            {
+                ITopology innerTopology;
+                Point3D projected = innerBody.ProjectPoint(point, out innerTopology);
+                double distance = Point3D.GetDistanceSquaredOfTwoPoints(point, projected);
+                if (distance < nearestDistance)
+                {
+                    nearest = projected;
+                    nearestTopology = innerTopology;
+                    nearestDistance = distance;
+                }
+            }
+
+            topy = nearestTopology == null ? null : ResolveInner(nearestTopology);
+            return nearest;
+        }
+
+        Point3D ISpatial.ProjectPoint(Point3D point)
+        {
+            ITopology topy;
+            return ProjectPoint(point, out topy);
+        }
+
+        public bool ContainsPoint(Point3D point)
+        {
+            return AnyInner(innerBody => innerBody.ContainsPoint(point));
+        }
+
+        public void Scale(NonUniformScale scale, ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            foreach (ISolidBody innerBody in modelerBodies)
+            {
+                innerBody.Scale(scale, hybridTracker);
+            }
+        }
+
+        public void MirrorInPlace(IPlane plane, ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            foreach (ISolidBody innerBody in modelerBodies)
+            {
+                innerBody.MirrorInPlace(plane, hybridTracker);
+            }
+        }
+
+        public void DeleteMergeableTopology(ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            foreach (ISolidBody innerBody in modelerBodies)
+            {
+                innerBody.DeleteMergeableTopology(hybridTracker);
+            }
+        }
+
+        // Read from the first inner body, written to all, as the attributes
+        public int RGB
+        {
+            get { return modelerBodies.Select(innerBody => innerBody.RGB).FirstOrDefault(); }
+            set { modelerBodies.ForEach(innerBody => innerBody.RGB = value); }
+        }
+
+        // Read from the first inner body, written to all, as the attributes
+        public double Transparency
+        {
+            get { return modelerBodies.Select(innerBody => innerBody.Transparency).FirstOrDefault(); }
+            set { modelerBodies.ForEach(innerBody => innerBody.Transparency = value); }
+        }
+
+        public Box GetExactCostlyBoundingBox(Matrix trans)
+        {
+            Box body = Box.Empty;
+
+            foreach (ISolidBody innerBody in modelerBodies)
+            {
+                body = body + innerBody.GetExactCostlyBoundingBox(trans);
+            }
+
+            return body;
+        }
+
+        public bool DoubleOut(out double x)
+        {
+            throw new NotSupportedException();
+        }
+
+        // Inner bodies may overlap (a sub-d body and its CAD partners), so their properties do not add up
+        public bool TryGetMassProperties(out double volumeOrArea, out Point3D centerOfMass, bool doAxes, out IList<Pair<double, Direction>> principalMomentsAndAxes, out double relAccy)
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool JournalMassProperties(string journalName)
+        {
+            throw new NotSupportedException();
+        }
+
+        // The first inner body's properties, as GetAttribute
+        public IList<Triple<string, string, string>> GetMaterialProperties()
+        {
+            return modelerBodies.Select(innerBody => innerBody.GetMaterialProperties()).FirstOrDefault(properties => properties != null);
+        }
+
+        public void SetMaterialProperties(IList<Triple<string, string, string>> materialProperties)
+        {
+            modelerBodies.ForEach(innerBody => innerBody.SetMaterialProperties(materialProperties));
+        }
+
+        public bool QAPreciseFacetCount(out int count)
+        {
+            int total = 0;
+            bool isSuccess = AllInner(innerBody => { int innerCount; bool innerSuccess = innerBody.QAPreciseFacetCount(out innerCount); total += innerCount; return innerSuccess; });
+            count = total;
+            return isSuccess;
+        }
+
+        public bool QASurfaceControlPointCount(out int count)
+        {
+            int total = 0;
+            bool isSuccess = AllInner(innerBody => { int innerCount; bool innerSuccess = innerBody.QASurfaceControlPointCount(out innerCount); total += innerCount; return innerSuccess; });
+            count = total;
+            return isSuccess;
+        }
+
+        // Medians of the inner bodies do not give the median of the whole
+        public bool QAMedianEdgeTol(out double medianTol, out double maxTol)
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool QAVertexTolMaxAndMedian(out double maxTol, out double medianTol)
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool QAMedianEdgeDihedralAngleDeg(out double ang)
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool QACheckFaces(int level, out ICollection<IFace> badFaces)
+        {
+            List<IFace> hybridFaces = new List<IFace>();
+            bool isSuccess = AllInner(innerBody =>
+            {
+                ICollection<IFace> innerFaces;
+                bool innerSuccess = innerBody.QACheckFaces(level, out innerFaces);
+                hybridFaces.AddRange((innerFaces ?? new List<IFace>()).Select(innerFace => (IFace)HybridFace.Resolve(this, innerFace)));
+                return innerSuccess;
+            });
+
+            badFaces = hybridFaces;
+            return isSuccess;
+        }
+
+        public bool QueryEdgesWithBigDihedralAngle(double angTolDegrees, out ICollection<IEdge> edges)
+        {
+            List<IEdge> hybridEdges = new List<IEdge>();
+            bool isFound = AnyInner(innerBody =>
+            {
+                ICollection<IEdge> innerEdges;
+                bool innerFound = innerBody.QueryEdgesWithBigDihedralAngle(angTolDegrees, out innerEdges);
+                hybridEdges.AddRange((innerEdges ?? new List<IEdge>()).Select(innerEdge => (IEdge)HybridEdge.Resolve(this, innerEdge)));
+                return innerFound;
+            });
+
+            edges = hybridEdges;
+            return isFound;
+        }
+
+        public bool QueryEdgesWithBigGap(double gapTol, out ICollection<IEdge> edges, out IList<double> gaps)
+        {
+            List<IEdge> hybridEdges = new List<IEdge>();
+            List<double> hybridGaps = new List<double>();
+            bool isFound = AnyInner(innerBody =>
+            {
+                ICollection<IEdge> innerEdges;
+                IList<double> innerGaps;
+                bool innerFound = innerBody.QueryEdgesWithBigGap(gapTol, out innerEdges, out innerGaps);
+                hybridEdges.AddRange((innerEdges ?? new List<IEdge>()).Select(innerEdge => (IEdge)HybridEdge.Resolve(this, innerEdge)));
+                hybridGaps.AddRange(innerGaps ?? new List<double>());
+                return innerFound;
+            });
+
+            edges = hybridEdges;
+            gaps = hybridGaps;
+            return isFound;
+        }
+
+        // The type of the first inner body
+        [Obsolete("Use interface type instead")]
+        public BodyType Type
+        {
+            get { return modelerBodies.First().Type; }
+        }
+
+        public ITopologyExtreme GetExtreme(IFrame frame)
+        {
+            throw new NotSupportedException();
+        }
+
+        // Prefixed as for hybrid edges, with the text of every inner body
+        public string DebugToString()
+        {
+            return "Hybrid Body: " + string.Join(", ", modelerBodies.Select(innerBody => innerBody.DebugToString()));
+        }
+
+        public void DebugWrite()
+        {
+            foreach (ISolidBody innerBody in modelerBodies)
+            {
+                innerBody.DebugWrite();
+            }
+        }
+
+        private delegate bool InnerExtremePoint(ISolidBody innerBody, out Point3D point);
+
+        // The most extreme of the inner bodies' extreme points: furthest along dir1, then dir2, then dir3
+        private bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, InnerExtremePoint innerExtremePoint, out Point3D extremePoint)
+        {
+            bool isFound = false;
+            extremePoint = default(Point3D);
+
+            foreach (ISolidBody innerBody in modelerBodies)
+            {
+                Point3D point;
+                if (innerExtremePoint(innerBody, out point))
+                {
+                    Vector offset = point - extremePoint;
+                    double along = Vector.Dot(offset, dir1);
+                    if (Accuracy.LengthIsZero(along))
+                        along = Vector.Dot(offset, dir2);
+                    if (Accuracy.LengthIsZero(along))
+                        along = Vector.Dot(offset, dir3);
+
+                    if (!isFound || along > Accuracy.LengthAccuracy)
+                    {
+                        extremePoint = point;
+                        isFound = true;
+                    }
+                }
+            }
+
+            return isFound;
+        }
+
+        public bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, out Point3D extremePoint)
+        {
+            return TryGetExtremePoint(dir1, dir2, dir3, (ISolidBody innerBody, out Point3D point) => innerBody.TryGetExtremePoint(dir1, dir2, dir3, out point), out extremePoint);
+        }
+
+        public bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, ModelerBehavior modelerBehavior, out Point3D extremePoint)
+        {
+            return TryGetExtremePoint(dir1, dir2, dir3, (ISolidBody innerBody, out Point3D point) => innerBody.TryGetExtremePoint(dir1, dir2, dir3, modelerBehavior, out point), out extremePoint);
+        }
+
+        public bool HasAttribute(string attribName)
+        {
+            return AnyInner(innerBody => innerBody.HasAttribute(attribName));
+        }
+
+        // The first inner body's value, as GetAttribute
+        public string GetStringAttribute(string attribName, string defaultAttrib = null)
+        {
+            return modelerBodies.Where(innerBody => innerBody.HasAttribute(attribName)).Select(innerBody => innerBody.GetStringAttribute(attribName, defaultAttrib)).FirstOrDefault() ?? defaultAttrib;
+        }
+
+        // Written to every inner body, as SetAttribute
+        public bool SetStringAttribute(string attribName, string value)
+        {
+            return AnyInner(innerBody => innerBody.SetStringAttribute(attribName, value));
+        }
+
+        // The nearest distance over the inner bodies for each point
+        public bool PointDistance(IEnumerable<Point3D> pts, int numPts, out IList<double> ditances, out IList<Point3D> outPts, ProgressTrackerTask progressTracker, TessellationInfo ti)
+        {
+            List<double> nearestDistances = Enumerable.Repeat(double.MaxValue, numPts).ToList();
+            List<Point3D> nearestPoints = pts.Take(numPts).ToList();
+            bool isSuccess = AnyInner(innerBody =>
+            {
+                IList<double> innerDistances;
+                IList<Point3D> innerPoints;
+                bool innerSuccess = innerBody.PointDistance(pts, numPts, out innerDistances, out innerPoints, progressTracker, ti);
+                for (int i = 0; innerSuccess && i < numPts; i++)
+                {
+                    if (innerDistances[i] < nearestDistances[i])
+                    {
+                        nearestDistances[i] = innerDistances[i];
+                        nearestPoints[i] = innerPoints[i];
+                    }
+                }
+
+                return innerSuccess;
+            });
+
+            ditances = nearestDistances;
+            outPts = nearestPoints;
+            return isSuccess;
+        }
+
+        // As SeparateDisjoint - returns an empty collection
+        public ICollection<ISolidBody> SeparateManifold(SeparateOptions options)
+        {
+            return new List<ISolidBody>();
+        }
+
+        public bool Merge(ICollection<ISolidBody> tools, MergeBodiesOptions mergeOptions, ITracker tracker, IModelerStatus modelerStatus)
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool Merge(ICollection<ISolidBody> tools, MergeBodiesOptions mergeOptions, ITracker tracker, IModelerStatus modelerStatus, ref BooleanFailureInfo failInfo)
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool Fuse(ICollection<ISolidBody> tools, bool allowNonManifold, bool allowDisjoint, bool mergeImprinted, ITracker tracker, IModelerStatus modelerStatus)
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool Fuse(ICollection<ISolidBody> tools, bool allowNonManifold, bool allowDisjoint, bool mergeImprinted, ITracker tracker, out bool wouldBeNonManifold, IModelerStatus modelerStatus)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int RegionCount
+        {
+            get { throw new NotSupportedException(); }
+        }
+
+        public bool DeletePieces(ICollection<IFace> seedFaces, ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return AnyInner(seedFaces, (innerBody, innerFaces) => innerBody.DeletePieces(innerFaces, hybridTracker));
+        }
+
+        public bool CombineDisjoint(ICollection<ISolidBody> tools, bool keepTargetFirst, ITracker tracker)
+        {
+            throw new NotSupportedException();
+        }
+
+        // A mirrored copy of every inner body, as Copy
+        public ISolidBody Mirror(IPlane plane, ITracker tracker)
+        {
+            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            return HybridBody.Create(modelerBodies.Select(innerBody => innerBody.Mirror(plane, hybridTracker)).ToList());
+        }
+
+        public bool Glue(ISolidBody tool, ICollection<IFace> toolFaces, ICollection<IFace> targetFaces, ITracker tracker, IModelerStatus modelerStatus)
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool AnyRubberTopology(ICollection<ITopology> topology)
+        {
+            return AnyInner(innerBody =>
+            {
+                List<ITopology> innerTopology = topology.Select(Inner).Where(entity => entity.Body == innerBody).ToList();
+                return innerTopology.Any() && innerBody.AnyRubberTopology(innerTopology);
+            });
+        }
+
+        public bool DeformableMovePoint(ICollection<IFace> affectedFaces, IFace pointFace, Point3D point, Point3D targetPoint, ITracker tracker)
+        {
+            ISolidBody innerBody = InnerBody(pointFace);
+            return innerBody.DeformableMovePoint(InnerFaces(affectedFaces, innerBody), (IFace)Inner(pointFace), point, targetPoint, new HybridTracker(this, tracker));
+        }
+
+        public bool DeformableReplaceEdge(IEdge edge, ITrimmedCurve target, ITracker tracker)
+        {
+            return InnerBody(edge).DeformableReplaceEdge((IEdge)Inner(edge), target, new HybridTracker(this, tracker));
+        }
+
+        public bool SnapTangnet(IFace face1, IFace face2, ITracker tracker)
+        {
+            return InnerBody(face1).SnapTangnet((IFace)Inner(face1), (IFace)Inner(face2), new HybridTracker(this, tracker));
         }
 
         #endregion

@@ -51,7 +51,7 @@ namespace OblaLio.Modeler
       this.geomEdge = geomEdge;
       // The hybrid key must be assigned before registration, because both dictionaries below are
       // filled with it.
-      this.key = HybridModeler.Instance.AddTopology((IHybridTopology) this);
+      this.key = HybridModeler.Instance.AddTopology((ITopology) this);
       long key = (long) geomEdge.Key.Modeler << 32 | (long) geomEdge.Key.Value;
       // The lock on geomKeyDictionary guards updates to both registries, so the two entries are
       // added together.
@@ -716,6 +716,56 @@ namespace OblaLio.Modeler
     Point3D ISpatial.ProjectPoint(Point3D point)
     {
       return ((ISpatial) this.geomEdge).ProjectPoint(point);
+    }
+
+    public IVertex Split(Point3D pnt, ITracker tracker)
+    {
+      IVertex vertex = this.geomEdge.Split(pnt, tracker);
+      return vertex != null ? (IVertex) HybridVertex.Resolve(this.parent, vertex) : (IVertex) null;
+    }
+
+    public double ComputePrecision()
+    {
+      return ((ITopologyWithPrecision) this.geomEdge).ComputePrecision();
+    }
+
+    public bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, out Point3D extremePoint)
+    {
+      return ((IHasExtremePoints) this.geomEdge).TryGetExtremePoint(dir1, dir2, dir3, out extremePoint);
+    }
+
+    public bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, ModelerBehavior modelerBehavior, out Point3D extremePoint)
+    {
+      return ((IHasExtremePoints) this.geomEdge).TryGetExtremePoint(dir1, dir2, dir3, modelerBehavior, out extremePoint);
+    }
+
+    public void DebugWrite()
+    {
+      ((IDebugToString) this.geomEdge).DebugWrite();
+    }
+
+    public bool TryFindMaximumCurvature(out double param)
+    {
+      return ((IHasCurve) this.geomEdge).TryFindMaximumCurvature(out param);
+    }
+
+    public bool HasAttribute(string attribName)
+    {
+      return ((IHasAttributes) this.geomEdge).HasAttribute(attribName);
+    }
+
+    public string GetStringAttribute(string attribName, string defaultAttrib = null)
+    {
+      return ((IHasAttributes) this.geomEdge).GetStringAttribute(attribName, defaultAttrib);
+    }
+
+    /// <summary>
+    /// Written to both sides, as SetAttribute.
+    /// </summary>
+    public bool SetStringAttribute(string attribName, string value)
+    {
+      ((IHasAttributes) this.topoEdge)?.SetStringAttribute(attribName, value);
+      return ((IHasAttributes) this.geomEdge).SetStringAttribute(attribName, value);
     }
   }
 }

@@ -700,5 +700,24 @@ namespace OblaLio.Modeler
         {
             return (geomFace as ISpatial).ProjectPoint(point);
         }
+
+        public bool HasAttribute(string attribName)
+        {
+            return geomFace.HasAttribute(attribName);
+        }
+
+        public string GetStringAttribute(string attribName, string defaultAttrib = null)
+        {
+            return geomFace.GetStringAttribute(attribName, defaultAttrib);
+        }
+
+        /// <summary>
+        /// Written to both underlying faces, as SetAttribute.
+        /// </summary>
+        public bool SetStringAttribute(string attribName, string value)
+        {
+            topoFace?.SetStringAttribute(attribName, value);
+            return geomFace.SetStringAttribute(attribName, value);
+        }
     }
 }

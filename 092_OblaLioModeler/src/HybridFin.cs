@@ -117,5 +117,36 @@ namespace OblaLio.Modeler
 
         [Obsolete]
         public IModel Model => ((ITopology)innerFin).Model;
+
+        public BSplineData GetPcurve() => innerFin.GetPcurve();
+
+        public ITrimmedCurve GetTrimmedCurveCopy() => innerFin.GetTrimmedCurveCopy();
+
+        public bool Create2DCurve() => innerFin.Create2DCurve();
+
+        public Direction EvaluateOutwardNormalAtProportion(double proportion) => innerFin.EvaluateOutwardNormalAtProportion(proportion);
+
+        public Direction EvaluateOutwardNormalAtParameter(double parameter) => innerFin.EvaluateOutwardNormalAtParameter(parameter);
+
+        public double ComputePrecision() => ((ITopologyWithPrecision)innerFin).ComputePrecision();
+
+        public ITopologyExtreme GetExtreme(IFrame frame) => ((ITopology)innerFin).GetExtreme(frame);
+
+        public Point3D ProjectPoint(Point3D point) => ((ISpatial)innerFin).ProjectPoint(point);
+
+        public bool ContainsPoint(Point3D point) => ((ISpatial)innerFin).ContainsPoint(point);
+
+        public bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, out Point3D extremePoint) => ((IHasExtremePoints)innerFin).TryGetExtremePoint(dir1, dir2, dir3, out extremePoint);
+
+        public bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, ModelerBehavior modelerBehavior, out Point3D extremePoint) => ((IHasExtremePoints)innerFin).TryGetExtremePoint(dir1, dir2, dir3, modelerBehavior, out extremePoint);
+
+        public Box GetBoundingBox(Matrix trans) => ((IBounded)innerFin).GetBoundingBox(trans);
+
+        /// <summary>
+        /// Prefixed as for hybrid edges, so the wrapper can be told from the kernel fin.
+        /// </summary>
+        public string DebugToString() => "Hybrid Fin: " + innerFin.DebugToString();
+
+        public void DebugWrite() => innerFin.DebugWrite();
     }
 }

@@ -151,5 +151,26 @@ namespace OblaLio.Modeler
 
             return HybridFin.Resolve(parent, nextFin);
         }
+
+        public bool EdgeIsReversed(IEdge edge) => innerLoop.EdgeIsReversed(((HybridEdge)edge).geomEdge);
+
+        public ITopologyExtreme GetExtreme(IFrame frame) => ((ITopology)innerLoop).GetExtreme(frame);
+
+        public Point3D ProjectPoint(Point3D point) => ((ISpatial)innerLoop).ProjectPoint(point);
+
+        public bool ContainsPoint(Point3D point) => ((ISpatial)innerLoop).ContainsPoint(point);
+
+        public bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, out Point3D extremePoint) => ((IHasExtremePoints)innerLoop).TryGetExtremePoint(dir1, dir2, dir3, out extremePoint);
+
+        public bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, ModelerBehavior modelerBehavior, out Point3D extremePoint) => ((IHasExtremePoints)innerLoop).TryGetExtremePoint(dir1, dir2, dir3, modelerBehavior, out extremePoint);
+
+        public Box GetBoundingBox(Matrix trans) => ((IBounded)innerLoop).GetBoundingBox(trans);
+
+        /// <summary>
+        /// Prefixed as for hybrid edges, so the wrapper can be told from the kernel loop.
+        /// </summary>
+        public string DebugToString() => "Hybrid Loop: " + ((IDebugToString)innerLoop).DebugToString();
+
+        public void DebugWrite() => ((IDebugToString)innerLoop).DebugWrite();
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Threading;
 using Point = OblaLio.Geometry.Point3D;
@@ -158,5 +159,39 @@ namespace OblaLio.Modeler
         {
             return ((IModelerBase)this).GetTopology<TTopology>(key, modeler);
         }
+
+        // The inner bodies live in the default modeler, so abort, lock and undo are handed to it, as GetPartition is.
+
+        public void SignalAbort() => DefaultModeler.Modeler.SignalAbort();
+
+        public bool IsAborted() => DefaultModeler.Modeler.IsAborted();
+
+        public IUndoMark RedoMark(IUndoMark fromMark) => DefaultModeler.Modeler.RedoMark(fromMark);
+
+        public IDisposable Lock() => DefaultModeler.Modeler.Lock();
+
+        public IUndoMark CreateUndoMark() => DefaultModeler.Modeler.CreateUndoMark();
+
+        public IUndoMark CurrentUndoMark => DefaultModeler.Modeler.CurrentUndoMark;
+
+        public IList<IUndoMark> UndoMarks => DefaultModeler.Modeler.UndoMarks;
+
+        public void GotoMark(IUndoMark mark) => DefaultModeler.Modeler.GotoMark(mark);
+
+        public bool Recover() => DefaultModeler.Modeler.Recover();
+
+        public void DeleteMarkAndOlder(IUndoMark mark) => DefaultModeler.Modeler.DeleteMarkAndOlder(mark);
+
+        public void DeleteAllMarks(int target, bool force) => DefaultModeler.Modeler.DeleteAllMarks(target, force);
+
+        public IUndoMark RootMark => DefaultModeler.Modeler.RootMark;
+
+        public bool AnyChangesAfterRootMark => DefaultModeler.Modeler.AnyChangesAfterRootMark;
+
+        public int? CompareOrderOfMark(IUndoMark mark1, IUndoMark mark2) => DefaultModeler.Modeler.CompareOrderOfMark(mark1, mark2);
+
+        public bool DoesContainUndoMark(IUndoMark mark) => DefaultModeler.Modeler.DoesContainUndoMark(mark);
+
+        public ITransaction CreateTransaction() => DefaultModeler.Modeler.CreateTransaction();
     }
 }

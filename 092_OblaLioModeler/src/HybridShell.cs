@@ -81,5 +81,28 @@ namespace OblaLio.Modeler
         public IBody Body => parent;
 
         Key<ITopology> ITopology.Key => new Key<ITopology>(key, ModelerImplementation.Hybrid);
+
+        // The shell holds every face of the body, so it answers as the body does
+
+        public bool IsDeleted => parent.IsDeleted;
+
+        [Obsolete]
+        public IModel Model => parent.Model;
+
+        public ITopologyExtreme GetExtreme(IFrame frame) => parent.GetExtreme(frame);
+
+        public Point3D ProjectPoint(Point3D point) => ((ISpatial)parent).ProjectPoint(point);
+
+        public bool ContainsPoint(Point3D point) => parent.ContainsPoint(point);
+
+        public bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, out Point3D extremePoint) => parent.TryGetExtremePoint(dir1, dir2, dir3, out extremePoint);
+
+        public bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, ModelerBehavior modelerBehavior, out Point3D extremePoint) => parent.TryGetExtremePoint(dir1, dir2, dir3, modelerBehavior, out extremePoint);
+
+        public Box GetBoundingBox(Matrix trans) => parent.GetBoundingBox(trans);
+
+        public string DebugToString() => "Hybrid Shell: " + string.Join(", ", innerFaces.ConvertAll(innerFace => innerFace.DebugToString()));
+
+        public void DebugWrite() => innerFaces.ForEach(innerFace => innerFace.DebugWrite());
     }
 }

@@ -625,5 +625,20 @@ namespace OblaLio.Modeler
     {
       return SubDivBody.CalculateProportion(selectedVertices, distance);
     }
+
+    /// <summary>
+    /// Each other hybrid sub-d body hands over its subdivision body, as the other members hand over
+    /// their inner entities.
+    /// </summary>
+    public bool CombineDisjointInPlace(ICollection<ISolidBody> otherBodies)
+    {
+      List<ISolidBody> otherSubDivBodies = new List<ISolidBody>();
+      foreach (ISolidBody otherBody in otherBodies)
+      {
+        otherSubDivBodies.Add(((HybridSubDBody)otherBody).SubDivBody);
+      }
+
+      return SubDivBody.CombineDisjointInPlace(otherSubDivBodies);
+    }
   }
 }

@@ -221,5 +221,16 @@ namespace OblaLio.Modeler
         {
             this.innerTracker.Stop(modeler);
         }
+
+        /// <summary>
+        /// A body made by the kernel has no hybrid body, so it is passed on as it is.
+        /// </summary>
+        public void OnCreateBody(IBody body)
+        {
+            if (this.innerTracker is ICreateBodyTracker bodyTracker)
+            {
+                bodyTracker.OnCreateBody(body);
+            }
+        }
     }
 }
