@@ -1825,6 +1825,12 @@ namespace OblaLio.Modeler
 
         #region Handed to the inner bodies
 
+        // A null tracker stays null, as in HybridSubDBody, so the inner body runs with no tracking
+        private HybridTracker WrapTracker(ITracker tracker)
+        {
+            return tracker != null ? new HybridTracker(this, tracker) : null;
+        }
+
         // The inner faces of the given hybrid faces that lie in the inner body; null stays null
         private static List<IFace> InnerFaces(IEnumerable<IFace> faces, ISolidBody innerBody)
         {
@@ -1932,19 +1938,19 @@ namespace OblaLio.Modeler
 
         public ISolidBody SeparateFaces(ICollection<IFace> faces, ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return CreateFrom(modelerBodies.Select(innerBody => InnerFaces(faces, innerBody)).Where(innerFaces => innerFaces.Any()).Select(innerFaces => ((ISolidBody)innerFaces[0].Body).SeparateFaces(innerFaces, hybridTracker)).ToList());
         }
 
         public bool SeparateEachFace(ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return AnyInner(innerBody => innerBody.SeparateEachFace(hybridTracker));
         }
 
         public ICollection<ISolidBody> CopyFaces2(ICollection<IFace> faces, ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return modelerBodies.Select(innerBody => InnerFaces(faces, innerBody)).Where(innerFaces => innerFaces.Any()).SelectMany(innerFaces => ((ISolidBody)innerFaces[0].Body).CopyFaces2(innerFaces, hybridTracker)).ToList();
         }
 
@@ -1976,13 +1982,13 @@ namespace OblaLio.Modeler
         // As CapOpening with a fill sheet: only inner bodies of the sheet's modeler are changed.
         public bool ReplaceFacesWithSheet(ICollection<IFace> faces, ISolidBody sheet, ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return AnyInner(faces, (innerBody, innerFaces) => sheet.Key.Modeler == innerBody.Key.Modeler && innerBody.ReplaceFacesWithSheet(innerFaces, sheet, hybridTracker));
         }
 
         public bool ProjectAndImprintWireBody(IBody wireToProject, out IList<IEdge> newEdges, ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             List<IEdge> hybridEdges = new List<IEdge>();
             bool isSuccess = AnyInner(innerBody =>
             {
@@ -1998,7 +2004,7 @@ namespace OblaLio.Modeler
 
         public bool ProjectAndImprintWireBody(IBody wireToProject, out IList<IEdge> newEdges, ITracker tracker, double tolerance)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             List<IEdge> hybridEdges = new List<IEdge>();
             bool isSuccess = AnyInner(innerBody =>
             {
@@ -2054,7 +2060,7 @@ namespace OblaLio.Modeler
         // When several inner bodies hold edges, the message of the last one is returned.
         public bool CoverByAdvanced(IDictionary<IEdge, bool> loopEdgesWithTangEnforcement, bool isTangent, IList<Pair<ITrimmedCurve, bool>> guideCurves, ITracker bodyTracker, out string message)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, bodyTracker);
+            HybridTracker hybridTracker = WrapTracker(bodyTracker);
             string innerMessage = null;
             bool isSuccess = AnyInner(innerBody =>
             {
@@ -2120,7 +2126,7 @@ namespace OblaLio.Modeler
         // Every inner body is shelled, each with its own pierce faces.
         public IDictionary<IFace, IFace> Shell(double offset, ICollection<IFace> pierceFaces, ITracker tracker, IModelerStatus status)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             Dictionary<IFace, IFace> offsetFaces = new Dictionary<IFace, IFace>();
 
             foreach (ISolidBody innerBody in modelerBodies)
@@ -2140,7 +2146,7 @@ namespace OblaLio.Modeler
 
         public bool SelectivelySplit(ICollection<Pair<IFace, IFace>> facePairs, ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return AnyInner(innerBody =>
             {
                 List<Pair<IFace, IFace>> innerPairs = facePairs.Select(pair => new Pair<IFace, IFace>(((HybridFace)pair.First).geomFace, ((HybridFace)pair.Second).geomFace)).Where(pair => pair.First.Body == innerBody && pair.Second.Body == innerBody).ToList();
@@ -2150,7 +2156,7 @@ namespace OblaLio.Modeler
 
         public bool Prune(ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return AnyInner(innerBody => innerBody.Prune(hybridTracker));
         }
 
@@ -2192,31 +2198,31 @@ namespace OblaLio.Modeler
 
         public bool Repair(int repairLevel, double repairTolerance, ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return AnyInner(innerBody => innerBody.Repair(repairLevel, repairTolerance, hybridTracker));
         }
 
         public bool RemoveTinyEdges(double tolerance, ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return AnyInner(innerBody => innerBody.RemoveTinyEdges(tolerance, hybridTracker));
         }
 
         public bool Warp(string lawString, ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return AnyInner(innerBody => innerBody.Warp(lawString, hybridTracker));
         }
 
         public bool Warp(ISurface surfaceToWarp, ISurface warpLawSurface, ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return AnyInner(innerBody => innerBody.Warp(surfaceToWarp, warpLawSurface, hybridTracker));
         }
 
         public bool Warp(ICollection<IFace> bendFaceCopies, ICollection<IEdge> fixedEdges, ICollection<IFace> adjFaceCopies, double bendAllowance, double chordLength, ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return AnyInner(bendFaceCopies, (innerBody, innerFaces) => innerBody.Warp(innerFaces, InnerEdges(fixedEdges, innerBody), InnerFaces(adjFaceCopies, innerBody), bendAllowance, chordLength, hybridTracker));
         }
 
@@ -2227,12 +2233,12 @@ namespace OblaLio.Modeler
 
         public bool ReduceFace(IFace face, ITracker tracker, double shapeValue, bool keepParameterization, int subsubDivisions)
         {
-            return InnerBody(face).ReduceFace((IFace)Inner(face), new HybridTracker(this, tracker), shapeValue, keepParameterization, subsubDivisions);
+            return InnerBody(face).ReduceFace((IFace)Inner(face), WrapTracker(tracker), shapeValue, keepParameterization, subsubDivisions);
         }
 
         public bool ReplaceEdgesWithTVertices(ICollection<IEdge> edgesToCollapse, double tolerance, ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return AnyInner(edgesToCollapse, (innerBody, innerEdges) => innerBody.ReplaceEdgesWithTVertices(innerEdges, tolerance, hybridTracker));
         }
 
@@ -2294,13 +2300,13 @@ namespace OblaLio.Modeler
 
         public bool DebugBody(DebugBodyOptions options, ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return AnyInner(innerBody => innerBody.DebugBody(options, hybridTracker));
         }
 
         public void Reverse(ITracker tracker = null)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             foreach (ISolidBody innerBody in modelerBodies)
             {
                 innerBody.Reverse(hybridTracker);
@@ -2309,7 +2315,7 @@ namespace OblaLio.Modeler
 
         public bool FixFaceNormals(ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return AnyInner(innerBody => innerBody.FixFaceNormals(hybridTracker));
         }
 
@@ -2381,7 +2387,7 @@ namespace OblaLio.Modeler
         // As CapOpening with a fill sheet: only inner bodies of the tool's modeler are imprinted.
         public bool ImprintWire(ISolidBody tool, double tol, ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return AnyInner(innerBody => tool.Key.Modeler == innerBody.Key.Modeler && innerBody.ImprintWire(tool, tol, hybridTracker));
         }
 
@@ -2398,7 +2404,7 @@ namespace OblaLio.Modeler
         // A null facesToUse imprints on every inner body.
         public IMultiValueDictionary<ITrimmedCurve, IEdge> ImprintCurves(IEnumerable<ITrimmedCurve> curves, ICollection<IFace> facesToUse, ITracker tracker, IProgressTrackerTask progressTracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             MultiValueDictionary<ITrimmedCurve, IEdge> imprinted = new MultiValueDictionary<ITrimmedCurve, IEdge>();
 
             foreach (ISolidBody innerBody in modelerBodies)
@@ -2433,7 +2439,7 @@ namespace OblaLio.Modeler
         [Obsolete("Not implemented for ACIS.")]
         public bool ProjectCurve(ITrimmedCurve curve, double accuracy, ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return AnyInner(innerBody => innerBody.ProjectCurve(curve, accuracy, hybridTracker));
         }
 
@@ -2461,13 +2467,13 @@ namespace OblaLio.Modeler
 
         public bool SewEdges(ICollection<IEdge> edges, double tol, ITracker tracker, bool combineFirst, bool runMultiThreaded = false, bool removeSplitVertices = false)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return AnyInner(edges, (innerBody, innerEdges) => innerBody.SewEdges(innerEdges, tol, hybridTracker, combineFirst, runMultiThreaded, removeSplitVertices));
         }
 
         public bool SewEdges(ICollection<KeyValuePair<IEdge, IEdge>> edgepairs, double tol, ITracker tracker, bool combineFirst, bool runMultiThreaded = false, bool removeSplitVertices = false)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return AnyInner(innerBody =>
             {
                 List<KeyValuePair<IEdge, IEdge>> innerPairs = edgepairs.Select(pair => new KeyValuePair<IEdge, IEdge>(((HybridEdge)pair.Key).geomEdge, ((HybridEdge)pair.Value).geomEdge)).Where(pair => pair.Key.Body == innerBody && pair.Value.Body == innerBody).ToList();
@@ -2492,13 +2498,13 @@ namespace OblaLio.Modeler
 
         public bool Extend(ICollection<IEdge> edges, double distance, ICollection<IEdge> outEdges = null, ITracker tracker = null)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return AnyInner(edges, (innerBody, innerEdges) => AddResolved(outEdges, innerOutEdges => innerBody.Extend(innerEdges, distance, innerOutEdges, hybridTracker)));
         }
 
         public bool Extend(ICollection<IEdge> edges, double distance, SheetExtendOptions options, ICollection<IEdge> outEdges = null, ITracker tracker = null)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return AnyInner(edges, (innerBody, innerEdges) => AddResolved(outEdges, innerOutEdges => innerBody.Extend(innerEdges, distance, options, innerOutEdges, hybridTracker)));
         }
 
@@ -2527,7 +2533,7 @@ namespace OblaLio.Modeler
 
         public bool ExtendEdgesUpToBox(ICollection<IList<IEdge>> laminarLoops, Box pastBox, ITracker tracker, out ICollection<IFace> newPlanarFaces)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             List<IFace> hybridFaces = new List<IFace>();
             bool isSuccess = AnyInner(innerBody =>
             {
@@ -2544,14 +2550,14 @@ namespace OblaLio.Modeler
 
         public bool ExtendLaminarLoops(ICollection<IList<IEdge>> laminarLoops, double extendDistance, SheetExtendOptions extendOptions, ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return AnyInner(innerBody => { List<IList<IEdge>> innerLoops = InnerLoops(laminarLoops, innerBody); return innerLoops.Any() && innerBody.ExtendLaminarLoops(innerLoops, extendDistance, extendOptions, hybridTracker); });
         }
 
         public bool CombineLaminarLoops(IList<IEdge> loopOne, IList<IEdge> loopTwo, ITracker tracker)
         {
             ISolidBody innerBody = InnerBody(loopOne.First());
-            return innerBody.CombineLaminarLoops(InnerEdges(loopOne, innerBody), InnerEdges(loopTwo, innerBody), new HybridTracker(this, tracker));
+            return innerBody.CombineLaminarLoops(InnerEdges(loopOne, innerBody), InnerEdges(loopTwo, innerBody), WrapTracker(tracker));
         }
 
         public bool SimplifyFaceSurface(IFace targetFace, SimplifySurfaceOptions simpOptions, out SimplifySurfaceResults simpResults)
@@ -2561,12 +2567,12 @@ namespace OblaLio.Modeler
 
         public bool ReplaceFaceSurface(IFace targetFace, ReplaceFaceOptions options, ITracker tracker)
         {
-            return InnerBody(targetFace).ReplaceFaceSurface((IFace)Inner(targetFace), options, new HybridTracker(this, tracker));
+            return InnerBody(targetFace).ReplaceFaceSurface((IFace)Inner(targetFace), options, WrapTracker(tracker));
         }
 
         public bool SimplifyFaceSurfaceModeler(IFace targetFace, ITracker tracker, double tol)
         {
-            return InnerBody(targetFace).SimplifyFaceSurfaceModeler((IFace)Inner(targetFace), new HybridTracker(this, tracker), tol);
+            return InnerBody(targetFace).SimplifyFaceSurfaceModeler((IFace)Inner(targetFace), WrapTracker(tracker), tol);
         }
 
         public bool MakeFaceNormalConsistentWithSurface()
@@ -2576,7 +2582,7 @@ namespace OblaLio.Modeler
 
         public bool ReplaceEdgeGeometry(ICollection<IEdgeGeometry> edgeGeometries, ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return AnyInner(innerBody =>
             {
                 List<IEdgeGeometry> innerEdgeGeometries = edgeGeometries.Where(edgeGeom => ((HybridEdge)edgeGeom.Edge).geomEdge.Body == innerBody).Select(edgeGeom => (IEdgeGeometry)new HybridEdgeGeometry(edgeGeom)).ToList();
@@ -2586,14 +2592,14 @@ namespace OblaLio.Modeler
 
         public bool TransformFaces(ICollection<IFace> facesToTransform, Matrix matrix, RepairOptions transformOptions, ITracker tracker, IModelerStatus status)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return AnyInner(facesToTransform, (innerBody, innerFaces) => innerBody.TransformFaces(innerFaces, matrix, transformOptions, hybridTracker, status));
         }
 
         // Each loop goes with its concavity to the inner body that holds it.
         public bool ExtendEdgesUptoBody(ICollection<IList<IEdge>> laminarLoops, ICollection<bool> laminarLoopConcavities, ExtendFacesetType extendType, IList<ICollection<IEdge>> resultLaminarLoops, ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return AnyInner(innerBody =>
             {
                 List<IList<IEdge>> innerLoops = new List<IList<IEdge>>();
@@ -2618,7 +2624,7 @@ namespace OblaLio.Modeler
         // As DeleteFilletFaces: any inner failure gives null.
         public IMultiValueDictionary<IFace, IEdge> DeleteFilletFaces2(ICollection<IFace> fillets, RemoveFilletOptions rfo, ITracker tracker, IModelerStatus status, IMultiValueDictionary<IFace, IEdge> capInfo)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             MultiValueDictionary<IFace, IEdge> collectCapInfo = new MultiValueDictionary<IFace, IEdge>();
 
             foreach (ISolidBody innerBody in modelerBodies)
@@ -2657,7 +2663,7 @@ namespace OblaLio.Modeler
 
         public bool MakeSolidFromFaces(ICollection<IFace> faceList, ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return AnyInner(faceList, (innerBody, innerFaces) => innerBody.MakeSolidFromFaces(innerFaces, hybridTracker));
         }
 
@@ -2668,13 +2674,13 @@ namespace OblaLio.Modeler
 
         public bool RepairSelfIntersections(ICollection<IFace> faces, ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return AnyInner(faces, (innerBody, innerFaces) => innerBody.RepairSelfIntersections(innerFaces, hybridTracker));
         }
 
         public void OffsetByThicken(double distance, ITracker tracker, IModelerStatus status)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             foreach (ISolidBody innerBody in modelerBodies)
             {
                 innerBody.OffsetByThicken(distance, hybridTracker, status);
@@ -2683,19 +2689,19 @@ namespace OblaLio.Modeler
 
         public bool Offset(double offset, bool allowNonManifold, ITracker tracker, IModelerStatus status)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return AnyInner(innerBody => innerBody.Offset(offset, allowNonManifold, hybridTracker, status));
         }
 
         public bool TaperFaces(ICollection<IFace> faces, IPlane partingPlane, double taperAngle, ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return AnyInner(faces, (innerBody, innerFaces) => innerBody.TaperFaces(innerFaces, partingPlane, taperAngle, hybridTracker));
         }
 
         public bool EdgeTaperFaces(ICollection<KeyValuePair<IFace, IEdge>> faceEdges, Direction taperDirection, double taperAngle, ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return AnyInner(innerBody =>
             {
                 List<KeyValuePair<IFace, IEdge>> innerFaceEdges = faceEdges.Select(pair => new KeyValuePair<IFace, IEdge>(((HybridFace)pair.Key).geomFace, ((HybridEdge)pair.Value).geomEdge)).Where(pair => pair.Key.Body == innerBody).ToList();
@@ -2705,19 +2711,19 @@ namespace OblaLio.Modeler
 
         public bool ShadowTaperFaces(ICollection<IFace> faces, Direction taperDirection, double taperAngle, ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return AnyInner(faces, (innerBody, innerFaces) => innerBody.ShadowTaperFaces(innerFaces, taperDirection, taperAngle, hybridTracker));
         }
 
         public bool Thicken(double distance, bool bothSides, ITracker tracker, IModelerStatus status, bool checkRemoteFaceFaceIntersections = true, bool checkResult = true)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return AnyInner(innerBody => innerBody.Thicken(distance, bothSides, hybridTracker, status, checkRemoteFaceFaceIntersections, checkResult));
         }
 
         public bool Thicken(double distance, ThickenOptions options = null, ITracker tracker = null, IModelerStatus status = null, ThickenErrorInfo errorInfo = null)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return AnyInner(innerBody => innerBody.Thicken(distance, options, hybridTracker, status, errorInfo));
         }
 
@@ -2761,19 +2767,19 @@ namespace OblaLio.Modeler
 
         public bool RepairFins(ICollection<IFace> faces, ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return AnyInner(faces, (innerBody, innerFaces) => innerBody.RepairFins(innerFaces, hybridTracker));
         }
 
         public bool SimplifyEdgeCurves(ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return AnyInner(innerBody => innerBody.SimplifyEdgeCurves(hybridTracker));
         }
 
         public bool DeleteEdges(ICollection<IEdge> edges, ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return AnyInner(edges, (innerBody, innerEdges) => innerBody.DeleteEdges(innerEdges, hybridTracker));
         }
 
@@ -2785,14 +2791,14 @@ namespace OblaLio.Modeler
 
         public ICollection<IBlendedEdge> VertexBlendEdges(ICollection<IEdge> edges, double radius, ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return modelerBodies.Select(innerBody => InnerEdges(edges, innerBody)).Where(innerEdges => innerEdges.Any()).SelectMany(innerEdges => ResolveBlended(((ISolidBody)innerEdges[0].Body).VertexBlendEdges(innerEdges, radius, hybridTracker))).ToList();
         }
 
         // As BlendEdges: each detail keeps the edges and chamfer stops of the inner body.
         public ICollection<IBlendedEdge> ChamferEdges(ICollection<IBlendDetails> details, ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             List<IBlendedEdge> newEdges = new List<IBlendedEdge>();
 
             foreach (ISolidBody innerBody in modelerBodies)
@@ -2828,13 +2834,13 @@ namespace OblaLio.Modeler
 
         public ICollection<IFace> BlendFaces(ICollection<IFace> supports1, ICollection<IFace> supports2, double radius, EdgeConvexity convexity, Point3D? helpPos, ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return ResolveAll(innerBody => InnerFaces(supports1, innerBody).Any() && InnerFaces(supports2, innerBody).Any() ? innerBody.BlendFaces(InnerFaces(supports1, innerBody), InnerFaces(supports2, innerBody), radius, convexity, helpPos, hybridTracker) : null);
         }
 
         public ICollection<IFace> ApplyEntityEntityBlend(ITopology ent1, ITopology ent2, double radius, Point3D? helpPnt, ITracker tracker)
         {
-            return InnerBody(ent1).ApplyEntityEntityBlend(Inner(ent1), Inner(ent2), radius, helpPnt, new HybridTracker(this, tracker)).Select(innerFace => (IFace)HybridFace.Resolve(this, innerFace)).ToList();
+            return InnerBody(ent1).ApplyEntityEntityBlend(Inner(ent1), Inner(ent2), radius, helpPnt, WrapTracker(tracker)).Select(innerFace => (IFace)HybridFace.Resolve(this, innerFace)).ToList();
         }
 
         // Each face goes with its sense to the inner body that holds it.
@@ -2849,24 +2855,24 @@ namespace OblaLio.Modeler
 
         public bool Tolerize(ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return AnyInner(innerBody => innerBody.Tolerize(hybridTracker));
         }
 
         public bool MoveSeams(ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return AnyInner(innerBody => innerBody.MoveSeams(hybridTracker));
         }
 
         public IList<IList<IFace>> PatternFaces(IList<IFace> faces, IList<Matrix> transforms, int seedIndex, ITracker tracker)
         {
-            return ResolvePattern(InnerBody(faces.First()).PatternFaces(faces.Select(face => (IFace)Inner(face)).ToList(), transforms, seedIndex, new HybridTracker(this, tracker)));
+            return ResolvePattern(InnerBody(faces.First()).PatternFaces(faces.Select(face => (IFace)Inner(face)).ToList(), transforms, seedIndex, WrapTracker(tracker)));
         }
 
         public IList<IList<IFace>> PatternFaces(IList<IFace> faces, IList<Matrix> transforms, int seedIndex, bool bPatternFacesConnected, ITracker tracker)
         {
-            return ResolvePattern(InnerBody(faces.First()).PatternFaces(faces.Select(face => (IFace)Inner(face)).ToList(), transforms, seedIndex, bPatternFacesConnected, new HybridTracker(this, tracker)));
+            return ResolvePattern(InnerBody(faces.First()).PatternFaces(faces.Select(face => (IFace)Inner(face)).ToList(), transforms, seedIndex, bPatternFacesConnected, WrapTracker(tracker)));
         }
 
         // The inner faces of each pattern instance resolved to hybrid faces
@@ -2892,7 +2898,7 @@ namespace OblaLio.Modeler
 
         public void DeleteMergeableVertices(ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             foreach (ISolidBody innerBody in modelerBodies)
             {
                 innerBody.DeleteMergeableVertices(hybridTracker);
@@ -2901,7 +2907,7 @@ namespace OblaLio.Modeler
 
         public void DeleteMergeableVertices(ICollection<IVertex> vertices, ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             foreach (ISolidBody innerBody in modelerBodies)
             {
                 List<IVertex> innerVertices = InnerVertices(vertices, innerBody);
@@ -2961,7 +2967,7 @@ namespace OblaLio.Modeler
 
         public void Scale(NonUniformScale scale, ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             foreach (ISolidBody innerBody in modelerBodies)
             {
                 innerBody.Scale(scale, hybridTracker);
@@ -2970,7 +2976,7 @@ namespace OblaLio.Modeler
 
         public void MirrorInPlace(IPlane plane, ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             foreach (ISolidBody innerBody in modelerBodies)
             {
                 innerBody.MirrorInPlace(plane, hybridTracker);
@@ -2979,7 +2985,7 @@ namespace OblaLio.Modeler
 
         public void DeleteMergeableTopology(ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             foreach (ISolidBody innerBody in modelerBodies)
             {
                 innerBody.DeleteMergeableTopology(hybridTracker);
@@ -3264,7 +3270,7 @@ namespace OblaLio.Modeler
 
         public bool DeletePieces(ICollection<IFace> seedFaces, ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return AnyInner(seedFaces, (innerBody, innerFaces) => innerBody.DeletePieces(innerFaces, hybridTracker));
         }
 
@@ -3276,7 +3282,7 @@ namespace OblaLio.Modeler
         // A mirrored copy of every inner body, as Copy
         public ISolidBody Mirror(IPlane plane, ITracker tracker)
         {
-            HybridTracker hybridTracker = new HybridTracker(this, tracker);
+            HybridTracker hybridTracker = WrapTracker(tracker);
             return HybridBody.Create(modelerBodies.Select(innerBody => innerBody.Mirror(plane, hybridTracker)).ToList());
         }
 
@@ -3297,17 +3303,17 @@ namespace OblaLio.Modeler
         public bool DeformableMovePoint(ICollection<IFace> affectedFaces, IFace pointFace, Point3D point, Point3D targetPoint, ITracker tracker)
         {
             ISolidBody innerBody = InnerBody(pointFace);
-            return innerBody.DeformableMovePoint(InnerFaces(affectedFaces, innerBody), (IFace)Inner(pointFace), point, targetPoint, new HybridTracker(this, tracker));
+            return innerBody.DeformableMovePoint(InnerFaces(affectedFaces, innerBody), (IFace)Inner(pointFace), point, targetPoint, WrapTracker(tracker));
         }
 
         public bool DeformableReplaceEdge(IEdge edge, ITrimmedCurve target, ITracker tracker)
         {
-            return InnerBody(edge).DeformableReplaceEdge((IEdge)Inner(edge), target, new HybridTracker(this, tracker));
+            return InnerBody(edge).DeformableReplaceEdge((IEdge)Inner(edge), target, WrapTracker(tracker));
         }
 
         public bool SnapTangnet(IFace face1, IFace face2, ITracker tracker)
         {
-            return InnerBody(face1).SnapTangnet((IFace)Inner(face1), (IFace)Inner(face2), new HybridTracker(this, tracker));
+            return InnerBody(face1).SnapTangnet((IFace)Inner(face1), (IFace)Inner(face2), WrapTracker(tracker));
         }
 
         #endregion

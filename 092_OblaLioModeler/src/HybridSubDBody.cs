@@ -149,7 +149,7 @@ namespace OblaLio.Modeler
 
       if(tracker != null)
       {
-        HybridTracker hybridTracker = new HybridTracker(this, tracker);
+        tracker = new HybridTracker(this, tracker);
       }
 
       return SubDivBody.CollapseEdges(hybridEdges, tracker);
