@@ -1,8 +1,8 @@
 namespace OblaLio.Modeler
 {
   /// <summary>
-  /// The first four run 0 to 3 in declaration order and Failure is the default; WriteFailure and
-  /// ReadFailure are the failures of Save and Load under the names callers use.
+  /// The first four run 0 to 3 in declaration order and Failure is the default; WriteFailure,
+  /// ReadFailure and Failed are Save, Load and Failure under the names callers use.
   /// </summary>
   public enum BodySerialization
   {
@@ -17,5 +17,11 @@ namespace OblaLio.Modeler
     WriteFailure = Save,
 
     ReadFailure = Load,
+
+    Failed = Failure,
+
+    ModelerMismatch = FutureVersion + 1,
+
+    BodyRestore,
   }
 }

@@ -70,6 +70,35 @@ namespace OblaLio.Modeler
         {
         }
 
+        /// <summary>
+        /// With dropNulls the null entries are dropped first (Create has done that already).
+        /// </summary>
+        private CompoundTracker(bool dropNulls, ITracker[] trackers)
+        {
+            this.trackers = dropNulls ? Array.FindAll(trackers, tracker => tracker != null) : trackers;
+            trackCreateFace = Flags<ICreateFaceTracker>(t => t.TrackCreateFace);
+            trackCreateEdge = Flags<ICreateEdgeTracker>(t => t.TrackCreateEdge);
+            trackDeleteFace = Flags<IDeleteFaceTracker>(t => t.TrackDeleteFace);
+            trackDeleteEdge = Flags<IDeleteEdgeTracker>(t => t.TrackDeleteEdge);
+            trackSplitFace = Flags<ISplitFaceTracker>(t => t.TrackSplitFace);
+            trackSplitEdge = Flags<ISplitEdgeTracker>(t => t.TrackSplitEdge);
+            trackMergeFace = Flags<IMergeFaceTracker>(t => t.TrackMergeFace);
+            trackMergeEdge = Flags<IMergeEdgeTracker>(t => t.TrackMergeEdge);
+            trackChangeFace = Flags<IChangeFaceTracker>(t => t.TrackChangeFace);
+            trackChangeEdge = Flags<IChangeEdgeTracker>(t => t.TrackChangeEdge);
+            trackCopyFace = Flags<ICopyFaceTracker>(t => t.TrackCopyFace);
+            trackCopyEdge = Flags<ICopyEdgeTracker>(t => t.TrackCopyEdge);
+        }
+
+        /// <summary>
+        /// One flag per child: it implements T and wants that kind. Null when no child does.
+        /// </summary>
+        private bool[] Flags<T>(Func<T, bool> wants) where T : class
+        {
+            bool[] flags = Array.ConvertAll(trackers, tracker => tracker is T t && wants(t));
+            return Array.IndexOf(flags, true) >= 0 ? flags : null;
+        }
+
 
         /// <summary>
         /// Each kind is reported as tracked when at least one child wants it, which is when its
