@@ -52,8 +52,10 @@ namespace OblaLio.Modeler
     StrideBlobTag = 14,
 
     /// <summary>
-    /// The highest value at present; new attribute names take the next free number.
+    /// New attribute names take the next free number.
     /// </summary>
     UpdateState = 15,
+
+    Partner = 16,
   }
 }

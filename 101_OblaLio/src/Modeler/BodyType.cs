@@ -17,5 +17,6 @@ namespace OblaLio.Modeler
     Solid = 4,
 
     General = 5,
+    Stride = 6,
   }
 }

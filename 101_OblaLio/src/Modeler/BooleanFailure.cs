@@ -48,5 +48,7 @@ namespace OblaLio.Modeler
     /// </summary>
     TargetConsumed = 19, //only if keepTarget is false
 
+    None = NoFailure,
+
   }
 }

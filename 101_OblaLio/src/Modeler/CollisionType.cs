@@ -19,5 +19,7 @@ namespace OblaLio.Modeler
 
     /// <summary>The tool solid is entirely inside the target solid, and touching the boundary</summary>
     ContainedTouch = 4,
+
+    Nowhere = None,
   }
 }

@@ -16,5 +16,7 @@ namespace OblaLio.Modeler
 
     /// <summary>The cached B-rep exporter was used</summary>
     ExportedCachedBrep = 2,
+
+    CGMKI = 3,
   }
 }

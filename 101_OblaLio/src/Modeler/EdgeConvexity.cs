@@ -1,7 +1,7 @@
 namespace OblaLio.Modeler
 {
   /// <summary>
-  /// Undefined is the last value; Concave is zero and the default.
+  /// Concave is zero and the default; Any and All follow Undefined.
   /// </summary>
   public enum EdgeConvexity
   {
@@ -12,5 +12,9 @@ namespace OblaLio.Modeler
     Smooth = 2,
 
     Undefined = 3,
+    SMOOTH = Smooth,
+    CONCAVE = Concave,
+    Any = Undefined + 1,
+    All,
   }
 }

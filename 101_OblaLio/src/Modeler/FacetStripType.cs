@@ -8,5 +8,7 @@ namespace OblaLio.Modeler
     RightHanded = 0,
 
     LeftHanded = 1,
+
+    Front = 2,
   }
 }

@@ -8,5 +8,18 @@ namespace OblaLio.Modeler
         Undoable,
         NotUndoable,
         Lightweight,
+        Model = Undoable,
+        Config = NotUndoable,
+        OblaLio = Undoable,
+        Temporary = Lightweight + 1,
+        HighReconIntermediate,
+        Outside,
+        LINEAR,
+        NominalEdges,
+        ThroughDocument,
+        UNINITIALIZED,
+        Body,
+        TemporaryBody,
+        Isometric,
     }
 }
