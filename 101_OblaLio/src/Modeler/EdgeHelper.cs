@@ -302,6 +302,87 @@ namespace OblaLio.Modeler
         }
 
         /// <summary>
+        /// The least and greatest angle between the normals of the edge's two faces, sampled along
+        /// the edge; with signed, negative where the faces meet concave. Fails, giving zeros,
+        /// unless the edge has two faces.
+        /// </summary>
+        public static bool TryGetAngleBetweenAdjacentFaces(IEdge edge, bool signed, out double minimum, out double maximum)
+        {
+            minimum = double.MaxValue;
+            maximum = double.MinValue;
+            List<IFace> faces = new List<IFace>(edge.Faces);
+            for (int i = 0; faces.Count == 2 && i <= 10; i++)
+            {
+                double proportion = i / 10.0, angle;
+                Direction normal = FaceGeometry.Normal(faces[1], edge, proportion);
+                if (!Vector.TryGetAngleBetween(FaceGeometry.Normal(faces[0], edge, proportion), normal, out angle))
+                    continue;
+                if (signed && Vector.Dot(normal, OutwardNormal(faces[0], edge, proportion)) < 0)
+                    angle = -angle;
+                minimum = System.Math.Min(minimum, angle);
+                maximum = System.Math.Max(maximum, angle);
+            }
+            if (minimum <= maximum)
+                return true;
+            minimum = maximum = 0;
+            return false;
+        }
+
+        /// <summary>
+        /// Each curve with its precision: an edge's widened to its vertices, else the length accuracy.
+        /// </summary>
+        public static IList<Pair<ITrimmedCurve, double>> GetEdgesWithPrec(IEnumerable<ITrimmedCurve> curves)
+        {
+            return curves.Select(curve => new Pair<ITrimmedCurve, double>(curve,
+                curve is IEdge edge ? PrecisionWithVertices(edge) : Accuracy.LengthAccuracy)).ToList();
+        }
+
+        /// <summary>
+        /// Splits a chain, ordered end to end from verges.First to verges.Second, where two curves
+        /// meet at an angle; the pieces and their ends in chain order (a closed chain is not split
+        /// where it closes tangentially). Fails when a curve does not start where the one before ends.
+        /// </summary>
+        public static bool TrySplitChainByTangency(IList<Pair<ITrimmedCurve, double>> chain, Pair<Point3D, Point3D> verges,
+            out IList<IList<ITrimmedCurve>> chains, out IList<Pair<Point3D, Point3D>> chainVerges)
+        {
+            chains = new List<IList<ITrimmedCurve>>();
+            chainVerges = new List<Pair<Point3D, Point3D>>();
+            Func<ITrimmedCurve, ITrimmedCurve, Point3D, bool> tangent = (a, b, at) =>
+                Vector.TryGetAngleBetween(a.ProjectPointToCurve(at).Tangent, b.ProjectPointToCurve(at).Tangent, out double angle) &&
+                (angle < Accuracy.AngleAccuracy || angle > System.Math.PI - Accuracy.AngleAccuracy);
+            Point3D start = verges.First, point = verges.First;
+            IList<ITrimmedCurve> current = new List<ITrimmedCurve>();
+            foreach (Pair<ITrimmedCurve, double> pair in chain)
+            {
+                double precision = System.Math.Max(pair.Second, Accuracy.LengthAccuracy);
+                bool forward = (pair.First.StartPoint - point).Magnitude <= precision;
+                if (!forward && (pair.First.EndPoint - point).Magnitude > precision)
+                    return false;
+                if (current.Count > 0 && !tangent(current[current.Count - 1], pair.First, point))
+                {
+                    chains.Add(current);
+                    chainVerges.Add(new Pair<Point3D, Point3D>(start, point));
+                    current = new List<ITrimmedCurve>();
+                    start = point;
+                }
+                current.Add(pair.First);
+                point = forward ? pair.First.EndPoint : pair.First.StartPoint;
+            }
+            if (chains.Count > 0 && (verges.First - verges.Second).Magnitude <= Accuracy.LengthAccuracy &&
+                tangent(current[current.Count - 1], chains[0][0], verges.First))
+            {
+                foreach (ITrimmedCurve curve in chains[0])
+                    current.Add(curve);
+                chains[0] = current;
+                chainVerges[0] = new Pair<Point3D, Point3D>(start, chainVerges[0].Second);
+                return true;
+            }
+            chains.Add(current);
+            chainVerges.Add(new Pair<Point3D, Point3D>(start, point));
+            return true;
+        }
+
+        /// <summary>
         /// Sorts the curves into chains joined end to end, each ordered from one free end to the
         /// other; chainEnds holds each chain's first and last point (the same point for a closed
         /// chain). A chain goes on only through points where exactly two curve ends meet, so where
