@@ -32,7 +32,7 @@ namespace OblaLio.Geometry
             var groups = new List<Collections.Set<CurveChain>> ();
             // Boxes are inflated by the tolerance so that pieces whose ends are up to the
             // tolerance apart still show up as a candidate pair.
-            foreach (var pair in Octree.IntersectObjectBoxes<CurveChain, Box> (chains, chains.Count, c => c.GetBoundingBox (Matrix.Identity).Inflate (tolerance), b => b)) {
+            foreach (var pair in Octree.IntersectObjectBoxes<CurveChain, Box> (chains, chains.Count, c => c.GetBoundingBox (Matrix.Identity).Inflate (tolerance), b => b, null)) {
                 var first = chains[pair.First.First];
                 var second = chains[pair.Second.First];
                 // One pair can touch two groups that were built separately, so those groups are
@@ -576,10 +576,43 @@ namespace OblaLio.Geometry
             return points.ToArray ();
         }
 
+        /// <summary>
+        /// Of the chain's polyline points, keeps those farthest along dir1, then dir2, then dir3;
+        /// fails unless one point is left.
+        /// </summary>
+        public bool TryGetExtremePoint (Interval interval, Direction dir1, Direction dir2, Direction dir3, out Point3D extremePoint) {
+            IList<Point3D> points = GetPolyline (interval, new PolylineAccuracy (0));
+            foreach (var dir in new[] { dir1, dir2, dir3 }) {
+                double max = points.Max (p => Vector.Dot (p - Point3D.Origin, dir));
+                points = points.Where (p => !Accuracy.LengthIsPositive (max - Vector.Dot (p - Point3D.Origin, dir))).ToList ();
+            }
+            extremePoint = points[0];
+            return points.All (p => (p - points[0]).Magnitude <= Accuracy.LengthAccuracy);
+        }
+
+        public bool TryGetExtremePoint (Interval interval, Direction dir1, Direction dir2, Direction dir3, ModelerBehavior modelerBehavior, out Point3D extremePoint) {
+            return TryGetExtremePoint (interval, dir1, dir2, dir3, out extremePoint);
+        }
+
+        /// <summary>
+        /// Intersects a line with the polyline approximation of the chain.
+        /// </summary>
+        public bool TryIntersectLine (Interval interval, ILine line, double hitDistance, out Point3D hitPoint) {
+            return CurveHelper.SelectPolyline (WalkPolyline (interval, new PolylineAccuracy (0)), line, hitDistance, out hitPoint);
+        }
+
+        /// <summary>
+        /// A chain is not projected as one trimmed curve: always fails.
+        /// </summary>
+        public bool TryProjectTrimmedCurve (Interval interval, IPlane plane, out ITrimmedCurve curve) {
+            curve = null;
+            return false;
+        }
+
         public IEnumerable<Point3D> WalkPolyline (Interval interval, PolylineAccuracy accuracy) {
             foreach (var polyline in WalkSegments (interval,
-                (c, i, n, r) => !r ? c.GetPolyline (i, accuracy) : c.GetPolyline (i, accuracy).ReverseList (),
-                (t, n, r) => !r ? t.GetPolyline (accuracy) : t.GetPolyline (accuracy).ReverseList ())) {
+                (c, i, n, r) => !r ? c.GetPolyline (i, accuracy) : ListHelper.ReverseList (c.GetPolyline (i, accuracy)),
+                (t, n, r) => !r ? t.GetPolyline (accuracy) : ListHelper.ReverseList (t.GetPolyline (accuracy)))) {
                 foreach (var point in polyline) {
                     yield return point;
                 }
@@ -593,7 +626,7 @@ namespace OblaLio.Geometry
         public IParameterization Parameterization {
             get {
                 var length = trimmedCurves.Sum (t => t.Length);
-                return new Parameterization (IsClosed ? ParamForm.Periodic : ParamForm.Open, ParamType.Floating,
+                return new Parameterization (IsClosed ? ParamForm.Periodic : ParamForm.Open, ParamType.Linear,
                     new Bounds<double?> (0.0, length));
             }
         }

@@ -18,6 +18,19 @@ namespace OblaLio.Geometry
     private readonly Collections.Dictionary<PartitionTreeNode<Box>, Box[]> splitBoxCache;
     private readonly Box boundingBox;
     private readonly OctreeNode rootNode;
+
+    /// <summary>
+    /// The tree over the box, holding each item whose box is not null.
+    /// </summary>
+    private Octree(Box boundingBox, Collections.IEnumerable<Tuple<Int32, Box?>> boxedItems, ITaskTracker taskTracker)
+    {
+      this.boundingBox = boundingBox;
+      splitBoxCache = new Collections.Dictionary<PartitionTreeNode<Box>, Box[]>();
+      rootNode = new OctreeNode();
+      rootNode.Add(boundingBox, boxedItems.Where(t => t.Item2 != null).Select(t => new Tuple<Int32, Box>(t.Item1, t.Item2.Value)).ToList(),
+        1, splitBoxCache, taskTracker);
+    }
+
     public static Collections.IEnumerable<UnorderedPair<Pair<Int32, TCache>>>
       IntersectObjectBoxes<T, TCache>(
         Collections.IList<T> bounded, Int32 m,

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using OblaLio.Collections;
-using OblaLio.Contract;
 using System.Linq;
 
 namespace OblaLio.Geometry {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using OblaLio.Collections;
-using OblaLio.Contract;
 using System.Linq;
 
 namespace OblaLio.Geometry {
@@ -155,5 +154,16 @@ namespace OblaLio.Geometry {
         readonly Dictionary<PartitionTreeNode<BoxUV>, BoxUV[]> splitBoxCache;
         readonly BoxUV boundingBox;
         readonly QuadtreeNode rootNode;
+
+        /// <summary>
+        /// The tree over the box, holding each item whose box is not null.
+        /// </summary>
+        Quadtree(BoxUV boundingBox, IEnumerable<Tuple<int, BoxUV?>> boxedItems) {
+            this.boundingBox = boundingBox;
+            splitBoxCache = new Dictionary<PartitionTreeNode<BoxUV>, BoxUV[]>();
+            rootNode = new QuadtreeNode();
+            rootNode.Add(boundingBox, boxedItems.Where(t => t.Item2 != null).Select(t => new Tuple<int, BoxUV>(t.Item1, t.Item2.Value)).ToList(),
+                1, splitBoxCache, null);
+        }
     }
 }

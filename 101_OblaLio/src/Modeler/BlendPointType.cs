@@ -8,5 +8,9 @@ namespace OblaLio.Modeler
     Hard = 0,
 
     Soft = 1,
+
+    HardAngular = Hard,
+
+    SoftAngular = Soft,
   }
 }

@@ -112,7 +112,7 @@ namespace OblaLio.Modeler
             }
 
             var insideCount = 0;
-            var faceNormal = face.Normal();
+            var faceNormal = FaceGeometry.Normal(face);
 
 
             var start = Point3D.UnDefined;
@@ -342,7 +342,7 @@ namespace OblaLio.Modeler
                     {
                         // The normal is taken at the midpoint of the two sample origins, which are
                         // not the same grid point.
-                        faceNormal = face.Normal(new Point3D(0.5 * (start.X + end.X), 0.5 * (start.Y + end.Y), 0.5 * (start.Z + end.Z)));
+                        faceNormal = FaceGeometry.Normal(face, new Point3D(0.5 * (start.X + end.X), 0.5 * (start.Y + end.Y), 0.5 * (start.Z + end.Z)));
                         var normalProduction = Vector.Cross(directionU, directionV);
                         // When cross(dU, dV) points against the outward normal (with IsReversed
                         // taken into account), the grid runs clockwise and the row order is
@@ -423,7 +423,7 @@ namespace OblaLio.Modeler
                     }
                     if (isNonZeroByU)
                     {
-                        faceNormal = face.Normal(new Point3D(0.5 * (start.X + end.X), 0.5 * (start.Y + end.Y), 0.5 * (start.Z + end.Z)));
+                        faceNormal = FaceGeometry.Normal(face, new Point3D(0.5 * (start.X + end.X), 0.5 * (start.Y + end.Y), 0.5 * (start.Z + end.Z)));
                         // Unlike the outside-points branch, this branch checks only the case where
                         // the face is not reversed.
                         if (Vector.Dot(Vector.Cross(directionU, directionV), faceNormal) < 0 && !face.IsReversed)

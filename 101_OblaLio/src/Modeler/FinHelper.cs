@@ -8,7 +8,7 @@ namespace OblaLio.Modeler
     /// Helpers that read an edge through a fin, swapping start and end whenever the fin runs
     /// against its edge.
     /// </summary>
-    public class FinHelper
+    public static class FinHelper
     {
         /// <summary>
         /// Gives the fin's own start, which is the edge's end when the fin is reversed.
@@ -35,7 +35,7 @@ namespace OblaLio.Modeler
         /// Same swap as Start, but reads the vertex points held on the edge instead of going
         /// through EdgeHelper.
         /// </summary>
-        public static Point3D StartVertexPoint(IFin fin)
+        public static Point3D StartVertexPoint(this IFin fin)
         {
             if (fin.IsReversed)
             {
@@ -44,7 +44,7 @@ namespace OblaLio.Modeler
             return fin.Edge.StartVertexPoint;
         }
 
-        public static Point3D EndVertexPoint(IFin fin)
+        public static Point3D EndVertexPoint(this IFin fin)
         {
             if (fin.IsReversed)
             {
@@ -57,7 +57,7 @@ namespace OblaLio.Modeler
         /// Swapping the ends is the only change here. The direction is passed on from EdgeHelper
         /// unchanged and is not negated.
         /// </summary>
-        public static Direction StartTangentOut(IFin fin)
+        public static Direction StartTangentOut(this IFin fin)
         {
             if (fin.IsReversed)
             {
@@ -66,7 +66,7 @@ namespace OblaLio.Modeler
             return EdgeHelper.StartTangentOut(fin.Edge);
         }
 
-        public static Direction EndTangentOut(IFin fin)
+        public static Direction EndTangentOut(this IFin fin)
         {
             if (fin.IsReversed)
             {
@@ -75,7 +75,7 @@ namespace OblaLio.Modeler
             return EdgeHelper.EndTangentOut(fin.Edge);
         }
 
-        public static IVertex StartVertex(IFin fin)
+        public static IVertex StartVertex(this IFin fin)
         {
             if (fin.IsReversed)
             {
@@ -85,7 +85,7 @@ namespace OblaLio.Modeler
             return fin.Edge.Start;
         }
 
-        public static IVertex EndVertex(IFin fin)
+        public static IVertex EndVertex(this IFin fin)
         {
             if (fin.IsReversed)
             {
@@ -130,7 +130,7 @@ namespace OblaLio.Modeler
         /// Only a match between the edge start and the fin end sets isReversed. The comparison uses
         /// exact point equality, and every other case leaves it false.
         /// </summary>
-        public static ICurve GetFinCurve(IFin fin, IEdge edge, out bool isReversed)
+        public static ICurve GetFinCurve(this IFin fin, IEdge edge, out bool isReversed)
         {
             isReversed = false;
             IEdge elem = edge;

@@ -36,6 +36,6 @@ namespace OblaLio.Modeler
     /// <summary>
     /// Limits the deletion to the given vertices.
     /// </summary>
-    void DeleteMergeableVertices(ICollection<IVertex> vertices, ITracker tracker);
+    void DeleteMergeableVertices(ICollection<IVertex> vertices, ITracker tracker = null);
   }
 }

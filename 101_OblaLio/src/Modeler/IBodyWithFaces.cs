@@ -195,7 +195,7 @@ namespace OblaLio.Modeler
     /// <summary>
     /// Deletes only those edges of the given set that can be merged.
     /// </summary>
-    void DeleteMergeableEdges(ICollection<IEdge> edges, ITracker tracker);
+    void DeleteMergeableEdges(ICollection<IEdge> edges, ITracker tracker = null);
 
     /// <summary>
     /// Picks along a ray within maxDist; UV parameters are filled in only when needUV is true.
@@ -302,7 +302,7 @@ namespace OblaLio.Modeler
     /// The face, edge and vertex geometries are applied together, guided by the hints and repaired
     /// as the options say.
     /// </summary>
-    bool ReplaceFaceGeometry(ICollection<IFaceGeometry> faceGeometries, ICollection<IEdgeGeometry> edgeGeometries, ICollection<IVertexGeometry> vertexGeometries, ReplaceGeometryHints hints, RepairOptions repairOptions, ITracker tracker, IModelerStatus status);
+    bool ReplaceFaceGeometry(ICollection<IFaceGeometry> faceGeometries, ICollection<IEdgeGeometry> edgeGeometries = null, ICollection<IVertexGeometry> vertexGeometries = null, ReplaceGeometryHints hints = null, RepairOptions repairOptions = null, ITracker tracker = null, IModelerStatus status = null);
 
     /// <summary>
     /// Replaces only edge geometry.

@@ -1770,8 +1770,8 @@ namespace OblaLio.Modeler
 
             var orientOtherWay = false;
             var lastFlag = true;
-            var normalStart = first_face.NormalLine();
-            var normalEnd = last_face.NormalLine();
+            var normalStart = FaceGeometry.NormalLine(first_face);
+            var normalEnd = FaceGeometry.NormalLine(last_face);
 
             if (loftSections[0].Matrix != Matrix.Identity)
             {
@@ -2610,9 +2610,9 @@ namespace OblaLio.Modeler
             }
 
             // Check if the normals are on the same line
-            var prevNormalLine = thisLoop.Face.NormalLine();
+            var prevNormalLine = FaceGeometry.NormalLine(thisLoop.Face);
 
-            if (Math.Abs(prevLoop.Face.NormalLine().ProjectPoint(prevNormalLine.Origin).Param) < 0.0001)
+            if (Math.Abs(FaceGeometry.NormalLine(prevLoop.Face).ProjectPoint(prevNormalLine.Origin).Param) < 0.0001)
             {
                 return null;
             }
