@@ -160,7 +160,7 @@ namespace OblaLio {
 
 		public static bool TryGetStandardVectorsFromTriple(StandardVectorTripleCode tripleCode, out Direction dir1, out Direction dir2, out Direction dir3)
 		{
-			if (tripleCode == StandardVectorTripleCode.Unknown)
+			if (tripleCode == StandardVectorTripleCode.None)
 				return TryGetHelper.Failed(out dir1, out dir2, out dir3);
 			// Each field is masked, then shifted back down by 0, 3 or 6 bits.
 			StandardVectorTripleCode primaryCode = tripleCode & StandardVectorTripleCode.PrimaryMinusDirZ;

@@ -135,7 +135,7 @@ namespace OblaLio
             if (sideFaceMonikers != null && sideFaceMonikers.Count > 0)
             {
                 this.sideFaceMonikers =
-                  ArrayHelper.Create(sideFaceMonikers);
+                  ArrayHelper.Create<IMoniker<IDesignFace>>(sideFaceMonikers);
             }
             else
             {

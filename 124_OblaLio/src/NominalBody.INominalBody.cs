@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using Common;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;

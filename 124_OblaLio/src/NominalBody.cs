@@ -6,7 +6,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
-using Common;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
@@ -189,7 +188,7 @@ namespace OblaLio
                 return null;
             }
 
-            Document document = nominalBodyDef.Document;
+            IDocument document = nominalBodyDef.Document;
             IEvalContext emptyEvalContext = DocManager.Instance.GetContext(document);
 
             INominalBody nomBody = nominalBodyDef.GetEvaluation(emptyEvalContext) as INominalBody;
@@ -785,7 +784,7 @@ namespace OblaLio
                         {
                             if (copyPattern == null)
                                 copyPattern = Pattern.Create(toPart, PatternBaseHelper.GetStoredGenerator(pattern));
-                            PatternMember copyMember = PatternMember.Create(copyPattern, copyFaces);
+                            PatternMember copyMember = (PatternMember)PatternMember.Create(copyPattern, copyFaces);
                             copyMember.Transform = member.Transform;
                         }
                     }
@@ -928,11 +927,11 @@ namespace OblaLio
             switch (type)
             {
                 case DesignBodyType.Solid:
-                    name = ObjectNameFactory.Instance.GetName(ObjectNameType.NominalSolidBody);
+                    name = ObjectNameFactory.Instance.GetName(ObjectNameType.Solid);
                     break;
                 case DesignBodyType.Surface:
                 case DesignBodyType.OpenForm:
-                    name = ObjectNameFactory.Instance.GetName(ObjectNameType.NominalSurfaceBody);
+                    name = ObjectNameFactory.Instance.GetName(ObjectNameType.Surface);
                     break;
                 default:
                     throw Error.UnexpectedCaseException("Unknown DesignBodyType type " + type);

@@ -141,7 +141,7 @@ namespace OblaLio
         public new INominalBodyDef Parent
         {
             get { return (INominalBodyDef) base.Parent;}
-            set { base.Parent = value; }
+            set { base.IDefinition.Parent = value; }
         }
 
         /// <summary>

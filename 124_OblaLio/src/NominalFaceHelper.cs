@@ -214,7 +214,7 @@ namespace OblaLio
                     // smallest index, so it is never shifted by these removals.
                     for (int i = touchingGroups.Count - 1; i >= 1; i--)
                     {
-                        smoothNomFaceSets[touchingGroups[0]].AddRange(smoothNomFaceSets[touchingGroups[i]]);
+                        CollectionHelper.AddRange(smoothNomFaceSets[touchingGroups[0]], smoothNomFaceSets[touchingGroups[i]]);
                         smoothNomFaceSets.RemoveAt(touchingGroups[i]);
                     }
                 }

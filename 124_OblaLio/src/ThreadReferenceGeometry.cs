@@ -34,7 +34,7 @@ namespace OblaLio
       /// Initializes a new instance of the <see cref="ThreadReferenceGeometry"/> class.
       /// </summary>
       public ThreadReferenceGeometry(INominalEdge nomEdge)
-         : this(nomEdge.Moniker, default(bool?))
+         : this(((IHasMoniker<IGeometric>)nomEdge).Moniker, default(bool?))
       {
       }
 
@@ -42,7 +42,7 @@ namespace OblaLio
       /// Initializes a new instance of the <see cref="ThreadReferenceGeometry"/> class.
       /// </summary>
       public ThreadReferenceGeometry(INominalFace nomFace, bool isEnd)
-         : this(nomFace.Moniker, isEnd)
+         : this(((IHasMoniker<IGeometric>)nomFace).Moniker, isEnd)
       {
       }
 
