@@ -92,8 +92,8 @@ namespace OblaLio
             }
             // Both curves are brought into the master's local space through the inverse master
             // transform. The transforms built from them are then relative to the master.
-            fullCurve = TrimmedCurve.Create(fullCurve, masterTransform.Inverse);
-            trimmedCurve = TrimmedCurve.Create(trimmedCurve, masterTransform.Inverse);
+            fullCurve = Geometry.TrimmedCurve.Create(fullCurve, masterTransform.Inverse);
+            trimmedCurve = Geometry.TrimmedCurve.Create(trimmedCurve, masterTransform.Inverse);
             return new CurvedPatternGenerator(context, transformsAlongCurve, masterTransform, trimmedCurve, fullCurve, reversed, count, edgeFaceMap);
         }
 

@@ -434,7 +434,7 @@ namespace OblaLio
                 ICollection<INominalFace> correspondingEdges = GetCorrespondingFaces(nomFaceMaster);
                 if (correspondingEdges == null) continue;
                 correspondingEdges = Occurrence.GetEquivalentOccurrences(nomFace.GetParent<IPart>(), correspondingEdges);
-                outSelection.AddRange(Walk.Filter<IEvaluation>(correspondingEdges));
+                CollectionHelper.AddRange(outSelection, Walk.Filter<IEvaluation>(correspondingEdges));
             }
         }
         /// <summary>
@@ -461,7 +461,7 @@ namespace OblaLio
                 ICollection<INominalEdge> correspondingEdges = GetCorrespondingEdgeSet(nomEdgeMaster);
                 if (correspondingEdges == null) continue;
                 correspondingEdges = Occurrence.GetEquivalentOccurrences(nomEdge.GetParent<IPart>(), correspondingEdges);
-                outSelection.AddRange(Walk.Filter<IEvaluation>(correspondingEdges));
+                CollectionHelper.AddRange(outSelection, Walk.Filter<IEvaluation>(correspondingEdges));
             }
         }
         /// <summary>
