@@ -296,7 +296,7 @@ public class CutoutPatternInfo : ICutoutPatternInfo
 
         foreach (BoundaryEdge pair in NominalFaceHelper.WalkBoundaryEdges(holeFaces))
         {
-            INominalFace adjacentFace = pair.Edge.GetAdjacentFace(pair.Face);
+            INominalFace adjacentFace = NominalFaceHelper.GetAdjacentFace(pair.Face, pair.Edge);
             if (adjacentFace is not null && !adjacentFace.IsDeleted)
                 edgeMap.Add(adjacentFace, pair.Edge);
         }

@@ -103,7 +103,7 @@ namespace OblaLio
             {
                 foreach (IPatternMember member in pattern.Members)
                 {
-                    marginSplitEdges.AddRange(CollectionHelper.Collection(substrateNomFace).GetCommonEdges(member.Faces));
+                    marginSplitEdges.AddRange(ConnectivityHelper.GetCommonEdges(CollectionHelper.Collection(substrateNomFace), member.Faces));
                 }
             }
 
@@ -275,7 +275,7 @@ namespace OblaLio
                 }
 
                 foreach (IPatternMember member in
-                    Walk.Over(pattern.WalkCompletePatternMembers(), pattern.Members))
+                    Walk.Over(Pattern.WalkCompletePatternMembers(pattern), pattern.Members))
                 {
                     ICollection<INominalFace> nomFaces = member.Faces.GetAliveNomFaces();
                     INominalFace substrateNomFace;
