@@ -80,7 +80,7 @@ public class CutoutPatternInfo : ICutoutPatternInfo
             return null;
         // Edges that make more than one composite curve mean the outline is split or branched, so
         // the pattern is rejected.
-        ICollection<CompositeCurve> list = CompositeCurve.Create(edges.GetModelerEdges());
+        ICollection<CompositeCurve> list = CompositeCurve.Create(NominalHelper.GetModelerEdges(edges));
         if (list == null || list.Count != 1)
             return null;
         CompositeCurve curve = list.GetFirstMember();
@@ -187,7 +187,7 @@ public class CutoutPatternInfo : ICutoutPatternInfo
 
             // Copies only the hole faces, giving an open shell whose open edges lie on the two
             // bordering faces.
-            holeBody = ((ISolidBodyInternal)body.Form.Body).CopyFaces(holeFaces.GetModelerFaces(), copyTracker);
+            holeBody = ((ISolidBodyInternal)body.Form.Body).CopyFaces(NominalHelper.GetModelerFaces(holeFaces), copyTracker);
             isSuccess = holeBody is not null;
             if (!isSuccess)
                 return false;

@@ -78,7 +78,7 @@ namespace OblaLio
         {
             // The nominal faces are converted to modeler faces first. The IFace overload then
             // skips any entries that come back null.
-            return IsPlanarSet(nomFaces.GetModelerFacesOrNull(), requireEqualNormals, out plane);
+            return IsPlanarSet(NominalHelper.GetModelerFacesOrNull(nomFaces), requireEqualNormals, out plane);
         }
 
         /// <summary>
