@@ -277,7 +277,7 @@ public class LineStyleHelper
 
     }
 
-public class Mesh : Evaluation, IMesh
+public class Mesh : Evaluation, IMesh, IHasMasterColor
     {
     public static MeshMassPropertiesDelegate CalcMeshMassProps;
     public static MeshIsSolidDelegate CheckMeshIsSolid;
@@ -449,7 +449,7 @@ public class Mesh : Evaluation, IMesh
         get
         {
             // A surface colour, when present, takes precedence over the stored override colour.
-            if (SurfaceColor.TryGetSurfaceColor(this, out var color))
+            if (SurfaceColor.TryGetSurfaceColor(this, out ISurfaceColor color))
             {
                 return new Nullable<System.Drawing.Color>(color.Color);
             }

@@ -6,6 +6,7 @@ namespace OblaLio
     public enum MatingDependencyFilter
     { 
         Resolvable,
-        All
+        All,
+        ComponentsOnly = Resolvable
     }
 }

@@ -70,7 +70,7 @@ namespace OblaLio
         /// Before moving into newDoc, the material link is re-pointed by name; if newDoc has no
         /// material of that name the old id is kept.
         /// </summary>
-        protected override void PrepareForMerge(IDocument newDoc)
+        protected internal override void PrepareForMerge(IDocument newDoc)
         {
             base.PrepareForMerge(newDoc);
 
@@ -146,7 +146,7 @@ namespace OblaLio
             OnDocumentChanged(this, new OnDocumentChangedEventArgs(oldDoc, newDoc));
         }
 
-        protected override void WalkObjectIds(Action<ObjectId> action)
+        protected internal override void WalkObjectIds(Action<ObjectId> action)
         {
             base.WalkObjectIds(action);
 
@@ -154,7 +154,7 @@ namespace OblaLio
             action(materialId);
         }
 
-        protected override void AdjustObjectIds(
+        protected internal override void AdjustObjectIds(
             Converter<ObjectId, ObjectId> convertOldIdToNewId)
         {
             base.AdjustObjectIds(convertOldIdToNewId);

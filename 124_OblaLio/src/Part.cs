@@ -380,7 +380,7 @@ namespace OblaLio {
 				}
 				
 				CheckUpdate();
-				if( componentConstraintInfo == null ) componentConstraintInfo = ComponentConstraintInfo.TryCreate( this );
+				if( componentConstraintInfo == null ) componentConstraintInfo = ComponentConstraintInfo.TryCreate( this, null );
 				return componentConstraintInfo;
 			}
 		}
@@ -1612,7 +1612,7 @@ namespace OblaLio {
 		/// <param name="nomFace">The nominal face.</param>
 		/// <returns>True if 'face color override' exists; false if no override was found.</returns>
 		public bool HasFaceColorOverride( INominalFace nomFace ) {
-			return FaceColor.TryGetFaceColor( nomFace, out _ );
+			return FaceColor.TryGetFaceColor( nomFace, out IFaceColor _ );
 		}
 		
 		/// <summary>
