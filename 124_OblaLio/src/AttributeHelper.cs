@@ -74,5 +74,39 @@ namespace OblaLio
             body.SetEdgeAttributes(AttributeType.Name, edgeAttributes);
         }
 
+        // The members below are the ACIS wrappers' (003 Face, Edge, Body) access to attributes on
+        // kernel entities. The native kernel is not present: what needs it raises
+        // NotSupportedException, and a read finds no attribute, as an empty kernel has none.
+        private static readonly System.Collections.Concurrent.ConcurrentDictionary<AttributeType, IntPtr> attributeNames =
+            new System.Collections.Concurrent.ConcurrentDictionary<AttributeType, IntPtr>();
+
+        /// <summary>
+        /// The kernel attribute name of the type: its member name as a native ANSI string, made
+        /// once per type and kept for the life of the process.
+        /// </summary>
+        internal static unsafe sbyte* GetAttributeName(AttributeType type)
+        {
+            return (sbyte*)attributeNames.GetOrAdd(type, t => System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(t.ToString()));
+        }
+
+        internal static unsafe void SetAttribute(ENTITY* entity, sbyte* attributeName, string value)
+        {
+            throw new NotSupportedException("The ACIS kernel is not present.");
+        }
+
+        internal static unsafe string GetAttribute(ENTITY* entity, sbyte* attributeName)
+        {
+            return null;
+        }
+
+        internal static unsafe void RemoveAttributes(ENTITY* entity)
+        {
+            throw new NotSupportedException("The ACIS kernel is not present.");
+        }
+
+        internal static unsafe void RemoveBodyAttributes(BODY* body, bool recurse)
+        {
+            throw new NotSupportedException("The ACIS kernel is not present.");
+        }
     }
 }

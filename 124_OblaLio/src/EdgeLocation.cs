@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Modeler;
-using Graphics = OblaLio.Modeler.Graphics;
 
 namespace OblaLio
 {
