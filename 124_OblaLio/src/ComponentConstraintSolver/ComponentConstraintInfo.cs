@@ -61,7 +61,7 @@ namespace OblaLio.ComponentConstraintSolver
             var enabledMates = new Set<IMatingCondition>();
             foreach (var mate in part.MatingConditions)
             {
-                if (mate.Definition.CreatedInVersion < 280)
+                if ((int)mate.Definition.CreatedInVersion < 280)
                 {
                     upgraded = true;
                     if (mate.IsEnabled)

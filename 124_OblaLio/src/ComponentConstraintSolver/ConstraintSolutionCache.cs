@@ -157,8 +157,8 @@ namespace OblaLio.ComponentConstraintSolver
                 // when old command caches are cleared.
                 newCaches[ipart] = null;
 
-				ICollection<IComponent> moving = CollectionHelper.ConvertAll<Component, IComponent>(partInfo.Moving);
-                ComponentConstraintInfo info = ComponentConstraintInfo.TryCreate(ipart, false, moving);
+				ICollection<IComponent> movingComponents = CollectionHelper.ConvertAll<Component, IComponent>(partInfo.Moving);
+                ComponentConstraintInfo info = ComponentConstraintInfo.TryCreate(ipart, false, movingComponents);
 
                 if (info == null)
                     return false;
