@@ -1,5 +1,4 @@
 using OblaLio.Geometry;
-using OblaLio.Localization;
 using OblaLio.Numeric;
 using System;
 using System.Collections.Generic;

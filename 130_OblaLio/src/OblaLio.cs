@@ -1664,7 +1664,9 @@ namespace OblaLio
         /// <summary>Sketch styles.</summary>
         Sketch = 3,
         /// <summary>Hatch styles.</summary>
-        Hatch = 4
+        Hatch = 4,
+        /// <summary>Shaded styles: the default look.</summary>
+        Shaded = Default
     }
 
     /// <summary>

@@ -238,7 +238,7 @@ namespace OblaLio
   /// <summary>
   /// Byte backed with Empty as the zero value, like FillStyle.
   /// </summary>
-  public enum FinishStyle : byte { Empty, Matte, LowGloss, MediumGloss, HighGloss }
+  public enum FinishStyle : byte { Empty, Matte, LowGloss, MediumGloss, HighGloss, Default, Transparent, Undefined = Empty, NotSet = Empty, Medium = MediumGloss }
 
   public interface IHasMutableName : IHasName
   {

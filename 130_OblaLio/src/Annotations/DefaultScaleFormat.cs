@@ -51,9 +51,8 @@ namespace OblaLio.Annotations
 
         public DefaultDrawingScaleFormat ToSettings()
         {
-            // Zeros stand for no denominator and no digit count; only the type marks it as the
-            // default format.
-            return new DefaultDrawingScaleFormat(ScaleFormatType.Default, 0, 0, null);
+            // Zeros stand for no denominator and no digit count.
+            return new DefaultDrawingScaleFormat(ScaleFormatType.Decimal, 0, 0, null);
         }
     }
 
@@ -148,9 +147,9 @@ namespace OblaLio.Annotations
         }
         public DefaultDrawingScaleFormat ToSettings()
         {
-            // Decimal formats are saved under the Default type too, told apart from
+            // Decimal formats are saved under the Decimal type too, told apart from
             // DefaultScaleFormat only by the digit count.
-            return new DefaultDrawingScaleFormat(ScaleFormatType.Default, 0, numberOfDigits, null);
+            return new DefaultDrawingScaleFormat(ScaleFormatType.Decimal, 0, numberOfDigits, null);
         }
     }
 

@@ -1,0 +1,11 @@
+using System;
+
+namespace OblaLio.Annotations
+{
+    /// <summary>
+    /// Represents a decimal number formatter.
+    /// </summary>
+    public interface IDecimalScaleFormat : IScaleFormat, IDoubleFormatter, IEquatable<IScaleFormat>, IDecimalFormatter
+    {
+    }
+}
