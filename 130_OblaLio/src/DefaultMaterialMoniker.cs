@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using OblaLio.Deserialization;
 using OblaLio.Collections;
 
 namespace OblaLio

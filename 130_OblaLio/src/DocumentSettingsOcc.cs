@@ -2,7 +2,6 @@
 #region Using directives
 
 using System.Collections.Generic;
-using OblaLio.Layout;
 
 #endregion
 namespace OblaLio

@@ -1,8 +1,5 @@
-using OblaLio.Math;
 using OblaLio.Numeric;
-using OblaLio.Graphics;
 using OblaLio.Serialization;
-using OblaLio.Localization;
 using System;
 using System.Runtime.Serialization;
 

@@ -1,6 +1,5 @@
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.DetailPanel;
 
 namespace OblaLio
 {
