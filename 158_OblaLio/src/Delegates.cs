@@ -99,7 +99,15 @@ namespace OblaLio.Collections
 		/// <summary>
 		/// Compaction occurs when the number of keys reaches the square of those kept by the last compaction.
 		/// </summary>
-		Square
+		Square,
+		/// <summary>
+		/// Named by the ACIS face, edge and vertex tables; no rule of its own: compaction only on Compact() or Purge.
+		/// </summary>
+		All,
+		/// <summary>
+		/// Named by the ACIS body table; no rule of its own: compaction only on Compact() or Purge.
+		/// </summary>
+		Always
 	};
 
 	/// <summary>

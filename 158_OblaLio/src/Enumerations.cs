@@ -486,7 +486,8 @@ namespace OblaLio
 		///<summary>
 		/// Transitive dependents of selection.
 		/// </summary>
-		Deep
+		Deep,
+		Recursive = Deep
 	}
 
 	/// <summary>

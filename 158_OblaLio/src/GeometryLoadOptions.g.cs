@@ -3,5 +3,6 @@ namespace OblaLio {
 		Normal = 0,
 		TrySilent = 1,
 		ForceLoad = 2,
+		LoadAllAsProxies = 3,
 	}
 }

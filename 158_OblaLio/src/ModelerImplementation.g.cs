@@ -7,5 +7,8 @@ namespace OblaLio {
 		SubD = 3,
 		Hybrid = 4,
 		Lightweight = 5,
+		SubDimensional = SubD,
+		Nemo = SubD,
+		HybridModeler = Hybrid,
 	}
 }

@@ -811,6 +811,7 @@ namespace OblaLio.Geometry
         Release5 = 100,
         Current = 100,
         Standard = Current,
-        DefaultWith3DProjection = Current
+        DefaultWith3DProjection = Current,
+        Default = Current
     }
 }

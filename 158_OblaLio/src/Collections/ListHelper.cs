@@ -104,7 +104,7 @@ namespace OblaLio.Collections
         /// <summary>
         /// A new list holding the items that are of type TOutput.
         /// </summary>
-        public static IList<TOutput> Filter<TInput, TOutput>(IEnumerable<TInput> inputs)
+        public static IList<TOutput> Filter<TInput, TOutput>(this IEnumerable<TInput> inputs)
             where TOutput : TInput
         {
             var result = new List<TOutput>();

@@ -459,7 +459,7 @@ namespace OblaLio.Collections
         /// <summary>
         /// Sets a value in a dictionary; the key is expected not to be present yet.
         /// </summary>
-        public static void AddAssertNotFound<TKey, TValue>(IDictionary<TKey, TValue> dict, TKey key, TValue value)
+        public static void AddAssertNotFound<TKey, TValue>(this IDictionary<TKey, TValue> dict, TKey key, TValue value)
         {
             // The indexer is used, so a key that is already present is overwritten rather than
             // causing an error.
