@@ -812,6 +812,9 @@ namespace OblaLio.Geometry
         Current = 100,
         Standard = Current,
         DefaultWith3DProjection = Current,
-        Default = Current
+        Default = Current,
+        General = Current,
+        BestFull = Current,
+        ComputeExpensive = Current
     }
 }
