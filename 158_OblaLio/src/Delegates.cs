@@ -107,7 +107,12 @@ namespace OblaLio.Collections
 		/// <summary>
 		/// Named by the ACIS body table; no rule of its own: compaction only on Compact() or Purge.
 		/// </summary>
-		Always
+		Always,
+		// Named by the Stride wrapper's vertex/shell, face and edge tables; no rule of their own: compaction only on Compact() or Purge.
+		Low,
+		Gc,
+		FLAG,
+		Manual = None
 	};
 
 	/// <summary>

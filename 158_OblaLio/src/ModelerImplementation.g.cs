@@ -10,5 +10,7 @@ namespace OblaLio {
 		SubDimensional = SubD,
 		Nemo = SubD,
 		HybridModeler = Hybrid,
+		Capri = Stride,
+		OBLALIO = Stride,
 	}
 }
