@@ -10,5 +10,6 @@ namespace OblaLio.Geometry
     {
         IList<ITrimmedCurve> Segments { get; }
         IList<ITrimmedCurve> GetTrimmedSegments(Interval interval);
+        ICollection<ITrimmedCurve> ReconstructFromSegments(ICollection<ITrimmedCurve> segments);
     }
 }

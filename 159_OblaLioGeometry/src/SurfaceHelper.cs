@@ -11,7 +11,7 @@ namespace OblaLio.Geometry
         /// distinct planes. It is int.MaxValue for coincident planes, with the line left null. It
         /// is 1 with the line set.
         /// </summary>
-        public static int TryIntersectPlanes(IPlane plane1, IPlane plane2, out ILine intersectionLine)
+        public static int TryIntersectPlanes(this IPlane plane1, IPlane plane2, out ILine intersectionLine)
         {
             intersectionLine = null;
             if ((plane1 == null) || (plane2 == null))
