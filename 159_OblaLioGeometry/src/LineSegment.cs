@@ -213,7 +213,7 @@ namespace OblaLio.Geometry
         //---------------------------------------------------------------------------
 
         // compute bounding box from end points
-        Box  IBounded.GetBoundingBox(Matrix trans)
+        public Box GetBoundingBox(Matrix trans)
         {
             // A straight segment's extent is reached at its ends, so boxing the two transformed
             // end points covers the whole segment.
