@@ -446,17 +446,21 @@ namespace OblaLio.Geometry
     {
         Default,
         DirectionOnly,
-        DirectionAndMagnitude
+        DirectionAndMagnitude,
+        None = Default
     }
 
     /// <summary>
-    /// Bit flags, so Lower | Upper (3) means both sides of a knot; there is no named zero value.
+    /// Bit flags, so Lower | Upper (3) means both sides of a knot; None (0) neither.
     /// </summary>
     [Flags]
     public enum SplineTangencySide
     {
         Lower = 1,
-        Upper = 2
+        Upper = 2,
+        None = 0,
+        Right = Upper,
+        Left = Lower
     }
 
     public interface ISpline : ICurve, IGeometry, IHasGeometry, ISpatial, ICloneable, IHasCurve, IDisposable
