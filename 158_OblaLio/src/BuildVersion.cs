@@ -391,7 +391,7 @@ namespace OblaLio
         short melmedexMajorRevision;
         string melmedexVersionString;
 
-        public const MajorReleaseVersions MajorReleaseVersion = MajorReleaseVersions.Release231Dev;
+        public const MajorReleaseVersions CurrentMajorReleaseVersion = MajorReleaseVersions.Release231Dev;
 
         public const int ReleaseNumber = 23;
         public const int MinorReleaseNumber = 1;
