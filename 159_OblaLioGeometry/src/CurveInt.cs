@@ -532,7 +532,9 @@ namespace OblaLio.Geometry
         SubDiv,
         SystemGenerated,
         Nurbs = Modeler,
-        BSpline = Modeler
+        BSpline = Modeler,
+        Spline = Modeler,
+        NurbsSurface = Modeler
     }
 
     public interface ISurface : IGeometry, IHasGeometry, ISpatial, ICloneable, IHasSurface
