@@ -14,6 +14,8 @@ namespace OblaLio.Geometry
         Ellipse,
         Conic,
         Spline,
-        Helix
+        Helix,
+        ArcCircle = Circle,
+        B_spline = Spline
     }
 }
