@@ -11,6 +11,12 @@ namespace OblaLio.Geometry
         PlusX,
         PlusY,
         MinusX,
-        MinusY
+        MinusY,
+        East = PlusX,
+        North = PlusY,
+        West = MinusX,
+        South = MinusY,
+        MajorMax = PlusX,
+        MinorMax = PlusY
     }
 }
