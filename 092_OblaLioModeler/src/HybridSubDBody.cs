@@ -149,7 +149,7 @@ namespace OblaLio.Modeler
 
       if(tracker != null)
       {
-        HybridTracker hybridTracker = new HybridTracker(this, tracker);
+        tracker = new HybridTracker(this, tracker);
       }
 
       return SubDivBody.CollapseEdges(hybridEdges, tracker);
@@ -624,6 +624,21 @@ namespace OblaLio.Modeler
     public Dictionary<IVertex, double> CalculateProportion(ICollection<IVertex> selectedVertices, double distance)
     {
       return SubDivBody.CalculateProportion(selectedVertices, distance);
+    }
+
+    /// <summary>
+    /// Each other hybrid sub-d body hands over its subdivision body, as the other members hand over
+    /// their inner entities.
+    /// </summary>
+    public bool CombineDisjointInPlace(ICollection<ISolidBody> otherBodies)
+    {
+      List<ISolidBody> otherSubDivBodies = new List<ISolidBody>();
+      foreach (ISolidBody otherBody in otherBodies)
+      {
+        otherSubDivBodies.Add(((HybridSubDBody)otherBody).SubDivBody);
+      }
+
+      return SubDivBody.CombineDisjointInPlace(otherSubDivBodies);
     }
   }
 }
