@@ -446,17 +446,21 @@ namespace OblaLio.Geometry
     {
         Default,
         DirectionOnly,
-        DirectionAndMagnitude
+        DirectionAndMagnitude,
+        None = Default
     }
 
     /// <summary>
-    /// Bit flags, so Lower | Upper (3) means both sides of a knot; there is no named zero value.
+    /// Bit flags, so Lower | Upper (3) means both sides of a knot; None (0) neither.
     /// </summary>
     [Flags]
     public enum SplineTangencySide
     {
         Lower = 1,
-        Upper = 2
+        Upper = 2,
+        None = 0,
+        Right = Upper,
+        Left = Lower
     }
 
     public interface ISpline : ICurve, IGeometry, IHasGeometry, ISpatial, ICloneable, IHasCurve, IDisposable
@@ -528,7 +532,9 @@ namespace OblaLio.Geometry
         SubDiv,
         SystemGenerated,
         Nurbs = Modeler,
-        BSpline = Modeler
+        BSpline = Modeler,
+        Spline = Modeler,
+        NurbsSurface = Modeler
     }
 
     public interface ISurface : IGeometry, IHasGeometry, ISpatial, ICloneable, IHasSurface
@@ -811,6 +817,10 @@ namespace OblaLio.Geometry
         Release5 = 100,
         Current = 100,
         Standard = Current,
-        DefaultWith3DProjection = Current
+        DefaultWith3DProjection = Current,
+        Default = Current,
+        General = Current,
+        BestFull = Current,
+        ComputeExpensive = Current
     }
 }
