@@ -73,6 +73,20 @@ public class StrideBodyWrapper : BodyWrapper, OblaLio.Modeler.IStrideBody, ISeri
         }
     }
 
+    /// <summary>
+    /// Stride bodies are not written through ISerializable; lightweight bodies are saved as Stride
+    /// items.
+    /// </summary>
+    public StrideBodyWrapper(SerializationInfo info, StreamingContext context)
+    {
+        throw new NotImplementedException("StrideBodyWrapper::.ctor" + " Not implemented for StrideBody.");
+    }
+
+    public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
+    {
+        throw new NotImplementedException("StrideBodyWrapper::ISerializable_GetObjectData" + " Not implemented for StrideBody.");
+    }
+
     private void ReleaseManaged()
     {
         ReleaseUnmanaged();

@@ -7,6 +7,7 @@ using System.Threading;
 using OblaLio.Collections;
 using OblaLio;
 using OblaLio.Modeler;
+using StrideWrapper;
 
 public partial class StrideModeler: IStrideModeler
 {
@@ -254,7 +255,7 @@ public partial class StrideModeler: IStrideModeler
         }
     }
 
-    public unsafe _iobuf* JournalFile
+    internal unsafe _iobuf* JournalFile
     { 
         get 
         {
@@ -489,6 +490,74 @@ public partial class StrideModeler: IStrideModeler
         }
         return GetTopology<TTopology>(key, modeler);
     }
+
+    /// <summary>
+    /// Creates the single modeler with the translator and kernel folders, opens the journal at
+    /// logFile with its opening line, and starts the heartbeat thread when that option is on.
+    /// </summary>
+    public static unsafe void StartStride(string logFile, string iopPath, string convertPath, string hoopsPath, string parasolidPath)
+    {
+        StrideModeler modeler = new StrideModeler();
+        modeler.iopPath = iopPath;
+        modeler.convertPath = convertPath;
+        modeler.hoopsPath = hoopsPath;
+        modeler.parasolidPath = parasolidPath;
+        modeler.m_currentMarks = new Dictionary<int, StrideUndoMark>();
+        modeler.m_undoStreams = new Dictionary<int, StrideUndoStream>();
+        modeler.bodiesToHw = new WeakList<IStrideBody>();
+        modeler.lastFallbackBodies = new List<OblaLio.Modeler.ISolidBody>();
+        IntPtr fileBuffer = Marshal.StringToHGlobalAnsi(logFile);
+        IntPtr modeBuffer = Marshal.StringToHGlobalAnsi("w");
+        IntPtr startBuffer = Marshal.StringToHGlobalAnsi("Starting Stride at " + DateTime.Now.ToShortTimeString() + "\n");
+        modeler.journalFile = Module1.fopen((sbyte*)fileBuffer.ToPointer(), (sbyte*)modeBuffer.ToPointer());
+        if (modeler.journalFile != null)
+        {
+            Module1.fputs((sbyte*)startBuffer.ToPointer(), modeler.journalFile);
+        }
+        Marshal.FreeHGlobal(startBuffer);
+        Marshal.FreeHGlobal(modeBuffer);
+        Marshal.FreeHGlobal(fileBuffer);
+        m_modeler = modeler;
+        if (IncubatorOptions.EnableStrideHWHeartbeat)
+        {
+            modeler.heartbeatThread = new Thread(new BackgroundHeavyweightHeartbeat().Start);
+            modeler.heartbeatThread.IsBackground = true;
+            modeler.heartbeatThread.Start();
+        }
+    }
+
+    /// <summary>
+    /// The partition of the Stride body that holds the object: undoable when the body records its
+    /// changes, otherwise not undoable.
+    /// </summary>
+    public virtual Partition GetPartition(ITopology modelerObject)
+    {
+        StrideBodyWrapper body = (modelerObject as StrideBodyWrapper) ?? (modelerObject.Body as StrideBodyWrapper);
+        if (body != null && body.Undoable())
+            return Partition.Undoable;
+        return Partition.NotUndoable;
+    }
+
+    /// <summary>
+    /// Builds a heavyweight body from a triangle mesh in the Stride kernel.
+    /// </summary>
+    public virtual OblaLio.Modeler.ISolidBody ConvertMeshBodyToHeavy(Point3D[] vertices, int[] faceData, double scaleFactor)
+    {
+        throw new NotSupportedException("The Stride kernel is not available to convert a mesh body.");
+    }
+
+    /// <summary>
+    /// Stores the hybrid body's inner bodies as one lightweight Stride body.
+    /// </summary>
+    public virtual IStrideBody ConvertHybridBodyToLightweight(IHybridBody hybridBody)
+    {
+        throw new NotSupportedException("The Stride kernel is not available to convert a hybrid body.");
+    }
+
+    OblaLio.Modeler.ISolidBody IStrideModeler.ConvertHybridBodyToLightweight(IHybridBody hybridBody)
+    {
+        return ConvertHybridBodyToLightweight(hybridBody);
+    }
 }
 
 /// <summary>
@@ -650,6 +719,14 @@ public partial class PRCTessellationComparer : IEqualityComparer<TessellationInf
     public virtual int GetHashCode(TessellationInfo x)
     {
         return x.TessellationQuality;
+    }
+
+    /// <summary>
+    /// Two settings give the same PRC facets when their quality is the same.
+    /// </summary>
+    public virtual bool Equals(TessellationInfo x, TessellationInfo y)
+    {
+        return x.TessellationQuality == y.TessellationQuality;
     }
 }
 

@@ -2,6 +2,7 @@ using System;
 
 using OblaLio;
 using OblaLio.Modeler;
+using StrideWrapper;
 
 
 /// <summary>
@@ -167,6 +168,32 @@ public class StrideUndoStream : IDisposable
     public int ActiveState
     {
         get { return m_activeState; }
+    }
+
+    /// <summary>
+    /// Appends a recorded change after the current delta and makes it current. Deltas after the
+    /// current one can no longer be redone: they are severed and released first.
+    /// </summary>
+    public void AddAction(StrideDelta delta)
+    {
+        StrideDelta a_current = TryGetCurrentDelta();
+        if (a_current == null)
+        {
+            Debug.UnexpectedCase();
+            return;
+        }
+        StrideDelta a_redo = a_current.m_next;
+        while (a_redo != null)
+        {
+            StrideDelta a_next = a_redo.m_next;
+            a_redo.Sever();
+            a_redo.Dispose();
+            a_redo = a_next;
+        }
+        delta.m_state = ++m_stateCounter;
+        delta.m_previous = a_current;
+        a_current.m_next = delta;
+        m_activeState = delta.m_state;
     }
 
     //--------------------------------------------------------------------

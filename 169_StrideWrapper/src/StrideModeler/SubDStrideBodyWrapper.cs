@@ -11,7 +11,7 @@ using System.Runtime.InteropServices;
 using System.IO;
 using Stride;
 
-namespace StrideModeler
+public partial class StrideModeler
 {
     /// <summary>
     /// Adapts an engine subdivision body to ISubDivBody; only construction, disposal and

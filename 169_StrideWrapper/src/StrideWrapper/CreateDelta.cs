@@ -10,6 +10,26 @@ namespace StrideWrapper
   {
     public ValueType m_item;
 
+    /// <summary>
+    /// Brings the created item back in the Stride kernel.
+    /// </summary>
+    public override void RollForward()
+    {
+      throw new NotSupportedException("The Stride kernel is not available to restore an item.");
+    }
+
+    /// <summary>
+    /// Takes the created item out again in the Stride kernel.
+    /// </summary>
+    public override void RollBackward()
+    {
+      throw new NotSupportedException("The Stride kernel is not available to remove an item.");
+    }
+
+    public override void Sever()
+    {
+    }
+
     public CreateDelta(StrideUndoStream stream, ValueType item)
       : base(stream)
     {

@@ -11,6 +11,32 @@ namespace StrideWrapper
     public ValueType m_item;
     public bool m_severed;
 
+    /// <summary>
+    /// Takes the item out again in the Stride kernel.
+    /// </summary>
+    public override void RollForward()
+    {
+      throw new NotSupportedException("The Stride kernel is not available to remove an item.");
+    }
+
+    /// <summary>
+    /// Brings the deleted item back in the Stride kernel.
+    /// </summary>
+    public override void RollBackward()
+    {
+      throw new NotSupportedException("The Stride kernel is not available to restore an item.");
+    }
+
+    /// <summary>
+    /// Frees the deleted item in the Stride kernel once the delete can no longer be undone; a
+    /// severed delta (dropped before it was redone) leaves the item alive.
+    /// </summary>
+    void FreeItem()
+    {
+      if (!m_severed)
+        throw new NotSupportedException("The Stride kernel is not available to free an item.");
+    }
+
     public override void Sever()
     {
       // Only sets the flag here; how it is used is up to other code.

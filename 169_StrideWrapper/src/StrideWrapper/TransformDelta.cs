@@ -10,6 +10,22 @@ namespace StrideWrapper
     public ValueType m_item;
     public OblaLio.Geometry.Matrix m_trans;
 
+    /// <summary>
+    /// Applies the transform to the item again in the Stride kernel.
+    /// </summary>
+    public override void RollForward()
+    {
+      throw new System.NotSupportedException("The Stride kernel is not available to transform an item.");
+    }
+
+    /// <summary>
+    /// Applies the inverse transform to the item in the Stride kernel.
+    /// </summary>
+    public override void RollBackward()
+    {
+      throw new System.NotSupportedException("The Stride kernel is not available to transform an item.");
+    }
+
     public override void Sever()
     {
     }
