@@ -176,32 +176,32 @@ internal partial class InternalBody : IStrideBodyInternal
 
     // OblaLio.Modeler.IBody implementation
 
-    BodyType IBody.Type
+    BodyType IBodyInternal.Type
     {
         get { return BodyType.Stride; }
     }
 
-    IMultiValueDictionary<IFace, IEdge> IBody.DeleteFilletFaces(ICollection<IFace> fillets, RemoveFilletOptions rfo, ITracker tracker, IModelerStatus status, ref ICollection<IEdge> unmanagedEdges, bool doFailSafe, ref ICollection<ITopology> failSafeEntities)
+    IMultiValueDictionary<IFace, IEdge> IBodyWithFacesInternal.DeleteFilletFaces(ICollection<IFace> fillets, RemoveFilletOptions rfo, ITracker tracker, IModelerStatus status, out ICollection<IEdge> unmanagedEdges, bool doFailSafe, out ICollection<ITopology> failSafeEntities)
     {
         throw new NotImplementedException("InternalBody::IBody_DeleteFilletFaces" + " Not implemented for StrideBody.");
     }
 
-    IMultiValueDictionary<IFace, IEdge> IBody.DeleteFilletFaces2(ICollection<IFace> fillets, RemoveFilletOptions rfo, ITracker tracker, IModelerStatus status, IMultiValueDictionary<IFace, IEdge> capInfo)
+    IMultiValueDictionary<IFace, IEdge> IBodyWithFacesInternal.DeleteFilletFaces2(ICollection<IFace> fillets, RemoveFilletOptions rfo, ITracker tracker, IModelerStatus status, IMultiValueDictionary<IFace, IEdge> capInfo)
     {
         throw new NotImplementedException("InternalBody::IBody_DeleteFilletFaces2" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.MakeSolidFromFaces(ICollection<IFace> faceList, ITracker tracker)
+    bool IBodyWithFacesInternal.MakeSolidFromFaces(ICollection<IFace> faceList, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_MakeSolidFromFaces" + " Not implemented for StrideBody.");
     }
 
-    BodyVolume IBody.FaceEncloseVolume(IFace seedFace, bool seedForward, bool fixFaceSideUse)
+    BodyVolume IBodyWithFacesInternal.FaceEncloseVolume(IFace seedFace, bool seedForward, bool fixFaceSideUse)
     {
         throw new NotImplementedException("InternalBody::IBody_FaceEncloseVolume" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.DeleteFaces(ICollection<IFace> faces, ITracker tracker, IModelerStatus status)
+    bool IBodyWithFacesInternal.DeleteFaces(ICollection<IFace> faces, ITracker tracker, IModelerStatus status)
     {
         throw new NotImplementedException("InternalBody::IBody_DeleteFaces" + " Not implemented for StrideBody.");
     }
@@ -210,18 +210,18 @@ internal partial class InternalBody : IStrideBodyInternal
     /// Returns false rather than throwing, so callers of this overload see an ordinary failure
     /// instead of an exception.
     /// </summary>
-    bool IBody.DeleteFaces(ICollection<IFace> faces, HealAction healAction, ITracker tracker, IModelerStatus status)
+    bool IBodyWithFacesInternal.DeleteFaces(ICollection<IFace> faces, HealAction healAction, ITracker tracker, IModelerStatus status)
     {
         // Surface healing is not relevant for stride
         return false;
     }
 
-    bool IBody.DeleteSliverFaces(ICollection<IFace> faces, double tolerance, ITracker tracker, IModelerStatus status)
+    bool IBodyWithFacesInternal.DeleteSliverFaces(ICollection<IFace> faces, double tolerance, ITracker tracker, IModelerStatus status)
     {
         throw new NotImplementedException("InternalBody::IBody_DeleteSliverFaces" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.Offset(double iOffsetDistance, bool iAllowNonManifold, ITracker tracker, IModelerStatus status)
+    bool IBodyWithFacesInternal.Offset(double iOffsetDistance, bool iAllowNonManifold, ITracker tracker, IModelerStatus status)
     {
         throw new NotImplementedException("InternalBody::Offset" + " Not implemented for StrideBody.");
     }
@@ -230,57 +230,57 @@ internal partial class InternalBody : IStrideBodyInternal
     /// <summary>
     /// Returns false rather than throwing, so a failed offset can be handled by the caller.
     /// </summary>
-    bool IBody.OffsetFaces(ICollection<KeyValuePair<IFace, double>> faceOffsets, bool allowNonManifold, bool doRBI, ITracker tracker, IModelerStatus status)
+    bool IBodyWithFacesInternal.OffsetFaces(ICollection<KeyValuePair<IFace, double>> faceOffsets, bool allowNonManifold, bool doRBI, ITracker tracker, IModelerStatus status)
     {
         return false;
     }
 
-    bool IBody.TaperFaces(ICollection<IFace> faces, OblaLio.Geometry.IPlane partingPlane, double taperAngle, ITracker tracker)
+    bool IBodyWithFacesInternal.TaperFaces(ICollection<IFace> faces, OblaLio.Geometry.IPlane partingPlane, double taperAngle, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::TaperFaces" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.EdgeTaperFaces(ICollection<KeyValuePair<IFace, IEdge>> faceEdges, Direction taperDirection, double taperAngle, ITracker tracker)
+    bool IBodyWithFacesInternal.EdgeTaperFaces(ICollection<KeyValuePair<IFace, IEdge>> faceEdges, Direction taperDirection, double taperAngle, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::EdgeTaperFaces" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.ShadowTaperFaces(ICollection<IFace> faces, Direction taperDirection, double taperAngle, ITracker tracker)
+    bool IBodyWithFacesInternal.ShadowTaperFaces(ICollection<IFace> faces, Direction taperDirection, double taperAngle, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::ShadowTaperFaces" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.CapOpening(ICollection<IEdge> laminarEdgeLoop, ITracker tracker, Box box, bool useCoverOnFailure)
+    bool IBodyWithFacesInternal.CapOpening(ICollection<IEdge> laminarEdgeLoop, ITracker tracker, Box box, bool useCoverOnFailure)
     {
         throw new NotImplementedException("InternalBody::IBody_CapOpening" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.CapOpening(ICollection<IEdge> laminarEdgeLoop, ITracker tracker, Box box)
+    bool IBodyWithFacesInternal.CapOpening(ICollection<IEdge> laminarEdgeLoop, ITracker tracker, Box box)
     {
         throw new NotImplementedException("InternalBody::IBody_CapOpening" + " Not implemented for StrideBody.");
     }
 
-    ICollection<IFace> IBody.CapOpening(ICollection<IEdge> laminarEdgeLoop, ISolidBody fillSheet, bool tryRemoveLoop, ITracker tracker)
+    ICollection<IFace> IBodyWithFacesInternal.CapOpening(ICollection<IEdge> laminarEdgeLoop, ISolidBody fillSheet, bool tryRemoveLoop, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_CapOpening" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.TightenEdges(ICollection<IEdge> iEdges)
+    bool IBodyWithFacesInternal.TightenEdges(ICollection<IEdge> iEdges)
     {
         throw new NotImplementedException("InternalBody::IBody_TightenEdges" + " Not implemented for StrideBody.");
     }
 
-    ICollection<IFace> IBody.GetFaces(Box box)
+    ICollection<IFace> IBodyWithFacesInternal.GetFaces(Box box)
     {
         throw new NotImplementedException("InternalBody::GetFaces" + " Not implemented for StrideBody.");
     }
 
-    ICollection<IEdge> IBody.GetEdges(Box box)
+    ICollection<IEdge> IBodyWithEdgesInternal.GetEdges(Box box)
     {
         throw new NotImplementedException("InternalBody::GetEdges" + " Not implemented for StrideBody.");
     }
 
-    ICollection<IFace> IBody.GetNonAdjacentFaces(IFace seedFace, Box box)
+    ICollection<IFace> IBodyWithFacesInternal.GetNonAdjacentFaces(IFace seedFace, Box box)
     {
         throw new NotImplementedException("InternalBody::GetNonAdjacentFaces" + " Not implemented for StrideBody.");
     }
@@ -289,7 +289,7 @@ internal partial class InternalBody : IStrideBodyInternal
     /// Casts one ray per origin along the shared direction and collects the hits per ray.
     /// iRayRadius and tightTolerance are not used.
     /// </summary>
-    IList<IList<ISelectedGeometry>> IBody.SelectGeometry(Direction iRayDirection, double iRayRadius, ICollection<Point3D> iRayOrigins, ICollection<IFace> iFaces, bool tightTolerance, double iMaxDist, bool iNeedUV)
+    IList<IList<ISelectedGeometry>> IBodyWithFacesInternal.SelectGeometry(Direction iRayDirection, double iRayRadius, ICollection<Point3D> iRayOrigins, ICollection<IFace> iFaces, bool tightTolerance, double iMaxDist, bool iNeedUV)
     {
         List<IList<ISelectedGeometry>> hitsList = new List<IList<ISelectedGeometry>>();
 
@@ -309,12 +309,12 @@ internal partial class InternalBody : IStrideBodyInternal
         return hitsList;
     }
 
-    bool IBody.IsGeometrySelected(ILine ray, ICollection<IFace> faces, double maxDist)
+    bool IBodyWithFacesInternal.IsGeometrySelected(ILine ray, ICollection<IFace> faces, double maxDist)
     {
         throw new NotImplementedException("InternalBody::IBody_IsGeometrySelected" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.SimplifyFaceSurface(IFace targetFace, SimplifySurfaceOptions simpOptions, ref SimplifySurfaceResults simpResults)
+    bool IBodyWithFacesInternal.SimplifyFaceSurface(IFace targetFace, SimplifySurfaceOptions simpOptions, out SimplifySurfaceResults simpResults)
     {
         return false;
     }
@@ -325,7 +325,7 @@ internal partial class InternalBody : IStrideBodyInternal
     }
 
 
-    bool IBody.MakeFaceNormalConsistentWithSurface()
+    bool IBodyWithFacesInternal.MakeFaceNormalConsistentWithSurface()
     {
         throw new NotImplementedException("InternalBody::IBody_MakeFaceNormalsConsistentWithSurface" + " Not implemented for StrideBody.");
     }
@@ -334,52 +334,52 @@ internal partial class InternalBody : IStrideBodyInternal
     /// Returns an empty wire rendering rather than null, so drawing code can use the result without
     /// a check.
     /// </summary>
-    IWireRendering IBody.GetWireRendering(RenderingMode renderingMode, Matrix trans, Visibility? visibility)
+    IWireRendering IBodyWithFacesInternal.GetWireRendering(RenderingMode renderingMode, Matrix trans, Visibility? visibility)
     {
         return new EmptyWireRendering();
     }
 
-    IBodyRendering IBody.GetFacetRenderingWithText(IEnumerable<KeyValuePair<IFace, IList<IList<ISolidBody>>>> faceToText, Dictionary<IFace, Pair<bool, ICollection<ITrimmedCurve>>> creases, TessellationInfo tessellationInfo)
+    IBodyRendering IBodyWithFacesInternal.GetFacetRenderingWithText(IEnumerable<KeyValuePair<IFace, IList<IList<ISolidBody>>>> faceToText, Dictionary<IFace, Pair<bool, ICollection<ITrimmedCurve>>> creases, TessellationInfo tessellationInfo)
     {
         throw new NotImplementedException("InternalBody::IBody_GetFacetRenderingWithText" + " Not implemented for StrideBody.");
     }
 
-    void IBody.RepairEdges(System.Collections.Generic.ICollection<IEdge> edges)
+    void IBodyWithFacesInternal.RepairEdges(System.Collections.Generic.ICollection<IEdge> edges)
     {
         throw new NotImplementedException("InternalBody::IBody_RepairEdges" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.GetGlobalMesh(IFacetBody fb, TessellationInfo tessellationInfo)
+    bool IBodyWithFacesInternal.GetGlobalMesh(IFacetBody fb, TessellationInfo tessellationInfo)
     {
         throw new NotImplementedException("InternalBody::IBody_GetGlobalMesh" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.RepairFins(ICollection<IFace> faces, ITracker tracker)
+    bool IBodyWithFacesInternal.RepairFins(ICollection<IFace> faces, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_RepairFins" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.SimplifyEdgeCurves(ITracker tracker)
+    bool IBodyWithFacesInternal.SimplifyEdgeCurves(ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_SimplifyEdgeCurves" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.DeleteEdges(ICollection<IEdge> edges, ITracker tracker)
+    bool IBodyWithFacesInternal.DeleteEdges(ICollection<IEdge> edges, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_DeleteEdges" + " Not implemented for StrideBody.");
     }
 
-    ICollection<IBlendedEdge> IBody.BlendEdges(ICollection<IBlendDetails> details, ITracker tracker)
+    ICollection<IBlendedEdge> IBodyWithFacesInternal.BlendEdges(ICollection<IBlendDetails> details, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_BlendEdges" + " Not implemented for StrideBody.");
     }
 
-    ICollection<IBlendedEdge> IBody.VertexBlendEdges(ICollection<IEdge> edges, double radius, ITracker tracker)
+    ICollection<IBlendedEdge> IBodyWithFacesInternal.VertexBlendEdges(ICollection<IEdge> edges, double radius, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_VertexBlendEdges" + " Not implemented for StrideBody.");
     }
 
-    ICollection<IBlendedEdge> IBody.ChamferEdges(ICollection<IBlendDetails> details, ITracker tracker)
+    ICollection<IBlendedEdge> IBodyWithFacesInternal.ChamferEdges(ICollection<IBlendDetails> details, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_ChamferEdges" + " Not implemented for StrideBody.");
     }
@@ -389,7 +389,7 @@ internal partial class InternalBody : IStrideBodyInternal
     /// nothing, and an exception from SetAttribute stops the loop with earlier faces already
     /// changed.
     /// </summary>
-    bool IBody.SetFaceAttributes(AttributeType type, IDictionary<IFace, string> faceToValue)
+    bool IBodyWithFacesInternal.SetFaceAttributes(AttributeType type, IDictionary<IFace, string> faceToValue)
     {
         foreach (var kvPair in faceToValue)
         {
@@ -402,7 +402,7 @@ internal partial class InternalBody : IStrideBodyInternal
     /// <summary>
     /// Same behaviour as SetFaceAttributes, applied to edges.
     /// </summary>
-    bool IBody.SetEdgeAttributes(AttributeType type, IDictionary<IEdge, string> edgeToValue)
+    bool IBodyWithEdgesInternal.SetEdgeAttributes(AttributeType type, IDictionary<IEdge, string> edgeToValue)
     {
         foreach (var kvPair in edgeToValue)
         {
@@ -412,12 +412,12 @@ internal partial class InternalBody : IStrideBodyInternal
         return true;
     }
 
-    IAssociation<IFace, int> IBody.CreateFaceIdentifiers()
+    IAssociation<IFace, int> IBodyWithFacesInternal.CreateFaceIdentifiers()
     {
         throw new NotImplementedException("InternalBody::CreateFaceIdentifiers" + " Not implemented for StrideBody.");
     }
 
-    ICollection<ICollection<IFace>> IBody.GetFaceNetworks()
+    ICollection<ICollection<IFace>> GetFaceNetworks()
     {
         throw new NotImplementedException("InternalBody::GetFaceNetworks" + " Not implemented for StrideBody.");
     }
@@ -425,17 +425,17 @@ internal partial class InternalBody : IStrideBodyInternal
     /// <summary>
     /// An empty collection, not null, so callers can enumerate it directly.
     /// </summary>
-    ICollection<IList<IEdge>> IBody.GetLaminarEdgeChains()
+    ICollection<IList<IEdge>> IBodyWithFacesInternal.GetLaminarEdgeChains()
     {
         return new List<IList<IEdge>>();
     }
 
-    ICollection<IEdge> IBody.GetLaminarEdges()
+    ICollection<IEdge> IBodyWithFacesInternal.GetLaminarEdges()
     {
         throw new NotImplementedException("InternalBody::IBody_GetLaminarEdges" + " Not implemented for StrideBody.");
     }
 
-    ILoop IBody.EdgeListIsInnerLoop(ICollection<IEdge> edgeList)
+    ILoop IBodyWithFacesInternal.EdgeListIsInnerLoop(ICollection<IEdge> edgeList)
     {
         throw new NotImplementedException("InternalBody::EdgeListIsInnerLoop" + " Not implemented for StrideBody.");
     }
@@ -445,7 +445,7 @@ internal partial class InternalBody : IStrideBodyInternal
     /// overload index it. The input faces are returned unchanged, with no transform applied, and
     /// the wire entry is null.
     /// </summary>
-    IList<IList<IFace>> IBody.PatternFaces(IList<IFace> faces, IList<Matrix> transforms, int seedIndex, bool bPatternFacesConnected, ITracker tracker)
+    IList<IList<IFace>> IBodyWithFacesInternal.PatternFaces(IList<IFace> faces, IList<Matrix> transforms, int seedIndex, bool bPatternFacesConnected, ITracker tracker)
     {
         IList<IList<IFace>> results = new List<IList<IFace>>();
         results.Add(faces); // solid body
@@ -453,37 +453,37 @@ internal partial class InternalBody : IStrideBodyInternal
         return results;
     }
 
-    IList<IList<IFace>> IBody.PatternFaces(IList<IFace> faces, IList<Matrix> transforms, int seedIndex, ITracker tracker)
+    IList<IList<IFace>> IBodyWithFacesInternal.PatternFaces(IList<IFace> faces, IList<Matrix> transforms, int seedIndex, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::PatternFaces" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.ImprintBodies(IBodyWithFaces toolBody, ITracker tracker)
+    bool IBodyWithFacesInternal.ImprintBodies(IBodyWithFaces toolBody, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::ImprintBodies" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.FacesContainPoint(Point3D point, IList<IFace> faceList, IList<int> faceSense)
+    bool IBodyWithFacesInternal.FacesContainPoint(Point3D point, IList<IFace> faceList, IList<int> faceSense)
     {
         throw new NotImplementedException("InternalBody::FacesContainPoint" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.Tolerize(ITracker tracker)
+    bool IBodyWithFacesInternal.Tolerize(ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_Tolerize" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.MoveSeams(ITracker tracker)
+    bool IBodyWithFacesInternal.MoveSeams(ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_MoveSeams" + " Not implemented for StrideBody.");
     }
 
-    ICollection<IFace> IBody.ApplyEntityEntityBlend(ITopology ent1, ITopology ent2, double radius, Point3D? helpPnt, ITracker tracker)
+    ICollection<IFace> IBodyWithFacesInternal.ApplyEntityEntityBlend(ITopology ent1, ITopology ent2, double radius, Point3D? helpPnt, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_ApplyEntityEntityBlend" + " Not implemented for StrideBody.");
     }
 
-    ICollection<IFace> IBody.BlendFaces(ICollection<IFace> supports1, ICollection<IFace> supports2, double radius, EdgeConvexity convexity, Point3D? helpPnt, ITracker tracker)
+    ICollection<IFace> IBodyWithFacesInternal.BlendFaces(ICollection<IFace> supports1, ICollection<IFace> supports2, double radius, EdgeConvexity convexity, Point3D? helpPnt, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_BlendFaces" + " Not implemented for StrideBody.");
     }
@@ -492,7 +492,7 @@ internal partial class InternalBody : IStrideBodyInternal
     /// Reports failure through the status as well as the return value, so callers that only check
     /// the status also see that nothing was thickened.
     /// </summary>
-    bool IBody.Thicken(double distance, ThickenOptions options, ITracker tracker, IModelerStatus status, ThickenErrorInfo errorInfo)
+    bool IBodyWithFacesInternal.Thicken(double distance, ThickenOptions options, ITracker tracker, IModelerStatus status, ThickenErrorInfo errorInfo)
     {
         status.IsSuccess = false;
         return false;
@@ -501,93 +501,93 @@ internal partial class InternalBody : IStrideBodyInternal
     /// <summary>
     /// Same failure reporting as the other Thicken overload.
     /// </summary>
-    bool IBody.Thicken(double distance, bool bothSides, ITracker tracker, IModelerStatus status, bool checkRemoteFaceFaceIntersections, bool checkResult)
+    bool IBodyWithFacesInternal.Thicken(double distance, bool bothSides, ITracker tracker, IModelerStatus status, bool checkRemoteFaceFaceIntersections, bool checkResult)
     {
         status.IsSuccess = false;
         return false;
     }
 
-    void IBody.OffsetByThicken(double distance, ITracker tracker, IModelerStatus status)
+    void IBodyWithFacesInternal.OffsetByThicken(double distance, ITracker tracker, IModelerStatus status)
     {
         throw new NotImplementedException("InternalBody::IBody_OffsetByThicken" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.RepairSelfIntersections(ICollection<IFace> faces, ITracker tracker)
+    bool IBodyWithFacesInternal.RepairSelfIntersections(ICollection<IFace> faces, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_RepairSelfIntersections" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.ExtendEdgesUptoBody(ICollection<IList<IEdge>> laminarLoops, ICollection<bool> laminarLoopConcavities, ExtendFacesetType extendType, IList<ICollection<IEdge>> resultLaminarLoops, ITracker tracker)
+    bool IBodyWithFacesInternal.ExtendEdgesUptoBody(ICollection<IList<IEdge>> laminarLoops, ICollection<bool> laminarLoopConcavities, ExtendFacesetType extendType, IList<ICollection<IEdge>> resultLaminarLoops, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_ExtendEdgesUptoBody" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.TransformFaces(ICollection<IFace> facesToTransform, Matrix matrix, RepairOptions repairOptions, ITracker tracker, IModelerStatus status)
+    bool IBodyWithFacesInternal.TransformFaces(ICollection<IFace> facesToTransform, Matrix matrix, RepairOptions repairOptions, ITracker tracker, IModelerStatus status)
     {
         throw new NotImplementedException("InternalBody::IBody_TransformFaces" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.ReplaceFaceGeometry(ICollection<IFaceGeometry> faceGeometries, ICollection<IEdgeGeometry> edgeGeometries, ICollection<IVertexGeometry> vertexGeometries, ReplaceGeometryHints hints, RepairOptions repairOptions, ITracker tracker, IModelerStatus status)
+    bool IBodyWithFacesInternal.ReplaceFaceGeometry(ICollection<IFaceGeometry> faceGeometries, ICollection<IEdgeGeometry> edgeGeometries, ICollection<IVertexGeometry> vertexGeometries, ReplaceGeometryHints hints, RepairOptions repairOptions, ITracker tracker, IModelerStatus status)
     {
         return false;
     }
 
-    bool IBody.ReplaceFaceSurface(IFace targetFace, ReplaceFaceOptions options, ITracker tracker)
+    bool IBodyWithFacesInternal.ReplaceFaceSurface(IFace targetFace, ReplaceFaceOptions options, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_ReplaceFaceSurface" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.ReplaceEdgeGeometry(System.Collections.Generic.ICollection<IEdgeGeometry> edgeGeometries, ITracker tracker)
+    bool IBodyWithFacesInternal.ReplaceEdgeGeometry(System.Collections.Generic.ICollection<IEdgeGeometry> edgeGeometries, ITracker tracker)
     {
         return false;
     }
 
-    bool IBody.CombineLaminarLoops(System.Collections.Generic.IList<IEdge> loopOne, System.Collections.Generic.IList<IEdge> loopTwo, ITracker tracker)
+    bool IBodyWithFacesInternal.CombineLaminarLoops(System.Collections.Generic.IList<IEdge> loopOne, System.Collections.Generic.IList<IEdge> loopTwo, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_CombineLaminarLoops" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.ExtendEdgesUpToBox(ICollection<IList<IEdge>> laminarLoops, Box pastBox, ITracker tracker, ref ICollection<IFace> newPlanarFaces)
+    bool IBodyWithFacesInternal.ExtendEdgesUpToBox(ICollection<IList<IEdge>> laminarLoops, Box pastBox, ITracker tracker, out ICollection<IFace> newPlanarFaces)
     {
         throw new NotImplementedException("InternalBody::IBody_ExtendEdgesUpToBox" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.ExtendLaminarLoops(System.Collections.Generic.ICollection<IList<IEdge>> laminarLoops, double extendDistance, SheetExtendOptions extendOptions, ITracker tracker)
+    bool IBodyWithFacesInternal.ExtendLaminarLoops(System.Collections.Generic.ICollection<IList<IEdge>> laminarLoops, double extendDistance, SheetExtendOptions extendOptions, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_ExtendLaminarLoops" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.Extend(ICollection<IEdge> edges, double distance, SheetExtendOptions options, ICollection<IEdge> outEdges, ITracker tracker)
+    bool IBodyWithFacesInternal.Extend(ICollection<IEdge> edges, double distance, SheetExtendOptions options, ICollection<IEdge> outEdges, ITracker tracker)
     {
         return false;
     }
 
-    bool IBody.Extend(ICollection<IEdge> edges, double distance, ICollection<IEdge> outEdges, ITracker tracker)
+    bool IBodyWithFacesInternal.Extend(ICollection<IEdge> edges, double distance, ICollection<IEdge> outEdges, ITracker tracker)
     {
         return false;
     }
 
-    bool IBody.SewEdges(ICollection<IEdge> edges, double tol, ITracker tracker, bool combineBodies, bool runMultiThreaded, bool removeSplitVertices)
+    bool IBodyWithFacesInternal.SewEdges(ICollection<IEdge> edges, double tol, ITracker tracker, bool combineBodies, bool runMultiThreaded, bool removeSplitVertices)
     {
         throw new NotImplementedException("InternalBody::IBody_SewEdges" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.SewEdges(ICollection<KeyValuePair<IEdge, IEdge>> edgepairs, double tol, ITracker tracker, bool combineBodies, bool runMultiThreaded, bool removeSplitVertices)
+    bool IBodyWithFacesInternal.SewEdges(ICollection<KeyValuePair<IEdge, IEdge>> edgepairs, double tol, ITracker tracker, bool combineBodies, bool runMultiThreaded, bool removeSplitVertices)
     {
         throw new NotImplementedException("InternalBody::SewEdges" + " Not implemented for StrideBody.");
     }
 
-    void IBody.DeleteMergeableEdges(ICollection<IEdge> edges, ITracker tracker)
+    void IBodyWithFacesInternal.DeleteMergeableEdges(ICollection<IEdge> edges, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_DeleteMergeableEdges" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.ProjectCurve(ITrimmedCurve curve, double accuracy, ITracker tracker)
+    bool IBodyWithFacesInternal.ProjectCurve(ITrimmedCurve curve, double accuracy, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_ProjectCurve" + " Not implemented for StrideBody.");
     }
 
-    ICollection<ITrimmedCurve> IBody.GetImprintedCurves(IEnumerable<ITrimmedCurve> curves, ICollection<IFace> facesToUse)
+    ICollection<ITrimmedCurve> IBodyWithFacesInternal.GetImprintedCurves(IEnumerable<ITrimmedCurve> curves, ICollection<IFace> facesToUse)
     {
         throw new NotImplementedException("InternalBody::IBody_GetImprintedCurves" + " Not implemented for StrideBody.");
     }
@@ -596,60 +596,60 @@ internal partial class InternalBody : IStrideBodyInternal
     /// Returns an empty dictionary instead of throwing, because this overload is called and its
     /// result checked. An empty result means that no curve produced an edge.
     /// </summary>
-    IMultiValueDictionary<ITrimmedCurve, IEdge> IBody.ImprintCurves(IEnumerable<ITrimmedCurve> curves, ICollection<IFace> facesToUse, ITracker tracker, IProgressTrackerTask progressTask)
+    IMultiValueDictionary<ITrimmedCurve, IEdge> IBodyWithFacesInternal.ImprintCurves(IEnumerable<ITrimmedCurve> curves, ICollection<IFace> facesToUse, ITracker tracker, IProgressTrackerTask progressTask)
     {
         // This method appears to be called (and checked for results) by the Composites Module
         return new MultiValueDictionary<ITrimmedCurve, IEdge>();
     }
 
-    IMultiValueDictionary<ITrimmedCurve, IEdge> IBody.ImprintCurves(IEnumerable<ITrimmedCurve> curves, ICollection<IFace> facesToUse, ITracker tracker)
+    IMultiValueDictionary<ITrimmedCurve, IEdge> IBodyWithFacesInternal.ImprintCurves(IEnumerable<ITrimmedCurve> curves, ICollection<IFace> facesToUse, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_ImprintCurves" + " Not implemented for StrideBody.");
     }
 
-    IMultiValueDictionary<ITrimmedCurve, IEdge> IBody.ImprintCurves(IEnumerable<ITrimmedCurve> curves)
+    IMultiValueDictionary<ITrimmedCurve, IEdge> IBodyWithFacesInternal.ImprintCurves(IEnumerable<ITrimmedCurve> curves)
     {
         throw new NotImplementedException("InternalBody::IBody_ImprintCurves" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.ImprintWire(ISolidBody tool, double tol, ITracker tracker)
+    bool IBodyWithFacesInternal.ImprintWire(ISolidBody tool, double tol, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_ImprintWire" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.ImprintWire(ISolidBody tool)
+    bool IBodyWithFacesInternal.ImprintWire(ISolidBody tool)
     {
         throw new NotImplementedException("InternalBody::IBody_ImprintWire" + " Not implemented for StrideBody.");
     }
 
-    ICollection<IEdgePair> IBody.ImprintBody(IBodyWithFaces tool, bool imprintOnTool, ITracker tracker)
+    ICollection<IEdgePair> IBodyWithFacesInternal.ImprintBody(IBodyWithFaces tool, bool imprintOnTool, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_ImprintBody" + " Not implemented for StrideBody.");
     }
 
-    ICollection<IEdgePair> IBody.ImprintFaces(ICollection<IFace> targetFaces, ICollection<IFace> toolFaces, bool imprintOnTool, ITracker tracker)
+    ICollection<IEdgePair> IBodyWithFacesInternal.ImprintFaces(ICollection<IFace> targetFaces, ICollection<IFace> toolFaces, bool imprintOnTool, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_ImprintFaces" + " Not implemented for StrideBody.");
     }
 
-    ICollection<IImprintFaceResult> IBody.ImprintFaces(ICollection<IFace> targetFaces, IBodyWithFaces toolBody, ICollection<IFace> toolFaces, ITracker tracker)
+    ICollection<IImprintFaceResult> IBodyWithFacesInternal.ImprintFaces(ICollection<IFace> targetFaces, IBodyWithFaces toolBody, ICollection<IFace> toolFaces, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_ImprintFaces" + " Not implemented for StrideBody.");
     }
 
-    CollisionType IBody.GetCollisionType(ISolidBody toolBody)
+    CollisionType IBodyWithFacesInternal.GetCollisionType(ISolidBody toolBody)
     {
         // Delegates with identity transforms, so both bodies are compared in their own
         // coordinates.
         return (this as IBody).GetCollisionType(toolBody, Matrix.Identity, Matrix.Identity);
     }
 
-    bool IBody.FinishChop(ICollection<IBodyIntersectionGraph> intersectionGraphs, ICollection<IFace> selectedFaces, ICollection<IEdge> selectedEdges, ITracker tracker)
+    bool IBodyWithFacesInternal.FinishChop(ICollection<IBodyIntersectionGraph> intersectionGraphs, ICollection<IFace> selectedFaces, ICollection<IEdge> selectedEdges, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_FinishChop" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.GetSliceIntersections(ISurface inputPlaneOrCyl, ref IBodyIntersectionGraph intGraph)
+    bool IBodyWithFacesInternal.GetSliceIntersections(ISurface inputPlaneOrCyl, out IBodyIntersectionGraph intGraph)
     {
         throw new NotImplementedException("InternalBody::IBody_GetSliceIntersections" + " Not implemented for StrideBody.");
     }
@@ -657,42 +657,42 @@ internal partial class InternalBody : IStrideBodyInternal
     /// <summary>
     /// Always returns an empty list, meaning no intersections were found.
     /// </summary>
-    ICollection<IBodyIntersectionResult> IBody.GetIntersections(Matrix targetTransform, ICollection<IFace> targetFaces, IBodyWithFaces toolBody, Matrix toolTransform, ICollection<IFace> toolFaces, double tolerance)
+    ICollection<IBodyIntersectionResult> IBodyWithFacesInternal.GetIntersections(Matrix targetTransform, ICollection<IFace> targetFaces, IBodyWithFaces toolBody, Matrix toolTransform, ICollection<IFace> toolFaces, double tolerance)
     {
         return new List<IBodyIntersectionResult>();
     }
 
-    bool IBody.FixFaceNormals(ITracker tracker)
+    bool IBodyWithFacesInternal.FixFaceNormals(ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_FixFaceNormals" + " Not implemented for StrideBody.");
     }
 
-    void IBody.Reverse(ITracker tracker)
+    void IBodyWithFacesInternal.Reverse(ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_Reverse" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.DebugBody(DebugBodyOptions options, ITracker tracker)
+    bool IBodyWithFacesInternal.DebugBody(DebugBodyOptions options, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_DebugBody" + " Not implemented for StrideBody.");
     }
 
-    ICollection<IFace> IBody.RubberFaces
+    ICollection<IFace> IBodyWithFacesInternal.RubberFaces
     {
         get { throw new NotImplementedException("InternalBody::RubberFaces" + "::get" + " Not implemented for StrideBody."); }
     }
 
-    bool IBody.IsValid
+    bool IBodyInternal.IsValid
     {
         get { throw new NotImplementedException("InternalBody::IsValid" + "::get" + " Not implemented for StrideBody."); }
     }
 
-    void IBodyWithEdges.DeleteMergeableVertices(ICollection<IVertex> vertices, ITracker tracker)
+    void IBodyWithEdgesInternal.DeleteMergeableVertices(ICollection<IVertex> vertices, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBodyWithEdges_DeleteMergeableVertices" + " Not implemented for StrideBody.");
     }
 
-    void IBodyWithEdges.DeleteMergeableVertices(ITracker tracker)
+    void IBodyWithEdgesInternal.DeleteMergeableVertices(ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBodyWithEdges_DeleteMergeableVertices" + " Not implemented for StrideBody.");
     }
@@ -700,77 +700,77 @@ internal partial class InternalBody : IStrideBodyInternal
     /// <summary>
     /// Accepted and ignored, so callers that set the merge attribute on edges do not fail.
     /// </summary>
-    void IBodyWithEdges.SetEdgesMergeAttribute(ICollection<IEdge> edges, bool merge)
+    void IBodyWithEdgesInternal.SetEdgesMergeAttribute(ICollection<IEdge> edges, bool merge)
     {
         return;
     }
 
-    void IBodyWithEdges.SetVerticesMergeAttribute(ICollection<IVertex> vertices, bool merge)
+    void IBodyWithVerticesInternal.SetVerticesMergeAttribute(ICollection<IVertex> vertices, bool merge)
     {
         throw new NotImplementedException("InternalBody::SetVerticesMergeAttribute" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.QueryEdgesWithBigDihedralAngle(double angTolDegrees, ref ICollection<IEdge> edges)
+    bool IBodyInternal.QueryEdgesWithBigDihedralAngle(double angTolDegrees, out ICollection<IEdge> edges)
     {
         throw new NotImplementedException("InternalBody::IBody_QueryEdgesWithBigDihedralAngle" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.QueryEdgesWithBigGap(double gapTol, ref ICollection<IEdge> edges, ref IList<double> gaps)
+    bool IBodyInternal.QueryEdgesWithBigGap(double gapTol, out ICollection<IEdge> edges, out IList<double> gaps)
     {
         throw new NotImplementedException("InternalBody::IBody_QueryEdgesWithBigGap" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.QACheckFaces(int level, ref ICollection<IFace> badFaces)
+    bool IBodyInternal.QACheckFaces(int level, out ICollection<IFace> badFaces)
     {
         throw new NotImplementedException("InternalBody::IBody_QACheckFaces" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.QAPreciseFacetCount(ref int count)
+    bool IBodyInternal.QAPreciseFacetCount(out int count)
     {
         throw new NotImplementedException("InternalBody::IBody_QAPreciseFacetCount" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.QASurfaceControlPointCount(ref int count)
+    bool IBodyInternal.QASurfaceControlPointCount(out int count)
     {
         throw new NotImplementedException("InternalBody::IBody_QASurfaceControlPointCount" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.QAMedianEdgeTol(ref double tolMed, ref double tolMax)
+    bool IBodyInternal.QAMedianEdgeTol(out double tolMed, out double tolMax)
     {
         throw new NotImplementedException("InternalBody::IBody_QAMedianEdgeTol" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.QAMedianEdgeDihedralAngleDeg(ref double ang)
+    bool IBodyInternal.QAMedianEdgeDihedralAngleDeg(out double ang)
     {
         throw new NotImplementedException("InternalBody::IBody_QAMedianEdgeDihedralAngleDeg" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.QAVertexTolMaxAndMedian(ref double maxTol, ref double medianTol)
+    bool IBodyInternal.QAVertexTolMaxAndMedian(out double maxTol, out double medianTol)
     {
         throw new NotImplementedException("InternalBody::IBody_QAVertexTolMaxAndMedian" + " Not implemented for StrideBody.");
     }
 
-    Box IBody.GetExactCostlyBoundingBox(Matrix trans)
+    Box IBodyInternal.GetExactCostlyBoundingBox(Matrix trans)
     {
         throw new NotImplementedException("InternalBody::IBody_GetExactCostlyBoundingBox" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.JournalMassProperties(string journalName)
+    bool IBodyInternal.JournalMassProperties(string journalName)
     {
         throw new NotImplementedException("InternalBody::IBody_JournalMassProperties" + " Not implemented for StrideBody.");
     }
 
-    IList<Triple<string, string, string>> IBody.GetMaterialProperties()
+    IList<Triple<string, string, string>> IBodyInternal.GetMaterialProperties()
     {
         throw new NotImplementedException("InternalBody::IBody_GetMaterialProperties" + " Not implemented for StrideBody.");
     }
 
-    void IBody.SetMaterialProperties(IList<Triple<string, string, string>> materialProperties)
+    void IBodyInternal.SetMaterialProperties(IList<Triple<string, string, string>> materialProperties)
     {
         throw new NotImplementedException("InternalBody::IBody_SetMaterialProperties" + " Not implemented for StrideBody.");
     }
 
-    bool IBody.DoubleOut(ref double x)
+    bool IBodyInternal.DoubleOut(out double x)
     {
         throw new NotImplementedException("InternalBody::IBody_DoubleOut" + " Not implemented for StrideBody.");
     }
@@ -950,12 +950,12 @@ internal partial class InternalBody : IStrideBodyInternal
         get { throw new NotImplementedException("InternalBody::Model" + "::get" + " Not implemented for StrideBody."); }
     }
 
-    string IDebugPrint.DebugToString()
+    string IDebugToString.DebugToString()
     {
         throw new NotImplementedException("InternalBody::IDebugPrint_DebugToString" + " Not implemented for StrideBody.");
     }
 
-    void IDebugPrint.DebugWrite()
+    void IDebugToString.DebugWrite()
     {
         throw new NotImplementedException("InternalBody::IDebugPrint_DebugWrite" + " Not implemented for StrideBody.");
     }
@@ -965,87 +965,87 @@ internal partial class InternalBody : IStrideBodyInternal
         throw new NotImplementedException("InternalBody::ISpatial_ContainsPoint" + " Not implemented for StrideBody.");
     }
 
-    ISolidBody IBody.SplitBeamAtPoints(Point3D[] splitPts)
+    ISolidBody ISolidBodyInternal.SplitBeamAtPoints(Point3D[] splitPts)
     {
         throw new NotImplementedException("InternalBody::IBody_SplitBeamAtPoints" + " Not implemented for StrideBody");
     }
 
-    ICollection<IFace> IBody.CheckForGapFaces(double clearance, Box box, Box[] faceBoxes, ProgressTrackerTask progressTask, int stepSize, ref int counter, ref int nextStep)
+    ICollection<IFace> ISolidBodyInternal.CheckForGapFaces(double clearance, Box box, Box[] faceBoxes, ProgressTrackerTask progressTask, int stepSize, ref int counter, ref int nextStep)
     {
         throw new NotImplementedException("InternalBody::IBody_CheckForGapFaces" + " Not implemented for StrideBody");
     }
 
-    ICollection<ITrimmedCurve> IBody.IntersectCurve(ITrimmedCurve trimCurve)
+    ICollection<ITrimmedCurve> ISolidBodyInternal.IntersectCurve(ITrimmedCurve trimCurve)
     {
         throw new NotImplementedException("InternalBody::IBody_IntersectCurve" + " Not implemented for StrideBody");
     }
 
-    ISolidBody IBody.ConvertToSpline()
+    ISolidBody ISolidBodyInternal.ConvertToSpline()
     {
         throw new NotImplementedException("InternalBody::IBody_ConvertToSpline" + " Not implemented for StrideBody");
     }
 
-    bool IBody.ReplaceEdgesWithTVertices(ICollection<IEdge> edgesToCollapse, double tolerance, ITracker tracker)
+    bool ISolidBodyInternal.ReplaceEdgesWithTVertices(ICollection<IEdge> edgesToCollapse, double tolerance, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_ReplaceEdgesWithTVertices" + " Not implemented for StrideBody");
     }
 
-    bool IBody.ReduceFace(IFace face, ITracker tracker, double shapeValue, bool keepParameterization, int subDivisions)
+    bool ISolidBodyInternal.ReduceFace(IFace face, ITracker tracker, double shapeValue, bool keepParameterization, int subDivisions)
     {
         throw new NotImplementedException("InternalBody::IBody_ReduceFace" + " Not implemented for StrideBody");
     }
 
-    ICollection<Quadruple<IFace, Point3D[], int, int>> IBody.FindFacesToReduce(double complexity, int maxKnotNumber)
+    ICollection<Quadruple<IFace, Point3D[], int, int>> ISolidBodyInternal.FindFacesToReduce(double complexity, int maxKnotNumber)
     {
         throw new NotImplementedException("InternalBody::IBody_FindFacesToReduce" + " Not implemented for StrideBody");
     }
 
-    bool IBody.Warp(ICollection<IFace> bendFaceCopies, ICollection<IEdge> fixedEdges, ICollection<IFace> adjFaceCopies, double bendAllowance, double chordLength, ITracker tracker)
+    bool ISolidBodyInternal.Warp(ICollection<IFace> bendFaceCopies, ICollection<IEdge> fixedEdges, ICollection<IFace> adjFaceCopies, double bendAllowance, double chordLength, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::Warp" + " Not implemented for StrideBody");
     }
 
-    bool IBody.Warp(OblaLio.Geometry.ISurface surfaceToWarp, OblaLio.Geometry.ISurface warpVector, ITracker tracker)
+    bool ISolidBodyInternal.Warp(OblaLio.Geometry.ISurface surfaceToWarp, OblaLio.Geometry.ISurface warpVector, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::Warp" + " Not implemented for StrideBody");
     }
 
-    bool IBody.Warp(string lawString, ITracker tracker)
+    bool ISolidBodyInternal.Warp(string lawString, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::Warp" + " Not implemented for StrideBody");
     }
 
-    ICollection<IFace> IBody.DetectSliverFaces(double tolerance)
+    ICollection<IFace> ISolidBodyInternal.DetectSliverFaces(double tolerance)
     {
         throw new NotImplementedException("InternalBody::IBody_DetectSliverFaces" + " Not implemented for StrideBody");
     }
 
-    bool IBody.RemoveTinyEdges(double tolerance, ITracker tracker)
+    bool ISolidBodyInternal.RemoveTinyEdges(double tolerance, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_RemoveTinyEdges" + " Not implemented for StrideBody");
     }
 
-    bool IBody.Repair(int repairLevel, double repairTolerance, ITracker tracker)
+    bool ISolidBodyInternal.Repair(int repairLevel, double repairTolerance, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_Repair" + " Not implemented for StrideBody");
     }
 
-    bool IBody.CheckDiscontinuities(IList<IFace> errorFaces, IList<IEdge> errorEdges)
+    bool ISolidBodyInternal.CheckDiscontinuities(IList<IFace> errorFaces, IList<IEdge> errorEdges)
     {
         throw new NotImplementedException("InternalBody::IBody_CheckDiscontinuities" + " Not implemented for StrideBody");
     }
 
-    bool IBody.CheckEntities(ICollection<ITopology> entities, ModelerCheckLevel level, bool showWarnings, IList<CheckMessage> checkMessages)
+    bool ISolidBodyInternal.CheckEntities(ICollection<ITopology> entities, ModelerCheckLevel level, bool showWarnings, IList<CheckMessage> checkMessages)
     {
         throw new NotImplementedException("InternalBody::IBody_CheckEntities" + " Not implemented for StrideBody");
     }
 
-    bool IBody.Prune(ITracker tracker)
+    bool ISolidBodyInternal.Prune(ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::Prune" + " Not implemented for StrideBody");
     }
 
-    bool IBody.SelectivelySplit(ICollection<Pair<IFace, IFace>> facePairs, ITracker tracker)
+    bool ISolidBodyInternal.SelectivelySplit(ICollection<Pair<IFace, IFace>> facePairs, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_SelectivelyIntersect" + " Not implemented for StrideBody");
     }
@@ -1054,53 +1054,53 @@ internal partial class InternalBody : IStrideBodyInternal
     /// Marks the status as failed and returns an empty map rather than null, so callers can iterate
     /// the result without a null check.
     /// </summary>
-    IDictionary<IFace, IFace> IBody.Shell(double offset, ICollection<IFace> pierceFaces, ITracker tracker, IModelerStatus status)
+    IDictionary<IFace, IFace> ISolidBodyInternal.Shell(double offset, ICollection<IFace> pierceFaces, ITracker tracker, IModelerStatus status)
     {
         status.IsSuccess = false;
         return new Dictionary<IFace, IFace>();
     }
 
-    ISolidBody IBody.IcepakEnclosure(ITracker tracker, IList<bool> iThinOptions, ref bool oWarningNeeded)
+    ISolidBody ISolidBodyInternal.IcepakEnclosure(ITracker tracker, IList<bool> iThinOptions, out bool oWarningNeeded)
     {
         throw new NotImplementedException("InternalBody::IBody_IcepakEnclosure" + " Not implemented for StrideBody");
     }
 
-    bool IBody.IcepakEnclosureParameters(ITracker tracker, Matrix iTransform, ref IList<bool> oOpenSides, ref IList<double> oSideThickness)
+    bool ISolidBodyInternal.IcepakEnclosureParameters(ITracker tracker, Matrix iTransform, out IList<bool> oOpenSides, out IList<double> oSideThickness)
     {
         throw new NotImplementedException("InternalBody::IBody_IcepakEnclosureParameters" + " Not implemented for StrideBody");
     }
 
-    IList<ISolidBody> IBody.IcepakSimplify(ITracker tracker, int SimplifyLevel, Matrix transform, bool cleanup, bool split, int enforceAxis, int pointsOnArc, double lengthThreshold)
+    IList<ISolidBody> ISolidBodyInternal.IcepakSimplify(ITracker tracker, int SimplifyLevel, Matrix transform, bool cleanup, bool split, int enforceAxis, int pointsOnArc, double lengthThreshold)
     {
         throw new NotImplementedException("InternalBody::IBody_IcepakSimplify" + " Not implemented for StrideBody");
     }
 
-    int IBody.IcepakIdentify(ITracker tracker, bool searchForExtrusionWithCurvedEdges, Matrix transform, bool allowShelledBox)
+    int ISolidBodyInternal.IcepakIdentify(ITracker tracker, bool searchForExtrusionWithCurvedEdges, Matrix transform, bool allowShelledBox)
     {
         throw new NotImplementedException("InternalBody::IBody_IcepakIdentify" + " Not implemented for StrideBody");
     }
 
-    bool IBody.IcepakFacets(ITracker tracker, int facetQuality, Matrix transform, ref int numNodes, ref IList<double> nodes, ref int numFacets, ref IList<int> facets)
+    bool ISolidBodyInternal.IcepakFacets(ITracker tracker, int facetQuality, Matrix transform, out int numNodes, out IList<double> nodes, out int numFacets, out IList<int> facets)
     {
         throw new NotImplementedException("InternalBody::IBody_IcepakFacets" + " Not implemented for StrideBody");
     }
 
-    IList<ISolidBody> IBody.IcepakOpening(ITracker tracker, IFace face, bool createValidIcepakBodies)
+    IList<ISolidBody> ISolidBodyInternal.IcepakOpening(ITracker tracker, IFace face, bool createValidIcepakBodies)
     {
         throw new NotImplementedException("InternalBody::IBody_IcepakOpening" + " Not implemented for StrideBody");
     }
 
-    ISolidBody IBody.IcepakFan(ITracker tracker, IFace face1, IFace face2, Matrix face1BodyTransform, Matrix face2BodyTransform, ISolidBody otherBody, ref int errorCode)
+    ISolidBody ISolidBodyInternal.IcepakFan(ITracker tracker, IFace face1, IFace face2, Matrix face1BodyTransform, Matrix face2BodyTransform, ISolidBody otherBody, out int errorCode)
     {
         throw new NotImplementedException("InternalBody::IBody_IcepakFan" + " Not implemented for StrideBody");
     }
 
-    ISolidBody IBody.IcepakGrilleFromOpenings(ITracker tracker, IList<ISolidBody> openings, int grilleType, ref double freeAreaRatio)
+    ISolidBody ISolidBodyInternal.IcepakGrilleFromOpenings(ITracker tracker, IList<ISolidBody> openings, int grilleType, out double freeAreaRatio)
     {
         throw new NotImplementedException("InternalBody::IBody_IcepakGrilleFromOpenings" + " Not implemented for StrideBody");
     }
 
-    ISolidBody IBody.IcepakGrilleFromPolygonalSheet(ITracker tracker, IFace faceToCreateGrill, ref double freeAreaRatio)
+    ISolidBody ISolidBodyInternal.IcepakGrilleFromPolygonalSheet(ITracker tracker, IFace faceToCreateGrill, out double freeAreaRatio)
     {
         throw new NotImplementedException("InternalBody::IBody_IcepakGrilleFromPolygonalSheet" + " Not implemented for StrideBody");
     }
@@ -1110,122 +1110,122 @@ internal partial class InternalBody : IStrideBodyInternal
         throw new NotImplementedException("InternalBody::IBody_ConvertToSheet" + " Not implemented for StrideBody");
     }
 
-    bool IBody.CoverByAdvanced(IDictionary<IEdge, bool> loopEdgesWithTangEnforcement, bool isTangent, IList<Pair<ITrimmedCurve,bool>> guideCurves, ITracker bodyTracker, ref string message)
+    bool ISolidBodyInternal.CoverByAdvanced(IDictionary<IEdge, bool> loopEdgesWithTangEnforcement, bool isTangent, IList<Pair<ITrimmedCurve,bool>> guideCurves, ITracker bodyTracker, out string message)
     {
         throw new NotImplementedException("InternalBody::IBody_CoverByAdvanced" + " Not implemented for StrideBody");
     }
 
-    bool IBody.AssignGhostSurfaces(IMultiValueDictionary<IFace, FilletGhost> allFacesEdgesToOwnedGhosts)
+    bool ISolidBodyInternal.AssignGhostSurfaces(IMultiValueDictionary<IFace, FilletGhost> allFacesEdgesToOwnedGhosts)
     {
         throw new NotImplementedException("InternalBody::IBody_AssignGhostSurfaces" + " Not implemented for StrideBody");
     }
 
-    bool IBody.SewNonManifold(ICollection<ISolidBody> tools, double gapWidth, ITracker tracker, IProgressTrackerTask progressTask)
+    bool ISolidBodyInternal.SewNonManifold(ICollection<ISolidBody> tools, double gapWidth, ITracker tracker, IProgressTrackerTask progressTask)
     {
         throw new NotImplementedException("InternalBody::IBody_SewNonManifold" + " Not implemented for StrideBody");
     }
 
-    bool IBody.SewApply(ISewHandle handle, bool doClean, ITracker tracker, IProgressTrackerTask progressTask)
+    bool ISolidBodyInternal.SewApply(ISewHandle handle, bool doClean, ITracker tracker, IProgressTrackerTask progressTask)
     {
         throw new NotImplementedException("InternalBody::IBody_SewApply" + " Not implemented for StrideBody");
     }
 
-    bool IBody.Sew(ICollection<ISolidBody> tools, double gapWidth, bool allowNonManifold, ITracker tracker, IProgressTrackerTask progressTask)
+    bool ISolidBodyInternal.Sew(ICollection<ISolidBody> tools, double gapWidth, bool allowNonManifold, ITracker tracker, IProgressTrackerTask progressTask)
     {
         throw new NotImplementedException("InternalBody::IBody_Sew" + " Not implemented for StrideBody");
     }
 
-    bool IBody.SewNew(ICollection<ISolidBody> tools, double gapWidth, bool allowNonManifold, ITracker tracker, IProgressTrackerTask progressTask)
+    bool ISolidBodyInternal.SewNew(ICollection<ISolidBody> tools, double gapWidth, bool allowNonManifold, ITracker tracker, IProgressTrackerTask progressTask)
     {
         throw new NotImplementedException("InternalBody::IBody_SewNew" + " Not implemented for StrideBody");
     }
 
-    ISewHandle IBody.SewInit(ICollection<ISolidBody> tools, double gapWidth, bool allowNonManifold, bool doPreview, ITracker tracker, IProgressTrackerTask progressTask)
+    ISewHandle ISolidBodyInternal.SewInit(ICollection<ISolidBody> tools, double gapWidth, bool allowNonManifold, bool doPreview, ITracker tracker, IProgressTrackerTask progressTask)
     {
         throw new NotImplementedException("InternalBody::IBody_SewInit" + " Not implemented for StrideBody");
     }
 
-    bool IBody.ProjectAndImprintWireBody(IBody wireToProject, ref IList<IEdge> newEdges, ITracker tracker, double tolerance)
+    bool ISolidBodyInternal.ProjectAndImprintWireBody(IBody wireToProject, out IList<IEdge> newEdges, ITracker tracker, double tolerance)
     {
         throw new NotImplementedException("InternalBody::IBody_ProjectAndImprintWireBody" + " Not implemented for StrideBody");
     }
 
-    bool IBody.ProjectAndImprintWireBody(IBody wireToProject, ref IList<IEdge> newEdges, ITracker tracker)
+    bool ISolidBodyInternal.ProjectAndImprintWireBody(IBody wireToProject, out IList<IEdge> newEdges, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_ProjectAndImprintWireBody" + " Not implemented for StrideBody");
     }
 
-    bool IBody.ReplaceFacesWithSheet(ICollection<IFace> faces, ISolidBody sheet, ITracker tracker)
+    bool ISolidBodyInternal.ReplaceFacesWithSheet(ICollection<IFace> faces, ISolidBody sheet, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_ReplaceFacesWithSheet" + " Not implemented for StrideBody");
     }    
 
-    ISolidBody IBody.RemoveFaces(ICollection<IFace> faces, HealAction parentHealAction, HealAction childHealAction)
+    ISolidBody ISolidBodyInternal.RemoveFaces(ICollection<IFace> faces, HealAction parentHealAction, HealAction childHealAction)
     {
         throw new NotImplementedException("InternalBody::IBody_RemoveFaces" + " Not implemented for StrideBody");
     }
 
-    bool IBody.UncoverFaces(ICollection<IFace> faces)
+    bool ISolidBodyInternal.UncoverFaces(ICollection<IFace> faces)
     {
         throw new NotImplementedException("InternalBody::IBody_UncoverFaces" + " Not implemented for StrideBody");
     }
 
-    bool IBody.HasIntersections(IBody iOtherBody, double tol)
+    bool ISolidBodyInternal.HasIntersections(IBody iOtherBody, double tol)
     {
         throw new NotImplementedException("InternalBody::IBody_HasIntersections" + " Not implemented for StrideBody");
     }
 
-    bool IBody.FormsBaffle(IBody surface, Matrix transform, Matrix surfaceTransform, double tol)
+    bool ISolidBodyInternal.FormsBaffle(IBody surface, Matrix transform, Matrix surfaceTransform, double tol)
     {
         throw new NotImplementedException("InternalBody::IBody_FormsBaffle" + " Not implemented for StrideBody");
     }
 
-    ICollection<ISolidBody> IBody.CopyFaces2(ICollection<IFace> faces, ITracker tracker)
+    ICollection<ISolidBody> ISolidBodyInternal.CopyFaces2(ICollection<IFace> faces, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_CopyFaces2" + " Not implemented for StrideBody");
     }
 
-    ISolidBody IBody.CopyFacesIntoNewBody(ICollection<IFace> faces)
+    ISolidBody ISolidBodyInternal.CopyFacesIntoNewBody(ICollection<IFace> faces)
     {
         throw new NotImplementedException("InternalBody::IBody_CopyFacesIntoNewBody" + " Not implemented for StrideBody");
     }
 
-    bool IBody.SeparateEachFace(ITracker tracker)
+    bool ISolidBodyInternal.SeparateEachFace(ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_SeparateEachFace" + " Not implemented for StrideBody");
     }
 
-    ISolidBody IBody.SeparateFaces(ICollection<IFace> faces, ITracker tracker)
+    ISolidBody ISolidBodyInternal.SeparateFaces(ICollection<IFace> faces, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_SeparateFaces" + " Not implemented for StrideBody");
     }
 
-    bool IBody.SnapTangnet(IFace face1, IFace face2, ITracker tracker)
+    bool IDeformableBody.SnapTangnet(IFace face1, IFace face2, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_SnapTangent" + " Not implemented for StrideBody");
     }
 
-    bool IBody.DeformableMovePoint(ICollection<IFace> affectedFaces, IFace pointFace, Point3D point, Point3D targetPoint, ITracker tracker)
+    bool IDeformableBody.DeformableMovePoint(ICollection<IFace> affectedFaces, IFace pointFace, Point3D point, Point3D targetPoint, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_DeformableMovePoint" + " Not implemented for StrideBody");
     }
 
-    bool IBody.DeformableReplaceEdge(IEdge edge, ITrimmedCurve target, ITracker tracker)
+    bool IDeformableBody.DeformableReplaceEdge(IEdge edge, ITrimmedCurve target, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_DeformableReplaceEdge" + " Not implemented for StrideBody");
     }
 
-    bool IBody.Glue(ISolidBody tool, ICollection<IFace> toolFaces, ICollection<IFace> targetFaces, ITracker tracker, IModelerStatus modelerStatus)
+    bool IBodyOperations<ISolidBody>.Glue(ISolidBody tool, ICollection<IFace> toolFaces, ICollection<IFace> targetFaces, ITracker tracker, IModelerStatus modelerStatus)
     {
         throw new NotImplementedException("InternalBody::IBody_Glue" + " Not implemented for StrideBody");
     }
 
-    bool IBody.CombineDisjoint(ICollection<ISolidBody> tools, bool keepTargetFirst, ITracker tracker)
+    bool IBodyOperations<ISolidBody>.CombineDisjoint(ICollection<ISolidBody> tools, bool keepTargetFirst, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_CombineDisjoint" + " Not implemented for StrideBody");
     }
 
-    bool IBody.DeletePieces(ICollection<IFace> seedFaces, ITracker tracker)
+    bool IBodyOperations<ISolidBody>.DeletePieces(ICollection<IFace> seedFaces, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::IBody_DeletePieces" + " Not implemented for StrideBody");
     }
@@ -1233,37 +1233,37 @@ internal partial class InternalBody : IStrideBodyInternal
     /// <summary>
     /// Always returns an empty list, so no separate pieces are reported.
     /// </summary>
-    ICollection<ISolidBody> IBody.SeparateDisjoint(bool rearrangeLumps)
+    ICollection<ISolidBody> IBodyOperations<ISolidBody>.SeparateDisjoint(bool rearrangeLumps)
     {
         return new List<ISolidBody>();
     }
 
-    bool IBody.Fuse(ICollection<ISolidBody> tools, bool allowNonManifold, bool allowDisjoint, bool mergeImprinted, ITracker tracker, ref bool wouldBeNonManifold, IModelerStatus modelerStatus)
+    bool IBodyOperations<ISolidBody>.Fuse(ICollection<ISolidBody> tools, bool allowNonManifold, bool allowDisjoint, bool mergeImprinted, ITracker tracker, out bool wouldBeNonManifold, IModelerStatus modelerStatus)
     {
         throw new NotImplementedException("InternalBody::IBody_Fuse" + " Not implemented for StrideBody");
     }
 
-    bool IBody.Fuse(ICollection<ISolidBody> tools, bool allowNonManifold, bool allowDisjoint, bool mergeImprinted, ITracker tracker, IModelerStatus modelerStatus)
+    bool IBodyOperations<ISolidBody>.Fuse(ICollection<ISolidBody> tools, bool allowNonManifold, bool allowDisjoint, bool mergeImprinted, ITracker tracker, IModelerStatus modelerStatus)
     {
         throw new NotImplementedException("InternalBody::IBody_Fuse" + " Not implemented for StrideBody");
     }
 
-    bool IBody.Merge(ICollection<ISolidBody> tools, MergeBodiesOptions mergeOptions, ITracker tracker, IModelerStatus modelerStatus, ref BooleanFailureInfo info)
+    bool IBodyOperations<ISolidBody>.Merge(ICollection<ISolidBody> tools, MergeBodiesOptions mergeOptions, ITracker tracker, IModelerStatus modelerStatus, ref BooleanFailureInfo info)
     {
         throw new NotImplementedException("InternalBody::IBody_Merge" + " Not implemented for StrideBody");
     }
 
-    bool IBody.Merge(ICollection<ISolidBody> tools, MergeBodiesOptions mergeOptions, ITracker tracker, IModelerStatus modelerStatus)
+    bool IBodyOperations<ISolidBody>.Merge(ICollection<ISolidBody> tools, MergeBodiesOptions mergeOptions, ITracker tracker, IModelerStatus modelerStatus)
     {
         throw new NotImplementedException("InternalBody::IBody_Merge" + " Not implemented for StrideBody");
     }
 
-    ICollection<ISolidBody> IBody.SeparateManifold(SeparateOptions options)
+    ICollection<ISolidBody> IBodyOperations<ISolidBody>.SeparateManifold(SeparateOptions options)
     {
         throw new NotImplementedException("InternalBody::IBody_SeparateManifold" + " Not implemented for StrideBody");
     }
 
-    bool IBody.AnyRubberTopology(ICollection<ITopology> topology)
+    bool IBodyOperations<ISolidBody>.AnyRubberTopology(ICollection<ITopology> topology)
     {
         throw new NotImplementedException("InternalBody::IBody_AnyRubberTopology" + " Not implemented for InternalBody");
     }
@@ -1271,12 +1271,12 @@ internal partial class InternalBody : IStrideBodyInternal
     /// <summary>
     /// Both Boolean overloads return false without touching the status or the failure info.
     /// </summary>
-    bool IBody.Boolean(ISolidBody tool, BooleanOperation operation, BooleanOptions options, ITracker tracker, IModelerStatus status)
+    bool IBodyOperations<ISolidBody>.Boolean(ISolidBody tool, BooleanOperation operation, BooleanOptions options, ITracker tracker, IModelerStatus status)
     {
         return false;
     }
 
-    bool IBody.Boolean(ISolidBody tool, BooleanOperation operation, BooleanOptions options, ITracker tracker, IModelerStatus status, ref BooleanFailureInfo failType)
+    bool IBodyOperations<ISolidBody>.Boolean(ISolidBody tool, BooleanOperation operation, BooleanOptions options, ITracker tracker, IModelerStatus status, ref BooleanFailureInfo failType)
     {
         return false;
     }

@@ -5,8 +5,10 @@ using System.IO;
 
 /// <summary>
 /// Stand-in for the Stride kernel's item files (a .stride file holds lightweight bodies; the kernel
-/// compresses them while it streams, so it reads and writes only files on disc). The kernel is not
-/// here: a file is written holding no items, and only a missing or empty file is read.
+/// compresses them while it streams, so it reads and writes only files on disc) and for its
+/// heavyweight conversion (each body's Parasolid data, kept on the body as its PS attribute). The
+/// kernel is not here: a file is written holding no items, only a missing or empty file is read,
+/// and no body is converted.
 /// </summary>
 public partial class StrideUtils
 {
@@ -32,5 +34,14 @@ public partial class StrideUtils
             throw new NotSupportedException("The Stride kernel is not available to read " + path + ".");
         }
         return new List<ISolidBody>();
+    }
+
+    /// <summary>
+    /// Converts the bodies and stores each one's Parasolid data on it; false when not every body
+    /// was converted.
+    /// </summary>
+    internal static bool PopulatePSAttributes(List<IStrideBody> bodies)
+    {
+        return bodies.Count == 0;
     }
 }

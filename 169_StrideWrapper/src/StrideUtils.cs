@@ -37,7 +37,7 @@ public partial class StrideUtils
         {
             // Either -1 or the custom marker takes the explicit tolerances; SurfaceDeviation is
             // scaled by 1000, so 0.002 becomes 2.
-            Module1.ciq(a, Stride.FacetQualityType.Custom, (tessellationInfo.SurfaceDeviation * 1000), tessellationInfo.EdgeAngleDeviationDegrees, 0);            
+            Module1.ciq(a, Stride.FacetQualityType.Custom, (tessellationInfo.SurfaceDeviation * 1000), tessellationInfo.AngleDeviationDegrees, 0);            
         }
         return a;
     }

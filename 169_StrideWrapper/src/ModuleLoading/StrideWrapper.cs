@@ -7,6 +7,8 @@ using System.IO;
 using OblaLio;
 using OblaLio.Modeler;
 using Stride;
+using Occurrence = Stride.Occurrence;
+using String = System.String;
 
 /// <summary>
 /// Process-wide reentrant lock around the modeler. Monitor already allows re-entry by the owning
@@ -420,7 +422,7 @@ class TranslationReportBuilder
         Debug.UnexpectedCase("unknown stride error on blob");
     }
 
-    unsafe public void AddFaceError(Face * face, ErrorAttribute * error)
+    unsafe public void AddFaceError(Stride.Face * face, ErrorAttribute * error)
     {
         switch (StrideNative.GetErrorType(error))
         {
