@@ -297,7 +297,7 @@ internal partial class InternalBody : IStrideBodyInternal
         {
             IList<ISelectedGeometry> selectedGeomList;
             Line ray = new OblaLio.Geometry.Line(pt, iRayDirection);
-            selectedGeomList = SelectGeometry(ray, iFaces, iMaxDist, iNeedUV);
+            selectedGeomList = ((IBodyWithFacesInternal)this).SelectGeometry(ray, iFaces, iMaxDist, iNeedUV);
             // Rays that return null are left out, so the outer list can be shorter than
             // iRayOrigins and its positions need not match the origin order. An empty origin
             // collection gives an empty list.
@@ -316,6 +316,7 @@ internal partial class InternalBody : IStrideBodyInternal
 
     bool IBodyWithFacesInternal.SimplifyFaceSurface(IFace targetFace, SimplifySurfaceOptions simpOptions, out SimplifySurfaceResults simpResults)
     {
+        simpResults = default(SimplifySurfaceResults);
         return false;
     }
 
@@ -641,7 +642,7 @@ internal partial class InternalBody : IStrideBodyInternal
     {
         // Delegates with identity transforms, so both bodies are compared in their own
         // coordinates.
-        return (this as IBody).GetCollisionType(toolBody, Matrix.Identity, Matrix.Identity);
+        return ((IBodyWithFacesInternal)this).GetCollisionType(toolBody, Matrix.Identity, Matrix.Identity);
     }
 
     bool IBodyWithFacesInternal.FinishChop(ICollection<IBodyIntersectionGraph> intersectionGraphs, ICollection<IFace> selectedFaces, ICollection<IEdge> selectedEdges, ITracker tracker)
@@ -778,7 +779,7 @@ internal partial class InternalBody : IStrideBodyInternal
     /// <summary>
     /// Intentionally does nothing, so callers that tidy topology after an edit do not fail.
     /// </summary>
-    void ISolidBodyInternal.DeleteMergeableTopology(ITracker tracker)
+    void IBodyInternal.DeleteMergeableTopology(ITracker tracker)
     {
     }
 
@@ -786,17 +787,17 @@ internal partial class InternalBody : IStrideBodyInternal
     /// Throws NotPossibleException rather than NotImplementedException, so callers can tell this
     /// operation apart from the unimplemented ones.
     /// </summary>
-    void ISolidBodyInternal.MirrorInPlace(IPlane plane, ITracker tracker)
+    void IBodyInternal.MirrorInPlace(IPlane plane, ITracker tracker)
     {
         throw new NotPossibleException();
     }
 
-    ISolidBody ISolidBodyInternal.Mirror(IPlane plane, ITracker tracker)
+    ISolidBody IBodyOperations<ISolidBody>.Mirror(IPlane plane, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::Mirror" + " Not implemented for StrideBody.");
     }
 
-    void ISolidBodyInternal.Scale(NonUniformScale scale, ITracker tracker)
+    void IBodyInternal.Scale(NonUniformScale scale, ITracker tracker)
     {
         throw new NotImplementedException("InternalBody::Scale" + " Not implemented for StrideBody.");
     }
@@ -807,22 +808,24 @@ internal partial class InternalBody : IStrideBodyInternal
     }
 
     #region ISolidBody Members
-    Point3D ISpatial.ProjectPoint(Point3D point, ref ITopology topy)
+    Point3D IBodyInternal.ProjectPoint(Point3D point, out ITopology topy)
     {
         throw new NotImplementedException("InternalBody::ISpatial_ProjectPoint" + " Not implemented for StrideBody.");
     }
 
-    int ISolidBodyInternal.RGB
+    int IBodyInternal.RGB
     {
+        get { throw new NotImplementedException("InternalBody::RGB" + "::get" + " Not implemented for StrideBody."); }
         set { throw new NotImplementedException("InternalBody::RGB" + "::set" + " Not implemented for StrideBody."); }
     }
 
-    double ISolidBodyInternal.Transparency
+    double IBodyInternal.Transparency
     {
+        get { throw new NotImplementedException("InternalBody::Transparency" + "::get" + " Not implemented for StrideBody."); }
         set { throw new NotImplementedException("InternalBody::Transparency" + "::set" + " Not implemented for StrideBody."); }
     }
 
-    bool ISolidBodyInternal.IsManifold
+    bool IBodyInternal.IsManifold
     {
         get 
         { 
@@ -832,7 +835,7 @@ internal partial class InternalBody : IStrideBodyInternal
             vrts = new List<IVertex>();
             // Passes empty collections so the query has lists to fill. The result of
             // GetNonManifoldTopology is returned as the manifold flag directly.
-            return (this as IBody).GetNonManifoldTopology(ref edgs, ref vrts);
+            return ((IBodyOperations<ISolidBody>)this).GetNonManifoldTopology(out edgs, out vrts);
         }
     }
 
@@ -840,19 +843,20 @@ internal partial class InternalBody : IStrideBodyInternal
     /// The ModelerBehavior argument is ignored. Both overloads give the same result for the same
     /// directions.
     /// </summary>
-    bool ISolidBodyInternal.TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, ModelerBehavior modelerBehavior, ref Point3D extremePoint)
+    bool IHasExtremePoints.TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, ModelerBehavior modelerBehavior, out Point3D extremePoint)
     {
-        return (((ISolidBodyInternal)this).TryGetExtremePoint(dir1, dir2, dir3, ref extremePoint));
+        return (((IHasExtremePoints)this).TryGetExtremePoint(dir1, dir2, dir3, out extremePoint));
     }
 
     /// <summary>
     /// Picks the extreme point of the whole body by asking each face for its own extreme point and
     /// keeping the best one. dir1 is the main direction. dir2 and dir3 only break ties, and only
-    /// when they are non-zero. Returns false, and leaves extremePoint untouched, when dir1 is zero
+    /// when they are non-zero. Returns false, with extremePoint undefined, when dir1 is zero
     /// or when no face reports a point.
     /// </summary>
-    bool ISolidBodyInternal.TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, ref Point3D extremePoint)
+    bool IHasExtremePoints.TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, out Point3D extremePoint)
     {
+        extremePoint = Point3D.UnDefined;
         // A zero primary direction gives every candidate a dot product of 0, so no ordering would
         // be possible. It is reported and rejected before any face is visited.
         if (dir1.IsZero)
@@ -863,7 +867,7 @@ internal partial class InternalBody : IStrideBodyInternal
         // overallExtremePoint starts undefined, so the first face that reports a point is taken as
         // it is, with no comparison.
         Point3D tempExtremePoint, overallExtremePoint = Point3D.UnDefined;
-        foreach (IFace face in this.Faces)
+        foreach (IFace face in ((IBodyWithFacesInternal)this).Faces)
         {
             // This value is always overwritten by the out parameter of the next call. Only its
             // type matters here.
@@ -906,7 +910,7 @@ internal partial class InternalBody : IStrideBodyInternal
         }
 
         // Only a point set from some face gets here as valid. When no face reported a point,
-        // extremePoint is left as the caller passed it and false is returned.
+        // extremePoint is left undefined and false is returned.
         if (overallExtremePoint.IsValid)
         {
             extremePoint = overallExtremePoint;
@@ -919,7 +923,7 @@ internal partial class InternalBody : IStrideBodyInternal
     }
     #endregion
 
-    IAssociation<IEdge, int> ISolidBodyInternal.CreateEdgeIdentifiers()
+    IAssociation<IEdge, int> IBodyWithEdgesInternal.CreateEdgeIdentifiers()
     {
         throw new NotImplementedException("InternalBody::CreateEdgeIdentifiers" + " Not implemented for StrideBody.");
     }
@@ -928,7 +932,7 @@ internal partial class InternalBody : IStrideBodyInternal
     /// Returns the registered wrapper for this body's blob key. The result is null, after an
     /// unexpected-case report, if the body was never registered.
     /// </summary>
-    IBody ISolidBodyInternal.Body
+    IBody ITopology.Body
     {
         get { return GetWrapper((int)_blobKey); }
     }
@@ -937,7 +941,7 @@ internal partial class InternalBody : IStrideBodyInternal
     /// A null frame throws ArgumentNullException. Any other frame is reported as an unexpected case
     /// and returns null.
     /// </summary>
-    ITopologyExtreme ISolidBodyInternal.GetExtreme(IFrame frame)
+    ITopologyExtreme ITopology.GetExtreme(IFrame frame)
     {
         if (frame == null)
             throw new ArgumentNullException("ITopology.GetExtreme", "IFrame frame");
@@ -945,7 +949,7 @@ internal partial class InternalBody : IStrideBodyInternal
         return null;
     }
 
-    IModel ISolidBodyInternal.Model
+    IModel ITopology.Model
     {
         get { throw new NotImplementedException("InternalBody::Model" + "::get" + " Not implemented for StrideBody."); }
     }
@@ -1284,7 +1288,7 @@ internal partial class InternalBody : IStrideBodyInternal
     /// <summary>
     /// Always reports a single region.
     /// </summary>
-    int ISolidBodyInternal.RegionCount
+    int IBodyOperations<ISolidBody>.RegionCount
     {
         get { return 1; }
     }
@@ -1324,5 +1328,230 @@ internal partial class InternalBody : IStrideBodyInternal
     {
         Dispose(true);
         System.GC.SuppressFinalize(this);
+    }
+
+    /// <summary>
+    /// Wraps the kernel body stored under blobKey. It records its changes for undo when made in
+    /// the partition where Stride records them.
+    /// </summary>
+    internal InternalBody(uint blobKey)
+    {
+        _blobKey = blobKey;
+        _undoable = DefaultModeler.Modeler.Partition == Partition.OblaLio;
+    }
+
+    /// <summary>
+    /// True while the body holds Parasolid data from its heavyweight conversion.
+    /// </summary>
+    internal unsafe bool HasPSAttribute()
+    {
+        return psData != null;
+    }
+
+    /// <summary>
+    /// Keeps a copy of the size bytes at data as the body's Parasolid data, releasing any held
+    /// before.
+    /// </summary>
+    internal unsafe void SetPSAttribute(ulong size, void* data)
+    {
+        Free(psData);
+        psData = (void*)System.Runtime.InteropServices.Marshal.AllocHGlobal((IntPtr)(long)size);
+        Buffer.MemoryCopy(data, psData, (long)size, (long)size);
+        psSize = size;
+    }
+
+    static unsafe void Free(void* data)
+    {
+        if (data != null)
+        {
+            System.Runtime.InteropServices.Marshal.FreeHGlobal((IntPtr)data);
+        }
+    }
+
+    internal IMeshBody GetMeshBody()
+    {
+        throw new NotSupportedException("The Stride kernel is not available to make a mesh body.");
+    }
+
+    internal IntPtr GetStrideItem()
+    {
+        throw new NotSupportedException("The Stride kernel is not available to reach the item.");
+    }
+
+    public ulong Size
+    {
+        get
+        {
+            throw new NotSupportedException("The Stride kernel is not available to measure a body.");
+        }
+    }
+
+    public List<ISolidBody> GetHybridInnerBodiesOnLoad()
+    {
+        throw new NotSupportedException("The Stride kernel is not available to read inner bodies.");
+    }
+
+    ISolidBody ISolidBodyInternal.CopyFaces(ICollection<IFace> faces, ITracker tracker)
+    {
+        throw new NotSupportedException("The Stride kernel is not available to copy faces.");
+    }
+
+    bool ISolidBodyInternal.Check(ModelerCheckLevel level, bool showWarnings, IList<CheckMessage> checkMessages)
+    {
+        throw new NotSupportedException("The Stride kernel is not available to check a body.");
+    }
+
+    bool ISolidBodyInternal.CheckForBadFaceting(TessellationInfo tessellationInfo, out ICollection<IFace> badFaces, out ICollection<IEdge> badEdges)
+    {
+        throw new NotSupportedException("The Stride kernel is not available to check faceting.");
+    }
+
+    ICollection<IShell> IBodyWithFacesInternal.Shells
+    {
+        get
+        {
+            throw new NotSupportedException("The Stride kernel is not available to read shells.");
+        }
+    }
+
+    ICollection<IFace> IBodyWithFacesInternal.Faces
+    {
+        get
+        {
+            throw new NotSupportedException("The Stride kernel is not available to read faces.");
+        }
+    }
+
+    bool IBodyWithFacesInternal.IsClosedBody
+    {
+        get
+        {
+            throw new NotSupportedException("The Stride kernel is not available to read a body.");
+        }
+    }
+
+    CollisionType IBodyWithFacesInternal.GetCollisionType(ISolidBody toolBody, Matrix transform, Matrix toolTransform)
+    {
+        throw new NotSupportedException("The Stride kernel is not available to find collisions.");
+    }
+
+    IList<ISelectedGeometry> IBodyWithFacesInternal.SelectGeometry(ILine ray, ICollection<IFace> faces, double maxDist, bool needUV)
+    {
+        throw new NotSupportedException("The Stride kernel is not available to select geometry.");
+    }
+
+    ICollection<ICollection<IFace>> IBodyWithFacesInternal.GetInnerFaces()
+    {
+        throw new NotSupportedException("The Stride kernel is not available to read inner faces.");
+    }
+
+    IBodyRendering IBodyWithFacesInternal.GetFacetRendering(ICollection<IFace> faces, TessellationInfo tessellationInfo)
+    {
+        throw new NotSupportedException("The Stride kernel is not available to facet a body.");
+    }
+
+    IBodyRendering IBodyWithFacesInternal.GetFacetRendering(TessellationInfo bodyTessInfo, IEnumerable<KeyValuePair<IFace, TessellationInfo>> tessellationInfo)
+    {
+        throw new NotSupportedException("The Stride kernel is not available to facet a body.");
+    }
+
+    ICollection<IEdge> IBodyWithEdgesInternal.Edges
+    {
+        get
+        {
+            throw new NotSupportedException("The Stride kernel is not available to read edges.");
+        }
+    }
+
+    ICollection<IVertex> IBodyWithVerticesInternal.Vertices
+    {
+        get
+        {
+            throw new NotSupportedException("The Stride kernel is not available to read vertices.");
+        }
+    }
+
+    bool IBodyInternal.IsEmpty
+    {
+        get
+        {
+            throw new NotSupportedException("The Stride kernel is not available to read a body.");
+        }
+    }
+
+    bool IBodyInternal.TryGetMassProperties(out double volumeOrArea, out Point3D centerOfMass, bool doAxes, out IList<Pair<double, Direction>> principalMomentsAndAxes, out double relAccy)
+    {
+        throw new NotSupportedException("The Stride kernel is not available to measure a body.");
+    }
+
+    bool ITopology.IsDeleted
+    {
+        get
+        {
+            throw new NotSupportedException("The Stride kernel is not available to read a body.");
+        }
+    }
+
+    void ITransformable.Transform(Matrix transform)
+    {
+        throw new NotSupportedException("The Stride kernel is not available to transform a body.");
+    }
+
+    Box IBounded.GetBoundingBox(Matrix trans)
+    {
+        throw new NotSupportedException("The Stride kernel is not available to bound a body.");
+    }
+
+    string IHasAttributes.GetAttribute(AttributeType type)
+    {
+        throw new NotSupportedException("The Stride kernel is not available to read attributes.");
+    }
+
+    void IHasAttributes.SetAttribute(AttributeType type, string value)
+    {
+        throw new NotSupportedException("The Stride kernel is not available to set attributes.");
+    }
+
+    void IHasAttributes.RemoveAttributes(Traversal traversal)
+    {
+        throw new NotSupportedException("The Stride kernel is not available to remove attributes.");
+    }
+
+    bool IHasAttributes.HasAttribute(string attribName)
+    {
+        throw new NotSupportedException("The Stride kernel is not available to read attributes.");
+    }
+
+    string IHasAttributes.GetStringAttribute(string attribName, string defaultAttrib)
+    {
+        throw new NotSupportedException("The Stride kernel is not available to read attributes.");
+    }
+
+    bool IHasAttributes.SetStringAttribute(string attribName, string value)
+    {
+        throw new NotSupportedException("The Stride kernel is not available to set attributes.");
+    }
+
+    ISolidBody IBodyOperations<ISolidBody>.Copy(ITracker tracker)
+    {
+        throw new NotSupportedException("The Stride kernel is not available to copy a body.");
+    }
+
+    bool IBodyOperations<ISolidBody>.GetNonManifoldTopology(out ICollection<IEdge> edges, out ICollection<IVertex> vertices)
+    {
+        throw new NotSupportedException("The Stride kernel is not available to read topology.");
+    }
+
+    bool IBodyOperations<ISolidBody>.PointDistance(IEnumerable<Point3D> pts, int numPts, out IList<double> ditances, out IList<Point3D> outPts, ProgressTrackerTask progressTracker, TessellationInfo ti)
+    {
+        throw new NotSupportedException("The Stride kernel is not available to measure distances.");
+    }
+
+    int IBodyOperations<ISolidBody>.PieceCount
+    {
+        get
+        {
+            throw new NotSupportedException("The Stride kernel is not available to count pieces.");
+        }
     }
 };

@@ -558,6 +558,21 @@ public partial class StrideModeler: IStrideModeler
     {
         return ConvertHybridBodyToLightweight(hybridBody);
     }
+
+    /// <summary>
+    /// Stand-in for the kernel's heavyweight (HW) store, which holds the bodies by blob key. The
+    /// kernel is not here: a lookup raises NotSupportedException.
+    /// </summary>
+    internal static class StrideHW
+    {
+        internal static class Bodies
+        {
+            internal static object Item(int key)
+            {
+                throw new NotSupportedException("The Stride kernel is not available to look up a body.");
+            }
+        }
+    }
 }
 
 /// <summary>
