@@ -153,11 +153,11 @@ public virtual double Precision { get {
 public virtual bool IsSmooth { [return : MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 get {
 	// Both IsSmooth and IsConcave come from Convexity, so at most one of them is true.
-	return  this.Convexity == OblaLio.Modeler.EdgeConvexity.SMOOTH;
+	return  this.Convexity == OblaLio.Modeler.EdgeConvexity.Smooth;
 } }
 public virtual bool IsConcave { [return : MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 get {
-	return  this.Convexity == OblaLio.Modeler.EdgeConvexity.CONCAVE;
+	return  this.Convexity == OblaLio.Modeler.EdgeConvexity.Concave;
 } }
 public virtual bool IsDegenerate { [return : MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 get {
@@ -369,6 +369,25 @@ public void Dispose ()
 	this.Dispose (true);
 	System.GC.SuppressFinalize (this);
 }
+
+/// <summary>
+/// The body that holds the edge: the wrapper registered under its blob key.
+/// </summary>
+public virtual OblaLio.Modeler.IBody Body { get {
+	return  InternalBody.GetWrapper ((int)_blobKey);
+} }
+/// <summary>
+/// The edge's curve, kept once read from the kernel.
+/// </summary>
+public virtual OblaLio.Geometry.ITrimmedCurve GetTrimmedCurve ()
+{
+	if (_cachedCurve == null)
+		throw new System.NotSupportedException("The Stride kernel is not available to read an edge's curve.");
+	return  _cachedCurve;
+}
+public virtual OblaLio.Modeler.EdgeConvexity Convexity { get {
+	throw new System.NotSupportedException("The Stride kernel is not available to read an edge's convexity.");
+} }
 
 static StrideEdge()
 {
