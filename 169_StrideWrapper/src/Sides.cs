@@ -28,6 +28,75 @@ internal partial class StrideLoop : ILoop, IDisposable
     private uint _loopIndex;
 
     /// <summary>
+    /// The loop of a kernel face, under a new modeler key or under modelerKey.
+    /// </summary>
+    internal unsafe StrideLoop(Stride.Blob* blob, Stride.Face* face, Stride.Loop* loop)
+    {
+        throw new NotSupportedException("The Stride kernel is not available to read a face's loop.");
+    }
+
+    internal unsafe StrideLoop(Stride.Blob* blob, Stride.Face* face, Stride.Loop* loop, uint modelerKey)
+    {
+        throw new NotSupportedException("The Stride kernel is not available to read a face's loop.");
+    }
+
+    /// <summary>
+    /// The body that holds the loop: the wrapper registered under its blob key.
+    /// </summary>
+    public IBody Body
+    {
+        get
+        {
+            return InternalBody.GetWrapper((int)_blobKey);
+        }
+    }
+
+    public IFace Face
+    {
+        get
+        {
+            throw new NotSupportedException("The Stride kernel is not available to read a loop's face.");
+        }
+    }
+
+    public ICollection<IEdge> Edges
+    {
+        get
+        {
+            throw new NotSupportedException("The Stride kernel is not available to read a loop's edges.");
+        }
+    }
+
+    public bool EdgeIsReversed(IEdge edge)
+    {
+        throw new NotSupportedException("The Stride kernel is not available to read a loop's edges.");
+    }
+
+    public ICollection<IFin> Fins
+    {
+        get
+        {
+            throw new NotSupportedException("The Stride kernel is not available to read a loop's fins.");
+        }
+    }
+
+    public ICollection<IVertex> Vertices
+    {
+        get
+        {
+            throw new NotSupportedException("The Stride kernel is not available to read a loop's vertices.");
+        }
+    }
+
+    public bool IsOuter
+    {
+        get
+        {
+            throw new NotSupportedException("The Stride kernel is not available to read a loop.");
+        }
+    }
+
+    /// <summary>
     /// Returns null for keys never cached or whose loop has been collected.
     /// </summary>
     public static ILoop Resolve(int modelerKey)
@@ -142,13 +211,15 @@ internal partial class StrideLoop : ILoop, IDisposable
         return false;
     }
 
-    public bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, ModelerBehavior modelerBehavior, ref Point3D extremePoint)
+    public bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, ModelerBehavior modelerBehavior, out Point3D extremePoint)
     {
+        extremePoint = default(Point3D);
         return false;
     }
 
-    public bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, ref Point3D extremePoint)
+    public bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, out Point3D extremePoint)
     {
+        extremePoint = default(Point3D);
         return false;
     }
 
@@ -204,6 +275,62 @@ internal partial class StrideFin : IFin, IDisposable
     private bool _isDeleted;
 
     private IModel _model;
+
+    public IFin Next
+    {
+        get
+        {
+            throw new NotSupportedException("The Stride kernel is not available to read a loop's fins.");
+        }
+    }
+
+    public IFin Previous
+    {
+        get
+        {
+            throw new NotSupportedException("The Stride kernel is not available to read a loop's fins.");
+        }
+    }
+
+    public ILoop Loop
+    {
+        get
+        {
+            throw new NotSupportedException("The Stride kernel is not available to read a fin's loop.");
+        }
+    }
+
+    public IFace Face
+    {
+        get
+        {
+            throw new NotSupportedException("The Stride kernel is not available to read a fin's face.");
+        }
+    }
+
+    public IEdge Edge
+    {
+        get
+        {
+            throw new NotSupportedException("The Stride kernel is not available to read a fin's edge.");
+        }
+    }
+
+    public IVertex Start
+    {
+        get
+        {
+            throw new NotSupportedException("The Stride kernel is not available to read a fin's vertices.");
+        }
+    }
+
+    public IVertex End
+    {
+        get
+        {
+            throw new NotSupportedException("The Stride kernel is not available to read a fin's vertices.");
+        }
+    }
 
     public double Precision
     {
@@ -346,13 +473,15 @@ internal partial class StrideFin : IFin, IDisposable
         return false;
     }
 
-    public bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, ModelerBehavior modelerBehavior, ref Point3D extremePoint)
+    public bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, ModelerBehavior modelerBehavior, out Point3D extremePoint)
     {
+        extremePoint = default(Point3D);
         return false;
     }
 
-    public bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, ref Point3D extremePoint)
+    public bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, out Point3D extremePoint)
     {
+        extremePoint = default(Point3D);
         return false;
     }
 
