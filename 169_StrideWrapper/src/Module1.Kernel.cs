@@ -31,6 +31,14 @@ internal partial class Module1
     }
 
     /// <summary>
+    /// The kernel's shape handle of the shell.
+    /// </summary>
+    internal static unsafe uint cdi(Stride.Shell* shell)
+    {
+        throw new NotSupportedException("The Stride kernel is not available to read a shell.");
+    }
+
+    /// <summary>
     /// The loop after loop on its face, or null.
     /// </summary>
     internal static unsafe Stride.Loop* bzr(Stride.Loop* loop)

@@ -41,6 +41,14 @@ public partial class StrideShell : OblaLio.Modeler.IStrideShell, System.Runtime.
     }
 
     /// <summary>
+    /// The kernel shell this wraps.
+    /// </summary>
+    internal unsafe Stride.Shell* GetShell()
+    {
+        throw new NotSupportedException("The Stride kernel is not available to read a shell.");
+    }
+
+    /// <summary>
     /// Resetting to 0 makes the next StrideShape call compute the handle again.
     /// </summary>
     internal  void ClearCaches()

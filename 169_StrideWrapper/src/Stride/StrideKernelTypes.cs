@@ -10,6 +10,10 @@ namespace Stride
     {
     }
 
+    internal struct Shell
+    {
+    }
+
     internal struct Loop
     {
     }

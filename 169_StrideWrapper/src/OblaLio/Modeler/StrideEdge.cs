@@ -35,6 +35,13 @@ public unsafe static OblaLio.Modeler.IEdge Resolve (void* blob, void* edge)
 {
 	return  StrideEdge.Resolve((Stride.Blob*)blob, (Stride.Edge*)edge);
 }
+/// <summary>
+/// The kernel edge of blob, found in the edge table or added to it.
+/// </summary>
+internal unsafe static OblaLio.Modeler.IEdge Resolve (Stride.Blob* blob, Stride.Edge* edge)
+{
+	throw new System.NotSupportedException("The Stride kernel is not available to read an edge.");
+}
 public static OblaLio.Modeler.IEdge Resolve (int key) {
             StrideEdge tmpStrideEdge;
             // The int is reinterpreted bit for bit, not range-checked, so this undoes an (int)
@@ -182,7 +189,7 @@ public virtual OblaLio.Modeler.IEdgeGeometry Geometry { get {
 public virtual OblaLio.Modeler.Key<OblaLio.Modeler.IEdge> Key { get {
 	// The unchecked cast wraps keys above int.MaxValue to negative ints; Resolve(int) casts them
 	// back, so the key round-trips unchanged.
-	return  new OblaLio.Modeler.Key<OblaLio.Modeler.IEdge> ((int)_modelerKey, OblaLio.ModelerImplementation.OBLALIO);
+	return  new OblaLio.Modeler.Key<OblaLio.Modeler.IEdge> ((int)_modelerKey, OblaLio.ModelerImplementation.Stride);
 } }
 public virtual double ComputePrecision ()
 {
@@ -283,7 +290,7 @@ public virtual OblaLio.Modeler.Key<OblaLio.Modeler.ITopology> get_ITopology_Key 
 {
 	// Builds the same key value as Key, so the IEdge and ITopology views of one edge compare by
 	// the same number.
-	return  new OblaLio.Modeler.Key<OblaLio.Modeler.ITopology>((int)_modelerKey, OblaLio.ModelerImplementation.OBLALIO);
+	return  new OblaLio.Modeler.Key<OblaLio.Modeler.ITopology>((int)_modelerKey, OblaLio.ModelerImplementation.Stride);
 }
 public virtual OblaLio.Modeler.ITopologyExtreme GetExtreme (OblaLio.Geometry.IFrame frame)
 {

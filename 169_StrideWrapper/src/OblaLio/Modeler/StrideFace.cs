@@ -59,13 +59,232 @@ namespace OblaLio.Modeler
 			return null;
 		}
 
+		/// <summary>
+		/// The kernel face of blob, found in the face table or added to it.
+		/// </summary>
+		internal static unsafe IFace Resolve(Blob* blob, Stride.Face* face)
+		{
+			throw new NotSupportedException("The Stride kernel is not available to read a face.");
+		}
+
+		/// <summary>
+		/// The body that holds the face: the wrapper registered under its blob key.
+		/// </summary>
+		public virtual IBodyWithFaces Body
+		{
+			get
+			{
+				return InternalBody.GetWrapper((int)_blobKey);
+			}
+		}
+
+		IBody ITopology.Body
+		{
+			get
+			{
+				return Body;
+			}
+		}
+
+		Key<ITopology> ITopology.Key
+		{
+			get
+			{
+				return get_ITopology_Key();
+			}
+		}
+
+		ISurfaceEvaluation IHasSurface.ProjectPoint(Point3D point)
+		{
+			return ITrimmedSurface_ProjectPoint(point);
+		}
+
+		IGeometry IHasGeometry.Geometry
+		{
+			get
+			{
+				return get_IBoundedGeometry_Geometry();
+			}
+		}
+
+		/// <summary>
+		/// The face's surface, kept once read from the kernel.
+		/// </summary>
+		public virtual ISurface Surface
+		{
+			get
+			{
+				if (_cachedSurface == null)
+					throw new NotSupportedException("The Stride kernel is not available to read a face's surface.");
+				return _cachedSurface;
+			}
+		}
+
+		public virtual SurfaceType SurfaceType
+		{
+			get
+			{
+				return Surface.SurfaceType;
+			}
+		}
+
+		public virtual bool IsAnalytic
+		{
+			get
+			{
+				return Surface.IsAnalytic;
+			}
+		}
+
+		public virtual ISurfaceEvaluation Evaluate(ParamUV param)
+		{
+			return Surface.Evaluate(param);
+		}
+
+		public virtual bool IsNurbs
+		{
+			get
+			{
+				return SurfaceType == SurfaceType.Nurbs;
+			}
+		}
+
+		public virtual bool IsRotational
+		{
+			get
+			{
+				throw new NotSupportedException("The Stride kernel is not available to read a face's surface.");
+			}
+		}
+
+		public virtual bool IsReversed
+		{
+			get
+			{
+				throw new NotSupportedException("The Stride kernel is not available to read a face's sense.");
+			}
+		}
+
+		public virtual bool IsDeleted
+		{
+			get
+			{
+				throw new NotSupportedException("The Stride kernel is not available to read a face.");
+			}
+		}
+
+		public virtual ICollection<ILoop> Loops
+		{
+			get
+			{
+				throw new NotSupportedException("The Stride kernel is not available to read a face's loops.");
+			}
+		}
+
+		public virtual ICollection<IEdge> Edges
+		{
+			get
+			{
+				throw new NotSupportedException("The Stride kernel is not available to read a face's edges.");
+			}
+		}
+
+		public virtual ICollection<IFace> AdjacentFaces
+		{
+			get
+			{
+				throw new NotSupportedException("The Stride kernel is not available to read a face's neighbours.");
+			}
+		}
+
+		public virtual IFace GetAdjacentFace(IEdge edge)
+		{
+			throw new NotSupportedException("The Stride kernel is not available to read a face's neighbours.");
+		}
+
+		public virtual double Area
+		{
+			get
+			{
+				throw new NotSupportedException("The Stride kernel is not available to measure a face.");
+			}
+		}
+
+		public virtual Point3D GetCenterOfMass()
+		{
+			throw new NotSupportedException("The Stride kernel is not available to measure a face.");
+		}
+
+		public virtual NurbsSurfaceData GetNurbsData(bool needClamped)
+		{
+			throw new NotSupportedException("The Stride kernel is not available to read a face's surface.");
+		}
+
+		public virtual bool IsSliverFace(double tolerance)
+		{
+			throw new NotSupportedException("The Stride kernel is not available to measure a face.");
+		}
+
+		public virtual BoxUV BoxUV
+		{
+			get
+			{
+				throw new NotSupportedException("The Stride kernel is not available to read a face's parameter box.");
+			}
+		}
+
+		public virtual ISurfaceEvaluation EvalProportion(double u, double v)
+		{
+			throw new NotSupportedException("The Stride kernel is not available to evaluate a face.");
+		}
+
+		public virtual bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, out Point3D extremePoint)
+		{
+			throw new NotSupportedException("The Stride kernel is not available to measure a face.");
+		}
+
+		public virtual Box GetBoundingBox(Matrix trans)
+		{
+			throw new NotSupportedException("The Stride kernel is not available to bound a face.");
+		}
+
+		public virtual bool ContainsPoint(Point3D point)
+		{
+			throw new NotSupportedException("The Stride kernel is not available to measure a face.");
+		}
+
+		public virtual string GetAttribute(AttributeType type)
+		{
+			throw new NotSupportedException("The Stride kernel is not available to read attributes.");
+		}
+
+		public virtual void SetAttribute(AttributeType type, string value)
+		{
+			throw new NotSupportedException("The Stride kernel is not available to set attributes.");
+		}
+
+		public virtual bool HasAttribute(string attribName)
+		{
+			throw new NotSupportedException("The Stride kernel is not available to read attributes.");
+		}
+
+		public virtual string GetStringAttribute(string attribName, string defaultAttrib)
+		{
+			throw new NotSupportedException("The Stride kernel is not available to read attributes.");
+		}
+
+		public virtual bool SetStringAttribute(string attribName, string value)
+		{
+			throw new NotSupportedException("The Stride kernel is not available to set attributes.");
+		}
+
 		private void clq() { }
 		private void clr() { }
 		[return: MarshalAs(UnmanagedType.U1)]
-		public virtual bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, ModelerBehavior modelerBehavior, ref Point3D extremePoint)
+		public virtual bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, ModelerBehavior modelerBehavior, out Point3D extremePoint)
 		{
 			// modelerBehavior is ignored, so every behavior gets the same result.
-			return TryGetExtremePoint(dir1, dir2, dir3, ref extremePoint);
+			return TryGetExtremePoint(dir1, dir2, dir3, out extremePoint);
 		}
 
 		public virtual int Priority
@@ -150,6 +369,10 @@ namespace OblaLio.Modeler
 
 		public virtual double Transparency
 		{
+			get
+			{
+				throw new NotImplementedException("StrideFace::Transparency::get" + " Not implemented for StrideFace.");
+			}
 			set
 			{
 				throw new NotImplementedException("StrideFace::Transparency::set" + " Not implemented for StrideFace.");
@@ -158,6 +381,10 @@ namespace OblaLio.Modeler
 
 		public virtual int RGB
 		{
+			get
+			{
+				throw new NotImplementedException("StrideFace::RGB::get" + " Not implemented for StrideFace.");
+			}
 			set
 			{
 				throw new NotImplementedException("StrideFace::RGB::set" + " Not implemented for StrideFace.");
@@ -169,8 +396,8 @@ namespace OblaLio.Modeler
 			get
 			{
 				// A new key is built on every read from _faceKey and tagged
-				// ModelerImplementation.Capri. Two reads compare by value, not by reference.
-				Key<IFace> result = new Key<IFace>((int)_faceKey, ModelerImplementation.Capri);
+				// ModelerImplementation.Stride. Two reads compare by value, not by reference.
+				Key<IFace> result = new Key<IFace>((int)_faceKey, ModelerImplementation.Stride);
 				return result;
 			}
 		}
@@ -267,7 +494,7 @@ namespace OblaLio.Modeler
 			return new List<IEdge>();
 		}
 
-		public virtual Point3D GetCenterOfMass(ref IList<Pair<double, Direction>> principalMomentsAndAxes)
+		public virtual Point3D GetCenterOfMass(out IList<Pair<double, Direction>> principalMomentsAndAxes)
 		{
 			throw new NotImplementedException("StrideFace::IFace_GetCenterOfMass" + " Not implemented for StrideFace.");
 		}
@@ -299,13 +526,13 @@ namespace OblaLio.Modeler
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public virtual bool TryGetThreePointsOnCylinderEdge(IEdge cylinderEdge, ref Point3D startPoint, ref Point3D midPoint, ref Point3D endPoint, ref bool isClosed)
+		public virtual bool TryGetThreePointsOnCylinderEdge(IEdge cylinderEdge, out Point3D startPoint, out Point3D midPoint, out Point3D endPoint, out bool isClosed)
 		{
 			throw new NotImplementedException("StrideFace::IFace_TryGetThreePointsOnCylinderEdge" + " Not implemented for StrideFace.");
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public virtual bool GetSingularVertexFilletSupports(Point3D midPoint, ref IFace left, ref IFace right)
+		public virtual bool GetSingularVertexFilletSupports(Point3D midPoint, out IFace left, out IFace right)
 		{
 			throw new NotImplementedException("StrideFace::IFace_GetSingularVertexFilletSupports" + " Not implemented for StrideFace.");
 		}
@@ -389,7 +616,7 @@ namespace OblaLio.Modeler
 			throw new NotImplementedException("StrideFace::RemoveInternalLoops" + " Not implemented for StrideFace.");
 		}
 
-		public virtual int CheckFaults(ref string faultsMessage)
+		public virtual int CheckFaults(out string faultsMessage)
 		{
 			// Always reports zero faults and a null message.
 			faultsMessage = null;
@@ -564,7 +791,7 @@ namespace OblaLio.Modeler
 			return Surface.CreateTransformedCopy(trans);
 		}
 
-		public virtual void GetUVKnots(ref IList<double> uKnots, ref IList<double> vKnots)
+		public virtual void GetUVKnots(out IList<double> uKnots, out IList<double> vKnots)
 		{
 			throw new NotImplementedException("StrideFace::ITrimmedSurface_GetUVKnots" + " Not implemented for StrideFace.");
 		}
@@ -604,7 +831,7 @@ namespace OblaLio.Modeler
 		{
 			// The ITopology key is built from _modelerKey, not _faceKey, so a face's topology key
 			// and its IFace Key can differ. Resolve(int) only finds faces by the IFace key.
-			Key<ITopology> result = new Key<ITopology>((int)_modelerKey, ModelerImplementation.Capri);
+			Key<ITopology> result = new Key<ITopology>((int)_modelerKey, ModelerImplementation.Stride);
 			return result;
 		}
 
