@@ -5,7 +5,7 @@ namespace OblaLio
    /// </summary>
    public interface IDesignFaceOcc : IDesignFace, IGeometric, IEvaluation, IDeleteStateProvider,
       IHasMoniker<IEvaluation>, IHasMoniker<IGeometric>, IBoundedGeometric, IHasMoniker<IBoundedGeometric>,
-      OblaLio.Geometry.IBoundedSpatial, IOccurrence<IDesignFace>, IHasMoniker<IDesignFace>, IGeometricOcc
+      OblaLio.Geometry.IBoundedSpatial, IOccurrence<IDesignFace>, IHasMoniker<IDesignFace>, IGeometricOcc, IBoundedGeometricOcc
    {
       /// <summary>
       /// The face on which this occurrence is based.
