@@ -6,7 +6,7 @@ namespace OblaLio
 	using OblaLio.Geometry;
 	using OblaLio.Modeler;
 
-	public abstract class DesignBodyOcc : LayeredTransformOcc, IDesignBodyOcc
+	public abstract class DesignBodyOcc : LayeredTransformOcc, IDesignBodyOcc, IBoundedGeometricOcc
 	{
 		protected DesignBodyOcc(ITransformInstance instance, IDesignBody original)
 			: base(instance, original)
