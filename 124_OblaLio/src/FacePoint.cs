@@ -63,6 +63,11 @@ namespace OblaLio
             return new FacePointMoniker<TOther>(((INominalFace)base.Parent).GetTargetMoniker(sourceContext));
         }
 
+        public sealed override IOccurrence CreateOccurrence(IInstance instance)
+        {
+            return new FacePointOcc((ITransformInstance)instance, this);
+        }
+
         /// <summary>
         /// Deleting does nothing; the point's lifetime follows its face.
         /// </summary>
