@@ -115,6 +115,29 @@ public partial class StrideShell : OblaLio.Modeler.IStrideShell, System.Runtime.
         }
     }
 
+    Key<IShell> IShell.Key
+    {
+        get { return IShell_Key; }
+    }
+
+    /// <summary>
+    /// The body that holds the shell: the wrapper registered under its blob key.
+    /// </summary>
+    public virtual IBody Body
+    {
+        get { return InternalBody.GetWrapper((int)_blobKey); }
+    }
+
+    public virtual ShellType Type
+    {
+        get { throw new NotSupportedException("The Stride kernel is not available to read a shell."); }
+    }
+
+    public virtual ICollection<IFace> Faces
+    {
+        get { throw new NotSupportedException("The Stride kernel is not available to read a shell's faces."); }
+    }
+
     //--------------------------------------------------------------------
     // Method: ITopology_GetExtreme
     //--------------------------------------------------------------------
@@ -143,7 +166,7 @@ public partial class StrideShell : OblaLio.Modeler.IStrideShell, System.Runtime.
     //--------------------------------------------------------------------
     // Method: IShell_TryGetExtremePoint
     //--------------------------------------------------------------------
-    public virtual bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, ModelerBehavior modelerBehavior, ref Point3D extremePoint)
+    public virtual bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, ModelerBehavior modelerBehavior, out Point3D extremePoint)
     {
         throw new NotImplementedException("StrideShell::IShell_TryGetExtremePoint" + " Not implemented for StrideShell");
     }
@@ -151,7 +174,7 @@ public partial class StrideShell : OblaLio.Modeler.IStrideShell, System.Runtime.
     //--------------------------------------------------------------------
     // Method: IShell_TryGetExtremePoint
     //--------------------------------------------------------------------
-    public virtual bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, ref Point3D extremePoint)
+    public virtual bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, out Point3D extremePoint)
     {
         throw new NotImplementedException("StrideShell::IShell_TryGetExtremePoint" + " Not implemented for StrideShell");
     }

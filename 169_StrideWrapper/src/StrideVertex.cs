@@ -76,7 +76,7 @@ public class StrideVertex : OblaLio.Modeler.IStrideVertex, ISerializable, IDispo
     //--------------------------------------------------------------------
     // Method: TryGetExtremePoint
     //--------------------------------------------------------------------
-    public virtual bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, ModelerBehavior modelerBehavior, ref Point3D extremePoint)
+    public virtual bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, ModelerBehavior modelerBehavior, out Point3D extremePoint)
     {
         throw new NotImplementedException();
     }
@@ -84,7 +84,7 @@ public class StrideVertex : OblaLio.Modeler.IStrideVertex, ISerializable, IDispo
     //--------------------------------------------------------------------
     // Method: TryGetExtremePoint
     //--------------------------------------------------------------------
-    public virtual bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, ref Point3D extremePoint)
+    public virtual bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, out Point3D extremePoint)
     {
         throw new NotImplementedException();
     }
@@ -116,6 +116,44 @@ public class StrideVertex : OblaLio.Modeler.IStrideVertex, ISerializable, IDispo
     //--------------------------------------------------------------------
     // Property: Key
     //--------------------------------------------------------------------
+    Key<ITopology> ITopology.Key
+    {
+        get { return ITopology_Key; }
+    }
+
+    /// <summary>
+    /// The body that holds the vertex: the wrapper registered under its blob key.
+    /// </summary>
+    public virtual IBodyWithVertices Body
+    {
+        get { return InternalBody.GetWrapper((int)_blobKey); }
+    }
+
+    IBody ITopology.Body
+    {
+        get { return Body; }
+    }
+
+    public virtual bool IsDeleted
+    {
+        get { throw new NotSupportedException("The Stride kernel is not available to read a vertex."); }
+    }
+
+    public virtual Point3D Position
+    {
+        get { throw new NotSupportedException("The Stride kernel is not available to read a vertex."); }
+    }
+
+    public virtual ICollection<IEdge> Edges
+    {
+        get { throw new NotSupportedException("The Stride kernel is not available to read a vertex's edges."); }
+    }
+
+    public virtual ICollection<IFace> Faces
+    {
+        get { throw new NotSupportedException("The Stride kernel is not available to read a vertex's faces."); }
+    }
+
     public virtual Key<IVertex> Key
     {
         get { throw new NotImplementedException(); }

@@ -95,10 +95,11 @@ public virtual bool TryOptimizePrecision (OblaLio.Modeler.ITracker tracker)
 	throw new System.NotImplementedException("StrideEdge::IEdge_TryOptimizePrecision" + " Not implemented for StrideEdge");
 }
 [return : MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-public virtual bool ComputeLocation (System.Collections.Generic.ICollection<OblaLio.Modeler.IFace> possibleNearbyFaces, ref OblaLio.Modeler.IFace leftFace, ref OblaLio.Modeler.IFace leftNext, ref OblaLio.Modeler.IFace leftPrev, ref OblaLio.Modeler.IFace rightFace, ref OblaLio.Modeler.IFace rightNext, ref OblaLio.Modeler.IFace rightPrev, ref bool isClosedEdge)
+public virtual bool ComputeLocation (System.Collections.Generic.ICollection<OblaLio.Modeler.IFace> possibleNearbyFaces, out OblaLio.Modeler.IFace leftFace, out OblaLio.Modeler.IFace leftNext, out OblaLio.Modeler.IFace leftPrev, out OblaLio.Modeler.IFace rightFace, out OblaLio.Modeler.IFace rightNext, out OblaLio.Modeler.IFace rightPrev, out bool isClosedEdge)
 {
-	// Returns false without touching any ref argument, so callers keep the faces and flag they
-	// passed in.
+	// Returns false with no faces found and the edge not closed.
+	leftFace = leftNext = leftPrev = rightFace = rightNext = rightPrev = null;
+	isClosedEdge = false;
 	return false;
 }
 public virtual OblaLio.Modeler.IVertex Split (OblaLio.Geometry.Point3D pnt, OblaLio.Modeler.ITracker tracker)
@@ -106,12 +107,12 @@ public virtual OblaLio.Modeler.IVertex Split (OblaLio.Geometry.Point3D pnt, Obla
 	throw new System.NotImplementedException("StrideEdge::IEdge_Split" + " Not implemented for StrideEdge");
 }
 [return : MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-public virtual bool OffsetFaceEdge (OblaLio.Modeler.ITracker tracker, OblaLio.Modeler.IFace face, double distance, ref OblaLio.Modeler.IEdge offset_edge)
+public virtual bool OffsetFaceEdge (OblaLio.Modeler.ITracker tracker, OblaLio.Modeler.IFace face, double distance, out OblaLio.Modeler.IEdge offset_edge)
 {
 	throw new System.NotImplementedException("StrideEdge::IEdge_OffsetFaceEdge" + " Not implemented for StrideEdge");
 }
 [return : MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-public virtual bool NonmanifoldSplit (OblaLio.Modeler.ITracker tracker, ref OblaLio.Modeler.IEdge merge_edge)
+public virtual bool NonmanifoldSplit (OblaLio.Modeler.ITracker tracker, out OblaLio.Modeler.IEdge merge_edge)
 {
 	throw new System.NotImplementedException("StrideEdge::IEdge_NonmanifoldSplit" + " Not implemented for StrideEdge");
 }
@@ -119,9 +120,10 @@ public virtual void AttachCurve (OblaLio.Geometry.ITrimmedCurve trimmedCurve)
 {
 	throw new System.NotImplementedException("StrideEdge::IEdge_AttachCurve" + " Not implemented for StrideEdge");
 }
-public virtual int CheckFaults (ref string faultsMessage)
+public virtual int CheckFaults (out string faultsMessage)
 {
-	// Reports zero faults and leaves faultsMessage as passed.
+	// Reports zero faults and a null message.
+	faultsMessage = null;
 	return 0;
 }
 [return : MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -178,7 +180,9 @@ public virtual bool HasCurve { [return : MarshalAs(System.Runtime.InteropService
 get {
 	return  true;
 } }
-public virtual int RGB { set {
+public virtual int RGB { get {
+	throw new System.NotImplementedException("StrideEdge::RGB::get" + " Not implemented for StrideEdge");
+} set {
 	throw new System.NotImplementedException("StrideEdge::RGB::set" + " Not implemented for StrideEdge");
 } }
 public virtual OblaLio.Modeler.IEdgeGeometry Geometry { get {
@@ -200,14 +204,14 @@ get {
 	return false;
 } }
 [return : MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-public virtual bool TryGetExtremePoint (OblaLio.Geometry.Direction dir1, OblaLio.Geometry.Direction dir2, OblaLio.Geometry.Direction dir3, OblaLio.Geometry.ModelerBehavior modelerBehavior, ref OblaLio.Geometry.Point3D extremePoint)
+public virtual bool TryGetExtremePoint (OblaLio.Geometry.Direction dir1, OblaLio.Geometry.Direction dir2, OblaLio.Geometry.Direction dir3, OblaLio.Geometry.ModelerBehavior modelerBehavior, out OblaLio.Geometry.Point3D extremePoint)
 {
 	// The ref argument is passed on as out, so the callee must assign it: the caller's value is
 	// overwritten even when the result is false.
 	return  ((OblaLio.Geometry.IHasExtremePoints) this.GetTrimmedCurve ()).TryGetExtremePoint (dir1, dir2, dir3, modelerBehavior, out extremePoint);
 }
 [return : MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-public virtual bool TryGetExtremePoint (OblaLio.Geometry.Direction dir1, OblaLio.Geometry.Direction dir2, OblaLio.Geometry.Direction dir3, ref OblaLio.Geometry.Point3D extremePoint)
+public virtual bool TryGetExtremePoint (OblaLio.Geometry.Direction dir1, OblaLio.Geometry.Direction dir2, OblaLio.Geometry.Direction dir3, out OblaLio.Geometry.Point3D extremePoint)
 {
 	// As with the overload above, extremePoint is always overwritten, whatever the result.
 	return  ((OblaLio.Geometry.IHasExtremePoints) this.GetTrimmedCurve ()).TryGetExtremePoint (dir1, dir2, dir3, out extremePoint);
@@ -264,7 +268,7 @@ public virtual OblaLio.Geometry.Interval Interval { get {
 	return  this.GetTrimmedCurve ().Interval;
 } }
 [return : MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-public virtual bool TryFindMaximumCurvature (ref double param)
+public virtual bool TryFindMaximumCurvature (out double param)
 {
 	// param is overwritten even when no maximum is found, because it is forwarded as out.
 	return  ((OblaLio.Geometry.IHasCurve) this.GetTrimmedCurve ()).TryFindMaximumCurvature (out param);
@@ -380,9 +384,22 @@ public void Dispose ()
 /// <summary>
 /// The body that holds the edge: the wrapper registered under its blob key.
 /// </summary>
-public virtual OblaLio.Modeler.IBody Body { get {
+public virtual OblaLio.Modeler.IBodyWithEdges Body { get {
 	return  InternalBody.GetWrapper ((int)_blobKey);
 } }
+OblaLio.Modeler.IBody OblaLio.Modeler.ITopology.Body { get {
+	return  this.Body;
+} }
+OblaLio.Modeler.Key<OblaLio.Modeler.ITopology> OblaLio.Modeler.ITopology.Key { get {
+	return  this.get_ITopology_Key ();
+} }
+OblaLio.Geometry.IGeometry OblaLio.Geometry.IHasGeometry.Geometry { get {
+	return  this.get_IBoundedGeometry_Geometry ();
+} }
+OblaLio.Geometry.Point3D OblaLio.Geometry.ISpatial.ProjectPoint (OblaLio.Geometry.Point3D point)
+{
+	return  this.ISpatial_ProjectPoint (point);
+}
 /// <summary>
 /// The edge's curve, kept once read from the kernel.
 /// </summary>
@@ -396,6 +413,63 @@ public virtual OblaLio.Modeler.EdgeConvexity Convexity { get {
 	throw new System.NotSupportedException("The Stride kernel is not available to read an edge's convexity.");
 } }
 
+public virtual OblaLio.Modeler.IVertex Start { get {
+	throw new System.NotSupportedException("The Stride kernel is not available to read an edge's vertices.");
+} }
+public virtual OblaLio.Modeler.IVertex End { get {
+	throw new System.NotSupportedException("The Stride kernel is not available to read an edge's vertices.");
+} }
+public virtual OblaLio.Geometry.Point3D StartVertexPoint { get {
+	throw new System.NotSupportedException("The Stride kernel is not available to read an edge's vertices.");
+} }
+public virtual OblaLio.Geometry.Point3D EndVertexPoint { get {
+	throw new System.NotSupportedException("The Stride kernel is not available to read an edge's vertices.");
+} }
+public virtual OblaLio.Modeler.EdgeType Type { get {
+	throw new System.NotSupportedException("The Stride kernel is not available to read an edge.");
+} }
+public virtual OblaLio.Modeler.VertexType VertexType { get {
+	throw new System.NotSupportedException("The Stride kernel is not available to read an edge's vertices.");
+} }
+public virtual System.Collections.Generic.ICollection<OblaLio.Modeler.IFace> Faces { get {
+	throw new System.NotSupportedException("The Stride kernel is not available to read an edge's faces.");
+} }
+public virtual System.Collections.Generic.ICollection<OblaLio.Modeler.ILoop> Loops { get {
+	throw new System.NotSupportedException("The Stride kernel is not available to read an edge's loops.");
+} }
+public virtual System.Collections.Generic.ICollection<OblaLio.Modeler.IFin> Fins { get {
+	throw new System.NotSupportedException("The Stride kernel is not available to read an edge's fins.");
+} }
+public virtual bool IsSeam { get {
+	throw new System.NotSupportedException("The Stride kernel is not available to read an edge.");
+} }
+public virtual bool IsDeleted { get {
+	throw new System.NotSupportedException("The Stride kernel is not available to read an edge.");
+} }
+public virtual OblaLio.Geometry.Vector EvaluateCurvature (double parameter)
+{
+	throw new System.NotSupportedException("The Stride kernel is not available to evaluate an edge.");
+}
+public virtual string GetAttribute (OblaLio.Modeler.AttributeType type)
+{
+	throw new System.NotSupportedException("The Stride kernel is not available to read attributes.");
+}
+public virtual void SetAttribute (OblaLio.Modeler.AttributeType type, string value)
+{
+	throw new System.NotSupportedException("The Stride kernel is not available to set attributes.");
+}
+public virtual bool HasAttribute (string attribName)
+{
+	throw new System.NotSupportedException("The Stride kernel is not available to read attributes.");
+}
+public virtual string GetStringAttribute (string attribName, string defaultAttrib)
+{
+	throw new System.NotSupportedException("The Stride kernel is not available to read attributes.");
+}
+public virtual bool SetStringAttribute (string attribName, string value)
+{
+	throw new System.NotSupportedException("The Stride kernel is not available to set attributes.");
+}
 static StrideEdge()
 {
 	StrideEdge.modelerKeyDictionary = new System.Collections.Generic.Dictionary<ulong, uint> ();
