@@ -13,7 +13,7 @@ using OblaLio.Collections;
 namespace OblaLio.Serialization
 {
 	// Deserialization proxy for AllAroundFeatureDef.
-	class AllAroundFeatureDef_v1 : DeserializationProxy, Xml::IHasXmlUnknownData // Used by: AllAroundFeatureDef
+	class AllAroundFeatureDef_v1 : DeserializationProxy, IDeserializationProxy, Xml::IHasXmlUnknownData // Used by: AllAroundFeatureDef
 	{
 	
 		private AllAroundFeatureDef def;
@@ -46,7 +46,7 @@ namespace OblaLio.Serialization
 	}
 
 	// Deserialization proxy for BetweenFeatureDef.
-	class BetweenFeatureDef_v1 : DeserializationProxy, Xml::IHasXmlUnknownData // Used by: BetweenFeatureDef
+	class BetweenFeatureDef_v1 : DeserializationProxy, IDeserializationProxy, Xml::IHasXmlUnknownData // Used by: BetweenFeatureDef
 	{
 	
 		private BetweenFeatureDef def;
@@ -78,7 +78,7 @@ namespace OblaLio.Serialization
 	}
 
 	// Deserialization proxy for DatumTargetSetFeatureDef.
-	class DatumTargetSetFeatureDef_v1 : DeserializationProxy, Xml::IHasXmlUnknownData // Used by: DatumTargetSetFeatureDef
+	class DatumTargetSetFeatureDef_v1 : DeserializationProxy, IDeserializationProxy, Xml::IHasXmlUnknownData // Used by: DatumTargetSetFeatureDef
 	{
 	
 		private DatumTargetSetFeatureDef def;
@@ -104,7 +104,7 @@ namespace OblaLio.Serialization
 	}
 
 	// Deserialization proxy for MeshDef.
-	class MeshDef_v1 : DeserializationProxy, Xml::IHasXmlUnknownData // Used by: MeshDef
+	class MeshDef_v1 : DeserializationProxy, IDeserializationProxy, Xml::IHasXmlUnknownData // Used by: MeshDef
 	{
 	
 		private MeshDef def;
@@ -167,7 +167,7 @@ namespace OblaLio.Serialization
 	}
 
 	// Deserialization proxy for SheetMetalPanelBendDef.
-	class SheetMetalPanelBendDef_v1 : DeserializationProxy, Xml::IHasXmlUnknownData // Used by: SheetMetalPanelBendDef
+	class SheetMetalPanelBendDef_v1 : DeserializationProxy, IDeserializationProxy, Xml::IHasXmlUnknownData // Used by: SheetMetalPanelBendDef
 	{
 	
 		private SheetMetalPanelBendDef def;
@@ -200,7 +200,7 @@ namespace OblaLio.Serialization
 	}
 
 	// Deserialization proxy for SpecialResultsBodyTableDef.
-	class SpecialResultsBodyTableDef_v2 : DeserializationProxy, Xml::IHasXmlUnknownData // Used by: SpecialResultsBodyTableDef
+	class SpecialResultsBodyTableDef_v2 : DeserializationProxy, IDeserializationProxy, Xml::IHasXmlUnknownData // Used by: SpecialResultsBodyTableDef
 	{
 		private SpecialResultsBodyTableDef realObject;
 		internal KeyValuePair<IMoniker<IEvaluation>, uint>[] bodyTable;
@@ -262,7 +262,7 @@ namespace OblaLio.Serialization
 	}
 
 	// Deserialization proxy for SpecialResultsBodyTableDef.
-	class SpecialResultsBodyTableDef_v1 : DeserializationProxy, Xml::IHasXmlUnknownData // Used by: SpecialResultsBodyTableDef
+	class SpecialResultsBodyTableDef_v1 : DeserializationProxy, IDeserializationProxy, Xml::IHasXmlUnknownData // Used by: SpecialResultsBodyTableDef
 	{
 	
 		private SpecialResultsBodyTableDef_v2 newVersion;
@@ -305,7 +305,7 @@ namespace OblaLio.Serialization
 	}
 
 	// Deserialization proxy for SpecialResultsFaceTableDef.
-	class SpecialResultsFaceTableDef_v1 : DeserializationProxy, Xml::IHasXmlUnknownData // Used by: SpecialResultsFaceTableDef
+	class SpecialResultsFaceTableDef_v1 : DeserializationProxy, IDeserializationProxy, Xml::IHasXmlUnknownData // Used by: SpecialResultsFaceTableDef
 	{
 		private SpecialResultsFaceTableDef realObject;
 		internal KeyValuePair<IMoniker<IEvaluation>, uint>[] faceTable;
@@ -330,7 +330,7 @@ namespace OblaLio.Serialization
 	}
 
 	// Deserialization proxy for TracelineDef.
-	class TracelineDef_v1 : DeserializationProxy, Xml::IHasXmlUnknownData // Used by: TracelineDef
+	class TracelineDef_v1 : DeserializationProxy, IDeserializationProxy, Xml::IHasXmlUnknownData // Used by: TracelineDef
 	{
 	
 		private TracelineDef def;
@@ -380,7 +380,7 @@ namespace OblaLio.Serialization
 	}
 
 	// Deserialization proxy for NominalHoleDef.
-	class NominalHoleDef_v1 : DeserializationProxy, Xml::IHasXmlUnknownData // Used by: NominalHoleDef
+	class NominalHoleDef_v1 : DeserializationProxy, IDeserializationProxy, Xml::IHasXmlUnknownData // Used by: NominalHoleDef
 	{
 	
 		private NominalHoleDef def;
@@ -446,7 +446,7 @@ namespace OblaLio.Serialization
 	}
 
 	// Deserialization proxy for NominalCompositeCurveDef.
-	class NominalCompositeCurveDef_v1 : DeserializationProxy, Xml::IHasXmlUnknownData // Used by: NominalCompositeCurveDef
+	class NominalCompositeCurveDef_v1 : DeserializationProxy, IDeserializationProxy, Xml::IHasXmlUnknownData // Used by: NominalCompositeCurveDef
 	{
 	
 		private NominalCompositeCurveDef def;
@@ -478,7 +478,7 @@ namespace OblaLio.Serialization
 	}
 
 	// Deserialization proxy for NominalThreadDef.
-	class NominalThreadDef_v1 : DeserializationProxy, Xml::IHasXmlUnknownData // Used by: NominalThreadDef
+	class NominalThreadDef_v1 : DeserializationProxy, IDeserializationProxy, Xml::IHasXmlUnknownData // Used by: NominalThreadDef
 	{
 		/// <summary>
 		/// Gets 0 when the value is not read from a document; this field is marked as introduced in
@@ -562,7 +562,7 @@ namespace OblaLio.Serialization
 	}
 
 	// Deserialization proxy for ComponentPatternMemberDef.
-	class ComponentPatternMemberDef_v1 : DeserializationProxy, Xml::IHasXmlUnknownData // Used by: ComponentPatternMemberDef
+	class ComponentPatternMemberDef_v1 : DeserializationProxy, IDeserializationProxy, Xml::IHasXmlUnknownData // Used by: ComponentPatternMemberDef
 	{
 		private ComponentPatternMemberDef realObject;
 	
@@ -591,7 +591,7 @@ namespace OblaLio.Serialization
 	}
 
 	// Deserialization proxy for CurveTransformGeneratorDef.
-	class CurveTransformGeneratorDef_v1 : DeserializationProxy, Xml::IHasXmlUnknownData // Used by: CurveTransformGeneratorDef
+	class CurveTransformGeneratorDef_v1 : DeserializationProxy, IDeserializationProxy, Xml::IHasXmlUnknownData // Used by: CurveTransformGeneratorDef
 	{
 	
 		private CurveTransformGeneratorDef def;
@@ -619,7 +619,7 @@ namespace OblaLio.Serialization
 	}
 
 	// Deserialization proxy for EvaluationPatternDef.
-	class EvaluationPatternDef_v1 : DeserializationProxy, Xml::IHasXmlUnknownData // Used by: EvaluationPatternDef
+	class EvaluationPatternDef_v1 : DeserializationProxy, IDeserializationProxy, Xml::IHasXmlUnknownData // Used by: EvaluationPatternDef
 	{
 		private EvaluationPatternDef def;
 		internal bool isLightweight;
@@ -646,7 +646,7 @@ namespace OblaLio.Serialization
 	}
 
 	// Deserialization proxy for EvaluationPatternMemberDef.
-	class EvaluationPatternMemberDef_v1 : DeserializationProxy, Xml::IHasXmlUnknownData // Used by: EvaluationPatternMemberDef
+	class EvaluationPatternMemberDef_v1 : DeserializationProxy, IDeserializationProxy, Xml::IHasXmlUnknownData // Used by: EvaluationPatternMemberDef
 	{
 		/// <summary>
 		/// The qualified Commands type is used in all three places in this class, both for the cast
