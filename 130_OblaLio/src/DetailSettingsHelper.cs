@@ -3,12 +3,9 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
 using System.Threading;
-using OblaLio.Dimensions.Evaluation;
-using OblaLio.Foundation;
+using OblaLio.Annotations;
 using OblaLio.Fonts;
 using OblaLio.Geometry;
-using OblaLio.Views.Evaluation;
-using OblaLio.Commands.Experimental;
 
 namespace OblaLio
 {
