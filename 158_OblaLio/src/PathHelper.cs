@@ -61,5 +61,29 @@ namespace OblaLio
             return !string.IsNullOrEmpty(path) && path.StartsWith(Uri.UriSchemeFile + ":", StringComparison.OrdinalIgnoreCase)
                 && Uri.TryCreate(path, UriKind.Absolute, out uri) && uri.IsFile;
         }
+
+        /// <summary>
+        /// The file name without its folder and extension ("C:\a\b.scdoc" gives "b").
+        /// </summary>
+        public static string GetFileNameWithoutExtension(string path)
+        {
+            return Path.GetFileNameWithoutExtension(path);
+        }
+
+        /// <summary>
+        /// The path without its extension, folder kept ("C:\a\b.x_t" gives "C:\a\b").
+        /// </summary>
+        public static string StripExtension(string path)
+        {
+            return Path.ChangeExtension(path, null);
+        }
+
+        /// <summary>
+        /// The path with its extension replaced by (or given) the one passed, with or without its dot.
+        /// </summary>
+        public static string ChangeExtension(string path, string extension)
+        {
+            return Path.ChangeExtension(path, extension);
+        }
     }
 }
