@@ -347,6 +347,16 @@ namespace OblaLio
                 Assert(condition(item), message);
         }
 
+        /// <summary>
+        /// An assert that always fails: the message is reported as Assert reports a false condition.
+        /// </summary>
+        [Conditional("DEBUG")]
+        [DebuggerStepThrough]
+        public static void Fail([Localizable(false)] string message)
+        {
+            ReportFailure(message, ThreadHelper.CallstackString());
+        }
+
         [Conditional("DEBUG")]
         [DebuggerStepThrough]
         public static void UnexpectedCase()
