@@ -15,6 +15,9 @@ internal partial class Module1
     [DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int fputs(sbyte* str, _iobuf* stream);
 
+    /// <summary>
+    /// Invalidates the stream even when it returns an error. Do not close the same stream twice.
+    /// </summary>
     [DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int fclose(_iobuf* stream);
 }
