@@ -320,6 +320,7 @@ namespace OblaLio
             /// 23.1 release.
             /// </summary>
             Release231Dev = 600,
+            RV150 = 150,
         }
 
         /// <summary>
