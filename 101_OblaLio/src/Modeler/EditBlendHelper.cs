@@ -1,6 +1,5 @@
 using OblaLio.Api.V19.Extensibility;
 using OblaLio.Collections;
-using OblaLio.Drawing.Internal;
 using OblaLio.Geometry;
 using System.Collections.Generic;
 using System.Linq;
@@ -204,7 +203,7 @@ namespace OblaLio.Modeler
 
                     if (DefaultModeler.IsAcis)
                     {
-                        var test = DefaultModeler.Modeler.ConvertToSpline(simpleCurve, true);
+                        var test = DefaultModeler.Modeler.ConvertToSpline(simpleCurve, true, Accuracy.LengthAccuracy);
                         // The ACIS rebuild is kept only if it is periodic and has no more knots
                         // than the original spline, so simplification never adds knots.
                         if (test != null && test.Parameterization.IsPeriodic && test.KnotCount <= knotCount)
@@ -300,7 +299,7 @@ namespace OblaLio.Modeler
                     }
                 }
                 if (sections.Count < 2)
-                    return TryGetHelper.FailedList(out allGridKnotsAndCurves, out allGridDirsToUse);
+                    return TryGetHelper.FailedList(out allGridKnotsAndCurves);
                 foreach (var section in sections)
                     TrimSection(faces, section);
                 // The sections are transposed: each face gets one entry per section, in section
