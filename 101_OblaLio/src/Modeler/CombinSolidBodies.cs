@@ -494,6 +494,17 @@ namespace OblaLio.Modeler
         private GroupFaceType groupType;                      // Keeps a track of the type of faces in the group
         private int usageCount;                           // The number of volume regions this group closes.
 
+        public ManifoldConnectedGroup(Set<IFace> groupFaces, Set<IEdge> generalEdges, Set<IFace> generalFaces,
+            Set<IEdge> laminarEdges, Set<IFace> laminarFaces, Set<IEdge> manifoldEdges)
+        {
+            this.groupFaces = groupFaces;
+            this.generalEdges = generalEdges;
+            this.generalFaces = generalFaces;
+            this.laminarEdges = laminarEdges;
+            this.laminarFaces = laminarFaces;
+            this.manifoldEdges = manifoldEdges;
+        }
+
     }
     #endregion
 
@@ -1115,6 +1126,17 @@ namespace OblaLio.Modeler
         readonly IVertex endVertex;     // Only valid for open chains
 
         readonly bool isClosed;
+
+        /// <summary>
+        /// The chain is closed when it ends where it starts (or its one edge has no vertices).
+        /// </summary>
+        public ConnectedEdgeGroup(IList<IEdge> groupEdges, IVertex startVertex, IVertex endVertex)
+        {
+            this.groupEdges = groupEdges;
+            this.startVertex = startVertex;
+            this.endVertex = endVertex;
+            isClosed = startVertex == endVertex;
+        }
     }
 
     #endregion

@@ -237,6 +237,15 @@ namespace OblaLio.Modeler
             public ICollection<IFace> dupFaces;
             private double areas; //两个共用边的面组成的面积
 
+            public NonManifoldConnectNode(IEdge edge, IFace face1, IFace face2, double dot)
+            {
+                this.edge = edge;
+                this.face1 = face1;
+                this.face2 = face2;
+                this.dot = dot;
+                areas = face1.Area + face2.Area;
+            }
+
             int IComparable.CompareTo(object obj) { return MyCompareTo(obj); }
 
             /// <summary>
@@ -1101,7 +1110,7 @@ namespace OblaLio.Modeler
             var groupEdgeList = null as IList<IEdge>;
             while (edgeSet != null && edgeSet.Count > 0)
             {
-                var edgeEnum = edgeSet.GetEnumerator();
+                IEnumerator<IEdge> edgeEnum = edgeSet.GetEnumerator();
                 edgeEnum.Reset();
                 var initial = true;
                 while (edgeEnum.MoveNext())
@@ -2531,7 +2540,7 @@ namespace OblaLio.Modeler
                 var projectDirection = FaceGeometry.Normal(face, point);
                 var options = new ImprintOptionsStruct(true, false, true, false, false, 0);
 
-                var imprintedEdges = DefaultModeler.Modeler.GetProjectedCurves(new[] {curve}, projectDirection, body, options);
+                var imprintedEdges = DefaultModeler.Modeler.GetProjectedCurves(new[] {curve}, projectDirection, body, options, null);
                 if (imprintedEdges is null || imprintedEdges.Count != 1)
                 {
                     return null;

@@ -27,7 +27,7 @@ namespace OblaLio.Modeler
     /// <summary>
     /// The overload with a failure-info reference also reports why the merge failed.
     /// </summary>
-    bool Merge(ICollection<TBody> tools, MergeBodiesOptions mergeOptions, ITracker tracker, IModelerStatus modelerStatus);
+    bool Merge(ICollection<TBody> tools, MergeBodiesOptions mergeOptions, ITracker tracker = null, IModelerStatus modelerStatus = null);
 
     bool Merge(ICollection<TBody> tools, MergeBodiesOptions mergeOptions, ITracker tracker, IModelerStatus modelerStatus,
       ref BooleanFailureInfo failInfo);
