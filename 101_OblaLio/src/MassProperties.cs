@@ -44,6 +44,15 @@ namespace OblaLio
             {
             }
 
+            private Properties(IList<Direction> axes, IList<double> moments, double amount, Point3D center, double relAccy)
+            {
+                this.axes = axes;
+                this.moments = moments;
+                this.amount = amount;
+                this.center = center;
+                this.relAccy = relAccy;
+            }
+
             /// <summary>
             /// returns the mass properties for the given region.
             /// </summary>

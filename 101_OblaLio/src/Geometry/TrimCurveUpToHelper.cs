@@ -229,9 +229,9 @@ namespace OblaLio.Geometry
                     return false;
 
                 var trimmedCurve1 =
-                    TrimmedCurve.Retrim(part1.TrimmedCurveOwner, part1.Curve.ProjectPoint(result1).Param, isStart1);
+                    TrimmedCurve.Retrim(part1.TrimmedCurveOwner, part1.Curve.ProjectPoint(result1).Param, isStart1.Value);
                 var trimmedCurve2 =
-                    TrimmedCurve.Retrim(part2.TrimmedCurveOwner, part2.Curve.ProjectPoint(result2).Param, isStart2);
+                    TrimmedCurve.Retrim(part2.TrimmedCurveOwner, part2.Curve.ProjectPoint(result2).Param, isStart2.Value);
 
                 part1 = (ParamPoint)part1.Clone(trimmedCurve1);
                 part2 = (ParamPoint)part2.Clone(trimmedCurve2);

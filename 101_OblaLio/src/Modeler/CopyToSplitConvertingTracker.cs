@@ -24,6 +24,17 @@ namespace OblaLio.Modeler
         readonly Set<IEdge> copiedEdges;
         readonly Set<IFace> copiedFaces;
 
+        /// <summary>
+        /// The copies are reported to the given tracker as splits.
+        /// </summary>
+        public CopyToSplitConvertingTracker(ITracker tracker) : base(tracker)
+        {
+            edgesToCopiedEdges = new MultiValueDictionary<IEdge, IEdge>();
+            facesToCopiedFaces = new MultiValueDictionary<IFace, IFace>();
+            copiedEdges = new Set<IEdge>();
+            copiedFaces = new Set<IFace>();
+        }
+
         /// <inheritdoc />
         public override bool TrackCopyEdge { get { return TrackSplitEdge; } }
         /// <inheritdoc />

@@ -259,7 +259,7 @@ namespace OblaLio.Modeler
 
     Point3D ISpatial.ProjectPoint(Point3D point)
     {
-      return commonCurve.Curve.ProjectPoint(point);
+      return commonCurve.Curve.ProjectPoint(point).Point;
     }
 
     public bool ContainsPoint(Point3D point)
