@@ -684,7 +684,7 @@ namespace OblaLio.Modeler
             foreach (var pair in tangentSettings)
             {
                 // Keys must index an existing knot.
-                if (pair.Key < 0 || pair.Key >= multiplicities.Count)
+                if (pair.Key < 0 || pair.Key >= multiplicities.Length)
                     return false;
             }
             return true;
@@ -702,6 +702,37 @@ namespace OblaLio.Modeler
         {
             dataPoints = null;
             this.modelerCurve = modelerCurve;
+        }
+
+        /// <summary>
+        /// The spline of the modeler curve through the given edit points (null: computed from the
+        /// knots), its tangents held on the given sides of the given knots.
+        /// </summary>
+        public SplineCurve(IModelerCurve modelerCurve, IList<Point3D> dataPoints,
+            IEnumerable<KeyValuePair<int, SplineTangencySide>> tangentSettings) : this(modelerCurve)
+        {
+            this.dataPoints = dataPoints;
+            if (tangentSettings is null)
+                return;
+            this.tangentSettings = new LittleDictionary<int, SplineTangencySide>();
+            foreach (KeyValuePair<int, SplineTangencySide> pair in tangentSettings)
+                this.tangentSettings[pair.Key] = pair.Value;
+        }
+
+        /// <summary>
+        /// As above, with the tangents the options hold at the curve's ends.
+        /// </summary>
+        public SplineCurve(IModelerCurve modelerCurve, IList<Point3D> dataPoints, SplineOptions options)
+            : this(modelerCurve, dataPoints, GetTangentSettingsFromOptions(options, modelerCurve.GetBSplineData().KnotsArray.Length))
+        {
+        }
+
+        /// <summary>
+        /// A copy with its own modeler curve.
+        /// </summary>
+        private SplineCurve(SplineCurve other)
+            : this(((ICurve)other.modelerCurve).Clone() as IModelerCurve, other.dataPoints is null ? null : new List<Point3D>(other.dataPoints), other.tangentSettings)
+        {
         }
 
         internal static SplineTangency DetermineSplineTangencyOption(ICurveEvaluation curveEval)
@@ -1075,7 +1106,7 @@ namespace OblaLio.Modeler
                         if (modelerCurve.Evaluate(knot) is ICurveEvaluation eval)
                             dataPoints.Add(eval.Point);
                         else
-                            Assert.Fail();
+                            Debug.UnexpectedCase();
                     }
                 }
                 else
