@@ -227,6 +227,13 @@ namespace OblaLio.Geometry
         /// Wraps a single curve, not reversed, so its direction is the curve's own. Joining can
         /// reverse it later.
         /// </summary>
+        /// <summary>
+        /// The composite's segments in order, none reversed.
+        /// </summary>
+        public CurveChain (ICompositeCurve compositeCurve)
+            : this (Accuracy.LengthAccuracy, compositeCurve.Segments.ToArray (), new bool[compositeCurve.Segments.Count]) {
+        }
+
         public CurveChain (ITrimmedCurve trimmedCurve, double tolerance) {
             // can be reversed internally
             this.trimmedCurves = new[] { trimmedCurve };

@@ -199,7 +199,7 @@ namespace OblaLio.Geometry
 		{
 			if (!trimmedCurve.ContainsPoint(pointOnCurve))
 			{
-				return TryGetHelper.Failed(out removedCurve) | TryGetHelper.FailedList(out remainingCurves) | TryGetHelper.FailedCollection(out startCurves, out endCurves);
+				return TryGetHelper.Failed(out removedCurve) | TryGetHelper.FailedList(out remainingCurves) | TryGetHelper.FailedCollection(out startCurves) | TryGetHelper.FailedCollection(out endCurves);
 			}
 			if (trimmedCurve.IsGeometry<IPointCurve>())
 			{
@@ -269,7 +269,7 @@ namespace OblaLio.Geometry
 			endCurves = ListHelper.Create(Walk.Convert(Walk.Filter(Walk.Convert(indices, (int i) => splitParams[i]), (Pair<double, int> p) => p.First > param), (Pair<double, int> p) => p.Second));
 			if (!SplitOne(trimmedCurve, points, shouldSuperSketchCircleSplit, out IList<ITrimmedCurve> splitItems))
 			{
-				return TryGetHelper.Failed(out removedCurve) | TryGetHelper.FailedList(out remainingCurves) | TryGetHelper.FailedCollection(out startCurves, out endCurves);
+				return TryGetHelper.Failed(out removedCurve) | TryGetHelper.FailedList(out remainingCurves) | TryGetHelper.FailedCollection(out startCurves) | TryGetHelper.FailedCollection(out endCurves);
 			}
 			removedCurve = null;
 			List<ITrimmedCurve> containingCurves = new List<ITrimmedCurve>();

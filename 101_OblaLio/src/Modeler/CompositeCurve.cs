@@ -20,6 +20,12 @@ namespace OblaLio.Modeler
       this.trimmedCurves.Add(TrimmedCurve.Copy(singleCurve));
     }
 
+    private CompositeCurve(CompositeCurve other) : this(other.vertexTol)
+    {
+      foreach (ITrimmedCurve trimmedCurve in other.trimmedCurves)
+        this.trimmedCurves.Add(TrimmedCurve.Copy(trimmedCurve));
+    }
+
     protected System.Collections.Generic.List<ITrimmedCurve> trimmedCurves = new System.Collections.Generic.List<ITrimmedCurve>();
     protected double vertexTol = Accuracy.LengthAccuracySquared;
     public System.Collections.Generic.IList<ITrimmedCurve> GetTrimmedCurves()
