@@ -57,5 +57,69 @@ namespace OblaLio.Modeler
     UpdateState = 15,
 
     Partner = 16,
+
+    ID = Id,
+
+    CmFaceName = 17,
+
+    CustomAttribute = 18,
+
+    String = 19,
+
+    UniqueId = 20,
+
+    RemoteId = 21,
+
+    SecondaryColor = 22,
+
+    SystemHidden = 23,
+
+    DesignEntity = 24,
+
+    RHINO_ATTRIB_OBJECTID = 25,
+
+    PersistentName = 26,
+
+    None = 27,
+
+    MidSurfaceThickness = 28,
+
+    CATIAV5GEOSET = 29,
+
+    CADVISIBILITY = 30,
+
+    SPAATTRIB_COLOR = 31,
+
+    Layer = 32,
+
+    TriFacetID = 33,
+
+    Persistent = 34,
+
+    MelmedexCurve = 35,
+
+    HiddenEdge = 36,
+
+    Integer = 37,
+
+    SystemMesh = 38,
+
+    LMAttribute = 39,
+
+    V222_WireVisibility = 40,
+
+    EdgeRounding = 41,
+
+    Visibility = 42,
+
+    MidSurfaceOffset = 43,
+
+    ACTUALANSYSID = 44,
+
+    Publication = 45,
+
+    SPAATTRIB_NAME = 46,
+
+    SPAATTRIB_LAYER_NAME = 47,
   }
 }

@@ -21,5 +21,33 @@ namespace OblaLio.Modeler
     ContainedTouch = 4,
 
     Nowhere = None,
+
+    Separate = None,
+
+    NoCommonRegion = None,
+
+    Touching = Touch,
+
+    Intersect = Volume,
+
+    ContainedBy = Contained,
+
+    Enclosing = ContainedTouch + 1,
+
+    OnlyEdgesAndFacesAreCoincident,
+
+    GeneralCollision,
+
+    ManyFaces,
+
+    Cylinder,
+
+    Contain,
+
+    Overlap,
+
+    Contains,
+
+    Coincident,
   }
 }

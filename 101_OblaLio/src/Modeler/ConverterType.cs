@@ -18,5 +18,9 @@ namespace OblaLio.Modeler
     ExportedCachedBrep = 2,
 
     CGMKI = 3,
+
+    PkInternal = 4,
+
+    Netvlies = 5,
   }
 }
