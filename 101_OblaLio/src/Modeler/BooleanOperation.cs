@@ -8,5 +8,23 @@ namespace OblaLio.Modeler
     Unite = 0,
     Subtract = 1,
     Intersect = 2,
+
+    Union = Unite,
+
+    BodyUnion = Unite,
+
+    Fuse = Unite,
+
+    Difference = Subtract,
+
+    Subtraction = Subtract,
+
+    Cut = Subtract,
+
+    Intersection = Intersect,
+
+    Merge = 3,
+
+    CookieCutInside = 4,
   }
 }

@@ -8,5 +8,9 @@ namespace OblaLio.Modeler
     Start = 0,
 
     End = 1,
+
+    StartVertex = Start,
+
+    EndVertex = End,
   }
 }

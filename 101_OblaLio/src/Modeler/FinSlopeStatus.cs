@@ -10,5 +10,9 @@ namespace OblaLio.Modeler
     ErrorFailed = 1,
 
     ErrorInfinite = 2,
+
+    Rising = 3,
+
+    Falling = 4,
   }
 }

@@ -9,6 +9,13 @@ namespace OblaLio.Modeler
 
     HealShrinkOrGrow = 1,
 
-    Heal = HealShrinkOrGrow
+    Heal = HealShrinkOrGrow,
+    Cap = CapWithSurface,
+    Default = 2,
+    None = 3,
+    Extend = 4,
+    Fix = 5,
+    Delete = 6,
+    Grow = 7
   }
 }

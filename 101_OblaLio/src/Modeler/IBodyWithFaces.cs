@@ -551,6 +551,7 @@ namespace OblaLio.Modeler
     Protrusion,
 
     Depression,
+    Complicate,
   }
 
   #endregion

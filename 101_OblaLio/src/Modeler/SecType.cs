@@ -11,5 +11,6 @@ namespace OblaLio.Modeler
         EdgesOnly,
         TrimmedCurves,
         Unknown,
+        EdgeAndMaster,
     }
 }

@@ -8,6 +8,7 @@ namespace OblaLio.Modeler
         All,
         AllWithBodyCheck,
         AllButInternalNonManifoldEdges,
-        AllButInternalNonManifoldEdgesAndVertices
+        AllButInternalNonManifoldEdgesAndVertices,
+        SeparateShells
     }
 }

@@ -8,5 +8,7 @@ namespace OblaLio.Modeler
         Open,
         Closed,
         Ring,
+        Periodic,
+        Isolated,
     }
 }
