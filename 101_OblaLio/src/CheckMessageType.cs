@@ -9,5 +9,7 @@ namespace OblaLio
         Information,
         Warning,
         Error,
+        Inform = Information,
+        Caution = Warning,
     }
 }

@@ -12,5 +12,14 @@ namespace OblaLio.Modeler
     Unclipped = 2,
 
     ErrorEncountered = 3,
+    Failed = ErrorEncountered,
+    Error = ErrorEncountered,
+    UpdatedBody = 4,
+    Empty = 5,
+    Unknown = 6,
+    Original = 7,
+    Success = 8,
+    NotApplicable = 9,
+    Undone = 10,
   }
 }

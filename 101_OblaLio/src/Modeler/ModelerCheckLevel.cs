@@ -11,6 +11,13 @@ namespace OblaLio.Modeler
         Validate_30 = 30,
         Intermediate_50 = 50,
         CompleteCheck_70 = 70,
-        TopologyOnly_Evil
+        TopologyOnly_Evil,
+        None = Silent_0,
+        Basic = Sanity_5,
+        Full = CompleteCheck_70,
+        All = CompleteCheck_70,
+        Exhaustive = CompleteCheck_70,
+        Strongest = CompleteCheck_70,
+        BodyCheck_TopologyOnly = TopologyOnly_Evil
     }
 }

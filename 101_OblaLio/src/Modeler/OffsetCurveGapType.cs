@@ -8,5 +8,12 @@ namespace OblaLio.Modeler
         Arc,
         Corner,
         Natural,
+        Round = Arc,
+        Circle = Arc,
+        Extend = Natural,
+        LinearExtension = Natural + 1,
+        Tangent,
+        None,
+        GenerateCodeForParameter,
     }
 }

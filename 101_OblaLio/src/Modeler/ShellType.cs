@@ -8,5 +8,9 @@ namespace OblaLio.Modeler
         Open,
         Outer,
         Inner,
+        Void = Inner,
+        General = Inner + 1,
+        Closed,
+        Enclosure,
     }
 }

@@ -10,5 +10,11 @@ namespace OblaLio.Modeler
         /// Numerically LimitSurface | CageBody (1 | 2 = 3), though the enum is not marked Flags.
         /// </summary>
         Both = 3,
+        ControlCageAndLimitSurface = Both,
+        ControlCage = CageBody,
+        Cage = CageBody,
+        Limit = LimitSurface,
+        Surface = LimitSurface,
+        Facets = 4,
     }
 }
