@@ -12,5 +12,15 @@ namespace OblaLio.Modeler
     HardAngular = Hard,
 
     SoftAngular = Soft,
+
+    Rail = 2,
+
+    Free = 3,
+
+    AlignedHard = 4,
+
+    Vertex = 5,
+
+    Locked = 6,
   }
 }

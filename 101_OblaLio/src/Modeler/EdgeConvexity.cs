@@ -16,5 +16,6 @@ namespace OblaLio.Modeler
     CONCAVE = Concave,
     Any = Undefined + 1,
     All,
+    Straight,
   }
 }
