@@ -21,6 +21,8 @@ namespace OblaLio.Modeler
         /// <summary>
         /// Equals 4, so only numerical silhouettes are drawn as polylines by default.
         /// </summary>
-        DefaultRenderingOptions = NumericalSilhouettesAsPolylines
+        DefaultRenderingOptions = NumericalSilhouettesAsPolylines,
+        None = PreciseRendering,
+        Default = DefaultRenderingOptions,
     }
 }

@@ -17,6 +17,12 @@ namespace OblaLio.Modeler
         Plug,
         Slot,
         Spot,
-        Unknown
+        Unknown,
+        FilletWeld = Fillet,
+        PlugWeld = Plug,
+        SpotWeld = Spot,
+        ProjectionWeld = Unknown + 1,
+        RollerSpotWeld,
+        SeamWeld
     }
 }
