@@ -226,6 +226,15 @@ namespace OblaLio
             Definition.SetModified(change);
         }
 
+        protected internal bool InDocumentUpdate
+        {
+            get
+            {
+                Document doc = Context.Document as Document;
+                return doc != null && doc.InUpdate;
+            }
+        }
+
         public IUpdateState UpdateState
         {
             get { return Context.GetUpdateState(this); }
@@ -296,6 +305,15 @@ namespace OblaLio
             foreach (TEvaluation eval in evals)
                 definitions.Add((TDefinition)eval.Definition);
             return definitions;
+        }
+
+        /// <summary>
+        /// The order of two children of one parent: negative when a comes first, positive when b does.
+        /// </summary>
+        public static int CompareChildren(IEvaluation a, IEvaluation b)
+        {
+            IList<ObjectId> childIds = a.Definition.Parent.ChildIds;
+            return childIds.IndexOf(a.Id).CompareTo(childIds.IndexOf(b.Id));
         }
 
         /// <summary>

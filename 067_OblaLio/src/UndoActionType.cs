@@ -23,6 +23,26 @@ namespace OblaLio
 		/// in undo steps, but which may trigger mouse interactivity or some other interactive state such
 		/// as preview render mode on or off.  It may only be specified in BeginStep calls.
 		/// </summary>
-		Transparent
+		Transparent,
+
+		/// <summary>
+		/// A value the code calculated and stored (such as a calculated direction), not one the user set.
+		/// </summary>
+		CalculatedValueChange,
+
+		/// <summary>
+		/// A change made while updating (such as an implicit datum's plane following its source).
+		/// </summary>
+		UpdateOnly,
+
+		/// <summary>
+		/// A change recorded within a command apart from the command's own edits (such as a sketch re-evaluation).
+		/// </summary>
+		FreeChange,
+
+		/// <summary>
+		/// Internal state (last evaluated data, window creation) that undo restores without a step of its own.
+		/// </summary>
+		Internal
 	};
 }
