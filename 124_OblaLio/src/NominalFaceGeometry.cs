@@ -119,7 +119,7 @@ namespace OblaLio
 
             // Mirroring can flip the surface's orientation, so reversal is measured against the
             // modeler face instead of being copied from the input.
-            FaceGeometry idealGeom = new FaceGeometry(nomFace.ModelerFace, surface);
+            FaceGeometry idealGeom = new FaceGeometry(nomFace.ModelerFace, surface, null);
 
             return new NominalFaceGeometry(nomFace, surface, idealGeom.IsReversed);
         }        

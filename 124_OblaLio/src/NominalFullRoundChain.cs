@@ -258,7 +258,7 @@ namespace OblaLio {
 				if(face2 != null && !face2.IsDeleted) {
 					foreach(FilletGhost ghost in midFaceToGhost.GetValues(face2)) {
 						if(ghost.GhostSurf != null) {
-							faceGeometries.Add(new FaceGeometry(face2, ghost.GhostSurf));
+							faceGeometries.Add(new FaceGeometry(face2, ghost.GhostSurf, null));
 							break;
 						}//if
 					}//inner for
