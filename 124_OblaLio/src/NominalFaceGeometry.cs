@@ -172,7 +172,7 @@ namespace OblaLio
         {
             this.nomFace = nomFace;
             this.surface = surface;
-            var idealGeom = new FaceGeometry(nomFace.ModelerFace, surface);
+            var idealGeom = new FaceGeometry(nomFace.ModelerFace, surface, null);
             this.isReversed = idealGeom.IsReversed;
         }
 

@@ -260,7 +260,7 @@ namespace OblaLio.Commands
 						// laminar edges.
 						if (edges != null && edges.Count > 0)
 						{
-							faceGeometryFixes.Add(new FaceGeometry(oldFace, newFace.Surface));
+							faceGeometryFixes.Add(new FaceGeometry(oldFace, newFace.Surface, null));
 
 							//also find other faces on the original body
 							foreach (var otherNomFace in nomFaces)
@@ -269,7 +269,7 @@ namespace OblaLio.Commands
 								if (otherFace.SurfaceType == SurfaceType.Spline &&
 									GeometryComparisonHelper.CoincidentForms(otherFace.Surface, oldFace.Surface))
 								{
-									faceGeometryFixes.Add(new FaceGeometry(otherFace, newFace.Surface));
+									faceGeometryFixes.Add(new FaceGeometry(otherFace, newFace.Surface, null));
 								}
 							}
 						}
