@@ -119,7 +119,7 @@ namespace OblaLio
 
             // Mirroring can flip the surface's orientation, so reversal is measured against the
             // modeler face instead of being copied from the input.
-            FaceGeometry idealGeom = new FaceGeometry(nomFace.ModelerFace, surface);
+            FaceGeometry idealGeom = new FaceGeometry(nomFace.ModelerFace, surface, null);
 
             return new NominalFaceGeometry(nomFace, surface, idealGeom.IsReversed);
         }        
@@ -172,7 +172,7 @@ namespace OblaLio
         {
             this.nomFace = nomFace;
             this.surface = surface;
-            var idealGeom = new FaceGeometry(nomFace.ModelerFace, surface);
+            var idealGeom = new FaceGeometry(nomFace.ModelerFace, surface, null);
             this.isReversed = idealGeom.IsReversed;
         }
 
