@@ -19,6 +19,14 @@ namespace OblaLio
         ClosedBlank = 4,
 
         Empty = 5,
+
+        AutoColored = Closed,
+
+        WhiteFilled = ClosedBlank,
+
+        LineColoredFilled = Filled,
+
+        WhiteOutlined = Open,
     }
 
 }

@@ -13,6 +13,20 @@ namespace OblaLio
 
         Circle,
 
-        Oblique
+        Oblique,
+
+        Default,
+
+        DatumTarget,
+
+        Arrowhead = Arrow,
+
+        ArrowheadSmart = Smart,
+
+        Obliquetick = Oblique,
+
+        Slash = Oblique,
+
+        Point = Circle
     }
 }

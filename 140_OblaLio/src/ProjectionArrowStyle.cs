@@ -10,5 +10,9 @@ namespace OblaLio
         Single,
 
         Double,
+
+        SingleArrow = Single,
+
+        DoubleArrow = Double,
     }
 }

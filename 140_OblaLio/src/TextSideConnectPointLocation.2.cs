@@ -18,5 +18,15 @@ namespace OblaLio
         UnderlineBottomLine,
         BelowTopBaseLine,
         BelowBottomBaseLine,
+        MiddleOfTheTopLine = MiddleOfTopLine,
+        BelowTheTopLine = BelowTopLine,
+        UnderTopLine = UnderlineTopLine,
+        UnderlineOfTopLine = UnderlineTopLine,
+        MiddleOfText = MiddleOfAllText,
+        MiddleOfTotalNominalText = MiddleOfAllText,
+        UnderBottomLine = UnderlineBottomLine,
+        UnderlineOfBottomLine = UnderlineBottomLine,
+        BaseLineOfTopLine = BelowTopBaseLine,
+        BaseLineOfBottomLine = BelowBottomBaseLine,
     }
 }
