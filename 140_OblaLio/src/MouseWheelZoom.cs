@@ -10,5 +10,9 @@ namespace OblaLio
         ZoomDefault = 0,
         ZoomInSpinPanZoom = 1,
         ZoomAlways = 2,
+        Default = ZoomDefault,
+        OnlyWhenOrbitingPanningOrZooming = ZoomInSpinPanZoom,
+        Always = ZoomAlways,
+        Zooms = ZoomAlways,
     }
 }

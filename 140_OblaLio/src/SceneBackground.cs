@@ -13,5 +13,6 @@ namespace OblaLio
         Gradient = 1,
         Environment = 2,
         Automatic = 3,
+        Solid = Color,
     }
 }

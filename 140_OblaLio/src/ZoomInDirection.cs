@@ -6,6 +6,8 @@ namespace OblaLio
     public enum ZoomInDirection
     {
         UpWards,
-        DownWards
+        DownWards,
+        Forward = UpWards,
+        Backward = DownWards
     }
 }
