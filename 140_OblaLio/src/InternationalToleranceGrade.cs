@@ -30,5 +30,14 @@ namespace OblaLio
         IT16 = 18,
         IT17 = 19,
         IT18 = 20,
+        None = Undefined,
+        ST3 = IT3,
+        ST5 = IT5,
+        ST6 = IT6,
+        ST7 = IT7,
+        ST8 = IT8,
+        ST9 = IT9,
+        ST10 = IT10,
+        ST15 = IT15,
     }
 }

@@ -86,6 +86,7 @@ namespace OblaLio
         S_zc = 59,
 
         METRIC_END = 60,
+        None = Undefined,
     }
 
     public enum ImportMethod
