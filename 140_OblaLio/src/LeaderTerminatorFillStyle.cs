@@ -22,6 +22,7 @@ namespace OblaLio
 
         AutoColored = Closed,
 
+        [XmlFallbackEnumValue(Closed)]
         WhiteFilled = ClosedBlank,
 
         LineColoredFilled = Filled,
