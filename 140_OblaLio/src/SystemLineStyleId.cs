@@ -55,6 +55,12 @@ namespace OblaLio
             get { return type; }
         }
 
+        /// <summary>The style type as an extensible value; an id holds a known type, so it is never unknown.</summary>
+        public ExtensibleEnum<SystemLineStyleType> ExtensibleType
+        {
+            get { return type; }
+        }
+
         /// <summary>The one id of the style type.</summary>
         public static SystemLineStyleId GetSystemId(SystemLineStyleType type)
         {
