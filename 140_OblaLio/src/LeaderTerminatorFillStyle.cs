@@ -28,6 +28,11 @@ namespace OblaLio
         LineColoredFilled = Filled,
 
         WhiteOutlined = Open,
+
+        Solid = Filled,
+
+        [XmlFallbackEnumValue(Closed)]
+        BlankClosed = ClosedBlank,
     }
 
 }
