@@ -19,6 +19,20 @@ namespace OblaLio
         ClosedBlank = 4,
 
         Empty = 5,
+
+        AutoColored = Closed,
+
+        [XmlFallbackEnumValue(Closed)]
+        WhiteFilled = ClosedBlank,
+
+        LineColoredFilled = Filled,
+
+        WhiteOutlined = Open,
+
+        Solid = Filled,
+
+        [XmlFallbackEnumValue(Closed)]
+        BlankClosed = ClosedBlank,
     }
 
 }
