@@ -1048,6 +1048,38 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// Sets the color of the given evaluation under the overrides of its parent, as <see cref="GetColor(IHasColor)"/> reads it.
+        /// </summary>
+        public static void SetColor(IHasColor layered, Color? color)
+        {
+            SetColor(layered, color, GetEvaluationParentWithOverrides(layered));
+        }
+
+        /// <summary>
+        /// Gets the fill style of the given evaluation under the overrides of its parent.
+        /// </summary>
+        public static FillStyle GetFillStyle(IHasLayer layered)
+        {
+            return GetFillStyle(layered, GetEvaluationParentWithOverrides(layered));
+        }
+
+        /// <summary>
+        /// Sets the fill style of the given evaluation under the overrides of its parent.
+        /// </summary>
+        public static void SetFillStyle(IHasLayer layered, FillStyle? fillStyle)
+        {
+            SetFillStyle(layered, fillStyle, GetEvaluationParentWithOverrides(layered));
+        }
+
+        /// <summary>
+        /// Sets the visibility of the given evaluation under the overrides of its parent.
+        /// </summary>
+        public static void SetVisible(IHasVisibility eval, bool? visible)
+        {
+            SetVisible(eval, visible, GetEvaluationParentWithOverrides(eval));
+        }
+
+        /// <summary>
         /// Gets the effective value by checking an object's <see cref="IHasVisualOverride"/> and its <see cref="ILayer"/> color if overrides
         /// are not available.
         /// </summary>
