@@ -1,3 +1,4 @@
+using System;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 
@@ -8,7 +9,7 @@ namespace OblaLio
     /// The face's body makes it (<see cref="NominalBody.DemandFacePoint"/> keeps one a face); it has
     /// no definition of its own and is found again through its face.
     /// </summary>
-    public class FacePoint : ImplicitEvaluation<IFacePoint>, IFacePoint
+    public class FacePoint : ImplicitEvaluation<IFacePoint>, IFacePoint, IHasImplicitEvalIndex<ExtensibleEnum<FacePointType>>
     {
         private readonly SurfaceType surfaceType;
 
@@ -41,6 +42,19 @@ namespace OblaLio
             get { return this.surfaceType == SurfaceType.Sphere ? FacePointType.SphereCenter : FacePointType.ConeApex; }
         }
 
+        /// <summary>
+        /// The point's type: what its moniker names it by under its face.
+        /// </summary>
+        public ExtensibleEnum<FacePointType> ImplicitEvalIndex
+        {
+            get { return Type; }
+        }
+
+        IComparable IHasImplicitEvalIndex.ImplicitEvalIndex
+        {
+            get { return Type; }
+        }
+
         public Point3D Point
         {
             get
@@ -60,7 +74,7 @@ namespace OblaLio
 
         protected override IMoniker<TOther> GetMoniker<TOther>(IEvalContext sourceContext)
         {
-            return new FacePointMoniker<TOther>(((INominalFace)base.Parent).GetTargetMoniker(sourceContext));
+            return new FacePointMoniker<TOther>(((INominalFace)base.Parent).GetTargetMoniker(sourceContext), Type);
         }
 
         public sealed override IOccurrence CreateOccurrence(IInstance instance)
