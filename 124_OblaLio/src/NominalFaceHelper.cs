@@ -413,7 +413,7 @@ namespace OblaLio
                 // kept.
                 var loops = edge.Loops.ToArray();
                 angleDegrees = Math.Min(angleDegrees,
-                                        edge.GetFaceAngle(loops[0].Face, loops[1].Face, 0.5));
+                                        edge.GetFaceAngle(loops[0].Face, loops[1].Face, 0.5) * 180 / Math.PI);
             }
 
             angle = angleDegrees;

@@ -329,6 +329,19 @@ namespace OblaLio.Modeler
         }
 
         /// <summary>
+        /// The angle in radians between face1 and face2 through the body at the given proportion
+        /// of the edge they share: below pi where they meet convex, above where concave, pi where
+        /// smooth.
+        /// </summary>
+        public static double GetFaceAngle(this IEdge edge, IFace face1, IFace face2, double proportion)
+        {
+            Direction normal = FaceGeometry.Normal(face2, edge, proportion);
+            double angle;
+            Vector.TryGetAngleBetween(FaceGeometry.Normal(face1, edge, proportion), normal, out angle);
+            return Vector.Dot(normal, OutwardNormal(face1, edge, proportion)) < 0 ? System.Math.PI + angle : System.Math.PI - angle;
+        }
+
+        /// <summary>
         /// Each curve with its precision: an edge's widened to its vertices, else the length accuracy.
         /// </summary>
         public static IList<Pair<ITrimmedCurve, double>> GetEdgesWithPrec(IEnumerable<ITrimmedCurve> curves)

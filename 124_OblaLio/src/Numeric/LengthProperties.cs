@@ -6,6 +6,7 @@ namespace OblaLio.Numeric
     /// How lengths are shown: the unit, its scale and the places after the decimal point, and
     /// the precision of angles shown beside them.
     /// </summary>
+    [Serializable]
     public class LengthProperties
     {
         public LengthType Type { get; set; }

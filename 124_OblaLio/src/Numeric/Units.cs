@@ -7,6 +7,7 @@ namespace OblaLio.Numeric
     /// imperial, and the secondary units shown beside each); Default is the set of the active
     /// system.
     /// </summary>
+    [Serializable]
     public class Units : IUnits
     {
         private const double MetersPerInch = 0.0254;
@@ -16,13 +17,16 @@ namespace OblaLio.Numeric
         public static Units Imperial { get; set; } = CreateDefaultImperialUnits();
         public static Units SecondaryToMetric { get; set; } = CreateDefaultSecondaryToMetricUnits();
         public static Units SecondaryToImperial { get; set; } = CreateDefaultSecondaryToImperialUnits();
-        public static Units Default { get; set; } = Metric;
-        public static Units DefaultSecondary { get; set; } = SecondaryToMetric;
+        public static IUnits Default { get; set; } = Metric;
+        public static IUnits DefaultSecondary { get; set; } = SecondaryToMetric;
         /// <summary>The alternate (dual dimension) units shown beside the default ones.</summary>
-        public static Units Alternate { get; set; } = CreateDefaultImperialUnits();
-        public static Units AlternateSecondary { get; set; } = CreateDefaultSecondaryToImperialUnits();
+        public static IUnits Alternate { get; set; } = CreateDefaultImperialUnits();
+        public static IUnits AlternateSecondary { get; set; } = CreateDefaultSecondaryToImperialUnits();
 
         private readonly LengthProperties lengthProperties;
+
+        /// <summary>Whether dimensions showed dual units, as files up to version 280 kept it before <see cref="ExtendedDisplay"/>.</summary>
+        private bool dualDimensionDisplay;
 
         internal Units(UnitsType unitsType, LengthType lengthType, AngularUnits angularUnits, MassType massType)
         {
@@ -193,6 +197,14 @@ namespace OblaLio.Numeric
         }
 
         public TextHeightUnits TextHeightUnits { get; set; }
+
+        /// <summary>Moves the dual display flag of a file up to version 280 into <see cref="ExtendedDisplay"/>.</summary>
+        public void UpgradeDualDimensionDisplayToExtendedDisplay()
+        {
+            if (dualDimensionDisplay)
+                ExtendedDisplay = ExtendedDimensionDisplay.DualDimensions;
+            dualDimensionDisplay = false;
+        }
 
         public Units CreateLocalCopy()
         {
