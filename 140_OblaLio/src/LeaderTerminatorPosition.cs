@@ -9,6 +9,8 @@ namespace OblaLio
         /// Smart is 0 and is therefore the default placement.
         /// </summary>
         Smart = 0,
+        Auto = Smart,
+        Automatic = Smart,
 
         InsideDimensionLine = 1,
 
