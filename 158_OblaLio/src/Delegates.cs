@@ -112,6 +112,14 @@ namespace OblaLio.Collections
 		Low,
 		Gc,
 		FLAG,
+		/// <summary>
+		/// Compaction occurs after the threshold's number of additions since the last one, checked on additions only (as Absolute).
+		/// </summary>
+		CompactOnlyOnAdd = Absolute,
+		/// <summary>
+		/// As Absolute, but checked on lookups as well as on additions.
+		/// </summary>
+		FromGets = FLAG + 1,
 		Manual = None
 	};
 
@@ -557,6 +565,18 @@ namespace OblaLio.Fonts
 		/// <summary>
 		/// American standard
 		/// </summary>
-		ASME
+		ASME,
+
+		/// <summary>
+		/// No standard given.
+		/// </summary>
+		Unknown,
+
+		Asme = ASME,
+
+		/// <summary>
+		/// The American standard in its 2009 revision (Y14.5-2009).
+		/// </summary>
+		GdtStandard2009 = ASME
 	}
 }

@@ -7,6 +7,7 @@ namespace OblaLio {
 		SubD = 3,
 		Hybrid = 4,
 		Lightweight = 5,
+		AlternateTriangulation = 6,
 		SubDimensional = SubD,
 		Nemo = SubD,
 		HybridModeler = Hybrid,

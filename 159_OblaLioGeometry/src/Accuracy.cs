@@ -110,14 +110,14 @@ namespace OblaLio.Geometry {
         /// Determine if passed in length is less than -LengthAccuracy, negative.
         /// </summary>
         /// <param name="length">the length</param>
-        public static bool LengthIsNegative(double length) {
+        public static bool LengthIsNegative(this double length) {
             return length < -LengthAccuracy;
         }
         /// <summary>
         /// Determine if passed in length is greater than LengthAccuracy, positive.
         /// </summary>
         /// <param name="length">the length</param>
-        public static bool LengthIsPositive(double length) {
+        public static bool LengthIsPositive(this double length) {
             return length > LengthAccuracy;
         }
         /// <summary>
@@ -125,7 +125,7 @@ namespace OblaLio.Geometry {
         /// </summary>
         /// <param name="length">the length</param>
         /// <returns>True if the length -is- less than or equal to LengthAccuracy, and -is- greater than -LengthAccuracy</returns>
-        public static bool LengthIsZero(double length) {
+        public static bool LengthIsZero(this double length) {
             // Both bounds are inclusive, so exactly plus or minus 1e-8 counts as zero.
             return (length <= LengthAccuracy && length >= -LengthAccuracy);
         }
@@ -151,7 +151,7 @@ namespace OblaLio.Geometry {
         /// <param name="a">the double</param>
         /// <param name="b">the double</param>
         /// <returns></returns>
-        public static bool EqualDoubles(double a, double b) {
+        public static bool EqualDoubles(this double a, double b) {
             return WithinTolerance(a, b, DoubleAccuracy, DoubleAccuracy);
         }
 
@@ -160,7 +160,7 @@ namespace OblaLio.Geometry {
         /// </summary>
         /// <param name="a">the double</param>
         /// <param name="b">the double</param>
-        public static bool EqualLengths(double a, double b) {
+        public static bool EqualLengths(this double a, double b) {
             // Absolute tolerance 1e-8 with a relative tolerance of only 1e-13, so lengths are
             // compared effectively in absolute terms.
             return WithinTolerance(a, b, DoubleAccuracy, LengthAccuracy);
@@ -171,7 +171,7 @@ namespace OblaLio.Geometry {
         /// </summary>
         /// <param name="a">the double</param>
         /// <param name="b">the double</param>
-        public static bool EqualAngles(double a, double b) {
+        public static bool EqualAngles(this double a, double b) {
             return WithinTolerance(a, b, DoubleAccuracy, AngleAccuracy);
         }
 

@@ -447,6 +447,7 @@ namespace OblaLio.Geometry
         Default,
         DirectionOnly,
         DirectionAndMagnitude,
+        CurvatureContinuous,
         None = Default
     }
 

@@ -55,5 +55,31 @@ namespace OblaLio.Geometry
                     return false;
             }
         }
+
+        /// <summary>
+        /// True when the comparison says the two lie on one form with the same sense, whatever
+        /// their parameterization.
+        /// </summary>
+        public static bool EquivalentForms(this GeometryComparison comparison)
+        {
+            switch (comparison)
+            {
+                case GeometryComparison.Equal:
+                case GeometryComparison.Equivalent:
+                case GeometryComparison.Identical:
+                case GeometryComparison.Same:
+                case GeometryComparison.SameForm:
+                    return true;
+                default:
+                    return false;
+            }
+        }
+
+        public static bool EquivalentForms(this IHasGeometry first, IHasGeometry second)
+        {
+            if (first == null || second == null)
+                return false;
+            return first.CompareGeometry(second).EquivalentForms();
+        }
     }
 }

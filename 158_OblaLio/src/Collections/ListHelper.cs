@@ -207,6 +207,16 @@ namespace OblaLio.Collections
             return tail;
         }
 
+        /// <summary>
+        /// Removes the first item and returns it.
+        /// </summary>
+        public static T RemoveHead<T>(this IList<T> list)
+        {
+            T head = list[0];
+            list.RemoveAt(0);
+            return head;
+        }
+
         public static void SwapElements<T>(IList<T> list, int indexA, int indexB)
         {
             T item = list[indexA];

@@ -80,7 +80,8 @@ namespace OblaLio.Collections
         }
 
         /// <summary>
-        /// Absolute: threshold more entries than survived the last compaction. Relative: threshold
+        /// Absolute (and FromGets, checked on lookups too): threshold more entries than survived the
+        /// last compaction. Relative: threshold
         /// percent more. IncrementalRandom: a random share of up to threshold more, so tables made
         /// together do not all compact on the same insert. Square: the square of the survivors, at
         /// least threshold, so large tables compact rarely. None: only on Compact or Purge.
@@ -90,6 +91,7 @@ namespace OblaLio.Collections
             switch (policy)
             {
                 case CompactionPolicy.Absolute:
+                case CompactionPolicy.FromGets:
                     nextCompactionCount = liveCount + threshold;
                     break;
                 case CompactionPolicy.Relative:
@@ -230,6 +232,8 @@ namespace OblaLio.Collections
         public bool TryGetValue(TKey key, out TValue value)
         {
             System.WeakReference<TValue> reference;
+            if (policy == CompactionPolicy.FromGets && dictionary.Count >= nextCompactionCount)
+                Compact();
             if (dictionary.TryGetValue(key, out reference) && reference.TryGetTarget(out value))
                 return true;
             value = null;
