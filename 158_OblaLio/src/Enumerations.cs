@@ -227,7 +227,8 @@ namespace OblaLio
 		/// <summary>
 		/// A console program without a main form, so nothing is marshalled to a user interface thread.
 		/// </summary>
-		Console = 6
+		Console = 6,
+		Headless = Service
 	}
 
 	/// <summary>

@@ -77,6 +77,14 @@ namespace OblaLio.Collections
         }
 
         /// <summary>
+        /// A list's items converted, in order, into a new list.
+        /// </summary>
+        public static IList<TOutput> ConvertAll<TInput, TOutput>(this IList<TInput> inputs, Converter<TInput, TOutput> converter)
+        {
+            return ConvertAll((IEnumerable<TInput>)inputs, converter);
+        }
+
+        /// <summary>
         /// A new list holding each item cast to TOutput.
         /// </summary>
         public static IList<TOutput> ConvertAll<TInput, TOutput>(IEnumerable<TInput> inputs)

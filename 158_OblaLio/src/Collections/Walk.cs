@@ -48,6 +48,16 @@ namespace OblaLio.Collections
         }
 
         /// <summary>
+        /// Walks the items of the sequence, then the one item.
+        /// </summary>
+        public static IEnumerable<T> Over<T>(IEnumerable<T> items, T last)
+        {
+            foreach (T item in items)
+                yield return item;
+            yield return last;
+        }
+
+        /// <summary>
         /// Walks the items of the sequence that are of type T, skipping the others.
         /// </summary>
         public static IEnumerable<T> Filter<T>(IEnumerable items)
