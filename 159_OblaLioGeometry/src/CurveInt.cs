@@ -532,10 +532,13 @@ namespace OblaLio.Geometry
         Modeler,
         SubDiv,
         SystemGenerated,
+        Revolution,
         Nurbs = Modeler,
         BSpline = Modeler,
         Spline = Modeler,
-        NurbsSurface = Modeler
+        NurbsSurface = Modeler,
+        Revolve = Revolution,
+        SurfaceOfRevolution = Revolution
     }
 
     public interface ISurface : IGeometry, IHasGeometry, ISpatial, ICloneable, IHasSurface
