@@ -7,6 +7,9 @@ namespace OblaLio
 	{
 		X,
 		Y,
-		Z
+		Z,
+		U = X,
+		V = Y,
+		W = Z
 	}
 }

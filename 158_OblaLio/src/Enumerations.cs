@@ -228,7 +228,8 @@ namespace OblaLio
 		/// A console program without a main form, so nothing is marshalled to a user interface thread.
 		/// </summary>
 		Console = 6,
-		Headless = Service
+		Headless = Service,
+		StandaloneAutomation = AutomationAPI
 	}
 
 	/// <summary>

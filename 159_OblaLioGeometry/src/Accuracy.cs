@@ -252,7 +252,7 @@ namespace OblaLio.Geometry {
         /// <param name="b">the double</param>
         /// <param name="relativeTolerance">the relationship tolerance for determining differences</param>
         /// <returns>true if they are within the relative tolerance or the absolute LengthAccuracy of 1e-8</returns>
-        public static bool WithinTolerance(double a, double b, double relativeTolerance) {
+        public static bool WithinTolerance(this double a, double b, double relativeTolerance) {
             return WithinTolerance(a, b, relativeTolerance, LengthAccuracy);
         }
         /// <summary>
@@ -263,7 +263,7 @@ namespace OblaLio.Geometry {
         /// <param name="relativeTolerance">the relationship tolerance for determining differences</param>
         /// <param name="absoluteTolerance">the absolute tolerance for determining differences</param>
         /// <returns>true if they are within the relative or absolute tolerances</returns>
-        public static bool WithinTolerance(double a, double b, double relativeTolerance, double absoluteTolerance) {
+        public static bool WithinTolerance(this double a, double b, double relativeTolerance, double absoluteTolerance) {
             // Exactly one operand being positive infinity is unequal; two like infinities fall
             // through to a - b, which is NaN, so both tests below fail and the result is false.
             if (double.IsPositiveInfinity(a) ^ double.IsPositiveInfinity(b))

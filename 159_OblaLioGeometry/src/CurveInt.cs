@@ -419,7 +419,9 @@ namespace OblaLio.Geometry
     {
         Open,
         Closed,
-        Periodic = 3
+        Periodic = 3,
+        NotPeriodic = Open,
+        ClosedControlPoints = Closed
     }
 
     public interface ISpatial

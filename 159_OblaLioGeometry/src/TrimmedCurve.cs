@@ -118,6 +118,26 @@ namespace OblaLio.Geometry
 		}
 
 		/// <summary>
+		/// The interval of curve that the trimmed curve lies along: its start, middle and end
+		/// points projected onto curve, low to high. On a periodic curve the middle point picks
+		/// which way round from start to end.
+		/// </summary>
+		public static Interval RemapInterval(ITrimmedCurve trimmedCurve, ICurve curve)
+		{
+			double start = ((IHasCurve)curve).ProjectPoint(trimmedCurve.StartPoint).Param;
+			double end = ((IHasCurve)curve).ProjectPoint(trimmedCurve.EndPoint).Param;
+			IParameterization parameterization = ((IHasCurve)curve).Parameterization;
+			if (parameterization.IsPeriodic)
+			{
+				double period = parameterization.Period;
+				double mid = ((IHasCurve)curve).ProjectPoint(trimmedCurve.MidPoint).Param;
+				mid = AngleHelper.ClampAround(mid, start, period, Accuracy.DoubleAccuracy);
+				end = AngleHelper.ClampAround(end, mid, period, Accuracy.DoubleAccuracy);
+			}
+			return new Interval(Math.Min(start, end), Math.Max(start, end));
+		}
+
+		/// <summary>
 		/// The box of the curve's polyline over the interval, for curves with no exact box of
 		/// their own.
 		/// </summary>
