@@ -59,6 +59,7 @@ namespace OblaLio {
 		Degree = DEGREE,
 		FreeState = FREE_STATE,
 		FreeStateSymbol = FREE_STATE,
+		FreeResult = FREE_STATE,
 		LeastMaterialCondition = AT_LEAST_MATERIAL_CONDITION,
 		MaximumMaterialCondition = AT_MAXIMUM_MATERIAL_CONDITION,
 		ProjectedToleranceZone = PROJECTED_TOLERANCE_ZONE,

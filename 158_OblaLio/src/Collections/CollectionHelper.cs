@@ -151,7 +151,7 @@ namespace OblaLio.Collections
                 collection.Add(item);
         }
 
-        public static void RemoveRange<T>(ICollection<T> collection, IEnumerable<T> items)
+        public static void RemoveRange<T>(this ICollection<T> collection, IEnumerable<T> items)
         {
             // A null collection or null items is a no-op rather than an error.
             if (collection == null)

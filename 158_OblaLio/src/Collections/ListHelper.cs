@@ -51,7 +51,7 @@ namespace OblaLio.Collections
             return CreateNonNull((IEnumerable<T>)items);
         }
 
-        public static IList<T> CreateNonNull<T>(IEnumerable<T> items) where T : class
+        public static IList<T> CreateNonNull<T>(this IEnumerable<T> items) where T : class
         {
             var result = new List<T>();
             foreach (T item in items)

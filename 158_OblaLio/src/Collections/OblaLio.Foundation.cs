@@ -408,7 +408,7 @@ namespace OblaLio.Collections
         /// of <see cref="M:System.Collections.Generic.Dictionary{TKey,TValue}(IDictionary{TKey,TValue})"/>,
         /// but onto an existing dictionary.
         /// </summary>
-        public static void CopyDictionaryOnto<TKey, TValue>(ICollection<KeyValuePair<TKey, TValue>> from, ref Dictionary<TKey, TValue> to)
+        public static void CopyDictionaryOnto<TKey, TValue>(this ICollection<KeyValuePair<TKey, TValue>> from, ref Dictionary<TKey, TValue> to)
         {
             // Reference comparison only. Passing the same dictionary as both arguments must not
             // clear it before copying.
@@ -434,7 +434,7 @@ namespace OblaLio.Collections
         /// of <see cref="M:System.Collections.Generic.Dictionary{TKey,TValue}(IDictionary{TKey,TValue})"/>,
         /// but onto an existing dictionary.
         /// </summary>
-        public static void CopyDictionaryOnto<TKey, TValue>(IEnumerable<KeyValuePair<TKey, TValue>> from, ref Dictionary<TKey, TValue> to)
+        public static void CopyDictionaryOnto<TKey, TValue>(this IEnumerable<KeyValuePair<TKey, TValue>> from, ref Dictionary<TKey, TValue> to)
         {
             if (from == to) return; // same object? nothing to do
             if (from == null) // if from is null, clear the existing dictionary (evocative of constructor semantics)
