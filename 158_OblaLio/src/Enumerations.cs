@@ -410,7 +410,9 @@ namespace OblaLio
 		/// <summary>
 		/// Thick line
 		/// </summary>
-		Thick
+		Thick,
+
+		Normal = Thin
 	}
 
 	/// <summary>
@@ -610,7 +612,8 @@ namespace OblaLio
 		/// the matching member.
 		/// </summary>
 		True = 1,
-		False = 2
+		False = 2,
+		Unknown = Null
 	}
 
 	/// <summary>

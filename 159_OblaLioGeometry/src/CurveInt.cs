@@ -330,7 +330,9 @@ namespace OblaLio.Geometry
 
         Closed = 1,         // range = [r1, r2]
 
-        Periodic = 2        // range = [r1, r2]
+        Periodic = 2,       // range = [r1, r2]
+
+        Cyclic = Periodic
     }
 
     /// <summary>
@@ -345,7 +347,9 @@ namespace OblaLio.Geometry
 
         Circular = 1,       // a wedge angle is appropriate for comparison, so angular distance can be computed
 
-        Other = 2           // none of the above
+        Other = 2,          // none of the above
+
+        Arbitrary = Other
     }
 
     public interface IPointCurve : IHasOrigin, IBoundedSpatialWithExtremePointsAndSpan, ITryGetExtremePointCurve, ICurve, IGeometry, IHasGeometry, ICloneable, IHasCurve
