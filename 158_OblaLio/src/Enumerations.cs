@@ -475,7 +475,13 @@ namespace OblaLio
 		/// <summary>
 		/// A warning message.
 		/// </summary>
-		Warning
+		Warning,
+		Info = Information,
+		information = Information,
+		Message = Information,
+		error = Error,
+		Failure = Error,
+		warning = Warning
 	}
 
 	/// <summary>
