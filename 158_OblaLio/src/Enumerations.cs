@@ -192,7 +192,8 @@ namespace OblaLio
 		/// <summary>
 		/// Mirrors HiddenLine with the exception that edge graphics are hidden if the graphic is no longer visible (i.e. edge already shows solid due to jogging). Visible edges are rendered as lines in their respective <see cref="BodyGraphics"/>.
 		/// </summary>
-		HiddenLineRemoved
+		HiddenLineRemoved,
+		Perspective = ShadedPerspective
 	}
 
 	/// <summary>
