@@ -192,7 +192,8 @@ namespace OblaLio
 		/// <summary>
 		/// Mirrors HiddenLine with the exception that edge graphics are hidden if the graphic is no longer visible (i.e. edge already shows solid due to jogging). Visible edges are rendered as lines in their respective <see cref="BodyGraphics"/>.
 		/// </summary>
-		HiddenLineRemoved
+		HiddenLineRemoved,
+		Perspective = ShadedPerspective
 	}
 
 	/// <summary>
@@ -227,7 +228,9 @@ namespace OblaLio
 		/// <summary>
 		/// A console program without a main form, so nothing is marshalled to a user interface thread.
 		/// </summary>
-		Console = 6
+		Console = 6,
+		Headless = Service,
+		StandaloneAutomation = AutomationAPI
 	}
 
 	/// <summary>
@@ -408,7 +411,9 @@ namespace OblaLio
 		/// <summary>
 		/// Thick line
 		/// </summary>
-		Thick
+		Thick,
+
+		Normal = Thin
 	}
 
 	/// <summary>
@@ -471,7 +476,13 @@ namespace OblaLio
 		/// <summary>
 		/// A warning message.
 		/// </summary>
-		Warning
+		Warning,
+		Info = Information,
+		information = Information,
+		Message = Information,
+		error = Error,
+		Failure = Error,
+		warning = Warning
 	}
 
 	/// <summary>
@@ -608,7 +619,8 @@ namespace OblaLio
 		/// the matching member.
 		/// </summary>
 		True = 1,
-		False = 2
+		False = 2,
+		Unknown = Null
 	}
 
 	/// <summary>

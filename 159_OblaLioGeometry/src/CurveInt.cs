@@ -330,7 +330,9 @@ namespace OblaLio.Geometry
 
         Closed = 1,         // range = [r1, r2]
 
-        Periodic = 2        // range = [r1, r2]
+        Periodic = 2,       // range = [r1, r2]
+
+        Cyclic = Periodic
     }
 
     /// <summary>
@@ -345,7 +347,9 @@ namespace OblaLio.Geometry
 
         Circular = 1,       // a wedge angle is appropriate for comparison, so angular distance can be computed
 
-        Other = 2           // none of the above
+        Other = 2,          // none of the above
+
+        Arbitrary = Other
     }
 
     public interface IPointCurve : IHasOrigin, IBoundedSpatialWithExtremePointsAndSpan, ITryGetExtremePointCurve, ICurve, IGeometry, IHasGeometry, ICloneable, IHasCurve
@@ -419,7 +423,9 @@ namespace OblaLio.Geometry
     {
         Open,
         Closed,
-        Periodic = 3
+        Periodic = 3,
+        NotPeriodic = Open,
+        ClosedControlPoints = Closed
     }
 
     public interface ISpatial
@@ -447,6 +453,7 @@ namespace OblaLio.Geometry
         Default,
         DirectionOnly,
         DirectionAndMagnitude,
+        CurvatureContinuous,
         None = Default
     }
 
@@ -531,10 +538,13 @@ namespace OblaLio.Geometry
         Modeler,
         SubDiv,
         SystemGenerated,
+        Revolution,
         Nurbs = Modeler,
         BSpline = Modeler,
         Spline = Modeler,
-        NurbsSurface = Modeler
+        NurbsSurface = Modeler,
+        Revolve = Revolution,
+        SurfaceOfRevolution = Revolution
     }
 
     public interface ISurface : IGeometry, IHasGeometry, ISpatial, ICloneable, IHasSurface

@@ -51,7 +51,7 @@ namespace OblaLio.Collections
             return CreateNonNull((IEnumerable<T>)items);
         }
 
-        public static IList<T> CreateNonNull<T>(IEnumerable<T> items) where T : class
+        public static IList<T> CreateNonNull<T>(this IEnumerable<T> items) where T : class
         {
             var result = new List<T>();
             foreach (T item in items)
@@ -74,6 +74,14 @@ namespace OblaLio.Collections
             foreach (TInput input in inputs)
                 result.Add(converter(input));
             return result;
+        }
+
+        /// <summary>
+        /// A list's items converted, in order, into a new list.
+        /// </summary>
+        public static IList<TOutput> ConvertAll<TInput, TOutput>(this IList<TInput> inputs, Converter<TInput, TOutput> converter)
+        {
+            return ConvertAll((IEnumerable<TInput>)inputs, converter);
         }
 
         /// <summary>
@@ -205,6 +213,16 @@ namespace OblaLio.Collections
             T tail = list[last];
             list.RemoveAt(last);
             return tail;
+        }
+
+        /// <summary>
+        /// Removes the first item and returns it.
+        /// </summary>
+        public static T RemoveHead<T>(this IList<T> list)
+        {
+            T head = list[0];
+            list.RemoveAt(0);
+            return head;
         }
 
         public static void SwapElements<T>(IList<T> list, int indexA, int indexB)
