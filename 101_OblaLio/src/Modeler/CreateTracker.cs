@@ -14,6 +14,19 @@ namespace OblaLio.Modeler
       private TrackerOptions options;
       private List<IFace> createdFaces;
       private List<IEdge> createdEdges;
+
+      /// <summary>
+      /// A tracker that collects the faces and the edges its options name.
+      /// </summary>
+      public CreateTracker( TrackerOptions options )
+      {
+        this.options = options;
+        if ( this.TrackCreateFace )
+          this.createdFaces = new List<IFace>();
+        if ( this.TrackCreateEdge )
+          this.createdEdges = new List<IEdge>();
+      }
+
       public ICollection<IFace> CreatedFaces
       {
         // Returns a shared empty collection when no list exists, so callers never see null.

@@ -155,6 +155,30 @@ namespace OblaLio.Modeler
         }
 
         /// <summary>
+        /// The faces on the left and right of the edge, standing outside and looking along it from
+        /// its start vertex to its end vertex: a face's fin that runs with the edge has the face on
+        /// its left. When the same face is on both sides it is given as left, with right null.
+        /// False when the edge is null, a seam, or has no curve.
+        /// </summary>
+        public static bool GetLeftAndRightFace(IEdge edge, out IFace left, out IFace right)
+        {
+            left = right = null;
+            if (edge == null || edge.IsSeam || !edge.HasCurve)
+                return false;
+
+            foreach (IFin fin in edge.Fins)
+            {
+                if (!fin.IsReversed && left == null)
+                    left = fin.Face;
+                else if (fin.IsReversed && right == null)
+                    right = fin.Face;
+            }
+            if (right == left)
+                right = null;
+            return true;
+        }
+
+        /// <summary>
         /// The faces that every one of the edges bounds.
         /// </summary>
         public static Set<IFace> GetCommonFaces(IEnumerable<IEdge> edges)

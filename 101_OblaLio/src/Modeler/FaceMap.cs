@@ -17,6 +17,13 @@ namespace OblaLio.Modeler
         private TrackerOptions options;
         private Association<IFace, IFace> oldFaceToNewFace;
         private Association<IEdge, IEdge> oldEdgeToNewEdge;
+        /// <summary>
+        /// A tracker of copied faces and edges.
+        /// </summary>
+        public CopyTracker()
+            : this(TrackerOptions.EdgesAndFaces)
+        {
+        }
         public CopyTracker(TrackerOptions options)
             : this(options, 17)
         {
