@@ -13,6 +13,15 @@ namespace OblaLio.Geometry
         private readonly IPlane plane;
         private double speed1;
 
+        public Fillet2DBy2PointsNCurveHelper(ICurve curve1, int sign1, Point3D point1, Point3D point2, IPlane plane)
+        {
+            this.curve1 = curve1;
+            this.sign1 = sign1;
+            this.point1Param = plane.ProjectPoint(point1).Param;
+            this.point2Param = plane.ProjectPoint(point2).Param;
+            this.plane = plane;
+        }
+
         public override void Calculate(double[] x, double[] fvec, double[,] fjac)
         {
             var eval1 = curve1.Evaluate(x[0]);

@@ -13,6 +13,15 @@ namespace OblaLio.Geometry
         private readonly IPlane plane;
         private double speed1;
 
+        public Fillet2DByPointNCurveNRadiusHelper(ICurve curve1, int sign1, Point3D thruPoint, double radius, IPlane plane)
+        {
+            this.curve1 = curve1;
+            this.sign1 = sign1;
+            this.thruParam = plane.ProjectPoint(thruPoint).Param;
+            this.radius = radius;
+            this.plane = plane;
+        }
+
 
         public override void Calculate(double[] x, double[] fvec, double[,] fjac)
         {

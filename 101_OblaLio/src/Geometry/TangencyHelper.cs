@@ -144,6 +144,14 @@ namespace OblaLio.Geometry
 
 			private bool foundScale;
 
+			public PointAndCurveTangentHelper(Point3D point, ITrimmedCurve curve)
+			{
+				this.point = point;
+				this.curve = curve.Curve;
+				interval = curve.Interval;
+				scale = 1.0;
+			}
+
 			public override void Calculate(double[] x, double[] fvec, double[,] fjac)
 			{
 				ICurveEvaluation curveEvaluation = curve.Evaluate(x[0]);

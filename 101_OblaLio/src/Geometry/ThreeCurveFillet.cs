@@ -261,6 +261,16 @@ namespace OblaLio.Geometry
 
     private double speed1, speed2;
 
+    public Fillet2DMoveHelper(ICurve curve1, int sign1, ICurve curve2, int sign2, Point3D thruPoint, IPlane plane)
+    {
+      this.curve1 = curve1;
+      this.sign1 = sign1;
+      this.curve2 = curve2;
+      this.sign2 = sign2;
+      this.thruParam = plane.ProjectPoint(thruPoint).Param;
+      this.plane = plane;
+    }
+
     public override void Calculate(double[] x, double[] fvec, double[,] fjac)
     {
       ICurveEvaluation c1 = curve1.Evaluate(x[0]);
@@ -330,6 +340,17 @@ namespace OblaLio.Geometry
     private readonly IPlane plane;
 
     private double speed1, speed2, speed3;
+
+    public Fillet2DBy3CurvesHelper(ICurve curve1, int sign1, ICurve curve2, int sign2, ICurve curve3, int sign3, IPlane plane)
+    {
+      this.curve1 = curve1;
+      this.sign1 = sign1;
+      this.curve2 = curve2;
+      this.sign2 = sign2;
+      this.curve3 = curve3;
+      this.sign3 = sign3;
+      this.plane = plane;
+    }
 
     public override void Calculate(double[] x, double[] fvec, double[,] fjac)
     {

@@ -199,6 +199,16 @@ namespace OblaLio.Geometry
             private double speed1;
             private double speed2;
 
+            public Fillet2DByRadiusHelper(ICurve curve1, int sign1, ICurve curve2, int sign2, double radius, IPlane plane)
+            {
+                this.curve1 = curve1;
+                this.sign1 = sign1;
+                this.curve2 = curve2;
+                this.sign2 = sign2;
+                this.radius = radius;
+                this.plane = plane;
+            }
+
 
             public override void Calculate(double[] x, double[] fvec, double[,] fjac)
             {
