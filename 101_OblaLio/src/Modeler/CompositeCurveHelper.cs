@@ -127,7 +127,7 @@ namespace OblaLio.Modeler
 							spline2 = spline2.Subset(curve.Interval);
 						}
 
-						ISpline combinedSpline = DefaultModeler.Modeler.CombineSplines(spline1, spline2, combineKnots: true);
+						ISpline combinedSpline = DefaultModeler.Modeler.CombineSplines(spline1, spline2, simplifyKnot: true);
 						if (combinedSpline == null)
 						{
 							// One failed combine makes the whole result null, not a partial curve.

@@ -15,6 +15,23 @@ namespace OblaLio.Modeler
 		Dictionary<IFace, IFace> originalFaceToMergedFace;
 		Dictionary<IEdge, IEdge> originalEdgeToMergedEdge;
 
+		public MergeTracker()
+			: this(TrackerOptions.None)
+		{
+		}
+
+		/// <summary>
+		/// A merge map is kept only for the kinds the options track.
+		/// </summary>
+		public MergeTracker(TrackerOptions options)
+		{
+			trackOptions = options;
+			if ((options & TrackerOptions.TrackFaces) != 0)
+				originalFaceToMergedFace = new Dictionary<IFace, IFace>();
+			if ((options & TrackerOptions.TrackEdges) != 0)
+				originalEdgeToMergedEdge = new Dictionary<IEdge, IEdge>();
+		}
+
 		public IDictionary<IFace, IFace> OriginalFaceToMergedFace
 		{
 			// Returns a shared empty dictionary when nothing was recorded, so callers can read

@@ -662,6 +662,23 @@ namespace OblaLio.Modeler
 		MultiValueDictionary<ISolidBody, IFace> originalFaces;
 		MultiValueDictionary<ISolidBody, IEdge> originalEdges;
 
+		/// <summary>
+		/// Records the faces and edges the target and each tool have before the split.
+		/// </summary>
+		public SplitTargetMultiToolsTracker(TrackerOptions options, ISolidBody targetBody, ICollection<ISolidBody> toolBodies)
+			: base(options)
+		{
+			originalFaces = new MultiValueDictionary<ISolidBody, IFace>();
+			originalEdges = new MultiValueDictionary<ISolidBody, IEdge>();
+			List<ISolidBody> bodies = new List<ISolidBody>(toolBodies);
+			bodies.Insert(0, targetBody);
+			foreach (ISolidBody body in bodies)
+			{
+				originalFaces.AddRange(body, body.Faces);
+				originalEdges.AddRange(body, body.Edges);
+			}
+		}
+
 		public int NumFaceSplits { get { return FaceFragmentToOriginal.Count; } }
 		public int NumEdgeSplits { get { return EdgeFragmentToOriginal.Count; } }
 
