@@ -29,6 +29,15 @@ namespace OblaLio.Modeler
         public bool WasEverFailed { get; set; }
 
         /// <summary>
+        /// A loft through the sections in order, with no guide curves yet.
+        /// </summary>
+        public LoftUnit(IList<NewLoftSection> sections)
+        {
+            this.sections = new List<NewLoftSection>(sections);
+            this.guideXLoops = new Collects.MultiValueDictionary<Geoms.ITrimmedCurve, Collects.Pair<LoftSectionLoop, Geoms.Point3D>>();
+        }
+
+        /// <summary>
         /// Deep-copies the sections, then rebuilds the guide map so it points at the cloned loops
         /// instead of the originals.
         /// </summary>

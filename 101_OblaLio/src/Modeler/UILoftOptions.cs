@@ -6,6 +6,28 @@ namespace OblaLio.Modeler
     /// </summary>
     public class UILoftOptions
     {
+        public UILoftOptions()
+        {
+        }
+
+        /// <summary>
+        /// A copy of the other options' per-instance settings.
+        /// </summary>
+        public UILoftOptions(UILoftOptions other)
+        {
+            RuledSegments = other.RuledSegments;
+            Periodic = other.Periodic;
+            LocalGuide = other.LocalGuide;
+            Solid = other.Solid;
+            RotationalSegments = other.RotationalSegments;
+            PreferSkinning = other.PreferSkinning;
+            ClockIt = other.ClockIt;
+            MergeWireCoedges = other.MergeWireCoedges;
+            SheetMetalBlend = other.SheetMetalBlend;
+            NormalToCenterlineBlend = other.NormalToCenterlineBlend;
+            OptimizeTolerance = other.OptimizeTolerance;
+            TightSurfaceTolerance = other.TightSurfaceTolerance;
+        }
 
         public bool RuledSegments { get; set; }
         public bool Periodic { get; set; }
