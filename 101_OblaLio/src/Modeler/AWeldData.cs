@@ -60,6 +60,26 @@ namespace OblaLio.Modeler
 			this.createdInVersion = 600;
 		}
 
+		/// <summary>
+		/// A copy of other's fields, with its lists copied as the list constructor copies them.
+		/// </summary>
+		protected AWeldData(AWeldData other)
+			: this(other.entities, other.curves)
+		{
+			this.sequenceId = other.sequenceId;
+			this.displayName = other.displayName;
+			this.size1 = other.size1;
+			this.size2 = other.size2;
+			this.length = other.length;
+			this.volume = other.volume;
+			this.mass = other.mass;
+			this.time = other.time;
+			this.rodLength = other.rodLength;
+			this.createdInVersion = other.createdInVersion;
+			this.isIntermittent = other.isIntermittent;
+			this.interData = other.interData;
+		}
+
 		internal AWeldData(){}
 
 		protected internal AWeldData(IDeserializationProxy proxy){}

@@ -17,6 +17,16 @@ namespace OblaLio.Modeler
 
     internal GrooveWeldData(IList<ITopology> entities, IList<ITrimmedCurve> curves) : base(entities, curves) {}
 
+    public GrooveWeldData(GrooveWeldData other) : base(other)
+    {
+      this.buttWidth = other.buttWidth;
+      this.faceOffset = other.faceOffset;
+      this.trajectoryLength = other.trajectoryLength;
+      this.penetration = other.penetration;
+      this.sides = other.sides;
+      this.type = other.type;
+    }
+
     public override WeldType Type
     {
       get { return WeldType.Groove; }

@@ -456,10 +456,10 @@ namespace OblaLio.Modeler
                 }
                 delFaces.Add(interiorFace);
                 fragmentBody.DeleteFaces(delFaces);
-                MergeTracker tracker = new MergeTracker(TrackerOptions.TrackEdges);
+                MergeTracker edgeMergeTracker = new MergeTracker(TrackerOptions.TrackEdges);
                 // Merging leftover faces can replace edges, so the tracker is read below to map
                 // imported edges to surviving ones.
-                DeleteMergeableFaces(fragmentBody, new Set<IFace>(fragmentBody.Faces), fragmentBody.Edges, EmptyCollection<IEdge>.Default, true, true, tracker);
+                DeleteMergeableFaces(fragmentBody, new Set<IFace>(fragmentBody.Faces), fragmentBody.Edges, EmptyCollection<IEdge>.Default, true, true, edgeMergeTracker);
 
                 bool usedEdges = false;
                 foreach (KeyValuePair<string, IEdge> importEdgePair in options.EdgeTable)
@@ -467,7 +467,7 @@ namespace OblaLio.Modeler
                     PlanarCurveFaceTable.Edge edgeLook = fragment.GetEdge(importEdgePair.Key);
                     IEdge interiorEdge = importEdgePair.Value;
                     IEdge newEdge;
-                    if (tracker.OriginalEdgeToMergedEdge.TryGetValue(interiorEdge, out newEdge))
+                    if (edgeMergeTracker.OriginalEdgeToMergedEdge.TryGetValue(interiorEdge, out newEdge))
                         interiorEdge = newEdge;
                     if (interiorEdge.IsDeleted)
                         continue;

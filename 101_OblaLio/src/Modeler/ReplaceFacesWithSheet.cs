@@ -130,10 +130,10 @@ namespace OblaLio.Modeler
             // Delete overlapping faces
             BodyFaceSideTypes bster = options.BodyFacesTypes;
             {
-                bool hasSDBO = bster.SingleSidedBothOutside; // Just for diagnostics
-                bool hasSDBI = bster.SingleSidedBothInside; // Just for diagnostics
-                bool hasDDBO = bster.DoubleSidedBothOutside; // Just for diagnostics
-                bool hasDDBI = bster.DoubleSidedBothInside; // Just for diagnostics
+                bool hasSDBO = bster.SingleSidedBothOutside.Count > 0; // Just for diagnostics
+                bool hasSDBI = bster.SingleSidedBothInside.Count > 0; // Just for diagnostics
+                bool hasDDBO = bster.DoubleSidedBothOutside.Count > 0; // Just for diagnostics
+                bool hasDDBI = bster.DoubleSidedBothInside.Count > 0; // Just for diagnostics
             }
 
             if (deleteFaceList.Count > 0)

@@ -158,7 +158,7 @@ namespace OblaLio.Modeler
       // collection being classified and grouped.
       List<IFace> faces = new List<IFace>(targetBody.Faces.Count);
       faces.AddRange(targetBody.Faces);
-      List<IFace> bugFaces = trackerType1.ClasifyFaces(faces, out frontTargetFaces,
+      Set<IFace> bugFaces = trackerType1.ClasifyFaces(faces, out frontTargetFaces,
                                                                   out backTargetFaces);
 
       // Any face that trackerType1 could not classify stops the split instead of producing bodies
