@@ -20,6 +20,21 @@ namespace OblaLio.Modeler
 		private readonly MultiValueDictionary<IEdge, IEdge> splitEdges;
 		private readonly MultiValueDictionary<IEdge, IEdge> mergedEdges;
 
+		/// <summary>
+		/// Follows the edges of curvesToEdges; edges created during the operation go to
+		/// trimmedCurveHint when one is given.
+		/// </summary>
+		public CurveEdgeTracker(ITrimmedCurve trimmedCurveHint, IMultiValueDictionary<ITrimmedCurve, IEdge> curvesToEdges)
+		{
+			this.trimmedCurveHint = trimmedCurveHint;
+			this.curvesToEdges = curvesToEdges;
+			createdEdges = new Set<IEdge>();
+			deletedEdges = new Set<IEdge>();
+			copyEdges = new MultiValueDictionary<IEdge, IEdge>();
+			splitEdges = new MultiValueDictionary<IEdge, IEdge>();
+			mergedEdges = new MultiValueDictionary<IEdge, IEdge>();
+		}
+
 		private void Initialize()
 		{
 			// deletedEdges and copyEdges are not cleared here, so entries carry over into the next

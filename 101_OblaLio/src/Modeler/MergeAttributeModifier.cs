@@ -15,6 +15,19 @@ namespace OblaLio.Modeler
         private readonly bool final_merge;
 
         /// <summary>
+        /// Marks the edges (with the vertices all of whose edges are among them) as not to be
+        /// merged until disposed, when they are marked mergeable again.
+        /// </summary>
+        public MergeAttributeModifier(ICollection<T> collection)
+        {
+            topologies = new Set<ITopology>();
+            new_merge = false;
+            final_merge = true;
+            CollectingTopologies(collection, true);
+            SetMergeAttribute(topologies, new_merge);
+        }
+
+        /// <summary>
         /// Does nothing unless the modeler is Acis. Deleted edges and vertices are skipped; other
         /// topology kinds are ignored.
         /// </summary>

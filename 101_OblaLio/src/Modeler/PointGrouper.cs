@@ -27,6 +27,15 @@ namespace OblaLio.Modeler
       private Vertex() {}
 
       /// <summary>
+      /// A vertex of one source, placed in the plane's system when a transform to it is given.
+      /// </summary>
+      internal Vertex(T source, Matrix transformToPlane)
+      {
+        PositionSources = new List<T> { source };
+        Position = transformToPlane == null ? source.Position : transformToPlane * source.Position;
+      }
+
+      /// <summary>
       /// Adding another point to our Vertex will cause the *average* position to be changed to the new average.
       /// </summary>
       public void Add(T source)
@@ -67,6 +76,29 @@ namespace OblaLio.Modeler
     readonly List<Pair<double, int>> sortedByY;
     readonly List<Pair<double, int>> sortedByZ;
     readonly double tolerance;
+
+    /// <summary>
+    /// Sorts the vertex indices by each coordinate; in the plane's system (planar) z is not used.
+    /// </summary>
+    PointGrouper(List<Vertex> vertices, double tolerance, bool planar)
+    {
+      this.tolerance = tolerance;
+      sortedByX = SortedBy(vertices, v => v.Position.X);
+      sortedByY = SortedBy(vertices, v => v.Position.Y);
+      if (!planar)
+        sortedByZ = SortedBy(vertices, v => v.Position.Z);
+    }
+
+    static List<Pair<double, int>> SortedBy(List<Vertex> vertices, Func<Vertex, double> coordinate)
+    {
+      List<Pair<double, int>> sorted = new List<Pair<double, int>>(vertices.Count);
+      for (int ii = 0; ii < vertices.Count; ii++)
+      {
+        sorted.Add(new Pair<double, int>(coordinate(vertices[ii]), ii));
+      }
+      sorted.Sort(default(Comparer));
+      return sorted;
+    }
 
     static bool EqualPoints(Point3D a, Point3D b, double tolerance)
     {
