@@ -150,6 +150,24 @@ namespace OblaLio.Modeler
             this._splineApproxCurve.ProjectPoint(pointB);
         }
 
+        /// <summary>
+        /// A copy of other moved by trans: the same equation, parameters, interval and direction,
+        /// with trans applied after other's transform and to its approximation.
+        /// </summary>
+        public EquationCurve(IEquationCurve other, Matrix trans)
+        {
+            this.equationCache = other.GetEquationCache();
+            this.interval = ((EquationCurve)other).interval;
+            this.isReversed = other.IsReversed();
+            this.transform = trans * other.GetTransform();
+            this.parameters = new List<ParameterItem>();
+            foreach (Tuple<string, double> paramValue in other.GetParameters())
+            {
+                this.parameters.Add(new ParameterItem(paramValue.Item1, paramValue.Item2));
+            }
+            this._splineApproxCurve = ((EquationCurve)other).SplineApproxCurve.CreateTransformedCopy(trans) as IModelerCurve;
+        }
+
         public bool ValidState()
         {
             // Either a spline approximation or an alternate form makes the curve usable.

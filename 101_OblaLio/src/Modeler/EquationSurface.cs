@@ -37,6 +37,22 @@ namespace OblaLio.Modeler
 		}
 
 		/// <summary>
+		/// A copy of other moved by trans: the same equation, parameters and intervals, with trans
+		/// applied after other's transform, and the approximation rebuilt.
+		/// </summary>
+		public EquationSurface(EquationSurface other, Matrix trans)
+		{
+			this.equationCache = other.GetEquationCache();
+			this.intervalU = other.intervalU;
+			this.intervalV = other.intervalV;
+			this.parameters = new List<ParameterItem>();
+			foreach (Tuple<string, double> paramValue in other.GetParameters())
+				this.parameters.Add(new ParameterItem(paramValue.Item1, paramValue.Item2));
+			this.transform = trans * other.GetTransform();
+			BuildInternals();
+		}
+
+		/// <summary>
 		/// Valid once either a spline approximation or a non-modeler alternate surface exists.
 		/// </summary>
 		public bool ValidState()
