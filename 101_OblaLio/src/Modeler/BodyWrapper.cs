@@ -440,6 +440,12 @@ namespace OblaLio.Modeler
 
 		public string GetAttribute(AttributeType type) => modelerBody.GetAttribute(type);
 
+		public bool HasAttribute(string attribName) => modelerBody.HasAttribute(attribName);
+
+		public string GetStringAttribute(string attribName, string defaultAttrib = null) => modelerBody.GetStringAttribute(attribName, defaultAttrib);
+
+		public bool SetStringAttribute(string attribName, string value) => modelerBody.SetStringAttribute(attribName, value);
+
 		public Box GetBoundingBox(Matrix transf) => modelerBody.GetBoundingBox(transf);
 
 		/// <summary>
