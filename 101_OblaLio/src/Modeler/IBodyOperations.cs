@@ -37,8 +37,8 @@ namespace OblaLio.Modeler
     /// imprinted edges afterwards.
     /// </summary>
     bool Fuse(ICollection<TBody> tools, bool allowNonManifold,
-      bool allowDisjoint, bool mergeImprinted, ITracker tracker,
-      IModelerStatus modelerStatus);
+      bool allowDisjoint, bool mergeImprinted, ITracker tracker = null,
+      IModelerStatus modelerStatus = null);
 
     /// <summary>
     /// wouldBeNonManifold reports when the result would have been non-manifold.
@@ -50,7 +50,7 @@ namespace OblaLio.Modeler
     /// <summary>
     /// This body is the target and tool the second operand; the return value is false on failure.
     /// </summary>
-    bool Boolean(TBody tool, BooleanOperation operation, BooleanOptions options, ITracker tracker, IModelerStatus status);
+    bool Boolean(TBody tool, BooleanOperation operation, BooleanOptions options, ITracker tracker = null, IModelerStatus status = null);
 
     bool Boolean(TBody tool, BooleanOperation operation, BooleanOptions options, ITracker tracker,
       IModelerStatus status, ref BooleanFailureInfo failInfo);

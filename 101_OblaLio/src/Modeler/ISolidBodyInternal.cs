@@ -70,9 +70,9 @@ namespace OblaLio.Modeler
     bool Sew(
         ICollection<ISolidBody> tools,
         double gapWidth,
-        bool allowNonManifold,
-        ITracker tracker,
-        IProgressTrackerTask progressTask);
+        bool allowNonManifold = false,
+        ITracker tracker = null,
+        IProgressTrackerTask progressTask = null);
 
     /// <summary>
     /// Same parameters as Sew.
