@@ -418,7 +418,7 @@ namespace OblaLio.Modeler
 
             // The table is built from sketch curves plus those edges, and each fragment becomes a
             // separate body.
-            ICollection<PlanarCurveFaceTable> fragments = PlanarCurveFaceTable.Create(sectionPlane, CompoundCollection<ITrimmedCurve>.Create(trimmedCurves, smoothedCurves), out Box bounds);
+            ICollection<PlanarCurveFaceTable> fragments = PlanarCurveFaceTable.Create(sectionPlane, CompoundCollection<ITrimmedCurve>.Create(trimmedCurves, smoothedCurves), out ICircle outsideCircle);
             curvesToEdges = new MultiValueDictionary<ITrimmedCurve, IEdge>();
             MultiValueDictionary<IEdge, ITrimmedCurve> edgesToCurves = new MultiValueDictionary<IEdge, ITrimmedCurve>();
             Dictionary<IEdge, MultiValueDictionary<ITrimmedCurve, Interval>> edgeIntervals = new Dictionary<IEdge, MultiValueDictionary<ITrimmedCurve, Interval>>();
