@@ -195,6 +195,30 @@ namespace OblaLio.Modeler
         }
 
         /// <summary>
+        /// The single face that every one of the edges bounds; false when there is none or more
+        /// than one.
+        /// </summary>
+        public static bool GetSingleCommonFace(IEnumerable<IEdge> edges, out IFace face)
+        {
+            return GetCommonFaces(edges).TryGetSingleMember(out face);
+        }
+
+        /// <summary>
+        /// The vertices the two edges share; false when they share none.
+        /// </summary>
+        public static bool TryGetCommonVertices(IEdge edge1, IEdge edge2, out IList<IVertex> commonVertices)
+        {
+            commonVertices = new List<IVertex>();
+            ICollection<IVertex> others = GetVertices(edge2);
+            foreach (IVertex vertex in GetVertices(edge1))
+            {
+                if (others.Contains(vertex))
+                    commonVertices.Add(vertex);
+            }
+            return commonVertices.Count > 0;
+        }
+
+        /// <summary>
         /// Splits the edges into groups connected through shared vertices; false when no edge is given.
         /// </summary>
         public static bool GetConnectedGroup(IEnumerable<IEdge> edges, out ICollection<Set<IEdge>> groups)
@@ -292,6 +316,14 @@ namespace OblaLio.Modeler
         }
 
         /// <summary>
+        /// The edge's curve in its simplest form (a line, arc... where the curve is one).
+        /// </summary>
+        public static ITrimmedCurve SimplifyCurve(this IEdge edge)
+        {
+            return CurveSimplifyHelper.SimplifyCurve(edge);
+        }
+
+        /// <summary>
         /// The line the edge lies on, or null when it is not straight.
         /// </summary>
         public static ILine SimplifyCurveToLine(this IEdge edge)
@@ -323,6 +355,28 @@ namespace OblaLio.Modeler
                 }
             }
             return false;
+        }
+
+        /// <summary>
+        /// True when the normals of the edge's two faces are within angleDegrees of each other at
+        /// each of the sample points spread evenly along the edge (ends included); false unless the
+        /// edge has two faces.
+        /// </summary>
+        public static bool IsAlmostSmooth(this IEdge edge, double angleDegrees, int samples = 5)
+        {
+            List<IFace> faces = new List<IFace>(edge.Faces);
+            if (faces.Count != 2)
+                return false;
+
+            double tolerance = AngleHelper.ToRadians(angleDegrees);
+            for (int i = 0; i < samples; i++)
+            {
+                double proportion = samples == 1 ? 0.5 : i / (samples - 1.0), angle;
+                if (Vector.TryGetAngleBetween(FaceGeometry.Normal(faces[0], edge, proportion),
+                        FaceGeometry.Normal(faces[1], edge, proportion), out angle) && angle > tolerance)
+                    return false;
+            }
+            return true;
         }
 
         /// <summary>
