@@ -18,7 +18,7 @@ namespace OblaLio.Modeler
     /// </summary>
     /// <param name="face">A face.</param>
     /// <param name="includeInternalEdges">When <c>true</c>, include the length of edges not on the face's outer boundary.</param>
-    public static double GetPerimeter(IFace face, bool includeInternalEdges = false)
+    public static double GetPerimeter(this IFace face, bool includeInternalEdges = false)
     {
       var perimeter = 0.0;
       // Each edge is counted once even if it appears in more than one loop; the result is 0 for a
@@ -40,6 +40,40 @@ namespace OblaLio.Modeler
     /// <summary>
     /// Returns true iff the geometry of the two faces are the same or coincide.
     /// </summary>
+    /// <summary>
+    /// The face normal at its middle (FaceGeometry.Normal).
+    /// </summary>
+    public static Direction Normal(this IFace face)
+    {
+      return FaceGeometry.Normal(face);
+    }
+
+    /// <summary>
+    /// The face normal at the point of the face nearest to point.
+    /// </summary>
+    public static Direction Normal(this IFace face, Point3D point)
+    {
+      return FaceGeometry.Normal(face, point);
+    }
+
+    public static ILine NormalLine(this IFace face)
+    {
+      return FaceGeometry.NormalLine(face);
+    }
+
+    public static ILine NormalLine(this IFace face, Point3D point)
+    {
+      return FaceGeometry.NormalLine(face, point);
+    }
+
+    /// <summary>
+    /// The point at the middle of the face's parameter box.
+    /// </summary>
+    public static Point3D MidPoint(this IFace face)
+    {
+      return FaceGeometry.MidPoint(face);
+    }
+
     public static bool CoincidentForms(IFace face1, IFace face2)
     {
       return GeometryComparisonHelper.CoincidentForms(face1, face2);
