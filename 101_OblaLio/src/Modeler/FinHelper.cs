@@ -157,7 +157,7 @@ namespace OblaLio.Modeler
         /// Returns the single other fin on the edge. It returns null when the edge has no other
         /// fin, and also when it has two or more, as at a non-manifold edge.
         /// </summary>
-        public static IFin GetPartner(IFin fin)
+        public static IFin GetPartner(this IFin fin)
         {
             IFin retVal = null;
 
