@@ -155,6 +155,30 @@ namespace OblaLio.Modeler
         }
 
         /// <summary>
+        /// The faces on the left and right of the edge, standing outside and looking along it from
+        /// its start vertex to its end vertex: a face's fin that runs with the edge has the face on
+        /// its left. When the same face is on both sides it is given as left, with right null.
+        /// False when the edge is null, a seam, or has no curve.
+        /// </summary>
+        public static bool GetLeftAndRightFace(IEdge edge, out IFace left, out IFace right)
+        {
+            left = right = null;
+            if (edge == null || edge.IsSeam || !edge.HasCurve)
+                return false;
+
+            foreach (IFin fin in edge.Fins)
+            {
+                if (!fin.IsReversed && left == null)
+                    left = fin.Face;
+                else if (fin.IsReversed && right == null)
+                    right = fin.Face;
+            }
+            if (right == left)
+                right = null;
+            return true;
+        }
+
+        /// <summary>
         /// The faces that every one of the edges bounds.
         /// </summary>
         public static Set<IFace> GetCommonFaces(IEnumerable<IEdge> edges)
@@ -168,6 +192,30 @@ namespace OblaLio.Modeler
                     common.IntersectWith(edge.Faces);
             }
             return common ?? new Set<IFace>();
+        }
+
+        /// <summary>
+        /// The single face that every one of the edges bounds; false when there is none or more
+        /// than one.
+        /// </summary>
+        public static bool GetSingleCommonFace(IEnumerable<IEdge> edges, out IFace face)
+        {
+            return GetCommonFaces(edges).TryGetSingleMember(out face);
+        }
+
+        /// <summary>
+        /// The vertices the two edges share; false when they share none.
+        /// </summary>
+        public static bool TryGetCommonVertices(IEdge edge1, IEdge edge2, out IList<IVertex> commonVertices)
+        {
+            commonVertices = new List<IVertex>();
+            ICollection<IVertex> others = GetVertices(edge2);
+            foreach (IVertex vertex in GetVertices(edge1))
+            {
+                if (others.Contains(vertex))
+                    commonVertices.Add(vertex);
+            }
+            return commonVertices.Count > 0;
         }
 
         /// <summary>
@@ -268,6 +316,14 @@ namespace OblaLio.Modeler
         }
 
         /// <summary>
+        /// The edge's curve in its simplest form (a line, arc... where the curve is one).
+        /// </summary>
+        public static ITrimmedCurve SimplifyCurve(this IEdge edge)
+        {
+            return CurveSimplifyHelper.SimplifyCurve(edge);
+        }
+
+        /// <summary>
         /// The line the edge lies on, or null when it is not straight.
         /// </summary>
         public static ILine SimplifyCurveToLine(this IEdge edge)
@@ -299,6 +355,28 @@ namespace OblaLio.Modeler
                 }
             }
             return false;
+        }
+
+        /// <summary>
+        /// True when the normals of the edge's two faces are within angleDegrees of each other at
+        /// each of the sample points spread evenly along the edge (ends included); false unless the
+        /// edge has two faces.
+        /// </summary>
+        public static bool IsAlmostSmooth(this IEdge edge, double angleDegrees, int samples = 5)
+        {
+            List<IFace> faces = new List<IFace>(edge.Faces);
+            if (faces.Count != 2)
+                return false;
+
+            double tolerance = AngleHelper.ToRadians(angleDegrees);
+            for (int i = 0; i < samples; i++)
+            {
+                double proportion = samples == 1 ? 0.5 : i / (samples - 1.0), angle;
+                if (Vector.TryGetAngleBetween(FaceGeometry.Normal(faces[0], edge, proportion),
+                        FaceGeometry.Normal(faces[1], edge, proportion), out angle) && angle > tolerance)
+                    return false;
+            }
+            return true;
         }
 
         /// <summary>

@@ -418,7 +418,7 @@ namespace OblaLio.Modeler
 
             // The table is built from sketch curves plus those edges, and each fragment becomes a
             // separate body.
-            ICollection<PlanarCurveFaceTable> fragments = PlanarCurveFaceTable.Create(sectionPlane, CompoundCollection<ITrimmedCurve>.Create(trimmedCurves, smoothedCurves), out Box bounds);
+            ICollection<PlanarCurveFaceTable> fragments = PlanarCurveFaceTable.Create(sectionPlane, CompoundCollection<ITrimmedCurve>.Create(trimmedCurves, smoothedCurves), out ICircle outsideCircle);
             curvesToEdges = new MultiValueDictionary<ITrimmedCurve, IEdge>();
             MultiValueDictionary<IEdge, ITrimmedCurve> edgesToCurves = new MultiValueDictionary<IEdge, ITrimmedCurve>();
             Dictionary<IEdge, MultiValueDictionary<ITrimmedCurve, Interval>> edgeIntervals = new Dictionary<IEdge, MultiValueDictionary<ITrimmedCurve, Interval>>();
@@ -456,10 +456,10 @@ namespace OblaLio.Modeler
                 }
                 delFaces.Add(interiorFace);
                 fragmentBody.DeleteFaces(delFaces);
-                MergeTracker tracker = new MergeTracker(TrackerOptions.TrackEdges);
+                MergeTracker edgeMergeTracker = new MergeTracker(TrackerOptions.TrackEdges);
                 // Merging leftover faces can replace edges, so the tracker is read below to map
                 // imported edges to surviving ones.
-                DeleteMergeableFaces(fragmentBody, new Set<IFace>(fragmentBody.Faces), fragmentBody.Edges, EmptyCollection<IEdge>.Default, true, true, tracker);
+                DeleteMergeableFaces(fragmentBody, new Set<IFace>(fragmentBody.Faces), fragmentBody.Edges, EmptyCollection<IEdge>.Default, true, true, edgeMergeTracker);
 
                 bool usedEdges = false;
                 foreach (KeyValuePair<string, IEdge> importEdgePair in options.EdgeTable)
@@ -467,7 +467,7 @@ namespace OblaLio.Modeler
                     PlanarCurveFaceTable.Edge edgeLook = fragment.GetEdge(importEdgePair.Key);
                     IEdge interiorEdge = importEdgePair.Value;
                     IEdge newEdge;
-                    if (tracker.OriginalEdgeToMergedEdge.TryGetValue(interiorEdge, out newEdge))
+                    if (edgeMergeTracker.OriginalEdgeToMergedEdge.TryGetValue(interiorEdge, out newEdge))
                         interiorEdge = newEdge;
                     if (interiorEdge.IsDeleted)
                         continue;
