@@ -452,6 +452,25 @@ namespace OblaLio
 			return ChangeThinOffsets(nomBody, (ICollection<KeyValuePair<INominalFace, double>>)nomFaceOffsets);
 		}
 
+		/// <summary>
+		/// Sets the offset of the offset relationship of each face (its thin offset) to the value given
+		/// for the face. False, with nothing changed, when a face has no offset relationship in the body's part.
+		/// </summary>
+		public static bool ChangeThinOffsets(INominalBody nomBody, ICollection<KeyValuePair<INominalFace, double>> nomFaceOffsets)
+		{
+			var relationshipOffsets = new List<KeyValuePair<IOffsetRelationship, double>>();
+			foreach (KeyValuePair<INominalFace, double> nomFaceOffset in nomFaceOffsets)
+			{
+				IOffsetRelationship relationship = FaceRelationshipHelper.FindRelationship<IOffsetRelationship>(nomFaceOffset.Key, nomBody.Parent);
+				if (relationship == null)
+					return false;
+				relationshipOffsets.Add(new KeyValuePair<IOffsetRelationship, double>(relationship, nomFaceOffset.Value));
+			}
+			foreach (KeyValuePair<IOffsetRelationship, double> relationshipOffset in relationshipOffsets)
+				relationshipOffset.Key.Offset = relationshipOffset.Value;
+			return true;
+		}
+
 		public static ModificationResult OffsetFaces(INominalBody nomBody, OffsetMode offsetMode, bool keepMirror, bool doRBI, out ICollection<INominalBody> additionalBodies, params KeyValuePair<INominalFace, double>[] nomFaceOffsets)
 		{
 			return OffsetFaces(nomBody, offsetMode, keepMirror, doRBI, nomFaceOffsets, out additionalBodies);
@@ -459,9 +478,9 @@ namespace OblaLio
 
 		public static ModificationResult OffsetFaces(INominalBody nomBody, OffsetMode offsetMode, bool keepMirror, bool doRBI, ICollection<KeyValuePair<INominalFace, double>> nomFaceOffsets, out ICollection<INominalBody> additionalBodies)
 		{
-			// Overlapping fillets are allowed for every mode except Simple.
-			bool allowOverlaps = offsetMode != OffsetMode.Simple;
-			OffsetFaceOption offsetOption = new OffsetFaceOption(offsetMode, new FilletSearchHelper(thinFilletsOnly: false, null, FilletSearchType.All, allowOverlaps), keepMirror)
+			// Overlapping fillets are allowed for every mode except IgnoreRelationships (the plain offset).
+			bool allowOverlaps = offsetMode != OffsetMode.IgnoreRelationships;
+			OffsetFaceOption offsetOption = new OffsetFaceOption(offsetMode, new FilletSearchHelper(false, null, FilletSearchType.All, allowOverlaps), keepMirror)
 			{
 				RepairBodyIntersections = doRBI
 			};

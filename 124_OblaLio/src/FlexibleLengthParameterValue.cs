@@ -35,7 +35,7 @@ namespace OblaLio
         public override string Format(IUnits units)
         {
             // The value is formatted as a length in the given units, with negative values allowed.
-            return Length.Format(Value, units, Length.FormatOptions.DefaultAllowNegative, false, true, null, true, true, false);
+            return Length.Format(Value, units, Length.FormatOptions.DefaultAllowNegative);
         }
 
         /// <summary>

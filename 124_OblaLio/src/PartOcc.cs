@@ -365,7 +365,7 @@ namespace OblaLio
         /// </summary>
         public IList<MatingDependency> GetMatingDependencies(IComponent component, MatingDependencyFilter option, bool bothWays)
         {
-            return Original.GetMatingDependencies(((IOccurrence<IComponent>)component).Original, option, bothWays).ConvertAll(dependency => new MatingDependency(GetOccurrence<IMatingCondition>(dependency.MatingCondition), dependency.AIsTarget));
+            return ListHelper.ConvertAll(Original.GetMatingDependencies(((IOccurrence<IComponent>)component).Original, option, bothWays), dependency => new MatingDependency(GetOccurrence<IMatingCondition>(dependency.MatingCondition), dependency.AIsTarget));
         }
 
         public IDefaultEdgeTreatment DefaultEdgeTreatment
@@ -729,7 +729,7 @@ namespace OblaLio
             {
                 // IList of T is not covariant, so the members are copied into a new list of the
                 // base type. The list is rebuilt on every call.
-                return ((IComponentPattern)this).Members.ConvertAll<IPatternMemberBase>(delegate(IComponentPatternMember partPatternMember) { return partPatternMember; });
+                return ListHelper.ConvertAll<IComponentPatternMember, IPatternMemberBase>(((IComponentPattern)this).Members, delegate(IComponentPatternMember partPatternMember) { return partPatternMember; });
             }
         }
 

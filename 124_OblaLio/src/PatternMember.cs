@@ -29,7 +29,7 @@ namespace OblaLio
             PatternMemberDef patternMemberDef = new PatternMemberDef(parent.Definition, (IList<IMoniker<INominalFace>>) monikerArray);
             // The definition is evaluated in the parent pattern's context, so the member resolves
             // its faces where the pattern lives.
-            return ((IDefinition<IPatternMember>) patternMemberDef).GetEvaluation(((IEvaluation) parent).Context);
+            return ((IPatternMemberDef) patternMemberDef).GetEvaluation(((IEvaluation) parent).Context);
         }
 
         protected internal PatternMember(IEvalContext context, IPatternMemberDef def) : base(context, (IDefinition) def)
@@ -213,6 +213,15 @@ namespace OblaLio
             // Only live faces are tested, and All is true for an empty set. So a member with no
             // live faces counts as belonging to any body.
             return ((IEnumerable<INominalFace>) NominalHelper.GetAliveNomFaces(this.Faces)).All<INominalFace>(new System.Func<INominalFace, bool>(body.IsImmediateParentOf));
+        }
+
+        /// <summary>
+        /// Nothing is copied here: a copied body gets its patterns, with a new member for each
+        /// member whose faces all exist in the copy, from the body copy itself.
+        /// </summary>
+        public IHasIndirectParentBody CopyForCopiedBody(IPart toPart, INominalBody originalBody, INominalBody copyBody, CopyTracker copyTracker)
+        {
+            return null;
         }
     }
 }

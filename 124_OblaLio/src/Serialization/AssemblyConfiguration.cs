@@ -9,7 +9,7 @@ using OblaLio.Xml.Serialization;
 namespace OblaLio.Serialization
 {
 
-internal class AssemblyConfiguration_v1 : DeserializationProxy
+internal class AssemblyConfiguration_v1 : DeserializationProxy, IDeserializationProxy
 {
 	internal Guid id;
 	internal string name;

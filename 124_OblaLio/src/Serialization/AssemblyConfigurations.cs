@@ -10,7 +10,7 @@ namespace OblaLio.Serialization
 /// Both the keyed "configurations" list and the newer "configurations_v2" array are read; the real
 /// object decides which one to use.
 /// </summary>
-internal class AssemblyConfigurations_v1 : DeserializationProxy
+internal class AssemblyConfigurations_v1 : DeserializationProxy, IDeserializationProxy
 {
 	private AssemblyConfigurations realObject;
 	internal string activeConfiguration;

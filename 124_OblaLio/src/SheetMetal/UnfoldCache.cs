@@ -4,7 +4,6 @@ using OblaLio.Collections;
 using OblaLio.Modeler;
 using OblaLio.Geometry;
 using OblaLio.Serialization;
-using static OblaLio.SheetMetal.SheetMetalUtils;
 
 namespace OblaLio.SheetMetal
 {
