@@ -2,7 +2,6 @@ namespace OblaLio
 {
 	using System.Collections.Generic;
 
-	using OblaLio.Application;
 	using OblaLio.Collections;
 	using OblaLio.Geometry;
 	using OblaLio.Modeler;

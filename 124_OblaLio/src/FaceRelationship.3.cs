@@ -438,7 +438,7 @@ namespace OblaLio
 
             if (CheckEscape())
             {
-                return new ModificationResult(false, Properties.Resources.UserTermination);
+                return new ModificationResult(false, Properties.Resources.UserTermination, EmptyCollection<IEvaluation>.Default);
             }
 
             // Fix up the nomFaceGeometries to remove redundant fillets and blends that are between faces being offset.
@@ -523,7 +523,7 @@ namespace OblaLio
 
                     if (CheckEscape())
                     {
-                        return new ModificationResult(false, Properties.Resources.UserTermination);
+                        return new ModificationResult(false, Properties.Resources.UserTermination, EmptyCollection<IEvaluation>.Default);
                     }
 
                     ICollection<IFaceGeometryReplacement> fgeoms =
@@ -558,7 +558,7 @@ namespace OblaLio
                     {
                         if (CheckEscape())
                         {
-                            return new ModificationResult(false, Properties.Resources.UserTermination);
+                            return new ModificationResult(false, Properties.Resources.UserTermination, EmptyCollection<IEvaluation>.Default);
                         }
 
                         // only complete the modification upon success.

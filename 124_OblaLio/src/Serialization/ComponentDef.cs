@@ -9,7 +9,7 @@ namespace OblaLio.Serialization
 /// <summary>
 /// Proxy for component definitions; the real object is built once and then reused.
 /// </summary>
-internal class ComponentDef_v1 : DeserializationProxy
+internal class ComponentDef_v1 : DeserializationProxy, IDeserializationProxy
 {
 	private ComponentDef realObject;
 	internal Matrix trans;
