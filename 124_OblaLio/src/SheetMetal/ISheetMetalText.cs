@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-#if !VNEXT
-using static OblaLio.App.API;
-#endif
 
 namespace OblaLio.SheetMetal
 {
