@@ -309,7 +309,7 @@ namespace OblaLio
 				{
 					foreach (var nomFacePair in temp)
 					{
-						ICompositeFaceRelationship faceRelation = nomFacePair.Key.FindFaceRelationship();
+						ICompositeFaceRelationship faceRelation = CompositeRelationshipHelper.FindFaceRelationship(nomFacePair.Key);
 						if (faceRelation != null)
 						{
 							foreach (INominalFace fc in faceRelation.Faces)

@@ -365,7 +365,7 @@ namespace OblaLio
         /// </summary>
         public IList<MatingDependency> GetMatingDependencies(IComponent component, MatingDependencyFilter option, bool bothWays)
         {
-            return ListHelper.ConvertAll(Original.GetMatingDependencies(((IOccurrence<IComponent>)component).Original, option, bothWays), dependency => new MatingDependency(GetOccurrence<IMatingCondition>(dependency.MatingCondition), dependency.AIsTarget));
+            return Original.GetMatingDependencies(((IOccurrence<IComponent>)component).Original, option, bothWays).ConvertAll(dependency => new MatingDependency(GetOccurrence<IMatingCondition>(dependency.MatingCondition), dependency.AIsTarget));
         }
 
         public IDefaultEdgeTreatment DefaultEdgeTreatment
