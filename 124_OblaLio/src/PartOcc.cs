@@ -729,7 +729,7 @@ namespace OblaLio
             {
                 // IList of T is not covariant, so the members are copied into a new list of the
                 // base type. The list is rebuilt on every call.
-                return ((IComponentPattern)this).Members.ConvertAll<IPatternMemberBase>(delegate(IComponentPatternMember partPatternMember) { return partPatternMember; });
+                return ListHelper.ConvertAll<IComponentPatternMember, IPatternMemberBase>(((IComponentPattern)this).Members, delegate(IComponentPatternMember partPatternMember) { return partPatternMember; });
             }
         }
 
