@@ -7,9 +7,7 @@ using System.Diagnostics;
 using OblaLio.UserInterface;
 using OblaLio.Properties;
 using System.Drawing;
-using Command = OblaLio.Commands.Command;
 using System.Linq;
-using OblaLio.Api.V20;
 using OblaLio.Commands;
 
 namespace OblaLio
@@ -292,7 +290,7 @@ namespace OblaLio
         [Conditional("DEBUG")]
         public void RecordSpareFaceLabel(INominalFace nomFace, bool add)
         {
-            Debug.WriteLine("{0} spare label {1}", add ? "+" : "-", nomFace.Id);
+            Debug.WriteLineFormat("{0} spare label {1}", add ? "+" : "-", nomFace.Id);
         }
 
         /// <summary>
@@ -301,7 +299,7 @@ namespace OblaLio
         [Conditional("DEBUG")]
         public void RecordSpareEdgeLabel(INominalEdge nomEdge)
         {
-            Debug.WriteLine("+ spare label {0}", nomEdge.Id);
+            Debug.WriteLineFormat("+ spare label {0}", nomEdge.Id);
         }
 
         [Conditional("DEBUG")]
@@ -1008,7 +1006,7 @@ namespace OblaLio
 
         static bool BodyIsLocked(INominalBody nomBody)
         {
-            return nomBody.IsLocked() || nomBody.Context.Document.IsLocked;
+            return NominalHelper.IsLocked(nomBody) || nomBody.Context.Document.IsLocked;
         }
 
         public void Stop(IModeler modeler)
@@ -1182,7 +1180,7 @@ namespace OblaLio
                         {
                             ++neighbourCount;
                         }
-                        else if (!neighbourNomFace.TryGetFaceColor(out faceColor))
+                        else if (!FaceColor.TryGetFaceColor(neighbourNomFace, out faceColor))
                         {
                             neighbourColor = Color.Empty;
                             break;
@@ -1222,7 +1220,7 @@ namespace OblaLio
                     Color neighbourColor = Color.Empty;
                     foreach (var neighbour in neighbours[nominalFace])
                     {
-                        if (neighbour.TryGetFaceColor(out faceColor))
+                        if (FaceColor.TryGetFaceColor(neighbour, out faceColor))
                         {
                             progress = true;
                             if (neighbourColor.IsEmpty)
@@ -1649,7 +1647,7 @@ namespace OblaLio
 
                     if (nomEdge != null)
                     {
-                        IList<IGenericCurveProxy> curveProxies = RuntimeHelper.Current == RuntimeEnvironment.Headless ? null : nomEdge.CurveProxies;
+                        IList<IGenericCurveProxy> curveProxies = RuntimeHelper.Current == RuntimeEnvironment.Service ? null : nomEdge.CurveProxies;
                         if (curveProxies != null && curveProxies.Any())
                         {
                             foreach (IGenericCurveProxy pxy in curveProxies)
@@ -1879,7 +1877,7 @@ namespace OblaLio
                     bool isUserDefinedNoneFillet = false;
 
                     // Handle just one or more (preferred) association(s)
-                    foreach (var mergeFace in Walk.Over(pair.Value, modelerFace))
+                    foreach (var mergeFace in Walk.Over(pair.Value, Walk.Over(modelerFace)))
                     {
                         var mergeNominalFace = GetNominalFace(mergeFace);
                         if (mergeNominalFace != null)
@@ -1979,7 +1977,7 @@ namespace OblaLio
                     int surviveIndex = int.MaxValue;
 
                     // Handle just one or more (preferred) association(s)
-                    foreach (var mergeEdge in Walk.Over(pair.Value, modelerEdge))
+                    foreach (var mergeEdge in Walk.Over(pair.Value, Walk.Over(modelerEdge)))
                     {
                         var mergeNominalEdge = GetNominalEdge(mergeEdge);
                         if (mergeNominalEdge != null)

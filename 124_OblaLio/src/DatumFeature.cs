@@ -177,7 +177,7 @@ namespace OblaLio
             datumFeature = null;
             IFeature feature;
             // Fails when the faces do not belong to an existing feature. The out value stays null.
-            if (!Feature.TryGetFeature(nominalFaces, out feature, patternMemberOnly))
+            if (!OblaLio.Feature.TryGetFeature(nominalFaces, out feature, patternMemberOnly))
             {
                 return false;
             }

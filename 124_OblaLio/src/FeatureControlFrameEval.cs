@@ -1783,7 +1783,7 @@ namespace OblaLio
                     }
                     string captionName;
                     string groupName;
-                    if (this.TryGetName(out captionName, out groupName, false, true) && name != captionName && captionName != " ")
+                    if (CaptionHelper.TryGetName(this, out captionName, out groupName, false, true) && name != captionName && captionName != " ")
                     {
                         name = captionName;
                     }
@@ -1796,7 +1796,7 @@ namespace OblaLio
             {
                 string captionName;
                 string groupName;
-                if (!this.TryGetName(out captionName, out groupName, false, true) || captionName != value)
+                if (!CaptionHelper.TryGetName(this, out captionName, out groupName, false, true) || captionName != value)
                 {
                     string description;
                     // A blank name is stored as a single space, which the getter treats as no
