@@ -1647,7 +1647,7 @@ namespace OblaLio
 
                     if (nomEdge != null)
                     {
-                        IList<IGenericCurveProxy> curveProxies = RuntimeHelper.Current == RuntimeEnvironment.Service ? null : nomEdge.CurveProxies;
+                        IList<IGenericCurveProxy> curveProxies = RuntimeHelper.Current == RuntimeEnvironment.Headless ? null : nomEdge.CurveProxies;
                         if (curveProxies != null && curveProxies.Any())
                         {
                             foreach (IGenericCurveProxy pxy in curveProxies)
@@ -1877,7 +1877,7 @@ namespace OblaLio
                     bool isUserDefinedNoneFillet = false;
 
                     // Handle just one or more (preferred) association(s)
-                    foreach (var mergeFace in Walk.Over(pair.Value, Walk.Over(modelerFace)))
+                    foreach (var mergeFace in Walk.Over(pair.Value, modelerFace))
                     {
                         var mergeNominalFace = GetNominalFace(mergeFace);
                         if (mergeNominalFace != null)
@@ -1977,7 +1977,7 @@ namespace OblaLio
                     int surviveIndex = int.MaxValue;
 
                     // Handle just one or more (preferred) association(s)
-                    foreach (var mergeEdge in Walk.Over(pair.Value, Walk.Over(modelerEdge)))
+                    foreach (var mergeEdge in Walk.Over(pair.Value, modelerEdge))
                     {
                         var mergeNominalEdge = GetNominalEdge(mergeEdge);
                         if (mergeNominalEdge != null)
