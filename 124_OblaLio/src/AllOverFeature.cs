@@ -16,7 +16,7 @@ namespace OblaLio
         {
             // The master part's children are searched, so a feature found this way is shared by
             // every placed instance of that part.
-            Argument.IsNotNull(parent, "parent");
+            Argument.IsNotNull("parent", parent);
             allOverFeature = null;
 
             IOccurrence parentOccurrence = parent as IOccurrence;
@@ -49,7 +49,7 @@ namespace OblaLio
         /// <returns>True if the feture was created, false otherwise.</returns>
         public static bool TryCreate(IPart parent, out IAllOverFeature allOverFeature)
         {
-            Argument.IsNotNull(parent, "parent");
+            Argument.IsNotNull("parent", parent);
             allOverFeature = null;
 
             if (parent == null)

@@ -112,9 +112,9 @@ namespace OblaLio
                                                         GDTExtensions.GetInitialToleranceEstimate(cylinder.Radius * 2));
 
                 IDimensionRepresentation dimRep;
-                // nominalSelection ties each dimension to its own face rather than to the whole
+                // nominalFace ties each dimension to its own face rather than to the whole
                 // feature.
-                DimensionRepresentation.TryCreate(coaxialFeature, out dimRep, tolerance, nominalSelection: face);
+                DimensionRepresentation.TryCreate(coaxialFeature, out dimRep, tolerance, nominalFace: face);
             }
 
             return true;

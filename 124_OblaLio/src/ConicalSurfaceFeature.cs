@@ -9,7 +9,7 @@ namespace OblaLio
     {
         public static bool TryCreate(INominalFace nominalFace, out IConicalSurfaceFeature conicalSurfaceFeature)
         {
-            Argument.IsNotNull(nominalFace, "nominalFace");
+            Argument.IsNotNull("nominalFace", nominalFace);
             conicalSurfaceFeature = null;
 
             // Only a face whose geometry is a cone is accepted. Anything else returns false with

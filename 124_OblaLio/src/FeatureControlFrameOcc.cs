@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace OblaLio
 {
     /// <summary> Represents a FeatureControlFrameOcc </summary>
-    public class FeatureControlFrameOcc : TransformOcc, IFeatureControlFrameOcc
+    public class FeatureControlFrameOcc : TransformOcc, IFeatureControlFrameOcc, IOccurrence<IHasVisibility>
     {
 #pragma warning disable S2694 // Class implements 'IOccurrence<IHasVisibility>', but does not have Occurrence as a base type
         /// <summary> Constructor </summary>

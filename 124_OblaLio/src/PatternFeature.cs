@@ -15,7 +15,7 @@ namespace OblaLio
         /// <returns>True if the feature was created, false otherwise.</returns>
         public static bool TryCreate(IPattern pattern, out IPatternFeature patternFeature)
         {
-            Argument.IsNotNull(pattern, "pattern");
+            Argument.IsNotNull("pattern", pattern);
             patternFeature = null;
 
             if (pattern == null)
