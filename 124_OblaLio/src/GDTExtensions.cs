@@ -129,7 +129,7 @@ namespace OblaLio
             // The normals come from the master faces, so the test is independent of any occurrence
             // transform. Opposite normals mean the two faces look at each other or away from each
             // other.
-            return Occurrence.GetMaster(face1).ModelerFace.Normal().IsOppositeTo(Occurrence.GetMaster(face2).ModelerFace.Normal());
+            return FaceGeometry.Normal(Occurrence.GetMaster(face1).ModelerFace).IsOppositeTo(FaceGeometry.Normal(Occurrence.GetMaster(face2).ModelerFace));
         }
 
         /// <summary>
@@ -1254,14 +1254,14 @@ namespace OblaLio
             }
 
             // add the tolerance value
-            value += toleranceValue.Value.Format(units);
+            value += Length.Format(toleranceValue.Value, units);
             elements.Add(new Tuple<ToleranceValueElementType, int, int>(ToleranceValueElementType.ToleranceValue, 0, value.Length));
 
             // include the second tolerance value if it is available !
             if (toleranceValue.Value2.HasValue)
             {
                 // A second value turns the text into a range. Example: "0.1" becomes "0.1-0.2".
-                var toleranceValueStr = "-" + toleranceValue.Value2.Value.Format(units);
+                var toleranceValueStr = "-" + Length.Format(toleranceValue.Value2.Value, units);
                 elements.Add(new Tuple<ToleranceValueElementType, int, int>(ToleranceValueElementType.ToleranceValue2, value.Length, toleranceValueStr.Length));
                 value += toleranceValueStr;
             }
@@ -1278,7 +1278,7 @@ namespace OblaLio
                     areaStr = toleranceValue.CircularUnitArea ? strHalfDiameter : strSquareUnit;
                 }
 
-                var unitValueStr = "/" + areaStr + toleranceValue.UnitValue.Value.Format(units);
+                var unitValueStr = "/" + areaStr + Length.Format(toleranceValue.UnitValue.Value, units);
                 elements.Add(new Tuple<ToleranceValueElementType, int, int>(ToleranceValueElementType.UnitValue, value.Length, unitValueStr.Length));
                 value += unitValueStr;
             }
@@ -1291,7 +1291,7 @@ namespace OblaLio
 
                     if (featureControlFrame.Standard == GDTStandard.ASME)
                     {
-                        string valueStr = strUnequallyDisposedZone + toleranceValue.UnequallyDisposedProfileValue.Value.Format(units);
+                        string valueStr = strUnequallyDisposedZone + Length.Format(toleranceValue.UnequallyDisposedProfileValue.Value, units);
                         elements.Add(new Tuple<ToleranceValueElementType, int, int>(ToleranceValueElementType.UnequallyDisposedProfileValue, value.Length, valueStr.Length));
                         value += valueStr;
                     }
@@ -1308,7 +1308,7 @@ namespace OblaLio
                             valueStr += "+";
                         }
 
-                        valueStr += toleranceValue.UnequallyDisposedProfileValue.Value.Format(units,Length.FormatOptions.DefaultAllowNegative,true,true,null,true,true,false);
+                        valueStr += Length.Format(toleranceValue.UnequallyDisposedProfileValue.Value, units, Length.FormatOptions.DefaultAllowNegative);
                         valueStr += "]";
 
                         elements.Add(new Tuple<ToleranceValueElementType, int, int>(ToleranceValueElementType.UnequallyDisposedProfileValue, value.Length, valueStr.Length));
@@ -1363,7 +1363,7 @@ namespace OblaLio
 
                 if (toleranceValue.MinimumProjectedToleranceZoneHeight.HasValue)
                 {
-                    valueStr += toleranceValue.MinimumProjectedToleranceZoneHeight.Value.Format(units);
+                    valueStr += Length.Format(toleranceValue.MinimumProjectedToleranceZoneHeight.Value, units);
                 }
 
                 if (valueStr.Length > 0)
@@ -2241,7 +2241,7 @@ namespace OblaLio
                         //
                         // Check if is perpendicular to DRF
                         //
-                        var currentNormal = face.ModelerFace.Normal();
+                        var currentNormal = FaceGeometry.Normal(face.ModelerFace);
                         foreach (var drf in feature.DatumReferenceFrames)
                         {
                             if (!drf.DirZ.IsZero)
@@ -2575,7 +2575,7 @@ namespace OblaLio
             IPlane secondPlane = secondFace.GetGeometry<IPlane>();
 
             // true if center point from first plane is opposite to second face normal
-            if ((firstPlane.ProjectPoint(secondPlane.Origin).Point - secondPlane.Origin).Direction.IsOppositeTo(secondFace.ModelerFace.Normal()))
+            if ((firstPlane.ProjectPoint(secondPlane.Origin).Point - secondPlane.Origin).Direction.IsOppositeTo(FaceGeometry.Normal(secondFace.ModelerFace)))
             {
                 return true;
             }
@@ -2640,11 +2640,11 @@ namespace OblaLio
                 }
 
                 var face = nominalFace.ModelerFace;
-                var normal = face.Normal();
+                var normal = FaceGeometry.Normal(face);
                 // Stepping one radius along the outward normal from a mid point lands away from
                 // the axis on a shaft, but onto the axis on a hole. Comparing with the projection
                 // onto the axis therefore tells convex from concave.
-                var point = face.MidPoint() + cylindricalFace.Radius * normal;
+                var point = FaceGeometry.MidPoint(face) + cylindricalFace.Radius * normal;
                 var projectedPoint = ((IHasCurve)cylindricalFace.Axis).ProjectPoint(point).Point;
                 var isConvexTemp = (point != projectedPoint);
                 if (isConvex == null)
@@ -2741,8 +2741,8 @@ namespace OblaLio
                 }
 
                 var face = nominalFace.ModelerFace;
-                var normal = face.Normal();
-                var point = face.MidPoint() + cyl.Radius * normal;
+                var normal = FaceGeometry.Normal(face);
+                var point = FaceGeometry.MidPoint(face) + cyl.Radius * normal;
                 var projectedPoint = ((IHasCurve)cyl.Axis).ProjectPoint(point).Point;
                 // Same convexity test as in IsShaft: a concave face puts the offset point on the
                 // axis.
