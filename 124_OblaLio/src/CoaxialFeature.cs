@@ -108,8 +108,8 @@ namespace OblaLio
                 var cylinder = face.GetGeometry<ICylinder>();
                 // The estimate is based on the diameter: a radius of 4 gives an estimate for a
                 // size of 8.
-                var tolerance = new DimensionTolerance(DimensionToleranceType.PlusMinusSymmetric,
-                                                        GDTExtensions.GetInitialToleranceEstimate(cylinder.Radius * 2));
+                var estimate = GDTExtensions.GetInitialToleranceEstimate(cylinder.Radius * 2);
+                var tolerance = new DimensionTolerance(DimensionToleranceType.PlusMinusSymmetric, estimate, estimate, false);
 
                 IDimensionRepresentation dimRep;
                 // nominalFace ties each dimension to its own face rather than to the whole

@@ -10,7 +10,7 @@ namespace OblaLio
         /// <summary>
         /// Assigned from a DimensionToleranceType in the constructors.
         /// </summary>
-        private BEID.ExtensibleEnum<DimensionToleranceType> type;
+        private ExtensibleEnum<DimensionToleranceType> type;
         private double plus;
         private double minus;
         private bool specialEnvelopeRequirement;

@@ -16,8 +16,8 @@ namespace OblaLio
         /// <returns>True if the feature was created, false otherwise.</returns>
         public static bool TryCreate(INominalFace nominalFace1, INominalFace nominalFace2, out IWidthFeature widthFeature)
         {
-            Argument.IsNotNull(nominalFace1, "nominalFace1");
-            Argument.IsNotNull(nominalFace2, "nominalFace2");
+            Argument.IsNotNull("nominalFace1", nominalFace1);
+            Argument.IsNotNull("nominalFace2", nominalFace2);
             widthFeature = null;
 
             if (nominalFace1 is null || nominalFace2 is null)
