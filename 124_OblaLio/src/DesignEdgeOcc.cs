@@ -12,7 +12,7 @@ namespace OblaLio
 	/// moved into this copy's coordinates with TransformFromMaster, and incoming points go back
 	/// through TransformToMaster.
 	/// </summary>
-	public abstract class DesignEdgeOcc : TransformOcc, IDesignEdgeOcc
+	public abstract class DesignEdgeOcc : TransformOcc, IDesignEdgeOcc, IGeometricOcc
 	{
 		protected DesignEdgeOcc(ITransformInstance instance, IDesignEdge original) : base(instance, original)
 		{
@@ -260,6 +260,19 @@ namespace OblaLio
 			return this.GetOccurrence<IEdgePoint>(
 				Original.GetCurvePoint(curveEval.Clone((ITrimmedCurve)Original.ModelerEdge))
 			);
+		}
+
+		/// <summary>
+		/// The original's edge point at the vertex, as it occurs in this copy; none stays none.
+		/// </summary>
+		public IEdgePoint GetCurvePoint(IVertex vertex)
+		{
+			IEdgePoint result = Original.GetCurvePoint(vertex);
+			if (result == null)
+			{
+				return null;
+			}
+			return this.GetOccurrence<IEdgePoint>(result);
 		}
 
 		public ICollection<IEdgePoint> GetEndPoints()

@@ -96,7 +96,7 @@ namespace OblaLio
             {
                 IEdge edge = desEdge.ModelerEdge;
                 // Closed periodic edges yield no end points.
-                if (edge.IsPeriodic)
+                if (edge.IsPeriodic())
                     return EmptyArray<IEdgePoint>.Default;
                 return new IEdgePoint[2]
                 {
@@ -139,7 +139,7 @@ namespace OblaLio
             {
                 IEdge edge = desEdge.ModelerEdge;
                 // A periodic edge has no distinct ends, so no vertex can map to an end point.
-                if (edge.IsPeriodic)
+                if (edge.IsPeriodic())
                     return (IEdgePoint)null;
                 // The tolerance is compared against squared distances, so the vertex precision is
                 // squared, with a floor of the squared length accuracy. For example a precision of
@@ -192,7 +192,7 @@ namespace OblaLio
 
         public sealed override IOccurrence CreateOccurrence(IInstance instance)
         {
-            return (IOccurrence) new EdgePointOcc((ITransformInstance)instance, (IEvaluation) this);
+            return (IOccurrence) new EdgePointOcc((ITransformInstance)instance, this);
         }
 
         public IEvaluation GetEdgePointForEdge(IDesignEdge edge)
@@ -210,12 +210,12 @@ namespace OblaLio
 
         IMoniker<ISegmentPoint> ISegmentPoint.Moniker
         {
-            get { return ((ImplicitEvaluationBase) this).GetMoniker<ISegmentPoint>(this.Context); } 
+            get { return this.GetMoniker<ISegmentPoint>(this.Context); } 
         }
 
         IMoniker<ISegmentPoint> ISegmentPoint.GetTargetMoniker(IEvalContext sourceContext)
         {
-            return ((ImplicitEvaluationBase) this).GetMoniker<ISegmentPoint>(sourceContext);
+            return this.GetMoniker<ISegmentPoint>(sourceContext);
         }
 
         ISegment ISegmentPoint.Parent
@@ -261,12 +261,12 @@ namespace OblaLio
 
         public IMoniker<IEdgePoint> Moniker
         {
-            get { return ((ImplicitEvaluationBase) this).GetMoniker<IEdgePoint>(this.Context); }  
+            get { return this.GetMoniker<IEdgePoint>(this.Context); }  
         }
 
         public IMoniker<IEdgePoint> GetTargetMoniker(IEvalContext sourceContext)
         {
-            return ((ImplicitEvaluationBase) this).GetMoniker<IEdgePoint>(sourceContext); 
+            return this.GetMoniker<IEdgePoint>(sourceContext); 
         }
 
         #endregion
@@ -472,22 +472,22 @@ namespace OblaLio
         #region IGeometric Members
         IMoniker<IGeometric> IHasMoniker<IGeometric>.GetTargetMoniker(IEvalContext sourceContext)
         {
-            return ((ImplicitEvaluationBase) this).GetMoniker<IGeometric>(sourceContext);
+            return this.GetMoniker<IGeometric>(sourceContext);
         }
 
         IMoniker<IGeometric> IHasMoniker<IGeometric>.Moniker
         {
-            get { return ((ImplicitEvaluationBase) this).GetMoniker<IGeometric>(this.Context); }
+            get { return this.GetMoniker<IGeometric>(this.Context); }
         }
 
         IMoniker<IGeometric> IGeometric.GetTargetMoniker(IEvalContext sourceContext)
         {
-            return ((ImplicitEvaluationBase) this).GetMoniker<IGeometric>(sourceContext);
+            return this.GetMoniker<IGeometric>(sourceContext);
         }
 
         IMoniker<IGeometric> IGeometric.Moniker
         {
-            get { return ((ImplicitEvaluationBase) this).GetMoniker<IGeometric>(this.Context); }
+            get { return this.GetMoniker<IGeometric>(this.Context); }
         }
 
         /// <summary>
@@ -538,32 +538,32 @@ namespace OblaLio
 
         IMoniker<ISegmentPoint> IHasMoniker<ISegmentPoint>.Moniker
         {
-            get { return ((ImplicitEvaluationBase) this).GetMoniker<ISegmentPoint>(this.Context); }
+            get { return this.GetMoniker<ISegmentPoint>(this.Context); }
         }
 
         IMoniker<ISegmentPoint> IHasMoniker<ISegmentPoint>.GetTargetMoniker(IEvalContext sourceContext)
         {
-            return ((ImplicitEvaluationBase) this).GetMoniker<ISegmentPoint>(sourceContext);
+            return this.GetMoniker<ISegmentPoint>(sourceContext);
         }
 
         IMoniker<IBoundedGeometric> IHasMoniker<IBoundedGeometric>.GetTargetMoniker(IEvalContext sourceContext)
         {
-            return ((ImplicitEvaluationBase) this).GetMoniker<IBoundedGeometric>(sourceContext); 
+            return this.GetMoniker<IBoundedGeometric>(sourceContext); 
         }
 
         IMoniker<IBoundedGeometric> IHasMoniker<IBoundedGeometric>.Moniker
         {
-            get { return ((ImplicitEvaluationBase) this).GetMoniker<IBoundedGeometric>(this.Context); } 
+            get { return this.GetMoniker<IBoundedGeometric>(this.Context); } 
         }
 
         IMoniker<IBoundedGeometric> IBoundedGeometric.GetTargetMoniker(IEvalContext sourceContext)
         {
-            return ((ImplicitEvaluationBase) this).GetMoniker<IBoundedGeometric>(sourceContext);
+            return this.GetMoniker<IBoundedGeometric>(sourceContext);
         }
 
         IMoniker<IBoundedGeometric> IBoundedGeometric.Moniker
         {
-            get { return ((ImplicitEvaluationBase) this).GetMoniker<IBoundedGeometric>(this.Context); }  
+            get { return this.GetMoniker<IBoundedGeometric>(this.Context); }  
         }
         #endregion
 

@@ -269,7 +269,7 @@ namespace OblaLio
             {
                 // A face counts only when it resolves, its parent is the given body, it lives in
                 // this same document, and it is a nominal face definition. The first match wins.
-                if (face.TryResolveDefinition(document, out var faceDef) is ExplicitMonikerResolveStatus.NoError
+                if (Moniker.TryResolveDefinition(face, document, out var faceDef) is ExplicitMonikerResolveStatus.NoError
                     && faceDef.ParentId == nomBodyId
                     && ReferenceEquals(faceDef.Document, document)
                     && faceDef is INominalFaceDef)

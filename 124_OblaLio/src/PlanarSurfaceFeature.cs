@@ -111,7 +111,7 @@ namespace OblaLio
 
                 // if any are not planar or are not coplanar, we cannot create the surface
                 if (plane == null
-                    || refNVF.ModelerFace.Normal() != firstFace.ModelerFace.Normal()
+                    || FaceGeometry.Normal(refNVF.ModelerFace) != FaceGeometry.Normal(firstFace.ModelerFace)
                     || !Accuracy.EqualDoubles(plane.Origin.GetDistanceToPlane(firstPlane), 0))
                     return false;
 
@@ -214,9 +214,9 @@ namespace OblaLio
                         else if (this.cachedPlane == null)
                         {
                             this.cachedPlane = plane;
-                            dir = nominalFace.ModelerFace.Normal();
+                            dir = FaceGeometry.Normal(nominalFace.ModelerFace);
                         }
-                        else if (nominalFace.ModelerFace.Normal() != dir
+                        else if (FaceGeometry.Normal(nominalFace.ModelerFace) != dir
                             || !Accuracy.EqualDoubles(plane.Origin.GetDistanceToPlane(this.cachedPlane), 0))
                             nominalFaces.Remove(nominalFace);
                     }

@@ -164,7 +164,7 @@ namespace OblaLio
 			if (material != null)
 			{
 				// Releases the usage count taken in the constructor or in SetSurfaceColor.
-				material.UpdateUsageCount(add: false);
+				material.UpdateUsageCount(increment: false);
 			}
 			IDocument document = base.Document;
 			DefinitionBackReferenceManager.StopTrackingReferences(document, base.Id);
@@ -199,7 +199,7 @@ namespace OblaLio
 			this.material = material;
 			// Every live definition holds one usage count on its material. The count is released
 			// in DeleteUnmanagedData and when the material is replaced.
-			material.UpdateUsageCount(add: true);
+			material.UpdateUsageCount(increment: true);
 			DefinitionBackReferenceManagerHelper.HandleCreated(this, ref backReferenceLoggingInitiated);
 		}
 
@@ -208,7 +208,7 @@ namespace OblaLio
 		{
 			material = other.material;
 			// A clone or backup shares the material, so it takes its own usage count.
-			material.UpdateUsageCount(add: true);
+			material.UpdateUsageCount(increment: true);
 			DefinitionBackReferenceManagerHelper.HandleCloneOrBackup(other.backReferenceLoggingInitiated, backup, out backReferenceLoggingInitiated);
 		}
 
@@ -258,12 +258,12 @@ namespace OblaLio
 		{
 			if (material != value)
 			{
-				material.UpdateUsageCount(add: false);
+				material.UpdateUsageCount(increment: false);
 				// The backup runs before the field changes, so undo restores the previous
 				// material.
 				Backup();
 				material = value;
-				material.UpdateUsageCount(add: true);
+				material.UpdateUsageCount(increment: true);
 			}
 		}
 

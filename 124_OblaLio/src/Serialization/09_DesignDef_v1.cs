@@ -4,6 +4,7 @@ using System.Security.Permissions;
 using OblaLio.Geometry;
 using OblaLio.Serialization;
 using OblaLio.Xml;
+using OblaLio.Xml.Serialization;
 using Point = OblaLio.Geometry.Point3D;
 
 namespace OblaLio.Serialization
