@@ -140,7 +140,7 @@ namespace OblaLio
         /// outputs are computed and discarded.
         /// </summary>
         internal static void GetParentOfParentDetailSettingsData<TObjectDetailSettings>(
-            IEvaluation obj,
+            this IEvaluation obj,
             out IHasDetailSettings<TObjectDetailSettings> settingsParent)
             where TObjectDetailSettings : class, IObjectDetailSettings
         {
@@ -154,7 +154,7 @@ namespace OblaLio
         /// Convenience overload for callers that need only the object detail settings.
         /// </summary>
         internal static void GetParentOfParentDetailSettingsData<TObjectDetailSettings>(
-            IEvaluation obj,
+            this IEvaluation obj,
             out TObjectDetailSettings settingsEval)
             where TObjectDetailSettings : class, IObjectDetailSettings
         {
@@ -169,7 +169,7 @@ namespace OblaLio
         /// never null.
         /// </summary>
         internal static void GetParentOfParentDetailSettingsData<TObjectDetailSettings>(
-            IEvaluation obj,
+            this IEvaluation obj,
             out IDetailSettings settings)
             where TObjectDetailSettings : class, IObjectDetailSettings
         {
@@ -180,7 +180,7 @@ namespace OblaLio
         }
 
         internal static void GetParentOfParentDetailSettingsData<TObjectDetailSettings>(
-            IEvaluation obj,
+            this IEvaluation obj,
             out IHasDetailSettings<TObjectDetailSettings> settingsParent,
             out TObjectDetailSettings settingsEval,
             out IDetailSettings settings)
@@ -499,7 +499,7 @@ namespace OblaLio
             return !hasIndependentOverrideSettings;
         }
 
-        public static IDetailSettings GetSettings(IEvaluation obj)
+        public static IDetailSettings GetSettings(this IEvaluation obj)
         {
             try
             {

@@ -247,7 +247,7 @@ namespace OblaLio
 
 		/// <summary>Get the effective units for an object, by walking
 		/// up parents and their siblings until something implements IHasEvaluationWithUnits.</summary>
-		public static IUnits GetUnits(IEvaluation obj)
+		public static IUnits GetUnits(this IEvaluation obj)
 		{
 			return GetUnits(obj, UnitsChoice.Main);
 		}

@@ -1,5 +1,4 @@
 using System.Drawing;
-using OblaLio.Evaluation;
 
 namespace OblaLio
 {

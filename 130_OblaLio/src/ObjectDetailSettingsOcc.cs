@@ -3,6 +3,7 @@ using System;
 using System.Drawing;
 using OblaLio.Modeler;
 using OblaLio.Fonts;
+using OblaLio.Annotations;
 
 namespace OblaLio
 {

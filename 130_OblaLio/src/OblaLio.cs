@@ -1601,7 +1601,15 @@ namespace OblaLio
         /// <summary>
         /// All ViewIndependent and ViewSpecific overrides on a visual object.
         /// </summary>
-        All = ViewIndependent | ViewSpecific
+        All = ViewIndependent | ViewSpecific,
+        /// <summary>
+        /// Only ViewIndependent overrides; view-specific overrides are ignored.
+        /// </summary>
+        ViewIndependentOnly = ViewIndependent,
+        /// <summary>
+        /// ViewSpecific overrides where they exist, else ViewIndependent ones.
+        /// </summary>
+        ViewSpecificIfExisting = All
     }
 
     /// <summary>

@@ -223,7 +223,7 @@ namespace OblaLio
 
   public enum BinaryArrayType { NotBinary, Integer, Float, Double, Color };
 
-  public enum CaptionType { Mutable, Normal, Root }
+  public enum CaptionType { Mutable, Normal, Root, Name, None }
 
   /// <summary>
   /// Values are fixed explicitly so stored numbers keep their meaning if members are reordered.
@@ -233,7 +233,7 @@ namespace OblaLio
   /// <summary>
   /// Byte backed; Empty is the zero value, so an unset field reads as Empty.
   /// </summary>
-  public enum FillStyle : byte { Empty, Opaque, OpaqueMetal, Transparent, Default, Hollow }
+  public enum FillStyle : byte { Empty, Opaque, OpaqueMetal, Transparent, Default, Hollow, FromLayer }
 
   /// <summary>
   /// Byte backed with Empty as the zero value, like FillStyle.

@@ -1,15 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
-using Serialization = OblaLio.Internal.Serialization;
 using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Math;
-using OblaLio.Internal.Measures;
 using OblaLio.UserInterface;
 using OblaLio.Xml.Serialization;
-using OblaLio.Xml.Serialization.SettingsGroup;
 
 namespace OblaLio
 {
@@ -42,7 +38,7 @@ namespace OblaLio
 		{
 		}
 
-		public override IMoniker<IScaledDetailSettings> GetTargetMoniker(IEvalContext sourceContext)
+		public new IMoniker<IScaledDetailSettings> GetTargetMoniker(IEvalContext sourceContext)
 		{
 			return GetMoniker<IScaledDetailSettings>(sourceContext);
 		}

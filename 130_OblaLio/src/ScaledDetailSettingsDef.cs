@@ -10,7 +10,7 @@ using OblaLio.Xml.Serialization;
 namespace OblaLio
 {
 	[Serializable]
-	public class ScaledDetailSettingsDef : ObjectDetailSettingsDef, IScaledDetailSettingsDef
+	public class ScaledDetailSettingsDef : ObjectDetailSettingsDef, IScaledDetailSettingsDef, ISerializable
 	{
 		public ScaledDetailSettingsDef(IDefinition parent)
 			: base(parent)
@@ -46,7 +46,7 @@ namespace OblaLio
 			: base(proxy)
 		{ }
 
-		public override void GetObjectData(SerializationInfo info, StreamingContext context)
+		public new void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
 			base.GetObjectData(info, context);
 			// Recent scales are not serialized, so the list starts empty after a load.

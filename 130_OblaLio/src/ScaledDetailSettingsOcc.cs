@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using OblaLio;
 using OblaLio.Annotations;
 using OblaLio.Collections;
-using OblaLio.DetailSettings;
-using OblaLio.Evaluation;
 
 #pragma warning disable 1591    // Ignore missing XML doc warnings
 

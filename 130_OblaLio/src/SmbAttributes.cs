@@ -14,7 +14,7 @@ namespace OblaLio
         /// </summary>
         static readonly SrBodyAttribute CutTarget = new SrBodyAttribute(true);
         static readonly SrBodyAttribute Normal = new SrBodyAttribute(false);
-        static readonly SrBodyAttribute Null = new SrBodyAttribute(null);
+        static readonly SrBodyAttribute Null = new SrBodyAttribute((bool?)null);
 
 
         /// <summary>
@@ -139,7 +139,7 @@ namespace OblaLio
 
         static readonly SpecialResultsFluidBodyAttribute Fluid = new SpecialResultsFluidBodyAttribute(true);
         static readonly SpecialResultsFluidBodyAttribute Normal = new SpecialResultsFluidBodyAttribute(false);
-        static readonly SpecialResultsFluidBodyAttribute Null = new SpecialResultsFluidBodyAttribute(null);
+        static readonly SpecialResultsFluidBodyAttribute Null = new SpecialResultsFluidBodyAttribute((bool?)null);
 
         private SpecialResultsFluidBodyAttribute()
         {
@@ -241,7 +241,7 @@ namespace OblaLio
         private readonly bool? smoothed;
         static readonly SmoothedAttribute Smoothed = new SmoothedAttribute(true);
         static readonly SmoothedAttribute NotSmoothed = new SmoothedAttribute(false);
-        static readonly SmoothedAttribute NullSmoothed = new SmoothedAttribute(null);
+        static readonly SmoothedAttribute NullSmoothed = new SmoothedAttribute((bool?)null);
 
 
         private SmoothedAttribute()

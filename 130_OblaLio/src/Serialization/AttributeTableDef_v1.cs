@@ -7,7 +7,7 @@ namespace OblaLio.Serialization
   /// Stored form of an AttributeTableDef; paths, keys, attributes and id ranges are kept as
   /// parallel jagged arrays for the live table to rebuild.
   /// </summary>
-  internal class AttributeTableDef_v1: DeserializationProxy
+  internal class AttributeTableDef_v1: DeserializationProxy, IDeserializationProxy
   {
             OblaLio.AttributeTableDef def;
    internal IMoniker<IInstance>[][] paths;

@@ -5,7 +5,7 @@ namespace OblaLio.Serialization
   /// <summary>
   /// Stored form of a ScaledDetailSettingsDef holding a scale value and its display format.
   /// </summary>
-  internal class ScaledDetailSettingsDef_v1: DeserializationProxy
+  internal class ScaledDetailSettingsDef_v1: DeserializationProxy, IDeserializationProxy
   {
             OblaLio.ScaledDetailSettingsDef def;
    internal OblaLio.Annotations.IScaleFormat scaleFormat;

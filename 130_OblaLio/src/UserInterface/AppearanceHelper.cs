@@ -1249,7 +1249,8 @@ namespace OblaLio.UserInterface
         public static FillStyle GetFillStyle(IHasLayer layered, IHasVisualOverride overrider)
         {
             var fs = GetFillStyleOverride(layered, overrider);
-            if (fs != null)
+            // FromLayer takes the layer's fill style, as no override does.
+            if (fs != null && fs.Value != FillStyle.FromLayer)
             {
                 return fs.Value;
             }
