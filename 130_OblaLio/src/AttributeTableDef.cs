@@ -4,14 +4,10 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Runtime.Serialization;
-using OblaLio.Data;
 using OblaLio.Collections;
-using OblaLio.Annotation;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.InternalUtilities;
 using OblaLio.Serialization;
-using BuildVersion = OblaLio.Data.BuildVersion;
 using System.Text;
 
 namespace OblaLio
@@ -498,7 +494,7 @@ namespace OblaLio
         IHasAttributeTableDef IAttributeTableDef.Parent
         {
             get { return (IHasAttributeTableDef)this.Parent; }
-            set { Parent = value; }
+            set { Parent = (IDefinitionParent)value; }
         }
 
         /// <summary>
@@ -981,7 +977,7 @@ namespace OblaLio
                 }
                 // The state is recorded after all definitions are updated, so a throw part way
                 // through leaves the worker still reporting NeedsUpdate.
-                SetState(doc, doc.GetDefinitionGlobalUpdateState(InstanceDef.GlobalUpdateStateKey, Data.DefinitionGlobalUpdateStateIncrement.Complex));
+                SetState(doc, doc.GetDefinitionGlobalUpdateState(InstanceDef.GlobalUpdateStateKey, DefinitionGlobalUpdateStateIncrement.Complex));
             }
 
             /// <inheritdoc/>

@@ -233,7 +233,7 @@ namespace OblaLio
   /// <summary>
   /// Byte backed; Empty is the zero value, so an unset field reads as Empty.
   /// </summary>
-  public enum FillStyle : byte { Empty, Opaque, OpaqueMetal, Transparent, Default, Hollow, FromLayer }
+  public enum FillStyle : byte { Empty, Opaque, OpaqueMetal, Transparent, Default, Hollow, FromLayer, Normal = Default }
 
   /// <summary>
   /// Byte backed with Empty as the zero value, like FillStyle.
