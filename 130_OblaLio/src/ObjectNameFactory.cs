@@ -60,6 +60,9 @@ namespace OblaLio
             StoreInvariantName(strings, ObjectNameType.Parameter);
             StoreInvariantName(strings, ObjectNameType.Area);
             StoreInvariantName(strings, ObjectNameType.Mass);
+            StoreInvariantName(strings, ObjectNameType.CoordinateSystem);
+            StoreInvariantName(strings, ObjectNameType.DatumLine);
+            StoreInvariantName(strings, ObjectNameType.Value);
         }
 
         void StoreInvariantName(System.Resources.ResourceManager resourceManager, ObjectNameType nameType)

@@ -1582,6 +1582,12 @@ namespace OblaLio
         Area = 29,
         /// <summary>Mass name.</summary>
         Mass = 30,
+        /// <summary>CoordinateSystem name.</summary>
+        CoordinateSystem = 31,
+        /// <summary>DatumLine name.</summary>
+        DatumLine = 32,
+        /// <summary>Value name.</summary>
+        Value = 33,
     }
 
     /// <summary>

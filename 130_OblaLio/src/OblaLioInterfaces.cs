@@ -223,7 +223,7 @@ namespace OblaLio
 
   public enum BinaryArrayType { NotBinary, Integer, Float, Double, Color };
 
-  public enum CaptionType { Mutable, Normal, Root, Name, None }
+  public enum CaptionType { Mutable, Normal, Root, None, Feature, View, Informative, Name = Normal, Default = Mutable }
 
   /// <summary>
   /// Values are fixed explicitly so stored numbers keep their meaning if members are reordered.
