@@ -5,7 +5,7 @@ namespace OblaLio.Serialization
   /// <summary>
   /// Stored form of a CustomLineStyleId, which holds only the object id.
   /// </summary>
-  internal class CustomLineStyleId_v1: DeserializationProxy
+  internal class CustomLineStyleId_v1: DeserializationProxy, IDeserializationProxy
   {
             OblaLio.CustomLineStyleId styleId;
    internal ObjectId id;

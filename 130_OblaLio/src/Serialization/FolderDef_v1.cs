@@ -5,7 +5,7 @@ namespace OblaLio.Serialization
   /// <summary>
   /// Stored form of a FolderDef; members are monikers to evaluations.
   /// </summary>
-  internal class FolderDef_v1: DeserializationProxy
+  internal class FolderDef_v1: DeserializationProxy, IDeserializationProxy
   {
             OblaLio.FolderDef def;
    internal string name;

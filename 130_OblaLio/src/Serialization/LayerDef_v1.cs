@@ -6,7 +6,7 @@ namespace OblaLio.Serialization
   /// <summary>
   /// Stored form of a LayerDef with display state, colour, fill, line style and weight.
   /// </summary>
-  internal class LayerDef_v1: DeserializationProxy
+  internal class LayerDef_v1: DeserializationProxy, IDeserializationProxy
   {
             OblaLio.LayerDef def;
    internal string name;

@@ -7,7 +7,7 @@ namespace OblaLio.Serialization
   /// Stored form of an OverrideUnitsDef; the four unit fields are read from keys named after them
   /// and then handed to the live object.
   /// </summary>
-  internal class OverrideUnitsDef_v1: DeserializationProxy
+  internal class OverrideUnitsDef_v1: DeserializationProxy, IDeserializationProxy
   {
             OblaLio.OverrideUnitsDef def;
    internal OblaLio.Numeric.Units units;

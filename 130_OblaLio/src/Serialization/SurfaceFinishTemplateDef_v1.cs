@@ -6,7 +6,7 @@ namespace OblaLio.Serialization
   /// <summary>
   /// Stored form of a SurfaceFinishTemplateDef with a name and named field positions.
   /// </summary>
-  internal class SurfaceFinishTemplateDef_v1: DeserializationProxy
+  internal class SurfaceFinishTemplateDef_v1: DeserializationProxy, IDeserializationProxy
   {
             OblaLio.SurfaceFinishTemplateDef realObject;
    internal string name;
