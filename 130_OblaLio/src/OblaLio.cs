@@ -1582,6 +1582,12 @@ namespace OblaLio
         Area = 29,
         /// <summary>Mass name.</summary>
         Mass = 30,
+        /// <summary>CoordinateSystem name.</summary>
+        CoordinateSystem = 31,
+        /// <summary>DatumLine name.</summary>
+        DatumLine = 32,
+        /// <summary>Value name.</summary>
+        Value = 33,
     }
 
     /// <summary>
@@ -1601,7 +1607,15 @@ namespace OblaLio
         /// <summary>
         /// All ViewIndependent and ViewSpecific overrides on a visual object.
         /// </summary>
-        All = ViewIndependent | ViewSpecific
+        All = ViewIndependent | ViewSpecific,
+        /// <summary>
+        /// Only ViewIndependent overrides; view-specific overrides are ignored.
+        /// </summary>
+        ViewIndependentOnly = ViewIndependent,
+        /// <summary>
+        /// ViewSpecific overrides where they exist, else ViewIndependent ones.
+        /// </summary>
+        ViewSpecificIfExisting = All
     }
 
     /// <summary>
