@@ -7,7 +7,6 @@ using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Properties;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.SelectionExpressions;
 
 namespace OblaLio
 {

@@ -1,5 +1,4 @@
 using OblaLio.Numeric;
-using Settings;
 using OblaLio;
 
 namespace OblaLio {

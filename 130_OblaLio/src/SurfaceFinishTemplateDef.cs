@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using OblaLio.Annotations;
-using OblaLio.Attributes;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Serialization;
@@ -10,9 +9,9 @@ using OblaLio.Serialization;
 namespace OblaLio
 {
 	[Serializable]
-	public class SurfaceFinishTemplateDef : Definition, ISurfaceFinishTemplateDef
+	public class SurfaceFinishTemplateDef : Definition, ISurfaceFinishTemplateDef, ISerializable
 	{
-		public override void GetObjectData(SerializationInfo info, StreamingContext context)
+		public new void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
 			base.GetObjectData(info, context);
 			info.AddValue("name", name);

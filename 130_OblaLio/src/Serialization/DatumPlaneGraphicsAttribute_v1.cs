@@ -11,12 +11,12 @@ namespace OblaLio.Serialization
   {
     internal ExtensibleEnum<DatumPlaneGraphicsAttribute.State> State;
     /// <summary>
-    /// The colours stay null when their fields are missing from the file; the attribute receives
+    /// The colours stay empty when their fields are missing from the file; the attribute receives
     /// them as they are.
     /// </summary>
-    internal ColorValue FillColor = null;
-    internal ColorValue OutlineColor = null;
-    internal ColorValue ClipFaceColor = null;
+    internal ColorValue FillColor = ColorValue.Empty;
+    internal ColorValue OutlineColor = ColorValue.Empty;
+    internal ColorValue ClipFaceColor = ColorValue.Empty;
 
     /// <summary>
     /// Deserializes this object.
