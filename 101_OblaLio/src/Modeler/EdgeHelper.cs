@@ -287,6 +287,32 @@ namespace OblaLio.Modeler
             return FinHelper.OutwardNormal(GetFin(edge, face), location);
         }
 
+        /// <summary>
+        /// The cross-boundary tangents of face at the given proportion of edge: tangentOut lies in
+        /// the face, across the edge and away from the face; tangentIn is its opposite. Fails when
+        /// the edge does not bound the face or the face gives no such direction there.
+        /// </summary>
+        public static bool TryGetCrossBoundaryTangent(IFace face, IEdge edge, double proportion, out Direction tangentOut, out Direction tangentIn)
+        {
+            return TryGetCrossBoundaryTangent(face, edge, Point(edge, proportion), out tangentOut, out tangentIn);
+        }
+
+        /// <summary>
+        /// As above, at the point of edge nearest to point.
+        /// </summary>
+        public static bool TryGetCrossBoundaryTangent(IFace face, IEdge edge, Point3D point, out Direction tangentOut, out Direction tangentIn)
+        {
+            tangentOut = tangentIn = Direction.Zero;
+            IFin fin = GetFin(edge, face);
+            if (fin == null)
+                return false;
+            tangentOut = FinHelper.OutwardNormal(fin, point);
+            if (tangentOut.IsZero)
+                return false;
+            tangentIn = -tangentOut;
+            return true;
+        }
+
         public static bool EdgeIsSmooth(this IEdge edge)
         {
             return edge.IsSmooth;
