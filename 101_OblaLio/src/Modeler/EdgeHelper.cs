@@ -313,6 +313,25 @@ namespace OblaLio.Modeler
             return true;
         }
 
+        /// <summary>
+        /// The direction halfway between the normals of the edge's two faces at the point of the
+        /// edge nearest to point: the way the edge faces. False, with a zero direction, unless the
+        /// edge has two faces whose normals are not opposite there.
+        /// </summary>
+        public static bool BisectorDirection(IEdge edge, Point3D point, out Direction bisector)
+        {
+            bisector = Direction.Zero;
+            List<IFace> faces = new List<IFace>(edge.Faces);
+            if (faces.Count != 2)
+                return false;
+            Point3D onEdge = edge.ProjectPointToCurve(point).Point;
+            Direction normal1 = FaceGeometry.Normal(faces[0], onEdge), normal2 = FaceGeometry.Normal(faces[1], onEdge);
+            if (normal1.IsZero || normal2.IsZero)
+                return false;
+            bisector = (normal1.UnitVector + normal2.UnitVector).Direction;
+            return !bisector.IsZero;
+        }
+
         public static bool EdgeIsSmooth(this IEdge edge)
         {
             return edge.IsSmooth;
