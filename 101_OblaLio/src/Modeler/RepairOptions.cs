@@ -15,5 +15,15 @@ namespace OblaLio.Modeler
         /// Whether self-intersections found in the body are repaired.
         /// </summary>
         public bool RepairSelfIntersections { get; set; } = true;
+
+        /// <summary>
+        /// Whether the faces next to the repaired ones may be changed too.
+        /// </summary>
+        public bool ModifyAdjacentFaces { get; set; } = true;
+
+        /// <summary>
+        /// Whether repaired faces may be merged with the faces next to them.
+        /// </summary>
+        public bool MergeWithAdjacentFaces { get; set; } = true;
     }
 }

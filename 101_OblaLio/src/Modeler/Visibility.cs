@@ -69,5 +69,9 @@ namespace OblaLio.Modeler
         AnyHidden = Hidden,
         VisibleAndHidden = AllVisibilities,
         None = Unknown,
+        /// <summary>
+        /// Every bit, so any visibility bit set in a value shows through a mask with it.
+        /// </summary>
+        Any = All,
     };
 }
