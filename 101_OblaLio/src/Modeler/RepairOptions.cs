@@ -1,7 +1,7 @@
 namespace OblaLio.Modeler
 {
     /// <summary>
-    /// Options for repairing a body after its geometry changed. Both checks are on unless a
+    /// Options for repairing a body after its geometry changed. All options are on unless a
     /// caller turns them off.
     /// </summary>
     public class RepairOptions
