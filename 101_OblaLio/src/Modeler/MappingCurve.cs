@@ -123,6 +123,22 @@ namespace OblaLio.Modeler
         }
 
         /// <summary>
+        /// One guide curve through the given points, each a hard point the loft passes through.
+        /// </summary>
+        public MappingCurve(ITrimmedCurve guideCurve, IList<Point3D> mappingPoints, Matrix transform, double precision) :
+            this(new List<ITrimmedCurve> { guideCurve }, ToHardPoints(mappingPoints), transform, precision)
+        {
+        }
+
+        private static IList<BlendPoint> ToHardPoints(IList<Point3D> points)
+        {
+            List<BlendPoint> blendPoints = new List<BlendPoint>(points.Count);
+            foreach (Point3D point in points)
+                blendPoints.Add(new BlendPoint(point, BlendPointType.Hard));
+            return blendPoints;
+        }
+
+        /// <summary>
         /// Collects one point per guide that reaches the section. Guides that are too short are
         /// skipped, so the result may have fewer entries than givenMapping.
         /// </summary>
