@@ -928,7 +928,7 @@ namespace OblaLio.Modeler
                 bool flag2 = flagArray[num++];
                 if (flag2 && (list6.Count != 0))
                 {
-                    Set<IFace> set5;
+                    Set<IEdge> set5;
                     SplitTracker tracker2 = new SplitTracker(TrackerOptions.TrackFaces);
                     CompoundTracker tracker3 = new CompoundTracker(new ITracker[] { tracker, tracker2 });
                     Set<IFace> set3 = new Set<IFace>();
