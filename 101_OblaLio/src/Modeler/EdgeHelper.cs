@@ -287,6 +287,51 @@ namespace OblaLio.Modeler
             return FinHelper.OutwardNormal(GetFin(edge, face), location);
         }
 
+        /// <summary>
+        /// The cross-boundary tangents of face at the given proportion of edge: tangentOut lies in
+        /// the face, across the edge and away from the face; tangentIn is its opposite. Fails when
+        /// the edge does not bound the face or the face gives no such direction there.
+        /// </summary>
+        public static bool TryGetCrossBoundaryTangent(IFace face, IEdge edge, double proportion, out Direction tangentOut, out Direction tangentIn)
+        {
+            return TryGetCrossBoundaryTangent(face, edge, Point(edge, proportion), out tangentOut, out tangentIn);
+        }
+
+        /// <summary>
+        /// As above, at the point of edge nearest to point.
+        /// </summary>
+        public static bool TryGetCrossBoundaryTangent(IFace face, IEdge edge, Point3D point, out Direction tangentOut, out Direction tangentIn)
+        {
+            tangentOut = tangentIn = Direction.Zero;
+            IFin fin = GetFin(edge, face);
+            if (fin == null)
+                return false;
+            tangentOut = FinHelper.OutwardNormal(fin, point);
+            if (tangentOut.IsZero)
+                return false;
+            tangentIn = -tangentOut;
+            return true;
+        }
+
+        /// <summary>
+        /// The direction halfway between the normals of the edge's two faces at the point of the
+        /// edge nearest to point: the way the edge faces. False, with a zero direction, unless the
+        /// edge has two faces whose normals are not opposite there.
+        /// </summary>
+        public static bool BisectorDirection(IEdge edge, Point3D point, out Direction bisector)
+        {
+            bisector = Direction.Zero;
+            List<IFace> faces = new List<IFace>(edge.Faces);
+            if (faces.Count != 2)
+                return false;
+            Point3D onEdge = edge.ProjectPointToCurve(point).Point;
+            Direction normal1 = FaceGeometry.Normal(faces[0], onEdge), normal2 = FaceGeometry.Normal(faces[1], onEdge);
+            if (normal1.IsZero || normal2.IsZero)
+                return false;
+            bisector = (normal1.UnitVector + normal2.UnitVector).Direction;
+            return !bisector.IsZero;
+        }
+
         public static bool EdgeIsSmooth(this IEdge edge)
         {
             return edge.IsSmooth;
