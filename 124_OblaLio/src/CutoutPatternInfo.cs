@@ -80,7 +80,7 @@ public class CutoutPatternInfo : ICutoutPatternInfo
             return null;
         // Edges that make more than one composite curve mean the outline is split or branched, so
         // the pattern is rejected.
-        ICollection<CompositeCurve> list = CompositeCurve.Create(NominalHelper.GetModelerEdges(edges));
+        ICollection<CompositeCurve> list = CompositeCurveHelper.Create(NominalHelper.GetModelerEdges(edges));
         if (list == null || list.Count != 1)
             return null;
         CompositeCurve curve = list.GetFirstMember();
