@@ -317,7 +317,7 @@ namespace OblaLio
 
             // The caption is demanded with a single space as its name. The Name getter treats a
             // single space as "no user name" and falls back to the datum system string.
-            Caption c = Caption.Demand(Presentation.GetPresentation(datumReferenceFrame.Parent), datumReferenceFrame, " ");
+            Caption c = Caption.Demand(datumReferenceFrame.Parent.GetPresentation(), datumReferenceFrame, " ");
             return true;
         }
 
@@ -399,7 +399,7 @@ namespace OblaLio
                             }
 
 
-                            Caption drfCaption = Caption.Demand(Presentation.GetPresentation(eval.Parent), eval, eval.Name);
+                            Caption drfCaption = Caption.Demand(eval.Parent.GetPresentation(), eval, eval.Name);
                         }
                     }
                 }

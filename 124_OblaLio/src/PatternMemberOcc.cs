@@ -179,5 +179,14 @@ namespace OblaLio
             // against the master's live faces.
             return ((IHasIndirectParentBody) this.Master).IsParentBody(Occurrence.GetMaster<INominalBody>(body));
         }
+
+        /// <summary>
+        /// Nothing is copied here, as for the master member: a copied body gets its patterns'
+        /// members from the body copy itself.
+        /// </summary>
+        public IHasIndirectParentBody CopyForCopiedBody(IPart toPart, INominalBody originalBody, INominalBody copyBody, CopyTracker copyTracker)
+        {
+            return null;
+        }
     }
 }

@@ -27,7 +27,7 @@ namespace OblaLio.Serialization
             SerializationInfoHelper.TryGetValue<object>(info, "axis", out obj, false);
             // A stored "axis" that is missing or not an ExtensibleEnum<AxisType> falls back to the
             // Z axis, so documents saved before the field existed still load with a definite axis.
-            this.axis = (ExtensibleEnum<AxisType>)((obj is ExtensibleEnum<AxisType>) ? ((ExtensibleEnum<AxisType>)obj).Value : AxisType.ZAxis);
+            this.axis = (ExtensibleEnum<AxisType>)((obj is ExtensibleEnum<AxisType>) ? ((ExtensibleEnum<AxisType>)obj).Value : AxisType.Z);
             // The stored curve is wrapped in an IHasCurve and unwrapped here, after all other
             // fields are read; hasCurve must be non-null or this line throws.
             this.line = hasCurve.GetCurve<ILine>();
