@@ -138,6 +138,34 @@ namespace OblaLio.SheetMetal
             return GetMoniker<IPlanarEvaluation>(sourceContext);
         }
 
+        IMoniker<IFramedEvaluation> IFramedEvaluation.Moniker
+        {
+            get { return GetMoniker<IFramedEvaluation>(Context); }
+        }
+
+        IMoniker<IFramedEvaluation> IFramedEvaluation.GetTargetMoniker(IEvalContext sourceContext)
+        {
+            return GetMoniker<IFramedEvaluation>(sourceContext);
+        }
+
+        IMoniker<IFramedEvaluation> IHasMoniker<IFramedEvaluation>.Moniker
+        {
+            get { return GetMoniker<IFramedEvaluation>(Context); }
+        }
+
+        IMoniker<IFramedEvaluation> IHasMoniker<IFramedEvaluation>.GetTargetMoniker(IEvalContext sourceContext)
+        {
+            return GetMoniker<IFramedEvaluation>(sourceContext);
+        }
+
+        /// <summary>
+        /// The frame of the plane the text lies on.
+        /// </summary>
+        public IFrame Frame
+        {
+            get { return Plane.Frame; }
+        }
+
         /// <summary>
         /// Gets or sets the Plane on which the SheetMetalText lies
         /// </summary>

@@ -171,7 +171,7 @@ namespace OblaLio.SheetMetal
         /// </summary>
         /// <param name="foldedPart">The folded part.</param>
         /// <param name="smObj">A sheet metal object. If null, all unfolded flat parts within the folded <paramref name="foldedPart" /> will be returned.</param>
-        public static ICollection<IPart> GetUnfoldedParts(IPart foldedPart, ISheetMetalBase smObj)
+        public static ICollection<IPart> GetUnfoldedParts(IPart foldedPart, ISheetMetalBase smObj = null)
         {
             foldedPart = Occurrence.GetMaster(foldedPart);
             if (SheetMetalBehavior.GetBehavior(foldedPart) == null)
