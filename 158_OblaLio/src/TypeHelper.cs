@@ -75,6 +75,25 @@ namespace OblaLio
         }
 
         /// <summary>
+        /// The type's name without its namespace, generic arguments written out in angle brackets
+        /// (List&lt;Int32&gt; rather than List`1).
+        /// </summary>
+        public static string GetSimpleName(Type type)
+        {
+            if (!type.IsGenericType)
+                return type.Name;
+            string name = type.Name;
+            int tick = name.IndexOf('`');
+            if (tick >= 0)
+                name = name.Substring(0, tick);
+            Type[] arguments = type.GetGenericArguments();
+            string[] argumentNames = new string[arguments.Length];
+            for (int i = 0; i < arguments.Length; i++)
+                argumentNames[i] = GetSimpleName(arguments[i]);
+            return name + "<" + string.Join(", ", argumentNames) + ">";
+        }
+
+        /// <summary>
         /// True for a type that can have instances of its own: a class or struct that is not abstract
         /// and not an open generic.
         /// </summary>
