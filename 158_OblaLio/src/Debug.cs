@@ -292,6 +292,15 @@ namespace OblaLio
             get { return assertCount > 0; }
         }
 
+        /// <summary>
+        /// The listeners that receive debug output and failed assertions (those of
+        /// System.Diagnostics.Debug, shared with Trace).
+        /// </summary>
+        public static TraceListenerCollection Listeners
+        {
+            get { return System.Diagnostics.Debug.Listeners; }
+        }
+
         [Conditional("DEBUG")]
         [DebuggerStepThrough]
         public static void Assert(bool condition)

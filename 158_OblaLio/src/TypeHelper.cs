@@ -69,6 +69,28 @@ namespace OblaLio
             return false;
         }
 
+        /// <summary>
+        /// Reads the static, readable, non-indexed property of that name from the type, public or
+        /// not; false when there is none or its getter throws.
+        /// </summary>
+        public static bool TryGetStaticPropertyValue(this Type type, string propertyName, out object value)
+        {
+            PropertyInfo property = type.GetProperty(propertyName, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+            if (property != null && property.CanRead && property.GetIndexParameters().Length == 0)
+            {
+                try
+                {
+                    value = property.GetValue(null, null);
+                    return true;
+                }
+                catch (TargetInvocationException)
+                {
+                }
+            }
+            value = null;
+            return false;
+        }
+
         public static bool IsString(Type type)
         {
             return type == typeof(string);

@@ -349,7 +349,9 @@ namespace OblaLio.Geometry
 
         Other = 2,          // none of the above
 
-        Arbitrary = Other
+        Arbitrary = Other,
+        Angular = Circular,
+        Periodic = Circular
     }
 
     public interface IPointCurve : IHasOrigin, IBoundedSpatialWithExtremePointsAndSpan, ITryGetExtremePointCurve, ICurve, IGeometry, IHasGeometry, ICloneable, IHasCurve
