@@ -16,6 +16,11 @@ namespace OblaLio.Geometry {
         private static double TwoPI = 2 * Math.PI;
 
         /// <summary>
+        /// Zero degrees in radians.
+        /// </summary>
+        public const double RADIANS_IN_0_DEGREES = 0.0;
+
+        /// <summary>
         ///  Handy utility to project Radian measurements into a Degree system.
         /// </summary>
         /// <param name="radians">the Geometry Lib radians as units for precise mathematics</param>

@@ -118,6 +118,26 @@ namespace OblaLio.Geometry
 		}
 
 		/// <summary>
+		/// The centre of mass of the curve as a wire of even density: the length-weighted mean of
+		/// its fine polyline's segment midpoints. A curve of no length gives its start point.
+		/// </summary>
+		public static Point3D CenterOfMass(ITrimmedCurve trimmedCurve)
+		{
+			Point3D[] points = trimmedCurve.GetPolyline(new PolylineAccuracy(10));
+			Vector sum = Vector.Zero;
+			double length = 0;
+			for (int i = 1; i < points.Length; i++)
+			{
+				double segment = (points[i] - points[i - 1]).Magnitude;
+				sum = sum + segment * (new Vector(Point3D.Origin, points[i - 1]) + new Vector(Point3D.Origin, points[i])) / 2;
+				length += segment;
+			}
+			if (length == 0)
+				return trimmedCurve.StartPoint;
+			return Point3D.Origin + sum / length;
+		}
+
+		/// <summary>
 		/// The interval of curve that the trimmed curve lies along: its start, middle and end
 		/// points projected onto curve, low to high. On a periodic curve the middle point picks
 		/// which way round from start to end.
