@@ -69,9 +69,50 @@ namespace OblaLio
             return false;
         }
 
+        /// <summary>
+        /// Reads the static, readable, non-indexed property of that name from the type, public or
+        /// not; false when there is none or its getter throws.
+        /// </summary>
+        public static bool TryGetStaticPropertyValue(this Type type, string propertyName, out object value)
+        {
+            PropertyInfo property = type.GetProperty(propertyName, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+            if (property != null && property.CanRead && property.GetIndexParameters().Length == 0)
+            {
+                try
+                {
+                    value = property.GetValue(null, null);
+                    return true;
+                }
+                catch (TargetInvocationException)
+                {
+                }
+            }
+            value = null;
+            return false;
+        }
+
         public static bool IsString(Type type)
         {
             return type == typeof(string);
+        }
+
+        /// <summary>
+        /// The type's name without its namespace, generic arguments written out in angle brackets
+        /// (List&lt;Int32&gt; rather than List`1).
+        /// </summary>
+        public static string GetSimpleName(Type type)
+        {
+            if (!type.IsGenericType)
+                return type.Name;
+            string name = type.Name;
+            int tick = name.IndexOf('`');
+            if (tick >= 0)
+                name = name.Substring(0, tick);
+            Type[] arguments = type.GetGenericArguments();
+            string[] argumentNames = new string[arguments.Length];
+            for (int i = 0; i < arguments.Length; i++)
+                argumentNames[i] = GetSimpleName(arguments[i]);
+            return name + "<" + string.Join(", ", argumentNames) + ">";
         }
 
         /// <summary>
