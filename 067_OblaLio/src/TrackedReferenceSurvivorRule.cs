@@ -16,6 +16,10 @@ namespace OblaLio
 		/// <summary>
 		/// Follow only the primary survivor.
 		/// </summary>
-		TrackPrimarySurvivor
+		TrackPrimarySurvivor,
+		DoNotCapture = TrackNoSurvivors,
+		LiveReferencesOnly = TrackNoSurvivors,
+		Survivor = TrackPrimarySurvivor,
+		Winner = TrackPrimarySurvivor
 	}
 }

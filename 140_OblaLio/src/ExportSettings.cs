@@ -118,6 +118,11 @@ namespace OblaLio
     {
         ASME = 0,
 	ISO = 1,
+        /// <summary>The older ASME (ANSI) Y14.5 editions, which some tolerance rules tell apart.</summary>
+        AnsiY14_5_1994 = 2,
+        Y14_5M_1982 = 3,
+        ASMEY145 = ASME,
+        AnsiY14_5_2009 = ASME,
     }
 
     public enum JTDataInputOptions
