@@ -287,6 +287,13 @@ namespace OblaLio.Geometry
 			return IsPlanarSet(curves, Accuracy.LengthAccuracy, out plane);
 		}
 
+		/// <summary>True when the curves lie in one plane.</summary>
+		public static bool IsPlanarSet(IEnumerable<ITrimmedCurve> curves)
+		{
+			IPlane plane;
+			return IsPlanarSet(curves, out plane);
+		}
+
 		/// <summary>
 		/// True when the curves lie in one plane within the tolerance, given in plane.
 		/// </summary>
