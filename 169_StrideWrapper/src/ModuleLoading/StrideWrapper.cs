@@ -341,7 +341,7 @@ class TranslationReportBuilder
         string path = "";
         if (parent != null)
         {
-            while (parent.Type != StrideNodeType.Exchange)
+            while (parent.Type != StrideNodeType.Solution)
             {
                 path = "     " + parent.Name + "\n" + path;
                 parent = parent.Parent;
@@ -403,7 +403,7 @@ class TranslationReportBuilder
         string path = "";
         if (parent != null)
         {
-            while (parent.Type != StrideNodeType.Exchange)
+            while (parent.Type != StrideNodeType.Solution)
             {
                 path = "     " + parent.Name + "\n" + path;
                 parent = parent.Parent;
@@ -503,7 +503,7 @@ class TranslationReportBuilder
             IStrideNode node = parent;
             if (node != null)
             {
-                while (node.Type != StrideNodeType.Exchange)
+                while (node.Type != StrideNodeType.Solution)
                 {
                     path = "     " + node.Name + "\n" + path;
                     node = node.Parent;
@@ -528,7 +528,7 @@ class TranslationReportBuilder
             IStrideNode node = parent;
             if (node != null)
             {
-                while (node.Type != StrideNodeType.Exchange)
+                while (node.Type != StrideNodeType.Solution)
                 {
                     path = "     " + node.Name + "\n" + path;
                     node = node.Parent;
@@ -553,7 +553,7 @@ class TranslationReportBuilder
             IStrideNode node = parent;
             if (node != null)
             {
-                while (node.Type != StrideNodeType.Exchange)
+                while (node.Type != StrideNodeType.Solution)
                 {
                     path = "     " + node.Name + "\n" + path;
                     node = node.Parent;
