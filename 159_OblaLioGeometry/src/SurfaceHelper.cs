@@ -85,6 +85,7 @@ namespace OblaLio.Geometry
             failure,
             unwieldySurface,
             uvGrid_TO_BE_CHECKED,
+            OneEdgeOfFaceOnGrid,
             uvGrid_CONDITION_MET_UPON_AND_SUCCEEDED = success,
             uvGrid_CONDITION_MET_UPON_BUT_FAILED = failure,
             Success = success,

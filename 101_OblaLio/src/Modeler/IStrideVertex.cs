@@ -1,0 +1,9 @@
+namespace OblaLio.Modeler
+{
+  /// <summary>
+  /// Vertex of a body held by the Stride modeler (a lightweight body).
+  /// </summary>
+  public interface IStrideVertex : IVertex
+  {
+  }
+}
