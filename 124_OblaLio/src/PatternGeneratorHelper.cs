@@ -295,7 +295,7 @@ namespace OblaLio
 
 	public static class PatternBaseHelper
 	{
-		public static TGenerator GetGenerator<TGenerator>(OblaLio.IPatternBase pattern) where TGenerator: class, IPatternGenerator
+		public static TGenerator GetGenerator<TGenerator>(this OblaLio.IPatternBase pattern) where TGenerator: class, IPatternGenerator
 		{
 			// Fill and curved generators exist only as stored derived data, and only if the stored
 			// derived generator has the matching kind. Linear and circular generators are always
@@ -323,7 +323,7 @@ namespace OblaLio
 		/// A stored generator takes priority; otherwise the transforms are tried as linear, then as
 		/// circular. Returns null if none fits.
 		/// </summary>
-		public static IPatternGenerator GetGenerator(OblaLio.IPatternBase pattern)
+		public static IPatternGenerator GetGenerator(this OblaLio.IPatternBase pattern)
 		{
 			IPatternGenerator generator = GetStoredGenerator(pattern);
 			if (generator == null)
