@@ -8,6 +8,8 @@ namespace OblaLio {
 		Hybrid = 4,
 		Lightweight = 5,
 		AlternateTriangulation = 6,
+		MixedModeler = 7,
+		OpenCascade = 8,
 		SubDimensional = SubD,
 		Nemo = SubD,
 		HybridModeler = Hybrid,

@@ -545,6 +545,8 @@ namespace OblaLio.Geometry
         BSpline = Modeler,
         Spline = Modeler,
         NurbsSurface = Modeler,
+        /// <summary>A surface of none of the analytic kinds, as a loft makes it.</summary>
+        Null = Modeler,
         Revolve = Revolution,
         SurfaceOfRevolution = Revolution
     }

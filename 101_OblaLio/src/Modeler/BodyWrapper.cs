@@ -1,6 +1,5 @@
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Utils;
 using System;
 using System.Collections.Generic;
 using System.Linq;
