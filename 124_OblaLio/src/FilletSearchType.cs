@@ -18,6 +18,7 @@ namespace OblaLio
         /// <summary>
         /// All takes in chamfers, fillets and full rounds.
         /// </summary>
-        All
+        All,
+        None = Unknown
     }
 }

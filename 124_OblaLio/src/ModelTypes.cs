@@ -78,7 +78,8 @@ namespace OblaLio
         VariableRadiusEdgeBlend,
         ThreeFacesBlend,
         Chamfer,
-        Vertex2D
+        Vertex2D,
+        ConstantRadiusFilletBlend = ConstantRadiusEdgeBlend
     }
 
     public enum BomColumnType

@@ -645,7 +645,7 @@ namespace OblaLio
         /// means either the item is dead, it has no geometry, or the geometry is not TGeometry. The
         /// final cast throws if the geometry does not implement IHasGeometry.
         /// </summary>
-        public static IHasGeometry GetHasGeometry<TGeometry>(IEvaluation eval) where TGeometry : class, IGeometry
+        public static IHasGeometry GetHasGeometry<TGeometry>(this IEvaluation eval) where TGeometry : class, IGeometry
         {
             if (!eval.IsAlive())
             {
