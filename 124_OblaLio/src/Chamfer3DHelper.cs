@@ -7,7 +7,7 @@ namespace OblaLio
     /// Chamfer faces: faces whose chamfer info (the left and right setbacks) is held as a face
     /// attribute of their master part, keyed by the master face.
     /// </summary>
-    public static class Chamfer3DHelper
+    public static partial class Chamfer3DHelper
     {
         /// <summary>
         /// The chamfer info of the face, or null when the face (or its body or part) is missing or
