@@ -332,7 +332,9 @@ namespace OblaLio.Geometry
 
         Periodic = 2,       // range = [r1, r2]
 
-        Cyclic = Periodic
+        Cyclic = Periodic,
+
+        Uniform = Closed    // bounded, not wrapping: range = [r1, r2]
     }
 
     /// <summary>
@@ -351,7 +353,8 @@ namespace OblaLio.Geometry
 
         Arbitrary = Other,
         Angular = Circular,
-        Periodic = Circular
+        Periodic = Circular,
+        Natural = Linear    // arc-length parameter, so a distance is appropriate
     }
 
     public interface IPointCurve : IHasOrigin, IBoundedSpatialWithExtremePointsAndSpan, ITryGetExtremePointCurve, ICurve, IGeometry, IHasGeometry, ICloneable, IHasCurve

@@ -273,6 +273,52 @@ namespace OblaLio.Geometry
 			return Create(trimmedCurve.Curve, trimmedCurve.Interval);
 		}
 
+		/// <summary>
+		/// True when tool, moved rigidly by toolToTarget, lies on target with its ends on target's
+		/// ends. The move takes tool's start point and start tangent onto target's; a given plane
+		/// fixes the turn about that tangent by its normal, else the chord to the mid point does.
+		/// </summary>
+		public static bool GeometryEquals(ITrimmedCurve target, IPlane targetPlane, ITrimmedCurve tool, IPlane toolPlane, out Matrix toolToTarget)
+		{
+			toolToTarget = Matrix.Identity;
+			if (target == null || tool == null)
+			{
+				return false;
+			}
+			if (!Accuracy.LengthIsZero(target.Length - tool.Length))
+			{
+				return false;
+			}
+			Matrix targetFrame = StartFrame(target, targetPlane != null && toolPlane != null ? targetPlane : null);
+			Matrix toolFrame = StartFrame(tool, targetPlane != null && toolPlane != null ? toolPlane : null);
+			toolToTarget = targetFrame * toolFrame.Inverse;
+			if (toolToTarget * tool.EndPoint != target.EndPoint)
+			{
+				return false;
+			}
+			double[] proportions = new double[] { 0.097, 0.212, 0.333, 0.402, 0.5514, 0.6321, 0.7896, 0.8956 };
+			foreach (double proportion in proportions)
+			{
+				Point3D point = toolToTarget * tool.EvalProportion(proportion).Point;
+				if (target.ProjectPointToCurve(point).Point != point)
+				{
+					return false;
+				}
+			}
+			return true;
+		}
+
+		static Matrix StartFrame(ITrimmedCurve trimmedCurve, IPlane plane)
+		{
+			Point3D start = trimmedCurve.StartPoint;
+			Direction dirX = trimmedCurve.EvalProportion(0).Tangent;
+			Vector normal = plane != null
+				? plane.Direction.UnitVector
+				: Vector.Cross(dirX, trimmedCurve.MidPoint - start);
+			Direction dirZ = Accuracy.LengthIsZero(normal.Magnitude) ? dirX.ArbitraryPerpendicular : normal.Direction;
+			return Matrix.CreateTransformToFrame(start, dirX, Direction.Cross(dirZ, dirX));
+		}
+
 		public static bool IsPlanarTrimmedCurve(ITrimmedCurve trimmedCurve, out IPlane plane)
 		{
 			return IsPlanarSet(new[] { trimmedCurve }, out plane);
