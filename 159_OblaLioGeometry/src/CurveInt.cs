@@ -351,6 +351,10 @@ namespace OblaLio.Geometry
 
         Other = 2,          // none of the above
 
+        Projected = 3,
+
+        Implicit = 4,
+
         Arbitrary = Other,
         Angular = Circular,
         Periodic = Circular,
