@@ -199,6 +199,50 @@ namespace OblaLio.Geometry
         }
 
         /// <summary>
+        /// The pieces of the interval between the given parameters, in order; parameters outside it or at its ends
+        /// split nothing. A whole period of a periodic curve split with closedSplit set is not cut at its seam: its
+        /// last piece runs on past the seam to the first parameter. False for an empty interval.
+        /// </summary>
+        public static bool SplitInterval(Interval interval, IParameterization parameterization, System.Collections.Generic.IEnumerable<double> parameters, bool closedSplit, out System.Collections.Generic.IList<Interval> pieces)
+        {
+            pieces = new System.Collections.Generic.List<Interval>();
+            if (interval.IsEmpty)
+                return false;
+            double low = interval.Low, high = interval.High, epsilon = parameterization.Epsilon;
+            var splits = new System.Collections.Generic.SortedSet<double>();
+            foreach (double param in parameters)
+            {
+                double p = parameterization.IsPeriodic ? parameterization.ClampMin(param, low) : param;
+                if (p > low + epsilon && p < high - epsilon)
+                    splits.Add(p);
+            }
+            bool wholePeriod = parameterization.IsPeriodic && Math.Abs(interval.Span - parameterization.Period) <= epsilon;
+            if (closedSplit && wholePeriod && splits.Count > 0)
+            {
+                double first = splits.Min, previous = first;
+                foreach (double p in splits)
+                {
+                    if (p > first)
+                        pieces.Add(new Interval(previous, p));
+                    previous = p;
+                }
+                pieces.Add(new Interval(previous, first + parameterization.Period));
+                return true;
+            }
+            double start = low;
+            foreach (double p in splits)
+            {
+                if (p - start > epsilon)
+                {
+                    pieces.Add(new Interval(start, p));
+                    start = p;
+                }
+            }
+            pieces.Add(new Interval(start, high));
+            return true;
+        }
+
+        /// <summary>
         /// The smallest interval holding the interval and the parameter.
         /// </summary>
         public static Interval Include(Interval interval, double param)
