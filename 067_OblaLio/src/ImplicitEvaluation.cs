@@ -62,6 +62,12 @@ namespace OblaLio
             get { throw Error.NotSupportedException(this); }
         }
 
+        /// <summary>The exception a member an implicit evaluation does not support throws, as ImplicitEvaluationBase's.</summary>
+        public static Exception ErrorNotSupported
+        {
+            get { return ImplicitEvaluationBase.ErrorNotSupported; }
+        }
+
         public IEvaluation Parent
         {
             get { return parent; }
