@@ -24,6 +24,12 @@ namespace OblaLio
 		/// Moniker points to a doc that is not loaded.
 		/// </summary>
 		NotLoadedError = 3,
+
+		/// <summary>The moniker resolves: its target is alive.</summary>
+		Live = NoError,
+
+		/// <summary>The moniker's target is not found.</summary>
+		Dead = NotFoundError,
 	}
 
 }
