@@ -129,7 +129,7 @@ namespace OblaLio
             // The normals come from the master faces, so the test is independent of any occurrence
             // transform. Opposite normals mean the two faces look at each other or away from each
             // other.
-            return FaceGeometry.Normal(Occurrence.GetMaster(face1).ModelerFace).IsOppositeTo(FaceGeometry.Normal(Occurrence.GetMaster(face2).ModelerFace));
+            return Occurrence.GetMaster(face1).ModelerFace.Normal().IsOppositeTo(Occurrence.GetMaster(face2).ModelerFace.Normal());
         }
 
         /// <summary>
@@ -2241,7 +2241,7 @@ namespace OblaLio
                         //
                         // Check if is perpendicular to DRF
                         //
-                        var currentNormal = FaceGeometry.Normal(face.ModelerFace);
+                        var currentNormal = face.ModelerFace.Normal();
                         foreach (var drf in feature.DatumReferenceFrames)
                         {
                             if (!drf.DirZ.IsZero)
@@ -2575,7 +2575,7 @@ namespace OblaLio
             IPlane secondPlane = secondFace.GetGeometry<IPlane>();
 
             // true if center point from first plane is opposite to second face normal
-            if ((firstPlane.ProjectPoint(secondPlane.Origin).Point - secondPlane.Origin).Direction.IsOppositeTo(FaceGeometry.Normal(secondFace.ModelerFace)))
+            if ((firstPlane.ProjectPoint(secondPlane.Origin).Point - secondPlane.Origin).Direction.IsOppositeTo(secondFace.ModelerFace.Normal()))
             {
                 return true;
             }
@@ -2640,11 +2640,11 @@ namespace OblaLio
                 }
 
                 var face = nominalFace.ModelerFace;
-                var normal = FaceGeometry.Normal(face);
+                var normal = face.Normal();
                 // Stepping one radius along the outward normal from a mid point lands away from
                 // the axis on a shaft, but onto the axis on a hole. Comparing with the projection
                 // onto the axis therefore tells convex from concave.
-                var point = FaceGeometry.MidPoint(face) + cylindricalFace.Radius * normal;
+                var point = face.MidPoint() + cylindricalFace.Radius * normal;
                 var projectedPoint = ((IHasCurve)cylindricalFace.Axis).ProjectPoint(point).Point;
                 var isConvexTemp = (point != projectedPoint);
                 if (isConvex == null)
@@ -2741,8 +2741,8 @@ namespace OblaLio
                 }
 
                 var face = nominalFace.ModelerFace;
-                var normal = FaceGeometry.Normal(face);
-                var point = FaceGeometry.MidPoint(face) + cyl.Radius * normal;
+                var normal = face.Normal();
+                var point = face.MidPoint() + cyl.Radius * normal;
                 var projectedPoint = ((IHasCurve)cyl.Axis).ProjectPoint(point).Point;
                 // Same convexity test as in IsShaft: a concave face puts the offset point on the
                 // axis.

@@ -111,7 +111,7 @@ namespace OblaLio
 
                 // if any are not planar or are not coplanar, we cannot create the surface
                 if (plane == null
-                    || FaceGeometry.Normal(refNVF.ModelerFace) != FaceGeometry.Normal(firstFace.ModelerFace)
+                    || refNVF.ModelerFace.Normal() != firstFace.ModelerFace.Normal()
                     || !Accuracy.EqualDoubles(plane.Origin.GetDistanceToPlane(firstPlane), 0))
                     return false;
 
@@ -214,9 +214,9 @@ namespace OblaLio
                         else if (this.cachedPlane == null)
                         {
                             this.cachedPlane = plane;
-                            dir = FaceGeometry.Normal(nominalFace.ModelerFace);
+                            dir = nominalFace.ModelerFace.Normal();
                         }
-                        else if (FaceGeometry.Normal(nominalFace.ModelerFace) != dir
+                        else if (nominalFace.ModelerFace.Normal() != dir
                             || !Accuracy.EqualDoubles(plane.Origin.GetDistanceToPlane(this.cachedPlane), 0))
                             nominalFaces.Remove(nominalFace);
                     }
