@@ -10,5 +10,13 @@ namespace OblaLio
         Default = 0,
         Visible = 1,
         Hidden = 2,
+
+        /// <summary>
+        /// Names callers use: objects with no recorded entry are left as they are (Default), hidden
+        /// (Hidden) or unhidden (Visible).
+        /// </summary>
+        Nothing = Default,
+        HideObjectsInAddedViews = Hidden,
+        RestoreToOrigionalVisibility = Visible,
     }
 }
