@@ -321,6 +321,12 @@ namespace OblaLio
             /// </summary>
             Release231Dev = 600,
             RV150 = 150,
+
+            /// <summary>
+            /// The first release after 18.2: 130 LayerDef reads a version table entry at or above it
+            /// as "versions beyond 18.2 have edited this document".
+            /// </summary>
+            Release16CR1 = Release190Dev,
         }
 
         /// <summary>
