@@ -28,5 +28,30 @@ namespace OblaLio
 		/// Union of the above flags.
 		/// </summary>
 		All = Creation | Deletion,
+
+		/// <summary>
+		/// Any modification, as <see cref="Any"/> (the modified state).
+		/// </summary>
+		Normal = Any,
+
+		/// <summary>
+		/// A change of presentation (layers and the like), read from the modified state as <see cref="Any"/>.
+		/// </summary>
+		Presentation = Any,
+
+		/// <summary>
+		/// The creation state, as <see cref="Creation"/>.
+		/// </summary>
+		CreateCounter = Creation,
+
+		/// <summary>
+		/// The deletion state of instances, as <see cref="Deletion"/>.
+		/// </summary>
+		InstanceDeleted = Deletion,
+
+		/// <summary>
+		/// A change that may break references, such as a deletion: the deletion state, as <see cref="Deletion"/>.
+		/// </summary>
+		Complex = Deletion,
 	}
 }

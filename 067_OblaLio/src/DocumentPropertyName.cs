@@ -93,6 +93,11 @@ namespace OblaLio
 		/// <summary>
 		/// Gets or sets the version number. 
 		/// </summary>
-		Version
+		Version,
+
+		/// <summary>
+		/// No property name set, as <see cref="None"/>.
+		/// </summary>
+		Invalid = None
 	}
 }

@@ -118,6 +118,64 @@ namespace OblaLio
                 Definition.DecrementUsage(Document, externalConfigurationMoniker.ConfigurationMoniker);
         }
 
+        #region Global Update State
+
+        /// <summary>
+        /// The key of the document-wide update state of instances: adding, deleting, id changes
+        /// and backups of instances move it.
+        /// </summary>
+        public static DefinitionGlobalUpdateStateKey GlobalUpdateStateKey
+        {
+            get { return GlobalUpdateStateTracker.Instance.Key; }
+        }
+
+        protected internal override void Added(IDocument doc)
+        {
+            base.Added(doc);
+            GlobalUpdateStateTracker.Instance.OnAdded(doc);
+        }
+
+        protected internal override void DeleteUnmanagedData()
+        {
+            // The document is read before the base call, which may detach this definition.
+            var doc = Document;
+            base.DeleteUnmanagedData();
+            GlobalUpdateStateTracker.Instance.OnDeleteUnmanagedData(doc);
+        }
+
+        protected override void DocumentChanged(IDocument oldDoc, IDocument newDoc)
+        {
+            base.DocumentChanged(oldDoc, newDoc);
+            GlobalUpdateStateTracker.Instance.OnDocumentChanged(oldDoc, newDoc);
+        }
+
+        protected internal override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
+        {
+            base.AdjustObjectIds(convertOldIdToNewId);
+            GlobalUpdateStateTracker.Instance.OnIdChanged(Document);
+        }
+
+        protected override void IdChanged(ObjectId oldId, ObjectId newId)
+        {
+            base.IdChanged(oldId, newId);
+            GlobalUpdateStateTracker.Instance.OnIdChanged(Document);
+        }
+
+        protected override void BackedUp()
+        {
+            base.BackedUp();
+            GlobalUpdateStateTracker.Instance.OnModified(Document);
+        }
+
+        private sealed class GlobalUpdateStateTracker : InstanceDefGlobalUpdateStateTracker<IInstanceDef>
+        {
+            private GlobalUpdateStateTracker() { }
+
+            public static GlobalUpdateStateTracker Instance { get { return Singleton<GlobalUpdateStateTracker>.Instance; } }
+        }
+
+        #endregion
+
         #region Serialization
 
         /// <summary>

@@ -43,6 +43,21 @@ namespace OblaLio
 		/// <summary>
 		/// Internal state (last evaluated data, window creation) that undo restores without a step of its own.
 		/// </summary>
-		Internal
+		Internal,
+
+		/// <summary>
+		/// An action of a state-changing command, as <see cref="Command"/>.
+		/// </summary>
+		Normal = Command,
+
+		/// <summary>
+		/// An action recorded only to reverse a change (such as a usage count), as <see cref="Command"/>.
+		/// </summary>
+		ReverseOnly = Command,
+
+		/// <summary>
+		/// An action that stands on its own (such as a usage count change), as <see cref="Command"/>.
+		/// </summary>
+		Independent = Command
 	};
 }

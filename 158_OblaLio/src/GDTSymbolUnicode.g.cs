@@ -80,5 +80,11 @@ namespace OblaLio {
 		DepthSymbol = DEPTH,
 		SymbolForCounterbore = COUNTERBORE,
 		SymbolForCounterSink = COUNTERSINK,
+		UnequallyDisposedZone = UNILATERAL,
+		UnequallyDisposed = UNILATERAL,
+		ProjectedTZHeight = PROJECTED_TOLERANCE_ZONE,
+		MedianWidth = MEDIAN_FEATURE,
+		SimpleSquare = SQUARE,
+		DatumTranslationMV = TRANSLATION,
 	}
 }

@@ -46,5 +46,7 @@ namespace OblaLio {
 		CircularRunOut = CIRCULAR_RUNOUT,
 		TotalRunout = TOTAL_RUNOUT,
 		TotalRunOut = TOTAL_RUNOUT,
+		Profile = PROFILE_OF_A_SURFACE,
+		None = 14,
 	}
 }

@@ -18,7 +18,7 @@ namespace OblaLio.Geometry
         bool TryGetLengthParam(double startParam, double length, out double endParam);
         Box GetBoundingBox(Interval interval);
         Box GetBoundingBox(Interval interval, Matrix transform);
-        Point3D[] GetPolyline(Interval interval, PolylineAccuracy accuracy);
+        Point3D[] GetPolyline(Interval interval, PolylineAccuracy accuracy = default(PolylineAccuracy));
         IEnumerable<Point3D> WalkPolyline(Interval interval, PolylineAccuracy accuracy);
         bool TryIntersectLine(Interval interval, ILine line, double hitDistance, out Point3D hitPoint);
         bool TryProjectTrimmedCurve(Interval interval, IPlane plane, out ITrimmedCurve curve);

@@ -12,7 +12,7 @@ namespace OblaLio.Collections
     /// every value it is added under.
     /// </summary>
     [DebuggerDisplay("KeyCount = {KeyCount}")]
-    public class TwoWayDictionary<TKey, TValue>
+    public class TwoWayDictionary<TKey, TValue> : IEnumerable<KeyValuePair<TKey, TValue>>
     {
         readonly Dictionary<TKey, List<TValue>> keyToValues = new Dictionary<TKey, List<TValue>>();
         readonly Dictionary<TValue, List<TKey>> valueToKeys = new Dictionary<TValue, List<TKey>>();
@@ -154,6 +154,21 @@ namespace OblaLio.Collections
         {
             keyToValues.Clear();
             valueToKeys.Clear();
+        }
+
+        /// <summary>
+        /// Every key with each of its values, one pair per key and value.
+        /// </summary>
+        public IEnumerator<KeyValuePair<TKey, TValue>> GetEnumerator()
+        {
+            foreach (KeyValuePair<TKey, List<TValue>> entry in keyToValues)
+                foreach (TValue value in entry.Value)
+                    yield return new KeyValuePair<TKey, TValue>(entry.Key, value);
+        }
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
         }
     }
 }
