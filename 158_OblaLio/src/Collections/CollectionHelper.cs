@@ -777,7 +777,7 @@ namespace OblaLio.Collections
         /// value after conversion.
         /// </summary>
         /// <returns>False means the values didn't match. True if the values match.</returns>
-        public static bool TryGetCommonValue<TInput, TOutput>(IEnumerable<TInput> inputs, Converter<TInput, TOutput> converter, out TOutput commonValue)
+        public static bool TryGetCommonValue<TInput, TOutput>(this IEnumerable<TInput> inputs, Converter<TInput, TOutput> converter, out TOutput commonValue)
         {
             commonValue = default(TOutput);
             bool hasCommonValue = false;
@@ -807,7 +807,7 @@ namespace OblaLio.Collections
         /// value after conversion.
         /// </summary>
         /// <returns>False means the values didn't match. True if the values match.</returns>
-        public static bool TryGetCommonValue<TInput, TOutput>(IEnumerable<TInput> inputs, Converter<TInput, TOutput> converter, EqualityComparison<TOutput> equals, out TOutput commonValue)
+        public static bool TryGetCommonValue<TInput, TOutput>(this IEnumerable<TInput> inputs, Converter<TInput, TOutput> converter, EqualityComparison<TOutput> equals, out TOutput commonValue)
         {
             commonValue = default(TOutput);
             bool hasCommonValue = false;
@@ -835,7 +835,7 @@ namespace OblaLio.Collections
         /// Determines if all the values in an enumeration share the same
         /// value. This is an alternate form of the converting version above.
         /// </summary>
-        public static bool TryGetCommonValue<TItem>(IEnumerable<TItem> items, out TItem commonValue)
+        public static bool TryGetCommonValue<TItem>(this IEnumerable<TItem> items, out TItem commonValue)
         {
             return TryGetCommonValue(items, delegate(TItem item) { return item; }, out commonValue);
         }
