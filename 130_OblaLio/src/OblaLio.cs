@@ -1830,7 +1830,8 @@ namespace OblaLio
         /// For example: If a component is hidden, then all its components will be hidden explicitly.  
         /// Contrarily, if a component is shown, its child components may be shown or hidden explicitly.
         /// </summary>
-        HiddenIfParentIsExplicitlyHidden
+        HiddenIfParentIsExplicitlyHidden,
+        Parent = IfAndOnlyIfParentIsVisible
     }
 
     /// <summary>

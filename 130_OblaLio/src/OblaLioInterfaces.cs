@@ -228,7 +228,7 @@ namespace OblaLio
   /// <summary>
   /// Values are fixed explicitly so stored numbers keep their meaning if members are reordered.
   /// </summary>
-  public enum DashedLineEndType { Normal = 0, ShortDash = 1, LongDash = 2 }
+  public enum DashedLineEndType { Normal = 0, ShortDash = 1, LongDash = 2, FreeEnd = Normal }
 
   /// <summary>
   /// Byte backed; Empty is the zero value, so an unset field reads as Empty.
