@@ -46,5 +46,75 @@ namespace OblaLio
         {
             return new CustomUserDateAttributeDef(parent.Definition, name, value).GetEvaluation(parent.Context);
         }
+
+        /// <summary>
+        /// Title of the custom property BOM column category.
+        /// </summary>
+        public static string CustomProperty
+        {
+            get { return Properties.Resources.CustomProperty; }
+        }
+
+        public static string AddNewCustomComponentProperty
+        {
+            get { return Properties.Resources.AddNewCustomComponentProperty; }
+        }
+
+        public static string DeleteCustomComponentProperty
+        {
+            get { return Properties.Resources.DeleteCustomComponentProperty; }
+        }
+
+        /// <summary>
+        /// Adds an attribute whose kind follows the value: DateTime, double, bool; any other value gives a
+        /// text attribute holding the value's text.
+        /// </summary>
+        public static ICustomUserAttribute Create(IEvaluation parent, string name, object value)
+        {
+            if (value is DateTime)
+                return NewDateAttribute(parent, name, (DateTime)value);
+            if (value is double)
+                return NewNumberAttribute(parent, name, (double)value);
+            if (value is bool)
+                return NewBoolAttribute(parent, name, (bool)value);
+            return NewTextAttribute(parent, name, value == null ? null : value.ToString());
+        }
+
+        /// <summary>
+        /// <see cref="Create"/> as one command.
+        /// </summary>
+        public static bool ExecuteCreate(IEvaluation parent, string name, object value)
+        {
+            return DocumentPropertyHelper.ExecuteCommand(AddNewCustomComponentProperty, () => Create(parent, name, value));
+        }
+
+        public static bool ExecuteDelete(ICustomUserAttribute attribute)
+        {
+            return DocumentPropertyHelper.ExecuteCommand(DeleteCustomComponentProperty, () => attribute.Delete());
+        }
+
+        /// <summary>
+        /// Puts an attribute of the value's kind, with the same name and parent, in the place of the given one.
+        /// </summary>
+        public static bool ExecuteChangeType(ICustomUserAttribute attribute, object value)
+        {
+            IEvaluation parent = attribute.Parent;
+            string name = attribute.Name;
+            return DocumentPropertyHelper.ExecuteCommand(Properties.Resources.ChangeCustomComponentProperty, () =>
+            {
+                attribute.Delete();
+                Create(parent, name, value);
+            });
+        }
+
+        /// <summary>
+        /// Sets the value when it is of the attribute's type; false (and nothing done) otherwise.
+        /// </summary>
+        public static bool ExecuteTryChangeValue(ICustomUserAttribute attribute, object value)
+        {
+            if (value == null || value.GetType() != attribute.Type)
+                return false;
+            return DocumentPropertyHelper.ExecuteCommand(Properties.Resources.ChangeCustomComponentProperty, () => attribute.Value = value);
+        }
     }
 }

@@ -1244,7 +1244,7 @@ namespace OblaLio {
         {
             foreach (StandardFieldName standardFieldName in standardFieldNamesToUseInBom)
             {
-                if (standardFieldName != StandardFieldName.Invalid)
+                if (standardFieldName != StandardFieldName.None)
                 {
                     DocumentPropertyName documentPropertyName;
                     DocumentPropertyHelper.TryGetDocumentPropertyFromTitle(

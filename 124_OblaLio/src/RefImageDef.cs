@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Runtime.Serialization;
-using ObjectId = Melmedex.Settings.Runtime.ObjectId;
 
 namespace OblaLio
 {

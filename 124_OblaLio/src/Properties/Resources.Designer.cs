@@ -1183,5 +1183,53 @@ namespace OblaLio.Properties {
                 return ResourceManager.GetString("ZExtent", resourceCulture);
             }
         }
+
+        internal static string AddNewCustomComponentProperty {
+            get {
+                return ResourceManager.GetString("AddNewCustomComponentProperty", resourceCulture);
+            }
+        }
+
+        internal static string ChangeCustomComponentProperty {
+            get {
+                return ResourceManager.GetString("ChangeCustomComponentProperty", resourceCulture);
+            }
+        }
+
+        internal static string CreateCustomPropertyCommandName {
+            get {
+                return ResourceManager.GetString("CreateCustomPropertyCommandName", resourceCulture);
+            }
+        }
+
+        internal static string CustomProperty {
+            get {
+                return ResourceManager.GetString("CustomProperty", resourceCulture);
+            }
+        }
+
+        internal static string DeleteCustomComponentProperty {
+            get {
+                return ResourceManager.GetString("DeleteCustomComponentProperty", resourceCulture);
+            }
+        }
+
+        internal static string DeleteCustomPropertyCommandName {
+            get {
+                return ResourceManager.GetString("DeleteCustomPropertyCommandName", resourceCulture);
+            }
+        }
+
+        internal static string DocumentProperty {
+            get {
+                return ResourceManager.GetString("DocumentProperty", resourceCulture);
+            }
+        }
+
+        internal static string EditCustomPropertyCommandName {
+            get {
+                return ResourceManager.GetString("EditCustomPropertyCommandName", resourceCulture);
+            }
+        }
     }
 }
