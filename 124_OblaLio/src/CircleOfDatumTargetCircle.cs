@@ -9,7 +9,8 @@ using TypedMoniker = OblaLio.IMoniker<OblaLio.IDatumTargetCircle>;
 namespace OblaLio
 {
     [Serializable]
-    public class CircleOfDatumTargetCircle : DerivedGeometryBase, IDerivedCircleGeometry
+    public class CircleOfDatumTargetCircle : DerivedGeometryBase, IDerivedCircleGeometry, IDerivedTrimmedCurveGeometry, IHasExtremes, IDerivedProjectedTrimmedCurve,
+        IDerivedBoundedGeometry, IHasProjectedExtremes, IHasResolutionInstruction
     {
         readonly TypedMoniker /* IDatumTargetCircle */ datumTargetCircleMoniker;
 
@@ -249,7 +250,7 @@ namespace OblaLio
         {
             // Each null return marks a different failure: unknown instruction, no moniker,
             // unresolved target, or a target with no circle. Callers see them all as null.
-            if (this.ResolutionInstruction != null && this.ResolutionInstruction.Value.HasUnknownValue)
+            if (this.resolutionInstruction != null && this.resolutionInstruction.Value.HasUnknownValue)
                 return null;
 
             if (this.datumTargetCircleMoniker == null)

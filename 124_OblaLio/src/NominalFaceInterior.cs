@@ -2,7 +2,6 @@ using OblaLio.ElroNia;
 using System;
 using System.Collections.Generic;
 using System.Resources;
-using OblaLio.MelmedexSessionModelManager;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
