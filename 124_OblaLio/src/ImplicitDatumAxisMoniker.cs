@@ -1,6 +1,7 @@
 using System;
 using System.Xml.Serialization;
 using OblaLio.Collections;
+using OblaLio.Geometry;
 
 namespace OblaLio
 {
