@@ -7,7 +7,7 @@ namespace OblaLio.SheetMetal
     using Nominal;
 
     /// <summary>Evaluation of a form in a sheet metal body</summary>
-    public interface ISheetMetalForm : ISheetMetalObjectWithParameters<SheetMetalFormParameterType>, IHasIndirectParentBody, ICompositeFaceObject, IHasMoniker<ISheetMetalForm>, ISheetMetalHasFrame
+    public partial interface ISheetMetalForm : ISheetMetalObjectWithParameters<SheetMetalFormParameterType>, IHasIndirectParentBody, ICompositeFaceObject, IHasMoniker<ISheetMetalForm>, ISheetMetalHasFrame
     {
         /// <summary>
         /// This method gets the moniker to this evaluation. A moniker is a pointer to the evaluation and can resolved to the 
@@ -31,8 +31,21 @@ namespace OblaLio.SheetMetal
         /// <summary>Gets the faces that make up this instance of the Form</summary> 
         new ICollection<INominalFace> Faces { get; }
 
-        /// <summary>This method gets the parent of the sheetmetal form</summary>
-        IPart Parent { get; set; }
+        /// <summary>
+        /// Gets or sets the parent of the entity as a design move.
+        /// </summary>
+        /// <remarks>
+        /// For an entity to move parents the new parent must be from the same design (through a history, deep copy, or
+        /// hybrid operation). Additionally, the entity must not have any outside references and neither the component
+        /// the entity is being moved from nor the component the entity is being moved to can be a shared component.
+        /// The parent can not be null.
+        /// </remarks>
+        /// <seealso cref="IPart.Move"/>
+        /// <seealso cref="OblaLio.Api.V19.NamedSelection.Copy"/>
+        /// <seealso cref="OblaLio.Api.V19.NamedSelection.Move"/>
+        /// <seealso cref="OblaLio.Api.V19.DesignBody.CopySelectionTo"/>
+        /// <seealso cref="OblaLio.Api.V19.DesignBody.MoveSelectionTo"/>
+        new IPart Parent { get;set;  }
 
         /// <summary>Gets the type of this sheet metal form.</summary>
         SheetMetalFormType Type { get; }

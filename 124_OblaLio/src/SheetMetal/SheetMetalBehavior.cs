@@ -1,5 +1,4 @@
 using System;
-using OblaLio.Api.V18;
 using OblaLio.Geometry;
 
 namespace OblaLio.SheetMetal
@@ -14,9 +13,9 @@ namespace OblaLio.SheetMetal
         {
             switch (UserSettings.Default.SheetMetalSettings.DefaultInnerBendRadiusValueType)
             {
-                case SheetMetalSettings.ValueType.Relative:
+                case SheetMetalSettings.ValueType.Ratio:
                    return new ValueDefinition(UserSettings.Default.SheetMetalSettings.DefaultInnerBendRadiusRatio, ValueDefinition.ValueType.Relative);
-                case SheetMetalSettings.ValueType.Absolute:
+                case SheetMetalSettings.ValueType.AbsoluteValue:
                     return new ValueDefinition(UserSettings.Default.SheetMetalSettings.DefaultInnerBendRadius,   ValueDefinition.ValueType.Absolute);
                 // Unknown value types fall back to the absolute default radius.
                 default:
@@ -30,7 +29,7 @@ namespace OblaLio.SheetMetal
             {
                 // A table k-factor becomes a variable one, and unknown settings values also give
                 // Variable.
-                case SheetMetalSettings.KFactorType.Table:
+                case SheetMetalSettings.KFactorType.Variable:
                     return KFactorType.Variable;
                 case SheetMetalSettings.KFactorType.Constant:
                     return KFactorType.Constant;
@@ -115,7 +114,7 @@ namespace OblaLio.SheetMetal
             // Only folded sheet-metal parts are searched, and other part types give null at once.
             if (part.Type != PartType.SheetMetalFolded)
                 return null;
-            var master = OblaLio.Api.V18.Occurrence.GetMaster<IPart>(part);
+            var master = Occurrence.GetMaster<IPart>(part);
             // Only the first behaviour child of the master part is returned, and any further ones
             // are ignored. Since the lookup goes to the master, all occurrences of a part see the
             // same behaviour.

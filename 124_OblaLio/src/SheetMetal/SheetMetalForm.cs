@@ -12,35 +12,8 @@ namespace OblaLio.SheetMetal
     /// on a sheet metal model.
     /// </summary>
     /// <interface_lock>enforcement=manual; mode=requestlocked; name=SheetMetalForm</interface_lock>
-    public interface ISheetMetalForm : ISheetMetalObjectWithParameters<SheetMetalFormParameterType>, ICompositeFaceObject, ISheetMetalHasFrame
+    public partial interface ISheetMetalForm : ISheetMetalObjectWithParameters<SheetMetalFormParameterType>, ICompositeFaceObject, ISheetMetalHasFrame
     {
-        /// <summary>
-        /// Gets the <see cref="ISheetMetalFormDef"/> for this object.
-        /// </summary>
-        new ISheetMetalFormDef Definition { get; }
-        /// <summary>
-        /// Gets or sets the parent of the entity as a design move.
-        /// </summary>
-        /// <remarks>
-        /// For an entity to move parents the new parent must be from the same design (through a history, deep copy, or
-        /// hybrid operation). Additionally, the entity must not have any outside references and neither the component
-        /// the entity is being moved from nor the component the entity is being moved to can be a shared component.
-        /// The parent can not be null.
-        /// </remarks>
-        /// <seealso cref="IPart.Move"/>
-        /// <seealso cref="OblaLio.Api.V19.NamedSelection.Copy"/>
-        /// <seealso cref="OblaLio.Api.V19.NamedSelection.Move"/>
-        /// <seealso cref="OblaLio.Api.V19.DesignBody.CopySelectionTo"/>
-        /// <seealso cref="OblaLio.Api.V19.DesignBody.MoveSelectionTo"/>
-        new IPart Parent { get;set;  }
-        /// <summary>
-        /// Gets the form type of the form.
-        /// </summary>
-        SheetMetalFormType Type { get; }
-        /// <summary>
-        /// Gets the form shape of the form.
-        /// </summary>
-        SheetMetalFormShape Shape { get; }
     }
 
     /// <summary>

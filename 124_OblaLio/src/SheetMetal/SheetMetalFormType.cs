@@ -2,14 +2,8 @@ namespace OblaLio.SheetMetal
 {
 	using System;
 	using System.Xml.Serialization;
-	using OblaLio.Api.V23;
-	using OblaLio.Api.V23.Geometry;
-	using OblaLio.Api.V23.Modeler;
-	using OblaLio.Application;
-	using OblaLio.Application.Extensions;
 	using OblaLio.Geometry;
 	using OblaLio.Xml.Serialization;
-	using Point = OblaLio.Api.V23.Geometry.Point;
 
 	/// <summary>
 	/// Values are fixed numbers so stored files keep meaning the same kind; renumbering or
