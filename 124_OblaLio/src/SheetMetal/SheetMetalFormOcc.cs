@@ -9,7 +9,7 @@ namespace OblaLio.SheetMetal
     /// <summary>
     /// Interface for the sheet metal form Occurrence
     /// </summary>
-    public interface ISheetMetalFormOcc : ISheetMetalForm, IOccurrence<ISheetMetalForm>
+    public partial interface ISheetMetalFormOcc : ISheetMetalForm, IOccurrence<ISheetMetalForm>
     {
     }
     /// <summary>

@@ -1153,7 +1153,7 @@ namespace OblaLio.SheetMetal
                     // In ratio mode the clearance scales with thickness. For example, a ratio of
                     // 1.5 with a thickness of 2 gives 3.
                     return settingsObj.DefaultWallClearanceRatio * thickness;
-                case SheetMetalSettings.ValueType.Absolute:
+                case SheetMetalSettings.ValueType.AbsoluteValue:
                     return settingsObj.DefaultWallClearanceAbsolute;
                 default:
                     Debug.Assert(false);

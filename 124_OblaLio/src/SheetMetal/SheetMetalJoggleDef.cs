@@ -143,7 +143,7 @@ namespace OblaLio.SheetMetal
                     anyModified = true;
 
                     // The source has been changed
-                    ObjectId[] survivorIds;
+                    IList<ObjectId> survivorIds;
                     // Only explicit survivors are followed. A face with no survivors drops out,
                     // which can leave an odd face count that the validator then rejects.
                     survivorIds = doc.GetExplicitSurvivorsOnly(id);

@@ -1,4 +1,3 @@
-using OblaLio.Api.V18;
 using OblaLio.SheetMetal;
 
 namespace OblaLio.SheetMetal

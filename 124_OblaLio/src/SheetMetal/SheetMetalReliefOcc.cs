@@ -30,10 +30,10 @@ namespace OblaLio.SheetMetal
 
     public IMoniker<ISheetMetalRelief<TEnum>> GetTargetMoniker(IEvalContext sourceContext)
     {
-      return GetMoniker(sourceContext);
+      return GetMoniker<ISheetMetalRelief<TEnum>>(sourceContext);
     }
 
-    public IMoniker<ISheetMetalRelief<TEnum>> Moniker => GetMoniker(Context);
+    public IMoniker<ISheetMetalRelief<TEnum>> Moniker => GetMoniker<ISheetMetalRelief<TEnum>>(Context);
 
     public new ISheetMetalReliefDef<TEnum> Definition => (ISheetMetalReliefDef<TEnum>)base.Definition;
 

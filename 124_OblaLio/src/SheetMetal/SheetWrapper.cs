@@ -3316,7 +3316,7 @@ namespace OblaLio.SheetMetal
             // Solves BA = angle·(R + k·t) for k. Example: BA/angle = 2.228, R = 2, t = 1 gives k ≈
             // 0.228.
             var kBasedOnTable = (bendAllowance/bendArcAngle - bendRadius)/thickness;
-            if (kFactorType == KFactorType.InnerRadius)
+            if (kFactorType == KFactorType.Variable)
             {
                 // For inner-radius K-factors, the table's R/t ratio becomes the graph anchor x1.
                 // The actual bend's R/t is then evaluated on that graph.
@@ -3391,7 +3391,7 @@ namespace OblaLio.SheetMetal
 
             // if the K-factor is based on the inner radius, we find the approximate value via
             // computation based on a graph.
-            if (behavior.KFactorType == KFactorType.InnerRadius)
+            if (behavior.KFactorType == KFactorType.Variable)
             {
                 // The behavior's K-factor is treated as the graph value at R/t = 1.
                 ComputeKFromGraph(1, behavior.KFactor, innerRadius/thickness, out kFactor);
