@@ -1,8 +1,7 @@
+using System.Collections.Generic;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Presentation.Customization;
-using OblaLio.Presentation.ElementProperties;
 using OblaLio.Properties;
 
 namespace OblaLio.SheetMetal
@@ -21,6 +20,11 @@ namespace OblaLio.SheetMetal
         public ISheetMetalBase Original => (ISheetMetalBase)base.Original;
 
         public ISheetMetalBase Master => (ISheetMetalBase)base.Master;
+
+        /// <summary>
+        /// The original's faces, mapped into this instance.
+        /// </summary>
+        public virtual ICollection<INominalFace> Faces => GetOccurrences(Original.Faces);
 
         /// <summary>
         /// Passing this as the original lets occurrences nest. Unlike the marker's override, this

@@ -1998,7 +1998,7 @@ namespace OblaLio.SheetMetal
 					var rotationAxis = rotationAxisLine.ProjectPoint(planeCenter).Point;
 
 					var arcAngleLineRealDir = info.HalfAngle < 0.0
-						? new Line(rotationAxis, (Direction) -(rotationAxisLine.Direction))
+						? new Line(rotationAxis, (Direction) (-(rotationAxisLine.Direction)))
 						: new Line(rotationAxis, (Direction) rotationAxisLine.Direction);
 
 					info.AxisLine = arcAngleLineRealDir;
@@ -2034,13 +2034,13 @@ namespace OblaLio.SheetMetal
 			scale = 1.0;
 			kFactor = 0.5;
 			double midRadius;
-			if (!OblaLio.Nominal.SheetWrapper.GetMidRadius(coneFace, out midRadius))
+			if (!SheetWrapper.GetMidRadius(coneFace, out midRadius))
 				return false;
 			double t = behavior.Thickness;
 			if (isOuterFace)
 				midRadius -= t;
 
-			if (!OblaLio.Nominal.SheetWrapper.FindKFactor(behavior, bendUnfoldParameters.VeeDieWidth, avRadius ?? midRadius, t, bendAngle, out kFactor))
+			if (!SheetWrapper.FindKFactor(behavior, bendUnfoldParameters.VeeDieWidth, avRadius ?? midRadius, t, bendAngle, out kFactor))
 				return false;
 
 			if (bendUnfoldParameters.OverrideBendAllowance != null)
@@ -2080,7 +2080,7 @@ namespace OblaLio.SheetMetal
 				if (isOuterFace)
 					midRadius -= t;
 
-				if (!OblaLio.Nominal.SheetWrapper.FindKFactor(behavior, bendUnfoldParameters.VeeDieWidth, midRadius, t, bendAngle, out kFactor))
+				if (!SheetWrapper.FindKFactor(behavior, bendUnfoldParameters.VeeDieWidth, midRadius, t, bendAngle, out kFactor))
 					return false;
 
 				if (bendUnfoldParameters.OverrideBendAllowance != null)
@@ -2797,7 +2797,7 @@ namespace OblaLio.SheetMetal
 			bendAllowance = 0;
 			bendDeduction = 0;
 			double kFactor;
-			if (!OblaLio.Nominal.SheetWrapper.FindKFactor(behavior, veeDieWidth, r1, t, bendArcAngle, out kFactor))
+			if (!SheetWrapper.FindKFactor(behavior, veeDieWidth, r1, t, bendArcAngle, out kFactor))
 			{
 				return false;
 			}
@@ -2829,10 +2829,10 @@ namespace OblaLio.SheetMetal
 				return false;
 
 			double radius1;
-			if (OblaLio.Nominal.SheetWrapper.GetMidRadius(oneBendModelerFace, out radius1))
+			if (SheetWrapper.GetMidRadius(oneBendModelerFace, out radius1))
 			{
 				double radius2;
-				if (OblaLio.Nominal.SheetWrapper.GetMidRadius(offsetModelerFace, out radius2))
+				if (SheetWrapper.GetMidRadius(offsetModelerFace, out radius2))
 				{
 					if (radius1 < radius2)
 					{

@@ -110,7 +110,7 @@ namespace OblaLio.SheetMetal
             return GetSheetFace(junctionEdge.GetOneNominalEdge());
         }
 
-        public static INominalFace GetSheetFace(INominalEdge nomEdge)
+        public static INominalFace GetSheetFace(this INominalEdge nomEdge)
         {
             if (nomEdge == null || nomEdge.IsDeleted)
                 return null;
@@ -494,7 +494,7 @@ namespace OblaLio.SheetMetal
             return Occurrence.GetEquivalentOccurrence(nomFace, threknessFace);
         }
 
-        public static bool IsEndFace(INominalFace nomFace)
+        public static bool IsEndFace(this INominalFace nomFace)
         {
             if (nomFace == null || nomFace.IsDeleted)
                 return false;
@@ -509,7 +509,7 @@ namespace OblaLio.SheetMetal
             return true;
         }
 
-        public static bool IsBendFace(INominalFace nomFace)
+        public static bool IsBendFace(this INominalFace nomFace)
         {
             if (nomFace == null || nomFace.IsDeleted)
                 return false;

@@ -218,7 +218,7 @@ namespace OblaLio.SheetMetal
         /// <param name="searchLatestFirst">When <c>true</c>, the junctions are search from the latest to the oldest (bottom-up) in the feature tree,
         /// Otherwise, the junctions are search from the oldest to latest (top-down) in the feature tree.</param>
         /// <returns>True if a juncton feature is found.</returns>
-        public static bool TryGetJunction(IEvaluation eval, out ISheetMetalJunction junctionOcc, bool searchLatestFirst = true)
+        public static bool TryGetJunction(this IEvaluation eval, out ISheetMetalJunction junctionOcc, bool searchLatestFirst = true)
         {
             junctionOcc = null;
             if (eval == null)
@@ -466,7 +466,7 @@ namespace OblaLio.SheetMetal
         /// </summary>
         /// <param name="nomFace"></param>
         /// <returns></returns>
-        public static bool IsSheetFace(INominalFace nomFace)
+        public static bool IsSheetFace(this INominalFace nomFace)
         {
             return IsSheetFace(nomFace, null);
         }

@@ -1,8 +1,6 @@
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Presentation.Customization;
-using OblaLio.Presentation.ElementProperties;
 using OblaLio.Properties;
 
 namespace OblaLio.SheetMetal
