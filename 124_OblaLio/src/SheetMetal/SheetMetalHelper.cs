@@ -116,11 +116,11 @@ namespace OblaLio.SheetMetal
         {
             switch (bendReliefType)
             {
-                case SheetMetalSettings.BendReliefType.Square:
+                case SheetMetalSettings.BendReliefType.SquareNotch:
                     return SheetMetalBendReliefType.SquareNotch;
-                case SheetMetalSettings.BendReliefType.Round:
+                case SheetMetalSettings.BendReliefType.RoundedNotch:
                     return SheetMetalBendReliefType.RoundedNotch;
-                case SheetMetalSettings.BendReliefType.Notch:
+                case SheetMetalSettings.BendReliefType.Rip:
                     return SheetMetalBendReliefType.Rip;
                 case SheetMetalSettings.BendReliefType.NoBendRelief:
                 default:
@@ -139,9 +139,9 @@ namespace OblaLio.SheetMetal
             {
                 case SheetMetalSettings.CornerReliefType.Default:
                     return SheetMetalCornerReliefType.Default;
-                case SheetMetalSettings.CornerReliefType.Fillet:
+                case SheetMetalSettings.CornerReliefType.Filled:
                     return SheetMetalCornerReliefType.Filled;
-                case SheetMetalSettings.CornerReliefType.ChamferFill:
+                case SheetMetalSettings.CornerReliefType.Smooth:
                     return SheetMetalCornerReliefType.Smooth;
                 case SheetMetalSettings.CornerReliefType.Square:
                     return SheetMetalCornerReliefType.Square;
@@ -155,13 +155,13 @@ namespace OblaLio.SheetMetal
                     return SheetMetalCornerReliefType.Oblong;
                 case SheetMetalSettings.CornerReliefType.Diagonal:
                     return SheetMetalCornerReliefType.Diagonal;
-                case SheetMetalSettings.CornerReliefType.StraightCut:
+                case SheetMetalSettings.CornerReliefType.LaserEdge:
                     return SheetMetalCornerReliefType.LaserEdge;
-                case SheetMetalSettings.CornerReliefType.CenterCut:
+                case SheetMetalSettings.CornerReliefType.LaserSymmetric:
                     return SheetMetalCornerReliefType.LaserSymmetric;
                 case SheetMetalSettings.CornerReliefType.Watertight:
                     return SheetMetalCornerReliefType.Watertight;
-                case SheetMetalSettings.CornerReliefType.Countersink:
+                case SheetMetalSettings.CornerReliefType.Punch:
                     return SheetMetalCornerReliefType.Punch;
                 default:
                     return SheetMetalCornerReliefType.Default;

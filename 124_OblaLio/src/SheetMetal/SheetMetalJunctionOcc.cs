@@ -180,6 +180,12 @@ public class SheetMetalJunctionOcc : SheetMetalBaseOcc, ISheetMetalJunctionOcc, 
 		return ((IHasIndirectParentBody)Master).IsParentBody(Occurrence.GetMaster(body));
 	}
 
+	public IHasIndirectParentBody CopyForCopiedBody(IPart toPart, INominalBody originalBody, INominalBody copyBody, CopyTracker copyTracker)
+	{
+		// Occurrences cannot be copied for a copied body.
+		throw new System.NotSupportedException();
+	}
+
 	[Expert]
 	public BendProperties GetBendProperties()
 	{

@@ -147,5 +147,11 @@ namespace OblaLio.SheetMetal
             // Callers may pass either an occurrence body or a master body.
             return ((IHasIndirectParentBody)Master).IsParentBody(Occurrence.GetMaster<INominalBody>(body));
         }
+
+        public IHasIndirectParentBody CopyForCopiedBody(IPart toPart, INominalBody originalBody, INominalBody copyBody, CopyTracker copyTracker)
+        {
+            // Occurrences cannot be copied for a copied body.
+            throw new System.NotSupportedException();
+        }
     }
 }
