@@ -116,11 +116,11 @@ namespace OblaLio.SheetMetal
         {
             switch (bendReliefType)
             {
-                case SheetMetalSettings.BendReliefType.Square:
+                case SheetMetalSettings.BendReliefType.SquareNotch:
                     return SheetMetalBendReliefType.SquareNotch;
-                case SheetMetalSettings.BendReliefType.Round:
+                case SheetMetalSettings.BendReliefType.RoundedNotch:
                     return SheetMetalBendReliefType.RoundedNotch;
-                case SheetMetalSettings.BendReliefType.Notch:
+                case SheetMetalSettings.BendReliefType.Rip:
                     return SheetMetalBendReliefType.Rip;
                 case SheetMetalSettings.BendReliefType.NoBendRelief:
                 default:
@@ -139,9 +139,9 @@ namespace OblaLio.SheetMetal
             {
                 case SheetMetalSettings.CornerReliefType.Default:
                     return SheetMetalCornerReliefType.Default;
-                case SheetMetalSettings.CornerReliefType.Fillet:
+                case SheetMetalSettings.CornerReliefType.Filled:
                     return SheetMetalCornerReliefType.Filled;
-                case SheetMetalSettings.CornerReliefType.ChamferFill:
+                case SheetMetalSettings.CornerReliefType.Smooth:
                     return SheetMetalCornerReliefType.Smooth;
                 case SheetMetalSettings.CornerReliefType.Square:
                     return SheetMetalCornerReliefType.Square;
@@ -155,13 +155,13 @@ namespace OblaLio.SheetMetal
                     return SheetMetalCornerReliefType.Oblong;
                 case SheetMetalSettings.CornerReliefType.Diagonal:
                     return SheetMetalCornerReliefType.Diagonal;
-                case SheetMetalSettings.CornerReliefType.StraightCut:
+                case SheetMetalSettings.CornerReliefType.LaserEdge:
                     return SheetMetalCornerReliefType.LaserEdge;
-                case SheetMetalSettings.CornerReliefType.CenterCut:
+                case SheetMetalSettings.CornerReliefType.LaserSymmetric:
                     return SheetMetalCornerReliefType.LaserSymmetric;
                 case SheetMetalSettings.CornerReliefType.Watertight:
                     return SheetMetalCornerReliefType.Watertight;
-                case SheetMetalSettings.CornerReliefType.Countersink:
+                case SheetMetalSettings.CornerReliefType.Punch:
                     return SheetMetalCornerReliefType.Punch;
                 default:
                     return SheetMetalCornerReliefType.Default;
@@ -218,7 +218,7 @@ namespace OblaLio.SheetMetal
         /// <param name="searchLatestFirst">When <c>true</c>, the junctions are search from the latest to the oldest (bottom-up) in the feature tree,
         /// Otherwise, the junctions are search from the oldest to latest (top-down) in the feature tree.</param>
         /// <returns>True if a juncton feature is found.</returns>
-        public static bool TryGetJunction(IEvaluation eval, out ISheetMetalJunction junctionOcc, bool searchLatestFirst = true)
+        public static bool TryGetJunction(this IEvaluation eval, out ISheetMetalJunction junctionOcc, bool searchLatestFirst = true)
         {
             junctionOcc = null;
             if (eval == null)
@@ -466,7 +466,7 @@ namespace OblaLio.SheetMetal
         /// </summary>
         /// <param name="nomFace"></param>
         /// <returns></returns>
-        public static bool IsSheetFace(INominalFace nomFace)
+        public static bool IsSheetFace(this INominalFace nomFace)
         {
             return IsSheetFace(nomFace, null);
         }
@@ -1153,7 +1153,7 @@ namespace OblaLio.SheetMetal
                     // In ratio mode the clearance scales with thickness. For example, a ratio of
                     // 1.5 with a thickness of 2 gives 3.
                     return settingsObj.DefaultWallClearanceRatio * thickness;
-                case SheetMetalSettings.ValueType.Absolute:
+                case SheetMetalSettings.ValueType.AbsoluteValue:
                     return settingsObj.DefaultWallClearanceAbsolute;
                 default:
                     Debug.Assert(false);
