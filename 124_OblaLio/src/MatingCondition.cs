@@ -4,7 +4,6 @@ using OblaLio.ComponentConstraintSolver;
 using OblaLio.ConstraintSolver;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
-using OblaLio.Settings.Present;
 
 namespace OblaLio
 {

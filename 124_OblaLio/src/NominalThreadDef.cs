@@ -4,7 +4,6 @@ using System.Collections.Specialized;
 using System.IO;
 using System.Runtime.Serialization;
 using OblaLio;
-using OblaLio.Api.V21;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
@@ -243,7 +242,7 @@ namespace OblaLio
             return new NominalThreadDef(this, false);
         }
 
-        protected override Definition CreateBackup()
+        protected internal override Definition CreateBackup()
         {
             return new NominalThreadDef(this, true);
         }
@@ -335,13 +334,13 @@ namespace OblaLio
         }
         #endregion
 
-        protected override void Added(IDocument doc)
+        protected internal override void Added(IDocument doc)
         {
             base.Added(doc);
             GlobalUpdateStateTracker.Instance.OnAdded(doc);
         }
 
-        protected override void DeleteUnmanagedData()
+        protected internal override void DeleteUnmanagedData()
         {
             // The document is read before the base call, because the tracker has to be told which
             // document the definition left.
@@ -360,7 +359,7 @@ namespace OblaLio
             GlobalUpdateStateTracker.Instance.OnDocumentChanged(oldDoc, newDoc);
         }
 
-        protected override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
+        protected internal override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
         {
             base.AdjustObjectIds(convertOldIdToNewId);
             GlobalUpdateStateTracker.Instance.OnIdChanged(Document);

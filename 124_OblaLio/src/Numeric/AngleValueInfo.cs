@@ -3,13 +3,24 @@ namespace OblaLio.Numeric
     /// <summary>
     /// Describes angles: held in radians, shown, read and converted in the angular units given.
     /// </summary>
-    public class AngleValueInfo : ValueInfo<double>
+    public class AngleValueInfo : PhysicalValueInfo
     {
         private static AngleValueInfo instance;
 
         public static AngleValueInfo Instance
         {
             get { return instance ?? (instance = new AngleValueInfo()); }
+        }
+
+        public override Dimensionality Dimensionality
+        {
+            get { return Dimensionality.Angle; }
+        }
+
+        /// <summary>Angles closer than this, in radians, count as equal.</summary>
+        public override double Epsilon
+        {
+            get { return OblaLio.Geometry.Accuracy.AngleAccuracy; }
         }
 
         public override string LongName

@@ -5,5 +5,20 @@ namespace OblaLio.Numeric
     /// </summary>
     public sealed class Dimensionality
     {
+        public static readonly Dimensionality Length = new Dimensionality("Length");
+
+        public static readonly Dimensionality Angle = new Dimensionality("Angle");
+
+        private readonly string name;
+
+        private Dimensionality(string name)
+        {
+            this.name = name;
+        }
+
+        public override string ToString()
+        {
+            return name;
+        }
     }
 }

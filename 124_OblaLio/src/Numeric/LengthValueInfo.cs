@@ -3,7 +3,7 @@ namespace OblaLio.Numeric
     /// <summary>
     /// Describes lengths: held in metres, shown, read and converted in the length units given.
     /// </summary>
-    public class LengthValueInfo : ValueInfo<double>
+    public class LengthValueInfo : PhysicalValueInfo
     {
         /// <summary>Shown in place of a length that has no end.</summary>
         public const string InfinitySymbol = "\u221E";
@@ -13,6 +13,17 @@ namespace OblaLio.Numeric
         public static LengthValueInfo Instance
         {
             get { return instance ?? (instance = new LengthValueInfo()); }
+        }
+
+        public override Dimensionality Dimensionality
+        {
+            get { return Dimensionality.Length; }
+        }
+
+        /// <summary>Lengths closer than this, in metres, count as equal.</summary>
+        public override double Epsilon
+        {
+            get { return OblaLio.Geometry.Accuracy.LengthAccuracy; }
         }
 
         public override string LongName
