@@ -4,6 +4,7 @@ using System.Linq;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
+using OblaLio.Seam.Geometry;
 
 namespace OblaLio
 {
@@ -224,7 +225,7 @@ namespace OblaLio
             {
                 foreach (INominalEdge edge in edges)
                 {
-                    IList<IEdge> results =
+                    ICollection<IEdge> results =
                         FindSurvivors(form, edge, edgesToLocation,
                             reusableLabelTracker);
                     foreach (IEdge result in results)

@@ -6,6 +6,7 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Nominal;
 using OblaLio.Properties;
+using OblaLio.Seam.Geometry;
 using Box = OblaLio.Geometry.Box;
 using Circle = OblaLio.Geometry.Circle;
 using Ellipse = OblaLio.Geometry.Ellipse;

@@ -281,7 +281,7 @@ namespace OblaLio {
 			// is treated as failure.
 			if(result == null || result.KeyCount  != 0)
 				return false;
-			Dictionary<IFace, IFace> faceMapping = mergeTracker.OriginalFaceToMergedFace;
+			IDictionary<IFace, IFace> faceMapping = mergeTracker.OriginalFaceToMergedFace;
 			Dictionary<IFace, Pair<IFace, IFace>> modifiedMapping = new Dictionary<IFace, Pair<IFace, IFace>>();
 			foreach(KeyValuePair<IFace, Pair<IFace, IFace>> pair in ourMapping) {
 				IFace middleFace = pair.Key;

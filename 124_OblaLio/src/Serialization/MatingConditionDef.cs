@@ -11,7 +11,7 @@ namespace OblaLio.Serialization
 /// Fields are read by name, so the order of reads here does not have to match the order they were
 /// written in.
 /// </summary>
-internal class MatingConditionDef_v1 : DeserializationProxy
+internal class MatingConditionDef_v1 : DeserializationProxy, IDeserializationProxy
 {
 	private MatingConditionDef realObject;
 	internal ExtensibleEnum<MatingConditionType> type;
