@@ -327,6 +327,12 @@ namespace OblaLio
             /// as "versions beyond 18.2 have edited this document".
             /// </summary>
             Release16CR1 = Release190Dev,
+
+            /// <summary>
+            /// Release names as <see cref="ReleaseVersions"/> spells them (R221 is 22.1): 124
+            /// MatingConditionDef marks an upgraded condition as created in R221.
+            /// </summary>
+            R221 = Release221Dev,
         }
 
         /// <summary>
