@@ -167,7 +167,7 @@ namespace OblaLio
             GlobalUpdateStateTracker.Instance.OnModified(Document);
         }
 
-        private sealed class GlobalUpdateStateTracker : InstanceDefGlobalUpdateStateTracker<IInstanceDef>
+        private sealed class GlobalUpdateStateTracker : DefinitionGlobalUpdateStateTracker<IInstanceDef>
         {
             private GlobalUpdateStateTracker() { }
 
