@@ -58,6 +58,16 @@ namespace OblaLio
 		/// <summary>
 		/// An action that stands on its own (such as a usage count change), as <see cref="Command"/>.
 		/// </summary>
-		Independent = Command
+		Independent = Command,
+
+		/// <summary>
+		/// Last evaluated data kept for undo, as <see cref="Internal"/>.
+		/// </summary>
+		Forward = Internal,
+
+		/// <summary>
+		/// Last evaluated data kept for undo, as <see cref="Internal"/>.
+		/// </summary>
+		Regular = Internal
 	};
 }
