@@ -11,7 +11,6 @@ using OblaLio.Serialization;
 
 using Serialization = OblaLio.Serialization;
 
-using OblaLio.Application.Core.Settings.Holes;
 
 namespace OblaLio
 {
@@ -288,7 +287,7 @@ namespace OblaLio
             }
 
             //Now add the remaining adjacent faces as reference face candidates, since they're topological survivors.
-            survivorReferenceNomFaces.AddRange(adjacentNomFaces);
+            CollectionHelper.AddRange(survivorReferenceNomFaces, adjacentNomFaces);
 
             //Finally find an adjacent survivor and set the reference face to it if needed.
             INominalFace candidateReferenceNomFace = FindAdjacentSurvior(survivorReferenceNomFaces, nomFaces);

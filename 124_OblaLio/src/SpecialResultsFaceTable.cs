@@ -104,12 +104,12 @@ namespace OblaLio
 			ISpecialResultsFaceTable table = GetTable(parentDoc);
 			if (table != null && !((IDeleteStateProvider)table).IsDeleted)
 			{
-				table.Definition.UpdateTable(onlyTriggeredExternally: false);
+				table.Definition.UpdateTable();
 				return table;
 			}
 			IEvalContext context = DocManager.Instance.GetContext(parentDoc);
 			SpecialResultsFaceTableDef specialResultsFaceTableDef = new SpecialResultsFaceTableDef(Design.GetDesign(context).RootPart.Definition);
-			specialResultsFaceTableDef.UpdateTable(onlyTriggeredExternally: false);
+			specialResultsFaceTableDef.UpdateTable();
 			// GetTable has already set the cached key to this document, so the new table becomes
 			// the cached one for it.
 			cachedTable = specialResultsFaceTableDef.GetEvaluation(context);
@@ -166,7 +166,7 @@ namespace OblaLio
 			IDictionary<IEvaluation, uint> dictionary;
 			if (!table.FaceTable.TryGetValue(body, out dictionary))
 			{
-				table.Definition.UpdateTable(onlyTriggeredExternally: false);
+				table.Definition.UpdateTable();
 				flag = true;
 				if (!table.FaceTable.TryGetValue(body, out dictionary))
 				{
@@ -181,7 +181,7 @@ namespace OblaLio
 				bool flag2 = true;
 				if (!flag)
 				{
-					table.Definition.UpdateTable(onlyTriggeredExternally: false);
+					table.Definition.UpdateTable();
 					if (table.FaceTable[body].TryGetValue(master, out id))
 					{
 						flag2 = false;

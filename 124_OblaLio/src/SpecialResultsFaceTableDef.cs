@@ -245,7 +245,7 @@ namespace OblaLio
             // Sets up or refreshes the face and node id table for every live body and mesh. This
             // covers the document's own context and each distinct master context reached through
             // its components.
-            long curSecond = SwissClock.SecondsTick;
+            double curSecond = SwissClock.SecondsTick;
 
             IDocument doc = this.Document;
             IEvalContext evalContext = DocManager.Instance.GetContext(doc);
