@@ -80,6 +80,25 @@ namespace OblaLio {
                 return this.Master;
             }
         }
+        
+        /// <summary>
+        /// An implicit axis has no curve proxies, as its master has none.
+        /// </summary>
+        public IGenericCurveProxy CurveProxy(IDatum datum) {
+            throw Error.NotSupportedException(this);
+        }
+        
+        public System.Collections.Generic.IList<IGenericCurveProxy> CurveProxies {
+            get {
+                return this.Master.CurveProxies;
+            }
+        }
+        
+        public OblaLio.Geometry.ITrimmedCurve ProxyTrimmedCurve {
+            get {
+                throw Error.NotSupportedException(this);
+            }
+        }
         #endregion
         
         #region IDatumAxis Members
@@ -92,6 +111,10 @@ namespace OblaLio {
                 // Read from the master through an IDatumLine cast. The axis type is returned as
                 // the master reports it, with no frame mapping.
                 return ((IDatumLine)(this.Master)).AxisType;
+            }
+            set {
+                // The axis type follows the master; the master's own setter refuses it too.
+                throw Error.NotSupportedException(this);
             }
         }
         
@@ -184,6 +207,18 @@ namespace OblaLio {
         /// </summary>
         /// <value>The <see cref="IGeometric"/> that represents the master information of this <see cref="IGeometric"/>.</value>
         IGeometric IOccurrence<IGeometric>.Master {
+            get {
+                return this.Master;
+            }
+        }
+        
+        IGeometric IGeometricOcc.Original {
+            get {
+                return this.Original;
+            }
+        }
+        
+        IGeometric IGeometricOcc.Master {
             get {
                 return this.Master;
             }
