@@ -46,7 +46,7 @@ namespace OblaLio.Serialization
     /// <summary>
     /// Planar datum; all stored data comes from the shared datum fields, so Deserialize is empty.
     /// </summary>
-    class PlanarSurfaceDatumFeatureDef_v1 : DeserializationProxy
+    class PlanarSurfaceDatumFeatureDef_v1 : DeserializationProxy, IDeserializationProxy
     {
         PlanarSurfaceDatumFeatureDef def;
 
@@ -71,7 +71,7 @@ namespace OblaLio.Serialization
     /// <summary>
     /// Spherical datum; like the planar one, it stores no fields of its own.
     /// </summary>
-    class SphericalSurfaceDatumFeatureDef_v1 : DeserializationProxy
+    class SphericalSurfaceDatumFeatureDef_v1 : DeserializationProxy, IDeserializationProxy
     {
         SphericalSurfaceDatumFeatureDef def;
 
@@ -95,7 +95,7 @@ namespace OblaLio.Serialization
     /// <summary>
     /// Cylindrical datum with no fields of its own.
     /// </summary>
-    class CylindricalSurfaceDatumFeatureDef_v1 : DeserializationProxy
+    class CylindricalSurfaceDatumFeatureDef_v1 : DeserializationProxy, IDeserializationProxy
     {
         CylindricalSurfaceDatumFeatureDef def;
 
@@ -119,7 +119,7 @@ namespace OblaLio.Serialization
     /// <summary>
     /// Width datum with no fields of its own; the definition is built once and cached.
     /// </summary>
-    class WidthDatumFeatureDef_v1 : DeserializationProxy
+    class WidthDatumFeatureDef_v1 : DeserializationProxy, IDeserializationProxy
     {
         WidthDatumFeatureDef def;
 
