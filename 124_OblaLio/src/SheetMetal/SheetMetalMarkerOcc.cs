@@ -1,8 +1,6 @@
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Presentation.Customization;
-using OblaLio.Presentation.ElementProperties;
 using OblaLio.Properties;
 
 namespace OblaLio.SheetMetal
@@ -148,6 +146,12 @@ namespace OblaLio.SheetMetal
             // The body is first mapped to its master so the master compares like with like.
             // Callers may pass either an occurrence body or a master body.
             return ((IHasIndirectParentBody)Master).IsParentBody(Occurrence.GetMaster<INominalBody>(body));
+        }
+
+        public IHasIndirectParentBody CopyForCopiedBody(IPart toPart, INominalBody originalBody, INominalBody copyBody, CopyTracker copyTracker)
+        {
+            // Occurrences cannot be copied for a copied body.
+            throw new System.NotSupportedException();
         }
     }
 }
