@@ -876,7 +876,7 @@ namespace OblaLio.SheetMetal
                     unfoldDependency.Remove(bodyToUpdate.Moniker);
                     unfoldBendRefEdges.Remove(bodyToUpdate.Moniker);
 
-                    unfoldTable.RemoveKey(bodyToUpdate.Moniker);
+                    unfoldTable.RemoveKey(((IEvaluation)bodyToUpdate).Moniker);
                     foreach (IEvaluation evaluation in bodyToUpdate.GetChildren<IEvaluation>())
                         createdEvals.Remove(evaluation.Moniker);
                 }
