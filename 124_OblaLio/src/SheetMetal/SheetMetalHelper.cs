@@ -494,7 +494,7 @@ namespace OblaLio.SheetMetal
                 {
                     // A face counts as a sheet face only if it has a partner face at the part's
                     // thickness distance, within the folded sheet metal part.
-                    if (OffsetRelationshipHelper.FindNearestThicknessRelationshipFace(masterFace, behavior.Thickness, owner: masterPart) != null)
+                    if (OffsetRelationshipHelper.FindNearestThicknessRelationshipFace(masterFace, behavior.Thickness, part: masterPart) != null)
                         return true;
                 }
             }
@@ -610,7 +610,7 @@ namespace OblaLio.SheetMetal
             var masterNomFace = nomFace.GetMaster();
             IPart masterPart = part != null ? part.GetMaster() : masterNomFace.GetParent<IPart>();
             // A face that has a thickness partner of its own is a wall face, not a side face.
-            if (OffsetRelationshipHelper.FindNearestThicknessRelationshipFace(masterNomFace, owner: masterPart) != null)
+            if (OffsetRelationshipHelper.FindNearestThicknessRelationshipFace(masterNomFace, part: masterPart) != null)
                 return false;
             List<INominalFace> wallFaces = new List<INominalFace>(2);
             foreach (var adjFace in masterNomFace.AdjacentFaces)

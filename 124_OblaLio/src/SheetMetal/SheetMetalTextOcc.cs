@@ -166,6 +166,43 @@ namespace OblaLio.SheetMetal
 			return this.GetMoniker<IPlanarEvaluation>(sourceContext);
 		}
 
+		IMoniker<IFramedEvaluation> IFramedEvaluation.Moniker
+		{
+			get
+			{
+				return this.GetMoniker<IFramedEvaluation>(base.Context);
+			}
+		}
+
+		IMoniker<IFramedEvaluation> IFramedEvaluation.GetTargetMoniker(IEvalContext sourceContext)
+		{
+			return this.GetMoniker<IFramedEvaluation>(sourceContext);
+		}
+
+		IMoniker<IFramedEvaluation> IHasMoniker<IFramedEvaluation>.Moniker
+		{
+			get
+			{
+				return this.GetMoniker<IFramedEvaluation>(base.Context);
+			}
+		}
+
+		IMoniker<IFramedEvaluation> IHasMoniker<IFramedEvaluation>.GetTargetMoniker(IEvalContext sourceContext)
+		{
+			return this.GetMoniker<IFramedEvaluation>(sourceContext);
+		}
+
+		/// <summary>
+		/// The frame of the plane the text lies on, in this occurrence's space.
+		/// </summary>
+		public IFrame Frame
+		{
+			get
+			{
+				return Plane.Frame;
+			}
+		}
+
 		public bool IsPlaneImmutable
 		{
 			get
