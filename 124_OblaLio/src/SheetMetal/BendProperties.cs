@@ -1,7 +1,6 @@
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Serialization;
-using static OblaLio.SheetMetal.SheetMetalUtils;
 
 namespace OblaLio.SheetMetal
 {
