@@ -76,9 +76,9 @@ namespace OblaLio
             Argument.IsNotNull("feature", feature);
             Argument.IsNotNull("toleranceValue", toleranceValue);
             Argument.IsNotNull("datumSystem", datumSystem);
-            Argument.IsTrue("allAround", !allAround || geometricCharacteristicSymbol == GeometricCharacteristicSymbol.Profile);
-            Argument.IsTrue("allOver", !allOver || geometricCharacteristicSymbol == GeometricCharacteristicSymbol.Profile);
-            Argument.IsTrue("from & to", from == null && to == null || from != null && to != null && geometricCharacteristicSymbol == GeometricCharacteristicSymbol.Profile);
+            Argument.IsTrue("allAround", !allAround || geometricCharacteristicSymbol.IsProfile());
+            Argument.IsTrue("allOver", !allOver || geometricCharacteristicSymbol.IsProfile());
+            Argument.IsTrue("from & to", from == null && to == null || from != null && to != null && geometricCharacteristicSymbol.IsProfile());
             Argument.IsTrue("allAround || allOver || (from != null && to != null)", allAround || allOver || from != null && to != null || from == null && to == null);
 
             // The GD&T standard is taken from the feature's detail settings at creation time and
@@ -445,7 +445,7 @@ namespace OblaLio
             get { return allAround; }
             set
             {
-                if (geometricCharacteristicSymbol != GeometricCharacteristicSymbol.Profile)
+                if (!geometricCharacteristicSymbol.IsProfile())
                     return;
                 if (!allAround)
                     return;
@@ -461,7 +461,7 @@ namespace OblaLio
             get { return allOver; }
             set
             {
-                if (geometricCharacteristicSymbol != GeometricCharacteristicSymbol.Profile)
+                if (!geometricCharacteristicSymbol.IsProfile())
                     return;
                 if (!allOver)
                     return;
@@ -490,7 +490,7 @@ namespace OblaLio
             to = null;
             Argument.IsTrue("from & to", from == null && to == null || from != null && to != null);
 
-            if (geometricCharacteristicSymbol != GeometricCharacteristicSymbol.Profile)
+            if (!geometricCharacteristicSymbol.IsProfile())
                 return;
 
             if (this.from == from && this.to == to)

@@ -46,7 +46,6 @@ namespace OblaLio {
 		CircularRunOut = CIRCULAR_RUNOUT,
 		TotalRunout = TOTAL_RUNOUT,
 		TotalRunOut = TOTAL_RUNOUT,
-		Profile = PROFILE_OF_A_SURFACE,
 		None = 14,
 	}
 }
