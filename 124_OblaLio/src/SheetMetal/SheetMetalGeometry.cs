@@ -140,7 +140,7 @@ namespace OblaLio.SheetMetal
                 return null;
 
             INominalFace result = OffsetRelationshipHelper.FindNearestThicknessRelationshipFace(sheetFace.GetMaster());
-            if (result != null && result.GetModelerFace().SurfaceType == SurfaceType.Plane)
+            if (result != null && result.ModelerFace.SurfaceType == SurfaceType.Plane)
                 return Occurrence.GetEquivalentOccurrence(sheetFace, result);
 
             return null;
@@ -167,7 +167,7 @@ namespace OblaLio.SheetMetal
 
             INominalFace endFace = null;
 
-            Point3D midPt = master.GetModelerEdge().MidPoint;
+            Point3D midPt = master.ModelerEdge.MidPoint;
             foreach (INominalFace nomFace in master.Faces)
             {
                 if (nomFace.IsDeleted)
@@ -207,16 +207,16 @@ namespace OblaLio.SheetMetal
             {
                 INominalEdge nomEdge = item.GetOneNominalEdge();
 
-                if (nomEdge.GetModelerEdge().IsSmooth)
+                if (nomEdge.ModelerEdge.IsSmooth)
                 {
                     foreach (INominalFace nomFace in nomEdge.Faces)
                     {
-                        if (nomFace.GetModelerFace().GetSurface<IPlane>() != null)
+                        if (nomFace.ModelerFace.GetSurface<IPlane>() != null)
                             return item;
                     }
                 }
 
-                Modeler.IEdge edge = nomEdge.GetModelerEdge();
+                Modeler.IEdge edge = nomEdge.ModelerEdge;
                 Point3D midPoint = edge.MidPoint;
                 double u = cyl.ProjectPoint(midPoint).Param.U;
                 if (min)
@@ -290,11 +290,11 @@ namespace OblaLio.SheetMetal
             Set<IJunctionEdge> edges = new Set<IJunctionEdge>();
 
             //Only fold a unfoldable face.
-            if (!IsUnfoldableSurface(nomBendFace.GetModelerFace()))
+            if (!IsUnfoldableSurface(nomBendFace.ModelerFace))
                 return edges;
 
             ILine axis = null;
-            Modeler.IFace bendFace = nomBendFace.GetModelerFace();
+            Modeler.IFace bendFace = nomBendFace.ModelerFace;
 
             ICylinder cyl = bendFace.GetSurface<ICylinder>();
             if (cyl != null)
@@ -304,7 +304,7 @@ namespace OblaLio.SheetMetal
             List<IJunctionEdge> threePointEdges = new List<IJunctionEdge>();
 
             INominalBody nomBody = nomBendFace.Parent;
-            foreach (ILoop loop in nomBendFace.GetModelerFace().Loops.WalkOuterLoops())
+            foreach (ILoop loop in LoopHelper.WalkOuterLoops(nomBendFace.ModelerFace.Loops))
             {
                 foreach (Modeler.IEdge edge in loop.Edges)
                 {
@@ -376,7 +376,7 @@ namespace OblaLio.SheetMetal
                     Set<IJunctionEdge> jEdges = new Set<IJunctionEdge>();
                     foreach (IJunctionEdge item in threePointEdges)
                     {
-                        if (item.NominalEdges.GetFirstMember().GetModelerEdge().IsSmooth)
+                        if (item.NominalEdges.GetFirstMember().ModelerEdge.IsSmooth)
                             jEdges.Add(item);
                     }
 
@@ -405,7 +405,7 @@ namespace OblaLio.SheetMetal
             //We need to find out two edges between threePointEdges. One edge is on make side, the other edge is on other side.
             foreach (IJunctionEdge item in threePointEdges)
             {
-                var edge = item.GetOneNominalEdge().GetModelerEdge();
+                var edge = item.GetOneNominalEdge().ModelerEdge;
                 Point3D edgeMidPoint = edge.MidPoint;
                 Point3D projectPoint = axis.ProjectPoint(edgeMidPoint).Point;
                 Direction direction1 = new Vector(edgeMidPoint, projectPoint).Direction;
@@ -452,7 +452,7 @@ namespace OblaLio.SheetMetal
                 if (smoothEdges.Contains(nomEdge))
                     continue;
 
-                if (nomEdge.GetModelerEdge().IsSmooth)
+                if (nomEdge.ModelerEdge.IsSmooth)
                 {
                     result = false;
                     break;
@@ -518,7 +518,7 @@ namespace OblaLio.SheetMetal
             INominalFace master = nomFace.GetMaster();
 
             //Only fold a unfoldable face.
-            if (!IsUnfoldableSurface(master.GetModelerFace()))
+            if (!IsUnfoldableSurface(master.ModelerFace))
                 return false;
 
             //Bend face must has thickness face.
@@ -553,7 +553,7 @@ namespace OblaLio.SheetMetal
             if (!nomEdge.IsAlive())
                 return false;
 
-            var edge = nomEdge.GetModelerEdge();
+            var edge = nomEdge.ModelerEdge;
             if (edge.IsSmooth)
                 return false;
 
@@ -578,7 +578,7 @@ namespace OblaLio.SheetMetal
             if (!SheetMetalGeometry.IsSharpEdge(nomEdge, false, part))
                 return TryGetHelper.Failed(out intermediateFaces);
 
-            var edge = nomEdge.GetModelerEdge();
+            var edge = nomEdge.ModelerEdge;
 
             INominalFace face1, face2;
             if (!nomEdge.Faces.TryGetMembers(out face1, out face2))
@@ -610,12 +610,12 @@ namespace OblaLio.SheetMetal
                                                                             , out INominalEdge sharpEdge)
         {
             sharpEdge = null;
-            var edge = nomEdge.GetModelerEdge();
+            var edge = nomEdge.ModelerEdge;
             ILine line;
             if (!edge.IsLinearEdge(out line))
                 return EmptyCollection<INominalFace>.Default;
 
-            var modFace1 = sheetFace1.GetModelerFace();
+            var modFace1 = sheetFace1.ModelerFace;
             var fin = edge.GetFin(modFace1);
             if (fin == null)
                 return EmptyCollection<INominalFace>.Default;
@@ -642,8 +642,8 @@ namespace OblaLio.SheetMetal
                 if (nomEdgeT2 == null)
                     continue;
 
-                var modEdgeT2 = nomEdgeT2.GetModelerEdge();
-                var fin2 = modEdgeT2.GetFin(offsetFace1.GetModelerFace());
+                var modEdgeT2 = nomEdgeT2.ModelerEdge;
+                var fin2 = modEdgeT2.GetFin(offsetFace1.ModelerFace);
                 if (fin2 == null)
                     continue;
 
@@ -1336,7 +1336,7 @@ namespace OblaLio.SheetMetal
             if (!nomEdge.IsAlive())
                 return false;
 
-            var edge = nomEdge.GetModelerEdge();
+            var edge = nomEdge.ModelerEdge;
             if (edge.IsSmooth ||
                 edge.IsConcave)
                 return false;
@@ -1350,7 +1350,7 @@ namespace OblaLio.SheetMetal
 
             int offsetFaceCount = 0;
 
-            Point3D midPt = master.GetModelerEdge().MidPoint;
+            Point3D midPt = master.ModelerEdge.MidPoint;
             foreach (INominalFace nomFace in master.Faces)
             {
                 if (nomFace.IsDeleted)
@@ -1373,7 +1373,7 @@ namespace OblaLio.SheetMetal
         {
             INominalForm nominalForm = nomBody.Form;
             ISolidBody body = nominalForm.Body;
-            Modeler.IFace refFace = refNomFace.GetModelerFace();
+            Modeler.IFace refFace = refNomFace.ModelerFace;
             // The search box is the face's box grown by 1.5 × offset, so that a partner one
             // thickness away is certainly included.
             Box b = refFace.GetBoundingBox(Matrix.Identity).Inflate(1.5 * offset);
