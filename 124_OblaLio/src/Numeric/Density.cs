@@ -9,6 +9,17 @@ namespace OblaLio.Numeric
     public static class Density
     {
         /// <summary>
+        /// The density (kilograms per cubic metre) in the density units of the units given, rounded to their decimal
+        /// places, with the density symbol (kg/m³) when <paramref name="includeLabel"/> is set.
+        /// </summary>
+        public static string Format(double value, bool includeLabel, IUnits units)
+        {
+            LengthProperties properties = units.LengthProperties;
+            string text = Length.FormatNumber(value * units.DensityFactor, properties.DecimalPlaces, properties.TrailingZeros);
+            return includeLabel ? text + units.CreateLocalCopy().DensitySymbol : text;
+        }
+
+        /// <summary>
         /// Reads a density typed as a number and a mass per cubed length unit (7850 kg/m^3, 7.85 g/cm³), or as a
         /// number alone in the density units given, into kilograms per cubic metre; null when the text is no
         /// density.
