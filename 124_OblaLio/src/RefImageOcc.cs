@@ -10,7 +10,7 @@ namespace OblaLio
     /// <summary>
     /// <strong>Api v17.0</strong> | Represents a copy of the reference image <see cref="IRefImage"/>.
     /// </summary>
-    public class RefImageOcc : LayeredTransformOccWithMasterVisibility, IRefImageOcc
+    public class RefImageOcc : LayeredTransformOccWithMasterVisibility, IRefImageOcc, IHasLinkedVisibility, IHasLocking
     {
         /// <summary>
         /// <strong>Api v17.0</strong> | RefImageOcc constructor.
