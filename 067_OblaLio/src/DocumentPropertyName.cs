@@ -93,11 +93,6 @@ namespace OblaLio
 		/// <summary>
 		/// Gets or sets the version number. 
 		/// </summary>
-		Version,
-
-		/// <summary>
-		/// No property name set, as <see cref="None"/>.
-		/// </summary>
-		Invalid = None
+		Version
 	}
 }

@@ -1142,7 +1142,7 @@ namespace OblaLio {
         {
             // The Invalid name maps to an empty title, which mirrors
             // TryGetColumnNameByUserVisibleTitle mapping an empty title back to Invalid.
-            if (name == DocumentPropertyName.Invalid.ToString())
+            if (name == DocumentPropertyName.None.ToString())
             {
                 userVisibleTitle = String.Empty;
                 return true;
@@ -1172,7 +1172,7 @@ namespace OblaLio {
             // still loads.
             if (string.IsNullOrEmpty(userVisibleTitle))
             {
-                name = DocumentPropertyName.Invalid.ToString();
+                name = DocumentPropertyName.None.ToString();
                 return true;
             }
             DocumentPropertyName documentPropertyName;
@@ -1254,7 +1254,7 @@ namespace OblaLio {
             }
             foreach (DocumentPropertyName documentPropertyName in Enum.GetValues(typeof(DocumentPropertyName)))
             {
-                if (documentPropertyName != DocumentPropertyName.Invalid)
+                if (documentPropertyName != DocumentPropertyName.None)
                 {
                     StandardFieldName standardFieldName;
                     StandardFieldNameHelper.TryGetFieldNameFromTitle(

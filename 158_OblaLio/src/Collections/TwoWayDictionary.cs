@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Diagnostics;
 
 namespace OblaLio.Collections
@@ -12,7 +13,7 @@ namespace OblaLio.Collections
     /// every value it is added under.
     /// </summary>
     [DebuggerDisplay("KeyCount = {KeyCount}")]
-    public class TwoWayDictionary<TKey, TValue> : IEnumerable<KeyValuePair<TKey, TValue>>
+    public class TwoWayDictionary<TKey, TValue> : ICollection<KeyValuePair<TKey, TValue>>
     {
         readonly Dictionary<TKey, List<TValue>> keyToValues = new Dictionary<TKey, List<TValue>>();
         readonly Dictionary<TValue, List<TKey>> valueToKeys = new Dictionary<TValue, List<TKey>>();
@@ -169,6 +170,48 @@ namespace OblaLio.Collections
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
         {
             return GetEnumerator();
+        }
+
+        // As a collection of its key-value pairs (124 SheetMetalUnfoldInfoDef saves the pairs as an array).
+        int ICollection<KeyValuePair<TKey, TValue>>.Count
+        {
+            get { return keyToValues.Values.Sum(values => values.Count); }
+        }
+
+        bool ICollection<KeyValuePair<TKey, TValue>>.IsReadOnly
+        {
+            get { return false; }
+        }
+
+        void ICollection<KeyValuePair<TKey, TValue>>.Add(KeyValuePair<TKey, TValue> item)
+        {
+            Add(item.Key, item.Value);
+        }
+
+        bool ICollection<KeyValuePair<TKey, TValue>>.Contains(KeyValuePair<TKey, TValue> item)
+        {
+            List<TValue> values;
+            return keyToValues.TryGetValue(item.Key, out values) && values.Contains(item.Value);
+        }
+
+        void ICollection<KeyValuePair<TKey, TValue>>.CopyTo(KeyValuePair<TKey, TValue>[] array, int arrayIndex)
+        {
+            foreach (KeyValuePair<TKey, TValue> pair in this)
+                array[arrayIndex++] = pair;
+        }
+
+        bool ICollection<KeyValuePair<TKey, TValue>>.Remove(KeyValuePair<TKey, TValue> item)
+        {
+            List<TValue> values;
+            if (!keyToValues.TryGetValue(item.Key, out values) || !values.Remove(item.Value))
+                return false;
+            if (values.Count == 0)
+                keyToValues.Remove(item.Key);
+            List<TKey> keys = valueToKeys[item.Value];
+            keys.Remove(item.Key);
+            if (keys.Count == 0)
+                valueToKeys.Remove(item.Value);
+            return true;
         }
     }
 }
