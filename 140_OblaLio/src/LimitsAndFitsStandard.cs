@@ -11,5 +11,6 @@ namespace OblaLio
 		Undefined = 0,
 		INCH = 1,
 		METRIC = 2,
+		ASME = INCH,
 	}
 }

@@ -14,5 +14,7 @@ namespace OblaLio
 		ExplicitDeviationsWithToleranceClassReference = 2,
 		ExplicitDeviations = 3,
 		Fit = 4,
+		TableA = ToleranceClass,
+		Custom = 5,
 	}
 }
