@@ -47,7 +47,8 @@ namespace OblaLio
         {
             SquareNotch,
             RoundedNotch,
-            Rip
+            Rip,
+            NoBendRelief
         }
 
         /// <summary>
