@@ -18,7 +18,7 @@ namespace OblaLio
             {
                 INominalBody commonNominalBody;
                 // Yields null when the live faces do not share one nominal body.
-                if (!NominalHelper.TryGetCommonNominalBody((IEnumerable<INominalFace>)NominalHelper.GetAliveNomFaces(this.Faces), out commonNominalBody))
+                if (!NominalHelper.TryGetCommonNominalBody(NominalHelper.GetAliveNomFaces(this.Faces), out commonNominalBody))
                     return (INominalBody)null;
                 return commonNominalBody;
             }

@@ -23,7 +23,7 @@ namespace OblaLio
             INominalForm nomForm = nomBody.Form;
             // try to reapply the fillets in reverse order
             bool applied = false;
-            foreach (T blendsBase in Walk.InReverse(removeOrder))
+            foreach (T blendsBase in Walk.InReverse(new List<T>(removeOrder)))
             {
                 NominalBlends blends = blendsBase as NominalBlends;
                 if (blends != null && blends.Apply(nomForm, tracker))
@@ -196,7 +196,7 @@ namespace OblaLio
                     continue;
                 }
 
-                if (chain.Delete(tracker))
+                if (chain.Delete(tracker, null))
                 {
                     removeOrder.Add(chain);
                     // see if there are any other chains that passed and are above this chain
@@ -206,7 +206,7 @@ namespace OblaLio
                         {
                             // the order will be the linked chains was discovered in, so we are re-applying the blends
                             // from youngest to oldest to ensure the freshness of all the old faces.
-                            if (processed.Delete(tracker))
+                            if (processed.Delete(tracker, null))
                             {
                                 removeOrder.Add(processed);
                                 modifier.Remove(processed);

@@ -88,11 +88,11 @@ namespace OblaLio
                 // [0, 0.4] and [0.4, 1].
                 segCurveIPParams.Add(currentSegment.Interval[0]);
                 segCurveIPParams.Add(currentSegment.Interval[1]);
-                foreach (var param in Walk.Over(intPointsStart, intPointsEnd))
+                foreach (var param in Walk.Over<ICurveCurveIntPoint>(intPointsStart, intPointsEnd))
                     segCurveIPParams.Add(param.First.Param);
                 // Crossings on the start and end rays can arrive in any order, so they are sorted
                 // before pairing.
-                segCurveIPParams.Sort();
+                segCurveIPParams.Sort(Comparer<double>.Default);
 
                 // go through our sorted internal parameterization
                 for (int j = 1; j < segCurveIPParams.Count; j++)
@@ -233,7 +233,7 @@ namespace OblaLio
         /// </summary>
         VisibilityLinkageType IHasLinkedVisibility.LinkedVisibilityType
         {
-            get { return VisibilityLinkageType.IsParented; }
+            get { return VisibilityLinkageType.Parent; }
         }
 
         bool IHasLinkedVisibility.HasSpecialVisibilityParent

@@ -415,7 +415,7 @@ namespace OblaLio
 
             foreach (var trimmedTempBody in unGroupedSweptSheets)
             {
-              trimmedTempBody.FixFaceNormals();
+              trimmedTempBody.FixFaceNormals(null);
             }
 
             threadedCutAway = ModelerPullHelper.GroupSheets(unGroupedSweptSheets);
@@ -431,7 +431,7 @@ namespace OblaLio
           var underlyingThreadedCutAwayNaturalBoundaryRootEdgeLines = new List<ICurve>();
           foreach (var trimmedThreadedCutAway in threadedCutAway)
           {
-            trimmedThreadedCutAway.DeleteMergeableTopology();
+            trimmedThreadedCutAway.DeleteMergeableTopology(null);
 
             // Edges with one face are open sheet boundaries and are kept separately for filtering.
             // Shared edges are collected as root curves.

@@ -141,7 +141,7 @@ namespace OblaLio
                     for (int iSubLoop = 0, iCount = subLoops.Count; iSubLoop < iCount; iSubLoop++)
                     {
                         if (BoundedSpatialHelper.TryGetExtremePoint(subLoops[iSubLoop].Convert((IEdge edge) => edge as IBoundedSpatial), 
-                            outwardAxisDir, out var extremePointAlongLineForSubLoop))
+                            outwardAxisDir, Direction.Zero, Direction.Zero, out var extremePointAlongLineForSubLoop))
                         {
                             var distToStartPointOnLineForSubLoop = Vector.Dot(extremePointAlongLineForSubLoop - currentStartPoint, outwardAxisDir);
                             distToStartPointOnLineForEachSubLoop[iSubLoop] = distToStartPointOnLineForSubLoop;
@@ -178,7 +178,7 @@ namespace OblaLio
                         // extreme at -2.5 gives distOtherOnLine = -2.5. That is below 0, so the
                         // start point moves onto the axis at -2.5.
                         if (BoundedSpatialHelper.TryGetExtremePoint((subLoop).Convert((IEdge edge) => edge as IBoundedSpatial),
-                            -outwardAxisDir, out var extremOtherSideOfExtremumOnLine))
+                            -outwardAxisDir, Direction.Zero, Direction.Zero, out var extremOtherSideOfExtremumOnLine))
                         {
                             var distOtherOnLine = Vector.Dot(extremOtherSideOfExtremumOnLine - currentStartPoint, outwardAxisDir);
                             // A distance of zero is skipped so that a point lying on the current

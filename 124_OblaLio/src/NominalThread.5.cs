@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using OblaLio.Collections;
 using Geo = OblaLio.Geometry;
 using Mod = OblaLio.Modeler;
 
@@ -555,7 +556,7 @@ namespace OblaLio
             {
                 try
                 {
-                    var designFace = nomThread.Form.GetDesignFace(face);
+                    IDesignFace designFace = nomThread.Form.GetDesignFace(face);
                     sideFaces.Add(designFace.Moniker);
                 }
                 catch (Exception) { }
@@ -564,7 +565,7 @@ namespace OblaLio
             {
                 try
                 {
-                    var designFace = threadedNomBody.Form.GetDesignFace(oppositeFaces.OppositeFace);
+                    IDesignFace designFace = threadedNomBody.Form.GetDesignFace(oppositeFaces.OppositeFace);
                     sideFaces.Add(designFace.Moniker);
                 }
                 catch (Exception) { }

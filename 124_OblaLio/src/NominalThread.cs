@@ -54,7 +54,7 @@ namespace OblaLio
             }
             PreCreateNominalBody(parent, body);
 
-            IMoniker<IGeometric> seedEdgeMoniker = seedEdge.GetTargetMoniker(parent.Context);
+            IMoniker<IGeometric> seedEdgeMoniker = ((IHasMoniker<IGeometric>)seedEdge).GetTargetMoniker(parent.Context);
 
             INominalThreadDef def = new NominalThreadDef(parent.Definition, seedEdgeMoniker, depth, sizeChoice, body);
             INominalThread nominal = def.GetEvaluation(parent.Context);

@@ -51,6 +51,21 @@ namespace OblaLio
         /// Does not relate to thread. 
         /// <para>Thread/End/Runout face is shared with an shoulder face</para>
         /// </summary>
-        OuterShellEdge
+        OuterShellEdge,
+
+        /// <summary>
+        /// Edge at the tip of the thread
+        /// </summary>
+        ThreadTip,
+
+        /// <summary>
+        /// Edge of the threaded face
+        /// </summary>
+        ThreadThreadedFace,
+
+        /// <summary>
+        /// Circular boundary edge of the thread
+        /// </summary>
+        ThreadCircleBoundary
     }
 }

@@ -7,6 +7,7 @@ namespace OblaLio
     {
         ThreadFace,
         EndFace,
-        RunoutFace
+        RunoutFace,
+        Neutral
     }
 }

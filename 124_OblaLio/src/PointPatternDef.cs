@@ -76,7 +76,7 @@ namespace OblaLio
 
         protected internal PointPatternDef( IDeserializationProxy proxy ) : base( proxy ) {}
 
-        public override void GetObjectData( SerializationInfo info, StreamingContext context )
+        public new void GetObjectData( SerializationInfo info, StreamingContext context )
         {
             base.GetObjectData( info, context );
             info.AddValue( "patternBase", patternBase );

@@ -9,7 +9,7 @@ namespace OblaLio
     /// so the value changes only through construction or deserialization.
     /// </summary>
     [Serializable]
-    public class PointPatternMemberDef : DefinitionWithUpdate, IPointPatternMemberDef
+    public class PointPatternMemberDef : DefinitionWithUpdate, IPointPatternMemberDef, ISerializable
     {
         private double percent;
 
@@ -83,7 +83,7 @@ namespace OblaLio
 
         protected internal PointPatternMemberDef( IDeserializationProxy proxy ) : base( proxy ) {}
 
-        public override void GetObjectData( SerializationInfo info, StreamingContext context )
+        public new void GetObjectData( SerializationInfo info, StreamingContext context )
         {
             base.GetObjectData( info, context );
             info.AddValue( "percent", percent );

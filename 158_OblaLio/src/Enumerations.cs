@@ -193,6 +193,18 @@ namespace OblaLio
 		/// Mirrors HiddenLine with the exception that edge graphics are hidden if the graphic is no longer visible (i.e. edge already shows solid due to jogging). Visible edges are rendered as lines in their respective <see cref="BodyGraphics"/>.
 		/// </summary>
 		HiddenLineRemoved,
+		/// <summary>
+		/// Wire rendering of the edges seen in an isometric view (callers: nominal thread display).
+		/// </summary>
+		Isometric,
+		/// <summary>
+		/// Isometric wire rendering that also returns the extended wire renderings (visibility per curve).
+		/// </summary>
+		ExtendedIsometric,
+		/// <summary>
+		/// Wire rendering of the silhouette edges only.
+		/// </summary>
+		Silhouette,
 		Perspective = ShadedPerspective
 	}
 

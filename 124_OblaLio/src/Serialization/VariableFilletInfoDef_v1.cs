@@ -5,6 +5,7 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Serialization;
 using OblaLio.Xml;
+using OblaLio.Xml.Serialization;
 using Point = OblaLio.Geometry.Point3D;
 
 namespace OblaLio.Serialization
