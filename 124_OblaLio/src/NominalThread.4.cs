@@ -468,8 +468,8 @@ namespace OblaLio
 
                 // If either extreme along the axis cannot be found, the overlap test is skipped
                 // and the body is kept.
-                if (threadedFace.TryGetExtremesAlongLine(outwardAxisLine, out var faceExtremesAlongLine) &&
-                    body.TryGetExtremesAlongLine(outwardAxisLine, out var bodyExtremesAlongLine))
+                if (BoundedSpatialHelper.TryGetExtremesAlongLine(threadedFace, outwardAxisLine, out var faceExtremesAlongLine) &&
+                    BoundedSpatialHelper.TryGetExtremesAlongLine(body, outwardAxisLine, out var bodyExtremesAlongLine))
                 {
                     var extremesAlongLineIntersection = Interval.Intersect(faceExtremesAlongLine, bodyExtremesAlongLine,
                         Accuracy.LengthAccuracy);

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Settings = MelmedexModelingSessionManagerInterfaces.Settings;
 
 using OblaLio.Geometry;
 using OblaLio.Modeler;

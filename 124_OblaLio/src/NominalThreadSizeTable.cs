@@ -590,7 +590,7 @@ namespace OblaLio
 			{
 				// Names match case-insensitively, so files that differ only by case load once.
 				threadTables = new Collections.Association<string, NominalThreadSizeTable>(
-					StringComparer.InvariantCultureIgnoreCase);
+					StringComparer.InvariantCultureIgnoreCase, null);
 
 				foreach (string path in LoadDocumentWorker.ThreadTableSearchPath)
 				{
