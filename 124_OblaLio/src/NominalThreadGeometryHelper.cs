@@ -109,34 +109,49 @@ namespace OblaLio
 
         public static bool CanThreadEdge(INominalEdge nomEdge, out INominalFace nomFace)
         {
-            return CanThreadEdge(nomEdge, out nomFace, false);
-        }
-
-        /// <summary>
-        /// Finds the face to thread at a circular edge. When both faces of the edge can be threaded, isReversed
-        /// picks the second one.
-        /// </summary>
-        public static bool CanThreadEdge(INominalEdge nomEdge, out INominalFace nomFace, bool isReversed)
-        {
             nomFace = null;
-            if (nomEdge == null)
-            {
-                return false;
-            }
-            ICircle circle = ((IDesignEdge)nomEdge).ModelerEdge.Geometry.Curve as ICircle;
-            if (circle == null)
+            ICircle circle;
+            if (!TryGetCircle(nomEdge, out circle))
             {
                 return false;
             }
             foreach (INominalFace face in nomEdge.Faces)
             {
-                if (!IsCoaxialRoundFace(face, circle))
-                    continue;
-                nomFace = face;
-                if (!isReversed)
-                    break;
+                if (IsCoaxialRoundFace(face, circle))
+                {
+                    nomFace = face;
+                    return true;
+                }
             }
-            return nomFace != null;
+            return false;
+        }
+
+        /// <summary>
+        /// Tries the side of a circular edge whose fin has the given IsReversed: nomFace is that side's face,
+        /// also when it cannot be threaded (the result is then false).
+        /// </summary>
+        public static bool CanThreadEdge(INominalEdge nomEdge, out INominalFace nomFace, bool isReversed)
+        {
+            nomFace = null;
+            ICircle circle;
+            if (!TryGetCircle(nomEdge, out circle))
+            {
+                return false;
+            }
+            foreach (IFin fin in ((IDesignEdge)nomEdge).ModelerEdge.Fins)
+            {
+                if (fin.IsReversed != isReversed)
+                    continue;
+                foreach (INominalFace face in nomEdge.Faces)
+                {
+                    if (face.ModelerFace == fin.Face)
+                    {
+                        nomFace = face;
+                        return IsCoaxialRoundFace(face, circle);
+                    }
+                }
+            }
+            return false;
         }
 
         /// <summary>
@@ -170,6 +185,12 @@ namespace OblaLio
                 }
             }
             return nomEdge != null;
+        }
+
+        private static bool TryGetCircle(INominalEdge nomEdge, out ICircle circle)
+        {
+            circle = nomEdge == null ? null : ((IDesignEdge)nomEdge).ModelerEdge.Geometry.Curve as ICircle;
+            return circle != null;
         }
 
         private static bool IsRoundSurface(ISurface surface)
