@@ -99,6 +99,32 @@ namespace OblaLio
         }
 
         /// <summary>
+        /// The axis of a cylindrical or conical face at its circular edge: axisPoint is the edge's centre on the
+        /// axis, outwardDirection runs along the axis away from the face (out of the material at that edge).
+        /// </summary>
+        public static bool TryGetThreadGeometryInMaster(IEdge edge, IFace face, out Point3D axisPoint, out Direction outwardDirection)
+        {
+            ICircle circle = edge == null ? null : edge.Geometry.Curve as ICircle;
+            ISurface surface = face == null ? null : face.Geometry.Surface;
+            if (circle == null || !IsRoundSurface(surface))
+            {
+                return TryGetHelper.Failed(out axisPoint, out outwardDirection);
+            }
+            ILine axis = ((IHasAxis)surface).Axis;
+            Interval faceSpan;
+            if (!BoundedSpatialHelper.TryGetExtremesAlongLine(face, axis, out faceSpan))
+            {
+                return TryGetHelper.Failed(out axisPoint, out outwardDirection);
+            }
+            ICurveEvaluation onAxis = axis.ProjectPoint(circle.Axis.Origin);
+            axisPoint = onAxis.Point;
+            // The edge bounds the face at the nearer end of its span along the axis.
+            bool atEnd = System.Math.Abs(faceSpan.End - onAxis.Param) <= System.Math.Abs(onAxis.Param - faceSpan.Start);
+            outwardDirection = atEnd ? axis.Direction : -axis.Direction;
+            return true;
+        }
+
+        /// <summary>
         /// Whether the edge is a circle bounding a cylindrical or conical face coaxial with it.
         /// </summary>
         public static bool CanThreadEdge(INominalEdge nomEdge)
