@@ -12,5 +12,6 @@ namespace OblaLio.Geometry
         new ICone CreateOffsetSurface(double offset);
         double HalfAngle { get; }
         Point3D Apex { get; }
+        bool Contains(Direction direction);
     }
 }

@@ -68,7 +68,10 @@ namespace OblaLio.Geometry
         {
             shortest,
             average,
-            longest
+            longest,
+            NearestCurveInGrid = shortest,
+            MedianDistance = average,
+            FarestCurveInGrid = longest
         }
 
         public enum TangencyCondition
@@ -90,7 +93,8 @@ namespace OblaLio.Geometry
             uvGrid_CONDITION_MET_UPON_BUT_FAILED = failure,
             Success = success,
             MasterData = success,
-            Error = failure
+            Error = failure,
+            REQ_INVALID = failure
         }
 
         public enum AdvancedCoveringFailureType

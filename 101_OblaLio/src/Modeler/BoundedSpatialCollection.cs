@@ -16,6 +16,14 @@ namespace OblaLio.Modeler
     {
         private LazyList<IBoundedSpatial> items;
 
+        /// <summary>
+        /// Groups <paramref name="items"/> into one spatial object.
+        /// </summary>
+        public BoundedSpatialCollection(IEnumerable<IBoundedSpatial> items)
+        {
+            this.items = new LazyList<IBoundedSpatial>(items);
+        }
+
         #region IHasExtremePoints Members
 
         /// <summary>

@@ -593,5 +593,40 @@ namespace OblaLio.Modeler
             }
             return true;
         }
+
+        /// <summary>
+        /// The faces reached from face without crossing the edges of closedLoop; false when there is
+        /// no face, or when the loop does not cut them off (both faces of a loop edge are reached).
+        /// </summary>
+        public static bool TryGetConnectedFacesByClosedLoop(IFace face, IList<IEdge> closedLoop, out ICollection<IFace> connectedFaces)
+        {
+            var faces = new Set<IFace>();
+            connectedFaces = faces;
+            if (face == null || closedLoop == null)
+                return false;
+            var loopEdges = new Set<IEdge>(closedLoop);
+            var toVisit = new Stack<IFace>();
+            faces.Add(face);
+            toVisit.Push(face);
+            while (toVisit.Count > 0)
+            {
+                foreach (IEdge edge in toVisit.Pop().Edges)
+                {
+                    if (loopEdges.Contains(edge))
+                        continue;
+                    foreach (IFace neighbor in edge.Faces)
+                    {
+                        if (faces.Add(neighbor))
+                            toVisit.Push(neighbor);
+                    }
+                }
+            }
+            foreach (IEdge edge in loopEdges)
+            {
+                if (edge.Faces.All(faces.Contains))
+                    return false;
+            }
+            return true;
+        }
     }
 }

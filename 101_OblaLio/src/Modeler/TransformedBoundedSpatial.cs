@@ -19,6 +19,15 @@ namespace OblaLio.Modeler
 
         #region Construction
         /// <summary>
+        /// Wraps <paramref name="original"/> placed by <paramref name="trans"/>.
+        /// </summary>
+        public TransformedBoundedSpatial(IBoundedSpatial original, Matrix trans)
+        {
+            this.original = original;
+            this.trans = trans;
+        }
+
+        /// <summary>
         /// Gets transform of Original
         /// </summary>
         public Matrix Trans { get => trans; }
