@@ -555,7 +555,15 @@ namespace OblaLio.Geometry
         /// <summary>A surface of none of the analytic kinds, as a loft makes it.</summary>
         Null = Modeler,
         Revolve = Revolution,
-        SurfaceOfRevolution = Revolution
+        SurfaceOfRevolution = Revolution,
+        ClosedSurface,
+        Unknown,
+        ProceduralSurface,
+        Mesh,
+        Sweep,
+        Blend,
+        SurfaceOfExtrusion,
+        Unrecognized = Unknown
     }
 
     public interface ISurface : IGeometry, IHasGeometry, ISpatial, ICloneable, IHasSurface

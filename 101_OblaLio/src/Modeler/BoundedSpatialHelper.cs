@@ -295,7 +295,7 @@ namespace OblaLio.Modeler
             return TryGetExtremesAlongLine(boundedSpatial, dir, out start, out end);
         }
 
-        public static bool TryGetExtremesAlongLine(IHasExtremePoints boundedSpatial, ILine line, out Interval interval)
+        public static bool TryGetExtremesAlongLine(this IHasExtremePoints boundedSpatial, ILine line, out Interval interval)
         {
             if (!TryGetExtremesAlongLine(boundedSpatial, line, out var start, out var end))
             {

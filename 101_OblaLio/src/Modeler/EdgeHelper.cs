@@ -628,5 +628,40 @@ namespace OblaLio.Modeler
             }
             return true;
         }
+
+        /// <summary>
+        /// Cuts each loop at the split edges into runs of consecutive edges in loop order; a loop
+        /// without split edges stays whole. The split edges themselves go into no run.
+        /// </summary>
+        public static void SubdivideLoops(IEnumerable<ILoop> loops, ICollection<IEdge> splitEdges, out IList<IList<IEdge>> subLoops)
+        {
+            subLoops = new List<IList<IEdge>>();
+            foreach (ILoop loop in loops)
+            {
+                var edges = new List<IEdge>(loop.Edges);
+                // The walk starts just after a split edge, so a run across the loop's first edge
+                // stays in one piece.
+                int start = edges.FindIndex(splitEdges.Contains);
+                if (start < 0)
+                {
+                    if (edges.Count > 0)
+                        subLoops.Add(edges);
+                    continue;
+                }
+                IList<IEdge> run = null;
+                for (int i = 1; i <= edges.Count; i++)
+                {
+                    IEdge edge = edges[(start + i) % edges.Count];
+                    if (splitEdges.Contains(edge))
+                    {
+                        if (run != null)
+                            subLoops.Add(run);
+                        run = null;
+                    }
+                    else
+                        (run ?? (run = new List<IEdge>())).Add(edge);
+                }
+            }
+        }
     }
 }
