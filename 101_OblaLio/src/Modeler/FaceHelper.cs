@@ -910,7 +910,7 @@ namespace OblaLio.Modeler
     /// <summary>
     /// Gets the vertices of a Face.
     /// </summary>
-    public static Set<IVertex> GetVertices(IFace face)
+    public static Set<IVertex> GetVertices(this IFace face)
     {
       Set<IVertex> set = new Set<IVertex>();
       // A null or deleted face gives an empty set.
