@@ -630,6 +630,23 @@ namespace OblaLio.Modeler
         }
 
         /// <summary>
+        /// The points where the two curves meet; when the modeler finds none, a closest approach
+        /// of two trimmed curves within tolerance counts as one point.
+        /// </summary>
+        public static ICollection<ICurveCurveIntPoint> IntersectCurves(IHasCurve curve1, IHasCurve curve2, double tolerance)
+        {
+            ICollection<ICurveCurveIntPoint> intersections = TrimHelper.IntersectCurves(curve1, curve2);
+            if (intersections.Count > 0)
+                return intersections;
+            ICurveEvaluation eval1, eval2;
+            if (curve1 is ITrimmedCurve trimmed1 && curve2 is ITrimmedCurve trimmed2 &&
+                DefaultModeler.Modeler.ClosestPointsOfTwoCurves(trimmed1, trimmed2, out eval1, out eval2) &&
+                (eval1.Point - eval2.Point).Magnitude <= tolerance)
+                return new List<ICurveCurveIntPoint> { new CurveCurveIntPoint(eval1, eval2) };
+            return intersections;
+        }
+
+        /// <summary>
         /// Cuts each loop at the split edges into runs of consecutive edges in loop order; a loop
         /// without split edges stays whole. The split edges themselves go into no run.
         /// </summary>
