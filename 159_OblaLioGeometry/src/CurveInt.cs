@@ -358,7 +358,8 @@ namespace OblaLio.Geometry
         Arbitrary = Other,
         Angular = Circular,
         Periodic = Circular,
-        Natural = Linear    // arc-length parameter, so a distance is appropriate
+        Natural = Linear,   // arc-length parameter, so a distance is appropriate
+        Arc = Circular      // a circle by its angle
     }
 
     public interface IPointCurve : IHasOrigin, IBoundedSpatialWithExtremePointsAndSpan, ITryGetExtremePointCurve, ICurve, IGeometry, IHasGeometry, ICloneable, IHasCurve

@@ -20,7 +20,7 @@ namespace OblaLio.Modeler
       this.trimmedCurves.Add(TrimmedCurve.Copy(singleCurve));
     }
 
-    private CompositeCurve(CompositeCurve other) : this(other.vertexTol)
+    public CompositeCurve(CompositeCurve other) : this(other.vertexTol)
     {
       foreach (ITrimmedCurve trimmedCurve in other.trimmedCurves)
         this.trimmedCurves.Add(TrimmedCurve.Copy(trimmedCurve));

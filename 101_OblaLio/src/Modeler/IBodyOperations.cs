@@ -72,7 +72,7 @@ namespace OblaLio.Modeler
     /// <summary>
     /// keepTargetFirst puts this body's content first in the combined result.
     /// </summary>
-    bool CombineDisjoint(ICollection<TBody> tools, bool keepTargetFirst, ITracker tracker);
+    bool CombineDisjoint(ICollection<TBody> tools, bool keepTargetFirst = false, ITracker tracker = null);
 
     TBody Mirror(IPlane plane, ITracker tracker);
 

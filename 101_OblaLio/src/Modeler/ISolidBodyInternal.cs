@@ -26,7 +26,7 @@ namespace OblaLio.Modeler
     /// <summary>
     /// Copies the given faces into one new body and leaves this body unchanged.
     /// </summary>
-    ISolidBody CopyFaces(ICollection<IFace> faces, ITracker tracker);
+    ISolidBody CopyFaces(ICollection<IFace> faces, ITracker tracker = null);
 
     /// <summary>
     /// Like CopyFaces but can return several bodies.

@@ -28,7 +28,7 @@ namespace OblaLio.Modeler
         /// <summary>
         /// Constructor, initializes members with default values.
         /// </summary>
-        public ModelerStatus(bool status)
+        public ModelerStatus(bool status = false)
         {
             this.success = status;
             // The constructor only sets the default success or failure message text; the lists
