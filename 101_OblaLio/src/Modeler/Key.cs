@@ -105,6 +105,14 @@ namespace OblaLio.Modeler
         }
 
         /// <summary>
+        /// The same key as a key of any topology, as <see cref="ITopology.Key"/> gives it.
+        /// </summary>
+        public static implicit operator Key<ITopology>(Key<TTopology> key)
+        {
+            return new Key<ITopology>(key.value, key.modeler);
+        }
+
+        /// <summary>
         /// Implements compare method for keys.
         /// </summary>
         /// <param name="other">The other key.</param>
