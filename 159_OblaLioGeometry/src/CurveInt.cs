@@ -359,7 +359,8 @@ namespace OblaLio.Geometry
         Angular = Circular,
         Periodic = Circular,
         Natural = Linear,   // arc-length parameter, so a distance is appropriate
-        Arc = Circular      // a circle by its angle
+        Arc = Circular,     // a circle by its angle
+        Angle = Circular
     }
 
     public interface IPointCurve : IHasOrigin, IBoundedSpatialWithExtremePointsAndSpan, ITryGetExtremePointCurve, ICurve, IGeometry, IHasGeometry, ICloneable, IHasCurve
