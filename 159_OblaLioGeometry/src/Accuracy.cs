@@ -33,6 +33,11 @@ namespace OblaLio.Geometry {
         public static readonly double LengthAccuracy = 1.0e-8;
 
         /// <summary>
+        /// The smallest length told apart: the length accuracy.
+        /// </summary>
+        public static readonly double LinearResolution = LengthAccuracy;
+
+        /// <summary>
         /// The length accuracy squared: 1e-16
         /// </summary>
         public static readonly double LengthAccuracySquared = LengthAccuracy * LengthAccuracy;

@@ -49,6 +49,14 @@ namespace OblaLio.Modeler
 			this.tolerance = vertex.Precision;
 		}
 
+		public VertexGeometry(IVertex vertex, Point3D point, bool vertexFixed, double tolerance)
+		{
+			this.vertex = vertex;
+			this.point = point;
+			this.vertexFixed = vertexFixed;
+			this.tolerance = tolerance;
+		}
+
 		#region IVertexGeometry Members
 
 		public IVertex Vertex
