@@ -630,6 +630,18 @@ namespace OblaLio.Modeler
         }
 
         /// <summary>
+        /// A frame at the given proportion of the edge: X along the edge, Z the normal of face
+        /// there, Y = Z x X in the face.
+        /// </summary>
+        public static IFrame GetFrame(this IEdge edge, IFace face, double proportion)
+        {
+            Point3D point = Point(edge, proportion);
+            Direction tangent = Tangent(edge, proportion);
+            Direction normal = FaceGeometry.Normal(face, point);
+            return new Frame(point, tangent, Direction.Cross(normal, tangent));
+        }
+
+        /// <summary>
         /// The points where the two curves meet; when the modeler finds none, a closest approach
         /// of two trimmed curves within tolerance counts as one point.
         /// </summary>
