@@ -358,7 +358,9 @@ namespace OblaLio.Geometry
         Arbitrary = Other,
         Angular = Circular,
         Periodic = Circular,
-        Natural = Linear    // arc-length parameter, so a distance is appropriate
+        Natural = Linear,   // arc-length parameter, so a distance is appropriate
+        Arc = Circular,     // a circle by its angle
+        Angle = Circular
     }
 
     public interface IPointCurve : IHasOrigin, IBoundedSpatialWithExtremePointsAndSpan, ITryGetExtremePointCurve, ICurve, IGeometry, IHasGeometry, ICloneable, IHasCurve
@@ -555,7 +557,15 @@ namespace OblaLio.Geometry
         /// <summary>A surface of none of the analytic kinds, as a loft makes it.</summary>
         Null = Modeler,
         Revolve = Revolution,
-        SurfaceOfRevolution = Revolution
+        SurfaceOfRevolution = Revolution,
+        ClosedSurface,
+        Unknown,
+        ProceduralSurface,
+        Mesh,
+        Sweep,
+        Blend,
+        SurfaceOfExtrusion,
+        Unrecognized = Unknown
     }
 
     public interface ISurface : IGeometry, IHasGeometry, ISpatial, ICloneable, IHasSurface

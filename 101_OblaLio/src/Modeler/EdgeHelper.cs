@@ -593,5 +593,104 @@ namespace OblaLio.Modeler
             }
             return true;
         }
+
+        /// <summary>
+        /// The faces reached from face without crossing the edges of closedLoop; false when there is
+        /// no face, or when the loop does not cut them off (both faces of a loop edge are reached).
+        /// </summary>
+        public static bool TryGetConnectedFacesByClosedLoop(IFace face, IList<IEdge> closedLoop, out ICollection<IFace> connectedFaces)
+        {
+            var faces = new Set<IFace>();
+            connectedFaces = faces;
+            if (face == null || closedLoop == null)
+                return false;
+            var loopEdges = new Set<IEdge>(closedLoop);
+            var toVisit = new Stack<IFace>();
+            faces.Add(face);
+            toVisit.Push(face);
+            while (toVisit.Count > 0)
+            {
+                foreach (IEdge edge in toVisit.Pop().Edges)
+                {
+                    if (loopEdges.Contains(edge))
+                        continue;
+                    foreach (IFace neighbor in edge.Faces)
+                    {
+                        if (faces.Add(neighbor))
+                            toVisit.Push(neighbor);
+                    }
+                }
+            }
+            foreach (IEdge edge in loopEdges)
+            {
+                if (edge.Faces.All(faces.Contains))
+                    return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// A frame at the given proportion of the edge: X along the edge, Z the normal of face
+        /// there, Y = Z x X in the face.
+        /// </summary>
+        public static IFrame GetFrame(this IEdge edge, IFace face, double proportion)
+        {
+            Point3D point = Point(edge, proportion);
+            Direction tangent = Tangent(edge, proportion);
+            Direction normal = FaceGeometry.Normal(face, point);
+            return new Frame(point, tangent, Direction.Cross(normal, tangent));
+        }
+
+        /// <summary>
+        /// The points where the two curves meet; when the modeler finds none, a closest approach
+        /// of two trimmed curves within tolerance counts as one point.
+        /// </summary>
+        public static ICollection<ICurveCurveIntPoint> IntersectCurves(IHasCurve curve1, IHasCurve curve2, double tolerance)
+        {
+            ICollection<ICurveCurveIntPoint> intersections = TrimHelper.IntersectCurves(curve1, curve2);
+            if (intersections.Count > 0)
+                return intersections;
+            ICurveEvaluation eval1, eval2;
+            if (curve1 is ITrimmedCurve trimmed1 && curve2 is ITrimmedCurve trimmed2 &&
+                DefaultModeler.Modeler.ClosestPointsOfTwoCurves(trimmed1, trimmed2, out eval1, out eval2) &&
+                (eval1.Point - eval2.Point).Magnitude <= tolerance)
+                return new List<ICurveCurveIntPoint> { new CurveCurveIntPoint(eval1, eval2) };
+            return intersections;
+        }
+
+        /// <summary>
+        /// Cuts each loop at the split edges into runs of consecutive edges in loop order; a loop
+        /// without split edges stays whole. The split edges themselves go into no run.
+        /// </summary>
+        public static void SubdivideLoops(IEnumerable<ILoop> loops, ICollection<IEdge> splitEdges, out IList<IList<IEdge>> subLoops)
+        {
+            subLoops = new List<IList<IEdge>>();
+            foreach (ILoop loop in loops)
+            {
+                var edges = new List<IEdge>(loop.Edges);
+                // The walk starts just after a split edge, so a run across the loop's first edge
+                // stays in one piece.
+                int start = edges.FindIndex(splitEdges.Contains);
+                if (start < 0)
+                {
+                    if (edges.Count > 0)
+                        subLoops.Add(edges);
+                    continue;
+                }
+                IList<IEdge> run = null;
+                for (int i = 1; i <= edges.Count; i++)
+                {
+                    IEdge edge = edges[(start + i) % edges.Count];
+                    if (splitEdges.Contains(edge))
+                    {
+                        if (run != null)
+                            subLoops.Add(run);
+                        run = null;
+                    }
+                    else
+                        (run ?? (run = new List<IEdge>())).Add(edge);
+                }
+            }
+        }
     }
 }
