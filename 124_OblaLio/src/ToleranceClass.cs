@@ -283,7 +283,7 @@ namespace OblaLio
       get
       {
         // This depends on the enum placing all hole letters in one run from A to ZC.
-        if (this.FundamentalDeviation >= FundamentalDeviation.A && this.FundamentalDeviation <= FundamentalDeviation.ZC)
+        if (this.FundamentalDeviation >= FundamentalDeviation.H_A && this.FundamentalDeviation <= FundamentalDeviation.H_ZC)
         {
           return true;
         }
@@ -301,7 +301,7 @@ namespace OblaLio
       {
         // Every value from a upward is treated as a shaft, so this depends on the shaft letters
         // being the last run in the enum.
-        if (this.FundamentalDeviation >= FundamentalDeviation.a)
+        if (this.FundamentalDeviation >= FundamentalDeviation.S_a)
         {
           return true;
         }
@@ -382,8 +382,8 @@ namespace OblaLio
       if (toleranceGrade == InternationalToleranceGrade.Undefined ||
         !Accuracy.LengthIsPositive(basicSize) ||
         Accuracy.CompareLength(basicSize, 3.15) > 0 ||
-        (Accuracy.CompareLength(basicSize, 0.001) <= 0 && toleranceGrade > InternationalToleranceGrade.ST15) ||
-        (Accuracy.CompareLength(basicSize, 0.5) > 0 && toleranceGrade < InternationalToleranceGrade.ST3))
+        (Accuracy.CompareLength(basicSize, 0.001) <= 0 && toleranceGrade > InternationalToleranceGrade.IT13) ||
+        (Accuracy.CompareLength(basicSize, 0.5) > 0 && toleranceGrade < InternationalToleranceGrade.IT1))
       {
         return false;
       }
@@ -423,17 +423,17 @@ namespace OblaLio
       fundamentalDeviationValue = 0.0;
       // Only the span of the enum from A through zc, holes then shafts, is handled. Anything
       // outside it returns false.
-      if (fundamentalDeviation < FundamentalDeviation.A || fundamentalDeviation > FundamentalDeviation.zc)
+      if (fundamentalDeviation < FundamentalDeviation.H_A || fundamentalDeviation > FundamentalDeviation.S_zc)
       {
         return false;
       }
 
       // Holes
-      if (fundamentalDeviation >= FundamentalDeviation.A && fundamentalDeviation < FundamentalDeviation.JS)
+      if (fundamentalDeviation >= FundamentalDeviation.H_A && fundamentalDeviation < FundamentalDeviation.H_JS)
       {
         // A and B are rejected for sizes of 1 mm or less, even though the first table row holds
         // values for them.
-        if (fundamentalDeviation == FundamentalDeviation.A || fundamentalDeviation == FundamentalDeviation.B)
+        if (fundamentalDeviation == FundamentalDeviation.H_A || fundamentalDeviation == FundamentalDeviation.H_B)
         {
           if (Accuracy.CompareLength(basicSize, 0.001) <= 0)
           {
@@ -442,7 +442,7 @@ namespace OblaLio
         }
 
         // Hole letters before JS map straight to table columns by their offset from A.
-        int column = (int)fundamentalDeviation - (int)FundamentalDeviation.A;
+        int column = (int)fundamentalDeviation - (int)FundamentalDeviation.H_A;
         // basicSizeMainAndIntermediateSteps has 41 inclusive bounds, one per row of both deviation
         // tables. The first bound not below the size picks the row, so 0.025 m gives row 6 (bound
         // 0.030).
@@ -465,7 +465,7 @@ namespace OblaLio
         return false;
       }
 
-      if (fundamentalDeviation == FundamentalDeviation.JS)
+      if (fundamentalDeviation == FundamentalDeviation.H_JS)
       {
         double itValue;
         if (!ToleranceClass.TryGetInternationalToleranceGrade(toleranceGrade, basicSize, out itValue))
@@ -480,22 +480,22 @@ namespace OblaLio
         return true;
       }
 
-      if (fundamentalDeviation == FundamentalDeviation.J)
+      if (fundamentalDeviation == FundamentalDeviation.H_J)
       {
         // J is tabled only for grades ST8 to ST10, and any other grade returns false.
-        if (toleranceGrade < InternationalToleranceGrade.ST8 || toleranceGrade > InternationalToleranceGrade.ST10)
+        if (toleranceGrade < InternationalToleranceGrade.IT6 || toleranceGrade > InternationalToleranceGrade.IT8)
         {
           return false;
         }
 
         // The three grades read three adjacent columns: ST8 the base column, ST9 the next one and
         // ST10 the one after that.
-        int column = (int)fundamentalDeviation - (int)FundamentalDeviation.A;
-        if (toleranceGrade == InternationalToleranceGrade.ST9)
+        int column = (int)fundamentalDeviation - (int)FundamentalDeviation.H_A;
+        if (toleranceGrade == InternationalToleranceGrade.IT7)
         {
           ++column;
         }
-        else if (toleranceGrade == InternationalToleranceGrade.ST10)
+        else if (toleranceGrade == InternationalToleranceGrade.IT8)
         {
           column += 2;
         }
@@ -518,10 +518,10 @@ namespace OblaLio
         return false;
       }
 
-      if (fundamentalDeviation >= FundamentalDeviation.K && fundamentalDeviation <= FundamentalDeviation.N)
+      if (fundamentalDeviation >= FundamentalDeviation.H_K && fundamentalDeviation <= FundamentalDeviation.H_N)
       {
         // N above ST10 is rejected for sizes of 1 mm or less.
-        if (fundamentalDeviation == FundamentalDeviation.N && toleranceGrade > InternationalToleranceGrade.ST10)
+        if (fundamentalDeviation == FundamentalDeviation.H_N && toleranceGrade > InternationalToleranceGrade.IT8)
         {
           if (Accuracy.CompareLength(basicSize, 0.001) <= 0)
           {
@@ -532,18 +532,18 @@ namespace OblaLio
         // Column 15 belongs to K, 17 to M and 19 to N. Each letter's following column holds its
         // values for grades above ST10.
         int column = 15;
-        if (fundamentalDeviation == FundamentalDeviation.M)
+        if (fundamentalDeviation == FundamentalDeviation.H_M)
         {
           column = column + 2;
         }
-        else if (fundamentalDeviation == FundamentalDeviation.N)
+        else if (fundamentalDeviation == FundamentalDeviation.H_N)
         {
           column = column + 4;
         }
 
         // Grades above ST10 read the letter's second column. For K that column is NaN for every
         // size above 3 mm, so such lookups fail there.
-        if (toleranceGrade > InternationalToleranceGrade.ST10)
+        if (toleranceGrade > InternationalToleranceGrade.IT8)
         {
           ++column;
         }
@@ -563,18 +563,18 @@ namespace OblaLio
             // which are sizes up to 0.5 m. That matches the shape of deltaValues: 25 rows by 6
             // grade columns. Row 0 (sizes up to 3 mm) is all zeros, so small sizes get no
             // correction.
-            if (toleranceGrade >= InternationalToleranceGrade.ST5 &&
-              toleranceGrade <= InternationalToleranceGrade.ST10 && i < 25)
+            if (toleranceGrade >= InternationalToleranceGrade.IT3 &&
+              toleranceGrade <= InternationalToleranceGrade.IT8 && i < 25)
             {
               // The delta column is the grade's offset from ST5.
               fundamentalDeviationValue +=
-                ToleranceClass.deltaValues[i, (int)toleranceGrade - (int)InternationalToleranceGrade.ST5];
+                ToleranceClass.deltaValues[i, (int)toleranceGrade - (int)InternationalToleranceGrade.IT3];
             }
 
             // For M at ST8 the sum is replaced rather than adjusted. Rows 19 and 20 cover sizes
             // above 0.250 m up to 0.315 m, and there the result is -0.000009 whatever the table
             // and delta give.
-            if (fundamentalDeviation == FundamentalDeviation.M && toleranceGrade == InternationalToleranceGrade.ST8)
+            if (fundamentalDeviation == FundamentalDeviation.H_M && toleranceGrade == InternationalToleranceGrade.IT6)
             {
               if (i == 19 || i == 20)
               {
@@ -589,11 +589,11 @@ namespace OblaLio
         return false;
       }
 
-      if (fundamentalDeviation >= FundamentalDeviation.P && fundamentalDeviation <= FundamentalDeviation.ZC)
+      if (fundamentalDeviation >= FundamentalDeviation.H_P && fundamentalDeviation <= FundamentalDeviation.H_ZC)
       {
         // P through ZC fill the last 12 columns, 21 to 32, in enum order starting at P. In the
         // rows above 0.5 m, columns from 26 onward are NaN, so those letters fail at large sizes.
-        int column = 21 + ((int)fundamentalDeviation - (int)FundamentalDeviation.P);
+        int column = 21 + ((int)fundamentalDeviation - (int)FundamentalDeviation.H_P);
         for (int i = 0; i < ToleranceClass.basicSizeMainAndIntermediateSteps.Length; i++)
         {
           if (Accuracy.CompareLength(basicSize, ToleranceClass.basicSizeMainAndIntermediateSteps[i]) <= 0)
@@ -608,11 +608,11 @@ namespace OblaLio
             // This is the same delta correction, under the same grade and size limits, as for K to
             // N. Because these table values are negative and delta is positive, the correction
             // makes the result less negative.
-            if (toleranceGrade >= InternationalToleranceGrade.ST5 &&
-              toleranceGrade <= InternationalToleranceGrade.ST10 && i < 25)
+            if (toleranceGrade >= InternationalToleranceGrade.IT3 &&
+              toleranceGrade <= InternationalToleranceGrade.IT8 && i < 25)
             {
               fundamentalDeviationValue +=
-                ToleranceClass.deltaValues[i, (int)toleranceGrade - (int)InternationalToleranceGrade.ST5];
+                ToleranceClass.deltaValues[i, (int)toleranceGrade - (int)InternationalToleranceGrade.IT3];
             }
 
             return true;
@@ -623,10 +623,10 @@ namespace OblaLio
       }
 
       // Shafts
-      if (fundamentalDeviation >= FundamentalDeviation.a && fundamentalDeviation < FundamentalDeviation.js)
+      if (fundamentalDeviation >= FundamentalDeviation.S_a && fundamentalDeviation < FundamentalDeviation.S_js)
       {
         // a and b are rejected for sizes of 1 mm or less.
-        if (fundamentalDeviation == FundamentalDeviation.a || fundamentalDeviation == FundamentalDeviation.b)
+        if (fundamentalDeviation == FundamentalDeviation.S_a || fundamentalDeviation == FundamentalDeviation.S_b)
         {
           if (Accuracy.CompareLength(basicSize, 0.001) <= 0)
           {
@@ -635,7 +635,7 @@ namespace OblaLio
         }
 
         // Shaft letters before js map to columns by their offset from a.
-        int column = (int)fundamentalDeviation - (int)FundamentalDeviation.a;
+        int column = (int)fundamentalDeviation - (int)FundamentalDeviation.S_a;
         for (int i = 0; i < ToleranceClass.basicSizeMainAndIntermediateSteps.Length; i++)
         {
           if (Accuracy.CompareLength(basicSize, ToleranceClass.basicSizeMainAndIntermediateSteps[i]) <= 0)
@@ -654,7 +654,7 @@ namespace OblaLio
         return false;
       }
 
-      if (fundamentalDeviation == FundamentalDeviation.js)
+      if (fundamentalDeviation == FundamentalDeviation.S_js)
       {
         double itValue;
         if (!ToleranceClass.TryGetInternationalToleranceGrade(toleranceGrade, basicSize, out itValue))
@@ -667,21 +667,21 @@ namespace OblaLio
         return true;
       }
 
-      if (fundamentalDeviation == FundamentalDeviation.j)
+      if (fundamentalDeviation == FundamentalDeviation.S_j)
       {
         // j is tabled for grades ST7 to ST10. ST7 and ST8 both read the base column.
-        if (toleranceGrade < InternationalToleranceGrade.ST7 || toleranceGrade > InternationalToleranceGrade.ST10)
+        if (toleranceGrade < InternationalToleranceGrade.IT5 || toleranceGrade > InternationalToleranceGrade.IT8)
         {
           return false;
         }
 
         // ST9 and ST10 step one and two columns to the right of the base column.
-        int column = (int)fundamentalDeviation - (int)FundamentalDeviation.a;
-        if (toleranceGrade == InternationalToleranceGrade.ST9)
+        int column = (int)fundamentalDeviation - (int)FundamentalDeviation.S_a;
+        if (toleranceGrade == InternationalToleranceGrade.IT7)
         {
           ++column;
         }
-        else if (toleranceGrade == InternationalToleranceGrade.ST10)
+        else if (toleranceGrade == InternationalToleranceGrade.IT8)
         {
           column += 2;
         }
@@ -704,11 +704,11 @@ namespace OblaLio
         return false;
       }
 
-      if (fundamentalDeviation == FundamentalDeviation.k)
+      if (fundamentalDeviation == FundamentalDeviation.S_k)
       {
         // Outside ST6 to ST9 the deviation of k is zero. No table lookup or size check is made
         // here, so this returns true even for a size the table does not cover.
-        if (toleranceGrade < InternationalToleranceGrade.ST6 || toleranceGrade > InternationalToleranceGrade.ST9)
+        if (toleranceGrade < InternationalToleranceGrade.IT4 || toleranceGrade > InternationalToleranceGrade.IT7)
         {
           fundamentalDeviationValue = 0.0;
           return true;
@@ -734,11 +734,11 @@ namespace OblaLio
         return false;
       }
 
-      if (fundamentalDeviation >= FundamentalDeviation.m && fundamentalDeviation <= FundamentalDeviation.zc)
+      if (fundamentalDeviation >= FundamentalDeviation.S_m && fundamentalDeviation <= FundamentalDeviation.S_zc)
       {
         // m through zc fill columns 17 to 30 in enum order starting at m. No delta correction is
         // applied to shafts.
-        int column = 17 + ((int)fundamentalDeviation - (int)FundamentalDeviation.m);
+        int column = 17 + ((int)fundamentalDeviation - (int)FundamentalDeviation.S_m);
         for (int i = 0; i < ToleranceClass.basicSizeMainAndIntermediateSteps.Length; i++)
         {
           if (Accuracy.CompareLength(basicSize, ToleranceClass.basicSizeMainAndIntermediateSteps[i]) <= 0)
@@ -824,7 +824,7 @@ namespace OblaLio
       // For holes A to JS, the table value is the lower deviation and the tolerance zone lies
       // above it. The first branch whose range matches wins, so the enum order decides which rule
       // a letter gets.
-      if (this.FundamentalDeviation >= FundamentalDeviation.A && this.FundamentalDeviation <= FundamentalDeviation.JS)
+      if (this.FundamentalDeviation >= FundamentalDeviation.H_A && this.FundamentalDeviation <= FundamentalDeviation.H_JS)
       {
         double fundamentalDeviation = 0.0;
         if (ToleranceClass.TryGetFundamentalDeviation(this.FundamentalDeviation, this.InternationalToleranceGrade, basicSize, out fundamentalDeviation))
@@ -834,7 +834,7 @@ namespace OblaLio
           result = true;
         }
       }
-      else if (this.FundamentalDeviation >= FundamentalDeviation.J && this.FundamentalDeviation <= FundamentalDeviation.ZC)
+      else if (this.FundamentalDeviation >= FundamentalDeviation.H_J && this.FundamentalDeviation <= FundamentalDeviation.H_ZC)
       {
         // For holes J to ZC, the table value is the upper deviation and the zone lies below it.
         // For example, a table value of -0.000022 with an IT value of 0.000033 gives upper
@@ -847,7 +847,7 @@ namespace OblaLio
           result = true;
         }
       }
-      else if (this.FundamentalDeviation >= FundamentalDeviation.a && this.FundamentalDeviation <= FundamentalDeviation.js)
+      else if (this.FundamentalDeviation >= FundamentalDeviation.S_a && this.FundamentalDeviation <= FundamentalDeviation.S_js)
       {
         // For shafts a to js, the table value is the upper deviation and the zone lies below it.
         // For js this gives upper +IT/2 and lower -IT/2.
@@ -859,7 +859,7 @@ namespace OblaLio
           result = true;
         }
       }
-      else if (this.FundamentalDeviation >= FundamentalDeviation.j && this.FundamentalDeviation <= FundamentalDeviation.zc)
+      else if (this.FundamentalDeviation >= FundamentalDeviation.S_j && this.FundamentalDeviation <= FundamentalDeviation.S_zc)
       {
         // For shafts j to zc, the table value is the lower deviation and the zone lies above it.
         double fundamentalDeviation = 0.0;

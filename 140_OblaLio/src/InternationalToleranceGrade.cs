@@ -31,14 +31,5 @@ namespace OblaLio
         IT17 = 19,
         IT18 = 20,
         None = Undefined,
-        // STn is the grade whose value is n (ST8 is IT6), as ToleranceClass's ISO 286 tables read it.
-        ST3 = IT1,
-        ST5 = IT3,
-        ST6 = IT4,
-        ST7 = IT5,
-        ST8 = IT6,
-        ST9 = IT7,
-        ST10 = IT8,
-        ST15 = IT13,
     }
 }

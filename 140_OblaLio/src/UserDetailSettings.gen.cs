@@ -87,22 +87,7 @@ namespace OblaLio
 
         METRIC_END = 60,
         None = Undefined,
-        A = H_A,
-        B = H_B,
         JS = H_JS,
-        J = H_J,
-        K = H_K,
-        M = H_M,
-        N = H_N,
-        P = H_P,
-        ZC = H_ZC,
-        a = S_a,
-        b = S_b,
-        js = S_js,
-        j = S_j,
-        k = S_k,
-        m = S_m,
-        zc = S_zc,
     }
 
     public enum ImportMethod
