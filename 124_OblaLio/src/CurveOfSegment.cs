@@ -146,7 +146,7 @@ namespace OblaLio
             // type is returned in its stored direction.
             if (trimmedCurve.IsGeometry<OblaLio.Geometry.ILine>())
             {
-                if (resolvedSegment.IsReversed)
+                if (((IGeometric)resolvedSegment).IsReversed)
                     return OblaLio.Geometry.TrimmedCurve.ReverseTrimmedCurve(trimmedCurve);
             }
 

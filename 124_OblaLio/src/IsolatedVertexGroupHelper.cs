@@ -113,7 +113,7 @@ namespace OblaLio
                     if (!analyzeTheseFaces.Contains(adjFace))
                     {
                         analyzeTheseFaces.Add(adjFace);
-                        FilletInfo inf = adjFace.ModelerFace.FilletInfo;
+                        IFilletInfo inf = adjFace.ModelerFace.FilletInfo;
 
                         if (stepPastFillets && Fillet3DHelper.IsFilletFace(adjFace))
                         {

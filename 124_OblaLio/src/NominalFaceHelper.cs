@@ -263,7 +263,7 @@ namespace OblaLio
         /// <param name="nomFace">Nominal face whose adjacent face is to be found.</param>
         /// <param name="nomEdge">Boundary nominal edge between <paramref name="nomFace"/> and its adjacent nominal face.</param>
         /// <returns>Adjacent nominal face, or null if there isn't exactly one adjacent face.</returns>
-        public static INominalFace GetAdjacentFace(INominalFace nomFace, INominalEdge nomEdge)
+        public static INominalFace GetAdjacentFace(this INominalFace nomFace, INominalEdge nomEdge)
         {
             // An adjacent face is returned only when the edge has exactly two faces. Open edges
             // and edges shared by three or more faces give null.
@@ -273,6 +273,17 @@ namespace OblaLio
                 return nomFace == nomFace1 ? nomFace2 : nomFace1;
             }
             return null;
+        }
+
+        /// <summary>
+        /// Gets the nominal edges shared by the two nominal faces.
+        /// </summary>
+        /// <param name="nomFace">The first nominal face.</param>
+        /// <param name="otherFace">The second nominal face.</param>
+        /// <returns>The common nominal edges.</returns>
+        public static ICollection<INominalEdge> GetCommonEdges(this INominalFace nomFace, INominalFace otherFace)
+        {
+            return ConnectivityHelper.GetCommonEdges(nomFace, otherFace);
         }
 
         /// <summary>

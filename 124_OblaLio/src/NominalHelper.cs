@@ -614,7 +614,7 @@ namespace OblaLio
         /// For an edge with exactly two faces, this returns the one that is not nomFace. If nomFace
         /// is not on the edge, the first face is returned.
         /// </summary>
-        public static INominalFace GetAdjacentFace(INominalEdge nomEdge, INominalFace nomFace)
+        public static INominalFace GetAdjacentFace(this INominalEdge nomEdge, INominalFace nomFace)
         {
             if (nomEdge == null || nomEdge.IsDeleted)
             {

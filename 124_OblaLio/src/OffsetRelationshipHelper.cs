@@ -71,7 +71,7 @@ namespace OblaLio
             return FaceRelationshipHelper.FindRelationship<IOffsetRelationship>(nomFace, part);
         }
 
-        public static IOffsetRelationship FindNearestOffsetFaceRelationship(INominalFace nomFace, Point3D? seedPoint)
+        public static IOffsetRelationship FindNearestOffsetFaceRelationship(INominalFace nomFace, Point3D? seedPoint = null)
         {
             if (nomFace == null)
                 return null;

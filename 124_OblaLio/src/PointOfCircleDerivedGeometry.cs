@@ -150,7 +150,7 @@ namespace OblaLio
 			}
 			// Start and end come from the trimmed curve, so the arc keeps the projected span. DirZ
 			// of the circle fixes the arc's sense.
-			return new Arc(origin: ho.Origin, startPoint: trimmed_curve.StartPoint, endPoint: trimmed_curve.EndPoint, zAxisDirection: circle.DirZ);
+			return new Arc(center: ho.Origin, start: trimmed_curve.StartPoint, end: trimmed_curve.EndPoint, axis: circle.DirZ);
 		}
 
 		/// <summary>

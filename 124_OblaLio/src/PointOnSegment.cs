@@ -256,7 +256,7 @@ namespace OblaLio
                 {
                     return false;
                 }
-                return seg.IsReversed;
+                return ((IGeometric)seg).IsReversed;
             }
             catch (Exception)
             {

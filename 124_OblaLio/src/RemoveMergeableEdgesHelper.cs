@@ -707,7 +707,7 @@ namespace OblaLio
                         ICollection<IFaceGeometry> collection = new List<IFaceGeometry>();
                         FaceGeometry item2 = new FaceGeometry(modelerFace2, surf, FaceGeometry.MidPoint(modelerFace2));
                         collection.Add(item2);
-                        ModelerStatus status = new ModelerStatus(fetchInternalResults: false);
+                        ModelerStatus status = new ModelerStatus(false);
                         using ReusableLabelTracker tracker3 = new ReusableLabelTracker(item);
                         if (!item.Form.Body.ReplaceFaceGeometry(collection, EmptyCollection<IEdgeGeometry>.Default, null, null, null, tracker3, status))
                         {

@@ -33,7 +33,7 @@ namespace OblaLio
 			/// </summary>
 			/// <param name="info">Serialization info.</param>
 			/// <param name="context">Streaming context (unused).</param>
-			public void GetObjectData(
+			public virtual void GetObjectData(
 				SerializationInfo info,
 				StreamingContext context)
 			{

@@ -9,7 +9,7 @@ namespace OblaLio.Nominal
 {
 	public static class SplitFaceHelper
 	{
-		public static void SplitFaceWithCurves(INominalFace nomFace, ICollection<ITrimmedCurve> trimmedCurves, List<INominalFace> newFaces, INominalBodyTracker nomBodyTracker)
+		public static void SplitFaceWithCurves(this INominalFace nomFace, ICollection<ITrimmedCurve> trimmedCurves, List<INominalFace> newFaces, INominalBodyTracker nomBodyTracker)
 		{
 			SplitFaceWithCurves(nomFace.Parent, CollectionHelper.Collection<INominalFace>(nomFace), trimmedCurves, false, newFaces, null, nomBodyTracker);
 		}
