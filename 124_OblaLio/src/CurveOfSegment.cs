@@ -45,7 +45,7 @@ namespace OblaLio
         /// <param name="evaluation">The evaluation.</param>
         /// <param name="resolutionInstruction">The resolution instruction.</param>
         /// <returns>CurveOfSegment.</returns>
-        public static CurveOfSegment TryCreate(IEvaluation evaluation, ResolutionInstruction? resolutionInstruction)
+        public static CurveOfSegment TryCreate(IEvaluation evaluation, ResolutionInstruction? resolutionInstruction = null)
         {
             // Returns null for any evaluation that is not a segment, including null, instead of
             // throwing.
