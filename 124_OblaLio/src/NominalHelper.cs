@@ -149,7 +149,7 @@ namespace OblaLio
             });
         }
 
-        public static ICollection<IFace> GetModelerFaces(ICollection<INominalFace> nomFaces)
+        public static ICollection<IFace> GetModelerFaces(this ICollection<INominalFace> nomFaces)
         {
             return CollectionHelper.ConvertAll<INominalFace, IFace>(nomFaces, (INominalFace nomFace) => nomFace.ModelerFace);
         }

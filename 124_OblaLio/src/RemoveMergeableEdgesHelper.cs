@@ -760,7 +760,7 @@ namespace OblaLio
                             {
                                 // Any separate bodies left after fusing back mean the result split
                                 // into pieces, so the whole transaction is dropped.
-                                IList<INominalBody> list2 = tracker5.SeparateBodies();
+                                ICollection<INominalBody> list2 = tracker5.SeparateBodies();
                                 if (list2.Count > 0)
                                 {
                                     flag = false;
