@@ -68,7 +68,14 @@ namespace OblaLio.Geometry
 		/// </summary>
 		public static CurveType GetCurveType(ITrimmedCurve trimmedCurve)
 		{
-			ICurve underlying = trimmedCurve.Curve;
+			return GetCurveType(trimmedCurve.Curve);
+		}
+
+		/// <summary>
+		/// The kind of the curve.
+		/// </summary>
+		public static CurveType GetCurveType(ICurve underlying)
+		{
 			if (underlying is ILine)
 				return CurveType.Line;
 			if (underlying is ICircle)

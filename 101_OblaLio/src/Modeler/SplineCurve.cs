@@ -789,6 +789,14 @@ namespace OblaLio.Modeler
         }
 
         /// <summary>
+        /// Produces an open <see cref="OblaLio.Modeler.SplineCurve"/> containing the specified points, its end tangents determined automatically.
+        /// </summary>
+        public static ISpline InterpolateCubic(IList<Point3D> points)
+        {
+            return InterpolateCubic(points, null, null, false);
+        }
+
+        /// <summary>
         /// Produces a <see cref="OblaLio.Modeler.SplineCurve"/> containing the specified points.
         /// </summary>
         /// <param name="pointsIn">The points to be contained in the returned curve.</param>
