@@ -656,7 +656,7 @@ namespace OblaLio.Geometry
 
         double Length { get; }
 
-        Point3D[] GetPolyline(PolylineAccuracy accuracy);
+        Point3D[] GetPolyline(PolylineAccuracy accuracy = default(PolylineAccuracy));
 
         /// <summary>
         /// Equivalent to CurveUtil.EvalProportion, but a method on the base class to allow for optimizations.

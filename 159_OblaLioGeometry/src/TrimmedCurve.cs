@@ -34,6 +34,14 @@ namespace OblaLio.Geometry
 		}
 
 		/// <summary>
+		/// A new trimmed curve over the same curve and interval (an edge's curve, apart from the edge).
+		/// </summary>
+		public static ITrimmedCurve Create(ITrimmedCurve trimmedCurve)
+		{
+			return Copy(trimmedCurve);
+		}
+
+		/// <summary>
 		/// A copy of the trimmed curve moved by the transform; the interval is kept.
 		/// </summary>
 		public static ITrimmedCurve Create(ITrimmedCurve trimmedCurve, Matrix trans)
