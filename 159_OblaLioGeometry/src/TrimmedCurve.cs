@@ -34,6 +34,14 @@ namespace OblaLio.Geometry
 		}
 
 		/// <summary>
+		/// A new trimmed curve over the same curve and interval (an edge's curve, apart from the edge).
+		/// </summary>
+		public static ITrimmedCurve Create(ITrimmedCurve trimmedCurve)
+		{
+			return Copy(trimmedCurve);
+		}
+
+		/// <summary>
 		/// A copy of the trimmed curve moved by the transform; the interval is kept.
 		/// </summary>
 		public static ITrimmedCurve Create(ITrimmedCurve trimmedCurve, Matrix trans)
@@ -68,7 +76,14 @@ namespace OblaLio.Geometry
 		/// </summary>
 		public static CurveType GetCurveType(ITrimmedCurve trimmedCurve)
 		{
-			ICurve underlying = trimmedCurve.Curve;
+			return GetCurveType(trimmedCurve.Curve);
+		}
+
+		/// <summary>
+		/// The kind of the curve.
+		/// </summary>
+		public static CurveType GetCurveType(ICurve underlying)
+		{
 			if (underlying is ILine)
 				return CurveType.Line;
 			if (underlying is ICircle)
