@@ -1466,7 +1466,7 @@ namespace OblaLio.SheetMetal
 			var nomEdges = new OblaLio.Collections.Set<INominalEdge>();
 			foreach (var edge in edges)
 			{
-				if (refPoint.IsInVicinity(edge.ProjectPoint(refPoint), refEdgePrecision))
+				if (refPoint.IsInVicinity(edge.ProjectPoint(refPoint).Point, refEdgePrecision))
 				{
 					var nomEdge = nomBody.Form.GetDesignEdge(edge);
 					if (nomEdge != null)
