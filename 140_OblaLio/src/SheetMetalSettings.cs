@@ -37,6 +37,7 @@ namespace OblaLio
         {
             Ratio,
             AbsoluteValue,
+            Absolute = AbsoluteValue,
         }
 
         #endregion

@@ -205,7 +205,10 @@ namespace OblaLio
 		/// Wire rendering of the silhouette edges only.
 		/// </summary>
 		Silhouette,
-		Perspective = ShadedPerspective
+		Perspective = ShadedPerspective,
+		Wireframe = WireframeNoSilhouette,
+		Ghosted = WireframeSilhouetteOnly,
+		OccludedGeometry = HiddenLine
 	}
 
 	/// <summary>

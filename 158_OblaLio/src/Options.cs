@@ -234,5 +234,15 @@ namespace OblaLio
             get { return (bool)this["DebugShowPullPerformanceInfo"]; }
             set { this["DebugShowPullPerformanceInfo"] = value; }
         }
+
+        /// <summary>
+        /// The largest distance by which repaired geometry may miss the faces it replaces (default: the length accuracy).
+        /// </summary>
+        [UserScopedSetting, DefaultSettingValue("1E-08")]
+        public double RepairTolerance
+        {
+            get { return (double)this["RepairTolerance"]; }
+            set { this["RepairTolerance"] = value; }
+        }
     }
 }

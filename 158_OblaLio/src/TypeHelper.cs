@@ -21,6 +21,14 @@ namespace OblaLio
         }
 
         /// <summary>
+        /// True if the object is a T; false for null.
+        /// </summary>
+        public static bool IsType<T>(this object obj)
+        {
+            return obj is T;
+        }
+
+        /// <summary>
         /// True if the type is baseType or derives from or implements it; false for null.
         /// </summary>
         public static bool IsType(Type type, Type baseType)
