@@ -335,7 +335,7 @@ namespace OblaLio.SheetMetal
         }
         public ICollection<INominalFace> GetFaces(SheetMetalBendReliefFaceType faceType)
         {
-            return CollectionHelper.CreateNonNull<INominalFace>(EvalContext.GetEvaluations(base.Context, this.Definition.GetFaces(faceType)));
+            return CollectionHelper.CreateNonNull(EvalContext.GetEvaluations(base.Context, this.Definition.GetFaces(faceType)));
         }
 
         /// <summary>

@@ -334,7 +334,7 @@ namespace OblaLio.SheetMetal
 		{
 			get
 			{ 
-				return CollectionHelper.CreateNonNull<INominalFace>(EvalContext.GetEvaluations(Context, Definition.FaceGroup1));
+				return CollectionHelper.CreateNonNull(EvalContext.GetEvaluations(Context, Definition.FaceGroup1));
 			}
 		}
 
@@ -342,7 +342,7 @@ namespace OblaLio.SheetMetal
 		{
 			get
 			{ 
-				return CollectionHelper.CreateNonNull<INominalFace>(EvalContext.GetEvaluations(Context, Definition.FaceGroup2));
+				return CollectionHelper.CreateNonNull(EvalContext.GetEvaluations(Context, Definition.FaceGroup2));
 			}
 		}
 

@@ -49,7 +49,7 @@ namespace OblaLio.SheetMetal
 		public System.Collections.Generic.ICollection<INominalFace> Faces
 		{
 			// Face monikers that no longer evaluate are dropped, and the collection is never null.
-			get { return CollectionHelper.CreateNonNull<INominalFace>(EvalContext.GetEvaluations<INominalFace>(Context, Definition.Faces)); }
+			get { return CollectionHelper.CreateNonNull(EvalContext.GetEvaluations<INominalFace>(Context, Definition.Faces)); }
 		}
 
 		public void ReplaceFaces(ICollection<INominalFace> nomFaces)

@@ -36,7 +36,7 @@ namespace OblaLio.SheetMetal
         /// <summary>
         /// Evaluates the stored monikers in this context, giving a non-null collection.
         /// </summary>
-        public ICollection<INominalFace> Faces { get { return CollectionHelper.CreateNonNull<INominalFace>(EvalContext.GetEvaluations(base.Context, Definition.Faces)); } }
+        public ICollection<INominalFace> Faces { get { return CollectionHelper.CreateNonNull(EvalContext.GetEvaluations(base.Context, Definition.Faces)); } }
 
         public void ReplaceFaces(ICollection<INominalFace> nomFaces)
         {

@@ -150,7 +150,7 @@ namespace OblaLio.SheetMetal
         {
             // Resolves the stored edge monikers in this evaluation's context. CreateNonNull
             // guarantees a collection is returned even when nothing resolves.
-            get { return CollectionHelper.CreateNonNull<INominalEdge>(Context.GetEvaluations(this.Definition.Edges)); }
+            get { return CollectionHelper.CreateNonNull(Context.GetEvaluations(this.Definition.Edges)); }
         }
 
         public bool Reversed { get { return this.Definition.Reversed; } }

@@ -41,12 +41,12 @@ namespace OblaLio.SheetMetal
         {
             // Bend monikers that no longer resolve in this context are dropped, so the count can
             // be lower than Definition.Bends.
-            get { return CollectionHelper.CreateNonNull<ISheetMetalBend>(EvalContext.GetEvaluations(Context, Definition.Bends)); }
+            get { return CollectionHelper.CreateNonNull(EvalContext.GetEvaluations(Context, Definition.Bends)); }
         }
 
         public ICollection<INominalFace> Faces
         {
-            get { return CollectionHelper.CreateNonNull<INominalFace>(EvalContext.GetEvaluations(Context, Definition.Faces)); }
+            get { return CollectionHelper.CreateNonNull(EvalContext.GetEvaluations(Context, Definition.Faces)); }
         }
         #endregion Overrides for ISheetMetalRelief<TEnum>
 

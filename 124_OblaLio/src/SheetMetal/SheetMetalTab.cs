@@ -216,12 +216,12 @@ namespace OblaLio.SheetMetal {
 		/// <summary>
 		/// The first group of faces on which the tab is defined.
 		/// </summary>
-		public ICollection<INominalFace> FaceGroup1 => CollectionHelper.CreateNonNull<INominalFace>(Context.GetEvaluations(Definition.FaceGroup1));
+		public ICollection<INominalFace> FaceGroup1 => CollectionHelper.CreateNonNull(Context.GetEvaluations(Definition.FaceGroup1));
 
 		/// <summary>
 		/// The second group of faces on which the tab is defined.
 		/// </summary>
-		public ICollection<INominalFace> FaceGroup2 => CollectionHelper.CreateNonNull<INominalFace>(Context.GetEvaluations(Definition.FaceGroup2));
+		public ICollection<INominalFace> FaceGroup2 => CollectionHelper.CreateNonNull(Context.GetEvaluations(Definition.FaceGroup2));
 
 		/// <summary>
 		/// Coordinate system relative to the first face in the group.

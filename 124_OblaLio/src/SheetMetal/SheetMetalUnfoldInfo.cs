@@ -916,7 +916,7 @@ namespace OblaLio.SheetMetal
 
         public ICollection<IEvaluation> GetBendAxisCollection()
         {
-            return CollectionHelper.CreateNonNull<IEvaluation>(EvalContext.GetEvaluations(Context, (Definition.GetBendAxisCollection())));
+            return CollectionHelper.CreateNonNull(EvalContext.GetEvaluations(Context, (Definition.GetBendAxisCollection())));
         }
 
         public bool TryGetUnfoldedFaceFromSketchCurve(IEvaluation sketchCurve, out INominalFace unfoldedFace)
@@ -933,7 +933,7 @@ namespace OblaLio.SheetMetal
 
         public ICollection<IEvaluation> GetNoteCollection()
         {
-            return CollectionHelper.CreateNonNull<IEvaluation>(EvalContext.GetEvaluations(Context, (Definition.GetNoteCollection())));
+            return CollectionHelper.CreateNonNull(EvalContext.GetEvaluations(Context, (Definition.GetNoteCollection())));
         }
 
         public bool TryGetUnfoldedFaceFromNote(IEvaluation note, out INominalFace unfoldedFace)
@@ -1006,7 +1006,7 @@ namespace OblaLio.SheetMetal
 
         public ICollection<IEvaluation> GetFormOutlineCollection()
         {
-            return CollectionHelper.CreateNonNull<IEvaluation>(EvalContext.GetEvaluations(Context, (Definition.GetFormOutlineCollection())));
+            return CollectionHelper.CreateNonNull(EvalContext.GetEvaluations(Context, (Definition.GetFormOutlineCollection())));
         }
 
         public bool TryGetSheetMetalFormFromOutlineSketchCurve(IEvaluation sketchCurve, out ISheetMetalForm sheetMetalForm)
@@ -1033,7 +1033,7 @@ namespace OblaLio.SheetMetal
 
         public ICollection<ISheetMetalForm> GetFormsWithFlattenTypeOverride()
         {
-            return CollectionHelper.CreateNonNull<ISheetMetalForm>(EvalContext.GetEvaluations(Context, (Definition.GetFormsWithFlattenTypeOverride())));
+            return CollectionHelper.CreateNonNull(EvalContext.GetEvaluations(Context, (Definition.GetFormsWithFlattenTypeOverride())));
         }
 
         public void ClearFormFlattenTypeOverridesTable()
@@ -1066,7 +1066,7 @@ namespace OblaLio.SheetMetal
 
         public ICollection<IEvaluation> GetCrossBreakOutlineCollection()
         {
-            return CollectionHelper.CreateNonNull<IEvaluation>(EvalContext.GetEvaluations(Context, (Definition.GetCrossBreakOutlineCollection())));
+            return CollectionHelper.CreateNonNull(EvalContext.GetEvaluations(Context, (Definition.GetCrossBreakOutlineCollection())));
         }
 
         public bool TryGetSheetMetalCrossBreakFromOutlineSketchCurve(IEvaluation sketchCurve, out ISheetMetalCrossBreak sheetMetalCrossBreak)
@@ -1105,7 +1105,7 @@ namespace OblaLio.SheetMetal
 
         public ICollection<IEvaluation> GetBeadOutlineCollection()
         {
-            return CollectionHelper.CreateNonNull<IEvaluation>(EvalContext.GetEvaluations(Context, (Definition.GetBeadOutlineCollection())));
+            return CollectionHelper.CreateNonNull(EvalContext.GetEvaluations(Context, (Definition.GetBeadOutlineCollection())));
             
         }
 
@@ -1192,7 +1192,7 @@ namespace OblaLio.SheetMetal
 
         public ICollection<ISheetMetalBead> GetBeadsWithFlattenTypeOverride()
         {
-            return CollectionHelper.CreateNonNull<ISheetMetalBead>(EvalContext.GetEvaluations(Context, (Definition.GetBeadsWithFlattenTypeOverride())));
+            return CollectionHelper.CreateNonNull(EvalContext.GetEvaluations(Context, (Definition.GetBeadsWithFlattenTypeOverride())));
         }
 
         public void ClearBeadFlattenTypeOverridesTable()
@@ -1224,7 +1224,7 @@ namespace OblaLio.SheetMetal
 
         public ICollection<IEvaluation> GetGussetOutlineCollection()
         {
-            return CollectionHelper.CreateNonNull<IEvaluation>(EvalContext.GetEvaluations(Context, (Definition.GetGussetOutlineCollection())));
+            return CollectionHelper.CreateNonNull(EvalContext.GetEvaluations(Context, (Definition.GetGussetOutlineCollection())));
         }
 
         public bool TryGetSheetMetalGussetFromOutlineSketchCurve(IEvaluation sketchCurve, out ISheetMetalGusset sheetMetalGusset)
@@ -1251,7 +1251,7 @@ namespace OblaLio.SheetMetal
 
         public ICollection<ISheetMetalGusset> GetGussetsWithFlattenTypeOverride()
         {
-            return CollectionHelper.CreateNonNull<ISheetMetalGusset>(EvalContext.GetEvaluations(Context, (Definition.GetGussetsWithFlattenTypeOverride())));
+            return CollectionHelper.CreateNonNull(EvalContext.GetEvaluations(Context, (Definition.GetGussetsWithFlattenTypeOverride())));
         }
 
         public void ClearGussetFlattenTypeOverridesTable()

@@ -39,6 +39,15 @@ namespace OblaLio.Collections
             return ListHelper.CreateNonNull(items);
         }
 
+        /// <summary>
+        /// The non-null items of a collection. Without this overload a collection argument binds to the
+        /// params form (as one item), where callers mean its items.
+        /// </summary>
+        public static IList<T> CreateNonNull<T>(ICollection<T> items) where T : class
+        {
+            return ListHelper.CreateNonNull((IEnumerable<T>)items);
+        }
+
         public static ICollection<TOutput> Filter<TInput, TOutput>(IEnumerable<TInput> inputs)
             where TOutput : TInput
         {
