@@ -333,6 +333,63 @@ namespace OblaLio
             /// MatingConditionDef marks an upgraded condition as created in R221.
             /// </summary>
             R221 = Release221Dev,
+
+            // Spellings that callers use. A spelling of a release the enum holds is that member; a year
+            // (or year and R1/R2) is the release whose date in ReleaseDates falls in it; years before the
+            // table's first date (Release13, 2015) count one major release a year back from it.
+            R2 = Release2,
+            R4 = Release4,
+            R10 = Release10,
+            R30 = Release3,
+            R40 = Release4,
+            R50 = Release5,
+            R81 = Release8,
+            SC6_0 = Release6,
+            R150 = RV150,
+            R17 = Release171Dev,
+            R170 = Release171Dev,
+            R19 = Release190Dev,
+            V19_0 = Release190Dev,
+            NOM19R1 = Release191Dev,
+            R20 = Release201Dev,
+            V20 = Release201Dev,
+            V20R1 = Release201Dev,
+            V21 = Release211Dev,
+            v212 = Release212Dev,
+            R22X_INTERNAL = Release221Dev,
+            v222 = Release222Dev,
+            v231 = Release231Dev,
+            AWP231 = Release231Dev,
+            OblaLio2006 = Release4,
+            _2009_Sp1 = Release7SP1,
+            OblaLio2015 = Release13,
+            OblaLio2018 = Release190Dev,
+            v2018 = Release190Dev,
+            OblaLio_2018_3 = Release192Dev,
+            OblaLio2021 = Release211Dev,
+            MELMEDEX2023R2 = Release231Dev,
+            OblaLio_2023_R2_SP2 = Release231Dev,
+            V232 = Release231Dev,
+
+            // The V counter: V40 is 2022 R2 (V40_2022R2), one number a release (ten here) before it;
+            // V47 comes after 2022 R2, and the table's only later release is 23.1.
+            V24 = Release172Dev,
+            V24R1 = Release172Dev,
+            V26 = Release181Dev,
+            V31 = Release193Dev,
+            V33_FCS = Release195Dev,
+            V37 = Release211Dev,
+            V40_2022R2 = Release222Dev,
+            v40 = Release222Dev,
+            V47R0 = Release231Dev,
+
+            // Releases the table does not hold take new numbers in release order.
+            R15_SP3 = 413,
+            R16_1 = 415,
+            Release_16R1_0 = R16_1,
+            R16_5 = 416,
+            R17_SP3 = 423,
+            R25_1_00 = 610,
         }
 
         /// <summary>

@@ -132,6 +132,43 @@ namespace OblaLio.Numeric
         }
 
         /// <summary>
+        /// The length as the first-commit callers of older documents' texts ask for it (dimension
+        /// texts before V37, bill of materials values up to 16 R1): with the unit symbol when
+        /// <paramref name="includeLabel"/> is set, trailing zeros as the units say only with
+        /// <paramref name="trailingZeros"/>.
+        /// </summary>
+        public static string Format(double value, IUnits units, bool includeLabel, bool trailingZeros, bool forceSpaceFractionSeparator = false)
+        {
+            return Format(value, units, FormatOptions.Default, includeLabel, true, null, trailingZeros, forceSpaceFractionSeparator);
+        }
+
+        /// <summary>
+        /// The length as <paramref name="options"/> say, <paramref name="roundDecimalValue"/>,
+        /// <paramref name="forceSpaceFractionSeparator"/> and <paramref name="addDelimiters"/> standing
+        /// in for the options' own. A <paramref name="roundOff"/> (a step in the shown units) rounds the
+        /// value to a multiple of its size inward into a tolerance zone, as method B converts limits:
+        /// down where it is positive (the upper limit), up where it is negative (the lower limit).
+        /// Without <paramref name="trailingZeros"/> no trailing zeros are shown whatever the units say.
+        /// </summary>
+        public static string Format(double value, IUnits units, FormatOptions options, bool includeLabel, bool roundDecimalValue, double? roundOff = null, bool trailingZeros = true, bool forceSpaceFractionSeparator = false, bool addDelimiters = false)
+        {
+            options = options ?? FormatOptions.Default;
+            var effective = new FormatOptions(options.AllowNegative, forceSpaceFractionSeparator, roundDecimalValue, options.OverrideDecimalPlaces, addDelimiters);
+            if (roundOff.HasValue && roundOff.Value != 0)
+            {
+                double step = Math.Abs(roundOff.Value);
+                double shown = ConvertTo(value, units) / step;
+                shown = (roundOff.Value > 0 ? Math.Floor(shown + 1e-9) : Math.Ceiling(shown - 1e-9)) * step;
+                value = ConvertFrom(shown, units);
+            }
+            if (trailingZeros || !units.LengthProperties.TrailingZeros)
+                return Format(value, units, includeLabel, effective);
+            IUnits plain = units.CreateLocalCopy();
+            plain.LengthProperties.TrailingZeros = false;
+            return Format(value, plain, includeLabel, effective);
+        }
+
+        /// <summary>
         /// Reads a length typed in the shown units of <paramref name="units"/>, or in the unit
         /// whose symbol or name follows the number ("25mm", "2 in", 1' 6"), into metres.
         /// </summary>
