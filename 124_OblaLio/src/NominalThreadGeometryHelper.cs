@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 
@@ -121,6 +122,230 @@ namespace OblaLio
             // The edge bounds the face at the nearer end of its span along the axis.
             bool atEnd = System.Math.Abs(faceSpan.End - onAxis.Param) <= System.Math.Abs(onAxis.Param - faceSpan.Start);
             outwardDirection = atEnd ? axis.Direction : -axis.Direction;
+            return true;
+        }
+
+        /// <summary>
+        /// The thread's frame at the point at proportion along the circular edge: the face normal
+        /// there, the axis point and outward direction (as the four-argument form), whether the edge
+        /// is at the end of the face along its axis, the radial direction from the axis to the point
+        /// (also the frame's x direction), and whether the thread is internal (the face looks
+        /// towards the axis, as in a tapped hole).
+        /// </summary>
+        public static bool TryGetThreadGeometryInMaster(IEdge edge, IFace face, double proportion, out Point3D startPoint, out Direction normal,
+            out Point3D axisPoint, out Direction outwardDirection, out bool isEnd, out Direction radialDirection, out bool isInternal, out Direction xDir)
+        {
+            startPoint = default(Point3D);
+            normal = radialDirection = xDir = default(Direction);
+            isEnd = isInternal = false;
+            if (!TryGetThreadGeometryInMaster(edge, face, out axisPoint, out outwardDirection))
+            {
+                return false;
+            }
+            startPoint = edge.EvalProportion(proportion).Point;
+            Vector radial = startPoint - axisPoint;
+            if (Accuracy.LengthIsZero(radial.Magnitude))
+            {
+                return false;
+            }
+            isEnd = Vector.Dot(outwardDirection, ((IHasAxis)face.Geometry.Surface).Axis.Direction) > 0;
+            radialDirection = xDir = radial.Direction;
+            normal = FaceGeometry.Normal(face, startPoint);
+            isInternal = Vector.Dot(normal, radialDirection) < 0;
+            return true;
+        }
+
+        /// <summary>
+        /// TryGetThreadGeometryInMaster on the master edge and face: pos is the point on the edge,
+        /// pitch the face normal there, origin and forward the axis point and outward direction,
+        /// normal the radial direction.
+        /// </summary>
+        public static bool TryGetThreadGeometry(INominalEdge nomEdge, INominalFace nomFace, double proportion, out Point3D pos, out Direction pitch,
+            out Point3D origin, out Direction forward, out Direction normal, out bool internalThread)
+        {
+            bool isEnd;
+            Direction xDir;
+            IEdge edge = Occurrence.GetMaster<INominalEdge>(nomEdge).ModelerEdge;
+            IFace face = Occurrence.GetMaster<INominalFace>(nomFace).ModelerFace;
+            return TryGetThreadGeometryInMaster(edge, face, proportion, out pos, out pitch, out origin, out forward, out isEnd, out normal, out internalThread, out xDir);
+        }
+
+        /// <summary>
+        /// The point on the axis the thread depth is measured from: the centre of the threaded
+        /// edge; with the newer estimate, when the face beyond the edge is a cone about the axis (a
+        /// countersink or chamfer at the start of the thread), the far end of that cone.
+        /// </summary>
+        public static bool TryGetThreadMeasurementOriginPointGuess(IEdge edge, IFace face, ILine outwardAxis, bool isInternal, bool useNewAlgorithm, out Point3D origin)
+        {
+            origin = default(Point3D);
+            if (edge == null || face == null || outwardAxis == null)
+            {
+                return false;
+            }
+            origin = outwardAxis.ProjectPoint(edge.EvalProportion(0.5).Point).Point;
+            if (!useNewAlgorithm)
+            {
+                return true;
+            }
+            foreach (IFace other in edge.Faces)
+            {
+                ICone cone = other == face ? null : other.Geometry.Surface as ICone;
+                Point3D extremePoint;
+                if (cone != null && cone.Axis.Direction.IsParallelTo(outwardAxis.Direction) &&
+                    BoundedSpatialHelper.TryGetExtremePoint(other, outwardAxis.Direction, out extremePoint))
+                {
+                    origin = outwardAxis.ProjectPoint(extremePoint).Point;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The categories of the faces of the swept thread bodies: a face swept from one profile
+        /// curve (it holds that curve's mid point) takes the curve's category; a face holding the mid
+        /// points of several curves (a cap of the profile) takes none. threadSurface is the surface
+        /// of a thread face, or null when there is none.
+        /// </summary>
+        public static IDictionary<IFace, NominalThreadFaceUpdateCategory> ClassifyThreadSweptFaces(IEnumerable<ISolidBody> bodies,
+            IDictionary<ITrimmedCurve, NominalThreadFaceUpdateCategory> sweptEdges, out ISurface threadSurface)
+        {
+            threadSurface = null;
+            var faceDict = new Dictionary<IFace, NominalThreadFaceUpdateCategory>();
+            foreach (ISolidBody body in bodies)
+            {
+                foreach (IFace face in ((IBodyWithFacesInternal)body).Faces)
+                {
+                    int found = 0;
+                    NominalThreadFaceUpdateCategory category = default(NominalThreadFaceUpdateCategory);
+                    foreach (KeyValuePair<ITrimmedCurve, NominalThreadFaceUpdateCategory> swept in sweptEdges)
+                    {
+                        Point3D midPoint = swept.Key.EvalProportion(0.5).Point;
+                        if (Accuracy.LengthIsZero((face.ProjectPoint(midPoint).Point - midPoint).Magnitude))
+                        {
+                            found++;
+                            category = swept.Value;
+                        }
+                    }
+                    if (found != 1)
+                        continue;
+                    faceDict[face] = category;
+                    if (threadSurface == null && category.ThreadFaceType == NominalThreadFaceType.ThreadFace)
+                        threadSurface = face.Geometry.Surface;
+                }
+            }
+            return faceDict;
+        }
+
+        /// <summary>
+        /// The types of the edges of the threaded body that bound a thread face: an edge on a root
+        /// curve of the thread sheets is a root edge, one between two thread flanks a crest edge (of
+        /// a well-formed thread; else another thread edge), one at an end or runout face an end or
+        /// runout edge, and one where the thread meets the body's own faces a circle boundary (a
+        /// circle about the axis) or a threaded-face edge. Edges that bound no thread face are left
+        /// out.
+        /// </summary>
+        public static IDictionary<IEdge, NominalThreadEdgeType> ClassifyThreadEdges(ISolidBody body, IDictionary<IFace, NominalThreadFaceUpdateCategory> faceDict,
+            IList<ICurve> sheetRootCurves, ILine outwardAxisLine, INominalFace threadedNomFace, bool isWellFormed)
+        {
+            var edgeDict = new Dictionary<IEdge, NominalThreadEdgeType>();
+            foreach (IEdge edge in ((IBodyWithEdgesInternal)body).Edges)
+            {
+                var types = new List<NominalThreadFaceType?>();
+                foreach (IFace face in edge.Faces)
+                {
+                    NominalThreadFaceUpdateCategory category;
+                    types.Add(faceDict.TryGetValue(face, out category) ? category.ThreadFaceType : null);
+                }
+                if (!types.Exists(type => type != null))
+                    continue;
+                bool isRoot = sheetRootCurves != null && sheetRootCurves.Any(curve => GeometryComparisonHelper.CoincidentForms(curve, edge));
+                if (types.Contains(NominalThreadFaceType.RunoutFace))
+                    edgeDict[edge] = types.TrueForAll(type => type == NominalThreadFaceType.RunoutFace) && !isRoot ? NominalThreadEdgeType.RunoutCrestEdge : NominalThreadEdgeType.RunoutOtherEdge;
+                else if (types.Contains(NominalThreadFaceType.EndFace))
+                    edgeDict[edge] = NominalThreadEdgeType.ThreadEndEdge;
+                else if (isRoot)
+                    edgeDict[edge] = NominalThreadEdgeType.ThreadRootEdge;
+                else if (types.Contains(null))
+                    edgeDict[edge] = IsCircleAboutAxis(edge, outwardAxisLine) ? NominalThreadEdgeType.ThreadCircleBoundary : NominalThreadEdgeType.ThreadThreadedFace;
+                else if (isWellFormed && types.TrueForAll(type => type == NominalThreadFaceType.ThreadFace))
+                    edgeDict[edge] = NominalThreadEdgeType.ThreadCrestEdge;
+                else
+                    edgeDict[edge] = NominalThreadEdgeType.ThreadOtherEdge;
+            }
+            return edgeDict;
+        }
+
+        /// <summary>
+        /// The standard size choices offered for a new thread on the face: the size of the
+        /// hinted table (of every table when there is no such table) closest above the diameter of
+        /// the radius guess, when it suits the face; empty when none does.
+        /// </summary>
+        public static IList<NominalThreadSizeChoice> GetDefaultStandardSeriesAndSizeCollection(INominalFace nomFace, double threadOuterRadiusGuess, ILine threadLine,
+            Numeric.IUnits units, bool internalThread, string tableHint)
+        {
+            var choices = new List<NominalThreadSizeChoice>();
+            NominalThreadSizeTable hinted;
+            IEnumerable<NominalThreadSizeTable> tables = NominalThreadSizeTable.TryGetTable(tableHint, out hinted)
+                ? new[] { hinted }
+                : (IEnumerable<NominalThreadSizeTable>)NominalThreadSizeTable.SizeTables;
+            NominalThreadSizeTable table;
+            int index;
+            if (NominalThreadSizeTable.TryFindClosestLargerSizeTableEntry(tables, 2 * threadOuterRadiusGuess, units, internalThread, false, out table, out index))
+            {
+                var choice = new NominalThreadStandardSizeChoice(table.SeriesName, table[index].Name);
+                if (choice.IsValidForThreadedFace(nomFace, threadLine, internalThread))
+                    choices.Add(choice);
+            }
+            return choices;
+        }
+
+        private static bool IsCircleAboutAxis(IEdge edge, ILine axis)
+        {
+            ICircle circle = edge.Geometry.Curve as ICircle;
+            return circle != null && axis != null && circle.Axis.Direction.IsParallelTo(axis.Direction)
+                && Accuracy.LengthIsZero((circle.Axis.Origin - axis.ProjectPoint(circle.Axis.Origin).Point).Magnitude);
+        }
+
+        /// <summary>
+        /// The default depth of a new thread on the face from the edge: through the whole face
+        /// (null), or, when blind is allowed and the far end of the face is a bottom (the face
+        /// beyond its far circular edge has no other edge, as a flat or drilled hole bottom), the
+        /// face's length along the axis less the clearance; the whole length when that leaves none.
+        /// </summary>
+        public static bool TryCalculateDefaultDepthTypeAndValue(INominalEdge nomEdge, INominalFace nomFace, double clearance, bool allowBlind, out double? depth)
+        {
+            depth = null;
+            Point3D axisPoint;
+            Direction outwardDirection;
+            IFace face = nomFace == null ? null : Occurrence.GetMaster<INominalFace>(nomFace).ModelerFace;
+            if (nomEdge == null || face == null ||
+                !TryGetThreadGeometryInMaster(Occurrence.GetMaster<INominalEdge>(nomEdge).ModelerEdge, face, out axisPoint, out outwardDirection))
+            {
+                return false;
+            }
+            Interval faceSpan;
+            if (!BoundedSpatialHelper.TryGetExtremesAlongLine(face, new Line(axisPoint, outwardDirection), out faceSpan))
+            {
+                return false;
+            }
+            if (!allowBlind)
+            {
+                return true;
+            }
+            INominalEdge farEdge;
+            bool startIsEnd = Vector.Dot(outwardDirection, ((IHasAxis)face.Geometry.Surface).Axis.Direction) > 0;
+            if (!CanThreadFace(nomFace, !startIsEnd, out farEdge) || farEdge == nomEdge)
+            {
+                return true;
+            }
+            foreach (INominalFace bottom in farEdge.Faces)
+            {
+                if (bottom != nomFace && bottom.Edges.Count == 1)
+                {
+                    double length = faceSpan.Span - System.Math.Abs(clearance);
+                    depth = Accuracy.LengthIsPositive(length) ? length : faceSpan.Span;
+                }
+            }
             return true;
         }
 
