@@ -48,7 +48,7 @@ namespace OblaLio
             {
                 switch (snapCandidateTypes)
                 {
-                    case SnapCandidateTypes.Default:
+                    case SnapCandidateTypes.ParallelPlanes:
                     case SnapCandidateTypes.AllPlanes:
                     case SnapCandidateTypes.WithAxisAndPlanes:
                         return true;
@@ -67,7 +67,7 @@ namespace OblaLio
             {
                 switch (snapCandidateTypes)
                 {
-                    case SnapCandidateTypes.Default:
+                    case SnapCandidateTypes.ParallelPlanes:
                         {
                             // The dot of the plane normal and the ray direction is the cosine of
                             // the angle between them. Taking its absolute value makes a plane
@@ -162,7 +162,7 @@ namespace OblaLio
             // face itself is skipped below.
             foreach (var body in seedFace.Parent.Parent.Bodies)
             {
-                if (!AppearanceHelper.IsVisible(body)) continue;
+                if (!AppearanceExtensions.IsVisible(body)) continue;
                 foreach (var face in body.Faces)
                 {
                     if (face.IsDeleted || face == seedFace)
@@ -203,7 +203,7 @@ namespace OblaLio
             // as a seed here.
             foreach (var body in part.WalkAllBodies)
             {
-                if (!AppearanceHelper.IsVisible(body)) continue;
+                if (!AppearanceExtensions.IsVisible(body)) continue;
                 foreach (var face in body.Faces)
                 {
                     var modelerFace = face.ModelerFace;

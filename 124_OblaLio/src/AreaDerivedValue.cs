@@ -54,7 +54,7 @@ namespace OblaLio
 			// implements IMesh.
 			if (meshPoint != null)
 			{
-				if (meshPoint.Code == MeshPointCode.Any || meshPoint.Code == MeshPointCode.Area)
+				if (meshPoint.Code == MeshPointCode.Facet || meshPoint.Code == MeshPointCode.Area)
 				{
 					return new AreaDerivedValue(meshPoint);
 				}

@@ -162,7 +162,7 @@ namespace OblaLio
 
     public sealed override IOccurrence CreateOccurrence(IInstance instance)
     {
-      return new BillOfMaterialsOcc(instance, this);
+      return new BillOfMaterialsOcc((ITransformInstance)instance, this);
     }
 
     internal static string GetBomColumnTypeDefaultTitle(BomColumnType type)
@@ -642,7 +642,7 @@ namespace OblaLio
       var ret = property.TrySetSourceIntrinsicValue(part, value, out status);
       // After a write-through, the cell shows the new source value and any older override is
       // dropped.
-      if (ret == SetColumnIntrinsicValueStatus.Success) {
+      if (ret == SetColumnIntrinsicValueStatus.ChangedSuccessfully) {
         IBomValue intrinsicValue = property.GetIntrinsicValue(part);
         column.SetIntrinsicValue(row, intrinsicValue);
         column.SetUserValue(row, null);
@@ -1554,7 +1554,7 @@ namespace OblaLio
         bool anyBodyVisible = false;
         foreach (INominalBody body in currPart.WalkAllBodies) {
           totalBodyCount++;
-          if (AppearanceHelper.IsVisible(body)) {
+          if (AppearanceExtensions.IsVisible(body)) {
             anyBodyVisible = true;
             break;
           }

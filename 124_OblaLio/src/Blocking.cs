@@ -683,7 +683,7 @@ namespace OblaLio
         {
             var blockModeler = MelmedexSessionModelManager.Instance.GetDocBlockModeler(Definition.Document);
 
-            var master = GetMaster();
+            var master = Occurrence.GetMaster(this);
             var id = master.Definition.Id;
             var blkModObjId = new OblaLio.ElroNia.SCObjectId(id.VersionIndex, id.Value);
             IHexaBlocking hexaBlocking = null;

@@ -55,7 +55,7 @@ namespace OblaLio
 							// contents.
 							IRawFormTemplate rawFormTemplate = existingNominalBodyDefFromModelerBody.RawFormTemplate;
 							new RawFormTemplate( value );
-							INominalBodyDef nominalBodyDef = NominalBodyDef.Create( existingNominalBodyDefFromModelerBody.Parent, value, LabelOptions.None );
+							INominalBodyDef nominalBodyDef = NominalBodyDef.Create( (IPartDef)existingNominalBodyDefFromModelerBody.Parent, value, LabelOptions.None );
 							existingNominalBodyDefFromModelerBody.ReplaceContents( nominalBodyDef );
 							foreach( INominalEdgeDef current2 in existingNominalBodyDefFromModelerBody.GetChildren<INominalEdgeDef>() )
 							{

@@ -830,7 +830,7 @@ namespace OblaLio {
 
                 // A plain failure ends the computation. DerivedGeometryFailed is instead retried
                 // below with saved points.
-                if (status == SectionDataStatus.Failure)
+                if (status == SectionDataStatus.Failed)
                     return new CompositeCrossSectionGeometry(cachedIsValid, cachedIsAligned,
                         hasLineCurtains, cachedRawCuttingProfile, cachedIndices, cachedChunksIndices, cachedAssoc, cachedSegmentPoints,
                         cachedProfilePlane, cachedParamLine, cachedDefiniteSteps, cachedAlignmentTransforms,

@@ -21,7 +21,7 @@ namespace OblaLio
 			Argument.IsNotNull("subject", subject);
 			// Each face may carry only one entry in FaceAttributes, so a second fillet for the
 			// same face throws.
-			if (parent.FaceAttributes.ContainsKey((INominalGeometry)subject))
+			if (parent.FaceAttributes.ContainsKey(subject))
 			{
 				throw new InvalidOperationException(Resources.NominalEdgeHasEdgeTreatmentException);
 			}

@@ -170,7 +170,7 @@ namespace OblaLio
             newDatum.Layer = Layer;
 
             // copy visibility
-            newDatum.SetVisible(this.GetOverrideVisualProperties().IsVisible);
+            newDatum.SetVisible(AppearanceHelper.GetOverrideVisualProperties(this).IsVisible);
 
             // copy name
             ICaption caption = CaptionHelper.GetCaption(this);

@@ -38,7 +38,7 @@ namespace OblaLio
             {
                 // A planar datum shows its caption only when its type is Planar or Blend and it
                 // has a caption; other types never show one.
-                return ((((planarDatum.Type == DatumType.Planar)) || (planarDatum.Type == DatumType.Blend)) && (CaptionHelper.GetCaption(datum) != null));
+                return ((((planarDatum.Type == DatumType.Reference)) || (planarDatum.Type == DatumType.Blend)) && (CaptionHelper.GetCaption(datum) != null));
             }
             if (datum is IDatumLine)
             {

@@ -135,14 +135,14 @@ namespace OblaLio
 
             //don't copy pinned state (since it could be pinned to things not existing in the new parent)
             def.Layer = Layer;
-            def.SetVisible(this.GetOverrideVisualProperties().IsVisible);
+            def.SetVisible(AppearanceHelper.GetOverrideVisualProperties(this).IsVisible);
             var srcCaption = this.GetCaption();
             if (srcCaption != null)
             {
                 // Unless sameName is set, the copy gets a name derived from the source name
                 // against the captions of the source's presentation.
                 var destName = sameName ? srcCaption.Name : Names.GetCopyName(Presentation.GetPresentation(this).Captions, srcCaption.Name);
-                def.SetName(destName);
+                CaptionHelper.SetName(def, destName, false, true);
             }
             CustomAttribute.CopyAll(this, def);
         }

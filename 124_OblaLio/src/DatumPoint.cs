@@ -110,11 +110,11 @@ namespace OblaLio
                 if (!string.IsNullOrEmpty(name))
                     Caption.Demand(Presentation.GetPresentation(parentMaster), (IEvaluation)evaluation, name);
                 if (layer != null)
-                    DatumBaseHelper.CreateAppearance(layer, (IEvaluation)evaluation);
+                    DatumBaseHelper.CreateAppearance(layer, evaluation);
             }
             ITransformOcc transformOcc = parent as ITransformOcc;
             if (transformOcc != null)
-                evaluation = ((IOccurrence)transformOcc).GetEquivalentOccurrence<IDatumPoint>((IEvaluation)evaluation);
+                evaluation = ((IOccurrence)transformOcc).GetEquivalentOccurrence<IDatumPoint>(evaluation);
             return evaluation;
         }
         public static OblaLio.Geometry.Point3D? GetPointFromReferences(ICollection<IEvaluation> references)

@@ -270,7 +270,7 @@ namespace OblaLio
         /// </summary>
         public override double? GetValue(IEvalContext context)
         {
-            ITrimmedCurve c = curve.GetDerivedGeometry(context);
+            ITrimmedCurve c = curve.GetDerivedGeometry(context, false);
             if (c == null)
                 return null;
 
@@ -559,7 +559,7 @@ namespace OblaLio
 
         public override double? GetValue(IEvalContext context)
         {
-            ICircle cylinder = DerivedGeometry.GetDerivedGeometry(context);
+            ICircle cylinder = DerivedGeometry.GetDerivedGeometry(context, false);
             if (cylinder == null)
                 return null;
             return cylinder.Radius;
@@ -614,7 +614,7 @@ namespace OblaLio
 
         public override double? GetValue(IEvalContext context)
         {
-            ICone cylinder = DerivedGeometry.GetDerivedGeometry(context);
+            ICone cylinder = DerivedGeometry.GetDerivedGeometry(context, false);
             if (cylinder == null)
                 return null;
             // A half angle of 0.25 gives a reported angle of 0.5.
@@ -698,7 +698,7 @@ namespace OblaLio
         /// </summary>
         public override double? GetValue(IEvalContext context)
         {
-            ITrimmedCurve c = curve.GetDerivedGeometry(context);
+            ITrimmedCurve c = curve.GetDerivedGeometry(context, false);
             if (c == null)
                 return null;
             return c.Length;
@@ -820,7 +820,7 @@ namespace OblaLio
 
         public override double? GetValue(IEvalContext context)
         {
-            ICylinder cylinder = DerivedGeometry.GetDerivedGeometry(context);
+            ICylinder cylinder = DerivedGeometry.GetDerivedGeometry(context, false);
             if (cylinder == null)
                 return null;
             return cylinder.Radius;

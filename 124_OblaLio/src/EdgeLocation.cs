@@ -104,6 +104,11 @@ namespace OblaLio
             }
         }
 
+        public static EdgeLocation Create(INominalForm nomForm, IEdge edge, bool definitionIsReversed)
+        {
+            return Create(nomForm, edge, definitionIsReversed, null);
+        }
+
         public static EdgeLocation Create(INominalForm nomForm, IEdge edge, bool definitionIsReversed, EdgeLocation seed)
         {
             // When a seed is given, its cached mapping is used as the dictionary. Step 1 and

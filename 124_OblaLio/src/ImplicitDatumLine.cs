@@ -24,7 +24,7 @@ namespace OblaLio
 
         public ILine Line { get; }
 
-        public AxisType AxisType { get; }
+        public AxisType AxisType { get; set; }
 
         public bool IsLocked
         {
@@ -93,12 +93,24 @@ namespace OblaLio
             }
         }
 
-        public IGenericCurveProxy CurveProxy
+        public IGenericCurveProxy CurveProxy(IDatum datum)
         {
-            get
-            {
-                throw new NotImplementedException();
-            }
+            throw new NotImplementedException();
+        }
+
+        IMoniker<IHasCurveProxy> IHasCurveProxy.Moniker
+        {
+            get { return this.GetMoniker<IHasCurveProxy>(this.Context); }
+        }
+
+        IMoniker<IHasCurveProxy> IHasMoniker<IHasCurveProxy>.Moniker
+        {
+            get { return this.GetMoniker<IHasCurveProxy>(this.Context); }
+        }
+
+        IMoniker<IHasCurveProxy> IHasMoniker<IHasCurveProxy>.GetTargetMoniker(IEvalContext sourceContext)
+        {
+            return this.GetMoniker<IHasCurveProxy>(sourceContext);
         }
 
         public IList<IGenericCurveProxy> CurveProxies

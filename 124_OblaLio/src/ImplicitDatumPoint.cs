@@ -88,12 +88,24 @@ namespace OblaLio
                 throw new NotImplementedException();
             }
         }
-        public IGenericCurveProxy CurveProxy
+        public IGenericCurveProxy CurveProxy(IDatum datum)
         {
-            get
-            {
-                return null;
-            }
+            return null;
+        }
+
+        IMoniker<IHasCurveProxy> IHasCurveProxy.Moniker
+        {
+            get { return this.GetMoniker<IHasCurveProxy>(this.Context); }
+        }
+
+        IMoniker<IHasCurveProxy> IHasMoniker<IHasCurveProxy>.Moniker
+        {
+            get { return this.GetMoniker<IHasCurveProxy>(this.Context); }
+        }
+
+        IMoniker<IHasCurveProxy> IHasMoniker<IHasCurveProxy>.GetTargetMoniker(IEvalContext sourceContext)
+        {
+            return this.GetMoniker<IHasCurveProxy>(sourceContext);
         }
 
         public IList<IGenericCurveProxy> CurveProxies

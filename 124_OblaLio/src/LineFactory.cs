@@ -38,7 +38,7 @@ namespace OblaLio
                     // is in master space and must be moved into this occurrence with m.
                     INominalFace master = nomFace.GetMaster<INominalFace>();
                     Matrix m = TransformOcc.GetTransformFromMaster(nomFace);
-                    IFace face = master.ModelerFace;
+                    Modeler.IFace face = master.ModelerFace;
                     if (face.Surface is IModelerSurface modelerSurf && modelerSurf.IsEllipticCone)
                     {
                         BoxUV uv = face.BoxUV;
@@ -209,7 +209,7 @@ namespace OblaLio
             // Uses the sample normals as the evidence for the axis direction. Points on a surface
             // of revolution have normals perpendicular to the axis, so the normal scatter is
             // smallest along the axis.
-            int start = SwissClock.SecondsTick;
+            double start = SwissClock.SecondsTick;
             ILine axis = null;
 
             radius = 0;

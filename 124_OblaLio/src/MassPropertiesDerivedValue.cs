@@ -59,7 +59,7 @@ namespace OblaLio
             if (body != null)
             {
                 // Only solid nominal bodies have mass properties, so other body types return null.
-                if (body.Type != NominalBodyType.Solid)
+                if (body.Type != DesignBodyType.Solid)
                 {
                     return null;
                 }
@@ -278,7 +278,7 @@ namespace OblaLio
             // call and is not cached.
             if (frameGeometry != null)
             {
-                var frame = frameGeometry.GetDerivedGeometry(context);
+                var frame = frameGeometry.GetDerivedGeometry(context, false);
                 // A frame that cannot be evaluated gives null rather than an untransformed result.
                 if (frame == null)
                     return null;

@@ -11,6 +11,7 @@ namespace OblaLio
         FrameAlignment,
         Anchor,
         Gear,
-        Rigid
+        Rigid,
+        Unknown
     }
 }

@@ -113,8 +113,8 @@ namespace OblaLio
         /// </summary>
         public Tuple<double, Point3D, Point3D> GetValueWithPoints(IEvalContext context)
         {
-            var geometryFirst = geometry1.GetDerivedGeometry(context);
-            var geometrySecond = geometry2.GetDerivedGeometry(context);
+            var geometryFirst = geometry1.GetDerivedGeometry(context, false);
+            var geometrySecond = geometry2.GetDerivedGeometry(context, false);
             if (geometryFirst == null || geometrySecond == null)
                 return null;
             var axis1 = (IHasAxis)geometryFirst;

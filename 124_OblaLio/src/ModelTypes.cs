@@ -235,7 +235,8 @@ namespace OblaLio
         Blend,
         Transparent,
         Analysis,
-        Dispose
+        Dispose,
+        Sketch
     }
 
     public enum DegreeOfFreedom

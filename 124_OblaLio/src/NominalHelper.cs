@@ -135,7 +135,7 @@ namespace OblaLio
         /// Each kernel face is mapped to its design face on the master form, then to the equivalent
         /// occurrence under nomBody. Null faces stay as null entries, keeping positions aligned.
         /// </summary>
-        public static IList<INominalFace> GetNominalFaces(INominalBody nomBody, IList<IFace> faces)
+        public static IList<INominalFace> GetNominalFaces(this INominalBody nomBody, IList<IFace> faces)
         {
             INominalForm form = nomBody.Form;
             return ListHelper.ConvertAll(faces, delegate (IFace face)
@@ -216,7 +216,7 @@ namespace OblaLio
             return Occurrence.GetEquivalentOccurrence(nomBody, occurrence);
         }
 
-        public static ICollection<INominalFace> GetNominalFaces(INominalBody nomBody, ICollection<IFace> faces)
+        public static ICollection<INominalFace> GetNominalFaces(this INominalBody nomBody, ICollection<IFace> faces)
         {
             INominalForm form = nomBody.Form;
             return CollectionHelper.ConvertAll(faces, delegate (IFace face)
@@ -230,13 +230,13 @@ namespace OblaLio
             });
         }
 
-        public static INominalEdge GetNominalEdge(INominalBody nomBody, IEdge edge)
+        public static INominalEdge GetNominalEdge(this INominalBody nomBody, IEdge edge)
         {
             INominalEdge occurrence = nomBody.Form.GetDesignEdge(edge);
             return Occurrence.GetEquivalentOccurrence(nomBody, occurrence);
         }
 
-        public static ICollection<INominalEdge> GetNominalEdges(INominalBody nomBody, ICollection<IEdge> edges)
+        public static ICollection<INominalEdge> GetNominalEdges(this INominalBody nomBody, ICollection<IEdge> edges)
         {
             INominalForm form = nomBody.Form;
             return CollectionHelper.ConvertAll(edges, delegate (IEdge edge)
@@ -254,7 +254,7 @@ namespace OblaLio
         /// Unlike the collection overload, a TransformedEdge is first replaced by its master,
         /// because the form resolves design edges from master kernel edges.
         /// </summary>
-        public static IList<INominalEdge> GetNominalEdges(INominalBody nomBody, IList<IEdge> edges)
+        public static IList<INominalEdge> GetNominalEdges(this INominalBody nomBody, IList<IEdge> edges)
         {
             INominalForm form = nomBody.Form;
             return ListHelper.ConvertAll(edges, delegate (IEdge edge)
@@ -476,7 +476,7 @@ namespace OblaLio
             return eval != null && !eval.IsDeleted;
         }
 
-        public static bool AreAlive<TEvaluation>(IEnumerable<TEvaluation> evals) where TEvaluation : class, IEvaluation
+        public static bool AreAlive<TEvaluation>(this IEnumerable<TEvaluation> evals) where TEvaluation : class, IEvaluation
         {
             foreach (TEvaluation item in evals)
             {

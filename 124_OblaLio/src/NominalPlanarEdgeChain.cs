@@ -297,7 +297,7 @@ namespace OblaLio
             // pull out all the planar chains
             foreach (NominalEdgeChain nominalEdgeChain in chains)
             {
-                IList<ITrimmedCurve> curves = ListHelper.ConvertAll(nominalEdgeChain.Edges, edge => ((IDesignEdge)edge).ModelerEdge);
+                IList<ITrimmedCurve> curves = ListHelper.ConvertAll(nominalEdgeChain.Edges, edge => (ITrimmedCurve)((IDesignEdge)edge).ModelerEdge);
                 IPlane plane;
                 if (TrimmedCurve.IsPlanarSet(curves, out plane))
                 {

@@ -511,7 +511,7 @@ namespace OblaLio
         
         /// <summary> Serializes the object </summary>
         [System.Security.Permissions.SecurityPermission(System.Security.Permissions.SecurityAction.LinkDemand, Flags = System.Security.Permissions.SecurityPermissionFlag.SerializationFormatter)]
-        public override void GetObjectData(SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+        public new void GetObjectData(SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
         {
             base.GetObjectData(info, context);
             info.AddValue("offset", offset);

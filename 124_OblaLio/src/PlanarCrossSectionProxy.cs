@@ -30,7 +30,7 @@ namespace OblaLio
 			// When this used to work it did NOT update the input cross-section, meaning if the input cross-section updated and this one didn't,
 			// we would end up in an inconsistent state. Now we're doing the right thing in SP236526, but since the undesired behavior was the default
 			// and the desired behavior isn't great for performance, we're just overriding it here.
-			IPlanarCrossSection planarCrossSection = this.Occurrence.GetMaster(this.OriginalPlanarCrossSection);
+			IPlanarCrossSection planarCrossSection = Occurrence.GetMaster(this.OriginalPlanarCrossSection);
 			if (NominalHelper.IsAlive(planarCrossSection))
 				planarCrossSection.Update();
 
@@ -100,11 +100,11 @@ namespace OblaLio
 		#region IPlanarCrossSection Members
 		IPlanarCrossSectionDef IPlanarCrossSection.Definition
 		{
-			get { return (IPlanarCrossSectionDef)this.def; }
+			get { return (IPlanarCrossSectionDef)base.Definition; }
 		}
 		IBasePlanarCrossSectionDef IBasePlanarCrossSection.Definition
 		{
-			get { return (IBasePlanarCrossSectionDef)this.def; }
+			get { return (IBasePlanarCrossSectionDef)base.Definition; }
 		}
 		#endregion
 
@@ -126,7 +126,7 @@ namespace OblaLio
 		{
 			get
 			{
-				return (IPlanarCrossSectionProxyDef)this.def;
+				return (IPlanarCrossSectionProxyDef)base.Definition;
 			}
 		}
 		#endregion

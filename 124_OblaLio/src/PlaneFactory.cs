@@ -115,7 +115,7 @@ namespace OblaLio
                         return null;
                     }
 
-                    INominalFace nominalFace = edge.GetEndFace();
+                    INominalFace nominalFace = SheetMetal.SheetMetalGeometry.GetEndFace(edge);
                     if( nominalFace != null )
                     {
                         IPlane planeFace = nominalFace.GetGeometry<IPlane>();

@@ -276,7 +276,7 @@ namespace OblaLio
             }
             IPart newerPart = owner.Source;
             List<T> olderEvals = new List<T>();
-            IRedlinePart redlineRootPart = owner.Parent;
+            IRedlinePart redlineRootPart = (IRedlinePart)owner.Parent;
             foreach (IComponent comp in redlineRootPart.Components)
             {
                 if (object.ReferenceEquals(comp, owner))

@@ -686,7 +686,7 @@ namespace OblaLio
                     // and the label trackers keep its identity.
                     ISolidBody solidBody = firstMember.Form.Body.CopyFaces(CollectionHelper.Create(modelerFace), tracker);
                     INominalBody nominalBody = NominalBody.Create(firstMember.Parent, solidBody);
-                    using (ReusableLabelTracker tracker2 = new ReusableLabelTracker(defaultKeepResults: true, firstMember))
+                    using (ReusableLabelTracker tracker2 = new ReusableLabelTracker(true, firstMember))
                     {
                         flag = firstMember.Form.Body.DeleteFaces(CollectionHelper.Create(modelerFace), tracker2);
                     }
@@ -740,7 +740,7 @@ namespace OblaLio
                             foreach (INominalBody nominalBody2 in array2)
                             {
                                 ISolidBody body = nominalBody2.Form.Body;
-                                flag = firstMember2.Form.Body.Fuse(CollectionHelper.Create(body), preserveToolBodies: false, preserveParameters: false, combineRelatedParts: true, tracker4);
+                                flag = firstMember2.Form.Body.Fuse(CollectionHelper.Create(body), false, false, true, tracker4);
                                 if (!flag)
                                 {
                                     break;
@@ -754,8 +754,8 @@ namespace OblaLio
 
                         if (flag && !flag2)
                         {
-                            using ReusableLabelTracker tracker5 = new ReusableLabelTracker(defaultKeepResults: true, firstMember, firstMember2);
-                            flag = firstMember.Form.Body.Fuse(CollectionHelper.Create(firstMember2.Form.Body), preserveToolBodies: false, preserveParameters: false, combineRelatedParts: true, tracker5);
+                            using ReusableLabelTracker tracker5 = new ReusableLabelTracker(true, firstMember, firstMember2);
+                            flag = firstMember.Form.Body.Fuse(CollectionHelper.Create(firstMember2.Form.Body), false, false, true, tracker5);
                             if (flag)
                             {
                                 // Any separate bodies left after fusing back mean the result split

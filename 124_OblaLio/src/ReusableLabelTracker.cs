@@ -9,7 +9,7 @@ namespace OblaLio
 
     public class ReusableLabelTracker : BodyTracker, IReusableLabelTracker, ISplitFaceTracker, IMergeFaceTracker, ICreateFaceTracker, IDeleteFaceTracker, IChangeFaceTracker, ISplitEdgeTracker, IMergeEdgeTracker, ICreateEdgeTracker, IDeleteEdgeTracker, IChangeEdgeTracker, ICloneable<IReusableLabelTracker>, ICloneable
     {
-        public static Flag DumpIt = Flag.False;
+        public static Flag DumpIt = new Flag(false);
 
         private readonly INominalBody nomBody;
 

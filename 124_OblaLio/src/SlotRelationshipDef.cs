@@ -16,10 +16,6 @@ using OblaLio.Modeler;
 
 namespace OblaLio
 {
-    public interface ISlotRelationshipDef : ICompositeFaceRelationshipDef, IDefinitionWithUpdate
-    {
-    }
-
     [Serializable]
     public class SlotRelationshipDef : CompositeFaceRelationshipDef, ISlotRelationshipDef, ISerializable
     {

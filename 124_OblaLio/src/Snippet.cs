@@ -154,7 +154,7 @@ namespace OblaLio
 
         public new ISnippetDef Definition
         {
-            get { return (ISnippetDef)definition; }
+            get { return (ISnippetDef)base.Definition; }
         }
 
         public new IPart Parent

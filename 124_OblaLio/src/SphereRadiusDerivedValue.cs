@@ -57,7 +57,7 @@ namespace OblaLio
 
         public override double? GetValue(IEvalContext context)
         {
-            var derivedGeometry = DerivedGeometry.GetDerivedGeometry(context);
+            var derivedGeometry = DerivedGeometry.GetDerivedGeometry(context, false);
             // When the sphere cannot be evaluated in this context, there is no radius.
             if (derivedGeometry == null)
             {

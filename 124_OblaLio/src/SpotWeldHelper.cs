@@ -3,7 +3,7 @@ namespace OblaLio
     using System;
     using System.Collections.Generic;
     using OblaLio.Geometry;
-    using OblaLio.AttributeHelper;
+    using static OblaLio.AttributeHelper;
     using OblaLio.Collections;
     using OblaLio.Modeler;
     using OblaLio.SheetMetal;

@@ -21,7 +21,7 @@ namespace OblaLio
 			Argument.IsNotNull("subject", subject);
 			// Each edge may carry only one entry in EdgeAttributes, so creating a second treatment
 			// for the same edge throws.
-			if (parent.EdgeAttributes.ContainsKey((INominalGeometry)subject))
+			if (parent.EdgeAttributes.ContainsKey(subject))
 			{
 				throw new InvalidOperationException(Resources.NominalEdgeHasEdgeTreatmentException);
 			}

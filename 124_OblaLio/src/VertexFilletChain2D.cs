@@ -156,7 +156,7 @@ namespace OblaLio
             // if old is deleted, get the firs existing you find...
             if (adjEdge1.IsDeleted)
             {
-                foreach (var survivor in adjEdge1.Survivors)
+                foreach (INominalEdge survivor in adjEdge1.Survivors)
                 {
                     if (!survivor.IsDeleted)
                     {
@@ -169,7 +169,7 @@ namespace OblaLio
             // if old is deleted, get the firs existing you find...
             if (adjEdge2.IsDeleted)
             {
-                foreach (var survivor in adjEdge2.Survivors)
+                foreach (INominalEdge survivor in adjEdge2.Survivors)
                 {
                     if (!survivor.IsDeleted)
                     {

@@ -74,7 +74,7 @@ namespace OblaLio.Commands
 
                 // Attributes are removed before the faces-and-edges skip below, so edges and faces
                 // get this call here as well as in DeleteFacesAndEdges.
-                Design design = Design.GetDesign(eval.Context);
+                Design design = (Design)Design.GetDesign(eval.Context);
                 design.RemoveAttributes(eval);
 
                 if (eval is INominalEdge || eval is INominalFace)
@@ -218,7 +218,7 @@ namespace OblaLio.Commands
                     continue;
                 }
 
-                if (!(meshPoint.Code == MeshPointCode.Area|| meshPoint.Code == MeshPointCode.Node))
+                if (!(meshPoint.Code == MeshPointCode.Area|| meshPoint.Code == MeshPointCode.Facet))
                 {
                     continue;
                 }
@@ -251,7 +251,7 @@ namespace OblaLio.Commands
                 {
                     perMeshNodeIndices.AddRange(meshPoint.Facets);
                 }
-                else if (meshPoint.MeshHitInfoInternal.Code == MeshPointCode.Node)
+                else if (meshPoint.MeshHitInfoInternal.Code == MeshPointCode.Facet)
                 {
                     perMeshNodeIndices.Add(meshPoint.FacetIndex);
                 }
@@ -292,7 +292,7 @@ namespace OblaLio.Commands
                 INominalEdge nomEdge = item as INominalEdge;
                 if (nomEdge != null)
                 {
-                    Design design = Design.GetDesign(nomEdge.Context);
+                    Design design = (Design)Design.GetDesign(nomEdge.Context);
                     design.RemoveAttributes(nomEdge);
 
                     nomEdge = Occurrence.GetMaster(nomEdge);
@@ -303,7 +303,7 @@ namespace OblaLio.Commands
                     INominalFace nomFace = item as INominalFace;
                     if (nomFace != null)
                     {
-                        Design design = Design.GetDesign(nomFace.Context);
+                        Design design = (Design)Design.GetDesign(nomFace.Context);
                         design.RemoveAttributes(nomFace);
 
                         nomFace = Occurrence.GetMaster(nomFace);

@@ -52,7 +52,7 @@ namespace OblaLio.Commands
 
 				if ( NominalHelper.IsAlive( sourceBody ) && CaptionHelper.TryGetName( sourceBody, out name ) )
 				{
-					INominalBody[] resultBodies = sourceBody2ResultBody.GetValues( sourceBody );
+					ICollection<INominalBody> resultBodies = sourceBody2ResultBody.GetValues( sourceBody );
 					foreach ( INominalBody newBody in resultBodies )
 					{
 						// A result that is the source body itself keeps its name and does not use

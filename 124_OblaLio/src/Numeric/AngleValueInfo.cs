@@ -49,6 +49,18 @@ namespace OblaLio.Numeric
             return Angle.TryParse(valueString, units.AngularUnits, out value);
         }
 
+        /// <summary>The angle in the angular units of <paramref name="units"/>, with their symbol after it.</summary>
+        public static string FormatWithSuffix(double value, IUnits units)
+        {
+            return Angle.Format(value, units);
+        }
+
+        /// <summary>Reads an angle given with its unit symbol (° or deg, rad, grad) or, without one, in the angular units of <paramref name="units"/>.</summary>
+        public static bool TryParseSuffixed(string valueString, IUnits units, out double value)
+        {
+            return Angle.TryParse(valueString, units.AngularUnits, out value);
+        }
+
         public override int Compare(double valueA, double valueB)
         {
             return valueA.CompareTo(valueB);

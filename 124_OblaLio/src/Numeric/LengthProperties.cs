@@ -88,6 +88,30 @@ namespace OblaLio.Numeric
             FractionSeparator = other.FractionSeparator;
         }
 
+        /// <summary>
+        /// Metric symbols: the default (millimetre), metre, the large (centimetre), small
+        /// (micrometre) and extra small (nanometre) scales, and kilometre.
+        /// </summary>
+        public static readonly string[] MetricSymbols = { "mm", "m", "cm", "µm", "nm", "km" };
+
+        /// <summary>
+        /// Imperial symbols: inch, foot, yard, mil (extra small scale) and mile.
+        /// </summary>
+        public static readonly string[] ImperialSymbols = { "in", "ft", "yd", "mil", "mi" };
+
+        /// <summary>
+        /// The imperial symbols in their alternate form: inch and foot as marks.
+        /// </summary>
+        public static readonly string[] AlternateImperialSymbols = { "\"", "'", "yd", "mil", "mi" };
+
+        /// <summary>
+        /// Whether the symbol is written as an inch or foot mark.
+        /// </summary>
+        public bool IsAlternateSymbol
+        {
+            get { return Symbol == AlternateImperialSymbols[0] || Symbol == AlternateImperialSymbols[1]; }
+        }
+
         public static string GetSymbol(LengthType type)
         {
             switch (type)

@@ -32,7 +32,7 @@ namespace OblaLio.SheetMetal
                     // rejects the whole relief rather than storing a partial map.
                     case SheetMetalBendReliefType.Open:
                     case SheetMetalBendReliefType.Closed:
-                    case SheetMetalBendReliefType.Notch:
+                    case SheetMetalBendReliefType.SquareNotch:
                         if (creationInfo.Width == null || creationInfo.Depth == null) return null;
                         parameterMap.Add(SheetMetalBendReliefParameterType.Width, new SheetMetalObjectLengthParameterValue(creationInfo.Width.Value));
                         parameterMap.Add(SheetMetalBendReliefParameterType.Depth, new SheetMetalObjectLengthParameterValue(creationInfo.Depth.Value));

@@ -23,6 +23,12 @@ namespace OblaLio.SheetMetal
 		[XmlFallbackEnumValue(SheetMetalBendReliefType.SquareNotch)]
 		Circle,
 		[XmlFallbackEnumValue(SheetMetalBendReliefType.SquareNotch)]
-		Smooth
+		Smooth,
+		[XmlFallbackEnumValue(SheetMetalBendReliefType.SquareNotch)]
+		Open,
+		[XmlFallbackEnumValue(SheetMetalBendReliefType.SquareNotch)]
+		Closed,
+		[XmlFallbackEnumValue(SheetMetalBendReliefType.RoundedNotch)]
+		MinimalClosed
 	}
 }

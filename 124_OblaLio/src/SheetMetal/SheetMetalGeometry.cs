@@ -1423,7 +1423,7 @@ namespace OblaLio.SheetMetal
 
             if (result.Count == 0)
             {
-                var searchResult = OffsetRelationshipHelper.RayTraceThicknessFace(refFace, fpsc, out _);
+                var searchResult = OffsetRelationshipHelper.RayTraceThicknessFace(refFace, fpsc, out double _);
                 return searchResult;
             }
             else

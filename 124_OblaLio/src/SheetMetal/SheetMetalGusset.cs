@@ -339,7 +339,7 @@ namespace OblaLio.SheetMetal
 			if (toPart.Type != PartType.SheetMetalFolded)
 				return null;
 			ICollection<INominalFace> nomFaces;
-			if (originalBody.TryGetNewFaces(copyBody, copyTracker, Faces, out nomFaces))
+			if (NominalBody.TryGetNewFaces(originalBody, copyBody, copyTracker, Faces, out nomFaces))
 			{
 				// The copy is always recreated as a basic gusset on the same frame, so the
 				// original type and parameters are not carried over.

@@ -686,7 +686,7 @@ namespace OblaLio.SheetMetal
                 return unfold.AnchorDatum;
             foreach (IDatum datum in part.Datums)
             {
-                if (datum.Type == DatumPlanarBaseType.Sketch)
+                if (datum.Type == DatumType.Sketch)
                     return datum;
             }
             return null;

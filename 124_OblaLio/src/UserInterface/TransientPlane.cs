@@ -61,5 +61,33 @@ namespace OblaLio.UserInterface
         {
             return GetMoniker<IPlanarEvaluation>(sourceContext);
         }
+
+        IMoniker<IFramedEvaluation> IFramedEvaluation.Moniker
+        {
+            get { return GetMoniker<IFramedEvaluation>(Context); }
+        }
+
+        IMoniker<IFramedEvaluation> IFramedEvaluation.GetTargetMoniker(IEvalContext sourceContext)
+        {
+            return GetMoniker<IFramedEvaluation>(sourceContext);
+        }
+
+        IMoniker<IFramedEvaluation> IHasMoniker<IFramedEvaluation>.Moniker
+        {
+            get { return GetMoniker<IFramedEvaluation>(Context); }
+        }
+
+        IMoniker<IFramedEvaluation> IHasMoniker<IFramedEvaluation>.GetTargetMoniker(IEvalContext sourceContext)
+        {
+            return GetMoniker<IFramedEvaluation>(sourceContext);
+        }
+
+        /// <summary>
+        /// The plane's own frame.
+        /// </summary>
+        public IFrame Frame
+        {
+            get { return new Frame(plane.Origin, plane.DirX, plane.DirY); }
+        }
     }
 }
