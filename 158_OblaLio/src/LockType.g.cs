@@ -2,5 +2,7 @@ namespace OblaLio {
 	public enum LockType {
 		Read = 0,
 		Write = 1,
+		// The document graph is only read while it is traversed (PartHelper gathers documents, a debug view reads an object).
+		Graph = Read,
 	}
 }

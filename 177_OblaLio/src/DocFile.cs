@@ -630,7 +630,7 @@ namespace OblaLio
             // Only the name of the length type is stored. CheckMarkThumbnail later draws a label
             // only for the uM, nM and MILS names.
             IObjectUnits document = DocumentUnitHelper.GetDocumentUnits(DocManager.Instance.GetContext(doc));
-            ILengthProperties props = document.Units.LengthProperties;
+            LengthProperties props = document.Units.LengthProperties;
             byte[] text = Encoding.ASCII.GetBytes(props.Type.ToString());
             // The layout is the prefix, then the ASCII unit name, then one zero byte that the
             // array already holds. CheckMarkThumbnail stops reading at that zero.

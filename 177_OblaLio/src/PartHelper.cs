@@ -3,14 +3,8 @@ using System.Linq;
 using OblaLio;
 using OblaLio.Collections;
 using OblaLio.Modeler;
-using OblaLio.Extensibility;
 using OblaLio.Geometry;
-using OblaLio.Shapes;
 using OblaLio.UserInterface;
-using OblaLio.Math;
-using OblaLio.Math.Geometry;
-using OblaLio.Materials;
-using OblaLio.Scp;
 
 namespace OblaLio
 {

@@ -11,8 +11,8 @@ namespace OblaLio.UserInterface
     {
         ICollection<IEvaluation> Evaluations { get;  }
         /// <summary>
-        /// Mode defaults to Replace; the return value tells whether the selection was set.
+        /// Mode defaults to SmartVariable, as the implementing value's; the return value tells whether the selection was set.
         /// </summary>
-        bool SetSelection(IList<ISelectionPoint> selectionPoints, ScriptSelectionMode mode = ScriptSelectionMode.Replace);
+        bool SetSelection(IList<ISelectionPoint> selectionPoints, ScriptSelectionMode mode = ScriptSelectionMode.SmartVariable);
     }
 }
