@@ -343,14 +343,14 @@ namespace ScriptEditor
 					int ver = i;
 					// Matches assemblies by exact name per version, e.g. version 16 matches
 					// "OblaLio.Api.V16.Scripting".
-					var assemblies = AppDomain.CurrentDomain.GetAssemblies().Where(assembly => assembly.GetName().Name == string.Format("OblaLio.Api.V{0}.Scripting", ver));
+					var assemblies = new[] { OblaLio.AddIns.ApiAssemblies.Find(string.Format("OblaLio.Api.V{0}.Scripting", ver)) };
 					foreach (Assembly assembly in assemblies)
 					{
 						try
 						{
 							foreach (Type type in assembly.GetTypes())
 							{
-								if (!type.IsPublic || type.Namespace == null)
+								if (!type.IsPublic || type.Namespace == null || !(type.Namespace + ".").StartsWith(string.Format("OblaLio.Api.V{0}.", ver)))
 								{
 									continue;
 								}

@@ -693,6 +693,7 @@ namespace OblaLio
         [STAThread]
         private static void Main()
         {
+            AddIns.ApiAssemblies.Register();
             try
             {
                 bool launchSplashEarly = false;

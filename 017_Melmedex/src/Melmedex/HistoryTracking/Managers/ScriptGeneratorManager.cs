@@ -77,7 +77,7 @@ namespace Melmedex.HistoryTracking.Managers
             {
                 try
                 {
-                    assembly = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == $"OblaLio.Api.V{api}.Scripting");
+                    assembly = OblaLio.AddIns.ApiAssemblies.Find($"OblaLio.Api.V{api}.Scripting");
                     if (assembly != null)
                     {
                         _scriptApiAssemblies[api] = assembly;
@@ -104,7 +104,7 @@ namespace Melmedex.HistoryTracking.Managers
                 {
                     // The name must match exactly, so for api 7 only "OblaLio.Api.V7" matches,
                     // never its ".Scripting" companion.
-                    assembly = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == $"OblaLio.Api.V{api}");
+                    assembly = OblaLio.AddIns.ApiAssemblies.Find($"OblaLio.Api.V{api}");
                     if (assembly != null)
                     {
                         _apiAssemblies[api] = assembly;
