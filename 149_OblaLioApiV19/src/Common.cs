@@ -8,7 +8,6 @@ using System.Security;
 using System.Threading;
 using System.Windows.Forms;
 using System.Windows.Forms.Integration;
-using Math = OblaLio.Api.V19.Math;
 using Modeler = OblaLio.Api.V19.Modeler;
 using Server = OblaLio.Api.V19;
 using Geom = OblaLio.Geometry;

@@ -6,7 +6,6 @@ using InternalMath = OblaLio.Geometry;
 using OblaLio.Api.V19.Sketch;
 using OblaLio.Api.V19.Internal;
 using Line = OblaLio.Api.V19.Geometry.Line;
-using Math = OblaLio.Api.V19.Math;
 using OblaLio.Api.V19.Extensibility;
 using System.ComponentModel;
 using System.Windows.Forms;

@@ -1,4 +1,3 @@
-using Math = OblaLio.Api.V19.Math;
 using Modeler = OblaLio.Api.V19.Modeler;
 using Server = OblaLio.Api.V19;
 
