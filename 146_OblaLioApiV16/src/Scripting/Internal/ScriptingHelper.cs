@@ -1,0 +1,127 @@
+using System;
+using System.Collections.Generic;
+using OblaLio.Numeric;
+using V17 = OblaLio.Api.V17.Scripting.Internal.ScriptingHelper;
+
+namespace OblaLio.Api.V16.Scripting.Internal
+{
+    /// <summary>
+    /// Turns recorded selections and command parameters into script text for the V16 script
+    /// generators and commands. The V16 scripts use the same selection, unit and value syntax as
+    /// the next version's, so each member writes its text through the V17 scripting helper.
+    /// </summary>
+    public static class ScriptingHelper
+    {
+        /// <summary>
+        /// Writes a selection of plain evaluations in the given mode (the recorder's mode when null).
+        /// </summary>
+        public static string GenerateSelection(IEnumerable<IEvaluation> evals, ScriptSelectionMode? scriptSelectionMode = null)
+        {
+            return V17.GenerateSelection(evals, scriptSelectionMode);
+        }
+
+        /// <summary>
+        /// Writes a selection of picked points in the given mode (the recorder's mode when null);
+        /// force is passed to the ray writer. The selection is always written inline with every
+        /// point it is given, so shouldTokenize and filterRecordable, which callers set to false
+        /// to ask for exactly that, change nothing.
+        /// </summary>
+        public static string GenerateSelection(IList<ISelectionPoint> points, ScriptSelectionMode? scriptSelectionMode = null, bool force = false,
+            bool shouldTokenize = true, bool filterRecordable = true)
+        {
+            return V17.GenerateSelection(points, scriptSelectionMode, force);
+        }
+
+        /// <summary>
+        /// Writes the selection of the picked points as pick rays.
+        /// </summary>
+        public static string GetSelectionRay(IList<ISelectionPoint> sPoints, bool force = false, bool useObjects = false)
+        {
+            return V17.GetSelectionRay(sPoints, force, useObjects);
+        }
+
+        /// <summary>
+        /// The script object that stands for an evaluation.
+        /// </summary>
+        public static IScriptSmartVariable ToObject(IEvaluation eval)
+        {
+            return V17.ToObject(eval);
+        }
+
+        /// <summary>
+        /// The script object that stands for a picked point.
+        /// </summary>
+        public static IScriptSmartVariable ToObject(ISelectionPoint point)
+        {
+            return V17.ToObject(point);
+        }
+
+        /// <summary>
+        /// The index path of an evaluation from the root part.
+        /// </summary>
+        public static string ToIndex(IEvaluation value)
+        {
+            return V17.ToIndex(value);
+        }
+
+        public static string GenerateCodeForBoolean(bool thing)
+        {
+            return V17.GenerateCodeForBoolean(thing);
+        }
+
+        public static string GenerateCodeForDouble(double value)
+        {
+            return V17.GenerateCodeForDouble(value);
+        }
+
+        public static string GenerateCodeForAngle(double? angle)
+        {
+            return V17.GenerateCodeForAngle(angle);
+        }
+
+        public static string GenerateCodeForAngle(double angle)
+        {
+            return V17.GenerateCodeForAngle(angle);
+        }
+
+        public static string GenerateCodeForPercent(double? percent)
+        {
+            return V17.GenerateCodeForPercent(percent);
+        }
+
+        public static string GenerateCodeForLength(double? len)
+        {
+            return V17.GenerateCodeForLength(len);
+        }
+
+        public static string GenerateCodeForLength(double len)
+        {
+            return V17.GenerateCodeForLength(len);
+        }
+
+        public static string GenerateCodeForParameter(object parameter, string paramName = null)
+        {
+            return V17.GenerateCodeForParameter(parameter, paramName);
+        }
+
+        public static string GenerateCodeForParameter(object parameter, LengthType lengthType, string newLine = null)
+        {
+            return V17.GenerateCodeForParameter(parameter, lengthType, newLine);
+        }
+
+        public static string GenerateCodeForMatrix(OblaLio.Geometry.Matrix inMat, string name = null)
+        {
+            return V17.GenerateCodeForMatrix(inMat, name);
+        }
+
+        /// <summary>
+        /// Converts between two enums by member name.
+        /// </summary>
+        public static T1 ConvertEnum<T1, T2>(T2 from)
+            where T1 : struct, IConvertible
+            where T2 : struct, IConvertible
+        {
+            return V17.ConvertEnum<T1, T2>(from);
+        }
+    }
+}
