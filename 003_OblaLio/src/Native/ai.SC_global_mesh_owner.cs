@@ -1,0 +1,13 @@
+// A structure of the program's own native code, ai.SC_global_mesh_owner, that the glue reaches only through pointers;
+// the native code itself is not here. No field is read by the managed code: it is opaque.
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace ai
+{
+    [StructLayout(LayoutKind.Sequential, Size = 8)]
+    [NativeCppClass]
+    internal struct SC_global_mesh_owner
+    {
+    }
+}

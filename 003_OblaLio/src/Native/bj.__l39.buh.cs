@@ -1,0 +1,13 @@
+// A structure of the program's own native code, bj.__l39.buh, that the glue reaches only through pointers; the native
+// code itself is not here. No field is read by the managed code: it is opaque.
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace bj.__l39
+{
+    [StructLayout(LayoutKind.Sequential, Size = 8)]
+    [NativeCppClass]
+    internal struct buh
+    {
+    }
+}

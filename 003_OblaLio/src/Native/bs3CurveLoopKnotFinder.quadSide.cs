@@ -1,0 +1,13 @@
+// A structure of the program's own native code, bs3CurveLoopKnotFinder.quadSide, that the glue reaches only through
+// pointers; the native code itself is not here. No field is read by the managed code: it is opaque.
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace bs3CurveLoopKnotFinder
+{
+    [StructLayout(LayoutKind.Sequential, Size = 8)]
+    [NativeCppClass]
+    internal struct quadSide
+    {
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in for a type of the C++ boost libraries that the decompiled glue names boost.iterators.yd (a template
+// instance the decompiler gave a short name). No native boost code is here: the glue reaches it through pointers
+// only.
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace boost.iterators
+{
+    [StructLayout(LayoutKind.Sequential, Size = 8)]
+    [NativeCppClass]
+    internal struct yd
+    {
+    }
+}

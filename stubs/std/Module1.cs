@@ -1,0 +1,616 @@
+// Stand-in for the C++ standard library and runtime functions (template instances the decompiler gave short names,
+// operator new/delete, the CRT) that the decompiled glue calls. None of that native code is here: each answers the
+// plainest value (nothing done, a null pointer, zero, false).
+
+internal unsafe partial class Module1
+{
+    internal static bool EdgeLineCompare(EdgeLine* a0, EdgeLine* a1) { return default; }
+    internal static void _fpreset() { }
+    internal static void aaaw(std.acs* a0) { }
+    internal static void aahe(std.dwx* a0) { }
+    internal static void aaii(std.adn* a0) { }
+    internal static void aain(std.ado* a0) { }
+    internal static void aais(std.adp* a0) { }
+    internal static void aaki(std.aeu* a0, std.aiu* a1, bool a2, int* a3, std._Not_a_node_tag a4) { }
+    internal static void abmr(void* a0, ulong a1) { }
+    internal static HISTORY_STREAM*** abpr(std.hg* a0) { return default; }
+    internal static void* abqf(std._Container_base0* a0) { return default; }
+    internal static void abqw(ulong a0) { }
+    internal static void* abvb(std.lv* a0) { return default; }
+    internal static void* abve(std.ly* a0) { return default; }
+    internal static std.mc* abvn(std.lx* a0) { return default; }
+    internal static std.na* abww(std.mk* a0) { return default; }
+    internal static std.le* abxc(std.le* a0) { return default; }
+    internal static void* abxg(std.piecewise_construct_t* a0) { return default; }
+    internal static void* abxi(std.gu* a0) { return default; }
+    internal static void abxr(std._Iterator_base0* a0, long a1) { }
+    internal static void abxr(std._Iterator_base0* a0, std._Container_base0* a1) { }
+    internal static void abxr(std._Iterator_base0* a0, std.age* a1) { }
+    internal static void abxr(std._Iterator_base0* a0, std.aqp* a1) { }
+    internal static void abxr(std._Iterator_base0* a0, std.bhh* a1) { }
+    internal static void abxr(std._Iterator_base0* a0, std.bhl* a1) { }
+    internal static void abxr(std._Iterator_base0* a0, std.biv* a1) { }
+    internal static void abxr(std._Iterator_base0* a0, std.bzb* a1) { }
+    internal static void abxr(std._Iterator_base0* a0, std.bzu* a1) { }
+    internal static void abxr(std._Iterator_base0* a0, std.cyi* a1) { }
+    internal static void abxr(std._Iterator_base0* a0, void* a1) { }
+    internal static void* abxu(long a0) { return default; }
+    internal static void* abxu(void* a0) { return default; }
+    internal static bool abxv() { return default; }
+    internal static void abxw() { }
+    internal static void abxx() { }
+    internal static bool abzb() { return default; }
+    internal static std.pr* accx(std.pu* a0) { return default; }
+    internal static std.ps* accy(std.pu* a0) { return default; }
+    internal static void* acdf(std.pq* a0) { return default; }
+    internal static std.pq* acdl(std.pq* a0, std.pq* a1, std.pq* a2, std.ps* a3) { return default; }
+    internal static std.qd* acdu(std.qe* a0) { return default; }
+    internal static std.qb* acdv(std.qe* a0) { return default; }
+    internal static std.qc* acdw(std.mj* a0) { return default; }
+    internal static double* aceh(double* a0, ulong a1, std.qb* a2) { return default; }
+    internal static SPAposition* acei(SPAposition* a0, ulong a1, std.qc* a2) { return default; }
+    internal static void acej(KDTree* a0) { }
+    internal static void acgr(long a0) { }
+    internal static void acnf(std.ft* a0, std.th* a1) { }
+    internal static void* acng(std.ub* a0) { return default; }
+    internal static TessFace** acnh(std.vr* a0) { return default; }
+    internal static BODY*** acnj(std.vt* a0) { return default; }
+    internal static std.vb* acnm(std.vx* a0) { return default; }
+    internal static std.vc* acno(std.vz* a0) { return default; }
+    internal static std.vd* acnp(std.vz* a0) { return default; }
+    internal static void* acnr(std.wa* a0) { return default; }
+    internal static void acnx(std.ft* a0, std.th* a1) { }
+    internal static void* acny(std.vr* a0) { return default; }
+    internal static std.wc* acnz(std.vt* a0) { return default; }
+    internal static COEDGE*** acoa(std.wd* a0) { return default; }
+    internal static void* acob(std.wd* a0) { return default; }
+    internal static EDGE*** acoc(std.we* a0) { return default; }
+    internal static std.tx* acod(std.we* a0) { return default; }
+    internal static std.vy* acoe(std.vx* a0) { return default; }
+    internal static void acoh(std.wd* a0, std._One_then_variadic_args_t a1, std.tv* a2) { }
+    internal static void acoi(std.we* a0, std._One_then_variadic_args_t a1, std.tx* a2) { }
+    internal static void acoj(std.mk* a0, std._One_then_variadic_args_t a1, std.na* a2) { }
+    internal static std._Container_base0* acol(std.vc* a0) { return default; }
+    internal static void* acqe(std.wa* a0) { return default; }
+    internal static int* acqj(int* a0) { return default; }
+    internal static void* acqm(std.ty* a0) { return default; }
+    internal static std.vf* acqo(std.vf* a0) { return default; }
+    internal static int* acqq(int* a0, int* a1, int* a2, std.vy* a3) { return default; }
+    internal static SPAposition* acqs(SPAposition* a0, SPAposition* a1, SPAposition* a2, std.qc* a3) { return default; }
+    internal static BODY** acqt(BODY** a0, BODY** a1, BODY** a2, std.wc* a3) { return default; }
+    internal static void* acqy(std.xq* a0) { return default; }
+    internal static std.ft* acrr(std.ft* a0, std.ft* a1, std.ft* a2, std.vd* a3) { return default; }
+    internal static int* acsb(long a0) { return default; }
+    internal static void acse(std._Container_base0* a0, std._Container_base0* a1) { }
+    internal static void* acsn(int* a0) { return default; }
+    internal static bool actj(long a0, long a1) { return default; }
+    internal static void* actk(std.runtime_error* a0) { return default; }
+    internal static void acto(std.gf._Bxty* a0) { }
+    internal static void actq(std.ft* a0) { }
+    internal static void acul(long a0) { }
+    internal static std.acj* acxu(std.acl* a0) { return default; }
+    internal static std.acm* acxw(std.acl* a0) { return default; }
+    internal static nint acya(std.ue* a0) { return default; }
+    internal static BODY** acyf(BODY** a0, BODY** a1, BODY** a2, std.wc* a3) { return default; }
+    internal static std.bsl* acyg(std._Iterator_base0* a0) { return default; }
+    internal static std.acu* acyr(std.acv* a0) { return default; }
+    internal static std.acx* acyv(std.acv* a0) { return default; }
+    internal static void* acyy(std.act* a0) { return default; }
+    internal static std.act* aczd(std.act* a0, std.act* a1, std.act* a2, std.acu* a3) { return default; }
+    internal static std.adr* adas(std.adt* a0) { return default; }
+    internal static std.ads* adat(std.adt* a0) { return default; }
+    internal static std._Container_base0* adaw(std.adr* a0) { return default; }
+    internal static std._Container_base0* adbb(std.qd* a0) { return default; }
+    internal static void* adbc(double* a0) { return default; }
+    internal static int addz() { return default; }
+    internal static void* adfi(std.atg* a0) { return default; }
+    internal static void* adfm(std.bhr* a0) { return default; }
+    internal static void* adfp(std.bht* a0) { return default; }
+    internal static std.aqp* adfv(std.aqp* a0) { return default; }
+    internal static EDGE** adgk(EDGE** a0, EDGE** a1, EDGE** a2, std.tx* a3) { return default; }
+    internal static EDGE** adgr(EDGE** a0, EDGE** a1, EDGE** a2, std.tx* a3) { return default; }
+    internal static std.tw* adgs(std.tw* a0) { return default; }
+    internal static std.vi* adgy(std.bhr* a0) { return default; }
+    internal static std.vi* adgz(std.bht* a0) { return default; }
+    internal static int* adhc(int* a0) { return default; }
+    internal static std.bhh* adho(std.bhh* a0) { return default; }
+    internal static std.bhl* adhp(std.bhl* a0) { return default; }
+    internal static void* adhq(std.akb* a0) { return default; }
+    internal static void* adkx(std.bix* a0) { return default; }
+    internal static std.biv* adld(std.biv* a0) { return default; }
+    internal static void adle(std.vx* a0, std._One_then_variadic_args_t a1, std.vy* a2) { }
+    internal static std._Container_base0* adlh(std.acj* a0) { return default; }
+    internal static void adlj(std.acl* a0, std._One_then_variadic_args_t a1, std.acm* a2) { }
+    internal static int* adlq(int* a0, ulong a1, int* a2, std.vy* a3) { return default; }
+    internal static uint* adlr(uint* a0, ulong a1, uint* a2, std.acm* a3) { return default; }
+    internal static void admu(std.bjf* a0) { }
+    internal static uint adng(ulong a0) { return default; }
+    internal static std.bkv* adnm(std.blz* a0) { return default; }
+    internal static std.blr* adnp(std.bmv* a0) { return default; }
+    internal static std.bls* adnq(std.bmv* a0) { return default; }
+    internal static std.blt* adns(std.bmw* a0) { return default; }
+    internal static std.blu* adnt(std.bmw* a0) { return default; }
+    internal static std.blv* adnv(std.bmx* a0) { return default; }
+    internal static std.blw* adnx(std.bna* a0) { return default; }
+    internal static std.blx* adnz(std.bnd* a0) { return default; }
+    internal static std.bly* adob(std.bng* a0) { return default; }
+    internal static std.bme* adod(std.bnj* a0) { return default; }
+    internal static std.bmf* adoe(std.bnj* a0) { return default; }
+    internal static std.bmc* adof(std.blz* a0) { return default; }
+    internal static std.bmd* adoh(std.bnl* a0) { return default; }
+    internal static std.bkx* adoi(std.bnl* a0) { return default; }
+    internal static std.aqv* adon(std.atq* a0) { return default; }
+    internal static std.bmy* adoq(std.bmx* a0) { return default; }
+    internal static std.bnb* ador(std.bna* a0) { return default; }
+    internal static std.bne* ados(std.bnd* a0) { return default; }
+    internal static std.bnh* adot(std.bng* a0) { return default; }
+    internal static std.aqt* adou(std.atq* a0) { return default; }
+    internal static void* adpg(std.bkp* a0) { return default; }
+    internal static std.bku* adqe(std.bku* a0, std.bku* a1, std.bku* a2, std.bkv* a3) { return default; }
+    internal static std.bkw* adqk(std.bkw* a0, std.bkw* a1, std.bkw* a2, std.bkx* a3) { return default; }
+    internal static bs3_curve_def** adql(bs3_curve_def** a0, bs3_curve_def** a1, bs3_curve_def** a2, std.bls* a3) { return default; }
+    internal static std.bkp* adqm(std.bkp* a0, std.bkp* a1, std.bkp* a2, std.blu* a3) { return default; }
+    internal static std.bmz* adqn(std.bmz* a0, ulong a1, std.bmy* a2) { return default; }
+    internal static std.bni* adqo(std.bni* a0, ulong a1, std.bnh* a2) { return default; }
+    internal static FACE** adqp(FACE** a0, ulong a1, std.aqt* a2) { return default; }
+    internal static SPAposition* adqq(SPAposition* a0, SPAposition* a1, SPAposition* a2, std.qc* a3) { return default; }
+    internal static std.bsn* adqz(std.bsq* a0) { return default; }
+    internal static std.bso* adra(std.bsq* a0) { return default; }
+    internal static std.bsj* adrb(std.bsr* a0) { return default; }
+    internal static std.bsk* adrc(std.bsr* a0) { return default; }
+    internal static std.bsl* adrd(std.bss* a0) { return default; }
+    internal static std.bsm* adre(std.bss* a0) { return default; }
+    internal static void* adrv(std.btr* a0) { return default; }
+    internal static ulong* adrx(ulong* a0, ulong* a1, ulong* a2, std.bmf* a3) { return default; }
+    internal static void adsd(std.bsr* a0, std._One_then_variadic_args_t a1, std.bsk* a2) { }
+    internal static void adse(std.bss* a0, std._One_then_variadic_args_t a1, std.btp* a2) { }
+    internal static std.bkh* adsl(std.bkh* a0, ulong a1, std.bkh* a2, std.bsk* a3) { return default; }
+    internal static ulong adtb(std.bty* a0, ENTITY** a1) { return default; }
+    internal static std.bkf* adtd(std.btr* a0) { return default; }
+    internal static void advb(void* a0, ulong a1) { }
+    internal static void adxw(std.bvz* a0) { }
+    internal static void adyd(std.byd* a0) { }
+    internal static void adye(std.amn* a0) { }
+    internal static std.bjk* adyf(std.bjn* a0) { return default; }
+    internal static std.bjl* adyg(std.bjn* a0) { return default; }
+    internal static std.byj* adyi(std.bym* a0) { return default; }
+    internal static std.byk* adyj(std.bym* a0) { return default; }
+    internal static std.byh* adyk(std.byo* a0) { return default; }
+    internal static std.byi* adyl(std.byo* a0) { return default; }
+    internal static void* adyo(std.bjf* a0) { return default; }
+    internal static std._Container_base0* adyt(std.byh* a0) { return default; }
+    internal static void* adyu(std.byd* a0) { return default; }
+    internal static void* adyz(std.amn* a0) { return default; }
+    internal static std.bjf* adzn(std.bjf* a0, std.bjf* a1, std.bjf* a2, std.bjl* a3) { return default; }
+    internal static std.byd* adzo(std.byd* a0, std.byd* a1, std.byd* a2, std.byi* a3) { return default; }
+    internal static std.amn* adzp(std.amn* a0, std.amn* a1, std.amn* a2, std.byk* a3) { return default; }
+    internal static long adzq(std.byd* a0) { return default; }
+    internal static void* aeaa(std.bze* a0) { return default; }
+    internal static std.agd* aeae(std.lv* a0) { return default; }
+    internal static std.bzb* aeai(std.bzb* a0) { return default; }
+    internal static std.aio* aeaq(std.ml* a0) { return default; }
+    internal static void* aear(std.byz* a0) { return default; }
+    internal static std.ll* aeba(std.ll* a0, ulong a1, std.aio* a2) { return default; }
+    internal static std.bzd* aebg(std.bze* a0) { return default; }
+    internal static std.bzb* aebk(std.bzb* a0) { return default; }
+    internal static std.byz* aebl(std.byz* a0) { return default; }
+    internal static std.kg* aeca(std.kg* a0, std.kg* a1, std.kg* a2, std.mc* a3) { return default; }
+    internal static void* aecd(std.jo* a0) { return default; }
+    internal static VERTEX** aecy(VERTEX** a0, VERTEX** a1, VERTEX** a2, std.na* a3) { return default; }
+    internal static std.bzp* aedj(std.bzp* a0) { return default; }
+    internal static void* aedl(std.bzx* a0) { return default; }
+    internal static std.bzw* aedm(std.bzx* a0) { return default; }
+    internal static std.bzu* aedp(std.bzu* a0) { return default; }
+    internal static void* aeec(std.cad* a0) { return default; }
+    internal static void* aeev(std.cat* a0) { return default; }
+    internal static void* aeey(std.cau* a0) { return default; }
+    internal static std.car* aefb(std.cav* a0) { return default; }
+    internal static std.cas* aefd(std.cax* a0) { return default; }
+    internal static std.cao* aeff(std.cav* a0) { return default; }
+    internal static std.cay* aefg(std.cax* a0) { return default; }
+    internal static std._Container_base0* aefm(std.car* a0) { return default; }
+    internal static std.bee* aegn(std.bee* a0) { return default; }
+    internal static std.agb* aegq(std.agb* a0) { return default; }
+    internal static void aeii(std.cdv* a0) { }
+    internal static void aeik(std.cdp* a0) { }
+    internal static void aeim(std.cdo* a0) { }
+    internal static void aeiq(std.cbz* a0) { }
+    internal static void aeir(std.cbi* a0) { }
+    internal static void aeis(std._Ref_count_base* a0) { }
+    internal static std.cpz* aeju(std.cqb* a0) { return default; }
+    internal static std.cqa* aejv(std.cqb* a0) { return default; }
+    internal static SPApar_pos* aekj(SPApar_pos* a0, SPApar_pos* a1, SPApar_pos* a2, std.cqa* a3) { return default; }
+    internal static std.cqm* aelb(long a0) { return default; }
+    internal static std.cqm* aeli(long a0) { return default; }
+    internal static std.cqr* aelj(long a0) { return default; }
+    internal static std.cqr* aelk(long a0) { return default; }
+    internal static void* aell(std.crh* a0) { return default; }
+    internal static std.cqu* aelm(std.crh* a0) { return default; }
+    internal static void* aelp(std.crj* a0) { return default; }
+    internal static std.cra* aelq(std.crj* a0) { return default; }
+    internal static void aelt(std.bmv* a0, std._One_then_variadic_args_t a1, std.bls* a2) { }
+    internal static std.qa* aemb(std.qa* a0) { return default; }
+    internal static std.cqs* aemd(std.cqs* a0) { return default; }
+    internal static std.cqy* aemf(std.cqy* a0) { return default; }
+    internal static std.aei** aeqg(std.ahw* a0) { return default; }
+    internal static void* aeqh(std.ctl* a0) { return default; }
+    internal static void* aeqi(std.ctl* a0) { return default; }
+    internal static std.afa* aeqm(std.ahw* a0) { return default; }
+    internal static void* aeri(std.ctb* a0) { return default; }
+    internal static std.aei* aern(std.aei* a0, ulong a1, std.afa* a2) { return default; }
+    internal static nint aerp(std.ts* a0) { return default; }
+    internal static long aerv(double* a0) { return default; }
+    internal static std.aei* aesi(std.aei* a0, std.aei* a1, std.aei* a2, std.afa* a3) { return default; }
+    internal static std.ctg* aesj(std.ctg* a0) { return default; }
+    internal static std.cuc* aesz(std.cue* a0) { return default; }
+    internal static std.cud* aeta(std.cue* a0) { return default; }
+    internal static void* aetf(float* a0) { return default; }
+    internal static float* aetk(float* a0, float* a1, float* a2, std.cud* a3) { return default; }
+    internal static float* aetu(float* a0, ulong a1, std.cud* a2) { return default; }
+    internal static std._Container_base0* aetv(std.cuc* a0) { return default; }
+    internal static nint aetw(std.cub* a0) { return default; }
+    internal static void aety(std.cue* a0, std._One_then_variadic_args_t a1, std.cud* a2) { }
+    internal static std.cuv* aeub(std.cuv* a0) { return default; }
+    internal static std.cuv* aeuc(std.cuv* a0) { return default; }
+    internal static std.cvg* aeud(std.cvi* a0) { return default; }
+    internal static void* aeue(std.cvj* a0) { return default; }
+    internal static std.vi* aeuf(std.cvj* a0) { return default; }
+    internal static std.cvl* aeuj(std.cvi* a0) { return default; }
+    internal static std._Container_base0* aeuq(std.cvg* a0) { return default; }
+    internal static float* aeus(float* a0, ulong a1, float* a2, std.cud* a3) { return default; }
+    internal static std.cvc* aeut(std.cvc* a0) { return default; }
+    internal static void* aeve(std.cur* a0) { return default; }
+    internal static std.cut* aevj(std.cut* a0, ulong a1, std.cvl* a2) { return default; }
+    internal static long aevm(float* a0) { return default; }
+    internal static std.cut* aevs(std.cut* a0, std.cut* a1, std.cut* a2, std.cvl* a3) { return default; }
+    internal static std.cvc* aevt(std.cvc* a0) { return default; }
+    internal static void aewi(std.afd* a0) { }
+    internal static std.aqx* aews(std.atn* a0) { return default; }
+    internal static void* aewv(std.cyn* a0) { return default; }
+    internal static void* aewx(std.cyo* a0) { return default; }
+    internal static std.cyd* aexa(std.cyp* a0) { return default; }
+    internal static std.cye* aexc(std.cyr* a0) { return default; }
+    internal static std.cyb* aexd(std.cyr* a0) { return default; }
+    internal static std.aob* aexf(std.atn* a0) { return default; }
+    internal static std.cyf* aexg(std.cys* a0) { return default; }
+    internal static std.cyg* aexh(std.cys* a0) { return default; }
+    internal static std.cyi* aexi(std.cyt* a0) { return default; }
+    internal static std.cyj* aexj(std.cyt* a0) { return default; }
+    internal static std.cyl* aexk(std.cyv* a0) { return default; }
+    internal static std.cxv* aexl(std.cyv* a0) { return default; }
+    internal static std.cym* aexm(std.cyw* a0) { return default; }
+    internal static std.cyq* aexn(std.cyp* a0) { return default; }
+    internal static std.cyy* aexp(std.cyy* a0) { return default; }
+    internal static float* aexq(std.cyy* a0) { return default; }
+    internal static void aext(std.cyv* a0, std._One_then_variadic_args_t a1, std.cxv* a2) { }
+    internal static std.age* aexu(std.age* a0) { return default; }
+    internal static void* aexz(sbyte** a0) { return default; }
+    internal static void aeyl(std.cys* a0, std._One_then_variadic_args_t a1, std.cyg* a2) { }
+    internal static void aeym(std.cyt* a0, std._One_then_variadic_args_t a1, std.vy* a2) { }
+    internal static ulong* aezj(ulong* a0, ulong a1, std.bmf* a2) { return default; }
+    internal static std.cyh* aezk(std.cyh* a0, ulong a1, std.cyh* a2, std.cyg* a3) { return default; }
+    internal static std.ft* aezl(std.ft* a0, ulong a1, std.vd* a2) { return default; }
+    internal static void** aezm(void** a0, ulong a1, void** a2, std.cxv* a3) { return default; }
+    internal static std.ts* aezn(std.ts* a0, ulong a1, std.aob* a2) { return default; }
+    internal static ENTITY_LIST** aezo(ENTITY_LIST** a0, ulong a1, std.cyq* a2) { return default; }
+    internal static VERTEX** aezp(VERTEX** a0, ulong a1, std.na* a2) { return default; }
+    internal static sbyte** aezq(sbyte** a0, sbyte** a1, sbyte** a2, std.cyb* a3) { return default; }
+    internal static sbyte** aezr(sbyte** a0, ulong a1, std.cyb* a2) { return default; }
+    internal static void afah(ulong* a0, ulong* a1, ulong* a2, std.bmf* a3) { }
+    internal static void afai(std.ts* a0, std.ts* a1, std.ts* a2, std.aob* a3) { }
+    internal static void afaj(ENTITY_LIST** a0, ENTITY_LIST** a1, ENTITY_LIST** a2, std.cyq* a3) { }
+    internal static void afak(VERTEX** a0, VERTEX** a1, VERTEX** a2, std.na* a3) { }
+    internal static void afbj(std.ft* a0, sbyte* a1) { }
+    internal static void afdi(std.dak* a0) { }
+    internal static void afdj(std.czz* a0) { }
+    internal static void* afdp(std.dgp* a0) { return default; }
+    internal static void* affs(std.dgt* a0) { return default; }
+    internal static std.vi* afih(std.dgp* a0) { return default; }
+    internal static void afjq(std.dhd* a0, FACE** a1, FACE** a2) { }
+    internal static void afjr(std.dim* a0, EDGE** a1, EDGE** a2) { }
+    internal static void afjs(std.diq* a0, BODY** a1, BODY** a2) { }
+    internal static void afjt(std.dmg* a0, ENTITY** a1, ENTITY** a2) { }
+    internal static ulong afjy() { return default; }
+    internal static double* aflu(double* a0, double* a1, double* a2, std.qb* a3) { return default; }
+    internal static void aflv(std.doq* a0) { }
+    internal static void aflw(std.doy* a0) { }
+    internal static void aflx(std.dpb* a0) { }
+    internal static void aflz(std.dpf* a0) { }
+    internal static void afmb(std.dot* a0) { }
+    internal static void afmd(std.dwj* a0) { }
+    internal static void* afmm(std.aho* a0) { return default; }
+    internal static void* afmn(std.dxa* a0) { return default; }
+    internal static std.adw* afmq(std.adz* a0) { return default; }
+    internal static std.adx* afms(std.aea* a0) { return default; }
+    internal static std.ady* afmu(std.aeb* a0) { return default; }
+    internal static std.dxc* afmw(std.adz* a0) { return default; }
+    internal static std.dxd* afmx(std.aea* a0) { return default; }
+    internal static std.dxe* afmy(std.aeb* a0) { return default; }
+    internal static HISTORY_STREAM*** almt(std.hg* a0) { return default; }
+    internal static void* almx(std.lv* a0) { return default; }
+    internal static void* alna(std.ly* a0) { return default; }
+    internal static std.mf* alne(std.mj* a0) { return default; }
+    internal static VERTEX*** alnf(std.mk* a0) { return default; }
+    internal static std.mc* alng(std.lx* a0) { return default; }
+    internal static std.me* alni(std.ml* a0) { return default; }
+    internal static void* alnk(std.mk* a0) { return default; }
+    internal static std.pr* alno(std.pu* a0) { return default; }
+    internal static std.ps* alnp(std.pu* a0) { return default; }
+    internal static std.qd* alnr(std.qe* a0) { return default; }
+    internal static std.qb* alns(std.qe* a0) { return default; }
+    internal static std.qc* alnt(std.mj* a0) { return default; }
+    internal static TessFace** alnx(std.vr* a0) { return default; }
+    internal static BODY*** alny(std.vt* a0) { return default; }
+    internal static int** alnz(std.vx* a0) { return default; }
+    internal static std.ft** aloa(std.vz* a0) { return default; }
+    internal static std.vd* alob(std.vz* a0) { return default; }
+    internal static void* aloc(std.wa* a0) { return default; }
+    internal static std.vs* alof(std.vr* a0) { return default; }
+    internal static std.wc* alog(std.vt* a0) { return default; }
+    internal static void* aloh(std.wd* a0) { return default; }
+    internal static void* aloj(std.we* a0) { return default; }
+    internal static std.vy* alok(std.vx* a0) { return default; }
+    internal static std.vi* alol(std.wa* a0) { return default; }
+    internal static std.acj* alon(std.acl* a0) { return default; }
+    internal static std.acm* aloo(std.acl* a0) { return default; }
+    internal static std.acu* alop(std.acv* a0) { return default; }
+    internal static std.acx* aloq(std.acv* a0) { return default; }
+    internal static void* alot(std.atg* a0) { return default; }
+    internal static std.vi* alou(std.atg* a0) { return default; }
+    internal static void* alox(std.bhr* a0) { return default; }
+    internal static void* alpa(std.bht* a0) { return default; }
+    internal static std.vi* alpd(std.bhr* a0) { return default; }
+    internal static std.vi* alpe(std.bht* a0) { return default; }
+    internal static void* alpf(std.bix* a0) { return default; }
+    internal static std.bkv* alpj(std.blz* a0) { return default; }
+    internal static std.blr* alpk(std.bmv* a0) { return default; }
+    internal static std.bls* alpl(std.bmv* a0) { return default; }
+    internal static std.blt* alpm(std.bmw* a0) { return default; }
+    internal static std.blu* alpn(std.bmw* a0) { return default; }
+    internal static std.blv* alpo(std.bmx* a0) { return default; }
+    internal static std.bly* alpp(std.bng* a0) { return default; }
+    internal static std.bme* alpq(std.bnj* a0) { return default; }
+    internal static std.bmf* alpr(std.bnj* a0) { return default; }
+    internal static std.bmc* alps(std.blz* a0) { return default; }
+    internal static std.bmd* alpt(std.bnl* a0) { return default; }
+    internal static std.bkx* alpu(std.bnl* a0) { return default; }
+    internal static std.aqv* alpv(std.atq* a0) { return default; }
+    internal static std.bmy* alpw(std.bmx* a0) { return default; }
+    internal static std.bnh* alpx(std.bng* a0) { return default; }
+    internal static std.aqt* alpy(std.atq* a0) { return default; }
+    internal static std.bsj* alpz(std.bsr* a0) { return default; }
+    internal static std.bsk* alqa(std.bsr* a0) { return default; }
+    internal static std.bsl* alqb(std.bss* a0) { return default; }
+    internal static std.bsm* alqc(std.bss* a0) { return default; }
+    internal static void* alqd(std.btr* a0) { return default; }
+    internal static std.bjk* alqf(std.bjn* a0) { return default; }
+    internal static std.bjl* alqg(std.bjn* a0) { return default; }
+    internal static std.byj* alqh(std.bym* a0) { return default; }
+    internal static std.byk* alqi(std.bym* a0) { return default; }
+    internal static std.byh* alqj(std.byo* a0) { return default; }
+    internal static std.byi* alqk(std.byo* a0) { return default; }
+    internal static void* alql(std.bze* a0) { return default; }
+    internal static std.agd* alqp(std.lv* a0) { return default; }
+    internal static std.aio* alqq(std.ml* a0) { return default; }
+    internal static void* alqr(std.bzx* a0) { return default; }
+    internal static std.bzw* alqs(std.bzx* a0) { return default; }
+    internal static void* alqv(std.cat* a0) { return default; }
+    internal static void* alqx(std.cau* a0) { return default; }
+    internal static std.car* alqz(std.cav* a0) { return default; }
+    internal static std.cas* alra(std.cax* a0) { return default; }
+    internal static std.cao* alrb(std.cav* a0) { return default; }
+    internal static std.cay* alrc(std.cax* a0) { return default; }
+    internal static std.cpz* alrd(std.cqb* a0) { return default; }
+    internal static std.cqa* alre(std.cqb* a0) { return default; }
+    internal static void* alrf(std.crh* a0) { return default; }
+    internal static void* alrj(std.crj* a0) { return default; }
+    internal static void* alrs(std.ctl* a0) { return default; }
+    internal static std.vi* alrt(std.ctl* a0) { return default; }
+    internal static std.afa* alrw(std.ahw* a0) { return default; }
+    internal static std.cuc* alrx(std.cue* a0) { return default; }
+    internal static std.cud* alry(std.cue* a0) { return default; }
+    internal static std.cvg* alrz(std.cvi* a0) { return default; }
+    internal static void* alsa(std.cvj* a0) { return default; }
+    internal static std.vi* alsb(std.cvj* a0) { return default; }
+    internal static std.cvl* alse(std.cvi* a0) { return default; }
+    internal static std.aqx* alsf(std.atn* a0) { return default; }
+    internal static void* alsg(std.cyn* a0) { return default; }
+    internal static std.cyd* alsj(std.cyp* a0) { return default; }
+    internal static std.cye* alsk(std.cyr* a0) { return default; }
+    internal static std.cyb* alsl(std.cyr* a0) { return default; }
+    internal static std.aob* alsm(std.atn* a0) { return default; }
+    internal static std.cyg* alsn(std.cys* a0) { return default; }
+    internal static std.cyl* also(std.cyv* a0) { return default; }
+    internal static std.cxv* alsp(std.cyv* a0) { return default; }
+    internal static std.cym* alsq(std.cyw* a0) { return default; }
+    internal static std.cyq* alsr(std.cyp* a0) { return default; }
+    internal static void* alss(std.dgp* a0) { return default; }
+    internal static void* alsu(std.aho* a0) { return default; }
+    internal static std.adw* alsx(std.adz* a0) { return default; }
+    internal static std.adx* alsy(std.aea* a0) { return default; }
+    internal static std.ady* alsz(std.aeb* a0) { return default; }
+    internal static std.dxc* alta(std.adz* a0) { return default; }
+    internal static std.dxd* altb(std.aea* a0) { return default; }
+    internal static std.dxe* altc(std.aeb* a0) { return default; }
+    internal static void set_use_pre_r20_faceter(int a0) { }
+    internal static void snp(std.hv* a0) { }
+    internal static void spi(std.ib* a0) { }
+    internal static void sts(std.nb* a0) { }
+    internal static void stt(std.nb* a0) { }
+    internal static void svh(std.pp* a0) { }
+    internal static void swg() { }
+    internal static int swi() { return default; }
+    internal static void sxx(std.qa* a0) { }
+    internal static void sxy(std.km* a0) { }
+    internal static void syr() { }
+    internal static void sys(std.qa* a0, ulong a1) { }
+    internal static ulong syt(std.qa* a0) { return default; }
+    internal static void syu() { }
+    internal static void syv(std.km* a0, ulong a1) { }
+    internal static ulong syw(std.km* a0) { return default; }
+    internal static void* thread_count() { return default; }
+    internal static void* tji(std.ud* a0) { return default; }
+    internal static void* tjx(std.tt* a0) { return default; }
+    internal static void* tjz(std.tu* a0) { return default; }
+    internal static void* tkb(std.tw* a0) { return default; }
+    internal static void* tkf(std.ts* a0) { return default; }
+    internal static void* tkn(std.ty* a0) { return default; }
+    internal static void tkq(std.uc* a0) { }
+    internal static void* tla(std.ue* a0) { return default; }
+    internal static void tmi(std.tu* a0, ulong a1, COEDGE** a2) { }
+    internal static void tmj(std.tw* a0, ulong a1, EDGE** a2) { }
+    internal static void tmk(std.kg* a0, ulong a1, VERTEX** a2) { }
+    internal static void* tmp(std.ue* a0, ulong a1, BODY** a2) { return default; }
+    internal static void ton() { }
+    internal static void too(std.tu* a0, ulong a1) { }
+    internal static ulong toq(std.tu* a0) { return default; }
+    internal static void tor() { }
+    internal static void tos(std.tw* a0, ulong a1) { }
+    internal static ulong tot(std.tw* a0) { return default; }
+    internal static void tou() { }
+    internal static void tov(std.kg* a0, ulong a1) { }
+    internal static ulong tow(std.kg* a0) { return default; }
+    internal static void tqa() { }
+    internal static ulong tqe(std.ts* a0) { return default; }
+    internal static void tqz(std.ty* a0, std.ty* a1) { }
+    internal static long tsf(std.ud* a0, int* a1) { return default; }
+    internal static void tsr(sbyte* a0, sbyte* a1, std.ix a2) { }
+    internal static void tuh(std.uc* a0) { }
+    internal static void tvc() { }
+    internal static ulong tvh(std.ty* a0) { return default; }
+    internal static void tvw(std.ts* a0, std.ts* a1) { }
+    internal static bool twi(sbyte* a0, sbyte* a1, sbyte* a2, std.ix a3) { return default; }
+    internal static bool tyc(std.th a0, std.th a1, std.th a2, std.th a3, std.random_access_iterator_tag a4, std.random_access_iterator_tag a5) { return default; }
+    internal static void uai(std.ue* a0, BODY** a1) { }
+    internal static void ubg(std.acg* a0) { }
+    internal static void ubk(std.ue* a0, std.ue* a1) { }
+    internal static void uel(std.qa* a0, double* a1) { }
+    internal static void uez(std.adm* a0) { }
+    internal static void upk(std.bgy* a0) { }
+    internal static void uqv(std.bhc* a0) { }
+    internal static void usx(std.ati* a0) { }
+    internal static void utf(std.tw* a0, std.tw* a1) { }
+    internal static void uto(std.bgw* a0, std.bhw* a1, int* a2) { }
+    internal static long uup(std.bha* a0, int* a1) { return default; }
+    internal static long uuq(std.bhd* a0, int* a1) { return default; }
+    internal static void uvt(std.ati* a0) { }
+    internal static void uvu(std.bgy* a0) { }
+    internal static void uvv(std.bhc* a0) { }
+    internal static void uye(std.bis* a0) { }
+    internal static void uyh(std.bit* a0) { }
+    internal static ulong uzg(std.acg* a0) { return default; }
+    internal static void uzm(std.ts* a0, ulong a1, int* a2) { }
+    internal static void uzp(std.acg* a0, ulong a1, uint* a2) { }
+    internal static void uzu(std.ts* a0, ulong a1) { }
+    internal static void uzv() { }
+    internal static void uzw(std.acg* a0, ulong a1) { }
+    internal static void vad(std.bit* a0) { }
+    internal static void veg(std.bkn* a0) { }
+    internal static void veo(std.bkm* a0) { }
+    internal static void ver(std.bkq* a0) { }
+    internal static void vet(std.bkr* a0) { }
+    internal static void vev(std.bks* a0) { }
+    internal static void vex(std.bkt* a0) { }
+    internal static void vfc(std.bkl* a0) { }
+    internal static void vfl(std.bko* a0) { }
+    internal static void vft(std.bkw* a0) { }
+    internal static void vfy(std.ala* a0) { }
+    internal static void vkl(std.bsh* a0) { }
+    internal static void vkp(std.bni* a0) { }
+    internal static void vlb(std.bsm* a0, std.bsx* a1) { }
+    internal static void vlc(std.bsm* a0, std.bsx* a1) { }
+    internal static void vlu(std.bni* a0, std.bni* a1) { }
+    internal static void vlv(std.bsi* a0) { }
+    internal static void vmc(std.bsh* a0, ulong a1, std.bkh* a2) { }
+    internal static void vmm() { }
+    internal static void vmn(std.bsh* a0, ulong a1) { }
+    internal static ulong vmo(std.bsh* a0) { return default; }
+    internal static void* vob(std.bsd* a0) { return default; }
+    internal static float vod(std.bsd* a0) { return default; }
+    internal static void vpc(std.bsd* a0, std.bki* a1, std.bkj a2) { }
+    internal static void vqp(std.bup* a0) { }
+    internal static void vqr(std.bur* a0) { }
+    internal static void vzg(std.bje* a0) { }
+    internal static void vzp(std.bxy* a0) { }
+    internal static void vzw(std.bye* a0) { }
+    internal static int wcm(uint a0, uint a1) { return default; }
+    internal static void wde(std.bza* a0) { }
+    internal static void wdg(std.jp* a0) { }
+    internal static void wdh(std.jp* a0) { }
+    internal static void wdy(std.jp* a0, std.jp* a1) { }
+    internal static void web(std.bzg* a0) { }
+    internal static void wks(std.bzz* a0) { }
+    internal static void wkt(std.bzz* a0) { }
+    internal static void wmd(std.cal* a0) { }
+    internal static void wmg(std.cam* a0) { }
+    internal static void wni(std.can* a0) { }
+    internal static void wnl(std.caq* a0) { }
+    internal static void wos() { }
+    internal static void wot(std.can* a0, ulong a1) { }
+    internal static ulong wou(std.can* a0) { return default; }
+    internal static void wox(std.cal* a0, std.bfo* a1, bool a2, VERTEX** a3, std._Not_a_node_tag a4) { }
+    internal static void woy(std.cam* a0, std.aiw* a1, bool a2, EDGE** a3, std._Not_a_node_tag a4) { }
+    internal static void wpz(std.bfc* a0) { }
+    internal static void wqc(std.ahm* a0) { }
+    internal static void wxf(double* a0, double* a1, std.ix a2) { }
+    internal static void wys(std.cpy* a0, SPApar_pos* a1) { }
+    internal static void wzd(std.km* a0, SPAposition* a1) { }
+    internal static void wzk(std.cpy* a0) { }
+    internal static void xbg(std.cqk* a0) { }
+    internal static void xck(std.qa* a0, std.qa* a1) { }
+    internal static void xdc(std.bkn* a0, ulong a1, bs3_curve_def** a2) { }
+    internal static void xdl(std.cqn* a0, std.crc* a1, surfBoundaryAligner.side* a2) { }
+    internal static long xdm(std.cqn* a0, surfBoundaryAligner.side* a1) { return default; }
+    internal static long xoh(std.ctd* a0, int* a1) { return default; }
+    internal static void xom(std.ctn* a0) { }
+    internal static void xox(std.ts* a0, int* a1) { }
+    internal static void xpf(std.ts* a0, std.ts* a1) { }
+    internal static void xqo(std.ctn* a0) { }
+    internal static void xrp(std.aey* a0, std.aey* a1) { }
+    internal static void xso() { }
+    internal static void xsp(std.cub* a0) { }
+    internal static ulong xss(std.cub* a0) { return default; }
+    internal static void xtj(std.cub* a0, float* a1) { }
+    internal static void xut(std.cub* a0, std.cub* a1) { }
+    internal static void xvc(std.cub* a0, ulong a1, float* a2) { }
+    internal static void xvs(std.cuw* a0) { }
+    internal static void xwz(std.cux* a0) { }
+    internal static void xxb(std.cub* a0, ulong a1) { }
+    internal static void xxo(std.ctv* a0, std.ctv a1, std.ctv a2, std.ze a3) { }
+    internal static void xxv(std.cuw* a0, std.cvf* a1, int* a2) { }
+    internal static long xxw(std.cuw* a0, int* a1) { return default; }
+    internal static void xyb(std.cvm* a0) { }
+    internal static void xys(std.cuq* a0, std.cvn* a1, int* a2) { }
+    internal static void xzo(std.cvm* a0) { }
+    internal static void yaf(std.cux* a0, std.cux* a1) { }
+    internal static void yby(std.cxx* a0) { }
+    internal static void yck(std.cxz* a0) { }
+    internal static void yct(std.cxm* a0, std.cxm* a1) { }
+    internal static void ycz(std.cxs* a0) { }
+    internal static void ydf(std.cxu* a0) { }
+    internal static void ydo(std.aoa* a0) { }
+    internal static void ydq(std.aiy* a0) { }
+    internal static void ydz(std.cya* a0) { }
+    internal static void yef(std.cxm* a0) { }
+    internal static void yfk(std.cxt* a0) { }
+    internal static void yfv(std.cxu* a0, ulong a1, void** a2) { }
+    internal static void ygf(std.cyj* a0, long a1) { }
+    internal static void ygg(std.cyj* a0, long a1) { }
+    internal static void ygi(std.cxs* a0, ulong a1, std.cyh* a2) { }
+    internal static void yhk() { }
+    internal static ulong yhr(std.cxm* a0) { return default; }
+    internal static void yhu() { }
+    internal static void yhv(std.cxs* a0, ulong a1) { }
+    internal static ulong yhw(std.cxs* a0) { return default; }
+    internal static void yhx(std.ty* a0, ulong a1) { }
+    internal static void yhy() { }
+    internal static void yhz(std.cxu* a0, ulong a1) { }
+    internal static ulong yia(std.cxu* a0) { return default; }
+    internal static void yid(std.cxm* a0, ulong a1) { }
+    internal static void yig(std.cxx* a0, std.aiu* a1, bool a2, int* a3, std._Not_a_node_tag a4) { }
+    internal static void yjq(std.aiy* a0) { }
+    internal static int yks(int a0) { return default; }
+    internal static void yon(std.ala* a0, FACE** a1) { }
+    internal static void ypp(std.dfg* a0) { }
+    internal static void zvz(std.dfz* a0) { }
+}
