@@ -1,0 +1,15 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace NativeLayouts
+{
+	/// <summary>
+	/// Layout of the program's own native code: a native value of 16 bytes.
+	/// </summary>
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 16)]
+	internal struct _Iterator_base12
+	{
+		private long data;
+	}
+}

@@ -1,0 +1,17 @@
+// Stand-in for the OpenVDB utilities library (VDBUtilsAPI) (native, not here): only the types the glue of 100_OblaLio names.
+// The glue holds them by pointer and hands them to the library's entry points; no layout is read.
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace VDBUtilsAPI
+{
+	/// <summary>
+	/// A volume filter.
+	/// </summary>
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 8)]
+	internal struct Filter
+	{
+		private long data;
+	}
+}
