@@ -5,13 +5,6 @@ using NativeLayouts;
 
 public unsafe partial class Module1
 {
-    /// <summary>
-    /// This is placement new: no memory is allocated, and the caller's address comes back as given.
-    /// </summary>
-    internal static void* @new(ulong _Size, void* _Where)
-    {
-        return _Where;
-    }
 
     internal static long MaxLongValue()
     {
@@ -32,11 +25,6 @@ public unsafe partial class Module1
     internal static ulong PassThroughCount(ulong _Count)
     {
         return _Count;
-    }
-
-    internal static void* AllocateBytes(ulong _Bytes)
-    {
-        return @new(_Bytes);
     }
 
     internal static void ResetContainerBase(NativeLayouts._Container_base0* self)

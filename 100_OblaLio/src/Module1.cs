@@ -20,36 +20,14 @@ internal partial class Module1
     [FixedAddressValueType]
     internal static int RetryCount;
     [FixedAddressValueType]
-    internal static bool IsInitialized;
-    [FixedAddressValueType]
     internal static ab.Progress TertiaryProgress;
     [FixedAddressValueType]
     internal static ab.Progress QuaternaryProgress;
     [FixedAddressValueType]
-    internal static unsafe delegate*<void>* __onexitend_app_domain;
-    [FixedAddressValueType]
     internal static unsafe void* ExitListPointer;
     [FixedAddressValueType]
     internal static int ExitListCount;
-    [FixedAddressValueType]
-    internal static ulong __exit_list_size_app_domain;
-    [FixedAddressValueType]
-    internal static unsafe delegate*<void>* __onexitbegin_app_domain;
 
-    /// <summary>
-    /// Reverses EncodePointer for this process. A value that was never encoded comes back as a
-    /// different pointer, and calling through it faults. The reliability contract lets it be called
-    /// inside constrained execution regions during shutdown.
-    /// </summary>
-    [DllImport("KERNEL32.dll", EntryPoint = "DecodePointer"), ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success), SuppressUnmanagedCodeSecurity, SecurityCritical]
-    public static extern unsafe void* DecodePointer(void* _Ptr);
-    /// <summary>
-    /// Hides a pointer with a per-process secret before it is stored in a global. Every pointer
-    /// stored this way must be decoded before use; mixing encoded and plain values in the exit list
-    /// corrupts teardown.
-    /// </summary>
-    [DllImport("KERNEL32.dll", EntryPoint = "EncodePointer"), SecurityCritical, SuppressUnmanagedCodeSecurity, ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-    public static extern unsafe void* EncodePointer(void* _Ptr);
 
     #region P/Invoke declarations for <globals>
     /// <summary>
@@ -57,338 +35,280 @@ internal partial class Module1
     /// walk, so callers, not the runtime, are responsible for checking what they pass. Pointer
     /// arguments must stay pinned or stay native for the whole call.
     /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wfg(sbyte* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void __CxxUnregisterExceptionObject(void* p0, int p1);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern int __CxxQueryExceptionSize();
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int __CxxDetectRethrow(void* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int __CxxRegisterExceptionObject(void* p0, void* p1);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wfg(sbyte* p0);
     /// <summary>
     /// Declared without DllImport, so it binds to a native method in the same image rather than to
     /// an exported DLL function.
     /// </summary>
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity] internal static extern unsafe void* wfh(ulong p0);
-    /// <summary>
-    /// Raises a native C++ exception described by the throw info. It does not return normally, so
-    /// code after the call only runs if the exception is caught and resumed elsewhere.
-    /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wfi(void* p0);
-    /// <summary>
-    /// Does not return. Treat any code after the call as unreachable.
-    /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern void _invalid_parameter_noinfo_noreturn();
-    /// <summary>
-    /// Native operator new with the throwing overload. On failure it raises a native exception
-    /// instead of returning null.
-    /// </summary>
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity] internal static extern unsafe void* @new(ulong p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void __ExceptionPtrCopy(void* p0, void* p1);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void __ExceptionPtrDestroy(void* p0);
     /// <summary>
     /// Sized free. The size passed must equal the size given to the matching allocation.
     /// </summary>
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wfi(void* p0, ulong p1);
-    /// <summary>
-    /// Sized native delete. The size must match the original allocation, and the pointer must come
-    /// from the native new, never from calloc or managed memory.
-    /// </summary>
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity] internal static extern unsafe void delete(void* p0, ulong p1);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void __std_exception_destroy(__std_exception_data* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void __std_exception_copy(__std_exception_data* p0, __std_exception_data* p1);
-    /// <summary>
-    /// Overlapping ranges are allowed. The count is in bytes and is not checked against either
-    /// buffer.
-    /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void* memmove(void* p0, void* p1, ulong p2);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity] internal static extern uint wfj(ulong p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern float wfk(LatticeAPI.Spine.Type p0, float p1, float p2);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern float wfl(VDBUtilsAPI.SurfaceType p0, float p1);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern float wfm(LatticeAPI.Spine.Type p0, float p1, float p2);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern float wfn(VDBUtilsAPI.SurfaceType p0, float p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern float wfk(LatticeAPI.Spine.Type p0, float p1, float p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern float wfl(VDBUtilsAPI.SurfaceType p0, float p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern float wfm(LatticeAPI.Spine.Type p0, float p1, float p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern float wfn(VDBUtilsAPI.SurfaceType p0, float p1);
     /// <summary>
     /// The bool result is marshalled as one byte, matching a native one-byte bool. Changing it to
     /// the default four-byte Win32 BOOL would read garbage in the upper bytes.
     /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool wfo(PointSetPointDist3Df* p0, float p1, float p2, float p3, float p4, IntPointerView* p5);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wfp(PointSetPointDist3Df* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe PointSetPointDist3Df* wfq(PointSetPointDist3Df* p0, float* p1, int p2);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool wfr(CloudObjDist3Df* p0, float p1, float p2, float p3, float* p4, int* p5);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wfs(CloudObjDist3Df* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe CloudObjDist3Df* wft(CloudObjDist3Df* p0, li* p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool wfo(PointSetPointDist3Df* p0, float p1, float p2, float p3, float p4, IntPointerView* p5);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wfp(PointSetPointDist3Df* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe PointSetPointDist3Df* wfq(PointSetPointDist3Df* p0, float* p1, int p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool wfr(CloudObjDist3Df* p0, float p1, float p2, float p3, float* p4, int* p5);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wfs(CloudObjDist3Df* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe CloudObjDist3Df* wft(CloudObjDist3Df* p0, li* p1);
     /// <summary>
     /// Rounds toward positive infinity: 2.1 becomes 3 and -2.1 becomes -2.
     /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern float ceilf(float p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern float ceilf(float p0);
     /// <summary>
     /// OpenMP static loop split. It takes the bounds and step, and writes this thread's first and
     /// last index through the two out pointers. Every call must be paired with
     /// _vcomp_for_static_end on the same thread before the region's barrier.
     /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void _vcomp_for_static_simple_init(int p0, int p1, int p2, IntPtr p3, int* p4, int* p5);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void _vcomp_for_static_simple_init(int p0, int p1, int p2, IntPtr p3, int* p4, int* p5);
     /// <summary>
     /// Closes the static loop that _vcomp_for_static_simple_init opened on this thread.
     /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern void _vcomp_for_static_end();
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wfu(sbyte* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wfv(LatticeAPI.Model* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wfw(LatticeAPI.Mesh* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool wfx(PolyObjDist3Df* p0, float p1, float p2, float p3, float* p4, int* p5, float* p6);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wfy(PolyObjDist3Df* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe PolyObjDist3Df* wfz(PolyObjDist3Df* p0, li* p1, polySegs* p2);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe double* wga(LatticeAPI.Model* p0, LatticeAPI.Model.Field* p1, uint p2);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe LatticeAPI.Model* wgb(LatticeAPI.Spine* p0, LatticeAPI.Model.Mask* p1);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool wgc(MeshObjDist3Df* p0, float p1, float p2, float p3, float* p4, int* p5, float* p6, float* p7, float* p8);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wgd(MeshObjDist3Df* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe MeshObjDist3Df* wge(MeshObjDist3Df* p0, li* p1, meshTris* p2);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe UtilsAPI.ICell3* wgf(LatticeAPI.Mesh* p0, UtilsAPI.ICell3* p1, ulong p2);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe UtilsAPI.IVec3f* wgg(LatticeAPI.Mesh* p0, UtilsAPI.IVec3f* p1, ulong p2);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ulong wgh(LatticeAPI.Mesh* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ulong wgi(LatticeAPI.Mesh* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern void _vcomp_for_static_end();
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wfu(sbyte* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wfv(LatticeAPI.Model* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wfw(LatticeAPI.Mesh* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool wfx(PolyObjDist3Df* p0, float p1, float p2, float p3, float* p4, int* p5, float* p6);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wfy(PolyObjDist3Df* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe PolyObjDist3Df* wfz(PolyObjDist3Df* p0, li* p1, polySegs* p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe double* wga(LatticeAPI.Model* p0, LatticeAPI.Model.Field* p1, uint p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe LatticeAPI.Model* wgb(LatticeAPI.Spine* p0, LatticeAPI.Model.Mask* p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool wgc(MeshObjDist3Df* p0, float p1, float p2, float p3, float* p4, int* p5, float* p6, float* p7, float* p8);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wgd(MeshObjDist3Df* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe MeshObjDist3Df* wge(MeshObjDist3Df* p0, li* p1, meshTris* p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe UtilsAPI.ICell3* wgf(LatticeAPI.Mesh* p0, UtilsAPI.ICell3* p1, ulong p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe UtilsAPI.IVec3f* wgg(LatticeAPI.Mesh* p0, UtilsAPI.IVec3f* p1, ulong p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ulong wgh(LatticeAPI.Mesh* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ulong wgi(LatticeAPI.Mesh* p0);
     /// <summary>
     /// Each of the three flags is marshalled as a single byte to match the native signature.
     /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe LatticeAPI.Mesh* wgj(LatticeAPI.Model* p0, float p1, [MarshalAs(UnmanagedType.U1)] bool p2, [MarshalAs(UnmanagedType.U1)] bool p3, [MarshalAs(UnmanagedType.U1)] bool p4);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe LatticeAPI.Mesh* wgj(LatticeAPI.Model* p0, float p1, [MarshalAs(UnmanagedType.U1)] bool p2, [MarshalAs(UnmanagedType.U1)] bool p3, [MarshalAs(UnmanagedType.U1)] bool p4);
     /// <summary>
     /// Overload of wgb that takes vertex and cell arrays instead of a mask. Overload resolution
     /// picks it by the pointer types, so passing null without a cast is ambiguous.
     /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe LatticeAPI.Model* wgb(LatticeAPI.Spine* p0, UtilsAPI.IVec3f* p1, UtilsAPI.ICell3* p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe LatticeAPI.Model* wgb(LatticeAPI.Spine* p0, UtilsAPI.IVec3f* p1, UtilsAPI.ICell3* p2);
     /// <summary>
     /// Rounds toward negative infinity: -2.1 becomes -3.
     /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern float floorf(float p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe _Cvtvec* wgk(NativeLayouts._Locinfo* p0, _Cvtvec* p1);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ushort* wgl(NativeLayouts._Locinfo* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ushort* wgm(NativeLayouts._Locinfo* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int wgn(NativeLayouts.ios_base* p0, int p1, int p2);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wgo(NativeLayouts.fo* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe NativeLayouts.fp* wgp(NativeLayouts.fp* p0, float p1);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wgq(NativeLayouts.fr* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wgr(NativeLayouts.fs* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe NativeLayouts.fo* wgs(NativeLayouts.fo* p0, NativeLayouts.fr* p1, int p2);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe sbyte* wgt(NativeLayouts.fr* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wgu(NativeLayouts.fr* p0, sbyte* p1, sbyte* p2, sbyte* p3);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe sbyte* wgv(NativeLayouts.fr* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wgw(NativeLayouts.fr* p0, sbyte* p1, sbyte* p2, sbyte* p3);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wgx(NativeLayouts.fr* p0, int p1);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe sbyte* wgy(NativeLayouts.fr* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe sbyte* wgz(NativeLayouts.fr* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe sbyte* wha(NativeLayouts.fr* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe sbyte* whb(NativeLayouts.fr* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe NativeLayouts.fs* whc(NativeLayouts.fs* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wgu(NativeLayouts.fr* p0, sbyte* p1, sbyte* p2);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe sbyte* whd(NativeLayouts.fr* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe NativeLayouts.fr* whe(NativeLayouts.fr* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern float floorf(float p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe _Cvtvec* wgk(NativeLayouts._Locinfo* p0, _Cvtvec* p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ushort* wgl(NativeLayouts._Locinfo* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ushort* wgm(NativeLayouts._Locinfo* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int wgn(NativeLayouts.ios_base* p0, int p1, int p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wgo(NativeLayouts.fo* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe NativeLayouts.fp* wgp(NativeLayouts.fp* p0, float p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wgq(NativeLayouts.fr* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wgr(NativeLayouts.fs* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe NativeLayouts.fo* wgs(NativeLayouts.fo* p0, NativeLayouts.fr* p1, int p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe sbyte* wgt(NativeLayouts.fr* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wgu(NativeLayouts.fr* p0, sbyte* p1, sbyte* p2, sbyte* p3);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe sbyte* wgv(NativeLayouts.fr* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wgw(NativeLayouts.fr* p0, sbyte* p1, sbyte* p2, sbyte* p3);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wgx(NativeLayouts.fr* p0, int p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe sbyte* wgy(NativeLayouts.fr* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe sbyte* wgz(NativeLayouts.fr* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe sbyte* wha(NativeLayouts.fr* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe sbyte* whb(NativeLayouts.fr* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe NativeLayouts.fs* whc(NativeLayouts.fs* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wgu(NativeLayouts.fr* p0, sbyte* p1, sbyte* p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe sbyte* whd(NativeLayouts.fr* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe NativeLayouts.fr* whe(NativeLayouts.fr* p0);
     /// <summary>
     /// Returns negative infinity for 0 and NaN for negative input.
     /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern double log2(double p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern double log2(double p0);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity] internal static extern unsafe NativeLayouts.EtAllocator* whf(ConnectedMeshInternal* p0, [MarshalAs(UnmanagedType.U1)] bool p1, int p2);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool whg(MeshObjDist3Df* p0, float p1, float p2, float p3, float p4, IntPointerView* p5, ahk* p6);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool whg(MeshObjDist3Df* p0, float p1, float p2, float p3, float p4, IntPointerView* p5, ahk* p6);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity] internal static extern unsafe ConnectedMeshInternal* mws(ConnectedMeshInternal* p0, ConnectedMeshInternal* p1);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity] internal static extern unsafe ConnectedMeshInternal* CreateMeshInternal(NativeLayouts.EpHandle* p0, NativeLayouts.TriangleVertexBuffer* p1, int p2, int* p3);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity] internal static extern unsafe ConnectedMeshInternal* CreateMeshInternal(NativeLayouts.EpHandle* p0, NativeLayouts.TriangleVertexBuffer* p1, NativeLayouts.TriangleFaceBuffer* p2, NativeLayouts.wy* p3);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity] internal static extern unsafe void SortEdges(NativeLayouts.wy* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe NativeLayouts.ael* whh(NativeLayouts.ael* p0, long p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe NativeLayouts.ael* whh(NativeLayouts.ael* p0, long p1);
     /// <summary>
     /// When the output count is 0 the call only reports the required length in wide chars. A length
     /// of -1 for the input includes the terminating null in the result.
     /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int MultiByteToWideChar(uint p0, uint p1, sbyte* p2, int p3, char* p4, int p5);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int MultiByteToWideChar(uint p0, uint p1, sbyte* p2, int p3, char* p4, int p5);
     /// <summary>
     /// The last two pointers report default-char substitution. Some code pages require both of them
     /// to be null.
     /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int WideCharToMultiByte(uint p0, uint p1, char* p2, int p3, sbyte* p4, int p5, sbyte* p6, int* p7);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern uint whi();
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern void whj();
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int WideCharToMultiByte(uint p0, uint p1, char* p2, int p3, sbyte* p4, int p5, sbyte* p6, int* p7);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern uint whi();
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern void whj();
     /// <summary>
     /// Returns zeroed memory, or null when the product of count and size overflows or the
     /// allocation fails. Callers must check for null.
     /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void* calloc(ulong p0, ulong p1);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int _Mbrtowc(char* p0, sbyte* p1, ulong p2, _Mbstatet* p3, _Cvtvec* p4);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void* calloc(ulong p0, ulong p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int _Mbrtowc(char* p0, sbyte* p1, ulong p2, _Mbstatet* p3, _Cvtvec* p4);
     /// <summary>
     /// Takes the address of the lock slot so the runtime can create the lock lazily on first entry.
     /// Each enter must be matched by a leave on the same thread, or other threads block forever.
     /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void _vcomp_enter_critsect(void** p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void _vcomp_enter_critsect(void** p0);
     /// <summary>
     /// Releases a lock taken by _vcomp_enter_critsect. Pass the slot's value here, not its address.
     /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void _vcomp_leave_critsect(void* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void _vcomp_leave_critsect(void* p0);
     /// <summary>
     /// The domain is [-1, 1]. Input outside it, including values that drift just past 1 from
     /// rounding, yields NaN, so clamp dot products first.
     /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern float acosf(float p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern float log2f(float p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern float acosf(float p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern float log2f(float p0);
     /// <summary>
     /// 64-bit form of the static loop split, for ranges that do not fit in int. It pairs with the
     /// same _vcomp_for_static_end.
     /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void _vcomp_for_static_simple_init_i8(long p0, long p1, long p2, IntPtr p3, long* p4, long* p5);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ulong whk(NativeLayouts.locale.id* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool whl(NativeLayouts.codecvt_base* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool whm(NativeLayouts.ios_base* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int whn(NativeLayouts.ios_base* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe long who(NativeLayouts.ios_base* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe long who(NativeLayouts.ios_base* p0, long p1);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe NativeLayouts.fp* wgp(NativeLayouts.fp* p0, int p1);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void whp(NativeLayouts.fp* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe long whq(NativeLayouts.fr* p0, sbyte* p1, long p2);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe long whr(NativeLayouts.fr* p0, sbyte* p1, long p2);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int whs(NativeLayouts.fc* p0, _Mbstatet* p1, sbyte* p2, sbyte* p3, sbyte** p4, sbyte* p5, sbyte* p6, sbyte** p7);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int wht(NativeLayouts.fc* p0, _Mbstatet* p1, sbyte* p2, sbyte* p3, sbyte** p4, sbyte* p5, sbyte* p6, sbyte** p7);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe NativeLayouts.fp* whu(NativeLayouts.fp* p0, NativeLayouts.fr* p1, [MarshalAs(UnmanagedType.U1)] bool p2, int p3);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe long whv(NativeLayouts.fr* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void whw(NativeLayouts.fr* p0, int p1);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe long whx(NativeLayouts.fr* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe sbyte* why(NativeLayouts.fr* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe sbyte* whz(NativeLayouts.fr* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe sbyte wia(NativeLayouts.fs* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe NativeLayouts.fr* wib(NativeLayouts.fs* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wic(NativeLayouts.fs* p0, int p1, [MarshalAs(UnmanagedType.U1)] bool p2);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int wid(NativeLayouts.fc* p0, _Mbstatet* p1, sbyte* p2, sbyte* p3, sbyte** p4);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe NativeLayouts.fp* wie(NativeLayouts.fp* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wif(NativeLayouts.fp* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wig(NativeLayouts.fr* p0, sbyte** p1, sbyte** p2, int* p3, sbyte** p4, sbyte** p5, int* p6);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wig(NativeLayouts.fr* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe NativeLayouts.locale* wih(NativeLayouts.fr* p0, NativeLayouts.locale* p1);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe NativeLayouts.fp* wii(NativeLayouts.fs* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int wij(NativeLayouts.fr* p0, sbyte p1);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ulong wik(NativeLayouts.locale.facet** p0, NativeLayouts.locale* p1);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe long wil(NativeLayouts.fr* p0, sbyte* p1, long p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void _vcomp_for_static_simple_init_i8(long p0, long p1, long p2, IntPtr p3, long* p4, long* p5);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ulong whk(NativeLayouts.locale.id* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool whl(NativeLayouts.codecvt_base* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool whm(NativeLayouts.ios_base* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int whn(NativeLayouts.ios_base* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe long who(NativeLayouts.ios_base* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe long who(NativeLayouts.ios_base* p0, long p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe NativeLayouts.fp* wgp(NativeLayouts.fp* p0, int p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void whp(NativeLayouts.fp* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe long whq(NativeLayouts.fr* p0, sbyte* p1, long p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe long whr(NativeLayouts.fr* p0, sbyte* p1, long p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int whs(NativeLayouts.fc* p0, _Mbstatet* p1, sbyte* p2, sbyte* p3, sbyte** p4, sbyte* p5, sbyte* p6, sbyte** p7);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int wht(NativeLayouts.fc* p0, _Mbstatet* p1, sbyte* p2, sbyte* p3, sbyte** p4, sbyte* p5, sbyte* p6, sbyte** p7);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe NativeLayouts.fp* whu(NativeLayouts.fp* p0, NativeLayouts.fr* p1, [MarshalAs(UnmanagedType.U1)] bool p2, int p3);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe long whv(NativeLayouts.fr* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void whw(NativeLayouts.fr* p0, int p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe long whx(NativeLayouts.fr* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe sbyte* why(NativeLayouts.fr* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe sbyte* whz(NativeLayouts.fr* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe sbyte wia(NativeLayouts.fs* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe NativeLayouts.fr* wib(NativeLayouts.fs* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wic(NativeLayouts.fs* p0, int p1, [MarshalAs(UnmanagedType.U1)] bool p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int wid(NativeLayouts.fc* p0, _Mbstatet* p1, sbyte* p2, sbyte* p3, sbyte** p4);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe NativeLayouts.fp* wie(NativeLayouts.fp* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wif(NativeLayouts.fp* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wig(NativeLayouts.fr* p0, sbyte** p1, sbyte** p2, int* p3, sbyte** p4, sbyte** p5, int* p6);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wig(NativeLayouts.fr* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe NativeLayouts.locale* wih(NativeLayouts.fr* p0, NativeLayouts.locale* p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe NativeLayouts.fp* wii(NativeLayouts.fs* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int wij(NativeLayouts.fr* p0, sbyte p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ulong wik(NativeLayouts.locale.facet** p0, NativeLayouts.locale* p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe long wil(NativeLayouts.fr* p0, sbyte* p1, long p2);
     /// <summary>
     /// Returns null on failure, so the result must be checked before use.
     /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe _iobuf* wim(sbyte* p0, int p1, int p2);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int _get_stream_buffer_pointers(_iobuf* p0, sbyte*** p1, sbyte*** p2, int** p3);
-    [DllImport("", EntryPoint = "__acrt_iob_func", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern bool win();
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wio(VDBUtilsAPI.Mesh* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wip(VDBUtilsAPI.Grid* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wiq(VDBUtilsAPI.Filter* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe _iobuf* wim(sbyte* p0, int p1, int p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int _get_stream_buffer_pointers(_iobuf* p0, sbyte*** p1, sbyte*** p2, int** p3);
+    [DllImport("ucrtbase.dll", EntryPoint = "__acrt_iob_func", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern bool win();
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wio(VDBUtilsAPI.Mesh* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wip(VDBUtilsAPI.Grid* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wiq(VDBUtilsAPI.Filter* p0);
     /// <summary>
     /// Holds the per-stream lock. It must be released with _unlock_file on every path, including
     /// error paths, or later I/O on the stream deadlocks.
     /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void _lock_file(_iobuf* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void _unlock_file(_iobuf* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void _lock_file(_iobuf* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void _unlock_file(_iobuf* p0);
     /// <summary>
     /// Returns the number of whole items read, not bytes. A short count means end of file or an
     /// error, which you distinguish with feof or ferror.
     /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ulong fread(void* p0, ulong p1, ulong p2, _iobuf* p3);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ulong fread(void* p0, ulong p1, ulong p2, _iobuf* p3);
     /// <summary>
     /// Returns the number of whole items written. Any value below the requested count is a failure.
     /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ulong fwrite(void* p0, ulong p1, ulong p2, _iobuf* p3);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int fgetpos(_iobuf* p0, long* p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ulong fwrite(void* p0, ulong p1, ulong p2, _iobuf* p3);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int fgetpos(_iobuf* p0, long* p1);
     /// <summary>
     /// The 64-bit offset form. Use it instead of fseek for files larger than 2 GB.
     /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int _fseeki64(_iobuf* p0, long p1, int p2);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int fsetpos(_iobuf* p0, long* p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int _fseeki64(_iobuf* p0, long p1, int p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int fsetpos(_iobuf* p0, long* p1);
     /// <summary>
     /// Must be called before any other I/O on the stream. A caller-supplied buffer must outlive the
     /// stream.
     /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int setvbuf(_iobuf* p0, sbyte* p1, int p2, ulong p3);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int fflush(_iobuf* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern void wir();
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wis(VDBUtilsAPI.Grid* p0, sbyte* p1);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe VDBUtilsAPI.Grid* wiu(sbyte* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe VDBUtilsAPI.Grid* wiw(VDBUtilsAPI.Grid* p0, float* p1);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe VDBUtilsAPI.Grid* wix(VDBUtilsAPI.Grid* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wiz(VDBUtilsAPI.Mesh* p0, VDBUtilsAPI.Mesh* p1);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe VDBUtilsAPI.Mesh* wja(VDBUtilsAPI.Grid* p0, float p1, VDBUtilsAPI.Grid* p2, VDBUtilsAPI.IndexMesh* p3);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool wjb(VDBUtilsAPI.Filter* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool wjc(VDBUtilsAPI.Filter* p0, float p1);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe VDBUtilsAPI.Filter* wjd(VDBUtilsAPI.Grid* p0, [MarshalAs(UnmanagedType.U1)] bool p1);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe VDBUtilsAPI.Grid* wjf(VDBUtilsAPI.IndexMesh* p0, float p1, float p2, float p3, [MarshalAs(UnmanagedType.U1)] bool p4);
-    [DllImport("", EntryPoint = "wja", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe VDBUtilsAPI.Mesh* wja(VDBUtilsAPI.Grid* p0, VDBUtilsAPI.SurfaceType p1, float p2, float p3, VDBUtilsAPI.IndexMesh* p4, float p5);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern void wjg();
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe UtilsAPI.ICell3* wjh(VDBUtilsAPI.Mesh* p0, UtilsAPI.ICell3* p1, ulong p2);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ulong wji(VDBUtilsAPI.Mesh* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe UtilsAPI.IVec3f* wjj(VDBUtilsAPI.Mesh* p0, UtilsAPI.IVec3f* p1, ulong p2);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ulong wjk(VDBUtilsAPI.Mesh* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int setvbuf(_iobuf* p0, sbyte* p1, int p2, ulong p3);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int fflush(_iobuf* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern void wir();
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wis(VDBUtilsAPI.Grid* p0, sbyte* p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe VDBUtilsAPI.Grid* wiu(sbyte* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe VDBUtilsAPI.Grid* wiw(VDBUtilsAPI.Grid* p0, float* p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe VDBUtilsAPI.Grid* wix(VDBUtilsAPI.Grid* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wiz(VDBUtilsAPI.Mesh* p0, VDBUtilsAPI.Mesh* p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe VDBUtilsAPI.Mesh* wja(VDBUtilsAPI.Grid* p0, float p1, VDBUtilsAPI.Grid* p2, VDBUtilsAPI.IndexMesh* p3);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool wjb(VDBUtilsAPI.Filter* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool wjc(VDBUtilsAPI.Filter* p0, float p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe VDBUtilsAPI.Filter* wjd(VDBUtilsAPI.Grid* p0, [MarshalAs(UnmanagedType.U1)] bool p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe VDBUtilsAPI.Grid* wjf(VDBUtilsAPI.IndexMesh* p0, float p1, float p2, float p3, [MarshalAs(UnmanagedType.U1)] bool p4);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe VDBUtilsAPI.Mesh* wja(VDBUtilsAPI.Grid* p0, VDBUtilsAPI.SurfaceType p1, float p2, float p3, VDBUtilsAPI.IndexMesh* p4, float p5);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern void wjg();
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe UtilsAPI.ICell3* wjh(VDBUtilsAPI.Mesh* p0, UtilsAPI.ICell3* p1, ulong p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ulong wji(VDBUtilsAPI.Mesh* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe UtilsAPI.IVec3f* wjj(VDBUtilsAPI.Mesh* p0, UtilsAPI.IVec3f* p1, ulong p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ulong wjk(VDBUtilsAPI.Mesh* p0);
     /// <summary>
     /// Only one pushback is guaranteed, and pushing back EOF fails.
     /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int ungetc(int p0, _iobuf* p1);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int fputc(int p0, _iobuf* p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int ungetc(int p0, _iobuf* p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int fputc(int p0, _iobuf* p1);
     /// <summary>
     /// Returns an int so that EOF (-1) stays distinct from byte 0xFF. Do not narrow the result
     /// before comparing it.
     /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int fgetc(_iobuf* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe NativeLayouts.locale._Locimp* wjl();
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wjm(NativeLayouts._Lockit* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe NativeLayouts._Lockit* wjn(NativeLayouts._Lockit* p0, int p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int fgetc(_iobuf* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe NativeLayouts.locale._Locimp* wjl();
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wjm(NativeLayouts._Lockit* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe NativeLayouts._Lockit* wjn(NativeLayouts._Lockit* p0, int p1);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity] internal static extern unsafe ConnectedMeshInternal* CreateMeshInternal(NativeLayouts.EpHandle* p0, NativeLayouts.EtElement* p1);
     /// <summary>
     /// OpenMP sections: _vcomp_sections_init sets the section count, then each thread calls
     /// _vcomp_sections_next until it returns -1. Finish with _vcomp_barrier where the region
     /// requires it.
     /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern IntPtr _vcomp_sections_next();
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern void _vcomp_sections_init(IntPtr p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern IntPtr _vcomp_sections_next();
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern void _vcomp_sections_init(IntPtr p0);
     /// <summary>
     /// Every thread in the team must reach this call, or the whole team hangs.
     /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern void _vcomp_barrier();
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern void _vcomp_barrier();
     /// <summary>
     /// Uses the current C locale's decimal separator, so a comma locale misreads "1.5". It returns
     /// 0 with no error signal for text that is not a number.
     /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe double atof(sbyte* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe double atof(sbyte* p0);
     /// <summary>
     /// Compares at most the given number of bytes and stops at the first null.
     /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int strncmp(sbyte* p0, sbyte* p1, ulong p2);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void rewind(_iobuf* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int strncmp(sbyte* p0, sbyte* p1, ulong p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void rewind(_iobuf* p0);
     /// <summary>
     /// The 32-bit result overflows for files of 2 GB or larger. Use fgetpos or _fseeki64 for large
     /// files.
     /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int ftell(_iobuf* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int fseek(_iobuf* p0, int p1, int p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int ftell(_iobuf* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int fseek(_iobuf* p0, int p1, int p2);
     /// <summary>
     /// Returns 0 on success and an errno value on failure. It writes the stream handle through the
     /// first argument, which stays null on failure.
     /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int _wfopen_s(_iobuf** p0, char* p1, char* p2);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe byte* gluErrorString(uint p0);
-    /// <summary>
-    /// Tessellation must run in this order: gluTessBeginPolygon, then for each contour
-    /// gluTessBeginContour, gluTessVertex calls and gluTessEndContour, then gluTessEndPolygon.
-    /// Callbacks fire during this call.
-    /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void gluTessEndPolygon(GLUtesselator* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void gluTessEndContour(GLUtesselator* p0);
-    /// <summary>
-    /// The coordinate array and the data pointer must stay valid until gluTessEndPolygon returns,
-    /// because GLU keeps the pointers rather than copying the data. Passing a pinned buffer that is
-    /// unpinned too early corrupts the output.
-    /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void gluTessVertex(GLUtesselator* p0, double* p1, void* p2);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void gluTessBeginContour(GLUtesselator* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void gluTessBeginPolygon(GLUtesselator* p0, void* p1);
-    /// <summary>
-    /// Must not be called while a polygon is open, and the tessellator must not be used after this
-    /// call.
-    /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void gluDeleteTess(GLUtesselator* p0);
-    /// <summary>
-    /// Returns null when allocation fails. Each tessellator is released with gluDeleteTess.
-    /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe GLUtesselator* gluNewTess();
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int _wfopen_s(_iobuf** p0, char* p1, char* p2);
     /// <summary>
     /// The returned struct belongs to the runtime and may be overwritten by later locale calls, so
     /// copy the fields you need.
     /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe lconv* localeconv();
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe lconv* localeconv();
     /// <summary>
     /// Unsized native delete. It must pair only with the native new.
     /// </summary>
@@ -397,20 +317,20 @@ internal partial class Module1
     /// Returns 0 for input that is not a number, with no way to tell that apart from a literal "0".
     /// Overflow behaviour is undefined.
     /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int atoi(sbyte* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool wjo(CloudObjDist3Df* p0, float p1, float p2, float p3, float p4, IntPointerView* p5, ahk* p6);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool ComputeFieldSingularities(aqn* p0, meshTris* p1, IntPointerView* p2, IntPointerView* p3, aqm* p4);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe meshQuadLayout.quadNodeType wjp(meshQuadLayout* p0, int p1);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe meshQuadLayout.quadNodeType wjq(meshQuadLayout* p0, int p1);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe polySegs* wjr(meshQuadLayout* p0, int p1);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool wjs(meshQuadLayout* p0, ulong p1, IntPointerView* p2);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe aqn* wjt(meshQuadLayout* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ulong wju(meshQuadLayout* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool wjv(meshQuadLayout* p0, sbyte* p1);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool wjw(meshQuadLayout* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wjx(meshQuadLayout* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe meshQuadLayout* wjy(meshQuadLayout* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool MeshSystemOfLoops(meshTris* p0, li* p1, int p2, aql* p3);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int atoi(sbyte* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool wjo(CloudObjDist3Df* p0, float p1, float p2, float p3, float p4, IntPointerView* p5, ahk* p6);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool ComputeFieldSingularities(aqn* p0, meshTris* p1, IntPointerView* p2, IntPointerView* p3, aqm* p4);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe meshQuadLayout.quadNodeType wjp(meshQuadLayout* p0, int p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe meshQuadLayout.quadNodeType wjq(meshQuadLayout* p0, int p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe polySegs* wjr(meshQuadLayout* p0, int p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool wjs(meshQuadLayout* p0, ulong p1, IntPointerView* p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe aqn* wjt(meshQuadLayout* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ulong wju(meshQuadLayout* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool wjv(meshQuadLayout* p0, sbyte* p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool wjw(meshQuadLayout* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wjx(meshQuadLayout* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe meshQuadLayout* wjy(meshQuadLayout* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool MeshSystemOfLoops(meshTris* p0, li* p1, int p2, aql* p3);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity] internal static extern unsafe NativeLayouts.EtElement* wka(ConnectedMeshInternal* p0, NativeLayouts.FloatAllocator2* p1);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity] internal static extern unsafe ConnectedMeshInternal* wkb(ConnectedMeshInternal* p0, NativeLayouts.amk* p1);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity] internal static extern unsafe ConnectedMeshInternal* wkc(ConnectedMeshInternal* p0, NativeLayouts.amk* p1, MeshPosition* p2);
@@ -418,12 +338,12 @@ internal partial class Module1
     /// Reads at most n-1 bytes and keeps the newline. It returns null on end of file or error
     /// before any byte was read.
     /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe sbyte* fgets(sbyte* p0, int p1, _iobuf* p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe sbyte* fgets(sbyte* p0, int p1, _iobuf* p2);
     /// <summary>
     /// Byte-string path form, interpreted in the ANSI code page. Use _wfopen_s for paths with
     /// non-ANSI characters.
     /// </summary>
-    [DllImport("", EntryPoint = "fopen_s", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int fopen_s(_iobuf** p0, sbyte* p1, sbyte* p2);
+    [DllImport("ucrtbase.dll", EntryPoint = "fopen_s", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int fopen_s(_iobuf** p0, sbyte* p1, sbyte* p2);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity] internal static extern unsafe NativeLayouts.aqd* wkd(ConnectedMeshInternal* p0);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity] internal static extern unsafe NativeLayouts.EtElement* wke(ConnectedMeshInternal* p0, int p1, [MarshalAs(UnmanagedType.U1)] bool p2, NativeLayouts.ld* p3);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool wkf(ae.SimpleEdge* p0, ae.SimpleEdge* p1);
@@ -433,32 +353,12 @@ internal partial class Module1
     /// Non-throwing allocation: it returns null on failure instead of raising.
     /// </summary>
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity] internal static extern unsafe void* @new(ulong p0, NativeLayouts.nothrow_t* p1);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool wki(VDBUtilsAPI.Filter* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool wkj(VDBUtilsAPI.Filter* p0, int p1, int p2);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool wkk(VDBUtilsAPI.Filter* p0, int p1, int p2);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool wkl(VDBUtilsAPI.Filter* p0, int p1, int p2);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool wkm(VDBUtilsAPI.Filter* p0);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe float wkn(VDBUtilsAPI.Filter* p0, VDBUtilsAPI.Grid* p1, int p2);
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wko(VDBUtilsAPI.Grid* p0, float* p1, float* p2);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity] internal static extern unsafe void* _getFiberPtrId();
-    /// <summary>
-    /// Runs exit processing without ending the process.
-    /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern void _cexit();
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern void Sleep(uint p0);
-    /// <summary>
-    /// Ends the process immediately: no exit list entries run and no streams are flushed.
-    /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern void abort();
-    /// <summary>
-    /// Must run before any code protected by security cookies executes. Calling it later makes
-    /// functions already on the stack fail their cookie check on return.
-    /// </summary>
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity] internal static extern void __security_init_cookie();
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
-    /// <summary>
-    /// Never returns. It is reached when a native exception cannot be handled.
-    /// </summary>
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern void terminate();
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool wki(VDBUtilsAPI.Filter* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool wkj(VDBUtilsAPI.Filter* p0, int p1, int p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool wkk(VDBUtilsAPI.Filter* p0, int p1, int p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool wkl(VDBUtilsAPI.Filter* p0, int p1, int p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool wkm(VDBUtilsAPI.Filter* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe float wkn(VDBUtilsAPI.Filter* p0, VDBUtilsAPI.Grid* p1, int p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wko(VDBUtilsAPI.Grid* p0, float* p1, float* p2);
     #endregion
 }
