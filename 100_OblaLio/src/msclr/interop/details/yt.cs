@@ -1,14 +1,14 @@
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
-namespace NativeLayouts
+namespace msclr.interop.details
 {
 	/// <summary>
-	/// Layout of the program's own native code: a native value of one address; the code reads its first 8 bytes.
+	/// Layout of the program's own native code: a marshalled native string holder; the code reads only its first address.
 	/// </summary>
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct IntPointerView
+	internal struct yt
 	{
 		private long data;
 	}

@@ -1,0 +1,12 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// Layout of the program's own native code: the key comparer a hash table is made with, passed by value; it holds nothing.
+/// </summary>
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 1)]
+internal struct vx
+{
+	private byte data;
+}
