@@ -793,6 +793,16 @@ public unsafe partial class Module1
         return unchecked(HighestBitIndex(_Value - 1) + 1);
     }
 
+    internal static uint HighestBitIndex(ulong _Value)
+    {
+        // The index of the highest set bit: 4 gives 2, ulong.MaxValue gives 63. 0 has none and
+        // gives uint.MaxValue, so NextPowerOfTwoBits(1) is 0, meaning 1.
+        uint index = uint.MaxValue;
+        for (; _Value != 0; _Value >>= 1)
+            index = unchecked(index + 1);
+        return index;
+    }
+
     internal static void ResetTriangleEdge(TriangleEdge* self)
     {
     }

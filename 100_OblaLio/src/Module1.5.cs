@@ -358,8 +358,8 @@ internal partial class Module1
     {
         int leftIndex = *left;
         bool result = leftIndex < *right;
-        float leftLength = plr(eck, leftIndex);
-        float rightLength = plr(eck, *right);
+        float leftLength = plr(comparer, leftIndex);
+        float rightLength = plr(comparer, *right);
         // Compared as doubles; a NaN length is never equal to anything, so that comparison decides
         // the order and the result is false.
         if ((double)leftLength != (double)rightLength)
@@ -401,12 +401,12 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool FindClosestPoint(BVHWrapperFloat* wrapper, float x, float y, float z, float* dist, int* triangleIndex, float* returnPt)
     {
-        return wgc(*(long*)wrapper, x, y, z, dist, triangleIndex, returnPt, null, null);
+        return wgc((MeshObjDist3Df*)*(long*)wrapper, x, y, z, dist, triangleIndex, returnPt, null, null);
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool FindNeighbors(BVHWrapperFloat* wrapper, float x, float y, float z, float epsilon, IntPointerView* neighbors, ahk* distances)
     {
-        return whg(*(long*)wrapper, x, y, z, epsilon, neighbors, distances);
+        return whg((MeshObjDist3Df*)*(long*)wrapper, x, y, z, epsilon, neighbors, distances);
     }
     /// <summary>
     /// Same destroy-then-optionally-free pattern as DeleteBvhWrapper, for a 24-byte object.
@@ -655,7 +655,7 @@ internal partial class Module1
         long value = *(long*)self;
         if (value != 0L)
         {
-            wfi(value);
+            wfi((void*)value);
         }
     }
     /// <summary>
@@ -909,7 +909,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void FreeSbytePointer(msclr.interop.details.yt* self)
     {
-        wfi(*(long*)self);
+        wfi((void*)*(long*)self);
     }
     /// <summary>
     /// Stores the new buffer in the slot and overwrites any previous pointer without freeing it.
@@ -926,7 +926,7 @@ internal partial class Module1
     }
     internal static unsafe void FreeCharPointer(msclr.interop.details.yu* self)
     {
-        wfi(*(long*)self);
+        wfi((void*)*(long*)self);
     }
     /// <summary>
     /// _size counts UTF-16 characters, at 2 bytes each. Counts over 2^63-1 would overflow when
@@ -955,7 +955,7 @@ internal partial class Module1
         long value = *(long*)self;
         if (value != 0L)
         {
-            DestroyAbhNode((NativeLayouts.AbhHandle*)self, value);
+            DestroyAbhNode((NativeLayouts.AbhHandle*)self, (GaussMapHierarchy.Node*)value);
         }
     }
     internal static unsafe ulong* GetUlongPointer(NativeLayouts.ContainerRef* self)

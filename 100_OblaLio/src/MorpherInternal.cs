@@ -9,4 +9,16 @@ using System.Runtime.InteropServices;
 internal struct MorpherInternal
 {
 	private long data;
+
+	/// <summary>
+	/// The native interpolators, in the order of Morpher.Interpolator, which is cast to it by value.
+	/// </summary>
+	internal enum Interpolator
+	{
+		PrimeRBF,
+		BSpline,
+		TetLinear,
+		TetRBF,
+		FFI,
+	}
 }

@@ -11,5 +11,15 @@ namespace NativeLayouts
 	internal struct fz
 	{
 		private long data;
+
+		/// <summary>
+		/// Its nested storage, as NoOpFzBxty names it; the code only passes its address.
+		/// </summary>
+		[NativeCppClass]
+		[StructLayout(LayoutKind.Sequential, Size = 16)]
+		internal struct _Bxty
+		{
+			private long data;
+		}
 	}
 }

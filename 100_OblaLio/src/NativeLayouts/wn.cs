@@ -11,5 +11,13 @@ namespace NativeLayouts
 	internal struct wn
 	{
 		private long data;
+
+		/// <summary>
+		/// A wm converts to a wn by its one address, as the code assigns one to the other.
+		/// </summary>
+		public static unsafe implicit operator wn(wm value)
+		{
+			return *(wn*)&value;
+		}
 	}
 }

@@ -11,5 +11,13 @@ namespace NativeLayouts
 	internal struct wt
 	{
 		private long data;
+
+		/// <summary>
+		/// A ws converts to a wt by its one address, as the code assigns one to the other.
+		/// </summary>
+		public static unsafe implicit operator wt(ws value)
+		{
+			return *(wt*)&value;
+		}
 	}
 }
