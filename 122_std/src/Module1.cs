@@ -17,11 +17,6 @@ using std;
 
 internal unsafe partial class Module1
 {
-	internal static void* @new(ulong _Size, void* _Where)
-	{
-		void* result = _Where;
-		return result;
-	}
 
 	internal static unsafe void DestroyExceptionPtr(exception_ptr* exceptionPtr)
 	{
@@ -35,19 +30,9 @@ internal unsafe partial class Module1
 		return exceptionPtr;
 	}
 
-	internal static long MaxDifference()
-	{
-		return long.MaxValue;
-	}
-
 	internal static ulong GetSizeOfN(ulong _Count)
 	{
 		return _Count;
-	}
-
-	internal static unsafe void* AllocateBytes(ulong _Bytes)
-	{
-		return AllocateRaw(_Bytes);
 	}
 
 	internal static unsafe void ClearContainer(_Container_base0* container)
@@ -249,13 +234,6 @@ internal unsafe partial class Module1
 	internal static unsafe ulong GetMaxAllocationSize(CharAllocator* allocator)
 	{
 		return ulong.MaxValue;
-	}
-
-	internal static unsafe ulong* MinOf(ulong* _Left, ulong* _Right)
-	{
-		// On equal values the left pointer is returned.
-		ulong* result = (*_Right >= *_Left) ? _Left : _Right;
-		return result;
 	}
 
 	internal static unsafe sbyte* UnfancyPointer(sbyte* _Ptr)
@@ -503,26 +481,9 @@ internal unsafe partial class Module1
 		throw new ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
 	}
 
-	internal static void ThrowModuleLoadException(string errorMessage)
-	{
-		throw new ModuleLoadException(errorMessage);
-	}
-
-	internal static void ThrowModuleLoadException(string errorMessage, Exception innerException)
-	{
-		throw new ModuleLoadException(errorMessage, innerException);
-	}
-
 	internal static void RegisterModuleUninitializer(EventHandler handler)
 	{
 		ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
-	}
-
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool __scrt_is_safe_for_managed_code()
-	{
-		// Managed code is allowed only once the native DLL entry reason is above 1.
-		return __scrt_native_dllmain_reason > 1u;
 	}
 
 	[SecuritySafeCritical]
@@ -580,25 +541,12 @@ internal unsafe partial class Module1
 		ProgressAfterExit = default(Progress);
 	}
 
-	[SecuritySafeCritical]
-	internal static unsafe void InitializeDefaultAppDomain(LanguageSupport* support)
-	{
-		SetLinkText((IndexLink*)support, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-		EnterDefaultDomain();
-	}
-
 	[DebuggerStepThrough]
 	[SecurityCritical]
 	internal static unsafe void RegisterUninitializer(LanguageSupport* support)
 	{
 		SetLinkText((IndexLink*)support, "The C++ module failed to load during registration for the unload events.\n");
 		RegisterModuleUninitializer(DomainUnload);
-	}
-
-	[SecurityCritical]
-	internal static void RunAppExitCallbacks()
-	{
-		_app_exit_callback();
 	}
 
 	/// <summary>
@@ -670,12 +618,6 @@ internal unsafe partial class Module1
 	{
 		AllocateLink((IndexLink*)support);
 		return support;
-	}
-
-	[SecurityCritical]
-	internal static unsafe void DestroyLanguageSupport(LanguageSupport* support)
-	{
-		FreeLink((IndexLink*)support);
 	}
 
 	[DebuggerStepThrough]
@@ -780,22 +722,6 @@ internal unsafe partial class Module1
 		return null;
 	}
 
-	[SecurityCritical]
-	[DebuggerStepThrough]
-	internal static unsafe void SetLockObject(object value)
-	{
-		ExitListHandle = null;
-		StoreLockObject(value);
-	}
-
-	[SecurityCritical]
-	[DebuggerStepThrough]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool HasLockObject()
-	{
-		return GetLockObject() != null;
-	}
-
 	[DebuggerStepThrough]
 	[SecurityCritical]
 	internal static void AddLockReference()
@@ -823,48 +749,6 @@ internal unsafe partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static void EnterLock()
-	{
-		Monitor.Enter(GetLockObject());
-	}
-
-	[DebuggerStepThrough]
-	[SecurityCritical]
-	internal static void ExitLock()
-	{
-		Monitor.Exit(GetLockObject());
-	}
-
-	[SecurityCritical]
-	[DebuggerStepThrough]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool TryEnterLock()
-	{
-		bool result = false;
-		if (HasLockObject())
-		{
-			EnterLock();
-			result = true;
-		}
-		return result;
-	}
-
-	[DebuggerStepThrough]
-	[SecurityCritical]
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool TryExitLock()
-	{
-		bool result = false;
-		if (HasLockObject())
-		{
-			ExitLock();
-			result = true;
-		}
-		return result;
-	}
-
-	[SecurityCritical]
-	[DebuggerStepThrough]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool InitializeLock()
 	{
@@ -877,47 +761,6 @@ internal unsafe partial class Module1
 	internal static void ReleaseLock()
 	{
 		ReleaseLockReference();
-	}
-
-	[SecurityCritical]
-	[DebuggerStepThrough]
-	internal static unsafe int _initatexit_m()
-	{
-		bool expected = true;
-		int result = 0;
-		if (InitializeLock() == expected)
-		{
-			// Allocates 256 bytes, room for 32 eight-byte function pointers, which is why the size
-			// is set to 32. The begin pointer is stored encoded, and the list starts empty with
-			// end equal to begin.
-			IntPtr intPtr = Marshal.AllocHGlobal(256);
-			ExitListBegin = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
-			ExitListEnd = ExitListBegin;
-			ExitListSize = 32uL;
-			result = 1;
-		}
-		return result;
-	}
-
-	[DebuggerStepThrough]
-	[SecurityCritical]
-	internal static unsafe int _initatexit_app_domain()
-	{
-		// Returns 1 even when the lock could not be set up, unlike _initatexit_m.
-		if (InitializeLock() == true)
-		{
-			IntPtr intPtr = Marshal.AllocHGlobal(256);
-			__onexitbegin_app_domain = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
-			__onexitend_app_domain = __onexitbegin_app_domain;
-			__exit_list_size_app_domain = 32uL;
-		}
-		return 1;
-	}
-
-	[DebuggerStepThrough]
-	internal static ModuleHandle GetThisModuleHandle()
-	{
-		return typeof(ThisModule).Module.ModuleHandle;
 	}
 
 	[SecurityCritical]

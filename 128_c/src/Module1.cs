@@ -38,87 +38,56 @@ internal partial class Module1
     internal static int lockReferenceCount;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static ulong __exit_list_size_app_domain;
-
-    [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static unsafe delegate*<void>* __onexitbegin_app_domain;
-
-    /// <summary>
-    /// The pointer encode and decode pair is used on the exit-list pointers. Anything stored with
-    /// EncodePointer must be read back with DecodePointer.
-    /// </summary>
-    [System.Runtime.InteropServices.DllImport("KERNEL32.dll", EntryPoint = "DecodePointer")]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
-    [System.Security.SecurityCritical]
-    public unsafe static extern void* DecodePointer(void* _Ptr);
-
-    [System.Runtime.InteropServices.DllImport("KERNEL32.dll", EntryPoint = "EncodePointer")]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
-    [System.Security.SecurityCritical]
-    public unsafe static extern void* EncodePointer(void* _Ptr);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     internal unsafe static extern uint wmainCRTStartup();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern std.g* uo(std.g* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern std.h* uq(std.j* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern void ur(std.j* p0, int p1, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern void us(std.g* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern std.g* ut(std.j* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern std.g* uu(std.g* p0, sbyte p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern long uv(std.h* p0, sbyte* p1, long p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern sbyte uw(std.j* p0, sbyte p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern sbyte ux(std.j* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern long uy(std.ios_base* p0, long p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int uz(std.h* p0, sbyte p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern long uy(std.ios_base* p0);
@@ -128,833 +97,618 @@ internal partial class Module1
     internal unsafe static extern void va(void* p0, ulong p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    internal unsafe static extern void delete(void* p0, ulong p1);
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    internal unsafe static extern void __CxxUnregisterExceptionObject(void* p0, int p1);
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    internal unsafe static extern int __CxxQueryExceptionSize();
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    internal unsafe static extern int __CxxDetectRethrow(void* p0);
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    internal unsafe static extern int __CxxRegisterExceptionObject(void* p0, void* p1);
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    internal unsafe static extern int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int vb(std.ios_base* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal unsafe static extern bool vc(std.ios_base* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal unsafe static extern bool vd();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern sbyte* ve();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int vf(JtkEnvironment.Options p0, int p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern void vg(JtkEntityFactory.parasolidOption p0, JtkEntityFactory.environmentOption p1, sbyte* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int vh(uint p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int wcstombs_s(ulong* p0, sbyte* p1, ulong p2, char* p3, ulong p4);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern ushort* vj(plmxml_api.String* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern void vk(plmxml_api.String* p0, plmxml_api.String* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int vl(plmxml_api.String* p0, sbyte* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.String* vm();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.String* vn(plmxml_api.String* p0, plmxml_api.String* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int WideCharToMultiByte(uint p0, uint p1, char* p2, int p3, sbyte* p4, int p5, sbyte* p6, int* p7);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern uint GetShortPathNameW(char* p0, char* p1, uint p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int vo();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int vp(int p0, sbyte** p1, int p2, sbyte** p3, plmxml_api.AllocatorBase* p4, plmxml_api.DeAllocatorBase* p5);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int GetLocaleInfoW(uint p0, uint p1, char* p2, int p3);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern uint GetThreadLocale();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern char* _wsetlocale(int p0, char* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern void vq(plmxml_api.String* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.String* vn(plmxml_api.String* p0, sbyte* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern void vr(plmxml_api.Handle* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern void* vs(ulong p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern void vt(void* p0, int p1, ulong p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern void vu(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern void vv(void* p0, void* p1, ulong p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int vw(void* p0, void* p1, ulong p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.String* vx(plmxml60.CompoundRep* p0, plmxml_api.String* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml60.CompoundRep* vy(plmxml60.Representation* p0, int p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int vz(plmxml60.Representation* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.String* wa(plmxml_api.String* p0, plmxml_api.String* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int wb(plmxml60.Representation* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.String* wc(plmxml60.Representation* p0, plmxml_api.String* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int wd(plmxml60.Representation* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern void we(plmxml60.ProductRevisionView* p0, plmxml_api.bb* p1, plmxml_api.Configuration* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int wf(plmxml60.ProductRevisionView* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern void wg(plmxml60.ProductRevisionView* p0, plmxml_api.au* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern void wh(plmxml60.StructureRevisionView* p0, plmxml_api.bb* p1, plmxml_api.Configuration* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int wi(plmxml60.StructureRevisionView* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int wj(plmxml60.ePartType* p0, plmxml60.ePartType* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern void wk(plmxml60.ePartType* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml60.ePartType* wl(plmxml60.ProductRevisionView* p0, plmxml60.ePartType* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int wm(plmxml60.StructureUsage* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml60.IdObject* wn(plmxml60.Occurrence* p0, int p1, plmxml_api.Configuration* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int wo(plmxml60.Occurrence* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int wp(plmxml60.Occurrence* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.String* wq(plmxml_api.Object* p0, plmxml_api.String* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int wr(plmxml_api.String* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.Result* ws(plmxml60.AssociatedDataSet* p0, plmxml_api.Result* p1, plmxml_api.Handle* p2, plmxml_api.Configuration* p3);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.Result* wt(plmxml_api.Object* p0, plmxml_api.Result* p1, plmxml_api.bd* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.String* wu(plmxml60.ExternalFile* p0, plmxml_api.String* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.String* wv(plmxml60.ExternalFile* p0, plmxml_api.String* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.Result* ww(plmxml60.DataSet* p0, plmxml_api.Result* p1, int p2, plmxml_api.Handle* p3, plmxml_api.Configuration* p4);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int wx(plmxml60.DataSet* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.String* wy(plmxml60.DataSet* p0, plmxml_api.String* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.Result* wz(plmxml60.StructureUsage* p0, plmxml_api.Result* p1, plmxml_api.Handle* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml60.IdObject* xa(plmxml60.ProductView* p0, int p1, plmxml_api.Configuration* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern void xb(plmxml60.eProductViewUsageType* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml60.eProductViewUsageType* xc(plmxml60.ProductView* p0, plmxml60.eProductViewUsageType* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int wj(plmxml60.eProductViewUsageType* p0, plmxml60.eProductViewUsageType* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern void xd(plmxml60.StructureDef* p0, plmxml_api.at* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.Object* xe(plmxml_api.Object* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.Result* xf(plmxml60.ProductRevisionView* p0, plmxml_api.Result* p1, int p2, plmxml_api.Handle* p3, plmxml_api.Configuration* p4);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int xg(plmxml60.ProductRevisionView* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int xh(plmxml60.ProductRevisionView* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.Result* xi(plmxml60.StructureRevisionView* p0, plmxml_api.Result* p1, int p2, plmxml_api.Handle* p3, plmxml_api.Configuration* p4);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int xj(plmxml60.StructureRevisionView* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int xk(plmxml60.StructureRevisionView* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.String* xl(plmxml60.Managed* p0, plmxml_api.String* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int xm(plmxml_api.String* p0, sbyte* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.Result* xn(plmxml60.AssociatedFolder* p0, plmxml_api.Result* p1, plmxml_api.Handle* p2, plmxml_api.Configuration* p3);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int xo(plmxml60.ProductView* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern void xp(plmxml60.ConstructionGeometry* p0, plmxml_api.ax* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern void xq(plmxml60.ConstructionGeometry* p0, plmxml_api.ay* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern void xr(plmxml60.ConstructionGeometry* p0, plmxml_api.az* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern void xs(plmxml60.ConstructionGeometry* p0, plmxml_api.aw* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int xt(plmxml60.GDEInstanceGroup* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int xu(plmxml_api.Object* p0, short* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.Result* xv(plmxml60.Ann3DInstance* p0, plmxml_api.Result* p1, plmxml_api.Handle* p2, plmxml_api.Configuration* p3);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.Result* xw(plmxml60.StructureUsage* p0, plmxml_api.Result* p1, plmxml_api.Handle* p2, plmxml_api.Configuration* p3);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern void xx(plmxml60.GDEInstanceGroup* p0, plmxml_api.ar* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int xy(plmxml_api.Handle* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.Result* xz(plmxml60.StructureUsage* p0, plmxml_api.Result* p1, plmxml_api.Handle* p2, plmxml_api.Configuration* p3);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.Result* ya(plmxml_api.Object* p0, plmxml_api.Result* p1, plmxml_api.String* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.String* vn(plmxml_api.String* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml60.Transform* yb(plmxml60.StructureUsage* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern void yc(plmxml60.AttribOwner* p0, plmxml_api.ba* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.Result* ya(plmxml_api.Object* p0, plmxml_api.Result* p1, plmxml_api.bc* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern void yd(plmxml60.eUserValueDataType* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml60.eUserValueDataType* ye(plmxml60.UserValue* p0, plmxml60.eUserValueDataType* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.String* yf(plmxml_api.EnumBase* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.String* yg(plmxml60.UserValue* p0, plmxml_api.String* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int yh(plmxml60.UserValue* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.String* yi(plmxml60.UserValue* p0, plmxml_api.String* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int yj(plmxml60.UserValue* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern void yk(plmxml60.UserData* p0, plmxml_api.av* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.String* yl(plmxml60.DescriptionObject* p0, plmxml_api.String* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int ym(plmxml60.DescriptionObject* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.String* yn(plmxml60.UserData* p0, plmxml_api.String* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int yo(plmxml60.UserData* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.Result* yp(plmxml60.DocumentHeader* p0, plmxml_api.Result* p1, int p2, plmxml_api.Handle* p3, plmxml_api.Configuration* p4);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.Handle* yq(plmxml_api.Handle* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int yr(plmxml60.DocumentHeader* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml60.IdObject* ys(plmxml60.InstanceGraph* p0, plmxml_api.Configuration* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int yt(plmxml60.InstanceGraph* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml60.IdObject* yu(plmxml60.InstanceGraph* p0, int p1, plmxml_api.Configuration* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int yv(plmxml60.InstanceGraph* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int yw(plmxml60.InstanceGraph* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml60.InstanceGraph* yx(plmxml60.StructureDef* p0, int p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml60.ProductDef* yy(plmxml60.Document* p0, int p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml60.DocumentHeader* yz(plmxml60.Document* p0, int p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.Result* za(plmxml_api.Object* p0, plmxml_api.Result* p1, plmxml_api.String* p2, plmxml_api.Configuration* p3);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.Result* zb(plmxml_api.Result* p0, plmxml_api.Result* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int zc(sbyte* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.String* zd(plmxml60.DocumentBase* p0, plmxml_api.String* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.Object* ze(plmxml_api.Handle* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int zf(plmxml_api.Object* p0, short* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int zg(plmxml_api.Error* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.Error* zh(plmxml_api.Result* p0, int p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int zi(plmxml_api.Result* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.String* zj(plmxml_api.Result* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int zk(plmxml_api.Result* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern void zl(plmxml_api.Result* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.Result* zm(plmxml_api.Result* p0, plmxml_api.String* p1, plmxml_api.Configuration* p2, plmxml_api.be* p3);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.Configuration* zn(plmxml_api.Configuration* p0, plmxml_api.String* p1, plmxml_api.String* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern void zo(plmxml_api.Configuration* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.Configuration* zp(plmxml_api.Configuration* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml60.InstanceGraph* zq(plmxml60.StructureDef* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml60.ProductDef* zr(plmxml60.Document* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.Result* zs(plmxml60.DocumentBase* p0, plmxml_api.Result* p1, plmxml_api.String* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.Result* zt(plmxml60.DocumentBase* p0, plmxml_api.Result* p1, plmxml_api.String* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.Result* zu(plmxml60.DocumentBase* p0, plmxml_api.Result* p1, plmxml_api.String* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml60.Document* zv(plmxml60.Document* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.Result* zw(plmxml60.ProductRevisionView* p0, plmxml_api.Result* p1, plmxml60.ePartType* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.Handle* yq(plmxml_api.Handle* p0, plmxml_api.Object* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.Result* zx(plmxml60.StructureUsage* p0, plmxml_api.Result* p1, plmxml_api.Handle* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.Result* zy(plmxml60.StructureUsage* p0, plmxml_api.Result* p1, plmxml60.Transform* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int zz(plmxml60.StructureRevisionView* p0, plmxml60.IdObject* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern int aaa(plmxml60.InstanceGraph* p0, plmxml60.IdObject* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.Result* aab(plmxml60.InstanceGraph* p0, plmxml_api.Result* p1, plmxml60.Instance* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml60.ProductInstance* aac(plmxml60.ProductInstance* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.Result* aad(plmxml60.ProductRevisionView* p0, plmxml_api.Result* p1, plmxml60.Representation* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.Result* aae(plmxml60.Representation* p0, plmxml_api.Result* p1, plmxml60.eRepresentationFormatType* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.Result* aaf(plmxml60.Representation* p0, plmxml_api.Result* p1, plmxml_api.String* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml60.Representation* aag(plmxml60.Representation* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.Result* aah(plmxml60.DescriptionObject* p0, plmxml_api.Result* p1, plmxml_api.String* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.Result* aai(plmxml60.InstanceGraph* p0, plmxml_api.Result* p1, plmxml60.StructureRevisionView* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml60.ProductRevisionView* aaj(plmxml60.ProductRevisionView* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.Result* aak(plmxml_api.Object* p0, plmxml_api.Result* p1, plmxml_api.bc* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml60.Transform* aal(plmxml60.Transform* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern void aam(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern void* aan(ulong p0);
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    internal unsafe static extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    internal unsafe static extern void terminate();
-
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    internal unsafe static extern void* _getFiberPtrId();
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    internal unsafe static extern void _cexit();
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    internal unsafe static extern void Sleep(uint p0);
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError = true)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    internal unsafe static extern void abort();
-
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    internal unsafe static extern void __security_init_cookie();
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool TerminatePlmXmlSDK()
@@ -1039,27 +793,9 @@ internal partial class Module1
         throw new c.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
     }
 
-    internal static void ThrowModuleLoadException(string errorMessage)
-    {
-        throw new c.ModuleLoadException(errorMessage);
-    }
-
-    internal static void ThrowModuleLoadException(string errorMessage, System.Exception innerException)
-    {
-        throw new c.ModuleLoadException(errorMessage, innerException);
-    }
-
     internal static void RegisterModuleUninitializer(System.EventHandler handler)
     {
         c.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
-    }
-
-    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool __scrt_is_safe_for_managed_code()
-    {
-        // Managed code is allowed only when the stored native reason is greater than 1. Values 0
-        // and 1 return false.
-        return __scrt_native_dllmain_reason > 1u;
     }
 
     [System.Security.SecuritySafeCritical]
@@ -1341,15 +1077,6 @@ internal partial class Module1
         return null;
     }
 
-    [System.Security.SecurityCritical]
-    [System.Diagnostics.DebuggerStepThrough]
-    internal unsafe static void SetLockObject(object value)
-    {
-        // The stored handle is cleared before ua is called with the new object.
-        lockHandle = null;
-        ua(value);
-    }
-
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -1387,52 +1114,6 @@ internal partial class Module1
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static void EnterLock()
-    {
-        // This requires the lock to exist already. TryEnterLock and TryExitLock check that first
-        // and report false instead.
-        System.Threading.Monitor.Enter(ub());
-    }
-
-    [System.Security.SecurityCritical]
-    [System.Diagnostics.DebuggerStepThrough]
-    internal static void ExitLock()
-    {
-        System.Threading.Monitor.Exit(ub());
-    }
-
-    [System.Diagnostics.DebuggerStepThrough]
-    [System.Security.SecurityCritical]
-    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool TryEnterLock()
-    {
-        bool result = false;
-        if (IsLockCreated())
-        {
-            // Enter and exit must pair on the same object. TryExitLock releases the object that
-            // ub() returns at that moment.
-            EnterLock();
-            result = true;
-        }
-        return result;
-    }
-
-    [System.Diagnostics.DebuggerStepThrough]
-    [System.Security.SecurityCritical]
-    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool TryExitLock()
-    {
-        bool result = false;
-        if (IsLockCreated())
-        {
-            ExitLock();
-            result = true;
-        }
-        return result;
-    }
-
-    [System.Security.SecurityCritical]
-    [System.Diagnostics.DebuggerStepThrough]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool InitializeLock()
     {
@@ -1447,57 +1128,6 @@ internal partial class Module1
     internal static void ReleaseLock()
     {
         RemoveLockReference();
-    }
-
-    [System.Diagnostics.DebuggerStepThrough]
-    [System.Security.SecurityCritical]
-    internal unsafe static int _initatexit_m()
-    {
-        bool flag = true;
-        int result = 0;
-        // Nothing is allocated if the lock could not be set up, and the method then returns 0 to
-        // report that.
-        if (InitializeLock() == flag)
-        {
-            // 256 bytes hold 32 eight-byte function pointers, which matches the size of 32 stored
-            // next. Changing one without the other breaks the bound on the exit list.
-            System.IntPtr intPtr = System.Runtime.InteropServices.Marshal.AllocHGlobal(256);
-            // The pointer is kept in encoded form, so every reader must pass it through
-            // DecodePointer before dereferencing it. The end pointer starts equal to the begin
-            // pointer, meaning the list is empty.
-            my = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
-            nc = my;
-            mz = 32uL;
-            result = 1;
-        }
-        return result;
-    }
-
-    [System.Diagnostics.DebuggerStepThrough]
-    [System.Security.SecurityCritical]
-    internal unsafe static int _initatexit_app_domain()
-    {
-        bool flag = true;
-        if (InitializeLock() == flag)
-        {
-            // This uses the same sizing as _initatexit_m: 256 bytes make 32 entries of 8 bytes
-            // each.
-            System.IntPtr intPtr = System.Runtime.InteropServices.Marshal.AllocHGlobal(256);
-            __onexitbegin_app_domain = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
-            __onexitend_app_domain = __onexitbegin_app_domain;
-            __exit_list_size_app_domain = 32uL;
-        }
-        // Unlike _initatexit_m, this always returns 1, even when InitializeLock fails and no list
-        // was allocated.
-        return 1;
-    }
-
-    [System.Diagnostics.DebuggerStepThrough]
-    internal static System.ModuleHandle GetThisModuleHandle()
-    {
-        // Tokens resolve against the module that contains c.ThisModule. They must come from that
-        // same module.
-        return typeof(c.ThisModule).Module.ModuleHandle;
     }
 
     [System.Security.SecurityCritical]

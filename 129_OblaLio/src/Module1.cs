@@ -20,20 +20,7 @@ internal partial class Module1 {
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static int lockRefCount;
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static ulong __exit_list_size_app_domain;
-    [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static unsafe delegate*<void>* __onexitbegin_app_domain;
-    [System.Runtime.InteropServices.DllImport("KERNEL32.dll", EntryPoint = "DecodePointer")]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    [System.Security.SecurityCritical]
-    [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
-    public static extern unsafe void* DecodePointer(void* _Ptr);
-
-    [System.Runtime.InteropServices.DllImport("KERNEL32.dll", EntryPoint = "EncodePointer")]
-    [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
-    [System.Security.SecurityCritical]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void* EncodePointer(void* _Ptr);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -47,12 +34,6 @@ internal partial class Module1 {
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern uint FloorOfLog2(ulong p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void RaiseNativeError(sbyte* p0);
@@ -65,37 +46,6 @@ internal partial class Module1 {
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe uint PFSolidSetPrecision(ulong p0, uint p1, PTSolidSetPrecisionOpts* p2);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void __CxxUnregisterExceptionObject(void* p0, int p1);
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern int __CxxQueryExceptionSize();
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe int __CxxDetectRethrow(void* p0);
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe int __CxxRegisterExceptionObject(void* p0, void* p1);
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void* memmove(void* p0, void* p1, ulong p2);
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern float ceilf(float p0);
@@ -120,44 +70,10 @@ internal partial class Module1 {
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern int PFEntityGetBooleanProperty(ulong p0, uint p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern void _invalid_parameter_noinfo_noreturn();
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void* @new(ulong p0);
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void __ExceptionPtrCopy(void* p0, void* p1);
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void __ExceptionPtrDestroy(void* p0);
-
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void DeallocateNative(void* p0, ulong p1);
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void delete(void* p0, ulong p1);
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void __std_exception_destroy(__std_exception_data* p0);
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void __std_exception_copy(__std_exception_data* p0, __std_exception_data* p1);
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void RaiseNativeErrorSecondary(sbyte* p0);
@@ -446,7 +362,6 @@ internal partial class Module1 {
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe uint PFSolidWrite(ulong p0, PTSolidDataFormat p1, ulong p2, PTSolidWriteOpts* p3);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int strncpy_s(sbyte* p0, ulong p1, sbyte* p2, ulong p3);
@@ -483,81 +398,32 @@ internal partial class Module1 {
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe uint PFEnvironmentCreate(PTEnvironmentOpts* p0, ulong* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe _iobuf* __acrt_iob_func(uint p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe uint GetWindowThreadProcessId(HWND__* p0, uint* p1);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern uint GetTickCount();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern uint GetCurrentProcessId();
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern short GetAsyncKeyState(int p0);
 
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe HWND__* GetForegroundWindow();
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void* _getFiberPtrId();
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern void _cexit();
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern void Sleep(uint p0);
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern void abort();
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern void __security_init_cookie();
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern void terminate();
-
     internal static long MaxStreamSize() {
         return long.MaxValue;
-    }
-
-    internal static unsafe void DestroyExceptionPtr(std.exception_ptr* self) {
-        __ExceptionPtrDestroy((void*)self);
-    }
-
-    [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe std.exception_ptr* AssignExceptionPtr(std.exception_ptr* self, std.exception_ptr* _Rhs) {
-        __ExceptionPtrCopy((void*)self, (void*)_Rhs);
-        return self;
     }
 
     internal static unsafe void* AllocateRaw(ulong _Bytes) {
@@ -568,23 +434,8 @@ internal partial class Module1 {
         return _Len;
     }
 
-    internal static unsafe void OrphanAll(std._Container_base0* self) {
-    }
-
-    internal static unsafe void AllocateProxy(std._Container_base0* self, std._Fake_allocator* allocator) {
-    }
-
-    internal static unsafe void AdoptContainer(std._Iterator_base0* self, void* parent) {
-    }
-
     internal static unsafe std._Container_base0* GetContainer(std._Iterator_base0* self) {
         return null;
-    }
-
-    [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe std._Container_base12* AssignContainerBase(std._Container_base12* self, std._Container_base12* other) {
-        *(long*)self = 0L;
-        return self;
     }
 
     internal static unsafe void AdoptParent(std._Iterator_base12* self, std._Container_base12* _Parent) {
@@ -1651,10 +1502,6 @@ internal partial class Module1 {
 
     internal static unsafe std.ap* PassBucket(std.ap* _Arg) {
         return _Arg;
-    }
-
-    internal static unsafe void* @new(ulong _Size, void* _Where) {
-        return _Where;
     }
 
     internal static double Epsilon() {
@@ -3100,28 +2947,8 @@ internal partial class Module1 {
         throw new b.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
     }
 
-    internal static void ThrowModuleLoadException(string errorMessage) {
-        throw new b.ModuleLoadException(errorMessage);
-    }
-
-    internal static void ThrowModuleLoadException(string errorMessage, System.Exception innerException) {
-        throw new b.ModuleLoadException(errorMessage, innerException);
-    }
-
     internal static void RegisterModuleUninitializer(System.EventHandler handler) {
         b.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
-    }
-
-    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool __scrt_is_safe_for_managed_code() {
-        int result;
-        // Returns true only when the recorded native entry reason is above 1.
-        if (__scrt_native_dllmain_reason > 1u) {
-            result = 1;
-        } else {
-            result = 0;
-        }
-        return result != 0;
     }
 
     [System.Security.SecuritySafeCritical]
@@ -3196,11 +3023,6 @@ internal partial class Module1 {
         // step.
         SetHandleString((mo*)self, "The C++ module failed to load during registration for the unload events.\n");
         RegisterModuleUninitializer(new System.EventHandler(DomainUnload));
-    }
-
-    [System.Security.SecurityCritical]
-    internal static void RunAppExitCallbacks() {
-        _app_exit_callback();
     }
 
     [System.Security.SecurityCritical]
@@ -3393,45 +3215,6 @@ internal partial class Module1 {
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static void EnterLock() {
-        // Monitor.Enter needs a non-null object. Use TryEnterLock when the lock may not exist yet.
-        System.Threading.Monitor.Enter(czf());
-    }
-
-    [System.Diagnostics.DebuggerStepThrough]
-    [System.Security.SecurityCritical]
-    internal static void ExitLock() {
-        System.Threading.Monitor.Exit(czf());
-    }
-
-    [System.Diagnostics.DebuggerStepThrough]
-    [System.Security.SecurityCritical]
-    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool TryEnterLock() {
-        // Takes the lock only if it exists, and reports whether it did. The caller must call
-        // TryExitLock only when this returned true.
-        bool entered = false;
-        if (IsLockInitialized()) {
-            EnterLock();
-            entered = true;
-        }
-        return entered;
-    }
-
-    [System.Diagnostics.DebuggerStepThrough]
-    [System.Security.SecurityCritical]
-    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool TryExitLock() {
-        bool exited = false;
-        if (IsLockInitialized()) {
-            ExitLock();
-            exited = true;
-        }
-        return exited;
-    }
-
-    [System.Diagnostics.DebuggerStepThrough]
-    [System.Security.SecurityCritical]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool InitializeLock() {
         // Adds a reference, then reports whether the lock exists afterwards.
@@ -3443,45 +3226,6 @@ internal partial class Module1 {
     [System.Security.SecurityCritical]
     internal static void ReleaseLock() {
         RemoveLockReference();
-    }
-
-    [System.Diagnostics.DebuggerStepThrough]
-    [System.Security.SecurityCritical]
-    internal static unsafe int _initatexit_m() {
-        // Creates the process exit list only when the lock can be set up. The 256-byte block holds
-        // 32 eight-byte function pointers, which is why the capacity is 32.
-        bool expected = true;
-        int result = 0;
-        if (InitializeLock() == expected) {
-            System.IntPtr table = System.Runtime.InteropServices.Marshal.AllocHGlobal(256);
-            // The list start is stored encoded, so it has to go through DecodePointer before
-            // anyone reads it. Begin and end start out equal, which means the list is empty.
-            bjw = (delegate*<void>*)EncodePointer(table.ToPointer());
-            bka = bjw;
-            bjx = 32ul;
-            result = 1;
-        }
-        return result;
-    }
-
-    [System.Diagnostics.DebuggerStepThrough]
-    [System.Security.SecurityCritical]
-    internal static unsafe int _initatexit_app_domain() {
-        // Same layout as the process list: 256 bytes hold 32 pointers. This version returns 1 even
-        // when the lock could not be set up, and then the list is left untouched.
-        bool expected = true;
-        if (InitializeLock() == expected) {
-            System.IntPtr table = System.Runtime.InteropServices.Marshal.AllocHGlobal(256);
-            __onexitbegin_app_domain = (delegate*<void>*)EncodePointer(table.ToPointer());
-            __onexitend_app_domain = __onexitbegin_app_domain;
-            __exit_list_size_app_domain = 32ul;
-        }
-        return 1;
-    }
-
-    [System.Diagnostics.DebuggerStepThrough]
-    internal static System.ModuleHandle GetThisModuleHandle() {
-        return typeof(b.ThisModule).Module.ModuleHandle;
     }
 
     [System.Diagnostics.DebuggerStepThrough]
