@@ -5,13 +5,6 @@ using NativeLayouts;
 
 public unsafe partial class Module1
 {
-    /// <summary>
-    /// This is placement new: no memory is allocated, and the caller's address comes back as given.
-    /// </summary>
-    internal static void* @new(ulong _Size, void* _Where)
-    {
-        return _Where;
-    }
 
     internal static long MaxLongValue()
     {
@@ -32,11 +25,6 @@ public unsafe partial class Module1
     internal static ulong PassThroughCount(ulong _Count)
     {
         return _Count;
-    }
-
-    internal static void* AllocateBytes(ulong _Bytes)
-    {
-        return @new(_Bytes);
     }
 
     internal static void ResetContainerBase(NativeLayouts._Container_base0* self)
@@ -803,6 +791,16 @@ public unsafe partial class Module1
         // example, 5 gives index(4) plus 1, which is 3, meaning 8. A value of 0 wraps to the
         // largest ulong and gives 64.
         return unchecked(HighestBitIndex(_Value - 1) + 1);
+    }
+
+    internal static uint HighestBitIndex(ulong _Value)
+    {
+        // The index of the highest set bit: 4 gives 2, ulong.MaxValue gives 63. 0 has none and
+        // gives uint.MaxValue, so NextPowerOfTwoBits(1) is 0, meaning 1.
+        uint index = uint.MaxValue;
+        for (; _Value != 0; _Value >>= 1)
+            index = unchecked(index + 1);
+        return index;
     }
 
     internal static void ResetTriangleEdge(TriangleEdge* self)
