@@ -11,6 +11,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using Renderer = OblaLio.Renderer;
+using ColorValue = OblaLio.ColorValue;
 
 namespace DxWrapper;
 
@@ -824,7 +825,7 @@ public partial class D3DHelper : IDisposable
 		List<VertexBuffer> list)
 	{
 		void* ptData = graphicsBuffer.m_ptData;
-		VertexBuffer item = GraphicsHelper.Device.CreateVertexBuffer(primCount * strideSize, ptData);
+		VertexBuffer item = Gx.Device.CreateVertexBuffer(primCount * strideSize, ptData);
 		list.Add(item);
 		m_count++;
 	}

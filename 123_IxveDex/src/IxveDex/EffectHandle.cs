@@ -44,5 +44,17 @@ namespace DxWrapper
         }
 
         #endregion
+
+        /// <summary>
+        /// Takes the effect out of the device's list. The native effect belongs to the device that compiled it
+        /// (D11's shader helper), which releases it.
+        /// </summary>
+        internal void DeleteNative()
+        {
+            if (m_device != null)
+                m_device.Remove(m_device.m_effects, m_ptNative);
+            m_ptNative = null;
+            m_device = null;
+        }
     }
 }

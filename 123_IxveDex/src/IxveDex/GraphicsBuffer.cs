@@ -2,53 +2,194 @@ using System;
 
 namespace DxWrapper
 {
+    /// <summary>
+    /// A block of vertex, index or pixel data: memory of its own (freed when disposed) or a locked buffer's or
+    /// surface's memory (not owned, valid while locked). Size is in bytes; Pitch is a locked surface's row length.
+    /// </summary>
+    public unsafe class GraphicsBuffer : IDisposable
+    {
+        internal void* m_ptData;
+        internal bool m_free;
+        public readonly int Size;
+        public readonly int Pitch;
+
+        protected GraphicsBuffer()
+        {
+        }
+
+        public GraphicsBuffer(int size)
+        {
+            m_ptData = (void*)System.Runtime.InteropServices.Marshal.AllocHGlobal(size);
+            m_free = true;
+            Size = size;
+        }
+
+        internal GraphicsBuffer(void* ptData, int size, int pitch)
+        {
+            m_ptData = ptData;
+            Size = size;
+            Pitch = pitch;
+        }
+
+        public void* Data => m_ptData;
+
+        public IntPtr DataBuffer => new IntPtr(m_ptData);
+
+        public void SetData<T>(int index, T value) where T : unmanaged
+        {
+            ((T*)m_ptData)[index] = value;
+        }
+
+        /// <summary>
+        /// Copies size bytes from the start of source to the start of this buffer.
+        /// </summary>
+        public void Write(GraphicsBuffer source, int size)
+        {
+            Buffer.MemoryCopy(source.m_ptData, m_ptData, size, size);
+        }
+
+        public void Write<T>(T[] data, int count) where T : unmanaged
+        {
+            fixed (T* source = data)
+            {
+                Buffer.MemoryCopy(source, m_ptData, count * sizeof(T), count * sizeof(T));
+            }
+        }
+
+        protected virtual void Dispose(bool disposing)
+        {
+            if (m_free && m_ptData != null)
+            {
+                System.Runtime.InteropServices.Marshal.FreeHGlobal(new IntPtr(m_ptData));
+            }
+            m_ptData = null;
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
     public unsafe class GraphicsBufferPosition
     {
         public CustomVertex.PositionOnly* m_ptData;
+
+        public CustomVertex.PositionOnly this[int index]
+        {
+            get { return m_ptData[index]; }
+            set { m_ptData[index] = value; }
+        }
     }
     public unsafe class GraphicsBufferPositionNormal
     {
         public CustomVertex.PositionNormal* m_ptData;
+
+        public CustomVertex.PositionNormal this[int index]
+        {
+            get { return m_ptData[index]; }
+            set { m_ptData[index] = value; }
+        }
     }
     public unsafe class GraphicsBufferPositionNormalTextured
     {
         public CustomVertex.PositionNormalTextured* m_ptData;
+
+        public CustomVertex.PositionNormalTextured this[int index]
+        {
+            get { return m_ptData[index]; }
+            set { m_ptData[index] = value; }
+        }
     }
     public unsafe class GraphicsBufferPositionNormalColored
     {
         public CustomVertex.PositionNormalColored* m_ptData;
+
+        public CustomVertex.PositionNormalColored this[int index]
+        {
+            get { return m_ptData[index]; }
+            set { m_ptData[index] = value; }
+        }
     }
     public unsafe class GraphicsBufferPositionTextured
     {
         public CustomVertex.PositionTextured* m_ptData;
+
+        public CustomVertex.PositionTextured this[int index]
+        {
+            get { return m_ptData[index]; }
+            set { m_ptData[index] = value; }
+        }
     }
     public unsafe class GraphicsBufferPositionTextured4
     {
         public CustomVertex.PositionTextured4* m_ptData;
+
+        public CustomVertex.PositionTextured4 this[int index]
+        {
+            get { return m_ptData[index]; }
+            set { m_ptData[index] = value; }
+        }
     }
     public unsafe class GraphicsBufferPositionColored
     {
         public CustomVertex.PositionColored* m_ptData;
+
+        public CustomVertex.PositionColored this[int index]
+        {
+            get { return m_ptData[index]; }
+            set { m_ptData[index] = value; }
+        }
     }
     public unsafe class GraphicsBufferPositionIndexed
     {
         public CustomVertex.PositionIndexed* m_ptData;
+
+        public CustomVertex.PositionIndexed this[int index]
+        {
+            get { return m_ptData[index]; }
+            set { m_ptData[index] = value; }
+        }
     }
     public unsafe class GraphicsBufferTransformedColored
     {
         public CustomVertex.TransformedColored* m_ptData;
+
+        public CustomVertex.TransformedColored this[int index]
+        {
+            get { return m_ptData[index]; }
+            set { m_ptData[index] = value; }
+        }
     }
     public unsafe class GraphicsBufferTransformedColoredTextured
     {
         public CustomVertex.TransformedColoredTextured* m_ptData;
+
+        public CustomVertex.TransformedColoredTextured this[int index]
+        {
+            get { return m_ptData[index]; }
+            set { m_ptData[index] = value; }
+        }
     }
     public unsafe class GraphicsBufferPositionColoredIndexed
     {
         public CustomVertex.PositionColoredIndexed* m_ptData;
+
+        public CustomVertex.PositionColoredIndexed this[int index]
+        {
+            get { return m_ptData[index]; }
+            set { m_ptData[index] = value; }
+        }
     }
     public unsafe class GraphicsBufferTransformedTextured
     {
         public CustomVertex.TransformedTextured* m_ptData;
+
+        public CustomVertex.TransformedTextured this[int index]
+        {
+            get { return m_ptData[index]; }
+            set { m_ptData[index] = value; }
+        }
     }
     /// <summary>
     /// The pitch is the row length in bytes as reported when the surface is locked, and it can

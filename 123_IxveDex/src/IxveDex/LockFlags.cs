@@ -1,7 +1,5 @@
 namespace DxWrapper
 {
-    namespace Direct3D
-    {
         /// <summary>
         /// Describes options that affect how Lock() behaves.
         /// </summary>
@@ -20,6 +18,6 @@ namespace DxWrapper
             Discard = 0x2000,    // discards the data in the buffer.  Lock will return a pointer to a new buffer without waiting for the previous to be freed.
             DoNotWait = 0x4000,  // if we cannot lock now, return an error, do not block.
             NoDirtyUpdate = 0x8000,  // do not add a dirty region for this lock.
+            DISCARD = Discard,
         }
-    }
 }

@@ -1,7 +1,5 @@
 namespace DxWrapper
 {
-    namespace Direct3D
-    {
         /// <summary>
         /// The two arrays are separate, and neither may be null.
         /// </summary>
@@ -12,5 +10,4 @@ namespace DxWrapper
 
             public IndexBuffer[] Indices;
         }
-    }
 }

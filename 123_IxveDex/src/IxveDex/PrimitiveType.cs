@@ -9,6 +9,7 @@ namespace DxWrapper
 		LineList = 2,
 		LineStrip = 3,
 		TriangleList = 4,
-		TriangleStrip = 5
+		TriangleStrip = 5,
+		TriangeStrip = TriangleStrip
 	}
 }

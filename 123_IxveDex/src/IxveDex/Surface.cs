@@ -41,7 +41,7 @@ namespace DxWrapper
             {
                 var rect2 = rect.Value;
             }
-            buffer = new GraphicsBufferG32R32(0L, 0);
+            buffer = new GraphicsBufferG32R32(null, 0);
             return false;
         }
 
@@ -52,7 +52,7 @@ namespace DxWrapper
             {
                 var rect2 = rect.Value;
             }
-            buffer = new GraphicsBufferR32(0L, 0);
+            buffer = new GraphicsBufferR32(null, 0);
             return false;
         }
 
@@ -86,6 +86,18 @@ namespace DxWrapper
             // Suppressing finalization after Dispose(true) keeps DisposeUnmanaged from running
             // again.
             GC.SuppressFinalize(this);
+        }
+
+        /// <summary>
+        /// Takes the surface out of the device's list and frees its native block.
+        /// </summary>
+        internal unsafe void DeleteNative()
+        {
+            if (m_device != null)
+                m_device.Remove(m_device.m_surfaces, m_ptNative);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(new System.IntPtr(m_ptNative));
+            m_ptNative = null;
+            m_device = null;
         }
     }
 }

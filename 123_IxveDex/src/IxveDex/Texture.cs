@@ -43,5 +43,17 @@ namespace DxWrapper
             if (ptNative != null)
                 device.Add(device.m_textures, ptNative);
         }
+
+        /// <summary>
+        /// Takes the texture out of the device's list and frees its native block (CNativeTexture).
+        /// </summary>
+        internal unsafe void DeleteNative()
+        {
+            if (m_device != null)
+                m_device.Remove(m_device.m_textures, m_ptNative);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(new System.IntPtr(m_ptNative));
+            m_ptNative = null;
+            m_device = null;
+        }
     }
 }

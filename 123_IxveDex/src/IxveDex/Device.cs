@@ -1,0 +1,636 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using OblaLio.Geometry;
+using ColorValue = OblaLio.ColorValue;
+using Renderer = OblaLio.Renderer;
+
+namespace DxWrapper;
+
+/// <summary>
+/// The device's drawing members: states, buffers, textures, targets, draw calls and thick lines, over the native
+/// device (CNativeDevice), which drives Direct3D 9. Each Set* member returns what was set before, so that a caller
+/// can put it back; a state is passed on only when it changes.
+/// </summary>
+public partial class Device
+{
+	/// <summary>
+	/// The shaders LoadShaders makes (D11's FromMemory); the arrays hold the body, mesh and edge variants.
+	/// </summary>
+	public static EffectHandle ShaderAdjustedLine3;
+	public static EffectHandle ShaderAdjustedLine4;
+	public static EffectHandle ShaderAmbientOcc1Clip;
+	public static EffectHandle ShaderAmbientOcc1ClipClipView;
+	public static EffectHandle ShaderAmbientOcc1ClipView;
+	public static EffectHandle ShaderAmbientOcclusion1;
+	public static EffectHandle ShaderAmbientOcclusion2;
+	public static EffectHandle ShaderAmbientOcclusion3;
+	public static EffectHandle ShaderAmiQuality;
+	public static EffectHandle ShaderAmiQualityClipView;
+	public static EffectHandle ShaderAnalysisDraft;
+	public static EffectHandle ShaderBlockFace;
+	public static EffectHandle ShaderBlur;
+	public static EffectHandle ShaderBodyAO;
+	public static EffectHandle ShaderBodyAOClip;
+	public static EffectHandle ShaderBodyAOClipClipView;
+	public static EffectHandle ShaderBodyAOClipView;
+	public static EffectHandle ShaderBodyFlat;
+	public static EffectHandle ShaderBodyFlatClip;
+	public static EffectHandle ShaderBodyFlatClipClipView;
+	public static EffectHandle ShaderBodyFlatClipView;
+	public static EffectHandle ShaderBodyFlatInstanced;
+	public static EffectHandle ShaderBodyFlatInstancedClip;
+	public static EffectHandle ShaderBodyFlatInstancedClip1;
+	public static EffectHandle ShaderBodyHatch;
+	public static EffectHandle ShaderBodyHatchAO;
+	public static EffectHandle ShaderBodyHatchAOClip;
+	public static EffectHandle ShaderBodyHatchAOClipClipView;
+	public static EffectHandle ShaderBodyHatchAOClipView;
+	public static EffectHandle ShaderBodyHatchClip;
+	public static EffectHandle ShaderBodyHatchClipClipView;
+	public static EffectHandle ShaderBodyHatchClipView;
+	public static EffectHandle ShaderBodyMetal;
+	public static EffectHandle ShaderBodyMetalAO;
+	public static EffectHandle ShaderBodyMetalAOClip;
+	public static EffectHandle ShaderBodyMetalAOClipClipView;
+	public static EffectHandle ShaderBodyMetalAOClipView;
+	public static EffectHandle ShaderBodyMetalAOCubed;
+	public static EffectHandle ShaderBodyMetalAOCubedClip;
+	public static EffectHandle ShaderBodyMetalAOCubedClipClipView;
+	public static EffectHandle ShaderBodyMetalAOCubedClipView;
+	public static EffectHandle ShaderBodyMetalClip;
+	public static EffectHandle ShaderBodyMetalClipClipView;
+	public static EffectHandle ShaderBodyMetalClipView;
+	public static EffectHandle ShaderBodyMetalCubed;
+	public static EffectHandle ShaderBodyMetalCubedClip;
+	public static EffectHandle ShaderBodyMetalCubedClipClipView;
+	public static EffectHandle ShaderBodyMetalCubedClipView;
+	public static EffectHandle ShaderBodyOutline;
+	public static EffectHandle ShaderBodyPhongAO;
+	public static EffectHandle ShaderBodyPhongAOClip;
+	public static EffectHandle ShaderBodyPhongAOClipClipView;
+	public static EffectHandle ShaderBodyPhongAOClipView;
+	public static EffectHandle ShaderBodyPhongAOCubed;
+	public static EffectHandle ShaderBodyPhongAOCubedClip;
+	public static EffectHandle ShaderBodyPhongAOCubedClipClipView;
+	public static EffectHandle ShaderBodyPhongAOCubedClipView;
+	public static EffectHandle ShaderBodyPhongClip;
+	public static EffectHandle ShaderBodyPhongClipClipView;
+	public static EffectHandle ShaderBodyPhongClipView;
+	public static EffectHandle ShaderBodyPhongColored;
+	public static EffectHandle ShaderBodyPhongCubed;
+	public static EffectHandle ShaderBodyPhongCubedClip;
+	public static EffectHandle ShaderBodyPhongCubedClipClipView;
+	public static EffectHandle ShaderBodyPhongCubedClipView;
+	public static EffectHandle ShaderBodyPhongInstanced;
+	public static EffectHandle ShaderBodyPhongInstancedClip;
+	public static EffectHandle ShaderBodyPhongInstancedClipClipView;
+	public static EffectHandle ShaderBodyPhongInstancedClipView;
+	public static EffectHandle ShaderBodySketch;
+	public static EffectHandle ShaderBodySketchAO;
+	public static EffectHandle ShaderBodySketchAOClip;
+	public static EffectHandle ShaderBodySketchAOClipClipView;
+	public static EffectHandle ShaderBodySketchAOClipView;
+	public static EffectHandle ShaderBodySketchClip;
+	public static EffectHandle ShaderBodySketchClipClipView;
+	public static EffectHandle ShaderBodySketchClipView;
+	public static EffectHandle ShaderBodyTextured;
+	public static EffectHandle ShaderBodyTexturedAO;
+	public static EffectHandle ShaderBodyTexturedAOClip;
+	public static EffectHandle ShaderBodyTexturedAOClipClipView;
+	public static EffectHandle ShaderBodyTexturedAOClipView;
+	public static EffectHandle ShaderBodyTexturedClip;
+	public static EffectHandle ShaderBodyTexturedClipClipView;
+	public static EffectHandle ShaderBodyTexturedClipView;
+	public static EffectHandle ShaderBoxSelectMesh;
+	public static EffectHandle ShaderBoxTranslate;
+	public static EffectHandle ShaderClearMin;
+	public static EffectHandle ShaderColorQuad;
+	public static EffectHandle ShaderCosmeticPhong;
+	public static EffectHandle ShaderCustom;
+	public static EffectHandle ShaderCustomClip;
+	public static EffectHandle ShaderCustomClipView;
+	public static EffectHandle ShaderCylFlatInstClip;
+	public static EffectHandle ShaderCylInstClip;
+	public static EffectHandle ShaderCylInstClipSetPoint;
+	public static EffectHandle ShaderCylInstSetPoint;
+	public static EffectHandle ShaderDatumInterior;
+	public static EffectHandle ShaderDebugSphere;
+	public static EffectHandle ShaderEdgeClip;
+	public static EffectHandle ShaderEdgeClipClipView;
+	public static EffectHandle ShaderEdgeClipView;
+	public static EffectHandle ShaderEdgeInstanced;
+	public static EffectHandle ShaderEdgeInstancedClip;
+	public static EffectHandle ShaderEdgeInstancedClipClipView;
+	public static EffectHandle ShaderEdgeInstancedClipView;
+	public static EffectHandle ShaderEnvironment;
+	public static EffectHandle ShaderFaceControl;
+	public static EffectHandle ShaderFaceCurvature;
+	public static EffectHandle ShaderFaceDeviation;
+	public static EffectHandle ShaderFaceNormal;
+	public static EffectHandle ShaderFaceSizeControl;
+	public static EffectHandle ShaderFlatPoint;
+	public static EffectHandle ShaderFlatPoint2;
+	public static EffectHandle ShaderGlow;
+	public static EffectHandle ShaderGradient;
+	public static EffectHandle ShaderGyroidCutClip;
+	public static EffectHandle ShaderImage;
+	public static EffectHandle ShaderImageClampAlpha;
+	public static EffectHandle ShaderInterference1;
+	public static EffectHandle ShaderInterference2;
+	public static EffectHandle ShaderInterference3;
+	public static EffectHandle ShaderInterference3Clip;
+	public static EffectHandle ShaderInterference3ClipClipView;
+	public static EffectHandle ShaderInterference3ClipView;
+	public static EffectHandle ShaderInterference4;
+	public static EffectHandle ShaderLidinoidCutClip;
+	public static EffectHandle ShaderLine1;
+	public static EffectHandle ShaderLine1FindPoint;
+	public static EffectHandle ShaderLine2;
+	public static EffectHandle ShaderLine3;
+	public static EffectHandle ShaderLine3FindPoint;
+	public static EffectHandle ShaderLine4;
+	public static EffectHandle ShaderLineClip1;
+	public static EffectHandle ShaderLineClip2;
+	public static EffectHandle ShaderLineClip3;
+	public static EffectHandle ShaderLineClip4;
+	public static EffectHandle ShaderLineClipClipView1;
+	public static EffectHandle ShaderLineClipClipView2;
+	public static EffectHandle ShaderLineClipView1;
+	public static EffectHandle ShaderLineClipView2;
+	public static EffectHandle ShaderLineInstancedColoredColored;
+	public static EffectHandle ShaderLineInstancedColoredColoredClip;
+	public static EffectHandle ShaderLineInstancedColoredColoredClipClipView;
+	public static EffectHandle ShaderLineInstancedColoredColoredClipView;
+	public static EffectHandle ShaderMeshColored;
+	public static EffectHandle ShaderMeshColoredClip;
+	public static EffectHandle ShaderMeshColoredClipClipView;
+	public static EffectHandle ShaderMeshColoredClipView;
+	public static EffectHandle ShaderMeshDeviation;
+	public static EffectHandle ShaderMeshDeviationClipView;
+	public static EffectHandle ShaderMeshHighLight;
+	public static EffectHandle ShaderMeshHighLightSelect;
+	public static EffectHandle ShaderMeshHighLightSpot;
+	public static EffectHandle ShaderMeshPhong;
+	public static EffectHandle ShaderMeshPhongAO;
+	public static EffectHandle ShaderMeshPhongClip;
+	public static EffectHandle ShaderMeshPhongClipClipView;
+	public static EffectHandle ShaderMeshPhongClipView;
+	public static EffectHandle ShaderMeshPhongWithAngle;
+	public static EffectHandle ShaderMeshSelect;
+	public static EffectHandle ShaderMeshTextured;
+	public static EffectHandle ShaderMeshTexturedClip;
+	public static EffectHandle ShaderMeshTexturedClipClipView;
+	public static EffectHandle ShaderMeshTexturedClipView;
+	public static EffectHandle ShaderMeshThickness;
+	public static EffectHandle ShaderMeshVolumeExtract;
+	public static EffectHandle ShaderNeoviusCutClip;
+	public static EffectHandle ShaderOutline1;
+	public static EffectHandle ShaderOutline2;
+	public static EffectHandle ShaderOutline3;
+	public static EffectHandle ShaderPaintMeshFacets;
+	public static EffectHandle ShaderPaintSelectMesh;
+	public static EffectHandle ShaderPaintSelectMeshPreview;
+	public static EffectHandle ShaderPartialBoxSelectMesh;
+	public static EffectHandle ShaderPeriscope;
+	public static EffectHandle ShaderPhongColoredInstanced;
+	public static EffectHandle ShaderPolyTranslate;
+	public static EffectHandle ShaderPositionColored;
+	public static EffectHandle ShaderQuadColored;
+	public static EffectHandle ShaderRefImage;
+	public static EffectHandle ShaderRefImageClip;
+	public static EffectHandle ShaderRefImageWrapped;
+	public static EffectHandle ShaderRefImageWrappedClip;
+	public static EffectHandle ShaderSchwarzDCutClip;
+	public static EffectHandle ShaderSchwarzPCutClip;
+	public static EffectHandle ShaderSection;
+	public static EffectHandle ShaderSection2D;
+	public static EffectHandle ShaderSectionClipView;
+	public static EffectHandle ShaderSetPointClip;
+	public static EffectHandle ShaderSetPointClipClipView;
+	public static EffectHandle ShaderSetPointClipView;
+	public static EffectHandle ShaderSphere;
+	public static EffectHandle ShaderSphereClip;
+	public static EffectHandle ShaderSphereClipClipView;
+	public static EffectHandle ShaderSphereClipView;
+	public static EffectHandle ShaderSphereColored;
+	public static EffectHandle ShaderSphereColoredClip;
+	public static EffectHandle ShaderSphereColoredClipClipView;
+	public static EffectHandle ShaderSphereColoredClipView;
+	public static EffectHandle ShaderSpring;
+	public static EffectHandle ShaderSprite;
+	public static EffectHandle ShaderText2D;
+	public static EffectHandle ShaderThread;
+	public static EffectHandle ShaderThreadClip;
+	public static EffectHandle ShaderThreadClipClipView;
+	public static EffectHandle ShaderThreadClipView;
+	public static EffectHandle ShaderTransformedColored;
+	public static EffectHandle ShaderUVGrid;
+	public static EffectHandle ShaderZebra;
+	internal static EffectHandle[] ShaderHighLight = new EffectHandle[3];
+	internal static EffectHandle[] ShaderHighLightClipView = new EffectHandle[3];
+	internal static EffectHandle[] ShaderHighLightSelect = new EffectHandle[3];
+	internal static EffectHandle[] ShaderHighLightSelectClipView = new EffectHandle[3];
+	internal static EffectHandle[] ShaderHighLightSpot = new EffectHandle[3];
+	internal static EffectHandle[] ShaderRefImageWrappedHighLighted = new EffectHandle[3];
+	internal static EffectHandle[] ShaderRefImageWrappedSelected = new EffectHandle[3];
+	internal static EffectHandle[] ShaderSelect = new EffectHandle[3];
+	internal static EffectHandle[] ShaderSelectClipView = new EffectHandle[3];
+
+	internal VertexBuffer[] m_streams = new VertexBuffer[16];
+	internal IndexBuffer m_indexBuffer;
+
+	/// <summary>
+	/// A device over the Direct3D 9 device of the window: the renderer type is kept as asked; the adapter's maker
+	/// is not known.
+	/// </summary>
+	public static unsafe Device Create(nint handle, Renderer type, int width, int height, int quality)
+	{
+		Device device = new Device(type, Vendor.Unknown, CNativeDevice.Create(width, height));
+		device.m_width = width;
+		device.m_height = height;
+		device.m_quality = quality;
+		device.m_viewport = new Viewport { Width = width, Height = height, MaxZ = 1f };
+		device.m_alphaScale = 1f;
+		device.m_fillMode = FillMode.Solid;
+		return device;
+	}
+
+	internal unsafe void OnDestroy()
+	{
+		if (m_ptNative == null)
+		{
+			return;
+		}
+		EventHandler destroying = DeviceDestroying;
+		if (destroying != null)
+		{
+			destroying(this, EventArgs.Empty);
+		}
+		Gx.Delete(ref m_dynamicBuffer);
+		Gx.Delete(ref m_dynamicSmallBuffer);
+		Gx.Delete(ref m_clipPlaneBuffer);
+		if (GetType() == typeof(Device))
+		{
+			CNativeDevice.Delete((CNativeDevice*)m_ptNative);
+		}
+		m_ptNative = null;
+	}
+
+	public virtual unsafe VertexBuffer CreateVertexBuffer(int size, Usage usage)
+	{
+		return new VertexBuffer(this, CNativeVertexBuffer.Create(size), size);
+	}
+
+	/// <summary>
+	/// A vertex buffer of size bytes holding a copy of the data.
+	/// </summary>
+	public virtual unsafe VertexBuffer CreateVertexBuffer(int size, void* data)
+	{
+		VertexBuffer buffer = CreateVertexBuffer(size, Usage.WriteOnly);
+		Buffer.MemoryCopy(data, buffer.LockNative(), size, size);
+		buffer.Unlock();
+		return buffer;
+	}
+
+	/// <summary>
+	/// An index buffer of size bytes of 16-bit indices.
+	/// </summary>
+	public virtual unsafe IndexBuffer CreateIndexBuffer(int size, Usage usage)
+	{
+		return new IndexBuffer(this, CNativeIndexBuffer.Create(size, false), size);
+	}
+
+	public virtual unsafe int SetBlendState(int index)
+	{
+		int blendState = m_blendState;
+		if (blendState != index)
+		{
+			CNativeDevice.SetBlendState((CNativeDevice*)m_ptNative, index);
+			m_blendState = index;
+		}
+		return blendState;
+	}
+
+	public virtual unsafe int SetRenderState(int index)
+	{
+		int renderState = m_renderState;
+		if (renderState != index)
+		{
+			CNativeDevice.SetRenderState((CNativeDevice*)m_ptNative, index);
+			m_renderState = index;
+		}
+		return renderState;
+	}
+
+	/// <summary>
+	/// Makes program the shader that the following draw calls run (null: none).
+	/// </summary>
+	public virtual unsafe EffectHandle SetProgram(EffectHandle program)
+	{
+		EffectHandle handle = m_handle;
+		if (handle != program)
+		{
+			CNativeDevice.SetProgram((CNativeDevice*)m_ptNative, program == null ? null : program.m_ptNative);
+			m_handle = program;
+		}
+		return handle;
+	}
+
+	public virtual unsafe Texture SetTexture(int unit, Texture texture)
+	{
+		Texture old = m_texture[unit];
+		if (old != texture)
+		{
+			CNativeDevice.SetTexture((CNativeDevice*)m_ptNative, unit, texture == null ? null : texture.m_ptNative);
+			m_texture[unit] = texture;
+		}
+		return old;
+	}
+
+	public virtual Material Material => m_material;
+
+	public virtual void SetMaterial(Material material)
+	{
+		m_material = material;
+	}
+
+	/// <summary>
+	/// Two-sided lighting: front is the material of front faces, back that of back faces.
+	/// </summary>
+	public virtual void SetMaterial(Material front, Material back)
+	{
+		m_material = front;
+		m_material2 = back;
+	}
+
+	public virtual ColorValue LineColor => m_lineColor;
+
+	public virtual void SetLineColor(ColorValue color)
+	{
+		m_lineColor = color;
+	}
+
+	/// <summary>
+	/// Binds stride-byte vertices of buffer, from offset bytes on, to the stream; returns the buffer bound before.
+	/// </summary>
+	public virtual unsafe VertexBuffer SetVertexBuffer(int stream, VertexBuffer buffer, int offset, int stride)
+	{
+		VertexBuffer old = m_streams[stream];
+		CNativeDevice.SetStreamSource((CNativeDevice*)m_ptNative, stream, buffer == null ? null : (CNativeVertexBuffer*)buffer.m_ptNative, offset, stride);
+		m_streams[stream] = buffer;
+		return old;
+	}
+
+	public virtual unsafe IndexBuffer SetIndexBuffer(IndexBuffer buffer)
+	{
+		IndexBuffer old = m_indexBuffer;
+		CNativeDevice.SetIndices((CNativeDevice*)m_ptNative, buffer == null ? null : (CNativeIndexBuffer*)buffer.m_ptNative);
+		m_indexBuffer = buffer;
+		return old;
+	}
+
+	/// <summary>
+	/// Draws vertexCount vertices of stream 0 from startVertex on as primitives of the type (a quad as a strip is
+	/// 4 vertices, 2 triangles); returns the number of primitives drawn.
+	/// </summary>
+	public virtual unsafe int DrawPrimitives(PrimitiveType primitiveType, int startVertex, int vertexCount)
+	{
+		int primitiveCount;
+		switch (primitiveType)
+		{
+			case PrimitiveType.PointList:
+				primitiveCount = vertexCount;
+				break;
+			case PrimitiveType.LineList:
+				primitiveCount = vertexCount / 2;
+				break;
+			case PrimitiveType.LineStrip:
+				primitiveCount = vertexCount - 1;
+				break;
+			case PrimitiveType.TriangleList:
+				primitiveCount = vertexCount / 3;
+				break;
+			default:
+				primitiveCount = vertexCount - 2;
+				break;
+		}
+		if (primitiveCount > 0)
+		{
+			CNativeDevice.DrawPrimitive((CNativeDevice*)m_ptNative, (int)primitiveType, startVertex, primitiveCount);
+		}
+		return Math.Max(primitiveCount, 0);
+	}
+
+	/// <summary>
+	/// Draws primitiveCount triangles whose indices start at startIndex in the index buffer, over the first
+	/// vertexCount vertices of stream 0.
+	/// </summary>
+	public virtual unsafe void DrawIndexedTriangleList(int vertexCount, int startIndex, int primitiveCount)
+	{
+		if (primitiveCount > 0)
+		{
+			CNativeDevice.DrawIndexedPrimitive((CNativeDevice*)m_ptNative, (int)PrimitiveType.TriangleList, vertexCount, startIndex, primitiveCount);
+		}
+	}
+
+	/// <summary>
+	/// Draws go straight to the device (DrawPrimitives), so no run is left to flush.
+	/// </summary>
+	public virtual void FlushDrawPrimitives()
+	{
+		m_runCount = 0;
+	}
+
+	public virtual unsafe Surface SetRenderTarget(int index, Surface surface)
+	{
+		Surface old = m_renderTarget;
+		CNativeDevice.SetRenderTarget((CNativeDevice*)m_ptNative, index, surface == null ? null : surface.m_ptNative);
+		if (index == 0)
+		{
+			m_renderTarget = surface;
+		}
+		return old;
+	}
+
+	/// <summary>
+	/// Sets the depth buffer the following draws test and write (null: none); returns the one set before.
+	/// </summary>
+	public virtual Surface SetDepthTarget(Surface surface)
+	{
+		Surface old = m_DepthStencilSurface;
+		m_DepthStencilSurface = surface;
+		return old;
+	}
+
+	/// <summary>
+	/// Copies a render target into a surface the program can lock. Nothing is rendered on this device, so the
+	/// destination keeps what it holds.
+	/// </summary>
+	public virtual void GetRenderTargetData(Surface renderTarget, Surface destination)
+	{
+	}
+
+	public virtual bool IsThickLinePending => m_thickLinePending;
+
+	/// <summary>
+	/// Starts a batch of thick lines: the segments queued by DrawThickLine, DrawThickPolyLine and DrawThickPoint
+	/// go as coloured vertex pairs into the dynamic buffer and are drawn as a line list by the thick-line shader of
+	/// the clip mode (ShaderLine2 and its clip variants) when the buffer is full, on FlushThickLine and on
+	/// EndThickLine. roundCap rounds the segments' ends.
+	/// </summary>
+	public virtual void BeginThickLine(bool roundCap = false, bool clip = false, bool clipView = false)
+	{
+		EffectHandle program = clip ? (clipView ? ShaderLineClipClipView2 : ShaderLineClip2) : (clipView ? ShaderLineClipView2 : ShaderLine2);
+		m_oldTechnique = SetProgram(program);
+		SetThickLineRoundCap(roundCap);
+		m_vertexMax = m_dynamicBuffer.Size / CustomVertex.PositionColored.StrideSize & ~1;
+		m_thickLineVertexCount = 0;
+		m_thickLinePrimitiveCount = 0;
+		m_thickLinePending = true;
+		m_dynamicBuffer.Lock(m_vertexMax, DynamicPositionColored);
+	}
+
+	public virtual void EndThickLine()
+	{
+		if (!m_thickLinePending)
+		{
+			return;
+		}
+		FlushThickLine();
+		m_dynamicBuffer.Unlock();
+		m_thickLinePending = false;
+		SetProgram(m_oldTechnique);
+		m_oldTechnique = null;
+	}
+
+	public virtual void FlushThickLine()
+	{
+		if (m_thickLineVertexCount > 0)
+		{
+			FlushThickLineInternal();
+		}
+	}
+
+	/// <summary>
+	/// Draws the queued vertex pairs as a line list and starts the buffer again from its beginning.
+	/// </summary>
+	internal void FlushThickLineInternal()
+	{
+		m_dynamicBuffer.Unlock();
+		SetVertexBuffer(0, m_dynamicBuffer, 0, CustomVertex.PositionColored.StrideSize);
+		m_thickLinePrimitiveCount += DrawPrimitives(PrimitiveType.LineList, 0, m_thickLineVertexCount);
+		m_thickLineVertexCount = 0;
+		m_dynamicBuffer.Lock(m_vertexMax, DynamicPositionColored);
+	}
+
+	/// <summary>
+	/// Returns whether the ends were round before. A change draws the queued segments first, with the cap they
+	/// were queued under.
+	/// </summary>
+	public virtual unsafe bool SetThickLineRoundCap(bool roundCap)
+	{
+		bool old = m_thickLineCap != 0;
+		if (old != roundCap)
+		{
+			if (m_thickLineVertexCount > 0)
+			{
+				FlushThickLineInternal();
+			}
+			m_thickLineCap = roundCap ? 1 : 0;
+			CNativeDevice.SetThickLineRoundCap((CNativeDevice*)m_ptNative, m_thickLineCap);
+		}
+		return old;
+	}
+
+	public virtual unsafe void SetThickLineWeight(double weight)
+	{
+		CNativeDevice.SetLineWidth((CNativeDevice*)m_ptNative, (float)weight);
+	}
+
+	/// <summary>
+	/// A change of weight draws the queued segments first, since a batch is drawn at one width.
+	/// </summary>
+	private unsafe void SetThickLineWidth(double weight)
+	{
+		if (m_thickLineWidth != weight)
+		{
+			if (m_thickLineVertexCount > 0)
+			{
+				FlushThickLineInternal();
+			}
+			m_thickLineWidth = weight;
+			CNativeDevice.SetLineWidth((CNativeDevice*)m_ptNative, (float)weight);
+		}
+	}
+
+	private void AddThickLineSegment(double x0, double y0, double z0, double x1, double y1, double z1, int color)
+	{
+		DynamicPositionColored[m_thickLineVertexCount++] = new CustomVertex.PositionColored(x0, y0, z0, color);
+		DynamicPositionColored[m_thickLineVertexCount++] = new CustomVertex.PositionColored(x1, y1, z1, color);
+		if (m_thickLineVertexCount >= m_vertexMax)
+		{
+			FlushThickLineInternal();
+		}
+	}
+
+	public virtual void DrawThickLine(OblaLio.Modeler.FaceVertex v0, OblaLio.Modeler.FaceVertex v1, double weight, Color color)
+	{
+		SetThickLineWidth(weight);
+		AddThickLineSegment(v0.P.X, v0.P.Y, v0.P.Z, v1.P.X, v1.P.Y, v1.P.Z, color.ToArgb());
+	}
+
+	public virtual void DrawThickLine(Vector3 p0, Vector3 p1, double weight, Color color)
+	{
+		SetThickLineWidth(weight);
+		AddThickLineSegment(p0.X, p0.Y, p0.Z, p1.X, p1.Y, p1.Z, color.ToArgb());
+	}
+
+	public virtual void DrawThickLine(Point3D p0, Point3D p1, double weight, Color color)
+	{
+		SetThickLineWidth(weight);
+		AddThickLineSegment(p0.X, p0.Y, p0.Z, p1.X, p1.Y, p1.Z, color.ToArgb());
+	}
+
+	/// <summary>
+	/// At the width of the last weighted call.
+	/// </summary>
+	public virtual void DrawThickLine(Point3D p0, Point3D p1, Color color)
+	{
+		AddThickLineSegment(p0.X, p0.Y, p0.Z, p1.X, p1.Y, p1.Z, color.ToArgb());
+	}
+
+	/// <summary>
+	/// Each pair of consecutive points is one segment: n points give n - 1 segments.
+	/// </summary>
+	public virtual void DrawThickPolyLine(IList<Point3D> points, double weight, Color color)
+	{
+		SetThickLineWidth(weight);
+		int argb = color.ToArgb();
+		for (int i = 0; i < points.Count - 1; i++)
+		{
+			AddThickLineSegment(points[i].X, points[i].Y, points[i].Z, points[i + 1].X, points[i + 1].Y, points[i + 1].Z, argb);
+		}
+	}
+
+	/// <summary>
+	/// At the width of the last weighted call.
+	/// </summary>
+	public virtual void DrawThickPolyLine(IList<Point3D> points, Color color)
+	{
+		int argb = color.ToArgb();
+		for (int i = 0; i < points.Count - 1; i++)
+		{
+			AddThickLineSegment(points[i].X, points[i].Y, points[i].Z, points[i + 1].X, points[i + 1].Y, points[i + 1].Z, argb);
+		}
+	}
+
+	/// <summary>
+	/// A point is a segment of no length, drawn as the cap at the weight.
+	/// </summary>
+	public virtual void DrawThickPoint(Point3D point, double weight, Color color)
+	{
+		SetThickLineWidth((float)weight);
+		AddThickLineSegment(point.X, point.Y, point.Z, point.X, point.Y, point.Z, color.ToArgb());
+	}
+}
