@@ -633,4 +633,67 @@ public partial class Device
 		SetThickLineWidth((float)weight);
 		AddThickLineSegment(point.X, point.Y, point.Z, point.X, point.Y, point.Z, color.ToArgb());
 	}
+	/// <summary>
+	/// An offscreen surface of width by height 32-bit pixels in memory, cleared to zero, that the program locks to
+	/// read what GetRenderTargetData copied into it.
+	/// </summary>
+	public virtual unsafe Surface CreateOffscreenPlainSurface(int width, int height, Format format)
+	{
+		int size = width * height * 4;
+		byte* pixels = (byte*)System.Runtime.InteropServices.Marshal.AllocHGlobal(Math.Max(size, 1));
+		for (int i = 0; i < size; i++)
+		{
+			pixels[i] = 0;
+		}
+		return new Surface(this, width, height, pixels);
+	}
+
+	/// <summary>
+	/// Writes the surface as a PNG image. Nothing is rendered on this device, so the image is the surface as it
+	/// stands.
+	/// </summary>
+	public virtual void SaveSurfaceImage(Surface target, string file)
+	{
+		Surface surface = CreateOffscreenPlainSurface(target.Width, target.Height, ColorFormat);
+		GetRenderTargetData(target, surface);
+		using (GraphicsBuffer buffer = surface.Lock(null, LockFlags.None))
+		{
+			using (Bitmap bitmap = new Bitmap(target.Width, target.Height, buffer.Pitch, System.Drawing.Imaging.PixelFormat.Format32bppPArgb, buffer.DataBuffer))
+			{
+				bitmap.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+			}
+		}
+		surface.Unlock();
+		surface.Dispose();
+	}
+
+	public virtual Line4 CreateLine()
+	{
+		return new Line4(this);
+	}
+
+	/// <summary>
+	/// Cube textures are read by the renderer's own loader; this device reads none.
+	/// </summary>
+	public virtual bool IsCubeTextureValidFormat(string file)
+	{
+		return false;
+	}
+
+	public virtual void BeginRenderText()
+	{
+	}
+
+	public virtual void EndRenderText()
+	{
+	}
+
+	protected void raise_DeviceLost(DeviceResetType resetType)
+	{
+		DeviceBeforeResetEventHandler deviceLost = DeviceLost;
+		if (deviceLost != null)
+		{
+			deviceLost(resetType);
+		}
+	}
 }

@@ -99,5 +99,24 @@ namespace DxWrapper
             m_ptNative = null;
             m_device = null;
         }
+
+        /// <summary>
+        /// The surface's pixels, 4 bytes each, rows of Width * 4 bytes; valid until Unlock.
+        /// </summary>
+        public unsafe virtual GraphicsBuffer Lock(Rectangle? rect, LockFlags flags)
+        {
+            return new GraphicsBuffer(m_ptNative, Width * Height * 4, Width * 4);
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe virtual bool Lock(Rectangle? rect, LockFlags flags, out GraphicsBufferRGBA buffer)
+        {
+            buffer = new GraphicsBufferRGBA((RGBA*)m_ptNative, Width * 4);
+            return m_ptNative != null;
+        }
+
+        public virtual void Unlock()
+        {
+        }
     }
 }

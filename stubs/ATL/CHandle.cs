@@ -1,0 +1,12 @@
+// Stand-in for the Active Template Library (ATL, atlbase.h/atlcom.h) that the native code of the graphics layer is built
+// with: a Win32 handle holder: the handle. Opaque: the glue reads it only through pointers.
+using System.Runtime.InteropServices;
+
+namespace ATL
+{
+	[StructLayout(LayoutKind.Sequential, Size = 8)]
+	internal struct CHandle
+	{
+		long alignment;
+	}
+}

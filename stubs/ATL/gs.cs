@@ -1,0 +1,12 @@
+// Stand-in for the Active Template Library (ATL, atlbase.h/atlcom.h) that the native code of the graphics layer is built
+// with: an entry of the module's object map, cleaned up at exit. Opaque: the glue reads it only through pointers.
+using System.Runtime.InteropServices;
+
+namespace ATL
+{
+	[StructLayout(LayoutKind.Sequential, Size = 8)]
+	internal struct gs
+	{
+		long alignment;
+	}
+}
