@@ -41,7 +41,7 @@ namespace DxWrapper
             {
                 var rect2 = rect.Value;
             }
-            buffer = new GraphicsBufferG32R32(0L, 0);
+            buffer = new GraphicsBufferG32R32(null, 0);
             return false;
         }
 
@@ -52,7 +52,7 @@ namespace DxWrapper
             {
                 var rect2 = rect.Value;
             }
-            buffer = new GraphicsBufferR32(0L, 0);
+            buffer = new GraphicsBufferR32(null, 0);
             return false;
         }
 
@@ -86,6 +86,37 @@ namespace DxWrapper
             // Suppressing finalization after Dispose(true) keeps DisposeUnmanaged from running
             // again.
             GC.SuppressFinalize(this);
+        }
+
+        /// <summary>
+        /// Takes the surface out of the device's list and frees its native block.
+        /// </summary>
+        internal unsafe void DeleteNative()
+        {
+            if (m_device != null)
+                m_device.Remove(m_device.m_surfaces, m_ptNative);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(new System.IntPtr(m_ptNative));
+            m_ptNative = null;
+            m_device = null;
+        }
+
+        /// <summary>
+        /// The surface's pixels, 4 bytes each, rows of Width * 4 bytes; valid until Unlock.
+        /// </summary>
+        public unsafe virtual GraphicsBuffer Lock(Rectangle? rect, LockFlags flags)
+        {
+            return new GraphicsBuffer(m_ptNative, Width * Height * 4, Width * 4);
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe virtual bool Lock(Rectangle? rect, LockFlags flags, out GraphicsBufferRGBA buffer)
+        {
+            buffer = new GraphicsBufferRGBA((RGBA*)m_ptNative, Width * 4);
+            return m_ptNative != null;
+        }
+
+        public virtual void Unlock()
+        {
         }
     }
 }
