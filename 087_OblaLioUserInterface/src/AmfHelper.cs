@@ -16,6 +16,8 @@ using OblaLio.SheetMetal;
 
 namespace OblaLio.UserInterface
 {
+  using Task = System.Threading.Tasks.Task;
+
   static class AmfHelper
   {
     #region Base 64 Encode and save texture image

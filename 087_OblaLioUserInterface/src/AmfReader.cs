@@ -5,7 +5,6 @@ using Ionic.Zlib;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Modeler.Native;
 using OblaLio.Numeric;
 using OblaLio.Properties;
 using System;
@@ -62,6 +61,19 @@ namespace OblaLio.UserInterface
         #region Methods
 
         #region Public methods
+
+        /// <summary>
+        /// Creates a reader for the AMF file; the maps are filled by <see cref="Read" />.
+        /// </summary>
+        /// <param name="fileName">Full path to the AMF file.</param>
+        private AmfReader(string fileName)
+        {
+            this.fileName = fileName;
+            lengthType = LengthType.Millimetres;
+            LengthFactor = 1 / UnitsHelper.GetModelerLengthFactor(lengthType, LengthScale.Base);
+            partTobodies = new Dictionary<IPart, IList<Pair<int, Matrix>>>();
+            idToBodies = new Dictionary<int, Triple<IList<FaceVertex>, string, Color?>>();
+        }
 
         /// <summary>
         /// Creates a new instance of the <see cref="AmfReader" /> class.

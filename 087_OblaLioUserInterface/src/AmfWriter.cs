@@ -82,6 +82,17 @@ namespace OblaLio.UserInterface
 
 
         /// <summary>
+        /// Creates an AMF writer for the bodies and meshes that the view shows in the scene.
+        /// </summary>
+        public AmfWriter(GraphicsScene scene, IAbstractView abstractView, LengthType lengthType, string fileName)
+        {
+            this.scene = scene;
+            this.abstractView = abstractView;
+            this.lengthType = lengthType;
+            this.fileFullName = fileName;
+        }
+
+        /// <summary>
         /// Performs saving of bodies to AMF file
         /// </summary>
         /// <param name="projection">projection matrix</param>

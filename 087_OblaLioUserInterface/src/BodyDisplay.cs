@@ -858,5 +858,37 @@ namespace OblaLio.UserInterface
 				return this.isUVReady;
 			}
 		}
+
+		/// <summary>
+		/// Arc length per unit of surface parameter along u and v, measured on the iso-lines through
+		/// the middle of the face's uv box (16 chords each); a direction with no span or no length
+		/// keeps a scale of 1.
+		/// </summary>
+		public static void CalculateUVToArcLengthScales(IFace face, out double uScale, out double vScale)
+		{
+			const int segments = 16;
+			BoxUV box = face.BoxUV;
+			ISurface surface = face.Surface;
+			uScale = ArcLengthScale(surface, box.IntervalU, box.IntervalV, true, segments);
+			vScale = ArcLengthScale(surface, box.IntervalV, box.IntervalU, false, segments);
+		}
+
+		private static double ArcLengthScale(ISurface surface, Interval along, Interval across, bool alongU, int segments)
+		{
+			double span = along.Span;
+			if (!(span > 0))
+				return 1;
+			double mid = (across.Low + across.High) / 2;
+			double length = 0;
+			Point3D previous = surface.Evaluate(alongU ? new ParamUV(along.Low, mid) : new ParamUV(mid, along.Low)).Point;
+			for (int i = 1; i <= segments; i++)
+			{
+				double t = along.Low + span * i / segments;
+				Point3D point = surface.Evaluate(alongU ? new ParamUV(t, mid) : new ParamUV(mid, t)).Point;
+				length += (point - previous).Magnitude;
+				previous = point;
+			}
+			return length > 0 ? length / span : 1;
+		}
 	}
 }

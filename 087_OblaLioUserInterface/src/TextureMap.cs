@@ -10,6 +10,30 @@ namespace OblaLio.UserInterface
     /// </summary>
     internal sealed class TextureMap
     {
+        /// <summary>
+        /// Creates a texmap of the four channel texture ids and the u, v, w texture coordinates of a
+        /// triangle's three vertices.
+        /// </summary>
+        public TextureMap(int rtexid, int gtexid, int btexid, int? atexid,
+                          double utex1, double vtex1, double? wtex1,
+                          double utex2, double vtex2, double? wtex2,
+                          double utex3, double vtex3, double? wtex3)
+        {
+            Rtexid = rtexid;
+            Gtexid = gtexid;
+            Btexid = btexid;
+            Atexid = atexid;
+            Utex1 = utex1;
+            Vtex1 = vtex1;
+            Wtex1 = wtex1;
+            Utex2 = utex2;
+            Vtex2 = vtex2;
+            Wtex2 = wtex2;
+            Utex3 = utex3;
+            Vtex3 = vtex3;
+            Wtex3 = wtex3;
+        }
+
         #region Properties
 
         /// <summary>
