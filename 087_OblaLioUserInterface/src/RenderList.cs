@@ -9,6 +9,191 @@ namespace OblaLio.UserInterface
     public sealed partial class RenderList
     {
         /// <summary>
+        /// The empty list that views without rendering return.
+        /// </summary>
+        public static readonly RenderList Empty = new RenderList(null);
+
+        internal RenderListBuildData buildData;
+        /// <summary>
+        /// The list this one is built from; dropped once the build has reused its state.
+        /// </summary>
+        internal RenderList oldList;
+        internal readonly List<RenderPartItem> parts = new List<RenderPartItem>();
+        internal readonly Dictionary<IPart, RenderPartItem> partToItem = new Dictionary<IPart, RenderPartItem>();
+        internal readonly Dictionary<IEvaluation, RenderBodyItem> bodyToItem = new Dictionary<IEvaluation, RenderBodyItem>();
+        internal readonly Dictionary<ISketchCurveContainer, RenderSketchItem> sketchToSketchItem = new Dictionary<ISketchCurveContainer, RenderSketchItem>();
+        internal Dictionary<IPart, Dictionary<INominalBody, BodyColorOverride>> partPerFaceColor;
+        internal readonly List<RenderBlockingItem> globalRenderBlockingItems = new List<RenderBlockingItem>();
+        internal Dictionary<ISketchConstraintProxy, SketchConstraintItem> allSketchConstraints;
+        internal int allSketchConstraintsUpdate;
+        internal int allSketchConstraintsUpdateLast;
+        internal LineStyleRenderingKey lineStyleRenderingKey;
+        internal IPlane windowSpaceSectionalViewPlane;
+        internal Box entireBox = Box.Empty;
+        internal Box visibleBox = Box.Empty;
+        internal NominalBodyAppearanceGlobalUpdateState nominalBodyAppearanceGlobalUpdateState;
+        internal DefinitionGlobalUpdateState componentCreationOrDeletionOrSourceChangeUpdateState;
+        internal DefinitionGlobalUpdateState partIsAlwaysInvisibleInsideUpdateState;
+        /// <summary>
+        /// A new state each list; a build copies the old list's state when nothing it covers changed.
+        /// </summary>
+        internal BodyDisplayUpdateState overallBodyDisplayAndTransformUpdateState = BodyDisplayUpdateState.CreateRuntimeUpdateState();
+        internal BodyDisplayUpdateState overallBodyDisplayAndOrientationUpdateState = BodyDisplayUpdateState.CreateRuntimeUpdateState();
+        internal BodyDisplayUpdateState overallTransformUpdateState = BodyDisplayUpdateState.CreateRuntimeUpdateState();
+        internal BodyDisplayUpdateState overallOrientationUpdateState = BodyDisplayUpdateState.CreateRuntimeUpdateState();
+        /// <summary>
+        /// False once an item was taken from incomplete (stored) data.
+        /// </summary>
+        internal bool isComplete = true;
+        internal bool isUnusableForTraversalInRebuild;
+        internal bool hasAmiMeshing;
+        internal bool meshEdgeControlGraphicsReady;
+        internal bool meshFaceControlGraphicsReady;
+        internal bool meshFaceStyleControlGraphicsReady;
+        internal bool meshBoundaryLayersControlGraphicsReady;
+        internal bool meshMatchControlGraphicsReady;
+        internal bool meshSuppressedEdgesGraphicsReady;
+
+        /// <summary>
+        /// Ranges of visibleBodyItemsSorted (opaque, transparent T, lightweight L and TL, ghost),
+        /// of visibleBodyItemsOpaqueFace (MO) and visibleBodyItemsTranspFace (MT), and of visibleMeshItems.
+        /// </summary>
+        internal Range plastic, metallic, sketch, hatch, textured, plasticT, metallicT, sketchT, hatchT, texturedT;
+        internal Range plasticL, metallicL, sketchL, hatchL, plasticTL, metallicTL, sketchTL, hatchTL, ghost, ghostT;
+        internal Range plasticMO, metallicMO, sketchMO, hatchMO, texturedMO, plasticMT, metallicMT, sketchMT, hatchMT, texturedMT;
+        internal Range plasticMesh, coloredMesh, texturedMesh, transparentMesh, coloredTransparentMesh, texturedTransparentMesh, ghostMesh, ghostTranspMesh;
+
+        internal int opaqueBodyCount, transparentBodyCount, lwBodyCount, mixedOpaqueBodyCount, mixedTranspBodyCount, opaqueMeshCount, transpMeshCount;
+        internal int lwMeshCount, datumCnt, datumTargetCnt, spotWeldCnt, filletWeldCnt, sheetMetalMarkerCnt, sheetMetalCrossBreakCnt;
+        internal int sketchCnt, miscCnt, coordSysCnt, refImageCnt, opaqueRefImageCnt, customObjectCnt, extensionObjectCnt;
+        internal int visibleBeamCnt, previewBeamCnt, visibleBoltCnt, visibleThickShellCnt, datumReferenceFrameCnt, featureCnt, meshEdgeControlCnt;
+        internal int meshFaceControlCnt, meshFaceStyleControlCnt, meshBoundaryLayersControlCnt, meshMatchControlCnt, meshSuppressedEdgeCnt, blockingCnt, opaqueBlockingCount;
+        internal int boundaryConditionCnt, specialResultsCalculationCnt, srVisualizationToolDataCnt, tracelineCnt;
+
+        internal RenderBodyItem[] visibleBodyItemsSorted = EmptyArray<RenderBodyItem>.Default;
+        internal RenderBodyItem[] visibleBodyItems = EmptyArray<RenderBodyItem>.Default;
+        internal RenderBodyItem[] visibleBodyItemsOpaqueFace = EmptyArray<RenderBodyItem>.Default;
+        internal RenderBodyItem[] visibleBodyItemsTranspFace = EmptyArray<RenderBodyItem>.Default;
+        internal RenderBodyItem[] visibleMeshItems = EmptyArray<RenderBodyItem>.Default;
+        internal RenderPartItem[] datumItems = EmptyArray<RenderPartItem>.Default;
+        internal RenderPartItem[] datumTargetItems = EmptyArray<RenderPartItem>.Default;
+        internal RenderPartItem[] spotWeldItems = EmptyArray<RenderPartItem>.Default;
+        internal RenderPartItem[] weldObjectItems = EmptyArray<RenderPartItem>.Default;
+        internal RenderPartItem[] sheetMetalMarkerItems = EmptyArray<RenderPartItem>.Default;
+        internal RenderPartItem[] sheetMetalCrossBreakItems = EmptyArray<RenderPartItem>.Default;
+        internal RenderPartItem[] sketchItems = EmptyArray<RenderPartItem>.Default;
+        internal RenderPartItem[] miscItems = EmptyArray<RenderPartItem>.Default;
+        internal RenderPartItem[] coordSysItems = EmptyArray<RenderPartItem>.Default;
+        internal RenderPartItem[] partsWithCustomObjects = EmptyArray<RenderPartItem>.Default;
+        internal RenderPartItem[] partsWithExtensionObjects = EmptyArray<RenderPartItem>.Default;
+        internal RenderPartItem[] datumReferenceFrameItems = EmptyArray<RenderPartItem>.Default;
+        internal RenderPartItem[] featureItems = EmptyArray<RenderPartItem>.Default;
+        internal RenderPartItem[] meshEdgeControlItems = EmptyArray<RenderPartItem>.Default;
+        internal RenderPartItem[] meshFaceControlItems = EmptyArray<RenderPartItem>.Default;
+        internal RenderPartItem[] meshFaceStyleControlItems = EmptyArray<RenderPartItem>.Default;
+        internal RenderPartItem[] meshBoundaryLayersControlItems = EmptyArray<RenderPartItem>.Default;
+        internal RenderPartItem[] meshMatchControlItems = EmptyArray<RenderPartItem>.Default;
+        internal RenderPartItem[] meshSuppressedEdgesItems = EmptyArray<RenderPartItem>.Default;
+        internal RenderPartItem[] boundaryConditionItems = EmptyArray<RenderPartItem>.Default;
+        internal RenderPartItem[] specialResultsCalculationItems = EmptyArray<RenderPartItem>.Default;
+        internal RenderPartItem[] srVisualizationToolDataItems = EmptyArray<RenderPartItem>.Default;
+        internal RenderPartItem[] tracelineItems = EmptyArray<RenderPartItem>.Default;
+        internal RenderRefImageItem[] visibleRefImageItemsSorted = EmptyArray<RenderRefImageItem>.Default;
+        internal RenderBeamItem[] visibleBeamItems = EmptyArray<RenderBeamItem>.Default;
+        internal RenderBoltItem[] visibleBoltItems = EmptyArray<RenderBoltItem>.Default;
+        internal RenderThickShellItem[] visibleThickShellItems = EmptyArray<RenderThickShellItem>.Default;
+        /// <summary>
+        /// Null until a build finds blocking items; a build with none keeps the previous array.
+        /// </summary>
+        internal RenderBlockingItem[] visibleBlockingItems;
+
+        /// <summary>
+        /// Creates a list to be built; oldList is the list it replaces, whose items and states the
+        /// build reuses (null for a first build).
+        /// </summary>
+        public RenderList(RenderList oldList)
+        {
+            this.oldList = oldList;
+        }
+
+        /// <summary>
+        /// True when the list no longer shows the model and has to be built again.
+        /// </summary>
+        public bool NeedUpdate { get; set; }
+
+        public RenderListBuildData BuildData
+        {
+            get { return buildData; }
+        }
+
+        public IPlane WindowSpaceSectionalViewPlane
+        {
+            get { return windowSpaceSectionalViewPlane; }
+        }
+
+        public BodyDisplayUpdateState OverallBodyDisplayAndTransformUpdateState
+        {
+            get { return overallBodyDisplayAndTransformUpdateState; }
+        }
+
+        public BodyDisplayUpdateState OverallBodyDisplayAndOrientationUpdateState
+        {
+            get { return overallBodyDisplayAndOrientationUpdateState; }
+        }
+
+        /// <summary>
+        /// The visible meshes, in list order.
+        /// </summary>
+        public int Count
+        {
+            get { return visibleMeshItems.Length; }
+        }
+
+        public RenderBodyItem this[int index]
+        {
+            get { return visibleMeshItems[index]; }
+        }
+
+        /// <summary>
+        /// The new list can walk the old list's part items instead of the part tree when the old
+        /// list was built for the same root part and path, no component was created, deleted or
+        /// re-sourced and no part's always-invisible-inside state changed since, and nothing marked
+        /// the old list unusable.
+        /// </summary>
+        private static bool CompatibleTraversals(RenderList list, RenderList oldList)
+        {
+            if (oldList == null || oldList.isUnusableForTraversalInRebuild || oldList.buildData == null || list.buildData == null)
+                return false;
+            if (oldList.buildData.part != list.buildData.part || oldList.buildData.path.Length != list.buildData.path.Length)
+                return false;
+            for (int i = 0; i < list.buildData.path.Length; i++)
+            {
+                if (oldList.buildData.path[i] != list.buildData.path[i])
+                    return false;
+            }
+            return oldList.componentCreationOrDeletionOrSourceChangeUpdateState.Equals(list.componentCreationOrDeletionOrSourceChangeUpdateState)
+                && oldList.partIsAlwaysInvisibleInsideUpdateState.Equals(list.partIsAlwaysInvisibleInsideUpdateState);
+        }
+
+        /// <summary>
+        /// Lets go of the items of a list that has been replaced; it then needs an update.
+        /// </summary>
+        public void Clear()
+        {
+            parts.Clear();
+            partToItem.Clear();
+            bodyToItem.Clear();
+            sketchToSketchItem.Clear();
+            globalRenderBlockingItems.Clear();
+            partPerFaceColor = null;
+            allSketchConstraints = null;
+            oldList = null;
+            visibleBodyItemsSorted = visibleBodyItems = visibleBodyItemsOpaqueFace = visibleBodyItemsTranspFace = visibleMeshItems = EmptyArray<RenderBodyItem>.Default;
+            visibleBlockingItems = null;
+            NeedUpdate = true;
+        }
+
+        /// <summary>
         /// Rebuilds every drawing group from the parts traversal and reuses the previous list's
         /// update states when nothing relevant changed. Any exception clears oldList and is
         /// reported to the scene context, and the finally block always ends the build and disables
