@@ -705,7 +705,7 @@ namespace OblaLio.UserInterface
         /// <summary>
         /// A count of zero returns the shared empty array rather than a new one.
         /// </summary>
-        static T[] CreateArray<T>(int cnt)
+        T[] CreateArray<T>(int cnt)
         {
             if (cnt == 0)
                 return Collections.EmptyArray<T>.Default;

@@ -1,0 +1,10 @@
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// Graphics that know the ray under the cursor (a scene, or a scene seen through a transform).
+    /// </summary>
+    public interface IHasCursorRay
+    {
+        ICursorRay CursorRay { get; }
+    }
+}
