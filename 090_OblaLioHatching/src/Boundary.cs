@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Diagnostics;
-using OblaLio.Hatching.Round;
-using OblaLio.Hatching.PointInfo;
 using OblaLio.Hatching;
 
 namespace OblaLio.Hatching

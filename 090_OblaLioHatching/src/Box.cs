@@ -44,7 +44,7 @@ namespace OblaLio.Hatching
         /// <summary>
         /// Corners run counter-clockwise from the minimum X and Y corner.
         /// </summary>
-        public ICollection<Point> Corners
+        public Point[] Corners
         {
             get
             {

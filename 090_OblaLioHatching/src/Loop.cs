@@ -1306,7 +1306,7 @@ namespace OblaLio.Hatching
         /// </summary>
         public Containment GetContainment(Box box)
         {
-            if (box == null)
+            if (box.IsEmpty)
             {
                 return Containment.Error;
             }

@@ -1,0 +1,12 @@
+namespace OblaLio.Hatching
+{
+    /// <summary>
+    /// How two line segments meet (Line.FindLineSegIntersection).
+    /// </summary>
+    public enum TwoLineSegsRelation
+    {
+        NoIntersections,
+        NotParallelAndOneIntersection,
+        HasSharedRegionAndOneStartPointInOtherLine
+    }
+}
