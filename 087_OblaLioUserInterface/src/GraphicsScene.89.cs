@@ -352,6 +352,23 @@ namespace OblaLio.UserInterface
                 return this.sets;
             }
         }
+        /// <summary>
+        /// Where a dragged legend snapped: to the left or right margin (or, with HorizontalQuarter,
+        /// to a quarter or three quarters of the width) and to the top or bottom margin; None
+        /// keeps the position it was dropped at.
+        /// </summary>
+        [System.Flags]
+        internal enum SnapZoomLegend
+        {
+            None = 0,
+            Left = 1,
+            Right = 2,
+            HorizontalQuarter = 4,
+            HorizontalMask = Left | Right | HorizontalQuarter,
+            Top = 8,
+            Bottom = 16,
+            VerticalMask = Top | Bottom,
+        }
         internal struct ZoomLegendFormat
         {
             internal string suffix;

@@ -1,4 +1,6 @@
-namespace OblaLio.UserInterface
+using OblaLio.UserInterface;
+
+namespace OblaLio
 {
     /// <summary>
     /// Graphics that know the ray under the cursor (a scene, or a scene seen through a transform).
