@@ -174,7 +174,9 @@ namespace DraveVia
     };
     public enum DRigidity{NonRigid, Rigid}
     public enum DirectedType{
-      NotDirected, FixedDirection, PerpendicularToLine, ParallelToLine
+      NotDirected, FixedDirection, PerpendicularToLine, ParallelToLine,
+      // A direction given by the rigid body or the dimension of the node handed back.
+      RigidBodyToGNode, DDimensionToGNode
     };
     public enum GType{
       Point, Line, Circle, Ellipse, Parametric,

@@ -5,11 +5,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.InteropServices;
 
-using DraveVia.Helpers;
-using DraveVia.Product;
-
-using DCM2I;
-
 #endregion
 
 // ReSharper disable once CheckNamespace

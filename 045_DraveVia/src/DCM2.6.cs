@@ -26,6 +26,12 @@ namespace DraveVia
             /// Makes only one weight for each set of node parameters.
             /// </summary>
             public AutodimBlockSingular block_singular ;
+            void IJournible.ReadXml(JournalXmlReader reader, object returned)
+            {
+                object boxed = this;
+                JournalFields.Read(reader, boxed, returned);
+                this = (AutodimOptions)boxed;
+            }
             /// <summary>
             /// Writes every public field as an element named after the field, with a type attribute
             /// and the value's ToString text. GetFields returns only public instance fields here,
@@ -136,6 +142,12 @@ namespace DraveVia
                 g_sym_axes_internal         = disposableArrays.GSymAxes  ;
                 g_ed_from_internal          = disposableArrays.GEdFrom   ;
                 g_ed_to_internal            = disposableArrays.GEdTo     ;
+            }
+            void IJournible.ReadXml(JournalXmlReader reader, object returned)
+            {
+                object boxed = this;
+                JournalFields.Read(reader, boxed, returned);
+                this = (AutoconOptions)boxed;
             }
             /// <summary>
             /// Arrays are journalled element by element through JournalArrayObject, and doubles are
@@ -499,6 +511,12 @@ namespace DraveVia
                 }
             }
 
+            void IJournible.ReadXml(JournalXmlReader reader, object returned)
+            {
+                object boxed = this;
+                JournalFields.Read(reader, boxed, returned);
+                this = (ConicData)boxed;
+            }
             /// <summary>
             /// Uses the same scheme as AutoconOptions: sorted public fields, arrays written through
             /// JournalArrayObject, doubles in "e17". The private cp_n and pointer fields are not
@@ -638,6 +656,12 @@ namespace DraveVia
                 // For example, Major=8, Minor=7, Patch=1 gives "8.7.1". No zero padding is added,
                 // so Minor=10 gives "8.10.1".
                 return Major.ToString() + "." + Minor.ToString() + "." + Patch.ToString();
+            }
+            void IJournible.ReadXml(JournalXmlReader reader, object returned)
+            {
+                object boxed = this;
+                JournalFields.Read(reader, boxed, returned);
+                this = (VersionInfo)boxed;
             }
             /// <summary>
             /// Writes each public int field in sorted order. Unlike the option structs, it writes

@@ -16,7 +16,7 @@ public partial class DCM2 : IDisposable, ILoggableProduct
 	/// callback with the wrong arguments.
 	/// </summary>
 	[StructLayout(LayoutKind.Sequential)]
-	internal struct InternalFrustumDelegates
+	internal partial struct InternalFrustumDelegates
 	{
 		/// <summary>
 		/// Each slot holds a native-callable pointer to a managed callback. The comment on each

@@ -496,6 +496,12 @@ namespace DraveVia
                 data_mask = data_mask_internal;
             }
 
+            void IJournible.ReadXml(JournalXmlReader reader, object returned)
+            {
+                object boxed = this;
+                JournalFields.Read(reader, boxed, returned);
+                this = (BSData)boxed;
+            }
             void IJournible.WriteXml(System.Xml.XmlWriter writer, Journaler journaler)
             {
                 // GetFields() returns only public fields. The private native pointers and the
@@ -871,7 +877,17 @@ namespace DraveVia
             Deriv2, // 3
             Curvature, // 4
             Deriv1Dir, // 5
-            Deriv1Len // 6
+            Deriv1Len, // 6
+            // The interpolation types of the spline code under their other names: C0 and G0 pass
+            // through the point (COI, GCOI), C1 takes the first derivative (Deriv1), G1 its
+            // direction (Deriv1Dir); the independent trimmed kinds come after the last type.
+            C0_interpolate = COI,
+            G0_interpolate = GCOI,
+            C1_interpolate = Deriv1,
+            G1_interpolate = Deriv1Dir,
+            bsi_independent_trimmed_to_force_G1_interpolate = 7,
+            bsi_independent_trimmed_to_force_G2_interpolate = 8,
+            bsi_independent_trimmed_to_force_G3_interpolate = 9
         }
 
         public enum BSParameterisation

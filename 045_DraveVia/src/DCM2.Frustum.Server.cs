@@ -6,7 +6,7 @@ namespace DraveVia
     {
         public partial struct FrustumDelegates : IJournible
         {
-            internal sealed partial class l
+            internal sealed partial class JournalReplayer
             {
                 /// <summary>
                 /// Replays an output-parameter callback: the journal reader fills slot 0 of the

@@ -466,140 +466,140 @@ public partial class DCM2 : IDisposable, ILoggableProduct
     private static readonly System.Reflection.MethodInfo DimensionValueMethod =
         typeof(DCM2).GetNestedType("DimensionValueDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo DimensionPointMethod =
+    private readonly System.Reflection.MethodInfo DimensionPointMethod =
         typeof(DCM2).GetNestedType("DimensionPointDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo EqualDistanceDimensionPointMethod =
+    private readonly System.Reflection.MethodInfo EqualDistanceDimensionPointMethod =
         typeof(DCM2).GetNestedType("EqualDistanceDimensionPointDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo DimensionPointUpdateMethod =
+    private readonly System.Reflection.MethodInfo DimensionPointUpdateMethod =
         typeof(DCM2).GetNestedType("DimensionPointUpdateDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo EqualDistanceDimensionPointUpdateMethod =
+    private readonly System.Reflection.MethodInfo EqualDistanceDimensionPointUpdateMethod =
         typeof(DCM2).GetNestedType("EqualDistanceDimensionPointUpdateDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo DirectedDistanceMethod =
+    private readonly System.Reflection.MethodInfo DirectedDistanceMethod =
         typeof(DCM2).GetNestedType("DirectedDistanceDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo DDAlignmentMethod =
+    private readonly System.Reflection.MethodInfo DDAlignmentMethod =
         typeof(DCM2).GetNestedType("DDAlignmentDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo PatternMultiplierMethod =
+    private readonly System.Reflection.MethodInfo PatternMultiplierMethod =
         typeof(DCM2).GetNestedType("PatternMultiplierDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo Pattern2DMultipliersMethod =
+    private readonly System.Reflection.MethodInfo Pattern2DMultipliersMethod =
         typeof(DCM2).GetNestedType("Pattern2DMultipliersDelegate").GetMethod("Invoke");
 
     /// <summary>
     /// The nested type name must match the delegate declaration exactly, including case.
     /// GetNestedType with no binding flags looks only at public nested types.
     /// </summary>
-    private static readonly System.Reflection.MethodInfo ResolveZeroDiamondMethod =
+    private readonly System.Reflection.MethodInfo ResolveZeroDiamondMethod =
         typeof(DCM2).GetNestedType("ResolveZeroDiamondDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo EqualDerivativeAlignmentMethod =
+    private readonly System.Reflection.MethodInfo EqualDerivativeAlignmentMethod =
         typeof(DCM2).GetNestedType("EqualDerivativeAlignmentDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo TangentAlignmentMethod =
+    private readonly System.Reflection.MethodInfo TangentAlignmentMethod =
         typeof(DCM2).GetNestedType("TangentAlignmentDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo DimensionAlignmentMethod =
+    private readonly System.Reflection.MethodInfo DimensionAlignmentMethod =
         typeof(DCM2).GetNestedType("DimensionAlignmentDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo DimensionHalfSpaceMethod =
+    private readonly System.Reflection.MethodInfo DimensionHalfSpaceMethod =
         typeof(DCM2).GetNestedType("DimensionHalfSpaceDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo EqualDistanceHalfSpaceMethod =
+    private readonly System.Reflection.MethodInfo EqualDistanceHalfSpaceMethod =
         typeof(DCM2).GetNestedType("EqualDistanceHalfSpaceDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo DimensionRigidMethod =
+    private readonly System.Reflection.MethodInfo DimensionRigidMethod =
         typeof(DCM2).GetNestedType("DimensionRigidDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo WindingAngleStartValueMethod =
+    private readonly System.Reflection.MethodInfo WindingAngleStartValueMethod =
         typeof(DCM2).GetNestedType("WindingAngleStartValueDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo WindingAngleNewValueMethod =
+    private readonly System.Reflection.MethodInfo WindingAngleNewValueMethod =
         typeof(DCM2).GetNestedType("WindingAngleNewValueDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo TransformMethod =
+    private readonly System.Reflection.MethodInfo TransformMethod =
         typeof(DCM2).GetNestedType("TransformDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo ScaleTransformMethod =
+    private readonly System.Reflection.MethodInfo ScaleTransformMethod =
         typeof(DCM2).GetNestedType("ScaleTransformDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo BiScaleTransformMethod =
+    private readonly System.Reflection.MethodInfo BiScaleTransformMethod =
         typeof(DCM2).GetNestedType("BiScaleTransformDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo UpdateCopyTransformMethod =
+    private readonly System.Reflection.MethodInfo UpdateCopyTransformMethod =
         typeof(DCM2).GetNestedType("UpdateCopyTransformDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo SetRadiusMethod =
+    private readonly System.Reflection.MethodInfo SetRadiusMethod =
         typeof(DCM2).GetNestedType("SetRadiusDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo SetMajorRadiusMethod =
+    private readonly System.Reflection.MethodInfo SetMajorRadiusMethod =
         typeof(DCM2).GetNestedType("SetMajorRadiusDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo SetMinorRadiusMethod =
+    private readonly System.Reflection.MethodInfo SetMinorRadiusMethod =
         typeof(DCM2).GetNestedType("SetMinorRadiusDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo GStatusMethod =
+    private readonly System.Reflection.MethodInfo GStatusMethod =
         typeof(DCM2).GetNestedType("GStatusDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo NewUnderdefinedStatusMethod =
+    private readonly System.Reflection.MethodInfo NewUnderdefinedStatusMethod =
         typeof(DCM2).GetNestedType("NewUnderdefinedStatusDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo DStatusMethod =
+    private readonly System.Reflection.MethodInfo DStatusMethod =
         typeof(DCM2).GetNestedType("DStatusDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo CircleInvertedMethod =
+    private readonly System.Reflection.MethodInfo CircleInvertedMethod =
         typeof(DCM2).GetNestedType("CircleInvertedDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo CircleJustInvertedMethod =
+    private readonly System.Reflection.MethodInfo CircleJustInvertedMethod =
         typeof(DCM2).GetNestedType("CircleJustInvertedDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo PatternValueUpdateMethod =
+    private readonly System.Reflection.MethodInfo PatternValueUpdateMethod =
         typeof(DCM2).GetNestedType("PatternValueUpdateDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo Pattern2DValueUpdateMethod =
+    private readonly System.Reflection.MethodInfo Pattern2DValueUpdateMethod =
         typeof(DCM2).GetNestedType("Pattern2DValueUpdateDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo DSatisfiedStatusMethod =
+    private readonly System.Reflection.MethodInfo DSatisfiedStatusMethod =
         typeof(DCM2).GetNestedType("DSatisfiedStatusDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo RSatisfiedStatusMethod =
+    private readonly System.Reflection.MethodInfo RSatisfiedStatusMethod =
         typeof(DCM2).GetNestedType("RSatisfiedStatusDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo ESatisfiedStatusMethod =
+    private readonly System.Reflection.MethodInfo ESatisfiedStatusMethod =
         typeof(DCM2).GetNestedType("ESatisfiedStatusDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo ParametricLimitsMethod =
+    private readonly System.Reflection.MethodInfo ParametricLimitsMethod =
         typeof(DCM2).GetNestedType("ParametricLimitsDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo ParametricPeriodMethod =
+    private readonly System.Reflection.MethodInfo ParametricPeriodMethod =
         typeof(DCM2).GetNestedType("ParametricPeriodDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo ParametricDirectionMethod =
+    private readonly System.Reflection.MethodInfo ParametricDirectionMethod =
         typeof(DCM2).GetNestedType("ParametricDirectionDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo ParametricEvaluatorMethod =
+    private readonly System.Reflection.MethodInfo ParametricEvaluatorMethod =
         typeof(DCM2).GetNestedType("ParametricEvaluatorDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo ParametricNDisconsMethod =
+    private readonly System.Reflection.MethodInfo ParametricNDisconsMethod =
         typeof(DCM2).GetNestedType("ParametricNDisconsDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo ParametricDisconDataMethod =
+    private readonly System.Reflection.MethodInfo ParametricDisconDataMethod =
         typeof(DCM2).GetNestedType("ParametricDisconDataDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo PNodeDisconSideMethod =
+    private readonly System.Reflection.MethodInfo PNodeDisconSideMethod =
         typeof(DCM2).GetNestedType("PNodeDisconSideDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo ParametricExtensionDataMethod =
+    private readonly System.Reflection.MethodInfo ParametricExtensionDataMethod =
         typeof(DCM2).GetNestedType("ParametricExtensionDataDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo ParametricExtensionParametersMethod =
+    private readonly System.Reflection.MethodInfo ParametricExtensionParametersMethod =
         typeof(DCM2).GetNestedType("ParametricExtensionParametersDelegate").GetMethod("Invoke");
 
-    private static readonly System.Reflection.MethodInfo ParametricExtensionEvaluatorMethod =
+    private readonly System.Reflection.MethodInfo ParametricExtensionEvaluatorMethod =
         typeof(DCM2).GetNestedType("ParametricExtensionEvaluatorDelegate").GetMethod("Invoke");
 
     private static readonly System.Reflection.MethodInfo ParametricRegenerateMethod =

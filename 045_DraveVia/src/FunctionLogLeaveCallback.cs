@@ -1,0 +1,8 @@
+namespace DraveVia
+{
+    /// <summary>
+    /// Called by the solver as it leaves one of its functions. Nothing here calls DCM_set_log, so
+    /// no caller shows its arguments.
+    /// </summary>
+    internal delegate void FunctionLogLeaveCallback();
+}
