@@ -21,7 +21,7 @@ namespace OblaLio.Inference
 
     /// <summary>
     /// Each member is a distinct power of two so categories can be combined with bitwise OR; the
-    /// highest used is 2^28, leaving 2^29 and 2^30 free.
+    /// highest used is 2^30.
     /// </summary>
     [Flags]
     public enum RelationCategory
@@ -55,6 +55,8 @@ namespace OblaLio.Inference
         FacesWithMatchControl = 67108864,
         BlockVolume = 134217728,
         Bolts = 268435456,
+        ShapeDetection = 536870912,
+        Other = 1073741824,
 
         /// <summary>
         /// Uses all RelationCategory types
