@@ -710,7 +710,7 @@ namespace OblaLio.DCMSketch
         /// <param name="obj">The tobject</param>
         public static void ErasedNode(NodeType type, object obj)
         {
-            (obj as global::DCMSketch.DCMDimension)?.Delete();
+            (obj as DCMDimension)?.Delete();
         }
 
         /// <summary>

@@ -31,7 +31,8 @@ namespace OblaLio.DCMSketch
 		/// <summary>
 		/// No further parameters
 		/// </summary>
-		dcmChangeTypeSplineModification
+		dcmChangeTypeSplineModification,
+		dcmChangeTypeTransform = dcmChangeTypeTransformation
 	}
 
 	public enum DCMCheckResult
@@ -143,6 +144,11 @@ namespace OblaLio.DCMSketch
 		Symmetric = dcmConstraintSymmetric,
 		Tangent = dcmConstraintTangent,
 		Vertical = dcmConstraintVertical,
+		// A point on a point and a point on a curve are both coincidence to the solver; a
+		// horizontal or vertical dimension is a distance along its axis.
+		PointOnPoint = dcmConstraintCoincident,
+		PointOnObject = dcmConstraintCoincident,
+		dcmConstraintAlign = dcmConstraintDistance,
 	}
 
 	/// <summary>
@@ -157,7 +163,9 @@ namespace OblaLio.DCMSketch
 		dcmDragTransformMajorRadius = 3,
 		dcmDragTransformMinorRadius = 4,
 		dcmDragTransformOffsetDistance = 5,
-		dcmDragTransformScalingFactor = 6
+		dcmDragTransformScalingFactor = 6,
+		// No transform chosen yet.
+		dcmDragTransformNotSet = -1
 	};
 
 	/// <summary>
@@ -169,7 +177,9 @@ namespace OblaLio.DCMSketch
 		dcmEvalPartiallyIncrementalEval,
 		dcmEvalFullyIncrementalEval,
 		dcmEvalEvalAborted,
-		dcmEvalNotEval
+		dcmEvalNotEval,
+		// A full evaluation is the one that solves the whole model.
+		dcmEvalSolved = dcmEvalFullEval
 	}
 
 	public enum DCMGeometryType
@@ -233,7 +243,21 @@ namespace OblaLio.DCMSketch
 		dcmNodeStatusNotConsistentUnknown = 8,
 		dcmNodeStatusNotChanged = 9,
 		dcmNodeStatusWellDefined = 10,
-		dcmNodeStatusUnderDefined = 11
+		dcmNodeStatusUnderDefined = 11,
+		// The sketch's own statuses after the solver's: a geometry held in place by its
+		// constraints, and a point that only helps place another.
+		ConstrainedGeom = 12,
+		LocalHelp = 13,
+		Overdefined = dcmNodeStatusOverDefined,
+		OverConstrained = dcmNodeStatusOverDefined,
+		Underdefined = dcmNodeStatusUnderDefined,
+		FrozenDoF = dcmNodeStatusFrozen,
+		FixedDoF = dcmNodeStatusFixed,
+		DCMStatusWellDefined = dcmNodeStatusWellDefined,
+		DCMStatusUnderDefined = dcmNodeStatusUnderDefined,
+		DCMStatusOverDefined = dcmNodeStatusOverDefined,
+		DCMStatusFrozen = dcmNodeStatusFrozen,
+		DCMStatusFixed = dcmNodeStatusFixed
 	}
 
 	public enum DCMPointType
@@ -274,6 +298,7 @@ namespace OblaLio.DCMSketch
 		DCMPointUnknown = dcmPointUnknown,
 		Undefined = dcmPointUnknown,
 		FreePoint = dcmPointIndependent,
+		dcmPointNormal = dcmPointIndependent,
 		LineStart = dcmPointLineStart,
 		DCMLineStart = dcmPointLineStart,
 		StartPoint = dcmPointLineStart,
@@ -394,7 +419,8 @@ namespace OblaLio.DCMSketch
 		/// Interpolated is 0, so an unset driver reads as interpolated; "no driver" has to be set
 		/// explicitly as -1.
 		/// </summary>
-		dcmSplineDriverNone = -1, dcmSplineDriverInterpolated, dcmSplineDriverControlPoint
+		dcmSplineDriverNone = -1, dcmSplineDriverInterpolated, dcmSplineDriverControlPoint,
+		dcmSplineDriverInterpPoint = dcmSplineDriverInterpolated
 	}
 
 	public enum DCMSplineIntConType
@@ -440,7 +466,12 @@ namespace OblaLio.DCMSketch
 		dcmSplineMaskInterpStatuses = 0x200000,
 		dcmSplineMaskInterpConBal = 0x400000,
 		dcmSplineMaskInterpDStatuses = 0x800000,
-		dcmSplineMaskScaleDirection = 0x1000000
+		dcmSplineMaskScaleDirection = 0x1000000,
+		// No data; the shape (open or periodic) is the periodicity.
+		dcmSplineMaskNone = 0,
+		dcmSplineMaskShape = dcmSplineMaskPeriodicity,
+		dcmSplineMaskInterpGnodes = dcmSplineMaskInterpGNodes,
+		dcmSplineMaskCPGnodes = dcmSplineMaskCPGNodes
 	}
 
 	public enum DCMSplineShape
