@@ -240,7 +240,7 @@ namespace DraveVia
     public enum PatternStartValueReturn{Default, Specified}
     public enum RelativeTransformTransformReturn{Specified, Identity}
     public enum ScalingCentreReturn {Origin, Default, Specified}
-    public enum ScalingDirectionReturn{Specified}
+    public enum ScalingDirectionReturn{Specified, Available = Specified}
     public enum SetOptionReturn{OKChange,OKNoChange,InvalidKey,InvalidValue,Error}
     public enum SolvingMode
     {

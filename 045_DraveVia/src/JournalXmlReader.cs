@@ -149,7 +149,7 @@ namespace DraveVia
 		/// have at least nargs slots. Returns the single recorded return value, or null when there
 		/// is none.
 		/// </summary>
-		public object ReadFrustum(object[] args)
+		public dynamic ReadFrustum(object[] args)
 		{
 			this.Reader.Read();
 
