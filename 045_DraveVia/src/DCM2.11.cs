@@ -176,7 +176,8 @@ namespace DraveVia
     public enum DirectedType{
       NotDirected, FixedDirection, PerpendicularToLine, ParallelToLine,
       // A direction given by the rigid body or the dimension of the node handed back.
-      RigidBodyToGNode, DDimensionToGNode
+      RigidBodyToGNode, DDimensionToGNode,
+      dcmNotDirected = NotDirected
     };
     public enum GType{
       Point, Line, Circle, Ellipse, Parametric,

@@ -846,12 +846,39 @@ namespace DraveVia
             InterpConBal = 1 << 22,
             InterpDStatuses = 1 << 23,
             ScaleDirection = 1 << 24,
+            // The same bits under the sketch's spellings.
+            BSDataMaskRigidity = Rigidity,
+            BSDataMaskPeriodicity = Periodicity,
+            BSDataMaskRationality = Rationality,
+            BSDataMaskDependence = Dependence,
+            BSDataMaskSolvingmode = SolvingMode,
+            BSDataMaskParameterisation = Parameterisation,
+            BSDataMaskDegree = Degree,
+            BSDataMaskKnotVector = KnotVector,
+            BSDataMaskCpN = CPN,
+            BSDataMaskCpGNodes = CPGNodes,
+            BSDataMaskCpVectors = CPVectors,
+            BSDataMaskCpWeights = CPWeights,
+            BSDataMaskCpFreedom = CPFreedoms,
+            BSDataMaskInterpN = InterpN,
+            BSDataMaskInterpGNodes = InterpGNodes,
+            BSDataMaskInterpVNodes = InterpVNodes,
+            BSDataMaskInterpVectors = InterpVectors,
+            BSDataMaskInterpPars = InterpParameters,
+            BSDataMaskInterpTypes = InterpTypes,
+            BSDataMaskInterpWeights = InterpWeights,
+            BSDataMaskInterpDuration = InterpDurations,
+            BSDataMaskInterpStatuses = InterpStatuses,
+            BSDataMaskInterpConBal = InterpConBal,
+            BSDataMaskInterpDStatuses = InterpDStatuses,
+            BSDataMaskScaleDirection = ScaleDirection,
         }
 
         public enum BSDependence
         {
             CP, // 0
-            Interp // 1
+            Interp, // 1
+            BsDependenceControl = CP
         }
 
         public enum BSIduration
@@ -887,7 +914,8 @@ namespace DraveVia
             G1_interpolate = Deriv1Dir,
             bsi_independent_trimmed_to_force_G1_interpolate = 7,
             bsi_independent_trimmed_to_force_G2_interpolate = 8,
-            bsi_independent_trimmed_to_force_G3_interpolate = 9
+            bsi_independent_trimmed_to_force_G3_interpolate = 9,
+            BsItypePoint = COI
         }
 
         public enum BSParameterisation
@@ -902,13 +930,16 @@ namespace DraveVia
         public enum BSPeriodicity
         {
             NonPer, // 0
-            Per // 1
+            Per, // 1
+            BsPeriodicityOpen = NonPer,
+            BsPeriodicityPeriodic = Per
         }
 
         public enum BSRationality
         {
             NonRat, // 0
-            Rat // 1
+            Rat, // 1
+            BsRationalityNone = NonRat
         }
 
         public enum BSRigidity
@@ -932,7 +963,10 @@ namespace DraveVia
             NotASpline, // 1
             BadData, // 2
             OverDefined, // 3
-            NotSolved // 4
+            NotSolved, // 4
+            BsStatusValid = OK,
+            BsStatusBadInput = BadData,
+            BsStatusOverdefined = OverDefined
         }
 
         public enum CheckResult
