@@ -174,7 +174,10 @@ namespace DraveVia
     };
     public enum DRigidity{NonRigid, Rigid}
     public enum DirectedType{
-      NotDirected, FixedDirection, PerpendicularToLine, ParallelToLine
+      NotDirected, FixedDirection, PerpendicularToLine, ParallelToLine,
+      // A direction given by the rigid body or the dimension of the node handed back.
+      RigidBodyToGNode, DDimensionToGNode,
+      dcmNotDirected = NotDirected
     };
     public enum GType{
       Point, Line, Circle, Ellipse, Parametric,
@@ -238,7 +241,7 @@ namespace DraveVia
     public enum PatternStartValueReturn{Default, Specified}
     public enum RelativeTransformTransformReturn{Specified, Identity}
     public enum ScalingCentreReturn {Origin, Default, Specified}
-    public enum ScalingDirectionReturn{Specified}
+    public enum ScalingDirectionReturn{Specified, Available = Specified}
     public enum SetOptionReturn{OKChange,OKNoChange,InvalidKey,InvalidValue,Error}
     public enum SolvingMode
     {
