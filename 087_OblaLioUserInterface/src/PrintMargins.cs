@@ -201,4 +201,62 @@ namespace OblaLio.UserInterface
             return CompareMargins(options.printMargins.Right, GraphicsSceneContext.PrintMargins.Right) != 0;
         }
     }
+    /// <summary>
+    /// The four print margins, in meters, given left, top, right, bottom.
+    /// </summary>
+    public struct PrintMargins
+    {
+        public double Left;
+        public double Top;
+        public double Right;
+        public double Bottom;
+
+        public PrintMargins(double left, double top, double right, double bottom)
+        {
+            Left = left;
+            Top = top;
+            Right = right;
+            Bottom = bottom;
+        }
+
+        public PrintMargins(PrintMargins other)
+            : this(other.Left, other.Top, other.Right, other.Bottom)
+        {
+        }
+
+        /// <summary>
+        /// The margin of every side when all four are the same (to a hundredth of an inch), else -1.
+        /// </summary>
+        public double All
+        {
+            get
+            {
+                if (MarginsProxy.CompareMargins(Left, Top) == 0 && MarginsProxy.CompareMargins(Left, Right) == 0 && MarginsProxy.CompareMargins(Left, Bottom) == 0)
+                    return Left;
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// True when every side is the same to a hundredth of an inch.
+        /// </summary>
+        public static bool Equal(PrintMargins a, PrintMargins b)
+        {
+            return MarginsProxy.CompareMargins(a.Left, b.Left) == 0 && MarginsProxy.CompareMargins(a.Top, b.Top) == 0
+                && MarginsProxy.CompareMargins(a.Right, b.Right) == 0 && MarginsProxy.CompareMargins(a.Bottom, b.Bottom) == 0;
+        }
+
+        /// <summary>
+        /// The margins as page settings hold them, in hundredths of an inch.
+        /// </summary>
+        public System.Drawing.Printing.Margins ToPageMargins()
+        {
+            return new System.Drawing.Printing.Margins(Hundredths(Left), Hundredths(Right), Hundredths(Top), Hundredths(Bottom));
+        }
+
+        private static int Hundredths(double meters)
+        {
+            return (int)(meters / .0254 * 100 + .5);
+        }
+    }
 }
