@@ -199,6 +199,88 @@ namespace OblaLio.UserInterface
 
     #endregion
 
+    #region Print settings
+
+    /// <summary>
+    /// The scene being printed or previewed; null when nothing is.
+    /// </summary>
+    public static GraphicsScene SceneToPrint
+    {
+      get { return sceneToPrint; }
+      set { sceneToPrint = value; }
+    }
+
+    /// <summary>
+    /// Drawings and designs keep their own scale, margins and content: these read and set the
+    /// drawing's when the scene to print is a drawing scene, else the design's.
+    /// </summary>
+    public static PrintScale PrintScale
+    {
+      get { return sceneToPrint is IDrawingScene ? drawingPrintScale : designPrintScale; }
+    }
+
+    public static PrintMargins PrintMargins
+    {
+      get { return sceneToPrint is IDrawingScene ? drawingPrintMargins : designPrintMargins; }
+      set
+      {
+        if (sceneToPrint is IDrawingScene)
+          drawingPrintMargins = value;
+        else
+          designPrintMargins = value;
+      }
+    }
+
+    public static PrintContent PrintContent
+    {
+      get { return sceneToPrint is IDrawingScene ? drawingPrintContent : designPrintContent; }
+      set
+      {
+        if (sceneToPrint is IDrawingScene)
+          drawingPrintContent = value;
+        else
+          designPrintContent = value;
+      }
+    }
+
+    /// <summary>
+    /// The smallest margins the printer allows.
+    /// </summary>
+    public static PrintMargins CurrentDefaultMargins
+    {
+      get { return currentDefaultMargins; }
+    }
+
+    public static System.Drawing.Printing.PageSettings PageSettings
+    {
+      get { return pageSettings; }
+    }
+
+    public static Dictionary<string, System.Drawing.Printing.PaperSize> PaperSizes
+    {
+      get { return paperSizes; }
+    }
+
+    public static PrintOrientation PrintOrientation
+    {
+      get { return printOrientation; }
+      set { printOrientation = value; }
+    }
+
+    public static bool ShowPrintMargin
+    {
+      get { return showPrintMargin; }
+      set { showPrintMargin = value; }
+    }
+
+    public static bool OutlinePrintableArea
+    {
+      get { return outlinePrintableArea; }
+      set { outlinePrintableArea = value; }
+    }
+
+    #endregion
+
     #region 3d design view preview settings
 
     private static ShadedQuality shadedQuality;
