@@ -281,6 +281,116 @@ namespace OblaLio.UserInterface
 
     #endregion
 
+    #region State accessors
+
+    /// <summary>
+    /// The scene that last became active.
+    /// </summary>
+    public static GraphicsScene ActiveScene
+    {
+      get { return activeScene; }
+      set { activeScene = value; }
+    }
+
+    /// <summary>
+    /// True while a render list is being built (the build may nest).
+    /// </summary>
+    public static bool BuildingRenderList
+    {
+      get { return buildingRenderList > 0; }
+    }
+
+    /// <summary>
+    /// True while the scenes are painted (a PaintingInternal is alive).
+    /// </summary>
+    public static bool Painting
+    {
+      get { return paintInternal; }
+    }
+
+    public static OblaLio.Collections.UndoableDictionary<TargetId<PersistentId>, RenderListIncomplete> RenderListsIncomplete
+    {
+      get { return renderListsIncomplete; }
+    }
+
+    public static Dictionary<IPart, PartDisplay> PartDisplays
+    {
+      get { return partDisplays; }
+    }
+
+    public static bool IsMultiTouchEnabled
+    {
+      get { return isMultiTouchEnabled; }
+    }
+
+    public static Texture Sphere16
+    {
+      get { return sphere16; }
+    }
+
+    public static Texture Circle16
+    {
+      get { return circle16; }
+    }
+
+    public static Texture CircleWithDot16
+    {
+      get { return circleWithDot16; }
+    }
+
+    public static Texture Circle32
+    {
+      get { return circle32; }
+    }
+
+    /// <summary>
+    /// Which mesh states are shown (meshed, defeatured, not meshed, dirty, failed) and whether
+    /// connectivity edges and faces are drawn.
+    /// </summary>
+    public static bool AmiShowMeshed
+    {
+      get { return amiShowMeshed; }
+      set { amiShowMeshed = value; }
+    }
+
+    public static bool AmiShowDefeatured
+    {
+      get { return amiShowDefeatured; }
+      set { amiShowDefeatured = value; }
+    }
+
+    public static bool AmiShowNotMeshed
+    {
+      get { return amiShowNotMeshed; }
+      set { amiShowNotMeshed = value; }
+    }
+
+    public static bool AmiShowDirty
+    {
+      get { return melmedexMeshShowDirty; }
+      set { melmedexMeshShowDirty = value; }
+    }
+
+    public static bool AmiShowFailed
+    {
+      get { return melmedexMeshShowFailed; }
+      set { melmedexMeshShowFailed = value; }
+    }
+
+    public static bool AmiShowConnectivityEdges
+    {
+      get { return amiShowConnectivityEdges; }
+      set { amiShowConnectivityEdges = value; }
+    }
+
+    public static bool AmiShowConnectivityFaces
+    {
+      get { return amiShowConnectivityFaces; }
+      set { amiShowConnectivityFaces = value; }
+    }
+
+    #endregion
+
     #region 3d design view preview settings
 
     private static ShadedQuality shadedQuality;
