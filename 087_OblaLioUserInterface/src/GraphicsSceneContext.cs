@@ -301,6 +301,20 @@ namespace OblaLio.UserInterface
     }
 
     /// <summary>
+    /// Marks the start and the end of a render list build for the view; builds nest, so the
+    /// state lasts until the outermost build ends.
+    /// </summary>
+    internal static void StartBuildingRenderListInternal(IAbstractView view)
+    {
+      buildingRenderList++;
+    }
+
+    internal static void EndBuildingRenderListInternal(IAbstractView view)
+    {
+      buildingRenderList--;
+    }
+
+    /// <summary>
     /// True while the scenes are painted (a PaintingInternal is alive).
     /// </summary>
     public static bool Painting
