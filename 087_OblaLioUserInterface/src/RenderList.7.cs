@@ -720,6 +720,48 @@ namespace OblaLio.UserInterface
             private Pair<RenderBodyItem, IBodySection>[] visibleBodySectionItems;
             private int[] visibleBodySectionItemIndices;
             private DesignSectionUpdateState lastChangeUpdateState;
+
+            /// <summary>
+            /// Forgets the cached section and its items.
+            /// </summary>
+            internal void Clear()
+            {
+                this.designSection = null;
+                this.plane = null;
+                this.visibleBodySectionItems = null;
+                this.visibleBodySectionItemIndices = null;
+                this.lastChangeUpdateState = default(DesignSectionUpdateState);
+            }
+
+            /// <summary>
+            /// Takes over the old list's items for the same section when no body section changed
+            /// since they were found and the body at each cached index of the new visible body items
+            /// is the one the old list had there; the items are then the new list's.
+            /// </summary>
+            internal bool TryShare(VisibleBodySectionItemsCache old, RenderBodyItem[] oldVisibleBodyItems, RenderBodyItem[] visibleBodyItems, IDesignSection designSection)
+            {
+                if (old.designSection != designSection || old.visibleBodySectionItems == null || old.visibleBodySectionItemIndices == null)
+                    return false;
+                if (old.lastChangeUpdateState != designSection.GetCurrentBodySectionChangeUpdateState() || old.plane != designSection.SectionPlane)
+                    return false;
+                if (oldVisibleBodyItems == null || visibleBodyItems == null || oldVisibleBodyItems.Length != visibleBodyItems.Length)
+                    return false;
+                var items = new Pair<RenderBodyItem, IBodySection>[old.visibleBodySectionItems.Length];
+                for (int i = 0; i < items.Length; i++)
+                {
+                    int index = old.visibleBodySectionItemIndices[i];
+                    RenderBodyItem item = visibleBodyItems[index];
+                    if (item == null || item.Body != oldVisibleBodyItems[index].Body)
+                        return false;
+                    items[i] = new Pair<RenderBodyItem, IBodySection>(item, old.visibleBodySectionItems[i].Second);
+                }
+                this.designSection = designSection;
+                this.plane = old.plane;
+                this.visibleBodySectionItems = items;
+                this.visibleBodySectionItemIndices = old.visibleBodySectionItemIndices;
+                this.lastChangeUpdateState = old.lastChangeUpdateState;
+                return true;
+            }
             internal Pair<RenderBodyItem, IBodySection>[] GetVisibleBodySectionItems(RenderBodyItem[] visibleBodyItems, IDesignSection designSection)
             {
                 if (visibleBodyItems == null || visibleBodyItems.Length == 0)

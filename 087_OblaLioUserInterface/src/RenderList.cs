@@ -176,6 +176,36 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// The visible bodies cut by a section, with their section, cached per render pass.
+        /// </summary>
+        private readonly Dictionary<RenderPasses, VisibleBodySectionItemsCache> visibleBodySectionCaches = new Dictionary<RenderPasses, VisibleBodySectionItemsCache>();
+
+        public Pair<RenderBodyItem, IBodySection>[] GetVisibleBodySectionItems(IDesignSection designSection, RenderPasses pass)
+        {
+            VisibleBodySectionItemsCache cache;
+            visibleBodySectionCaches.TryGetValue(pass, out cache);
+            Pair<RenderBodyItem, IBodySection>[] items = cache.GetVisibleBodySectionItems(visibleBodyItems, designSection);
+            visibleBodySectionCaches[pass] = cache;
+            return items;
+        }
+
+        /// <summary>
+        /// Reuses the old list's section items for the pass when they still hold (see
+        /// VisibleBodySectionItemsCache.TryShare), so they are not searched again.
+        /// </summary>
+        private bool TryShareVisibleBodySectionList(RenderList oldList, IDesignSection designSection, RenderPasses pass)
+        {
+            VisibleBodySectionItemsCache old;
+            if (oldList == null || !oldList.visibleBodySectionCaches.TryGetValue(pass, out old))
+                return false;
+            var cache = new VisibleBodySectionItemsCache();
+            if (!cache.TryShare(old, oldList.visibleBodyItems, visibleBodyItems, designSection))
+                return false;
+            visibleBodySectionCaches[pass] = cache;
+            return true;
+        }
+
+        /// <summary>
         /// Lets go of the items of a list that has been replaced; it then needs an update.
         /// </summary>
         public void Clear()
@@ -185,6 +215,7 @@ namespace OblaLio.UserInterface
             bodyToItem.Clear();
             sketchToSketchItem.Clear();
             globalRenderBlockingItems.Clear();
+            visibleBodySectionCaches.Clear();
             partPerFaceColor = null;
             allSketchConstraints = null;
             oldList = null;
