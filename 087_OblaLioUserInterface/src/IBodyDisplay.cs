@@ -27,6 +27,7 @@ namespace OblaLio.UserInterface
         void DrawBodyBox();
         void DrawWire(EdgeDisplayOptions options, LineWeightInfo lineWeightInfo);
         void DrawFaces(ICollection<IDesignFace> faces);
+        void DrawFace(IFace face);
 
         /// <summary>
         /// Writes the mesh of the given faces in the units of lengthType.
@@ -41,6 +42,7 @@ namespace OblaLio.UserInterface
         BodyDisplayUpdateState RuntimeUpdateState { get; }
 
         bool TryGetEdgeDxRendering(IEdge edge, out Vector3[] rendering);
+        bool TryGetEdgeRendering(IEdge edge, out Point3D[] rendering);
         bool TryGetEdgePolylineAdj(IEdge edge, out Vector3[] rendering);
         ICollection<ExtendedWireRendering> GetSceneSpecificWireFrameRendering(Matrix transform);
         /// <summary>
