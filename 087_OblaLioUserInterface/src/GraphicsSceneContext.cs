@@ -199,6 +199,212 @@ namespace OblaLio.UserInterface
 
     #endregion
 
+    #region Print settings
+
+    /// <summary>
+    /// The scene being printed or previewed; null when nothing is.
+    /// </summary>
+    public static GraphicsScene SceneToPrint
+    {
+      get { return sceneToPrint; }
+      set { sceneToPrint = value; }
+    }
+
+    /// <summary>
+    /// Drawings and designs keep their own scale, margins and content: these read and set the
+    /// drawing's when the scene to print is a drawing scene, else the design's.
+    /// </summary>
+    public static PrintScale PrintScale
+    {
+      get { return sceneToPrint is IDrawingScene ? drawingPrintScale : designPrintScale; }
+    }
+
+    public static PrintMargins PrintMargins
+    {
+      get { return sceneToPrint is IDrawingScene ? drawingPrintMargins : designPrintMargins; }
+      set
+      {
+        if (sceneToPrint is IDrawingScene)
+          drawingPrintMargins = value;
+        else
+          designPrintMargins = value;
+      }
+    }
+
+    public static PrintContent PrintContent
+    {
+      get { return sceneToPrint is IDrawingScene ? drawingPrintContent : designPrintContent; }
+      set
+      {
+        if (sceneToPrint is IDrawingScene)
+          drawingPrintContent = value;
+        else
+          designPrintContent = value;
+      }
+    }
+
+    /// <summary>
+    /// The smallest margins the printer allows.
+    /// </summary>
+    public static PrintMargins CurrentDefaultMargins
+    {
+      get { return currentDefaultMargins; }
+    }
+
+    public static System.Drawing.Printing.PageSettings PageSettings
+    {
+      get { return pageSettings; }
+    }
+
+    public static Dictionary<string, System.Drawing.Printing.PaperSize> PaperSizes
+    {
+      get { return paperSizes; }
+    }
+
+    public static PrintOrientation PrintOrientation
+    {
+      get { return printOrientation; }
+      set { printOrientation = value; }
+    }
+
+    public static bool ShowPrintMargin
+    {
+      get { return showPrintMargin; }
+      set { showPrintMargin = value; }
+    }
+
+    public static bool OutlinePrintableArea
+    {
+      get { return outlinePrintableArea; }
+      set { outlinePrintableArea = value; }
+    }
+
+    #endregion
+
+    #region State accessors
+
+    /// <summary>
+    /// The scene that last became active.
+    /// </summary>
+    public static GraphicsScene ActiveScene
+    {
+      get { return activeScene; }
+      set { activeScene = value; }
+    }
+
+    /// <summary>
+    /// True while a render list is being built (the build may nest).
+    /// </summary>
+    public static bool BuildingRenderList
+    {
+      get { return buildingRenderList > 0; }
+    }
+
+    /// <summary>
+    /// Marks the start and the end of a render list build for the view; builds nest, so the
+    /// state lasts until the outermost build ends.
+    /// </summary>
+    internal static void StartBuildingRenderListInternal(IAbstractView view)
+    {
+      buildingRenderList++;
+    }
+
+    internal static void EndBuildingRenderListInternal(IAbstractView view)
+    {
+      buildingRenderList--;
+    }
+
+    /// <summary>
+    /// True while the scenes are painted (a PaintingInternal is alive).
+    /// </summary>
+    public static bool Painting
+    {
+      get { return paintInternal; }
+    }
+
+    public static OblaLio.Collections.UndoableDictionary<TargetId<PersistentId>, RenderListIncomplete> RenderListsIncomplete
+    {
+      get { return renderListsIncomplete; }
+    }
+
+    public static Dictionary<IPart, PartDisplay> PartDisplays
+    {
+      get { return partDisplays; }
+    }
+
+    public static bool IsMultiTouchEnabled
+    {
+      get { return isMultiTouchEnabled; }
+    }
+
+    public static Texture Sphere16
+    {
+      get { return sphere16; }
+    }
+
+    public static Texture Circle16
+    {
+      get { return circle16; }
+    }
+
+    public static Texture CircleWithDot16
+    {
+      get { return circleWithDot16; }
+    }
+
+    public static Texture Circle32
+    {
+      get { return circle32; }
+    }
+
+    /// <summary>
+    /// Which mesh states are shown (meshed, defeatured, not meshed, dirty, failed) and whether
+    /// connectivity edges and faces are drawn.
+    /// </summary>
+    public static bool AmiShowMeshed
+    {
+      get { return amiShowMeshed; }
+      set { amiShowMeshed = value; }
+    }
+
+    public static bool AmiShowDefeatured
+    {
+      get { return amiShowDefeatured; }
+      set { amiShowDefeatured = value; }
+    }
+
+    public static bool AmiShowNotMeshed
+    {
+      get { return amiShowNotMeshed; }
+      set { amiShowNotMeshed = value; }
+    }
+
+    public static bool AmiShowDirty
+    {
+      get { return melmedexMeshShowDirty; }
+      set { melmedexMeshShowDirty = value; }
+    }
+
+    public static bool AmiShowFailed
+    {
+      get { return melmedexMeshShowFailed; }
+      set { melmedexMeshShowFailed = value; }
+    }
+
+    public static bool AmiShowConnectivityEdges
+    {
+      get { return amiShowConnectivityEdges; }
+      set { amiShowConnectivityEdges = value; }
+    }
+
+    public static bool AmiShowConnectivityFaces
+    {
+      get { return amiShowConnectivityFaces; }
+      set { amiShowConnectivityFaces = value; }
+    }
+
+    #endregion
+
     #region 3d design view preview settings
 
     private static ShadedQuality shadedQuality;
