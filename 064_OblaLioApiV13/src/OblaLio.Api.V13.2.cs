@@ -644,13 +644,6 @@ namespace OblaLio.Api.V13
         Share = 1,
         Merge = 2,
     }
-    public enum SheetMetalBendToolMode
-    {
-        Bend = 0,
-        Joggle = 1,
-        Bead = 2,
-        CrossBreak = 3,
-    }
     public enum StatusMessageType
     {
         Error = 0,

@@ -1,25 +1,5 @@
 namespace OblaLio.Api.V9
 {
-  /// <summary>
-  /// The status bar message types.
-  /// </summary>
-  public enum StatusMessageType
-  {
-    
-    /// <summary>
-    /// Error message type.
-    /// </summary>
-    Error = 0,
-    /// <summary>
-    /// Information message type.
-    /// </summary>
-    Information = 1,
-    /// <summary>
-    /// Warning message type.
-    /// </summary>
-    Warning = 2
-  }
-
   internal static class StatusMessageTypeHelper
   {
     public static OblaLio.Api.V9.StatusMessageType GetExternalType(this OblaLio.StatusMessageType type)
