@@ -60,6 +60,12 @@ namespace OblaLio.Api.V16.Geometry
             get { return subject.Z; }
         }
 
+        /// <summary>A direction perpendicular to this one; which one is the kernel's choice.</summary>
+        public Direction ArbitraryPerpendicular
+        {
+            get { return Wrap(subject.ArbitraryPerpendicular); }
+        }
+
         /// <summary>The vector of unit length along this direction.</summary>
         public Vector UnitVector
         {

@@ -40,6 +40,53 @@ namespace OblaLio.Api.V16.Geometry
             return Wrap(OblaLio.Geometry.Matrix.CreateRotationAboutAxis(Line.Unwrap("axis", axis), angle));
         }
 
+        /// <summary>True when the matrix rotates.</summary>
+        public bool HasRotation
+        {
+            get { return !Unwrap("this", this).RotationElement.IsIdentity; }
+        }
+
+        /// <summary>True when the matrix translates.</summary>
+        public bool HasTranslation
+        {
+            get { return !Unwrap("this", this).Translation.IsLength(0); }
+        }
+
+        /// <summary>True when the matrix scales.</summary>
+        public bool HasScale
+        {
+            get { return !OblaLio.Geometry.Accuracy.EqualDoubles(Unwrap("this", this).Scale, 1); }
+        }
+
+        /// <summary>
+        /// Splits the matrix into its rotation, translation and scale. With the rotation before the
+        /// translation, the translation is mapped back through the inverse rotation.
+        /// </summary>
+        public void Decompose(out Matrix rotation, out Vector translation, out double scale)
+        {
+            OblaLio.Geometry.Matrix subject = Unwrap("this", this);
+            rotation = Wrap(subject.RotationElement);
+            scale = subject.Scale;
+            translation = Vector.Wrap(subject.RotationElement.Inverse * subject.Translation);
+        }
+
+        /// <summary>
+        /// The axis and angle of the rotation; false, with a null axis and angle 0, when the matrix
+        /// is no rotation.
+        /// </summary>
+        public bool TryGetRotation(out Line axis, out double angle)
+        {
+            OblaLio.Geometry.ILine line;
+            if (!Unwrap("this", this).TryGetRotation(out line, out angle))
+            {
+                axis = null;
+                angle = 0;
+                return false;
+            }
+            axis = Line.Wrap(line);
+            return true;
+        }
+
         /// <summary>The product: matrixB applied first, then matrixA.</summary>
         public static Matrix operator *(Matrix matrixA, Matrix matrixB)
         {

@@ -42,6 +42,12 @@ namespace OblaLio.Api.V16.Geometry
             return Wrap(new OblaLio.Geometry.Plane(subject.Origin, subject.DirX, subject.DirY));
         }
 
+        /// <summary>True when the point lies on the plane, within the kernel's length accuracy.</summary>
+        public bool ContainsPoint(Point point)
+        {
+            return subject.ContainsPoint(Point.Unwrap("point", point));
+        }
+
         /// <summary>The frame of the plane.</summary>
         public Frame Frame
         {
