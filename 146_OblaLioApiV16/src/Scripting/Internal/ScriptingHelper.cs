@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using OblaLio.Numeric;
-using V17 = OblaLio.Api.V17.Scripting.Internal.ScriptingHelper;
+using V17Helper = OblaLio.Api.V17.Scripting.Internal.ScriptingHelper;
 
 namespace OblaLio.Api.V16.Scripting.Internal
 {
@@ -17,7 +17,7 @@ namespace OblaLio.Api.V16.Scripting.Internal
         /// </summary>
         public static string GenerateSelection(IEnumerable<IEvaluation> evals, ScriptSelectionMode? scriptSelectionMode = null)
         {
-            return V17.GenerateSelection(evals, scriptSelectionMode);
+            return V17Helper.GenerateSelection(evals, scriptSelectionMode);
         }
 
         /// <summary>
@@ -29,7 +29,7 @@ namespace OblaLio.Api.V16.Scripting.Internal
         public static string GenerateSelection(IList<ISelectionPoint> points, ScriptSelectionMode? scriptSelectionMode = null, bool force = false,
             bool shouldTokenize = true, bool filterRecordable = true)
         {
-            return V17.GenerateSelection(points, scriptSelectionMode, force);
+            return V17Helper.GenerateSelection(points, scriptSelectionMode, force);
         }
 
         /// <summary>
@@ -37,7 +37,7 @@ namespace OblaLio.Api.V16.Scripting.Internal
         /// </summary>
         public static string GetSelectionRay(IList<ISelectionPoint> sPoints, bool force = false, bool useObjects = false)
         {
-            return V17.GetSelectionRay(sPoints, force, useObjects);
+            return V17Helper.GetSelectionRay(sPoints, force, useObjects);
         }
 
         /// <summary>
@@ -45,7 +45,7 @@ namespace OblaLio.Api.V16.Scripting.Internal
         /// </summary>
         public static IScriptSmartVariable ToObject(IEvaluation eval)
         {
-            return V17.ToObject(eval);
+            return V17Helper.ToObject(eval);
         }
 
         /// <summary>
@@ -53,7 +53,7 @@ namespace OblaLio.Api.V16.Scripting.Internal
         /// </summary>
         public static IScriptSmartVariable ToObject(ISelectionPoint point)
         {
-            return V17.ToObject(point);
+            return V17Helper.ToObject(point);
         }
 
         /// <summary>
@@ -61,57 +61,57 @@ namespace OblaLio.Api.V16.Scripting.Internal
         /// </summary>
         public static string ToIndex(IEvaluation value)
         {
-            return V17.ToIndex(value);
+            return V17Helper.ToIndex(value);
         }
 
         public static string GenerateCodeForBoolean(bool thing)
         {
-            return V17.GenerateCodeForBoolean(thing);
+            return V17Helper.GenerateCodeForBoolean(thing);
         }
 
         public static string GenerateCodeForDouble(double value)
         {
-            return V17.GenerateCodeForDouble(value);
+            return V17Helper.GenerateCodeForDouble(value);
         }
 
         public static string GenerateCodeForAngle(double? angle)
         {
-            return V17.GenerateCodeForAngle(angle);
+            return V17Helper.GenerateCodeForAngle(angle);
         }
 
         public static string GenerateCodeForAngle(double angle)
         {
-            return V17.GenerateCodeForAngle(angle);
+            return V17Helper.GenerateCodeForAngle(angle);
         }
 
         public static string GenerateCodeForPercent(double? percent)
         {
-            return V17.GenerateCodeForPercent(percent);
+            return V17Helper.GenerateCodeForPercent(percent);
         }
 
         public static string GenerateCodeForLength(double? len)
         {
-            return V17.GenerateCodeForLength(len);
+            return V17Helper.GenerateCodeForLength(len);
         }
 
         public static string GenerateCodeForLength(double len)
         {
-            return V17.GenerateCodeForLength(len);
+            return V17Helper.GenerateCodeForLength(len);
         }
 
         public static string GenerateCodeForParameter(object parameter, string paramName = null)
         {
-            return V17.GenerateCodeForParameter(parameter, paramName);
+            return V17Helper.GenerateCodeForParameter(parameter, paramName);
         }
 
         public static string GenerateCodeForParameter(object parameter, LengthType lengthType, string newLine = null)
         {
-            return V17.GenerateCodeForParameter(parameter, lengthType, newLine);
+            return V17Helper.GenerateCodeForParameter(parameter, lengthType, newLine);
         }
 
         public static string GenerateCodeForMatrix(OblaLio.Geometry.Matrix inMat, string name = null)
         {
-            return V17.GenerateCodeForMatrix(inMat, name);
+            return V17Helper.GenerateCodeForMatrix(inMat, name);
         }
 
         /// <summary>
@@ -121,7 +121,7 @@ namespace OblaLio.Api.V16.Scripting.Internal
             where T1 : struct, IConvertible
             where T2 : struct, IConvertible
         {
-            return V17.ConvertEnum<T1, T2>(from);
+            return V17Helper.ConvertEnum<T1, T2>(from);
         }
     }
 }

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using V17 = OblaLio.Api.V17.Scripting.Internal.ScriptingHelper;
+using V17Helper = OblaLio.Api.V17.Scripting.Internal.ScriptingHelper;
 
 namespace OblaLio.Api.V18.Scripting.Internal
 {
@@ -16,7 +16,7 @@ namespace OblaLio.Api.V18.Scripting.Internal
         /// </summary>
         public static string GenerateSelection(IEnumerable<IEvaluation> evals, ScriptSelectionMode? scriptSelectionMode = null)
         {
-            return V17.GenerateSelection(evals, scriptSelectionMode);
+            return V17Helper.GenerateSelection(evals, scriptSelectionMode);
         }
 
         /// <summary>
@@ -25,27 +25,27 @@ namespace OblaLio.Api.V18.Scripting.Internal
         /// </summary>
         public static string GenerateSelectionPoint(IEvaluation eval, double?[] parameters = null, ScriptSelectionMode? scriptSelectionMode = null)
         {
-            return V17.GenerateSelectionPoint(eval, parameters, scriptSelectionMode);
+            return V17Helper.GenerateSelectionPoint(eval, parameters, scriptSelectionMode);
         }
 
         public static string GenerateCodeForAngle(double angle)
         {
-            return V17.GenerateCodeForAngle(angle);
+            return V17Helper.GenerateCodeForAngle(angle);
         }
 
         public static string GenerateCodeForLength(double? len)
         {
-            return V17.GenerateCodeForLength(len);
+            return V17Helper.GenerateCodeForLength(len);
         }
 
         public static string GenerateCodeForLength(double len)
         {
-            return V17.GenerateCodeForLength(len);
+            return V17Helper.GenerateCodeForLength(len);
         }
 
         public static string GenerateCodeForParameter(object parameter, string paramName = null)
         {
-            return V17.GenerateCodeForParameter(parameter, paramName);
+            return V17Helper.GenerateCodeForParameter(parameter, paramName);
         }
 
         /// <summary>
@@ -55,7 +55,7 @@ namespace OblaLio.Api.V18.Scripting.Internal
             where T1 : struct, IConvertible
             where T2 : struct, IConvertible
         {
-            return V17.ConvertEnum<T1, T2>(from);
+            return V17Helper.ConvertEnum<T1, T2>(from);
         }
     }
 }
