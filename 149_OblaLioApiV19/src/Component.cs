@@ -86,12 +86,12 @@ namespace OblaLio.Api.V19
         /// </summary>
         public new Moniker<Component> Moniker
         {
-            get { return Api.V19.Moniker<Component>.GetMoniker(Subject); }
+            get { return global::OblaLio.Api.V19.Moniker<Component>.GetMoniker(Subject); }
         }
 
         Moniker<IComponent> IComponent.Moniker
         { 
-            get { return Api.V19.Moniker<IComponent>.GetMoniker(Subject); }
+            get { return global::OblaLio.Api.V19.Moniker<IComponent>.GetMoniker(Subject); }
         }
 
         /// <summary>

@@ -83,7 +83,7 @@ namespace OblaLio.Api.V19
 			{
                 // SingleCall hands back a remoting proxy, so Create runs on the side that owns the
                 // document.
-                return factory ?? (factory = Api.V19.SingleCall.Create<CustomFormStatic>());
+                return factory ?? (factory = global::OblaLio.Api.V19.SingleCall.Create<CustomFormStatic>());
 			}
 		}
         #endregion

@@ -66,9 +66,9 @@ namespace OblaLio.Api.V19
 
         public Moniker<CustomObject> Moniker
         {
-            get { return Api.V19.Moniker<CustomObject>.GetMoniker(Subject); }
+            get { return global::OblaLio.Api.V19.Moniker<CustomObject>.GetMoniker(Subject); }
         }
-        Moniker<ICustomObject> ICustomObject.Moniker { get { return Api.V19.Moniker<ICustomObject>.GetMoniker(Subject); } }
+        Moniker<ICustomObject> ICustomObject.Moniker { get { return global::OblaLio.Api.V19.Moniker<ICustomObject>.GetMoniker(Subject); } }
 
         /// <summary>
         /// This wrapper is always the master, never an occurrence, so Master is itself and Original

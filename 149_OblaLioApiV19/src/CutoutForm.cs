@@ -67,7 +67,7 @@ namespace OblaLio.Api.V19
         /// </summary>
         public Moniker<CutoutForm> Moniker
         {
-            get { return Api.V19.Moniker<CutoutForm>.GetMoniker(Subject); }
+            get { return global::OblaLio.Api.V19.Moniker<CutoutForm>.GetMoniker(Subject); }
         }
 
         /// <summary>
@@ -76,7 +76,7 @@ namespace OblaLio.Api.V19
         /// </summary>
         Moniker<ICutoutForm> ICutoutForm.Moniker
         {
-            get { return Api.V19.Moniker<ICutoutForm>.GetMoniker(Subject); }
+            get { return global::OblaLio.Api.V19.Moniker<ICutoutForm>.GetMoniker(Subject); }
         }
 
         /// <summary>

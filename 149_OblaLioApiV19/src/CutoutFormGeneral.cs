@@ -85,7 +85,7 @@ namespace OblaLio.Api.V19
         {
             // The moniker is built from the occurrence subject, so it identifies this occurrence
             // and not the master.
-            get { return Api.V19.Moniker<ICutoutForm>.GetMoniker(Subject); }
+            get { return global::OblaLio.Api.V19.Moniker<ICutoutForm>.GetMoniker(Subject); }
         }
 
         /// <summary>

@@ -116,7 +116,7 @@ namespace OblaLio.Api.V19
 		/// <value>A moniker for the <see cref="IDocObject"/> or null if unable.</value>
 		public Moniker<IDesignMeshItem> Moniker
 		{
-			get { return Api.V19.Moniker<IDesignMeshItem>.GetMoniker(this.Subject); }
+			get { return global::OblaLio.Api.V19.Moniker<IDesignMeshItem>.GetMoniker(this.Subject); }
 		}
 
 		/// <summary>
@@ -284,12 +284,12 @@ namespace OblaLio.Api.V19
 		/// <value>A moniker for the <see cref="IDocObject"/> or null if unable.</value>
 		public Moniker<DesignMeshItem> Moniker
 		{
-			get { return Api.V19.Moniker<DesignMeshItem>.GetMoniker(this.Subject); }
+			get { return global::OblaLio.Api.V19.Moniker<DesignMeshItem>.GetMoniker(this.Subject); }
 		}
 
 		Moniker<IDesignMeshItem> IDesignMeshItem.Moniker
 		{
-			get { return Api.V19.Moniker<IDesignMeshItem>.GetMoniker(this.Subject); }
+			get { return global::OblaLio.Api.V19.Moniker<IDesignMeshItem>.GetMoniker(this.Subject); }
 		}
 
 		/// <summary>

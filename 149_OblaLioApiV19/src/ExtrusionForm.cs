@@ -65,7 +65,7 @@ namespace OblaLio.Api.V19
             get
             {
                 // Remoting proxy. Creation runs where the document lives.
-                return factory ?? (factory = Api.V19.SingleCall.Create<ExtrusionFormStatic>());
+                return factory ?? (factory = global::OblaLio.Api.V19.SingleCall.Create<ExtrusionFormStatic>());
             }
         }
         #endregion

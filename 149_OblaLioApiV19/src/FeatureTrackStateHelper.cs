@@ -10,11 +10,11 @@ namespace OblaLio.Api.V19
             switch (state)
             {
                 case ScriptingFeatureTrackState.UpToDate:
-                    return Api.V19.FeatureTrackState.UpToDate;
+                    return global::OblaLio.Api.V19.FeatureTrackState.UpToDate;
                 case ScriptingFeatureTrackState.UpdateRequired:
-                    return Api.V19.FeatureTrackState.UpdateRequired;
+                    return global::OblaLio.Api.V19.FeatureTrackState.UpdateRequired;
                 case ScriptingFeatureTrackState.Error:
-                    return Api.V19.FeatureTrackState.Error;
+                    return global::OblaLio.Api.V19.FeatureTrackState.Error;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(state), state, null);
             }

@@ -594,7 +594,7 @@ namespace OblaLio.Api.V19
             // inside it.
             if (success)
             {
-                transform = Api.V19.Geometry.Matrix.Wrap(result);
+                transform = global::OblaLio.Api.V19.Geometry.Matrix.Wrap(result);
                 return true;
             }
             return TryGetHelper.Failed(out transform);

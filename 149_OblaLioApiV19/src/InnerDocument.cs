@@ -556,7 +556,7 @@ namespace OblaLio.Api.V19
 			{
                 return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate
                 {
-                    return Api.V19.Units.Wrap(DocumentUnitHelper.GetDocumentUnits(this.Context));
+                    return global::OblaLio.Api.V19.Units.Wrap(DocumentUnitHelper.GetDocumentUnits(this.Context));
                 });
 			}
 		}

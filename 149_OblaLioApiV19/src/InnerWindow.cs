@@ -1072,7 +1072,7 @@ namespace OblaLio.Api.V19
                 {
                     var uiCommand = UICommandManager.Instance.GetUICommand((GraphicsWindow)Subject);
                     // The manager's empty placeholder command is reported as null.
-                    return Api.V19.Command.Wrap(uiCommand == UICommandCollection.EmptyCommand ? null : uiCommand);
+                    return global::OblaLio.Api.V19.Command.Wrap(uiCommand == UICommandCollection.EmptyCommand ? null : uiCommand);
                 });
             }
 

@@ -146,7 +146,7 @@ namespace OblaLio.Api.V19
 		{
 			get
 			{
-				return Result<Window>(Access.Read, UseThread.Any, () => Api.V19.Window.Wrap(Subject));
+				return Result<Window>(Access.Read, UseThread.Any, () => global::OblaLio.Api.V19.Window.Wrap(Subject));
 			}
 		}
 
@@ -946,7 +946,7 @@ namespace OblaLio.Api.V19
 		/// Gets the visible curves within a specified plane in this context.
 		/// </summary>
 		/// <param name="plane">The plane in which the curves are visible.</param> 
-		public ICollection<IDesignCurve> GetVisibleCurves(Api.V19.Geometry.Plane plane)
+		public ICollection<IDesignCurve> GetVisibleCurves(global::OblaLio.Api.V19.Geometry.Plane plane)
 		{
 			return Result<IDesignCurve[]>(Access.Read, UseThread.Any, () =>
 			{

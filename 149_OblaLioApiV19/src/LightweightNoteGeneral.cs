@@ -76,7 +76,7 @@ namespace OblaLio.Api.V19
         /// </summary>
         public Moniker<ILightweightNote> Moniker
         {
-            get { return Api.V19.Moniker<ILightweightNote>.GetMoniker(Subject); }
+            get { return global::OblaLio.Api.V19.Moniker<ILightweightNote>.GetMoniker(Subject); }
         }
 
         /// <summary>

@@ -87,12 +87,12 @@ namespace OblaLio.Api.V19
         /// <value>The moniker.</value>
         public new Moniker<Note> Moniker
         {
-            get { return Api.V19.Moniker<Note>.GetMoniker(Subject); }
+            get { return global::OblaLio.Api.V19.Moniker<Note>.GetMoniker(Subject); }
         }
 
         Moniker<INote> INote.Moniker
         {
-            get { return Api.V19.Moniker<INote>.GetMoniker(Subject); }
+            get { return global::OblaLio.Api.V19.Moniker<INote>.GetMoniker(Subject); }
         }
 
         /// <summary>

@@ -77,12 +77,12 @@ namespace OblaLio.Api.V19
     /// <summary>Returns a moniker that references this object.</summary>
     public Moniker<Part> Moniker
     {
-      get { return Api.V19.Moniker<Part>.GetMoniker(Subject); }
+      get { return global::OblaLio.Api.V19.Moniker<Part>.GetMoniker(Subject); }
     }
 
     Moniker<IPart> IPart.Moniker
     {
-      get { return Api.V19.Moniker<IPart>.GetMoniker(Subject); }
+      get { return global::OblaLio.Api.V19.Moniker<IPart>.GetMoniker(Subject); }
     }
 
     #endregion

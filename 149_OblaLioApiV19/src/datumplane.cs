@@ -60,7 +60,7 @@ namespace OblaLio.Api.V19
         /// </summary>
         public new Moniker<DatumPlane> Moniker
         {
-            get { return Api.V19.Moniker<DatumPlane>.GetMoniker(this.Subject); }
+            get { return global::OblaLio.Api.V19.Moniker<DatumPlane>.GetMoniker(this.Subject); }
         }
 
         #region IDatumPlane (explicit)
@@ -70,7 +70,7 @@ namespace OblaLio.Api.V19
         /// </summary>
         Moniker<IDatumPlane> IDatumPlane.Moniker
         {
-            get { return Api.V19.Moniker<IDatumPlane>.GetMoniker(this.Subject); }
+            get { return global::OblaLio.Api.V19.Moniker<IDatumPlane>.GetMoniker(this.Subject); }
         }
 
         /// <summary>

@@ -186,7 +186,7 @@ namespace OblaLio.Api.V19.Geometry
         {
             get
             {
-                return Api.V19.Geometry.Frame.Wrap(((OblaLio.Geometry.IHasFrame) this.Subject).Frame);
+                return global::OblaLio.Api.V19.Geometry.Frame.Wrap(((OblaLio.Geometry.IHasFrame) this.Subject).Frame);
             }
         }
 

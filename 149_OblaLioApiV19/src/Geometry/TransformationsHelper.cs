@@ -8,21 +8,21 @@ namespace OblaLio.Api.V19.Geometry
     /// </summary>
     internal static class TransformationsHelper
     {
-        public static OblaLio.Geometry.Transformations ToInternal(this Api.V19.Geometry.Transformations transformations)
+        public static OblaLio.Geometry.Transformations ToInternal(this global::OblaLio.Api.V19.Geometry.Transformations transformations)
         {
             // Starts empty so that an input with no recognised bits maps to None.
             OblaLio.Geometry.Transformations transformations1 = OblaLio.Geometry.Transformations.None;
-            if ((transformations & Api.V19.Geometry.Transformations.TranslateX) != 0)
+            if ((transformations & global::OblaLio.Api.V19.Geometry.Transformations.TranslateX) != 0)
                 transformations1 |= OblaLio.Geometry.Transformations.TranslateX;
-            if ((transformations & Api.V19.Geometry.Transformations.TranslateY) != 0)
+            if ((transformations & global::OblaLio.Api.V19.Geometry.Transformations.TranslateY) != 0)
                 transformations1 |= OblaLio.Geometry.Transformations.TranslateY;
-            if ((transformations & Api.V19.Geometry.Transformations.TranslateZ) != 0)
+            if ((transformations & global::OblaLio.Api.V19.Geometry.Transformations.TranslateZ) != 0)
                 transformations1 |= OblaLio.Geometry.Transformations.TranslateZ;
-            if ((transformations & Api.V19.Geometry.Transformations.RotateX) != 0)
+            if ((transformations & global::OblaLio.Api.V19.Geometry.Transformations.RotateX) != 0)
                 transformations1 |= OblaLio.Geometry.Transformations.RotateX;
-            if ((transformations & Api.V19.Geometry.Transformations.RotateY) != 0)
+            if ((transformations & global::OblaLio.Api.V19.Geometry.Transformations.RotateY) != 0)
                 transformations1 |= OblaLio.Geometry.Transformations.RotateY;
-            if ((transformations & Api.V19.Geometry.Transformations.RotateZ) != 0)
+            if ((transformations & global::OblaLio.Api.V19.Geometry.Transformations.RotateZ) != 0)
                 transformations1 |= OblaLio.Geometry.Transformations.RotateZ;
             return transformations1;
         }

@@ -89,10 +89,10 @@ namespace OblaLio.Api.V19.Modeler
                 switch (Subject.Type)
                 {
                     // Any modeller value not listed below is reported as Outer.
-                    default: return Api.V19.Modeler.ShellType.Outer;
-                    case OblaLio.Modeler.ShellType.Inner: return Api.V19.Modeler.ShellType.Inner;
-                    case OblaLio.Modeler.ShellType.Outer: return Api.V19.Modeler.ShellType.Outer;
-                    case OblaLio.Modeler.ShellType.General: return Api.V19.Modeler.ShellType.General;
+                    default: return global::OblaLio.Api.V19.Modeler.ShellType.Outer;
+                    case OblaLio.Modeler.ShellType.Inner: return global::OblaLio.Api.V19.Modeler.ShellType.Inner;
+                    case OblaLio.Modeler.ShellType.Outer: return global::OblaLio.Api.V19.Modeler.ShellType.Outer;
+                    case OblaLio.Modeler.ShellType.General: return global::OblaLio.Api.V19.Modeler.ShellType.General;
                 }
             }
         }

@@ -95,10 +95,10 @@ namespace OblaLio.Api.V19.Unsupported.Internal
             new MelmedexMeshProxy(nominalVertices, CollectionHelper.ToArray<int>(polygons), CollectionHelper.ToArray<int>(edges), null);
         }
 
-        public void RepairBodyVerticesInXYPlane(DesignBody desBody, Api.V19.Geometry.Matrix transform, double cutoffTol)
+        public void RepairBodyVerticesInXYPlane(DesignBody desBody, global::OblaLio.Api.V19.Geometry.Matrix transform, double cutoffTol)
         {
             INominalBody body = (INominalBody)DesignBody.Unwrap("desBody", desBody);
-            OblaLio.Geometry.Matrix desmatrix = Api.V19.Geometry.Matrix.Unwrap("transform", transform);
+            OblaLio.Geometry.Matrix desmatrix = global::OblaLio.Api.V19.Geometry.Matrix.Unwrap("transform", transform);
             DefaultModeler.Modeler.RepairBodyVerticesInXYPlane(((IBodyForm)body.Form).Body, desmatrix, cutoffTol);
         }
 
@@ -569,9 +569,9 @@ namespace OblaLio.Api.V19.Unsupported.Internal
         }
         #endregion
 
-        public Api.V19.Modeler.Body CreatePatchSheet(ICollection<ITrimmedCurve> curves)
+        public global::OblaLio.Api.V19.Modeler.Body CreatePatchSheet(ICollection<ITrimmedCurve> curves)
         {
-            return Api.V19.Modeler.Body.Wrap(PatchHelper.CreatePatchSheet(null, null,
+            return global::OblaLio.Api.V19.Modeler.Body.Wrap(PatchHelper.CreatePatchSheet(null, null,
                 TrimmedCurve.Unwrap("c", curves)));
         }
         #region EdgeCopy
@@ -582,7 +582,7 @@ namespace OblaLio.Api.V19.Unsupported.Internal
                     // OffsetCurveGapType.None is passed, so no gap filling is requested between
                     // offset segments.
                     return TrimmedCurve.Wrap(DefaultModeler.Modeler.OffsetLoops(Edge.Unwrap("f", edges), distance,
-                        OffsetCurveGapType.None, Api.V19.Modeler.Face.Unwrap("f", face)));
+                        OffsetCurveGapType.None, global::OblaLio.Api.V19.Modeler.Face.Unwrap("f", face)));
                 });
         }
 
@@ -593,12 +593,12 @@ namespace OblaLio.Api.V19.Unsupported.Internal
                     // The merge modifier is scoped to the original face's edges for the lifetime
                     // of this transaction.
                     using (new Transaction())
-                    using (new MergeAttributeModifier<IEdge>(Api.V19.Modeler.Face.Unwrap("f", face).Edges))
+                    using (new MergeAttributeModifier<IEdge>(global::OblaLio.Api.V19.Modeler.Face.Unwrap("f", face).Edges))
                     {
                         IDictionary<Edge, Edge> edgeMap;
                         Body faceBody = face.Body;
                         ISolidBody faceCopy =
-                            Api.V19.Modeler.Body.Unwrap("b",
+                            global::OblaLio.Api.V19.Modeler.Body.Unwrap("b",
                                 faceBody.CopyFaces(new List<Face>() { face }, out _, out edgeMap));
 
                         EdgeModificationTracker edgeTracker = new EdgeModificationTracker();
@@ -836,13 +836,13 @@ namespace OblaLio.Api.V19.Unsupported.Internal
             _postUpdateSet = null;
         }
 
-        public bool SplitOpenBodies(Body targetBody, ICollection<Body> toolBodies, ICollection<Api.V19.Geometry.Plane> toolPlanes, bool extendIntersections)
+        public bool SplitOpenBodies(Body targetBody, ICollection<Body> toolBodies, ICollection<global::OblaLio.Api.V19.Geometry.Plane> toolPlanes, bool extendIntersections)
         {
             return ScriptHelper.ExecuteScriptOnMainThread(delegate
             {
                 return
                     SplitOpenTarget.Split(Body.Unwrap("b", targetBody), Body.Unwrap("t", toolBodies),
-                        Api.V19.Geometry.Plane.Unwrap("p", toolPlanes), extendIntersections);
+                        global::OblaLio.Api.V19.Geometry.Plane.Unwrap("p", toolPlanes), extendIntersections);
             });
         }
         #region Insert
