@@ -1,0 +1,9 @@
+namespace OblaLio.Api.V19
+{
+    /// <summary>
+    /// The master form of an annotation parent, as the earlier versions declare it.
+    /// </summary>
+    public interface IAnnotationParentMaster : IAnnotationParent, IDesignCurveParentMaster
+    {
+    }
+}
