@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+
+namespace OblaLio.Api.V21.Extensibility
+{
+    /// <summary>
+    /// Implemented by an add-in that offers script commands for several API versions: its script
+    /// extensibility by API version number.
+    /// </summary>
+    public interface IVersionedScriptExtensibility
+    {
+        Dictionary<int, IScriptExtensibility> ScriptVersionMap { get; }
+    }
+}
