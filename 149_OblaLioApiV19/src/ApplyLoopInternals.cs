@@ -67,21 +67,21 @@ namespace OblaLio.Api.V19
             // throws.
             this.commandText = commandText;
             CheckNotNested();
-            Session.Current.ApplyCommand(this);
+            UserInterface.Session.Current.ApplyCommand(this);
         }
 
         public bool Complete(bool addToLastCommand)
         {
             CheckNotNested();
             bool completed;
-            Session.Current.CompleteCommand(false, addToLastCommand, out completed);
+            UserInterface.Session.Current.CompleteCommand(false, addToLastCommand, out completed);
             return completed;
         }
 
         public void Cancel()
         {
             CheckNotNested();
-            ((OblaLio.SessionCore.ISessionCore)Session.Current).AbortCommand(false, false);
+            ((OblaLio.SessionCore.ISessionCore)UserInterface.Session.Current).AbortCommand(false, false);
         }
 
         string commandText;
@@ -97,7 +97,7 @@ namespace OblaLio.Api.V19
             var scripted = applyLoop as IScriptedCommand;
             // The recording start is sent before OnPrepare, so the script sees the command even if
             // preparation then fails.
-            if (scripted != null && ((IScriptContext)Session.Current.ScriptingContext).IsRecording)
+            if (scripted != null && ((IScriptContext)UserInterface.Session.Current.ScriptingContext).IsRecording)
                 scripted.CommandStarted(ScriptEnvironment.ActiveEnvironment);
             // Hooks that are not overridden are skipped entirely, avoiding a write block and a
             // remote call that would do nothing.
@@ -126,7 +126,7 @@ namespace OblaLio.Api.V19
             var scripted = applyLoop as IScriptedCommand;
             // The record buffer is captured before OnComplete runs, so it reflects the model as
             // left by the apply cycles.
-            if (scripted != null && ((IScriptContext)Session.Current.ScriptingContext).IsRecording)
+            if (scripted != null && ((IScriptContext)UserInterface.Session.Current.ScriptingContext).IsRecording)
             {
                 var recordBuffer = scripted.CommandComplete(ScriptEnvironment.ActiveEnvironment);
                 ScriptEnvironment.ActiveEnvironment.SetRecordBuffer(recordBuffer,

@@ -81,7 +81,7 @@ namespace OblaLio.Api.V19
       return Result( Access.Write, UseThread.Any, () =>
       {
         ToggleCutoutPatternCommand command = new ToggleCutoutPatternCommand( InteractionWindow.ActiveWindow, Subject );
-        Session.Current.ExecuteCommand( command );
+        UserInterface.Session.Current.ExecuteCommand( command );
         // After the toggle the pattern is looked up again through its first template face; the
         // result is null if the converted pattern is not found.
         return LightweightFacePattern.GetPattern( this.Faces.First() );

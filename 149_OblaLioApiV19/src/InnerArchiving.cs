@@ -23,7 +23,7 @@ namespace OblaLio.Api.V19
         public void Initialize(InnerFileArchiver archiver)
         {
             // Registers the archiver with the scripting context so it takes part in save and load.
-            Session.Current.ScriptingContext.AddInArchivers.Add(InnerFileArchiver.Unwrap(nameof(archiver), archiver));
+            UserInterface.Session.Current.ScriptingContext.AddInArchivers.Add(InnerFileArchiver.Unwrap(nameof(archiver), archiver));
         }
 
         public void AddLoad(EventHandlerShim<DataEventArgs> handler, InnerFileArchiver archiver)

@@ -115,7 +115,7 @@ namespace OblaLio.Api.V19
 
                 // Read before the write block starts, so the context reports whether an API
                 // command was already running when this one was triggered.
-                bool isNested = ((ISessionCore)Session.Current).ApiCommandIsInProgress;
+                bool isNested = ((ISessionCore)UserInterface.Session.Current).ApiCommandIsInProgress;
                 bool isWriteBlock = command.IsWriteBlock;
                 // Write-block commands run handlers inside a block named after the command text.
                 // The finally ends it even if a handler throws, so the block is never left open.

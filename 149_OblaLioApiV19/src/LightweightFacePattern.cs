@@ -195,7 +195,7 @@ namespace OblaLio.Api.V19
       return Result( Access.Write, UseThread.Any, () =>
       {
         ToggleCutoutPatternCommand command = new ToggleCutoutPatternCommand( InteractionWindow.ActiveWindow, Subject );
-        Session.Current.ExecuteCommand( command );
+        UserInterface.Session.Current.ExecuteCommand( command );
         // The counterpart of ConvertToLightweight; it can return null if no heavyweight pattern
         // holds the first face.
         return HeavyweightFacePattern.GetPattern( this.Faces.First() );

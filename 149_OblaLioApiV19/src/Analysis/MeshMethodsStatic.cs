@@ -277,7 +277,7 @@ namespace OblaLio.Api.V19.Analysis
 
 
                 // The mesh is refreshed only if the command array ran.
-                if (Session.Current.ExecuteCommand(
+                if (UserInterface.Session.Current.ExecuteCommand(
                      CommandArrayCommand.MakeCommandFromCommands(printCommand, "Add Bodies")))
                 {
                     UpdateMesh();
@@ -384,7 +384,7 @@ namespace OblaLio.Api.V19.Analysis
 
                         if (blockCommand.Any())
                         {
-                            Session.Current.ExecuteCommand(CommandArrayCommand.MakeCommandFromCommands(blockCommand, "Add Blockbodies"));
+                            UserInterface.Session.Current.ExecuteCommand(CommandArrayCommand.MakeCommandFromCommands(blockCommand, "Add Blockbodies"));
                         }
                         
                         // Without advanced tools, the region mesh is created for the new blockings

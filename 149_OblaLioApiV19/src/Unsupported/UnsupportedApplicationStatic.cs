@@ -81,7 +81,7 @@ namespace OblaLio.Api.V19.Unsupported
                 throw new InvalidOperationException("Method should be called outside a WriteBlock");
             }
 
-            Session.Current.ExecuteCommand("New", () => { UICommandManager.Instance.ExecuteUICommand("New"); });
+            UserInterface.Session.Current.ExecuteCommand("New", () => { UICommandManager.Instance.ExecuteUICommand("New"); });
         }
 
         public bool IsScriptGroupParameter(IGroup group)
@@ -122,8 +122,8 @@ namespace OblaLio.Api.V19.Unsupported
 
             // Only published script groups whose names were collected are run. The return value is
             // whatever the run on the main thread reports.
-            var scriptGroupsToRun = Session.Current.ScriptingContext.ScriptGroupManager.GetScriptGroups().Where(g => scriptsToRun.Contains(g.Name));
-            return Session.Current.ScriptingContext.ScriptGroupManager.RunPublishedScriptsMainThread(scriptGroupsToRun);
+            var scriptGroupsToRun = UserInterface.Session.Current.ScriptingContext.ScriptGroupManager.GetScriptGroups().Where(g => scriptsToRun.Contains(g.Name));
+            return UserInterface.Session.Current.ScriptingContext.ScriptGroupManager.RunPublishedScriptsMainThread(scriptGroupsToRun);
         }
 
         internal void OverrideOpenFileFilter(string filterString, int defaultFilterIndex)

@@ -109,7 +109,7 @@ namespace OblaLio.Api.V19.Unsupported.Internal
 
         public void EnableFileDragDropPresSelection(string filter)
         {
-            var appContext = Session.ApplicationContext;
+            var appContext = UserInterface.Session.ApplicationContext;
             // The call does nothing when no application context exists.
             appContext?.SetDragDropFilePreSelection(filter);
         }
@@ -409,16 +409,16 @@ namespace OblaLio.Api.V19.Unsupported.Internal
 
         public void StartScriptRecord(bool withMetaData)
         {
-            Session.Current.ScriptingContext.ActiveEnvironment.RecordEnabled = true;
-            Session.Current.ScriptingContext.ActiveEnvironment.CanUseMetaData = withMetaData;
+            UserInterface.Session.Current.ScriptingContext.ActiveEnvironment.RecordEnabled = true;
+            UserInterface.Session.Current.ScriptingContext.ActiveEnvironment.CanUseMetaData = withMetaData;
         }
 
         public void EndScriptRecord()
         {
-            Session.Current.ScriptingContext.ActiveEnvironment.RecordEnabled = false;
+            UserInterface.Session.Current.ScriptingContext.ActiveEnvironment.RecordEnabled = false;
             // Ending a recording turns metadata use back on, so the next StartScriptRecord decides
             // it again.
-            Session.Current.ScriptingContext.ActiveEnvironment.CanUseMetaData = true;
+            UserInterface.Session.Current.ScriptingContext.ActiveEnvironment.CanUseMetaData = true;
         }
 
         public void Add_ScriptGenerated(EventHandlerShim<ScriptGeneratedEventArgs> handler)
@@ -444,11 +444,11 @@ namespace OblaLio.Api.V19.Unsupported.Internal
         {
             protected override void AddHandler()
             {
-                Session.Current.ScriptingContext.ScriptRecordManager.ScriptGenerated += HandleEvent;
+                UserInterface.Session.Current.ScriptingContext.ScriptRecordManager.ScriptGenerated += HandleEvent;
             }
             protected override void RemoveHandler()
             {
-                Session.Current.ScriptingContext.ScriptRecordManager.ScriptGenerated -= HandleEvent;
+                UserInterface.Session.Current.ScriptingContext.ScriptRecordManager.ScriptGenerated -= HandleEvent;
             }
 
             private void HandleEvent(object sender, string script)
@@ -463,7 +463,7 @@ namespace OblaLio.Api.V19.Unsupported.Internal
             IList<IEvaluation> chainedEvaluations;
             // The table is passed by ref and may be replaced by the callee. Chained evaluations
             // produced by the import are not returned.
-            return PartGeneral.Wrap(Session.Current.ScriptingContext.ScriptFileManager.AssociativeImport(PartGeneral.Unwrap("part", part), fileName, ref table, new List<IEvaluation>(), out chainedEvaluations));
+            return PartGeneral.Wrap(UserInterface.Session.Current.ScriptingContext.ScriptFileManager.AssociativeImport(PartGeneral.Unwrap("part", part), fileName, ref table, new List<IEvaluation>(), out chainedEvaluations));
         }
         #region Dee Script Generated
         public void Add_ObjectsDeleted(EventHandlerShim<SubjectEventArgs<ICollection<IDocObject>>> handler)
@@ -511,8 +511,8 @@ namespace OblaLio.Api.V19.Unsupported.Internal
             // Nothing is recorded when no scripting environment exists, when recording is off, or
             // while a script is executing. Calls made from a running script are therefore not
             // recorded a second time.
-            if (!Session.Current.ScriptingContext.HasEnvironment
-                || !Session.Current.ScriptingContext.ActiveEnvironment.RecordEnabled
+            if (!UserInterface.Session.Current.ScriptingContext.HasEnvironment
+                || !UserInterface.Session.Current.ScriptingContext.ActiveEnvironment.RecordEnabled
                 || ScriptHelper.IsScriptRunning)
                 return;
             var scripter = new ManualScripter
@@ -520,7 +520,7 @@ namespace OblaLio.Api.V19.Unsupported.Internal
                 Script = script,
                 Name = comment
             };
-            Session.Current.ScriptingContext.ScriptRecordManager.Add(scripter);
+            UserInterface.Session.Current.ScriptingContext.ScriptRecordManager.Add(scripter);
         }
         #endregion
         #region Doc
@@ -536,7 +536,7 @@ namespace OblaLio.Api.V19.Unsupported.Internal
             {
                 var scOrigId = doc.GetObjectId(origBasicMoniker.Id);
                 var scReplacementId = doc.GetObjectId(replBasicMoniker.Id);
-                Session.Current.ScriptingContext.AddReplacement(scOrigId, scReplacementId);
+                UserInterface.Session.Current.ScriptingContext.AddReplacement(scOrigId, scReplacementId);
             }
             doc.AddReplacement(orig, repl);
         }
@@ -656,12 +656,12 @@ namespace OblaLio.Api.V19.Unsupported.Internal
                 ScriptHelper.ExecuteScriptOnMainThread(
                     delegate
                     {
-                        var tempFilePath = Session.ApplicationContext.ConfigurationFilePath;
+                        var tempFilePath = UserInterface.Session.ApplicationContext.ConfigurationFilePath;
                         // Settings are swapped by overwriting the shared configuration file, so
                         // every step that touches it is done while holding an exclusive handle on
                         // a sibling ".lock" file. Other callers following the same pattern wait in
                         // WaitForFile until that handle is released.
-                        using (var fsLock = WaitForFile(Session.ApplicationContext.ConfigurationFilePath + ".lock", FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None))
+                        using (var fsLock = WaitForFile(UserInterface.Session.ApplicationContext.ConfigurationFilePath + ".lock", FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None))
                         {
                             // The current configuration is kept beside the original as
                             // ".ScriptBackup" before the caller's file replaces it. The finally
@@ -673,26 +673,26 @@ namespace OblaLio.Api.V19.Unsupported.Internal
                             {
                                 // Reset reloads settings from the swapped-in file, so the open
                                 // runs under the caller's configuration rather than the session's.
-                                SettingsAPIHelper.Reset(Session.ApplicationContext.IsHeadless);
+                                SettingsAPIHelper.Reset(UserInterface.Session.ApplicationContext.IsHeadless);
                                 // The lock is released before the open, which may take a long
                                 // time, so other waiters are not held up for that whole span.
                                 fsLock.Close();
                                 fsLock.Dispose();
                                 // This call still runs under the caller's configuration, because
                                 // the restore happens only in the finally block.
-                                Session.Current.ScriptingContext.ScriptFileManager.OpenSCDocDocument(filePath, null);
+                                UserInterface.Session.Current.ScriptingContext.ScriptFileManager.OpenSCDocDocument(filePath, null);
                             }
                             finally
                             {
                                 // The lock is taken again so the restore and reload are not
                                 // interleaved with another swap. This runs even when the open
                                 // throws.
-                                using (var fs = WaitForFile(Session.ApplicationContext.ConfigurationFilePath + ".lock", FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None))
+                                using (var fs = WaitForFile(UserInterface.Session.ApplicationContext.ConfigurationFilePath + ".lock", FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None))
                                 {
                                     File.Copy(tempFilePath + ".ScriptBackup", tempFilePath, true);
                                     // The settings are reloaded a second time so the session picks
                                     // up the restored backup.
-                                    SettingsAPIHelper.Reset(Session.ApplicationContext.IsHeadless);
+                                    SettingsAPIHelper.Reset(UserInterface.Session.ApplicationContext.IsHeadless);
                                     fs.Close();
                                     fs.Dispose();
                                 }
@@ -718,18 +718,18 @@ namespace OblaLio.Api.V19.Unsupported.Internal
                 ScriptHelper.ExecuteScriptOnMainThread(
                     delegate
                     {
-                        var tempFilePath = Session.ApplicationContext.ConfigurationFilePath;
+                        var tempFilePath = UserInterface.Session.ApplicationContext.ConfigurationFilePath;
                         // This uses the same lock, backup and swap sequence as OpenDocument. The
                         // save of the active window's document runs under the caller's
                         // configuration.
-                        using (var fsLock = WaitForFile(Session.ApplicationContext.ConfigurationFilePath + ".lock", FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None))
+                        using (var fsLock = WaitForFile(UserInterface.Session.ApplicationContext.ConfigurationFilePath + ".lock", FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None))
                         {
                             File.Copy(tempFilePath, tempFilePath + ".ScriptBackup", true);
                             File.Copy(configFilePath, tempFilePath, true);
 
                             try
                             {
-                                SettingsAPIHelper.Reset(Session.ApplicationContext.IsHeadless);
+                                SettingsAPIHelper.Reset(UserInterface.Session.ApplicationContext.IsHeadless);
                                 fsLock.Close();
                                 fsLock.Dispose();
                                 Window.ActiveWindow.Document.Save();
@@ -738,10 +738,10 @@ namespace OblaLio.Api.V19.Unsupported.Internal
                             {
                                 // The session configuration is restored under the lock even when
                                 // Save throws.
-                                using (var fs = WaitForFile(Session.ApplicationContext.ConfigurationFilePath + ".lock", FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None))
+                                using (var fs = WaitForFile(UserInterface.Session.ApplicationContext.ConfigurationFilePath + ".lock", FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None))
                                 {
                                     File.Copy(tempFilePath + ".ScriptBackup", tempFilePath, true);
-                                    SettingsAPIHelper.Reset(Session.ApplicationContext.IsHeadless);
+                                    SettingsAPIHelper.Reset(UserInterface.Session.ApplicationContext.IsHeadless);
                                     fs.Close();
                                     fs.Dispose();
                                 }
@@ -774,30 +774,30 @@ namespace OblaLio.Api.V19.Unsupported.Internal
 
         public void AttachWorkbenchToDocument(Document doc)
         {
-            Session.Current.ScriptingContext?.AttachWorkbenchDocument(Document.Unwrap("doc", doc));
+            UserInterface.Session.Current.ScriptingContext?.AttachWorkbenchDocument(Document.Unwrap("doc", doc));
         }
 
         public void DeAttachWorkbenchToDocument(Document doc)
         {
-            Session.Current.ScriptingContext?.AttachWorkbenchDocument(Document.Unwrap("doc", doc));
+            UserInterface.Session.Current.ScriptingContext?.AttachWorkbenchDocument(Document.Unwrap("doc", doc));
         }
 
         public void LogUpdateParameterCommand(Command command)
         {
             UICommand cmd = Command.Unwrap("c", command);
-            Session.Current.ScriptingContext.UpdateParameterCommand = cmd;
+            UserInterface.Session.Current.ScriptingContext.UpdateParameterCommand = cmd;
         }
 
         public bool FeatureTrackRunToEnd(Document doc)
         {
             // Without a scripting context, this reports true.
-            return Session.Current.ScriptingContext?.RunToEnd(Document.Unwrap("doc", doc)) ?? true;
+            return UserInterface.Session.Current.ScriptingContext?.RunToEnd(Document.Unwrap("doc", doc)) ?? true;
         }
 
         public void RegisterCustomObjectPostUpdate(CustomWrapper wrapper)
         {
             // Updates replayed by undo or redo do not schedule post-update work.
-            if (Session.Current.UpdateFromUndoRedo)
+            if (UserInterface.Session.Current.UpdateFromUndoRedo)
                 return;
 
             ICustomWrapperPostUpdate postUpdateWrapper = wrapper as ICustomWrapperPostUpdate;
@@ -808,7 +808,7 @@ namespace OblaLio.Api.V19.Unsupported.Internal
             if (_postUpdateSet == null)
             {
                 _postUpdateSet = new HashSet<ICustomWrapperPostUpdate>();
-                Session.Current.WhenCommandCompleted(ProcessPostUpdate);
+                UserInterface.Session.Current.WhenCommandCompleted(ProcessPostUpdate);
             }
             // The set ignores duplicates, so a wrapper registered several times in one command
             // runs PostUpdate once.
@@ -822,14 +822,14 @@ namespace OblaLio.Api.V19.Unsupported.Internal
         /// </summary>
         private void ProcessPostUpdate()
         {
-            Session.Current.StartCommand("Custom Update", false, false, false);
+            UserInterface.Session.Current.StartCommand("Custom Update", false, false, false);
             _postUpdating = new HashSet<ICustomWrapperPostUpdate>();
             foreach (var val in _postUpdateSet)
             {
                 _postUpdating.Add(val);
                 val.PostUpdate();
             }
-            Session.Current.EndCommand(true);
+            UserInterface.Session.Current.EndCommand(true);
             // Both sets are cleared once the pass ends. After that, IsCustomObjectPostUpdating
             // returns false for every wrapper.
             _postUpdating = null;
@@ -854,17 +854,17 @@ namespace OblaLio.Api.V19.Unsupported.Internal
                 ScriptHelper.ExecuteScriptOnMainThread(
                     delegate
                     {
-                        var tempFilePath = Session.ApplicationContext.ConfigurationFilePath;
+                        var tempFilePath = UserInterface.Session.ApplicationContext.ConfigurationFilePath;
                         // This uses the same lock, backup and swap sequence as OpenDocument, and
                         // the insert runs under the caller's configuration.
-                        using (var fsLock = WaitForFile(Session.ApplicationContext.ConfigurationFilePath + ".lock", FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None))
+                        using (var fsLock = WaitForFile(UserInterface.Session.ApplicationContext.ConfigurationFilePath + ".lock", FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None))
                         {
                             File.Copy(tempFilePath, tempFilePath + ".ScriptBackup", true);
                             File.Copy(configFilePath, tempFilePath, true);
 
                             try
                             {
-                                SettingsAPIHelper.Reset(Session.ApplicationContext.IsHeadless);
+                                SettingsAPIHelper.Reset(UserInterface.Session.ApplicationContext.IsHeadless);
                                 fsLock.Close();
                                 fsLock.Dispose();
 
@@ -873,7 +873,7 @@ namespace OblaLio.Api.V19.Unsupported.Internal
                                 // component insertion.
                                 if (String.Compare(Path.GetExtension(filePath), ".def", StringComparison.InvariantCultureIgnoreCase) == 0)
                                 {
-                                    Session.Current.ScriptingContext.ScriptFileManager.InsertSCDocDocument(
+                                    UserInterface.Session.Current.ScriptingContext.ScriptFileManager.InsertSCDocDocument(
                                         ListHelper.List<string>(filePath), null);
                                 }
                                 else
@@ -885,10 +885,10 @@ namespace OblaLio.Api.V19.Unsupported.Internal
                             {
                                 // The configuration is restored under the lock whether or not the
                                 // insert succeeded.
-                                using (var fs = WaitForFile(Session.ApplicationContext.ConfigurationFilePath + ".lock", FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None))
+                                using (var fs = WaitForFile(UserInterface.Session.ApplicationContext.ConfigurationFilePath + ".lock", FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None))
                                 {
                                     File.Copy(tempFilePath + ".ScriptBackup", tempFilePath, true);
-                                    SettingsAPIHelper.Reset(Session.ApplicationContext.IsHeadless);
+                                    SettingsAPIHelper.Reset(UserInterface.Session.ApplicationContext.IsHeadless);
                                     fs.Close();
                                     fs.Dispose();
                                 }
