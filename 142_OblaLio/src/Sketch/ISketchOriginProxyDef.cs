@@ -1,0 +1,9 @@
+namespace OblaLio.Sketch
+{
+    /// <summary>
+    /// Definition of the sketch proxy of the origin.
+    /// </summary>
+    public interface ISketchOriginProxyDef : ISketchCurveProxyDef
+    {
+    }
+}
