@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Utilities;
 using OblaLio.Collections;
 
 namespace OblaLio.Inference

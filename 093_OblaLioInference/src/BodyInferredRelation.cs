@@ -3,12 +3,8 @@ using OblaLio;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Inference;
-using OblaLio.Inference.Adapter;
 using OblaLio.Nominal;
-using OblaLio.Nominal.Serialization;
 using OblaLio.Serialization;
-using OblaLio.Interaction;
-using OblaLio.Utility;
 using OblaLio.Collections;
 using OblaLio.BlockModeler;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using OblaLio.Serialization;
-using OblaLio.Interaction;
 
 namespace OblaLio.Inference
 {

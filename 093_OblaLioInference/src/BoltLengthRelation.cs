@@ -5,12 +5,8 @@ using OblaLio;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Inference;
-using OblaLio.Inference.Adapter;
-using OblaLio.Interaction;
 using OblaLio.Nominal;
-using OblaLio.Nominal.Serialization;
 using OblaLio.Serialization;
-using OblaLio.Utility;
 
 namespace OblaLio.Inference
 {

@@ -5,9 +5,7 @@ using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Inference;
 using OblaLio.Nominal;
-using OblaLio.Nominal.Serialization;
 using OblaLio.Serialization;
-using OblaLio.Interaction;
 
 namespace OblaLio.Inference
 {

@@ -1,14 +1,6 @@
-using OblaLio.Model.Nominals.Inference;
 using System.Collections.Generic;
-using OblaLio.Api.V222.Inference;
 using OblaLio.Collections;
-using OblaLio.Application.Inference.Selects.Highlighters;
-using OblaLio.Model.Nominals;
 using OblaLio.Properties;
-using OblaLio.Application.Inference.Selects;
-using Modeler;
-using OblaLio.Application.Inference;
-using OblaLio.Inference.Selects;
 namespace OblaLio.Inference
 {
     #region RelationType

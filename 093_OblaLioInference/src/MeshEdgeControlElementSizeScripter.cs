@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using OblaLio.Api.V222.Inference;
-using OblaLio.Application.Inference.Selects;
-using AMI;
 namespace OblaLio.Inference
 {
     /// <summary>

@@ -1,8 +1,4 @@
 using System.Collections.Generic;
-using OblaLio.Application.Inference;
-using OblaLio.Model.Nominals;
-using OblaLio.Application.Inference.Selects;
-using Modeler;
 
 namespace OblaLio.Inference
 {

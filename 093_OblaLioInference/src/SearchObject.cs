@@ -1,4 +1,3 @@
-using OblaLio.Spatial;
 
 namespace OblaLio.Inference
 {
