@@ -94,7 +94,7 @@ namespace OblaLio.Inference
 
                 // Comparison.
                 string comparisonToken = "comparison";
-                string comparisonText = comparison.ConvertToString();
+                string comparisonText = StringHelper.ConvertToString(comparison);
                 // The comparison symbol is HTML-encoded before it goes into the anchor markup. The
                 // size text below is inserted without encoding.
                 comparisonText = ParameterizedRelationHelper.EncodeHtml(comparisonText);
@@ -189,7 +189,7 @@ namespace OblaLio.Inference
             // Comparison value.
             if (tokens[0] == "comparison")
             {
-                value = comparison.ConvertToString();
+                value = StringHelper.ConvertToString(comparison);
                 // Returns the mapped symbol (≤, = or ≥) and the enum type. A caller can convert an
                 // edited value back with the type converter.
                 type = comparison.GetType();
@@ -242,7 +242,7 @@ namespace OblaLio.Inference
         {
             // Check if this is a valid new value.
             MeshEdgeControlElementSizeComparison value =
-                newValueText.ConvertFromStringTo<MeshEdgeControlElementSizeComparison>();
+                StringHelper.ConvertFromStringTo<MeshEdgeControlElementSizeComparison>(newValueText);
 
             RelationSearch query = new RelationSearch(relationSyncEvents);
             // The current size is paired with the new comparison. The field changes only after the

@@ -93,7 +93,7 @@ namespace OblaLio.Inference
 
                 // Comparison.
                 string comparisonToken = "comparison";
-                string comparisonText = comparison.ConvertToString();
+                string comparisonText = StringHelper.ConvertToString(comparison);
                 comparisonText = ParameterizedRelationHelper.EncodeHtml(comparisonText);
 
                 string comparisonDisplayText = string.Format("<a href=\"{0}\" {2}>{1}</a>",
@@ -135,7 +135,7 @@ namespace OblaLio.Inference
             // Comparison value.
             if (tokens[0] == "comparison")
             {
-                value = comparison.ConvertToString();
+                value = StringHelper.ConvertToString(comparison);
                 type = comparison.GetType();
                 return true;
             }
@@ -181,7 +181,7 @@ namespace OblaLio.Inference
         {
             // Check if this is a valid new value.
             ThicknessComparison value =
-                newValueText.ConvertFromStringTo<ThicknessComparison>();
+                StringHelper.ConvertFromStringTo<ThicknessComparison>(newValueText);
 
             RelationSearch query = new RelationSearch(relationSyncEvents);
             // The current thickness is combined with the new comparison. Only the comparison is

@@ -80,7 +80,7 @@ namespace OblaLio.Inference
 
                 // Comparison.
                 string comparisonToken = "comparison";
-                string comparisonText = comparison.ConvertToString();
+                string comparisonText = StringHelper.ConvertToString(comparison);
                 // Only the comparison symbol is HTML-encoded. The thickness text is inserted into
                 // the anchor as it is.
                 comparisonText = ParameterizedRelationHelper.EncodeHtml(comparisonText);
@@ -128,7 +128,7 @@ namespace OblaLio.Inference
             // Comparison value.
             if (tokens[0] == "comparison")
             {
-                value = comparison.ConvertToString();
+                value = StringHelper.ConvertToString(comparison);
                 type = comparison.GetType();
                 return true;
             }
@@ -170,7 +170,7 @@ namespace OblaLio.Inference
         {
             // Check if this is a valid new value.
             ThicknessComparison value =
-                newValueText.ConvertFromStringTo<ThicknessComparison>();
+                StringHelper.ConvertFromStringTo<ThicknessComparison>(newValueText);
 
             RelationSearch query = new RelationSearch(relationSyncEvents);
             // The current thickness is paired with the new comparison. The field is assigned only
