@@ -147,6 +147,14 @@ namespace OblaLio.Sketch
             return builtList;
         }
 
+        /// <summary>
+        /// The relationships InferSketchRelationships finds among the curves that pass the test.
+        /// </summary>
+        public ICollection<ICurveRelationship> InferSketchRelationshipsWithTest(ICollection<ISketchCurve> curves, System.Predicate<ICurveRelationship> test)
+        {
+            return InferSketchRelationships(curves).Where(r => test(r)).ToList();
+        }
+
         private CurveRelationshipEvaluator GetCachedEvaluator(UnorderedPair<ISketchCurve> key, BoxAndPoints firstBox, BoxAndPoints secondBox)
         {
             CurveRelationshipEvaluator evaluator;

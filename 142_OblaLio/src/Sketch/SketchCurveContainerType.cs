@@ -14,5 +14,10 @@ namespace OblaLio.Sketch
         /// </summary>
         Drafting = 1 << 0,
         DCubed = 1 << 1,
+        /// <summary>
+        /// A sketch of the application that is neither drafting nor DCubed, as older documents'
+        /// non-drafting sketches are read.
+        /// </summary>
+        Application = 1 << 2,
     }
 }
