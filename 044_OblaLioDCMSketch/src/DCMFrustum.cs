@@ -384,7 +384,7 @@ namespace OblaLio.DCMSketch
         /// <param name="mask">The spline data.</param>
         public static void SplineUpdate(object obj, BSDataMask mask)
         {
-            ((IDCMSpline)obj).Update(mask);
+            ((IDCMSpline)obj).Update((DCMSplineMask)mask);
         }
 
         /// <summary>

@@ -110,6 +110,23 @@ namespace OblaLio.DCMSketch
                 dir = yAxis;
             }
         }
+
+        IGenericDCMProxy IHasGenericDCMProxy.Owner => Owner;
+
+        public void SetUnderdefinedStatus(DCMUnderdefinedStatus newStatus)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public DCMUnderdefinedStatus GetUnderdefinedStatus()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public double GetAutoconstrainWeight(DCMConstraintType constraint, IDCMGeometry otherGeometry)
+        {
+            throw new System.NotImplementedException();
+        }
     }
 
     /// <summary>
@@ -214,6 +231,23 @@ namespace OblaLio.DCMSketch
         {
             // Reported as an independent point rather than a point lying on a curve.
             return DCMPointType.dcmPointIndependent;
+        }
+
+        IGenericDCMProxy IHasGenericDCMProxy.Owner => Owner;
+
+        public void SetUnderdefinedStatus(DCMUnderdefinedStatus newStatus)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public DCMUnderdefinedStatus GetUnderdefinedStatus()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public double GetAutoconstrainWeight(DCMConstraintType constraint, IDCMGeometry otherGeometry)
+        {
+            throw new System.NotImplementedException();
         }
     }
 }

@@ -1,4 +1,3 @@
-using DCMSketch;
 using DraveVia;
 using OblaLio.Collections;
 using OblaLio.Geometry;
@@ -201,7 +200,7 @@ namespace OblaLio.DCMSketch
             // as unknown status instead of being thrown.
             try
             {
-                return this.myDCM.StatusG( dcmGeom );
+                return (DCMNodeStatus)this.myDCM.StatusG( dcmGeom );
             }
             catch
             {
@@ -460,7 +459,7 @@ namespace OblaLio.DCMSketch
                                    DCMSplineMask mask, ref DCMSplineDefinition splineDef )
         {
             BSData splineData = new BSData(); 
-            splineData.data_mask = mask;
+            splineData.data_mask = (BSDataMask)mask;
             this.myDCM.EnquireSpline( dcmSpline, ref splineData );
 
             // Only the fields selected in mask are copied back into splineDef; the others keep
@@ -1114,7 +1113,7 @@ namespace OblaLio.DCMSketch
                         var dcmGeom1 = dcmGeometrys[0];
                         if ( dcmGeom1 != null )
                         {
-                            checkResult = this.myDCM.CheckType( constraintType, dcmGeom1 );
+                            checkResult = this.myDCM.CheckType( (DType)constraintType, dcmGeom1 );
                         }
                         break;
                     }
@@ -1125,7 +1124,7 @@ namespace OblaLio.DCMSketch
 
                         if ( dcmGeom1 != null && dcmGeom2 != null )
                         {
-                            checkResult = this.myDCM.CheckType( constraintType, dcmGeom1, dcmGeom2 );
+                            checkResult = this.myDCM.CheckType( (DType)constraintType, dcmGeom1, dcmGeom2 );
                         }
                         break;
                     }
@@ -1137,7 +1136,7 @@ namespace OblaLio.DCMSketch
 
                         if ( dcmGeom1 != null && dcmGeom2 != null && dcmGeom3 != null )
                         {
-                            checkResult = this.myDCM.CheckType( constraintType, dcmGeom1,
+                            checkResult = this.myDCM.CheckType( (DType)constraintType, dcmGeom1,
                                                                 dcmGeom2, dcmGeom3 );
                         }
                         break;
@@ -1152,12 +1151,12 @@ namespace OblaLio.DCMSketch
 
                         if ( dcmGeom1 != null && dcmGeom2 != null && dcmGeom3 != null && dcmGeom4 != null )
                         {
-                            checkResult = this.myDCM.CheckType( constraintType, dcmGeom1, dcmGeom2, dcmGeom3, dcmGeom4 );
+                            checkResult = this.myDCM.CheckType( (DType)constraintType, dcmGeom1, dcmGeom2, dcmGeom3, dcmGeom4 );
                         }
                         break;
                     }
             }
-            return checkResult;
+            return (DCMCheckResult)checkResult;
         }
 
         /// <summary>
@@ -1174,7 +1173,7 @@ namespace OblaLio.DCMSketch
 
             this.PostSolve( false );
 
-            return status;
+            return (DCMEvaluationStatus)status;
         }
 
         public DCMEvaluationStatus EvaluateOnLoad( bool noUndo )
@@ -1185,7 +1184,7 @@ namespace OblaLio.DCMSketch
             EnsureAllProxiesInitialized(noUndo);
             var solveStatus = myDCM.Evaluate();
             PostSolve(noUndo);
-            return solveStatus;
+            return (DCMEvaluationStatus)solveStatus;
         }
 
         /// <summary>
@@ -1317,7 +1316,7 @@ namespace OblaLio.DCMSketch
         /// <param name="undoMode">The undo mode</param>
         public void UndoEvaluation( DCMUndoMode undoMode )
         {
-            myDCM.UndoEvaluation( undoMode );
+            myDCM.UndoEvaluation( (UndoMode)undoMode );
         }
 
         /// <summary>

@@ -383,7 +383,7 @@ namespace OblaLio.DCMSketch
 
             // A copy is taken before PublishFitPoints, because that call appends the new proxies
             // to the same list.
-            IList<DCMGeometry> oldFitPointProxies = fitPointProxies.Copy();
+            IList<DCMGeometry> oldFitPointProxies = fitPointProxies.ToList();
             // These are the interior control proxies, taken before republishing. Anything not
             // reused ends up removed below. This needs at least two existing control proxies.
             List<DCMGeometry> surplusControlPointProxies = controlPointProxies.GetRange(1, controlPointProxies.Count - 2);

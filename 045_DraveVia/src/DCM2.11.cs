@@ -97,9 +97,10 @@ namespace DraveVia
       NormalTranslation, NormalRotation,
       DeduceConstraintsLevel1, DeduceConstraintsLevel2,
       InferRigidEquationsOn, InferRigidEquationsOff,
-      VerAutoconEquivClass66, VerAutoconEquivClass67, VerAutoconEquivClassCurrent
+      VerAutoconEquivClass66, VerAutoconEquivClass67, VerAutoconEquivClassCurrent,
+      OptionConstraintSymStrict
     }
-    public enum MAndEOutcome{Solved, SolvedExactly, Failed, Aborted}
+    public enum MAndEOutcome{Solved, SolvedExactly, Failed, Aborted, MAndEOutcomeSatisfied = Solved, MAndEOutcomeRedundancyFound = 4}
     public enum FOutcome{OK, Error, NotImplemented, NotRegistered}
     public enum DiscontinuitySide{Lower, Upper}
     public enum NodeType{G, D, R, E, V, P}
@@ -120,7 +121,9 @@ namespace DraveVia
       NotConsistentUnknown,
       NotChanged,
       WellDefined,
-      UnderDefined
+      UnderDefined,
+      dcmNodeStatusOverDefined = OverDefined,
+      dcmNodeStatusTemporarySuccess = 12
     }
     /// <summary>
     /// As with GNodeStatus, the values follow declaration order from Unknown = 0 and must keep that
@@ -152,7 +155,7 @@ namespace DraveVia
     }
     public enum DOFResultStatus{NotEvaluated, Unknown, Success}
     public enum DraggingOption{Possible, Specific}
-    public enum DraggingResult{Succeeded, Failed}
+    public enum DraggingResult{Succeeded, Failed, DraggingResultNotAllowed = Failed}
     public enum DraggingTransformation{
       General,
       Translation,
@@ -170,14 +173,16 @@ namespace DraveVia
       EqualDirection, EqualCurvature, EqualFirstDerivative, EqualSecondDerivative,
       Offset, SimpleDependence, CurveLength, Patterned2D, PatternValue,
       Pattern2DValue1, Pattern2DValue2, EqualRelativeTransform, ArcLength,
-      LockWhole, LockCentre, LockDirection, ConicRho, EqualCurvatureDerivative
+      LockWhole, LockCentre, LockDirection, ConicRho, EqualCurvatureDerivative,
+      dcmClassForcedPerp = 37
     };
     public enum DRigidity{NonRigid, Rigid}
     public enum DirectedType{
       NotDirected, FixedDirection, PerpendicularToLine, ParallelToLine,
       // A direction given by the rigid body or the dimension of the node handed back.
       RigidBodyToGNode, DDimensionToGNode,
-      dcmNotDirected = NotDirected
+      dcmNotDirected = NotDirected,
+      dcmHorizontalVertical = FixedDirection
     };
     public enum GType{
       Point, Line, Circle, Ellipse, Parametric,
@@ -204,7 +209,7 @@ namespace DraveVia
     /// enums swaps the sides.
     /// </summary>
     public enum PNDisconSide{ Upper, Lower, Default }
-    public enum EllipseParameter{Parameter, Vector}
+    public enum EllipseParameter{Parameter, Vector, ellipseMajorRadius = 2, ellipseMinorRadius = 3}
     public enum EqualDistanceParameter{Parameter, Vector}
     public enum MeasuredStatus{UnsupportedType, CannotMeasure, Measured}
     public enum DiamondType {Default, Lines, Points}
@@ -246,7 +251,9 @@ namespace DraveVia
     public enum SolvingMode
     {
       MinimumMoveSolve, StandardSolve, RelaxationSolve,
-      WeightedStandardSolve, LocalisedSolve
+      WeightedStandardSolve, LocalisedSolve,
+      SolvingModeNewton = 5,
+      SolvingModeRobust = 6
     }
     public enum TaskOutcome {OK, Invalid, Aborted}
     /// <summary>
@@ -263,17 +270,22 @@ namespace DraveVia
       CircleInverted = 32, InvalidTransform=64, InvalidNode = 128,
       CircleJustInverted = 256
     }
-    public enum TransformBias {None, Change, DontChange}
+    public enum TransformBias {None, Change, DontChange, dcmNoTranslationBias = None, dcmTranslationBias = Change}
     public enum TanAlignment {
-      Equal, Opposite, Current, Free
+      Equal, Opposite, Current, Free,
+      dcmOutTangentAlignment = 4
     }
     public enum EquationStatus {OK, Fail}
-    public enum UndoMode{Initial, Previous}
+    public enum UndoMode{Initial, Previous, UndoModeRedoAll = 2}
     public enum DebugMessageType
     {
       UnregisteredFrustumFunction,
       HiddenFunction,
-      InvalidArgument
+      InvalidArgument,
+      dcmNoDebugMessage = 3,
+      dcmErrorDebugMessage = 4,
+      dcmWarningDebugMessage = 5,
+      dcmUserRequestedDebugMessage = 6
     }
     /// <summary>
     /// Off is 0, so HasFlag(JournalOptions.Off) is true for every value. Test for "off" with == Off
@@ -299,6 +311,7 @@ namespace DraveVia
       Satisfied,
       HelpPointsNotSatisfied,
       NotChecked,
+      SatisfiedStatusSatisfied = Satisfied
     }
 
     public enum DosStatus

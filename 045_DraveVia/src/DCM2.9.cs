@@ -180,7 +180,8 @@ namespace DraveVia
             Align, // 2
             AntiAlign, // 3
             Clockwise, // 4
-            AntiClockwise // 5
+            AntiClockwise, // 5
+            dcmArrowsOutTextInside = 6
         }
 
 
@@ -668,20 +669,23 @@ namespace DraveVia
             On, // 0
             Off, // 1
             OffStrict, // 2
-            Default // 3
+            Default, // 3
+            dcmAllowCircleInversion = On
         }
 
         public enum AllowZeroRadius
         {
             On, // 0
             Off, // 1
-            Default // 2
+            Default, // 2
+            dcmAllowZeroRadius = On
         }
 
         public enum AutoconCheckMovement
         {
             Off, // 0
-            Level1 // 1
+            Level1, // 1
+            AutoconCheckMovementNone = Off
         }
 
         [Flags]
@@ -718,6 +722,7 @@ namespace DraveVia
             /// flag at bit 10 or above is not included in All unless this is changed.
             /// </summary>
             All = (1 << 10) - 1,
+            AutoconMaskDefault = All
         }
 
         public enum AutoconResult
@@ -730,7 +735,8 @@ namespace DraveVia
         public enum AutoconVersion
         {
             V1, // 0
-            V2 // 1
+            V2, // 1
+            AutoconVersion2 = V2
         }
 
         public delegate double AutoconWeight3Delegate(DType type, object gn1, object gn2, object gn3);
@@ -885,7 +891,8 @@ namespace DraveVia
         {
             RefreshOnly, // 0
             Always, // 1
-            CreationOnly // 2
+            CreationOnly, // 2
+            BsIdurationRelaxed = 3
         }
 
         public enum BSIstatus
@@ -915,7 +922,9 @@ namespace DraveVia
             bsi_independent_trimmed_to_force_G1_interpolate = 7,
             bsi_independent_trimmed_to_force_G2_interpolate = 8,
             bsi_independent_trimmed_to_force_G3_interpolate = 9,
-            BsItypePoint = COI
+            BsItypePoint = COI,
+            BsItypeBeginVector = Deriv1,
+            BsItypeEndVector = Deriv1
         }
 
         public enum BSParameterisation
@@ -924,7 +933,8 @@ namespace DraveVia
             Variable, // 1
             ChordLength, // 2
             Centripetal, // 3
-            ChordLength69 // 4
+            ChordLength69, // 4
+            BsParameterisationInterpolationPoint = 5
         }
 
         public enum BSPeriodicity
@@ -948,7 +958,8 @@ namespace DraveVia
             Scalable, // 1
             UniScalable, // 2
             Flexible, // 3
-            BiScalable // 4
+            BiScalable, // 4
+            BsRigidityTangent = 5
         }
 
         public enum BSSolvingMode
@@ -965,8 +976,10 @@ namespace DraveVia
             OverDefined, // 3
             NotSolved, // 4
             BsStatusValid = OK,
-            BsStatusBadInput = BadData,
-            BsStatusOverdefined = OverDefined
+            BsStatusBadInput = NotASpline,
+            BsStatusInvalid = BadData,
+            BsStatusOverdefined = OverDefined,
+            BsStatusOther = NotSolved
         }
 
         public enum CheckResult
@@ -974,7 +987,8 @@ namespace DraveVia
             Possible, // 0
             Unknown, // 1
             NotPossible, // 2
-            NotEvaluated // 3
+            NotEvaluated, // 3
+            CheckResultUnavailable = Unknown
         }
 
         public delegate AllowCircleInversion CircleAllowInversionDelegate(object ag);
