@@ -1226,7 +1226,7 @@ namespace OblaLio.DCMSketch
                     {
                         // Reset before each solve so it starts from an unevaluated state.
                         this.Reset();                        
-                        dcmStatus = this.myDCM.Evaluate( ref geomnodesref, DCM2.SolvingMode.SolvingModeNewton );
+                        dcmStatus = (DCMEvaluationStatus)this.myDCM.Evaluate( ref geomnodesref, DCM2.SolvingMode.SolvingModeNewton );
                     }
                     break;
 
@@ -1235,12 +1235,12 @@ namespace OblaLio.DCMSketch
                         this.Reset();
                         // Weighted mode tries the robust solver first and falls back to Newton,
                         // from a fresh reset, only if that does not solve.
-                        dcmStatus = this.myDCM.Evaluate( ref geomnodesref, DCM2.SolvingMode.SolvingModeRobust );
+                        dcmStatus = (DCMEvaluationStatus)this.myDCM.Evaluate( ref geomnodesref, DCM2.SolvingMode.SolvingModeRobust );
 
                         if ( dcmStatus != DCMEvaluationStatus.dcmEvalSolved )
                         {
                             this.Reset();
-                            dcmStatus = this.myDCM.Evaluate( ref geomnodesref, DCM2.SolvingMode.SolvingModeNewton );
+                            dcmStatus = (DCMEvaluationStatus)this.myDCM.Evaluate( ref geomnodesref, DCM2.SolvingMode.SolvingModeNewton );
                         }
                     }
                     break;
