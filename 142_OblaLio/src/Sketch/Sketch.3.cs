@@ -269,6 +269,11 @@ namespace OblaLio.Sketch
 	{
 		IDCMProvider GetDCMProvider { get; }
 
+		/// <summary>
+		/// The constraint proxies of the datum the provider belongs to.
+		/// </summary>
+		IList<ISCSketchConstraintProxy> GetAllConstraintProxiesOnDatum { get; }
+
 		DCMNodeStatus GetGeometryStatus(IDCMGeometry dcmGeom);
 
 		SketchEntityStatus GetStatus(IEvaluation eval);
