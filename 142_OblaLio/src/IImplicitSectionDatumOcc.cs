@@ -1,9 +1,9 @@
 namespace OblaLio
 {
     /// <summary>
-    /// An occurrence of an <see cref="IImplicitSectionDatum"/>, placed as a datum occurrence is.
+    /// An occurrence of an <see cref="IImplicitSectionDatum"/>, placed by its instance.
     /// </summary>
-    public interface IImplicitSectionDatumOcc : IImplicitSectionDatum, IDatumOcc
+    public interface IImplicitSectionDatumOcc : IImplicitSectionDatum, ITransformOcc
     {
     }
 }
