@@ -1,7 +1,6 @@
 using System;
 using OblaLio.Serialization;
 using OblaLio.Geometry;
-using OblaLio.GraphicsCache;
 using OblaLio.UserInterface;
 using OblaLio.Collections;
 

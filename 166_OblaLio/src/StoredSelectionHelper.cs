@@ -80,7 +80,7 @@ namespace OblaLio
                     if ((pair.Key.SelectionType & SelectionType.Primary) != 0 ||
                         (pair.Key.SelectionType & SelectionType.Secondary) != 0)
                     {
-                        if (!storedSelection.GetSelection(pair.Key).Equals<IEvaluation>(pair.Value))
+                        if (!CollectionHelper.Equals<IEvaluation>(storedSelection.GetSelection(pair.Key), pair.Value))
                         {
                             matches = false;
                             break;

@@ -8,7 +8,7 @@ namespace OblaLio.Serialization
     /// Reads no saved fields, so a parameter definition restored from this version is built only
     /// from the proxy itself.
     /// </summary>
-    class NamedScriptParameterProxyDef_v1 : DeserializationProxy
+    class NamedScriptParameterProxyDef_v1 : DeserializationProxy, IDeserializationProxy
     {
         public override void Deserialize(SerializationInfo info, StreamingContext context)
         {
@@ -36,7 +36,7 @@ namespace OblaLio.Serialization
     /// The target it fills is a NamedScriptGroupProxyDef, yet it never produces a real object of
     /// its own.
     /// </summary>
-    class ScriptProxyDef_v1 : DeserializationProxy
+    class ScriptProxyDef_v1 : DeserializationProxy, IDeserializationProxy
     {
         public override void Deserialize(SerializationInfo info, StreamingContext context)
         {
@@ -59,7 +59,7 @@ namespace OblaLio.Serialization
     /// Holds the raw fields of a version 1 stored selection until StoredSelectionDef copies them
     /// across.
     /// </summary>
-    class StoredSelectionDef_v1 : DeserializationProxy
+    class StoredSelectionDef_v1 : DeserializationProxy, IDeserializationProxy
     {
         internal IMoniker<IEvaluation>[] primarySelection;
         internal IMoniker<IEvaluation>[] secondarySelection;
@@ -105,7 +105,7 @@ namespace OblaLio.Serialization
         }
     }
 
-    class StoredSelectionTableDef_v1 : DeserializationProxy
+    class StoredSelectionTableDef_v1 : DeserializationProxy, IDeserializationProxy
     {
         /// <summary>
         /// The only value version 1 of the table saved; the table's identity is restored from it.
@@ -131,7 +131,7 @@ namespace OblaLio.Serialization
         }
     }
 
-    class ToolProxyDef_v1 : DeserializationProxy
+    class ToolProxyDef_v1 : DeserializationProxy, IDeserializationProxy
     {
         internal IMoniker<IEvaluation> anchor;
         /// <summary>

@@ -10,7 +10,7 @@ namespace OblaLio.Serialization
     /// <summary>
     /// Reads a saved fillet chain: a radius and a pair of setbacks per edge moniker.
     /// </summary>
-    internal class FilletSelectionChain_v1 : DeserializationProxy, IHasXmlUnknownData
+    internal class FilletSelectionChain_v1 : DeserializationProxy, IDeserializationProxy, IHasXmlUnknownData
     {
         public void Deserialize(SerializationInfo info, StreamingContext context)
         {

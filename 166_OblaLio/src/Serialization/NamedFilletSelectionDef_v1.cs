@@ -10,7 +10,7 @@ namespace OblaLio.Serialization
     /// <summary>
     /// Reads a saved fillet selection and builds the real definition from it.
     /// </summary>
-    internal class NamedFilletSelectionDef_v1 : DeserializationProxy, IHasXmlUnknownData
+    internal class NamedFilletSelectionDef_v1 : DeserializationProxy, IDeserializationProxy, IHasXmlUnknownData
     {
         public void Deserialize(SerializationInfo info, StreamingContext context)
         {

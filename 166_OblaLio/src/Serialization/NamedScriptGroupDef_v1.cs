@@ -10,7 +10,7 @@ namespace OblaLio.Serialization
     /// <summary>
     /// Reads a saved script group: name, state and pairs of parameter name and object id.
     /// </summary>
-    internal class NamedScriptGroupDef_v1 : DeserializationProxy, IHasXmlUnknownData
+    internal class NamedScriptGroupDef_v1 : DeserializationProxy, IDeserializationProxy, IHasXmlUnknownData
     {
         public void Deserialize(SerializationInfo info, StreamingContext context)
         {

@@ -9,7 +9,7 @@ namespace OblaLio.Serialization
     /// <summary>
     /// Reads a saved script parameter: its name and unit type.
     /// </summary>
-    internal class NamedScriptParameterDef_v1 : DeserializationProxy, IHasXmlUnknownData
+    internal class NamedScriptParameterDef_v1 : DeserializationProxy, IDeserializationProxy, IHasXmlUnknownData
     {
         public void Deserialize(SerializationInfo info, StreamingContext context)
         {

@@ -9,7 +9,7 @@ namespace OblaLio.Serialization
     /// <summary>
     /// Reads a saved named selection: its name, stored objects and an optional section plane.
     /// </summary>
-    internal class NamedSelectionDef_v1 : DeserializationProxy, IHasXmlUnknownData
+    internal class NamedSelectionDef_v1 : DeserializationProxy, IDeserializationProxy, IHasXmlUnknownData
     {
         public void Deserialize(SerializationInfo info, StreamingContext context)
         {

@@ -9,7 +9,7 @@ namespace OblaLio.Serialization
     /// <summary>
     /// Reads a saved flag definition and builds the real definition from it.
     /// </summary>
-    internal class NamedSelectionFlagDef_v1 : DeserializationProxy, IHasXmlUnknownData
+    internal class NamedSelectionFlagDef_v1 : DeserializationProxy, IDeserializationProxy, IHasXmlUnknownData
     {
         public void Deserialize(SerializationInfo info, StreamingContext context)
         {
