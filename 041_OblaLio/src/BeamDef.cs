@@ -89,14 +89,14 @@ namespace OblaLio
 			GlobalUpdateStateTracker.Instance.OnDocumentChanged( oldDoc, newDoc );
 		}
 
-		protected override void WalkObjectIds( Action<ObjectId> action )
+		protected internal override void WalkObjectIds( Action<ObjectId> action )
 		{
 			base.WalkObjectIds( action );
 			action( sectionSource );
 			action( materialId );
 		}
 
-		protected override void AdjustObjectIds( Converter<ObjectId, ObjectId> convertOldIdToNewId )
+		protected internal override void AdjustObjectIds( Converter<ObjectId, ObjectId> convertOldIdToNewId )
 		{
 			base.AdjustObjectIds( convertOldIdToNewId );
 			// The section source is remapped only while the flag allows external section

@@ -81,7 +81,7 @@ namespace OblaLio
 			return new NominalMidsurfaceBodyDef(this, false);
 		}
 
-		protected override Definition CreateBackup()
+		protected internal override Definition CreateBackup()
 		{
 			return new NominalMidsurfaceBodyDef(this, true);
 		}

@@ -111,7 +111,7 @@ namespace OblaLio
             return new NominalVolumeBodyDef(this, false);
         }
 
-        protected override Definition CreateBackup()
+        protected internal override Definition CreateBackup()
         {
             return new NominalVolumeBodyDef(this, true);
         }

@@ -334,7 +334,15 @@ namespace OblaLio.Geometry
 
         Cyclic = Periodic,
 
-        Uniform = Closed    // bounded, not wrapping: range = [r1, r2]
+        Uniform = Closed,   // bounded, not wrapping: range = [r1, r2]
+
+        Circular = Periodic,
+
+        Geometrical = Open, // unbounded, as the infinite geometry it follows
+
+        Normal = Closed,    // bounded by the intervals it is made with
+
+        Unknown = Closed    // a bounded parameterization of no known periodicity
     }
 
     /// <summary>
@@ -360,7 +368,10 @@ namespace OblaLio.Geometry
         Periodic = Circular,
         Natural = Linear,   // arc-length parameter, so a distance is appropriate
         Arc = Circular,     // a circle by its angle
-        Angle = Circular
+        Angle = Circular,
+        Closed = Circular,  // a closed curve's parameter goes round
+        Spatial = Linear,   // a distance in space is appropriate
+        Unknown = Other
     }
 
     public interface IPointCurve : IHasOrigin, IBoundedSpatialWithExtremePointsAndSpan, ITryGetExtremePointCurve, ICurve, IGeometry, IHasGeometry, ICloneable, IHasCurve
