@@ -544,12 +544,12 @@ namespace OblaLio.Modeler
                 }
                 else if (containsA && !containsB)
                 {
-                    mergedEdge.AddRange(edgePairB);
+                    CollectionHelper.AddRange(mergedEdge, edgePairB);
                     return;
                 }
                 else if (!containsA && containsB)
                 {
-                    mergedEdge.AddRange(edgePairA);
+                    CollectionHelper.AddRange(mergedEdge, edgePairA);
                     return;
                 }
             }
