@@ -261,7 +261,7 @@ namespace OblaLio.Modeler
         // Chains are duplicated and the flipped orientations are appended in the same order. The
         // second half therefore pairs each chain with its opposite side, and the pairing depends
         // on both lists keeping that order.
-        chainLists = new List<CurveChain>( Walk.Over( chainLists, chainLists ) );
+        chainLists = new List<CurveChain>( Walk.Over<CurveChain>( chainLists, chainLists ) );
         orientations = new List<ChainOrientation>( orientations );
         int count = orientations.Count;
         for( int i = 0; i < count; ++i )
