@@ -1,4 +1,3 @@
-using OblaLio.EvaluationAdmin;
 using OblaLio.Geometry;
 using System;
 using System.Collections;

@@ -7,13 +7,9 @@ namespace OblaLio
     using System.Linq;
     using System.Xml.Linq;
 
-    using OblaLio.CAEMesh;
-    using OblaLio.CAEModel;
     using OblaLio.Collections;
     using OblaLio.Geometry;
-    using OblaLio.Graphics;
     using OblaLio.Serialization;
-    using OblaLio.SupportContent;
 
     using Point = OblaLio.Geometry.Point3D;
 

@@ -4,13 +4,8 @@ namespace OblaLio
     using System.Linq;
     using System.Runtime.Serialization;
 
-    using OblaLio.CAEMesh;
-    using OblaLio.CAEModel;
     using OblaLio.Geometry;
-    using OblaLio.Graphics;
     using OblaLio.Serialization;
-    using OblaLio.Support;
-    using OblaLio.SupportContent;
 
     using UnitSystem = OblaLio.Tools.Unit.Units;
 

@@ -5,7 +5,6 @@ using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Modeler.Properties;
-using OblaLio.Section;
 using Point3D = OblaLio.Geometry.Point3D;
 
 namespace OblaLio

@@ -2,7 +2,6 @@ using System;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.OpcDocuments;
 
 namespace OblaLio
 {

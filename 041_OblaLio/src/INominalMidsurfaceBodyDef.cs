@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using OblaLio.Geometry;
-using OblaLio.OpcDocuments;
 using OblaLio.Collections;
 
 namespace OblaLio

@@ -5,7 +5,6 @@ using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Serialization;
-using OblaLio.Serialization.Core;
 
 namespace OblaLio
 {

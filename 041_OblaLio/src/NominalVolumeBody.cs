@@ -12,7 +12,6 @@ namespace OblaLio
 	using OblaLio.Geometry;
 	
 	using OblaLio.Modeler;
-	using OblaLio.Util;
 	
 	/// <summary>
 	/// A nominal body whose inputs live in a NominalVolumeBodyDef as monikers; every query resolves

@@ -9,7 +9,6 @@ namespace OblaLio
 	using OblaLio.Collections;
 	using OblaLio.Geometry;
 	
-	using OblaLio.Util;
 
 	/// <summary>
 	/// A placed copy of a volume body. Queries go to Master, and returned entities are mapped back

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.UI;
-using OblaLio.Undo;
 using OblaLio.Xml.Serialization;
 
 namespace OblaLio

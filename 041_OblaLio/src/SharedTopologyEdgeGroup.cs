@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using OblaLio;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Modeler.History;
 using OblaLio.Properties;
-using OblaLio.UI;
 using Action = System.Action;
 
 namespace OblaLio

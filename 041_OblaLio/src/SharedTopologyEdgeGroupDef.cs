@@ -6,8 +6,6 @@ using System.Runtime.Serialization;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.UI;
-using OblaLio.Undo;
 using OblaLio.Xml.Serialization;
 #pragma warning disable 1591
 

@@ -2,7 +2,6 @@ using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Section;
 using System;
 using System.Collections.Generic;
 using System.Linq;

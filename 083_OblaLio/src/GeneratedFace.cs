@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Nom.Exceptions;
 
 namespace OblaLio
 {

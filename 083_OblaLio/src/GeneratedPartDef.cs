@@ -1,8 +1,6 @@
 using System;
 using System.Runtime.Serialization;
-using OblaLio.Nom.Exceptions;
 using OblaLio.Serialization;
-using OblaLio.Runtime;
 
 namespace OblaLio
 {

@@ -7,10 +7,8 @@ using Orientation = System.ComponentModel.ListSortDirection;
 using OblaLio.Modeler;
 using Properties = System.Collections.Generic.IDictionary<OblaLio.Name, OblaLio.Property>;
 using OblaLio.Collections;
-using OblaLio.Internal;
 using HdcFlags=OblaLio.Content.HdcFlags;
 using Unit=OblaLio.Content.Unit;
-using OblaLio.Displays;
 using Frustum=OblaLio.Displays.Frustum;
  
 #nullable enable

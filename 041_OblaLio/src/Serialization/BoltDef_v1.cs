@@ -1,5 +1,4 @@
 using OblaLio.Geometry;
-using OblaLio.Serialization.Internal;
 using System;
 using System.Runtime.Serialization;
 

@@ -1,4 +1,3 @@
-using OblaLio.Serialization.Internal;
 using System;
 using System.Runtime.Serialization;
 

@@ -1,6 +1,5 @@
 using System.Runtime.Serialization;
 using OblaLio.Geometry;
-using OblaLio.Serialization.Internal;
 using OblaLio.Collections;
 
 namespace OblaLio.Serialization

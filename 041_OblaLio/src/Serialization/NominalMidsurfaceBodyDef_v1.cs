@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using OblaLio.Geometry;
-using OblaLio.Serialization.Internal;
 using OblaLio.Collections;
 
 namespace OblaLio.Serialization

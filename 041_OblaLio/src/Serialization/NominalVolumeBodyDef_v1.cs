@@ -1,5 +1,4 @@
 using OblaLio.Geometry;
-using OblaLio.Serialization.Internal;
 using OblaLio.Xml.Serialization;
 using System.Collections.Generic;
 using System.Runtime.Serialization;

@@ -1,6 +1,5 @@
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.OpcDocuments;
 using System;
 using System.Runtime.Serialization;
 using System.Web.UI;

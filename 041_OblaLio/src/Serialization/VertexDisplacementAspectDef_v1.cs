@@ -1,7 +1,6 @@
 using System.Runtime.Serialization;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Serialization.Internal;
 
 namespace OblaLio.Serialization
 {

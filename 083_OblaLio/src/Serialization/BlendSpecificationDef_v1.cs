@@ -3,7 +3,7 @@ using OblaLio.Xml.Serialization;
 
 namespace OblaLio.Serialization
 {
-  class BlendSpecificationDef_v1 : DeserializationProxy, IHasXmlUnknownData
+  class BlendSpecificationDef_v1 : DeserializationProxy, IDeserializationProxy, IHasXmlUnknownData
   {
     BlendSpecificationDef def;
 

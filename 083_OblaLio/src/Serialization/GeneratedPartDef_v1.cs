@@ -3,7 +3,7 @@ using OblaLio.Xml.Serialization;
 
 namespace OblaLio.Serialization
 {
-  class GeneratedPartDef_v1 : DeserializationProxy, IHasXmlUnknownData
+  class GeneratedPartDef_v1 : DeserializationProxy, IDeserializationProxy, IHasXmlUnknownData
   {
     public void Deserialize(SerializationInfo info, StreamingContext context)
     {
