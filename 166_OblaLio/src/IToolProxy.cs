@@ -9,7 +9,8 @@ namespace OblaLio
         Unknown,
         Dimension,
         HandlePlacement,
-        MeshSizing
+        MeshSizing,
+        Blend
     }
 
     /// <summary>
