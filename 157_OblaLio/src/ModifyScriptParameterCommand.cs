@@ -2,7 +2,6 @@ using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
-using OblaLio.Resources;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
 using System;
