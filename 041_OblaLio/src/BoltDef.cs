@@ -15,9 +15,6 @@ namespace OblaLio {
 
 	using OblaLio.Collections;
 
-	public interface IBoltDef : ILayeredDefinition, IHasMasterColorDef, IHasVisibilityDef {
-	}
-
 	/// <summary>
 	/// Bolt Definition
 	/// </summary>

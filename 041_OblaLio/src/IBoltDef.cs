@@ -6,7 +6,7 @@ namespace OblaLio
   /// <summary>
   /// A <see cref="IBoltDef"/> defines IBolt evaluation/geometric object. This is used in MELMEDEX Simulation.
   /// </summary>
-  public interface IBoltDef : IHasLayerDef, IHasVisibilityDef
+  public interface IBoltDef : IHasLayerDef, IHasMasterColorDef, IHasVisibilityDef
   {
     /// <summary>
     /// Returns the evaluation associated to this definition
