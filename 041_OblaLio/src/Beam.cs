@@ -839,9 +839,9 @@ namespace OblaLio
                 if (!YDir.Value.IsParallelTo(dirZ))
                 {
                     var axis = Direction.Cross(YDir.Value, dirZ);
-                    var dirY = Direction.Cross(dirZ, axis);
-                    if (!dirY.IsZero)
-                        return dirY;
+                    var projectedDirY = Direction.Cross(dirZ, axis);
+                    if (!projectedDirY.IsZero)
+                        return projectedDirY;
                 }
             }
 
