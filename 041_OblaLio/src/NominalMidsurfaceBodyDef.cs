@@ -5,7 +5,6 @@ using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Serialization;
-using OblaLio.Serialization.Core;
 
 namespace OblaLio
 {
@@ -81,7 +80,7 @@ namespace OblaLio
 			return new NominalMidsurfaceBodyDef(this, false);
 		}
 
-		protected override Definition CreateBackup()
+		protected internal override Definition CreateBackup()
 		{
 			return new NominalMidsurfaceBodyDef(this, true);
 		}
