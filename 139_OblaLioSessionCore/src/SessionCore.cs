@@ -1703,8 +1703,6 @@ namespace OblaLio.SessionCore
 		{
 			SessionCore.CoreInstance = this;
 			SessionCore.SessionHelper = helper;
-			// The document property helpers run their edits as commands of the session (its ExecuteCommand(string, Task)).
-			DocumentPropertyHelper.ExecuteCommand = (ExecuteCommandDelegate)Delegate.CreateDelegate(typeof(ExecuteCommandDelegate), this, "ExecuteCommand");
 		}
 
 		private class LightweightBodyGeometryArchiver : SessionCore.GeometryArchiverBase

@@ -31,6 +31,8 @@ namespace OblaLio.UserInterface
         {
             // An interrupt stops the command that runs; the next one starts uninterrupted.
             CommandCompleted += delegate { interrupted = false; };
+            // The document property helpers run their edits as commands of the session.
+            DocumentPropertyHelper.ExecuteCommand = ExecuteCommand;
         }
 
         /// <summary>
