@@ -5,9 +5,9 @@ using Direct3D9;
 /// <summary>
 /// The program's native device, the C++ half of DxWrapper.Device, which drives Direct3D 9. Its first word holds the
 /// Direct3D 9 device (a handle to the stand-in's device, stubs/Direct3D9); the rest is the line state its shaders read.
-/// Each member does on that device what its name says.
+/// Each member does on that device what its name says. 3160 bytes, the size the glue frees it with.
 /// </summary>
-[StructLayout(LayoutKind.Sequential, Size = 64)]
+[StructLayout(LayoutKind.Sequential, Size = 3160)]
 internal unsafe struct CNativeDevice
 {
 	internal IntPtr m_device;
