@@ -696,4 +696,52 @@ public partial class Device
 			deviceLost(resetType);
 		}
 	}
+
+	internal int[] m_samplerStates = new int[8];
+
+	/// <summary>
+	/// Returns the scale before; the line and body shaders multiply their alpha by it.
+	/// </summary>
+	public virtual float SetAlphaScale(float scale)
+	{
+		float alphaScale = m_alphaScale;
+		m_alphaScale = scale;
+		return alphaScale;
+	}
+
+	/// <summary>
+	/// Returns the alpha before; the shaders draw with it.
+	/// </summary>
+	public virtual float SetAlpha(float alpha)
+	{
+		float old = m_alpha;
+		m_alpha = alpha;
+		return old;
+	}
+
+	public virtual FillMode SetFillMode(FillMode fillMode)
+	{
+		FillMode old = m_fillMode;
+		m_fillMode = fillMode;
+		return old;
+	}
+
+	/// <summary>
+	/// Sets the sampler-state code (Device.SamplerState*) of a texture unit; returns the code before.
+	/// </summary>
+	public virtual int SetSamplerState(int unit, int index)
+	{
+		int old = m_samplerStates[unit];
+		m_samplerStates[unit] = index;
+		return old;
+	}
+
+	/// <summary>
+	/// Ends a batch of primitives: what is queued is drawn and no primitive type stays open.
+	/// </summary>
+	public virtual void EndDrawPrimitives()
+	{
+		FlushDrawPrimitives();
+		m_primitiveType = 0;
+	}
 }
