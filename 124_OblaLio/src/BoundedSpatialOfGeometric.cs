@@ -81,6 +81,23 @@ namespace OblaLio
             return true;
         }
         /// <summary>
+        /// A copy that no longer follows the model: this object when the geometric it follows is
+        /// not one to freeze; null when it is, as no frozen form of it is kept.
+        /// </summary>
+        public override IDerivedObject GetFrozenCopy(IEvalContext context, Predicate<IEvaluation> freezePredicate)
+        {
+            return freezePredicate(moniker.Resolve(context)) ? null : this;
+        }
+
+        /// <summary>
+        /// A bounded spatial has no direction, so its reversed copy is itself.
+        /// </summary>
+        public override IDerivedObject GetReversedCopy()
+        {
+            return this;
+        }
+
+        /// <summary>
         /// IsValid.
         /// </summary>
         /// <param name="doc"></param>

@@ -14,7 +14,7 @@ namespace OblaLio
     /// validity, so two circles on the same hole with different instructions are distinct.
     /// </summary>
     [Serializable]
-    public class CircleOfNominalHole : DerivedGeometryBase, IDerivedCircleGeometry, IHasExtremes, IDerivedProjectedTrimmedCurve,
+    public class CircleOfNominalHole : DerivedGeometryBase, IDerivedCircleGeometry, IDerivedTrimmedCurveGeometry, IHasExtremes, IDerivedProjectedTrimmedCurve,
         IDerivedBoundedGeometry, IHasProjectedExtremes, IHasResolutionInstruction
     {
         private readonly IMoniker<INominalHole> nominalHoleMoniker;

@@ -445,7 +445,7 @@ namespace OblaLio
             get { return allAround; }
             set
             {
-                if (!geometricCharacteristicSymbol.IsProfile())
+                if (!geometricCharacteristicSymbol.Value.IsProfile())
                     return;
                 if (!allAround)
                     return;
@@ -461,7 +461,7 @@ namespace OblaLio
             get { return allOver; }
             set
             {
-                if (!geometricCharacteristicSymbol.IsProfile())
+                if (!geometricCharacteristicSymbol.Value.IsProfile())
                     return;
                 if (!allOver)
                     return;
@@ -490,7 +490,7 @@ namespace OblaLio
             to = null;
             Argument.IsTrue("from & to", from == null && to == null || from != null && to != null);
 
-            if (!geometricCharacteristicSymbol.IsProfile())
+            if (!geometricCharacteristicSymbol.Value.IsProfile())
                 return;
 
             if (this.from == from && this.to == to)

@@ -98,7 +98,7 @@ namespace OblaLio
 			int savedVersion;
 			// Files saved before version 450 have their stored ratio replaced with -1.0; when no
 			// saved version is available, the loaded value is kept.
-			if (Document.TryGetSavedVersion(base.Document, out savedVersion) && savedVersion < 450)
+			if (OblaLio.Document.TryGetSavedVersion(base.Document, out savedVersion) && savedVersion < 450)
 			{
 				freeAreaRatio = -1.0;
 			}

@@ -50,7 +50,7 @@ namespace OblaLio
                 {
                     return null;
                 }
-                return new FreeCurve(TrimmedCurve.Create(line));
+                return new FreeCurve(TrimmedCurve.Create(line), null);
             }
             return new LineOfGeometric(this.LineMoniker);
         }

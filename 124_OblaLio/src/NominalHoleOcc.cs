@@ -109,5 +109,14 @@ namespace OblaLio
         public Point3D Origin => TransformFromMaster * ((IHasOrigin)Master).Origin;
 
         public Direction Direction => TransformFromMaster * ((IHasDirection)Master).Direction;
+
+        /// <summary>
+        /// Bodies are copied in the master part, so the master hole is copied, onto the masters of
+        /// the bodies.
+        /// </summary>
+        public IHasIndirectParentBody CopyForCopiedBody(IPart toPart, INominalBody originalBody, INominalBody copyBody, CopyTracker copyTracker)
+        {
+            return ((IHasIndirectParentBody)Master).CopyForCopiedBody(toPart, Occurrence.GetMaster(originalBody), Occurrence.GetMaster(copyBody), copyTracker);
+        }
     }
 }
