@@ -174,6 +174,15 @@ namespace OblaLio.Numeric
         /// </summary>
         public static bool Parse(string text, IUnits units, out double value)
         {
+            return Parse(text, units, CultureInfo.CurrentCulture, out value);
+        }
+
+        /// <summary>
+        /// Reads a length as <see cref="Parse(string, IUnits, out double)"/> does, its numbers
+        /// written in <paramref name="culture"/> (a file's invariant numbers).
+        /// </summary>
+        public static bool Parse(string text, IUnits units, IFormatProvider culture, out double value)
+        {
             value = 0;
             if (text == null)
                 return false;
@@ -182,11 +191,11 @@ namespace OblaLio.Numeric
             if (feetMark >= 0)
             {
                 double feet;
-                if (!TryParseNumber(text.Substring(0, feetMark), out feet))
+                if (!TryParseNumber(text.Substring(0, feetMark), culture, out feet))
                     return false;
                 string rest = text.Substring(feetMark + 1).Trim().TrimEnd('"').Trim();
                 double inches = 0;
-                if (rest.Length > 0 && !TryParseNumber(rest, out inches))
+                if (rest.Length > 0 && !TryParseNumber(rest, culture, out inches))
                     return false;
                 value = (feet < 0 || text.StartsWith("-") ? -1 : 1) * (Math.Abs(feet) * 12 + inches) * 0.0254;
                 return true;
@@ -196,7 +205,7 @@ namespace OblaLio.Numeric
                 end--;
             string symbol = text.Substring(end).Trim();
             double number;
-            if (!TryParseNumber(text.Substring(0, end), out number))
+            if (!TryParseNumber(text.Substring(0, end), culture, out number))
                 return false;
             if (symbol.Length == 0)
             {
@@ -243,7 +252,12 @@ namespace OblaLio.Numeric
 
         private static bool TryParseNumber(string text, out double number)
         {
-            return double.TryParse(text.Trim(), NumberStyles.Float, CultureInfo.CurrentCulture, out number);
+            return TryParseNumber(text, CultureInfo.CurrentCulture, out number);
+        }
+
+        private static bool TryParseNumber(string text, IFormatProvider culture, out double number)
+        {
+            return double.TryParse(text.Trim(), NumberStyles.Float, culture, out number);
         }
 
         internal static string FormatNumber(double number, int decimalPlaces, bool trailingZeros, bool addDelimiters = false, bool round = true)
