@@ -1204,9 +1204,9 @@ namespace OblaLio
             if (documentPropertyProxy != null) {
               if (documentPropertyProxy.DocumentPropertyName != null) {
                 switch (documentPropertyProxy.DocumentPropertyName.Value) {
-                  case DocumentPropertyName.CreationDate:
-                  case DocumentPropertyName.LastModificationDate:
-                  case DocumentPropertyName.PrintDate:
+                  case DocumentPropertyName.Created:
+                  case DocumentPropertyName.Modified:
+                  case DocumentPropertyName.LastPrinted:
                     isDateTime = true;
                     break;
                   default:

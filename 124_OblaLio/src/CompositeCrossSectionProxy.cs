@@ -504,9 +504,9 @@ namespace OblaLio
             }
             
             IHasCompositeSectionLastEvaluatedData generic_def = (IHasCompositeSectionLastEvaluatedData)this.Definition;
-            // Rebuilds only from the copy stored by SaveOriginalSectionData. No parent evaluation
-            // or update action is passed. previousPlane goes by ref, so the call may replace it.
-            this.geometry = CompositeCrossSection.TryGetSectionData(true, this.Context, null, (IEvaluation)null, (IUpdateActionDef)null, isAligned, hasSlanted, generic_def.LastEvaluatedPlane, generic_def.LastEvaluatedArrowViewOrientation, lastOriginalSegments, generic_def.LastEvaluatedValidSegmentPoints, generic_def.LastEvaluatedValidIntersections, ref this.previousPlane);
+            // Rebuilds only from the copy stored by SaveOriginalSectionData. No definition, orientation
+            // or principal plane is passed. previousPlane goes by ref, so the call may replace it.
+            this.geometry = CompositeCrossSection.TryGetSectionData(true, this.Context, null, (ITransformInstance)null, (IPlane)null, isAligned, hasSlanted, generic_def.LastEvaluatedPlane, generic_def.LastEvaluatedArrowViewOrientation, lastOriginalSegments, generic_def.LastEvaluatedValidSegmentPoints, generic_def.LastEvaluatedValidIntersections, ref this.previousPlane);
         }
         public IPlane ProfilePlane
         {

@@ -11,12 +11,12 @@ namespace OblaLio
     public static class RedlineDiffHelper
     {
         /// <summary>
-        /// True when possibleParent compares as ChildDoc against possibleChild. MultiTree uses this
+        /// True when possibleParent compares as AolderThanB against possibleChild. MultiTree uses this
         /// as its edge test for the document graph.
         /// </summary>
         public static bool IsChildDocument(IDocument possibleParent, IDocument possibleChild)
         {
-            return possibleParent.CompareByAge(possibleChild) == DocumentVersionComparison.ChildDoc;
+            return possibleParent.CompareByAge(possibleChild) == DocumentVersionComparison.AolderThanB;
         }
 
         /// <summary>
@@ -392,8 +392,8 @@ namespace OblaLio
                     if (!ReferenceEquals(aSource.Context.Document, bSource.Context.Document))
                     {
                         // the ones that are ancestors of the newer document get to the front of the line
-                        bool a1DecC = newerPart.Context.Document.CompareByAge(aSource.Context.Document) == DocumentVersionComparison.AncestorDoc;
-                        bool a2DecC = newerPart.Context.Document.CompareByAge(bSource.Context.Document) == DocumentVersionComparison.AncestorDoc;
+                        bool a1DecC = newerPart.Context.Document.CompareByAge(aSource.Context.Document) == DocumentVersionComparison.BolderThanA;
+                        bool a2DecC = newerPart.Context.Document.CompareByAge(bSource.Context.Document) == DocumentVersionComparison.BolderThanA;
                         // Take the items with a 1. to the front
                         if (a1DecC != a2DecC)
                         {
@@ -521,7 +521,7 @@ namespace OblaLio
                         oldestEval = item;
                         continue;
                     }
-                    if (document2.CompareByAge(oldest) == DocumentVersionComparison.ChildDoc)
+                    if (document2.CompareByAge(oldest) == DocumentVersionComparison.AolderThanB)
                     {
                         oldest = document2;
                         oldestEval = item;
