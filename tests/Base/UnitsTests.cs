@@ -173,6 +173,30 @@ namespace OblaLio.Tests.Base
         }
 
         [Fact]
+        public void ToleranceLimitsRoundInwardByTheRoundOffAndOlderTextsDropTrailingZeros()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+            try
+            {
+                Units mm = Units.CreateDefaultMetricMMUnits();
+                mm.LengthProperties.DecimalPlaces = 3;
+                mm.LengthProperties.TrailingZeros = true;
+
+                // As the dimension text formats a symmetric tolerance's limits: the upper one with roundOff, the lower with -roundOff.
+                Assert.Equal("10.120mm", Length.Format(0.010127, mm, Length.FormatOptions.Default, true, true, 0.01, true, true, false));
+                Assert.Equal("9.880mm", Length.Format(0.009873, mm, Length.FormatOptions.Default, true, true, -0.01, true, true, false));
+                Assert.Equal("10.127mm", Length.Format(0.010127, mm, Length.FormatOptions.Default, true, true, null, true, true, false));
+                Assert.Equal("10.5mm", Length.Format(0.0105, mm, true, false, false));
+                Assert.Equal("10.500mm", Length.Format(0.0105, mm, true, true));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void SquaredAndCubedUnitsConvertByThePowerOfTheLengthFactor()
         {
             CultureInfo culture = Thread.CurrentThread.CurrentCulture;
