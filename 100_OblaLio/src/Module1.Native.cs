@@ -46,7 +46,7 @@ internal partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool SaveOpenVDBInternal(sbyte* p0, ConnectedMeshInternal* p1, float p2);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void SetGlobalRadius(ConnectedLatticeInternal* p0, double p1);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool SetRadiusAtVertex(ConnectedLatticeInternal* p0, int p1, double p2);
-    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool SortTriangleIndicesIntoSquareBuckets(ConnectedMeshInternal* p0, int p1, int p2, double p3, double p4, double p5, double p6, ref IList<int>[ p7, ] p8);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool SortTriangleIndicesIntoSquareBuckets(ConnectedMeshInternal* p0, int p1, int p2, double p3, double p4, double p5, double p6, ref IList<int>[,] p7);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void StartOpenVDBInternal();
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe double Thickness(LatticeTypeInternal p0, float p1, float p2);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe double ThicknessToDensity(LatticeTypeInternal p0, float p1, float p2);
@@ -81,7 +81,6 @@ internal partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void mvv(TriangleFace* p0);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void mwf(TriangleVertex* p0);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void mwt(ConnectedMeshInternal* p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool mxs(OblaLio.MySortClassForClosestPoint* p0, int p1, int p2);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void nby(ulong p0);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void ncy(ulong p0);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void nda(ulong p0);
@@ -224,7 +223,6 @@ internal partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void slj(ConnectedMeshInternal* p0, int p1);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void slk(ConnectedMeshInternal* p0, int p1);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void slp(NativeLayouts.Block8Item74* p0, NativeLayouts.Block8Item74 p1, NativeLayouts.Block8Item74 p2, NativeLayouts.ahl p3);
-    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ConnectedMesh sml(ConnectedMeshInternal* p0, double[] p1, bool p2, bool p3);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe double smm(ConnectedMeshInternal* p0, long p1, int p2);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void snu(NativeLayouts.ain* p0, GaussMapHierarchy.Node** p1);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void soc(KDTree* p0, ulong p1);
