@@ -1,4 +1,5 @@
 using NativeLayouts;
+using aj.__l2;
 using OblaLio;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
@@ -239,7 +240,7 @@ internal partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe GaussMapHierarchy.Node** szz(NativeLayouts.DequeCopyTarget* p0);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void tec(NativeLayouts.DoubleAllocatorKl* p0, ulong p1, double* p2);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void tfm(NativeLayouts.NodeAllocator32* p0, NativeLayouts.NodeBlock* p1);
-    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void tgk(NativeLayouts.TriangleNodeRef* p0, NativeLayouts.TriangleNodeRef* p1, at p2, NativeLayouts.TriangleAllocator* p3);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void tgk(NativeLayouts.TriangleNodeRef* p0, NativeLayouts.TriangleNodeRef* p1, NativeLayouts.TriangleNodeRef* p2, NativeLayouts.TriangleAllocator* p3);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void tgm(NativeLayouts.GNodeRef* p0, NativeLayouts.GNodeRef* p1, NativeLayouts.GNodeRef* p2, NativeLayouts.SqHandle* p3);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void tgo(AABB* p0, AABB* p1, AABB* p2, NativeLayouts.AabbAllocator* p3);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void uyh(ConnectedMeshInternal* p0);
