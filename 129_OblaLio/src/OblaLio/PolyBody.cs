@@ -123,7 +123,7 @@ namespace OblaLio
                 ulong body = m_ptSolid;
                 if (body != 0)
                 {
-                    return ModelingClass.PFEntityGetBooleanProperty(body, 514u) == 1;
+                    return Module1.PFEntityGetBooleanProperty(body, 514u) == 1;
                 }
                 // With no solid this reports true, the opposite of the other checks, which report
                 // false for a released body.
@@ -151,7 +151,7 @@ namespace OblaLio
                 ulong body = m_ptSolid;
                 if (body != 0)
                 {
-                    return ModelingClass.PFEntityGetBooleanProperty(body, 517u) == 1;
+                    return Module1.PFEntityGetBooleanProperty(body, 517u) == 1;
                 }
                 return false;
             }
@@ -168,7 +168,7 @@ namespace OblaLio
                 ulong body = m_ptSolid;
                 if (body != 0)
                 {
-                    return ModelingClass.PFEntityGetBooleanProperty(body, 520u) == 1;
+                    return Module1.PFEntityGetBooleanProperty(body, 520u) == 1;
                 }
                 return false;
             }
@@ -182,7 +182,7 @@ namespace OblaLio
                 ulong body = m_ptSolid;
                 if (body != 0)
                 {
-                    return ModelingClass.PFEntityGetBooleanProperty(body, 532u) == 1;
+                    return Module1.PFEntityGetBooleanProperty(body, 532u) == 1;
                 }
                 return false;
             }
@@ -199,7 +199,7 @@ namespace OblaLio
                 ulong body = m_ptSolid;
                 if (body != 0)
                 {
-                    return ModelingClass.PFEntityGetBooleanProperty(body, 526u) == 1;
+                    return Module1.PFEntityGetBooleanProperty(body, 526u) == 1;
                 }
                 return false;
             }
@@ -221,7 +221,7 @@ namespace OblaLio
                 {
                     // The engine count is unsigned. A value above int.MaxValue wraps to a negative
                     // number in this cast.
-                    return (int)ModelingClass.PFEntityGetNat32Property(body, 528u);
+                    return (int)Module1.PFEntityGetNat32Property(body, 528u);
                 }
                 // -1 means there is no solid, which keeps it apart from a real count of zero.
                 return -1;
@@ -241,7 +241,7 @@ namespace OblaLio
                 ulong body = m_ptSolid;
                 if (body != 0)
                 {
-                    return (int)ModelingClass.PFEntityGetNat32Property(body, 527u);
+                    return (int)Module1.PFEntityGetNat32Property(body, 527u);
                 }
                 return -1;
             }
@@ -254,7 +254,7 @@ namespace OblaLio
                 ulong body = m_ptSolid;
                 if (body != 0)
                 {
-                    return (int)ModelingClass.PFEntityGetNat32Property(body, 529u);
+                    return (int)Module1.PFEntityGetNat32Property(body, 529u);
                 }
                 return -1;
             }

@@ -36,7 +36,7 @@ namespace OblaLio
             // If ConstructSelection throws, flag is still false, and the finally block frees the
             // block just allocated. On success, ownership passes to this object. A failed
             // allocation leaves impl null, and ReleaseImpl skips null.
-            PolyBodySelectionImpl* impl = (PolyBodySelectionImpl*)ModelingClass.@new(24uL);
+            PolyBodySelectionImpl* impl = (PolyBodySelectionImpl*)Module1.@new(24uL);
             bool flag = false;
             PolyBodySelectionImpl* result;
             try
@@ -47,7 +47,7 @@ namespace OblaLio
                     // the engine.
                     ulong tid = ((PolyBody)polyBody).m_tid0;
                     // indices may be null: CreateSelection(meshBody) passes null.
-                    result = ModelingClass.ConstructSelection(impl, tid, indices);
+                    result = Module1.ConstructSelection(impl, tid, indices);
                 }
                 else
                 {
@@ -59,7 +59,7 @@ namespace OblaLio
             {
                 if (!flag)
                 {
-                    ModelingClass.delete(impl, 24uL);
+                    Module1.delete(impl, 24uL);
                 }
             }
             this.impl = result;
@@ -102,8 +102,8 @@ namespace OblaLio
             {
                 // The index vector inside the block is destroyed first, and the 24-byte block is
                 // freed after it.
-                ModelingClass.DestroyIndexVector((std.IndexVector*)p);
-                ModelingClass.delete(p, 24uL);
+                Module1.DestroyIndexVector((std.IndexVector*)p);
+                Module1.delete(p, 24uL);
             }
         }
 
@@ -114,7 +114,7 @@ namespace OblaLio
         {
             // The result is a new selection with its own native data. Both operands stay with
             // their owners and still need disposing. other must be a PolyBodySelection.
-            return new PolyBodySelection(ModelingClass.UniteSelections(impl, ((PolyBodySelection)other).impl));
+            return new PolyBodySelection(Module1.UniteSelections(impl, ((PolyBodySelection)other).impl));
         }
 
         //
@@ -122,7 +122,7 @@ namespace OblaLio
         //     Using of bool operations with Selection's objects is highly recommended.
         public virtual unsafe IMeshSelection Subtract(IMeshSelection other)
         {
-            return new PolyBodySelection(ModelingClass.SubtractSelections(impl, ((PolyBodySelection)other).impl));
+            return new PolyBodySelection(Module1.SubtractSelections(impl, ((PolyBodySelection)other).impl));
         }
 
         //
@@ -130,7 +130,7 @@ namespace OblaLio
         //     Using of bool operations with Selection's objects is highly recommended.
         public virtual unsafe IMeshSelection Intersect(IMeshSelection other)
         {
-            return new PolyBodySelection(ModelingClass.IntersectSelections(impl, ((PolyBodySelection)other).impl));
+            return new PolyBodySelection(Module1.IntersectSelections(impl, ((PolyBodySelection)other).impl));
         }
     }
 }

@@ -46,7 +46,7 @@ namespace OblaLio
             // The journal handle is read from the engine, so it has to be closed before
             // PFTerminate shuts the engine down.
             CloseCurrentJournalFile();
-            ModelingClass.PFTerminate();
+            Module1.PFTerminate();
         }
 
 
@@ -113,13 +113,13 @@ namespace OblaLio
         {
             // Property 5 of entity 0 holds the open journal stream. Zero means no journal is open,
             // and then nothing is done.
-            ulong journal = ModelingClass.PFEntityGetEntityProperty(0ul, 5u);
+            ulong journal = Module1.PFEntityGetEntityProperty(0ul, 5u);
             if (journal != 0)
             {
                 // The property is cleared before the stream is closed. That way it never points at
                 // a closed stream, and a repeated call sees zero and returns.
-                ModelingClass.PFEntitySetEntityProperty(0ul, 5u, 0ul);
-                ModelingClass.PFStreamClose(journal);
+                Module1.PFEntitySetEntityProperty(0ul, 5u, 0ul);
+                Module1.PFStreamClose(journal);
             }
         }
 

@@ -117,7 +117,7 @@ namespace OblaLio
         //     The safest thing would be to treat these methods as reserved for future use.
         public virtual void RegisterThread()
         {
-            ModelingClass.PFThreadRegister();
+            Module1.PFThreadRegister();
         }
 
         // Overview:
@@ -126,7 +126,7 @@ namespace OblaLio
         //     modeler using the OblaLio.Modeler.IMeshModel.RegisterThread method.
         public virtual void UnregisterThread()
         {
-            ModelingClass.PFThreadUnregister();
+            Module1.PFThreadUnregister();
         }
 
         //
@@ -204,9 +204,9 @@ namespace OblaLio
         {
             // Property 259 holds the error code and 260 the message pointer. Both go unchanged to
             // the engine's report routine.
-            uint t = ModelingClass.PFEntityGetNat32Property(m_pEnv, 259u);
-            sbyte* encodingErrorMessage = (sbyte*)(void*)ModelingClass.PFEntityGetPointerProperty(m_pEnv, 260u);
-            ModelingClass.PFReportStdError(t, encodingErrorMessage);
+            uint t = Module1.PFEntityGetNat32Property(m_pEnv, 259u);
+            sbyte* encodingErrorMessage = (sbyte*)(void*)Module1.PFEntityGetPointerProperty(m_pEnv, 260u);
+            Module1.PFReportStdError(t, encodingErrorMessage);
         }
 
         //
@@ -227,7 +227,7 @@ namespace OblaLio
             bool result2 = false;
             try
             {
-                if (m_WasInterrupted || ModelingClass.PFUserIsInterruptRequested() != 0)
+                if (m_WasInterrupted || Module1.PFUserIsInterruptRequested() != 0)
                 {
                     result = 1;
                 }
