@@ -1364,7 +1364,7 @@ internal partial class Module1
 		ulong data = (ulong)(*(((long*)a)));
 		if (data != 0)
 		{
-			nkp(data);
+			nkp((DestroyTarget*)data);
 		}
 	}
 
@@ -1444,7 +1444,7 @@ internal partial class Module1
 		ulong data = (ulong)(*(((long*)a)));
 		if (data != 0)
 		{
-			nfe(data);
+			nfe((void*)data);
 		}
 	}
 
@@ -1453,7 +1453,7 @@ internal partial class Module1
 		ulong data = (ulong)(*(((long*)a)));
 		if (data != 0)
 		{
-			nfc(data);
+			nfc((void*)data);
 		}
 	}
 
@@ -1467,7 +1467,7 @@ internal partial class Module1
 		ulong data = (ulong)(*(((long*)a)));
 		if (data != 0)
 		{
-			mpx(data);
+			mpx((void*)data);
 		}
 	}
 

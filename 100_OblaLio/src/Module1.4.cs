@@ -1520,7 +1520,7 @@ internal partial class Module1
 		ulong num = *(ulong*)a;
 		if (num != 0)
 		{
-			ome(num);
+			ome((NativeLayouts.RcAllocatorBox*)num);
 		}
 	}
 

@@ -42,7 +42,7 @@ internal partial class Module1
     {
         // The vector's first field is read as its begin pointer, and the iterator is built from
         // that base and _Val.
-        return siy((NativeLayouts.zt*)vector, *(int**)vector, _Val);
+        return siy((NativeLayouts.zt*)vector, *(NativeLayouts.zt**)vector, _Val);
     }
 
     internal static unsafe NativeLayouts.wx* ReturnSameWx(NativeLayouts.wx* _Arg)
@@ -1078,7 +1078,7 @@ internal partial class Module1
         ulong handle = (ulong)*(long*)_Op1;
         if (handle != 0)
         {
-            oms(handle);
+            oms((NativeLayouts.AabbAllocatorBox*)handle);
         }
     }
 
