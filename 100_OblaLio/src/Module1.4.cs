@@ -1,5 +1,3 @@
-using Modeler;
-using Nom;
 using OblaLio.Geometry;
 using System;
 using System.Runtime.InteropServices;
