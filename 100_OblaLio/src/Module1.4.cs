@@ -1,5 +1,3 @@
-using Modeler;
-using Nom;
 using OblaLio.Geometry;
 using System;
 using System.Runtime.InteropServices;
@@ -1520,7 +1518,7 @@ internal partial class Module1
 		ulong num = *(ulong*)a;
 		if (num != 0)
 		{
-			ome(num);
+			ome((NativeLayouts.RcAllocatorBox*)num);
 		}
 	}
 

@@ -1,4 +1,5 @@
 using NativeLayouts;
+using aj.__l2;
 using OblaLio;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
@@ -66,14 +67,14 @@ internal partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void TidyTriangleVertexBuffer(NativeLayouts.TriangleVertexBuffer* p0);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void TidyUlongBuffer(NativeLayouts.ContainerRef* p0);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe TriangleFace* UninitializedMoveFaces(TriangleFace* p0, TriangleFace* p1, TriangleFace* p2, NativeLayouts.TriangleFaceAllocator* p3);
-    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void UninitializedMoveInts(int* p0, int* p1, int* p2, IntAllocator* p3);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int* UninitializedMoveInts(int* p0, int* p1, int* p2, IntAllocator* p3);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe MeshPosition* UninitializedMovePositions(MeshPosition* p0, MeshPosition* p1, MeshPosition* p2, NativeLayouts.MeshPositionAllocator* p3);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe double VertexCosAngle(ConnectedLatticeInternal* p0, int p1);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void VisualDebugShowLattice(ConnectedLatticeInternal* p0, VisualBreakpoint p1, System.Drawing.Color p2);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void WriteEdgeFile(ConnectedLatticeInternal* p0, string p1);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void _vcomp_fork(int p0, int p1, void* p2, ConnectedMeshInternal* p3);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void mpb(NativeLayouts.EtElement* p0, NativeLayouts.EtElement* p1);
-    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void mpx(ulong p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void mpx(void* p0);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void mqf(NativeLayouts.TriangleFaceBuffer* p0);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void mqo(NativeLayouts.EpHandle* p0);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void* mtw(ulong p0);
@@ -81,7 +82,6 @@ internal partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void mvv(TriangleFace* p0);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void mwf(TriangleVertex* p0);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void mwt(ConnectedMeshInternal* p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool mxs(OblaLio.MySortClassForClosestPoint* p0, int p1, int p2);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void nby(ulong p0);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void ncy(ulong p0);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void nda(ulong p0);
@@ -90,16 +90,16 @@ internal partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void nef(ulong p0);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void neu(ulong p0);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void nfb(ulong p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void nfc(ulong p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void nfe(ulong p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void nfc(void* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void nfe(void* p0);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void nkp(DestroyTarget* p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void npr(ContainerRef* p0, ContainerRef* p1, ContainerRef* p2, PointerAllocator* p3);
-    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void npt(double* p0, double* p1, double* p2, DoubleAllocator* p3);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ContainerRef* npr(ContainerRef* p0, ContainerRef* p1, ContainerRef* p2, PointerAllocator* p3);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe double* npt(double* p0, double* p1, double* p2, DoubleAllocator* p3);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ulong* nvk(ulong* p0, ulong* p1, ulong* p2, AllocatorBase* p3);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe LatticeEdge* nvo(LatticeEdge* p0, LatticeEdge* p1, LatticeEdge* p2, EdgeBuffer* p3);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe TriangleEdgeStructWithIndex* nxk(TriangleEdgeStructWithIndex* p0, ulong p1, NodeAllocatorBase* p2);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe MeshVector* nxl(MeshVector* p0, ulong p1, MeshVectorAllocator* p2);
-    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void nxm(ulong* p0, ulong* p1, ulong* p2, AllocatorBase* p3);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ulong* nxm(ulong* p0, ulong* p1, ulong* p2, AllocatorBase* p3);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe TriangleEdge* nxu(TriangleEdge* p0, ulong p1, IteratorTag* p2);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe MeshPosition* nxx(MeshPosition* p0, ulong p1, MeshPositionAllocator* p2);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void nze(FloatCursor* p0, NodeTagResult* p1, int* p2, _Not_a_node_tag p3);
@@ -215,7 +215,7 @@ internal partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void sfb(xk* p0, ws* p1, wt p2);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void sfh(ye* p0, xi* p1);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void shi(FloatCursor* p0, NodeTagResult* p1, int* p2, IteratorAssignHolder p3);
-    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe NativeLayouts.abc* siy(NativeLayouts.zt* p0, int* p1, int* p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe NativeLayouts.abc* siy(NativeLayouts.zt* p0, NativeLayouts.zt* p1, int* p2);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe NativeLayouts.abc* skj(NativeLayouts.zt* p0, int* p1, int* p2);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void sla(ConnectedMeshInternal* p0, int p1);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void sld(ConnectedMeshInternal* p0, int p1);
@@ -224,7 +224,6 @@ internal partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void slj(ConnectedMeshInternal* p0, int p1);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void slk(ConnectedMeshInternal* p0, int p1);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void slp(NativeLayouts.Block8Item74* p0, NativeLayouts.Block8Item74 p1, NativeLayouts.Block8Item74 p2, NativeLayouts.ahl p3);
-    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ConnectedMesh sml(ConnectedMeshInternal* p0, double[] p1, bool p2, bool p3);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe double smm(ConnectedMeshInternal* p0, long p1, int p2);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void snu(NativeLayouts.ain* p0, GaussMapHierarchy.Node** p1);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void soc(KDTree* p0, ulong p1);
@@ -241,7 +240,7 @@ internal partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe GaussMapHierarchy.Node** szz(NativeLayouts.DequeCopyTarget* p0);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void tec(NativeLayouts.DoubleAllocatorKl* p0, ulong p1, double* p2);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void tfm(NativeLayouts.NodeAllocator32* p0, NativeLayouts.NodeBlock* p1);
-    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void tgk(NativeLayouts.TriangleNodeRef* p0, NativeLayouts.TriangleNodeRef* p1, at p2, NativeLayouts.TriangleAllocator* p3);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void tgk(NativeLayouts.TriangleNodeRef* p0, NativeLayouts.TriangleNodeRef* p1, NativeLayouts.TriangleNodeRef* p2, NativeLayouts.TriangleAllocator* p3);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void tgm(NativeLayouts.GNodeRef* p0, NativeLayouts.GNodeRef* p1, NativeLayouts.GNodeRef* p2, NativeLayouts.SqHandle* p3);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void tgo(AABB* p0, AABB* p1, AABB* p2, NativeLayouts.AabbAllocator* p3);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void uyh(ConnectedMeshInternal* p0);
@@ -249,4 +248,6 @@ internal partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wiv(VDBUtilsAPI.Grid* p0, VDBUtilsAPI.Grid* p1, void* p2);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void xzu(ContainerRef* p0, ContainerRef* p1);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void ymb(NativeLayouts.EtElement* p0, NativeLayouts.EtElement* p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool mxs(OblaLio.MySortClassForClosestPoint* p0, int p1, int p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ConnectedMeshInternal* CreateMeshInternal(NativeLayouts.EpHandle* p0, double p1, double p2, int* p3, IProgressTrackerTask p4);
 }
