@@ -8,6 +8,8 @@ internal unsafe partial class Module1
     internal static curve* CreateCurveFromBs3Curve(bs3_curve_def* a0, bool a1) { return default; }
     internal static bool EmbedFaceLoop(BODY* a0, ENTITY_LIST* a1, LOOP* a2) { return default; }
     internal static int SUR_is_exact_spline(surface* a0) { return default; }
+    internal static int* __imp_ATTRIB_ANNOTATION_TYPE;
+    internal static int* __imp_ATTRIB_SYS_TYPE;
     internal static long* __imp_NULL_REF;
     internal static void aagd(SubDivisionSurface* a0, ENTITY_LIST* a1) { }
     internal static void aagi(SubDivisionSurface* a0, ENTITY** a1, SCAN_TYPE a2) { }
@@ -31,14 +33,17 @@ internal unsafe partial class Module1
     internal static void* abpq(spline* a0) { return default; }
     internal static HISTORY_STREAM* abqu(ENTITY* a0) { return default; }
     internal static void* abqv(option_header* a0) { return default; }
+    internal static void* abra(EDGE* a0) { return default; }
     internal static int abrd(ENTITY* a0, int a1) { return default; }
     internal static int abre(ENTITY_LIST* a0, ENTITY* a1) { return default; }
+    internal static int absw(HISTORY_STREAM* a0) { return default; }
     internal static BODY** abwj(BODY** a0) { return default; }
     internal static LUMP* abyh(SHELL* a0) { return default; }
     internal static SHELL* abyv(FACE* a0) { return default; }
     internal static double* abyy(SPAposition* a0) { return default; }
     internal static double* abyz(SPAposition* a0) { return default; }
     internal static double* abza(SPAposition* a0) { return default; }
+    internal static void abzw(void* a0, SPAposition* a1) { }
     internal static int acao(option_header* a0) { return default; }
     internal static void* acap(option_header* a0) { return default; }
     internal static void* acaq(option_header* a0) { return default; }
@@ -50,14 +55,18 @@ internal unsafe partial class Module1
     internal static LOOP* acaw(COEDGE* a0) { return default; }
     internal static LUMP* acax(BODY* a0) { return default; }
     internal static void* acay(LUMP* a0) { return default; }
+    internal static FACE* acaz(void* a0) { return default; }
     internal static LOOP* acba(FACE* a0) { return default; }
     internal static COEDGE* acbb(LOOP* a0) { return default; }
+    internal static void* acbp(EDGE* a0) { return default; }
+    internal static void* acbq(EDGE* a0) { return default; }
     internal static void* acce(option_header* a0) { return default; }
     internal static void* accr(option_header* a0) { return default; }
     internal static void* acdc(HISTORY_STREAM** a0) { return default; }
     internal static void acfh(pcurve* a0) { }
     internal static void acfn(FACE* a0, int a1, int a2) { }
     internal static void* acfo(FACE* a0) { return default; }
+    internal static bs3_surf_def* acgg(void* a0) { return default; }
     internal static LUMP* acgt(LUMP* a0, PAT_NEXT_TYPE a1) { return default; }
     internal static void achj(modeler_state* a0) { }
     internal static void acif(ATTRIB* a0, ATTRIB* a1) { }
@@ -76,6 +85,8 @@ internal unsafe partial class Module1
     internal static int acmr(COEDGE* a0) { return default; }
     internal static nint acms(COEDGE* a0) { return default; }
     internal static nint acmt(COEDGE* a0) { return default; }
+    internal static void* acov(COEDGE** a0, COEDGE** a1, void* a2) { return default; }
+    internal static void* acpq(COEDGE** a0, ulong a1, COEDGE** a2, void* a3) { return default; }
     internal static COEDGE* acso(COEDGE* a0) { return default; }
     internal static void acsv(FACE* a0, void* a1, int a2) { }
     internal static ENTITY* acuf(ATTRIB_ANNOTATION* a0) { return default; }
@@ -111,12 +122,14 @@ internal unsafe partial class Module1
     internal static int aflr(ENTITY* a0, int a1) { return default; }
     internal static int bs3_surface_degree_u(bs3_surf_def* a0) { return default; }
     internal static int bs3_surface_degree_v(bs3_surf_def* a0) { return default; }
+    internal static ATTRIB_ANNOTATION* find_next_attrib(ATTRIB* a0, int a1, int a2, int a3, int a4) { return default; }
     internal static HISTORY_STREAM* get_default_stream(int a0) { return default; }
     internal static void* get_entity_type_string(ENTITY* a0) { return default; }
     internal static void* get_major_version() { return default; }
     internal static void* get_minor_version() { return default; }
     internal static option_header* get_option_list() { return default; }
     internal static void* get_point_version() { return default; }
+    internal static int is_BODY(int a0) { return default; }
     internal static int is_CFACE(ENTITY* a0) { return default; }
     internal static int is_COEDGE(ENTITY* a0) { return default; }
     internal static int is_EDGE(ENTITY* a0) { return default; }
@@ -124,6 +137,7 @@ internal unsafe partial class Module1
     internal static int is_FACE(ENTITY* a0) { return default; }
     internal static int is_LOOP(ENTITY* a0) { return default; }
     internal static int is_LUMP(ENTITY* a0) { return default; }
+    internal static int is_SHELL(int a0) { return default; }
     internal static int is_TCOEDGE(ENTITY* a0) { return default; }
     internal static int is_TVERTEX(ENTITY* a0) { return default; }
     internal static int is_VERTEX(ENTITY* a0) { return default; }

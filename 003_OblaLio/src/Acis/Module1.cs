@@ -3,6 +3,7 @@ using System.IO;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
+using static global::Module1;
 
 namespace Acis
 {

@@ -32,18 +32,25 @@ internal unsafe partial class Module1
     internal static void adxv(ai.SC_global_mesh_owner* a0) { }
     internal static void adzr(MeshPointDist3Dd* a0) { }
     internal static void adzs(MeshPointDist2Dd* a0) { }
+    internal static void aefr(AxisComparer* a0, AxisComparer* a1, std.cao* a2) { }
+    internal static void aefs(ThreadData* a0, ThreadData* a1, std.cay* a2) { }
     internal static AxisComparer* aege(AxisComparer* a0, ulong a1, std.cao* a2) { return default; }
     internal static ThreadData* aegf(ThreadData* a0, ulong a1, std.cay* a2) { return default; }
     internal static vertexComparer* aegj(std.cat* a0) { return default; }
     internal static edgeComparer* aegk(std.cau* a0) { return default; }
+    internal static void aegw(ThreadData* a0, ThreadData* a1, ThreadData* a2, std.cay* a3) { }
     internal static void* aelw(bs3CurveLoopKnotFinder.quadSide* a0) { return default; }
     internal static void aewf(MeshPointDist2Df* a0) { }
     internal static void afli(ENTITY* a0, ENTITY_LIST* a1, ENTITY* a2, pointer_map* a3, int a4, SCAN_TYPE a5) { }
+    internal static void afnm(SubDivisionControlCageFace** a0, SubDivisionControlCageFace** a1, std.dxc* a2) { }
+    internal static void afnn(SubDivisionControlCageEdge** a0, SubDivisionControlCageEdge** a1, std.dxd* a2) { }
+    internal static void afno(SubDivisionControlCageVertex** a0, SubDivisionControlCageVertex** a1, std.dxe* a2) { }
     internal static SubDivisionControlCageFace** afny(SubDivisionControlCageFace** a0, ulong a1, std.dxc* a2) { return default; }
     internal static SubDivisionControlCageEdge** afnz(SubDivisionControlCageEdge** a0, ulong a1, std.dxd* a2) { return default; }
     internal static SubDivisionControlCageVertex** afoa(SubDivisionControlCageVertex** a0, ulong a1, std.dxe* a2) { return default; }
     internal static VolumeFaces*** alor(std.adt* a0) { return default; }
     internal static TrimmedCurveConnection* alpg(std.bix* a0) { return default; }
+    internal static ATTRIB_NONMANIFOLD* find_attrib(ENTITY* a0, int a1, int a2, int a3, int a4) { return default; }
     internal static int kma;
     internal static string sho(ERROR_ENTITY* a0, string a1, System.Collections.Generic.List<OblaLio.Modeler.ITopology> a2) { return default; }
     internal static bool shp(ENTITY* a0, bool a1, System.Collections.Generic.IList<OblaLio.CheckMessage> a2) { return default; }
@@ -65,9 +72,11 @@ internal unsafe partial class Module1
     internal static OblaLio.Geometry.ITrimmedCurve uxh(OblaLio.Geometry.ITrimmedCurve a0, OblaLio.Geometry.ISurface a1, bool a2) { return default; }
     internal static System.Collections.Generic.ICollection<OblaLio.Geometry.ITrimmedCurve> uxi(OblaLio.Geometry.ITrimmedCurve a0, OblaLio.Geometry.ISurface a1, bool a2, bool a3, System.Collections.Generic.ICollection<OblaLio.Geometry.BoxUV> a4) { return default; }
     internal static System.Collections.Generic.ICollection<OblaLio.Geometry.ITrimmedCurve> uxi(OblaLio.Geometry.ITrimmedCurve a0, OblaLio.Geometry.ISurface a1, bool a2, bool a3, void* a4) { return default; }
+    internal static bool uxp(TrimmedCurveConnection* a0, TrimmedCurveConnection* a1, TrimmedCurveConnection* a2) { return default; }
     internal static bool uxu(Edge a0, int a1, FACE** a2, SURFACE** a3, int* a4, int* a5, AcisOptions* a6) { return default; }
     internal static long uzn(std.bis* a0, TrimmedCurveConnection** a1) { return default; }
     internal static void uzx(std.bis* a0, std.bja* a1, bool a2, TrimmedCurveConnection** a3, std._Not_a_node_tag a4) { }
+    internal static std.biu* vap(std.biw* a0, std.biu* a1, TrimmedCurveConnection** a2) { return default; }
     internal static void wrx(BowyerWatson.Triangle* a0) { }
     internal static void wta(ThrdCoordFrame* a0) { }
     internal static bool wvw(int a0, d.rc* a1, double* a2, double* a3, double* a4, double* a5) { return default; }
