@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
+using std;
 using OblaLio.AcisFoundation;
 using OblaLio.Collections;
 using OblaLio.Geometry;

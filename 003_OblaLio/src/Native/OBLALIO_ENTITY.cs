@@ -1,9 +1,9 @@
-// A structure of the program's own native code, OBLALIO_ENTITY, that the glue reaches only through pointers; the
-// native code itself is not here. No field is read by the managed code: it is opaque.
+// A structure of the program's own native code: its base ACIS entity, 48 bytes (the size the glue reports for it,
+// Module1.11). No field is read by the managed code: it is opaque.
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
-[StructLayout(LayoutKind.Sequential, Size = 8)]
+[StructLayout(LayoutKind.Sequential, Size = 48)]
 [NativeCppClass]
 internal struct OBLALIO_ENTITY
 {

@@ -1,0 +1,10 @@
+// A structure of the program's own native code: one tessellated face, 48 bytes, the stride at which the glue
+// steps through a vector of them (Module1.2). No field is read by the managed code: it is opaque.
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+[StructLayout(LayoutKind.Sequential, Size = 48)]
+[NativeCppClass]
+internal struct TessFace
+{
+}
