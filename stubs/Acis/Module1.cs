@@ -11,8 +11,6 @@ internal unsafe partial class Module1
     internal static int* __imp_ATTRIB_ANNOTATION_TYPE;
     internal static int* __imp_ATTRIB_SYS_TYPE;
     internal static long* __imp_NULL_REF;
-    internal static void aagd(SubDivisionSurface* a0, ENTITY_LIST* a1) { }
-    internal static void aagi(SubDivisionSurface* a0, ENTITY** a1, SCAN_TYPE a2) { }
     internal static void abli(ENTITY_LIST* a0, ENTITY* a1, int a2) { }
     internal static BODY* abmj(LUMP* a0) { return default; }
     internal static EDGE* abmk(COEDGE* a0) { return default; }

@@ -62,7 +62,6 @@ internal unsafe partial class Module1
     internal static void acgr(long a0) { }
     internal static void acnf(std.ft* a0, std.th* a1) { }
     internal static void* acng(std.ub* a0) { return default; }
-    internal static TessFace** acnh(std.vr* a0) { return default; }
     internal static BODY*** acnj(std.vt* a0) { return default; }
     internal static std.vb* acnm(std.vx* a0) { return default; }
     internal static std.vc* acno(std.vz* a0) { return default; }
@@ -82,12 +81,10 @@ internal unsafe partial class Module1
     internal static void acoi(std.we* a0, std._One_then_variadic_args_t a1, std.tx* a2) { }
     internal static void acoj(std.mk* a0, std._One_then_variadic_args_t a1, std.na* a2) { }
     internal static std._Container_base0* acol(std.vc* a0) { return default; }
-    internal static void* acou(TessFace* a0, TessFace* a1, void* a2) { return default; }
     internal static void* acow(EDGE** a0, EDGE** a1, std.tx* a2) { return default; }
     internal static void* acox(int* a0, int* a1, std.vy* a2) { return default; }
     internal static void* acoy(std.ft* a0, std.ft* a1, std.vd* a2) { return default; }
     internal static void* acoz(BODY** a0, BODY** a1, std.wc* a2) { return default; }
-    internal static void* acpp(TessFace* a0, ulong a1, void* a2) { return default; }
     internal static void* acpr(EDGE** a0, ulong a1, EDGE** a2, std.tx* a3) { return default; }
     internal static void* acps(VERTEX** a0, ulong a1, VERTEX** a2, std.na* a3) { return default; }
     internal static void* acpt(int* a0, ulong a1, std.vy* a2) { return default; }
@@ -100,7 +97,6 @@ internal unsafe partial class Module1
     internal static void* acqm(std.ty* a0) { return default; }
     internal static void acqn(std.vd* a0, std.vd* a1) { }
     internal static std.vf* acqo(std.vf* a0) { return default; }
-    internal static void* acqp(TessFace* a0, TessFace* a1, TessFace* a2, void* a3) { return default; }
     internal static int* acqq(int* a0, int* a1, int* a2, std.vy* a3) { return default; }
     internal static SPAposition* acqs(SPAposition* a0, SPAposition* a1, SPAposition* a2, std.qc* a3) { return default; }
     internal static BODY** acqt(BODY** a0, BODY** a1, BODY** a2, std.wc* a3) { return default; }
@@ -188,6 +184,16 @@ internal unsafe partial class Module1
     internal static std.bnh* adot(std.bng* a0) { return default; }
     internal static std.aqt* adou(std.atq* a0) { return default; }
     internal static void* adpg(std.bkp* a0) { return default; }
+    internal static void adpu(bs3_curve_def** a0, bs3_curve_def** a1, std.bls* a2) { }
+    internal static void adpv(FACE** a0, FACE** a1, std.aqt* a2) { }
+    internal static void adpw(std.bkp* a0, std.bkp* a1, std.blu* a2) { }
+    internal static void adpx(std.bmz* a0, std.bmz* a1, std.bmy* a2) { }
+    internal static void adpy(std.bnc* a0, std.bnc* a1, std.bnb* a2) { }
+    internal static void adpz(std.bnf* a0, std.bnf* a1, std.bne* a2) { }
+    internal static void adqa(std.bni* a0, std.bni* a1, std.bnh* a2) { }
+    internal static void adqb(std.bku* a0, std.bku* a1, std.bkv* a2) { }
+    internal static void adqc(std.bkw* a0, std.bkw* a1, std.bkx* a2) { }
+    internal static void adqd(ulong* a0, ulong* a1, std.bmf* a2) { }
     internal static std.bku* adqe(std.bku* a0, std.bku* a1, std.bku* a2, std.bkv* a3) { return default; }
     internal static std.bkw* adqk(std.bkw* a0, std.bkw* a1, std.bkw* a2, std.bkx* a3) { return default; }
     internal static bs3_curve_def** adql(bs3_curve_def** a0, bs3_curve_def** a1, bs3_curve_def** a2, std.bls* a3) { return default; }
@@ -202,7 +208,13 @@ internal unsafe partial class Module1
     internal static std.bsk* adrc(std.bsr* a0) { return default; }
     internal static std.bsl* adrd(std.bss* a0) { return default; }
     internal static std.bsm* adre(std.bss* a0) { return default; }
+    internal static void adrf(std.bmz* a0, std.bmz* a1, std.bmz* a2, std.bmy* a3) { }
+    internal static void adrg(std.bni* a0, std.bni* a1, std.bni* a2, std.bnh* a3) { }
+    internal static void adrh(FACE** a0, FACE** a1, FACE** a2, std.aqt* a3) { }
+    internal static void adri(std.bkh* a0, std.bkh* a1, std.bsk* a2) { }
+    internal static void adrj(LOOP** a0, LOOP** a1, std.bso* a2) { }
     internal static void* adrv(std.btr* a0) { return default; }
+    internal static float* adrw(void* a0) { return default; }
     internal static ulong* adrx(ulong* a0, ulong* a1, ulong* a2, std.bmf* a3) { return default; }
     internal static void adsd(std.bsr* a0, std._One_then_variadic_args_t a1, std.bsk* a2) { }
     internal static void adse(std.bss* a0, std._One_then_variadic_args_t a1, std.btp* a2) { }
@@ -439,7 +451,6 @@ internal unsafe partial class Module1
     internal static std.qd* alnr(std.qe* a0) { return default; }
     internal static std.qb* alns(std.qe* a0) { return default; }
     internal static std.qc* alnt(std.mj* a0) { return default; }
-    internal static TessFace** alnx(std.vr* a0) { return default; }
     internal static BODY*** alny(std.vt* a0) { return default; }
     internal static int** alnz(std.vx* a0) { return default; }
     internal static std.ft** aloa(std.vz* a0) { return default; }
@@ -558,6 +569,7 @@ internal unsafe partial class Module1
     internal static std.dxc* alta(std.adz* a0) { return default; }
     internal static std.dxd* altb(std.aea* a0) { return default; }
     internal static std.dxe* altc(std.aeb* a0) { return default; }
+    internal static void delete(void* a0, ulong a1) { }
     internal static void set_use_pre_r20_faceter(int a0) { }
     internal static void snp(std.hv* a0) { }
     internal static void spi(std.ib* a0) { }
@@ -640,6 +652,8 @@ internal unsafe partial class Module1
     internal static void uzv() { }
     internal static void uzw(std.acg* a0, ulong a1) { }
     internal static void vad(std.bit* a0) { }
+    internal static void vce(std.bkn* a0, void* a1) { }
+    internal static void vcl(std.bkm* a0, void* a1) { }
     internal static void veg(std.bkn* a0) { }
     internal static void veo(std.bkm* a0) { }
     internal static void ver(std.bkq* a0) { }

@@ -13,6 +13,8 @@ internal unsafe partial class Module1
     internal static int OBLALIO_ENTITY_TYPE;
     internal static int SubDivisionSurface_TYPE;
     internal static void aaar(SetHistoryStream* a0, HISTORY_STREAM* a1) { }
+    internal static void aagd(SubDivisionSurface* a0, ENTITY_LIST* a1) { }
+    internal static void aagi(SubDivisionSurface* a0, ENTITY** a1, SCAN_TYPE a2) { }
     internal static void aakg(std.dwx* a0, std.dxf* a1, bool a2, EdgeStructWithIndex* a3, std._Not_a_node_tag a4) { }
     internal static void aant(System.Collections.Generic.ICollection<OblaLio.Geometry.ITrimmedCurve> a0, OblaLio.Geometry.Direction a1, double a2, OblaLio.Modeler.ISolidBody a3, ref System.Collections.Generic.ICollection<OblaLio.Collections.Pair<OblaLio.Modeler.IEdge, OblaLio.Modeler.IFace>> a4) { }
     internal static void aaob(System.Collections.Generic.ICollection<OblaLio.Geometry.ITrimmedCurve> a0, OblaLio.Geometry.Direction a1, double a2, OblaLio.Modeler.ISolidBody a3, ref System.Collections.Generic.ICollection<OblaLio.Collections.Pair<OblaLio.Modeler.IEdge, OblaLio.Modeler.IFace>> a4) { }
@@ -23,6 +25,10 @@ internal unsafe partial class Module1
     internal static void acge(BinaryFile* a0) { }
     internal static void* acij(ATTRIB* a0, ENTITY_LIST* a1, ATTRIB* a2, pointer_map* a3, int a4, SCAN_TYPE a5) { return default; }
     internal static COEDGE* acjk(WIRE* a0) { return default; }
+    internal static TessFace** acnh(std.vr* a0) { return default; }
+    internal static void* acou(TessFace* a0, TessFace* a1, void* a2) { return default; }
+    internal static void* acpp(TessFace* a0, ulong a1, void* a2) { return default; }
+    internal static void* acqp(TessFace* a0, TessFace* a1, TessFace* a2, void* a3) { return default; }
     internal static bool actj(type_info* a0, long a1) { return default; }
     internal static bool actj(type_info* a0, type_info* a1) { return default; }
     internal static WIRE* addg(SHELL* a0) { return default; }
@@ -48,6 +54,7 @@ internal unsafe partial class Module1
     internal static SubDivisionControlCageFace** afny(SubDivisionControlCageFace** a0, ulong a1, std.dxc* a2) { return default; }
     internal static SubDivisionControlCageEdge** afnz(SubDivisionControlCageEdge** a0, ulong a1, std.dxd* a2) { return default; }
     internal static SubDivisionControlCageVertex** afoa(SubDivisionControlCageVertex** a0, ulong a1, std.dxe* a2) { return default; }
+    internal static TessFace** alnx(std.vr* a0) { return default; }
     internal static VolumeFaces*** alor(std.adt* a0) { return default; }
     internal static TrimmedCurveConnection* alpg(std.bix* a0) { return default; }
     internal static ATTRIB_NONMANIFOLD* find_attrib(ENTITY* a0, int a1, int a2, int a3, int a4) { return default; }
