@@ -68,13 +68,13 @@ internal unsafe partial class Module1
     internal static LUMP* acgt(LUMP* a0, PAT_NEXT_TYPE a1) { return default; }
     internal static void achj(modeler_state* a0) { }
     internal static void acif(ATTRIB* a0, ATTRIB* a1) { }
-    internal static void* acih(ATTRIB* a0, ENTITY** a1, SCAN_TYPE a2) { return default; }
-    internal static void* acii(ATTRIB* a0, ENTITY_LIST* a1, SCAN_TYPE a2, int a3) { return default; }
+    internal static void acih(ATTRIB* a0, ENTITY** a1, SCAN_TYPE a2) { }
+    internal static void acii(ATTRIB* a0, ENTITY_LIST* a1, SCAN_TYPE a2, int a3) { }
     internal static int acik(ATTRIB* a0) { return default; }
-    internal static void* acil(ATTRIB* a0) { return default; }
-    internal static void* acin(ATTRIB* a0, _iobuf* a1) { return default; }
-    internal static void* aciq(ATTRIB* a0) { return default; }
-    internal static void* acir(ATTRIB* a0, ATTRIB* a1) { return default; }
+    internal static void acil(ATTRIB* a0) { }
+    internal static void acin(ATTRIB* a0, _iobuf* a1) { }
+    internal static void aciq(ATTRIB* a0) { }
+    internal static void acir(ATTRIB* a0, ATTRIB* a1) { }
     internal static void acis(ENTITY* a0, ENTITY_LIST* a1) { }
     internal static void acit(ENTITY* a0, int a1) { }
     internal static int aciu(ATTRIB* a0, int a1) { return default; }
@@ -83,8 +83,6 @@ internal unsafe partial class Module1
     internal static int acmr(COEDGE* a0) { return default; }
     internal static nint acms(COEDGE* a0) { return default; }
     internal static nint acmt(COEDGE* a0) { return default; }
-    internal static void* acov(COEDGE** a0, COEDGE** a1, void* a2) { return default; }
-    internal static void* acpq(COEDGE** a0, ulong a1, COEDGE** a2, void* a3) { return default; }
     internal static COEDGE* acso(COEDGE* a0) { return default; }
     internal static void acsv(FACE* a0, void* a1, int a2) { }
     internal static ENTITY* acuf(ATTRIB_ANNOTATION* a0) { return default; }
@@ -145,7 +143,7 @@ internal unsafe partial class Module1
     internal static void reverse_face(FACE* a0) { }
     internal static void shu(rgb_color* a0, double a1, double a2, double a3) { }
     internal static void swn(FACE* a0, SURFACE* a1, int a2) { }
-    internal static void* tdf(ENTITY* a0) { return default; }
+    internal static void tdf(ENTITY* a0) { }
     internal static bool tgn(LUMP* a0) { return default; }
     internal static bool uxt(Edge a0, ENTITY_LIST* a1) { return default; }
     internal static int ykq(ENTITY* a0) { return default; }

@@ -6,7 +6,7 @@ internal unsafe partial class Module1
 {
     internal static boost.mpl.tl* gou;
     internal static void tlc(boost.exception_detail.kn* a0, boost.exception_detail.error_info_container* a1) { }
-    internal static void* trf(boost.xc* a0) { return default; }
+    internal static void trf(boost.xc* a0) { }
     internal static void trl(boost.xc* a0, boost.xc* a1) { }
     internal static void tse(boost.algorithm.detail.wk* a0, boost.xd* a1, std.th a2, std.th a3) { }
     internal static void tsh(boost.algorithm.wx* a0) { }

@@ -17,7 +17,7 @@ internal unsafe partial class Module1
     internal static void abmr(void* a0, ulong a1) { }
     internal static void* abnc(void* a0) { return default; }
     internal static HISTORY_STREAM*** abpr(std.hg* a0) { return default; }
-    internal static void* abqf(std._Container_base0* a0) { return default; }
+    internal static void abqf(std._Container_base0* a0) { }
     internal static void abqw(ulong a0) { }
     internal static void* abvb(std.lv* a0) { return default; }
     internal static std.lb* abvc(void* a0) { return default; }
@@ -40,8 +40,8 @@ internal unsafe partial class Module1
     internal static void abxr(std._Iterator_base0* a0, std.bzu* a1) { }
     internal static void abxr(std._Iterator_base0* a0, std.cyi* a1) { }
     internal static void abxr(std._Iterator_base0* a0, void* a1) { }
-    internal static void* abxu(long a0) { return default; }
-    internal static void* abxu(void* a0) { return default; }
+    internal static void abxu(long a0) { }
+    internal static void abxu(void* a0) { }
     internal static bool abxv() { return default; }
     internal static void abxw() { }
     internal static void abxx() { }
@@ -61,38 +61,41 @@ internal unsafe partial class Module1
     internal static void acej(KDTree* a0) { }
     internal static void acgr(long a0) { }
     internal static void acnf(std.ft* a0, std.th* a1) { }
-    internal static void* acng(std.ub* a0) { return default; }
-    internal static BODY*** acnj(std.vt* a0) { return default; }
+    internal static std.ub* acng(std.ub* a0) { return default; }
+    internal static std.va* acnh(std.vr* a0) { return default; }
+    internal static std.vj* acnj(std.vt* a0) { return default; }
     internal static std.vb* acnm(std.vx* a0) { return default; }
     internal static std.vc* acno(std.vz* a0) { return default; }
     internal static std.vd* acnp(std.vz* a0) { return default; }
     internal static void* acnr(std.wa* a0) { return default; }
     internal static std.vf* acns(void* a0) { return default; }
-    internal static void* acnt(void* a0) { return default; }
+    internal static std.vh* acnt(void* a0) { return default; }
     internal static void acnx(std.ft* a0, std.th* a1) { }
-    internal static void* acny(std.vr* a0) { return default; }
+    internal static std.vs* acny(std.vr* a0) { return default; }
     internal static std.wc* acnz(std.vt* a0) { return default; }
-    internal static COEDGE*** acoa(std.wd* a0) { return default; }
-    internal static void* acob(std.wd* a0) { return default; }
-    internal static EDGE*** acoc(std.we* a0) { return default; }
+    internal static std.vu* acoa(std.wd* a0) { return default; }
+    internal static std.tv* acob(std.wd* a0) { return default; }
+    internal static std.vw* acoc(std.we* a0) { return default; }
     internal static std.tx* acod(std.we* a0) { return default; }
     internal static std.vy* acoe(std.vx* a0) { return default; }
     internal static void acoh(std.wd* a0, std._One_then_variadic_args_t a1, std.tv* a2) { }
     internal static void acoi(std.we* a0, std._One_then_variadic_args_t a1, std.tx* a2) { }
     internal static void acoj(std.mk* a0, std._One_then_variadic_args_t a1, std.na* a2) { }
     internal static std._Container_base0* acol(std.vc* a0) { return default; }
-    internal static void* acow(EDGE** a0, EDGE** a1, std.tx* a2) { return default; }
-    internal static void* acox(int* a0, int* a1, std.vy* a2) { return default; }
-    internal static void* acoy(std.ft* a0, std.ft* a1, std.vd* a2) { return default; }
-    internal static void* acoz(BODY** a0, BODY** a1, std.wc* a2) { return default; }
-    internal static void* acpr(EDGE** a0, ulong a1, EDGE** a2, std.tx* a3) { return default; }
-    internal static void* acps(VERTEX** a0, ulong a1, VERTEX** a2, std.na* a3) { return default; }
-    internal static void* acpt(int* a0, ulong a1, std.vy* a2) { return default; }
-    internal static void* acpu(BODY** a0, ulong a1, std.wc* a2) { return default; }
-    internal static void* acpv(BODY** a0, ulong a1, BODY** a2, std.wc* a3) { return default; }
+    internal static void acov(COEDGE** a0, COEDGE** a1, std.tv* a2) { }
+    internal static void acow(EDGE** a0, EDGE** a1, std.tx* a2) { }
+    internal static void acox(int* a0, int* a1, std.vy* a2) { }
+    internal static void acoy(std.ft* a0, std.ft* a1, std.vd* a2) { }
+    internal static void acoz(BODY** a0, BODY** a1, std.wc* a2) { }
+    internal static COEDGE** acpq(COEDGE** a0, ulong a1, COEDGE** a2, std.tv* a3) { return default; }
+    internal static EDGE** acpr(EDGE** a0, ulong a1, EDGE** a2, std.tx* a3) { return default; }
+    internal static VERTEX** acps(VERTEX** a0, ulong a1, VERTEX** a2, std.na* a3) { return default; }
+    internal static int* acpt(int* a0, ulong a1, std.vy* a2) { return default; }
+    internal static BODY** acpu(BODY** a0, ulong a1, std.wc* a2) { return default; }
+    internal static BODY** acpv(BODY** a0, ulong a1, BODY** a2, std.wc* a3) { return default; }
     internal static bool acqa(std.vi* a0, int* a1, int* a2) { return default; }
     internal static bool acqa(void* a0, int* a1, int* a2) { return default; }
-    internal static void* acqe(std.wa* a0) { return default; }
+    internal static std.vi* acqe(std.wa* a0) { return default; }
     internal static int* acqj(int* a0) { return default; }
     internal static void* acqm(std.ty* a0) { return default; }
     internal static void acqn(std.vd* a0, std.vd* a1) { }
@@ -107,7 +110,7 @@ internal unsafe partial class Module1
     internal static void acse(std._Container_base0* a0, std._Container_base0* a1) { }
     internal static void* acsn(int* a0) { return default; }
     internal static bool actj(long a0, long a1) { return default; }
-    internal static void* actk(std.runtime_error* a0) { return default; }
+    internal static void actk(std.runtime_error* a0) { }
     internal static void acto(std.gf._Bxty* a0) { }
     internal static void actq(std.ft* a0) { }
     internal static void acul(long a0) { }
@@ -445,23 +448,24 @@ internal unsafe partial class Module1
     internal static VERTEX*** alnf(std.mk* a0) { return default; }
     internal static std.mc* alng(std.lx* a0) { return default; }
     internal static std.me* alni(std.ml* a0) { return default; }
-    internal static void* alnk(std.mk* a0) { return default; }
+    internal static std.na* alnk(std.mk* a0) { return default; }
     internal static std.pr* alno(std.pu* a0) { return default; }
     internal static std.ps* alnp(std.pu* a0) { return default; }
     internal static std.qd* alnr(std.qe* a0) { return default; }
     internal static std.qb* alns(std.qe* a0) { return default; }
     internal static std.qc* alnt(std.mj* a0) { return default; }
-    internal static BODY*** alny(std.vt* a0) { return default; }
-    internal static int** alnz(std.vx* a0) { return default; }
-    internal static std.ft** aloa(std.vz* a0) { return default; }
+    internal static std.va* alnx(std.vr* a0) { return default; }
+    internal static std.vj* alny(std.vt* a0) { return default; }
+    internal static std.vb* alnz(std.vx* a0) { return default; }
+    internal static std.vc* aloa(std.vz* a0) { return default; }
     internal static std.vd* alob(std.vz* a0) { return default; }
     internal static void* aloc(std.wa* a0) { return default; }
     internal static std.vf* alod(void* a0) { return default; }
     internal static std.vh* aloe(void* a0) { return default; }
     internal static std.vs* alof(std.vr* a0) { return default; }
     internal static std.wc* alog(std.vt* a0) { return default; }
-    internal static void* aloh(std.wd* a0) { return default; }
-    internal static void* aloj(std.we* a0) { return default; }
+    internal static std.tv* aloh(std.wd* a0) { return default; }
+    internal static std.tx* aloj(std.we* a0) { return default; }
     internal static std.vy* alok(std.vx* a0) { return default; }
     internal static std.vi* alol(std.wa* a0) { return default; }
     internal static std.acj* alon(std.acl* a0) { return default; }
@@ -569,7 +573,6 @@ internal unsafe partial class Module1
     internal static std.dxc* alta(std.adz* a0) { return default; }
     internal static std.dxd* altb(std.aea* a0) { return default; }
     internal static std.dxe* altc(std.aeb* a0) { return default; }
-    internal static void delete(void* a0, ulong a1) { }
     internal static void set_use_pre_r20_faceter(int a0) { }
     internal static void snp(std.hv* a0) { }
     internal static void spi(std.ib* a0) { }
@@ -588,19 +591,19 @@ internal unsafe partial class Module1
     internal static void syu() { }
     internal static void syv(std.km* a0, ulong a1) { }
     internal static ulong syw(std.km* a0) { return default; }
-    internal static void* thread_count() { return default; }
-    internal static void* tji(std.ud* a0) { return default; }
-    internal static void* tjx(std.tt* a0) { return default; }
-    internal static void* tjz(std.tu* a0) { return default; }
-    internal static void* tkb(std.tw* a0) { return default; }
-    internal static void* tkf(std.ts* a0) { return default; }
-    internal static void* tkn(std.ty* a0) { return default; }
+    internal static int thread_count() { return default; }
+    internal static void tji(std.ud* a0) { }
+    internal static void tjx(std.tt* a0) { }
+    internal static void tjz(std.tu* a0) { }
+    internal static void tkb(std.tw* a0) { }
+    internal static void tkf(std.ts* a0) { }
+    internal static void tkn(std.ty* a0) { }
     internal static void tkq(std.uc* a0) { }
-    internal static void* tla(std.ue* a0) { return default; }
+    internal static void tla(std.ue* a0) { }
     internal static void tmi(std.tu* a0, ulong a1, COEDGE** a2) { }
     internal static void tmj(std.tw* a0, ulong a1, EDGE** a2) { }
     internal static void tmk(std.kg* a0, ulong a1, VERTEX** a2) { }
-    internal static void* tmp(std.ue* a0, ulong a1, BODY** a2) { return default; }
+    internal static void tmp(std.ue* a0, ulong a1, BODY** a2) { }
     internal static void ton() { }
     internal static void too(std.tu* a0, ulong a1) { }
     internal static ulong toq(std.tu* a0) { return default; }
@@ -617,7 +620,7 @@ internal unsafe partial class Module1
     internal static long tsf(std.ud* a0, int* a1) { return default; }
     internal static void tsr(sbyte* a0, sbyte* a1, std.ix a2) { }
     internal static void tuh(std.uc* a0) { }
-    internal static std.ve* tus(void* a0, long a1, void* a2, void* a3, void* a4) { return default; }
+    internal static std.ve* tus(std.vh* a0, long a1, void* a2, void* a3, void* a4) { return default; }
     internal static void tvc() { }
     internal static ulong tvh(std.ty* a0) { return default; }
     internal static void tvw(std.ts* a0, std.ts* a1) { }
@@ -780,4 +783,13 @@ internal unsafe partial class Module1
     internal static void ypp(std.dfg* a0) { }
     internal static void zvz(std.dfz* a0) { }
     internal static std.dga* zxp(void* a0, ulong a1, void* a2) { return default; }
+    // The C runtime's heap, which the glue calls directly: malloc and free go to the process heap, so memory the glue
+    // takes for itself is real.
+    internal static void* malloc(ulong size) { return (void*)System.Runtime.InteropServices.Marshal.AllocHGlobal((System.IntPtr)(long)size); }
+    internal static void free(void* p) { if (p != null) System.Runtime.InteropServices.Marshal.FreeHGlobal((System.IntPtr)p); }
+    // The runtime's exception_ptr copy and release: no native exception is ever held, so there is nothing to copy or free.
+    internal static void __ExceptionPtrCopy(void* target, void* source) { }
+    internal static void __ExceptionPtrDestroy(void* target) { }
+    // The C++ runtime's operator delete: no native object is ever handed out, so there is nothing to free.
+    internal static void delete(void* p, ulong size) { }
 }

@@ -23,12 +23,11 @@ internal unsafe partial class Module1
     internal static void abmr(HyperFace* a0, ulong a1) { }
     internal static void abmr(HyperFaceCoedge* a0, ulong a1) { }
     internal static void acge(BinaryFile* a0) { }
-    internal static void* acij(ATTRIB* a0, ENTITY_LIST* a1, ATTRIB* a2, pointer_map* a3, int a4, SCAN_TYPE a5) { return default; }
+    internal static void acij(ATTRIB* a0, ENTITY_LIST* a1, ATTRIB* a2, pointer_map* a3, int a4, SCAN_TYPE a5) { }
     internal static COEDGE* acjk(WIRE* a0) { return default; }
-    internal static TessFace** acnh(std.vr* a0) { return default; }
-    internal static void* acou(TessFace* a0, TessFace* a1, void* a2) { return default; }
-    internal static void* acpp(TessFace* a0, ulong a1, void* a2) { return default; }
-    internal static void* acqp(TessFace* a0, TessFace* a1, TessFace* a2, void* a3) { return default; }
+    internal static void acou(TessFace* a0, TessFace* a1, std.vs* a2) { }
+    internal static TessFace* acpp(TessFace* a0, ulong a1, std.vs* a2) { return default; }
+    internal static void acqp(TessFace* a0, TessFace* a1, TessFace* a2, std.vs* a3) { }
     internal static bool actj(type_info* a0, long a1) { return default; }
     internal static bool actj(type_info* a0, type_info* a1) { return default; }
     internal static WIRE* addg(SHELL* a0) { return default; }
@@ -54,9 +53,10 @@ internal unsafe partial class Module1
     internal static SubDivisionControlCageFace** afny(SubDivisionControlCageFace** a0, ulong a1, std.dxc* a2) { return default; }
     internal static SubDivisionControlCageEdge** afnz(SubDivisionControlCageEdge** a0, ulong a1, std.dxd* a2) { return default; }
     internal static SubDivisionControlCageVertex** afoa(SubDivisionControlCageVertex** a0, ulong a1, std.dxe* a2) { return default; }
-    internal static TessFace** alnx(std.vr* a0) { return default; }
     internal static VolumeFaces*** alor(std.adt* a0) { return default; }
     internal static TrimmedCurveConnection* alpg(std.bix* a0) { return default; }
+    internal static long evf;
+    internal static long evg;
     internal static ATTRIB_NONMANIFOLD* find_attrib(ENTITY* a0, int a1, int a2, int a3, int a4) { return default; }
     internal static int kma;
     internal static string sho(ERROR_ENTITY* a0, string a1, System.Collections.Generic.List<OblaLio.Modeler.ITopology> a2) { return default; }
@@ -78,7 +78,6 @@ internal unsafe partial class Module1
     internal static OblaLio.Geometry.ITrimmedCurve uxh(OblaLio.Geometry.ITrimmedCurve a0, OblaLio.Geometry.IPlane a1, bool a2) { return default; }
     internal static OblaLio.Geometry.ITrimmedCurve uxh(OblaLio.Geometry.ITrimmedCurve a0, OblaLio.Geometry.ISurface a1, bool a2) { return default; }
     internal static System.Collections.Generic.ICollection<OblaLio.Geometry.ITrimmedCurve> uxi(OblaLio.Geometry.ITrimmedCurve a0, OblaLio.Geometry.ISurface a1, bool a2, bool a3, System.Collections.Generic.ICollection<OblaLio.Geometry.BoxUV> a4) { return default; }
-    internal static System.Collections.Generic.ICollection<OblaLio.Geometry.ITrimmedCurve> uxi(OblaLio.Geometry.ITrimmedCurve a0, OblaLio.Geometry.ISurface a1, bool a2, bool a3, void* a4) { return default; }
     internal static bool uxp(TrimmedCurveConnection* a0, TrimmedCurveConnection* a1, TrimmedCurveConnection* a2) { return default; }
     internal static bool uxu(Edge a0, int a1, FACE** a2, SURFACE** a3, int* a4, int* a5, AcisOptions* a6) { return default; }
     internal static long uzn(std.bis* a0, TrimmedCurveConnection** a1) { return default; }
