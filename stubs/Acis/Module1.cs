@@ -17,8 +17,6 @@ internal unsafe partial class Module1
     internal static FACE* abml(CFACE* a0) { return default; }
     internal static FACE* abmm(LOOP* a0) { return default; }
     internal static EDGE* abmn(VERTEX* a0) { return default; }
-    internal static void abmr(curve_curve_int* a0, ulong a1) { }
-    internal static void abmr(skin_options* a0, ulong a1) { }
     internal static void abni(SPAposition* a0, SPAposition* a1) { }
     internal static void abni(SPAposition* a0, double a1, double a2, double a3) { }
     internal static ENTITY* abnk(ENTITY_LIST* a0) { return default; }

@@ -30,15 +30,6 @@ internal unsafe partial class Module1
     internal static void* abxi(std.gu* a0) { return default; }
     internal static ulong abxo(std.lf* a0) { return default; }
     internal static void abxr(std._Iterator_base0* a0, long a1) { }
-    internal static void abxr(std._Iterator_base0* a0, std._Container_base0* a1) { }
-    internal static void abxr(std._Iterator_base0* a0, std.age* a1) { }
-    internal static void abxr(std._Iterator_base0* a0, std.aqp* a1) { }
-    internal static void abxr(std._Iterator_base0* a0, std.bhh* a1) { }
-    internal static void abxr(std._Iterator_base0* a0, std.bhl* a1) { }
-    internal static void abxr(std._Iterator_base0* a0, std.biv* a1) { }
-    internal static void abxr(std._Iterator_base0* a0, std.bzb* a1) { }
-    internal static void abxr(std._Iterator_base0* a0, std.bzu* a1) { }
-    internal static void abxr(std._Iterator_base0* a0, std.cyi* a1) { }
     internal static void abxr(std._Iterator_base0* a0, void* a1) { }
     internal static void abxu(long a0) { }
     internal static void abxu(void* a0) { }
@@ -93,7 +84,6 @@ internal unsafe partial class Module1
     internal static int* acpt(int* a0, ulong a1, std.vy* a2) { return default; }
     internal static BODY** acpu(BODY** a0, ulong a1, std.wc* a2) { return default; }
     internal static BODY** acpv(BODY** a0, ulong a1, BODY** a2, std.wc* a3) { return default; }
-    internal static bool acqa(std.vi* a0, int* a1, int* a2) { return default; }
     internal static bool acqa(void* a0, int* a1, int* a2) { return default; }
     internal static std.vi* acqe(std.wa* a0) { return default; }
     internal static int* acqj(int* a0) { return default; }
@@ -110,6 +100,8 @@ internal unsafe partial class Module1
     internal static void acse(std._Container_base0* a0, std._Container_base0* a1) { }
     internal static void* acsn(int* a0) { return default; }
     internal static bool actj(long a0, long a1) { return default; }
+    internal static bool actj(type_info* a0, long a1) { return default; }
+    internal static bool actj(type_info* a0, type_info* a1) { return default; }
     internal static void actk(std.runtime_error* a0) { }
     internal static void acto(std.gf._Bxty* a0) { }
     internal static void actq(std.ft* a0) { }

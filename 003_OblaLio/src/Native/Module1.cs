@@ -20,16 +20,12 @@ internal unsafe partial class Module1
     internal static void aaob(System.Collections.Generic.ICollection<OblaLio.Geometry.ITrimmedCurve> a0, OblaLio.Geometry.Direction a1, double a2, OblaLio.Modeler.ISolidBody a3, ref System.Collections.Generic.ICollection<OblaLio.Collections.Pair<OblaLio.Modeler.IEdge, OblaLio.Modeler.IFace>> a4) { }
     internal static void aaoi(System.Collections.Generic.ICollection<OblaLio.Geometry.ITrimmedCurve> a0, OblaLio.Geometry.Direction a1, double a2, OblaLio.Modeler.ISolidBody a3, ref System.Collections.Generic.ICollection<OblaLio.Collections.Pair<OblaLio.Modeler.IEdge, OblaLio.Modeler.IFace>> a4) { }
     internal static void aaol(System.Collections.Generic.ICollection<OblaLio.Geometry.ITrimmedCurve> a0, OblaLio.Geometry.Direction a1, double a2, OblaLio.Modeler.ISolidBody a3, ref System.Collections.Generic.ICollection<OblaLio.Collections.Pair<OblaLio.Modeler.IEdge, OblaLio.Modeler.IFace>> a4) { }
-    internal static void abmr(HyperFace* a0, ulong a1) { }
-    internal static void abmr(HyperFaceCoedge* a0, ulong a1) { }
     internal static void acge(BinaryFile* a0) { }
     internal static void acij(ATTRIB* a0, ENTITY_LIST* a1, ATTRIB* a2, pointer_map* a3, int a4, SCAN_TYPE a5) { }
     internal static COEDGE* acjk(WIRE* a0) { return default; }
     internal static void acou(TessFace* a0, TessFace* a1, std.vs* a2) { }
     internal static TessFace* acpp(TessFace* a0, ulong a1, std.vs* a2) { return default; }
     internal static void acqp(TessFace* a0, TessFace* a1, TessFace* a2, std.vs* a3) { }
-    internal static bool actj(type_info* a0, long a1) { return default; }
-    internal static bool actj(type_info* a0, type_info* a1) { return default; }
     internal static WIRE* addg(SHELL* a0) { return default; }
     internal static TrimmedCurveConnection* adky(std.bix* a0) { return default; }
     internal static TrimmedCurveConnection** adlt(TrimmedCurveConnection** a0) { return default; }
