@@ -149,6 +149,14 @@ namespace Melmedex.HistoryTracking.Managers
             {
                 foreach (Type type in imported.GetTypes())
                 {
+                    // Every API version is built into one assembly: only this version's types, the
+                    // shared OblaLio.Api.Scripting base and the V16 generators are scanned for it.
+                    string ns = type.Namespace ?? string.Empty;
+                    if (!(ns + ".").StartsWith($"OblaLio.Api.V{apiVersion}.") && ns != "OblaLio.Api.Scripting" && ns != "OblaLio.Api.V16.ScriptGeneration")
+                    {
+                        continue;
+                    }
+
                     // Only the version's own namespace counts. For version 19 that is
                     // "OblaLio.Api.V19.Scripting.Internal.ReplayBlocks".
                     if (type.Namespace == $"OblaLio.Api.V{apiVersion}.Scripting.Internal.ReplayBlocks")
@@ -239,7 +247,8 @@ namespace Melmedex.HistoryTracking.Managers
                     }
 
                     // The V16 ScriptGeneration namespace is accepted for every API version,
-                    // alongside the version's own namespace. For version 19 that is
+                    // alongside the version's own namespace, whose generator wins for a type both
+                    // have. For version 19 that is
                     // "OblaLio.Api.V19.Scripting.Internal.ScriptGeneration".
                     if (type.Namespace == "OblaLio.Api.V16.ScriptGeneration" || type.Namespace == $"OblaLio.Api.V{apiVersion}.Scripting.Internal.ScriptGeneration")
                     {
@@ -261,7 +270,10 @@ namespace Melmedex.HistoryTracking.Managers
                                 continue;
                             }
 
-                            initializers[typeParam] = Activator.CreateInstance(type) as IScriptGenerator;
+                            if (apiVersion == 16 || ns != "OblaLio.Api.V16.ScriptGeneration" || !initializers.ContainsKey(typeParam))
+                            {
+                                initializers[typeParam] = Activator.CreateInstance(type) as IScriptGenerator;
+                            }
                         }
                     }
 
