@@ -605,7 +605,7 @@ namespace OblaLio
 	/// <summary>
 	/// How a script picks its selection. The values are implicit, from 0 for SmartVariable up to 5
 	/// for Interactive. Inserting a member shifts every later value, and SmartVariable is the
-	/// default of an unset field.
+	/// default of an unset field. The By* names are the spellings of the API versions' scripting.
 	/// </summary>
 	public enum ScriptSelectionMode
 	{
@@ -614,7 +614,13 @@ namespace OblaLio
 		Index,
 		Ray,
 		Active,
-		Interactive
+		Interactive,
+		ByName = Id,
+		ByIndex = Index,
+		ByRay = Ray,
+		ByObject = SmartVariable,
+		ByActiveContext = Active,
+		ByPrimaryInteractiveSelection = Interactive
 	}
 
 	/// <summary>
