@@ -14,7 +14,7 @@ namespace OblaLio.Api.V23.Scripting.Commands.CommandResults
 	///<summary>
 	///Returns information about the results of the Create Beam Profile command.
 	///</summary>
-	public class CreateBeamProfileResult : OblaLio.Api.V23.Scripting.CommandResult
+	public class CreateBeamProfileResult : CommandResult
 	{
 		/// <summary>
 		/// Returns the template created by the operation.

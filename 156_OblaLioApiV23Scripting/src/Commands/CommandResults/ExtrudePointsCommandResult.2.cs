@@ -6,7 +6,7 @@ namespace OblaLio.Api.V23.Scripting.Commands.CommandResults
 	///<summary>
 	///Returns information about the results of an extrude points command
 	///</summary>
-	public class ExtrudePointsCommandResult : OblaLio.Api.V23.Scripting.CommandResult
+	public class ExtrudePointsCommandResult : CommandResult
 	{
 		///<summary>
 		///Returns the curves created by the operation.

@@ -6,7 +6,7 @@ namespace OblaLio.Api.V23.Scripting.Commands.CommandResults
 	///<summary>
 	///Returns information about the results of an extrude points up to command
 	///</summary>
-	public class ExtrudePointsUpToCommandResult : OblaLio.Api.V23.Scripting.CommandResult
+	public class ExtrudePointsUpToCommandResult : CommandResult
 	{
 		///<summary>
 		///Returns the curves created by the operation.

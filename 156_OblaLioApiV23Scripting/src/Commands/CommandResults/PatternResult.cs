@@ -12,7 +12,7 @@ namespace OblaLio.Api.V23.Scripting.Commands.CommandResults
     ///<summary>
     ///Returns information about the results of a pattern operation.
     ///</summary>
-    public class PatternResult : OblaLio.Api.V23.Scripting.CommandResult
+    public class PatternResult : CommandResult
     {
         ///<summary>
         /// Returns the list of parts, components, groups, and bodies created by the operation.

@@ -6,7 +6,7 @@ namespace OblaLio.Api.V23.Scripting.Commands.CommandResults
     ///<summary>
     ///Contains the results of the revolve helix point operation.
     ///</summary>
-    public class RevolveHelixPointCommandResult : OblaLio.Api.V23.Scripting.CommandResult
+    public class RevolveHelixPointCommandResult : CommandResult
     {
         ///<summary>
         ///Returns the curves created by the operation.

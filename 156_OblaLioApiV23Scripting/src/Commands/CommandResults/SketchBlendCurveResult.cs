@@ -15,7 +15,7 @@ namespace OblaLio.Api.V23.Scripting.Commands.CommandResults
     /// <summary>
     /// Returns information about the created sketch blend curve.
     /// </summary>
-    public class SketchBlendCurveResult : OblaLio.Api.V23.Scripting.CommandResult
+    public class SketchBlendCurveResult : CommandResult
     {
         ///<summary>
         ///Returns the blend curve object created by the operation.

@@ -12,7 +12,7 @@ namespace OblaLio.Api.V23.Scripting.Commands.CommandResults
     ///<summary>
     ///Returns information a fter a sweep operation.
     ///</summary>
-    public class SweepCommandResult : OblaLio.Api.V23.Scripting.CommandResult
+    public class SweepCommandResult : CommandResult
     {
         ///<summary>
         /// Returns a list of bodies created by the operation.
