@@ -3,26 +3,6 @@ using System;
 namespace OblaLio.Api.V16.Scripting.Commands.CommandOptions
 {
     /// <summary>
-    /// Fix methods.
-    /// </summary>
-    [OblaLio.Commands.ScriptEnumConverter]
-    public enum FixMethodsType
-    {
-        /// <summary>
-        /// Fill gaps with faces.
-        /// </summary>
-        Fill,
-        /// <summary>
-        /// Fill gaps blending adjacent faces.
-        /// </summary>
-        PatchBlend,
-        /// <summary>
-        /// Try fill and blend. If that fails try other.
-        /// </summary>
-        TryBoth,
-    }
-
-    /// <summary>
     /// Helper class to convert between FixMethodType enums.
     /// </summary>
     [OblaLio.Commands.ScriptEnumConverter]
