@@ -4,26 +4,6 @@ using System.Collections.Generic;
 
 namespace OblaLio.Api.V19.Modeler
 {
-    /// <summary>
-    /// Public mirror of the modeller's shell type. The numeric values are part of the public
-    /// surface and should stay as they are.
-    /// </summary>
-    public enum ShellType
-    {
-        /// <summary>
-        /// The shell is not guaranteed to be closed, properly oriented, etc.
-        /// </summary>
-        General = 0,
-        /// <summary>
-        /// The shell is closed, with a positive volume.
-        /// </summary>
-        Outer = 1,
-        /// <summary>
-        /// The shell is closed, with a negative volume.
-        /// </summary>
-        Inner = 2,
-    }
-
     public class Shell : Topology
     {
         internal Shell(OblaLio.Modeler.IShell subject) : base(subject)
