@@ -1,0 +1,42 @@
+using System;
+
+namespace OblaLio.Api.V22.Extensibility
+{
+	/// <summary>
+	/// Base class of an add-in of this API version. The program tests a loaded add-in object
+	/// against it and calls its hooks through Internal.AddInHelper.
+	/// </summary>
+	public abstract class AddIn : MarshalByRefObject
+	{
+		protected AddIn()
+		{
+		}
+
+		public override object InitializeLifetimeService()
+		{
+			return null; // means never expire add-ins
+		}
+
+		/// <summary>
+		/// Called when the add-in is fully initialized and ready to use.
+		/// </summary>
+		protected internal virtual void OnInitialized() {}
+
+		/// <summary>
+		/// Called when the discover tool is activated; true when the add-in activated a default
+		/// tool of its own.
+		/// </summary>
+		protected internal virtual bool OnSetDefaultTool() { return false; }
+
+		/// <summary>
+		/// The loaded add-in of type T, as the program registered it; null when none of that type
+		/// is loaded. This version is built into the program, so the program's add-in list is
+		/// asked directly.
+		/// </summary>
+		public static T GetInstance<T>()
+			where T : AddIn
+		{
+			return ApplicationManager.Application.GetAddIn(typeof(T).FullName) as T;
+		}
+	}
+}
