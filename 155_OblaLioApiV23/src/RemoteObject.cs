@@ -110,6 +110,11 @@ namespace OblaLio.Api.V23
                   break;
             }
          }
+         catch (OblaLio.LockedException e)
+         {
+            // The program's lock failure becomes the API's, which callers can read the message of.
+            throw new LockedException { OriginalMessage = e.Message };
+         }
          catch (NotPossibleException)
          {
             throw Error.OperationFailed;
