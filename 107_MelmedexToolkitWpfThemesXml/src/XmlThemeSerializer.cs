@@ -3,6 +3,7 @@ using System.IO;
 using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
+using Melmedex.Toolkit.Common.Themes.Xml;
 
 namespace Melmedex.Toolkit.Wpf.Themes.Xml
 {

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using Melmedex.Toolkit.Common.Themes.Xml;
 using Melmedex.Toolkit.Wpf.Themes.Xml;
 
 namespace Melmedex.Toolkit.Wpf.Styles.Themes

@@ -13,6 +13,7 @@ namespace Melmedex.Toolkit.Wpf.Styles.Themes
     using Melmedex.Toolkit.Wpf.Images.Dynamic;
     using Melmedex.Toolkit.Wpf.Styles.ResourceKeys;
     using Melmedex.Toolkit.Wpf.Styles.Themes.Xml;
+    using Melmedex.Toolkit.Wpf.Themes.Xml;
 
     /// <summary>
     /// Defines the <see cref="MelmedexTheme" /> <see langword="static class" />.
