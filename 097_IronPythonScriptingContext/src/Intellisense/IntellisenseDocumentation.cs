@@ -1,4 +1,4 @@
-using ScriptingContext.Intellisense.Documentation;
+using ScriptingContext.Intellisense;
 using System;
 using TypeDerivationContracts.Documentation;
 using TypeDerivationContracts.Types;

@@ -11,7 +11,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using TypeDerivationContracts.Contexts;
-using TypeDerivationContracts.Services;
 using TypeDerivationContracts.Types;
 using IronPythonTypeDerivationEngine;
 using IronPythonTypeDerivationEngine.Contexts;

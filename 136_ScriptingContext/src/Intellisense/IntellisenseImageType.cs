@@ -249,5 +249,64 @@ namespace ScriptingContext.Intellisense
         /// IntelliSense Icon: Warning
         /// </summary>
         Warning,
+
+        // The names the IronPython scripting context gives its members. ToActipro maps only the
+        // values above (0 to 60), so each of these stands for the image above that shows it.
+        /// <summary>
+        /// A loaded class.
+        /// </summary>
+        Class = ClassPublic,
+        /// <summary>
+        /// A class whose assembly is not loaded yet (the internal variant of the icon).
+        /// </summary>
+        ClassUnloaded = ClassInternal,
+        /// <summary>
+        /// A loaded interface.
+        /// </summary>
+        Interface = InterfacePublic,
+        /// <summary>
+        /// An interface whose assembly is not loaded yet.
+        /// </summary>
+        InterfaceUnloaded = InterfaceInternal,
+        /// <summary>
+        /// A loaded enumeration.
+        /// </summary>
+        Enumerator = EnumerationPublic,
+        /// <summary>
+        /// An enumeration whose assembly is not loaded yet.
+        /// </summary>
+        EnumeratorUnloaded = EnumerationInternal,
+        /// <summary>
+        /// A method.
+        /// </summary>
+        Method = MethodPublic,
+        /// <summary>
+        /// A script function.
+        /// </summary>
+        Function = MethodPublic,
+        /// <summary>
+        /// A property.
+        /// </summary>
+        Property = PropertyPublic,
+        /// <summary>
+        /// A field.
+        /// </summary>
+        Field = FieldPublic,
+        /// <summary>
+        /// A script variable (kept apart from Field: completing a variable inserts nothing).
+        /// </summary>
+        Variable = FieldPrivate,
+        /// <summary>
+        /// A macro.
+        /// </summary>
+        Macro = ConstantPublic,
+        /// <summary>
+        /// A code snippet.
+        /// </summary>
+        Snippet = CodeSnippet,
+        /// <summary>
+        /// A name that stands for a module or type (import ... as ...).
+        /// </summary>
+        Alias = StandardModulePublic,
     }
 }

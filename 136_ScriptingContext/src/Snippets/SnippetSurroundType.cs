@@ -24,6 +24,50 @@ namespace ScriptingContext.Snippets
         /// <summary>
         /// Code snippet triggers directly in script section at document root level.
         /// </summary>
-        Document
+        Document,
+        /// <summary>
+        /// Code snippet is only expanded where it is typed.
+        /// </summary>
+        ExpandOnly,
+        /// <summary>
+        /// Code snippet only surrounds.
+        /// </summary>
+        SurroundOnly,
+        /// <summary>
+        /// Code snippet expands where it is typed and surrounds.
+        /// </summary>
+        ExpandAndSurround,
+        /// <summary>
+        /// Code snippet surrounds the selected expression.
+        /// </summary>
+        SurroundForSelection,
+        /// <summary>
+        /// Code snippet surrounds an expression that fills its whole line.
+        /// </summary>
+        SurroundForFullLineSelection,
+        /// <summary>
+        /// Code snippet surrounds the line at the caret.
+        /// </summary>
+        Line,
+        /// <summary>
+        /// Code snippet surrounds the innermost block at the caret.
+        /// </summary>
+        Block,
+        /// <summary>
+        /// Code snippet surrounds the whole file.
+        /// </summary>
+        File,
+        /// <summary>
+        /// Code snippet surrounds the selection (the name the history tracking uses).
+        /// </summary>
+        SurroundsSelection = SurroundForSelection,
+        /// <summary>
+        /// Code snippet surrounds the selection.
+        /// </summary>
+        Selection = SurroundForSelection,
+        /// <summary>
+        /// Code snippet is expanded where it is typed (the name the history tracking uses).
+        /// </summary>
+        Expansion = ExpandOnly
     }
 }
