@@ -18,6 +18,7 @@ using ScriptFoundation.Commands;
 using ScriptFoundation.Document;
 using ScriptFoundation.Services;
 using ScriptFoundation.Source;
+using IServiceProvider = ScriptFoundation.Services.IServiceProvider;
 
 using InterpreterContracts.Interpreter;
 

@@ -10,7 +10,7 @@ namespace InterpreterContracts.Results
         public ScriptResult(
             IDocumentScope code,
             IScriptError error,
-            object value)
+            object value = null)
         {
             Code = code;
             Error = error;

@@ -24,7 +24,7 @@ namespace TypeDerivationContracts.Namespace
         /// <summary>
         /// When checkParent is true, names in enclosing namespaces also count as taken.
         /// </summary>
-        bool IsNameFree(string name, bool checkParent);
+        bool IsNameFree(string name, bool checkParent = true);
         /// <summary>
         /// The out name receives the name the loaded type is known by.
         /// </summary>

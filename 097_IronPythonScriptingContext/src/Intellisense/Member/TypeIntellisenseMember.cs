@@ -58,7 +58,7 @@ namespace IronPythonScriptingContext.Intellisense.Member
 		/// <param name="isLoaded">Whether or not the member is already in scope</param>
 		/// <param name="makeInstance">Whether or not the member should be turned into an instance</param>
 		/// <param name="appendName">A name to append to the end of the select member</param>
-		public TypeIntellisenseMember(string name, IParsedType type, bool isLoaded, bool makeInstance = false, string appendName = null)
+		public TypeIntellisenseMember(string name, IParsedType type, bool isLoaded = true, bool makeInstance = false, string appendName = null)
 		{
 			// When the type resolves to a class type, that class type is used instead for the
 			// image, description and filters.

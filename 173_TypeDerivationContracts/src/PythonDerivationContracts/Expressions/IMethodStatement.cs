@@ -6,7 +6,7 @@ namespace PythonDerivationContracts.Expressions
     /// <summary>
     /// A def statement: declares a function or method by name and opens its scope.
     /// </summary>
-    public interface IMethodStatement : IDeclaration, IScopedStatement
+    public interface IMethodStatement : IDeclaration, IScopedStatement, IHasName
     {
         string Name { get; }
         bool IsStatic { get; }
