@@ -116,7 +116,7 @@ namespace Melmedex.Toolkit.Wpf.Images
             if (_type.GetField(key)
                 .GetCustomAttributes(typeof(CursorSizeAttribute), true).FirstOrDefault() is CursorSizeAttribute attribute)
             {
-                return new Size(attribute.Width, attribute.Height);
+                return new Size(attribute.Size.Width, attribute.Size.Height);
             }
             return _defaultIconSize;
         }
@@ -132,7 +132,7 @@ namespace Melmedex.Toolkit.Wpf.Images
             if (_type.GetField(key)
                 .GetCustomAttributes(typeof(CursorHotspotAttribute), true).FirstOrDefault() is CursorHotspotAttribute attribute)
             {
-                return new Point(attribute.X, attribute.Y);
+                return new Point(attribute.Point.X, attribute.Point.Y);
             }
             return _defaultIconHotspot;
         }

@@ -688,7 +688,7 @@ namespace Melmedex.Toolkit.Wpf.Images
     public static readonly ReadOnlyCollection<Extensions.Images.ImageLayerDefinition> EditNoteIcon = new(new List<Extensions.Images.ImageLayerDefinition>()
     {
       new Extensions.Images.ImageLayerDefinition("PencilIcon", new Point(0.2, 0.25), new Size(0.55, 0.55)),
-      new Extensions.Images.ImageLayerDefinition("NotesFrameIcon", relativeLocation: new Point(0, 0), imageSize: new Size(1, 1))
+      new Extensions.Images.ImageLayerDefinition("NotesFrameIcon", location: new Point(0, 0), size: new Size(1, 1))
     });
 
     /// <summary>
@@ -698,7 +698,7 @@ namespace Melmedex.Toolkit.Wpf.Images
     public static readonly ReadOnlyCollection<Extensions.Images.ImageLayerDefinition> FramedViewIcon = new(new List<Extensions.Images.ImageLayerDefinition>()
     {
       new Extensions.Images.ImageLayerDefinition("ShowEyeIcon", new Point(0.15, 0.15), new Size(0.7, 0.7)),
-      new Extensions.Images.ImageLayerDefinition("BracketFrameIcon", relativeLocation: new Point(0, 0), imageSize: new Size(1, 1))
+      new Extensions.Images.ImageLayerDefinition("BracketFrameIcon", location: new Point(0, 0), size: new Size(1, 1))
     });
 
     /// <summary>
@@ -707,7 +707,7 @@ namespace Melmedex.Toolkit.Wpf.Images
     public static readonly ReadOnlyCollection<Extensions.Images.ImageLayerDefinition> ParameterModeIcon = new(new List<Extensions.Images.ImageLayerDefinition>()
     {
       new Extensions.Images.ImageLayerDefinition("ParameterIcon1", new Point(0.15, 0.15), new Size(0.7, 0.7)),
-      new Extensions.Images.ImageLayerDefinition("BracketFrameIcon", relativeLocation: new Point(0, 0), imageSize: new Size(1, 1))
+      new Extensions.Images.ImageLayerDefinition("BracketFrameIcon", location: new Point(0, 0), size: new Size(1, 1))
     });
 
     /// <summary>
@@ -725,7 +725,7 @@ namespace Melmedex.Toolkit.Wpf.Images
     public static readonly ReadOnlyCollection<Extensions.Images.ImageLayerDefinition> DeleteNoteIcon = new(new List<Extensions.Images.ImageLayerDefinition>()
     {
       new Extensions.Images.ImageLayerDefinition("TrashCanIcon", new Point(0.1, 0.2), new Size(0.7, 0.7)),
-      new Extensions.Images.ImageLayerDefinition("NotesFrameIcon", relativeLocation: new Point(0, 0), imageSize: new Size(1, 1))
+      new Extensions.Images.ImageLayerDefinition("NotesFrameIcon", location: new Point(0, 0), size: new Size(1, 1))
     });
 
     /// <summary>
@@ -734,7 +734,7 @@ namespace Melmedex.Toolkit.Wpf.Images
     public static readonly ReadOnlyCollection<Extensions.Images.ImageLayerDefinition> AddNoteIcon = new(new List<Extensions.Images.ImageLayerDefinition>()
     {
       new Extensions.Images.ImageLayerDefinition("PlusSignIcon3", new Point(0.2, 0.2), new Size(0.6, 0.6)),
-      new Extensions.Images.ImageLayerDefinition("NotesFrameIcon", relativeLocation: new Point(0, 0), imageSize: new Size(1, 1))
+      new Extensions.Images.ImageLayerDefinition("NotesFrameIcon", location: new Point(0, 0), size: new Size(1, 1))
     });
 
     /// <summary>
@@ -743,7 +743,7 @@ namespace Melmedex.Toolkit.Wpf.Images
     public static readonly ReadOnlyCollection<Extensions.Images.ImageLayerDefinition> AddCommentIcon = new(new List<Extensions.Images.ImageLayerDefinition>()
     {
       new Extensions.Images.ImageLayerDefinition("PlusSignIcon3", new Point(0.2, 0.2), new Size(0.6, 0.6)),
-      new Extensions.Images.ImageLayerDefinition("CommentsFrameIcon", relativeLocation: new Point(0, 0), imageSize: new Size(1, 1))
+      new Extensions.Images.ImageLayerDefinition("CommentsFrameIcon", location: new Point(0, 0), size: new Size(1, 1))
     });
 
     /// <summary>
@@ -752,7 +752,7 @@ namespace Melmedex.Toolkit.Wpf.Images
     public static readonly ReadOnlyCollection<Extensions.Images.ImageLayerDefinition> ShowCommentsIcon = new(new List<Extensions.Images.ImageLayerDefinition>()
     {
       new Extensions.Images.ImageLayerDefinition("SpeechBubbleLeftTailIcon", new Point(0.28, 0.28), new Size(0.5, 0.5)),
-      new Extensions.Images.ImageLayerDefinition("CommentsFrameIcon", relativeLocation: new Point(0, 0), imageSize: new Size(1, 1))
+      new Extensions.Images.ImageLayerDefinition("CommentsFrameIcon", location: new Point(0, 0), size: new Size(1, 1))
     });
 
     /// <summary>
