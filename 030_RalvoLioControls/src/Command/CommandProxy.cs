@@ -122,6 +122,41 @@ namespace RalvoLio.Controls.Command
         public bool IsDisposed { get; private set; }
 
         /// <summary>
+        /// A proxy has no decoration.
+        /// </summary>
+        public Decoration? Decoration => null;
+
+        /// <summary>
+        /// A proxy is executed by a plain click.
+        /// </summary>
+        public ClickGesture ClickGesture => ClickGesture.Click;
+
+        [Obsolete("This will be removed in v20R1. Please use standard .NET command execution instead")]
+        public bool EmbeddedMouseHookEnabled { get; set; }
+
+        [Obsolete("This will be removed in v20R1. Please use standard .NET command execution instead")]
+        public bool EmbeddedKeyboardHookEnabled { get; set; }
+
+        /// <summary>
+        /// The image is given directly (<see cref="Image"/>), not by key.
+        /// </summary>
+        public string ImageKey => null;
+
+        public bool HintEnabled { get; set; }
+
+        /// <summary>
+        /// Raises <see cref="OnHintInteraction"/>.
+        /// </summary>
+        public void ExecuteHintInteraction() => OnHintInteraction?.Invoke(this, EventArgs.Empty);
+
+        /// <summary>
+        /// A proxy holds its own state and has no command to read it from again.
+        /// </summary>
+        public void Update()
+        {
+        }
+
+        /// <summary>
         /// Raises <see cref="OnExecute"/> with this proxy as sender.
         /// </summary>
         public void Execute() => OnExecute?.Invoke(this);
