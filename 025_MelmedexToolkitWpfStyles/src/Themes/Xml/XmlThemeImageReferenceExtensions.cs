@@ -78,7 +78,7 @@ namespace Melmedex.Toolkit.Wpf.Styles.Themes.Xml
         /// <summary>
         /// A brush counts as a reference only when the tag is set, which GetBrush always does.
         /// </summary>
-        public static bool IsImageReference(ImageBrush brush)
+        public static bool IsImageReference(this ImageBrush brush)
         {
             return XmlThemeTags.GetImageReference(brush) != null;
         }

@@ -10,7 +10,7 @@ namespace Melmedex.Toolkit.Wpf.Styles.Themes.Xml
 {
     public static class XmlThemeReferenceExtensions
     {
-        public static bool IsReference(SolidColorBrush brush)
+        public static bool IsReference(this SolidColorBrush brush)
         {
             return XmlThemeTags.GetReference(brush) != null;
         }

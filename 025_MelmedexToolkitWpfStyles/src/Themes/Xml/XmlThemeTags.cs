@@ -14,7 +14,7 @@ namespace Melmedex.Toolkit.Wpf.Styles.Themes.Xml
                 typeof(ComponentResourceKey), typeof(XmlThemeTags),
                 new FrameworkPropertyMetadata { PropertyChangedCallback = null });
 
-        public static ComponentResourceKey GetReference(DependencyObject obj)
+        public static ComponentResourceKey GetReference(this DependencyObject obj)
         {
             return (ComponentResourceKey)obj.GetValue(ReferenceProperty);
         }

@@ -99,5 +99,15 @@ namespace Melmedex.Toolkit.Wpf.Extensions
 
             return parent ?? LogicalTreeHelper.GetParent(element);
         }
+
+        /// <summary>
+        /// Sets <paramref name="property"/> to follow the resource of <paramref name="key"/>, as a
+        /// DynamicResource does in XAML; unlike SetResourceReference this works on any dependency object
+        /// (a brush as well as an element).
+        /// </summary>
+        public static void SetDynamicResourceKey(this DependencyObject obj, DependencyProperty property, object key)
+        {
+            obj.SetValue(property, new DynamicResourceExtension(key).ProvideValue(null));
+        }
     }
 }
