@@ -45,7 +45,7 @@ namespace ApolloEngineManaged
 
         public SolutionWrapper CreateSolution(SolutionType type, SolutionBehavior behavior)
         {
-            var solution = new SolutionWrapper();
+            var solution = new SolutionWrapper(type, behavior);
             SolutionDefinitionContext.SolutionRepo.Solutions.Add(solution);
             return solution;
         }
@@ -53,7 +53,7 @@ namespace ApolloEngineManaged
         /// <summary>A new solution holding the same items at the same locations.</summary>
         public SolutionWrapper CloneSolution(SolutionWrapper solution)
         {
-            var clone = new SolutionWrapper();
+            var clone = new SolutionWrapper(solution.SolutionType, solution.SolutionBehavior);
             SolutionDefinitionContext.SolutionRepo.Solutions.Add(clone);
             foreach (var item in SolutionDefinitionContext.SolutionItemRepo.GetSolutionItems(solution))
             {
