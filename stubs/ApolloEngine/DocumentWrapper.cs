@@ -46,22 +46,12 @@ namespace ApolloEngineManaged
         public SolutionWrapper CreateSolution(SolutionType type, SolutionBehavior behavior)
         {
             var solution = new SolutionWrapper(type, behavior);
-            SolutionDefinitionContext.SolutionRepo.Solutions.Add(solution);
+            SolutionDefinitionContext.SolutionRepo.Add(solution);
             return solution;
         }
 
         /// <summary>A new solution holding the same items at the same locations.</summary>
-        public SolutionWrapper CloneSolution(SolutionWrapper solution)
-        {
-            var clone = new SolutionWrapper(solution.SolutionType, solution.SolutionBehavior);
-            SolutionDefinitionContext.SolutionRepo.Solutions.Add(clone);
-            foreach (var item in SolutionDefinitionContext.SolutionItemRepo.GetSolutionItems(solution))
-            {
-                AddSolutionItemAndLocation(item, SolutionDefinitionContext.LocationRepo.GetLocationsForItem(item, solution), clone);
-            }
-
-            return clone;
-        }
+        public SolutionWrapper CloneSolution(SolutionWrapper solution) => SolutionDefinitionContext.Clone(solution);
 
         public void AddSolutionItemAndLocation(SolutionItemWrapper item, IEnumerable<LocationBase> location, SolutionWrapper solution)
         {

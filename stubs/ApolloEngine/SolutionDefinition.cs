@@ -102,6 +102,14 @@ namespace ApolloSolutionDefinitionManaged
         public SolutionType SolutionType { get; set; }
 
         public SolutionBehavior SolutionBehavior { get; set; }
+
+        /// <summary>The repositories of the document the solution was added to.</summary>
+        internal SolutionDefinitionRepositoryContext Context { get; set; }
+
+        public IEnumerable<SolutionItemWrapper> GetSolutionItems() => Context?.SolutionItemRepo.GetSolutionItems(this) ?? Enumerable.Empty<SolutionItemWrapper>();
+
+        /// <summary>A new solution of the same document holding the same items at the same locations.</summary>
+        public SolutionWrapper CloneSolution() => Context?.Clone(this);
     }
 
     /// <summary>One item (a load, a support, a material assignment...) of a solution; it keeps the values it is given.</summary>
@@ -121,6 +129,28 @@ namespace ApolloSolutionDefinitionManaged
         public SolutionItemType ItemType { get; }
 
         public SolutionItemCreator Creator { get; set; } = SolutionItemCreator.User;
+
+        public IEnumerable<LocationBase> GetSolutionItemLocations(SolutionWrapper solution)
+        {
+            return solution?.Context?.LocationRepo.GetLocationsForItem(this, solution) ?? Enumerable.Empty<LocationBase>();
+        }
+
+        /// <summary>Adds this item to a solution already added to a document, at the given locations.</summary>
+        public void AddSolutionItemAndLocation(IEnumerable<LocationBase> locations, SolutionWrapper solution)
+        {
+            var context = solution.Context;
+            context.SolutionItemRepo.AddToSolution(this, solution);
+            context.LocationRepo.Set(this, solution, locations);
+        }
+
+        public void RemoveSolutionItemFromSolution(SolutionWrapper solution)
+        {
+            var context = solution.Context;
+            if (context != null && context.SolutionItemRepo.Remove(this, solution))
+            {
+                context.LocationRepo.Remove(this, solution);
+            }
+        }
 
         public void Dispose()
         {
@@ -230,26 +260,66 @@ namespace ApolloSolutionDefinitionManaged
         internal List<Material> Materials { get; } = new List<Material>();
     }
 
-    /// <summary>The solutions of one document.</summary>
+    /// <summary>The solutions of one document, each with an id given in the order they are added (from 1).</summary>
     public class SolutionRepository
     {
+        readonly Dictionary<SolutionWrapper, uint> ids = new Dictionary<SolutionWrapper, uint>();
+        uint lastId;
+
+        internal SolutionDefinitionRepositoryContext Context { get; set; }
+
         internal List<SolutionWrapper> Solutions { get; } = new List<SolutionWrapper>();
 
         internal event Action<SolutionWrapper> Removed;
+
+        public void Add(SolutionWrapper solution)
+        {
+            if (!Solutions.Contains(solution))
+            {
+                Solutions.Add(solution);
+                ids[solution] = ++lastId;
+                solution.Context = Context;
+            }
+        }
+
+        public IEnumerable<SolutionWrapper> GetAllSolutions() => Solutions.ToList();
+
+        /// <summary>The solution's id, or SolutionItemRepository.InvalidId when it is not in this repository.</summary>
+        public uint GetId(SolutionWrapper solution) => solution != null && ids.TryGetValue(solution, out var id) ? id : SolutionItemRepository.InvalidId;
 
         public void Remove(SolutionWrapper solution)
         {
             if (Solutions.Remove(solution))
             {
+                ids.Remove(solution);
                 Removed?.Invoke(solution);
+            }
+        }
+
+        public void Clear()
+        {
+            foreach (var solution in Solutions.ToList())
+            {
+                Remove(solution);
             }
         }
     }
 
-    /// <summary>Which items belong to which solution, in the order they were added.</summary>
+    /// <summary>
+    /// Which items belong to which solution, in the order they were added. Items and data records get ids from 1 in
+    /// the order they first come in; 0 is no id.
+    /// </summary>
     public class SolutionItemRepository
     {
+        public const uint InvalidId = 0;
+
         readonly Dictionary<SolutionWrapper, List<SolutionItemWrapper>> items = new Dictionary<SolutionWrapper, List<SolutionItemWrapper>>();
+        readonly Dictionary<object, uint> ids = new Dictionary<object, uint>();
+        uint lastId;
+
+        public event EventHandler<EventArgs> SolutionItemAddedToSolution;
+        public event EventHandler<EventArgs> SolutionItemRemovingFromSolution;
+        public event EventHandler<EventArgs> SolutionItemRemovedFromSolution;
 
         public void AddToSolution(SolutionItemWrapper item, SolutionWrapper solution)
         {
@@ -261,6 +331,8 @@ namespace ApolloSolutionDefinitionManaged
             if (!list.Contains(item))
             {
                 list.Add(item);
+                Register(item);
+                SolutionItemAddedToSolution?.Invoke(this, EventArgs.Empty);
             }
         }
 
@@ -269,9 +341,40 @@ namespace ApolloSolutionDefinitionManaged
             return items.TryGetValue(solution, out var list) ? list.ToList() : new List<SolutionItemWrapper>();
         }
 
+        /// <summary>Every item of every solution, each once, in the order of their ids.</summary>
+        public IEnumerable<SolutionItemWrapper> GetAllSolutionItems()
+        {
+            return items.Values.SelectMany(l => l).Distinct().OrderBy(GetId).ToList();
+        }
+
+        public IEnumerable<SolutionWrapper> GetSolutionsContainingSolutionItem(SolutionItemWrapper item)
+        {
+            return items.Where(kv => kv.Value.Contains(item)).Select(kv => kv.Key).ToList();
+        }
+
+        public uint GetId(SolutionItemWrapper item) => item != null && ids.TryGetValue(item, out var id) ? id : InvalidId;
+
+        public uint GetDataDefintionId(IDataDefinition dataDefinition) => dataDefinition != null && ids.TryGetValue(dataDefinition, out var id) ? id : InvalidId;
+
+        internal void Register(object itemOrData)
+        {
+            if (!ids.ContainsKey(itemOrData))
+            {
+                ids[itemOrData] = ++lastId;
+            }
+        }
+
         internal bool Remove(SolutionItemWrapper item, SolutionWrapper solution)
         {
-            return items.TryGetValue(solution, out var list) && list.Remove(item);
+            if (!items.TryGetValue(solution, out var list) || !list.Contains(item))
+            {
+                return false;
+            }
+
+            SolutionItemRemovingFromSolution?.Invoke(this, EventArgs.Empty);
+            list.Remove(item);
+            SolutionItemRemovedFromSolution?.Invoke(this, EventArgs.Empty);
+            return true;
         }
 
         internal void Clear(SolutionWrapper solution) => items.Remove(solution);
@@ -282,14 +385,19 @@ namespace ApolloSolutionDefinitionManaged
     {
         readonly Dictionary<Tuple<SolutionItemWrapper, SolutionWrapper>, List<LocationBase>> locations = new Dictionary<Tuple<SolutionItemWrapper, SolutionWrapper>, List<LocationBase>>();
 
+        public event EventHandler<EventArgs> LocationChanged;
+
         public IEnumerable<LocationBase> GetLocationsForItem(SolutionItemWrapper item, SolutionWrapper solution)
         {
             return locations.TryGetValue(Tuple.Create(item, solution), out var list) ? list.ToList() : new List<LocationBase>();
         }
 
+        public void SetLocation(SolutionItemWrapper item, SolutionWrapper solution, IEnumerable<LocationBase> itemLocations) => Set(item, solution, itemLocations);
+
         internal void Set(SolutionItemWrapper item, SolutionWrapper solution, IEnumerable<LocationBase> itemLocations)
         {
-            locations[Tuple.Create(item, solution)] = itemLocations.ToList();
+            locations[Tuple.Create(item, solution)] = (itemLocations ?? Enumerable.Empty<LocationBase>()).ToList();
+            LocationChanged?.Invoke(this, EventArgs.Empty);
         }
 
         internal void Remove(SolutionItemWrapper item, SolutionWrapper solution) => locations.Remove(Tuple.Create(item, solution));
@@ -303,10 +411,11 @@ namespace ApolloSolutionDefinitionManaged
         }
     }
 
-    public class SolutionDefinitionRepositoryContext
+    public partial class SolutionDefinitionRepositoryContext
     {
         public SolutionDefinitionRepositoryContext()
         {
+            SolutionRepo.Context = this;
             SolutionRepo.Removed += solution =>
             {
                 SolutionItemRepo.Clear(solution);
@@ -317,5 +426,18 @@ namespace ApolloSolutionDefinitionManaged
         public SolutionRepository SolutionRepo { get; } = new SolutionRepository();
         public SolutionItemRepository SolutionItemRepo { get; } = new SolutionItemRepository();
         public LocationRepository LocationRepo { get; } = new LocationRepository();
+
+        internal SolutionWrapper Clone(SolutionWrapper solution)
+        {
+            var clone = new SolutionWrapper(solution.SolutionType, solution.SolutionBehavior);
+            SolutionRepo.Add(clone);
+            foreach (var item in SolutionItemRepo.GetSolutionItems(solution))
+            {
+                SolutionItemRepo.AddToSolution(item, clone);
+                LocationRepo.Set(item, clone, LocationRepo.GetLocationsForItem(item, solution));
+            }
+
+            return clone;
+        }
     }
 }

@@ -325,6 +325,8 @@ namespace OblaLio.SpecialResultsFoundation
         /// </summary>
         PiecewiseConstant = 0,
         PiecewiseLinear = 1,
+        PIECEWISE_CONSTANT = PiecewiseConstant,
+        PIECEWISE_LINEAR = PiecewiseLinear,
     }
     /// <summary>
     /// Levels rise in verbosity from Off at 0 to VerboseLevel2 at 5, so a numeric comparison can
