@@ -47,6 +47,26 @@ namespace ApolloSolutionDefinitionManaged
         public OutflowWrapper() : base(SolutionItemType.Outflow) { }
     }
 
+    /// <summary>Which material the parts it is located on are made of.</summary>
+    public class MaterialAssignmentWrapper : SolutionItemWrapper
+    {
+        public MaterialAssignmentWrapper() : base(SolutionItemType.MaterialAssignment) { }
+
+        /// <summary>The material, as an identifier of the engine's kinds (a material of the library by name).</summary>
+        public object MaterialIdentifier { get; set; }
+    }
+
+    /// <summary>A material of the material library, named.</summary>
+    public class XmlMaterialLibraryIdentifier
+    {
+        public XmlMaterialLibraryIdentifier(string materialName)
+        {
+            MaterialName = materialName;
+        }
+
+        public string MaterialName { get; }
+    }
+
     public class JointDataWrapper : IDataDefinition
     {
     }
