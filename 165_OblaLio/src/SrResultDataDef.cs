@@ -79,6 +79,28 @@ namespace OblaLio
         /// not a dense sequence; a solution can combine types, e.g. Structural | Thermal is 0x03.
         /// </summary>
         ElectricSolutionType = 0x80,
+        Structural = StructuralSolutionType,
+        LinearStatic = StructuralSolutionType,
+        Thermal = ThermalSolutionType,
+        ThermalSteadyState = ThermalSolutionType,
+        Modal = ModalSolutionType,
+        ModalBase = ModalSolutionType,
+        Vibration = ModalSolutionType,
+        Fluid = FluidSolutionType,
+        Cfd = FluidSolutionType,
+        CAE_INCOMPRESSIBLE_FLUID = FluidSolutionType,
+        ElectricalConduction = ElectricSolutionType,
+        ElectricConduction = ElectricSolutionType,
+        Electrical = ElectricSolutionType,
+        NonLinearStructural = 0x100,
+        Nonlinear = NonLinearStructural,
+        NonLinearThermal = 0x200,
+        TopologyOptimization = 0x400,
+        TopologyOptimizationVolumeOnly = 0x800,
+        AdditiveOptimization = 0x1000,
+        CoupledFluid = 0x2000,
+        Fatigue = 0x4000,
+        EMag = 0x8000,
     }
 
     public enum SrTimeIntegrationType
