@@ -14,7 +14,9 @@ namespace ApolloAdapter
         X,
         Y,
         Z,
-        SUM
+        SUM,
+        Magnitude = SUM,
+        VectorMagnitude = SUM
     }
 
     public enum DisplayColorMode { Default, Results, Parts, Density, Surfaces }
