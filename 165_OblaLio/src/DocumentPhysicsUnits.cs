@@ -1,14 +1,8 @@
 #pragma warning disable 1591
 using System.Linq;
 using ApolloAdapter;
-using DesignSoftware;
-using DesignSoftware.Evaluation;
-using DesignSoftware.Evaluation.Design;
-using DesignSoftware.OpenSimulation;
-using DesignSoftware.Simulation.BoundaryConditions;
 using OblaLio.Api.V19;
 using OblaLio.PhysicsUnits;
-using SimulationBoundaryCondition = DesignSoftware.Simulation.BoundaryConditions.BoundaryCondition;
 
 namespace OblaLio
 {

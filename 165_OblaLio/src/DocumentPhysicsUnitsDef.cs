@@ -4,7 +4,6 @@ using ApolloAdapter;
 using DmCore;
 using DocModelMeshManaged.Definition;
 using DocEditEnvironment;
-using DesignSoftware.Evaluation;
 using System.Runtime.Serialization;
 using OblaLio.PhysicsUnits;
 using OblaLio.Serialization;

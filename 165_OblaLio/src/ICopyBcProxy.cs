@@ -1,4 +1,3 @@
-using CoreData;
 
 namespace OblaLio
 {

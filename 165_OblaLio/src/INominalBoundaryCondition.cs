@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using CoreData;
 
 namespace OblaLio
 {

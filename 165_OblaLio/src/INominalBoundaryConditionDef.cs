@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ApolloSolutionDefinitionManaged;
-using CoreData;
 
 namespace OblaLio
 {

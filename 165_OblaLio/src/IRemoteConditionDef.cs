@@ -1,4 +1,3 @@
-using CoreData;
 using OblaLio.Geometry;
 
 namespace OblaLio

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Numerics;
 using ApolloAdapter;
 using OblaLio.Geometry;
-using CoreData;
 
 namespace OblaLio
 {

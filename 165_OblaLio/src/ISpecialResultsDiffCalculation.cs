@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using OblaLio.Geometry;
-using CoreData;
 
 namespace OblaLio
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using OblaLio.Collections;
-using CoreData;
 
 namespace OblaLio
 {

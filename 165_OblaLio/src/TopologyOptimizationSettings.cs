@@ -2,14 +2,9 @@
 using System.Collections.Generic;
 using System.Linq;
 using ApolloAdapter;
-using DesignSoftware.Evaluation;
-using DesignSoftware.OpenSimulation;
-using DesignSoftware.Simulation.BoundaryConditions;
-using SimulationBoundaryCondition = DesignSoftware.Simulation.BoundaryConditions.BoundaryCondition;
 using OblaLio.Api.V19;
 using System.Collections;
 using DocEditEnvironment;
-using DesignSoftware.Evaluation.Design;
 using SimulationVisualTool.Simulation;
 using DocModelMeshManaged;
 using DmCore;

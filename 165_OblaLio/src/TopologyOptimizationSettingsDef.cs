@@ -5,7 +5,6 @@ using System.Linq;
 using ApolloAdapter;
 using DmCore;
 using DocModelMeshManaged;
-using DesignSoftware.Evaluation;
 using DocModelMeshManaged.Definition;
 using DocEditEnvironment;
 using System.Runtime.Serialization;
