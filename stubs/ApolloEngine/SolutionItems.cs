@@ -27,10 +27,6 @@ namespace ApolloSolutionDefinitionManaged
         public FrictionlessSupportWrapper() : base(SolutionItemType.FrictionlessSupport) { }
     }
 
-    public class JointWrapper : SolutionItemWrapper
-    {
-        public JointWrapper() : base(SolutionItemType.Joint) { }
-    }
 
     public class SymmetryWrapper : SolutionItemWrapper
     {
@@ -65,6 +61,58 @@ namespace ApolloSolutionDefinitionManaged
         }
 
         public string MaterialName { get; }
+    }
+
+    /// <summary>A body that turns at a given angular velocity about an origin.</summary>
+    public class RotationalVelocityWrapper : SolutionItemWrapper
+    {
+        public RotationalVelocityWrapper() : base(SolutionItemType.RotationalVelocity) { }
+
+        public RotationalSpeed[] AngularVelocity { get; set; }
+
+        public double[] Origin { get; set; }
+    }
+
+    public class RotationalVelocityDataWrapper : IDataDefinition
+    {
+        /// <summary>
+        /// Stands for a value the engine sets itself. NaN is no real value, and callers test for it with Equals, which
+        /// holds for NaN.
+        /// </summary>
+        public const double Automatic = double.NaN;
+    }
+
+    /// <summary>A support given by a frame (origin and orientation quaternion) and its allowed translations and rotations.</summary>
+    public class JointWrapper : SolutionItemWrapper
+    {
+        public JointWrapper(double[] origin, double[] quat, Length[] translation, Angle[] rotation) : base(SolutionItemType.Joint)
+        {
+            Origin = origin;
+            Quat = quat;
+            Translation = translation;
+            Rotation = rotation;
+        }
+
+        public double[] Origin { get; set; }
+
+        public double[] Quat { get; set; }
+
+        public Length[] Translation { get; set; }
+
+        public Angle[] Rotation { get; set; }
+    }
+
+    public enum TopologyOptimizationScopeType
+    {
+        InExclude
+    }
+
+    /// <summary>Which parts a topology optimization may change.</summary>
+    public class TopologyOptimizationScopeWrapper : SolutionItemWrapper
+    {
+        public TopologyOptimizationScopeWrapper() : base(SolutionItemType.TopologyOptimizationScope) { }
+
+        public TopologyOptimizationScopeType ScopeType { get; set; }
     }
 
     public class JointDataWrapper : IDataDefinition
