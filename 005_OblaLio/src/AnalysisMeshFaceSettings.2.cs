@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using OblaLio.Api.V19;
 using OblaLio.Api.V19.Modeler;
-using Settings;
 
 namespace OblaLio
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using OblaLio.Api.V19;
 using OblaLio.Api.V19.Modeler;
-using Settings;
 using BriveVik.MeshModeler;
 
 namespace OblaLio

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using OblaLio.Api.V19;
 using OblaLio.Api.V19.Modeler;
-using Settings;
 using OblaLio.Geometry;
-using Studies.Modeling.DocumentSettings;
 
 namespace OblaLio
 {
