@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Melmedex.OblaLio.Occurrences;
-using Melmedex.OblaLio.Occurrences.Evaluations;
-using Melmedex.OblaLio.Occurrences.NamedInterfaces;
-using Melmedex.OblaLio.Occurrences.Nominal;
 
 namespace OblaLio
 {
@@ -102,7 +98,7 @@ namespace OblaLio
       get { return base.Parent; }
       // An occurrence's parent follows from the instance it was placed through, so it cannot be
       // reassigned; any set throws.
-      set { throw Melmedex.OblaLio.Occurrences.Occurrence.ErrorNotSupported; }
+      set { throw ErrorNotSupported; }
     }
 
     /// <summary>
