@@ -16,7 +16,8 @@ namespace ApolloAdapter
         Z,
         SUM,
         Magnitude = SUM,
-        VectorMagnitude = SUM
+        VectorMagnitude = SUM,
+        None
     }
 
     public enum DisplayColorMode { Default, Results, Parts, Density, Surfaces }
@@ -31,7 +32,9 @@ namespace ApolloAdapter
         Laplacian,
         Divergence,
         Curl,
-        Unity
+        Unity,
+        None,
+        DiscreteOperatorTypeNone = None
     }
 
     /// <summary>

@@ -8,6 +8,7 @@ namespace ApolloAdapter
         f = 0,  // Value
         fN,     // Projected Norm Value
         fND,    // Projected Norm Dot Direction Value
-        fD      // Projected Dot Direction Value
+        fD,     // Projected Dot Direction Value
+        None    // No integrand: a calculator that reads no field (a modal frequency)
     }
 }
