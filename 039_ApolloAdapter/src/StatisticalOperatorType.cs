@@ -12,5 +12,10 @@ namespace ApolloAdapter
         Integral,
         Histogram,
         None,
+        SummationOperatorTypeMin = Min,
+        SummationOperatorTypeMax = Max,
+        SummationOperatorTypeAverage = Mean,
+        DifferenceOperatorTypeAverage = Mean,
+        SummationOperatorTypeSummation = Integral,
     }
 }
