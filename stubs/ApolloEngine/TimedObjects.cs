@@ -132,6 +132,12 @@ namespace ApolloSolutionDefinitionManaged
             }
         }
 
+        /// <summary>An initial condition holds a record at time 0 and the interval [0, 0].</summary>
+        public bool IsInitialCondition(ITimeableObjectWrapper timedObject)
+        {
+            return DataOf(timedObject).ContainsKey(0.0) && GetTimeObjectIntervals(timedObject).Any(i => i.StartTime == 0.0 && i.EndTime == 0.0);
+        }
+
         public InterpolationType GetInterpolationTypeForTimedObject(ITimeableObjectWrapper timedObject)
         {
             return interpolation.TryGetValue(timedObject, out var type) ? type : InterpolationType.PiecewiseConstant;
