@@ -7,5 +7,7 @@ namespace ApolloAdapter
     {
         Percentage = 0,
         TargetVolume = 1,
+        PercentReduction = Percentage,
+        MassReductionPercent = Percentage,
     }
 }

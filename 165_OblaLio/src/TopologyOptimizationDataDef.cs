@@ -577,9 +577,9 @@ namespace OblaLio
             GeometryConstraintData geoConstraint = null;
             // Only the percent-reduction and target-volume reduction types map to a constraint;
             // any other type keeps the field initializer's empty list.
-            if (oldSettings.ReductionType == TopologyOptimizationReductionType.PercentReduction)
+            if (oldSettings.ReductionType == ApolloAdapter.TopologyOptimizationReductionType.PercentReduction)
                 geoConstraint = PercentReductionConstraintData.Create(oldSettings.PercentReduction);
-            else if (oldSettings.ReductionType == TopologyOptimizationReductionType.TargetVolume)
+            else if (oldSettings.ReductionType == ApolloAdapter.TopologyOptimizationReductionType.TargetVolume)
                 geoConstraint = TargetVolumeConstraintData.Create(oldSettings.TargetVolume);
             if (geoConstraint != null)
                 geometryConstraints = new List<GeometryConstraintData>() { geoConstraint };
