@@ -14,7 +14,10 @@ namespace ApolloAdapter
         X,
         Y,
         Z,
-        SUM
+        SUM,
+        Magnitude = SUM,
+        VectorMagnitude = SUM,
+        None
     }
 
     public enum DisplayColorMode { Default, Results, Parts, Density, Surfaces }
@@ -29,7 +32,9 @@ namespace ApolloAdapter
         Laplacian,
         Divergence,
         Curl,
-        Unity
+        Unity,
+        None,
+        DiscreteOperatorTypeNone = None
     }
 
     /// <summary>

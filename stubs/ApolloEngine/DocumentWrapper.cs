@@ -45,23 +45,13 @@ namespace ApolloEngineManaged
 
         public SolutionWrapper CreateSolution(SolutionType type, SolutionBehavior behavior)
         {
-            var solution = new SolutionWrapper();
-            SolutionDefinitionContext.SolutionRepo.Solutions.Add(solution);
+            var solution = new SolutionWrapper(type, behavior);
+            SolutionDefinitionContext.SolutionRepo.Add(solution);
             return solution;
         }
 
         /// <summary>A new solution holding the same items at the same locations.</summary>
-        public SolutionWrapper CloneSolution(SolutionWrapper solution)
-        {
-            var clone = new SolutionWrapper();
-            SolutionDefinitionContext.SolutionRepo.Solutions.Add(clone);
-            foreach (var item in SolutionDefinitionContext.SolutionItemRepo.GetSolutionItems(solution))
-            {
-                AddSolutionItemAndLocation(item, SolutionDefinitionContext.LocationRepo.GetLocationsForItem(item, solution), clone);
-            }
-
-            return clone;
-        }
+        public SolutionWrapper CloneSolution(SolutionWrapper solution) => SolutionDefinitionContext.Clone(solution);
 
         public void AddSolutionItemAndLocation(SolutionItemWrapper item, IEnumerable<LocationBase> location, SolutionWrapper solution)
         {
