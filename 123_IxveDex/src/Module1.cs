@@ -28,150 +28,7 @@ internal unsafe partial class Module1
     internal static int ModuleInitialized;
 
     [FixedAddressValueType]
-    internal static bool UnloadRegistered;
-
-    [FixedAddressValueType]
-    internal static l.Progress UnloadProgress;
-
-    [FixedAddressValueType]
-    internal static l.Progress ShutdownProgress;
-
-    [FixedAddressValueType]
-    internal static delegate*<void>* __onexitend_app_domain;
-
-    [FixedAddressValueType]
     internal static void* StoredHandle;
-
-    [FixedAddressValueType]
-    internal static int LockDepth;
-
-    [FixedAddressValueType]
-    internal static ulong __exit_list_size_app_domain;
-
-    [FixedAddressValueType]
-    internal static delegate*<void>* __onexitbegin_app_domain;
-
-    [DllImport("KERNEL32.dll", EntryPoint = "DecodePointer")]
-    [SuppressUnmanagedCodeSecurity]
-    [SecurityCritical]
-    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-    public static extern void* DecodePointer(void* _Ptr);
-
-    [DllImport("KERNEL32.dll", EntryPoint = "EncodePointer")]
-    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-    [SuppressUnmanagedCodeSecurity]
-    [SecurityCritical]
-    public static extern void* EncodePointer(void* _Ptr);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void delete(void* pointer, ulong size);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void* @new(ulong size);
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void free(void* pointer);
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void* malloc(ulong size);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void DeleteArray(void* pointer);
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void _invalid_parameter_noinfo_noreturn();
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void __ExceptionPtrCopy(void* target, void* source);
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void __ExceptionPtrDestroy(void* pointer);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void DeleteArray(void* pointer, ulong size);
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void __std_exception_destroy(__std_exception_data* data);
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void __std_exception_copy(__std_exception_data* source, __std_exception_data* target);
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern int D3D11CreateDevice(IDXGIAdapter* adapter, D3D_DRIVER_TYPE driverType, HINSTANCE__* software, uint flags, D3D_FEATURE_LEVEL* featureLevels, uint featureLevelCount, uint sdkVersion, ID3D11Device** device, D3D_FEATURE_LEVEL* featureLevel, ID3D11DeviceContext** context);
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern int CreateDXGIFactory(_GUID* riid, void** factory);
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern int CoCreateInstance(_GUID* clsid, IUnknown* outer, uint context, _GUID* iid, void** result);
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void _CxxThrowException(void* exceptionObject, _s__ThrowInfo* throwInfo);
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern int DeleteObject(void* gdiObject);
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern int DeleteDC(HDC__* dc);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void* NewArray(ulong size);
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern int ReleaseDC(HWND__* window, HDC__* dc);
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern HBITMAP__* CreateDIBSection(HDC__* dc, tagBITMAPINFO* info, uint usage, void** bits, void* section, uint offset);
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern int GetDeviceCaps(HDC__* dc, int index);
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern HDC__* CreateCompatibleDC(HDC__* dc);
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern HDC__* GetDC(HWND__* window);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -214,119 +71,9 @@ internal unsafe partial class Module1
     [SuppressUnmanagedCodeSecurity]
     internal static extern void TermComModule(ATL.CAtlComModule* module);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void DeleteCriticalSection(_RTL_CRITICAL_SECTION* section);
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern int UnregisterClassW(char* className, HINSTANCE__* instance);
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void RaiseException(uint code, uint flags, uint argumentCount, ulong* arguments);
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern uint SysStringByteLen(char* bstr);
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern char* SysAllocStringByteLen(sbyte* text, uint length);
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern uint GetLastError();
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern int VariantCopy(tagVARIANT* target, tagVARIANT* source);
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void __CxxUnregisterExceptionObject(void* storage, int rethrow);
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern int __CxxQueryExceptionSize();
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern int __CxxDetectRethrow(void* exceptionPointers);
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern int __CxxRegisterExceptionObject(void* exceptionPointers, void* storage);
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern int __CxxExceptionFilter(void* exceptionPointers, void* type, int adjectives, void* buildObject);
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void NativeMessage(sbyte* message);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void* _getFiberPtrId();
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void _cexit();
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void Sleep(uint milliseconds);
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void abort();
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void __security_init_cookie();
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void terminate();
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* exceptionPointers);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void _Init_thread_wait(uint timeout);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void _Init_thread_notify();
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void _Init_thread_unlock();
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void _Init_thread_lock();
 
     /// <summary>
     /// Destroys the buffer's contents, then frees its 16-byte block only when bit 0 of flags is
@@ -352,27 +99,6 @@ internal unsafe partial class Module1
         }
 
         return buffer;
-    }
-
-    internal static void DestroyExceptionPtr(NativeLayouts.exception_ptr* pointer)
-    {
-        __ExceptionPtrDestroy(pointer);
-    }
-
-    internal static NativeLayouts.exception_ptr* CopyExceptionPtr(NativeLayouts.exception_ptr* target, NativeLayouts.exception_ptr* _Rhs)
-    {
-        __ExceptionPtrCopy(target, _Rhs);
-        return target;
-    }
-
-    internal static void ResetContainerBase(NativeLayouts._Container_base0* container)
-    {
-    }
-
-    internal static NativeLayouts._Container_base12* AssignContainerBase(NativeLayouts._Container_base12* container, NativeLayouts._Container_base12* other)
-    {
-        *(long*)container = 0;
-        return container;
     }
 
     internal static void AdoptIterator(NativeLayouts._Iterator_base12* iterator, NativeLayouts._Container_base12* _Parent)
@@ -454,17 +180,6 @@ internal unsafe partial class Module1
         }
 
         return mesh;
-    }
-
-    internal static void* AllocateOrThrow(int size)
-    {
-        var memory = malloc((ulong)size);
-        if (memory == null)
-        {
-            throw new OutOfMemoryException();
-        }
-
-        return memory;
     }
 
     internal static IndicesLongInternal* InitIndicesLong(IndicesLongInternal* indices, int** ptData)
@@ -776,33 +491,6 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Nothing needs tearing down here, so bit 0 of flags only decides whether the 32-byte edge is
-    /// freed.
-    /// </summary>
-    internal static void* DeleteTriangleEdge(TriangleEdge* edge, uint flags)
-    {
-        if ((flags & 1u) != 0)
-        {
-            delete(edge, 32UL);
-        }
-
-        return edge;
-    }
-
-    /// <summary>
-    /// Vertex blocks are 40 bytes, matching the vertex stride used in ElementAt.
-    /// </summary>
-    internal static void* DeleteTriangleVertex(TriangleVertex* vertex, uint flags)
-    {
-        if ((flags & 1u) != 0)
-        {
-            delete(vertex, 40UL);
-        }
-
-        return vertex;
-    }
-
-    /// <summary>
     /// The device block is 3160 bytes. brb tears it down first, and the memory is freed only when
     /// bit 0 of flags is set.
     /// </summary>
@@ -1040,16 +728,6 @@ internal unsafe partial class Module1
         return line;
     }
 
-    /// <summary>
-    /// The first word holds the device pointer the line uses, not an owning reference; DisposeLine
-    /// does not release the device.
-    /// </summary>
-    internal static CNativeLine* InitLine(CNativeLine* line, CNativeDevice* ptDevice)
-    {
-        *(long*)line = (long)ptDevice;
-        return line;
-    }
-
     internal static void DestroyLine(CNativeLine* line)
     {
     }
@@ -1077,12 +755,6 @@ internal unsafe partial class Module1
         bsp(mesh);
     }
 
-    internal static CNativeEffect* InitEffect(CNativeEffect* effect, CNativeDevice* ptDevice)
-    {
-        *(long*)effect = (long)ptDevice;
-        return effect;
-    }
-
     internal static void DestroyEffect(CNativeEffect* effect)
     {
     }
@@ -1093,10 +765,6 @@ internal unsafe partial class Module1
     internal static void ReleaseEffect(CNativeEffect* effect)
     {
         *(long*)effect = 0;
-    }
-
-    internal static void PrepareShader(CNativeShader* shader, CNativeDevice* ptDevice)
-    {
     }
 
     internal static void SetShaderResource(CNativeShader* shader,
@@ -1155,10 +823,6 @@ internal unsafe partial class Module1
         return vector;
     }
 
-    internal static void InitDepthStencilDesc(CD3D11_DEPTH_STENCIL_DESC* desc)
-    {
-    }
-
     /// <summary>
     /// Object blocks are 224 bytes. DestroyObject always runs; the free depends on bit 0 of flags.
     /// </summary>
@@ -1183,14 +847,6 @@ internal unsafe partial class Module1
 
         return query;
     }
-
-    /// <summary>
-    /// Maps a Win32 error code to an HRESULT: zero or values with the top bit set pass through
-    /// unchanged, others keep their low 16 bits under facility 7 with the failure bit. Example: 5
-    /// becomes 0x80070005; 0 stays 0 (success).
-    /// </summary>
-    internal static int HRESULT_FROM_WIN32(uint x) =>
-        (int)((int)x <= 0 ? x : x & 0xFFFFU | 0x80070000U);
 
     internal static void RaiseWin32Exception(uint dwExceptionCode, uint dwExceptionFlags)
     {
@@ -1402,50 +1058,6 @@ internal unsafe partial class Module1
     internal static void CleanupModuleEntry(ATL.gs* entry)
     {
         bxm(entry);
-    }
-
-    /// <summary>
-    /// These stream methods are left unimplemented and always return the same failure HRESULT, so
-    /// only the read side of the proxy works.
-    /// </summary>
-    internal static int StreamProxyWrite(StreamProxy* proxy, void* pv, uint cb, uint* pcbWritten)
-    {
-        return -2147467263;
-    }
-
-    internal static int StreamProxySetSize(StreamProxy* proxy, _ULARGE_INTEGER newSize)
-    {
-        return -2147467263;
-    }
-
-    internal static int StreamProxyCopyTo(StreamProxy* proxy, IStream* target, _ULARGE_INTEGER cb, _ULARGE_INTEGER* pcbRead, _ULARGE_INTEGER* pcbWritten)
-    {
-        return -2147467263;
-    }
-
-    internal static int StreamProxyCommit(StreamProxy* proxy, uint commitFlags)
-    {
-        return -2147467263;
-    }
-
-    internal static int StreamProxyRevert(StreamProxy* proxy)
-    {
-        return -2147467263;
-    }
-
-    internal static int StreamProxyLockRegion(StreamProxy* proxy, _ULARGE_INTEGER offset, _ULARGE_INTEGER cb, uint lockType)
-    {
-        return -2147467263;
-    }
-
-    internal static int StreamProxyUnlockRegion(StreamProxy* proxy, _ULARGE_INTEGER offset, _ULARGE_INTEGER cb, uint lockType)
-    {
-        return -2147467263;
-    }
-
-    internal static int StreamProxyClone(StreamProxy* proxy, IStream** ppstm)
-    {
-        return -2147467263;
     }
 
     internal static IStream* PassStream(IStream* stream)
@@ -1665,14 +1277,6 @@ internal unsafe partial class Module1
     internal static IUnknown* PassUnknown(IUnknown* unknown)
     {
         return unknown;
-    }
-
-    /// <summary>
-    /// Compares GUID contents, not addresses.
-    /// </summary>
-    internal static bool AreGuidsEqual(_GUID* guidOne, _GUID* guidOther)
-    {
-        return IsEqualGUID(guidOne, guidOther) != 0;
     }
 
     internal static long GetMaxLongValue()
@@ -2078,12 +1682,6 @@ internal unsafe partial class Module1
         return _Ptr;
     }
 
-    internal static ulong* MinOf(ulong* _Left, ulong* _Right)
-    {
-        // On a tie it returns the left pointer.
-        return *_Right >= *_Left ? _Left : _Right;
-    }
-
     /// <summary>
     /// Same saturating size rule as AllocateElements for faces. The product is computed first but
     /// used only when the count is within range, so a wrapped value is never returned.
@@ -2102,21 +1700,6 @@ internal unsafe partial class Module1
         }
 
         return result;
-    }
-
-    internal static void* AllocateBytes(ulong _Bytes)
-    {
-        if (_Bytes >= 4096)
-        {
-            return chg(_Bytes);
-        }
-
-        if (_Bytes != 0)
-        {
-            return @new(_Bytes);
-        }
-
-        return null;
     }
 
     internal static ulong GetEdgeByteCount(ulong _Count)
@@ -2309,11 +1892,6 @@ internal unsafe partial class Module1
         *((long*)_It) = (long)_UIt;
     }
 
-    internal static void* @new(ulong _Size, void* _Where)
-    {
-        return _Where;
-    }
-
     internal static void ThrowNestedException(Exception innerException, Exception nestedException)
     {
         throw new l.ModuleLoadExceptionHandlerException(
@@ -2334,13 +1912,6 @@ internal unsafe partial class Module1
     internal static void AddUnloadHandler(EventHandler handler)
     {
         l.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
-    }
-
-    internal static bool __scrt_is_safe_for_managed_code()
-    {
-        // Managed code is allowed only once the native entry reason is greater than 1.
-        var flag = __scrt_native_dllmain_reason > 1U;
-        return flag;
     }
 
     [SecuritySafeCritical]
@@ -2377,22 +1948,12 @@ internal unsafe partial class Module1
 
     internal static void ResetUnregistered()
     {
-        UnloadRegistered = false;
-    }
-
-    internal static void ResetUnloadProgress()
-    {
-        UnloadProgress = l.Progress.None;
+        UnloadRegistered = 0;
     }
 
     internal static void ResetPendingProgress()
     {
         PendingProgress = l.Progress.None;
-    }
-
-    internal static void ResetShutdownProgress()
-    {
-        ShutdownProgress = l.Progress.None;
     }
 
     internal static void ResetLoadProgress()
@@ -2585,17 +2146,6 @@ internal unsafe partial class Module1
         return holder;
     }
 
-    [SecurityCritical]
-    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-    internal static void __ehvec_dtor(void* ptr,
-                                      ulong size,
-                                      int count,
-                                      delegate*<void*, void> destructor)
-    {
-        // Forwards to the ulong-count overload; a negative count wraps to a very large number.
-        __ehvec_dtor(ptr, size, (ulong)count, destructor);
-    }
-
     [DebuggerStepThrough]
     [SecurityCritical]
     internal static ValueType GetStoredValue()
@@ -2618,13 +2168,6 @@ internal unsafe partial class Module1
         // read back meanwhile.
         StoredHandle = null;
         cjm(value);
-    }
-
-    [DebuggerStepThrough]
-    [SecurityCritical]
-    internal static bool HasLockObject()
-    {
-        return cjn() != null;
     }
 
     /// <summary>
@@ -2655,20 +2198,6 @@ internal unsafe partial class Module1
         {
             cjo();
         }
-    }
-
-    [SecurityCritical]
-    [DebuggerStepThrough]
-    internal static void EnterLock()
-    {
-        Monitor.Enter(cjn());
-    }
-
-    [SecurityCritical]
-    [DebuggerStepThrough]
-    internal static void ExitLock()
-    {
-        Monitor.Exit(cjn());
     }
 
     [SecurityCritical]
@@ -2716,49 +2245,6 @@ internal unsafe partial class Module1
     internal static void ReleaseLockDepth()
     {
         DecrementLockDepth();
-    }
-
-    [SecurityCritical]
-    [DebuggerStepThrough]
-    internal static int _initatexit_m()
-    {
-        var result = 0;
-        if (AcquireLockDepth())
-        {
-            // 256 bytes hold 32 eight-byte function pointers, which is where the 32 entry count
-            // comes from. The begin pointer is stored encoded, and the end pointer starts equal to
-            // it, meaning the list is empty.
-            var intPtr = Marshal.AllocHGlobal(256);
-            bgc = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
-            bgg = bgc;
-            bgd = 32ul;
-            result = 1;
-        }
-
-        return result;
-    }
-
-    [SecurityCritical]
-    [DebuggerStepThrough]
-    internal static int _initatexit_app_domain()
-    {
-        // Returns 1 even if the lock could not be taken, in which case the list pointers stay
-        // unset.
-        if (AcquireLockDepth())
-        {
-            var intPtr = Marshal.AllocHGlobal(256);
-            __onexitbegin_app_domain = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
-            __onexitend_app_domain = __onexitbegin_app_domain;
-            __exit_list_size_app_domain = 32UL;
-        }
-
-        return 1;
-    }
-
-    [DebuggerStepThrough]
-    internal static ModuleHandle GetThisModuleHandle()
-    {
-        return typeof(l.ThisModule).Module.ModuleHandle;
     }
 
     [SecurityCritical]
