@@ -282,6 +282,17 @@ public class Device : DxWrapper.Device
 	}
 
 	/// <summary>
+	/// The cube texture read from the stream with its size as the native loader reports it.
+	/// </summary>
+	public unsafe override DxWrapper.CubeTexture CreateCubeTexture(Stream stream)
+	{
+		int width = 0;
+		int height = 0;
+		CNativeCubeTexture* handle = Module1.CreateCubeTextureFromStream((CNativeDevice*)m_ptNative, stream, &width, &height, mipmap: false);
+		return new CubeTexture(this, handle, width, height);
+	}
+
+	/// <summary>
 	/// Texture size is reported as a fixed 16384 × 16384, not queried from the hardware.
 	/// </summary>
 	public override Size MaxTextureSize => new Size(16384, 16384);

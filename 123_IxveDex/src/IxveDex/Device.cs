@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using OblaLio.Geometry;
 using ColorValue = OblaLio.ColorValue;
 using Renderer = OblaLio.Renderer;
@@ -626,6 +627,21 @@ public partial class Device
 	}
 
 	/// <summary>
+	/// The segments in runs of step, the runs alternating between color and alternateColor (the first run in
+	/// color), so a polyline drawn twice with the colours swapped shows alternating segments.
+	/// </summary>
+	public virtual void DrawThickPolyLine(IList<Vector3> points, double weight, int step, Color color, Color alternateColor)
+	{
+		SetThickLineWidth(weight);
+		int argb = color.ToArgb();
+		int alternateArgb = alternateColor.ToArgb();
+		for (int i = 0; i < points.Count - 1; i++)
+		{
+			AddThickLineSegment(points[i].X, points[i].Y, points[i].Z, points[i + 1].X, points[i + 1].Y, points[i + 1].Z, i / step % 2 == 0 ? argb : alternateArgb);
+		}
+	}
+
+	/// <summary>
 	/// A point is a segment of no length, drawn as the cap at the weight.
 	/// </summary>
 	public virtual void DrawThickPoint(Point3D point, double weight, Color color)
@@ -678,6 +694,32 @@ public partial class Device
 	public virtual bool IsCubeTextureValidFormat(string file)
 	{
 		return false;
+	}
+
+	/// <summary>
+	/// Opens the file only for reading and closes it before returning.
+	/// </summary>
+	public virtual CubeTexture CreateCubeTexture(string file)
+	{
+		using (FileStream fileStream = new FileStream(file, FileMode.Open, FileAccess.Read))
+		{
+			return CreateCubeTexture(fileStream);
+		}
+	}
+
+	/// <summary>
+	/// None: this device reads no cube textures (IsCubeTextureValidFormat).
+	/// </summary>
+	public virtual CubeTexture CreateCubeTexture(Stream stream)
+	{
+		return null;
+	}
+
+	/// <summary>
+	/// This device draws its lines in one style.
+	/// </summary>
+	public virtual void SetLineStyle(ref LineStyle lineStyle)
+	{
 	}
 
 	public virtual void BeginRenderText()
