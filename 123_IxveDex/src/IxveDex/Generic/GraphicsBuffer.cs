@@ -2,6 +2,16 @@ using System.Runtime.InteropServices;
 
 namespace DxWrapper.Generic
 {
+    static unsafe class GraphicsBufferNative
+    {
+        /// <summary>
+        /// The memory must come from the same C runtime allocator, otherwise freeing it corrupts
+        /// the heap. (A generic class cannot hold the import, so GraphicsBuffer&lt;T&gt; calls it here.)
+        /// </summary>
+        [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl)]
+        internal static extern void free(void* ptr);
+    }
+
     /// <summary>
     /// Releases the native data when disposed, but only when the base marks it as owned through
     /// m_free.
@@ -9,13 +19,6 @@ namespace DxWrapper.Generic
     public unsafe class GraphicsBuffer<T> : DxWrapper.GraphicsBuffer
         where T : struct //必须一个结构
     {
-        /// <summary>
-        /// The memory must come from the same C runtime allocator, otherwise freeing it corrupts
-        /// the heap.
-        /// </summary>
-        [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl)]
-        static extern void free(void* ptr);
-
         void DisposeManaged() { FreeData(); }
         void FreeData()
         {
@@ -23,7 +26,7 @@ namespace DxWrapper.Generic
             {
                 if (m_free)
                 {
-                    free(m_ptData);
+                    GraphicsBufferNative.free(m_ptData);
                 }
                 // Clearing the pointer makes a second dispose do nothing and avoids a double free.
                 m_ptData = null;
