@@ -61,6 +61,22 @@ public class Device : DxWrapper.Device
 		}
 	}
 
+	/// <summary>
+	/// A device over the window's native device, as DxWrapper.Device.Create makes one: the renderer type is kept as
+	/// asked; the adapter's maker is not known.
+	/// </summary>
+	public static unsafe new Device Create(nint handle, OblaLio.Renderer type, int width, int height, int quality)
+	{
+		Device device = new Device(type, Vendor.Unknown, CNativeDevice.Create(width, height));
+		device.m_width = width;
+		device.m_height = height;
+		device.m_quality = quality;
+		device.m_viewport = new Viewport { Width = width, Height = height, MaxZ = 1f };
+		device.m_alphaScale = 1f;
+		device.m_fillMode = FillMode.Solid;
+		return device;
+	}
+
 	private void ReleaseManaged()
 	{
 		ReleaseUnmanaged();

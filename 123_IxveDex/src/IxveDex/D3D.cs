@@ -197,7 +197,7 @@ public partial class Device : IDisposable
 	/// formats with a smaller stride fit more vertices. For example, 4096 vertices times that
 	/// stride gives the byte size.
 	/// </summary>
-	private unsafe Device(Renderer type, Vendor vendor, void* ptNative)
+	protected unsafe Device(Renderer type, Vendor vendor, void* ptNative)
 	{
 		Renderer = type;
 		Vendor = vendor;
