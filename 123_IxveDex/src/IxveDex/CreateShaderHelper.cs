@@ -29,13 +29,14 @@ namespace DxWrapper
         internal EffectHandle cte() => Create("FindMin.fxo");
 
         /// <summary>
-        /// The native effect is made on the device for the named entry; the device tracks it until it is disposed.
+        /// The native effect is made on the device for the named entry (its first word the device, as Module1.InitEffect
+        /// sets it); the device tracks it until it is disposed.
         /// </summary>
         private EffectHandle Create(string name)
         {
             ZipArchiveEntry entry = m_entries[name];
             CNativeEffect* effect = (CNativeEffect*)Marshal.AllocHGlobal(sizeof(CNativeEffect));
-            Module1.InitEffect(effect, (CNativeDevice*)m_device.m_ptNative);
+            effect->m_device = (CNativeDevice*)m_device.m_ptNative;
             return new EffectHandle(m_device, effect);
         }
     }
