@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using SC;
 
 namespace DxWrapper {
   public unsafe class Line4 : IDisposable {
@@ -17,18 +16,18 @@ namespace DxWrapper {
       m_device = device;
       CNativeDevice* ptDevice = (CNativeDevice*)device.m_ptNative;
       // The native line is built in place on an 8-byte block; delete must be given the same size.
-      CNativeLine* ptAlloc = (CNativeLine*)NativeModule.@new(8UL);
+      CNativeLine* ptAlloc = (CNativeLine*)Module1.@new(8UL);
       CNativeLine* ptLine = null;
       bool constructed = false;
       try {
         if (ptAlloc != null)
-          ptLine = NativeModule.ConstructNativeLine(ptAlloc, ptDevice);
+          ptLine = Module1.InitLine(ptAlloc, ptDevice);
         constructed = true;
       } finally {
         // If the native constructor throws, the raw block is freed here. If allocation returned
         // null, m_ptNative ends up null.
         if (!constructed)
-          NativeModule.delete(ptAlloc, 8UL);
+          Module1.delete(ptAlloc, 8UL);
       }
       m_ptNative = ptLine;
     }
@@ -41,8 +40,8 @@ namespace DxWrapper {
     void DeleteNative() {
       if (m_ptNative != null) {
         CNativeLine* ptLine = (CNativeLine*)m_ptNative;
-        NativeModule.DestructNativeLine(ptLine);
-        NativeModule.delete(ptLine, 8UL);
+        Module1.Destruct(ptLine);
+        Module1.delete(ptLine, 8UL);
         // Clearing the pointer makes a second call a no-op.
         m_ptNative = null;
       }

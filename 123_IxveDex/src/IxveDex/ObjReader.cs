@@ -8,16 +8,16 @@ namespace DxWrapper {
     public ObjReader(double lengthFactor) {
       // A 224-byte native block is built in place. If the constructor throws, the finally block
       // frees it.
-      ObjNative* ptAlloc = (ObjNative*)NativeModule.@new(224UL);
+      ObjNative* ptAlloc = (ObjNative*)Module1.@new(224UL);
       ObjNative* ptObj = null;
       bool constructed = false;
       try {
         if (ptAlloc != null)
-          ptObj = NativeModule.ConstructObjNative(ptAlloc, lengthFactor);
+          ptObj = Module1.InitializeObject(ptAlloc, lengthFactor);
         constructed = true;
       } finally {
         if (!constructed)
-          NativeModule.delete(ptAlloc, 224UL);
+          Module1.delete(ptAlloc, 224UL);
       }
       // This is null if allocation failed, and disposal then does nothing.
       m_ptObj = ptObj;
@@ -33,8 +33,8 @@ namespace DxWrapper {
     void DeleteNative() {
       if (m_ptObj != null) {
         ObjNative* ptObj = m_ptObj;
-        NativeModule.DestructObjNative(ptObj);
-        NativeModule.delete(ptObj, 224UL);
+        Module1.DestroyObject(ptObj);
+        Module1.delete(ptObj, 224UL);
         m_ptObj = null;
       }
     }

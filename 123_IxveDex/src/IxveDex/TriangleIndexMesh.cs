@@ -39,8 +39,8 @@ namespace DxWrapper
             if (m_ptMesh != null)
             {
                 ConnectedMeshInternal* ptMesh = m_ptMesh;
-                NativeModule.DestructConnectedMeshInternal(ptMesh);
-                NativeModule.delete(ptMesh, 104UL);
+                Module1.DestroyConnectedMeshMembers(ptMesh);
+                Module1.delete(ptMesh, 104UL);
                 // Nulling the field makes any later release call a no-op.
                 m_ptMesh = null;
             }
