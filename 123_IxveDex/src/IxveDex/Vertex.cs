@@ -1,5 +1,5 @@
 #region 引用命名空间
-using Microsoft.DirectX;
+using OblaLio.Geometry;
 #endregion 引用命名空间
 
 namespace DxWrapper

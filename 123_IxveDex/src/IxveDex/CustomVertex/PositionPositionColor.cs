@@ -1,7 +1,6 @@
 using System.Runtime.InteropServices;
 
 #region 引用命名空间
-using Microsoft.DirectX;
 #endregion 引用命名空间
 
 namespace DxWrapper.CustomVertex
