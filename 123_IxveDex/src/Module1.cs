@@ -853,12 +853,6 @@ internal unsafe partial class Module1
         RaiseException(dwExceptionCode, dwExceptionFlags, 0, null);
     }
 
-    internal static ATL.CAtlException* InitAtlException(ATL.CAtlException* exception, int hr)
-    {
-        *((int*)exception) = hr;
-        return exception;
-    }
-
     internal static void DestroyCriticalSection(ATL.CComCriticalSection* section)
     {
     }
@@ -901,38 +895,6 @@ internal unsafe partial class Module1
     internal static int CopyVariant(ATL.CComVariant* variant, tagVARIANT* pSrc)
     {
         return VariantCopy((tagVARIANT*)variant, pSrc);
-    }
-
-    /// <summary>
-    /// Moves the handle: the source is cleared before the target takes the value, so exactly one
-    /// holder owns it. Any handle the target held before is overwritten, not closed.
-    /// </summary>
-    internal static ATL.CHandle* AssignHandle(ATL.CHandle* target, ATL.CHandle* h)
-    {
-        var h2 = *((void**)h);
-        *((long*)h) = 0;
-        *((long*)target) = (long)h2;
-        return target;
-    }
-
-    internal static void AttachHandle(ATL.CHandle* target, void* h)
-    {
-        *((long*)target) = (long)h;
-    }
-
-    /// <summary>
-    /// Returns the raw handle and clears the holder; closing it becomes the caller's job.
-    /// </summary>
-    internal static void* DetachHandle(ATL.CHandle* target)
-    {
-        var p = *((void**)target);
-        *((long*)target) = 0;
-        return p;
-    }
-
-    internal static ATL.CAtlReleaseManagedClassFactories* InitReleaseManagedClassFactories(ATL.CAtlReleaseManagedClassFactories* factories)
-    {
-        return factories;
     }
 
     internal static void RegisterExitCallback()
@@ -1068,38 +1030,6 @@ internal unsafe partial class Module1
     internal static ISequentialStream* PassSequentialStream(ISequentialStream* stream)
     {
         return stream;
-    }
-
-    /// <summary>
-    /// Reads the whole stream into memory and builds a texture from it. On any failure it writes 0
-    /// to both width and height, logs a trace message, and returns null. The caller owns the
-    /// returned texture.
-    /// </summary>
-    internal static CNativeTexture* CreateTextureFromStream(System.IO.Stream stream,
-                                                            CNativeDevice* ptDev,
-                                                            int* width,
-                                                            int* height,
-                                                            bool mipmap)
-    {
-        CNativeTexture* ptNative = null;
-        // The length is cast to int, so streams of 2 GiB or more do not fit. The length is read
-        // outside the try, so an unseekable stream throws to the caller instead of returning null.
-        var readerLength = (int)stream.Length;
-        try
-        {
-            var array = new byte[readerLength];
-            // Read is called once and its count is not checked, so the buffer is assumed to be
-            // filled in one call.
-            stream.Read(array, 0, readerLength);
-            ptNative = bzm(array, ptDev, width, height, mipmap);
-        }
-        catch (Exception e)
-        {
-            *width = 0;
-            *height = 0;
-            Trace.WriteLine($"CreateTexture failed: {e.Message}");
-        }
-        return ptNative;
     }
 
     internal static ATL.no* AccessComPointer(ATL.nn* pointer)
@@ -2247,15 +2177,4 @@ internal unsafe partial class Module1
         DecrementLockDepth();
     }
 
-    [SecurityCritical]
-    [DebuggerStepThrough]
-    internal static delegate*<void*> ResolveFunctionPointer(delegate*<void*> methodToken)
-    {
-        var handle = GetThisModuleHandle();
-        // The function-pointer value is used as a metadata method token and resolved within this
-        // module to get a callable address.
-        var methodHandle = handle.ResolveMethodHandle((int)(nint)(void*)methodToken);
-        var functionPointer = methodHandle.GetFunctionPointer();
-        return (delegate*<void*>)functionPointer.ToPointer();
-    }
 }
