@@ -15,7 +15,7 @@ namespace DxWrapper
         /// </summary>
         public Point3D Position { get {var r = new Point3D(PositionVector.X, PositionVector.Y, PositionVector.Z); return r; } }
         public Direction Normal { get {var r = new Direction(NormalVector.X, NormalVector.Y, NormalVector.Z); return r; } }
-        public ParamUV ParamUV { get {var r = new ParamUV(); r.U = TextureU; r.V = TextureV; return r; } }
+        public ParamUV ParamUV { get {var r = new ParamUV(TextureU, TextureV); return r; } }
 
         public Vertex(double px, double py, double pz,
                       double nx, double ny, double nz,
