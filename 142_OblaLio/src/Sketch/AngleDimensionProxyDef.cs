@@ -123,7 +123,7 @@ namespace OblaLio.Sketch
 			{
 				// The solver provider is looked up from the new evaluation, and the angle
 				// constraint type is passed so the solver treats it as an angle.
-				OblaLio.DCMSketch.DCMDimensionProxy dcmProxy = new OblaLio.DCMSketch.DCMDimensionProxy(DCMProviderManager.Instance.GetDcmProvider(proxy).GetDCMProvider, ConstraintType);
+				OblaLio.DCMSketch.DCMDimensionProxy dcmProxy = new OblaLio.DCMSketch.DCMDimensionProxy(DCMProviderManager.Instance.GetDcmProvider(proxy).GetDCMProvider, (DCMConstraintType)ConstraintType);
 				// Links the solver proxy to the evaluation so later solver results can be matched
 				// to this dimension.
 				OblaLio.DCMDataManagerBase.Instance.AddProxyRelationship(dcmProxy, proxy);

@@ -110,7 +110,7 @@ namespace OblaLio.Sketch
 			{
 				// The constraintArcLength type chosen in the constructor decides which kind of
 				// solver proxy is built.
-				OblaLio.DCMSketch.DCMDimensionProxy dcmProxy = new OblaLio.DCMSketch.DCMDimensionProxy(DCMProviderManager.Instance.GetDcmProvider(proxy).GetDCMProvider, ConstraintType);
+				OblaLio.DCMSketch.DCMDimensionProxy dcmProxy = new OblaLio.DCMSketch.DCMDimensionProxy(DCMProviderManager.Instance.GetDcmProvider(proxy).GetDCMProvider, (DCMConstraintType)ConstraintType);
 				OblaLio.DCMDataManagerBase.Instance.AddProxyRelationship(dcmProxy, proxy);
 			}
 			return proxy;

@@ -178,7 +178,7 @@ namespace OblaLio.Sketch
 
         DCMConstraintType DCMConstraintType
         {
-            get { return ConstraintType; }
+            get { return (DCMConstraintType)ConstraintType; }
         }
 
         /// <summary>

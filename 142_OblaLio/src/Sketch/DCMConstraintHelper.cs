@@ -70,7 +70,7 @@ namespace OblaLio.Sketch
             if (sketchSelections.IsEmpty())
                 return null;
             ICollection<IDCMGeometry> dcmGeomSelection = new List<IDCMGeometry>();
-            DCMConstraintType conType = constraintType;
+            DCMConstraintType conType = (DCMConstraintType)constraintType;
             switch (constraintType)
             {
                 case ConstraintType.constraintEqualLength:

@@ -166,7 +166,7 @@ namespace OblaLio.Sketch
 
 		public DCMCheckResult CheckConstraintPossibility(ConstraintType constraintType, IList<IDCMGeometry> dcmGeometrys)
 		{
-			return dcmProvider.CheckConstraintPossibility(constraintType, dcmGeometrys);
+			return dcmProvider.CheckConstraintPossibility((DCMConstraintType)constraintType, dcmGeometrys);
 		}
 
 		public IDCMConstraint GetConstraint(IList<IDCMGeometry> dcmGeometrys, DCMConstraintType conType)

@@ -61,7 +61,7 @@ namespace OblaLio.Sketch
           // evaluation does not register a duplicate node.
           if (this.DCMHelper == null)
           {
-            var dimensionNode = new DCMDimensionProxy(OblaLio.Sketch.DCMProviderManager.Instance.GetDcmProvider(proxy).GetDCMProvider,this.ConstraintType);
+            var dimensionNode = new DCMDimensionProxy(OblaLio.Sketch.DCMProviderManager.Instance.GetDcmProvider(proxy).GetDCMProvider,(DCMConstraintType)this.ConstraintType);
             OblaLio.DCMDataManagerBase.Instance.AddProxyRelationship(dimensionNode, proxy);
           }
           return proxy;

@@ -135,7 +135,7 @@ namespace OblaLio.Sketch
           // reuse the existing helper.
           if (this.DCMHelper is null)
           {
-            DCMConstraintProxy dcmProxy = new DCMConstraintProxy(DCMProviderManager.Instance.GetDcmProvider((IEvaluation)instance).GetDCMProvider, this.ConstraintType);
+            DCMConstraintProxy dcmProxy = new DCMConstraintProxy(DCMProviderManager.Instance.GetDcmProvider((IEvaluation)instance).GetDCMProvider, (DCMConstraintType)this.ConstraintType);
             DCMDataManagerBase.Instance.AddProxyRelationship((IGenericDCMProxy)dcmProxy, (IGenericSCProxy)instance);
           }
           return (IEvaluation)instance;

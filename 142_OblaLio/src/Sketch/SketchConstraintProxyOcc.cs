@@ -42,7 +42,7 @@ namespace OblaLio.Sketch
         /// <summary>
         /// Gets the DCM constraint type, corresponds with the kind specified in the constructor for this object
         /// </summary>
-        public virtual DCMConstraintType DCMConstraintType => Master.ConstraintType;
+        public virtual DCMConstraintType DCMConstraintType => (DCMConstraintType)Master.ConstraintType;
 
         /// <summary>
         /// Gets or Sets DCMGeomSelections

@@ -169,7 +169,7 @@ namespace OblaLio.Sketch
           var proxy = new SketchDimensionProxy(context, this);
           if (this.DCMHelper == null)
           {
-            var dimensionNode = new DCMDimensionProxy(OblaLio.Sketch.DCMProviderManager.Instance.GetDcmProvider(proxy).GetDCMProvider, this.ConstraintType);
+            var dimensionNode = new DCMDimensionProxy(OblaLio.Sketch.DCMProviderManager.Instance.GetDcmProvider(proxy).GetDCMProvider, (DCMConstraintType)this.ConstraintType);
             OblaLio.DCMDataManagerBase.Instance.AddProxyRelationship(dimensionNode, proxy);
           }
           return proxy;
