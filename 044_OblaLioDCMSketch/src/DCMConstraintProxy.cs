@@ -59,14 +59,14 @@ namespace OblaLio.DCMSketch
             }
         }
 
-        public bool AddDCMConstraint()
+        public virtual bool AddDCMConstraint()
         {
             constraint = dcmProvider.CreateConstraint(this);
             // False when the provider creates nothing; the proxy then stays disabled.
             return constraint != null;
         }
 
-        public bool RemoveDCMConstraint()
+        public virtual bool RemoveDCMConstraint()
         {
             dcmProvider.RemoveConstraint(constraint);
             constraint = null;
