@@ -98,7 +98,7 @@ namespace OblaLio.Sketch
 		ICircularPatternConstraintProxy GetCircularConstraintProxy();
 	}
 
-	public interface ICenterSketchCurveDef : ISketchCurveDef
+	public interface ICenterSketchCurveDef : ISketchCurveDef, IDefinitionWithUpdate
 	{
 		ICenterSketchCurve GetEvaluation(IEvalContext context);
 		IMoniker<IEvaluation> ConstraintMoniker { get; set; }

@@ -5,7 +5,7 @@ namespace OblaLio.Sketch
     /// <summary>
     /// Represents the base of a sketch curve or sketch point with appearance information.
     /// </summary>
-    public abstract class SketchCurveAppearanceBase : Evaluation, ISketchCurveAppearanceBase
+    public abstract class SketchCurveAppearanceBase : Evaluation, ISketchCurveAppearanceBase, IHasMasterColor
     {
         /// <summary>
         /// Refreshed through LayerHelper on every read of Layer. It is never trusted on its own.

@@ -39,7 +39,7 @@ namespace OblaLio.Sketch
         {
             // Every interface moniker is built here from this object as a moniker part, so all
             // typed monikers resolve to the same sub-curve.
-            return new SubSketchCurveMoniker<TEvaluation>((IMonikerPart<TEvaluation>)this);
+            return new SubSketchCurveMoniker<TEvaluation>(this);
         }
 
         public bool IsDeleted
