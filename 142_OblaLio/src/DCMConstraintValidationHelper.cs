@@ -49,7 +49,7 @@ namespace OblaLio
                     return false;
                 }
 
-                ISketchPlane sketchPlane = Session.ApplicationContext.SuperSketchContext.GetSketchPlane();
+                IPlane sketchPlane = Session.ApplicationContext.SuperSketchContext.GetSketchPlane();
                 // The curve must lie in the current sketch plane. Curves in any other plane are
                 // refused.
                 return sketchPlane.ContainsCurve(curveEval.ProxyTrimmedCurve);
@@ -74,7 +74,7 @@ namespace OblaLio
                     {
                         return false;
                     }
-                    ISketchPlane sketchPlane = Session.ApplicationContext.SuperSketchContext.GetSketchPlane();
+                    IPlane sketchPlane = Session.ApplicationContext.SuperSketchContext.GetSketchPlane();
                     return sketchPlane.ContainsCurve(curveParent.ProxyTrimmedCurve);
                 }
             }

@@ -80,7 +80,7 @@ namespace OblaLio.Sketch
         /// </summary>
         /// <param name="sketchCurve"></param>
         /// <returns></returns>
-        public static INominalFace GetFace( ISketchCurve sketchCurve )
+        public static INominalFace GetFace( this ISketchCurve sketchCurve )
         {
             if ( !IsFaceCurve( sketchCurve ) )
                 return null;
