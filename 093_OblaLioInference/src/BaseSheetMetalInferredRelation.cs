@@ -1,14 +1,12 @@
+using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using OblaLio;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Inference;
-using OblaLio.Inference.Adapter;
 using OblaLio.Nominal;
-using OblaLio.Nominal.Serialization;
 using OblaLio.Serialization;
-using OblaLio.Interaction;
-using OblaLio.Utility;
 using OblaLio.SheetMetal;
 
 namespace OblaLio.Inference
@@ -22,6 +20,14 @@ namespace OblaLio.Inference
     #region Constructors and Additional properties
 
     private const int defaultPriority = 100;
+
+    /// <summary>
+    /// The seed feature and the features found like it, at the default priority.
+    /// </summary>
+    protected BaseSheetMetalInferredRelation(T seed, ICollection<T> found)
+      : base(seed, found.Cast<IEvaluation>().ToList(), defaultPriority)
+    {
+    }
 
     #endregion
 

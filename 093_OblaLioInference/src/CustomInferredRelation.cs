@@ -28,6 +28,14 @@ namespace OblaLio.Inference
             get { return label; }
         }
 
+        /// <summary>
+        /// A caller-labelled relation belongs to no category of its own.
+        /// </summary>
+        public override RelationCategory Category
+        {
+            get { return RelationCategory.Other; }
+        }
+
         public override ImageType ImageType
         {
             get { return ImageType.PowerSelectionSameParent; }

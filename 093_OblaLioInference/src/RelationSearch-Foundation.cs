@@ -79,7 +79,7 @@ namespace OblaLio.Inference
 				foreach (var seedItem in seedsByColor)
 				{
 					ISketchCurve seed = seedItem.Value;
-					ICollection<ISketchCurve> otherSketchCurves = RelationSearch.GetOtherSketchCurves(seedItem.Value, sketchCurveContainer);
+					ICollection<ISketchCurve> otherSketchCurves = GetOtherSketchCurves(seedItem.Value, sketchCurveContainer);
 					if (otherSketchCurves.Count > 0)
 					{
 						HashSet<ISketchCurve> relationSketchCurves = new HashSet<ISketchCurve> { seed };
