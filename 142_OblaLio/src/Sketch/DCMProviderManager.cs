@@ -74,7 +74,7 @@ namespace OblaLio.Sketch
 
 			if (parent == null)
 			{
-				if (ApplicationContext.SuperSketchContext.GetActiveSketchContainer(null) is IDCMSketchCurveContainer
+				if (OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.GetActiveSketchContainer(null) is IDCMSketchCurveContainer
 					    dcmSketchCurveContainer)
 				{
 					parent = dcmSketchCurveContainer.GetParent<IDatum>();

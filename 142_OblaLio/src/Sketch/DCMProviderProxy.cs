@@ -11,7 +11,7 @@ namespace OblaLio.Sketch
 	/// Wraps one solver instance for a single sketch datum, holding only the datum moniker and
 	/// document key, so the datum is resolved afresh on each use.
 	/// </summary>
-	public class DCMProviderProxy : IDCMProviderProxy
+	public class DCMProviderProxy : IDCMProviderProxy, ISCProviderProxy
 	{
 		private OblaLio.DCMSketch.DCMProvider dcmProvider;
 		/// <summary>
@@ -64,7 +64,7 @@ namespace OblaLio.Sketch
 
 			// Registers this proxy with the sketch context's solve events, which drive PreSolve
 			// and PostSolve.
-			ApplicationContext.SuperSketchContext.SubscribeSolveEvents(this);
+			OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.SubscribeSolveEvents(this);
 		}
 
 		public int InternalId { get; private set; }
@@ -300,7 +300,7 @@ namespace OblaLio.Sketch
 			    sketchCurveContainerEvaluation?.Definition != null)
 			{
 				document.ForceBackupDefinition(sketchCurveContainerEvaluation.Definition,
-					new DCMEvaluateUndoAction(sketchCurveContainerEvaluation));
+					new DCMEvaluateUndoAction(sketchCurveContainerEvaluation, false));
 			}
 		}
 

@@ -867,7 +867,7 @@ namespace OblaLio.Sketch
 
 
 
-        public static ModifiedCurveTable GetModifiedCurveTable(IDCMProviderProxy dcmProvider, bool noApply, bool isDrag = false)
+        public static ModifiedCurveTable GetModifiedCurveTable(IDCMProviderProxy dcmProvider, bool noApply = false, bool isDrag = false)
         {
 
             if (dcmProvider is null)

@@ -19,7 +19,7 @@ namespace OblaLio.Sketch
     /// </remarks>
     /// <seealso cref="ISolid"/>
     /// <seealso cref="ISketchCurve"/>
-    public class Sketch : Evaluation, ISketch
+    public class Sketch : Evaluation, ISketch, IHasLinkedVisibility
     {
         private Ternary anySketchCurves;
         private Ternary anyPenStrokes;
