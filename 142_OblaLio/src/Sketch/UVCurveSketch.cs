@@ -11,7 +11,7 @@ namespace OblaLio.Sketch
     /// Read-only sketch of a face's parameter grid lines, one curve per distinct knot in each
     /// direction.
     /// </summary>
-    interface IUVCurveSketch : ISketchCurveContainer, IBounded, IHasMoniker<IUVCurveSketch>
+    public interface IUVCurveSketch : ISketchCurveContainer, IBounded, IHasMoniker<IUVCurveSketch>
     {
         // Hmm, seems I can't say that Parentis either a SpatialSketch or a Face, but just knowing it's a
         // ISketchCurveContainer is enough for most clients.
