@@ -11,6 +11,13 @@ namespace OblaLio.Sketch
 
         public new ICenterSketchCurve Master => ( ICenterSketchCurve ) base.Master;
 
+        /// <summary>
+        /// The constraint moniker lives on the shared definition, so it is set through the master.
+        /// </summary>
+        public void SetConstraintMoniker( IMoniker<IEvaluation> moniker ) {
+            Master.SetConstraintMoniker( moniker );
+        }
+
         public ICircularPatternConstraintProxy GetCircularConstraintProxy() {
             // The constraint is looked up on the master and then mapped into this occurrence's
             // instance, so the result matches this placement.

@@ -394,8 +394,8 @@ namespace OblaLio.Sketch
             {
                 // Only spline helpers carry control points; for any other curve the cast yields
                 // null and so does the result.
-                dcmGeometry = (curControlPoint.Parent?.CurveProxy(datum) as ISketchCurveProxy)?.DCMHelper as IDCMSplineProxy;
-                dcmGeometry = (dcmGeometry as IDCMSplineProxy)?.GetSplineControlPointProxy(curControlPoint.Index);
+                var splineProxy = (curControlPoint.Parent?.CurveProxy(datum) as ISketchCurveProxy)?.DCMHelper as IDCMSplineProxy;
+                dcmGeometry = splineProxy?.GetSplineControlPointProxy(curControlPoint.Index);
             }
             else
             {

@@ -37,7 +37,7 @@ namespace OblaLio.Sketch
             IList<OblaLio.Sketch.SketchSelection> inputSelections,
             IEvaluation dimension,
             IEvaluation dimensionPresentation,
-            Sketch.ConstraintType inputConstraintType,
+            ConstraintType inputConstraintType,
             double dimensionValue,
             ChiralityFlag chiralityCase)
             : base(parent, inputSelections, dimension, dimensionPresentation, inputConstraintType, dimensionValue, chiralityCase)
@@ -83,7 +83,7 @@ namespace OblaLio.Sketch
             // the existing DCMHelper link.
             if (DCMHelper == null)
             {
-                DCMDimensionProxy dcmProxy = new DCMDimensionProxy(DCMProviderManager.Instance.GetDcmProvider(proxy).GetDCMProvider, ConstraintType);
+                DCMDimensionProxy dcmProxy = new DCMDimensionProxy(DCMProviderManager.Instance.GetDcmProvider(proxy).GetDCMProvider, (DCMConstraintType)ConstraintType);
 
                 DCMDataManagerBase.Instance.AddProxyRelationship(dcmProxy, proxy);
             }

@@ -33,7 +33,7 @@ namespace OblaLio.Sketch
         /// </summary>
         public override IEvaluation CreateEvaluation(IEvalContext context)
         {
-            EqualLengthConstraintProxy equalLengthConstraintProxy = new EqualLengthConstraintProxy(context, (IEqualLengthConstraintProxyDef)this);
+            EqualLengthConstraintProxy equalLengthConstraintProxy = new EqualLengthConstraintProxy(context, this);
             if (DCMHelper == null)
                 DCMDataManagerBase.Instance.AddProxyRelationship((IGenericDCMProxy)new DCMConstraintProxy(DCMProviderManager.Instance.GetDcmProvider((IGenericSCProxy)equalLengthConstraintProxy).GetDCMProvider, DCMConstraintType.EqualLength), (IGenericSCProxy)equalLengthConstraintProxy);
             return (IEvaluation)equalLengthConstraintProxy;

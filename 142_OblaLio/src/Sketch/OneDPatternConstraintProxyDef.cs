@@ -50,7 +50,7 @@ namespace OblaLio.Sketch
 
         public override IEvaluation CreateEvaluation(IEvalContext context)
         {
-            OneDPatternConstraintProxy patternConstraintProxy = new OneDPatternConstraintProxy(context, (IOneDPatternConstraintProxyDef)this);
+            OneDPatternConstraintProxy patternConstraintProxy = new OneDPatternConstraintProxy(context, this);
             // The solver proxy takes this.ConstraintType, which the public constructor sets to
             // constraintPatterned.
             if (DCMHelper == null)

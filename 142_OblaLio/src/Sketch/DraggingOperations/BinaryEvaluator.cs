@@ -23,7 +23,7 @@ namespace OblaLio.Sketch.DraggingOperations{
 
         public ISketchCurve[] DependsOnCurves {
             // Curves found in both inputs appear twice in the joined list.
-            get { return Walk.Over(first.DependsOnCurves, second.DependsOnCurves).ToArray(); }
+            get { return Walk.Over<ISketchCurve>(first.DependsOnCurves, second.DependsOnCurves).ToArray(); }
         }
 
         public bool TryGetValue(IDictionary<ISketchCurve, ITrimmedCurve> latestCurveValues, out T result) {

@@ -18,7 +18,7 @@ namespace OblaLio.Sketch.DraggingOperations{
         }
 
         public ISketchCurve[] DependsOnCurves {
-            get { return Walk.Over(start.DependsOnCurves, end.DependsOnCurves).ToArray(); }
+            get { return Walk.Over<ISketchCurve>(start.DependsOnCurves, end.DependsOnCurves).ToArray(); }
         }
 
         /// <summary>

@@ -18,7 +18,7 @@ namespace OblaLio.Sketch.DraggingOperations{
 
         public ISketchCurve[] DependsOnCurves {
             // Dependencies from both inputs are joined in order; duplicates are not removed.
-            get { return Walk.Over(point.DependsOnCurves, matrix.DependsOnCurves).ToArray(); }
+            get { return Walk.Over<ISketchCurve>(point.DependsOnCurves, matrix.DependsOnCurves).ToArray(); }
         }
 
         public bool TryGetValue(IDictionary<ISketchCurve, ITrimmedCurve> latestCurveValues, out Point3D result) {
