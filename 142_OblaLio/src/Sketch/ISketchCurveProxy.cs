@@ -20,7 +20,7 @@ namespace OblaLio.Sketch
 		/// <summary>
 		/// The evaluation the proxy stands for. It is settable, so it can be rebound.
 		/// </summary>
-		IEvaluation SketchEval { get; set; }
+		IEvaluation SketchEval { get; }
 
 		/// <summary>
 		/// Gets the shadow curve for this curve proxy.

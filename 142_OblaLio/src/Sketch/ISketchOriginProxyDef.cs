@@ -3,7 +3,7 @@ namespace OblaLio.Sketch
     /// <summary>
     /// Definition of the sketch proxy of the origin.
     /// </summary>
-    public interface ISketchOriginProxyDef : ISketchCurveProxyDef
+    public interface ISketchOriginProxyDef : ISketchSplineProxyDef
     {
     }
 }

@@ -3,7 +3,7 @@ namespace OblaLio.Sketch
     /// <summary>
     /// Definition of the sketch proxy of a point.
     /// </summary>
-    public interface ISketchPointProxyDef : ISketchCurveProxyDef
+    public interface ISketchPointProxyDef : ISketchSplineProxyDef
     {
     }
 }

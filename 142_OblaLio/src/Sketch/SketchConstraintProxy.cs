@@ -124,7 +124,7 @@ namespace OblaLio.Sketch
                         if (item.CurvePoint != null)
                         {
                             var type = DCMSketchCurveProxyHelper.FindDesiredPointTypeBasedOnLocationOnTrimmedCurve(
-                                ((IHasCurveProxy)item.CurveEval).CurveProxy((IDatum)this.Parent), item.CurvePoint.Point);
+                                (ISCSketchCurveProxy)((IHasCurveProxy)item.CurveEval).CurveProxy((IDatum)this.Parent), item.CurvePoint.Point);
                             this._pointTypes.Add(type);
                         }
                         else

@@ -86,7 +86,7 @@ namespace OblaLio.Sketch
                 // SketchEvalMoniker. A new list is built on every access.
                 return ((IEvaluation)(IDatum)this.Parent).GetChildren<ISketchConstraintProxy>().Where<ISketchConstraintProxy>((Func<ISketchConstraintProxy, bool>)(p => p.Definition.SelectionObjects.Any<Pair<IMoniker<IEvaluation>, Point3D?>>((Func<Pair<IMoniker<IEvaluation>, Point3D?>, bool>)(q =>
                 {
-                    IMoniker<IEvaluation> curveMoniker = DCMSketchCurveProxyHelper.GetCurveMoniker(q.First);
+                    var curveMoniker = DCMSketchCurveProxyHelper.GetCurveMoniker(q.First);
                     return curveMoniker.Equals((object)this.Definition.SketchEvalMoniker);
                 })))).ToList<ISketchConstraintProxy>();
             }
