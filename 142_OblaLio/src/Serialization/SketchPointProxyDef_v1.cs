@@ -7,7 +7,7 @@ namespace OblaLio.Serialization {
 	/// <summary>
 	/// Reads the version 1 fields of a point proxy definition.
 	/// </summary>
-	class SketchPointProxyDef_v1 : DeserializationProxy {
+	class SketchPointProxyDef_v1 : DeserializationProxy, IDeserializationProxy {
 		SketchPointProxyDef def;
 		internal IMoniker<IEvaluation> evalMoniker;
 		internal bool isReference;

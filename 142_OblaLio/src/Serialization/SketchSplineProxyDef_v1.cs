@@ -7,7 +7,7 @@ namespace OblaLio.Serialization {
 	/// <summary>
 	/// Reads the version 1 fields of a spline proxy definition.
 	/// </summary>
-	class SketchSplineProxyDef_v1 : DeserializationProxy {
+	class SketchSplineProxyDef_v1 : DeserializationProxy, IDeserializationProxy {
 		SketchSplineProxyDef def;
 		internal IMoniker<IEvaluation> evalMoniker;
 		internal bool isReference;
