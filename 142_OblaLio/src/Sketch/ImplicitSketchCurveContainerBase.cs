@@ -20,12 +20,12 @@ namespace OblaLio.Sketch
         {
             // The moniker is resolved in this container's own context; GetTargetMoniker resolves
             // it in a caller-supplied context instead.
-            get { return ((IEvaluation) this).GetMoniker<ISketchCurveContainer>(this.Context); }
+            get { return this.GetMoniker<ISketchCurveContainer>(this.Context); }
         }
 
         public IMoniker<ISketchCurveContainer> GetTargetMoniker(IEvalContext sourceContext)
         {
-            return ((IEvaluation) this).GetMoniker<ISketchCurveContainer>(sourceContext);
+            return this.GetMoniker<ISketchCurveContainer>(sourceContext);
         }
 
         public bool IsDraftingSketch

@@ -43,7 +43,7 @@ namespace OblaLio.Sketch
                     ITrimmedCurve trimmedPoint = TrimmedCurve.Create(new PointGeometryCurve(p));
                     // The center goes on the same parent and layer as the first curve, so it lives
                     // in the pattern's sketch.
-                    centerMoniker = CenterSketchCurve.CreateCenter(new SketchCurveCreationInfo(sketchCurve.Parent, sketchCurve.Layer), trimmedPoint).Moniker;
+                    centerMoniker = ((IHasMoniker<IEvaluation>)CenterSketchCurve.CreateCenter(new SketchCurveCreationInfo(sketchCurve.Parent, sketchCurve.Layer), trimmedPoint)).Moniker;
                 }
             }
             SSEvaluationPatternDef def = new SSEvaluationPatternDef(parent.Definition, centerMoniker);
