@@ -474,11 +474,11 @@ namespace OblaLio.Sketch.DraggingOperations
             // back to the first.
             if (Accuracy.LengthIsPositive(firstCurve.SecondCurveEvaluation.Param - secondCurve.SecondCurveEvaluation.Param))
             {
-                result = ListHelper.Create(LineSegment.Create(newEnd, newStart));
+                result = ListHelper.Create<ITrimmedCurve>(LineSegment.Create(newEnd, newStart));
             }
             else
             {
-                result = ListHelper.Create(LineSegment.Create(newStart, newEnd));
+                result = ListHelper.Create<ITrimmedCurve>(LineSegment.Create(newStart, newEnd));
             }
             return true;
         }
