@@ -54,7 +54,7 @@ namespace OblaLio.Sketch
 			{
 				// The bitwise OR makes every failure helper run, so all out parameters are set
 				// before returning false.
-				return TryGetHelper.Failed(out removedCurve) | TryGetHelper.FailedList(out remainingCurves) | TryGetHelper.FailedCollection(out startCurves, out endCurves);
+				return TryGetHelper.Failed(out removedCurve) | TryGetHelper.FailedList(out remainingCurves) | TryGetHelper.FailedCollection(out startCurves) | TryGetHelper.FailedCollection(out endCurves);
 			}
 			startCurves = new List<ISketchCurve>();
 			foreach (int index in snappedIndicesFromStart)
@@ -106,7 +106,7 @@ namespace OblaLio.Sketch
 					return true;
 				}
 			}
-			else if (allowNonIntersecting ? TrimCurveUpToHelper.ReconnectBothOrUpToClosest(ref paramPoint, ref paramPoint2, null, null) : TrimCurveUpToHelper.ReconnectBoth(ref paramPoint, ref paramPoint2))
+			else if (allowNonIntersecting ? TrimCurveUpToHelper.ReconnectBothOrUpToClosest(ref paramPoint, ref paramPoint2, null, null) : TrimCurveUpToHelper.ReconnectBoth(ref paramPoint, ref paramPoint2, null, null))
 			{
 				if (paramPoint.TrimmedCurveOwner != null)
 				{
