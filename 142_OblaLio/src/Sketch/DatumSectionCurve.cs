@@ -37,7 +37,7 @@ namespace OblaLio.Sketch
         {
             // The reference resolves through the sketch's moniker, so it stays valid only while
             // the sketch and FaceAndIndex can both be found again.
-            return new DatumSectionCurveMoniker<TEvaluation>(Parent.GetTargetMoniker(sourceContext), FaceAndIndex);
+            return new DatumSectionCurveMoniker<TEvaluation>(((IHasMoniker<IDatumSectionSketch>)Parent).GetTargetMoniker(sourceContext), FaceAndIndex);
         }
 
         public override IOccurrence CreateOccurrence(IInstance instance)
