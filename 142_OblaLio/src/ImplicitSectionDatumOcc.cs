@@ -5,7 +5,7 @@ namespace OblaLio
     /// A placed copy of an implicit section datum. Geometry and display values are read from the
     /// master and brought into this copy's position.
     /// </summary>
-    public class ImplicitSectionDatumOcc : TransformOcc, IImplicitSectionDatumOcc
+    public class ImplicitSectionDatumOcc : TransformOcc, IImplicitSectionDatumOcc, IOccurrence<IDatum>
     {
         public ImplicitSectionDatumOcc(ITransformInstance instance, IDatum original)
             : base(instance, original)
