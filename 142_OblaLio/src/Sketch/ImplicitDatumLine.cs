@@ -7,7 +7,7 @@ namespace OblaLio.Sketch
 	/// and the derived monikers carry data. Most setters and style members throw, and the explicit
 	/// layer members ignore writes.
 	/// </summary>
-	public class ImplicitDatumLine : ImplicitEvaluationBase, IImplicitDatumLine
+	public class ImplicitDatumLine : ImplicitEvaluationBase, IImplicitDatumLine, IHasMasterVisibility
 	{
 		private readonly IEvaluation parent;
 		private readonly ILine line;

@@ -6,7 +6,7 @@ namespace OblaLio.Sketch
 	/// Read-only point derived from a parent evaluation. Geometry queries treat it as a zero-size
 	/// point; editing and style members throw.
 	/// </summary>
-	public class ImplicitDatumPoint : ImplicitEvaluationBase, IImplicitDatumPoint
+	public class ImplicitDatumPoint : ImplicitEvaluationBase, IImplicitDatumPoint, IHasMasterVisibility
 	{
 		private readonly IEvaluation parent;
 		private readonly Point3D point;
