@@ -100,7 +100,7 @@ namespace OblaLio.Sketch
 					// Lines and arcs are converted to splines so that points can be removed from
 					// them and they can be sampled uniformly.
 					if ( trimmedCurve.GetCurveType() != CurveType.Spline )
-						trimmedCurve = TrimmedCurve.Create( DefaultModeler.Modeler.ConvertToSpline( trimmedCurve ) );
+						trimmedCurve = TrimmedCurve.Create( DefaultModeler.Modeler.ConvertToSpline( trimmedCurve, false, Accuracy.LengthAccuracy ) );
 					ISpline spline = trimmedCurve.GetGeometry<ISpline>();
 					if ( uvCurve.UorV == UorV.V )
 					{
@@ -239,7 +239,7 @@ namespace OblaLio.Sketch
 			{
 				ISpline spline = trimmedCurve.GetGeometry<ISpline>();
 				if ( spline == null )
-					spline = DefaultModeler.Modeler.ConvertToSpline( trimmedCurve );
+					spline = DefaultModeler.Modeler.ConvertToSpline( trimmedCurve, false, Accuracy.LengthAccuracy );
 				splines.Add( spline );
 			}
 			return splines;
