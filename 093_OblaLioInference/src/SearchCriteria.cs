@@ -36,7 +36,7 @@ namespace OblaLio.Inference
 		/// result instead of throwing. With _selectSeed, the first seed of type T is appended, so
 		/// it may appear twice if it also matched.
 		/// </summary>
-		public virtual ICollection<T> ExecuteFind(IRelationSyncEvents relationSyncEvents)
+		public virtual ICollection<T> ExecuteFind(IRelationSyncEvents relationSyncEvents = null)
 		{
 			ICollection<T> collection = new List<T>();
 			foreach (INominalBody nominalBody in SearchInfo.GetSearchBodies())

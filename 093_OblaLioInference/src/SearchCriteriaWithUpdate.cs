@@ -27,7 +27,7 @@ namespace OblaLio.Inference
 		/// Runs Update once per find and passes its value to every comparison. An abort returns the
 		/// partial result.
 		/// </summary>
-		public virtual ICollection<T> ExecuteFind(IRelationSyncEvents relationSyncEvents)
+		public virtual ICollection<T> ExecuteFind(IRelationSyncEvents relationSyncEvents = null)
 		{
 			ICollection<T> collection = new List<T>();
 			Tuple<bool, TSearch> tuple = _searchInfo.Update();
