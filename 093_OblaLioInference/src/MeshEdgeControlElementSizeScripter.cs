@@ -5,7 +5,7 @@ namespace OblaLio.Inference
     /// This carries a snapshot of an element size search for script generation. Radius holds the
     /// element size passed in by MeshEdgeControlElementSizeRelation.
     /// </summary>
-    public class MeshEdgeControlElementSizeScripter : ScripterBase
+    public class MeshEdgeControlElementSizeScripter : ScripterBase, IPowerSelectionScripter
     {
         public MeshEdgeControlElementSizeScripter(
             double radius, MeshEdgeControlElementSizeRelation.MeshEdgeControlElementSizeComparison comparison, SearchInfo searchInfo, bool fromSeed)
