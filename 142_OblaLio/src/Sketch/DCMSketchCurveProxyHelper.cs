@@ -394,8 +394,8 @@ namespace OblaLio.Sketch
             {
                 // Only spline helpers carry control points; for any other curve the cast yields
                 // null and so does the result.
-                dcmGeometry = (curControlPoint.Parent?.CurveProxy(datum) as ISketchCurveProxy)?.DCMHelper as IDCMSplineProxy;
-                dcmGeometry = (dcmGeometry as IDCMSplineProxy)?.GetSplineControlPointProxy(curControlPoint.Index);
+                var splineProxy = (curControlPoint.Parent?.CurveProxy(datum) as ISketchCurveProxy)?.DCMHelper as IDCMSplineProxy;
+                dcmGeometry = splineProxy?.GetSplineControlPointProxy(curControlPoint.Index);
             }
             else
             {
@@ -867,7 +867,7 @@ namespace OblaLio.Sketch
 
 
 
-        public static ModifiedCurveTable GetModifiedCurveTable(IDCMProviderProxy dcmProvider, bool noApply, bool isDrag = false)
+        public static ModifiedCurveTable GetModifiedCurveTable(IDCMProviderProxy dcmProvider, bool noApply = false, bool isDrag = false)
         {
 
             if (dcmProvider is null)
