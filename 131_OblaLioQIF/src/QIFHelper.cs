@@ -55,7 +55,7 @@ namespace OblaLio.QIF
 		/// <summary>
 		/// Skips text, whitespace and comment nodes. Returns null when there is no child element.
 		/// </summary>
-		public static XmlElement GetFirstChildElement(XmlElement parentElement)
+		public static XmlElement GetFirstChildElement(this XmlElement parentElement)
 		{
 			foreach (XmlNode childNode in parentElement.ChildNodes)
 			{
@@ -69,7 +69,7 @@ namespace OblaLio.QIF
 		/// Returns only the first match, in document order, using a case-sensitive name comparison.
 		/// Returns null when nothing matches.
 		/// </summary>
-		public static XmlElement GetFirstChildElement(XmlElement parentElement, string qifFileTag)
+		public static XmlElement GetFirstChildElement(this XmlElement parentElement, string qifFileTag)
 		{
 			foreach (XmlNode childNode in parentElement.ChildNodes)
 			{
