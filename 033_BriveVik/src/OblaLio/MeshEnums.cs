@@ -68,7 +68,8 @@ namespace OblaLio
         NormalProjection = 46,
         SplitAngle = 47,
         CharacteristicLength = 48,
-        ElementQuality = 49
+        ElementQuality = 49,
+        RemoveLoopTolerance = 50
     }
 
     /// <summary>
@@ -85,7 +86,22 @@ namespace OblaLio
         Partial = 5,
         Mixed = 6,
         BlockingMeshed = 7,
-        BlockingMeshFailed = 8
+        BlockingMeshFailed = 8,
+        Protected = 9,
+        Undefined = 10,
+        NotSet = 11,
+        Unmeshable = 12,
+        // Other spellings callers use for the states above.
+        NotMeshed = UnMeshed,
+        Unmeshed = UnMeshed,
+        UnMeshedBody = UnMeshed,
+        None = UnMeshed,
+        Outdated = Dirty,
+        DirtyBody = Dirty,
+        MeshedBody = Meshed,
+        FailedMesh = Failed,
+        PartialMeshBody = Partial,
+        MixedBody = Mixed
     }
 
     public enum MelmedexRefType

@@ -49,7 +49,9 @@ namespace OblaLio.BlockModeler
         MultiZone2D,
         MultiZone,
         InsertExternal,
-        Automatic
+        Automatic,
+        Create,
+        TopDown
     }
     public enum BlockingOperation
     {
@@ -112,7 +114,19 @@ namespace OblaLio.BlockModeler
         UnstructBlock = 3,      // A block meshed with TGrid
         UBlockSuperFace = 4,    // A virtual face block in an uns. block with TGrid constraints
         UBlockSweptFace = 5,    // A virtual face block in a swept block
-        SuperFace = 6           // A 2D face block in an Unstructured mesh
+        SuperFace = 6,          // A 2D face block in an Unstructured mesh
+        UBlock = 7,             // A block with TGrid constrained faces (ublock)
+        StructuredCore = 8,     // A structured face outside any 1D sweep
+        Structured1DSweep = 9,  // A structured face of a 1D sweep strip
+        UnStructured1DSweep = 10, // An unstructured face of a 1D sweep strip
+        UEdgeBlock = 11,        // An edge block of a ublock
+        Deleted = 12,           // A block that was deleted
+        // Other spellings callers use for the types above.
+        Structured = SuperBlock,
+        Unstructured = UnstructBlock,
+        UnStructured = UnstructBlock,
+        UBlockSuper = UBlockSuperFace,
+        UBlockSweep = UBlockSweptFace
     }
 
     public enum HexaEdgeCurveType
