@@ -126,6 +126,15 @@ namespace OblaLio.TranslatorUtilities
         UnsupportedInputFileVersion = 10,
         FailedToLoadConfigurationFile = 11,
         InvalidParent = 12,
+        UnexpectedError = 13,
+        // Other spellings the translators and their callers use for the codes above.
+        NoError = Success,
+        ConversionSuccessful = Success,
+        Error = Failed,
+        TranslatorFailed = Failed,
+        ProcessStartError = FailedToStartTranslator,
+        AbortedByUser = Aborted,
+        OblaLioInternalError = UnexpectedError,
     }
 
     /// <summary>
