@@ -1,12 +1,8 @@
 using OblaLio.Modeler;
 using OblaLio.Geometry;
-using OblaLio.DocumentModel;
-using OblaLio.Layout;
 using OblaLio.Sketch;
-using OblaLio.Labels;
 using OblaLio.Collections;
 using OblaLioAssembly = OblaLio.DocumentModel.Assembly;
-using OblaLio.Features;
 using OblaLio;
 
 namespace Idf.Reader

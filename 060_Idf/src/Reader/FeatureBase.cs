@@ -1,13 +1,9 @@
 using System;
 using OblaLio.Modeler;
 using OblaLio.Geometry;
-using OblaLio.DocumentModel;
-using OblaLio.Layout;
 using OblaLio.Sketch;
-using OblaLio.Labels;
 using OblaLio.Collections;
 using OblaLioAssembly = OblaLio.DocumentModel.Assembly;
-using OblaLio.Features;
 using OblaLio;
 
 namespace Idf.Reader

@@ -1,6 +1,5 @@
 namespace Idf.Reader
 {
-    using DotnetThirdPartyThickClient;
     using Idf.Resource_Files;
     using System;
     using System.Collections.Generic;
@@ -15,7 +14,6 @@ namespace Idf.Reader
     using OblaLio.Sketch;
     using OblaLio.TranslatorUtilities;
     using OblaLio.UserInterface;
-    using OblaLio.UserTracker;
     using Curve = OblaLio.Modeler.Curve;
     using LineSegment = OblaLio.Geometry.LineSegment;
     using Matrix = OblaLio.Geometry.Matrix;
@@ -26,7 +24,8 @@ namespace Idf.Reader
         {
             BOTH,
             BOARD,
-            LIBRARY
+            LIBRARY,
+            UNKNOWN
         }
 
         private readonly List<string> m_notPlaced = new List<string>();
@@ -966,7 +965,7 @@ namespace Idf.Reader
                     IList<ICollection<ISketchCurve>> curveCollection = new List<ICollection<ISketchCurve>>();
                     PointStruct.AddEntitiesToSketch(cavitySketch, layer, cavity.Outline.LoopEntityList, curveCollection);
                     Extrusion extrusion = new Extrusion();
-                    if (cavity.Surface == PlacementSurfaceSideType.TOP)
+                    if (cavity.Surface == BoardSide.TOP)
                     {
                         // Top cavities go down from the first layer's top by their depth. Bottom
                         // cavities go up from the last layer's bottom. These heights are unscaled

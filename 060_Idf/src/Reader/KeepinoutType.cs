@@ -22,5 +22,8 @@ namespace Idf.Reader
         /// Fallback for keep-in/keep-out categories that match none of the named values.
         /// </summary>
         UNKNOWN,
+        // Other spellings the reader uses for the values above.
+        PLACE = PLACEMENT,
+        OTHER = UNKNOWN,
     }
 }

@@ -367,7 +367,7 @@ namespace Idf.Reader
                 // entity. If that entity is not a circle, the hole is skipped.
                 if (holeStruct.Outline.ReferenceID != -1)
                 {
-                    IdfEntity entity = reader.FindRefEntity(holeStruct.Outline.ReferenceID);
+                    Idf_BaseEntity entity = reader.FindRefEntity(holeStruct.Outline.ReferenceID);
                     circle = entity as Idf_Circle;
                 }
                 if (circle == null || circle.Radius <= 0)
