@@ -193,6 +193,16 @@ namespace Idf30
             {
                 writer.WriteLine(".END_" + this.Name);
             }
+
+            /// <summary>
+            /// The section keeps no records of its own (they are walked from a reader), so it is
+            /// written as its start and end records.
+            /// </summary>
+            public void Write(System.IO.StreamWriter writer)
+            {
+                this.WriteStartRecord(writer);
+                this.WriteEndRecord(writer);
+            }
         }
 
         /// <summary>

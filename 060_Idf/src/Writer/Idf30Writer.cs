@@ -64,7 +64,7 @@ namespace Idf.Writer
             }
             catch (Exception ex)
             {
-                Trace.WriteLine(ex.Message);
+                System.Diagnostics.Trace.WriteLine(ex.Message);
             }
         }
 

@@ -415,7 +415,7 @@ namespace Idf.Writer
             WriteTabs(Level);
             writer.WriteLine("{0} ({1}),", IdfV40_KeyWords.Units, footprint.Units.Quote());
             // Lock is written with the enum's own name and is omitted when its value is NONE.
-            if (footprint.Lock != LockType.NONE)
+            if (footprint.Lock != Idf.Reader.LockType.NONE)
             {
                 WriteTabs(Level);
                 writer.WriteLine("{0} ({1}),", IdfV40_KeyWords.Lock, footprint.Lock);
@@ -1117,7 +1117,7 @@ namespace Idf.Writer
                 WriteTabs(Level);
                 writer.WriteLine("{0} ({1}),", IdfV40_KeyWords.Feature_ID, featureBase.FeatureID);
             }
-            if (featureBase.Lock != LockType.NONE)
+            if (featureBase.Lock != Idf.Reader.LockType.NONE)
             {
                 WriteTabs(Level);
                 writer.WriteLine("{0} ({1}),", IdfV40_KeyWords.Lock, featureBase.Lock);
