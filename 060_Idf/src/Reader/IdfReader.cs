@@ -14,7 +14,6 @@ namespace Idf.Reader
     using OblaLio.Sketch;
     using OblaLio.TranslatorUtilities;
     using OblaLio.UserInterface;
-    using Curve = OblaLio.Modeler.Curve;
     using LineSegment = OblaLio.Geometry.LineSegment;
     using Matrix = OblaLio.Geometry.Matrix;
 
@@ -1852,7 +1851,7 @@ namespace Idf.Reader
                     {
                         curves.Add(sketchCurve.TrimmedCurve);
                     }
-                    IMultiValueDictionary<ITrimmedCurve, ITrimmedCurve> map = null;
+                    OblaLio.Collections.IMultiValueDictionary<ITrimmedCurve, ITrimmedCurve> map = null;
                     // Offsetting the centreline by plus and minus half the trace width gives the
                     // two long sides of the trace outline.
                     IList<ITrimmedCurve> curvesForSketch = DefaultModeler.Modeler.OffsetCurves(curves, thisTrace.Curve.Polyline.Width * Header.Scale / 2, OffsetCurveGapType.Round, plane, out map);
