@@ -613,7 +613,7 @@ namespace OblaLio.CyroTra
 
             // A missing or foreign topology is passed as null, which attaches the attribute to the
             // part itself.
-            IAnsModelerReferenceCOM referenceCOM = null;
+            IMelvirenModelerReferenceCOM referenceCOM = null;
             if (topologyReference is MelmedexTopologyReference topoReference)
             {
                 referenceCOM = topoReference.TopologyReferenceCOM;
@@ -650,7 +650,7 @@ namespace OblaLio.CyroTra
             }
 
             // If the topology is missing, the collection sent to COM holds a single null entry.
-            IAnsModelerReferenceCOM referenceCOM = null;
+            IMelvirenModelerReferenceCOM referenceCOM = null;
             if (topologyReference is MelmedexTopologyReference topoReference)
             {
                 referenceCOM = topoReference.TopologyReferenceCOM;
@@ -684,7 +684,7 @@ namespace OblaLio.CyroTra
             }
 
             // A null topology reference is forwarded to COM as null.
-            WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCOM referenceCOM = null;
+            WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCOM referenceCOM = null;
             var topoReference = topologyReference as MelmedexTopologyReference;
             if (topoReference != null)
             {
@@ -775,7 +775,7 @@ namespace OblaLio.CyroTra
         public void CreateExternalColorAttribute(IMelmedexTopologyReference topologyReference, string name, byte red, byte green, byte blue)
         {
             // A topology of another type is sent to COM as null instead of being rejected.
-            IAnsModelerReferenceCOM referenceCOM = null;
+            IMelvirenModelerReferenceCOM referenceCOM = null;
             var topoReference = topologyReference as MelmedexTopologyReference;
             if (topoReference != null)
             {
@@ -794,7 +794,7 @@ namespace OblaLio.CyroTra
         public void RemoveExternalColorAttribute(IMelmedexTopologyReference topologyReference)
         {
             // A topology of another type is sent to COM as null.
-            IAnsModelerReferenceCOM referenceCOM = null;
+            IMelvirenModelerReferenceCOM referenceCOM = null;
             var topoReference = topologyReference as MelmedexTopologyReference;
             if (topoReference != null)
             {
@@ -820,7 +820,7 @@ namespace OblaLio.CyroTra
 
             // The topology reference is resolved before the attribute check. A missing topology
             // copies the attribute onto the part.
-            IAnsModelerReferenceCOM topoRefCOM = null;
+            IMelvirenModelerReferenceCOM topoRefCOM = null;
             if (topologyReference is MelmedexTopologyReference topoReference)
             {
                 topoRefCOM = topoReference.TopologyReferenceCOM;
@@ -1092,7 +1092,7 @@ namespace OblaLio.CyroTra
         {
             // Only MelmedexTopologyReference entries are forwarded. The return lists what COM reports
             // as invalidated, which can include more than the bodies passed in.
-            IAnsModelerReferenceCollCOM bodyReferencesCOM = new WelsaFen.ReferenceManager.COM.AnsModelerReferenceCOMColl();
+            IMelvirenModelerReferenceCollCOM bodyReferencesCOM = new WelsaFen.ReferenceManager.COM.AnsModelerReferenceCOMColl();
             // bodyReferences must not be null, or the foreach throws NullReferenceException.
             foreach (var bodyReference in bodyReferences)
             {
@@ -1191,13 +1191,13 @@ namespace OblaLio.CyroTra
         /// implementations are dropped by ConvertToTopologyReferenceCOMColl, so an entry can reach
         /// COM with an empty collection.
         /// </summary>
-        private WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCollMapCOM ConvertToReferenceCollMapCOM(IDictionary<IMelmedexTopologyReference, ICollection<IMelmedexTopologyReference>> topologyReferenceCollDict)
+        private WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCollMapCOM ConvertToReferenceCollMapCOM(IDictionary<IMelmedexTopologyReference, ICollection<IMelmedexTopologyReference>> topologyReferenceCollDict)
         {
-            WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCollMapCOM topologyReferenceCollMapCOM = new WelsaFen.ReferenceManager.COM.AnsModelerReferenceCollMapCOM();
+            WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCollMapCOM topologyReferenceCollMapCOM = new WelsaFen.ReferenceManager.COM.AnsModelerReferenceCollMapCOM();
             {
                 foreach (var kvp in topologyReferenceCollDict)
                 {
-                    WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCollCOM topologyReferenceCollCOM = ConvertToTopologyReferenceCOMColl(kvp.Value);
+                    WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCollCOM topologyReferenceCollCOM = ConvertToTopologyReferenceCOMColl(kvp.Value);
                     if (kvp.Key is MelmedexTopologyReference topoReference)
                     {
                         topologyReferenceCollMapCOM.Add(topoReference.TopologyReferenceCOM, topologyReferenceCollCOM);
@@ -1215,11 +1215,11 @@ namespace OblaLio.CyroTra
         /// The topology reference coll.
         /// </param>
         /// <returns>
-        /// The <see cref="IAnsModelerReferenceCollCOM"/>.
+        /// The <see cref="IMelvirenModelerReferenceCollCOM"/>.
         /// </returns>
-        private WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCollCOM ConvertToTopologyReferenceCOMColl(ICollection<IMelmedexTopologyReference> topologyReferenceColl)
+        private WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCollCOM ConvertToTopologyReferenceCOMColl(ICollection<IMelmedexTopologyReference> topologyReferenceColl)
         {
-            WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCollCOM topologyReferenceCollCOM = new WelsaFen.ReferenceManager.COM.AnsModelerReferenceCOMColl();
+            WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCollCOM topologyReferenceCollCOM = new WelsaFen.ReferenceManager.COM.AnsModelerReferenceCOMColl();
             foreach (var topologyReference in topologyReferenceColl)
             {
                 if (topologyReference is MelmedexTopologyReference melmedexTopologyReference)
@@ -1240,7 +1240,7 @@ namespace OblaLio.CyroTra
         /// <returns>
         /// The <see cref="ICollection"/>.
         /// </returns>
-        private ICollection<IMelmedexTopologyReference> ConvertToTopologyReferenceColl(WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCollCOM topologyReferenceCollCOM)
+        private ICollection<IMelmedexTopologyReference> ConvertToTopologyReferenceColl(WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCollCOM topologyReferenceCollCOM)
         {
             var topologyReferenceColl = new List<IMelmedexTopologyReference>();
             // Each COM entry is wrapped in a new object, in COM order, including any null entries.
@@ -1262,7 +1262,7 @@ namespace OblaLio.CyroTra
         /// <returns>
         /// The <see cref="IDictionary"/>.
         /// </returns>
-        private IDictionary<IMelmedexTopologyReference, IDictionary<IMelmedexTopologyReference, IMelmedexTopologyReference>> ConvertToTopologyReferenceNonCom(WelsaFen.ReferenceManager.COM.IAnsModelerReferenceMapMapCOM topologyReferenceMapMapCOM)
+        private IDictionary<IMelmedexTopologyReference, IDictionary<IMelmedexTopologyReference, IMelmedexTopologyReference>> ConvertToTopologyReferenceNonCom(WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceMapMapCOM topologyReferenceMapMapCOM)
         {
             var topologyReferenceNonCOM = new Dictionary<IMelmedexTopologyReference, IDictionary<IMelmedexTopologyReference, IMelmedexTopologyReference>>();
             var iterator = topologyReferenceMapMapCOM.GetIterator();
@@ -1286,7 +1286,7 @@ namespace OblaLio.CyroTra
         /// <returns>
         /// The <see cref="IDictionary"/>.
         /// </returns>
-        private IDictionary<IMelmedexTopologyReference, IMelmedexTopologyReference> ConvertToTopologyReferenceNonCom(WelsaFen.ReferenceManager.COM.IAnsModelerReferenceMapCOM topologyReferenceMapCOM)
+        private IDictionary<IMelmedexTopologyReference, IMelmedexTopologyReference> ConvertToTopologyReferenceNonCom(WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceMapCOM topologyReferenceMapCOM)
         {
             var topologyReferenceNonCOM = new Dictionary<IMelmedexTopologyReference, IMelmedexTopologyReference>();
             var iterator = topologyReferenceMapCOM.GetIterator();

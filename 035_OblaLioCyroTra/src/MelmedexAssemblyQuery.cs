@@ -42,7 +42,7 @@ namespace OblaLio.CyroTra
             {
                 return 0;
             }
-            IAnsModelerReferenceCOM assemblyReferenceCOM = assemblyReferenceObj.AssemblyReferenceCOM;
+            IMelvirenModelerReferenceCOM assemblyReferenceCOM = assemblyReferenceObj.AssemblyReferenceCOM;
             if (assemblyReferenceCOM == null)
             {
                 return 0;
@@ -74,7 +74,7 @@ namespace OblaLio.CyroTra
                 return new List<IMelmedexPartReference>();
             }
 
-            IAnsModelerReferenceCollCOM childReferenceCollectionCOM = _assemblyQueryCOM.GetChildReferences(assemblyReferenceObj.ComponentReferenceCOM);
+            IMelvirenModelerReferenceCollCOM childReferenceCollectionCOM = _assemblyQueryCOM.GetChildReferences(assemblyReferenceObj.ComponentReferenceCOM);
             ICollection<IMelmedexComponentReference> childReferenceCollection = GetComponentReferenceCollection(childReferenceCollectionCOM);
             foreach (IMelmedexComponentReference childComponentReference in childReferenceCollection)
             {
@@ -103,7 +103,7 @@ namespace OblaLio.CyroTra
                 return new List<IMelmedexAssemblyReference>();
             }
 
-            IAnsModelerReferenceCollCOM childReferenceCollectionCOM = _assemblyQueryCOM.GetChildReferences(assemblyReferenceObj.ComponentReferenceCOM);
+            IMelvirenModelerReferenceCollCOM childReferenceCollectionCOM = _assemblyQueryCOM.GetChildReferences(assemblyReferenceObj.ComponentReferenceCOM);
             ICollection<IMelmedexComponentReference> childReferenceCollection = GetComponentReferenceCollection(childReferenceCollectionCOM);
             foreach (IMelmedexComponentReference childComponentReference in childReferenceCollection)
             {
@@ -124,7 +124,7 @@ namespace OblaLio.CyroTra
             return childAssemblyReferences;
         }
 
-        private ICollection<IMelmedexComponentReference> GetComponentReferenceCollection(IAnsModelerReferenceCollCOM referenceCollection)
+        private ICollection<IMelmedexComponentReference> GetComponentReferenceCollection(IMelvirenModelerReferenceCollCOM referenceCollection)
         {
             return MelmedexReferenceManagerFactory.ConvertToComponentReferenceCollection(_modelManagerQuery, referenceCollection);
         }

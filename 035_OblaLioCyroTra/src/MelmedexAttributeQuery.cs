@@ -38,13 +38,13 @@ namespace OblaLio.CyroTra
             {
                 return null;
             }
-            IAnsModelerReferenceCOM attributeReferenceCOM = attributeReferenceObj.AttributeReferenceCOM;
+            IMelvirenModelerReferenceCOM attributeReferenceCOM = attributeReferenceObj.AttributeReferenceCOM;
             if (attributeReferenceCOM == null)
             {
                 return null;
             }
 
-            IAnsModelerReferenceCOM componentReferenceCOM = _attributeQueryCOM.GetComponentReference(attributeReferenceCOM);
+            IMelvirenModelerReferenceCOM componentReferenceCOM = _attributeQueryCOM.GetComponentReference(attributeReferenceCOM);
             return MelmedexReferenceManagerFactory.CreateComponentReference(_modelManagerQuery, componentReferenceCOM);
         }
 
@@ -58,7 +58,7 @@ namespace OblaLio.CyroTra
             {
                 return 0;
             }
-            IAnsModelerReferenceCOM attributeReferenceCOM = attributeReferenceObj.AttributeReferenceCOM;
+            IMelvirenModelerReferenceCOM attributeReferenceCOM = attributeReferenceObj.AttributeReferenceCOM;
             if (attributeReferenceCOM == null)
             {
                 return 0;
@@ -111,7 +111,7 @@ namespace OblaLio.CyroTra
                 return null;
             }
 
-            IAnsModelerReferenceCOM componentReferenceCOM = _attributeQueryCOM.GetTopologyReference(attributeReferenceObj.AttributeReferenceCOM);
+            IMelvirenModelerReferenceCOM componentReferenceCOM = _attributeQueryCOM.GetTopologyReference(attributeReferenceObj.AttributeReferenceCOM);
 
             // An attribute that is not bound to any topology gives null.
             if (componentReferenceCOM != null)

@@ -104,7 +104,7 @@ namespace OblaLio.CyroTra
             }
             else
             {
-                IAnsModelerReferenceCOM parentReference = _componentQueryCOM.GetParentReference(_ComponentReferenceStreamlinedInterface.ComponentReferenceCOM);
+                IMelvirenModelerReferenceCOM parentReference = _componentQueryCOM.GetParentReference(_ComponentReferenceStreamlinedInterface.ComponentReferenceCOM);
                 if (parentReference == null)
                 {
                     return null;

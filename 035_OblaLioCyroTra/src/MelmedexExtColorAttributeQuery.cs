@@ -22,7 +22,7 @@ namespace OblaLio.CyroTra
 
         public bool HasExtColorAttributeAttached(OblaLio.ElroNia.ComponentReferences.IMelmedexTopologyReference topologyReference)
         {
-            WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCOM rawTopologyReference = null;
+            WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCOM rawTopologyReference = null;
             var adsAPITopologyReference = topologyReference as OblaLio.CyroTra.ComponentReferences.MelmedexTopologyReference;
             // A reference of another type is passed to COM as null rather than rejected here.
             if (adsAPITopologyReference != null)
@@ -36,7 +36,7 @@ namespace OblaLio.CyroTra
 
         public void GetExtColorAttribute(OblaLio.ElroNia.ComponentReferences.IMelmedexTopologyReference topologyReference, out byte red, out byte green, out byte blue)
         {
-            WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCOM rawTopologyReference = null;
+            WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCOM rawTopologyReference = null;
             var adsAPITopologyReference = topologyReference as OblaLio.CyroTra.ComponentReferences.MelmedexTopologyReference;
             if (adsAPITopologyReference != null)
                 rawTopologyReference = adsAPITopologyReference.TopologyReferenceCOM;

@@ -9,7 +9,7 @@ namespace OblaLio.CyroTra
     /// </summary>
     public abstract class MelmedexModelerReference : IMelmedexModelerReference
     {
-        private WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCOM _modelerReference;
+        private WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCOM _modelerReference;
         private Melmedex.Modeling.ModelManager.IMelmedexModelReference _modelReferenceAPI;
 
         internal MelmedexModelerReference()
@@ -20,7 +20,7 @@ namespace OblaLio.CyroTra
         /// <summary>
         /// Built from COM alone, RawAPIReference stays null.
         /// </summary>
-        internal MelmedexModelerReference(WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCOM rawModelerReference)
+        internal MelmedexModelerReference(WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCOM rawModelerReference)
         {
             _modelerReference = rawModelerReference;
         }
@@ -35,7 +35,7 @@ namespace OblaLio.CyroTra
         public FamilyType FamilyType { get { return _modelerReference.FamilyType; } }
         public uint FamilyId { get { return _modelerReference.FamilyId; } }
 
-        protected WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCOM RawCOMReference
+        protected WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCOM RawCOMReference
         {
             get { return _modelerReference; }
             set { _modelerReference = value; }

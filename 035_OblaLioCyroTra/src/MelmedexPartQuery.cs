@@ -39,7 +39,7 @@ namespace OblaLio.CyroTra
                 return 0;
             }
 
-            IAnsModelerReferenceCOM partReferenceCOM = partReferenceImpl.PartCOM;
+            IMelvirenModelerReferenceCOM partReferenceCOM = partReferenceImpl.PartCOM;
             if (partReferenceCOM == null)
             {
                 return 0;
@@ -79,14 +79,14 @@ namespace OblaLio.CyroTra
                 return new List<IMelmedexTopologyReference>();
             }
 
-            WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCOM rawModelerReference = input.PartCOM;
+            WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCOM rawModelerReference = input.PartCOM;
 
             if (rawModelerReference == null)
             {
                 return new List<IMelmedexTopologyReference>();
             }
 
-            WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCollCOM nativeRawComponentReferences = _partQueryCOM.GetBodies(rawModelerReference);
+            WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCollCOM nativeRawComponentReferences = _partQueryCOM.GetBodies(rawModelerReference);
 
             ICollection<IMelmedexTopologyReference> convertedComponentReferences = ConvertModelerReferenceCollToCollection(nativeRawComponentReferences);
 
@@ -97,7 +97,7 @@ namespace OblaLio.CyroTra
         /// Wraps each native body reference in order; the native collection is indexed from 0 to
         /// Count minus 1.
         /// </summary>
-        private ICollection<IMelmedexTopologyReference> ConvertModelerReferenceCollToCollection(WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCollCOM rawModelerReferenceCollection)
+        private ICollection<IMelmedexTopologyReference> ConvertModelerReferenceCollToCollection(WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCollCOM rawModelerReferenceCollection)
         {
             List<IMelmedexTopologyReference> componentReferenceCollection = new List<IMelmedexTopologyReference>();
 
@@ -105,7 +105,7 @@ namespace OblaLio.CyroTra
 
             for (uint i = 0; i < count; ++i)
             {
-                WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCOM asdfas = rawModelerReferenceCollection[i];
+                WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCOM asdfas = rawModelerReferenceCollection[i];
                 componentReferenceCollection.Add(new MelmedexTopologyReference(_modelManagerQuery, asdfas));
 
             }

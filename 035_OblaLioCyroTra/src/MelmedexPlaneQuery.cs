@@ -32,7 +32,7 @@ namespace OblaLio.CyroTra
                 return 0;
             }
 
-            IAnsModelerReferenceCOM nativePlane = melmedexPlaneReference.PlaneReferenceCOM;
+            IMelvirenModelerReferenceCOM nativePlane = melmedexPlaneReference.PlaneReferenceCOM;
             if (nativePlane == null)
             {
                 return 0;
@@ -53,7 +53,7 @@ namespace OblaLio.CyroTra
                 return null;
             }
 
-            IAnsModelerReferenceCOM rawPlaneReference = melmedexPlaneReference.PlaneReferenceCOM;
+            IMelvirenModelerReferenceCOM rawPlaneReference = melmedexPlaneReference.PlaneReferenceCOM;
             if (rawPlaneReference == null)
             {
                 return null;

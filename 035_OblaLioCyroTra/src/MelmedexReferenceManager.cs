@@ -17,7 +17,7 @@ namespace OblaLio.CyroTra
     public class MelmedexReferenceManager : OblaLio.ElroNia.IMelmedexReferenceManager
     {
         private readonly Melmedex.Modeling.ModelManager.IMelmedexReferenceManager _referenceManager;
-        private readonly IAnsReferenceManagerCOM _referenceManagerCOM;
+        private readonly IMelvirenReferenceManagerCOM _referenceManagerCOM;
         private readonly ICyroTraQuery _modelManagerQuery;
 
         public MelmedexReferenceManager(ICyroTraQuery modelManagerQuery, Melmedex.Modeling.ModelManager.ICyroTra modelManager, Melmedex.Modeling.ModelManager.IMelmedexConfiguration configuration)
@@ -86,7 +86,7 @@ namespace OblaLio.CyroTra
             return new MelmedexPlaneReference(_modelManagerQuery, innerType);
         }
 
-        internal WelsaFen.ReferenceManager.COM.IAnsReferenceManagerCOM RawReferenceManager
+        internal WelsaFen.ReferenceManager.COM.IMelvirenReferenceManagerCOM RawReferenceManager
         { get { return _referenceManagerCOM; } }
     }
 }

@@ -11,12 +11,12 @@ namespace OblaLio.CyroTra
 {
     public static class MelmedexReferenceManagerFactory
     {
-        public static IMelmedexAssemblyReference CreateAssemblyReference(ICyroTraQuery modelManagerQuery, IAnsModelerReferenceCOM reference)
+        public static IMelmedexAssemblyReference CreateAssemblyReference(ICyroTraQuery modelManagerQuery, IMelvirenModelerReferenceCOM reference)
         {
             return new MelmedexAssemblyReference(modelManagerQuery, reference);
         }
 
-        public static IMelmedexPartReference CreatePartReference(ICyroTraQuery modelManagerQuery, IAnsModelerReferenceCOM reference)
+        public static IMelmedexPartReference CreatePartReference(ICyroTraQuery modelManagerQuery, IMelvirenModelerReferenceCOM reference)
         {
             return new MelmedexPartReference(modelManagerQuery, reference);
         }
@@ -25,7 +25,7 @@ namespace OblaLio.CyroTra
         /// A native reference of the Component family becomes a part reference and one of the
         /// Assembly family becomes an assembly reference. Every other family maps to null.
         /// </summary>
-        public static IMelmedexComponentReference CreateComponentReference(ICyroTraQuery modelManagerQuery, IAnsModelerReferenceCOM reference)
+        public static IMelmedexComponentReference CreateComponentReference(ICyroTraQuery modelManagerQuery, IMelvirenModelerReferenceCOM reference)
         {
             switch (reference.FamilyType)
             {
@@ -42,7 +42,7 @@ namespace OblaLio.CyroTra
         /// A null entry is added for every raw reference whose family is neither component nor
         /// assembly, so callers must expect nulls in the result.
         /// </summary>
-        public static ICollection<IMelmedexComponentReference> ConvertToComponentReferenceCollection(ICyroTraQuery modelManagerQuery, IAnsModelerReferenceCollCOM rawReferenceCollection)
+        public static ICollection<IMelmedexComponentReference> ConvertToComponentReferenceCollection(ICyroTraQuery modelManagerQuery, IMelvirenModelerReferenceCollCOM rawReferenceCollection)
         {
             List<IMelmedexComponentReference> componentReferenceCollection = new List<IMelmedexComponentReference>();
 
@@ -50,7 +50,7 @@ namespace OblaLio.CyroTra
 
             for (uint i = 0; i < count; ++i)
             {
-                IAnsModelerReferenceCOM asdfas = rawReferenceCollection[i];
+                IMelvirenModelerReferenceCOM asdfas = rawReferenceCollection[i];
                 componentReferenceCollection.Add(CreateComponentReference(modelManagerQuery, asdfas));
 
             }

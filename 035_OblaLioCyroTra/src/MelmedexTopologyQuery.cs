@@ -58,7 +58,7 @@ namespace OblaLio.CyroTra
             if (topologyRefImpl == null)
                 return 0;
 
-            IAnsModelerReferenceCOM rawTopologyReference = topologyRefImpl.TopologyReferenceCOM;
+            IMelvirenModelerReferenceCOM rawTopologyReference = topologyRefImpl.TopologyReferenceCOM;
             if (rawTopologyReference == null)
             {
                 return 0;
@@ -85,7 +85,7 @@ namespace OblaLio.CyroTra
             if (topologyRefImpl == null)
                 return 0;
 
-            IAnsModelerReferenceCOM rawTopologyReference = topologyRefImpl.TopologyReferenceCOM;
+            IMelvirenModelerReferenceCOM rawTopologyReference = topologyRefImpl.TopologyReferenceCOM;
             if (rawTopologyReference == null)
             {
                 return 0;
@@ -108,7 +108,7 @@ namespace OblaLio.CyroTra
             var topologyRefImpl = topologyReference as MelmedexTopologyReference;
             if (topologyRefImpl == null) return eTopologyType.NULL_TOPOLOGY;
 
-            IAnsModelerReferenceCOM rawTopologyReference = topologyRefImpl.TopologyReferenceCOM;
+            IMelvirenModelerReferenceCOM rawTopologyReference = topologyRefImpl.TopologyReferenceCOM;
             if (rawTopologyReference == null) return eTopologyType.NULL_TOPOLOGY;
             
             // Only face, edge, vertex and body map across; every other COM topology type reports
@@ -142,7 +142,7 @@ namespace OblaLio.CyroTra
             var topologyRefImpl = topologyReference as MelmedexTopologyReference;
             if (topologyRefImpl == null) return eGeomertyType.NULL_GEOMETRY;
 
-            IAnsModelerReferenceCOM rawTopologyReference = topologyRefImpl.TopologyReferenceCOM;
+            IMelvirenModelerReferenceCOM rawTopologyReference = topologyRefImpl.TopologyReferenceCOM;
             if (rawTopologyReference == null) return eGeomertyType.NULL_GEOMETRY;
 
             // The returned value is a flag set. The checks run in a fixed order and the first flag
@@ -247,7 +247,7 @@ namespace OblaLio.CyroTra
         {
             var topologyRefImpl = topologyReference as MelmedexTopologyReference;
             if (topologyRefImpl == null) return null;
-            IAnsModelerReferenceCollCOM refReferenceCollection = _topologyQueryCOM.GetAttributes(topologyRefImpl.TopologyReferenceCOM);
+            IMelvirenModelerReferenceCollCOM refReferenceCollection = _topologyQueryCOM.GetAttributes(topologyRefImpl.TopologyReferenceCOM);
             return ConvertModelerReferenceCollToAttributeReferenceCollection(refReferenceCollection);
         }
 
@@ -267,7 +267,7 @@ namespace OblaLio.CyroTra
         {
             var topologyRefImpl = topologyReference as MelmedexTopologyReference;
             if (topologyRefImpl == null) return null;
-            IAnsModelerReferenceCollCOM refReferenceCollection = _topologyQueryCOM.GetAttributesByType(topologyRefImpl.TopologyReferenceCOM, type);
+            IMelvirenModelerReferenceCollCOM refReferenceCollection = _topologyQueryCOM.GetAttributesByType(topologyRefImpl.TopologyReferenceCOM, type);
             return ConvertModelerReferenceCollToAttributeReferenceCollection(refReferenceCollection);
         }
 
@@ -284,7 +284,7 @@ namespace OblaLio.CyroTra
         {
             // A null COM reference is still passed to the query when the argument is not the
             // concrete type; the result then depends on the COM side.
-            IAnsModelerReferenceCOM topoRef = null;
+            IMelvirenModelerReferenceCOM topoRef = null;
             var topologyRefImpl = topologyReference as MelmedexTopologyReference;
             if (topologyRefImpl != null)
             {
@@ -365,7 +365,7 @@ namespace OblaLio.CyroTra
         /// Each raw reference is wrapped in a new MelmedexTopologyReference, so the results are fresh
         /// wrappers rather than shared instances.
         /// </summary>
-        private ICollection<IMelmedexTopologyReference> ConvertModelerReferenceCollToTopologyReferenceCollection(IAnsModelerReferenceCollCOM rawReferenceCollection)
+        private ICollection<IMelmedexTopologyReference> ConvertModelerReferenceCollToTopologyReferenceCollection(IMelvirenModelerReferenceCollCOM rawReferenceCollection)
         {
             ICollection<IMelmedexTopologyReference> refObjectCollection = new List<IMelmedexTopologyReference>();
             // This collection is indexed from 0, unlike the string collection used for named
@@ -378,7 +378,7 @@ namespace OblaLio.CyroTra
             return refObjectCollection;
         }
 
-        private ICollection<IMelmedexAttributeReference> ConvertModelerReferenceCollToAttributeReferenceCollection(IAnsModelerReferenceCollCOM rawReferenceCollection)
+        private ICollection<IMelmedexAttributeReference> ConvertModelerReferenceCollToAttributeReferenceCollection(IMelvirenModelerReferenceCollCOM rawReferenceCollection)
         {
             ICollection<IMelmedexAttributeReference> refObjectCollection = new List<IMelmedexAttributeReference>();
             for (uint i = 0; i < rawReferenceCollection.Count; i++)

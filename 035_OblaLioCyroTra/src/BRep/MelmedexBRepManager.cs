@@ -75,7 +75,7 @@ namespace OblaLio.CyroTra.BRep
             bool isClosedBody = rawBodyForm.IsClosedBody;
             // Closed bodies become solid topology cells and open ones become sheets. The part body
             // type set below follows the same test.
-            eABrTopoType topologyType = isClosedBody ? eABrTopoType.cABrTopoBody : eABrTopoType.cABrTopoSheet;
+            eABrTopoType topologyType = isClosedBody ? eABrTopoType.kABrVolume : eABrTopoType.kABrSheet;
 
             parentPartReference.PartBodyType = isClosedBody ? ePartBodyType.SOLID : ePartBodyType.SHEET;
 
@@ -132,7 +132,7 @@ namespace OblaLio.CyroTra.BRep
                     continue;   // iterate to the next vertexReference
                 }
                 // Create the Vertices
-                vertexReference = _modelManager.ModelManagerEngine.CreateTopoCell(parentPartReference, vertexLabel.ToString(), eABrTopoType.cABrTopoVertex, 0, EmptyArray<int>.Default, (uint)vertexCoordinate.Length, vertexCoordinate, vertexEvaluator);
+                vertexReference = _modelManager.ModelManagerEngine.CreateTopoCell(parentPartReference, vertexLabel.ToString(), eABrTopoType.kABrVertex, 0, EmptyArray<int>.Default, (uint)vertexCoordinate.Length, vertexCoordinate, vertexEvaluator);
                 vertexMap.Add(vertex, vertexReference);
                 ConnectivityManager.TopologyReferenceDictionary.Add(vertexLabel, vertexReference);
             }
@@ -169,9 +169,9 @@ namespace OblaLio.CyroTra.BRep
 
                 // Create the Vertex Uses and Shells
                 if (modelerEdge.Start != null)
-                    _modelManager.ModelManagerEngine.CreateTopoUse(parentPartReference, edgeReference, vertexMap[modelerEdge.Start], null, true, eABrUseClass.cABrUseEdgeVertex);
+                    _modelManager.ModelManagerEngine.CreateTopoUse(parentPartReference, edgeReference, vertexMap[modelerEdge.Start], null, true, eABrUseClass.kABrUseClass_Vertex);
                 if (modelerEdge.End != null)
-                    _modelManager.ModelManagerEngine.CreateTopoUse(parentPartReference, edgeReference, vertexMap[modelerEdge.End], null, false, eABrUseClass.cABrUseEdgeVertex);
+                    _modelManager.ModelManagerEngine.CreateTopoUse(parentPartReference, edgeReference, vertexMap[modelerEdge.End], null, false, eABrUseClass.kABrUseClass_Vertex);
 
                 // This must run after the edge reference exists and is registered, because the
                 // inserted vertex is attached to that edge.
@@ -229,7 +229,7 @@ namespace OblaLio.CyroTra.BRep
                                 // Fins whose edge is missing from edgeMap, such as zero-length or
                                 // previously processed edges, are left out of the frame.
                                 if (edgeMap.TryGetValue(fin.Edge, out edgeReference))
-                                    _modelManager.ModelManagerEngine.CreateTopoUse(parentPartReference, shellReference, edgeReference, loopFrame, frameSame, eABrUseClass.cABrUseFaceEdge);
+                                    _modelManager.ModelManagerEngine.CreateTopoUse(parentPartReference, shellReference, edgeReference, loopFrame, frameSame, eABrUseClass.kABrUseClass_Edge);
                             }
                         }
                         catch (GeneralException e)
@@ -249,7 +249,7 @@ namespace OblaLio.CyroTra.BRep
                             // This indexer throws KeyNotFoundException if the vertex was not among
                             // rawBodyForm.Vertices.
                             IMelmedexTopologyReference vertexReference = vertexMap[vertex];
-                            _modelManager.ModelManagerEngine.CreateTopoUse(parentPartReference, shellReference, vertexReference, vertexFrame, true, eABrUseClass.cABrUseEdgeVertex);
+                            _modelManager.ModelManagerEngine.CreateTopoUse(parentPartReference, shellReference, vertexReference, vertexFrame, true, eABrUseClass.kABrUseClass_Vertex);
                         }
                     }
                 }
@@ -266,7 +266,7 @@ namespace OblaLio.CyroTra.BRep
                 {
                     IMelmedexTopologyReference faceReference;
                     if (faceMap.TryGetValue(face, out faceReference))
-                        _modelManager.ModelManagerEngine.CreateTopoUse(parentPartReference, rootCell, faceReference, shellFrame, true, eABrUseClass.cABrUseNone);
+                        _modelManager.ModelManagerEngine.CreateTopoUse(parentPartReference, rootCell, faceReference, shellFrame, true, eABrUseClass.kABrUseClass_Unknown);
                 }
             }
             // Colours and thicknesses are applied last because they look up face references
@@ -293,10 +293,10 @@ namespace OblaLio.CyroTra.BRep
                 var vertexLabel = new MelmedexEllipseVertexLabel(nominalEdge);
                 // The vertex gets no evaluator, unlike ordinary vertices, so it carries only its
                 // fixed coordinates.
-                var vertexReference = _modelManager.ModelManagerEngine.CreateTopoCell(parentPartReference, vertexLabel.ToString(), eABrTopoType.cABrTopoVertex, 0, EmptyArray<int>.Default, (uint)vertexCoordinate.Length, vertexCoordinate, null);
+                var vertexReference = _modelManager.ModelManagerEngine.CreateTopoCell(parentPartReference, vertexLabel.ToString(), eABrTopoType.kABrVertex, 0, EmptyArray<int>.Default, (uint)vertexCoordinate.Length, vertexCoordinate, null);
                 ConnectivityManager.TopologyReferenceDictionary.Add(vertexLabel, vertexReference);
-                _modelManager.ModelManagerEngine.CreateTopoUse(parentPartReference, edgeReference, vertexReference, null, false, eABrUseClass.cABrUseEdgeVertex);
-                _modelManager.ModelManagerEngine.CreateTopoUse(parentPartReference, edgeReference, vertexReference, null, true, eABrUseClass.cABrUseEdgeVertex);
+                _modelManager.ModelManagerEngine.CreateTopoUse(parentPartReference, edgeReference, vertexReference, null, false, eABrUseClass.kABrUseClass_Vertex);
+                _modelManager.ModelManagerEngine.CreateTopoUse(parentPartReference, edgeReference, vertexReference, null, true, eABrUseClass.kABrUseClass_Vertex);
             }
         }
 
@@ -316,7 +316,7 @@ namespace OblaLio.CyroTra.BRep
 
             // First() throws InvalidOperationException when the mesh yields no connected pieces.
             // Only the first piece decides whether the whole mesh is a body or a sheet.
-            eABrTopoType topologyType = connectedBodies.First().IsMeshClosed() ? eABrTopoType.cABrTopoBody : eABrTopoType.cABrTopoSheet;
+            eABrTopoType topologyType = connectedBodies.First().IsMeshClosed() ? eABrTopoType.kABrVolume : eABrTopoType.kABrSheet;
 
             // Add the root cell and root frame
             var rootCell = _modelManager.ModelManagerEngine.CreateTopoCell(parentPartReference, metaBodyMaster.Moniker.ToString(), topologyType, 0, EmptyArray<int>.Default, 0, EmptyArray<double>.Default, null);
@@ -333,7 +333,7 @@ namespace OblaLio.CyroTra.BRep
                 var faceLabel = new MelmedexMeshFaceLabel(meshBody, connectedBody.FaceLabel);
                 var faceReference = MelmedexFaceProcessor.ProcessMeshFace(_modelManager.ModelManagerEngine, parentPartReference, meshBody, connectedBody, faceLabel.ToString());
                 ConnectivityManager.TopologyReferenceDictionary.Add(faceLabel, faceReference);
-                _modelManager.ModelManagerEngine.CreateTopoUse(parentPartReference, rootCell, faceReference, rootFrame, true, eABrUseClass.cABrUseNone);
+                _modelManager.ModelManagerEngine.CreateTopoUse(parentPartReference, rootCell, faceReference, rootFrame, true, eABrUseClass.kABrUseClass_Unknown);
             }
 
             // NSMesh Color
@@ -390,7 +390,7 @@ namespace OblaLio.CyroTra.BRep
                     // Path reversal is passed to the edge processor and also flips which label
                     // becomes the start vertex below.
                     edgeReference = MelmedexEdgeProcessor.ProcessEdge(_modelManager.ModelManagerEngine, parentPartReference, edge, labels.EdgeLabel.GetReferenceString(), null, matrix, isPathReversed);
-                    _modelManager.ModelManagerEngine.CreateTopoUse(parentPartReference, rootCell, edgeReference, rootFrame, true, eABrUseClass.cABrUseFaceEdge);
+                    _modelManager.ModelManagerEngine.CreateTopoUse(parentPartReference, rootCell, edgeReference, rootFrame, true, eABrUseClass.kABrUseClass_Edge);
 
                     ConnectivityManager.TopologyReferenceDictionary.Add(labels.EdgeLabel, edgeReference);
 
@@ -1059,9 +1059,9 @@ namespace OblaLio.CyroTra.BRep
             var vertexEvaluator = new MelmedexVertexEvaluator(vertex, toWorldFromLocal);
             // The reference name comes from GetReferenceString, while ordinary vertices use
             // ToString of their label.
-            var vertexReference = _modelManager.ModelManagerEngine.CreateTopoCell(parentPartReference, vertexLabel.GetReferenceString(), eABrTopoType.cABrTopoVertex, 0, EmptyArray<int>.Default, (uint)vertexCoordinate.Length, vertexCoordinate, vertexEvaluator);
+            var vertexReference = _modelManager.ModelManagerEngine.CreateTopoCell(parentPartReference, vertexLabel.GetReferenceString(), eABrTopoType.kABrVertex, 0, EmptyArray<int>.Default, (uint)vertexCoordinate.Length, vertexCoordinate, vertexEvaluator);
             ConnectivityManager.TopologyReferenceDictionary.Add(vertexLabel, vertexReference);
-            _modelManager.ModelManagerEngine.CreateTopoUse(parentPartReference, edgeReference, vertexReference, null, isStart, eABrUseClass.cABrUseEdgeVertex);
+            _modelManager.ModelManagerEngine.CreateTopoUse(parentPartReference, edgeReference, vertexReference, null, isStart, eABrUseClass.kABrUseClass_Vertex);
         }
 
         /// <summary>
@@ -1077,7 +1077,7 @@ namespace OblaLio.CyroTra.BRep
             var vertexLabel = vertex.GetVertexLabel(nominalBody);
             // Unlike UpdateVertex, this registers only the vertex label and records no change
             // state.
-            var vertexReference = _modelManager.ModelManagerEngine.CreateTopoCell(partReference, vertexLabel.ToString(), eABrTopoType.cABrTopoVertex, 0, EmptyArray<int>.Default, (uint)vertexCoordinate.Length, vertexCoordinate, vertexEvaluator);
+            var vertexReference = _modelManager.ModelManagerEngine.CreateTopoCell(partReference, vertexLabel.ToString(), eABrTopoType.kABrVertex, 0, EmptyArray<int>.Default, (uint)vertexCoordinate.Length, vertexCoordinate, vertexEvaluator);
             ConnectivityManager.TopologyReferenceDictionary.Add(vertexLabel, vertexReference);
 
             return vertexReference;
@@ -1091,7 +1091,7 @@ namespace OblaLio.CyroTra.BRep
         {
             double[] vertexCoordinate = { point.X, point.Y, point.Z };
 
-            var vertexReference = _modelManager.ModelManagerEngine.CreateTopoCell(partReference, vertexLabel.GetReferenceString(), eABrTopoType.cABrTopoVertex, 0, EmptyArray<int>.Default, (uint)vertexCoordinate.Length, vertexCoordinate, null);
+            var vertexReference = _modelManager.ModelManagerEngine.CreateTopoCell(partReference, vertexLabel.GetReferenceString(), eABrTopoType.kABrVertex, 0, EmptyArray<int>.Default, (uint)vertexCoordinate.Length, vertexCoordinate, null);
             ConnectivityManager.TopologyReferenceDictionary.Add(vertexLabel, vertexReference);
             // The vertex is attached to the edge as a shell boundary vertex with the reverse flag
             // (false). It has no evaluator, so it keeps the given coordinates.
@@ -1109,7 +1109,7 @@ namespace OblaLio.CyroTra.BRep
             // The point is used as given, with no transform, so it must already be in world space.
             double[] vertexCoordinate = { point.X, point.Y, point.Z };
 
-            var vertexReference = _modelManager.ModelManagerEngine.CreateTopoCell(partReference, vertexLabel.GetReferenceString(), eABrTopoType.cABrTopoVertex, 0, EmptyArray<int>.Default, (uint)vertexCoordinate.Length, vertexCoordinate, null);
+            var vertexReference = _modelManager.ModelManagerEngine.CreateTopoCell(partReference, vertexLabel.GetReferenceString(), eABrTopoType.kABrVertex, 0, EmptyArray<int>.Default, (uint)vertexCoordinate.Length, vertexCoordinate, null);
             ConnectivityManager.TopologyReferenceDictionary.Add(vertexLabel, vertexReference);
             // Each vertex on a face gets its own vertex frame.
             var vertexFrame = _modelManager.ModelManagerEngine.CreateTopoFrame(partReference, faceReference, eABrFrameClass.cABrFrameVertex);
@@ -1240,7 +1240,7 @@ namespace OblaLio.CyroTra.BRep
                 Point3D worldVertexLocation = toWorldFromLocal * vertex.Position;  // matrix cannot be null since in this block we are geting information from OblaLio.
                 double[] vertexCoordinate = { worldVertexLocation.X, worldVertexLocation.Y, worldVertexLocation.Z };
                 var vertexEvaluator = new MelmedexVertexEvaluator(vertex, toWorldFromLocal);
-                vertexReference = _modelManager.ModelManagerEngine.CreateTopoCell(partReference, vertexLabel.ToString(), eABrTopoType.cABrTopoVertex, 0, EmptyArray<int>.Default, (uint)vertexCoordinate.Length, vertexCoordinate, vertexEvaluator);
+                vertexReference = _modelManager.ModelManagerEngine.CreateTopoCell(partReference, vertexLabel.ToString(), eABrTopoType.kABrVertex, 0, EmptyArray<int>.Default, (uint)vertexCoordinate.Length, vertexCoordinate, vertexEvaluator);
                 ConnectivityManager.TopologyReferenceDictionary.Add(vertexLabel, vertexReference);
                 // Labels collected above now all point to the new reference, alongside the
                 // vertex's own label.
@@ -1286,7 +1286,7 @@ namespace OblaLio.CyroTra.BRep
                 Point3D worldVertexLocation = toWorldFromLocal * vertex.Position;  // matrix cannot be null since in this block we are geting information from OblaLio.
                 double[] vertexCoordinate = { worldVertexLocation.X, worldVertexLocation.Y, worldVertexLocation.Z };
                 var vertexEvaluator = new MelmedexVertexEvaluator(vertex, toWorldFromLocal);
-                vertexReference = _modelManager.ModelManagerEngine.CreateTopoCell(partReference, vertexLabel.ToString(), eABrTopoType.cABrTopoVertex, 0, EmptyArray<int>.Default, (uint)vertexCoordinate.Length, vertexCoordinate, vertexEvaluator);
+                vertexReference = _modelManager.ModelManagerEngine.CreateTopoCell(partReference, vertexLabel.ToString(), eABrTopoType.kABrVertex, 0, EmptyArray<int>.Default, (uint)vertexCoordinate.Length, vertexCoordinate, vertexEvaluator);
                 ConnectivityManager.TopologyReferenceDictionary.Add(vertexLabel, vertexReference);
 
                 UpdateChangedEntityMap(vertexReference, 2);

@@ -43,7 +43,7 @@ namespace OblaLio.CyroTra.BRep
         /// an open body with faces gives OpenSolid, and both closed solids and faceless wire bodies
         /// give ClosedSolid.
         /// </summary>
-        public MelmedexBRepTypes.eABrTopoType GetBodyType(IAnsModelerReferenceCOM volumeId)
+        public MelmedexBRepTypes.eABrTopoType GetBodyType(IMelvirenModelerReferenceCOM volumeId)
         {
             // get the appropriate entity
             IMoniker moniker = ConnectivityManager.TopologyReferenceDictionary.GetMasterEntityByTopologyReference(new MelmedexTopologyReference(_modelManager.ModelManagerQuery, volumeId)).GetMoniker(_modelManager);
@@ -77,7 +77,7 @@ namespace OblaLio.CyroTra.BRep
         /// set, so a face shared by several labels, or met twice around a seam edge, is returned
         /// once.
         /// </summary>
-        public void GetEdgeFaces(IAnsModelerReferenceCOM edgeId, out IAnsModelerReferenceCollCOM edgeFaces)
+        public void GetEdgeFaces(IMelvirenModelerReferenceCOM edgeId, out IMelvirenModelerReferenceCollCOM edgeFaces)
         {
             // get the appropriate entity
             IEnumerable<IMelmedexTopologyLabel> entities = ConnectivityManager.TopologyReferenceDictionary.GetEntitiesByTopologyReference(new MelmedexTopologyReference(_modelManager.ModelManagerQuery, edgeId));
@@ -114,7 +114,7 @@ namespace OblaLio.CyroTra.BRep
         /// Returns the end vertices of an edge-like entity, which may be a nominal edge, a sketch
         /// curve or a beam. Any other kind gives an empty collection instead of an error.
         /// </summary>
-        public void GetEdgeVertices(IAnsModelerReferenceCOM edgeId, out IAnsModelerReferenceCollCOM edgeVertices)
+        public void GetEdgeVertices(IMelvirenModelerReferenceCOM edgeId, out IMelvirenModelerReferenceCollCOM edgeVertices)
         {
             IMoniker edgeMoniker = ConnectivityManager.TopologyReferenceDictionary.GetMasterEntityByTopologyReference(new MelmedexTopologyReference(_modelManager.ModelManagerQuery, edgeId)).GetMoniker(_modelManager);
 
@@ -178,7 +178,7 @@ namespace OblaLio.CyroTra.BRep
         /// that owns it. Sketch curves and points map to their beam, and the set drops duplicates
         /// when several labels share one owner.
         /// </summary>
-        public void GetEntityOwnerBodies(IAnsModelerReferenceCOM entityId, out IAnsModelerReferenceCollCOM bodies)
+        public void GetEntityOwnerBodies(IMelvirenModelerReferenceCOM entityId, out IMelvirenModelerReferenceCollCOM bodies)
         {
             // get the appropriate entity
             IEnumerable<IMelmedexTopologyLabel> topologyLabels = ConnectivityManager.TopologyReferenceDictionary.GetEntitiesByTopologyReference(new MelmedexTopologyReference(_modelManager.ModelManagerQuery, entityId));
@@ -233,7 +233,7 @@ namespace OblaLio.CyroTra.BRep
         /// Gives frame info for loop number index of a face; it stays null when the face does not
         /// resolve or the index is out of range.
         /// </summary>
-        public void GetFaceEdgeLoop(IAnsModelerReferenceCOM faceId, uint index, out IAnsConfigurationUpdaterFrameInfoCOM loopsInfo)
+        public void GetFaceEdgeLoop(IMelvirenModelerReferenceCOM faceId, uint index, out IAnsConfigurationUpdaterFrameInfoCOM loopsInfo)
         {
             // initialize out parameter
             loopsInfo = null;
@@ -297,7 +297,7 @@ namespace OblaLio.CyroTra.BRep
         /// matches the length of its array, and a branch that cannot resolve the entity leaves the
         /// defaults: sizes 0, arrays null and the default topology type.
         /// </summary>
-        public void GetGeomDetails(IAnsModelerReferenceCOM entityId, out MelmedexBRepTypes.eABrTopoType eType,
+        public void GetGeomDetails(IMelvirenModelerReferenceCOM entityId, out MelmedexBRepTypes.eABrTopoType eType,
             out uint iSizeIntArray, out int[] iArray, out uint iSizeDblArray, out double[] dArray,
             out IABrEvaluator piEval)
         {
@@ -489,7 +489,7 @@ namespace OblaLio.CyroTra.BRep
         /// <summary>
         /// Counts the loops of the master face. An unresolved face gives 0.
         /// </summary>
-        public void GetNumFaceEdgeLoops(IAnsModelerReferenceCOM faceId, out uint numFaceLoops)
+        public void GetNumFaceEdgeLoops(IMelvirenModelerReferenceCOM faceId, out uint numFaceLoops)
         {
             // initialize out parameter
             numFaceLoops = 0;
@@ -506,7 +506,7 @@ namespace OblaLio.CyroTra.BRep
             numFaceLoops = (uint)modelerFace.Loops.Count;
         }
 
-        public void GetNumVolumeShells(IAnsModelerReferenceCOM volumeId, out uint numVolumeShells)
+        public void GetNumVolumeShells(IMelvirenModelerReferenceCOM volumeId, out uint numVolumeShells)
         {
             // initialize out parameter
             numVolumeShells = 0;
@@ -535,7 +535,7 @@ namespace OblaLio.CyroTra.BRep
         /// Gives frame info for shell number index of a body. Beams always return their single
         /// temporary wire shell, whatever the index.
         /// </summary>
-        public void GetVolumeShell(IAnsModelerReferenceCOM volumeId, uint index, out IAnsConfigurationUpdaterFrameInfoCOM shellInfo)
+        public void GetVolumeShell(IMelvirenModelerReferenceCOM volumeId, uint index, out IAnsConfigurationUpdaterFrameInfoCOM shellInfo)
         {
             // initialize out parameter
             shellInfo = null;
@@ -607,7 +607,7 @@ namespace OblaLio.CyroTra.BRep
         /// the trimmed curve length for a beam. It stays at -1 when nothing resolves or a beam has
         /// no trimmed curve.
         /// </summary>
-        public void GetMassProperty(IAnsModelerReferenceCOM bodyId, out double massProperty)
+        public void GetMassProperty(IMelvirenModelerReferenceCOM bodyId, out double massProperty)
         {
             // initialize out parameter
             massProperty = -1;
@@ -674,7 +674,7 @@ namespace OblaLio.CyroTra.BRep
         /// Turns evaluations into COM references through their moniker labels. Entities with no
         /// registered topology reference are skipped, so the output may be shorter than the input.
         /// </summary>
-        public IAnsModelerReferenceCollCOM GetEntityTopoRefs(ICollection<IEvaluation> entityEvals)
+        public IMelvirenModelerReferenceCollCOM GetEntityTopoRefs(ICollection<IEvaluation> entityEvals)
         {
             AnsModelerReferenceCOMColl entParts = new AnsModelerReferenceCOMColl();
 
@@ -698,7 +698,7 @@ namespace OblaLio.CyroTra.BRep
         /// Same as the overload above, but for labels that are already built. Labels with no
         /// registered reference are skipped, and an empty collection is returned when none match.
         /// </summary>
-        public IAnsModelerReferenceCollCOM GetEntityTopoRefs(
+        public IMelvirenModelerReferenceCollCOM GetEntityTopoRefs(
             ICollection<IMelmedexTopologyLabel> topologyLabels)
         {
             AnsModelerReferenceCOMColl entParts = new AnsModelerReferenceCOMColl();

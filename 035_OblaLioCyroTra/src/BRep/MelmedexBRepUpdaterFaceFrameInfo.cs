@@ -34,7 +34,7 @@ namespace OblaLio.CyroTra.BRep
 
 
 
-        public void GetEntityInfo(out IAnsUINTColl senses, out IAnsModelerReferenceCollCOM entities)
+        public void GetEntityInfo(out IAnsUINTColl senses, out IMelvirenModelerReferenceCollCOM entities)
         {
             senses = new AnsUINTColl();
             entities = new AnsModelerReferenceCOMColl();

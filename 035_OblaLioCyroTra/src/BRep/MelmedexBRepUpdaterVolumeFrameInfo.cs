@@ -35,7 +35,7 @@ namespace OblaLio.CyroTra.BRep
 
 
 
-        public void GetEntityInfo(out IAnsUINTColl senses, out IAnsModelerReferenceCollCOM entities)
+        public void GetEntityInfo(out IAnsUINTColl senses, out IMelvirenModelerReferenceCollCOM entities)
         {
             senses = new AnsUINTColl();
             entities = new AnsModelerReferenceCOMColl();
@@ -107,7 +107,7 @@ namespace OblaLio.CyroTra.BRep
 
 
 
-        public void GetEntityInfo(out IAnsUINTColl senses, out IAnsModelerReferenceCollCOM entities)
+        public void GetEntityInfo(out IAnsUINTColl senses, out IMelvirenModelerReferenceCollCOM entities)
         {
             senses = new AnsUINTColl();
             entities = new AnsModelerReferenceCOMColl();

@@ -20,7 +20,7 @@ namespace OblaLio.CyroTra.ComponentReferences
             PartBodyType = ePartBodyType.SOLID;
         }
 
-        public MelmedexPartReference(ICyroTraQuery modelManagerQuery, IAnsModelerReferenceCOM partRefCOM)
+        public MelmedexPartReference(ICyroTraQuery modelManagerQuery, IMelvirenModelerReferenceCOM partRefCOM)
             : base(partRefCOM)
         {
             PartBodyType = ePartBodyType.SOLID;
@@ -42,7 +42,7 @@ namespace OblaLio.CyroTra.ComponentReferences
             reader.ReadInt32();
             // If the reference manager is not this type, refManagerCOM becomes null and the call
             // below throws.
-            IAnsReferenceManagerCOM refManagerCOM = (modelManager.ReferenceManager as MelmedexReferenceManager)?.RawReferenceManager;
+            IMelvirenReferenceManagerCOM refManagerCOM = (modelManager.ReferenceManager as MelmedexReferenceManager)?.RawReferenceManager;
             ulong id = reader.ReadUInt64();
             PartBodyType = (ePartBodyType)reader.ReadInt32();
             RawCOMReference = refManagerCOM.GetPartReference(id);
@@ -67,7 +67,7 @@ namespace OblaLio.CyroTra.ComponentReferences
             return other.Id == Id;
         }
 
-        public IAnsModelerReferenceCOM PartCOM { get { return RawCOMReference; } }
+        public IMelvirenModelerReferenceCOM PartCOM { get { return RawCOMReference; } }
 
         /// <summary>
         /// Computed once on first use and cached; needs _modelManagerQuery set by the constructor

@@ -25,11 +25,11 @@ namespace OblaLio.CyroTra.ComponentReferences
 
 
         /// <summary>
-        /// MelmedexTopologyReference constructor which takes IAnsModelerReferenceCOM
+        /// MelmedexTopologyReference constructor which takes IMelvirenModelerReferenceCOM
         /// </summary>
         /// <param name="modelManagerQuery">modelmanagerquery</param>
         /// <param name="topologyReferenceCOM">COM topology reference</param>
-        public MelmedexTopologyReference(ICyroTraQuery modelManagerQuery, IAnsModelerReferenceCOM topologyReferenceCOM)
+        public MelmedexTopologyReference(ICyroTraQuery modelManagerQuery, IMelvirenModelerReferenceCOM topologyReferenceCOM)
             : base(topologyReferenceCOM)
         {
             // The query object is needed later to look up the id, part and type on demand.
@@ -130,7 +130,7 @@ namespace OblaLio.CyroTra.ComponentReferences
         /// Returns the Com reference for the topology
         /// </summary>
         /// <returns>modelManager com topology reference</returns>
-        public IAnsModelerReferenceCOM TopologyReferenceCOM
+        public IMelvirenModelerReferenceCOM TopologyReferenceCOM
         {
             get
             {
@@ -161,7 +161,7 @@ namespace OblaLio.CyroTra.ComponentReferences
             // the version is not used
             reader.ReadInt32();
             // get the modelmanager reference manager
-            IAnsReferenceManagerCOM mmReferenceManager = (modelManager.ReferenceManager as MelmedexReferenceManager)?.RawReferenceManager;
+            IMelvirenReferenceManagerCOM mmReferenceManager = (modelManager.ReferenceManager as MelmedexReferenceManager)?.RawReferenceManager;
             // Save writes the id widened to ulong; Load narrows it back to uint when it caches it.
             ulong refId = reader.ReadUInt64();
             // update the topology

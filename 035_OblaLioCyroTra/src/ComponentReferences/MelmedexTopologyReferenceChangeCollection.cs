@@ -26,7 +26,7 @@ namespace OblaLio.CyroTra.ComponentReferences
         /// Each get builds a new COM collection, so changes made to it do not flow back. Each set
         /// replaces the list with new wrappers.
         /// </summary>
-        public WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCollCOM CreatedReferencesCOM
+        public WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCollCOM CreatedReferencesCOM
         {
             get
             {
@@ -36,7 +36,7 @@ namespace OblaLio.CyroTra.ComponentReferences
                 CreatedReferences = ConvertCOMCollectionToTopoRefCollection(value);
             }
         } 
-        public WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCollCOM ModifiedReferencesCOM
+        public WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCollCOM ModifiedReferencesCOM
         {
             get
             {
@@ -47,7 +47,7 @@ namespace OblaLio.CyroTra.ComponentReferences
                 ModifiedReferences = ConvertCOMCollectionToTopoRefCollection(value);
             }
         }
-        public WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCollCOM DeletedReferencesCOM
+        public WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCollCOM DeletedReferencesCOM
         {
             get
             {
@@ -63,7 +63,7 @@ namespace OblaLio.CyroTra.ComponentReferences
         /// Every item must be an MelmedexTopologyReference, otherwise the cast yields null and reading
         /// TopologyReferenceCOM throws NullReferenceException.
         /// </summary>
-        private WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCollCOM ConvertTopoRefCollectionToCOMCollection(IEnumerable<OblaLio.ElroNia.ComponentReferences.IMelmedexTopologyReference> toppRefsColl)
+        private WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCollCOM ConvertTopoRefCollectionToCOMCollection(IEnumerable<OblaLio.ElroNia.ComponentReferences.IMelmedexTopologyReference> toppRefsColl)
         {
             WelsaFen.ReferenceManager.COM.AnsModelerReferenceCOMColl coll = new WelsaFen.ReferenceManager.COM.AnsModelerReferenceCOMColl();
             foreach (var topoRef in toppRefsColl)
@@ -76,7 +76,7 @@ namespace OblaLio.CyroTra.ComponentReferences
         /// COM items are read by zero-based index up to Count, and each is wrapped in a new
         /// MelmedexTopologyReference bound to the stored query.
         /// </summary>
-        private ICollection<OblaLio.ElroNia.ComponentReferences.IMelmedexTopologyReference> ConvertCOMCollectionToTopoRefCollection(WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCollCOM topoRefCOMCollection)
+        private ICollection<OblaLio.ElroNia.ComponentReferences.IMelmedexTopologyReference> ConvertCOMCollectionToTopoRefCollection(WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCollCOM topoRefCOMCollection)
         {
             var coll = new Collection<OblaLio.ElroNia.ComponentReferences.IMelmedexTopologyReference>();
             for (uint i = 0; i<topoRefCOMCollection.Count; i++)

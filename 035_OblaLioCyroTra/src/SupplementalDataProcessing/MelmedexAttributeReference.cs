@@ -32,7 +32,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
         /// Used when rehydrating an existing COM attribute: the name, topology, owner and id all
         /// come from the attribute query, and there is no moniker or extension data.
         /// </summary>
-        internal MelmedexAttributeReference(ICyroTraQuery modelManagerQuery, IAnsModelerReferenceCOM attributeReferenceCom)
+        internal MelmedexAttributeReference(ICyroTraQuery modelManagerQuery, IMelvirenModelerReferenceCOM attributeReferenceCom)
             : base(attributeReferenceCom)
         {
             Moniker = null;
@@ -43,7 +43,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
             _cachedAttributeId = modelManagerQuery.AttributeQuery.GetAttributeId(this);
         }
 
-        public MelmedexAttributeReference(ICyroTraQuery modelManagerQuery, IAnsModelerReferenceCOM attributeReferenceCom, string name,
+        public MelmedexAttributeReference(ICyroTraQuery modelManagerQuery, IMelvirenModelerReferenceCOM attributeReferenceCom, string name,
                                        IMelmedexTopologyReference topologyReference)
             : this(modelManagerQuery, attributeReferenceCom, name, topologyReference, null)
         {
@@ -54,14 +54,14 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
         /// reference and topology.
         /// </summary>
         public MelmedexAttributeReference(ICyroTraQuery modelManagerQuery, IMelmedexAttributeReference attributeReference,
-                                       IAnsModelerReferenceCOM attributeReferenceCom, IMelmedexTopologyReference topologyReference)
+                                       IMelvirenModelerReferenceCOM attributeReferenceCom, IMelmedexTopologyReference topologyReference)
             : this(modelManagerQuery, attributeReferenceCom, attributeReference.Name, topologyReference,
                    attributeReference.Moniker)
         {
             ExtensionData = attributeReference.ExtensionData;
         }
 
-        public MelmedexAttributeReference(ICyroTraQuery modelManagerQuery, IAnsModelerReferenceCOM attributeReferenceCom, string name,
+        public MelmedexAttributeReference(ICyroTraQuery modelManagerQuery, IMelvirenModelerReferenceCOM attributeReferenceCom, string name,
                                        IMelmedexTopologyReference topologyReference, IMoniker moniker) : base(attributeReferenceCom)
         {
             Name = name;
@@ -94,7 +94,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
             get { return _cachedAttributeId; }
         }
 
-        public IAnsModelerReferenceCOM AttributeReferenceCOM
+        public IMelvirenModelerReferenceCOM AttributeReferenceCOM
         {
             get { return RawCOMReference; }
         }
@@ -204,7 +204,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
             var refMgr = (modelManager.ReferenceManager as MelmedexReferenceManager)?.RawReferenceManager;
             uint ownerRefId = reader.ReadUInt32();
             uint ownerRefType = reader.ReadUInt32();
-            IAnsModelerReferenceCOM ownerReferenceCom;
+            IMelvirenModelerReferenceCOM ownerReferenceCom;
 
             // Any type other than Assembly, including the 0 written for an unknown owner, is
             // treated as a part.
@@ -288,7 +288,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
             return isValid;
         }
 
-        private IAnsModelerReferenceCOM GetAttributeReferenceById(CyroTra modelManager, IAnsModelerReferenceCOM componenetReferenceCom, ulong id)
+        private IMelvirenModelerReferenceCOM GetAttributeReferenceById(CyroTra modelManager, IMelvirenModelerReferenceCOM componenetReferenceCom, ulong id)
         {
             // Returns null when the reference manager is not an MelmedexReferenceManager.
             var refMgr = (modelManager.ReferenceManager as MelmedexReferenceManager)?.RawReferenceManager;

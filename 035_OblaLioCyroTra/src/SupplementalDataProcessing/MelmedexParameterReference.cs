@@ -34,7 +34,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
         /// With a null selection, Moniker and Name stay null. Save then writes a null Name, which
         /// BinaryWriter rejects.
         /// </summary>
-        public MelmedexParameterReference(IAnsModelerReferenceCOM parameterReference, IStoredSelection storedSelection) : base(parameterReference)
+        public MelmedexParameterReference(IMelvirenModelerReferenceCOM parameterReference, IStoredSelection storedSelection) : base(parameterReference)
         {
             if (storedSelection != null)
             {
@@ -44,7 +44,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
         }
 
         #region IMelmedexParameterReference Members
-        public IAnsModelerReferenceCOM ParameterReferenceCOM
+        public IMelvirenModelerReferenceCOM ParameterReferenceCOM
         {
             get { return RawCOMReference; }
         }
@@ -102,7 +102,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
         /// Returns null when no parameter has this name, or when the match is not an
         /// MelmedexParameterReference.
         /// </summary>
-        private IAnsModelerReferenceCOM GetParameterReferenceByName(CyroTra modelManager, IMelmedexAssemblyReference assemblyReference, string parameterName)
+        private IMelvirenModelerReferenceCOM GetParameterReferenceByName(CyroTra modelManager, IMelmedexAssemblyReference assemblyReference, string parameterName)
         {
             var parameterReference = modelManager.ModelManagerQuery.ComponentQuery.GetParameterByName(assemblyReference, parameterName);
             if (parameterReference == null)

@@ -45,7 +45,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
 		/// </summary>
 		/// <param name="modelManagerQuery"></param>
 		/// <param name="planeReferenceCOM"></param>
-		internal MelmedexPlaneReference(ICyroTraQuery modelManagerQuery, WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCOM planeReferenceCOM) : base(planeReferenceCOM)
+		internal MelmedexPlaneReference(ICyroTraQuery modelManagerQuery, WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCOM planeReferenceCOM) : base(planeReferenceCOM)
 		{
 			// Name and Moniker start as null here, so a reference built this way cannot be found
 			// by GetExistingPlaneReference until a moniker is set.
@@ -77,7 +77,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
 		/// <param name="planeReferenceCom"></param>
 		/// <param name="componentReferenceCom"></param>
 		/// <param name="name"></param>
-		public MelmedexPlaneReference(ICyroTraQuery modelManagerQuery, WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCOM planeReferenceCom, OblaLio.ElroNia.ComponentReferences.IMelmedexComponentReference componentReferenceCom, string name)
+		public MelmedexPlaneReference(ICyroTraQuery modelManagerQuery, WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCOM planeReferenceCom, OblaLio.ElroNia.ComponentReferences.IMelmedexComponentReference componentReferenceCom, string name)
 			: this(modelManagerQuery, planeReferenceCom, componentReferenceCom, name, null)
 		{
 		}
@@ -91,7 +91,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
 		/// <param name="componentReferenceCom"></param>
 		/// <param name="name"></param>
 		/// <param name="moniker"></param>
-		public MelmedexPlaneReference(ICyroTraQuery modelManagerQuery, WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCOM planeReferenceCom, OblaLio.ElroNia.ComponentReferences.IMelmedexComponentReference componentReferenceCom, string name, IMoniker moniker)
+		public MelmedexPlaneReference(ICyroTraQuery modelManagerQuery, WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCOM planeReferenceCom, OblaLio.ElroNia.ComponentReferences.IMelmedexComponentReference componentReferenceCom, string name, IMoniker moniker)
 			: base(planeReferenceCom)
 		{
 			_componentReference = componentReferenceCom;
@@ -128,7 +128,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
 		/// <summary>
 		/// The COM plane reference associated with the plane reference.
 		/// </summary>
-		public WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCOM PlaneReferenceCOM
+		public WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCOM PlaneReferenceCOM
 		{
 			get
 			{
@@ -214,7 +214,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
 
 			uint id = reader.ReadUInt32();
 			uint componentType = reader.ReadUInt32();
-			WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCOM componentReferenceCom;
+			WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCOM componentReferenceCom;
 			// Any type value other than the assembly tag is read as a part owner.
 			if (componentType == ASSEMBLYCOMPONENTTYPE)
 			{
@@ -243,7 +243,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
 			}
 		}
 
-		private WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCOM GetPlaneReferenceById(CyroTra modelManager, WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCOM componentReferenceCom, ulong id)
+		private WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCOM GetPlaneReferenceById(CyroTra modelManager, WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCOM componentReferenceCom, ulong id)
 		{
 			var referenceManagerCOM = (modelManager.ReferenceManager as MelmedexReferenceManager)?.RawReferenceManager;
 			if (referenceManagerCOM == null)

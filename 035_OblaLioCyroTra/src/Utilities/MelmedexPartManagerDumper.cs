@@ -169,15 +169,15 @@ namespace OblaLio.CyroTra.Utilities
 
                 // Only the measure that suits the topology is printed: volume for a solid, area
                 // for a sheet, length for a line body.
-                if ( body.Type == Melmedex.Common.Interop.MelmedexBRepTypes.eABrTopoType.kAbrSolid )
+                if ( body.Type == Melmedex.Common.Interop.MelmedexBRepTypes.eABrTopoType.kABrVolume )
                 {
                     WritePaddedString( "(B) |" + name + "| Type=|Volume| Color={" + colorData + "} Volume={" + body.Volume + "}", hierarchyLevel + 1 );
                 }
-                else if ( body.Type == Melmedex.Common.Interop.MelmedexBRepTypes.eABrTopoType.kAbrSheet )
+                else if ( body.Type == Melmedex.Common.Interop.MelmedexBRepTypes.eABrTopoType.kABrSheet )
                 {
                     WritePaddedString( "(B) |" + name + "| Type=|Sheet| Color={" + colorData + "} Area={" + body.SurfaceArea + "}", hierarchyLevel + 1 );
                 }
-                else if ( body.Type == Melmedex.Common.Interop.MelmedexBRepTypes.eABrTopoType.kAbrLine )
+                else if ( body.Type == Melmedex.Common.Interop.MelmedexBRepTypes.eABrTopoType.kABrLine )
                 {
                     WritePaddedString( "(B) |" + name + "| Type=|Line| Color={" + colorData + "} Length={" + body.Length + "}", hierarchyLevel + 1 );
                 }
