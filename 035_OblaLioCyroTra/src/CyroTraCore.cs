@@ -32,7 +32,7 @@ namespace OblaLio.CyroTra
 
                 // The "as" cast yields null for a different model manager implementation, and the
                 // next line then throws NullReferenceException.
-                var modelManagerImpl = modelManager as Melmedex.Modeling.ModelManager.CyroTra;
+                var modelManagerImpl = modelManager as OblaLio.CyroTra.CyroTra;
 
                 return modelManagerImpl.ModelManager;
             }

@@ -12,14 +12,14 @@ namespace OblaLio.CyroTra
     public class MelmedexAssemblyQuery : OblaLio.ElroNia.IMelmedexAssemblyQuery
     {
         #region Fields
-        private Melmedex.Modeling.ModelManager.IMelmedexAssemblyQuery _assemblyQuery;
+        private OblaLio.ElroNia.IMelmedexAssemblyQuery _assemblyQuery;
 
         private readonly ICyroTraQuery _modelManagerQuery;
 
         private IAnsAssemblyQueryCOM _assemblyQueryCOM;
         #endregion
 
-        public MelmedexAssemblyQuery(Melmedex.Modeling.ModelManager.IMelmedexAssemblyQuery assemblyQuery,
+        public MelmedexAssemblyQuery(OblaLio.ElroNia.IMelmedexAssemblyQuery assemblyQuery,
                                   ICyroTraQuery modelManagerQuery)
         {
             _assemblyQuery = assemblyQuery;
@@ -27,7 +27,7 @@ namespace OblaLio.CyroTra
 
             // The wrapper must be the concrete MelmedexAssemblyQuery to reach its raw COM query; any
             // other implementation makes this cast null and the next line throws.
-            Melmedex.Modeling.ModelManager.MelmedexAssemblyQuery actualAssemblyQuery = _assemblyQuery as Melmedex.Modeling.ModelManager.MelmedexAssemblyQuery;
+            OblaLio.CyroTra.MelmedexAssemblyQuery actualAssemblyQuery = _assemblyQuery as OblaLio.CyroTra.MelmedexAssemblyQuery;
             _assemblyQueryCOM = actualAssemblyQuery.RawAssemblyQuery;
         }
 

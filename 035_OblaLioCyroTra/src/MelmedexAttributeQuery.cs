@@ -14,12 +14,12 @@ namespace OblaLio.CyroTra
     public class MelmedexAttributeQuery : OblaLio.ElroNia.IMelmedexAttributeQuery
     {
         #region Fields
-        private Melmedex.Modeling.ModelManager.IMelmedexAttributeQuery _attributeQuery;
+        private OblaLio.ElroNia.IMelmedexAttributeQuery _attributeQuery;
         private IAnsAttributeQueryCOM _attributeQueryCOM;
         private ICyroTraQuery _modelManagerQuery;
         #endregion
 
-        public MelmedexAttributeQuery(Melmedex.Modeling.ModelManager.IMelmedexAttributeQuery attributeQuery,
+        public MelmedexAttributeQuery(OblaLio.ElroNia.IMelmedexAttributeQuery attributeQuery,
                                    ICyroTraQuery modelManagerQuery)
         {
             _attributeQuery = attributeQuery;
@@ -27,7 +27,7 @@ namespace OblaLio.CyroTra
 
             // Needs the concrete MelmedexAttributeQuery to reach the raw COM query; any other
             // implementation makes the cast null and the next line throws.
-            Melmedex.Modeling.ModelManager.MelmedexAttributeQuery actualAttributeQuery = attributeQuery as Melmedex.Modeling.ModelManager.MelmedexAttributeQuery;
+            OblaLio.CyroTra.MelmedexAttributeQuery actualAttributeQuery = attributeQuery as OblaLio.CyroTra.MelmedexAttributeQuery;
             _attributeQueryCOM = actualAttributeQuery.RawAttributeQuery;
         }
 

@@ -33,12 +33,12 @@ namespace OblaLio.CyroTra
         /// </summary>
         /// <param name="rawComponentQuery">The underlying component query.</param>
         /// <param name="modelManagerQuery">The model manager query.</param>
-        public MelmedexComponentQuery(Melmedex.Modeling.ModelManager.IMelmedexComponentQuery rawComponentQuery, ICyroTraQuery modelManagerQuery)
+        public MelmedexComponentQuery(OblaLio.ElroNia.IMelmedexComponentQuery rawComponentQuery, ICyroTraQuery modelManagerQuery)
         {
-            // The argument must be the concrete Melmedex.Modeling.ModelManager.MelmedexComponentQuery,
+            // The argument must be the concrete OblaLio.CyroTra.MelmedexComponentQuery,
             // because only that type exposes the COM query. Any other implementation, or null,
             // leaves this cast null, and the next line then throws.
-            Melmedex.Modeling.ModelManager.MelmedexComponentQuery streamlinedIf = rawComponentQuery as Melmedex.Modeling.ModelManager.MelmedexComponentQuery;
+            OblaLio.CyroTra.MelmedexComponentQuery streamlinedIf = rawComponentQuery as OblaLio.CyroTra.MelmedexComponentQuery;
             _componentQueryCOM = streamlinedIf.RawComponentQuery;
 
             // Kept only to hand to each MelmedexAssemblyReference built in GetParentReference.

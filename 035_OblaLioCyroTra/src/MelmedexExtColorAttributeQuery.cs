@@ -11,11 +11,11 @@ namespace OblaLio.CyroTra
     {
         private RawColorAttr _extColorAttributeQueryCOM;
 	    private OblaLio.ElroNia.ICyroTraQuery _modelManagerQuery;
-        public MelmedexExtColorAttributeQuery(Melmedex.Modeling.ModelManager.IMelmedexExtColorAttributeQuery namedSelectionQuery, OblaLio.ElroNia.ICyroTraQuery modelManagerQuery)
+        public MelmedexExtColorAttributeQuery(OblaLio.ElroNia.IMelmedexExtColorAttributeQuery namedSelectionQuery, OblaLio.ElroNia.ICyroTraQuery modelManagerQuery)
         {
             // The argument must be the concrete library class; any other implementation makes the
             // cast yield null and the next line throw.
-            Melmedex.Modeling.ModelManager.MelmedexExtColorAttributeQuery apiExtColorAttrQuery = namedSelectionQuery as Melmedex.Modeling.ModelManager.MelmedexExtColorAttributeQuery;
+            OblaLio.CyroTra.MelmedexExtColorAttributeQuery apiExtColorAttrQuery = namedSelectionQuery as OblaLio.CyroTra.MelmedexExtColorAttributeQuery;
             _extColorAttributeQueryCOM = apiExtColorAttrQuery.RawExtColorAttributeQuery;
             _modelManagerQuery = modelManagerQuery;
         }

@@ -9,19 +9,19 @@ namespace OblaLio.CyroTra
     public class MelmedexParameterQuery : OblaLio.ElroNia.IMelmedexParameterQuery
     {
         private IAnsParameterQueryCOM _parameterQueryCOM;
-        private Melmedex.Modeling.ModelManager.IMelmedexParameterQuery _parameterQuery;
+        private OblaLio.ElroNia.IMelmedexParameterQuery _parameterQuery;
         private ICyroTraQuery _modelManagerQuery;
 
         /// <summary>
         /// The parameter query must be the concrete type, because only that exposes the raw COM
         /// query that the calls below go through.
         /// </summary>
-        public MelmedexParameterQuery(Melmedex.Modeling.ModelManager.IMelmedexParameterQuery parameterQuery, ICyroTraQuery modelManagerQuery)
+        public MelmedexParameterQuery(OblaLio.ElroNia.IMelmedexParameterQuery parameterQuery, ICyroTraQuery modelManagerQuery)
         {
             _modelManagerQuery = modelManagerQuery;
             _parameterQuery = parameterQuery;
 
-            Melmedex.Modeling.ModelManager.MelmedexParameterQuery melmedexParameterQuery = parameterQuery as Melmedex.Modeling.ModelManager.MelmedexParameterQuery;
+            OblaLio.CyroTra.MelmedexParameterQuery melmedexParameterQuery = parameterQuery as OblaLio.CyroTra.MelmedexParameterQuery;
             _parameterQueryCOM = melmedexParameterQuery.RawParameterQuery;
         }
 

@@ -10,7 +10,7 @@ namespace OblaLio.CyroTra
 {
     public class MelmedexPartQuery : OblaLio.ElroNia.IMelmedexPartQuery
     {
-        private Melmedex.Modeling.ModelManager.IMelmedexPartQuery _partQuery;
+        private OblaLio.ElroNia.IMelmedexPartQuery _partQuery;
         private WelsaFen.Engine.COM.IAnsPartQueryCOM _partQueryCOM;
         private readonly ICyroTraQuery _modelManagerQuery;
 
@@ -18,12 +18,12 @@ namespace OblaLio.CyroTra
         /// The part query must be the concrete type so its raw COM query can be taken; any other
         /// type makes the constructor throw.
         /// </summary>
-        public MelmedexPartQuery(Melmedex.Modeling.ModelManager.IMelmedexPartQuery partQuery, ICyroTraQuery modelManagerQuery)
+        public MelmedexPartQuery(OblaLio.ElroNia.IMelmedexPartQuery partQuery, ICyroTraQuery modelManagerQuery)
         {
             _partQuery = partQuery;
             _modelManagerQuery = modelManagerQuery;
 
-            Melmedex.Modeling.ModelManager.MelmedexPartQuery melmedexPartQuery = partQuery as Melmedex.Modeling.ModelManager.MelmedexPartQuery;         
+            OblaLio.CyroTra.MelmedexPartQuery melmedexPartQuery = partQuery as OblaLio.CyroTra.MelmedexPartQuery;         
             _partQueryCOM = melmedexPartQuery.RawPartQuery;
         }
 

@@ -10,13 +10,13 @@ namespace OblaLio.CyroTra
     {
         private ICyroTraQuery _modelManagerQuery;
         private WelsaFen.Engine.COM.IAnsPlaneQueryCOM _planeQueryCOM;
-        private Melmedex.Modeling.ModelManager.IMelmedexPlaneQuery _planeQuery;
+        private OblaLio.ElroNia.IMelmedexPlaneQuery _planeQuery;
 
-        public MelmedexPlaneQuery(Melmedex.Modeling.ModelManager.IMelmedexPlaneQuery planeQuery, ICyroTraQuery modelManagerQuery)
+        public MelmedexPlaneQuery(OblaLio.ElroNia.IMelmedexPlaneQuery planeQuery, ICyroTraQuery modelManagerQuery)
         {
             _planeQuery = planeQuery;
             _modelManagerQuery = modelManagerQuery;
-            Melmedex.Modeling.ModelManager.MelmedexPlaneQuery melmedexPlaneQuery = _planeQuery as Melmedex.Modeling.ModelManager.MelmedexPlaneQuery;
+            OblaLio.CyroTra.MelmedexPlaneQuery melmedexPlaneQuery = _planeQuery as OblaLio.CyroTra.MelmedexPlaneQuery;
             _planeQueryCOM = melmedexPlaneQuery.RawPlaneQuery;
         }
 

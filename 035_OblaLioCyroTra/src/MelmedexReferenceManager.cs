@@ -16,11 +16,11 @@ namespace OblaLio.CyroTra
     /// </summary>
     public class MelmedexReferenceManager : OblaLio.ElroNia.IMelmedexReferenceManager
     {
-        private readonly Melmedex.Modeling.ModelManager.IMelmedexReferenceManager _referenceManager;
+        private readonly OblaLio.ElroNia.IMelmedexReferenceManager _referenceManager;
         private readonly IMelvirenReferenceManagerCOM _referenceManagerCOM;
         private readonly ICyroTraQuery _modelManagerQuery;
 
-        public MelmedexReferenceManager(ICyroTraQuery modelManagerQuery, Melmedex.Modeling.ModelManager.ICyroTra modelManager, Melmedex.Modeling.ModelManager.IMelmedexConfiguration configuration)
+        public MelmedexReferenceManager(ICyroTraQuery modelManagerQuery, OblaLio.ElroNia.ICyroTra modelManager, Melmedex.Modeling.ModelManager.IMelmedexConfiguration configuration)
         {
             _referenceManager = configuration.ReferenceManager;
             _modelManagerQuery = modelManagerQuery;
@@ -33,19 +33,19 @@ namespace OblaLio.CyroTra
 
         public IMelmedexTopologyReference GetTopologyReference(ulong referenceId)
         {
-            var innerType = (Melmedex.Modeling.ModelManager.IMelmedexModelReference)(_referenceManager as Melmedex.Modeling.ModelManager.MelmedexReferenceManager).GetTopologyReference(referenceId);
+            var innerType = (Melmedex.Modeling.ModelManager.IMelmedexModelReference)(_referenceManager as OblaLio.CyroTra.MelmedexReferenceManager).GetTopologyReference(referenceId);
             return new MelmedexTopologyReference(_modelManagerQuery, innerType);
         }
 
         public IMelmedexAssemblyReference GetAssemblyReference(ulong assemblyId)
         {
-            var innerType = (_referenceManager as Melmedex.Modeling.ModelManager.MelmedexReferenceManager).GetAssemblyReference(assemblyId);
+            var innerType = (_referenceManager as OblaLio.CyroTra.MelmedexReferenceManager).GetAssemblyReference(assemblyId);
             return new MelmedexAssemblyReference(_modelManagerQuery, innerType);
         }
 
         public IMelmedexPartReference GetPartReference(ulong partId)
         {
-            var innerType = (_referenceManager as Melmedex.Modeling.ModelManager.MelmedexReferenceManager).GetPartReference(partId);
+            var innerType = (_referenceManager as OblaLio.CyroTra.MelmedexReferenceManager).GetPartReference(partId);
             return new MelmedexPartReference(_modelManagerQuery, innerType);
         }
 
@@ -61,7 +61,7 @@ namespace OblaLio.CyroTra
             }
 
             var barebonesParentComponent = _referenceManager.GetReference(Melmedex.Modeling.ModelManager.ReferenceFamilyType.Component, parentComponent.FamilyId) as Melmedex.Modeling.ModelManager.IMelmedexComponentReference;
-            var innerType = (_referenceManager as Melmedex.Modeling.ModelManager.MelmedexReferenceManager).GetAttributeReference(attributeId, barebonesParentComponent);
+            var innerType = (_referenceManager as OblaLio.CyroTra.MelmedexReferenceManager).GetAttributeReference(attributeId, barebonesParentComponent);
             return new MelmedexAttributeReference(_modelManagerQuery, innerType);
         }
 
@@ -82,7 +82,7 @@ namespace OblaLio.CyroTra
             }
 
             var barebonesParentComponent = _referenceManager.GetReference(Melmedex.Modeling.ModelManager.ReferenceFamilyType.Component, parentComponent.FamilyId) as Melmedex.Modeling.ModelManager.IMelmedexComponentReference;
-            var innerType = (_referenceManager as Melmedex.Modeling.ModelManager.MelmedexReferenceManager).GetPlaneReference(planeId, barebonesParentComponent);
+            var innerType = (_referenceManager as OblaLio.CyroTra.MelmedexReferenceManager).GetPlaneReference(planeId, barebonesParentComponent);
             return new MelmedexPlaneReference(_modelManagerQuery, innerType);
         }
 

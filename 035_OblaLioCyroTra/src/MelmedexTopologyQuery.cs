@@ -13,7 +13,7 @@ using WelsaFen.ReferenceManager;
 using WelsaFen.ReferenceManager.COM;
 using WelsaFen.Engine.COM;
 
-using ModelingMelmedexTopologyQuery = Melmedex.Modeling.ModelManager.MelmedexTopologyQuery;
+using ModelingMelmedexTopologyQuery = OblaLio.CyroTra.MelmedexTopologyQuery;
 
 namespace OblaLio.CyroTra
 {
@@ -27,7 +27,7 @@ namespace OblaLio.CyroTra
         /// </summary>
         /// <param name="topologyQuery"></param>
         /// <param name="modelManagerQuery"></param>
-        public MelmedexTopologyQuery(Melmedex.Modeling.ModelManager.IMelmedexTopologyQuery topologyQuery, ICyroTraQuery modelManagerQuery )
+        public MelmedexTopologyQuery(OblaLio.ElroNia.IMelmedexTopologyQuery topologyQuery, ICyroTraQuery modelManagerQuery )
         {
             _topologyQuery = topologyQuery;
             _modelManagerQuery = modelManagerQuery;
@@ -391,7 +391,7 @@ namespace OblaLio.CyroTra
             return refObjectCollection;
         }
 
-        private Melmedex.Modeling.ModelManager.IMelmedexTopologyQuery _topologyQuery;
+        private OblaLio.ElroNia.IMelmedexTopologyQuery _topologyQuery;
         private IAnsTopologyQueryCOM _topologyQueryCOM;
         private readonly ICyroTraQuery _modelManagerQuery;
     }

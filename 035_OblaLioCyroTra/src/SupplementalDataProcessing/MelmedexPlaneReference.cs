@@ -60,7 +60,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
 		/// </summary>
 		/// <param name="modelManagerQuery"></param>
 		/// <param name="planeReferenceAPI"></param>
-		internal MelmedexPlaneReference(ICyroTraQuery modelManagerQuery, Melmedex.Modeling.ModelManager.IMelmedexPlaneReference planeReferenceAPI)
+		internal MelmedexPlaneReference(ICyroTraQuery modelManagerQuery, OblaLio.ElroNia.SupplementalDataReferences.IMelmedexPlaneReference planeReferenceAPI)
 			: base(planeReferenceAPI)
 		{
 			_componentReference = modelManagerQuery.PlaneQuery.GetOwnerComponent(this);
