@@ -3,7 +3,6 @@ using OblaLio.Modeler;
 using OblaLio.Geometry;
 using OblaLio.Sketch;
 using OblaLio.Collections;
-using OblaLioAssembly = OblaLio.DocumentModel.Assembly;
 using OblaLio;
 
 namespace Idf.Reader
