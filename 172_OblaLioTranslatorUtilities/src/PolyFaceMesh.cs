@@ -13,6 +13,10 @@ namespace OblaLio.TranslatorUtilities
         /// Vertex 0 To Vertex 1
         /// </summary>
         int V1 { get; set; }
+        /// <summary>
+        /// Flips the V0 and V1 index
+        /// </summary>
+        void Flip();
     }
 
     /// <summary>

@@ -174,11 +174,4 @@ namespace OblaLio.TranslatorUtilities
         Brep,
     }
 
-    public interface IPolyFaceMeshEdge
-    {
-        int V0 { get; set; }
-        int V1 { get; set; }
-
-        void Flip();
-    }
 }
