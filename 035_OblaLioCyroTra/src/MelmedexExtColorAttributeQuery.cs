@@ -11,18 +11,18 @@ namespace OblaLio.CyroTra
     {
         private RawColorAttr _extColorAttributeQueryCOM;
 	    private OblaLio.ElroNia.ICyroTraQuery _modelManagerQuery;
-        public MelmedexExtColorAttributeQuery(Melmedex.Modeling.ModelManager.IMelmedexExtColorAttributeQuery namedSelectionQuery, OblaLio.ElroNia.ICyroTraQuery modelManagerQuery)
+        public MelmedexExtColorAttributeQuery(OblaLio.ElroNia.IMelmedexExtColorAttributeQuery namedSelectionQuery, OblaLio.ElroNia.ICyroTraQuery modelManagerQuery)
         {
             // The argument must be the concrete library class; any other implementation makes the
             // cast yield null and the next line throw.
-            Melmedex.Modeling.ModelManager.MelmedexExtColorAttributeQuery apiExtColorAttrQuery = namedSelectionQuery as Melmedex.Modeling.ModelManager.MelmedexExtColorAttributeQuery;
+            OblaLio.CyroTra.MelmedexExtColorAttributeQuery apiExtColorAttrQuery = namedSelectionQuery as OblaLio.CyroTra.MelmedexExtColorAttributeQuery;
             _extColorAttributeQueryCOM = apiExtColorAttrQuery.RawExtColorAttributeQuery;
             _modelManagerQuery = modelManagerQuery;
         }
 
         public bool HasExtColorAttributeAttached(OblaLio.ElroNia.ComponentReferences.IMelmedexTopologyReference topologyReference)
         {
-            WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCOM rawTopologyReference = null;
+            WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCOM rawTopologyReference = null;
             var adsAPITopologyReference = topologyReference as OblaLio.CyroTra.ComponentReferences.MelmedexTopologyReference;
             // A reference of another type is passed to COM as null rather than rejected here.
             if (adsAPITopologyReference != null)
@@ -36,7 +36,7 @@ namespace OblaLio.CyroTra
 
         public void GetExtColorAttribute(OblaLio.ElroNia.ComponentReferences.IMelmedexTopologyReference topologyReference, out byte red, out byte green, out byte blue)
         {
-            WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCOM rawTopologyReference = null;
+            WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCOM rawTopologyReference = null;
             var adsAPITopologyReference = topologyReference as OblaLio.CyroTra.ComponentReferences.MelmedexTopologyReference;
             if (adsAPITopologyReference != null)
                 rawTopologyReference = adsAPITopologyReference.TopologyReferenceCOM;

@@ -10,7 +10,7 @@ namespace OblaLio.CyroTra
 {
     public class MelmedexPartQuery : OblaLio.ElroNia.IMelmedexPartQuery
     {
-        private Melmedex.Modeling.ModelManager.IMelmedexPartQuery _partQuery;
+        private OblaLio.ElroNia.IMelmedexPartQuery _partQuery;
         private WelsaFen.Engine.COM.IAnsPartQueryCOM _partQueryCOM;
         private readonly ICyroTraQuery _modelManagerQuery;
 
@@ -18,12 +18,12 @@ namespace OblaLio.CyroTra
         /// The part query must be the concrete type so its raw COM query can be taken; any other
         /// type makes the constructor throw.
         /// </summary>
-        public MelmedexPartQuery(Melmedex.Modeling.ModelManager.IMelmedexPartQuery partQuery, ICyroTraQuery modelManagerQuery)
+        public MelmedexPartQuery(OblaLio.ElroNia.IMelmedexPartQuery partQuery, ICyroTraQuery modelManagerQuery)
         {
             _partQuery = partQuery;
             _modelManagerQuery = modelManagerQuery;
 
-            Melmedex.Modeling.ModelManager.MelmedexPartQuery melmedexPartQuery = partQuery as Melmedex.Modeling.ModelManager.MelmedexPartQuery;         
+            OblaLio.CyroTra.MelmedexPartQuery melmedexPartQuery = partQuery as OblaLio.CyroTra.MelmedexPartQuery;         
             _partQueryCOM = melmedexPartQuery.RawPartQuery;
         }
 
@@ -39,7 +39,7 @@ namespace OblaLio.CyroTra
                 return 0;
             }
 
-            IAnsModelerReferenceCOM partReferenceCOM = partReferenceImpl.PartCOM;
+            IMelvirenModelerReferenceCOM partReferenceCOM = partReferenceImpl.PartCOM;
             if (partReferenceCOM == null)
             {
                 return 0;
@@ -79,14 +79,14 @@ namespace OblaLio.CyroTra
                 return new List<IMelmedexTopologyReference>();
             }
 
-            WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCOM rawModelerReference = input.PartCOM;
+            WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCOM rawModelerReference = input.PartCOM;
 
             if (rawModelerReference == null)
             {
                 return new List<IMelmedexTopologyReference>();
             }
 
-            WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCollCOM nativeRawComponentReferences = _partQueryCOM.GetBodies(rawModelerReference);
+            WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCollCOM nativeRawComponentReferences = _partQueryCOM.GetBodies(rawModelerReference);
 
             ICollection<IMelmedexTopologyReference> convertedComponentReferences = ConvertModelerReferenceCollToCollection(nativeRawComponentReferences);
 
@@ -97,7 +97,7 @@ namespace OblaLio.CyroTra
         /// Wraps each native body reference in order; the native collection is indexed from 0 to
         /// Count minus 1.
         /// </summary>
-        private ICollection<IMelmedexTopologyReference> ConvertModelerReferenceCollToCollection(WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCollCOM rawModelerReferenceCollection)
+        private ICollection<IMelmedexTopologyReference> ConvertModelerReferenceCollToCollection(WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCollCOM rawModelerReferenceCollection)
         {
             List<IMelmedexTopologyReference> componentReferenceCollection = new List<IMelmedexTopologyReference>();
 
@@ -105,7 +105,7 @@ namespace OblaLio.CyroTra
 
             for (uint i = 0; i < count; ++i)
             {
-                WelsaFen.ReferenceManager.COM.IAnsModelerReferenceCOM asdfas = rawModelerReferenceCollection[i];
+                WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCOM asdfas = rawModelerReferenceCollection[i];
                 componentReferenceCollection.Add(new MelmedexTopologyReference(_modelManagerQuery, asdfas));
 
             }

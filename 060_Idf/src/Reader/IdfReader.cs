@@ -1,6 +1,5 @@
 namespace Idf.Reader
 {
-    using DotnetThirdPartyThickClient;
     using Idf.Resource_Files;
     using System;
     using System.Collections.Generic;
@@ -15,8 +14,6 @@ namespace Idf.Reader
     using OblaLio.Sketch;
     using OblaLio.TranslatorUtilities;
     using OblaLio.UserInterface;
-    using OblaLio.UserTracker;
-    using Curve = OblaLio.Modeler.Curve;
     using LineSegment = OblaLio.Geometry.LineSegment;
     using Matrix = OblaLio.Geometry.Matrix;
 
@@ -26,7 +23,8 @@ namespace Idf.Reader
         {
             BOTH,
             BOARD,
-            LIBRARY
+            LIBRARY,
+            UNKNOWN
         }
 
         private readonly List<string> m_notPlaced = new List<string>();
@@ -966,7 +964,7 @@ namespace Idf.Reader
                     IList<ICollection<ISketchCurve>> curveCollection = new List<ICollection<ISketchCurve>>();
                     PointStruct.AddEntitiesToSketch(cavitySketch, layer, cavity.Outline.LoopEntityList, curveCollection);
                     Extrusion extrusion = new Extrusion();
-                    if (cavity.Surface == PlacementSurfaceSideType.TOP)
+                    if (cavity.Surface == BoardSide.TOP)
                     {
                         // Top cavities go down from the first layer's top by their depth. Bottom
                         // cavities go up from the last layer's bottom. These heights are unscaled
@@ -1853,7 +1851,7 @@ namespace Idf.Reader
                     {
                         curves.Add(sketchCurve.TrimmedCurve);
                     }
-                    IMultiValueDictionary<ITrimmedCurve, ITrimmedCurve> map = null;
+                    OblaLio.Collections.IMultiValueDictionary<ITrimmedCurve, ITrimmedCurve> map = null;
                     // Offsetting the centreline by plus and minus half the trace width gives the
                     // two long sides of the trace outline.
                     IList<ITrimmedCurve> curvesForSketch = DefaultModeler.Modeler.OffsetCurves(curves, thisTrace.Curve.Polyline.Width * Header.Scale / 2, OffsetCurveGapType.Round, plane, out map);
