@@ -10,6 +10,8 @@ namespace OblaLio
 		Z,
 		U = X,
 		V = Y,
-		W = Z
+		W = Z,
+		Normal = Z,
+		None = 3
 	}
 }

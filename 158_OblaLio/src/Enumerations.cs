@@ -513,7 +513,32 @@ namespace OblaLio
 		/// Transitive dependents of selection.
 		/// </summary>
 		Deep,
-		Recursive = Deep
+		Recursive = Deep,
+		///<summary>
+		/// Search scopes of a relation search, from the smallest: one element, its faces, its
+		/// body, the instances of the body, the active component.
+		/// </summary>
+		Element = 2,
+		Face = 3,
+		Body = 4,
+		Instances = 5,
+		ActiveComponent = 6,
+		///<summary>
+		/// Walks the tree level by level.
+		/// </summary>
+		BreadthFirst = 7,
+		///<summary>
+		/// Every body, down the whole tree.
+		/// </summary>
+		RecursiveAll = 8,
+		///<summary>
+		/// Only what lies inside the given bodies.
+		/// </summary>
+		Inside = 9,
+		///<summary>
+		/// Only the location is compared.
+		/// </summary>
+		LocationOnly = 10
 	}
 
 	/// <summary>

@@ -163,6 +163,13 @@ namespace OblaLio.Collections
         }
 
         /// <summary>
+        /// Creates an Association whose keys are compared with the specified comparer
+        /// </summary>
+        public Association(IEqualityComparer<TKey> keyComparer)
+            : this(keyComparer, null)
+        { }
+
+        /// <summary>
         /// Creates an Association as a copy of another Association
         /// </summary>
         public Association(Association<TKey, TValue> other)

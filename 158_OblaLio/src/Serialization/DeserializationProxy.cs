@@ -10,7 +10,7 @@ namespace OblaLio.Serialization
     /// Helpers for reading older saved data. SetType redirects a SerializationInfo to a wrapper
     /// type, and proxies chain when several are applied to the same info.
     /// </summary>
-    public class DeserializationProxy
+    public class DeserializationProxy : IDeserializationProxy, IHasXmlUnknownData, IXmlUnknownDataEventProvider
     {
         /// <summary>
         /// Per thread, so deserializations on different threads each see their own current info.
