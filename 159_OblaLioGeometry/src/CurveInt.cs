@@ -854,6 +854,7 @@ namespace OblaLio.Geometry
     {
         Release1 = 0,
         Release2 = 20,
+        Version24 = 24,
         Release3 = 30,
         Release4 = 40,
         Release5 = 100,

@@ -16,6 +16,7 @@ namespace OblaLio.Geometry
         Spline,
         Helix,
         ArcCircle = Circle,
-        B_spline = Spline
+        B_spline = Spline,
+        Nurbs = Spline
     }
 }
