@@ -463,7 +463,12 @@ namespace OblaLio.Geometry
             LessThan180,
             EqualTo180,
             GreaterThan180,
-            FullCircle
+            FullCircle,
+            // A fillet within a half turn needs nothing special; one past it keeps its frame so
+            // its interval stays clamped; a full circle is a circle.
+            None = LessThan180,
+            Clamped = GreaterThan180,
+            Circle = FullCircle
         }
 
         public static FilletIntervalType GetFilletIntervalType(ITrimmedCurve fillet)

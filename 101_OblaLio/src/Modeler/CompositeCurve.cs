@@ -172,6 +172,15 @@ namespace OblaLio.Modeler
       return (p1 - p2).MagnitudeSquared <= vertexTol;
     }
 
+    /// <summary>
+    /// Joins the pieces into one trimmed curve; null when they do not join into one chain and
+    /// requireSingle is set.
+    /// </summary>
+    public static ITrimmedCurve CreateSingleTrimmedCurve(System.Collections.Generic.ICollection<ITrimmedCurve> trimmedCurves, bool requireSingle)
+    {
+      return BaseCompositeCurveHelper<CompositeCurve>.CreateSingleTrimmedCurve(trimmedCurves, requireSingle);
+    }
+
     public static ITrimmedCurve GetTrimCurveCopy(IEdge edge, bool reverse)
     {
       // An edge's curve runs in its own sense; reverse selects the opposite travel direction
