@@ -68,6 +68,21 @@ namespace OblaLio
 		/// <summary>
 		/// Last evaluated data kept for undo, as <see cref="Internal"/>.
 		/// </summary>
-		Regular = Internal
+		Regular = Internal,
+
+		/// <summary>
+		/// A change of a value (such as a boundary condition's), as <see cref="Command"/>.
+		/// </summary>
+		Modify = Command,
+
+		/// <summary>
+		/// The last valid data overwritten by a newer one (such as a weld's geometry), as <see cref="Internal"/>.
+		/// </summary>
+		Overwrite = Internal,
+
+		/// <summary>
+		/// The last valid data kept as it was before it is replaced (such as a weld's geometry), as <see cref="Internal"/>.
+		/// </summary>
+		BeforeSave = Internal
 	};
 }
