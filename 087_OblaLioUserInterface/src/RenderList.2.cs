@@ -851,11 +851,11 @@ namespace OblaLio.UserInterface
                         {
                             if (body.hasOpaqueFace)
                             {
-                                if (body.FillStyle == FillStyle.Metallic || body.renderingStyle == RenderingStyle.Metallic)
+                                if (body.FillStyle == FillStyle.OpaqueMetal || body.renderingStyle == RenderingStyle.Metallic)
                                     this.metallicMO.Count++;
                                 else if (body.renderingStyle == RenderingStyle.Sketch)
                                     this.sketchMO.Count++;
-                                else if (body.renderingStyle == RenderingStyle.Hatched)
+                                else if (body.renderingStyle == RenderingStyle.Hatch)
                                     this.hatchMO.Count++;
                                 else
                                 {
@@ -868,7 +868,7 @@ namespace OblaLio.UserInterface
                             // transparent parts follow - not the same check
                             //  as above!
 
-                            if (body.FillStyle == FillStyle.Metallic || body.renderingStyle == RenderingStyle.Metallic)
+                            if (body.FillStyle == FillStyle.OpaqueMetal || body.renderingStyle == RenderingStyle.Metallic)
                             {
                                 // Buckets ending in L count placeholder bodies whose evaluation is
                                 // not loaded yet.
@@ -884,7 +884,7 @@ namespace OblaLio.UserInterface
                                 else
                                     this.sketchT.Count++;
                             }
-                            else if (body.renderingStyle == RenderingStyle.Hatched)
+                            else if (body.renderingStyle == RenderingStyle.Hatch)
                             {
                                 if (body.eval.eval == null)
                                     this.hatchTL.Count++;
@@ -908,11 +908,11 @@ namespace OblaLio.UserInterface
                             // bucket.
                             if (body.hasTranspFace)
                             {
-                                if (body.FillStyle == FillStyle.Metallic || body.renderingStyle == RenderingStyle.Metallic)
+                                if (body.FillStyle == FillStyle.OpaqueMetal || body.renderingStyle == RenderingStyle.Metallic)
                                     this.metallicMT.Count++;
                                 else if (body.renderingStyle == RenderingStyle.Sketch)
                                     this.sketchMT.Count++;
-                                else if (body.renderingStyle == RenderingStyle.Hatched)
+                                else if (body.renderingStyle == RenderingStyle.Hatch)
                                     this.hatchMT.Count++;
                                 else if (body.texture == null)
                                     this.plasticMT.Count++;
@@ -924,7 +924,7 @@ namespace OblaLio.UserInterface
                             // counted as textured even when it is metallic or not yet loaded.
                             if (body.texture != null)
                                 this.textured.Count++;
-                            else if (body.FillStyle == FillStyle.Metallic || body.renderingStyle == RenderingStyle.Metallic)
+                            else if (body.FillStyle == FillStyle.OpaqueMetal || body.renderingStyle == RenderingStyle.Metallic)
                             {
                                 if (body.eval.eval == null)
                                     this.metallicL.Count++;
@@ -938,7 +938,7 @@ namespace OblaLio.UserInterface
                                 else
                                     this.sketch.Count++;
                             }
-                            else if (body.renderingStyle == RenderingStyle.Hatched)
+                            else if (body.renderingStyle == RenderingStyle.Hatch)
                             {
                                 if (body.eval.eval == null)
                                     this.hatchL.Count++;

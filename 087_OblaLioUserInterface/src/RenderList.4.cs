@@ -690,7 +690,7 @@ namespace OblaLio.UserInterface
 			{
 				if (bodyItem.hasOpaqueFace)
 				{
-					if (bodyItem.FillStyle == FillStyle.Metallic || bodyItem.renderingStyle == RenderingStyle.Metallic)
+					if (bodyItem.FillStyle == FillStyle.OpaqueMetal || bodyItem.renderingStyle == RenderingStyle.Metallic)
 					{
 						this.metallicMO.Count++;
 					}
@@ -711,7 +711,7 @@ namespace OblaLio.UserInterface
 						this.texturedMO.Count++;
 					}
 				}
-				if (bodyItem.FillStyle == FillStyle.Metallic || bodyItem.renderingStyle == RenderingStyle.Metallic)
+				if (bodyItem.FillStyle == FillStyle.OpaqueMetal || bodyItem.renderingStyle == RenderingStyle.Metallic)
 				{
 					if (bodyItem.eval.eval == null)
 					{
@@ -761,7 +761,7 @@ namespace OblaLio.UserInterface
 			{
 				if (bodyItem.hasTranspFace)
 				{
-					if (bodyItem.FillStyle == FillStyle.Metallic || bodyItem.renderingStyle == RenderingStyle.Metallic)
+					if (bodyItem.FillStyle == FillStyle.OpaqueMetal || bodyItem.renderingStyle == RenderingStyle.Metallic)
 					{
 						this.metallicMT.Count++;
 					}
@@ -788,7 +788,7 @@ namespace OblaLio.UserInterface
 				{
 					this.textured.Count++;
 				}
-				else if (bodyItem.FillStyle == FillStyle.Metallic || bodyItem.renderingStyle == RenderingStyle.Metallic)
+				else if (bodyItem.FillStyle == FillStyle.OpaqueMetal || bodyItem.renderingStyle == RenderingStyle.Metallic)
 				{
 					if (bodyItem.eval.eval == null)
 					{

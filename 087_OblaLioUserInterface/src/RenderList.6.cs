@@ -90,7 +90,7 @@ namespace OblaLio.UserInterface
 								// The metallic check comes first, so metallic beats sketch or
 								// hatch rendering styles when buckets are chosen. Later branches
 								// only see non-metallic bodies.
-								if (subItem.FillStyle == FillStyle.Metallic || subItem.renderingStyle == RenderingStyle.Metallic)
+								if (subItem.FillStyle == FillStyle.OpaqueMetal || subItem.renderingStyle == RenderingStyle.Metallic)
 									metallicMO.Count++;
 								else if (subItem.renderingStyle == RenderingStyle.Sketch)
 									sketchMO.Count++;
@@ -101,7 +101,7 @@ namespace OblaLio.UserInterface
 								else
 									texturedMO.Count++;
 							}
-							if (subItem.FillStyle == FillStyle.Metallic || subItem.renderingStyle == RenderingStyle.Metallic)
+							if (subItem.FillStyle == FillStyle.OpaqueMetal || subItem.renderingStyle == RenderingStyle.Metallic)
 							{
 								// A null evaluated body sends the count to the "L" variant of each
 								// bucket, and a non-null one to the plain variant.
@@ -140,7 +140,7 @@ namespace OblaLio.UserInterface
 							// bucket. The main bucket is still counted below.
 							if (subItem.hasTranspFace)
 							{
-								if (subItem.FillStyle == FillStyle.Metallic || subItem.renderingStyle == RenderingStyle.Metallic)
+								if (subItem.FillStyle == FillStyle.OpaqueMetal || subItem.renderingStyle == RenderingStyle.Metallic)
 									metallicMT.Count++;
 								else if (subItem.renderingStyle == RenderingStyle.Sketch)
 									sketchMT.Count++;
@@ -156,7 +156,7 @@ namespace OblaLio.UserInterface
 							// above, the metallic check comes before the texture check.
 							if (subItem.texture != null)
 								textured.Count++;
-							else if (subItem.FillStyle == FillStyle.Metallic || subItem.renderingStyle == RenderingStyle.Metallic)
+							else if (subItem.FillStyle == FillStyle.OpaqueMetal || subItem.renderingStyle == RenderingStyle.Metallic)
 							{
 								if (subItem.eval.eval == null)
 									metallicL.Count++;

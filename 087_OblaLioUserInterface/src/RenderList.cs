@@ -545,7 +545,7 @@ namespace OblaLio.UserInterface
                                     // once below by its own style.
                                     if (renderBodyItem.hasOpaqueFace)
                                     {
-                                        if (renderBodyItem.FillStyle == FillStyle.Shiny || renderBodyItem.renderingStyle == RenderingStyle.Metallic)
+                                        if (renderBodyItem.FillStyle == FillStyle.OpaqueMetal || renderBodyItem.renderingStyle == RenderingStyle.Metallic)
                                         {
                                             this.visibleBodyItemsOpaqueFace[metallicMOIndex++] = renderBodyItem;
                                         }
@@ -566,7 +566,7 @@ namespace OblaLio.UserInterface
                                             this.visibleBodyItemsOpaqueFace[texturedMOIndex++] = renderBodyItem;
                                         }
                                     }
-                                    if (renderBodyItem.FillStyle == FillStyle.Shiny || renderBodyItem.renderingStyle == RenderingStyle.Metallic)
+                                    if (renderBodyItem.FillStyle == FillStyle.OpaqueMetal || renderBodyItem.renderingStyle == RenderingStyle.Metallic)
                                     {
                                         // Transparent bodies with no eval go to the TL group of
                                         // their style, and those with an eval go to the T group.
@@ -620,7 +620,7 @@ namespace OblaLio.UserInterface
                                     // goes into the mixed transparent-face array.
                                     if (renderBodyItem.hasTranspFace)
                                     {
-                                        if (renderBodyItem.FillStyle == FillStyle.Shiny || renderBodyItem.renderingStyle == RenderingStyle.Metallic)
+                                        if (renderBodyItem.FillStyle == FillStyle.OpaqueMetal || renderBodyItem.renderingStyle == RenderingStyle.Metallic)
                                         {
                                             this.visibleBodyItemsTranspFace[metallicMTIndex++] = renderBodyItem;
                                         }
@@ -662,7 +662,7 @@ namespace OblaLio.UserInterface
                                             this.visibleBodyItemsSorted[texturedIndex++] = renderBodyItem;
                                         }
                                     }
-                                    else if (renderBodyItem.FillStyle == FillStyle.Shiny || renderBodyItem.renderingStyle == RenderingStyle.Metallic)
+                                    else if (renderBodyItem.FillStyle == FillStyle.OpaqueMetal || renderBodyItem.renderingStyle == RenderingStyle.Metallic)
                                     {
                                         if (renderBodyItem.eval.eval == null)
                                         {

@@ -1680,7 +1680,13 @@ namespace OblaLio
         /// <summary>Hatch styles.</summary>
         Hatch = 4,
         /// <summary>Shaded styles: the default look.</summary>
-        Shaded = Default
+        Shaded = Default,
+        /// <summary>Transparent styles.</summary>
+        Transparent = 5,
+        /// <summary>Outline styles: only the outline is drawn.</summary>
+        Outline = 6,
+        /// <summary>Outline styles over a transparent fill.</summary>
+        Outline_Transparent = 7
     }
 
     /// <summary>
@@ -1831,7 +1837,15 @@ namespace OblaLio
         /// Contrarily, if a component is shown, its child components may be shown or hidden explicitly.
         /// </summary>
         HiddenIfParentIsExplicitlyHidden,
-        Parent = IfAndOnlyIfParentIsVisible
+        Parent = IfAndOnlyIfParentIsVisible,
+        /// <summary>
+        /// Visibility follows the layer only: no linkage with a parent, as <see cref="None"/>.
+        /// </summary>
+        Layer = None,
+        /// <summary>
+        /// An occurrence in the slot of an insert is visible only while its insert is, as <see cref="OnlyIfParentIsVisible"/>.
+        /// </summary>
+        SlotAndInsert = OnlyIfParentIsVisible
     }
 
     /// <summary>

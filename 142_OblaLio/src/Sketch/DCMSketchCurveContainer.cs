@@ -24,7 +24,7 @@ namespace OblaLio.Sketch
             // used.
             IDatum parent = (IDatum) Parent;
             DCMProviderManager.Instance.DemandProvider(parent);
-            Caption.Demand(Presentation.GetPresentation(parent), Occurrence.GetMaster<DCMSketchCurveContainer>(this), ObjectNameFactory.Instance.GetName(ObjectNameType.DCubedSketch));
+            Caption.Demand(Presentation.GetPresentation(parent), Occurrence.GetMaster<DCMSketchCurveContainer>(this), ObjectNameFactory.Instance.GetName(ObjectNameType.Sketch));
         }
 
         public static IDCMSketchCurveContainer Create(IDatum parent, Geometry.IPlane overridePlane = null, bool isLayout = false, bool isActive = true)

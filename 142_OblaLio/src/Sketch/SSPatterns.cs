@@ -51,7 +51,7 @@ namespace OblaLio.Sketch
             // The evaluation must exist before the generator can be attached to it, so this
             // follows GetEvaluation.
             PatternBase.SetPatternBase(ssEvaluationPattern, storedGenerator);
-            Caption.Demand(Presentation.GetPresentation(parent), ssEvaluationPattern, EvaluationPattern.DefaultName, CaptionType.Create);
+            Caption.Demand(Presentation.GetPresentation(parent), ssEvaluationPattern, EvaluationPattern.DefaultName, CaptionType.Mutable);
             return ssEvaluationPattern;
         }
 

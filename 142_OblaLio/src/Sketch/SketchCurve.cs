@@ -563,15 +563,15 @@ namespace OblaLio.Sketch
 
                 ICurve curve = sketchCurve.TrimmedCurve.Curve;
                 if (curve is IPointCurve)
-                    name = ObjectNameFactory.Instance.GetName(ObjectNameType.TYPE_POINT);
+                    name = ObjectNameFactory.Instance.GetName(ObjectNameType.Point);
                 else if (curve is IEllipse)
-                    name = ObjectNameFactory.Instance.GetName(ObjectNameType.TYPE_CIRCLE);
+                    name = ObjectNameFactory.Instance.GetName(ObjectNameType.Circle);
                 else if (curve is IPolygon)
-                    name = ObjectNameFactory.Instance.GetName(ObjectNameType.TYPE_POLYGON);
+                    name = ObjectNameFactory.Instance.GetName(ObjectNameType.Polygon);
                 else if (curve is IHelix)
-                    name = ObjectNameFactory.Instance.GetName(ObjectNameType.TYPE_HELIX);
+                    name = ObjectNameFactory.Instance.GetName(ObjectNameType.Helix);
                 else
-                    name = ObjectNameFactory.Instance.GetName(ObjectNameType.TYPE_LINE);
+                    name = ObjectNameFactory.Instance.GetName(ObjectNameType.Line);
 
                 return true;
             }
