@@ -601,7 +601,7 @@ namespace OblaLio
 
         /// <summary>
         /// Marks the thread on the host body once and returns an undo stack; null means nothing was
-        /// changed. ANSI always imprints edges. Other standards imprint unless the boolean display
+        /// changed. ASME simplified (ANSI) always imprints edges. Other standards imprint unless the boolean display
         /// option is on and the thread is outer, in which case the thread is cut out of the host
         /// body.
         /// </summary>
@@ -610,7 +610,7 @@ namespace OblaLio
             ThreadBodyImprintState newState;
             switch (std)
             {
-                case ThreadDisplayStandard.Ansi:
+                case ThreadDisplayStandard.AsmeSimplified:
                     newState = ThreadBodyImprintState.Imprinted;
                     break;
                 default:

@@ -12,6 +12,18 @@ namespace OblaLio
         IsoConventional,
         AsmeSimplified,
         JisConventional,
-        CbConventional
+        CbConventional,
+        /// <summary>
+        /// ISO with the real thread geometry: no gap is cut in the root circle.
+        /// </summary>
+        ISOReal = 4,
+        /// <summary>
+        /// The display contexts the thread display also distinguishes: the model tree, the
+        /// isometric view and the concept threads (external and internal thread options).
+        /// </summary>
+        ModelTree = 5,
+        Isometric = 6,
+        ConceptsExternalThreadOptions = 7,
+        ConceptsInternalThreadOptions = 8
     }
 }
