@@ -12,5 +12,6 @@ namespace OblaLio
         Windows8 = 2,
         Office2016 = 3,
         OblaLio2018 = 4,
+        OfficeBlue2007 = 5,
     }
 }
