@@ -53,14 +53,14 @@ namespace OblaLio.UserInterface
 				if (designBody == null)
 				{
 					normalLightColor = subItem.bodyColor.Color;
-					isSurfaceBody = subItem.bodyType == DesignBodyType.Sheet;
+					isSurfaceBody = subItem.bodyType == DesignBodyType.OpenForm;
 				}
 				else
 				{
 					OverlayAppearance overlayAppearance = HostWindow.GetOverlayAppearance(designBody);
 					IHasVisualOverride visualOverride = ((IHasVisualOverrideProvider)HostWindow).VisualOverrides;
 					normalLightColor = overlayAppearance.ResolveColor(AppearanceHelper.GetColor(designBody, visualOverride));
-					isSurfaceBody = designBody.Type == DesignBodyType.Sheet;
+					isSurfaceBody = designBody.Type == DesignBodyType.OpenForm;
 				}
 
 				if (HighlightColorScheme == HighlightColorScheme.Alternative)

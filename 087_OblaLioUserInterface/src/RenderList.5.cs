@@ -79,7 +79,7 @@ namespace OblaLio.UserInterface
                         }
                         bodyItem.bodyDisplay = bodyItem.actualBodyDisplay = meshDisplay;
                         if (meshDisplay.ConnectedMesh != null && !meshDisplay.ConnectedMesh.IsSolid)
-                            bodyItem.bodyType = DesignBodyType.Sheet;
+                            bodyItem.bodyType = DesignBodyType.OpenForm;
                         MeshTexture meshTexture = null;
                         if (meshTextures != null && meshTextures.TryGetValue(renderMeshes[meshCount], out meshTexture))
                         {
@@ -630,7 +630,7 @@ namespace OblaLio.UserInterface
                                 // Sheet bodies are written from the end of their run backwards and
                                 // solids from the start forwards. This keeps each kind grouped
                                 // within one run and needs no second count.
-                                if (bodyItem.bodyType >= DesignBodyType.Sheet)
+                                if (bodyItem.bodyType >= DesignBodyType.OpenForm)
                                     visibleBodyItemsSorted[--len2f] = bodyItem;
                                 else
                                     visibleBodyItemsSorted[len2e++] = bodyItem;
@@ -639,7 +639,7 @@ namespace OblaLio.UserInterface
                             {
                                 if (bodyItem.eval.eval == null)
                                     visibleBodyItemsSorted[lenOlda0++] = bodyItem;
-                                else if (bodyItem.bodyType >= DesignBodyType.Sheet)
+                                else if (bodyItem.bodyType >= DesignBodyType.OpenForm)
                                     visibleBodyItemsSorted[--len1b] = bodyItem;
                                 else
                                     visibleBodyItemsSorted[len1a++] = bodyItem;
@@ -648,7 +648,7 @@ namespace OblaLio.UserInterface
                             {
                                 if (bodyItem.eval.eval == null)
                                     visibleBodyItemsSorted[lenOldb0++] = bodyItem;
-                                else if (bodyItem.bodyType >= DesignBodyType.Sheet)
+                                else if (bodyItem.bodyType >= DesignBodyType.OpenForm)
                                     visibleBodyItemsSorted[--len2b] = bodyItem;
                                 else
                                     visibleBodyItemsSorted[len2a++] = bodyItem;
@@ -657,7 +657,7 @@ namespace OblaLio.UserInterface
                             {
                                 if (bodyItem.eval.eval == null)
                                     visibleBodyItemsSorted[lenOldc0++] = bodyItem;
-                                else if (bodyItem.bodyType >= DesignBodyType.Sheet)
+                                else if (bodyItem.bodyType >= DesignBodyType.OpenForm)
                                     visibleBodyItemsSorted[--len2d] = bodyItem;
                                 else
                                     visibleBodyItemsSorted[len2c++] = bodyItem;
@@ -668,7 +668,7 @@ namespace OblaLio.UserInterface
                                 // that have one fill the plastic run from both ends.
                                 if (bodyItem.eval.eval == null)
                                     visibleBodyItemsSorted[lenOlde++] = bodyItem;
-                                else if (bodyItem.bodyType >= DesignBodyType.Sheet)
+                                else if (bodyItem.bodyType >= DesignBodyType.OpenForm)
                                     visibleBodyItemsSorted[--len0] = bodyItem;
                                 else
                                     visibleBodyItemsSorted[len++] = bodyItem;

@@ -246,7 +246,7 @@ namespace OblaLio.UserInterface
                     if (meshDisplay != null && meshDisplay.ConnectedMesh != null && meshDisplay.ConnectedMesh.IsSolid)
                         si.bodyType = DesignBodyType.Solid;
                     else
-                        si.bodyType = DesignBodyType.Sheet;
+                        si.bodyType = DesignBodyType.OpenForm;
                     si.renderingStyle = m.RenderingStyle;
                     si.finishStyle = m.FinishStyle;
                     // The per-body transform is set only when it differs from identity, so

@@ -104,7 +104,31 @@ namespace OblaLio
         MinMax,
         MinMin,
         Flip,
-        NoFlip
+        NoFlip,
+        Positive = 9,
+        Negative = 10,
+        DistanceBothInPositive = 11,
+        DistanceOneInPositiveSecondInNegative = 12,
+        DistanceOneInSecondHorizontalInFirstVertical = 13,
+        DistanceOneInSecondVerticalInFirstHorizontal = 14,
+        ReverseCenter = 15,
+        Tangent = 16,
+        ForwardCenter = 17,
+        Concentric = 18,
+        SameSide = 19,
+        OppositeSide = 20,
+        Collinear = 21,
+        None = Undefined,
+        NONE = Undefined,
+        ChiralityNotProvided = Undefined,
+        Automatic = Default,
+        FlipSecond = Flip,
+        ReversedOne = Flip,
+        NotReversedOne = NoFlip,
+        Max_Max = MaxMax,
+        Max_Min = MaxMin,
+        Min_Max = MinMax,
+        Min_Min = MinMin
     }
 
     public enum ClickType

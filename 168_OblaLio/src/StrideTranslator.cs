@@ -1138,7 +1138,7 @@ namespace OblaLio
             }
             else
             {
-                nomBody.Type = DesignBodyType.Sheet;
+                nomBody.Type = DesignBodyType.OpenForm;
             }
             TranUtil.SetNomBodyColorAndFillStyle(null, nomBody, Color.Empty, FileTypes.StrideTranslator);
 

@@ -93,7 +93,7 @@ namespace OblaLio
             }
 
             // Sheet bodies get ShowSection only when the SuperSketcher license is off.
-            if (evaluation.Type == DesignBodyType.Sheet && !License.Instance.IsSuperSketcherEnabled)
+            if (evaluation.Type == DesignBodyType.OpenForm && !License.Instance.IsSuperSketcherEnabled)
             {
                 e.InsertMenuItem(index++, "ShowSection");
             }

@@ -197,7 +197,7 @@ namespace OblaLio.Commands
             foreach (INominalBody body in inputBodies)
             {
                 // Only sheet bodies are split; solids are left out of the returned list.
-                if (body.Type == DesignBodyType.Sheet)
+                if (body.Type == DesignBodyType.OpenForm)
                 {
                     BodyTracker tracker = new BodyTracker(body.GetMaster<INominalBody>(), Array.Empty<INominalBody>());
                     splitLayoutBodies.AddRange(((IEvaluation)body).GetEquivalentOccurrences<INominalBody>(tracker.SeparateBodies(true)));

@@ -631,7 +631,7 @@ namespace OblaLio.Commands
             {
                 var face = nomFaceGroup.GetFirstMember();
                 if (face.Parent == firstFace.Parent//same body
-                    || (firstBodyType == DesignBodyType.Sheet && face.Parent.Type == firstBodyType)//Can't offset faces in sheets
+                    || (firstBodyType == DesignBodyType.OpenForm && face.Parent.Type == firstBodyType)//Can't offset faces in sheets
                     )
                 {
                     foreach (var nomFace in nomFaceGroup)

@@ -468,7 +468,7 @@ namespace OblaLio.Commands
 
                 // Only sheet sources look for a colliding solid. Any other type is its own
                 // underlying body.
-                INominalBody underlyingBody = nomBody.Type == DesignBodyType.Sheet ? GetUnderlyingBody(context, extBody) : nomBody;
+                INominalBody underlyingBody = nomBody.Type == DesignBodyType.OpenForm ? GetUnderlyingBody(context, extBody) : nomBody;
 
                 ExtrudeInfo info = new ExtrudeInfo(underlyingBody, nomBody, extBody, tracker);
 

@@ -478,7 +478,7 @@ namespace OblaLio.Commands
                 bool isCylinder = geom.Geometry is ICylinder;
                 foreach (INominalBody body in part.WalkAllBodies)
                 {
-                    if (body.Type == DesignBodyType.Sheet)
+                    if (body.Type == DesignBodyType.OpenForm)
                     {
                         continue;
                     }
@@ -506,7 +506,7 @@ namespace OblaLio.Commands
                 Type geomType = geom.Geometry.GetType();
                 foreach (INominalBody body in part.WalkAllBodies)
                 {
-                    if (body.Type == DesignBodyType.Sheet)
+                    if (body.Type == DesignBodyType.OpenForm)
                     {
                         continue;
                     }

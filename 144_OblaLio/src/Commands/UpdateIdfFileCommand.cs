@@ -1177,7 +1177,7 @@ namespace OblaLio.Commands
             }
 
             INominalFace master = Occurrence.GetMaster(nomFace);
-            if (master.Parent.Type == DesignBodyType.Sheet)
+            if (master.Parent.Type == DesignBodyType.OpenForm)
             {
                 return TryGetHelper.Failed(out nomFace, out version);
             }

@@ -197,7 +197,7 @@ namespace OblaLio.UserInterface
 			if (face == null)
 				return false;
 			// Faces are only valid on sheet bodies.
-			return face.Parent.Type == DesignBodyType.Sheet;
+			return face.Parent.Type == DesignBodyType.OpenForm;
 		}
 
 		private bool IsValidEdge(IEvaluation target)

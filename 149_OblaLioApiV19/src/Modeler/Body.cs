@@ -367,7 +367,7 @@ namespace OblaLio.Api.V19.Modeler
                     appearance.Apply(nominalTarget);
                     // Pieces split off from a solid get the target's appearance. Sheet bodies are
                     // skipped.
-                    if (((OblaLio.IDesignBody)nominalTarget).Type != DesignBodyType.Sheet)
+                    if (((OblaLio.IDesignBody)nominalTarget).Type != DesignBodyType.OpenForm)
                     {
                         appearance.Apply(tracker.SeparateBodies());
                     }

@@ -1470,7 +1470,7 @@ namespace OblaLio.Api.V23.Scripting.Helpers
 					continue;
 				}
 
-				if (body.Type == OblaLio.DesignBodyType.Sheet)
+				if (body.Type == OblaLio.DesignBodyType.OpenForm)
 				{
 					sheets.Add(body);
 				}
