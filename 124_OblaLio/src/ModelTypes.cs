@@ -260,7 +260,10 @@ namespace OblaLio
         Transparent,
         Analysis,
         Dispose,
-        Sketch
+        Sketch,
+        DesignPerimeter = 7,
+        DesignFull = 8,
+        ImplicitSection = 9
     }
 
     public enum DegreeOfFreedom
@@ -302,7 +305,11 @@ namespace OblaLio
     {
         None,
         Light,
-        Full
+        Full,
+        EditInPlace = 3,
+        Modifying = 4,
+        GeometryOnly = 5,
+        DiscoPreview = 6
     }
 
     /// <summary>

@@ -52,5 +52,9 @@ namespace OblaLio
         /// The part is used to modify a bolt/screw.
         /// </summary>
         Bolt = 0x8,
+        /// <summary>
+        /// The part of a component.
+        /// </summary>
+        Component = 0x9,
     }
 }

@@ -81,7 +81,7 @@ namespace OblaLio.Sketch
 
                 // Horizontal measures along the sketch's x datum line, vertical along its y datum
                 // line.
-                var axisType = ConstraintType == ConstraintType.constraintHorizontal ? AxisType.x : AxisType.y;
+                var axisType = ConstraintType == ConstraintType.constraintHorizontal ? AxisType.X : AxisType.Y;
                 var datumLine = squareContainerPlane.GetChildren<IDatumLine>().FirstOrDefault(p => p.AxisType == axisType);
                 if (datumLine == null)
                     return Direction.Zero;
