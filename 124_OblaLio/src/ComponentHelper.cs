@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using OblaLio.Geometry;
 
 namespace OblaLio
 {
@@ -26,6 +27,29 @@ namespace OblaLio
                     yield return child;
                 }
             }
+        }
+
+        /// <summary>
+        /// The matrix of an occurrence transform: out of the instances it removes, then into the
+        /// instances it adds, each path's placements multiplied outermost first as
+        /// TransformOcc.TransformFromMaster multiplies them. No transform gives the identity.
+        /// </summary>
+        public static Matrix GetMatrix(OccurrenceTransform transform)
+        {
+            if (transform == null)
+                return Matrix.Identity;
+            return GetPlacement(transform.ToAdd) * GetPlacement(transform.ToRemove).Inverse;
+        }
+
+        static Matrix GetPlacement(IList<IInstance> path)
+        {
+            Matrix total = Matrix.Identity;
+            foreach (IInstance instance in path)
+            {
+                if (instance is ITransformInstance transformInstance)
+                    total *= transformInstance.Transform;
+            }
+            return total;
         }
     }
 }
