@@ -38,7 +38,7 @@ namespace OblaLio.Display
         {
             // Tests the single flag by masking, so other selection bits set at the same time do
             // not affect the result.
-            return ((selectionType & SelectionType.Preselect) == SelectionType.Preselect) == Value;
+            return ((selectionType & SelectionType.Highlight) == SelectionType.Highlight) == Value;
         }
     }
 
@@ -65,7 +65,7 @@ namespace OblaLio.Display
         {
             // For example, Value false is satisfied by a state holding only Preselect, because the
             // primary bit is clear.
-            return ((selectionType & SelectionType.PrimarySelect) == SelectionType.PrimarySelect) == Value;
+            return ((selectionType & SelectionType.Primary) == SelectionType.Primary) == Value;
         }
     }
 
@@ -90,7 +90,7 @@ namespace OblaLio.Display
 
         public override bool IsSatisfied(SelectionType selectionType)
         {
-            return ((selectionType & SelectionType.SecondarySelect) == SelectionType.SecondarySelect) == Value;
+            return ((selectionType & SelectionType.Secondary) == SelectionType.Secondary) == Value;
         }
     }
 

@@ -127,7 +127,7 @@ namespace OblaLio.Display
         {
             RenderState state = new RenderState
             {
-                IsVisible = selectionType == SelectionType.Normal,
+                IsVisible = selectionType == SelectionType.None,
                 LineColor = Color.Black,
                 TextColor = Color.Black,
                 FillColor = Color.Empty,

@@ -26,9 +26,9 @@ namespace OblaLio.Display
         {
             if (Value == ShowWhenCondition.Always)
                 return visible;
-            return ((Value & ShowWhenCondition.PrimarySelected) != 0 && (selectionType & SelectionType.PrimarySelect) != 0)
-                || ((Value & ShowWhenCondition.SecondarySelected) != 0 && (selectionType & SelectionType.SecondarySelect) != 0)
-                || ((Value & ShowWhenCondition.Preselected) != 0 && (selectionType & SelectionType.Preselect) != 0);
+            return ((Value & ShowWhenCondition.PrimarySelected) != 0 && (selectionType & SelectionType.Primary) != 0)
+                || ((Value & ShowWhenCondition.SecondarySelected) != 0 && (selectionType & SelectionType.Secondary) != 0)
+                || ((Value & ShowWhenCondition.Preselected) != 0 && (selectionType & SelectionType.Highlight) != 0);
         }
         public override void Write(GraphicStyle style)
         {
