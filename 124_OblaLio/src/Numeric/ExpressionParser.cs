@@ -31,9 +31,9 @@ namespace OblaLio.Numeric
         }
 
         /// <summary>
-        /// Also reads [name], whose value <paramref name="variables"/> gives at each evaluation,
-        /// and calls of System.Math functions such as Sin([t]) or Pow(2.0, 0.5); numbers are read
-        /// in the invariant culture.
+        /// Also reads [name] or a bare name, whose value <paramref name="variables"/> gives at each
+        /// evaluation, and calls of System.Math functions such as Sin([t]) or Pow(2.0, 0.5) and of
+        /// step(x); numbers are read in the invariant culture.
         /// </summary>
         internal Expression Parse(string text, Func<string, double> variables)
         {
@@ -186,7 +186,11 @@ namespace OblaLio.Numeric
             string function = text.Substring(start, position - start);
             SkipSpaces();
             if (Peek() != '(')
-                throw Error();
+            {
+                // A bare name is a variable too, as the spline profiles write t.
+                Func<string, double> namedValues = variables;
+                return () => namedValues(function);
+            }
             var arguments = new System.Collections.Generic.List<Func<double>>();
             do
             {
@@ -198,6 +202,12 @@ namespace OblaLio.Numeric
             if (Peek() != ')')
                 throw Error();
             position++;
+            // step(x), which System.Math lacks: 1 where x is not negative, else 0.
+            if (arguments.Count == 1 && string.Equals(function, "step", StringComparison.OrdinalIgnoreCase))
+            {
+                Func<double> argument = arguments[0];
+                return () => argument() >= 0 ? 1.0 : 0.0;
+            }
             MethodInfo method = typeof(Math).GetMethod(function, BindingFlags.Public | BindingFlags.Static | BindingFlags.IgnoreCase, null,
                                                       arguments.Select(a => typeof(double)).ToArray(), null);
             if (method == null || method.ReturnType != typeof(double))
