@@ -1,4 +1,4 @@
-namespace OblaLio.Modeler
+namespace OblaLio
 {
     /// <summary>
     /// How thoroughly a body is checked. The number in a name is the kernel check level it

@@ -71,11 +71,11 @@ namespace OblaLio.Api.V23.Unsupported
 		/// </summary>
 		public static InspectOptions MakeOptions(int level)
 		{
-			if (level >= 50) return Wrap(OblaLio.InspectOptions.MakeOptions(OblaLio.Modeler.ModelerCheckLevel.Full));
+			if (level >= 50) return Wrap(OblaLio.InspectOptions.MakeOptions(OblaLio.ModelerCheckLevel.Full));
 
-			if (level >= 30) return Wrap(OblaLio.InspectOptions.MakeOptions(OblaLio.Modeler.ModelerCheckLevel.Standard));
+			if (level >= 30) return Wrap(OblaLio.InspectOptions.MakeOptions(OblaLio.ModelerCheckLevel.Standard));
 
-			return Wrap(OblaLio.InspectOptions.MakeOptions(OblaLio.Modeler.ModelerCheckLevel.Quick));
+			return Wrap(OblaLio.InspectOptions.MakeOptions(OblaLio.ModelerCheckLevel.Quick));
 		}
 
 		/// <summary>
