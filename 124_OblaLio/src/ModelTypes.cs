@@ -104,7 +104,31 @@ namespace OblaLio
         MinMax,
         MinMin,
         Flip,
-        NoFlip
+        NoFlip,
+        Positive = 9,
+        Negative = 10,
+        DistanceBothInPositive = 11,
+        DistanceOneInPositiveSecondInNegative = 12,
+        DistanceOneInSecondHorizontalInFirstVertical = 13,
+        DistanceOneInSecondVerticalInFirstHorizontal = 14,
+        ReverseCenter = 15,
+        Tangent = 16,
+        ForwardCenter = 17,
+        Concentric = 18,
+        SameSide = 19,
+        OppositeSide = 20,
+        Collinear = 21,
+        None = Undefined,
+        NONE = Undefined,
+        ChiralityNotProvided = Undefined,
+        Automatic = Default,
+        FlipSecond = Flip,
+        ReversedOne = Flip,
+        NotReversedOne = NoFlip,
+        Max_Max = MaxMax,
+        Max_Min = MaxMin,
+        Min_Max = MinMax,
+        Min_Min = MinMin
     }
 
     public enum ClickType
@@ -236,7 +260,10 @@ namespace OblaLio
         Transparent,
         Analysis,
         Dispose,
-        Sketch
+        Sketch,
+        DesignPerimeter = 7,
+        DesignFull = 8,
+        ImplicitSection = 9
     }
 
     public enum DegreeOfFreedom
@@ -278,7 +305,11 @@ namespace OblaLio
     {
         None,
         Light,
-        Full
+        Full,
+        EditInPlace = 3,
+        Modifying = 4,
+        GeometryOnly = 5,
+        DiscoPreview = 6
     }
 
     /// <summary>
