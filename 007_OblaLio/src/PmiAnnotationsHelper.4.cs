@@ -355,7 +355,7 @@ namespace OblaLio
 							break;
 					}
 
-					if (pmiAnnotationGDT.FreeState[i] == ToleranceModifier.TangentPlane)
+					if (pmiAnnotationGDT.FreeState[i] == ToleranceModifier.FreeState)
 					{
 						tolerance = tolerance + GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.FreeStateSymbol);
 					}

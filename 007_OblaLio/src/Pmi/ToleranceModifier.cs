@@ -1,0 +1,26 @@
+namespace OblaLio.Pmi
+{
+    /// <summary>
+    /// A modifier of an imported feature control frame: its material condition (least, maximum,
+    /// regardless of feature size), free state or tangent plane. The short letters are the ones
+    /// the frame shows.
+    /// </summary>
+    public enum ToleranceModifier
+    {
+        None,
+        LMC,
+        L = LMC,
+        AnyPointWithin = LMC,
+        MMC,
+        M = MMC,
+        AllOver = MMC,
+        RMS,
+        S = RMS,
+        TwistBorder = RMS,
+        FreeState,
+        F = FreeState,
+        TangentPlane,
+        T = TangentPlane,
+        Tangent = TangentPlane,
+    }
+}
