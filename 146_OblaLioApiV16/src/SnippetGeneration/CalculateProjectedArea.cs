@@ -1,6 +1,7 @@
 using OblaLio.Api.Scripting;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
+using Snippet = ScriptEditorContracts.Snippet;
 
 namespace OblaLio.Api.V16.SnippetGeneration
 {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using OblaLio.Api.Scripting;
+using Snippet = ScriptEditorContracts.Snippet;
 
 namespace OblaLio.Api.V16.SnippetGeneration
 {

@@ -3,6 +3,7 @@ using OblaLio.Api.Scripting;
 using OblaLio.Api.V16.Scripting.Internal;
 using OblaLio.Api.V16;
 using OblaLio.Api.V16.Scripting;
+using Snippet = ScriptEditorContracts.Snippet;
 
 namespace OblaLio.Api.V16.SnippetGeneration
 {

@@ -3,6 +3,7 @@ using OblaLio.Api.V16.Scripting.Internal;
 using OblaLio.Api.Scripting;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
+using Snippet = ScriptEditorContracts.Snippet;
 
 namespace OblaLio.Api.V16.SnippetGeneration
 {

@@ -4,6 +4,7 @@ using OblaLio.Api.V16.Scripting.Internal;
 using OblaLio.Api.V16;
 using OblaLio.Api.V16.Scripting;
 using OblaLio.Geometry;
+using Snippet = ScriptEditorContracts.Snippet;
 
 namespace OblaLio.Api.V16.SnippetGeneration
 {

@@ -3,6 +3,7 @@ using OblaLio.Api.Scripting;
 using OblaLio.Api.V16.Scripting.Internal;
 using OblaLio.Api.V16.SnippetGeneration;
 using OblaLio.Geometry;
+using Snippet = ScriptEditorContracts.Snippet;
 
 namespace OblaLio.Api.V16.SnippetGeneration
 {

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Api.Scripting;
+using Snippet = ScriptEditorContracts.Snippet;
 
 namespace OblaLio.Api.V16.SnippetGeneration
 {
