@@ -120,7 +120,7 @@ namespace OblaLio.Updater
 			//
 			if (useInternalWebServer)
 			{
-				urlFormat = "http://intranet-host.example/updates/update.htm?v={0}.{1}&sv={2}&lang={3}&platform={4}&osversion={5}&ln={6}&fp={7}&un={8}&cn={9}";
+				urlFormat = (string.IsNullOrEmpty(testURL) ? "http://intranet-host.example/updates/update.htm" : testURL) + "?v={0}.{1}&sv={2}&lang={3}&platform={4}&osversion={5}&ln={6}&fp={7}&un={8}&cn={9}";
 			}
 			else
 			{
