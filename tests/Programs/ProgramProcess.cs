@@ -1,0 +1,40 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+
+namespace OblaLio.Tests.Programs
+{
+    /// <summary>Starts a program of the solution (copied beside the tests) as its own Mono process, as a user's
+    /// command line starts it; windows go to the display the tests run under (xvfb-run).</summary>
+    static class ProgramProcess
+    {
+        public static Process Start(string exeName, params string[] args)
+        {
+            var exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, exeName);
+            var info = new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", Array.ConvertAll(args, a => "\"" + a + "\"")))
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+            };
+            info.EnvironmentVariables["MONO_IOMAP"] = "all";
+            return Process.Start(info);
+        }
+
+        /// <summary>Runs the program to its end (at most a minute) and returns what it wrote.</summary>
+        public static string Run(string exeName, params string[] args)
+        {
+            using (var process = Start(exeName, args))
+            {
+                var error = process.StandardError.ReadToEndAsync();
+                var output = process.StandardOutput.ReadToEndAsync();
+                if (!process.WaitForExit(60000))
+                {
+                    process.Kill();
+                    throw new TimeoutException(exeName + " did not end: " + output.Result + error.Result);
+                }
+                return output.Result + error.Result;
+            }
+        }
+    }
+}
