@@ -345,10 +345,6 @@ namespace Converter
         var start = new ConversionProcessToStart(properties.OblaLioLocation, OblaLioExecutableName,
           CommandLine(left, outputDirectory), properties.Timeout, left[0]);
         Run(start, left, outputDirectory);
-        if (left.Count > 0)
-        {
-          Report(Resources.CONVERSION_FORM_RESTARTING_NEW_INSTANCE);
-        }
       }
     }
 
@@ -427,7 +423,9 @@ namespace Converter
             break;
           }
         }
-        worker.Dispose();
+        // The reader thread ends at the end of the output, which closes with the exit: a moment is left for it
+        // to take the last lines before they are read (the worker drains the rest when disposed).
+        Thread.Sleep(500);
         start.ExitCode = process.ExitCode;
         if (worker.CurrentFinish.Length > 0 && worker.CurrentFinish != finished)
         {
@@ -441,12 +439,10 @@ namespace Converter
         if (hung)
         {
           Done(stopped, StatusOfConversion.Failure, string.Format(Resources.CONVERSION_FORM_FILE_HUNG, stopped.FileName));
-          Report(Resources.CONVERSION_FORM_RESTARTING_AFTER_HANG);
         }
         else if (start.ExitCode != 0)
         {
           Done(stopped, StatusOfConversion.Failure, worker.CurrentError.Length > 0 ? worker.CurrentError : string.Format(Resources.CONVERSION_FORM_FILE_CRASH, stopped.FileName));
-          Report(Resources.CONVERSION_FORM_RESTARTING_AFTER_CRASH);
         }
         else
         {
@@ -458,6 +454,10 @@ namespace Converter
           return;
         }
         left.Remove(stopped);
+        if (left.Count > 0)
+        {
+          Report(hung ? Resources.CONVERSION_FORM_RESTARTING_AFTER_HANG : Resources.CONVERSION_FORM_RESTARTING_AFTER_CRASH);
+        }
       }
     }
 
