@@ -54,7 +54,9 @@ namespace OblaLio.Tests.AddIns
             object addIn = ((IEnumerable)managerType.GetProperty("AddIns").GetValue(manager)).Cast<object>()
                 .Single(a => (string)Get(a, "AssemblyPath") == dll);
             Assert.Equal(string.Empty, (string)Get(addIn, "LastError") ?? string.Empty);
-            Assert.Equal(TypeName, Get(addIn, "AddInObject").GetType().FullName);
+            object addInObject = Get(addIn, "AddInObject");
+            Assert.Equal(TypeName, addInObject.GetType().FullName);
+            Assert.IsAssignableFrom<OblaLio.Api.V16.Extensibility.IExtensibility>(addInObject);
             var descriptions = (IEnumerable)managerType.GetProperty("AddinDescriptions").GetValue(null);
             Assert.Contains("// API V16: " + TypeName + ", Getting started tutorials", descriptions.Cast<string>());
             Assert.Contains("en-GB", written.ToString());
