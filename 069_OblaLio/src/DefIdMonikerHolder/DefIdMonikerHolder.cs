@@ -19,6 +19,11 @@ namespace OblaLio.DefIdMonikerHolder
             m_versionIndex = versionIndex;
         }
 
+        public DefIdMonikerHolder(int id)
+            : this(id, 0)
+        {
+        }
+
         public DefIdMonikerHolder()
         {
             m_id = 0;
