@@ -5,6 +5,10 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using OblaLio.Core;
+using OblaLio.IoC;
+using Unity;
+using Unity.Injection;
 using Xunit;
 
 namespace OblaLio.Tests.AddIns
@@ -18,6 +22,18 @@ namespace OblaLio.Tests.AddIns
     {
         const string TypeName = "GettingStarted.GettingStartedAddin";
 
+        /// <summary>What Program.Main does before its licence check: the main window's host container and the
+        /// bootstrapper's components (command line, licence information) in the root container.</summary>
+        static void StartAsTheProgramDoes()
+        {
+            IUnityContainer root = ContainerRepository.RootContainer;
+            if (root.IsRegistered<IHostContainer>())
+                return;
+            Type host = typeof(Bootstrapper).Assembly.GetType("OblaLio.Core.MainFormHostContainer", true);
+            root.RegisterType(typeof(IHostContainer), host, new InjectionConstructor(EmbeddingType.DiscoveryAdditive, false));
+            new Bootstrapper().Run(root);
+        }
+
         static object Get(object target, string property)
         {
             return target.GetType().GetProperty(property).GetValue(target);
@@ -26,13 +42,14 @@ namespace OblaLio.Tests.AddIns
         [Fact]
         public void TheLoaderLoadsGettingStartedFromItsManifestAndRunsItsConnect()
         {
+            StartAsTheProgramDoes();
             string dll = Path.Combine(Path.GetDirectoryName(typeof(AddInLoaderTests).Assembly.Location), "GettingStarted.dll");
             string manifest = Path.Combine(ProgramRunner.NewFolder(), "GettingStarted.xml");
             File.WriteAllText(manifest,
                 "<AddIns><AddIn name=\"Getting Started\" description=\"Getting started tutorials\" assembly=\"" + dll +
                 "\" typename=\"" + TypeName + "\" host=\"SameAppDomain\" /></AddIns>");
 
-            Type managerType = Assembly.Load("OblaLio").GetType("OblaLio.AddIns.AddInManager", true);
+            Type managerType = typeof(Bootstrapper).Assembly.GetType("OblaLio.AddIns.AddInManager", true);
             object manager = managerType.GetProperty("Instance").GetValue(null);
 
             // Connect writes the UI culture's name, then (an English culture) asks for the Evaluation licence.
