@@ -34,6 +34,7 @@ namespace OblaLio.Section
         private bool cutBodyComputed;
         private ChangeState cutBodyChangeState;
         private bool cutBodySucceeded;
+        private bool cutBodyOwned;
         private ISolidBody cutBody;
 
         internal PlanarSection(INominalBodyMaster masterBody, IPlane sectionPlane)
@@ -166,11 +167,13 @@ namespace OblaLio.Section
                 ChangeState state = CurrentChangeState;
                 if (!cutBodyComputed || !ReferenceEquals(state, cutBodyChangeState))
                 {
-                    ISolidBody masterSolid = MasterSolid;
-                    if (this.cutBody != null && this.cutBody != masterSolid && !this.cutBody.IsDeleted)
+                    // Only a body the cut made is the section's to dispose, never the master's own.
+                    if (cutBodyOwned && !this.cutBody.IsDeleted)
                         this.cutBody.Dispose();
                     this.cutBody = null;
+                    ISolidBody masterSolid = MasterSolid;
                     cutBodySucceeded = masterSolid != null && TryComputeCutBody(masterSolid, sectionPlane, out this.cutBody);
+                    cutBodyOwned = this.cutBody != null && this.cutBody != masterSolid;
                     cutBodyChangeState = state;
                     cutBodyComputed = true;
                 }
