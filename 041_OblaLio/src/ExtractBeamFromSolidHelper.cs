@@ -5,6 +5,7 @@ using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Modeler.Properties;
+using OblaLio.Section;
 using Point3D = OblaLio.Geometry.Point3D;
 
 namespace OblaLio

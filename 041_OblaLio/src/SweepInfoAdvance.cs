@@ -5,6 +5,7 @@ using OblaLio.Modeler;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using OblaLio.Section;
 
 namespace OblaLio
 {

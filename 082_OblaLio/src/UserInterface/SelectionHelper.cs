@@ -8,6 +8,7 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
+using OblaLio.Section;
 
 namespace OblaLio.UserInterface
 {
