@@ -270,7 +270,7 @@ namespace WelsaZa
             IActivePlugInServer activeServer = MelmedexCOM.CreateInstance<ActivePlugInServer, IActivePlugInServer>(MelmedexCOM.CLSCTX.ALL);
             // The process ID marks the active document while this run works on it; it is removed
             // only at the end of a run that reaches export.
-            activeServer.AddActiveDocAttribute(key: "AnsPartMgr", value: input.PID);
+            activeServer.AddActiveDocAttribute(activeDoc: "AnsPartMgr", ulPId: input.PID);
 
             bool alwaysSuppress = false;
             IPmAssembly pmAssembly = null;

@@ -1,6 +1,22 @@
+
 namespace Melmedex.Common.Interop.DSPartMgr
 {
+    using System.Runtime.InteropServices;
+    using System.Runtime.CompilerServices;
+
     public interface IPmAssembly
     {
+        /// <summary>
+        /// The full path of the CAD file the assembly was attached from, as on IPmPart.
+        /// </summary>
+        string CADFile { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.BStr)] get; [MethodImpl(MethodImplOptions.InternalCall)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+        IPmParameterColl Parameters { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+        IPmPreferenceObject PreferenceObject { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+        /// <summary>
+        /// The assembly's parts; bRecursive is an int flag, as EnumParts takes it.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        IPmPartColl get_Parts([In] int bRecursive);
     }
 }

@@ -78,6 +78,8 @@ public enum eAnalysisType
 {
     kAnalysisType_3D,
     kAnalysisType_2D,
+    e3D,
+    eMeshData,
 }
 public enum eAttachWeightClass
 {
@@ -91,6 +93,7 @@ public enum eComparePartsMethod
     kComparePartsMethod_None,
     kComparePartsMethod_Associative,
     kComparePartsMethod_NonAssociative,
+    eGenny,
 }
 /// <summary>
 /// The values are single bits, so they can be OR'd into a set of dimensions; Empty (0) means no bit
@@ -207,6 +210,8 @@ public enum eParamUpdateMethod
     kUpdateFromCAD,
     kUpdateAllCADParameters,
     kUpdateChangedCADParameters,
+    eReplaceIt,
+    eSuppressIt,
 }
 public enum ePartComparison
 {
@@ -411,6 +416,8 @@ public enum ePlugInFacetQuality
     kPlugInFacetQuality_VeryFine,
     kPlugInFacetQuality_Source,
     kPlugInFacetQuality_UserDefined,
+    ePlugInFacetQuality_AllB,
+    ePlugInFacetQuality_ForceNone,
 }
 public enum ePlugInFilter
 {

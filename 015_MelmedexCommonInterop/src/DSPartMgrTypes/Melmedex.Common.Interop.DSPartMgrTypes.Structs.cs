@@ -37,6 +37,7 @@ public enum eEntityState
     kEntityStateSuppressed = 2,
     kEntityStateDisabled = 4,
     kEntityStateAllStates = 7,
+    psDisplay = 8,
 }
 public enum ePMAttributeType
 {

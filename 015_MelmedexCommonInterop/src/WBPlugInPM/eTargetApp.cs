@@ -8,6 +8,7 @@ namespace Melmedex.Common.Interop.WBPlugInPM {
         kTargetApp_DesignModeler,
         kTargetApp_FluentMeshing,
         kTargetApp_AIM,
-        kTargetApp_OblaLio
+        kTargetApp_OblaLio,
+        eTargetGenericMelmedex
     }
 }

@@ -39,7 +39,11 @@ namespace Melmedex.Common.Interop.exportTypes
         eXpOutXMLDS,
         eXpOutAC,
         eXpOutSTL,
-        eXpOutXMLEBOM
+        eXpOutXMLEBOM,
+        UnknownExport,
+        eXpExpOut_Acis,
+        eXpExpOut_patranBinary,
+        eXpExpOut_Parasolid
     }
 
     /// <summary>
@@ -57,7 +61,8 @@ namespace Melmedex.Common.Interop.exportTypes
     {
         eXpFileFormatDefault = -1,
         eXpFileFormatText,
-        eXpFileFormatBinary
+        eXpFileFormatBinary,
+        eXpFileFormat_Binary
     }
 
     /// <summary>
