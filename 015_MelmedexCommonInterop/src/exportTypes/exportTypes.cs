@@ -39,7 +39,11 @@ namespace Melmedex.Common.Interop.exportTypes
         eXpOutXMLDS,
         eXpOutAC,
         eXpOutSTL,
-        eXpOutXMLEBOM
+        eXpOutXMLEBOM,
+        UnknownExport = eXpOutUnknown,
+        eXpExpOut_Acis = eXpOutAC,
+        eXpExpOut_patranBinary = eXpOutXMLEBOM + 1,
+        eXpExpOut_Parasolid = eXpOutPS
     }
 
     /// <summary>
@@ -57,7 +61,8 @@ namespace Melmedex.Common.Interop.exportTypes
     {
         eXpFileFormatDefault = -1,
         eXpFileFormatText,
-        eXpFileFormatBinary
+        eXpFileFormatBinary,
+        eXpFileFormat_Binary = eXpFileFormatBinary
     }
 
     /// <summary>
