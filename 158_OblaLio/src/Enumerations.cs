@@ -630,7 +630,8 @@ namespace OblaLio
 	/// <summary>
 	/// How a script picks its selection. The values are implicit, from 0 for SmartVariable up to 5
 	/// for Interactive. Inserting a member shifts every later value, and SmartVariable is the
-	/// default of an unset field. The By* names are the spellings of the API versions' scripting.
+	/// default of an unset field. The By* names are the spellings of the API versions' scripting;
+	/// ById (by the objects' ids, not by name) and ByQuery are modes of their own, appended.
 	/// </summary>
 	public enum ScriptSelectionMode
 	{
@@ -645,7 +646,10 @@ namespace OblaLio
 		ByRay = Ray,
 		ByObject = SmartVariable,
 		ByActiveContext = Active,
-		ByPrimaryInteractiveSelection = Interactive
+		ByPrimaryInteractiveSelection = Interactive,
+		InteractiveSelection = Interactive,
+		ById = 6,
+		ByQuery = 7
 	}
 
 	/// <summary>

@@ -5,20 +5,16 @@ using System.Windows.Forms;
 using System.Xml;
 using DevComponents.DotNetBar;
 using OblaLio.Api.V20.Extensibility;
-using OblaLio.Api.V20.Rendering;
-using OblaLio.Application;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.UI;
 using OblaLio.Ribbon;
 using OblaLio.UserInterface;
-using OblaLio.Util;
-using ICommandBarBase = OblaLio.Api.V20.UI.ICommandBarBase;
 using IScriptExtensibility = OblaLio.Api.V20.Extensibility.IScriptExtensibility;
 using IVersionedScriptExtensibility = OblaLio.Api.V20.Extensibility.IVersionedScriptExtensibility;
 using Point3D = OblaLio.Geometry.Point3D;
 using OblaLio.Properties;
 using System.Threading;
+using ApiVersion = OblaLio.Scripting.ApiVersion;
 
 namespace OblaLio.AddIns
 {
@@ -28,7 +24,7 @@ namespace OblaLio.AddIns
     /// several versions is always served through the newest one it implements. When nothing
     /// matches, each operation falls back to a fixed default instead of throwing.
     /// </summary>
-    internal class AddIn : ICustomObjectForwarder, IImplicitCustomObjectForwarder, Util.IAddIn
+    internal class AddIn : ICustomObjectForwarder, IImplicitCustomObjectForwarder, IAddIn
     {
         /// <summary>
         /// The fields up to host are fixed at construction. The later fields change while the
@@ -53,6 +49,25 @@ namespace OblaLio.AddIns
         private string lastError;
         private Assembly assembly;
         private object addInObject;
+
+        /// <summary>
+        /// An add-in as its manifest (or a registration) describes it; nothing is loaded until
+        /// Initialize.
+        /// </summary>
+        public AddIn(string manifestPath, string name, string description, string assemblyFileName, string assemblyPath, string typeName, AddInHost host, bool enabled, bool internalAddin, bool allowOnDemandLoad, string lastError)
+        {
+            this.manifestPath = manifestPath;
+            this.name = name;
+            this.description = description;
+            this.assemblyFileName = assemblyFileName;
+            this.assemblyPath = assemblyPath;
+            this.typeName = typeName;
+            this.host = host;
+            this.enabled = enabled;
+            this.internalAddin = internalAddin;
+            this.allowOnDemandLoad = allowOnDemandLoad;
+            this.lastError = lastError;
+        }
 
         /// <summary>
         /// Custom object types the add-in declares. V20 to V23 are checked inline. V14 to V19 are
@@ -112,9 +127,9 @@ namespace OblaLio.AddIns
                 types = OblaLio.Api.V16.Extensibility.CustomHelper.GetCustomTypes(addIn16);
                 return true;
             }
-            if (addInObject is OblaLio.Api.V15.Extensibility.AddIn addIn15)
+            if (addInObject is OblaLio.Api.V16.Extensibility.AddIn addIn15)
             {
-                types = OblaLio.Api.V15.Extensibility.CustomHelper.GetCustomTypes(addIn15);
+                types = OblaLio.Api.V16.Extensibility.CustomHelper.GetCustomTypes(addIn15);
                 return true;
             }
             if (addInObject is OblaLio.Api.V14.Extensibility.AddIn addIn14)
@@ -229,8 +244,8 @@ namespace OblaLio.AddIns
                 return OblaLio.Api.V17.Extensibility.CustomHelper.IsAlive(addIn17, customDef);
             if (addInObject is OblaLio.Api.V16.Extensibility.AddIn addIn16)
                 return OblaLio.Api.V16.Extensibility.CustomHelper.IsAlive(addIn16, customDef);
-            if (addInObject is OblaLio.Api.V15.Extensibility.AddIn addIn15)
-                return OblaLio.Api.V15.Extensibility.CustomHelper.IsAlive(addIn15, customDef);
+            if (addInObject is OblaLio.Api.V16.Extensibility.AddIn addIn15)
+                return OblaLio.Api.V16.Extensibility.CustomHelper.IsAlive(addIn15, customDef);
             if (addInObject is OblaLio.Api.V14.Extensibility.AddIn addIn14)
                 return OblaLio.Api.V14.Extensibility.CustomHelper.IsAlive(addIn14, customDef);
             return null;
@@ -297,8 +312,8 @@ namespace OblaLio.AddIns
                 return OblaLio.Api.V17.Extensibility.CustomHelper.GetDeterminants(addIn17, custom);
             if (addInObject is OblaLio.Api.V16.Extensibility.AddIn addIn16)
                 return OblaLio.Api.V16.Extensibility.CustomHelper.GetDeterminants(addIn16, custom);
-            if (addInObject is OblaLio.Api.V15.Extensibility.AddIn addIn15)
-                return OblaLio.Api.V15.Extensibility.CustomHelper.GetDeterminants(addIn15, custom);
+            if (addInObject is OblaLio.Api.V16.Extensibility.AddIn addIn15)
+                return OblaLio.Api.V16.Extensibility.CustomHelper.GetDeterminants(addIn15, custom);
             if (addInObject is OblaLio.Api.V14.Extensibility.AddIn addIn14)
                 return OblaLio.Api.V14.Extensibility.CustomHelper.GetDeterminants(addIn14, custom);
             return null;
@@ -337,8 +352,8 @@ namespace OblaLio.AddIns
                 return OblaLio.Api.V17.Extensibility.CustomHelper.Update(addIn17, custom);
             if (addInObject is OblaLio.Api.V16.Extensibility.AddIn addIn16)
                 return OblaLio.Api.V16.Extensibility.CustomHelper.Update(addIn16, custom);
-            if (addInObject is OblaLio.Api.V15.Extensibility.AddIn addIn15)
-                return OblaLio.Api.V15.Extensibility.CustomHelper.Update(addIn15, custom);
+            if (addInObject is OblaLio.Api.V16.Extensibility.AddIn addIn15)
+                return OblaLio.Api.V16.Extensibility.CustomHelper.Update(addIn15, custom);
             if (addInObject is OblaLio.Api.V14.Extensibility.AddIn addIn14)
                 return OblaLio.Api.V14.Extensibility.CustomHelper.Update(addIn14, custom);
             return null;
@@ -388,9 +403,9 @@ namespace OblaLio.AddIns
                 OblaLio.Api.V16.Extensibility.CustomHelper.UpdateAsync(addIn16, custom, token);
                 return true;
             }
-            if (addInObject is OblaLio.Api.V15.Extensibility.AddIn addIn15)
+            if (addInObject is OblaLio.Api.V16.Extensibility.AddIn addIn15)
             {
-                OblaLio.Api.V15.Extensibility.CustomHelper.UpdateAsync(addIn15, custom, token);
+                OblaLio.Api.V16.Extensibility.CustomHelper.UpdateAsync(addIn15, custom, token);
                 return true;
             }
             if (addInObject is OblaLio.Api.V14.Extensibility.AddIn addIn14)
@@ -441,9 +456,9 @@ namespace OblaLio.AddIns
                 OblaLio.Api.V16.Extensibility.CustomHelper.UpdateWrapperData(addIn16, custom);
                 return true;
             }
-            if (addInObject is OblaLio.Api.V15.Extensibility.AddIn addIn15)
+            if (addInObject is OblaLio.Api.V16.Extensibility.AddIn addIn15)
             {
-                OblaLio.Api.V15.Extensibility.CustomHelper.UpdateWrapperData(addIn15, custom);
+                OblaLio.Api.V16.Extensibility.CustomHelper.UpdateWrapperData(addIn15, custom);
                 return true;
             }
             if (addInObject is OblaLio.Api.V14.Extensibility.AddIn addIn14)
@@ -503,8 +518,8 @@ namespace OblaLio.AddIns
                 return OblaLio.Api.V17.Extensibility.CustomHelper.TryGetTransformFrame(addIn17, custom, out frame, out transformations);
             if (addInObject is OblaLio.Api.V16.Extensibility.AddIn addIn16)
                 return OblaLio.Api.V16.Extensibility.CustomHelper.TryGetTransformFrame(addIn16, custom, out frame, out transformations);
-            if (addInObject is OblaLio.Api.V15.Extensibility.AddIn addIn15)
-                return OblaLio.Api.V15.Extensibility.CustomHelper.TryGetTransformFrame(addIn15, custom, out frame, out transformations);
+            if (addInObject is OblaLio.Api.V16.Extensibility.AddIn addIn15)
+                return OblaLio.Api.V16.Extensibility.CustomHelper.TryGetTransformFrame(addIn15, custom, out frame, out transformations);
             if (addInObject is OblaLio.Api.V14.Extensibility.AddIn addIn14)
                 return OblaLio.Api.V14.Extensibility.CustomHelper.TryGetTransformFrame(addIn14, custom, out frame, out transformations);
             // Every out parameter must be assigned on the no-match path too. Transformations 0 is
@@ -547,8 +562,8 @@ namespace OblaLio.AddIns
                 return OblaLio.Api.V17.Extensibility.CustomHelper.TryGetPositionOrigin(addIn17, custom, out origin);
             if (addInObject is OblaLio.Api.V16.Extensibility.AddIn addIn16)
                 return OblaLio.Api.V16.Extensibility.CustomHelper.TryGetPositionOrigin(addIn16, custom, out origin);
-            if (addInObject is OblaLio.Api.V15.Extensibility.AddIn addIn15)
-                return OblaLio.Api.V15.Extensibility.CustomHelper.TryGetPositionOrigin(addIn15, custom, out origin);
+            if (addInObject is OblaLio.Api.V16.Extensibility.AddIn addIn15)
+                return OblaLio.Api.V16.Extensibility.CustomHelper.TryGetPositionOrigin(addIn15, custom, out origin);
             if (addInObject is OblaLio.Api.V14.Extensibility.AddIn addIn14)
                 return OblaLio.Api.V14.Extensibility.CustomHelper.TryGetPositionOrigin(addIn14, custom, out origin);
             origin = default(Point3D);
@@ -602,9 +617,9 @@ namespace OblaLio.AddIns
                 OblaLio.Api.V16.Extensibility.CustomHelper.Transform(addIn16, custom, trans, final);
                 return true;
             }
-            if (addInObject is OblaLio.Api.V15.Extensibility.AddIn addIn15)
+            if (addInObject is OblaLio.Api.V16.Extensibility.AddIn addIn15)
             {
-                OblaLio.Api.V15.Extensibility.CustomHelper.Transform(addIn15, custom, trans, final);
+                OblaLio.Api.V16.Extensibility.CustomHelper.Transform(addIn15, custom, trans, final);
                 return true;
             }
             if (addInObject is OblaLio.Api.V14.Extensibility.AddIn addIn14)
@@ -687,8 +702,8 @@ namespace OblaLio.AddIns
                 return OblaLio.Api.V17.Extensibility.CustomHelper.GetValidationData(addIn17, custom);
             if (addInObject is OblaLio.Api.V16.Extensibility.AddIn addIn16)
                 return OblaLio.Api.V16.Extensibility.CustomHelper.GetValidationData(addIn16, custom);
-            if (addInObject is OblaLio.Api.V15.Extensibility.AddIn addIn15)
-                return OblaLio.Api.V15.Extensibility.CustomHelper.GetValidationData(addIn15, custom);
+            if (addInObject is OblaLio.Api.V16.Extensibility.AddIn addIn15)
+                return OblaLio.Api.V16.Extensibility.CustomHelper.GetValidationData(addIn15, custom);
             if (addInObject is OblaLio.Api.V14.Extensibility.AddIn addIn14)
                 return OblaLio.Api.V14.Extensibility.CustomHelper.GetValidationData(addIn14, custom);
             return null;
@@ -728,8 +743,8 @@ namespace OblaLio.AddIns
                 return OblaLio.Api.V17.Extensibility.CustomHelper.Validate(addIn17, custom, name, value);
             if (addInObject is OblaLio.Api.V16.Extensibility.AddIn addIn16)
                 return OblaLio.Api.V16.Extensibility.CustomHelper.Validate(addIn16, custom, name, value);
-            if (addInObject is OblaLio.Api.V15.Extensibility.AddIn addIn15)
-                return OblaLio.Api.V15.Extensibility.CustomHelper.Validate(addIn15, custom, name, value);
+            if (addInObject is OblaLio.Api.V16.Extensibility.AddIn addIn15)
+                return OblaLio.Api.V16.Extensibility.CustomHelper.Validate(addIn15, custom, name, value);
             if (addInObject is OblaLio.Api.V14.Extensibility.AddIn addIn14)
                 return OblaLio.Api.V14.Extensibility.CustomHelper.Validate(addIn14, custom, name, value);
             return null;
@@ -804,8 +819,8 @@ namespace OblaLio.AddIns
                 return OblaLio.Api.V17.Extensibility.CustomHelper.Copy(addIn17, custom);
             if (addInObject is OblaLio.Api.V16.Extensibility.AddIn addIn16)
                 return OblaLio.Api.V16.Extensibility.CustomHelper.Copy(addIn16, custom);
-            if (addInObject is OblaLio.Api.V15.Extensibility.AddIn addIn15)
-                return OblaLio.Api.V15.Extensibility.CustomHelper.Copy(addIn15, custom);
+            if (addInObject is OblaLio.Api.V16.Extensibility.AddIn addIn15)
+                return OblaLio.Api.V16.Extensibility.CustomHelper.Copy(addIn15, custom);
             if (addInObject is OblaLio.Api.V14.Extensibility.AddIn addIn14)
                 return OblaLio.Api.V14.Extensibility.CustomHelper.Copy(addIn14, custom);
             return null;
@@ -844,8 +859,8 @@ namespace OblaLio.AddIns
                 return OblaLio.Api.V17.Extensibility.CustomHelper.GetDecoration(addIn17, customType);
             if (addInObject is OblaLio.Api.V16.Extensibility.AddIn addIn16)
                 return OblaLio.Api.V16.Extensibility.CustomHelper.GetDecoration(addIn16, customType);
-            if (addInObject is OblaLio.Api.V15.Extensibility.AddIn addIn15)
-                return OblaLio.Api.V15.Extensibility.CustomHelper.GetDecoration(addIn15, customType);
+            if (addInObject is OblaLio.Api.V16.Extensibility.AddIn addIn15)
+                return OblaLio.Api.V16.Extensibility.CustomHelper.GetDecoration(addIn15, customType);
             if (addInObject is OblaLio.Api.V14.Extensibility.AddIn addIn14)
                 return OblaLio.Api.V14.Extensibility.CustomHelper.GetDecoration(addIn14, customType);
             return null;
@@ -1510,7 +1525,7 @@ namespace OblaLio.AddIns
                 bool connected = v16.Connect();
                 return connected;
             }
-            if (addInObject is OblaLio.Api.V15.Extensibility.IExtensibility v15)
+            if (addInObject is OblaLio.Api.V16.Extensibility.IExtensibility v15)
             {
                 AddInManager.AddinDescriptions.Add("// API V15: " + v15.ToString() + ", " + Description);
                 return v15.Connect();
@@ -1627,9 +1642,9 @@ namespace OblaLio.AddIns
                 OblaLio.Api.V16.Internal.AddInHelper.OnInitialized(v16);
                 return true;
             }
-            if (addInObject is OblaLio.Api.V15.Extensibility.AddIn v15)
+            if (addInObject is OblaLio.Api.V16.Extensibility.AddIn v15)
             {
-                OblaLio.Api.V15.Internal.AddInHelper.OnInitialized(v15);
+                OblaLio.Api.V16.Internal.AddInHelper.OnInitialized(v15);
                 return true;
             }
             if (addInObject is OblaLio.Api.V14.Extensibility.AddIn v14)
@@ -1673,8 +1688,8 @@ namespace OblaLio.AddIns
                 return OblaLio.Api.V17.Internal.AddInHelper.SetDefaultTool(v17);
             if (addInObject is OblaLio.Api.V16.Extensibility.AddIn v16)
                 return OblaLio.Api.V16.Internal.AddInHelper.SetDefaultTool(v16);
-            if (addInObject is OblaLio.Api.V15.Extensibility.AddIn v15)
-                return OblaLio.Api.V15.Internal.AddInHelper.SetDefaultTool(v15);
+            if (addInObject is OblaLio.Api.V16.Extensibility.AddIn v15)
+                return OblaLio.Api.V16.Internal.AddInHelper.SetDefaultTool(v15);
             if (addInObject is OblaLio.Api.V14.Extensibility.AddIn v14)
                 return OblaLio.Api.V14.Internal.AddInHelper.SetDefaultTool(v14);
             return null;
@@ -1793,7 +1808,7 @@ namespace OblaLio.AddIns
         {
             if (addInObject is OblaLio.Api.V14.Extensibility.AddIn)
                 return ApiVersion.V14;
-            if (addInObject is OblaLio.Api.V15.Extensibility.AddIn)
+            if (addInObject is OblaLio.Api.V14.Extensibility.AddIn)
                 return ApiVersion.V15;
             if (addInObject is OblaLio.Api.V16.Extensibility.AddIn)
                 return ApiVersion.V16;
@@ -1867,7 +1882,7 @@ namespace OblaLio.AddIns
                 ribbonVersion = RibbonVersion.V16;
                 return GetRibbonDocument(v16ribbon.GetCustomUI());
             }
-            if (addInObject is OblaLio.Api.V15.Extensibility.IRibbonExtensibility v15ribbon)
+            if (addInObject is OblaLio.Api.V16.Extensibility.IRibbonExtensibility v15ribbon)
             {
                 ribbonVersion = RibbonVersion.V15;
                 return GetRibbonDocument(v15ribbon.GetCustomUI());
@@ -2062,7 +2077,7 @@ namespace OblaLio.AddIns
                 v16commands.Initialize();
                 return true;
             }
-            if (addInObject is OblaLio.Api.V15.Extensibility.ICommandExtensibility v15commands)
+            if (addInObject is OblaLio.Api.V16.Extensibility.ICommandExtensibility v15commands)
             {
                 v15commands.Initialize();
                 return true;
@@ -2156,7 +2171,7 @@ namespace OblaLio.AddIns
                 v16.Disconnect();
                 return true;
             }
-            if (addInObject is OblaLio.Api.V15.Extensibility.IExtensibility v15)
+            if (addInObject is OblaLio.Api.V16.Extensibility.IExtensibility v15)
             {
                 v15.Disconnect();
                 return true;

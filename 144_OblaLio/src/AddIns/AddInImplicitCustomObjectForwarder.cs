@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using OblaLio.AddInLibrary;
 using OblaLio.Geometry;
 
 namespace OblaLio.AddIns

@@ -9,13 +9,10 @@ using System.Reflection;
 using System.Xml;
 using DevComponents.DotNetBar;
 using Microsoft.Win32;
-using OblaLio.AddInFramework;
 using OblaLio.Collections;
 using OblaLio.Controls;
 using OblaLio.Journal;
-using OblaLio.Journal.Internal;
 using OblaLio.Properties;
-using OblaLio.UI.Internal;
 using OblaLio.UserInterface;
 
 namespace OblaLio.AddIns
@@ -929,7 +926,7 @@ namespace OblaLio.AddIns
             this.InitializeAddIns();
             this.InitializeUICommands();
             this.InitializeRibbon();
-            OblaLio.UI.Internal.MainForm.Instance.UpdateRibbonTabItemHandlersForJournalLoadedAddIns();
+            MainForm.Instance.UpdateRibbonTabItemHandlersForJournalLoadedAddIns();
         }
 
         public void LoadAddIn(string manifestPath)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using ApiVersion = OblaLio.Scripting.ApiVersion;
 
 namespace OblaLio.AddIns
 {

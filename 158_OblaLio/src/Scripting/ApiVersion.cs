@@ -19,6 +19,26 @@ namespace OblaLio.Scripting
         }
 
         /// <summary>
+        /// No API version: an add-in object that derives from none of the versions' add-in base
+        /// classes. 0, which no API version has.
+        /// </summary>
+        public static readonly ApiVersion NotSet = new ApiVersion(0);
+
+        /// <summary>
+        /// The API versions an add-in can be built against, each with its version number as Id.
+        /// </summary>
+        public static readonly ApiVersion V14 = new ApiVersion(14);
+        public static readonly ApiVersion V15 = new ApiVersion(15);
+        public static readonly ApiVersion V16 = new ApiVersion(16);
+        public static readonly ApiVersion V17 = new ApiVersion(17);
+        public static readonly ApiVersion V18 = new ApiVersion(18);
+        public static readonly ApiVersion V19 = new ApiVersion(19);
+        public static readonly ApiVersion V20 = new ApiVersion(20);
+        public static readonly ApiVersion V21 = new ApiVersion(21);
+        public static readonly ApiVersion V22 = new ApiVersion(22);
+        public static readonly ApiVersion V23 = new ApiVersion(23);
+
+        /// <summary>
         /// Indicates if the <see cref="IApiVersion"/> represents a beta version.
         /// </summary>
         /// <value>
@@ -272,6 +292,14 @@ namespace OblaLio.Scripting
             // The Id itself serves as the hash, so equal Ids always hash alike; V3 hashes to 3.
             // This holds only while Id stays get-only, as it is now.
             return Id;
+        }
+
+        /// <summary>
+        /// The display name, as the add-ins options show an add-in's version.
+        /// </summary>
+        public override string ToString()
+        {
+            return DisplayName;
         }
 
         #endregion

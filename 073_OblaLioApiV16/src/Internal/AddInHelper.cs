@@ -1,0 +1,25 @@
+namespace OblaLio.Api.V16.Internal
+{
+    /// <summary>
+    /// Contains code that can help in the implementation of add-ins.
+    /// </summary>
+    public static class AddInHelper
+    {
+        /// <summary>
+        /// Called when the add-in is fully initialized and ready to use.
+        /// </summary>
+        public static void OnInitialized(OblaLio.Api.V16.Extensibility.AddIn addIn)
+        {
+            addIn.OnInitialized();
+        }
+
+        /// <summary>
+        /// Called when the discover tool is activated. Allows a custom set of advanced options to be activated.
+        /// </summary>
+        /// <returns>True if the addin provided a default method and have activated it. False otherwise.</returns>
+        public static bool SetDefaultTool(OblaLio.Api.V16.Extensibility.AddIn addIn)
+        {
+            return addIn.OnSetDefaultTool();
+        }
+    }
+}

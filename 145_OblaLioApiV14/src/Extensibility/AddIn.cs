@@ -1,0 +1,31 @@
+using System;
+
+namespace OblaLio.Api.V14.Extensibility
+{
+	/// <summary>
+	/// Base class of an add-in of this API version. The program tests a loaded add-in object
+	/// against it and calls its hooks through Internal.AddInHelper.
+	/// </summary>
+	public abstract class AddIn : MarshalByRefObject
+	{
+		protected AddIn()
+		{
+		}
+
+		public override object InitializeLifetimeService()
+		{
+			return null; // means never expire add-ins
+		}
+
+		/// <summary>
+		/// Called when the add-in is fully initialized and ready to use.
+		/// </summary>
+		protected internal virtual void OnInitialized() {}
+
+		/// <summary>
+		/// Called when the discover tool is activated; true when the add-in activated a default
+		/// tool of its own.
+		/// </summary>
+		protected internal virtual bool OnSetDefaultTool() { return false; }
+	}
+}

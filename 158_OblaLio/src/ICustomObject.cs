@@ -1,0 +1,22 @@
+using OblaLio.Geometry;
+
+namespace OblaLio
+{
+    /// <summary>
+    /// A custom object of an add-in in a document: an evaluation whose behaviour the add-in that
+    /// declares its type supplies (through the custom object forwarder).
+    /// </summary>
+    public interface ICustomObject : IEvaluation
+    {
+        /// <summary>
+        /// The custom type: the full name of the add-in's wrapper class.
+        /// </summary>
+        string Type { get; }
+
+        /// <summary>
+        /// The frame a transform of the object is relative to, and the transformations it allows;
+        /// false when the add-in gives none.
+        /// </summary>
+        bool TryGetTransformFrame(out IFrame frame, out Transformations transformations);
+    }
+}
