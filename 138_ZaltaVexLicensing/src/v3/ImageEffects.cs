@@ -5,6 +5,7 @@ namespace ZaltaVex.Licensing.v3
 	using System.Drawing.Imaging;
 	using System.Collections.Specialized;
 	using System.ComponentModel;
+	using ZaltaVex.Licensing.v4;
 
     internal sealed class ImageEffects
     {

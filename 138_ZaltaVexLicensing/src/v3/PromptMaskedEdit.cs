@@ -6,6 +6,7 @@ using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 using System.Text;
 using System.Windows.Forms;
+using ZaltaVex.Licensing.v4;
 
 namespace ZaltaVex.Licensing.v3
 {

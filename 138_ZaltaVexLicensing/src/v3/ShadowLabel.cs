@@ -8,6 +8,7 @@ using System.Security.Permissions;
 using System.Security.Cryptography;
 using System.Xml.Serialization;
 using System.Web.Services;
+using ZaltaVex.Licensing.v4;
 namespace ZaltaVex.Licensing.v3 {
     [Serializable()]
     internal sealed class ShadowLabel : System.Windows.Forms.Label 

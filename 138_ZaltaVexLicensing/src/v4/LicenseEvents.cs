@@ -18,6 +18,16 @@ namespace ZaltaVex.Licensing.v4
 
 		private Stack _bubbleStack;
 
+		public ChangeEventArgs()
+		{
+		}
+
+		public ChangeEventArgs(string name, object element)
+		{
+			_name = name;
+			_element = element;
+		}
+
 		public string Name
 		{
 			get { return _name; }

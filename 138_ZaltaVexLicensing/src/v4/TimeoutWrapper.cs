@@ -17,6 +17,12 @@ namespace ZaltaVex.Licensing.v4
         public TimeoutWrapper(TimeSpan timeout)
             : this((int)timeout.TotalMilliseconds, false)
         { }
+        public TimeoutWrapper(int timeout, bool debug)
+        {
+            _timeout = timeout;
+            _debug = debug;
+            Reset();
+        }
         /// <summary>
         /// A timeout of -1 means the wrapper never expires.
         /// </summary>
