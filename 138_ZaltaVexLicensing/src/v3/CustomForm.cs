@@ -3,6 +3,7 @@ namespace ZaltaVex.Licensing.v3
     using System;
     using System.ComponentModel;
     using System.Windows.Forms;
+    using ZaltaVex.Licensing.v4;
 
     /// <summary>
     /// A form control that reads and writes its values under a key prefix.

@@ -3,6 +3,7 @@ namespace ZaltaVex.Licensing.v3
     using System;
     using System.ComponentModel;
 
+    using ZaltaVex.Licensing.v4;
     /// <summary>
     /// A limit that can be extended by an entered code or through a server, combining the purchase
     /// URL and the server list.

@@ -1,3 +1,4 @@
+using ZaltaVex.Licensing.v4;
 namespace ZaltaVex.Licensing.v3
 {
     internal interface IServerLimit

@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Runtime.Serialization;
+using ZaltaVex.Licensing.v4;
 
 namespace ZaltaVex.Licensing.v3 {
 	[Serializable]
@@ -21,6 +22,14 @@ namespace ZaltaVex.Licensing.v3 {
 		}
 		
 		public SecureLicenseException(string errorId) : this(errorId, null, ErrorSeverity.Normal, new object[] {}) {
+		}
+
+		public SecureLicenseException(string errorId, Exception innerException, ErrorSeverity severity, object[] args) : base(errorId, innerException) {
+			_errorId = errorId;
+			_message = errorId;
+			_severity = severity;
+			_args = args;
+			Initialize();
 		}
 
 		/// <summary>

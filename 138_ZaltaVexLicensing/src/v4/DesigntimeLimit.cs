@@ -1,6 +1,7 @@
 using System;
 
 using System.Text;
+using ZaltaVex.Licensing.v3;
 
 namespace ZaltaVex.Licensing.v4
 {

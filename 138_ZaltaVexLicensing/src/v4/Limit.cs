@@ -7,6 +7,7 @@ using System.Xml.Serialization;
 using System.Xml.Schema;
 using System.Reflection;
 using System.Threading;
+using ZaltaVex.Licensing.v3;
 
 namespace ZaltaVex.Licensing.v4
 {
@@ -24,6 +25,12 @@ namespace ZaltaVex.Licensing.v4
 
 		public LimitCollection()
 		{
+		}
+
+		/// <summary>The child limits of <paramref name="owner"/> (a <see cref="Limit"/>).</summary>
+		internal LimitCollection(object owner)
+		{
+			_owner = owner;
 		}
 
 		public SecureLicense License
@@ -612,6 +619,215 @@ namespace ZaltaVex.Licensing.v4
 			if ((collectionName != null) && (reader.Name == collectionName)) reader.Read();
 
 			return true;
+		}
+	}
+	#endregion
+
+
+	#region Limit
+	/// <summary>
+	/// One condition of a licence. A limit validates (<see cref="Validate"/>), grants (<see cref="Granted"/>) and
+	/// peeks (<see cref="Peek"/>) its own condition and then those of its child limits; it reports a failure to the
+	/// context, which answers Invalid. Limits are read from and written to the licence's XML, one Limit element each
+	/// (its Name in the type attribute, its LimitId in the id attribute, its own values, its child limits).
+	/// </summary>
+	[Serializable]
+	internal abstract class Limit : IDisposable
+	{
+		SecureLicense _license;
+		string _limitId;
+		LimitCollection _limits;
+		bool _isReadOnly;
+		internal LimitCollection _parentCollection;
+		[NonSerialized]
+		internal bool _wasValidated;
+
+		/// <summary>The limit's kind as the licence's XML names it.</summary>
+		public abstract string Name { get; }
+
+		public abstract string Description { get; }
+
+		public SecureLicense License
+		{
+			get { return _license; }
+			set
+			{
+				_license = value;
+				if (_limits != null) _limits.License = value;
+			}
+		}
+
+		public string LimitId
+		{
+			get { return _limitId; }
+			set
+			{
+				AssertNotReadOnly();
+				if (_limitId == value) return;
+				_limitId = value;
+				OnChanged("LimitId");
+			}
+		}
+
+		/// <summary>The child limits, validated after this limit's own condition.</summary>
+		public LimitCollection Limits
+		{
+			get
+			{
+				if (_limits == null)
+				{
+					_limits = new LimitCollection(this);
+					_limits.License = _license;
+					if (_isReadOnly) _limits.MakeReadOnly();
+				}
+				return _limits;
+			}
+		}
+
+		public bool HasChildLimits
+		{
+			get { return _limits != null && _limits.Count > 0; }
+		}
+
+		/// <summary>The validation states the limit can be in; none unless a limit has states.</summary>
+		public virtual IList<string> ValidationStates
+		{
+			get { return null; }
+		}
+
+		/// <summary>The validation state the limit is in; none unless a limit has states.</summary>
+		public virtual string State
+		{
+			get { return null; }
+		}
+
+		public bool IsReadOnly
+		{
+			get { return _isReadOnly; }
+		}
+
+		protected void AssertNotReadOnly()
+		{
+			if (_isReadOnly) throw new SecureLicenseException("E_ReadOnlyObject", Name);
+		}
+
+		/// <summary>Tells that a value changed: the licence it belongs to no longer holds what was read.</summary>
+		protected void OnChanged(string property)
+		{
+			_wasValidated = false;
+		}
+
+		protected internal virtual void MakeReadOnly()
+		{
+			_isReadOnly = true;
+			if (_limits != null)
+			{
+				_limits.MakeReadOnly();
+				foreach (Limit limit in _limits) limit.MakeReadOnly();
+			}
+		}
+
+		/// <summary>Validates the child limits; a limit validates its own condition before it calls this.</summary>
+		public virtual ValidationResult Validate(SecureLicenseContext context)
+		{
+			return HasChildLimits ? _limits.Validate(context) : ValidationResult.Valid;
+		}
+
+		/// <summary>Grants the child limits; a limit grants its own condition before it calls this.</summary>
+		public virtual ValidationResult Granted(SecureLicenseContext context)
+		{
+			return HasChildLimits ? _limits.Granted(context) : ValidationResult.Valid;
+		}
+
+		/// <summary>What validating would give, without reporting: here, what the child limits give.</summary>
+		public virtual PeekResult Peek(SecureLicenseContext context)
+		{
+			return HasChildLimits ? _limits.Peek(context) : PeekResult.Valid;
+		}
+
+		/// <summary>Writes the limit's own values as attributes of its Limit element; false when it cannot.</summary>
+		protected virtual bool WriteToXml(XmlWriter writer, LicenseSaveType signing)
+		{
+			return true;
+		}
+
+		/// <summary>Reads the Limit element the reader stands on: the limit's own values and its child limits.</summary>
+		protected virtual bool ReadFromXml(XmlReader reader)
+		{
+			return ReadChildLimits(reader);
+		}
+
+		/// <summary>
+		/// Reads the child Limit elements of the element the reader stands on and moves the reader past its end;
+		/// other children are skipped. False when a child limit cannot be read.
+		/// </summary>
+		protected bool ReadChildLimits(XmlReader reader)
+		{
+			if (reader.IsEmptyElement)
+			{
+				reader.Read();
+				return true;
+			}
+			reader.Read();
+			while (!reader.EOF)
+			{
+				if (reader.IsStartElement())
+				{
+					if (reader.Name == "Limit")
+					{
+						if (!ReadChildLimit(reader)) return false;
+					}
+					else reader.Skip();
+				}
+				else
+				{
+					reader.Read();
+					break;
+				}
+			}
+			return true;
+		}
+
+		/// <summary>Reads the Limit element the reader stands on as a new child limit. False for an unknown kind.</summary>
+		protected bool ReadChildLimit(XmlReader reader)
+		{
+			Limit limit = CreateLimitFromName(reader.GetAttribute("type"));
+			if (limit == null) return false;
+			limit._limitId = reader.GetAttribute("id");
+			Limits.Add(limit);
+			return limit.ReadFromXml(reader);
+		}
+
+		/// <summary>A new limit of the kind whose <see cref="Name"/> is <paramref name="name"/>, or null.</summary>
+		public static Limit CreateLimitFromName(string name)
+		{
+			if (name == null || name.Length == 0) return null;
+			foreach (Type type in typeof(Limit).Assembly.GetTypes())
+			{
+				if (type.IsAbstract || !typeof(Limit).IsAssignableFrom(type)) continue;
+				ConstructorInfo constructor = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+				if (constructor == null) continue;
+				Limit limit = (Limit)constructor.Invoke(null);
+				if (string.Compare(limit.Name, name, true) == 0) return limit;
+				limit.Dispose();
+			}
+			return null;
+		}
+
+		internal void DisposeInternal(bool disposing)
+		{
+			if (_limits != null) _limits.DisposeLimits(disposing);
+			Dispose(disposing);
+		}
+
+		public void Dispose()
+		{
+			DisposeInternal(true);
+			GC.SuppressFinalize(this);
+		}
+
+		protected virtual void Dispose(bool disposing)
+		{
 		}
 	}
 	#endregion

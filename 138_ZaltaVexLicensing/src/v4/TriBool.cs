@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Globalization;
+using ZaltaVex.Licensing.v3;
 
 namespace ZaltaVex.Licensing.v4
 {

@@ -1,0 +1,51 @@
+using System;
+using System.Collections;
+using ZaltaVex.Licensing.v3;
+
+namespace ZaltaVex.Licensing.v4
+{
+	/// <summary>
+	/// One validation of a licence: the errors its limits report (ValidationRecords, the last one being
+	/// LatestValidationRecord) and the values the limits keep for the length of it (Items). A reported error
+	/// makes the validation fail: ReportError answers Invalid.
+	/// </summary>
+	internal sealed class SecureLicenseContext
+	{
+		private readonly ValidationRecordCollection _validationRecords = new ValidationRecordCollection();
+		private readonly Hashtable _items = new Hashtable();
+
+		public ValidationRecordCollection ValidationRecords
+		{
+			get { return _validationRecords; }
+		}
+
+		/// <summary>The error reported last, or null.</summary>
+		public ValidationRecord LatestValidationRecord
+		{
+			get { return _validationRecords.Count == 0 ? null : _validationRecords[_validationRecords.Count - 1]; }
+		}
+
+		/// <summary>Values the limits keep while this validation lasts (what was tried, what was used).</summary>
+		public Hashtable Items
+		{
+			get { return _items; }
+		}
+
+		public ValidationResult ReportError(ValidationRecord record)
+		{
+			Check.NotNull(record, "record");
+			_validationRecords.Add(record);
+			return ValidationResult.Invalid;
+		}
+
+		public ValidationResult ReportError(string errorId, Limit limit, params object[] args)
+		{
+			return ReportError(new ValidationRecord(errorId, limit, args));
+		}
+
+		public ValidationResult ReportError(string errorId, Limit limit, Exception exception, ErrorSeverity severity, params object[] args)
+		{
+			return ReportError(new ValidationRecord(errorId, limit, exception, severity, args));
+		}
+	}
+}
