@@ -1,5 +1,7 @@
 namespace ZaltaVex.Licensing.v3
 {
+    using ZaltaVex.Licensing.v4;
+
     /// <summary>
     /// Signature used for license-related notifications.
     /// </summary>

@@ -218,6 +218,10 @@ namespace ZaltaVex.Licensing.v3
         Locate = 1,
         NotManaged = 0x44,
         NotSet = 0,
+        /// <summary>
+        /// NetworkMessage's spelling of NotSet: no command yet.
+        /// </summary>
+        Undefined = NotSet,
         Reconnect = 0x43,
         ReleaseConfirm = 8,
         ReleaseUse = 7,

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Xml.Serialization;
+using ZaltaVex.Licensing.v4;
 
 namespace ZaltaVex.Licensing.v3
 {
@@ -106,7 +107,7 @@ namespace ZaltaVex.Licensing.v3
             set { _shouldPersistCodes = value; }
         }
 
-        private StringCollection _searchPaths;
+        private System.Collections.Specialized.StringCollection _searchPaths;
         private string[] _searchPaths_cached;
 
         public string[] SearchPaths

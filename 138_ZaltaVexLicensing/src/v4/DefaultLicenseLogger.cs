@@ -4,6 +4,7 @@ using System.IO;
 using System.Reflection;
 using System.Text;
 using System.Threading;
+using ZaltaVex.Licensing.v3;
 
 namespace ZaltaVex.Licensing.v4 {
     internal class DefaultLicenseLogger {

@@ -1,14 +1,16 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 
 namespace ZaltaVex.Licensing.v4
 {
 	/// <summary>
 	/// Named values a licence transaction carries (registration fields, the values sent to a licence server);
-	/// names are compared without case, and a name that is not there reads as null.
+	/// names are compared without case, and a name that is not there reads as null. Enumerating gives each
+	/// name and value as a DictionaryEntry.
 	/// </summary>
 	[Serializable]
-	internal sealed class LicenseValuesDictionary
+	internal sealed class LicenseValuesDictionary : IEnumerable
 	{
 		private readonly Dictionary<string, string> _values = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 
@@ -25,6 +27,12 @@ namespace ZaltaVex.Licensing.v4
 		public int Count
 		{
 			get { return _values.Count; }
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			foreach (KeyValuePair<string, string> pair in _values)
+				yield return new DictionaryEntry(pair.Key, pair.Value);
 		}
 	}
 }

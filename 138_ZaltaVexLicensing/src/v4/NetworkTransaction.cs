@@ -5,6 +5,7 @@ using System.Text;
 using System.Net;
 using System.Net.Sockets;
 using System.Security.Cryptography;
+using ZaltaVex.Licensing.v3;
 using ZaltaVex.Licensing.v4;
 
 namespace ZaltaVex.Licensing.v4

@@ -8,11 +8,19 @@ namespace ZaltaVex.Licensing.v4
 	{
 		private string _licenseId;
 		private LimitCollection _limits;
+		/// <summary>Set when the licence is added to a licence file's collection.</summary>
+		internal LicenseFile _licenseFile;
 
 		public string LicenseId
 		{
 			get { return _licenseId; }
 			set { _licenseId = value; }
+		}
+
+		/// <summary>The file the licence was read from, or null.</summary>
+		public LicenseFile LicenseFile
+		{
+			get { return _licenseFile; }
 		}
 
 		public LimitCollection Limits

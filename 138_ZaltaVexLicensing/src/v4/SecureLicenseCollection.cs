@@ -1,5 +1,6 @@
 using System;
 using ZaltaVex.Licensing.v4;
+using ZaltaVex.Licensing.v3;
 
 namespace ZaltaVex.Licensing.v4
 {

@@ -13,6 +13,13 @@ namespace ZaltaVex.Licensing.v4
 	{
 		private readonly ValidationRecordCollection _validationRecords = new ValidationRecordCollection();
 		private readonly Hashtable _items = new Hashtable();
+		private readonly LicenseValidationRequestInfo _requestInfo = new LicenseValidationRequestInfo { SupportInfo = new SupportInfo() };
+
+		/// <summary>What the validation was asked for, with the support information the forms and the log show.</summary>
+		public LicenseValidationRequestInfo RequestInfo
+		{
+			get { return _requestInfo; }
+		}
 
 		public ValidationRecordCollection ValidationRecords
 		{

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Security.Cryptography;
 using System.Web;
 
 namespace ZaltaVex.Licensing.v4
@@ -17,6 +18,21 @@ namespace ZaltaVex.Licensing.v4
 		public static int FastParseInt32(string value)
 		{
 			return int.Parse(value, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>
+		/// An AES cipher (128-bit blocks). With <paramref name="useManagedTransform"/> it is the library's
+		/// FipsRijndael, which builds the managed Rijndael transform itself; else the platform's AES.
+		/// </summary>
+		public static SymmetricAlgorithm GetAes(bool useManagedTransform)
+		{
+			if (useManagedTransform)
+			{
+				SymmetricAlgorithm rijndael = new FipsRijndael();
+				rijndael.BlockSize = 128;
+				return rijndael;
+			}
+			return Aes.Create();
 		}
 	}
 }
