@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Xml;
 using System.Drawing.Imaging;
 using System.ComponentModel;
+using ZaltaVex.Licensing.v3;
 
 namespace ZaltaVex.Licensing.v4 {
 	/// <summary>
