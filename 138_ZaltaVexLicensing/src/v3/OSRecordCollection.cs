@@ -1,6 +1,7 @@
 namespace ZaltaVex.Licensing.v3
 {
 	using System;
+	using ZaltaVex.Licensing.v4;
 
 	[Serializable]
 	internal sealed class OSRecordCollection: WithEventsCollection
