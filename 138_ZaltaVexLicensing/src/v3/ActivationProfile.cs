@@ -1,4 +1,5 @@
 using System;
+using ZaltaVex.Licensing.v4;
 
 namespace ZaltaVex.Licensing.v3
 {

@@ -45,14 +45,15 @@ namespace ZaltaVex.Licensing.v4
 			return ValidationResult.Invalid;
 		}
 
-		public ValidationResult ReportError(string errorId, Limit limit, params object[] args)
+		/// <summary>Reports an error of <paramref name="source"/> (a limit, an activation profile...).</summary>
+		public ValidationResult ReportError(string errorId, object source, params object[] args)
 		{
-			return ReportError(new ValidationRecord(errorId, limit, args));
+			return ReportError(new ValidationRecord(errorId, source, args));
 		}
 
-		public ValidationResult ReportError(string errorId, Limit limit, Exception exception, ErrorSeverity severity, params object[] args)
+		public ValidationResult ReportError(string errorId, object source, Exception exception, ErrorSeverity severity, params object[] args)
 		{
-			return ReportError(new ValidationRecord(errorId, limit, exception, severity, args));
+			return ReportError(new ValidationRecord(errorId, source, exception, severity, args));
 		}
 	}
 }

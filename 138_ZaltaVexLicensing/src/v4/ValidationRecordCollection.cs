@@ -20,9 +20,9 @@ namespace ZaltaVex.Licensing.v4
 				if (record != null) Add(record);
 		}
 
-		public ValidationRecord Add(string errorId, Limit limit, Exception exception, ErrorSeverity severity, params object[] args)
+		public ValidationRecord Add(string errorId, object source, Exception exception, ErrorSeverity severity, params object[] args)
 		{
-			ValidationRecord record = new ValidationRecord(errorId, limit, exception, severity, args);
+			ValidationRecord record = new ValidationRecord(errorId, source, exception, severity, args);
 			Add(record);
 			return record;
 		}
