@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Xml;
+using ZaltaVex.Licensing.v3;
 using ZaltaVex.Licensing.v4;
 
 namespace ZaltaVex.Licensing.v4
