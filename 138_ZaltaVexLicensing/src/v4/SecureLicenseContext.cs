@@ -1,0 +1,59 @@
+using System;
+using System.Collections;
+using ZaltaVex.Licensing.v3;
+
+namespace ZaltaVex.Licensing.v4
+{
+	/// <summary>
+	/// One validation of a licence: the errors its limits report (ValidationRecords, the last one being
+	/// LatestValidationRecord) and the values the limits keep for the length of it (Items). A reported error
+	/// makes the validation fail: ReportError answers Invalid.
+	/// </summary>
+	internal sealed class SecureLicenseContext
+	{
+		private readonly ValidationRecordCollection _validationRecords = new ValidationRecordCollection();
+		private readonly Hashtable _items = new Hashtable();
+		private readonly LicenseValidationRequestInfo _requestInfo = new LicenseValidationRequestInfo { SupportInfo = new SupportInfo() };
+
+		/// <summary>What the validation was asked for, with the support information the forms and the log show.</summary>
+		public LicenseValidationRequestInfo RequestInfo
+		{
+			get { return _requestInfo; }
+		}
+
+		public ValidationRecordCollection ValidationRecords
+		{
+			get { return _validationRecords; }
+		}
+
+		/// <summary>The error reported last, or null.</summary>
+		public ValidationRecord LatestValidationRecord
+		{
+			get { return _validationRecords.Count == 0 ? null : _validationRecords[_validationRecords.Count - 1]; }
+		}
+
+		/// <summary>Values the limits keep while this validation lasts (what was tried, what was used).</summary>
+		public Hashtable Items
+		{
+			get { return _items; }
+		}
+
+		public ValidationResult ReportError(ValidationRecord record)
+		{
+			Check.NotNull(record, "record");
+			_validationRecords.Add(record);
+			return ValidationResult.Invalid;
+		}
+
+		/// <summary>Reports an error of <paramref name="source"/> (a limit, an activation profile...).</summary>
+		public ValidationResult ReportError(string errorId, object source, params object[] args)
+		{
+			return ReportError(new ValidationRecord(errorId, source, args));
+		}
+
+		public ValidationResult ReportError(string errorId, object source, Exception exception, ErrorSeverity severity, params object[] args)
+		{
+			return ReportError(new ValidationRecord(errorId, source, exception, severity, args));
+		}
+	}
+}
