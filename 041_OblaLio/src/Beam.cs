@@ -12,7 +12,7 @@ using System.Diagnostics;
 
 namespace OblaLio
 {
-    public class Beam : Evaluation, IBeam
+    public class Beam : Evaluation, IBeam, IGeometric
     {
         private ILayer cachedLayer;
         private IMaterial material;

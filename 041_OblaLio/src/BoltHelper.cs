@@ -111,7 +111,7 @@ namespace OblaLio
                 return null;
             }
 
-            var minParamInfo = minHoleEdgeInfo.FirstOrDefault(t => t.MinParam == minParam);
+            var minParamInfo = minHoleEdgeInfo.FirstOrDefault(t => t.MaxParam == minParam);
             if (minParamInfo.Edges == null)
             {
                 return null;

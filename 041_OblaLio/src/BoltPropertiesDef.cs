@@ -7,8 +7,6 @@ namespace OblaLio
     using OblaLio.Geometry;
     using OblaLio.Serialization;
 
-    using UnitSystem = OblaLio.Tools.Unit.Units;
-
     /// <summary>
     /// Bolt properties data storage object.
     /// </summary>

@@ -61,7 +61,7 @@ namespace OblaLio
           // Holes, notches and protrusions are detected on the copy; they are reported through
           // holesAndNotches but stay in the copied body that the face loop below walks.
           PreProcess(copiedBody, out var holeFaces, out var notchFaces, out var protrusionFaces);
-          foreach (var face in Walk.Over(holeFaces, notchFaces, protrusionFaces))
+          foreach (var face in Walk.Over<IFace>(Walk.Over<IFace>(holeFaces, notchFaces), protrusionFaces))
           {
             holesAndNotches.Add(copiedForm2NominalMap.GetValue(face));
           }

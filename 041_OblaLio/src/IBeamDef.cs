@@ -6,7 +6,7 @@ namespace OblaLio
   /// <summary>
   /// An <see cref="IBeamDef"/> defines an IBeam evaluation/geometric object. This is used in MELMEDEX Simulation.
   /// </summary>
-  public interface IBeamDef : IDefinition, IHasLayerDef, IHasVisibilityDef, IHasMaterialDef
+  public interface IBeamDef : IDefinition, IHasLayerDef, IHasMasterColorDef, IHasVisibilityDef, IHasMaterialDef
   {
     #region Beam properties
 

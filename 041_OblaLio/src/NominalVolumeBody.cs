@@ -70,7 +70,7 @@ namespace OblaLio
 			// The seed face is optional; a null moniker makes SeedFace return null.
 			IMoniker<INominalFace> seedNomFaceMoniker = seedNomFace?.Moniker;
 			PreCreateNominalBody(parent, body);
-			InternalObject def = new NominalVolumeBodyDef(parent.Definition, capNomEdgeMonikers, capNomBodyMonikers, contributingNomBodyMonikers, seedNomFaceMoniker, seedPoint, merge, imprintEdges, createShareTopology, body);
+			var def = new NominalVolumeBodyDef(parent.Definition, capNomEdgeMonikers, capNomBodyMonikers, contributingNomBodyMonikers, seedNomFaceMoniker, seedPoint, merge, imprintEdges, createShareTopology, body);
 
 			// The body must be evaluated before labelling, because LabelNewBodyGeometry takes the
 			// evaluated body.
@@ -129,7 +129,7 @@ namespace OblaLio
 
 			IMoniker<INominalFace> seedNomFaceMoniker = seedNomFace?.Moniker;
 			PreCreateNominalBody(parent, body);
-			InternalObject def = new NominalVolumeBodyDef(parent.Definition, capNomEdgeMonikers, capNomFaceMonikers, capNomBodyMonikers, contributingNomBodyMonikers, seedNomFaceMoniker, seedPoint, merge, imprintEdges, createShareTopology, body);
+			var def = new NominalVolumeBodyDef(parent.Definition, capNomEdgeMonikers, capNomFaceMonikers, capNomBodyMonikers, contributingNomBodyMonikers, seedNomFaceMoniker, seedPoint, merge, imprintEdges, createShareTopology, body);
 			var nomVolumeBody = ((INominalVolumeBodyDef)def).GetEvaluation(parent.Context);
 			LabelNewBodyGeometry(nomVolumeBody, body, LabelOptions.Labels | LabelOptions.Names);
 

@@ -1,5 +1,3 @@
-using Modeler = OblaLio.Api.V19.Modeler;
-
 namespace OblaLio
 {
     public static class NominalVolumeBodyHelper
@@ -7,10 +5,10 @@ namespace OblaLio
         /// <summary>
         /// Null input returns false rather than throwing; the type test would also reject null.
         /// </summary>
-        public static bool IsVolumeBody(Modeler.IEvaluation eval)
+        public static bool IsVolumeBody(IEvaluation eval)
         {
             if (eval == null) return false;
-            return eval is Modeler.INominalVolumeBody;
+            return eval is INominalVolumeBody;
         }
 
     }

@@ -168,7 +168,7 @@ namespace OblaLio
 			if (firstEabd.IsInVicinity(secondEabd, tolerance - Accuracy.LengthAccuracy))
 			{
 				joinFaces.AddRange(firstFaces);
-				joinFaces.AddRange(Walk.InReverse(secondFaces));
+				joinFaces.AddRange(Walk.InReverse(secondFaces.ToList()));
 				return CurveChain.DoJoin(first, second, tolerance, false, true);
 			}
 			if (firstStad.IsInVicinity(secondEabd, tolerance - Accuracy.LengthAccuracy))
@@ -179,7 +179,7 @@ namespace OblaLio
 			}
 			if (firstStad.IsInVicinity(secondStad, tolerance - Accuracy.LengthAccuracy))
 			{
-				joinFaces.AddRange(Walk.InReverse(secondFaces));
+				joinFaces.AddRange(Walk.InReverse(secondFaces.ToList()));
 				joinFaces.AddRange(firstFaces);
 				return CurveChain.DoJoin(second, first, tolerance, true, false);
 			}
@@ -594,7 +594,7 @@ namespace OblaLio
 			IEnumerable<CurveChain> newProfiles = thisProfileBox.Diameter > otherProfileBox.Diameter ?
 				GetCleanProfile(sweep.Profile, profile) : GetCleanProfile(profile, sweep.Profile);
 
-			return new SweepInfoAdvance(Walk.Over(sweep.TargetFaces, otherSweep.TargetFaces),
+			return new SweepInfoAdvance(Walk.Over<INominalFace>(sweep.TargetFaces, otherSweep.TargetFaces),
 				new CurveChain(joinedCurve, Accuracy.LengthAccuracy), newProfiles, sweep.Plane);
 		}
 
@@ -791,7 +791,7 @@ namespace OblaLio
 					return null;
 			}
 
-			return new SweepInfoAdvance(Walk.Over(sweep.TargetFaces, otherSweep.TargetFaces), joinTrajectoryChain, sweep.Profile, sweep.Plane);
+			return new SweepInfoAdvance(Walk.Over<INominalFace>(sweep.TargetFaces, otherSweep.TargetFaces), joinTrajectoryChain, sweep.Profile, sweep.Plane);
 		}
 
 		/// <summary>
@@ -901,7 +901,7 @@ namespace OblaLio
 
 			Direction? normal = null;
 			IPlane plane;
-			if (TrimmedCurve.IsPlanarSet(Walk.Over(sweepFrom.Trajectory.Segments, sweepTo.Trajectory.Segments), out plane))
+			if (TrimmedCurve.IsPlanarSet(Walk.Over<ITrimmedCurve>(sweepFrom.Trajectory.Segments, sweepTo.Trajectory.Segments), out plane))
 				normal = plane.Direction;
 
 			// 曲線に沿って FromSweepプレインを Fromと起点を一致した toSweepプレインへトランスフォーム
@@ -1044,7 +1044,7 @@ namespace OblaLio
 					// so its radius is the distance from the seed to that centre.
 					Point3D center = new Plane(seedPoint, circle.Direction).ProjectPoint(circle.Origin).Point;
 					Circle c = new Circle(center, circle.Direction, Point3D.GetDistanceOfTwoPoints(center, seedPoint));
-					ICollection<Point3D> resultPoints = Plane.IntersectPlaneAndCircle(startPlane, c);
+					ICollection<Point3D> resultPoints = Geometry.Plane.IntersectPlaneAndCircle(startPlane, c);
 					if (resultPoints.Count == 0)
 						return null;
 

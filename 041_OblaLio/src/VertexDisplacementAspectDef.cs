@@ -5,7 +5,6 @@ using System.Runtime.Serialization;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Serialization;
-using OblaLio.Design;
 using static OblaLio.BuildVersion;
 
 namespace OblaLio {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using OblaLio.Geometry;
-using Nominal;
 
 namespace OblaLio
 {
@@ -58,9 +57,9 @@ namespace OblaLio
                     workpieceType: workpieceType, 
                     frame: frame, 
                     cushion: cushion, 
-                    contributingBodies: contributingBodies, 
-                    contributingFaces: contributingFaces,
-                    customShapeMoniker: customShape != null ? customShape.Moniker : null)
+                    contributingBodyMonikers: contributingBodies, 
+                    contributingFaceMonikers: contributingFaces,
+                    customShape: customShape != null ? customShape.Moniker : null)
                 .GetEvaluation(parent.Context);
         }
 

@@ -1,5 +1,5 @@
 using OblaLio.Geometry;
-using Nominal;
+using System.Collections.Generic;
 
 namespace OblaLio
 {
@@ -58,5 +58,11 @@ namespace OblaLio
         public IFrame Frame { get { return Master.Frame; } }
 
         public IWorkpieceCushion Cushion { get { return Master.Cushion; } set { Master.Cushion = value; } }
+
+        /// <summary>
+        /// The master's contributing bodies and faces, resolved in this occurrence's context.
+        /// </summary>
+        public ICollection<INominalBody> ContributingBodies { get { return EvalContext.GetEvaluations(Context, Definition.ContributingBodies); } }
+        public ICollection<INominalFace> ContributingFaces { get { return EvalContext.GetEvaluations(Context, Definition.ContributingFaces); } }
     }
 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Geometry;
 using OblaLio.Collections;
-using OblaLio.BodyChanges;
+using static OblaLio.BodyChanges;
 
 namespace OblaLio.Sketch
 {

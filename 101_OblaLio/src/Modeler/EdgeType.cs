@@ -27,6 +27,5 @@ namespace OblaLio.Modeler
     Open = 15,
     CurveEdge = 16,
     Seam = 17,
-    Arrowhead = 18,
   }
 }

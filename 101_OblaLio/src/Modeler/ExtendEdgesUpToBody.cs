@@ -1,6 +1,5 @@
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Modeler.Spatial;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -2344,6 +2343,26 @@ namespace OblaLio.Modeler
             private Set<IEdge> generalEdgesOnsideFaces;
             private int index;
             private Set<IEdge> topBoundaryEdges;
+
+            /// <summary>
+            /// An extension with cap faces only (none, or the cap face whose outer loop the edges are).
+            /// </summary>
+            public LaminarExtension(ICollection<IEdge> laminarEdges, ICollection<IFace> capPlanarFaces, bool isConcave)
+                : this(laminarEdges, capPlanarFaces, null, isConcave)
+            {
+            }
+
+            /// <summary>
+            /// The laminar edges, the extension faces (caps) and the faces round the laminar loop (sides)
+            /// are kept as sets of their own; a null collection gives an empty set.
+            /// </summary>
+            public LaminarExtension(ICollection<IEdge> laminarEdges, ICollection<IFace> capPlanarFaces, ICollection<IFace> sideFaces, bool isConcave)
+            {
+                this.laminarEdges = laminarEdges == null ? new Set<IEdge>() : new Set<IEdge>(laminarEdges);
+                this.capPlanarFaces = capPlanarFaces == null ? new Set<IFace>() : new Set<IFace>(capPlanarFaces);
+                this.sideFaces = sideFaces == null ? new Set<IFace>() : new Set<IFace>(sideFaces);
+                this.isConcave = isConcave;
+            }
 
             public Set<IEdge> LaminarEdges
             {

@@ -24,6 +24,38 @@ namespace OblaLio.Modeler
         { }
 
         /// <summary>
+        /// One signature per edge of the face, loop by loop in fin order: an attachment edge gets the
+        /// attachment signature, any other edge the signatures of its start and end points, oriented as
+        /// its fin and the face run, where an end that meets an attachment edge stays empty.
+        /// </summary>
+        public FaceSignature(IFace face, ICollection<IEdge> attachmentEdges)
+        {
+            this.face = face;
+            radius = GetSurfaceRadius(face);
+            edges = new List<EdgeSignature>();
+            foreach (ILoop loop in face.Loops)
+            {
+                foreach (IFin fin in loop.Fins)
+                {
+                    IEdge edge = fin.Edge;
+                    if (attachmentEdges.Contains(edge))
+                    {
+                        edges.Add(EdgeSignature.Attachment);
+                        continue;
+                    }
+                    var points = new List<PointSignature>();
+                    foreach (EdgeVertex vertex in new[] { EdgeVertex.Start, EdgeVertex.End })
+                    {
+                        points.Add(EdgeMeetsAttachmentEdge(edge, vertex, attachmentEdges)
+                            ? PointSignature.Empty
+                            : new PointSignature(vertex, edge, fin.IsReversed, face.Surface, face.IsReversed));
+                    }
+                    edges.Add(new EdgeSignature(edge, points));
+                }
+            }
+        }
+
+        /// <summary>
         /// Returns null for any surface that is not a cylinder, sphere or torus.
         /// </summary>
         private static double? GetSurfaceRadius(IHasSurface hasSurface)

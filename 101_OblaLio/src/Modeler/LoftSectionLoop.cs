@@ -15,6 +15,48 @@ namespace OblaLio.Modeler
     /// </summary>
     public class LoftSectionLoop: ICloneable<LoftSectionLoop>, ICloneable//Master Section, always a single body
     {
+        /// <summary>
+        /// A section built from a face's loop: the loop's face, no added curves, closed.
+        /// </summary>
+        /// <param name="nominalBody">The body the section belongs to, if any.</param>
+        /// <param name="loop">The loop of the section.</param>
+        /// <param name="matrix">Position, axes and scale of the section; null for none (identity).</param>
+        public LoftSectionLoop(IBounded nominalBody, ILoop loop, Matrix? matrix)
+            : this(nominalBody, loop, loop.Face, matrix)
+        {
+            closed = true;
+        }
+
+        /// <summary>
+        /// A section grown from one curve: its ends are the ends of the chain, which further curves
+        /// continue (<see cref="AddContinuationCurve"/>).
+        /// </summary>
+        /// <param name="nominalBody">The body the section belongs to, if any.</param>
+        /// <param name="curve">The first curve of the chain; an edge's ends are its vertex points.</param>
+        /// <param name="matrix">Position, axes and scale of the section; null for none (identity).</param>
+        public LoftSectionLoop(IBounded nominalBody, ITrimmedCurve curve, Matrix? matrix)
+            : this(nominalBody, null, null, matrix)
+        {
+            curves.Add(curve);
+            edges.Add(curve);
+            IEdge edge = curve as IEdge;
+            startPoint = edge != null ? edge.StartVertexPoint : curve.StartPoint;
+            endPoint = edge != null ? edge.EndVertexPoint : curve.EndPoint;
+            closed = startPoint == endPoint;
+        }
+
+        private LoftSectionLoop(IBounded nominalBody, ILoop loop, IFace face, Matrix? matrix)
+        {
+            this.nominalBody = nominalBody;
+            this.loop = loop;
+            this.face = face;
+            this.matrix = matrix ?? Matrix.Identity;
+            blendPoints = new List<BlendPoint>();
+            curves = new List<ITrimmedCurve>();
+            edges = new List<ITrimmedCurve>();
+            nonTangents = new Set<IBoundedGeometry>();
+        }
+
         public double Magnitude
         {
             get { return magnitude; }

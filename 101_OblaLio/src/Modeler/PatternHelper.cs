@@ -559,7 +559,7 @@ namespace OblaLio.Modeler
         {
             // Only Arrowhead vertices are followed; for any other vertex the same edge is
             // returned, which ends the chain at once in WalkBoundaryEdgeChains.
-            if (orientedEdge.Edge.VertexType != EdgeType.Arrowhead)
+            if (orientedEdge.Edge.VertexType != VertexType.Arrowhead)
                 return orientedEdge;
             ICollection<IEdge> vertexEdges = CollectionHelper.Filter(orientedEdge.Edge.GetEdgesAtVertex(orientedEdge.IsReversed ? EdgeVertex.Start : EdgeVertex.End),
                 delegate(IEdge edge) { return boundaryEdges.Contains(edge); });

@@ -162,6 +162,78 @@ namespace OblaLio.Modeler
             private readonly Face[] faces;
             private readonly MultiValueDictionary<ITrimmedCurve, Edge> curveToEdge;
 
+            /// <summary>
+            /// The edges and vertices of the table's curves that lie in the body's plane, and a face for
+            /// each loop that bounds a region: the half-edges round each vertex are sorted, the directed
+            /// edges are walked into loops, and the loop of the largest area (round the outside of the
+            /// curves), the loops turning its way and the loops of no area bound no face.
+            /// </summary>
+            public Shell(Lump lump, CurveEdgeTable edgeTable)
+            {
+                this.lump = lump;
+                IPlane plane = lump.Body.plane;
+                Dictionary<Edge, List<Fin>> finLists;
+                GetPlanarEdgesAndVertices(this, plane, edgeTable, out edges, out vertices, out finLists, out curveToEdge);
+                foreach (var vertex in vertices)
+                {
+                    if (vertex.HalfEdges.Count != 0)
+                        vertex.SortEdgesAroundVertex();
+                }
+
+                var protoLoops = new List<List<Pair<Edge, bool>>>(GetProtoLoops(edges));
+                var areas = protoLoops.ConvertAll(protoLoop => GetSignedArea(protoLoop, plane));
+                int outside = -1;
+                for (int i = 0; i < areas.Count; i++)
+                {
+                    if (outside < 0 || Math.Abs(areas[i]) > Math.Abs(areas[outside]))
+                        outside = i;
+                }
+
+                var faceList = new List<Face>();
+                for (int i = 0; i < protoLoops.Count; i++)
+                {
+                    if (i == outside || Math.Sign(areas[i]) == Math.Sign(areas[outside]) || Accuracy.LengthIsZero(Math.Sqrt(Math.Abs(areas[i]))))
+                        continue;
+                    var loops = new List<Loop>();
+                    var face = new Face(this, loops);
+                    var fins = new List<Fin>();
+                    var loop = new Loop(face, fins);
+                    loops.Add(loop);
+                    foreach (var pair in protoLoops[i])
+                    {
+                        var fin = new Fin(loop, pair.First, pair.Second);
+                        fins.Add(fin);
+                        finLists[pair.First].Add(fin);
+                    }
+                    faceList.Add(face);
+                }
+                faces = faceList.ToArray();
+            }
+
+            /// <summary>
+            /// The area a loop of directed edges bounds, positive where it turns anticlockwise about the
+            /// plane's normal; each edge is sampled at 16 points along its direction in the loop.
+            /// </summary>
+            private static double GetSignedArea(List<Pair<Edge, bool>> protoLoop, IPlane plane)
+            {
+                const int samples = 16;
+                var points = new List<Point3D>();
+                foreach (var pair in protoLoop)
+                {
+                    ITrimmedCurve curve = pair.First.TrimmedCurve;
+                    Interval interval = curve.Interval;
+                    for (int i = 0; i < samples; i++)
+                    {
+                        double t = pair.Second ? 1 - (double)i / samples : (double)i / samples;
+                        points.Add(curve.Evaluate(interval.Start + t * interval.Span).Point);
+                    }
+                }
+                Vector sum = Vector.Zero;
+                for (int i = 1; i + 1 < points.Count; i++)
+                    sum += Vector.Cross(points[i] - points[0], points[i + 1] - points[0]);
+                return points.Count == 0 ? 0 : Vector.Dot(sum, plane.ProjectPointToSurface(points[0]).Normal) / 2;
+            }
+
             public bool Equals(IForeignShell other)
                 => ReferenceEquals(other, this);
 

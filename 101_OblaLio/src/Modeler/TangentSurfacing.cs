@@ -1,5 +1,4 @@
 using OblaLio.Geometry;
-using OblaLio.Topology;
 using System;
 using System.Collections.Generic;
 
@@ -76,9 +75,9 @@ namespace OblaLio.Modeler
             {
                 Point3D point = FaceGeometry.MidPoint(first);
                 if (SecondFace != null)
-                    point = Point3D.GetCentroid(point, FaceGeometry.MidPoint(SecondFace));
+                    point = Point3D.GetCentroid(new[] { point, FaceGeometry.MidPoint(SecondFace) });
                 else if (SecondCurve != null)
-                    point = Point3D.GetCentroid(point, SecondCurve.MidPoint);
+                    point = Point3D.GetCentroid(new[] { point, SecondCurve.MidPoint });
                 return new Line(point, alongDirection);
             }
         }

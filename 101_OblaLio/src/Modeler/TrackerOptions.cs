@@ -30,5 +30,9 @@ namespace OblaLio.Modeler
         ConvertSheets = 0x1000,
         CopyLabels = 0x2000,
         Locked = 0x4000,
+        AddNewItems = TrackNewTopology,
+        StoreNewOldCorrespondence = EdgesAndFaces,
+        StoreOldNewCorrespondence = EdgesAndFaces,
+        Fragments = 0x8000,
     }
 }

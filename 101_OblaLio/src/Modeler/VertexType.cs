@@ -10,5 +10,6 @@ namespace OblaLio.Modeler
         Ring,
         Periodic,
         Isolated,
+        Arrowhead,
     }
 }

@@ -149,6 +149,16 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// Determines whether the given evaluation is visible, with no visual overrider.
+        /// </summary>
+        /// <param name="eval">Evaluation which may be visible or not</param>
+        /// <returns>true if the evaluation is visible or false if not</returns>
+        public static bool IsVisible(IHasVisibility eval)
+        {
+            return IsVisible(eval, null);
+        }
+
+        /// <summary>
         /// Determines whether the given evaluation is visible.
         /// </summary>
         /// <param name="eval">Evaluation to check visibility for</param>
