@@ -1845,7 +1845,11 @@ namespace OblaLio
         /// <summary>
         /// An occurrence in the slot of an insert is visible only while its insert is, as <see cref="OnlyIfParentIsVisible"/>.
         /// </summary>
-        SlotAndInsert = OnlyIfParentIsVisible
+        SlotAndInsert = OnlyIfParentIsVisible,
+        /// <summary>
+        /// Visible only while both the object and its parent are (the AND of the two), as <see cref="OnlyIfParentIsVisible"/>.
+        /// </summary>
+        VisibleIsAndOfChange = OnlyIfParentIsVisible
     }
 
     /// <summary>
