@@ -14,6 +14,7 @@ namespace ZaltaVex.Licensing.v3
         Custom4 = 4,
         NotSet = 0,
         SerialNumber = 5,
-        Simple = 7
+        Simple = 7,
+        Unknown = NotSet
     }
 }

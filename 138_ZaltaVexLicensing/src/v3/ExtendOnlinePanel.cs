@@ -166,7 +166,7 @@ namespace ZaltaVex.Licensing.v3
                     continue;
 
                 if (this._requests[i] == null || (this._requests[i].Request == null || (this._requests[i].Request.IsComplete && 
-					this._requests[i].Result != ValidationResult.Valid && this._requests[i].Result != ValidationResult.Retry)))
+					this._requests[i].Result != v4.ValidationResult.Valid && this._requests[i].Result != v4.ValidationResult.Retry)))
                     this._requests[i] = new RequestEntry(limit, this._superForm.Context, new EventHandler(this.Completed));
             }
 		}
@@ -216,11 +216,11 @@ namespace ZaltaVex.Licensing.v3
 					continue;
 				if (entry.Request != null && !entry.Request.IsComplete)
 					return;
-				canceled |= entry.Result == ValidationResult.Canceled;
-				retry |= entry.Result == ValidationResult.Retry;
+				canceled |= entry.Result == v4.ValidationResult.Canceled;
+				retry |= entry.Result == v4.ValidationResult.Retry;
 				// A Retry result counts toward success, but the retry branch below is taken first
 				// anyway.
-				success &= entry.Result == ValidationResult.Retry || entry.Result == ValidationResult.Valid;
+				success &= entry.Result == v4.ValidationResult.Retry || entry.Result == v4.ValidationResult.Valid;
 			}
 			
 			if (canceled)
@@ -335,7 +335,7 @@ namespace ZaltaVex.Licensing.v3
 		private sealed partial class RequestEntry
 		{
 			public AsyncValidationRequest Request;
-			public ValidationResult Result;
+			public v4.ValidationResult Result;
 			private EventHandler _completed;
 			
 			/// <summary>

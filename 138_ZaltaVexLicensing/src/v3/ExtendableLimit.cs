@@ -2,6 +2,7 @@ namespace ZaltaVex.Licensing.v3
 {
 	using Microsoft.Win32;
 	using System;
+	using ZaltaVex.Licensing.v4;
     
 	[Serializable]
 	abstract class ExtendableLimit : SuperFormLimit, IExtendableLimit, IPurchaseLimit, IServerLimit
@@ -29,10 +30,10 @@ namespace ZaltaVex.Licensing.v3
 		protected ExtendableLimit()
 		{
 			_servers = new UriCollection();
-			_servers.Changed += new CollectionEventHandler(_servers_Changed);
+			_servers.Changed += new v4.CollectionEventHandler(_servers_Changed);
 		}
 
-		private void _servers_Changed(object sender, CollectionEventArgs e)
+		private void _servers_Changed(object sender, v4.CollectionEventArgs e)
 		{
 			OnCollectionChanged(sender, "Servers", e);
 		}
@@ -336,7 +337,7 @@ namespace ZaltaVex.Licensing.v3
 			return true;
 		}
 
-		public ValidationResult ExtendAtServer(SecureLicenseContext context, bool reportError)
+		public v4.ValidationResult ExtendAtServer(SecureLicenseContext context, bool reportError)
 		{
 			return ExtendAtServerInternal(context, reportError, null);
 		}
@@ -345,7 +346,7 @@ namespace ZaltaVex.Licensing.v3
 		/// Tries each server in turn. The first server whose answer raises this limit wins; every
 		/// failure is added to rec and reported only when all servers are exhausted.
 		/// </summary>
-		private ValidationResult ExtendAtServerInternal(SecureLicenseContext context, bool reportError, object[] args)
+		private v4.ValidationResult ExtendAtServerInternal(SecureLicenseContext context, bool reportError, object[] args)
 		{
 			ValidationRecord rec = new ValidationRecord("E_CannotExtendAtServer", this, null, ErrorSeverity.Normal);
 
@@ -379,7 +380,7 @@ namespace ZaltaVex.Licensing.v3
 						if (result.Success)
 						{
 	                        if (result.Retry)
-	                            return ValidationResult.Retry;
+	                            return v4.ValidationResult.Retry;
 
 							// A copy without this limit cannot be merged, so validation restarts
 							// with the returned licence file.
@@ -398,7 +399,7 @@ namespace ZaltaVex.Licensing.v3
 									// The signature is taken over only after the value was changed
 									// to the server's value.
 									License.Signature = limit.License.Signature;
-	                                return ValidationResult.Valid;
+	                                return v4.ValidationResult.Valid;
 								}
 	                            }
 							}
@@ -426,7 +427,7 @@ namespace ZaltaVex.Licensing.v3
 			if (reportError)
 				context.ReportError(rec);
 
-			return ValidationResult.Invalid;
+			return v4.ValidationResult.Invalid;
 		}
 
 		public AsyncValidationRequest ExtendAtServerAsync(SecureLicenseContext context, bool reportError, EventHandler completedHandler)
@@ -585,7 +586,7 @@ namespace ZaltaVex.Licensing.v3
 			return base.CreatePanel(pageId, context);
 		}
 
-		protected ValidationResult TryExtend(SecureLicenseContext context)
+		protected v4.ValidationResult TryExtend(SecureLicenseContext context)
 		{
 			// make sure we do a stealth extension only once
 			if (AutoExtend && context.Items[UniqueId + ".TriedAuto"] == null)
@@ -601,17 +602,17 @@ namespace ZaltaVex.Licensing.v3
                     switch (formResult)
                     {
                         case FormResult.Success:
-                            return ValidationResult.Valid;
+                            return v4.ValidationResult.Valid;
                         case FormResult.Retry:
-                            return ValidationResult.Retry;
+                            return v4.ValidationResult.Retry;
                     }
                 }
                 else
                 {
-                    ValidationResult vr = ExtendAtServerInternal(context, true, null);
+                    v4.ValidationResult vr = ExtendAtServerInternal(context, true, null);
 
                     // Only an Invalid result falls through to asking the user.
-                    if (vr != ValidationResult.Invalid)
+                    if (vr != v4.ValidationResult.Invalid)
                         return vr;
                 }
 			}
@@ -624,13 +625,13 @@ namespace ZaltaVex.Licensing.v3
                 switch (formResult)
                 {
                     case FormResult.Success:
-                        return ValidationResult.Valid;
+                        return v4.ValidationResult.Valid;
                     case FormResult.Retry:
-                        return ValidationResult.Retry;
+                        return v4.ValidationResult.Retry;
                 }
             }
 
-            return ValidationResult.Invalid;
+            return v4.ValidationResult.Invalid;
 		}
 	}
 }

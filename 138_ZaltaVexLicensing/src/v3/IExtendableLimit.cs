@@ -22,7 +22,7 @@ namespace ZaltaVex.Licensing.v3
         CodeAlgorithm CodeAlgorithm { get; set; }
         string CodeMask { get; set; }
         int ExtendableValue { get; set; }
-        ValidationResult ExtendAtServer(SecureLicenseContext context, bool reportError);
+        v4.ValidationResult ExtendAtServer(SecureLicenseContext context, bool reportError);
         /// <summary>
         /// completedHandler is called once the server request has finished.
         /// </summary>

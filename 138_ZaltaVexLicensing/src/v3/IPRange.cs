@@ -2,6 +2,7 @@ namespace ZaltaVex.Licensing.v3
 {
 	using System;
 	using System.Net;
+	using ZaltaVex.Licensing.v4;
 
     /// <summary>
     /// An inclusive range of addresses from First to Last; both ends default to null.
@@ -29,6 +30,12 @@ namespace ZaltaVex.Licensing.v3
 
         public IPRange()
         {
+        }
+
+        public IPRange(IPAddress first, IPAddress last)
+        {
+            First = first;
+            Last = last;
         }
 
         public IPAddress First

@@ -2,6 +2,7 @@ namespace ZaltaVex.Licensing.v3
 {
 	using System;
 	using System.ComponentModel;
+	using ZaltaVex.Licensing.v4;
 
 	/// <summary>
 	/// List of IP ranges in which each range may belong to only one collection at a time, tracked
@@ -18,7 +19,7 @@ namespace ZaltaVex.Licensing.v3
 			set { this.List[index] = value; }
 		}
 
-		protected override void OnChanged(CollectionEventArgs e)
+		protected override void OnChanged(v4.CollectionEventArgs e)
 		{
 			var range = e.Element as IPRange;
 			if(e.Action == CollectionChangeAction.Add)

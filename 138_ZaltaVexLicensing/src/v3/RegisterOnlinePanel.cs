@@ -184,16 +184,16 @@ namespace ZaltaVex.Licensing.v3
 		{
 			// A panel already removed from its form ignores a late completion.
 			if (this.Parent == null) return;
-			ValidationResult result = this._request.GetResult();
+			v4.ValidationResult result = this._request.GetResult();
 			switch (result)
 			{
-				case ValidationResult.Valid:
+				case v4.ValidationResult.Valid:
 					this.BeginInvoke(new MethodInvoker(this.ShowOK));
 					break;
-				case ValidationResult.Retry:
+				case v4.ValidationResult.Retry:
 					this.Return(FormResult.Retry);
 					break;
-				case ValidationResult.Canceled:
+				case v4.ValidationResult.Canceled:
 					this.Return(FormResult.Incomplete);
 					break;
 				default:

@@ -548,13 +548,13 @@ namespace ZaltaVex.Licensing.v3 {
         {
             switch ( _registerRequest.GetResult() )
             {
-                case ValidationResult.Retry:
+                case v4.ValidationResult.Retry:
                     Return( FormResult.Retry );
                     break;
-                case ValidationResult.Valid:
+                case v4.ValidationResult.Valid:
                     Return( FormResult.Success );
                     break;
-                case ValidationResult.Canceled:
+                case v4.ValidationResult.Canceled:
                     this.Invoke( (MethodInvoker) CompleteRegistration, null );
                     ShowMessageBox( "E_InvalidSerialOrFailure",null,MessageBoxButtons.OK,MessageBoxIcon.Error );
                     break;

@@ -1,4 +1,5 @@
 using System;
+using ZaltaVex.Licensing.v3;
 
 
 namespace ZaltaVex.Licensing.v4

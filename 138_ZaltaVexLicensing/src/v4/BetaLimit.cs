@@ -3,6 +3,7 @@ using System.Linq;
 
 using System.Text;
 using System.Xml;
+using ZaltaVex.Licensing.v3;
 
 namespace ZaltaVex.Licensing.v4
 {

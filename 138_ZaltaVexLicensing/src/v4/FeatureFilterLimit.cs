@@ -2,6 +2,7 @@ using System;
 
 using System.Text;
 using System.Xml;
+using ZaltaVex.Licensing.v3;
 
 namespace ZaltaVex.Licensing.v4
 {

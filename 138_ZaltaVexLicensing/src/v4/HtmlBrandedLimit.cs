@@ -4,6 +4,7 @@ using System.Text;
 using System.Xml;
 
 using ZaltaVex.Licensing.v4.Restrictions;
+using ZaltaVex.Licensing.v3;
 
 namespace ZaltaVex.Licensing.v4
 {

@@ -3,13 +3,20 @@ using System.Text;
 using System.Net;
 using System.Xml;
 using System.Web;
+using ZaltaVex.Licensing.v3;
 
 namespace ZaltaVex.Licensing.v4
 {
 	[Serializable()]
 	class IPAddressLimit : Limit
 	{
-		IPRangeCollection _ranges ;
+		v3.IPRangeCollection _ranges ;
+
+		public IPAddressLimit()
+		{
+			_ranges = new v3.IPRangeCollection() ;
+			_ranges.Changed += new CollectionEventHandler(_ranges_Changed) ;
+		}
 
 		private void _ranges_Changed(object sender, CollectionEventArgs e)
 		{
@@ -18,7 +25,7 @@ namespace ZaltaVex.Licensing.v4
 				License.AttachChangeBubbler(e) ;
 		}
 
-		public IPRangeCollection Ranges
+		public v3.IPRangeCollection Ranges
 		{
 			get { return _ranges ; }
 		}

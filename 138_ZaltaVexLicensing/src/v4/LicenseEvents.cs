@@ -16,7 +16,7 @@ namespace ZaltaVex.Licensing.v4
 		private object _collectionItem;
 		private CollectionChangeAction _collectionAction;
 
-		private Stack _bubbleStack;
+		private Stack _bubbleStack = new Stack();
 
 		public ChangeEventArgs()
 		{

@@ -4,6 +4,7 @@ using System.Text;
 using System.Xml;
 using System.Web.UI;
 using System.Web.Services.Protocols;
+using ZaltaVex.Licensing.v3;
 
 namespace ZaltaVex.Licensing.v4
 {

@@ -717,6 +717,12 @@ namespace ZaltaVex.Licensing.v4
 			_wasValidated = false;
 		}
 
+		/// <summary>Tells that a collection the limit holds (named <paramref name="property"/>) changed.</summary>
+		protected void OnCollectionChanged(object sender, string property, CollectionEventArgs e)
+		{
+			OnChanged(property);
+		}
+
 		protected internal virtual void MakeReadOnly()
 		{
 			_isReadOnly = true;

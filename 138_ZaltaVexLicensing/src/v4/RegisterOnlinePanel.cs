@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using ZaltaVex.Licensing.v3;
 
 namespace ZaltaVex.Licensing.v4
 {

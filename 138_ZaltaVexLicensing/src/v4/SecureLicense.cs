@@ -1,4 +1,6 @@
 using System;
+using System.ComponentModel;
+using ZaltaVex.Licensing.v3;
 
 namespace ZaltaVex.Licensing.v4
 {
@@ -34,6 +36,24 @@ namespace ZaltaVex.Licensing.v4
 				}
 				return _limits;
 			}
+		}
+
+		/// <summary>
+		/// Listens to an element added to a collection of one of the licence's limits (an IP range...): a later
+		/// change of it bubbles up to the licence, whose limits then no longer hold what was validated.
+		/// </summary>
+		internal void AttachChangeBubbler(CollectionEventArgs e)
+		{
+			IChange element = e.Element as IChange;
+			if (element == null) return;
+			if (e.Action == CollectionChangeAction.Add) element.Changed += new v3.ChangeEventHandler(Element_Changed);
+			else if (e.Action == CollectionChangeAction.Remove) element.Changed -= new v3.ChangeEventHandler(Element_Changed);
+		}
+
+		private void Element_Changed(object sender, ChangeEventArgs e)
+		{
+			e.BubbleStack.Push(sender);
+			foreach (Limit limit in Limits) limit._wasValidated = false;
 		}
 	}
 }

@@ -38,6 +38,12 @@ namespace ZaltaVex.Licensing.v4
 			get { return _items; }
 		}
 
+		/// <summary>The web request this validation runs in, or null outside a web application.</summary>
+		public System.Web.HttpContext GetHttpContext()
+		{
+			return System.Web.HttpContext.Current;
+		}
+
 		public ValidationResult ReportError(ValidationRecord record)
 		{
 			Check.NotNull(record, "record");

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Xml;
+using ZaltaVex.Licensing.v3;
 
 namespace ZaltaVex.Licensing.v4
 {
@@ -20,6 +21,17 @@ namespace ZaltaVex.Licensing.v4
     /// </summary>
     public static readonly Color DefaultBaseColor = Color.FromArgb (0, 128, 192);
 
+		/// <summary>An empty theme: its bags are created and hooked, so their changes reach Changed.</summary>
+		public SuperFormTheme()
+		{
+			_images = new ImageBag();
+			_images.Changed += new ChangeEventHandler(_images_Changed);
+			_colors = new ColorBag();
+			_colors.Changed += new ChangeEventHandler(_colors_Changed);
+			_properties = new PropertyBag();
+			_properties.Changed += new ChangeEventHandler(_properties_Changed);
+		}
+
 		/// <summary>
 		/// _colors is readonly and used here, so the chained parameterless constructor must create
 		/// the bags before the base color is applied.
@@ -31,7 +43,7 @@ namespace ZaltaVex.Licensing.v4
 
     #region IChange Implementation
 
-		public event ChangeEventHandler Changed;
+		public event v3.ChangeEventHandler Changed;
 
     private readonly ImageBag _images;
     private readonly ColorBag _colors;

@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using ZaltaVex.Licensing.v3;
 
 namespace ZaltaVex.Licensing.v4
 {

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using ZaltaVex.Licensing.v3;
 
 namespace ZaltaVex.Licensing.v4 {
 	sealed class AsmResProtocol : ICustomProtocol {
