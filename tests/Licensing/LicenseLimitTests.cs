@@ -29,5 +29,41 @@ namespace OblaLio.Tests.Licensing
             object record = context.GetType().GetProperty("LatestValidationRecord").GetValue(context, null);
             Assert.Equal("E_LicenseMarkedInvalid", record.GetType().GetProperty("ErrorId").GetValue(record, null));
         }
+
+        static object Range(string first, string last)
+        {
+            Type rangeType = Library.GetType("ZaltaVex.Licensing.v3.IPRange", true);
+            return Activator.CreateInstance(rangeType, System.Net.IPAddress.Parse(first), System.Net.IPAddress.Parse(last));
+        }
+
+        [Fact]
+        public void AnIPAddressLimitsRangeHoldsItsEndsAndWhatLiesBetweenOnly()
+        {
+            object range = Range("10.0.0.0", "10.0.255.255");
+            MethodInfo contains = range.GetType().GetMethod("Contains");
+
+            Assert.True((bool)contains.Invoke(range, new object[] { System.Net.IPAddress.Parse("10.0.0.0") }));
+            Assert.True((bool)contains.Invoke(range, new object[] { System.Net.IPAddress.Parse("10.0.17.4") }));
+            Assert.True((bool)contains.Invoke(range, new object[] { System.Net.IPAddress.Parse("10.0.255.255") }));
+            Assert.False((bool)contains.Invoke(range, new object[] { System.Net.IPAddress.Parse("10.1.0.0") }));
+            Assert.False((bool)contains.Invoke(range, new object[] { System.Net.IPAddress.Parse("9.255.255.255") }));
+        }
+
+        [Fact]
+        public void ARangeBelongsToOneIPAddressLimitOnly()
+        {
+            object first = Create("IPAddressLimit");
+            object second = Create("IPAddressLimit");
+            object range = Range("192.168.0.1", "192.168.0.9");
+            object firstRanges = first.GetType().GetProperty("Ranges").GetValue(first, null);
+            object secondRanges = second.GetType().GetProperty("Ranges").GetValue(second, null);
+            MethodInfo add = firstRanges.GetType().GetMethod("Add");
+
+            add.Invoke(firstRanges, new[] { range });
+            var thrown = Assert.Throws<TargetInvocationException>(() => add.Invoke(secondRanges, new[] { range }));
+
+            Assert.IsType<NotSupportedException>(thrown.InnerException);
+            Assert.Equal(0, (int)secondRanges.GetType().GetProperty("Count").GetValue(secondRanges, null));
+        }
     }
 }

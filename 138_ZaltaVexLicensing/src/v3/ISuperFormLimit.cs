@@ -1,5 +1,7 @@
 namespace ZaltaVex.Licensing.v3
 {
+    using ZaltaVex.Licensing.v4;
+
     internal interface ISuperFormLimit
     {
         /// <summary>

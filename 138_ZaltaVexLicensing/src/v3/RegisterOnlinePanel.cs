@@ -5,6 +5,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Resources;
 using System.Drawing;
+using ZaltaVex.Licensing.v4;
 
 namespace ZaltaVex.Licensing.v3
 {

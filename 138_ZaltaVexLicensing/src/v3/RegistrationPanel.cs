@@ -5,6 +5,7 @@ using System.Security.Permissions;
 using System.Text.RegularExpressions;
 
 using Microsoft.Win32;
+using ZaltaVex.Licensing.v4;
 
 namespace ZaltaVex.Licensing.v3 {
     internal class RegistrationPanel : SplitPanel {

@@ -8,6 +8,18 @@ namespace ZaltaVex.Licensing.v4
 	{
 		private SecureLicenseCollection _licenses;
 
+		private LicenseResourceCollection _resources;
+
+		/// <summary>The resources (images, texts) the licence file carries for all its licences.</summary>
+		public LicenseResourceCollection Resources
+		{
+			get
+			{
+				if (_resources == null) _resources = new LicenseResourceCollection();
+				return _resources;
+			}
+		}
+
 		public SecureLicenseCollection Licenses
 		{
 			get

@@ -25,6 +25,18 @@ namespace ZaltaVex.Licensing.v4
 			get { return _licenseFile; }
 		}
 
+		private LicenseResourceCollection _resources;
+
+		/// <summary>The resources (images, texts) the licence carries.</summary>
+		public LicenseResourceCollection Resources
+		{
+			get
+			{
+				if (_resources == null) _resources = new LicenseResourceCollection();
+				return _resources;
+			}
+		}
+
 		public LimitCollection Limits
 		{
 			get

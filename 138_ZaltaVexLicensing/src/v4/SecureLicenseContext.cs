@@ -15,10 +15,25 @@ namespace ZaltaVex.Licensing.v4
 		private readonly Hashtable _items = new Hashtable();
 		private readonly LicenseValidationRequestInfo _requestInfo = new LicenseValidationRequestInfo { SupportInfo = new SupportInfo() };
 
+		/// <summary>The context resources are read with when none is given: the validation running on this thread.</summary>
+		public static SecureLicenseContext ResolveContext
+		{
+			get { return SecureLicenseManager.CurrentContext; }
+		}
+
+		/// <summary>The licence whose resources the forms of this validation show (licres://license/...), or null.</summary>
+		public SecureLicense FormResourceLicense { get; set; }
+
 		/// <summary>What the validation was asked for, with the support information the forms and the log show.</summary>
 		public LicenseValidationRequestInfo RequestInfo
 		{
 			get { return _requestInfo; }
+		}
+
+		/// <summary>Who supports the product (name, e-mail, phone, web site) and how its forms are shown.</summary>
+		public SupportInfo SupportInfo
+		{
+			get { return _requestInfo.SupportInfo; }
 		}
 
 		public ValidationRecordCollection ValidationRecords

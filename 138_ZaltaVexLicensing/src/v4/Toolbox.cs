@@ -3,8 +3,11 @@ using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Net;
+using System.Security;
 using System.Security.Cryptography;
+using System.Threading;
 using System.Web;
+using System.Windows.Forms;
 
 namespace ZaltaVex.Licensing.v4
 {
@@ -21,6 +24,18 @@ namespace ZaltaVex.Licensing.v4
 		public static int FastParseInt32(string value)
 		{
 			return int.Parse(value, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>A date as the licence's XML writes it: the sortable form (yyyy-MM-ddTHH:mm:ss), invariant.</summary>
+		public static string FormatSortableDate(DateTime value)
+		{
+			return value.ToString("s", CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>The date FormatSortableDate wrote.</summary>
+		public static DateTime FastParseSortableDate(string value)
+		{
+			return DateTime.ParseExact(value, "s", CultureInfo.InvariantCulture);
 		}
 
 		/// <summary>
@@ -74,6 +89,80 @@ namespace ZaltaVex.Licensing.v4
 				return rijndael;
 			}
 			return Aes.Create();
+		}
+
+		/// <summary>A text with the XML special characters (&amp; &lt; &gt; &quot; &apos;) written as entities.</summary>
+		public static string XmlEncode(string value)
+		{
+			return value == null ? null : SecurityElement.Escape(value);
+		}
+
+		/// <summary>The text XmlEncode wrote, its entities read back (&amp;amp; last, so that no entity is read twice).</summary>
+		public static string XmlDecode(string value)
+		{
+			if (value == null) return null;
+			return value.Replace("&lt;", "<").Replace("&gt;", ">").Replace("&quot;", "\"").Replace("&apos;", "'").Replace("&amp;", "&");
+		}
+
+		/// <summary>
+		/// <paramref name="url"/> as an absolute address: as it is when absolute, else relative to the web request the
+		/// context runs in, else to the application's folder. Null for no address.
+		/// </summary>
+		public static Uri ResolveUrl(string url, SecureLicenseContext context)
+		{
+			if (url == null || url.Length == 0) return null;
+			Uri uri;
+			if (Uri.TryCreate(url, UriKind.Absolute, out uri)) return uri;
+			HttpContext httpc = context == null ? null : context.GetHttpContext();
+			if (httpc != null) return new Uri(httpc.Request.Url, url.TrimStart('~'));
+			return new Uri(new Uri(AppDomain.CurrentDomain.BaseDirectory), url.TrimStart('~', '/', '\\'));
+		}
+
+		/// <summary>True in a remote desktop session, where the forms' fade effects are not drawn.</summary>
+		public static bool IsTerminalServices
+		{
+			get { return SystemInformation.TerminalServerSession; }
+		}
+
+		/// <summary>Runs the current thread at <paramref name="priority"/> until the answer is disposed, which restores the priority it had.</summary>
+		public static IDisposable ThreadBoost(ThreadPriority priority)
+		{
+			return new PriorityRestorer(priority);
+		}
+
+		private sealed class PriorityRestorer : IDisposable
+		{
+			private readonly Thread _thread = Thread.CurrentThread;
+			private readonly ThreadPriority _priority;
+
+			public PriorityRestorer(ThreadPriority priority)
+			{
+				_priority = _thread.Priority;
+				_thread.Priority = priority;
+			}
+
+			public void Dispose()
+			{
+				_thread.Priority = _priority;
+			}
+		}
+
+		/// <summary>A picture of <paramref name="control"/> as it is drawn now, at its size.</summary>
+		public static Bitmap GetControlAsBitmap(Control control)
+		{
+			Bitmap bitmap = new Bitmap(Math.Max(1, control.Width), Math.Max(1, control.Height));
+			control.DrawToBitmap(bitmap, new Rectangle(0, 0, bitmap.Width, bitmap.Height));
+			return bitmap;
+		}
+
+		/// <summary>The report a user copies for support: <paramref name="header"/>, the product, then each validation record.</summary>
+		public static string MakeDiagnosticReportString(string header, ValidationRecordCollection records, SecureLicenseContext context)
+		{
+			System.Text.StringBuilder text = new System.Text.StringBuilder();
+			if (header != null && header.Length > 0) text.AppendLine(header);
+			if (context != null && context.SupportInfo.Product != null) text.AppendLine(context.SupportInfo.Product);
+			if (records != null) text.Append(records.ToString());
+			return text.ToString();
 		}
 	}
 }

@@ -1,0 +1,27 @@
+using System;
+
+namespace ZaltaVex.Licensing.v4
+{
+	/// <summary>What the licences of this process share: the lock of the asynchronous validations and the context of
+	/// the validation that runs on this thread.</summary>
+	internal static class SecureLicenseManager
+	{
+		private static readonly object _asyncLock = new object();
+
+		[ThreadStatic]
+		private static SecureLicenseContext _currentContext;
+
+		/// <summary>Taken while a server's answer is copied into a licence, so that no other validation interleaves.</summary>
+		public static object AsyncLock
+		{
+			get { return _asyncLock; }
+		}
+
+		/// <summary>The context of the validation running on this thread, or null.</summary>
+		public static SecureLicenseContext CurrentContext
+		{
+			get { return _currentContext; }
+			internal set { _currentContext = value; }
+		}
+	}
+}
