@@ -5,6 +5,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Resources;
 using System.Drawing;
+using ZaltaVex.Licensing.v4;
 
 namespace ZaltaVex.Licensing.v3
 {
@@ -184,16 +185,16 @@ namespace ZaltaVex.Licensing.v3
 		{
 			// A panel already removed from its form ignores a late completion.
 			if (this.Parent == null) return;
-			ValidationResult result = this._request.GetResult();
+			v4.ValidationResult result = this._request.GetResult();
 			switch (result)
 			{
-				case ValidationResult.Valid:
+				case v4.ValidationResult.Valid:
 					this.BeginInvoke(new MethodInvoker(this.ShowOK));
 					break;
-				case ValidationResult.Retry:
+				case v4.ValidationResult.Retry:
 					this.Return(FormResult.Retry);
 					break;
-				case ValidationResult.Canceled:
+				case v4.ValidationResult.Canceled:
 					this.Return(FormResult.Incomplete);
 					break;
 				default:

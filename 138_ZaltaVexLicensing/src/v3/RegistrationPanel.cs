@@ -5,6 +5,7 @@ using System.Security.Permissions;
 using System.Text.RegularExpressions;
 
 using Microsoft.Win32;
+using ZaltaVex.Licensing.v4;
 
 namespace ZaltaVex.Licensing.v3 {
     internal class RegistrationPanel : SplitPanel {
@@ -548,13 +549,13 @@ namespace ZaltaVex.Licensing.v3 {
         {
             switch ( _registerRequest.GetResult() )
             {
-                case ValidationResult.Retry:
+                case v4.ValidationResult.Retry:
                     Return( FormResult.Retry );
                     break;
-                case ValidationResult.Valid:
+                case v4.ValidationResult.Valid:
                     Return( FormResult.Success );
                     break;
-                case ValidationResult.Canceled:
+                case v4.ValidationResult.Canceled:
                     this.Invoke( (MethodInvoker) CompleteRegistration, null );
                     ShowMessageBox( "E_InvalidSerialOrFailure",null,MessageBoxButtons.OK,MessageBoxIcon.Error );
                     break;
