@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
-using IxveDex;
-using static IxveDex.D3DHelper;
+using DxWrapper;
+using Preview;
+using EdgeByType = OblaLio.EdgeByType;
+using static DxWrapper.D3DHelper;
 #pragma warning disable CS1591  // missing xmldoc
 #pragma warning disable CS0436  // type conflicts with imported type
 namespace BrasaLia {

@@ -8,7 +8,8 @@ using System.Diagnostics;
 using System.Windows;
 using System.Windows.Forms;
 using System.IO;
-using IxveDex;
+using DxWrapper;
+using Preview;
 using BrasaLia;
 namespace BrasaLia
 {
@@ -485,7 +486,7 @@ namespace BrasaLia
 }
 namespace BrasaLia
 {
-    using IxveDex;
+    using DxWrapper;
     public partial class GraphicsDevice
     {
 		private static IndexBuffer boxIndices;
@@ -597,7 +598,7 @@ namespace BrasaLia
 }
 namespace BrasaLia
 {
-    using IxveDex;
+    using DxWrapper;
     public partial class GraphicsDevice
     {
 		/// <summary>
@@ -792,7 +793,7 @@ namespace BrasaLia
 }
 namespace BrasaLia
 {
-    using IxveDex;
+    using DxWrapper;
 
 	public partial class GraphicsDevice
 	{ 
@@ -818,7 +819,7 @@ namespace BrasaLia
 {
 	using System;
 	using System.Collections.Generic;
-	using IxveDex;
+	using DxWrapper;
     
     public class RenderPartItem
     {
@@ -942,7 +943,7 @@ namespace BrasaLia
 {
 	using System;
 	using System.Collections.Generic;
-	using IxveDex;
+	using DxWrapper;
 	using System.Xml;
 
 	internal class ExternalComponent

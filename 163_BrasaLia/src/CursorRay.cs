@@ -1,4 +1,4 @@
-using IxveDex;
+using DxWrapper;
 using System;
 using System.Drawing;
 

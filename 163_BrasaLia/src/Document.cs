@@ -1,3 +1,4 @@
+using Preview;
 using System.Collections.Generic;
 
 namespace BrasaLia {

@@ -1,6 +1,6 @@
 using System;
 using System.Drawing;
-using IxveDex.Direct3D;
+using DxWrapper.Direct3D;
 
 namespace BrasaLia
 {
@@ -10,9 +10,9 @@ namespace BrasaLia
   /// </summary>
   public struct DxFont
   {
-    IxveDex.Direct3D.Font font;
+    DxWrapper.Direct3D.Font font;
 
-    public DxFont(IxveDex.Direct3D.Font font)
+    public DxFont(DxWrapper.Direct3D.Font font)
     {
       this.font = font;
     }

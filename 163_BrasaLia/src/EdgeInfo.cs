@@ -1,4 +1,5 @@
-using IxveDex;
+using DxWrapper;
+using EdgeByType = OblaLio.EdgeByType;
 
 namespace BrasaLia
 {

@@ -1,4 +1,4 @@
-using IxveDex;
+using DxWrapper;
 
 namespace BrasaLia
 {

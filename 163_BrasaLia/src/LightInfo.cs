@@ -1,5 +1,5 @@
 using System.Drawing;
-using IxveDex.Direct3D;
+using DxWrapper.Direct3D;
 
 namespace BrasaLia
 {
@@ -26,6 +26,6 @@ namespace BrasaLia
     /// <summary>
     /// Direction of the Light.
     /// </summary>
-    public IxveDex.Vector3 Direction;
+    public DxWrapper.Vector3 Direction;
   }
 }

@@ -1,5 +1,5 @@
 using System;
-using IxveDex;
+using DxWrapper;
 
 namespace BrasaLia
 {

@@ -1,5 +1,5 @@
 using System.Drawing;
-using IxveDex;
+using DxWrapper;
 
 namespace BrasaLia
 {

@@ -14,7 +14,8 @@ using System.IO.Packaging;
 using System.Threading;
 using System.Runtime.InteropServices;
 
-using IxveDex;
+using DxWrapper;
+using Preview;
 
 namespace BrasaLia
 {
