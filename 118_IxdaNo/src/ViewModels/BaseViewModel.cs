@@ -14,7 +14,6 @@ using Newtonsoft.Json;
 using GarsaVo;
 using GarsaVo.Requests;
 using GarsaVo.Responses;
-using GarsaVo.Exceptions;
 using System.Windows.Controls;
 using System.Net.Http;
 using System.ComponentModel;

@@ -10,7 +10,6 @@ using IxdaNo.Resources;
 using GarsaVo;
 using GarsaVo.Requests;
 using GarsaVo.Responses;
-using GarsaVo.Exceptions;
 
 namespace IxdaNo.ViewModels
 {

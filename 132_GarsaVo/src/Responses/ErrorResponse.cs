@@ -1,0 +1,16 @@
+using Newtonsoft.Json;
+
+namespace GarsaVo.Responses
+{
+    /// <summary>
+    /// The service's error in place of a response: its code and message.
+    /// </summary>
+    public class ErrorResponse
+    {
+        [JsonProperty("code")]
+        public string Code { get; set; }
+
+        [JsonProperty("message")]
+        public string Message { get; set; }
+    }
+}
