@@ -1,4 +1,5 @@
 using Newtonsoft.Json;
+using System.Collections.Generic;
 
 namespace GarsaVo.Responses
 {
@@ -12,5 +13,11 @@ namespace GarsaVo.Responses
 
         [JsonProperty("message")]
         public string Message { get; set; }
+
+        /// <summary>
+        /// The fields refused, when the service gives no general message.
+        /// </summary>
+        [JsonProperty("errors")]
+        public List<FieldError> Errors { get; set; }
     }
 }
