@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using OblaLio.UserInterface;
 using OblaLio.Geometry;
 using OblaLio.Sketch;
@@ -69,6 +70,33 @@ namespace OblaLio
             IMesh eval2 = meshMoniker.Resolve(context);
             return new MeshSectionCurve(eval1, eval2, trimmedCurve);
         }
+
+        /// <summary>
+        /// The curve is built again from the sketch, the mesh and the stored geometry, so its only
+        /// survivor is the curve itself (none when the typed Resolve gives null).
+        /// </summary>
+        public ICollection<TEvaluation> ResolveSurvivors(IEvalContext context)
+        {
+            TEvaluation eval = Resolve(context);
+            return eval == null ? new List<TEvaluation>() : new List<TEvaluation> { eval };
+        }
+
+        ICollection<IEvaluation> IMoniker.ResolveSurvivors(IEvalContext context)
+        {
+            return new List<IEvaluation> { ((IMoniker)this).Resolve(context) };
+        }
+
+        /// <summary>
+        /// As IsResolvable, the mesh decides: the curve lies in the mesh's document.
+        /// </summary>
+        public InterDocRelationship InterDocRelationship => this.meshMoniker.InterDocRelationship;
+
+        public bool HasInterDocRelationship => this.meshMoniker.HasInterDocRelationship;
+
+        /// <summary>
+        /// No survivors are tracked: the curve is found again by its geometry.
+        /// </summary>
+        public bool SupportsMonikerSurvivors => false;
 
         /// <inheritdoc />
         public bool IsDirectlyResolvable(IDocument doc, IDefinition def)

@@ -425,7 +425,7 @@ namespace OblaLio.Sketch
 
                     // The axis is the container's datum line whose master has the matching axis
                     // type. If there is none, line is null and still goes into the request.
-                    IDatumLine line = selection.CurveContainer.GetChildren<IDatumLine>().FirstOrDefault(p => Occurrence.GetMaster(p).Definition.AxisType == ((ConstraintType == ConstraintType.constraintHorizontal) ? DatumLine.Type.HorizontalAxis : DatumLine.Type.VerticalAxis ));
+                    IDatumLine line = selection.CurveContainer.GetChildren<IDatumLine>().FirstOrDefault(p => Occurrence.GetMaster(p).Definition.AxisType == ((ConstraintType == ConstraintType.constraintHorizontal) ? AxisType.X : AxisType.Y ));
                     dataList.Add(new DCMConstraintCreationData(selection, new List<SketchSelection> { new SketchSelection(selection.Datum, line) }, ConstraintType));
                 }
 

@@ -16,6 +16,7 @@ namespace OblaLio.Sketch
         new public IDatumSectionSketch Parent
         {
             get { return (IDatumSectionSketch)base.Parent; }
+            set { } // as SectionCurve: the parent is fixed at construction
         }
 
         public override ITrimmedCurve TrimmedCurve
@@ -138,6 +139,7 @@ namespace OblaLio.Sketch
         new public IDatumSectionSketch Parent
         {
             get { return (IDatumSectionSketch)base.Parent; }
+            set { base.Parent = value; }
         }
 
         new public int CompareFaceAndIndexToOther(IDatumSectionCurve other)

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using OblaLio.Geometry;
 
 namespace OblaLio.Sketch
@@ -76,11 +78,22 @@ namespace OblaLio.Sketch
             }
         }
 
+        ICollection<IDatumSectionCurve> IDatumSectionSketch.GetSectionCurves(INominalFace face)
+        {
+            // As DatumSectionSketch: the section curves that are datum section curves.
+            return this.GetSectionCurves(face).OfType<IDatumSectionCurve>().ToList();
+        }
+
         public ILayer Layer
         {
             get
             {
                 return ((IHasLayer)this.Master).Layer;
+            }
+            // Writes to the master, shared by all copies.
+            set
+            {
+                ((IHasLayer)this.Master).Layer = value;
             }
         }
 

@@ -72,7 +72,7 @@ namespace OblaLio.Sketch
                             // line the point is on; XOR with inside flips which side counts as
                             // allowed, so an allowed point is returned as is and any other is
                             // snapped onto the line.
-                            if ((Vector.Dot(Vector.Cross(this.dirZ, curves[0].Curve.Direction), vector) > 0.0) ^ this.inside)
+                            if ((Vector.Dot(Vector.Cross(this.dirZ, ((ILine)curves[0].Curve).Direction), vector) > 0.0) ^ this.inside)
                             {
                                 return point;
                             }

@@ -27,5 +27,11 @@ namespace OblaLio.Sketch
 
         public new IMeshSectionSketch Original => (IMeshSectionSketch) base.Original;
         public new IMeshSectionSketch Master => (IMeshSectionSketch) base.Master;
+
+        public override void Transform(Matrix trans)
+        {
+            // As SketchOcc: the move is re-expressed in the master's frame.
+            ((ITransformable)Master).Transform(TransformFromMaster.Inverse * trans * TransformFromMaster);
+        }
     }
 }

@@ -15,7 +15,17 @@ namespace OblaLio.Sketch
     public new ISectionSketch Parent
     {
       get => (ISectionSketch)base.Parent;
+      set => base.Parent = value;
     }
+
+    /// <summary>
+    /// The master's track and fragment on this copy's face.
+    /// </summary>
+    public FaceAndIndex FaceAndIndex =>
+      new FaceAndIndex(Face, Master.FaceAndIndex.Track, Master.FaceAndIndex.Fragment);
+
+    public int CompareFaceAndIndexToOther(ISectionCurve other) =>
+      FaceAndIndex.CompareTo(other.FaceAndIndex);
 
     /// <summary>
     /// Maps Master's face into this placed copy, rather than returning the definition's own face.

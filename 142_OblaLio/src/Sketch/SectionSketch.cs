@@ -54,6 +54,15 @@ namespace OblaLio.Sketch
         {
             get { return this.slicer.HasAnySectionCurves; }
         }
+
+        /// <summary>
+        /// The curves follow the body and the slicer plane, so the sketch cannot be moved on its
+        /// own; as Scale, this always throws.
+        /// </summary>
+        public override void Transform(Matrix transform)
+        {
+            throw Error.NotSupportedException(this);
+        }
     }
 
     /// <summary>

@@ -416,6 +416,40 @@ namespace OblaLio.Sketch
             return GetMoniker<IPlanarEvaluation>( sourceContext );
         }
 
+        IMoniker<IFramedEvaluation> IHasMoniker<IFramedEvaluation>.GetTargetMoniker( IEvalContext sourceContext )
+        {
+            return GetMoniker<IFramedEvaluation>( sourceContext );
+        }
+
+        IMoniker<IFramedEvaluation> IHasMoniker<IFramedEvaluation>.Moniker
+        {
+            get
+            {
+                return GetMoniker<IFramedEvaluation>( Context );
+            }
+        }
+
+        IMoniker<IFramedEvaluation> IFramedEvaluation.Moniker
+        {
+            get
+            {
+                return GetMoniker<IFramedEvaluation>( Context );
+            }
+        }
+
+        IMoniker<IFramedEvaluation> IFramedEvaluation.GetTargetMoniker( IEvalContext sourceContext )
+        {
+            return GetMoniker<IFramedEvaluation>( sourceContext );
+        }
+
+        public IFrame Frame
+        {
+            get
+            {
+                return Plane.Frame;
+            }
+        }
+
         #endregion
 
         #region IHasMoniker<ISketchCurveContainer> Members

@@ -180,6 +180,60 @@ namespace OblaLio.Sketch
         {
             return TransformToDCMPlane * ptInScPlane;
         }
+
+        // The members below are read from the master as StartPoint, EndPoint and Origin are:
+        // positions and directions through TransformToMaster, the rest unchanged.
+
+        public bool IsReference
+        {
+            get
+            {
+                return ((ISCSketchCurveProxy)Master).IsReference;
+            }
+        }
+
+        /// <summary>
+        /// Inverts the master, so every occurrence of that master sees the new parameterization.
+        /// </summary>
+        public void Invert()
+        {
+            ((ISCSketchCurveProxy)Master).Invert();
+        }
+
+        public CurveType GetCurveType
+        {
+            get
+            {
+                return ((ISCSketchCurveProxy)Master).GetCurveType;
+            }
+        }
+
+        public Direction Direction
+        {
+            get
+            {
+                return TransformToMaster * ((ISCSketchCurveProxy)Master).Direction;
+            }
+        }
+
+        public ICurve Curve
+        {
+            get
+            {
+                ICurve curve = ((ISCSketchCurveProxy)Master).Curve;
+                return curve == null ? null : curve.CreateTransformedCopy(TransformToMaster);
+            }
+        }
+
+        public double GetParameterFromPoint(double[] pos)
+        {
+            return ((ISCSketchCurveProxy)Master).GetParameterFromPoint(pos);
+        }
+
+        public double[] GetPointFromParameter(double param)
+        {
+            return ((ISCSketchCurveProxy)Master).GetPointFromParameter(param);
+        }
     }
     public class SketchAxisProxyOcc : SketchCurveProxyOcc
     {
@@ -199,6 +253,14 @@ namespace OblaLio.Sketch
         {
             return new SketchCircleProxyOcc((ITransformInstance)instance, this);
        }
+
+        public double Radius
+        {
+            get
+            {
+                return ((ISketchCircleProxy)Master).Radius;
+            }
+        }
     }
 
     public partial class SketchEllipseProxyOcc : SketchCurveProxyOcc, ISketchEllipseProxy
@@ -208,6 +270,38 @@ namespace OblaLio.Sketch
         public override IOccurrence CreateOccurrence(IInstance instance)
         {
             return new SketchEllipseProxyOcc((ITransformInstance)instance, this);
+        }
+
+        public double MajorRadius
+        {
+            get
+            {
+                return ((ISketchEllipseProxy)Master).MajorRadius;
+            }
+        }
+
+        public double MinorRadius
+        {
+            get
+            {
+                return ((ISketchEllipseProxy)Master).MinorRadius;
+            }
+        }
+
+        public Direction DirX
+        {
+            get
+            {
+                return TransformToMaster * ((ISketchEllipseProxy)Master).DirX;
+            }
+        }
+
+        public Direction DirY
+        {
+            get
+            {
+                return TransformToMaster * ((ISketchEllipseProxy)Master).DirY;
+            }
         }
     }
 
@@ -228,6 +322,16 @@ namespace OblaLio.Sketch
         public override IOccurrence CreateOccurrence(IInstance instance)
         {
             return new SketchSplineProxyOcc((ITransformInstance)instance, this);
+        }
+
+        public Point3D ControlPoint(int index)
+        {
+            return TransformToMaster * ((ISketchSplineProxy)Master).ControlPoint(index);
+        }
+
+        public Point3D FitPoint(int index)
+        {
+            return TransformToMaster * ((ISketchSplineProxy)Master).FitPoint(index);
         }
 
         public void ReplaceDefinition(ITrimmedCurve replacementSpline)

@@ -130,6 +130,41 @@ namespace OblaLio.Sketch
             }
         }
 
+        IMoniker<IFramedEvaluation> IHasMoniker<IFramedEvaluation>.Moniker
+        {
+            get
+            {
+                return GetMoniker<IFramedEvaluation>(Context);
+            }
+        }
+
+        IMoniker<IFramedEvaluation> IHasMoniker<IFramedEvaluation>.GetTargetMoniker(IEvalContext sourceContext)
+        {
+            return GetMoniker<IFramedEvaluation>(sourceContext);
+        }
+
+        IMoniker<IFramedEvaluation> IFramedEvaluation.Moniker
+        {
+            get
+            {
+                return GetMoniker<IFramedEvaluation>(Context);
+            }
+        }
+
+        IMoniker<IFramedEvaluation> IFramedEvaluation.GetTargetMoniker(IEvalContext sourceContext)
+        {
+            return GetMoniker<IFramedEvaluation>(sourceContext);
+        }
+
+        public IFrame Frame
+        {
+            get
+            {
+                // Follows Plane, which maps the master's plane into this occurrence.
+                return Plane.Frame;
+            }
+        }
+
         IMoniker<ISketch> IHasMoniker<ISketch>.GetTargetMoniker(IEvalContext sourceContext)
         {
             return GetMoniker<ISketch>(sourceContext);
