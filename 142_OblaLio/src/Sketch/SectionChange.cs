@@ -4,6 +4,8 @@ using OblaLio.UserInterface;
 using System.Collections.Generic;
 using System.Linq;
 using MGeom = OblaLio.Geometry;
+using static OblaLio.Collections.CollectionHelper;
+using static OblaLio.Geometry.GeometryComparisonHelper;
 
 namespace OblaLio.Sketch
 {
@@ -516,7 +518,7 @@ namespace OblaLio.Sketch
             // The face is split only when there is at least one split point. Otherwise the face is
             // processed whole.
             if (markers.Count > 0)
-                additionalSplitFaces = Nominal.SplitFaceHelper.SplitFaceByCrossSectionPoints(masterCurve.Face, markers, masterCurve.Parent.Plane);
+                additionalSplitFaces = Nominal.SplitFaceHelper.SplitFaceByCrossSectionPoints(masterCurve.Face, markers, masterCurve.Parent.Plane, null);
             else
                 additionalSplitFaces = Collections.CollectionHelper.Create(masterCurve.Face);
 
