@@ -9,6 +9,15 @@ namespace OblaLio.Annotations
         /// Being zero, this is the default for an unset CosmeticSpaceType.
         /// </summary>
         ViewSpace,
-        ModelSpace
+        ModelSpace,
+        View = ViewSpace,
+        Paper = ViewSpace,
+        TextSpace = ViewSpace,
+        Default = ViewSpace,
+        Standard = ViewSpace,
+        Model = ModelSpace,
+        World = ModelSpace,
+        OnModel = ModelSpace,
+        Plane = ModelSpace
     }
 }

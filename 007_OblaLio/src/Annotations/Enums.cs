@@ -30,6 +30,16 @@ namespace OblaLio.Annotations
 		EC6 = 5,
 		EC7 = 6,
 		EC8 = 7,
+		Default = 0,
+		Level2 = EC2,
+		Level3 = EC3,
+		Level4 = EC4,
+		Level5 = EC5,
+		Level6 = EC6,
+		Level7 = EC7,
+		Level8 = EC8,
+		Level0 = 8,
+		Level1 = 9,
 	}
 
 	public enum ObjectFieldName : int

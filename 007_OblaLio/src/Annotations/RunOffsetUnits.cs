@@ -7,6 +7,7 @@ namespace OblaLio.Annotations
     {
       RunSize,
       Meters,
+      Relative = RunSize,
     }
 
 }

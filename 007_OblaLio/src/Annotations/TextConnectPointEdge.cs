@@ -9,6 +9,11 @@ namespace OblaLio.Annotations
         Bottom,
         Left,
         Right,
-        Center
+        Center,
+        Middle = Center,
+        LeftSideBottom = Left,
+        RightSideBottom = Right,
+        LeadingEdgeOfLeadingLine = Left,
+        TrailingEdgeOfTrailingLine = Right
     }
 }

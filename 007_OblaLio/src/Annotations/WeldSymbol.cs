@@ -36,6 +36,14 @@ namespace OblaLio.Annotations
         MeltThrough = 10022,
         ConsumableInsert = 10023,
         Backing = 10024,
+        FieldWeld = 10025,
+        WeldAll = 10026,
+        Unspecified = None,
+        Back = BackOrBacking,
+        Melting = MeltThrough,
+        GrooveWithSecondaryFilletSquare = GrooveSquareWithSecondaryFillet,
+        GrooveWithSecondaryFilletFlareBevel = GrooveFlareBevelWithSecondaryFillet,
+        FillAndPenetration = 20000,
         /// <summary>
         /// Butt weld and related symbols use the 20000 range, so the two ranges never overlap.
         /// </summary>
