@@ -93,7 +93,7 @@ namespace OblaLio
 			GlobalUpdateStateTracker.Instance.OnDocumentChanged(oldDoc, newDoc);
 		}
 
-		protected override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
+		protected internal override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
 		{
 			base.AdjustObjectIds(convertOldIdToNewId);
 			GlobalUpdateStateTracker.Instance.OnIdChanged(Document);

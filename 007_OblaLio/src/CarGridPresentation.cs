@@ -906,7 +906,7 @@ namespace OblaLio
 				this.CheckUpdate();
 				if (this.gridTextProperties == null)
 				{
-					this.gridTextProperties = new TextRunProperties(null);
+					this.gridTextProperties = new TextRunProperties((IRegularTextRun)null);
 					this.gridTextProperties.MakeSameAs(TextParagraphProperties.DefaultParagraphProperties.TextProperties);
 					this.gridTextProperties.FontSize = this.DescriptionFontSize;
 					this.gridTextProperties.FontName = this.FontName;
@@ -959,7 +959,7 @@ namespace OblaLio
 				}
 				// The definition's properties are copied, changed and written back whole rather
 				// than edited in place.
-				TextRunProperties textRunProperties = new TextRunProperties(null);
+				TextRunProperties textRunProperties = new TextRunProperties((IRegularTextRun)null);
 				textRunProperties.MakeSameAs(textProperties);
 				textRunProperties.FontName = value;
 				this.Definition.TextProperties = textRunProperties;
@@ -992,7 +992,7 @@ namespace OblaLio
 				{
 					return;
 				}
-				TextRunProperties textRunProperties = new TextRunProperties(null);
+				TextRunProperties textRunProperties = new TextRunProperties((IRegularTextRun)null);
 				textRunProperties.MakeSameAs(textProperties);
 				textRunProperties.FontSize = value;
 				this.Definition.TextProperties = textRunProperties;

@@ -74,7 +74,7 @@ namespace OblaLio
             newWeld = null;
             // No new weld when the depth text is unchanged.
             if (Weld.Dimensions.Depth.Equals(dimension)) return false;
-            newWeld = new Weld(Weld, parent: null, weldSymbol: null, weldContour: null,
+            newWeld = new Weld(Weld, location: null, weldSymbol: null, contour: null,
                 dimensions: new WeldDimensions(Weld.Dimensions, depth: dimension));
             return true;
         }

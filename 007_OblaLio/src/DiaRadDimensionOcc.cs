@@ -4,7 +4,7 @@ namespace OblaLio {
 /// <summary>
 /// Shared base for diameter and radius occurrences. Reads and writes go to Master.
 /// </summary>
-public class DiaRadDimensionOcc : DimensionOcc, OblaLio.IDiaRadDimensionOcc 
+public class DiaRadDimensionOcc : DimensionOcc, OblaLio.IDiaRadDimensionOcc, IHasMoniker<OblaLio.IDiaRadDimension>
 {
     public DiaRadDimensionOcc(OblaLio.ITransformInstance instance, OblaLio.IDimension original)
         : base(instance, original)

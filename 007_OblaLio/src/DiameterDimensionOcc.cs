@@ -8,7 +8,7 @@ namespace OblaLio {
 /// queries are answered by Master, and setters write to Master, so an edit made here is seen by
 /// every occurrence that reads the same Master.
 /// </summary>
-public class DiameterDimensionOcc : DiaRadDimensionOcc, OblaLio.IDiameterDimensionOcc 
+public class DiameterDimensionOcc : DiaRadDimensionOcc, OblaLio.IDiameterDimensionOcc, IHasMoniker<OblaLio.IDiameterDimension>
 {
     public DiameterDimensionOcc(OblaLio.ITransformInstance instance, OblaLio.IDimension original)
         : base(instance, original)

@@ -761,7 +761,7 @@ namespace OblaLio
         /// Adjusts object's Id numbers
         /// </summary>
         /// <param name="convertOldIdToNewId">Converter to update Id numbers</param>
-        protected override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
+        protected internal override void AdjustObjectIds(Converter<ObjectId, ObjectId> convertOldIdToNewId)
         {
             // Back references are handled before the base converts the ids.
             DefinitionBackReferenceManagerHelper.HandleAdjustObjectIds(this, ref this.backReferenceLoggingInitiated);

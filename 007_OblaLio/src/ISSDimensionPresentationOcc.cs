@@ -1,6 +1,7 @@
 namespace OblaLio
 {
     using OblaLio.Annotations;
+    using OblaLio.Geometry;
 
     /// <summary>
     /// An occurrence of the dimension presentation. It is listed as an occurrence of each interface

@@ -78,7 +78,7 @@ namespace OblaLio
             newWeld = null;
             // Returns false with a null weld when the value is unchanged.
             if (Weld.Dimensions.IsoStaggeredSecondaryLongitudinal.Equals(dimension)) return false;
-            newWeld = new Weld(Weld, parent: null, weldSymbol: null, weldContour: null,
+            newWeld = new Weld(Weld, location: null, weldSymbol: null, contour: null,
                 dimensions: new WeldDimensions(Weld.Dimensions, isoStaggeredSecondaryLongitudinal: dimension));
             return true;
         }

@@ -88,7 +88,7 @@ namespace OblaLio
             newWeld = null;
             // No change means no new weld; callers get false and a null weld.
             if (Weld.Dimensions.Number.Equals(dimension)) return false;
-            newWeld = new Weld(Weld, parent: null, weldSymbol: null, weldContour: null,
+            newWeld = new Weld(Weld, location: null, weldSymbol: null, contour: null,
                 dimensions: new WeldDimensions(Weld.Dimensions, number: dimension));
             return true;
         }

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using OblaLio.Geometry;
-using OblaLio.Evaluation;
+using static OblaLio.Evaluation;
 
 namespace OblaLio
 {

@@ -5,7 +5,7 @@ using System;
 using System.Security.Permissions;
 using System.Xml.Serialization;
 using OblaLio.Geometry;
-using OblaLio.Evaluation;
+using static OblaLio.Evaluation;
 
 namespace OblaLio
 {

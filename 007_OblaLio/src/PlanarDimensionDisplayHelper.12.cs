@@ -8,7 +8,7 @@ using Math = System.Math;
 
 namespace OblaLio
 {
-    public static class PlanarDimensionDisplayHelper
+    public static partial class PlanarDimensionDisplayHelper
     {
         public static bool TrimDimensionCurveByTextBasic(ITrimmedCurve trimmedCurve, INote note, DimensionToleranceType toleranceType, double gapScale, out Point3D? startTextPoint, out Point3D? endTextPoint)
         {

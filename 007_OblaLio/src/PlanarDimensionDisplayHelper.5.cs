@@ -4,7 +4,7 @@ using OblaLio.Geometry;
 
 namespace OblaLio
 {
-    public static class PlanarDimensionDisplayHelper
+    public static partial class PlanarDimensionDisplayHelper
     {
 
 

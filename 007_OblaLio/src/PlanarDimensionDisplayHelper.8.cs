@@ -8,7 +8,7 @@ namespace OblaLio
   /// Trims dimension curves and point chains where arrowheads sit, so blank or transparent arrow
   /// tips are not drawn over.
   /// </summary>
-  public static class PlanarDimensionDisplayHelper
+  public static partial class PlanarDimensionDisplayHelper
   {
     /// <summary>
     /// Returns false only when the curve lies wholly inside a blank arrowhead and should not be

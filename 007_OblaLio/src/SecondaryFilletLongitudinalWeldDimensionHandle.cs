@@ -74,7 +74,7 @@ namespace OblaLio
             newWeld = null;
             // Equal values give false and a null weld so no redundant edit is made.
             if (Weld.Dimensions.SecondaryFilletLongitudinal.Equals(dimension)) return false;
-            newWeld = new Weld(Weld, parent: null, weldSymbol: null, weldContour: null,
+            newWeld = new Weld(Weld, location: null, weldSymbol: null, contour: null,
                 dimensions: new WeldDimensions(Weld.Dimensions, secondaryFilletLongitudinal: dimension));
             return true;
         }

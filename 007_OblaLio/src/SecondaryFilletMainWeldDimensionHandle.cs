@@ -74,7 +74,7 @@ namespace OblaLio
             newWeld = null;
             // An unchanged value yields false and no new weld.
             if (Weld.Dimensions.SecondaryFilletMain.Equals(dimension)) return false;
-            newWeld = new Weld(Weld, parent: null, weldSymbol: null, weldContour: null,
+            newWeld = new Weld(Weld, location: null, weldSymbol: null, contour: null,
                 dimensions: new WeldDimensions(Weld.Dimensions, secondaryFilletMain: dimension));
             return true;
         }

@@ -135,7 +135,7 @@ namespace OblaLio
 
             // Replaces the reference line at this line's index in the parent with a copy carrying
             // the changed tail.
-            this.Parent[Parent[ReferenceLine]] = new ReferenceLine(this.ReferenceLine, tail: new ReferenceLineTail(tail, text: text, reference: reference, mayBeOmitted: mayBeOmitted));
+            this.Parent[Parent[ReferenceLine]] = new ReferenceLine(this.ReferenceLine, tail: new ReferenceLineTail(tail, note: text, reference: reference, mayBeOmitted: mayBeOmitted));
         }
 
         private Point3D? origin;

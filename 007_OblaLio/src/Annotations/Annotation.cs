@@ -7,7 +7,7 @@ using OblaLio.Geometry;
 
 namespace OblaLio.Annotations
 {
-public class WeldingSymbolNoteOcc : NoteOcc, IWeldingSymbolNoteOcc
+public class WeldingSymbolNoteOcc : NoteOcc, IWeldingSymbolNoteOcc, IHasImplicitEvalIndex<int>
 {
 public WeldingSymbolNoteOcc(ITransformInstance instance, IWeldingSymbolNote original) : base(instance, original) { }
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using OblaLio.Collections;
-using OblaLio.Definition;
+using static OblaLio.Definition;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Serialization;

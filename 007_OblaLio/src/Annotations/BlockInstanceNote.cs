@@ -74,8 +74,8 @@ namespace OblaLio.Annotations
             {
                 // Text stored on the instance for this field takes precedence over the original
                 // note's text.
-                if (Parent.UnVersionedVariableTextFields.TryGetValue(fieldType, out IText field))
-                    return field;
+                if (Parent.UnVersionedVariableTextFields.TryGetValue(fieldType, out IText @field))
+                    return @field;
 
                 INote note = OriginalNote;
                 IText originalText = null;

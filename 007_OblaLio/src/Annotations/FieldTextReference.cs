@@ -129,7 +129,7 @@ namespace OblaLio.Annotations
         }
 
         [NonSerialized]
-        SessionUpdateState lastSessionUpdateState;
+        OblaLio.SessionCore.SessionUpdateState lastSessionUpdateState;
 
         [NonSerialized]
         IUpdateState lastUpdate;

@@ -4,7 +4,7 @@ using System.Linq;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio;
-using OblaLio.Dimension;
+using static OblaLio.Dimension;
 using OblaLio.Numeric;
 using OblaLio.Properties;
 

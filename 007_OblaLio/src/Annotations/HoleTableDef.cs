@@ -3,7 +3,6 @@ using OblaLio.Geometry;
 using OblaLio.Numeric;
 using OblaLio.Modeler;
 using OblaLio.Pmi;
-using OblaLio.Presentation.Serialization;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -44,7 +44,15 @@ namespace OblaLio.Annotations
         /// <summary>
         /// Center
         /// </summary>
-        Center = 8
+        Center = 8,
+        /// <summary>
+        /// Center, as the spellings that name the middle of both sides call it
+        /// </summary>
+        MiddleCenter = Center,
+        /// <summary>
+        /// LeftTop, the north-west corner
+        /// </summary>
+        NW = LeftTop
     }
     
     /// <summary>

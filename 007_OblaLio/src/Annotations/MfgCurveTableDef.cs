@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq.Expressions;
 using System.Linq;
 using System.Runtime.Serialization;
-using OblaLio.BuildVersion;
+using static OblaLio.BuildVersion;
 using OblaLio.Commands;
 
 namespace OblaLio.Annotations

@@ -474,7 +474,7 @@ namespace OblaLio.Annotations
 		///   Prepare for a merge with another document. Templates will be merged in context
 		/// </summary>
 		/// <param name="newDoc">The new Document.</param>
-		protected override void PrepareForMerge(IDocument newDoc)
+		protected internal override void PrepareForMerge(IDocument newDoc)
 		{
 			//allow the base class to handle merge
 			base.PrepareForMerge(newDoc);

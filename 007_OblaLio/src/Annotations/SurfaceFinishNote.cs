@@ -109,8 +109,8 @@ namespace OblaLio.Annotations
                     {
                         continue;
                     }
-                    var field = fields[index];
-                    nextNote = Parent.GetNote(field);
+                    var @field = fields[index];
+                    nextNote = Parent.GetNote(@field);
                 }
                 return nextNote;
             }

@@ -1,4 +1,4 @@
-using OblaLio.BuildVersion;
+using static OblaLio.BuildVersion;
 using OblaLio.Collections;
 using OblaLio.Fonts;
 using OblaLio.Geometry;

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Runtime.Serialization;
 using OblaLio.Fonts;
 using OblaLio.Numeric;
 
@@ -11,7 +12,7 @@ namespace OblaLio.Annotations
     /// the defaults of new text.
     /// </summary>
     [Serializable]
-    public class TextRunProperties : ITextRunProperties
+    public class TextRunProperties : ISerializable, ITextRunProperties
     {
         private const double MetersPerPoint = 0.0254 / 72.0;
 
@@ -49,6 +50,56 @@ namespace OblaLio.Annotations
             if (other != null)
                 MakeSameAs(other);
         }
+
+        #region ISerializable support
+
+        /// <summary>
+        /// Instances are rebuilt through the TextRunProperties_v1 proxy type, which then calls
+        /// SetObjectData.
+        /// </summary>
+        protected internal TextRunProperties(Serialization.IDeserializationProxy proxy)
+        {
+        }
+
+        /// <summary>
+        /// The key names are the field names of TextRunProperties_v1, which reads them back.
+        /// </summary>
+        public void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            info.AddValue("color", (Color?)color);
+            info.AddValue("fontName", fontName);
+            info.AddValue("fontSize", fontSize);
+            info.AddValue("widthFactor", widthFactor);
+            info.AddValue("bold", bold);
+            info.AddValue("italic", italic);
+            info.AddValue("underline", underline);
+            info.AddValue("strikethrough", strikethrough);
+            info.AddValue("verticalOffsetUnits", verticalOffsetUnits);
+            info.AddValue("horizontalOffsetUnits", horizontalOffsetUnits);
+            info.AddValue("verticalOffset", verticalOffset);
+            info.AddValue("horizontalOffset", horizontalOffset);
+            info.AddValue("characterSpace", (double?)characterSpace);
+            Serialization.DeserializationProxy.SetType(info, typeof(Serialization.TextRunProperties_v1));
+        }
+
+        internal void SetObjectData(Serialization.TextRunProperties_v1 data)
+        {
+            color = data.color ?? Color.Black;
+            fontName = data.fontName;
+            fontSize = data.fontSize;
+            widthFactor = data.widthFactor;
+            bold = data.bold;
+            italic = data.italic;
+            underline = data.underline;
+            strikethrough = data.strikethrough;
+            verticalOffsetUnits = data.verticalOffsetUnits;
+            horizontalOffsetUnits = data.horizontalOffsetUnits;
+            verticalOffset = data.verticalOffset;
+            horizontalOffset = data.horizontalOffset;
+            characterSpace = data.characterSpace ?? 0.0;
+        }
+
+        #endregion
 
         public IRegularTextRun Parent
         {

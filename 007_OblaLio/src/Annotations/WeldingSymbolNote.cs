@@ -11,7 +11,7 @@ namespace OblaLio.Annotations
     /// Exposes one text field of the parent welding symbol as a note; while LockText is true the
     /// note is bound to that text and records which handle owns it.
     /// </summary>
-    internal class WeldingSymbolNote : ImplicitChildNote<IWeldingSymbolNote, IWeldingSymbol>, IWeldingSymbolNote
+    internal class WeldingSymbolNote : ImplicitChildNote<IWeldingSymbolNote, IWeldingSymbol>, IWeldingSymbolNote, IHasImplicitEvalIndex<int>
     {
         private IText text;
         private bool lockText;
