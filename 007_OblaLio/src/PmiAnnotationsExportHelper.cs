@@ -9,6 +9,15 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Numeric;
 using OblaLio.Pmi;
+using AnchorPosition = OblaLio.Pmi.AnchorPosition;
+using FrameType = OblaLio.Pmi.FrameType;
+using DimensionType = OblaLio.Pmi.DimensionType;
+using ReferenceLine = OblaLio.Pmi.ReferenceLine;
+using Weld = OblaLio.Pmi.Weld;
+using WeldContour = OblaLio.Pmi.WeldContour;
+using WeldDimensions = OblaLio.Pmi.WeldDimensions;
+using FieldWeld = OblaLio.Pmi.FieldWeld;
+using ReferenceLineTail = OblaLio.Pmi.ReferenceLineTail;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
 

@@ -4,6 +4,8 @@ using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Pmi;
+using AnchorPosition = OblaLio.Pmi.AnchorPosition;
+using FrameType = OblaLio.Pmi.FrameType;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
 using OblaLio.Validation;

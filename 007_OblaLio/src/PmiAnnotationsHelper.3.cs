@@ -5,6 +5,7 @@ using System.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Annotations;
 using OblaLio.Pmi;
+using AnchorPosition = OblaLio.Pmi.AnchorPosition;
 using OblaLio.Collections;
 
 namespace OblaLio

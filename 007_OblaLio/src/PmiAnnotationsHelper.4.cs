@@ -13,6 +13,7 @@ using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
 using OblaLio.Pmi;
+using AnchorPosition = OblaLio.Pmi.AnchorPosition;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
 

@@ -6,10 +6,11 @@ namespace OblaLio
     using System.Collections.Generic;
     using System.Diagnostics;
     using OblaLio.Annotations;
-    using OblaLio.Base;
+    using static OblaLio.Base;
     using OblaLio.Collections;
     using OblaLio.Geometry;
     using OblaLio.Pmi;
+    using FrameType = OblaLio.Pmi.FrameType;
     using OblaLio.UserInterface;
 
     /// <summary>

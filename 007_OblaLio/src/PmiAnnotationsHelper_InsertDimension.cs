@@ -2,6 +2,8 @@ using OblaLio.Annotations;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Pmi;
+using FrameType = OblaLio.Pmi.FrameType;
+using DimensionType = OblaLio.Pmi.DimensionType;
 using System;
 using System.Collections.Generic;
 

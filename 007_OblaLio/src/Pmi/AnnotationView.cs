@@ -7,6 +7,7 @@ namespace OblaLio.Pmi
     /// origin and x and y directions (arrays of x, y and z), its name, whether its datum plane is
     /// shown and whether its layer is to be made visible, and the annotations on it.
     /// </summary>
+    [System.Serializable]
     public class AnnotationView : List<PmiAnnotation>
     {
         private readonly double[] origin;

@@ -7,6 +7,7 @@ namespace OblaLio.Pmi
     /// symbols and borders, 5 for block geometry, 8 for the strokes of texts; the importer makes
     /// block geometry only of type 5).
     /// </summary>
+    [System.Serializable]
     public class PmiPolylineList : List<PmiPolyline>
     {
         private readonly int type;
