@@ -732,7 +732,7 @@ public class DimensionPresentationOcc : TransformOcc, OblaLio.IDimensionPresenta
     /// <summary>
     /// The type of space from which this drawing object is to be viewed.
     /// </summary>
-    public OblaLio.CosmeticSpaceType CosmeticSpace {
+    public OblaLio.Annotations.CosmeticSpaceType CosmeticSpace {
       get {
         return ((OblaLio.Annotations.IAnnotationBase)Master).CosmeticSpace;
       }

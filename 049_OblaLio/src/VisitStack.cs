@@ -4,7 +4,6 @@ using OblaLio.Annotations;
 using OblaLio.Drawing.Properties;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
-using Command=OblaLio.Commands.Command;
 
 namespace OblaLio
 {

@@ -77,7 +77,11 @@ namespace OblaLio.Annotations
         /// <summary>
         /// Width and height are limited in view space units.
         /// </summary>
-        WidthAndHeightAnisotropic
+        WidthAndHeightAnisotropic,
+        /// <summary>
+        /// None: no limitation
+        /// </summary>
+        Nothing = None
     }
 
     /// <summary>
@@ -440,7 +444,37 @@ namespace OblaLio.Annotations
         /// <summary>
         /// Countclockwise circular text
         /// </summary>
-        CCW = 2
+        CCW = 2,
+
+        /// <summary>
+        /// None, as the callers that test for straight text spell it
+        /// </summary>
+        Off = None,
+
+        /// <summary>
+        /// None
+        /// </summary>
+        NotCircular = None,
+
+        /// <summary>
+        /// None, the API's straight text
+        /// </summary>
+        Normal = None,
+
+        /// <summary>
+        /// CW
+        /// </summary>
+        Clockwise = CW,
+
+        /// <summary>
+        /// CW: the text runs against the circle's parameter, ending where CCW text starts
+        /// </summary>
+        RevRadial = CW,
+
+        /// <summary>
+        /// CCW
+        /// </summary>
+        CounterClockwise = CCW
     }
 
     /// <summary>
@@ -693,6 +727,11 @@ namespace OblaLio.Annotations
         /// No finishing symbol
         /// </summary>
         None = 0,
+
+        /// <summary>
+        /// None: no finishing method
+        /// </summary>
+        Unfinished = None,
 
         /// <summary>
         /// Chipping

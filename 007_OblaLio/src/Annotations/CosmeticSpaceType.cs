@@ -12,6 +12,7 @@ namespace OblaLio.Annotations
         ModelSpace,
         View = ViewSpace,
         Paper = ViewSpace,
+        DrawingSheet = ViewSpace,
         TextSpace = ViewSpace,
         Default = ViewSpace,
         Standard = ViewSpace,

@@ -68,6 +68,12 @@ namespace OblaLio.Annotations
         public static LeaderTerminatorStyle None = new LeaderTerminatorStyle(LeaderTerminatorShape.None, LeaderTerminatorFillStyle.Empty);
 
         /// <summary>
+        /// A leader terminator style with a diagonal stroke (the oblique tick), as a welding
+        /// symbol's leaders end.
+        /// </summary>
+        public static LeaderTerminatorStyle Diagonal = new LeaderTerminatorStyle(LeaderTerminatorShape.Oblique, LeaderTerminatorFillStyle.Empty);
+
+        /// <summary>
         /// Because the type is [Serializable], these field names and types are part of the stored
         /// form, and renaming them breaks reading saved documents. Equals, GetHashCode and ToString
         /// read only these two fields, so any new field must be added to all three. A

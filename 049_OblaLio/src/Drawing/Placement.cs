@@ -6,7 +6,6 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using Matrix = OblaLio.Geometry.Matrix;
 using Interval = OblaLio.Geometry.Interval;
-using Pair = OblaLio.Collections.Pair;
 
 namespace OblaLio.Drawing
 {

@@ -120,7 +120,7 @@ namespace OblaLio.Drawing
         /// <summary>
         /// Lets Execute skip the sheet update when no session update happened in the meantime.
         /// </summary>
-        private readonly SessionUpdateState initialUpdateState;
+        private readonly OblaLio.SessionCore.SessionUpdateState initialUpdateState;
         private readonly List<AnnotationPlacementData> backupPlacements = new List<AnnotationPlacementData>();
         #endregion
 
