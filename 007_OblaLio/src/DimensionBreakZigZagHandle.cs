@@ -157,7 +157,7 @@ namespace OblaLio
 
         protected override IMoniker<TEvaluation> GetMoniker<TEvaluation>(IEvalContext sourceContext)
         {
-            return new DimensionBreakZigZagHandleMoniker<TEvaluation>(Parent.Parent.GetTargetMoniker<IDimensionPresentation>(sourceContext));
+            return new DimensionBreakZigZagHandleMoniker<TEvaluation>(Parent.Parent.GetTargetMoniker(sourceContext));
         }
 
         public bool IsValid

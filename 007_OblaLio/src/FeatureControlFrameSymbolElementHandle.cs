@@ -315,7 +315,7 @@ namespace OblaLio
             System.Nullable<GeometricCharacteristicSymbol> geometricCharacteristicSymbol = new System.Nullable<GeometricCharacteristicSymbol>();
             if (Parent.FeatureControlFrame != null)
                 geometricCharacteristicSymbol = Parent.FeatureControlFrame.GeometricCharacteristicSymbol;
-            return new GeometricCharacteristicSymbolHandleMoniker<TEvaluation>(Parent.GetTargetMoniker<IFeatureControlFrameSymbol>(sourceContext), geometricCharacteristicSymbol);
+            return new GeometricCharacteristicSymbolHandleMoniker<TEvaluation>(Parent.GetTargetMoniker(sourceContext), geometricCharacteristicSymbol);
         }
 
         /// <summary>

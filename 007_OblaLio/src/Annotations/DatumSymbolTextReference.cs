@@ -696,7 +696,7 @@ namespace OblaLio.Annotations
     private IUpdateState prevDatumSymbolPresentationUpdateState;
 
     [NonSerialized]
-    private ITextRunProperties prevTextRunProperties = new TextRunProperties(null);
+    private ITextRunProperties prevTextRunProperties = new TextRunProperties((IRegularTextRun)null);
 
     protected DatumSymbolTextReference()
       : base()

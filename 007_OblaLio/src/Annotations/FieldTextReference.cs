@@ -56,7 +56,7 @@ namespace OblaLio.Annotations
         }
 
         [NonSerialized]
-        ITextRunProperties prevTextRunProperties = new TextRunProperties(null);
+        ITextRunProperties prevTextRunProperties = new TextRunProperties((IRegularTextRun)null);
 
         [NonSerialized]
         bool autoUpdate = true;

@@ -15,7 +15,7 @@ namespace OblaLio.Annotations
         [NonSerialized]
         private bool updateInProgress;
         [NonSerialized]
-        private ITextRunProperties prevTextRunProperties = new TextRunProperties(null);
+        private ITextRunProperties prevTextRunProperties = new TextRunProperties((IRegularTextRun)null);
         [NonSerialized]
         private GdtStandard prevGdtStandard = GdtStandard.ISO;
         protected GeometricToleranceTextReference()

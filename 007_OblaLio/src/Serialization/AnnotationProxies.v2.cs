@@ -2,6 +2,7 @@ using OblaLio.Annotations;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
 using OblaLio.Pmi;
+using AnchorPosition = OblaLio.Annotations.AnchorPosition;
 using OblaLio.Sketch;
 using OblaLio.Xml;
 using OblaLio.Xml.Serialization;
