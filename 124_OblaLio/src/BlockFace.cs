@@ -51,7 +51,7 @@ namespace OblaLio
                 // state differs from the current one, and the change goes through the parent so
                 // that the blocking applies it.
                 if ((!value.HasValue || value.GetValueOrDefault()) != isActive)
-                    Parent.SetBlockFacesActive((IEnumerable<BlockFace>)new BlockFace[1]
+                    Parent.SetBlockFacesActive(new IBlockFace[1]
                     {
                         this
                     }, !isActive, true);
@@ -621,7 +621,7 @@ namespace OblaLio
         }
 
         public bool TryGetTransformFrame(
-          [NotNullWhen(true)] out IFrame frame,
+          out IFrame frame,
           out Transformations transformations)
         {
             Vector vector1 = new Vector(0.0, 0.0, 0.0);
@@ -784,7 +784,7 @@ namespace OblaLio
         /// <inheritdoc />
         public IMoniker<IBlockFace> GetTargetMoniker(IEvalContext sourceContext)
         {
-            return ((ImplicitEvaluationBase)this).GetMoniker<IBlockFace>(sourceContext);
+            return GetMoniker<IBlockFace>(sourceContext);
         }
     }
 }

@@ -4,7 +4,6 @@ using System.Security;
 using OblaLio;
 using OblaLio.Geometry;
 using OblaLio.BlockModeler;
-using OblaLio.Evaluation.Options;
 
 namespace OblaLio
 {

@@ -4,7 +4,6 @@ using OblaLio;
 using OblaLio.Geometry;
 using OblaLio.BlockModeler;
 using System.Collections.Generic;
-using ResourceIds = OblaLio.Light.ResourceElements.ResourceIds;
 using OblaLio.Collections;
 using System.Collections;
 

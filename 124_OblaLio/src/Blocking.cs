@@ -439,7 +439,7 @@ namespace OblaLio
                 parent = occPart.Master;
             }
 
-            var dictEdgeSizeMode = new Dictionary<Pair<int, int>, ExtensibleEnum<AnalysisEdgeControlSizeMode>>();
+            var dictEdgeSizeMode = new Dictionary<Pair<int, int>, ExtensibleEnum<BriveVik.MeshModeler.AnalysisEdgeControlSizeMode>>();
 
             // The definition always lives in the master part. The result is then mapped to the
             // equivalent occurrence under the caller's parent.
@@ -762,7 +762,7 @@ namespace OblaLio
             }
         }
 
-        public Dictionary<Pair<int, int>, ExtensibleEnum<AnalysisEdgeControlSizeMode>> DictBlockingEdgeSizeMode
+        public Dictionary<Pair<int, int>, ExtensibleEnum<BriveVik.MeshModeler.AnalysisEdgeControlSizeMode>> DictBlockingEdgeSizeMode
         {
             get
             {

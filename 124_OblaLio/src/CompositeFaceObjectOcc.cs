@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Xml.Serialization;
 
 namespace OblaLio
@@ -24,6 +25,8 @@ namespace OblaLio
         {
             get { return (ICompositeFaceObject)base.Master; }
         }
+
+        public ICollection<INominalFace> Faces => this.GetOccurrences(this.Original.Faces);
 
         /// <summary>
         /// Nesting wraps this occurrence again, and the instance must be a transform instance.

@@ -1,5 +1,6 @@
 using OblaLio.Geometry;
 using System;
+using System.ComponentModel;
 using System.Xml.Serialization;
 
 namespace OblaLio
@@ -12,7 +13,7 @@ namespace OblaLio
     [ClassId("{082806C1-E4C0-423b-87B8-FEA483B74494}")]
     [RevisionNumber(0)]
     [DisplayName("Section View")]
-    [ReadOnly()]
+    [ReadOnly(true)]
     [Hidden()]
     [Alias(new[] { "SectionView" })]
     public class PlanarCrossSection : CrossSection, IPlanarCrossSection
@@ -38,7 +39,7 @@ namespace OblaLio
             set { }
         }
 
-        [ReadOnly]
+        [ReadOnly(true)]
         public bool CoverCurves
         {
             get { return false; }
@@ -187,7 +188,7 @@ namespace OblaLio
         }
 
         [XmlElement]
-        [ReadOnly]
+        [ReadOnly(true)]
         [DefaultVisibility(false)]
         [AutoCompute]
         [DisplayName("Cutting Plane")]
@@ -199,7 +200,7 @@ namespace OblaLio
             }
         }
 
-        [ReadOnly]
+        [ReadOnly(true)]
         [AutoCompute]
         [DisplayName("Plane")]
         public IPlane SectionPlane

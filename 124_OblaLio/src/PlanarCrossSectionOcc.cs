@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using OblaLio.Geometry;
 using System.Xml.Serialization;
 
@@ -10,7 +11,7 @@ namespace OblaLio
     /// reports the same values.
     /// </summary>
     [HasSharedDefinition(typeof(PlanarCrossSection))]
-    [ReadOnly()]
+    [ReadOnly(true)]
     [Hidden()]
     [Alias(new[] { "SectionView" }, DefinitionHasSameAlias = true)]
     public class PlanarCrossSectionOcc : TransformOcc, IPlanarCrossSectionOcc, IHasName
@@ -46,7 +47,7 @@ namespace OblaLio
         // Setting the name renames Master, which every occurrence of it shares. DependsOn ties
         // change notices for this property to Master's name.
         [XmlIgnore]
-        [ReadOnly]
+        [ReadOnly(true)]
         [DependsOn("Master.Name")]
         public string Name
         {
@@ -103,7 +104,7 @@ namespace OblaLio
 
         // The master's plane is returned as it is. This getter applies no transform from the
         // occurrence's instance.
-        [ReadOnly]
+        [ReadOnly(true)]
         [AutoCompute]
         [DisplayName("Plane")]
         public IPlane SectionPlane
@@ -120,7 +121,7 @@ namespace OblaLio
         }
 
         // Always false. Assignments are ignored.
-        [ReadOnly]
+        [ReadOnly(true)]
         public bool CoverCurves
         {
             get { return false; }

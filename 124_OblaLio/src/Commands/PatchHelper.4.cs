@@ -306,6 +306,26 @@ namespace OblaLio.Commands
         }
 
         /// <summary>
+        /// The form above for a chain on its own surfaces, with no intersection curve and no retry:
+        /// the chain counts as closed when its ends meet within the largest vertex precision, as
+        /// that form tests. That form neither tracks nominal edges nor offsets the start, which is
+        /// what trackNomEdges and allowOffsetStart false ask for.
+        /// </summary>
+        public static bool CreateEdgeVertexGeometryList(IList<IFin> finChain, IList<ISurface> surfaces, IList<IEdgeGeometry> edgeGeomList, IList<IVertexGeometry> vertexGeomList, bool trackNomEdges, bool allowOffsetStart)
+        {
+            var precision = 0.0;
+            foreach (var fin in finChain)
+            {
+                if (fin.Edge.Start != null)
+                    precision = Math.Max(fin.Edge.Start.ComputePrecision(), precision);
+                if (fin.Edge.End != null)
+                    precision = Math.Max(fin.Edge.End.ComputePrecision(), precision);
+            }
+            var closed = FinHelper.Start(finChain.GetHead()).IsInVicinity(FinHelper.End(finChain.GetTail()), precision);
+            return CreateEdgeVertexGeometryList(finChain, surfaces, edgeGeomList, vertexGeomList, closed, false, 0);
+        }
+
+        /// <summary>
         /// Builds a sheet bounded by the non-deleted edges plus the given or derived trimmed
         /// curves. Returns null unless they join into one closed composite curve.
         /// </summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using AM = Melmedex.AutomationModel;
 using OblaLio.Collections;
 using OblaLio.Drawing;
 using OblaLio.Geometry;

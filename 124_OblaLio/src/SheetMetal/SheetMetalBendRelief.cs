@@ -574,6 +574,28 @@ namespace OblaLio.SheetMetal
                 return GetFaces(SheetMetalBendReliefFaceType.Width | SheetMetalBendReliefFaceType.Depth);
             }
         }
+
+        /// <summary>
+        /// A face already held keeps its role; a new face is the width face while none of the
+        /// given faces holds that role, else a depth face.
+        /// </summary>
+        public override void ReplaceFaces(ICollection<IMoniker<INominalFace>> faces)
+        {
+            Backup();
+            var newFaces = new Dictionary<IMoniker<INominalFace>, ExtensibleEnum<SheetMetalBendReliefFaceType>>();
+            foreach (var face in faces)
+            {
+                if (this.faces.TryGetValue(face, out var role)) newFaces[face] = role;
+            }
+            foreach (var face in faces)
+            {
+                if (newFaces.ContainsKey(face)) continue;
+                bool hasWidth = false;
+                foreach (var role in newFaces.Values) hasWidth |= (SheetMetalBendReliefFaceType)role == SheetMetalBendReliefFaceType.Width;
+                newFaces[face] = hasWidth ? SheetMetalBendReliefFaceType.Depth : SheetMetalBendReliefFaceType.Width;
+            }
+            this.faces = newFaces;
+        }
     }
 
     /// <summary>

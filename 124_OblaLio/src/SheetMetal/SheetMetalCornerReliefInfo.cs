@@ -42,7 +42,7 @@ namespace OblaLio.SheetMetal
 			if (!ReliefType.HasValue)
 				return;
 
-			SheetMetalFoldCutSettings settings = UserSettings.Default.SheetMetalSettings;
+			SheetMetalSettings settings = UserSettings.Default.SheetMetalSettings;
 
 			double? diameter = settings.DefaultCornerReliefDiameter;
 			double? width = settings.DefaultCornerReliefWidth;
