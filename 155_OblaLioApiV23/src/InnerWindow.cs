@@ -16,6 +16,7 @@ using OblaLio.Annotations;
 
 namespace OblaLio.Api.V23
 {
+    using Session = OblaLio.UserInterface.Session;
     // This is the actual Window class
     internal class InnerWindow : RemoteObject, IEquatable<InnerWindow>, IHasUnits, IDeletable
     {

@@ -59,7 +59,7 @@ namespace OblaLio.Api.V23.Geometry
         /// <summary>The frame of the plane.</summary>
         public Frame Frame
         {
-            get { return Frame.Wrap(((IHasFrame)subject).Frame); }
+            get { return Frame.Wrap(((OblaLio.Geometry.IHasFrame)subject).Frame); }
         }
     }
 }

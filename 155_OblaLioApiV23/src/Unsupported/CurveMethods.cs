@@ -8,6 +8,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Unsupported
 {
+  using Session = OblaLio.UserInterface.Session;
   /// <summary>
   /// EXPERIMENTAL - USAGE NOT SUPPORTED
   /// No runtime or source compatibility guaranteed

@@ -21,6 +21,7 @@ using OblaLio.Application.CircularReferenceDetection;
 
 namespace OblaLio.Api.V23.Unsupported
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Implementation of a script environment
     /// </summary>

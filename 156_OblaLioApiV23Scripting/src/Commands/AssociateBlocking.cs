@@ -11,6 +11,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// The AssociateBlocking API for associating blocks to geometry.
     /// </summary>

@@ -22,6 +22,7 @@ using OblaLio.Scripting;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+	using Session = OblaLio.UserInterface.Session;
 	public static class Beam
 	{
 		/// <summary>

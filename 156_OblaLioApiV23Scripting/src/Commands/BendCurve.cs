@@ -14,6 +14,7 @@ using System.Reflection;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+  using Session = OblaLio.UserInterface.Session;
   /// <summary>
   /// Command to bend a sketch curve
   /// </summary>

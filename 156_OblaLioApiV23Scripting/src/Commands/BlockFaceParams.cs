@@ -10,6 +10,7 @@ using OblaLio.Commands.Script;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     public class BlockFaceParams
     {
         /// <summary>

@@ -10,6 +10,7 @@ using OblaLio.Api.V23.Scripting.Selection;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+   using Session = OblaLio.UserInterface.Session;
    public class CreateFaceSizeControl
    {
        /// <summary>

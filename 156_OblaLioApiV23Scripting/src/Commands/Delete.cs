@@ -11,6 +11,7 @@ using OblaLio.Scripting;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Script command that deletes the validated selection and moves activation to the root when
     /// the active part itself was deleted.

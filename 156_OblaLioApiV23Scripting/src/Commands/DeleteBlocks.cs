@@ -9,6 +9,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// The DeleteBlocks API for deleting various blocks
     /// </summary>

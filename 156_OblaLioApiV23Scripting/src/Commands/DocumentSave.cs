@@ -7,6 +7,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Script command that saves or exports the active document, with overloads for export options,
     /// file settings or a temporary configuration file.

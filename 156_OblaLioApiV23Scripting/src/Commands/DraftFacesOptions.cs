@@ -19,6 +19,7 @@ using ExtrudeType = OblaLio.Api.V23.Scripting.Commands.CommandOptions.ExtrudeTyp
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Maps the scripting DraftSide to the internal command DraftSide and back, one value to the
     /// same-named value.

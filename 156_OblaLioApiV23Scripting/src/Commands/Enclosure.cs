@@ -16,6 +16,7 @@ using System.Reflection;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     public class Enclosure
     {
         private readonly ICollection<INominalBody> _nomBodies;

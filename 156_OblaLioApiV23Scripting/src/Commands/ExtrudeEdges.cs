@@ -22,6 +22,7 @@ using ExtrudeType = OblaLio.Api.V23.Scripting.Commands.CommandOptions.ExtrudeTyp
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     public class ExtrudeEdges
     {
         private ExtrudeEdges() { }

@@ -13,6 +13,7 @@ using OblaLio.Api.V23.Scripting.Internal;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
 	/// Command to reduce facets of a faceted body
 	/// </summary>

@@ -21,6 +21,7 @@ using OblaLio.Math;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+	using Session = OblaLio.UserInterface.Session;
 	/// <summary>
 	/// Script entry points that detach a mesh into separate pieces, either from one selected mesh
 	/// or mesh point, or across every mesh at once.

@@ -21,6 +21,7 @@ using OblaLio.Math;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+	using Session = OblaLio.UserInterface.Session;
 	/// <summary>
 	/// Meshcommand to Split facet body by one of two ways.
 	/// One is using plane second option is using other mesh objects

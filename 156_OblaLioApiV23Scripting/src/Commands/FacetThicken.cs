@@ -21,6 +21,7 @@ using OblaLio.Math;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+	using Session = OblaLio.UserInterface.Session;
 	/// <summary>
 	/// Mesh command to convert selected objects into shell mesh with given thicknes
 	/// </summary>

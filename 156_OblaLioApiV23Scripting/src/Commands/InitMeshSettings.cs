@@ -27,6 +27,7 @@ using System.Linq;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     public partial class InitMeshSettings
     {
         /// <summary>

@@ -12,6 +12,7 @@ using Command = OblaLio.Api.V23.Scripting.Commands.CommandResults.LoftResult;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+	using Session = OblaLio.UserInterface.Session;
 	public class Loft
 	{
 		private Loft()

@@ -18,6 +18,7 @@ using System.Linq;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Script-facing static commands that create, merge, explode, list, look up, rename, replace,
     /// delete and restore named groups in the active window's model.

@@ -16,6 +16,7 @@ using OblaLio.Api.V23.Scripting.Commands.ScriptCommands;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Pattern feature methods
     /// </summary>

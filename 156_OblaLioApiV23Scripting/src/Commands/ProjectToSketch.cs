@@ -1,5 +1,6 @@
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     #region Using Directives
     using System;
     using System.Collections.Generic;

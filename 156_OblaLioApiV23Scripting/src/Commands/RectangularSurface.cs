@@ -2,6 +2,7 @@
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+	using Session = OblaLio.UserInterface.Session;
 	using System;
 	using System.Collections.Generic;
 	using System.Drawing.Drawing2D;

@@ -2,6 +2,7 @@
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+	using Session = OblaLio.UserInterface.Session;
 	using System.Collections;
 	using System.Collections.Generic;
 	using System.Linq;

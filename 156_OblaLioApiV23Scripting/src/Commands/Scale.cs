@@ -13,6 +13,7 @@ using SG = OblaLio.Sketch;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <unsafe/>
     public class Scale
     {

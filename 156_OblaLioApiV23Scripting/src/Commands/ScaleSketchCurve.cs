@@ -1,5 +1,6 @@
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     using OblaLio;
     using OblaLio.Api.V23.Scripting;
     using OblaLio.Api.V23.Scripting.Commands.CommandResults;

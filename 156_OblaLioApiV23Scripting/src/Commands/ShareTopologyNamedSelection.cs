@@ -19,6 +19,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Script command that finds where bodies, faces, edges or beam curves touch within a tolerance
     /// and turns each contact group into a named selection.

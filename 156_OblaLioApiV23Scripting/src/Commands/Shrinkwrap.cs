@@ -12,6 +12,7 @@ using System.Reflection;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+  using Session = OblaLio.UserInterface.Session;
   /// <summary>
   /// The Shrinkwrap command
   /// </summary>

@@ -9,6 +9,7 @@ using OblaLio.Scripting;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     //! <parameterdoc name="blockVertices">The block vertices to perform the split.</parameterdoc>
     //! <command sketchtoolresourceid="Bmp.SplitBlock" img="synergy://Commands/sk_opt_SC_SPLIT_BLOCK" caption="SplitBlockFace" path="Blocking>BlockModification">
     //!     <icons>

@@ -21,6 +21,7 @@ using OblaLio.UserInterface;
 #endif
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
 #if !EDUCATION && !GEOMETRY
     /// <summary>
     /// This command creates a subD torus.

@@ -16,6 +16,7 @@ using SG = OblaLio.Geometry;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <unsafe/>
     [ScriptGeneratorType(typeof(SweepFacesCommandInitializer))]
     public class Sweep

@@ -28,6 +28,7 @@ using CheckMessageType = OblaLio.Api.V23.Modeler.CheckMessageType;
 
 namespace OblaLio.Api.V23.Scripting.Helpers
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Immutable snapshot of one status entry, decoupled from the internal status queue so scripts
     /// cannot alter the history.

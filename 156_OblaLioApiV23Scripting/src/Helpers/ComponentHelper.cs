@@ -12,6 +12,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Helpers
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// General and miscellaneous functions helpful for working with Component.
     /// </summary>

@@ -10,6 +10,7 @@ using OblaLio.Scripting.Session;
 
 namespace OblaLio.Api.V23.Scripting.Helpers
 {
+	using Session = OblaLio.UserInterface.Session;
 	public static class ScriptObjectHelper
 	{
 		public static IScriptObject LoadScriptObject(string data)

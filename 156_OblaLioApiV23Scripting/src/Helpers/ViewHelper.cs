@@ -20,6 +20,7 @@ using Frame = OblaLio.Api.V23.Geometry.Frame;
 
 namespace OblaLio.Api.V23.Scripting.Helpers
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Provides methods of enumerating visibility states and the ability to hide and show items in the view.
     /// </summary>

@@ -16,6 +16,7 @@ using OblaLio.Weld;
 
 namespace OblaLio.Api.V23.Scripting.Internal
 {
+    using Session = OblaLio.UserInterface.Session;
     public static partial class CustomMethods
     {
         /// <summary>

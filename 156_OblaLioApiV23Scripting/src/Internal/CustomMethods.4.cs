@@ -13,6 +13,7 @@ using Mod = OblaLio.Modeler;
 
 namespace OblaLio.Api.V23.Scripting.Internal
 {
+    using Session = OblaLio.UserInterface.Session;
     public static partial class CustomMethods
     {
         /// <summary>

@@ -1,5 +1,6 @@
 namespace OblaLio.Api.V23.Scripting.Internal
 {
+    using Session = OblaLio.UserInterface.Session;
     using System;
     using System.IO;
     using System.Collections.Generic;

@@ -19,6 +19,7 @@ using Point = OblaLio.Api.V23.Geometry.Point;
 
 namespace OblaLio.Api.V23.Scripting.Internal
 {
+    using Session = OblaLio.UserInterface.Session;
     public static class CustomMethods
     {
         /// <summary>

@@ -29,6 +29,7 @@ using OblaLio.UnitsFramework.VariableProperties;
 using OblaLio.UserInterface;
 using OblaLio.UnitsFramework;
  namespace OblaLio.Api.V23.Scripting.Internal { 
+     using Session = OblaLio.UserInterface.Session;
 public static class SelectionValidation {
     	/// <summary>
     	/// Converts to the interface list and delegates; attributes must not be null.

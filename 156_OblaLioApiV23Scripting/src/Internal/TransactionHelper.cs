@@ -2,6 +2,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Internal
 {
+    using Session = OblaLio.UserInterface.Session;
     public static class TransactionHelper
     {
         /// <summary>

@@ -8,6 +8,7 @@ using InterpreterContracts.Exceptions;
 
 namespace OblaLio.Api.V23.Scripting.ReplayBlocks
 {
+    using Session = OblaLio.UserInterface.Session;
     public class ReplayBlockHelper : IFeatureTrackBlockValueHelper
     {
 

@@ -8,6 +8,7 @@ using OblaLio.Collections;
 
 namespace OblaLio.Api.V23.Scripting.Selection
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Builds face selections by walking outward from a seed face until boundary edges or faces
     /// stop the walk.

@@ -1,5 +1,6 @@
 namespace OblaLio.Api.V23.Scripting.Selection
 {
+    using Session = OblaLio.UserInterface.Session;
     using System;
     using System.Collections;
     using System.Collections.Generic;

@@ -13,6 +13,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Unsupported.Internal
 {
+    using Session = OblaLio.UserInterface.Session;
     internal class MelmedexMethodsStatic : RemoteStatic
     {
         public IList<IDesignBody> WarpBodyByMeshNew(IDesignBody originalCAD, IDesignMesh originalMesh,

@@ -9,6 +9,7 @@ using System.Linq;
 
 namespace OblaLio.Api.V23.Scripting.Commands.CommandOptions
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <exclude/>
     [ScriptIntellisenseUsage(ScriptFoundation.Source.UsageFilter.ExternalOnly)]
     public class FaceEdgeSplitter

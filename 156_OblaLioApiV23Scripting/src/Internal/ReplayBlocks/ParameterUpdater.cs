@@ -5,6 +5,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
 {
+    using Session = OblaLio.UserInterface.Session;
     public class ParameterUpdater : IParameterUpdater
     {
         private string _updateParam;

@@ -17,6 +17,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Runs a block whose body is a generated Python function assigned to Def or DefArgs. It logs
     /// status events and writes start and end messages around each run.

@@ -10,6 +10,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
 {
+  using Session = OblaLio.UserInterface.Session;
   /// <summary>
   /// Base for replay blocks: each block has a stable Id, a generated name, a script and optional
   /// start and end callbacks, and is registered with the block manager when constructed or

@@ -8,6 +8,7 @@ using System.Text;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
 {
+    using Session = OblaLio.UserInterface.Session;
     [DataContractAttribute]
     public class ReplayCustomVariableBlock : ReplayVariableBlock, IReplayCustomVariableBlock
     {

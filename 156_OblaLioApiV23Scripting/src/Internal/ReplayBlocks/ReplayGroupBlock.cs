@@ -8,6 +8,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
 {
+  using Session = OblaLio.UserInterface.Session;
   /// <summary>
   /// Group block named "B" plus its number; its script only returns, and the members are tracked by
   /// Id.

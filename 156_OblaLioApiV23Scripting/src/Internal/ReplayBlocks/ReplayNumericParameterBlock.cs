@@ -12,6 +12,7 @@ using System.Runtime.Serialization;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// A numeric parameter block that publishes a single double into the interpreter under its
     /// block name, so scripts can refer to it as a plain variable.

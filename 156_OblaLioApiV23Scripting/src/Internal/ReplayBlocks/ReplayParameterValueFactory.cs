@@ -19,6 +19,7 @@ using IScope = TypeDerivationContracts.Namespace.IScope;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Parses a script expression and picks the most specific replay value for it. Anything it
     /// cannot model structurally becomes a ReplayCustomVariableValue that keeps the raw text.

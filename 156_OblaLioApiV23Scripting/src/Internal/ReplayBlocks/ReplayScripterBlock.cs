@@ -19,6 +19,7 @@ using TypeDerivationContracts.HelperTypes;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
 {
+    using Session = OblaLio.UserInterface.Session;
     [DataContract]
     public class ReplayScripterBlock : ReplayScripterBlockBase, IReplayRecordedBlock
     {

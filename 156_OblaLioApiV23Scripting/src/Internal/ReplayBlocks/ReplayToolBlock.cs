@@ -17,6 +17,7 @@ using ThreadState = System.Threading.ThreadState;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
 {
+    using Session = OblaLio.UserInterface.Session;
     [DataContract]
     public class ReplayToolBlock : ReplayScripterBlockBase, IReplayToolBlock
     {

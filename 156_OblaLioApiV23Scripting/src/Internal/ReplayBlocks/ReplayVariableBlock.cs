@@ -17,6 +17,7 @@ using OblaLio.Store;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// A variable block whose value is computed by a generated script function, exposed in scripts
     /// as Name.Value.

@@ -10,6 +10,7 @@ using OblaLio.Scripting_Legacy;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Base for a replay value that stores its script text in _valueString and may be bound to a
     /// parameter block. While it is bound, the block's ScriptCall takes priority over the stored

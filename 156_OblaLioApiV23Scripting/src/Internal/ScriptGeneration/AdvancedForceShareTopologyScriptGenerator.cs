@@ -11,6 +11,7 @@ using ScriptGenerator = OblaLio.Api.Scripting.ScriptGenerator<OblaLio.Commands.A
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+  using Session = OblaLio.UserInterface.Session;
   /// <summary>
   /// Records a forced share of contact topologies; entries without a target are dropped.
   /// </summary>

@@ -5,6 +5,7 @@ using System.Text;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Provides the script generator for initializing Meshing settings in OblaLio.
     /// This generator creates an IronPython script as a string that can be executed to

@@ -6,6 +6,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records an intersect as script text in two phases: GeneratePreScript captures the target and
     /// tool selections, GenerateScript appends the options and the call.

@@ -5,6 +5,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     public class PasteFromClipboardScriptGenerator : ScriptGenerator<PasteFromClipboardCommandInitializer>
     {
         /// <summary>

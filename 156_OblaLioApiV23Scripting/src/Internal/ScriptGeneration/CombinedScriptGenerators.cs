@@ -10,6 +10,7 @@ using BriveVik.MeshModeler;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records an associate-blocking action as a script. Each option is written only when it
     /// differs from its default, or when verbose recording is on.

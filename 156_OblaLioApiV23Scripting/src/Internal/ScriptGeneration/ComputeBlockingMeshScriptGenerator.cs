@@ -6,6 +6,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+  using Session = OblaLio.UserInterface.Session;
   /// <summary>
   /// Records a blocking mesh computation, writing only options that differ from their defaults
   /// unless verbose recording is on.

@@ -6,6 +6,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records a sketch corner round as script: the pre-script names the two picked curves, and the
     /// main script calls Sketch2DRound.Create on them.

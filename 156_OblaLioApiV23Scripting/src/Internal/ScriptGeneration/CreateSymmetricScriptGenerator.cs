@@ -14,6 +14,7 @@ using Point = OblaLio.Geometry.Point3D;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+  using Session = OblaLio.UserInterface.Session;
   /// <summary>
   /// Records a symmetric constraint; the pre-script pass must run first because GenerateScript
   /// reads the stored selection lines.

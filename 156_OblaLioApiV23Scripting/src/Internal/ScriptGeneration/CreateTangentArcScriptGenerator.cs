@@ -7,6 +7,7 @@ using Point3D = OblaLio.Geometry.Point3D;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records a tangent arc. When the start is a picked curve or point, the arc is scripted
     /// against that selection; otherwise explicit start, end and tangent direction are written.

@@ -2,6 +2,7 @@ using System.Text;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     using System.Linq;
 
     using OblaLio.Api.Scripting;

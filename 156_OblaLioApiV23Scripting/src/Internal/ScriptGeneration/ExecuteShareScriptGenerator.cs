@@ -19,6 +19,7 @@ using IEdgePoint = OblaLio.IEdgePoint;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+  using Session = OblaLio.UserInterface.Session;
   /// <summary>
   /// Records a fix-specific share as script text; GeneratePreScript fills the cached selection and
   /// point lines that GenerateScript then reads.

@@ -9,6 +9,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records an edge or sketch-curve extrusion as script lines. GeneratePreScript builds the
     /// selection text and GenerateScript appends the options and the call, so both must run on the

@@ -8,6 +8,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records an edge extrusion up to target bodies. GeneratePreScript must run first, because
     /// GenerateScript appends to its selection text.

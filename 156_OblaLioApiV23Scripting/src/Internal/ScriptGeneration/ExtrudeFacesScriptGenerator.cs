@@ -10,6 +10,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records a face pull as script lines. GeneratePreScript builds the selection and reference
     /// text, and GenerateScript appends options and the call, so both use this instance's state in

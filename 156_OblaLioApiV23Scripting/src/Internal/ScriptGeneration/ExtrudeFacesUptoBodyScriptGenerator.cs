@@ -8,6 +8,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records a face pull up to target bodies. GenerateScript appends to the selection text that
     /// GeneratePreScript builds, so GeneratePreScript must run first.

@@ -7,6 +7,7 @@ using OblaLio.UserInterface;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records a mesh intersect as a script that builds an optional options object, assigns the
     /// selection, then calls FacetIntersect.Create.

@@ -8,6 +8,7 @@ using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records a mesh merge as a script that builds an optional options object, assigns the
     /// selection, then calls FacetMerge.Create.

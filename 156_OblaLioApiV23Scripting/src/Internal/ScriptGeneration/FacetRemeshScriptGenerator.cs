@@ -8,6 +8,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records a FacetRemesh call, writing options only when verbose recording is on or a value
     /// differs from its default.

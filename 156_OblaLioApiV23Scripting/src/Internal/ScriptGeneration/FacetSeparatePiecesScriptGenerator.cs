@@ -7,6 +7,7 @@ using OblaLio.UserInterface;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records detaching several pieces, with the same script shape as the single-piece generator.
     /// </summary>

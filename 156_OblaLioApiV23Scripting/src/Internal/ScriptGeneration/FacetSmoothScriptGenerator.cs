@@ -8,6 +8,7 @@ using OblaLio.UserInterface;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records a mesh smooth, writing SmoothType and AngleTolerance only when verbose or not at
     /// their defaults.

@@ -9,6 +9,7 @@ using OblaLio.Geometry;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records a mesh thicken, writing options only when verbose or when they differ from their
     /// defaults.

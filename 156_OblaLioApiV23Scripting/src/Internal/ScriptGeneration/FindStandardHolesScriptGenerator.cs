@@ -7,6 +7,7 @@ using OblaLio.Api.V23;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+  using Session = OblaLio.UserInterface.Session;
   /// <summary>
   /// Records a standard-hole search as an options line, a selection line and the Find call.
   /// </summary>

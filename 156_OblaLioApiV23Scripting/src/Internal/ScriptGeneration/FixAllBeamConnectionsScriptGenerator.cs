@@ -12,6 +12,7 @@ using OblaLio.Api.V23.Scripting;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records a fix-all-beam-connections action as script lines. The pre-script pass captures the
     /// gap selections before the command runs, and GenerateScript reads them afterwards.

@@ -10,6 +10,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records a fix-all-beam-splits action. Each cached entry holds a selection string plus the
     /// in/out type, and is used as the argument list of one call.

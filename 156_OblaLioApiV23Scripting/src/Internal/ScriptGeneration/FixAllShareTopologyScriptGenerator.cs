@@ -12,6 +12,7 @@ using ScriptGenerator = OblaLio.Api.Scripting.ScriptGenerator<OblaLio.Commands.F
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+  using Session = OblaLio.UserInterface.Session;
   /// <summary>
   /// Records a find-and-fix share; excluded problem areas switch the script to the explicit command
   /// form.

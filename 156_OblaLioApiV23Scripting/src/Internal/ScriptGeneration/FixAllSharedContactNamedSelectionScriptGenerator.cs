@@ -11,6 +11,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+  using Session = OblaLio.UserInterface.Session;
   /// <summary>
   /// Records a shared-contact named-selection fix as script lines, in the same shape as the
   /// force-share generator.

@@ -8,6 +8,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records a fix-small-faces action as script lines, choosing between excluding problem areas,
     /// fixing a selected group, or finding and fixing everything.

@@ -12,6 +12,7 @@ using ScriptGenerator = OblaLio.Api.Scripting.ScriptGenerator<OblaLio.Commands.F
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+  using Session = OblaLio.UserInterface.Session;
   /// <summary>
   /// Records a find-and-fix unshare; excluded areas force the explicit command form.
   /// </summary>

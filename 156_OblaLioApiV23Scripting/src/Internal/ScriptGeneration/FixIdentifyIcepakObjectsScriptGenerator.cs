@@ -10,6 +10,7 @@ using OblaLio.Nom;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records fixing or identifying thermal-simulation bodies as a
     /// FixIdentifyIcepakObjects.FixSpecific call.

@@ -8,6 +8,7 @@ using OblaLio.Commands.Script;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+  using Session = OblaLio.UserInterface.Session;
   /// <summary>
   /// Script generator for fixing specific small faces
   /// </summary>

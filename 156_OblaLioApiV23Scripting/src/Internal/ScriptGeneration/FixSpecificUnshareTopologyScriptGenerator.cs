@@ -10,6 +10,7 @@ using ScriptGenerator = OblaLio.Api.Scripting.ScriptGenerator<OblaLio.Commands.F
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+  using Session = OblaLio.UserInterface.Session;
   /// <summary>
   /// Records an unshare of the given items with optional unshare options.
   /// </summary>

@@ -17,6 +17,7 @@ using System.Linq;
 using System.Text;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Contains logic to generate scripts based upon currently selected sketch child items (sketch curves and constraints).
     /// </summary>

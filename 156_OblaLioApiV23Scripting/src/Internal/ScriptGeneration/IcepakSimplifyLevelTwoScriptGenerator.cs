@@ -1,5 +1,6 @@
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     using System.Linq;
     using System.Text;
     using OblaLio.Api.Scripting;

@@ -6,6 +6,7 @@ using OblaLio.Commands.IdentifyStandardHolesCommand;
 using OblaLio.UserInterface;
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     public class IdentifyStandardHolesScriptGenerator : ScriptGenerator<IdentifyStandardHolesCommandInitializer>
     {
         public override string GenerateScript(IdentifyStandardHolesCommandInitializer initializer)

@@ -9,6 +9,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+  using Session = OblaLio.UserInterface.Session;
   /// <summary>
   /// Records a loft as a script: the pre-script captures the selections, then the main script
   /// rebuilds the options and calls Loft.Create or Loft.CreateCenterLine.

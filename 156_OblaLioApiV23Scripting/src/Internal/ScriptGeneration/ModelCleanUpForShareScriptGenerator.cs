@@ -11,6 +11,7 @@ using ScriptGenerator = OblaLio.Api.Scripting.ScriptGenerator<OblaLio.Commands.M
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+  using Session = OblaLio.UserInterface.Session;
   /// <summary>
   /// Records share preparation; only switches differing from their assumed defaults are written
   /// unless recording is verbose.

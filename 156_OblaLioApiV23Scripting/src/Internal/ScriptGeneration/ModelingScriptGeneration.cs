@@ -16,6 +16,7 @@ using OblaLio.UserInterface.Behaviors;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// ScriptGenerator for ClipWithPlaneCommand
     /// </summary>

@@ -6,6 +6,7 @@ using System.Text;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+  using Session = OblaLio.UserInterface.Session;
   /// <summary>
   /// The options object is written only when verbose recording is on or an option differs from its
   /// default, and the create call passes it only in that case.

@@ -5,6 +5,7 @@ using OblaLio.Geometry;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// scommand is rebuilt in GeneratePreScript and appended to here, so each recorded operation
     /// needs a GeneratePreScript call before GenerateScript.

@@ -6,6 +6,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Chooses between a dimension, a radius and a plain offset call; dimension takes priority and
     /// clears UserSetRadius.

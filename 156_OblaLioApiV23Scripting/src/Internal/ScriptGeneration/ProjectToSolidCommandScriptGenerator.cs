@@ -8,6 +8,7 @@ using OblaLio.Collections;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records a ProjectToSolid call from three selections prepared ahead of time: the projected
     /// items, the target and the direction.

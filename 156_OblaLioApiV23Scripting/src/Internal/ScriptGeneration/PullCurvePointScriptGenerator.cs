@@ -8,6 +8,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// commandString is created in GeneratePreScript and finished here; without a recorded
     /// GeneratePreScript, it is null and the catch returns null.

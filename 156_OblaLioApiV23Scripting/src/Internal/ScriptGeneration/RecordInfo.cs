@@ -7,6 +7,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Holds a recorded curve and how its selection is written to script, either as a ready-made
     /// string or as an occurrence smart variable.

@@ -5,6 +5,7 @@ using System.Text;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+	using Session = OblaLio.UserInterface.Session;
 	/// <summary>
 	/// <see cref="ScriptGenerator{T}"/> for <see cref="ReplaceFaceSingleFaceInitializer"/>.
 	/// </summary>

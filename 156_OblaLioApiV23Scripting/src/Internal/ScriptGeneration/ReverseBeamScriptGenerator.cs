@@ -7,6 +7,7 @@ using System.Text;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records a beam reversal as a selection line followed by the reverse call. Both branches
     /// produce the same text for Geometry mode.

@@ -4,6 +4,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Create a Script for the RevolveFaces (Pull3D)
     /// </summary>

@@ -5,6 +5,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Create a Script for the RevolveHelixEdgesAndSketch Command (RevolveEdges or RevolveSketch)
     /// </summary>

@@ -5,6 +5,7 @@ using OblaLio.Commands;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Generate Beam.SetOrientation
     /// </summary>

@@ -8,6 +8,7 @@ using System.Text;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records setting the beam position either by explicit x and y lengths or by a named anchor.
     /// The ByCoordinates flag picks the overload that is written.

@@ -9,6 +9,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records setting the profile area. In Geometry mode the profile is referred to by its script
     /// variable name; otherwise it is re-selected by point.

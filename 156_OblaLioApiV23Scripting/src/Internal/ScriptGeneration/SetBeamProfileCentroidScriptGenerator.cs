@@ -9,6 +9,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records setting the profile centroid. Either coordinate may be null, and a null one is
     /// written as Python None.

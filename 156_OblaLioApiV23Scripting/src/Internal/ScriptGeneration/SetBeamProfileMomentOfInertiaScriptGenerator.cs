@@ -9,6 +9,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records the profile moments of inertia Ixx, Ixy and Iyy. Any of them may be null, which is
     /// written as None.

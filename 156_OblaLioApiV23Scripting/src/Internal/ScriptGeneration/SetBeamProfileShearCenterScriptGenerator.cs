@@ -9,6 +9,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records the profile shear centre coordinates. A null coordinate is written as None, and each
     /// non-null one is written as a length.

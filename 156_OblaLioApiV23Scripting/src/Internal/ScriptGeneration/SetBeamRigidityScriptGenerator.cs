@@ -6,6 +6,7 @@ using OblaLio.Geometry;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Generate Beam.SetRigidity
     /// </summary>

@@ -7,6 +7,7 @@ using System.Text;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records setting the beam type. The type is written as a member name of Beam.Type, so its
     /// text must match a script-side enum member.

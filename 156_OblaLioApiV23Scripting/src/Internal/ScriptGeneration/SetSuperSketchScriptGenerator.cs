@@ -4,6 +4,7 @@ using OblaLio.Commands;
 using OblaLio.UserInterface;
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     public class SetSuperSketchScriptGenerator : ScriptGenerator<SetNewSketchCommandInitializer>
     {
         /// <summary>

@@ -8,6 +8,7 @@ using System.Text;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+  using Session = OblaLio.UserInterface.Session;
   /// <summary>
   /// Records a sketch placed on a body as pairs of picked 3D points and the objects they lie on.
   /// </summary>

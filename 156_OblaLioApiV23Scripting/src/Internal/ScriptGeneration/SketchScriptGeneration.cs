@@ -32,6 +32,7 @@ using OblaLio.Utility;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     public class FitCurveConvertScriptGenerator : ScriptGenerator<FitCurvesCommandInitializer>
     {
         private string _selectString;

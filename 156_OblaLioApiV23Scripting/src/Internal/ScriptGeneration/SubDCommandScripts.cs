@@ -9,6 +9,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     #region SubD.CreatePyramid
     public class SubDCreatePyramidScriptGenerator :
         ScriptGenerator<SubDCreatePyramidCommandInitializer>

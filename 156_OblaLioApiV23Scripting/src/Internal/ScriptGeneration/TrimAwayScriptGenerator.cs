@@ -10,6 +10,7 @@ using System.Text;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+  using Session = OblaLio.UserInterface.Session;
   /// <summary>
   /// Records trimming away either a single picked spot on a curve or everything caught by a box
   /// selection.

@@ -7,6 +7,7 @@ using System.Text;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+  using Session = OblaLio.UserInterface.Session;
   /// <summary>
   /// Records a corner trim between two picked curves.
   /// </summary>

@@ -10,6 +10,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     public class VolumeExtractScriptGenerator : ScriptGenerator<CreateVolumeExtractBodyCommandInitializer>
     {
         public override string GenerateScript(CreateVolumeExtractBodyCommandInitializer initializer)

@@ -10,6 +10,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Internal.Selection
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Only End, Type and Selection are serialized. Variable ids and the variable cache are not, so
     /// a deserialized instance has Variables equal to null.

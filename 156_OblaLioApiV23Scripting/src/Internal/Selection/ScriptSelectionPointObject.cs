@@ -7,6 +7,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Internal.Selection
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Recorded script text for a selection made at points, rebuilt from smart variables when it is
     /// generated.
