@@ -156,7 +156,7 @@ namespace OblaLio.ElroNia
         /// <summary>
         /// The logger passed here is the one later exposed through the Logger property.
         /// </summary>
-        void Initialize(ElroNia.IDocument document,
+        void Initialize(IDocument document,
             IMelmedexGroupInformationProvider groupInformationProvider, IMelmedexMeshBodyInformationProvider meshBodyInformationProvider, ICyroTraLogger logger);
 
         void SetPersistenceKey(string key);
@@ -193,11 +193,11 @@ namespace OblaLio.ElroNia
         /// Takes the document as well as the directory, so a loaded manager is bound to the
         /// document passed here.
         /// </summary>
-        void Load(ElroNia.IDocument document, string directoryPath);
+        void Load(IDocument document, string directoryPath);
 
         void Release();
 
-        ElroNia.IDocument Document { get; }
+        IDocument Document { get; }
 
         IMelmedexNativeConfiguration Configuration { get; }
 

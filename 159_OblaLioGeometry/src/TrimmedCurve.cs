@@ -273,6 +273,15 @@ namespace OblaLio.Geometry
 		}
 
 		/// <summary>
+		/// The curve with the end nearer the parameter moved to it.
+		/// </summary>
+		public static ITrimmedCurve Retrim(ITrimmedCurve trimmedCurve, double param)
+		{
+			Interval interval = trimmedCurve.Interval;
+			return Retrim(trimmedCurve, param, Math.Abs(param - interval.Start) < Math.Abs(interval.End - param));
+		}
+
+		/// <summary>
 		/// The curve with one end moved to where the point projects onto the curve.
 		/// </summary>
 		public static ITrimmedCurve Retrim(ITrimmedCurve trimmedCurve, Point3D point, bool atStart)

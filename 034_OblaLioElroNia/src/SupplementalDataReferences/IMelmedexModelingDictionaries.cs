@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using Melmedex.Core.SVS.Log;
 using OblaLio.ElroNia.ComponentReferences;
-using Ans.UI.Toolkit;
 
 namespace OblaLio.ElroNia.SupplementalDataReferences
 {

@@ -61,17 +61,6 @@ namespace OblaLio.BlockModeler
         ModifyAll
     }
 
-    /// <summary>
-    /// The values 1, 4 and 0x10 are separate bits. A combination such as INPROC_SERVER |
-    /// OUTPROC_SERVER (5) matches no single member.
-    /// </summary>
-    public enum BlockingServerType
-    {
-        INPROC_SERVER = 1,
-        OUTPROC_SERVER = 4,
-        REMOTE_SERVER = 0x10
-    }
-
     public enum BlockingType
     {
         BlockVolume,

@@ -2,11 +2,17 @@ using OblaLio.Geometry;
 
 namespace OblaLio.BlockModeler
 {
+    /// <summary>
+    /// The values 1, 4 and 0x10 are separate bits. A combination such as INPROC_SERVER |
+    /// OUTPROC_SERVER (5) matches no single member.
+    /// </summary>
     public enum BlockingServerType
     {
         OUTOFPROC_SERVER,
         INPROC_SERVER,
-        SILENTINPROC_SERVER
+        SILENTINPROC_SERVER,
+        OUTPROC_SERVER = 4,
+        REMOTE_SERVER = 0x10
     }
 
     /// <summary>
