@@ -707,6 +707,9 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
         SuppressionStateOnly = 0x1,
         DirtyAndSuppressionState = 0x2,
         TopologyTreeOnly = 0x3,
+        UpdateState = 0x4,
+        UpdateState_NodeDisplay = 0x5,
+        ForceIfNecessary = 0x6,
     }
 
     /// <summary>
