@@ -4,7 +4,7 @@
 using System.Runtime.CompilerServices;
 
 [NativeCppClass]
-internal struct ENTITY
+public struct ENTITY
 {
 }
 
@@ -49,7 +49,7 @@ internal struct VERTEX
 }
 
 [NativeCppClass]
-internal struct HISTORY_STREAM
+public struct HISTORY_STREAM
 {
 }
 

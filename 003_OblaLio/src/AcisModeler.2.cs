@@ -5,6 +5,7 @@ using OblaLio;
 using OblaLio.Geometry;
 using OblaLio.Collections;
 using OblaLio.Modeler;
+using AcisBodyWrapper = OblaLio.Modeler.Acis.Body;
 
 public partial class AcisModeler
 {
@@ -203,6 +204,101 @@ public partial class AcisModeler
     {
         return false;
     }
+
+    /// <summary>
+    /// State ids of new marks count up from 1, so a later mark has a larger id (CompareOrderOfMark).
+    /// </summary>
+    private int m_nextStateId = 1;
+
+    /// <summary>
+    /// Target of the marks made from now on (set through ActiveTarget).
+    /// </summary>
+    private int m_activeTarget;
+
+    /// <summary>
+    /// Makes a mark on the default history stream of the kernel for the active target, and makes it current.
+    /// </summary>
+    public virtual unsafe IUndoMark CreateUndoMark()
+    {
+        AcisUndoMark mark = new AcisUndoMark(m_activeTarget, Module1.get_default_stream(0), m_nextStateId++);
+        undoMarkMap[mark.StateId()] = mark;
+        m_currentMark = mark;
+        return mark;
+    }
+
+    /// <summary>
+    /// Makes the given mark current. The kernel stand-in keeps no states, so there is no kernel state to restore.
+    /// </summary>
+    public virtual void GotoMark(IUndoMark mark)
+    {
+        m_currentMark = (AcisUndoMark)mark;
+    }
+
+    /// <summary>
+    /// Rolls the changes made since the current mark back, staying on that mark.
+    /// </summary>
+    public virtual bool Recover()
+    {
+        if (m_currentMark == null)
+            return false;
+        GotoMark(m_currentMark);
+        return true;
+    }
+
+    public virtual void DeleteMarkAndOlder(IUndoMark mark)
+    {
+        AcisUndoMark acisMark = (AcisUndoMark)mark;
+        foreach (AcisUndoMark older in new List<AcisUndoMark>(undoMarkMap.Values))
+        {
+            if (older.Target == acisMark.Target && older.StateId() <= acisMark.StateId())
+            {
+                older.deleted = true;
+                undoMarkMap.Remove(older.StateId());
+            }
+        }
+    }
+
+    /// <summary>
+    /// Deletes the marks of the target; the current mark goes too only when forced.
+    /// </summary>
+    public virtual void DeleteAllMarks(int target, bool force)
+    {
+        foreach (AcisUndoMark mark in new List<AcisUndoMark>(undoMarkMap.Values))
+        {
+            if (mark.Target == target && (force || mark != m_currentMark))
+            {
+                mark.deleted = true;
+                undoMarkMap.Remove(mark.StateId());
+            }
+        }
+    }
+
+    /// <summary>
+    /// Marks of one target are ordered by their state ids; marks of other targets, or of another modeler, are not ordered.
+    /// </summary>
+    public virtual int? CompareOrderOfMark(IUndoMark mark1, IUndoMark mark2)
+    {
+        AcisUndoMark first = mark1 as AcisUndoMark;
+        AcisUndoMark second = mark2 as AcisUndoMark;
+        if (first == null || second == null || first.Target != second.Target)
+            return null;
+        return first.StateId().CompareTo(second.StateId());
+    }
+
+    /// <summary>
+    /// The mark made next after fromMark on its target, or null when there is none.
+    /// </summary>
+    public virtual IUndoMark RedoMark(IUndoMark fromMark)
+    {
+        AcisUndoMark from = (AcisUndoMark)fromMark;
+        AcisUndoMark next = null;
+        foreach (AcisUndoMark mark in undoMarkMap.Values)
+        {
+            if (mark.Target == from.Target && mark.StateId() > from.StateId() && (next == null || mark.StateId() < next.StateId()))
+                next = mark;
+        }
+        return next;
+    }
     #endregion
 
     #region Debugging
@@ -217,6 +313,19 @@ public partial class AcisModeler
     {
         // An empty prefix means the report stands alone.
         return DebugGetMemoryUseReport(string.Empty);
+    }
+
+    /// <summary>
+    /// Debugging, returns a report of memory use: the kernel's allocations through the program's allocator, and the
+    /// modeler curves and surfaces made and still alive. Each line starts with the prefix.
+    /// </summary>
+    public virtual string DebugGetMemoryUseReport(string prefix)
+    {
+        System.Text.StringBuilder report = new System.Text.StringBuilder();
+        report.AppendLine(prefix + "Modeler allocations: " + OblaLioMallocCallCount + ", frees: " + OblaLioFreeCallCount + ", active: " + OblaLioMallocActiveCount);
+        report.AppendLine(prefix + "Modeler curves allocated: " + nAllocatedModelerCurves + ", active: " + nActiveModelerCurves);
+        report.AppendLine(prefix + "Modeler surfaces allocated: " + nAllocatedModelerSurfaces + ", active: " + nActiveModelerSurfaces);
+        return report.ToString();
     }
 
     /// <summary>
@@ -337,7 +446,7 @@ public partial class AcisModeler
     /// <returns>single string detailing entity</returns>
     public virtual unsafe string DebugGetEntityString(int key, bool extended)
     {
-        return GetEntityString(Module1.yks(key), extended);
+        return GetEntityString(Module1.ykt(key), extended);
     }
 
     /// <summary>
@@ -349,15 +458,21 @@ public partial class AcisModeler
     public virtual unsafe string DebugGetEntityString(int key)
     {
         // Non-extended form of the overload above.
-        return GetEntityString(Module1.yks(key), false);
+        return GetEntityString(Module1.ykt(key), false);
     }
 
     /// <summary>
     /// These instance properties read static fields, so every AcisModeler reports the same values.
     /// </summary>
-    public virtual bool CheckArguments { get { return m_CheckArguments; } }
-    public virtual bool CheckContinuity { get { return m_CheckContinuity; } }
-    public virtual bool CheckSelfIntersection { get { return m_CheckSelfIntersection; } }
+    public virtual bool CheckArguments { get { return m_CheckArguments; } set { m_CheckArguments = value; } }
+    public virtual bool CheckContinuity { get { return m_CheckContinuity; } set { m_CheckContinuity = value; } }
+    public virtual bool CheckSelfIntersection { get { return m_CheckSelfIntersection; } set { m_CheckSelfIntersection = value; } }
+    public virtual int ModelerInternalChecksLevel { get { return m_ModelerInternalChecksLevel; } set { m_ModelerInternalChecksLevel = value; } }
+    public virtual bool AllowNonManifoldVertex { get { return GetAllowNonManifoldVertex(); } set { SetAllowNonManifoldVertex(value); } }
+    public virtual bool AllowNonManifoldEdge { get { return GetAllowNonManifoldEdge(); } set { SetAllowNonManifoldEdge(value); } }
+    public virtual bool ReturnTightBoundingBoxes { get { return GetReturnTightBoundingBoxes(); } set { SetReturnTightBoundingBoxes(value); } }
+    public virtual bool AllowInterrupts { get { return GetAllowInterrupts(); } set { SetAllowInterrupts(value); } }
+    public virtual bool JournalCalls { get { return GetJournalCalls(); } set { SetJournalCalls(value); } }
 
     public virtual Point3D[] GetFitCubicBezierCurvesPoints(IEnumerable<Point3D> polyLine, int count, double fitTol, bool periodic)
     {

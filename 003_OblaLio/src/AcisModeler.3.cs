@@ -6,6 +6,7 @@ using System.Runtime.InteropServices;
 using OblaLio;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
+using AcisBodyWrapper = OblaLio.Modeler.Acis.Body;
 
 public partial class AcisModeler : IDisposable, IModeler, IModelerDebug
 {
@@ -208,6 +209,8 @@ public partial class AcisModeler : IDisposable, IModeler, IModelerDebug
     public virtual int ActiveTarget
     {
         get { return m_currentMark.Target; }
+        // The target is the current mark's: a new mark is made for it.
+        set { m_activeTarget = value; CreateUndoMark(); }
     }
 
     /// <summary>
@@ -261,7 +264,7 @@ public partial class AcisModeler : IDisposable, IModeler, IModelerDebug
         if (key == 0 || modeler != ModelerImplementation.Acis)
             return null;
 
-        var ent = Module1.yks(key);
+        var ent = Module1.ykt(key);
         var ct = typeof(TTopology);
 
         // A null pointer would be bad!
@@ -678,17 +681,32 @@ public partial class AcisModeler : IDisposable, IModeler, IModelerDebug
 
     internal unsafe static string GetEntityString(int key, bool extended)
     {
-        return GetEntityString( Module1.yks (key), extended);
+        return GetEntityString( Module1.ykt(key), extended);
     }
 
     internal unsafe static string GetEntityString(int key)
     {
-        return GetEntityString ( Module1.yks(key), false);
+        return GetEntityString ( Module1.ykt(key), false);
     }
 
     internal unsafe static string GetEntityString (ENTITY* entity)
     {
         return GetEntityString ( entity, false);
+    }
+
+    /// <summary>
+    /// The entity's kernel type and key ("NULL" for none), as "type #key#"; extended adds the history stream it is
+    /// kept in.
+    /// </summary>
+    internal unsafe static string GetEntityString (ENTITY* entity, bool extended)
+    {
+        if (entity == null)
+            return Module1.ykx (entity);
+
+        string text = Module1.ykx (entity) + " #" + Module1.ykr (entity) + "#";
+        if (extended)
+            text += EntityIsUndoable (entity) ? " (undoable stream)" : " (not undoable stream)";
+        return text;
     }
 
     internal unsafe static string GetEntityListString (ENTITY_LIST* list, bool extended)

@@ -6,17 +6,17 @@ using OblaLio;
 /// Undoes kernel changes back to the stored mark on Dispose unless Commit ran first, so wrap the
 /// edit in a using block and call Commit on success.
 /// </summary>
-internal class AcisTransaction : ITransaction, IDisposable
+internal unsafe class AcisTransaction : ITransaction, IDisposable
 {
     public AcisTransaction(AcisUndoMark mark)
     {
         undoMark = mark;
-        AcisKernel.get_default_stream(0);
+        Module1.get_default_stream(0);
     }
 
     public virtual void Commit()
     {
-        AcisKernel.get_default_stream(0);
+        Module1.get_default_stream(0);
         // With the mark cleared, the later Dispose skips the rollback and the kept changes stay.
         undoMark = null;
         Face.DecacheData();
@@ -24,7 +24,7 @@ internal class AcisTransaction : ITransaction, IDisposable
 
     void RollBack()
     {
-        AcisKernel.get_default_stream(0);
+        Module1.get_default_stream(0);
         if (undoMark != null)
         {
             AcisModeler modeler = AcisModeler.ActiveInstance();

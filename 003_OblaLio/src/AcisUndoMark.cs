@@ -28,6 +28,30 @@ unsafe class AcisUndoMark : IUndoMark
   }
 
   /// <summary>
+  /// A mark tied to no history stream: there is no kernel state to go back to.
+  /// </summary>
+  public virtual bool IsEmpty
+  {
+    get
+    {
+      return history == null;
+    }
+  }
+
+  /// <summary>
+  /// Set by the modeler when it deletes the mark (DeleteMarkAndOlder, DeleteAllMarks).
+  /// </summary>
+  public virtual bool IsDeleted
+  {
+    get
+    {
+      return deleted;
+    }
+  }
+
+  internal bool deleted;
+
+  /// <summary>
   /// Reports the partition given at construction, so callers can route the undo to that partition.
   /// </summary>
   public virtual int Target

@@ -8,6 +8,8 @@ using OblaLio.Modeler;
 using Modeler = OblaLio.Modeler;
 using G = OblaLio.Geometry;
 using System.Linq;
+using AcisBodyWrapper = OblaLio.Modeler.Acis.Body;
+using AcisVertexWrapper = global::Vertex;
 
 /// <summary>
 /// This class describes a comparaison structure between 2 bodies
@@ -185,7 +187,7 @@ internal class SewHandleEdgePair : Modeler.ISewHandleEdgePair
 }
 
 
-internal sealed unsafe partial class BodyVertices : ReadOnlyCollection<IVertex>, ICollection<IVertex>
+internal sealed unsafe partial class BodyVertices : OblaLio.Collections.ReadOnlyCollection<IVertex>, ICollection<IVertex>
 {
   private AcisBodyWrapper m_body;
 
@@ -211,7 +213,7 @@ internal sealed unsafe partial class BodyVertices : ReadOnlyCollection<IVertex>,
   }
 
   // enumeration
-  public IEnumerator<IVertex> GetEnumerator()
+  public override IEnumerator<IVertex> GetEnumerator()
   {
     return new BodyVerticesEnumerator(this.m_body);
   }

@@ -1,7 +1,11 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using OblaLio.Collections;
 using OblaLio.Modeler;
+using AcisBodyWrapper = OblaLio.Modeler.Acis.Body;
+using AcisFaceWrapper = global::Face;
+using AcisEdgeWrapper = global::Edge;
 
 internal sealed unsafe partial class BodyFaces : ReadOnlyCollection<IFace>, ICollection<IFace>
 {
@@ -34,7 +38,7 @@ internal sealed unsafe partial class BodyFaces : ReadOnlyCollection<IFace>, ICol
   }
 
   // enumeration
-  public IEnumerator<IFace> GetEnumerator()
+  public override IEnumerator<IFace> GetEnumerator()
   {
     return new BodyFacesEnumerator(m_body);
   }
@@ -75,7 +79,7 @@ internal sealed unsafe partial class BodyEdges : ReadOnlyCollection<IEdge>, ICol
   }
 
   // enumeration
-  public IEnumerator<IEdge> GetEnumerator() { return new BodyEdgesEnumerator(m_body); }
+  public override IEnumerator<IEdge> GetEnumerator() { return new BodyEdgesEnumerator(m_body); }
   IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
   System.Collections.Generic.IEnumerator<IEdge> System.Collections.Generic.IEnumerable<IEdge>.
     GetEnumerator() { return GetEnumerator(); }
@@ -112,7 +116,7 @@ internal sealed unsafe partial class EdgeLoops : ReadOnlyCollection<ILoop>, ICol
   }
 
   // enumeration
-  public IEnumerator<ILoop> GetEnumerator() { return new EdgeLoopsEnumerator(this.m_edge); }
+  public override IEnumerator<ILoop> GetEnumerator() { return new EdgeLoopsEnumerator(this.m_edge); }
   IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
   System.Collections.Generic.IEnumerator<ILoop> System.Collections.Generic.IEnumerable<ILoop>.
     GetEnumerator() { return GetEnumerator(); }
@@ -147,7 +151,7 @@ internal sealed unsafe partial class EdgeFaces : ReadOnlyCollection<IFace>, ICol
   }
 
   // enumeration
-  public IEnumerator<IFace> GetEnumerator() { return new EdgeFacesEnumerator(m_edge); }
+  public override IEnumerator<IFace> GetEnumerator() { return new EdgeFacesEnumerator(m_edge); }
   IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
   System.Collections.Generic.IEnumerator<IFace> System.Collections.Generic.IEnumerable<IFace>.
     GetEnumerator() { return GetEnumerator(); }

@@ -6,6 +6,7 @@ using OblaLio;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
+using AcisBodyWrapper = OblaLio.Modeler.Acis.Body;
 
 internal partial class Face : IFace
 {

@@ -5,6 +5,7 @@ using System.IO;
 using System.Runtime.InteropServices;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
+using AcisBodyWrapper = OblaLio.Modeler.Acis.Body;
 
 internal unsafe partial class Module1
 {

@@ -100,14 +100,14 @@ internal partial class Vertex : IVertex
     /// A vertex is a single point, so it is its own extreme in every direction and the directions
     /// are ignored.
     /// </summary>
-    public virtual bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, ModelerBehavior modelerBehavior, ref Point3D extremePoint)
+    public virtual bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, ModelerBehavior modelerBehavior, out Point3D extremePoint)
     {
         Point3D pos = GetPosition();
         extremePoint = pos;
         return true;
     }
 
-    public virtual bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, ref Point3D extremePoint)
+    public virtual bool TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, out Point3D extremePoint)
     {
         Point3D pos = GetPosition();
         extremePoint = pos;

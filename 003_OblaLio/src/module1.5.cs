@@ -8,6 +8,7 @@ using OblaLio.AcisFoundation;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
+using AcisBodyWrapper = OblaLio.Modeler.Acis.Body;
 
 internal partial class Module1
 {

@@ -3,4 +3,6 @@
 
 internal enum AF_EDGE_DIRECTIVE
 {
+    // The only directive the glue answers with: go on to the next edge.
+    AF_EDGE_CONTINUE = 0
 }

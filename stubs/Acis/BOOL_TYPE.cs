@@ -3,4 +3,8 @@
 
 internal enum BOOL_TYPE
 {
+    // The boolean operations Module1.2 maps BooleanOperation to, in its order: union, subtraction, intersection.
+    UNION = 0,
+    SUBTRACTION = 1,
+    INTERSECTION = 2
 }

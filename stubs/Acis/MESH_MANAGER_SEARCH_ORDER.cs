@@ -3,4 +3,6 @@
 
 internal enum MESH_MANAGER_SEARCH_ORDER
 {
+    // The only order the glue answers with: the mesh manager is given the faces first.
+    FACE_FIRST = 0
 }

@@ -50,7 +50,7 @@ internal unsafe partial class Module1
     internal static LOOP* acav(LOOP* a0, PAT_NEXT_TYPE a1) { return default; }
     internal static LOOP* acaw(COEDGE* a0) { return default; }
     internal static LUMP* acax(BODY* a0) { return default; }
-    internal static void* acay(LUMP* a0) { return default; }
+    internal static SHELL* acay(LUMP* a0) { return default; }
     internal static FACE* acaz(void* a0) { return default; }
     internal static LOOP* acba(FACE* a0) { return default; }
     internal static COEDGE* acbb(LOOP* a0) { return default; }

@@ -3,4 +3,8 @@
 
 internal enum _etype
 {
+    // The kernel's message kinds, as AcisChecker sorts them: an error, a warning, a note; numbered in that order.
+    ERROR_INFORM = 0,
+    WARNING = 1,
+    SAVE_INFORM = 2
 }

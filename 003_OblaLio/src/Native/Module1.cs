@@ -5,7 +5,7 @@
 internal unsafe partial class Module1
 {
     internal static int ATTRIB_NONMANIFOLD_TYPE;
-    internal static EDGE* CreateEdgeFromCurve(OblaLio.Geometry.ITrimmedCurve a0, OblaLio.Modeler.CopyTracker a1, bool a2) { return default; }
+    internal static EDGE* CreateEdgeFromCurve(OblaLio.Geometry.ITrimmedCurve trimmedCurve, OblaLio.Modeler.CopyTracker copyTracker, bool createPcurve) { return default; }
     internal static OblaLio.Modeler.ISolidBody[] CreateSolidFromFacetsWorker(OblaLio.Geometry.Point3D[] a0, double a1, bool a2, OblaLio.IProgressTrackerTask a3, ref OblaLio.Modeler.IBodyRendering[] a4, ref OblaLio.Geometry.Point3D[] a5, ref int[] a6, ref int[] a7, ref double[] a8, ref double[] a9, ref OblaLio.Collections.Pair<double, double> a10, ref OblaLio.Collections.Pair<double, double> a11) { return default; }
     internal static void DummyFacetBody(BODY* a0, void* a1, OblaLio.Geometry.TessellationInfo a2) { }
     internal static void FixEdgeForTweak(OblaLio.Modeler.IEdge a0) { }
