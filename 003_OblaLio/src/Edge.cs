@@ -5,6 +5,7 @@ using OblaLio;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
+using static global::Module1;
 
 internal partial class Edge : IEdge
 {

@@ -7,6 +7,7 @@ using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using AcisBodyWrapper = OblaLio.Modeler.Acis.Body;
+using static global::Module1;
 
 internal partial class Face : IFace
 {

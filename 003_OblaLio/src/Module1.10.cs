@@ -876,7 +876,7 @@ internal partial class Module1
 		catch (Exception ex)
 		{
 		    var msg = ex.ToString();
-			Debug.WriteLine(msg);
+			System.Diagnostics.Debug.WriteLine(msg);
 		}
 		return AcisModeler.GetEntityKeyFromTag((int)entityKeyFromTag, entityHistory);
 	}

@@ -1137,10 +1137,10 @@ internal unsafe partial class Module1
             for (int i = 0; i < pairCount; i++)
             {
                 OblaLio.Modeler.IEdge edge = list[i].Second;
-                localEdge = ((OblaLio.Modeler.Edge)(object)edge).GetAcisEdge();
+                localEdge = ((global::Edge)(object)edge).GetAcisEdge();
                 OblaLio.Collections.Pair<OblaLio.Modeler.IFace, OblaLio.Modeler.IEdge> pair = list[i];
                 OblaLio.Modeler.IFace iface = pair.First;
-                localFace = ((OblaLio.Modeler.Face)(object)iface).GetAcisFace();
+                localFace = ((global::Face)(object)iface).GetAcisFace();
                 if (localEdge != null && localFace != null)
                 {
                     FACE* coedgeFace = null;

@@ -30,3 +30,22 @@ internal unsafe partial class Module1
             *(int*)option = value;
     }
 }
+
+// The kernel's attribute lookup: the entities here are opaque and carry no attributes, so none is found. The
+// simplify-aggregate attribute type id is one cell (0: no type registered), and acuc, which hands that attribute a
+// setting, has no attribute to act on.
+internal unsafe partial class Module1
+{
+    internal static int* __imp_ATTRIB_HH_AGGR_SIMPLIFY_TYPE = NewTypeCell();
+
+    private static int* NewTypeCell()
+    {
+        int* cell = (int*)Marshal.AllocHGlobal(sizeof(int));
+        *cell = 0;
+        return cell;
+    }
+
+    internal static ATTRIB* find_leaf_attrib(ENTITY* entity, int type) { return null; }
+
+    internal static void acuc(ATTRIB_HH_AGGR_SIMPLIFY* attrib, int setting) { }
+}

@@ -19,6 +19,7 @@ internal unsafe partial class Module1
     internal static EDGE* abmn(VERTEX* a0) { return default; }
     internal static void abni(SPAposition* a0, SPAposition* a1) { }
     internal static void abni(SPAposition* a0, double a1, double a2, double a3) { }
+    internal static void abmx(ENTITY_LIST* a0, ENTITY* a1) { }
     internal static ENTITY* abnk(ENTITY_LIST* a0) { return default; }
     internal static void abnl(ENTITY_LIST* a0) { }
     internal static EDGE* abnm(ENTITY_LIST* a0, int a1) { return default; }
@@ -61,7 +62,7 @@ internal unsafe partial class Module1
     internal static void* acdc(HISTORY_STREAM** a0) { return default; }
     internal static void acfh(pcurve* a0) { }
     internal static void acfn(FACE* a0, int a1, int a2) { }
-    internal static void* acfo(FACE* a0) { return default; }
+    internal static int acfo(FACE* a0) { return default; }
     internal static bs3_surf_def* acgg(void* a0) { return default; }
     internal static LUMP* acgt(LUMP* a0, PAT_NEXT_TYPE a1) { return default; }
     internal static void achj(modeler_state* a0) { }

@@ -10,6 +10,9 @@ internal unsafe partial class Module1
     internal static option_header* hxt;
     internal static option_header* hxu;
 
+    // The simplify setting the native code hands a body's simplify-aggregate attribute (Module12.tza).
+    internal static int hnj;
+
     internal static sbyte* rem_blend_network_add_vent = (sbyte*)Marshal.StringToHGlobalAnsi("rem_blend_network_add_vent");
     internal static sbyte* rem_blend_network_keep_feature = (sbyte*)Marshal.StringToHGlobalAnsi("rem_blend_network_keep_feature");
     internal static sbyte* hh_skip_spline_solver_Name = (sbyte*)Marshal.StringToHGlobalAnsi("hh_skip_spline_solver");

@@ -10,7 +10,14 @@ internal unsafe partial class Module1
     internal static void DummyFacetBody(BODY* a0, void* a1, OblaLio.Geometry.TessellationInfo a2) { }
     internal static void FixEdgeForTweak(OblaLio.Modeler.IEdge a0) { }
     internal static void FixVertexForTweak(OblaLio.Modeler.IVertex a0) { }
+    internal static System.Collections.Generic.IList<OblaLio.Geometry.Point3D> facetEdge(EDGE* edge, double tolerance, double angleTolerance) { return new System.Collections.Generic.List<OblaLio.Geometry.Point3D>(); }
     internal static int OBLALIO_ENTITY_TYPE;
+    internal static int lxy;
+    internal static EDGE* GetNthOfVertex(VERTEX* vertex, int n) { return default; }
+    internal static void ListAddEntity(ENTITY_LIST* list, ENTITY* entity, int n) { }
+    internal static int EntityCountNonManifoldVertex(ENTITY* entity) { return default; }
+    internal static int ATTRIB_OBLALIO_TYPE;
+    internal static int ATTRIB_OBLALIO_LAYER_OBJECT_TYPE;
     internal static int SubDivisionSurface_TYPE;
     internal static void aaar(SetHistoryStream* a0, HISTORY_STREAM* a1) { }
     internal static void aagd(SubDivisionSurface* a0, ENTITY_LIST* a1) { }

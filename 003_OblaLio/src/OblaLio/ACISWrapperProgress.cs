@@ -85,6 +85,15 @@ namespace OblaLio
   internal class ACISVBWrapper
   {
     public static ACISVBWrapper Instance;
+
+    /// <summary>
+    /// The kernel's call to show its two buffers (a pointer and a length each) in view number vbNumber. No view is
+    /// attached to the kernel here, so nothing is shown and the call reports false.
+    /// </summary>
+    public unsafe bool VBShow(void* firstArg, int firstArgLength, void* secondArg, int secondArgLength, int vbNumber)
+    {
+      return false;
+    }
   }
 
 }
