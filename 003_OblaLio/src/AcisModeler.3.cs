@@ -20,9 +20,70 @@ public partial class AcisModeler : IDisposable, IModeler, IModelerDebug
     bool disposed = false;
 
     private static AcisModeler m_SingleActiveInstance;
+
+    /// <summary>
+    /// Starts the modeler (OblaLio.Modeler.Acis.Start): it becomes the single active instance, takes the callbacks,
+    /// journal file and memory tracking of the start arguments (a journal file given turns call journaling on), and
+    /// makes the first undo mark on the kernel's default history stream, which undoable entities are kept in.
+    /// </summary>
+    public unsafe AcisModeler (ModelerStartArguments startArguments)
+    {
+        m_SingleActiveInstance = this;
+        m_throwInterruptExceptionCallback = startArguments.ModelerInterruptExceptionCallBack;
+        m_throwCommandExceptionCallback = startArguments.ModelerCommandExceptionCallBack;
+        m_TrackModelerMemoryUse = startArguments.TrackModelerMemoryUse;
+        m_AcisFilesPrefix = startArguments.ModelerJournalFile;
+        SetJournalCalls (!string.IsNullOrEmpty (startArguments.ModelerJournalFile));
+        m_settings = new ModelerSettings ();
+        m_undoableStream = Module1.get_default_stream (0);
+        CreateUndoMark ();
+    }
+
     ~AcisModeler ()
     {
         Dispose (false);
+    }
+
+    /// <summary>
+    /// The destructor's work, run once by Dispose: the resources go while managed objects are still alive.
+    /// </summary>
+    private void afxy ()
+    {
+        if (!this.disposed)
+        {
+            this.DisposeResources (false);
+            this.disposed = true;
+        }
+    }
+
+    /// <summary>
+    /// Ends this modeler: it stops being the active instance and drops its undo marks; the trace file is closed
+    /// only on Dispose, as on finalization it may already be finalized itself.
+    /// </summary>
+    private void DisposeResources (bool finalizing)
+    {
+        if (m_SingleActiveInstance == this)
+            m_SingleActiveInstance = null;
+        undoMarkMap.Clear ();
+        m_currentMark = null;
+        if (!finalizing && m_TraceWriter != null)
+        {
+            m_TraceWriter.Dispose ();
+            m_TraceWriter = null;
+        }
+    }
+
+    /// <summary>
+    /// The kernel's history stream that changes go to now.
+    /// </summary>
+    public static unsafe HISTORY_STREAM* GetCurrentHistoryStream ()
+    {
+        return Module1.get_default_stream (0);
+    }
+
+    public virtual IModelerSettings Settings
+    {
+        get { return m_settings; }
     }
 
     [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
