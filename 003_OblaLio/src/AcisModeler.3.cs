@@ -35,6 +35,7 @@ public partial class AcisModeler : IDisposable, IModeler, IModelerDebug
         m_AcisFilesPrefix = startArguments.ModelerJournalFile;
         SetJournalCalls (!string.IsNullOrEmpty (startArguments.ModelerJournalFile));
         m_settings = new ModelerSettings ();
+        m_modelerService = new OblaLio.Modeler.AcisService ();
         m_undoableStream = Module1.get_default_stream (0);
         CreateUndoMark ();
     }
@@ -84,6 +85,64 @@ public partial class AcisModeler : IDisposable, IModeler, IModelerDebug
     public virtual IModelerSettings Settings
     {
         get { return m_settings; }
+    }
+
+    public virtual OblaLio.Geometry.IGeometryServices GeometryServices
+    {
+        get { return m_geometryServices; }
+    }
+
+    public virtual IModelerService ModelerService
+    {
+        get { return m_modelerService; }
+    }
+
+    [System.Obsolete("No longer supported, and neither is IModelObject.IsCreated.", true)]
+    public virtual int CurrentTimestamp
+    {
+        get { throw new NotSupportedException("CurrentTimestamp is no longer supported."); }
+    }
+
+    /// <summary>
+    /// How many pushes of PushDisableCaching are not yet popped.
+    /// </summary>
+    private int m_disableCachingCount;
+
+    /// <summary>
+    /// The first push turns the kernel's evaluation caches (CacheOptionNames) off; they stay off until the matching pop.
+    /// </summary>
+    public virtual void PushDisableCaching()
+    {
+        if (m_disableCachingCount++ == 0)
+            SetCacheOptions(0);
+    }
+
+    /// <summary>
+    /// Pops one push; the last pop turns the caches on again. False when there was no push to pop.
+    /// </summary>
+    public virtual bool PopDisableCaching()
+    {
+        if (m_disableCachingCount == 0)
+            return false;
+        if (--m_disableCachingCount == 0)
+            SetCacheOptions(1);
+        return true;
+    }
+
+    private static unsafe void SetCacheOptions(int value)
+    {
+        foreach (string name in CacheOptionNames)
+        {
+            IntPtr text = Marshal.StringToHGlobalAnsi(name);
+            try
+            {
+                Module1.absq(Module1.find_option((sbyte*)text), value);
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(text);
+            }
+        }
     }
 
     [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]

@@ -29,7 +29,7 @@ internal unsafe partial class Module1
     internal static nint abpf(ATTRIB_TAG* a0) { return default; }
     internal static void* abpq(spline* a0) { return default; }
     internal static HISTORY_STREAM* abqu(ENTITY* a0) { return default; }
-    internal static void* abqv(option_header* a0) { return default; }
+    internal static int abqv(option_header* a0) { return default; }
     internal static void* abra(EDGE* a0) { return default; }
     internal static int abrd(ENTITY* a0, int a1) { return default; }
     internal static int abre(ENTITY_LIST* a0, ENTITY* a1) { return default; }
@@ -42,8 +42,8 @@ internal unsafe partial class Module1
     internal static double* abza(SPAposition* a0) { return default; }
     internal static void abzw(void* a0, SPAposition* a1) { }
     internal static int acao(option_header* a0) { return default; }
-    internal static void* acap(option_header* a0) { return default; }
-    internal static void* acaq(option_header* a0) { return default; }
+    internal static sbyte* acap(option_header* a0) { return default; }
+    internal static option_type acaq(option_header* a0) { return default; }
     internal static int acar(option_header* a0) { return default; }
     internal static option_header* acas(option_header* a0) { return default; }
     internal static COEDGE* acat(COEDGE* a0) { return default; }
@@ -57,8 +57,8 @@ internal unsafe partial class Module1
     internal static COEDGE* acbb(LOOP* a0) { return default; }
     internal static void* acbp(EDGE* a0) { return default; }
     internal static void* acbq(EDGE* a0) { return default; }
-    internal static void* acce(option_header* a0) { return default; }
-    internal static void* accr(option_header* a0) { return default; }
+    internal static sbyte* acce(option_header* a0) { return default; }
+    internal static double accr(option_header* a0) { return default; }
     internal static void* acdc(HISTORY_STREAM** a0) { return default; }
     internal static void acfh(pcurve* a0) { }
     internal static void acfn(FACE* a0, int a1, int a2) { }
@@ -120,10 +120,10 @@ internal unsafe partial class Module1
     internal static ATTRIB_ANNOTATION* find_next_attrib(ATTRIB* a0, int a1, int a2, int a3, int a4) { return default; }
     internal static HISTORY_STREAM* get_default_stream(int a0) { return default; }
     internal static void* get_entity_type_string(ENTITY* a0) { return default; }
-    internal static void* get_major_version() { return default; }
-    internal static void* get_minor_version() { return default; }
+    internal static int get_major_version() { return default; }
+    internal static int get_minor_version() { return default; }
     internal static option_header* get_option_list() { return default; }
-    internal static void* get_point_version() { return default; }
+    internal static int get_point_version() { return default; }
     internal static int is_BODY(int a0) { return default; }
     internal static int is_CFACE(ENTITY* a0) { return default; }
     internal static int is_COEDGE(ENTITY* a0) { return default; }
@@ -132,7 +132,7 @@ internal unsafe partial class Module1
     internal static int is_FACE(ENTITY* a0) { return default; }
     internal static int is_LOOP(ENTITY* a0) { return default; }
     internal static int is_LUMP(ENTITY* a0) { return default; }
-    internal static int is_SHELL(int a0) { return default; }
+    internal static int is_SHELL(ENTITY* a0) { return default; }
     internal static int is_TCOEDGE(ENTITY* a0) { return default; }
     internal static int is_TVERTEX(ENTITY* a0) { return default; }
     internal static int is_VERTEX(ENTITY* a0) { return default; }
