@@ -905,6 +905,41 @@ internal partial class Module1
 		return afdh(historyStream, index, *(long*)__imp_NULL_REF);
 	}
 
+	/// <summary>
+	/// The wrappers' (Face, Edge, Vertex) key lookups over ykt and ykr: the plain ones take the kernel lock (the global
+	/// Lock); the NoLock one is for callers that already hold it.
+	/// </summary>
+	internal static unsafe ENTITY* GetAcisPtrFromKey(int key)
+	{
+		Lock.Enter();
+		try
+		{
+			return ykt(key);
+		}
+		finally
+		{
+			Lock.Exit();
+		}
+	}
+
+	internal static unsafe int GetKeyFromEntity(ENTITY* entity)
+	{
+		Lock.Enter();
+		try
+		{
+			return ykr(entity);
+		}
+		finally
+		{
+			Lock.Exit();
+		}
+	}
+
+	internal static unsafe int GetKeyFromEntityNoLock(ENTITY* entity)
+	{
+		return ykr(entity);
+	}
+
 	internal static unsafe string ykx(ENTITY* entity)
 	{
 		if (entity == null)
