@@ -6,6 +6,7 @@ using System.Runtime.InteropServices;
 using OblaLio;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
+using AcisBodyWrapper = OblaLio.Modeler.Acis.Body;
 
 public partial class AcisModeler : IDisposable, IModeler, IModelerDebug
 {
@@ -19,9 +20,129 @@ public partial class AcisModeler : IDisposable, IModeler, IModelerDebug
     bool disposed = false;
 
     private static AcisModeler m_SingleActiveInstance;
+
+    /// <summary>
+    /// Starts the modeler (OblaLio.Modeler.Acis.Start): it becomes the single active instance, takes the callbacks,
+    /// journal file and memory tracking of the start arguments (a journal file given turns call journaling on), and
+    /// makes the first undo mark on the kernel's default history stream, which undoable entities are kept in.
+    /// </summary>
+    public unsafe AcisModeler (ModelerStartArguments startArguments)
+    {
+        m_SingleActiveInstance = this;
+        m_throwInterruptExceptionCallback = startArguments.ModelerInterruptExceptionCallBack;
+        m_throwCommandExceptionCallback = startArguments.ModelerCommandExceptionCallBack;
+        m_TrackModelerMemoryUse = startArguments.TrackModelerMemoryUse;
+        m_AcisFilesPrefix = startArguments.ModelerJournalFile;
+        SetJournalCalls (!string.IsNullOrEmpty (startArguments.ModelerJournalFile));
+        m_settings = new ModelerSettings ();
+        m_modelerService = new OblaLio.Modeler.AcisService ();
+        m_undoableStream = Module1.get_default_stream (0);
+        CreateUndoMark ();
+    }
+
     ~AcisModeler ()
     {
         Dispose (false);
+    }
+
+    /// <summary>
+    /// The destructor's work, run once by Dispose: the resources go while managed objects are still alive.
+    /// </summary>
+    private void afxy ()
+    {
+        if (!this.disposed)
+        {
+            this.DisposeResources (false);
+            this.disposed = true;
+        }
+    }
+
+    /// <summary>
+    /// Ends this modeler: it stops being the active instance and drops its undo marks; the trace file is closed
+    /// only on Dispose, as on finalization it may already be finalized itself.
+    /// </summary>
+    private void DisposeResources (bool finalizing)
+    {
+        if (m_SingleActiveInstance == this)
+            m_SingleActiveInstance = null;
+        undoMarkMap.Clear ();
+        m_currentMark = null;
+        if (!finalizing && m_TraceWriter != null)
+        {
+            m_TraceWriter.Dispose ();
+            m_TraceWriter = null;
+        }
+    }
+
+    /// <summary>
+    /// The kernel's history stream that changes go to now.
+    /// </summary>
+    public static unsafe HISTORY_STREAM* GetCurrentHistoryStream ()
+    {
+        return Module1.get_default_stream (0);
+    }
+
+    public virtual IModelerSettings Settings
+    {
+        get { return m_settings; }
+    }
+
+    public virtual OblaLio.Geometry.IGeometryServices GeometryServices
+    {
+        get { return m_geometryServices; }
+    }
+
+    public virtual IModelerService ModelerService
+    {
+        get { return m_modelerService; }
+    }
+
+    [System.Obsolete("No longer supported, and neither is IModelObject.IsCreated.", true)]
+    public virtual int CurrentTimestamp
+    {
+        get { throw new NotSupportedException("CurrentTimestamp is no longer supported."); }
+    }
+
+    /// <summary>
+    /// How many pushes of PushDisableCaching are not yet popped.
+    /// </summary>
+    private int m_disableCachingCount;
+
+    /// <summary>
+    /// The first push turns the kernel's evaluation caches (CacheOptionNames) off; they stay off until the matching pop.
+    /// </summary>
+    public virtual void PushDisableCaching()
+    {
+        if (m_disableCachingCount++ == 0)
+            SetCacheOptions(0);
+    }
+
+    /// <summary>
+    /// Pops one push; the last pop turns the caches on again. False when there was no push to pop.
+    /// </summary>
+    public virtual bool PopDisableCaching()
+    {
+        if (m_disableCachingCount == 0)
+            return false;
+        if (--m_disableCachingCount == 0)
+            SetCacheOptions(1);
+        return true;
+    }
+
+    private static unsafe void SetCacheOptions(int value)
+    {
+        foreach (string name in CacheOptionNames)
+        {
+            IntPtr text = Marshal.StringToHGlobalAnsi(name);
+            try
+            {
+                Module1.absq(Module1.find_option((sbyte*)text), value);
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(text);
+            }
+        }
     }
 
     [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
@@ -208,6 +329,8 @@ public partial class AcisModeler : IDisposable, IModeler, IModelerDebug
     public virtual int ActiveTarget
     {
         get { return m_currentMark.Target; }
+        // The target is the current mark's: a new mark is made for it.
+        set { m_activeTarget = value; CreateUndoMark(); }
     }
 
     /// <summary>
@@ -261,7 +384,7 @@ public partial class AcisModeler : IDisposable, IModeler, IModelerDebug
         if (key == 0 || modeler != ModelerImplementation.Acis)
             return null;
 
-        var ent = Module1.yks(key);
+        var ent = Module1.ykt(key);
         var ct = typeof(TTopology);
 
         // A null pointer would be bad!
@@ -678,17 +801,32 @@ public partial class AcisModeler : IDisposable, IModeler, IModelerDebug
 
     internal unsafe static string GetEntityString(int key, bool extended)
     {
-        return GetEntityString( Module1.yks (key), extended);
+        return GetEntityString( Module1.ykt(key), extended);
     }
 
     internal unsafe static string GetEntityString(int key)
     {
-        return GetEntityString ( Module1.yks(key), false);
+        return GetEntityString ( Module1.ykt(key), false);
     }
 
     internal unsafe static string GetEntityString (ENTITY* entity)
     {
         return GetEntityString ( entity, false);
+    }
+
+    /// <summary>
+    /// The entity's kernel type and key ("NULL" for none), as "type #key#"; extended adds the history stream it is
+    /// kept in.
+    /// </summary>
+    internal unsafe static string GetEntityString (ENTITY* entity, bool extended)
+    {
+        if (entity == null)
+            return Module1.ykx (entity);
+
+        string text = Module1.ykx (entity) + " #" + Module1.ykr (entity) + "#";
+        if (extended)
+            text += EntityIsUndoable (entity) ? " (undoable stream)" : " (not undoable stream)";
+        return text;
     }
 
     internal unsafe static string GetEntityListString (ENTITY_LIST* list, bool extended)

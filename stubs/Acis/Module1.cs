@@ -19,6 +19,7 @@ internal unsafe partial class Module1
     internal static EDGE* abmn(VERTEX* a0) { return default; }
     internal static void abni(SPAposition* a0, SPAposition* a1) { }
     internal static void abni(SPAposition* a0, double a1, double a2, double a3) { }
+    internal static void abmx(ENTITY_LIST* a0, ENTITY* a1) { }
     internal static ENTITY* abnk(ENTITY_LIST* a0) { return default; }
     internal static void abnl(ENTITY_LIST* a0) { }
     internal static EDGE* abnm(ENTITY_LIST* a0, int a1) { return default; }
@@ -28,7 +29,7 @@ internal unsafe partial class Module1
     internal static nint abpf(ATTRIB_TAG* a0) { return default; }
     internal static void* abpq(spline* a0) { return default; }
     internal static HISTORY_STREAM* abqu(ENTITY* a0) { return default; }
-    internal static void* abqv(option_header* a0) { return default; }
+    internal static int abqv(option_header* a0) { return default; }
     internal static void* abra(EDGE* a0) { return default; }
     internal static int abrd(ENTITY* a0, int a1) { return default; }
     internal static int abre(ENTITY_LIST* a0, ENTITY* a1) { return default; }
@@ -41,8 +42,8 @@ internal unsafe partial class Module1
     internal static double* abza(SPAposition* a0) { return default; }
     internal static void abzw(void* a0, SPAposition* a1) { }
     internal static int acao(option_header* a0) { return default; }
-    internal static void* acap(option_header* a0) { return default; }
-    internal static void* acaq(option_header* a0) { return default; }
+    internal static sbyte* acap(option_header* a0) { return default; }
+    internal static option_type acaq(option_header* a0) { return default; }
     internal static int acar(option_header* a0) { return default; }
     internal static option_header* acas(option_header* a0) { return default; }
     internal static COEDGE* acat(COEDGE* a0) { return default; }
@@ -50,18 +51,18 @@ internal unsafe partial class Module1
     internal static LOOP* acav(LOOP* a0, PAT_NEXT_TYPE a1) { return default; }
     internal static LOOP* acaw(COEDGE* a0) { return default; }
     internal static LUMP* acax(BODY* a0) { return default; }
-    internal static void* acay(LUMP* a0) { return default; }
+    internal static SHELL* acay(LUMP* a0) { return default; }
     internal static FACE* acaz(void* a0) { return default; }
     internal static LOOP* acba(FACE* a0) { return default; }
     internal static COEDGE* acbb(LOOP* a0) { return default; }
     internal static void* acbp(EDGE* a0) { return default; }
     internal static void* acbq(EDGE* a0) { return default; }
-    internal static void* acce(option_header* a0) { return default; }
-    internal static void* accr(option_header* a0) { return default; }
+    internal static sbyte* acce(option_header* a0) { return default; }
+    internal static double accr(option_header* a0) { return default; }
     internal static void* acdc(HISTORY_STREAM** a0) { return default; }
     internal static void acfh(pcurve* a0) { }
     internal static void acfn(FACE* a0, int a1, int a2) { }
-    internal static void* acfo(FACE* a0) { return default; }
+    internal static int acfo(FACE* a0) { return default; }
     internal static bs3_surf_def* acgg(void* a0) { return default; }
     internal static LUMP* acgt(LUMP* a0, PAT_NEXT_TYPE a1) { return default; }
     internal static void achj(modeler_state* a0) { }
@@ -119,10 +120,10 @@ internal unsafe partial class Module1
     internal static ATTRIB_ANNOTATION* find_next_attrib(ATTRIB* a0, int a1, int a2, int a3, int a4) { return default; }
     internal static HISTORY_STREAM* get_default_stream(int a0) { return default; }
     internal static void* get_entity_type_string(ENTITY* a0) { return default; }
-    internal static void* get_major_version() { return default; }
-    internal static void* get_minor_version() { return default; }
+    internal static int get_major_version() { return default; }
+    internal static int get_minor_version() { return default; }
     internal static option_header* get_option_list() { return default; }
-    internal static void* get_point_version() { return default; }
+    internal static int get_point_version() { return default; }
     internal static int is_BODY(int a0) { return default; }
     internal static int is_CFACE(ENTITY* a0) { return default; }
     internal static int is_COEDGE(ENTITY* a0) { return default; }
@@ -131,7 +132,7 @@ internal unsafe partial class Module1
     internal static int is_FACE(ENTITY* a0) { return default; }
     internal static int is_LOOP(ENTITY* a0) { return default; }
     internal static int is_LUMP(ENTITY* a0) { return default; }
-    internal static int is_SHELL(int a0) { return default; }
+    internal static int is_SHELL(ENTITY* a0) { return default; }
     internal static int is_TCOEDGE(ENTITY* a0) { return default; }
     internal static int is_TVERTEX(ENTITY* a0) { return default; }
     internal static int is_VERTEX(ENTITY* a0) { return default; }
