@@ -1849,7 +1849,48 @@ namespace OblaLio
         /// <summary>
         /// Visible only while both the object and its parent are (the AND of the two), as <see cref="OnlyIfParentIsVisible"/>.
         /// </summary>
-        VisibleIsAndOfChange = OnlyIfParentIsVisible
+        VisibleIsAndOfChange = OnlyIfParentIsVisible,
+        /// <summary>No linkage, as <see cref="None"/>.</summary>
+        Undefined = None,
+        /// <summary>
+        /// Kept only while the parent (the master's owner, or the special parent) is visible, as <see cref="OnlyIfParentIsVisible"/>.
+        /// </summary>
+        Master = OnlyIfParentIsVisible,
+        /// <summary>A sketch is shown only while its parent is, as <see cref="OnlyIfParentIsVisible"/>.</summary>
+        Section = OnlyIfParentIsVisible,
+        /// <summary>Hidden while the parent is hidden, as <see cref="OnlyIfParentIsVisible"/>.</summary>
+        LinkedToParent = OnlyIfParentIsVisible,
+        /// <summary>Hiding the special parent hides the object, as <see cref="OnlyIfParentIsVisible"/>.</summary>
+        SpecialVisibilityParent = OnlyIfParentIsVisible,
+        /// <summary>As <see cref="OnlyIfParentIsVisible"/>.</summary>
+        Special = OnlyIfParentIsVisible,
+        /// <summary>As <see cref="OnlyIfParentIsVisible"/>.</summary>
+        DynamicTracking = OnlyIfParentIsVisible,
+        /// <summary>The object takes its visibility from the object it follows, as <see cref="IfAndOnlyIfParentIsVisible"/>.</summary>
+        Object = IfAndOnlyIfParentIsVisible,
+        /// <summary>As <see cref="IfAndOnlyIfParentIsVisible"/>.</summary>
+        ParentAppearance = IfAndOnlyIfParentIsVisible,
+        /// <summary>The whole decision is the parent's, as <see cref="IfAndOnlyIfParentIsVisible"/>.</summary>
+        LinkedForApperanceOnly = IfAndOnlyIfParentIsVisible,
+        /// <summary>As <see cref="IfAndOnlyIfParentIsVisible"/>.</summary>
+        InheritFromParent = IfAndOnlyIfParentIsVisible,
+        /// <summary>As <see cref="IfAndOnlyIfParentIsVisible"/>.</summary>
+        SameAsMaster = IfAndOnlyIfParentIsVisible,
+        /// <summary>A copy shown or hidden along with its original, as <see cref="IfAndOnlyIfParentIsVisible"/>.</summary>
+        AnnotationToOriginal = IfAndOnlyIfParentIsVisible,
+        /// <summary>As <see cref="IfAndOnlyIfParentIsVisible"/>.</summary>
+        WithOriginal = IfAndOnlyIfParentIsVisible,
+        /// <summary>As <see cref="IfAndOnlyIfParentIsVisible"/>.</summary>
+        Always = IfAndOnlyIfParentIsVisible,
+        /// <summary>A generated body follows its source body, as <see cref="IfAndOnlyIfParentIsVisible"/>.</summary>
+        MeshAndOtherStuff = IfAndOnlyIfParentIsVisible,
+        /// <summary>
+        /// An aligned section sub-view follows its principal view (the link runs from the sub-view to the principal),
+        /// as <see cref="IfAndOnlyIfParentIsVisible"/>.
+        /// </summary>
+        MasterReverse = IfAndOnlyIfParentIsVisible,
+        /// <summary>Hidden when the parent's master override hides it, as <see cref="HiddenIfParentIsExplicitlyHidden"/>.</summary>
+        MasterOverrideVisible = HiddenIfParentIsExplicitlyHidden
     }
 
     /// <summary>
