@@ -8,5 +8,6 @@ namespace OblaLio {
 		ClientLoad = 4,
 		PartialBody = 8,
 		Advanced = 16,
+		Open = FullLoad,
 	}
 }

@@ -58,6 +58,17 @@ namespace OblaLio.Collections
         }
 
         /// <summary>
+        /// Walks the items of the sequence, then the two items.
+        /// </summary>
+        public static IEnumerable<T> Over<T>(IEnumerable<T> items, T last1, T last2)
+        {
+            foreach (T item in items)
+                yield return item;
+            yield return last1;
+            yield return last2;
+        }
+
+        /// <summary>
         /// Walks the items of the sequence that are of type T, skipping the others.
         /// </summary>
         public static IEnumerable<T> Filter<T>(IEnumerable items)
@@ -190,6 +201,35 @@ namespace OblaLio.Collections
                     indices[position--] = 0;
                 if (position < 0)
                     yield break;
+            }
+        }
+
+        /// <summary>
+        /// Walks every subset of the list with the given number of items, each in list order; the
+        /// subsets come in the order of their first differing index.
+        /// </summary>
+        public static IEnumerable<IList<T>> Subsets<T>(this IList<T> items, int size)
+        {
+            if (size < 0 || size > items.Count)
+                yield break;
+            var indices = new int[size];
+            for (int i = 0; i < size; i++)
+                indices[i] = i;
+            while (true)
+            {
+                var subset = new T[size];
+                for (int i = 0; i < size; i++)
+                    subset[i] = items[indices[i]];
+                yield return subset;
+
+                int position = size - 1;
+                while (position >= 0 && indices[position] == items.Count - size + position)
+                    position--;
+                if (position < 0)
+                    yield break;
+                indices[position]++;
+                for (int i = position + 1; i < size; i++)
+                    indices[i] = indices[i - 1] + 1;
             }
         }
 
