@@ -83,6 +83,19 @@ namespace OblaLio
         }
 
         /// <summary>
+        /// Reports each message of the result that has text: as an error when the modification
+        /// failed, else as a warning, with the objects the message is about.
+        /// </summary>
+        public void ReportStatus(ModificationResult result)
+        {
+            for (int i = 0; i < result.Count; i++)
+            {
+                if (!string.IsNullOrEmpty(result[i].Message))
+                    this.ReportStatus(result[i].Message, result.Success ? StatusMessageType.Warning : StatusMessageType.Error, result[i].Objects);
+            }
+        }
+
+        /// <summary>
         /// Keeps the status in the history and raises it, unless events are skipped.
         /// </summary>
         internal void Report(StatusEventArgs status)
