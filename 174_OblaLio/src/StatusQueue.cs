@@ -8,7 +8,7 @@ namespace OblaLio
     /// The session's status messages. Each report is kept in <see cref="History"/> and raised to the
     /// <see cref="CommandStatus"/> handlers (the status bar, the status history), unless <see cref="SkipEvents"/> is set.
     /// </summary>
-    public class StatusQueue
+    public partial class StatusQueue
     {
         static readonly List<StatusEventArgs> history = new List<StatusEventArgs>();
 
@@ -80,19 +80,6 @@ namespace OblaLio
             CommandStatusEventArgs args = new CommandStatusEventArgs(message, type, statusObjects);
             args.Notification = notification;
             this.Report(args);
-        }
-
-        /// <summary>
-        /// Reports each message of the result that has text: as an error when the modification
-        /// failed, else as a warning, with the objects the message is about.
-        /// </summary>
-        public void ReportStatus(ModificationResult result)
-        {
-            for (int i = 0; i < result.Count; i++)
-            {
-                if (!string.IsNullOrEmpty(result[i].Message))
-                    this.ReportStatus(result[i].Message, result.Success ? StatusMessageType.Warning : StatusMessageType.Error, result[i].Objects);
-            }
         }
 
         /// <summary>
