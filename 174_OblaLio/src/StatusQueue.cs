@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using OblaLio.SessionCore;
 
 namespace OblaLio
@@ -80,6 +81,19 @@ namespace OblaLio
             CommandStatusEventArgs args = new CommandStatusEventArgs(message, type, statusObjects);
             args.Notification = notification;
             this.Report(args);
+        }
+
+        /// <summary>
+        /// The objects, of any evaluation type, are those the message is about.
+        /// </summary>
+        public void ReportStatus<T>(string message, ICollection<T> statusObjects) where T : IEvaluation
+        {
+            this.ReportStatus(message, (ICollection<IEvaluation>)statusObjects.Cast<IEvaluation>().ToList());
+        }
+
+        public void ReportStatus<T>(string message, StatusMessageType type, ICollection<T> statusObjects) where T : IEvaluation
+        {
+            this.ReportStatus(message, type, (ICollection<IEvaluation>)statusObjects.Cast<IEvaluation>().ToList());
         }
 
         /// <summary>
