@@ -382,7 +382,7 @@ namespace OblaLio
         {
             // Only a full open strips bolt source parts; other load modes leave the document
             // unchanged.
-            if (!RuntimeHelper.LoadMode.HasFlag(LoadModeType.Open))
+            if (RuntimeHelper.LoadMode != LoadModeType.Open)
             {
                 return;
             }

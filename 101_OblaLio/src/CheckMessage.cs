@@ -25,6 +25,14 @@ namespace OblaLio
         private readonly CheckTopoLevel topoLevel;
         private readonly UIntPtr modelerObject;
 
+        public CheckMessage(ICollection<ITopology> modelerEntities, CheckMessageType type, CheckMessageID messageID, string modelerMessage)
+        {
+            this.modelerEntities = modelerEntities;
+            this.type = type;
+            this.messageID = messageID;
+            this.modelerMessage = modelerMessage;
+        }
+
         /// <summary>
         /// Gets or sets the position in the model space linked to the current issue.
         /// </summary>

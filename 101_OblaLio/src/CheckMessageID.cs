@@ -40,5 +40,9 @@ namespace OblaLio
         WarningCurveIsNotClosedProperly,
         WarningSurfaceIsNotClosedProperly,
         WarningMeshHasFoldovers,
+        RepairRequired,
+        UNRECOGNIZED_MESSAGE = Unknown,
+        UNRECOGNIZED_FACE = UnknowFaceError,
+        UNRECOGNIZED_EDGE = UnknownEdgeError,
     }
 }

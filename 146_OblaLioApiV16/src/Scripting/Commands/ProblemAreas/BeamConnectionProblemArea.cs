@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using OblaLio.Api.V16;
 using OblaLio.Api.V16.ScriptGeneration;
-using OblaLio.Modeler.FixCurveGapsHelper;
+using static OblaLio.Modeler.FixCurveGapsHelper;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Sketch;

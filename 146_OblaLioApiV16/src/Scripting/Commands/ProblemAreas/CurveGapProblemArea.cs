@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using OblaLio.Api.V16.ScriptGeneration;
-using OblaLio.Modeler.FixCurveGapsHelper;
+using static OblaLio.Modeler.FixCurveGapsHelper;
 using OblaLio.Geometry;
 using OblaLio.Sketch;
 
