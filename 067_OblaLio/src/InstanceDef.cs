@@ -106,13 +106,13 @@ namespace OblaLio
         /// Only external configuration monikers carry a usage count; any other moniker kind, or a
         /// null source, does nothing here.
         /// </summary>
-        public void IncrementUsages()
+        protected virtual void IncrementUsages()
         {
             if (this.source is ExternalConfigurationMoniker<IEvaluation> externalConfigurationMoniker)
                 Definition.IncrementUsage(Document, externalConfigurationMoniker.ConfigurationMoniker);
         }
 
-        public void DecrementUsages()
+        protected virtual void DecrementUsages()
         {
             if (this.source is ExternalConfigurationMoniker<IEvaluation> externalConfigurationMoniker)
                 Definition.DecrementUsage(Document, externalConfigurationMoniker.ConfigurationMoniker);

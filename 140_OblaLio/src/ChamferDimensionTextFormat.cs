@@ -13,5 +13,7 @@ namespace OblaLio
         SizeXChamferC,
         FortyFive,
         Shortcut,
+        CLength = C,
+        XAngle = FortyFive,
     }
 }

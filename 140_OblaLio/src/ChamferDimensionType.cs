@@ -12,5 +12,8 @@ namespace OblaLio
         CDimension,
         AngleCDimension,
         CAngleCrossDimension,
+        Horizontal = Linear,
+        Angular = AngleCDimension,
+        None = 5,
     }
 }

@@ -11,5 +11,10 @@ namespace OblaLio
         OffsetLine,
         Leader,
         None,
+        OnDimensionLine = Triangle,
+        Target = Triangle,
+        BelowDimensionLine = OffsetLine,
+        Feature = OpenDatumLine,
+        Edge = OpenDatumLine,
     }
 }

@@ -9,6 +9,7 @@ namespace OblaLio
         SquareFrame = Rectangular,
         Circular,
         CircleFrame = Circular,
+        Circle = Circular,
         None,
     }
 }

@@ -123,6 +123,9 @@ namespace OblaLio
         Y14_5M_1982 = 3,
         ASMEY145 = ASME,
         AnsiY14_5_2009 = ASME,
+        Ansi = ASME,
+        Gdt2009 = ASME,
+        ISO1101 = ISO,
     }
 
     public enum JTDataInputOptions

@@ -33,6 +33,21 @@ namespace OblaLio
 
         [XmlFallbackEnumValue(Closed)]
         BlankClosed = ClosedBlank,
+
+        [XmlFallbackEnumValue(Closed)]
+        Blank = ClosedBlank,
+
+        [XmlFallbackEnumValue(Closed)]
+        Blanked = ClosedBlank,
+
+        [XmlFallbackEnumValue(Closed)]
+        BlankClosedDimension = ClosedBlank,
+
+        None = Empty,
+
+        Opaque = Filled,
+
+        Smart = Default,
     }
 
 }

@@ -14,6 +14,21 @@ namespace OblaLio
 
         InsideDimensionLine = 1,
 
-        OutsideDimensionLine = 2
+        OutsideDimensionLine = 2,
+
+        Default = Smart,
+        Adaptive = Smart,
+        Inside = InsideDimensionLine,
+        Inner = InsideDimensionLine,
+        Internal = InsideDimensionLine,
+        Outside = OutsideDimensionLine,
+        Outer = OutsideDimensionLine,
+        External = OutsideDimensionLine,
+        Center = 3,
+        Transverse = 4,
+        AboveText = 5,
+        AboveTextNoExtension = 6,
+        DimensionOnly = 7,
+        NoteOnly = 8
     }
 }

@@ -27,6 +27,36 @@ namespace OblaLio
 
         Slash = Oblique,
 
-        Point = Circle
+        Point = Circle,
+
+        Dot = Circle,
+
+        Ball = Circle,
+
+        ArrowClosed = Arrow,
+
+        FilledArrow = Arrow,
+
+        Dimension = Arrow,
+
+        Triangle = Arrow,
+
+        Blank = Arrow,
+
+        DatumTriangle = 7,
+
+        Integral = 8,
+
+        Tilde = 9,
+
+        TwoSided = 10,
+
+        Line = 11,
+
+        NormalAxisSeparated = 12,
+
+        StandardWithDot = 13,
+
+        ArrowLines = 14
     }
 }

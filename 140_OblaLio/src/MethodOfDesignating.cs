@@ -16,5 +16,12 @@ namespace OblaLio
 		Fit = 4,
 		TableA = ToleranceClass,
 		Custom = 5,
+		NoneDevietion = ToleranceClass,
+		BothMethodWithRoundBrackets = ToleranceClassWithExplicitDeviationsReference,
+		BothMethodWithoutBrackets = 6,
+		Undefined = 7,
+		ShaftHole = 8,
+		RangeHoleShaft = 9,
+		RangeShaftHole = 10,
 	}
 }

@@ -23,5 +23,6 @@ namespace OblaLio
         Algoryx = 12,
         KeyShotPro = 13,
         Repair = 14,
+        PSExplorer = 15,
     }
 }
