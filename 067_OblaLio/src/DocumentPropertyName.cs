@@ -93,6 +93,23 @@ namespace OblaLio
 		/// <summary>
 		/// Gets or sets the version number. 
 		/// </summary>
-		Version
+		Version,
+
+		DocumentCategory = Category,
+		DocumentContentStatus = ContentStatus,
+		DocumentContentType = ContentType,
+		DocumentCreated = Created,
+		DocumentCreator = Creator,
+		DocumentDescription = Description,
+		DocumentIdentifier = Identifier,
+		DocumentKeywords = Keywords,
+		DocumentLanguage = Language,
+		DocumentLastModifiedBy = LastModifiedBy,
+		DocumentLastPrinted = LastPrinted,
+		DocumentModified = Modified,
+		DocumentRevision = Revision,
+		DocumentSubject = Subject,
+		DocumentTitle = Title,
+		DocumentVersion = Version
 	}
 }
