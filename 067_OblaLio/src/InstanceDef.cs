@@ -118,6 +118,16 @@ namespace OblaLio
                 Definition.DecrementUsage(Document, externalConfigurationMoniker.ConfigurationMoniker);
         }
 
+        void IUsageCountUser.IncrementUsages()
+        {
+            IncrementUsages();
+        }
+
+        void IUsageCountUser.DecrementUsages()
+        {
+            DecrementUsages();
+        }
+
         #region Global Update State
 
         /// <summary>
