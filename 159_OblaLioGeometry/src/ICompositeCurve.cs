@@ -10,6 +10,7 @@ namespace OblaLio.Geometry
     {
         IList<ITrimmedCurve> Segments { get; }
         IList<ITrimmedCurve> GetTrimmedSegments(Interval interval);
+        ITrimmedCurve GetTrimmedSegment(Interval interval, int untrimmedSegmentIndex, int fragmentIndex);
         ICollection<ITrimmedCurve> ReconstructFromSegments(ICollection<ITrimmedCurve> segments);
     }
 }

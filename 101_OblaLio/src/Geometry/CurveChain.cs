@@ -768,6 +768,16 @@ namespace OblaLio.Geometry
         }
 
         /// <summary>
+        /// The part of segment untrimmedSegmentIndex inside the interval: a chain's segment lies in an interval once,
+        /// so only fragment 0 exists; null when the segment has no part inside.
+        /// </summary>
+        public ITrimmedCurve GetTrimmedSegment (Interval interval, int untrimmedSegmentIndex, int fragmentIndex) {
+            return WalkSegments<ITrimmedCurve> (interval,
+                (c, i, n, r) => n == untrimmedSegmentIndex ? TrimmedCurve.Create (c, i) : null,
+                (t, n, r) => n == untrimmedSegmentIndex ? t : null).Where (t => t != null).Skip (fragmentIndex).FirstOrDefault ();
+        }
+
+        /// <summary>
         /// Rejoins the given segments using this chain's tolerance and turns each chain into a
         /// single trimmed curve.
         /// </summary>
