@@ -1,3 +1,5 @@
+using OblaLio.Geometry;
+
 namespace DxWrapper
 {
     /// <summary>
@@ -63,6 +65,24 @@ namespace DxWrapper
             // Empty is inverted: min is at +MaxValue and max at -MaxValue, so including any point
             // or box replaces both corners. Its Size is negative.
             Empty = new Box(new Point3D(double.MaxValue, double.MaxValue, double.MaxValue), new Point3D(double.MinValue, double.MinValue, double.MinValue));
+        }
+
+        /// <summary>
+        /// The smallest box holding this box and the point.
+        /// </summary>
+        public Box Include(Point3D point)
+        {
+            return new Box(System.Math.Min(Min.X, point.X), System.Math.Min(Min.Y, point.Y), System.Math.Min(Min.Z, point.Z),
+                System.Math.Max(Max.X, point.X), System.Math.Max(Max.Y, point.Y), System.Math.Max(Max.Z, point.Z));
+        }
+
+        /// <summary>
+        /// The smallest box holding both boxes.
+        /// </summary>
+        public static Box Unite(Box first, Box second)
+        {
+            return new Box(System.Math.Min(first.Min.X, second.Min.X), System.Math.Min(first.Min.Y, second.Min.Y), System.Math.Min(first.Min.Z, second.Min.Z),
+                System.Math.Max(first.Max.X, second.Max.X), System.Math.Max(first.Max.Y, second.Max.Y), System.Math.Max(first.Max.Z, second.Max.Z));
         }
 
         /// <summary>

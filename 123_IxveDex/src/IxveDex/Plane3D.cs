@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using OblaLio.Geometry;
 
 namespace DxWrapper
 {

@@ -55,5 +55,17 @@ namespace DxWrapper.Direct3D
         {
             this.DisposeUnmanaged();
         }
+
+        /// <summary>
+        /// Releases the native buffer and frees its block; a second call finds nothing to free.
+        /// </summary>
+        private unsafe void DisposeUnmanaged()
+        {
+            if (this.m_ptNative != null)
+            {
+                CNativeIndexBuffer.Delete(this.m_ptNative);
+                this.m_ptNative = null;
+            }
+        }
     }
 }

@@ -54,6 +54,18 @@ namespace DxWrapper.Direct3D
         {
             this.DisposeUnmanaged();
         }
+
+        /// <summary>
+        /// Releases the native buffer and frees its block; a second call finds nothing to free.
+        /// </summary>
+        private unsafe void DisposeUnmanaged()
+        {
+            if (this.m_ptNative != null)
+            {
+                CNativeVertexBuffer.Delete(this.m_ptNative);
+                this.m_ptNative = null;
+            }
+        }
     }
 
 }
