@@ -1,6 +1,5 @@
 #region 引用命名空间
-using Microsoft.DirectX;
-using Microsoft.DirectX.Direct3D;
+using DxWrapper.Direct3D;
 #endregion 引用命名空间
 
 namespace DxWrapper.CustomVertex
