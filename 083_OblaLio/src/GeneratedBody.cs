@@ -10,7 +10,7 @@ namespace OblaLio
     /// <summary>
     /// The evaluation of a GeneratedPart and a NominalBody
     /// </summary>
-    public class GeneratedBody : ImplicitEvaluation<IGeneratedBody>, IGeneratedBody
+    public class GeneratedBody : ImplicitEvaluation<IGeneratedBody>, IGeneratedBody, IHasLinkedVisibility
     {
         private CachedDataState cachedDataState;
         private readonly Dictionary<INominalFace, ObjectId> nomFaceToUpdateState = new Dictionary<INominalFace, ObjectId>();

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using OblaLio.Collections;
 
 namespace OblaLio
 {
@@ -82,7 +83,7 @@ namespace OblaLio
 
         public static ICollection<IEvaluation> GetNominalObjects(ICollection<IEvaluation> collection)
         {
-            return collection.ConvertAll<IEvaluation>(delegate(IEvaluation obj) { return GetNominalObject(obj); });
+            return collection.ConvertAll<IEvaluation, IEvaluation>(delegate(IEvaluation obj) { return GetNominalObject(obj); });
         }
 
         /// <summary>

@@ -45,7 +45,7 @@ namespace OblaLio
             if (genPart == null)
                 return EmptyCollection<IEvaluation>.Default;
             IEvalContext genPartContext = genPart.Context;
-            return sourceBodyMoniker.ResolveSurvivors(genPartContext).ConvertAll<IEvaluation>(
+            return sourceBodyMoniker.ResolveSurvivors(genPartContext).ConvertAll<INominalBody, IEvaluation>(
                 delegate( INominalBody sourceBody ) { return genPart.GetGeneratedBody(sourceBody); });
         }
 

@@ -214,7 +214,7 @@ namespace OblaLio
             get
             {
                 IGeneratedForm form = Parent.Form;
-                return form.GetModelerEdge(this).Faces.ConvertAll<IGeneratedFace>(
+                return form.GetModelerEdge(this).Faces.ConvertAll<IFace, IGeneratedFace>(
                     delegate(IFace modFace) { return form.GetDesignFace(modFace); });
             }
         }

@@ -5,11 +5,7 @@ using System.ComponentModel;
 using OblaLio.Geometry;
 using Orientation = System.ComponentModel.ListSortDirection;
 using OblaLio.Modeler;
-using Properties = System.Collections.Generic.IDictionary<OblaLio.Name, OblaLio.Property>;
 using OblaLio.Collections;
-using HdcFlags=OblaLio.Content.HdcFlags;
-using Unit=OblaLio.Content.Unit;
-using Frustum=OblaLio.Displays.Frustum;
  
 #nullable enable
 namespace OblaLio {

@@ -9,6 +9,8 @@ namespace OblaLio
         /// <summary>Bodies are not modification locked</summary>
         None = 0x00,
         /// <summary>Bodies are modification locked</summary>
-        DefinitionLocked = 0x01
+        DefinitionLocked = 0x01,
+        /// <summary>Bodies are modification locked (a beam's section body under its saved properties)</summary>
+        WithTimestamps = DefinitionLocked
     }
 }

@@ -56,5 +56,10 @@ namespace OblaLio
         /// The part of a component.
         /// </summary>
         Component = 0x9,
+        /// <summary>
+        /// A part kept inside the document for another object, such as a beam's cross section:
+        /// the same part as <see cref="BeamProfile"/>.
+        /// </summary>
+        Internal = BeamProfile,
     }
 }
