@@ -284,7 +284,11 @@ namespace OblaLio
         Solid,
         OpenForm,
         Layout,
-        Surface
+        Surface,
+        /// <summary>
+        /// A midsurface body (041 NominalMidsurfaceBody) is a surface body.
+        /// </summary>
+        MidSurface = Surface
     }
 
     public enum DimensionToleranceType

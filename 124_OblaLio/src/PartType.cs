@@ -61,5 +61,9 @@ namespace OblaLio
         /// the same part as <see cref="BeamProfile"/>.
         /// </summary>
         Internal = BeamProfile,
+        /// <summary>
+        /// A part whose design bodies give a beam its section: the same part as <see cref="BeamProfile"/>.
+        /// </summary>
+        DesignBodies = BeamProfile,
     }
 }
