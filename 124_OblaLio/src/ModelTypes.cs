@@ -300,7 +300,51 @@ namespace OblaLio
         PlusMinusSymmetric,
         Min,
         Max,
-        LimitsAndFits
+        LimitsAndFits,
+        // Spellings of the kinds above that callers use.
+        Nominal = None,
+        NoTolerance = None,
+        Null = None,
+        Unspecified = None,
+        /// <summary>A basic dimension is drawn in a border.</summary>
+        Border = Basic,
+        /// <summary>A symmetric +/- tolerance (arc-length text nests the symbol in its tolerance value).</summary>
+        Symmetric = PlusMinusSymmetric,
+        Symmetry = PlusMinusSymmetric,
+        Tolerance = PlusMinusSymmetric,
+        SymmetricalLinearDeviations = PlusMinusSymmetric,
+        AsymmetricBilaterial = PlusMinus,
+        Asymmetric = PlusMinus,
+        PlusAndMinus = PlusMinus,
+        LinearLimitsDeviations = PlusMinus,
+        Deviation = PlusMinus,
+        NominalValueTolerance = PlusMinus,
+        Maximum = Max,
+        Minimum = Min,
+        Fit = LimitsAndFits,
+        LimitsandFits = LimitsAndFits,
+        Limit = Limits,
+        LimitDimensions = Limits,
+        LimitValueTolerance = Limits,
+        // Kinds of their own, numbered on (callers tell them apart from the kinds above).
+        StatisticalCenteredBilateral = 8,
+        LimitsWithNominalValueBound = 9,
+        SubsequentTolerance = 10,
+        LimitsWithNominalValueNotBoundAndNominalValueAsJustification = 11,
+        LimitsWithNominalValueNotBoundAndAfterToleranceAsJustification = 12,
+        /// <summary>The tolerance comes from a property and is not edited by hand.</summary>
+        Property = 13,
+        /// <summary>The general tolerance that applies to the whole drawing.</summary>
+        CommonTolerance = 14,
+        General = CommonTolerance,
+        Driven = 15,
+        /// <summary>Dual tolerances: the alpha value carries the beta one.</summary>
+        LimitAlpha = 16,
+        DeviationAlpha = 17,
+        FitAlpha = 18,
+        FitSymDeviationAlpha = 19,
+        OneOneLimitsMetric = 20,
+        TwoOneLimitsMetric = 21
     }
 
     public delegate void DocumentChangedHandler(MeshDef sender, OnDocumentChangedEventArgs e);
