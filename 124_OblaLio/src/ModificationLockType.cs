@@ -11,6 +11,10 @@ namespace OblaLio
         /// <summary>Bodies are modification locked</summary>
         DefinitionLocked = 0x01,
         /// <summary>Bodies are modification locked (a beam's section body under its saved properties)</summary>
-        WithTimestamps = DefinitionLocked
+        WithTimestamps = DefinitionLocked,
+        /// <summary>Bodies are modification locked (the lock command's spelling)</summary>
+        Locked = DefinitionLocked,
+        /// <summary>Bodies are not modification locked (the lock command's spelling)</summary>
+        Unlocked = None
     }
 }
