@@ -230,7 +230,7 @@ namespace OblaLio.Inference
             double d;
 
             // Text that cannot be parsed as a cubed length is rejected and nothing changes.
-            if (!Length.ParsePowerofLength(newValueText, OblaLio.Numeric.Units.Default, Power.Cubed, out d))
+            if (!Length.ParsePowerofLength(newValueText, OblaLio.Numeric.Units.Default, 3, out d))
             {
                 return false;
             }

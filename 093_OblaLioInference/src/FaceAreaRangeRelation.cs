@@ -34,6 +34,25 @@ namespace OblaLio.Inference {
                 this.seedNomFaceB = seedNomFaces.Skip(1).First();
             }
         }
+        /// <summary>
+        /// The forms above, the relation filed under the given category at the default priority.
+        /// </summary>
+        public FaceAreaRangeRelation(INominalFace seedNomFaceA, INominalFace seedNomFaceB, ICollection<INominalFace> nomFaces, RelationCategory category, double minArea, double maxArea, SearchInfo searchInfo)
+            : base(RelationType.FaceAreaWithinRange, seedNomFaceA, nomFaces, searchInfo, category) {
+            this.minArea   = minArea;
+            this.maxArea   = maxArea;
+            this.searchInfo = searchInfo;
+            this.seedNomFaceB = seedNomFaceB;
+        }
+        public FaceAreaRangeRelation(ICollection<INominalFace> seedNomFaces, ICollection<INominalFace> nomFaces, ISearchCriteria<INominalFace> searchCriteria, RelationCategory category, double minArea, double maxArea, SearchInfo searchInfo)
+            : base(RelationType.FaceAreaWithinRange, (seedNomFaces == null || seedNomFaces.Count == 0) ? null : seedNomFaces.First(), nomFaces, searchCriteria, searchInfo, category) {
+            this.minArea = minArea;
+            this.maxArea = maxArea;
+            this.searchInfo = searchInfo;
+            if (seedNomFaces != null && seedNomFaces.Count > 1) {
+                this.seedNomFaceB = seedNomFaces.Skip(1).First();
+            }
+        }
         #endregion
         #region Properties      
         /// <summary>

@@ -1,13 +1,8 @@
 using System;
 using System.Collections.Generic;
 using OblaLio.Collections;
-using OblaLio.Helpers;
-using OblaLio.Inference.Scripters;
 using OblaLio.Modeler;
 using OblaLio.Properties;
-using OblaLio.Scripting.Creators;
-using OblaLio.UI;
-using OblaLio.UI.Icons;
 
 namespace OblaLio.Inference
 {
@@ -18,6 +13,11 @@ namespace OblaLio.Inference
     {
         private readonly RelationType relationType;
         private readonly ISearchCriteria<INominalFace> searchCriteria;
+        /// <summary>
+        /// The category given at construction, when the relation was filed under one; null takes
+        /// the category of the relation type.
+        /// </summary>
+        private readonly RelationCategory? category;
         private readonly SearchInfo _info;
 
         /// <summary>
@@ -83,6 +83,10 @@ namespace OblaLio.Inference
             MeshFaceMeshState,
             FacesWithMatchControl,
             #endregion
+
+            // Other spellings callers use for the pattern relations above.
+            PatternFace = PatternMember,
+            PatternFaceAll = AllPatternMembers,
         }
 
         //This is a unified constructor being used to create a group or a single item. The expansion will be dictated by the
@@ -118,6 +122,23 @@ namespace OblaLio.Inference
             this.relationType = relationType;
             this.searchCriteria = searchCriteria;
             _info = info;
+        }
+
+        /// <summary>
+        /// A relation filed under the given category, at the default priority.
+        /// </summary>
+        public FaceInferredRelation(RelationType relationType, INominalFace seedNomFace, ICollection<INominalFace> friendNomFaces,
+            ISearchCriteria<INominalFace> searchCriteria, SearchInfo info, RelationCategory category)
+            : this(relationType, seedNomFace, friendNomFaces, searchCriteria, info, DefaultPriority)
+        {
+            this.category = category;
+        }
+
+        public FaceInferredRelation(RelationType relationType, INominalFace seedNomFace, ICollection<INominalFace> friendNomFaces,
+            SearchInfo info, RelationCategory category)
+            : this(relationType, seedNomFace, friendNomFaces, info, DefaultPriority)
+        {
+            this.category = category;
         }
 
         /// <summary>
@@ -285,7 +306,7 @@ namespace OblaLio.Inference
         {
             get
             {
-                return ResolveCategory(this.relationType);
+                return this.category ?? ResolveCategory(this.relationType);
             }
         }
 
@@ -841,6 +862,22 @@ namespace OblaLio.Inference
                 nomBodies.Add(otherNomFace.Parent);
             SearchInfo info = new SearchInfo(Traversal.RecursiveAll, nomBodies);
             return new FaceInferredRelation(type, nomFace, otherNomFaces, info, priority);
+        }
+
+        /// <summary>
+        /// As the form above, the relation filed under the given category at the default priority.
+        /// </summary>
+        public static FaceInferredRelation CreateRelation(INominalBody nomBody, RelationType type, IFace face, ICollection<IFace> otherFaces, RelationCategory category)
+        {
+            INominalFace nomFace = NominalHelper.GetNominalFace(nomBody, face);
+            ICollection<INominalFace> otherNomFaces = NominalHelper.GetNominalFaces(nomBody, otherFaces);
+            List<INominalBody> nomBodies = new List<INominalBody>();
+            if (nomFace != null)
+                nomBodies.Add(nomFace.Parent);
+            foreach (INominalFace otherNomFace in otherNomFaces)
+                nomBodies.Add(otherNomFace.Parent);
+            SearchInfo info = new SearchInfo(Traversal.RecursiveAll, nomBodies);
+            return new FaceInferredRelation(type, nomFace, otherNomFaces, info, category);
         }
     }
 }

@@ -1,15 +1,10 @@
-using OblaLio.Model.Analysis.SizeControl;
-using OblaLio.Model.Nominals;
-using OblaLio.Model.Nominals.Inference;
 using OblaLio.Numeric;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using OblaLio.Collections;
-using Modeler;
 using Units = OblaLio.Numeric.Units;
 using OblaLio.Properties;
-using OblaLio.Model.Analysis.Nominals;
 
 namespace OblaLio.Inference
 {

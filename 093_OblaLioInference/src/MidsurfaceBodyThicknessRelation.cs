@@ -1,5 +1,3 @@
-using OblaLio.Application.Inference;
-using OblaLio.Model.Nominals;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,9 +1,7 @@
-using OblaLio.Model.Nominals;
 using System;
 using System.ComponentModel;
 using OblaLio.Collections;
 using OblaLio.Numeric;
-using Modeler;
 using System.Collections.Generic;
 using Units = OblaLio.Numeric.Units;
 using OblaLio.Properties;

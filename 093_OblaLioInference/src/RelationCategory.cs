@@ -10,7 +10,8 @@ namespace OblaLio.Inference
     {
         SmallerOrEqual,
         Equal,
-        LargerOrEqual
+        LargerOrEqual,
+        Smaller = SmallerOrEqual
     }
 
     public enum SheetMetalSharpEdgesType

@@ -7,10 +7,6 @@ using OblaLio.Geometry;
 using OblaLio.UserInterface;
 using OblaLio.Collections;
 
-using OblaLio.Ans.Boundaries;
-using OblaLio.Ans.MeshOperations;
-using OblaLio.Ans.NominalStore;
-using OblaLio.Ans.NominalConversion;
 
 
 namespace OblaLio.Inference
@@ -246,7 +242,7 @@ namespace OblaLio.Inference
             foreach (var nomBody in
                         Walk.Over<INominalMidsurfaceBody>(
                             CollectionHelper.Collection<INominalMidsurfaceBody>(relation.SeedBody),
-                            relation.SearchInfo.OtherBodies))
+                            relation.SearchInfo.OtherBodies.OfType<INominalMidsurfaceBody>()))
             {
                 double thickness;
                 // Bodies with no single common thickness are left out rather than compared.
@@ -267,7 +263,7 @@ namespace OblaLio.Inference
         {
             ICollection<IEvaluation> friends = new List<IEvaluation>();
 
-            foreach (INominalBody nomBody in Walk.Over(
+            foreach (INominalBody nomBody in Walk.Over<INominalBody>(
                         CollectionHelper.Collection<INominalBody>(relation.SeedBody),
                         relation.SearchInfo.OtherBodies))
             {
@@ -295,7 +291,7 @@ namespace OblaLio.Inference
             ICollection<IEvaluation> friends = new List<IEvaluation>();
 
             // The seed is walked together with the other bodies and is tested like any of them.
-            foreach (var nomBody in Walk.Over(
+            foreach (var nomBody in Walk.Over<INominalBody>(
                 CollectionHelper.Collection<INominalBody>(relation.SeedBody),
                 relation.SearchInfo.OtherBodies))
             {
@@ -580,7 +576,7 @@ namespace OblaLio.Inference
             // fit.
             ICollection<IEvaluation> friends = new List<IEvaluation>();
 
-            foreach (var nomBody in Walk.Over(
+            foreach (var nomBody in Walk.Over<INominalBody>(
                 CollectionHelper.Collection(relation.SeedBody),
                 relation.SearchInfo.OtherBodies))
             {
@@ -650,7 +646,7 @@ namespace OblaLio.Inference
                 var friends = new List<INominalBody>();
 
                 foreach (var otherBody in
-                    Walk.Over(
+                    Walk.Over<INominalBody>(
                         CollectionHelper.Collection<INominalBody>(seedNomBody),
                         searchInfo.OtherBodies))
                 {
@@ -709,7 +705,7 @@ namespace OblaLio.Inference
             var friends = new List<INominalBody>();
 
             foreach (var otherBody in
-                        Walk.Over(
+                        Walk.Over<INominalBody>(
                             CollectionHelper.Collection(seedNomBody),
                             searchInfo.OtherBodies))
             {

@@ -1,13 +1,10 @@
-using OblaLio.Nom;
 using OblaLio.Geometry;
 using OblaLio.Collections;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using OblaLio.PhysicsAnalysis.Meshing;
 using OblaLio.Modeler;
-using OblaLio.DocumentModel;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Inference
@@ -432,7 +429,7 @@ namespace OblaLio.Inference
                     {
                         break;
                     }
-                    relations.AddRange(createdRelations);
+                    CollectionHelper.AddRange(relations, createdRelations);
                 }
 
                 for (int i = index + 1; i < sortedWorld.Length; ++i)
@@ -447,7 +444,7 @@ namespace OblaLio.Inference
                     {
                         break;
                     }
-                    relations.AddRange(createdRelations);
+                    CollectionHelper.AddRange(relations, createdRelations);
                 }
             }
             else
@@ -467,7 +464,7 @@ namespace OblaLio.Inference
                     }
 
                     ICollection<IInferredRelation> createdRelations = FaceFactory.CreateRelations(body, face, targetBody, sortedWorld[i], transform, relationCategory);
-                    relations.AddRange(createdRelations);
+                    CollectionHelper.AddRange(relations, createdRelations);
                 }
             }
         }

@@ -2,25 +2,10 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
-using CAE;
-using CAEOrganization;
-using CAEStructure;
-using OblaLio.AddIn.Fluid.WorkflowInference;
-using OblaLio.Analysis;
-using OblaLio.Analysis.Inference;
-using OblaLio.Application;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Internal;
-using OblaLio.Internal.CAEFluent;
-using OblaLio.Internal.CAEFluidDynamics;
 using OblaLio.Modeler;
 using OblaLio.Structure;
-using OblaLio.Util;
-using OblaLio.Util.Extensions;
-using Numeric;
-using CAEDataObjects;
-using CAEMelmedex;
 using OblaLio.Nominal;
 
 namespace OblaLio.Inference
@@ -307,7 +292,7 @@ namespace OblaLio.Inference
 			// The candidates are the seed body's faces plus the other faces. AddUnique drops faces
 			// that appear in both. The seed is among the candidates, so a seed that has a control
 			// always yields a relation.
-			foreach (var otherFace in seedNomFace.Parent.Faces.Over(searchCriteria.OtherFaces))
+			foreach (var otherFace in Walk.Over(seedNomFace.Parent.Faces, searchCriteria.OtherFaces))
 			{
 				if (AnalysisMeshMatchControl.GetControl(otherFace) != null)
 				{
@@ -336,7 +321,7 @@ namespace OblaLio.Inference
 				return null;
 			}
 			IList<INominalFace> targetFaces = new List<INominalFace>();
-			foreach (var otherFace in seed.Parent.Faces.Over(searchCriteria.OtherFaces))
+			foreach (var otherFace in Walk.Over(seed.Parent.Faces, searchCriteria.OtherFaces))
 			{
 				if (AnalysisMeshFaceControl.GetControl(otherFace) != null)
 				{
@@ -443,7 +428,7 @@ namespace OblaLio.Inference
 			MeshFaceControlElementSizeRelation.MeshFaceControlElementSizeComparison comparison)
 		{
 			ICollection<IEvaluation> newFaces = new List<IEvaluation>();
-			foreach (var otherFace in relation.SeedFace.Parent.Faces.Over(relation.SearchInfo.OtherFaces))
+			foreach (var otherFace in Walk.Over(relation.SeedFace.Parent.Faces, relation.SearchInfo.OtherFaces))
 			{
 				var control = AnalysisMeshFaceControl.GetControl(otherFace);
 				if (control != null)
@@ -563,7 +548,7 @@ ICollection<IInferredRelation> relations)
 			MeshFaceOptionsElementSizeRelation.MeshFaceOptionsElementSizeComparison comparison)
 		{
 			ICollection<IEvaluation> newFaces = new List<IEvaluation>();
-			foreach (var otherFace in relation.SeedFace.Parent.Faces.Over(relation.SearchInfo.OtherFaces))
+			foreach (var otherFace in Walk.Over(relation.SeedFace.Parent.Faces, relation.SearchInfo.OtherFaces))
 			{
 				var settings = AnalysisMeshFaceSettings.GetSettings(otherFace);
 				if (settings != null)
@@ -617,7 +602,7 @@ ICollection<IInferredRelation> relations)
 				return null;
 			}
 			IList<INominalFace> targetFaces = new List<INominalFace>();
-			foreach (var otherFace in seed.Parent.Faces.Over(searchCriteria.OtherFaces))
+			foreach (var otherFace in Walk.Over(seed.Parent.Faces, searchCriteria.OtherFaces))
 			{
 				if (AnalysisMeshBoundaryLayersControl.GetControl(otherFace) != null)
 				{
@@ -693,7 +678,7 @@ ICollection<IInferredRelation> relations)
 						continue;
 					}
 
-					foreach (var face in kvp.Value.Over())
+					foreach (var face in Walk.Over<INominalFace>(kvp.Value))
 					{
 						if (analysisMesh.TryGetMesh(face, out IMelmedexFaceMesh meshShared) &&
 							meshShared.MeshState == state)
@@ -879,7 +864,7 @@ ICollection<IInferredRelation> relations)
 			{
 				// this assumes that seed face is included in connectedFaces
 				// and seed face must be in front if added in smoothFilletEdgeFaces
-				connectedFaces.AddRange(smoothFilletEdgeFaces);
+				CollectionHelper.AddRange(connectedFaces, smoothFilletEdgeFaces);
 
 				return true;
 			}

@@ -4,8 +4,6 @@ using System.Linq;
 using OblaLio.BlockModeler;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Nom.Vertices;
-using OblaLio.OceExtensions;
 using OblaLio.Sketch;
 using OblaLio.SheetMetal;
 using OblaLio.UserInterface;
@@ -630,7 +628,7 @@ namespace OblaLio.Inference
                     // The type test is done on the master's runtime type, so objects whose masters
                     // are of the seed master's type, or derive from it, form the narrower group.
                     // This group is always a subset of suppressedList.
-                    if (element.GetMaster().IsType(occDefinitionSeed))
+                    if (TypeHelper.IsType(element.GetMaster(), occDefinitionSeed))
                     {
                         suppressedObjects.Add(element);
                     }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using OblaLio.Collections;
-using OblaLio.Foundation;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Sketch;

@@ -63,6 +63,15 @@ namespace OblaLio.Inference
 		}
 
 		/// <summary>
+		/// A search over the given bodies only: no provider of all bodies, so SearchAllBodies adds
+		/// nothing.
+		/// </summary>
+		public SearchInfo(Traversal searchType, ICollection<INominalBody> otherBodies)
+			: this(searchType, otherBodies, null, false)
+		{
+		}
+
+		/// <summary>
 		/// Clones the given SearchInfo, except for the _seed, which is taken directly from the other SearchInfo
 		/// </summary>
 		public SearchInfo(SearchInfo other)
