@@ -46,7 +46,7 @@ namespace OblaLio.Inference
                 {
                     // The face is mapped back into the seed's body occurrence so that the result
                     // refers to that occurrence rather than to the master.
-                    nomFaces.Add(Occurrence.GetEquivalentOccurrence(body, coaxialFaces.First().Item1));
+                    nomFaces.Add(NominalHelper.GetNominalFace(body, coaxialFaces.First().Item1));
                     return nomFaces;
                 }
                 return nomFaces;

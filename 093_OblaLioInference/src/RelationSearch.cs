@@ -594,11 +594,11 @@ namespace OblaLio.Inference
             ICollection<IEvaluation> suppressableObjs = null;
 
             //collect all possible suppressable objects. Any object that implements IHasSuppressState is considered suppressable            
-            if (seedSuppressable.IsSuppressed())
+            if (SuppressAttributeHelper.IsSuppressed(seedSuppressable))
             {
                 // Objects whose parent part is a component are left out, so suppressed items
                 // inside components never join either relation.
-                suppressableObjs = activePart.WalkChildren<IEvaluation>().Where(e => e.CanSuppress() && e.GetParent<IPart>().Type != PartType.Component).ToList();
+                suppressableObjs = activePart.WalkChildren<IEvaluation>().Where(e => SuppressAttributeHelper.CanSuppress(e) && e.GetParent<IPart>().Type != PartType.Component).ToList();
 
                 // Sketch curves are not reached by WalkChildren, so they are gathered per
                 // non-component part and merged without duplicates. Only curves that report
@@ -622,7 +622,7 @@ namespace OblaLio.Inference
             var occDefinitionSeed = seedSuppressable.GetMaster().GetType();
             foreach (var element in suppressableObjs)
             {
-                if (element.IsSuppressed())
+                if (SuppressAttributeHelper.IsSuppressed(element))
                 {
                     suppressedList.Add(element);
                     // The type test is done on the master's runtime type, so objects whose masters
