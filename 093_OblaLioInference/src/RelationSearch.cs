@@ -4,8 +4,6 @@ using System.Linq;
 using OblaLio.BlockModeler;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Nom.Vertices;
-using OblaLio.OceExtensions;
 using OblaLio.Sketch;
 using OblaLio.SheetMetal;
 using OblaLio.UserInterface;
@@ -596,11 +594,11 @@ namespace OblaLio.Inference
             ICollection<IEvaluation> suppressableObjs = null;
 
             //collect all possible suppressable objects. Any object that implements IHasSuppressState is considered suppressable            
-            if (seedSuppressable.IsSuppressed())
+            if (SuppressAttributeHelper.IsSuppressed(seedSuppressable))
             {
                 // Objects whose parent part is a component are left out, so suppressed items
                 // inside components never join either relation.
-                suppressableObjs = activePart.WalkChildren<IEvaluation>().Where(e => e.CanSuppress() && e.GetParent<IPart>().Type != PartType.Component).ToList();
+                suppressableObjs = activePart.WalkChildren<IEvaluation>().Where(e => SuppressAttributeHelper.CanSuppress(e) && e.GetParent<IPart>().Type != PartType.Component).ToList();
 
                 // Sketch curves are not reached by WalkChildren, so they are gathered per
                 // non-component part and merged without duplicates. Only curves that report
@@ -624,13 +622,13 @@ namespace OblaLio.Inference
             var occDefinitionSeed = seedSuppressable.GetMaster().GetType();
             foreach (var element in suppressableObjs)
             {
-                if (element.IsSuppressed())
+                if (SuppressAttributeHelper.IsSuppressed(element))
                 {
                     suppressedList.Add(element);
                     // The type test is done on the master's runtime type, so objects whose masters
                     // are of the seed master's type, or derive from it, form the narrower group.
                     // This group is always a subset of suppressedList.
-                    if (element.GetMaster().IsType(occDefinitionSeed))
+                    if (TypeHelper.IsType(element.GetMaster(), occDefinitionSeed))
                     {
                         suppressedObjects.Add(element);
                     }
