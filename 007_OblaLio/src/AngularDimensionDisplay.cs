@@ -180,7 +180,7 @@ namespace OblaLio
         {
             // The static flag is shared by all instances: when true the text keeps an offset
             // relative to the extensions, and when false it stays at a fixed position.
-            return wantAssociativeOffset ? (IDimensionPosition)new ExtensionOffsetPosition(this.Geometry, oldTextPoint, textPoint) : new FixedDimensionPosition(textPoint);
+            return wantAssociativeOffset ? (IDimensionPosition)new ExtensionOffsetPosition(this.Geometry, oldTextPoint, textPoint, preferredExtension) : new FixedDimensionPosition(textPoint);
         }
 
         IHasExtensionGeometry IExtensionDisplay.Geometry => this.geometry;

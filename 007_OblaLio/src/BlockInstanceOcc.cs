@@ -627,7 +627,7 @@ namespace OblaLio
         #endregion
 
         #region IHasLinkedColor interface
-        public Drawing.Color? MasterOverrideColor
+        public System.Drawing.Color? MasterOverrideColor
         {
             get { return Master.MasterOverrideColor; }
             set { Master.MasterOverrideColor = value; }

@@ -7,7 +7,7 @@ using System.Linq;
 using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Presentation;
+using static OblaLio.Presentation;
 using OblaLio.UserInterface;
 using OblaLio.Validation;
 

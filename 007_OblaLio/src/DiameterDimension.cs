@@ -2,7 +2,7 @@ using System;
 
 using OblaLio.Annotations;
 using OblaLio.Collections;
-using OblaLio.Feature;
+using static OblaLio.Feature;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
 using OblaLio.Sketch;

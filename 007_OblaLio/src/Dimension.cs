@@ -6,7 +6,7 @@ using System.Linq;
 using System.Runtime.Serialization;
 using OblaLio;
 using OblaLio.Annotations;
-using OblaLio.Application;
+using static OblaLio.Application;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
@@ -14,7 +14,7 @@ using OblaLio.Numeric;
 using OblaLio.Pmi;
 using OblaLio.Serialization;
 using OblaLio.Sketch;
-using OblaLio.UserInterface.Session;
+using static OblaLio.UserInterface.Session;
 
 namespace OblaLio
 {
@@ -310,7 +310,7 @@ namespace OblaLio
                 // While a super sketch dimension is being typed into, the tolerance reads as a
                 // Driven tolerance with no other values, whatever is stored. The setter below is
                 // not affected by this.
-                if (ApplicationContext.SuperSketchContext.IsDimensionBeingOnEdit && IsSuperSketchDimension)
+                if (OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.IsDimensionBeingOnEdit && IsSuperSketchDimension)
                 {
                     var tol = DimensionTolerance.None;
                     tol.Type = DimensionToleranceType.Driven;
@@ -535,7 +535,7 @@ namespace OblaLio
                     this.acceptingUserString = value;
                     // The session-wide edit flag follows this dimension's typing state. While it
                     // is set, Tolerance on super sketch dimensions reports a Driven tolerance.
-                    ApplicationContext.SuperSketchContext.IsDimensionBeingOnEdit = value;
+                    OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.IsDimensionBeingOnEdit = value;
 
                     // Entering typing mode starts from an empty string. Leaving it raises
                     // UserStringAccepted with whatever was typed, even when the text is empty.
@@ -548,7 +548,7 @@ namespace OblaLio
                     {
                         // Leaving typing mode also ends any name edit in the session. Entering it
                         // leaves that flag as it is.
-                        ApplicationContext.SuperSketchContext.IsDimensionNameOnEdit = false;
+                        OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.IsDimensionNameOnEdit = false;
                     }
                 }
             }

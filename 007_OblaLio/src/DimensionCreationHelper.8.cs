@@ -4,7 +4,7 @@ using System.Linq;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.UserInterface.Session;
+using static OblaLio.UserInterface.Session;
 
 namespace OblaLio
 {

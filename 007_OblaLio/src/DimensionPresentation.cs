@@ -870,7 +870,7 @@ namespace OblaLio
         {
             get
             {
-                SessionUpdateState currentSessionUpdateState = Session.Current.CurrentSessionUpdateState;
+                var currentSessionUpdateState = Session.Current.CurrentSessionUpdateState;
                 if (lastStaticSessionUpdateState != currentSessionUpdateState)
                 {
                     lastPreserveZDepth = IncubatorOptions.PreserveZDepth;
@@ -3796,7 +3796,7 @@ namespace OblaLio
             return this.GetBoundingBox(transf, 0);
         }
 
-        private static SessionUpdateState lastStaticSessionUpdateState = SessionUpdateState.Empty;
+        private static OblaLio.SessionCore.SessionUpdateState lastStaticSessionUpdateState = OblaLio.SessionCore.SessionUpdateState.Empty;
         private static bool lastPreserveZDepth = false;
     }
 }

@@ -9,7 +9,7 @@ namespace OblaLio
     /// A block: the sketch curves, notes and connect points that block instances place in a
     /// presentation, drawn on its own XY plane.
     /// </summary>
-    public interface IBlock : IEvaluation, IHasMoniker<IBlock>, ISketchCurveContainer, IBounded, IPlanarEvaluation
+    public interface IBlock : IEvaluation, IHasMoniker<IBlock>, ISketchCurveContainer, IBounded, IPlanarEvaluation, IEvalSpace
     {
         new IPresentation Parent { get; set; }
 

@@ -2,7 +2,7 @@
   using System.Collections.Generic;
   using OblaLio.Geometry;
   using OblaLio.Annotations;
-  using OblaLio.UserInterface.Session;
+  using static OblaLio.UserInterface.Session;
   
   namespace OblaLio
   {

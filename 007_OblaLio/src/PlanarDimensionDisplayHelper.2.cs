@@ -4,7 +4,7 @@ namespace OblaLio
     using System.Diagnostics;
     using OblaLio.Geometry;
     using OblaLio.Annotations;
-    using OblaLio.UserInterface.Session;
+    using static OblaLio.UserInterface.Session;
     using System;
     using OblaLio.UserInterface;
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Geometry;
-using OblaLio.UserInterface.Session;
+using static OblaLio.UserInterface.Session;
 using OblaLio.Annotations;
 
 namespace OblaLio

@@ -5,7 +5,7 @@ using System.Linq;
 using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.UserInterface.Session;
+using static OblaLio.UserInterface.Session;
 
 
 namespace OblaLio

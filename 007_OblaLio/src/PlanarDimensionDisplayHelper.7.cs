@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using OblaLio.Annotations;
 using OblaLio.Geometry;
-using OblaLio.UserInterface.Session;
+using static OblaLio.UserInterface.Session;
 using Matrix = OblaLio.Geometry.Matrix;
 using Plane = OblaLio.Geometry.Plane;
 

@@ -1,10 +1,10 @@
 namespace OblaLio
 {
-    using Presentation;
-    using Settings;
+    using static Presentation;
+    using static Settings;
     using OblaLio.Annotations;
     using OblaLio.Geometry;
-    using OblaLio.Presentation;
+    using static OblaLio.Presentation;
     using OblaLio.Serialization;
     using OblaLio.Sketch;
     using OblaLio.UserInterface;

@@ -4,10 +4,10 @@ using System.Linq;
 using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Presentation;
+using static OblaLio.Presentation;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Session;
+using static OblaLio.UserInterface.Session;
 
 namespace OblaLio
 {

@@ -1,9 +1,9 @@
 using OblaLio.Annotations;
 using OblaLio.Geometry;
-using OblaLio.Presentation;
+using static OblaLio.Presentation;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Session;
+using static OblaLio.UserInterface.Session;
 
 namespace OblaLio
 {

@@ -1174,7 +1174,7 @@ namespace OblaLio
         /// </summary>
         public void CheckSessionUpdateState()
         {
-            SessionUpdateState sessionUpdateState = Session.Current.CurrentSessionUpdateState;
+            var sessionUpdateState = Session.Current.CurrentSessionUpdateState;
             // The session state changes when windows resize. Screen-dependent caches are then
             // dropped and rebuilt lazily on the next access.
             if (sessionUpdateState != this.lastSessionUpdateState)
@@ -1387,7 +1387,7 @@ namespace OblaLio
 
         #region SessionUpdateState Members
 
-        SessionUpdateState lastSessionUpdateState = SessionUpdateState.Empty;
+        OblaLio.SessionCore.SessionUpdateState lastSessionUpdateState = OblaLio.SessionCore.SessionUpdateState.Empty;
 
         #endregion
     }

@@ -160,7 +160,7 @@ namespace OblaLio.Annotations
 
             // Return the determinants of children and this node.
             ICollection<IEvaluation> children = baseFrame.Determinants(parent);
-            return CollectionHelper.CreateNonNull(Walk.Over(base.DoGetDeterminants(parent), children));
+            return ListHelper.CreateNonNull(Walk.Over<IEvaluation>(base.DoGetDeterminants(parent), children));
         }
 
         public override bool IsDependentOn(IAnnotation owner, IEvaluation possibleDeterminant)

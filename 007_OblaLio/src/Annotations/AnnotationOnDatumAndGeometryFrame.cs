@@ -466,7 +466,7 @@ namespace OblaLio.Annotations
 				// In this basic case we want to assume the legacy behaviors, orient with reference and bias to the reference frame
 				// hence we must agree if orientation and placement are both bias with reference.
 				// The fact these are both inverted in these normal pieces of enums with flags makes the signature clear though
-				if (CreatedInVersion >= Version.V80)
+				if (CreatedInVersion >= BuildVersion.MajorReleaseVersions.Release4)
 				{
 					return false;
 				}
@@ -757,7 +757,7 @@ namespace OblaLio.Annotations
 
 			// The correction applies only to frames from V80 on without FlipAllowed. Older frames
 			// and flip-allowed frames keep whatever orientation they evaluate to.
-			if (!IsOrientationFlipAllowed && CreatedInVersion >= Version.V80)
+			if (!IsOrientationFlipAllowed && CreatedInVersion >= BuildVersion.MajorReleaseVersions.Release4)
 			{
 				// fix when the orientation has been flipped because the normal is the opposite from that of what the
 				// frame's Z would be.
@@ -869,7 +869,7 @@ namespace OblaLio.Annotations
 
 			ICollection<IEvaluation> pointGeometryDers = pointGeometry.Determinants(parent.Context);
 
-			return CollectionHelper.CreateNonNull(Walk.Over(Walk.Over(base.DoGetDeterminants(parent), pointGeometryDers),
+			return ListHelper.CreateNonNull(Walk.Over(Walk.Over<IEvaluation>(base.DoGetDeterminants(parent), pointGeometryDers),
 				datum));
 		}
 
@@ -1007,6 +1007,15 @@ namespace OblaLio.Annotations
 		/// <summary>
 		/// custom internal helper
 		/// </summary>
+		/// <summary>
+		/// A move is always taken: DoCopyAndSetForm re-places the reference point
+		/// (MoveReferencePoint) to the new origin.
+		/// </summary>
+		protected override bool CanBeTranslatedCore(IAnnotation owner)
+		{
+			return true;
+		}
+
 		protected override bool CanBeRotatedCore(IAnnotation owner)
 		{
 			// Under AlongReferenceOrFixed, rotation is allowed only when the reference gives no

@@ -663,7 +663,7 @@ namespace OblaLio.Annotations
 				if (datumFeature is IConicalSurfaceDatumFeature && !(((IEvaluation)this.DatumFeatureSymbol).Parent is IDatum))
 				{
 					IBoundedSpatialWithExtremePointsAndSpan boundedSpatialWithExtremePointsAndSpan;
-					if (datumFeature.Determinants.First<INominalFace>().TryGetBoundedGeometry<IBoundedSpatialWithExtremePointsAndSpan>(out boundedSpatialWithExtremePointsAndSpan))
+					if (datumFeature.Determinants.First<INominalFace>().TryGetBoundedGeometry(out boundedSpatialWithExtremePointsAndSpan))
 					{
 						Box box = boundedSpatialWithExtremePointsAndSpan.GetBoundingBox(Matrix.Identity);
 						ICone cone = geometry as ICone;

@@ -345,7 +345,7 @@ namespace OblaLio.Annotations
         curves.Clear();
         curves.Add(circle);
 
-        Point3D[] form = circle.GetPolyline(interval);
+        Point3D[] form = circle.GetPolyline(interval, default(PolylineAccuracy));
 
         polylines.Clear();
         polylines.Add(form);

@@ -18,7 +18,7 @@ namespace OblaLio.Annotations
             Argument.IsNotNull("reference", reference);
         }
 
-        public DimensionHoleCalloutTextReference(global::OblaLio.IDimension reference, string tag, bool useSecondarySettings)
+        public DimensionHoleCalloutTextReference(global::OblaLio.IDimension reference, string tag, bool useSecondarySettings = false)
             : base(reference, tag, useSecondarySettings)
         {
             Argument.IsNotNull("reference", reference);

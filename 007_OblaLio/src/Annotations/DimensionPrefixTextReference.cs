@@ -3,7 +3,7 @@ using System.Text;
 using OblaLio;
 using OblaLio.Numeric;
 using OblaLio.Properties;
-using OblaLio.UserInterface.Session;
+using static OblaLio.UserInterface.Session;
 
 namespace OblaLio.Annotations
 {
@@ -50,7 +50,7 @@ namespace OblaLio.Annotations
       Argument.IsNotNull(nameof(reference), reference);
     }
 
-    public DimensionPrefixTextReference(IDimension reference, string tag, bool useSecondarySettings)
+    public DimensionPrefixTextReference(IDimension reference, string tag, bool useSecondarySettings = false)
       : base(reference, tag, useSecondarySettings)
     {
       Argument.IsNotNull(nameof(reference), reference);
@@ -137,7 +137,7 @@ namespace OblaLio.Annotations
 
         // While a dimension is being edited the prefix is shown empty; otherwise it shows the
         // dimension's own prefix format.
-        run.Text = ApplicationContext.SuperSketchContext.IsDimensionBeingOnEdit ? string.Empty : reference.DimensionPrefixFormat;
+        run.Text = OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.IsDimensionBeingOnEdit ? string.Empty : reference.DimensionPrefixFormat;
       }
       finally
       {
@@ -161,7 +161,7 @@ namespace OblaLio.Annotations
         if (dimension != null)
         {
           // Both replacements run inside the named change-dimension-type command, not directly.
-          Session.Current.ExecuteCommand(AnnotationResourcesHelper.ChangeDimensionTypeCommandName, () =>
+          OblaLio.UserInterface.Session.Current.ExecuteCommand(AnnotationResourcesHelper.ChangeDimensionTypeCommandName, () =>
           {
             // Typing "R" (any case, since the text is upper-cased first) on a diameter dimension
             // turns it into a radial one by replacing its definition.

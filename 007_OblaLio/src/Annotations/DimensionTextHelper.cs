@@ -83,8 +83,8 @@ namespace OblaLio.Annotations
       if (displayEval != null)
       {
         primaryUnits = displayEval.GetUnits();
-        secondaryUnits = displayEval.GetUnitsSecondary();
-        alternateUnits = displayEval.GetAlternateUnits();
+        secondaryUnits = DocumentUnitHelper.GetUnitsSecondary(displayEval);
+        alternateUnits = DocumentUnitHelper.GetAlternateUnits(displayEval);
 
         // The method returns early only when a source supplies all three units, or supplies
         // primary units with no secondary units. A source that gives secondary units without
@@ -108,8 +108,8 @@ namespace OblaLio.Annotations
       if (dim != null)
       {
         primaryUnits = dim.GetUnits();
-        secondaryUnits = dim.GetUnitsSecondary();
-        alternateUnits = dim.GetAlternateUnits();
+        secondaryUnits = DocumentUnitHelper.GetUnitsSecondary(dim);
+        alternateUnits = DocumentUnitHelper.GetAlternateUnits(dim);
 
         if (primaryUnits != null && secondaryUnits != null && alternateUnits != null)
           return;

@@ -81,7 +81,7 @@ namespace OblaLio.Annotations
             ITerminalLeaderPoint terminal = determinant as ITerminalLeaderPoint;
             if (terminal == null)
                 return false;
-            if (terminal.AttachDirection == AttachDirection.None)
+            if (terminal.AttachDirection == AttachmentDirection.None)
                 return false;
             // The determinant must sit right next to this point. For example, index 3 accepts 2 or
             // 4 only.

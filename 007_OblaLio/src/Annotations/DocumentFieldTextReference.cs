@@ -49,7 +49,7 @@ namespace OblaLio.Annotations
             if (context == null || context.Document == null)
                 return null;
 
-            IDocumentSettings settings = context.Document.Properties;
+            var settings = context.Document.Properties;
 
             return settings.GetValue(fieldName);
         }

@@ -193,7 +193,7 @@ namespace OblaLio.Annotations
 					if (Context != null)
 					{
 						IEvaluation eval = this.ParentEvaluation;
-						var units = eval?.GetUnits() ?? this.Context.GetUnits();
+						var units = eval?.GetUnits() ?? DocumentUnitHelper.GetUnits(this.Context);
 						value = Math.Round(value, units.LengthProperties.DecimalPlaces);
 					}
 				}

@@ -227,7 +227,7 @@ namespace OblaLio.Annotations
                     }
                     else
                     {
-                        IMoniker<IEvaluation> holeMoniker = nominalHole.Moniker;
+                        IMoniker<IEvaluation> holeMoniker = ((IEvaluation)nominalHole).Moniker;
                         monikers = new IMoniker<IEvaluation>[] { eval.Moniker, holeMoniker };
                     }
                     IHoleTableFeature feature = new HoleTableFeature(parent, monikers);

@@ -15,7 +15,7 @@ namespace OblaLio.Annotations
     /// Returns a copy with the new form and leaves this frame unchanged. A null selectionEps leaves
     /// the tolerance unspecified.
     /// </summary>
-    IEvaluatedAnnotationFrame CopyAndSetForm(IFrame frame, IAnnotation owner, Nullable<double> selectionEps);
+    IEvaluatedAnnotationFrame CopyAndSetForm(IFrame frame, IAnnotation owner, Nullable<double> selectionEps = null);
 
     /// <summary>
     /// Same as the overload above, with explicit control over the schema update.

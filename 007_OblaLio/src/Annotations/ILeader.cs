@@ -8,7 +8,7 @@ namespace OblaLio.Annotations
     /// A leader for annotating a particular location in a model with a note
     /// that appears at some other location.
     /// </summary>
-    public interface ILeader : IAnnotationBase, IHasMasterColor, IHasMoniker<ILeader>
+    public interface ILeader : IAnnotationBase, IHasMasterColor, IHasMoniker<ILeader>, IHasLayer, IHasLineWeight, IHasModifiableMasterVisibility, IHasMasterVisibility, IHasLinkedVisibility, IHasLocking, IHasLinkedColor
     {
         /// <summary>
         /// Gets the <see cref="OblaLio.IMoniker`1"/> for this annotation leader.

@@ -426,7 +426,7 @@ namespace OblaLio.Annotations
 		/// Walks the runs starting at thisRun and yields only those of type TTextRun. Because of
 		/// the class constraint, any other run kind is skipped rather than cast.
 		/// </summary>
-		IEnumerable<TTextRun> WalkTextRuns<TTextRun>(ITextRun thisRun) where TTextRun : class, ITextRun;
+		IEnumerable<TTextRun> WalkTextRuns<TTextRun>(ITextRun thisRun = null) where TTextRun : class, ITextRun;
 
 		/// <summary>
 		/// Resolves a moniker to an evaluation for references held in this text.

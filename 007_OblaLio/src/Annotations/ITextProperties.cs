@@ -37,5 +37,10 @@ namespace OblaLio.Annotations
 		bool Stacked { get; set; }
 
 		string Hyperlink { get; set; }
+
+		/// <summary>
+		/// The text's form (its layout flags) as a label, for the debug trace.
+		/// </summary>
+		string FormLabel { get; }
 	}
 }

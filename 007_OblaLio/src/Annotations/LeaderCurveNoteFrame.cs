@@ -382,7 +382,7 @@ namespace OblaLio.Annotations
             bool createdInV39 = true;
             
             if (curveEval != null && curveEval.Dimension != null)
-                createdInV39 = (((IVersionedDefinition)Occurrence.GetMaster(curveEval).Dimension.Definition).CreatedInVersion < (VersionNumber)40);
+                createdInV39 = (((IVersionedDefinition)Occurrence.GetMaster(curveEval).Dimension.Definition).CreatedInVersion < (BuildVersion.MajorReleaseVersions)40);
 
             if (createdInV39)
             {

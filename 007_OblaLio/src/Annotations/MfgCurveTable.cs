@@ -296,7 +296,7 @@ namespace OblaLio.Annotations
                 // degenerate.
                 this.isDegenerate = (MfgCurveTableCoordinateSystem is null)
                     || MfgCurveTableCoordinateSystem.IsDeleted
-                    || (Curves != null && Curves.Create().Count == 0);
+                    || (Curves != null && Curves.Create().Length == 0);
 
                 return this.isDegenerate.Value;
             }

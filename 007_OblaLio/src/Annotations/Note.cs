@@ -173,7 +173,7 @@ namespace OblaLio.Annotations
 			{
 				return null;
 			}
-			return text.WalkTextRuns<TTextRun>().GetMemberByIndexOrNull(0);
+			return CollectionHelper.GetMemberByIndexOrNull(text.WalkTextRuns<TTextRun>(), 0);
 		}
 
 		/// <summary>
@@ -660,10 +660,10 @@ namespace OblaLio.Annotations
 					BoxUV planeBox = PlaneBox;
 					var vertices = new[]
 					{
-						plane.Evaluate(planeBox[new ParamUV(0.0, 0.0)]).Point,
-						plane.Evaluate(planeBox[new ParamUV(1.0, 0.0)]).Point,
-						plane.Evaluate(planeBox[new ParamUV(1.0, 1.0)]).Point,
-						plane.Evaluate(planeBox[new ParamUV(0.0, 1.0)]).Point
+						plane.Evaluate(planeBox[0.0, 0.0]).Point,
+						plane.Evaluate(planeBox[1.0, 0.0]).Point,
+						plane.Evaluate(planeBox[1.0, 1.0]).Point,
+						plane.Evaluate(planeBox[0.0, 1.0]).Point
 					};
 					attachmentCurves = new List<ITrimmedCurve>();
 					if (vertices[0] != vertices[1])

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 using System.Xml.Serialization;
-using OblaLio.BuildVersion;
 using OblaLio.Geometry;
 using OblaLio.Serialization;
 
@@ -36,6 +35,35 @@ namespace OblaLio.Annotations
             frameMasterMoniker = other.frameMasterMoniker;
             transformFromFrameMaster = other.transformFromFrameMaster;
             overridePlaneBox = other.overridePlaneBox;
+        }
+
+        /// <summary>
+        /// A note in the given frame with a text of the default properties (Text.MakeText's
+        /// default).
+        /// </summary>
+        public NoteDef(IDefinition parent, IEvaluatedAnnotationFrame frame)
+            : base(parent, frame)
+        {
+            text = Text.MakeText((IEvaluationProvider<INote>)this);
+        }
+
+        /// <summary>
+        /// setDefaultProperties as Note.Create passes it: true takes the default properties, false
+        /// leaves the text's own.
+        /// </summary>
+        public NoteDef(IDefinition parent, IEvaluatedAnnotationFrame frame, bool setDefaultProperties)
+            : base(parent, frame)
+        {
+            text = Text.MakeText((IEvaluationProvider<INote>)this, setDefaultProperties);
+        }
+
+        /// <summary>
+        /// The text takes the given paragraph properties; null leaves the text's own.
+        /// </summary>
+        public NoteDef(IDefinition parent, IEvaluatedAnnotationFrame frame, ITextParagraphProperties defaultTextProperties)
+            : base(parent, frame)
+        {
+            text = Text.MakeText((IEvaluationProvider<INote>)this, defaultTextProperties);
         }
 
         public override void OnDeserialization(object sender)

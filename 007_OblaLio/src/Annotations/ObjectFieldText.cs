@@ -201,7 +201,7 @@ namespace OblaLio.Annotations
 				IEvaluation eval = this.ParentEvaluation;
 				// Units come from the parent evaluation when there is one, otherwise from the
 				// whole document.
-				object res = GetValue(this.FieldEvaluations, FieldName, eval?.GetUnits() ?? this.Context.GetUnits());
+				object res = GetValue(this.FieldEvaluations, FieldName, eval?.GetUnits() ?? DocumentUnitHelper.GetUnits(this.Context));
 				// A bill of materials result is not shown directly; it is turned into one cell's
 				// text for the balloon's part.
 				if (res is IBillOfMaterials)

@@ -7,7 +7,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
 using System.Text;
-using OblaLio.Evaluation;
+using static OblaLio.Evaluation;
 using OblaLio.Core;
 using OblaLio.Geometry;
 using OblaLio.Serialization;

@@ -354,7 +354,7 @@ namespace OblaLio.Annotations
 
         protected internal RegularTextRun(IDeserializationProxy proxy) : base(proxy) { }
 
-        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        public new void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             base.GetObjectData(info, context);
             info.AddValue("ascent", ascent);
@@ -400,7 +400,7 @@ namespace OblaLio.Annotations
 
         public virtual int TextLength => text.Length;
 
-        public override bool UpdateLayout()
+        public virtual bool UpdateLayout()
         {
             return UpdateRegularRunLayout();
         }

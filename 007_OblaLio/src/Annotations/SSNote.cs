@@ -167,6 +167,11 @@ namespace OblaLio.Annotations
             }
         }
 
+        /// <summary>
+        /// The dimension scale that TransformFromModelScale looks up once and then reuses.
+        /// </summary>
+        private double? hk;
+
         public override double TransformFromModelScale
         {
             get

@@ -44,7 +44,7 @@ namespace OblaLio.Annotations
       return new SSNoteOcc( (ITransformInstance) instance, this );
     }
 
-    public override BoxUV PlaneBox => AnnotationHelper.GetPlaneBox( (IAnnotationOcc) this );
+    public override BoxUV PlaneBox => AnnotationHelper.GetPlaneBox( (INote) this );
 
     public override IFrame Frame
     {

@@ -548,7 +548,7 @@ namespace OblaLio.Annotations
 				x -= text.Width;
 			// Subtracting the baseline offset puts the text baseline, not its origin, at the
 			// template Y.
-			text.Origin = new Point3D(x, fontSize * field.Y - text.NominalBaseLineOffset);
+			text.Origin = new Point3D(x, fontSize * field.Y - text.NominalBaseLineOffset, 0);
 		}
 
 		/// <summary>

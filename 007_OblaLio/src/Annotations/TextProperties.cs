@@ -282,6 +282,14 @@ namespace OblaLio.Annotations
             }
         }
 
+        /// <summary>
+        /// The layout flags that make the text's form, for the debug trace.
+        /// </summary>
+        public string FormLabel
+        {
+            get { return "SingleLine=" + SingleLine + " UniformFontSize=" + UniformFontSize + " Stacked=" + Stacked + " Circular=" + (CircularTextProperties != null); }
+        }
+
         private string hyperlink = string.Empty;
 
         public string Hyperlink

@@ -154,7 +154,7 @@ namespace OblaLio.Annotations
     /// </summary>
     protected override DimensionTextReference CreateNewDimensionTextReference(bool primary)
     {
-      return new RedlineDimensionTextReference(Dimension, ValueTag, primary);
+      return new RedlineDimensionTextReference(Dimension, DimensionTextReferenceBase.ValueTag, primary);
     }
   }
 

@@ -47,7 +47,7 @@ namespace OblaLio.Drawing
       // Resetting the stored states makes the next CheckUpdate rebuild. wasComplete is left alone,
       // so the rebuild also needs either the session or document state to differ from these empty
       // values.
-      sessionState = SessionUpdateState.Empty;
+      sessionState = OblaLio.SessionCore.SessionUpdateState.Empty;
       docState = ObjectId.Empty;
       images = null;
       visibleImagesCount = 0;
@@ -56,7 +56,7 @@ namespace OblaLio.Drawing
     /// <returns>True if the list was actually updated. False if it was already up to date.</returns>
     internal bool CheckUpdate()
     {
-      SessionUpdateState newSessionState = Session.Current.CurrentSessionUpdateState;
+      var newSessionState = Session.Current.CurrentSessionUpdateState;
       ObjectId newDocState = sheet.Context.Document.UpdateState;
       bool isComplete = sheet.Context.Document.IsComplete;
       // A rebuild needs a change in completeness, or a change in both the session state and the
@@ -251,7 +251,7 @@ namespace OblaLio.Drawing
     readonly List<AnnotationRenderItem> items = new List<AnnotationRenderItem>();
     IRefImage[] images;
     int visibleImagesCount;
-    SessionUpdateState sessionState = SessionUpdateState.Empty;
+    OblaLio.SessionCore.SessionUpdateState sessionState = OblaLio.SessionCore.SessionUpdateState.Empty;
     ObjectId docState = ObjectId.Empty;
     bool wasComplete;
   }

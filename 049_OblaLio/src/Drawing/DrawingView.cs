@@ -70,7 +70,7 @@ namespace OblaLio.Drawing
         private bool? hasActiveConfiguration;
         private bool? hasActiveExplodableConfiguration;
         private bool? isActiveConfigurationExplodable;
-        private SessionUpdateState lastSessionUpdateState;
+        private OblaLio.SessionCore.SessionUpdateState lastSessionUpdateState;
         private IDrawingView detailSourceView;
         private bool? knowsItsDetailSourceView;
         private IDrawingView configurationView;

@@ -627,7 +627,7 @@ namespace OblaLio.Drawing
                 this.sessionState = checkSessionState;
             }
 
-            private SessionUpdateState sessionState = SessionUpdateState.Empty;
+            private OblaLio.SessionCore.SessionUpdateState sessionState = OblaLio.SessionCore.SessionUpdateState.Empty;
             private readonly Dictionary<IDrawingSheet, AnnotationRenderList> renderListDictionary = new Dictionary<IDrawingSheet, AnnotationRenderList>();
 
             public AnnotationRenderListCache(DrawingWindow window)
@@ -639,7 +639,7 @@ namespace OblaLio.Drawing
             {
                 // Resetting sessionState to Empty forces the next DemandValue to prune again. The
                 // lists are cleared but kept in the dictionary.
-                sessionState = SessionUpdateState.Empty;
+                sessionState = OblaLio.SessionCore.SessionUpdateState.Empty;
                 foreach (var renderList in this.renderListDictionary.Values)
                 {
                     renderList.Clear();
@@ -679,7 +679,7 @@ namespace OblaLio.Drawing
 
         internal List<IEvaluation> hintedViews;
 
-        private SessionUpdateState hardwareDrawnDrawingViewsUpdateState;
+        private OblaLio.SessionCore.SessionUpdateState hardwareDrawnDrawingViewsUpdateState;
 
         private ViewArrangement viewArrangement;
 
