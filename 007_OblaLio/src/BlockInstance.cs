@@ -396,7 +396,7 @@ namespace OblaLio
                     Matrix matrixToPlane = Matrix.CreateTransformToFrame(dimensionPlane.Origin, dimensionPlane.DirX, dimensionPlane.DirY);
                     IFrame frame = Frame.CreateTransformedCopy(matrixToPlane.Inverse);
 
-                    Matrix.CreateTransformToFrame(frame).TryGetRotation(out var axis, out double angle);
+                    Matrix.CreateTransformToFrame(frame).TryGetRotation(out Direction axis, out double angle);
                     // TryGetRotation gives an angle about some axis. If that axis points against
                     // the frame normal, the angle is mirrored to 2π − angle so it is always
                     // measured about the normal.
@@ -582,7 +582,7 @@ namespace OblaLio
                             }
                         }
                     }
-                    Plane planeXY = Plane.PlaneXY;
+                    IPlane planeXY = Plane.PlaneXY;
                     foreach (IEvaluation child in Block.GetChildren<IEvaluation>())
                     {
                         IBounded boundedChild = child as IBounded;
@@ -1787,7 +1787,7 @@ namespace OblaLio
         public ILineStyle OverrideLineStyle
         {
             get { return OblaLio.LineStyle.GetSystemStyle(Definition.OverrideLineStyle); }
-            set { Definition.OverrideLineStyle = value == null ? (ObjectId?)null : value.StyleId; }
+            set { Definition.OverrideLineStyle = value == null ? (LineStyleId)null : value.StyleId; }
         }
 
         /// <summary>

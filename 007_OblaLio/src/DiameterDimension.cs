@@ -70,7 +70,7 @@ namespace OblaLio
 			{
 				// Dimensions created in version 221 or earlier never show the hole callout; later
 				// ones always do.
-				if (CreatedInVersion <= 221)
+				if (CreatedInVersion <= (BuildVersion.MajorReleaseVersions)221)
 					return false;
 				return true;
 			}

@@ -221,7 +221,7 @@ namespace OblaLio
             // picks are lines, the reference points are replaced by the closest points of the two
             // untrimmed curves. This is only done when those points are farther apart than the
             // length tolerance; touching curves keep the centre or end points.
-            if (ApplicationContext.SuperSketchContext.IsSuperSketching(null)
+            if (OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.IsSuperSketching(null)
                 && derivedTrimCurve0.Determinants(context).All(p => p is IHasCurveProxy || p.Parent is IHasCurveProxy)
                 && derivedTrimCurve1.Determinants(context).All(p => p is IHasCurveProxy || p.Parent is IHasCurveProxy)
                 && !(curve0Line && curve1Line))
@@ -271,8 +271,8 @@ namespace OblaLio
             // These three directions form a frame for the extreme-point search: the measurement
             // direction, the in-plane normal to it, and the plane normal recovered from those two.
             Direction dirPerp1 = measurementDir.Value;
-            Direction dirPerp2 = measurementDir.Value.Cross(plane.DirZ);
-            Direction dirPerp3 = dirPerp2.Cross(dirPerp1);
+            Direction dirPerp2 = Direction.Cross(measurementDir.Value, plane.DirZ);
+            Direction dirPerp3 = Direction.Cross(dirPerp2, dirPerp1);
 
             if (!curve0Circle && !curve0Line && !isPoint0)
             {
@@ -492,7 +492,7 @@ namespace OblaLio
                     return CreatePointPointLinearDirectedDimensionGeometry(trimCurves[0].StartPoint,
                                                                            trimCurves[1].StartPoint,
                                                                            optionalMeasurementDir.Value,
-                                                                           plane.DirZ.Cross(optionalMeasurementDir.Value));
+                                                                           Direction.Cross(plane.DirZ, optionalMeasurementDir.Value));
                 }
                 else
                 {
@@ -561,7 +561,7 @@ namespace OblaLio
                     return InvalidDimensionData.Instance;
             }
 
-            var dimensionDir = measurementDir.Cross(plane.DirZ);
+            var dimensionDir = Direction.Cross(measurementDir, plane.DirZ);
             var extensionLine = new ILine[2];
             var extensionReferenceInterval = new[] { Interval.Empty, Interval.Empty };
 

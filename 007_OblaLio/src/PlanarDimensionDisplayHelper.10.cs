@@ -67,18 +67,18 @@
         {
           // The detail settings are only rescaled when the note is an ISSNote and the context asks
           // for resizing. The local copy keeps the shared settings unchanged.
-          if (ApplicationContext.SuperSketchContext.ShouldSuperSketchResizeDimensions)
+          if (OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.ShouldSuperSketchResizeDimensions)
           {
-            var dimensionScale = ApplicationContext.SuperSketchContext.GetDimensionScale(dimensionPresentation);
+            var dimensionScale = OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.GetDimensionScale(dimensionPresentation);
             var newDetailSettings = detailSettings.CreateLocalCopy();
             // Settings are divided by the dimension scale so that their lengths match the note's
             // own scale. For example, a scale of 2 halves every gap and length.
             newDetailSettings.Rescale(1 / dimensionScale);
             detailSettings = newDetailSettings;
-            if (ApplicationContext.SuperSketchContext.ShouldSuperSketchRotateDimensions)
+            if (OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.ShouldSuperSketchRotateDimensions)
             {
               // If we align the dimension, we also want to orient the dimension with respect to the content
-              var alignedFrame = ApplicationContext.SuperSketchContext.GetDimensionViewAlignedFrame(dimensionPresentation);
+              var alignedFrame = OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.GetDimensionViewAlignedFrame(dimensionPresentation);
               // The plane keeps its origin but takes the aligned frame's axes. Every later use of
               // DirX and DirY, such as text placement and shoulder direction, then follows the
               // content orientation.

@@ -103,20 +103,20 @@ namespace OblaLio
             // The settings come back scaled to the active plane; dividing by the dimension scale
             // undoes that, for example a scale of 2 halves every gap and extend length. A local
             // copy is rescaled so the shared settings are left unchanged.
-            if (textNote is ISSNote && ApplicationContext.SuperSketchContext.ShouldSuperSketchResizeDimensions)
+            if (textNote is ISSNote && OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.ShouldSuperSketchResizeDimensions)
             {
                 // when super sketch is active, the settings are based on the active plane (and scale)
                 // we should undo scaling of the settings, since we'll create a local settings object later
                 // on for the local scale
-                double dimScale = ApplicationContext.SuperSketchContext.GetDimensionScale(dimPres);
+                double dimScale = OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.GetDimensionScale(dimPres);
                 UserDetailSettings localSettings = (UserDetailSettings)settings.CreateLocalCopy();
                 localSettings.Rescale(1 / dimScale);
                 settings = localSettings;
 
                 // also, when super sketch view-aligned is in use we need to transform the frame
-                if (ApplicationContext.SuperSketchContext.ShouldSuperSketchRotateDimensions)
+                if (OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.ShouldSuperSketchRotateDimensions)
                 {
-                    IPlane correctFrame = ApplicationContext.SuperSketchContext.GetDimensionViewAlignedFrame(dimPres);
+                    IPlane correctFrame = OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.GetDimensionViewAlignedFrame(dimPres);
                     // Only the plane axes are replaced; the origin is kept, so text placement
                     // stays anchored at the same point while its orientation follows the view.
                     plane = new Plane(plane.Origin, correctFrame.DirX, correctFrame.DirY);
@@ -524,7 +524,7 @@ namespace OblaLio
             // that direction gives a distance of 5.
             if (useCommonDimensionLine || followBase)
             {
-                Line extLine = dimensionData.Geometry.GetExtensionLine(1);
+                ILine extLine = dimensionData.Geometry.GetExtensionLine(1);
                 Vector tvect = extLine.ProjectPoint(dimensionData.DrawThroughPoint).Point - dimensionData.MeasurementEndPoint;
                 Direction tvect1 = dimensionData.Geometry.ExtensionDirection;
                 double drawThroughDist = Vector.Dot(tvect1, tvect);
@@ -666,20 +666,20 @@ namespace OblaLio
             // when super sketch is not active, the settings are based on the sketch view
             IUserDetailSettings settings = DetailSettingsHelper.GetSettings(textNote);
 
-            if (textNote is ISSNote && ApplicationContext.SuperSketchContext.ShouldSuperSketchResizeDimensions)
+            if (textNote is ISSNote && OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.ShouldSuperSketchResizeDimensions)
             {
                 // when super sketch is active, the settings are based on the active plane (and scale)
                 // we should undo scaling of the settings, since we'll create a local settings object later
                 // on for the local scale
-                double dimScale = ApplicationContext.SuperSketchContext.GetDimensionScale(dimPres);
+                double dimScale = OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.GetDimensionScale(dimPres);
                 UserDetailSettings localSettings = (UserDetailSettings)settings.CreateLocalCopy();
                 localSettings.Rescale(1 / dimScale);
                 settings = localSettings;
 
                 // also, when super sketch view-aligned is in use we need to transform the frame
-                if (ApplicationContext.SuperSketchContext.ShouldSuperSketchRotateDimensions)
+                if (OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.ShouldSuperSketchRotateDimensions)
                 {
-                    IPlane correctFrame = ApplicationContext.SuperSketchContext.GetDimensionViewAlignedFrame(dimPres);
+                    IPlane correctFrame = OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.GetDimensionViewAlignedFrame(dimPres);
                     plane = new Plane(plane.Origin, correctFrame.DirX, correctFrame.DirY);
                 }
             }

@@ -37,7 +37,7 @@ namespace OblaLio
 			// Runs with no local text are skipped. The first run that has font properties decides
 			// the outcome: its size is used if set, otherwise the loop stops and the default
 			// applies.
-			var embeddedDimensionRuns = note.GetReferenceTextRuns<EmbeddedDimensionTextReference>();
+			var embeddedDimensionRuns = TextHelper.GetReferenceTextRuns<EmbeddedDimensionTextReference>(note);
             if (embeddedDimensionRuns.Count > 0)
             {
 				foreach(var embeddedDimensionText in embeddedDimensionRuns)

@@ -102,18 +102,18 @@ namespace OblaLio
 
             // If the note is tied to a super sketch layout, do not use annotation resolution. Instead use the super
             // sketch layout scale factor
-            if (textNote is ISSNote && ApplicationContext.SuperSketchContext.ShouldSuperSketchResizeDimensions)
+            if (textNote is ISSNote && OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.ShouldSuperSketchResizeDimensions)
             {
                 // The annotation resolution is acting as a multiplier, so take the inverse to match enlarged
                 // detail views with smaller dimension geometry within an SS layout
-                double dimensionScale = ApplicationContext.SuperSketchContext.GetDimensionScale(dimensionPresentation);
+                double dimensionScale = OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.GetDimensionScale(dimensionPresentation);
                 // Rescaling a local copy keeps the shared detail settings unchanged.
                 UserDetailSettings localSettings = settings.CreateLocalCopy();
                 localSettings.Rescale(1.0 / dimensionScale);
                 settings = localSettings;
-                if (ApplicationContext.SuperSketchContext.ShouldSuperSketchRotateDimensions)
+                if (OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.ShouldSuperSketchRotateDimensions)
                 {
-                    IPlane viewPlane = ApplicationContext.SuperSketchContext.GetDimensionViewAlignedFrame(dimensionPresentation);
+                    IPlane viewPlane = OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.GetDimensionViewAlignedFrame(dimensionPresentation);
                     // Use the view plane to determine if the shoulder is left or right
                     plane = new Plane(plane.Origin, viewPlane.DirX, viewPlane.DirY);
                 }
@@ -141,7 +141,7 @@ namespace OblaLio
             double endLength = dimensionPresentation.Arrow2EffectiveLength;
             double endWidth = dimensionPresentation.Arrow2EffectiveWidth;
             bool isText0Degrees = textNote.EnforceHorizontalDimensionText(true) || settings.DimensionTextIsHorizontal;
-            TextSideConnectPointLocation textLocation = (TextSideConnectPointLocation)(int)settings.DefaultDimensionTextLocation;
+            TextSideConnectPointLocation textLocation = (TextSideConnectPointLocation)settings.DefaultDimensionTextLocation;
             // With a dynamic text location the shoulder is suppressed and the text is not offset
             // from the line.
             bool ignoreShoulder = textLocation == TextSideConnectPointLocation.SelectDynamic || textLocation == TextSideConnectPointLocation.CenterDynamic;

@@ -48,18 +48,18 @@ namespace OblaLio
             // When super sketch resizing applies, a local copy of the settings is rescaled by 1 /
             // scale. The shared settings object is never modified, so other dimensions keep their
             // sizes.
-            if ((textNote is ISSNote) && ApplicationContext.SuperSketchContext.ShouldSuperSketchResizeDimensions)
+            if ((textNote is ISSNote) && OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.ShouldSuperSketchResizeDimensions)
             {
-                double scaleBy = ApplicationContext.SuperSketchContext.GetDimensionScale(dimPresentation);
+                double scaleBy = OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.GetDimensionScale(dimPresentation);
                 UserDetailSettings localCopy = userDetailSettings.CreateLocalCopy();
                 localCopy.Rescale(1 / scaleBy);
                 userDetailSettings = localCopy;
                 // Only the text plane is rotated to the view-aligned frame. workPlane keeps the
                 // original plane, so the arc sweep direction and the arc normals still use the
                 // model plane's Z axis.
-                if (ApplicationContext.SuperSketchContext.ShouldSuperSketchRotateDimensions)
+                if (OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.ShouldSuperSketchRotateDimensions)
                 {
-                    IFrame superSketchRotatedFrame = ApplicationContext.SuperSketchContext.GetDimensionViewAlignedFrame(dimPresentation);
+                    IFrame superSketchRotatedFrame = OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.GetDimensionViewAlignedFrame(dimPresentation);
                     plane = new Plane(plane.Origin, superSketchRotatedFrame.DirX, superSketchRotatedFrame.DirY);
                 }
             }

@@ -37,15 +37,15 @@ namespace OblaLio
             IUserDetailSettings settings = DetailSettingsHelper.GetSettings(textNote);
             // For super-sketch notes, the settings are rescaled on a local copy so that the shared
             // settings are not changed. A scale of 0 would make the 1/scale factor infinite.
-            if (textNote is ISSNote && ApplicationContext.SuperSketchContext.ShouldSuperSketchResizeDimensions)
+            if (textNote is ISSNote && OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.ShouldSuperSketchResizeDimensions)
             {
-                double dimensionScale = ApplicationContext.SuperSketchContext.GetDimensionScale(dimensionPresentation);
+                double dimensionScale = OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.GetDimensionScale(dimensionPresentation);
                 UserDetailSettings userDetailSettings = settings.CreateLocalCopy();
                 userDetailSettings.Rescale(1.0 / dimensionScale);
                 settings = userDetailSettings;
-                if (ApplicationContext.SuperSketchContext.ShouldSuperSketchRotateDimensions)
+                if (OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.ShouldSuperSketchRotateDimensions)
                 {
-                    IPlane dimensionViewAlignedFrame = ApplicationContext.SuperSketchContext.GetDimensionViewAlignedFrame(dimensionPresentation);
+                    IPlane dimensionViewAlignedFrame = OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.GetDimensionViewAlignedFrame(dimensionPresentation);
                     // Only the text frame axes are rotated to follow the view. Arcs keep
                     // dimensionPlane, the original plane.
                     plane = new Plane(plane.Origin, dimensionViewAlignedFrame.DirX, dimensionViewAlignedFrame.DirY);

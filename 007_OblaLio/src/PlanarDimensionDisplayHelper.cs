@@ -258,10 +258,5 @@ namespace OblaLio
                 }
             }
         }
-
-        /// <summary>
-        /// This is shared by all callers and threads and is not synchronized.
-        /// </summary>
-        private static bool notesPlacementMode;
     }
 }

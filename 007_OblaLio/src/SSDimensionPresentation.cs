@@ -75,7 +75,7 @@ namespace OblaLio
                 new bool?());
             var newEv = ((ISSDimensionPresentationDef) newDef).GetEvaluation(parent.Context);
             // The colour is set on the master evaluation before it is mapped to the occurrence.
-            newEv.MasterOverrideColor = settings.AnnotationCreationColor;
+            ((IHasMasterColor)newEv).MasterOverrideColor = settings.AnnotationCreationColor;
             if (transform != null)
             {
                 newEv = transform.GetEquivalentOccurrence(newEv);
@@ -115,7 +115,7 @@ namespace OblaLio
         /// length of 4 is drawn as 2.
         /// </summary>
         private double SuperSketchScale =>
-            1 / ApplicationContext.SuperSketchContext.GetDimensionScale(this);
+            1 / OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.GetDimensionScale(this);
 
         /// <summary>
         /// Get visibility based on child dimensions
@@ -153,7 +153,7 @@ namespace OblaLio
                 // length times the sketch scale wins. Without an override, dimension and two-sided
                 // shapes use the arrow length and other shapes use the circle size. An override is
                 // scaled to model units.
-                if (ApplicationContext.SuperSketchContext.ShouldSuperSketchResizeDimensions &&
+                if (OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.ShouldSuperSketchResizeDimensions &&
                     Arrow1OverrideLength == null &&
                     Design.GetDesign(Context).RootPart.DetailSettings?.UserSettings.LeaderArrowLength is
                         { } val)
@@ -177,7 +177,7 @@ namespace OblaLio
             get
             {
                 // Same precedence as the length, but the width has no shape-dependent default.
-                if (ApplicationContext.SuperSketchContext.ShouldSuperSketchResizeDimensions &&
+                if (OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.ShouldSuperSketchResizeDimensions &&
                     Arrow1OverrideWidth == null &&
                     Design.GetDesign(Context).RootPart.DetailSettings?.UserSettings.LeaderArrowWidth is
                         { } val)
@@ -196,7 +196,7 @@ namespace OblaLio
             get
             {
                 // Mirrors Arrow1EffectiveLength for the second terminator. Keep the two in step.
-                if (ApplicationContext.SuperSketchContext.ShouldSuperSketchResizeDimensions &&
+                if (OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.ShouldSuperSketchResizeDimensions &&
                     Arrow2OverrideLength == null &&
                     Design.GetDesign(Context).RootPart.DetailSettings?.UserSettings.LeaderArrowLength is
                         { } val)
@@ -220,7 +220,7 @@ namespace OblaLio
             get
             {
                 // Mirrors Arrow1EffectiveWidth for the second terminator.
-                if (ApplicationContext.SuperSketchContext.ShouldSuperSketchResizeDimensions &&
+                if (OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.ShouldSuperSketchResizeDimensions &&
                     Arrow2OverrideWidth == null &&
                     Design.GetDesign(Context).RootPart.DetailSettings?.UserSettings.LeaderArrowWidth is
                         { } val)

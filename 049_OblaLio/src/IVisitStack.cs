@@ -10,6 +10,10 @@ namespace OblaLio
         Unvisited,
         Visiting,
         Visited,
+        /// <summary>
+        /// The case the walk takes for a node it has not entered yet (Visiting has its own case).
+        /// </summary>
+        NotVisitedOrVisiting = Unvisited,
     }
 
     /// <summary>

@@ -479,7 +479,7 @@ public class PublishedCompositeCrossSectionOcc : CompositeCrossSectionOcc, IPubl
     /// <summary>
     ///     The cosmetic space type of the annotation.
     /// </summary>
-    public CosmeticSpaceType CosmeticSpace
+    public Annotations.CosmeticSpaceType CosmeticSpace
     {
         // The cosmetic space type is a master setting shared by all occurrences.
         get => ((Annotations.IAnnotation)Master).CosmeticSpace;

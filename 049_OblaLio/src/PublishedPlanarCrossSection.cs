@@ -126,7 +126,7 @@ namespace OblaLio
                     if (!modelScale.HasValue)
                     {
                         modelScale = 1;
-                        IScaledDetailSettings settings = AnnotationHelper.GetEffectiveDetailSettingsEval<IScaledDetailSettings>((IAnnotation)this);
+                        IScaledDetailSettings settings = OblaLio.Annotations.AnnotationHelper.GetEffectiveDetailSettingsEval<IScaledDetailSettings>((IAnnotation)this);
                         if (settings != null)
                             modelScale = settings.Scale;
                     }
@@ -493,7 +493,7 @@ namespace OblaLio
             {
                 // Falls back to the context's settings when no object detail settings apply, so
                 // this can still return settings when no override or parent settings exist.
-                IDetailSettings settings = AnnotationHelper.GetEffectiveDetailSettingsEval<IObjectDetailSettings>(this);
+                IDetailSettings settings = OblaLio.Annotations.AnnotationHelper.GetEffectiveDetailSettingsEval<IObjectDetailSettings>(this);
                 if (settings == null)
                     settings = DetailSettingsHelper.GetSettings(this.Context);
                 return settings;
@@ -517,7 +517,7 @@ namespace OblaLio
 
         private IScaledDetailSettings GetScaledDetailSettings()
         {
-            return AnnotationHelper.GetEffectiveDetailSettingsEval<IScaledDetailSettings>(this);
+            return OblaLio.Annotations.AnnotationHelper.GetEffectiveDetailSettingsEval<IScaledDetailSettings>(this);
         }
 
         private IScaledDetailSettings ScaledDetailSettings
@@ -563,7 +563,7 @@ namespace OblaLio
 
         private IObjectDetailSettings GetObjectDetailSettings()
         {
-            return AnnotationHelper.GetEffectiveDetailSettingsEval<IObjectDetailSettings>(this);
+            return OblaLio.Annotations.AnnotationHelper.GetEffectiveDetailSettingsEval<IObjectDetailSettings>(this);
         }
 
         /// <summary>

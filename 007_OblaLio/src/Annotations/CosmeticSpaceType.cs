@@ -13,6 +13,8 @@ namespace OblaLio.Annotations
         View = ViewSpace,
         Paper = ViewSpace,
         DrawingSheet = ViewSpace,
+        DrawingSpace = ViewSpace,
+        None = ViewSpace,
         TextSpace = ViewSpace,
         Default = ViewSpace,
         Standard = ViewSpace,

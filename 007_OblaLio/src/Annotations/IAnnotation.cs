@@ -52,7 +52,11 @@ namespace OblaLio.Annotations
         /// <summary>
         /// LeftTop, the north-west corner
         /// </summary>
-        NW = LeftTop
+        NW = LeftTop,
+        /// <summary>
+        /// The base position, left top (zero), which a published cross section reports.
+        /// </summary>
+        Base = LeftTop
     }
     
     /// <summary>

@@ -9,6 +9,8 @@ namespace OblaLio.Annotations
         Center,
         Right,
         Justify,
-        Distributed
+        Distributed,
+        Middle = Center,
+        End = Right
     }
 }

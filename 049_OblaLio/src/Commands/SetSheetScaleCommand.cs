@@ -192,7 +192,7 @@ namespace OblaLio.Commands
           {
             // Ratio after over before; going from 0.5 to 1.0 multiplies view-space values by 2,
             // which keeps annotation text the same size on screen.
-            Session.Current.ExecuteCommand(Name, (OblaLio.Task) (() => AnnotationHelper.ScaleViewSpaceValuesRecursive( Window.Object, modelScaleAfter / modelScaleBefore )));
+            Session.Current.ExecuteCommand(Name, (OblaLio.Task) (() => OblaLio.Annotations.AnnotationHelper.ScaleViewSpaceValuesRecursive( Window.Object, modelScaleAfter / modelScaleBefore )));
 
             adjustViewProjection = false;
           }

@@ -12,6 +12,11 @@ namespace OblaLio.Drawing
         /// <summary>
         /// Cut line drawn as a freehand spline.
         /// </summary>
-        FreehandSpline
+        FreehandSpline,
+        /// <summary>
+        /// The straight cut as BrokenViewHelper names it: a plane through the cut line, normal
+        /// to the sheet.
+        /// </summary>
+        Plane = Straight
     }
 }

@@ -145,6 +145,19 @@ namespace OblaLio.Drawing
         /// Linked to another view.
         /// </summary>
         LinkedToView = 2,
+        /// <summary>
+        /// The view's own scale, taken in part meters (DrawingView divides it by 1000 for small
+        /// length units): the independent option.
+        /// </summary>
+        FromPartMeter = Independent,
+        /// <summary>
+        /// Not linked to the sheet: the independent option.
+        /// </summary>
+        IndependentToSheet = Independent,
+        /// <summary>
+        /// Linked, as the scale driver sets it: to the sheet.
+        /// </summary>
+        Linked = LinkedToSheet,
     }
 
     #endregion // Enumerations

@@ -13,6 +13,7 @@ namespace OblaLio.Drawing
         TopProjected,
         BottomProjected,
         LeftProjected,
-        RightProjected
+        RightProjected,
+        Standard = General
     }
 }

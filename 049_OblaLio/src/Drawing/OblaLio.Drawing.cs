@@ -414,6 +414,9 @@ namespace OblaLio.Drawing
             Invalidated,
             UpdatedFromLeftoverBuildData,
             UpdatedFromDirectlyProvidedBuildData,
+            // The list built from the data the caller gave, for the caller's transform (a list
+            // rebuilt from leftover data is built for TransformToSheet already).
+            Valid = UpdatedFromDirectlyProvidedBuildData,
         }
 
         private struct DrawingViewCachedDataState
@@ -804,6 +807,7 @@ namespace OblaLio.Drawing
             None,
             Projected,
             Auxiliary,
+            NotProjectionView = None,
         }
 
         private class SetAbsoluteOrientationTask

@@ -2657,7 +2657,7 @@ namespace OblaLio.UserInterface
         {
             get
             {
-                SessionUpdateState sessionUpdateState = Session.Current.CurrentSessionUpdateState;
+                var sessionUpdateState = Session.Current.CurrentSessionUpdateState;
                 // Same session update state as last time means nothing in the session has changed,
                 // so the determinants are not rebuilt at all.
                 if (sessionUpdateState == lastSessionUpdateState)
@@ -2685,7 +2685,7 @@ namespace OblaLio.UserInterface
         }
 
         private bool isDirty;
-        private SessionUpdateState lastSessionUpdateState = SessionUpdateState.Empty;
+        private OblaLio.SessionCore.SessionUpdateState lastSessionUpdateState = OblaLio.SessionCore.SessionUpdateState.Empty;
 
 
         public ClippedDesignDisplay(IDrawingView view)
