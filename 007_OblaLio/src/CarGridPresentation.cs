@@ -447,7 +447,7 @@ namespace OblaLio
 				{
 					// Every ellipse is sampled over the full 0 to 2π turn, so each balloon is
 					// drawn as a closed loop.
-					chains.Add(ellipse.GetPolyline(Interval.CreatePositive(0.0, 2.0 * Math.PI), PolylineAccuracy.Fine));
+					chains.Add(ellipse.GetPolyline(Geometry.Interval.CreatePositive(0.0, 2.0 * Math.PI), PolylineAccuracy.Fine));
 				}
 				if (chains.Count < 1)
 				{
@@ -1087,10 +1087,10 @@ namespace OblaLio
 			{
 				double low = isEmpty ? 0.0 : extents.IntervalV.Low;
 				double num = isEmpty ? offset : (extents.IntervalV.High + offset);
-				Interval intervalV = Interval.CreatePositive(low, num);
+				Interval intervalV = Geometry.Interval.CreatePositive(low, num);
 				if (num < low || intervalV.Span < minimumSize)
 				{
-					intervalV = Interval.CreatePositive(low, low + minimumSize);
+					intervalV = Geometry.Interval.CreatePositive(low, low + minimumSize);
 				}
 				boxUV = new BoxUV(extents.IntervalU, intervalV);
 			}
@@ -1098,10 +1098,10 @@ namespace OblaLio
 			{
 				double num2 = isEmpty ? offset : (extents.IntervalV.Low + offset);
 				double num3 = isEmpty ? 0.0 : extents.IntervalV.High;
-				Interval intervalV = Interval.CreatePositive(num2, num3);
+				Interval intervalV = Geometry.Interval.CreatePositive(num2, num3);
 				if (num2 > num3 || intervalV.Span < minimumSize)
 				{
-					intervalV = Interval.CreatePositive(num3, num3 - minimumSize);
+					intervalV = Geometry.Interval.CreatePositive(num3, num3 - minimumSize);
 				}
 				boxUV = new BoxUV(extents.IntervalU, intervalV);
 			}
@@ -1109,10 +1109,10 @@ namespace OblaLio
 			{
 				double low2 = isEmpty ? 0.0 : extents.IntervalU.Low;
 				double num4 = isEmpty ? offset : (extents.IntervalU.High + offset);
-				Interval intervalU = Interval.CreatePositive(low2, num4);
+				Interval intervalU = Geometry.Interval.CreatePositive(low2, num4);
 				if (num4 < low2 || intervalU.Span < minimumSize)
 				{
-					intervalU = Interval.CreatePositive(low2, low2 + minimumSize);
+					intervalU = Geometry.Interval.CreatePositive(low2, low2 + minimumSize);
 				}
 				boxUV = new BoxUV(intervalU, extents.IntervalV);
 			}
@@ -1120,10 +1120,10 @@ namespace OblaLio
 			{
 				double num5 = isEmpty ? offset : (extents.IntervalU.Low + offset);
 				double num6 = isEmpty ? 0.0 : extents.IntervalU.High;
-				Interval intervalU = Interval.CreatePositive(num5, num6);
+				Interval intervalU = Geometry.Interval.CreatePositive(num5, num6);
 				if (num6 < num5 || intervalU.Span < minimumSize)
 				{
-					intervalU = Interval.CreatePositive(num6, num6 - minimumSize);
+					intervalU = Geometry.Interval.CreatePositive(num6, num6 - minimumSize);
 				}
 				boxUV = new BoxUV(intervalU, extents.IntervalV);
 			}

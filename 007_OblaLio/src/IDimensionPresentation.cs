@@ -18,7 +18,7 @@ namespace OblaLio {
   /// to the R1 offsets and do not replace them. Setting Foreshortened to false clears the
   /// foreshortened center, and SetForeshortenedCenter(null) removes the foreshortening.
   /// </summary>
-  public interface IDimensionPresentation : IHasLayer, IHasModifiableMasterVisibility, IHasLocking, IHasColor, IHasLineWeight, IHasMoniker<IDimensionPresentation>, IEvaluationWithDimensionCurve, IAnnotationBase, IViewRelatedAnnotation, IHasDrawingViewReferences, IHasScaledDetailSettings, IHasObjectDetailSettings, IHasDimensionProxy {
+  public interface IDimensionPresentation : IHasLayer, IHasModifiableMasterVisibility, IHasLocking, IHasColor, IHasLineWeight, IHasMoniker<IDimensionPresentation>, IEvaluationWithDimensionCurve, IAnnotationBase, IViewRelatedAnnotation, IHasDrawingViewReferences, IHasScaledDetailSettings, IHasObjectDetailSettings, IHasDimensionProxy, IPlanarEvaluation {
     #region Properties
 
     /// <summary>

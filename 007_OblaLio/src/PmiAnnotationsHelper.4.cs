@@ -390,14 +390,14 @@ namespace OblaLio
 
 					// An existing frame at this index is replaced; otherwise the frame is
 					// appended.
-					if (i < gt.FeatureControlFrames.Count)
+					if (i < gt.Count)
 					{
-						gt.FeatureControlFrames[i] = frame;
+						gt[i] = frame;
 					}
-					else if (i >= gt.FeatureControlFrames.Count)
+					else if (i >= gt.Count)
 					{
 						// Add new framew
-						gt.FeatureControlFrames.Add(frame);
+						gt.Add(frame);
 					}
 				}
 			}
