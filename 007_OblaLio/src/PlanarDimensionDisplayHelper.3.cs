@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Geometry;
-using OblaLio.UserInterface.Session;
+using static OblaLio.UserInterface.Session;
 using OblaLio.Annotations;
 
 namespace OblaLio
@@ -37,7 +37,7 @@ namespace OblaLio
 			// Runs with no local text are skipped. The first run that has font properties decides
 			// the outcome: its size is used if set, otherwise the loop stops and the default
 			// applies.
-			var embeddedDimensionRuns = note.GetReferenceTextRuns<EmbeddedDimensionTextReference>();
+			var embeddedDimensionRuns = TextHelper.GetReferenceTextRuns<EmbeddedDimensionTextReference>(note);
             if (embeddedDimensionRuns.Count > 0)
             {
 				foreach(var embeddedDimensionText in embeddedDimensionRuns)

@@ -126,7 +126,7 @@ namespace OblaLio
                     if (!modelScale.HasValue)
                     {
                         modelScale = 1;
-                        IScaledDetailSettings settings = AnnotationHelper.GetEffectiveDetailSettingsEval<IScaledDetailSettings>((IAnnotation)this);
+                        IScaledDetailSettings settings = OblaLio.Annotations.AnnotationHelper.GetEffectiveDetailSettingsEval<IScaledDetailSettings>((IAnnotation)this);
                         if (settings != null)
                             modelScale = settings.Scale;
                     }
@@ -493,7 +493,7 @@ namespace OblaLio
             {
                 // Falls back to the context's settings when no object detail settings apply, so
                 // this can still return settings when no override or parent settings exist.
-                IDetailSettings settings = AnnotationHelper.GetEffectiveDetailSettingsEval<IObjectDetailSettings>(this);
+                IDetailSettings settings = OblaLio.Annotations.AnnotationHelper.GetEffectiveDetailSettingsEval<IObjectDetailSettings>(this);
                 if (settings == null)
                     settings = DetailSettingsHelper.GetSettings(this.Context);
                 return settings;
@@ -517,7 +517,7 @@ namespace OblaLio
 
         private IScaledDetailSettings GetScaledDetailSettings()
         {
-            return AnnotationHelper.GetEffectiveDetailSettingsEval<IScaledDetailSettings>(this);
+            return OblaLio.Annotations.AnnotationHelper.GetEffectiveDetailSettingsEval<IScaledDetailSettings>(this);
         }
 
         private IScaledDetailSettings ScaledDetailSettings
@@ -563,7 +563,7 @@ namespace OblaLio
 
         private IObjectDetailSettings GetObjectDetailSettings()
         {
-            return AnnotationHelper.GetEffectiveDetailSettingsEval<IObjectDetailSettings>(this);
+            return OblaLio.Annotations.AnnotationHelper.GetEffectiveDetailSettingsEval<IObjectDetailSettings>(this);
         }
 
         /// <summary>
@@ -1174,7 +1174,7 @@ namespace OblaLio
         /// </summary>
         public void CheckSessionUpdateState()
         {
-            SessionUpdateState sessionUpdateState = Session.Current.CurrentSessionUpdateState;
+            var sessionUpdateState = Session.Current.CurrentSessionUpdateState;
             // The session state changes when windows resize. Screen-dependent caches are then
             // dropped and rebuilt lazily on the next access.
             if (sessionUpdateState != this.lastSessionUpdateState)
@@ -1387,7 +1387,7 @@ namespace OblaLio
 
         #region SessionUpdateState Members
 
-        SessionUpdateState lastSessionUpdateState = SessionUpdateState.Empty;
+        OblaLio.SessionCore.SessionUpdateState lastSessionUpdateState = OblaLio.SessionCore.SessionUpdateState.Empty;
 
         #endregion
     }
