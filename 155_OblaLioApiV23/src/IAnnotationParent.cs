@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+
+namespace OblaLio.Api.V23
+{
+    /// <summary>
+    /// Object on which notes, barcodes, tables and symbols are placed (a drawing sheet, a datum
+    /// plane, a symbol), as the earlier versions declare it; Master is its master form.
+    /// </summary>
+    public interface IAnnotationParent : IDesignCurveParent, IDocObject, IKeepAliveObject, IHasDocument, IDeletable
+    {
+        IAnnotationParentMaster Master { get; }
+
+        ICollection<INote> Notes { get; }
+
+        ICollection<IBarcode> Barcodes { get; }
+
+        ICollection<ITable> Tables { get; }
+
+        ICollection<IDatumFeatureSymbol> DatumFeatureSymbols { get; }
+
+        ICollection<ISymbolInsert> SymbolInserts { get; }
+    }
+}
