@@ -1,3 +1,5 @@
+using OblaLio.Annotations;
+
 namespace OblaLio.Api.V19 {
     /// <summary>
     /// Both directions fall back to Model for any value without a case, so unknown or future values

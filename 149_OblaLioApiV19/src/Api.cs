@@ -63,6 +63,14 @@ namespace OblaLio.Api.V19
         }
 
         /// <summary>
+        /// Keeps the subject alive: the same as <c>KeepAlive(subject, true)</c>.
+        /// </summary>
+        public static void KeepAlive(this IKeepAliveObject subject)
+        {
+            KeepAlive(subject, true);
+        }
+
+        /// <summary>
         /// Gets an instance of <see cref="ApiStatic"/>.
         /// </summary>
         private static ApiStatic Static

@@ -1,7 +1,7 @@
 namespace OblaLio.Api.V19
 {
     using OblaLio.Api.V19.Geometry;
-    using OblaLio.Api.V19.Scripting;
+    using OblaLio.Api.V20.Scripting;
     using Accuracy = OblaLio.Geometry.Accuracy;
     using System;
     using System.Collections.Generic;

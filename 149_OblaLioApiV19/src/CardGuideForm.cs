@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Api.V19.Geometry;
-using OblaLio.Api.V19.Scripting;
+using OblaLio.Api.V20.Scripting;
 using OblaLio.Api.V19.Modeler;
 using OblaLio.Api.V19.Extensibility;
 using OblaLio.Api.V19;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Api.V19.Modeler;
-using OblaLio.Api.V19.Scripting;
+using OblaLio.Api.V20.Scripting;
 using OblaLio.Collections;
 using Point3D = OblaLio.Geometry.Point3D;
 

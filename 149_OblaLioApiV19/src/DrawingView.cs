@@ -1,6 +1,6 @@
 namespace OblaLio.Api.V19 {
     using OblaLio.Api.V19.Geometry;
-    using OblaLio.Api.V19.Scripting;
+    using OblaLio.Api.V20.Scripting;
     using OblaLio.Collections;
     using OblaLio.Drawing;
     using OblaLio.Geometry;

@@ -1,4 +1,4 @@
-using OblaLio.Api.V19.Scripting;
+using OblaLio.Api.V20.Scripting;
 using OblaLio.Collections;
 using OblaLio.Features;
 using System;

@@ -10,7 +10,7 @@ using System.Xml.Schema;
 using OblaLio.Api.V19.CAE;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Api.V19.Modeler;
-using OblaLio.Api.V19.Scripting;
+using OblaLio.Api.V20.Scripting;
 using Melmedex.OblaLio.Interop;
 using Melmedex.OblaLio.Interop.Graphics;
 using Melmedex.OblaLio.Interop.Math3D;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Api.V19;
 using OblaLio.Api.V19.Modeler;
-using OblaLio.Api.V19.Scripting;
+using OblaLio.Api.V20.Scripting;
 using OblaLio.Collections;
 using OblaLio.Extensibility.DesignMesh;
 using OblaLio.UserInterface;

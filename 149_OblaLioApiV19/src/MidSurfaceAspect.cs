@@ -1,5 +1,5 @@
 using OblaLio.Api.V19.Geometry;
-using OblaLio.Api.V19.Scripting;
+using OblaLio.Api.V20.Scripting;
 using OblaLio.Geometry;
 using System;
 

@@ -13,7 +13,7 @@ using Vector=OblaLio.Geometry.Vector;
 using OblaLio.SheetMetal;
 using OblaLio.Analysis;
 using OblaLio.Api.V19.Geometry;
-using OblaLio.Api.V19.Scripting;
+using OblaLio.Api.V20.Scripting;
 using OblaLio.Api.V19.Extensibility;
 using Error=OblaLio.Api.V19.Extensibility.Error;
 using Encoding=System.Text.Encoding;

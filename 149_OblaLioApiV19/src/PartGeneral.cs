@@ -6,7 +6,7 @@ using OblaLio.Api.V19.Annotations;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Api.V19.Graphics;
 using OblaLio.Api.V19.Proxy;
-using OblaLio.Api.V19.Scripting;
+using OblaLio.Api.V20.Scripting;
 using OblaLio.Base;
 using OblaLio.Collections;
 using OblaLio.Document;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Runtime.Remoting.Contexts;
 using OblaLio.Api.V19.Geometry;
-using OblaLio.Api.V19.Scripting;
+using OblaLio.Api.V20.Scripting;
 using OblaLio.Collections;
 using OblaLio.Commands.SheetMetal;
 using OblaLio.Geometry;

@@ -8,7 +8,7 @@ using OblaLio.Collections;
 using OblaLio.Sketch;
 using OblaLio.Api.V19.Modeler;
 using OblaLio.Api.V19.Geometry;
-using OblaLio.Api.V19.Scripting;
+using OblaLio.Api.V20.Scripting;
 using OblaLio.AddInLibrary;
 using OblaLio.Api.V19.GraphicsCore;
 using OblaLio.Api.V19.Display;

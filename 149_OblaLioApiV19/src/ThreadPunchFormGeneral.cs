@@ -16,7 +16,7 @@ namespace OblaLio.Api.V19 {
     using OblaLio.Api.V19.Migration;
     using OblaLio.Api.V19.Modeler.Query;
     using OblaLio.Api.V19.Scene;
-    using OblaLio.Api.V19.Scripting;
+    using OblaLio.Api.V20.Scripting;
     using OblaLio.Api.V19.Setup;
     using OblaLio.Api.V19.SheetMetal;
     using OblaLio.Api.V19.UserInterface;

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using OblaLio.ElroNia;
 using OblaLio.ElroNia.ComponentReferences;
 using OblaLio.Api.V19.Analysis;
-using OblaLio.Api.V19.Scripting;
+using OblaLio.Api.V20.Scripting;
 using OblaLio.BlockModeler;
 using OblaLio.Collections;
 using OblaLio.Commands;

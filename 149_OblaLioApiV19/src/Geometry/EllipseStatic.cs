@@ -1,4 +1,3 @@
-using OblaLio.Api.V19.Collections;
 
 namespace OblaLio.Api.V19.Geometry
 {

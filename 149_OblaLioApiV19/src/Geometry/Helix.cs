@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using OblaLio.Geometry;
-using OblaLio.Api.V19.Collections;
 using OblaLio.Api.V19;
 using OblaLio.Collections;
 using ScriptFoundation;

@@ -9,7 +9,6 @@ using OblaLio.Api.V19.Geometry;
 using OblaLio.Api.V19.Tool;
 using OblaLio.Api.V19.Modeler;
 using OblaLio.Commands;
-using OblaLio.Api.V19.Collections;
 using OblaLio.GeometryDataActions;
 
 namespace OblaLio.Api.V19.Unsupported

@@ -4,7 +4,7 @@ namespace OblaLio.Api.V19.Unsupported.Internal
     using Melmedex.Common.Interop.IcemGateway;
     using OblaLio.Api.V19;
     using OblaLio.Api.V19.Extensibility;
-    using OblaLio.Api.V19.Scripting;
+    using OblaLio.Api.V20.Scripting;
     using OblaLio.Fluids.Modeling.Blocking;
 
     /// <summary>

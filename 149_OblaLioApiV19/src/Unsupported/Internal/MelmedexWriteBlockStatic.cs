@@ -1,7 +1,7 @@
 using System;
 using OblaLio.Api.V19.Extensibility;
 using OblaLio.Api.V19.Modeler;
-using OblaLio.Api.V19.Scripting;
+using OblaLio.Api.V20.Scripting;
 using OblaLio.UserInterface;
 
 using Core = OblaLio.Core;

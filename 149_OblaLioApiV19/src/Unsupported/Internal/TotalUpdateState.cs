@@ -2,7 +2,7 @@ namespace OblaLio.Api.V19.Unsupported.Internal
 {
     using OblaLio.Api.V19;
     using OblaLio.Api.V19.Extensibility;
-    using OblaLio.Api.V19.Scripting;
+    using OblaLio.Api.V20.Scripting;
     using OblaLio.Collections;
     using OblaLio.Modeler;
     using System;

@@ -6,7 +6,7 @@ namespace OblaLio.Api.V19.Unsupported.Live
 
     using OblaLio.Api.V19;
     using OblaLio.Api.V19.Extensibility;
-    using OblaLio.Api.V19.Scripting;
+    using OblaLio.Api.V20.Scripting;
     using OblaLio.Collections;
 
     /// <summary>

@@ -3,7 +3,7 @@ namespace OblaLio.Api.V19.Unsupported.Live
     using OblaLio.Api.V19;
     using OblaLio.Api.V19.Extensibility;
     using OblaLio.Api.V19.Geometry;
-    using OblaLio.Api.V19.Scripting;
+    using OblaLio.Api.V20.Scripting;
     using System.IO;
 
     public static class Streamlines

@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using OblaLio.Api.V19.Geometry;
+
+namespace OblaLio.Api.V19 {
+    /// <summary>
+    /// A bend about an axis, with its steps and its corners.
+    /// </summary>
+    public interface IAxialBend : IBend, IHasBendAngle {
+        //////////////////////////////////////////////////
+        /// master/occurrence object API
+        //////////////////////////////////////////////////
+        Moniker<IAxialBend> Moniker { get; }
+        /// <summary>
+        /// Same master and occurrence API as IDocObject, with types narrowed to axial bends.
+        /// </summary>
+        AxialBend Master { get; }
+        IAxialBend Original { get; }
+        IAxialBend GetOccurrence(IList<Instance> pathToMaster);
+        IAxialBend GetOccurrence(Instance instance);
+        IAxialBend GetOccurrence(IDocObject companionOcc);
+
+        Line Axis { get; }
+        IList<BendStep> BendSteps { get; }
+        ICollection<ISheetMetalCorner> Corners { get; }
+    }
+}
