@@ -190,6 +190,21 @@ namespace OblaLio.Api.V23
         }
 
         [DebuggerStepThrough]
+        public static void LengthIsNotNegative(string argName, double length)
+        {
+            // Lengths within tolerance of zero are accepted.
+            if (Accuracy.LengthIsNegative(length))
+            {
+                throw LengthIsNotNegativeViolation(argName);
+            }
+        }
+
+        static Exception LengthIsNotNegativeViolation(string argName)
+        {
+            return new ArgumentException("The length is negative.", argName);
+        }
+
+        [DebuggerStepThrough]
         public static void AngleIsPositive(string argName, double angle)
         {
             if (!Accuracy.AngleIsPositive(angle))

@@ -33,15 +33,15 @@ namespace OblaLio.Api.V23
 
         #endregion
 
-        public System.Collections.Generic.IDictionary<string,object> GetFields(Api.V23.CustomObject custom, string valueName)
+        public System.Collections.Generic.IDictionary<string,object> GetFields(global::OblaLio.Api.V23.CustomObject custom, string valueName)
         {
             return custom.GetFields(valueName);
         }
-        public void SetFields(Api.V23.CustomObject custom, string valueName, System.Collections.Generic.IDictionary<string, object> fields)
+        public void SetFields(global::OblaLio.Api.V23.CustomObject custom, string valueName, System.Collections.Generic.IDictionary<string, object> fields)
         {
             custom.SetFields(valueName, fields);
         }
-        public bool ValueIsChanged(Api.V23.CustomObject custom, string valueName)
+        public bool ValueIsChanged(global::OblaLio.Api.V23.CustomObject custom, string valueName)
         {
             return custom.ValueIsChanged(valueName);
         }

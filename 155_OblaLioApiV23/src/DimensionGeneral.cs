@@ -63,9 +63,9 @@ namespace OblaLio.Api.V23
         /// <summary>
         /// Gets a moniker for this object.
         /// </summary>
-        public Moniker<Api.V23.IDimension> Moniker
+        public Moniker<global::OblaLio.Api.V23.IDimension> Moniker
         {
-            get { return OblaLio.Api.V23.Moniker<Api.V23.IDimension>.GetMoniker(this.Subject); }
+            get { return OblaLio.Api.V23.Moniker<global::OblaLio.Api.V23.IDimension>.GetMoniker(this.Subject); }
         }
 
 

@@ -78,6 +78,12 @@ namespace OblaLio.Api.V23.Geometry
             return Wrap(OblaLio.Geometry.Direction.Cross(Unwrap("dirA", dirA), Unwrap("dirB", dirB)));
         }
 
+        /// <summary>True when this direction is numerically zero, by the kernel's test.</summary>
+        public bool IsZero
+        {
+            get { return subject.IsZero; }
+        }
+
         /// <summary>The vector of unit length along this direction.</summary>
         public Vector UnitVector
         {

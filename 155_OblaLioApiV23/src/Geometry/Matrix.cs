@@ -92,5 +92,11 @@ namespace OblaLio.Api.V23.Geometry
         {
             return Wrap(Unwrap("matrixA", matrixA) * Unwrap("matrixB", matrixB));
         }
+
+        /// <summary>The point moved by this matrix.</summary>
+        public static Point operator *(Matrix matrix, Point point)
+        {
+            return Point.Wrap(Unwrap("matrix", matrix) * Point.Unwrap("point", point));
+        }
     }
 }

@@ -68,5 +68,11 @@ namespace OblaLio.Api.V23.Geometry
         {
             get { return subject.Z; }
         }
+
+        /// <summary>The vector from pointB to pointA.</summary>
+        public static Vector operator -(Point pointA, Point pointB)
+        {
+            return Vector.Wrap(Unwrap("pointA", pointA) - Unwrap("pointB", pointB));
+        }
     }
 }

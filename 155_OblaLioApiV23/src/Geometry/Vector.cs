@@ -50,6 +50,12 @@ namespace OblaLio.Api.V23.Geometry
             get { return subject.Z; }
         }
 
+        /// <summary>The length of this vector.</summary>
+        public double Magnitude
+        {
+            get { return subject.Magnitude; }
+        }
+
         /// <summary>The vector scaled by a factor.</summary>
         public static Vector operator *(Vector vec, double scale)
         {

@@ -41,12 +41,12 @@ namespace OblaLio.Api.V23.Modeler
             List<IntPoint<SurfaceEvaluation, CurveEvaluation>> list = new List<IntPoint<SurfaceEvaluation, CurveEvaluation>>();
             foreach (Pair<IFace, ISurfaceCurveIntPoint> intersection in intersections)
             {
-                Api.V23.Geometry.Surface surface = Api.V23.Geometry.Surface.Wrap(intersection.First.Surface);
+                global::OblaLio.Api.V23.Geometry.Surface surface = global::OblaLio.Api.V23.Geometry.Surface.Wrap(intersection.First.Surface);
                 ISurfaceCurveIntPoint intPoint = intersection.Second;
                 // The 3D point is taken from the curve-side evaluation; the surface-side parameter
                 // is kept only in the SurfaceEvaluation.
                 Point3D intPoint3d = intPoint.Second.Point;
-                list.Add(new IntPoint<SurfaceEvaluation, CurveEvaluation>(new SurfaceEvaluation(surface, intPoint.First), new CurveEvaluation(intPoint.Second), Api.V23.Geometry.Point.Wrap(intPoint3d)));
+                list.Add(new IntPoint<SurfaceEvaluation, CurveEvaluation>(new SurfaceEvaluation(surface, intPoint.First), new CurveEvaluation(intPoint.Second), global::OblaLio.Api.V23.Geometry.Point.Wrap(intPoint3d)));
             }
             return list;
         }

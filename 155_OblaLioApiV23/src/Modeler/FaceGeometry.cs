@@ -12,7 +12,7 @@ namespace OblaLio.Api.V23.Modeler
         /// <summary>
         /// The surface.
         /// </summary>
-        public Api.V23.Geometry.Surface Surface { get; set; }
+        public global::OblaLio.Api.V23.Geometry.Surface Surface { get; set; }
 
         /// <summary>
         /// The is reversed flag. True indicates this is opposite to the natural
@@ -25,7 +25,7 @@ namespace OblaLio.Api.V23.Modeler
         /// </summary>
         /// <param name="surface">The surface.</param>
         /// <param name="reversed">True if isReversed.</param>
-        public FaceGeometry(Api.V23.Geometry.Surface surface, bool reversed)
+        public FaceGeometry(global::OblaLio.Api.V23.Geometry.Surface surface, bool reversed)
         {
             // Assigning this first sets every field before the auto-property setters run, as a
             // struct constructor must before it uses members.

@@ -62,7 +62,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <exception cref="SelectionTypeException">Invalid type(s) of objects supplied to selection.</exception>
         /// <exception cref="SelectionEmptyException">No objects supplied to selection.</exception>
         [SelectionValidationAttribute2("Copy", "selection", SelectionType.Any)]
-        public static Api.V23.Scripting.Commands.CommandResults.CommandResult ToClipboard(ISelection selection)
+        public static global::OblaLio.Api.V23.Scripting.Commands.CommandResults.CommandResult ToClipboard(ISelection selection)
         {
             // Stays false unless the command runs and reports success, so a swallowed failure
             // still yields a result.
@@ -110,7 +110,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <exception cref="SelectionTypeException">Invalid type(s) of objects supplied to selection.</exception>
         /// <exception cref="SelectionEmptyException">No objects supplied to selection.</exception>
         [SelectionValidationAttribute2("Copy", "selection", SelectionType.Any)]
-        public static Api.V23.Scripting.Commands.CommandResults.CopyResult Execute(ISelection selection)
+        public static global::OblaLio.Api.V23.Scripting.Commands.CommandResults.CopyResult Execute(ISelection selection)
         {
             bool cmdSuccess = false;
 

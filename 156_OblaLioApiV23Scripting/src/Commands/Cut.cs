@@ -42,7 +42,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <exception cref="SelectionTypeException">Invalid type(s) of objects supplied to selection.</exception>
         /// <exception cref="SelectionEmptyException">No objects supplied to selection.</exception>
         [SelectionValidationAttribute2("Cut", "selection", SelectionType.Any)]
-        public static Api.V23.Scripting.Commands.CommandResults.CommandResult ToClipboard(ISelection selection)
+        public static global::OblaLio.Api.V23.Scripting.Commands.CommandResults.CommandResult ToClipboard(ISelection selection)
         {
             bool cmdSuccess = false;
             // Materialised once so the main-thread assignment below uses a stable list.

@@ -27,7 +27,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         [SelectionValidationAttribute2("Delete", "selection", SelectionType.Any, 0,
             ValidationComparer.Require, "ScriptSelection", resourceSource: null,
             errorResourceKey: "ScriptSelectionError")]
-        public static CommandResults.CommandResult Execute(Api.V23.Scripting.Selection.ISelection selection)
+        public static CommandResults.CommandResult Execute(global::OblaLio.Api.V23.Scripting.Selection.ISelection selection)
         {
             // The active part is captured before deletion so it can be checked afterwards.
             var activePart = InteractionWindow.ActiveWindow.GetActiveContext<IDesignContext>().CurrentPart;

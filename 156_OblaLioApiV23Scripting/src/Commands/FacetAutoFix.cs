@@ -49,7 +49,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <exception cref="SelectionEmptyException">No objects supplied to selection.</exception>
         /// <since>21.2</since>
         [SelectionValidationAttribute2("FacetAutoFix", "bodies", SelectionType.Any)]
-        public static Api.V23.Scripting.Commands.CommandResults.FacetAutoFixResult Execute(ISelection bodies = null, OblaLio.Commands.Script.ICommandInfo info = null)
+        public static global::OblaLio.Api.V23.Scripting.Commands.CommandResults.FacetAutoFixResult Execute(ISelection bodies = null, OblaLio.Commands.Script.ICommandInfo info = null)
         {
             // Validates the selection against this method's own SelectionValidationAttribute2
             // attributes, then rewraps the validated items.
@@ -69,7 +69,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <exception cref="SelectionTypeException">Invalid type(s) of objects supplied to selection.</exception>
         /// <exception cref="SelectionEmptyException">No objects supplied to selection.</exception>
         /// <since>21.2</since>
-        public static Api.V23.Scripting.Commands.CommandResults.FacetAutoFixResult Execute(IList<IDesignMesh> bodies = null, OblaLio.Commands.Script.ICommandInfo info = null)
+        public static global::OblaLio.Api.V23.Scripting.Commands.CommandResults.FacetAutoFixResult Execute(IList<IDesignMesh> bodies = null, OblaLio.Commands.Script.ICommandInfo info = null)
         {
             // The licence is checked before any defaulting or work, so an unlicensed call has no
             // side effects.

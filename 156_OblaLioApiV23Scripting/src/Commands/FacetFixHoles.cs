@@ -64,7 +64,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <param name="info">Command info to log to, or none to log to the most recent command.</param>
         /// <returns>IResult</returns>
         /// <since>21.2</since>
-        public static Api.V23.Scripting.Commands.CommandResults.FacetFixHolesResult FindAndFix(FacetFixHolesOptions opts = null, OblaLio.Commands.Script.ICommandInfo info = null)
+        public static global::OblaLio.Api.V23.Scripting.Commands.CommandResults.FacetFixHolesResult FindAndFix(FacetFixHolesOptions opts = null, OblaLio.Commands.Script.ICommandInfo info = null)
         {
             // The licence is checked before the options are defaulted or any search starts.
             if (!OblaLio.License.Instance.IsAdditiveMfgLicenseConsumed)
@@ -83,7 +83,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             var fixHoles = new FacetFixHoles(opts);
             // Find must run before Fix, because Fix only acts on the ProblemAreas gathered here.
             fixHoles.FindProblemAreas();
-            return fixHoles.Fix(info) as Api.V23.Scripting.Commands.CommandResults.FacetFixHolesResult;
+            return fixHoles.Fix(info) as global::OblaLio.Api.V23.Scripting.Commands.CommandResults.FacetFixHolesResult;
         }
 
         /// <summary>
@@ -98,7 +98,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <since>21.2</since>
         [SelectionValidationAttribute2("FacetFixHoles", "selection", SelectionType.Any)]
         [LocalizedParameter("opts", "ScriptOptions", null)]
-        public static Api.V23.Scripting.Commands.CommandResults.FacetFixHolesResult FindAndFix(ISelection selection, FacetFixHolesOptions opts = null, OblaLio.Commands.Script.ICommandInfo info = null)
+        public static global::OblaLio.Api.V23.Scripting.Commands.CommandResults.FacetFixHolesResult FindAndFix(ISelection selection, FacetFixHolesOptions opts = null, OblaLio.Commands.Script.ICommandInfo info = null)
         {
             // Validation runs before the licence check, so a bad selection raises a selection
             // error even without a licence.
@@ -117,7 +117,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             // The validated selection limits the search to the chosen items.
             var fixHoles = new FacetFixHoles(validated, opts);
             fixHoles.FindProblemAreas();
-            return fixHoles.Fix(info) as Api.V23.Scripting.Commands.CommandResults.FacetFixHolesResult;
+            return fixHoles.Fix(info) as global::OblaLio.Api.V23.Scripting.Commands.CommandResults.FacetFixHolesResult;
         }
 
         /// <summary>
@@ -167,7 +167,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         {
             // The cast assumes the selection is a script selection; any other ISelection
             // implementation throws an InvalidCastException.
-            var evals = ((Api.V23.Unsupported.IScriptSelection)excluded).Items;
+            var evals = ((global::OblaLio.Api.V23.Unsupported.IScriptSelection)excluded).Items;
 
             // Every problem area touching any excluded mesh item is marked, not just the first.
             // Excluded areas stay in the list but Fix skips them.
@@ -217,7 +217,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <param name="info">Command info to log to, or none to log to the most recent command.</param>
         /// <return>Return to Fix method.</return>
         /// <since>21.2</since>
-        public override Api.V23.Scripting.Commands.CommandResults.CommandResult Fix(OblaLio.Commands.Script.ICommandInfo info = null)
+        public override global::OblaLio.Api.V23.Scripting.Commands.CommandResults.CommandResult Fix(OblaLio.Commands.Script.ICommandInfo info = null)
         {
             // Fix is public and can be called on its own, so it repeats the licence check.
             if (!OblaLio.License.Instance.IsAdditiveMfgLicenseConsumed)
@@ -273,7 +273,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 }
             }
 
-            return new Api.V23.Scripting.Commands.CommandResults.FacetFixHolesResult(cmdSuccess, info);
+            return new global::OblaLio.Api.V23.Scripting.Commands.CommandResults.FacetFixHolesResult(cmdSuccess, info);
         }
 
         /// <summary>
@@ -288,7 +288,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <since>21.2</since>
         [SelectionValidationAttribute2("FacetFixHoles", "specifics", SelectionType.Any)]
         [LocalizedParameter("opts", "ScriptOptions", null)]
-        public static Api.V23.Scripting.Commands.CommandResults.FacetFixHolesResult FixSpecific(ISelection specifics, FacetFixHolesOptions opts = null, OblaLio.Commands.Script.ICommandInfo info = null)
+        public static global::OblaLio.Api.V23.Scripting.Commands.CommandResults.FacetFixHolesResult FixSpecific(ISelection specifics, FacetFixHolesOptions opts = null, OblaLio.Commands.Script.ICommandInfo info = null)
         {
             // Validates against this overload's attribute before the licence check.
             var validated = new Selection.Selection(DocObjectGeneral.Wrap(SelectionValidation.SelectionValid(MethodBase.GetCurrentMethod().GetCustomAttributes(typeof(SelectionValidationAttribute2)).Cast<SelectionValidationAttribute2>().ToList(), specifics, "specifics")));
@@ -312,7 +312,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <exception cref="SelectionTypeException">Invalid type(s) of objects supplied to selection.</exception>
         /// <exception cref="SelectionEmptyException">No objects supplied to selection.</exception>
         /// <since>21.2</since>
-        public static Api.V23.Scripting.Commands.CommandResults.FacetFixHolesResult FixSpecific(IList<IDesignMeshItem> specifics, FacetFixHolesOptions opts = null, OblaLio.Commands.Script.ICommandInfo info = null)
+        public static global::OblaLio.Api.V23.Scripting.Commands.CommandResults.FacetFixHolesResult FixSpecific(IList<IDesignMeshItem> specifics, FacetFixHolesOptions opts = null, OblaLio.Commands.Script.ICommandInfo info = null)
         {
             // Checked again because this overload is public and callable directly from scripts.
             if (!OblaLio.License.Instance.IsAdditiveMfgLicenseConsumed)
@@ -352,7 +352,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 }
             }
 
-            return new Api.V23.Scripting.Commands.CommandResults.FacetFixHolesResult(cmdSuccess, info);
+            return new global::OblaLio.Api.V23.Scripting.Commands.CommandResults.FacetFixHolesResult(cmdSuccess, info);
         }
 
         /// <summary>

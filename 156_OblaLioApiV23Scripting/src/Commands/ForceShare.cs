@@ -215,7 +215,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             {
                 // Curves are read from the script selection items and unwrapped to sketch curves.
                 // This needs selectObject to be an IScriptSelection, or the cast throws.
-                _curves = ((Api.V23.Unsupported.IScriptSelection)selectObject).Items.OfType<IDesignCurve>().Select(d => DesignCurveGeneral.Unwrap("curve", d)).ToList<OblaLio.Sketch.ISketchCurve>();
+                _curves = ((global::OblaLio.Api.V23.Unsupported.IScriptSelection)selectObject).Items.OfType<IDesignCurve>().Select(d => DesignCurveGeneral.Unwrap("curve", d)).ToList<OblaLio.Sketch.ISketchCurve>();
                 // A null options argument falls back to the defaults, so Fix and FindProblemAreas
                 // can always read the tolerance.
                 _opts = opts ?? new CommandOptions.ForceShareOptions();

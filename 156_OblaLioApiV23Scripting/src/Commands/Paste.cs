@@ -31,7 +31,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// (Ctrl+V) Paste the contents of the system clipboard into the active part or window.
         /// </summary>
         /// <returns><see cref="PasteResult"/></returns>
-        public static Api.V23.Scripting.Commands.CommandResults.PasteResult FromClipboard()
+        public static global::OblaLio.Api.V23.Scripting.Commands.CommandResults.PasteResult FromClipboard()
         {
             bool cmdSuccess = false;
             // The clipboard is read on the main thread, and its contents are fetched before the

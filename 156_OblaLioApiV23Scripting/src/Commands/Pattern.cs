@@ -128,7 +128,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             // Session.ExecuteCommand. The result is built from whatever Execute returns.
             var command = creator.Execute();
 
-            return new Api.V23.Scripting.Commands.CommandResults.PatternResult(command, info);
+            return new global::OblaLio.Api.V23.Scripting.Commands.CommandResults.PatternResult(command, info);
         }
 
 
@@ -297,7 +297,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 creator.LinearPitch = data.LinearPitch;
             }
 
-            return new Api.V23.Scripting.Commands.CommandResults.PatternResult(Session.Current.ExecuteCommand(creator.GetCommand()), info);
+            return new global::OblaLio.Api.V23.Scripting.Commands.CommandResults.PatternResult(Session.Current.ExecuteCommand(creator.GetCommand()), info);
         }
 
         /// <summary>
@@ -354,7 +354,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             }
             var command = creator.GetCommand();
 
-            return new Api.V23.Scripting.Commands.CommandResults.PatternResult(Session.Current.ExecuteCommand(command), info);
+            return new global::OblaLio.Api.V23.Scripting.Commands.CommandResults.PatternResult(Session.Current.ExecuteCommand(command), info);
         }
 
         /// <summary>
@@ -411,7 +411,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             creator.RowYOffset = data.RowYOffset;
             creator.ColumnXOffset = data.ColumnXOffset;
             creator.ColumnYOffset = data.ColumnYOffset;
-            return new Api.V23.Scripting.Commands.CommandResults.PatternResult(Session.Current.ExecuteCommand(creator.GetCommand()), info);
+            return new global::OblaLio.Api.V23.Scripting.Commands.CommandResults.PatternResult(Session.Current.ExecuteCommand(creator.GetCommand()), info);
         }
 
         /// <summary>
@@ -440,7 +440,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             if (creator == null)
                 throw new System.ArgumentException("Illegal object for remove patterns");
             creator.Target = evals;
-            return new Api.V23.Scripting.Commands.CommandResults.PatternResult(Session.Current.ExecuteCommand(creator.GetCommand()), info);
+            return new global::OblaLio.Api.V23.Scripting.Commands.CommandResults.PatternResult(Session.Current.ExecuteCommand(creator.GetCommand()), info);
         }
 
         /// <summary>
@@ -469,7 +469,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             // Occurrences are swapped for their masters, so the command works on the underlying
             // definition objects rather than on instanced copies.
             creator.Target = evals.Select(e => e is IOccurrence ? (e as IOccurrence).Master : e).ToList();
-            return new Api.V23.Scripting.Commands.CommandResults.PatternResult(Session.Current.ExecuteCommand(creator.GetCommand()), info);
+            return new global::OblaLio.Api.V23.Scripting.Commands.CommandResults.PatternResult(Session.Current.ExecuteCommand(creator.GetCommand()), info);
         }
 
         /// <summary>
@@ -498,7 +498,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             // As in UpdateFillPattern, selected occurrences are replaced by their masters before
             // they are passed as targets.
             creator.Target = evals.Select(e => e is IOccurrence ? (e as IOccurrence).Master : e).ToList();
-            return new Api.V23.Scripting.Commands.CommandResults.PatternResult(Session.Current.ExecuteCommand(creator.GetCommand()), info);
+            return new global::OblaLio.Api.V23.Scripting.Commands.CommandResults.PatternResult(Session.Current.ExecuteCommand(creator.GetCommand()), info);
         }
     }
 }

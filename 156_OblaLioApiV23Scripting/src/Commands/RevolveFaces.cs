@@ -76,7 +76,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         [LocalizedParameter("axis", "ScriptAxis", null)]
         [LocalizedParameter("options", "ScriptOptions", null)]
         public static RevolveCommandResult Execute(
-            ISelection selectObject, Api.V23.Geometry.Line axis, double angle, RevolveFaceOptions options,
+            ISelection selectObject, global::OblaLio.Api.V23.Geometry.Line axis, double angle, RevolveFaceOptions options,
             ICommandInfo info = null
         )
         {
@@ -109,7 +109,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 options.KeepLayoutSurfaces,
                 true, options.KeepCompositeFaceRelationships);
 
-            var ax = Api.V23.Geometry.Line.Unwrap("line", axis);
+            var ax = global::OblaLio.Api.V23.Geometry.Line.Unwrap("line", axis);
             // Every validated evaluation is cast to INominalFace here; the face selection
             // validation above is what lets this cast hold.
             PullHelper.SeparateByAxis(ax,
@@ -186,7 +186,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         [LocalizedParameter("direction", "ScriptDirection", null)]
         [LocalizedParameter("options", "ScriptOptions", null)]
         public static RevolveCommandResult Execute(
-            ISelection selectObject, ISelection secondarySelection, Api.V23.Geometry.Direction direction,
+            ISelection selectObject, ISelection secondarySelection, global::OblaLio.Api.V23.Geometry.Direction direction,
             double angle, RevolveFaceOptions options,
             ICommandInfo info = null
         )
@@ -216,7 +216,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                     ((IHasRootContext)InteractionWindow.ActiveWindow).RootContext,
                     faces1.Cast<IEvaluation>().ToList(), faces2.Cast<IEvaluation>().ToList(), flags1, flags2,
                     splitEdges.Cast<IEvaluation>().ToList(), axis,
-                    Api.V23.Geometry.Direction.Unwrap("direction", direction),
+                    global::OblaLio.Api.V23.Geometry.Direction.Unwrap("direction", direction),
                     angle,
                     geomOpts,
                     new PullResults(),
@@ -330,8 +330,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
         [LocalizedParameter("revolveAxis", "ScriptRevolveAxis", null)]
         [LocalizedParameter("ExtrudeType", "ScriptExtrudeType", null)]
         public static RevolveCommandResult UpTo(
-            ISelection selectObject, Api.V23.Geometry.Direction direction,
-            ISelection upToSelectionObject, Api.V23.Geometry.Line revolveAxis, CommandOptions.ExtrudeType extrudeType,
+            ISelection selectObject, global::OblaLio.Api.V23.Geometry.Direction direction,
+            ISelection upToSelectionObject, global::OblaLio.Api.V23.Geometry.Line revolveAxis, CommandOptions.ExtrudeType extrudeType,
             RevolveFaceOptions options,
             ICommandInfo info = null
         )
@@ -378,8 +378,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
             var init = new RotateUpToBodyCommandInitializer(((IHasRootContext)InteractionWindow.ActiveWindow).RootContext,
                 selFaces,
                 selTargets,
-                Api.V23.Geometry.Line.Unwrap("line", revolveAxis), extrType, geomOpts, selAxes, selDatums,
-                Api.V23.Geometry.Direction.Unwrap("direction", direction), info);
+                global::OblaLio.Api.V23.Geometry.Line.Unwrap("line", revolveAxis), extrType, geomOpts, selAxes, selDatums,
+                global::OblaLio.Api.V23.Geometry.Direction.Unwrap("direction", direction), info);
             var result = init.Execute();
             return new RevolveCommandResult(result, info);
         }
@@ -417,8 +417,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
         [LocalizedParameter("bothSides", "ScriptBothSides", null)]
         [LocalizedParameter("rightHanded", "ScriptRightHanded", null)]
         public static RevolveCommandResult ByHelix(
-            ISelection selTargets, Api.V23.Geometry.Line revolveAxis,
-            Api.V23.Geometry.Direction direction, double height, double pitch, double taperAngle, bool rightHanded,
+            ISelection selTargets, global::OblaLio.Api.V23.Geometry.Line revolveAxis,
+            global::OblaLio.Api.V23.Geometry.Direction direction, double height, double pitch, double taperAngle, bool rightHanded,
             bool bothSides, RevolveFaceOptions options,
             ICommandInfo info = null
         )
@@ -452,8 +452,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 var initializer =
                     new RevolveHelixFacesCommandInitializer(((IHasRootContext)InteractionWindow.ActiveWindow).RootContext,
                         selFaces.Cast<IEvaluation>().ToList(), selEdges.Cast<IEvaluation>().ToList(), selPassengers,
-                        Api.V23.Geometry.Line.Unwrap("line", revolveAxis),
-                        Api.V23.Geometry.Direction.Unwrap("direction", direction), height, pitch, taperAngle, rightHanded, bothSides,
+                        global::OblaLio.Api.V23.Geometry.Line.Unwrap("line", revolveAxis),
+                        global::OblaLio.Api.V23.Geometry.Direction.Unwrap("direction", direction), height, pitch, taperAngle, rightHanded, bothSides,
                         extrudeType, geomOpts, info);
                 executed = initializer.Execute();
             }

@@ -61,17 +61,17 @@ namespace OblaLio.Api.V23.Scripting.Helpers
 
         public static void ReportError(string message)
         {
-            Api.V23.Scripting.Application.ReportStatus(message, OblaLio.Api.V23.Scripting.StatusMessageType.Error);
+            global::OblaLio.Api.V23.Scripting.Application.ReportStatus(message, OblaLio.Api.V23.Scripting.StatusMessageType.Error);
         }
 
         public static void ReportWarning(string message)
         {
-            Api.V23.Scripting.Application.ReportStatus(message, OblaLio.Api.V23.Scripting.StatusMessageType.Warning);
+            global::OblaLio.Api.V23.Scripting.Application.ReportStatus(message, OblaLio.Api.V23.Scripting.StatusMessageType.Warning);
         }
 
         public static void ReportInformation(string message)
         {
-            Api.V23.Scripting.Application.ReportStatus(message, OblaLio.Api.V23.Scripting.StatusMessageType.Information);
+            global::OblaLio.Api.V23.Scripting.Application.ReportStatus(message, OblaLio.Api.V23.Scripting.StatusMessageType.Information);
         }
 
         public static void ClearOutput()
@@ -265,7 +265,7 @@ namespace OblaLio.Api.V23.Scripting.Helpers
                 {
                     CheckMessageType msgType = cakvp.MessageType.GetExternal();
                     var msgID = cakvp.MessageID.GetExternal();
-                    IList<Api.V23.Modeler.Topology> modeTopolgy = Api.V23.Modeler.Topology.Wrap(cakvp.ModelerEntities);
+                    IList<global::OblaLio.Api.V23.Modeler.Topology> modeTopolgy = global::OblaLio.Api.V23.Modeler.Topology.Wrap(cakvp.ModelerEntities);
                     string modelerMsg = cakvp.ModelerMessage;
 
                     messages.Add(new CheckMessage(msgType, msgID, modeTopolgy, modelerMsg));

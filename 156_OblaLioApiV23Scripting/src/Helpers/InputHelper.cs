@@ -672,7 +672,7 @@ namespace OblaLio.Api.V23.Scripting.Helpers
                 ICollection<IEvaluation> IScriptSelectionInputParameterObject.Evals { get; set; }
                 SelectionType IScriptSelectionInputParameterObject.SelectionType { get; set; }
 
-                public Api.V23.Scripting.Selection.ISelection Selection
+                public global::OblaLio.Api.V23.Scripting.Selection.ISelection Selection
                 {
                     get
                     {

@@ -88,9 +88,9 @@ namespace OblaLio.Api.V23.Scripting.Internal
         /// subdivision body, or has no subdivision vertex at vertexIndex. Callers cannot tell this
         /// apart from a real origin vertex.
         /// </summary>
-        public static Api.V23.Geometry.Point SubDCagePointPosition(IDesignBody designBody, int vertexIndex)
+        public static global::OblaLio.Api.V23.Geometry.Point SubDCagePointPosition(IDesignBody designBody, int vertexIndex)
         {
-            Api.V23.Geometry.Point cagePosition = default(Api.V23.Geometry.Point);
+            global::OblaLio.Api.V23.Geometry.Point cagePosition = default(global::OblaLio.Api.V23.Geometry.Point);
             OblaLio.INominalBody nBody = Internal.DesignBodyGeneral.Unwrap(nameof(designBody), designBody);
 
             if (nBody != null)
@@ -104,7 +104,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
                         // occurrence it is mapped to that occurrence's placement.
                         cagePoint = nBodyOcc.TransformFromMaster * cagePoint;
                     }
-                    cagePosition = Api.V23.Geometry.Point.Create(cagePoint.X, cagePoint.Y, cagePoint.Z);
+                    cagePosition = global::OblaLio.Api.V23.Geometry.Point.Create(cagePoint.X, cagePoint.Y, cagePoint.Z);
                 }
             }
             return cagePosition;
@@ -470,9 +470,9 @@ namespace OblaLio.Api.V23.Scripting.Internal
                         }
                         else
                         {
-                            var profileApi = Api.V23.Geometry.TrimmedCurve.Wrap(trimmedCurveInputGeom);
+                            var profileApi = global::OblaLio.Api.V23.Geometry.TrimmedCurve.Wrap(trimmedCurveInputGeom);
                             OblaLio.Api.V23.Part partIn = OblaLio.Api.V23.Part.Wrap(OblaLio.Occurrence.GetMaster(mesh.Parent));
-                            Api.V23.DesignCurve.Create(partIn, profileApi);
+                            global::OblaLio.Api.V23.DesignCurve.Create(partIn, profileApi);
                         }
                     }
                 }

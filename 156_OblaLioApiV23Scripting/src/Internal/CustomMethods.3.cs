@@ -110,7 +110,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
         /// Attaches lattice density values to a CAD body, one value per point, at matching indices.
         /// Returns false and attaches nothing if any value is outside [0, 1].
         /// </summary>
-        public static bool AddDensityValuesToBody(IDesignBody designBody, Api.V23.Geometry.Point[] pts, double[] values)
+        public static bool AddDensityValuesToBody(IDesignBody designBody, global::OblaLio.Api.V23.Geometry.Point[] pts, double[] values)
         {
             bool success = false;
 
@@ -127,7 +127,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
 
                 INominalBody body = DesignBodyGeneral.Unwrap("designBody", designBody);
 
-                Point3D[] ptsC = Api.V23.Geometry.Point.Unwrap("points", pts).ToArray();
+                Point3D[] ptsC = global::OblaLio.Api.V23.Geometry.Point.Unwrap("points", pts).ToArray();
                 List<DensityPoint> listDP = new List<DensityPoint>(pts.Length);
 
                 for (int i = 0; i < pts.Length; ++i)
@@ -160,7 +160,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
         /// Same rules as AddDensityValuesToBody, but the target is unwrapped as a general document
         /// object so a mesh can carry the aspect.
         /// </summary>
-        public static bool AddDensityValuesToMeshBody(IDesignMesh designMesh, Api.V23.Geometry.Point[] pts, double[] values)
+        public static bool AddDensityValuesToMeshBody(IDesignMesh designMesh, global::OblaLio.Api.V23.Geometry.Point[] pts, double[] values)
         {
             bool success = false;
 
@@ -174,7 +174,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
 
                 IEvaluation body = DocObjectGeneral.Unwrap("designMesh", designMesh);
 
-                Point3D[] ptsC = Api.V23.Geometry.Point.Unwrap("points", pts).ToArray();
+                Point3D[] ptsC = global::OblaLio.Api.V23.Geometry.Point.Unwrap("points", pts).ToArray();
                 List<DensityPoint> listDP = new List<DensityPoint>(pts.Length);
 
                 for (int i = 0; i < pts.Length; ++i)
@@ -381,14 +381,14 @@ namespace OblaLio.Api.V23.Scripting.Internal
         /// <summary>
         /// Returns null if the task does not assign the helper's result.
         /// </summary>
-        public static Point3D[] WarpPoints(IDesignMesh originalMesh, Api.V23.Geometry.Point[] thePts,
+        public static Point3D[] WarpPoints(IDesignMesh originalMesh, global::OblaLio.Api.V23.Geometry.Point[] thePts,
             double percentage, double epsilon = -1.0)
         {
             Point3D[] resultPoints = null;
             ScriptHelper.ExecuteAllOnMainThread(new Task(() =>
             {
                 IMesh originalMesh1 = DesignMeshGeneral.Unwrap("originalMesh", originalMesh);
-                Point3D[] pts = Api.V23.Geometry.Point.Unwrap("thePts", thePts).ToArray();
+                Point3D[] pts = global::OblaLio.Api.V23.Geometry.Point.Unwrap("thePts", thePts).ToArray();
                 resultPoints = MeshBodyHelper.WarpPoints(originalMesh1, pts, epsilon, percentage);
             }));
 
@@ -436,19 +436,19 @@ namespace OblaLio.Api.V23.Scripting.Internal
         }
 
         public static IDesignMesh MorphMesh(IDesignMesh originalMesh, ISelection fixedFaces,
-            ISelection controlFaces, Api.V23.Geometry.Matrix transform, int interpolator)
+            ISelection controlFaces, global::OblaLio.Api.V23.Geometry.Matrix transform, int interpolator)
         {
             IDesignMesh resultMesh = null;
             Session.Current.ExecuteCommand("MorphMesh", new Task(() =>
             {
                 IMesh mesh1 = DesignMeshGeneral.Unwrap("originalMesh", originalMesh);
-                List<IFace> list1 = Api.V23.Scripting.Selection.SelectionMethods.TryGetFaces(fixedFaces);
-                List<IFace> list2 = Api.V23.Scripting.Selection.SelectionMethods.TryGetFaces(controlFaces);
+                List<IFace> list1 = global::OblaLio.Api.V23.Scripting.Selection.SelectionMethods.TryGetFaces(fixedFaces);
+                List<IFace> list2 = global::OblaLio.Api.V23.Scripting.Selection.SelectionMethods.TryGetFaces(controlFaces);
 
                 // Both selections must contain at least one face. Otherwise the command throws a
                 // script exception and no mesh is returned.
                 if ((list1.Count == 0) || (list2.Count == 0))
-                    throw new Api.V23.Scripting.Exceptions.SpaceScriptException("Must select a face on controlFaces and fixedFaces.");
+                    throw new global::OblaLio.Api.V23.Scripting.Exceptions.SpaceScriptException("Must select a face on controlFaces and fixedFaces.");
 
                 Matrix4x4 matTrans = WrapperHelper.RemoveWrapper(transform);
 
@@ -470,11 +470,11 @@ namespace OblaLio.Api.V23.Scripting.Internal
             Session.Current.ExecuteCommand("MorphMesh", new Task(() =>
             {
                 IMesh mesh1 = DesignMeshGeneral.Unwrap("originalMesh", originalMesh);
-                List<IFace> list1 = Api.V23.Scripting.Selection.SelectionMethods.TryGetFaces(fixedFaces);
-                List<IFace> list2 = Api.V23.Scripting.Selection.SelectionMethods.TryGetFaces(controlFaces);
+                List<IFace> list1 = global::OblaLio.Api.V23.Scripting.Selection.SelectionMethods.TryGetFaces(fixedFaces);
+                List<IFace> list2 = global::OblaLio.Api.V23.Scripting.Selection.SelectionMethods.TryGetFaces(controlFaces);
 
                 if ((list1.Count == 0) || (list2.Count == 0))
-                    throw new Api.V23.Scripting.Exceptions.SpaceScriptException("Must select a face on controlFaces and fixedFaces.");
+                    throw new global::OblaLio.Api.V23.Scripting.Exceptions.SpaceScriptException("Must select a face on controlFaces and fixedFaces.");
 
                 // Same as the matrix overload, but the control faces are offset by a distance
                 // instead of being transformed.
@@ -487,7 +487,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
             return resultMesh;
         }
 
-        public static IList<IDesignBody> MorphMoveCAD(ISelection controlFaces, ISelection morphFaces, Api.V23.Geometry.Matrix transform, 
+        public static IList<IDesignBody> MorphMoveCAD(ISelection controlFaces, ISelection morphFaces, global::OblaLio.Api.V23.Geometry.Matrix transform, 
             int interpolator, int fixedBoundaryType, int meshQuality, double maxEdgeLength = -1.0,
             bool onlyMorph = false, int numRingsF = -1, int numRingsC = -1)
         {
@@ -500,8 +500,8 @@ namespace OblaLio.Api.V23.Scripting.Internal
                 int maxProgress = onlyMorph ? 4 : 6;
                 using (ProgressTrackerTask progress = new ProgressTrackerTask("Morphing", maxProgress, ProgressTrackerTask.Options.PopupNoDelay))
                 {
-                    MorphCAD mc = new MorphCAD(progress, Api.V23.Scripting.Selection.SelectionMethods.TryGetEvaluations(controlFaces),
-                        Api.V23.Scripting.Selection.SelectionMethods.TryGetEvaluations(morphFaces), meshQuality, maxEdgeLength,
+                    MorphCAD mc = new MorphCAD(progress, global::OblaLio.Api.V23.Scripting.Selection.SelectionMethods.TryGetEvaluations(controlFaces),
+                        global::OblaLio.Api.V23.Scripting.Selection.SelectionMethods.TryGetEvaluations(morphFaces), meshQuality, maxEdgeLength,
                         fixedBoundaryType, numRingsF, numRingsC, (Morpher.Interpolator)interpolator);
 
                     mc.Move(progress, WrapperHelper.RemoveWrapper(transform));
@@ -534,8 +534,8 @@ namespace OblaLio.Api.V23.Scripting.Internal
 
                 using (ProgressTrackerTask progress = new ProgressTrackerTask("Morphing", maxProgress, ProgressTrackerTask.Options.PopupNoDelay))
                 {                    
-                    MorphCAD mc = new MorphCAD(progress, Api.V23.Scripting.Selection.SelectionMethods.TryGetEvaluations(controlFaces),
-                        Api.V23.Scripting.Selection.SelectionMethods.TryGetEvaluations(morphFaces), meshQuality, maxEdgeLength,
+                    MorphCAD mc = new MorphCAD(progress, global::OblaLio.Api.V23.Scripting.Selection.SelectionMethods.TryGetEvaluations(controlFaces),
+                        global::OblaLio.Api.V23.Scripting.Selection.SelectionMethods.TryGetEvaluations(morphFaces), meshQuality, maxEdgeLength,
                         fixedBoundaryType, numRingsF, numRingsC, (Morpher.Interpolator)interpolator);
 
                     mc.Pull(progress, offset);

@@ -887,7 +887,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
         /// targets. The fallback order differs from the string version: ById goes to ByIndex;
         /// ByIndex goes to ById for deleted targets, and to ByRay on failure.
         /// </summary>
-        public Api.Scripting.IScriptSelectionObject GenerateScriptSelection(IList<ISelectionPoint> points, ScriptSelectionMode? scriptSelectionMode, bool force = true)
+        public global::OblaLio.Api.Scripting.IScriptSelectionObject GenerateScriptSelection(IList<ISelectionPoint> points, ScriptSelectionMode? scriptSelectionMode, bool force = true)
         {
             if (!points.Any())
             {
@@ -903,7 +903,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
                 return new ScriptSelectionObject(special);
             }
 
-            Api.Scripting.IScriptSelectionObject result = null;
+            global::OblaLio.Api.Scripting.IScriptSelectionObject result = null;
 
             if (scriptSelectionMode != null)
             {
@@ -999,13 +999,13 @@ namespace OblaLio.Api.V23.Scripting.Internal
             return result;
         }
 
-        public Api.Scripting.IScriptSelectionObject GenerateScriptSelection(IList<IEvaluation> evals, ScriptSelectionMode? mode, bool force = true)
+        public global::OblaLio.Api.Scripting.IScriptSelectionObject GenerateScriptSelection(IList<IEvaluation> evals, ScriptSelectionMode? mode, bool force = true)
         {
             // Adapts bare evaluations by wrapping each one without selection info.
             return GenerateScriptSelection(evals.Select((e) => (ISelectionPoint)new UserInterface.SelectionPoint(e, null)).ToList(), mode, force);
         }
 
-        public Api.Scripting.IScriptSelectionObject GenerateScriptSelection(string script)
+        public global::OblaLio.Api.Scripting.IScriptSelectionObject GenerateScriptSelection(string script)
         {
             return new ScriptSelectionObject(script);
         }
@@ -1015,7 +1015,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
         /// text. ByName builds occurrence smart variables, so the script can create temporary
         /// variables for them.
         /// </summary>
-        public Api.Scripting.IScriptSelectionObject GenerateScriptSelectionPoint(List<Tuple<IEvaluation, double?[]>> evalParams, ScriptSelectionMode? mode, bool force = true)
+        public global::OblaLio.Api.Scripting.IScriptSelectionObject GenerateScriptSelectionPoint(List<Tuple<IEvaluation, double?[]>> evalParams, ScriptSelectionMode? mode, bool force = true)
         {
             if (!evalParams.Any())
             {
@@ -1023,7 +1023,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
             }
             var scriptMode = GetEffectiveScriptSelectionMode(mode);
 
-            Api.Scripting.IScriptSelectionObject result = null;
+            global::OblaLio.Api.Scripting.IScriptSelectionObject result = null;
 
             if (scriptMode != null)
             {
@@ -1127,7 +1127,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
             ScriptValueType? type,
             string paramName = null)
         {
-            if (parameter is Api.Scripting.IScriptSelectionObject selectionObject)
+            if (parameter is global::OblaLio.Api.Scripting.IScriptSelectionObject selectionObject)
             {
                 var castResultString = selectionObject.GenerateSelection();
 
@@ -1747,7 +1747,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
         /// groups become inline expressions; single picks become occurrence variables; multi-pick
         /// groups that match a connection become a connection variable.
         /// </summary>
-        public static Api.Scripting.IScriptSelectionObject GetSelectionObjectTempVariables(IList<ISelectionPoint> points)
+        public static global::OblaLio.Api.Scripting.IScriptSelectionObject GetSelectionObjectTempVariables(IList<ISelectionPoint> points)
         {
             var special = CheckForSpecialSelection(points.Select((p) => p.Target), ScriptSelectionMode.ByName);
             if (special != null)
@@ -3658,16 +3658,16 @@ namespace OblaLio.Api.V23.Scripting.Internal
         {
             //Api.V23.Geometry.Matrix: has the functionality for translate,
             // rotate, scale, mirror to API layer
-            Api.V23.Geometry.Matrix tempMatrix = Api.V23.Geometry.Matrix.Wrap(inMat);
+            global::OblaLio.Api.V23.Geometry.Matrix tempMatrix = global::OblaLio.Api.V23.Geometry.Matrix.Wrap(inMat);
 
             //prepare
             System.Text.StringBuilder matrixStr =
                 new System.Text.StringBuilder();
-            Api.V23.Geometry.Line rotationAxis = null;
+            global::OblaLio.Api.V23.Geometry.Line rotationAxis = null;
             double ang = 0;
             bool hasRotation;
-            Api.V23.Geometry.Matrix rotationMatrix = null;
-            Api.V23.Geometry.Vector vect;
+            global::OblaLio.Api.V23.Geometry.Matrix rotationMatrix = null;
+            global::OblaLio.Api.V23.Geometry.Vector vect;
             double scale;
 
             //decompose

@@ -855,7 +855,7 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
             /// <param name="seed">A seed body to compare against.</param>
             /// <param name="options">The power select options.</param>
             /// <param name="comparison">The volume comparison type.</param>
-            public static IPowerSelection ByVolume(ISelection seed, PowerSelectOptions options = null, Api.V23.SearchCriteria.SizeComparison comparison = Api.V23.SearchCriteria.SizeComparison.SmallerOrEqual)
+            public static IPowerSelection ByVolume(ISelection seed, PowerSelectOptions options = null, global::OblaLio.Api.V23.SearchCriteria.SizeComparison comparison = global::OblaLio.Api.V23.SearchCriteria.SizeComparison.SmallerOrEqual)
             {
                 if (options == null)
                 {
@@ -864,7 +864,7 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
                 var body = GetNominalBodyFromSelection(seed, ref options);
                 // When a seed body is given, 0.00 is passed as the volume, so the comparison value
                 // comes from the body.
-                return new PowerSelection(RelationSearch.CreateVolumeRelation(options.ConvertToSearchInfo(), body, 0.00, comparison.ConvertEnum<BodyVolumeRelation.VolumeComparison, Api.V23.SearchCriteria.SizeComparison>()), options);
+                return new PowerSelection(RelationSearch.CreateVolumeRelation(options.ConvertToSearchInfo(), body, 0.00, comparison.ConvertEnum<BodyVolumeRelation.VolumeComparison, global::OblaLio.Api.V23.SearchCriteria.SizeComparison>()), options);
             }
 
             /// <summary>
@@ -873,7 +873,7 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
             /// <param name="volume">The seed volume.</param>
             /// <param name="options">The power select options.</param>
             /// <param name="comparison">The volume comparison type.</param>
-            public static IPowerSelection ByVolume(double volume, PowerSelectOptions options = null, Api.V23.SearchCriteria.SizeComparison comparison = Api.V23.SearchCriteria.SizeComparison.SmallerOrEqual)
+            public static IPowerSelection ByVolume(double volume, PowerSelectOptions options = null, global::OblaLio.Api.V23.SearchCriteria.SizeComparison comparison = global::OblaLio.Api.V23.SearchCriteria.SizeComparison.SmallerOrEqual)
             {
                 if (options == null)
                 {
@@ -881,7 +881,7 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
                 }
                 // A null body with a value means the given volume is the reference for the
                 // comparison.
-                return new PowerSelection(RelationSearch.CreateVolumeRelation(options.ConvertToSearchInfo(), null, volume, comparison.ConvertEnum<BodyVolumeRelation.VolumeComparison, Api.V23.SearchCriteria.SizeComparison>()), options);
+                return new PowerSelection(RelationSearch.CreateVolumeRelation(options.ConvertToSearchInfo(), null, volume, comparison.ConvertEnum<BodyVolumeRelation.VolumeComparison, global::OblaLio.Api.V23.SearchCriteria.SizeComparison>()), options);
             }
 
             /// <summary>
@@ -890,14 +890,14 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
             /// <param name="seed">A seed body to compare against.</param>
             /// <param name="options">The power select options.</param>
             /// <param name="comparison">The surface area comparison type.</param>
-            public static IPowerSelection BySurfaceArea(ISelection seed, PowerSelectOptions options = null, Api.V23.SearchCriteria.SizeComparison comparison = Api.V23.SearchCriteria.SizeComparison.SmallerOrEqual)
+            public static IPowerSelection BySurfaceArea(ISelection seed, PowerSelectOptions options = null, global::OblaLio.Api.V23.SearchCriteria.SizeComparison comparison = global::OblaLio.Api.V23.SearchCriteria.SizeComparison.SmallerOrEqual)
             {
                 if (options == null)
                 {
                     options = new PowerSelectOptions();
                 }
                 var body = GetNominalBodyFromSelection(seed, ref options);
-                return new PowerSelection(RelationSearch.CreateBodySurfaceAreaRelation(options.ConvertToSearchInfo(), body, 0.00, comparison.ConvertEnum<BodySurfaceAreaRelation.SurfaceAreaComparison, Api.V23.SearchCriteria.SizeComparison>()), options);
+                return new PowerSelection(RelationSearch.CreateBodySurfaceAreaRelation(options.ConvertToSearchInfo(), body, 0.00, comparison.ConvertEnum<BodySurfaceAreaRelation.SurfaceAreaComparison, global::OblaLio.Api.V23.SearchCriteria.SizeComparison>()), options);
             }
 
             /// <summary>
@@ -906,13 +906,13 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
             /// <param name="surfaceArea">The seed surface area.</param>
             /// <param name="options">The power select options.</param>
             /// <param name="comparison">The surface area comparison type.</param>
-            public static IPowerSelection BySurfaceArea(double surfaceArea, PowerSelectOptions options = null, Api.V23.SearchCriteria.SizeComparison comparison = Api.V23.SearchCriteria.SizeComparison.SmallerOrEqual)
+            public static IPowerSelection BySurfaceArea(double surfaceArea, PowerSelectOptions options = null, global::OblaLio.Api.V23.SearchCriteria.SizeComparison comparison = global::OblaLio.Api.V23.SearchCriteria.SizeComparison.SmallerOrEqual)
             {
                 if (options == null)
                 {
                     options = new PowerSelectOptions();
                 }
-                return new PowerSelection(RelationSearch.CreateBodySurfaceAreaRelation(options.ConvertToSearchInfo(), null, surfaceArea, comparison.ConvertEnum<BodySurfaceAreaRelation.SurfaceAreaComparison, Api.V23.SearchCriteria.SizeComparison>()), options);
+                return new PowerSelection(RelationSearch.CreateBodySurfaceAreaRelation(options.ConvertToSearchInfo(), null, surfaceArea, comparison.ConvertEnum<BodySurfaceAreaRelation.SurfaceAreaComparison, global::OblaLio.Api.V23.SearchCriteria.SizeComparison>()), options);
             }
 
             /// <summary>
@@ -921,7 +921,7 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
             /// <param name="seed">A seed body to compare against.</param>
             /// <param name="options">The power select options.</param>
             /// <param name="comparison">The thickness comparison type.</param>
-            public static IPowerSelection ByMidsurfaceThickness(ISelection seed, PowerSelectOptions options = null, Api.V23.SearchCriteria.SizeComparison comparison = Api.V23.SearchCriteria.SizeComparison.SmallerOrEqual)
+            public static IPowerSelection ByMidsurfaceThickness(ISelection seed, PowerSelectOptions options = null, global::OblaLio.Api.V23.SearchCriteria.SizeComparison comparison = global::OblaLio.Api.V23.SearchCriteria.SizeComparison.SmallerOrEqual)
             {
                 if (options == null)
                 {
@@ -930,7 +930,7 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
                 var body = GetNominalBodyFromSelection(seed, ref options);
                 // The "as" cast gives null when the seed body is not a midsurface body, so the
                 // relation is then created with no body and a thickness of 0.
-                return new PowerSelection(RelationSearch.CreateMidsurfaceBodyThicknessRelation(options.ConvertToSearchInfo(), body as INominalMidsurfaceBody, 0.00, comparison.ConvertEnum<MidsurfaceBodyThicknessRelation.ThicknessComparison, Api.V23.SearchCriteria.SizeComparison>()), options);
+                return new PowerSelection(RelationSearch.CreateMidsurfaceBodyThicknessRelation(options.ConvertToSearchInfo(), body as INominalMidsurfaceBody, 0.00, comparison.ConvertEnum<MidsurfaceBodyThicknessRelation.ThicknessComparison, global::OblaLio.Api.V23.SearchCriteria.SizeComparison>()), options);
             }
 
             /// <summary>
@@ -939,13 +939,13 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
             /// <param name="thickness">The seed thickness.</param>
             /// <param name="options">The power select options.</param>
             /// <param name="comparison">The thickness comparison type.</param>
-            public static IPowerSelection ByMidsurfaceThickness(double thickness, PowerSelectOptions options = null, Api.V23.SearchCriteria.SizeComparison comparison = Api.V23.SearchCriteria.SizeComparison.SmallerOrEqual)
+            public static IPowerSelection ByMidsurfaceThickness(double thickness, PowerSelectOptions options = null, global::OblaLio.Api.V23.SearchCriteria.SizeComparison comparison = global::OblaLio.Api.V23.SearchCriteria.SizeComparison.SmallerOrEqual)
             {
                 if (options == null)
                 {
                     options = new PowerSelectOptions();
                 }
-                return new PowerSelection(RelationSearch.CreateMidsurfaceBodyThicknessRelation(options.ConvertToSearchInfo(), null, thickness, comparison.ConvertEnum<MidsurfaceBodyThicknessRelation.ThicknessComparison, Api.V23.SearchCriteria.SizeComparison>()), options);
+                return new PowerSelection(RelationSearch.CreateMidsurfaceBodyThicknessRelation(options.ConvertToSearchInfo(), null, thickness, comparison.ConvertEnum<MidsurfaceBodyThicknessRelation.ThicknessComparison, global::OblaLio.Api.V23.SearchCriteria.SizeComparison>()), options);
             }
 
             /// <summary>
@@ -1038,14 +1038,14 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
             /// <param name="seed">A selection containing a seed edge to compare against.</param>
             /// <param name="options">The power select options.</param>
             /// <param name="comparison">The length comparison type.</param>
-            public static IPowerSelection ByLength(ISelection seed, PowerSelectOptions options = null, Api.V23.SearchCriteria.SizeComparison comparison = Api.V23.SearchCriteria.SizeComparison.Equal)
+            public static IPowerSelection ByLength(ISelection seed, PowerSelectOptions options = null, global::OblaLio.Api.V23.SearchCriteria.SizeComparison comparison = global::OblaLio.Api.V23.SearchCriteria.SizeComparison.Equal)
             {
                 if (options == null)
                 {
                     options = new PowerSelectOptions();
                 }
                 var edge = GetNominalEdgeFromSelection(seed, ref options);
-                return new PowerSelection(RelationSearch.CreateSameLengthRelation(options.ConvertToSearchInfo(), edge, 0.00, comparison.ConvertEnum<OblaLio.Inference.SizeComparison, Api.V23.SearchCriteria.SizeComparison>()), options);
+                return new PowerSelection(RelationSearch.CreateSameLengthRelation(options.ConvertToSearchInfo(), edge, 0.00, comparison.ConvertEnum<OblaLio.Inference.SizeComparison, global::OblaLio.Api.V23.SearchCriteria.SizeComparison>()), options);
             }
 
             /// <summary>
@@ -1054,13 +1054,13 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
             /// <param name="length">The seed length to compare against.</param>
             /// <param name="options">The power select options.</param>
             /// <param name="comparison">The length comparison type.</param>
-            public static IPowerSelection ByLength(double length, PowerSelectOptions options = null, Api.V23.SearchCriteria.SizeComparison comparison = Api.V23.SearchCriteria.SizeComparison.Equal)
+            public static IPowerSelection ByLength(double length, PowerSelectOptions options = null, global::OblaLio.Api.V23.SearchCriteria.SizeComparison comparison = global::OblaLio.Api.V23.SearchCriteria.SizeComparison.Equal)
             {
                 if (options == null)
                 {
                     options = new PowerSelectOptions();
                 }
-                return new PowerSelection(RelationSearch.CreateSameLengthRelation(options.ConvertToSearchInfo(), null, length, comparison.ConvertEnum<OblaLio.Inference.SizeComparison, Api.V23.SearchCriteria.SizeComparison>()), options);
+                return new PowerSelection(RelationSearch.CreateSameLengthRelation(options.ConvertToSearchInfo(), null, length, comparison.ConvertEnum<OblaLio.Inference.SizeComparison, global::OblaLio.Api.V23.SearchCriteria.SizeComparison>()), options);
             }
 
             /// <summary>
@@ -1069,14 +1069,14 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
             /// <param name="seed">A selection containing the seed edge to compare against.</param>
             /// <param name="options">The power select options.</param>
             /// <param name="comparison">The length comparison type.</param>
-            public static IPowerSelection ByLengthAndDirection(ISelection seed, PowerSelectOptions options = null, Api.V23.SearchCriteria.SizeComparison comparison = Api.V23.SearchCriteria.SizeComparison.Equal)
+            public static IPowerSelection ByLengthAndDirection(ISelection seed, PowerSelectOptions options = null, global::OblaLio.Api.V23.SearchCriteria.SizeComparison comparison = global::OblaLio.Api.V23.SearchCriteria.SizeComparison.Equal)
             {
                 if (options == null)
                 {
                     options = new PowerSelectOptions();
                 }
                 var edge = GetNominalEdgeFromSelection(seed, ref options);
-                return new PowerSelection(RelationSearch.CreateSameLengthSameOrientationRelation(options.ConvertToSearchInfo(), edge, null, null, comparison.ConvertEnum<OblaLio.Inference.SizeComparison, Api.V23.SearchCriteria.SizeComparison>()), options);
+                return new PowerSelection(RelationSearch.CreateSameLengthSameOrientationRelation(options.ConvertToSearchInfo(), edge, null, null, comparison.ConvertEnum<OblaLio.Inference.SizeComparison, global::OblaLio.Api.V23.SearchCriteria.SizeComparison>()), options);
             }
 
             /// <summary>
@@ -1086,14 +1086,14 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
             /// <param name="direction">The seed direction to compare against.</param>
             /// <param name="options">The power select options.</param>
             /// <param name="comparison">The length comparison type.</param>
-            public static IPowerSelection ByLengthAndDirection(double length, Geometry.Direction direction, PowerSelectOptions options = null, Api.V23.SearchCriteria.SizeComparison comparison = Api.V23.SearchCriteria.SizeComparison.Equal)
+            public static IPowerSelection ByLengthAndDirection(double length, Geometry.Direction direction, PowerSelectOptions options = null, global::OblaLio.Api.V23.SearchCriteria.SizeComparison comparison = global::OblaLio.Api.V23.SearchCriteria.SizeComparison.Equal)
             {
                 if (options == null)
                 {
                     options = new PowerSelectOptions();
                 }
 
-                return new PowerSelection(RelationSearch.CreateSameLengthSameOrientationRelation(options.ConvertToSearchInfo(), null, length, Geometry.Direction.Unwrap("direction", direction), comparison.ConvertEnum<OblaLio.Inference.SizeComparison, Api.V23.SearchCriteria.SizeComparison>()), options);
+                return new PowerSelection(RelationSearch.CreateSameLengthSameOrientationRelation(options.ConvertToSearchInfo(), null, length, Geometry.Direction.Unwrap("direction", direction), comparison.ConvertEnum<OblaLio.Inference.SizeComparison, global::OblaLio.Api.V23.SearchCriteria.SizeComparison>()), options);
             }
 
             /// <summary>
@@ -1103,7 +1103,7 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
             /// <param name="faceSelection">A selection containing a face that should contain the edge.</param>
             /// <param name="options">The power select options.</param>
             /// <param name="comparison">The length comparison type.</param>
-            public static IPowerSelection ByLengthSameFace(ISelection seed, ISelection faceSelection, PowerSelectOptions options = null, Api.V23.SearchCriteria.SizeComparison comparison = Api.V23.SearchCriteria.SizeComparison.Equal)
+            public static IPowerSelection ByLengthSameFace(ISelection seed, ISelection faceSelection, PowerSelectOptions options = null, global::OblaLio.Api.V23.SearchCriteria.SizeComparison comparison = global::OblaLio.Api.V23.SearchCriteria.SizeComparison.Equal)
             {
                 if (options == null)
                 {
@@ -1115,7 +1115,7 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
                 // The face selection is checked with its own throwaway options object, so only the
                 // edge seed is stored in options.Seed. ConvertToSearchInfo is not used on this
                 // path.
-                return new PowerSelection(RelationSearch.CreateSameLengthSameFaceRelation(Faces.GetNominalFaceFromSelection(faceSelection, ref faceOptions), edge, 0.00, comparison.ConvertEnum<OblaLio.Inference.SizeComparison, Api.V23.SearchCriteria.SizeComparison>()), options);
+                return new PowerSelection(RelationSearch.CreateSameLengthSameFaceRelation(Faces.GetNominalFaceFromSelection(faceSelection, ref faceOptions), edge, 0.00, comparison.ConvertEnum<OblaLio.Inference.SizeComparison, global::OblaLio.Api.V23.SearchCriteria.SizeComparison>()), options);
             }
 
             /// <summary>
@@ -1125,14 +1125,14 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
             /// <param name="faceSelection">A selection containing a face that should contain the edge.</param>
             /// <param name="options">The power select options.</param>
             /// <param name="comparison">The length comparison type.</param>
-            public static IPowerSelection ByLengthSameFace(double length, ISelection faceSelection, PowerSelectOptions options = null, Api.V23.SearchCriteria.SizeComparison comparison = Api.V23.SearchCriteria.SizeComparison.Equal)
+            public static IPowerSelection ByLengthSameFace(double length, ISelection faceSelection, PowerSelectOptions options = null, global::OblaLio.Api.V23.SearchCriteria.SizeComparison comparison = global::OblaLio.Api.V23.SearchCriteria.SizeComparison.Equal)
             {
                 if (options == null)
                 {
                     options = new PowerSelectOptions();
                 }
                 var faceOptions = new PowerSelectOptions();
-                return new PowerSelection(RelationSearch.CreateSameLengthSameFaceRelation(Faces.GetNominalFaceFromSelection(faceSelection, ref faceOptions), null, length, comparison.ConvertEnum<OblaLio.Inference.SizeComparison, Api.V23.SearchCriteria.SizeComparison>()), options);
+                return new PowerSelection(RelationSearch.CreateSameLengthSameFaceRelation(Faces.GetNominalFaceFromSelection(faceSelection, ref faceOptions), null, length, comparison.ConvertEnum<OblaLio.Inference.SizeComparison, global::OblaLio.Api.V23.SearchCriteria.SizeComparison>()), options);
             }
 
             /// <summary>
@@ -1171,7 +1171,7 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
             /// <param name="seed">A selection containing the seed edge to compare against.</param>
             /// <param name="options">The power select options.</param>
             /// <param name="comparison">The radius comparison type.</param>
-            public static IPowerSelection BySurfaceHoleRadius(ISelection seed, PowerSelectOptions options = null, Api.V23.SearchCriteria.SizeComparison comparison = Api.V23.SearchCriteria.SizeComparison.Equal)
+            public static IPowerSelection BySurfaceHoleRadius(ISelection seed, PowerSelectOptions options = null, global::OblaLio.Api.V23.SearchCriteria.SizeComparison comparison = global::OblaLio.Api.V23.SearchCriteria.SizeComparison.Equal)
             {
                 if (options == null)
                 {
@@ -1182,7 +1182,7 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
                 var searchCriteria = new LoopSearchCriteria(new LoopSearchInfo(options.ConvertToSearchInfo())
                 {
                     Seed = SelectionMethods.GetEvaluations(seed)
-                }, comparison.ConvertEnum<OblaLio.Inference.SizeComparison, Api.V23.SearchCriteria.SizeComparison>());
+                }, comparison.ConvertEnum<OblaLio.Inference.SizeComparison, global::OblaLio.Api.V23.SearchCriteria.SizeComparison>());
                 var result = searchCriteria.ExecuteFindGroup();
 
                 if (result == null)
@@ -1201,7 +1201,7 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
             /// <param name="radius">The seed radius to compare against.</param>
             /// <param name="options">The power select options.</param>
             /// <param name="comparison">The radius comparison type.</param>
-            public static IPowerSelection BySurfaceHoleRadius(double radius, PowerSelectOptions options = null, Api.V23.SearchCriteria.SizeComparison comparison = Api.V23.SearchCriteria.SizeComparison.Equal)
+            public static IPowerSelection BySurfaceHoleRadius(double radius, PowerSelectOptions options = null, global::OblaLio.Api.V23.SearchCriteria.SizeComparison comparison = global::OblaLio.Api.V23.SearchCriteria.SizeComparison.Equal)
             {
                 if (options == null)
                 {
@@ -1210,7 +1210,7 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
                 var searchCriteria = new LoopSearchCriteria(new LoopSearchInfo(options.ConvertToSearchInfo())
                 {
                     Radius = radius
-                }, comparison.ConvertEnum<OblaLio.Inference.SizeComparison, Api.V23.SearchCriteria.SizeComparison>());
+                }, comparison.ConvertEnum<OblaLio.Inference.SizeComparison, global::OblaLio.Api.V23.SearchCriteria.SizeComparison>());
                 var result = searchCriteria.ExecuteFindGroup();
 
                 if (result == null)
@@ -1274,14 +1274,14 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
             /// <param name="seed">A selection containing the seed edge to compare against.</param>
             /// <param name="options">The power select options.</param>
             /// <param name="comparison">The element size comparison type.</param>
-            public static IPowerSelection WithMeshControlSize(ISelection seed, PowerSelectOptions options = null, Api.V23.SearchCriteria.SizeComparison comparison = Api.V23.SearchCriteria.SizeComparison.Equal)
+            public static IPowerSelection WithMeshControlSize(ISelection seed, PowerSelectOptions options = null, global::OblaLio.Api.V23.SearchCriteria.SizeComparison comparison = global::OblaLio.Api.V23.SearchCriteria.SizeComparison.Equal)
             {
                 if (options == null)
                 {
                     options = new PowerSelectOptions();
                 }
                 var edge = GetNominalEdgeFromSelection(seed, ref options);
-                return new PowerSelection(RelationSearch.CreateWithMeshControlSizeRelation(options.ConvertToSearchInfo(), edge, 0.00, comparison.ConvertEnum<MeshEdgeControlElementSizeRelation.MeshEdgeControlElementSizeComparison, Api.V23.SearchCriteria.SizeComparison>()), options);
+                return new PowerSelection(RelationSearch.CreateWithMeshControlSizeRelation(options.ConvertToSearchInfo(), edge, 0.00, comparison.ConvertEnum<MeshEdgeControlElementSizeRelation.MeshEdgeControlElementSizeComparison, global::OblaLio.Api.V23.SearchCriteria.SizeComparison>()), options);
             }
 
             /// <summary>
@@ -1290,13 +1290,13 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
             /// <param name="size">The seed size to compare against.</param>
             /// <param name="options">The power select options.</param>
             /// <param name="comparison">The element size comparison type.</param>
-            public static IPowerSelection WithMeshControlSize(double size, PowerSelectOptions options = null, Api.V23.SearchCriteria.SizeComparison comparison = Api.V23.SearchCriteria.SizeComparison.Equal)
+            public static IPowerSelection WithMeshControlSize(double size, PowerSelectOptions options = null, global::OblaLio.Api.V23.SearchCriteria.SizeComparison comparison = global::OblaLio.Api.V23.SearchCriteria.SizeComparison.Equal)
             {
                 if (options == null)
                 {
                     options = new PowerSelectOptions();
                 }
-                return new PowerSelection(RelationSearch.CreateWithMeshControlSizeRelation(options.ConvertToSearchInfo(), null, size, comparison.ConvertEnum<MeshEdgeControlElementSizeRelation.MeshEdgeControlElementSizeComparison, Api.V23.SearchCriteria.SizeComparison>()), options);
+                return new PowerSelection(RelationSearch.CreateWithMeshControlSizeRelation(options.ConvertToSearchInfo(), null, size, comparison.ConvertEnum<MeshEdgeControlElementSizeRelation.MeshEdgeControlElementSizeComparison, global::OblaLio.Api.V23.SearchCriteria.SizeComparison>()), options);
             }
 
             /// <summary>
@@ -1305,7 +1305,7 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
             /// <param name="seed">A selection containing the seed edge to compare against.</param>
             /// <param name="options">The power select options.</param>
             /// <param name="comparison">The edge division comparison type.</param>
-            public static IPowerSelection WithMeshControlDivision(ISelection seed, PowerSelectOptions options = null, Api.V23.SearchCriteria.SizeComparison comparison = Api.V23.SearchCriteria.SizeComparison.Equal)
+            public static IPowerSelection WithMeshControlDivision(ISelection seed, PowerSelectOptions options = null, global::OblaLio.Api.V23.SearchCriteria.SizeComparison comparison = global::OblaLio.Api.V23.SearchCriteria.SizeComparison.Equal)
             {
                 if (options == null)
                 {
@@ -1313,7 +1313,7 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
                 }
                 var edge = GetNominalEdgeFromSelection(seed, ref options);
                 // Division is an int, so a seeded search passes 0 and not 0.00.
-                return new PowerSelection(RelationSearch.CreateWithMeshControlDivisionRelation(options.ConvertToSearchInfo(), edge, 0, comparison.ConvertEnum<MeshEdgeControlEdgeDivisionRelation.MeshEdgeControlEdgeDivisionComparison, Api.V23.SearchCriteria.SizeComparison>()), options);
+                return new PowerSelection(RelationSearch.CreateWithMeshControlDivisionRelation(options.ConvertToSearchInfo(), edge, 0, comparison.ConvertEnum<MeshEdgeControlEdgeDivisionRelation.MeshEdgeControlEdgeDivisionComparison, global::OblaLio.Api.V23.SearchCriteria.SizeComparison>()), options);
             }
 
             /// <summary>
@@ -1322,13 +1322,13 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
             /// <param name="division">The seed division to compare against.</param>
             /// <param name="options">The power select options.</param>
             /// <param name="comparison">The edge division comparison type.</param>
-            public static IPowerSelection WithMeshControlDivision(int division, PowerSelectOptions options = null, Api.V23.SearchCriteria.SizeComparison comparison = Api.V23.SearchCriteria.SizeComparison.Equal)
+            public static IPowerSelection WithMeshControlDivision(int division, PowerSelectOptions options = null, global::OblaLio.Api.V23.SearchCriteria.SizeComparison comparison = global::OblaLio.Api.V23.SearchCriteria.SizeComparison.Equal)
             {
                 if (options == null)
                 {
                     options = new PowerSelectOptions();
                 }
-                return new PowerSelection(RelationSearch.CreateWithMeshControlDivisionRelation(options.ConvertToSearchInfo(), null, division, comparison.ConvertEnum<MeshEdgeControlEdgeDivisionRelation.MeshEdgeControlEdgeDivisionComparison, Api.V23.SearchCriteria.SizeComparison>()), options);
+                return new PowerSelection(RelationSearch.CreateWithMeshControlDivisionRelation(options.ConvertToSearchInfo(), null, division, comparison.ConvertEnum<MeshEdgeControlEdgeDivisionRelation.MeshEdgeControlEdgeDivisionComparison, global::OblaLio.Api.V23.SearchCriteria.SizeComparison>()), options);
             }
         }
         #endregion
@@ -1551,7 +1551,7 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
             /// <param name="options">The power select options.</param>
             /// <param name="comparison">The face area comparison type.</param>
             /// <param name="surfaceType">The surface area type.</param>
-            public static IPowerSelection ByArea(double area, PowerSelectOptions options = null, Api.V23.SearchCriteria.SizeComparison comparison = Api.V23.SearchCriteria.SizeComparison.Equal, Api.V23.SearchCriteria.SurfaceType surfaceType = Api.V23.SearchCriteria.SurfaceType.All)
+            public static IPowerSelection ByArea(double area, PowerSelectOptions options = null, global::OblaLio.Api.V23.SearchCriteria.SizeComparison comparison = global::OblaLio.Api.V23.SearchCriteria.SizeComparison.Equal, global::OblaLio.Api.V23.SearchCriteria.SurfaceType surfaceType = global::OblaLio.Api.V23.SearchCriteria.SurfaceType.All)
             {
                 if (options == null)
                 {
@@ -1560,11 +1560,11 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
                 // Null means no surface-type filter. SurfaceType.All is not converted, because the
                 // internal enum is only set for a specific type.
                 OblaLio.Geometry.SurfaceType? type = null;
-                if (surfaceType != Api.V23.SearchCriteria.SurfaceType.All)
+                if (surfaceType != global::OblaLio.Api.V23.SearchCriteria.SurfaceType.All)
                 {
-                    type = surfaceType.ConvertEnum<OblaLio.Geometry.SurfaceType, Api.V23.SearchCriteria.SurfaceType>();
+                    type = surfaceType.ConvertEnum<OblaLio.Geometry.SurfaceType, global::OblaLio.Api.V23.SearchCriteria.SurfaceType>();
                 }
-                return new PowerSelection(RelationSearch.CreateFaceAreaRelation(options.ConvertToSearchInfo(), new List<INominalFace>(), () => OblaLio.UserInterface.ScriptHelper.AbortRequested, null, area, type, comparison.ConvertEnum<OblaLio.Inference.SizeComparison, Api.V23.SearchCriteria.SizeComparison>()), options);
+                return new PowerSelection(RelationSearch.CreateFaceAreaRelation(options.ConvertToSearchInfo(), new List<INominalFace>(), () => OblaLio.UserInterface.ScriptHelper.AbortRequested, null, area, type, comparison.ConvertEnum<OblaLio.Inference.SizeComparison, global::OblaLio.Api.V23.SearchCriteria.SizeComparison>()), options);
             }
 
             /// <summary>
@@ -1573,14 +1573,14 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
             /// <param name="seed">A selection containing a seed face to compare against.</param>
             /// <param name="options">The power select options.</param>
             /// <param name="comparison">The face area comparison type.</param>
-            public static IPowerSelection ByArea(ISelection seed, PowerSelectOptions options = null, Api.V23.SearchCriteria.SizeComparison comparison = Api.V23.SearchCriteria.SizeComparison.Equal)
+            public static IPowerSelection ByArea(ISelection seed, PowerSelectOptions options = null, global::OblaLio.Api.V23.SearchCriteria.SizeComparison comparison = global::OblaLio.Api.V23.SearchCriteria.SizeComparison.Equal)
             {
                 if (options == null)
                 {
                     options = new PowerSelectOptions();
                 }
                 var face = GetNominalFaceFromSelection(seed, ref options);
-                return new PowerSelection(RelationSearch.CreateFaceAreaRelation(options.ConvertToSearchInfo(), new List<INominalFace>(), () => OblaLio.UserInterface.ScriptHelper.AbortRequested, face, 0.00, null, comparison.ConvertEnum<OblaLio.Inference.SizeComparison, Api.V23.SearchCriteria.SizeComparison>()), options);
+                return new PowerSelection(RelationSearch.CreateFaceAreaRelation(options.ConvertToSearchInfo(), new List<INominalFace>(), () => OblaLio.UserInterface.ScriptHelper.AbortRequested, face, 0.00, null, comparison.ConvertEnum<OblaLio.Inference.SizeComparison, global::OblaLio.Api.V23.SearchCriteria.SizeComparison>()), options);
             }
 
             /// <summary>
@@ -1605,7 +1605,7 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
             /// <param name="options">The power select options.</param>
             /// <param name="comparison">The face area comparison type.</param>
             /// <param name="surfaceType">The surface area type.</param>
-            public static IPowerSelection ByAreaRange(ISelection seed, PowerSelectOptions options = null, Api.V23.SearchCriteria.SizeComparison comparison = Api.V23.SearchCriteria.SizeComparison.Equal, Api.V23.SearchCriteria.SurfaceType surfaceType = Api.V23.SearchCriteria.SurfaceType.All)
+            public static IPowerSelection ByAreaRange(ISelection seed, PowerSelectOptions options = null, global::OblaLio.Api.V23.SearchCriteria.SizeComparison comparison = global::OblaLio.Api.V23.SearchCriteria.SizeComparison.Equal, global::OblaLio.Api.V23.SearchCriteria.SurfaceType surfaceType = global::OblaLio.Api.V23.SearchCriteria.SurfaceType.All)
             {
                 if (options == null)
                 {
@@ -1623,7 +1623,7 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
             /// <param name="options">The power select options.</param>
             /// <param name="comparison">The round type comparison.</param>
             /// <param name="type">The round type to be compared.</param>
-            public static IPowerSelection ByRoundRadius(double radius, PowerSelectOptions options = null, Api.V23.SearchCriteria.SizeComparison comparison = Api.V23.SearchCriteria.SizeComparison.Equal, Api.V23.SearchCriteria.RoundType type = Api.V23.SearchCriteria.RoundType.All)
+            public static IPowerSelection ByRoundRadius(double radius, PowerSelectOptions options = null, global::OblaLio.Api.V23.SearchCriteria.SizeComparison comparison = global::OblaLio.Api.V23.SearchCriteria.SizeComparison.Equal, global::OblaLio.Api.V23.SearchCriteria.RoundType type = global::OblaLio.Api.V23.SearchCriteria.RoundType.All)
             {
                 if (options == null)
                 {
@@ -1646,7 +1646,7 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
             /// <param name="options">The power select options.</param>
             /// <param name="comparison">The round type comparison.</param>
             /// <param name="type">The round type to be compared.</param>
-            public static IPowerSelection ByRoundRadius(ISelection seed, PowerSelectOptions options = null, Api.V23.SearchCriteria.SizeComparison comparison = Api.V23.SearchCriteria.SizeComparison.Equal, Api.V23.SearchCriteria.RoundType type = Api.V23.SearchCriteria.RoundType.All)
+            public static IPowerSelection ByRoundRadius(ISelection seed, PowerSelectOptions options = null, global::OblaLio.Api.V23.SearchCriteria.SizeComparison comparison = global::OblaLio.Api.V23.SearchCriteria.SizeComparison.Equal, global::OblaLio.Api.V23.SearchCriteria.RoundType type = global::OblaLio.Api.V23.SearchCriteria.RoundType.All)
             {
                 if (options == null)
                 {
@@ -1667,7 +1667,7 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
             /// <param name="radius">The seed radius to compare against.</param>
             /// <param name="options">The power select options.</param>
             /// <param name="comparison">The radius comparison type.</param>
-            public static IPowerSelection BySurfaceHoleRadius(double radius, PowerSelectOptions options = null, Api.V23.SearchCriteria.SizeComparison comparison = Api.V23.SearchCriteria.SizeComparison.Equal)
+            public static IPowerSelection BySurfaceHoleRadius(double radius, PowerSelectOptions options = null, global::OblaLio.Api.V23.SearchCriteria.SizeComparison comparison = global::OblaLio.Api.V23.SearchCriteria.SizeComparison.Equal)
             {
                 if (options == null)
                 {
@@ -1682,7 +1682,7 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
             /// <param name="seed">A selection containing the seed face to compare against.</param>
             /// <param name="options">The power select options.</param>
             /// <param name="comparison">The radius comparison type.</param>
-            public static IPowerSelection BySurfaceHoleRadius(ISelection seed, PowerSelectOptions options = null, Api.V23.SearchCriteria.SizeComparison comparison = Api.V23.SearchCriteria.SizeComparison.Equal)
+            public static IPowerSelection BySurfaceHoleRadius(ISelection seed, PowerSelectOptions options = null, global::OblaLio.Api.V23.SearchCriteria.SizeComparison comparison = global::OblaLio.Api.V23.SearchCriteria.SizeComparison.Equal)
             {
                 if (options == null)
                 {
@@ -1698,13 +1698,13 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
             /// <param name="length">The seed length to compare against.</param>
             /// <param name="options">The power select options.</param>
             /// <param name="comparison">The length comparison type.</param>
-            public static IPowerSelection ByChamferLength(double length, PowerSelectOptions options = null, Api.V23.SearchCriteria.SizeComparison comparison = Api.V23.SearchCriteria.SizeComparison.Equal)
+            public static IPowerSelection ByChamferLength(double length, PowerSelectOptions options = null, global::OblaLio.Api.V23.SearchCriteria.SizeComparison comparison = global::OblaLio.Api.V23.SearchCriteria.SizeComparison.Equal)
             {
                 if (options == null)
                 {
                     options = new PowerSelectOptions();
                 }
-                return new PowerSelection(RelationSearch.CreateChamfersRelation(options.ConvertToSearchInfo(), new List<INominalFace>(), () => OblaLio.UserInterface.ScriptHelper.AbortRequested, null, length, comparison.ConvertEnum<OblaLio.Inference.SizeComparison, Api.V23.SearchCriteria.SizeComparison>()), options);
+                return new PowerSelection(RelationSearch.CreateChamfersRelation(options.ConvertToSearchInfo(), new List<INominalFace>(), () => OblaLio.UserInterface.ScriptHelper.AbortRequested, null, length, comparison.ConvertEnum<OblaLio.Inference.SizeComparison, global::OblaLio.Api.V23.SearchCriteria.SizeComparison>()), options);
             }
 
             /// <summary>
@@ -1713,14 +1713,14 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
             /// <param name="seed">A selection containing the seed face to compare against.</param>
             /// <param name="options">The power select options.</param>
             /// <param name="comparison">The length comparison type.</param>
-            public static IPowerSelection ByChamferLength(ISelection seed, PowerSelectOptions options = null, Api.V23.SearchCriteria.SizeComparison comparison = Api.V23.SearchCriteria.SizeComparison.Equal)
+            public static IPowerSelection ByChamferLength(ISelection seed, PowerSelectOptions options = null, global::OblaLio.Api.V23.SearchCriteria.SizeComparison comparison = global::OblaLio.Api.V23.SearchCriteria.SizeComparison.Equal)
             {
                 if (options == null)
                 {
                     options = new PowerSelectOptions();
                 }
                 var face = GetNominalFaceFromSelection(seed, ref options);
-                return new PowerSelection(RelationSearch.CreateChamfersRelation(options.ConvertToSearchInfo(), new List<INominalFace>(), () => OblaLio.UserInterface.ScriptHelper.AbortRequested, face, 0.00, comparison.ConvertEnum<OblaLio.Inference.SizeComparison, Api.V23.SearchCriteria.SizeComparison>()), options);
+                return new PowerSelection(RelationSearch.CreateChamfersRelation(options.ConvertToSearchInfo(), new List<INominalFace>(), () => OblaLio.UserInterface.ScriptHelper.AbortRequested, face, 0.00, comparison.ConvertEnum<OblaLio.Inference.SizeComparison, global::OblaLio.Api.V23.SearchCriteria.SizeComparison>()), options);
             }
 
             /// <summary>
@@ -1728,7 +1728,7 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
             /// </summary>
             /// <param name="options">The power select options.</param>
             /// <param name="type">The round type to be selected.</param>
-            public static IPowerSelection ByVariableRound(PowerSelectOptions options = null, Api.V23.SearchCriteria.RoundType type = Api.V23.SearchCriteria.RoundType.All)
+            public static IPowerSelection ByVariableRound(PowerSelectOptions options = null, global::OblaLio.Api.V23.SearchCriteria.RoundType type = global::OblaLio.Api.V23.SearchCriteria.RoundType.All)
             {
                 if (options == null)
                 {
@@ -1820,7 +1820,7 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
             /// </summary>
             /// <param name="seed">The seed face.</param>
             /// <param name="type">The round type.</param>
-            public static IPowerSelection ByRoundChain(ISelection seed, Api.V23.SearchCriteria.RoundType type = Api.V23.SearchCriteria.RoundType.All)
+            public static IPowerSelection ByRoundChain(ISelection seed, global::OblaLio.Api.V23.SearchCriteria.RoundType type = global::OblaLio.Api.V23.SearchCriteria.RoundType.All)
             {
                 var powerSelectOptions = new PowerSelectOptions();
                 var rel = RelationSearch.CreateFilletChainRelation(GetNominalFaceFromSelection(seed, ref powerSelectOptions)) as FilletFaceRelation;
@@ -1950,14 +1950,14 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
             /// <param name="seed">A selection containing the seed face to compare against.</param>
             /// <param name="options">The power select options.</param>
             /// <param name="comparison">The element size comparison type.</param>
-            public static IPowerSelection WithMeshControlSize(ISelection seed, PowerSelectOptions options = null, Api.V23.SearchCriteria.SizeComparison comparison = Api.V23.SearchCriteria.SizeComparison.Equal)
+            public static IPowerSelection WithMeshControlSize(ISelection seed, PowerSelectOptions options = null, global::OblaLio.Api.V23.SearchCriteria.SizeComparison comparison = global::OblaLio.Api.V23.SearchCriteria.SizeComparison.Equal)
             {
                 if (options == null)
                 {
                     options = new PowerSelectOptions();
                 }
                 var face = GetNominalFaceFromSelection(seed, ref options);
-                return new PowerSelection(RelationSearch.CreateFaceWithMeshControlSizeRelation(options.ConvertToSearchInfo(), face, 0.00, comparison.ConvertEnum<MeshFaceControlElementSizeRelation.MeshFaceControlElementSizeComparison, Api.V23.SearchCriteria.SizeComparison>()), options);
+                return new PowerSelection(RelationSearch.CreateFaceWithMeshControlSizeRelation(options.ConvertToSearchInfo(), face, 0.00, comparison.ConvertEnum<MeshFaceControlElementSizeRelation.MeshFaceControlElementSizeComparison, global::OblaLio.Api.V23.SearchCriteria.SizeComparison>()), options);
             }
 
             /// <summary>
@@ -1966,13 +1966,13 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
             /// <param name="size">The seed element size to compare against.</param>
             /// <param name="options">The power select options.</param>
             /// <param name="comparison">The size comparison type.</param>
-            public static IPowerSelection WithMeshControlSize(double size, PowerSelectOptions options = null, Api.V23.SearchCriteria.SizeComparison comparison = Api.V23.SearchCriteria.SizeComparison.Equal)
+            public static IPowerSelection WithMeshControlSize(double size, PowerSelectOptions options = null, global::OblaLio.Api.V23.SearchCriteria.SizeComparison comparison = global::OblaLio.Api.V23.SearchCriteria.SizeComparison.Equal)
             {
                 if (options == null)
                 {
                     options = new PowerSelectOptions();
                 }
-                return new PowerSelection(RelationSearch.CreateFaceWithMeshControlSizeRelation(options.ConvertToSearchInfo(), null, size, comparison.ConvertEnum<MeshFaceControlElementSizeRelation.MeshFaceControlElementSizeComparison, Api.V23.SearchCriteria.SizeComparison>()), options);
+                return new PowerSelection(RelationSearch.CreateFaceWithMeshControlSizeRelation(options.ConvertToSearchInfo(), null, size, comparison.ConvertEnum<MeshFaceControlElementSizeRelation.MeshFaceControlElementSizeComparison, global::OblaLio.Api.V23.SearchCriteria.SizeComparison>()), options);
             }
 
             /// <summary>

@@ -13,25 +13,25 @@ namespace OblaLio.Api.V23.Scripting.Selection
 		/// Only faces whose geometry really is a sphere are entered here, so Spheres and
 		/// FilterByRadius skip any face without sphere geometry.
 		/// </summary>
-		private readonly Dictionary<IDesignFace, Api.V23.Geometry.Sphere> _map = new Dictionary<IDesignFace, Api.V23.Geometry.Sphere>();
+		private readonly Dictionary<IDesignFace, global::OblaLio.Api.V23.Geometry.Sphere> _map = new Dictionary<IDesignFace, global::OblaLio.Api.V23.Geometry.Sphere>();
 
 		internal SphereSelection(IList<ISphereFaceItem> items, int index)
 				: base(items, index)
 		{
 		}
 
-		public ICollection<Api.V23.Geometry.Sphere> Spheres
+		public ICollection<global::OblaLio.Api.V23.Geometry.Sphere> Spheres
 		{
 			get { return _map.Values; }
 		}
 
 		internal SphereSelection(ICollection<IDesignFace> spheres)
-				: base(spheres.Select(f => (ISphereFaceItem)new SphereFaceItem(f, ((f.Shape as Api.V23.Geometry.ISurfaceShape).Geometry as Api.V23.Geometry.Sphere))).ToList(), 0)
+				: base(spheres.Select(f => (ISphereFaceItem)new SphereFaceItem(f, ((f.Shape as global::OblaLio.Api.V23.Geometry.ISurfaceShape).Geometry as global::OblaLio.Api.V23.Geometry.Sphere))).ToList(), 0)
 		{
 			_spheres = spheres;
 			foreach (var sphere in spheres)
 			{
-				var geom = sphere.Shape.Geometry as Api.V23.Geometry.Sphere;
+				var geom = sphere.Shape.Geometry as global::OblaLio.Api.V23.Geometry.Sphere;
 				if (geom != null)
 				{
 					_map[sphere] = geom;

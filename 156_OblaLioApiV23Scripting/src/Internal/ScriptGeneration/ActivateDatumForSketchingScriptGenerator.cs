@@ -5,7 +5,7 @@ using OblaLio.Commands;
 using OblaLio.Scripting;
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
-    public class ActivateDatumForSketchingScriptGenerator : Api.Scripting.ScriptGenerator<ActivateDatumForSketchingCommandInitializer>
+    public class ActivateDatumForSketchingScriptGenerator : global::OblaLio.Api.Scripting.ScriptGenerator<ActivateDatumForSketchingCommandInitializer>
     {
         public override string GenerateScript(ActivateDatumForSketchingCommandInitializer initializer)
         {

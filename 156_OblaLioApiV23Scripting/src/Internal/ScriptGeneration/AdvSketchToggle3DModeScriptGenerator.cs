@@ -3,7 +3,7 @@ using OblaLio.Commands;
 using OblaLio.Scripting;
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
-    public class AdvSketchToggle3DModeScriptGenerator : Api.Scripting.ScriptGenerator<AdvSketchToggle3DModeCommandInitializer>
+    public class AdvSketchToggle3DModeScriptGenerator : global::OblaLio.Api.Scripting.ScriptGenerator<AdvSketchToggle3DModeCommandInitializer>
     {
         public override string GenerateScript(AdvSketchToggle3DModeCommandInitializer initializer)
         {

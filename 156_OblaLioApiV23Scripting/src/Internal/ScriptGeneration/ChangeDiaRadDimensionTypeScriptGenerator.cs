@@ -4,7 +4,7 @@ using OblaLio.Commands;
 using OblaLio.Scripting;
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
-    public class ChangeDiaRadDimensionTypeScriptGenerator : Api.Scripting.ScriptGenerator<ChangeDiaRadDimensionTypeCommandInitializer>
+    public class ChangeDiaRadDimensionTypeScriptGenerator : global::OblaLio.Api.Scripting.ScriptGenerator<ChangeDiaRadDimensionTypeCommandInitializer>
     {
         public override string GenerateScript(ChangeDiaRadDimensionTypeCommandInitializer initializer)
         {

@@ -3,7 +3,7 @@ using OblaLio.Commands;
 using OblaLio.UserInterface;
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
-    public class CreateDCMDimensionScriptGenerator : Api.Scripting.ScriptGenerator<CreateDCMDimensionCommandInitializer>
+    public class CreateDCMDimensionScriptGenerator : global::OblaLio.Api.Scripting.ScriptGenerator<CreateDCMDimensionCommandInitializer>
     {
         public override string GenerateScript(CreateDCMDimensionCommandInitializer initializer)
         {

@@ -6,7 +6,7 @@ using OblaLio.Geometry;
 using OblaLio.UserInterface;
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
-    public class CreateLineScriptGenerator : Api.Scripting.ScriptGenerator<CreateLineCommandInitializer>
+    public class CreateLineScriptGenerator : global::OblaLio.Api.Scripting.ScriptGenerator<CreateLineCommandInitializer>
     {
         public override string GenerateScript(CreateLineCommandInitializer initializer)
         {

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Text;
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
-    public class DCMActivateSuperSketchScriptGenerator : Api.Scripting.ScriptGenerator<DCMActivateSuperSketchCommandInitializer>
+    public class DCMActivateSuperSketchScriptGenerator : global::OblaLio.Api.Scripting.ScriptGenerator<DCMActivateSuperSketchCommandInitializer>
     {
         public override string GenerateScript(DCMActivateSuperSketchCommandInitializer initializer)
         {

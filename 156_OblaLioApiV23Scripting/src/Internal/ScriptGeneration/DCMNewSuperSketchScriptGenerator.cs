@@ -5,7 +5,7 @@ using OblaLio.Commands;
 using OblaLio.Scripting;
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
-    public class DCMNewSuperSketchScriptGenerator : Api.Scripting.ScriptGenerator<DCMNewSuperSketchCommandInitializer>
+    public class DCMNewSuperSketchScriptGenerator : global::OblaLio.Api.Scripting.ScriptGenerator<DCMNewSuperSketchCommandInitializer>
     {
         public override string GenerateScript(DCMNewSuperSketchCommandInitializer initializer)
         {

@@ -11,7 +11,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
     /// Moves or scales the curves and points selected in GeneratePreScript. That method must run
     /// first, or _selectionString is still null.
     /// </summary>
-    public class DragCurvesScriptGenerator : Api.Scripting.ScriptGenerator<DragCurvesCommandInitializer>
+    public class DragCurvesScriptGenerator : global::OblaLio.Api.Scripting.ScriptGenerator<DragCurvesCommandInitializer>
     {
         public override string GenerateScript(DragCurvesCommandInitializer initializer)
         {

@@ -4,7 +4,7 @@ using OblaLio.Commands;
 using OblaLio.Scripting;
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
-    public class EvaluateDimensionExpressionScriptGenerator : Api.Scripting.ScriptGenerator<EvaluateDimensionExpressionCommandInitializer>
+    public class EvaluateDimensionExpressionScriptGenerator : global::OblaLio.Api.Scripting.ScriptGenerator<EvaluateDimensionExpressionCommandInitializer>
     {
         public override string GenerateScript(EvaluateDimensionExpressionCommandInitializer initializer)
         {

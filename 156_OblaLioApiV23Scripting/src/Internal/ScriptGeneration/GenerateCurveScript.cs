@@ -18,7 +18,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
     /// spline selection text that GenerateScript and the shape generators read through this
     /// instance.
     /// </summary>
-    public class GenerateCurveScript : Api.Scripting.ScriptGenerator<SketchCurveModificationCommandInitializer>, IGenerateCurveScript
+    public class GenerateCurveScript : global::OblaLio.Api.Scripting.ScriptGenerator<SketchCurveModificationCommandInitializer>, IGenerateCurveScript
     {
         public override string GenerateScript(SketchCurveModificationCommandInitializer initializer)
         {
@@ -91,7 +91,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                 // per scripting context even when Unwrap yields null and no plane line is written.
                 UserInterface.Session.Current.ScriptingContext.HasRecordedSketch = true;
                 // Record any sketching mode changes.
-                IPlane sectionPlane = Api.V23.Geometry.Plane.Unwrap("plane", ViewHelper.GetSketchPlane());
+                IPlane sectionPlane = global::OblaLio.Api.V23.Geometry.Plane.Unwrap("plane", ViewHelper.GetSketchPlane());
                 if (sectionPlane != null)
                 {
                     // The plane assignment must come before the curve code so the replayed script
@@ -209,7 +209,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
         public ModifiedCurveTable Table { get; private set; }
         public NullableKeyMultiValueDictionary<IWireCurve, IWireCurve> Start { get; private set; }
         public NullableKeyMultiValueDictionary<IWireCurve, IWireCurve> End { get; private set; }
-        public NullableKeyMultiValueDictionary<IWireCurve, Api.V23.Geometry.ITrimmedCurve> Changes { get; private set; }
+        public NullableKeyMultiValueDictionary<IWireCurve, global::OblaLio.Api.V23.Geometry.ITrimmedCurve> Changes { get; private set; }
 
         public Dictionary<IWireCurve, RecordInfo> IdMap { get; private set; }
 
@@ -222,7 +222,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
         {
             Start = new NullableKeyMultiValueDictionary<IWireCurve, IWireCurve>();
             End = new NullableKeyMultiValueDictionary<IWireCurve, IWireCurve>();
-            Changes = new NullableKeyMultiValueDictionary<IWireCurve, Api.V23.Geometry.ITrimmedCurve>();
+            Changes = new NullableKeyMultiValueDictionary<IWireCurve, global::OblaLio.Api.V23.Geometry.ITrimmedCurve>();
             Options = initializer.Options;
             IdMap = new Dictionary<IWireCurve, RecordInfo>();
             // Precompute the record ids for each start curve and changed curve.

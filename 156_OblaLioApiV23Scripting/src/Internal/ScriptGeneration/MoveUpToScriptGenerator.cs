@@ -129,7 +129,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                 }
                 // The integer handle is cast to HandleAxis, so its values must stay in step with
                 // that enum.
-                result += string.Format("axis = {0}\n", ScriptingHelper.GenerateCodeForParameter((Api.V23.Scripting.Commands.HandleAxis)initializer.handleInt, null));
+                result += string.Format("axis = {0}\n", ScriptingHelper.GenerateCodeForParameter((global::OblaLio.Api.V23.Scripting.Commands.HandleAxis)initializer.handleInt, null));
                 result += GenerateOptions(initializer.options, initializer.maintainOrientation);
                 ICommandInfo commandInfo = initializer.CommandInfo;
                 // When command info is present its name is appended as an extra trailing argument;
@@ -202,7 +202,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                     else
                         result += string.Format("moveFrame = Frame.Create({0}, {1}, {2})\n", ScriptingHelper.GenerateCodeForParameter(initializer.frame.Origin, null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirX, null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirY, null));
                 }
-                result += string.Format("axis = {0}\n", ScriptingHelper.GenerateCodeForParameter((Api.V23.Scripting.Commands.HandleAxis)initializer.handleInt, null));
+                result += string.Format("axis = {0}\n", ScriptingHelper.GenerateCodeForParameter((global::OblaLio.Api.V23.Scripting.Commands.HandleAxis)initializer.handleInt, null));
                 result += GenerateOptions(initializer.options, initializer.maintainOrientation);
                 ICommandInfo commandInfo = initializer.CommandInfo;
                 string bodyTargetName = commandInfo == null ? string.Empty : ", " + commandInfo.Name;

@@ -10,7 +10,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
     /// <summary>
     ///  Create a Script for the RevolveEdgesAndSketch Commands (RevolveEdge and RevolveSketch)
     /// </summary>
-    public class RevolveEdgeScriptGenerator : Api.Scripting.ScriptGenerator<OblaLio.Commands.RevolveEdgesAndSketchCommandInitializer>
+    public class RevolveEdgeScriptGenerator : global::OblaLio.Api.Scripting.ScriptGenerator<OblaLio.Commands.RevolveEdgesAndSketchCommandInitializer>
     {
         /// <summary>
         /// Built once by GeneratePreScript and reused by GenerateScript, so the selection reflects

@@ -8,13 +8,13 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
     /// <summary>
     /// Create a Script for the RevolveFaces (Pull3D)
     /// </summary>
-    public class RevolveFacesScriptGenerator : Api.Scripting.ScriptGenerator<OblaLio.Commands.RevolveFacesCommandInitializer>
+    public class RevolveFacesScriptGenerator : global::OblaLio.Api.Scripting.ScriptGenerator<OblaLio.Commands.RevolveFacesCommandInitializer>
     {
         /// <summary>
         /// Stays null when the user's axis does not match the line actually used; GenerateScript
         /// then records the line directly.
         /// </summary>
-        Api.Scripting.IScriptSelectionObject axisRecord;
+        global::OblaLio.Api.Scripting.IScriptSelectionObject axisRecord;
         bool reversed;
 
         public override void GeneratePreScript(OblaLio.Commands.RevolveFacesCommandInitializer initializer)

@@ -9,7 +9,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
     /// <summary>
     /// Create a Script for the RevolveHelixEdgesAndSketch Command (RevolveEdges or RevolveSketch)
     /// </summary>
-    public class RevolveHelixEdgeScriptGenerator : Api.Scripting.ScriptGenerator<OblaLio.Commands.RevolveHelixEdgesAndSketchCommandInitializer>
+    public class RevolveHelixEdgeScriptGenerator : global::OblaLio.Api.Scripting.ScriptGenerator<OblaLio.Commands.RevolveHelixEdgesAndSketchCommandInitializer>
     {
         /// <summary>
         /// Filled in GeneratePreScript; GenerateScript assumes that ran first.

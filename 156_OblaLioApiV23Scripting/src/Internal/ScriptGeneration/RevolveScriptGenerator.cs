@@ -7,7 +7,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
     /// <summary>
     /// Create a Script for the RevolveFaces (Pull3D)
     /// </summary>
-    public class RevolveScriptGenerator : Api.Scripting.ScriptGenerator<OblaLio.Commands.Pull3D.RevolveFacesCommandScripter>
+    public class RevolveScriptGenerator : global::OblaLio.Api.Scripting.ScriptGenerator<OblaLio.Commands.Pull3D.RevolveFacesCommandScripter>
     {
         /// <summary>
         /// Computed entirely in GeneratePreScript; stays null if recording is off or building

@@ -8,7 +8,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
     /// <summary>
     /// Create a Script for the RotateFaces command
     /// </summary>
-    public class RotateFacesScriptGenerator : Api.Scripting.ScriptGenerator<OblaLio.Commands.RotateFacesCommandInitializer>
+    public class RotateFacesScriptGenerator : global::OblaLio.Api.Scripting.ScriptGenerator<OblaLio.Commands.RotateFacesCommandInitializer>
     {
         /// <summary>
         /// Captured before the command runs and reused when the script is generated.

@@ -7,7 +7,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
     /// <summary>
     /// Create a Script for the RevolveFacesTo Command
     /// </summary>
-    public class RotateUptoBodyScriptGenerator : Api.Scripting.ScriptGenerator<OblaLio.Commands.RotateUpToBodyCommandInitializer>
+    public class RotateUptoBodyScriptGenerator : global::OblaLio.Api.Scripting.ScriptGenerator<OblaLio.Commands.RotateUpToBodyCommandInitializer>
     {
         /// <summary>
         /// Holds both the selection line and the upToSelection line, both built before the command

@@ -1,0 +1,11 @@
+namespace OblaLio.Api.V23
+{
+    /// <summary>
+    /// Whether an annotation lives in model space or view space.
+    /// </summary>
+    public enum AnnotationSpace
+    {
+        Model,
+        View
+    }
+}
