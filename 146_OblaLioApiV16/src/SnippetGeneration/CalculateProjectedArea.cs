@@ -1,10 +1,11 @@
 using OblaLio.Api.Scripting;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
-using Snippet = ScriptEditorContracts.Snippet;
 
 namespace OblaLio.Api.V16.SnippetGeneration
 {
+    using Snippet = ScriptEditorContracts.Snippet;
+
     /// <exclude />
     public class CalculateProjectedArea : SnippetGenerator
     {

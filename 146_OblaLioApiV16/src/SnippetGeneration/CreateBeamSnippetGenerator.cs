@@ -1,9 +1,10 @@
 using System.Collections.Generic;
 using OblaLio.Api.Scripting;
-using Snippet = ScriptEditorContracts.Snippet;
 
 namespace OblaLio.Api.V16.SnippetGeneration
 {
+    using Snippet = ScriptEditorContracts.Snippet;
+
     /// <exclude />
     public class CreateBeamSnippetGenerator : SnippetGenerator
     {

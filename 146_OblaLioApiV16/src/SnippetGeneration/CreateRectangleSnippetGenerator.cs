@@ -4,10 +4,11 @@ using OblaLio.Api.V16;
 using OblaLio.Api.Scripting;
 using OblaLio.Geometry;
 using OblaLio.Api.V16.Scripting.Internal;
-using Snippet = ScriptEditorContracts.Snippet;
 
 namespace OblaLio.Api.V16.SnippetGeneration
 {
+    using Snippet = ScriptEditorContracts.Snippet;
+
 	#region SnippetGenerators
 	/// <summary>
 	/// Each generator exposes its examples only through the static Snippets member it inherits.

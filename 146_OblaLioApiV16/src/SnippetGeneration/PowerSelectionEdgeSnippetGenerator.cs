@@ -3,10 +3,11 @@ using OblaLio.Api.Scripting;
 using OblaLio.Api.V16;
 using OblaLio.Api.V16.Scripting;
 using OblaLio.Api.V16.Scripting.Internal;
-using Snippet = ScriptEditorContracts.Snippet;
 
 namespace OblaLio.Api.V16.SnippetGeneration
 {
+    using Snippet = ScriptEditorContracts.Snippet;
+
     /// <summary>
     /// Registers edge power selection examples, one by length value and one by a seed edge.
     /// </summary>

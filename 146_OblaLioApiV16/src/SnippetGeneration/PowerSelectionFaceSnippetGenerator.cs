@@ -3,10 +3,11 @@ using OblaLio.Api.Scripting;
 using OblaLio.Api.V16;
 using OblaLio.Api.V16.Scripting;
 using OblaLio.Api.V16.Scripting.Internal;
-using Snippet = ScriptEditorContracts.Snippet;
 
 namespace OblaLio.Api.V16.SnippetGeneration
 {
+    using Snippet = ScriptEditorContracts.Snippet;
+
     /// <summary>
     /// Registers face power selection examples, one by area value and one by a seed round face.
     /// </summary>

@@ -2,11 +2,12 @@ using System.Collections.Generic;
 using OblaLio.Api.Scripting;
 using OblaLio.Api.V16.Scripting.Internal;
 using OblaLio.Geometry;
-using Snippet = ScriptEditorContracts.Snippet;
 
 
 namespace OblaLio.Api.V16.SnippetGeneration
 {
+    using Snippet = ScriptEditorContracts.Snippet;
+
     /// <exclude />
     public class CreateBlockSnippetGenerator : SnippetGenerator
     {

@@ -2,10 +2,11 @@ using System.Collections.Generic;
 using OblaLio.Api.Scripting;
 using OblaLio.Api.V16.Scripting.Internal;
 using OblaLio.Numeric;
-using Snippet = ScriptEditorContracts.Snippet;
 
 namespace OblaLio.Api.V16.SnippetGeneration
 {
+    using Snippet = ScriptEditorContracts.Snippet;
+
 	/// <summary>
 	/// Registers a single shrink wrap example whose sizes are turned into script text through the
 	/// helper.

@@ -3,10 +3,11 @@ using OblaLio.Api.Scripting;
 using OblaLio.Api.V16.Scripting.Internal;
 using OblaLio.Api.V16;
 using OblaLio.Api.V16.Scripting;
-using Snippet = ScriptEditorContracts.Snippet;
 
 namespace OblaLio.Api.V16.SnippetGeneration
 {
+    using Snippet = ScriptEditorContracts.Snippet;
+
     /// <summary>
     /// Registers the 2D round examples: one picks a point on the first curve, the other gives a
     /// radius.

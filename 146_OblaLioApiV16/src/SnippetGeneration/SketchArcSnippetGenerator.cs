@@ -3,10 +3,11 @@ using OblaLio.Api.V16.Scripting.Internal;
 using OblaLio.Api.Scripting;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
-using Snippet = ScriptEditorContracts.Snippet;
 
 namespace OblaLio.Api.V16.SnippetGeneration
 {
+    using Snippet = ScriptEditorContracts.Snippet;
+
 	/// <summary>
 	/// Registers the arc examples; coordinates are given in meters and converted into script code
 	/// by the helper.

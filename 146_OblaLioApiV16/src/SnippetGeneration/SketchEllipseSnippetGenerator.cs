@@ -2,10 +2,11 @@ using System.Text;
 using OblaLio.Api.Scripting;
 using OblaLio.Api.V16.Scripting.Internal;
 using OblaLio.Api.V16.SnippetGeneration;
-using Snippet = ScriptEditorContracts.Snippet;
 
 namespace OblaLio.Api.V16.SnippetGeneration
 {
+    using Snippet = ScriptEditorContracts.Snippet;
+
     /// <summary>
     /// Registers an ellipse example centred on the origin with its major axis along X.
     /// </summary>

@@ -5,10 +5,11 @@ using OblaLio.Api.V16.Scripting.Internal;
 using OblaLio.Api.V16;
 using OblaLio.Api.V16.Scripting;
 using OblaLio.Geometry;
-using Snippet = ScriptEditorContracts.Snippet;
 
 namespace OblaLio.Api.V16.SnippetGeneration
 {
+    using Snippet = ScriptEditorContracts.Snippet;
+
     /// <summary>
     /// Registers a closed line chain through four corners of a square.
     /// </summary>

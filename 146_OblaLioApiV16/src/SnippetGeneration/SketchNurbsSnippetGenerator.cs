@@ -2,10 +2,11 @@ using System.Text;
 using OblaLio.Api.Scripting;
 using OblaLio.Api.V16.Scripting.Internal;
 using OblaLio.Geometry;
-using Snippet = ScriptEditorContracts.Snippet;
 
 namespace OblaLio.Api.V16.SnippetGeneration
 {
+    using Snippet = ScriptEditorContracts.Snippet;
+
     /// <summary>
     /// Registers a NURBS example built through the same four square corners as the line chain.
     /// </summary>

@@ -4,10 +4,11 @@ using OblaLio.Api.V16.Scripting.Internal;
 using OblaLio.Api.V16;
 using OblaLio.Api.V16.Scripting;
 using OblaLio.Geometry;
-using Snippet = ScriptEditorContracts.Snippet;
 
 namespace OblaLio.Api.V16.SnippetGeneration
 {
+    using Snippet = ScriptEditorContracts.Snippet;
+
     /// <summary>
     /// Registers two offset examples, one by distance and one through a point.
     /// </summary>

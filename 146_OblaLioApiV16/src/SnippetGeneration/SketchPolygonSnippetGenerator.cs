@@ -1,10 +1,11 @@
 using System.Collections.Generic;
 using OblaLio.Api.Scripting;
 using OblaLio.Api.V16.Scripting.Internal;
-using Snippet = ScriptEditorContracts.Snippet;
 
 namespace OblaLio.Api.V16.SnippetGeneration
 {
+    using Snippet = ScriptEditorContracts.Snippet;
+
     /// <summary>
     /// Registers a polygon example; the final argument 6 gives the hexagon named in the
     /// description.

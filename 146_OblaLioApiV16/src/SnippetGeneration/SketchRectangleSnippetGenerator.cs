@@ -3,10 +3,11 @@ using OblaLio.Api.Scripting;
 using OblaLio.Api.V16.Scripting.Internal;
 using OblaLio.Api.V16.SnippetGeneration;
 using OblaLio.Geometry;
-using Snippet = ScriptEditorContracts.Snippet;
 
 namespace OblaLio.Api.V16.SnippetGeneration
 {
+    using Snippet = ScriptEditorContracts.Snippet;
+
     /// <summary>
     /// Registers a rectangle example defined by three corner points.
     /// </summary>

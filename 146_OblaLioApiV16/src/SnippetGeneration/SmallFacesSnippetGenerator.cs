@@ -2,10 +2,11 @@ using System;
 using System.Collections.Generic;
 using OblaLio.Api.Scripting;
 using OblaLio.Api.V16.Scripting.Internal;
-using Snippet = ScriptEditorContracts.Snippet;
 
 namespace OblaLio.Api.V16.SnippetGeneration
 {
+    using Snippet = ScriptEditorContracts.Snippet;
+
     /// <summary>
     /// Registers the small-face repair examples; each entry pairs a menu title with one script.
     /// </summary>

@@ -2,10 +2,11 @@ using System;
 using System.Collections.Generic;
 using OblaLio.Api.Scripting;
 using OblaLio.Api.V16.Scripting.Internal;
-using Snippet = ScriptEditorContracts.Snippet;
 
 namespace OblaLio.Api.V16.SnippetGeneration
 {
+    using Snippet = ScriptEditorContracts.Snippet;
+
     /// <summary>
     /// Registers the split-edge repair examples under one menu path; the Snippet arguments are
     /// title, menu path, script text and description, in that order.

@@ -1,10 +1,11 @@
 using System.Text;
 using OblaLio.Api.Scripting;
 using OblaLio.Api.V16.Scripting.Internal;
-using Snippet = ScriptEditorContracts.Snippet;
 
 namespace OblaLio.Api.V16.SnippetGeneration
 {
+    using Snippet = ScriptEditorContracts.Snippet;
+
     /// <summary>
     /// Registers a corner example; the two curve lines are placeholders the user must fill before
     /// the script runs.

@@ -1,10 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Api.Scripting;
-using Snippet = ScriptEditorContracts.Snippet;
 
 namespace OblaLio.Api.V16.SnippetGeneration
 {
+    using Snippet = ScriptEditorContracts.Snippet;
+
     public class SelectionSnippetGenerator : OblaLio.Api.Scripting.SnippetGenerator
     {
         public static void BuildSnippets()
