@@ -6,6 +6,7 @@ using OblaLio.Api.V17.Scripting.Commands.CommandResults;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.UserInterface;
+using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {

@@ -9,6 +9,7 @@ using OblaLio.Commands.Script;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
 using OblaLio.Util;
+using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {

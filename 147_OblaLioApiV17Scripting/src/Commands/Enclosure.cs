@@ -17,6 +17,7 @@ using Frame = OblaLio.Geometry.Frame;
 using ILine = OblaLio.Geometry.ILine;
 using Line = OblaLio.Geometry.Line;
 using Session = OblaLio.UserInterface.Session;
+using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {

@@ -12,6 +12,7 @@ using OblaLio.UserInterface;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {

@@ -9,6 +9,7 @@ using OblaLio.UserInterface;
 using OblaLio.Util;
 using System;
 using System.Linq;
+using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {

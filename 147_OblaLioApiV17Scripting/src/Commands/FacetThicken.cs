@@ -11,6 +11,7 @@ using OblaLio.Geometry;
 using OblaLio.Script;
 using OblaLio.UserInterface;
 using OblaLio.Util;
+using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {

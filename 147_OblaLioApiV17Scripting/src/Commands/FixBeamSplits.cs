@@ -10,6 +10,7 @@ using OblaLio.Commands.Script;
 using OblaLio.Geometry;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
+using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {

@@ -13,6 +13,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
     using OblaLio.Geometry;
     using OblaLio.Sketch;
     using OblaLio.UserInterface;
+    using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
     /// <summary>
     /// Provides scripting wrapper methods for interacting with MirrorCommandInitializer.

@@ -11,6 +11,7 @@ using OblaLio.UserInterface;
 using OblaLio.Collections;
 using OblaLio.Api.V17.Scripting.Internal;
 using OblaLio.Sketch;
+using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {

@@ -5,6 +5,7 @@ using OblaLio.Api.V17.Scripting.Selection;
 using OblaLio.Commands;
 using OblaLio.Commands.AdditiveManufacturing;
 using OblaLio.UserInterface;
+using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {

@@ -12,6 +12,7 @@ using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.UserInterface;
 using OblaLio.Scripting;
+using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {

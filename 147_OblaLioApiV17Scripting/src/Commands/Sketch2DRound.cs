@@ -15,6 +15,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using OblaLio.Api.V17.Scripting.Helpers;
+using SelectionPoint = OblaLio.Api.V17.Scripting.Selection.SelectionPoint;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {

@@ -10,6 +10,7 @@ using OblaLio.Commands.Script;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
 using Plane = OblaLio.Api.V17.Geometry.Plane;
+using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {

@@ -8,6 +8,7 @@ using OblaLio.Commands.Script;
 using OblaLio.UserInterface;
 using Point3D = OblaLio.Geometry.Point3D;
 using VolumeExtractResult = OblaLio.Api.V17.Scripting.Commands.CommandResults.VolumeExtractResult;
+using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {
