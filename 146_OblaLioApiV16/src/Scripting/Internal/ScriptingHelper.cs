@@ -79,7 +79,7 @@ namespace OblaLio.Api.V16.Scripting.Internal
             return V17Helper.GenerateCodeForAngle(angle);
         }
 
-        public static string GenerateCodeForAngle(double angle)
+        public static string GenerateCodeForAngle(this double angle)
         {
             return V17Helper.GenerateCodeForAngle(angle);
         }
@@ -94,12 +94,28 @@ namespace OblaLio.Api.V16.Scripting.Internal
             return V17Helper.GenerateCodeForLength(len);
         }
 
-        public static string GenerateCodeForLength(double len)
+        public static string GenerateCodeForLength(this double len)
         {
             return V17Helper.GenerateCodeForLength(len);
         }
 
-        public static string GenerateCodeForParameter(object parameter, string paramName = null)
+        /// <summary>
+        /// Writes a length in the given unit's script function.
+        /// </summary>
+        public static string GenerateCodeForLength(double len, LengthType lengthType)
+        {
+            return V17Helper.GenerateCodeForLength(len, lengthType);
+        }
+
+        /// <summary>
+        /// Writes an area in the active window's length unit, squared.
+        /// </summary>
+        public static string GenerateCodeForLength2(this double area)
+        {
+            return V17Helper.GenerateCodeForLength2(area);
+        }
+
+        public static string GenerateCodeForParameter(this object parameter, string paramName = null)
         {
             return V17Helper.GenerateCodeForParameter(parameter, paramName);
         }
