@@ -64,10 +64,6 @@ internal unsafe partial class Module1
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged,
         MethodCodeType = MethodCodeType.Native), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void delete(void* p0, ulong p1);
-
-    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged,
-        MethodCodeType = MethodCodeType.Native), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* @new(ulong p0);
 
     [DllImport("VCRUNTIME140.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
@@ -109,11 +105,6 @@ internal unsafe partial class Module1
     [SuppressUnmanagedCodeSecurity]
     [DllImport("VCRUNTIME140.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     internal static extern unsafe int __CxxExceptionFilter([In] void* p0, [In] void* p1, int p2, void* p3);
-
-    [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("ucrtbase.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    internal static extern unsafe void* malloc(ulong p0);
 
     [DllImport("GLU32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
@@ -190,16 +181,6 @@ internal unsafe partial class Module1
     [DllImport("ucrtbase.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     internal static extern void _invalid_parameter_noinfo_noreturn();
 
-    [SuppressUnmanagedCodeSecurity]
-    [DllImport("MSVCP140.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    internal static extern unsafe void __ExceptionPtrCopy(void* p0, void* p1);
-
-    [DllImport("MSVCP140.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void __ExceptionPtrDestroy(void* p0);
-
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged,
         MethodCodeType = MethodCodeType.Native), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void DeleteArray(void* p0, ulong p1);
@@ -272,11 +253,6 @@ internal unsafe partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [DllImport("GDI32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     internal static extern unsafe int GetObjectW([In] void* p0, int p1, void* p2);
-
-    [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("ucrtbase.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    internal static extern unsafe void free(void* p0);
 
     [SuppressUnmanagedCodeSecurity]
     [DllImport("GDI32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]

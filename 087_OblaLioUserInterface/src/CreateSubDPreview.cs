@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using DxWrapper;
-using DxWrapper.CustomVertex;
+using static DxWrapper.CustomVertex;
 using OblaLio;
 using OblaLio.Geometry;
 using OblaLio.Modeler;

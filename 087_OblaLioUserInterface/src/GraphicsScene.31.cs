@@ -1,6 +1,6 @@
 using System;
 using System.Drawing;
-using DxWrapper.CustomVertex;
+using static DxWrapper.CustomVertex;
 using System.Windows.Forms;
 using DxWrapper;
 using OblaLio.Geometry;

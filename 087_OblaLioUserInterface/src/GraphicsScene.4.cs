@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using DxWrapper;
-using DxWrapper.CustomVertex;
+using static DxWrapper.CustomVertex;
 using OblaLio.Geometry;
 namespace OblaLio.UserInterface
 {

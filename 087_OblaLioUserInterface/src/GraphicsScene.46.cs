@@ -4,7 +4,7 @@ using DxWrapper;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using DxWrapper.CustomVertex;
+using static DxWrapper.CustomVertex;
 using OblaLio.Modeler;
 
 namespace OblaLio.UserInterface

@@ -5,7 +5,7 @@ using OblaLio;
 using OblaLio.Geometry;
 
 using DxWrapper;
-using DxWrapper.CustomVertex;
+using static DxWrapper.CustomVertex;
 using Line = OblaLio.Geometry.Line;
 
 namespace OblaLio.UserInterface

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using DxWrapper;
 using OblaLio.Collections;
-using DxWrapper.CustomVertex;
+using static DxWrapper.CustomVertex;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Sketch;

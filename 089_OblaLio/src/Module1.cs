@@ -2,15 +2,8 @@ using System;
 using System.Runtime.InteropServices;
 using System.Security;
 
-internal class Module1
+internal partial class Module1
 {
-  /// <summary>
-  /// Cdecl matches the C runtime export; the size is passed as a 64-bit value.
-  /// </summary>
-  [DllImport("ucrtbase.dll", EntryPoint = "malloc", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-  [SuppressUnmanagedCodeSecurity]
-  internal static extern unsafe void* malloc(ulong size);
-
   /// <summary>
   /// Stores the pointer into the first pointer-sized field of the struct and returns the same
   /// address so calls can be chained. The other Init methods follow the same rule.

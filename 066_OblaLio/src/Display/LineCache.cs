@@ -1,5 +1,5 @@
 using DxWrapper;
-using DxWrapper.CustomVertex;
+using static DxWrapper.CustomVertex;
 using OblaLio.Geometry;
 
 namespace OblaLio.Display

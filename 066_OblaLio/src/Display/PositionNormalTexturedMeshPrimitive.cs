@@ -3,7 +3,7 @@ namespace OblaLio.Display
     using System.Collections.Generic;
     using System.Linq;
     using OblaLio.Collections;
-    using DxWrapper.CustomVertex;
+    using static DxWrapper.CustomVertex;
     using OblaLio.Geometry;
     using System;
     using System.Runtime.Serialization;

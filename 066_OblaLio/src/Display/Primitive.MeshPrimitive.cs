@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Runtime.Serialization;
 using DxWrapper;
-using DxWrapper.CustomVertex;
+using static DxWrapper.CustomVertex;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
 using Matrix = OblaLio.Geometry.Matrix;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using DxWrapper;
-using DxWrapper.CustomVertex;
+using static DxWrapper.CustomVertex;
 using OblaLio.Xml;
 
 #pragma warning disable 1591

@@ -28,34 +28,42 @@ namespace OblaLio {
     internal class FacetsIndicesShort : FacetsIndices {
       unsafe internal ushort* m_ptData = null;
       internal FacetsIndicesShort(int count) : base(count) { }
+      public override unsafe int this[int i] { get { return m_ptData[i]; } protected set { m_ptData[i] = (ushort)value; } }
     }
     internal class FacetsIndicesInt : FacetsIndices {
       unsafe internal int** m_ptData = null;
       internal FacetsIndicesInt(int count) : base(count) { }
+      public override unsafe int this[int i] { get { return (*m_ptData)[i]; } protected set { (*m_ptData)[i] = value; } }
     }
     internal class FacetsVerticesShort : FacetsVertices {
       unsafe internal FaceVertex* m_ptData = null;
       internal FacetsVerticesShort(int count) : base(count) { }
+      public override unsafe FaceVertex this[int i] { get { return m_ptData[i]; } set { m_ptData[i] = value; } }
     }
     internal class FacetsVerticesInt : FacetsVertices {
       unsafe internal FaceVertex** m_ptData = null;
       internal FacetsVerticesInt(int count) : base(count) { }
+      public override unsafe FaceVertex this[int i] { get { return (*m_ptData)[i]; } set { (*m_ptData)[i] = value; } }
     }
     internal class EdgesIndicesShort : EdgesIndices {
       unsafe internal ushort* m_ptData = null;
       internal EdgesIndicesShort(int count) : base(count) { }
+      public override unsafe int this[int i] { get { return m_ptData[i]; } set { m_ptData[i] = (ushort)value; } }
     }
     internal class EdgesIndicesInt : EdgesIndices {
       unsafe internal int** m_ptData = null;
       internal EdgesIndicesInt(int count) : base(count) { }
+      public override unsafe int this[int i] { get { return (*m_ptData)[i]; } set { (*m_ptData)[i] = value; } }
     }
     internal class EdgesRangesShort : EdgesRanges {
       unsafe internal EdgeRange* m_ptData = null;
       internal EdgesRangesShort(int count) : base(count) { }
+      public override unsafe EdgeRange this[int i] { get { return m_ptData[i]; } set { m_ptData[i] = value; } }
     }
     internal class EdgesRangesInt : EdgesRanges {
       unsafe internal EdgeRange** m_ptData = null;
       internal EdgesRangesInt(int count) : base(count) { }
+      public override unsafe EdgeRange this[int i] { get { return (*m_ptData)[i]; } set { (*m_ptData)[i] = value; } }
     }
 
     /// <summary>

@@ -3,23 +3,26 @@ using System.Runtime.InteropServices;
 #region 引用命名空间
 #endregion 引用命名空间
 
-namespace DxWrapper.CustomVertex
+namespace DxWrapper
 {
-    /// <summary>
-    /// Sequential layout keeps the fields in declared order so the stride matches what the shader
-    /// reads.
-    /// </summary>
-    [StructLayout(LayoutKind.Sequential)]
-    public struct PosDixDiyClrFlipSize
+    public static partial class CustomVertex
     {
-        public Vector3 Pos;
-        public Vector3 DirectionX;
-        public Vector3 DirectionY;
-        public int    Argb;
-        public float  Flip;
-        public float  Size;
+        /// <summary>
+        /// Sequential layout keeps the fields in declared order so the stride matches what the shader
+        /// reads.
+        /// </summary>
+        [StructLayout(LayoutKind.Sequential)]
+        public struct PosDixDiyClrFlipSize
+        {
+            public Vector3 Pos;
+            public Vector3 DirectionX;
+            public Vector3 DirectionY;
+            public int    Argb;
+            public float  Flip;
+            public float  Size;
 
-        //PosDirXDirYClrFlipSize
-        public unsafe static int StrideSize = sizeof(PosDixDiyClrFlipSize);
+            //PosDirXDirYClrFlipSize
+            public unsafe static int StrideSize = sizeof(PosDixDiyClrFlipSize);
+        }
     }
 }

@@ -1,34 +1,37 @@
 using System.Runtime.InteropServices;
 using OblaLio.Geometry;
 
-namespace DxWrapper.CustomVertex
+namespace DxWrapper
 {
-	/// <summary>
-	/// A position and an ARGB colour, 16 bytes.
-	/// </summary>
-	[StructLayout(LayoutKind.Sequential)]
-	public struct PositionColored
+	public static partial class CustomVertex
 	{
-		public static readonly PositionColored Empty = new PositionColored();
-
-		public float X;
-		public float Y;
-		public float Z;
-		public int Color;
-
-		public PositionColored(double x, double y, double z, int color)
+		/// <summary>
+		/// A position and an ARGB colour, 16 bytes.
+		/// </summary>
+		[StructLayout(LayoutKind.Sequential)]
+		public struct PositionColored
 		{
-			X = (float)x;
-			Y = (float)y;
-			Z = (float)z;
-			Color = color;
-		}
+			public static readonly PositionColored Empty = new PositionColored();
 
-		public PositionColored(Point3D point, int color)
-			: this(point.X, point.Y, point.Z, color)
-		{
-		}
+			public float X;
+			public float Y;
+			public float Z;
+			public int Color;
 
-		public unsafe static int StrideSize = sizeof(PositionColored);
+			public PositionColored(double x, double y, double z, int color)
+			{
+				X = (float)x;
+				Y = (float)y;
+				Z = (float)z;
+				Color = color;
+			}
+
+			public PositionColored(Point3D point, int color)
+				: this(point.X, point.Y, point.Z, color)
+			{
+			}
+
+			public unsafe static int StrideSize = sizeof(PositionColored);
+		}
 	}
 }

@@ -1,34 +1,37 @@
 using System.Runtime.InteropServices;
 using OblaLio.Geometry;
 
-namespace DxWrapper.CustomVertex
+namespace DxWrapper
 {
-	/// <summary>
-	/// A position, an ARGB colour and an index the shader reads as a float, 20 bytes.
-	/// </summary>
-	[StructLayout(LayoutKind.Sequential)]
-	public struct PositionColoredIndexed
+	public static partial class CustomVertex
 	{
-		public float X;
-		public float Y;
-		public float Z;
-		public int Color;
-		public float Index;
-
-		public PositionColoredIndexed(double x, double y, double z, int color, float index)
+		/// <summary>
+		/// A position, an ARGB colour and an index the shader reads as a float, 20 bytes.
+		/// </summary>
+		[StructLayout(LayoutKind.Sequential)]
+		public struct PositionColoredIndexed
 		{
-			X = (float)x;
-			Y = (float)y;
-			Z = (float)z;
-			Color = color;
-			Index = index;
-		}
+			public float X;
+			public float Y;
+			public float Z;
+			public int Color;
+			public float Index;
 
-		public PositionColoredIndexed(Point3D point, int color, float index)
-			: this(point.X, point.Y, point.Z, color, index)
-		{
-		}
+			public PositionColoredIndexed(double x, double y, double z, int color, float index)
+			{
+				X = (float)x;
+				Y = (float)y;
+				Z = (float)z;
+				Color = color;
+				Index = index;
+			}
 
-		public unsafe static int StrideSize = sizeof(PositionColoredIndexed);
+			public PositionColoredIndexed(Point3D point, int color, float index)
+				: this(point.X, point.Y, point.Z, color, index)
+			{
+			}
+
+			public unsafe static int StrideSize = sizeof(PositionColoredIndexed);
+		}
 	}
 }

@@ -1,30 +1,33 @@
 using System.Runtime.InteropServices;
 using OblaLio.Geometry;
 
-namespace DxWrapper.CustomVertex
+namespace DxWrapper
 {
-	/// <summary>
-	/// A position alone, 12 bytes.
-	/// </summary>
-	[StructLayout(LayoutKind.Sequential)]
-	public struct PositionOnly
+	public static partial class CustomVertex
 	{
-		public float X;
-		public float Y;
-		public float Z;
-
-		public PositionOnly(double x, double y, double z)
+		/// <summary>
+		/// A position alone, 12 bytes.
+		/// </summary>
+		[StructLayout(LayoutKind.Sequential)]
+		public struct PositionOnly
 		{
-			X = (float)x;
-			Y = (float)y;
-			Z = (float)z;
-		}
+			public float X;
+			public float Y;
+			public float Z;
 
-		public PositionOnly(Point3D point)
-			: this(point.X, point.Y, point.Z)
-		{
-		}
+			public PositionOnly(double x, double y, double z)
+			{
+				X = (float)x;
+				Y = (float)y;
+				Z = (float)z;
+			}
 
-		public unsafe static int StrideSize = sizeof(PositionOnly);
+			public PositionOnly(Point3D point)
+				: this(point.X, point.Y, point.Z)
+			{
+			}
+
+			public unsafe static int StrideSize = sizeof(PositionOnly);
+		}
 	}
 }

@@ -1,0 +1,24 @@
+using DxWrapper;
+
+/// <summary>
+/// The program's own native functions that 089's glue calls and whose bodies are not in the repository (the facet
+/// overlap test and the polygon tessellator). The native code is not here: each answers the plainest value that lets
+/// the glue go on (the object constructed in the memory given, nothing to release, no polygon started).
+/// </summary>
+internal partial class Module1
+{
+  // The overlap object's constructor: constructed in place, so the object is the memory given.
+  internal static unsafe OverlapNative* CloneOverlap(OverlapNative* obj) { return obj; }
+
+  // The overlap object's destructor: it holds nothing.
+  internal static unsafe void ResetOverlap(OverlapNative* obj) { }
+
+  // The tessellator's constructor: constructed in place, so the tessellator is the memory given.
+  internal static unsafe PolygonTessellatorNative* anv(PolygonTessellatorNative* obj, bool useColor) { return obj; }
+
+  // The tessellator's destructor: it holds nothing.
+  internal static unsafe void anw(PolygonTessellatorNative* obj) { }
+
+  // Starting a polygon of size points: no tessellator stands behind it, so no polygon is started.
+  internal static unsafe bool anx(PolygonTessellatorNative* tess, int size) { return false; }
+}
