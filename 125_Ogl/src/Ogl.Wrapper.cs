@@ -67,7 +67,7 @@ namespace Ogl
          CNativeVertexBuffer* ptBuffer = (CNativeVertexBuffer*) m_ptNative;
          if (ptBuffer != null)
          {
-            Module1.nyf(ptBuffer);
+            CNativeVertexBuffer.Release(ptBuffer);
             Module1.delete(ptBuffer, 16);
          }
          // Clearing the pointer makes ReleaseNative and IsDisposed see the buffer as gone, so a
@@ -164,7 +164,7 @@ namespace Ogl
          CNativeIndexBuffer* ptBuffer = (CNativeIndexBuffer*) m_ptNative;
          if (ptBuffer != null)
          {
-            Module1.nyi(ptBuffer);
+            CNativeIndexBuffer.Release(ptBuffer);
             Module1.delete(ptBuffer, 16);
          }
          m_ptNative = null;

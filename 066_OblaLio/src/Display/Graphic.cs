@@ -12,6 +12,8 @@ namespace OblaLio.Display
   using OblaLio.UserInterface;
 
   using DxWrapper;
+  using Box = OblaLio.Geometry.Box;
+  using Matrix = OblaLio.Geometry.Matrix;
 
   [Serializable]
   public sealed class Graphic : Disposable

@@ -2,6 +2,8 @@ using System;
 using System.Drawing;
 using System.Linq;
 using DxWrapper;
+using Box = OblaLio.Geometry.Box;
+using Matrix = OblaLio.Geometry.Matrix;
 using OblaLio.Annotations;
 using OblaLio.Api.V20.Extensibility;
 using OblaLio.Collections;

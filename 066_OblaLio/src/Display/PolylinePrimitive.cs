@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DxWrapper;
+using Box = OblaLio.Geometry.Box;
+using Matrix = OblaLio.Geometry.Matrix;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.ObjectSystem;

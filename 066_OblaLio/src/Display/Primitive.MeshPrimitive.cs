@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Runtime.Serialization;
 using DxWrapper;
+using Box = OblaLio.Geometry.Box;
 using static DxWrapper.CustomVertex;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;

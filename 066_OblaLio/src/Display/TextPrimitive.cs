@@ -1,6 +1,8 @@
 using System;
 using System.Drawing;
 using DxWrapper;
+using Box = OblaLio.Geometry.Box;
+using Matrix = OblaLio.Geometry.Matrix;
 using OblaLio.Api.V20.Extensibility;
 using OblaLio.Geometry;
 using OblaLio.ObjectSystem;

@@ -3,6 +3,7 @@ namespace OblaLio.UserInterface
     using Annotations;
     using Collections;
     using DxWrapper;
+    using Matrix = OblaLio.Geometry.Matrix;
     using Fonts;
     using Geometry;
     using Modeler;

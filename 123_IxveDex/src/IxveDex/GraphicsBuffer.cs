@@ -268,5 +268,12 @@ namespace DxWrapper
         {
             m_ptData = ptData; Pitch = pitch;
         }
+
+        /// <summary>
+        /// The same over a pointer as IntPtr (IntPtr.Zero: no pixels).
+        /// </summary>
+        public GraphicsBufferRGBA(IntPtr ptData, int pitch) : this((RGBA*)ptData, pitch)
+        {
+        }
     }
 }
