@@ -1,7 +1,8 @@
 namespace DxWrapper
 {
 	/// <summary>
-	/// The drawing technique a pass runs under (Device.TechniqueInternal); Empty is none.
+	/// The drawing technique a pass runs under (Device.TechniqueInternal); Empty (Default) is none. The members after
+	/// DxDirect are the further techniques and passes callers name, numbered on in alphabetical order.
 	/// </summary>
 	public enum Technique
 	{
@@ -12,6 +13,62 @@ namespace DxWrapper
 		Set,
 		Shadow,
 		Picking,
-		DxDirect
+		DxDirect,
+		AmbientOcc,
+		Annotation,
+		BodyFlat,
+		BodyHatch,
+		BodyMetal,
+		BodyPhong,
+		BodySketch,
+		BodyTextured,
+		BrushedMetal,
+		ClosestPoint,
+		Color,
+		ConvertZ,
+		DirectX9,
+		Edge,
+		Edges,
+		Fifth,
+		FindPoint,
+		First,
+		Fourth,
+		Fur,
+		Glossy,
+		Gradient,
+		Hatch,
+		Initial,
+		LowSettings,
+		Mesh,
+		MeshColored,
+		MeshTextured,
+		Metallic,
+		Outline,
+		PerpixelPhong,
+		Phong,
+		Plastic,
+		Points,
+		RegenerateIsosurface,
+		Second,
+		Section,
+		SetPoint,
+		SetPoint11,
+		Seventh,
+		Shader,
+		ShadowMap,
+		Sixth,
+		Sketch,
+		Standard,
+		Textured,
+		Third,
+		Trivial,
+		Wireframe,
+		Xray,
+		ZPrePass,
+
+		/// <summary>
+		/// No particular technique: the value the device starts with (Empty).
+		/// </summary>
+		Default = Empty
 	}
 }

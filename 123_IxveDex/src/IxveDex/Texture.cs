@@ -44,6 +44,18 @@ namespace DxWrapper
                 device.Add(device.m_textures, ptNative);
         }
 
+        public bool IsDisposed => m_ptNative == null;
+
+        /// <summary>
+        /// The surface of a mip level (level 0 the texture's size, each further level half of it). This device renders
+        /// nothing into textures, so the surface is cleared memory of the level's size, as CreateOffscreenPlainSurface
+        /// gives.
+        /// </summary>
+        public Surface GetSurfaceLevel(int level)
+        {
+            return m_device.CreateOffscreenPlainSurface(Math.Max(Width >> level, 1), Math.Max(Height >> level, 1), Format.A8R8G8B8);
+        }
+
         /// <summary>
         /// Takes the texture out of the device's list and frees its native block (CNativeTexture).
         /// </summary>
