@@ -786,4 +786,248 @@ public partial class Device
 		FlushDrawPrimitives();
 		m_primitiveType = 0;
 	}
+
+	internal Matrix4 m_world = Matrix4.Identity;
+	internal Matrix4 m_worldInverse = Matrix4.Identity;
+	internal Matrix4 m_viewProj = Matrix4.Identity;
+	internal Vector4 m_highlightFront;
+	internal Vector4 m_highlightBack;
+	internal float m_spotSize;
+	internal Vector2 m_quadSize;
+	internal Vector2 m_sectionSize;
+	internal Vector4 m_texScale;
+
+	/// <summary>
+	/// Sets the world transform and its inverse that the shaders place vertices and normals with.
+	/// </summary>
+	public virtual void SetWorldTransform(Matrix4 world, Matrix4 worldInverse)
+	{
+		m_world = world;
+		m_worldInverse = worldInverse;
+	}
+
+	/// <summary>
+	/// Sets the world transform; its inverse is computed here (a singular transform throws, as Transform4.Invert).
+	/// </summary>
+	public virtual void SetWorldTransform(ref Transform4 world)
+	{
+		Transform4 inverse = world;
+		inverse.Invert();
+		SetWorldTransform(world.Matrix4(), inverse.Matrix4());
+	}
+
+	/// <summary>
+	/// Sets the view-projection transform the shaders project with.
+	/// </summary>
+	public virtual void SetViewProjTransform(Matrix4 viewProj)
+	{
+		m_viewProj = viewProj;
+	}
+
+	/// <summary>
+	/// The highlight shaders' colours of front and back faces.
+	/// </summary>
+	public virtual void SetHighlightParams(Vector4 frontColor, Vector4 backColor)
+	{
+		m_highlightFront = frontColor;
+		m_highlightBack = backColor;
+	}
+
+	/// <summary>
+	/// The size of the highlight spot (0: none).
+	/// </summary>
+	public virtual void SetSpotSize(float size)
+	{
+		m_spotSize = size;
+	}
+
+	/// <summary>
+	/// The width and height, in pixels, of the quads the point shaders draw.
+	/// </summary>
+	public virtual void SetQuadSize(Vector2 size)
+	{
+		m_quadSize = size;
+	}
+
+	/// <summary>
+	/// The width and height of the texture the section and occlusion shaders sample.
+	/// </summary>
+	public virtual void SetSectionSize(Vector2 size)
+	{
+		m_sectionSize = size;
+	}
+
+	/// <summary>
+	/// The scale from the view to the texture coordinates of the sampled texture (x, y; z and w 0).
+	/// </summary>
+	public virtual void SetTexScale(Vector2 scale)
+	{
+		SetTexScale(new Vector4(scale.X, scale.Y, 0f, 0f));
+	}
+
+	/// <summary>
+	/// The texture scale with the two further values some shaders take.
+	/// </summary>
+	public virtual void SetTexScale(Vector4 scale)
+	{
+		m_texScale = scale;
+	}
+
+	/// <summary>
+	/// Draws a mesh's facets: each run's triangles, from its start index on, with the vertex and index buffers of
+	/// its buffer index in the set (stride bytes a vertex).
+	/// </summary>
+	public virtual void DrawFacets(ref MeshRenderingSet set, MeshRenderingRun[] runs, int stride)
+	{
+		if (runs == null || set.Vertices == null || set.Indices == null)
+		{
+			return;
+		}
+		foreach (MeshRenderingRun run in runs)
+		{
+			VertexBuffer vertices = set.Vertices[run.bufferIndex];
+			SetVertexBuffer(0, vertices, 0, stride);
+			SetIndexBuffer(set.Indices[run.bufferIndex]);
+			DrawIndexedTriangleList(vertices.Size / stride, run.startIndex, run.primitiveCount);
+		}
+	}
+
+	internal Vector4 m_lineColorLSA;
+	internal float m_skipPlaneClip;
+	internal float m_pixelSize;
+	internal int m_meshSelectFacetCount;
+
+	/// <summary>
+	/// Draws primitiveCount lines whose index pairs start at startIndex in the index buffer, over the first
+	/// vertexCount vertices of stream 0.
+	/// </summary>
+	public virtual unsafe void DrawIndexedLineList(int vertexCount, int startIndex, int primitiveCount)
+	{
+		if (primitiveCount > 0)
+		{
+			CNativeDevice.DrawIndexedPrimitive((CNativeDevice*)m_ptNative, (int)PrimitiveType.LineList, vertexCount, startIndex, primitiveCount);
+		}
+	}
+
+	/// <summary>
+	/// Draws the indexed triangles once for instanceCount instances: the instance data stream (1) is read by the
+	/// instancing shaders, so the device receives the triangles in one call.
+	/// </summary>
+	public virtual void DrawIndexedTriangleListInstanced(int vertexCount, int startIndex, int primitiveCount, int instanceCount)
+	{
+		if (instanceCount > 0)
+		{
+			DrawIndexedTriangleList(vertexCount, startIndex, primitiveCount);
+		}
+	}
+
+	/// <summary>
+	/// The line colour of the line shaders' LSA pass.
+	/// </summary>
+	public virtual void SetLineColorLSA(Vector4 color)
+	{
+		m_lineColorLSA = color;
+	}
+
+	/// <summary>
+	/// 1: the following draws are not cut by the clip planes; 0: they are.
+	/// </summary>
+	public virtual void SkipPlaneClip(float skip)
+	{
+		m_skipPlaneClip = skip;
+	}
+
+	/// <summary>
+	/// The size of a pixel in model units, with which the shaders size lines and points.
+	/// </summary>
+	public virtual void SetPixelSize(float pixelSize)
+	{
+		m_pixelSize = pixelSize;
+	}
+
+	/// <summary>
+	/// The number of facets the mesh-selection shader marks (0: none).
+	/// </summary>
+	public virtual void SetMeshSelectFacetCount(int count)
+	{
+		m_meshSelectFacetCount = count;
+	}
+
+	/// <summary>
+	/// Thick lines from a line list: each pair of points (0-1, 2-3, ...) is a segment.
+	/// </summary>
+	public virtual void DrawThickLines(IList<Vector3> lines, double weight, Color color)
+	{
+		DrawThickLines(lines, weight, color, 0, 1);
+	}
+
+	/// <summary>
+	/// The line list's segments from segment start on, every step-th segment (0, 1: all of them).
+	/// </summary>
+	public virtual void DrawThickLines(IList<Vector3> lines, double weight, Color color, int start, int step)
+	{
+		if (lines == null)
+		{
+			return;
+		}
+		SetThickLineWidth(weight);
+		int argb = color.ToArgb();
+		for (int i = 2 * start; i + 1 < lines.Count; i += 2 * Math.Max(step, 1))
+		{
+			AddThickLineSegment(lines[i].X, lines[i].Y, lines[i].Z, lines[i + 1].X, lines[i + 1].Y, lines[i + 1].Z, argb);
+		}
+	}
+
+	/// <summary>
+	/// Draws a run of curve vertices as a line list (two vertices a segment): entryCount vertices from startIndex
+	/// on in the vertex buffer of its block (stride bytes a vertex).
+	/// </summary>
+	public virtual void DrawCurves(RenderingRun run, VertexBuffer[] vertices, int stride)
+	{
+		if (vertices == null || run.entryCount <= 0)
+		{
+			return;
+		}
+		SetVertexBuffer(0, vertices[run.blockIndex], 0, stride);
+		DrawPrimitives(PrimitiveType.LineList, run.startIndex, run.entryCount);
+	}
+
+	/// <summary>
+	/// Draws a mesh's edges: each run's lines (primitiveCount index pairs from its start index on), with the vertex
+	/// and index buffers of its buffer index in the set, as DrawFacets draws the facets.
+	/// </summary>
+	public virtual void DrawLines(ref MeshRenderingSet set, MeshRenderingRun[] runs, int stride)
+	{
+		if (runs == null || set.Vertices == null || set.Indices == null)
+		{
+			return;
+		}
+		foreach (MeshRenderingRun run in runs)
+		{
+			VertexBuffer vertices = set.Vertices[run.bufferIndex];
+			SetVertexBuffer(0, vertices, 0, stride);
+			SetIndexBuffer(set.Indices[run.bufferIndex]);
+			DrawIndexedLineList(vertices.Size / stride, run.startIndex, run.primitiveCount);
+		}
+	}
+
+	internal double m_zoom;
+
+	/// <summary>
+	/// Begins drawing a frame of width by height pixels at the zoom: the viewport is the whole frame again (the
+	/// render target and states are set by the caller).
+	/// </summary>
+	public virtual void BeginScene(int width, int height, double zoom)
+	{
+		m_viewport = new Viewport { Width = width, Height = height, MaxZ = 1f };
+		m_zoom = zoom;
+	}
+
+	/// <summary>
+	/// Ends the frame: what is queued is drawn.
+	/// </summary>
+	public virtual void EndScene()
+	{
+		FlushDrawPrimitives();
+	}
 }
