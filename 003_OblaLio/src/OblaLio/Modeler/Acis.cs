@@ -1,6 +1,6 @@
 namespace OblaLio.Modeler
 {
-    public static class Acis
+    public static partial class Acis
     {
         /// <summary>
         /// Calling Start again replaces the adapter; Modeler returns null until Start has run.

@@ -11,7 +11,11 @@ using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Xml.Serialization;
-namespace OblaLio.Modeler.Acis;
+namespace OblaLio.Modeler;
+// Body's namespace in the decompile, OblaLio.Modeler.Acis, is also the name of the entry class (Acis.cs): C# takes
+// the two together only as a class holding Body, so OblaLio.Modeler.Acis.Body is spelled as before.
+public static partial class Acis
+{
 [Serializable]
 [XmlSurrogate(typeof(BodySurrogate))]
 internal partial class Body : ISolidBody, ISerializable
@@ -288,7 +292,7 @@ internal partial class Body : ISolidBody, ISerializable
 			{
 				for (FACE* ptr3 = shell_faces(ptr2); ptr3 != null; ptr3 = face_parts(ptr3, PAT_NEXT_TYPE.PAT_NEXT_ALL))
 				{
-					association.Add(OblaLio.Modeler.Acis.Face.GetFace(ptr3), num++);
+					association.Add(global::Face.GetFace(ptr3), num++);
 				}
 			}
 		}
@@ -331,7 +335,7 @@ internal partial class Body : ISolidBody, ISerializable
 						COEDGE* ptr5 = ptr4;
 						do
 						{
-							IEdge edge = OblaLio.Modeler.Acis.Edge.GetEdge(coedge_edge(ptr5));
+							IEdge edge = global::Edge.GetEdge(coedge_edge(ptr5));
 							if (!association.ContainsKey(edge))
 							{
 								association.Add(edge, num++);
@@ -652,7 +656,7 @@ internal partial class Body : ISolidBody, ISerializable
 			EDGE* ptr = seedEdge;
 			do
 			{
-				IEdge item = OblaLio.Modeler.Acis.Edge.GetEdge(ptr);
+				IEdge item = global::Edge.GetEdge(ptr);
 				// Stops when the walk returns to an edge already collected, so a path that joins
 				// back into itself partway still ends.
 				if (list.Contains(item))
@@ -667,7 +671,7 @@ internal partial class Body : ISolidBody, ISerializable
 			while (ptr != null && ptr != seedEdge);
 			return list;
 		}
-		return ListHelper.Create(new IEdge[1] { OblaLio.Modeler.Acis.Edge.GetEdge(seedEdge) });
+		return ListHelper.Create(new IEdge[1] { global::Edge.GetEdge(seedEdge) });
 	}
 
 	public unsafe static int GetLaminarEdgeLoop(EDGE* seedEdge, ENTITY_LIST* edgeList)
@@ -835,4 +839,5 @@ internal partial class Body : ISolidBody, ISerializable
 		Dispose(disposing: true);
 		GC.SuppressFinalize(this);
 	}
+}
 }

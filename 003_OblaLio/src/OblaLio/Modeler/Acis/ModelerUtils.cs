@@ -1,4 +1,4 @@
-namespace OblaLio.Modeler.Acis
+namespace OblaLio.Modeler
 {
     using OblaLio.Geometry;
     using OblaLio.Modeler;
@@ -9,6 +9,9 @@ namespace OblaLio.Modeler.Acis
     using System.Runtime.InteropServices;
     using System.Runtime.Serialization;
 
+    // Declared inside the entry class Acis, as Body is (see Body.cs).
+    public static partial class Acis
+    {
     internal class Spline_v1 : DeserializationProxy, IDeserializationProxy
     {
         private ISpline realObject;
@@ -219,4 +222,5 @@ namespace OblaLio.Modeler.Acis
             set { this.m_fixEdgesVertices = value; }
         }
     }
+}
 }
