@@ -18,18 +18,6 @@ using std;
 internal unsafe partial class Module1
 {
 
-	internal static unsafe void DestroyExceptionPtr(exception_ptr* exceptionPtr)
-	{
-		__ExceptionPtrDestroy((void*)exceptionPtr);
-	}
-
-	[SpecialName]
-	internal static unsafe exception_ptr* AssignExceptionPtr(exception_ptr* exceptionPtr, exception_ptr* _Rhs)
-	{
-		__ExceptionPtrCopy((void*)(exceptionPtr), (void*)_Rhs);
-		return exceptionPtr;
-	}
-
 	internal static ulong GetSizeOfN(ulong _Count)
 	{
 		return _Count;
@@ -467,13 +455,6 @@ internal unsafe partial class Module1
 	{
 		AppDomain.CurrentDomain.AssemblyResolve += ResolveAssemblyFromParent;
 		return DoTranslation(args);
-	}
-
-	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-	[SecurityCritical]
-	internal static unsafe void __ehvec_dtor(void* ptr, ulong size, int count, delegate*<void*, void> destructor)
-	{
-		__ehvec_dtor(ptr, size, (ulong)count, destructor);
 	}
 
 	internal static void ThrowNestedModuleLoadException(Exception innerException, Exception nestedException)

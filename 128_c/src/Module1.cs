@@ -29,16 +29,10 @@ internal partial class Module1
     internal static c.Progress domainProgress;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static unsafe delegate*<void>* __onexitend_app_domain;
-
-    [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static unsafe void* lockHandle;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static int lockReferenceCount;
-
-    [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static unsafe delegate*<void>* __onexitbegin_app_domain;
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
@@ -149,10 +143,6 @@ internal partial class Module1
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     internal unsafe static extern plmxml_api.String* vn(plmxml_api.String* p0, plmxml_api.String* p1);
-
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    internal unsafe static extern int WideCharToMultiByte(uint p0, uint p1, char* p2, int p3, sbyte* p4, int p5, sbyte* p6, int* p7);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
@@ -1128,16 +1118,5 @@ internal partial class Module1
     internal static void ReleaseLock()
     {
         RemoveLockReference();
-    }
-
-    [System.Security.SecurityCritical]
-    [System.Diagnostics.DebuggerStepThrough]
-    internal unsafe static delegate*<void*> ResolveFunctionPointer(delegate*<void*> methodToken)
-    {
-        System.ModuleHandle moduleHandle = GetThisModuleHandle();
-        // The pointer value is cast to int and used as a metadata token in this module. Only the
-        // low 32 bits matter.
-        System.IntPtr functionPointer = moduleHandle.ResolveMethodHandle((int)methodToken).GetFunctionPointer();
-        return (delegate*<void*>)functionPointer.ToPointer();
     }
 }

@@ -14,13 +14,9 @@ internal partial class Module1 {
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static b.Progress perAppDomainProgress;
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static unsafe delegate*<void>* __onexitend_app_domain;
-    [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static unsafe void* lockHandle;
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static int lockRefCount;
-    [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static unsafe delegate*<void>* __onexitbegin_app_domain;
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -45,10 +41,6 @@ internal partial class Module1 {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe uint PFSolidSetPrecision(ulong p0, uint p1, PTSolidSetPrecisionOpts* p2);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern float ceilf(float p0);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -3149,13 +3141,6 @@ internal partial class Module1 {
         System.IntPtr handlePointer = (nint)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(long*)self = (long)handlePointer.ToPointer();
         return self;
-    }
-
-    [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
-    [System.Security.SecurityCritical]
-    internal static unsafe void __ehvec_dtor(void* ptr, ulong size, int count, delegate*<void*, void> destructor) {
-        // Widens count to ulong and forwards to the overload that takes that type.
-        __ehvec_dtor(ptr, size, (ulong)count, destructor);
     }
 
     [System.Diagnostics.DebuggerStepThrough]

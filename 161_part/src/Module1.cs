@@ -31,19 +31,11 @@ internal partial class Module1 {
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
 
-    internal static unsafe delegate*<void>* __onexitend_app_domain;
-
-    [System.Runtime.CompilerServices.FixedAddressValueType]
-
     internal static unsafe void* lockHandle;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
 
     internal static int lockRefCount;
-
-    [System.Runtime.CompilerServices.FixedAddressValueType]
-
-    internal static unsafe delegate*<void>* __onexitbegin_app_domain;
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -612,14 +604,6 @@ internal partial class Module1 {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void ThrowLengthError();
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void* calloc(ulong p0, ulong p1);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe int _Mbrtowc(char* p0, sbyte* p1, ulong p2, _Mbstatet* p3, _Cvtvec* p4);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -1591,18 +1575,6 @@ internal partial class Module1 {
 
         *(long*)self = handle.ToInt64();
         return self;
-    }
-
-
-    [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
-
-
-    [System.Security.SecurityCritical]
-
-    internal static unsafe void __ehvec_dtor(void* ptr, ulong size, int count, delegate*<void*, void> destructor) {
-        // Widens the element count to ulong and forwards to the overload that takes a 64-bit
-        // count.
-        __ehvec_dtor(ptr, size, (ulong)count, destructor);
     }
 
 

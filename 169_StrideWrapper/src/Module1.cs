@@ -5,10 +5,6 @@ using System.Collections.Generic;
 
 internal partial class Module1
 {
-	/// <summary>
-	/// This is placement new: it returns the given address and allocates nothing.
-	/// </summary>
-	internal static unsafe void *@new(ulong _Size, void *_Where) => _Where;
 	internal static long bcp() => long.MaxValue;
 	internal static unsafe void bcu(std.exception_ptr *self) => __ExceptionPtrDestroy(self);
 	[SpecialName]
