@@ -246,6 +246,7 @@ internal partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void uyh(ConnectedMeshInternal* p0);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wit(VDBUtilsAPI.Grid* p0, VDBUtilsAPI.Grid* p1, void* p2);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wiv(VDBUtilsAPI.Grid* p0, VDBUtilsAPI.Grid* p1, void* p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wje(VDBUtilsAPI.Grid* p0, VDBUtilsAPI.Grid* p1, void* p2);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void xzu(ContainerRef* p0, ContainerRef* p1);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void ymb(NativeLayouts.EtElement* p0, NativeLayouts.EtElement* p1);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool mxs(OblaLio.MySortClassForClosestPoint* p0, int p1, int p2);

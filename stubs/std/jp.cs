@@ -9,5 +9,11 @@ namespace std
     [NativeCppClass]
     internal struct jp
     {
+        // The copy tag the glue passes by value to pick the copying overload (an empty C++ tag: one byte).
+        [StructLayout(LayoutKind.Sequential, Size = 1)]
+        [NativeCppClass]
+        internal struct _Copy_tag
+        {
+        }
     }
 }

@@ -91,4 +91,17 @@ internal unsafe partial class Module1
     internal static bool wvw(int a0, d.rc* a1, double* a2, double* a3, double* a4, double* a5) { return default; }
     internal static void xdj(std.cql* a0, std.cqw* a1, bs3CurveLoopKnotFinder.quadSide* a2) { }
     internal static long xdk(std.cql* a0, bs3CurveLoopKnotFinder.quadSide* a1) { return default; }
+    // 003's own list and tree members that share their short names with 100's natives (Module1.6 calls them).
+    internal static void wev(std.jp* a0, std.jp* a1, std.jp._Copy_tag a2) { }
+    internal static void wfh(std.bza* a0, std.bzi* a1, bool a2, void* a3, std._Not_a_node_tag a4) { }
+    internal static void wgd(std.bzg* a0) { }
+    internal static std.la* whd(std.agq* a0, long a1, void* a2) { return default; }
+    internal static std.bzh* whj(std.bzc* a0, long a1, std.byz* a2) { return default; }
+    internal static void whw(HyperFaceCoedge* a0) { }
+    internal static void wia(HyperFace* a0) { }
+    internal static void wjf(std.bzq* a0) { }
+    internal static std.bzo* wjy(std.bzq* a0, CURVE** a1) { return default; }
+    internal static void wke(std.bzn* a0, std.caa* a1, CURVE** a2) { }
+    // The curve remade within tol (the two-argument form passes no parameter list): no kernel here, so no new curve.
+    internal static curve* ylu(curve* a0, System.Collections.Generic.IList<double> a1, double a2) { return default; }
 }
