@@ -161,7 +161,9 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
 
         Long = 2,
 
-        Default = 3
+        Default = 3,
+
+        Medium = 4
     }
 
     public enum OptionExpanderTreatment
@@ -298,14 +300,37 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
         [AssociatedData("Melmedex_ImageSize_Largest")]
         Largest = 96,
 
-        Undefined = 0
+        Undefined = 0,
+
+        None = Undefined,
+
+        Automatic = Undefined,
+
+        Size16 = Smallest,
+
+        Size16X16 = Smallest,
+
+        Size24X24 = Smaller,
+
+        Size28 = Small,
+
+        Size28X28 = Small,
+
+        Size32X32 = Medium,
+
+        MediumMedium = Medium
     }
 
     public enum OptionImageSizeConstraint
     {
         WidthAndHeight,
         Width,
-        Height
+        Height,
+
+        BothWidthAndHeight = WidthAndHeight,
+        FixedWidthHeight = WidthAndHeight,
+        FixedWidth = Width,
+        FixedHeight = Height
     }
 
     public enum OptionIndicatorTreatment
@@ -345,7 +370,9 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
     {
         Horizontal,
 
-        Vertical
+        Vertical,
+
+        LeftToRight = Horizontal
     }
 
     public enum OptionLayoutPosition
@@ -356,7 +383,9 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
 
         Right,
 
-        Bottom
+        Bottom,
+
+        Trailing = Right
     }
 
     /// <summary>
