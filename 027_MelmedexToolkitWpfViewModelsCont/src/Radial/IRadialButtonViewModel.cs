@@ -1,0 +1,9 @@
+namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Radial
+{
+    /// <summary>
+    /// A button of a radial menu.
+    /// </summary>
+    public interface IRadialButtonViewModel : IRadialButtonBaseViewModel
+    {
+    }
+}
