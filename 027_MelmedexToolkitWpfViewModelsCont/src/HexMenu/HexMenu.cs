@@ -19,6 +19,10 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.HexMenu
         /// Menu will use trapezoid item visual treatments.
         /// </summary>
         TrapezoidItems,
+
+        Button,
+
+        Menu = HexagonItems
     }
 
     /// <summary>

@@ -189,7 +189,19 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Inlines
         /// <summary>
         /// Heading size is H2.
         /// </summary>
-        Heading2
+        Heading2,
+
+        H3,
+
+        Small,
+
+        Normal,
+
+        Big,
+
+        H1 = Heading1,
+
+        H2 = Heading2
     }
 
     /// <summary>
@@ -205,7 +217,11 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Inlines
         /// <summary>
         /// Representation of a hyperlink text inline element that does not change in appearance based on usage or screen status.
         /// </summary>
-        StaticStyle
+        StaticStyle,
+
+        Button,
+
+        Text = Default
     }
 
     /// <summary>
@@ -236,6 +252,8 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Inlines
         /// <summary>
         /// Single line is drawn under the text.
         /// </summary>
-        Underline
+        Underline,
+
+        OverLine = Overline
     }
 }

@@ -14,14 +14,18 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
 
         WarningPulse,
 
-        ErrorPulse
+        ErrorPulse,
+
+        Normal = None
     }
 
     public enum OptionButtonClickMode
     {
         MouseUp,
 
-        MouseDown
+        MouseDown,
+
+        Release = MouseUp
     }
 
     /// <summary>
@@ -92,7 +96,9 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
 
         Close,
 
-        UserFlyout
+        UserFlyout,
+
+        CloseButton = Close
     }
 
     public enum OptionContextMenuTextType
@@ -175,7 +181,9 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
         [AssociatedData("DarkBlue_Text")]
         ItalicizedHeader,
         ItalicizedContent,
-        ItalicizedNonEmphasis
+        ItalicizedNonEmphasis,
+
+        PanelHeader
     }
 
     public enum OptionFileButtonType
@@ -197,7 +205,9 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
 
         CalloutOutline,
 
-        Comment
+        Comment,
+
+        Full
     }
 
     public enum OptionHaloButtonShape
@@ -511,7 +521,9 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
         /// </summary>
         ForceLeft = 20,
 
-        ForceRight = 21
+        ForceRight = 21,
+
+        MouseRightButton = 22
     }
 
     public enum OptionReviewingMode
@@ -522,7 +534,13 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
 
         Reviewer,
 
-        Editor
+        Editor,
+
+        Highlight,
+
+        Warning,
+
+        Error
     }
 
     /// <summary>
@@ -587,14 +605,17 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
     public enum OptionSourceUpdatedMode
     {
         PropertyChanged,
-        LostFocus
+        LostFocus,
+        OnPropertyChanged = PropertyChanged
     }
 
     public enum OptionSparklineSliderDepth
     {
         Shallow,
         Medium,
-        Deep
+        Deep,
+        Small = Shallow,
+        Large = Deep
     }
 
     public enum OptionSparklineSliderGradientMode
@@ -652,7 +673,15 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
 
         BottomRight,
 
-        BottomLeft
+        BottomLeft,
+
+        None,
+
+        TabItem,
+
+        GroupBox,
+
+        Window
     }
 
     public enum OptionTabControlBackgroundTreatment
@@ -661,7 +690,13 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
 
         Transparent,
 
-        CompleteTransparent
+        CompleteTransparent,
+
+        Windowed,
+
+        Content,
+
+        Casing
     }
     
     public enum OptionTabControlBorderTreatment
@@ -673,7 +708,13 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
         Thin,
 
         [AssociatedData("Wpf_OptionTabControlBorderTreatment_Thick")]
-        Thick
+        Thick,
+
+        Windowed,
+
+        Content,
+
+        Casing
     }
 
     public enum OptionTabControlTreatment
@@ -682,7 +723,11 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
         Default,
 
         [AssociatedData("Melmedex_TabControl_Subtle")]
-        Subtle
+        Subtle,
+
+        Control,
+
+        TabNavigationButtonGroup
     }
 
     /// <summary>
@@ -708,7 +753,15 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
 
         EditableLabel,
 
-        EditableLabelNoPadding
+        EditableLabelNoPadding,
+
+        Disabled,
+
+        Drop,
+
+        Undefined,
+
+        Enabled = Editable
     }
 
     /// <summary>
@@ -719,7 +772,11 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
         Default,
 
         [AssociatedData("Wpf_OptionTextBoxMode_SingleCharacter")]
-        SingleCharacter
+        SingleCharacter,
+
+        Multiline,
+
+        Normal = Default
     }
     
     public enum OptionTextBoxTreatment
@@ -762,7 +819,33 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
         /// <summary>
         /// This member carries no AssociatedData, unlike the others in this enum.
         /// </summary>
-        ItalicizedNonEmphasisHeader
+        ItalicizedNonEmphasisHeader,
+
+        Flat,
+
+        FlatLeftLine,
+
+        Line,
+
+        LineBold,
+
+        LineBothBold,
+
+        LineBottomBold,
+
+        LineInner,
+
+        LineLeft,
+
+        LineLeftBold,
+
+        LineLeftInner,
+
+        LineLeftTopBold,
+
+        LineTopBold,
+
+        LineTriBold
     }
 
     /// <summary>
@@ -892,7 +975,13 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
 
         Medium,
 
-        Large
+        Large,
+
+        None,
+
+        Solid,
+
+        Round
     }
 
     public enum OptionUserImageMargin
@@ -901,14 +990,22 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
 
         Small,
 
-        Large
+        Large,
+
+        None,
+
+        Tiny
     }
 
     public enum OptionUserImageShape
     {
         Default,
 
-        Rectangular
+        Rectangular,
+
+        Circle,
+
+        Rect = Rectangular
     }
 
     public enum OptionUserTreatment
@@ -917,7 +1014,13 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
 
         Mention,
 
-        Border
+        Border,
+
+        Stacked,
+
+        Image,
+
+        DisplayName
     }
 
     public enum OptionVerticalAlignment
