@@ -440,6 +440,17 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Options
             set { SetProperty(ref _tabularInputDisplayButtonGuidedHelpKey, value); }
         }
 
+        private string _guidedHelpKey;
+
+        /// <summary>
+        /// Gets or sets the Guided Help key for the button.
+        /// </summary>
+        public string GuidedHelpKey
+        {
+            get { return _guidedHelpKey; }
+            set { SetProperty(ref _guidedHelpKey, value); }
+        }
+
         /// <summary>
         /// Gets or sets the text used to override the default menu item text for the Sort Ascending command.
         /// </summary>

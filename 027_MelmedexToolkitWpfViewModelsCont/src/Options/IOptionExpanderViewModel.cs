@@ -1,7 +1,7 @@
 namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
 {
     /// <summary>
-    /// Contract of a expander option; views pick its template by this type.
+    /// Contract of an expander option; views pick its template by this type.
     /// </summary>
     public interface IOptionExpanderViewModel : IOptionBaseViewModel
     {

@@ -1,0 +1,9 @@
+namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Inlines
+{
+    /// <summary>
+    /// A line break between inlines.
+    /// </summary>
+    public interface IInlineLineBreakViewModel : IInlineBaseViewModel
+    {
+    }
+}
