@@ -25,5 +25,21 @@ namespace RalvoLio.ViewModels
         /// Follow-on click
         /// </summary>
         FollowOnClick = 4,
+        /// <summary>
+        /// Left and right button clicked together
+        /// </summary>
+        LeftPlusRight = 5,
+        /// <summary>
+        /// Left click (same as Click)
+        /// </summary>
+        Left = Click,
+        /// <summary>
+        /// Left double-click (same as DoubleClick)
+        /// </summary>
+        LeftDouble = DoubleClick,
+        /// <summary>
+        /// Left triple-click (same as TripleClick)
+        /// </summary>
+        LeftTriple = TripleClick,
     };
 }

@@ -16,7 +16,7 @@ namespace Melmedex.Toolkit.Wpf.Extensions
         /// <param name="component">Component in the path.</param>
         /// <param name="assembly">Assembly in the path.</param>
         /// <returns>A versioned <see cref="Uri"/> from the given assembly name and executing assembly.</returns>
-        public static Uri CreateVersionedPack(string component, string assembly)
+        public static Uri CreateVersionedPack(this string component, string assembly)
         {
             var version = Assembly.GetExecutingAssembly().GetName().Version.ToString();
             return CreateVersionedPack(component, assembly, version);
