@@ -111,7 +111,7 @@ namespace RalvoLio.ViewModels.Script
         /// Lazily yields blocks in pre-order until the end of the tree, optionally starting with
         /// the block itself.
         /// </summary>
-        public static IEnumerable<IFeatureTrackBlockViewModel> GetForwardFlattened(this IFeatureTrackBlockViewModel block, bool ignoreSuppressed, bool onlyVisible = false, bool includeSelf = false)
+        public static IEnumerable<IFeatureTrackBlockViewModel> GetForwardFlattened(this IFeatureTrackBlockViewModel block, bool ignoreSuppressed = false, bool onlyVisible = false, bool includeSelf = false)
         {
             if (includeSelf) yield return block;
             var next = block.GetNextBlockFlattened(ignoreSuppressed, onlyVisible);
