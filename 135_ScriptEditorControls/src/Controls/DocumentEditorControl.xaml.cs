@@ -84,7 +84,7 @@ namespace ScriptEditorControls.Controls
                 vm = wrapper;
             }
 
-            if (e?.PropertyName != nameof(vm.Theme)) return;
+            if (e?.PropertyName != nameof(IScriptEditorViewModel.Theme)) return;
             SetTheme(vm.Parent);
         }
     }
