@@ -14,14 +14,18 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
 
         WarningPulse,
 
-        ErrorPulse
+        ErrorPulse,
+
+        Normal = None
     }
 
     public enum OptionButtonClickMode
     {
         MouseUp,
 
-        MouseDown
+        MouseDown,
+
+        Release = MouseUp
     }
 
     /// <summary>
@@ -92,7 +96,9 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
 
         Close,
 
-        UserFlyout
+        UserFlyout,
+
+        CloseButton = Close
     }
 
     public enum OptionContextMenuTextType
@@ -161,7 +167,9 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
 
         Long = 2,
 
-        Default = 3
+        Default = 3,
+
+        Medium = 4
     }
 
     public enum OptionExpanderTreatment
@@ -173,7 +181,9 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
         [AssociatedData("DarkBlue_Text")]
         ItalicizedHeader,
         ItalicizedContent,
-        ItalicizedNonEmphasis
+        ItalicizedNonEmphasis,
+
+        PanelHeader
     }
 
     public enum OptionFileButtonType
@@ -195,7 +205,9 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
 
         CalloutOutline,
 
-        Comment
+        Comment,
+
+        Full
     }
 
     public enum OptionHaloButtonShape
@@ -298,14 +310,37 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
         [AssociatedData("Melmedex_ImageSize_Largest")]
         Largest = 96,
 
-        Undefined = 0
+        Undefined = 0,
+
+        None = Undefined,
+
+        Automatic = Undefined,
+
+        Size16 = Smallest,
+
+        Size16X16 = Smallest,
+
+        Size24X24 = Smaller,
+
+        Size28 = Small,
+
+        Size28X28 = Small,
+
+        Size32X32 = Medium,
+
+        MediumMedium = Medium
     }
 
     public enum OptionImageSizeConstraint
     {
         WidthAndHeight,
         Width,
-        Height
+        Height,
+
+        BothWidthAndHeight = WidthAndHeight,
+        FixedWidthHeight = WidthAndHeight,
+        FixedWidth = Width,
+        FixedHeight = Height
     }
 
     public enum OptionIndicatorTreatment
@@ -345,7 +380,9 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
     {
         Horizontal,
 
-        Vertical
+        Vertical,
+
+        LeftToRight = Horizontal
     }
 
     public enum OptionLayoutPosition
@@ -356,7 +393,9 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
 
         Right,
 
-        Bottom
+        Bottom,
+
+        Trailing = Right
     }
 
     /// <summary>
@@ -482,7 +521,9 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
         /// </summary>
         ForceLeft = 20,
 
-        ForceRight = 21
+        ForceRight = 21,
+
+        MouseRightButton = 22
     }
 
     public enum OptionReviewingMode
@@ -493,7 +534,13 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
 
         Reviewer,
 
-        Editor
+        Editor,
+
+        Highlight,
+
+        Warning,
+
+        Error
     }
 
     /// <summary>
@@ -558,14 +605,17 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
     public enum OptionSourceUpdatedMode
     {
         PropertyChanged,
-        LostFocus
+        LostFocus,
+        OnPropertyChanged = PropertyChanged
     }
 
     public enum OptionSparklineSliderDepth
     {
         Shallow,
         Medium,
-        Deep
+        Deep,
+        Small = Shallow,
+        Large = Deep
     }
 
     public enum OptionSparklineSliderGradientMode
@@ -623,7 +673,15 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
 
         BottomRight,
 
-        BottomLeft
+        BottomLeft,
+
+        None,
+
+        TabItem,
+
+        GroupBox,
+
+        Window
     }
 
     public enum OptionTabControlBackgroundTreatment
@@ -632,7 +690,13 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
 
         Transparent,
 
-        CompleteTransparent
+        CompleteTransparent,
+
+        Windowed,
+
+        Content,
+
+        Casing
     }
     
     public enum OptionTabControlBorderTreatment
@@ -644,7 +708,13 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
         Thin,
 
         [AssociatedData("Wpf_OptionTabControlBorderTreatment_Thick")]
-        Thick
+        Thick,
+
+        Windowed,
+
+        Content,
+
+        Casing
     }
 
     public enum OptionTabControlTreatment
@@ -653,7 +723,11 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
         Default,
 
         [AssociatedData("Melmedex_TabControl_Subtle")]
-        Subtle
+        Subtle,
+
+        Control,
+
+        TabNavigationButtonGroup
     }
 
     /// <summary>
@@ -679,7 +753,15 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
 
         EditableLabel,
 
-        EditableLabelNoPadding
+        EditableLabelNoPadding,
+
+        Disabled,
+
+        Drop,
+
+        Undefined,
+
+        Enabled = Editable
     }
 
     /// <summary>
@@ -690,7 +772,11 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
         Default,
 
         [AssociatedData("Wpf_OptionTextBoxMode_SingleCharacter")]
-        SingleCharacter
+        SingleCharacter,
+
+        Multiline,
+
+        Normal = Default
     }
     
     public enum OptionTextBoxTreatment
@@ -733,7 +819,33 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
         /// <summary>
         /// This member carries no AssociatedData, unlike the others in this enum.
         /// </summary>
-        ItalicizedNonEmphasisHeader
+        ItalicizedNonEmphasisHeader,
+
+        Flat,
+
+        FlatLeftLine,
+
+        Line,
+
+        LineBold,
+
+        LineBothBold,
+
+        LineBottomBold,
+
+        LineInner,
+
+        LineLeft,
+
+        LineLeftBold,
+
+        LineLeftInner,
+
+        LineLeftTopBold,
+
+        LineTopBold,
+
+        LineTriBold
     }
 
     /// <summary>
@@ -863,7 +975,13 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
 
         Medium,
 
-        Large
+        Large,
+
+        None,
+
+        Solid,
+
+        Round
     }
 
     public enum OptionUserImageMargin
@@ -872,14 +990,22 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
 
         Small,
 
-        Large
+        Large,
+
+        None,
+
+        Tiny
     }
 
     public enum OptionUserImageShape
     {
         Default,
 
-        Rectangular
+        Rectangular,
+
+        Circle,
+
+        Rect = Rectangular
     }
 
     public enum OptionUserTreatment
@@ -888,7 +1014,13 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
 
         Mention,
 
-        Border
+        Border,
+
+        Stacked,
+
+        Image,
+
+        DisplayName
     }
 
     public enum OptionVerticalAlignment
