@@ -6,23 +6,23 @@ using System.Runtime.InteropServices;
 namespace DxWrapper
 {
     public static partial class CustomVertex
+{
+    /// <summary>
+    /// Sequential layout keeps the fields in declared order so the stride matches what the shader
+    /// reads.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential)]
+    public struct PosDixDiyClrFlipSize
     {
-        /// <summary>
-        /// Sequential layout keeps the fields in declared order so the stride matches what the shader
-        /// reads.
-        /// </summary>
-        [StructLayout(LayoutKind.Sequential)]
-        public struct PosDixDiyClrFlipSize
-        {
-            public Vector3 Pos;
-            public Vector3 DirectionX;
-            public Vector3 DirectionY;
-            public int    Argb;
-            public float  Flip;
-            public float  Size;
+        public Vector3 Pos;
+        public Vector3 DirectionX;
+        public Vector3 DirectionY;
+        public int    Argb;
+        public float  Flip;
+        public float  Size;
 
-            //PosDirXDirYClrFlipSize
-            public unsafe static int StrideSize = sizeof(PosDixDiyClrFlipSize);
-        }
+        //PosDirXDirYClrFlipSize
+        public unsafe static int StrideSize = sizeof(PosDixDiyClrFlipSize);
     }
+}
 }

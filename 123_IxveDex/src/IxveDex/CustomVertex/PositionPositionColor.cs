@@ -6,19 +6,19 @@ using System.Runtime.InteropServices;
 namespace DxWrapper
 {
     public static partial class CustomVertex
+{
+    /// <summary>
+    /// Both ends share one colour, giving a stride of 28 bytes.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential)]
+    public struct PositionPositionColor
     {
-        /// <summary>
-        /// Both ends share one colour, giving a stride of 28 bytes.
-        /// </summary>
-        [StructLayout(LayoutKind.Sequential)]
-        public struct PositionPositionColor
-        {
-            public Vector3 Pos0;
-            public Vector3 Pos1;
-            public int    Color;
+        public Vector3 Pos0;
+        public Vector3 Pos1;
+        public int    Color;
 
-            //PositionPositionColor
-            public unsafe static int StrideSize = sizeof(PositionPositionColor);
-        }
+        //PositionPositionColor
+        public unsafe static int StrideSize = sizeof(PositionPositionColor);
     }
+}
 }

@@ -6,21 +6,21 @@ using System.Runtime.InteropServices;
 namespace DxWrapper
 {
     public static partial class CustomVertex
+{
+    /// <summary>
+    /// Separate start and end colours allow a gradient along the segment, giving a stride of 32
+    /// bytes.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential)]
+    public struct PositionPositionColorColor
     {
-        /// <summary>
-        /// Separate start and end colours allow a gradient along the segment, giving a stride of 32
-        /// bytes.
-        /// </summary>
-        [StructLayout(LayoutKind.Sequential)]
-        public struct PositionPositionColorColor
-        {
-            public Vector3 Pos0;
-            public Vector3 Pos1;
-            public int    StartColor;
-            public int    EndColor;
+        public Vector3 Pos0;
+        public Vector3 Pos1;
+        public int    StartColor;
+        public int    EndColor;
 
-            //PositionPositionColorColor
-            public unsafe static int StrideSize = sizeof(PositionPositionColorColor);
-        }
+        //PositionPositionColorColor
+        public unsafe static int StrideSize = sizeof(PositionPositionColorColor);
     }
+}
 }
