@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using Microsoft.Win32;
 using OblaLio.Commands;
-using Snippet = ScriptEditorContracts.Snippet;
 
 namespace OblaLio.Api.Scripting
 {
+    using Snippet = ScriptEditorContracts.Snippet;
     public abstract class SnippetGenerator
     {
         /// <summary>
