@@ -725,6 +725,28 @@ namespace OblaLio
         }
 
         /// <summary>
+        /// The base of the trackers below, which answer only the On... calls of the tracker
+        /// interfaces they list: Start, Stop and Cancel do nothing and raw events are not wanted,
+        /// as in SplitTracker and TemporaryForm.
+        /// </summary>
+        private abstract class Tracker : ITracker
+        {
+            public virtual bool WantRawEvents { get { return false; } }
+
+            public virtual void Start(IModeler modeler)
+            {
+            }
+
+            public virtual void Stop(IModeler modeler)
+            {
+            }
+
+            public virtual void Cancel()
+            {
+            }
+        }
+
+        /// <summary>
         /// Keeps the edge fragment association when consumed edges are merged into a single edge.
         /// </summary>
         private class DeleteMergeableEdgesTracker : Tracker, IMergeEdgeTracker

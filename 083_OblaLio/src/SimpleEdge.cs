@@ -27,7 +27,7 @@ namespace OblaLio {
 		#endregion
 
 		public sealed override IOccurrence CreateOccurrence( IInstance instance ) {
-			return new SimpleEdgeOcc( instance, this );
+			return new SimpleEdgeOcc( (IComponent) instance, this );
 		}
 
 		/// <summary>

@@ -27,7 +27,7 @@ namespace OblaLio {
 		#endregion
 
 		public sealed override IOccurrence CreateOccurrence( IInstance instance ) {
-			return new SimpleFaceOcc( instance, this );
+			return new SimpleFaceOcc( (IComponent) instance, this );
 		}
 
 		/// <summary>
