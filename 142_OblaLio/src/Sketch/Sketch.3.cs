@@ -183,7 +183,19 @@ namespace OblaLio.Sketch
 		Curve = 8,
 		Tangent = 9,
 		EndpointToCenter = 10,
-		CardinalPoint = 11
+		CardinalPoint = 11,
+		// Snaps callers name that the list above does not hold, numbered on.
+		CurveCoincidenceOnLine = 12,
+		CreateRectangle = 13,
+		Center = 14,
+		// Other spellings callers use for the snaps above.
+		None = Unsupported,
+		ParallelCurves = Parallel,
+		PerpendicularCurves = Perpendicular,
+		EqualRadiusCurves = EqualRadius,
+		ConcentricCurves = Concentric,
+		MidPointOnCurve = Midpoint,
+		TangentCurves = Tangent,
 	}
 
 	#endregion DCM
