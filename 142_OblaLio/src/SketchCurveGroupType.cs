@@ -16,6 +16,10 @@ namespace OblaLio
         /// <summary>
         /// Group of connected line segments.
         /// </summary>
-        Polyline
+        Polyline,
+        /// <summary>
+        /// The group the user makes of selected curves (named GenericSketchCurveGroup): the general type.
+        /// </summary>
+        Sketched = General
     }
 }

@@ -11,6 +11,11 @@ namespace OblaLio.UserInterface
         ConstructionLine,
         ConstructionCircle,
         Spline,
-        Unknown
+        Unknown,
+        // Kinds callers name that the list above does not hold: a model edge, a distance.
+        Edge,
+        Distance,
+        // Another spelling callers use.
+        Construction_Circle = ConstructionCircle
     } ;
 }
