@@ -474,7 +474,7 @@ namespace OblaLio {
           }
         }
       }
-      List<TableRow> loadedRows = rowDictionary.Values.ToList();
+      List<TableRow> loadedRows = new List<TableRow>(rowDictionary.Values);
       // Remove redundant rows
       bool noRowRemoved = false;
       while (!noRowRemoved) {

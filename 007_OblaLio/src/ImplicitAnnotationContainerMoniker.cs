@@ -56,7 +56,7 @@ namespace OblaLio
             IEvalContext context)
         {
             var parents = parentMoniker.ResolveSurvivors(context);
-            return OblaLio.Collections.CollectionHelper.ConvertAll(parents, view => view.GetImplicitAnnotationContainer(index));
+            return OblaLio.Collections.CollectionHelper.ConvertAll(parents, view => (IEvaluation)view.GetImplicitAnnotationContainer(index));
         }
 
         public override bool ResolvesTo(IEvaluation eval)

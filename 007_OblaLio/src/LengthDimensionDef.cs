@@ -39,7 +39,7 @@ namespace OblaLio
 
     public sealed override IEvaluation CreateEvaluation(IEvalContext context)
     {
-      return (IEvaluation)new LengthDimension(context, (IDimensionDef)this);
+      return (IEvaluation)new LengthDimension(context, (ILengthDimensionDef)this);
     }
 
     public sealed override IDefinition Clone()

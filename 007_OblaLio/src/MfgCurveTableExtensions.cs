@@ -130,7 +130,7 @@ namespace OblaLio
           {
             // New columns go in before the last column, so the last column keeps its position.
             int insertColumnIndex = grid.Columns.Count - 1;
-            grid.InsertColumns(insertColumnIndex, 1);
+            grid.InsertColumns(insertColumnIndex, 1, false);
             tableColumn = grid.Columns[insertColumnIndex];
             tableColumn.DataSource = new DataSource(mfgCurveTableColumnInfo.Id, columnHeader);
             // The width is reset to 0 so that it is set purely from the header text measured
@@ -439,7 +439,7 @@ namespace OblaLio
         if (!grid.TryGetRowByDataSourceId(mnkr, out var tableRow))
         {
           // The row is inserted at the current last index and then read back as the new last row.
-          grid.InsertRows(lastIndexBeforeInserting, 1);
+          grid.InsertRows(lastIndexBeforeInserting, 1, false);
           int lastIndexAfterInserting = table.Grid.Rows.Count - 1;
           tableRow = grid.Rows[lastIndexAfterInserting];
           tableRow.DataSource = new DataSource(mnkr);

@@ -161,7 +161,7 @@ namespace OblaLio
                 false);
         }
         
-        protected override Definition CreateBackup()
+        protected internal override Definition CreateBackup()
         {
             return new SSDimensionPresentationDef(
                 this,

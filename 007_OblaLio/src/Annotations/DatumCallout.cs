@@ -575,7 +575,7 @@ namespace OblaLio.Annotations
                             // brings them back to frame coordinates before they are projected onto
                             // XY. With no circles, the box stays empty.
                             var box = circle.GetBoundingBox(Circle.CircleParameterization.Range, transform.Inverse);
-                            result = BoxUV.Unite(result, BoxUV.GetExtentFromBoundingBoxProjectedOntoAPlane(box, plane));
+                            result = BoxUV.Unite(result, BoxUV.GetExtentFromBoundingBoxProjectedOntoAPlane(box, plane, 0.0));
                         }
                     }
 
