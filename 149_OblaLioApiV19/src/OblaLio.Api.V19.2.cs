@@ -27,7 +27,7 @@ namespace OblaLio.Api.V19
         /// Registers this creator for IMatingConditionOcc subjects; the cast below assumes the
         /// subject is that type.
         /// </summary>
-        [global::OblaLio.Api.V19.ExtensionAttribute(typeof(global::OblaLio.IMatingConditionOcc))]
+        [global::OblaLio.ExtensionAttribute(typeof(global::OblaLio.IMatingConditionOcc))]
         internal new class Creator : global::OblaLio.Api.V19.WrapperCreator<global::OblaLio.IEvaluation, global::OblaLio.Api.V19.IDocObject>
         {
             
@@ -177,7 +177,7 @@ namespace OblaLio.Api.V19
         /// Registers this creator for IMatingCondition subjects; the cast below assumes the subject
         /// is that type.
         /// </summary>
-        [global::OblaLio.Api.V19.ExtensionAttribute(typeof(global::OblaLio.IMatingCondition))]
+        [global::OblaLio.ExtensionAttribute(typeof(global::OblaLio.IMatingCondition))]
         internal new class Creator : global::OblaLio.Api.V19.WrapperCreator<global::OblaLio.IEvaluation, global::OblaLio.Api.V19.IDocObject>
         {
             
@@ -452,7 +452,7 @@ namespace OblaLio.Api.V19
         /// Registers this creator for IMatingConditionOcc subjects; the cast below assumes the
         /// subject is that type.
         /// </summary>
-        [global::OblaLio.Api.V19.ExtensionAttribute(typeof(global::OblaLio.IMatingConditionOcc))]
+        [global::OblaLio.ExtensionAttribute(typeof(global::OblaLio.IMatingConditionOcc))]
         internal new class Creator : global::OblaLio.Api.V19.WrapperCreator<global::OblaLio.IEvaluation, global::OblaLio.Api.V19.IDocObject>
         {
             
@@ -623,7 +623,7 @@ namespace OblaLio.Api.V19
         /// Registers this creator for IMatingCondition subjects; the cast below assumes the subject
         /// is that type.
         /// </summary>
-        [global::OblaLio.Api.V19.ExtensionAttribute(typeof(global::OblaLio.IMatingCondition))]
+        [global::OblaLio.ExtensionAttribute(typeof(global::OblaLio.IMatingCondition))]
         internal new class Creator : global::OblaLio.Api.V19.WrapperCreator<global::OblaLio.IEvaluation, global::OblaLio.Api.V19.IDocObject>
         {
             
@@ -892,7 +892,7 @@ namespace OblaLio.Api.V19
         /// Specialized Creator for <see cref="OblaLio.IMatingConditionOcc"/>, which will create specialized wrapper
         /// depends on its property.
         /// </summary>
-        [global::OblaLio.Api.V19.ExtensionAttribute(typeof(global::OblaLio.IMatingConditionOcc))]
+        [global::OblaLio.ExtensionAttribute(typeof(global::OblaLio.IMatingConditionOcc))]
         internal new class Creator : global::OblaLio.Api.V19.WrapperCreator<global::OblaLio.IEvaluation, global::OblaLio.Api.V19.IDocObject>
         {
             

@@ -153,7 +153,7 @@ namespace OblaLio.Api.V19
         /// <summary>
         /// Registers this creator for master section curves, as opposed to occurrences.
         /// </summary>
-        [OblaLio.Api.V19.Extension(typeof(OblaLio.Sketch.ISectionCurve))]
+        [OblaLio.Extension(typeof(OblaLio.Sketch.ISectionCurve))]
         internal class Creator : WrapperCreator<IEvaluation, IDocObject>
         {
             public override IDocObject CreateWrapper(IEvaluation subject)

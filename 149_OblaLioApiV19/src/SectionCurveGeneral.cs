@@ -140,7 +140,7 @@ namespace OblaLio.Api.V19
         /// Registers this creator for section curve occurrences, so wrapping one yields a
         /// SectionCurveGeneral.
         /// </summary>
-        [OblaLio.Api.V19.Extension(typeof(OblaLio.Sketch.ISectionCurveOcc))]
+        [OblaLio.Extension(typeof(OblaLio.Sketch.ISectionCurveOcc))]
         internal class Creator : WrapperCreator<IEvaluation, IDocObject>
         {
             public override IDocObject CreateWrapper(IEvaluation subject)

@@ -154,7 +154,7 @@ namespace OblaLio.Api.V19
         /// <summary>
         /// Registers this creator for master sketch curves.
         /// </summary>
-        [OblaLio.Api.V19.Extension(typeof(OblaLio.Sketch.ISketchCurve))]
+        [OblaLio.Extension(typeof(OblaLio.Sketch.ISketchCurve))]
         internal class Creator : WrapperCreator<IEvaluation, IDocObject>
         {
             public override IDocObject CreateWrapper(IEvaluation subject)

@@ -145,7 +145,7 @@ namespace OblaLio.Api.V19
         /// <summary>
         /// Registers this creator for sketch curve occurrences.
         /// </summary>
-        [OblaLio.Api.V19.Extension(typeof(OblaLio.Sketch.ISketchCurveOcc))]
+        [OblaLio.Extension(typeof(OblaLio.Sketch.ISketchCurveOcc))]
         internal class Creator : WrapperCreator<IEvaluation, IDocObject>
         {
             public override IDocObject CreateWrapper(IEvaluation subject)

@@ -1,5 +1,5 @@
 using OblaLio.Api.V23;
-using Melmedex.Internal.InteropDomain;
+using OblaLio.Annotations;
 
 namespace OblaLio.Api.V23
 {

@@ -1,5 +1,4 @@
 using System;
-using Melmedex.Internal.InteropDomain;
 using System.Collections.Generic;
 
 namespace OblaLio.Api.V23

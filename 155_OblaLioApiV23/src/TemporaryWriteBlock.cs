@@ -1,4 +1,3 @@
-using Melmedex.Internal.InteropDomain;
 
 namespace OblaLio.Api.V23
 {

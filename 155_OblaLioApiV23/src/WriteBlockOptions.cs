@@ -1,5 +1,4 @@
 using System;
-using Melmedex.Internal.InteropDomain;
 
 namespace OblaLio.Api.V23
 {

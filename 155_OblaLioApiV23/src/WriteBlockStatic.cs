@@ -1,5 +1,4 @@
 using System;
-using Melmedex.Internal.InteropDomain;
 using OblaLio.SessionCore;
 using static OblaLio.UserInterface.ScriptHelper;
 using OblaLio.UserInterface;
