@@ -2,6 +2,8 @@ using DxWrapper;
 
 namespace OblaLio.UserInterface
 {
+  using Mesh = DxWrapper.Mesh;
+
   public class BcShape
   {
     /// <summary>

@@ -9,6 +9,8 @@ using OblaLio.BlockModeler;
 
 namespace OblaLio.UserInterface
 {
+    using Mesh = DxWrapper.Mesh;
+
     /// <summary>
     /// Display for a blocking body. It holds per-material face and wire runs of the block mesh,
     /// plus paged vertex buffers for cage edges and their midpoints.

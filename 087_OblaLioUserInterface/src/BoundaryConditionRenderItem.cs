@@ -6,6 +6,8 @@ using System.Drawing;
 
 namespace OblaLio.UserInterface
 {
+	using Mesh = DxWrapper.Mesh;
+
 	internal struct BcTextured
 	{
 		public readonly Point3D Anchor;

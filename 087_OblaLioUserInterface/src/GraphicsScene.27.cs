@@ -11,6 +11,8 @@ using Matrix = OblaLio.Geometry.Matrix;
 
 namespace OblaLio.UserInterface
 {
+    using Mesh = DxWrapper.Mesh;
+
     public abstract partial class GraphicsScene : ISpinnable, IHasVisualOverrideProvider, IGraphics, IHasCursorRay,
                                                   ICustomSelection, WpfInterop, INotifyDisposed, IDisposable
     {

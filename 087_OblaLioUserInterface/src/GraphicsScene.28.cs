@@ -11,6 +11,8 @@ using Point = OblaLio.Geometry.Point3D;
 
 namespace OblaLio.UserInterface
 {
+    using Mesh = DxWrapper.Mesh;
+
     public partial class GraphicsScene
     {
 

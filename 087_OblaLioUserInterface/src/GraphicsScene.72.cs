@@ -22,6 +22,8 @@ using OblaLio.UserInterface.ExtendedDisplay.Manipulators;
 
 namespace OblaLio.UserInterface
 {
+    using Mesh = DxWrapper.Mesh;
+
     public abstract partial class GraphicsScene : ISpinnable, IHasVisualOverrideProvider, IGraphics, IHasCursorRay, ICustomSelection, WpfInterop, INotifyDisposed, IDisposable
     {
         /// <summary>

@@ -11,6 +11,8 @@ using OblaLio.Utility;
 
 namespace OblaLio.UserInterface
 {
+    using Mesh = DxWrapper.Mesh;
+
     /// <summary>
     /// A graphics canvas onto which geometric shapes can be drawn.
     /// </summary>

@@ -14,12 +14,13 @@ using Color = System.Drawing.Color;
 using Matrix = OblaLio.Geometry.Matrix;
 using Point3D = OblaLio.Geometry.Point3D;
 using Box = OblaLio.Geometry.Box;
-using Mesh = DxWrapper.Mesh;
 using Texture = DxWrapper.Texture;
 using Vector2 = DxWrapper.Vector2;
 
 namespace OblaLio.UserInterface
 {
+  using Mesh = DxWrapper.Mesh;
+
   public partial class GraphicsSceneContext : DisposableWithNotify, IGraphicsSceneContext, ISheetMetalTextEvent, IBodyFacetingProxy, IVisualDebug
   {
 

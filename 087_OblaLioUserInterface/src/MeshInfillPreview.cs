@@ -4,6 +4,8 @@ using OblaLio.Geometry;
 
 namespace OblaLio.UserInterface
 {
+	using Mesh = DxWrapper.Mesh;
+
 	/// <summary>
 	/// Holds the cached geometry of an infill or lattice preview; Reset frees it so the next draw
 	/// rebuilds.

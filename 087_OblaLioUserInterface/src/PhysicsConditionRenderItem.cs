@@ -12,6 +12,8 @@ using OblaLio.Foundation;
 
 namespace OblaLio.UserInterface
 {
+    using Mesh = DxWrapper.Mesh;
+
     internal partial class PhysicsConditionsRenderItem
     {
         static internal Type type = typeof(PhysicsConditionStubType);
