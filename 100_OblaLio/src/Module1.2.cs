@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 using NativeLayouts;
 
-public unsafe partial class Module1
+internal unsafe partial class Module1
 {
 
     internal static long MaxLongValue()
