@@ -86,5 +86,9 @@ namespace OblaLio {
 		MedianWidth = MEDIAN_FEATURE,
 		SimpleSquare = SQUARE,
 		DatumTranslationMV = TRANSLATION,
+		AutoCADGeometricToleranceContourized = 8709,
+		GeometricToleranceContourized = DIAMETER,
+		AutoCADGeometricToleranceAngularSymbol = 8736,
+		GeometricToleranceAngularSymbol = ANGULARITY,
 	}
 }
