@@ -199,6 +199,10 @@ namespace OblaLio.Scripting
         {
         }
 
+        public LocalizedParameterAttribute(string parameterName, string localParameterName) : this(parameterName, localParameterName, null)
+        {
+        }
+
         public override string Comment => $"Validation_Local, {DisplayName}, {Hint}";
     }
 
