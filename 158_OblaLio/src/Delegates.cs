@@ -120,7 +120,15 @@ namespace OblaLio.Collections
 		/// As Absolute, but checked on lookups as well as on additions.
 		/// </summary>
 		FromGets = FLAG + 1,
-		Manual = None
+		Manual = None,
+		/// <summary>
+		/// Sweeps the collected entries out after the threshold's number of additions since the last sweep (as Absolute).
+		/// </summary>
+		Sweep = Absolute,
+		/// <summary>
+		/// Compacts as soon as the threshold is passed, checked on lookups as well as on additions (as FromGets).
+		/// </summary>
+		Eager = FromGets
 	};
 
 	/// <summary>
