@@ -462,6 +462,11 @@ namespace OblaLio
         string melmedexVersionString;
 
         public const MajorReleaseVersions CurrentMajorReleaseVersion = MajorReleaseVersions.Release231Dev;
+        public const MajorReleaseVersions CurrentMajor = CurrentMajorReleaseVersion;
+        /// <summary>
+        /// The version new dimensions are built with: the current release's behavior.
+        /// </summary>
+        public const MajorReleaseVersions DefaultDimensionVersion = CurrentMajorReleaseVersion;
 
         public const int ReleaseNumber = 23;
         public const int MinorReleaseNumber = 1;
