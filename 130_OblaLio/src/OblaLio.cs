@@ -1615,7 +1615,11 @@ namespace OblaLio
         /// <summary>
         /// ViewSpecific overrides where they exist, else ViewIndependent ones.
         /// </summary>
-        ViewSpecificIfExisting = All
+        ViewSpecificIfExisting = All,
+        /// <summary>
+        /// Every override that sets the appearance in a context, view-independent and view-specific.
+        /// </summary>
+        Appearance = All
     }
 
     /// <summary>
@@ -1699,7 +1703,19 @@ namespace OblaLio
         /// <summary>Required.</summary>
         Required,
         /// <summary>Prohibited.</summary>
-        Prohibited
+        Prohibited,
+        /// <summary>Unspecified: the same as Undefined.</summary>
+        Unspecified = Undefined,
+        /// <summary>Material removal required: the same as Required.</summary>
+        MaterialRemovalRequired = Required,
+        /// <summary>Standard symbol (closing bar): material removal required.</summary>
+        Standard = Required,
+        /// <summary>No material removal: the same as Prohibited.</summary>
+        NoMaterialRemoval = Prohibited,
+        /// <summary>Not allowed: the same as Prohibited.</summary>
+        NotAllowed = Prohibited,
+        /// <summary>Precise symbol (circle): material removal prohibited.</summary>
+        Precise = Prohibited
     }
 
     /// <summary>

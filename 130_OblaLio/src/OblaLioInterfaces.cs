@@ -223,12 +223,12 @@ namespace OblaLio
 
   public enum BinaryArrayType { NotBinary, Integer, Float, Double, Color };
 
-  public enum CaptionType { Mutable, Normal, Root, None, Feature, View, Informative, Name = Normal, Default = Mutable }
+  public enum CaptionType { Mutable, Normal, Root, None, Feature, View, Informative, Name = Normal, Default = Mutable, Demand = Mutable, Temporary = Normal }
 
   /// <summary>
   /// Values are fixed explicitly so stored numbers keep their meaning if members are reordered.
   /// </summary>
-  public enum DashedLineEndType { Normal = 0, ShortDash = 1, LongDash = 2, FreeEnd = Normal }
+  public enum DashedLineEndType { Normal = 0, ShortDash = 1, LongDash = 2, FreeEnd = Normal, Closed = LongDash }
 
   /// <summary>
   /// Byte backed; Empty is the zero value, so an unset field reads as Empty.

@@ -13,7 +13,7 @@ namespace OblaLio.UserInterface
         ((IHasSuppressState)eval).CanSuppress;
     }
 
-    public static bool IsSuppressed(IEvaluation eval)
+    public static bool IsSuppressed(this IEvaluation eval)
     {
       // Null or implicit evaluations are reported as never suppressed, without reading any table.
       if (eval == null || Occurrence.GetMaster(eval).IsImplicit)
