@@ -7,5 +7,14 @@ namespace OblaLio
     {
         To,
         From,
+
+        /// <summary>
+        /// Names callers use for the style whose arrows are reversed against the section plane
+        /// normal, the default of the JIS settings (To).
+        /// </summary>
+        TowardsViewAwayFromModel = To,
+        AwayFromModel = To,
+        JISCompilant = To,
+        LeftRight = To,
     }
 }

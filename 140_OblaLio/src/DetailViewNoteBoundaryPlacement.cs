@@ -11,5 +11,10 @@ namespace OblaLio
         CenteredOnBoundary,
         Above,
         Below,
+
+        /// <summary>
+        /// Callers handle Inside as OnBoundary: the note keeps only its proportion along the boundary.
+        /// </summary>
+        Inside = OnBoundary,
     }
 }

@@ -12,5 +12,13 @@ namespace OblaLio
 		INCH = 1,
 		METRIC = 2,
 		ASME = INCH,
+		/// <summary>
+		/// ISO limits and fits are metric, US ones inch (callers refuse ISO with inch units and US
+		/// with metric units).
+		/// </summary>
+		Iso = METRIC,
+		MetricLinear = METRIC,
+		Us = INCH,
+		InchDecimal = INCH,
 	}
 }

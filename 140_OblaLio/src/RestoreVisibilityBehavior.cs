@@ -18,5 +18,10 @@ namespace OblaLio
         Nothing = Default,
         HideObjectsInAddedViews = Hidden,
         RestoreToOrigionalVisibility = Visible,
+        DoNotRestore = Default,
+        None = Default,
+        Hide = Hidden,
+        Show = Visible,
+        ShowAll = Visible,
     }
 }

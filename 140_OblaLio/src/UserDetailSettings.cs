@@ -14,7 +14,7 @@ namespace OblaLio
     [XmlIgnoredObsoleteField("ordinateDimsShowCommonDimensionLine")]
     [XmlIgnoredObsoleteField("lineStyleAssignmentDictionaryArray")]
     [XmlIgnoredObsoleteField("ordinateDimsKeepDimensionTextAligned")]
-    public partial class UserDetailSettings : ExtensibleData, IUserDetailSettings, IEquatable<IUserDetailSettings>, IDeserializationCallback
+    public partial class UserDetailSettings : ExtensibleData, IUserDetailSettings, IDetailSettings, IEquatable<IUserDetailSettings>, IDeserializationCallback
     {
         #region Constructors
 
@@ -1272,6 +1272,17 @@ namespace OblaLio
             get { return this.dimensionTextOffset; }
             set { this.dimensionTextOffset = value; }
         }
+
+        #region IDetailSettings
+
+        /// <summary>
+        /// As the object settings give them: the font follows the G&amp;T font, the other two are fixed.
+        /// </summary>
+        public string DefaultFontName => DetailSettingsHelper.DefaultFontFromDefaultGtolFont(DefaultGtolFontName);
+        public LeaderTerminatorPosition DefaultLeaderTerminatorPosition => LeaderTerminatorPosition.Automatic;
+        public double ShoulderHandlesOffsetFactorHitRadius => 1;
+
+        #endregion
 
         #region DefaultGtolFontName / GdtStandard
 
