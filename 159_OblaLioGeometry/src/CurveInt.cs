@@ -842,7 +842,24 @@ namespace OblaLio.Geometry
         BottomRight,
         LeftCenter,
         RightCenter,
-        Center
+        Center,
+
+        /// <summary>
+        /// Side names the car grid uses: a side is its middle point (top is high V, right is high U,
+        /// as BoxUV reads them). Max/MaxMax are the U sides and Min/MinMax the V sides, low then high.
+        /// </summary>
+        TopMidLine = TopCenter,
+        BottomMidLine = BottomCenter,
+        LeftMidLine = LeftCenter,
+        RightMidLine = RightCenter,
+        MaxV = TopCenter,
+        MinV = BottomCenter,
+        MinU = LeftCenter,
+        MaxU = RightCenter,
+        Max = LeftCenter,
+        MaxMax = RightCenter,
+        Min = BottomCenter,
+        MinMax = TopCenter
     }
 
     /// <summary>
