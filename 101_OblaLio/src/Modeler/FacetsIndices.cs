@@ -7,10 +7,13 @@ namespace OblaLio.Modeler
         /// </summary>
         public readonly int Count;
 
+        /// <summary>
+        /// Callers fill a buffer that FaceInfo.CreateFacetsIndices allocated through this setter.
+        /// </summary>
         public abstract int this[int i]
         {
             get;
-            protected set;
+            set;
         }
 
         protected FacetsIndices(int count)

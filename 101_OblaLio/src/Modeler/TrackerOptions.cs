@@ -34,5 +34,9 @@ namespace OblaLio.Modeler
         StoreNewOldCorrespondence = EdgesAndFaces,
         StoreOldNewCorrespondence = EdgesAndFaces,
         Fragments = 0x8000,
+        /// <summary>
+        /// Only the main fragment of a split is kept; its faces are tracked to their originals.
+        /// </summary>
+        MainFragmentOnly = TrackFaces | 0x10000,
     }
 }
