@@ -115,7 +115,15 @@ namespace OblaLio.BlockModeler
         Unstructured = UnstructBlock,
         UnStructured = UnstructBlock,
         UBlockSuper = UBlockSuperFace,
-        UBlockSweep = UBlockSweptFace
+        UBlockSweep = UBlockSweptFace,
+        Mapped = SuperBlock,
+        Swept = SweptBlock,
+        Free = UnstructBlock,
+        // The relation search's three kinds of block volume, named by the relation as the three
+        // above, in the same order.
+        Full = SuperBlock,
+        ToMesh = SweptBlock,
+        FromMesh = UnstructBlock
     }
 
     public enum HexaEdgeCurveType
