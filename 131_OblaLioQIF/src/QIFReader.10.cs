@@ -12,14 +12,14 @@ using OblaLio.DisplayStyles;
 
 namespace OblaLio.QIF
 {
-    public class QIFReader
+    public partial class QIFReader
     {
         /// <summary>
         /// Fills datumTarget from the display data already read into pmiDisplay; datumTargetDef is
         /// not read here. The target is marked valid on every path, even with no texts and no
         /// leader.
         /// </summary>
-        private void ImportDatumTarget(DatumTargetDefinitionBaseType datumTargetDef, Annotation.PMIDisplay pmiDisplay, PmiAnnotationDatumTarget datumTarget)
+        private void ImportDatumTarget(DatumTargetDefinitionBaseType datumTargetDef, PMIDisplay pmiDisplay, PmiAnnotationDatumTarget datumTarget)
         {
             // Labels are set only when exactly two texts exist: first becomes lower, last upper.
             // Any other count leaves both unset.

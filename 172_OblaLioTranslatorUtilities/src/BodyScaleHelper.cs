@@ -242,7 +242,7 @@ namespace OblaLio.TranslatorUtilities
         {
             if (fileExt == ".xaml")
             {
-                IList<Triple<ScTransFacetBody, Matrix, System.Drawing.Color>> facetBodies;
+                IList<Triple<FacetBody, Matrix, System.Drawing.Color>> facetBodies;
                 int nElementsProcessed = TraverseChildren(fileType, improveImportedData, data, curNodeIndex,
                     oldBodyFileRefs, out facetBodies);
 
@@ -253,13 +253,13 @@ namespace OblaLio.TranslatorUtilities
             }
             if (fileExt == ".facetBody")
             {
-                IList<Triple<ScTransFacetBody, Matrix, System.Drawing.Color>> facetBodies;
+                IList<Triple<FacetBody, Matrix, System.Drawing.Color>> facetBodies;
                 int nElementsProcessed = TraverseChildren(fileType, improveImportedData, data, curNodeIndex,
                     oldBodyFileRefs, out facetBodies);
-                IList<ScTransFacetBody> flattenedFacetBodies = new List<ScTransFacetBody>();
+                IList<FacetBody> flattenedFacetBodies = new List<FacetBody>();
                 foreach (var body in facetBodies)
                     flattenedFacetBodies.Add(body.First);
-                ScTransFacetBody.Save(newFileName, flattenedFacetBodies);
+                FacetBody.Save(newFileName, flattenedFacetBodies);
                 return nElementsProcessed;
             }
             else
@@ -407,18 +407,18 @@ namespace OblaLio.TranslatorUtilities
         /// </summary>
         private int TraverseChildren(FileTypes fileType, bool improveImportedData, List<TranUtil.DataArray> data,
             int curNodeIndex, IDictionary<string, int> oldBodyFileRefs,
-            out IList<Triple<ScTransFacetBody, Matrix, System.Drawing.Color>> facetbodies)
+            out IList<Triple<FacetBody, Matrix, System.Drawing.Color>> facetbodies)
         {
             TranUtil.DataArray currentElement = data[curNodeIndex];
             int nElementsProcessed = 0;
 
-            facetbodies = new List<Triple<ScTransFacetBody, Matrix, System.Drawing.Color>>();
+            facetbodies = new List<Triple<FacetBody, Matrix, System.Drawing.Color>>();
 
             for (int j = curNodeIndex + 1; j < data.Count; ++j)
             {
                 if (data[j].Depth <= currentElement.Depth)
                     break;
-                IList<Triple<ScTransFacetBody, Matrix, System.Drawing.Color>> childFacetBodies = null;
+                IList<Triple<FacetBody, Matrix, System.Drawing.Color>> childFacetBodies = null;
                 int nChildElementsProcessed = TraverseChildren(fileType, improveImportedData, data, j,
                     oldBodyFileRefs, out childFacetBodies);
                 Matrix placement = data[j].Placement;
@@ -446,7 +446,7 @@ namespace OblaLio.TranslatorUtilities
         private bool FlattenAndScaleElementBodies(FileTypes fileType, bool improveImportedData,
             List<TranUtil.DataArray> data, int i,
             IDictionary<string, int> oldBodyFileRefs,
-            IList<Triple<ScTransFacetBody, Matrix, System.Drawing.Color>> facetBodies)
+            IList<Triple<FacetBody, Matrix, System.Drawing.Color>> facetBodies)
         {
             bool isLeftHanded;
             NonUniformScale nScale;
@@ -461,7 +461,7 @@ namespace OblaLio.TranslatorUtilities
             {
                 if (bodyFile.EndsWith(".xaml"))
                 {
-                    IList<Triple<ScTransFacetBody, Matrix, System.Drawing.Color>> bodies = null;
+                    IList<Triple<FacetBody, Matrix, System.Drawing.Color>> bodies = null;
                     XamlReader reader = new XamlReader(bodyFile);
                     reader.Load(out bodies);
                     foreach (var body in bodies)
@@ -469,9 +469,9 @@ namespace OblaLio.TranslatorUtilities
                 }
                 else if (bodyFile.EndsWith(".facetBody"))
                 {
-                    var bodies = ScTransFacetBody.Load(bodyFile);
+                    var bodies = FacetBody.Load(bodyFile);
                     foreach (var body in bodies)
-                        facetBodies.Add(new Triple<ScTransFacetBody, Matrix, System.Drawing.Color>(body,
+                        facetBodies.Add(new Triple<FacetBody, Matrix, System.Drawing.Color>(body,
                             Matrix.Identity, body.BodyColor));
                 }
             }
@@ -487,16 +487,16 @@ namespace OblaLio.TranslatorUtilities
         /// Mirroring returns a new facet body; the matrix and color of each entry are carried over
         /// unchanged.
         /// </summary>
-        private void DoScaling(IList<Triple<ScTransFacetBody, Matrix, System.Drawing.Color>> facetBodies,
+        private void DoScaling(IList<Triple<FacetBody, Matrix, System.Drawing.Color>> facetBodies,
             NonUniformScale nScale, bool isLeftHanded)
         {
-            IList<Triple<ScTransFacetBody, Matrix, System.Drawing.Color>> scaled =
-                new List<Triple<ScTransFacetBody, Matrix, System.Drawing.Color>>();
+            IList<Triple<FacetBody, Matrix, System.Drawing.Color>> scaled =
+                new List<Triple<FacetBody, Matrix, System.Drawing.Color>>();
             IPlane mirrorPlane = new Plane(Point3D.Origin, Direction.DirX, Direction.DirY);
 
             foreach (var s in facetBodies)
             {
-                ScTransFacetBody b = s.First;
+                FacetBody b = s.First;
                 if (isLeftHanded)
                 {
                     b = b.Mirror(mirrorPlane);
@@ -505,7 +505,7 @@ namespace OblaLio.TranslatorUtilities
                 {
                     b.Scale(nScale);
                 }
-                scaled.Add(new Triple<ScTransFacetBody, Matrix, System.Drawing.Color>(b, s.Second, s.Third));
+                scaled.Add(new Triple<FacetBody, Matrix, System.Drawing.Color>(b, s.Second, s.Third));
             }
             facetBodies.Clear();
             foreach (var s in scaled)

@@ -64,6 +64,61 @@ namespace OblaLio.TranslatorUtilities
             FacetCount += facetGroup.FacetCount;
         }
 
+        /// <summary>
+        /// Adds a face's rendering, one strip group for each of its facet strips, as Save(fileName,
+        /// bodies) builds them. A colour that is not empty is given to every facet of those groups
+        /// (facet index to the colour's ARGB value).
+        /// </summary>
+        public void CreateGroup(IFaceRendering faceRendering, Color color)
+        {
+            var vertices = faceRendering.Vertices;
+            foreach (var facetStrip in faceRendering.FacetStrips)
+            {
+                IList<double> vertexList = new List<double>();
+                IList<double> normalList = new List<double>();
+                foreach (var index in facetStrip.GetStrip(FacetStripType.Strip))
+                {
+                    var vertex = vertices[index];
+                    vertexList.Add(vertex.Position.X);
+                    vertexList.Add(vertex.Position.Y);
+                    vertexList.Add(vertex.Position.Z);
+                    normalList.Add(vertex.Normal.X);
+                    normalList.Add(vertex.Normal.Y);
+                    normalList.Add(vertex.Normal.Z);
+                }
+
+                FacetStrip strip = new FacetStrip(vertexList, normalList);
+                if (color != Color.Empty)
+                {
+                    for (int facet = 0; facet < strip.FacetCount; facet++)
+                    {
+                        strip.ColorDict[facet] = color.ToArgb();
+                    }
+                }
+                Add(strip);
+            }
+        }
+
+        /// <summary>
+        /// A vertex's coordinate over the whole body: index counts the vertices of the groups in
+        /// order (0 to VertexCount - 1); components and component are read as FacetGroup reads them.
+        /// </summary>
+        public double this[int components, int index, int component]
+        {
+            get
+            {
+                foreach (var group in Groups)
+                {
+                    if (index < group.Count)
+                    {
+                        return group[components, index, component];
+                    }
+                    index -= group.Count;
+                }
+                throw new ArgumentOutOfRangeException("index");
+            }
+        }
+
         public FacetBody Mirror(IPlane plane)
         {
             // The mirrored body is built group by group into a new body; this body is not changed.

@@ -11,7 +11,7 @@ namespace OblaLio.TranslatorUtilities
     /// assembly that a translation passes between the program and a translator, and the groups
     /// written beside them.
     /// </summary>
-    public static class TranUtil
+    public static partial class TranUtil
     {
         /// <summary>What a file holds, as far as reading or writing it is concerned.</summary>
         public enum FileClass

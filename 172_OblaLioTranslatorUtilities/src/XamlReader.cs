@@ -4,7 +4,7 @@ using System.Diagnostics;
 using System.Globalization;
 using System.Xml;
 
-using Triple = OblaLio.Collections.Triple<OblaLio.TranslatorUtilities.ScTransFacetBody, OblaLio.Geometry.Matrix, System.Drawing.Color>;
+using Triple = OblaLio.Collections.Triple<OblaLio.TranslatorUtilities.FacetBody, OblaLio.Geometry.Matrix, System.Drawing.Color>;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
 
@@ -56,7 +56,7 @@ namespace OblaLio.TranslatorUtilities
                         {
                             int count = XmlConvert.ToInt32(bodiesInfo[1]);
 
-                            IDictionary<int, ScTransFacetBody> bodies = new Dictionary<int, ScTransFacetBody>();
+                            IDictionary<int, FacetBody> bodies = new Dictionary<int, FacetBody>();
                             IDictionary<int, System.Drawing.Color> colors = new Dictionary<int, System.Drawing.Color>();
                             IDictionary<int, Matrix> matrices = new Dictionary<int, Matrix>();
 
@@ -96,7 +96,7 @@ namespace OblaLio.TranslatorUtilities
                                             continue;
                                         }
 
-                                        var bodyNew = new ScTransFacetBody();
+                                        var bodyNew = new FacetBody();
                                         foreach (var fi in displayBody.PerFaceInfoIncomplete.Values)
                                         {
                                             bodyNew.CreateGroup(fi, System.Drawing.Color.Empty);

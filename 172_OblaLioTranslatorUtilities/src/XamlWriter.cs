@@ -33,7 +33,7 @@ namespace OblaLio.TranslatorUtilities
         /// `bodies` are kept. Example: bodies [A, empty, B] with items [a, b, c, d] gives [a, c,
         /// d].
         /// </summary>
-        private IList<T> RemoveItemsForEmptyBodies<T>(IList<ScTransFacetBody> bodies, IList<T> items)
+        private IList<T> RemoveItemsForEmptyBodies<T>(IList<FacetBody> bodies, IList<T> items)
         {
             var filtered = new List<T>(items.Count);
             var bodyCount = bodies.Count;
@@ -58,7 +58,7 @@ namespace OblaLio.TranslatorUtilities
         /// </summary>
         public bool Save(IList<ISolidBody> bodies)
         {
-            IList<ScTransFacetBody> newbodies = new List<ScTransFacetBody>();
+            IList<FacetBody> newbodies = new List<FacetBody>();
             IList<Matrix> matrices = new List<Matrix>();
             IList<System.Drawing.Color> colors = new List<System.Drawing.Color>();
 
@@ -68,7 +68,7 @@ namespace OblaLio.TranslatorUtilities
 
             foreach (ISolidBody b in bodies)
             {
-                var facetBody = new ScTransFacetBody();
+                var facetBody = new FacetBody();
                 var rendering = ((IBodyWithFacesInternal)b).GetFacetRendering(null, tessinfo);
                 foreach (IFaceRendering fr in rendering.FaceRendering.Values)
                 {
@@ -85,9 +85,9 @@ namespace OblaLio.TranslatorUtilities
         /// Unzips the triples into three parallel lists so that index i of each describes the same
         /// body.
         /// </summary>
-        public bool Save(IList<Triple<ScTransFacetBody, Matrix, System.Drawing.Color>> facetbodies)
+        public bool Save(IList<Triple<FacetBody, Matrix, System.Drawing.Color>> facetbodies)
         {
-            IList<ScTransFacetBody> bodies = new List<ScTransFacetBody>();
+            IList<FacetBody> bodies = new List<FacetBody>();
             IList<Matrix> matrices = new List<Matrix>();
             IList<System.Drawing.Color> colors = new List<System.Drawing.Color>();
             foreach (var t in facetbodies)
@@ -104,7 +104,7 @@ namespace OblaLio.TranslatorUtilities
         /// parallel by index.
         /// </summary>
         public bool Save(
-            IList<ScTransFacetBody> bodies,
+            IList<FacetBody> bodies,
             IList<Matrix> matrices,
             IList<System.Drawing.Color> colors)
         {
@@ -113,7 +113,7 @@ namespace OblaLio.TranslatorUtilities
                 return false;
             }
 
-            IList<ScTransFacetBody> filteredBodies;
+            IList<FacetBody> filteredBodies;
             IList<Matrix> filteredMatrices;
             IList<System.Drawing.Color> filteredColors;
             try
@@ -140,7 +140,7 @@ namespace OblaLio.TranslatorUtilities
         /// so a partly written file can be left behind.
         /// </summary>
         private bool DoSave(
-            IList<ScTransFacetBody> bodies,
+            IList<FacetBody> bodies,
             IList<Matrix> matrices,
             IList<System.Drawing.Color> colors)
         {
@@ -195,7 +195,7 @@ namespace OblaLio.TranslatorUtilities
         /// there are no boxes, the centre is the origin and the rotation stays unscaled.
         /// </summary>
         private static void GetViewportProjectionAndCenter(
-            IList<ScTransFacetBody> bodies,
+            IList<FacetBody> bodies,
             IList<Matrix> matrices,
             out Matrix proj,
             out Point3D center)
@@ -242,7 +242,7 @@ namespace OblaLio.TranslatorUtilities
             center = bbox.Center;
         }
 
-        private void WritePageResources(IList<ScTransFacetBody> bodies, IList<Matrix> matrices, IList<System.Drawing.Color> colors)
+        private void WritePageResources(IList<FacetBody> bodies, IList<Matrix> matrices, IList<System.Drawing.Color> colors)
         {
             StartElement("Page.Resources");
             {
@@ -388,7 +388,7 @@ namespace OblaLio.TranslatorUtilities
             EndElement();
         }
 
-        private void WriteBody(ScTransFacetBody body, int index)
+        private void WriteBody(FacetBody body, int index)
         {
             //Key
             StartElement("s", "String");
@@ -476,7 +476,7 @@ namespace OblaLio.TranslatorUtilities
         /// Vertex positions come from body[0, v, k] and normals from body[1, v, k]. Triangle
         /// indices from all groups are concatenated and index the body's shared vertex list.
         /// </summary>
-        public void WriteBodyMesh(ScTransFacetBody body)
+        public void WriteBodyMesh(FacetBody body)
         {
             int offset = 0;
             FacetsStreamWriter fsw = new FacetsStreamWriter(writer);
