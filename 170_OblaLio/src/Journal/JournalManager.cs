@@ -17,6 +17,8 @@ namespace OblaLio.Journal
 
         private readonly JournalActionManager journalActionManager = new JournalActionManager();
 
+        private readonly JournalOutputItemBuffer outputItemBuffer = new JournalOutputItemBuffer();
+
         private int pendingAsyncOperations;
 
         private Action scriptSync;
@@ -33,6 +35,14 @@ namespace OblaLio.Journal
         public JournalActionManager JournalActionManager
         {
             get { return journalActionManager; }
+        }
+
+        /// <summary>
+        /// Output of nested commands, held until the outermost command completes.
+        /// </summary>
+        public JournalOutputItemBuffer OutputItemBuffer
+        {
+            get { return outputItemBuffer; }
         }
 
         /// <summary>
@@ -60,6 +70,56 @@ namespace OblaLio.Journal
         /// Where the journal being recorded is written; null when none is.
         /// </summary>
         public TextWriter JournalStream { get; set; }
+
+        /// <summary>
+        /// Sets the validate class (as <see cref="JournalValidateClass"/>) without a journal entry of its own: the
+        /// validation line the setter writes next names it.
+        /// </summary>
+        public object JournalValidateClassOnly
+        {
+            get { return JournalValidateClass; }
+            set { JournalValidateClass = value; }
+        }
+
+        /// <summary>
+        /// True while a journal is replayed and documents are still loading in the background: what the loading
+        /// has not finished (a component's loaded state) is then not compared.
+        /// </summary>
+        public bool IsJournalBackgroundLoadingInProgress
+        {
+            get { return IsJournalRunning && BackgroundLoading.IsInProgress; }
+        }
+
+        /// <summary>
+        /// The start of a validation line for the class named: <c>S=step;VC=typeName</c>, in the form the journal
+        /// runner reads back as a validation step (and writes in its suggested lines).
+        /// </summary>
+        public string BuildJournalValidateHeader(string typeName)
+        {
+            return JournalKeyNames.S + "=" + JournalReplayingStepNumber.ToString(CultureInfo.InvariantCulture) + ";" + JournalKeys.VC + "=" + typeName;
+        }
+
+        /// <summary>
+        /// Writes the line as it is to the journal being recorded.
+        /// </summary>
+        public void WriteToJournal(string line)
+        {
+            WriteToJournal(line, null);
+        }
+
+        /// <summary>
+        /// Writes the line as it is to the journal being recorded; the special results (if given) are asked for
+        /// only then, and end the same line as one more quoted item: <c>;"SpecialResults=..."</c>.
+        /// </summary>
+        public void WriteToJournal(string line, Func<string> specialResults)
+        {
+            TextWriter stream = JournalStream;
+            if (stream == null)
+                return;
+            if (specialResults != null)
+                line += ";\"SpecialResults=" + specialResults() + "\"";
+            stream.WriteLine(line);
+        }
 
         /// <summary>
         /// True while work posted through <see cref="JournalBeginInvoke"/> has not yet run; a script waits for it
