@@ -7,6 +7,19 @@ namespace OblaLio
     {
         RFS,
         LMC,
-        MMC
+        MMC,
+        /// <summary>No modifier shown: regardless of feature size applies (the zero default).</summary>
+        None = RFS,
+        RegardlessOfFeatureSize = RFS,
+        RegardlessOfSize = RFS,
+        RegardlessOfMaterialBoundary = RFS,
+        Least = LMC,
+        LeastMaterial = LMC,
+        LeastMaterialCondition = LMC,
+        LeastMaterialBoundary = LMC,
+        Maximum = MMC,
+        MaximumMaterial = MMC,
+        MaximumMaterialCondition = MMC,
+        MaximumMaterialBoundary = MMC
     }
 }
