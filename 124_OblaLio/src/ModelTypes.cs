@@ -142,7 +142,11 @@ namespace OblaLio
     {
         Section,
         OffsetStep,
-        ArcStep
+        ArcStep,
+        /// <summary>A segment that makes no section (087 BodySection skips it).</summary>
+        None,
+        /// <summary>The extra supporting section beside the composite one (087 BodySection hatches it along its plane).</summary>
+        Other
     }
 
     /// <summary>
