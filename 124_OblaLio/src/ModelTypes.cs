@@ -253,7 +253,9 @@ namespace OblaLio
     {
         Point,
         Circular,
-        Rectangular
+        Rectangular,
+        Circle = Circular,
+        Rectangle = Rectangular
     }
 
     public enum DatumType
@@ -267,7 +269,15 @@ namespace OblaLio
         Sketch,
         DesignPerimeter = 7,
         DesignFull = 8,
-        ImplicitSection = 9
+        ImplicitSection = 9,
+        /// <summary>A reference plane (007 PMI import names it as one).</summary>
+        ReferencePlane = Reference,
+        /// <summary>Made for a note whose parent is another datum (007 CreateNoteCommand).</summary>
+        Auto = 10,
+        /// <summary>An imported PMI annotation view's plane (007 PmiAnnotationsHelper).</summary>
+        Other = 11,
+        /// <summary>The plane that holds imported PMI annotations with no view (007 PmiAnnotationsHelper.3).</summary>
+        Construction = 12
     }
 
     public enum DegreeOfFreedom
