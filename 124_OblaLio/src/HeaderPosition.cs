@@ -9,6 +9,9 @@ namespace OblaLio
     public enum HeaderPosition
     {
         Top,
-        Bottom
+        Bottom,
+        /// <summary>The header in row 0 with the body running down below it.</summary>
+        Down = Top,
+        First = Top
     }
 }

@@ -8,6 +8,12 @@ namespace OblaLio
         PositiveX,
         NegativeX,
         PositiveY,
-        NegativeY
+        NegativeY,
+        Right = PositiveX,
+        Left = NegativeX,
+        Up = PositiveY,
+        Top = PositiveY,
+        Down = NegativeY,
+        Bottom = NegativeY
     }
 }

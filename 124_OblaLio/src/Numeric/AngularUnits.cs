@@ -16,5 +16,9 @@ namespace OblaLio.Numeric
         DegMinSec = DegreeMinuteSecond,
         DegreesMinutesSeconds = DegreeMinuteSecond,
         Grads,
+        radians = Radian,
+        degrees = Degree,
+        minutes = DegreeMinute,
+        dms = DegreeMinuteSecond,
     }
 }
