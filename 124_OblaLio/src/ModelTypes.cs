@@ -69,7 +69,14 @@ namespace OblaLio
     {
         TopLevel,
         PartsOnly,
-        Indented
+        Indented,
+        /// <summary>A template that sets no type (007 BOMTableTemplate's default).</summary>
+        None,
+        /// <summary>The parts-only command's spelling (144 CoreCommandContainer.12).</summary>
+        Complete = PartsOnly,
+        /// <summary>A flat list: components with children are not listed (144 BalloonTool).</summary>
+        Flat = PartsOnly,
+        IndentedBills = Indented
     }
 
     public enum BlendType
@@ -87,7 +94,15 @@ namespace OblaLio
         Custom,
         ItemNumber,
         PartNumber,
-        Qty
+        Qty,
+        /// <summary>The column indented by nesting level (007 BOMTableExtensions).</summary>
+        LevelColumn,
+        /// <summary>A column that shows a component property, named by category and property proxy.</summary>
+        Property,
+        /// <summary>The item number; in nested tables joined along the row path as "2.3".</summary>
+        LevelNumber = ItemNumber,
+        ItemCount = Qty,
+        Quantity = Qty
     }
 
     /// <summary>
