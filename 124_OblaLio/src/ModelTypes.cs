@@ -9,7 +9,17 @@ namespace OblaLio
     {
         Horizontal,
         Vertical,
-        Aligned
+        Aligned,
+        /// <summary>The dimension chooses its direction (007: picks neither horizontal nor vertical).</summary>
+        Optimum,
+        /// <summary>No alignment chosen (144 UpdateAnnotationsReadingDirectionCommand leaves these alone).</summary>
+        NotSet,
+        /// <summary>An ordinate base whose ends run reversed (007 OffsetOrdinateDimension).</summary>
+        Opposed,
+        /// <summary>An ordinate base whose ends run on, not reversed (007 OffsetOrdinateDimension).</summary>
+        Prolonged,
+        /// <summary>Measured along the dimension plane's Z direction (144 DimensionUIHelper).</summary>
+        PlaneDirZ
     }
 
     public enum AnnotationDisplayType
