@@ -327,7 +327,26 @@ namespace OblaLio
         /// <summary>
         /// A midsurface body (041 NominalMidsurfaceBody) is a surface body.
         /// </summary>
-        MidSurface = Surface
+        MidSurface = Surface,
+        /// <summary>An imported body that is not closed: a surface body (144 ImportDesignCommand.3).</summary>
+        OpenSurface = Surface,
+        /// <summary>A closed body (144 UpdateInfo counts these as closed bodies).</summary>
+        Auto = Solid,
+        /// <summary>A body made from a solid (144 CoreCommandContainer.20 polyhedra).</summary>
+        Rigid = Solid,
+        /// <summary>The body that a cross section cuts (087 GraphicsScene.59).</summary>
+        Body = Solid,
+        /// <summary>A body with nothing in it (082 ReconstituteSketchCommand, PullEdgeHelper).</summary>
+        Empty = 4,
+        /// <summary>A mesh body (082 PullHelper.3, 144 RevolvePuller).</summary>
+        Mesh = 5,
+        /// <summary>A lightweight faceted body (087 GraphicsSceneContext.2).</summary>
+        Facet = 6,
+        Lightweight = Facet,
+        /// <summary>A planar body (144 MassPropertiesTool).</summary>
+        Plane = 7,
+        /// <summary>A body of one variable thickness (082 SelectionHit sends it to the front).</summary>
+        SingleVariableThickness = 8
     }
 
     public enum DimensionToleranceType

@@ -15,6 +15,8 @@ namespace OblaLio
         /// <summary>Bodies are modification locked (the lock command's spelling)</summary>
         Locked = DefinitionLocked,
         /// <summary>Bodies are not modification locked (the lock command's spelling)</summary>
-        Unlocked = None
+        Unlocked = None,
+        /// <summary>Bodies are modification locked (146 LockBodiesScriptGenerator's spelling)</summary>
+        Active = DefinitionLocked
     }
 }
