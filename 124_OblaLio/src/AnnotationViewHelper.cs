@@ -15,7 +15,7 @@ namespace OblaLio
         /// Gets the transform matrix associated with the view.
         /// </summary>
         /// <returns>The transform matrix, or Identity if the view is null.</returns>
-        public static Matrix GetTransform(IAnnotationView view)
+        public static Matrix GetTransform(this IAnnotationView view)
         {
             if (view is null)
             {

@@ -12,6 +12,14 @@ namespace OblaLio
     public class Component : TransformInstance, IPartComponent
     {
         /// <summary>
+        /// The name shown for a component whose source part is not loaded.
+        /// </summary>
+        public static string NotLoadedComponentName
+        {
+            get { return Properties.Resources.ComponentNotLoaded; }
+        }
+
+        /// <summary>
         /// Places the source part in the parent part as a new component, at the identity transform.
         /// </summary>
         public static IComponent Create(IPart parent, IPart source)

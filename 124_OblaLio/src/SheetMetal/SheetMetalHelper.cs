@@ -665,7 +665,7 @@ namespace OblaLio.SheetMetal
         /// </summary>
         /// <param name="part">The given component.</param>
         /// <returns></returns>
-        public static bool IsUnfoldedSheetMetalPart(IPart part)
+        public static bool IsUnfoldedSheetMetalPart(this IPart part)
         {
             return SheetMetalUnfoldInfo.GetUnfoldInfo(part) != null;
         }
