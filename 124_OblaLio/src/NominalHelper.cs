@@ -476,6 +476,11 @@ namespace OblaLio
             return eval != null && !eval.IsDeleted;
         }
 
+        public static bool IsNotAlive(this IEvaluation eval)
+        {
+            return !eval.IsAlive();
+        }
+
         public static bool AreAlive<TEvaluation>(this IEnumerable<TEvaluation> evals) where TEvaluation : class, IEvaluation
         {
             foreach (TEvaluation item in evals)
