@@ -65,5 +65,76 @@ namespace OblaLio
         /// A part whose design bodies give a beam its section: the same part as <see cref="BeamProfile"/>.
         /// </summary>
         DesignBodies = BeamProfile,
+        /// <summary>
+        /// A normal part, as callers that make or test plain parts spell it (060 Standard, 157
+        /// Definition and 168 Regular in Part.Create; 144 Solid, which EmbeddedOpenDesignCommand sets
+        /// on surface and beam parts; Surface; 170 Part).
+        /// </summary>
+        Solid = Normal,
+        Surface = Normal,
+        Standard = Normal,
+        Regular = Normal,
+        Definition = Normal,
+        Part = Normal,
+        /// <summary>
+        /// A folded sheet metal part, as callers spell it (the part a sheet metal unfold is folded
+        /// from; 157 ExportHelper's SheetMetalPart beside SheetMetalBend).
+        /// </summary>
+        SheetMetal = SheetMetalFolded,
+        Sheetmetal = SheetMetalFolded,
+        FoldedSheetMetal = SheetMetalFolded,
+        SheetMetalPart = SheetMetalFolded,
+        /// <summary>
+        /// An unfolded sheet metal part, as callers spell it (144 SmtBendUpHandler's Unfold beside
+        /// SheetMetal, 087's SheetMetalFlat and Flat, 066's SheetMetalUnfoldedView).
+        /// </summary>
+        Unfold = SheetMetalUnfolded,
+        SheetMetalFlat = SheetMetalUnfolded,
+        Flat = SheetMetalUnfolded,
+        SheetMetalUnfoldedView = SheetMetalUnfolded,
+        /// <summary>
+        /// A suspended sheet metal part (144 SheetMetalModule checks the suspend command with it).
+        /// </summary>
+        SheetMetalSuspended = SuspendedSheetMetalFolded,
+        /// <summary>
+        /// The beam profile parts (170 BeamProfilesFolder lists them).
+        /// </summary>
+        BeamProfiles = BeamProfile,
+        /// <summary>
+        /// A part that holds sheet metal cutters; 088 SheetMetalHighlighter does not highlight its features.
+        /// </summary>
+        Cutters = 0xA,
+        /// <summary>
+        /// An assembly part (035, 144, 160 tell it apart from the parts its bodies sit in).
+        /// </summary>
+        Assembly = 0xB,
+        /// <summary>
+        /// A beam part, as opposed to its <see cref="BeamProfile"/> (035 synchronizer, 170 PartPresenter).
+        /// </summary>
+        Beam = 0xC,
+        /// <summary>
+        /// A composite sheet part that a fold handle works on (144 SheetMetalFoldHandle).
+        /// </summary>
+        Composite = 0xD,
+        /// <summary>
+        /// A drawing view's part (144 NoteContextMenuExtension).
+        /// </summary>
+        DrawingView = 0xE,
+        /// <summary>
+        /// A part view's part (144 NoteContextMenuExtension).
+        /// </summary>
+        PartView = 0xF,
+        /// <summary>
+        /// A flexible component's part (144 OffsetBaselineRenderer).
+        /// </summary>
+        FlexibleComponent = 0x10,
+        /// <summary>
+        /// A context part whose bodies the embedding does not count (144 FullEmbedding).
+        /// </summary>
+        Context = 0x11,
+        /// <summary>
+        /// An information part whose bodies do not count as closed bodies (144 UpdateInfo).
+        /// </summary>
+        InfoPart = 0x12,
     }
 }
