@@ -656,7 +656,7 @@ namespace OblaLio.SheetMetal
         /// </summary>
         /// <param name="part">The given component.</param>
         /// <returns></returns>
-        public static bool IsFoldedSheetMetalPart(IPart part)
+        public static bool IsFoldedSheetMetalPart(this IPart part)
         {
             return SheetMetalBehavior.GetBehavior(part) != null;
         }
