@@ -9,7 +9,17 @@ namespace OblaLio
     {
         Horizontal,
         Vertical,
-        Aligned
+        Aligned,
+        /// <summary>The dimension chooses its direction (007: picks neither horizontal nor vertical).</summary>
+        Optimum,
+        /// <summary>No alignment chosen (144 UpdateAnnotationsReadingDirectionCommand leaves these alone).</summary>
+        NotSet,
+        /// <summary>An ordinate base whose ends run reversed (007 OffsetOrdinateDimension).</summary>
+        Opposed,
+        /// <summary>An ordinate base whose ends run on, not reversed (007 OffsetOrdinateDimension).</summary>
+        Prolonged,
+        /// <summary>Measured along the dimension plane's Z direction (144 DimensionUIHelper).</summary>
+        PlaneDirZ
     }
 
     public enum AnnotationDisplayType
@@ -69,7 +79,14 @@ namespace OblaLio
     {
         TopLevel,
         PartsOnly,
-        Indented
+        Indented,
+        /// <summary>A template that sets no type (007 BOMTableTemplate's default).</summary>
+        None,
+        /// <summary>The parts-only command's spelling (144 CoreCommandContainer.12).</summary>
+        Complete = PartsOnly,
+        /// <summary>A flat list: components with children are not listed (144 BalloonTool).</summary>
+        Flat = PartsOnly,
+        IndentedBills = Indented
     }
 
     public enum BlendType
@@ -87,7 +104,15 @@ namespace OblaLio
         Custom,
         ItemNumber,
         PartNumber,
-        Qty
+        Qty,
+        /// <summary>The column indented by nesting level (007 BOMTableExtensions).</summary>
+        LevelColumn,
+        /// <summary>A column that shows a component property, named by category and property proxy.</summary>
+        Property,
+        /// <summary>The item number; in nested tables joined along the row path as "2.3".</summary>
+        LevelNumber = ItemNumber,
+        ItemCount = Qty,
+        Quantity = Qty
     }
 
     /// <summary>
@@ -142,7 +167,11 @@ namespace OblaLio
     {
         Section,
         OffsetStep,
-        ArcStep
+        ArcStep,
+        /// <summary>A segment that makes no section (087 BodySection skips it).</summary>
+        None,
+        /// <summary>The extra supporting section beside the composite one (087 BodySection hatches it along its plane).</summary>
+        Other
     }
 
     /// <summary>
@@ -249,7 +278,9 @@ namespace OblaLio
     {
         Point,
         Circular,
-        Rectangular
+        Rectangular,
+        Circle = Circular,
+        Rectangle = Rectangular
     }
 
     public enum DatumType
@@ -263,7 +294,15 @@ namespace OblaLio
         Sketch,
         DesignPerimeter = 7,
         DesignFull = 8,
-        ImplicitSection = 9
+        ImplicitSection = 9,
+        /// <summary>A reference plane (007 PMI import names it as one).</summary>
+        ReferencePlane = Reference,
+        /// <summary>Made for a note whose parent is another datum (007 CreateNoteCommand).</summary>
+        Auto = 10,
+        /// <summary>An imported PMI annotation view's plane (007 PmiAnnotationsHelper).</summary>
+        Other = 11,
+        /// <summary>The plane that holds imported PMI annotations with no view (007 PmiAnnotationsHelper.3).</summary>
+        Construction = 12
     }
 
     public enum DegreeOfFreedom
@@ -288,7 +327,26 @@ namespace OblaLio
         /// <summary>
         /// A midsurface body (041 NominalMidsurfaceBody) is a surface body.
         /// </summary>
-        MidSurface = Surface
+        MidSurface = Surface,
+        /// <summary>An imported body that is not closed: a surface body (144 ImportDesignCommand.3).</summary>
+        OpenSurface = Surface,
+        /// <summary>A closed body (144 UpdateInfo counts these as closed bodies).</summary>
+        Auto = Solid,
+        /// <summary>A body made from a solid (144 CoreCommandContainer.20 polyhedra).</summary>
+        Rigid = Solid,
+        /// <summary>The body that a cross section cuts (087 GraphicsScene.59).</summary>
+        Body = Solid,
+        /// <summary>A body with nothing in it (082 ReconstituteSketchCommand, PullEdgeHelper).</summary>
+        Empty = 4,
+        /// <summary>A mesh body (082 PullHelper.3, 144 RevolvePuller).</summary>
+        Mesh = 5,
+        /// <summary>A lightweight faceted body (087 GraphicsSceneContext.2).</summary>
+        Facet = 6,
+        Lightweight = Facet,
+        /// <summary>A planar body (144 MassPropertiesTool).</summary>
+        Plane = 7,
+        /// <summary>A body of one variable thickness (082 SelectionHit sends it to the front).</summary>
+        SingleVariableThickness = 8
     }
 
     public enum DimensionToleranceType
