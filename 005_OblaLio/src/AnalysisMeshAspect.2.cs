@@ -1,6 +1,5 @@
 using System;
 using OblaLio.Geometry;
-using OblaLio.Meshing;
 using OblaLio.Serialization;
 
 namespace OblaLio
@@ -8,32 +7,8 @@ namespace OblaLio
     /// <summary>
     /// Evaluated mesh result for one part, exposing its body mesh and node and element counts.
     /// </summary>
-    public interface IAnalysisMeshAspect : IEvaluation, IDeleteStateProvider, IHasMoniker<IEvaluation>, IHasLayer, IHasVisibility, IHasOccurrenceVisibility, IUsesVisualOverrides
+    public partial interface IAnalysisMeshAspect : IEvaluation, IDeleteStateProvider, IHasMoniker<IEvaluation>, IHasLayer, IHasVisibility, IHasOccurrenceVisibility, IUsesVisualOverrides
     {
-        uint PartId
-        {
-            get;
-        }
-
-        IAnalysisMeshAspectDef Definition
-        {
-            get;
-        }
-
-        IMelmedexBodyMesh MeshBody
-        {
-            get;
-        }
-
-        int NodeCount
-        {
-            get;
-        }
-
-        int ElementCount
-        {
-            get;
-        }
     }
 
     /// <summary>

@@ -1,7 +1,4 @@
 using System.Diagnostics.CodeAnalysis;
-using Melmedex.Core.MelmedexSessionModelManager;
-using Melmedex.Core.MelmedexSessionModelManager.ElroNia;
-using Melmedex.Utilities;
 
 namespace OblaLio
 {
@@ -172,7 +169,7 @@ namespace OblaLio
 
     /// <summary/>
     [SuppressMessage("Microsoft.Design", "CA1040:AvoidEmptyInterfaces", Justification = "Planned to be Public API")]
-    public interface IAnalysisMeshAspect : IEvaluation
+    public partial interface IAnalysisMeshAspect : IEvaluation
     {
         /// <summary/>
         uint PartId { get; }

@@ -1,7 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
 
-using Melmedex.Core.MelmedexSessionModelManager;
-using Melmedex.Utilities;
 
 namespace OblaLio
 {
@@ -109,6 +107,12 @@ namespace OblaLio
         }
 
         /// <inheritdoc />
+        public void RefreshMeshData(IEvaluation parent)
+        {
+            Original.RefreshMeshData(parent);
+        }
+
+        /// <inheritdoc />
         public bool IsLayerReadOnly
         {
             get { return Original.IsLayerReadOnly; }
@@ -132,10 +136,5 @@ namespace OblaLio
 
         ILineStyle IHasLayer.LineStyle { get { return Original.LineStyle; } set { Original.LineStyle = value; } }
         LineWeight IHasLayer.LineWeight { get { return Original.LineWeight; } set { Original.LineWeight = value; } }
-    }
-
-    /// <summary/>
-    public interface IAnalysisMeshAspectOcc : IOccurrence<IAnalysisMeshAspect>, IAnalysisMeshAspect
-    {
     }
 }
