@@ -11,7 +11,7 @@ namespace OblaLio
 	/// Match control pairing faces with low faces under a transformation, with a tolerance and
 	/// rotation angle.
 	/// </summary>
-	public interface IAnalysisMeshMatchControl : IObjectWithFlexibleParameters<AnalysisMeshMatchControlParameterType>, IEvaluation
+	public partial interface IAnalysisMeshMatchControl : IObjectWithFlexibleParameters<AnalysisMeshMatchControlParameterType>, IEvaluation
 	{
 		IMoniker<IAnalysisMeshMatchControl> Moniker { get; }
 		IMoniker<IAnalysisMeshMatchControl> GetTargetMoniker(IEvalContext sourceContext);
@@ -25,8 +25,6 @@ namespace OblaLio
 		/// </summary>
 		double? DefaultTolerance { get; set; }
 		double? RotationAngle { get; set; }
-		ICollection<INominalFace> Faces { get; }
-		ICollection<INominalFace> LowFaces { get; }
 
 		/// <summary>
 		/// Axis and vertex references are typed as general evaluations rather than geometry.
@@ -34,17 +32,10 @@ namespace OblaLio
 		ICollection<IEvaluation> AxisCollection { get; }
 		ICollection<IEvaluation> VertexCollection { get; }
 
-		void RemoveFaces(ICollection<INominalFace> nomFaces);
-
 		/// <summary>
 		/// Adds this control's match entries to the given collection for the mesh modeler.
 		/// </summary>
 		void GetMatchControlCollection(ILorlaLin ansModeler, IMatchControlCollection mapMatchColl);
-
-		/// <summary>
-		/// Replaces the low faces, axes and vertices together; Faces stays as it is.
-		/// </summary>
-		void Update(ICollection<INominalFace> lowFaces, ICollection<IEvaluation> axisEvals, ICollection<IEvaluation> vertexEvals);
 	}
 
 	/// <summary>
@@ -65,12 +56,9 @@ namespace OblaLio
 
 	}
 
-	public interface IAnalysisMeshMatchControlOcc : IAnalysisMeshMatchControl, IObjectWithFlexibleParameters<AnalysisMeshMatchControlParameterType>, IEvaluation, IOccurrence<IAnalysisMeshMatchControl>, IObjectWithFlexibleParametersOcc<AnalysisMeshMatchControlParameterType>, IOccurrence<IObjectWithFlexibleParameters<AnalysisMeshMatchControlParameterType>>,
+	public partial interface IAnalysisMeshMatchControlOcc : IAnalysisMeshMatchControl, IObjectWithFlexibleParameters<AnalysisMeshMatchControlParameterType>, IEvaluation, IOccurrence<IAnalysisMeshMatchControl>, IObjectWithFlexibleParametersOcc<AnalysisMeshMatchControlParameterType>, IOccurrence<IObjectWithFlexibleParameters<AnalysisMeshMatchControlParameterType>>,
 			IEvaluationOcc, IOccurrence<IEvaluation>
 	{
-		IAnalysisMeshMatchControl Original { get; }
-		IAnalysisMeshMatchControl Master { get; }
-
 	}
 	#endregion
 

@@ -6,8 +6,6 @@ using OblaLio.ElroNia.ComponentReferences;
 using OblaLio.Geometry;
 using OblaLio.Collections;
 using OblaLio.Modeler;
-using AmiNominal.Extensions;
-using NominalTypeUtil;
 using BriveVik.MeshModeler;
 
 namespace OblaLio
@@ -16,7 +14,7 @@ namespace OblaLio
     /// Match rule stored on a part: the high faces, the low faces, optional axis and vertex
     /// references, plus the flexible parameters Transformation, DefaultTolerance and RotationAngle.
     /// </summary>
-    public interface
+    public partial interface
         IAnalysisMeshMatchControl : IObjectWithFlexibleParameters<AnalysisMeshMatchControlParameterType>, IHasMoniker<IAnalysisMeshMatchControl>
     {
         /// <summary>
@@ -25,15 +23,8 @@ namespace OblaLio
         /// </summary>
         void RemoveFaces(ICollection<INominalFace> nomFaces);
 
-        ICollection<IEvaluation> AxisCollection { get; }
-        ICollection<IEvaluation> VertexCollection { get; }
-
         ICollection<INominalFace> Faces { get; }
         ICollection<INominalFace> LowFaces { get; }
-
-        MatchTransformationOptions Transformation { get; set; }
-        double? DefaultTolerance { get; set; }
-        double? RotationAngle { get; set; }
 
         /// <summary>
         /// Replaces the low faces, axis and vertex references together. Each set is reduced to

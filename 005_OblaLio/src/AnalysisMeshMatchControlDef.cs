@@ -1,15 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Modeler;
-using OblaLio.Api.V171;
-using OblaLio.Api.V171.Tools;
-using OblaLio.Api.V171.Modeler;
-using OblaLio.Api.V171.Extensibility;
-using OblaLio.Api.V171.AnalysisModeling;
 using OblaLio.Geometry;
 using OblaLio.Collections;
-using OblaLio.Api.V171.AnalysisModeling.Mesh;
 using OblaLio.Serialization;
 
 namespace OblaLio

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
-using AmiNominal.Extensions;
 using BriveVik.MeshModeler;
 using OblaLio.ElroNia;
-using NominalTypeUtil;
 
 namespace OblaLio
 {
@@ -10,7 +8,7 @@ namespace OblaLio
     /// Instance view of a match control. Its face and axis collections are the original's
     /// collections mapped into this occurrence, and all edits go through to the original.
     /// </summary>
-    public interface IAnalysisMeshMatchControlOcc : IAnalysisMeshMatchControl, IOccurrence<IAnalysisMeshMatchControl>, IObjectWithFlexibleParametersOcc<AnalysisMeshMatchControlParameterType>
+    public partial interface IAnalysisMeshMatchControlOcc : IAnalysisMeshMatchControl, IOccurrence<IAnalysisMeshMatchControl>, IObjectWithFlexibleParametersOcc<AnalysisMeshMatchControlParameterType>
     {
         new IAnalysisMeshMatchControl Original { get; }
 
