@@ -118,25 +118,25 @@ namespace OblaLio
 		public double? MinimumSize
 		{
 			// Maps onto the InitialSize parameter, not onto a parameter named MinimumSize.
-			get { return BeamMeshFlexibleParameterExtensionMethods.GetLengthValue(this, AnalysisMeshSettingsParameterType.InitialSize); }
+			get { return FlexibleParameterExtensionMethods.GetLengthValue(this, AnalysisMeshSettingsParameterType.InitialSize); }
 			set { SetLengthParameter(AnalysisMeshSettingsParameterType.InitialSize, value, () => MinimumSize); }
 		}
 
 		public double? ProximityMinimumSize
 		{
-			get { return BeamMeshFlexibleParameterExtensionMethods.GetLengthValue(this, AnalysisMeshSettingsParameterType.ProximityMinimumSize); }
+			get { return FlexibleParameterExtensionMethods.GetLengthValue(this, AnalysisMeshSettingsParameterType.ProximityMinimumSize); }
 			set { SetLengthParameter(AnalysisMeshSettingsParameterType.ProximityMinimumSize, value, () => ProximityMinimumSize); }
 		}
 
 		public double? MaximumFaceSize
 		{
-			get { return BeamMeshFlexibleParameterExtensionMethods.GetLengthValue(this, AnalysisMeshSettingsParameterType.MaximumFaceSize); }
+			get { return FlexibleParameterExtensionMethods.GetLengthValue(this, AnalysisMeshSettingsParameterType.MaximumFaceSize); }
 			set { SetLengthParameter(AnalysisMeshSettingsParameterType.MaximumFaceSize, value, () => MaximumFaceSize); }
 		}
 
 		public double? MaximumSize
 		{
-			get { return BeamMeshFlexibleParameterExtensionMethods.GetLengthValue(this, AnalysisMeshSettingsParameterType.MaximumSize); }
+			get { return FlexibleParameterExtensionMethods.GetLengthValue(this, AnalysisMeshSettingsParameterType.MaximumSize); }
 			set { SetLengthParameter(AnalysisMeshSettingsParameterType.MaximumSize, value, () => MaximumSize); }
 		}
 
@@ -154,19 +154,19 @@ namespace OblaLio
 
 		public double? GrowthRate
 		{
-			get { return BeamMeshFlexibleParameterExtensionMethods.TryGetDoubleValue(this, AnalysisMeshSettingsParameterType.GrowthRate); }
+			get { return FlexibleParameterExtensionMethods.TryGetDoubleValue(this, AnalysisMeshSettingsParameterType.GrowthRate); }
 			set { SetDoubleParameter(AnalysisMeshSettingsParameterType.GrowthRate, value, () => GrowthRate); }
 		}
 
 		public double? GrowthHeight
 		{
-			get { return BeamMeshFlexibleParameterExtensionMethods.GetLengthValue(this, AnalysisMeshSettingsParameterType.GrowthHeight); }
+			get { return FlexibleParameterExtensionMethods.GetLengthValue(this, AnalysisMeshSettingsParameterType.GrowthHeight); }
 			set { SetLengthParameter(AnalysisMeshSettingsParameterType.GrowthHeight, value, () => GrowthHeight); }
 		}
 
 		public double? CurvatureNormalAngle
 		{
-			get { return BeamMeshFlexibleParameterExtensionMethods.TryGetAngleValue(this, AnalysisMeshSettingsParameterType.CurvatureNormalAngle); }
+			get { return FlexibleParameterExtensionMethods.TryGetAngleValue(this, AnalysisMeshSettingsParameterType.CurvatureNormalAngle); }
 			set { SetAngleParameter(AnalysisMeshSettingsParameterType.CurvatureNormalAngle, value, () => CurvatureNormalAngle); }
 		}
 
@@ -185,7 +185,7 @@ namespace OblaLio
 
 		public double? AdaptiveResolution
 		{
-			get { return BeamMeshFlexibleParameterExtensionMethods.TryGetDoubleValue(this, AnalysisMeshSettingsParameterType.AdaptiveResolution); }
+			get { return FlexibleParameterExtensionMethods.TryGetDoubleValue(this, AnalysisMeshSettingsParameterType.AdaptiveResolution); }
 			set { SetDoubleParameter(AnalysisMeshSettingsParameterType.AdaptiveResolution, value, () => AdaptiveResolution); }
 		}
 
@@ -197,7 +197,7 @@ namespace OblaLio
 
 		public double? ElementSeedSize
 		{
-			get { return BeamMeshFlexibleParameterExtensionMethods.GetLengthValue(this, AnalysisMeshSettingsParameterType.ElementSeedSize); }
+			get { return FlexibleParameterExtensionMethods.GetLengthValue(this, AnalysisMeshSettingsParameterType.ElementSeedSize); }
 			set { SetLengthParameter(AnalysisMeshSettingsParameterType.ElementSeedSize, value, () => ElementSeedSize); }
 		}
 
@@ -245,7 +245,7 @@ namespace OblaLio
 
 		public double? DefeaturingTolerance
 		{
-			get { return BeamMeshFlexibleParameterExtensionMethods.GetLengthValue(this, AnalysisMeshSettingsParameterType.DefeaturingTolerance); }
+			get { return FlexibleParameterExtensionMethods.GetLengthValue(this, AnalysisMeshSettingsParameterType.DefeaturingTolerance); }
 			set { SetLengthParameter(AnalysisMeshSettingsParameterType.DefeaturingTolerance, value, () => DefeaturingTolerance); }
 		}
 
@@ -257,7 +257,7 @@ namespace OblaLio
 
 		public double? HoleRemovalTolerance
 		{
-			get { return BeamMeshFlexibleParameterExtensionMethods.GetLengthValue(this, AnalysisMeshSettingsParameterType.HoleRemovalTolerance); }
+			get { return FlexibleParameterExtensionMethods.GetLengthValue(this, AnalysisMeshSettingsParameterType.HoleRemovalTolerance); }
 			set { SetLengthParameter(AnalysisMeshSettingsParameterType.HoleRemovalTolerance, value, () => HoleRemovalTolerance); }
 		}
 
@@ -296,7 +296,7 @@ namespace OblaLio
 
 		public double? CartesianSize
 		{
-			get { return BeamMeshFlexibleParameterExtensionMethods.GetLengthValue(this, AnalysisMeshSettingsParameterType.CartesianSize); }
+			get { return FlexibleParameterExtensionMethods.GetLengthValue(this, AnalysisMeshSettingsParameterType.CartesianSize); }
 			set { SetLengthParameter(AnalysisMeshSettingsParameterType.CartesianSize, value, () => CartesianSize); }
 		}
 
@@ -326,7 +326,7 @@ namespace OblaLio
 
 		public double? Thickness
 		{
-			get { return BeamMeshFlexibleParameterExtensionMethods.GetLengthValue(this, AnalysisMeshSettingsParameterType.Thickness); }
+			get { return FlexibleParameterExtensionMethods.GetLengthValue(this, AnalysisMeshSettingsParameterType.Thickness); }
 			set { SetLengthParameter(AnalysisMeshSettingsParameterType.Thickness, value, () => Thickness); }
 		}
 
@@ -378,7 +378,7 @@ namespace OblaLio
 
 		private int? GetIntegerParameter(AnalysisMeshSettingsParameterType parameterType)
 		{
-			return BeamMeshFlexibleParameterExtensionMethods.GetIntegerValue(this, parameterType);
+			return FlexibleParameterExtensionMethods.GetIntegerValue(this, parameterType);
 		}
 
 		private IFlexibleStringParameterValue GetStringParameterValue(AnalysisMeshSettingsParameterType parameterType)
@@ -445,7 +445,7 @@ namespace OblaLio
 
 		private void SetIntegerParameter(AnalysisMeshSettingsParameterType parameterType, int? value, Func<int?> getCurrentValue)
 		{
-			SetParameter(parameterType, value, getCurrentValue, (current, next) => current == next, next => BeamMeshFlexibleParameterExtensionMethods.SetIntegerValue(this, parameterType, (int?)next));
+			SetParameter(parameterType, value, getCurrentValue, (current, next) => current == next, next => FlexibleParameterExtensionMethods.SetIntegerValue(this, parameterType, (int?)next));
 		}
 
 		private void SetBooleanParameter(AnalysisMeshSettingsParameterType parameterType, bool? value, Func<bool?> getCurrentValue)
@@ -453,31 +453,31 @@ namespace OblaLio
 			// Booleans are stored as text with Convert.ToString and read back with
 			// Convert.ToBoolean. Writing any other spelling into the map would make the getter
 			// throw.
-			SetParameter(parameterType, value, getCurrentValue, (current, next) => current == next, next => BeamMeshFlexibleParameterExtensionMethods.SetStringValue(this, parameterType, Convert.ToString(next)));
+			SetParameter(parameterType, value, getCurrentValue, (current, next) => current == next, next => FlexibleParameterExtensionMethods.SetStringValue(this, parameterType, Convert.ToString(next)));
 		}
 
 		private void SetStringDoubleParameter(AnalysisMeshSettingsParameterType parameterType, double? value, Func<double?> getCurrentValue)
 		{
-			SetParameter(parameterType, value, getCurrentValue, (current, next) => current == next, next => BeamMeshFlexibleParameterExtensionMethods.SetStringValue(this, parameterType, Convert.ToString(next)));
+			SetParameter(parameterType, value, getCurrentValue, (current, next) => current == next, next => FlexibleParameterExtensionMethods.SetStringValue(this, parameterType, Convert.ToString(next)));
 		}
 
 		private void SetLengthParameter(AnalysisMeshSettingsParameterType parameterType, double? value, Func<double?> getCurrentValue)
 		{
 			// Uses the length tolerance from Accuracy, so a tiny difference counts as no change
 			// and does not mark the parameter as user-modified.
-			SetParameter(parameterType, value, getCurrentValue, (current, next) => Accuracy.EqualLengths(current, next), next => BeamMeshFlexibleParameterExtensionMethods.SetLengthValue(this, parameterType, (double?)next));
+			SetParameter(parameterType, value, getCurrentValue, (current, next) => Accuracy.EqualLengths(current, next), next => FlexibleParameterExtensionMethods.SetLengthValue(this, parameterType, (double?)next));
 		}
 
 		private void SetDoubleParameter(AnalysisMeshSettingsParameterType parameterType, double? value, Func<double?> getCurrentValue)
 		{
 			// Uses the double tolerance from Accuracy instead of exact equality.
-			SetParameter(parameterType, value, getCurrentValue, (current, next) => Accuracy.EqualDoubles(current, next), next => BeamMeshFlexibleParameterExtensionMethods.SetDoubleValue(this, parameterType, (double?)next));
+			SetParameter(parameterType, value, getCurrentValue, (current, next) => Accuracy.EqualDoubles(current, next), next => FlexibleParameterExtensionMethods.SetDoubleValue(this, parameterType, (double?)next));
 		}
 
 		private void SetAngleParameter(AnalysisMeshSettingsParameterType parameterType, double? value, Func<double?> getCurrentValue)
 		{
 			// Uses the angle tolerance from Accuracy.
-			SetParameter(parameterType, value, getCurrentValue, (current, next) => Accuracy.EqualAngles(current, next), next => BeamMeshFlexibleParameterExtensionMethods.SetAngleValue(this, parameterType, (double?)next));
+			SetParameter(parameterType, value, getCurrentValue, (current, next) => Accuracy.EqualAngles(current, next), next => FlexibleParameterExtensionMethods.SetAngleValue(this, parameterType, (double?)next));
 		}
 
 		#endregion

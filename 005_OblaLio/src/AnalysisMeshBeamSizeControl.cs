@@ -175,7 +175,7 @@ namespace OblaLio
             {
                 // This is the same helper as the other getters, but called in static form rather
                 // than as an extension method.
-                int? biasTypeInt = BeamMeshFlexibleParameterExtensionMethods.GetIntegerValue(this, AnalysisMeshEdgeControlParameterType.BiasType);
+                int? biasTypeInt = FlexibleParameterExtensionMethods.GetIntegerValue(this, AnalysisMeshEdgeControlParameterType.BiasType);
                 if (!biasTypeInt.HasValue)
                 {
                     throw new ArgumentException(string.Format("Parameter {0} does not exist.",
@@ -184,7 +184,7 @@ namespace OblaLio
 
                 return (AnalysisMeshControlBiasType)biasTypeInt.Value;
             }
-            set { BeamMeshFlexibleParameterExtensionMethods.SetIntegerValue(this, AnalysisMeshEdgeControlParameterType.BiasType, (int)value); }
+            set { FlexibleParameterExtensionMethods.SetIntegerValue(this, AnalysisMeshEdgeControlParameterType.BiasType, (int)value); }
         }
 
         /// <summary>
