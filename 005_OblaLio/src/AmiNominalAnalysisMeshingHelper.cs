@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Moniker;
 using OblaLio.Serialization;
-using Melmedex.Settings;
 
 namespace OblaLio
 {

@@ -4,11 +4,6 @@ using System.Linq;
 using System.Runtime.Serialization;
 using OblaLio.Collections;
 using OblaLio.Serialization;
-using OblaLio.Application.Extensibility;
-using OblaLio.Api.V171;
-using OblaLio.Api.V171.Extensibility;
-using OblaLio.Api.V171.AnalysisModeling;
-using OblaLio.Api.V171.AnalysisModeling.Mesh;
 
 namespace OblaLio
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using OblaLio.Meshing;
 using OblaLio.Serialization;
 
 namespace OblaLio

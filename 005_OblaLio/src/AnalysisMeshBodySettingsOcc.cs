@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using OblaLio.ExtensionMethods;
 
 namespace OblaLio{
   /// <summary>

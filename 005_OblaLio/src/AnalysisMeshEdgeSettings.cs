@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using Melmedex.Utilities;
-using Melmedex.proj64301_8_0.Inputs;
-using Melmedex.Core.Units;
 
 namespace OblaLio
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
 using OblaLio.Collections;
-using OblaLio.Interop;
 using OblaLio.Serialization;
 #if !SERVER
 using OblaLio.Api;

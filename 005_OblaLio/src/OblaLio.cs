@@ -4,7 +4,6 @@ using System.Linq;
 using System.Runtime.Serialization;
 using OblaLio.Serialization;
 using OblaLio.Collections;
-using OblaLio.Runtime;
 
 namespace OblaLio
 {
