@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace OblaLio
@@ -54,6 +55,51 @@ namespace OblaLio
             // empty moniker and never returns null.
             return new AnalysisMeshDataContainerMoniker<TOtherEvaluation>();
         }
+
+        /// <summary>
+        /// Survivors of the target: none, since it resolves to nothing.
+        /// </summary>
+        public ICollection<TEvaluation> ResolveSurvivors(IEvalContext context)
+        {
+            return new List<TEvaluation>();
+        }
+
+        IEvaluation IMoniker.Resolve(IEvalContext context)
+        {
+            return Resolve(context);
+        }
+
+        ICollection<IEvaluation> IMoniker.ResolveSurvivors(IEvalContext context)
+        {
+            return new List<IEvaluation>();
+        }
+
+        /// <summary>
+        /// Never directly resolvable, as it is never resolvable.
+        /// </summary>
+        public bool IsDirectlyResolvable(IDocument doc, IDefinition def)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Resolves to no evaluation.
+        /// </summary>
+        public bool ResolvesTo(IEvaluation eval)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// No relationship to another document (null: the host document).
+        /// </summary>
+        public InterDocRelationship InterDocRelationship { get { return null; } }
+
+        /// <summary/>
+        public bool HasInterDocRelationship { get { return false; } }
+
+        /// <summary/>
+        public bool SupportsMonikerSurvivors { get { return false; } }
 
         /// <summary>
         /// Is this moniker the canonical moniker for the evaluation? 
