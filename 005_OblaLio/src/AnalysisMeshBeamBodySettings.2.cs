@@ -110,7 +110,6 @@ namespace OblaLio
         System.Collections.Generic.ICollection<IMoniker<IBeam>> Beams
         {
             get;
-            set;
         }
 
         double BodyDiagonal
