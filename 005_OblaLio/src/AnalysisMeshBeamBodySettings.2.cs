@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using OblaLio.Meshing;
 using OblaLio.Serialization;
 
 namespace OblaLio
@@ -111,7 +110,6 @@ namespace OblaLio
         System.Collections.Generic.ICollection<IMoniker<IBeam>> Beams
         {
             get;
-            set;
         }
 
         double BodyDiagonal
