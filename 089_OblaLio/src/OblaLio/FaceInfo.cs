@@ -28,12 +28,12 @@ namespace OblaLio {
     internal class FacetsIndicesShort : FacetsIndices {
       unsafe internal ushort* m_ptData = null;
       internal FacetsIndicesShort(int count) : base(count) { }
-      public override unsafe int this[int i] { get { return m_ptData[i]; } protected set { m_ptData[i] = (ushort)value; } }
+      public override unsafe int this[int i] { get { return m_ptData[i]; } set { m_ptData[i] = (ushort)value; } }
     }
     internal class FacetsIndicesInt : FacetsIndices {
       unsafe internal int** m_ptData = null;
       internal FacetsIndicesInt(int count) : base(count) { }
-      public override unsafe int this[int i] { get { return (*m_ptData)[i]; } protected set { (*m_ptData)[i] = value; } }
+      public override unsafe int this[int i] { get { return (*m_ptData)[i]; } set { (*m_ptData)[i] = value; } }
     }
     internal class FacetsVerticesShort : FacetsVertices {
       unsafe internal FaceVertex* m_ptData = null;
