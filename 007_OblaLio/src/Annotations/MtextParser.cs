@@ -109,7 +109,7 @@ namespace OblaLio.Annotations
 
                             IList<ITextParagraph> referenceParagraphs1 = referenceText.Paragraphs;
                             referenceParagraphs1[0].Properties.TextProperties.MakeSameAs( this.propertiesStack[0] );
-                            Sketch.IRegularTextRun referenceRun1 = referenceParagraphs1[0].Runs[0] as Sketch.IRegularTextRun;
+                            IRegularTextRun referenceRun1 = referenceParagraphs1[0].Runs[0] as IRegularTextRun;
                             referenceRun1.Properties.MakeSameAs( this.propertiesStack[0] );
                             if( token.TextHeight != Double.MinValue )
                             {
@@ -133,7 +133,7 @@ namespace OblaLio.Annotations
                             if( token.Key == "/" )
                             {
                                 referenceInsert1.LocalText.Paragraphs[0].Properties.TextProperties.Underline = true;
-                                ( referenceInsert1.LocalText.Paragraphs[0].Runs[0] as Sketch.IRegularTextRun ).Properties.Underline = true;
+                                ( referenceInsert1.LocalText.Paragraphs[0].Runs[0] as IRegularTextRun ).Properties.Underline = true;
                             }
                             IReferenceTextRun referenceInsert2 = referenceText.InsertReference( 2, new EmbeddedTextReference() );
                             referenceText.InsertText( 2, "\n" );
@@ -146,11 +146,11 @@ namespace OblaLio.Annotations
 
                             IList<ITextParagraph> referenceParagraphs2 = referenceInsert1.LocalText.Paragraphs;
                             referenceParagraphs2[0].Properties.TextProperties.MakeSameAs( this.propertiesStack[0] );
-                            ( referenceParagraphs2[0].Runs[0] as Sketch.IRegularTextRun ).Properties.MakeSameAs( this.propertiesStack[0] );
+                            ( referenceParagraphs2[0].Runs[0] as IRegularTextRun ).Properties.MakeSameAs( this.propertiesStack[0] );
 
                             IList<ITextParagraph> referenceParagrpahs3 = referenceInsert2.LocalText.Paragraphs;
                             referenceParagrpahs3[0].Properties.TextProperties.MakeSameAs( this.propertiesStack[0] );
-                            ( referenceParagrpahs3[0].Runs[0] as Sketch.IRegularTextRun ).Properties.MakeSameAs( this.propertiesStack[0] );
+                            ( referenceParagrpahs3[0].Runs[0] as IRegularTextRun ).Properties.MakeSameAs( this.propertiesStack[0] );
 
                             // These shift the whole stack relative to the baseline and the
                             // preceding text.
