@@ -292,7 +292,7 @@ namespace OblaLio.Inference
 			// The candidates are the seed body's faces plus the other faces. AddUnique drops faces
 			// that appear in both. The seed is among the candidates, so a seed that has a control
 			// always yields a relation.
-			foreach (var otherFace in Walk.Over(seedNomFace.Parent.Faces, searchCriteria.OtherFaces))
+			foreach (var otherFace in seedNomFace.Parent.Faces.Over(searchCriteria.OtherFaces))
 			{
 				if (AnalysisMeshMatchControl.GetControl(otherFace) != null)
 				{
@@ -321,7 +321,7 @@ namespace OblaLio.Inference
 				return null;
 			}
 			IList<INominalFace> targetFaces = new List<INominalFace>();
-			foreach (var otherFace in Walk.Over(seed.Parent.Faces, searchCriteria.OtherFaces))
+			foreach (var otherFace in seed.Parent.Faces.Over(searchCriteria.OtherFaces))
 			{
 				if (AnalysisMeshFaceControl.GetControl(otherFace) != null)
 				{
@@ -428,7 +428,7 @@ namespace OblaLio.Inference
 			MeshFaceControlElementSizeRelation.MeshFaceControlElementSizeComparison comparison)
 		{
 			ICollection<IEvaluation> newFaces = new List<IEvaluation>();
-			foreach (var otherFace in Walk.Over(relation.SeedFace.Parent.Faces, relation.SearchInfo.OtherFaces))
+			foreach (var otherFace in relation.SeedFace.Parent.Faces.Over(relation.SearchInfo.OtherFaces))
 			{
 				var control = AnalysisMeshFaceControl.GetControl(otherFace);
 				if (control != null)
@@ -548,7 +548,7 @@ ICollection<IInferredRelation> relations)
 			MeshFaceOptionsElementSizeRelation.MeshFaceOptionsElementSizeComparison comparison)
 		{
 			ICollection<IEvaluation> newFaces = new List<IEvaluation>();
-			foreach (var otherFace in Walk.Over(relation.SeedFace.Parent.Faces, relation.SearchInfo.OtherFaces))
+			foreach (var otherFace in relation.SeedFace.Parent.Faces.Over(relation.SearchInfo.OtherFaces))
 			{
 				var settings = AnalysisMeshFaceSettings.GetSettings(otherFace);
 				if (settings != null)
@@ -602,7 +602,7 @@ ICollection<IInferredRelation> relations)
 				return null;
 			}
 			IList<INominalFace> targetFaces = new List<INominalFace>();
-			foreach (var otherFace in Walk.Over(seed.Parent.Faces, searchCriteria.OtherFaces))
+			foreach (var otherFace in seed.Parent.Faces.Over(searchCriteria.OtherFaces))
 			{
 				if (AnalysisMeshBoundaryLayersControl.GetControl(otherFace) != null)
 				{

@@ -39,7 +39,7 @@ namespace OblaLio.Collections
         /// <summary>
         /// Walks the items of the first sequence, then those of the second.
         /// </summary>
-        public static IEnumerable<T> Over<T>(IEnumerable<T> first, IEnumerable<T> second)
+        public static IEnumerable<T> Over<T>(this IEnumerable<T> first, IEnumerable<T> second)
         {
             foreach (T item in first)
                 yield return item;
