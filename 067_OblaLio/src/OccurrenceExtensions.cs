@@ -5,7 +5,7 @@ namespace OblaLio
     /// <summary>
     /// Extension forms of Occurrence's static helpers: GetMaster (also called Master) and GetMasters,
     /// where an occurrence gives the master it stands for and any other evaluation gives itself;
-    /// GetPathToMaster; GetEquivalentOccurrence(s) in the context of an evaluation or along a path.
+    /// GetImmediateInstance; GetPathToMaster; GetEquivalentOccurrence(s) in the context of an evaluation or along a path.
     /// </summary>
     public static class OccurrenceExtensions
     {
@@ -30,6 +30,11 @@ namespace OblaLio
         public static TEvaluation Master<TEvaluation>(this IEvaluation eval) where TEvaluation : class, IEvaluation
         {
             return (TEvaluation)Occurrence.GetMaster(eval);
+        }
+
+        public static IInstance GetImmediateInstance(this IEvaluation possibleOcc)
+        {
+            return Occurrence.GetImmediateInstance(possibleOcc);
         }
 
         public static IList<IInstance> GetPathToMaster(this IEvaluation possibleOcc)

@@ -18,7 +18,7 @@ namespace OblaLio.Annotations
     /// <param name="textReference">The text reference whose units are being determined.</param>
     /// <param name="units">The primary <see cref="OblaLio.Numeric.IUnits" /> in which the <paramref name="textReference" /> is being displayed.</param>
     /// <param name="secondaryUnits">The <see cref="OblaLio.Numeric.IUnits" /> in which the secondary values for <paramref name="textReference" /> is being displayed.</param>
-    public static void GetDimensionDisplayUnits(TextReference textReference, out IUnits units, out IUnits secondaryUnits)
+    public static void GetDimensionDisplayUnits(this TextReference textReference, out IUnits units, out IUnits secondaryUnits)
     {
       units = null;
       secondaryUnits = null;

@@ -596,7 +596,7 @@ namespace OblaLio.Annotations
                 using (CancellationTokenSource cancellation = new CancellationTokenSource())
                 {
                     CancellationToken token = cancellation.Token;
-                    var task = Task.Factory.StartNew<object>(() =>
+                    var task = System.Threading.Tasks.Task.Factory.StartNew<object>(() =>
                     {
                         using (new CancellationBlock(token))
                         {

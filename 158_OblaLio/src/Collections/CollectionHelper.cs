@@ -752,7 +752,7 @@ namespace OblaLio.Collections
         /// value after conversion.
         /// </summary>
         /// <returns>False if the values didn't match or there were no non-null values. True if the values match.</returns>
-        public static bool TryGetCommonNonNullValue<TInput, TOutput>(IEnumerable<TInput> inputs, Converter<TInput, TOutput> converter, out TOutput commonValue)
+        public static bool TryGetCommonNonNullValue<TInput, TOutput>(this IEnumerable<TInput> inputs, Converter<TInput, TOutput> converter, out TOutput commonValue)
         where TOutput : class
         {
             // Null converted values are skipped rather than compared. For example, null, "a",
