@@ -297,6 +297,8 @@ namespace OblaLio
         ImplicitSection = 9,
         /// <summary>A reference plane (007 PMI import names it as one).</summary>
         ReferencePlane = Reference,
+        /// <summary>A plain datum plane (060 IDF import names it so).</summary>
+        Plane = Reference,
         /// <summary>Made for a note whose parent is another datum (007 CreateNoteCommand).</summary>
         Auto = 10,
         /// <summary>An imported PMI annotation view's plane (007 PmiAnnotationsHelper).</summary>

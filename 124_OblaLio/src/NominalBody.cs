@@ -262,6 +262,10 @@ namespace OblaLio
             CreatePresentation(nomBody, GetDefaultBodyType(nomBody), name, layer, color, visible, fillStyle);
             return nomBody;
         }
+        public static INominalBody CreateComplete(IPart parent, ISolidBody bodyInMasterSpace, string name, ILayer layer, Color? color)
+        {
+            return CreateComplete(parent, bodyInMasterSpace, name, layer, color, null, null);
+        }
         public static INominalBody CreateComplete(IPart parent, ISolidBody bodyInMasterSpace, DesignBodyType bodyType, ILayer layer, Color? color)
         {
             INominalBody nomBody = Create(parent, bodyInMasterSpace, LabelOptions.LabelAll);

@@ -85,5 +85,15 @@ namespace OblaLio
         {
             return Path.ChangeExtension(path, extension);
         }
+
+        /// <summary>
+        /// The name with every character that a file name may not hold removed.
+        /// </summary>
+        public static string GetValidFileName(this string name)
+        {
+            foreach (char c in Path.GetInvalidFileNameChars())
+                name = name.Replace(c.ToString(), string.Empty);
+            return name;
+        }
     }
 }

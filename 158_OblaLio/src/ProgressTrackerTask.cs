@@ -69,6 +69,11 @@ namespace OblaLio
 		{
 		}
 
+		public ProgressTrackerTask( int numSteps )
+			: this( numSteps, false )
+		{
+		}
+
 		public ProgressTrackerTask( int numSteps, bool delay )
 			: this( null, ProgressPopupOptions.NoPopup, numSteps, delay, 0 )
 		{

@@ -1415,7 +1415,7 @@ namespace Idf.Reader
         /// <param name="datum"></param>
         private void PlaceLeaders(IList<Leader> leaderList, ILayer layer, IDatum datum)
         {
-            ILeaderTerminatorStyle end = new LeaderTerminatorStyle(LeaderTerminatorShape.ClosedArrow, LeaderTerminatorFillStyle.Solid);
+            LeaderTerminatorStyle end = LeaderTerminatorStyle.Arrow;
 
             foreach (Leader leader in leaderList)
             {
