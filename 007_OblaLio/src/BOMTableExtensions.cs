@@ -738,7 +738,7 @@ namespace OblaLio
         {
           // Cells without scaling are switched to fit by width, which triggers their layout; the
           // rest need an explicit layout update.
-          if(cell.Text.TextToFit == ValueTextToFit.NoScaling)
+          if(cell.Text.TextToFit == BBoxLimits.None)
           {
             cell.Text.TextToFit = BBoxLimits.Width;
           }

@@ -148,7 +148,7 @@ namespace OblaLio
                         {
                                 // A negative offset flips the direction, so the extension line
                                 // points toward where the dimension line sits.
-                                if (!Geometry.Accuracy.LengthIsNegative(this.StartPointToCurveDistance))
+                                if (!OblaLio.Geometry.Accuracy.LengthIsNegative(this.StartPointToCurveDistance))
                                         return this.geometry.ExtensionDirection;
                                 return -this.geometry.ExtensionDirection;
                         }
@@ -207,8 +207,8 @@ namespace OblaLio
                                 // extension direction. Both points shift by extDistance, so this
                                 // usually equals StartPointToCurveDistance. Values within
                                 // tolerance of zero snap to exactly 0.
-                                double num = Geometry.Vector.Dot(this.geometry.ExtensionDirection, this.DrawThroughPoint - this.MeasurementEndPoint);
-                                if (Geometry.Accuracy.LengthIsZero(num))
+                                double num = OblaLio.Geometry.Vector.Dot(this.geometry.ExtensionDirection, this.DrawThroughPoint - this.MeasurementEndPoint);
+                                if (OblaLio.Geometry.Accuracy.LengthIsZero(num))
                                         return 0.0;
                                 return num;
                         }

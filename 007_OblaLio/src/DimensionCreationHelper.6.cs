@@ -4,7 +4,6 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Sketch;
 using Accuracy = OblaLio.Geometry.Accuracy;
-using UV = OblaLio.Geometry.UV;
 
 namespace OblaLio
 {
@@ -56,7 +55,7 @@ namespace OblaLio
         }
 
         // Angular dimension text
-        public static INote CreateAngularDimensionText(Point3D? textPos, IDimensionPresentation dimPresentation, double? hitRadius)
+        public static INote CreateAngularDimensionText(Point3D? textPos, IDimensionPresentation dimPresentation, double? hitRadius = null)
         {
             var noteMaster = DimensionTextHelper.CreateDimensionTextNote(dimPresentation, null);
             ChangeAngularDimensionTextPosition(noteMaster, textPos, dimPresentation, hitRadius);

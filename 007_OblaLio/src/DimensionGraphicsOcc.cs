@@ -46,6 +46,50 @@ namespace OblaLio
 
         public IList<ArrowHeadDisplay> ArrowHeads { get { return Master.ArrowHeads; } }
 
+        public ILineStyleRenderItem RenderedDimensionCurveChains { get { return Master.RenderedDimensionCurveChains; } }
+
+        public IList<ArrowHeadDisplay> CommonDimensionCurveArrowHeads { get { return Master.CommonDimensionCurveArrowHeads; } }
+
+        public DimensionBreakZigZagHandle ZigZagHandle { get { return Master.ZigZagHandle; } }
+
+        public LeaderTerminatorPosition CurrentLeaderTerminatorPosition { get { return Master.CurrentLeaderTerminatorPosition; } }
+
+        /// <summary>
+        /// The master's break points, mapped into instance space.
+        /// </summary>
+        public DimensionBreakLine? DimensionBreakLineData
+        {
+            get
+            {
+                DimensionBreakLine? masterData = Master.DimensionBreakLineData;
+                if (!masterData.HasValue || masterData.Value.Lines == null)
+                {
+                    return masterData;
+                }
+                return new DimensionBreakLine { Lines = masterData.Value.Lines.Select(p => TransformFromMaster * p).ToArray() };
+            }
+        }
+
+        public void MakeGraphics()
+        {
+            Master.MakeGraphics();
+        }
+
+        public IEnumerable<IDimensionExtensionCurveHandle> GetDimensionExtensionCurveHandles()
+        {
+            return Master.GetDimensionExtensionCurveHandles();
+        }
+
+        public IEnumerable<IDimensionExtensionLineHandle> GetDimensionExtensionLineHandles()
+        {
+            return Master.GetDimensionExtensionLineHandles();
+        }
+
+        IMoniker<IDimensionGraphics> IDimensionGraphics.GetTargetMoniker(IEvalContext sourceContext)
+        {
+            return this.GetMoniker<IDimensionGraphics>(sourceContext);
+        }
+
         IDimensionGraphics IOccurrence<IDimensionGraphics>.Original
         {
             get { return (IDimensionGraphics)(object)base.Original; }

@@ -21,8 +21,8 @@ namespace OblaLio
         /// </summary>
         /// <param name="geometry">an object of <see cref="T:OblaLio.IHasExtensionGeometry" /> type.</param>
         /// <param name="point">a spatial point.</param>
-        /// <param name="preferredIndex">a 0-based index of the ordinate dimension.</param>
-        public ExtensionOffsetPosition(IHasExtensionGeometry geometry, Point3D point, int? preferredIndex)
+        /// <param name="preferredIndex">a 0-based index of the ordinate dimension; null (the default) merges the two extension lines.</param>
+        public ExtensionOffsetPosition(IHasExtensionGeometry geometry, Point3D point, int? preferredIndex = null)
         {
             Argument.IsNotNull("geometry", geometry);
             // With an index, only that ordinate extension line is used; without one, the two

@@ -653,11 +653,17 @@ public class DimensionPresentationOcc : TransformOcc, OblaLio.IDimensionPresenta
       }
     }
     public OblaLio.IDimensionPresentation StartForeshortenPresentation {
+      get {
+        return EquivalentPresentation(Master.StartForeshortenPresentation);
+      }
       set {
           Master.StartForeshortenPresentation = null;
       }
     }
     public OblaLio.IDimensionPresentation EndForeshortenPresentation {
+      get {
+        return EquivalentPresentation(Master.EndForeshortenPresentation);
+      }
       set {
           Master.EndForeshortenPresentation = null;
       }
@@ -1184,6 +1190,181 @@ public class DimensionPresentationOcc : TransformOcc, OblaLio.IDimensionPresenta
     OblaLio.IEvaluationWithDimensionCurve OblaLio.IOccurrence<OblaLio.IEvaluationWithDimensionCurve>.Master {
       get {
         return (OblaLio.IEvaluationWithDimensionCurve)base.Master;
+      }
+    }
+    /// <summary>
+    /// The occurrence in this instance of a presentation that Master names, or null when it names none.
+    /// </summary>
+    OblaLio.IDimensionPresentation EquivalentPresentation(OblaLio.IDimensionPresentation presentation) {
+      return presentation == null ? null : base.GetEquivalentOccurrence<OblaLio.IDimensionPresentation>(presentation);
+    }
+
+    AppGeometry.Point3D[] FromMaster(AppGeometry.Point3D[] points) {
+      if(points == null) {
+        return null;
+      }
+      AppGeometry.Point3D[] result = new AppGeometry.Point3D[points.Length];
+      for(int i = 0; i < points.Length; i++) {
+        result[i] = TransformFromMaster * points[i];
+      }
+      return result;
+    }
+
+    AppGeometry.Vector[] MapVectors(AppGeometry.Vector[] vectors, AppGeometry.Matrix transform) {
+      if(vectors == null) {
+        return null;
+      }
+      AppGeometry.Vector[] result = new AppGeometry.Vector[vectors.Length];
+      for(int i = 0; i < vectors.Length; i++) {
+        result[i] = transform * vectors[i];
+      }
+      return result;
+    }
+
+    public OblaLio.IDimensionCurveHandle DimensionCurveHandle {
+      get {
+        OblaLio.IDimensionCurveHandle handle = Master.DimensionCurveHandle;
+        return handle == null ? null : base.GetEquivalentOccurrence<OblaLio.IDimensionCurveHandle>(handle);
+      }
+    }
+
+    /// <summary>
+    /// The note data tables and the implicit notes are Master's, keyed by Master's notes.
+    /// </summary>
+    public System.Collections.Generic.IDictionary<OblaLio.Annotations.INote, OblaLio.INoteLocalData> VersionedNoteDataTable {
+      get {
+        return Master.VersionedNoteDataTable;
+      }
+    }
+
+    public System.Collections.Generic.IDictionary<OblaLio.Annotations.INote, OblaLio.INoteLocalData> UnversionedNoteDataTable {
+      get {
+        return Master.UnversionedNoteDataTable;
+      }
+    }
+
+    public System.Collections.Generic.IDictionary<OblaLio.Annotations.INote, OblaLio.IImplicitNote> CachedImplicitNotes {
+      get {
+        return Master.CachedImplicitNotes;
+      }
+    }
+
+    public void PlaceDimensionNotes() {
+      Master.PlaceDimensionNotes();
+    }
+
+    public System.Collections.Generic.ICollection<AppGeometry.Point3D> GetJogEndPointsFromOrdinates() {
+      System.Collections.Generic.ICollection<AppGeometry.Point3D> points = Master.GetJogEndPointsFromOrdinates();
+      if(points == null) {
+        return null;
+      }
+      System.Collections.Generic.List<AppGeometry.Point3D> result = new System.Collections.Generic.List<AppGeometry.Point3D>(points.Count);
+      foreach(AppGeometry.Point3D point in points) {
+        result.Add(TransformFromMaster * point);
+      }
+      return result;
+    }
+
+    /// <summary>
+    /// Passed through from Master, as the graphics occurrence passes its arrow heads.
+    /// </summary>
+    public System.Collections.Generic.ICollection<OblaLio.ArrowHeadDisplay> TryGetCommonBaseLineArrowHeads() {
+      return Master.TryGetCommonBaseLineArrowHeads();
+    }
+
+    public OblaLio.IDimensionPresentation ConnectedBaseLinePresentation {
+      get {
+        return EquivalentPresentation(Master.ConnectedBaseLinePresentation);
+      }
+    }
+
+    public OblaLio.IDimensionPresentation BaseLinePresentation {
+      get {
+        return EquivalentPresentation(Master.BaseLinePresentation);
+      }
+    }
+
+    public System.Collections.Generic.ICollection<OblaLio.IDimensionPresentation> TryGetOrdinatePresentations() {
+      System.Collections.Generic.ICollection<OblaLio.IDimensionPresentation> presentations = Master.TryGetOrdinatePresentations();
+      return presentations == null ? null : Occurrence.GetEquivalentOccurrences<OblaLio.IDimensionPresentation>((OblaLio.IEvaluation)this, presentations);
+    }
+
+    public System.Collections.Generic.ICollection<OblaLio.IDimensionPresentation> TryGetOrdinatePresentations(bool ignoreDetailSetting) {
+      System.Collections.Generic.ICollection<OblaLio.IDimensionPresentation> presentations = Master.TryGetOrdinatePresentations(ignoreDetailSetting);
+      return presentations == null ? null : Occurrence.GetEquivalentOccurrences<OblaLio.IDimensionPresentation>((OblaLio.IEvaluation)this, presentations);
+    }
+
+    /// <summary>
+    /// Jog vectors are read out with TransformFromMaster and written back with TransformToMaster.
+    /// </summary>
+    public AppGeometry.Vector[] StartExtensionLineJogArray {
+      get {
+        return MapVectors(Master.StartExtensionLineJogArray, TransformFromMaster);
+      }
+      set {
+        Master.StartExtensionLineJogArray = MapVectors(value, TransformToMaster);
+      }
+    }
+
+    public AppGeometry.Vector[] EndExtensionLineJogArray {
+      get {
+        return MapVectors(Master.EndExtensionLineJogArray, TransformFromMaster);
+      }
+      set {
+        Master.EndExtensionLineJogArray = MapVectors(value, TransformToMaster);
+      }
+    }
+
+    public bool TryGetJogLocation(bool isStart, int index, out AppGeometry.Point3D pt) {
+      if(Master.TryGetJogLocation(isStart, index, out pt)) {
+        pt = TransformFromMaster * pt;
+        return true;
+      }
+      return false;
+    }
+
+    public void InsertJogVector(bool isStart, int index, AppGeometry.Vector v) {
+      Master.InsertJogVector(isStart, index, TransformToMaster * v);
+    }
+
+    public void ChangeJogVector(bool isStart, int index, AppGeometry.Vector v) {
+      Master.ChangeJogVector(isStart, index, TransformToMaster * v);
+    }
+
+    public void RemoveJogVectorAt(bool isStart, int index) {
+      Master.RemoveJogVectorAt(isStart, index);
+    }
+
+    public void GetLinearJogPositions(out AppGeometry.Point3D[] startPositions, out AppGeometry.Point3D[] endPositions) {
+      Master.GetLinearJogPositions(out startPositions, out endPositions);
+      startPositions = FromMaster(startPositions);
+      endPositions = FromMaster(endPositions);
+    }
+
+    public void GetForeshortenedRadialJogPositions(out AppGeometry.Point3D[] positions) {
+      Master.GetForeshortenedRadialJogPositions(out positions);
+      positions = FromMaster(positions);
+    }
+
+    public void SetForeshortenedCenter(AppGeometry.Point3D? location) {
+      Master.SetForeshortenedCenter(location.HasValue ? TransformToMaster * location.Value : (AppGeometry.Point3D?)null);
+    }
+
+    /// <summary>
+    /// Passed through from Master, as TryGetEndLinearForeshortenVector is.
+    /// </summary>
+    public bool TryGetStartLinearForeshortenVector(out AppGeometry.Vector v) {
+      return Master.TryGetStartLinearForeshortenVector(out v);
+    }
+
+    public void SetTextPosition(AppGeometry.Point3D value, bool removeOverlappingJogPoints) {
+      Master.SetTextPosition(TransformToMaster * value, removeOverlappingJogPoints);
+    }
+
+    public OblaLio.IMoniker<OblaLio.IDimension> DimensionMoniker {
+      get {
+        OblaLio.IDimension dimension = Dimension;
+        return dimension == null ? null : dimension.Moniker;
       }
     }
   }

@@ -76,7 +76,7 @@ namespace OblaLio
             OblaLio.IEvaluation parent = ((OblaLio.IEvaluation)note).Parent;
             if (parent != null && noteText != null)
             {
-                OblaLio.Annotations.IInsertionPoint insertionPoint = noteText.GetPosition(position);
+                OblaLio.Annotations.ITextPosition insertionPoint = noteText.GetPosition(position);
                 // The command runs only when the position maps to a valid insertion point in the
                 // note text. Otherwise the method returns false and both outputs stay null.
                 if (insertionPoint.IsValid)

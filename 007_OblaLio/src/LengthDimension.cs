@@ -167,9 +167,9 @@ namespace OblaLio
         public override DimensionConstraintType DimensionConstraintType
         {
             get {
-                if (this.AlignmentDirection == Sketch.AlignmentDirection.Horizontal)
+                if (this.AlignmentDirection == OblaLio.AlignmentDirection.Horizontal)
                     return DimensionConstraintType.Horizontal;
-                if (this.AlignmentDirection == Sketch.AlignmentDirection.Vertical)
+                if (this.AlignmentDirection == OblaLio.AlignmentDirection.Vertical)
                     return DimensionConstraintType.Vertical;
                 return DimensionConstraintType.Length;
             }

@@ -11,7 +11,7 @@ namespace OblaLio
 	/// Shown members never change the stored points, directions or distance, so the cached curve,
 	/// extension lines, intervals and plane can be built once on first use and then reused.
 	/// </summary>
-	public class LinearDimension3DData : ILinearDimensionGeometry
+	public class LinearDimension3DData : ILinearDimensionGeometry, ILinearDimensionDisplay
 	{
 		private readonly Point3D startPoint;
 		private readonly Point3D endPoint;

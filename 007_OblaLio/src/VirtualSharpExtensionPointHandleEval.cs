@@ -227,7 +227,7 @@ namespace OblaLio
     /// </summary>
     /// <QualityBand>Preview</QualityBand>
     public class VirtualSharpExtensionPointHandle : ImplicitEvaluation<IVirtualSharpExtensionPointHandle>, IVirtualSharpExtensionPointHandle, IValidEvaluation,
-                                                    Modeler.IEvaluation, IDeleteStateProvider, Pmi.IHasMoniker<Modeler.IEvaluation>
+                                                    IEvaluation, IDeleteStateProvider, IHasMoniker<IEvaluation>
     {
         /// <summary>
         /// Indicates if this is for the virtualSharp representing the left or right of the <see cref="IVirtualSharpPresentation"/> parent's virtualSharp.
@@ -490,7 +490,7 @@ namespace OblaLio
             base.RecordUpdateState(state);
             if (this.Parent != null && !this.Parent.IsDeleted)
             {
-                state.AddState(((Modeler.IEvaluation)this.Parent).UpdateState);
+                state.AddState(((IEvaluation)this.Parent).UpdateState);
             }
         }
 

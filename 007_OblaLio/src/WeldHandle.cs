@@ -146,7 +146,7 @@ namespace OblaLio
 					// With a contour, the symbol's point list ends with the secondary symbol's
 					// points. One trailing entry is dropped per secondary point so only the main
 					// outline stays in the fan.
-					if (!(Weld.Contour.Contour == ToolSymbolContour.NoContour))
+					if (!(Weld.Contour.Contour == ContourSymbol.None))
 					{
 						foreach (var pt in this.SymbolInModelSpace.SecondarySymbol.Points)
 						{

@@ -378,7 +378,7 @@ namespace OblaLio.Annotations
 
     #region ISSNoteOcc
 
-    public interface ISSNoteOcc : ISSNote, INoteOcc, IOccurrence<ISSNote>
+    public interface ISSNoteOcc : ISSNote, INoteOcc, IOccurrence<ISSNote>, ITransformOcc
     {
         new ISSNote Original { get; }
         new ISSNote Master { get; }

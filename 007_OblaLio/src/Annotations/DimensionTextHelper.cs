@@ -269,7 +269,7 @@ namespace OblaLio.Annotations
     /// </summary>
     /// <param name="dimPresentation">The dimension presentation on which the note will be created.</param>
     /// <param name="param">The param on the presentation that the note will be attached.</param>
-    public static INote CreateDimensionTextNote(IDimensionPresentation dimPresentation, double? param)
+    public static INote CreateDimensionTextNote(IDimensionPresentation dimPresentation, double? param = null)
     {
       return CreateDimensionTextNote(dimPresentation, param, null);
     }

@@ -230,7 +230,7 @@ namespace OblaLio.Annotations
             var singleEval = evals.Count == 1 ? eval : null;
             // A bill of materials or a table is only meaningful for the bill-of-materials fields.
             // Every other field is cut off here, before the switch.
-            if (eval is IBillOfMaterials || eval is Api.V15.ITable)
+            if (eval is IBillOfMaterials || eval is ITable)
             {
                 if (fieldName != ObjectFieldName.BillOfMaterialsItemNumber &&
                     fieldName != ObjectFieldName.BillOfMaterialsQuantity &&
@@ -352,7 +352,7 @@ namespace OblaLio.Annotations
             // Same rule as for determinants: the single-object fields get null when more than one
             // object is selected.
             var singleEval = evals.Count == 1 ? eval : null;
-            if (eval is IBillOfMaterials || eval is Api.V15.ITable)
+            if (eval is IBillOfMaterials || eval is ITable)
             {
                 if (fieldName != ObjectFieldName.BillOfMaterialsItemNumber &&
                     fieldName != ObjectFieldName.BillOfMaterialsQuantity &&
@@ -609,7 +609,7 @@ namespace OblaLio.Annotations
                         var masterEvaluation = Occurrence.GetMaster(eval);
                         if (masterEvaluation is IBillOfMaterials)
                             return masterEvaluation;
-                        var table = masterEvaluation as Api.V15.ITable;
+                        var table = masterEvaluation as ITable;
                         if (table != null && table.DataSource is IBillOfMaterials)
                             return (IBillOfMaterials)table.DataSource;
                         return null;
@@ -657,7 +657,7 @@ namespace OblaLio.Annotations
                 return false;
 
             var singleEval = evals.Count == 1 ? eval : null;
-            if (eval is IBillOfMaterials || eval is Api.V15.ITable)
+            if (eval is IBillOfMaterials || eval is ITable)
             {
                 if (fieldName != ObjectFieldName.BillOfMaterialsItemNumber &&
                     fieldName != ObjectFieldName.BillOfMaterialsQuantity &&
@@ -774,7 +774,7 @@ namespace OblaLio.Annotations
                         var masterEvaluation = Occurrence.GetMaster(eval);
                         if (masterEvaluation is IBillOfMaterials)
                             return true;
-                        var table = masterEvaluation as Api.V15.ITable;
+                        var table = masterEvaluation as ITable;
                         if (table != null && table.DataSource is IBillOfMaterials)
                             return true;
                         return false;

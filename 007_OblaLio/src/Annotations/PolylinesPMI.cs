@@ -154,23 +154,23 @@ namespace OblaLio.Annotations
 
     #region Methods
 
-    public bool TryGetFontProperties(out Nom.IFontProperties fontProperties)
+    public bool TryGetFontProperties(out IFontProperties fontProperties)
     {
       fontProperties = null;
       return false;
     }
 
-    public void SetFontProperties(Nom.IFontProperties fontProperties)
+    public void SetFontProperties(IFontProperties fontProperties)
     {
     }
 
-    public bool TryGetParagraphProperties(out Nom.IParagraphProperties paragraphProperties)
+    public bool TryGetParagraphProperties(out IParagraphProperties paragraphProperties)
     {
       paragraphProperties = null;
       return false;
     }
 
-    public void SetParagraphProperties(Nom.IParagraphProperties paragraphProperties)
+    public void SetParagraphProperties(IParagraphProperties paragraphProperties)
     {
     }
 

@@ -14,7 +14,7 @@ namespace OblaLio.Annotations
     /// </summary>
     /// <param name="text">OblaLio TextContainer.</param>
     /// <returns>String of the given text, with "\n" characters.</returns>
-    public static string GetString( IText text )
+    public static string GetString( this IText text )
     {
       if( text == null )
         return string.Empty;
@@ -150,7 +150,7 @@ namespace OblaLio.Annotations
     }
 
 
-    public static IDisableLayoutUpdate DisabledLayoutUpdate( IText text )
+    public static IDisableLayoutUpdate DisabledLayoutUpdate( this IText text )
     {
       if( text == null )
         return null;

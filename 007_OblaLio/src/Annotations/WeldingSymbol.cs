@@ -228,7 +228,7 @@ namespace OblaLio.Annotations {
       foreach ( var handle in wsp.ReferenceLineHandles )
         item += handle.SymbolInModelSpace.BoundingBox;
       foreach ( var handle in wsp.WeldHandles ) {
-        if ( handle.Symbol.WeldSymbol != WeldSymbolType.None )
+        if ( handle.Symbol.WeldSymbol != WeldSymbol.None )
           item += handle.SymbolInModelSpace.BoundingBox;
       }
       foreach ( var handle in wsp.WeldDimensionHandles ) {

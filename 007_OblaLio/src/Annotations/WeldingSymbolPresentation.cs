@@ -455,7 +455,7 @@ namespace OblaLio.Annotations
             {
                 Point3D origin = referenceLineHandle.Origin;
 
-                bool allAroundSymbol = referenceLineHandle.AllAroundSymbol;
+                ISymbolDesign allAroundSymbol = referenceLineHandle.AllAroundSymbol;
             }
 
             foreach (IWeldDimensionHandle weldDimensionHandle in this.WeldDimensionHandles)
@@ -514,7 +514,7 @@ namespace OblaLio.Annotations
             double offset = 0;
 
             //调整轮廓
-            if (weldHandle.Weld.Contour.Contour != Contour.NoSpecialContour)
+            if (weldHandle.Weld.Contour.Contour != ContourSymbol.None)
             {
                 if (arrowSideUnderForward)
                 {
@@ -552,7 +552,7 @@ namespace OblaLio.Annotations
                 double offsetY = referenceLineHandle.Symbol.BoundingBox.Min.Y;
                 // With no contour, stacking starts past whichever is further out: the weld symbol
                 // or the last non-empty dimension.
-                if (weldHandle.Weld.Contour.Contour == Contour.NoSpecialContour)
+                if (weldHandle.Weld.Contour.Contour == ContourSymbol.None)
                 {
                     if (rootHandle != null && !string.IsNullOrWhiteSpace(weld.Dimensions.Root))
                         offsetY = rootHandle.Origin.Y;
@@ -601,7 +601,7 @@ namespace OblaLio.Annotations
                 // Going up, each origin is the text's bottom, so the height is added after it is
                 // placed.
                 double offsetY = referenceLineHandle.Symbol.BoundingBox.Max.Y;
-                if (weldHandle.Weld.Contour.Contour == Contour.NoSpecialContour)
+                if (weldHandle.Weld.Contour.Contour == ContourSymbol.None)
                 {
                     if (rootHandle != null && !string.IsNullOrWhiteSpace(weld.Dimensions.Root))
                         offsetY = rootHandle.Origin.Y + rootHandle.Text.Height;
