@@ -1,4 +1,3 @@
-using OblaLio.Api.V23.Common;
 using OblaLio.Api.V23.Geometry;
 using System.Collections.Generic;
 using System.Linq;

@@ -14,7 +14,7 @@ namespace OblaLio.Api.V23
             {
                 case CosmeticSpaceType.Model:
                     return AnnotationSpace.Model;
-                case CosmeticSpaceType.Sheet:
+                case CosmeticSpaceType.View:
                     return AnnotationSpace.View;
                 default:
                     return AnnotationSpace.Model;
@@ -31,7 +31,7 @@ namespace OblaLio.Api.V23
                 case AnnotationSpace.Model:
                     return CosmeticSpaceType.Model;
                 case AnnotationSpace.View:
-                    return CosmeticSpaceType.Sheet;
+                    return CosmeticSpaceType.View;
                 default:
                     return CosmeticSpaceType.Model;
             }

@@ -7,7 +7,6 @@ using System.Linq;
 using OblaLio.Api.V23;
 using OblaLio.Api.V23.Geometry;
 using OblaLio.Collections;
-using Melmedex.Utilities;
 using SC=OblaLio.Api.V23;
 namespace OblaLio.Api.V23
 {

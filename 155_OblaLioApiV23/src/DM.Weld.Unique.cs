@@ -125,7 +125,7 @@ namespace OblaLio.Api.V23
         /// <summary>
         /// Initializes a new instance of the Weld class
         /// </summary>
-        internal Weld(Ans.IEvaluation eval) : base(eval) { }
+        internal Weld(Ans::IEvaluation eval) : base(eval) { }
 
         
         /// <summary>

@@ -4,12 +4,10 @@ namespace OblaLio.Api.V23
     using System.Collections.Generic;
     using System.Drawing;
     using System.Linq;
-    using Melmedex.Utilities;
     using OblaLio.Collections;
     using OblaLio.Commands;
     using OblaLio.Geometry;
     using OblaLio.Api.V23.Modeler;
-    using OblaLio.Operations;
     using OblaLio.UserInterface;
     using OblaLio.Api.V23.Extensibility;
 

@@ -3,7 +3,6 @@ namespace OblaLio.Api.V23
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using Melmedex.Utilities;
     using OblaLio.Geometry;
     using OblaLio.Api.V23.Modeler;
     using OblaLio.Api.V23.Geometry;

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Linq;
 using OblaLio.Api.V23;
 using OblaLio.Api.V23.Geometry;
-using Melmedex.Utilities;
 using OblaLio.Geometry;
 
 namespace OblaLio.Api.V23

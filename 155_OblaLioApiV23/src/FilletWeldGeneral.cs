@@ -4,7 +4,6 @@ using System.Linq;
 using OblaLio.Api.V23;
 using OblaLio.Api.V23.Geometry;
 using OblaLio.Collections;
-using Melmedex.Utilities;
 namespace OblaLio.Api.V23
 {
     /// <summary>

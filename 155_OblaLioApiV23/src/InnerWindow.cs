@@ -6,7 +6,6 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using OblaLio.Collections;
-using OblaLio.Diagnostics;
 using OblaLio.Drawing;
 using OblaLio.UICommands;
 using OblaLio.Api.V23.Geometry;

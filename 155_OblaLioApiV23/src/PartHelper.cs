@@ -50,7 +50,7 @@ namespace OblaLio.Api.V23
             if (scc.IsDraftingSketch == isDrafting)  // thats the wish
                 return;
             
-            SC.Sketch.SketchCurveContainerType type = ( isDrafting) ?  SC.Sketch.SketchCurveContainerType.Drafting: SC.Sketch.SketchCurveContainerType.Default ; 
+            SC.Sketch.SketchCurveContainerType type = ( isDrafting) ?  SC.Sketch.SketchCurveContainerType.Drafting: SC.Sketch.SketchCurveContainerType.Normal ; 
             // DemandSketch supplies the container of the requested type, and reparenting the curve
             // moves it there.
             scurve.Parent = OblaLio.Sketch.SketchHelper.DemandSketch(subject, null, type);

@@ -4,7 +4,6 @@ using System;
 using System.Drawing;
 using OblaLio.Api.V23.Geometry;
 using OblaLio.Api.V23.Modeler;
-using OblaLio.Api.V23.FlashTypes;
 using SkDimension = OblaLio.Api.V23.Dimension;
 using IntPoint = System.Drawing.Point;
 using OblaLio.UserInterface;

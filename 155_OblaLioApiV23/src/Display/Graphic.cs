@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using OblaLio.Api.V23.Geometry;
-using OblaLio.Api.V23.Interop;
 using OblaLio.Collections;
 using OblaLio.Display;
 

@@ -1,4 +1,3 @@
-using MelmedexSessionModelManager;
 using OblaLio.Modeler;
 using System.Collections.Generic;
 

@@ -6,9 +6,6 @@ using System.Collections.Generic;
 using SCMarshalling = global::OblaLio.Delivery.Marshalling;
 using Modeler = OblaLio.Api.V23.Modeler;
 using ModelerLocal = OblaLio.Modeler;
-using OblaLio.UserInterface.Rendering;
-using OblaLio.Modeler.Topology.Recognition;
-using OblaLio.Modeler.Topology.Inspect;
 using System.Numerics;
 
 namespace OblaLio.Api.V23.Unsupported

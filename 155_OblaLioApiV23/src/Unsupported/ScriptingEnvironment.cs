@@ -1,22 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Melmedex.Utilities.Messages;
-using OblaLio.Api.V23.Eventing;
-using OblaLio.Api.V23.Utilities;
 using OblaLio.Application;
 using OblaLio.Application.Operations;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Document;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
-using OblaLio.Ifx;
 using OblaLio.Scripting;
-using OblaLio.Test;
-using OblaLio.Unconverted;
 using OblaLio.UserInterface;
-using OblaLio.ValidationRules;
 using OblaLio.Application.CircularReferenceDetection;
 
 namespace OblaLio.Api.V23.Unsupported

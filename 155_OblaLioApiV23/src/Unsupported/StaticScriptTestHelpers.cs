@@ -3,9 +3,7 @@ using System.IO;
 using OblaLio.Api.V23;
 using OblaLio.UserInterface;
 using OblaLio.Api.V23.Geometry;
-using ScriptTesting;
 using ANST = AnsE3D.ScriptTesting;
-using Ans.Forte.EntityType;
 
 namespace OblaLio.Api.V23.Unsupported
 {

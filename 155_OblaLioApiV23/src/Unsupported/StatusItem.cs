@@ -9,16 +9,10 @@ using OblaLio.UserInterface;
 using OblaLio.Api.V23.Unsupported;
 using SRMelmedex = OblaLio.Api.V23.Results.Melmedex;
 
-using Ans.Forte.OM;
-using Ans.Forte.EntityType;
-
-using Ans.Forte.Baselib;
-
-using Ans.Forte.Matrix;
-using Ans.Forte.VM;
 
 
-using Ans.Forte.Vis;
+
+
 
 namespace OblaLio.Api.V23.Unsupported
 {

@@ -8,7 +8,6 @@ using ModelerLocal = OblaLio.Modeler;
 using OblaLio;
 using OblaLio.Translator;
 using OblaLio.UICommands;
-using OblaLio.UserInterface.Rendering;
 using OblaLio.Collections;
 using OblaLio.UserInterface;
 namespace OblaLio.Api.V23.Unsupported

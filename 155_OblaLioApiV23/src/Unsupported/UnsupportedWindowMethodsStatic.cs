@@ -4,8 +4,6 @@ using OblaLio.Api.V23.Geometry;
 using OblaLio.Api.V23.Unsupported;
 using OblaLio.UserInterface;
 using System.Windows.Forms;
-using AnsE3D;
-using OblaLio.DesignWindow;
 using OblaLio.Drawing;
 
 namespace OblaLio.Api.V23.Unsupported

@@ -2,7 +2,6 @@ namespace OblaLio.Api.V23.Scripting.Commands
 {
     using System.Linq;
 
-    using OblaLio.Api.V23.Scripting.Scripts;
     using OblaLio.Api.V23.Scripting.Selection;
     using OblaLio.Commands;
     using OblaLio.Commands.Script;
@@ -17,7 +16,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <summary>
         /// Command to add geometry.
         /// </summary>
-        [SelectionValidation2("AddGeometryToBlocking", "select", SelectionType.All, 0,
+        [SelectionValidationAttribute2("AddGeometryToBlocking", "select", SelectionType.All, 0,
             ValidationComparer.GreaterThanOrEqual, "ScriptSelection", "ScriptSelectAddGeometry", "ScriptSelectionError")]
         public static CommandResults.AddGeometryToBlockingResult Execute(ISelection selection, ICommandInfo info = null)
         {

@@ -2,7 +2,6 @@ namespace OblaLio.Api.V23.Scripting.Commands
 {
     using System.Linq;
 
-    using OblaLio.Api.V23.Scripting.Scripts;
     using OblaLio.Api.V23.Scripting.Selection;
     using OblaLio.Commands;
     using OblaLio.Commands.Script;
@@ -18,8 +17,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <summary>
         /// Adds blocks to the specified block material.
         /// </summary>
-        [SelectionValidation2("AddToBlockMaterial", "blockSelection", SelectionType.All, 0, ValidationComparer.GreaterThanOrEqual, "ScriptSelection", null, "ScriptSelectionError")]
-        [SelectionValidation2("AddToBlockMaterial", "material", SelectionType.All, 0, ValidationComparer.GreaterThanOrEqual, "ScriptSelection", null, "ScriptSelectionError")]
+        [SelectionValidationAttribute2("AddToBlockMaterial", "blockSelection", SelectionType.All, 0, ValidationComparer.GreaterThanOrEqual, "ScriptSelection", null, "ScriptSelectionError")]
+        [SelectionValidationAttribute2("AddToBlockMaterial", "material", SelectionType.All, 0, ValidationComparer.GreaterThanOrEqual, "ScriptSelection", null, "ScriptSelectionError")]
         public static CommandResults.AddToBlockMaterialResult Execute(
             ISelection blockSelection, ISelection material, ICommandInfo info = null)
         {

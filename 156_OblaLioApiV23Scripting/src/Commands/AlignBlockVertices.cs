@@ -3,7 +3,6 @@ namespace OblaLio.Api.V23.Scripting.Commands
     using System.Linq;
 
     using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
-    using OblaLio.Api.V23.Scripting.Scripts;
     using OblaLio.Api.V23.Scripting.Selection;
     using OblaLio.Api.V23.Scripting.Internal;
     using OblaLio.Commands;
@@ -19,7 +18,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <summary>
         /// Sets the vertex locations using the reference point on the options object. 
         /// </summary>
-        [SelectionValidation2("AlignBlockVertices", "select", SelectionType.All, 0, ValidationComparer.GreaterThanOrEqual, "ScriptSelection", "ScriptSelectAlignBlockVertices", "ScriptSelectionError")]
+        [SelectionValidationAttribute2("AlignBlockVertices", "select", SelectionType.All, 0, ValidationComparer.GreaterThanOrEqual, "ScriptSelection", "ScriptSelectAlignBlockVertices", "ScriptSelectionError")]
         public static CommandResults.AlignBlockVerticesResult Execute(ISelection vertices, ISelection referenceObjects, AlignBlockVerticesOptions options, ICommandInfo info = null)
         {
             // Only block vertices are taken from the first selection, while the reference objects

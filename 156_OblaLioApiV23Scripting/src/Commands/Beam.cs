@@ -10,7 +10,6 @@ using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;
 using OblaLio.Api.V23.Scripting.Commands.ProblemAreas;
 using OblaLio.Api.V23.Unsupported;
-using OblaLio.Api.V23.DocObjects;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;

@@ -11,15 +11,6 @@ namespace OblaLio.Api.V23.Scripting.Commands {
 	using OblaLio.Api.V23;
 	using OblaLio.Api.V23.Geometry;
 	using OblaLio.Api.V23.Modeler;
-	using OblaLio.Api.V23.SpaceScript;
-	using OblaLio.Api.V23.Commands;
-	using OblaLio.Api.V23.Commands.Internal;
-	using OblaLio.Api.V23.Commands.CommandResults;
-	using OblaLio.Api.V23.Commands.CommandOptions;
-	using OblaLio.Api.V23.Commands.StatusEventArgs;
-	using OblaLio.Api.V23.Drawing;
-	using OblaLio.Api.V23.Selection;
-	using OblaLio.Api.V23.Selection.Internal;
 	using Point = OblaLio.Geometry.Point3D;
 	using Matrix = OblaLio.Geometry.Matrix;
 	using CommandCapsule = OblaLio.Api.V23.Commands.CommandCapsule;

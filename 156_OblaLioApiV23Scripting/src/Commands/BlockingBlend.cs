@@ -4,7 +4,6 @@ namespace OblaLio.Api.V23.Scripting.Commands
 
     using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
     using OblaLio.Api.V23.Scripting.Internal;
-    using OblaLio.Api.V23.Scripting.Scripts;
     using OblaLio.Api.V23.Scripting.Selection;
     using OblaLio.Commands;
     using OblaLio.Commands.Script;
@@ -19,7 +18,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <summary>
         /// Command to execute blocking blend.
         /// </summary>
-        [SelectionValidation2("BlockingBlend", "selection", SelectionType.All, 0,
+        [SelectionValidationAttribute2("BlockingBlend", "selection", SelectionType.All, 0,
             ValidationComparer.GreaterThanOrEqual, "ScriptSelection", null, "ScriptSelectionError")]
         [LocalizedParameter("options", "ScriptOptions", null)]
         public static CommandResults.BlockingBlendResult Execute(ISelection selection, BlockingBlendOptions options, ICommandInfo info = null)

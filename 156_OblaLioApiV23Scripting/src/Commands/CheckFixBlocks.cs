@@ -2,7 +2,6 @@ namespace OblaLio.Api.V23.Scripting.Commands
 {
     using Session = OblaLio.UserInterface.Session;
     using System.Linq;
-    using OblaLio.Api.V23.Scripting.CommandDescription;
     using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
     using OblaLio.Api.V23.Scripting.Commands.CommandResults;
     using OblaLio.Api.V23.Scripting.Selection;
@@ -22,7 +21,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <param name="blockingSelection">The obects to operate on.</param>
         /// <param name="info">The options to be applied to this command execution.</param>
         /// <returns>The result of the CheckFixBlocks command.</returns>
-        [SelectionValidation2("CheckFixBlocks", "BlockingSelection", validSelectionType = Private.AllSelectTypes,
+        [SelectionValidationAttribute2("CheckFixBlocks", "BlockingSelection", validSelectionType = Private.AllSelectTypes,
             resources = typeof(Properties.Resources), validationDescription = "ScriptSelection", errorKey = "ScriptSelectionError")]
         public static CheckFixBlocksResult Execute(ISelection blockingSelection, ICommandInfo info = null)
         {

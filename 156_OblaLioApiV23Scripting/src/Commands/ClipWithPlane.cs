@@ -5,7 +5,6 @@ using OblaLio.Scripting;
 using OblaLio.UserInterface;
 using OblaLio.Commands.Script;
 using OblaLio.Commands;
-using OblaLio.Api.V23.Scripting.UserInteraction;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {

@@ -2,7 +2,6 @@ namespace OblaLio.Api.V23.Scripting.Commands
 {
     using Session = OblaLio.UserInterface.Session;
     using System.Linq;
-    using OblaLio.Api.V23.Scripting.CommandDescription;
     using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
     using OblaLio.Api.V23.Scripting.Commands.CommandResults;
     using OblaLio.Api.V23.Scripting.Selection;
@@ -23,7 +22,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <param name="options">The options to apply to the ComputeBlockingMesh command execution.</param>
         /// <param name="info"> The options applied to this command execution.</param>
         /// <returns>The result of the ComputeBlockingMesh command.</returns>
-        [SelectionValidation2("ComputerBlockingMesh", "blockingSelection", validSelectionType = Private.AllSelectTypes,
+        [SelectionValidationAttribute2("ComputerBlockingMesh", "blockingSelection", validSelectionType = Private.AllSelectTypes,
             resources = typeof(Properties.Resources), validationDescription = "ScriptSelection", errorKey = "ScriptSelectionError")]
         [LocalizedParameter("options", "ScriptOptions")]
         public static ComputeBlockingMeshResult Execute(ISelection blockingSelection, ComputeBlockingMeshOptions options, ICommandInfo info = null)

@@ -1,4 +1,3 @@
-using CAENominal;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,7 +9,6 @@ using OblaLio.Api.V23.Unsupported;
 using OblaLio.Api.V23.Extensibility;
 using OblaLio.Api.V23.Geometry;
 using OblaLio.Api.V23.Scripting.Selection;
-using OblaLio.Api.V23.Scripting.Utility;
 using OblaLio.Api.V23.Scripting.Commands;
 using OblaLio.Collections;
 using OblaLio.Geometry;

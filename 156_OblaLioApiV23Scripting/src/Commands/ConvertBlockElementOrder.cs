@@ -1,5 +1,4 @@
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
-using OblaLio.Api.V23.Scripting.Scripts;
 using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
@@ -18,7 +17,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <summary>
         /// Command to convert the block order.
         /// </summary>
-        [SelectionValidation2("ConvertBlockElementOrder", "blocks", SelectionType.All, 0,
+        [SelectionValidationAttribute2("ConvertBlockElementOrder", "blocks", SelectionType.All, 0,
             ValidationComparer.GreaterThanOrEqual, "ScriptSelection", "ScriptSelection", "ScriptSelectionError")]
         [LocalizedParameter("options", "ScriptOptions", null)]
         public static CommandResults.ConvertBlockElementOrderResult Execute(ISelection blocks, ConvertBlockElementOrderOptions options = null,

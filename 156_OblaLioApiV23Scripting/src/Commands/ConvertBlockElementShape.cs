@@ -1,5 +1,4 @@
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
-using OblaLio.Api.V23.Scripting.Scripts;
 using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
@@ -18,7 +17,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <summary>
         /// Command for converting block element type.
         /// </summary>
-        [SelectionValidation2("ConvertBlockElementShape", "faces", SelectionType.Face, 0, ValidationComparer.GreaterThanOrEqual, "ScriptSelection", "ScriptFaceSelection", "ScriptFaceSelectionError")]
+        [SelectionValidationAttribute2("ConvertBlockElementShape", "faces", SelectionType.Face, 0, ValidationComparer.GreaterThanOrEqual, "ScriptSelection", "ScriptFaceSelection", "ScriptFaceSelectionError")]
         [LocalizedParameter("options", "ScriptOptions", null)]
         public static CommandResults.ConvertBlockElementShapeResult Execute(ISelection faces, ConvertBlockElementShapeOptions options = null,
             ICommandInfo info = null)

@@ -3,7 +3,6 @@ using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;
 using OblaLio.Commands;
 using OblaLio.Scripting;
-using OblaLio.Scripting.Engine.Pythonv2;
 using OblaLio.UserInterface;
 using OblaLio.Commands.Script;
 using OblaLio.Api.V23.Scripting.Selection;

@@ -3,7 +3,6 @@ namespace OblaLio.Api.V23.Scripting.Commands
     using Session = OblaLio.UserInterface.Session;
     using System.Linq;
     using OblaLio.Api.V23.Geometry;
-    using OblaLio.Api.V23.Scripting.CommandDescription;
     using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
     using OblaLio.Api.V23.Scripting.Commands.CommandResults;
     using OblaLio.Api.V23.Scripting.Selection;
@@ -29,13 +28,13 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <param name="options">The options applied to this command execution.</param>
         /// <param name="info">The options applied to this command execution.</param>
         /// <returns>The result of the CreateMatchControl command.</returns>
-        [SelectionValidation2("CreateMatchControl", "highSelection", validSelectionType = Private.AllSelectTypes,
+        [SelectionValidationAttribute2("CreateMatchControl", "highSelection", validSelectionType = Private.AllSelectTypes,
             resources = typeof(Properties.Resources), validationDescription = "ScriptHighSelection", errorKey = "ScriptSelectionError")]
-        [SelectionValidation2("CreateMatchControl", "lowSelection", validSelectionType = Private.AllSelectTypes,
+        [SelectionValidationAttribute2("CreateMatchControl", "lowSelection", validSelectionType = Private.AllSelectTypes,
             resources = typeof(Properties.Resources), validationDescription = "ScriptLowSelection", errorKey = "ScriptSelectionError")]
-        [SelectionValidation2("CreateMatchControl", "axisSelection", validSelectionType = Private.AllSelectTypes,
+        [SelectionValidationAttribute2("CreateMatchControl", "axisSelection", validSelectionType = Private.AllSelectTypes,
             resources = typeof(Properties.Resources), validationDescription = "ScriptAxisSelection", errorKey = "ScriptSelectionError")]
-        [SelectionValidation2("CreateMatchControl", "vertexSelection", validSelectionType = Private.AllSelectTypes,
+        [SelectionValidationAttribute2("CreateMatchControl", "vertexSelection", validSelectionType = Private.AllSelectTypes,
             resources = typeof(Properties.Resources), validationDescription = "ScriptVertexSelection", errorKey = "ScriptSelectionError")]
         [LocalizedParameter("options", "ScriptOptions")]
         public static CreateMatchControlResult Execute(ISelection highSelection, ISelection lowSelection, ISelection axisSelection, ISelection vertexSelection, CreateMatchControlOptions options = null, ICommandInfo info = null)

@@ -4,10 +4,8 @@ using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;
 using OblaLio.Commands;
 using OblaLio.Scripting;
-using OblaLio.Scripting.Engine.Pythonv2;
 using OblaLio.UserInterface;
 using OblaLio.Commands.Script;
-using OblaLio.IcemCFD;
 using OblaLio.Api.V23.Scripting.Selection;
 
 namespace OblaLio.Api.V23.Scripting.Commands

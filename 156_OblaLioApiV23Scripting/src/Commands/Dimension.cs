@@ -9,7 +9,6 @@ using OblaLio.Scripting;
 using OblaLio.UserInterface;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
-using OblaLio.Api.V23.Scripting.Core;
 using OblaLio.Commands;
 using OblaLio.Threading;
 

@@ -1,7 +1,6 @@
 using System;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;
-using OblaLio.Commands.ScriptObject;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
 

@@ -3,7 +3,6 @@ namespace OblaLio.Api.V23.Scripting.Commands
     using Session = OblaLio.UserInterface.Session;
     using System.Linq;
     using OblaLio.Api.V23.Geometry;
-    using OblaLio.Api.V23.Scripting.CommandDescription;
     using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
     using OblaLio.Api.V23.Scripting.Commands.CommandResults;
     using OblaLio.Api.V23.Scripting.Selection;
@@ -25,7 +24,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <param name="endLine">Required: The end line of the vertex drag.</param>
         /// <param name="info">The options applied to this command execution.</param>
         /// <returns>The result of the DragBlockVertex command.</returns>
-        [SelectionValidation2("DragBlockVertex", "selection", validSelectionType = Private.AllSelectTypes,
+        [SelectionValidationAttribute2("DragBlockVertex", "selection", validSelectionType = Private.AllSelectTypes,
         resources = typeof(Properties.Resources), validationDescription = "ScriptSelection", errorKey = "ScriptSelectionError")]
         public static DragBlockVertexResult Execute(ISelection selection, Line startLine, Line endLine, ICommandInfo info = null)
         {

@@ -6,7 +6,6 @@ using OblaLio.Api.V23.Scripting;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;
 using OblaLio.Api.V23.Scripting.Internal;
-using OblaLio.Commands.AdditiveManufacturing;
 using OblaLio.Scripting;
 
 namespace OblaLio.Api.V23.Scripting.Commands

@@ -9,8 +9,6 @@ using System.Reflection;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;
 using OblaLio.Commands;
-using OblaLio.Commands.AdditiveManufacturing;
-using OblaLio.Commands.Ribbon;
 using OblaLio.Commands.Script;
 using OblaLio.UserInterface;
 using IDocObject = OblaLio.IDocObject;

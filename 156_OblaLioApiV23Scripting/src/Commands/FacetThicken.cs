@@ -9,15 +9,9 @@ using OblaLio.Api.V23.Scripting;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;
 using OblaLio.Commands;
-using OblaLio.Commands.AdditiveManufacturing;
-using OblaLio.Commands.Melmedex;
-using OblaLio.Commands.Modeling;
-using OblaLio.Commands.Ribbon;
 using OblaLio.Commands.Script;
 using OblaLio.Geometry;
-using OblaLio.Geometry.Service;
 using OblaLio.UserInterface;
-using OblaLio.Math;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {

@@ -63,10 +63,10 @@ namespace OblaLio.Api.V23.Scripting.Commands
 		{
 		}
 
-		[SelectionValidation2("Fill", "selection", SelectionType.Design,
+		[SelectionValidationAttribute2("Fill", "selection", SelectionType.Design,
 			validationErrorCommand: "ScriptSelection", labelResourceId: "ScriptFillSelection",
 			errorLabelResourceId: "ScriptFillErrorSelection")]
-		[SelectionValidation2("Fill", "secondarySelection", SelectionType.Edge, -1,
+		[SelectionValidationAttribute2("Fill", "secondarySelection", SelectionType.Edge, -1,
 			validationErrorCommand: "ScriptSecondarySelection", labelResourceId: "ScriptFillGuideSelection",
 			errorLabelResourceId: "ScriptFillGuideErrorSelection")]
 		[LocalizedParameter("mode", "ScriptFillMode"), LocalizedParameter("options", "ScriptOptions")]

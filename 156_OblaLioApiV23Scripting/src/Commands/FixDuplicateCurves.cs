@@ -8,7 +8,6 @@ using OblaLio.Api.V23.Scripting.Internal;
 using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
-using OblaLio.Commands.Sketching;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Scripting;

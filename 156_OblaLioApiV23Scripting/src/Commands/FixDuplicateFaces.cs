@@ -7,7 +7,6 @@ using OblaLio.Api.V23.Scripting.Commands.CommandResults;
 using OblaLio.Commands;
 using OblaLio.Scripting;
 using OblaLio.Commands.Script;
-using OblaLio.Commands.Sketching;
 using OblaLio.Api.V23.Scripting.Commands.ProblemAreas;
 using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Api.V23.Scripting.Internal;

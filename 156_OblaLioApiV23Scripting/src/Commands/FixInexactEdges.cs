@@ -14,7 +14,6 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
-using OblaLio.Utility.Extensions;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {

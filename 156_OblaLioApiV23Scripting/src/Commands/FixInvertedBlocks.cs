@@ -2,7 +2,6 @@ namespace OblaLio.Api.V23.Scripting.Commands
 {
     using Session = OblaLio.UserInterface.Session;
     using System.Linq;
-    using OblaLio.Api.V23.Scripting.CommandDescription;
     using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
     using OblaLio.Api.V23.Scripting.Commands.CommandResults;
     using OblaLio.Api.V23.Scripting.Selection;
@@ -22,7 +21,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <param name="blockingSelection">The objects to operate on.</param>
         /// <param name="info"> The options applied to this command execution.</param>
         /// <returns>The result of the FixInvertedBlocks command.</returns>
-        [SelectionValidation2("FixInvertedBlocks", "blockingSelection", validSelectionType = Private.AllSelectTypes,
+        [SelectionValidationAttribute2("FixInvertedBlocks", "blockingSelection", validSelectionType = Private.AllSelectTypes,
             resources = typeof(Properties.Resources), validationDescription = "ScriptBlockingSelection", errorKey = "ScriptSelectionError")]
         public static FixInvertedBlocksResult Execute(ISelection blockingSelection, ICommandInfo info = null)
         {

@@ -14,7 +14,6 @@ using OblaLio.Commands.Script;
 using OblaLio.Scripting;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
-using OblaLio.Utility.Extensions;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {

@@ -7,7 +7,6 @@ using OblaLio.Api.V23.Scripting.Commands.CommandResults;
 using OblaLio.Api.V23.Scripting.Commands.ProblemAreas;
 using OblaLio.Api.V23.Scripting.Internal;
 using OblaLio.Api.V23.Scripting.Selection;
-using OblaLio.Api.V23.Scripting.Unit;
 using OblaLio.Api.V23.Unsupported;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;

@@ -4,12 +4,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
     using System.CodeDom.Compiler;
     using System.Linq;
     using OblaLio.Api.V23.Scripting;
-    using OblaLio.Api.V23.Scripting.Collections;
     using OblaLio.Api.V23.Scripting.Extensions;
-    using OblaLio.Api.V23.Scripting.Geometry;
     using OblaLio.Api.V23.Scripting.Selection;
-    using OblaLio.Api.V23.Scripting.Filters;
-    using OblaLio.Api.V23.Scripting.Delegate;
     using OblaLio.Api.V23.Unsupported;
     using Commands = OblaLio.Api.V23.Scripting.Commands;
     

@@ -1,6 +1,5 @@
 using System;
 using OblaLio.Commands;
-using OblaLio.Extensions;
 using OblaLio.Geometry;
 
 namespace OblaLio.Api.V23.Scripting.Commands

@@ -32,7 +32,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         //! <feature feature="V241_API_COMMANDS_INVERTSELECTEDBLOCKS">
         //! <returns type="InvertSelectedBlocks Result"/>
         //! </feature>
-        [SelectionValidation2("InvertSelectedBlocks", "blocksVolumes", SelectionType.All, 0)]
+        [SelectionValidationAttribute2("InvertSelectedBlocks", "blocksVolumes", SelectionType.All, 0)]
         public static InvertSelectedBlocksResult Execute(ISelection blocksVolumes, ICommandInfo info = null)
         {
             // Only IBlockVolume items are kept, as the parameter doc says; other selected types

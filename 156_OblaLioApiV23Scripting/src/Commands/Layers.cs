@@ -5,7 +5,6 @@ namespace OblaLio.Api.V23.Scripting.Commands
     using OblaLio.Commands;
     using OblaLio.Commands.Script;
     using OblaLio.Scripting;
-    using OblaLio.Scripting.Selection;
     using OblaLio.UserInterface;
     using System;
     using System.Collections.Generic;

@@ -2,7 +2,6 @@ namespace OblaLio.Api.V23.Scripting.Commands
 {
     using System.Linq;
 
-    using OblaLio.Api.V23.Scripting.Scripts;
     using OblaLio.Api.V23.Scripting.Selection;
     using OblaLio.Commands;
     using OblaLio.Commands.Script;
@@ -17,7 +16,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <summary>
         /// Locks or unlocks blocks based on the <paramref name="locked"/> parameter. 
         /// </summary>
-        [SelectionValidation2("LockSelectedBlocks", "blocksVolumes", SelectionType.All, 0, ValidationComparer.GreaterThanOrEqual, "ScriptSelection", null, "ScriptSelectionError")]
+        [SelectionValidationAttribute2("LockSelectedBlocks", "blocksVolumes", SelectionType.All, 0, ValidationComparer.GreaterThanOrEqual, "ScriptSelection", null, "ScriptSelectionError")]
         public static CommandResults.LockBlocksResult Execute(ISelection blocks, bool locked, ICommandInfo info = null)
         {
             // Only block volumes are locked or unlocked, and other selected objects are ignored.

@@ -24,11 +24,11 @@ namespace OblaLio.Api.V23.Scripting.Commands
 		/// read back by reflection in the method body, so overloads must keep their attributes
 		/// identical.
 		/// </summary>
-		[SelectionValidation2("Loft", "blendSelection", SelectionType.Design, 1,
+		[SelectionValidationAttribute2("Loft", "blendSelection", SelectionType.Design, 1,
 			validationErrorCommand: "ScriptSelection",
 			labelResourceId: "Select Bodies, Faces, Curves, Edges, or Points to loft between",
 			errorLabelResourceId: "The Loft command must include Bodies, Faces, Edges, Curves, or Points selection")]
-		[SelectionValidation2("Loft", "guideSelection", SelectionType.Face | SelectionType.Curve | SelectionType.Edge, -1,
+		[SelectionValidationAttribute2("Loft", "guideSelection", SelectionType.Face | SelectionType.Curve | SelectionType.Edge, -1,
 			validationErrorCommand: "ScriptSecondarySelection",
 			labelResourceId: "Select a guide Curve, Edge, or Face",
 			errorLabelResourceId: "The Loft command must include an Edge, Curve or Face secondarySelection")]
@@ -78,11 +78,11 @@ namespace OblaLio.Api.V23.Scripting.Commands
 			return new Command(loft.Execute(), info);
 		}
 
-		[SelectionValidation2("Loft", "blendSelection", SelectionType.Design, 1,
+		[SelectionValidationAttribute2("Loft", "blendSelection", SelectionType.Design, 1,
 			validationErrorCommand: "ScriptSelection",
 			labelResourceId: "Select Bodies, Faces, Curves, Edges, or Points to loft between",
 			errorLabelResourceId: "The Loft command must include Bodies, Faces, Edges, Curves, or Points selection")]
-		[SelectionValidation2("Loft", "guideSelection", SelectionType.Face | SelectionType.Curve | SelectionType.Edge, -1,
+		[SelectionValidationAttribute2("Loft", "guideSelection", SelectionType.Face | SelectionType.Curve | SelectionType.Edge, -1,
 			validationErrorCommand: "ScriptSecondarySelection",
 			labelResourceId: "Select a guide Curve, Edge, or Face",
 			errorLabelResourceId: "The Loft command must include an Edge, Curve or Face secondarySelection")]
@@ -124,11 +124,11 @@ namespace OblaLio.Api.V23.Scripting.Commands
 			return new Command(loft.Execute(), info);
 		}
 
-		[SelectionValidation2("Loft", "blendSelection", SelectionType.Design, 1,
+		[SelectionValidationAttribute2("Loft", "blendSelection", SelectionType.Design, 1,
 			validationErrorCommand: "ScriptSelection",
 			labelResourceId: "Select Bodies, Faces, Curves, Edges, or Points to loft between",
 			errorLabelResourceId: "The Loft command must include Bodies, Faces, Edges, Curves, or Points selection")]
-		[SelectionValidation2("Loft", "centerLineSelection", SelectionType.Curve | SelectionType.Edge, -1,
+		[SelectionValidationAttribute2("Loft", "centerLineSelection", SelectionType.Curve | SelectionType.Edge, -1,
 			validationErrorCommand: "ScriptSecondarySelection", labelResourceId: "Select a centerline Curve or Edge",
 			errorLabelResourceId: "The Loft command must include an Edge or Curve secondarySelection")]
 		[LocalizedParameter("options", "ScriptOptions")]

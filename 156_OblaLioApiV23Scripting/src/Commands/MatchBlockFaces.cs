@@ -3,7 +3,6 @@ namespace OblaLio.Api.V23.Scripting.Commands
     using Session = OblaLio.UserInterface.Session;
     using System.Linq;
     using OblaLio.Api.V23.Geometry;
-    using OblaLio.Api.V23.Scripting.CommandDescription;
     using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
     using OblaLio.Api.V23.Scripting.Commands.CommandResults;
     using OblaLio.Api.V23.Scripting.Selection;
@@ -28,11 +27,11 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <param name="options">the options applied to the command execution.</param>
         /// <param name="info"> The options applied to this command execution.</param>
         /// <returns>The result of the MatchBlockFaces command.</returns>
-        [SelectionValidation2("MatchBlockFaces", "highSelection", validSelectionType = Private.AllSelectTypes,
+        [SelectionValidationAttribute2("MatchBlockFaces", "highSelection", validSelectionType = Private.AllSelectTypes,
             resources = typeof(Properties.Resources), validationDescription = "ScriptHighSelection", errorKey = "ScriptSelectionError")]
-        [SelectionValidation2("MatchBlockFaces", "lowSelection", validSelectionType = Private.AllSelectTypes,
+        [SelectionValidationAttribute2("MatchBlockFaces", "lowSelection", validSelectionType = Private.AllSelectTypes,
             resources = typeof(Properties.Resources), validationDescription = "ScriptLowSelection", errorKey = "ScriptSelectionError")]
-        [SelectionValidation2("MatchBlockFaces", "axisSelection", validSelectionType = Private.AllSelectTypes,
+        [SelectionValidationAttribute2("MatchBlockFaces", "axisSelection", validSelectionType = Private.AllSelectTypes,
             resources = typeof(Properties.Resources), validationDescription = "ScriptAxisSelection", errorKey = "ScriptSelectionError")]
         [LocalizedParameter("options", "ScriptOptions")]
         public static MatchBlockFacesResult Execute(ISelection highSelection, ISelection lowSelection, ISelection axisSelection, MatchBlockFacesOptions options = null, ICommandInfo info = null)

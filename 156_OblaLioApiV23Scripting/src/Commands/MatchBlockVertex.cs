@@ -2,7 +2,6 @@ namespace OblaLio.Api.V23.Scripting.Commands
 {
     using Session = OblaLio.UserInterface.Session;
     using System.Linq;
-    using OblaLio.Api.V23.Scripting.CommandDescription;
     using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
     using OblaLio.Api.V23.Scripting.Commands.CommandResults;
     using OblaLio.Api.V23.Scripting.Selection;
@@ -23,9 +22,9 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <param name="lowSelection"> the low selection. </param>
         /// <param name="info"> The options applied to this command execution.</param>
         /// <returns>the result of the MatchBlockVertex command.</returns>
-        [SelectionValidation2("MatchBlockVertex", "highSelection", validSelectionType = Private.AllSelectTypes,
+        [SelectionValidationAttribute2("MatchBlockVertex", "highSelection", validSelectionType = Private.AllSelectTypes,
             resources = typeof(Properties.Resources), validationDescription = "ScriptHighSelection", errorKey = "ScriptSelectionError")]
-        [SelectionValidation2("MatchBlockVertex", "lowSelection", validSelectionType = Private.AllSelectTypes,
+        [SelectionValidationAttribute2("MatchBlockVertex", "lowSelection", validSelectionType = Private.AllSelectTypes,
             resources = typeof(Properties.Resources), validationDescription = "ScriptLowSelection", errorKey = "ScriptSelectionError")]
         public static MatchBlockVertexResult Execute(ISelection highSelection, ISelection lowSelection, ICommandInfo info = null)
         {

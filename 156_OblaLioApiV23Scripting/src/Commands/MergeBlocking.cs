@@ -1,8 +1,6 @@
 using OblaLio.Scripting;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
-using OblaLio.Attributes;
-using OblaLio.Units;
 using OblaLio.Api.V23;
 using OblaLio.Api.V23.Geometry;
 using OblaLio.Api.V23.Scripting;
@@ -10,16 +8,12 @@ using System.Linq;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;
 using OblaLio.Api.V23.Scripting.Selection;
-using OblaLio.Api.V23.Scripting.CoordinateSystems;
-using OblaLio.Api.V23.Scripting.QuantityConstructors;
 
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
-using OblaLio.Attributes;
 using OblaLio.Api.V23;
 using OblaLio.Api.V23.Geometry;
 using OblaLio.Api.V23.Scripting.Selection;
-using OblaLio.Api.V23.Scripting.CoordinateSystems;
 using System.ComponentModel.Design;
 using System.Linq;
 

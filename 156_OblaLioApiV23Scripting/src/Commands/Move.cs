@@ -27,7 +27,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         {
         }
 
-        [SelectionValidation2(@"Transform",@"selectObject",SelectionType.All, 0, ValidationComparer.GreaterThan, @"ScriptSelection",@"ScriptSelectTransform",@"ScriptTransformError")]
+        [SelectionValidationAttribute2(@"Transform",@"selectObject",SelectionType.All, 0, ValidationComparer.GreaterThan, @"ScriptSelection",@"ScriptSelectTransform",@"ScriptTransformError")]
         [LocalizedParameter(@"value",@"ScriptValue")]
         [LocalizedParameter(@"options",@"ScriptOptions")]
         public static MoveResult Translate(
@@ -69,7 +69,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             return new MoveResult(init.Execute(), info);
         }
 
-        [SelectionValidation2(@"Transform", @"selectObject", SelectionType.All, 0, ValidationComparer.GreaterThan, @"ScriptSelection", @"ScriptSelectTransform", @"ScriptTransformError")]
+        [SelectionValidationAttribute2(@"Transform", @"selectObject", SelectionType.All, 0, ValidationComparer.GreaterThan, @"ScriptSelection", @"ScriptSelectTransform", @"ScriptTransformError")]
         [LocalizedParameter(@"directionUV", @"ScriptDirectionUV")]
         [ValueParameter(@"distance", ScriptValueType.Length, -Double.MaxValue, Double.MaxValue, true, @"ScriptDistance", null)]
         [LocalizedParameter(@"options", @"ScriptOptions")]
@@ -123,7 +123,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             return new MoveResult(init.Execute(), info);
         }
 
-        [SelectionValidation2(@"Transform",@"selectObject",SelectionType.All, 0, ValidationComparer.GreaterThan, @"ScriptSelection",@"ScriptSelectTransform",@"ScriptTransformError")]
+        [SelectionValidationAttribute2(@"Transform",@"selectObject",SelectionType.All, 0, ValidationComparer.GreaterThan, @"ScriptSelection",@"ScriptSelectTransform",@"ScriptTransformError")]
         [LocalizedParameter(@"direction",@"ScriptDirection")]
         [ValueParameter(@"distance", ScriptValueType.Length, -Double.MaxValue, Double.MaxValue, true, @"ScriptDistance", null)]
         [LocalizedParameter(@"options",@"ScriptOptions")]
@@ -234,7 +234,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         }
 
 
-        [SelectionValidation2(@"Transform",@"selectObject",SelectionType.All, 0, ValidationComparer.GreaterThan, @"ScriptSelection",@"ScriptSelectTransform",@"ScriptTransformError")]
+        [SelectionValidationAttribute2(@"Transform",@"selectObject",SelectionType.All, 0, ValidationComparer.GreaterThan, @"ScriptSelection",@"ScriptSelectTransform",@"ScriptTransformError")]
         [LocalizedParameter(@"Axis",@"ScriptAxis")]
         [ValueParameter(@"angle", ScriptValueType.Angle,-Double.MaxValue,Double.MaxValue,true, @"ScriptAngle", null)]
         [LocalizedParameter(@"options",@"ScriptOptions")]
@@ -278,7 +278,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             return new MoveResult(init.Execute(), info);
         }
 
-        [SelectionValidation2(@"Transform",@"selectObject",SelectionType.All, 0, ValidationComparer.GreaterThan, @"ScriptSelection",@"ScriptSelectTransform",@"ScriptTransformError")]
+        [SelectionValidationAttribute2(@"Transform",@"selectObject",SelectionType.All, 0, ValidationComparer.GreaterThan, @"ScriptSelection",@"ScriptSelectTransform",@"ScriptTransformError")]
         [LocalizedParameter(@"hingePoint",@"ScriptHingePoint")]
         [ValueParameter(@"angle", ScriptValueType.Angle,-Double.MaxValue,Double.MaxValue,true, @"ScriptAngle", null)]
         [LocalizedParameter(@"options",@"ScriptOptions")]
@@ -1263,7 +1263,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         }
         #endregion
         #region Point to Coordinate
-        [SelectionValidation2(@"Transform", @"selectObject", SelectionType.All, 0, ValidationComparer.GreaterThan, @"ScriptSelection", @"ScriptSelectTransform", @"ScriptTransformError")]
+        [SelectionValidationAttribute2(@"Transform", @"selectObject", SelectionType.All, 0, ValidationComparer.GreaterThan, @"ScriptSelection", @"ScriptSelectTransform", @"ScriptTransformError")]
         [ValueParameter(@"x", ScriptValueType.Double, -Double.MaxValue, Double.MaxValue, true, @"ScriptX", null)]
         [ValueParameter(@"y", ScriptValueType.Double, -Double.MaxValue, Double.MaxValue, true, @"ScriptY", null)]
         [ValueParameter(@"z", ScriptValueType.Double, -Double.MaxValue, Double.MaxValue, true, @"ScriptZ", null)]
@@ -1299,9 +1299,9 @@ namespace OblaLio.Api.V23.Scripting.Commands
 
         #region Mirroring
 
-        [SelectionValidation2(@"Transform", @"selection", SelectionType.All, 0, ValidationComparer.GreaterThan,
+        [SelectionValidationAttribute2(@"Transform", @"selection", SelectionType.All, 0, ValidationComparer.GreaterThan,
                            @"ScriptSelection", @"ScriptSelectTransform", @"ScriptTransformError")]
-        [SelectionValidation2(@"Transform", @"mirrorPlane", SelectionType.All, 1, ValidationComparer.Equals,
+        [SelectionValidationAttribute2(@"Transform", @"mirrorPlane", SelectionType.All, 1, ValidationComparer.Equals,
                            @"ScriptSecondarySelection", @"Select a DatumPlane or Face to mirror about",
                            @"The Transform command must include a single DatumPlane or Face mirrorPlane selection")]
         [LocalizedParameter(@"options",@"ScriptOptions")]

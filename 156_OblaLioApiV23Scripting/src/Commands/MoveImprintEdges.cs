@@ -12,7 +12,6 @@ using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
-using OblaLio.Commands.ScriptObject;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Scripting;
@@ -49,7 +48,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 		[LocalizedParameter("location")]
 		[LocalizedParameter("direction")]
 		[LocalizedParameter("options")]
-		[SelectionValidation2("ImprintEdges", "selectObject", SelectionType.Edge | SelectionType.Curve | SelectionType.Face)]
+		[SelectionValidationAttribute2("ImprintEdges", "selectObject", SelectionType.Edge | SelectionType.Curve | SelectionType.Face)]
 		public static ImprintEdgesResult Execute(
 			ISelection selectObject,
 			Point location,
@@ -137,7 +136,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 		[ValueParameter("distance", ScriptValueType.Distance)]
 		[LocalizedParameter("direction")]
 		[LocalizedParameter("options")]
-		[SelectionValidation2("ImprintEdges", "selectObject", SelectionType.Edge | SelectionType.Curve | SelectionType.Face)]
+		[SelectionValidationAttribute2("ImprintEdges", "selectObject", SelectionType.Edge | SelectionType.Curve | SelectionType.Face)]
 		public static ImprintEdgesResult Execute(
 			ISelection selectObject,
 			Direction direction,
@@ -202,8 +201,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
 		/// <exception cref="ArgumentException">Thrown when no edges are selected, when too many faces or face instances are selected, or when no imprint edges are found.</exception>
 		[ValueParameter("distance", ScriptValueType.Distance)]
 		[LocalizedParameter("options")]
-		[SelectionValidation2("ImprintEdges", "selection", SelectionType.Edge | SelectionType.Curve | SelectionType.Face)]
-		[SelectionValidation2("ImprintEdges", "secondarySelection", SelectionType.Face, 1, ValidationComparer.GreaterThanOrEqualTo, "ScriptSecondarySelection")]
+		[SelectionValidationAttribute2("ImprintEdges", "selection", SelectionType.Edge | SelectionType.Curve | SelectionType.Face)]
+		[SelectionValidationAttribute2("ImprintEdges", "secondarySelection", SelectionType.Face, 1, ValidationComparer.GreaterThanOrEqualTo, "ScriptSecondarySelection")]
 		public static ImprintEdgesResult Execute(
 			ISelection selection,
 			ISelection secondarySelection,
@@ -324,8 +323,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
 		/// <returns><see cref="Direction"/> of the imprint edges</returns>
 		/// <exception cref="ArgumentException">Thrown when no edges are selected, when too many faces or face instances are selected, or when no imprint edges are found.</exception>
 		[ReplayCreateMethod]
-		[SelectionValidation2("ImprintEdges", "selection", SelectionType.Edge)]
-		[SelectionValidation2("ImprintEdges", "secondarySelection", SelectionType.Face, 1, ValidationComparer.GreaterThanOrEqualTo, "ScriptSecondarySelection")]
+		[SelectionValidationAttribute2("ImprintEdges", "selection", SelectionType.Edge)]
+		[SelectionValidationAttribute2("ImprintEdges", "secondarySelection", SelectionType.Face, 1, ValidationComparer.GreaterThanOrEqualTo, "ScriptSecondarySelection")]
 		[LocalizedParameter("Reversed")]
 		public static Direction GetImprintDirection(
 			ISelection selection,

@@ -36,7 +36,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 
         private MoveSketchCurve() { }
 
-        [SelectionValidation2("ScaleSketchCurve", "selection", SelectionType.MovableDocumentAnything, 0, ValidationComparer.Less, "ScriptSelection", null, "ScriptSelectionError")]
+        [SelectionValidationAttribute2("ScaleSketchCurve", "selection", SelectionType.MovableDocumentAnything, 0, ValidationComparer.Less, "ScriptSelection", null, "ScriptSelectionError")]
         [LocalizedParameter(nameof(direction), "ScriptDirection", null)]
         [LocalizedParameter(nameof(copy), "ScriptCopy", null)]
         public static SketchCurveResult Execute(ISelection selection, Geometry.Vector direction, bool copy)

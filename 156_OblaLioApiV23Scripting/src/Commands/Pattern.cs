@@ -11,8 +11,6 @@ using OblaLio.Api.V23.Scripting.Commands.CommandData;
 using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Api.V23.Scripting.Internal;
 using OblaLio.Collections;
-using OblaLio.Api.V23.Scripting.Geometry;
-using OblaLio.Api.V23.Scripting.Commands.ScriptCommands;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using OblaLio.Api.V23.Scripting;
 using SD = System.Drawing;
-using OblaLio.Api.V23.Commands;
 using OblaLio.Api.V23.Extensibility;
 using OblaLio.Api.V23.Scripting.Internal;
 

@@ -2,7 +2,6 @@ namespace OblaLio.Api.V23.Scripting.Commands
 {
     using System.Linq;
 
-    using OblaLio.Api.V23.Scripting.Scripts;
     using OblaLio.Api.V23.Scripting.Selection;
     using OblaLio.Commands;
     using OblaLio.Commands.Script;
@@ -17,7 +16,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <summary>
         /// Remove objects from meshing density control settings.
         /// </summary>
-        [SelectionValidation2("RemoveFromSizeControl", "objects", SelectionType.All, 0,
+        [SelectionValidationAttribute2("RemoveFromSizeControl", "objects", SelectionType.All, 0,
             ValidationComparer.GreaterThanOrEqual, "ScripteObjects", null, "ScriptObjectsSelectionError")]
         [LocalizedParameter("options", "ScriptOptions", null)]
         public static CommandResults.RemoveFromSizeControlResult Execute(ISelection objects, ICommandInfo info = null)

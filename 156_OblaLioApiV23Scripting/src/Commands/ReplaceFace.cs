@@ -6,7 +6,6 @@ using OblaLio.Api.V23.Scripting.Internal;
 using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Api.V23.Unsupported;
 using OblaLio.Commands;
-using OblaLio.Commands.Fill;
 using OblaLio.Commands.Script;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;

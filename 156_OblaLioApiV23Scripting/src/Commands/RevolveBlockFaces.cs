@@ -3,7 +3,6 @@ namespace OblaLio.Api.V23.Scripting.Commands
     using Session = OblaLio.UserInterface.Session;
     using System.Linq;
     using OblaLio.Api.V23.Geometry;
-    using OblaLio.Api.V23.Scripting.CommandDescription;
     using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
     using OblaLio.Api.V23.Scripting.Commands.CommandResults;
     using OblaLio.Api.V23.Scripting.Selection;
@@ -28,9 +27,9 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <param name="options">The options applied to the command execution.</param>
         /// <param name="info"> The options applied to this command execution.</param>
         /// <returns>The result of the RevolveBlockFace command.</returns>
-        [SelectionValidation2("RevolveBlockFaces", "selection", validSelectionType = Private.AllSelectTypes,
+        [SelectionValidationAttribute2("RevolveBlockFaces", "selection", validSelectionType = Private.AllSelectTypes,
             resources = typeof(Properties.Resources), validationDescription = "ScriptSelection", errorKey = "ScriptSelectionError")]
-        [SelectionValidation2("RevolveBlockFaces", "upToEval", validSelectionType = Private.AllSelectTypes,
+        [SelectionValidationAttribute2("RevolveBlockFaces", "upToEval", validSelectionType = Private.AllSelectTypes,
             resources = typeof(Properties.Resources), validationDescription = "ScriptSecondarySelection", errorKey = "ScriptSelectionError")]
         [LocalizedParameter("direction", "ScriptDirection")]
         [LocalizedParameter("options", "ScriptOptions")]

@@ -70,7 +70,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// execution.
         /// </param>
         /// <returns>Result of the command execution.</returns>
-        [SelectionValidation2("RevolveFaces", "selectObject", SelectionType.Face, 0, ValidationComparer.GreaterThan,
+        [SelectionValidationAttribute2("RevolveFaces", "selectObject", SelectionType.Face, 0, ValidationComparer.GreaterThan,
             "ScriptSelection", null, "ScriptFaceSelectionError")]
         [ValueParameter("angle", ScriptValueType.Angle, double.MinValue, double.MaxValue, true, "ScriptAngle", null)]
         [LocalizedParameter("axis", "ScriptAxis", null)]
@@ -178,9 +178,9 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// execution.
         /// </param>
         /// <returns>Result of the command execution.</returns>
-        [SelectionValidation2("RevolveFaces", "selectObject", SelectionType.Face, 0, ValidationComparer.GreaterThan,
+        [SelectionValidationAttribute2("RevolveFaces", "selectObject", SelectionType.Face, 0, ValidationComparer.GreaterThan,
             "ScriptSelection", null, "ScriptFaceSelectionError")]
-        [SelectionValidation2("RevolveFaces", "secondarySelection", SelectionType.Face, 0, ValidationComparer.GreaterThan,
+        [SelectionValidationAttribute2("RevolveFaces", "secondarySelection", SelectionType.Face, 0, ValidationComparer.GreaterThan,
             "ScriptSecondarySelection", null, "ScriptSelectionError")]
         [ValueParameter("angle", ScriptValueType.Angle, double.MinValue, double.MaxValue, true, "ScriptAngle", null)]
         [LocalizedParameter("direction", "ScriptDirection", null)]
@@ -321,9 +321,9 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// execution.
         /// </param>
         /// <returns>Result of the command execution.</returns>
-        [SelectionValidation2("RevolveFaces", "selectObject", SelectionType.Face, 0, ValidationComparer.GreaterThan,
+        [SelectionValidationAttribute2("RevolveFaces", "selectObject", SelectionType.Face, 0, ValidationComparer.GreaterThan,
             "ScriptFaceSelection", null, "ScriptFaceSelectionError")]
-        [SelectionValidation2("RevolveFaces", "upToSelectionObject", SelectionType.Any, 0, ValidationComparer.GreaterThan,
+        [SelectionValidationAttribute2("RevolveFaces", "upToSelectionObject", SelectionType.Any, 0, ValidationComparer.GreaterThan,
             "ScriptSecondarySelection", null, "ScriptSelectionError")]
         [ValueParameter("angle", ScriptValueType.Angle, double.MinValue, double.MaxValue, true, "ScriptAngle", null)]
         [LocalizedParameter("direction", "ScriptDirection", null)]
@@ -406,7 +406,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// execution.
         /// </param>
         /// <returns>Result of the command execution.</returns>
-        [SelectionValidation2("RevolveFaces", "selTargets", SelectionType.Face, 0, ValidationComparer.GreaterThan,
+        [SelectionValidationAttribute2("RevolveFaces", "selTargets", SelectionType.Face, 0, ValidationComparer.GreaterThan,
             "ScriptFaceSelection", null, "ScriptFaceSelectionError")]
         [ValueParameter("height", ScriptValueType.Length, double.MinValue, double.MaxValue, true, "ScriptHeight", null)]
         [ValueParameter("pitch", ScriptValueType.Length, double.MinValue, double.MaxValue, true, "ScriptPitch", null)]

@@ -1,5 +1,4 @@
 using OblaLio.Api.V23.Scripting.Selection;
-using OblaLio.Commands.ScriptObject;
 using OblaLio.Commands;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;
 

@@ -3,7 +3,6 @@ using OblaLio.Api.V23.Scripting;
 using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Scripting;
 using OblaLio.Commands;
-using OblaLio.Commands.AdditiveManufacturing;
 using OblaLio.UserInterface;
 using OblaLio.Commands.Script;
 using System.Linq;

@@ -2,7 +2,6 @@ namespace OblaLio.Api.V23.Scripting.Commands
 {
     using Session = OblaLio.UserInterface.Session;
     using System.Linq;
-    using OblaLio.Api.V23.Scripting.CommandDescription;
     using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
     using OblaLio.Api.V23.Scripting.Commands.CommandResults;
     using OblaLio.Api.V23.Scripting.Selection;
@@ -24,7 +23,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <param name="fileFormat">The format of the file to be saved as a string.</param>
         /// <param name="info">The options to be applied to this method execution.</param>
         /// <returns>The result of the SaveBlocking Command.</returns>
-        [SelectionValidation2("SaveBlocking", "blockingSelection", validSelectionType = Private.AllSelectTypes,
+        [SelectionValidationAttribute2("SaveBlocking", "blockingSelection", validSelectionType = Private.AllSelectTypes,
             resources = typeof(Properties.Resources), validationDescription = "ScriptSelection", errorKey = "ScriptSelectionError")]
         [LocalizedParameter("fileName", "ScriptFileName")]
         [LocalizedParameter("fileFormat", "ScriptFileFormat")]

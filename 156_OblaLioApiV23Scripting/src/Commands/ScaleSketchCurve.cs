@@ -29,7 +29,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 
         private ScaleSketchCurve() { }
 
-        [SelectionValidation2("ScaleSketchCurve", "selection", SelectionType.MovableDocumentAnything, 0, ValidationComparer.Less, "ScriptSelection", null, "ScriptSelectionError")]
+        [SelectionValidationAttribute2("ScaleSketchCurve", "selection", SelectionType.MovableDocumentAnything, 0, ValidationComparer.Less, "ScriptSelection", null, "ScriptSelectionError")]
         [ValueParameter("scaleFactor", ScriptValueType.Length, double.MinValue, double.MaxValue, true, "ScriptScaleFactor", null)]
         [LocalizedParameter(nameof(copy), "ScriptCopy", null)]
         public static SketchCurveResult Execute(ISelection selection, double scaleFactor, bool copy)

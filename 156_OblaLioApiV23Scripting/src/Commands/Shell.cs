@@ -2,7 +2,6 @@ using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;
 using OblaLio.Api.V23.Scripting.Internal;
 
-using OblaLio.Events;
 using OblaLio.Scripting;
 using System;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using OblaLio.Api.V23.Scripting.Commands.CommandResults;
 using OblaLio.Api.V23.Scripting.Internal;
 using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Commands;
-using OblaLio.Commands.AdditiveManufacturing;
 using OblaLio.Commands.Script;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;

@@ -4,7 +4,6 @@ using OblaLio.Scripting;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
 using OblaLio.Api.V23.Scripting.Selection;
-using OblaLio.Api.V23.Scripting.Selection.SelectionResults;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;
 
 namespace OblaLio.Api.V23.Scripting.Commands

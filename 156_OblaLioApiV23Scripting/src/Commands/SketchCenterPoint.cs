@@ -5,7 +5,6 @@ using OblaLio.Api.V23.Scripting.Helpers;
 using OblaLio.Api.V23.Scripting.Internal;
 using OblaLio.Api.V23.Scripting.Internal.ScriptGeneration;
 using OblaLio.Api.V23.Scripting.Selection;
-using OblaLio.Api.V23.Scripting.Sketch;
 using OblaLio.Commands.Script;
 using OblaLio.Geometry;
 using OblaLio.Scripting;

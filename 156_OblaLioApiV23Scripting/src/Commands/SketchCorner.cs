@@ -5,7 +5,6 @@ using OblaLio.Api.V23;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;
 using OblaLio.Api.V23.Scripting.Selection;
-using OblaLio.Api.V23.Scripting.Selection.SelectionOptions;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;

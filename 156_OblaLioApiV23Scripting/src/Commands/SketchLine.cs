@@ -7,12 +7,10 @@ using OblaLio.Api.V23.Scripting.Helpers;
 using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.Domain;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
-using OblaLio.Utilities;
 using Point = OblaLio.Api.V23.Geometry.Point;
 using LineSegment = OblaLio.Api.V23.Geometry.LineSegment;
 

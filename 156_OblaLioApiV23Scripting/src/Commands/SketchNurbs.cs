@@ -7,7 +7,6 @@ using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Scripting;
-using OblaLio.Scripting.Shared;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Commands

@@ -8,10 +8,8 @@ using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Commands;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Model.Rendering;
 using OblaLio.Modeler;
 using OblaLio.Scripting;
-using OblaLio.Scripting.Shared;
 using OblaLio.UserInterface;
 using Plane = OblaLio.Api.V23.Geometry.Plane;
 

@@ -4,7 +4,6 @@ using OblaLio.Api.V23;
 using OblaLio.Api.V23.Scripting;
 using System.Collections.Generic;
 using OblaLio.Scripting;
-using OblaLio.Api.V23.Commands;
 using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Api.V23.Scripting.Commands;
 using OblaLio.Api.V23.Scripting.Helpers;
@@ -17,7 +16,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
     /// </summary>
     public class SketchOnSolid
     {
-		[SelectionValidation2("SketchOnSolid", "solid", SelectionType.All, 0, default(ValidationComparer), "ScriptVertexSelection", null, "ScriptSelectionError")]
+		[SelectionValidationAttribute2("SketchOnSolid", "solid", SelectionType.All, 0, default(ValidationComparer), "ScriptVertexSelection", null, "ScriptSelectionError")]
         [LocalizedParameter("options", "ScriptOptions")]
         [LocalizedParameter("pairs", "ScriptPairs")]
         public static OblaLio.Api.V23.Scripting.Commands.CommandResults.SketchCurveResult Create(ICollection<PointDesignObjectPair> pairs, Selection.ISelection solid = null, OblaLio.Api.V23.Scripting.Commands.CommandOptions.SketchOnSolidOptions options = null)

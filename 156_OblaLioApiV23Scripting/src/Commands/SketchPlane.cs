@@ -11,7 +11,6 @@ using OblaLio.UserInterface;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;
 using OblaLio.Api.V23.Scripting.Internal;
 using OblaLio.Api.V23.Scripting.Selection;
-using OblaLio.Api.V23.Scripting.Selection.SelectionResults;
 
 using Selection_SelectionFilters = OblaLio.Api.V23.Scripting.Selection.SelectionFilters;
 

@@ -4,7 +4,6 @@ using OblaLio.Api.V23.Scripting;
 using OblaLio.Api.V23.Scripting.Internal;
 using OblaLio.Api.V23.Scripting.Internal.ScriptGeneration;
 using OblaLio.Scripting;
-using OblaLio.Api.V23.Commands;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;

@@ -1,5 +1,4 @@
 using System;
-using OblaLio.Api.V23.Commands;
 using OblaLio.Scripting;
 using OblaLio.Api.V23.Scripting.Helpers;
 

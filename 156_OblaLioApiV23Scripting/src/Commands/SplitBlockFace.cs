@@ -32,7 +32,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         //! <feature feature="V241_API_COMMANDS_SPLITBLOCKFACE">
         //! <returns type="SplitBlockFace Result"/>
         //! </feature>
-        [SelectionValidation2("SplitBlockFace", "blockVertices", SelectionType.All, 0)]
+        [SelectionValidationAttribute2("SplitBlockFace", "blockVertices", SelectionType.All, 0)]
         public static SplitBlockFaceResult Execute(ISelection blockVertices, ICommandInfo info = null)
         {
             // Only IBlockVertex items in the selection are kept; other selected objects are

@@ -8,7 +8,6 @@ using OblaLio.Scripting;
 using OblaLio.Geometry;
 using OblaLio.Api.V23.Scripting.Internal;
 using OblaLio.Commands;
-using OblaLio.Commands.Intersect;
 using OblaLio.Commands.Script;
 using OblaLio.Collections;
 using OblaLio.Api.V23.Scripting.Selection;
@@ -37,7 +36,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         #region Public Methods
 
 
-        [SelectionValidation2("SplitBody", "bodySelection", Allowed = SelectionType.Body, AllowedCount = 0, Message = "ScriptSelection", Command = null, MessageKey = "ScriptSelectionError"), SelectionValidation2("SplitBody", "toolFaces", Allowed = SelectionType.ToolingBody | SelectionType.Face, AllowedCount = 0, Message = "ScriptSecondarySelection", Command = null, MessageKey = "ScriptSelectionError"), LocalizedParameter("extendSurfaces", "ScriptExtendSurfaces", null)]
+        [SelectionValidationAttribute2("SplitBody", "bodySelection", Allowed = SelectionType.Body, AllowedCount = 0, Message = "ScriptSelection", Command = null, MessageKey = "ScriptSelectionError"), SelectionValidationAttribute2("SplitBody", "toolFaces", Allowed = SelectionType.ToolingBody | SelectionType.Face, AllowedCount = 0, Message = "ScriptSecondarySelection", Command = null, MessageKey = "ScriptSelectionError"), LocalizedParameter("extendSurfaces", "ScriptExtendSurfaces", null)]
         public static CommandResults.SplitBodyResult ByCutter(OblaLio.Api.V23.Scripting.Selection.ISelection bodySelection, OblaLio.Api.V23.Scripting.Selection.ISelection toolFaces, bool extendSurfaces, ICommandInfo info = null)
         {
             // Validation rules are read from this method's own attributes, so renaming a parameter
@@ -69,7 +68,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             return new CommandResults.SplitBodyResult(((CommandInitializer)new SliceBodyByFacesCommandInitializer(((IHostWindow)InteractionWindow.ActiveWindow).Document, nominalBodies, faces, extendSurfaces, new OblaLio.CommandResults(), info)).Execute(), info);
         }
 
-        [SelectionValidation2("SplitBody", "bodySelection", Allowed = SelectionType.Body, AllowedCount = 0, Message = "ScriptSelection", Command = null, MessageKey = "ScriptSelectionError"), SelectionValidation2("SplitBody", "slicer", Allowed = SelectionType.ToolingBody | SelectionType.Face, AllowedCount = 0, Message = "ScriptSecondarySelection", Command = null, MessageKey = "ScriptSelectionError")]
+        [SelectionValidationAttribute2("SplitBody", "bodySelection", Allowed = SelectionType.Body, AllowedCount = 0, Message = "ScriptSelection", Command = null, MessageKey = "ScriptSelectionError"), SelectionValidationAttribute2("SplitBody", "slicer", Allowed = SelectionType.ToolingBody | SelectionType.Face, AllowedCount = 0, Message = "ScriptSecondarySelection", Command = null, MessageKey = "ScriptSelectionError")]
         public static CommandResults.SplitBodyResult ByCutter(OblaLio.Api.V23.Scripting.Selection.ISelection bodySelection, OblaLio.Api.V23.Scripting.Selection.ISelection slicer, OblaLio.Commands.Script.ICommandInfo info = null)
         {
             var attrs = MethodBase.GetCurrentMethod().GetCustomAttributes(typeof(SelectionValidationAttribute2)).Cast<SelectionValidationAttribute2>().ToList();
@@ -113,7 +112,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             return plane != null ? ByCutter(bodySelection, OblaLio.Api.V23.Geometry.Plane.Wrap(plane), info) : new CommandResults.SplitBodyResult(executed, info);
         }
 
-        [SelectionValidation2("SplitBody", "bodySelection", Allowed = SelectionType.Body, AllowedCount = 0, Message = "ScriptSelection", Command = null, MessageKey = "ScriptSelectionError"), LocalizedParameter("plane", "ScriptPlane", null)]
+        [SelectionValidationAttribute2("SplitBody", "bodySelection", Allowed = SelectionType.Body, AllowedCount = 0, Message = "ScriptSelection", Command = null, MessageKey = "ScriptSelectionError"), LocalizedParameter("plane", "ScriptPlane", null)]
         public static CommandResults.SplitBodyResult ByCutter(OblaLio.Api.V23.Scripting.Selection.ISelection bodySelection, OblaLio.Api.V23.Geometry.Plane plane, OblaLio.Commands.Script.ICommandInfo info = null)
         {
             var attrs = MethodBase.GetCurrentMethod().GetCustomAttributes(typeof(SelectionValidationAttribute2)).Cast<SelectionValidationAttribute2>().ToList();

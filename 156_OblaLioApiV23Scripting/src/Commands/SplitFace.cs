@@ -12,11 +12,8 @@ using OblaLio.Api.V23.Geometry;
 using OblaLio.UserInterface;
 using OblaLio.Commands;
 using System.Collections.ObjectModel;
-using OblaLio.Commands.Attachments;
 using OblaLio.Commands.Script;
-using OblaLio.Api.V23.Scripting.Commands.Helpers.Id;
 using OblaLio.Geometry;
-using OblaLio.Preferences;
 using OblaLio.Modeler;
 using OblaLio.Api.V23.Unsupported;
 

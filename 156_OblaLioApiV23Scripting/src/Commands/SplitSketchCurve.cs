@@ -12,7 +12,6 @@ using OblaLio.Scripting;
 using OblaLio.UserInterface;
 using OblaLio.Sketch;
 using DrawingMode = OblaLio.Api.V23.Scripting.Commands.CommandOptions.BoxOptions.DrawingMode;
-using OblaLio.Api.V23.Scripting.Selection.SelectionOptions;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {

@@ -1,11 +1,9 @@
-using OblaLio.Api.V23.Scripting.Attributes;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;
 using OblaLio.Api.V23.Scripting.Internal;
 using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
-using OblaLio.Commands.Scripting;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
@@ -13,7 +11,6 @@ using System;
 using OblaLio.Api.V23;
 using System.Linq;
 using System.Reflection;
-using OblaLio.Api.V23.Scripting.Container;
 using System.Collections.Generic;
 #pragma warning restore 0108
 #pragma warning disable 1591

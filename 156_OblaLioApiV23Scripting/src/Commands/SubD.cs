@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using OblaLio.Api.V23.Geometry;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;
-using OblaLio.Api.V23.Scripting.Data;
 using OblaLio.Api.V23.Scripting.Helpers;
 using OblaLio.Api.V23.Scripting.Internal;
 using OblaLio.Commands;
@@ -71,7 +70,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <returns>Returns a SnapSubDToObjectResult that indicates whether there was a valid selection for the command 
         /// and whether the command modified the model.</returns>
         /// <remarks>Available in OblaLio 2013 R2</remarks>
-        [SelectionValidation2("SnapSubDToObject", "selection", ResourceNameDefault: "ScriptSelection", ResourceNameDescription: "ScriptSelectionError")]
+        [SelectionValidationAttribute2("SnapSubDToObject", "selection", ResourceNameDefault: "ScriptSelection", ResourceNameDescription: "ScriptSelectionError")]
         public static SnapSubDToObjectResult Execute(ISelection selection, ICommandInfo info = null)
         {
             var selectionObjects = SelectionValidation.SelectionValid(MethodBase.GetCurrentMethod().GetCustomAttributes(typeof(SelectionValidationAttribute2)).Cast<SelectionValidationAttribute2>().ToList(), selection, "selection");
@@ -135,7 +134,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <returns>Returns a SubDBridgeResult that indicates whether there was a valid selection for the command 
         /// and whether the command modified the model.</returns>
         /// <remarks>Available in OblaLio 2013 R2</remarks>
-        [SelectionValidation2("SubDBridge", "selection", ResourceNameDefault: "ScriptSelection", ResourceNameDescription: "ScriptSelectionError")]
+        [SelectionValidationAttribute2("SubDBridge", "selection", ResourceNameDefault: "ScriptSelection", ResourceNameDescription: "ScriptSelectionError")]
         public static SubDBridgeResult Execute(ISelection selection, ICommandInfo info = null)
         {
             var selectionObjects = SelectionValidation.SelectionValid(MethodBase.GetCurrentMethod().GetCustomAttributes(typeof(SelectionValidationAttribute2)).Cast<SelectionValidationAttribute2>().ToList(), selection, "selection");
@@ -184,7 +183,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <returns>Returns a SubDCreaseResult that indicates whether there was a valid selection for the command 
         /// and whether the command modified the model.</returns>
         /// <remarks>Available in OblaLio 2013 R2</remarks>
-        [SelectionValidation2("SubDCrease", "selection", ResourceNameDefault: "ScriptSelection", ResourceNameDescription: "ScriptSelectionError")]
+        [SelectionValidationAttribute2("SubDCrease", "selection", ResourceNameDefault: "ScriptSelection", ResourceNameDescription: "ScriptSelectionError")]
         [LocalizedParameter("creaseFactor", ResourceNameDefault: "ScriptCreaseFactor")]
         public static SubDCreaseResult Execute(ISelection selection, int creaseFactor, ICommandInfo info = null)
         {
@@ -231,7 +230,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <returns>Returns a SubDSmoothResult that indicates whether there was a valid selection for the command 
         /// and whether the command modified the model.</returns>
         /// <remarks>Available in OblaLio 2013 R2</remarks>
-        [SelectionValidation2("SubDSmooth", "selection", ResourceNameDefault: "ScriptSelection", ResourceNameDescription: "ScriptSelectionError")]
+        [SelectionValidationAttribute2("SubDSmooth", "selection", ResourceNameDefault: "ScriptSelection", ResourceNameDescription: "ScriptSelectionError")]
         public static SubDSmoothResult Execute(ISelection selection, ICommandInfo info = null)
         {
             var selectionObjects = SelectionValidation.SelectionValid(MethodBase.GetCurrentMethod().GetCustomAttributes(typeof(SelectionValidationAttribute2)).Cast<SelectionValidationAttribute2>().ToList(), selection, "selection");
@@ -270,7 +269,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <param name="selection">A selection that consists of one subD edge.</param>
         /// <returns>Returns a SubDSplitEdgeResult that indicates whether there was a valid selection for the command 
         /// and whether the command modified the model.</returns>
-        [SelectionValidation2("SubDSplitEdge", "selection", ResourceNameDefault: "ScriptSelection", ResourceNameDescription: "ScriptSelectionError")]
+        [SelectionValidationAttribute2("SubDSplitEdge", "selection", ResourceNameDefault: "ScriptSelection", ResourceNameDescription: "ScriptSelectionError")]
         public static SubDSplitEdgeResult Execute(ISelection selection, ICommandInfo info = null)
         {
             var selectionObjects = SelectionValidation.SelectionValid(MethodBase.GetCurrentMethod().GetCustomAttributes(typeof(SelectionValidationAttribute2)).Cast<SelectionValidationAttribute2>().ToList(), selection, "selection");
@@ -307,7 +306,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// argument is 0 to 5).</param>
         /// <returns>Returns a SubDSubdivideResult that indicates whether there was a valid selection for the command 
         /// and whether the command modified the model.</returns>
-        [SelectionValidation2("SubDSubdivide", "selection", ResourceNameDefault: "ScriptSelection", ResourceNameDescription: "ScriptSelectionError")]
+        [SelectionValidationAttribute2("SubDSubdivide", "selection", ResourceNameDefault: "ScriptSelection", ResourceNameDescription: "ScriptSelectionError")]
         [LocalizedParameter("numSubDivisions", ResourceNameDefault: "ScriptNumSubDivisions")]
         public static SubDSubdivideResult Execute(ISelection selection, int numSubDivisions, ICommandInfo info = null)
         {

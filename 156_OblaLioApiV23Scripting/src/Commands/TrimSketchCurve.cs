@@ -7,7 +7,6 @@ using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
 using OblaLio.Sketch;
-using OblaLio.TypeDerivation;
 using OblaLio.UserInterface;
 using System;
 using System.Collections.Generic;

@@ -11,16 +11,10 @@ namespace OblaLio.Api.V23.Scripting.Commands
 	using OblaLio.Api.V23.Scripting.Commands;
 	using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 	using OblaLio.Api.V23.Scripting.Commands.CommandResults;
-	using OblaLio.Api.V23.Scripting.Commands.CommandValues;
-	using OblaLio.Api.V23.Scripting.Displays.Objects;
-	using OblaLio.Api.V23.Scripting.Documents;
 	using OblaLio.Api.V23.Scripting.Helpers;
-	using OblaLio.Api.V23.Scripting.Measurement;
-	using OblaLio.Api.V23.Scripting.Measurement.ElementMeasures;
 	using OblaLio.Api.V23.Scripting.Selection;
 	using OblaLio.Commands;
 	using OblaLio.Commands.Script;
-	using OblaLio.Commands.ScriptObject.V1;
 	using OblaLio.Scripting;
 	using OblaLio.UserInterface;
 	using ExtrudeType = OblaLio.Api.V23.Scripting.Commands.CommandOptions.ExtrudeType;

@@ -45,7 +45,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         //! <feature feature="V241_API_COMMANDS_VALIDATEBLOCKING">
         //! <returns type="ValidateBlocking Result"/>
         //! </feature>
-        [SelectionValidation2("ValidateBlocking", "blocking", SelectionType.All, 0)]
+        [SelectionValidationAttribute2("ValidateBlocking", "blocking", SelectionType.All, 0)]
         [IntValidation("nFree",   int.MinValue, int.MaxValue)]
         [IntValidation("nSwept",  int.MinValue, int.MaxValue)]
         [IntValidation("nMapped", int.MinValue, int.MaxValue)]

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using OblaLio.Api.V23.Scripting.DerivationUtilities;
 using OblaLio.Api.V23.Scripting;
 using Scripting = OblaLio.Api.V23.Scripting;
 using OblaLio.Api.V23.Geometry;

@@ -6,7 +6,6 @@ using ScriptFoundation.Source;
 using OblaLio.Api.V23.Geometry;
 using OblaLio.Api.V23.Modeler;
 using OblaLio.Api.V23.Scripting.Extensions;
-using OblaLio.Commands.Scripting;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Extensions

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using OblaLio.Api.V23.Geometry;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;
-using OblaLio.Api.V23.Scripting.SharedHelpers;
-using OblaLio.Api.Utilities;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
 

@@ -11,7 +11,6 @@ using System.Collections;
 using IronPython.Runtime;
 using TypeDerivationContracts.Expressions;
 using PythonDerivationContracts.Expressions;
-using OblaLio.Commands.ScriptObject;
 using OblaLio.Scripting;
 namespace OblaLio.Api.V23.Scripting.Helpers
 {

@@ -2,11 +2,8 @@ using System.Collections.Generic;
 using System.Linq;
 using OblaLio;
 using OblaLio.UserInterface;
-using OblaLio.UI.TransactionManager;
 using OblaLio.Collections;
-using OblaLio.DocumentModeler;
 using OblaLio.Scripting;
-using OblaLio.Scripting.Session;
 
 namespace OblaLio.Api.V23.Scripting.Helpers
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using OblaLio.Api.V23.Geometry;
 using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Api.V23.Unsupported;
-using GeometryAlgorithmsWrapper;
 
 namespace OblaLio.Api.V23.Scripting.Helpers
 {

@@ -1,7 +1,6 @@
 namespace OblaLio.Api.V23.Scripting.Internal
 {
     using System.Collections.Generic;
-    using OblaLio.Api.V23.Graphics;
     using OblaLio.Geometry;
     using OblaLio.Modeler;
 

@@ -8,7 +8,6 @@ namespace OblaLio.Api.V23.Scripting.Internal
 
     using OblaLio.Api.V23;
     using OblaLio.Api.V23.Scripting;
-    using OblaLio.Api.V23.Scripting.Mesh;
 
     public static partial class CustomMethods
     {

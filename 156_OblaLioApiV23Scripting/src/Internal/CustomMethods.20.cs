@@ -7,7 +7,6 @@ using OblaLio.Api.V23.Scripting.Selection;
 using Point = OblaLio.Api.V23.Geometry.Point;
 using Window = OblaLio.Api.V23.Scripting.Window;
 using Matrix = OblaLio.Api.V23.Geometry.Matrix;
-using OblaLio.Api.V23.Scripting.ExceptionHandling;
 using Vector = OblaLio.Api.V23.Geometry.Vector;
 
 namespace OblaLio.Api.V23.Scripting.Internal

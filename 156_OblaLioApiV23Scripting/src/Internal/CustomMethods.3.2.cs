@@ -9,7 +9,6 @@ namespace OblaLio.Api.V23.Scripting.Internal
 
     using OblaLio.Api.V23;
     using OblaLio.Api.V23.Scripting;
-    using OblaLio.Api.V23.Scripting.Mesh;
     using OblaLio.Api.V23.Scripting.Selection;
 
     public static partial class CustomMethods

@@ -6,13 +6,9 @@ using OblaLio.UserInterface;
 using OblaLio.Api.V23.Unsupported.Internal;
 using OblaLio.Geometry;
 using OblaLio;
-using OblaLio.UserInterface.Panels;
-using OblaLio.Documents.Modeler;
 using OblaLio.Morpher;
-using OblaLio.Geometry.PointCloudReconstruction;
 using OblaLio.Commands;
 using OblaLio.Modeler;
-using OblaLio.Weld;
 
 namespace OblaLio.Api.V23.Scripting.Internal
 {

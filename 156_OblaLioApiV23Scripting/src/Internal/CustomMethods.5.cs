@@ -5,8 +5,6 @@ namespace OblaLio.Api.V23.Scripting.Internal
 
     using OblaLio.Api.V23;
     using OblaLio.Api.V23.Scripting;
-    using OblaLio.Api.V23.Scripting.Mesh;
-    using OblaLio.Api.V23.Particle;
 
     public static partial class CustomMethods
     {

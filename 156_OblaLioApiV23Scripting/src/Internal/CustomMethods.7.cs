@@ -11,10 +11,8 @@ namespace OblaLio.Api.V23.Scripting.Internal
 
     using OblaLio.Api.V23;
     using OblaLio.Api.V23.Scripting;
-    using OblaLio.Api.V23.Scripting.Graphics;
     using OblaLio.Commands;
     using OblaLio.Geometry;
-    using OblaLio.Api.V23.Graphics;
     using OblaLio.Api.V23.Geometry;
 
     public static partial class CustomMethods

@@ -11,7 +11,6 @@ using Grid = OblaLio.Commands.Grid;
 using Part = OblaLio.Api.V23.Part;
 using Task = OblaLio.Task;
 using System.IO;
-using OblaLio.DirectModeler.Tessellation;
 using DesignBody = OblaLio.Api.V23.DesignBody;
 using DesignFace = OblaLio.Api.V23.DesignFace;
 using DesignMesh = OblaLio.Api.V23.DesignMesh;

@@ -4,7 +4,6 @@ using System.Text;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;
 using OblaLio.Api.V23.Scripting.Commands;
 using OblaLio.Api.V23.Geometry;
-using OblaLio.Api.V23.Scripting.Queries;
 using OblaLio.Api.V23.Scripting;
 using OblaLio.Api.Scripting;
 using OblaLio.Geometry;

@@ -5,10 +5,8 @@ using System.Text;
 using System.Linq;
 using System.Reflection;
 using OblaLio.Scripting.Legacy;
-using OblaLio.Commands.ScriptObject.Legacy;
 using OblaLio.Api.V23.Scripting;
 using OblaLio.Api.V23.Scripting.Selection;
-using OblaLio.Commands.ScriptObject;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 using CommandOptions = OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 

@@ -2,14 +2,10 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using Microsoft.CSharp.RuntimeBinder;
 using OblaLio.Api.V23;
-using OblaLio.Api.V23.Commands;
 using OblaLio.Api.V23.Scripting;
 using OblaLio.Api.V23.Scripting.Commands;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;
-using OblaLio.Api.V23.Scripting.Geometry;
 using OblaLio.Api.V23.Scripting.Internal;
-using OblaLio.Api.V23.Scripting.SolidModeler;
-using OblaLio.Api.V23.Selection;
 
 namespace OblaLio.Api.V23.Scripting.Internal
 {

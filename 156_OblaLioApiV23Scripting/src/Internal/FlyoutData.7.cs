@@ -2,7 +2,6 @@ namespace OblaLio.Api.V23.Scripting.Internal
 {
     using OblaLio.Api.V23.Scripting;
     using OblaLio.Api.V23.Scripting.Commands.CommandResults;
-    using OblaLio.Api.V23.Scripting.Dfm;
     using OblaLio.Api.V23.Scripting.PowerSelection;
     using OblaLio.Api.V23.Scripting.Selection;
     using OblaLio.Api.V23.Unsupported;

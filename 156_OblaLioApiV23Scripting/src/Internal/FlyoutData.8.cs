@@ -7,7 +7,6 @@ using OblaLio.Api.V23.Scripting;
 using OblaLio.Api.V23.Scripting.Commands;
 using OblaLio.Api.V23.Scripting.Commands.ProblemAreas;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;
-using OblaLio.Api.V23.Scripting.Commands.CommandResults.ProblemAreas;
 
 namespace OblaLio.Api.V23.Scripting.Internal
 {

@@ -29,24 +29,15 @@ using PersistentId = OblaLio.Api.V23.Scripting.PersistentId;
 using System.Collections;
 using System.Windows.Forms;
 using Serialization = OblaLio.Serialization;
-using OblaLio.Api.V23.Scripting.UserItems;
-using OblaLio.Api.V23.Scripting.Internal.Commands;
 using OblaLio.Api.V23.Scripting.Commands;
 using UserTask = OblaLio.Api.V23.Scripting.UserTask;
 using OblaLio.Geometry;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;
-using OblaLio.Api.V23.Scripting.UserItems.Selection.FilterWrappers;
 using OblaLio.Application.Collections;
-using OblaLio.Api.V23.Scripting.UserItems.Selection;
 using OblaLio.Api.V23.Scripting.Internal;
-using OblaLio.Api.V23.Scripting.Internal.ItemBrowser;
 using Microsoft.Scripting;
 using Microsoft.Scripting.Runtime;
-using OblaLio.Api.V23.Scripting.UserItems.MelmedexModules;
-using OblaLio.Api.V23.Scripting.UserItems.MelmedexModules.Limits;
-using OblaLio.Api.V23.Scripting.UserItems.Transactions;
-using OblaLio.Api.V23.Result;
 
 namespace OblaLio.Api.V23.Scripting.Internal
 {

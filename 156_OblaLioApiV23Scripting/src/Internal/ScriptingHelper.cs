@@ -3,16 +3,11 @@ namespace OblaLio.Api.V23.Scripting.Internal
     #region UsingDirectives
 
     using OblaLio.Api.V23.Scripting.Internal.Selection;
-    using OblaLio.Api.V23.Scripting.Internal.SelectionRegion;
-    using OblaLio.Api.V23.Scripting.Internal.Tools;
-    using OblaLio.Api.V23.Scripting.Internal.WireframeOnSolidSelection;
     using OblaLio.Api.V23.Scripting.Selection;
-    using OblaLio.Api.V23.Scripting.UserDisplay;
     using OblaLio.Collections;
     using OblaLio.Numeric;
     using OblaLio.Scripting;
     using OblaLio.Sketch;
-    using OblaLio.UserInterface.Diagramming;
     using System;
     using System.Collections.Concurrent;
     using System.Collections.Generic;

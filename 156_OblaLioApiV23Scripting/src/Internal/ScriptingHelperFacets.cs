@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Api.V23.Scripting;
-using OblaLio.Commands.Scripting;
 using OblaLio.Collections;
 using OblaLio.UserInterface;
 

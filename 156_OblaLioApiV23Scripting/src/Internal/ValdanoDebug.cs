@@ -1,15 +1,11 @@
 using OblaLio.Api.V23.Display;
 using OblaLio.Api.V23.Geometry;
 using OblaLio.Api.V23.Modeler;
-using OblaLio.Api.V23.Partner;
 using OblaLio.Api.V23.Scripting.Extensions;
 using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Api.V23.Unsupported;
-using OblaLio.Api.V23.Unsupported.Partner;
-using OblaLio.Api.V23.Unsupported.Partner.Extensions;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
-using OblaLio.Utility;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,7 +1,5 @@
 using System;
 using OblaLio.Api.V23;
-using OblaLio.Api.V23.Scripting.Util;
-using OblaLio.GraphicsScene;
 using OblaLio.SessionCore;
 using OblaLio.UserInterface;
 using System.Runtime.CompilerServices;

@@ -50,6 +50,10 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
         /// </summary>
         All = -1
     }
+}
+
+namespace OblaLio.Api.V23
+{
     /// <summary>
     /// Search criteria for modeler rounds
     /// </summary>

@@ -5,7 +5,6 @@ using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Api.V23.Unsupported;
 using OblaLio.Collections;
 using OblaLio.Inference;
-using OblaLio.Commands.Scripting;
 using OblaLio.UserInterface;
 
 using ScriptFoundation.Source;

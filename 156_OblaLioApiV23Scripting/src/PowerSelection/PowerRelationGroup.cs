@@ -3,19 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Api.V23.Geometry;
 using Point = OblaLio.Api.V23.Geometry.Point;
-using OblaLio.Api.V23.Scripting.Inference;
 using OblaLio.Api.V23.Scripting.Selection;
-using OblaLio.Api.V23.Scripting.UserInterface;
-using OblaLio.Api.V23.Scripting.Utilities;
 using OblaLio.Collections;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Inference;
-using OblaLio.Math;
 using OblaLio.Scripting;
 using OblaLio.Structure;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Workbench;
 
 namespace OblaLio.Api.V23.Scripting.PowerSelection
 {

@@ -1,4 +1,3 @@
-using OblaLio.Api.V23.Scripting.Util;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
 using ScriptFoundation.Source;

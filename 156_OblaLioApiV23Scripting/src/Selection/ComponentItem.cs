@@ -3,7 +3,6 @@ namespace OblaLio.Api.V23.Scripting.Selection
   using System.Collections.Generic;
   using System.ComponentModel;
   using OblaLio.Api.V23.Geometry;
-  using OblaLio.Api.V23.Scripting.ScriptObject;
   using OblaLio.Scripting;
   using OblaLio.Api.V23.Scripting.Extensions;
 

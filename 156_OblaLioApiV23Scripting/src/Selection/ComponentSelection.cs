@@ -3,12 +3,9 @@ namespace OblaLio.Api.V23.Scripting.Selection
   using System.Collections;
   using System.Collections.Generic;
   using System.Linq;
-  using OblaLio.Api.V23.Sketch;
   using OblaLio.Api.V23.Scripting.Extensions;
   using OblaLio.Commands;
-  using OblaLio.Commands.ScriptObject;
   using OblaLio.Scripting;
-  using OblaLio.Scripting.ScriptObject;
 
   /// <summary>
   /// Each selection holds a list of items plus an index into it. Tail moves that index forward

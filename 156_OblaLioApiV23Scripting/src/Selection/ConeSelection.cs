@@ -3,12 +3,9 @@ namespace OblaLio.Api.V23.Scripting.Selection
   using System.Collections.Generic;
   using System.Linq;
   using OblaLio.Api.V23.Geometry;
-  using OblaLio.Api.V23.Sketch;
-  using OblaLio.Api.V23.Scripting.ScriptObject;
   using OblaLio.Api.V23.Scripting.Extensions;
   using OblaLio.Scripting;
   using OblaLio.Commands;
-  using OblaLio.Commands.ScriptObject;
   using OblaLio.Api.V23.Private.Extensions;
 
   public class ConeSelection : TypedFaceSelection<IConeFaceItem, IConeSelection>, IConeSelection

@@ -4,11 +4,8 @@ namespace OblaLio.Api.V23.Scripting.Selection
   using System.Linq;
   using OblaLio.Api.V23.Geometry;
   using OblaLio.Api.V23.Scripting.Extensions;
-  using OblaLio.Api.V23.Scripting.ScriptObject;
-  using OblaLio.Api.V23.Sketch;
   using OblaLio.Scripting;
   using OblaLio.Commands;
-  using OblaLio.Commands.ScriptObject;
   using OblaLio.Api.V23.Private.Extensions;
 
   public class CylinderSelection : TypedFaceSelection<ICylinderFaceItem, ICylinderSelection>, ICylinderSelection

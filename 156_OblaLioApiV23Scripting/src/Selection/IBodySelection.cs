@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using ScriptFoundation.Source;
 using OblaLio.Api.V23.Geometry;
-using OblaLio.Api.V23.Scripting.Selection.Internal;
 using OblaLio.Api.V23.Unsupported;
 using OblaLio.Commands;
 using OblaLio.Scripting;

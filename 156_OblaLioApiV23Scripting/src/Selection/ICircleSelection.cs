@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ScriptFoundation.Source;
 using OblaLio.Api.V23.Geometry;
-using OblaLio.Api.V23.Scripting.Selection.Internal;
 using OblaLio.Api.V23.Unsupported;
 using OblaLio.Commands;
 using OblaLio.Scripting;

@@ -5,8 +5,6 @@ using OblaLio.Api.V23.Modeler;
 using OblaLio.Api.V23.Scripting;
 using OblaLio.Api.V23.Scripting.Commands;
 using OblaLio.Api.V23.Scripting.Selection;
-using OblaLio.Api.V23.Scripting.Selection.Advanced;
-using OblaLio.Api.V23.Scripting.Selection.Exceptions;
 using OblaLio.Api.V23.Unsupported;
 using OblaLio.Scripting;
 using ScriptFoundation.Source;

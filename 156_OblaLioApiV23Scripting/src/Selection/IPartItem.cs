@@ -1,8 +1,6 @@
 using OblaLio.Api.V23;
 using OblaLio.Api.V23.Geometry;
 using OblaLio.Api.V23.Modeler;
-using OblaLio.Api.V23.Scripting.Selection.Advanced;
-using OblaLio.Api.V23.Scripting.Selection.Exceptions;
 using OblaLio.Api.V23.Unsupported;
 using ScriptFoundation.Source;
 

@@ -1,7 +1,5 @@
 using System;
 using OblaLio.Api.V23;
-using OblaLio.Api.V23.Scripting.Selection.Advanced;
-using OblaLio.Api.V23.Scripting.Selection.Exceptions;
 using OblaLio.Api.V23.Unsupported;
 
 namespace OblaLio.Api.V23.Scripting.Selection

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using OblaLio.Api.V23;
 using OblaLio.Api.V23.Modeler;
 using OblaLio.Api.V23.Scripting.Commands;
-using OblaLio.Api.V23.Scripting.Selection.Advanced;
-using OblaLio.Api.V23.Scripting.Selection.Exceptions;
 using OblaLio.Api.V23.Unsupported;
 using ScriptFoundation.Source;
 

@@ -1,6 +1,5 @@
 using OblaLio.Api.V23.Scripting.Extensions;
 using OblaLio.Api.V23.Scripting.Selection;
-using OblaLio.Commands.ScriptObject;
 using OblaLio.Scripting;
 using System.Collections.Generic;
 using System.Linq;

@@ -4,7 +4,6 @@ using OblaLio.Api.V23.Scripting.Extensions;
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Api.V23.Private;
-using OblaLio.Api.V23.Scripting.Private;
 using OblaLio.Api.V23.Unsupported;
 
 namespace OblaLio.Api.V23.Scripting.Selection

@@ -3,7 +3,6 @@ using System.Linq;
 using OblaLio.Api.V23.Geometry;
 using OblaLio.Api.V23.Modeler;
 using OblaLio.Api.V23.Unsupported;
-using OblaLio.Api.V23.Private.Wrappers;
 using OblaLio.Api.V23.Private.Extensions;
 
 namespace OblaLio.Api.V23.Scripting.Selection

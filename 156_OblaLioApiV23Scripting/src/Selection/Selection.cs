@@ -15,8 +15,6 @@ namespace OblaLio.Api.V23.Scripting.Selection
     using OblaLio.Api.V23.Modeler;
     using OblaLio.Collections;
     using OblaLio.Commands;
-    using OblaLio.Commands.Scripting;
-    using OblaLio.Commands.ScriptObject;
     using OblaLio.Scripting;
     using OblaLio.Scripting.Legacy;
     using OblaLio.Sketch;

@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using ScriptFoundation.Source;
 using OblaLio.Api.V23.Unsupported;
-using OblaLio.Commands.Scripting;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
-using OblaLio.Utility;
 using Collections = OblaLio.Collections;
 
 namespace OblaLio.Api.V23.Scripting.Selection

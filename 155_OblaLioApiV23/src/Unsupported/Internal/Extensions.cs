@@ -5,7 +5,6 @@ using OblaLio.Api.V23;
 using OblaLio.Api.V23.Geometry;
 using OblaLio.Api.V23.Modeler;
 using OblaLio.Api.V23.Unsupported.Internal;
-using OblaLio.Commands.Scripting.Helpers;
 namespace OblaLio.Api.V23.Unsupported.Internal
 {
         /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Api.V23.Geometry;
 using OblaLio.Collections;
-using OblaLio.GeometryParameters;
 
 namespace OblaLio.Api.V23.Unsupported.Live
 {

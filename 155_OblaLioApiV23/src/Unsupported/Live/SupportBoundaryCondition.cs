@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Collections;
-using OblaLio.GeometryParameters;
 using ScSupportType = OblaLio.SupportType;
 
 namespace OblaLio.Api.V23.Unsupported.Live

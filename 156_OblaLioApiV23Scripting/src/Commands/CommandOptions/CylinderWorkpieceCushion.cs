@@ -1,6 +1,5 @@
 using System;
 using OblaLio.Geometry;
-using OblaLio.Geometry.Utilities;
 using OblaLio.Scripting;
 
 namespace OblaLio.Api.V23.Scripting.Commands.CommandOptions

@@ -1,7 +1,6 @@
 using OblaLio.Api.V23.Geometry;
 using OblaLio.Api.V23.Scripting.Extensions;
 using OblaLio.Api.V23.Scripting.Selection;
-using OblaLio.ScriptFoundation.Source;
 using OblaLio.UserInterface;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using OblaLio.Commands;
-using OblaLio.ScriptFoundation;
 
 namespace OblaLio.Api.V23.Scripting.Commands.CommandOptions
 {

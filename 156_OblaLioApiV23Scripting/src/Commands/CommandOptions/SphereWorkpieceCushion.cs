@@ -1,5 +1,4 @@
 using System;
-using OblaLio.Geometry.Utilities;
 using OblaLio.Scripting;
 
 namespace OblaLio.Api.V23.Scripting.Commands.CommandOptions

@@ -1,6 +1,5 @@
 using System.Linq;
 using OblaLio.Scripting;
-using OblaLio.ScriptFoundation.Source;
 
 namespace OblaLio.Api.V23.Scripting.Commands.CommandOptions
 {

@@ -1,5 +1,4 @@
 using System;
-using OblaLio.Api.V23.Scripting.Enum;
 
 namespace OblaLio.Api.V23.Scripting.Commands.CommandOptions
 {

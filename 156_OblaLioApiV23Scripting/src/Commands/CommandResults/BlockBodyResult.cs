@@ -1,16 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
 
-using OblaLio.Global;
-using OblaLio.DirectModel;
-using OblaLio.Preview;
-using OblaLio.Commands.Inference.OdtFeature;
 using OblaLio.Commands.Script;
 
 using OblaLio.Api.V23.Geometry;
 using OblaLio.Scripting;
 					
-using Extensibility.ScriptFoundation.Source;
 namespace OblaLio.Api.V23.Scripting.Commands.CommandResults
 {
     ///<summary>

@@ -1,10 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 
-using OblaLio.Global;
-using OblaLio.DirectModel;
-using OblaLio.Preview;
-using OblaLio.Commands.Inference.OdtFeature;
 using OblaLio.Commands.Script;
 
 using OblaLio.Api.V23.Geometry;

@@ -4,18 +4,9 @@ using OblaLio.Api.V23.Geometry;
 
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
-using OblaLio.Commands.ScriptObject.V1;
-using OblaLio.DirectModel;
 using OblaLio.Tools;
-using OblaLio.Tools.ScriptObject;
-using OblaLio.Commands.Inference.OdtFeature;
 using OblaLio.Geometry;
-using OblaLio.Global;
-using OblaLio.Global.Drawing;
-using OblaLio.Global.Model;
-using OblaLio.Global.Settings;
 using OblaLio.Drawing;
-using OblaLio.Preview;
 using OblaLio.Scripting;
 using OblaLio;
 

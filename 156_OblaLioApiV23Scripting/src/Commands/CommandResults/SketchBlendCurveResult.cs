@@ -2,13 +2,8 @@ using System.Collections.Generic;
 
 
 
-using OblaLio.Commands.ScriptObject.V1;
-using OblaLio.DirectModel;
 using OblaLio.Geometry;
-using OblaLio.Global.BlendCurve;
 using OblaLio.Scripting;
-using Extensibility.ScriptFoundation.Source;
-using OblaLio.Global;
 
 namespace OblaLio.Api.V23.Scripting.Commands.CommandResults
 {

@@ -3,16 +3,11 @@ using System.Linq;
 
 using OblaLio.Api.V23.Geometry;
 
-using OblaLio.Commands.ScriptObject.V1;
-using OblaLio.DirectModel;
 using OblaLio.Geometry;
 using OblaLio.Sketch;
-using OblaLio.Global;
 using ScriptFoundation;
 using System.Xml.Serialization;
-using ScriptFoundation.Attributes;
 using ScriptFoundation.Source;
-using Extensibility.ScriptFoundation.Source;
 using OblaLio.Scripting;
 using OblaLio;
 

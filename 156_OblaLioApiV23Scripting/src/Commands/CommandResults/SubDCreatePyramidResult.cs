@@ -4,14 +4,9 @@ using OblaLio;
 using OblaLio.Api.V23;
 using OblaLio.Api.V23.Geometry;
 using OblaLio.Commands.Script;
-using OblaLio.Commands.ScriptObject.V1;
-using OblaLio.DirectModel;
 using OblaLio.Geometry;
-using OblaLio.Global;
-using OblaLio.Preview;
 
 using OblaLio.Scripting;
-using Extensibility.ScriptFoundation.Source;
 
 namespace OblaLio.Api.V23.Scripting.Commands.CommandResults
 {

@@ -4,13 +4,7 @@ using OblaLio;
 using OblaLio.Api.V23;
 using OblaLio.Api.V23.Scripting;
 using OblaLio.Api.V23.Geometry;
-using OblaLio.Commands.Inference.OdtFeature;
 using OblaLio.Commands.Script;
-using OblaLio.Commands.ScriptObject.V1;
-using OblaLio.DirectModel;
-using OblaLio.Global;
-using OblaLio.Preview;
-using OblaLio.Processors.Rounds;
 
 namespace OblaLio.Api.V23.Scripting.Commands.CommandResults
 {

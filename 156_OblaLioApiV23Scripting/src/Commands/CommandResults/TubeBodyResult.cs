@@ -1,9 +1,5 @@
 using System.Collections.Generic;
 
-using OblaLio.Global;
-using OblaLio.DirectModel;
-using OblaLio.Preview;
-using OblaLio.Commands.Inference.OdtFeature;
 using OblaLio.Commands.Script;
 
 using OblaLio.Api.V23.Geometry;

@@ -3,8 +3,6 @@ using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Sketch;
-using OblaLio.Api.V23.Scripting.ExtAPIProviders;
-using OblaLio.Api.V23.Geometry.Scripting.ExtAPIProviders;
 
 namespace OblaLio.Api.V23.Scripting.Commands.ProblemAreas
 {

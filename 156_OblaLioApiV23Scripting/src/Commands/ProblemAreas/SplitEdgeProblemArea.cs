@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using OblaLio.Api.V23.Geometry.Scripting.ExtAPIProviders;
-using OblaLio.Api.V23.Scripting.ExtAPIProviders;
 using OblaLio.Geometry;
 using ScriptFoundation;
 

@@ -1,5 +1,4 @@
 using OblaLio.Api.V23.Scripting.ReplayBlocks;
-using OblaLio.Commands.FeatureTracking.Script;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
 

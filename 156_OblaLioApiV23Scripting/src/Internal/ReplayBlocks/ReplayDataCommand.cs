@@ -1,5 +1,4 @@
 using PythonDerivationContracts.Expressions;
-using PythonDerivationContracts.Functions;
 using PythonDerivationContracts.Types;
 using OblaLio.Scripting;
 

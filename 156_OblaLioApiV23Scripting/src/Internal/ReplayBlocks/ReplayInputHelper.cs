@@ -3,7 +3,6 @@ using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V23.Scripting.ReplayBlocks;
 using System.Collections.Generic;
 using OblaLio.Api.V23.Scripting.Internal.ReplayBlocks;
-using OblaLio.Commands.FeatureTracking.Script;
 using OblaLio.Commands;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;

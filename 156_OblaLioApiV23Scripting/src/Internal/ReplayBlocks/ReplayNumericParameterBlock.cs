@@ -1,7 +1,5 @@
 using Microsoft.Scripting.Utils;
 using ScriptFoundation.Source;
-using OblaLio.Api.V10.Scripting.Internal.SmartPaths;
-using OblaLio.Api.V23.Scripting.Internal.Commands;
 using OblaLio.Collections;
 using OblaLio.Scripting;
 using OblaLio.Scripting_Legacy;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using OblaLio.Commands.Scripting;
 using OblaLio.Scripting_Legacy;
 using StatusMessageType = OblaLio.StatusMessageType;
 

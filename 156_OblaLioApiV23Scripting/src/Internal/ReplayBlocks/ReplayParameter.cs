@@ -1,7 +1,6 @@
 using PythonDerivationContracts.Expressions;
 using PythonDerivationContracts.Types;
 using ScriptFoundation.Source;
-using OblaLio.Api.V23.Scripting.Internal.Commands;
 using OblaLio.Scripting;
 using System;
 using System.Collections.Generic;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Runtime.Serialization;
 using OblaLio.Api.V23.Geometry;
 using OblaLio.Api.V23.Scripting;
-using OblaLio.Api.V23.Scripting.Geometry;
 using OblaLio.Api.V23.Scripting.Helpers;
 using OblaLio.Api.V23.Scripting.ReplayBlocks;
 using OblaLio.Api.V23.Scripting.Selection;

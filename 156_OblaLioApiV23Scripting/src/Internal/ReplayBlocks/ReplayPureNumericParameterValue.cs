@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 using OblaLio.Scripting;
 using OblaLio.Scripting_Legacy;
-using OblaLio.ScriptingFoundation;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
 {

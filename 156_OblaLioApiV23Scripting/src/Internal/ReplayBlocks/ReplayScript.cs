@@ -1,11 +1,9 @@
 using TypeDerivationContracts.Expressions;
 using System;
 using System.Collections.Generic;
-using OblaLio.Api.V23.Scripting.Parameters;
 using OblaLio.Api.V23.Scripting.Commands;
 using OblaLio.Api.V23.Geometry;
 using OblaLio.Api.V23.Scripting.Selection;
-using OblaLio.Api.V23.Scripting.Sketch;
 using OblaLio.Api.V23.Scripting.PowerSelection;
 using System.Reflection;
 using OblaLio.Commands;

@@ -6,14 +6,11 @@ using System.Runtime.Serialization;
 using System.Text;
 using System.Text.RegularExpressions;
 using OblaLio.Commands;
-using OblaLio.Commands.ScriptObject.V1;
 using OblaLio.Scripting;
 using OblaLio.Scripting_Legacy;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.ScriptHistory;
 using System.Reflection;
 using OblaLio.Commands.Script;
-using OblaLio.Commands.Scripting;
 using ScriptFoundation.Source;
 using TypeDerivationContracts.HelperTypes;
 

@@ -1,10 +1,7 @@
 using ScriptFoundation.Source;
-using OblaLio.Api.V10.Scripting.Internal.SmartPaths;
-using OblaLio.CAEFramework;
 using OblaLio.Geometry;
 using OblaLio.Scripting_Legacy;
 using OblaLio.UserInterface;
-using OblaLio.Util;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -12,7 +9,6 @@ using System.Linq;
 using System.Runtime.Serialization;
 using System.Text;
 using System.Threading;
-using OblaLio.Scripting_Legacy.Interfaces;
 using ThreadState = System.Threading.ThreadState;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using OblaLio.Api.V23.Scripting.Selection;
-using OblaLio.Commands.FeatureTracking;
-using OblaLio.Commands.Scripting.Helpers;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
 using OblaLio.Sketch;

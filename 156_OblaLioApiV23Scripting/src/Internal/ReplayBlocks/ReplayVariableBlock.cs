@@ -1,6 +1,4 @@
 using ScriptFoundation.Source;
-using OblaLio.Api.V10.Scripting.Internal.SmartPaths;
-using OblaLio.Api.V23.Scripting.Internal.Commands;
 using OblaLio.Collections;
 using OblaLio.Scripting;
 using OblaLio.Scripting_Legacy;
@@ -12,8 +10,6 @@ using System.Runtime.Serialization;
 using System.Security.Authentication.ExtendedProtection;
 using System.Text;
 using System.Text.RegularExpressions;
-using OblaLio.Scripting.ScriptObjects.Builders;
-using OblaLio.Store;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
 {

@@ -1,7 +1,6 @@
 using System.Text;
 using OblaLio.Api.Scripting;
 using OblaLio.Commands;
-using OblaLio.DocData;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {

@@ -2,7 +2,6 @@ using System.Text;
 using OblaLio.Api.Scripting;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
-using OblaLio.DocData.Interfaces;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {

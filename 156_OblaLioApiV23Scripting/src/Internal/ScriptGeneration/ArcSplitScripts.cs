@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using OblaLio.Api.V23;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
-using OblaLio.Api.V23.Scripting.Internal.Utility;
 using OblaLio.Api.Scripting;
 using OblaLio.Collections;
 using OblaLio.Commands;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using OblaLio.Api.Scripting;
-using OblaLio.Api.V23.Scripting.Sketch;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Sketch;

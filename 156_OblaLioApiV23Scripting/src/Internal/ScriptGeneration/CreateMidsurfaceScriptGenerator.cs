@@ -6,7 +6,6 @@ using OblaLio.Api.Scripting;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.Geometry;
-using OblaLio.Previewing;
 using OblaLio.UserInterface;
 using OblaLio.Collections;
 

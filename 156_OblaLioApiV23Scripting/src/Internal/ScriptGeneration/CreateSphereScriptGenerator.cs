@@ -1,4 +1,3 @@
-using OblaLio.Basic;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.Api.Scripting;

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using OblaLio.Api.Scripting;
-using OblaLio.Api.V23.Scripting.Objects;
-using OblaLio.Api.V23.Scripting.Sketch;
 using OblaLio.Api.V23.Scripting.Commands;
 using OblaLio.Commands;
 using OblaLio.Geometry;

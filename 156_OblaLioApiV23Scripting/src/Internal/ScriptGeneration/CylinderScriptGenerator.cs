@@ -1,9 +1,5 @@
-using OblaLio.Basic;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
-using OblaLio.Composite;
-using OblaLio.Framework.Composite.Transactions;
-using OblaLio.Framework.Properties;
 using OblaLio.Geometry;
 using OblaLio.Api.Scripting;
 using OblaLio.UserInterface;

@@ -2,7 +2,6 @@ using System.Linq;
 using System.Text;
 using OblaLio.Api.Scripting;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
-using OblaLio.Commands.AdditiveManufacturing;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
 

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Text;
 using OblaLio.Api.Scripting;
 using OblaLio.Collections;
-using OblaLio.Commands.AdditiveManufacturing;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration

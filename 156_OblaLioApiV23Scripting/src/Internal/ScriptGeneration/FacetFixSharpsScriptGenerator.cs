@@ -4,7 +4,6 @@ using System.Text;
 using OblaLio.Api.Scripting;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 using OblaLio.Commands;
-using OblaLio.Commands.AdditiveManufacturing;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
 

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Text;
 
-using OblaLio.Commands.AdditiveManufacturing;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
 

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 
 using OblaLio.Collections;
-using OblaLio.Commands.AdditiveManufacturing;
 using OblaLio.UserInterface;
 using OblaLio.Geometry;
 

@@ -11,7 +11,6 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
     using OblaLio.Modeler.CurveEdgeTable;
     using OblaLio.Sketch;
     using OblaLio.UserInterface;
-    using OblaLio.UserInterface.SelectionFramework;
 
     /// <summary>
     /// Records fixing a specific gap between beam ends, using selection points gathered before the

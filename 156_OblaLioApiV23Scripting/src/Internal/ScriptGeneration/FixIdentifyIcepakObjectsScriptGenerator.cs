@@ -5,8 +5,6 @@ using OblaLio.Collections;
 using OblaLio.UserInterface;
 using OblaLio.Application.Science.Script;
 using OblaLio.Commands;
-using OblaLio.CommonCore.Script;
-using OblaLio.Nom;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {

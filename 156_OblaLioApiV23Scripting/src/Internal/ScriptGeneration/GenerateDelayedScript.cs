@@ -1,10 +1,7 @@
 using OblaLio.Api.V23.Scripting.Commands;
 using Accuracy = OblaLio.Api.V23.Geometry.Accuracy;
-using OblaLio.Api.V23.Geometry.IntersectionUtilities;
 using OblaLio.Collections;
-using OblaLio.Commands.Scripting;
 using OblaLio.Commands.Script;
-using OblaLio.Diagnostics;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Modeler.Properties;

@@ -7,12 +7,8 @@ using OblaLio.Display;
 using OblaLio.Geometry;
 using OblaLio.Inference;
 using OblaLio.Modeler;
-using OblaLio.Modeler.Behaviors;
-using OblaLio.Nom;
 using OblaLio.Sketch;
-using OblaLio.Sketch.Behaviors;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Behaviors;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {

@@ -1,6 +1,5 @@
 using System.Text;
 using OblaLio.Api.Scripting;
-using OblaLio.Forces.Internal;
 using OblaLio.UserInterface;
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {

@@ -1,7 +1,6 @@
 using System;
 using OblaLio.Api.Scripting;
 using OblaLio.Inference;
-using OblaLio.Inference.Options;
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
     public class PowerSelectionBodyRelationScriptGenerator : ScriptGenerator<BodyRelationScripter>

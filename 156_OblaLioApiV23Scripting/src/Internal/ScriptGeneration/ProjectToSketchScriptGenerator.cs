@@ -4,7 +4,6 @@ using OblaLio.Api.Scripting;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 using OblaLio.Commands;
 using OblaLio.Api.V23.Scripting.Helpers;
-using OblaLio.Api.V23.Scripting.Sketch;
 using OblaLio.Geometry;
 using OblaLio.Api.V23.Geometry;
 using OblaLio.UserInterface;

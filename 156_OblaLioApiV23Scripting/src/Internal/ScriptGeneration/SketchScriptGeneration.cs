@@ -9,26 +9,15 @@ using OblaLio.Api.Scripting;
 using OblaLio.Api.V23.Scripting.Commands;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 using OblaLio.Commands;
-using OblaLio.Commands.CommandTransactions;
 using OblaLio.Commands.Script;
-using OblaLio.Commands.Script.Transactions;
 using OblaLio.Display;
 using OblaLio.Geometry;
-using OblaLio.GraphicsSystem;
-using OblaLio.InferenceSystem.V23;
 using OblaLio.Modeler;
-using OblaLio.Modeler.Transactions;
-using OblaLio.PlaneBasedSelection;
-using OblaLio.PlaneBasedSelection.V11;
 using OblaLio.Presentation;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
 using OblaLio;
-using OblaLio.Hops;
 using OblaLio.Collections;
-using OblaLio.Commands.Defeaturing;
-using OblaLio.Commands.Workpiece;
-using OblaLio.Utility;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {

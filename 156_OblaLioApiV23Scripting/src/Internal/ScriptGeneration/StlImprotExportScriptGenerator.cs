@@ -8,7 +8,6 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
     using OblaLio.Api.Scripting;
     using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
     using OblaLio.Commands;
-    using OblaLio.Commands.AdditiveManufacturing;
     using OblaLio.Geometry;
     using OblaLio.UserInterface;
 

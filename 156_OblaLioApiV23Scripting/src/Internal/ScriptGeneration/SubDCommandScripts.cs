@@ -1,4 +1,3 @@
-using OblaLio.Api.V23.Scripting.Internal.Utility;
 using OblaLio.Api.Scripting;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;

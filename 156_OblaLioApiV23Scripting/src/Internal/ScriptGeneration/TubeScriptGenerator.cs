@@ -1,10 +1,7 @@
 using System.Text;
 using OblaLio.Api.Scripting;
-using OblaLio.Basic;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
-using OblaLio.Framework.Composite.Transactions;
-using OblaLio.Framework.Properties;
 using OblaLio.UserInterface;
 using OblaLio.Api.V23.Scripting.Commands;
 

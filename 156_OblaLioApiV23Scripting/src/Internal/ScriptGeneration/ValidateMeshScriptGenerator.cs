@@ -1,29 +1,17 @@
 using System.Text;
 using OblaLio.Api.Scripting;
 using OblaLio.Geometry;
-using OblaLio.Commands.CommandTransactions;
 using OblaLio.Api.V23.Scripting.Commands;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
-using OblaLio.Commands.Script.Transactions;
 using OblaLio.Display;
-using OblaLio.GraphicsSystem;
 using OblaLio.Inference;
-using OblaLio.InferenceSystem;
-using OblaLio.InferenceSystem.V23;
 using OblaLio.Mesh;
 using OblaLio.Modeler;
-using OblaLio.Modeler.Behaviors;
-using OblaLio.Nom;
-using OblaLio.PlaneBasedSelection;
-using OblaLio.PlaneBasedSelection.V11;
 using OblaLio.Presentation;
-using OblaLio.Selection;
 using OblaLio.Sketch;
-using OblaLio.Sketch.Behaviors;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Behaviors;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {

@@ -1,7 +1,5 @@
 using System;
 using OblaLio.Api.Scripting;
-using OblaLio.Command;
-using OblaLio.Commands.ScriptObject;
 using System.Text;
 using OblaLio.UserInterface;
 

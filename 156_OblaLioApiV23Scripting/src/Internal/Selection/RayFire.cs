@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using OblaLio.UserInterface;
 using OblaLio.Api.V23.Geometry;
-using OblaLio.Commands.Scripting;
 
 namespace OblaLio.Api.V23.Scripting.Internal.Selection
 {

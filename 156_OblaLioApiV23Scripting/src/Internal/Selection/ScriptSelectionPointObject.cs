@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Api.Scripting;
-using OblaLio.Api.V23.Scripting.Internal.Variables;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Internal.Selection

@@ -1,13 +1,11 @@
 using System.Collections.Generic;
 using OblaLio.Api.V23.Unsupported;
-using OblaLio.Api.V23.Moniker;
 using OblaLio.Api.V23.Geometry;
 using System.Linq;
 using OblaLio.Api.V23.Scripting.Internal;
 using OblaLio.Api.V23.Modeler;
-using OblaLio.Api.V23.Private.Wrappers;
 
-namespace OblaLio.Api.V23.Scripting.Internal.Selection
+namespace OblaLio.Api.V23.Scripting.Selection
 {
     public static class SelectionMethods
     {
@@ -28,6 +26,14 @@ namespace OblaLio.Api.V23.Scripting.Internal.Selection
         public static ICollection<OblaLio.IEvaluation> TryGetEvaluations(this ISelection selection)
         {
             return DocObjectGeneral.Unwrap("docObjects", ((IScriptSelection)selection).Items.Where(i => !((IDeletable)i).IsDeleted).ToList());
+        }
+
+        /// <summary>
+        /// The modeler faces of the design faces among the selection's items that are not deleted.
+        /// </summary>
+        public static List<OblaLio.Modeler.IFace> TryGetFaces(this ISelection selection)
+        {
+            return selection.TryGetEvaluations().OfType<OblaLio.IDesignFace>().Select(face => face.ModelerFace).ToList();
         }
 
         /// <summary>
