@@ -1,3 +1,4 @@
+using System;
 using OblaLio.Api.V23.Scripting;
 using OblaLio.Collections;
 using OblaLio.Inference;
@@ -99,6 +100,17 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
     /// </summary>
     public static class SearchCriteriaHelper
     {
+        /// <summary>
+        /// Converts a search criteria value to the inference enum of the same member name, as
+        /// ScriptingHelper.ConvertEnum does.
+        /// </summary>
+        public static T1 ConvertEnum<T1, T2>(this T2 from)
+            where T1 : struct, IConvertible
+            where T2 : struct, IConvertible
+        {
+            return Internal.ScriptingHelper.ConvertEnum<T1, T2>(from);
+        }
+
         /// <summary>
         /// Gets the Scripting version of the comparison object.
         /// </summary>
