@@ -1,6 +1,5 @@
 using System;
 
-using OblaLio.Api.V20.Geometry;
 
 
 

@@ -478,12 +478,12 @@ namespace OblaLio.Api.V23
         #region IDesignBody Members
         public Moniker<DesignBody> Moniker
         {
-            get { return Api.V23.Moniker<DesignBody>.GetMoniker(this.Subject); }
+            get { return global::OblaLio.Api.V23.Moniker<DesignBody>.GetMoniker(this.Subject); }
         }
 
         Moniker<IDesignBody> IDesignBody.Moniker
         {
-            get { return Api.V23.Moniker<IDesignBody>.GetMoniker(this.Subject); }
+            get { return global::OblaLio.Api.V23.Moniker<IDesignBody>.GetMoniker(this.Subject); }
         }
 
         DesignBody IDesignBody.Master

@@ -883,7 +883,7 @@ namespace OblaLio.Api.V23
         private static bool IsDummyObject(IEvaluation obj)
         {
             return obj is OblaLio.Model.Display.INamedView &&
-                Api.V23.PartHelper.IsDummyObject((OblaLio.Model.Display.INamedView)obj);
+                global::OblaLio.Api.V23.PartHelper.IsDummyObject((OblaLio.Model.Display.INamedView)obj);
         }
 
         /// <summary>

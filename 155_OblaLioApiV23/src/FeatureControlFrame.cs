@@ -123,13 +123,13 @@ namespace OblaLio.Api.V23
                 switch (matCondGroup.Value[0])
                 {
                 case MaximumMaterialChar:
-                    materialCondition = Api.V23.MaterialCondition.MMC;
+                    materialCondition = global::OblaLio.Api.V23.MaterialCondition.MMC;
                     break;
                 case LeastMaterialChar:
-                    materialCondition = Api.V23.MaterialCondition.LMC;
+                    materialCondition = global::OblaLio.Api.V23.MaterialCondition.LMC;
                     break;
                 case RegardlessOfFeatureSizeChar:
-                    materialCondition = Api.V23.MaterialCondition.RFS;
+                    materialCondition = global::OblaLio.Api.V23.MaterialCondition.RFS;
                     break;
                 default:
                     return TryGetHelper.Failed(out diametric, out tolerance, out materialCondition, out projectedZone);

@@ -112,7 +112,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             IDimension createdDimension = (cmd.CreatedDimension as IEvaluationWithDimensionCurve).Dimension;
             // The edit runs only when a value was given and it differs from the created value by
             // more than LinearResolution. This avoids a redundant solve and a second undo step.
-            if (dimValue != null && Math.Abs(createdDimension.Value - dimValue.Value) > Api.V23.Geometry.Accuracy.LinearResolution)
+            if (dimValue != null && Math.Abs(createdDimension.Value - dimValue.Value) > global::OblaLio.Api.V23.Geometry.Accuracy.LinearResolution)
             {
                 success = (new EditDCMDimensionCommandInitializer(OblaLio.UserInterface.InteractionWindow.ActiveWindow.RootContext, (double)dimValue, (cmd.CreatedDimension as IEvaluationWithDimensionCurve).Dimension)).Execute();
             }
@@ -229,7 +229,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 proxy.Delete();
                 throw new ArgumentException("Could not generate dimension from selections");
             }
-            if (dimValue != null && Math.Abs(dimension.Value - dimValue.Value) > Api.V23.Geometry.Accuracy.LinearResolution)
+            if (dimValue != null && Math.Abs(dimension.Value - dimValue.Value) > global::OblaLio.Api.V23.Geometry.Accuracy.LinearResolution)
             {
                 success = (new EditDCMDimensionCommandInitializer(OblaLio.UserInterface.InteractionWindow.ActiveWindow.RootContext, (double) dimValue, dimension)).Execute();
             }
@@ -282,7 +282,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 
             // The edit reuses the dimension just created, and the same tolerance rule applies.
             IDimension createdDimension = (cmd.CreatedDimension as IEvaluationWithDimensionCurve).Dimension;
-            if (dimValue != null && Math.Abs(createdDimension.Value - dimValue.Value) > Api.V23.Geometry.Accuracy.LinearResolution)
+            if (dimValue != null && Math.Abs(createdDimension.Value - dimValue.Value) > global::OblaLio.Api.V23.Geometry.Accuracy.LinearResolution)
             {
                 success = (new EditDCMDimensionCommandInitializer(OblaLio.UserInterface.InteractionWindow.ActiveWindow.RootContext, (double)dimValue, (cmd.CreatedDimension as IEvaluationWithDimensionCurve).Dimension)).Execute();
             }
@@ -355,7 +355,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             // comes before the value edit, so the edit applies to the radius form.
             ChangeDiaRadDimensionTypeCommand.Execute(OblaLio.UserInterface.InteractionWindow.ActiveWindow.GetActiveContext<IRootContext>(), createdProxy as IDimensionPresentation, dimensionFake, DimType.Radius);
 
-            if (dimValue != null && Math.Abs(dimensionFake.Value - dimValue.Value) > Api.V23.Geometry.Accuracy.LinearResolution)
+            if (dimValue != null && Math.Abs(dimensionFake.Value - dimValue.Value) > global::OblaLio.Api.V23.Geometry.Accuracy.LinearResolution)
             {
                 success = (new EditDCMDimensionCommandInitializer(OblaLio.UserInterface.InteractionWindow.ActiveWindow.RootContext, (double) dimValue, dimensionFake)).Execute();
             }
@@ -407,7 +407,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             // The created diameter dimension's Value is compared with half the requested value, so
             // the stored value is taken to be a radius. For example, dimValue 10 is compared with
             // 5, and the edit runs only when they differ by more than LinearResolution.
-            if (dimValue != null && Math.Abs(createdDimension.Value - dimValue.Value / 2) > Api.V23.Geometry.Accuracy.LinearResolution)
+            if (dimValue != null && Math.Abs(createdDimension.Value - dimValue.Value / 2) > global::OblaLio.Api.V23.Geometry.Accuracy.LinearResolution)
             {
                 success = (new EditDCMDimensionCommandInitializer(OblaLio.UserInterface.InteractionWindow.ActiveWindow.RootContext, (double)dimValue, (cmd.CreatedDimension as IEvaluationWithDimensionCurve).Dimension)).Execute();
             }
@@ -475,7 +475,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             // is read after the type change.
             ChangeDiaRadDimensionTypeCommand.Execute(OblaLio.UserInterface.InteractionWindow.ActiveWindow.GetActiveContext<IRootContext>(), createdProxy as IDimensionPresentation, dimensionFake, DimType.Diameter);
 
-            if (dimValue != null && Math.Abs(dimensionFake.Value - dimValue.Value) > Api.V23.Geometry.Accuracy.LinearResolution)
+            if (dimValue != null && Math.Abs(dimensionFake.Value - dimValue.Value) > global::OblaLio.Api.V23.Geometry.Accuracy.LinearResolution)
             {
                 success = (new EditDCMDimensionCommandInitializer(OblaLio.UserInterface.InteractionWindow.ActiveWindow.RootContext, (double)dimValue, dimensionFake)).Execute();
             }
@@ -525,7 +525,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 
             IDimension createdDimension = (cmd.CreatedDimension as IEvaluationWithDimensionCurve).Dimension;
             // The arc-length value is compared in length units within LinearResolution.
-            if (dimValue != null && Math.Abs(createdDimension.Value - dimValue.Value) > Api.V23.Geometry.Accuracy.LinearResolution)
+            if (dimValue != null && Math.Abs(createdDimension.Value - dimValue.Value) > global::OblaLio.Api.V23.Geometry.Accuracy.LinearResolution)
             {
                 success = (new EditDCMDimensionCommandInitializer(OblaLio.UserInterface.InteractionWindow.ActiveWindow.RootContext, (double)dimValue, (cmd.CreatedDimension as IEvaluationWithDimensionCurve).Dimension)).Execute();
             }
@@ -594,7 +594,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 throw new ArgumentException("Could not generate dimension from selections");
             }
 
-            if (dimValue != null && Math.Abs(dimensionFake.Value - dimValue.Value) > Api.V23.Geometry.Accuracy.LinearResolution)
+            if (dimValue != null && Math.Abs(dimensionFake.Value - dimValue.Value) > global::OblaLio.Api.V23.Geometry.Accuracy.LinearResolution)
             {
                 success = (new EditDCMDimensionCommandInitializer(OblaLio.UserInterface.InteractionWindow.ActiveWindow.RootContext, (double)dimValue, dimensionFake)).Execute();
             }
@@ -705,7 +705,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             success = cmd.Execute();
 
             IDimension createdDimension = (cmd.CreatedDimension as IEvaluationWithDimensionCurve).Dimension;
-            if (dimValue != null && Math.Abs(createdDimension.Value - dimValue.Value) > Api.V23.Geometry.Accuracy.LinearResolution)
+            if (dimValue != null && Math.Abs(createdDimension.Value - dimValue.Value) > global::OblaLio.Api.V23.Geometry.Accuracy.LinearResolution)
             {
                 success = (new EditDCMDimensionCommandInitializer(OblaLio.UserInterface.InteractionWindow.ActiveWindow.RootContext, (double)dimValue, (cmd.CreatedDimension as IEvaluationWithDimensionCurve).Dimension)).Execute();
             }
@@ -818,7 +818,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 
             // When a value was requested but the solver produced a different one, the dimension is
             // edited to the requested value.
-            if (dimValue != null && Math.Abs(dimensionFake.Value - dimValue.Value) > Api.V23.Geometry.Accuracy.LinearResolution)
+            if (dimValue != null && Math.Abs(dimensionFake.Value - dimValue.Value) > global::OblaLio.Api.V23.Geometry.Accuracy.LinearResolution)
             {
                 success = (new EditDCMDimensionCommandInitializer(OblaLio.UserInterface.InteractionWindow.ActiveWindow.RootContext, (double)dimValue, dimensionFake)).Execute();
             }
@@ -917,7 +917,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             IDimension createdDimension = (cmd.CreatedDimension as IEvaluationWithDimensionCurve).Dimension;
             // Angle values are compared within AngularResolution, not LinearResolution, because
             // the value is in angle units.
-            if (dimValue != null && Math.Abs(createdDimension.Value - dimValue.Value) > Api.V23.Geometry.Accuracy.AngularResolution)
+            if (dimValue != null && Math.Abs(createdDimension.Value - dimValue.Value) > global::OblaLio.Api.V23.Geometry.Accuracy.AngularResolution)
             {
                 success = (new EditDCMDimensionCommandInitializer(OblaLio.UserInterface.InteractionWindow.ActiveWindow.RootContext, (double)dimValue, (cmd.CreatedDimension as IEvaluationWithDimensionCurve).Dimension)).Execute();
             }
@@ -1047,7 +1047,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 throw new ArgumentException("Could not generate dimension from selections");
             }
 
-            if (dimValue != null && Math.Abs(dimensionFake.Value - dimValue.Value) > Api.V23.Geometry.Accuracy.LinearResolution)
+            if (dimValue != null && Math.Abs(dimensionFake.Value - dimValue.Value) > global::OblaLio.Api.V23.Geometry.Accuracy.LinearResolution)
             {
                 success = (new EditDCMDimensionCommandInitializer(OblaLio.UserInterface.InteractionWindow.ActiveWindow.RootContext, (double)dimValue, dimensionFake)).Execute();
             }
@@ -1078,7 +1078,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 
             // A value already equal within length tolerance returns success without running any
             // command.
-            if (Api.V23.Geometry.Accuracy.EqualLengths(dimension.Value, newValue))
+            if (global::OblaLio.Api.V23.Geometry.Accuracy.EqualLengths(dimension.Value, newValue))
                 return new CommandResult(true);
 
             bool success = false;

@@ -45,7 +45,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 parent = Window.ActiveWindow.ActiveContext.ActivePart.Master;
             }
 
-            var body = Api.V23.Modeler.Body.ExtrudeProfile(profile, distance);
+            var body = global::OblaLio.Api.V23.Modeler.Body.ExtrudeProfile(profile, distance);
             // The body is named "Solid" unless a name is given.
             var designBody = DesignBody.Create(parent, name ?? "Solid", body);
 

@@ -49,7 +49,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 
             // The curves are copied into a list for the modeler. The body is named "Surface"
             // unless a name is given.
-            var body = Api.V23.Modeler.Body.CreatePlanarBody(plane, curves.ToList());
+            var body = global::OblaLio.Api.V23.Modeler.Body.CreatePlanarBody(plane, curves.ToList());
             var designBody = DesignBody.Create(parent, name ?? "Surface", body);
 
             var commandInfo = new TempCommandInfo();

@@ -66,7 +66,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 			// If no datum is active for sketching, constraint sketching is started so the command
 			// has one.
 			if (OblaLio.UserInterface.InteractionWindow.ActiveWindow.ActiveDatumForSketching == null)
-                Api.V23.Scripting.Helpers.SketchHelper.StartConstraintSketching();
+                global::OblaLio.Api.V23.Scripting.Helpers.SketchHelper.StartConstraintSketching();
 
             // Example: (2, 3) becomes the 3D point the plane evaluates at U = 2, V = 3.
             var point = plane.Evaluate(new OblaLio.Geometry.ParamUV(point2d.X, point2d.Y)).Point;

@@ -25,7 +25,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 throw new ArgumentException("Must have an active sketch plane");
 
 			if (OblaLio.UserInterface.InteractionWindow.ActiveWindow.ActiveDatumForSketching == null)
-                Api.V23.Scripting.Helpers.SketchHelper.StartConstraintSketching();
+                global::OblaLio.Api.V23.Scripting.Helpers.SketchHelper.StartConstraintSketching();
             bool wasSuccessful = false;
 
 			var interactionContext = OblaLio.UserInterface.InteractionWindow.ActiveWindow.GetActiveContext<OblaLio.UserInterface.IInteractionContext>();
@@ -48,7 +48,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 throw new ArgumentException("Must have an active sketch plane");
 
 			if (OblaLio.UserInterface.InteractionWindow.ActiveWindow.ActiveDatumForSketching == null)
-                Api.V23.Scripting.Helpers.SketchHelper.StartConstraintSketching();
+                global::OblaLio.Api.V23.Scripting.Helpers.SketchHelper.StartConstraintSketching();
 
             // Each UV direction is evaluated as a plane point, and that point's 3D coordinates
             // become the direction.

@@ -21,7 +21,7 @@ namespace OblaLio.Api.V23.Scripting.Extensions
         /// <param name="desCurve"></param>
         /// <param name="parameter">The curve parameter to evaluate.</param>
         /// <returns>The <see cref="CurveEvaluation"/>.</returns>
-        public static CurveEvaluation Evaluate(this Scripting.IDesignCurve desCurve, double parameter)
+        public static CurveEvaluation Evaluate(this IDesignCurve desCurve, double parameter)
         {
             // The parameter is passed as is to the curve geometry, so it must lie in the curve's
             // own parameter range, not 0 to 1.
@@ -153,7 +153,7 @@ namespace OblaLio.Api.V23.Scripting.Extensions
         /// var connections = curve.GetNeighbors();
         /// </code>
         /// </example>
-        public static IList<IDesignCurve> GetNeighbors(this Scripting.IDesignCurve designCurve)
+        public static IList<IDesignCurve> GetNeighbors(this IDesignCurve designCurve)
         {
             // Curves that are not sketch curves return null from this method.
             var sketchCurve = designCurve.Unwrap("curve");

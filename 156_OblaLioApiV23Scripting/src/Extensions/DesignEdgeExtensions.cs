@@ -24,7 +24,7 @@ namespace OblaLio.Api.V23.Scripting.Extensions
         /// <param name="desEdge"></param>
         /// <param name="parameter">The curve parameter to evaluate.</param>
         /// <returns>The <see cref="CurveEvaluation"/>.</returns>
-        public static CurveEvaluation Evaluate(this Scripting.IDesignEdge desEdge, double parameter)
+        public static CurveEvaluation Evaluate(this IDesignEdge desEdge, double parameter)
         {
             // The parameter is in the edge curve's own parameter space, not a 0 to 1 proportion.
             return desEdge.Shape.Geometry.Evaluate(parameter);
@@ -35,7 +35,7 @@ namespace OblaLio.Api.V23.Scripting.Extensions
         /// </summary>
         /// <param name="desEdge"></param>
         /// <returns>The <see cref="Interval"/> of the curve.</returns>
-        public static Interval GetInterval(this Scripting.IDesignEdge desEdge)
+        public static Interval GetInterval(this IDesignEdge desEdge)
         {
             // Returns the edge's parameter interval, as used by EvalProportion.
             return desEdge.Shape.Bounds;
@@ -49,7 +49,7 @@ namespace OblaLio.Api.V23.Scripting.Extensions
         /// <returns>The <see cref="CurveEvaluation"/>.</returns>
         /// <remarks>Use this when the curve's real parameters are unknown.
         /// This is useful when you want to get the midpoint of the curve.</remarks>
-        public static CurveEvaluation EvalProportion(this Scripting.IDesignEdge desEdge, double parameter)
+        public static CurveEvaluation EvalProportion(this IDesignEdge desEdge, double parameter)
         {
             // Proportion p maps to Start + Span * p; for bounds 0 to 10, 0.25 gives 2.5. The value
             // is not clamped.
@@ -65,7 +65,7 @@ namespace OblaLio.Api.V23.Scripting.Extensions
         /// <param name="desEdge"></param>
         /// <returns>The <see cref="CurveEvaluation"/>.</returns>
         /// <remarks>Use this method to get the starting point of the curve.</remarks>
-        public static CurveEvaluation EvalStart(this Scripting.IDesignEdge desEdge)
+        public static CurveEvaluation EvalStart(this IDesignEdge desEdge)
         {
             // Proportion 0 is the start of the parameter interval.
             return desEdge.EvalProportion(0);
@@ -77,7 +77,7 @@ namespace OblaLio.Api.V23.Scripting.Extensions
         /// <param name="desEdge"></param>
         /// <returns>The <see cref="CurveEvaluation"/>.</returns>
         /// <remarks>Use this method to get the midpoint of the curve.</remarks>
-        public static CurveEvaluation EvalMid(this Scripting.IDesignEdge desEdge)
+        public static CurveEvaluation EvalMid(this IDesignEdge desEdge)
         {
             // Proportion 0.5 is the parameter midpoint, not necessarily the length midpoint.
             return desEdge.EvalProportion(0.5);
@@ -89,7 +89,7 @@ namespace OblaLio.Api.V23.Scripting.Extensions
         /// <param name="desEdge"></param>
         /// <returns>The <see cref="CurveEvaluation"/>.</returns>
         /// <remarks>Use this method to get the ending point of the curve.</remarks>
-        public static CurveEvaluation EvalEnd(this Scripting.IDesignEdge desEdge)
+        public static CurveEvaluation EvalEnd(this IDesignEdge desEdge)
         {
             // Proportion 1 is the end of the parameter interval.
             return desEdge.EvalProportion(1);
@@ -105,7 +105,7 @@ namespace OblaLio.Api.V23.Scripting.Extensions
         /// The start/end points of the edges along the spline are the nodes.
         /// All the edges connecting one point and another concatenated together
         /// form an edge.</remarks>
-        public static IList<IList<IDesignEdge>> GetConnections(this Scripting.IDesignEdge designEdge)
+        public static IList<IList<IDesignEdge>> GetConnections(this IDesignEdge designEdge)
         {
             // Unwrap yields the nominal edge; a null result makes the method return null.
             var nomEdge = designEdge.Unwrap("face");
@@ -123,7 +123,7 @@ namespace OblaLio.Api.V23.Scripting.Extensions
         /// </summary>
         /// <param name="seedEdge">The designEdge being connected.</param>
         /// <returns>An <see cref="IList{T}"/> of <see cref="IDesignEdge"/> with tangent edges in it.</returns>
-        public static IList<IDesignEdge> GetTangentChain(this Scripting.IDesignEdge seedEdge)
+        public static IList<IDesignEdge> GetTangentChain(this IDesignEdge seedEdge)
         {
             // A null result from Unwrap is passed back to the caller as null.
             var nomEdge = seedEdge.Unwrap("face");
@@ -141,7 +141,7 @@ namespace OblaLio.Api.V23.Scripting.Extensions
         /// <param name="designEdge"></param>
         /// <param name="index">The index of the edge.</param>
         /// <returns>An <see cref="IList{T}"/> of <see cref="IDesignEdge"/> with the connected edges in it.</returns>
-        public static IList<IDesignEdge> GetConnection(this Scripting.IDesignEdge designEdge, int index)
+        public static IList<IDesignEdge> GetConnection(this IDesignEdge designEdge, int index)
         {
             // Null is returned when the edge cannot be unwrapped.
             var nomEdge = designEdge.Unwrap("face");

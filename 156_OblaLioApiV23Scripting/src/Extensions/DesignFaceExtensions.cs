@@ -134,7 +134,7 @@ namespace OblaLio.Api.V23.Scripting.Extensions
         /// var faceNormal = face.GetFaceNormal(0.5, 0.5);
         /// </code>
         /// </example>
-        public static ICollection<ITrimmedCurve> GetIsoCurves(this Scripting.IDesignFace desFace, bool uDirCurve, double proportion)
+        public static ICollection<ITrimmedCurve> GetIsoCurves(this IDesignFace desFace, bool uDirCurve, double proportion)
         {
             // The face is unwrapped with no null check, so a face that cannot be unwrapped fails
             // on the next line.
@@ -172,7 +172,7 @@ namespace OblaLio.Api.V23.Scripting.Extensions
         /// var faceNormal = face.GetFaceNormal(0.5, 0.5);
         /// </code>
         /// </example>
-        public static Point GetFacePoint(this Scripting.IDesignFace desFace, double proportionU, double proportionV)
+        public static Point GetFacePoint(this IDesignFace desFace, double proportionU, double proportionV)
         {
             // The proportions go to the modeller face's own EvalProportion; 0 to 1 spans the
             // face's parameter box.
@@ -196,7 +196,7 @@ namespace OblaLio.Api.V23.Scripting.Extensions
         /// var faceNormal = face.GetFaceNormal(0.5, 0.5);
         /// </code>
         /// </example>
-        public static Direction GetFaceNormal(this Scripting.IDesignFace desFace, double proportionU, double proportionV)
+        public static Direction GetFaceNormal(this IDesignFace desFace, double proportionU, double proportionV)
         {
             var nomFace = desFace.Unwrap("desFace");
 
@@ -225,7 +225,7 @@ namespace OblaLio.Api.V23.Scripting.Extensions
         /// var evalFace = face.Evaluate(3,9);
         /// </code>
         /// </example>
-        public static SurfaceEvaluation Evaluate(this Scripting.IDesignFace desFace, double parameterU, double parameterV)
+        public static SurfaceEvaluation Evaluate(this IDesignFace desFace, double parameterU, double parameterV)
         {
             // U and V are raw surface parameters, not proportions; use EvalProportion for 0 to 1
             // values.
@@ -242,7 +242,7 @@ namespace OblaLio.Api.V23.Scripting.Extensions
         /// <remarks>Use this when the surface's real parameters are unknown.
         /// This is useful when you want to get the middle of the surface.</remarks>
 
-        public static SurfaceEvaluation EvalProportion(this Scripting.IDesignFace desFace, double percentageU, double percentageV)
+        public static SurfaceEvaluation EvalProportion(this IDesignFace desFace, double percentageU, double percentageV)
         {
             // Proportions map linearly: for a U range of 1 to 3, 0.5 gives 1 + 2 * 0.5 = 2. Values
             // are not clamped.
@@ -258,7 +258,7 @@ namespace OblaLio.Api.V23.Scripting.Extensions
         /// </summary>
         /// <param name="seedFace">The face being connected.</param>
         /// <returns>An <see cref="IList{T}"/> of <see cref="IDesignFace"/> with tangent faces in it.</returns>
-        public static IList<IDesignFace> GetTangentChain(this Scripting.IDesignFace seedFace)
+        public static IList<IDesignFace> GetTangentChain(this IDesignFace seedFace)
         {
             // An unwrap result of null comes back to the caller as null.
             var nomFace = seedFace.Unwrap("face");
@@ -276,7 +276,7 @@ namespace OblaLio.Api.V23.Scripting.Extensions
         /// <param name="desFace"></param>
         /// <returns>The <see cref="SurfaceEvaluation"/>.</returns>
         /// <remarks>Use this method to get the starting point of the surface.</remarks>
-        public static SurfaceEvaluation EvalStart(this Scripting.IDesignFace desFace)
+        public static SurfaceEvaluation EvalStart(this IDesignFace desFace)
         {
             // Corner at the start of both U and V ranges.
             return desFace.EvalProportion(0, 0);
@@ -288,7 +288,7 @@ namespace OblaLio.Api.V23.Scripting.Extensions
         /// <param name="desFace"></param>
         /// <returns>The <see cref="SurfaceEvaluation"/>.</returns>
         /// <remarks>Use this method to get the midpoint of the surface.</remarks>
-        public static SurfaceEvaluation EvalMid(this Scripting.IDesignFace desFace)
+        public static SurfaceEvaluation EvalMid(this IDesignFace desFace)
         {
             // Parameter centre of the face, which is not necessarily the geometric centre.
             return desFace.EvalProportion(0.5, 0.5);
@@ -300,7 +300,7 @@ namespace OblaLio.Api.V23.Scripting.Extensions
         /// <param name="desFace"></param>
         /// <returns>The <see cref="SurfaceEvaluation"/>.</returns>
         /// <remarks>Use this method to get the ending point of the surface.</remarks>
-        public static SurfaceEvaluation EvalEnd(this Scripting.IDesignFace desFace)
+        public static SurfaceEvaluation EvalEnd(this IDesignFace desFace)
         {
             // Only U goes to its end; V stays at the start of its range (proportions 1 and 0).
             return desFace.EvalProportion(1, 0);
@@ -325,7 +325,7 @@ namespace OblaLio.Api.V23.Scripting.Extensions
         /// The start/end points of the faces along the spline are the nodes.
         /// All the faces connecting one point and another concatenated together
         /// form an edge.</remarks>
-        public static IList<IList<IDesignFace>> GetConnections(this Scripting.IDesignFace designFace)
+        public static IList<IList<IDesignFace>> GetConnections(this IDesignFace designFace)
         {
             // A face that cannot be unwrapped gives null, not an empty list.
             var nomFace = designFace.Unwrap("face");
@@ -344,7 +344,7 @@ namespace OblaLio.Api.V23.Scripting.Extensions
         /// <param name="designFace"></param>
         /// <param name="index">The index of the face.</param>
         /// <returns>An <see cref="IList{T}"/> of <see cref="IDesignFace"/> with the connected faces in it.</returns>
-        public static IList<IDesignFace> GetConnection(this Scripting.IDesignFace designFace, int index)
+        public static IList<IDesignFace> GetConnection(this IDesignFace designFace, int index)
         {
             // Null is returned when the face cannot be unwrapped.
             var nomFace = designFace.Unwrap("face");

@@ -39,7 +39,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                 if (def.SolidBodies != importOptionsSettings.SolidBodies ||
                     Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
                 {
-                    receiver.AppendLine("importOptions.SolidBodies = " + Internal.ScriptGeneration.ScriptingHelper.GenerateCodeForParameter(importOptionsSettings.SolidBodies));
+                    receiver.AppendLine("importOptions.SolidBodies = " + Internal.ScriptingHelper.GenerateCodeForParameter(importOptionsSettings.SolidBodies));
                 }
             }
 
@@ -49,87 +49,87 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
             if (def.SurfaceBodies != importOptionsSettings.SurfaceBodies ||
                 Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
             {
-                receiver.AppendLine("importOptions.SurfaceBodies = " + Internal.ScriptGeneration.ScriptingHelper.GenerateCodeForParameter(importOptionsSettings.SurfaceBodies));
+                receiver.AppendLine("importOptions.SurfaceBodies = " + Internal.ScriptingHelper.GenerateCodeForParameter(importOptionsSettings.SurfaceBodies));
             }
             if (def.LineBodies != importOptionsSettings.LineBodies ||
                 Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
             {
-                receiver.AppendLine("importOptions.LineBodies = " + Internal.ScriptGeneration.ScriptingHelper.GenerateCodeForParameter(importOptionsSettings.LineBodies));
+                receiver.AppendLine("importOptions.LineBodies = " + Internal.ScriptingHelper.GenerateCodeForParameter(importOptionsSettings.LineBodies));
             }
             if (def.Parameters != importOptionsSettings.Parameters ||
                 Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
             {
-                receiver.AppendLine("importOptions.Parameters = " + Internal.ScriptGeneration.ScriptingHelper.GenerateCodeForParameter(importOptionsSettings.Parameters));
+                receiver.AppendLine("importOptions.Parameters = " + Internal.ScriptingHelper.GenerateCodeForParameter(importOptionsSettings.Parameters));
             }
             if (def.ParameterKey != importOptionsSettings.ParameterKey ||
                 Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
             {
-                receiver.AppendLine("importOptions.ParameterKey = " + Internal.ScriptGeneration.ScriptingHelper.GenerateCodeForParameter(importOptionsSettings.ParameterKey));
+                receiver.AppendLine("importOptions.ParameterKey = " + Internal.ScriptingHelper.GenerateCodeForParameter(importOptionsSettings.ParameterKey));
             }
             if (def.NamedSelections != importOptionsSettings.NamedSelections ||
                 Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
             {
-                receiver.AppendLine("importOptions.NamedSelections = " + Internal.ScriptGeneration.ScriptingHelper.GenerateCodeForParameter(importOptionsSettings.NamedSelections));
+                receiver.AppendLine("importOptions.NamedSelections = " + Internal.ScriptingHelper.GenerateCodeForParameter(importOptionsSettings.NamedSelections));
             }
             if (def.NamedSelectionsKey != importOptionsSettings.NamedSelectionsKey ||
                 Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
             {
-                receiver.AppendLine("importOptions.NamedSelectionsKey = " + Internal.ScriptGeneration.ScriptingHelper.GenerateCodeForParameter(importOptionsSettings.NamedSelectionsKey));
+                receiver.AppendLine("importOptions.NamedSelectionsKey = " + Internal.ScriptingHelper.GenerateCodeForParameter(importOptionsSettings.NamedSelectionsKey));
             }
             if (def.Attributes != importOptionsSettings.Attributes ||
                 Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
             {
-                receiver.AppendLine("importOptions.Attributes = " + Internal.ScriptGeneration.ScriptingHelper.GenerateCodeForParameter(importOptionsSettings.Attributes));
+                receiver.AppendLine("importOptions.Attributes = " + Internal.ScriptingHelper.GenerateCodeForParameter(importOptionsSettings.Attributes));
             }
             if (def.AttributeKey != importOptionsSettings.AttributeKey ||
                 Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
             {
-                receiver.AppendLine("importOptions.AttributeKey = " + Internal.ScriptGeneration.ScriptingHelper.GenerateCodeForParameter(importOptionsSettings.AttributeKey));
+                receiver.AppendLine("importOptions.AttributeKey = " + Internal.ScriptingHelper.GenerateCodeForParameter(importOptionsSettings.AttributeKey));
             }
             if (def.MaterialProperties != importOptionsSettings.MaterialProperties ||
                 Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
             {
-                receiver.AppendLine("importOptions.MaterialProperties = " + Internal.ScriptGeneration.ScriptingHelper.GenerateCodeForParameter(importOptionsSettings.MaterialProperties));
+                receiver.AppendLine("importOptions.MaterialProperties = " + Internal.ScriptingHelper.GenerateCodeForParameter(importOptionsSettings.MaterialProperties));
             }
             if (def.AnalysisType != importOptionsSettings.AnalysisType ||
                 Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
             {
-                receiver.AppendLine("importOptions.AnalysisType = " + Internal.ScriptGeneration.ScriptingHelper.GenerateCodeForParameter(importOptionsSettings.AnalysisType));
+                receiver.AppendLine("importOptions.AnalysisType = " + Internal.ScriptingHelper.GenerateCodeForParameter(importOptionsSettings.AnalysisType));
             }
             if (def.UseAssociativity != importOptionsSettings.UseAssociativity ||
                 Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
             {
-                receiver.AppendLine("importOptions.UseAssociativity = " + Internal.ScriptGeneration.ScriptingHelper.GenerateCodeForParameter(importOptionsSettings.UseAssociativity));
+                receiver.AppendLine("importOptions.UseAssociativity = " + Internal.ScriptingHelper.GenerateCodeForParameter(importOptionsSettings.UseAssociativity));
             }
             if (def.CoordinateSystems != importOptionsSettings.CoordinateSystems ||
                 Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
             {
-                receiver.AppendLine("importOptions.CoordinateSystems = " + Internal.ScriptGeneration.ScriptingHelper.GenerateCodeForParameter(importOptionsSettings.CoordinateSystems));
+                receiver.AppendLine("importOptions.CoordinateSystems = " + Internal.ScriptingHelper.GenerateCodeForParameter(importOptionsSettings.CoordinateSystems));
             }
             if (def.CoordinateSystemKey != importOptionsSettings.CoordinateSystemKey ||
                 Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
             {
-                receiver.AppendLine("importOptions.CoordinateSystemKey = " + Internal.ScriptGeneration.ScriptingHelper.GenerateCodeForParameter(importOptionsSettings.CoordinateSystemKey));
+                receiver.AppendLine("importOptions.CoordinateSystemKey = " + Internal.ScriptingHelper.GenerateCodeForParameter(importOptionsSettings.CoordinateSystemKey));
             }
             if (def.WorkPoints != importOptionsSettings.WorkPoints ||
                 Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
             {
-                receiver.AppendLine("importOptions.WorkPoints = " + Internal.ScriptGeneration.ScriptingHelper.GenerateCodeForParameter(importOptionsSettings.WorkPoints));
+                receiver.AppendLine("importOptions.WorkPoints = " + Internal.ScriptingHelper.GenerateCodeForParameter(importOptionsSettings.WorkPoints));
             }
             if (def.ImportUsingInstances != importOptionsSettings.ImportUsingInstances ||
                 Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
             {
-                receiver.AppendLine("importOptions.ImportUsingInstances = " + Internal.ScriptGeneration.ScriptingHelper.GenerateCodeForParameter(importOptionsSettings.ImportUsingInstances));
+                receiver.AppendLine("importOptions.ImportUsingInstances = " + Internal.ScriptingHelper.GenerateCodeForParameter(importOptionsSettings.ImportUsingInstances));
             }
             if (def.SmartCadUpdate != importOptionsSettings.SmartCadUpdate ||
                 Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
             {
-                receiver.AppendLine("importOptions.SmartCadUpdate = " + Internal.ScriptGeneration.ScriptingHelper.GenerateCodeForParameter(importOptionsSettings.SmartCadUpdate));
+                receiver.AppendLine("importOptions.SmartCadUpdate = " + Internal.ScriptingHelper.GenerateCodeForParameter(importOptionsSettings.SmartCadUpdate));
             }
             if (def.MixedImportResolution != importOptionsSettings.MixedImportResolution ||
                 Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
             {
-                receiver.AppendLine("importOptions.MixedImportResolution = " + Internal.ScriptGeneration.ScriptingHelper.GenerateCodeForParameter(importOptionsSettings.MixedImportResolution));
+                receiver.AppendLine("importOptions.MixedImportResolution = " + Internal.ScriptingHelper.GenerateCodeForParameter(importOptionsSettings.MixedImportResolution));
             }
 
             // The result ends with a newline, so the caller's AppendLine leaves a blank line

@@ -1,0 +1,10 @@
+namespace OblaLio.Api.V23
+{
+    /// <summary>
+    /// A datum point occurrence in a part.
+    /// </summary>
+    public interface IDatumPoint : IDocObject, IKeepAliveObject, IHasDocument, IDeletable, ITransformable
+    {
+        IPart Parent { get; }
+    }
+}
