@@ -6,9 +6,5 @@ namespace OblaLio.Api.V23
         /// Hides IDesignCurveParent.Curves with a concrete DesignCurve element type.
         /// </summary>
         new System.Collections.Generic.ICollection<DesignCurve> Curves { get; }
-        /// <summary>
-        /// Hides IDesignCurveParent.CurveGroups in the same way.
-        /// </summary>
-        new System.Collections.Generic.ICollection<DesignCurveGroup> CurveGroups { get; }
     }
 }
