@@ -11,18 +11,12 @@ namespace OblaLio.Api.V23.Scripting.Commands
 	using OblaLio.Api.V23.Scripting;
 	using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 	using OblaLio.Api.V23.Scripting.Commands.CommandResults;
-	using OblaLio.Api.V23.Scripting.Commands.CommandValues;
-	using OblaLio.Api.V23.Scripting.Displays.Objects;
-	using OblaLio.Api.V23.Scripting.Documents;
 	using OblaLio.Api.V23.Scripting.Helpers;
 	using OblaLio.Api.V23.Scripting.Internal;
-	using OblaLio.Api.V23.Scripting.Measurement;
-	using OblaLio.Api.V23.Scripting.Measurement.ElementMeasures;
 	using OblaLio.Api.V23.Scripting.Selection;
 	using OblaLio.Collections;
 	using OblaLio.Commands;
 	using OblaLio.Commands.Script;
-	using OblaLio.Commands.ScriptObject.V1;
 
 	/// <summary>
 	/// PlanarBody API
@@ -55,7 +49,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 
             // The curves are copied into a list for the modeler. The body is named "Surface"
             // unless a name is given.
-            var body = Api.V23.Modeler.Body.CreatePlanarBody(plane, curves.ToList());
+            var body = global::OblaLio.Api.V23.Modeler.Body.CreatePlanarBody(plane, curves.ToList());
             var designBody = DesignBody.Create(parent, name ?? "Surface", body);
 
             var commandInfo = new TempCommandInfo();

@@ -1,5 +1,4 @@
 using System;
-using OblaLio.Api.V23.Commands;
 using OblaLio.Scripting;
 using OblaLio.Api.V23.Scripting.Helpers;
 
@@ -26,7 +25,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 throw new ArgumentException("Must have an active sketch plane");
 
 			if (OblaLio.UserInterface.InteractionWindow.ActiveWindow.ActiveDatumForSketching == null)
-                Api.V23.Scripting.Helpers.SketchHelper.StartConstraintSketching();
+                global::OblaLio.Api.V23.Scripting.Helpers.SketchHelper.StartConstraintSketching();
             bool wasSuccessful = false;
 
 			var interactionContext = OblaLio.UserInterface.InteractionWindow.ActiveWindow.GetActiveContext<OblaLio.UserInterface.IInteractionContext>();
@@ -49,7 +48,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 throw new ArgumentException("Must have an active sketch plane");
 
 			if (OblaLio.UserInterface.InteractionWindow.ActiveWindow.ActiveDatumForSketching == null)
-                Api.V23.Scripting.Helpers.SketchHelper.StartConstraintSketching();
+                global::OblaLio.Api.V23.Scripting.Helpers.SketchHelper.StartConstraintSketching();
 
             // Each UV direction is evaluated as a plane point, and that point's 3D coordinates
             // become the direction.
