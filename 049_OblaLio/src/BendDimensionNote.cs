@@ -6,7 +6,6 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.SessionCore;
 using OblaLio.UserInterface;
-using static OblaLio.Task.TaskOptions;
 
 
 

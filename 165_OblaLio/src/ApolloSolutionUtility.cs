@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Apollo.UI;
 using ApolloAdapter;
 using OblaLio;
 using OblaLio.Collections;

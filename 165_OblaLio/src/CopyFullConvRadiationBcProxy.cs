@@ -1,7 +1,5 @@
 using System;
 using ApolloSolutionDefinitionManaged;
-using Nom;
-using SRNominal.Isolated;
 using UnitsNet;
 
 namespace OblaLio

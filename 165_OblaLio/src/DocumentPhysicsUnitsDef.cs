@@ -1,13 +1,9 @@
 #pragma warning disable 1591
 using System;
 using ApolloAdapter;
-using DmCore;
-using DocModelMeshManaged.Definition;
-using DocEditEnvironment;
 using System.Runtime.Serialization;
 using OblaLio.PhysicsUnits;
 using OblaLio.Serialization;
-using OblaLio.Simulation;
 
 namespace OblaLio
 {

@@ -1,5 +1,4 @@
 using ApolloSolutionDefinitionManaged;
-using Nom;
 using OblaLio.Geometry;
 
 namespace OblaLio

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using ApolloSolutionDefinitionManaged;
-using Nom;
 using OblaLio.Geometry;
 using OblaLio.Serialization;
-using SRNominal.Isolated;
 using UnitsNet.Units;
 using UnitsNet;
 

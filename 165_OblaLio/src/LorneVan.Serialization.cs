@@ -2,6 +2,7 @@ using System;
 using System.Runtime.Serialization;
 using OblaLio.Serialization;
 using OblaLio.VisualizationTool;
+using static OblaLio.SrStreamlineToolData;
 
 namespace OblaLio
 {

@@ -3,13 +3,9 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using OblaLio.Collections;
-using OblaLio.Foundation;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.UserInterface;
-using OblaLio.Api.V21.Display;
-using OblaLio.Evaluation;
-using OblaLio.Api.V21.Units;
 using UnitsNet.Units;
 using UnitsNet;
 
@@ -921,7 +917,7 @@ namespace OblaLio
 						return;
 					}
 				}
-				Param param = modelerFace.ProjectPoint(point3D).Param;
+				ParamUV param = modelerFace.ProjectPoint(point3D).Param;
 				ISurfaceMathEvaluation surfaceMathEvaluation = modelerFace.EvaluateMath(param);
 				Direction direction;
 				Direction direction2;

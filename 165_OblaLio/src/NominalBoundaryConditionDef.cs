@@ -8,14 +8,9 @@ using System.Runtime.Serialization;
 using System.Runtime.Versioning;
 using System.Security.Permissions;
 using OblaLio.Collections;
-using OblaLio.Diagnostics;
-using OblaLio.Evaluation;
 using OblaLio.Geometry;
-using OblaLio.Internals.Modeler;
-using OblaLio.ResultsLegacy;
 using OblaLio.Serialization;
 using OblaLio.UserInterface;
-using SRNominal;
 
 namespace OblaLio
 {
@@ -229,7 +224,7 @@ namespace OblaLio
         private LocationBase GenerateLocationWrapper(IEvaluation eval, IPartDef parent, BoundaryConditionType bcType, SrSolutionType solutionType, bool updateFields, bool isStoredSelection = false)
         {
             LocationBase location = null;
-            IEvaluation validBody = eval as INominalBody ?? eval as IMesh;
+            IEvaluation validBody = (IEvaluation)(eval as INominalBody) ?? eval as IMesh;
             // For a face the body id comes from its parent. The TryGet result is not checked, so
             // an unknown body leaves the id at the default value.
             SpecialResultsBodyTable.TryGetBodyId(parent, validBody ?? eval.Parent, out var bodyId);
@@ -1073,7 +1068,7 @@ namespace OblaLio
                 || validSelection.All(e => e is IStoredSelection)
                 )
             {
-                var monikers = validSelection.Where(f => NominalHelper.IsAlive(f)).Select(f => f.Moniker).ToList();
+                var monikers = validSelection.Where(f => NominalHelper.IsAlive(f)).Select(f => (IMoniker)f.Moniker).ToList();
 
                 // remove the faces that are not used anymore from the BC
                 UpdateSolutionItemLocations(monikers);
@@ -1081,7 +1076,7 @@ namespace OblaLio
 
             if (validSelection.All(e => e is IMeshPoint))
             {
-                var monikers = validSelection.Where(m => NominalHelper.IsAlive(m)).Select(p => p.Moniker).ToList();
+                var monikers = validSelection.Where(m => NominalHelper.IsAlive(m)).Select(p => (IMoniker)p.Moniker).ToList();
 
                 // remove the faces that are not used anymore from the BC
                 UpdateSolutionItemLocations(monikers);

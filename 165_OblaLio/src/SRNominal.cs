@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Runtime.Serialization;
-using Nom.Serialization;
 using OblaLio.Geometry;
 using OblaLio.Serialization;
 using UnitsNet;

@@ -31,7 +31,7 @@ namespace OblaLio
         {
             if (monitor == null)
                 throw new ArgumentNullException("monitor");
-            this.refMonikers = evals.Select(e => e.Moniker).ToList();
+            this.refMonikers = evals.Select(e => (IMoniker)e.Moniker).ToList();
             this.monitor = monitor;
         }
 
@@ -717,7 +717,7 @@ namespace OblaLio
         {
             Backup();
             refMonikers.Clear();
-            refMonikers = newRefEvals.Select(e => e.Moniker).ToList();
+            refMonikers = newRefEvals.Select(e => (IMoniker)e.Moniker).ToList();
             UpdateCalcDomainImpl(clickedPoint);
             SetModified();
         }

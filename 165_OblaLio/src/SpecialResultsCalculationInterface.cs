@@ -328,7 +328,7 @@ namespace OblaLio
 					var otherDist = Point3D.GetDistanceOfTwoPoints(startPoint.Value, points.Last());
 					if (otherDist < oneDist)
 					{
-						points = points.Reverse().ToArray();
+						points = Enumerable.Reverse(points).ToArray();
 					}
 				}
 				// False when there are no curves or the modeler returned no polyline.
@@ -377,7 +377,7 @@ namespace OblaLio
 					IFin fin = fins[finCounter];
 					var points = fin.Edge.GetPolyline(new PolylineAccuracy(3));
 					if (fin.IsReversed)
-						points = points.Reverse().ToArray();
+						points = Enumerable.Reverse(points).ToArray();
 
 					for (var counter = 0; counter < points.Length; counter++)
 					{

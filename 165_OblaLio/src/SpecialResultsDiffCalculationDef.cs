@@ -54,7 +54,7 @@ namespace OblaLio
       if (monitor == null) throw new ArgumentNullException("monitor");
       // auxEvals is not null-checked here, so a null collection throws at Select. The monitor
       // check runs after the base constructor, so the base already received the null monitor.
-      diffRefMonikers = auxEvals.Select(e => e.Moniker).ToList();
+      diffRefMonikers = auxEvals.Select(e => (IMoniker)e.Moniker).ToList();
     }
 
     protected SpecialResultsDiffCalculationDef(SpecialResultsDiffCalculationDef other) : base(other)
@@ -232,7 +232,7 @@ namespace OblaLio
       diffRefMonikers.Clear();
       // A new list is assigned rather than filling the cleared one. Other holders of the old
       // DiffEvals collection therefore see it empty.
-      diffRefMonikers = newDiffRefEvals.Select(e => e.Moniker).ToList();
+      diffRefMonikers = newDiffRefEvals.Select(e => (IMoniker)e.Moniker).ToList();
 
       UpdateDiffCalcDomainImpl(secondaryClickedPoint);
 

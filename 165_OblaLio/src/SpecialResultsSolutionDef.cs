@@ -61,7 +61,7 @@ namespace OblaLio
             // These handlers are static and are attached once per application domain, so they
             // serve every instance and every document and are never detached.
             DocManager.DocumentRemoved += DocManager_DocumentRemoved;
-            Document.DocumentCompleted += Document_DocumentCompleted;
+            OblaLio.Document.DocumentCompleted += Document_DocumentCompleted;
         }
 
         /// <summary>

@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ExceptionHandling;
-using ExceptionHandling.ContextInformation;
 using OblaLio.Collections;
-using OblaLio.DocClasses;
-using OblaLio.Evaluation;
 using OblaLio.Geometry;
 using OblaLio.Serialization;
 

@@ -4,7 +4,6 @@ using Apollo;
 using UnitsNet;
 using OblaLio;
 using OblaLio.VisualizationTool;
-using OblaLio.ApiBridge.Localization;
 using OblaLio.Geometry;
 
 namespace OblaLio

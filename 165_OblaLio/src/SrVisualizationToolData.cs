@@ -28,6 +28,11 @@ namespace OblaLio
 
         public IMoniker<ISrVisualizationToolData> Moniker => GetMoniker<ISrVisualizationToolData>( Context );
 
+        public virtual ISrVisualizationToolData Copy( ISpecialResultsSolution parentSolution )
+        {
+            return new SrVisualizationToolDataDef( parentSolution.Definition, Frame ).GetEvaluation( Context );
+        }
+
         public new ISrVisualizationToolDataDef Definition => (ISrVisualizationToolDataDef)base.Definition;
 
         /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.Serialization;
 using OblaLio.Geometry;
 using OblaLio.Serialization;
-using OblaLio.Serialization.NominalImpl;
 using OblaLio.VisualizationTool;
 
 namespace OblaLio

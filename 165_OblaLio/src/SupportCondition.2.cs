@@ -1,7 +1,6 @@
 using System;
 using Apollo;
 using ApolloAdapter;
-using OblaLio.ApiBridge.Localization;
 using Scdoc = OblaLio.Document;
 using OblaLio.Geometry;
 using UnitsNet;

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Geometry;
-using OblaLio.Controller;
 using ApolloSolutionDefinitionManaged;
-using OblaLio.Controller.Api;
 using UnitsNet;
 
 namespace OblaLio

@@ -2,7 +2,6 @@ using System;
 using Apollo;
 using UnitsNet;
 using OblaLio.Geometry;
-using UserTypes;
 
 namespace OblaLio
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Apollo;
 using ApolloAdapter;
 using Scdoc = OblaLio.Document;
-using OblaLio.ApiBridge.Localization;
 using UnitsNet;
 using OblaLio.Geometry;
 

@@ -11,7 +11,7 @@ namespace OblaLio
     [Serializable]
     public class TopologyOptimizationDataDef : DefinitionWithUpdate, ITopologyOptimizationDataDef, ISerializable
     {
-        private ExtensibleEnum<ObjectiveType> objectiveType = ObjectiveType.MaximizeStiffness;
+        private ExtensibleEnum<ObjectiveType> objectiveType = OblaLio.ObjectiveType.MaximizeStiffness;
         private IList<GeometryConstraintData> geometryConstraints = new List<GeometryConstraintData>();
         private IList<TopoOptSolutionSettingsData> solutionSettings = new List<TopoOptSolutionSettingsData>();
         private bool isActive;
@@ -572,7 +572,7 @@ namespace OblaLio
             : base(parent)
         {
             this.isActive = isActive;
-            objectiveType = ObjectiveType.MaximizeStiffness;
+            objectiveType = OblaLio.ObjectiveType.MaximizeStiffness;
 
             GeometryConstraintData geoConstraint = null;
             // Only the percent-reduction and target-volume reduction types map to a constraint;

@@ -4,10 +4,6 @@ using System.Linq;
 using ApolloAdapter;
 using OblaLio.Api.V19;
 using System.Collections;
-using DocEditEnvironment;
-using SimulationVisualTool.Simulation;
-using DocModelMeshManaged;
-using DmCore;
 using OblaLio.Serialization;
 
 namespace OblaLio

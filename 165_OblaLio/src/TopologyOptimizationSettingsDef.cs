@@ -3,13 +3,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ApolloAdapter;
-using DmCore;
-using DocModelMeshManaged;
-using DocModelMeshManaged.Definition;
-using DocEditEnvironment;
 using System.Runtime.Serialization;
 using OblaLio.Serialization;
-using OblaLio.Simulation;
 
 namespace OblaLio
 {

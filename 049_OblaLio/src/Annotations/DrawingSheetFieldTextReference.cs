@@ -166,7 +166,7 @@ namespace OblaLio.Annotations
                 case DrawingSheetField.Units:
                     return StandardFieldNameHelper.GetFieldNameTitle(StandardFieldName.Units);
                 case DrawingSheetField.SheetModel:
-                    return StandardFieldNameHelper.GetFieldNameTitle(StandardFieldName.Model);
+                    return StandardFieldNameHelper.GetFieldNameTitle(StandardFieldName.ModelName);
                 default:
                     // Unknown or None fields get an empty title rather than null.
                     return "";

@@ -149,6 +149,37 @@ namespace OblaLio.Drawing
             return TryGetAlignedSectionedViewSheetLocationAndAlignmentDirection( parent, out loc, out dir ) ? loc : Point3D.Origin;
         }
 
+        /// <summary>
+        /// Attempts to create a remapped copy of the current relationship object.
+        /// </summary>
+        /// <param name="parent">Parent of the relationship.</param>
+        /// <param name="remapper">Remapper delegate, which when executed returns the remapped source designee for the affixment.</param>
+        /// <param name="copy">The remapped copy.</param>
+        /// <returns>True if the copy was valid, false if no valid remapping exists.</returns>
+        public override bool TryCreateRemappedCopy( IEvaluation parent, RemapEvaluation remapper, out IViewRelationship copy )
+        {
+            copy = null;
+            if ( !NominalHelper.IsAlive( parent ) || remapper == null )
+            {
+                return false;
+            }
+
+            IDrawingView thisDeterminantView = this.DeterminantView( parent.Context );
+            if ( thisDeterminantView == null )
+            {
+                return false;
+            }
+
+            IDrawingView determinant = remapper( thisDeterminantView ) as IDrawingView;
+            if ( determinant == null )
+            {
+                return false;
+            }
+
+            copy = new AlignedSectionAlignedRelationship( determinant );
+            return true;
+        }
+
         #region Serialization
         /// <summary>
         /// Proxy Constructor

@@ -135,6 +135,27 @@ namespace OblaLio.Drawing
             // after it was deleted.
             return brokenViewCutOrientationMoniker.Resolve(context) != null;
         }
+        public override bool TryCreateRemappedCopy(IEvaluation parent, RemapEvaluation remapper, out IViewRelationship copy)
+        {
+            copy = null;
+            if (!NominalHelper.IsAlive(parent) || remapper == null)
+                return false;
+
+            var thisDeterminantView = this.DeterminantView(parent.Context);
+            var thisOrientation = brokenViewCutOrientationMoniker.Resolve(parent.Context);
+            if (thisDeterminantView == null || thisOrientation == null)
+                return false;
+
+            // The copy needs both the determinant view and its cut orientation remapped.
+            var determinant = remapper(thisDeterminantView) as IDrawingView;
+            var orientation = remapper(thisOrientation) as IBrokenViewCutOrientation;
+            if (determinant == null || orientation == null)
+                return false;
+
+            copy = new BrokenViewPlacementRelationship(determinant, orientation);
+            return true;
+        }
+
         #region Fields
 
         private IMoniker<IBrokenViewCutOrientation> brokenViewCutOrientationMoniker;

@@ -160,6 +160,27 @@ namespace OblaLio.Drawing
             }
         }
 
+        public override bool TryCreateRemappedCopy(IEvaluation parent, RemapEvaluation remapper, out IViewRelationship copy)
+        {
+            copy = null;
+            if (!NominalHelper.IsAlive(parent) || remapper == null)
+                return false;
+
+            var view = arrowViewMoniker.Resolve(parent.Context);
+            var crossSection = crossSectionMoniker.Resolve(parent.Context);
+            if (view == null || crossSection == null)
+                return false;
+
+            // Both the arrow view and its cross section must have been copied along.
+            var newView = remapper(view) as IDrawingView;
+            var newCrossSection = remapper(crossSection) as IBasePlanarCrossSection;
+            if (newView == null || newCrossSection == null)
+                return false;
+
+            copy = new CrossSectionAuxiliaryViewRelationship(IsReversed, newView, newCrossSection);
+            return true;
+        }
+
         protected override bool ResolvesTo(IEvaluation reference)
         {
             if (reference is IDrawingView && arrowViewMoniker != null)

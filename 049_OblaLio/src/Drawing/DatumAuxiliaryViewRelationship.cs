@@ -18,7 +18,7 @@ namespace OblaLio.Drawing
 			: base(isReversed)
 		{
 			// Throws NullReferenceException if datumOcc is null.
-			datumOccMoniker = datumOcc.Moniker;
+			datumOccMoniker = ((IDatum)datumOcc).Moniker;
 		}
 
 		public override bool IsOneSided
@@ -100,6 +100,21 @@ namespace OblaLio.Drawing
 			// The plane origin is the start point from which snap distances are measured.
 			startPosition = datumPlane.Origin;
 			paperSpaceNorm = datumPlane.DirZ;
+			return true;
+		}
+
+		public override bool TryCreateRemappedCopy(IEvaluation parent, RemapEvaluation remapper, out IViewRelationship copy)
+		{
+			copy = null;
+			if (!NominalHelper.IsAlive(parent) || remapper == null || datumOccMoniker == null)
+				return false;
+
+			// The copy refers to the remapped datum and keeps the reversal.
+			IDatumOcc remapped = remapper(datumOccMoniker.Resolve(parent.Context)) as IDatumOcc;
+			if (remapped == null)
+				return false;
+
+			copy = new DatumAuxiliaryViewRelationship(IsReversed, remapped);
 			return true;
 		}
 

@@ -9,6 +9,9 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using Box = OblaLio.Geometry.Box;
+using Matrix = OblaLio.Geometry.Matrix;
+using Plane = OblaLio.Geometry.Plane;
 
 namespace OblaLio.Drawing
 {

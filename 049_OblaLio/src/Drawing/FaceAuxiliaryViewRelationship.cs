@@ -17,7 +17,7 @@ namespace OblaLio.Drawing
 		public FaceAuxiliaryViewRelationship(bool isReversed, IDesignFaceOcc faceOcc)
 			: base(isReversed)
 		{
-			faceOccMoniker = faceOcc.Moniker;
+			faceOccMoniker = ((IDesignFace)faceOcc).Moniker;
 		}
 
 		public override bool IsOneSided
@@ -105,6 +105,21 @@ namespace OblaLio.Drawing
 			paperSpaceNorm = M::FaceGeometry.Normal(faceForPreview.ModelerFace);
 			return true;
 		}
+		public override bool TryCreateRemappedCopy(IEvaluation parent, RemapEvaluation remapper, out IViewRelationship copy)
+		{
+			copy = null;
+			if (!NominalHelper.IsAlive(parent) || remapper == null || faceOccMoniker == null)
+				return false;
+
+			// The copy refers to the remapped face and keeps the reversal.
+			IDesignFaceOcc remapped = remapper(faceOccMoniker.Resolve(parent.Context)) as IDesignFaceOcc;
+			if (remapped == null)
+				return false;
+
+			copy = new FaceAuxiliaryViewRelationship(IsReversed, remapped);
+			return true;
+		}
+
 		#region ISerializable Members
 
 		protected internal FaceAuxiliaryViewRelationship(SC::IDeserializationProxy proxy) : base(proxy) { }

@@ -38,7 +38,7 @@ namespace OblaLio.Drawing
 		public FaceAxisAuxiliaryViewRelationship(bool isReversed, INominalFaceOcc faceOcc)
 			: base(isReversed)
 		{
-			faceOccMoniker = faceOcc.Moniker;
+			faceOccMoniker = ((INominalFace)faceOcc).Moniker;
 		}
 
 		public override bool IsOneSided
@@ -121,6 +121,21 @@ namespace OblaLio.Drawing
 			startPosition = pointA + 0.5 * (pointB - pointA);
 			return true;
 		}
+		public override bool TryCreateRemappedCopy(IEvaluation parent, RemapEvaluation remapper, out IViewRelationship copy)
+		{
+			copy = null;
+			if (!NominalHelper.IsAlive(parent) || remapper == null || faceOccMoniker == null)
+				return false;
+
+			// The copy refers to the remapped face and keeps the reversal.
+			INominalFaceOcc remapped = remapper(faceOccMoniker.Resolve(parent.Context)) as INominalFaceOcc;
+			if (remapped == null)
+				return false;
+
+			copy = new FaceAxisAuxiliaryViewRelationship(IsReversed, remapped);
+			return true;
+		}
+
 		#region ISerializable Members
 
 		protected internal FaceAxisAuxiliaryViewRelationship(SC::IDeserializationProxy proxy) : base(proxy) { }

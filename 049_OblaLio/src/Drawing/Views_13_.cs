@@ -181,6 +181,31 @@ namespace OblaLio.Drawing
             };
         }
 
+        public bool TryCreateRemappedCopy( IEvaluation parent, RemapEvaluation remapper, out IViewRelationship copy )
+        {
+            copy = null;
+            if ( !NominalHelper.IsAlive( parent ) || remapper == null )
+            {
+                return false;
+            }
+
+            IDrawingView principalView = DeterminantView( parent.Context );
+            if ( principalView == null )
+            {
+                return false;
+            }
+
+            // The copy follows the remapped principal view and keeps the aligned section index.
+            IDrawingView determinant = remapper( principalView ) as IDrawingView;
+            if ( determinant == null )
+            {
+                return false;
+            }
+
+            copy = new AlignedSectionViewAuxiliaryViewRelationship( false, determinant, alignedSectionIndex );
+            return true;
+        }
+
         public IEnumerable<DirectionPair> GetDirectionPairs( IEvalContext context )
         {
             foreach ( var pair in GetPairs(context) )

@@ -14,6 +14,7 @@ using OblaLio.Modeler;
 using OblaLio.Section;
 
 using BoundingBox = OblaLio.Geometry.Box;
+using Matrix = OblaLio.Geometry.Matrix;
 
 namespace OblaLio.UserInterface
 {

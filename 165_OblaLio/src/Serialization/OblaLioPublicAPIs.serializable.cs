@@ -290,7 +290,13 @@ namespace OblaLio
 		Origin,
 		Emissivity,
 		FarfieldTemp,
-		SwirlInletVelocity
+		SwirlInletVelocity,
+		FilmCoeffiecent,
+		FilmCoefficient,
+		SwirlInletAngular,
+		SwirlInletAngularVelocity,
+		Force,
+		TorqueForce
 	}
 	/// <summary>
 	/// Members with explicit values pin their numbers and restart the count for the members that

@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Runtime.Serialization;
 using OblaLio.Geometry;
 using OblaLio.Serialization;
-using OblaLio.Serialization.NominalImpl;
 using OblaLio.Xml.Serialization;
 
 namespace OblaLio.Serialization
