@@ -609,7 +609,7 @@ namespace OblaLio
             var heatFlowSolutionItem = this.solutionItemWrapper as HeatFlowWrapper;
             if (heatFlowSolutionItem is not null)
             {
-                scalarValue = heatFlowSolutionItem.Value.Watts;
+                scalarValue = (double)heatFlowSolutionItem.Value.Watts;
                 return true;
             }
 

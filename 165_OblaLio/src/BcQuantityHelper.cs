@@ -162,7 +162,7 @@ namespace OblaLio
                 case ApolloSolutionDefinitionManaged.ElectricPotentialWrapper x: x.Value = (ElectricPotential)quantities[0]; break;
                 case ApolloSolutionDefinitionManaged.ElectricVolumeChargeDensityWrapper x: x.Value = (ElectricChargeDensity)quantities[0]; break;
                 // Only the numeric Value is taken, so any quantity type is accepted here.
-                case ApolloSolutionDefinitionManaged.GaussianPulseWrapper x: x.T0 = quantities[0].Value; x.Spread = quantities[1].Value; break;
+                case ApolloSolutionDefinitionManaged.GaussianPulseWrapper x: x.T0 = (double)quantities[0].Value; x.Spread = (double)quantities[1].Value; break;
                 case ApolloSolutionDefinitionManaged.MassFlowWrapper x: x.Value = (MassFlow)quantities[0]; break;
                 case ApolloSolutionDefinitionManaged.MovingWallWrapper x: x.X = (Speed)quantities[0]; x.Y = (Speed)quantities[1]; x.Z = (Speed)quantities[2]; break;
                 case ApolloSolutionDefinitionManaged.RotatingWallWrapper x: x.X = (RotationalSpeed)quantities[0]; x.Y = (RotationalSpeed)quantities[1]; x.Z = (RotationalSpeed)quantities[2]; break;
@@ -203,7 +203,7 @@ namespace OblaLio
                     x.FilmCoefficient = (HeatTransferCoefficient)quantities[0];
                     x.Temperature = (Temperature)quantities[1];
                     // Emissivity is read as a raw number, with no unit check.
-                    x.Emissivity = quantities[2].Value;
+                    x.Emissivity = (double)quantities[2].Value;
                     x.FarfieldTemperature = (Temperature)quantities[3]; break;
                 case ApolloSolutionDefinitionManaged.HeatFlowWrapper x: x.Value = (Power)quantities[0]; break;
                 case ApolloSolutionDefinitionManaged.HeatFluxWrapper x: x.Value = (HeatFlux)quantities[0]; break;

@@ -11,6 +11,21 @@ namespace OblaLio
 	[Serializable]
 	public class MassConditionDef : RemoteConditionDef, IMassConditionDef
 	{
+		/// <summary>
+		/// A new point mass of mass kilograms on the given faces, placed at origin (none: the
+		/// locations are not tied to a remote point).
+		/// </summary>
+		public MassConditionDef(IPartDef parent, ISpecialResultsSolution solutionEval, System.Collections.Generic.ICollection<IEvaluation> evals, IEvaluation originReference, Point3D? origin, double mass, bool keepOriginUpdated)
+			: base(parent, solutionEval, originReference, origin ?? Point3D.UnDefined, keepOriginUpdated)
+		{
+			var locations = GenerateLocations(parent, BoundaryConditionType.Mass, solution.SolutionType, evals, origin);
+
+			IMassSolutionItem massItem = MassSolutionItem.Create();
+			massItem.Value = UnitsNet.Mass.FromKilograms(mass);
+			this.SolutionItem = massItem;
+			massItem.AddToSolution(solution, locations);
+		}
+
 		public MassConditionDef(IPartDef parent, INominalBoundaryConditionDef origBcDef, ISpecialResultsSolution solution, IApolloSolutionItem solutionItem) : base(parent, origBcDef, solution, solutionItem)
 		{
 		}

@@ -11,6 +11,22 @@ namespace OblaLio
     public class RotatingWallConditionDef : RemoteConditionDef, IRotatingWallConditionDef
     {
 
+        /// <summary>
+        /// A new rotating wall on the given faces, turning at x, y and z radians per second about
+        /// the axes through origin (none: the locations are not tied to a remote point).
+        /// </summary>
+        public RotatingWallConditionDef(IPartDef parent, ISpecialResultsSolution solutionEval, System.Collections.Generic.ICollection<IEvaluation> evals,
+            double x, double y, double z, IEvaluation originReference, Point3D? origin, bool keepOriginUpdated)
+            : base(parent, solutionEval, originReference, origin ?? Point3D.UnDefined, keepOriginUpdated)
+        {
+            var locations = GenerateLocations(parent, BoundaryConditionType.RotatingWall, solution.SolutionType, evals, origin);
+
+            IRotatingWallSolutionItem rotatingWall = RotatingWallSolutionItem.Create(
+                RotationalSpeed.FromRadiansPerSecond(x), RotationalSpeed.FromRadiansPerSecond(y), RotationalSpeed.FromRadiansPerSecond(z));
+            this.SolutionItem = rotatingWall;
+            rotatingWall.AddToSolution(solution, locations);
+        }
+
         public RotatingWallConditionDef(IPartDef parent, INominalBoundaryConditionDef origBcDef,
             ISpecialResultsSolution solution, IApolloSolutionItem solutionItem)
             : base(parent, origBcDef, solution, solutionItem)
@@ -209,6 +225,25 @@ namespace OblaLio
         }
         internal void SetObjectData(SwirlInletConditionDef_v1 data)
         {
+        }
+
+        /// <summary>
+        /// A new swirl inlet on the given faces: x, y and z radians per second of swirl about the
+        /// axes through origin, and velocity meters per second through the inlet.
+        /// </summary>
+        public SwirlInletConditionDef(IPartDef parent, ISpecialResultsSolution solutionEval, System.Collections.Generic.ICollection<IEvaluation> evals,
+            double x, double y, double z, double velocity, IEvaluation originReference, Point3D? origin, bool keepOriginUpdated)
+            : base(parent, solutionEval, originReference, origin ?? Point3D.UnDefined, keepOriginUpdated)
+        {
+            var locations = GenerateLocations(parent, BoundaryConditionType.SwirlInlet, solution.SolutionType, evals, origin);
+
+            ISwirlInletSolutionItem swirlInlet = SwirlInletSolutionItem.Create();
+            swirlInlet.X = RotationalSpeed.FromRadiansPerSecond(x);
+            swirlInlet.Y = RotationalSpeed.FromRadiansPerSecond(y);
+            swirlInlet.Z = RotationalSpeed.FromRadiansPerSecond(z);
+            swirlInlet.Velocity = Speed.FromMetersPerSecond(velocity);
+            this.SolutionItem = swirlInlet;
+            swirlInlet.AddToSolution(solution, locations);
         }
 
         public SwirlInletConditionDef(IPartDef parent, INominalBoundaryConditionDef origBcDef,

@@ -13,7 +13,7 @@ namespace OblaLio
 	/// </summary>
 	public partial class SpecialResultsCalculation : Evaluation, ISpecialResultsCalculation
 	{
-		private IFrame startFrame;
+		private OblaLio.Geometry.IFrame startFrame;
 
 		/// <summary>
 		/// Creates a new special results calculation.

@@ -178,7 +178,7 @@ namespace OblaLio
 				return;
 			}
 
-			var concreteSrOptDefs = Walk.Filter<ITopologyOptimizationSettingsDef>(doc.Definitions).ToList();
+			var concreteSrOptDefs = OblaLio.Collections.Walk.Filter<ITopologyOptimizationSettingsDef>(doc.Definitions).ToList();
 			var isFirstEval = false;
 			// Only the first converted settings object becomes active (isActive is true only on
 			// the first pass); every later one is upgraded as inactive, so at most one study is
