@@ -72,7 +72,7 @@ namespace OblaLio
         /// <returns>A collection of the most-likely survivor evaluations. Returns an empty collection if no survivors.</returns>
         public override System.Collections.Generic.ICollection<IEvaluation> ResolveSurvivors(IEvalContext context) =>
             this.dimensionPresentationMoniker.ResolveSurvivors(context)
-            .ConvertAll(dimensionPresentation => dimensionPresentation.DetailViewGraphics);
+            .ConvertAll(dimensionPresentation => (IEvaluation)dimensionPresentation.DetailViewGraphics);
 
         /// <summary>
         /// Check to see if a specific evaluation corresponds to the target moniker evaluation.

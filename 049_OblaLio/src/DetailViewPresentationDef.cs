@@ -7,7 +7,6 @@ using OblaLio.Drawing.Properties;
 using OblaLio.Geometry;
 using OblaLio.Serialization;
 using OblaLio.UserInterface;
-using Tool = OblaLio.UserInterface.Commands.Tool;
 
 namespace OblaLio
 {

@@ -5,7 +5,6 @@ using OblaLio.Drawing.Properties;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.UserInterface;
-using Command=OblaLio.Commands.Command;
 
 namespace OblaLio.Commands
 {

@@ -17,7 +17,7 @@ namespace OblaLio.Drawing
         private readonly DrawingWindow window;
         private readonly IDrawingSheet sheet;
 
-        protected DrawingSheetContextBase(DrawingWindow window, IDrawingSheet sheet) : base(Presentation.GetPresentation(sheet))
+        protected DrawingSheetContextBase(DrawingWindow window, IDrawingSheet sheet) : base(OblaLio.Presentation.GetPresentation(sheet))
         {
             this.window = window;
             this.sheet = sheet;

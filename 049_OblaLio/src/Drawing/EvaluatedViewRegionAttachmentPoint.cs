@@ -153,7 +153,7 @@ namespace OblaLio.Drawing
             if (drawingSheet == null)
                 return null;
 
-            OblaLio.Geometry.Frame frame = drawingSheet.Frame;
+            OblaLio.Geometry.IFrame frame = drawingSheet.Frame;
 
             IPointCurve pointCurve = pointGeometry.GetDerivedGeometry(parent.Context, false);
 

@@ -4,8 +4,6 @@ using OblaLio.Geometry;
 using OblaLio.Numeric;
 using OblaLio.Xml.Serialization;
 using Interval = OblaLio.Geometry.Interval;
-using Pair = OblaLio.Collections.Pair;
-using XMLReader = OblaLio.Xml.Serialization.Reader;
 
 namespace OblaLio.Drawing
 {

@@ -7,7 +7,7 @@ namespace OblaLio.Drawing
     /// <summary>
     /// Stored definition of a drawing, with standard components looked up by part moniker.
     /// </summary>
-    public interface IDrawingDef : IDefinition, ICloneable, IUsageCounted
+    public interface IDrawingDef : IDefinition, ICloneable, IUsageCounted, IDefinitionParent
     {
         IDrawing GetEvaluation(IEvalContext context);
         bool TryGetStandardComponent(

@@ -8,7 +8,7 @@ namespace OblaLio.Drawing
     /// <summary>
     /// Stored definition of a sheet, holding its size, rendering mode and view-specific visibility.
     /// </summary>
-    public interface IDrawingSheetDef : IHasVisualOverrideEvaluationDef, IDefinition, ICloneable, IEvalSpaceDef, IUsageCounted, IHasAttributeTableDef, IVersionedDefinition
+    public interface IDrawingSheetDef : IHasVisualOverrideEvaluationDef, IDefinition, ICloneable, IEvalSpaceDef, IUsageCounted, IHasAttributeTableDef, IVersionedDefinition, IDefinitionParent
     {
         /// <summary>
         /// Turns view-specific visibility on; ViewSpecificVisibilityEnabled reports its state.

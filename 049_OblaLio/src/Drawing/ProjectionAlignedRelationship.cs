@@ -56,7 +56,7 @@ namespace OblaLio.Drawing
             Direction axis;
             // The relative rotation taking this view's orientation to the determinant's
             // orientation.
-            Transform transform = determinantView.Orientation.Transform * thisOrientation.Transform.Inverse;
+            Matrix transform = determinantView.Orientation.Transform * thisOrientation.Transform.Inverse;
             // No rotation axis, for example with identical orientations, means no projection
             // direction.
             if (!transform.TryGetRotationAxis(out axis))

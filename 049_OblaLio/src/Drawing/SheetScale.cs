@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Annotations;

@@ -2,7 +2,6 @@ using System;
 using OblaLio.Annotations;
 using OblaLio.Geometry;
 using OblaLio.Xml.Serialization;
-using XMLReader = OblaLio.Xml.Serialization.Reader;
 
 namespace OblaLio.Drawing
 {

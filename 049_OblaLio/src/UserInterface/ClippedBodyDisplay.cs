@@ -4,7 +4,6 @@ using OblaLio.Geometry;
 using OblaLio.Collections;
 using OblaLio.Drawing;
 using OblaLio.Modeler;
-using Annotation = OblaLio.Annotation;
 
 namespace OblaLio.UserInterface
 {
