@@ -4,10 +4,6 @@ using System.Linq;
 
 using OblaLio.Api.V18.Scripting;
 using OblaLio.Commands;
-using OblaLio.Commands.FeatureTracking;
-using OblaLio.Commands.FeatureTracking.Context;
-using OblaLio.Commands.FeatureTracking.Script;
-using OblaLio.Commands.Scripting;
 using OblaLio.Commands.UserCommands;
 using OblaLio.Geometry;
 using OblaLio.Numeric;

@@ -61,7 +61,7 @@ namespace Melmedex.HistoryTracking.Actions
                 var target = Session.Current.ScriptingContext.ActiveEnvironment as OblaLio.UserInterface.IFeatureTrackEnvironment;
                 if (target != null)
                 {
-                    (((target.FeatureTrackManager as Melmedex.Tracking.Managers.IOblaLioFeatureTrackManager) as RalvoLio.ViewModels.Script.IFeatureTrackManager)?.StartBlock as OblaLio.Commands.Scripting.IStartBlockViewModel)?.SetLegacy();
+                    (((target.FeatureTrackManager as Melmedex.Tracking.Managers.IOblaLioFeatureTrackManager) as RalvoLio.ViewModels.Script.IFeatureTrackManager)?.StartBlock as OblaLio.Scripting.IStartBlockViewModel)?.SetLegacy();
                 }
             }
         }

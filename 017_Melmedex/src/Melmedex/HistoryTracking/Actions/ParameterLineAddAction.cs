@@ -50,7 +50,7 @@ namespace Melmedex.HistoryTracking.Actions
     /// </summary>
     private void DoExecute(object sender, JournalActionEventArgs e)
     {
-      ((Wpf.ViewModels.Script.IFeatureTrackViewModel)Session.Current.ScriptingContext.FeatureTrackViewModel).AddParameterFromLine();
+      ((RalvoLio.ViewModels.Script.IFeatureTrackViewModel)Session.Current.ScriptingContext.FeatureTrackViewModel).AddParameterFromLine();
     }
 
     public override void DoJournalOut(string name, string winName, params object[] parameters)

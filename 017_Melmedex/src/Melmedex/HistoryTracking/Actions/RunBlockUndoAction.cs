@@ -8,7 +8,7 @@ namespace Melmedex.HistoryTracking.Actions
   /// Undo entry for running a history block. Undoing it does nothing, and an error marks the block
   /// as failed.
   /// </summary>
-  public class RunBlockUndoAction : IReplayBlockUndoAction, IUndoAction
+  public class RunBlockUndoAction : OblaLio.Scripting.IReplayBlockUndoAction, IUndoAction
   {
     private readonly IFeatureTrackBlockViewModel _block;
 

@@ -49,7 +49,7 @@ namespace Melmedex.HistoryTracking.Actions
     /// </summary>
     private void DoExecute(object sender, JournalActionEventArgs e)
     {
-      ((Wpf.ViewModels.Script.IFeatureTrackViewModel)Session.Current.ScriptingContext.FeatureTrackViewModel).CreateSelectionParameter();
+      ((RalvoLio.ViewModels.Script.IFeatureTrackViewModel)Session.Current.ScriptingContext.FeatureTrackViewModel).CreateSelectionParameter();
     }
 
     public override void DoJournalOut(string name, string winName, params object[] parameters)

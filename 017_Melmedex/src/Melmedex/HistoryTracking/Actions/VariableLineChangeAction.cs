@@ -49,7 +49,7 @@ namespace Melmedex.HistoryTracking.Actions
     {
       // If the journal line has no parameters, this indexing throws.
       string parameterLine = e.Parameters[0];
-      ((Wpf.ViewModels.Script.IFeatureTrackViewModel)Session.Current.ScriptingContext.FeatureTrackViewModel).SetParameterLine(parameterLine == "~~~CLEAR~~~" ? string.Empty : parameterLine);
+      ((RalvoLio.ViewModels.Script.IFeatureTrackViewModel)Session.Current.ScriptingContext.FeatureTrackViewModel).SetParameterLine(parameterLine == "~~~CLEAR~~~" ? string.Empty : parameterLine);
     }
 
     public override void DoJournalOut(string name, string winName, params object[] Variables)

@@ -4,8 +4,6 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using OblaLio;
 using OblaLio.Commands;
-using OblaLio.Commands.FeatureTracking;
-using OblaLio.Commands.FeatureTracking.Script;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
 using Melmedex.HistoryTracking.Properties;

@@ -2,7 +2,6 @@ using Melmedex.HistoryTracking.ViewModels;
 using RalvoLio.ViewModels.Script;
 using OblaLio;
 using OblaLio.Commands;
-using OblaLio.Commands.FeatureTracking.Script;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
 namespace Melmedex.HistoryTracking.Commands;
@@ -10,7 +9,7 @@ namespace Melmedex.HistoryTracking.Commands;
 /// Records a block title change as one undoable step; the title is set immediately and the inverse
 /// action is pushed onto the undo stack.
 /// </summary>
-public class ChangeBlockDescriptionCommand : ICommand, IReplayCommand, ISkipDCMSolveCommand
+public class ChangeBlockDescriptionCommand : ICommand, OblaLio.IReplayCommand, ISkipDCMSolveCommand
 {
     public bool IsAborted => false;
 

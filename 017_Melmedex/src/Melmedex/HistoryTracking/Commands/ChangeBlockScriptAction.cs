@@ -41,7 +41,7 @@ public class ChangeBlockScriptAction : IFeatureTrackUndoAction
     }
     public void Apply()
     {
-        _block.Block.__TrySetScript(_newScript, useCompatibilityMode: false, parseTableStrings: true, context: _context);
+        _block.Block.__TrySetScript(_newScript, isRecord: false, validate: true, context: _context);
         // Blocks that are not view models still get the script, but no state-change notification
         // is raised for them.
         if (_block is not IFeatureTrackBlockViewModel viewModel)

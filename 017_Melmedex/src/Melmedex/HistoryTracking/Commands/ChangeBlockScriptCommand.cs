@@ -9,7 +9,7 @@ namespace Melmedex.HistoryTracking.Commands;
 /// <summary>
 /// Wraps a script edit in a session command so it is recorded and can be replayed.
 /// </summary>
-public class ChangeBlockScriptCommand : ICommand, IReplayCommand, ISkipDCMSolveCommand
+public class ChangeBlockScriptCommand : ICommand, OblaLio.IReplayCommand, ISkipDCMSolveCommand
 {
     public bool IsAborted => false;
 

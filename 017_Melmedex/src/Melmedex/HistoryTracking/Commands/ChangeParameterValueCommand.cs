@@ -2,7 +2,6 @@ using Melmedex.HistoryTracking.ViewModels;
 using RalvoLio.ViewModels.Script;
 using OblaLio;
 using OblaLio.Commands;
-using OblaLio.Commands.FeatureTracking.Script;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
 
@@ -12,7 +11,7 @@ namespace Melmedex.HistoryTracking.Commands
     /// Records a parameter change that Execute has already written. Apply only adds the undo step
     /// and optionally resets the states of the blocks that follow.
     /// </summary>
-    public class ChangeParameterValueCommand : ICommand, IReplayCommand, ISkipDCMSolveCommand
+    public class ChangeParameterValueCommand : ICommand, OblaLio.IReplayCommand, ISkipDCMSolveCommand
     {
         /// <summary>
         /// Resolves the parameter through its moniker each time it runs, so it still works after

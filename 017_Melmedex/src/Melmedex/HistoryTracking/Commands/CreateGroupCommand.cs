@@ -7,7 +7,6 @@ using RalvoLio.ViewModels.Script;
 using OblaLio;
 using OblaLio.Api.V18.Geometry;
 using OblaLio.Commands;
-using OblaLio.Commands.Scripting;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
 
@@ -17,7 +16,7 @@ namespace Melmedex.HistoryTracking.Commands;
 /// Wraps the selected blocks in a new group block. Each remove and insert is pushed as its own undo
 /// step.
 /// </summary>
-public class CreateGroupCommand : ICommand, IReplayCommand, ISkipDCMSolveCommand
+public class CreateGroupCommand : ICommand, OblaLio.IReplayCommand, ISkipDCMSolveCommand
 {
     public bool IsAborted => false;
 

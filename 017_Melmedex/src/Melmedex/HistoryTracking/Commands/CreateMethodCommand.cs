@@ -404,7 +404,7 @@ namespace Melmedex.HistoryTracking.Commands
             OblaLio.Scripting.IFeatureTrackUndoStep? parentModelStep = (firstBlockParent as OblaLio.UserInterface.IFeatureTrackUpdateable)?.GetUndoState()?.ModelStep;
             // The group is marked complete only when the block before it is in an undoable model
             // state or is the start block. Otherwise it keeps its not-run state.
-            if ((parentModelStep != null && parentModelStep.Undoable) || firstBlockParent is OblaLio.Commands.Scripting.IStartBlockViewModel)
+            if ((parentModelStep != null && parentModelStep.Undoable) || firstBlockParent is OblaLio.Scripting.IStartBlockViewModel)
             {
                 ((OblaLio.UserInterface.IFeatureTrackUpdateable)groupFeatureBlock).OnRunComplete(new OblaLio.EmptyFeatureTrackUndoStep(true), new OblaLio.EmptyFeatureTrackUndoStep(true), true);
             }

@@ -2,8 +2,6 @@ using Melmedex.HistoryTracking.ViewModels;
 using RalvoLio.ViewModels.Script;
 using OblaLio;
 using OblaLio.Commands;
-using OblaLio.Commands.FeatureTracking;
-using OblaLio.Commands.Scripting;
 using OblaLio.EventManager;
 using OblaLio.UserInterface;
 using OblaLio.Scripting;
@@ -17,7 +15,7 @@ namespace Melmedex.HistoryTracking.Commands
     /// target's expanded state for the duration of the command and can add a simulation step after
     /// a temporary block.
     /// </summary>
-    public class InsertBlockCommand : OblaLio.Commands.ICommand, IReplayCommand, ISkipDCMSolveCommand
+    public class InsertBlockCommand : OblaLio.Commands.ICommand, OblaLio.IReplayCommand, ISkipDCMSolveCommand
     {
         private readonly IFeatureTrackBlockViewModel _view;
 

@@ -2,7 +2,6 @@ using Melmedex.HistoryTracking.ViewModels;
 using RalvoLio.ViewModels.Script;
 using OblaLio;
 using OblaLio.Commands;
-using OblaLio.Commands.FeatureTracking;
 using OblaLio.EventManager;
 using OblaLio.UserInterface;
 using OblaLio.Scripting;
@@ -16,7 +15,7 @@ namespace Melmedex.HistoryTracking.Commands
     /// Command that builds a block from a user script, snapshots the current view as its image, and
     /// inserts it after a given block.
     /// </summary>
-    public class InsertCustomBlockCommand : ICommand, IReplayCommand, ISkipDCMSolveCommand
+    public class InsertCustomBlockCommand : ICommand, OblaLio.IReplayCommand, ISkipDCMSolveCommand
     {
         private readonly IFeatureTrackBlockContext _context;
         private readonly IFeatureTrackManager _manager;

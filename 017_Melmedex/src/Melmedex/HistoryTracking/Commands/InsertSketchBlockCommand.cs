@@ -15,7 +15,7 @@ namespace Melmedex.HistoryTracking.Commands
     /// Command that inserts a sketch block and then records its contents. It is split into two
     /// commands, so the insert and the sketch update become separate undo entries.
     /// </summary>
-    internal class InsertSketchBlockCommand : ICommand, IReplayCommand, ISkipDCMSolveCommand
+    internal class InsertSketchBlockCommand : ICommand, OblaLio.IReplayCommand, ISkipDCMSolveCommand
     {
         private readonly IFeatureTrackSketchBlockViewModel _sketchBlock;
         private readonly IBlockBase _block;

@@ -1,5 +1,4 @@
 using OblaLio.Commands;
-using OblaLio.Commands.FeatureTracking;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;

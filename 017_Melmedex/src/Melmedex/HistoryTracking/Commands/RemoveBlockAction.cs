@@ -1,6 +1,4 @@
 using OblaLio;
-using OblaLio.Commands.FeatureTracking;
-using OblaLio.Commands.Scripting;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
 using ICommand = OblaLio.Commands.ICommand;

@@ -8,13 +8,8 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using OblaLio;
 using OblaLio.Commands;
-using OblaLio.Commands.FeatureTracking;
-using OblaLio.Commands.FeatureTracking.Script;
-using OblaLio.Commands.Scripting;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Logging;
-using OblaLio.UserInterface.Logging.Adapters;
 
 namespace Melmedex.HistoryTracking.Commands
 {

@@ -6,13 +6,8 @@ using System.Collections.Generic;
 using System.Linq;
 using OblaLio;
 using OblaLio.Commands;
-using OblaLio.Commands.FeatureTracking;
-using OblaLio.Commands.FeatureTracking.Script;
-using OblaLio.Commands.Scripting;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Logging;
-using OblaLio.UserInterface.Logging.Adapters;
 
 namespace Melmedex.HistoryTracking.Commands
 {

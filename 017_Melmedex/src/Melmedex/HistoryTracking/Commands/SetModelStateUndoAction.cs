@@ -1,5 +1,5 @@
 using OblaLio;
-using OblaLio.Commands.FeatureTracking.Script;
+using OblaLio.Scripting;
 using OblaLio.UserInterface;
 
 namespace Melmedex.HistoryTracking.Commands

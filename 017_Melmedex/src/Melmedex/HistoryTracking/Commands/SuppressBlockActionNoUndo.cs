@@ -2,8 +2,6 @@ using RalvoLio.ViewModels.Script;
 
 using OblaLio;
 using OblaLio.Commands;
-using OblaLio.UserInterface.Logging;
-using OblaLio.UserInterface.Logging.Adapters;
 
 namespace Melmedex.HistoryTracking.Commands
 {

@@ -1,6 +1,5 @@
 using RalvoLio.ViewModels.Script;
 using OblaLio.Commands;
-using OblaLio.Commands.FeatureTracking.Script;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
 using OblaLio.UI;

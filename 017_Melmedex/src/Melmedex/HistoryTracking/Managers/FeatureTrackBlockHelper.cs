@@ -1,5 +1,5 @@
 using RalvoLio.ViewModels.Script;
-using OblaLio.Commands.Scripting;
+using OblaLio.Scripting;
 
 namespace Melmedex.HistoryTracking.Managers
 {

@@ -7,7 +7,6 @@ using RalvoLio.ViewModels.Script;
 using OblaLio;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
-using OblaLio.Commands.Scripting;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
 using OblaLio.Scripting_Legacy;

@@ -8,8 +8,6 @@ using Melmedex.HistoryTracking.ViewModels;
 using Melmedex.Tracking.Managers;
 using RalvoLio.ViewModels.Script;
 using OblaLio;
-using OblaLio.Commands.FeatureTracking;
-using OblaLio.Commands.Scripting;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
 

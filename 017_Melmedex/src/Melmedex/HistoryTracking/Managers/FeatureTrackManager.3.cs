@@ -28,7 +28,6 @@ using RalvoLio.ViewModels.ScriptWindows.CodeCompletion;
 using OblaLio.UserInterface;
 using RalvoLio.ViewModels.Python;
 using System.Collections;
-using OblaLio.Commands.Scripting;
 using Melmedex.HistoryTracking.ScriptParsing;
 using Melmedex.HistoryTracking.Commands;
 using Melmedex.HistoryTracking.Commands.BulkActions;
@@ -37,7 +36,6 @@ using OblaLio.Commands;
 using OblaLio.SessionCore;
 using OblaLio.UserInterface.DialogsBase;
 using Melmedex.Reflection;
-using OblaLio.Commands.FeatureTracking;
 
 namespace Melmedex.HistoryTracking.Managers
 {

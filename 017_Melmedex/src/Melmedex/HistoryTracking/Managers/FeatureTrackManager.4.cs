@@ -8,10 +8,7 @@ using RalvoLio.ViewModels.Script;
 using InterpreterContracts.Exceptions;
 using OblaLio;
 using OblaLio.Collections;
-using OblaLio.Commands.FeatureTracking.Context;
-using OblaLio.Commands.FeatureTracking.Script;
-using OblaLio.Commands.Scripting;
-using OblaLio.Commands.Scripting.Helpers;
+using OblaLio.Scripting.Helpers;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
 

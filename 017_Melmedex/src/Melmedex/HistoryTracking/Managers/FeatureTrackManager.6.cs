@@ -9,7 +9,7 @@ using OblaLio.Geometry;
 using OblaLio.SessionCore;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using OblaLio.Commands.Scripting.Helpers;
+using OblaLio.Scripting.Helpers;
 using OblaLio.Scripting;
 using Melmedex.Tracking.Managers;
 

@@ -11,7 +11,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using OblaLio;
 using OblaLio.Commands;
-using OblaLio.Commands.FeatureTracking;
 using OblaLio.Journal;
 using OblaLio.Modeler;
 using OblaLio.Scripting;
@@ -111,7 +110,7 @@ namespace Melmedex.HistoryTracking.Managers
             // A command is skipped if it is a replay, opts out of tracking, or is an array whose
             // sub-commands all opt out. An empty array also counts as ignored, because All returns
             // true for no elements.
-            if (e.Command is IReplayCommand || (e.Command as ICustomCommand)?.IgnoreFeatureTracking == true || (e.Command as IIgnoreFeatureTrackRecord)?.Ignore == true || (e.Command as ICommandArrayCommand)?.Commands.All(p=> { IIgnoreFeatureTrackRecord ignoreCommand = p as IIgnoreFeatureTrackRecord; return ignoreCommand != null && ignoreCommand.Ignore; } ) == true)
+            if (e.Command is OblaLio.IReplayCommand || (e.Command as ICustomCommand)?.IgnoreFeatureTracking == true || (e.Command as IIgnoreFeatureTrackRecord)?.Ignore == true || (e.Command as ICommandArrayCommand)?.Commands.All(p=> { IIgnoreFeatureTrackRecord ignoreCommand = p as IIgnoreFeatureTrackRecord; return ignoreCommand != null && ignoreCommand.Ignore; } ) == true)
             {
                 // we set these to null to keep them from being recorded
                 _currentStep = null;

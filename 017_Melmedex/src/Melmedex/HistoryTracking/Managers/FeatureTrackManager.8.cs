@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading;
 using RalvoLio.ViewModels.Script;
 using OblaLio;
-using OblaLio.Commands.Scripting;
 using OblaLio.Scripting;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;

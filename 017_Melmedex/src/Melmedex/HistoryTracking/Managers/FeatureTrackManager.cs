@@ -9,8 +9,6 @@ namespace Melmedex.HistoryTracking.Managers
     using Melmedex.Tracking.Managers;
     using RalvoLio.ViewModels.Script;
     using OblaLio;
-    using OblaLio.Commands.FeatureTracking;
-    using OblaLio.Commands.Scripting;
     using OblaLio.Geometry;
     using OblaLio.Scripting;
     using OblaLio.SessionCore;

@@ -1,8 +1,6 @@
 using Melmedex.HistoryTracking.ViewModels;
 using Melmedex.Tracking.Managers;
 using RalvoLio.ViewModels.Script;
-using OblaLio.Commands.FeatureTracking.Context;
-using OblaLio.Commands.Scripting;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
 using System;

@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
 using OblaLio;
-using OblaLio.Commands.ScriptObject;
+using OblaLio.Scripting;
 using System.Diagnostics.CodeAnalysis;
-using OblaLio.Commands.ScriptObject.V1;
 using OblaLio.UserInterface;
 using OblaLio.ViewModels.Script;
 

@@ -14,9 +14,7 @@ using OblaLio;
 using OblaLio.Common;
 using OblaLio.Scripting;
 using OblaLio.Commands.Script;
-using OblaLio.Commands.ScriptObject;
 using static OblaLio.Commands.ScriptObject.SmartVariableFactories;
-using OblaLio.Commands.ScriptObject.V1;
 
 namespace Melmedex.HistoryTracking.Managers
 {

@@ -10,8 +10,6 @@ using OblaLio.Api.V18;
 using OblaLio.Api.V18.Scripting;
 using IronPythonScriptingContext.Api;
 using OblaLio.Commands.Drawing;
-using OblaLio.Commands.ScriptObject;
-using OblaLio.Commands.ScriptObject.V2;
 using OblaLio.Geometry;
 using OblaLio.Interop;
 using OblaLio.Scripting;

@@ -6,7 +6,6 @@ using System.Reflection;
 using OblaLio;
 using OblaLio.Api.Scripting;
 using OblaLio.Commands;
-using OblaLio.Commands.Scripting;
 
 using OblaLio.Geometry;
 

@@ -1,9 +1,7 @@
 using Melmedex.HistoryTracking.Managers;
 using Melmedex.HistoryTracking.Properties;
 using OblaLio;
-using OblaLio.Commands.ScriptObject;
-using OblaLio.Commands.ScriptObject.V2;
-using OblaLio.Commands.ScriptObject.Legacy;
+using OblaLio.Scripting;
 using OblaLio.Scripting.Legacy;
 using OblaLio.UserInterface;
 using System;
@@ -25,7 +23,7 @@ namespace Melmedex.HistoryTracking.Scripting
   {
     public ScriptDocument()
     {
-      Manager = new ScriptObjectManager();
+      Manager = new Managers.ScriptObjectManager();
       Id = Guid.NewGuid();
     }
 

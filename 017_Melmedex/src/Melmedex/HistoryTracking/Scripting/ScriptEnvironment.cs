@@ -11,7 +11,6 @@ using InterpreterContracts.Events;
 using InterpreterContracts.Results;
 using TypeDerivationContracts.Namespace;
 using OblaLio;
-using OblaLio.Commands.ScriptObject.Legacy;
 using OblaLio.Journal.Validation;
 using OblaLio.Scripting;
 using OblaLio.Scripting.Legacy;
@@ -427,7 +426,7 @@ namespace Melmedex.HistoryTracking.Scripting
 
             // With no script, an already-failed result is returned as a task to keep the async
             // contract.
-            return Task.Run<IScriptResult>(() => new ScriptResult(null, new ScriptError(null, "Null script")));
+            return System.Threading.Tasks.Task.Run<IScriptResult>(() => new ScriptResult(null, new ScriptError(null, "Null script")));
         }
 
         /// <summary>

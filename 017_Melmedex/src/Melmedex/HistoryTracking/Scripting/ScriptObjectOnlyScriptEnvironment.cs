@@ -43,7 +43,7 @@ namespace Melmedex.HistoryTracking.Scripting
             public ScriptObjectDocumentOnly()
             {
                 Scope = null;
-                Manager = new ScriptObjectManager();
+                Manager = new Managers.ScriptObjectManager();
                 Manager_Legacy = null;
                 HasLegacyManager = false;
             }

@@ -14,7 +14,7 @@ using ScriptingContext.Api;
 using ScriptFoundation.Services;
 using OblaLio;
 using OblaLio.UserInterface;
-using OblaLio.Commands.FeatureTracking.Script;
+using OblaLio.Scripting;
 using TypeDerivationContracts.Expressions;
 using TypeDerivationContracts.Namespace;
 using IronPythonTypeDerivationEngine.Expressions;

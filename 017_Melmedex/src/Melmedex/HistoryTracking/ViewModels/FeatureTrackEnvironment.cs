@@ -17,8 +17,7 @@ using ScriptingContext.Api;
 using OblaLio;
 using OblaLio.Api.V18;
 using OblaLio.Commands;
-using OblaLio.Commands.FeatureTracking.Context;
-using OblaLio.Commands.Scripting;
+using OblaLio.Scripting;
 using OblaLio.IronPythonScriptingContext;
 using OblaLio.UserInterface;
 

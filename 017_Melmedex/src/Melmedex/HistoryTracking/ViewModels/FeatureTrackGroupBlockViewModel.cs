@@ -10,8 +10,6 @@ using RalvoLio.ViewModels.Script;
 using ScriptEditorContracts.ViewModels;
 using OblaLio.Api.V18.Scripting;
 using OblaLio.Commands.CompositeItems;
-using OblaLio.Commands.FeatureTracking;
-using OblaLio.Commands.Scripting;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;

@@ -1,9 +1,6 @@
 using RalvoLio.ViewModels.Script;
 using OblaLio;
-using OblaLio.Commands.FeatureTracking;
-using OblaLio.Commands.FeatureTracking.Context;
 using OblaLio.Commands.Script;
-using OblaLio.Commands.Scripting;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
 using OblaLio.ViewModels.Script;

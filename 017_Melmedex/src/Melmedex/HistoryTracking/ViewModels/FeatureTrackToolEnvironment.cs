@@ -3,8 +3,7 @@ using Melmedex.HistoryTracking.Managers;
 using Melmedex.HistoryTracking.Scripting;
 using RalvoLio.ViewModels.Script;
 using ScriptEditorContracts.ViewModels;
-using OblaLio.Commands.FeatureTracking;
-using OblaLio.Commands.FeatureTracking.Context;
+using OblaLio.Scripting;
 using OblaLio.UserInterface;
 using OblaLio.ViewModels.Script;
 

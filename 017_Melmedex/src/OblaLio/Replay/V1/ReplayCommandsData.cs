@@ -9,8 +9,6 @@ using System.Linq;
 using System.Runtime.Serialization;
 using Melmedex.Core.Internal;
 using OblaLio.Commands;
-using OblaLio.Commands.ScriptObject;
-using OblaLio.Commands.Scripting;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
 
@@ -62,7 +60,7 @@ namespace OblaLio.Replay.V1
             typeof(OblaLio.Commands.ScriptObject.V1.ReplayCommandInfoData),
             typeof(OblaLio.Commands.ScriptObject.ProgenitorReplayKey),
             typeof(OblaLio.Commands.ImportFilePersistenceData),
-            typeof(OblaLio.Commands.Scripting.ReplayDocState),
+            typeof(OblaLio.Scripting.ReplayDocState),
             typeof(OblaLio.Geometry.Plane),
             typeof(OblaLio.Api.V18.Scripting.Internal.BasicMoniker<IPart>),
             typeof(OblaLio.Api.V18.Scripting.Internal.OccurrenceMoniker<IPart>),

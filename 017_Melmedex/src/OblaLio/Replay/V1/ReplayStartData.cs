@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using OblaLio.Scripting;
-using OblaLio.Commands.Scripting;
 using RalvoLio.ViewModels.Script;
 
 namespace OblaLio.Replay.V1

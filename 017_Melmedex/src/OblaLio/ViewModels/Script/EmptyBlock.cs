@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using OblaLio.Commands.FeatureTracking;
 using OblaLio.Scripting;
 using TypeDerivationContracts;
 

@@ -17,8 +17,6 @@ using ApplicationUI;
 
 using ScriptFoundation.Services;
 
-using OblaLio.Commands.FeatureTracking;
-using OblaLio.Commands.Scripting;
 using OblaLio.Scripting;
 using OblaLio.Translator;
 using OblaLio.UserInterface;

@@ -7,9 +7,6 @@ using RalvoLio.ViewModels.Script;
 using ScriptFoundation;
 using ScriptFoundation.Services;
 
-using OblaLio.Commands.FeatureTracking;
-using OblaLio.Commands.FeatureTracking.Script;
-using OblaLio.Commands.Scripting;
 using OblaLio.Numeric;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;

@@ -2,9 +2,6 @@ namespace OblaLio.ViewModels.Script
 {
     using System;
     using RalvoLio.ViewModels.Script;
-    using OblaLio.Commands.FeatureTracking;
-    using OblaLio.Commands.FeatureTracking.Script;
-    using OblaLio.Commands.Scripting;
     using OblaLio.Scripting;
     using OblaLio.UserInterface;
     using OblaLio.ViewModels.Script.ReplayData.V2;

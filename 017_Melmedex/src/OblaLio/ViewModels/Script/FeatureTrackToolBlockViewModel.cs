@@ -1,7 +1,6 @@
 using System.Linq;
 using Melmedex.HistoryTracking.ViewModels;
 using RalvoLio.ViewModels.Script;
-using OblaLio.Commands.FeatureTracking;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
 using OblaLio.ViewModels.Script.ReplayData.V2;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using OblaLio.Scripting;
 using RalvoLio.ViewModels.Script;
 using Melmedex.HistoryTracking.Actions;
-using OblaLio.Commands.Scripting;
 
 namespace OblaLio.ViewModels.Script
 {

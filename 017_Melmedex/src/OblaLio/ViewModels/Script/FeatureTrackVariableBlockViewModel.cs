@@ -2,13 +2,10 @@ using System;
 using OblaLio.Scripting;
 using RalvoLio.ViewModels.Script;
 using Melmedex.HistoryTracking.Actions;
-using OblaLio.Commands.FeatureTracking;
-using OblaLio.Commands.FeatureTracking.Script;
 using OblaLio.Commands.Script;
 using OblaLio.UserInterface;
 using Melmedex.HistoryTracking.ViewModels;
 using Melmedex.HistoryTracking.Properties;
-using OblaLio.Commands.Scripting;
 
 namespace OblaLio.ViewModels.Script
 {

@@ -8,8 +8,6 @@ using Melmedex.HistoryTracking.ViewModels;
 using Melmedex.HistoryTracking.Managers;
 using Melmedex.Tracking.Managers;
 using OblaLio.Commands;
-using OblaLio.Commands.FeatureTracking;
-using OblaLio.Commands.Scripting;
 using OblaLio.Scripting;
 using OblaLio.Translator;
 using OblaLio.UserInterface;

@@ -1,7 +1,6 @@
 using System.Runtime.Serialization;
 using Melmedex.HistoryTracking.ViewModels;
 using Melmedex.Tracking.Managers;
-using OblaLio.Commands.Scripting;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
 

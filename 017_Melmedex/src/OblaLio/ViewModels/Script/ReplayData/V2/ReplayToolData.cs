@@ -2,7 +2,6 @@ using System.Runtime.Serialization;
 using Melmedex.HistoryTracking.ViewModels;
 using RalvoLio.ViewModels.Script;
 using Melmedex.Tracking.Managers;
-using OblaLio.Commands.Scripting;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
 

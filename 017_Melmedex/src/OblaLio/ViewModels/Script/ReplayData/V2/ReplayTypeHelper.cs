@@ -68,7 +68,7 @@ namespace OblaLio.ViewModels.Script.ReplayData.V2
             typeof(OblaLio.Commands.ScriptObject.V1.ReplayCommandInfoData),
             typeof(OblaLio.Commands.ScriptObject.ProgenitorReplayKey),
             typeof(OblaLio.Commands.ImportFilePersistenceData),
-            typeof(OblaLio.Commands.Scripting.ReplayDocState),
+            typeof(OblaLio.Scripting.ReplayDocState),
             typeof(OblaLio.Geometry.IPlane),
             typeof(OblaLio.Commands.FeatureTracking.Context.FeatureTrackBlockViewMoniker),
             typeof(OblaLio.Commands.FeatureTracking.Context.FeatureTrackScriptMoniker),
@@ -98,7 +98,7 @@ namespace OblaLio.ViewModels.Script.ReplayData.V2
             typeof(OblaLio.Commands.FeatureTracking.ScriptBlock),
             typeof(OblaLio.Commands.FeatureTracking.StartBlock),
             typeof(OblaLio.Commands.ImportFilePersistenceData),
-            typeof(OblaLio.Commands.Scripting.ReplayDocState),
+            typeof(OblaLio.Scripting.ReplayDocState),
             typeof(OblaLio.Geometry.IPlane),
             typeof(OblaLio.Commands.FeatureTracking.Context.FeatureTrackBlockViewMoniker),
             typeof(OblaLio.Commands.FeatureTracking.Context.FeatureTrackScriptMoniker)
@@ -127,7 +127,7 @@ namespace OblaLio.ViewModels.Script.ReplayData.V2
             typeof(OblaLio.Commands.FeatureTracking.ScriptBlock),
             typeof(OblaLio.Commands.FeatureTracking.StartBlock),
             typeof(OblaLio.Commands.ImportFilePersistenceData),
-            typeof(OblaLio.Commands.Scripting.ReplayDocState),
+            typeof(OblaLio.Scripting.ReplayDocState),
             typeof(OblaLio.Geometry.IPlane),
             typeof(OblaLio.Commands.FeatureTracking.Context.FeatureTrackBlockViewMoniker),
             typeof(OblaLio.Commands.FeatureTracking.Context.FeatureTrackScriptMoniker)
@@ -157,7 +157,7 @@ namespace OblaLio.ViewModels.Script.ReplayData.V2
             typeof(OblaLio.Commands.FeatureTracking.ScriptBlock),
             typeof(OblaLio.Commands.FeatureTracking.StartBlock),
             typeof(OblaLio.Commands.ImportFilePersistenceData),
-            typeof(OblaLio.Commands.Scripting.ReplayDocState),
+            typeof(OblaLio.Scripting.ReplayDocState),
             typeof(OblaLio.Geometry.IPlane),
             typeof(OblaLio.Commands.FeatureTracking.Context.FeatureTrackBlockViewMoniker),
             typeof(OblaLio.Commands.FeatureTracking.Context.FeatureTrackScriptMoniker)
@@ -186,7 +186,7 @@ namespace OblaLio.ViewModels.Script.ReplayData.V2
             typeof(OblaLio.Commands.FeatureTracking.ScriptBlock),
             typeof(OblaLio.Commands.FeatureTracking.StartBlock),
             typeof(OblaLio.Commands.ImportFilePersistenceData),
-            typeof(OblaLio.Commands.Scripting.ReplayDocState),
+            typeof(OblaLio.Scripting.ReplayDocState),
             typeof(OblaLio.Geometry.IPlane),
             typeof(OblaLio.Commands.FeatureTracking.Context.FeatureTrackBlockViewMoniker),
             typeof(OblaLio.Commands.FeatureTracking.Context.FeatureTrackScriptMoniker)
@@ -216,7 +216,7 @@ namespace OblaLio.ViewModels.Script.ReplayData.V2
             typeof(OblaLio.Commands.FeatureTracking.ScriptBlock),
             typeof(OblaLio.Commands.FeatureTracking.StartBlock),
             typeof(OblaLio.Commands.ImportFilePersistenceData),
-            typeof(OblaLio.Commands.Scripting.ReplayDocState),
+            typeof(OblaLio.Scripting.ReplayDocState),
             typeof(OblaLio.Geometry.IPlane),
             typeof(OblaLio.Commands.FeatureTracking.Context.FeatureTrackBlockViewMoniker),
             typeof(OblaLio.Commands.FeatureTracking.Context.FeatureTrackScriptMoniker)

@@ -1,0 +1,10 @@
+namespace Melmedex.HistoryTracking.ViewModels
+{
+  /// <summary>
+  /// A recorded step that holds simulation replay data (FeatureTrackSimulationBlockViewModel): the feature track
+  /// manager keeps the active simulation block apart and runs past it only when it has no error.
+  /// </summary>
+  public interface IFeatureTrackSimulationBlockViewModel : OblaLio.ViewModels.Script.IOblaLioFeatureTrackBlockViewModel
+  {
+  }
+}
