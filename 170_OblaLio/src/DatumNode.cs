@@ -437,7 +437,7 @@ namespace OblaLio
 		{
 			if (copy)
 			{
-				AnnotationHelper.CopyAnnotations(evals, targetEval);
+				OblaLio.Annotations.AnnotationHelper.CopyAnnotations(evals, targetEval);
 			}
 			else
 			{

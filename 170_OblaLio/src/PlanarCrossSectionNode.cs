@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using OblaLio.Annotations;
+using OblaLio.Collections;
 using OblaLio.UserInterface;
 using OblaLio.Drawing;
 

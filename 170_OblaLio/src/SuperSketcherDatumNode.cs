@@ -299,7 +299,7 @@ namespace OblaLio
         static bool DoDrop(ICollection<IEvaluation> evals, IEvaluation targetEval, bool copy)
         {
             if (copy)
-                AnnotationHelper.CopyAnnotations(evals, targetEval);
+                OblaLio.Annotations.AnnotationHelper.CopyAnnotations(evals, targetEval);
             else
                 targetEval.GetMaster<IEvaluation>().AdoptChildren(evals.GetMasters<IEvaluation>());
             return true;

@@ -1,5 +1,6 @@
 using OblaLio.Commands;
 using OblaLio;
+using OblaLio.Scripting;
 namespace Melmedex.HistoryTracking.Commands
 {
     /// <summary>

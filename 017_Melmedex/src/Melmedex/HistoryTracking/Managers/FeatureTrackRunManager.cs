@@ -3,6 +3,7 @@ using Melmedex.HistoryTracking.Properties;
 using Melmedex.HistoryTracking.ViewModels;
 using Melmedex.Tracking.Managers;
 using RalvoLio.ViewModels.Script;
+using OblaLio;
 using OblaLio.Api.V18.Scripting;
 using OblaLio.Application;
 using OblaLio.DatasetApplication.Commands.Annotations;

@@ -70,8 +70,8 @@ namespace OblaLio.ViewModels.Script.ReplayData.V2
             typeof(OblaLio.Commands.ImportFilePersistenceData),
             typeof(OblaLio.Scripting.ReplayDocState),
             typeof(OblaLio.Geometry.IPlane),
-            typeof(OblaLio.Commands.FeatureTracking.Context.FeatureTrackBlockViewMoniker),
-            typeof(OblaLio.Commands.FeatureTracking.Context.FeatureTrackScriptMoniker),
+            typeof(OblaLio.Scripting.FeatureTrackBlockViewMoniker),
+            typeof(OblaLio.Scripting.FeatureTrackScriptMoniker),
             typeof(OblaLio.Commands.ScriptObject.V1.ChangeState)
         };
 
@@ -100,8 +100,8 @@ namespace OblaLio.ViewModels.Script.ReplayData.V2
             typeof(OblaLio.Commands.ImportFilePersistenceData),
             typeof(OblaLio.Scripting.ReplayDocState),
             typeof(OblaLio.Geometry.IPlane),
-            typeof(OblaLio.Commands.FeatureTracking.Context.FeatureTrackBlockViewMoniker),
-            typeof(OblaLio.Commands.FeatureTracking.Context.FeatureTrackScriptMoniker)
+            typeof(OblaLio.Scripting.FeatureTrackBlockViewMoniker),
+            typeof(OblaLio.Scripting.FeatureTrackScriptMoniker)
         };
 
         /// <summary>
@@ -129,8 +129,8 @@ namespace OblaLio.ViewModels.Script.ReplayData.V2
             typeof(OblaLio.Commands.ImportFilePersistenceData),
             typeof(OblaLio.Scripting.ReplayDocState),
             typeof(OblaLio.Geometry.IPlane),
-            typeof(OblaLio.Commands.FeatureTracking.Context.FeatureTrackBlockViewMoniker),
-            typeof(OblaLio.Commands.FeatureTracking.Context.FeatureTrackScriptMoniker)
+            typeof(OblaLio.Scripting.FeatureTrackBlockViewMoniker),
+            typeof(OblaLio.Scripting.FeatureTrackScriptMoniker)
         };
 
         /// <summary>
@@ -159,8 +159,8 @@ namespace OblaLio.ViewModels.Script.ReplayData.V2
             typeof(OblaLio.Commands.ImportFilePersistenceData),
             typeof(OblaLio.Scripting.ReplayDocState),
             typeof(OblaLio.Geometry.IPlane),
-            typeof(OblaLio.Commands.FeatureTracking.Context.FeatureTrackBlockViewMoniker),
-            typeof(OblaLio.Commands.FeatureTracking.Context.FeatureTrackScriptMoniker)
+            typeof(OblaLio.Scripting.FeatureTrackBlockViewMoniker),
+            typeof(OblaLio.Scripting.FeatureTrackScriptMoniker)
         };
 
         /// <summary>
@@ -188,8 +188,8 @@ namespace OblaLio.ViewModels.Script.ReplayData.V2
             typeof(OblaLio.Commands.ImportFilePersistenceData),
             typeof(OblaLio.Scripting.ReplayDocState),
             typeof(OblaLio.Geometry.IPlane),
-            typeof(OblaLio.Commands.FeatureTracking.Context.FeatureTrackBlockViewMoniker),
-            typeof(OblaLio.Commands.FeatureTracking.Context.FeatureTrackScriptMoniker)
+            typeof(OblaLio.Scripting.FeatureTrackBlockViewMoniker),
+            typeof(OblaLio.Scripting.FeatureTrackScriptMoniker)
         };
 
         /// <summary>
@@ -218,8 +218,8 @@ namespace OblaLio.ViewModels.Script.ReplayData.V2
             typeof(OblaLio.Commands.ImportFilePersistenceData),
             typeof(OblaLio.Scripting.ReplayDocState),
             typeof(OblaLio.Geometry.IPlane),
-            typeof(OblaLio.Commands.FeatureTracking.Context.FeatureTrackBlockViewMoniker),
-            typeof(OblaLio.Commands.FeatureTracking.Context.FeatureTrackScriptMoniker)
+            typeof(OblaLio.Scripting.FeatureTrackBlockViewMoniker),
+            typeof(OblaLio.Scripting.FeatureTrackScriptMoniker)
         };
     }
 }
