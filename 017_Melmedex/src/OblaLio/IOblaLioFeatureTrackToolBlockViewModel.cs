@@ -1,3 +1,4 @@
+using OblaLio.Scripting;
 using RalvoLio.ViewModels.Script;
 
 namespace OblaLio
@@ -6,7 +7,7 @@ namespace OblaLio
     /// A tool block of a feature track (FeatureTrackToolBlockViewModel): a group block whose children a tool made,
     /// which the editor shows in the toolbox document when it came from the toolbox.
     /// </summary>
-    public interface IOblaLioFeatureTrackToolBlockViewModel : OblaLio.ViewModels.Script.IOblaLioFeatureTrackBlockViewModel, IFeatureTrackToolBlockViewModel
+    public interface IOblaLioFeatureTrackToolBlockViewModel : IFeatureTrackBlockViewModel, IFeatureTrackBlockViewBase, IFeatureTrackToolBlockViewModel
     {
     }
 }
