@@ -68,10 +68,10 @@ namespace OblaLio.ViewModels.Script.ReplayData.V2
             typeof(OblaLio.Commands.ScriptObject.V1.ReplayCommandInfoData),
             typeof(OblaLio.Commands.ScriptObject.ProgenitorReplayKey),
             typeof(OblaLio.Commands.ImportFilePersistenceData),
-            typeof(OblaLio.Commands.Scripting.ReplayDocState),
+            typeof(OblaLio.Scripting.ReplayDocState),
             typeof(OblaLio.Geometry.IPlane),
-            typeof(OblaLio.Commands.FeatureTracking.Context.FeatureTrackBlockViewMoniker),
-            typeof(OblaLio.Commands.FeatureTracking.Context.FeatureTrackScriptMoniker),
+            typeof(OblaLio.Scripting.FeatureTrackBlockViewMoniker),
+            typeof(OblaLio.Scripting.FeatureTrackScriptMoniker),
             typeof(OblaLio.Commands.ScriptObject.V1.ChangeState)
         };
 
@@ -98,10 +98,10 @@ namespace OblaLio.ViewModels.Script.ReplayData.V2
             typeof(OblaLio.Commands.FeatureTracking.ScriptBlock),
             typeof(OblaLio.Commands.FeatureTracking.StartBlock),
             typeof(OblaLio.Commands.ImportFilePersistenceData),
-            typeof(OblaLio.Commands.Scripting.ReplayDocState),
+            typeof(OblaLio.Scripting.ReplayDocState),
             typeof(OblaLio.Geometry.IPlane),
-            typeof(OblaLio.Commands.FeatureTracking.Context.FeatureTrackBlockViewMoniker),
-            typeof(OblaLio.Commands.FeatureTracking.Context.FeatureTrackScriptMoniker)
+            typeof(OblaLio.Scripting.FeatureTrackBlockViewMoniker),
+            typeof(OblaLio.Scripting.FeatureTrackScriptMoniker)
         };
 
         /// <summary>
@@ -127,10 +127,10 @@ namespace OblaLio.ViewModels.Script.ReplayData.V2
             typeof(OblaLio.Commands.FeatureTracking.ScriptBlock),
             typeof(OblaLio.Commands.FeatureTracking.StartBlock),
             typeof(OblaLio.Commands.ImportFilePersistenceData),
-            typeof(OblaLio.Commands.Scripting.ReplayDocState),
+            typeof(OblaLio.Scripting.ReplayDocState),
             typeof(OblaLio.Geometry.IPlane),
-            typeof(OblaLio.Commands.FeatureTracking.Context.FeatureTrackBlockViewMoniker),
-            typeof(OblaLio.Commands.FeatureTracking.Context.FeatureTrackScriptMoniker)
+            typeof(OblaLio.Scripting.FeatureTrackBlockViewMoniker),
+            typeof(OblaLio.Scripting.FeatureTrackScriptMoniker)
         };
 
         /// <summary>
@@ -157,10 +157,10 @@ namespace OblaLio.ViewModels.Script.ReplayData.V2
             typeof(OblaLio.Commands.FeatureTracking.ScriptBlock),
             typeof(OblaLio.Commands.FeatureTracking.StartBlock),
             typeof(OblaLio.Commands.ImportFilePersistenceData),
-            typeof(OblaLio.Commands.Scripting.ReplayDocState),
+            typeof(OblaLio.Scripting.ReplayDocState),
             typeof(OblaLio.Geometry.IPlane),
-            typeof(OblaLio.Commands.FeatureTracking.Context.FeatureTrackBlockViewMoniker),
-            typeof(OblaLio.Commands.FeatureTracking.Context.FeatureTrackScriptMoniker)
+            typeof(OblaLio.Scripting.FeatureTrackBlockViewMoniker),
+            typeof(OblaLio.Scripting.FeatureTrackScriptMoniker)
         };
 
         /// <summary>
@@ -186,10 +186,10 @@ namespace OblaLio.ViewModels.Script.ReplayData.V2
             typeof(OblaLio.Commands.FeatureTracking.ScriptBlock),
             typeof(OblaLio.Commands.FeatureTracking.StartBlock),
             typeof(OblaLio.Commands.ImportFilePersistenceData),
-            typeof(OblaLio.Commands.Scripting.ReplayDocState),
+            typeof(OblaLio.Scripting.ReplayDocState),
             typeof(OblaLio.Geometry.IPlane),
-            typeof(OblaLio.Commands.FeatureTracking.Context.FeatureTrackBlockViewMoniker),
-            typeof(OblaLio.Commands.FeatureTracking.Context.FeatureTrackScriptMoniker)
+            typeof(OblaLio.Scripting.FeatureTrackBlockViewMoniker),
+            typeof(OblaLio.Scripting.FeatureTrackScriptMoniker)
         };
 
         /// <summary>
@@ -216,10 +216,10 @@ namespace OblaLio.ViewModels.Script.ReplayData.V2
             typeof(OblaLio.Commands.FeatureTracking.ScriptBlock),
             typeof(OblaLio.Commands.FeatureTracking.StartBlock),
             typeof(OblaLio.Commands.ImportFilePersistenceData),
-            typeof(OblaLio.Commands.Scripting.ReplayDocState),
+            typeof(OblaLio.Scripting.ReplayDocState),
             typeof(OblaLio.Geometry.IPlane),
-            typeof(OblaLio.Commands.FeatureTracking.Context.FeatureTrackBlockViewMoniker),
-            typeof(OblaLio.Commands.FeatureTracking.Context.FeatureTrackScriptMoniker)
+            typeof(OblaLio.Scripting.FeatureTrackBlockViewMoniker),
+            typeof(OblaLio.Scripting.FeatureTrackScriptMoniker)
         };
     }
 }
