@@ -89,7 +89,7 @@ namespace OblaLio.Inference
 
                 // Comparison.
                 string comparisonToken = "comparison";
-                string comparisonText = StringHelper.ConvertToString(comparison);
+                string comparisonText = comparison.ConvertToString();
                 // The comparison symbol is HTML-encoded before it goes into the anchor markup. The
                 // size text below is inserted without encoding.
                 comparisonText = ParameterizedRelationHelper.EncodeHtml(comparisonText);
@@ -184,7 +184,7 @@ namespace OblaLio.Inference
             // Comparison value.
             if (tokens[0] == "comparison")
             {
-                value = StringHelper.ConvertToString(comparison);
+                value = comparison.ConvertToString();
                 // Returns the mapped symbol (≤, = or ≥) and the enum type. A caller can convert an
                 // edited value back with the type converter.
                 type = comparison.GetType();
@@ -237,7 +237,7 @@ namespace OblaLio.Inference
         {
             // Check if this is a valid new value.
             MeshEdgeControlElementSizeComparison value =
-                StringHelper.ConvertFromStringTo<MeshEdgeControlElementSizeComparison>(newValueText);
+                newValueText.ConvertFromStringTo<MeshEdgeControlElementSizeComparison>();
 
             RelationSearch query = new RelationSearch(relationSyncEvents);
             // The current size is paired with the new comparison. The field changes only after the

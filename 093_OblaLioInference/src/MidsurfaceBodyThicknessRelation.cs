@@ -91,7 +91,7 @@ namespace OblaLio.Inference
 
                 // Comparison.
                 string comparisonToken = "comparison";
-                string comparisonText = StringHelper.ConvertToString(comparison);
+                string comparisonText = comparison.ConvertToString();
                 comparisonText = ParameterizedRelationHelper.EncodeHtml(comparisonText);
 
                 string comparisonDisplayText = string.Format("<a href=\"{0}\" {2}>{1}</a>",
@@ -133,7 +133,7 @@ namespace OblaLio.Inference
             // Comparison value.
             if (tokens[0] == "comparison")
             {
-                value = StringHelper.ConvertToString(comparison);
+                value = comparison.ConvertToString();
                 type = comparison.GetType();
                 return true;
             }
@@ -179,7 +179,7 @@ namespace OblaLio.Inference
         {
             // Check if this is a valid new value.
             ThicknessComparison value =
-                StringHelper.ConvertFromStringTo<ThicknessComparison>(newValueText);
+                newValueText.ConvertFromStringTo<ThicknessComparison>();
 
             RelationSearch query = new RelationSearch(relationSyncEvents);
             // The current thickness is combined with the new comparison. Only the comparison is

@@ -78,7 +78,7 @@ namespace OblaLio.Inference
 
                 // Comparison.
                 string comparisonToken = "comparison";
-                string comparisonText = StringHelper.ConvertToString(comparison);
+                string comparisonText = comparison.ConvertToString();
                 // Only the comparison symbol is HTML-encoded. The thickness text is inserted into
                 // the anchor as it is.
                 comparisonText = ParameterizedRelationHelper.EncodeHtml(comparisonText);
@@ -126,7 +126,7 @@ namespace OblaLio.Inference
             // Comparison value.
             if (tokens[0] == "comparison")
             {
-                value = StringHelper.ConvertToString(comparison);
+                value = comparison.ConvertToString();
                 type = comparison.GetType();
                 return true;
             }
@@ -168,7 +168,7 @@ namespace OblaLio.Inference
         {
             // Check if this is a valid new value.
             ThicknessComparison value =
-                StringHelper.ConvertFromStringTo<ThicknessComparison>(newValueText);
+                newValueText.ConvertFromStringTo<ThicknessComparison>();
 
             RelationSearch query = new RelationSearch(relationSyncEvents);
             // The current thickness is paired with the new comparison. The field is assigned only

@@ -429,7 +429,7 @@ namespace OblaLio.Inference
                     {
                         break;
                     }
-                    CollectionHelper.AddRange(relations, createdRelations);
+                    relations.AddRange(createdRelations);
                 }
 
                 for (int i = index + 1; i < sortedWorld.Length; ++i)
@@ -444,7 +444,7 @@ namespace OblaLio.Inference
                     {
                         break;
                     }
-                    CollectionHelper.AddRange(relations, createdRelations);
+                    relations.AddRange(createdRelations);
                 }
             }
             else
@@ -464,7 +464,7 @@ namespace OblaLio.Inference
                     }
 
                     ICollection<IInferredRelation> createdRelations = FaceFactory.CreateRelations(body, face, targetBody, sortedWorld[i], transform, relationCategory);
-                    CollectionHelper.AddRange(relations, createdRelations);
+                    relations.AddRange(createdRelations);
                 }
             }
         }

@@ -864,7 +864,7 @@ ICollection<IInferredRelation> relations)
 			{
 				// this assumes that seed face is included in connectedFaces
 				// and seed face must be in front if added in smoothFilletEdgeFaces
-				CollectionHelper.AddRange(connectedFaces, smoothFilletEdgeFaces);
+				connectedFaces.AddRange(smoothFilletEdgeFaces);
 
 				return true;
 			}

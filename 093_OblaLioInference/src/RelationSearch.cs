@@ -628,7 +628,7 @@ namespace OblaLio.Inference
                     // The type test is done on the master's runtime type, so objects whose masters
                     // are of the seed master's type, or derive from it, form the narrower group.
                     // This group is always a subset of suppressedList.
-                    if (TypeHelper.IsType(element.GetMaster(), occDefinitionSeed))
+                    if (element.GetMaster().IsType(occDefinitionSeed))
                     {
                         suppressedObjects.Add(element);
                     }

@@ -200,7 +200,7 @@ namespace OblaLio {
 
         // converts object to culture-dependent, "local" string
         // Exceptions: If obj is null, ArgumentNullException is thrown.
-        static public string ConvertToString(object obj) {
+        static public string ConvertToString(this object obj) {
             return ConvertToString(obj, false);
         }
 
@@ -254,7 +254,7 @@ namespace OblaLio {
 
         // converts a string to the type specified
         // throws an exception in case of failure
-        static public T ConvertFromStringTo<T>(string value) {
+        static public T ConvertFromStringTo<T>(this string value) {
             return ConvertFromStringTo<T>(value, false);
         }
 

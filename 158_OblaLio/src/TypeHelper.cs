@@ -39,7 +39,7 @@ namespace OblaLio
         /// <summary>
         /// True if the object is of the type; false for null.
         /// </summary>
-        public static bool IsType(object obj, Type type)
+        public static bool IsType(this object obj, Type type)
         {
             return obj != null && IsType(obj.GetType(), type);
         }

@@ -144,7 +144,7 @@ namespace OblaLio.Collections
                 set.Add(item);
         }
 
-        public static void AddRange<T>(ICollection<T> collection, IEnumerable<T> items)
+        public static void AddRange<T>(this ICollection<T> collection, IEnumerable<T> items)
         {
             if (items == null)
                 return;
