@@ -15,6 +15,11 @@ namespace OblaLio.Commands
     /// </summary>
     public class DCMRemoveConstraintCommand : ContextCommand, ICommand, ICommandReplayable
     {
+        /// <summary>
+        /// The name a recorded script gives this command; its initializer is registered under it.
+        /// </summary>
+        public const string CommandName = "DCMRemoveConstraint";
+
         public DCMRemoveConstraintCommand(IRootContext context, IList<SketchSelection> sketchSelections)
             : base(context)
         {

@@ -21,7 +21,7 @@ namespace OblaLio.Commands
     /// still need to be undone/redone together, we use this command.
     /// Also, we could put all the dcm constraints setting processes here.
     /// </summary>
-    public class CreateDCMConstraintsCommand : ContextCommand
+    public class CreateDCMConstraintsCommand : ContextCommand, ICommand
     {
         /// <summary>
         /// A list of created constraints that are returned after applying.

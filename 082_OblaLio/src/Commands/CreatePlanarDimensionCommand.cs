@@ -14,6 +14,11 @@ namespace OblaLio.Commands
     /// </summary>
     public class CreatePlanarDimensionCommand : ContextCommand, ICommand, ICommandReplayable
     {
+        /// <summary>
+        /// The name a recorded script gives this command; its initializer is registered under it.
+        /// </summary>
+        public const string CommandName = "CreatePlanarDimension";
+
         #region Data
 
         private CreatePlanarDimensionCommandInitializer _initializer;

@@ -8,7 +8,7 @@ namespace OblaLio.Commands
     /// Registered under the delete-dimension command name so a replayed script resolves to this
     /// initializer.
     /// </summary>
-    [CommandHandler(DCMDeleteDimension.CommandName)]
+    [CommandHandler(DeleteDCMDimensionCommand.CommandName)]
     public class DCMDeleteDimensionCommandInitializer : CommandInitializer, ISketchCommandInitializer
     {
         /// <summary>

@@ -12,6 +12,11 @@ namespace OblaLio.Commands
    /// </summary>
    public class DeleteDCMDimensionCommand : ContextCommand, ICommand, ICommandBase, ICommandReplayable
    {
+      /// <summary>
+      /// The name a recorded script gives this command; its initializer is registered under it.
+      /// </summary>
+      public const string CommandName = "DeleteDCMDimension";
+
       #region Private Properties
       /// <summary>
       /// Get the name of the dimension command

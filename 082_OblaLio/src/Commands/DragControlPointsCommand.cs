@@ -568,7 +568,7 @@ namespace OblaLio.Commands
             return new DragControlPointCommandInitializer();
         }
 
-        private class DragControlPointCommandInitializer : ScripterBase, ISketchCommandInitializer
+        private class DragControlPointCommandInitializer : ScripterBase, ISketchCommandInitializer, IHasExecutableCommand
         {
             public bool AddToPreScript
             {

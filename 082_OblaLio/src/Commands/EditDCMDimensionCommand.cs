@@ -15,6 +15,11 @@ namespace OblaLio.Commands
     //Command to edit the dimension value
     public class EditDCMDimensionCommand : ContextCommand, ICommand, ICommandBase, ICommandReplayable
     {
+        /// <summary>
+        /// The name a recorded script gives this command; its initializer is registered under it.
+        /// </summary>
+        public const string CommandName = "EditDCMDimension";
+
         private EditDCMDimensionCommandInitializer _initializer;
 
         private ConstraintType DimensionType { get; set; }

@@ -9,7 +9,7 @@ using System.Linq;
 
 namespace OblaLio.Commands
 {
-    public class PullHelper
+    public partial class PullHelper
     {
         /// <summary>
         /// Соответственно из набора граней выделяем слева или справа от оси

@@ -357,7 +357,7 @@ namespace OblaLio.Sketch
             return constraints;
         }
         
-        public static IList<ISketchConstraintProxy> GetSketchConstraints(IDatum datum, IEvaluation sketchEval, DCMPointType pointTypeToGet = DCMPointType.None)
+        public static IList<ISketchConstraintProxy> GetSketchConstraints(this IDatum datum, IEvaluation sketchEval, DCMPointType pointTypeToGet = DCMPointType.None)
         {
             var associatedConstraints = GetAssociatedConstraints(datum, sketchEval, pointTypeToGet);
             List<ISketchConstraintProxy> list = new List<ISketchConstraintProxy>();

@@ -19,5 +19,10 @@ namespace OblaLio.Sketch
         /// non-drafting sketches are read.
         /// </summary>
         Application = 1 << 2,
+        /// <summary>
+        /// Other spellings callers use for a normal sketch: a part's own, non-drafting sketch.
+        /// </summary>
+        Default = Normal,
+        Part = Normal,
     }
 }

@@ -173,7 +173,7 @@ namespace OblaLio.Sketch
 			return false;
 		}
 
-		public static bool IsDCubed(IEvaluation sketchEval)
+		public static bool IsDCubed(this IEvaluation sketchEval)
 		{
 			if (!NominalHelper.IsAlive(sketchEval))
 			{
