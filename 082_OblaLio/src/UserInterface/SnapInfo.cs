@@ -83,7 +83,7 @@ namespace OblaLio.UserInterface
             candidate = other.candidate != null ? (toWindow ? other.candidate.ConvertToWindow(context) : other.candidate.ConvertToContext(context)) : null;
 
             if (other.trimmedCurve != null)
-                trimmedCurve = TrimmedCurve.Create(other.trimmedCurve, m);
+                trimmedCurve = Geometry.TrimmedCurve.Create(other.trimmedCurve, m);
 
             // The settings are shared unchanged, since they do not depend on coordinate space.
             snapSettings = other.snapSettings;

@@ -13,7 +13,7 @@ namespace OblaLio.UserInterface.Snap
         {
             // The sprite is found by its embedded resource name, so renaming that bitmap breaks
             // this draw.
-            this.SnapAnnotation.RenderSprite(render, "OblaLio.Resources.SnapDotEndpoint.bmp", this.SnapPoint);
+            SnapAnnotation.RenderSprite(render, "OblaLio.Resources.SnapDotEndpoint.bmp", this.SnapPoint);
         }
 
         /// <inheritdoc/>
