@@ -26,6 +26,10 @@ namespace OblaLio.Commands
         /// <summary>
         /// The expected property list was missing an actual value.
         /// </summary>
-        MissingExpected
+        MissingExpected,
+        /// <summary>
+        /// The spelling ValidationInfo uses for an exact match.
+        /// </summary>
+        Match = Exact
     }
 }

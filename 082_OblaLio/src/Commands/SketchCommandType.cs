@@ -90,6 +90,41 @@ namespace OblaLio.Commands
         /// <summary>
         /// Constraint command.
         /// </summary>
-        Constraint = 16
+        Constraint = 16,
+
+        /// <summary>
+        /// Box by two corner points.
+        /// </summary>
+        BoxPoints = 17,
+
+        /// <summary>
+        /// Box by center and corner.
+        /// </summary>
+        BoxCenter = 18,
+
+        /// <summary>
+        /// Box by base line and height.
+        /// </summary>
+        BoxHeight = 19,
+
+        /// <summary>
+        /// Arc by center and end points.
+        /// </summary>
+        ArcEndPoints = 20,
+
+        /// <summary>
+        /// Arc through two points and a tangent.
+        /// </summary>
+        ArcTwoPoints = 21,
+
+        /// <summary>
+        /// Circle through three points.
+        /// </summary>
+        ThreePointCircle = 22,
+
+        /// <summary>
+        /// The spelling callers use for the round (fillet) command.
+        /// </summary>
+        Fillet = Round
     }
 }
