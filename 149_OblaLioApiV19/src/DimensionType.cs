@@ -1,0 +1,20 @@
+namespace OblaLio.Api.V19
+{
+    /// <summary>
+    /// The kind of quantity a dimension value measures (Units.GetMeasurementUnit picks the unit by it).
+    /// V13's members in V13's order (without its unused Count), then Unitless, which V19's parameters and
+    /// named selections report for a value that has no unit.
+    /// </summary>
+    public enum DimensionType
+    {
+        Linear,
+        Diametric,
+        Radial,
+        Arc,
+        Area,
+        Volume,
+        Mass,
+        Angular,
+        Unitless
+    }
+}
