@@ -19,6 +19,8 @@ using Vector = OblaLio.Geometry.Vector;
 
 namespace OblaLio.Api.V19
 {
+    using OblaLio.Api.V19.Modeler;
+
     /// <summary>
     /// DesignBody represents a body in the design context of a <see cref = "Document">document</see>.
     /// </summary>

@@ -8,6 +8,8 @@ using Point3D = OblaLio.Geometry.Point3D;
 
 namespace OblaLio.Api.V19
 {
+    using OblaLio.Api.V19.Modeler;
+
     /// <summary>
     /// Public wrapper for a master edge, one that does not belong to an instance. It is its own
     /// master and has no original.

@@ -8,6 +8,8 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V19
 {
+	using OblaLio.Api.V19.Modeler;
+
 	/// <summary>
 	/// A face of a <see cref="DesignBody"/>.
 	/// </summary>

@@ -15,6 +15,8 @@ using Polyline = OblaLio.Hatching.Polyline;
 
 namespace OblaLio.Api.V19
 {
+    using OblaLio.Api.V19.Modeler;
+
     /// <summary>
     /// A planar hatch region kept as 2D loops in a plane's coordinates. Every result is mapped back
     /// to 3D through that same plane.

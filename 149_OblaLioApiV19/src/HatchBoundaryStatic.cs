@@ -5,6 +5,8 @@ using Curve = OblaLio.Api.V19.Geometry.Curve;
 
 namespace OblaLio.Api.V19
 {
+    using OblaLio.Api.V19.Modeler;
+
     /// <summary>
     /// Argument checks for the public HatchBoundary factories. The shared instance is created
     /// lazily without locking.

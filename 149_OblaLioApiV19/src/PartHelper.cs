@@ -18,6 +18,8 @@ using System.Collections.Concurrent;
 
 namespace OblaLio.Api.V19
 {
+  using OblaLio.Api.V19.Modeler;
+
   /// <summary>
   /// Extension helpers over internal parts that check a design curve belongs to the part before
   /// acting on it.

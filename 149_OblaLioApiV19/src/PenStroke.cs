@@ -2,6 +2,7 @@ namespace OblaLio.Api.V19
 {
 	using System.Collections.Generic;
 	using System.Drawing;
+	using OblaLio.Api.V19.Unsupported;
 
 	/// <summary>
 	/// Represents a hand-drawn curve.

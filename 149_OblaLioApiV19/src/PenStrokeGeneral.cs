@@ -7,6 +7,8 @@ using OblaLio;
 
 namespace OblaLio.Api.V19
 {
+	using OblaLio.Api.V19.Unsupported;
+
 	/// <summary>
 	/// Wrapper for a pen stroke occurrence; it goes through the same RemoteObject paths as the
 	/// master PenStroke but returns interface types.

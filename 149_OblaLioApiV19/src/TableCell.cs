@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Annotations;
-using ITable = OblaLio.Annotations.ITable;
 
 namespace OblaLio.Api.V19
 {
@@ -16,7 +15,7 @@ namespace OblaLio.Api.V19
 
         private Data data;
 
-        internal TableCell(ITable table, OblaLio.Annotations.TableCell cell)
+        internal TableCell(OblaLio.Annotations.ITable table, OblaLio.Annotations.TableCell cell)
         {
             this.data = new Data(table, cell);
         }
@@ -25,7 +24,7 @@ namespace OblaLio.Api.V19
         /// Guards only the table. Row and Column go through this first so a deleted table fails
         /// before the grid is walked.
         /// </summary>
-        private ITable Table
+        private OblaLio.Annotations.ITable Table
         {
             get
             {
@@ -77,10 +76,10 @@ namespace OblaLio.Api.V19
         /// </summary>
         private struct Data
         {
-            public readonly ITable Table;
+            public readonly OblaLio.Annotations.ITable Table;
             public readonly OblaLio.Annotations.TableCell Cell;
 
-            public Data(ITable table, OblaLio.Annotations.TableCell cell)
+            public Data(OblaLio.Annotations.ITable table, OblaLio.Annotations.TableCell cell)
             {
                 this = new Data();
                 this.Table = table;
@@ -100,7 +99,7 @@ namespace OblaLio.Api.V19
                 return RemoteObject.Result<TableRow>(Access.Read, UseThread.Any, 
                     (GetValue<TableRow>)(() =>
                     {
-                        ITable table = this.Table;
+                        OblaLio.Annotations.ITable table = this.Table;
                         OblaLio.Annotations.TableCell cell = this.Cell;
                         foreach (OblaLio.Annotations.TableRow row in table.Grid.Rows)
                             if (row.Cells.Contains(cell))
@@ -122,7 +121,7 @@ namespace OblaLio.Api.V19
                 return RemoteObject.Result<TableColumn>(Access.Read, UseThread.Any, 
                     (GetValue<TableColumn>)(() =>
                     {
-                        ITable table = this.Table;
+                        OblaLio.Annotations.ITable table = this.Table;
                         OblaLio.Annotations.TableCell cell = this.Cell;
                         ITableGrid grid = table.Grid;
                         foreach (OblaLio.Annotations.TableRow row in grid.Rows)

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Annotations;
-using ITable = OblaLio.Annotations.ITable;
 
 namespace OblaLio.Api.V19
 {
@@ -16,12 +15,12 @@ namespace OblaLio.Api.V19
 
         private Data data;
 
-        internal TableColumn(ITable table, OblaLio.Annotations.TableColumn column)
+        internal TableColumn(OblaLio.Annotations.ITable table, OblaLio.Annotations.TableColumn column)
         {
             this.data = new Data(table, column);
         }
 
-        private ITable Table
+        private OblaLio.Annotations.ITable Table
         {
             get
             {
@@ -47,9 +46,9 @@ namespace OblaLio.Api.V19
 
         private struct Data
         {
-            public readonly ITable Table;
+            public readonly OblaLio.Annotations.ITable Table;
             public readonly OblaLio.Annotations.TableColumn Column;
-            public Data(ITable table, OblaLio.Annotations.TableColumn column)
+            public Data(OblaLio.Annotations.ITable table, OblaLio.Annotations.TableColumn column)
             {
                 this = new Data();
                 this.Table = table;
@@ -109,7 +108,7 @@ namespace OblaLio.Api.V19
                 return RemoteObject.Result<TableCell[]>(Access.Read, UseThread.Any, 
                     (GetValue<TableCell[]>)(() =>
                     {
-                        ITable table = this.Table;
+                        OblaLio.Annotations.ITable table = this.Table;
                         ITableGrid grid = table.Grid;
                         int index = grid.Columns.IndexOf(this.Column);
                         return grid.Rows.Select<OblaLio.Annotations.TableRow, TableCell>((Func<OblaLio.Annotations.TableRow, TableCell>)(row => new TableCell(table, row.Cells[index]))).ToArray<TableCell>();
@@ -126,7 +125,7 @@ namespace OblaLio.Api.V19
             RemoteObject.Execute(Access.Write, UseThread.Any, 
                 (Task)(() =>
                 {
-                    ITable table = this.Table;
+                    OblaLio.Annotations.ITable table = this.Table;
                     ITableGrid grid = table.Grid;
                     int index = grid.Columns.IndexOf(this.Column);
                     grid.DeleteColumns(index, 1);

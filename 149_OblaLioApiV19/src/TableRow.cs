@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Annotations;
-using ITable = OblaLio.Annotations.ITable;
 
 namespace OblaLio.Api.V19
 {
@@ -16,12 +15,12 @@ namespace OblaLio.Api.V19
 
         private Data data;
 
-        internal TableRow(ITable table, OblaLio.Annotations.TableRow row)
+        internal TableRow(OblaLio.Annotations.ITable table, OblaLio.Annotations.TableRow row)
         {
             this.data = new Data(table, row);
         }
 
-        private ITable Table
+        private OblaLio.Annotations.ITable Table
         {
             get
             {
@@ -47,9 +46,9 @@ namespace OblaLio.Api.V19
 
         private struct Data
         {
-            public readonly ITable Table;
+            public readonly OblaLio.Annotations.ITable Table;
             public readonly OblaLio.Annotations.TableRow Row;
-            public Data(ITable table, OblaLio.Annotations.TableRow row)
+            public Data(OblaLio.Annotations.ITable table, OblaLio.Annotations.TableRow row)
             {
                 this = new Data();
                 this.Table = table;
@@ -108,7 +107,7 @@ namespace OblaLio.Api.V19
                 return RemoteObject.Result<TableCell[]>(Access.Read, UseThread.Any, 
                     (GetValue<TableCell[]>)(() =>
                     {
-                        ITable table = this.Table;
+                        OblaLio.Annotations.ITable table = this.Table;
                         return this.Row.Cells.Select<OblaLio.Annotations.TableCell, TableCell>((Func<OblaLio.Annotations.TableCell, TableCell>)(cell => new TableCell(table, cell))).ToArray<TableCell>();
                     }));
             }
@@ -122,7 +121,7 @@ namespace OblaLio.Api.V19
             RemoteObject.Execute(Access.Write, UseThread.Any, 
                 (Task)(() =>
                 {
-                    ITable table = this.Table;
+                    OblaLio.Annotations.ITable table = this.Table;
                     ITableGrid grid = table.Grid;
                     int index = grid.Rows.IndexOf(this.Row);
                     grid.DeleteRows(index, 1);

@@ -10,6 +10,7 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.TranslatorUtilities;
 using OblaLio.UserInterface;
+using RuledCutting = OblaLio.Api.V19.Unsupported.RuledCutting;
 
 namespace OblaLio.Api.V19.Modeler
 {

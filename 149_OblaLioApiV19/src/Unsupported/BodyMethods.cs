@@ -8,6 +8,8 @@ using OblaLio.Api.V19.Modeler;
 
 namespace OblaLio.Api.V19.Unsupported
 {
+  using OblaLio.Api.V19.Modeler;
+
   /// <summary>
   /// Utility class used for unsupported body methods
   /// </summary>

@@ -13,6 +13,8 @@ using OblaLio.GeometryDataActions;
 
 namespace OblaLio.Api.V19.Unsupported
 {
+    using OblaLio.Api.V19.Modeler;
+
     /// <summary>
     /// Methods for dealing with <see cref="DesignBody"/>s.
     /// </summary>

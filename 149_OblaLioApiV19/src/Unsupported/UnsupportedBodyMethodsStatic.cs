@@ -9,6 +9,8 @@ using OblaLio.Api.V19.Modeler;
 
 namespace OblaLio.Api.V19.Unsupported
 {
+    using OblaLio.Api.V19.Modeler;
+
     /// <summary>
     /// Utility body methods
     /// </summary>

@@ -10,6 +10,8 @@ using System.Linq;
 
 namespace OblaLio.Api.V19.Unsupported
 {
+    using OblaLio.Api.V19.Modeler;
+
     internal class UnsupportedDesignBodyMethodsStatic : RemoteStatic
     {
         public void OffsetEdges(ICollection<DesignEdge> desEdges, double distance)

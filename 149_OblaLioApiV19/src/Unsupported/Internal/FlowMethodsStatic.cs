@@ -24,6 +24,8 @@ using Surface = OblaLio.Api.V19.Geometry.Surface;
 using TrimmedCurve = OblaLio.Api.V19.Geometry.TrimmedCurve;
 
 namespace OblaLio.Api.V19.Unsupported.Internal {
+  using OblaLio.Api.V19.Modeler;
+
   internal class FlowMethodsStatic : RemoteStatic {
     public ICollection<ITrimmedCurve> GetSilhouetteEdges(DesignFace desFace, Plane plane) {
       return RemoteObject.Result(

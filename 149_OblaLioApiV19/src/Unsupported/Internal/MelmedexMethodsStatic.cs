@@ -28,6 +28,8 @@ using Point = OblaLio.Api.V19.Geometry.Point;
 
 namespace OblaLio.Api.V19.Unsupported.Internal
 {
+    using OblaLio.Api.V19.Modeler;
+
     internal class MelmedexMethodsStatic : RemoteStatic
     {
         #region Checks

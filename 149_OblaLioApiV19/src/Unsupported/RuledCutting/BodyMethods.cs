@@ -6,6 +6,8 @@ using OblaLio.Api.V19.Modeler;
 
 namespace OblaLio.Api.V19.Unsupported.RuledCutting
 {
+    using OblaLio.Api.V19.Modeler;
+
     internal static class BodyMethods
     {
         public static bool SharesLinearEdge(this Body self, Body other, bool exact = false)

@@ -8,6 +8,8 @@ using OblaLio.Api.V19.Modeler;
 
 namespace OblaLio.Api.V19.Unsupported.RuledCutting
 {
+    using OblaLio.Api.V19.Modeler;
+
     /// <summary>
     /// Creates the patch boundaries from the two rail chains and cut lines. Periodic
     /// circles may be split into arcs, so that the profiles can align with the grid

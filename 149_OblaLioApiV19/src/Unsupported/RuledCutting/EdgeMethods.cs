@@ -4,6 +4,8 @@ using OblaLio.Api.V19.Modeler;
 
 namespace OblaLio.Api.V19.Unsupported.RuledCutting
 {
+    using OblaLio.Api.V19.Modeler;
+
     internal static class EdgeMethods
     {
         /// <summary>

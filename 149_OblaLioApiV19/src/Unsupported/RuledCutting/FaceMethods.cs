@@ -6,6 +6,8 @@ using OblaLio.Api.V19.Modeler;
 
 namespace OblaLio.Api.V19.Unsupported.RuledCutting
 {
+    using OblaLio.Api.V19.Modeler;
+
     internal static class FaceMethods
     {
         public static ICollection<ITrimmedCurve> GetImprintedCurves(this Face face, ICollection<ITrimmedCurve> segments)

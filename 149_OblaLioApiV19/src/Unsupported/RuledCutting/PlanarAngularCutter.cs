@@ -6,6 +6,8 @@ using OblaLio.Api.V19.Modeler;
 
 namespace OblaLio.Api.V19.Unsupported.RuledCutting
 {
+	using OblaLio.Api.V19.Modeler;
+
 	/// <summary>
 	/// Cutter for a planar face whose cut lines fan out from the point where the two boundary cut
 	/// lines meet, or stay parallel when those lines do not meet.

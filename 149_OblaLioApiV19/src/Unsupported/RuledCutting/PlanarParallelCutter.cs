@@ -3,6 +3,8 @@ using OblaLio.Api.V19.Modeler;
 
 namespace OblaLio.Api.V19.Unsupported.RuledCutting
 {
+	using OblaLio.Api.V19.Modeler;
+
 	/// <summary>
 	/// Cutter whose cut lines all share the start cut's direction, spaced by sliding the top point
 	/// from the start top toward the end top.
