@@ -14,6 +14,8 @@ using OblaLio.SheetMetal;
 using OblaLio.UserInterface;
 using AngleParameter = System.Double;
 using LengthParameter = System.Double;
+using Frame = OblaLio.Api.V19.Geometry.Frame;
+using ITrimmedCurve = OblaLio.Geometry.ITrimmedCurve;
 
 namespace OblaLio.Api.V19
 {

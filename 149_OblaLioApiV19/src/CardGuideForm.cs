@@ -14,6 +14,7 @@ using OblaLio.Commands.SheetMetal;
 using OblaLio.UserInterface;
 using AngleParameter = System.Double;
 using LengthParameter = System.Double;
+using Frame = OblaLio.Api.V19.Geometry.Frame;
 
 namespace OblaLio.Api.V19
 {

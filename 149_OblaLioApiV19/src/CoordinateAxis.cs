@@ -5,6 +5,7 @@ using OblaLio.Api.V19.Extensibility;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Environment;
 using OblaLio.Geometry;
+using Line = OblaLio.Api.V19.Geometry.Line;
 
 namespace OblaLio.Api.V19
 {

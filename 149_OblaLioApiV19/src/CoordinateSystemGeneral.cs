@@ -5,6 +5,8 @@ using OblaLio.Api.V19.Extensibility;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Environment;
 using OblaLio.Geometry;
+using Matrix = OblaLio.Api.V19.Geometry.Matrix;
+using Frame = OblaLio.Api.V19.Geometry.Frame;
 
 namespace OblaLio.Api.V19
 {

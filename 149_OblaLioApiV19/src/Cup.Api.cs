@@ -11,6 +11,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Xml.Serialization;
+using Frame = OblaLio.Api.V19.Geometry.Frame;
 
 namespace OblaLio.Api.V19
 {

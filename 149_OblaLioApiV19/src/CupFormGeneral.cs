@@ -75,7 +75,7 @@ namespace OblaLio.Api.V19
         /// <summary>
         /// Registers this Creator for cup occurrence subjects.
         /// </summary>
-        [Wraps(typeof(ISheetMetalFormOcc))]
+        [Extension(typeof(ISheetMetalFormOcc))]
         internal new class Creator : WrapperCreator<IEvaluation, IDocObject>
         {
             /// <summary>

@@ -132,7 +132,7 @@ namespace OblaLio.Api.V19
         /// Registers this Creator for master ISheetMetalForm subjects. Wrap builds CustomForm
         /// wrappers through it.
         /// </summary>
-        [Wraps(typeof(OblaLio.SheetMetal.ISheetMetalForm))]
+        [Extension(typeof(OblaLio.SheetMetal.ISheetMetalForm))]
         internal new class Creator : WrapperCreator<IEvaluation, IDocObject>
         {
             /// <summary>

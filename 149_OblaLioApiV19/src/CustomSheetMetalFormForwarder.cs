@@ -3,6 +3,9 @@ using System.Diagnostics.CodeAnalysis;
 using OblaLio.SheetMetal;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Geometry;
+using ITrimmedCurve = OblaLio.Geometry.ITrimmedCurve;
+using TrimmedCurve = OblaLio.Api.V19.Geometry.TrimmedCurve;
+using Frame = OblaLio.Api.V19.Geometry.Frame;
 
 namespace OblaLio.Api.V19
 {
@@ -52,14 +55,14 @@ namespace OblaLio.Api.V19
             return outline;
         }
 
-        public ISheetMetalForm CreateForm(INominalFace nomFace, IFrame frame)
+        public OblaLio.SheetMetal.ISheetMetalForm CreateForm(INominalFace nomFace, IFrame frame)
         {
-            return TemporaryWriteBlock.Result<ISheetMetalForm>(delegate
+            return TemporaryWriteBlock.Result<OblaLio.SheetMetal.ISheetMetalForm>(delegate
                                                                    {
                                                                        // Maps the stored world-frame profile into the frame
                                                                        // the caller supplied.
                                                                        SheetMetalForm form = handler.CreateForm(DesignFace.Wrap(nomFace), profileXY.TransformToFrame(Frame.Wrap(frame)));
-                                                                       ISheetMetalForm subject = SheetMetalForm.Unwrap(string.Empty, form);
+                                                                       OblaLio.SheetMetal.ISheetMetalForm subject = SheetMetalForm.Unwrap(string.Empty, form);
                                                                        return subject;
                                                                    });
         }

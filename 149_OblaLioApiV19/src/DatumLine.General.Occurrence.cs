@@ -83,7 +83,7 @@ namespace OblaLio.Api.V19
 		{
 			get
 			{
-				return Api.Moniker<IDatumLine>.GetMoniker(Subject);
+				return Moniker<IDatumLine>.GetMoniker(Subject);
 			}
 		}
 

@@ -71,7 +71,7 @@ namespace OblaLio.Api.V19
 		{
 			get
 			{
-				return Api.Moniker<DatumLine>.GetMoniker(Subject);
+				return Moniker<DatumLine>.GetMoniker(Subject);
 			}
 		}
 
@@ -83,7 +83,7 @@ namespace OblaLio.Api.V19
 		{
 			get
 			{
-				return Api.Moniker<IDatumLine>.GetMoniker(Subject);
+				return Moniker<IDatumLine>.GetMoniker(Subject);
 			}
 		}
 

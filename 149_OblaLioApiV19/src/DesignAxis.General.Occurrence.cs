@@ -75,7 +75,7 @@ namespace OblaLio.Api.V19
 		{
 			get
 			{
-				return Api.Moniker<IDesignAxis>.GetMoniker(Subject);
+				return Moniker<IDesignAxis>.GetMoniker(Subject);
 			}
 		}
 

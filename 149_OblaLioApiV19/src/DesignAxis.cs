@@ -67,7 +67,7 @@ namespace OblaLio.Api.V19
 		{
 			get
 			{
-				return Api.Moniker<DesignAxis>.GetMoniker(Subject);
+				return Moniker<DesignAxis>.GetMoniker(Subject);
 			}
 		}
 
@@ -78,7 +78,7 @@ namespace OblaLio.Api.V19
 		{
 			get
 			{
-				return Api.Moniker<IDesignAxis>.GetMoniker(Subject);
+				return Moniker<IDesignAxis>.GetMoniker(Subject);
 			}
 		}
 

@@ -5,6 +5,7 @@ using OblaLio.Api.V19.Modeler;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
+using ITrimmedSurface = OblaLio.Api.V19.Geometry.ITrimmedSurface;
 
 namespace OblaLio.Api.V19
 {

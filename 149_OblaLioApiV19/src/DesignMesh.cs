@@ -303,7 +303,7 @@ namespace OblaLio.Api.V19
     /// </summary>
     private CachedData<Dictionary<int, ColorValue>> faceToColor;
 
-    [WrapperCreatorType(typeof(IMesh))]
+    [Extension(typeof(IMesh))]
     internal class Creator : WrapperCreator<IEvaluation, IDocObject>
     {
       public Creator() : base()

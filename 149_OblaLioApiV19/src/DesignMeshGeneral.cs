@@ -188,7 +188,7 @@ namespace OblaLio.Api.V19
     /// Registered for IMeshOcc so that wrapping an occurrence yields this class rather than
     /// DesignMesh.
     /// </summary>
-    [WrapperCreatorType(typeof(IMeshOcc))]
+    [Extension(typeof(IMeshOcc))]
     internal class Creator : WrapperCreator<IEvaluation, IDocObject>
     {
       public Creator() : base()

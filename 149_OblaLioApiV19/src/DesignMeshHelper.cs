@@ -6,6 +6,8 @@ using OblaLio.UserInterface;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using TrimmedCurve = OblaLio.Geometry.TrimmedCurve;
+using Direction = OblaLio.Geometry.Direction;
 
 namespace OblaLio.Api.V19
 {

@@ -2,8 +2,8 @@ namespace OblaLio.Api.V19
 {
     /// <summary>
     /// The kind of quantity a dimension value measures (Units.GetMeasurementUnit picks the unit by it).
-    /// V13's members in V13's order (without its unused Count), then Unitless, which V19's parameters and
-    /// named selections report for a value that has no unit.
+    /// V13's members in V13's order (Count is what Group reports for a count or unitless named value),
+    /// then Unitless, which V19's parameters and named selections report for a value that has no unit.
     /// </summary>
     public enum DimensionType
     {
@@ -15,6 +15,7 @@ namespace OblaLio.Api.V19
         Volume,
         Mass,
         Angular,
+        Count,
         Unitless
     }
 }

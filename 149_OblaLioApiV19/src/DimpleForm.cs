@@ -6,6 +6,7 @@ using OblaLio.Collections;
 using OblaLio.Commands.SheetMetal;
 using OblaLio.Geometry;
 using OblaLio.SheetMetal;
+using Frame = OblaLio.Api.V19.Geometry.Frame;
 
 namespace OblaLio.Api.V19
 {

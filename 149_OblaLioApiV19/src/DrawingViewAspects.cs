@@ -13,7 +13,7 @@ namespace OblaLio.Api.V19
     /// <summary>
     /// Initializes a new instance of the <see cref="DerivedViewAspect"/> class.
     /// </summary>
-    protected DerivedViewAspect(IDrawingView view)
+    protected DerivedViewAspect(OblaLio.Drawing.IDrawingView view)
       : base(view)
     {
     }
@@ -22,7 +22,7 @@ namespace OblaLio.Api.V19
     /// Hides the base Subject so a subclass can override it to add a type check; every member here
     /// reads the view through this property, so an override guards them all.
     /// </summary>
-    internal virtual IDrawingView Subject
+    internal virtual OblaLio.Drawing.IDrawingView Subject
     {
       get { return base.Subject; }
     }
@@ -74,7 +74,7 @@ namespace OblaLio.Api.V19
     /// Returns null rather than throwing, so callers can probe any drawing view; projections also
     /// count as detail views here.
     /// </summary>
-    internal static DetailViewAspect GetAspect(IDrawingView view)
+    internal static DetailViewAspect GetAspect(OblaLio.Drawing.IDrawingView view)
     {
       if (!IsDetailView(view))
         return null;
@@ -84,14 +84,14 @@ namespace OblaLio.Api.V19
     /// <summary>
     /// Initializes a new instance of the <see cref="DetailViewAspect"/> class.
     /// </summary>
-    private DetailViewAspect(IDrawingView view)
+    private DetailViewAspect(OblaLio.Drawing.IDrawingView view)
       : base(view)
     {
     }
 
     #region Internal
 
-    internal override IDrawingView Subject
+    internal override OblaLio.Drawing.IDrawingView Subject
     {
       get
       {
@@ -106,7 +106,7 @@ namespace OblaLio.Api.V19
 
     #endregion
 
-    private static bool IsDetailView(IDrawingView view)
+    private static bool IsDetailView(OblaLio.Drawing.IDrawingView view)
     {
       var type = view.OrientationType;
       switch (type)
@@ -210,7 +210,7 @@ namespace OblaLio.Api.V19
           () =>
           {
             var view = Subject;
-            IDrawingView nameOwner;
+            OblaLio.Drawing.IDrawingView nameOwner;
             // Names are unique among detail views under the same parent. Setting the name the view
             // already has is a no-op, not a conflict.
             if (DrawingViewNameHelper.GetDetailNameOwner(view.Parent, value, out nameOwner))
@@ -231,21 +231,21 @@ namespace OblaLio.Api.V19
   /// </summary>
   public abstract class DrawingViewAspect : Aspect<DrawingView>
   {
-    internal DrawingViewAspect(IDrawingView subject)
+    internal DrawingViewAspect(OblaLio.Drawing.IDrawingView subject)
       : base(subject)
     {
     }
 
-    internal new IDrawingView RawSubject
+    internal new OblaLio.Drawing.IDrawingView RawSubject
     {
       // The cast goes through object because the generic base type cannot be cast straight to this
       // interface.
-      get { return (IDrawingView)(object)base.RawSubject; }
+      get { return (OblaLio.Drawing.IDrawingView)(object)base.RawSubject; }
     }
 
-    internal new IDrawingView Subject
+    internal new OblaLio.Drawing.IDrawingView Subject
     {
-      get { return (IDrawingView)(object)base.Subject; }
+      get { return (OblaLio.Drawing.IDrawingView)(object)base.Subject; }
     }
   }
 }

@@ -120,7 +120,7 @@ namespace OblaLio.Api.V19
         /// Registers this Creator for master subjects. Wrap relies on it for the cast to
         /// ExtrusionForm.
         /// </summary>
-        [Wraps(typeof(OblaLio.SheetMetal.ISheetMetalForm))]
+        [Extension(typeof(OblaLio.SheetMetal.ISheetMetalForm))]
         internal new class Creator : WrapperCreator<IEvaluation, IDocObject>
         {
             public override IDocObject CreateWrapper(IEvaluation subject) { return new ExtrusionForm((OblaLio.SheetMetal.ISheetMetalForm)subject); }

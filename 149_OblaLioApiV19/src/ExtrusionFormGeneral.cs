@@ -72,7 +72,7 @@ namespace OblaLio.Api.V19
         /// Registers this Creator for occurrence subjects. Master subjects go to ExtrusionForm
         /// instead.
         /// </summary>
-        [Wraps(typeof(ISheetMetalFormOcc))]
+        [Extension(typeof(ISheetMetalFormOcc))]
         internal new class Creator : WrapperCreator<IEvaluation, IDocObject>
         {
             /// <summary>

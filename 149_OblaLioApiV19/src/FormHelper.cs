@@ -39,7 +39,7 @@ namespace OblaLio.Api.V19
         /// Throws when the parameter is missing or is stored with a type other than length; it
         /// never returns a default value.
         /// </summary>
-        public static double GetLengthParameter(SheetMetalFormParameterType type, ISheetMetalForm form)
+        public static double GetLengthParameter(SheetMetalFormParameterType type, OblaLio.SheetMetal.ISheetMetalForm form)
         {
             ISheetMetalObjectParameterValue parameterValue;
             if (form.TryGetParameter(type, out parameterValue))
@@ -56,7 +56,7 @@ namespace OblaLio.Api.V19
         /// Like the length getter, but the stored value must be an angle parameter; any other type
         /// throws.
         /// </summary>
-        public static double GetAngleParameter(SheetMetalFormParameterType type, ISheetMetalForm form)
+        public static double GetAngleParameter(SheetMetalFormParameterType type, OblaLio.SheetMetal.ISheetMetalForm form)
         {
             ISheetMetalObjectParameterValue parameterValue;
             if (form.TryGetParameter(type, out parameterValue))
@@ -73,7 +73,7 @@ namespace OblaLio.Api.V19
         /// Like the length getter, but the stored value must be a string parameter; any other type
         /// throws.
         /// </summary>
-        public static string GetStringParameter(SheetMetalFormParameterType type, ISheetMetalForm form)
+        public static string GetStringParameter(SheetMetalFormParameterType type, OblaLio.SheetMetal.ISheetMetalForm form)
         {
             ISheetMetalObjectParameterValue parameterValue;
             if (form.TryGetParameter(type, out parameterValue))
@@ -133,7 +133,7 @@ namespace OblaLio.Api.V19
         /// parameters supplied by the caller are kept, and the profile's size parameters are
         /// appended to them.
         /// </summary>
-        public static ISheetMetalForm CreateForm(SheetMetalFormType formType, DesignFace substrate, Profile profile, SheetMetalObjectParameterList<SheetMetalFormParameterType> parameters = null)
+        public static OblaLio.SheetMetal.ISheetMetalForm CreateForm(SheetMetalFormType formType, DesignFace substrate, Profile profile, SheetMetalObjectParameterList<SheetMetalFormParameterType> parameters = null)
         {
             INominalFace substrateFace = DesignFace.Unwrap(nameof(substrate), substrate);
             // The caller's list is modified in place when given, so a list passed in comes back

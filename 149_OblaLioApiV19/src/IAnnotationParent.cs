@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using OblaLio.Api.V19.Geometry;
 
 namespace OblaLio.Api.V19
 {
@@ -9,6 +10,11 @@ namespace OblaLio.Api.V19
     public interface IAnnotationParent : IDesignCurveParent, IDocObject, IKeepAliveObject, IHasDocument, IDeletable
     {
         IAnnotationParentMaster Master { get; }
+
+        /// <summary>
+        /// Plane in which block annotations are laid out (as V13's).
+        /// </summary>
+        Plane AnnotationPlane { get; }
 
         ICollection<INote> Notes { get; }
 

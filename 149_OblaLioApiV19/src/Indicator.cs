@@ -3,6 +3,10 @@ using OblaLio.Api.V19.Geometry;
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.UserInterface;
+using IHasPosition = OblaLio.Geometry.IHasPosition;
+using IBounded = OblaLio.Geometry.IBounded;
+using Matrix = OblaLio.Geometry.Matrix;
+using Box = OblaLio.Geometry.Box;
 
 namespace OblaLio.Api.V19
 {

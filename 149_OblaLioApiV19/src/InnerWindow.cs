@@ -11,6 +11,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using OblaLio.UICommands;
+using Point = System.Drawing.Point;
 
 namespace OblaLio.Api.V19
 {

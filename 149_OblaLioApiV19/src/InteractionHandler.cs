@@ -11,6 +11,9 @@ using OblaLio.UserInterface;
 using OblaLio.Api.V19.Display;
 using Graphic = OblaLio.Api.V19.Display.Graphic;
 using Line = OblaLio.Api.V19.Geometry.Line;
+using Box = OblaLio.Geometry.Box;
+using Matrix = OblaLio.Geometry.Matrix;
+using DragEventHandler = OblaLio.UserInterface.DragEventHandler;
 
 namespace OblaLio.Api.V19
 {

@@ -9,6 +9,7 @@ using OblaLio.Geometry;
 using OblaLio.UserInterface;
 using OblaLio.Api.V19.Display;
 using OblaLio.Api.V19.Modeler;
+using Graphic = OblaLio.Api.V19.Display.Graphic;
 
 namespace OblaLio.Api.V19
 {

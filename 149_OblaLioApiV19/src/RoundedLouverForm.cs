@@ -6,6 +6,7 @@ using OblaLio.Geometry;
 using OblaLio.SheetMetal;
 using System.Collections.Generic;
 using System.Runtime.Remoting.Contexts;
+using Frame = OblaLio.Api.V19.Geometry.Frame;
 
 namespace OblaLio.Api.V19
 {

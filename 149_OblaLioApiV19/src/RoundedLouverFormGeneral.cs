@@ -8,6 +8,7 @@ using OblaLio.Geometry;
 using OblaLio.SheetMetal;
 
 using OblaLio.Api.V19;
+using Frame = OblaLio.Api.V19.Geometry.Frame;
 
 namespace OblaLio.Api.V19
 {

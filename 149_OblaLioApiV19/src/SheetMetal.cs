@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Geometry;
+using LineSegment = OblaLio.Api.V19.Geometry.LineSegment;
 
 namespace OblaLio.Api.V19
 {

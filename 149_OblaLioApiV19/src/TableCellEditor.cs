@@ -1,6 +1,5 @@
 using OblaLio.Annotations;
 using System;
-using ITable = OblaLio.Annotations.ITable;
 
 namespace OblaLio.Api.V19
 {
@@ -10,9 +9,9 @@ namespace OblaLio.Api.V19
     /// </summary>
     internal class TableCellEditor : TextEditor
     {
-        private readonly ITable table;
+        private readonly OblaLio.Annotations.ITable table;
 
-        public TableCellEditor(ITable table, OblaLio.Annotations.TableCell cell)
+        public TableCellEditor(OblaLio.Annotations.ITable table, OblaLio.Annotations.TableCell cell)
           : base(cell.Text)
         {
             this.table = table;
@@ -27,14 +26,14 @@ namespace OblaLio.Api.V19
         /// Backup comes before the task so the prior state is captured. Layout is refreshed
         /// afterwards; it is skipped if the task throws.
         /// </summary>
-        public static void Apply(ITable table, Task task)
+        public static void Apply(OblaLio.Annotations.ITable table, Task task)
         {
             ((IAnnotation)table).Backup();
             task.Invoke();
             ((IAnnotation)table).UpdateAnnotationLayout();
         }
 
-        public static void Edit(ITable table, OblaLio.Annotations.TableCell cell, Action<IText> action)
+        public static void Edit(OblaLio.Annotations.ITable table, OblaLio.Annotations.TableCell cell, Action<IText> action)
         {
             TableCellEditor.Apply(table, (Task)(() => action((IText)cell.Text)));
         }

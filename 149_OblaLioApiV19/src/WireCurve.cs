@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Collections;
 using OblaLio.Geometry;
+using ITrimmedCurve = OblaLio.Api.V19.Geometry.ITrimmedCurve;
+using TrimmedCurve = OblaLio.Api.V19.Geometry.TrimmedCurve;
 
 namespace OblaLio.Api.V19
 {

@@ -5,6 +5,8 @@ using OblaLio.Geometry;
 using OblaLio.Drawing;
 using SketchCurveOcc = OblaLio.Sketch.ISketchCurveOcc;
 using OblaLio.Sketch;
+using ITrimmedCurve = OblaLio.Api.V19.Geometry.ITrimmedCurve;
+using TrimmedCurve = OblaLio.Api.V19.Geometry.TrimmedCurve;
 
 namespace OblaLio.Api.V19
 {

@@ -7,6 +7,8 @@ using Melmedex.Utilities;
 using OblaLio.Geometry;
 using OblaLio.AddInFramework;
 using OblaLio.Collections;
+using Plane = OblaLio.Api.V19.Geometry.Plane;
+using Matrix = OblaLio.Api.V19.Geometry.Matrix;
 
 namespace OblaLio.Api.V19
 {

@@ -112,7 +112,7 @@ namespace OblaLio.Api.V19.Analysis
         private static readonly WrapperCreator<object, Base> meshNodeCreator = new MeshNode.Creator();
 
         #region CreateWrapper
-        [WrapperDelegateType(typeof(IRegionMeshConfig), typeof(AssemblyMesh))]
+        [Extension(typeof(IRegionMeshConfig))]
         internal class Creator : WrapperCreator<object, Base>
         {
             public override Base CreateWrapper(object subject)

@@ -69,7 +69,7 @@ namespace OblaLio.Api.V19.Analysis
         public ElementType Type => RemoteObject.Result<ElementType>(RemoteObject.Access.Read, RemoteObject.UseThread.Main, () => Subject._ElementType);
 
         #region CreateWrapper
-        [WrapperDelegateType(typeof(VolElementInfo), typeof(VolumeElement))]
+        [Extension(typeof(VolElementInfo))]
         internal class Creator : WrapperCreator<object, Base>
         {
             public override Base CreateWrapper(object subject)

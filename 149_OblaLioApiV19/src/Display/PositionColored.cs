@@ -1,6 +1,7 @@
 using OblaLio.Api.V19.Geometry;
 using System;
 using System.Drawing;
+using Point = OblaLio.Api.V19.Geometry.Point;
 
 namespace OblaLio.Api.V19.Display
 {

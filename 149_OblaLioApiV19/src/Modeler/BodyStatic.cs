@@ -15,6 +15,7 @@ using Interval = OblaLio.Api.V19.Geometry.Interval;
 using Profile = OblaLio.Api.V19.Geometry.Profile;
 using Direction = OblaLio.Api.V19.Geometry.Direction;
 using Matrix = OblaLio.Geometry.Matrix;
+using IPolygon = OblaLio.Geometry.IPolygon;
 
 namespace OblaLio.Api.V19.Modeler
 {

@@ -3,6 +3,7 @@ using OblaLio.Api.V19.Geometry;
 using OblaLio.UserInterface;
 using OblaLio.Annotations;
 using OblaLio;
+using AnnotationHelper = OblaLio.Annotations.AnnotationHelper;
 
 namespace OblaLio.Api.V19.Unsupported
 {

@@ -22,6 +22,7 @@ using Matrix = OblaLio.Api.V19.Geometry.Matrix;
 using Plane = OblaLio.Api.V19.Geometry.Plane;
 using Surface = OblaLio.Api.V19.Geometry.Surface;
 using TrimmedCurve = OblaLio.Api.V19.Geometry.TrimmedCurve;
+using LineSegment = OblaLio.Geometry.LineSegment;
 
 namespace OblaLio.Api.V19.Unsupported.Internal {
   using OblaLio.Api.V19.Modeler;

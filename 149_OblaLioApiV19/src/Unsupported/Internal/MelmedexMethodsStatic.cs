@@ -25,6 +25,8 @@ using OblaLio.Scripting;
 using CancelEventArgs = System.ComponentModel.CancelEventArgs;
 using Path = System.IO.Path;
 using Point = OblaLio.Api.V19.Geometry.Point;
+using ITrimmedCurve = OblaLio.Api.V19.Geometry.ITrimmedCurve;
+using TrimmedCurve = OblaLio.Api.V19.Geometry.TrimmedCurve;
 
 namespace OblaLio.Api.V19.Unsupported.Internal
 {

@@ -58,17 +58,17 @@ namespace OblaLio.Api.V19.Unsupported.RuledCutting
 
             // p1 and p2 mix the U of one end with the V of the other; if a mixed point falls back
             // on an end, that end pair differs in one parameter only.
-            Point p1 = surface.Evaluate( Geometry.PointUV.Create( topEval.Param.U, bottomEval.Param.V ) ).Point;
-            Point p2 = surface.Evaluate( Geometry.PointUV.Create( bottomEval.Param.U, topEval.Param.V ) ).Point;
+            Point p1 = surface.Evaluate( PointUV.Create( topEval.Param.U, bottomEval.Param.V ) ).Point;
+            Point p2 = surface.Evaluate( PointUV.Create( bottomEval.Param.U, topEval.Param.V ) ).Point;
 
             // A match here means the segment runs along U; the next test checks V. Zero is
             // returned when the segment follows neither parameter direction.
             if( ( p1 - topEval.Point ).Magnitude < Cutter.FitTolerance || ( p2 - bottomEval.Point ).Magnitude < Cutter.FitTolerance )
-                return Geometry.DirectionUV.DirU;
+                return DirectionUV.DirU;
             else if( ( p2 - topEval.Point ).Magnitude < Cutter.FitTolerance || ( p1 - bottomEval.Point ).Magnitude < Cutter.FitTolerance )
-                return Geometry.DirectionUV.DirV;
+                return DirectionUV.DirV;
 
-            return Geometry.DirectionUV.Zero;
+            return DirectionUV.Zero;
         }
 
         public Line Line
