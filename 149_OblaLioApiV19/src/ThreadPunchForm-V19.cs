@@ -5,31 +5,15 @@ namespace OblaLio.Api.V19 {
     using OblaLio.Api.V19.Extensibility;
     using OblaLio.Api.V19.Geometry;
     using OblaLio.Api.V19.Modeler;
+    using OblaLio.Collections;
     using OblaLio.Api.V19;
-    using OblaLio.Api.V19.CommandCapsuleBar;
-    using OblaLio.Api.V19.Drafting;
-    using OblaLio.Api.V19.Hatching;
-    using OblaLio.Api.V19.Hidden.ExternalCommunication;
-    using OblaLio.Api.V19.Hidden.SessionManagement;
-    using OblaLio.Api.V19.i18n;
-    using OblaLio.Api.V19.Logging;
-    using OblaLio.Api.V19.Migration;
-    using OblaLio.Api.V19.Modeler.Query;
-    using OblaLio.Api.V19.Scene;
     using OblaLio.Api.V20.Scripting;
-    using OblaLio.Api.V19.Setup;
-    using OblaLio.Api.V19.SheetMetal;
-    using OblaLio.Api.V19.UserInterface;
-    using OblaLio.Api.V19.Utilities;
-    using Error = OblaLio.Api.V19.ApiError;
-    using ApiHelper = OblaLio.Api.V19.Implementation.Helpers;
-    using CommandCapsule = OblaLio.Api.V19.Implementation.CommandCapsule<OblaLio.Api.V19.Error>;
 
     /// <summary>
     /// Script wrapper for a thread punch form on a master design. ThreadSize is the string stored
     /// when the form was created.
     /// </summary>
-    public class ThreadPunchForm : OblaLio.Api.V19.SheetMetal.SheetMetalForm, IThreadPunchForm, ISheetMetalForm, ISheetMetalFeature, IDocObject, IKeepAliveObject, IHasDocument, IDeletable
+    public class ThreadPunchForm : SheetMetalForm, IThreadPunchForm, ISheetMetalForm, ISheetMetalFeature, IDocObject, IKeepAliveObject, IHasDocument, IDeletable
     {
 
         #region Wrapper
