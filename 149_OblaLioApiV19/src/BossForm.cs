@@ -11,41 +11,41 @@ namespace OblaLio.Api.V19
     /// </summary>
     public class BossForm : SheetMetalForm, IBossForm
     {
-        internal BossForm(ISheetMetalForm subject) : base(subject)
+        internal BossForm(OblaLio.SheetMetal.ISheetMetalForm subject) : base(subject)
         {
         }
 
-        private ISheetMetalForm Subject
+        private OblaLio.SheetMetal.ISheetMetalForm Subject
         {
             get { return Unwrap("this", this); }
         }
 
-        internal new static BossForm Wrap(ISheetMetalForm subject)
+        internal new static BossForm Wrap(OblaLio.SheetMetal.ISheetMetalForm subject)
         {
             return (BossForm)SheetMetalForm.Wrap(subject);
         }
 
-        internal new static SCG::ICollection<BossForm> Wrap(SCG::ICollection<ISheetMetalForm> subjects)
+        internal new static SCG::ICollection<BossForm> Wrap(SCG::ICollection<OblaLio.SheetMetal.ISheetMetalForm> subjects)
         {
-            return CollectionHelper.ToArray<ISheetMetalForm, BossForm>(subjects, Wrap);
+            return CollectionHelper.ToArray<OblaLio.SheetMetal.ISheetMetalForm, BossForm>(subjects, Wrap);
         }
 
-        internal new static SCG::IList<BossForm> Wrap(SCG::IList<ISheetMetalForm> subjects)
+        internal new static SCG::IList<BossForm> Wrap(SCG::IList<OblaLio.SheetMetal.ISheetMetalForm> subjects)
         {
-            return CollectionHelper.ToArray<ISheetMetalForm, BossForm>(subjects, Wrap);
+            return CollectionHelper.ToArray<OblaLio.SheetMetal.ISheetMetalForm, BossForm>(subjects, Wrap);
         }
 
-        internal new static ISheetMetalForm Unwrap(string argName, BossForm wrapper)
+        internal new static OblaLio.SheetMetal.ISheetMetalForm Unwrap(string argName, BossForm wrapper)
         {
             return SheetMetalForm.Unwrap(argName, wrapper);
         }
 
-        internal new static SCG::ICollection<ISheetMetalForm> Unwrap(string argName, SCG::ICollection<BossForm> wrappers)
+        internal new static SCG::ICollection<OblaLio.SheetMetal.ISheetMetalForm> Unwrap(string argName, SCG::ICollection<BossForm> wrappers)
         {
             return CollectionHelper.ToArray(wrappers, delegate(BossForm wrapper) { return Unwrap(argName, wrapper); });
         }
 
-        internal new static SCG::IList<ISheetMetalForm> Unwrap(string argName, SCG::IList<BossForm> wrappers)
+        internal new static SCG::IList<OblaLio.SheetMetal.ISheetMetalForm> Unwrap(string argName, SCG::IList<BossForm> wrappers)
         {
             return CollectionHelper.ToArray(wrappers, delegate(BossForm wrapper) { return Unwrap(argName, wrapper); });
         }
@@ -53,12 +53,12 @@ namespace OblaLio.Api.V19
         /// <summary>
         /// Registered for master form subjects; occurrences use BossFormGeneral instead.
         /// </summary>
-        [Extension(typeof(ISheetMetalForm))]
+        [Extension(typeof(OblaLio.SheetMetal.ISheetMetalForm))]
         internal new class Creator : WrapperCreator<IEvaluation, IDocObject>
         {
             public override IDocObject CreateWrapper(IEvaluation subject)
             {
-                return new BossForm((ISheetMetalForm)subject);
+                return new BossForm((OblaLio.SheetMetal.ISheetMetalForm)subject);
             }
         }
 

@@ -26,33 +26,33 @@ namespace OblaLio.Api.V19
             get { return (ISheetMetalFormOcc)Unwrap("this", this); }
         }
 
-        internal new static IBossForm Wrap(ISheetMetalForm subject)
+        internal new static IBossForm Wrap(OblaLio.SheetMetal.ISheetMetalForm subject)
         {
             // The cast fails if the subject is not wrapped as a boss form.
             return (IBossForm)SheetMetalFormGeneral.Wrap(subject);
         }
 
-        internal new static SCG::ICollection<IBossForm> Wrap(SCG::ICollection<ISheetMetalForm> subjects)
+        internal new static SCG::ICollection<IBossForm> Wrap(SCG::ICollection<OblaLio.SheetMetal.ISheetMetalForm> subjects)
         {
-            return CollectionHelper.ToArray<ISheetMetalForm, IBossForm>(subjects, Wrap);
+            return CollectionHelper.ToArray<OblaLio.SheetMetal.ISheetMetalForm, IBossForm>(subjects, Wrap);
         }
 
-        internal new static SCG::IList<IBossForm> Wrap(SCG::IList<ISheetMetalForm> subjects)
+        internal new static SCG::IList<IBossForm> Wrap(SCG::IList<OblaLio.SheetMetal.ISheetMetalForm> subjects)
         {
-            return CollectionHelper.ToArray<ISheetMetalForm, IBossForm>(subjects, Wrap);
+            return CollectionHelper.ToArray<OblaLio.SheetMetal.ISheetMetalForm, IBossForm>(subjects, Wrap);
         }
 
-        internal new static ISheetMetalForm Unwrap(string argName, IBossForm wrapper)
+        internal new static OblaLio.SheetMetal.ISheetMetalForm Unwrap(string argName, IBossForm wrapper)
         {
             return SheetMetalFormGeneral.Unwrap(argName, wrapper);
         }
 
-        internal new static SCG::ICollection<ISheetMetalForm> Unwrap(string argName, SCG::ICollection<IBossForm> wrappers)
+        internal new static SCG::ICollection<OblaLio.SheetMetal.ISheetMetalForm> Unwrap(string argName, SCG::ICollection<IBossForm> wrappers)
         {
             return CollectionHelper.ToArray(wrappers, delegate(IBossForm wrapper) { return Unwrap(argName, wrapper); });
         }
 
-        internal new static SCG::IList<ISheetMetalForm> Unwrap(string argName, SCG::IList<IBossForm> wrappers)
+        internal new static SCG::IList<OblaLio.SheetMetal.ISheetMetalForm> Unwrap(string argName, SCG::IList<IBossForm> wrappers)
         {
             return CollectionHelper.ToArray(wrappers, delegate(IBossForm wrapper) { return Unwrap(argName, wrapper); });
         }

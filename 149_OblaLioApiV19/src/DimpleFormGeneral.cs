@@ -25,33 +25,33 @@ namespace OblaLio.Api.V19
             get { return (ISheetMetalFormOcc)Unwrap("this", this); }
         }
 
-        internal new static IDimpleForm Wrap(ISheetMetalForm subject)
+        internal new static IDimpleForm Wrap(OblaLio.SheetMetal.ISheetMetalForm subject)
         {
             // The cast fails if the subject is not wrapped as a dimple form.
             return (IDimpleForm)SheetMetalFormGeneral.Wrap(subject);
         }
 
-        internal new static SCG::ICollection<IDimpleForm> Wrap(SCG::ICollection<ISheetMetalForm> subjects)
+        internal new static SCG::ICollection<IDimpleForm> Wrap(SCG::ICollection<OblaLio.SheetMetal.ISheetMetalForm> subjects)
         {
-            return CollectionHelper.ToArray<ISheetMetalForm, IDimpleForm>(subjects, Wrap);
+            return CollectionHelper.ToArray<OblaLio.SheetMetal.ISheetMetalForm, IDimpleForm>(subjects, Wrap);
         }
 
-        internal new static SCG::IList<IDimpleForm> Wrap(SCG::IList<ISheetMetalForm> subjects)
+        internal new static SCG::IList<IDimpleForm> Wrap(SCG::IList<OblaLio.SheetMetal.ISheetMetalForm> subjects)
         {
-            return CollectionHelper.ToArray<ISheetMetalForm, IDimpleForm>(subjects, Wrap);
+            return CollectionHelper.ToArray<OblaLio.SheetMetal.ISheetMetalForm, IDimpleForm>(subjects, Wrap);
         }
 
-        internal new static ISheetMetalForm Unwrap(string argName, IDimpleForm wrapper)
+        internal new static OblaLio.SheetMetal.ISheetMetalForm Unwrap(string argName, IDimpleForm wrapper)
         {
             return SheetMetalFormGeneral.Unwrap(argName, wrapper);
         }
 
-        internal new static SCG::ICollection<ISheetMetalForm> Unwrap(string argName, SCG::ICollection<IDimpleForm> wrappers)
+        internal new static SCG::ICollection<OblaLio.SheetMetal.ISheetMetalForm> Unwrap(string argName, SCG::ICollection<IDimpleForm> wrappers)
         {
             return CollectionHelper.ToArray(wrappers, delegate(IDimpleForm wrapper) { return Unwrap(argName, wrapper); });
         }
 
-        internal new static SCG::IList<ISheetMetalForm> Unwrap(string argName, SCG::IList<IDimpleForm> wrappers)
+        internal new static SCG::IList<OblaLio.SheetMetal.ISheetMetalForm> Unwrap(string argName, SCG::IList<IDimpleForm> wrappers)
         {
             return CollectionHelper.ToArray(wrappers, delegate(IDimpleForm wrapper) { return Unwrap(argName, wrapper); });
         }

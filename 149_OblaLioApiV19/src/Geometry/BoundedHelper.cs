@@ -11,7 +11,7 @@ namespace OblaLio.Api.V19.Geometry
         /// A tight box needs six extreme points, the maximum and minimum along each axis of trans.
         /// If any is missing, it falls back to the ordinary bounding box.
         /// </summary>
-        public static OblaLio.Geometry.Box GetBoundingBox(IBounded bounded, OblaLio.Geometry.Matrix trans, bool tight)
+        public static OblaLio.Geometry.Box GetBoundingBox(OblaLio.Geometry.IBounded bounded, OblaLio.Geometry.Matrix trans, bool tight)
         {
             if (tight)
             {
@@ -46,7 +46,7 @@ namespace OblaLio.Api.V19.Geometry
             return bounded.GetBoundingBox(trans);
         }
 
-        public static Box GetBoundingBox(IBounded bounded, Matrix trans, bool tight)
+        public static Box GetBoundingBox(OblaLio.Geometry.IBounded bounded, Matrix trans, bool tight)
         {
             OblaLio.Geometry.Matrix transMatrix = Matrix.Unwrap("trans", trans);
             return Box.Wrap(GetBoundingBox(bounded, transMatrix, tight));
