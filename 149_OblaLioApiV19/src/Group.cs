@@ -2,7 +2,6 @@ using OblaLio.Collections;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DimType = OblaLio.Api.V19.DimensionType;
 
 namespace OblaLio.Api.V19
 {
@@ -168,7 +167,7 @@ namespace OblaLio.Api.V19
     /// <returns>true if HasDimension is true, else false.</returns>
     /// <seealso cref="HasDimension"/>
     /// <seealso cref="DimensionType"/>
-    public bool TryGetDimensionValue(out double value, out DimType dimensionType)
+    public bool TryGetDimensionValue(out double value, out DimensionType dimensionType)
     {
       double tempValue = 0.0;
       OblaLio.Geometry.DimensionType tempDimensionType = OblaLio.Geometry.DimensionType.Value;
@@ -191,7 +190,7 @@ namespace OblaLio.Api.V19
       }
 
       // Falls back to Linear when the unit type matches none of the cases below.
-      DimType tempScriptDimensionType = DimType.Linear;
+      DimensionType tempScriptDimensionType = DimensionType.Linear;
       INamedScriptParameter scriptParam = Subject as INamedScriptParameter;
       if (scriptParam != null)
       {
@@ -202,13 +201,13 @@ namespace OblaLio.Api.V19
             switch (scriptParam.UnitType)
             {
               case NamedScriptParameterUnitType.Unitless:
-                tempScriptDimensionType = DimType.Unitless;
+                tempScriptDimensionType = DimensionType.Unitless;
                 break;
               case NamedScriptParameterUnitType.Linear:
-                tempScriptDimensionType = DimType.Linear;
+                tempScriptDimensionType = DimensionType.Linear;
                 break;
               case NamedScriptParameterUnitType.Angular:
-                tempScriptDimensionType = DimType.Angular;
+                tempScriptDimensionType = DimensionType.Angular;
                 break;
             }
             return true;
@@ -249,7 +248,7 @@ namespace OblaLio.Api.V19
       }
     }
 
-    static DimType GetDimensionType(OblaLio.Geometry.DimensionType type, OblaLio.Geometry.DimensionValueType valueType)
+    static DimensionType GetDimensionType(OblaLio.Geometry.DimensionType type, OblaLio.Geometry.DimensionValueType valueType)
     {
       switch (valueType)
       {
@@ -259,36 +258,36 @@ namespace OblaLio.Api.V19
           switch (type)
           {
             case OblaLio.Geometry.DimensionType.Linear:
-              return DimType.Linear;
+              return DimensionType.Linear;
             case OblaLio.Geometry.DimensionType.Diameter:
-              return DimType.Diametric;
+              return DimensionType.Diametric;
             case OblaLio.Geometry.DimensionType.Radius:
-              return DimType.Radial;
+              return DimensionType.Radial;
             default:
-              return DimType.Linear;
+              return DimensionType.Linear;
           }
           
         case OblaLio.Geometry.DimensionValueType.Angle:
-          return DimType.Angular;
+          return DimensionType.Angular;
 
         case OblaLio.Geometry.DimensionValueType.Count:
-          return DimType.Count;
+          return DimensionType.Count;
 
         // Unitless values are reported as Count, and so is any unknown value type.
         case OblaLio.Geometry.DimensionValueType.Unitless:
-          return DimType.Count;
+          return DimensionType.Count;
 
         case OblaLio.Geometry.DimensionValueType.Area:
-          return DimType.Area;
+          return DimensionType.Area;
 
         case OblaLio.Geometry.DimensionValueType.Volume:
-          return DimType.Volume;
+          return DimensionType.Volume;
 
         case OblaLio.Geometry.DimensionValueType.Mass:
-          return DimType.Mass;
+          return DimensionType.Mass;
 
         default:
-          return DimType.Count;
+          return DimensionType.Count;
       }
     }
 

@@ -4,10 +4,10 @@ using OblaLio.Api.V19.Geometry;
 namespace OblaLio.Api.V19
 {
     /// <summary>
-    /// A barcode annotation; V13's members with what V19's barcodes add (copy, module width, check digit,
-    /// text formatting), as Barcode and BarcodeGeneral implement them.
+    /// A barcode annotation; V13's members and bases with what V19's barcodes add (copy, module width,
+    /// check digit, text formatting), as Barcode and BarcodeGeneral implement them.
     /// </summary>
-    public interface IBarcode : IDocObject, IKeepAliveObject, IHasDocument, IDeletable, IBlockAnnotation, IHasText, ITextFormattingAttributes
+    public interface IBarcode : IDocObject, IKeepAliveObject, IHasDocument, IDeletable, IBlockAnnotation, IHasText, IHasVisibility, ITextFormattingAttributes
     {
         Moniker<IBarcode> Moniker { get; }
 
