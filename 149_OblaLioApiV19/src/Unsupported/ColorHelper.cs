@@ -1,4 +1,4 @@
-namespace OblaLio.Api.V19.Unsupported
+namespace OblaLio.Api.V19
 {
     using System.Drawing;
     using OblaLio;
