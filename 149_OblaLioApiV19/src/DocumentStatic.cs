@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using OblaLio.Api.V20.Scripting;
-using OblaLio.Api.V19.Sketch;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Commands.FeatureTracking;

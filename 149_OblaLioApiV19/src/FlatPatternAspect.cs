@@ -4,7 +4,6 @@ using System.Linq;
 using OblaLio.Annotations;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Api.V19.Modeler;
-using OblaLio.Api.V19.Sketch;
 using OblaLio.Collections;
 using OblaLio.Commands.SheetMetal;
 using OblaLio.Annotations.Components;

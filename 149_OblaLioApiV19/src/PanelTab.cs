@@ -1,6 +1,5 @@
 using OblaLio.Api.V19.Extensibility;
 using OblaLio.Api.V19.Internal;
-using OblaLio.Api.V19.UI;
 using System;
 using System.Collections.Generic;
 using System.Linq;

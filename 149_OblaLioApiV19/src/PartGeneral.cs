@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.ExceptionServices;
 using OblaLio.Annotations;
-using OblaLio.Api.V19.Annotations;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Api.V19.Graphics;
 using OblaLio.Api.V19.Proxy;

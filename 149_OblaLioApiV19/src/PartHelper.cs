@@ -3,7 +3,6 @@ using OblaLio.Api.V19.Modeler;
 using Modeler = OblaLio.Modeler;
 using OblaLio.Api.V19.Geometry;
 using InternalMath = OblaLio.Geometry;
-using OblaLio.Api.V19.Sketch;
 using OblaLio.Api.V19.Internal;
 using Line = OblaLio.Api.V19.Geometry.Line;
 using OblaLio.Api.V19.Extensibility;

@@ -1,8 +1,6 @@
 using OblaLio.Api.V19.Extensibility;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Api.V19.Modeler;
-using OblaLio.Api.V19.UI;
-using OblaLio.Api.V19.UI.Geometry;
 using System;
 using System.ComponentModel;
 using System.IO.Packaging;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using OblaLio.Api.V19.UI;
 using OblaLio.Collections;
 using OblaLio.Api.V19.Extensibility;
 using System.Linq;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using OblaLio.Api.V19.Annotations;
 using OblaLio.Api.V19.Geometry;
 using Melmedex.Utilities;
 using OblaLio.Geometry;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using OblaLio.Api.V19.Annotations;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Api.V19.Modeler;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using ScriptFoundation.Source;
-using OblaLio.Api.V19.ThreadUtilities;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 

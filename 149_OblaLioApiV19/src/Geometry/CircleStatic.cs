@@ -1,5 +1,4 @@
 using OblaLio.Api.V19.Geometry;
-using OblaLio.Api.V19.ThreadUtilities;
 using OblaLio.Geometry;
 using ScriptFoundation.Source;
 using Circle = OblaLio.Api.V19.Geometry.Circle;
@@ -26,7 +25,7 @@ namespace OblaLio.Api.V19.Geometry
 
 			// Unwrapping and construction happen inside the lambda, so they run wherever
 			// RemoteObject.Result executes it.
-			return RemoteObject.Result(ThreadUtilities.RemoteObject.Access.ImmutableValue, ThreadUtilities.RemoteObject.UseThread.Any, () =>
+			return RemoteObject.Result(RemoteObject.Access.ImmutableValue, RemoteObject.UseThread.Any, () =>
 			{
 				var frame2 = Frame.Unwrap("frame", frame);
 				// Only the frame's origin, X direction and Y direction are used. Parameter 0 lies
@@ -45,7 +44,7 @@ namespace OblaLio.Api.V19.Geometry
 		/// <returns>new Circle</returns>
 		public Circle CreateTangentToThree(Plane plane, CurveParam tangent1, CurveParam tangent2, CurveParam tangent3)
 		{
-			return RemoteObject.Result(ThreadUtilities.RemoteObject.Access.ImmutableValue, ThreadUtilities.RemoteObject.UseThread.Any, () =>
+			return RemoteObject.Result(RemoteObject.Access.ImmutableValue, RemoteObject.UseThread.Any, () =>
 			{
 				// The CurveParam parameters are passed unchanged into the shared three-entity
 				// solver.
@@ -63,7 +62,7 @@ namespace OblaLio.Api.V19.Geometry
 		/// <returns>new Circle</returns>
 		public Circle CreateTangentToTwo(Plane plane, CurveParam tangent1, CurveParam tangent2, Point thruPoint)
 		{
-			return RemoteObject.Result(ThreadUtilities.RemoteObject.Access.ImmutableValue, ThreadUtilities.RemoteObject.UseThread.Any, () =>
+			return RemoteObject.Result(RemoteObject.Access.ImmutableValue, RemoteObject.UseThread.Any, () =>
 			{
 				// A through point becomes a PointGeometryCurve at parameter 0, so one three-entity
 				// solver handles points and curves alike.
@@ -81,7 +80,7 @@ namespace OblaLio.Api.V19.Geometry
 		/// <returns>new Circle</returns>
 		public Circle CreateTangentToOne(Plane plane, CurveParam tangent, Point thruPoint1, Point thruPoint2)
 		{
-			return RemoteObject.Result(ThreadUtilities.RemoteObject.Access.ImmutableValue, ThreadUtilities.RemoteObject.UseThread.Any, () =>
+			return RemoteObject.Result(RemoteObject.Access.ImmutableValue, RemoteObject.UseThread.Any, () =>
 			{
 				// Both through points are point curves at parameter 0. Only the first entry is a
 				// real tangent curve.
@@ -99,7 +98,7 @@ namespace OblaLio.Api.V19.Geometry
 		/// <returns>new Circle</returns>
 		public Circle CreateThroughPoints(Plane plane, Point thruPoint1, Point thruPoint2, Point thruPoint3)
 		{
-			return RemoteObject.Result(ThreadUtilities.RemoteObject.Access.ImmutableValue, ThreadUtilities.RemoteObject.UseThread.Any, () =>
+			return RemoteObject.Result(RemoteObject.Access.ImmutableValue, RemoteObject.UseThread.Any, () =>
 			{
 				// All three entries are point curves, so the solver's tangency condition reduces
 				// to passing through the points.
@@ -114,14 +113,14 @@ namespace OblaLio.Api.V19.Geometry
 		/// </summary>
 		private static Circle CreateTangent(IPlane plane, ICurve curve1, double param1, ICurve curve2, double param2, ICurve curve3, double param3)
 		{
-			ITrimmedCurve trimmedCurve1 = TrimmedCurve.Create(curve1);
-			ITrimmedCurve trimmedCurve2 = TrimmedCurve.Create(curve2);
-			ITrimmedCurve trimmedCurve3 = TrimmedCurve.Create(curve3);
+			OblaLio.Geometry.ITrimmedCurve trimmedCurve1 = OblaLio.Geometry.TrimmedCurve.Create(curve1);
+			OblaLio.Geometry.ITrimmedCurve trimmedCurve2 = OblaLio.Geometry.TrimmedCurve.Create(curve2);
+			OblaLio.Geometry.ITrimmedCurve trimmedCurve3 = OblaLio.Geometry.TrimmedCurve.Create(curve3);
 
 			ParamPoint tangent1 = new ParamPoint(trimmedCurve1, param1);
 			ParamPoint tangent2 = new ParamPoint(trimmedCurve2, param2);
 			ParamPoint tangent3 = new ParamPoint(trimmedCurve3, param3);
-			ITrimmedCurve result;
+			OblaLio.Geometry.ITrimmedCurve result;
 			if (!FilletHelper.ThreePointCircle(plane, tangent1, tangent2, tangent3, out result))
 				return null;
 			// The solver returns a trimmed curve. Only its circle geometry is kept, so any trim is
@@ -140,15 +139,15 @@ namespace OblaLio.Api.V19.Geometry
 		/// <returns>new Circle</returns>
 		public Circle CreateTangentToTwo(Plane plane, CurveParam tangent1, CurveParam tangent2, double radius)
 		{
-			return RemoteObject.Result(ThreadUtilities.RemoteObject.Access.ImmutableValue, ThreadUtilities.RemoteObject.UseThread.Any, () =>
+			return RemoteObject.Result(RemoteObject.Access.ImmutableValue, RemoteObject.UseThread.Any, () =>
 			{
 				IPlane plane2 = Plane.Unwrap("plane", plane);
-				ITrimmedCurve trimmedCurve = TrimmedCurve.Create(Curve.Unwrap("tangent1", tangent1.Curve));
-				ITrimmedCurve trimmedCurve2 = TrimmedCurve.Create(Curve.Unwrap("tangent2", tangent2.Curve));
+				OblaLio.Geometry.ITrimmedCurve trimmedCurve = OblaLio.Geometry.TrimmedCurve.Create(Curve.Unwrap("tangent1", tangent1.Curve));
+				OblaLio.Geometry.ITrimmedCurve trimmedCurve2 = OblaLio.Geometry.TrimmedCurve.Create(Curve.Unwrap("tangent2", tangent2.Curve));
 				// Each tangent curve is paired with its own parameter before the fillet is solved.
 				ParamPoint tangent1_ = new ParamPoint(trimmedCurve, tangent1.Param);
 				ParamPoint tangent2_ = new ParamPoint(trimmedCurve2, tangent2.Param);
-				ITrimmedCurve result;
+				OblaLio.Geometry.ITrimmedCurve result;
 				// A failed fillet returns null to the caller instead of an exception.
 				if (!FilletHelper.Fillet(plane2, tangent1_, tangent2_, radius, out result, false))
 					return null;
@@ -166,13 +165,13 @@ namespace OblaLio.Api.V19.Geometry
 		/// <returns>new Circle</returns>
 		public Circle CreateTangentToOne(Plane plane, CurveParam tangent, Point thruPoint, double radius)
 		{
-			return RemoteObject.Result(ThreadUtilities.RemoteObject.Access.ImmutableValue, ThreadUtilities.RemoteObject.UseThread.Any, () =>
+			return RemoteObject.Result(RemoteObject.Access.ImmutableValue, RemoteObject.UseThread.Any, () =>
 			{
 				IPlane plane2 = Plane.Unwrap("plane", plane);
 				// Only the tangent is a curve. The through point and radius go to a different
 				// ThreePointCircle overload.
-				ParamPoint tangent_ = new ParamPoint(TrimmedCurve.Create(Curve.Unwrap("tangent", tangent.Curve)), tangent.Param);
-				ITrimmedCurve result;
+				ParamPoint tangent_ = new ParamPoint(OblaLio.Geometry.TrimmedCurve.Create(Curve.Unwrap("tangent", tangent.Curve)), tangent.Param);
+				OblaLio.Geometry.ITrimmedCurve result;
 				// Null is returned when no circle meets the tangent, point and radius together.
 				if (!FilletHelper.ThreePointCircle(plane2, tangent_, Point.Unwrap("thruPoint", thruPoint), radius, out result))
 					return null;
@@ -190,16 +189,16 @@ namespace OblaLio.Api.V19.Geometry
 		/// <returns>new Circle</returns>
 		public Circle CreateTangentToOne(Plane plane, CurveParam tangent, CurveParam center, Point thruPoint)
 		{
-			return RemoteObject.Result(ThreadUtilities.RemoteObject.Access.ImmutableValue, ThreadUtilities.RemoteObject.UseThread.Any, () =>
+			return RemoteObject.Result(RemoteObject.Access.ImmutableValue, RemoteObject.UseThread.Any, () =>
 			{
 				IPlane plane2 = Plane.Unwrap("plane", plane);
-				ITrimmedCurve trimmedCurve = TrimmedCurve.Create(Curve.Unwrap("tangent", tangent.Curve));
-				ITrimmedCurve trimmedCurve2 = TrimmedCurve.Create(Curve.Unwrap("center", center.Curve));
+				OblaLio.Geometry.ITrimmedCurve trimmedCurve = OblaLio.Geometry.TrimmedCurve.Create(Curve.Unwrap("tangent", tangent.Curve));
+				OblaLio.Geometry.ITrimmedCurve trimmedCurve2 = OblaLio.Geometry.TrimmedCurve.Create(Curve.Unwrap("center", center.Curve));
 				ParamPoint tangent_ = new ParamPoint(trimmedCurve, tangent.Param);
 				// The center curve's parameter is carried with it, in the same way as the
 				// tangent's.
 				ParamPoint center_ = new ParamPoint(trimmedCurve2, center.Param);
-				ITrimmedCurve result;
+				OblaLio.Geometry.ITrimmedCurve result;
 				// Null is returned when the solver finds no circle for this tangent, through point
 				// and center curve.
 				if (!FilletHelper.ThreePointCircle(plane2, tangent_, Point.Unwrap("thruPoint", thruPoint), center_, out result))

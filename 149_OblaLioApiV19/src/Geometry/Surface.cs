@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ScriptFoundation.Data;
 using ScriptFoundation.Source;
-using OblaLio.Api.V19.Sketch;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;

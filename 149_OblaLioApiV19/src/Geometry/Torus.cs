@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using ScriptFoundation.Data;
 using ScriptFoundation.Source;
-using OblaLio.Api.V19.Sketch;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using CircleGeom = OblaLio.Geometry.Circle;

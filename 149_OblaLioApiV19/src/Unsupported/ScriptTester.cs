@@ -1,6 +1,5 @@
 using OblaLio;
 using OblaLio.UserInterface;
-using OblaLio.Api.V19.UI;
 
 namespace OblaLio.Api.V19.Unsupported
 {

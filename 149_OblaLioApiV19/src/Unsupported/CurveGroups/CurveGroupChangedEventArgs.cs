@@ -5,7 +5,6 @@ using OblaLio.Api.V19.Extensibility;
 using OblaLio.Geometry;
 using OblaLio.SessionCore;
 using OblaLio.Api.V19.Modeler;
-using OblaLio.Api.V19.IDesign;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Annotations;
 using OblaLio.Appearance;

@@ -3,7 +3,6 @@ using OblaLio.Geometry;
 using System.Collections.Generic;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.SessionCore;
-using OblaLio.Api.V19.IDesign;
 using OblaLio.Api.V19;
 using Modeler = OblaLio.Api.V19.Modeler;
 

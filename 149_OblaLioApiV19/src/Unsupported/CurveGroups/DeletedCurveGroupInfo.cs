@@ -2,7 +2,6 @@ using System.Linq;
 using OblaLio.Api.V19.Extensibility;
 using OblaLio.Geometry;
 using OblaLio.Api.V19.Modeler;
-using OblaLio.Api.V19.IDesign;
 using System.Collections.Generic;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Appearance;
