@@ -105,7 +105,7 @@ namespace OblaLio.Api.V19
 		/// framework calling it only for that type.
 		/// </summary>
 		[Extension(typeof(OblaLio.IBlockFace))]
-		internal class Creator : OblaLio.Api.V19.Extensibility.WrapperCreator<OblaLio.IEvaluation, OblaLio.Api.V19.IDocObject>
+		internal class Creator : OblaLio.Api.V19.WrapperCreator<OblaLio.IEvaluation, OblaLio.Api.V19.IDocObject>
 		{
 			public override OblaLio.Api.V19.IDocObject CreateWrapper(OblaLio.IEvaluation subject)
 			{

@@ -103,7 +103,7 @@ namespace OblaLio.Api.V19
 		/// BlockMeshAnalysisGeneral.
 		/// </summary>
 		[Extension(typeof(OblaLio.IAnalysisMeshAspect))]
-		internal class Creator : OblaLio.Api.V19.Extensibility.WrapperCreator<OblaLio.IEvaluation, OblaLio.Api.V19.IDocObject>
+		internal class Creator : OblaLio.Api.V19.WrapperCreator<OblaLio.IEvaluation, OblaLio.Api.V19.IDocObject>
 		{
 			public override OblaLio.Api.V19.IDocObject CreateWrapper(OblaLio.IEvaluation subject)
 			{

@@ -187,7 +187,7 @@ namespace OblaLio.Api.V19
 		/// Registers this creator for master IBlocking subjects; occurrences use BlockingGeneral's.
 		/// </summary>
 		[Extension(typeof(OblaLio.IBlocking))]
-		internal class Creator : OblaLio.Api.V19.Extensibility.WrapperCreator<OblaLio.IEvaluation, OblaLio.Api.V19.IDocObject>
+		internal class Creator : OblaLio.Api.V19.WrapperCreator<OblaLio.IEvaluation, OblaLio.Api.V19.IDocObject>
 		{
 			public override OblaLio.Api.V19.IDocObject CreateWrapper(OblaLio.IEvaluation subject)
 			{

@@ -146,7 +146,7 @@ namespace OblaLio.Api.V19
 		/// Registered for IBlockingOcc, so occurrences get this wrapper while masters get Blocking.
 		/// </summary>
 		[Extension(typeof(OblaLio.IBlockingOcc))]
-		internal class Creator : OblaLio.Api.V19.Extensibility.WrapperCreator<OblaLio.IEvaluation, OblaLio.Api.V19.IDocObject>
+		internal class Creator : OblaLio.Api.V19.WrapperCreator<OblaLio.IEvaluation, OblaLio.Api.V19.IDocObject>
 		{
 			public override OblaLio.Api.V19.IDocObject CreateWrapper(OblaLio.IEvaluation subject)
 			{

@@ -15,7 +15,7 @@ using Polyline = OblaLio.Hatching.Polyline;
 
 namespace OblaLio.Api.V19
 {
-    using OblaLio.Api.V19.Modeler;
+    using Face = OblaLio.Api.V19.Modeler.Face;
 
     /// <summary>
     /// A planar hatch region kept as 2D loops in a plane's coordinates. Every result is mapped back

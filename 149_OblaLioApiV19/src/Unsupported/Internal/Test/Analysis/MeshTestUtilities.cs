@@ -295,7 +295,7 @@ namespace OblaLio.Api.V19.Unsupported.Internal.Test.Analysis
             // With no document every count stays zero, so only expected values of zero pass.
             if (document != null)
             {
-                IBlocking[] blockings = BlockingHelper.GetBlockings(document, false);
+                OblaLio.IBlocking[] blockings = BlockingHelper.GetBlockings(document, false);
 
                 for (int j = 0; j < blockings.Length; ++j)
                 {
@@ -369,7 +369,7 @@ namespace OblaLio.Api.V19.Unsupported.Internal.Test.Analysis
 
             if (document != null)
             {
-                IBlocking[] blockings = BlockingHelper.GetBlockings(document, false);
+                OblaLio.IBlocking[] blockings = BlockingHelper.GetBlockings(document, false);
 
                 for (int j = 0; j < blockings.Length; ++j)
                 {
@@ -410,7 +410,7 @@ namespace OblaLio.Api.V19.Unsupported.Internal.Test.Analysis
 
             if (document != null)
             {
-                IBlocking[] blockings = BlockingHelper.GetBlockings(document, false);
+                OblaLio.IBlocking[] blockings = BlockingHelper.GetBlockings(document, false);
 
                 for (int j = 0; j < blockings.Length; ++j)
                 {
@@ -460,7 +460,7 @@ namespace OblaLio.Api.V19.Unsupported.Internal.Test.Analysis
 
             if (document != null)
             {
-                IBlocking[] blockings = BlockingHelper.GetBlockings(document, false);
+                OblaLio.IBlocking[] blockings = BlockingHelper.GetBlockings(document, false);
 
                 for (int j = 0; j < blockings.Length; ++j)
                 {
