@@ -129,7 +129,7 @@ namespace OblaLio.Api.V19
 			}
 		}
 
-		internal INote Note
+		internal OblaLio.Annotations.INote Note
 		{
 			get
 			{
