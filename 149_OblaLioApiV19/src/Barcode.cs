@@ -19,7 +19,7 @@ namespace OblaLio.Api.V19
     /// This is the API wrapper around an internal barcode label. Every read and write is routed
     /// through RemoteObject with the access mode it declares.
     /// </summary>
-    public class Barcode : DocObject, IBarcode
+    public class Barcode : DocObject, IBarcode, IHasLayer, IHasColor
     {
         private static BarcodeStatic factory;
 
@@ -332,7 +332,7 @@ namespace OblaLio.Api.V19
             }
         }
 
-        private static RectangleProfile GetProfile(Api.V19.Geometry.Plane plane, double shiftX, double shiftY, double scale, BarcodeBar bar)
+        private static RectangleProfile GetProfile(global::OblaLio.Api.V19.Geometry.Plane plane, double shiftX, double shiftY, double scale, BarcodeBar bar)
         {
             double width = scale*bar.Width;
             double height = scale*bar.Height;

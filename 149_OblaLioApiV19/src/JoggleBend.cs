@@ -142,7 +142,7 @@ namespace OblaLio.Api.V19
                         // the whole read fails.
                         if (!SheetMetalJoggle.TryGetJoggleAngles(Subject, out axisA, out angleA, out axisB, out angleB))
                             throw Error.OperationFailed;
-                        return new Api.V19.JoggleAngles(Line.Wrap(axisA), angleA, Line.Wrap(axisB), angleB);
+                        return new global::OblaLio.Api.V19.JoggleAngles(Line.Wrap(axisA), angleA, Line.Wrap(axisB), angleB);
                     });
             }
         }
@@ -269,7 +269,7 @@ namespace OblaLio.Api.V19
         /// <param name="angleA">Angle A</param>
         /// <param name="axisB">Axis B</param>
         /// <param name="angleB">Angle B</param>
-        public JoggleAngles(Api.V19.Geometry.Line axisA, double angleA, Api.V19.Geometry.Line axisB, double angleB) : this()
+        public JoggleAngles(global::OblaLio.Api.V19.Geometry.Line axisA, double angleA, global::OblaLio.Api.V19.Geometry.Line axisB, double angleB) : this()
         {
             AxisA = axisA;
             AngleA = angleA;
@@ -280,12 +280,12 @@ namespace OblaLio.Api.V19
         /// <summary>
         /// Axis A
         /// </summary>
-        public Api.V19.Geometry.Line AxisA { get; private set; }
+        public global::OblaLio.Api.V19.Geometry.Line AxisA { get; private set; }
 
         /// <summary>
         /// Axis B
         /// </summary>
-        public Api.V19.Geometry.Line AxisB { get; private set; }
+        public global::OblaLio.Api.V19.Geometry.Line AxisB { get; private set; }
 
         /// <summary>
         /// Angle A

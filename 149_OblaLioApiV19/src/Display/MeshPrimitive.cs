@@ -468,7 +468,7 @@ namespace OblaLio.Api.V19.Display
     /// primitive produces this API class.
     /// </summary>
     [Extension(typeof(OblaLio.Display.MeshPrimitive))]
-    internal class Creator : WrapperCreator<object, Api.V19.Base>
+    internal class Creator : WrapperCreator<object, global::OblaLio.Api.V19.Base>
     {
       public override Base CreateWrapper(object subject)
       {
