@@ -68,7 +68,7 @@ namespace OblaLio.Api.V19
     private static readonly WrapperCreator<IEvaluation, IDocObject> dimpleFormCreator = new DimpleForm.Creator();
     private static readonly WrapperCreator<IEvaluation, IDocObject> customFormCreator = new CustomForm.Creator();
 
-    [Wrapper.Creator(typeof(V1.ISheetMetalForm))]
+    [Extension(typeof(V1.ISheetMetalForm))]
     internal class Creator : WrapperCreator<IEvaluation, IDocObject>
     {
       public override IDocObject CreateWrapper(IEvaluation subject)
