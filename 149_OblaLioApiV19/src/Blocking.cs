@@ -10,7 +10,7 @@ namespace OblaLio.Api.V19
 	/// <summary>
 	/// A set of block objects belonging to a part.
 	/// </summary>
-	public class Blocking : DocObject, IBlocking
+	public class Blocking : DocObject, IBlocking, IHasLayer
 	{
 		/// <summary>
 		/// Only the Creator and the static Wrap path build instances, so each subject is wrapped

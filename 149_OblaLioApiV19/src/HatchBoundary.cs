@@ -168,9 +168,9 @@ namespace OblaLio.Api.V19
             spacingY = Math.Abs(spacingY);
             ICollection<Polyline> result = null;
             if (pattern == HatchPattern.Rectangular)
-                result = this.boundary.HatchRectangular(new Symbol(polylines), matrix, (float)spacingX, (float)spacingY);
+                result = this.boundary.HatchRectangular(new OblaLio.Hatching.Symbol(polylines), matrix, (float)spacingX, (float)spacingY);
             else
-                result = this.boundary.HatchTriangular(new Symbol(polylines), matrix, (float)spacingX, (float)spacingY);
+                result = this.boundary.HatchTriangular(new OblaLio.Hatching.Symbol(polylines), matrix, (float)spacingX, (float)spacingY);
             return result.Select(poly => HatchingHelper.To3D(poly.Points, this.plane)).Select(Point.Wrap).ToList();
         }
 
