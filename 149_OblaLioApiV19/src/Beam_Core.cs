@@ -3,7 +3,7 @@ using OblaLio.Collections;
 
 namespace OblaLio.Api.V19 {
 
-  public partial class Beam : DocObject, IBeam {
+  public partial class Beam : DocObject, IBeam, IHasLayer {
     /// <summary>
     /// This is created lazily on first use of Static and then reused for every Create call.
     /// </summary>

@@ -12,7 +12,7 @@ namespace OblaLio.Api.V19
     /// Wraps a kernel coordinate system for the API. Every kernel access goes through RemoteObject,
     /// which marks it as a read or a write and says which thread may run it.
     /// </summary>
-    public class CoordinateSystem : DocObject, ICoordinateSystem, IHasFrame, IHasCurveShape<PointCurve>
+    public class CoordinateSystem : DocObject, ICoordinateSystem, IHasFrame, IHasCurveShape<PointCurve>, IHasLayer
     {
         internal CoordinateSystem(OblaLio.ICoordinateSystem subject)
             : base(subject)

@@ -11,7 +11,7 @@ namespace OblaLio.Api.V19
     /// display images, selection order, visibility, layer and name; every host access runs through
     /// RemoteObject with the access kind stated at each member.
     /// </summary>
-    public class CustomObject: DocObject, ICustomObject
+    public class CustomObject: DocObject, ICustomObject, IHasLayer
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="CustomObject" /> class.

@@ -7,6 +7,7 @@ namespace OblaLio.Api.V19
 	public class DatumLine : DocObject
 		, IDatumLine
 		, Geometry.IHasCurveShape<Geometry.Line>
+		, IHasLayer
 	{
 		private static DatumLineStatic factory;
 		/// <summary>

@@ -27,7 +27,7 @@ namespace OblaLio.Api.V19
     /// <seealso cref = "Component" />
     /// <seealso cref = "OblaLio.Api.V19.Modeler.Body" />
     /// <seealso cref = "Document.MainPart" />
-    public class DesignBody : DocObject, IDesignBody
+    public class DesignBody : DocObject, IDesignBody, IHasLayer
     {
         #region IDesignBody
 

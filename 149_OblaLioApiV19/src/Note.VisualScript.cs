@@ -28,7 +28,7 @@ namespace OblaLio.Api.V19
     /// <summary>
     /// Defines a note annotation.
     /// </summary>
-    public class Note : DocObject, INote
+    public class Note : DocObject, INote, IHasLayer
     {
         static NoteStatic factory;
 

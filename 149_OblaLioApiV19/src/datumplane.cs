@@ -14,7 +14,7 @@ namespace OblaLio.Api.V19
     /// <summary>
     /// A DatumPlane is a design element that defines a reference plane in a part.
     /// </summary>
-    public class DatumPlane : DocObject, IDatumPlane
+    public class DatumPlane : DocObject, IDatumPlane, IHasLayer
     {
         static DatumPlaneStatic factory;
         internal DatumPlane(IDatum subject) : base(subject) { }
