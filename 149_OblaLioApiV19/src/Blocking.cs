@@ -10,7 +10,7 @@ namespace OblaLio.Api.V19
 	/// <summary>
 	/// A set of block objects belonging to a part.
 	/// </summary>
-	public class Blocking : DocObject, IBlocking
+	public class Blocking : DocObject, IBlocking, IHasLayer
 	{
 		/// <summary>
 		/// Only the Creator and the static Wrap path build instances, so each subject is wrapped
@@ -187,7 +187,7 @@ namespace OblaLio.Api.V19
 		/// Registers this creator for master IBlocking subjects; occurrences use BlockingGeneral's.
 		/// </summary>
 		[Extension(typeof(OblaLio.IBlocking))]
-		internal class Creator : OblaLio.Api.V19.Extensibility.WrapperCreator<OblaLio.IEvaluation, OblaLio.Api.V19.IDocObject>
+		internal class Creator : OblaLio.Api.V19.WrapperCreator<OblaLio.IEvaluation, OblaLio.Api.V19.IDocObject>
 		{
 			public override OblaLio.Api.V19.IDocObject CreateWrapper(OblaLio.IEvaluation subject)
 			{

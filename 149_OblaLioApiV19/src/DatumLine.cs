@@ -7,6 +7,7 @@ namespace OblaLio.Api.V19
 	public class DatumLine : DocObject
 		, IDatumLine
 		, Geometry.IHasCurveShape<Geometry.Line>
+		, IHasLayer
 	{
 		private static DatumLineStatic factory;
 		/// <summary>
@@ -71,7 +72,7 @@ namespace OblaLio.Api.V19
 		{
 			get
 			{
-				return Api.Moniker<DatumLine>.GetMoniker(Subject);
+				return Moniker<DatumLine>.GetMoniker(Subject);
 			}
 		}
 
@@ -83,7 +84,7 @@ namespace OblaLio.Api.V19
 		{
 			get
 			{
-				return Api.Moniker<IDatumLine>.GetMoniker(Subject);
+				return Moniker<IDatumLine>.GetMoniker(Subject);
 			}
 		}
 

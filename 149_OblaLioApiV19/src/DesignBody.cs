@@ -19,13 +19,15 @@ using Vector = OblaLio.Geometry.Vector;
 
 namespace OblaLio.Api.V19
 {
+    using OblaLio.Api.V19.Modeler;
+
     /// <summary>
     /// DesignBody represents a body in the design context of a <see cref = "Document">document</see>.
     /// </summary>
     /// <seealso cref = "Component" />
     /// <seealso cref = "OblaLio.Api.V19.Modeler.Body" />
     /// <seealso cref = "Document.MainPart" />
-    public class DesignBody : DocObject, IDesignBody
+    public class DesignBody : DocObject, IDesignBody, IHasLayer
     {
         #region IDesignBody
 

@@ -5,9 +5,12 @@ using OblaLio.Api.V19.Modeler;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
+using ITrimmedSurface = OblaLio.Api.V19.Geometry.ITrimmedSurface;
 
 namespace OblaLio.Api.V19
 {
+	using OblaLio.Api.V19.Modeler;
+
 	/// <summary>
 	/// A face of a <see cref="DesignBody"/>.
 	/// </summary>

@@ -15,6 +15,8 @@ using Polyline = OblaLio.Hatching.Polyline;
 
 namespace OblaLio.Api.V19
 {
+    using Face = OblaLio.Api.V19.Modeler.Face;
+
     /// <summary>
     /// A planar hatch region kept as 2D loops in a plane's coordinates. Every result is mapped back
     /// to 3D through that same plane.
@@ -166,9 +168,9 @@ namespace OblaLio.Api.V19
             spacingY = Math.Abs(spacingY);
             ICollection<Polyline> result = null;
             if (pattern == HatchPattern.Rectangular)
-                result = this.boundary.HatchRectangular(new Symbol(polylines), matrix, (float)spacingX, (float)spacingY);
+                result = this.boundary.HatchRectangular(new OblaLio.Hatching.Symbol(polylines), matrix, (float)spacingX, (float)spacingY);
             else
-                result = this.boundary.HatchTriangular(new Symbol(polylines), matrix, (float)spacingX, (float)spacingY);
+                result = this.boundary.HatchTriangular(new OblaLio.Hatching.Symbol(polylines), matrix, (float)spacingX, (float)spacingY);
             return result.Select(poly => HatchingHelper.To3D(poly.Points, this.plane)).Select(Point.Wrap).ToList();
         }
 

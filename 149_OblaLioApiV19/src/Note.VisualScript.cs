@@ -21,13 +21,14 @@ using ColorConverter = System.Drawing.ColorConverter;
 using SysMath = System.Math;
 using InternalColor = OblaLio.Drawing.Color;
 using InternalColorConverter = OblaLio.Drawing.ColorConverter;
+using AnnotationHelper = OblaLio.Annotations.AnnotationHelper;
 
 namespace OblaLio.Api.V19
 {
     /// <summary>
     /// Defines a note annotation.
     /// </summary>
-    public class Note : DocObject, INote
+    public class Note : DocObject, INote, IHasLayer
     {
         static NoteStatic factory;
 

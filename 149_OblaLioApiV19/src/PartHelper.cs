@@ -3,7 +3,6 @@ using OblaLio.Api.V19.Modeler;
 using Modeler = OblaLio.Modeler;
 using OblaLio.Api.V19.Geometry;
 using InternalMath = OblaLio.Geometry;
-using OblaLio.Api.V19.Sketch;
 using OblaLio.Api.V19.Internal;
 using Line = OblaLio.Api.V19.Geometry.Line;
 using OblaLio.Api.V19.Extensibility;
@@ -18,6 +17,8 @@ using System.Collections.Concurrent;
 
 namespace OblaLio.Api.V19
 {
+  using OblaLio.Api.V19.Modeler;
+
   /// <summary>
   /// Extension helpers over internal parts that check a design curve belongs to the part before
   /// acting on it.

@@ -1,19 +1,20 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using OblaLio.Api.V19.Annotations;
 using OblaLio.Api.V19.Geometry;
 using Melmedex.Utilities;
 using OblaLio.Geometry;
 using OblaLio.AddInFramework;
 using OblaLio.Collections;
+using Plane = OblaLio.Api.V19.Geometry.Plane;
+using Matrix = OblaLio.Api.V19.Geometry.Matrix;
 
 namespace OblaLio.Api.V19
 {
     /// <summary>
     /// A DatumPlane is a design element that defines a reference plane in a part.
     /// </summary>
-    public class DatumPlane : DocObject, IDatumPlane
+    public class DatumPlane : DocObject, IDatumPlane, IHasLayer
     {
         static DatumPlaneStatic factory;
         internal DatumPlane(IDatum subject) : base(subject) { }

@@ -22,8 +22,11 @@ using Matrix = OblaLio.Api.V19.Geometry.Matrix;
 using Plane = OblaLio.Api.V19.Geometry.Plane;
 using Surface = OblaLio.Api.V19.Geometry.Surface;
 using TrimmedCurve = OblaLio.Api.V19.Geometry.TrimmedCurve;
+using LineSegment = OblaLio.Geometry.LineSegment;
 
 namespace OblaLio.Api.V19.Unsupported.Internal {
+  using OblaLio.Api.V19.Modeler;
+
   internal class FlowMethodsStatic : RemoteStatic {
     public ICollection<ITrimmedCurve> GetSilhouetteEdges(DesignFace desFace, Plane plane) {
       return RemoteObject.Result(

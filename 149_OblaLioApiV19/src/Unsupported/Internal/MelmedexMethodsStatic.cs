@@ -25,9 +25,13 @@ using OblaLio.Scripting;
 using CancelEventArgs = System.ComponentModel.CancelEventArgs;
 using Path = System.IO.Path;
 using Point = OblaLio.Api.V19.Geometry.Point;
+using ITrimmedCurve = OblaLio.Api.V19.Geometry.ITrimmedCurve;
+using TrimmedCurve = OblaLio.Api.V19.Geometry.TrimmedCurve;
 
 namespace OblaLio.Api.V19.Unsupported.Internal
 {
+    using OblaLio.Api.V19.Modeler;
+
     internal class MelmedexMethodsStatic : RemoteStatic
     {
         #region Checks
