@@ -12,7 +12,7 @@ namespace OblaLio.Api.V16.Scripting.Commands.CommandResults
         /// Output body if command succeeds
         /// Null if command does not succeed
         /// </summary>
-        public OblaLio.Api.V16.Scripting.IDocObject CreatedBody { get; private set; }
+        public IDocObject CreatedBody { get; private set; }
 
         /// <summary>
         /// Initializes a new instance of the <see cref="CircularSurfaceResult"/> class.

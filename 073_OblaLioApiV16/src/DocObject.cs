@@ -1,0 +1,33 @@
+using System;
+
+namespace OblaLio.Api.V16
+{
+    /// <summary>
+    /// Wrapper for a master object (one that is no occurrence), as V19's is written.
+    /// </summary>
+    public class DocObject : IDocObject
+    {
+        private readonly IEvaluation rawSubject;
+
+        internal DocObject(IEvaluation subject)
+        {
+            rawSubject = subject;
+        }
+
+        internal IEvaluation RawSubject
+        {
+            get { return rawSubject; }
+        }
+
+        /// <summary>
+        /// Returns the inner evaluation; null gives null, a deleted subject throws under argName.
+        /// </summary>
+        public static IEvaluation Unwrap(string argName, DocObject wrapper)
+        {
+            if (wrapper == null) return null;
+            if (wrapper.RawSubject.IsDeleted)
+                throw new ArgumentException("The object is deleted.", argName);
+            return wrapper.RawSubject;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace OblaLio.Api.V16
+{
+    /// <summary>
+    /// A region of facets of a mesh body.
+    /// </summary>
+    public interface IDesignMeshRegion : IDesignMeshItem
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace OblaLio.Api.V16
+{
+    /// <summary>
+    /// Base of every V16 document object: what the V16 scripting holds, passes and returns for
+    /// bodies, faces, edges, curves, datums and components.
+    /// </summary>
+    public interface IDocObject
+    {
+    }
+}
