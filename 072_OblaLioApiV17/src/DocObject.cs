@@ -19,6 +19,16 @@ namespace OblaLio.Api.V17
             get { return rawSubject; }
         }
 
+        public bool IsDeleted
+        {
+            get { return RawSubject.IsDeleted; }
+        }
+
+        public IDocObject Parent
+        {
+            get { return DocObjectHelper.CreateWrapper(RawSubject.Parent); }
+        }
+
         /// <summary>
         /// Returns the wrapper of a master, or null if the subject is null.
         /// </summary>

@@ -22,6 +22,16 @@ namespace OblaLio.Api.V17
             get { return this.rawSubject; }
         }
 
+        public bool IsDeleted
+        {
+            get { return RawSubject.IsDeleted; }
+        }
+
+        public IDocObject Parent
+        {
+            get { return DocObjectHelper.CreateWrapper(RawSubject.Parent); }
+        }
+
         /// <summary>
         /// Null in gives null out; the same subject always gives the same wrapper.
         /// </summary>

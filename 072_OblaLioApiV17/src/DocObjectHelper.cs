@@ -3,8 +3,8 @@ using System.Runtime.CompilerServices;
 namespace OblaLio.Api.V17
 {
     /// <summary>
-    /// Wraps the program's evaluations for V17 callers: a mesh body or a mesh region in its own
-    /// wrapper, another occurrence in a DocObjectGeneral, any other evaluation in a master
+    /// Wraps the program's evaluations for V17 callers: a mesh body, a mesh region or a sketch curve in
+    /// its own wrapper, another occurrence in a DocObjectGeneral, any other evaluation in a master
     /// DocObject, reusing the wrapper made for the same subject.
     /// </summary>
     internal static class DocObjectHelper
@@ -25,6 +25,8 @@ namespace OblaLio.Api.V17
             IMeshPoint meshPoint = subject as IMeshPoint;
             if (meshPoint != null && meshPoint.Code == MeshPointCode.Region)
                 return new DesignMeshRegionGeneral(meshPoint);
+            if (subject is OblaLio.Sketch.ISketchCurve)
+                return new WireCurveGeneral((OblaLio.Sketch.ISketchCurve)subject);
             if (subject is IOccurrence)
                 return new DocObjectGeneral(subject);
             return new DocObject(subject);

@@ -6,5 +6,14 @@ namespace OblaLio.Api.V17
     /// </summary>
     public interface IDocObject
     {
+        /// <summary>
+        /// Whether the object behind the wrapper is deleted.
+        /// </summary>
+        bool IsDeleted { get; }
+
+        /// <summary>
+        /// The wrapper of the object's parent; null at the top of the document.
+        /// </summary>
+        IDocObject Parent { get; }
     }
 }

@@ -19,6 +19,11 @@ namespace OblaLio.Api.V16
             get { return rawSubject; }
         }
 
+        public bool IsDeleted
+        {
+            get { return RawSubject.IsDeleted; }
+        }
+
         /// <summary>
         /// Returns the inner evaluation; null gives null, a deleted subject throws under argName.
         /// </summary>

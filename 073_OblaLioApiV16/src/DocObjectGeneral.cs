@@ -22,6 +22,11 @@ namespace OblaLio.Api.V16
             get { return this.rawSubject; }
         }
 
+        public bool IsDeleted
+        {
+            get { return RawSubject.IsDeleted; }
+        }
+
         /// <summary>
         /// Null in gives null out; the same subject always gives the same wrapper.
         /// </summary>

@@ -6,5 +6,9 @@ namespace OblaLio.Api.V16
     /// </summary>
     public interface IDocObject
     {
+        /// <summary>
+        /// Whether the object behind the wrapper is deleted.
+        /// </summary>
+        bool IsDeleted { get; }
     }
 }

@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+using System.Linq;
+using OblaLio.Sketch;
+
+namespace OblaLio.Api.V17
+{
+    /// <summary>
+    /// Wrapper for a sketch curve, as V19's is written.
+    /// </summary>
+    internal class WireCurveGeneral : DocObjectGeneral, IWireCurve
+    {
+        internal WireCurveGeneral(ISketchCurve subject)
+            : base(subject)
+        {
+        }
+
+        internal static IWireCurve Wrap(ISketchCurve subject)
+        {
+            return (IWireCurve)DocObjectGeneral.Wrap(subject);
+        }
+
+        internal static ICollection<IWireCurve> Wrap(ICollection<ISketchCurve> subjects)
+        {
+            return subjects.Select(Wrap).ToArray();
+        }
+
+        internal static ISketchCurve Unwrap(string argName, IWireCurve wrapper)
+        {
+            return (ISketchCurve)DocObjectGeneral.Unwrap(argName, wrapper);
+        }
+
+        internal static ICollection<ISketchCurve> Unwrap(string argName, ICollection<IWireCurve> wrappers)
+        {
+            return wrappers.Select(wrapper => Unwrap(argName, wrapper)).ToArray();
+        }
+    }
+}

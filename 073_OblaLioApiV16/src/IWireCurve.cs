@@ -1,0 +1,9 @@
+namespace OblaLio.Api.V16
+{
+    /// <summary>
+    /// A sketch curve of a part, as the V16 scripting's sketch commands create it.
+    /// </summary>
+    public interface IWireCurve : IDocObject
+    {
+    }
+}

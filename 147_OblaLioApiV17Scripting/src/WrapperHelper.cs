@@ -1,0 +1,40 @@
+namespace OblaLio.Api.V17.Scripting
+{
+    /// <summary>
+    /// Gives the program's own object behind a V17 wrapper, as V16's WrapperHelper is written.
+    /// </summary>
+    public static class WrapperHelper
+    {
+        /// <summary>
+        /// Null and wrappers of another kind give null.
+        /// </summary>
+        public static OblaLio.IEvaluation RemoveWrapper(this OblaLio.Api.V17.IDocObject subject)
+        {
+            if (subject is OblaLio.Api.V17.DocObject)
+            {
+                return OblaLio.Api.V17.DocObject.Unwrap("objects", subject as OblaLio.Api.V17.DocObject);
+            }
+            if (subject is OblaLio.Api.V17.DocObjectGeneral)
+            {
+                return OblaLio.Api.V17.DocObjectGeneral.Unwrap("objects", subject);
+            }
+
+            return null;
+        }
+
+        public static OblaLio.Geometry.IPlane RemoveWrapper(this OblaLio.Api.V17.Geometry.Plane plane)
+        {
+            return OblaLio.Api.V17.Geometry.Plane.Unwrap("plane", plane);
+        }
+
+        public static OblaLio.Geometry.Point3D RemoveWrapper(this OblaLio.Api.V17.Geometry.Point point)
+        {
+            return OblaLio.Api.V17.Geometry.Point.Unwrap("point", point);
+        }
+
+        public static OblaLio.Geometry.Direction RemoveWrapper(this OblaLio.Api.V17.Geometry.Direction direction)
+        {
+            return OblaLio.Api.V17.Geometry.Direction.Unwrap("direction", direction);
+        }
+    }
+}
