@@ -4,7 +4,7 @@ using System.Linq;
 namespace OblaLio.Api.V17
 {
     /// <summary>
-    /// Wrapper for a region of a mesh body (a mesh point whose code is Region).
+    /// Wrapper for a region of a mesh body: a mesh point that its caller wraps as a region.
     /// </summary>
     internal class DesignMeshRegionGeneral : DocObjectGeneral, IDesignMeshRegion
     {
@@ -15,7 +15,7 @@ namespace OblaLio.Api.V17
 
         internal static IDesignMeshRegion Wrap(IMeshPoint subject)
         {
-            return (IDesignMeshRegion)DocObjectGeneral.Wrap(subject);
+            return DocObjectHelper.CreateWrapper<IDesignMeshRegion>(subject, s => new DesignMeshRegionGeneral((IMeshPoint)s));
         }
 
         internal static ICollection<IDesignMeshRegion> Wrap(ICollection<IMeshPoint> subjects)

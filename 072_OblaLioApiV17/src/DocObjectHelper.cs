@@ -3,9 +3,10 @@ using System.Runtime.CompilerServices;
 namespace OblaLio.Api.V17
 {
     /// <summary>
-    /// Wraps the program's evaluations for V17 callers: a mesh body, a mesh region or a sketch curve in
-    /// its own wrapper, another occurrence in a DocObjectGeneral, any other evaluation in a master
-    /// DocObject, reusing the wrapper made for the same subject.
+    /// Wraps the program's evaluations for V17 callers: a mesh body or a sketch curve in its own
+    /// wrapper, a mesh region in the region wrapper its caller asks for, another occurrence in a
+    /// DocObjectGeneral, any other evaluation in a master DocObject, reusing the wrapper made for
+    /// the same subject.
     /// </summary>
     internal static class DocObjectHelper
     {
@@ -15,16 +16,37 @@ namespace OblaLio.Api.V17
         {
             if (subject == null)
                 return null;
-            return wrappers.GetValue(subject, Create);
+            lock (wrappers)
+            {
+                return wrappers.GetValue(subject, Create);
+            }
+        }
+
+        /// <summary>
+        /// The wrapper of the kind TWrapper for the subject: the one made before if it is of that
+        /// kind, else a new one made by create, which then stands for the subject.
+        /// </summary>
+        internal static TWrapper CreateWrapper<TWrapper>(IEvaluation subject, System.Func<IEvaluation, TWrapper> create)
+            where TWrapper : class, IDocObject
+        {
+            if (subject == null)
+                return null;
+            lock (wrappers)
+            {
+                IDocObject wrapper;
+                if (wrappers.TryGetValue(subject, out wrapper) && wrapper is TWrapper)
+                    return (TWrapper)wrapper;
+                wrappers.Remove(subject);
+                TWrapper created = create(subject);
+                wrappers.Add(subject, created);
+                return created;
+            }
         }
 
         private static IDocObject Create(IEvaluation subject)
         {
             if (subject is IMesh)
                 return new DesignMeshGeneral((IMesh)subject);
-            IMeshPoint meshPoint = subject as IMeshPoint;
-            if (meshPoint != null && meshPoint.Code == MeshPointCode.Region)
-                return new DesignMeshRegionGeneral(meshPoint);
             if (subject is OblaLio.Sketch.ISketchCurve)
                 return new WireCurveGeneral((OblaLio.Sketch.ISketchCurve)subject);
             if (subject is IOccurrence)
