@@ -122,7 +122,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
             return from curve in curves.Items.OfType<IWireCurve>() select curve.Shape;
         }
 
-        public static Commands.CommandResults.SketchCurveResult Create(Selection.ISelection selection, Point point, CommandOptions.SketchOffsetOptions options = null)
+        public static Commands.CommandResults.SketchCurveResult Create(ISelection selection, Point point, CommandOptions.SketchOffsetOptions options = null)
         {
             var tuple = CheckInput(selection);
             return Execute(GetCurves(tuple.Item1, point.Unwrap("point"), tuple.Item2, options ?? new CommandOptions.SketchOffsetOptions()));
@@ -132,7 +132,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
         /// The 2D point is read as (U, V) on the active sketch plane, so the same script can give a
         /// different result on another plane.
         /// </summary>
-        public static Commands.CommandResults.SketchCurveResult Create(Selection.ISelection selection, Point2D point, CommandOptions.SketchOffsetOptions options = null)
+        public static Commands.CommandResults.SketchCurveResult Create(ISelection selection, Point2D point, CommandOptions.SketchOffsetOptions options = null)
         {
             var tuple = CheckInput(selection);
             var site = Window.ActiveWindow.SectionPlane;
@@ -146,7 +146,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
         /// A signed distance picks a side: the point is placed at the middle of the first curve,
         /// turned a quarter turn from its tangent.
         /// </summary>
-        public static Commands.CommandResults.SketchCurveResult Create(Selection.ISelection selection, double distance, CommandOptions.SketchOffsetOptions options = null)
+        public static Commands.CommandResults.SketchCurveResult Create(ISelection selection, double distance, CommandOptions.SketchOffsetOptions options = null)
         {
             var tuple = CheckInput(selection);
             var point = FindPoint(tuple.Item1, tuple.Item2, distance);
@@ -166,7 +166,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
         /// Throws unless the selection holds at least one wire curve and all of them lie on one
         /// sketch plane.
         /// </summary>
-        private static Tuple<ICollection<ITrimmedCurve>, Plane> CheckInput(Selection.ISelection selection)
+        private static Tuple<ICollection<ITrimmedCurve>, Plane> CheckInput(ISelection selection)
         {
             var curves = (GetTrimmedCurvesFromSelection(selection) ?? Enumerable.Empty<ITrimmedCurve>()).ToList();
             if (curves == null || !curves.Any())

@@ -24,7 +24,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
         /// Takes only the first item of the selection, and throws if the selection is null or
         /// empty.
         /// </summary>
-        public PointDesignObjectPair(Geometry.Point point, Selection.ISelection @object)
+        public PointDesignObjectPair(Geometry.Point point, ISelection @object)
         {
             if (@object == null)
                 throw new ArgumentException("Parameter \"@object\" must contain a single design object.");
@@ -41,7 +41,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
         /// With no solid given, the body is the parent of the first pair's object, so pairs must be
         /// non-empty and all points should lie on that body.
         /// </summary>
-        public static Commands.CommandResults.SketchCurveResult Create(ICollection<PointDesignObjectPair> pairs, Selection.ISelection solid = null, CommandOptions.SketchOnSolidOptions options = null)
+        public static Commands.CommandResults.SketchCurveResult Create(ICollection<PointDesignObjectPair> pairs, ISelection solid = null, CommandOptions.SketchOnSolidOptions options = null)
         {
             var nominalBody =
                 solid == null
