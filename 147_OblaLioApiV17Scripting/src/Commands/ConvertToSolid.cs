@@ -2,6 +2,7 @@
 namespace OblaLio.Api.V17.Scripting.Commands
 {
   using Commands;
+  using OblaLio.Commands.Script;
   using System.Linq;
   
   /// <summary>

@@ -6,6 +6,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
   using Geometry;
   using UserInterface;
   using Commands;
+  using OblaLio.Commands.Script;
 
   /// <summary>
   /// Selects the facets of the given meshes that come from the reference geometry.
