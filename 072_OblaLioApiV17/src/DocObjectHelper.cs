@@ -3,8 +3,8 @@ using System.Runtime.CompilerServices;
 namespace OblaLio.Api.V17
 {
     /// <summary>
-    /// Wraps the program's evaluations for V17 callers: a mesh body or a sketch curve in its own
-    /// wrapper, a mesh region in the region wrapper its caller asks for, another occurrence in a
+    /// Wraps the program's evaluations for V17 callers: a mesh body in its own wrapper, a mesh
+    /// region or a sketch curve in the wrapper its caller asks for, another occurrence in a
     /// DocObjectGeneral, any other evaluation in a master DocObject, reusing the wrapper made for
     /// the same subject.
     /// </summary>
@@ -47,8 +47,6 @@ namespace OblaLio.Api.V17
         {
             if (subject is IMesh)
                 return new DesignMeshGeneral((IMesh)subject);
-            if (subject is OblaLio.Sketch.ISketchCurve)
-                return new WireCurveGeneral((OblaLio.Sketch.ISketchCurve)subject);
             if (subject is IOccurrence)
                 return new DocObjectGeneral(subject);
             return new DocObject(subject);

@@ -16,7 +16,7 @@ namespace OblaLio.Api.V17
 
         internal static IWireCurve Wrap(ISketchCurve subject)
         {
-            return (IWireCurve)DocObjectGeneral.Wrap(subject);
+            return DocObjectHelper.CreateWrapper<IWireCurve>(subject, s => new WireCurveGeneral((ISketchCurve)s));
         }
 
         internal static ICollection<IWireCurve> Wrap(ICollection<ISketchCurve> subjects)
