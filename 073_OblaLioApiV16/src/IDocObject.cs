@@ -1,0 +1,14 @@
+namespace OblaLio.Api.V16
+{
+    /// <summary>
+    /// Base of every V16 document object: what the V16 scripting holds, passes and returns for
+    /// bodies, faces, edges, curves, datums and components.
+    /// </summary>
+    public interface IDocObject
+    {
+        /// <summary>
+        /// Whether the object behind the wrapper is deleted.
+        /// </summary>
+        bool IsDeleted { get; }
+    }
+}
