@@ -1,7 +1,6 @@
 using System;
 
 using OblaLio.Collections;
-using OblaLio.Common;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.UserInterface;

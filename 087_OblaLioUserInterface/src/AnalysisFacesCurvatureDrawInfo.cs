@@ -6,7 +6,6 @@ namespace OblaLio.UserInterface
     using global::System.Linq;
     using global::DxWrapper;
     using global::OblaLio.Modeler;
-    using global::OblaLio.SrApi;
 
     /// <summary>
     /// Per-face Gaussian curvature data grouped by body, with a shared absolute curvature range

@@ -1,9 +1,6 @@
 #region Using directives
 
-using OblaLio.DrawMethods;
-using OblaLio.Extensions;
 using OblaLio.Geometry;
-using OblaLio.Services.Rendering;
 using OblaLio.Annotations;
 
 #endregion

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using OblaLio.Annotations;
 using OblaLio.Geometry;
-using OblaLio.UserInterface.Annotations;
 
 namespace OblaLio.UserInterface
 {

@@ -3,7 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using OblaLio.Annotations;
 using OblaLio.Geometry;
-using OblaLio.UserInterface.Annotations;
 
 namespace OblaLio.UserInterface
 {

@@ -1,5 +1,4 @@
 using OblaLio.Modeler;
-using OblaLio.Graphics;
 using OblaLio;
 using OblaLio.Geometry;
 

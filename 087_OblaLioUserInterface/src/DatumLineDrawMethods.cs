@@ -1,6 +1,5 @@
 using System.Drawing;
 using OblaLio.Annotations;
-using DrawSurface = OblaLio.UserInterface.IDrawSurface;
 using OblaLio.Geometry;
 using Matrix = OblaLio.Geometry.Matrix;
 

@@ -1,5 +1,4 @@
 using OblaLio.Annotations;
-using DrawSurface = OblaLio.UserInterface.IDrawSurface;
 
 namespace OblaLio.UserInterface
 {

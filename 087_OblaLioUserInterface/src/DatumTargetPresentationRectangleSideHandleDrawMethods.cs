@@ -2,7 +2,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using OblaLio;
 using OblaLio.Geometry;
-using OblaLio.UserInterface.Attachments;
 
 namespace OblaLio.UserInterface
 {

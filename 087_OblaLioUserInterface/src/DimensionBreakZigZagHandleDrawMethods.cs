@@ -1,7 +1,5 @@
 using OblaLio.Annotations;
-using OblaLio.Application;
 using OblaLio.Geometry;
-using OblaLio.Rendering;
 using System.Drawing;
 
 namespace OblaLio.UserInterface

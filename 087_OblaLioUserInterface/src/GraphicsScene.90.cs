@@ -8,13 +8,7 @@ using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
-using OblaLio.Helpers;
-using OblaLio.Page;
-using OblaLio.Render;
-using OblaLio.Rasterizer;
-using Rasterizer = OblaLio.Rasterizer.Rasterizer;
 using Thread = System.Threading.Thread;
-using OblaLio.EdgeRender;
 using Color = System.Drawing.Color;
 
 namespace OblaLio.UserInterface

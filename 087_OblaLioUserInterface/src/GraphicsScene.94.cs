@@ -4,7 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows.Forms;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Rasterizer;
 
 namespace OblaLio.UserInterface
 {

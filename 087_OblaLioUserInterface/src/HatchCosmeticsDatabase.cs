@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using OblaLio.Geometry;
 using OblaLio.Collections;
-using OblaLio.Graphics;
 
 namespace OblaLio.UserInterface
 {

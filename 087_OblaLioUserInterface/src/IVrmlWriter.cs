@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using OblaLio.Mesh;
 using System.Runtime.CompilerServices;
 
 namespace OblaLio.UserInterface

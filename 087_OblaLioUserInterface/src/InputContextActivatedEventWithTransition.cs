@@ -1,4 +1,3 @@
-using OblaLio.Api.OuterApi;
 
 namespace OblaLio.UserInterface
 {

@@ -3,8 +3,7 @@ using OblaLio.UserInterface.Implementation;
 using System.ComponentModel;
 using System.Drawing.Imaging;
 using OblaLio.Collections;
-using OblaLio.Api.V221;
-using Paging = OblaLio.Api.V221.Paging;
+using OblaLio.Api.V22;
 
 namespace OblaLio.UserInterface
 {

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using OblaLio.Annotations;
 using System.Drawing;
-using OblaLio.Rendering;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Application;
 
 
 namespace OblaLio.UserInterface

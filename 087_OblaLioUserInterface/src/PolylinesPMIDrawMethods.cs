@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows;
 using OblaLio.Annotations;
 using OblaLio.Geometry;
-using OblaLio.Controls.Render;
 using Brush = System.Drawing.Brush;
 using Color = System.Drawing.Color;
 using Font = System.Drawing.Font;

@@ -1,7 +1,6 @@
 using OblaLio.Geometry;
 using OblaLio.Annotations;
 using OblaLio.Modeler;
-using OblaLio.Rendering;
 
 namespace OblaLio.UserInterface
 {

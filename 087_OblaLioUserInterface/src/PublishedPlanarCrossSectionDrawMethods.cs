@@ -1,5 +1,4 @@
 using OblaLio.Geometry;
-using OblaLio.Globalization;
 
 namespace OblaLio.UserInterface
 {

@@ -3,10 +3,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using OblaLio.DrawMethods;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Extensions;
 
 #endregion
 

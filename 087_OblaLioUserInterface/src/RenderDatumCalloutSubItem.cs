@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
 using OblaLio.Annotations;
-using OblaLio.AnyDraw;
 using OblaLio.Geometry;
 
 namespace OblaLio.UserInterface {

@@ -1,7 +1,6 @@
 using System.Drawing;
 using OblaLio;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using OblaLio.UserInterface;
 
 namespace OblaLio.UserInterface

@@ -1,4 +1,3 @@
-using OblaLio.GraphicsSystem;
 using System;
 
 namespace OblaLio.UserInterface

@@ -3,7 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 
 using OblaLio.Annotations;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using OblaLio.Modeler;
 using OblaLio.Sketch;
 

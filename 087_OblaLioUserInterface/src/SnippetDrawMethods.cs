@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Drawing;
 using OblaLio.Geometry;
-using OblaLio.Rendering;
 using OblaLio.Annotations;
 using OblaLio.Sketch;
 using OblaLio.Modeler;

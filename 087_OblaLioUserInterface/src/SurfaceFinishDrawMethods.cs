@@ -4,10 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using OblaLio.DrawMethods;
-using OblaLio.Extensions;
 using OblaLio.Geometry;
-using OblaLio.Services.Rendering;
 using OblaLio.Annotations;
 
 #endregion

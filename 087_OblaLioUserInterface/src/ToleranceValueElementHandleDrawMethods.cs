@@ -1,4 +1,3 @@
-using OblaLio.Rendering;
 using OblaLio.Annotations;
 using OblaLio.Geometry;
 

@@ -1,5 +1,4 @@
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using OblaLio.Modeler;
 using System.Drawing;
 

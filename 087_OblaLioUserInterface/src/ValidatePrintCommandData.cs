@@ -1,7 +1,6 @@
 using System;
 using System.Drawing.Printing;
 using OblaLio;
-using OblaLio.Models;
 
 namespace OblaLio.UserInterface
 {
