@@ -237,6 +237,30 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// Makes the window with the id the active one and the most recent in the activation
+        /// order (id 0: none). While IsSuspended the events wait for the end of the suspension.
+        /// </summary>
+        private static void SetActiveWindow(int windowId)
+        {
+            if (!suspended)
+                OnActiveWindowChanging(EventArgs.Empty);
+
+            activeWindowId = windowId;
+            if (windowId != 0)
+            {
+                windowOrder.Remove(windowId);
+                windowOrder.Add(windowId);
+            }
+
+            if (!suspended)
+            {
+                ActiveWindowChangedEventArgs e = ActiveWindowChangedEventArgs.Create(true);
+                OnActiveWindowChanged(e);
+                OnActiveWindowChangedForApi(e);
+            }
+        }
+
+        /// <summary>
         /// Position in the activation order; higher means more recent. -1 when null or not listed.
         /// </summary>
         public static int GetWindowActivationOrder(IInteractionWindow window)

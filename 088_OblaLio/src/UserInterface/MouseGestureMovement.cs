@@ -17,6 +17,16 @@ namespace OblaLio.UserInterface
         SouthEast,
         SouthWest,
         ForwardsCircle,
-        BackwardsCircle
+        BackwardsCircle,
+
+        // The compass abbreviations GraphicsWindow's gesture tables use.
+        N = North,
+        S = South,
+        E = East,
+        W = West,
+        NE = NorthEast,
+        NW = NorthWest,
+        SE = SouthEast,
+        SW = SouthWest
     }
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
 using OblaLio.UserInterface;
-using OblaLio.Util;
 
 namespace OblaLio.Commands.Script
 {

@@ -4,8 +4,6 @@ using System.Linq;
 using OblaLio.Collections;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
-using OblaLio.Util;
-using OblaLio.Util.Data;
 
 namespace OblaLio.Commands.Script
 {
