@@ -37,6 +37,56 @@ namespace OblaLio.UserInterface
         readonly Direction dirX;
         readonly Direction dirY;
 
+        /// <summary>
+        /// The ray through the screen point (x, y) of the view. With ensureMatrices the view's
+        /// scene box and matrices are brought up to date first.
+        /// </summary>
+        public CursorRay(GraphicsScene view, double x, double y, bool ensureMatrices)
+        {
+            if (ensureMatrices)
+                view.EnsureSceneBoxAndMatrices();
+            this.view = view;
+            this.x = x;
+            this.y = y;
+
+            Point3D origin;
+            Direction dir;
+            UnprojectRay(x, y, out origin, out dir, out this.right);
+            this.rayScreenPoint = origin;
+            this.ray = new Line(origin, dir);
+            this.pixelSize = view.GetPixelSizeAtOrigin();
+            this.hitRadiusSquared = view.GetHitRadiusSquared(this.ray);
+            this.hitRadius = Math.Sqrt(this.hitRadiusSquared);
+            Update(this.ray, out rayX, out rayY, out dirX, out dirY);
+        }
+
+        public CursorRay(GraphicsScene view, double x, double y)
+            : this(view, x, y, true)
+        {
+        }
+
+        /// <summary>
+        /// The same ray with another hit radius.
+        /// </summary>
+        public CursorRay(CursorRay other, double hitRadius)
+            : this(other.view, other.x, other.y, other.ray, other.right, other.pixelSize, hitRadius)
+        {
+        }
+
+        CursorRay(GraphicsScene view, double x, double y, ILine ray, Direction right, double pixelSize, double hitRadius)
+        {
+            this.view = view;
+            this.x = x;
+            this.y = y;
+            this.ray = ray;
+            this.rayScreenPoint = ray.Origin;
+            this.right = right;
+            this.pixelSize = pixelSize;
+            this.hitRadius = hitRadius;
+            this.hitRadiusSquared = hitRadius * hitRadius;
+            Update(ray, out rayX, out rayY, out dirX, out dirY);
+        }
+
         #region ICursorRay Members
 
         ICursorRay ICursorRay.CreateTransformedCopy(Matrix trans)

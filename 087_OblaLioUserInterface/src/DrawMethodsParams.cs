@@ -41,6 +41,30 @@ namespace OblaLio.UserInterface
 
         }
 
+        public DrawMethodsParams(IEvaluation master, GraphicsScene scene, SelectionStyle selectionStyle)
+            : this(master, scene, selectionStyle, false)
+        {
+        }
+
+        /// <summary>
+        /// For an occurrence drawn through its master's geometry and the occurrence's transform
+        /// from the master.
+        /// </summary>
+        public DrawMethodsParams(IEvaluation master, IEvaluation occ, GraphicsScene scene, SelectionStyle selectionStyle, Matrix transform, bool isDimmed)
+        {
+            this.master = master;
+            this.occ = occ;
+            this.scene = scene;
+            this.selectionStyle = selectionStyle;
+            this.transform = transform;
+            this.isDimmed = isDimmed;
+        }
+
+        public DrawMethodsParams(IEvaluation master, IEvaluation occ, GraphicsScene scene, SelectionStyle selectionStyle, Matrix transform)
+            : this(master, occ, scene, selectionStyle, transform, false)
+        {
+        }
+
         /// <summary>
         /// Gets the master.
         /// </summary>
