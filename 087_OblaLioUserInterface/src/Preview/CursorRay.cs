@@ -29,6 +29,27 @@ namespace Preview
         }
 
         /// <summary>
+        /// The ray through the cursor point of the scene, with the scene's pixel size at the
+        /// origin and its hit radius on the ray.
+        /// </summary>
+        public CursorRay(Scene view, Point point)
+        {
+            view.EnsureSceneBoxAndMatrices();
+            // UnprojectRay reads Scene.
+            this.Scene = view;
+            this.CursorPoint = point;
+
+            Point3D origin;
+            Direction dir;
+            UnprojectRay(point.X, point.Y, out origin, out dir, out this.Right);
+            Ray = new Line(origin, dir);
+            PixelSize = view.GetPixelSizeAtOrigin();
+            HitRadiusSquared = view.GetHitRadiusSquared(Ray);
+            HitRadius = System.Math.Sqrt(HitRadiusSquared);
+            Update(Ray, out rayX, out rayY, out dirX, out dirY);
+        }
+
+        /// <summary>
         /// Builds two perpendicular directions across the ray and projects the ray origin onto
         /// them. This gives a 2D frame for distance tests against the ray.
         /// </summary>
