@@ -24,6 +24,25 @@ namespace OblaLio.UserInterface
 			yield break;
 		}
 
+		/// <summary>
+		/// Picks with the section plane the ray's view shows (none without a section) and that
+		/// view's cross size.
+		/// </summary>
+		public SelectionHit GetSelectionHit(IEvaluation subject, ICursorRay cursorRay)
+		{
+			GraphicsScene scene = cursorRay is CursorRay ray ? ray.View : null;
+			IPlane sectionPlane = null;
+			double crossSize = 0;
+			if (scene != null)
+			{
+				var site = (IHasSectionSiteReadOnly)scene.HostWindow;
+				if (site.ShowSection)
+					sectionPlane = site.SectionPlane;
+				crossSize = scene.GetCrossSize();
+			}
+			return GetSelectionHit(subject, cursorRay, sectionPlane, crossSize);
+		}
+
 		public SelectionHit GetSelectionHit(IEvaluation subject, ICursorRay cursorRay, IPlane sectionPlane, double crossSize)
 		{
 			// The first polyline that the ray picks wins, so the order of the polylines decides
