@@ -192,7 +192,7 @@ namespace OblaLio
 		/// It actually gets the parent that contains the units.
 		/// IObjectUnitsDef.Units property set function only exists on IDocumentUnitsDef, and ensures that we process
 		/// all kinds of change dependency events on the parent object (IModel etc)</remarks>
-		public static IHasEvaluationWithUnits<IObjectUnits> GetEffectiveUnitsParent(IEvaluation obj)
+		public static IHasEvaluationWithUnits<IObjectUnits> GetEffectiveUnitsParent(this IEvaluation obj)
 		{
 			return GetEffectiveUnitsParent(obj, UnitsChoice.Main);
 		}
@@ -223,7 +223,7 @@ namespace OblaLio
 		/// <summary>get the effective IObjectUnits evaluation for an object, by walking
 		/// up parents and their siblings until something implements IHasEvaluationWithUnits
 		/// and returns non-null units</summary>
-		public static IObjectUnits GetEffectiveUnitsEval(IEvaluation obj)
+		public static IObjectUnits GetEffectiveUnitsEval(this IEvaluation obj)
 		{
 			return GetEffectiveUnitsEval(obj, UnitsChoice.Main);
 		}

@@ -363,6 +363,8 @@ namespace OblaLio.Geometry
 
         Implicit = 4,
 
+        NURBS = 5,          // a spline's knot parameter
+
         Arbitrary = Other,
         Angular = Circular,
         Periodic = Circular,
@@ -542,7 +544,7 @@ namespace OblaLio.Geometry
         /// </remarks>
         /// <param name="desiredInterval">desired interval</param>
         /// <param name="extendLinearly">true if linear extension is desired</param>
-        ISpline Extend(Interval desiredInterval, bool extendLinearly);
+        ISpline Extend(Interval desiredInterval, bool extendLinearly = false);
         IModelerCurve GetModelerCurve();
         ISpline AddKnot(double newKnotParam, int multiplicity);
         ISpline Subset(Interval newRange);

@@ -10,7 +10,7 @@ namespace OblaLio.Geometry
     /// Returns the intersection point on line1. If the result is not OK, the point is set to the
     /// origin and should not be used.
     /// </summary>
-    public static LineIntersection TryIntersectLines(ILine line1, ILine line2, out Point3D point)
+    public static LineIntersection TryIntersectLines(this ILine line1, ILine line2, out Point3D point)
     {
       double par1;
       double par2;

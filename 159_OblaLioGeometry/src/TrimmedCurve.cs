@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using OblaLio.Collections;
 
 namespace OblaLio.Geometry
 {
@@ -47,6 +48,50 @@ namespace OblaLio.Geometry
 		public static ITrimmedCurve Create(ITrimmedCurve trimmedCurve, Matrix trans)
 		{
 			return new TrimmedCurve(trimmedCurve.CurveCreateTransformedCopy(trans), trimmedCurve.Interval);
+		}
+
+		/// <summary>
+		/// A copy of the curve moved by the transform, over the interval of a trimmed curve, else over the whole curve.
+		/// </summary>
+		public static TrimmedCurve Create(IHasCurve hasCurve, Matrix trans)
+		{
+			ITrimmedCurve trimmedCurve = hasCurve as ITrimmedCurve;
+			return new TrimmedCurve(hasCurve.Curve.CreateTransformedCopy(trans), trimmedCurve != null ? trimmedCurve.Interval : hasCurve.Parameterization.Range);
+		}
+
+		/// <summary>
+		/// The curves in groups joined end to end: a curve joins a group when one of its ends is an end of a curve in it.
+		/// </summary>
+		public static ICollection<Set<ITrimmedCurve>> GetConnectedGroups(ICollection<ITrimmedCurve> trimmedCurves)
+		{
+			ICollection<Set<ITrimmedCurve>> groups = new List<Set<ITrimmedCurve>>();
+			List<ITrimmedCurve> curvesLeft = new List<ITrimmedCurve>(trimmedCurves);
+			while (curvesLeft.Count > 0)
+			{
+				Set<ITrimmedCurve> group = new Set<ITrimmedCurve>();
+				group.Add(curvesLeft[0]);
+				curvesLeft.RemoveAt(0);
+				for (bool grown = true; grown; )
+				{
+					grown = false;
+					for (int i = curvesLeft.Count - 1; i >= 0; i--)
+					{
+						ITrimmedCurve curve = curvesLeft[i];
+						foreach (ITrimmedCurve member in group)
+						{
+							if (member.StartPoint == curve.StartPoint || member.StartPoint == curve.EndPoint || member.EndPoint == curve.StartPoint || member.EndPoint == curve.EndPoint)
+							{
+								group.Add(curve);
+								curvesLeft.RemoveAt(i);
+								grown = true;
+								break;
+							}
+						}
+					}
+				}
+				groups.Add(group);
+			}
+			return groups;
 		}
 
 		/// <summary>

@@ -277,7 +277,7 @@ namespace OblaLio.Modeler
         /// The direction in face, across the edge and away from face, at the given proportion of
         /// the edge.
         /// </summary>
-        public static Direction OutwardNormal(IFace face, IEdge edge, double proportion)
+        public static Direction OutwardNormal(this IFace face, IEdge edge, double proportion)
         {
             return FinHelper.OutwardNormal(GetFin(edge, face), Point(edge, proportion));
         }

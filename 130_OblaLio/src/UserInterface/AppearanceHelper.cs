@@ -1351,7 +1351,7 @@ namespace OblaLio.UserInterface
             return LineWeight.None;
         }
 
-        public static ILineStyle GetLineStyleOverride(IHasLayer layered, IHasVisualOverride overrider)
+        public static ILineStyle GetLineStyleOverride(this IHasLayer layered, IHasVisualOverride overrider = null)
         {
             layered = GetMaster(layered);
 
