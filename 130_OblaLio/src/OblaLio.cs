@@ -1472,6 +1472,9 @@ namespace OblaLio
 
         /// <summary>External reference type.</summary>
         ExternalReference = 8,
+
+        /// <summary>The material reference.</summary>
+        Reference = ExternalReference,
     }
 
     /// <summary>
@@ -1588,6 +1591,8 @@ namespace OblaLio
         DatumLine = 32,
         /// <summary>Value name.</summary>
         Value = 33,
+        /// <summary>ReferencePlane name.</summary>
+        ReferencePlane = 34,
     }
 
     /// <summary>

@@ -228,12 +228,12 @@ namespace OblaLio
   /// <summary>
   /// Values are fixed explicitly so stored numbers keep their meaning if members are reordered.
   /// </summary>
-  public enum DashedLineEndType { Normal = 0, ShortDash = 1, LongDash = 2, FreeEnd = Normal, Closed = LongDash }
+  public enum DashedLineEndType { Normal = 0, ShortDash = 1, LongDash = 2, FreeEnd = Normal, Closed = LongDash, EndsWithLineGap = 3, StartsAndEndsWithLineDash = LongDash, Recessed = 4, Auto = Normal, None = 5, NoEnd = None }
 
   /// <summary>
   /// Byte backed; Empty is the zero value, so an unset field reads as Empty.
   /// </summary>
-  public enum FillStyle : byte { Empty, Opaque, OpaqueMetal, Transparent, Default, Hollow, FromLayer, Normal = Default, Preview = 7, Clip = 8, Shrinkwrap = 9, NoShading = 10, Faceted = 11, Smooth = 12 }
+  public enum FillStyle : byte { Empty, Opaque, OpaqueMetal, Transparent, Default, Hollow, FromLayer, Normal = Default, Preview = 7, Clip = 8, Shrinkwrap = 9, NoShading = 10, Faceted = 11, Smooth = 12, Wireframe = Hollow, SurfaceColor = OpaqueMetal, Inherit = FromLayer }
 
   /// <summary>
   /// Byte backed with Empty as the zero value, like FillStyle.
