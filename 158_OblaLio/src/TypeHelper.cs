@@ -108,7 +108,7 @@ namespace OblaLio
         /// The type's name without its namespace, generic arguments written out in angle brackets
         /// (List&lt;Int32&gt; rather than List`1).
         /// </summary>
-        public static string GetSimpleName(Type type)
+        public static string GetSimpleName(this Type type)
         {
             if (!type.IsGenericType)
                 return type.Name;

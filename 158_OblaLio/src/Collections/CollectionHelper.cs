@@ -899,7 +899,7 @@ namespace OblaLio.Collections
         /// Given a collection and a boolean test, determine if the test gives the same result for all items in the collection.
         /// </summary>
         /// <returns>null if there are no items in the collection or the results differ, true if all items pass, or false if all fail.</returns>
-        public static bool? TestAll<T>(IEnumerable<T> inputs, Converter<T, bool> test)
+        public static bool? TestAll<T>(this IEnumerable<T> inputs, Converter<T, bool> test)
         {
             return TestAll<T, bool>(inputs, test);
         }
@@ -919,6 +919,17 @@ namespace OblaLio.Collections
         public static bool? TestAll(params bool[] inputs)
         {
             return TestAll((IEnumerable<bool>)inputs);
+        }
+
+        /// <summary>
+        /// The items cast to T, in a new collection.
+        /// </summary>
+        public static ICollection<T> Convert<T>(this IEnumerable items)
+        {
+            var result = new List<T>();
+            foreach (T item in items)
+                result.Add(item);
+            return result;
         }
                
         /// <summary>

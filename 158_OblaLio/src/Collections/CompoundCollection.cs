@@ -32,7 +32,7 @@ namespace OblaLio.Collections
             return new CompoundCollection<T>(new ICollection<T>[] { collectionA, collectionB });
         }
 
-        public static ICollection<T> Create(ICollection<T> collectionA, T[] collectionB)
+        public static ICollection<T> Create(ICollection<T> collectionA, params T[] collectionB)
         {
             if (CollectionHelper.IsEmpty(collectionA))
                 return collectionB;
