@@ -128,7 +128,19 @@ namespace OblaLio.Collections
 		/// <summary>
 		/// Compacts as soon as the threshold is passed, checked on lookups as well as on additions (as FromGets).
 		/// </summary>
-		Eager = FromGets
+		Eager = FromGets,
+		/// <summary>
+		/// Compaction occurs every threshold operations (as Absolute).
+		/// </summary>
+		Periodic = Absolute,
+		/// <summary>
+		/// Compaction by the threshold rule of Absolute, as opposed to Manual.
+		/// </summary>
+		Automatic = Absolute,
+		/// <summary>
+		/// Named by the cross-section intersection table; no rule of its own: compaction only on Compact() or Purge.
+		/// </summary>
+		Instance = FromGets + 1
 	};
 
 	/// <summary>

@@ -208,7 +208,40 @@ namespace OblaLio
 		Perspective = ShadedPerspective,
 		Wireframe = WireframeNoSilhouette,
 		Ghosted = WireframeSilhouetteOnly,
-		OccludedGeometry = HiddenLine
+		OccludedGeometry = HiddenLine,
+		WireframeWithoutSilhouettes = WireframeNoSilhouette,
+		WireframeWithVisibleSilhouettes = WireframeSilhouette,
+		HiddenLineVisible = HiddenLine,
+		SilhouetteEdges = Silhouette,
+		Wire = WireframeNoSilhouette,
+		/// <summary>
+		/// Shaded faces with their edges drawn (drawing views render it apart from Shaded).
+		/// </summary>
+		ShadedWithEdges = 10,
+		/// <summary>
+		/// Shaded, with the display borders drawn.
+		/// </summary>
+		ShadedWithDisplayBorders = 11,
+		/// <summary>
+		/// Wireframe, with the display borders drawn.
+		/// </summary>
+		WireframeWithDisplayBorders = 12,
+		/// <summary>
+		/// The mode the caller gives as default (a drawing view then takes the default mode).
+		/// </summary>
+		Default = 13,
+		/// <summary>
+		/// Wire rendering of all the edges, for the scene-specific wire frame of a clipped body.
+		/// </summary>
+		All = 14,
+		/// <summary>
+		/// Wire rendering with the detailed edges, for the scene-specific wire frame of a thread.
+		/// </summary>
+		DetailedEdges = 15,
+		/// <summary>
+		/// Wire rendering of the edges that no face of the clipped body is adjacent to: the edges of the clipping cut.
+		/// </summary>
+		NonAdjacentEdges = 16
 	}
 
 	/// <summary>
@@ -497,7 +530,8 @@ namespace OblaLio
 		Message = Information,
 		error = Error,
 		Failure = Error,
-		warning = Warning
+		warning = Warning,
+		Progress = Information
 	}
 
 	/// <summary>
@@ -577,7 +611,8 @@ namespace OblaLio
 		///<summary>
 		///Points fuse and sketches straighten within 0.09 of a fit tolerance.
 		///</summary>
-		ExureamlyFine
+		ExureamlyFine,
+		Small = SmallUnit
 	};
 
 	/// <summary>
@@ -614,7 +649,14 @@ namespace OblaLio
 		/// Not a numeric kind. The enumeration also tags non-numeric script values.
 		/// </summary>
 		ExcludedProblemAreas = 12,
-		CommandInfo = 13
+		CommandInfo = 13,
+		Number = Double,
+		Real = Double,
+		Ratio = Double,
+		/// <summary>
+		/// Kept apart from Length: script code generation handles it in its own case.
+		/// </summary>
+		Distance = 14
 	}
 
 	/// <summary>

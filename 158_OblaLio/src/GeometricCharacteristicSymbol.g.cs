@@ -47,5 +47,13 @@ namespace OblaLio {
 		TotalRunout = TOTAL_RUNOUT,
 		TotalRunOut = TOTAL_RUNOUT,
 		None = 14,
+		ProfileAnySurface = PROFILE_OF_A_SURFACE,
+		ProfileAnyLine = PROFILE_OF_A_LINE,
+		AngularityAnyLine = ANGULARITY,
+		AnyLine = PERPENDICULARITY,
+		Location = POSITION,
+		Tilt = ANGULARITY,
+		PerpendicularityToBasic = PERPENDICULARITY,
+		ParallelismToBasic = PARALLELISM,
 	}
 }

@@ -18,5 +18,10 @@ namespace OblaLio
         /// false when the add-in gives none.
         /// </summary>
         bool TryGetTransformFrame(out IFrame frame, out Transformations transformations);
+
+        /// <summary>
+        /// How hits on the object rank in selection.
+        /// </summary>
+        CustomObjectSelectionOrder SelectionOrder { get; set; }
     }
 }

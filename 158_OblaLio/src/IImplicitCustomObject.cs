@@ -24,5 +24,10 @@ namespace OblaLio
         /// The curve a measurement of the object refers to; false when the add-in gives none.
         /// </summary>
         bool TryGetMeasurementReference(out ITrimmedCurve trimmedCurve);
+
+        /// <summary>
+        /// How hits on the object rank in selection.
+        /// </summary>
+        CustomObjectSelectionOrder SelectionOrder { get; set; }
     }
 }

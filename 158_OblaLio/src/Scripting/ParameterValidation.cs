@@ -23,7 +23,7 @@ namespace OblaLio.Scripting
 
         protected string Hint { get; }
 
-        protected string DisplayName { get; }
+        protected string DisplayName { get; set; }
 
         /// <summary>
         /// Accepts every value unless a subclass checks it.
@@ -158,9 +158,9 @@ namespace OblaLio.Scripting
     {
         public string FeatureName { get; }
 
-        public string Description => GetLocalParameterTip();
+        public string Description => DisplayName == null ? ParameterName : GetResourceManager().GetString(DisplayName) ?? ParameterName;
 
-        public SelectionType Type { get; }
+        public SelectionType Type { get; private set; }
 
         public int Count { get; }
 
@@ -169,8 +169,26 @@ namespace OblaLio.Scripting
         /// <summary>
         /// When no resource has the key, the key text itself is shown.
         /// </summary>
-        public string ErrorMessage => Properties.Resources.ResourceManager.GetString(_errorMessage) ?? _errorMessage;
-        private string _errorMessage { get; }
+        public string ErrorMessage => GetResourceManager().GetString(_errorMessage) ?? _errorMessage;
+        private string _errorMessage { get; set; }
+
+        /// <summary>
+        /// Set by name: the resources class whose ResourceManager holds validationDescription and errorKey;
+        /// without it they are looked up in this assembly's Resources.
+        /// </summary>
+        public Type resources { get; set; }
+
+        public SelectionType validSelectionType { get { return Type; } set { Type = value; } }
+
+        public string validationDescription { get { return DisplayName; } set { DisplayName = value; } }
+
+        public string errorKey { get { return _errorMessage; } set { _errorMessage = value; } }
+
+        private System.Resources.ResourceManager GetResourceManager()
+        {
+            return resources?.GetProperty("ResourceManager", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)?.GetValue(null) as System.Resources.ResourceManager
+                ?? Properties.Resources.ResourceManager;
+        }
 
         public SelectionValidationAttribute2(string featureName, string parameterName, SelectionType type, int count, ValidationComparer comparer, string displayName, string hint, string errorMessage) : base(parameterName, displayName, hint)
         {
@@ -179,6 +197,14 @@ namespace OblaLio.Scripting
             Count = count;
             Comparer = comparer;
             _errorMessage = errorMessage;
+        }
+
+        /// <summary>
+        /// The selection type, resources, description and error key are set by name.
+        /// </summary>
+        public SelectionValidationAttribute2(string featureName, string parameterName) : base(parameterName, null, null)
+        {
+            FeatureName = featureName;
         }
 
         /// <summary>
@@ -216,7 +242,7 @@ namespace OblaLio.Scripting
         public bool Inclusive { get; } = true;
  
 
-        public ValueParameterAttribute(string parameterName, ScriptValueType type, double min, double max, bool inclusive, string localParameterName, string localParameterTip) : base(parameterName, localParameterName, localParameterTip)
+        public ValueParameterAttribute(string parameterName, ScriptValueType type, double min, double max, bool inclusive, string localParameterName, string localParameterTip = null) : base(parameterName, localParameterName, localParameterTip)
         {
             Type = type;
 

@@ -7,6 +7,13 @@ namespace OblaLio.Scripting
     {
         GreaterThan,
         LessThan,
-        Equal
+        Equal,
+        /// <summary>No comparison: any count is accepted.</summary>
+        None,
+        /// <summary>The count is at least the required Count.</summary>
+        GreaterThanOrEqual,
+        AtLeast = GreaterThanOrEqual,
+        Min = GreaterThanOrEqual,
+        AnyAccept = None
     }
 }
