@@ -9,6 +9,7 @@ namespace OblaLio
     public enum ToleranceVerticalPosition
     {
         Bottom,
-        Middle
+        Middle,
+        Below = Bottom
     }
 }

@@ -11,6 +11,17 @@ namespace OblaLio
         Star,
         Witness,
         Dot,
-        None
+        None,
+        X = Plus,           // drawn as the plus: one line along each plane axis
+        Rotated2D = Star,   // drawn as the six-armed star
+        NoExtensionLine = Dot, // drawn as a filled circle
+        // Side-parameter lines only; Cross adds them to the plus.
+        Rotated2DWithSideParams = 5,
+        CrossWithSideParams = 6,
+        Cross = 7,
+        // The styles that render extension lines.
+        SpaceLine = 8,
+        FixFlushLine = 9,
+        FixPoints = 10
     };
 }

@@ -73,5 +73,27 @@ namespace OblaLio.Modeler
         /// Every bit, so any visibility bit set in a value shows through a mask with it.
         /// </summary>
         Any = All,
+        AnyVisibleOrThin = VisibleThin,
+        GraphicallyVisible = Visible,
+        /// <summary>
+        /// The clipped edges (of a detail view's clipping).
+        /// </summary>
+        Clipped = DetailViewClippedEdges,
+        ModelClipped = DetailViewClippedEdges,
+        /// <summary>
+        /// Scene-specific edges: the edges of a clipping cut.
+        /// </summary>
+        Scene = 1 << 15,
+        /// <summary>
+        /// Markings of a clipping surface.
+        /// </summary>
+        Surface = 1 << 16,
+        /// <summary>
+        /// Interaction states an edge rendering can carry.
+        /// </summary>
+        Selectable = 1 << 17,
+        Selected = 1 << 18,
+        Highlight = 1 << 19,
+        Hoverselect = 1 << 20,
     };
 }

@@ -24,5 +24,6 @@ namespace OblaLio.Sketch
         /// </summary>
         Default = Normal,
         Part = Normal,
+        Draft = Drafting,
     }
 }
