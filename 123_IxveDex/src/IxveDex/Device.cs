@@ -1030,4 +1030,95 @@ public partial class Device
 	{
 		FlushDrawPrimitives();
 	}
+
+	internal float[] m_quadColors;
+
+	/// <summary>
+	/// The colours the quad shader (ShaderColorQuad) tints its quads with, as GetColorQuadColors gives them.
+	/// </summary>
+	public virtual void SetQuadColors(float[] colors)
+	{
+		m_quadColors = colors;
+	}
+
+	/// <summary>
+	/// The fonts GetFont gives: Arial of 9 and 10 points, and bold Arial of 10 points.
+	/// </summary>
+	public const int Arial9 = 0;
+	public const int Arial10 = 1;
+	public const int Arial10Bold = 2;
+
+	static readonly float[] FontSizes = { 9f, 10f, 10f };
+	static readonly FontStyle[] FontStyles = { FontStyle.Regular, FontStyle.Regular, FontStyle.Bold };
+
+	internal Dictionary<KeyValuePair<int, float>, Font> m_fonts = new Dictionary<KeyValuePair<int, float>, Font>();
+
+	/// <summary>
+	/// One of the device's fonts (Arial9, Arial10, Arial10Bold) at the DPI scale, made on first use and kept by the
+	/// device: callers do not dispose it.
+	/// </summary>
+	public virtual Font GetFont(int font, float dpiScale)
+	{
+		KeyValuePair<int, float> key = new KeyValuePair<int, float>(font, dpiScale);
+		if (!m_fonts.TryGetValue(key, out Font result) || result.IsDisposed)
+		{
+			result = new Font(this, new System.Drawing.Font("Arial", FontSizes[font] * dpiScale, FontStyles[font]));
+			m_fonts[key] = result;
+		}
+		return result;
+	}
+
+	/// <summary>
+	/// A font of the face, size and style of the given one (a copy: the caller keeps its own); the caller disposes it.
+	/// </summary>
+	public virtual Font CreateFont(System.Drawing.Font font)
+	{
+		return new Font(this, (System.Drawing.Font)font.Clone());
+	}
+
+	public virtual Rectangle MeasureString(Font font, string text)
+	{
+		return MeasureString(font, text, DrawStringFormat.Default);
+	}
+
+	/// <summary>
+	/// The rectangle, at 0, 0, that the text takes in the font: measured by GDI+ on the font's face and size, at
+	/// the screen's 96 dpi, lines broken only at line breaks (on one line with NoWrap); empty for no text.
+	/// </summary>
+	public virtual Rectangle MeasureString(Font font, string text, DrawStringFormat format)
+	{
+		if (string.IsNullOrEmpty(text))
+		{
+			return Rectangle.Empty;
+		}
+		using (Bitmap bitmap = new Bitmap(1, 1))
+		using (Graphics graphics = Graphics.FromImage(bitmap))
+		using (StringFormat stringFormat = new StringFormat(StringFormat.GenericTypographic))
+		{
+			stringFormat.FormatFlags |= StringFormatFlags.MeasureTrailingSpaces;
+			if ((format & DrawStringFormat.NoWrap) != 0)
+			{
+				stringFormat.FormatFlags |= StringFormatFlags.NoWrap;
+			}
+			SizeF size = graphics.MeasureString(text, font.m_face, PointF.Empty, stringFormat);
+			return new Rectangle(0, 0, (int)Math.Ceiling(size.Width), (int)Math.Ceiling(size.Height));
+		}
+	}
+
+	/// <summary>
+	/// Draws the text in the font and colour into the rectangle. Text is drawn by the native font (a D3DX font),
+	/// which the Direct3D 9 stand-in does not have: nothing is drawn.
+	/// </summary>
+	public virtual void DrawString(Font font, string text, Rectangle rect, DrawStringFormat format, Color color)
+	{
+	}
+
+	/// <summary>
+	/// A mesh read from a mesh file's bytes (the shapes of the boundary conditions). The native mesh loader (D3DX) is
+	/// not in the Direct3D 9 stand-in: the mesh has no vertices and no faces, so nothing of it is drawn or hit.
+	/// </summary>
+	public virtual Mesh CreateMesh(byte[] data)
+	{
+		return new Mesh { m_device = this };
+	}
 }
