@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 namespace DxWrapper
 {
     /// <summary>
-    /// Reads a stream through a pinned buffer that is filled once on construction.
+    /// Reads a stream through a pinned buffer that is filled on construction and refilled as the reads reach its end.
     /// </summary>
     public class BinaryStreamReader : IDisposable
     {
@@ -19,6 +19,8 @@ namespace DxWrapper
         private long length;
         private int offset;
         private int bufferSize;
+        // The bytes of the buffer that hold stream data.
+        private int filled;
 
         public unsafe BinaryStreamReader(Stream stream, int bufferSize)
         {
@@ -37,9 +39,58 @@ namespace DxWrapper
             var intPtr = gch.AddrOfPinnedObject();
             ptr = (byte*)intPtr.ToPointer();
             stream.Read(buffer, 0, bufferSize);
+            filled = bufferSize;
             // length counts the bytes left in the stream. For example, a 1000-byte stream with a
             // requested size of 4096 gives a 1000-byte array and 0 remaining.
             this.length = this.length - (long)bufferSize;
+        }
+
+        /// <summary>
+        /// The next size bytes of the stream, in the buffer. When fewer are left in the buffer, the unread bytes move
+        /// to its start and the rest of it is filled from the stream; past the stream's end, EndOfStreamException.
+        /// </summary>
+        private unsafe byte* Take(int size)
+        {
+            if (offset + size > filled)
+            {
+                int left = filled - offset;
+                Buffer.BlockCopy(buffer, offset, buffer, 0, left);
+                filled = left;
+                while (filled < buffer.Length && length > 0)
+                {
+                    int read = stream.Read(buffer, filled, (int)Math.Min(buffer.Length - filled, length));
+                    if (read <= 0)
+                        break;
+                    filled += read;
+                    length -= read;
+                }
+                offset = 0;
+                if (size > filled)
+                    throw new EndOfStreamException();
+            }
+            byte* p = ptr + offset;
+            offset += size;
+            return p;
+        }
+
+        public unsafe int ReadInt32()
+        {
+            return *(int*)Take(4);
+        }
+
+        public unsafe double ReadDouble()
+        {
+            return *(double*)Take(8);
+        }
+
+        public unsafe float ReadSingle()
+        {
+            return *(float*)Take(4);
+        }
+
+        public unsafe ushort ReadUInt16()
+        {
+            return *(ushort*)Take(2);
         }
 
         private unsafe void ReleaseBuffer()
