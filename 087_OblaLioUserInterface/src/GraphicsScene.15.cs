@@ -12,6 +12,7 @@ using OblaLio.BlockModeler;
 using OblaLio.Api.V21.Extensibility;
 using OblaLio.Api.V21.Geometry;
 using BriveVik.MeshModeler;
+using Font = DxWrapper.Font;
 
 
 #pragma warning disable 1591

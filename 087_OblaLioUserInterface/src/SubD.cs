@@ -8,6 +8,7 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
+using Font = System.Drawing.Font;
 
 namespace OblaLio.UserInterface
 {

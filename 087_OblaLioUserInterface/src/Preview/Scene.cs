@@ -17,6 +17,7 @@ using Matrix = OblaLio.Geometry.Matrix;
 using Vector = OblaLio.Geometry.Vector;
 using Point = System.Drawing.Point;
 using Rectangle = System.Drawing.Rectangle;
+using BinaryStreamReader = DxWrapper.BinaryStreamReader;
 
 namespace Preview
 {

@@ -3,6 +3,7 @@ namespace OblaLio.UserInterface.DxUI {
     using System.Drawing;
     using UICommands;
     using DxWrapper;
+    using Font = System.Drawing.Font;
     public class ToolBarButton : AbstractToolButton {
         #region Construction
         private ToolBarButtonSize buttonSize;
