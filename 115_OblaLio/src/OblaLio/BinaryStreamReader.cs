@@ -30,8 +30,57 @@ namespace OblaLio
             IntPtr data = gch.AddrOfPinnedObject();
             this.data = (byte*)data.ToPointer();
             stream.Read(this.buffer, 0, bufferSize);
+            this.filled = bufferSize;
             // Length now counts the bytes still left in the stream after the first fill.
             this.length -= (long)bufferSize;
+        }
+
+        /// <summary>
+        /// The next size bytes of the stream, in the buffer. When fewer are left in the buffer, the unread bytes move
+        /// to its start and the rest of it is filled from the stream; past the stream's end, EndOfStreamException.
+        /// </summary>
+        private unsafe byte* Take(int size)
+        {
+            if (this.offset + size > this.filled)
+            {
+                int left = this.filled - this.offset;
+                Buffer.BlockCopy(this.buffer, this.offset, this.buffer, 0, left);
+                this.filled = left;
+                while (this.filled < this.buffer.Length && this.length > 0)
+                {
+                    int read = this.stream.Read(this.buffer, this.filled, (int)Math.Min(this.buffer.Length - this.filled, this.length));
+                    if (read <= 0)
+                        break;
+                    this.filled += read;
+                    this.length -= read;
+                }
+                this.offset = 0;
+                if (size > this.filled)
+                    throw new System.IO.EndOfStreamException();
+            }
+            byte* p = this.data + this.offset;
+            this.offset += size;
+            return p;
+        }
+
+        public unsafe int ReadInt32()
+        {
+            return *(int*)Take(4);
+        }
+
+        public unsafe double ReadDouble()
+        {
+            return *(double*)Take(8);
+        }
+
+        public unsafe float ReadSingle()
+        {
+            return *(float*)Take(4);
+        }
+
+        public unsafe ushort ReadUInt16()
+        {
+            return *(ushort*)Take(2);
         }
 
         private void OnDispose()
@@ -80,5 +129,7 @@ namespace OblaLio
         private long length;
         private int offset;
         private int bufferSize;
+        // The bytes of the buffer that hold stream data.
+        private int filled;
     }
 }

@@ -28,6 +28,48 @@ namespace OblaLio
             }
         }
 
+        /// <summary>
+        /// The offset of size more bytes at the end of the buffer, flushed first when they do not fit.
+        /// </summary>
+        private int Reserve(int size)
+        {
+            if (this.offset + size > this.buffer.Length)
+                this.Flush();
+            int at = this.offset;
+            this.offset += size;
+            return at;
+        }
+
+        public unsafe void Write(int value)
+        {
+            fixed (byte* p = &this.buffer[Reserve(4)])
+                *(int*)p = value;
+        }
+
+        public unsafe void Write(float value)
+        {
+            fixed (byte* p = &this.buffer[Reserve(4)])
+                *(float*)p = value;
+        }
+
+        public unsafe void Write(double value)
+        {
+            fixed (byte* p = &this.buffer[Reserve(8)])
+                *(double*)p = value;
+        }
+
+        public unsafe void Write(short value)
+        {
+            fixed (byte* p = &this.buffer[Reserve(2)])
+                *(short*)p = value;
+        }
+
+        public unsafe void Write(ushort value)
+        {
+            fixed (byte* p = &this.buffer[Reserve(2)])
+                *(ushort*)p = value;
+        }
+
         private void OnDispose()
         {
             this.Flush();
