@@ -956,6 +956,17 @@ namespace OblaLio.UserInterface
     /// </summary>
     private static Box visualDebugSceneBox;
 
+    /// <summary>
+    /// True while the visual debugger shows its scene: status text and escape are then ignored and zoom
+    /// extents use <see cref="VisualDebugSceneBox"/>.
+    /// </summary>
+    public static bool InVisualDebug { get; set; }
+
+    public static Box VisualDebugSceneBox
+    {
+      get { return visualDebugSceneBox; }
+    }
+
     #region IVisualDebug interface implementation
     /// <summary>
     /// List of temporary debug polylines and the color and width data associated with each

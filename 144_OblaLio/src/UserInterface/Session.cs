@@ -14,7 +14,7 @@ namespace OblaLio.UserInterface
     /// The program's session: the core session (commands, undo, documents) together with the main program's
     /// scripting context and status queue. There is one: the first use of <see cref="Current"/> makes it.
     /// </summary>
-    public class Session : OblaLio.SessionCore.SessionCore
+    public class Session : OblaLio.SessionCore.SessionCore, ISession
     {
         private static readonly object currentLock = new object();
 
@@ -54,6 +54,15 @@ namespace OblaLio.UserInterface
         /// environments, the feature track and the solve and regenerate states that decide whether a UI command may run.
         /// </summary>
         public IScriptingContextImplementation ScriptingContext { get; set; }
+
+        /// <summary>
+        /// Makes a new empty design in its own document of this session, with no window; the document takes the
+        /// given name (none when null).
+        /// </summary>
+        public IDesign CreateEmptyDesign(string documentName = null)
+        {
+            return Document.CreateDesignWithRoot<IDesign>(documentName, Design.Create);
+        }
 
         /// <summary>
         /// The queue of status messages shown to the user.
@@ -272,6 +281,20 @@ namespace OblaLio.UserInterface
             AVINameSpecified = false;
             AVIName = String.Empty;
             DoNotSkipFrames = false;
+        }
+
+        /// <summary>
+        /// The reader of the journal being replayed; null when no replay runs (the run window sets it when a
+        /// replay starts and disposes it when the replay ends).
+        /// </summary>
+        public static JournalReader JournalReader { get; set; }
+
+        /// <summary>
+        /// True while the visual debugger shows its scene (the graphics scene context's state).
+        /// </summary>
+        public static bool InVisualDebug
+        {
+            get { return GraphicsSceneContext.InVisualDebug; }
         }
 
         /// <summary>
