@@ -158,6 +158,18 @@ namespace OblaLio.UserInterface
     /// Layout of the orientation gizmo: alignment in the view, margins from each edge, and the
     /// radii and diameters of its parts in pixels.
     /// </summary>
+    public enum HorizontalAlignment
+    {
+      Left,
+      Center,
+      Right,
+    }
+    public enum VerticalAlignment
+    {
+      Top,
+      Center,
+      Bottom,
+    }
     private GraphicsScene.VerticalAlignment coordSysDlgValign;
     private GraphicsScene.HorizontalAlignment coordSysDlgHalign;
     private int coordSysDlgLmargin;

@@ -8,16 +8,9 @@ using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Sketch;
-using AmiQualities;
-using Interop.Draco;
 using DxWrapper;
-using OblaLio.Soup;
-using OblaLio.UI;
-using OblaLio.Api.V231.Application.Melmedex.Physics;
-using DcsProxy;
-using SpWbDirectProxy.Mesher;
-using SpWbDirectProxy;
-using OblaLio.WmStateInfo;
+using Box = OblaLio.Geometry.Box;
+using Matrix = OblaLio.Geometry.Matrix;
 
 namespace OblaLio.UserInterface
 {
