@@ -1,0 +1,59 @@
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// The interior pattern of a facet shell: none, a 2D pattern of holes, a 3D lattice of struts or a periodic
+    /// surface. The values are those of the scripting API's infill type, which is converted to and from this one
+    /// member by member. The lowercase names are the spellings the native glue uses for the same members.
+    /// </summary>
+    public enum MeshInfillType
+    {
+        None = 0,
+        Square = 1,
+        Triangle = 2,
+        Hex = 3,
+        Hex3D = 4,
+        Lattice = 5,
+        Custom = 6,
+        CustomHole = 7,
+        CustomRectangle = 8,
+        CustomRectangleHole = 9,
+        Tet = 10,
+        Gyroid = 11,
+        SchwarzD = 12,
+        SchwarzP = 13,
+        Irregular = 14,
+        RegularCube = 15,
+        RegularCubeWithCenter = 16,
+        RegularCubeWithDiagonals = 17,
+        RegularCubeWithSideCenters = 18,
+        RegularCubeWithBottomCenter = 19,
+        RegularCubeWithBottomCenterWithoutVerticals = 20,
+        RegularDoublePyramidAndFaceDiagonals = 21,
+        regularDoublePyramidAndVerticalFaceDiagonals = 22,
+        regularDoublePyramidAndVerticalFaceDiagonalsAndCross = 23,
+        RegularDoublePyramid = 24,
+        RegularDiamond = 25,
+        RegularDoublePyramidWithCross = 26,
+        TriangleHoles = 27,
+        HexHoles = 28,
+        Neovius = 29,
+        Lidinoid = 30,
+
+        tet = Tet,
+        gyroid = Gyroid,
+        schwarzD = SchwarzD,
+        schwarzP = SchwarzP,
+        neovius = Neovius,
+        lidinoid = Lidinoid,
+        regularCube = RegularCube,
+        regularCubeWithCenter = RegularCubeWithCenter,
+        regularCubeWithDiagonals = RegularCubeWithDiagonals,
+        regularCubeWithSideCenters = RegularCubeWithSideCenters,
+        regularCubeWithBottomCenter = RegularCubeWithBottomCenter,
+        regularCubeWithBottomCenterWithoutVerticals = RegularCubeWithBottomCenterWithoutVerticals,
+        regularDoublePyramidAndFaceDiagonals = RegularDoublePyramidAndFaceDiagonals,
+        regularDoublePyramid = RegularDoublePyramid,
+        regularDiamond = RegularDiamond,
+        regularDoublePyramidWithCross = RegularDoublePyramidWithCross,
+    }
+}
