@@ -14,7 +14,7 @@ namespace OblaLio.UserInterface
 
         bool IsJournalRunning { get; }
 
-        SessionUpdateState CurrentSessionUpdateState { get; }
+        global::OblaLio.SessionCore.SessionUpdateState CurrentSessionUpdateState { get; }
 
         bool ExecuteCommand(ICommand command);
 
