@@ -39,6 +39,25 @@ namespace OblaLio.UserInterface
         Neovius = 29,
         Lidinoid = 30,
 
+        /// <summary>
+        /// Cells that are solid shapes (drawn at the full thickness) and wall patterns (drawn as a clip plane's
+        /// quad), which the scripting type does not hold: numbered after it.
+        /// </summary>
+        Spherical = 31,
+        Cube = 32,
+        Pyramid = 33,
+        Octahedral = 34,
+        Walls = 35,
+        XWalls = 36,
+        YWalls = 37,
+        ZWalls = 38,
+        XYZWalls = 39,
+
+        // The preview's spellings: each takes the shader of the surface it is aliased to.
+        Schwarz = SchwarzD,
+        Diamond = SchwarzP,
+        LidinoidCellular = Lidinoid,
+        NeoviusCellular = Neovius,
         tet = Tet,
         gyroid = Gyroid,
         schwarzD = SchwarzD,
