@@ -228,7 +228,7 @@ namespace OblaLio
             return hasAxis.Axis;
         }
 
-        public Geometry.ILine GetDerivedGeometry(IEvalContext context, bool forcePaperSpace)
+        public Geometry.ILine GetDerivedGeometry(IEvalContext context, bool forcePaperSpace = false)
         {
             if (context is null)
             {

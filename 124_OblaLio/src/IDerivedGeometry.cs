@@ -15,7 +15,7 @@ namespace OblaLio
       /// <param name="context">The context to create the derived object in, including the evaluation to cache eligible document spaces.</param>
       /// <param name="forcePaperSpace">True to force this derived line to be in paper space, false to only use paper space if required.  Some users (such as CenterLine replacement) will only work in model space, setting this to false increases the chance success.</param>
       /// <returns>An IGeometry object that meets the requirements of this definition.</returns>
-      IGeometry GetDerivedGeometry(IEvalContext context, bool forcePaperSpace);
+      IGeometry GetDerivedGeometry(IEvalContext context, bool forcePaperSpace = false);
 
       /// <summary>
       /// Test if another derived geometry is equivalent to this - i.e. they were created using the same logic and inputs so we can subsume the newer evaluation into this older one.
@@ -40,6 +40,6 @@ namespace OblaLio
       /// <param name="context">The context to create the derived object in, including the evaluation to cache eligible document spaces.</param>
       /// <param name="forcePaperSpace">True to force this derived line to be in paper space, false to only use paper space if required.  Some users (such as CenterLine replacement) will only work in model space, setting this to false increases the chance success.</param>
       /// <returns>A TGeometry object that meets the requirements of this definition.</returns>
-      TGeometry GetDerivedGeometry(IEvalContext context, bool forcePaperSpace);
+      TGeometry GetDerivedGeometry(IEvalContext context, bool forcePaperSpace = false);
    }
 }

@@ -15,7 +15,7 @@ namespace OblaLio
       /// <param name="context">The context to create the derived object in, including the evaluation to cache eligible document spaces.</param>
       /// <param name="forcePaperSpace">True to force this derived point to be in paper space, false to only use paper space if required.  Some users (such as CenterLine replacement) will only work in model space, setting this to false increases the chance success.</param>
       /// <returns>An IPointCurve object that meets the requirements of this definition.</returns>
-      IPointCurve GetDerivedGeometry(IEvalContext context, bool forcePaperSpace);
+      IPointCurve GetDerivedGeometry(IEvalContext context, bool forcePaperSpace = false);
 
       /// <summary>
       /// Copy this derived object after setting its form to the specified one.

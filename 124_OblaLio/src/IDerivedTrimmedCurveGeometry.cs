@@ -15,7 +15,7 @@ namespace OblaLio
       /// <param name="context">The context to create the derived object in, including the evaluation to cache eligible document spaces.</param>
       /// <param name="forcePaperSpace">True to force this derived trimmed curve to be in paper space, false to only use paper space if required.  Some users (such as CenterLine replacement) will only work in model space, setting this to false increases the chance success.</param>
       /// <returns>An ITrimmedCurve object that meets the requirements of this definition.</returns>
-      ITrimmedCurve GetDerivedGeometry(IEvalContext context, bool forcePaperSpace);
+      ITrimmedCurve GetDerivedGeometry(IEvalContext context, bool forcePaperSpace = false);
 
       /// <summary>
       /// Checks if this object should be discarded in favor of a new newly generated one.

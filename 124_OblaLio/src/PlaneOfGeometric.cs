@@ -177,7 +177,7 @@ namespace OblaLio
         /// Resolves the moniker each call, so the plane follows edits to the referenced object;
         /// null if it no longer resolves or is not planar.
         /// </summary>
-        public IPlane GetDerivedGeometry( IEvalContext context, bool forcePaperSpace )
+        public IPlane GetDerivedGeometry( IEvalContext context, bool forcePaperSpace = false )
         {
             if ( planeMoniker == null ) return null;
 
