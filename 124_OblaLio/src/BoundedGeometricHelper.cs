@@ -21,6 +21,22 @@ namespace OblaLio {
 			return bounds.ProjectPoint(point);
 		}
 
+		/// <summary>
+		/// The geometry checked against the type given, as IGeometric.GetGeometry gives it: a geometric
+		/// delegates; another segment gives the curve of its trimmed curve.
+		/// </summary>
+		public static TGeometry GetGeometry<TGeometry>(this IBoundedGeometric boundedGeometric) where TGeometry : class, IGeometry
+		{
+			IGeometric geometric = boundedGeometric as IGeometric;
+			if (geometric != null)
+				return geometric.GetGeometry<TGeometry>();
+			ISegment segment = boundedGeometric as ISegment;
+			ITrimmedCurve trimmedCurve;
+			if (segment != null && segment.TryGetTrimmedCurve(out trimmedCurve) && trimmedCurve != null)
+				return trimmedCurve.Curve as TGeometry;
+			return null;
+		}
+
 		public static bool ContainsPoint(IBoundedGeometric boundedGeometric, Point3D point)
 		{
 			if (boundedGeometric == null)
