@@ -69,7 +69,7 @@ public class LineStyleHelper
 
         }
         public static ILineStyleRenderItem GetLineChainsByLineType(Direction dirZ, ICollection<Point3D[]> input, double lineWeight,
-    double trimBack, double? secondaryLineWeight, IDetailSettings settings, string objectType, DashedLineEndType endType, DashedLineEndType? alternativeEnding)
+    double trimBack, double? secondaryLineWeight, IDetailSettings settings, string objectType, DashedLineEndType endType = DashedLineEndType.Normal, DashedLineEndType? alternativeEnding = null)
         {
             // Missing settings or type give the shared empty item, not null.
             if (settings is null || string.IsNullOrEmpty(objectType))
@@ -88,7 +88,7 @@ public class LineStyleHelper
             return EmptyLineStyleRenderItem.Instance;
         }
         public static ILineStyleRenderItem GetRenderingForLineStyle(Direction dirZ, LineStyleId lineStyleId, double lineWeight,
-    double trimBack, double? secondaryLineWeight, ICollection<Point3D[]> input, DashedLineEndType endType, DashedLineEndType? alternativeEnding)
+    double trimBack, double? secondaryLineWeight, ICollection<Point3D[]> input, DashedLineEndType endType = DashedLineEndType.Normal, DashedLineEndType? alternativeEnding = null)
         {
             // Every input chain is appended into these two lists; an empty input gives an item
             // with two empty lists.
