@@ -12,6 +12,10 @@ namespace OblaLio
         Anchor,
         Gear,
         Rigid,
-        Unknown
+        Unknown,
+        Tangent,
+        Frame = FrameAlignment,
+        Align = Alignment,
+        Orient = Orientation
     }
 }

@@ -20,5 +20,26 @@ namespace OblaLio
         Section = 7,
         Area = 8,
         Loop = 9,
+        None = 10,
+        EdgePt0 = 11,
+        EdgePt1 = 12,
+        TriPt = 13,
+        Region = 14,
+        DesignRegion = 15,
+        SheetRegion = 16,
+        MeshFace = 17,
+        MeshVertex = 18,
+        EdgeCollection = 19,
+        Vertex = 20,
+        Edge = 21,
+        EdgeVertex0 = 22,
+        EdgeVertex1 = 23,
+        EdgeSkeletonVertex = 24,
+        EdgeSkeletonEdge = 25,
+        /// <summary>
+        /// A face pick, distinct from Facet (149 MeshPointHelper switches on both).
+        /// </summary>
+        Face = 26,
+        AreaMeshPoint = Area,
     }
 }

@@ -19,7 +19,9 @@ namespace OblaLio
         /// <summary>An ordinate base whose ends run on, not reversed (007 OffsetOrdinateDimension).</summary>
         Prolonged,
         /// <summary>Measured along the dimension plane's Z direction (144 DimensionUIHelper).</summary>
-        PlaneDirZ
+        PlaneDirZ,
+        /// <summary>No alignment chosen (007 DimensionCreationHelper).</summary>
+        None = NotSet
     }
 
     public enum AnnotationDisplayType
@@ -72,7 +74,9 @@ namespace OblaLio
         X,
         Y,
         Z,
-        None
+        None,
+        /// <summary>A datum line that is none of the X, Y, Z axes (007 PmiAnnotationsHelper).</summary>
+        ReferenceAxis = None
     }
 
     public enum BillOfMaterialsType
@@ -171,7 +175,18 @@ namespace OblaLio
         /// <summary>A segment that makes no section (087 BodySection skips it).</summary>
         None,
         /// <summary>The extra supporting section beside the composite one (087 BodySection hatches it along its plane).</summary>
-        Other
+        Other,
+        Line,
+        Arm,
+        Connector,
+        Curve,
+        InvisibleSegment,
+        DimensionHorizontalSegmentType,
+        AlignedSegmentType,
+        Arc = ArcStep,
+        /// <summary>049 DrawingBodySection's names: Plinth is used as 087 BodySection uses Other, Reference as it uses None.</summary>
+        Plinth = Other,
+        Reference = None
     }
 
     /// <summary>
@@ -271,7 +286,9 @@ namespace OblaLio
     {
         ThreePointAxis,
         Circle,
-        Band
+        Band,
+        /// <summary>The plain circle target on a cone or cylinder face (144 DatumTargetHelper, 007 PmiAnnotationsHelper).</summary>
+        Standard = Circle
     }
 
     public enum DatumTargetPointType

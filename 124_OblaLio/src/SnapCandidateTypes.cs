@@ -8,6 +8,8 @@ namespace OblaLio
         ParallelPlanes,
         AllPlanes,
         WithAxis,
-        WithAxisAndPlanes
+        WithAxisAndPlanes,
+        /// <summary>Every candidate: WithAxisAndPlanes rejects none (082 SnapHelper).</summary>
+        All = WithAxisAndPlanes
     };
 }

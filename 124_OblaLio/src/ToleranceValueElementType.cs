@@ -15,6 +15,7 @@ namespace OblaLio
         TangentPlaneSymbol,
         StatisticalToleranceSymbol,
         ProjectedToleranceZone,
-        MedianFeatureSymbol
+        MedianFeatureSymbol,
+        ProjectedToleranceZoneSymbol = ProjectedToleranceZone
     }
 }

@@ -75,5 +75,7 @@ namespace OblaLio.Numeric
         SystemUnits,
         Model = SystemUnits,
         Unknown = SystemUnits,
+        /// <summary>A length shown as one decimal number (007 NearestFractionTextReference).</summary>
+        Decimal,
     }
 }

@@ -16,6 +16,7 @@ namespace OblaLio.SheetMetal
 		Width,
 		Height,
 		L1,
-		L2
+		L2,
+		Radius
 	}
 }

@@ -43,6 +43,12 @@ namespace OblaLio.SheetMetal
 		/// <summary>
 		/// Represents the bend allowance of a formed bend
 		/// </summary>
-		BendAllowance = 0x8000
+		BendAllowance = 0x8000,
+		Width = 0x10000,
+		TopRadius = 0x20000,
+		BottomRadius = 0x40000,
+		InnerDiameter = 0x80000,
+		Height = H,
+		Length = L
 	}
 }

@@ -21,6 +21,9 @@ namespace OblaLio.SheetMetal
 		/// <summary>
 		/// FlatLength, R and BendAllowance in SheetMetalFormParameterType describe this shape.
 		/// </summary>
-		FormedBend
+		FormedBend,
+		Trapezoid,
+		ThreadPunch,
+		Custom = UserDefined
 	}
 }

@@ -39,5 +39,17 @@ namespace OblaLio.SheetMetal
 		Edge = 16,
 		[XmlFallbackEnumValue(SheetMetalFormType.UserDefined)]
 		Aerospace = 17,
+		[XmlFallbackEnumValue(SheetMetalFormType.UserDefined)]
+		Standard = 18,
+		[XmlFallbackEnumValue(SheetMetalFormType.UserDefined)]
+		Cup_Single = 19,
+		[XmlFallbackEnumValue(SheetMetalFormType.UserDefined)]
+		RaisedCountersink = 20,
+		[XmlFallbackEnumValue(SheetMetalFormType.UserDefined)]
+		Boss = 21,
+		[XmlFallbackEnumValue(SheetMetalFormType.UserDefined)]
+		CustomStandalone = 22,
+		Custom = UserDefined,
+		Threadpunch = ThreadPunch,
 	}
 }
