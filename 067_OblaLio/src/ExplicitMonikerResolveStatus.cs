@@ -30,6 +30,12 @@ namespace OblaLio
 
 		/// <summary>The moniker's target is not found.</summary>
 		Dead = NotFoundError,
+
+		/// <summary>The moniker resolves (049 DrawingViewSectionArrowsFrame).</summary>
+		Resolvable = NoError,
+
+		/// <summary>The moniker can no longer be resolved: its target is not found.</summary>
+		Unresolvable = NotFoundError,
 	}
 
 }

@@ -83,6 +83,41 @@ namespace OblaLio
 		/// <summary>
 		/// The last valid data kept as it was before it is replaced (such as a weld's geometry), as <see cref="Internal"/>.
 		/// </summary>
-		BeforeSave = Internal
+		BeforeSave = Internal,
+
+		/// <summary>
+		/// Last evaluated data (such as a broken view's cut point or direction), as <see cref="Internal"/>.
+		/// </summary>
+		FromUserInput = Internal,
+
+		/// <summary>
+		/// The last valid data kept for undo (such as a view region's points or matrix), as <see cref="Internal"/>.
+		/// </summary>
+		Backup = Internal,
+
+		/// <summary>
+		/// Window state (a drawing sheet's current part), as <see cref="Internal"/>.
+		/// </summary>
+		Begin = Internal,
+
+		/// <summary>
+		/// Window state (a drawing window's active context or sketching part), as <see cref="Internal"/>.
+		/// </summary>
+		Common = Internal,
+
+		/// <summary>
+		/// Window state (a context added to a drawing sheet), as <see cref="Internal"/>.
+		/// </summary>
+		DrawingView = Internal,
+
+		/// <summary>
+		/// An action of a state-changing command, as <see cref="Command"/>.
+		/// </summary>
+		Default = Command,
+
+		/// <summary>
+		/// An edit made by a command (such as arranging the structure tree), as <see cref="Command"/>.
+		/// </summary>
+		Edit = Command
 	};
 }

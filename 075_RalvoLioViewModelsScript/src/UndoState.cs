@@ -8,6 +8,10 @@ namespace RalvoLio.ViewModels.Script
     {
         Undo,
         Redo,
-        Suppressed
+        Suppressed,
+        Normal,
+        Valid,
+        NoModelState,
+        ModelState
     }
 }
