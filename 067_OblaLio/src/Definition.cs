@@ -1628,7 +1628,7 @@ namespace OblaLio
 
     internal static Flag SaveChildrenHierarchically = (Flag) true;
 
-    public void GetObjectData(SerializationInfo info, StreamingContext context)
+    public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
     {
       while (true)
       {

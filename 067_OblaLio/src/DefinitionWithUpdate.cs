@@ -82,7 +82,7 @@ namespace OblaLio
 		/// <summary>
 		/// Serialization substitutes the DefinitionWithUpdate_v1 proxy type for this one.
 		/// </summary>
-		public void GetObjectData(SerializationInfo info, StreamingContext context)
+		public override void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
 			base.GetObjectData(info, context);
 			DeserializationProxy.SetType(info, typeof(DefinitionWithUpdate_v1));

@@ -32,7 +32,7 @@ namespace OblaLio
         /// ISerializable method that we need to override in order
         /// to add out custom data.
         /// </summary>
-        public new void GetObjectData(SerializationInfo info, StreamingContext context)
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             // Base data is written first, then the version; the type recorded right after makes
             // loading go through VersionedDefinitionWithUpdate_v1.
