@@ -218,6 +218,16 @@ namespace OblaLio
             return GetMoniker<TEvaluation>(sourceContext).ConvertToTypedMoniker<TOther>();
         }
 
+        public IMoniker<TEvaluation> Moniker
+        {
+            get { return GetMoniker<TEvaluation>(Context); }
+        }
+
+        public IMoniker<TEvaluation> GetTargetMoniker(IEvalContext sourceContext)
+        {
+            return GetMoniker<TEvaluation>(sourceContext);
+        }
+
         IMoniker<IEvaluation> IHasMoniker<IEvaluation>.GetTargetMoniker(IEvalContext sourceContext)
         {
             return GetMoniker<IEvaluation>(sourceContext);
