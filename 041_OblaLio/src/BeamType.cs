@@ -29,6 +29,14 @@ namespace OblaLio
     /// <summary>
     /// Beam type used to simulate a hydraulic conduite for "1D + T" thermo-fluid simulation.
     /// </summary>
-    ThermalFluid = 5
+    ThermalFluid = 5,
+    /// <summary>
+    /// A link works in tension or compression only, as <see cref="Truss"/> (149 BeamTypeHelper).
+    /// </summary>
+    Link = Truss,
+    /// <summary>
+    /// The thermo-fluid conduit, as <see cref="ThermalFluid"/> (149 BeamTypeHelper).
+    /// </summary>
+    Fluid = ThermalFluid
   }
 }
