@@ -9,12 +9,12 @@ namespace OblaLio.Numeric
         UnitsType UnitsType { get; }
         bool IsMetric { get; }
         LengthProperties LengthProperties { get; }
-        AngularUnits AngularUnits { get; }
+        AngularUnits AngularUnits { get; set; }
         MassType MassType { get; }
         /// <summary>Shown length units per metre.</summary>
         double LengthFactor { get; }
         /// <summary>Shown angle units per radian.</summary>
-        double AngleFactor { get; }
+        double AngleFactor { get; set; }
         /// <summary>Shown mass units per kilogram.</summary>
         double MassFactor { get; }
         string MassSymbol { get; }

@@ -97,6 +97,14 @@ namespace OblaLio.Numeric
                     default: return 180.0 / Math.PI;
                 }
             }
+            set
+            {
+                // The factor a unit already gives keeps it (a degree-minute form stays); another
+                // factor sets the unit it stands for.
+                if (value == AngleFactor)
+                    return;
+                AngularUnits = value == 1.0 ? AngularUnits.Radian : value == 200.0 / Math.PI ? AngularUnits.Grads : AngularUnits.Degree;
+            }
         }
 
         /// <summary>Shown mass units per kilogram.</summary>
