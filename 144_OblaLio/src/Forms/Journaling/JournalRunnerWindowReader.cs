@@ -15,6 +15,14 @@ namespace OblaLio.Forms.Journaling
 		private int nextLine;
 		private bool isBreakLine;
 
+		public JournalRunnerWindowReader(ListView listView, Button openButton, Button startButton)
+		{
+			this.listView = listView;
+			this.openButton = openButton;
+			this.startButton = startButton;
+			this.nextLine = -1;
+		}
+
 		public override Journal.JournalReaderSource Source
 		{
 			get
