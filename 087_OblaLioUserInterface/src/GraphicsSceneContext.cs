@@ -960,7 +960,11 @@ namespace OblaLio.UserInterface
     /// True while the visual debugger shows its scene: status text and escape are then ignored and zoom
     /// extents use <see cref="VisualDebugSceneBox"/>.
     /// </summary>
-    public static bool InVisualDebug { get; set; }
+    public static bool InVisualDebug
+    {
+      get { return Session.InVisualDebug; }
+      set { Session.InVisualDebug = value; }
+    }
 
     public static Box VisualDebugSceneBox
     {

@@ -290,12 +290,9 @@ namespace OblaLio.UserInterface
         public static JournalReader JournalReader { get; set; }
 
         /// <summary>
-        /// True while the visual debugger shows its scene (the graphics scene context's state).
+        /// True while the visual debugger shows its scene; the graphics scene context reads and sets it here.
         /// </summary>
-        public static bool InVisualDebug
-        {
-            get { return GraphicsSceneContext.InVisualDebug; }
-        }
+        public static bool InVisualDebug { get; set; }
 
         /// <summary>
         /// True when the journal to run was given on the command line.
