@@ -47,7 +47,7 @@ namespace OblaLio.Drawing
 
 		private OblaLio.Geometry.Point3D[] principalFullContour;
 
-		private OblaLio.Drawing.CompositeSegmentType[] types;
+		private CompositeSegmentType[] types;
 
 		private Nullable<OblaLio.Collections.Pair<OblaLio.Geometry.Point3D, OblaLio.Geometry.Point3D>>[] segmentPoints;
 
