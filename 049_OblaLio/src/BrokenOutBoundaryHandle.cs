@@ -439,7 +439,7 @@ namespace OblaLio
             // The hard cast means this only accepts the concrete CursorRay type; any other
             // ICursorRay implementation throws here.
             CursorRay c = (CursorRay)cursorRay;
-            IDetailView view = c.View;
+            var view = c.View;
             Point3D[] spline = SplinePolyline;
             // Only the spline polyline is hit tested; a circle or composite curve boundary with no
             // spline is never hit.

@@ -212,7 +212,7 @@ namespace OblaLio
             // Hard cast, the same as in the boundary handle; c and view are not used further
             // below.
             CursorRay c = (CursorRay)cursorRay;
-            IDetailView view = c.View;
+            var view = c.View;
             DetailViewGraphicsHandleIndex index = Index;
             if (index.IsEmpty)
             {

@@ -335,7 +335,7 @@ namespace OblaLio {
 		}
 		public SelectionHitList GetHitListOrNull(IGraphics renderer, ICursorRay cursorRay) {
 			//This could be compared to other hits, so we need a distance along as well as a distance to the hit point
-                        IView view = (IView)((CursorRay)cursorRay).View;
+                        var view = ((CursorRay)cursorRay).View;
                         SelectionHitList result = null;
 			var props = Parent.ProjectionArrowData;
 			if (!props.IsValid) {

@@ -29,6 +29,15 @@ namespace OblaLio.Drawing
             this.sheet = masterContext.sheet;
         }
 
+        /// <summary>
+        /// Asserts that the condition holds; in debug builds only.
+        /// </summary>
+        [System.Diagnostics.Conditional("DEBUG")]
+        protected static void DebugAssertIfNot(bool condition)
+        {
+            System.Diagnostics.Debug.Assert(condition);
+        }
+
 
         public abstract IInteractionContext Parent
         {

@@ -735,6 +735,21 @@ namespace OblaLio.Drawing
 			{
 				return this.Orientation.Transform;
 			}
+			set
+			{
+				((ISpinnable)this).UpdateProjection(value, false);
+			}
+		}
+
+		/// <summary>
+		/// Sets the view's orientation to the projection's rotation, as DrawingViewSpinProxy does for
+		/// a spun view; a view that is not reorientable refuses. redrawNow is not used.
+		/// </summary>
+		void ISpinnable.UpdateProjection(OblaLio.Geometry.Matrix projection, bool redrawNow)
+		{
+			if (!IsReorientable)
+				throw new NotSupportedException(Properties.Resources.SettingDependentViewMatrixException);
+			DrawingViewHelper.ChangeDrawingViewPropertySafely(this, (new SetAbsoluteOrientationTask(Matrix.CreateRotation(projection.DirX, projection.DirY))).Task, false, false, Properties.Resources.ChangeViewOrientation);
 		}
 		#endregion
 

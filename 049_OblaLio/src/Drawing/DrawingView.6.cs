@@ -922,7 +922,7 @@ namespace OblaLio.Drawing
             {
                 // The outer region is the first explicit region with no clipping boundary. Regions
                 // with any other boundary type are inner regions.
-                if (region.BoundaryType == ClippingBoundaryType.None)
+                if (region.BoundaryType == RegionBoundaryType.Unbounded)
                 {
                     outerRegion = region;
                     return true;

@@ -408,7 +408,7 @@ namespace OblaLio.Drawing
 
             var arrowSize = detailSettings.SectionLineArrowSize;
             double lineWeight, patternScale;
-            int? universalColor;
+            double? universalColor;
 
             // 0.0007 is only the weight passed in case the lookup fails. The real weight comes
             // from the object-type settings.

@@ -799,7 +799,7 @@ namespace OblaLio.Drawing
         public bool TryGetOuterRegionDef(out IViewRegionDef outerRegionDef)
         {
             foreach(var region in this.GetChildren<IViewRegionDef>()) {
-                if(region.BoundaryType == ViewBoundaryType.Outer) {
+                if(region.BoundaryType == RegionBoundaryType.Unbounded) {
                     outerRegionDef = region;
                     return true;
                 }

@@ -2176,7 +2176,7 @@ namespace OblaLio.Drawing
                             bool clippedDisplayDirty = TryResetClippedBodyDisplay(data.View);
 
                             IDrawingView asDrawingView = data.View as IDrawingView;
-                            tempRenderList.BuildRenderList(data, asDrawingView == null || asDrawingView.BoundaryType != ClippingRegionBoundaryType.None);
+                            tempRenderList.BuildRenderList(data, asDrawingView == null || asDrawingView.BoundaryType != ClippingBoundaryType.None);
 
                             if (asDrawingView != null)
                             {

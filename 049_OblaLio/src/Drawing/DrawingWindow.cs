@@ -2123,7 +2123,7 @@ namespace OblaLio.Drawing
                 // Clipped displays are used only for views that are partial, composite
                 // cross-section, or have broken-out sections. Any other case falls back to the
                 // shared scene display.
-                if (view.BoundaryType != BoundaryType.FullView || view.IsCompositeCrossSectionView || view.HasBrokenOutSections)
+                if (view.BoundaryType != ClippingBoundaryType.None || view.IsCompositeCrossSectionView || view.HasBrokenOutSections)
                 {
                     if (nomBodyOcc == null)
                     {

@@ -11,7 +11,7 @@ namespace OblaLio.Drawing
         /// Returns the first relationship of the requested type. The out value is null whenever the
         /// result is false, and a missing element or list counts as no match.
         /// </summary>
-        internal static bool TryGetOrientationRelationship<TOrientationRelationship>(IOrientationElement orientationElement, out TOrientationRelationship result)
+        internal static bool TryGetOrientationRelationship<TOrientationRelationship>(this IOrientationElement orientationElement, out TOrientationRelationship result)
             where TOrientationRelationship: class, IOrientationViewRelationship
         {
             result = null;

@@ -1643,7 +1643,7 @@ namespace OblaLio.UserInterface
 
                     // Only non-rectangular boundaries narrow the box to the clip volume. A
                     // rectangular boundary or an empty model box keeps the full model box.
-                    if (parent.View.BoundaryType != BoundaryType.Rectangular && !modelBox.IsEmpty)
+                    if (parent.View.BoundaryType != ClippingBoundaryType.None && !modelBox.IsEmpty)
                     {
                         BoundingBox intersection = BoundingBox.Intersect(clipVolumeBox, modelBox);
                         this.possiblyEmptyBoundingBox = intersection;
@@ -2717,7 +2717,7 @@ namespace OblaLio.UserInterface
 
                 // Rectangular views with no composite section and no broken-out sections have
                 // nothing to clip, so this display reports itself as removed.
-                if (view.BoundaryType == BoundaryType.Rectangular &&
+                if (view.BoundaryType == ClippingBoundaryType.None &&
                     !view.IsCompositeCrossSectionView && !view.HasBrokenOutSections)
                     return true;
                 return false;

@@ -100,7 +100,7 @@ namespace OblaLio.UserInterface
 
             // A view with no boundary, no composite cross section and no broken-out sections needs
             // no clipping, so nothing is created or cached for it.
-            if (view.BoundaryType == BoundaryType.None && !view.IsCompositeCrossSectionView && !view.HasBrokenOutSections)
+            if (view.BoundaryType == ClippingBoundaryType.None && !view.IsCompositeCrossSectionView && !view.HasBrokenOutSections)
             {
                 return null;
             }
