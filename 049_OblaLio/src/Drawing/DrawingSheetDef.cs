@@ -321,7 +321,7 @@ namespace OblaLio.Drawing
         if (Accuracy.EqualLengths(value, width))
           return;
         if (!DrawingSheetFactory.ValidSheetSize(value))
-          throw CommandException.Create(string.Format(Drawing.Properties.Resources.WidthTooSmallError, value, DrawingSheetFactory.MinimumPaperDimension));
+          throw CommandException.Create(string.Format(Properties.Resources.WidthTooSmallError, value, DrawingSheetFactory.MinimumPaperDimension));
         Backup();
         width = value;
       }
@@ -334,7 +334,7 @@ namespace OblaLio.Drawing
         if (Accuracy.EqualLengths(value, height))
           return;
         if (!DrawingSheetFactory.ValidSheetSize(value))
-          throw CommandException.Create(string.Format(Drawing.Properties.Resources.HeightTooSmallError, value, DrawingSheetFactory.MinimumPaperDimension));
+          throw CommandException.Create(string.Format(Properties.Resources.HeightTooSmallError, value, DrawingSheetFactory.MinimumPaperDimension));
         Backup();
         height = value;
       }

@@ -19,7 +19,8 @@ namespace OblaLio.Drawing
     {
         IPart previousCurrentPart;
         /// <summary>
-        /// Assigned nowhere in this class.
+        /// The sheet context's derived value last read and its copy remapped into this context, so
+        /// that reading the same value again gives the same copy.
         /// </summary>
         Pair<IDerivedValue, IDerivedValue> lastDerivedValue;
 
@@ -612,10 +613,23 @@ namespace OblaLio.Drawing
 
         public override IDerivedValue CurrentDerivedValue
         {
+            get
+            {
+                // The sheet context's value, remapped from its context into this model context
+                // (the inverse of the setter); null when it cannot be remapped.
+                IDerivedValue masterValue = Master.CurrentDerivedValue;
+                if (masterValue == null)
+                    return null;
+                if (lastDerivedValue.First == masterValue)
+                    return lastDerivedValue.Second;
+                IDerivedValue remapped = null;
+                if (((ICopyRemappable<IDerivedObject>)masterValue).TryCreateRemappedCopy(((IEvaluation)Master.Object).Context, ((IEvaluation)Object).Context, (RemapEvaluation)((IEvaluation e) => this.ConvertToContext<IEvaluation>(e)), out IDerivedObject remappedCopy))
+                    remapped = (IDerivedValue)remappedCopy;
+                lastDerivedValue = new Pair<IDerivedValue, IDerivedValue>(masterValue, remapped);
+                return remapped;
+            }
             set
             {
-                // CurrentDerivedValue is not read in this class, so the comparison uses the base
-                // getter.
                 if (value != CurrentDerivedValue)
                 {
                     if (value == null)

@@ -1509,7 +1509,7 @@ namespace OblaLio.Drawing
       {
         ITrimmedCurve clipCurve = ClippingTrajectory;
         if (clipCurve == null)
-          return Drawing.ViewRegion.CachedClippingData.Empty;
+          return ViewRegion.CachedClippingData.Empty;
 
         var parent = CrossSectionInfo;
         if (parent == null)
@@ -1818,7 +1818,7 @@ namespace OblaLio.Drawing
       IDrawingView parent = GetParent<IDrawingView>();
       if(parent == null)
         return null;
-      IAttributeTable attributeTable = parent.Parent.AttributeTable;
+      IAttributeTable attributeTable = ((IHasAttributeTable)parent.Parent).AttributeTable;
       if(attributeTable == null)
         return null;
       return attributeTable.Definition.UpdateState;
