@@ -12,7 +12,7 @@ namespace OblaLio {
 	/// is rebuilt from the current center line each time it is asked for.
 	/// </summary>
 	[System.Serializable]
-	public class LineSegmentOfCenterLine : DerivedGeometryBase, IDerivedProjectedTrimmedCurve, IDerivedAxisGeometry, IStaticDerivedGeometry {
+	public class LineSegmentOfCenterLine : DerivedGeometryBase, IDerivedProjectedTrimmedCurve, IDerivedAxisGeometry, IStaticDerivedGeometry, IDerivedTrimmedCurveGeometry, IHasExtremes {
 		readonly IMoniker<ICenterLine> centerLineMoniker;
 		readonly bool isVertical;
 		/// <summary>

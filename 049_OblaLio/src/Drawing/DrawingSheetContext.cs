@@ -901,7 +901,7 @@ namespace OblaLio.Drawing
             this.updatePending = true;
         }
 
-        private void OnUpdated(object sender, UpdatedEventArgs e)
+        private void OnUpdated(object sender, OblaLio.SessionCore.UpdatedEventArgs e)
         {
             if (this.IsDisposed)
             {

@@ -1883,6 +1883,14 @@ namespace OblaLio.Drawing
         }
 
         /// <summary>
+        /// The part's box with no sheet, so no sheet's overrides or settings apply to its sketches.
+        /// </summary>
+        public static Box GetModelBoundingBox(IPart part, Matrix trans)
+        {
+            return GetModelBoundingBox(part, trans, null);
+        }
+
+        /// <summary>
         /// Builds a throwaway render list for the part and measures it. The result includes bodies,
         /// sketches and model-space datum notes.
         /// </summary>

@@ -502,7 +502,7 @@ namespace OblaLio.Drawing
                     case ClippingBoundaryType.None:
                         foreach (IViewRegion explicitChild in this.GetExplicitChildren<IViewRegion>())
                         {
-                            explicitChild.BoundaryCurve = (ICurve)null;
+                            explicitChild.BoundaryCurve = null;
                             explicitChild.RegionAttachmentPoint = null;
                             explicitChild.SourceView = (IDrawingView)null;
                         }

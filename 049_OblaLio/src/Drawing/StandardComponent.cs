@@ -161,7 +161,7 @@ namespace OblaLio.Drawing
             }
 
             // Create a new standard component and return it.
-            return new StandardComponentDef(parent.Definition, source.GetTargetMoniker(parent.Context))
+            return new StandardComponentDef(parent.Definition, source.GetTargetMoniker(parent.Context).ConvertToTypedMoniker<IEvaluation>())
                 .GetEvaluation(parent.Context);
         }
 
