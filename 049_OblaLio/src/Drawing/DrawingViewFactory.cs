@@ -1191,7 +1191,7 @@ namespace OblaLio.Drawing
                     }
 
                     ITrimmedCurve[] outerLoop;
-                    ITrimmedCurve[][] innerLoops;
+                    ITrimmedCurve[] innerLoops;
                     bool allowMultiBody;
                     // Failing to form closed loops returns false before Commit, so the transaction
                     // is not committed and the edits above are not applied.
