@@ -18,6 +18,10 @@ namespace OblaLio
         /// </summary>
         Polyline,
         /// <summary>
+        /// Group whose curves move together: dragging a point of one drags the group curves that share it.
+        /// </summary>
+        SketchCurveGroupRigid,
+        /// <summary>
         /// The group the user makes of selected curves (named GenericSketchCurveGroup): the general type.
         /// </summary>
         Sketched = General

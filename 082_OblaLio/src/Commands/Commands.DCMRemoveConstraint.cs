@@ -80,7 +80,7 @@ namespace OblaLio.Commands
                 // Take the provider before deleting, since the deletes below act on these same
                 // proxies. The list always holds at least the given constraint, so it has a first
                 // member.
-                dcmProvider = constraints.GetFirstMember().GetDCMProvider();
+                dcmProvider = DCMSketchCurveProxyHelper.GetDCMProvider(constraints.GetFirstMember());
                 foreach (ISketchConstraintProxy constraint in constraints)
                     constraint.Delete();
             }
@@ -111,14 +111,14 @@ namespace OblaLio.Commands
                 // partner is removed even when its own type differs from the requested one. The
                 // provider is read before any Delete call because a deleted proxy may no longer
                 // reach it.
-                dcmProvider = allConstraints.GetFirstMember().GetDCMProvider();
+                dcmProvider = DCMSketchCurveProxyHelper.GetDCMProvider(allConstraints.GetFirstMember());
                 foreach (ISketchConstraintProxy constraint in allConstraints)
                     constraint.Delete();
             }
 
             // Curve data changed by the deletions is read back from the provider of the first
             // deleted constraint.
-            var modifiedCurves = dcmProvider.GetModifiedCurveTable(false, false);
+            var modifiedCurves = DCMSketchCurveProxyHelper.GetModifiedCurveTable(dcmProvider, false, false);
 
             // required to update curves that are not possible with their current data - e.g. ellipse without being "circular"
             if (!modifiedCurves.IsEmpty)

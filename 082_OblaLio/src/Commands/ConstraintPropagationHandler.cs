@@ -169,7 +169,7 @@ namespace OblaLio.Commands
                 }
 
                 //  Delete any dimension because the curve is deleted already... dimension validation would fail.
-                IList<IDimensionPresentation> dims = sketchForConstraint.GetDimensionPresentations(true);
+                IList<IDimensionPresentation> dims = DimensionHelper.GetDimensionPresentations(sketchForConstraint, true);
                 foreach (IDimensionPresentation dimension in dims)
                 {
                     if (dimension.Dimension != null && dimension.Dimension.IsSuperSketchDimension)
@@ -1342,7 +1342,7 @@ namespace OblaLio.Commands
                             {
                                 // The stored value is applied to every super-sketch dimension on
                                 // the first evaluation, not only to the one just created.
-                                foreach (var dimensionPresentation in evalList.First().GetDimensionPresentations(true))
+                                foreach (var dimensionPresentation in DimensionHelper.GetDimensionPresentations(evalList.First(), true))
                                 {
                                     var dimension = dimensionPresentation.Dimension;
                                     if (dimension != null && dimension.IsSuperSketchDimension)

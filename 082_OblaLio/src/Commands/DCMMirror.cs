@@ -256,7 +256,7 @@ namespace OblaLio.Commands
             // Face curves are never mirrored; the sequence is empty for them.
             if (!curve.IsFaceCurve())
             {
-                IInteractionContext context = NativeContextHelper.GetContext((IInteractionContext)rootContext, (IEvaluation)curve);
+                IInteractionContext context = NativeContextHelper.GetContext<IInteractionContext>((IInteractionContext)rootContext, (IEvaluation)curve);
                 ICollection<IEvaluation> evaluationCollection;
                 if (context.BucketSelections.TryGetValue(SelectionBucket.SketchMirror, out evaluationCollection) && !CollectionHelper.IsEmpty(evaluationCollection))
                 {
@@ -280,7 +280,7 @@ namespace OblaLio.Commands
 
         public static IEnumerable<Point3D> GetMirroredPonts(IRootContext rootContext, ICurvePoint sourcePoint)
         {
-            IInteractionContext context = NativeContextHelper.GetContext((IInteractionContext)rootContext, (IEvaluation)sourcePoint);
+            IInteractionContext context = NativeContextHelper.GetContext<IInteractionContext>((IInteractionContext)rootContext, (IEvaluation)sourcePoint);
             ICollection<IEvaluation> evaluationCollection;
             if (context.BucketSelections.TryGetValue(SelectionBucket.SketchMirror, out evaluationCollection) && !CollectionHelper.IsEmpty(evaluationCollection))
             {
@@ -321,7 +321,7 @@ namespace OblaLio.Commands
             {
                 return mirrorLine;
             }
-            IInteractionContext context = NativeContextHelper.GetContext((IInteractionContext)rootContext, sketchEval as ISketchCurve);
+            IInteractionContext context = NativeContextHelper.GetContext<IInteractionContext>((IInteractionContext)rootContext, sketchEval as ISketchCurve);
             if (context == null)
             {
                 return null;

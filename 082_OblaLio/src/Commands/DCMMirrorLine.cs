@@ -29,7 +29,7 @@ namespace OblaLio.Commands
             if (constraintsToBeRemoved.Any())
                 return true;
 
-            var rootContext = NativeContextHelper.GetContext<IRootContext>((INativeContext)context, mirrorSketchCurve);
+            var rootContext = NativeContextHelper.GetContext<IRootContext>(context, mirrorSketchCurve);
 
             if (rootContext == null)
                 return false;
@@ -50,7 +50,7 @@ namespace OblaLio.Commands
             if (!(mirrorLine?.Parent is IDCMSketchCurveContainer))
                 return false;
 
-            var rootContext = NativeContextHelper.GetContext<IRootContext>((INativeContext)context, mirrorLine);
+            var rootContext = NativeContextHelper.GetContext<IRootContext>(context, mirrorLine);
 
             if (rootContext == null)
                 return false;

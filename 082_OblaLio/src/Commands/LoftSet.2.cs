@@ -29,11 +29,6 @@ namespace OblaLio.Commands
       set { loftSections[i] = (IUILoftSection)value; }
     }
 
-    public IList<IUILoftSection> Sections
-    {
-      get { return loftSections; }
-    }
-
     public IList<Pair<Guide, int>> GuideCurves
     {
       get { return guides; }
@@ -68,19 +63,9 @@ namespace OblaLio.Commands
       get { return endTangencyFaceEdgePairs; }
     }
 
-    public bool IsOfStandaloneCurves
-    {
-      get { return isOfStandaloneCurves; }
-    }
-    
     public bool IsWithInnerStandaloneCurves
     {
       get { return isWithInnerStandaloneCurves; }
-    }
-
-    public bool IsOfMulticurveClosedProfiles
-    {
-      get { return isOfMulticurveClosedProfiles; }
     }
 
     public bool IgnoreRotationalGuides
@@ -110,12 +95,6 @@ namespace OblaLio.Commands
       get { return guidesPrecision; }
     }
 
-    public UseTakeOffs UseTakeOffVects
-    {
-      get { return useTakeOffVects; }
-      set { useTakeOffVects = value; }
-    }
-    
     public Set<ISolidBody> TemporaryBodies
     {
       get { return temporaryBodies; }

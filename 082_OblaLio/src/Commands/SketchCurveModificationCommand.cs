@@ -391,8 +391,8 @@ namespace OblaLio.Commands
                         // direction; both that curve and the point's own implicit curve are marked
                         // for removal.
                         UorV uorV = (curvePoint.Parent as IUVSketchCurve).UorV == UorV.U ? UorV.V : UorV.U;
-                        table.Add(curvePoint.Parent.Parent.GetUVCurve(new Pair<UorV, int>(uorV, num)), null);
-                        table.Add(curvePoint.Parent.Parent.GetUVCurve((curvePoint.Parent as IUVSketchCurve).ImplicitEvalIndex), null);
+                        table.Add(((IUVCurveSketch)curvePoint.Parent.Parent).GetUVCurve(new Pair<UorV, int>(uorV, num)), null);
+                        table.Add(((IUVCurveSketch)curvePoint.Parent.Parent).GetUVCurve((curvePoint.Parent as IUVSketchCurve).ImplicitEvalIndex), null);
                     }
                     else if (geometry == null)
                     {

@@ -94,7 +94,7 @@ namespace OblaLio.Commands
           // An open sketch curve with no neighbours takes the hint plane when the hint contains
           // it. A curve of a single line fits many planes, so this keeps the plane the caller
           // already has.
-          if (sectionPlaneHint != null && sectionPlaneHint.ContainsCurve(iSketchCurve.TrimmedCurve) && !iSketchCurve.TrimmedCurveHasNeighbors())
+          if (sectionPlaneHint != null && sectionPlaneHint.ContainsCurve(iSketchCurve.TrimmedCurve) && !PlaneFactory.TrimmedCurveHasNeighbors(iSketchCurve))
           {
             return sectionPlaneHint;
           }

@@ -171,6 +171,18 @@ namespace OblaLio.UserInterface {
       get { return masterContext.CreateViewOnlyCurves; }
     }
 
+    public IGraphics ActiveGraphics {
+      get { return masterContext.ActiveGraphics; }
+    }
+
+    public ISnapManager SnapManager {
+      get { return masterContext.SnapManager; }
+    }
+
+    public RenderingMode EffectiveRenderingMode {
+      get { return masterContext.EffectiveRenderingMode; }
+    }
+
     public override IHasVisualOverride VisualOverrides {
       get { return ((IHasVisualOverrideProvider)masterContext).VisualOverrides; }
     }

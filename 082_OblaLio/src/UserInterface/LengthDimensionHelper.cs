@@ -11,6 +11,7 @@ using DxWrapper;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
 using Font = DxWrapper.Font;
+using Box = OblaLio.Geometry.Box;
 
 
 #endregion

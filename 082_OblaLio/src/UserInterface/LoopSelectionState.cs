@@ -9,7 +9,8 @@ namespace OblaLio.UserInterface
         public enum AdvanceOrder
         {
             Normal = 0,
-            LaminarEdge = 1
+            LaminarEdge = 1,
+            LinearEdgesFirst = LaminarEdge
         }  
 
         public IEnumerable<SelectionPoint> CurrentSingleClickSelection

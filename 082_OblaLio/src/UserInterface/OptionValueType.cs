@@ -30,5 +30,25 @@ namespace OblaLio.UserInterface
         Percentage,
 
         String,
+
+        None,
+
+        Custom,
+
+        Mass,
+
+        Speed,
+
+        Frequency,
+
+        Temperature,
+
+        HeatFluxDensity,
+
+        ThermalHeatGeneration,
+
+        ThermalHeatTransferCoefficient,
+
+        TotalPower,
     }
 }

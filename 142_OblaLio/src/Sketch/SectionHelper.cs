@@ -69,7 +69,7 @@ namespace OblaLio.Sketch
         /// </summary>
         /// <param name="sketchCurve"></param>
         /// <returns></returns>
-        public static bool IsFaceCurve( ISketchCurve sketchCurve )
+        public static bool IsFaceCurve( this ISketchCurve sketchCurve )
         {
             return sketchCurve is ISectionCurve;
         }

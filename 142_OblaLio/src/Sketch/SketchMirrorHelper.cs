@@ -384,7 +384,7 @@ namespace OblaLio.Sketch
             return null;
         }
 
-        public static IList<Matrix> GetMirrorTransforms(IEnumerable<IEvaluation> mirrors, IPlane sketchingPlane, Matrix transToMaster)
+        public static IList<Matrix> GetMirrorTransforms(IEnumerable<IEvaluation> mirrors, IPlane sketchingPlane, Matrix transToMaster = null)
         {
             // Mirrors that cannot form a plane are dropped here without any notice, so the number
             // of transforms can be lower than the number of mirrors suggests.
@@ -457,7 +457,7 @@ namespace OblaLio.Sketch
         /// <returns>true when the value at changeTable[key] for each key needs to be changed</returns>
         public static bool Filter(
             NullableKeyMultiValueDictionary<ISketchCurve, ITrimmedCurve> changeTable,
-            IEnumerable<IEvaluation> mirrors, IPlane sketchingPlane, Matrix transToMaster
+            IEnumerable<IEvaluation> mirrors, IPlane sketchingPlane, Matrix transToMaster = null
         )
         {
             //sanity - need to iterate the original changeTable to know when each key appears, while modifying the

@@ -400,7 +400,7 @@ namespace OblaLio.UserInterface.Snap
         //Zoom in to the snapping vertex or edge to view the highlighting of inner bend faces.
         private static void AddNearestInnerBendFaceSnapCandidates(IInteractionContext context, IPart partOcc, SnapGeometryCache cache, IEvaluation refEval)
         {
-            IPart part = partOcc.Master;
+            IPart part = partOcc.Master();
             if (part.Type != PartType.Sheet)
                 return;
 
@@ -431,7 +431,7 @@ namespace OblaLio.UserInterface.Snap
             if (!SheetMetalGeometry.IsSideEdge(refNomEdgeOcc))
                 return;
 
-            INominalEdge refNomEdge = refNomEdgeOcc.Master;
+            INominalEdge refNomEdge = refNomEdgeOcc.Master();
             Modeler.IEdge refEdge = refNomEdge.ModelerEdge;
             ILine refEdgeLine;
             if (!EdgeHelper.IsLinearEdge(refEdge, out refEdgeLine))
