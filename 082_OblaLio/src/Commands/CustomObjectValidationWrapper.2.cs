@@ -163,9 +163,9 @@ namespace OblaLio.Commands
 			{
 				List<string> all = new List<string>(base.PropertyNames);
 
-				foreach (CustomObjectField field in fields)
+				foreach (CustomObjectField @field in fields)
 				{
-					all.Add(field.Name);
+					all.Add(@field.Name);
 				}
 
 				return all; 

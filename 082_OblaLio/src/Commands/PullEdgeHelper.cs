@@ -99,7 +99,7 @@ namespace OblaLio.Commands
                                     }
                                     if (!fused)
                                     {
-                                        if (((IDesignBody)inputMasterNomBody).Type != DesignBodyType.Empty && ((IDesignBody)resultMasterNomBody).Type != DesignBodyType.Empty && !inputMasterNomBody.IsLocked())
+                                        if (((IDesignBody)inputMasterNomBody).Type != DesignBodyType.Empty && ((IDesignBody)resultMasterNomBody).Type != DesignBodyType.Empty && !NominalHelper.IsLocked(inputMasterNomBody))
                                             fused = FuseNominalBodies(inputMasterNomBody, resultMasterNomBody, true);
                                         // When the fuse absorbs the result body into the input
                                         // body, the input becomes the result and its face list is

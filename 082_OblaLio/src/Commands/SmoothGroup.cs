@@ -231,7 +231,7 @@ namespace OblaLio.Commands
             {
                 // Faces split or merged since the group was built are followed to their survivors,
                 // so imprints land on the current topology.
-                foreach (INominalFace survivor in nomFace.WalkSelfOrSurvivors())
+                foreach (INominalFace survivor in EvaluationHelper.WalkSelfOrSurvivors(nomFace))
                 {
                     Modeler.IFace modelerFace = survivor.ModelerFace; 
                     if (modelerFace != null)

@@ -490,12 +490,12 @@ namespace OblaLio.Commands
                             if (!this.truncated)
                             {
                                 IPart part = OccurrenceTransform.GetEvalSpace(sketchCurve) as IPart;
-                                IBeam beam = null;
+                                IBeam curveBeam = null;
                                 if (part != null)
                                 {
-                                    beam = BeamReferenceHelper.GetBeam(Occurrence.GetMaster(part), sketchCurve);
+                                    curveBeam = BeamReferenceHelper.GetBeam(Occurrence.GetMaster(part), sketchCurve);
                                 }
-                                items.Add(new SketchCurveValidationWrapper(sketchCurve, beam));
+                                items.Add(new SketchCurveValidationWrapper(sketchCurve, curveBeam));
                             }
                             this.totalCount++;
                             continue;

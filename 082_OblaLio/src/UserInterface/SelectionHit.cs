@@ -2086,9 +2086,9 @@ namespace OblaLio.UserInterface
                     }
 
                     // Sort next on moniker if the above fail to sort
-                    if (thisFace.Parent.Moniker != otherFace.Parent.Moniker)
+                    if (((IEvaluation)thisFace.Parent).Moniker != ((IEvaluation)otherFace.Parent).Moniker)
                     {
-                        return thisFace.Parent.Moniker.ToString().CompareTo(otherFace.Parent.Moniker.ToString());
+                        return ((IEvaluation)thisFace.Parent).Moniker.ToString().CompareTo(((IEvaluation)otherFace.Parent).Moniker.ToString());
                     }
                     else
                     {
