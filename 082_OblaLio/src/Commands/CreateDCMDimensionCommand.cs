@@ -42,7 +42,7 @@ namespace OblaLio.Commands
     /// <summary>
     /// Command to create a dimension constraint. 
     /// </summary>
-    public class CreateDCMDimensionCommand : ContextCommand
+    public class CreateDCMDimensionCommand : ContextCommand, ICommand
     {
         private CreateDCMDimensionCommandInitializer _initializer;
 

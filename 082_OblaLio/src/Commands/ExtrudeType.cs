@@ -26,5 +26,9 @@ namespace OblaLio.Commands
         ForceCut = 4,
         ForceIndependent = 5,
         ForceNewSurface = 6,
+        /// <summary>
+        /// A forced extrude whose mode is not one of the specific Force values.
+        /// </summary>
+        Force = 7,
     }
 }

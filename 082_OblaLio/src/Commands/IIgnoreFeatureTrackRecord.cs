@@ -1,0 +1,9 @@
+namespace OblaLio.Commands
+{
+    /// <summary>
+    /// Marks a command whose runs feature tracking does not record.
+    /// </summary>
+    public interface IIgnoreFeatureTrackRecord
+    {
+    }
+}
