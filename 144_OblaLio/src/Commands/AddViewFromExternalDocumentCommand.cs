@@ -3,12 +3,10 @@ using System.Windows.Forms;
 using OblaLio;
 using OblaLio.Collections;
 using OblaLio.Drawing;
-using OblaLio.IO;
 using OblaLio.Journal;
 using OblaLio.Modeler;
 using OblaLio.UserInterface;
 using OblaLio.Properties;
-using OblaLio.Rendering;
 using OblaLio.Geometry;
 using OblaLio.Tools;
 

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.IO;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Maths;
 using OblaLio.Modeler;
 using OblaLio.Properties;
 using OblaLio.Sketch;

@@ -3,7 +3,6 @@ using OblaLio.Journal;
 using OblaLio.SessionCore;
 using OblaLio.UserInterface;
 using OblaLio.Collections;
-using OblaLio.ScriptEditorContracts.ViewModels;
 using System;
 
 namespace OblaLio.Commands

@@ -1,9 +1,7 @@
 using OblaLio;
 using OblaLio.Annotations;
 using OblaLio.Geometry;
-using OblaLio.Modeler.Shared;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Commands;
 
 namespace OblaLio.Commands
 {

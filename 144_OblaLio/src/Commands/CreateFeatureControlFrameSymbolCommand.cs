@@ -1,11 +1,8 @@
 #region Using directives
 
 using OblaLio.Annotations;
-using OblaLio.Commands.Options;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
-using OblaLio.Inferencing;
-using OblaLio.Inferencing.PositionFilters;
 using OblaLio.Properties;
 using OblaLio.UserInterface;
 using System;

@@ -36,6 +36,15 @@ namespace OblaLio.Commands
         private IPattern circularPattern;
         private List<IDatumFeature> datumFeatures;
 
+        private CreateHoleTableCommand(bool initialState, IEvaluation parent, IPlane plane, IEvaluation preselection, ILayer layer)
+        {
+            this.initialState = initialState;
+            this.parent = parent;
+            this.plane = plane;
+            this.preselection = preselection;
+            this.layer = layer;
+        }
+
         public IHoleTable NewHoleTable
         {
             get

@@ -25,6 +25,21 @@ namespace OblaLio.Commands
     Pair<Point3D?, Point3D?> startPolyline;
     Point3D? chainEndPoint;
 
+    CreateMfgCurveSnapShotTableCommand(IInteractionWindow window, IEvaluation parent, ICollection<ISketchCurve> preselection,
+      ICoordinateSystem mfgCurveCoordinateSystem, bool userSelectedOrder, Matrix occTransform,
+      ICollection<ISketchCurve> doubleClickedSktCrvs, double tol, ILine cursorRay)
+    {
+      this.window = window;
+      this.parent = parent;
+      this.preselection = new List<ISketchCurve>(preselection);
+      this.mfgCurveCoordinateSystem = mfgCurveCoordinateSystem;
+      this.userSelectedOrder = userSelectedOrder;
+      this.occTransform = occTransform;
+      this.doubleClickedSktCrvs = doubleClickedSktCrvs;
+      this.tol = tol;
+      this.cursorRay = cursorRay;
+    }
+
     /// <summary>
     /// Runs the snapshot creation as one session command, then copies out the table, the first two
     /// points and the last point of the chain.

@@ -26,6 +26,25 @@ namespace OblaLio.Commands
     bool commandResult;
     readonly ICoordinateSystem mfgCurveCoordinateSystem;
 
+    CreateMfgCurveTableCommand(bool initialState, IEvaluation parent, ICollection<ISketchCurve> preselection, ILayer layer,
+      ICoordinateSystem mfgCurveCoordinateSystem, bool userSelectedOrder, ICollection<ISketchCurve> doubleClickedCurves,
+      bool createTableForMfg, bool useDiamAboutAxis, MfgCurveTableTurningAxis turningAxis, bool useIJKForArcCenter,
+      bool useAbsIJKForArcCenter)
+    {
+      this.initialState = initialState;
+      this.parent = parent;
+      this.preselection = new List<ISketchCurve>(preselection);
+      this.layer = layer;
+      this.mfgCurveCoordinateSystem = mfgCurveCoordinateSystem;
+      this.userSelectedOrder = userSelectedOrder;
+      this.doubleClickedCurves = doubleClickedCurves;
+      this.createTableForMfg = createTableForMfg;
+      this.useDiamAboutAxis = useDiamAboutAxis;
+      this.turningAxis = turningAxis;
+      this.useIJKForArcCenter = useIJKForArcCenter;
+      this.useAbsIJKForArcCenter = useAbsIJKForArcCenter;
+    }
+
     /// <summary>
     /// Runs the command through the session so the table is created as one undoable step. Returns
     /// the session result together with the new table.

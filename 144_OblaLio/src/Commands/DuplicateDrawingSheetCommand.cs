@@ -1,12 +1,10 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using OblaLio.Collections;
-using OblaLio.DefinitionClipboard;
 using OblaLio.Drawing;
 using OblaLio.Properties;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using OblaLio.Util;
 
 namespace OblaLio.Commands
 {

@@ -11,6 +11,13 @@ namespace OblaLio.Commands
         private readonly string hyperlink;
         private readonly bool insertHyperlink;
 
+        public EditHyperlinkCommand(INote note, string hyperlink, bool insertHyperlink)
+        {
+            this.note = note;
+            this.hyperlink = hyperlink;
+            this.insertHyperlink = insertHyperlink;
+        }
+
         public static bool Execute(OblaLio.Annotations.INote note, string hyperlink, bool insertHyperlink = false)
         {
             EditHyperlinkCommand cmd = new EditHyperlinkCommand(note, hyperlink, insertHyperlink);

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
-using OblaLio.Resources;
 
 namespace OblaLio.Commands
 {

@@ -3,7 +3,6 @@ namespace OblaLio.Commands
     using System;
     using System.Collections.Generic;
     using OblaLio.Application;
-    using OblaLio.Attributes;
     using OblaLio.Journal;
     using OblaLio.Modeler;
     using System.Drawing;
@@ -13,8 +12,6 @@ namespace OblaLio.Commands
     using OblaLio.Pmi;
     using OblaLio.UserInterface;
     using OblaLio.Commands;
-    using OblaLio.Materials;
-    using OblaLio.ModelSpecific;
     using OblaLio.Collections;
     using Files;
     using static OblaLio.TranslatorUtilities.TranUtil;

@@ -1,16 +1,9 @@
-using OblaLio.AdditionalAttributes;
 using OblaLio.Collections;
-using OblaLio.GraphicsWindow;
-using OblaLio.Grips;
-using OblaLio.IdentityMap;
 using OblaLio.Modeler;
-using OblaLio.Nom;
 using OblaLio.Pmi;
-using OblaLio.Sketch.Locate;
 using OblaLio.Tools;
 using OblaLio.TranslatorUtilities;
 using OblaLio.UserInterface;
-using OblaLio.Utilities;
 using OblaLioGeo = OblaLio.Geometry;
 using System;
 using System.Collections;

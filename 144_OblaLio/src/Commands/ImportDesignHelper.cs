@@ -1,5 +1,4 @@
 using OblaLio.Collections;
-using OblaLio.FileNames;
 using OblaLio.Numeric;
 using OblaLio.TranslatorUtilities;
 using System;

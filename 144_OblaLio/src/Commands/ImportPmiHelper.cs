@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using OblaLio.Annotations;
 using OblaLio.Collections;
-using OblaLio.CommandToolTips;
 using OblaLio.Core.Design;
 using OblaLio.Geometry;
 using OblaLio.Modeler;

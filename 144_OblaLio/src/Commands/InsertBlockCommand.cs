@@ -1,6 +1,5 @@
 using OblaLio.Annotations;
 using OblaLio.Drawing;
-using OblaLio.EvaluationInterfaces;
 using OblaLio.Geometry;
 using OblaLio.Properties;
 using OblaLio.UserInterface;

@@ -1,18 +1,7 @@
 using OblaLio.AddInLibrary;
-using OblaLio.Api.V15.Scripting;
-using OblaLio.Api.V15.Scripting.Commands;
-using ScCandidate = OblaLio.Candidate;
-using ScCandidateFilter = OblaLio.CandidateFilter;
-using ScDocSel = OblaLio.DocumentSelection;
 using ScDocument = OblaLio.IDocument;
-using ScIDocSelElement = OblaLio.IDocumentSelectionElement;
-using ScModDoc = OblaLio.IModifyDocument;
-using ScObjForDsgSel = OblaLio.IObjectForDesignerSelection;
-using ScSelNavDsg = OblaLio.SelectNavigatorDesign;
 using ScUserInterface = OblaLio.UserInterface;
-using ScUIObjects = OblaLio.UIObjects;
 using SC = OblaLio;
-using OblaLio.FacetedGeometry;
 using OblaLio.Api.V17.Scripting.Commands;
 
 namespace OblaLio.Commands

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
-using OblaLio.Graphics;
 using OblaLio.UserInterface;
 using OblaLio.SessionCore;
 using IComponent = OblaLio.IComponent;
-using OblaLio.SessionCore.Integration;
 
 namespace OblaLio.Commands
 {

@@ -1,10 +1,6 @@
 using System;
 using System.Windows.Forms;
-using OblaLio.Addins;
-using OblaLio.Addins.ToolboxIcon;
-using OblaLio.Graphics;
 using OblaLio.Journal;
-using OblaLio.Runtime;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 

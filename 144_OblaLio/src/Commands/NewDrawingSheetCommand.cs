@@ -1,22 +1,13 @@
 using System;
 using System.Collections.Generic;
-using OblaLio.Addins;
-using OblaLio.Annotation;
-using OblaLio.CAInterface;
-using OblaLio.Commands.AssyAnnotation;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Journal;
-using OblaLio.OrientationViewDef;
 using OblaLio.Properties;
 using OblaLio.Sketch;
-using OblaLio.SketchOps;
 using OblaLio.UserInterface;
-using OblaLio.Util;
-using OblaLio.DefinitionClipboard;
 
 using InfoBarContainer;
-using OblaLio.LinkedDocuments;
 
 namespace OblaLio.Commands
 {

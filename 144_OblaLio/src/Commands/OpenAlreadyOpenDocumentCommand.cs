@@ -1,5 +1,4 @@
 using OblaLio.AddInLibrary;
-using C = OblaLio.Api.V15.Scripting;
 using OblaLio.Properties;
 using OblaLio.UserInterface;
 namespace OblaLio.Commands

@@ -26,7 +26,6 @@ using OblaLio;
 using OblaLio.ViewModels.Script;
 using OblaLio.Scripting;
 using OblaLio.Core.Design;
-using OblaLio.Foundation.Design;
 using System.Diagnostics;
 namespace OblaLio.Commands
 {

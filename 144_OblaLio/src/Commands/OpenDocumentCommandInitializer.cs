@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using OblaLio.AddInLibrary;
-using OblaLio.Api.V15.Scripting;
-using OblaLio.Api.V15.Scripting.Commands;
 using SC = OblaLio;
 
 namespace OblaLio.Commands

@@ -1,4 +1,3 @@
-using RalvoLio.ViewModels.Immersive.Services;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

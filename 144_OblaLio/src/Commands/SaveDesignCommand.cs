@@ -6,9 +6,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 
-using OblaLio.Melmedex.Api.DocumentData;
 using OblaLio.ElroNia;
-using OblaLio.MelmedexSession;
 using OblaLio.Collections;
 using OblaLio.Commands.SheetMetal;
 using OblaLio.Core.Design;
@@ -18,10 +16,8 @@ using OblaLio.Journal;
 using OblaLio.Numeric;
 using OblaLio.SheetMetal;
 using OblaLio.TranslatorUtilities;
-using OblaLio.UIObjects;
 using OblaLio.UserInterface;
 
-using OblaLio.UserInterface.Inspect.InspectUIModule;
 
 using Melmedex.Common.Interop.VelmeLia;
 using Melmedex.Common.Interop.HydraMesh;
@@ -1277,6 +1273,14 @@ namespace OblaLio.Commands
             SaveDesignOptions options = SaveDesignOptions.CreateSaveOptions(partToExport.Definition.Document, fileName, false);
             SaveDesignCommand command = new SaveDesignCommand(window, options, partToExport, deepExport, exportDataType);
             return Session.Current.ExecuteCommand(command);
+        }
+
+        public SaveDesignCommand(IInteractionWindow window, SaveDesignOptions options)
+            : base(window)
+        {
+            this.options = options;
+            // A path in a format other than the native one is written by an exporter.
+            this.exportingDesign = !FileName.IsNativeFile(options.FilePath);
         }
 
         public SaveDesignCommand(IInteractionWindow window, SaveDesignOptions options, IPart partToExport, bool deepExport, ExportDataType exportDataType)

@@ -1,6 +1,4 @@
-using OblaLio.FileNames;
 using OblaLio.Modeler;
-using OblaLio.SaveOptions;
 using OblaLio.TranslatorUtilities;
 using OblaLio.UserInterface;
 
@@ -14,6 +12,16 @@ namespace OblaLio.Commands
     private readonly ExportDataType exportDataType;
     private readonly FileTypes? _fileType;
     private readonly string _filePath;
+
+    public SaveDesignCommandInitializer(IInteractionWindow window, SaveDesignOptions options, IPart partToExport, bool deepExport, ExportDataType exportDataType)
+    {
+      this.options = options;
+      this.partToExport = partToExport;
+      this.deepExport = deepExport;
+      this.exportDataType = exportDataType;
+      _fileType = options.FileType;
+      _filePath = options.FilePath;
+    }
 
     public override FileTypes? FileType => _fileType;
 

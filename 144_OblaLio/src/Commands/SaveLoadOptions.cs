@@ -1,5 +1,3 @@
-using OblaLio.GeometrySerialization;
-using OblaLio.Isolation;
 using OblaLio.SessionCore;
 
 

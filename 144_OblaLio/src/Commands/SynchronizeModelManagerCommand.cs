@@ -1,6 +1,4 @@
-using OblaLio.Api.V170;
 using OblaLio.Application;
-using OblaLio.Infrastructure;
 using OblaLio.Properties;
 using OblaLio.UserInterface;
 using System.Linq;

@@ -1,7 +1,6 @@
 namespace OblaLio.Commands
 {
     using OblaLio.Collections;
-    using OblaLio.Graphics;
     using OblaLio.Properties;
     using OblaLio.UserInterface;
     using System;
