@@ -534,7 +534,7 @@ namespace OblaLio.Commands
 
 		private string GenerateOptionalDatumName(IDatum datum)
 		{
-			return AnnotationHelper.AnnotationPlaneDefaultName;
+			return Annotations.AnnotationHelper.AnnotationPlaneDefaultName;
 		}
 
 		/// <summary>

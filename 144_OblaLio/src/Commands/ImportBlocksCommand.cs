@@ -12,7 +12,7 @@ namespace OblaLio.Commands
     /// Opens another document of the program and exposes its blocks for copying into the current
     /// window; the opened document is held until ReleaseDocument.
     /// </summary>
-    public sealed class ImportBlocksCommand : WindowCommand, IJournalCommand
+    public sealed class ImportBlocksCommand : WindowCommand, ICommand, IJournalCommand
     {
         public IList<IBlock> Blocks
         {

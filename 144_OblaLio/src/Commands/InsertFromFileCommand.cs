@@ -15,7 +15,7 @@ using OblaLio.SessionCore;
 
 namespace OblaLio.Commands
 {
-	public sealed partial class InsertFromFileCommand : WindowCommand, IJournalCommand, ICustomInterruptibleCommand, IAutoUpdateMesh
+	public sealed partial class InsertFromFileCommand : WindowCommand, ICommand, IJournalCommand, ICustomInterruptibleCommand, IAutoUpdateMesh
 	{
 		readonly string fileName;
 		readonly IPart incomingTargetPart;

@@ -25,7 +25,7 @@ using Melmedex.Common.Interop.HydraMesh;
 using LorlaLin;
 namespace OblaLio.Commands
 {
-    public sealed partial class SaveDesignCommand : WindowCommand, IJournalCommand, ICustomInterruptibleCommand
+    public sealed partial class SaveDesignCommand : WindowCommand, ICommand, ICommandBase, ICommandReplayable, IJournalCommand, ICustomInterruptibleCommand
     {
         //save design command
         readonly SaveDesignOptions options;

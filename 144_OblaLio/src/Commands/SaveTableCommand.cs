@@ -19,6 +19,14 @@ namespace OblaLio.Commands
 		private readonly OblaLio.Annotations.ITable table;
 		private readonly bool isBom;
 
+		private SaveTableCommand(IInteractionWindow window, string fileName, OblaLio.Annotations.ITable table, bool isBom)
+			: base(window)
+		{
+			this.fileName = fileName;
+			this.table = table;
+			this.isBom = isBom;
+		}
+
 		/// <summary> Executes a command to save a table to a file. </summary>
 		/// <param name="window">The interaction window.</param>
 		/// <param name="fileName">Name of the file.</param>

@@ -18,7 +18,7 @@ namespace OblaLio.Commands
             if (window == null || !doTestAnnotationConnectionFrames)
                 return;
 
-            var notes = AnnotationHelper.GetSelectedNotesFromTool( window );
+            var notes = UserInterface.AnnotationHelper.GetSelectedNotesFromTool( window );
             if (notes == null)
                 return;
             foreach (var note in notes)

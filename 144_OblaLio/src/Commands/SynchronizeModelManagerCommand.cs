@@ -1,4 +1,3 @@
-using OblaLio.Application;
 using OblaLio.Properties;
 using OblaLio.UserInterface;
 using System.Linq;
