@@ -7,7 +7,7 @@ using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.DimensionTool;
+using static OblaLio.UserInterface.DimensionTool;
 
 namespace OblaLio.Commands
 {

@@ -5,7 +5,7 @@ using System.Diagnostics;
 using System.Xml;
 using OblaLio.Core.Design;
 using OblaLio.Geometry;
-using OblaLio.MainForm;
+using static OblaLio.MainForm;
 using OblaLio.Modeler;
 using OblaLio.Numeric;
 using OblaLio.QIF;

@@ -30,6 +30,15 @@ namespace OblaLio.Commands
             return Session.Current.ExecuteCommand(new NewDrawingSheetCommand(currentWindow, drawing, wantEmpty, journalSettings, autoscaleEmptySheet));
         }
 
+        public NewDrawingSheetCommand(IInteractionWindow currentWindow, IDrawing drawing, bool wantEmpty, bool journalSettings, bool autoscaleEmptySheet)
+        {
+            this.currentWindow = currentWindow;
+            this.inDrawing = drawing;
+            this.wantEmpty = wantEmpty;
+            this.journalSettings = journalSettings;
+            this.autoscaleEmptySheet = autoscaleEmptySheet;
+        }
+
         public IInteractionWindow CreatedWindow
         {
             get { return createdWindow; }

@@ -1,5 +1,5 @@
 using OblaLio.Drawing;
-using OblaLio.MainForm;
+using static OblaLio.MainForm;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Commands
