@@ -22,6 +22,15 @@ namespace OblaLio.Commands
             return Session.Current.ExecuteCommand(new DuplicateDrawingSheetCommand(currentWindow, drawing, wantEmpty, journalSettings, autoscaleEmptySheet));
         }
 
+        public DuplicateDrawingSheetCommand(IInteractionWindow currentWindow, IDrawing drawing, bool wantEmpty, bool journalSettings, bool autoscaleEmptySheet)
+        {
+            this.currentWindow = currentWindow;
+            this.inDrawing = drawing;
+            this.wantEmpty = wantEmpty;
+            this.journalSettings = journalSettings;
+            this.autoscaleEmptySheet = autoscaleEmptySheet;
+        }
+
         public IInteractionWindow CreatedWindow
         {
             get { return createdWindow; }

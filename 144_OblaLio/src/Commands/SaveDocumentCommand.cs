@@ -12,9 +12,15 @@ namespace OblaLio.Commands
     public sealed class SaveDocumentCommand : ICommand, ICustomInterruptibleCommand
     {
         private readonly IEvalContext context;
-        private readonly Session.SaveOptions options;
+        private readonly DocumentArchive.SaveOptions options;
 
         private bool success;
+
+        public SaveDocumentCommand(IEvalContext context, DocumentArchive.SaveOptions options)
+        {
+            this.context = context;
+            this.options = options;
+        }
 
         public bool IsSuccess
         {
