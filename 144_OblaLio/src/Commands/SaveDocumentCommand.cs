@@ -57,9 +57,9 @@ namespace OblaLio.Commands
         private int GetAssemblySaveOption()
         {
             var buttons = new List<TaskDialogButton>();
-            buttons.Add(new TaskDialogButton(2001, Resources.SaveAllAsNewVersion.ProcessEscapes()));
-            buttons.Add(new TaskDialogButton(2002, Resources.SaveModifiedAsNewVersion.ProcessEscapes()));
-            buttons.Add(new TaskDialogButton(2003, Resources.OverwriteAll.ProcessEscapes()));
+            buttons.Add(new TaskDialogButton(2001, StringHelper.ProcessEscapes(Resources.SaveAllAsNewVersion)));
+            buttons.Add(new TaskDialogButton(2002, StringHelper.ProcessEscapes(Resources.SaveModifiedAsNewVersion)));
+            buttons.Add(new TaskDialogButton(2003, StringHelper.ProcessEscapes(Resources.OverwriteAll)));
 
             UITaskDialog.ShowCommandBox(null, Resources.AssemblySaveTitle, Resources.AssemblySavePrompt, string.Empty, string.Empty, string.Empty, string.Empty, buttons, true, TaskDialogIcon.Information, TaskDialogIcon.Information, out var buttonReturn);
 
