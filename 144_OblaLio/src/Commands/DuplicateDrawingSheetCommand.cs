@@ -1,12 +1,10 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using OblaLio.Collections;
-using OblaLio.DefinitionClipboard;
 using OblaLio.Drawing;
 using OblaLio.Properties;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using OblaLio.Util;
 
 namespace OblaLio.Commands
 {
@@ -22,6 +20,15 @@ namespace OblaLio.Commands
         public static bool Execute(IInteractionWindow currentWindow, IDrawing drawing, bool wantEmpty, bool journalSettings, bool autoscaleEmptySheet)
         {
             return Session.Current.ExecuteCommand(new DuplicateDrawingSheetCommand(currentWindow, drawing, wantEmpty, journalSettings, autoscaleEmptySheet));
+        }
+
+        public DuplicateDrawingSheetCommand(IInteractionWindow currentWindow, IDrawing drawing, bool wantEmpty, bool journalSettings, bool autoscaleEmptySheet)
+        {
+            this.currentWindow = currentWindow;
+            this.inDrawing = drawing;
+            this.wantEmpty = wantEmpty;
+            this.journalSettings = journalSettings;
+            this.autoscaleEmptySheet = autoscaleEmptySheet;
         }
 
         public IInteractionWindow CreatedWindow

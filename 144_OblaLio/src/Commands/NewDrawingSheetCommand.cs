@@ -1,22 +1,13 @@
 using System;
 using System.Collections.Generic;
-using OblaLio.Addins;
-using OblaLio.Annotation;
-using OblaLio.CAInterface;
-using OblaLio.Commands.AssyAnnotation;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Journal;
-using OblaLio.OrientationViewDef;
 using OblaLio.Properties;
 using OblaLio.Sketch;
-using OblaLio.SketchOps;
 using OblaLio.UserInterface;
-using OblaLio.Util;
-using OblaLio.DefinitionClipboard;
 
 using InfoBarContainer;
-using OblaLio.LinkedDocuments;
 
 namespace OblaLio.Commands
 {
@@ -37,6 +28,15 @@ namespace OblaLio.Commands
         public static bool Execute(IInteractionWindow currentWindow, IDrawing drawing, bool wantEmpty, bool journalSettings, bool autoscaleEmptySheet)
         {
             return Session.Current.ExecuteCommand(new NewDrawingSheetCommand(currentWindow, drawing, wantEmpty, journalSettings, autoscaleEmptySheet));
+        }
+
+        public NewDrawingSheetCommand(IInteractionWindow currentWindow, IDrawing drawing, bool wantEmpty, bool journalSettings, bool autoscaleEmptySheet)
+        {
+            this.currentWindow = currentWindow;
+            this.inDrawing = drawing;
+            this.wantEmpty = wantEmpty;
+            this.journalSettings = journalSettings;
+            this.autoscaleEmptySheet = autoscaleEmptySheet;
         }
 
         public IInteractionWindow CreatedWindow
