@@ -2,8 +2,6 @@ using System.Linq;
 using OblaLio.Api.V19;
 using OblaLio.Api.V19.Geometry;
 
-using Path = OblaLio.Api.V19.Geometry.Path;
-using PathOnFace = OblaLio.Api.V19.Geometry.PathOnFace;
 
 namespace OblaLio.Api.V19
 {

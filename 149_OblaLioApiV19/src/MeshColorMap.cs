@@ -2,7 +2,6 @@ namespace OblaLio.Api.V19 {
     using System.Collections.Generic;
     using System.Drawing;
     using OblaLio.Api.V19;
-    using Geometry = OblaLio.Api.V19.Geometry;
     using OblaLio.Geometry;
     
     /// <summary>
