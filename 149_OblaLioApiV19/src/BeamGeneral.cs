@@ -46,11 +46,11 @@ namespace OblaLio.Api.V19
 		/// Registered as the wrapper factory for IBeamOcc, so DocObjectGeneral.Wrap produces a
 		/// BeamGeneral for beam occurrences.
 		/// </summary>
-		[OblaLio.Extensibility.Extension(typeof(IBeamOcc))]
-		internal class Creator : WrapperCreator<OblaLio.IEvaluation, OblaLio.IDocObject>
+		[Extension(typeof(IBeamOcc))]
+		internal class Creator : WrapperCreator<OblaLio.IEvaluation, IDocObject>
 		{
 			/// <inheritdoc />
-			public override OblaLio.IDocObject CreateWrapper(OblaLio.IEvaluation subject) =>
+			public override IDocObject CreateWrapper(OblaLio.IEvaluation subject) =>
 				new BeamGeneral((IBeamOcc)subject);
 		}
 

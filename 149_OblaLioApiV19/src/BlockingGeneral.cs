@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using OblaLio.Api.V19.Extensibility;
 using OblaLio.Scripting;
-using OblaLio.Api.V19.Database;
 
 namespace OblaLio.Api.V19
 {

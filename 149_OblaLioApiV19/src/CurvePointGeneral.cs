@@ -2,7 +2,6 @@ namespace OblaLio.Api.V19 {
     using System;
     using System.Collections.Generic;
     using OblaLio.Api.V19;
-    using Geometry = OblaLio.Api.V19.Geometry;
     
     /// <summary>
     /// Occurrence-side wrapper for a curve point. Most members cast the base result to the curve

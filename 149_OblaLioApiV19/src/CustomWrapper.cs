@@ -8,7 +8,6 @@ using System.Threading;
 using OblaLio.Collections;
 using OblaLio.Api.V19.Display;
 using OblaLio.Api.V19.Geometry;
-using OblaLio.Api.V19.Models;
 using OblaLio.Api.V19.Unsupported.Internal;
 using OblaLio.UserInterface;
 using FilterType = OblaLio.Api.V19.SelectionFilterType;

@@ -6,8 +6,6 @@ using OblaLio.UserInterface;
 using OblaLio.Commands;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Api.V19.Extensibility;
-using Error = OblaLio.Api.V19.Extensibility.Error;
-using Message = OblaLio.Api.V19.Extensibility.Message;
 
 namespace OblaLio.Api.V19
 {

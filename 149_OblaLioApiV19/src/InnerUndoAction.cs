@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Api.V19.Extensibility;
-using SpCo=OblaLio.Api.V19.Collections;
 using SC=OblaLio.Api.V19;
 namespace OblaLio.Api.V19
 {

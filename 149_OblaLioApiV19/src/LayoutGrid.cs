@@ -4,7 +4,6 @@ using System.Drawing;
 using OblaLio.Api.V19.Extensibility;
 using Point = OblaLio.Api.V19.Geometry.Point;
 using Plane = OblaLio.Api.V19.Geometry.Plane;
-using Ray = OblaLio.Api.V19.Geometry.Ray;
 using Direction = OblaLio.Api.V19.Geometry.Direction;
 using Matrix = OblaLio.Geometry.Matrix;
 using Vector = OblaLio.Api.V19.Geometry.Vector;
@@ -55,11 +54,11 @@ namespace OblaLio.Api.V19
         /// Registered as the wrapper factory for ICarGridPresentation. This lets DocObject.Wrap
         /// build a LayoutGrid for any presentation it receives.
         /// </summary>
-        [OblaLio.Extensibility.Extension(typeof(ICarGridPresentation))]
-        internal class Creator : WrapperCreator<OblaLio.IEvaluation, OblaLio.IDocObject>
+        [Extension(typeof(ICarGridPresentation))]
+        internal class Creator : WrapperCreator<OblaLio.IEvaluation, IDocObject>
         {
             /// <inheritdoc />
-            public override OblaLio.IDocObject CreateWrapper(OblaLio.IEvaluation subject)
+            public override IDocObject CreateWrapper(OblaLio.IEvaluation subject)
             { return new LayoutGrid((ICarGridPresentation)subject); }
         }
 

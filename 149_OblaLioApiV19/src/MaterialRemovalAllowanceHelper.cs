@@ -3,8 +3,6 @@ using OblaLio.Api.V19.Extensibility;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Api.V19.Modeler;
 using OblaLio.Api.V20.Scripting;
-using OblaLio.Api.V19.WrapperEngine;
-using OblaLio.Api.V19.GraphicsCore;
 using OblaLio.Api.V19.Display;
 using OblaLio.Drawing;
 using OblaLio.Geometry;

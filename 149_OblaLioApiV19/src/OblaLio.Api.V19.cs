@@ -15,7 +15,6 @@ using OblaLio.Analysis;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Api.V20.Scripting;
 using OblaLio.Api.V19.Extensibility;
-using Error=OblaLio.Api.V19.Extensibility.Error;
 using Encoding=System.Text.Encoding;
 namespace OblaLio.Api.V19
 {

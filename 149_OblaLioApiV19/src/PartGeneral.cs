@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Runtime.ExceptionServices;
 using OblaLio.Annotations;
 using OblaLio.Api.V19.Geometry;
-using OblaLio.Api.V19.Graphics;
-using OblaLio.Api.V19.Proxy;
 using OblaLio.Api.V20.Scripting;
 using OblaLio.Base;
 using OblaLio.Collections;

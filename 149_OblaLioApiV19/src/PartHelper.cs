@@ -10,9 +10,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using OblaLio.Collections;
 using SC = OblaLio.Utility.Constraints;
-using OblaLio.Api.V19.Extensibility.Constraints;
 using System;
-using OblaLio.Api.V19.Geometry.Constraints;
 using System.Collections.Concurrent;
 
 namespace OblaLio.Api.V19

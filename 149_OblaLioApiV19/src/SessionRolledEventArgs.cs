@@ -1,7 +1,6 @@
 using System;
 using OblaLio.SessionCore;
 using OblaLio.UserInterface;
-using OblaLio.Api.V19.Interaction;
 
 namespace OblaLio.Api.V19
 {

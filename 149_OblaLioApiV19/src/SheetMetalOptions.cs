@@ -3,7 +3,6 @@ using System.ComponentModel;
 
 namespace OblaLio.Api.V19
 {
-  using Settings;
   using UserInterface;
 
   /// <summary>

@@ -10,7 +10,6 @@ using OblaLio.Api.V19.Modeler;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Api.V20.Scripting;
 using OblaLio.AddInLibrary;
-using OblaLio.Api.V19.GraphicsCore;
 using OblaLio.Api.V19.Display;
 using TableGeneral = OblaLio.Api.V19.TableGeneral;
 using Plane = OblaLio.Api.V19.Geometry.Plane;

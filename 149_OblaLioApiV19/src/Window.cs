@@ -6,12 +6,9 @@ using OblaLio.Api.V19.Display;
 using OblaLio.Api.V19.Geometry;
 using System.Collections.Generic;
 using System.Runtime.Remoting.Lifetime;
-using OblaLio.Api.V19.Commands;
 using System.Drawing;
 using System.Numerics;
 using OblaLio.Api.V19.Modeler;
-using OblaLio.Api.V19.SketchEdit;
-using OblaLio.Api.V19.Numeric;
 namespace OblaLio.Api.V19
 {
     /// <summary>

@@ -5,7 +5,6 @@ using OblaLio.Api.V19.Display;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Api.V19.Modeler;
 using System.Collections.Generic;
-using OblaLio.Api.V19.Commands;
 namespace OblaLio.Api.V19
 {
     /// <summary>

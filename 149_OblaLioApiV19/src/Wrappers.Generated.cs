@@ -6,7 +6,6 @@ using OblaLio.Api.Private.Modeler;
 using OblaLio.Api.Private.Geometry;
 using OblaLio.Api.Private.SheetMetal;
 using OblaLio.Api.V19;
-using OblaLio.Api.V19.SheetMetal;
 using OblaLio.Api.V19.Modeler;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Collections;

@@ -4,7 +4,6 @@ namespace OblaLio.Api.V19.Analysis
     using System.Collections;
     using System.Collections.Generic;
     using System.Linq;
-    using OblaLio.Api.V19.Blocking;
 
     /// <summary>
     /// Static entry points for mesh access, meshing and export; each call forwards to one shared

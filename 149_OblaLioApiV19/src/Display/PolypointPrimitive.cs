@@ -1,4 +1,3 @@
-using MelmedexWrapper.Interop;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Collections;
 using OblaLio.Display;

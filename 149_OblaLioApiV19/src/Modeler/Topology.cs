@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using OblaLio.Api.V19.Geometry;
-using OblaLio.Api.V19.Geometry.Evaluation;
 using OblaLio.Collections;
 using OblaLio.Modeler;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using ICurve=OblaLio.Api.V19.Geometry.ICurve;
 using ITrimmedCurve=OblaLio.Api.V19.Geometry.ITrimmedCurve;
 using Profile=OblaLio.Api.V19.Geometry.Profile;
 using Box=OblaLio.Api.V19.Geometry.Box;
@@ -11,23 +10,19 @@ using Point=OblaLio.Api.V19.Geometry.Point;
 using Vector=OblaLio.Api.V19.Geometry.Vector;
 using BoxUV=OblaLio.Api.V19.Geometry.BoxUV;
 using Direction=OblaLio.Api.V19.Geometry.Direction;
-using Edge=OblaLio.Api.V19.Geometry.Edge;
-using Path=OblaLio.Api.V19.Geometry.Path;
 using Surface=OblaLio.Api.V19.Geometry.Surface;
 using TrimmedCurve=OblaLio.Api.V19.Geometry.TrimmedCurve;
 
 using Body = OblaLio.Api.V19.Modeler.Body;
 using Command = OblaLio.Api.V19.Command;
 using DesignCurve = OblaLio.Api.V19.DesignCurve;
-using BodyGeneral=OblaLio.Api.V19.Modeler.BodyGeneral;
 using DesignBody = OblaLio.Api.V19.DesignBody;
-using FaceGeneral=OblaLio.Api.V19.Modeler.FaceGeneral;
-using Face=OblaLio.Api.V19.Modeler.Face;
 using Plane=OblaLio.Api.V19.Geometry.Plane;
-using HeaderInternal=OblaLio.Api.V19.Modeler.HeaderInternal;
 
 namespace OblaLio.Api.V19.Unsupported.Internal
 {
+    using Face = OblaLio.Api.V19.Modeler.Face;
+
     /// <summary>
     /// Static front end for flow-related geometry operations; each call is forwarded unchanged to
     /// the lazily created implementation.

@@ -4,7 +4,6 @@ using System.Linq;
 using OblaLio.AddInLibrary;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Api.V19.Modeler;
-using OblaLio.Api.V19.Unsupported.Geometry;
 using OblaLio.MelmedexHelper;
 using OblaLio.Collections;
 using OblaLio.Commands;
