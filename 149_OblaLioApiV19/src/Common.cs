@@ -166,12 +166,28 @@ namespace OblaLio.Api.V19
       }
 
       /// <summary>
+      /// Result for the calls that name no thread: they run on any thread, the Execute default.
+      /// </summary>
+      internal static T Result<T>(Access access, GetValue<T> getResult)
+      {
+         return Result(access, UseThread.Any, getResult);
+      }
+
+      /// <summary>
+      /// Result under the name and parameter names the unsupported methods call it by.
+      /// </summary>
+      internal static T GetValue<T>(Access access, UseThread thread, GetValue<T> getValue)
+      {
+         return Result(access, thread, getValue);
+      }
+
+      /// <summary>
       /// Executes the specified <paramref name="task"/> in a protected mode.
       /// </summary>
       /// <param name="access">The type of access needed.</param>
-      /// <param name="useThread">Whether the task needs to be executed on the main thread.</param>
+      /// <param name="thread">Whether the task needs to be executed on the main thread.</param>
       /// <param name="task">The task to execute.</param>
-      internal static void Execute(Access access, UseThread useThread, Task task)
+      internal static void Execute(Access access, UseThread thread, Task task)
       {
          // The order of checks is: license, cancellation, user interrupt, then the write-block
          // rule. All of them run before any lock is taken or the thread is switched.
@@ -186,7 +202,7 @@ namespace OblaLio.Api.V19
             throw new InvalidOperationException(
                   "Write calls are only allowed inside a write block.");
          }
-         switch (useThread)
+         switch (thread)
          {
             case UseThread.Main:
                // The lock is taken on the main thread, inside the marshalled call, not on the
@@ -204,6 +220,14 @@ namespace OblaLio.Api.V19
                }));
                break;
          }
+      }
+
+      /// <summary>
+      /// Execute for the calls that name no thread: they run on any thread, the default above.
+      /// </summary>
+      internal static void Execute(Access access, Task task)
+      {
+         Execute(access, UseThread.Any, task);
       }
 
       /// <summary>

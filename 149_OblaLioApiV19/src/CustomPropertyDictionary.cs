@@ -218,7 +218,7 @@ namespace OblaLio.Api.V19
 			// The native list is copied under a read, then wrapped outside it, so later changes
 			// never disturb an enumeration in progress.
 			return
-				RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => doc.CustomProperties.Properties.Copy()).ToArray(property => new KeyValuePair<string, CustomProperty>(property.Name, new CustomProperty(doc, property.Id))).GetEnumerator();
+				RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => doc.CustomProperties.Properties.Copy()).ToArray(property => new KeyValuePair<string, CustomProperty>(property.Name, new CustomProperty(doc, property.Id))).AsEnumerable().GetEnumerator();
 		}
 
 		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()

@@ -139,7 +139,7 @@ namespace OblaLio.Api.V19
             // The material collection is copied under read access, then wrapped outside it.
             // Callers therefore enumerate a snapshot and may change the document meanwhile.
             return Result(Access.Read, UseThread.Any, () => { return CollectionHelper.Copy(this.settings.Materials); })
-                .ToArray(material => new KeyValuePair<string, DocumentMaterial>(material.Name, DocumentMaterial.Wrap(material))).GetEnumerator();
+                .ToArray(material => new KeyValuePair<string, DocumentMaterial>(material.Name, DocumentMaterial.Wrap(material))).AsEnumerable().GetEnumerator();
         }
 
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()

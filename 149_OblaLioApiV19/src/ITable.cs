@@ -7,7 +7,7 @@ namespace OblaLio.Api.V19
     /// <summary>
     /// Represents an OblaLio object that contains a grid of text.
     /// </summary>
-    public interface ITable : IBlockAnnotation
+    public interface ITable : IDocObject, IBlockAnnotation
     {
         /// <summary>
         /// Table rows and columns are indexed from the values passed to GetCell, InsertRow and

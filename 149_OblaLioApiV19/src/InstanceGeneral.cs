@@ -24,7 +24,7 @@ namespace OblaLio.Api.V19
 
     internal static IInstance Wrap(ITransformInstance subject)
     {
-      return Wrap((IEvaluation)subject);
+      return (IInstance)Wrap((IEvaluation)subject);
     }
 
     internal static ICollection<IInstance> Wrap(ICollection<ITransformInstance> subjects)

@@ -148,7 +148,7 @@ namespace OblaLio.Api.V19
                 MaterialLibraryTable.MaterialList,
                 material => new KeyValuePair<string, LibraryMaterial>(
                     material.Name, LibraryMaterial.Wrap(material)))
-                .GetEnumerator();
+                .AsEnumerable().GetEnumerator();
         }
 
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()

@@ -176,7 +176,7 @@ namespace OblaLio.Api.V19
         public IEnumerator<KeyValuePair<string, MaterialProperty>> GetEnumerator()
         {
             // Snapshot array of wrapped pairs, in inner dictionary order.
-            return this.dict.ToArray(entry => new KeyValuePair<string, MaterialProperty>(entry.Key, Wrap(entry.Value))).GetEnumerator();
+            return ((IEnumerable<KeyValuePair<string, MaterialProperty>>)this.dict.ToArray(entry => new KeyValuePair<string, MaterialProperty>(entry.Key, Wrap(entry.Value)))).GetEnumerator();
         }
 
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()

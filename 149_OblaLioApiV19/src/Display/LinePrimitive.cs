@@ -75,7 +75,7 @@ namespace OblaLio.Api.V19.Display
     }
 
     [SuppressMessage("Microsoft.Design", "CA1034:NestedTypesShouldNotBeVisible")]
-    [WrapperCreator(typeof(OblaLio.Display.LinePrimitive))]
+    [Extension(typeof(OblaLio.Display.LinePrimitive))]
     internal class Creator : WrapperCreator<object, Base>
     {
       public override Base CreateWrapper(object subject)

@@ -125,7 +125,7 @@ namespace OblaLio.Api.V19.Geometry
 				return null;
 			// The solver returns a trimmed curve. Only its circle geometry is kept, so any trim is
 			// dropped.
-			return Circle.Wrap(result.GetGeometry<ICircle>());
+			return Circle.Wrap(result.GetGeometry<OblaLio.Geometry.ICircle>());
 		}
 
 
@@ -151,7 +151,7 @@ namespace OblaLio.Api.V19.Geometry
 				// A failed fillet returns null to the caller instead of an exception.
 				if (!FilletHelper.Fillet(plane2, tangent1_, tangent2_, radius, out result, false))
 					return null;
-				return Circle.Wrap(result.GetGeometry<ICircle>());
+				return Circle.Wrap(result.GetGeometry<OblaLio.Geometry.ICircle>());
 			});
 		}
 
@@ -175,7 +175,7 @@ namespace OblaLio.Api.V19.Geometry
 				// Null is returned when no circle meets the tangent, point and radius together.
 				if (!FilletHelper.ThreePointCircle(plane2, tangent_, Point.Unwrap("thruPoint", thruPoint), radius, out result))
 					return null;
-				return Circle.Wrap(result.GetGeometry<ICircle>());
+				return Circle.Wrap(result.GetGeometry<OblaLio.Geometry.ICircle>());
 			});
 		}
 
@@ -203,7 +203,7 @@ namespace OblaLio.Api.V19.Geometry
 				// and center curve.
 				if (!FilletHelper.ThreePointCircle(plane2, tangent_, Point.Unwrap("thruPoint", thruPoint), center_, out result))
 					return null;
-				return Circle.Wrap(result.GetGeometry<ICircle>());
+				return Circle.Wrap(result.GetGeometry<OblaLio.Geometry.ICircle>());
 			});
 		}
 	}

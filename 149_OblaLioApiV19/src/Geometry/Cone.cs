@@ -1,7 +1,6 @@
 using System;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.AddIn.Api;
 using ScriptFoundation.Source;
 
 namespace OblaLio.Api.V19.Geometry

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using OblaLio.Geometry;
 using System;
-using OblaLio.AddIn.Api;
 using ScriptFoundation.Source;
 
 namespace OblaLio.Api.V19.Geometry

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using OblaLio.AddIn.Api;
 using OblaLio.Geometry;
 using OblaLio.Api.V19.Extensibility;
 using ScriptFoundation.Source;

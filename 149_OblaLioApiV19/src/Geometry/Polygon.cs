@@ -12,30 +12,30 @@ namespace OblaLio.Api.V19.Geometry
     [ScriptIntellisenseUsage(UsageFilter.Nothing)]
     public class Polygon : Curve, IHasFrame, IHasPlane
     {
-        internal Polygon(IPolygon subject) : base(subject) { }
-        IPolygon Subject { get { return Unwrap("this", this); } }
+        internal Polygon(OblaLio.Geometry.IPolygon subject) : base(subject) { }
+        OblaLio.Geometry.IPolygon Subject { get { return Unwrap("this", this); } }
 
-        internal new static Polygon Wrap(IPolygon subject)
+        internal new static Polygon Wrap(OblaLio.Geometry.IPolygon subject)
         {
             return (Polygon)Curve.Wrap(subject);
         }
-        internal static ICollection<Polygon> Wrap(ICollection<IPolygon> subjects)
+        internal static ICollection<Polygon> Wrap(ICollection<OblaLio.Geometry.IPolygon> subjects)
         {
             return CollectionHelper.ToArray(subjects, Wrap);
         }
-        internal static IList<Polygon> Wrap(IList<IPolygon> subjects)
+        internal static IList<Polygon> Wrap(IList<OblaLio.Geometry.IPolygon> subjects)
         {
             return CollectionHelper.ToArray(subjects, Wrap);
         }
-        internal static IPolygon Unwrap(string argName, Polygon wrapper)
+        internal static OblaLio.Geometry.IPolygon Unwrap(string argName, Polygon wrapper)
         {
-            return (IPolygon)Curve.Unwrap(argName, wrapper);
+            return (OblaLio.Geometry.IPolygon)Curve.Unwrap(argName, wrapper);
         }
-        internal static ICollection<IPolygon> Unwrap(string argName, ICollection<Polygon> wrappers)
+        internal static ICollection<OblaLio.Geometry.IPolygon> Unwrap(string argName, ICollection<Polygon> wrappers)
         {
             return CollectionHelper.ToArray(wrappers, (wrapper) => Unwrap(argName, wrapper));
         }
-        internal static IList<IPolygon> Unwrap(string argName, IList<Polygon> wrappers)
+        internal static IList<OblaLio.Geometry.IPolygon> Unwrap(string argName, IList<Polygon> wrappers)
         {
             return CollectionHelper.ToArray(wrappers, (wrapper) => Unwrap(argName, wrapper));
         }
@@ -120,12 +120,12 @@ namespace OblaLio.Api.V19.Geometry
             return null;
         }
 
-        [Extension(typeof(IPolygon))]
+        [Extension(typeof(OblaLio.Geometry.IPolygon))]
         internal new class Creator : WrapperCreator<object, Base>
         {
             public override Base CreateWrapper(object subject)
             {
-                return new Polygon((IPolygon)subject);
+                return new Polygon((OblaLio.Geometry.IPolygon)subject);
             }
         }
     }

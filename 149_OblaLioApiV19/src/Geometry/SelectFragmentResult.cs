@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ScriptFoundation;
-using ScriptFoundation.Data;
 using OblaLio.Collections;
 
 namespace OblaLio.Api.V19.Geometry

@@ -8,7 +8,7 @@ namespace OblaLio.Api.V19.Geometry
     /// </summary>
     internal static class SpatialHelper
     {
-        public static Point ProjectPoint(ISpatial spatial, Point point)
+        public static Point ProjectPoint(OblaLio.Geometry.ISpatial spatial, Point point)
         {
             return Point.Wrap(spatial.ProjectPoint(Point.Unwrap("point", point)));
         }
@@ -16,7 +16,7 @@ namespace OblaLio.Api.V19.Geometry
         /// <summary>
         /// Point.Unwrap reports a bad argument under the name "point".
         /// </summary>
-        public static bool ContainsPoint(ISpatial spatial, Point point)
+        public static bool ContainsPoint(OblaLio.Geometry.ISpatial spatial, Point point)
         {
             return spatial.ContainsPoint(Point.Unwrap("point", point));
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ScriptFoundation.Data;
 using ScriptFoundation.Source;
 using OblaLio.Collections;
 using OblaLio.Geometry;

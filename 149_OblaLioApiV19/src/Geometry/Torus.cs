@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ScriptFoundation.Data;
 using ScriptFoundation.Source;
 using OblaLio.Collections;
 using OblaLio.Geometry;
