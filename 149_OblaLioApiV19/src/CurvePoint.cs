@@ -3,7 +3,6 @@ namespace OblaLio.Api.V19 {
     using System.Collections.Generic;
     using OblaLio;
     using OblaLio.Api.V19;
-    using Geometry = OblaLio.Api.V19.Geometry;
     using OblaLio.Geometry;
     
     /// <summary>

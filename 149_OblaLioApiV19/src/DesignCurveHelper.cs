@@ -41,7 +41,7 @@ namespace OblaLio.Api.V19
             if (occ == null)
                 return curves.List;
             var path = Occurrence.GetPathToMaster(occ);
-            return curves.Select(r => Occurrence.GetEquivalentOccurrence<ISketchCurve, IInstance>(path, r)).ToArray();
+            return curves.Select(r => Occurrence.GetEquivalentOccurrence<ISketchCurve, OblaLio.IInstance>(path, r)).ToArray();
         }
 
         public static IEnumerable<ISketchCurve> WalkSketchCurves(IEvaluation subject)

@@ -1,4 +1,4 @@
-using Internal = OblaLio.UserInterface.SuppressAttributeHelper;
+using SuppressAttributeHelper = OblaLio.UserInterface.SuppressAttributeHelper;
 namespace OblaLio.Api.V19
 {
     /// <summary>
@@ -7,29 +7,29 @@ namespace OblaLio.Api.V19
     /// </summary>
     internal static class SuppressHelper
     {
-        public static bool CanSuppress(IHasSuppressState eval)
+        public static bool CanSuppress(OblaLio.IHasSuppressState eval)
         {
-            return Internal.CanSuppress(eval as IEvaluation);
+            return SuppressAttributeHelper.CanSuppress(eval as IEvaluation);
         }
 
-        public static bool GetIsSuppressed(IHasSuppressState eval)
+        public static bool GetIsSuppressed(OblaLio.IHasSuppressState eval)
         {
-            return Internal.IsSuppressed(eval as IEvaluation);
+            return SuppressAttributeHelper.IsSuppressed(eval as IEvaluation);
         }
 
         /// <summary>
         /// Only an explicit true sets the attribute; both false and null remove it, so suppression
         /// is never stored as an explicit false.
         /// </summary>
-        public static void SetIsSuppressed(IHasSuppressState eval, bool? suppress)
+        public static void SetIsSuppressed(OblaLio.IHasSuppressState eval, bool? suppress)
         {
             if (suppress is bool value && value)
             {
-                Internal.SetSuppressAttribute(eval as IEvaluation, true);
+                SuppressAttributeHelper.SetSuppressAttribute(eval as IEvaluation, true);
             }
             else
             {
-                Internal.RemoveSuppressAttribute(eval as IEvaluation);
+                SuppressAttributeHelper.RemoveSuppressAttribute(eval as IEvaluation);
             }
         }
     }
