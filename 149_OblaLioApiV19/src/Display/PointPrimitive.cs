@@ -66,7 +66,7 @@ namespace OblaLio.Api.V19.Display
     }
 
     [SuppressMessage("Microsoft.Design", "CA1034:NestedTypesShouldNotBeVisible")]
-    [WrapperCreator(typeof(OblaLio.Display.PointPrimitive))]
+    [Extension(typeof(OblaLio.Display.PointPrimitive))]
     internal class Creator : WrapperCreator<object, Base>
     {
       public override Base CreateWrapper(object subject)

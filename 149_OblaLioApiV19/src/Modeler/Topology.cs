@@ -83,7 +83,7 @@ namespace OblaLio.Api.V19.Modeler
     }
 
     [SuppressMessage("Microsoft.Design", "CA1034:NestedTypesShouldNotBeVisible")]
-    [WrapperCreator(typeof(ITopology))]
+    [Extension(typeof(ITopology))]
     internal class Creator : WrapperCreator<object, Base>
     {
       public override Base CreateWrapper(object subject)
@@ -249,7 +249,7 @@ namespace OblaLio.Api.V19.Modeler
     }
     
     [SuppressMessage("Microsoft.Design", "CA1034:NestedTypesShouldNotBeVisible")]
-    [WrapperCreator(typeof(IVertex))]
+    [Extension(typeof(IVertex))]
     internal class Creator : WrapperCreator<object, Base>
     {
       public override Base CreateWrapper(object subject)

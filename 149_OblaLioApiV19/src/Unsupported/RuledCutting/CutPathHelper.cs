@@ -41,7 +41,7 @@ namespace OblaLio.Api.V19.Unsupported.RuledCutting
             var curves = GetLinesAndArcs(chain);
             if (curves.Count == 0)
             {
-                curves = FinMethods.ApproximateChain(approxTol, chain, FitMethod.LinesAndArcs);
+                curves = Unsupported.FinMethods.ApproximateChain(approxTol, chain, FitMethod.LinesAndArcs);
                 if (curves.Count > 0)
                 {
                     var firstFin = chain[0];

@@ -33,6 +33,15 @@ namespace OblaLio.Api.V19.Unsupported.RuledCutting
             return edges;
         }
 
+        /// <summary>
+        /// Marches over the face from origin toward toExtreme, following tangent, to the face's
+        /// extremity (the flow methods' MarchToExtremity in extension form).
+        /// </summary>
+        public static bool MarchToExtremity(this Face face, Point origin, Direction toExtreme, Direction tangent, out Point extremePoint)
+        {
+            return Internal.FlowMethods.MarchToExtremity(face, origin, toExtreme, tangent, out extremePoint);
+        }
+
         public static IEnumerable<Fin> OuterFins(this Face face)
         {
             // Faces with several outer loops contribute the fins of all of them.
