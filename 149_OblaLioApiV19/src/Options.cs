@@ -8,7 +8,6 @@ using System.ComponentModel;
 using System.Drawing;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Session;
 using OblaLio.Commands;
 
 namespace OblaLio.Api.V19

@@ -1,13 +1,8 @@
 using System.Collections.Generic;
 using OblaLio.Annotations;
 using OblaLio.Api.V19.Geometry;
-using OblaLio.Application.Engine;
-using OblaLio.Application.Native.Interop;
-using OblaLio.Document;
 using OblaLio.Geometry;
 using OblaLio.Graphics.Styles;
-using OblaLio.Presentation;
-using OblaLio.Presentation.Annotations;
 using Point = OblaLio.Api.V19.Geometry.Point;
 
 namespace OblaLio.Api.V19

@@ -6,7 +6,6 @@ using ISM14=OblaLio.Modeler.Version140;
 using Geom=OblaLio.Geometry;
 using IU=OblaLio.UserInterface;
 using OblaLio.Api.V19.Geometry;
-using OblaLio.Api.V19.Tool;
 using OblaLio.Api.V19.Modeler;
 using OblaLio.Commands;
 using OblaLio.GeometryDataActions;
