@@ -277,7 +277,7 @@ namespace OblaLio.Api.V19
     public static void ReportStatus(string message, StatusMessageType messageType, Task messageHandler)
     {
       // A null handler is replaced by an empty task, so the shim always wraps a task.
-      Static.ReportStatus(message, messageType, new TaskShim(messageHandler ?? new Task(EmptyTask.Default)));
+      Static.ReportStatus(message, messageType, new TaskShim(messageHandler ?? new Task(OblaLio.SessionCore.EmptyTask.Default)));
     }
 
     /// <include file='doc.xml' path='doc/member[@name="Application.CheckLicense(System.String)"]/*' />

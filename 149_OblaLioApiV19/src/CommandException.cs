@@ -48,7 +48,7 @@ namespace OblaLio.Api.V19
             this.messageType = messageType;
             // A null task is replaced by an empty task, so taskShim is always set and Message
             // returns the real text.
-            taskShim = new TaskShim(task ?? new Task(EmptyTask.Default));
+            taskShim = new TaskShim(task ?? new Task(OblaLio.SessionCore.EmptyTask.Default));
         }
 
         /// <summary>

@@ -7,7 +7,7 @@ namespace OblaLio.Api.V19
     /// A curve in a section, cut from one face of the body.
     /// </summary>
     [ScriptIntellisenseUsage(UsageFilter.Public)]
-    public interface ISectionCurve : IWireCurve, IHasTrimmedCurve
+    public interface ISectionCurve : IWireCurve, Geometry.IHasTrimmedCurve
     {
         //////////////////////////////////////////////////
         /// master/occurrence object API

@@ -129,7 +129,7 @@ namespace OblaLio.Api.V19
         /// Registers this creator for ICustomWindow subjects. Tab.Wrap relies on it to produce
         /// WindowTab wrappers.
         /// </summary>
-        [Extension(typeof(OblaLio.UserInterface.ICustomWindow))]
+        [Extension(typeof(OblaLio.ICustomWindow))]
         internal class Creator : WrapperCreator<object, Base>
         {
             public override Base CreateWrapper(object subject)

@@ -220,6 +220,29 @@ namespace OblaLio.Api.V19.Unsupported.RuledCutting
             return Line.Create(point, GetCutDirection(point));
         }
 
+        /// <summary>
+        /// The inverse of GetCutLine: the point's parameter along the sweep (the parameter the cut
+        /// does not follow), measured from the start top to the end top. On a periodic sweep the
+        /// parameter is first brought into the period that begins at the start top.
+        /// </summary>
+        public override double GetProportion(Point point)
+        {
+            PointUV uv = surface.ProjectPoint(point).Param;
+            bool sweepU = cutDirection.V != 0;
+            double start = sweepU ? stTop.U : stTop.V;
+            double span = sweepU ? enTop.U - stTop.U : enTop.V - stTop.V;
+            double value = sweepU ? uv.U : uv.V;
+            if (period.HasValue)
+            {
+                double offset = (value - start) % period.Value;
+                if (offset * period.Value < 0)
+                    offset += period.Value;
+                value = start + offset;
+            }
+
+            return (value - start) / span;
+        }
+
         public override Direction GetCutDirection(Point point)
         {
             Direction direction = surface.ProjectPoint(point).GetTangent(cutDirection);

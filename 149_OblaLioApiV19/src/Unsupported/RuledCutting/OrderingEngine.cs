@@ -925,7 +925,7 @@ namespace OblaLio.Api.V19.Unsupported.RuledCutting
 
                 if (parallelProcessing)
                 {
-                    var parallelTask = Task.Factory.StartNew(() => {
+                    var parallelTask = System.Threading.Tasks.Task.Factory.StartNew(() => {
                         return Parallel.For(0, I, ii =>
                         {
                             ReorderFunc2(ii, picked, N, orders, LPs, flips, orderingInfo, scribes, inner2, outer2, curves, methodToIndex, moveLeads,
