@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Api.V19.Geometry;
-using Melmedex.Utilities;
 using OblaLio.Geometry;
-using OblaLio.AddInFramework;
 using OblaLio.Collections;
 using Plane = OblaLio.Api.V19.Geometry.Plane;
 using Matrix = OblaLio.Api.V19.Geometry.Matrix;
@@ -14,7 +12,7 @@ namespace OblaLio.Api.V19
     /// <summary>
     /// A DatumPlane is a design element that defines a reference plane in a part.
     /// </summary>
-    public class DatumPlane : DocObject, IDatumPlane, IHasLayer
+    public class DatumPlane : DocObject, IDatumPlane, IHasLayer, IAnnotationParentMaster
     {
         static DatumPlaneStatic factory;
         internal DatumPlane(IDatum subject) : base(subject) { }

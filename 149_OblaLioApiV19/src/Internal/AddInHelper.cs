@@ -1,4 +1,3 @@
-using Melmedex.Utilities.Shared.GuardClauses;
 using System.Runtime.Remoting;
 
 
