@@ -1,4 +1,5 @@
 using OblaLio.UserInterface;
+using OblaLio.Api.V19.Internal;
 using System.Windows.Forms;
 
 namespace OblaLio.Api.V19

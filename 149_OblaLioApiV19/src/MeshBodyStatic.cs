@@ -1,5 +1,5 @@
 using static OblaLio.UserInterface.GraphicsSceneContext;
-using static OblaLio.Api.V19.CaptionHelper;
+using static OblaLio.CaptionHelper;
 using System;
 using System.Collections.Generic;
 

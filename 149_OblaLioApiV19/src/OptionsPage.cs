@@ -1,3 +1,4 @@
+using OblaLio.Api.V19.Internal;
 using System.Windows.Forms;
 
 namespace OblaLio.Api.V19
