@@ -430,7 +430,7 @@ namespace OblaLio.Api.V19
                             return Hole.Wrap(holes);
                         }
                     }
-                    catch (OblaLio.Commands.CommandException)
+                    catch (OblaLio.CommandException)
                     {
                         throw Error.OperationFailed;
                     }

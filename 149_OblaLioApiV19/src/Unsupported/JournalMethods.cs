@@ -1,7 +1,6 @@
 using System.IO;
 using OblaLio.Disk;
 using OblaLio.Journal;
-using OblaLio.Api.V19.Modeler.Version140;
 
 namespace OblaLio.Api.V19.Unsupported
 {
