@@ -8,7 +8,7 @@ namespace OblaLio.Api.V19
     /// Host-side options page adapter; the host's control arguments are ignored and the page uses
     /// its own stored control.
     /// </summary>
-    internal class CustomOptionsPageForwarder : OblaLio.UserInterface.ICustomOptionsPage
+    internal class CustomOptionsPageForwarder : OblaLio.ICustomOptionsPage
     {
         readonly OptionsPage page;
 

@@ -196,7 +196,7 @@ namespace OblaLio.Api.V19.Unsupported
                     {
                         var nomPart = part.Unwrap("part");
                         var cmd = new MoveOrCopyObjectCommand(new[] { desBody.Unwrap("desBody") }, nomPart, false);
-                        Session.Current.ExecuteCommand(cmd);
+                        OblaLio.UserInterface.Session.Current.ExecuteCommand(cmd);
                     });
         }
 
@@ -208,7 +208,7 @@ namespace OblaLio.Api.V19.Unsupported
                     {
                         var nomPart = part.Unwrap("part");
                         var cmd = new MoveOrCopyObjectCommand(desBodies.Unwrap("desBodies").Cast<IEvaluation>().ToArray(), nomPart, false);
-                        Session.Current.ExecuteCommand(cmd);
+                        OblaLio.UserInterface.Session.Current.ExecuteCommand(cmd);
                     });
         }
     }

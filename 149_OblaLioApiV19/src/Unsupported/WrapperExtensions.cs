@@ -18,6 +18,21 @@ namespace OblaLio.Api.V19.Unsupported
             return OblaLio.Api.V19.DesignEdge.Unwrap(argName, wrappers);
         }
 
+        public static OblaLio.INominalFace Unwrap(this OblaLio.Api.V19.DesignFace wrapper, string argName)
+        {
+            return OblaLio.Api.V19.DesignFace.Unwrap(argName, wrapper);
+        }
+
+        public static OblaLio.INominalEdge Unwrap(this OblaLio.Api.V19.DesignEdge wrapper, string argName)
+        {
+            return OblaLio.Api.V19.DesignEdge.Unwrap(argName, wrapper);
+        }
+
+        public static OblaLio.Modeler.IEdge Unwrap(this OblaLio.Api.V19.Modeler.Edge wrapper, string argName)
+        {
+            return OblaLio.Api.V19.Modeler.Edge.Unwrap(argName, wrapper);
+        }
+
         public static OblaLio.INominalBody Unwrap(this OblaLio.Api.V19.IDesignBody wrapper, string argName)
         {
             return OblaLio.Api.V19.DesignBodyGeneral.Unwrap(argName, wrapper);
