@@ -266,9 +266,9 @@ namespace OblaLio.Api.V19
         private class RadialMenuOpeningForwarder : EventForwarder<object, EventHandlerArgs<RadialMenuEventArgs>>
         {
             protected override void AddHandler()
-            { UserInterface.RadialMenuManager.Instance.RadialMenuOpening += HandleEvent; }
+            { OblaLio.RadialMenuManager.Instance.RadialMenuOpening += HandleEvent; }
             protected override void RemoveHandler()
-            { UserInterface.RadialMenuManager.Instance.RadialMenuOpening -= HandleEvent; }
+            { OblaLio.RadialMenuManager.Instance.RadialMenuOpening -= HandleEvent; }
             private void HandleEvent(object sender, MenuEventArgs args)
             {
                 ForwardEvent(new EventHandlerArgs<RadialMenuEventArgs>(typeof(Application), new RadialMenuEventArgs(args)));

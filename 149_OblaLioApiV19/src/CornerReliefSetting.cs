@@ -27,7 +27,7 @@ namespace OblaLio.Api.V19
 		/// </summary>
 		protected void InitializeUserSettingsValues(UserSettings settings)
 		{
-			DB.SheetMetalSettings sheetMetalSettings = settings.SheetMetalSettings;
+			OblaLio.SheetMetalSettings sheetMetalSettings = settings.SheetMetalSettings;
 			sheetMetalSettings.DefaultCornerReliefType = Type.ToInternal();
 			// Null means no dimension is stored for this relief.
 			sheetMetalSettings.DefaultCornerReliefDiameter = null;

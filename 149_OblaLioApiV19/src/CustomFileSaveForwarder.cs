@@ -4,7 +4,7 @@ namespace OblaLio.Api.V19
     /// Snapshots filter, extension and options page name at construction; later handler changes are
     /// ignored.
     /// </summary>
-    internal class CustomFileSaveForwarder : OblaLio.UserInterface.ICustomFileSaveHandler, OblaLio.UserInterface.ICustomFileHandler
+    internal class CustomFileSaveForwarder : OblaLio.ICustomFileSaveHandler, OblaLio.ICustomFileHandler
     {
         readonly FileSaveHandler handler;
         readonly string filterName;

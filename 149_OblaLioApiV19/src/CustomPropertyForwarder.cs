@@ -12,9 +12,9 @@ namespace OblaLio.Api.V19
     /// </summary>
     internal class PropertyEditorContext : MarshalByRefObject, IPropertyEditorContext
     {
-        readonly OblaLio.UserInterface.ICustomPropertyEditorContext context;
+        readonly OblaLio.ICustomPropertyEditorContext context;
 
-        public PropertyEditorContext(OblaLio.UserInterface.ICustomPropertyEditorContext context)
+        public PropertyEditorContext(OblaLio.ICustomPropertyEditorContext context)
         {
             this.context = context;
         }
@@ -32,7 +32,7 @@ namespace OblaLio.Api.V19
     /// <summary>
     /// Exposes an add-in PropertyDisplay to the host as a custom property.
     /// </summary>
-    internal class CustomPropertyForwarder : OblaLio.UserInterface.ICustomProperty
+    internal class CustomPropertyForwarder : OblaLio.ICustomProperty
     {
         readonly PropertyDisplay display;
 
@@ -93,7 +93,7 @@ namespace OblaLio.Api.V19
             get { return display is AdvancedPropertyDisplay; }
         }
 
-        public Control GetEditorControl(OblaLio.UserInterface.ICustomPropertyEditorContext context)
+        public Control GetEditorControl(OblaLio.ICustomPropertyEditorContext context)
         {
             // Only valid when HasEditor is true; any other display throws on this cast.
             IAdvancedPropertyDisplay maybeRemoted = (IAdvancedPropertyDisplay)display;

@@ -60,14 +60,14 @@ namespace OblaLio.Api.V19
 				// The stored flag is the inverse of this option: GetCreateLayout(false) returning
 				// true means sketch curves are off. False selects the design window; the drawing
 				// window uses true.
-				return !OblaLio.UserInterface.ApplicationManager.Application.GetCreateLayout(false);
+				return !OblaLio.ApplicationManager.Application.GetCreateLayout(false);
 			}
 
 			public static void SetValue(UserSettings settings, bool value)
 			{
 				// Stores the inverse, so setting CreateSketchCurves to true stores false for the
 				// design window.
-				OblaLio.UserInterface.ApplicationManager.Application.SetCreateLayout(false, !value);
+				OblaLio.ApplicationManager.Application.SetCreateLayout(false, !value);
 			}
 		}
 	}

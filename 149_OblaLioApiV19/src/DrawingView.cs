@@ -544,7 +544,7 @@ namespace OblaLio.Api.V19 {
         public LayoutGrid LayoutGrid {
             get {
                 return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate() {
-                            OblaLio.UserInterface.ICarGridPresentation carGridPresentation;
+                            OblaLio.ICarGridPresentation carGridPresentation;
                             if ((OblaLio.UserInterface.CarGridHelper.TryGetCarGridPresentation(this.Subject, out carGridPresentation) == false)) {
                                 return null;
                             }

@@ -75,12 +75,12 @@ namespace OblaLio.Api.V19
 			{
 				// True selects the drawing window. The result is negated because the stored flag
 				// means the opposite of CreateSketchCurves.
-				return !OblaLio.UserInterface.ApplicationManager.Application.GetCreateLayout(true);
+				return !OblaLio.ApplicationManager.Application.GetCreateLayout(true);
 			}
 
 			public static void SetValue(UserSettings settings, bool value)
 			{
-				OblaLio.UserInterface.ApplicationManager.Application.SetCreateLayout(true, !value);
+				OblaLio.ApplicationManager.Application.SetCreateLayout(true, !value);
 			}
 		}
 

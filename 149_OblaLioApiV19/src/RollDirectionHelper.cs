@@ -17,13 +17,13 @@ namespace OblaLio.Api.V19
             return RollDirection.Undo;
         }
 
-        public static RollDirection ToExternal(this OblaLio.UserInterface.PositionChangedEventArgs.DirectionType rollDirection)
+        public static RollDirection ToExternal(this OblaLio.PositionChangedEventArgs.DirectionType rollDirection)
         {
             switch (rollDirection)
             {
-                case OblaLio.UserInterface.PositionChangedEventArgs.DirectionType.Undo:
+                case OblaLio.PositionChangedEventArgs.DirectionType.Undo:
                     return RollDirection.Undo;
-                case OblaLio.UserInterface.PositionChangedEventArgs.DirectionType.Redo:
+                case OblaLio.PositionChangedEventArgs.DirectionType.Redo:
                     return RollDirection.Redo;
             }
             return RollDirection.Undo;
