@@ -277,12 +277,12 @@ namespace OblaLio.Api.V19
     {
       protected override void AddHandler()
       {
-        Core.DocManager.DocumentAdded += HandleEvent;
+        OblaLio.DocManager.DocumentAdded += HandleEvent;
       }
 
       protected override void RemoveHandler()
       {
-        Core.DocManager.DocumentAdded -= HandleEvent;
+        OblaLio.DocManager.DocumentAdded -= HandleEvent;
       }
 
       void HandleEvent(object sender, global::OblaLio.SubjectEventArgs<global::OblaLio.IDocument> e)
@@ -300,12 +300,12 @@ namespace OblaLio.Api.V19
     {
       protected override void AddHandler()
       {
-        Core.DocManager.DocumentRemoved += HandleEvent;
+        OblaLio.DocManager.DocumentRemoved += HandleEvent;
       }
 
       protected override void RemoveHandler()
       {
-        Core.DocManager.DocumentRemoved -= HandleEvent;
+        OblaLio.DocManager.DocumentRemoved -= HandleEvent;
       }
 
       void HandleEvent(object sender, global::OblaLio.SubjectEventArgs<global::OblaLio.IDocument> e)
@@ -651,7 +651,7 @@ namespace OblaLio.Api.V19
       {
         // An already loaded document is returned as it is, so loading the same path twice never
         // opens a second copy.
-        global::OblaLio.IDocument doc = Core.DocManager.Instance.GetDocument(path);
+        global::OblaLio.IDocument doc = OblaLio.DocManager.Instance.GetDocument(path);
         if (doc != null)
           return Document.Wrap(doc);
         // a MultiPartHeader can be opened as a document, but it creates no graphics window
@@ -679,7 +679,7 @@ namespace OblaLio.Api.V19
       Argument.PathIsValid("path", path);
       // Read access on any thread; a path with no loaded document is passed to Wrap as whatever
       // the manager returns.
-      return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => Document.Wrap(Core.DocManager.Instance.GetDocument(path)));
+      return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => Document.Wrap(OblaLio.DocManager.Instance.GetDocument(path)));
     }
 
     public void DeleteObjects<TDocObject>(ICollection<TDocObject> objects) where TDocObject : DocObject

@@ -468,7 +468,7 @@ namespace OblaLio.Api.V19 {
                             if ((view.TryGetOuterSection(out crossSection) == false)) {
                                 return null;
                             }
-                            OblaLio.Modeler.IPlanarCrossSection planarCrossSection = crossSection as OblaLio.Modeler.IPlanarCrossSection;
+                            OblaLio.IPlanarCrossSection planarCrossSection = crossSection as OblaLio.IPlanarCrossSection;
                             DerivedPlane sectionPlane = null;
                             if ((planarCrossSection != null)) {
                                 OblaLio.Modeler.IDerivedPlanarGeometry derivation = planarCrossSection.SectionPlaneDerivation;
