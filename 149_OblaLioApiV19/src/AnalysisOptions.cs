@@ -5,7 +5,6 @@ namespace OblaLio.Api.V19
     using System;
     using System.ComponentModel;
     using System.Drawing;
-    using OblaLio.Util;
 
     /// <summary>
     /// Provides options controlling the appearance of analysis

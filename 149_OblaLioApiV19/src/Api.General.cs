@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Api.V19.Extensibility;
-using OblaLio.Internal;
 using OblaLio.Geometry;
 
 namespace OblaLio.Api.V19

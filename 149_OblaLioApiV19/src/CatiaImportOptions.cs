@@ -5,8 +5,6 @@ namespace OblaLio.Api.V19
     using System;
     using System.ComponentModel;
     using OblaLio.Api.V19;
-    using OblaLio.Nom;
-    using OblaLio.Util;
 
     /// <summary>
     /// Provides options controlling the import of Catia (.CATPart and .CATProduct) files.

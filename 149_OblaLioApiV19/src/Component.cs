@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using System.Collections.Generic;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Collections;
-using OblaLio.Shapes;
 
 using Matrix = OblaLio.Api.V19.Geometry.Matrix;
 

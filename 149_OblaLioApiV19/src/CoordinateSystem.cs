@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 
 using OblaLio.Collections;
 using OblaLio.Api.V19.Geometry;
-using OblaLio.Topology;
 
 namespace OblaLio.Api.V19
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using OblaLio.Geometry;
 using OblaLio.Collections;
-using OblaLio.Annotation;
 using OblaLio.UserInterface;
 using OblaLio.Api.V19.Geometry;
 

@@ -1,4 +1,3 @@
-using OblaLio.Annotation;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
 using OblaLio.Api.V19.Geometry;

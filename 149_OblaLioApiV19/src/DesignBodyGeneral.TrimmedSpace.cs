@@ -1,6 +1,5 @@
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Collections;
-using OblaLio.DocumentModel.Nominal;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Nominal;

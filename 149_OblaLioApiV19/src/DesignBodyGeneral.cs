@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using OblaLio.AddInLibrary;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Collections;
-using OblaLio.DocumentModel.Behaviors;
-using OblaLio.DocumentModel.Nominal;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Nominal;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using OblaLio.Collections;
-using OblaLio.Internal;
 using OblaLio.Sketch;
 using OblaLio.Geometry;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Api.V19.Geometry;
-using OblaLio.Internal.Modeler;
 using OblaLio.Sketch;
 using OblaLio.Geometry;
 

@@ -6,14 +6,10 @@ using OblaLio.Api.V19.Extensibility;
 using OblaLio.Api.V19.Modeler;
 using OblaLio.Api.V20.Scripting;
 using OblaLio.Collections;
-using OblaLio.Extensibility;
-using OblaLio.Extensibility.DesignMesh;
 using OblaLio.Numeric;
 using Point=OblaLio.Api.V19.Geometry.Point;
 using OblaLio.Scripting;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
-using OblaLio.Nom;
 
 namespace OblaLio.Api.V19
 {

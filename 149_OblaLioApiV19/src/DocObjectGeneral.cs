@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using OblaLio.DataModel;
 using OblaLio.Drawing;
-using OblaLio.JournalSchema;
 
 namespace OblaLio.Api.V19
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ScriptFoundation.Source;
-using OblaLio.DataModel;
-using OblaLio.ScriptingFoundationHelpers;
 
 namespace OblaLio.Api.V19
 {

@@ -4,7 +4,6 @@ namespace OblaLio.Api.V19
     using System.Diagnostics.CodeAnalysis;
     using OblaLio.Geometry;
     using OblaLio.AddInLibrary;
-    using OblaLio.AddInLibrary.Internal;
 
     #region Statics
 

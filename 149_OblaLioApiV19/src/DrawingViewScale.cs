@@ -1,9 +1,7 @@
-using OblaLio.ApiImplementation;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using System;
-using OblaLio.ApiHelper;
 
 namespace OblaLio.Api.V19
 {

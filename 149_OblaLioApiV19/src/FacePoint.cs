@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Collections;
-using OblaLio.Symmetry;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V19

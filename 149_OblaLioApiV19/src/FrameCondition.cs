@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using OblaLio.Collections;
-using OblaLio.Graphics;
-using OblaLio.Markup;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V19

@@ -5,8 +5,6 @@ using OblaLio.Collections;
 using OblaLio.Api.V19.Geometry;
 #endif
 
-using OblaLio.ApiImplementation;
-using OblaLio.ApiHelper;
 
 namespace OblaLio.Api.V19
 {

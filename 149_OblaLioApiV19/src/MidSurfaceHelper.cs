@@ -1,5 +1,4 @@
 using OblaLio.Api.V19;
-using OblaLio.Internal.Modeler;
 using ModelerMidSurfaceOffsetType = OblaLio.MidSurfaceOffsetType;
 
 namespace OblaLio.Api.V19

@@ -6,11 +6,6 @@ using OblaLio.Api.V19.Geometry;
 using OblaLio.Api.V20.Scripting;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
-using OblaLio.Graphics.Styles;
-using OblaLio.Message;
-using OblaLio.Selection;
-using OblaLio.Undo;
 using Point = OblaLio.Api.V19.Geometry.Point;
 using Plane = OblaLio.Api.V19.Geometry.Plane;
 

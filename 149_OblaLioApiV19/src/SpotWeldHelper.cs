@@ -5,7 +5,6 @@ using System.Linq;
 
 using OblaLio.Api.V19;
 using OblaLio.Collections;
-using OblaLio.DocumentStructure;
 using OblaLio.Geometry;
 using SCG = OblaLio.Geometry;
 using APIG = OblaLio.Api.V19.Geometry;

@@ -1,5 +1,4 @@
 using System;
-using System.ApplicationModel;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -8,9 +7,6 @@ using OblaLio.Api.V19.Geometry;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
-using OblaLio.Topology;
-using OblaLio.Topology.Entities;
-using OblaLio.UI.Interaction;
 
 namespace OblaLio.Api.V19
 {

@@ -1,4 +1,3 @@
-using System.ApplicationModel;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -7,9 +6,6 @@ using OblaLio.Api.V19.Geometry;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
-using OblaLio.Topology;
-using OblaLio.Topology.Entities;
-using OblaLio.UI.Interaction;
 
 namespace OblaLio.Api.V19
 {

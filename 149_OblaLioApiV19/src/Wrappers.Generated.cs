@@ -1,10 +1,6 @@
 #pragma warning disable 0108
 using OblaLio;
 using OblaLio.Api;
-using OblaLio.Api.Private;
-using OblaLio.Api.Private.Modeler;
-using OblaLio.Api.Private.Geometry;
-using OblaLio.Api.Private.SheetMetal;
 using OblaLio.Api.V19;
 using OblaLio.Api.V19.Modeler;
 using OblaLio.Api.V19.Geometry;

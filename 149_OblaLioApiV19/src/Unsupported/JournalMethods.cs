@@ -1,5 +1,4 @@
 using System.IO;
-using OblaLio.Disk;
 using OblaLio.Journal;
 
 namespace OblaLio.Api.V19.Unsupported

@@ -7,7 +7,6 @@ using OblaLio.SessionCore;
 using OblaLio.Api.V19.Modeler;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Annotations;
-using OblaLio.Appearance;
 
 namespace OblaLio.Api.V19.Unsupported.CurveGroups
 {

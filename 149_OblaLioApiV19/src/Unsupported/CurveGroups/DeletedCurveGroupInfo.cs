@@ -4,7 +4,6 @@ using OblaLio.Geometry;
 using OblaLio.Api.V19.Modeler;
 using System.Collections.Generic;
 using OblaLio.Api.V19.Geometry;
-using OblaLio.Appearance;
 
 namespace OblaLio.Api.V19.Unsupported.CurveGroups
 {

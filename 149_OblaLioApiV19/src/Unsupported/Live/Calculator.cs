@@ -8,7 +8,6 @@ namespace OblaLio.Api.V19.Unsupported.Live
     using OblaLio.Api.V19.Modeler;
     using SpecialResultsFoundation.Commands;
     using SpecialResultsFoundation.Commands.Calculators;
-    using SpecialResultsFoundation.Serialization;
 
     using Point = OblaLio.Api.V19.Geometry.Point;
     using OblaLio.Api.V19.Geometry;

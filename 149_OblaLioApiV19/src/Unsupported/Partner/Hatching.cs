@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using OblaLio.Api.V19.Extensibility;
-using OblaLio.Appearance;
 using OblaLio.Api.V19.Geometry;
 
 namespace OblaLio.Api.V19.Unsupported.Partner
