@@ -241,7 +241,7 @@ namespace OblaLio.Api.V19
           delegate
           {
             IHasVisualOverride hasVisualOverride = (IHasVisualOverride)DocObject.Unwrap("context", (DocObject)context);
-            OblaLio.LineStyle style = AppearanceHelper.GetLineStyle(this.Subject, hasVisualOverride);
+            OblaLio.ILineStyle style = AppearanceHelper.GetLineStyle(this.Subject, hasVisualOverride);
             // Turns the host line style into the public LineStyle type so that callers never see
             // the host enum.
             return DesignCurve.GetExternalLineStyle(style);
