@@ -1,4 +1,5 @@
 using OblaLio.UserInterface;
+using OblaLio.Api.V19.Internal;
 using System.Windows.Forms;
 
 namespace OblaLio.Api.V19
@@ -7,7 +8,7 @@ namespace OblaLio.Api.V19
     /// Host-side options page adapter; the host's control arguments are ignored and the page uses
     /// its own stored control.
     /// </summary>
-    internal class CustomOptionsPageForwarder : OblaLio.UserInterface.ICustomOptionsPage
+    internal class CustomOptionsPageForwarder : OblaLio.ICustomOptionsPage
     {
         readonly OptionsPage page;
 

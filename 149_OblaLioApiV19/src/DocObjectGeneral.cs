@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using OblaLio.DataModel;
 using OblaLio.Drawing;
-using OblaLio.JournalSchema;
 
 namespace OblaLio.Api.V19
 {
@@ -229,7 +227,7 @@ namespace OblaLio.Api.V19
             {
                 // Each path entry is downcast to ITransformInstance before wrapping; the list is
                 // ordered by the occurrence path.
-                return Result<IList<Instance>>(Access.Read, UseThread.Any, delegate { return Instance.Wrap(OblaLio.Collections.ListHelper.DownCast<IInstance,ITransformInstance>(Occurrence.GetPathToMaster(Subject))); });
+                return Result<IList<Instance>>(Access.Read, UseThread.Any, delegate { return Instance.Wrap(OblaLio.Collections.ListHelper.DownCast<OblaLio.IInstance,ITransformInstance>(Occurrence.GetPathToMaster(Subject))); });
             }
         }
 

@@ -468,7 +468,7 @@ namespace OblaLio.Api.V19 {
                             if ((view.TryGetOuterSection(out crossSection) == false)) {
                                 return null;
                             }
-                            OblaLio.Modeler.IPlanarCrossSection planarCrossSection = crossSection as OblaLio.Modeler.IPlanarCrossSection;
+                            OblaLio.IPlanarCrossSection planarCrossSection = crossSection as OblaLio.IPlanarCrossSection;
                             DerivedPlane sectionPlane = null;
                             if ((planarCrossSection != null)) {
                                 OblaLio.Modeler.IDerivedPlanarGeometry derivation = planarCrossSection.SectionPlaneDerivation;
@@ -544,7 +544,7 @@ namespace OblaLio.Api.V19 {
         public LayoutGrid LayoutGrid {
             get {
                 return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate() {
-                            OblaLio.UserInterface.ICarGridPresentation carGridPresentation;
+                            OblaLio.ICarGridPresentation carGridPresentation;
                             if ((OblaLio.UserInterface.CarGridHelper.TryGetCarGridPresentation(this.Subject, out carGridPresentation) == false)) {
                                 return null;
                             }

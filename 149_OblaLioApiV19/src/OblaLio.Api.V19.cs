@@ -4,18 +4,15 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Linq;
 using OblaLio.Geometry;
-using OblaLio.Framework;
 using Color=System.Windows.Media.Color;
 using ColorConverter=System.Windows.Media.ColorConverter;
 using Matrix=OblaLio.Geometry.Matrix;
 using Point=OblaLio.Geometry.Point3D;
 using Vector=OblaLio.Geometry.Vector;
 using OblaLio.SheetMetal;
-using OblaLio.Analysis;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Api.V20.Scripting;
 using OblaLio.Api.V19.Extensibility;
-using Error=OblaLio.Api.V19.Extensibility.Error;
 using Encoding=System.Text.Encoding;
 namespace OblaLio.Api.V19
 {

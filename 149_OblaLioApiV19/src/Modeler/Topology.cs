@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using OblaLio.Api.V19.Geometry;
-using OblaLio.Api.V19.Geometry.Evaluation;
 using OblaLio.Collections;
 using OblaLio.Modeler;
 
@@ -84,7 +83,7 @@ namespace OblaLio.Api.V19.Modeler
     }
 
     [SuppressMessage("Microsoft.Design", "CA1034:NestedTypesShouldNotBeVisible")]
-    [WrapperCreator(typeof(ITopology))]
+    [Extension(typeof(ITopology))]
     internal class Creator : WrapperCreator<object, Base>
     {
       public override Base CreateWrapper(object subject)
@@ -250,7 +249,7 @@ namespace OblaLio.Api.V19.Modeler
     }
     
     [SuppressMessage("Microsoft.Design", "CA1034:NestedTypesShouldNotBeVisible")]
-    [WrapperCreator(typeof(IVertex))]
+    [Extension(typeof(IVertex))]
     internal class Creator : WrapperCreator<object, Base>
     {
       public override Base CreateWrapper(object subject)
