@@ -101,7 +101,7 @@ namespace OblaLio.UserInterface
                     {
                         viewHandler.MouseUp(null);
                         viewHandler = null;
-                        UpdateScene(UpdateSceneType.RedrawMsc, selection: false, update: false);
+                        UpdateScene(UpdateSceneType.RedrawMsc, false, false);
                     }
                     oldTouchState = newTouchState;
                 }
@@ -356,7 +356,7 @@ namespace OblaLio.UserInterface
                     {
                         ModifierKeyHelper.SetAlt(alt: false);
                         secondarySelection = false;
-                        UpdateScene(UpdateSceneType.RedrawMsc, selection: false, update: false);
+                        UpdateScene(UpdateSceneType.RedrawMsc, false, false);
                     }
                 }
                 else if (oldTouchState == TouchState.Menu || oldTouchState == TouchState.Menu2)

@@ -481,7 +481,7 @@ namespace OblaLio.UserInterface
 			customRendererAfterSelection = customRenderer;
 		}
 
-		public void UpdateScene(UpdateSceneType updateSceneType, bool clearRenderList, bool now)
+		public void UpdateScene(UpdateSceneType updateSceneType, bool clearRenderList = false, bool now = false)
 		{
 			while (true)
 			{

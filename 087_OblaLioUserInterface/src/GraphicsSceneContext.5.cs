@@ -26,7 +26,7 @@ namespace OblaLio.UserInterface
         #region Graphics Device
         //================================================================
 
-        public static void UpdateAllScenes(UpdateSceneType updateSceneType, bool clearRenderList, bool now)
+        public static void UpdateAllScenes(UpdateSceneType updateSceneType, bool clearRenderList, bool now = false)
         {
             foreach (GraphicsScene scene in graphicsScenes.Values)
             {

@@ -113,7 +113,7 @@ namespace OblaLio.UserInterface
                         // The scene box is invalidated because the cage display can change the
                         // displayed extents.
                         scene.InvalidateSceneBox();
-                        scene.UpdateScene(UpdateSceneType.RedrawAll, force: false);
+                        scene.UpdateScene(UpdateSceneType.RedrawAll, false);
                     }
                 }
             }

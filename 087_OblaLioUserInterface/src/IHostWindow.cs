@@ -130,7 +130,7 @@ namespace OblaLio.UserInterface
     /// The clearRenderList flag discards cached render data so it is rebuilt rather than reused,
     /// and now asks for the update at once rather than later.
     /// </summary>
-    void UpdateScenes( UpdateSceneType updateSceneType, bool clearRenderList, bool now );
+    void UpdateScenes( UpdateSceneType updateSceneType, bool clearRenderList = false, bool now = false );
     bool PreferShadedEnhanced { get; }
     bool IsShadedEnhanced { get; }
 

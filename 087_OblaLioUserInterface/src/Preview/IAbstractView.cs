@@ -39,7 +39,11 @@ namespace Preview
         /// <summary>
         /// Bit 10 keeps this flag clear of the low redraw values so the two can be combined.
         /// </summary>
-        UpdateBoundBox = 1 << 10
+        UpdateBoundBox = 1 << 10,
+        /// <summary>
+        /// Every bit above the two that hold the plain choices 0 to 3; masked off, the choice remains.
+        /// </summary>
+        PriorityMask = ~RedrawPending
     }
 }
 namespace OblaLio
