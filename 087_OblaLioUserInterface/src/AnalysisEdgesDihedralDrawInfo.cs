@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Tessellation;
 using OblaLio.UserInterface;
 
 namespace OblaLio.UserInterface

@@ -1,6 +1,5 @@
 using System.Drawing;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using OblaLio.Modeler;
 
 namespace OblaLio.UserInterface

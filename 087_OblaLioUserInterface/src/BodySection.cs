@@ -80,6 +80,34 @@ namespace OblaLio.UserInterface
         private ObjectId lastUpdateStateOfAllDocuments;
 
         /// <summary>
+        /// The section of the body's master by the plane. The master plane in knownMasterSectionPlane
+        /// is reused while the body's transform from its master is knownTransFromMaster; otherwise both
+        /// are filled in for the next call.
+        /// </summary>
+        public BodySection(IPlane sectionPlane, INominalBody nomBody, ICrossSection xsec, ref Matrix knownTransFromMaster, ref IPlane knownMasterSectionPlane, IHatchSettings settings, int tessellationQuality)
+        {
+            this.xsec = xsec;
+            compositeXsec = xsec as ICompositeCrossSection;
+            publishedCompositeXsec = xsec as IPublishedCompositeCrossSectionBase;
+            isComposite = compositeXsec != null;
+            isPublished = publishedCompositeXsec != null;
+            this.nomBody = nomBody;
+            hatchSettings = settings;
+            hatchCoincidentFaces = settings != null && settings.HatchCoincidentFaces;
+            this.tessellationQuality = tessellationQuality;
+
+            INominalBodyMaster master = nomBody.GetMaster(out transFromMaster);
+            if (knownMasterSectionPlane == null || knownTransFromMaster != transFromMaster)
+            {
+                knownTransFromMaster = transFromMaster;
+                knownMasterSectionPlane = transFromMaster.IsIdentity ? sectionPlane : sectionPlane.CreateTransformedCopy(transFromMaster.Inverse);
+            }
+            nomBodyMasterChangeState = master.Definition.ChangeState;
+            section = SectionManager.DemandPlanarSection(master, knownMasterSectionPlane, true);
+            renderingCache = new CurveRenderingDictionary(tessellationQuality, transFromMaster);
+        }
+
+        /// <summary>
         /// Check to see if we need to recalculate the hatching because the cross-section has changed
         /// </summary>
         private void CheckUpdate()

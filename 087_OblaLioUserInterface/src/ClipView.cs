@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using OblaLio.UserInterface.CommandHandlers;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 

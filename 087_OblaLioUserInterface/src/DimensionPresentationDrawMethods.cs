@@ -1,6 +1,5 @@
 using DxWrapper;
 using DxWrapper.Generic;
-using Session;
 using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Geometry;

@@ -3,7 +3,7 @@ namespace OblaLio.UserInterface
     internal struct EdgeInfoTmp
     {
         internal int modelerEdge;
-        internal OblaLio.UserInterface.FaceInfo faceInfo;
+        internal OblaLio.FaceInfo faceInfo;
         internal int faceEdgeTableIndex;
         internal OblaLio.EdgeByType type;
 

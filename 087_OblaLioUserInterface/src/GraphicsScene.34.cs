@@ -2,18 +2,9 @@ namespace OblaLio.UserInterface
 {
     using DxWrapper;
     using OblaLio;
-    using OblaLio.CustomModel;
-    using OblaLio.CustomModel.TypeHandlers;
-    using OblaLio.DirectModelXml;
-    using OblaLio.Drawing.Gltf;
-    using OblaLio.ECAD;
     using OblaLio.Geometry;
-    using OblaLio.Mathematics;
     using OblaLio.Modeler;
     using OblaLio.Sketch;
-    using OblaLio.UserInterface.BinExchange;
-    using OblaLio.UserInterface.View3DControl;
-    using OblaLio.VisualEffects;
     using System;
     using System.Collections.Generic;
     using System.Diagnostics.CodeAnalysis;

@@ -15,6 +15,14 @@ namespace OblaLio.UserInterface
             readonly UInt64 startPosCode;
             readonly UInt64 endPosCode;
 
+            public InterSegment(Geometry.Point3D start, Geometry.Point3D end, UInt64 startPosCode, UInt64 endPosCode)
+            {
+                this.start = start;
+                this.end = end;
+                this.startPosCode = startPosCode;
+                this.endPosCode = endPosCode;
+            }
+
             public UInt64 StartPosCode { get { return startPosCode; } }
             public UInt64 EndPosCode { get { return endPosCode; } }
             public Geometry.Point3D Start { get { return start; } }

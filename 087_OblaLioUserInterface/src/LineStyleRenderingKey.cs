@@ -85,6 +85,14 @@ namespace OblaLio.UserInterface
             private readonly double defaultThinWeight;
             private readonly double defaultTrimBack;
 
+            private DetailSettingsKey(double defaultMediumWeight, double defaultThickWeight, double defaultThinWeight, double defaultTrimBack)
+            {
+                this.defaultMediumWeight = defaultMediumWeight;
+                this.defaultThickWeight = defaultThickWeight;
+                this.defaultThinWeight = defaultThinWeight;
+                this.defaultTrimBack = defaultTrimBack;
+            }
+
             public double DefaultThickWeight
             {
                 get { return this.defaultThickWeight; }

@@ -26,5 +26,15 @@ namespace OblaLio.UserInterface
         public readonly bool ShowMatchControls;
 
         public readonly bool ShowSuppressedEdges;
+
+        public MelmedexMeshControlVisibility(bool showEdgeControls, bool showFaceControls, bool showFaceStyleControls, bool showBoundaryLayersControls, bool showMatchControls, bool showSuppressedEdges)
+        {
+            ShowEdgeControls = showEdgeControls;
+            ShowFaceControls = showFaceControls;
+            ShowFaceStyleControls = showFaceStyleControls;
+            ShowBoundaryLayersControls = showBoundaryLayersControls;
+            ShowMatchControls = showMatchControls;
+            ShowSuppressedEdges = showSuppressedEdges;
+        }
     }
 }

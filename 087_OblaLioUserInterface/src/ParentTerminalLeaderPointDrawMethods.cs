@@ -1,6 +1,5 @@
 using OblaLio.Annotations;
 using OblaLio.Geometry;
-using DrawSurface = OblaLio.UserInterface.IDrawSurface;
 
 namespace OblaLio.UserInterface
 {

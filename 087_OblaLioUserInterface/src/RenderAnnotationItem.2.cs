@@ -8,7 +8,6 @@ namespace OblaLio.UserInterface
     using OblaLio.Annotations;
     using OblaLio.Collections;
     using OblaLio.Geometry;
-    using OblaLio.Stacks;
 
     /// <summary>
     /// Base for the drawable wrappers around one annotation. Subclasses draw and hit-test it;

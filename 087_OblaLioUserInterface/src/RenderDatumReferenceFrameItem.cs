@@ -105,8 +105,8 @@ namespace OblaLio.UserInterface
 							{
 								selectionHitList.Add(selectionHit);
 							}
-							IDatumReferenceFrameAxisArrowHandle[] children = masterFrame.GetChildren<IDatumReferenceFrameAxisArrowHandle>();
-							for (int j = 0; j < children.Length; j++)
+							IList<IDatumReferenceFrameAxisArrowHandle> children = masterFrame.GetChildren<IDatumReferenceFrameAxisArrowHandle>();
+							for (int j = 0; j < children.Count; j++)
 							{
 								IDatumReferenceFrameAxisArrowHandle datumReferenceFrameAxisArrowHandle = children[j];
 								if (handleDrawMethods == null)

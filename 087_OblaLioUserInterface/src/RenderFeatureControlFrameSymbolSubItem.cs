@@ -10,7 +10,6 @@ using DX = DxWrapper;
 using Gx = DxWrapper.Gx;
 using OblaLio.Geometry;
 using SraGeometry = OblaLio.Geometry;
-using OblaLio.UserInterface.Settings;
 #endregion
 
 namespace OblaLio.UserInterface

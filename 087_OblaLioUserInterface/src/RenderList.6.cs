@@ -3,7 +3,6 @@ using OblaLio.UserInterface;
 using System;
 using System.Runtime.CompilerServices;
 using OblaLio.Geometry;
-using OblaLio.Rendering;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -339,7 +339,7 @@ namespace OblaLio.UserInterface
 		/// <summary>
 		/// Gets the list of datum reference frame render items for the current part.
 		/// </summary>
-		public IEnumerable<RenderDatumReferenceFrameItem> DatumReferenceFrames
+		public RenderDatumReferenceFrameItem[] DatumReferenceFrames
 		{
 			[DebuggerStepThrough]
 			get { return datumReferenceFrames ?? Collections.EmptyArray<RenderDatumReferenceFrameItem>.Default; }
@@ -348,7 +348,7 @@ namespace OblaLio.UserInterface
 		/// <summary>
 		/// Gets the list of feature items for the current part.
 		/// </summary>
-		public IEnumerable<RenderFeatureItem> Features
+		public RenderFeatureItem[] Features
 		{
 			[DebuggerStepThrough]
 			get { return features ?? Collections.EmptyArray<RenderFeatureItem>.Default; }

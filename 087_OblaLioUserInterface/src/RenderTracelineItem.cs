@@ -107,8 +107,8 @@ namespace OblaLio.UserInterface
 							{
 								selectionHitList.Add(selectionHit);
 							}
-							ITracelineHandle[] children = traceline.GetChildren<ITracelineHandle>();
-							for (int j = 0; j < children.Length; j++)
+							IList<ITracelineHandle> children = traceline.GetChildren<ITracelineHandle>();
+							for (int j = 0; j < children.Count; j++)
 							{
 								ITracelineHandle tracelineHandle = children[j];
 								if (handleDrawMethods == null)

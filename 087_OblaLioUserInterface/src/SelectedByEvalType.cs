@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using OblaLio.Api.V20.Extensibility;
-using OblaLio.Nom;
 using OblaLio.Nominal;
 
 namespace OblaLio.UserInterface

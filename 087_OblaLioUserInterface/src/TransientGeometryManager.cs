@@ -479,7 +479,7 @@ namespace OblaLio.UserInterface
 					{
 						ISurface surface = plane ?? nominalFace.ModelerFace.Surface;
 						ISurface surface2 = plane2 ?? nominalFace2.ModelerFace.Surface;
-						ITrimmedCurve[] array = FaceHelper.IntersectSurfaces(surface, surface2);
+						ICollection<ITrimmedCurve> array = FaceHelper.IntersectSurfaces(surface, surface2);
 						foreach (ITrimmedCurve item in array)
 						{
 							collection.Add(item);
@@ -704,7 +704,7 @@ namespace OblaLio.UserInterface
 			{
 				// The segments are intersected as whole curves, so intersections beyond their ends
 				// are also offered.
-				ICurveCurveIntPoint[] array2 = TrimHelper.IntersectCurves(TrimmedCurve.Create(curve3.Curve),
+				ICollection<ICurveCurveIntPoint> array2 = TrimHelper.IntersectCurves(TrimmedCurve.Create(curve3.Curve),
 																			TrimmedCurve.Create(curve4.Curve));
 				foreach (ICurveCurveIntPoint curveCurveIntPoint in array2)
 				{

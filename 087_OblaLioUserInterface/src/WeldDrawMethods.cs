@@ -1,6 +1,5 @@
 using OblaLio;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using Color = System.Drawing.Color;
 
 namespace OblaLio.UserInterface
