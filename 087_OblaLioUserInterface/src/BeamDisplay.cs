@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
+using Box = OblaLio.Geometry.Box;
 using OblaLio.Modeler;
 using OblaLio.Rasterizer;
 using OblaLio;

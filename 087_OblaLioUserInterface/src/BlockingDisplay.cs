@@ -4,6 +4,8 @@ using OblaLio;
 using OblaLio.Geometry;
 using Color = System.Drawing.Color;
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
+using Box = OblaLio.Geometry.Box;
 using CustomVertex = DxWrapper.CustomVertex;
 using OblaLio.BlockModeler;
 

@@ -8,6 +8,7 @@ using OblaLio.Graphics.Viewport;
 using OblaLio.Modeler;
 using OblaLio.VisualStyles;
 using DxWrapper;
+using Box = OblaLio.Geometry.Box;
 using OblaLio.Reports;
 using OblaLio.Telemetry;
 using OblaLio.SheetMetal;

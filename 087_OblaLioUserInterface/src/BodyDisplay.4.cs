@@ -1,6 +1,8 @@
 namespace OblaLio.UserInterface
 {
 	using DxWrapper;
+	using Matrix = OblaLio.Geometry.Matrix;
+	using Box = OblaLio.Geometry.Box;
 	using Geometry;
 	using Modeler;
 	using System;

@@ -6,6 +6,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
+using Box = OblaLio.Geometry.Box;
 using OblaLio.Annotation;
 using OblaLio.Basics;
 using OblaLio.Collections;

@@ -10,6 +10,8 @@ using System.Windows.Forms;
 using OblaLio.Geometry;
 using OblaLio.Win32;
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
+using Box = OblaLio.Geometry.Box;
 using OblaLio.Modeler;
 using OblaLio.SheetMetal;
 using OblaLio.Collections;

@@ -4,6 +4,8 @@ namespace OblaLio.UserInterface
 	using System.Collections.Generic;
 	using System.Linq;
 	using DxWrapper;
+	using Matrix = OblaLio.Geometry.Matrix;
+	using Box = OblaLio.Geometry.Box;
 	using OblaLio.Collections;
 	using OblaLio.Geometry;
 	using OblaLio.Modeler;

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using OblaLio.Geometry;
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
+using Box = OblaLio.Geometry.Box;
 using System.Drawing;
 
 namespace OblaLio.UserInterface

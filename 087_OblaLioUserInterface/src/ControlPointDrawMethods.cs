@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
+using Box = OblaLio.Geometry.Box;
 using OblaLio.Geometry;
 using OblaLio.Sketch;
 using Point3D = OblaLio.Geometry.Point3D;

@@ -4,6 +4,7 @@ namespace OblaLio.UserInterface
     using global::System.Collections.Generic;
     using global::System.Drawing;
     using global::DxWrapper;
+    using Matrix = global::OblaLio.Geometry.Matrix;
     using global::OblaLio.Geometry;
     using global::OblaLio;
 
@@ -183,7 +184,7 @@ namespace OblaLio.UserInterface
 
         public static CustomVertex.PositionColored ToPositionColored(Point3D point, Color color)
         {
-            return new CustomVertex.PositionColored((float)point.X, (float)point.Y, (float)point.Z, color);
+            return new CustomVertex.PositionColored((float)point.X, (float)point.Y, (float)point.Z, color.ToArgb());
         }
 
         public static CustomVertex.PositionColored ToPositionColored(Point3D point, int argb)

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
+using Box = OblaLio.Geometry.Box;
 using static DxWrapper.CustomVertex;
 using OblaLio;
 using OblaLio.Geometry;

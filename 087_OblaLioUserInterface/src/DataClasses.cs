@@ -3,6 +3,7 @@ using System;
 using System.Drawing;
 using OblaLio.Modeler;
 using DxWrapper;
+using Box = OblaLio.Geometry.Box;
 using System.Runtime.InteropServices;
 using System.Diagnostics.CodeAnalysis;
 using OblaLio.Numeric;

@@ -3,6 +3,7 @@ using System.Drawing.Drawing2D;
 using System.Linq.Expressions;
 using System.Windows;
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
 using DxWrapper.Graphics;
 using OblaLio;
 using OblaLio.Geometry;

@@ -7,6 +7,7 @@ using OblaLio.Geometry;
 using OblaLio.Graphics;
 using OblaLio.Visualize;
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
 using Color = System.Drawing.Color;
 
 namespace OblaLio.UserInterface

@@ -7,6 +7,7 @@ namespace OblaLio.UserInterface
 
 	using OblaLio;
 	using DxWrapper;
+	using Matrix = OblaLio.Geometry.Matrix;
 	using OblaLio.Geometry;
 
     public abstract unsafe partial class GraphicsScene : ISpinnable, IHasVisualOverrideProvider, IGraphics, IHasCursorRay, ICustomSelection, WpfInterop, INotifyDisposed, IDisposable

@@ -9,6 +9,7 @@ namespace OblaLio.UserInterface
     using System.Windows.Forms;
 
     using DxWrapper;
+    using Matrix = OblaLio.Geometry.Matrix;
 
     public abstract partial class GraphicsScene : ISpinnable, IHasVisualOverrideProvider, IGraphics, IHasCursorRay, ICustomSelection, WpfInterop, INotifyDisposed, IDisposable
     {

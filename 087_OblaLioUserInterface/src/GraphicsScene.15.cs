@@ -8,6 +8,7 @@ using BriveVik.AncDotNetUtil;
 using OblaLio.Modeler;
 using Melmedex.Customization.Core.Gui.InteractionController;
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
 using OblaLio.BlockModeler;
 using OblaLio.Api.V21.Extensibility;
 using OblaLio.Api.V21.Geometry;

@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Interop;
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
 using OblaLio;
 using OblaLio.Collections;
 using OblaLio.Drawing;

@@ -4,6 +4,7 @@ using OblaLio.Geometry;
 using System.Drawing;
 using OblaLio.Collections;
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
 using System.Drawing.Imaging;
 using System.Diagnostics;
 

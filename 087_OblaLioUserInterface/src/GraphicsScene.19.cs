@@ -6,6 +6,7 @@ using System.Runtime.CompilerServices;
 using OblaLio;
 using OblaLio.Geometry;
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
 
 namespace OblaLio.UserInterface
 {

@@ -5,6 +5,7 @@ using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
 
 namespace OblaLio.UserInterface
 {

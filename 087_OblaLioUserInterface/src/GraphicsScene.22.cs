@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
 using OblaLio.Application.Client.Editor;
 using OblaLio.Collections;
 using OblaLio.Commands;

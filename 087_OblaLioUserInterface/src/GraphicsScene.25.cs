@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using OblaLio;
 using OblaLio.Geometry;
 using DxWrapper;
+using Box = OblaLio.Geometry.Box;
 using OblaLio.Modeler;
 using Drawing = System.Drawing;
 using Matrix = OblaLio.Geometry.Matrix;

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Linq;
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
 using OblaLio.Core;
 using OblaLio.Geometry;
 using OblaLio.Scan;

@@ -1,4 +1,5 @@
 using DxWrapper;
+using Box = OblaLio.Geometry.Box;
 using OblaLio.CompiledCommands;
 using OblaLio.DxUtility;
 using OblaLio.Geometry;

@@ -6,6 +6,7 @@ using OblaLio.UserInterface;
 using OblaLio.Drawing;
 using OblaLio;
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
 
 using Point = OblaLio.Geometry.Point3D;
 

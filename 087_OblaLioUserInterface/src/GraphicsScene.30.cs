@@ -1,5 +1,6 @@
 using System;
 using DxWrapper;
+using Box = OblaLio.Geometry.Box;
 using DxWrapper.Generic;
 using OblaLio.Geometry;
 using Color = System.Drawing.Color;

@@ -3,6 +3,7 @@ using System.Drawing;
 using static DxWrapper.CustomVertex;
 using System.Windows.Forms;
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
 using OblaLio.Geometry;
 
 namespace OblaLio.UserInterface

@@ -8,6 +8,8 @@ using OblaLio.Modeler;
 using OblaLio.Sketch;
 using Microsoft.Win32;
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
+using Box = OblaLio.Geometry.Box;
 
 namespace OblaLio.UserInterface
 

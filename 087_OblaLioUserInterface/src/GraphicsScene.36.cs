@@ -8,6 +8,7 @@ using OblaLio.Geometry;
 using OblaLio.Collections;
 
 using DxWrapper;
+using Box = OblaLio.Geometry.Box;
 using static OblaLio.D3DHelper;
 using OblaLio.UserInterface;
 using OblaLio.Win32;

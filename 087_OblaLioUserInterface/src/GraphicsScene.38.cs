@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Forms;
 
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
 using OblaLio.Geometry;
 using OblaLio.InternalHooks;
 using OblaLio.Modeler;

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
 using static DxWrapper.CustomVertex;
 using OblaLio.Geometry;
 namespace OblaLio.UserInterface

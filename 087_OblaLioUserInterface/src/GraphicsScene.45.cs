@@ -1,4 +1,6 @@
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
+using Box = OblaLio.Geometry.Box;
 using OblaLio.Geometry;
 using System;
 using System.Collections.Generic;

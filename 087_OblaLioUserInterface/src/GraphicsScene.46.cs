@@ -1,6 +1,7 @@
 using OblaLio;
 using OblaLio.Geometry;
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using DxWrapper;
+using Box = OblaLio.Geometry.Box;
 using OblaLio;
 using OblaLio.Collections;
 using OblaLio.Geometry;

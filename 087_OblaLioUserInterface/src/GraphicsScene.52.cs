@@ -7,6 +7,7 @@ using System.Drawing;
 using System.Resources;
 using System.Windows.Forms;
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
 using OblaLio;
 using OblaLio.Analysis;
 using OblaLio.Attributes;

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using OblaLio.Geometry;
 using DxWrapper;
+using Box = OblaLio.Geometry.Box;
 using System.Collections.Generic;
 using OblaLio;
 using Color = System.Drawing.Color;

@@ -5,6 +5,8 @@ using OblaLio;
 using OblaLio.Geometry;
 
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
+using Box = OblaLio.Geometry.Box;
 using static DxWrapper.CustomVertex;
 using Line = OblaLio.Geometry.Line;
 

@@ -1,4 +1,5 @@
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
 using OblaLio;
 using OblaLio.Advanced.Sketching;
 using OblaLio.Api.V241.Utilities;

@@ -1,4 +1,5 @@
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
 using OblaLio;
 using OblaLio.Collections;
 using OblaLio.Geometry;

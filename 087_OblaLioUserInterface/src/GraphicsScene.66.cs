@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using OblaLio.Annotations;
 using DxWrapper;
+using Box = OblaLio.Geometry.Box;
 using OblaLio.Geometry;
 using Color = System.Drawing.Color;
 using Matrix = OblaLio.Geometry.Matrix;

@@ -8,6 +8,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
 
 using OblaLio;
 using OblaLio.Analysis;

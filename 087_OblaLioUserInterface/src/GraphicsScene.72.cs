@@ -12,6 +12,7 @@ using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
 using DxVector3 = DxWrapper.Vector3;
 using DxVector4 = DxWrapper.Vector4;
 

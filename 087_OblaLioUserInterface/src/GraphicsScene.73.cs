@@ -1,4 +1,5 @@
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
 using DxWrapper.CustomVersions;
 using OblaLio.Annotations;
 using OblaLio.Bodies;

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
 using OblaLio.Geometry;
 using OblaLio.Properties;
 using OblaLio.Sketch;

@@ -1,6 +1,7 @@
 #pragma warning disable 0108
 
 using DxWrapper;
+using Box = OblaLio.Geometry.Box;
 using OblaLio.Commands;
 using OblaLio.Document;
 using OblaLio.Geometry;

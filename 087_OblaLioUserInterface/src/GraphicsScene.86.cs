@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
 using OblaLio.Api.V231.Input.SelectionFilters;
 using OblaLio.Api.V231.Scene;
 using OblaLio.Application.Core;

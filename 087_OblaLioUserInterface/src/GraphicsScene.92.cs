@@ -7,6 +7,7 @@ using OblaLio.Geometry;
 using OblaLio.Display;
 using OblaLio.Sketch;
 using DxWrapper;
+using Box = OblaLio.Geometry.Box;
 using Matrix = OblaLio.Geometry.Matrix;
 using DevComponents.DotNetBar.Controls;
 

@@ -17,6 +17,7 @@ namespace OblaLio.UserInterface {
 	using OblaLio.Win32;
 
 	using DxWrapper;
+	using Matrix = OblaLio.Geometry.Matrix;
 
 	public abstract partial class GraphicsScene : ISpinnable, IHasVisualOverrideProvider, IGraphics, IHasCursorRay, ICustomSelection, WpfInterop, INotifyDisposed, IDisposable {
 

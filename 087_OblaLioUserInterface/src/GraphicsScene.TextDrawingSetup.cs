@@ -3,6 +3,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
 using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Drawing;

@@ -1,4 +1,6 @@
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
+using Box = OblaLio.Geometry.Box;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;

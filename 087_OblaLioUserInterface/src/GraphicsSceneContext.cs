@@ -323,6 +323,43 @@ namespace OblaLio.UserInterface
       get { return paintInternal; }
     }
 
+    /// <summary>
+    /// The painting flag as a scene sets and clears it around its own off-screen render.
+    /// </summary>
+    internal static bool PaintInternal
+    {
+      get { return paintInternal; }
+      set { paintInternal = value; }
+    }
+
+    /// <summary>
+    /// Marks the scenes as painting until the returned object is disposed.
+    /// </summary>
+    internal static IDisposable BeginPaintInternal()
+    {
+      return new PaintingInternal();
+    }
+
+    /// <summary>
+    /// Set by the meshing integration when it is loaded; the meshing displays are drawn only then.
+    /// </summary>
+    public static bool AmiIntegration { get; set; }
+
+    internal static IndexBuffer BoxIndices
+    {
+      get { return boxIndices; }
+    }
+
+    public static Texture WeldPoint16
+    {
+      get { return weldPoint16; }
+    }
+
+    internal static bool TryGetRefImageDisplay(IRefImage refImage, out RefImageDisplay display)
+    {
+      return refImageToDisplay.TryGetValue(refImage, out display);
+    }
+
     public static OblaLio.Collections.UndoableDictionary<TargetId<PersistentId>, RenderListIncomplete> RenderListsIncomplete
     {
       get { return renderListsIncomplete; }

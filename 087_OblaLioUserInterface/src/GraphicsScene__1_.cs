@@ -12,6 +12,7 @@ namespace OblaLio.UserInterface
   using System.Xml.Serialization;
 
   using DxWrapper;
+  using Matrix = OblaLio.Geometry.Matrix;
   using OblaLio.Geometry;
 
   /// <summary>

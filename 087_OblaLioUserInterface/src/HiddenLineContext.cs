@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
 using DxWrapper;
+using Box = OblaLio.Geometry.Box;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;

@@ -1,4 +1,5 @@
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
 using OblaLio.Annotations;
 using OblaLio.Geometry;
 using System.Collections.Generic;

@@ -5,6 +5,8 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
+using Box = OblaLio.Geometry.Box;
 
 namespace OblaLio.UserInterface
 {

@@ -4,6 +4,7 @@ using System.Drawing;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
 
 namespace OblaLio.UserInterface
 {

@@ -8,6 +8,7 @@ using OblaLio.Modeler;
 using OblaLio.Numeric;
 using OblaLio.Collections;
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
 
 namespace OblaLio.UserInterface
 {

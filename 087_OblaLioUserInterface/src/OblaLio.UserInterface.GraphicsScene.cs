@@ -12,6 +12,7 @@ using OblaLio;
 using OblaLio.Geometry;
 
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
 
 namespace OblaLio.UserInterface
 {

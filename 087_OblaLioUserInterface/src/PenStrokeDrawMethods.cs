@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
 using Gx;
 using OblaLio.PartCreation;
 using OblaLio.Sketch;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
 using OblaLio;
 using OblaLio.Collections;
 using OblaLio.Geometry;

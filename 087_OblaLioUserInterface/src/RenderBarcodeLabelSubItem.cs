@@ -4,6 +4,7 @@ using OblaLio.Annotations;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
 
 namespace OblaLio.UserInterface
 {

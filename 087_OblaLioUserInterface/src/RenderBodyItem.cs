@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
 
 using OblaLio.Geometry;
 using OblaLio.Modeler;

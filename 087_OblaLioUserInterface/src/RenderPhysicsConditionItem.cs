@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
 

@@ -7,6 +7,8 @@ using Microsoft.Win32;
 using OblaLio.Geometry;
 using OblaLio.Sketch;
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
+using Box = OblaLio.Geometry.Box;
 
 using Point = System.Drawing.Point;
 using OblaLio.Collections;

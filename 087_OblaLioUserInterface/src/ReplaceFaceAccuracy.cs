@@ -9,6 +9,7 @@ using OblaLio.Tessellation;
 using OblaLio.UserInterface;
 
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
 
 namespace OblaLio.UserInterface
 {

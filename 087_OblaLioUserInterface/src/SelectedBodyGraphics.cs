@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using OblaLio.Geometry;
 using OblaLio.Graphics;
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
 using GxDevice = DxWrapper.Gx.Device;
 
 namespace OblaLio.UserInterface

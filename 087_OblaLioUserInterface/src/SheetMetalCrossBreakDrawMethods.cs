@@ -4,6 +4,7 @@ using OblaLio.Geometry;
 using OblaLio.Collections;
 using Gx;
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
 using OblaLio.SketchWorks;
 
 namespace OblaLio.UserInterface

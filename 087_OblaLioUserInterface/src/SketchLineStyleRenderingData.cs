@@ -1,4 +1,5 @@
 using DxWrapper;
+using Box = OblaLio.Geometry.Box;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Sketch;
