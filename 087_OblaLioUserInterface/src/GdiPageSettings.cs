@@ -26,7 +26,7 @@ namespace OblaLio.UserInterface
         {
             get { return pageSettings.Margins; }
         }
-        public Drawing.RectangleF PrintableArea
+        public System.Drawing.RectangleF PrintableArea
         {
             get { return pageSettings.PrintableArea; }
         }

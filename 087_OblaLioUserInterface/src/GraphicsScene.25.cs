@@ -18,7 +18,7 @@ namespace OblaLio.UserInterface {
     /// direction falls back to the view's Z axis, and the plane is moved along the direction by
     /// infill.Offset.
     /// </summary>
-    public void PreviewInfill(IEvaluation eval, MeshInfillPreview infill, Direction sliceDirection, Drawing.Color sliceColor) {
+    public void PreviewInfill(IEvaluation eval, MeshInfillPreview infill, Direction sliceDirection, System.Drawing.Color sliceColor) {
       Matrix subTransform = null;
       var subHasTransform = eval as ITransformOcc;
       if (subHasTransform != null)
@@ -87,7 +87,7 @@ namespace OblaLio.UserInterface {
       if (clipPlaneCount > 0) {
         var itemToDraw = new RenderBodyItem(null);
         itemToDraw.bodyType = DesignBodyType.Solid;
-        itemToDraw.bodyColor = ColorValue.FromColor(Drawing.Color.Gray);
+        itemToDraw.bodyColor = ColorValue.FromColor(System.Drawing.Color.Gray);
         itemToDraw.actualBodyDisplay = subMeshDisplay as BodyDisplay;
         int currentDepthState = Gx.Device.SetDepthState(Device.DepthState3);
         PreviewMeshInfillInternal(itemToDraw, infill, subTransform, false);
@@ -108,8 +108,8 @@ namespace OblaLio.UserInterface {
 
       //set buffer for preview
       int cpc = this.clipPlaneCount;
-      var nullColor = Drawing.Color.Empty;
-      var lastColor = Drawing.Color.Empty;
+      var nullColor = System.Drawing.Color.Empty;
+      var lastColor = System.Drawing.Color.Empty;
       ClipPlane[] clipPlanes2 = new ClipPlane[this.shaderClipPlane.Length];
 
 
@@ -183,8 +183,8 @@ namespace OblaLio.UserInterface {
           Gx.Device.GetRenderTargetData(etcSurface, osfa);
           using (var buffer = osfa.Lock(null, LockFlags.ReadOnly)) {
             if (buffer.Pitch != 0) {
-              using (var bitmap = new Drawing.Bitmap(w, h, buffer.Pitch, Drawing.Imaging.PixelFormat.Format32bppArgb, buffer.DataBuffer)) {
-                bitmap.Save("c:/000.png", Drawing.Imaging.ImageFormat.Png);
+              using (var bitmap = new System.Drawing.Bitmap(w, h, buffer.Pitch, System.Drawing.Imaging.PixelFormat.Format32bppArgb, buffer.DataBuffer)) {
+                bitmap.Save("c:/000.png", System.Drawing.Imaging.ImageFormat.Png);
               }
             }
             osfa.Unlock();

@@ -6,7 +6,7 @@ namespace OblaLio.UserInterface
 {
 	public abstract partial class GraphicsScene : ISpinnable, IHasVisualOverrideProvider, IGraphics, IHasCursorRay, ICustomSelection, WpfInterop, INotifyDisposed, IDisposable
 	{
-		public Drawing.PointF ZoomLegendLocation => new Drawing.PointF(zoomLegendX, zoomLegendY);
+		public System.Drawing.PointF ZoomLegendLocation => new System.Drawing.PointF(zoomLegendX, zoomLegendY);
 		
 		public void StartMoveZoomLegendDlg()
 		{
@@ -14,7 +14,7 @@ namespace OblaLio.UserInterface
 			zoomLegendStartY = zoomLegendY;
 		}
 		
-		public void MoveZoomLegendDlg(Drawing.Point downPt, Drawing.Point pt)
+		public void MoveZoomLegendDlg(System.Drawing.Point downPt, System.Drawing.Point pt)
 		{
 			// Clear the snap flags first, because the horizontal branch assigns them and the
 			// vertical branch only ORs into them, so any stale vertical flag would otherwise
@@ -58,12 +58,12 @@ namespace OblaLio.UserInterface
 			zoomLegendTextRect = Gx.Device.MeasureString(font, zoomLegendText, flags);
 			// The text is centred horizontally on zoomLegendX and starts one pixel below
 			// zoomLegendY. For example, a 40-pixel-wide text at x = 100 starts at x = 80.
-			zoomLegendTextRect.Location = new Drawing.Point((int)zoomLegendX - zoomLegendTextRect.Width / 2, (int)zoomLegendY + 1);
+			zoomLegendTextRect.Location = new System.Drawing.Point((int)zoomLegendX - zoomLegendTextRect.Width / 2, (int)zoomLegendY + 1);
 
 			UpdateScene(UpdateSceneType.RedrawMsc, false, false);
 		}
 		
-		public void EndMoveZoomLegendDlg(Drawing.Point downPt, Drawing.Point pt)
+		public void EndMoveZoomLegendDlg(System.Drawing.Point downPt, System.Drawing.Point pt)
 		{
 			MoveZoomLegendDlg(downPt, pt);
 
@@ -202,7 +202,7 @@ namespace OblaLio.UserInterface
 
 				EffectHandle prog = Gx.Device.SetProgram(Device.ShaderBodyPhong);
 
-				var color = (cameraScene.FlyThrough ? Drawing.Color.Blue : Drawing.Color.Gray);
+				var color = (cameraScene.FlyThrough ? System.Drawing.Color.Blue : System.Drawing.Color.Gray);
 				SetBodyMaterial(color, FinishStyle.Transparent, CameraFrustumAlpha);
 				Gx.Device.SetMaterial(material);
 					
@@ -304,14 +304,14 @@ namespace OblaLio.UserInterface
 			Gx.Device.BeginThickLine(false, false, false);
 	
 			int clr = 60;
-			var drawColor = Drawing.Color.FromArgb(50, Drawing.Color.Gray);
+			var drawColor = System.Drawing.Color.FromArgb(50, System.Drawing.Color.Gray);
 			
 			// Outlines are drawn twice. The first pass uses DepthState2 and the grey colour. The
 			// second uses DepthState0 and a fainter purple colour. The original depth state is
 			// restored at the end of the method.
 			for (int i = 0; i < 2; i++)
 			{
-				var anColor = Drawing.Color.FromArgb(clr, Drawing.Color.Orange);
+				var anColor = System.Drawing.Color.FromArgb(clr, System.Drawing.Color.Orange);
 
 				// The wider orange line goes down first, so the normal outline is drawn over it
 				// and the focused edges show a highlight border.
@@ -331,10 +331,10 @@ namespace OblaLio.UserInterface
 				Gx.Device.DrawThickLine(pDn, pAn, -3, drawColor);
 				if (showNearPlane)
 				{
-					Gx.Device.DrawThickLine(pAtemp, pBtemp, -3, Drawing.Color.FromArgb(50, Drawing.Color.Red));
-					Gx.Device.DrawThickLine(pBtemp, pCtemp, -3, Drawing.Color.FromArgb(50, Drawing.Color.Red));
-					Gx.Device.DrawThickLine(pCtemp, pDtemp, -3, Drawing.Color.FromArgb(50, Drawing.Color.Red));
-					Gx.Device.DrawThickLine(pDtemp, pAtemp, -3, Drawing.Color.FromArgb(50, Drawing.Color.Red));
+					Gx.Device.DrawThickLine(pAtemp, pBtemp, -3, System.Drawing.Color.FromArgb(50, System.Drawing.Color.Red));
+					Gx.Device.DrawThickLine(pBtemp, pCtemp, -3, System.Drawing.Color.FromArgb(50, System.Drawing.Color.Red));
+					Gx.Device.DrawThickLine(pCtemp, pDtemp, -3, System.Drawing.Color.FromArgb(50, System.Drawing.Color.Red));
+					Gx.Device.DrawThickLine(pDtemp, pAtemp, -3, System.Drawing.Color.FromArgb(50, System.Drawing.Color.Red));
 				}
 				if (cameraScene.IsPerspectiveView)
 				{
@@ -367,7 +367,7 @@ namespace OblaLio.UserInterface
 				// The batch must be flushed before the depth state changes, so that each pass is
 				// drawn with its own state.
 				Gx.Device.FlushThickLine();
-				drawColor = Drawing.Color.FromArgb(20, Drawing.Color.Purple);
+				drawColor = System.Drawing.Color.FromArgb(20, System.Drawing.Color.Purple);
 				Gx.Device.SetDepthState(Device.DepthState0);
 			}
 			
@@ -406,9 +406,9 @@ namespace OblaLio.UserInterface
 				llimit = -3;
 			}
 
-			var lineColor = (cameraScene.FlyThrough ? Drawing.Color.Blue : Drawing.Color.Gray);
+			var lineColor = (cameraScene.FlyThrough ? System.Drawing.Color.Blue : System.Drawing.Color.Gray);
 
-			Gx.Device.DrawThickLine(c, t, llimit, Drawing.Color.FromArgb(acolor, lineColor));
+			Gx.Device.DrawThickLine(c, t, llimit, System.Drawing.Color.FromArgb(acolor, lineColor));
 		
 			Gx.Device.EndThickLine();
 			
@@ -420,7 +420,7 @@ namespace OblaLio.UserInterface
 				Geometry.Direction upDir = iw * cameraScene.CameraUp.Direction;
 				Geometry.Point3D topPoint = c + upDir * pixelSize * 15;
 
-				Gx.Device.DrawThickLine(c, topPoint, -3, Drawing.Color.FromArgb(80, Drawing.Color.Green));
+				Gx.Device.DrawThickLine(c, topPoint, -3, System.Drawing.Color.FromArgb(80, System.Drawing.Color.Green));
 			
 				// The cursor ray runs from the near plane (depth 0) to the far plane (depth 1)
 				// under the saved cursor point.
@@ -432,7 +432,7 @@ namespace OblaLio.UserInterface
 					Geometry.Point3D pV = new Geometry.Point3D(cameraScene.savedCursorRay.CursorPoint.X, cameraScene.savedCursorRay.CursorPoint.Y, 1);
 					cameraScene.Unproject(ref pV);
 
-					Gx.Device.DrawThickLine(pFtemp2, pV, -2, Drawing.Color.FromArgb(80, Drawing.Color.Red));
+					Gx.Device.DrawThickLine(pFtemp2, pV, -2, System.Drawing.Color.FromArgb(80, System.Drawing.Color.Red));
 				}
 			
 				// Closes the thick-line batch for the debug lines before the spheres and circles
@@ -458,11 +458,11 @@ namespace OblaLio.UserInterface
 						// * dir. This assumes the ray direction has unit length.
 						center = bc + Geometry.Vector.Dot(center - bc, cameraScene.savedCursorRay.Ray.Direction) * cameraScene.savedCursorRay.Ray.Direction;
 						double size = GetPixelSize(center);
-						DrawSphere(center, size * 1.5, Drawing.Color.FromArgb(150, Drawing.Color.Green), DepthBuffer.None, false, false, true);
+						DrawSphere(center, size * 1.5, System.Drawing.Color.FromArgb(150, System.Drawing.Color.Green), DepthBuffer.None, false, false, true);
 						center = hostWindow.CurrentHit.ApproximatePoint;
 						center = bc + Geometry.Vector.Dot(center - bc, cameraScene.savedCursorRay.Ray.Direction) * cameraScene.savedCursorRay.Ray.Direction;
 						size = GetPixelSize(center);
-						DrawSphere(center, size * 1.5, Drawing.Color.FromArgb(100, Drawing.Color.Black), DepthBuffer.None, false, false, true);
+						DrawSphere(center, size * 1.5, System.Drawing.Color.FromArgb(100, System.Drawing.Color.Black), DepthBuffer.None, false, false, true);
 		
 						// This ring has the session hit radius in screen pixels, scaled by the
 						// pixel size at the hit. The red ring below uses the radius stored with
@@ -470,7 +470,7 @@ namespace OblaLio.UserInterface
 						double radius = cameraScene.GetPixelSize(center) * Session.HitRadius;
 						Geometry.Circle cirA = new Geometry.Circle(center, (pVsave - pFsavedTemp2).Direction, radius);
 						Geometry.Point3D[] polylineA = cirA.GetPolyline(new Geometry.Interval(0, Math.PI * 2), new Geometry.PolylineAccuracy(Math.PI / 80, 10, 10));
-						DrawLines((new Geometry.Point3D[][] {polylineA}), 0, Drawing.Color.FromArgb(150, Drawing.Color.Green));
+						DrawLines((new Geometry.Point3D[][] {polylineA}), 0, System.Drawing.Color.FromArgb(150, System.Drawing.Color.Green));
 					}
 					else
 					{
@@ -481,7 +481,7 @@ namespace OblaLio.UserInterface
 
 					Geometry.Circle cir = new Geometry.Circle(center, (pVsave - pFsavedTemp2).Direction, savedHitRadius);
 					Geometry.Point3D[] polyline = cir.GetPolyline(new Geometry.Interval(0, Math.PI * 2), new Geometry.PolylineAccuracy(Math.PI / 80, 10, 10));
-					DrawLines((new Geometry.Point3D[][] {polyline}), 0, Drawing.Color.FromArgb(150, Drawing.Color.Red));
+					DrawLines((new Geometry.Point3D[][] {polyline}), 0, System.Drawing.Color.FromArgb(150, System.Drawing.Color.Red));
 				}
 			}
 			
@@ -506,8 +506,8 @@ namespace OblaLio.UserInterface
 				bw = 3;
 			}
 
-			lineColor = cameraScene.FlyThrough ? Drawing.Color.Green : Drawing.Color.Gray;
-			DrawSphere(c, pixelSize * bw.Value, Drawing.Color.FromArgb(180, lineColor), DepthBuffer.PrepassStencilClear, true, false, true);
+			lineColor = cameraScene.FlyThrough ? System.Drawing.Color.Green : System.Drawing.Color.Gray;
+			DrawSphere(c, pixelSize * bw.Value, System.Drawing.Color.FromArgb(180, lineColor), DepthBuffer.PrepassStencilClear, true, false, true);
 			
 			pixelSize = GetPixelSize(t);
 
@@ -529,8 +529,8 @@ namespace OblaLio.UserInterface
 				bw = 3;
 			}
 			
-			lineColor = cameraScene.FlyThrough ? Drawing.Color.Blue : Drawing.Color.Gray;
-			DrawSphere(t, pixelSize * bw.Value, Drawing.Color.FromArgb(180, lineColor), DepthBuffer.PrepassStencilClear, true, false, true);
+			lineColor = cameraScene.FlyThrough ? System.Drawing.Color.Blue : System.Drawing.Color.Gray;
+			DrawSphere(t, pixelSize * bw.Value, System.Drawing.Color.FromArgb(180, lineColor), DepthBuffer.PrepassStencilClear, true, false, true);
 
 			Gx.Device.SetDepthState(startDepthState);
 			Gx.Device.SetBlendState(prevBlend);
@@ -550,9 +550,9 @@ namespace OblaLio.UserInterface
 			int aArgb;
 
 			if (HostWindow.SelectedView == this)
-				aArgb = Drawing.Color.FromArgb(254, 188, 97).ToArgb();
+				aArgb = System.Drawing.Color.FromArgb(254, 188, 97).ToArgb();
 			else
-				aArgb = Drawing.Color.FromArgb(255, 237, 233, 212).ToArgb();
+				aArgb = System.Drawing.Color.FromArgb(255, 237, 233, 212).ToArgb();
 
 			Gx.Device.DynamicSmall.Lock(4, b);
 			var x = 0;
@@ -580,22 +580,22 @@ namespace OblaLio.UserInterface
 
 			Gx.Device.SetProgram(prev);
 	
-			Drawing.Color color;
+			System.Drawing.Color color;
 			
 			if (HostWindow.SelectedView == this)
-				color = Drawing.Color.White;
+				color = System.Drawing.Color.White;
 			else
-				color = Drawing.Color.Gray;
+				color = System.Drawing.Color.Gray;
 	
 			var font = Gx.Device.GetFont(Device.Arial10, DpiScale);
 
 			var sceneNum = SceneIndex.ToString();
 			
-			Drawing.Rectangle bounds = Gx.Device.MeasureString(font, sceneNum, DrawStringFormat.Left);
+			System.Drawing.Rectangle bounds = Gx.Device.MeasureString(font, sceneNum, DrawStringFormat.Left);
 				
 			// Centres the number in the square. For example, an 8 x 14 text gives x = 5 and y =
 			// Height - 16.
-			bounds.Location = new Drawing.Point((width-bounds.Width) / 2, Height - (width + bounds.Height) / 2);
+			bounds.Location = new System.Drawing.Point((width-bounds.Width) / 2, Height - (width + bounds.Height) / 2);
 
 			Gx.Device.DrawString(font, sceneNum, bounds, DrawStringFormat.Left, color);
 			

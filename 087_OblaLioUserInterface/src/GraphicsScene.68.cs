@@ -14,7 +14,6 @@ using OblaLio;
 using OblaLio.Analysis;
 using OblaLio.Api.V20;
 using OblaLio.Controls.DirectInput;
-using OblaLio.Drawing.Annotation;
 using OblaLio.Geometry;
 using OblaLio.Math;
 using OblaLio.Modeler;

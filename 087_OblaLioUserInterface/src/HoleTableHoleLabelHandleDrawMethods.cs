@@ -42,7 +42,7 @@ namespace OblaLio.UserInterface
             IPlane drawPlane = new Plane(frame.Origin, frame.DirX, frame.DirY);
             IHoleTableLabel label = holeTableHoleLabelHandle.Label;
             if (label is object)
-                scene.PrehighlightAnnotationText(holeTable, drawPlane, label.Label, Drawing.Color.FromArgb(40, Drawing.Color.Blue));
+                scene.PrehighlightAnnotationText(holeTable, drawPlane, label.Label, System.Drawing.Color.FromArgb(40, System.Drawing.Color.Blue));
         }
 
         /// <summary>

@@ -19,7 +19,6 @@ using OblaLio.Document.Attributes.PartSettings;
 using System.ComponentModel;
 using OblaLio.DimensionalAnalysis;
 using OblaLio.DirectModeling.Tools;
-using OblaLio.Drawing.Style;
 using OblaLio.SimulationTools;
 using System.Linq;
 

@@ -12,7 +12,6 @@ using OblaLio;
 using OblaLio.Collections;
 using OblaLio.Diagnostics;
 using OblaLio.Drawing;
-using OblaLio.Drawing.Rendering;
 using OblaLio.Geometry;
 using OblaLio.Globalization;
 using OblaLio.Internal;

@@ -8,6 +8,15 @@ namespace OblaLio.PolylineCurveFitter
     {
         public bool fillet;
 
+        /// <summary>
+        /// The circle is fitted at once; it stays null when the points cannot make an arc.
+        /// </summary>
+        public ArcCurveFit(int iStart, int iEnd, IList<Point3D> pnts, double[] polyLengths)
+            : base(iStart, iEnd, pnts, polyLengths)
+        {
+            BuildCurve(pnts, polyLengths);
+        }
+
         public double Radius
         {
             get { return (data.circle == null) ? -1 : data.circle.Radius; }

@@ -16,6 +16,29 @@ namespace OblaLio.PolylineCurveFitter
 
         public ITrimmedCurve iTrimmedCurve;
 
+        /// <summary>
+        /// A fit over points iStart to iEnd, not built yet (iRebuild is left at iStart). Refits are
+        /// spaced from rebuildStartCount points on, doubling each time.
+        /// </summary>
+        protected CurveFit(int iStart, int iEnd, IList<Point3D> pnts, double[] polyLengths)
+        {
+            data = new CurveData();
+            data.iStart = iStart;
+            data.iEnd = iEnd;
+            data.iRebuild = iStart;
+            data.rebuildCount = CurveFitter.rebuildStartCount;
+            data.allFit = true;
+            data.curveLength = getApproxLength(polyLengths);
+        }
+
+        /// <summary>
+        /// Whether this fit may be merged into a spline; arcs and lines decide it for themselves.
+        /// </summary>
+        public virtual bool isSplineSegCandidate(List<CurveFit> fitCurves, int iCur)
+        {
+            return false;
+        }
+
         public abstract void BuildCurve(IList<Point3D> pnts, double[] polyLengths);
 
         public abstract ITrimmedCurve GetCurve(IList<Point3D> pnts);

@@ -92,6 +92,17 @@ namespace OblaLio.PolylineCurveFitter
                 shouldMergeCurves = true;
             }
 
+            /// <summary>
+            /// Works on its own copy of the points, since a closed loop is rotated in place
+            /// (shiftPolyPnts); the tolerances are scaled to the polyline at once.
+            /// </summary>
+            public CurveFitter(IList<Point3D> pnts)
+            {
+                polyPnts = new List<Point3D>(pnts);
+                polyLengths = new double[polyPnts.Count];
+                setScale();
+            }
+
             private void setScale()
             {
                 // Start by setting scaling stuff based on noise;

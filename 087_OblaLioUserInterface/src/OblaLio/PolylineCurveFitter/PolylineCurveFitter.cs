@@ -32,6 +32,28 @@ namespace OblaLio.PolylineCurveFitter
         /// </summary>
         public Vector lineUnitVector;
         public bool lineBuilt;  // if a given line is constructed already
+
+        public CurveData()
+        {
+        }
+
+        /// <summary>
+        /// A copy of other's state, kept so a rebuilt curve can be restored.
+        /// </summary>
+        public CurveData(CurveData other)
+        {
+            circle = other.circle;
+            curveLength = other.curveLength;
+            iStart = other.iStart;
+            iEnd = other.iEnd;
+            iRebuild = other.iRebuild;
+            totalFitError = other.totalFitError;
+            allFit = other.allFit;
+            rebuildCount = other.rebuildCount;
+            lineVector = other.lineVector;
+            lineUnitVector = other.lineUnitVector;
+            lineBuilt = other.lineBuilt;
+        }
     }
 
     /// <summary>
