@@ -10,7 +10,6 @@ using OblaLio;
 using OblaLio.Collections;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
-using OblaLio.Rendering;
 using OblaLio.Tools;
 
 namespace OblaLio.UserInterface
@@ -20,16 +19,10 @@ namespace OblaLio.UserInterface
     /// Abstract viewport scene; the members below hold the paint-select state for meshes, kept in
     /// an offscreen texture with one texel per facet.
     /// </summary>
-    public abstract class GraphicsScene : IDisposable, ISpinnable, IHasVisualOverrideProvider, IGraphics,
+    public abstract partial class GraphicsScene : IDisposable, ISpinnable, IHasVisualOverrideProvider, IGraphics,
         IHasCursorRay, ICustomSelection, WpfInterop, INotifyDisposed
     {
         #region MeshPaintSelection
-
-        private int meshPaintSelectFacetCount = 0;
-        private bool initPaintSelectData = false;
-        private static bool debugSelectFacets = false;
-        private List<Triple<IMesh, MeshDisplay, IMeshPoint>> meshPaintSelectTable = null;
-        private Vector4 meshSelectionBox;
 
         /// <summary>
         /// Paints the brush segment p0 to p1, widened by selectRadius, into the facet texture.
@@ -94,13 +87,13 @@ namespace OblaLio.UserInterface
                                 // too small. A larger existing texture is kept, so its width can
                                 // exceed textWidth. Every pass below therefore reads the width
                                 // back from the texture.
-                                if (this.paintSelectData.Texture == null ||
-                                    this.paintSelectData.Texture.IsDisposed ||
-                                    this.paintSelectData.Texture.Width < textWidth)
+                                if (paintSelectData.Texture == null ||
+                                    paintSelectData.Texture.IsDisposed ||
+                                    paintSelectData.Texture.Width < textWidth)
                                 {
-                                    this.paintSelectData.Delete();
-                                    this.paintSelectData.Texture = Gx.Device.CreateTexture(textWidth, textWidth, 1, Usage.RenderTarget, Format.R16F);
-                                    this.paintSelectData.Surface = this.paintSelectData.Texture.GetSurfaceLevel(0);
+                                    paintSelectData.Delete();
+                                    paintSelectData.Texture = Gx.Device.CreateTexture(textWidth, textWidth, 1, Usage.RenderTarget, Format.R16F);
+                                    paintSelectData.Surface = paintSelectData.Texture.GetSurfaceLevel(0);
                                 }
                                 // A new or resized texture holds undefined data, so force a clear
                                 // on this pass.
@@ -112,7 +105,7 @@ namespace OblaLio.UserInterface
                             this.drawOffScreen = true;
                             if (selectionMethod == PickboxFaceSelectionMethod.FacetRegion2)
                             {
-                                int textWidth = this.paintSelectData.Texture.Width;
+                                int textWidth = paintSelectData.Texture.Width;
                                 Gx.Device.SetRenderTarget(0, paintSelectData.Surface);
                                 // The viewport must match the facet texture so that each facet
                                 // maps to its own texel, not to screen pixels.
@@ -210,7 +203,7 @@ namespace OblaLio.UserInterface
                                 // texel and has no effect on the selection.
                                 if (GraphicsScene.debugSelectFacets)
                                 {
-                                    textWidth = this.paintSelectData.Texture.Width;
+                                    textWidth = paintSelectData.Texture.Width;
                                     var facetData = Gx.Device.CreateOffscreenPlainSurface(
                                         textWidth, textWidth, Format.R16F);
                                     if (facetData != null)
@@ -510,7 +503,7 @@ namespace OblaLio.UserInterface
                                 Gx.Device.SetDepthTarget(null);
 
                                 {
-                                    int textWidth = this.paintSelectData.Texture.Width;
+                                    int textWidth = paintSelectData.Texture.Width;
                                     Gx.Device.SetRenderTarget(0, paintSelectData.Surface);
                                     Gx.Device.Viewport = new Viewport(textWidth, textWidth);
                                     Gx.Device.SetProgram(Device.ShaderBoxTranslate);
@@ -563,7 +556,7 @@ namespace OblaLio.UserInterface
                 // used afterwards.
                 if (GraphicsScene.debugSelectFacets)
                 {
-                    int textWidth = this.paintSelectData.Texture.Width;
+                    int textWidth = paintSelectData.Texture.Width;
                     var facetData = Gx.Device.CreateOffscreenPlainSurface(
                         textWidth, textWidth, Format.R16F);
                     if (facetData != null)
@@ -597,7 +590,7 @@ namespace OblaLio.UserInterface
                 int blend = Gx.Device.SetBlendState(Device.BlendStateDoBlendDoWrite);
                 int depth = Gx.Device.SetDepthState(Device.DepthState2);
 
-                int textureWidth = this.paintSelectData.Texture.Width;
+                int textureWidth = paintSelectData.Texture.Width;
                 var prog = Gx.Device.SetProgram(Device.ShaderPaintSelectMeshPreview);
                 Gx.Device.SetPaintSelectMeshPreviewInfo(textureWidth);
                 var tex = Gx.Device.SetTexture(0, paintSelectData.Texture);
@@ -678,21 +671,5 @@ namespace OblaLio.UserInterface
         }
 
         #endregion
-        private bool drawOffScreen = false;
-        public int Width { get; set; }
-        public int Height { get; set; }
-        public System.Drawing.Size Size { get; set; }
-        public Matrix Transform { get; }
-        private static Surface hitTestZBuffer;
-        private static Surface TmpSurface { get; }
-        private static Texture TmpTexture { get; }
-        /// <summary>
-        /// Shared between all scenes because it is static; each scene resizes it only when its own
-        /// facet count needs a larger texture.
-        /// </summary>
-        private static Rendertarget paintSelectData;
-        private Viewport viewPort;
-        protected abstract IEnumerable<RenderBodyItem> WalkVisibleMeshes(IPart part);
-        private bool paintSelectClearDepth;
     }
 }

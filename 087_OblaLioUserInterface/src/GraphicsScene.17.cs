@@ -11,48 +11,7 @@ using System.Diagnostics;
 namespace OblaLio.UserInterface
 {
     public abstract partial class GraphicsScene : ISpinnable, IHasVisualOverrideProvider, IGraphics, IHasCursorRay, ICustomSelection, WpfInterop, INotifyDisposed, IDisposable {
-        private int meshPaintSelectFacetCount;
-        private bool initPaintSelectData;
         private static bool debugSelectFacets = Environment.GetEnvironmentVariable("DEBUGFACETS") != null;
-        private List<Triple<IMesh, MeshDisplay, IMeshPoint>> meshPaintSelectTable;
-        private Vector4 meshSelectionBox;
-        private bool drawOffScreen;
-        private static Surface hitTestZBuffer;
-        private static Rendertarget paintSelectData;
-        private Viewport viewPort;
-
-        protected abstract IEnumerable<RenderBodyItem> WalkVisibleMeshes(IPart part);
-
-        private bool paintSelectClearDepth;
-
-        private int m_Width;
-        public int Width {
-            get { return m_Width; }
-            set {
-                m_Width = value;
-            }
-        }
-
-        private int m_Height;
-        public int Height {
-            get { return m_Height; }
-            set {
-                m_Height = value;
-            }
-        }
-
-        public Size Size {
-            get { return new Size(Width, Height); }
-            set { Width = value.Width; Height = value.Height; }
-        }
-
-        public Matrix Transform {
-            get {
-                Matrix matrix;
-                GetTransform(out matrix);
-                return matrix;
-            }
-        }
 
         /// <summary>
         /// Selects mesh facets inside the screen rectangle spanned by p0 and p1. The GPU writes one
@@ -724,38 +683,6 @@ namespace OblaLio.UserInterface
                     meshPaintSelectTable = null;
                 }
                 return selection;
-            }
-        }
-
-        /// <summary>
-        /// Hands out the shared scratch colour surface, or a matching substitute when the shared
-        /// one is the hit-test depth buffer itself, so colour and depth are never the same surface.
-        /// </summary>
-        private static Surface TmpSurface {
-            get {
-                Surface zsurface = TwoD.TmpSurface;
-                if(zsurface != hitTestZBuffer) {
-                    return zsurface;
-                }
-                else {
-                    return RenderBuffer.GetMatchColorController(zsurface);
-                }
-            }
-        }
-
-        /// <summary>
-        /// Texture counterpart of TmpSurface. It avoids returning the texture behind
-        /// hitTestZBuffer.
-        /// </summary>
-        private static Texture TmpTexture {
-            get {
-                Texture zblur = TwoD.TmpTexture;
-                if(zblur != (hitTestZBuffer != null ? hitTestZBuffer.Texture : null)) {
-                    return zblur;
-                }
-                else {
-                    return RenderBuffer.GetMatchColorController(zblur);
-                }
             }
         }
     }

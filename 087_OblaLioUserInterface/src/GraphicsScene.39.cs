@@ -656,8 +656,6 @@ namespace OblaLio.UserInterface
       GraphicsDevice.UpdateHighLightShader(this.HighlightColorScheme);
     }
 
-    protected abstract IEnumerable<RenderBodyItem> WalkVisibleMeshes(IPart part);
-
     /// <summary>
     /// Walks all bodies that should be in the scene context in the order that they should be rendered.
     /// </summary>

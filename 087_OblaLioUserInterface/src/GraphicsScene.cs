@@ -102,7 +102,6 @@ namespace OblaLio.UserInterface
     #region Private Fields
     private int meshPaintSelectFacetCount;
     private bool initPaintSelectData;
-    private static bool debugSelectFacets;
 
     /// <summary>
     /// Public static appearance settings used when shared topology is shown. The Alpha values are

@@ -1158,8 +1158,6 @@ namespace OblaLio.UserInterface
     /// </summary>
     private static SubDivDisplayStyle subDivDisplayMode = SubDivDisplayStyle.Facets;
 
-    public static string LoadAmfProgressTracker { get; } = OblaLio.Properties.Resources.LoadAmfProgressTracker;
-
     /// <summary>
     /// Chooses the AMF writer for one render item. With a nominal body it writes the body's actual
     /// display together with its name and effective material; without one it writes the item's own

@@ -33,7 +33,7 @@ namespace OblaLio.UserInterface
     {
       VolumeExtractMeshGraphics.facetCnt = vertices.Length / 9;
       List<VertexBuffer> list = new List<VertexBuffer>();
-      int num1 = GraphicsBuffer.Size / PositionNormalColored.StrideSize;
+      int num1 = OblaLio.D3DHelper.GraphicsBuffer.Size / PositionNormalColored.StrideSize;
       // This rounds the capacity down to whole triangles so a facet is never split across buffers.
       // For example, 1000 vertices become 999.
       int num2 = num1 / 3 * 3;
@@ -50,7 +50,7 @@ namespace OblaLio.UserInterface
         if (dataIndex >= num2)
         {
           VertexBuffer vertexBuffer = Gx.Device.CreateVertexBuffer(dataIndex * PositionNormalColored.StrideSize, Usage.WriteOnly);
-          vertexBuffer.Lock(vertexBuffer.Size, LockFlags.None).Write(GraphicsBuffer, vertexBuffer.Size);
+          vertexBuffer.Lock(vertexBuffer.Size, LockFlags.None).Write(OblaLio.D3DHelper.GraphicsBuffer, vertexBuffer.Size);
           vertexBuffer.Unlock();
           list.Add(vertexBuffer);
           dataIndex = 0;
@@ -68,16 +68,16 @@ namespace OblaLio.UserInterface
         // order. All three vertices share it, which gives flat shading.
         Direction direction = Vector.Cross(point2 - point1, point3 - point1).Direction;
         // The facet index is passed as the colour value of each vertex of that facet.
-        GraphicsBuffer.SetData(dataIndex++, new PositionNormalColored(point1.X, point1.Y, point1.Z, direction.X, direction.Y, direction.Z, index1));
-        GraphicsBuffer.SetData(dataIndex++, new PositionNormalColored(point2.X, point2.Y, point2.Z, direction.X, direction.Y, direction.Z, index1));
-        GraphicsBuffer.SetData(dataIndex++, new PositionNormalColored(point3.X, point3.Y, point3.Z, direction.X, direction.Y, direction.Z, index1));
+        OblaLio.D3DHelper.GraphicsBuffer.SetData(dataIndex++, new PositionNormalColored(point1.X, point1.Y, point1.Z, direction.X, direction.Y, direction.Z, index1));
+        OblaLio.D3DHelper.GraphicsBuffer.SetData(dataIndex++, new PositionNormalColored(point2.X, point2.Y, point2.Z, direction.X, direction.Y, direction.Z, index1));
+        OblaLio.D3DHelper.GraphicsBuffer.SetData(dataIndex++, new PositionNormalColored(point3.X, point3.Y, point3.Z, direction.X, direction.Y, direction.Z, index1));
       }
       // This flushes the last partly filled batch. When the input is empty, no buffer is created
       // and graphics is an empty array.
       if (dataIndex > 0)
       {
         VertexBuffer vertexBuffer = Gx.Device.CreateVertexBuffer(dataIndex * PositionNormalColored.StrideSize, Usage.WriteOnly);
-        vertexBuffer.Lock(vertexBuffer.Size, LockFlags.None).Write(GraphicsBuffer, vertexBuffer.Size);
+        vertexBuffer.Lock(vertexBuffer.Size, LockFlags.None).Write(OblaLio.D3DHelper.GraphicsBuffer, vertexBuffer.Size);
         vertexBuffer.Unlock();
         list.Add(vertexBuffer);
       }
