@@ -8,12 +8,12 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 using DxWrapper;
+using Matrix = OblaLio.Geometry.Matrix;
 
 using OblaLio;
 using OblaLio.Analysis;
 using OblaLio.Api.V20;
 using OblaLio.Controls.DirectInput;
-using OblaLio.Drawing.Annotation;
 using OblaLio.Geometry;
 using OblaLio.Math;
 using OblaLio.Modeler;
