@@ -219,6 +219,35 @@ namespace OblaLio.Api.V23
         }
 
         [DebuggerStepThrough]
+        public static void AngleIsNotZero(string argName, double angle)
+        {
+            // Rejects angles that Accuracy treats as zero, whatever their sign.
+            if (Accuracy.AngleIsZero(angle))
+            {
+                throw AngleIsNotZeroViolation(argName);
+            }
+        }
+
+        static Exception AngleIsNotZeroViolation(string argName)
+        {
+            return new ArgumentException("The angle is zero.", argName);
+        }
+
+        [DebuggerStepThrough]
+        public static void MatrixHasNoScale(string argName, Matrix trans)
+        {
+            if (trans.HasScale)
+            {
+                throw MatrixHasNoScaleViolation(argName);
+            }
+        }
+
+        static Exception MatrixHasNoScaleViolation(string argName)
+        {
+            return new ArgumentException("The matrix has a scale component.", argName);
+        }
+
+        [DebuggerStepThrough]
         public static void MatrixIsProjection(string argName, Matrix trans)
         {
             // Rotation is allowed; any translation or scale rejects the matrix.

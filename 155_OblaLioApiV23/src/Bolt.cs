@@ -323,7 +323,7 @@ namespace OblaLio.Api.V23
             return RemoteObject.Result(
                 RemoteObject.Access.Read,
                 RemoteObject.UseThread.Any,
-                () => OblaLio.ColorHelper.GetColor(Subject, context));
+                () => ColorHelper.GetColor(Subject, context));
         }
         public void SetColor(
             IAppearanceContext context,
@@ -332,7 +332,7 @@ namespace OblaLio.Api.V23
             RemoteObject.Execute(
                 RemoteObject.Access.Write,
                 RemoteObject.UseThread.Any,
-                () => OblaLio.ColorHelper.SetColor(Subject, context, color));
+                () => ColorHelper.SetColor(Subject, context, color));
         }
 
         /// <summary>
@@ -346,14 +346,14 @@ namespace OblaLio.Api.V23
                 return RemoteObject.Result(
                     RemoteObject.Access.Read,
                     RemoteObject.UseThread.Any,
-                    () => OblaLio.NameHelper.GetName(Subject));
+                    () => NameHelper.GetName(Subject));
             }
             set
             {
                 RemoteObject.Execute(
                     RemoteObject.Access.Write,
                     RemoteObject.UseThread.Any,
-                    () => OblaLio.NameHelper.SetName(Subject, value));
+                    () => NameHelper.SetName(Subject, value));
             }
         }
     }

@@ -15,7 +15,7 @@ namespace OblaLio.Api.V23
     /// Represents a curve in the design that is not associated with the geometry in the model.
     /// </summary>
 	[ScriptIntellisenseUsage(UsageFilter.Sandbox)]
-    public class DesignCurve : WireCurve, IDesignCurve
+    public class DesignCurve : WireCurve, IDesignCurve, IHasLayer
     {
         /// <summary>
         /// Wraps a sketch curve of the modeler so add-ins can read and edit it through the public

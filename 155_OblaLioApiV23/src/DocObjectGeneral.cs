@@ -232,7 +232,7 @@ namespace OblaLio.Api.V23
             {
                 // Each path entry is downcast to ITransformInstance before wrapping; the list is
                 // ordered by the occurrence path.
-                return Result<IList<Instance>>(Access.Read, UseThread.Any, delegate { return Instance.Wrap(OblaLio.Collections.ListHelper.DownCast<IInstance,ITransformInstance>(Occurrence.GetPathToMaster(Subject))); });
+                return Result<IList<Instance>>(Access.Read, UseThread.Any, delegate { return Instance.Wrap(OblaLio.Collections.ListHelper.DownCast<OblaLio.IInstance,ITransformInstance>(Occurrence.GetPathToMaster(Subject))); });
             }
         }
 

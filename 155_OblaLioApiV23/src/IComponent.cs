@@ -6,6 +6,12 @@ namespace OblaLio.Api.V23
     [ScriptFoundation.Source.ScriptIntellisenseUsage(ScriptFoundation.Source.UsageFilter.INCLUDE)]
     public interface IComponent : IInstance, IDocObject, IKeepAliveObject, IHasDocument, IDeletable, ITransformable
     {
+        Moniker<IComponent> Moniker { get; }
+        Component Master { get; }
+        IComponent Original { get; }
+        IComponent GetOccurrence(System.Collections.Generic.IList<Instance> pathToMaster);
+        IComponent GetOccurrence(Instance instance);
+        IComponent GetOccurrence(IDocObject companionOcc);
         IPart Parent { get; }
         new IPart Content { get; }
         System.Collections.Generic.ICollection<IComponent> Components { get; }

@@ -3,7 +3,7 @@ namespace OblaLio.Api.V23
     /// <summary>
     /// A datum line occurrence in a part.
     /// </summary>
-    public interface IDatumLine : IDocObject, IKeepAliveObject, IHasDocument, IDeletable, ITransformable
+    public interface IDatumLine : OblaLio.Api.V23.Geometry.IHasCurveShape<OblaLio.Api.V23.Geometry.Line>, OblaLio.Api.V23.Geometry.IHasCurveShape, IHasShape, IDocObject, IKeepAliveObject, IHasDocument, IDeletable, ITransformable
     {
         IPart Parent { get; }
     }

@@ -6,5 +6,6 @@ namespace OblaLio.Api.V23
     public interface IDatumPoint : IDocObject, IKeepAliveObject, IHasDocument, IDeletable, ITransformable
     {
         IPart Parent { get; }
+        OblaLio.Api.V23.Geometry.Point Position { get; }
     }
 }

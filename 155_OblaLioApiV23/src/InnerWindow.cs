@@ -607,7 +607,7 @@ namespace OblaLio.Api.V23
 				Task set =
 					delegate {
 						IInteractionWindow window = Subject;
-						ILayer layer = Layer.Unwrap("value", value);
+						OblaLio.ILayer layer = Layer.Unwrap("value", value);
 						if ((window.Object.Context != layer.Context)) {
 							throw new ArgumentException("The layer belongs to the wrong document.");
 						}

@@ -28,6 +28,12 @@ namespace OblaLio.Api.V23.Geometry
             return wrapper.subject ?? OblaLio.Geometry.Matrix.Identity;
         }
 
+        /// <summary>The inverse transformation.</summary>
+        public Matrix Inverse
+        {
+            get { return Wrap(Unwrap("this", this).Inverse); }
+        }
+
         /// <summary>A translation by the given vector.</summary>
         public static Matrix CreateTranslation(Vector translation)
         {

@@ -4,12 +4,13 @@ namespace OblaLio.Api.V23.Geometry
 {
     /// <summary>Represents an infinite plane, placed by its frame.</summary>
     /// <remarks>Use the Wrap and Unwrap methods to convert between OblaLio.Api.V23.Geometry.Plane and OblaLio.Geometry.IPlane(internal).</remarks>
-    public class Plane
+    public class Plane : Surface
     {
         /// <summary>The wrapped internal plane.</summary>
         readonly IPlane subject;
 
         internal Plane(IPlane subject)
+            : base(subject)
         {
             this.subject = subject;
         }
@@ -43,6 +44,20 @@ namespace OblaLio.Api.V23.Geometry
             get { return Create(Frame.Create(Point.Origin, Direction.DirZ, Direction.DirX)); }
         }
 
+        /// <summary>The plane moved by a transformation; a null plane gives null.</summary>
+        public static Plane operator *(Matrix trans, Plane plane)
+        {
+            if (!((Base) plane == (Base) null))
+                return plane.CreateTransformedCopy(trans);
+            return (Plane) null;
+        }
+
+        /// <summary>A copy of the plane moved by a transformation.</summary>
+        public new Plane CreateTransformedCopy(Matrix trans)
+        {
+            return Plane.Wrap(subject.CreateTransformedCopy(Matrix.Unwrap(nameof (trans), trans)));
+        }
+
         /// <summary>Creates the plane of a frame: its origin and its X and Y directions, so its normal is the frame's Z.</summary>
         public static Plane Create(Frame frame)
         {
@@ -51,7 +66,7 @@ namespace OblaLio.Api.V23.Geometry
         }
 
         /// <summary>True when the point lies on the plane, within the kernel's length accuracy.</summary>
-        public bool ContainsPoint(Point point)
+        public new bool ContainsPoint(Point point)
         {
             return subject.ContainsPoint(Point.Unwrap("point", point));
         }

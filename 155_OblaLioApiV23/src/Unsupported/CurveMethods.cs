@@ -51,7 +51,7 @@ namespace OblaLio.Api.V23.Unsupported
       catch
       {
         ScriptHelper.ExecuteAllOnMainThread
-          (new Task(
+          (new OblaLio.Task(
             delegate
             {
               IScriptingContextImplementation context = Session.Current.ScriptingContext;

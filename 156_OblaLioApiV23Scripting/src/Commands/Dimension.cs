@@ -881,18 +881,18 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 skCurve2 = (IHasCurveProxy)DCMSketchCurveProxyHelper.GetMasterDatumRelativeEvaluation(skCurve2, datumOcc);
             }
 
-            if (skCurve1 is IDatumLine)
+            if (skCurve1 is OblaLio.IDatumLine)
             {
-                skCurve1 = skCurve1 as IDatumLine;
+                skCurve1 = skCurve1 as OblaLio.IDatumLine;
             }
             else
             {
                 skCurve1 = skCurve1 as ISketchCurve;
             }
 
-            if (skCurve2 is IDatumLine)
+            if (skCurve2 is OblaLio.IDatumLine)
             {
-                skCurve2 = skCurve2 as IDatumLine;
+                skCurve2 = skCurve2 as OblaLio.IDatumLine;
             }
             else
             {
@@ -904,8 +904,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
             // The pick point on each curve is its trimmed midpoint. A datum line has no proxy
             // trimmed curve, so its line origin is used instead; the cast there assumes the
             // evaluation is a datum line.
-            Point3D pointOnEval1 = skCurve1?.ProxyTrimmedCurve?.MidPoint ?? ((IDatumLine)evalToUse1).Line.Origin;
-            Point3D pointOnEval2 = skCurve2?.ProxyTrimmedCurve?.MidPoint ?? ((IDatumLine)evalToUse2).Line.Origin;
+            Point3D pointOnEval1 = skCurve1?.ProxyTrimmedCurve?.MidPoint ?? ((OblaLio.IDatumLine)evalToUse1).Line.Origin;
+            Point3D pointOnEval2 = skCurve2?.ProxyTrimmedCurve?.MidPoint ?? ((OblaLio.IDatumLine)evalToUse2).Line.Origin;
 
             bool success = false;
 
@@ -968,18 +968,18 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 skCurve2 = (IHasCurveProxy)DCMSketchCurveProxyHelper.GetMasterDatumRelativeEvaluation(skCurve2, datumOcc);
             }
 
-            if (skCurve1 is IDatumLine)
+            if (skCurve1 is OblaLio.IDatumLine)
             {
-                skCurve1 = skCurve1 as IDatumLine;
+                skCurve1 = skCurve1 as OblaLio.IDatumLine;
             }
             else
             {
                 skCurve1 = skCurve1 as ISketchCurve;
             }
 
-            if (skCurve2 is IDatumLine)
+            if (skCurve2 is OblaLio.IDatumLine)
             {
-                skCurve2 = skCurve2 as IDatumLine;
+                skCurve2 = skCurve2 as OblaLio.IDatumLine;
             }
             else
             {

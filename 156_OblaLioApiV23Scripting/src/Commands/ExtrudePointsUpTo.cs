@@ -42,9 +42,9 @@ namespace OblaLio.Api.V23.Scripting.Commands
 
       foreach (IEvaluation point in pointSelection)
       {
-        if (point is IDatumPoint)
+        if (point is OblaLio.IDatumPoint)
         {
-          evaluationPositions.Add(point, ((IDatumPoint)point).Point);
+          evaluationPositions.Add(point, ((OblaLio.IDatumPoint)point).Point);
         }
         if (point is ISegmentPoint)
         {

@@ -328,7 +328,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         }
 
         #region General Helpers
-        internal static OblaLio.Geometry.Frame CreateFrame(Geometry.Point3D point, ICollection<OblaLio.ISegment> curves)
+        internal static OblaLio.Geometry.Frame CreateFrame(global::OblaLio.Geometry.Point3D point, ICollection<OblaLio.ISegment> curves)
         {
             Geometry.Frame frame = new Geometry.Frame(point, Geometry.Direction.DirX, Geometry.Direction.DirY);
             // Starting at Double.MaxValue means the first curve that projects always wins. With no
@@ -673,10 +673,10 @@ namespace OblaLio.Api.V23.Scripting.Commands
             {
                 throw new InvalidDataException("Cannot create trajectory from the given selection");
             }
-            Geometry.Point3D start = Point.Unwrap("point", frameToUse.Origin);
+            global::OblaLio.Geometry.Point3D start = Point.Unwrap("point", frameToUse.Origin);
             // value is a proportion of the full path length, 0 to 1, not a distance.
             // AlongTrajectoryByDistance converts distances into proportions.
-            Geometry.Point3D end = curveContainer.FullCurve.EvalProportion(value).Point;
+            global::OblaLio.Geometry.Point3D end = curveContainer.FullCurve.EvalProportion(value).Point;
             // If the start and end points are the same and no copy is requested, nothing would
             // move, so success is returned without running a command. When copying, the command
             // still runs so that a copy is placed.
@@ -712,8 +712,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 throw new InvalidDataException("Cannot create trajectory from the given selection");
             }
 
-            Geometry.Point3D start = frameToUse.Origin.RemoveWrapper();
-            Geometry.Point3D end = apiEnd.RemoveWrapper();
+            global::OblaLio.Geometry.Point3D start = frameToUse.Origin.RemoveWrapper();
+            global::OblaLio.Geometry.Point3D end = apiEnd.RemoveWrapper();
 
             return DoMoveAlongTrajectory(selections, secondarySelections, curveContainer, start, end, options, info);
         }
@@ -722,8 +722,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
             ICollection<OblaLio.IEvaluation> selections,
             ICollection<OblaLio.IEvaluation> secondarySelection,
             CurvedPatternGenerator curveContainer,
-            Geometry.Point3D start,
-            Geometry.Point3D end,
+            global::OblaLio.Geometry.Point3D start,
+            global::OblaLio.Geometry.Point3D end,
             MoveOptions options,
             ICommandInfo info = null)
         {
@@ -777,7 +777,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             ICollection<OblaLio.IEvaluation> secondarySelections = secondarySelectionObject.GetEvaluations();
             ICollection<OblaLio.IEvaluation> selectOne = upToObject.GetEvaluations();
             var uptoEvaluation = selectOne.FirstOrDefault();
-            Geometry.Point3D startPoint = Point.Unwrap("point", frameToUse.Origin);
+            global::OblaLio.Geometry.Point3D startPoint = Point.Unwrap("point", frameToUse.Origin);
             // A null result, meaning there is no point on the target, gives a false result before
             // any path is built.
             var endAxisPointNullable = TransformHelper.GetMoveToPoint(uptoEvaluation, startPoint);
@@ -785,7 +785,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             {
                 return new MoveResult(false, info);
             } 
-            Geometry.Point3D point = (Geometry.Point3D)endAxisPointNullable;
+            global::OblaLio.Geometry.Point3D point = (global::OblaLio.Geometry.Point3D)endAxisPointNullable;
             var curveContainer = CurvedPatternGenerator.TryCreate(InteractionWindow.ActiveWindow.GetActiveContext<OblaLio.UserInterface.IDesignContext>().RootPart.Context,
                                                                     secondarySelections, !options.MaintainOrientation, 2);
             if (curveContainer is null)
@@ -802,14 +802,14 @@ namespace OblaLio.Api.V23.Scripting.Commands
         {
             // The anchor is the explicit frame origin when given, otherwise the selection frame's
             // origin. The translation carries it to the closest target point.
-            Geometry.Point3D startPoint = Point.Unwrap("point", apiFrame.HasValue ? ((Frame)apiFrame).Origin : CreateFrame(selectionObject).Origin);
+            global::OblaLio.Geometry.Point3D startPoint = Point.Unwrap("point", apiFrame.HasValue ? ((Frame)apiFrame).Origin : CreateFrame(selectionObject).Origin);
             var endAxisPointNullable = TransformHelper.GetMoveToPoint(upTo, startPoint);
             if (endAxisPointNullable is null)
             {
                 // null signals that no target point exists. Callers turn this into a false result.
                 return null;
             }
-            Geometry.Point3D point = (Geometry.Point3D)endAxisPointNullable;            
+            global::OblaLio.Geometry.Point3D point = (global::OblaLio.Geometry.Point3D)endAxisPointNullable;            
             return Geometry.Matrix.CreateTranslation(point - startPoint);
         }
 
@@ -830,7 +830,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             selections = OblaLio.UserInterface.SelectionHelper.CompressSelection(selections);
             ICollection<OblaLio.IEvaluation> selectOne = uptoObject.GetEvaluations();
             var uptoEvaluation = selectOne.FirstOrDefault();
-            Geometry.Point3D startPoint = Point.Unwrap("point", apiFrame.Origin);
+            global::OblaLio.Geometry.Point3D startPoint = Point.Unwrap("point", apiFrame.Origin);
             Geometry.Direction direction = (axis == HandleAxis.X ? apiFrame.DirX : axis == HandleAxis.Y ? apiFrame.DirY : apiFrame.DirZ).RemoveWrapper();
             var axisAlongRotating = new Geometry.Line(startPoint, direction);
             // The target is approached along one axis of the frame through its origin, so the move
@@ -871,7 +871,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         {
             info = info ?? OblaLio.UserInterface.Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo() as ICommandInfo;
 
-            Geometry.Point3D point = apiFrame.Origin.RemoveWrapper();
+            global::OblaLio.Geometry.Point3D point = apiFrame.Origin.RemoveWrapper();
             ICollection<OblaLio.IEvaluation> selections = selectionObject.GetEvaluations();
             if (!selections.Any())
             {
@@ -891,9 +891,9 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 // Conjugates the rotation with translations so it pivots about the frame origin
                 // and not the world origin: move the point to the origin, rotate, then move it
                 // back. The rightmost factor is applied first.
-                matrix = Geometry.Matrix.CreateTranslation(point - Geometry.Point3D.Origin)
+                matrix = Geometry.Matrix.CreateTranslation(point - global::OblaLio.Geometry.Point3D.Origin)
                          * matrix
-                         * Geometry.Matrix.CreateTranslation(Geometry.Point3D.Origin - point);
+                         * Geometry.Matrix.CreateTranslation(global::OblaLio.Geometry.Point3D.Origin - point);
             }
 
             return DoMoveUpto(selections, matrix, options, info);
@@ -1064,7 +1064,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             transformOptions.MoveProtrusionExperiment = options.DetachFirst;
             transformOptions.AnchoredComponentPiece = OblaLio.Commands.TransformHelper.GetAnchoredComponentPiece(secondarySelections);
             Geometry.Direction pathRadius = direction.RemoveWrapper();
-            Geometry.Point3D point = anchorPoint.RemoveWrapper();
+            global::OblaLio.Geometry.Point3D point = anchorPoint.RemoveWrapper();
             Geometry.Matrix structureTransform = Geometry.Matrix.CreateTranslation(pathRadius.UnitVector * value);
 
             TransformCommandInitializer init = new TransformCommandInitializer(InteractionWindow.ActiveWindow,
@@ -1139,7 +1139,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             transformOptions.MoveProtrusionExperiment = options.DetachFirst;
             transformOptions.AnchoredComponentPiece = OblaLio.Commands.TransformHelper.GetAnchoredComponentPiece(secondarySelections);
             Geometry.Direction pathRadius = axis.Direction;
-            Geometry.Point3D point = axis.Origin;
+            global::OblaLio.Geometry.Point3D point = axis.Origin;
             // Rotates about the local axis through its origin. The same axis doubles as the radial
             // move point and direction.
             Geometry.Matrix structureTransform = Geometry.Matrix.CreateRotationAboutPoint(point, pathRadius, value);
@@ -1197,7 +1197,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             // A zero direction and the axis origin, or the world origin when there is no radial
             // axis, are passed as the radial move data for the up-to command.
             Geometry.Direction direction = OblaLio.Geometry.Direction.Zero;
-            Geometry.Point3D point = radialMoveInformation?.RadialMoveAxis.Origin ?? OblaLio.Geometry.Point3D.Origin;
+            global::OblaLio.Geometry.Point3D point = radialMoveInformation?.RadialMoveAxis.Origin ?? OblaLio.Geometry.Point3D.Origin;
             // The up-to translation uses only the first selected item to find the start point,
             // even though every compressed selection is moved.
             Geometry.Matrix matrix = GetUpToMove(Selection.Selection.Create(selectionObject.Items.FirstOrDefault()), selectOne.FirstOrDefault(), null);

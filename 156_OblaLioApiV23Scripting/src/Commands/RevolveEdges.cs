@@ -7,7 +7,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
   using OblaLio.Collections;
   using OblaLio.Scripting;
   using OblaLio.Api.V23.Scripting.Internal;
-  using Point3D = OblaLio.Api.V23.Geometry.Point3D;
+  using Point3D = OblaLio.Geometry.Point3D;
   using OblaLio.Api.V23.Scripting;
   using CommandResults = OblaLio.Api.V23.Scripting.Commands.CommandResults;
   using CommandOptions = OblaLio.Api.V23.Scripting.Commands.CommandOptions;

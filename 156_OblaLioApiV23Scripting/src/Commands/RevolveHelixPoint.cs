@@ -41,9 +41,9 @@ namespace OblaLio.Api.V23.Scripting.Commands
       // Every selected item is gathered, but only one is used below.
       foreach (IEvaluation point in pointSelection)
       {
-        if (point is IDatumPoint)
+        if (point is OblaLio.IDatumPoint)
         {
-          evaluationPositions.Add(point, ((IDatumPoint)point).Point);
+          evaluationPositions.Add(point, ((OblaLio.IDatumPoint)point).Point);
         }
         if (point is ISegmentPoint)
         {

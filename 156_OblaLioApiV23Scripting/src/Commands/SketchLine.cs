@@ -44,8 +44,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
         {
             // The same parameter name goes to both unwraps, so an error from either one names
             // "point" rather than start or end.
-            Geometry.Point3D startPoint = Point.Unwrap("point", start);
-            Geometry.Point3D endPoint = Point.Unwrap("point", end);
+            global::OblaLio.Geometry.Point3D startPoint = Point.Unwrap("point", start);
+            global::OblaLio.Geometry.Point3D endPoint = Point.Unwrap("point", end);
 
             CreateLineCommandInitializer initializer = new CreateLineCommandInitializer(InteractionWindow.ActiveWindow.RootContext, InteractionWindow.ActiveWindow.GetActiveContext<IInteractionContext>(),
                 startPoint, endPoint, centerline, isConstruction);
@@ -74,8 +74,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
             Point startSelectionPoint = GeometryHelper.GetPointFromSelection(new List<ISelection>() { start });
             Point endSelectionPoint = GeometryHelper.GetPointFromSelection(new List<ISelection>() { end });
 
-            Geometry.Point3D startPoint = Point.Unwrap("point", startSelectionPoint);
-            Geometry.Point3D endPoint = Point.Unwrap("point", endSelectionPoint);
+            global::OblaLio.Geometry.Point3D startPoint = Point.Unwrap("point", startSelectionPoint);
+            global::OblaLio.Geometry.Point3D endPoint = Point.Unwrap("point", endSelectionPoint);
 
             CreateLineCommandInitializer initializer = new CreateLineCommandInitializer(InteractionWindow.ActiveWindow.RootContext, InteractionWindow.ActiveWindow.GetActiveContext<IInteractionContext>(),
                 startPoint, endPoint, centerline, isConstruction);
@@ -114,8 +114,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 
             // X and Y are read as the plane's U and V parameters. For example, (2, 3) becomes the
             // 3D point that the plane evaluates at U = 2, V = 3.
-            Geometry.Point3D startPoint = sketchPlane.Evaluate(new Geometry.ParamUV(start.X, start.Y)).Point;
-            Geometry.Point3D endPoint = sketchPlane.Evaluate(new Geometry.ParamUV(end.X, end.Y)).Point;
+            global::OblaLio.Geometry.Point3D startPoint = sketchPlane.Evaluate(new Geometry.ParamUV(start.X, start.Y)).Point;
+            global::OblaLio.Geometry.Point3D endPoint = sketchPlane.Evaluate(new Geometry.ParamUV(end.X, end.Y)).Point;
 
             CreateLineCommandInitializer initializer = new CreateLineCommandInitializer(InteractionWindow.ActiveWindow.RootContext, InteractionWindow.ActiveWindow.GetActiveContext<IInteractionContext>(),
                 startPoint, endPoint, centerline, isConstruction);
@@ -152,7 +152,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             // Points are unwrapped in order, and the polyline joins them in that order. An empty
             // or one-point list is not rejected here; its result depends on whether the command
             // creates any curve.
-            List<Geometry.Point3D> unwrappedPoints = new FastIndexList<Geometry.Point3D>();
+            List<global::OblaLio.Geometry.Point3D> unwrappedPoints = new FastIndexList<global::OblaLio.Geometry.Point3D>();
             foreach(Point point in points)
             {
                unwrappedPoints.Add(Point.Unwrap("point", point));

@@ -47,9 +47,9 @@ namespace OblaLio.Api.V23.Scripting.Commands
       // Adding the same evaluation twice would make the dictionary throw.
       foreach (IEvaluation point in pointSelection)
       {
-        if (point is IDatumPoint)
+        if (point is OblaLio.IDatumPoint)
         {
-          evaluationPositions.Add(point, ((IDatumPoint)point).Point);
+          evaluationPositions.Add(point, ((OblaLio.IDatumPoint)point).Point);
         }
         if (point is ISegmentPoint)
         {

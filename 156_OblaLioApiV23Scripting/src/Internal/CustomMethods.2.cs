@@ -188,14 +188,14 @@ namespace OblaLio.Api.V23.Scripting.Internal
         /// <param name="designBody"></param>
         /// <param name="angDegTol"></param>
         /// <returns></returns>
-        public static System.Collections.Generic.ICollection<Scripting.IDesignEdge> QueryBigDihedralAngle( IDesignBody designBody, double angDegTol )
+        public static System.Collections.Generic.ICollection<IDesignEdge> QueryBigDihedralAngle( IDesignBody designBody, double angDegTol )
         {
             INominalBody nomBody = DesignBodyGeneral.Unwrap( "designBody", designBody );
             System.Collections.Generic.ICollection<OblaLio.Modeler.IEdge> edges = null;
             // If the query fails, a shared empty collection is returned, so a failure cannot be
             // told apart from a body with no edges over the tolerance.
             if( !nomBody.Form.Body.QueryEdgesWithBigDihedralAngle( angDegTol, out edges ) )
-                return OblaLio.Collections.EmptyCollection<Scripting.IDesignEdge>.Default;
+                return OblaLio.Collections.EmptyCollection<IDesignEdge>.Default;
 
             System.Collections.Generic.ICollection<OblaLio.INominalEdge> nomEdges = new System.Collections.Generic.List<OblaLio.INominalEdge>();
             foreach( var e in edges )
@@ -213,14 +213,14 @@ namespace OblaLio.Api.V23.Scripting.Internal
         /// <param name="designBody"></param>
         /// <param name="gapTol"></param>
         /// <returns></returns>
-        public static System.Collections.Generic.ICollection<Scripting.IDesignEdge> QueryBigEdgeGaps( IDesignBody designBody, double gapTol, out IList<double> gaps )
+        public static System.Collections.Generic.ICollection<IDesignEdge> QueryBigEdgeGaps( IDesignBody designBody, double gapTol, out IList<double> gaps )
         {
             INominalBody nomBody = DesignBodyGeneral.Unwrap( "designBody", designBody );
             System.Collections.Generic.ICollection<OblaLio.Modeler.IEdge> edges = null;
             // gaps comes straight from the query and matches the edge order, but on failure
             // whatever the query left in it goes back to the caller.
             if( !nomBody.Form.Body.QueryEdgesWithBigGap( gapTol, out edges, out gaps ) )
-                return OblaLio.Collections.EmptyCollection<Scripting.IDesignEdge>.Default;
+                return OblaLio.Collections.EmptyCollection<IDesignEdge>.Default;
 
             System.Collections.Generic.ICollection<OblaLio.INominalEdge> nomEdges = new System.Collections.Generic.List<OblaLio.INominalEdge>();
             foreach( var e in edges )
@@ -236,14 +236,14 @@ namespace OblaLio.Api.V23.Scripting.Internal
         /// <param name="designBody"></param>
         /// <param name="level">0 - faces with general issues, 1 - faces with Nurbs fitting issues, 2 - faces with general body checking issues</param>
         /// <returns></returns>
-        public static System.Collections.Generic.ICollection<Scripting.IDesignFace> QACheckFaces( IDesignBody designBody, int level )
+        public static System.Collections.Generic.ICollection<IDesignFace> QACheckFaces( IDesignBody designBody, int level )
         {
             INominalBody nomBody = DesignBodyGeneral.Unwrap( "designBody", designBody );
             System.Collections.Generic.ICollection<OblaLio.Modeler.IFace> faces = null;
             // The meaning of level is decided by QACheckFaces on the body; see the param doc for
             // the known values.
             if( !nomBody.Form.Body.QACheckFaces( level, out faces ) )
-                return OblaLio.Collections.EmptyCollection<Scripting.IDesignFace>.Default;
+                return OblaLio.Collections.EmptyCollection<IDesignFace>.Default;
 
             System.Collections.Generic.ICollection<OblaLio.INominalFace> nomFaces = new System.Collections.Generic.List<OblaLio.INominalFace>();
             foreach( var f in faces )
@@ -259,14 +259,14 @@ namespace OblaLio.Api.V23.Scripting.Internal
         /// <param name="designBody"></param>
         /// <param name="cutoffDeg">Cutoff angle in Deg</param>
         /// <returns></returns>
-        public static System.Collections.Generic.ICollection<Scripting.IDesignFace> QABsplineFacesWithLargeHullTurningAngle( IDesignBody designBody, double cutoffDeg)
+        public static System.Collections.Generic.ICollection<IDesignFace> QABsplineFacesWithLargeHullTurningAngle( IDesignBody designBody, double cutoffDeg)
         {
             INominalBody nomBody = DesignBodyGeneral.Unwrap( "designBody", designBody );
-            System.Collections.Generic.ICollection<Scripting.IDesignFace> badFaces = new System.Collections.Generic.List<Scripting.IDesignFace>();
+            System.Collections.Generic.ICollection<IDesignFace> badFaces = new System.Collections.Generic.List<IDesignFace>();
 
             System.Collections.Generic.ICollection<OblaLio.INominalFace> nomFaces = nomBody.Faces;
             if( nomFaces.IsEmpty() )
-                return OblaLio.Collections.EmptyCollection<Scripting.IDesignFace>.Default;
+                return OblaLio.Collections.EmptyCollection<IDesignFace>.Default;
             
             // 3.1415926 is a truncated pi, so a face whose angle is exactly at the cutoff may fall
             // on either side of the comparison.
@@ -317,14 +317,14 @@ namespace OblaLio.Api.V23.Scripting.Internal
         /// </summary>
         /// <param name="designBody"></param>
         /// <returns></returns>
-        public static System.Collections.Generic.ICollection<Scripting.IDesignFace> QABsplineFacesWithWarts( IDesignBody designBody )
+        public static System.Collections.Generic.ICollection<IDesignFace> QABsplineFacesWithWarts( IDesignBody designBody )
         {
             INominalBody nomBody = DesignBodyGeneral.Unwrap( "designBody", designBody );
-            System.Collections.Generic.ICollection<Scripting.IDesignFace> badFaces = new System.Collections.Generic.List<Scripting.IDesignFace>();
+            System.Collections.Generic.ICollection<IDesignFace> badFaces = new System.Collections.Generic.List<IDesignFace>();
 
             System.Collections.Generic.ICollection<OblaLio.INominalFace> nomFaces = nomBody.Faces;
             if( nomFaces.IsEmpty() )
-                return OblaLio.Collections.EmptyCollection<Scripting.IDesignFace>.Default;
+                return OblaLio.Collections.EmptyCollection<IDesignFace>.Default;
 
             System.Collections.Generic.ICollection<OblaLio.INominalFace> nomFacesMaster = OblaLio.Occurrence.GetMaster( nomBody ).Faces;
             for( int i = 0; i < nomFacesMaster.Count; i++ )
@@ -488,14 +488,14 @@ namespace OblaLio.Api.V23.Scripting.Internal
         /// <param name="designBody"></param>
         /// <param name="cutoffDeg">Cutoff angle in Deg</param>
         /// <returns></returns>
-        public static System.Collections.Generic.ICollection<Scripting.IDesignEdge> QABsplineEdgesWithLargeHullTurningAngle( IDesignBody designBody, double cutoffDeg )
+        public static System.Collections.Generic.ICollection<IDesignEdge> QABsplineEdgesWithLargeHullTurningAngle( IDesignBody designBody, double cutoffDeg )
         {
             INominalBody nomBody = DesignBodyGeneral.Unwrap( "designBody", designBody );
-            System.Collections.Generic.ICollection<Scripting.IDesignEdge> badEdges = new System.Collections.Generic.List<Scripting.IDesignEdge>();
+            System.Collections.Generic.ICollection<IDesignEdge> badEdges = new System.Collections.Generic.List<IDesignEdge>();
 
             System.Collections.Generic.ICollection<OblaLio.INominalEdge> edges = nomBody.Edges;
             if( edges.IsEmpty() )
-                return OblaLio.Collections.EmptyCollection<Scripting.IDesignEdge>.Default;
+                return OblaLio.Collections.EmptyCollection<IDesignEdge>.Default;
             
             double cutoffRad = cutoffDeg * 3.1415926 / 180.0;
 

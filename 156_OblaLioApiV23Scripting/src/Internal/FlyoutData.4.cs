@@ -51,21 +51,21 @@ namespace OblaLio.Api.V23.Scripting.Internal
             return txt;
         }
 
-        private string GetText(IDatumPoint datum)
+        private string GetText(OblaLio.IDatumPoint datum)
         {
             // Doubled braces in the format string are literal braces around the point text, for
             // example "point = {…}".
             return string.Format("DatumPoint, point = {{{0}}}", GetText(datum.Point));
         }
 
-        private string GetText(IDatumLine datum)
+        private string GetText(OblaLio.IDatumLine datum)
         {
             return string.Format("DatumLine, origin={{{0}}}, direction={{{1}}} ",
                 GetText(datum.Line.Origin),
                 GetText(datum.Line.Direction));
         }
 
-        private string GetText(IComponent datum)
+        private string GetText(OblaLio.IComponent datum)
         {
             return string.Format("Component, name={0},{1} ", datum.GetName(true), datum.Source.GetName(true));
         }

@@ -528,7 +528,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
         /// kinds give an empty string.
         /// </summary>
         public static string GenerateSelectionPoint(
-            IEvaluation eval, Geometry.Point3D point)
+            IEvaluation eval, global::OblaLio.Geometry.Point3D point)
         {
             switch (eval)
             {
@@ -2842,7 +2842,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
                 {
                     var selPoint = selPoints.First();
 
-                    Geometry.Point3D? point = null;
+                    global::OblaLio.Geometry.Point3D? point = null;
                     Geometry.Direction? direction = null;
 
                     var pixelSize = UserInterface.InteractionWindow.
@@ -2873,7 +2873,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
                         {
                             var evaluation =
                                 b.Faces.First().ModelerFace.ProjectPoint(
-                                    Geometry.Point3D.Origin);
+                                    global::OblaLio.Geometry.Point3D.Origin);
 
                             point = evaluation.Point;
                             direction = evaluation.Normal;
