@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
+using System.Management;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -22,6 +24,10 @@ namespace OblaLio.Journal
         private int pendingAsyncOperations;
 
         private Action scriptSync;
+
+        private bool isJournalRunning;
+
+        private int suspendRunningJournal;
 
         private JournalManager()
         {
@@ -48,7 +54,24 @@ namespace OblaLio.Journal
         /// <summary>
         /// True while a journal is being replayed; actions then run from the journal and write nothing.
         /// </summary>
-        public bool IsJournalRunning { get; internal set; }
+        public bool IsJournalRunning
+        {
+            get { return isJournalRunning; }
+            internal set
+            {
+                if (isJournalRunning == value)
+                    return;
+                isJournalRunning = value;
+                EventHandler<ValueChangedEventArgs<bool>> handler = JournalRunningChanged;
+                if (handler != null)
+                    handler(this, new ValueChangedEventArgs<bool>(!value, value));
+            }
+        }
+
+        /// <summary>
+        /// Raised when a replay starts or ends (<see cref="IsJournalRunning"/> changes).
+        /// </summary>
+        public event EventHandler<ValueChangedEventArgs<bool>> JournalRunningChanged;
 
         /// <summary>
         /// The number of the journal step being replayed (0 before the first).
@@ -236,6 +259,398 @@ namespace OblaLio.Journal
                 text.Append(')');
             }
             stream.WriteLine(text.ToString());
+        }
+
+        /// <summary>
+        /// The validation step's command for mass properties (VC=RegenerateMassPropertiesValidationCommand), held
+        /// until its end marker compares the values the journal lists with those it measured.
+        /// </summary>
+        public object JournalMassPropertiesValidateClass { get; set; }
+
+        /// <summary>
+        /// The mini toolbar whose validation the journal lines being written (or replayed) belong to.
+        /// </summary>
+        public object JournalMiniToolbarValidateClass { get; set; }
+
+        /// <summary>
+        /// True while a replay checks the values its validation steps hold (the option of the same name).
+        /// </summary>
+        public bool ValidateDuringReplay
+        {
+            get { return IsJournalRunning && Options.Default.ValidateDuringReplay; }
+        }
+
+        /// <summary>
+        /// An error that code run by a replay step reports to the replay, which then stops; Success (Ok) when none.
+        /// </summary>
+        public ReplayOutcome JournalReplayException { get; set; }
+
+        /// <summary>The last error a replay reported; null when none since <see cref="ResetLastError"/>.</summary>
+        public JournalErrorInfo LastError { get; private set; }
+
+        /// <summary>
+        /// Records an error of the replay: its outcome and text, with the step replayed and the journal, and logs it.
+        /// </summary>
+        public void SetLastError(ReplayOutcome outcome, string description)
+        {
+            LastError = new JournalErrorInfo(outcome, description, JournalReplayingStepNumber, CurrentRunningJournalFile);
+            WriteToLog(string.Format(CultureInfo.InvariantCulture, "{0}: step#{1}# {2}", outcome, JournalReplayingStepNumber, description));
+        }
+
+        public void ResetLastError()
+        {
+            LastError = null;
+        }
+
+        /// <summary>
+        /// Raised as a replay's outcome is reported; a handler may change the outcome before it is recorded.
+        /// </summary>
+        public event EventHandler<ReplayOutcomeEventArgs> ValidateReplayOutcome;
+
+        /// <summary>The outcome the replay last reported.</summary>
+        public ReplayOutcome LastReplayOutcome { get; private set; }
+
+        /// <summary>
+        /// Reports a replay's outcome: handlers of <see cref="ValidateReplayOutcome"/> see it first, then it is
+        /// recorded and written to the log.
+        /// </summary>
+        public void OnReplayOutcome(ReplayOutcome outcome)
+        {
+            ReplayOutcomeEventArgs args = new ReplayOutcomeEventArgs(outcome);
+            EventHandler<ReplayOutcomeEventArgs> handler = ValidateReplayOutcome;
+            if (handler != null)
+                handler(this, args);
+            LastReplayOutcome = args.Outcome;
+            WriteToLog("Replay outcome: " + args.Outcome + " - " + Path.GetFileName(CurrentRunningJournalFile ?? string.Empty));
+        }
+
+        /// <summary>
+        /// A new journal starts replaying: no error of the last one is carried over, nor a suspend it asked for.
+        /// </summary>
+        public void OnStartingNewJournal()
+        {
+            JournalReplayException = ReplayOutcome.Success;
+            suspendRunningJournal = 0;
+        }
+
+        /// <summary>
+        /// Asks the running journal to stop after the step being replayed (an internal breakpoint).
+        /// </summary>
+        internal void PushSuspendRunningJournal()
+        {
+            Interlocked.Increment(ref suspendRunningJournal);
+        }
+
+        /// <summary>
+        /// Takes one suspend asked for since the last step; true when there was one and the replay is to stop.
+        /// </summary>
+        public bool PopSuspendRunningJournal()
+        {
+            int count;
+            do
+            {
+                count = Volatile.Read(ref suspendRunningJournal);
+                if (count <= 0)
+                    return false;
+            }
+            while (Interlocked.CompareExchange(ref suspendRunningJournal, count - 1, count) != count);
+            return true;
+        }
+
+        /// <summary>The journal file without its extension (folder and name): the replay's log is this plus ".sjlog".</summary>
+        public string JournalBaseName { get; set; }
+
+        /// <summary>The validation file the replay compares with: the journal's name plus "_Expect.xml".</summary>
+        public string JournalExpectedValidationName { get; set; }
+
+        /// <summary>The validation file the replay writes: the journal's name plus "_Actual.xml".</summary>
+        public string JournalActualValidationName { get; set; }
+
+        /// <summary>A file the replayed journal asked for and that could not be found; empty when none.</summary>
+        public string JournalsMissingFile { get; set; }
+
+        /// <summary>Where replays put what they write (the -journalscratcharea option); empty when not given.</summary>
+        public string JournalScratchArea { get; set; }
+
+        /// <summary>The modeler the journal was recorded with, as the journal names it; empty when it does not say.</summary>
+        public string JournalsModeler
+        {
+            get { return journalsModeler; }
+            set { journalsModeler = value ?? string.Empty; }
+        }
+
+        private string journalsModeler = string.Empty;
+
+        /// <summary>The validation operation ("Generate" or "Validate") a journal step asked for; it comes before the command line's.</summary>
+        public string JournalValidateOp { get; set; }
+
+        /// <summary>While set, closing a window writes no journal line (the program closes it itself).</summary>
+        public bool SuppressWindowCloseJournaling { get; set; }
+
+        /// <summary>The number of the journal chapter written next (a chapter is saved as book_N).</summary>
+        public int JournalFileSaveChapter
+        {
+            get { return journalFileSaveChapter; }
+            set { journalFileSaveChapter = value; }
+        }
+
+        private int journalFileSaveChapter = 1;
+
+        /// <summary>Where each replayed line is also written (the -echojournal option); null when none.</summary>
+        public TextWriter EchoJournalStream { get; set; }
+
+        /// <summary>True while the program replays the lines another session appends to a journal (echo).</summary>
+        public bool IsJournalEcho { get; set; }
+
+        /// <summary>True while journal debugging (the measure tool's journal debug) is on.</summary>
+        public bool IsDebugJournal { get; set; }
+
+        /// <summary>The path of the journal being recorded.</summary>
+        public string JournalFile { get; private set; }
+
+        /// <summary>The step number the next recorded step gets (S=); 0 before the first.</summary>
+        public long JournalStepNumber { get; set; }
+
+        /// <summary>
+        /// Closes the journal being recorded and starts recording a new one at journalFile.
+        /// </summary>
+        public void Restart(string journalFile)
+        {
+            Stop();
+            JournalFile = journalFile;
+            JournalStepNumber = 0;
+            JournalStream = new StreamWriter(journalFile, false) { AutoFlush = true };
+        }
+
+        /// <summary>
+        /// Ends recording: the journal is flushed and closed.
+        /// </summary>
+        public void Stop()
+        {
+            TextWriter stream = JournalStream;
+            JournalStream = null;
+            if (stream != null)
+            {
+                stream.Flush();
+                stream.Close();
+            }
+        }
+
+        /// <summary>
+        /// Starts the journal being recorded with its header.
+        /// </summary>
+        public void CreateJournalHeader()
+        {
+            CreateJournalHeader(JournalStream);
+        }
+
+        /// <summary>
+        /// Writes a journal's header to the given journal: when it was made and the behaviour version it replays
+        /// with (the LegacyBehaviorVersion step replay reads first).
+        /// </summary>
+        public void CreateJournalHeader(TextWriter stream)
+        {
+            if (stream == null)
+                return;
+            stream.WriteLine("// Journal created " + GetUniversalTimeFromDateTime(DateTime.Now));
+            WriteJournalStepLine(stream, string.Empty, "LegacyBehaviorVersion", new object[] { LegacyBehavior.ActiveVersionString });
+        }
+
+        /// <summary>
+        /// Writes the behaviour version now active as a step, so that replay from here on behaves as now.
+        /// </summary>
+        public void WriteLegacyBehaviorVersion()
+        {
+            WriteJournalStepLine(string.Empty, "LegacyBehaviorVersion", LegacyBehavior.ActiveVersionString);
+        }
+
+        /// <summary>
+        /// Writes the graphics window's size as a step: <c>S=n,WINDOWSIZE,width,height,isMaximized</c>, the
+        /// tokens replay reads after the WINDOWSIZE key.
+        /// </summary>
+        public void WriteJournalWindowSize(int width, int height, bool isMaximized = false)
+        {
+            WriteToJournal(string.Format(CultureInfo.InvariantCulture, "{0}={1},{2},{3},{4},{5}",
+                JournalKeyNames.S, JournalStepNumber++, JournalKeys.WINDOWSIZE, width, height, isMaximized));
+        }
+
+        /// <summary>
+        /// Writes the line as it is to the given journal (a chapter or trimmed copy being made).
+        /// </summary>
+        public void WriteToSpecifiedJournal(TextWriter stream, string line)
+        {
+            if (stream != null)
+                stream.WriteLine(line);
+        }
+
+        /// <summary>
+        /// Writes the text as a comment line ("// text"), which replay skips.
+        /// </summary>
+        public void WriteJournalCommentLine(string text)
+        {
+            WriteToJournal("// " + text);
+        }
+
+        /// <summary>
+        /// Adds the message to the replay's log (the journal's base name plus ".sjlog"), and to the trace when no
+        /// journal is replayed from a file.
+        /// </summary>
+        public void WriteToLog(string message)
+        {
+            if (string.IsNullOrEmpty(JournalBaseName))
+            {
+                Trace.WriteLine(message);
+                return;
+            }
+            try
+            {
+                File.AppendAllText(JournalBaseName + ".sjlog", message + Environment.NewLine);
+            }
+            catch (IOException e)
+            {
+                Trace.WriteLine(message);
+                Trace.WriteLine(e.Message);
+            }
+            catch (UnauthorizedAccessException e)
+            {
+                Trace.WriteLine(message);
+                Trace.WriteLine(e.Message);
+            }
+        }
+
+        /// <summary>
+        /// Traces a replay's progress in the Discovery environment, where the trace is what a run leaves behind.
+        /// </summary>
+        public void DiscoJournalTrace(string message)
+        {
+            if (ApplicationHelper.Instance.IsDisco)
+                Trace.WriteLine("Journal: " + message);
+        }
+
+        /// <summary>
+        /// After a replay that succeeded: with the validation operation "Generate", the validation file it wrote
+        /// becomes the one later replays compare with.
+        /// </summary>
+        public void ReplaceUpdatedFileAfterJournalComplete()
+        {
+            string operation = !string.IsNullOrEmpty(JournalValidateOp) ? JournalValidateOp : CommandLine.Instance.ValidateOp;
+            if (!string.Equals(operation, "Generate", StringComparison.CurrentCultureIgnoreCase))
+                return;
+            string actual = JournalActualValidationName;
+            string expected = JournalExpectedValidationName;
+            if (string.IsNullOrEmpty(actual) || string.IsNullOrEmpty(expected) || !File.Exists(actual) ||
+                string.Equals(Path.GetFullPath(actual), Path.GetFullPath(expected), StringComparison.OrdinalIgnoreCase))
+                return;
+            try
+            {
+                File.Copy(actual, expected, true);
+            }
+            catch (IOException e)
+            {
+                Trace.WriteLine(e.Message);
+            }
+            catch (UnauthorizedAccessException e)
+            {
+                Trace.WriteLine(e.Message);
+            }
+        }
+
+        /// <summary>
+        /// A time as the journal writes it: universal time, "yyyy-MM-dd HH:mm:ssZ".
+        /// </summary>
+        public static string GetUniversalTimeFromDateTime(DateTime dateTime)
+        {
+            return dateTime.ToUniversalTime().ToString("u", CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// Lets go of the modifier keys (Ctrl, Alt, Shift) a replay held down.
+        /// </summary>
+        public static void ResetModifiers()
+        {
+            OblaLio.UserInterface.ModifierKeyHelper.SetCtrl(false);
+            OblaLio.UserInterface.ModifierKeyHelper.SetAlt(false);
+            OblaLio.UserInterface.ModifierKeyHelper.SetShift(false);
+        }
+
+        private static bool IsUnattended
+        {
+            get { return JournalHelper.IsJournalRunningRegressionTests || JournalHelper.ExitAfterRunningJournal; }
+        }
+
+        /// <summary>
+        /// Reports a difference replay validation found: logged always, and shown to the user unless the run is
+        /// unattended.
+        /// </summary>
+        public static void ShowValidationError(string message)
+        {
+            LogValidationError(message);
+            if (!IsUnattended)
+                UIMessageBox.Show(message, "Journal validation error");
+        }
+
+        /// <summary>
+        /// Reports a difference replay validation found and asks what to do: stop, continue (when allowContinue)
+        /// or, when canUpdate, update the journal with what was found and continue (update is then true). An
+        /// unattended run only logs it and stops. Success to go on; ReplayValidationFailure to stop.
+        /// </summary>
+        public static ReplayOutcome ShowNiceValidationError(string message, bool allowContinue, bool canUpdate, out bool update)
+        {
+            update = false;
+            LogValidationError(message);
+            if (IsUnattended)
+                return ReplayOutcome.ReplayValidationFailure;
+            string text = message;
+            MessageBoxButtons buttons = MessageBoxButtons.OK;
+            if (canUpdate && allowContinue)
+            {
+                text += "\n\nYes: update the journal and continue. No: continue. Cancel: stop.";
+                buttons = MessageBoxButtons.YesNoCancel;
+            }
+            else if (canUpdate)
+            {
+                text += "\n\nYes: update the journal and continue. No: stop.";
+                buttons = MessageBoxButtons.YesNo;
+            }
+            else if (allowContinue)
+            {
+                text += "\n\nOK: continue. Cancel: stop.";
+                buttons = MessageBoxButtons.OKCancel;
+            }
+            DialogResult result = MessageBox.Show(text, "Journal validation error", buttons, MessageBoxIcon.Warning);
+            if (result == DialogResult.Yes && canUpdate)
+            {
+                update = true;
+                return ReplayOutcome.Success;
+            }
+            if ((result == DialogResult.No && allowContinue && canUpdate) || (result == DialogResult.OK && allowContinue))
+                return ReplayOutcome.Success;
+            return ReplayOutcome.ReplayValidationFailure;
+        }
+
+        /// <summary>
+        /// The serial numbers of this machine's disks, as Windows reports them; none where they cannot be read.
+        /// </summary>
+        public IEnumerable<string> GetHardDriveSerialNumbers()
+        {
+            List<string> serialNumbers = new List<string>();
+            try
+            {
+                using (ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT SerialNumber FROM Win32_PhysicalMedia"))
+                {
+                    foreach (ManagementBaseObject disk in searcher.Get())
+                    {
+                        object serialNumber = disk["SerialNumber"];
+                        if (serialNumber != null)
+                            serialNumbers.Add(serialNumber.ToString().Trim());
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                Trace.WriteLine(e.Message);
+            }
+            return serialNumbers;
         }
     }
 }
