@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Management;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -651,6 +652,96 @@ namespace OblaLio.Journal
                 Trace.WriteLine(e.Message);
             }
             return serialNumbers;
+        }
+
+        /// <summary>
+        /// Adds to a validation line (begun by <see cref="BuildJournalValidateHeader"/>) the value the target's
+        /// method of that name returns now: <c>;name=value</c>, which replay compares with what the method returns
+        /// then.
+        /// </summary>
+        public static string BuildJournalValidateContents(object target, string contents, string name)
+        {
+            return BuildJournalValidateContents(target, contents, name, false, false, new object[0]);
+        }
+
+        /// <summary>
+        /// As <see cref="BuildJournalValidateContents(object, string, string)"/>, the method called with the
+        /// parameters; with writeParameters each parameter follows as a token of its own (<c>;parameterName=value</c>)
+        /// for replay to call the method with.
+        /// </summary>
+        public static string BuildJournalValidateContents(object target, string contents, string name, bool writeParameters, params object[] parameters)
+        {
+            return BuildJournalValidateContents(target, contents, name, writeParameters, false, parameters);
+        }
+
+        /// <summary>
+        /// As above; with quote the name=value token is written in double quotes, which the journal's tokenizer
+        /// takes off again (for a value that may hold the separators).
+        /// </summary>
+        public static string BuildJournalValidateContents(object target, string contents, string name, bool writeParameters, bool quote, params object[] parameters)
+        {
+            if (parameters == null)
+                parameters = new object[0];
+            StringBuilder text = new StringBuilder(contents ?? string.Empty);
+            MethodInfo method = FindValidateMethod(target, name, parameters.Length);
+            object value = null;
+            if (method == null)
+            {
+                Trace.WriteLine("Journal validation: " + (target == null ? "null" : target.GetType().Name) + " has no method " + name);
+            }
+            else
+            {
+                value = method.Invoke(target, parameters.Length == 0 ? null : parameters);
+            }
+            string token = name + "=" + ToValidateString(value);
+            text.Append(';').Append(quote ? "\"" + token + "\"" : token);
+            if (writeParameters)
+            {
+                ParameterInfo[] parameterInfos = method != null ? method.GetParameters() : new ParameterInfo[0];
+                for (int i = 0; i < parameters.Length; i++)
+                {
+                    string parameterName = i < parameterInfos.Length ? parameterInfos[i].Name : "P" + i.ToString(CultureInfo.InvariantCulture);
+                    text.Append(';').Append(parameterName).Append('=').Append(ToValidateString(parameters[i]));
+                }
+            }
+            return text.ToString();
+        }
+
+        private static MethodInfo FindValidateMethod(object target, string name, int parameterCount)
+        {
+            if (target == null)
+                return null;
+            foreach (MethodInfo method in target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                if (method.Name == name && method.GetParameters().Length == parameterCount)
+                    return method;
+            }
+            return null;
+        }
+
+        private static string ToValidateString(object value)
+        {
+            if (value is double)
+                return ((double)value).ToString("R", CultureInfo.InvariantCulture);
+            return Convert.ToString(value, CultureInfo.InvariantCulture) ?? string.Empty;
+        }
+
+        /// <summary>
+        /// Splits a chapter's file name (book_N plus the extension, as a chapter is saved) into the book (folder
+        /// and name before the last "_") and the chapter number after it.
+        /// </summary>
+        public static void GetBookAndChapter(string fileName, out string book, out string chapter)
+        {
+            string withoutExtension = Path.Combine(Path.GetDirectoryName(fileName) ?? string.Empty, Path.GetFileNameWithoutExtension(fileName));
+            int separator = withoutExtension.LastIndexOf('_');
+            if (separator < 0)
+            {
+                book = withoutExtension;
+                chapter = string.Empty;
+                return;
+            }
+            book = withoutExtension.Substring(0, separator);
+            chapter = withoutExtension.Substring(separator + 1);
         }
     }
 }
