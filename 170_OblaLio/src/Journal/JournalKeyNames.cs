@@ -1,4 +1,4 @@
-namespace OblaLio
+namespace OblaLio.Journal
 {
     /// <summary>
     /// The keys of a journal line's "KEY=value" pairs (the step, the window or control acted on, its data and the

@@ -1,4 +1,4 @@
-namespace OblaLio
+namespace OblaLio.Journal
 {
     /// <summary>
     /// The action values a journal line names after its CLICK key (a window, tree or panel action), each written as its

@@ -124,6 +124,25 @@ namespace OblaLio.Journal
         }
 
         /// <summary>
+        /// Set when the user has just acted with the mouse in a view (what a journal writer checks before it
+        /// writes a step of its own).
+        /// </summary>
+        public bool HasMouseActionHappenedRecently { get; set; }
+
+        /// <summary>The name of the command a replayed mouse action is running; empty when none.</summary>
+        public string CurrentlyExecutingCommand { get; set; }
+
+        /// <summary>
+        /// Writes what the journal being recorded holds to its file now.
+        /// </summary>
+        public void FlushJournalStream()
+        {
+            TextWriter stream = JournalStream;
+            if (stream != null)
+                stream.Flush();
+        }
+
+        /// <summary>
         /// Writes the line as it is to the journal being recorded.
         /// </summary>
         public void WriteToJournal(string line)
