@@ -78,6 +78,7 @@ namespace OblaLio.UserInterface
         public bool IsJournalRunning
         {
             get { return JournalManager.Instance.IsJournalRunning; }
+            set { JournalManager.Instance.IsJournalRunning = value; }
         }
 
         /// <summary>

@@ -4,13 +4,12 @@ namespace OblaLio.Api.V23.Geometry
 {
     /// <summary>Represents an infinite line through an origin along a direction.</summary>
     /// <remarks>Use the Wrap and Unwrap methods to convert between OblaLio.Api.V23.Geometry.Line and OblaLio.Geometry.ILine(internal).</remarks>
-    public class Line : Curve
+    public class Line
     {
         /// <summary>The wrapped internal line.</summary>
         readonly ILine subject;
 
         internal Line(ILine subject)
-            : base(subject)
         {
             this.subject = subject;
         }

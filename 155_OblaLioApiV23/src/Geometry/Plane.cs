@@ -4,13 +4,12 @@ namespace OblaLio.Api.V23.Geometry
 {
     /// <summary>Represents an infinite plane, placed by its frame.</summary>
     /// <remarks>Use the Wrap and Unwrap methods to convert between OblaLio.Api.V23.Geometry.Plane and OblaLio.Geometry.IPlane(internal).</remarks>
-    public class Plane : Surface
+    public class Plane
     {
         /// <summary>The wrapped internal plane.</summary>
         readonly IPlane subject;
 
         internal Plane(IPlane subject)
-            : base(subject)
         {
             this.subject = subject;
         }
@@ -47,13 +46,13 @@ namespace OblaLio.Api.V23.Geometry
         /// <summary>The plane moved by a transformation; a null plane gives null.</summary>
         public static Plane operator *(Matrix trans, Plane plane)
         {
-            if (!((Base) plane == (Base) null))
+            if ((object) plane != null)
                 return plane.CreateTransformedCopy(trans);
             return (Plane) null;
         }
 
         /// <summary>A copy of the plane moved by a transformation.</summary>
-        public new Plane CreateTransformedCopy(Matrix trans)
+        public Plane CreateTransformedCopy(Matrix trans)
         {
             return Plane.Wrap(subject.CreateTransformedCopy(Matrix.Unwrap(nameof (trans), trans)));
         }
