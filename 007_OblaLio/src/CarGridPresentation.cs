@@ -218,7 +218,7 @@ namespace OblaLio
 		{
 			get
 			{
-				return this.Views[0];
+				return (IHasVisibility)this.Views[0];
 			}
 		}
 		private LineWeight GetEffectiveLineWeight()
@@ -269,7 +269,7 @@ namespace OblaLio
 		{
 			get
 			{
-				this.cachedLayer = LayerHelper.GetUpdatedLayer(this.cachedLayer, this.Views[0]);
+				this.cachedLayer = LayerHelper.GetUpdatedLayer(this.cachedLayer, (IHasLayer)this.Views[0]);
 				return this.cachedLayer;
 			}
 			set

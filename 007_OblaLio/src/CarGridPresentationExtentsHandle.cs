@@ -1,4 +1,3 @@
-#if SPECWORKS
 namespace OblaLio
 {
     using OblaLio.Geometry;
@@ -172,4 +171,3 @@ namespace OblaLio
         }
     }
 }
-#endif

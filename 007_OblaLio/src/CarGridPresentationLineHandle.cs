@@ -164,7 +164,7 @@ namespace OblaLio
                 locationUV = LocationUV.Min;
                 locationUV2 = LocationUV.MinMax;
             }
-            if (!geometry.TryGetSidePoints(onFrame: false, locationUV, out Point3D[] points) || !geometry.TryGetSidePoints(onFrame: false, locationUV2, out Point3D[] points2))
+            if (!geometry.TryGetSidePoints(ignoreUniDirection: false, locationUV, out Point3D[] points) || !geometry.TryGetSidePoints(ignoreUniDirection: false, locationUV2, out Point3D[] points2))
             {
                 return false;
             }

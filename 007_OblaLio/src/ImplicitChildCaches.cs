@@ -1,4 +1,3 @@
-#if SPECWORKS
 namespace OblaLio
 {
     using Collections;
@@ -52,4 +51,3 @@ namespace OblaLio
         }
     }
 }
-#endif

@@ -57,7 +57,7 @@ namespace OblaLio
       get
       {
         INoteLocalData noteLocalData;
-        if (!this.Parent.UnversionedNoteDataTable.TryGetValue((object) this.originalNote, out noteLocalData))
+        if (!this.Parent.UnversionedNoteDataTable.TryGetValue(this.originalNote, out noteLocalData))
         {
           OblaLio.Annotations.IEvaluatedAnnotationFrame evaluatedAnnotationFrame1 = (OblaLio.Annotations.IEvaluatedAnnotationFrame) null;
           // A frame bound to the dimension curve is instantiated for this note with its own
@@ -65,13 +65,13 @@ namespace OblaLio
           if (!(this.originalNote.EvaluatedFrame is OblaLio.Annotations.IDimensionCurveNoteFrame evaluatedFrame1))
           {
             OblaLio.Annotations.IEvaluatedAnnotationFrame evaluatedAnnotationFrame2 = this.originalNote.EvaluatedFrame;
-            OblaLio.Annotations.IAnnotation frame = this.originalNote.Frame;
+            OblaLio.Geometry.IFrame frame = this.originalNote.Frame;
             evaluatedAnnotationFrame1 = (OblaLio.Annotations.IEvaluatedAnnotationFrame) evaluatedAnnotationFrame2.CopyAndSetForm(frame, (OblaLio.Annotations.IAnnotation) this);
           }
           else
-            evaluatedAnnotationFrame1 = evaluatedFrame1.CreateInstance((OblaLio.Annotations.INote) this, this.Parent, evaluatedFrame1.GetIntervalOffset((OblaLio.Annotations.INote) this), new double?());
+            evaluatedAnnotationFrame1 = evaluatedFrame1.CreateInstance((OblaLio.Annotations.INote) this, this.Parent, evaluatedFrame1.GetIntervalOffset((OblaLio.Annotations.INote) this), (OblaLio.Annotations.IDimensionCurveNoteFrame) null);
           noteLocalData = (INoteLocalData) new NoteLocalData(evaluatedAnnotationFrame1, (IText) this.originalNote.NoteText, (IDefinition) this.Parent.Definition, this.Moniker);
-          this.Parent.UnversionedNoteDataTable[(object) this.originalNote] = noteLocalData;
+          this.Parent.UnversionedNoteDataTable[this.originalNote] = noteLocalData;
         }
         return noteLocalData;
       }
@@ -382,15 +382,15 @@ namespace OblaLio
     {
     }
 
-    public OblaLio.Geometry.Box GetBoundingBox(OblaLio.Geometry.Matrix transf, double extension) => AnnotationHelper.GetBoundingBox((OblaLio.Annotations.IAnnotation) this, transf, extension);
+    public OblaLio.Geometry.Box GetBoundingBox(OblaLio.Geometry.Matrix transf, double extension) => AnnotationHelper.GetBoundingBox((OblaLio.Annotations.INote) this, transf, extension);
 
     public OblaLio.Geometry.Box GetSceneBox(
       OblaLio.Geometry.Matrix transf)
     {
-      return ImplicitNoteHelper.GetSceneBox((OblaLio.Annotations.IAnnotation) this, transf);
+      return ImplicitNoteHelper.GetSceneBox((IImplicitNoteBase) this, transf);
     }
 
-    public void ScaleViewSpaceValues(double scale, bool force) => AnnotationHelper.ScaleViewSpaceValues((OblaLio.Annotations.IAnnotation) this, scale, force);
+    public void ScaleViewSpaceValues(double scale, bool force) => AnnotationHelper.ScaleViewSpaceValues((OblaLio.Annotations.INote) this, scale, force);
 
     public bool AreViewSpaceValuesIndependent => true;
 
@@ -398,19 +398,19 @@ namespace OblaLio
 
     public OblaLio.Geometry.Box GetBoundingBox(OblaLio.Geometry.Matrix transf) => this.GetBoundingBox(transf, 0.0);
 
-    public BoxUV PlaneBox => AnnotationHelper.GetPlaneBox((OblaLio.Annotations.IAnnotation) this);
+    public BoxUV PlaneBox => AnnotationHelper.GetPlaneBox((OblaLio.Annotations.INote) this);
 
     public ParamUV PlaneLocation
     {
-      get => AnnotationHelper.GetPlaneLocation((OblaLio.Annotations.IAnnotation) this);
-      set => AnnotationHelper.SetPlaneLocation((OblaLio.Annotations.IAnnotation) this, value);
+      get => AnnotationHelper.GetPlaneLocation((OblaLio.Annotations.INote) this);
+      set => AnnotationHelper.SetPlaneLocation((OblaLio.Annotations.INote) this, value);
     }
 
     /// <summary>
     /// The new entry goes into the versioned table, not the unversioned cache that NoteLocalData
     /// reads. A frame set here therefore does not change the value NoteLocalData returns.
     /// </summary>
-    public void SetFrame(OblaLio.Geometry.IFrame frame, double? selectionEps) => this.Parent.VersionedNoteDataTable[(object) this.originalNote] = (INoteLocalData) new NoteLocalData(this.NoteLocalData.EvaluatedFrame.CopyAndSetForm(frame, (OblaLio.Annotations.IAnnotation) this, selectionEps, true), this.NoteLocalData.Text, (IDefinition) this.Parent.Definition, this.Moniker);
+    public void SetFrame(OblaLio.Geometry.IFrame frame, double? selectionEps) => this.Parent.VersionedNoteDataTable[this.originalNote] = (INoteLocalData) new NoteLocalData(this.NoteLocalData.EvaluatedFrame.CopyAndSetForm(frame, (OblaLio.Annotations.IAnnotation) this, selectionEps, true), this.NoteLocalData.Text, (IDefinition) this.Parent.Definition, this.Moniker);
 
     public OblaLio.Geometry.IFrame Frame
     {
@@ -437,7 +437,7 @@ namespace OblaLio
       {
         // After the evaluated frame is stored, the parent is updated and its notes are placed
         // again, so the change shows up in the layout.
-        this.Parent.VersionedNoteDataTable[(object) this.originalNote] = (INoteLocalData) new NoteLocalData(value, (IText) this.originalNote.NoteText, (IDefinition) this.Parent.Definition, this.Moniker);
+        this.Parent.VersionedNoteDataTable[this.originalNote] = (INoteLocalData) new NoteLocalData(value, (IText) this.originalNote.NoteText, (IDefinition) this.Parent.Definition, this.Moniker);
         ((IEvaluation) this.Parent).Update();
         this.Parent.PlaceDimensionNotes();
       }
@@ -556,14 +556,14 @@ namespace OblaLio
       IAnnotationConnectPointTag tag,
       out OblaLio.Geometry.Point3D point)
     {
-      return AnnotationHelper.TryEvaluateOuterPoint((OblaLio.Annotations.IAnnotation) this, tag, out point);
+      return AnnotationHelper.TryEvaluateOuterPoint((OblaLio.Annotations.INote) this, tag, out point);
     }
 
     public bool TryEvaluateInnerPoint(
       IAnnotationConnectPointTag tag,
       out OblaLio.Geometry.Point3D point)
     {
-      return AnnotationHelper.TryEvaluateInnerPoint((OblaLio.Annotations.IAnnotation) this, tag, out point);
+      return AnnotationHelper.TryEvaluateInnerPoint((OblaLio.Annotations.INote) this, tag, out point);
     }
 
     public bool TryEvaluateNormal(
