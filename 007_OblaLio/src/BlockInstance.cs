@@ -68,6 +68,17 @@ namespace OblaLio
         }
 
         /// <summary>
+        /// Create an instance of an annotation block with no cosmetic space override and no
+        /// variable text fields; the scale is 1 unless given, as the API's symbol insert passes.
+        /// </summary>
+        public static IBlockInstance Create(IEvaluation parent, IBlock source, IEvaluatedAnnotationFrame frame,
+            double scale = 1, bool flipped = false, double? textHeight = null, Color? color = null,
+            AttachmentMethod? attachmentPreference = null, ILayer layer = null)
+        {
+            return Create(parent, source, frame, scale, flipped, textHeight, color, attachmentPreference, layer, null, null);
+        }
+
+        /// <summary>
         /// Create an instance of an annotation block
         /// </summary>
         /// <param name="parent">parent of the instance</param>

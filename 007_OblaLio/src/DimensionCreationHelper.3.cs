@@ -7,7 +7,6 @@ using OblaLio.Pmi;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Annotations;
-using OblaLio.Settings.Options.SuperSketcherNs;
 
 namespace OblaLio
 {

@@ -750,7 +750,7 @@ namespace OblaLio
             }
             // The dimension lies in the XY plane of the parent frame.
             IPlane dimPlane = new Plane(dimensionParent.Frame.Origin, dimensionParent.Frame.DirX, dimensionParent.Frame.DirY);
-            FreeCircle asChord = new FreeCircle(center, radius, dimPlane);
+            FreeCircle asChord = new FreeCircle(center, radius, dimPlane, null);
             IDiaRadDimensionGeometry dimGeom = CreatePlanarDiameterDimensionGeometry(asChord, Matrix.Identity, Matrix.Identity, dimPlane, dimensionParent.Context, forcePaperSpace);
             if (dimGeom == null || dimGeom.IsValid == false)
             {
@@ -775,7 +775,7 @@ namespace OblaLio
                 return false;
             }
             IPlane dimPlane = new Plane(dimensionParent.Frame.Origin, dimensionParent.Frame.DirX, dimensionParent.Frame.DirY);
-            FreeCircle asChord = new FreeCircle(centerPoint, radius, dimPlane);
+            FreeCircle asChord = new FreeCircle(centerPoint, radius, dimPlane, null);
             IDiaRadDimensionGeometry dimGeom = CreatePlanarRadialDimensionGeometry(asChord, Matrix.Identity, Matrix.Identity, dimPlane, dimensionParent.Context, forcePaperSpace);
 
             CreatePlanarRadialDimension(dimensionParent, asChord, null, dimensionParent, dimGeom, pointOnCircle, out dim, out dimPresentation);
@@ -835,7 +835,7 @@ namespace OblaLio
             {
                 return false;
             }
-            FreeCurve fc = new FreeCurve(arc);
+            FreeCurve fc = new FreeCurve(arc, null);
 
             CreatePlanarArcLengthDimension(dimensionParent, fc, null, dimensionParent, null, textPosition, out dim, out dimPresentation);
 

@@ -48,10 +48,10 @@ namespace OblaLio
             IAnnotationView view0, IAnnotationView view1,
             bool trimFirstReference, bool trimSecondReference,
             IPlane plane, bool? horizontal, Direction? optionalMeasurementDir, IEvalContext context, BuildVersion.MajorReleaseVersions createdInVersion, bool forcePaperSpace,
-            bool bit1, bool bit2,
-            out ITrimmedCurve[] outputTrimmedCurves)
+            bool preventOverloadingDistanceBetweenEnds, bool preventSingleEndDistanceFromLineOfReferenceStart,
+            out ITrimmedCurve[] trimmedCurves)
         {
-            outputTrimmedCurves = null;
+            trimmedCurves = null;
 
             IBoundedSpatial[] getProjectedBoundedSpatials;
             // Both references must project onto the plane, or no dimension is produced.
@@ -62,8 +62,8 @@ namespace OblaLio
 
             return CreateGeneralPlanarLinearDimensionGeometry
                 (view0, view1, trimFirstReference, trimSecondReference, derivedTrimCurve0, derivedTrimCurve1, getProjectedBoundedSpatials,
-                plane, horizontal, optionalMeasurementDir, context, createdInVersion, bit1, bit2,
-                out outputTrimmedCurves);
+                plane, horizontal, optionalMeasurementDir, context, createdInVersion, preventOverloadingDistanceBetweenEnds, preventSingleEndDistanceFromLineOfReferenceStart,
+                out trimmedCurves);
         }
 
         public static ILinearDimensionGeometry CreateGeneralOrdinateBaseDimensionGeometry

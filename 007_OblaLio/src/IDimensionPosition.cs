@@ -15,10 +15,10 @@ namespace OblaLio
         /// One overload per geometry kind, chosen by the static type passed in; preferredIndex may
         /// be null.
         /// </summary>
-        Point3D CalculateLocation(IDimensionGeometryData geometry, IDetailSettings settings, int? preferredIndex);
-        Point3D CalculateLocation(IHasExtensionGeometry geometry, IDetailSettings settings, int? preferredIndex);
-        Point3D CalculateLocation(IHasCircleDimensionGeometry geometry, IDetailSettings settings, int? preferredIndex);
-        Point3D CalculateLocation(IArcLengthDimensionGeometry geometry, IDetailSettings settings, int? preferredIndex);
+        Point3D CalculateLocation(IDimensionGeometryData geometry, IDetailSettings settings, int? preferredIndex = null);
+        Point3D CalculateLocation(IHasExtensionGeometry geometry, IDetailSettings settings, int? preferredIndex = null);
+        Point3D CalculateLocation(IHasCircleDimensionGeometry geometry, IDetailSettings settings, int? preferredIndex = null);
+        Point3D CalculateLocation(IArcLengthDimensionGeometry geometry, IDetailSettings settings, int? preferredIndex = null);
         /// <summary>
         /// Positions are transformed along with their geometry.
         /// </summary>

@@ -59,7 +59,7 @@ namespace OblaLio
                 // model plane's Z axis.
                 if (OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.ShouldSuperSketchRotateDimensions)
                 {
-                    IFrame superSketchRotatedFrame = OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.GetDimensionViewAlignedFrame(dimPresentation);
+                    IPlane superSketchRotatedFrame = OblaLio.UserInterface.Session.ApplicationContext.SuperSketchContext.GetDimensionViewAlignedFrame(dimPresentation);
                     plane = new Plane(plane.Origin, superSketchRotatedFrame.DirX, superSketchRotatedFrame.DirY);
                 }
             }

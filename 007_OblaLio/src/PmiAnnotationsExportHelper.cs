@@ -2095,7 +2095,7 @@ namespace OblaLio
                 {
                     foreach (LineSegment lseg in dcnLines)
                     {
-                        polylines.Add(lseg.GetPolyline());
+                        polylines.Add(lseg.GetPolyline(PolylineAccuracy.Default));
                     }
                 }
             }
@@ -2112,7 +2112,7 @@ namespace OblaLio
             {
                 foreach (LineSegment line in lines)
                 {
-                    polylines.Add(line.GetPolyline());
+                    polylines.Add(line.GetPolyline(PolylineAccuracy.Default));
                 }
             }
 

@@ -127,11 +127,11 @@ namespace OblaLio
                         if (angle > Math.PI / 4 && angle <= 3 * Math.PI / 4)
                             tag = TextConnectPointTagHelper.CreateVerticalConnectTag(OblaLio.Annotations.TextConnectPointEdge.Top);
                         else if (angle > 3 * (Math.PI / 4) && angle <= 5 * Math.PI / 4)
-                            tag = TextConnectPointTagHelper.CreateSideConnectTag(OblaLio.Annotations.TextConnectPointEdge.Left, OblaLio.Annotations.TextSideConnectPointLocation.Center);
+                            tag = TextConnectPointTagHelper.CreateSideConnectTag(OblaLio.Annotations.TextConnectPointEdge.Left, OblaLio.TextSideConnectPointLocation.Center);
                         else if (angle > 5 * (Math.PI / 4) && angle <= 7 * Math.PI / 4)
                             tag = TextConnectPointTagHelper.CreateVerticalConnectTag(OblaLio.Annotations.TextConnectPointEdge.Bottom);
                         else
-                            tag = TextConnectPointTagHelper.CreateSideConnectTag(OblaLio.Annotations.TextConnectPointEdge.Right, OblaLio.Annotations.TextSideConnectPointLocation.Center);
+                            tag = TextConnectPointTagHelper.CreateSideConnectTag(OblaLio.Annotations.TextConnectPointEdge.Right, OblaLio.TextSideConnectPointLocation.Center);
                     }
 
                     // Only the end is mapped into the plane frame; the angle above was taken on
@@ -257,7 +257,7 @@ namespace OblaLio
                 return null;
             var param = uv.Param;
 
-            IDatumTargetPoint datumTarget = DatumTargetPoint.Create(face, param, pmiAnnotationDatumTargetPoint.Radius, pmiAnnotationDatumTargetPoint.Width, pmiAnnotationDatumTargetPoint.Height, pmiAnnotationDatumTargetPoint.DatumTargetPointType);
+            IDatumTargetPoint datumTarget = DatumTargetPoint.Create(face, param, pmiAnnotationDatumTargetPoint.Radius, pmiAnnotationDatumTargetPoint.Width, pmiAnnotationDatumTargetPoint.Height, pmiAnnotationDatumTargetPoint.DatumTargetPointType, false);
             // Zero values mean unset and leave the created target's defaults in place.
             if (pmiAnnotationDatumTargetPoint.PointSize != 0)
                 datumTarget.PointSize = pmiAnnotationDatumTargetPoint.PointSize;
@@ -542,7 +542,7 @@ namespace OblaLio
                 if (note != null)
                 {
                     note.NoteText.DeleteAll();
-                    InsertText(note.NoteText, (int)note.NoteText.PhysicalLength, blockNote.Text, false);
+                    InsertText(note.NoteText, (int)note.NoteText.TextLength, blockNote.Text, false);
                     note.NoteText.UpdateLayout();
                     TryAddNoteToBlock(note, newBlock, Matrix.Identity, 1);
                     notesToExport.Add(note);

@@ -34,7 +34,7 @@ namespace OblaLio
 			INote createdNote = Note.CreateCopy(note, block, newFrame);
 			// View-space sizes are multiplied by the note's own model scale times the requested
 			// scale. For example, a model scale of 2 and a scale of 0.5 leave sizes unchanged.
-			createdNote.ScaleViewSpaceValues((note.TransformToModelScale * scale));
+			createdNote.ScaleViewSpaceValues((note.TransformToModelScale * scale), false);
 			// The colour comes from the master of the occurrence, not the occurrence itself, and
 			// is copied only when that master exposes a master colour.
 			IHasMasterColor hmc = Occurrence.GetMaster(note) as IHasMasterColor;
@@ -66,7 +66,7 @@ namespace OblaLio
 			if (newLine.GetCurve<IPointCurve>() == null && TrimmedCurve.IsTiny(newLine))
 				return;
 
-			SketchCurve newSketchCurve = SketchCurve.CreateComplete(sketchCurveCreationInfo, newLine);
+			ISketchCurve newSketchCurve = SketchCurve.CreateComplete(sketchCurveCreationInfo, newLine);
 		}
 
 		/// <summary>

@@ -404,7 +404,7 @@ namespace OblaLio
                                     // The leader is attached to the master when one exists, so
                                     // every occurrence shares it. It connects at the middle of the
                                     // frame's left side.
-                                    ILeader leaderFeature = LeaderHelper.AddLeader((masterAnnotation1 ?? featureControlFrameSymbol2), TextConnectPointTagHelper.CreateSideConnectTag(TextConnectPointEdge.Left, TextSideConnectPointLocation.Middle), derivedPointGeometry, isClosed: true);
+                                    ILeader leaderFeature = LeaderHelper.AddLeader((masterAnnotation1 ?? featureControlFrameSymbol2), TextConnectPointTagHelper.CreateSideConnectTag(TextConnectPointEdge.Left, TextSideConnectPointLocation.Middle), derivedPointGeometry, true);
                                     if (leaderFeature != null)
                                     {
                                         leaderFeature.EndStyle = new LeaderTerminatorStyle(LeaderTerminatorShape.FilledArrow, LeaderTerminatorFillStyle.Opaque);

@@ -667,7 +667,7 @@ namespace OblaLio
                                 }
                                 else if (linkedDatumTarget is IDatumTargetCircle)
                                 {
-                                    datumTargetPoint = PointOfDatumTargetCircle.TryCreate(linkedDatumTarget as IDatumTargetCircle);
+                                    datumTargetPoint = PointOfDatumTargetCircle.TryCreate(linkedDatumTarget as IDatumTargetCircle, 0);
                                 }
 
                                 if (datumTargetPoint != null)

@@ -489,7 +489,7 @@ namespace OblaLio
       // A unit arc through both directions and the chosen bisector spans the intended sector; the
       // origin's direction is then tested against it.
       Arc arcTemp = ArcFactory.CreateThreePointArc(angleDimensionCenter + dirStart.UnitVector, angleDimensionCenter + dirEnd.UnitVector,
-                                                    angleDimensionCenter + midDir.UnitVector);
+                                                    angleDimensionCenter + midDir.UnitVector) as Arc;
       if (arcTemp.ContainsPoint(angleDimensionCenter + dirOnInitialSector.UnitVector))
         return origin;
       return angleDimensionCenter + midDir * Point3D.GetDistanceOfTwoPoints(angleDimensionCenter, origin);

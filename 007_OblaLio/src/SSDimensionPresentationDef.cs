@@ -125,7 +125,7 @@ namespace OblaLio
                 // The proxy definition is matched by persistent id. A proxy with no matching
                 // definition counts as a failed update.
                 var dimProxyDef = Document.GetDefinitionsWithUpdate<ISketchDimensionProxyDef>().FirstOrDefault(
-                    p => p.PersistentId == dimDef.SuperSketchDimensionProxy.Id);
+                    p => p.PersistentId == ((BasicMoniker)dimDef.SuperSketchDimensionProxy).Id);
 
                 if (dimProxyDef == null || !dimProxyDef.Update())
                 {

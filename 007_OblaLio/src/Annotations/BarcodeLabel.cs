@@ -227,7 +227,7 @@ namespace OblaLio.Annotations
       textProperties.SetFontProperties(fontProperties);
       // The assignment goes through the Barcode setter. If the new font changes the barcode's
       // size, the frame is shifted to keep the anchor point where it was.
-      Barcode = Barcode.Copy(new double?(), new double?(), (IEnumerable<string>) null, Barcode.Properties.Copy(textProperties), (BarcodeChecksum) null);
+      Barcode = Barcode.Copy(new double?(), new double?(), (string) null, Barcode.Properties.Copy(textProperties), (string) null);
     }
 
     /// <summary>

@@ -10,6 +10,6 @@ namespace OblaLio.Annotations
         /// <summary>
         /// Trimmed arc (not limited to convex ones) geometry
         /// </summary>
-        TrimmedArc Arc { get; }
+        Arc Arc { get; }
     }
 }

@@ -35,13 +35,13 @@ namespace OblaLio.Annotations
     /// <param name="internalConnect">the internal connect point tag, created with the constructor from other builtins in the annotations and derived from BuiltinPointTag.  you may also derive your own.</param>
     /// <param name="externalConnect">the external connect point geometry, created with the constructor from GeometryPoint.  you may also derive your own.</param>
     /// <returns>the resulting leader, with two points.</returns>
-    static public ILeader AddLeader (IAnnotation annotation, IAnnotationConnectPointTag internalConnect, IDerivedPointGeometry externalConnect)
+    static public ILeader AddLeader (this IAnnotation annotation, IAnnotationConnectPointTag internalConnect, IDerivedPointGeometry externalConnect)
     {
       // Adds a shoulder by default and uses the default terminator on the external end.
       return AddLeader (annotation, internalConnect, externalConnect, true);
     }
 
-    static public ILeader AddLeader (IAnnotation annotation, IAnnotationConnectPointTag internalConnect, IDerivedPointGeometry externalConnect, bool addShoulder)
+    static public ILeader AddLeader (this IAnnotation annotation, IAnnotationConnectPointTag internalConnect, IDerivedPointGeometry externalConnect, bool addShoulder)
     {
       return AddLeader (annotation, internalConnect, externalConnect, LeaderTerminatorStyle.Default, addShoulder);
     }
@@ -346,7 +346,7 @@ namespace OblaLio.Annotations
       return false;
     }
 
-    static public void TryChangeParentConnectTag (ITerminalLeaderPoint parentPoint, IAnnotationConnectPointTag newTag)
+    static public void TryChangeParentConnectTag (this ITerminalLeaderPoint parentPoint, IAnnotationConnectPointTag newTag)
     {
       if (parentPoint is IParentTerminalLeaderPoint)
       {

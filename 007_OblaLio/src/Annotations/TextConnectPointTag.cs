@@ -649,6 +649,14 @@ namespace OblaLio.Annotations
         }
 
         /// <summary>
+        /// Creates a side connect tag at the middle of all the text of that side.
+        /// </summary>
+        public static ITextConnectPointTag CreateSideConnectTag(TextConnectPointEdge edge)
+        {
+            return CreateSideConnectTag(edge, TextSideConnectPointLocation.MiddleOfAllText);
+        }
+
+        /// <summary>
         /// Creates a style tag for a connect tag representing the side of text, using the standard text.
         /// </summary>
         public static ITextConnectPointTag CreateSideConnectTag(TextConnectPointEdge edge, TextSideConnectPointLocation side)
