@@ -407,6 +407,53 @@ namespace OblaLio
         }
 
         /// <summary>
+        /// Takes the linear pairs of the pool in order (every pair when the dimension being built
+        /// is not linear itself) and returns the first whose picks share their contexts and give a
+        /// valid planar linear dimension geometry. An alignment gives the text direction
+        /// (horizontal true, vertical false, otherwise null, aligned), which is also given out; an
+        /// override resolution instruction is set on its pick's curve before the geometry is made.
+        /// </summary>
+        public static bool TryGetLinearDimensionPair(bool planarDimension, bool nonLinearDimension, DimensionUIContext inputContext,
+            IFramedEvaluation presentationParent, ICollection<Pair<DimType, Pair<DerivedGeometryPickResult, DerivedGeometryPickResult>>> pool,
+            IPlane plane, Point3D textPosition, ResolutionInstruction? overrideResolutionInstruction0, ResolutionInstruction? overrideResolutionInstruction1,
+            AlignmentDirection? alignment, bool forcePaperSpace,
+            out ITrimmedCurve[] trimmedCurves, out DerivedGeometryPickResult pickA, out DerivedGeometryPickResult pickB, out bool? horizontal,
+            out ILinearDimensionGeometry geometry)
+        {
+            trimmedCurves = null;
+            pickA = default(DerivedGeometryPickResult);
+            pickB = default(DerivedGeometryPickResult);
+            geometry = null;
+            horizontal = alignment == AlignmentDirection.Horizontal ? true : alignment == AlignmentDirection.Vertical ? (bool?) false : null;
+
+            foreach (var pair in nonLinearDimension ? pool : GetPairsByDimensionType(pool, DimType.Linear))
+            {
+                DerivedGeometryPickResult first = pair.Second.First;
+                DerivedGeometryPickResult second = pair.Second.Second;
+                if (!InSharedContexts(first, second))
+                    continue;
+
+                if (overrideResolutionInstruction0 != null && first.DimensionSpaceDerivedCurve is IHasResolutionInstruction firstInstruction)
+                    firstInstruction.ResolutionInstruction = overrideResolutionInstruction0;
+                if (overrideResolutionInstruction1 != null && second.DimensionSpaceDerivedCurve is IHasResolutionInstruction secondInstruction)
+                    secondInstruction.ResolutionInstruction = overrideResolutionInstruction1;
+
+                ILinearDimensionGeometry candidate = CreatePlanarMainLinearDimensionGeometry(first.DimensionSpaceDerivedCurve, second.DimensionSpaceDerivedCurve,
+                    Matrix.Identity, Matrix.Identity, null, null, false, false, plane, horizontal, null, first.DimensionSpaceDerivedCurveContext,
+                    BuildVersion.CurrentMajor, forcePaperSpace, false, false, out ITrimmedCurve[] candidateCurves);
+                if (candidate != null && candidate.IsValid)
+                {
+                    trimmedCurves = candidateCurves;
+                    pickA = first;
+                    pickB = second;
+                    geometry = candidate;
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
         /// An angular pair whose picks both belong to the same view
         /// </summary>
         public static bool TryGetVirtualSharpPair(ICollection<Pair<DimType, Pair<DerivedGeometryPickResult, DerivedGeometryPickResult>>> pool,
