@@ -149,6 +149,11 @@ namespace OblaLio.DCMSketch
 		PointOnPoint = dcmConstraintCoincident,
 		PointOnObject = dcmConstraintCoincident,
 		dcmConstraintAlign = dcmConstraintDistance,
+		// No type chosen: a filter set to None lets every type through.
+		None = dcmConstraintUnknown,
+		POINT_TO_POINT = dcmConstraintCoincident,
+		PERPENDICULAR = dcmConstraintPerpendicular,
+		Symmetry = dcmConstraintSymmetric,
 	}
 
 	/// <summary>
@@ -179,7 +184,8 @@ namespace OblaLio.DCMSketch
 		dcmEvalEvalAborted,
 		dcmEvalNotEval,
 		// A full evaluation is the one that solves the whole model.
-		dcmEvalSolved = dcmEvalFullEval
+		dcmEvalSolved = dcmEvalFullEval,
+		Success = dcmEvalFullEval
 	}
 
 	public enum DCMGeometryType
@@ -209,7 +215,9 @@ namespace OblaLio.DCMSketch
 		DCMGeomType_Arc = dcmGeomCircle,
 		Ellipse = dcmGeomEllipse,
 		ELLIPSE = dcmGeomEllipse,
-		DCMEllipse = dcmGeomEllipse
+		DCMEllipse = dcmGeomEllipse,
+		// The straight curve: callers test it for lines and for the sketch axes.
+		CURVE = dcmGeomLine
 	}
 
 	public enum DCMHelpDataType
@@ -350,7 +358,25 @@ namespace OblaLio.DCMSketch
 		DCMQuadrant1Start = 25,
 		DCMQuadrant2Start = 26,
 		DCMQuadrant3Start = 27,
-		DCMQuadrant4Start = 28
+		DCMQuadrant4Start = 28,
+		// A curve's own start and end are a line's; START and END are the same points.
+		CurveStart = dcmPointLineStart,
+		CurveEnd = dcmPointLineEnd,
+		START = dcmPointLineStart,
+		END = dcmPointLineEnd,
+		// Pos is the axis end along +DirX (major) or +DirY (minor), Neg the opposite one.
+		EllipsePosMajor = dcmPointEllipseMajorFirst,
+		EllipseNegMajor = dcmPointEllipseMajorSecond,
+		EllipsePosMinor = dcmPointEllipseMinorFirst,
+		EllipseNegMinor = dcmPointEllipseMinorSecond,
+		// No class asked for: the same as an unknown point type.
+		Unclassified = dcmPointUnknown,
+		// Points of their own, numbered on after the quadrant points.
+		CurveMidStart = 29,
+		CurveMidEnd = 30,
+		LineMidStart = 31,
+		ControlStart = 32,
+		ControlEnd = 33
 	}
 
 	/* Solve modes offered: */
