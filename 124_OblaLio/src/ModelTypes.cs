@@ -157,7 +157,20 @@ namespace OblaLio
         Max_Max = MaxMax,
         Max_Min = MaxMin,
         Min_Max = MinMax,
-        Min_Min = MinMin
+        Min_Min = MinMin,
+        LengthMaxMax = MaxMax,
+        LengthMaxMin = MaxMin,
+        LengthMinMax = MinMax,
+        LengthMinMin = MinMin,
+        /// <summary>No chirality given: the dimension's own case is derived or kept (082 CreateDCMDimensionCommand overrides only when not MustBeNone).</summary>
+        MustBeNone = Undefined,
+        Unknown = Undefined,
+        /// <summary>Radius and diameter dimensions: the selection is taken as it is on either side (082 DCMDimensionCommandHelper).</summary>
+        MirrorSelection = 22,
+        /// <summary>The order of the references decides the side (082 DCMDimensionCommandHelper).</summary>
+        SelectionOrder = 23,
+        /// <summary>The shortest span between the references (082 ConstraintPropagationHandler).</summary>
+        Shortest = 24
     }
 
     public enum ClickType

@@ -7,6 +7,13 @@ namespace OblaLio.SheetMetal
         /// </summary>
         Outline,
         Remove,
-        NoFlatten
+        NoFlatten,
+        /// <summary>Forms stay as modeled: nothing is flattened (082 SheetMetalUnfoldGussetHelper, SheetMetalUnfoldFormHelper).</summary>
+        None = NoFlatten,
+        Wrapped = NoFlatten,
+        /// <summary>The form's own outline is drawn (082 SheetMetalUnfoldGussetHelper draws gusset outlines for it).</summary>
+        Native = Outline,
+        /// <summary>The form is removed and its profile projected onto the flat (082 SheetMetalUnfoldFormHelper offsets the flange form as for Remove).</summary>
+        ProfileProjection = 3
     }
 }

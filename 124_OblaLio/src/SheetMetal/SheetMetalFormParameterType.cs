@@ -49,6 +49,11 @@ namespace OblaLio.SheetMetal
 		BottomRadius = 0x40000,
 		InnerDiameter = 0x80000,
 		Height = H,
-		Length = L
+		Length = L,
+		Angle = Alpha,
+		Radius1 = R1,
+		Radius2 = R2,
+		MT_BEND_RADIUS = R,
+		MT_BEND_ALLOWANCE = BendAllowance
 	}
 }

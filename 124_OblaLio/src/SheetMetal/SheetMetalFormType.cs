@@ -49,6 +49,36 @@ namespace OblaLio.SheetMetal
 		Boss = 21,
 		[XmlFallbackEnumValue(SheetMetalFormType.UserDefined)]
 		CustomStandalone = 22,
+		[XmlFallbackEnumValue(SheetMetalFormType.UserDefined)]
+		ClockwiseBend = 23,
+		[XmlFallbackEnumValue(SheetMetalFormType.UserDefined)]
+		CounterClockwiseBend = 24,
+		[XmlFallbackEnumValue(SheetMetalFormType.UserDefined)]
+		Hole = 25,
+		[XmlFallbackEnumValue(SheetMetalFormType.UserDefined)]
+		Cutout = 26,
+		[XmlFallbackEnumValue(SheetMetalFormType.UserDefined)]
+		Emboss = 27,
+		[XmlFallbackEnumValue(SheetMetalFormType.UserDefined)]
+		PedestrianProtectionCutout = 28,
+		[XmlFallbackEnumValue(SheetMetalFormType.UserDefined)]
+		Recess = 29,
+		[XmlFallbackEnumValue(SheetMetalFormType.UserDefined)]
+		Weld = 30,
+		[XmlFallbackEnumValue(SheetMetalFormType.UserDefined)]
+		Tapping = 31,
+		[XmlFallbackEnumValue(SheetMetalFormType.UserDefined)]
+		CollarWithHoleTapping = 32,
+		[XmlFallbackEnumValue(SheetMetalFormType.UserDefined)]
+		CollarWithTapping = 33,
+		[XmlFallbackEnumValue(SheetMetalFormType.UserDefined)]
+		Collar = 34,
+		[XmlFallbackEnumValue(SheetMetalFormType.UserDefined)]
+		Coin = 35,
+		[XmlFallbackEnumValue(SheetMetalFormType.UserDefined)]
+		AerospaceComplex = 36,
+		[XmlFallbackEnumValue(SheetMetalFormType.UserDefined)]
+		BentFace = 37,
 		Custom = UserDefined,
 		Threadpunch = ThreadPunch,
 	}

@@ -38,5 +38,20 @@ namespace OblaLio.SheetMetal
 		/// </summary>
 		[XmlFallbackEnumValue(SheetMetalJunctionType.Unknown)]
 		Sharp = 6,
+		/// <summary>
+		/// The outer side of a sharp corner: two plane faces meet (082 SnapHelper).
+		/// </summary>
+		[XmlFallbackEnumValue(SheetMetalJunctionType.Unknown)]
+		OuterL = 7,
+		/// <summary>
+		/// The outer side of a rounded corner: a plane face meets a cylinder face (082 SnapHelper).
+		/// </summary>
+		[XmlFallbackEnumValue(SheetMetalJunctionType.Unknown)]
+		OuterR = 8,
+		/// <summary>
+		/// The inner side of a corner, sharp or rounded (082 SnapHelper).
+		/// </summary>
+		[XmlFallbackEnumValue(SheetMetalJunctionType.Unknown)]
+		InnerLR = 9,
 	}
 }
