@@ -22,5 +22,17 @@ namespace OblaLio
         /// <para>This option is not applicable to Split or Boolean.</para>
         /// </summary>
         MoveFacesApart = 0x02,
+        /// <summary>
+        /// A thin body whose relationship is based at its start: the moved face overhangs the baseline (082 PullHelper.GetOffsetMode).
+        /// </summary>
+        Overhang = 0x03,
+        /// <summary>
+        /// The offset as documents of before 1.265 made it, and for the relationship's own baseline face (082 PullHelper.GetOffsetMode).
+        /// </summary>
+        LegacyBoolean = 0x04,
+        /// <summary>
+        /// A face other than the relationship's baseline face is offset and joined to the body (082 PullHelper.GetOffsetMode).
+        /// </summary>
+        Boolean = 0x05,
     }
 }

@@ -17,5 +17,12 @@ namespace OblaLio
         First = 1,
         Second = 2,
         Center = 3,
+        /// <summary>
+        /// Callers' spellings of the fixed members above (082 PullHelper, 144 ThinHelper, OffsetBaselineRenderer).
+        /// </summary>
+        Start = First,
+        FirstFace = First,
+        SecondFace = Second,
+        MidplaneCenter = Center,
     }
 }

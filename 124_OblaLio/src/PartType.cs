@@ -136,5 +136,15 @@ namespace OblaLio
         /// An information part whose bodies do not count as closed bodies (144 UpdateInfo).
         /// </summary>
         InfoPart = 0x12,
+        /// <summary>
+        /// A sheet metal part, as 144 SheetMetalFoldHandle spells it (it reads the behavior from the part itself, and from the
+        /// folded part for any other) and 082 SubdivideSketchCommand as Sheet1.
+        /// </summary>
+        Sheet = SheetMetalFolded,
+        Sheet1 = SheetMetalFolded,
+        /// <summary>
+        /// A part that mixes sheet metal and other bodies: the composite sheet part (082 PullHelper keeps its junction faces).
+        /// </summary>
+        MixedSheetMetal = Composite,
     }
 }
