@@ -14,6 +14,10 @@ namespace OblaLio
         Rigid,
         Unknown,
         Tangent,
+        /// <summary>A symmetry plane: only component A is highlighted (082 SelectionHelper).</summary>
+        SymmetryPlane,
+        /// <summary>A cyclic condition between components A and B (082 SelectionHelper).</summary>
+        Cyclic,
         Frame = FrameAlignment,
         Align = Alignment,
         Orient = Orientation

@@ -41,5 +41,23 @@ namespace OblaLio
         /// </summary>
         Face = 26,
         AreaMeshPoint = Area,
+        /// <summary>
+        /// A facet's corners and sides as 082 MinDistanceBeweenObjectsDerivedValue names them: FaceP0 is corner P0,
+        /// FaceP01 the side from P0 to P1 (Edge0 starts at V0, as 144 CoreCommandContainer reads it).
+        /// </summary>
+        FaceP0 = Vertex0,
+        FaceP1 = Vertex1,
+        FaceP2 = Vertex2,
+        FaceP01 = Edge0,
+        FaceP12 = Edge1,
+        FaceP20 = Edge2,
+        /// <summary>
+        /// A point inside the mesh, on several facets (082 ToolPlaneFactory fits a plane to them).
+        /// </summary>
+        Interior = 27,
+        /// <summary>
+        /// Any code: the last, so every pick code lies between None and it (082 ToolPlaneFactory).
+        /// </summary>
+        Wildcard = 28,
     }
 }

@@ -76,7 +76,14 @@ namespace OblaLio
         Z,
         None,
         /// <summary>A datum line that is none of the X, Y, Z axes (007 PmiAnnotationsHelper).</summary>
-        ReferenceAxis = None
+        ReferenceAxis = None,
+        /// <summary>A sketch's axes: its X axis is the horizontal one and its Y axis the vertical one (142 DCMSketchCurveContainer makes them as X and Y).</summary>
+        Horizontal = X,
+        Vertical = Y,
+        SketchX = X,
+        SketchY = Y,
+        /// <summary>A datum line with two handles, none of the axes (082 SubdivideSketchCommand).</summary>
+        TwoHandle = None
     }
 
     public enum BillOfMaterialsType
