@@ -20,6 +20,11 @@ namespace OblaLio
         Prolonged,
         /// <summary>Measured along the dimension plane's Z direction (144 DimensionUIHelper).</summary>
         PlaneDirZ,
+        /// <summary>
+        /// The direction scripts and forced creation use when none is given: aligned, so replay does not depend on the
+        /// cursor (082 CreatePlanarDimensionCommand, whose flag for it is forceAlignedIfNull).
+        /// </summary>
+        SizedWidthToHeight = Aligned,
         /// <summary>No alignment chosen (007 DimensionCreationHelper).</summary>
         None = NotSet
     }
@@ -206,7 +211,17 @@ namespace OblaLio
         Arc = ArcStep,
         /// <summary>049 DrawingBodySection's names: Plinth is used as 087 BodySection uses Other, Reference as it uses None.</summary>
         Plinth = Other,
-        Reference = None
+        Reference = None,
+        /// <summary>A straight segment of a cross-section arrow, the handle's default type (049 Drawing; 144 CrossSectionViewTool*).</summary>
+        Linear = Line,
+        /// <summary>An aligned segment (144 MakeCrossSectionWorkflowManager).</summary>
+        Aligned = AlignedSegmentType,
+        /// <summary>A side segment that steps the section and breaks it: dragged on its own (144 CrossSectionViewToolDragCrossSectionFeature).</summary>
+        StepAndBreak = 12,
+        /// <summary>A segment of a composite arrow already processed: it cannot be dragged (144 CrossSectionViewToolInitialState).</summary>
+        Processed = 13,
+        /// <summary>A break line of the arrow, where a section view is split (049 DrawingViewHelper).</summary>
+        BreakLine = 14
     }
 
     /// <summary>
@@ -488,7 +503,12 @@ namespace OblaLio
     {
         Any,
         Normal,
-        OppositeToNormal
+        OppositeToNormal,
+        /// <summary>
+        /// The sheet's other face beside a corner (082 FlangeFormHelper looks for the thickness face there): a sheet's faces
+        /// look away from each other, as FacePairSearchCriteria's default side.
+        /// </summary>
+        NextToCorners = OppositeToNormal
     }
 
     public enum FacePointType
