@@ -8,5 +8,10 @@ namespace OblaLio
 	public interface IComponentDef : ITransformInstanceDef, IInstanceDef, IDefinition, ICloneable, IUsageCountUser
 	{
 		new IComponent GetEvaluation(IEvalContext context);
+
+		/// <summary>
+		/// The transform that places the component in its parent (049 OrientationElementDef gives it).
+		/// </summary>
+		OblaLio.Geometry.Matrix Transform { get; }
 	}
 }
