@@ -14,6 +14,8 @@ namespace OblaLio.SheetMetal
         /// <summary>The form's own outline is drawn (082 SheetMetalUnfoldGussetHelper draws gusset outlines for it).</summary>
         Native = Outline,
         /// <summary>The form is removed and its profile projected onto the flat (082 SheetMetalUnfoldFormHelper offsets the flange form as for Remove).</summary>
-        ProfileProjection = 3
+        ProfileProjection = 3,
+        /// <summary>A bead flattened to its profile (082 SheetMetalUnfoldBeadHelper).</summary>
+        Profile = ProfileProjection
     }
 }
