@@ -20,6 +20,11 @@ namespace OblaLio
         Prolonged,
         /// <summary>Measured along the dimension plane's Z direction (144 DimensionUIHelper).</summary>
         PlaneDirZ,
+        /// <summary>
+        /// The direction scripts and forced creation use when none is given: aligned, so replay does not depend on the
+        /// cursor (082 CreatePlanarDimensionCommand, whose flag for it is forceAlignedIfNull).
+        /// </summary>
+        SizedWidthToHeight = Aligned,
         /// <summary>No alignment chosen (007 DimensionCreationHelper).</summary>
         None = NotSet
     }
@@ -76,7 +81,14 @@ namespace OblaLio
         Z,
         None,
         /// <summary>A datum line that is none of the X, Y, Z axes (007 PmiAnnotationsHelper).</summary>
-        ReferenceAxis = None
+        ReferenceAxis = None,
+        /// <summary>A sketch's axes: its X axis is the horizontal one and its Y axis the vertical one (142 DCMSketchCurveContainer makes them as X and Y).</summary>
+        Horizontal = X,
+        Vertical = Y,
+        SketchX = X,
+        SketchY = Y,
+        /// <summary>A datum line with two handles, none of the axes (082 SubdivideSketchCommand).</summary>
+        TwoHandle = None
     }
 
     public enum BillOfMaterialsType
@@ -157,7 +169,20 @@ namespace OblaLio
         Max_Max = MaxMax,
         Max_Min = MaxMin,
         Min_Max = MinMax,
-        Min_Min = MinMin
+        Min_Min = MinMin,
+        LengthMaxMax = MaxMax,
+        LengthMaxMin = MaxMin,
+        LengthMinMax = MinMax,
+        LengthMinMin = MinMin,
+        /// <summary>No chirality given: the dimension's own case is derived or kept (082 CreateDCMDimensionCommand overrides only when not MustBeNone).</summary>
+        MustBeNone = Undefined,
+        Unknown = Undefined,
+        /// <summary>Radius and diameter dimensions: the selection is taken as it is on either side (082 DCMDimensionCommandHelper).</summary>
+        MirrorSelection = 22,
+        /// <summary>The order of the references decides the side (082 DCMDimensionCommandHelper).</summary>
+        SelectionOrder = 23,
+        /// <summary>The shortest span between the references (082 ConstraintPropagationHandler).</summary>
+        Shortest = 24
     }
 
     public enum ClickType
@@ -186,7 +211,17 @@ namespace OblaLio
         Arc = ArcStep,
         /// <summary>049 DrawingBodySection's names: Plinth is used as 087 BodySection uses Other, Reference as it uses None.</summary>
         Plinth = Other,
-        Reference = None
+        Reference = None,
+        /// <summary>A straight segment of a cross-section arrow, the handle's default type (049 Drawing; 144 CrossSectionViewTool*).</summary>
+        Linear = Line,
+        /// <summary>An aligned segment (144 MakeCrossSectionWorkflowManager).</summary>
+        Aligned = AlignedSegmentType,
+        /// <summary>A side segment that steps the section and breaks it: dragged on its own (144 CrossSectionViewToolDragCrossSectionFeature).</summary>
+        StepAndBreak = 12,
+        /// <summary>A segment of a composite arrow already processed: it cannot be dragged (144 CrossSectionViewToolInitialState).</summary>
+        Processed = 13,
+        /// <summary>A break line of the arrow, where a section view is split (049 DrawingViewHelper).</summary>
+        BreakLine = 14
     }
 
     /// <summary>
@@ -468,7 +503,12 @@ namespace OblaLio
     {
         Any,
         Normal,
-        OppositeToNormal
+        OppositeToNormal,
+        /// <summary>
+        /// The sheet's other face beside a corner (082 FlangeFormHelper looks for the thickness face there): a sheet's faces
+        /// look away from each other, as FacePairSearchCriteria's default side.
+        /// </summary>
+        NextToCorners = OppositeToNormal
     }
 
     public enum FacePointType
