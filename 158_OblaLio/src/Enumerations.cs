@@ -656,7 +656,22 @@ namespace OblaLio
 		/// <summary>
 		/// Kept apart from Length: script code generation handles it in its own case.
 		/// </summary>
-		Distance = 14
+		Distance = 14,
+		DoubleGreaterThanZero = PositiveDouble,
+		DoubleGreaterThanOrEqualToZero = NonNegativeDouble,
+		/// <summary>
+		/// Kinds of the option types with units of their own, each apart from the others.
+		/// </summary>
+		Custom = 15,
+		Frequency = 16,
+		HeatFluxDensity = 17,
+		Mass = 18,
+		None = 19,
+		Speed = 20,
+		Temperature = 21,
+		ThermalHeatGeneration = 22,
+		ThermalHeatTransferCoefficient = 23,
+		TotalPower = 24
 	}
 
 	/// <summary>

@@ -15,5 +15,6 @@ namespace OblaLio {
 		HybridModeler = Hybrid,
 		Capri = Stride,
 		OBLALIO = Stride,
+		Legacy = Parasolid,
 	}
 }

@@ -14,6 +14,14 @@ namespace OblaLio.Modeler
     public static class EdgeHelper
     {
         /// <summary>
+        /// The parameter moved onto the edge's interval (by whole periods first when periodic).
+        /// </summary>
+        public static double Clamp(this IEdge edge, double param)
+        {
+            return TrimmedCurve.Clamp(edge, param);
+        }
+
+        /// <summary>
         /// The location of the start vertex, read from the curve.
         /// </summary>
         public static Point3D Start(this IEdge edge)

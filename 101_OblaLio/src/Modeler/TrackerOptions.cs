@@ -38,5 +38,14 @@ namespace OblaLio.Modeler
         /// Only the main fragment of a split is kept; its faces are tracked to their originals.
         /// </summary>
         MainFragmentOnly = TrackFaces | 0x10000,
+        MapFaces = TrackFaces,
+        CreateFaceMapping = TrackFaces,
+        NewFaceToOldFace = TrackFaces,
+        UpdateBody = EdgesAndFaces,
+        Mappings = EdgesAndFaces,
+        AddLineage = EdgesAndFaces,
+        OriginSelected = EdgesAndFaces,
+        AddDeletedFaces = TrackFaces | DeletedFaces,
+        Breadcrumbs = OldEntityParent | NewEntityParent,
     }
 }

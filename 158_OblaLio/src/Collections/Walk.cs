@@ -48,6 +48,19 @@ namespace OblaLio.Collections
         }
 
         /// <summary>
+        /// Walks the items of the first sequence, then those of the second, then those of the third.
+        /// </summary>
+        public static IEnumerable<T> Over<T>(IEnumerable<T> first, IEnumerable<T> second, IEnumerable<T> third)
+        {
+            foreach (T item in first)
+                yield return item;
+            foreach (T item in second)
+                yield return item;
+            foreach (T item in third)
+                yield return item;
+        }
+
+        /// <summary>
         /// Walks the items of the sequence, then the one item.
         /// </summary>
         public static IEnumerable<T> Over<T>(IEnumerable<T> items, T last)
