@@ -365,6 +365,8 @@ namespace OblaLio.Geometry
 
         NURBS = 5,          // a spline's knot parameter
 
+        Fitted = 6,         // a curve fitted through points, by its fit parameter
+
         Arbitrary = Other,
         Angular = Circular,
         Periodic = Circular,

@@ -568,7 +568,7 @@ namespace OblaLio.Geometry
 	public static class PointHelper
 	{
 		
-		public static PointType GetPointType(ITrimmedCurveEvaluation curveEval)
+		public static PointType GetPointType(this ITrimmedCurveEvaluation curveEval)
 		{
 			// A type that matches none of the tests below is reported as EndPoint.
 			var pointType = PointType.EndPoint;

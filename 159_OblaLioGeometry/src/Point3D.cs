@@ -229,6 +229,14 @@ namespace OblaLio.Geometry
         }
 
         /// <summary>
+        /// The point moved one unit along the direction.
+        /// </summary>
+        public static Point3D operator +(Point3D point, Direction direction)
+        {
+            return point + direction.UnitVector;
+        }
+
+        /// <summary>
         /// The coordinate-wise sum, for weighted sums of points such as centroids (the weights
         /// summing to one).
         /// </summary>

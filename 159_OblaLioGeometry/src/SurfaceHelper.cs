@@ -7,6 +7,14 @@ namespace OblaLio.Geometry
     public static class SurfaceHelper
     {
         /// <summary>
+        /// The matrix that carries the plane onto the XY plane at the origin (DirX onto +X).
+        /// </summary>
+        public static Matrix TransformToPlaneXY(this IPlane plane)
+        {
+            return OblaLio.Sketch.DCMSketchCurveProxyHelper.TransformToPlaneXY(plane);
+        }
+
+        /// <summary>
         /// Returns the number of intersection lines. It is 0 for a null plane or for parallel,
         /// distinct planes. It is int.MaxValue for coincident planes, with the line left null. It
         /// is 1 with the line set.

@@ -26,5 +26,21 @@ namespace OblaLio.Geometry
         {
             return TrimmedCurve.IsBelowMinimumUISize(trimmedCurve);
         }
+
+        /// <summary>
+        /// The curves at the distance from the trimmed curve in the section plane (OffsetHelper).
+        /// </summary>
+        public static System.Collections.Generic.IList<ITrimmedCurve> Offset(this ITrimmedCurve trimmedCurve, double distance, IPlane section)
+        {
+            return OblaLio.Modeler.OffsetHelper.Offset(trimmedCurve, distance, section);
+        }
+
+        /// <summary>
+        /// Where the two curves meet, from the modeler (TrimHelper).
+        /// </summary>
+        public static System.Collections.Generic.ICollection<ICurveCurveIntPoint> IntersectCurves(this ITrimmedCurve trimmedCurve, IHasCurve other)
+        {
+            return TrimHelper.IntersectCurves(trimmedCurve, other);
+        }
     }
 }
