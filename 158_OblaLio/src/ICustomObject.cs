@@ -25,11 +25,6 @@ namespace OblaLio
         CustomObjectSelectionOrder SelectionOrder { get; set; }
 
         /// <summary>
-        /// The scene graph the add-in draws the object with; null when it has none.
-        /// </summary>
-        OblaLio.Display.SceneGraph Rendering { get; }
-
-        /// <summary>
         /// The name and value pairs the add-in gives for checking the object; null or empty when
         /// it gives none.
         /// </summary>

@@ -29,10 +29,5 @@ namespace OblaLio
         /// How hits on the object rank in selection.
         /// </summary>
         CustomObjectSelectionOrder SelectionOrder { get; set; }
-
-        /// <summary>
-        /// The scene graph the add-in draws the object with; null when it has none.
-        /// </summary>
-        OblaLio.Display.SceneGraph Rendering { get; }
     }
 }

@@ -11,7 +11,13 @@ namespace OblaLio.Geometry
         /// </summary>
         public static Matrix TransformToPlaneXY(this IPlane plane)
         {
-            return OblaLio.Sketch.DCMSketchCurveProxyHelper.TransformToPlaneXY(plane);
+            // Translate-then-rotate builds the plane's frame (columns DirX, DirY, DirZ); its
+            // inverse carries the plane origin to (0,0,0), as the sketch proxy helper computes it.
+            Vector vec0 = plane.DirX.UnitVector;
+            Vector vec1 = plane.DirY.UnitVector;
+            Vector vec2 = plane.DirZ.UnitVector;
+            Matrix rotationMatrix = Matrix.Create(new[] { vec0.X, vec1.X, vec2.X, 0, vec0.Y, vec1.Y, vec2.Y, 0, vec0.Z, vec1.Z, vec2.Z, 0, 0, 0, 0, 1 });
+            return (Matrix.CreateTranslation(plane.Origin - Point3D.Origin) * rotationMatrix).Inverse;
         }
 
         /// <summary>
