@@ -23,5 +23,11 @@ namespace OblaLio
         /// How hits on the object rank in selection.
         /// </summary>
         CustomObjectSelectionOrder SelectionOrder { get; set; }
+
+        /// <summary>
+        /// The name and value pairs the add-in gives for checking the object; null or empty when
+        /// it gives none.
+        /// </summary>
+        System.Collections.Generic.IDictionary<string, object> ValidationData { get; }
     }
 }

@@ -7,6 +7,20 @@ namespace OblaLio.Geometry
     public static class SurfaceHelper
     {
         /// <summary>
+        /// The matrix that carries the plane onto the XY plane at the origin (DirX onto +X).
+        /// </summary>
+        public static Matrix TransformToPlaneXY(this IPlane plane)
+        {
+            // Translate-then-rotate builds the plane's frame (columns DirX, DirY, DirZ); its
+            // inverse carries the plane origin to (0,0,0), as the sketch proxy helper computes it.
+            Vector vec0 = plane.DirX.UnitVector;
+            Vector vec1 = plane.DirY.UnitVector;
+            Vector vec2 = plane.DirZ.UnitVector;
+            Matrix rotationMatrix = Matrix.Create(new[] { vec0.X, vec1.X, vec2.X, 0, vec0.Y, vec1.Y, vec2.Y, 0, vec0.Z, vec1.Z, vec2.Z, 0, 0, 0, 0, 1 });
+            return (Matrix.CreateTranslation(plane.Origin - Point3D.Origin) * rotationMatrix).Inverse;
+        }
+
+        /// <summary>
         /// Returns the number of intersection lines. It is 0 for a null plane or for parallel,
         /// distinct planes. It is int.MaxValue for coincident planes, with the line left null. It
         /// is 1 with the line set.
