@@ -196,12 +196,45 @@ namespace OblaLio
             }
 
             // Dequeue throws if no output was produced before this entry replays; a mismatch
-            // throws with both values.
+            // throws with both values in regression runs, and offers to update the line otherwise.
             var output = _outputQueue.Dequeue();
             if (output != e.Parameters[0])
             {
-                throw new Exception($"Unexpected output: expecting \"{e.Parameters[0]}\", got: \"{output}\"");
+                if (JournalHelper.IsJournalRunningRegressionTests)
+                    throw new Exception($"Unexpected output: expecting \"{e.Parameters[0]}\", got: \"{output}\"");
+
+                UpdateJournalLine(e.Parameters[0], output);
             }
+        }
+
+        /// <summary>
+        /// Returns false if the line could not be offered for update. Returns true once the prompt
+        /// is shown, whatever the user answers.
+        /// </summary>
+        private static bool UpdateJournalLine(string oldValue, string newValue)
+        {
+            var updatedLine = Session.JournalReader.CurrentLine;
+
+            int index = updatedLine.IndexOf(JournalName);
+            if (index < 0)
+            {
+                // If the current line does not contain this action's name, the actual output is
+                // put on the clipboard and no update is offered.
+                System.Windows.Forms.Clipboard.SetText(newValue);
+                return false;
+            }
+
+            if (JournalHelper.IsJournalRunningRegressionTests)
+                return false;
+
+            // Keeps everything up to and including the action name, then appends the new output as
+            // the only parameter.
+            updatedLine = updatedLine.Substring(0, index + JournalName.Length) + "," + newValue;
+
+            string message = string.Format("The Script Output is different!\r\nUpdate the journal line with new values?\r\n\r\nThat is from:\r\n{0}\r\n\r\nto:\r\n{1}", oldValue, newValue);
+            if (UIMessageBox.Show(null, message, System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
+                Session.JournalReader.AddOneUpdateInformation(Session.JournalReader.LineNumber, 1, JournalUpdater.UpdatingType.ReplaceLine, Session.JournalReader.CurrentLine, updatedLine, false, null, true);
+            return true;
         }
 
         /// <summary>
