@@ -71,6 +71,19 @@ namespace OblaLio.UserInterface
 
         #endregion
         /// <summary>
+        /// How a face is drawn against the scene's sections: Unsectioned when no section applies,
+        /// Sectioned with the body's sections, NotSectioned when a section applies but does not
+        /// cut its body, Error when the face or its body's section could not be found.
+        /// </summary>
+        protected internal enum FaceSectionDisplayStatus
+        {
+            Unsectioned,
+            Sectioned,
+            NotSectioned,
+            Error
+        }
+
+        /// <summary>
         /// Works out whether a face should be drawn as cut by a section plane and returns the face
         /// in section space, its body sections and the transform back from section space.
         /// </summary>

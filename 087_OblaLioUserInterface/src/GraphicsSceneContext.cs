@@ -365,6 +365,80 @@ namespace OblaLio.UserInterface
       get { return renderListsIncomplete; }
     }
 
+    public static Dictionary<TargetId<PersistentId>, HiddenLineContext> HiddenLines
+    {
+      get { return viewToHiddenLine; }
+    }
+
+    public static Dictionary<TargetId<PersistentId>, HiddenLineData> IncompleteHiddenLines
+    {
+      get { return viewToIncompleteHiddenLine; }
+    }
+
+    public static Dictionary<TargetId<PersistentId>, IPostProcessingRenderingContext> PostProcessing
+    {
+      get { return viewToPostProcessing; }
+    }
+
+    public static Dictionary<TargetId<PersistentId>, WireFrameContext> WireFrames
+    {
+      get { return viewToWireFrame; }
+    }
+
+    /// <summary>
+    /// The facet count of the display of the mesh's master; false while the master has no display.
+    /// </summary>
+    public static bool TryGetMeshFacetCountForSelectionValidation(IMesh mesh, out int facetCount)
+    {
+      MeshDisplay display;
+      IMesh master = mesh.GetMaster();
+      if (master != null && meshToDisplay.TryGetValue(master, out display))
+      {
+        facetCount = display.FacetCount;
+        return true;
+      }
+      facetCount = 0;
+      return false;
+    }
+
+    /// <summary>
+    /// True while sheet metal texts have changed and their bodies' text is not yet updated.
+    /// </summary>
+    public static bool IsSheetMetalTextUpdatePending
+    {
+      get { return sheetMetalTexts != null && sheetMetalTexts.Count > 0; }
+    }
+
+    /// <summary>
+    /// Ends a suspension taken by a <see cref="GraphicsSuspendedInternal"/>; when asked to, and no
+    /// suspension is left, the scenes are redrawn at once.
+    /// </summary>
+    internal static void PopGraphicsSuspended(bool updateNow)
+    {
+      if (updateNow && !Session.Current.GraphicsSuspended)
+        UpdateAllScenes(UpdateSceneType.RedrawAll, false, true);
+    }
+
+    IGraphicsSuspended IGraphicsSceneContext.SuspendGraphics()
+    {
+      return Session.Current.SuspendGraphics();
+    }
+
+    bool IGraphicsSceneContext.GraphicsSuspended
+    {
+      get { return Session.Current.GraphicsSuspended; }
+    }
+
+    bool IGraphicsSceneContext.TryGetMeshFacetCountForSelectionValidation(IMesh mesh, out int facetCount)
+    {
+      return TryGetMeshFacetCountForSelectionValidation(mesh, out facetCount);
+    }
+
+    bool IGraphicsSceneContext.IsSheetMetalTextUpdatePending
+    {
+      get { return IsSheetMetalTextUpdatePending; }
+    }
+
     public static Dictionary<IPart, PartDisplay> PartDisplays
     {
       get { return partDisplays; }

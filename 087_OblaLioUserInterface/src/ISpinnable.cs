@@ -74,6 +74,20 @@ namespace OblaLio.UserInterface
         ExplicitCrossSection = 2048, // cross section body of a Datum (DESIGN-7632 regression)
         Cosmetic = 4096, // all cosmetic heal objects
         CoordSys = 8192, // coordinate system objects
+        // the spellings drawing and design scenes use for the passes above
+        CrossSections = ViewCrossSections,
+        Miscellaneous = Miscs,
+        CoordinateSystems = CoordSys,
+        // drawing sheet passes
+        SheetImages = 16384,  // images placed on the sheet
+        Annotations = 32768,  // notes, dimensions and symbols
+        SectionHatching = 65536, // hatching of drawing view sections
+        ViewImages = 131072,  // images placed in a drawing view
+        Hints = 262144,       // drawing hints
+        Sheet = 524288,       // the sheet itself (paper and format)
+        // cache keys of the visible section items of drawing views
+        BackgroundSections = 1048576,
+        RenderSections = 2097152,
     }
 
     /// <summary>
