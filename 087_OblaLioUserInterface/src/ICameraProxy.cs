@@ -5,5 +5,9 @@ namespace OblaLio.UserInterface
 	/// </summary>
 	public interface ICameraProxy : IEvaluation
 	{
+		/// <summary>
+		/// Follows the scene's new view projection (the scene calls it while flying through).
+		/// </summary>
+		void OnViewProjectionChanged(IGraphics scene);
 	}
 }
