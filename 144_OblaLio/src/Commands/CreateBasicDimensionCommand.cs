@@ -726,7 +726,7 @@ namespace OblaLio.Commands
                     // position, with no resolution or alignment hints.
                     if (!DimensionCreationHelper.TryGetLinearDimensionPair(planarDimension: true, nonLinearDimension: false,
                                                                             inputContext: new DimensionUIContext(), drawingView, allPickResults, drawingViewPlane, annotationPosition,
-                                                                            default(ResolutionInstruction?), default(ResolutionInstruction?), default(AlignmentDirection?), isBasic: true,
+                                                                            default(ResolutionInstruction?), default(ResolutionInstruction?), default(AlignmentDirection?), forcePaperSpace: true,
                                                                             out _, out Annotations.DerivedGeometryPickResult firstPickInfo,
                                                                             out Annotations.DerivedGeometryPickResult secondPickInfo, out bool? isMajor,
                                                                             out ILinearDimensionGeometry geometry))

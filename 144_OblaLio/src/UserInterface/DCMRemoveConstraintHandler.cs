@@ -146,7 +146,7 @@ namespace OblaLio.UserInterface
             {
                 _sketchSelections.Clear();
                 // The provider comes from the preselection, which must not be null in state 1.
-                DcmProviderProxy = (CurrentContext as IHasSelection).Preselection.GetDCMProvider();
+                DcmProviderProxy = DCMSketchCurveProxyHelper.GetDCMProvider((CurrentContext as IHasSelection).Preselection);
                 SketchSelection sketchSelection;
                 bool success = DCMSketchCurveProxyHelper.GetSketchSelectionData(
                     activeDatum, new SelectionPoint((CurrentContext as IHasSelection).Preselection, null), out sketchSelection);
