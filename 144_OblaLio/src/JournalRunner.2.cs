@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 using OblaLio.AddIn;
@@ -329,6 +330,153 @@ public partial class JournalRunner
       }
 
     return parseResult;
+    }
+
+  /// <summary>
+  /// Replays one journal line. Blank lines, comments ("//", and "/*" ... "*/" blocks) are passed over; a
+  /// shortcut line (ShortCutJournalLines) sets how the replay runs; a step line "S=n,..." sets the step
+  /// number and is replayed as a window size, a validation ("S=n;VC=class;...", whose tokens are split at
+  /// ';' only) or a journal method of the control it names. Once the step at breakpointStepNumber (when
+  /// above 0) has run, the replay is suspended.
+  /// </summary>
+  private ReplayOutcome ParseJournalLine(string line, long breakpointStepNumber, out bool journalWillDelayItself, out int replayStepNumber)
+    {
+    journalWillDelayItself = false;
+    replayStepNumber = (int)JournalManager.Instance.JournalReplayingStepNumber;
+
+    if(String.IsNullOrEmpty(line))
+      {
+      return ReplayOutcome.Ok;
+      }
+
+    line = line.Trim(journalTrimChars);
+    if(line.StartsWith("/*"))
+      {
+      ++inComment;
+      }
+    if(inComment > 0)
+      {
+      if(line.EndsWith("*/"))
+        {
+        --inComment;
+        }
+      return ReplayOutcome.Ok;
+      }
+
+    if(line.Length == 0 || IsCommentJournalLine(line))
+      {
+      return ReplayOutcome.Ok;
+      }
+
+    StripCommentIfNotInQuotes(ref line, JournalManager.Instance.JournalReplayingStepNumber);
+
+    if(IsPrefixJournalLine(line))
+      {
+      return ParseShortCutJournalLine(line, out journalWillDelayItself);
+      }
+
+    string[] tokens = TokenizeJournalLine(line);
+    int tokenCount = Array.IndexOf(tokens, null);
+    if(tokenCount >= 0)
+      {
+      Array.Resize(ref tokens, tokenCount);
+      }
+    if(tokens.Length == 0)
+      {
+      return ReplayOutcome.Ok;
+      }
+
+    int stepNumberIndex = 0;
+    if(IsJournalStepNumberToken(0, tokens))
+      {
+      string stepKey, stepValue;
+      long stepNumber;
+      if(
+        !Split(tokens[0], '=', out stepKey, out stepValue) ||
+        !(stepKey == JournalKeyNames.S || stepKey == JournalKeys.STEP) ||
+        !long.TryParse(stepValue, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out stepNumber))
+        {
+        JournalManager.Instance.SetLastError(ReplayOutcome.ParseError, "Journal parse error. Bad step number: " + tokens[0]);
+        return ReplayOutcome.ParseError;
+        }
+      JournalManager.Instance.JournalReplayingStepNumber = stepNumber;
+      replayStepNumber = (int)stepNumber;
+      stepNumberIndex = 1;
+      }
+
+    if(stepNumberIndex >= tokens.Length)
+      {
+      return ReplayOutcome.Ok;
+      }
+
+    ReplayOutcome outcome;
+    if(tokens[stepNumberIndex] == JournalKeys.WINDOWSIZE)
+      {
+      // false only tells that this size was not applied (a later step sets it, or none was recorded).
+      DoWindowSizeChangeJournalIn(tokens, stepNumberIndex, true);
+      outcome = ReplayOutcome.Ok;
+      }
+    else if(IsValidationCommand(tokens))
+      {
+      MatchCollection matches = tokenizeSemisRegex.Matches(line);
+      string[] validationTokens = new string[matches.Count];
+      for(int i = 0; i < matches.Count; ++i)
+        {
+        string token = matches[i].Value;
+        if(token.Length > 1 && token[0] == '\"' && token[token.Length - 1] == '\"')
+          {
+          token = token.Trim(new char[] { '\"' });
+          }
+        validationTokens[i] = token.Trim(journalTrimChars);
+        }
+      outcome = HandleValidateIn(stepNumberIndex, validationTokens);
+      }
+    else
+      {
+      outcome = DoControlJournalIn(stepNumberIndex, tokens);
+      }
+
+    if(outcome == ReplayOutcome.Ok && breakpointStepNumber > 0 && stepNumberIndex > 0 && replayStepNumber >= breakpointStepNumber)
+      {
+      outcome = ReplayOutcome.SuspendedJournal;
+      JournalManager.Instance.SetLastError(outcome, "Journal breakpoint step " + breakpointStepNumber + " reached.");
+      }
+
+    return outcome;
+    }
+
+  /// <summary>
+  /// Replays a shortcut line: a delay, a pause (which delays the replay itself), incubator or translator
+  /// options, or the start and end of work posted to run later. The lines that only record a time
+  /// (InactiveTime, BeginTime, EndTime, FaultTime) and StartAVI change nothing here.
+  /// </summary>
+  private static ReplayOutcome ParseShortCutJournalLine(string line, out bool journalWillDelayItself)
+    {
+    journalWillDelayItself = false;
+    string key = line.Split(new char[] { '=', ',' }, 2)[0].Trim(journalTrimChars);
+    if(key == ShortCutJournalLines.Delay)
+      {
+      ProcessDelay(line);
+      }
+    else if(key == ShortCutJournalLines.Pause)
+      {
+      ProcessPause(line);
+      journalWillDelayItself = true;
+      }
+    else if(key == ShortCutJournalLines.Incubator)
+      {
+      DebugProcessIncubatorOption(line);
+      }
+    else if(key == ShortCutJournalLines.Translator)
+      {
+      ProcessTranslatorOption(line);
+      }
+    else if(key == ShortCutJournalLines.InvokeDelay)
+      {
+      string[] splits = line.Split('=');
+      JournalManager.Instance.JournalActionManager.InInvokeDelay = splits.Length == 2 && splits[1].Trim(journalTrimChars) == "1";
+      }
+    return ReplayOutcome.Ok;
     }
 
   private static double DoJournalOnIdle(double lastIdleTickCount)

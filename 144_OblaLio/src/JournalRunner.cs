@@ -75,9 +75,11 @@ namespace OblaLio
 		private string DiscoPrefix;
 		private ValidationInfo multiLineSelectionValidationActualInfo;
 		private Dictionary<string, DateTime> startTimes;
-		private static readonly Regex journalParserRegex;
-		private static readonly Regex tokenizeSemisRegex;
-		private static readonly char[] journalTrimChars;
+		// A token runs to the next ',' or ';' outside quotes ("..." with "" inside), from its first to its last non-blank.
+		private static readonly Regex journalParserRegex = new Regex("(?:\"(?:[^\"]|\"\")*\"|[^,;\"\\s]|\")(?:(?:\"(?:[^\"]|\"\")*\"|[^,;\"]|\")*(?:\"(?:[^\"]|\"\")*\"|[^,;\"\\s]|\"))?", RegexOptions.Compiled);
+		// A validation line's token runs to the next ';' outside quotes: its values may hold commas.
+		private static readonly Regex tokenizeSemisRegex = new Regex("(?:\"(?:[^\"]|\"\")*\"|[^;\"\\s]|\")(?:(?:\"(?:[^\"]|\"\")*\"|[^;\"]|\")*(?:\"(?:[^\"]|\"\")*\"|[^;\"\\s]|\"))?", RegexOptions.Compiled);
+		private static readonly char[] journalTrimChars = { ' ', '\t' };
 		private bool resetActiveWindowScenes;
 		private TimeAndMemoryUse lastTimeAndMemoryUse;
 		private Type previousControlType;

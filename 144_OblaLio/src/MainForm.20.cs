@@ -404,6 +404,14 @@ namespace OblaLio
 
 		#endregion
 
+		/// <summary>
+		/// Shows the message as information.
+		/// </summary>
+		public static void ShowStatusMessage(string message)
+		{
+			ShowStatusMessage(message, StatusMessageType.Information);
+		}
+
 		public static void ShowStatusMessage(string message, StatusMessageType type)
 		{
 			ShowStatusMessage(message, type, null);

@@ -285,6 +285,58 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// True when the debug options and tools are on (the debug menu shown, or the host's setting): the views
+        /// then show what only a developer reads.
+        /// </summary>
+        public static bool ShowDebugOptions
+        {
+            get { return ApplicationHelper.Instance.DebugToolsEnabled; }
+        }
+
+        /// <summary>
+        /// Records a key going down (withKeyDown) or up in the view named as a step the view replays:
+        /// <c>S=n,WC=view,DC=KeyDown|KeyUp,key,False,False,False</c>. The modifiers are recorded as steps of
+        /// their own (keys 18, 17 and 16), so the step names none.
+        /// </summary>
+        public static void WriteKeyUpKeyDown(bool withKeyDown, int key, string nameToJournal)
+        {
+            WriteJournalStep(nameToJournal, withKeyDown ? "KeyDown" : "KeyUp", key.ToString(System.Globalization.CultureInfo.InvariantCulture) + ",False,False,False");
+        }
+
+        /// <summary>
+        /// Records a key press (the character typed) in the view named: <c>S=n,WC=view,DC=KeyPressMethod,key</c>.
+        /// </summary>
+        public static void WriteKeyPress(int key, string nameToJournal)
+        {
+            WriteJournalStep(nameToJournal, "KeyPressMethod", key.ToString(System.Globalization.CultureInfo.InvariantCulture));
+        }
+
+        private static void WriteJournalStep(string nameToJournal, string method, string arguments)
+        {
+            JournalManager journalManager = JournalManager.Instance;
+            if (journalManager == null || journalManager.JournalStream == null)
+            {
+                return;
+            }
+            journalManager.WriteToJournal(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}={1},{2}={3},DC={4},{5}",
+                JournalKeyNames.S, journalManager.JournalStepNumber++, JournalKeyNames.WC, nameToJournal, method, arguments));
+        }
+
+        /// <summary>
+        /// Records when the session did what the shortcut line names (ShortCutJournalLines.BeginTime, EndTime,
+        /// FaultTime): <c>key=time</c>, in universal time.
+        /// </summary>
+        public static void WriteJournalTime(string key)
+        {
+            JournalManager journalManager = JournalManager.Instance;
+            if (journalManager == null || journalManager.JournalStream == null)
+            {
+                return;
+            }
+            journalManager.WriteToJournal(key + "=" + JournalManager.GetUniversalTimeFromDateTime(DateTime.Now));
+        }
+
+        /// <summary>
         /// The reader of the journal being replayed; null when no replay runs (the run window sets it when a
         /// replay starts and disposes it when the replay ends).
         /// </summary>
