@@ -528,6 +528,47 @@ namespace OblaLio
             return false;
         }
         /// <summary>
+        /// Compares the areas or lengths the journal lists with those measured now as sets: each expected value
+        /// must match (CompareAreaOrLength) a measured value not matched yet, and none may be left over. A
+        /// mismatch is added to errorMessages (the text mismatches found before), so one report covers all.
+        /// </summary>
+        private ReplayOutcome CheckValidationSets(JournalValidation journalValidation, List<double> expected, List<double> actual, string commandName, string journalClassName, string errorMessages)
+        {
+            List<double> unmatched = new List<double>(actual);
+            bool missing = false;
+            foreach (double expectedValue in expected)
+            {
+                int index = unmatched.FindIndex(actualValue => CompareAreaOrLength(journalValidation, actualValue, expectedValue));
+                if (index < 0)
+                {
+                    missing = true;
+                }
+                else
+                {
+                    unmatched.RemoveAt(index);
+                }
+            }
+            if (!missing && unmatched.Count == 0)
+            {
+                return ReplayOutcome.Success;
+            }
+
+            string className, operation, subject, property, action;
+            BuildOperationInfo(commandName, journalClassName, out className, out operation, out subject, out property, out action);
+            errorMessages += string.Format("Validation error: step#{0:D5}# while {1} of {2}.\nExpected {3} of {4}:{5}\nReturned {6} of {7}:{8}\n",
+                JournalManager.Instance.JournalReplayingStepNumber, operation, className, journalValidation, subject, FormatValidationSet(expected),
+                journalValidation, subject, FormatValidationSet(actual));
+            JournalManager.Instance.SetLastError(ReplayOutcome.ReplayValidationFailure, errorMessages);
+            bool updateLine;
+            return JournalManager.ShowNiceValidationError(errorMessages, true, false, out updateLine);
+        }
+
+        private static string FormatValidationSet(List<double> values)
+        {
+            return string.Join(",", values.ConvertAll(value => value.ToString("R", System.Globalization.CultureInfo.InvariantCulture)).ToArray());
+        }
+
+        /// <summary>
         /// Only Area and Length are compared; any other validation kind returns false.
         /// </summary>
         private static bool CompareAreaOrLength(JournalValidation journalValidation, double returnedVal, double readInVal)

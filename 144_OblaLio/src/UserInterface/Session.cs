@@ -285,6 +285,21 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// How a replay places recorded mouse positions: JournalKeys.Pixel or JournalKeys.Percentage (of the
+        /// view), kept in the user settings the mouse replay reads.
+        /// </summary>
+        public static string PixelOrPercentage
+        {
+            get { return UserSettings.Default.JournalPixelOrPercentage; }
+            set { UserSettings.Default.JournalPixelOrPercentage = value; }
+        }
+
+        /// <summary>
+        /// True once a replay has come to the end of its journal; false while it runs.
+        /// </summary>
+        public bool EndOfJournal { get; set; }
+
+        /// <summary>
         /// True when the debug options and tools are on (the debug menu shown, or the host's setting): the views
         /// then show what only a developer reads.
         /// </summary>
