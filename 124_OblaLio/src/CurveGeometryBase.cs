@@ -14,7 +14,7 @@ namespace OblaLio
     /// <seealso cref="OblaLio.DerivedGeometryBase" />
     [Serializable]
     [XmlType(IncludeInSchema = false)]
-    public abstract class CurveGeometryBase : DerivedGeometryBase, IDerivedTrimmedCurveGeometry
+    public abstract class CurveGeometryBase : DerivedGeometryBase, IDerivedTrimmedCurveGeometry, IDerivedProjectedTrimmedCurve
     {
         /// <summary>
         /// Stored as a nullable ExtensibleEnum rather than the plain enum so that a value this

@@ -29,6 +29,18 @@ namespace OblaLio
             this.fit = fit ?? Fit.Undefined;
         }
 
+        /// <summary>A tolerance of the type with zero plus and minus values and no envelope requirement</summary>
+        public DimensionTolerance(DimensionToleranceType type)
+            : this(type, 0, 0, false)
+        {
+        }
+
+        /// <summary>A tolerance of the type and limits, without envelope requirement</summary>
+        public DimensionTolerance(DimensionToleranceType type, double plus, double minus)
+            : this(type, plus, minus, false)
+        {
+        }
+
         /// <summary>Modifying constructor that uses the values of the other instance unless new values are provided</summary>
         public DimensionTolerance(DimensionTolerance other, DimensionToleranceType? type = null, double? plus = null, double? minus = null, bool? specialEnvelopeRequirement = null, Fit? fit = null)
         {

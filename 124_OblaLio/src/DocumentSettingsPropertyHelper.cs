@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace OblaLio
 {
@@ -60,6 +61,63 @@ namespace OblaLio
             IDocumentSettings settings = DocumentSettings.GetDocumentSettings(part);
             return DocumentPropertyHelper.ExecuteCommand(DocumentPropertyHelper.CreateCustomPropertyCommandName,
                 () => settings.AddCustomProperty(CreateCustomProperty(name, value, type)));
+        }
+
+        /// <summary>
+        /// Adds, inside the running command, a custom property of the given type to the settings of each context,
+        /// and records each one added in <paramref name="created"/>. A null name takes the first free name made of
+        /// the custom property title and a number; a null value takes the type's empty value (empty text, 0, today,
+        /// false). A context without settings, or already holding a property of that name, gets none.
+        /// </summary>
+        public static void CreateCustomProperty(IEnumerable<IEvalContext> contexts, string name, object value, CustomDocumentPropertyType type, IDictionary<IEvalContext, CustomDocumentProperty> created)
+        {
+            Type valueType = GetValueType(type);
+            foreach (IEvalContext context in contexts)
+            {
+                IDocumentSettings settings = DocumentSettings.GetDocumentSettings(context);
+                if (settings == null)
+                    continue;
+                CustomDocumentProperty existing;
+                string propertyName = name ?? GetFreeCustomPropertyName(settings);
+                if (settings.TryFindCustomPropertyByName(propertyName, out existing))
+                    continue;
+                object propertyValue = value == null ? GetEmptyValue(valueType)
+                    : valueType == typeof(string) ? value : Convert.ChangeType(value, valueType);
+                CustomDocumentProperty property = CreateCustomProperty(propertyName, propertyValue, valueType);
+                settings.AddCustomProperty(property);
+                if (created != null)
+                    created[context] = property;
+            }
+        }
+
+        static Type GetValueType(CustomDocumentPropertyType type)
+        {
+            switch (type)
+            {
+                case CustomDocumentPropertyType.Number: return typeof(double);
+                case CustomDocumentPropertyType.Date: return typeof(DateTime);
+                case CustomDocumentPropertyType.Boolean: return typeof(bool);
+                default: return typeof(string);
+            }
+        }
+
+        static object GetEmptyValue(Type type)
+        {
+            if (type == typeof(string))
+                return string.Empty;
+            if (type == typeof(DateTime))
+                return DateTime.Today;
+            return Activator.CreateInstance(type);
+        }
+
+        static string GetFreeCustomPropertyName(IDocumentSettings settings)
+        {
+            CustomDocumentProperty existing;
+            string baseName = CustomUserAttributeHelper.CustomProperty;
+            string candidate = baseName;
+            for (int i = 2; settings.TryFindCustomPropertyByName(candidate, out existing); i++)
+                candidate = baseName + " " + i;
+            return candidate;
         }
 
         static CustomDocumentProperty CreateCustomProperty(string name, object value, Type type)

@@ -3,7 +3,7 @@ namespace OblaLio.Numeric
     public static partial class Length
     {
         /// <summary>
-        /// How <see cref="Length.Format(double, IUnits, bool, FormatOptions)"/> shows a length: whether a
+        /// How <see cref="Length.Format(double, IUnits, bool, FormatOptions, bool)"/> shows a length: whether a
         /// negative length keeps its sign, whether the value is rounded to the decimal places,
         /// the decimal places that stand in for those of the units, and thousands separators.
         /// </summary>

@@ -5,7 +5,7 @@ namespace OblaLio.Numeric
     public static partial class Length
     {
         /// <summary>
-        /// The length as the plain <see cref="Format(double, IUnits, bool, FormatOptions)"/> gave it
+        /// The length as the plain <see cref="Format(double, IUnits, bool, FormatOptions, bool)"/> gave it
         /// before release 4 SP1 (the dimension texts of documents made before it): rounded to the
         /// decimal places of the units, trailing zeros as the units say, with the unit symbol when
         /// <paramref name="includeLabel"/> is set.

@@ -101,11 +101,14 @@ namespace OblaLio.Numeric
         /// The length in the shown units, with the unit symbol when <paramref name="includeLabel"/>
         /// is set, as <paramref name="options"/> say (without them as <see cref="FormatOptions.Default"/>
         /// says: rounded to the decimal places of the units, without a sign). Feet and inches show
-        /// as 1' 6".
+        /// as 1' 6". With <paramref name="isLinear"/> the value is a plain length shown in the length
+        /// unit even where <paramref name="units"/> are those of an area or volume.
         /// </summary>
-        public static string Format(double value, IUnits units, bool includeLabel = true, FormatOptions options = null)
+        public static string Format(double value, IUnits units, bool includeLabel = true, FormatOptions options = null, bool isLinear = false)
         {
             options = options ?? FormatOptions.Default;
+            if (isLinear && Power(units) != 1)
+                units = ((Units)units).RaiseToPower(1);
             LengthProperties properties = units.LengthProperties;
             int decimalPlaces = options.OverrideDecimalPlaces ?? properties.DecimalPlaces;
             if (!options.AllowNegative)
