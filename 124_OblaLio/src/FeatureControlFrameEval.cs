@@ -11,6 +11,22 @@ namespace OblaLio
         #region Static Creation Methods
 
         /// <summary>
+        /// Creates a frame on nominal faces without zone options: not all around, not all over, no from/to extremities.
+        /// </summary>
+        public static bool TryCreate(ICollection<INominalFace> nominalFacesReferenceIn, GeometricCharacteristicSymbol geometricCharacteristicSymbol, IToleranceValue toleranceValue, IDatumSystem datumSystem, out IFeatureControlFrame featureControlFrame)
+        {
+            return TryCreate(nominalFacesReferenceIn, geometricCharacteristicSymbol, toleranceValue, datumSystem, false, false, null, null, out featureControlFrame);
+        }
+
+        /// <summary>
+        /// Creates a frame on a pattern without zone options: not all around, not all over, no from/to extremities.
+        /// </summary>
+        public static bool TryCreate(IPattern patternReference, GeometricCharacteristicSymbol geometricCharacteristicSymbol, IToleranceValue toleranceValue, IDatumSystem datumSystem, out IFeatureControlFrame featureControlFrame)
+        {
+            return TryCreate(patternReference, geometricCharacteristicSymbol, toleranceValue, datumSystem, false, false, null, null, out featureControlFrame);
+        }
+
+        /// <summary>
         /// Creates a frame on one or more nominal faces. One or two faces are accepted for any
         /// symbol. More faces are accepted only for profile, position, flatness and runout.
         /// Reference faces are mapped to their masters. The part and occurrence come from the first

@@ -7,6 +7,8 @@ namespace OblaLio.Numeric
     public interface IUnits
     {
         UnitsType UnitsType { get; }
+        /// <summary>The name of the units system (Metric, English).</summary>
+        string Name { get; }
         bool IsMetric { get; }
         LengthProperties LengthProperties { get; }
         AngularUnits AngularUnits { get; set; }

@@ -36,7 +36,19 @@ namespace OblaLio.Numeric
             MassType = massType;
         }
 
+        /// <summary>A copy of every setting of the other units.</summary>
+        public Units(IUnits other)
+            : this(other.UnitsType, other.LengthProperties.Type, other.AngularUnits, other.MassType)
+        {
+            CopyFrom(other);
+        }
+
         public UnitsType UnitsType { get; set; }
+
+        public string Name
+        {
+            get { return UnitsType.ToString(); }
+        }
 
         public bool IsMetric
         {
