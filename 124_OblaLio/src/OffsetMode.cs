@@ -34,5 +34,9 @@ namespace OblaLio
         /// A face other than the relationship's baseline face is offset and joined to the body (082 PullHelper.GetOffsetMode).
         /// </summary>
         Boolean = 0x05,
+        /// <summary>
+        /// The replaced faces are offset onto their replacement and the faces around them extended to meet them (082 ReplaceFacesCommand).
+        /// </summary>
+        FaceOffsetExtend = 0x06,
     }
 }

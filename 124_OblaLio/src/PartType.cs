@@ -146,5 +146,32 @@ namespace OblaLio
         /// A part that mixes sheet metal and other bodies: the composite sheet part (082 PullHelper keeps its junction faces).
         /// </summary>
         MixedSheetMetal = Composite,
+        /// <summary>
+        /// The folded and unfolded sheet metal parts as the API helpers spell them (149 Folded beside FlatPattern,
+        /// 149/155 Part's FlatSheetMetal).
+        /// </summary>
+        Folded = SheetMetalFolded,
+        FlatPattern = SheetMetalUnfolded,
+        FlatSheetMetal = SheetMetalUnfolded,
+        /// <summary>
+        /// A markup part: the redline part (149 PartTypeHelper maps it to the API's Markup).
+        /// </summary>
+        Markup = Redline,
+        /// <summary>
+        /// A plain new part (149 PartStatic creates it): a normal part.
+        /// </summary>
+        Base = Normal,
+        /// <summary>
+        /// An assembly part, as 146 DocumentHelper skips it.
+        /// </summary>
+        AssemblyOccurs = Assembly,
+        /// <summary>
+        /// The flat part of an aerospace sheet metal design (082 SheetMetalUnfoldFormHelper checks its folded sheet).
+        /// </summary>
+        Aerospace = 0x13,
+        /// <summary>
+        /// A part derived from another, which scripts leave alone (156 DocumentHelper).
+        /// </summary>
+        Derived = 0x14,
     }
 }
