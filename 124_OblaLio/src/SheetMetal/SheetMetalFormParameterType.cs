@@ -6,7 +6,7 @@ namespace OblaLio.SheetMetal
 	/// Sheet metal form parameter types
 	/// </summary>
 	[Flags]
-	public enum SheetMetalFormParameterType
+	public enum SheetMetalFormParameterType : long
 	{
 		/// <summary>
 		/// Flags: each parameter uses its own bit so sets can be combined.
@@ -48,7 +48,40 @@ namespace OblaLio.SheetMetal
 		TopRadius = 0x20000,
 		BottomRadius = 0x40000,
 		InnerDiameter = 0x80000,
+		// Parameters of the create-form tool's groups and shapes (144 SmtCupFormGroup, SmtCenterBossFormGroup,
+		// SmtCreateFormHandler, the shapes; 149 forms), each a bit of its own after InnerDiameter: the tool
+		// keeps them side by side in one parameter set. The enum is long to hold them; InnerRadius and
+		// OuterRadius, which SmtCreateFormHandler compares as int, stay within the int bits.
+		InnerRadius = 0x100000L,
+		OuterRadius = 0x200000L,
+		BSR = 0x400000L,
+		BWC = 0x800000L,
+		BWP = 0x1000000L,
+		BottomDiameter = 0x2000000L,
+		CutoutThreadSize = 0x4000000L,
+		ExtrusionDepth = 0x8000000L,
+		FLowDirection = 0x10000000L,
+		HAD = 0x20000000L,
+		HRadius = 0x40000000L,
+		HeightAngle = 0x80000000L,
+		HoleDiameter = 0x100000000L,
+		KnockoutHoleDiameter = 0x200000000L,
+		KnockoutWidth = 0x400000000L,
+		MajorRadius = 0x800000000L,
+		Mark = 0x1000000000L,
+		MinorRadius = 0x2000000000L,
+		PunchDepth = 0x4000000000L,
+		PunchThreadSize = 0x8000000000L,
+		RadiusIn = 0x10000000000L,
+		RadiusOut = 0x20000000000L,
+		Size = 0x40000000000L,
+		Thread = 0x80000000000L,
+		ThreadTable = 0x100000000000L,
+		ThicknessOrder = 0x200000000000L,
+		VerticalTabWidth = 0x400000000000L,
+		Radius = 0x800000000000L,
 		Height = H,
+		Diameter = D,
 		Length = L,
 		Angle = Alpha,
 		Radius1 = R1,

@@ -79,6 +79,22 @@ namespace OblaLio.SheetMetal
 		AerospaceComplex = 36,
 		[XmlFallbackEnumValue(SheetMetalFormType.UserDefined)]
 		BentFace = 37,
+		// Form groups of the create-form tool (144 SmtFormShapeCircle, SmtCreateFormHandler,
+		// SmtStandardFormPreviewUIObject), numbered on after BentFace.
+		[XmlFallbackEnumValue(SheetMetalFormType.UserDefined)]
+		Bead = 38,
+		[XmlFallbackEnumValue(SheetMetalFormType.UserDefined)]
+		Bend = 39,
+		[XmlFallbackEnumValue(SheetMetalFormType.UserDefined)]
+		LowerBendRelief = 40,
+		[XmlFallbackEnumValue(SheetMetalFormType.UserDefined)]
+		UpperBendRelief = 41,
+		[XmlFallbackEnumValue(SheetMetalFormType.UserDefined)]
+		Still = 42,
+		[XmlFallbackEnumValue(SheetMetalFormType.UserDefined)]
+		FormGroup = 43,
+		[XmlFallbackEnumValue(SheetMetalFormType.UserDefined)]
+		ThreadTable = 44,
 		Custom = UserDefined,
 		Threadpunch = ThreadPunch,
 	}
