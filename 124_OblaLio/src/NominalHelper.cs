@@ -342,7 +342,7 @@ namespace OblaLio
             return null;
         }
 
-        public static bool TryGetCommonNominalBody(ICollection<INominalFace> nomFaces, out INominalBody nomBody)
+        public static bool TryGetCommonNominalBody(this ICollection<INominalFace> nomFaces, out INominalBody nomBody)
         {
             return TryGetCommonParent<INominalFace, INominalBody>(nomFaces, out nomBody);
         }
@@ -502,7 +502,7 @@ namespace OblaLio
             return evals.Where((TEvaluation eval) => eval != null && !eval.IsDeleted).ToList();
         }
 
-        public static ICollection<INominalEdge> GetAliveNomEdges(IEnumerable<INominalEdge> nomEdges)
+        public static ICollection<INominalEdge> GetAliveNomEdges(this IEnumerable<INominalEdge> nomEdges)
         {
             return GetAliveObjects(nomEdges);
         }

@@ -586,7 +586,7 @@ namespace OblaLio.SheetMetal
         /// <param name="part">The given part containing the nominal face.</param>
         /// <param name="mustBePlanarWall">True for only planar face; otherwise could be cylindrical faces.</param>
         /// <returns>True if it is a planar wall.</returns>
-        public static bool IsWallFace(INominalFace nomFace, IPart part = null, bool mustBePlanarWall = true)
+        public static bool IsWallFace(this INominalFace nomFace, IPart part = null, bool mustBePlanarWall = true)
         {
             if (!IsSheetFace(nomFace, part))
                 return false;
