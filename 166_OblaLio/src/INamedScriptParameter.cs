@@ -6,7 +6,12 @@ namespace OblaLio
     {
         Unitless,
         Length,
-        Angle
+        Angle,
+        Undefined = Unitless,
+        None = Unitless,
+        Default = Unitless,
+        Linear = Length,
+        Angular = Angle
     }
 
     /// <summary>

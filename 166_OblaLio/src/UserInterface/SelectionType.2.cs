@@ -17,6 +17,13 @@ namespace OblaLio.UserInterface
         Custom = 16,
         ByParent = 32,
         SkipDraw = 64,
-        SketchMirror = 128
+        SketchMirror = 128,
+        NeighboringEdge = 256,
+        PinnedSource = 512,
+        Subject = 1024,
+        Cap = 2048,
+        EditSection = 4096,
+        Selected = Primary,
+        SelectionType_None = None
     }
 }
