@@ -83,5 +83,13 @@ namespace OblaLio.UserInterface
         /// Models tree nodes that can be selected.
         /// </summary>
         Features,
+
+        Datum,
+
+        DimensionCurve,
+
+        LineCurveFaceMask,
+
+        Face3d,
     }
 }

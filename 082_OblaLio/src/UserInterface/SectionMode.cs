@@ -10,6 +10,8 @@ namespace OblaLio.UserInterface
   {
         Sketch = 1,
         Section = 1 << 1,
-        ThreeD = 1 << 2
+        ThreeD = 1 << 2,
+        Plane = Section,
+        Solid = ThreeD
   };
 }
