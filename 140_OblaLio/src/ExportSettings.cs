@@ -4,8 +4,8 @@ using System.Xml.Serialization;
 namespace OblaLio
 {
     /// <summary>
-    /// The numbering is contiguous from None (0) to AllSupported (83). All and AllSupported come
-    /// last, after every concrete format.
+    /// The numbering is contiguous from None (0) to IdeasUnivDataset (88); formats added after
+    /// All and AllSupported (82, 83) take the next numbers.
     /// </summary>
     public enum FileTypes
     {
@@ -93,6 +93,31 @@ namespace OblaLio
         Discovery = 81,
         All = 82,
         AllSupported = 83,
+        Wmf = 84,
+        AP214ASMFileType = 85,
+        GraphicsMod = 86,
+        IdeasUnivInterchange = 87,
+        IdeasUnivDataset = 88,
+        Acis = ACIS,
+        Autocad = ACAD,
+        AutoCad = ACAD,
+        Catia = CATIAV5,
+        CatiaV4 = CATIAV4,
+        CatiaV5 = CATIAV5,
+        CATFileType = CATIAV5,
+        CATPartFileType = CATIAV5,
+        CATProductFileType = CATIAV5,
+        ThreeDXMLFileType = CATIAV6,
+        Jt = JT,
+        Step = STEP,
+        Pdf = Pdf3DGeometry,
+        Idf = IDF,
+        Bmp = BMP,
+        Gif = GIF,
+        Jpeg = JPEG,
+        Png = PNG,
+        Tif = TIFF,
+        Tiff = TIFF,
     }
 
     public enum FluentMeshFormat

@@ -8,5 +8,6 @@ namespace OblaLio
         Classic = 0,
         Default = 1,
         Custom = 2,
+        Precise = Default,
     }
 }

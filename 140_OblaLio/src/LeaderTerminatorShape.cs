@@ -57,6 +57,8 @@ namespace OblaLio
 
         StandardWithDot = 13,
 
-        ArrowLines = 14
+        ArrowLines = 14,
+
+        Tick = 15
     }
 }
