@@ -13,7 +13,11 @@ namespace OblaLio
 		/// <summary>
 		/// The document is being restored
 		/// </summary>
-		Restoring
+		Restoring,
+
+		Any = Saving,
+
+		Undo = Saving
 	}
 
 }

@@ -24,6 +24,7 @@ namespace OblaLio
 		/// <summary>
 		/// The document has been changed by an automatic repair that should not mark it modified.
 		/// </summary>
-		Manual
+		Manual,
+		Conversion = Manual
 	}
 }

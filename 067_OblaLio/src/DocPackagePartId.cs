@@ -174,5 +174,9 @@ namespace OblaLio
         /// </summary>
         DiscoMetaData,
 
+        RenderListData = RenderLists,
+
+        RefImages = RefImage,
+
     }
 }
