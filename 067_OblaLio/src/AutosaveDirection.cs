@@ -5,19 +5,19 @@ namespace OblaLio
 	/// </summary>
 	public enum AutosaveDirection
 	{
+		Any = Saving,
+
 		/// <summary>
 		/// The document is being saved
 		/// </summary>
-		Saving,
+		Saving = 0,
+
+		Undo = Saving,
 
 		/// <summary>
 		/// The document is being restored
 		/// </summary>
-		Restoring,
-
-		Any = Saving,
-
-		Undo = Saving
+		Restoring = 1
 	}
 
 }

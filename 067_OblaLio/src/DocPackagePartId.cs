@@ -176,7 +176,5 @@ namespace OblaLio
 
         RenderListData = RenderLists,
 
-        RefImages = RefImage,
-
     }
 }

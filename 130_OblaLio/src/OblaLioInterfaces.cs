@@ -233,7 +233,7 @@ namespace OblaLio
   /// <summary>
   /// Byte backed; Empty is the zero value, so an unset field reads as Empty.
   /// </summary>
-  public enum FillStyle : byte { Empty, Opaque, OpaqueMetal, Transparent, Default, Hollow, FromLayer, Normal = Default, Preview = 7, Clip = 8, Shrinkwrap = 9, NoShading = 10, Faceted = 11, Smooth = 12, Wireframe = Hollow, SurfaceColor = OpaqueMetal, Inherit = FromLayer, Translucent = 13, Shaded = Opaque, Shading = Opaque, Solid = Opaque }
+  public enum FillStyle : byte { Translucent = 13, Empty = 0, Opaque = 1, OpaqueMetal = 2, Transparent = 3, Default = 4, Hollow = 5, FromLayer = 6, Normal = Default, Preview = 7, Shaded = Opaque, Clip = 8, Shrinkwrap = 9, NoShading = 10, Faceted = 11, Smooth = 12, Wireframe = Hollow, SurfaceColor = OpaqueMetal, Inherit = FromLayer }
 
   /// <summary>
   /// Byte backed with Empty as the zero value, like FillStyle.

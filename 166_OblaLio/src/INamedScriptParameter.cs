@@ -4,13 +4,13 @@ namespace OblaLio
 {
     public enum NamedScriptParameterUnitType
     {
-        Unitless,
-        Length,
-        Angle,
-        Undefined = Unitless,
-        None = Unitless,
-        Default = Unitless,
         Linear = Length,
+        Default = Unitless,
+        None = Unitless,
+        Undefined = Unitless,
+        Unitless = 0,
+        Length = 1,
+        Angle = 2,
         Angular = Angle
     }
 

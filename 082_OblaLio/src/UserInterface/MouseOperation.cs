@@ -10,7 +10,7 @@ namespace OblaLio.UserInterface
     {
         None = 0,
         Drag = 1,
-        ClickClick = 2,
-        Click = ClickClick
+        Click = ClickClick,
+        ClickClick = 2
     }
 }

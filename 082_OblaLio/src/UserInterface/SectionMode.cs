@@ -9,9 +9,9 @@ namespace OblaLio.UserInterface
   public enum SectionMode
   {
         Sketch = 1,
-        Section = 1 << 1,
-        ThreeD = 1 << 2,
         Plane = Section,
-        Solid = ThreeD
+        Section = 1 << 1,
+        Solid = ThreeD,
+        ThreeD = 1 << 2
   };
 }

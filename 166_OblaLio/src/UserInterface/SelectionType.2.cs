@@ -10,6 +10,7 @@ namespace OblaLio.UserInterface
     public enum SelectionType
     {
         None = 0,
+        Selected = Primary,
         Primary = 1,
         Secondary = 2,
         Highlight = 4,
@@ -23,7 +24,5 @@ namespace OblaLio.UserInterface
         Subject = 1024,
         Cap = 2048,
         EditSection = 4096,
-        Selected = Primary,
-        SelectionType_None = None
     }
 }
