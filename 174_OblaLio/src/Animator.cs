@@ -633,6 +633,8 @@ namespace OblaLio
 							// HardLanding eases along a quarter sine; with numberSteps 10, step 5
 							// gives 1 - sin(pi/4), about 0.29, and step 10 gives 1.0.
 							return 1.0 - Math.Sin((Math.PI * (numberSteps - step) * .5) / numberSteps);
+						case AnimatorRatioType.Linear:
+							return (double)step / numberSteps;
 					}
 
 					// Any other ratio type yields 0.0 on every step.

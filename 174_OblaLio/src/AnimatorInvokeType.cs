@@ -8,6 +8,7 @@ namespace OblaLio
 	{
 		BeginInvoke,
 		Invoke,
-		Direct
+		Direct,
+		Sync = Invoke
 	}
 }

@@ -1,11 +1,13 @@
 namespace OblaLio
 {
 	/// <summary>
-	/// Only the names SoftLanding and HardLanding are given here.
+	/// Quadratic is SoftLanding, which eases out quadratically; Linear moves in equal steps.
 	/// </summary>
 	public enum AnimatorRatioType
 	{
 		SoftLanding,
-		HardLanding
+		HardLanding,
+		Linear,
+		Quadratic = SoftLanding
 	}
 }
