@@ -13,6 +13,28 @@ namespace ScriptFoundation.Source
             Filter = filter;
         }
 
+        /// <summary>
+        /// The members the script editor lists with this one, named "Type.Member".
+        /// </summary>
+        public ScriptIntellisenseUsageAttribute(UsageFilter filter, params string[] relatedMembers)
+            : this(filter, 0, relatedMembers)
+        {
+        }
+
+        /// <summary>
+        /// As above, for the overload of the given index among the member's overloads.
+        /// </summary>
+        public ScriptIntellisenseUsageAttribute(UsageFilter filter, int overload, params string[] relatedMembers)
+            : this(filter)
+        {
+            Overload = overload;
+            RelatedMembers = relatedMembers;
+        }
+
         public UsageFilter Filter { get; }
+
+        public int Overload { get; }
+
+        public string[] RelatedMembers { get; }
     }
 }
