@@ -624,7 +624,7 @@ namespace OblaLio.UserInterface
             UpdateScenes(UpdateSceneType.Project, false, false);
         }
 
-        public void UpdateScenes(UpdateSceneType updateSceneType, bool clearRenderList, bool now)
+        public void UpdateScenes(UpdateSceneType updateSceneType, bool clearRenderList = false, bool updateUI = false)
         {
             if (clearRenderList)
                 ClearRenderList();
@@ -634,7 +634,7 @@ namespace OblaLio.UserInterface
                 // Hidden scenes are skipped, so they miss this update until something refreshes
                 // them again.
                 if (scene.Visible)
-                    scene.UpdateScene(updateSceneType, false, now);
+                    scene.UpdateScene(updateSceneType, false, updateUI);
             }
         }
 

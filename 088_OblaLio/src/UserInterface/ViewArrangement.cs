@@ -5,10 +5,13 @@ namespace OblaLio.UserInterface
     /// </summary>
     public enum ViewArrangement
     {
+        OneView = One,
+        OneUp = One,
+        TwoViewVertical = TwoVertical,
         /// <summary>
         /// One view.
         /// </summary>
-        One,
+        One = 0,
         /// <summary>
         /// Two views side by side.
         /// </summary>
@@ -21,7 +24,13 @@ namespace OblaLio.UserInterface
         /// Four quadrent views.
         /// </summary>
         Four,
-        Single = One
+        Single = One,
+        SingleView = One,
+        TwoUp = TwoVertical,
+        TwoViewHorizontal = TwoHorizontal,
+        FourView = Four,
+        FourViews = Four,
+        FourWay = Four
     }
 
     /// <summary>
