@@ -118,6 +118,11 @@ namespace OblaLio
 		/// <summary>
 		/// An edit made by a command (such as arranging the structure tree), as <see cref="Command"/>.
 		/// </summary>
-		Edit = Command
+		Edit = Command,
+
+		/// <summary>
+		/// Window state (a window's background), as <see cref="Internal"/>.
+		/// </summary>
+		None = Internal
 	};
 }

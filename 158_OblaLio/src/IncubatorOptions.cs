@@ -225,6 +225,7 @@ namespace OblaLio
         private static readonly IncubatorOption uniqueDatumOption = Add(IncubatorCategory.None, "UniqueDatum", IncubatorOptionType.Incubator);
         private static readonly IncubatorOption upselectMeshesOption = Add(IncubatorCategory.None, "UpselectMeshes", IncubatorOptionType.Incubator);
         private static readonly IncubatorOption useDirectWrapMappingOption = Add(IncubatorCategory.None, UseDirectWrapMappingText, IncubatorOptionType.Incubator);
+        private static readonly IncubatorOption useNewestKeyShotOption = Add(IncubatorCategory.None, "UseNewestKeyShot", IncubatorOptionType.Incubator);
         private static readonly IncubatorOption useNewRemeshOption = Add(IncubatorCategory.None, "UseNewRemesh", IncubatorOptionType.Incubator);
         private static readonly IncubatorOption useOldSubdivideOption = Add(IncubatorCategory.None, "UseOldSubdivide", IncubatorOptionType.LegacyBehavior);
         private static readonly IncubatorOption useOpenSubDivOption = Add(IncubatorCategory.None, "UseOpenSubDiv", IncubatorOptionType.Incubator);
@@ -528,6 +529,7 @@ namespace OblaLio
         public static bool UniqueDatum { get { return uniqueDatumOption.Checked; } set { uniqueDatumOption.Checked = value; } }
         public static bool UpselectMeshes { get { return upselectMeshesOption.Checked; } set { upselectMeshesOption.Checked = value; } }
         public static bool UseDirectWrapMapping { get { return useDirectWrapMappingOption.Checked; } set { useDirectWrapMappingOption.Checked = value; } }
+        public static bool UseNewestKeyShot { get { return useNewestKeyShotOption.Checked; } set { useNewestKeyShotOption.Checked = value; } }
         public static bool UseNewRemesh { get { return useNewRemeshOption.Checked; } set { useNewRemeshOption.Checked = value; } }
         public static bool UseOldSubdivide { get { return useOldSubdivideOption.Checked; } set { useOldSubdivideOption.Checked = value; } }
         public static bool UseOpenSubDiv { get { return useOpenSubDivOption.Checked; } set { useOpenSubDivOption.Checked = value; } }
