@@ -174,5 +174,7 @@ namespace OblaLio
         /// </summary>
         DiscoMetaData,
 
+        RenderListData = RenderLists,
+
     }
 }

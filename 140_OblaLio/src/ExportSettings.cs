@@ -4,8 +4,8 @@ using System.Xml.Serialization;
 namespace OblaLio
 {
     /// <summary>
-    /// The numbering is contiguous from None (0) to AllSupported (83). All and AllSupported come
-    /// last, after every concrete format.
+    /// The numbering is contiguous from None (0) to IdeasUnivDataset (88); formats added after
+    /// All and AllSupported (82, 83) take the next numbers.
     /// </summary>
     public enum FileTypes
     {
@@ -93,6 +93,11 @@ namespace OblaLio
         Discovery = 81,
         All = 82,
         AllSupported = 83,
+        Wmf = 84,
+        AP214ASMFileType = 85,
+        GraphicsMod = 86,
+        IdeasUnivInterchange = 87,
+        IdeasUnivDataset = 88,
     }
 
     public enum FluentMeshFormat

@@ -4,9 +4,14 @@ namespace OblaLio
 {
     public enum NamedScriptParameterUnitType
     {
-        Unitless,
-        Length,
-        Angle
+        Linear = Length,
+        Default = Unitless,
+        None = Unitless,
+        Undefined = Unitless,
+        Unitless = 0,
+        Length = 1,
+        Angle = 2,
+        Angular = Angle
     }
 
     /// <summary>

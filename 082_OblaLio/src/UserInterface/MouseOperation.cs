@@ -10,6 +10,7 @@ namespace OblaLio.UserInterface
     {
         None = 0,
         Drag = 1,
+        Click = ClickClick,
         ClickClick = 2
     }
 }

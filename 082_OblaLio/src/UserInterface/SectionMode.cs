@@ -9,7 +9,9 @@ namespace OblaLio.UserInterface
   public enum SectionMode
   {
         Sketch = 1,
+        Plane = Section,
         Section = 1 << 1,
+        Solid = ThreeD,
         ThreeD = 1 << 2
   };
 }

@@ -10,6 +10,7 @@ namespace OblaLio.UserInterface
     public enum SelectionType
     {
         None = 0,
+        Selected = Primary,
         Primary = 1,
         Secondary = 2,
         Highlight = 4,
@@ -17,6 +18,11 @@ namespace OblaLio.UserInterface
         Custom = 16,
         ByParent = 32,
         SkipDraw = 64,
-        SketchMirror = 128
+        SketchMirror = 128,
+        NeighboringEdge = 256,
+        PinnedSource = 512,
+        Subject = 1024,
+        Cap = 2048,
+        EditSection = 4096,
     }
 }
