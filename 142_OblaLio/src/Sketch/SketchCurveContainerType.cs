@@ -25,5 +25,23 @@ namespace OblaLio.Sketch
         Default = Normal,
         Part = Normal,
         Draft = Drafting,
+        // Other spellings callers use: a layout or drafting container is Drafting, a solver one
+        // DCubed, every other kind of sketch or container Normal.
+        Sketch = Normal,
+        ModelSketch = Normal,
+        WorkSketch = Normal,
+        Primary = Normal,
+        Document = Normal,
+        Model = Normal,
+        File = Normal,
+        Generic = Normal,
+        Detached = Normal,
+        UnmajoredCurveContainer = Normal,
+        Layout = Drafting,
+        LayoutCurveContainer = Drafting,
+        SectionSketch = Drafting,
+        DraftingSketch = Drafting,
+        DCM = DCubed,
+        DCMAndDrafting = Drafting | DCubed,
     }
 }

@@ -217,7 +217,7 @@ namespace OblaLio.Sketch
 			return Plane.Coincident(sketch.Plane, transSketchToPlane, plane);
 		}
 
-		public static ISketchCurveContainer DemandSketch(IPart part, IPlane plane, SketchCurveContainerType sketchType)
+		public static ISketchCurveContainer DemandSketch(this IPart part, IPlane plane, SketchCurveContainerType sketchType)
 		{
 			foreach (ISketchCurveContainer sketch in GetSketches(part, plane))
 			{
@@ -262,7 +262,7 @@ namespace OblaLio.Sketch
 			}
 		}
 
-		public static ISketch GetSketch(IDatum datum)
+		public static ISketch GetSketch(this IDatum datum)
 		{
 			if (datum.IsDeleted)
 			{
