@@ -12,5 +12,7 @@ namespace OblaLio
         Radial,
         Radius = Radial,
         Diameter,
+        LinearDimension = Linear,
+        AngularDimension = Angular,
     }
 }

@@ -81,7 +81,11 @@ namespace OblaLio.Annotations
         /// <summary>
         /// None: no limitation
         /// </summary>
-        Nothing = None
+        Nothing = None,
+        /// <summary>
+        /// Height is limited on its own: the anisotropic limit
+        /// </summary>
+        Height = WidthAndHeightAnisotropic
     }
 
     /// <summary>

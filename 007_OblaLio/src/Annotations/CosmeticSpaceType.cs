@@ -18,9 +18,13 @@ namespace OblaLio.Annotations
         TextSpace = ViewSpace,
         Default = ViewSpace,
         Standard = ViewSpace,
+        SheetSpace = ViewSpace,
+        Front = ViewSpace,
         Model = ModelSpace,
         World = ModelSpace,
         OnModel = ModelSpace,
-        Plane = ModelSpace
+        Plane = ModelSpace,
+        PartSpace = ModelSpace,
+        InfiniteSketchSpace = ModelSpace
     }
 }

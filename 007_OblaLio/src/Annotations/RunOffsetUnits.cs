@@ -8,6 +8,7 @@ namespace OblaLio.Annotations
       RunSize,
       Meters,
       Relative = RunSize,
+      Percent = RunSize,
     }
 
 }
