@@ -332,7 +332,11 @@ public partial class Device : IDisposable
 
 	public virtual Surface RenderTarget => m_renderTarget;
 
-	public virtual Viewport Viewport => m_viewport;
+	public virtual Viewport Viewport
+	{
+		get => m_viewport;
+		set => m_viewport = value;
+	}
 
 	/// <summary>
 	/// Nulling the caller's reference makes a second call a no-op.
@@ -754,7 +758,7 @@ public partial class D3DHelper : IDisposable
 
 		public int tmpPositionBufferSize;
 
-		public FaceInfoInternal lastFaceInfo;
+		public OblaLio.FaceInfoInternal lastFaceInfo;
 	}
 
 	public static long MemSize;

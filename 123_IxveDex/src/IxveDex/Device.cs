@@ -1121,4 +1121,175 @@ public partial class Device
 	{
 		return new Mesh { m_device = this };
 	}
+
+	/// <summary>
+	/// Clears the buffers of the flags in the viewport: the target to the colour (ARGB), the depth buffer to z, the
+	/// stencil buffer to stencil. Nothing is drawn on this device, as Clear() draws nothing.
+	/// </summary>
+	public virtual void Clear(ClearFlags flags, int color, float z, int stencil)
+	{
+	}
+
+	/// <summary>
+	/// Clears as Clear(flags, int, z, stencil), the colour given as red, green, blue and alpha.
+	/// </summary>
+	public virtual void Clear(ClearFlags flags, Vector4 color, float z, int stencil)
+	{
+	}
+
+	/// <summary>
+	/// A texture of width by height 32-bit texels (levels mip levels, as GetSurfaceLevel gives them) for the usage;
+	/// held in cleared memory, as nothing is rendered into textures here.
+	/// </summary>
+	public virtual unsafe Texture CreateTexture(int width, int height, int levels, Usage usage, Format format)
+	{
+		int size = Math.Max(width * height * 4, 1);
+		byte* texels = (byte*)System.Runtime.InteropServices.Marshal.AllocHGlobal(size);
+		for (int i = 0; i < size; i++)
+		{
+			texels[i] = 0;
+		}
+		return new Texture(this, texels, width, height);
+	}
+
+	/// <summary>
+	/// Copies the pixels of the rectangle from one surface to the same place on the other (the part that lies on
+	/// both surfaces).
+	/// </summary>
+	public virtual unsafe void CopyColorBuffer(Surface source, Surface destination, Rectangle rect)
+	{
+		if (source == null || destination == null || source.m_ptNative == null || destination.m_ptNative == null)
+		{
+			return;
+		}
+		rect.Intersect(new Rectangle(0, 0, Math.Min(source.Width, destination.Width), Math.Min(source.Height, destination.Height)));
+		for (int y = rect.Top; y < rect.Bottom; y++)
+		{
+			byte* from = (byte*)source.m_ptNative + ((long)y * source.Width + rect.Left) * 4;
+			byte* to = (byte*)destination.m_ptNative + ((long)y * destination.Width + rect.Left) * 4;
+			Buffer.MemoryCopy(from, to, rect.Width * 4L, rect.Width * 4L);
+		}
+	}
+
+	internal ClipPlane[] m_clipPlanes = new ClipPlane[0];
+	internal int m_clipPlaneCount;
+
+	/// <summary>
+	/// The clip planes the clip shaders cut with: count planes of planes from start on, of planeCount planes in all
+	/// that the scene clips with.
+	/// </summary>
+	public virtual void SetClipPlane(int count, int planeCount, int start, ClipPlane[] planes)
+	{
+		m_clipPlanes = new ClipPlane[Math.Max(count, 0)];
+		Array.Copy(planes, start, m_clipPlanes, 0, m_clipPlanes.Length);
+		m_clipPlaneCount = planeCount;
+	}
+
+	internal int m_blurCount;
+	internal Vector4[] m_blurWeights;
+	internal Vector2 m_blurStep;
+
+	/// <summary>
+	/// The blur shader's first (horizontal) pass: count taps of the weights, step the texel offset between taps.
+	/// </summary>
+	public virtual void SetBlur1(int count, Vector4[] weights, Vector2 step)
+	{
+		m_blurCount = count;
+		m_blurWeights = weights;
+		m_blurStep = step;
+	}
+
+	/// <summary>
+	/// The blur shader's second (vertical) pass with its own taps.
+	/// </summary>
+	public virtual void SetBlur2(int count, Vector4[] weights, Vector2 step)
+	{
+		SetBlur1(count, weights, step);
+	}
+
+	/// <summary>
+	/// The second pass with the taps of the first: only the step changes.
+	/// </summary>
+	public virtual void SetBlur2(Vector2 step)
+	{
+		m_blurStep = step;
+	}
+
+	/// <summary>
+	/// The multisample levels the device offers for antialiasing (0: none). The Direct3D 9 stand-in reports no
+	/// multisample type.
+	/// </summary>
+	public virtual int MultiSampleLevels => 0;
+
+	/// <summary>
+	/// A textured mesh read from a mesh file's bytes; as CreateMesh, the D3DX loader is not in the stand-in: a mesh
+	/// with no vertices and no faces.
+	/// </summary>
+	public virtual Mesh CreateMeshTextured(byte[] data)
+	{
+		return new Mesh { m_device = this };
+	}
+
+	/// <summary>
+	/// The cylinder the instancing shaders place at each instance: radius 1 about the z axis from z 0 to z 1, slices
+	/// sides and stacks rings of sides along it (normals outward), closed at both ends when caps; each vertex's Index
+	/// is its height (0 at the start, 1 at the end), which the shaders scale to the instance's length.
+	/// </summary>
+	public virtual unsafe Mesh CreateCylinderTemplate(int slices, int stacks, bool caps)
+	{
+		List<CustomVertex.PositionNormalIndexed> vertices = new List<CustomVertex.PositionNormalIndexed>();
+		List<ushort> indices = new List<ushort>();
+		for (int j = 0; j <= stacks; j++)
+		{
+			float h = (float)j / stacks;
+			for (int i = 0; i < slices; i++)
+			{
+				double a = 2.0 * Math.PI * i / slices;
+				vertices.Add(new CustomVertex.PositionNormalIndexed(Math.Cos(a), Math.Sin(a), h, Math.Cos(a), Math.Sin(a), 0.0, h));
+			}
+		}
+		for (int j = 0; j < stacks; j++)
+		{
+			for (int i = 0; i < slices; i++)
+			{
+				int a = j * slices + i;
+				int b = j * slices + (i + 1) % slices;
+				indices.AddRange(new[] { (ushort)a, (ushort)b, (ushort)(b + slices), (ushort)a, (ushort)(b + slices), (ushort)(a + slices) });
+			}
+		}
+		if (caps)
+		{
+			for (int end = 0; end <= 1; end++)
+			{
+				int center = vertices.Count;
+				vertices.Add(new CustomVertex.PositionNormalIndexed(0.0, 0.0, end, 0.0, 0.0, end == 0 ? -1.0 : 1.0, end));
+				for (int i = 0; i < slices; i++)
+				{
+					double a = 2.0 * Math.PI * i / slices;
+					vertices.Add(new CustomVertex.PositionNormalIndexed(Math.Cos(a), Math.Sin(a), end, 0.0, 0.0, end == 0 ? -1.0 : 1.0, end));
+				}
+				for (int i = 0; i < slices; i++)
+				{
+					int a = center + 1 + i;
+					int b = center + 1 + (i + 1) % slices;
+					indices.AddRange(end == 0 ? new[] { (ushort)center, (ushort)b, (ushort)a } : new[] { (ushort)center, (ushort)a, (ushort)b });
+				}
+			}
+		}
+		CustomVertex.PositionNormalIndexed[] vertexArray = vertices.ToArray();
+		ushort[] indexArray = indices.ToArray();
+		Mesh mesh = new Mesh { m_device = this, m_vertexCount = vertexArray.Length, m_faceCount = indexArray.Length / 3 };
+		fixed (CustomVertex.PositionNormalIndexed* data = vertexArray)
+		{
+			mesh.m_vertexBuffer = CreateVertexBuffer(vertexArray.Length * CustomVertex.PositionNormalIndexed.StrideSize, data);
+		}
+		mesh.m_indexBuffer = CreateIndexBuffer(indexArray.Length * sizeof(ushort), Usage.WriteOnly);
+		GraphicsBuffer buffer = mesh.m_indexBuffer.Lock(0, LockFlags.None);
+		fixed (ushort* data = indexArray)
+		{
+			Buffer.MemoryCopy(data, buffer.m_ptData, indexArray.Length * sizeof(ushort), indexArray.Length * sizeof(ushort));
+		}
+		mesh.m_indexBuffer.Unlock();
+		return mesh;
+	}
 }

@@ -11,5 +11,23 @@ namespace DxWrapper
 		public int Height;
 		public float MinZ;
 		public float MaxZ;
+
+		/// <summary>
+		/// The viewport at 0, 0 of the size, depth 0 to 1.
+		/// </summary>
+		public Viewport(System.Drawing.Size size)
+			: this(size.Width, size.Height)
+		{
+		}
+
+		public Viewport(int width, int height)
+		{
+			X = 0;
+			Y = 0;
+			Width = width;
+			Height = height;
+			MinZ = 0f;
+			MaxZ = 1f;
+		}
 	}
 }

@@ -425,6 +425,7 @@ namespace DxWrapper.Direct3D
 		{
 			this.DisposeUnmanaged();
 		}
+
 		/// <summary>
 		/// The pointer is nulled after delete, so a second Dispose or a finalizer pass will not
 		/// free it twice.
@@ -566,6 +567,18 @@ namespace DxWrapper.Direct3D
 			this.DisposeUnmanaged();
 		}
 
+		/// <summary>
+		/// Frees the native block and nulls the pointer, so a second call does nothing.
+		/// </summary>
+		private unsafe void DisposeUnmanaged()
+		{
+			if (this.m_ptNative != null)
+			{
+				Module1.delete((void*)this.m_ptNative);
+				this.m_ptNative = null;
+			}
+		}
+
         /// <summary>
         /// Managed and finalizer paths both end in DisposeUnmanaged, so native cleanup runs either
         /// way.
@@ -600,6 +613,18 @@ namespace DxWrapper.Direct3D
 		private void DisposeManaged()
 		{
             this.DisposeUnmanaged();
+		}
+
+		/// <summary>
+		/// Frees the native block and nulls the pointer, so a second call does nothing.
+		/// </summary>
+		private unsafe void DisposeUnmanaged()
+		{
+			if (this.m_ptNative != null)
+			{
+				Module1.delete((void*)this.m_ptNative);
+				this.m_ptNative = null;
+			}
 		}
 
         [HandleProcessCorruptedStateExceptions]
@@ -917,6 +942,18 @@ namespace DxWrapper.Direct3D
 		private void DisposeManaged()
 		{
 			this.DisposeUnmanaged();
+		}
+
+		/// <summary>
+		/// Frees the native surface and nulls the pointer, as IsDisposed does, so a second call does nothing.
+		/// </summary>
+		private unsafe void DisposeUnmanaged()
+		{
+			if (this.m_ptNative != null)
+			{
+				Module1.delete((void*)this.m_ptNative);
+				this.m_ptNative = null;
+			}
 		}
 
         [HandleProcessCorruptedStateExceptions]
