@@ -1292,4 +1292,88 @@ public partial class Device
 		mesh.m_indexBuffer.Unlock();
 		return mesh;
 	}
+
+	/// <summary>
+	/// True while the device has its native device (until it is destroyed).
+	/// </summary>
+	public virtual unsafe bool IsValid => m_ptNative != null;
+
+	/// <summary>
+	/// The alpha scale SetAlphaScale set.
+	/// </summary>
+	public virtual float AlphaScale => m_alphaScale;
+
+	/// <summary>
+	/// Whether draws write depth (set with the depth state).
+	/// </summary>
+	public virtual bool IsDepthWriteEnabled => m_depthWrite != 0;
+
+	/// <summary>
+	/// The sampler-state code of a texture unit, as SetSamplerState set it.
+	/// </summary>
+	public virtual int GetSamplerState(int unit)
+	{
+		return m_samplerStates[unit];
+	}
+
+	/// <summary>
+	/// The alpha range the image shaders clamp to.
+	/// </summary>
+	public virtual void SetAlphaClamp(Vector2 clamp)
+	{
+		m_alphaClamp = clamp;
+	}
+
+	internal Vector4 m_fillColor;
+	internal Vector2 m_viewSize;
+	internal float m_envScale;
+
+	/// <summary>
+	/// The colour the fill shaders draw with.
+	/// </summary>
+	public virtual void SetFillColor(Vector4 color)
+	{
+		m_fillColor = color;
+	}
+
+	/// <summary>
+	/// The size of the view in pixels, with which the shaders map to the screen.
+	/// </summary>
+	public virtual void SetViewSize(Vector2 size)
+	{
+		m_viewSize = size;
+	}
+
+	/// <summary>
+	/// The scale of the environment map the metal and cubed shaders sample.
+	/// </summary>
+	public virtual void SetEnvScale(float scale)
+	{
+		m_envScale = scale;
+	}
+
+	/// <summary>
+	/// A render target of width by height pixels of the format (quality: the multisample quality asked); as nothing
+	/// is rendered here, a cleared surface in memory, as CreateOffscreenPlainSurface gives.
+	/// </summary>
+	public virtual Surface CreateRenderTarget(int width, int height, Format format, int quality)
+	{
+		return CreateOffscreenPlainSurface(width, height, format);
+	}
+
+	/// <summary>
+	/// A depth buffer of width by height (quality as the render target's): 32 bits a pixel in memory.
+	/// </summary>
+	public virtual Surface CreateDepthTarget(int width, int height, int quality)
+	{
+		return CreateOffscreenPlainSurface(width, height, Format.A8R8G8B8);
+	}
+
+	/// <summary>
+	/// The back buffer of the window's swap chain, width by height: a surface in memory on this device.
+	/// </summary>
+	public virtual Surface GetBackBuffer(nint handle, int width, int height)
+	{
+		return CreateOffscreenPlainSurface(width, height, ColorFormat);
+	}
 }

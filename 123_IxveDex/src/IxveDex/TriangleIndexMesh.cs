@@ -98,18 +98,45 @@ namespace DxWrapper
         {
             public readonly int Count;
             internal ConnectedMeshInternal* m_ptMesh;
+
+            /// <summary>
+            /// A view of the mesh's list. The connected mesh's native layout is opaque here (100), so no count is
+            /// read from it: Count stays 0.
+            /// </summary>
+            internal EdgeList(ConnectedMeshInternal* mesh)
+            {
+                m_ptMesh = mesh;
+            }
         }
 
         public partial class FaceList
         {
             public readonly int Count;
             internal ConnectedMeshInternal* m_ptMesh;
+
+            /// <summary>
+            /// A view of the mesh's list. The connected mesh's native layout is opaque here (100), so no count is
+            /// read from it: Count stays 0.
+            /// </summary>
+            internal FaceList(ConnectedMeshInternal* mesh)
+            {
+                m_ptMesh = mesh;
+            }
         }
 
         public partial class VertexList
         {
             public readonly int Count;
             internal ConnectedMeshInternal* m_ptMesh;
+
+            /// <summary>
+            /// A view of the mesh's list. The connected mesh's native layout is opaque here (100), so no count is
+            /// read from it: Count stays 0.
+            /// </summary>
+            internal VertexList(ConnectedMeshInternal* mesh)
+            {
+                m_ptMesh = mesh;
+            }
         }
 
         /// <summary>
