@@ -1376,4 +1376,30 @@ public partial class Device
 	{
 		return CreateOffscreenPlainSurface(width, height, ColorFormat);
 	}
+
+	/// <summary>
+	/// Starts a batch of triangle lists: the draws until EndDrawPrimitives are triangles.
+	/// </summary>
+	public virtual void BeginDrawTriangleList()
+	{
+		m_primitiveType = (int)PrimitiveType.TriangleList;
+	}
+
+	/// <summary>
+	/// Starts a batch of line lists: the draws until EndDrawPrimitives are lines.
+	/// </summary>
+	public virtual void BeginDrawLineList()
+	{
+		m_primitiveType = (int)PrimitiveType.LineList;
+	}
+
+	internal Vector4 m_mixInner;
+
+	/// <summary>
+	/// The colour the body shaders mix into inner faces (Vector4.Empty: none).
+	/// </summary>
+	public virtual void SetMixInner(Vector4 mix)
+	{
+		m_mixInner = mix;
+	}
 }
