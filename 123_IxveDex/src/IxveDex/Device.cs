@@ -1402,4 +1402,42 @@ public partial class Device
 	{
 		m_mixInner = mix;
 	}
+
+	internal Matrix4 m_cam = Matrix4.Identity;
+	internal Matrix4 m_camInverse = Matrix4.Identity;
+	internal Matrix4 m_proj = Matrix4.Identity;
+	internal Matrix4 m_projInverse = Matrix4.Identity;
+
+	/// <summary>
+	/// The camera (view) transform and its inverse the shaders read.
+	/// </summary>
+	public virtual void SetCamTransform(ref Transform4 cam, ref Transform4 camInverse)
+	{
+		m_cam = cam.Matrix4();
+		m_camInverse = camInverse.Matrix4();
+	}
+
+	/// <summary>
+	/// The projection transform and its inverse the shaders read.
+	/// </summary>
+	public virtual void SetProjTransform(ref Transform4 proj, ref Transform4 projInverse)
+	{
+		m_proj = proj.Matrix4();
+		m_projInverse = projInverse.Matrix4();
+	}
+
+	internal Vector3 m_cameraDirection;
+	internal Vector4 m_cameraPosition;
+	internal Vector4 m_eye;
+
+	/// <summary>
+	/// The lighting shaders' camera: the direction to the eye, the camera position, and the eye with the near
+	/// plane's w.
+	/// </summary>
+	public virtual void SetCamera(Vector3 direction, Vector4 position, Vector4 eye)
+	{
+		m_cameraDirection = direction;
+		m_cameraPosition = position;
+		m_eye = eye;
+	}
 }
