@@ -99,7 +99,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
             // overload of Create.
             if (distanceOffset)
             {
-                var site_param = Window.ActiveWindow.SectionPlane.ProjectPoint(options.Point).Param;
+                var site_param = Window.Unwrap("Window", Window.ActiveWindow).SectionPlane.ProjectPoint(options.Point).Param;
                 text.AppendLine(string.Format("point = {0}", Point2D.Create(site_param.U, site_param.V).GenerateCodeForParameter()));
                 text.AppendLine(string.Format("result = SketchOffset.Create(selection, point{0})", (hasAdditionalOptions ? ", options" : string.Empty)));
             }
@@ -135,7 +135,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
         public static Commands.CommandResults.SketchCurveResult Create(ISelection selection, Point2D point, CommandOptions.SketchOffsetOptions options = null)
         {
             var tuple = CheckInput(selection);
-            var site = Window.ActiveWindow.SectionPlane;
+            var site = Window.Unwrap("Window", Window.ActiveWindow).SectionPlane;
             if (site == null)
                 throw new ArgumentException("Must have an active sketch plane");
             var inputPoint = site.Evaluate(new ParamUV(point.X, point.Y)).Point;
@@ -158,7 +158,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
             var table = new ModifiedCurveTable();
             table.AddRange(null, newCurves);
 
-            var initializer = new SketchCurveModificationCommandInitializer(Window.ActiveWindow.RootContext, SketchCommandType.SketchOffset, false, table, null);
+            var initializer = new SketchCurveModificationCommandInitializer(Window.Unwrap("Window", Window.ActiveWindow).RootContext, SketchCommandType.SketchOffset, false, table, null);
             return new Commands.CommandResults.SketchCurveResult(initializer.Execute(), initializer.CreatedOrModifiedCurves);
         }
 

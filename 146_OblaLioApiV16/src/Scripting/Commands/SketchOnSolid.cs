@@ -61,7 +61,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
                 return new Commands.CommandResults.SketchCurveResult(false, null);
             }
 
-            var initializer = new SketchOnSolidCommandInitializer(Window.ActiveWindow, OblaLio.Geometry.TrimmedCurve.Create(curve), points, nominalBody, options.IsPeriodic);
+            var initializer = new SketchOnSolidCommandInitializer(Window.Unwrap("Window", Window.ActiveWindow), OblaLio.Geometry.TrimmedCurve.Create(curve), points, nominalBody, options.IsPeriodic);
 
             initializer.Execute();
 

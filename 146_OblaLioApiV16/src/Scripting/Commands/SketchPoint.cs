@@ -33,7 +33,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
 
             // The point is written as (U, V) on the active sketch plane, so replay needs the same
             // plane active.
-            var site_param = (Window.ActiveWindow.SectionPlane.ProjectPoint(point.Origin).Param);
+            var site_param = (Window.Unwrap("Window", Window.ActiveWindow).SectionPlane.ProjectPoint(point.Origin).Param);
 
             var text = new StringBuilder();
             text.AppendLine(string.Format("point = {0}", Point2D.Create(site_param.U, site_param.V).GenerateCodeForParameter()));
@@ -53,7 +53,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
             // A point is stored as a trimmed curve over the fixed interval [0, 1].
             table.Add(null, new OblaLio.Geometry.TrimmedCurve(new PointGeometryCurve(point.Unwrap("point")), new OblaLio.Geometry.Interval(0, 1)));
 
-            var initializer = new SketchCurveModificationCommandInitializer(Window.ActiveWindow.RootContext, SketchCommandType.SketchPoint, false, table, null);
+            var initializer = new SketchCurveModificationCommandInitializer(Window.Unwrap("Window", Window.ActiveWindow).RootContext, SketchCommandType.SketchPoint, false, table, null);
             return new Commands.CommandResults.SketchCurveResult(initializer.Execute(), initializer.CreatedOrModifiedCurves);
         }
 
@@ -63,14 +63,14 @@ namespace OblaLio.Api.V16.Scripting.Commands
         /// </summary>
         public static Commands.CommandResults.SketchCurveResult Create(Point2D point2d)
         {
-            var site = Window.ActiveWindow.SectionPlane;
+            var site = Window.Unwrap("Window", Window.ActiveWindow).SectionPlane;
             if (site == null)
                 throw new System.ArgumentException("Must have an active sketch plane");
             var point = site.Evaluate(new ParamUV(point2d.X, point2d.Y)).Point;
             var table = new ModifiedCurveTable();
             table.Add(null, new OblaLio.Geometry.TrimmedCurve(new PointGeometryCurve(point), new OblaLio.Geometry.Interval(0, 1)));
 
-            var initializer = new SketchCurveModificationCommandInitializer(Window.ActiveWindow.RootContext, SketchCommandType.SketchPoint, false, table, null);
+            var initializer = new SketchCurveModificationCommandInitializer(Window.Unwrap("Window", Window.ActiveWindow).RootContext, SketchCommandType.SketchPoint, false, table, null);
             return new Commands.CommandResults.SketchCurveResult(initializer.Execute(), initializer.CreatedOrModifiedCurves);
         }
     }

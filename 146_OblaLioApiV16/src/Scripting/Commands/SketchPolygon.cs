@@ -53,7 +53,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
             var table = new ModifiedCurveTable();
             table.Add(null, geoCurve);
 
-            var initializer = new SketchCurveModificationCommandInitializer(Window.ActiveWindow.RootContext, SketchCommandType.SketchPolygon, false, table, null);
+            var initializer = new SketchCurveModificationCommandInitializer(Window.Unwrap("Window", Window.ActiveWindow).RootContext, SketchCommandType.SketchPolygon, false, table, null);
             return new Commands.CommandResults.SketchCurveResult(initializer.Execute(), initializer.CreatedOrModifiedCurves);
         }
     }
