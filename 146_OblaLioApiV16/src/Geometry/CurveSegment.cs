@@ -1,0 +1,51 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace OblaLio.Api.V16.Geometry
+{
+    /// <summary>A portion of a <see cref="Curve"/>, as V19's.</summary>
+    public class CurveSegment : ITrimmedCurve
+    {
+        readonly OblaLio.Geometry.ITrimmedCurve subject;
+
+        internal CurveSegment(OblaLio.Geometry.ITrimmedCurve subject)
+        {
+            this.subject = subject;
+        }
+
+        internal OblaLio.Geometry.ITrimmedCurve Subject
+        {
+            get { return subject; }
+        }
+
+        /// <summary>The unbounded curve that this one trims.</summary>
+        public Curve Geometry
+        {
+            get { return Curve.Wrap(subject.Curve); }
+        }
+
+        /// <summary>The parameter range of the segment.</summary>
+        public Interval Bounds
+        {
+            get { return Interval.Wrap(subject.Interval); }
+        }
+
+        /// <summary>The start point.</summary>
+        public Point StartPoint
+        {
+            get { return Point.Wrap(subject.StartPoint); }
+        }
+
+        /// <summary>The end point.</summary>
+        public Point EndPoint
+        {
+            get { return Point.Wrap(subject.EndPoint); }
+        }
+
+        /// <summary>Points along the segment, from start to end, within the given deviations.</summary>
+        public IList<Point> GetPolyline(PolylineOptions options)
+        {
+            return subject.GetPolyline(options.ToInternal()).Select(point => Point.Wrap(point)).ToArray();
+        }
+    }
+}
