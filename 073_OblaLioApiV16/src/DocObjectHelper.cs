@@ -3,10 +3,10 @@ using System.Runtime.CompilerServices;
 namespace OblaLio.Api.V16
 {
     /// <summary>
-    /// Wraps the program's evaluations for V16 callers: a mesh body in its own wrapper, a mesh
-    /// region or a sketch curve in the wrapper its caller asks for, another occurrence in a
-    /// DocObjectGeneral, any other evaluation in a master DocObject, reusing the wrapper made for
-    /// the same subject.
+    /// Wraps the program's evaluations for V16 callers: a mesh body, a body, a face or an edge
+    /// in its own wrapper, a mesh region or a sketch curve in the wrapper its caller asks for,
+    /// another occurrence in a DocObjectGeneral, any other evaluation in a master DocObject,
+    /// reusing the wrapper made for the same subject.
     /// </summary>
     internal static class DocObjectHelper
     {
@@ -47,6 +47,12 @@ namespace OblaLio.Api.V16
         {
             if (subject is IMesh)
                 return new DesignMeshGeneral((IMesh)subject);
+            if (subject is INominalBody)
+                return new DesignBodyGeneral((INominalBody)subject);
+            if (subject is INominalFace)
+                return new DesignFaceGeneral((INominalFace)subject);
+            if (subject is INominalEdge)
+                return new DesignEdgeGeneral((INominalEdge)subject);
             if (subject is IOccurrence)
                 return new DocObjectGeneral(subject);
             return new DocObject(subject);

@@ -5,5 +5,9 @@ namespace OblaLio.Api.V16
     /// </summary>
     public interface IWireCurve : IDocObject
     {
+        /// <summary>
+        /// The trimmed curve of the sketch curve.
+        /// </summary>
+        Geometry.ITrimmedCurve Shape { get; }
     }
 }

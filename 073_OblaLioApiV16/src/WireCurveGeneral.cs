@@ -14,9 +14,17 @@ namespace OblaLio.Api.V16
         {
         }
 
+        /// <summary>
+        /// The trimmed curve of the sketch curve.
+        /// </summary>
+        public Geometry.ITrimmedCurve Shape
+        {
+            get { return Geometry.TrimmedCurve.Wrap(((ISketchCurve)RawSubject).TrimmedCurve); }
+        }
+
         internal static IWireCurve Wrap(ISketchCurve subject)
         {
-            return DocObjectHelper.CreateWrapper<IWireCurve>(subject, s => new WireCurveGeneral((ISketchCurve)s));
+            return DocObjectHelper.CreateWrapper<IWireCurve>(subject, s => new DesignCurveGeneral((ISketchCurve)s));
         }
 
         internal static ICollection<IWireCurve> Wrap(ICollection<ISketchCurve> subjects)

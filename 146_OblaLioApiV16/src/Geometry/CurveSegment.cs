@@ -13,7 +13,7 @@ namespace OblaLio.Api.V16.Geometry
             this.subject = subject;
         }
 
-        internal OblaLio.Geometry.ITrimmedCurve Subject
+        internal OblaLio.Geometry.ITrimmedCurve RawSubject
         {
             get { return subject; }
         }

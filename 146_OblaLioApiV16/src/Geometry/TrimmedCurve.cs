@@ -26,7 +26,7 @@ namespace OblaLio.Api.V16.Geometry
 
         internal static OblaLio.Geometry.ITrimmedCurve Unwrap(string argName, ITrimmedCurve wrapper)
         {
-            return wrapper == null ? null : ((CurveSegment)wrapper).Subject;
+            return wrapper == null ? null : ((CurveSegment)wrapper).RawSubject;
         }
 
         internal static ICollection<OblaLio.Geometry.ITrimmedCurve> Unwrap(string argName, ICollection<ITrimmedCurve> wrappers)
