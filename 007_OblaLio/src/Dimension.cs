@@ -6,7 +6,6 @@ using System.Linq;
 using System.Runtime.Serialization;
 using OblaLio;
 using OblaLio.Annotations;
-using static OblaLio.Application;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
