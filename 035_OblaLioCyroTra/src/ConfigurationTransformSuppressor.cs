@@ -1,7 +1,5 @@
 namespace OblaLio.CyroTra
 {
-	using Melmedex.Common.Interop.DataModelObjects;
-	using DataModelObjects;
 	using System;
 
 	/// <summary>

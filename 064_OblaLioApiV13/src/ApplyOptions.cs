@@ -1,5 +1,4 @@
 using System;
-using OblaLio.RemoteObjects;
 
 namespace OblaLio.Api.V13
 {

@@ -121,6 +121,11 @@ namespace OblaLio
 		Edit = Command,
 
 		/// <summary>
+		/// A change recorded in the running command's step (such as a window's grid size), as <see cref="Command"/>.
+		/// </summary>
+		Transactional = Command,
+
+		/// <summary>
 		/// Window state (a window's background), as <see cref="Internal"/>.
 		/// </summary>
 		None = Internal

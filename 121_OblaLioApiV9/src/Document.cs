@@ -11,7 +11,6 @@ using System.Runtime.Remoting.Lifetime;
 using System.Runtime.Remoting;
 using System.Security.Permissions;
 using OblaLio.UserInterface;
-using OblaLio.Application;
 using OblaLio.Api.V9.Extensibility;
 using OblaLio.Api.V9.Journal;
 using OblaLio.Journal;

@@ -12,7 +12,6 @@ using OblaLio.Api.V9;
 using OblaLio.Api.V9.Modeler;
 using OblaLio.Api.V9.Geometry;
 using OblaLio.Api.V9.Scene;
-using OblaLio.Application;
 using System.IO;
 using OblaLio.Commands;
 using OblaLio.Math.Numeric;

@@ -1,5 +1,4 @@
 using OblaLio.Collections;
-using OblaLio.Extensions;
 
 namespace OblaLio.Api.V9
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using OblaLio.Geometry;
-using OblaLio.Nom;
 
 namespace OblaLio.QIF
 {

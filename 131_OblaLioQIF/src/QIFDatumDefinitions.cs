@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using OblaLio.Geometry;
-using OblaLio.Nom;
 using OblaLio.Pmi;
 
 namespace OblaLio.QIF

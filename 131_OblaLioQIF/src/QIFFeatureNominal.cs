@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using OblaLio.Nom;
 using OblaLio.Geometry;
 
 namespace OblaLio.QIF

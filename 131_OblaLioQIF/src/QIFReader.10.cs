@@ -1,14 +1,7 @@
 using System.Xml.Serialization;
 using OblaLio.Pmi;
 using OblaLio.Collections;
-using OblaLio.DocumentManagement;
-using OblaLio.DocumentManagement.Events;
 
-using QPX.Xsd141;
-using OblaLio.ImportFramework.Events;
-using OblaLio.ImportFramework;
-using TranslatorUtilities;
-using OblaLio.DisplayStyles;
 
 namespace OblaLio.QIF
 {

@@ -1,9 +1,4 @@
-using Melmedex.MELMEDEX;
-using Melmedex.Utilities;
-using RalvoLio.ControlsExtended;
-using RalvoLio.Core;
 using DevComponents.DotNetBar;
-using SharedUtilities;
 using OblaLio.Api.V20;
 using OblaLio.Api.V20.Extensibility;
 using System.ComponentModel.Design;

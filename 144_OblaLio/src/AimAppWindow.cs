@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using RalvoLio.ViewModels.Immersive;
 using DevComponents.DotNetBar;
 using OblaLio.Properties;
 using OblaLio.UICommands;

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Melmedex.OblaLio.Bridge.Desktop;
 using OblaLio.Properties;
 using OblaLio.UserInterface;
 

@@ -6,7 +6,6 @@ using OblaLio.UserInterface;
 using OblaLio.UserInterface.Session;
 using OblaLio.Geometry;
 using OblaLio.UserInterface.Guides.Tools;
-using OblaLio.Application;
 using OblaLio.Modeler;
 using OblaLio.Commands;
 using Tool;

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using OblaLio.Application;
 using OblaLio.ChoiceSets;
 using OblaLio.Collections;
 using OblaLio.Commands;

@@ -8,7 +8,6 @@ using Melmedex.Common.Interop._231.DCM;
 
 using OblaLio.Annotations;
 using OblaLio.MelmedexExtensions.Infrastructure.AppearanceAssignment.UI;
-using OblaLio.Application;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Designer.Visualization;

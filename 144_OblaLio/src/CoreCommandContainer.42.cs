@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows.Forms;
 
 using OblaLio.Annotation;
-using OblaLio.Application;
 using OblaLio.Commands;
 using OblaLio.Custom;
 using OblaLio.Drawing;

@@ -7,7 +7,6 @@ using OblaLio.Geometry;
 using OblaLio.Tools;
 using OblaLio.Modeler;
 using OblaLio.Journal;
-using OblaLio.Exceptions;
 using OblaLio.UserInterface;
 using OblaLio.Drawing;
 

@@ -1,7 +1,5 @@
 using System;
 using OblaLio.Geometry;
-using OblaLio.Services;
-using OblaLio.Tagger;
 using OblaLio.UserInterface;
 
 namespace OblaLio

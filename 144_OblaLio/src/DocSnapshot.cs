@@ -1,9 +1,7 @@
 using System;
 using System.Drawing.Imaging;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Forms;
 using System.Windows.Forms;
-using OblaLio.Options;
 using OblaLio.Properties;
 #if WIN64
 using PointerType = System.Int64;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using OblaLio.Application;
 using OblaLio.Collections;
 using OblaLio.Drawing;
 using OblaLio.UserInterface;

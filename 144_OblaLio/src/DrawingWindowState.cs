@@ -1,8 +1,6 @@
 using System;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
-using OblaLio.Services;
-using OblaLio.Sketching;
 using OblaLio.UserInterface;
 
 namespace OblaLio

@@ -3,12 +3,9 @@ using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
 
-using Melmedex.Common.Storage;
 
-using OblaLio.DocData;
 using OblaLio.UICommands;
 
-using TranslatorUtilities;
 
 
 

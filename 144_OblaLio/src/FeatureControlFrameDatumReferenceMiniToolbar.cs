@@ -1,22 +1,16 @@
 using System.Collections.Generic;
 using OblaLio.UICommands;
 using System.ComponentModel;
-using OblaLio.Customization;
 using System.Drawing;
 using OblaLio.UserInterface;
-using OblaLio.Material;
 using OblaLio;
-using OblaLio.UserInterface.WinForms;
 using System;
 using OblaLio.Commands;
 using System.Linq;
 using System.Windows.Forms;
-using OblaLio.Connect.Framework;
 using OblaLio.Sketch;
 using OblaLio.Drawing;
 using OblaLio.Modeler;
-using OblaLio.Architectures.Modeler;
-using OblaLio.Architectures.Modeler.Commands;
 using DevComponents.DotNetBar;
 
 namespace OblaLio

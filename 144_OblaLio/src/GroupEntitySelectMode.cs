@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Graphics;
 
 namespace OblaLio
 {

@@ -3,7 +3,6 @@ using System;
 using OblaLio.Api.V20;
 using OblaLio.ElroNia;
 using OblaLio.Numeric;
-using OblaLio.UserInterface.Graphics;
 
 namespace OblaLio
 {

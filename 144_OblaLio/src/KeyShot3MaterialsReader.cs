@@ -1,4 +1,3 @@
-using OblaLio.Foundation.Win.Materials;
 using OblaLio.Collections;
 using System;
 using System.Collections.Generic;

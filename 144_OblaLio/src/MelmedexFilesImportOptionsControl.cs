@@ -1,7 +1,5 @@
 using System.ComponentModel;
 using System.Windows.Forms;
-using Melmedex.OblaLio.Bridge.Desktop;
-using InputOutput;
 using OblaLio.TranslatorUtilities;
 
 namespace OblaLio

@@ -15,7 +15,6 @@ using OblaLio.CyroTra.Utilities;
 using OblaLio.CyroTra.XMD;
 using OblaLio.Api.V211;
 using OblaLio.Api.V211.Geometry;
-using OblaLio.Application;
 using OblaLio.Commands;
 using OblaLio.Core.Design;
 using OblaLio.Geometry;

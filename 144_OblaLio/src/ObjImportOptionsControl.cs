@@ -6,14 +6,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using OblaLio.Numeric;
 
-using Melmedex.Core.Diagnostics.Trace;
-using Melmedex.OblaLio.Bridge.Desktop;
-using Core;
-using InputOutput;
-using OblaLio.Nom;
 using OblaLio.Properties;
 using OblaLio.TranslatorUtilities;
-using OblaLio.UserInterface.Immersive;
 
 #endregion
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 namespace OblaLio
 {
-    using Api.V193;
 
     /// <summary>
     /// Used by the dripservice to store results of the document open operation.

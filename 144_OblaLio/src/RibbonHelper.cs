@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DevComponents.DotNetBar;
-using OblaLio.Deferred;
 using OblaLio.UICommands;
 using OblaLio.Collections;
 using OblaLio.Properties;
-using OblaLio.InfoCenterable;
 
 namespace OblaLio
 {

@@ -3,7 +3,6 @@ using System.Resources;
 
 using OblaLio.Properties;
 using OblaLio.TranslatorUtilities;
-using OblaLio.TranslatorUtilities.Extensions;
 
 
 namespace OblaLio

@@ -1,7 +1,4 @@
-using OblaLio.SheetMetal.ViewModel;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Snippets;
-using OblaLio.ViewModel;
 using System.Windows;
 using System.Windows.Interop;
 

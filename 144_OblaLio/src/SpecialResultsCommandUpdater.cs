@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 
 using OblaLio.UICommands;
-using OblaLio.Framework;
 
 using System.ComponentModel;
 using OblaLio.UserInterface;

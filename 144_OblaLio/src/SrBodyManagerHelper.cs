@@ -1,6 +1,5 @@
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.Images;
 using OblaLio.Properties;
 using OblaLio.Sketch;
 using OblaLio.SpecialResultsFoundation;

@@ -1,6 +1,5 @@
 using OblaLio.Api.V231;
 using OblaLio.Api.V231.Extensibility;
-using OblaLio.Application;
 using OblaLio.UserInterface;
 using OblaLio.Utilities;
 

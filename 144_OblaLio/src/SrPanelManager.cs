@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using OblaLio;
 using OblaLio.Forms;
 using OblaLio.UserInterface;
-using OblaLio.Diagnostics;
-using OblaLio.UserObjects.AMI;
 
 namespace OblaLio
 {

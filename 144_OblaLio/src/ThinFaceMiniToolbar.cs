@@ -5,7 +5,6 @@ using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.UserInterface;
-using OblaLio.Windows;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using OblaLio.UserInterface;
-using OblaLio.Melmedex.Private.DesignWindow.Options;
 
 namespace OblaLio
 {

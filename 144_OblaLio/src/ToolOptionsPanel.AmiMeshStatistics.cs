@@ -1,7 +1,6 @@
 using Melmedex.ApplicationInterfaces;
 using Melmedex.Utilities;
 using OblaLio.Api.V231.Scripting;
-using OblaLio.Application;
 using OblaLio.Core.Interfaces;
 using OblaLio.Geometry;
 using OblaLio.Properties;

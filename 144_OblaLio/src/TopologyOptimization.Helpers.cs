@@ -5,15 +5,12 @@ using System.Drawing.Drawing2D;
 using System.Linq;
 using DevComponents.AdvTree;
 using OblaLio.Collections;
-using OblaLio.Framework.TreeNodes;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using OblaLio.Numeric;
 using OblaLio.SpecialResultsFoundation;
 using OblaLio.SpecialResultsFoundation.TopologyOptimization;
 using OblaLio.UserInterface;
 using Properties = OblaLio.Properties;
-using OblaLio.UserInterface.Commands;
 
 namespace OblaLio
 {

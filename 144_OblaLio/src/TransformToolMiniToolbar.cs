@@ -1,7 +1,5 @@
 using DevComponents.DotNetBar;
-using OblaLio.Commands.Transform_Tools;
 using OblaLio.UserInterface;
-using OblaLio.Windows;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;

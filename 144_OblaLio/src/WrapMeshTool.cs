@@ -1,6 +1,5 @@
 using DevComponents.DotNetBar;
 using OblaLio.Controls;
-using OblaLio.Controls.DevTree;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using System.Windows.Forms;

@@ -1,10 +1,6 @@
 using System;
-using OblaLio.GraphicsCommon;
 using OblaLio.Collections;
-using OblaLio.Graphics;
-using OblaLio.NamedObjects;
 using OblaLio.Geometry;
-using OblaLio.Rendering;
 
 namespace OblaLio.Api.V14
 {

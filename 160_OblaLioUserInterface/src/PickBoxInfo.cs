@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using OblaLio.Sketch;
 
 namespace OblaLio.UserInterface

@@ -16,7 +16,6 @@ using OblaLio.Display;
 using OblaLio.Drawing;
 using OblaLio.Drawing.Analytics;
 using OblaLio.Geometry;
-using OblaLio.Gxi;
 using OblaLio.Mesh;
 using OblaLio.Modeler;
 using OblaLio.Sketch;

@@ -1,4 +1,3 @@
-using Apollo.Engine.Lib;
 using System;
 using System.Linq;
 using ApolloSolutionDefinitionManaged;

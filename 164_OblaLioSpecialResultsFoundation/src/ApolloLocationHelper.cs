@@ -1,7 +1,6 @@
 namespace OblaLio.SpecialResultsFoundation
 {
 	using ApolloSolutionDefinitionManaged;
-	using Foundation;
 	using System.Collections.Generic;
 	using System.Linq;
 

@@ -1,7 +1,6 @@
 using OblaLio.VisualizationTool;
 using OblaLio.Geometry;
 using ApolloAdapter;
-using ApolloCommands;
 
 
 namespace OblaLio.SpecialResultsFoundation

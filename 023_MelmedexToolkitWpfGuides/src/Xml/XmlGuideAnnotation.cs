@@ -7,7 +7,6 @@ using System.Windows;
 using System.Windows.Controls;
 
 using Melmedex.Toolkit.Wpf.Extensions;
-using Melmedex.Toolkit.Wpf.Guides.Inlines;
 
 using Documents = System.Windows.Documents;
 

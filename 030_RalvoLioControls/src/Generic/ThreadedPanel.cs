@@ -6,7 +6,6 @@ using System.Windows.Interop;
 using System.Windows.Media;
 using System.Windows.Threading;
 using RalvoLio.ViewModels.Generic;
-using RalvoLio.ViewModels.Immersive;
 
 
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 
-using Melmedex.Modeling.ModelManager;
 
 using OblaLio.Collections;
 

@@ -1,4 +1,3 @@
-using Melmedex.ModelManager.Common.OblaLio;
 using System;
 using System.IO;
 

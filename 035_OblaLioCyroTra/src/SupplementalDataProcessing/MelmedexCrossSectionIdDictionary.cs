@@ -6,7 +6,6 @@ using OblaLio.CyroTra.ComponentReferences;
 using OblaLio.CyroTra.SupplementalDataProcessing;
 using OblaLio.CyroTra.Utilities;
 using OblaLio.ElroNia.ComponentReferences;
-using OblaLio.ElroNia.ComponentReferences.Enums;
 using OblaLio.ElroNia.SupplementalDataReferences;
 using OblaLio.Collections;
 

@@ -1,4 +1,3 @@
-using Melmedex.Common.Interop.AnsTransverseObjects;
 using OblaLio.ElroNia;
 using OblaLio.ElroNia.ComponentReferences;
 using OblaLio.ElroNia.Synchronization;

@@ -1,7 +1,6 @@
 using OblaLio.ElroNia;
 using OblaLio.ElroNia.ComponentReferences;
 using OblaLio.ElroNia.Synchronization;
-using OblaLio.CyroTra.SupplementalData.Planes;
 using OblaLio.CyroTra.Utilities;
 
 namespace OblaLio.CyroTra.Synchronization

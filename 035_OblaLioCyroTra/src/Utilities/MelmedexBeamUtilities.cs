@@ -5,8 +5,6 @@ using System;
 namespace OblaLio.CyroTra.Utilities
 {
     using OblaLio.ElroNia;
-    using OblaLio.ElroNia.MelmedexNames;
-    using OblaLio.ElroNia.ComponentReferences.TopologyLabels;
     using OblaLio.CyroTra.ComponentReferences.TopologyLabels;
     using OblaLio.Collections;
 

@@ -3,9 +3,6 @@ using System.Drawing;
 using OblaLio.Api.V20.Extensibility;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.ObjectSystem;
-using OblaLio.ObjectSystem.Annotations;
-using OblaLio.ObjectSystem.Styles;
 
 namespace OblaLio.Display
 {

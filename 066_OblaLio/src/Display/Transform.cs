@@ -1,7 +1,6 @@
 using DxWrapper;
 using Matrix = OblaLio.Geometry.Matrix;
 using OblaLio.Geometry;
-using OblaLio.ObjectSystem.Selection;
 
 namespace OblaLio.Display
 {

@@ -1,7 +1,5 @@
 using DxWrapper;
 using OblaLio.Geometry;
-using OblaLio.Gxi;
-using OblaLio.Gxi.Rendering;
 using OblaLio.Modeler;
 using System;
 using System.Drawing;

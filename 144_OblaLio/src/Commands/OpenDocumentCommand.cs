@@ -13,7 +13,6 @@ using OblaLio.Collections;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Application;
 using OblaLio.Journal;
 using OblaLio.Numeric;
 using OblaLio.Properties;

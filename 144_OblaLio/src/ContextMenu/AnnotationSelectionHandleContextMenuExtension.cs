@@ -1,4 +1,3 @@
-using Melmedex.Utilities;
 using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.UserInterface;

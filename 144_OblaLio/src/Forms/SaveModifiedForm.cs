@@ -1,8 +1,5 @@
 using System;
 using System.Windows.Forms;
-using OblaLio.Services;
-using OblaLio.Authoring;
-using OblaLio.Licensing;
 using OblaLio.Properties;
 
 namespace OblaLio.Forms

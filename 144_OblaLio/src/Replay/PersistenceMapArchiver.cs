@@ -1,5 +1,4 @@
 using OblaLio.Api.V231;
-using OblaLio.Application;
 using OblaLio.UserInterface;
 using OblaLio.Utilities;
 using ScriptingContext.Api;

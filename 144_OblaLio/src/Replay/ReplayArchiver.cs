@@ -1,6 +1,5 @@
 using OblaLio.Api.V231;
 using OblaLio.Api.V231.UserInterface;
-using OblaLio.Application;
 using OblaLio.UserInterface;
 using OblaLio.Utilities;
 using OblaLio.ViewModels.Script;

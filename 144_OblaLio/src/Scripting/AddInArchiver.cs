@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.IO.Packaging;
 
-using OblaLio.Application;
 using OblaLio.UserInterface;
 using OblaLio.Api.V231;
 using public_api = OblaLio.Api.V231.UserInterface;

@@ -7,7 +7,6 @@ using JetBrains.Annotations;
 using ScriptEditorContracts.ViewModels;
 using ScriptFoundation.Source;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Utilities;
 using TypeDerivationContracts.Expressions;
 using TypeDerivationContracts.Namespace;
 

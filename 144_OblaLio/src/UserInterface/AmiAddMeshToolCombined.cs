@@ -21,7 +21,6 @@ using OblaLio.Geometry;
 using OblaLio.NoGui;
 using OblaLio.Extensibility;
 using DocumentUnsaved = OblaLio.Document;
-using OblaLio.Application;
 using OblaLio.BlockModeler;
 using OblaLio.Commands;
 using OblaLio.UserInterface;

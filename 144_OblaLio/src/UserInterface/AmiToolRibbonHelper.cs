@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using OblaLio.Commands;
-using OblaLio.MicroInteractions;
 using OblaLio.Ribbon;
 using OblaLio.UICommands;
 namespace OblaLio.UserInterface

@@ -25,7 +25,6 @@ using RalvoLio.Controls.Immersive;
 using RalvoLio.ViewModels.Immersive;
 using DxWrapper;
 using OblaLio;
-using OblaLio.Application;
 using OblaLio.Metrics;
 using OblaLio.Properties;
 using OblaLio.Tools.Selection;

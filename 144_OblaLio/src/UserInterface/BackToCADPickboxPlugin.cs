@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using OblaLio.InteropServices.AUI;
-using OblaLio.Modes.Structure.Quilting;
 
 namespace OblaLio.UserInterface
 {

@@ -3,7 +3,6 @@ using OblaLio;
 using OblaLio.Annotations;
 using OblaLio.Display;
 using OblaLio.Geometry;
-using OblaLio.GeometryImplementation;
 
 namespace OblaLio.UserInterface {
     /// <summary>

@@ -1,7 +1,6 @@
 namespace OblaLio.UserInterface
 {
     using System.Windows.Forms;
-    using UndoTracker;
     using Geometry;
 
     /// <summary>

@@ -3,14 +3,11 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using OblaLio;
 using OblaLio.Commands;
-using OblaLio.Commands.Construction;
 using OblaLio.Collections;
 using OblaLio.Modeler;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using OblaLio.Sketch;
 using OblaLio.Structure;
-using OblaLio.Commands.Selection;
 
 namespace OblaLio.UserInterface
 {

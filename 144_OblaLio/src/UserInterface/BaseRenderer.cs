@@ -3,7 +3,6 @@ namespace OblaLio.UserInterface
     using System;
 
     using OblaLio.Geometry;
-    using OblaLio.Models;
     using OblaLio.Modeler;
     using OblaLio.SessionCore;
 

@@ -2,9 +2,7 @@ using OblaLio;
 using OblaLio.Modeler;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Inference;
 using System;
-using OblaLio.Runtime;
 using OblaLio.UICommands;
 
 namespace OblaLio.UserInterface

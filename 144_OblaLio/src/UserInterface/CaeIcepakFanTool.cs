@@ -1,9 +1,5 @@
 using System.Windows.Forms;
-using OblaLio.GraphicsWindow;
 using OblaLio.UICommands;
-using OblaLio.UserContext;
-using OblaLio.UserContext.Design;
-using OblaLio.UserContext.Native;
 
 namespace OblaLio.UserInterface
 {

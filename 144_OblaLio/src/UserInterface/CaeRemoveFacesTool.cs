@@ -1,5 +1,4 @@
 using OblaLio.UICommands;
-using OblaLio.Utility.Selection;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
 

@@ -1,5 +1,4 @@
 using System.Drawing;
-using OblaLio.Application;
 using OblaLio.Design;
 using OblaLio.Geometry;
 using OblaLio.InferenceTools;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using OblaLio.Annotations;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using OblaLio.UserInterface;
 using LineAppearance = OblaLio.LineAppearance;
 namespace OblaLio.UserInterface

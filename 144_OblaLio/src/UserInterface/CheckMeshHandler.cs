@@ -6,8 +6,6 @@ namespace OblaLio.UserInterface
     using Commands;
     using UserInterface;
     using Properties;
-    using Utilities;
-    using UndoTracker;
 
     internal class CheckMeshHandler : BaseMeshClickHandler
     {

@@ -1,5 +1,4 @@
 using OblaLio;
-using OblaLio.GeometryImplementation;
 
 namespace OblaLio.UserInterface
 {

@@ -2,10 +2,8 @@ using System.Collections.Generic;
 using OblaLio.Commands;
 using OblaLio.Display;
 using OblaLio.Geometry;
-using OblaLio.Math;
 using OblaLio.Properties;
 using OblaLio.SessionCore;
-using OblaLio.UIResources.Commands;
 using OblaLio.UserInterface;
 
 namespace OblaLio.UserInterface

@@ -1,7 +1,6 @@
 using System;
 using DevComponents.DotNetBar;
 using OblaLio.UICommands;
-using OblaLio.UserInterface.Frameworks.Immersive;
 using System.Drawing;
 
 namespace OblaLio.UserInterface

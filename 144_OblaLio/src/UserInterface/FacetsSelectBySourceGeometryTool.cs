@@ -1,7 +1,6 @@
 using OblaLio.Geometry;
 using OblaLio.UICommands;
 using OblaLio.Commands;
-using OblaLio.Graphics;
 
 namespace OblaLio.UserInterface
 {

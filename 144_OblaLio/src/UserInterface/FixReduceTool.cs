@@ -6,10 +6,7 @@ using OblaLio;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Primitives;
-using OblaLio.PropertySheets;
 using OblaLio.UICommands;
-using OblaLio.UserInterface.PropertyControls;
 
 namespace OblaLio.UserInterface
 {

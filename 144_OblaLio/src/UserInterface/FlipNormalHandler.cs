@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using OblaLio.Collections;
-using OblaLio.Document;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Properties;

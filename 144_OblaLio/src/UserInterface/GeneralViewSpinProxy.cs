@@ -1,4 +1,3 @@
-using RalvoLio.ViewModels.Immersive;
 using OblaLio.Commands;
 using OblaLio.Drawing;
 using OblaLio.Geometry;

@@ -1,5 +1,4 @@
 using System;
-using RalvoLio.ViewModels.Immersive.Base;
 
 namespace OblaLio.UserInterface
 {

@@ -1,4 +1,3 @@
-using OblaLio.AddInFramework.Options;
 using OblaLio.Commands;
 
 namespace OblaLio.UserInterface

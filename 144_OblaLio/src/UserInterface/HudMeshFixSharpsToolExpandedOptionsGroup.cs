@@ -1,4 +1,3 @@
-using OblaLio.AddInFramework.Options;
 
 namespace OblaLio.UserInterface
 {

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Melmedex.Common.VisualizationTool.Engine;
-using OblaLio.Graphics;
 using OblaLio.Geometry;
 
 namespace OblaLio.UserInterface

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using Melmedex.Common.VisualizationTool.Engine;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 
 namespace OblaLio.UserInterface
 {

@@ -1,5 +1,3 @@
-using Melmedex.Common.VisualizationTool.Engine;
-using OblaLio.Graphics;
 using OblaLio.Geometry;
 
 namespace OblaLio.UserInterface

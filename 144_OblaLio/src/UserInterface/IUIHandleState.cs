@@ -1,6 +1,5 @@
 using OblaLio.Geometry;
 using OblaLio.Drawing;
-using OblaLio.Graphics;
 using OblaLio.Annotations;
 using OblaLio.UICommands;
 using OblaLio.Commands;

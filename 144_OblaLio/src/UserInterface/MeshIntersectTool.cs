@@ -1,9 +1,6 @@
 using RalvoLio.Controls;
-using RalvoLio.Controls.Native.Immersive;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.StoredSelection;
-using OblaLio.UI;
 using OblaLio.UICommands;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using OblaLio.Annotations;
 using OblaLio.Drawing;
-using OblaLio.Modeler.IntegrationServices;
 using OblaLio.Properties;
 using OblaLio.Sketch;
 using OblaLio.SheetMetal;

@@ -1,13 +1,9 @@
 namespace OblaLio.UserInterface
 {
-    using Melmedex.Forge.Utilities;
-    using Melmedex.Forge.Utilities.Tools;
     using Commands;
-    using Design;
     using Properties;
     using System;
     using System.Collections.Generic;
-    using ToolGuide;
     using UICommands;
 
     /// <summary>

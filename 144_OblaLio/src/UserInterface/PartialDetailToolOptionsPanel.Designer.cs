@@ -1,4 +1,3 @@
-using OblaLio.Odp;
 using OblaLio.UICommands;
 using System;
 using System.ComponentModel;

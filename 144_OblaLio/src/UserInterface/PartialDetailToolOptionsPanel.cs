@@ -1,7 +1,6 @@
 using OblaLio.UICommands;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
-using OblaLio.Odp;
 
 namespace OblaLio.UserInterface
 {

@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 using OblaLio.Geometry;
 using OblaLio.Properties;
-using OblaLio.Rendering;
-using OblaLio.Camera;
 
 namespace OblaLio.UserInterface
 {

@@ -1,12 +1,7 @@
-using Application.UserInterface;
-using OblaLio.Action;
 using OblaLio.Drawing;
-using OblaLio.Graphics;
-using OblaLio.Tools.MathExpressions;
 using OblaLio.UserInterface;
 using DevComponents.DotNetBar;
 using OblaLio.Properties;
-using OblaLio.CommandCapsule;
 
 namespace OblaLio.UserInterface
 {

@@ -4,7 +4,6 @@ namespace OblaLio.UserInterface
     using Collections;
     using Geometry;
     using UserInterface;
-    using UndoTracker;
 
     /// <summary>
     /// A problem area at a single point with no evaluations, drawn as a fixed-size spot and

@@ -1,9 +1,7 @@
 using System;
 using OblaLio.Drawing;
-using OblaLio.Annotation;
 using OblaLio.Geometry;
 using OblaLio.Commands;
-using OblaLio.Graphics;
 using OblaLio.Properties;
 using OblaLio.Tools;
 

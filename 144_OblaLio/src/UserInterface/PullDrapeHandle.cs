@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using OblaLio.Commands;
 using OblaLio.Modeler;
 using System.Windows.Forms;
-using OblaLio.Application;
 using OblaLio.UserInterface;
 using OblaLio.Collections;
 using OblaLio.Geometry;

@@ -3,9 +3,7 @@ using System.Windows.Forms;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.UserInterface.Snap;
-using OblaLio.Attributes;
 using OblaLio.Numeric;
-using OblaLio.UserInterface.Options.Pages;
 using Microsoft.Win32;
 
 namespace OblaLio.UserInterface

@@ -1,5 +1,4 @@
 using OblaLio.Annotation;
-using OblaLio.Application;
 using OblaLio.Application.Tools;
 using OblaLio.CustomEntities;
 using OblaLio.Geometry;

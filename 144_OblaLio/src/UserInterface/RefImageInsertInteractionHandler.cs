@@ -1,7 +1,6 @@
 namespace OblaLio.UserInterface;
 
 using OblaLio.Geometry;
-using RalvoLio.ViewModels.Immersive;
 
 internal class RefImageInsertInteractionHandler : AbstractClickInteractionHandler
 {

@@ -1,10 +1,7 @@
 using System.Windows.Forms;
 using OblaLio.Collections;
-using OblaLio.Commands.Block;
-using OblaLio.Commands.View;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
-using OblaLio.Rendering;
 using OblaLio.Properties;
 using OblaLio.Journal;
 

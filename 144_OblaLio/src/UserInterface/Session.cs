@@ -300,6 +300,27 @@ namespace OblaLio.UserInterface
         public bool EndOfJournal { get; set; }
 
         /// <summary>
+        /// The journal file last dropped on the control given to <see cref="HandleJournalDropped"/>.
+        /// </summary>
+        public string DroppedJournalFile { get; private set; }
+
+        /// <summary>
+        /// Lets the control take a dropped journal file: a drop of one .scjournal file sets
+        /// <see cref="DroppedJournalFile"/> and runs the handler.
+        /// </summary>
+        public void HandleJournalDropped(Control control, EventHandler journalDropped)
+        {
+            control.DragDrop += (sender, e) =>
+            {
+                var files = e.Data.GetData(DataFormats.FileDrop) as string[];
+                if (files == null || files.Length != 1 || !files[0].EndsWith(".scjournal", StringComparison.OrdinalIgnoreCase))
+                    return;
+                DroppedJournalFile = files[0];
+                journalDropped(control, EventArgs.Empty);
+            };
+        }
+
+        /// <summary>
         /// True when the debug options and tools are on (the debug menu shown, or the host's setting): the views
         /// then show what only a developer reads.
         /// </summary>

@@ -4,7 +4,6 @@ namespace OblaLio.UserInterface
   using OblaLio.Collections;
   using OblaLio.Drawing;
   using OblaLio.Sketch;
-  using StoredSelection;
 
   /// <summary>
   /// Defines the <see cref="SketchPopupHelper" />

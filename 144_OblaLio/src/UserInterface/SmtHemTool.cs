@@ -6,8 +6,6 @@ namespace OblaLio.UserInterface
     using Geometry;
     using Collections;
     using Properties;
-    using Gxi;
-    using UICommands.Binding;
 
     /// <summary>
     /// Defines a class to handle hem creation.

@@ -1,10 +1,8 @@
 using OblaLio.Api.V19.Modeler;
 using OblaLio.Collections;
-using OblaLio.DocumentSettings;
 using OblaLio.Modeler;
 using OblaLio.SheetMetal;
 using OblaLio.UserInterface;
-using OblaLio.ViewModel.NominalBody;
 
 namespace OblaLio.UserInterface
 {

@@ -1,6 +1,5 @@
 namespace OblaLio.UserInterface;
 
-using OblaLio.Graphics;
 using OblaLio.Geometry;
 using OblaLio.UserInterface.Snap;
 using OblaLio.Properties;

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using OblaLio.Design;
 using OblaLio.Geometry;
 using OblaLio.Numeric ;
 

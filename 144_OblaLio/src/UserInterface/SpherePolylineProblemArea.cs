@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using OblaLio.Geometry;
-using OblaLio.Utility;
 using OblaLio.UICommands;
 using OblaLio.Collections;
 

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 
-using OblaLio.Application;
 using OblaLio.Commands;
 using OblaLio.Core.Design;
 using OblaLio.Foundation;

@@ -1,4 +1,3 @@
-using OblaLio.Extensions.UserInterface.Selection;
 using OblaLio.UserInterface;
 
 namespace OblaLio.UserInterface

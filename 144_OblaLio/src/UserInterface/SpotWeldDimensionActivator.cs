@@ -1,4 +1,3 @@
-using OblaLio.Drawing.Annotations;
 
 namespace OblaLio.UserInterface
 {

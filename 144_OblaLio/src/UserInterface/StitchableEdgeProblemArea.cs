@@ -5,7 +5,6 @@ using OblaLio;
 using OblaLio.Geometry;
 using OblaLio.Nominal;
 using OblaLio.UICommands;
-using OblaLio.UILib.Custom;
 
 namespace OblaLio.UserInterface
 {

@@ -1,6 +1,5 @@
 using OblaLio.Collections;
 using OblaLio.Drawing;
-using OblaLio.Drawing.Annotations;
 using OblaLio.Geometry;
 using OblaLio.Sketch;
 

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Windows.Forms;
 
 using OblaLio.Annotations;
-using OblaLio.Application;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;

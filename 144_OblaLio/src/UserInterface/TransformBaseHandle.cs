@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 
 namespace OblaLio.UserInterface
 {

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Linq;
 using Unity;
 using OblaLio;
-using OblaLio.Application;
 using OblaLio.Api.V20;
 using OblaLio.Collections;
 using OblaLio.Commands;

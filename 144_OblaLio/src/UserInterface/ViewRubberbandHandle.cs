@@ -1,6 +1,5 @@
 using OblaLio.Geometry;
 using OblaLio.Drawing;
-using OblaLio.Drawing.Data;
 using OblaLio.Properties;
 
 namespace OblaLio.UserInterface

@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using RalvoLio.ViewModels;
 
 using OblaLio.UICommands;
-using OblaLio.Utility;
 
 namespace OblaLio.ViewModels
 {

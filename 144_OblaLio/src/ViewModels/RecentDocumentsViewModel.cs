@@ -1,6 +1,4 @@
 using RalvoLio.ViewModels;
-using OblaLio.Commands.FileMenu;
-using OblaLio.FileMenu;
 using OblaLio.Scripting;
 using OblaLio.UICommands;
 using System.Collections.ObjectModel;

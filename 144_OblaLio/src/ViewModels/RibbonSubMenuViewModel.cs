@@ -1,8 +1,6 @@
 using RalvoLio.ViewModels;
-using OblaLio.Graphics;
 using OblaLio.UICommands;
 using System.Collections.ObjectModel;
-using OblaLio.Commands.FileMenu;
 using System.Windows;
 using OblaLio.Xsd;
 using OblaLio.Geometry;

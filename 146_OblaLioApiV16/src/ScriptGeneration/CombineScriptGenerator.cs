@@ -3,7 +3,6 @@ using System.Linq;
 using OblaLio.Api.V16.Scripting.Internal;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
-using OblaLio.DirectModel;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
 

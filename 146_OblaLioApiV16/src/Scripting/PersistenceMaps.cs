@@ -1,4 +1,3 @@
-using OblaLio.Commands.Scripting;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V16.Scripting

@@ -1,6 +1,5 @@
 #region Using directives
 using OblaLio.Commands;
-using SRNominal;
 #endregion
 
 namespace OblaLio.SpecialResultsFoundation.Commands

@@ -3,7 +3,6 @@
 using OblaLio.Collections;
 using OblaLio.UserInterface;
 using System.Collections.Generic;
-using Apollo.Nominal;
 
 #endregion
 

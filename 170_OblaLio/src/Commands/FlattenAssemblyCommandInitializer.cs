@@ -1,5 +1,3 @@
-using Scripting.SM;
-using Scripting.SM.Selection;
 using OblaLio;
 using OblaLio.Api.Scripting;
 using OblaLio.Collections;

@@ -12,6 +12,11 @@ namespace OblaLio.Journal
 
         private readonly Dictionary<string, object> controls = new Dictionary<string, object>();
 
+        /// <summary>
+        /// Set by the journal's invoke-delay line: replay then pauses between steps as with a sleep value.
+        /// </summary>
+        public bool InInvokeDelay { get; set; }
+
         public void Add(JournalAction action)
         {
             actions[action.Name] = action;

@@ -354,14 +354,6 @@ namespace OblaLio.Journal
         }
 
         /// <summary>
-        /// Asks the running journal to stop after the step being replayed (an internal breakpoint).
-        /// </summary>
-        internal void PushSuspendRunningJournal()
-        {
-            Interlocked.Increment(ref suspendRunningJournal);
-        }
-
-        /// <summary>
         /// Takes one suspend asked for since the last step; true when there was one and the replay is to stop.
         /// </summary>
         public bool PopSuspendRunningJournal()

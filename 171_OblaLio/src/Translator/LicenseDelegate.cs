@@ -1,4 +1,3 @@
-using Melmedex.Common.Interop.AnsConfigRuntimeInterop;
 using OblaLio.TranslatorUtilities;
 
 namespace OblaLio.Translator

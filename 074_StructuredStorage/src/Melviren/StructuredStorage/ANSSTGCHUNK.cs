@@ -1,4 +1,3 @@
-using ComDefinedInterfacesLib;
 
 namespace Melviren.StructuredStorage
 {

@@ -5,7 +5,6 @@ using ActiproSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt;
 using ActiproSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt.Implementation;
 using ScriptEditorContracts.ViewModels;
 using ScriptFoundation.Services;
-using ScriptingContext.Properties;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.ComponentModel;

@@ -2,7 +2,6 @@ using OblaLio.IoC;
 using Unity;
 using Unity.Lifetime;
 using RalvoLio.ViewModels;
-using RalvoLio.ViewModels.Mementos;
 using OblaLio.ViewModels;
 using OblaLio.ViewModels.Ribbon;
 

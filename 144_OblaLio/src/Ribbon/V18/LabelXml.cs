@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using OblaLio.UICommands;
-using OblaLio.UICommands.Modification;
 
 namespace OblaLio.Ribbon.V18
 {

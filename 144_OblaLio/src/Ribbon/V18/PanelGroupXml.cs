@@ -1,9 +1,6 @@
-using OblaLio.UICommands.Main;
 using OblaLio.UserInterface;
 using OblaLio.UICommands;
 using System.Windows.Forms;
-using OblaLio.Commanding;
-using OblaLio.UICommands.Menus;
 
 namespace OblaLio.Ribbon.V18
 {

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using OblaLio.UICommands.Main;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Ribbon.V18

@@ -5,8 +5,6 @@ using System.ComponentModel;
 
 using System.Drawing;
 using System.Windows.Forms;
-using OblaLio.Context;
-using OblaLio.UICommands.Modification;
 using OblaLio.UICommands;
 
 namespace OblaLio.Ribbon.V18

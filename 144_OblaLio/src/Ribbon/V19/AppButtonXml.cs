@@ -6,9 +6,7 @@ using System.Xml;
 
 using DevComponents.DotNetBar;
 
-using OblaLio.MaterialUI;
 using OblaLio.UICommands;
-using OblaLio.V19;
 
 namespace OblaLio.Ribbon.V19
 {

@@ -4,10 +4,7 @@ using System.Xml;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 
-using OblaLio.RibbonUI;
 using OblaLio.UICommands;
-using OblaLio.V19;
-using OblaLio.V19.TableViewObjectModel;
 
 using static OblaLio.Ribbon.V19.ItemXml;
 

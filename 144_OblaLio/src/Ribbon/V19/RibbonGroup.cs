@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Xml;
 
 using DevComponents.DotNetBar;
-using OblaLio.Interop.UserInterface;
 #endregion
 
 namespace OblaLio.Ribbon.V19

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Xml;
 using System.Windows.Forms;
-using OblaLio.UI;
 using DevComponents.DotNetBar;
 
 namespace OblaLio.Ribbon.V20

@@ -2,7 +2,6 @@ using System.Drawing;
 using DevComponents.DotNetBar;
 using Microsoft.Win32;
 using DevComponents.Dock;
-using OblaLio.Addins;
 
 namespace OblaLio.Ribbon.V21
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Xml;
 using DevComponents.DotNetBar;
 using OblaLio.UICommands;
-using Ribbon;
 
 namespace OblaLio.Ribbon.V23
 {

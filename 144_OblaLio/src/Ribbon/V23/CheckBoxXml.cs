@@ -3,7 +3,6 @@ using System.Xml;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using OblaLio.UICommands;
-using Ribbon;
 
 namespace OblaLio.Ribbon.V23
 {

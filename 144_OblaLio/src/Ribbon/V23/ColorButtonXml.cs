@@ -1,7 +1,6 @@
 using System.Xml;
 using DevComponents.DotNetBar;
 using OblaLio.UICommands;
-using Ribbon;
 
 namespace OblaLio.Ribbon.V23
 {

@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using System.Xml;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
-using OblaLio.Ribbon.V20.Forms;
-using OblaLio.Theming;
 using OblaLio.Ribbon;
 using OblaLio.Ribbon.V20;
 using OblaLio.UICommands;

@@ -3,7 +3,6 @@ using System.Drawing;
 using DevComponents.DotNetBar;
 using Microsoft.Win32;
 using DevComponents.Dock;
-using OblaLio.Addins;
 
 namespace OblaLio.Ribbon.V23
 {

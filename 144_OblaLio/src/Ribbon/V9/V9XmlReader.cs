@@ -8,17 +8,9 @@ using System.Windows.Forms;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using Microsoft.Win32;
-using OblaLio.Graphics;
-using OblaLio.Shortcuts;
-using OblaLio.MarkingMenu;
 using OblaLio.Core.Design;
 using DevComponents.DotNetBar;
-using OblaLio.Documents;
 using DevComponents.DotNetBar.Controls;
-using OblaLio.Addins.Ribbon;
-using OblaLio.Shortcuts.UserInterface;
-using OblaLio.Framework.UserInterface;
-using OblaLio.Interfaces;
 
 
 #endregion

@@ -8,7 +8,6 @@ using RalvoLio.ViewModels.Options;
 using OblaLio.Serialization;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using OblaLio.Utility.Reflection;
 using OblaLio.Xsd;
 
 using OblaLio.ViewModels;

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using OblaLio.UserInterface.Options;
 using OblaLio.UserInterface;
 using OblaLio.Xsd;
 using RalvoLio.ViewModels.Options;

@@ -3,9 +3,7 @@ using OblaLio.Journal;
 using RalvoLio.ViewModels.Options;
 using System;
 using System.Linq;
-using Melmedex.Toolkit.Wpf.ViewModels.Impl.TableObjects;
 using OblaLio.VisualizationTool;
-using SpecialResultsFoundation;
 
 namespace OblaLio.ViewModels.Overlay
 {

@@ -1,4 +1,3 @@
-using OblaLio.ApplicationModules.SpecialResults;
 using OblaLio.Journal;
 using OblaLio.UserInterface;
 using System;

@@ -1,5 +1,4 @@
 using System.Collections.ObjectModel;
-using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Acd;
 using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options;
 using Melmedex.Toolkit.Wpf.ViewModels.Options;
 using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Radial;

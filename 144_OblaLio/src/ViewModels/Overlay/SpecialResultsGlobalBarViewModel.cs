@@ -1,7 +1,6 @@
 using System;
 using RalvoLio.ViewModels;
 using System.Collections.ObjectModel;
-using RalvoLio.ViewModels.Contracts;
 
 namespace OblaLio.ViewModels.Overlay
 {

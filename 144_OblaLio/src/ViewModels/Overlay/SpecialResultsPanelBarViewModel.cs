@@ -1,6 +1,5 @@
 using System.Collections.ObjectModel;
 using RalvoLio.ViewModels;
-using RalvoLio.ViewModels.Contracts;
 
 namespace OblaLio.ViewModels.Overlay
 {

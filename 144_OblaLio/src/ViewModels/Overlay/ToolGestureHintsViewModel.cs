@@ -2,7 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using RalvoLio.ViewModels;
-using OblaLio.CommandAdaptors;
 using OblaLio.Scripting;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;

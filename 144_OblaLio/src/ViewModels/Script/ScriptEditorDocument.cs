@@ -1,5 +1,4 @@
 using ScriptEditorContracts.ViewModels;
-using Oblalio.Scripting;
 using OblaLio.UserInterface;
 using System.Collections.Generic;
 using TypeDerivationContracts.Namespace;

@@ -1,10 +1,5 @@
 using System;
 using RalvoLio.ViewModels.Script;
-using Melmedex.Internal.Persistence;
-using Melmedex.EXT;
-using Melmedex.Definition;
-using Melmedex.Utilities;
-using RalvoLio.ViewModels.UnitConversion;
 using OblaLio.Geometry;
 
 namespace OblaLio.ViewModels.Script

@@ -8,7 +8,6 @@ using OblaLio.Api.V16.Scripting.Internal;
 using OblaLio.Api.V16.Scripting.Selection;
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.Commands.Options;
 using OblaLio.Commands.Script;
 using OblaLio.Geometry;
 using OblaLio.Sketch;

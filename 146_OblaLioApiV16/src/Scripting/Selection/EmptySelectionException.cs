@@ -1,5 +1,4 @@
 using System;
-using OblaLio.Commands.Scripting;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V16.Scripting.Selection

@@ -2,7 +2,6 @@ using Melmedex.HistoryTracking.ViewModels;
 using RalvoLio.ViewModels.Script;
 using OblaLio.Commands;
 using OblaLio.Scripting;
-using OblaLio.UI;
 using OblaLio.UserInterface;
 using System.Linq;
 

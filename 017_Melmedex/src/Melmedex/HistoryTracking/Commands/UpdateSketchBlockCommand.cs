@@ -3,7 +3,6 @@ using Melmedex.Tracking.Managers;
 using RalvoLio.ViewModels.Script;
 using OblaLio.Commands;
 using OblaLio.Scripting;
-using OblaLio.UI;
 using System.Collections.Generic;
 using System.Text;
 

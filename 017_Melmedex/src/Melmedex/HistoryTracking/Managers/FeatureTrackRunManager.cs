@@ -5,7 +5,6 @@ using Melmedex.Tracking.Managers;
 using RalvoLio.ViewModels.Script;
 using OblaLio;
 using OblaLio.Api.V18.Scripting;
-using OblaLio.Application;
 using OblaLio.DatasetApplication.Commands.Annotations;
 using OblaLio.Geometry;
 using OblaLio.Scripting;

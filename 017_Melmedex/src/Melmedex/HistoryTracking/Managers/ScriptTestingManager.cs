@@ -4,7 +4,6 @@ using System.IO;
 using System.Text;
 using System.Xml;
 using OblaLio;
-using OblaLio.UserInterface.Validation;
 
 namespace Melmedex.HistoryTracking.Managers
 {

@@ -1,7 +1,6 @@
 using RalvoLio.ViewModels;
 using RalvoLio.ViewModels.Script;
 
-using Oblalio.Scripting;
 
 using OblaLio.Commands;
 using OblaLio.UserInterface;

@@ -1,7 +1,6 @@
 using OblaLio.Geometry;
 using RalvoLio.ViewModels;
 using RalvoLio.ViewModels.Script;
-using RalvoLio.ViewModels.Script.ReplayData;
 
 namespace OblaLio.ViewModels.Script.ReplayData
 {

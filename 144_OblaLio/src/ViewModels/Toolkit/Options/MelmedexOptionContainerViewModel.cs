@@ -2,7 +2,6 @@ using System;
 using System.CodeDom;
 using System.Linq;
 using OblaLio.UserInterface;
-using Tool;
 
 namespace OblaLio.ViewModels.Toolkit.Options
 {

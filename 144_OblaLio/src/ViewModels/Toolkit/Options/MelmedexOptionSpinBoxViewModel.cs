@@ -4,7 +4,6 @@ using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options;
 using Melmedex.Toolkit.Wpf.ViewModels.Options;
 using OblaLio.Journal;
 using OblaLio.UserInterface;
-using OblaLio.ViewModels.Commands.Actions;
 using OblaLio.ViewModels.Options;
 using Canvas = System.Windows.Controls.Canvas;
 using CultureInfo = System.Globalization.CultureInfo;
