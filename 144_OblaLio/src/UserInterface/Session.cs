@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
+using OblaLio.Avi;
 using OblaLio.Commands;
 using OblaLio.DocumentArchive;
 using OblaLio.Journal;
@@ -54,6 +55,11 @@ namespace OblaLio.UserInterface
         /// environments, the feature track and the solve and regenerate states that decide whether a UI command may run.
         /// </summary>
         public IScriptingContextImplementation ScriptingContext { get; set; }
+
+        /// <summary>
+        /// Records the graphics into a video file (journal replays and the record-video dialog).
+        /// </summary>
+        public AviController AviController { get; } = new AviController();
 
         /// <summary>
         /// Makes a new empty design in its own document of this session, with no window; the document takes the
