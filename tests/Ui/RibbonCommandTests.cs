@@ -1,4 +1,3 @@
-using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
@@ -51,7 +50,7 @@ namespace OblaLio.Tests.Ui
         public void ClickOnARibbonButtonRunsTheCommandBoundToIt()
         {
             var command = new UICommand { CommandName = "RibbonCommandTests.Pull" };
-            IComponent clicked = null;
+            System.ComponentModel.IComponent clicked = null;
             int runs = 0;
             command.Execute += (sender, e) => { runs++; clicked = e.Component; };
 
