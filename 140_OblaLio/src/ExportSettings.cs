@@ -98,6 +98,11 @@ namespace OblaLio
         GraphicsMod = 86,
         IdeasUnivInterchange = 87,
         IdeasUnivDataset = 88,
+
+        /// <summary>
+        /// The spelling of <see cref="PROE"/> that the translators' filters and export tables use.
+        /// </summary>
+        ProE = PROE,
     }
 
     public enum FluentMeshFormat

@@ -15,6 +15,7 @@ namespace OblaLio {
 
         private static readonly Stopwatch sinceLastPing = Stopwatch.StartNew();
         private static int pingDepth;
+        private static int disabledDepth;
         private static bool tracking;
         private static double progress;
 
@@ -44,6 +45,17 @@ namespace OblaLio {
         /// <summary>
         /// Starts following the tracked work: the progress starts again from zero.
         /// </summary>
+        /// <summary>
+        /// Switches pinging off until as many <see cref="Enable"/> calls as these have come (DisablePinger).
+        /// </summary>
+        internal static void Disable() {
+            Interlocked.Increment(ref disabledDepth);
+        }
+
+        internal static void Enable() {
+            Interlocked.Decrement(ref disabledDepth);
+        }
+
         public static void StartTracker() {
             progress = 0d;
             tracking = true;
@@ -68,7 +80,7 @@ namespace OblaLio {
                 progress += step;
 
             // Only the thread that runs the message loop pumps it, never from inside a ping.
-            if (!System.Windows.Forms.Application.MessageLoop || pingDepth > 0)
+            if (!System.Windows.Forms.Application.MessageLoop || pingDepth > 0 || disabledDepth > 0)
                 return;
             lock (sinceLastPing) {
                 if (sinceLastPing.ElapsedMilliseconds < PingIntervalMilliseconds)
