@@ -648,7 +648,7 @@ namespace OblaLio.Api.V19
         public void AddFileLoadResolver(FileLoadResolver resolver)
         {
             Argument.ObjectIsNotNull("resolver", resolver);
-            OblaLio.DocumentManager.DocManager.Instance.FileLoadResolvers.Add(new FileLoadResolverForwarder(resolver));
+            DocManager.Instance.FileLoadResolvers.Add(new FileLoadResolverForwarder(resolver));
         }
         public void AddCommandFilter(NativeCommand command, CommandFilter filter)
         {

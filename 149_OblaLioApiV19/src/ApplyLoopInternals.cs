@@ -90,7 +90,7 @@ namespace OblaLio.Api.V19
         /// <summary>
         /// A false return from a hook becomes this exception, which fails the command.
         /// </summary>
-        static Exception Failed => CommandException.Create("Apply loop failed.");
+        static Exception Failed => OblaLio.CommandException.Create("Apply loop failed.");
 
         public void Prepare()
         {

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using OblaLio.Geometry;
-using IDerivedPlanarGeometry = OblaLio.Drawing.IDerivedPlanarGeometry;
 using DatumPlaneGeometry = OblaLio.Drawing.DatumPlaneGeometry;
 using SketchPlaneGeometry = OblaLio.Drawing.ViewPlaneGeometry;
 using IDrawingView = OblaLio.Drawing.IDrawingView;

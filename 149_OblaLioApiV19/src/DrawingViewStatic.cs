@@ -2,10 +2,7 @@ namespace OblaLio.Api.V19
 {
 	using OblaLio.Drawing;
 	using OblaLio.Geometry;
-	using OblaLio.ModelData;
-	using OblaLio.SpecialResults;
 	using OblaLio.UserInterface;
-    using OblaLio.Extensibility;
 	using System;
     using OblaLio.Api.V19.Geometry;
 

@@ -10,14 +10,8 @@ using System.Xml.Schema;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Api.V19.Modeler;
 using OblaLio.Api.V20.Scripting;
-using Melmedex.OblaLio.Interop;
-using Melmedex.OblaLio.Interop.Graphics;
-using Melmedex.OblaLio.Interop.Math3D;
 using Geometry = OblaLio.Api.V19.Geometry;
 using Modeler = OblaLio.Api.V19.Modeler;
-using Ans = Melmedex.OblaLio.Interop;
-using Matrix3D = Melmedex.OblaLio.Interop.Math3D.Matrix3D;
-using View = Melmedex.OblaLio.Interop.Graphics.View;
 using Collections = OblaLio.Collections;
 using IGeometry = OblaLio.Geometry.IGeometry;
 

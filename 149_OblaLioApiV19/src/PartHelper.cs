@@ -9,7 +9,6 @@ using OblaLio.Api.V19.Extensibility;
 using System.ComponentModel;
 using System.Windows.Forms;
 using OblaLio.Collections;
-using SC = OblaLio.Utility.Constraints;
 using System;
 using System.Collections.Concurrent;
 

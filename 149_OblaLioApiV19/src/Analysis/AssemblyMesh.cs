@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using Melmedex.Common.Interop.AnsCoreObjects;
 using Melmedex.Common.Interop.HydraMesh;
 using OblaLio.Collections;
-using OblaLio.GuardClauses;
-using static Melmedex.Common.Interop.VelmeLia.VelmeLia;
 
 namespace OblaLio.Api.V19.Analysis
 {

@@ -668,7 +668,7 @@ namespace OblaLio.Api.V19.Analysis
 
                 // Meshing is enabled before the lookup, so that the settings query and the default
                 // calculation have a mesher to work with.
-                OblaLio.Api.V19.MeshMethods.EnableMeshing();
+                OblaLio.Api.V19.Analysis.MeshMethods.EnableMeshing();
                 var existingMeshBodySettings = OblaLio.MelmedexModeling.Analysis.Auxiliary.MeshParametersHelpers.AnalysisMeshBodySettings.GetSettings(internalBody);
                 // New settings are created only when the body has none. A second Create on the
                 // same body returns the existing settings unchanged.

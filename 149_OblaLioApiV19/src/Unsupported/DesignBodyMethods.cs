@@ -2,13 +2,11 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using ISM=OblaLio.Modeler;
-using ISM14=OblaLio.Modeler.Version140;
 using Geom=OblaLio.Geometry;
 using IU=OblaLio.UserInterface;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Api.V19.Modeler;
 using OblaLio.Commands;
-using OblaLio.GeometryDataActions;
 
 namespace OblaLio.Api.V19.Unsupported
 {

@@ -5,8 +5,6 @@ namespace OblaLio.Api.V19.Unsupported.Live
 
     using SpecialResultsFoundation.Commands;
     using SpecialResultsFoundation.Commands.Calculators;
-    using SpecialResultsFoundation.Commands.Results;
-    using SpecialResultsFoundation.Serialization;
     using OblaLio.Api.V19.Modeler;
 
     using Point = OblaLio.Api.V19.Geometry.Point;
