@@ -17,11 +17,7 @@ using System.Threading;
 using OblaLio.Api.V19.Internal;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Internal;
-using OblaLio.Internal.Sketch;
 using OblaLio.Numeric;
-using OblaLio.Services.Journaling;
-using OblaLio.Services.Validation;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 
@@ -176,7 +172,7 @@ namespace OblaLio.Api.V19
             }
 
             // don't start the session just yet if it's not running
-            return manager.GetTcpPort(this, startup: false);
+            return manager.GetTcpPort(this, forceRemoteAccess: false);
         }
 
         internal void SetTcpPort(int portNumber)
@@ -476,7 +472,7 @@ namespace OblaLio.Api.V19
                     }
 
                     // Location names a file, so its directory is taken as the folder.
-                    return Path.GetDirectoryName(key.ExpandPath("Location"));
+                    return Path.GetDirectoryName(RegistryHelper.ExpandPath(key, "Location"));
                 }
             }
 

@@ -2,7 +2,6 @@ using OblaLio.Api.V19.Geometry;
 using OblaLio.Api.V20.Scripting;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Services.Transactions;
 using OblaLio.SheetMetal;
 using System;
 using System.Collections;

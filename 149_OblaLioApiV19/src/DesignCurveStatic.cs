@@ -4,7 +4,6 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using OblaLio.Modeler;
-using OblaLio.Localization;
 using OblaLio.UserInterface;
 using OblaLio.Drawing;
 using OblaLio.SessionCore;

@@ -3,8 +3,6 @@ using OblaLio.Modeler;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Api.V19.Modeler;
 using OblaLio.Collections;
-using OblaLio.ApiImplementation;
-using OblaLio.ApiHelper;
 
 namespace OblaLio.Api.V19
 {

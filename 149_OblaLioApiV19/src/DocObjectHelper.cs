@@ -9,8 +9,6 @@ using OblaLio.Api.V19.Unsupported;
 using OblaLio.Api.V19.Unsupported.Live;
 using Live = OblaLio.Api.V19.Unsupported.Live;
 using OblaLio.Evaluation.Drawing;
-using OblaLio.Drawing.Native;
-using OblaLio.SolidModeler.Annotation;
 
 namespace OblaLio.Api.V19
 {

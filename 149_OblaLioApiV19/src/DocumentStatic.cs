@@ -48,7 +48,7 @@ namespace OblaLio.Api.V19
     {
       // A save that the autosave service recognises for this path and document is reported as an
       // automatic backup; every other save is reported as coming from the user.
-      if (Services.Autosave.Instance.IsAutosave(args.Path, args.Document, Services.AutosaveDirection.Save))
+      if (Autosave.Instance.IsAutosave(args.Path, args.Document, AutosaveDirection.Saving))
       {
         // The save originated from the system, from automatic backups
         return SaveDocumentOriginator.AutomaticBackup;
@@ -342,12 +342,12 @@ namespace OblaLio.Api.V19
     {
       protected override void AddHandler()
       {
-        Services.SaveDocumentWorker.DocumentDeepSaveProposed += HandleEvent;
+        SaveDocumentWorker.DocumentDeepSaveProposed += HandleEvent;
       }
 
       protected override void RemoveHandler()
       {
-        Services.SaveDocumentWorker.DocumentDeepSaveProposed -= HandleEvent;
+        SaveDocumentWorker.DocumentDeepSaveProposed -= HandleEvent;
       }
 
       void HandleEvent(object sender, global::OblaLio.SaveDocumentEventArgs args, global::OblaLio.CancelStatus status)
@@ -372,12 +372,12 @@ namespace OblaLio.Api.V19
     {
       protected override void AddHandler()
       {
-        Services.SaveDocumentWorker.DocumentDeepSaveAgreed += HandleEvent;
+        SaveDocumentWorker.DocumentDeepSaveAgreed += HandleEvent;
       }
 
       protected override void RemoveHandler()
       {
-        Services.SaveDocumentWorker.DocumentDeepSaveAgreed -= HandleEvent;
+        SaveDocumentWorker.DocumentDeepSaveAgreed -= HandleEvent;
       }
 
       void HandleEvent(object sender, global::OblaLio.SaveDocumentEventArgs args)
@@ -392,12 +392,12 @@ namespace OblaLio.Api.V19
     {
       protected override void AddHandler()
       {
-        Services.SaveDocumentWorker.DocumentDeepSaved += HandleEvent;
+        SaveDocumentWorker.DocumentDeepSaved += HandleEvent;
       }
 
       protected override void RemoveHandler()
       {
-        Services.SaveDocumentWorker.DocumentDeepSaved -= HandleEvent;
+        SaveDocumentWorker.DocumentDeepSaved -= HandleEvent;
       }
 
       void HandleEvent(object sender, global::OblaLio.SaveDocumentEventArgs args)
@@ -412,12 +412,12 @@ namespace OblaLio.Api.V19
     {
       protected override void AddHandler()
       {
-        Services.SaveDocumentWorker.DocumentSaving += HandleEvent;
+        SaveDocumentWorker.DocumentSaving += HandleEvent;
       }
 
       protected override void RemoveHandler()
       {
-        Services.SaveDocumentWorker.DocumentSaving -= HandleEvent;
+        SaveDocumentWorker.DocumentSaving -= HandleEvent;
       }
 
       void HandleEvent(object sender, global::OblaLio.SaveDocumentEventArgs args)
@@ -431,12 +431,12 @@ namespace OblaLio.Api.V19
     {
       protected override void AddHandler()
       {
-        Services.SaveDocumentWorker.DocumentSaved += HandleEvent;
+        SaveDocumentWorker.DocumentSaved += HandleEvent;
       }
 
       protected override void RemoveHandler()
       {
-        Services.SaveDocumentWorker.DocumentSaved -= HandleEvent;
+        SaveDocumentWorker.DocumentSaved -= HandleEvent;
       }
 
       void HandleEvent(object sender, global::OblaLio.SaveDocumentEventArgs args)
@@ -596,7 +596,7 @@ namespace OblaLio.Api.V19
       {
         // Background loading by the archivers is turned off only for the duration of the New
         // command.
-        using (new SetFlag(Utility.PackagePartArchiverManager.DisableBackgroundLoading, true, true)) // Disable archivers
+        using (new SetFlag(PackagePartArchiverManager.DisableBackgroundLoading, true, true)) // Disable archivers
           Command.Execute("New");
         // The new document is taken from the active window, which relies on the New command making
         // its window active.
@@ -622,7 +622,7 @@ namespace OblaLio.Api.V19
       return RemoteObject.Result(RemoteObject.Access.Write, RemoteObject.UseThread.Main, () =>
       {
         using (new ApplyOptions(options))
-        using (new SetFlag(Utility.PackagePartArchiverManager.DisableBackgroundLoading, true, true)) // Disable archivers
+        using (new SetFlag(PackagePartArchiverManager.DisableBackgroundLoading, true, true)) // Disable archivers
         {
           var uiWindows = global::OblaLio.ApplicationManager.Application.OpenDocumentReturningWindows(path, false, null);
           // A null result from the host open is turned into an OperationFailed error rather than
@@ -655,7 +655,7 @@ namespace OblaLio.Api.V19
         if (doc != null)
           return Document.Wrap(doc);
         // a MultiPartHeader can be opened as a document, but it creates no graphics window
-        using (new SetFlag(Utility.PackagePartArchiverManager.DisableBackgroundLoading, true, true)) // Disable archivers
+        using (new SetFlag(PackagePartArchiverManager.DisableBackgroundLoading, true, true)) // Disable archivers
         {
           // The document opens through the session, so by this point no graphics window exists yet
           // and the opened event does not fire for it.

@@ -3,7 +3,6 @@ namespace OblaLio.Api.V19 {
     using OblaLio.Api.V19;
     using Geometry = OblaLio.Api.V19.Geometry;
     using OblaLio.Geometry;
-    using OblaLio.Graphics;
     
     internal static class GraphicsMaterialHelper {
         
@@ -11,7 +10,7 @@ namespace OblaLio.Api.V19 {
         /// Null maps to null. The LuxMaterial check comes first, so a material matching both types
         /// becomes a KeyShotSurfaceMaterial.
         /// </summary>
-        public static SurfaceMaterial ToExternal(this OblaLio.Graphics.IColorMaterial materialInternal) {
+        public static SurfaceMaterial ToExternal(this OblaLio.IColorMaterial materialInternal) {
             if ((null == materialInternal)) {
                 return null;
             }
@@ -19,7 +18,7 @@ namespace OblaLio.Api.V19 {
             if ((null != material)) {
                 return new KeyShotSurfaceMaterial(material);
             }
-            OblaLio.Graphics.ColorTextured texturedMaterial = (materialInternal as OblaLio.Graphics.ColorTextured);
+            OblaLio.ColorTextured texturedMaterial = (materialInternal as OblaLio.ColorTextured);
             if ((null != texturedMaterial)) {
                 return new TextureSurfaceMaterial(texturedMaterial);
             }

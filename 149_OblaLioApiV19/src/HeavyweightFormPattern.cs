@@ -1,6 +1,5 @@
 using OblaLio.Api.V20.Scripting;
 using OblaLio.Collections;
-using OblaLio.Features;
 using System;
 using System.Collections.Generic;
 using System.Linq;

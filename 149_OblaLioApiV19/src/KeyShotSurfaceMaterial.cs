@@ -4,7 +4,6 @@ namespace OblaLio.Api.V19 {
     using OblaLio.Api.V19;
     using Geometry = OblaLio.Api.V19.Geometry;
     using OblaLio.Geometry;
-    using OblaLio.Graphics;
     
     [Serializable()]
     public class KeyShotSurfaceMaterial : SurfaceMaterial {

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using OblaLio.TranslatorUtilities;
 using OblaLio.UICommands;
-using OblaLio.Extensibility;
 
 namespace OblaLio.Api.V19
 {

@@ -3,7 +3,6 @@ namespace OblaLio.Api.V19
     using System.Collections.Generic;
     using OblaLio.Annotations;
     using OblaLio.Api.V19.Geometry;
-    using OblaLio.Appearances;
     using OblaLio.Collections;
     using OblaLio.Geometry;
     using OblaLio.UserInterface;

@@ -6,8 +6,6 @@ namespace OblaLio.Api.V19
     using System.ComponentModel;
     using System.Diagnostics;
     using OblaLio.Api.V19;
-    using OblaLio.Nom;
-    using OblaLio.Util;
 
     /// <summary>
     /// Provides options controlling the import of Stereo Lithography (.stl) files.

@@ -4,7 +4,6 @@ namespace OblaLio.Api.V19 {
     using OblaLio.Api.V19;
     using Geometry = OblaLio.Api.V19.Geometry;
     using OblaLio.Geometry;
-    using OblaLio.Graphics;
     
     /// <summary>
     /// <para>Contains information specific to a material type.</para>
@@ -16,7 +15,7 @@ namespace OblaLio.Api.V19 {
         /// Converts internal texture settings to the public form. The X and Y fields become U and
         /// V.
         /// </summary>
-        internal SurfaceMaterial(OblaLio.Graphics.IColorMaterial material) {
+        internal SurfaceMaterial(OblaLio.IColorMaterial material) {
             this.TextureOffsetU = material.TextureOffsetX;
             this.TextureOffsetV = material.TextureOffsetY;
             // Scales by 32 to give the public unit, so an internal scale of 0.5 gives 16.

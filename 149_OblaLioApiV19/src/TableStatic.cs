@@ -5,7 +5,6 @@ using OblaLio.Annotations;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Scripting;
 using OblaLio.Geometry;
-using OblaLio.Topology;
 
 namespace OblaLio.Api.V19
 {

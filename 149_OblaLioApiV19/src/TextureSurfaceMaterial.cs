@@ -12,7 +12,7 @@ namespace OblaLio.Api.V19 {
         /// Keeps only the file name of the texture. The offset, scale and angle come from the base
         /// class.
         /// </summary>
-        internal TextureSurfaceMaterial(OblaLio.Graphics.ColorTextured material) : 
+        internal TextureSurfaceMaterial(OblaLio.ColorTextured material) : 
                 base(material) {
             this.FileName = material.TextureFile;
         }

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Melmedex.Common.Interop.HydraMesh;
 using Melmedex.Common.Interop.VelmeLia;
 using OblaLio.Collections;
-using OblaLio.GuardClauses;
 
 namespace OblaLio.Api.V19.Analysis
 {
