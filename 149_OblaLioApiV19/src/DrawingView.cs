@@ -464,21 +464,21 @@ namespace OblaLio.Api.V19 {
                             // view therefore reports and changes the section of the view it is
                             // based on.
                             OblaLio.Drawing.IDrawingView view = this.Subject.MasterDetailSource;
-                            OblaLio.Modeler.ICrossSection crossSection;
+                            OblaLio.ICrossSection crossSection;
                             if ((view.TryGetOuterSection(out crossSection) == false)) {
                                 return null;
                             }
                             OblaLio.IPlanarCrossSection planarCrossSection = crossSection as OblaLio.IPlanarCrossSection;
                             DerivedPlane sectionPlane = null;
                             if ((planarCrossSection != null)) {
-                                OblaLio.Modeler.IDerivedPlanarGeometry derivation = planarCrossSection.SectionPlaneDerivation;
+                                OblaLio.IDerivedPlanarGeometry derivation = planarCrossSection.SectionPlaneDerivation;
                                 OblaLio.Geometry.IPlane derivedPlane = derivation.GetDerivedGeometry(view.Context, false);
                                 // If the plane derivation no longer evaluates, a free plane built
                                 // from the stored section plane is used instead. That way a plane
                                 // is still returned, though it is no longer derived. Non-planar
                                 // sections return a null plane.
                                 if ((derivedPlane == null)) {
-                                    derivation = new OblaLio.Modeler.FreePlane(planarCrossSection.SectionPlane);
+                                    derivation = new OblaLio.FreePlane(planarCrossSection.SectionPlane);
                                 }
                                 sectionPlane = new DerivedPlane(view.Context, derivation);
                             }

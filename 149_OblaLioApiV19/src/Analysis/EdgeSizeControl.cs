@@ -358,9 +358,9 @@ namespace OblaLio.Api.V19.Analysis
         /// Occurrence subjects get EdgeSizeControlGeneral instead.
         /// </summary>
         [Extension(typeof(IAnalysisMeshEdgeControl))]
-        internal class Creator : WrapperCreator<BriveVik.MeshModeler.IEvaluation, IDocObject>
+        internal class Creator : WrapperCreator<OblaLio.IEvaluation, IDocObject>
         {
-            public override IDocObject CreateWrapper(BriveVik.MeshModeler.IEvaluation subject)
+            public override IDocObject CreateWrapper(OblaLio.IEvaluation subject)
             {
                 return new EdgeSizeControl((IAnalysisMeshEdgeControl)subject);
             }

@@ -33,20 +33,20 @@ namespace OblaLio.Api.V19.Analysis
             }
         }
 
-        internal static new IEdgeSizeControl Wrap(BriveVik.MeshModeler.IAnalysisMeshEdgeControl subject)
+        internal static new IEdgeSizeControl Wrap(OblaLio.IAnalysisMeshEdgeControl subject)
         {
             // Returns whichever wrapper DocObjectGeneral.Wrap produces, cast to IEdgeSizeControl.
             return (IEdgeSizeControl)DocObjectGeneral.Wrap(subject);
         }
 
-        internal static new ICollection<IEdgeSizeControl> Wrap(ICollection<BriveVik.MeshModeler.IAnalysisMeshEdgeControl> subjects)
+        internal static new ICollection<IEdgeSizeControl> Wrap(ICollection<OblaLio.IAnalysisMeshEdgeControl> subjects)
         {
             return OblaLio.Collections.CollectionHelper.ToArray(
                 subjects,
                 Wrap);
         }
 
-        internal static new IList<IEdgeSizeControl> Wrap(IList<BriveVik.MeshModeler.IAnalysisMeshEdgeControl> subjects)
+        internal static new IList<IEdgeSizeControl> Wrap(IList<OblaLio.IAnalysisMeshEdgeControl> subjects)
         {
             return OblaLio.Collections.CollectionHelper.ToArray(
                 subjects,
@@ -219,9 +219,9 @@ namespace OblaLio.Api.V19.Analysis
         /// cast below relies on the subject having that type.
         /// </summary>
         [Extension(typeof(IAnalysisMeshEdgeControlOcc))]
-        internal class Creator : WrapperCreator<BriveVik.MeshModeler.IEvaluation, IDocObject>
+        internal class Creator : WrapperCreator<OblaLio.IEvaluation, IDocObject>
         {
-            public override IDocObject CreateWrapper(BriveVik.MeshModeler.IEvaluation subject)
+            public override IDocObject CreateWrapper(OblaLio.IEvaluation subject)
             {
                 return new EdgeSizeControlGeneral((IAnalysisMeshEdgeControlOcc)subject);
             }

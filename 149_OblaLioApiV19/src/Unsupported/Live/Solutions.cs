@@ -348,13 +348,13 @@ namespace OblaLio.Api.V19.Unsupported.Live
                     if (!activePart.GetChildren<ISpecialResultsBodyTable>().Any())
                     {
                         var nearestViewerHost = (GraphicsWindow)OblaLio.UserInterface.InteractionWindow.ActiveWindow;
-                        OblaLio.SpecialResultsFoundation.SpecialResultsBodyTable.DemandTable(nearestViewerHost.Document);
+                        OblaLio.SpecialResultsBodyTable.DemandTable(nearestViewerHost.Document);
                     }
 
                     if (!activePart.GetChildren<ISpecialResultsFaceTable>().Any())
                     {
                         var nearestViewerHost = (GraphicsWindow)OblaLio.UserInterface.InteractionWindow.ActiveWindow;
-                        OblaLio.SpecialResultsFoundation.SpecialResultsFaceTable.DemandTable(nearestViewerHost.Document);
+                        OblaLio.SpecialResultsFaceTable.DemandTable(nearestViewerHost.Document);
                     }
                 }
 
