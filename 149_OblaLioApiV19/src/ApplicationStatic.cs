@@ -534,7 +534,7 @@ namespace OblaLio.Api.V19
                 // are released.
                 GraphicsSceneContext.UpdateDisplays(eraseOnly: true, updateHidden: true);
                 GraphicsSceneContext.UpdateHiddenLines();
-                RenderSketchItem.CleanupSketchDisplays();
+                RenderSketchItem.CleanupSketchDisplays(false);
                 GraphicsSceneContext.CleanupDatumDisplays();
                 UndoManagerBase.Instance.Purge(null);
                 // These references can keep data from purged steps alive, so they are cleared
@@ -847,7 +847,7 @@ namespace OblaLio.Api.V19
                     RemoteObject.ExecuteOnMainThread(new Task( () =>
                     {
                         UserInterface.Session.Current.ScriptingContext?.StandAloneEnvironment?.SetApi(GetType().Assembly.GetName().Version.Major);
-                        result = UserInterface.Session.Current.ScriptingContext.StandAloneEnvironment.RunScriptFromFile(filename, argDictionary:argDictionary);
+                        result = UserInterface.Session.Current.ScriptingContext.StandAloneEnvironment.RunScriptFromFile(filename, argMap: argDictionary);
                     }));
 
                     if (IncubatorOptions.ScriptValidation)
@@ -880,7 +880,7 @@ namespace OblaLio.Api.V19
                     RemoteObject.ExecuteOnMainThread(new Task(() =>
                     {
                         UserInterface.Session.Current.ScriptingContext?.StandAloneEnvironment?.SetApi(GetType().Assembly.GetName().Version.Major);
-                        runResult = UserInterface.Session.Current.ScriptingContext.StandAloneEnvironment.RunScriptFromFile(filename, argDictionary: argDictionary);
+                        runResult = UserInterface.Session.Current.ScriptingContext.StandAloneEnvironment.RunScriptFromFile(filename, argMap: argDictionary);
                     }));
 
                     if (IncubatorOptions.ScriptValidation)

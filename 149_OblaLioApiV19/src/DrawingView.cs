@@ -17,7 +17,7 @@ namespace OblaLio.Api.V19 {
     /// thread. Writes run through RemoteObject.Execute on the main thread, so changes to the
     /// document happen on one thread.
     /// </summary>
-    public class DrawingView : Instance, IDrawingView {
+    public class DrawingView : Instance, IDrawingView, IHasLayer {
         
         internal DrawingView(OblaLio.Drawing.IDrawingView subject) : 
                 base(subject) {

@@ -14,7 +14,7 @@ namespace OblaLio.Api.V19
     {
         readonly IPattern rawSubject;
 
-        internal HeavyweightFormPattern(OblaLio.SheetMetal.ISheetMetalForm template, OblaLio.Features.IPattern subject) : base(template) => rawSubject = subject;
+        internal HeavyweightFormPattern(OblaLio.SheetMetal.ISheetMetalForm template, OblaLio.IPattern subject) : base(template) => rawSubject = subject;
 
         /// <summary>
         /// Any access through Subject throws the not-deleted violation once the pattern is deleted

@@ -467,7 +467,7 @@ namespace OblaLio.Api.V19.Modeler
             // not, alternating by depth, so regions nested inside holes survive while the outer
             // face and the holes directly inside a kept region are returned for deletion.
             if (deleteMergeableTopology)
-                body.DeleteMergeableTopology();
+                body.DeleteMergeableTopology(null);
             if (curvesToEdges is not null)
             {
                 foreach (var pair in faceToCurveSegmentMap)

@@ -220,7 +220,7 @@ namespace OblaLio.Api.V19.Unsupported.Live
                 {
                     // Boundary conditions hang off the root part of the active window rather than
                     // off the solution, so they are filtered by their parent solution.
-                    IPart activePart = CurrentPartHelper.GetRootPart(Window.Unwrap("window", Window.ActiveWindow));
+                    OblaLio.IPart activePart = CurrentPartHelper.GetRootPart(Window.Unwrap("window", Window.ActiveWindow));
                     // With no active part the result is an empty collection, not null.
                     if (activePart == null)
                         return EmptyCollection<BoundaryCondition>.Default;
@@ -373,7 +373,7 @@ namespace OblaLio.Api.V19.Unsupported.Live
         {
             return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Main, new GetValue<IList<Solution>>(() =>
             {
-                IPart activePart = CurrentPartHelper.GetRootPart(Window.Unwrap("window", Window.ActiveWindow));
+                OblaLio.IPart activePart = CurrentPartHelper.GetRootPart(Window.Unwrap("window", Window.ActiveWindow));
                 if (activePart != null)
                 {
                     return Solution.Wrap(activePart.GetChildren<ISpecialResultsSolution>());
