@@ -1067,7 +1067,7 @@ namespace OblaLio.Api.V19
 
         public override string ShortName
         {
-            get { return readout.Fields[field].Label; }
+            get { return readout.Fields[this.field].Label; }
         }
 
         /// <summary>
