@@ -89,7 +89,7 @@ namespace OblaLio.Api.V19.Unsupported
 			_ = mainForm;
 			RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Main, delegate
 			{
-				mainForm.OpenReplay(fileName, open: false);
+				mainForm.OpenReplay(fileName, openWindow: false);
 			});
 		}
 
@@ -115,7 +115,7 @@ namespace OblaLio.Api.V19.Unsupported
 					UserInterface.Session.Current.ScriptingContext.ScriptTestingManager.WriteToFile(logFile);
 				}
 				// This always resets ScriptValidation, whether or not a log was written.
-				IncubatorOptions.Default.SetOption("ScriptValidation", value: false);
+				OblaLio.IncubatorOptions.Default.SetOption("ScriptValidation", value: false);
 			});
 		}
 	}
