@@ -172,7 +172,7 @@ namespace OblaLio.Api.V19
                 return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Main, delegate
                 {
                     var parent = DocObjectGeneral.Unwrap("parent", Parent) as OblaLio.IPart;
-                    return TrimmedCurve.Wrap(CollectionHelper.ToList(SheetMetalTextHelper.GetTextOutline(this.Subject, parent)));
+                    return TrimmedCurve.Wrap(CollectionHelper.ToList(OblaLio.UserInterface.SheetMetalTextHelper.GetTextOutline(this.Subject, parent)));
                 });
             }
         }

@@ -766,7 +766,7 @@ namespace OblaLio.Api.V19.Unsupported.Internal
 
         #endregion //ScDoc
 
-        public bool IsProgressTrackerEnabled => ProgressTracker.Instance.IsRunning;
+        public bool IsProgressTrackerEnabled => OblaLio.ProgressTracker.Instance.IsRunning;
 
         public bool IsCustomObjectPostUpdating(ICustomWrapperPostUpdate wrapper)
         {
