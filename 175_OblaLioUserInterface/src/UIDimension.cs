@@ -105,7 +105,15 @@ namespace OblaLio.UserInterface
 			/// <summary>
 			/// The dimension is anchorable from its anchors.
 			/// </summary>
-			Anchor = 1 << 2
+			Anchor = 1 << 2,
+			/// <summary>
+			/// The dimension answers the cursor (highlights) without being anchorable.
+			/// </summary>
+			Hoverable = 1 << 3,
+			/// <summary>
+			/// The dimension is anchorable from its text, its line and its anchors.
+			/// </summary>
+			Always = Text | DimensionLine | Anchor
 		}
 
 		/// <summary>
