@@ -7,6 +7,7 @@ namespace OblaLio.Api.V23
     /// </summary>
     public enum AcisVersion
     {
+        V31 = 31,
         V30 = 30,
         V29 = 29,
         V28 = 28,

@@ -27,7 +27,7 @@ namespace OblaLio.Api.V23.Geometry
         /// </summary>
         private OblaLio.Geometry.Box Subject => Unwrap("this", this);
 
-        internal static Geometry.Box Wrap(OblaLio.Geometry.Box subject) => new Box(subject);
+        internal static Box Wrap(OblaLio.Geometry.Box subject) => new Box(subject);
 
         internal static ICollection<Box> Wrap(ICollection<OblaLio.Geometry.Box> subjects) => CollectionHelper.ToArray(subjects, (OblaLio.Geometry.Box subject) => { return Wrap(subject); });
 

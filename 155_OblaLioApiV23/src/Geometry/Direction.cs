@@ -84,6 +84,44 @@ namespace OblaLio.Api.V23.Geometry
             get { return subject.IsZero; }
         }
 
+        /// <summary>True when the two directions are parallel, within the kernel's accuracy.</summary>
+        public bool IsParallel(Direction other)
+        {
+            return subject.IsParallelTo(Unwrap("other", other));
+        }
+
+        public static Direction operator -(Direction dir)
+        {
+            return Wrap(-dir.subject);
+        }
+
+        /// <summary>Scaling gives the direction a length, so the result is a Vector.</summary>
+        public static Vector operator *(Direction dir, double scale)
+        {
+            return Vector.Wrap(dir.subject * scale);
+        }
+
+        /// <summary>Compares the wrapped directions with the kernel's ==.</summary>
+        public static bool operator ==(Direction a, Direction b)
+        {
+            return a.subject == b.subject;
+        }
+
+        public static bool operator !=(Direction a, Direction b)
+        {
+            return !(a == b);
+        }
+
+        public override bool Equals(object obj)
+        {
+            return obj is Direction && this == (Direction)obj;
+        }
+
+        public override int GetHashCode()
+        {
+            return subject.GetHashCode();
+        }
+
         /// <summary>The vector of unit length along this direction.</summary>
         public Vector UnitVector
         {

@@ -46,6 +46,30 @@ namespace OblaLio.Api.V23.Geometry
             return Wrap(OblaLio.Geometry.Matrix.CreateRotationAboutAxis(Line.Unwrap("axis", axis), angle));
         }
 
+        /// <summary>The transformation that maps the world frame onto the given frame.</summary>
+        public static Matrix CreateMapping(Frame frame)
+        {
+            return Wrap(OblaLio.Geometry.Matrix.CreateTransformToFrame(Frame.Unwrap("frame", frame)));
+        }
+
+        /// <summary>True when the matrix is the identity.</summary>
+        public bool IsIdentity
+        {
+            get { return Unwrap("this", this).IsIdentity; }
+        }
+
+        /// <summary>The scale factor of the matrix.</summary>
+        public double Scale
+        {
+            get { return Unwrap("this", this).Scale; }
+        }
+
+        /// <summary>Transforms a length: the length times the scale of the matrix.</summary>
+        public static double operator *(Matrix matrix, double length)
+        {
+            return Unwrap("matrix", matrix) * length;
+        }
+
         /// <summary>True when the matrix rotates.</summary>
         public bool HasRotation
         {

@@ -25,6 +25,13 @@ namespace OblaLio.Api.V23.Geometry
             return new Point(subject);
         }
 
+        internal static IList<Point> Wrap(IList<OblaLio.Geometry.Point3D> subjects)
+        {
+            return OblaLio.Collections.CollectionHelper.ToArray(
+                (ICollection<OblaLio.Geometry.Point3D>)subjects,
+                subject => Wrap(subject));
+        }
+
         internal static OblaLio.Geometry.Point3D Unwrap(string argName, Point wrapper)
         {
             // Returns the wrapped Point3D as is. argName is not read here.

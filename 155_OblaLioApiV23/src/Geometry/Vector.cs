@@ -57,6 +57,32 @@ namespace OblaLio.Api.V23.Geometry
         }
 
         /// <summary>The vector scaled by a factor.</summary>
+        /// <summary>The zero vector.</summary>
+        public static readonly Vector Zero = Create(0, 0, 0);
+
+        /// <summary>The direction of this vector.</summary>
+        public Direction Direction
+        {
+            get { return Direction.Wrap(subject.Direction); }
+        }
+
+        /// <summary>Returns the component of this vector along dir, as a vector parallel to dir.</summary>
+        public Vector Project(Direction dir)
+        {
+            return Wrap(subject.GetComponent(Direction.Unwrap("dir", dir)));
+        }
+
+        /// <summary>The dot product of two vectors.</summary>
+        public static double Dot(Vector vecA, Vector vecB)
+        {
+            return OblaLio.Geometry.Vector.Dot(Unwrap("vecA", vecA), Unwrap("vecB", vecB));
+        }
+
+        public static Vector operator -(Vector vecA, Vector vecB)
+        {
+            return Wrap(vecA.subject - vecB.subject);
+        }
+
         public static Vector operator *(Vector vec, double scale)
         {
             return Wrap(vec.subject * scale);

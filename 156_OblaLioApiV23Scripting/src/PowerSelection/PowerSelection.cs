@@ -12,6 +12,7 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
     using OblaLio.Inference;
     using OblaLio.Modeler;
     using OblaLio.UserInterface;
+    using ScriptFoundation.Source;
 
     public class PowerSelection : IPowerSelection
     {
