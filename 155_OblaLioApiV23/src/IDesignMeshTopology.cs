@@ -1,0 +1,9 @@
+namespace OblaLio.Api.V23
+{
+    /// <summary>
+    /// A topology point of a design mesh (vertex, edge or face) as a document object.
+    /// </summary>
+    public interface IDesignMeshTopology : IDesignMeshItem
+    {
+    }
+}
