@@ -248,7 +248,30 @@ namespace OblaLio.Annotations
 
         QRCode2005,
 
-        PZN8    // PZN8 Pharma
+        PZN8,   // PZN8 Pharma
+
+        /// <summary>
+        /// The names of the public barcode API (and of the barcode tools) alias the TBarCode members
+        /// they stand for; they come last, so no member above changes its value.
+        /// </summary>
+        Code25 = Code2OF5,
+        Code25Interleaved = Code2OF5IL,
+        Code39 = Code3OF9,
+        Codabar2 = CodaBar2,
+        Code93 = Code9OF3,
+        CODE_128 = Code128,
+        Ean8 = EAN8,
+        Ean13 = EAN13,
+        Ean14 = EAN14,
+        Ean128 = EAN128,
+        UpcA = UPCA,
+        UpcE = UPCE,
+        Isbn = ISBN13,
+        Ismn = ISMN,
+        Issn = ISSN,
+        Logmars = LOGMARS,
+        Vin = VIN,
+        Pdf417 = PDF417
     }
 
     /// <summary>
@@ -632,7 +655,54 @@ namespace OblaLio.Annotations
         RectangularExtensionSymbol_26x32,
         RectangularExtensionSymbol_26x40,
         RectangularExtensionSymbol_26x48,
-        RectangularExtensionSymbol_26x64
+        RectangularExtensionSymbol_26x64,
+        /// <summary>
+        /// The names of the public barcode API alias the sizes they stand for (Automatic is Default,
+        /// Square10x10 is SquareSymbol_10x10...); they come last, so no member above changes its value.
+        /// </summary>
+        Automatic = Default,
+        Square10x10 = SquareSymbol_10x10,
+        Square12x12 = SquareSymbol_12x12,
+        Square14x14 = SquareSymbol_14x14,
+        Square16x16 = SquareSymbol_16x16,
+        Square18x18 = SquareSymbol_18x18,
+        Square20x20 = SquareSymbol_20x20,
+        Square22x22 = SquareSymbol_22x22,
+        Square24x24 = SquareSymbol_24x24,
+        Square26x26 = SquareSymbol_26x26,
+        Square32x32 = SquareSymbol_32x32,
+        Square36x36 = SquareSymbol_36x36,
+        Square40x40 = SquareSymbol_40x40,
+        Square44x44 = SquareSymbol_44x44,
+        Square48x48 = SquareSymbol_48x48,
+        Square52x52 = SquareSymbol_52x52,
+        Square64x64 = SquareSymbol_64x64,
+        Square72x72 = SquareSymbol_72x72,
+        Square80x80 = SquareSymbol_80x80,
+        Square88x88 = SquareSymbol_88x88,
+        Square96x96 = SquareSymbol_96x96,
+        Square104x104 = SquareSymbol_104x104,
+        Square120x120 = SquareSymbol_120x120,
+        Square132x132 = SquareSymbol_132x132,
+        Square144x144 = SquareSymbol_144x144,
+        Rectangular8x18 = RectangularSymbol_8x18,
+        Rectangular8x32 = RectangularSymbol_8x32,
+        Rectangular12x26 = RectangularSymbol_12x26,
+        Rectangular12x36 = RectangularSymbol_12x36,
+        Rectangular16x36 = RectangularSymbol_16x36,
+        Rectangular16x48 = RectangularSymbol_16x48,
+        RectangularExtension8x48 = RectangularExtensionSymbol_8x48,
+        RectangularExtension8x64 = RectangularExtensionSymbol_8x64,
+        RectangularExtension12x64 = RectangularExtensionSymbol_12x64,
+        RectangularExtension16x64 = RectangularExtensionSymbol_16x64,
+        RectangularExtension24x32 = RectangularExtensionSymbol_24x32,
+        RectangularExtension24x36 = RectangularExtensionSymbol_24x36,
+        RectangularExtension24x48 = RectangularExtensionSymbol_24x48,
+        RectangularExtension24x64 = RectangularExtensionSymbol_24x64,
+        RectangularExtension26x32 = RectangularExtensionSymbol_26x32,
+        RectangularExtension26x40 = RectangularExtensionSymbol_26x40,
+        RectangularExtension26x48 = RectangularExtensionSymbol_26x48,
+        RectangularExtension26x64 = RectangularExtensionSymbol_26x64
     }
 
     /// <summary>
@@ -716,7 +786,14 @@ namespace OblaLio.Annotations
         /// <summary>
         /// Any other error
         /// </summary>
-        OtherError = 10000
+        OtherError = 10000,
+
+        /// <summary>
+        /// Success, as the barcode API and tools name it
+        /// </summary>
+        NoError = OK,
+        None = OK,
+        Success = OK
     }
 
 

@@ -11,6 +11,10 @@ namespace OblaLio.Annotations
         Justify,
         Distributed,
         Middle = Center,
-        End = Right
+        End = Right,
+        TextAlignLeft = Left,
+        TextAlignCenter = Center,
+        TextAlignRight = Right,
+        CENTER = Center
     }
 }
