@@ -6,7 +6,6 @@ namespace OblaLio
     using OblaLio.Annotations;
     using OblaLio.Fonts;
     using OblaLio.Geometry;
-    using static OblaLio.Writer;
 
     /// <summary>
     /// Represents the implicit evaluation of <see cref="IReferenceNote"/>.

@@ -1,7 +1,6 @@
 namespace OblaLio
 {
     using static Presentation;
-    using static Settings;
     using OblaLio.Annotations;
     using OblaLio.Geometry;
     using static OblaLio.Presentation;

@@ -26,6 +26,16 @@ namespace OblaLio
 
         Rotation,
         None,
+        BottomLeft = SW,
+        TopLeft = NW,
+        TopRight = NE,
+        BottomRight = SE,
+        Left = W,
+        Top = N,
+        Right = E,
+        Bottom = S,
+        Rotate = Rotation,
+        Rotator = Rotation,
     }
 
     public delegate void UserStringAcceptedHandler(object sender, string userString);

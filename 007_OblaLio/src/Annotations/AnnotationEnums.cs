@@ -597,7 +597,16 @@ namespace OblaLio.Annotations
         /// <summary>
         /// Smooth blended (deprecated)
         /// </summary>
-        SmoothBlended = ISO
+        SmoothBlended = ISO,
+
+        /// <summary>
+        /// The weld toolbar's names alias the contours above.
+        /// </summary>
+        AwsNoContour = None,
+        AwsFlushOrFlatContour = FlushOrFlat,
+        AwsConvexContour = Convex,
+        AwsConcaveContour = Concave,
+        IsoSmoothBlendedContour = SmoothBlended
     }
 
     /// <summary>
@@ -847,7 +856,18 @@ namespace OblaLio.Annotations
         /// <summary>
         /// Unspecified
         /// </summary>
-        Unspecified = 7
+        Unspecified = 7,
+
+        /// <summary>
+        /// The weld toolbar's AWS names alias the finishing methods above.
+        /// </summary>
+        AwsChipped = Chipping,
+        AwsGround = Grinding,
+        AwsHammered = Hammering,
+        AwsMachined = Machining,
+        AwsPlanished = Planishing,
+        AwsRolled = Rolling,
+        AwsUnspecified = Unspecified
     }
 
     /// <summary>

@@ -8,6 +8,7 @@ namespace OblaLio.Annotations
         None,
         ArrowSide,
         OtherSide,
-        NoSideSignificance
+        NoSideSignificance,
+        EitherSide = NoSideSignificance
     }
 }

@@ -10,5 +10,9 @@ namespace OblaLio.Annotations
         Lower,
         First,
         Title,
+        UpperCase = Upper,
+        LowerCase = Lower,
+        FirstCase = First,
+        TitleCase = Title,
     }
 }
