@@ -85,7 +85,21 @@ namespace OblaLio.Annotations
         /// <summary>
         /// Height is limited on its own: the anisotropic limit
         /// </summary>
-        Height = WidthAndHeightAnisotropic
+        Height = WidthAndHeightAnisotropic,
+        /// <summary>
+        /// The names of the API (TextFit None/Wrap/Scale/Stretch) and of the text box commands: no limit,
+        /// a wrapping width, a box scaled with its ratio kept, a box stretched on its own in each direction.
+        /// </summary>
+        NoLimits = None,
+        BBoxLimitsNoFit = None,
+        Wrap = Width,
+        BBoxLimitsWidth = Width,
+        WIDTH = Width,
+        Fit = WidthAndHeightIsotropic,
+        Scale = WidthAndHeightIsotropic,
+        BBoxLimitsRectangle = WidthAndHeightIsotropic,
+        Stretch = WidthAndHeightAnisotropic,
+        BBoxLimitsRectangleScaleWidthOnly = WidthAndHeightAnisotropic
     }
 
     /// <summary>

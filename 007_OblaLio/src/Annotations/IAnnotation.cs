@@ -56,7 +56,22 @@ namespace OblaLio.Annotations
         /// <summary>
         /// The base position, left top (zero), which a published cross section reports.
         /// </summary>
-        Base = LeftTop
+        Base = LeftTop,
+        Left = LeftCenter,
+        Top = TopCenter,
+        Right = RightCenter,
+        Bottom = BottomCenter,
+        TopLeft = LeftTop,
+        TopRight = RightTop,
+        BottomLeft = LeftBottom,
+        BottomRight = RightBottom,
+        MiddleLeft = LeftCenter,
+        MiddleRight = RightCenter,
+        UpperLeft = LeftTop,
+        NorthWest = LeftTop,
+        NorthEast = RightTop,
+        SouthWest = LeftBottom,
+        SouthEast = RightBottom
     }
     
     /// <summary>
