@@ -34,5 +34,10 @@ namespace OblaLio
     ResizableSketchCircle,
     Ellipse,
     Obround,
+    MinMaxDistance,
+    AngularMinMaxDimension,
+    AlignedDimension = Distance,
+    HorzDimension = HorizontalDistance,
+    VertDimension = VerticalDistance,
   }
 }

@@ -969,6 +969,7 @@ namespace OblaLio.Annotations
         /// Oblong flagnote  with blunt left side
         /// </summary>
         LeftOblong = 19,
+        NoFlagnote = None,
     }
 
     /// <summary>

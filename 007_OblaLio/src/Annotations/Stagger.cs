@@ -8,6 +8,10 @@ namespace OblaLio.Annotations
         None,
         Left,
         Right,
-        ISO
+        ISO,
+        NoStagger = None,
+        LeftJoggle = Left,
+        RightJoggle = Right,
+        IsoJoggle = ISO
     }
 }

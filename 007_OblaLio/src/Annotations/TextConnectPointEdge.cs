@@ -14,6 +14,8 @@ namespace OblaLio.Annotations
         LeftSideBottom = Left,
         RightSideBottom = Right,
         LeadingEdgeOfLeadingLine = Left,
-        TrailingEdgeOfTrailingLine = Right
+        TrailingEdgeOfTrailingLine = Right,
+        LeftEdge = Left,
+        RightEdge = Right
     }
 }
