@@ -91,7 +91,7 @@ namespace OblaLio.UserInterface
         {
             if (!trans.IsIdentity)
             {
-                Tool tool = this.Scene.HostWindow.ActiveTool;
+                IInteractionTool tool = this.Scene.HostWindow.ActiveTool;
                 // A rotate handle passes false to TransformCameraPosition; every other handle
                 // passes true.
                 bool flag = !(((IHandleSite)tool).SelectedHandle is IRotateHandle);

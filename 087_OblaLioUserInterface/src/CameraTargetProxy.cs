@@ -92,7 +92,7 @@ namespace OblaLio.UserInterface
         {
             if (!trans.IsIdentity)
             {
-                Tool tool = this.Scene.HostWindow.ActiveTool;
+                IInteractionTool tool = this.Scene.HostWindow.ActiveTool;
                 // A rotate handle passes false here; every other handle passes true.
                 bool flag = !(((IHandleSite)tool).SelectedHandle is IRotateHandle);
                 // OnViewProjectionChanged returns early while this flag is set.

@@ -8,7 +8,6 @@ using System.Runtime.InteropServices;
 using System.Diagnostics.CodeAnalysis;
 using OblaLio.Numeric;
 using OblaLio.UserInterface.Implementation;
-using static OblaLio.UserInterface.DataConversionUtilSC;
 
 namespace OblaLio.UserInterface
 {

@@ -226,7 +226,7 @@ public abstract partial class GraphicsScene : ISpinnable, OblaLio.IHasVisualOver
             var scale = Gx.Device.SetAlphaScale(6);
             // The glow turns yellowish while the pointer hovers over the legend and is white
             // otherwise.
-            material.Diffuse = hitTestSizeLegend != SizeLegendDlgHitTest.None ? ColorValue.FromArgb(255, 255, 234, 120) : ColorValue.FromArgb(255, 255, 255, 255);
+            material.Diffuse = hitTestSizeLegend != SizeLegendDlgHitTest.Empty ? ColorValue.FromArgb(255, 255, 234, 120) : ColorValue.FromArgb(255, 255, 255, 255);
             Gx.Device.SetMaterial(material);
             Gx.Device.BeginProgram();
             Gx.Device.SetVertexBuffer(0, Gx.Device.DynamicSmall, 0, CustomVertex.TransformedTextured.StrideSize);

@@ -468,6 +468,41 @@ namespace OblaLio.UserInterface
                         yield return refImage;
             }
         }
+        /// <summary>
+        /// Gives the file extension (with its dot) of the format the image data is stored in,
+        /// read from the data's leading signature bytes; empty when the format is not known.
+        /// </summary>
+        internal static string GetImageFormatExtension(byte[] image)
+        {
+            if (image == null)
+                return string.Empty;
+            if (StartsWith(image, 0, 0x89, 0x50, 0x4E, 0x47))
+                return ".png";
+            if (StartsWith(image, 0, 0xFF, 0xD8))
+                return ".jpg";
+            if (StartsWith(image, 0, 0x47, 0x49, 0x46, 0x38))
+                return ".gif";
+            if (StartsWith(image, 0, 0x42, 0x4D))
+                return ".bmp";
+            if (StartsWith(image, 0, 0x49, 0x49, 0x2A, 0x00) || StartsWith(image, 0, 0x4D, 0x4D, 0x00, 0x2A))
+                return ".tif";
+            if (StartsWith(image, 0, 0x52, 0x49, 0x46, 0x46) && StartsWith(image, 8, 0x41, 0x56, 0x49, 0x20))
+                return ".avi";
+            return string.Empty;
+        }
+
+        static bool StartsWith(byte[] data, int offset, params byte[] signature)
+        {
+            if (data.Length < offset + signature.Length)
+                return false;
+            for (int i = 0; i < signature.Length; i++)
+            {
+                if (data[offset + i] != signature[i])
+                    return false;
+            }
+            return true;
+        }
+
         internal static void UpdateRefImageDisplays()
         {
             Dictionary<IRefImage, RefImageDisplay> newDisplays = new Dictionary<IRefImage, RefImageDisplay>();

@@ -9,7 +9,7 @@ namespace OblaLio.UserInterface
     class RefImageArchiver : PackagePartArchiver
     {
         public RefImageArchiver(PackagePartArchiverManager manager)
-            : base(manager, DocPackagePartId.RefImages)
+            : base(manager, DocPackagePartId.RefImage)
         { }
 
         public override bool HasContentsToSave

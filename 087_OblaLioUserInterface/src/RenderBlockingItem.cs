@@ -118,7 +118,7 @@ namespace OblaLio.UserInterface
                                 {
                                     curColor = overrideBodyColor.Value;
                                     curEdgeColor = Color.Empty;
-                                    styleBodyItem.fillStyle = FillStyle.Shading;
+                                    styleBodyItem.fillStyle = FillStyle.Shaded;
                                 }
                                 else
                                 {
@@ -164,7 +164,7 @@ namespace OblaLio.UserInterface
                                 {
                                     curColor = overrideBodyColor.Value;
                                     curEdgeColor = Color.Empty;
-                                    styleBodyItem.fillStyle = FillStyle.Shading;
+                                    styleBodyItem.fillStyle = FillStyle.Shaded;
                                 }
                                 else
                                 {

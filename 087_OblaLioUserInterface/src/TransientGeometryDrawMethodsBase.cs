@@ -94,7 +94,7 @@ namespace OblaLio.UserInterface
 			IPlane sectionPlane = ((IHasSectionSiteReadOnly)data.Scene.HostWindow).ShowSection ? ((IHasSectionSiteReadOnly)data.Scene.HostWindow).SectionPlane : null;
 			foreach (Point3D[] points in this.GetRenderingPolylines(data.Master, sectionPlane))
 			{
-				if (data.SelectionStyle.Type != SelectionType.SelectionType_None)
+				if (data.SelectionStyle.Type != SelectionType.None)
 				{
 					bool nextIsSecondary = (data.Scene.HostWindow.NextSelectionType & SelectionType.Secondary) != 0;
 					// Selected lines are drawn first with a more negative z offset (-4 for
