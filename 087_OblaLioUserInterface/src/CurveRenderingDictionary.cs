@@ -154,8 +154,8 @@ namespace OblaLio.UserInterface
                     lineWeight,
                     DashedLineEndType.None,
                     null,
-                    out polyLines,
-                    out polyLines2);
+                    ref polyLines,
+                    ref polyLines2);
 
                 var transformer = new TransformPointArrayArrayConverter(transFromMaster);
                 // When both outputs match, one transformed array serves as both renderings,

@@ -34,7 +34,7 @@ namespace OblaLio.UserInterface
 			if (!(sender is IHostWindow window))
 				return;
 
-			GraphicsScene scene = window.RootContext;
+			IRootContext scene = window.RootContext;
 			IDatumReferenceFrameEval drf = scene.Preselection as IDatumReferenceFrameEval;
 
 			// Keep the animation going if we're selecting the center of the axis arrows

@@ -148,6 +148,16 @@ namespace OblaLio.UserInterface
         #region Constructors
 
         /// <summary>
+        /// The common start of every constructor: an empty body-to-section map, and sections made
+        /// by the shared body section factory unless a constructor gives another.
+        /// </summary>
+        private DesignSection()
+        {
+            this.bodyToSection = new Dictionary<IDesignBody, IBodySection>();
+            this.bodySectionFactory = BodySectionFactory.Instance;
+        }
+
+        /// <summary>
         /// Constructs a new DesignSection from the specified part and section plane.
         /// </summary>
         public DesignSection(IPart rootPart, IHatchSettings settings, IPlane plane, IBodySectionFactory bodySectionFactory)

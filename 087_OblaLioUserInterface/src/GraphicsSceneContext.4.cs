@@ -32,6 +32,26 @@ namespace OblaLio.UserInterface
     public partial class GraphicsSceneContext : DisposableWithNotify, IGraphicsSceneContext, ISheetMetalTextEvent, IBodyFacetingProxy, IVisualDebug
     {
         #region Global goodies
+        /// <summary>
+        /// Brings every kind of display up to date with the model: bodies (immediate and
+        /// purgeIncomplete pass through to UpdateBodyDisplays), shared topology, reference images,
+        /// beams, thick shells, mesh points, meshes and blockings; then drops the textures of
+        /// colour materials no longer used.
+        /// </summary>
+        public static void UpdateDisplays(bool immediate, bool purgeIncomplete)
+        {
+            DebugOnUpdateBodyDisplays(immediate);
+            UpdateBodyDisplays(immediate, purgeIncomplete);
+            UpdateSharedTopologyDisplays();
+            UpdateRefImageDisplays();
+            UpdateBeamDisplays();
+            UpdateThickShellDisplays();
+            UpdateMeshPointDisplays();
+            UpdateMeshDisplays();
+            UpdateBlockingDisplays();
+            UpdateColorMaterialTextures();
+        }
+
         internal static void UpdateBodyDisplays(bool immediate, bool purgeIncomplete)
         {
             // Snapshot taken before any branch so the value recorded at 59 is the one this pass

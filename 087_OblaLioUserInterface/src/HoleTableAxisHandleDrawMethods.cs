@@ -145,7 +145,7 @@ namespace OblaLio.UserInterface
         // The arrow is half the leader arrow length from the settings. A setting of 3.0 gives 1.5.
         double leaderArrowLength = settings.LeaderArrowLength / 2.0;
         double leaderArrowWidth = settings.LeaderArrowWidth;
-        LeaderTerminatorFillStyle leaderTerminatorFillStyle = LeaderTerminatorFillStyle.ClosedHead;
+        LeaderTerminatorFillStyle leaderTerminatorFillStyle = LeaderTerminatorFillStyle.Closed;
         LeaderTerminatorShape leaderTerminatorShape = LeaderTerminatorShape.Triangle;
         // The arrow is placed at the first axis point and always points along X, for both the X
         // and Y handles.

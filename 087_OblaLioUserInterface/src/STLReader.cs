@@ -51,6 +51,28 @@ namespace OblaLio.UserInterface
         /// <remarks>In ASCII STL files the optional name of each solid is stored.</remarks>
         public List<string> SolidNames;
 
+        /// <summary>
+        /// Opens the file and fills the map of the keywords the ASCII format uses; "facet normal"
+        /// and "outer loop" are put together from their two words while reading.
+        /// </summary>
+        private StlReader(string file, LengthType? lengthType, bool readNormals)
+        {
+            this.lengthType = lengthType;
+            this.readNormals = readNormals;
+            stlStream = File.OpenRead(file);
+            stlTokenMap = new Dictionary<string, StlTokens>();
+            stlTokenMap.Add("solid", StlTokens.solid);
+            stlTokenMap.Add("facet", StlTokens.facet);
+            stlTokenMap.Add("normal", StlTokens.normal);
+            stlTokenMap.Add("vertex", StlTokens.vertex);
+            stlTokenMap.Add("outer", StlTokens.outer);
+            stlTokenMap.Add("loop", StlTokens.loop);
+            stlTokenMap.Add("end", StlTokens.end);
+            stlTokenMap.Add("endloop", StlTokens.endloop);
+            stlTokenMap.Add("endsolid", StlTokens.endsolid);
+            stlTokenMap.Add("endfacet", StlTokens.endfacet);
+        }
+
         /// <summary>Prepares an STL file for reading.</summary>
         /// <param name="file">STL file to read.</param>
         /// <param name="lengthType">The default length units to use if not specified.</param>

@@ -17,6 +17,27 @@ namespace OblaLio
     }
 
     /// <summary>
+    /// Keeps the mesh's moniker and a copy of the hit data, from which HitInfo is rebuilt.
+    /// </summary>
+    internal ImplicitMeshPointMoniker(IMoniker<IEvaluation> meshMoniker, MeshHitInfoInternal info)
+    {
+      this.meshMoniker = meshMoniker;
+      hitPoint = info.HitPoint;
+      facetIndex = info.FacetIndex;
+      p0 = info.P0;
+      p1 = info.P1;
+      p2 = info.P2;
+      n0 = info.N0;
+      n1 = info.N1;
+      n2 = info.N2;
+      code = info.Code;
+      distance = info.Distance;
+      poly = info.Poly;
+      facets = info.Facets == null ? null : System.Linq.Enumerable.ToArray(info.Facets);
+      edges = info.Edges;
+    }
+
+    /// <summary>
     /// Rebuilds the hit info on each read from the stored fields; a null facets array stays null
     /// rather than becoming an empty set.
     /// </summary>
