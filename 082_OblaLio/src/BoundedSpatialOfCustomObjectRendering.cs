@@ -64,6 +64,18 @@ namespace OblaLio
             return true;
         }
 
+        public override IDerivedObject GetFrozenCopy(IEvalContext context, Predicate<IEvaluation> freezePredicate)
+        {
+            // Nothing here follows the model, so the object is already frozen.
+            return this;
+        }
+
+        public override IDerivedObject GetReversedCopy()
+        {
+            // A bounded spatial has no direction, so its reversed copy is itself.
+            return this;
+        }
+
         public override bool IsValid(IDocument doc)
         {
             return true;

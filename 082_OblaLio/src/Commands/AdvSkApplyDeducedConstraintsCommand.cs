@@ -89,7 +89,7 @@ namespace OblaLio.Commands
                 dcmConstraintCreationDataList.Add(
                     DCMConstraintCreationData.Create(
                         sketchSelections,
-                        deducedConstraint.Type,
+                        (ConstraintType)deducedConstraint.Type,
                         null,
                         true,
                         false));

@@ -96,7 +96,7 @@ namespace OblaLio.Commands
                 // None means "every type", so the filter only applies when a specific type was
                 // requested.
                 if (_constraintTypeToRemove != DCMConstraintType.None)
-                    constraints.RemoveAll(constraint => constraint.ConstraintType != _constraintTypeToRemove);
+                    constraints.RemoveAll(constraint => constraint.ConstraintType != (ConstraintType)_constraintTypeToRemove);
 
                 // A second list is used so that mirrors can be added without changing the
                 // collection being iterated.

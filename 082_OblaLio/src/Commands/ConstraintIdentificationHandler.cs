@@ -33,7 +33,7 @@ namespace OblaLio.Commands
             constraintsCreationData = new List<DCMConstraintCreationData>();
         }
 
-        public IList<DCMConstraintCreationData> GetCoincidentConstraintCreationData(IDatum datum, bool includeAllCurves)
+        public IList<DCMConstraintCreationData> GetCoincidentConstraintCreationData(IDatum datum, bool includeAllCurves = false)
         {
             // The same list is cleared and returned on every call, so a list from an earlier call
             // changes on the next call.

@@ -1555,8 +1555,8 @@ namespace OblaLio.Commands
                 // Only the curve ends are compared, not the nearest point on the curve, so a long
                 // piece whose interior passes close to the pick can lose to a short piece with a
                 // nearer end.
-                double distanceSquared = pickedPoint.GetDistanceSquaredOfTwoPoints(newCurve.StartPoint);
-                double distanceSquaredWithAnotherEnd = pickedPoint.GetDistanceSquaredOfTwoPoints(newCurve.EndPoint);
+                double distanceSquared = Point3D.GetDistanceSquaredOfTwoPoints(pickedPoint, newCurve.StartPoint);
+                double distanceSquaredWithAnotherEnd = Point3D.GetDistanceSquaredOfTwoPoints(pickedPoint, newCurve.EndPoint);
                 distanceSquared = Math.Min(distanceSquared, distanceSquaredWithAnotherEnd);
 
                 if (distanceSquared < minimumDistanceSquared)

@@ -86,7 +86,7 @@ namespace OblaLio.Commands
             // a line. A target point needs an anchor point. Other pairs fall through to the
             // provider check.
             ISketchCurve temCurve = this.TargetCurve as ISketchCurve;
-            if ((temCurve != null) && ((this.AnchorCurve as ISketchCurve) == null || (TrimmedCurve.GetCurveType((IHasCurve)temCurve.TrimmedCurve) != TrimmedCurve.GetCurveType((IHasCurve)(this.AnchorCurve as ISketchCurve).TrimmedCurve))))
+            if ((temCurve != null) && ((this.AnchorCurve as ISketchCurve) == null || (TrimmedCurve.GetCurveType(temCurve.TrimmedCurve) != TrimmedCurve.GetCurveType((this.AnchorCurve as ISketchCurve).TrimmedCurve))))
             {
                 throw CommandException.Create("Invalid entities to define symmetry");
             }

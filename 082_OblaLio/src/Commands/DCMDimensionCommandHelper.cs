@@ -438,7 +438,7 @@ namespace OblaLio.Commands
         /// <summary>
         /// Picks the unit kind for a dimension's value. Returns null for kinds not listed.
         /// </summary>
-        public static ValueInfo GetDimensionValueInfo(IDimension dimension)
+        public static ValueInfo GetDimensionValueInfo(this IDimension dimension)
         {
             switch (dimension.DimensionConstraintType)
             {

@@ -107,10 +107,10 @@ namespace OblaLio.Commands
 			//create DCM square constraint
 			var sels = new List<SketchSelection>
 			{
-				new SketchSelection(container.Parent, xLines[0]),
-				new SketchSelection(container.Parent, xLines[1]),
-				new SketchSelection(container.Parent, yLines[0]),
-				new SketchSelection(container.Parent, yLines[1]),
+				new SketchSelection((IDatum)container.Parent, xLines[0]),
+				new SketchSelection((IDatum)container.Parent, xLines[1]),
+				new SketchSelection((IDatum)container.Parent, yLines[0]),
+				new SketchSelection((IDatum)container.Parent, yLines[1]),
 			};
 			
 			// If the square constraint already exists, it is not added again and the method
@@ -139,10 +139,10 @@ namespace OblaLio.Commands
 			//create DCM square constraint
 			IList<SketchSelection> sels = new List<SketchSelection>
 			{
-				new SketchSelection(container.Parent, sketchCurves[0]),
-				new SketchSelection(container.Parent, sketchCurves[2]),
-				new SketchSelection(container.Parent, sketchCurves[1]),
-				new SketchSelection(container.Parent, sketchCurves[3]),
+				new SketchSelection((IDatum)container.Parent, sketchCurves[0]),
+				new SketchSelection((IDatum)container.Parent, sketchCurves[2]),
+				new SketchSelection((IDatum)container.Parent, sketchCurves[1]),
+				new SketchSelection((IDatum)container.Parent, sketchCurves[3]),
 			};
 
 			// If a square constraint already covers these selections, the method stops and returns

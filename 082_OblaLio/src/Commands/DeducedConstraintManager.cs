@@ -128,7 +128,7 @@ namespace OblaLio.Commands
             var filterdConstraints = new List<DeducedConstraint>();
             foreach (var constraint in this.deducedConstraints)
             {
-                if (!this.constraintsToFilter.Contains(constraint.Type))
+                if (!this.constraintsToFilter.Contains((ConstraintType)constraint.Type))
                 {
                     bool allInList = true;
                     bool includeDeducedConstraint = true;

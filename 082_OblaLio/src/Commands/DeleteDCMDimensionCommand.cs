@@ -1,3 +1,4 @@
+using OblaLio.Collections;
 using OblaLio.Numeric;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
@@ -179,8 +180,8 @@ namespace OblaLio.Commands
          // The value is converted to the dimension's own units and formatted as an angle or a
          // distance, so the text inserted into other expressions reads the same as the value shown
          // to the user.
-         string originalVariableValue = Session.Current.ScriptingContext.ConvertValueToDisplay(dimensionValueInfo.ConvertTo(curDimension.Value, units),
-            dimensionValueInfo is AngleValueInfo ? OptionValueType.Angle : OptionValueType.Distance);
+         string originalVariableValue = Session.Current.ScriptingContext.ConvertValueToDisplay((double)dimensionValueInfo.ConvertTo(curDimension.Value, units),
+            dimensionValueInfo is AngleValueInfo ? OblaLio.UserInterface.OptionValueType.Angle : OblaLio.UserInterface.OptionValueType.Length);
 
          // Get all Dimension from the same sketch, then Testing whether the dimension denpended on this value. if yes, replace the string
          foreach (var curentry in theSketch.GetChildren<ISSDimensionPresentation>())

@@ -244,7 +244,7 @@ namespace OblaLio.Commands
             if (nomBody.Form.Body is ISubDivBody)
             {
                 List<INominalBody> nomPartsToRemove = new List<INominalBody>();
-                foreach (ISolidBody subbody in (nomBody.Form.Body as ISubDivBody).ConvertToCAD(null, bodyModificationAndCreationTracker))
+                foreach (ISolidBody subbody in (nomBody.Form.Body as ISubDivBody).ConvertToCAD(null, bodyModificationAndCreationTracker, null, true))
                 {
                     INominalBody newNomBody = NominalBody.CreateComplete(nomBody, subbody);
                     nomPartsToRemove.Add(newNomBody);

@@ -144,7 +144,7 @@ namespace OblaLio.Commands
                             // with units.
                             var newOriginalDimDisplayValue = Session.Current.ScriptingContext.ConvertValueToDisplay(
                                                             (double)referredDimValueInfo.ConvertTo(depDim.Value, documentUnitChoice),
-                                                            referredDimValueInfo is AngleValueInfo ? OptionValueType.Angle : OptionValueType.Length);
+                                                            referredDimValueInfo is AngleValueInfo ? OblaLio.UserInterface.OptionValueType.Angle : OblaLio.UserInterface.OptionValueType.Length);
                             stringToParse_modified = ScriptHelper.RenameVariable(depDim.Label, newOriginalDimDisplayValue, stringToParse_modified);
                             dependentDimensions_to_change.Add(depDim);
                         }

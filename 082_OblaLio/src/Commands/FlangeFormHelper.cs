@@ -306,7 +306,7 @@ namespace OblaLio.Commands
             List<INominalBody> list = new List<INominalBody>();
             foreach (KeyValuePair<INominalBody, ICollection<INominalFace>> pair in dict)
             {
-                foreach (ICollection<INominalFace> col in pair.Value.GetConnectedFaceGroups())
+                foreach (ICollection<INominalFace> col in ConnectivityHelper.GetConnectedFaceGroups(pair.Value))
                 {
                     INominalBody body;
                     if (!DetachFacesHelper.DetachFaces(col, true, null, out body) || !body.IsAlive())

@@ -58,7 +58,7 @@ public class SheetMetalUnfoldGussetHelper
                             ICylinder geometry = keyValuePair2.Key.GetGeometry<ICylinder>();
                             foreach (ITrimmedCurve trimmedCurve in keyValuePair2.Value)
                             {
-                                ITrimmedCurve unflattenedFaceCurve = OblaLio.SheetMetal.SheetWrapper.FlattenTrimmedCurve(geometry, trimmedCurve, false, false, uScale, trimmedCurve.StartPoint, trimmedCurve.EndPoint, Accuracy.LengthAccuracy, null, null);
+                                ITrimmedCurve unflattenedFaceCurve = OblaLio.SheetMetal.SheetWrapper.FlattenTrimmedCurve(geometry, trimmedCurve, false, false, uScale, trimmedCurve.StartPoint, trimmedCurve.EndPoint, Accuracy.LengthAccuracy, null, null, null);
                                 // A curve that fails to flatten is left out without any signal. A
                                 // face whose curves all fail vanishes from that gusset's map.
                                 if (unflattenedFaceCurve != null)
@@ -197,7 +197,7 @@ public class SheetMetalUnfoldGussetHelper
                     {
                         // Each outline curve becomes its own sketch curve on bendLayer. The
                         // relation recorded next ties it back to its gusset.
-                        ISketchCurve sketchCurve = SketchCurve.CreateComplete(new SketchCurveCreationInfo(sketch, bendLayer, null), trimmedCurve);
+                        ISketchCurve sketchCurve = SketchCurve.CreateComplete(new SketchCurveCreationInfo(sketch, bendLayer, (string)null), trimmedCurve);
                         if (sketchCurve != null)
                         {
                             unfoldedOutlines.Add(sketchCurve);

@@ -163,7 +163,7 @@ namespace OblaLio.Commands
             OnCreating(original);
             // With copy set, originals are kept and the results are copies; the copy results are
             // recorded per original only when an original exists.
-            NullableKeyMultiValueDictionary<ISketchCurve, ISketchCurve> createdCurves = this.CreateOrCopyCurves(newCurves, original, this.copy, context, null);
+            NullableKeyMultiValueDictionary<ISketchCurve, ISketchCurve> createdCurves = CreateOrCopyCurves(newCurves, original, this.copy, context, null);
             _createdOrModifiedCurves.AddRange(createdCurves.Values);
             this.DoCreationActions(createdCurves);
             foreach (KeyValuePair<ISketchCurve, ICollection<ISketchCurve>> keyValuePair in createdCurves)
@@ -182,6 +182,40 @@ namespace OblaLio.Commands
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// Makes sketch curves of the new curves, keyed by the original (null for curves with no
+        /// original). They take the original's sketch, layer and appearance, or else the context's
+        /// sketch and current layer. Without copy the original itself takes the first new curve and
+        /// is deleted when no curve is left for it; with copy it is left as it is. Null curves are
+        /// skipped.
+        /// </summary>
+        public static NullableKeyMultiValueDictionary<ISketchCurve, ISketchCurve> CreateOrCopyCurves(ICollection<ITrimmedCurve> newCurves, ISketchCurve original, bool copy, IInteractionContext context, Action<ISketchCurve> postProcessAction)
+        {
+            NullableKeyMultiValueDictionary<ISketchCurve, ISketchCurve> results = new NullableKeyMultiValueDictionary<ISketchCurve, ISketchCurve>();
+            SketchCurveCreationInfo creationInfo = original != null
+                ? new SketchCurveCreationInfo(original)
+                : new SketchCurveCreationInfo(context.DemandSketch(), context.CurrentLayer);
+            bool originalReused = false;
+            foreach (ITrimmedCurve newCurve in newCurves)
+            {
+                if (newCurve == null)
+                    continue;
+                if (original != null && !copy && !originalReused)
+                {
+                    original.TrimmedCurve = newCurve;
+                    originalReused = true;
+                    results.Add(original, original);
+                    continue;
+                }
+                ISketchCurve created = SketchCurve.CreateComplete(creationInfo, newCurve, postProcessAction);
+                if (created != null)
+                    results.Add(original, created);
+            }
+            if (original != null && !copy && !originalReused)
+                original.Delete();
+            return results;
         }
 
         protected virtual void CreationAction(ICollection<ISketchCurve> results)

@@ -80,6 +80,35 @@ namespace OblaLio.Commands
             return eval;
         }
 
+        /// <summary>
+        /// Takes the face into the group: its edges to a neighbouring face on the group's surface
+        /// are the smooth edges that Remove merges away. False, with nothing added, when the face
+        /// has no nominal face in the body or no such edge.
+        /// </summary>
+        public bool AddEdges(IFace face)
+        {
+            INominalFace nomFace = nomBody.Form.GetDesignFace(face);
+            if (nomFace == null)
+                return false;
+
+            bool added = false;
+            foreach (IEdge edge in face.Edges)
+            {
+                foreach (IFace otherFace in edge.Faces)
+                {
+                    if (otherFace != face && GeometryComparisonHelper.CoincidentForms(refSurface, otherFace))
+                    {
+                        originalEdges.Add(edge);
+                        added = true;
+                        break;
+                    }
+                }
+            }
+            if (added)
+                nomFaces.Add(nomFace);
+            return added;
+        }
+
         public void ExcludeEdges(ICollection<IEdge> edgesToExclude)
         {
             // An excluded edge is kept out of the removal set and remembered as moving. This holds

@@ -82,7 +82,7 @@ namespace OblaLio.Commands
       {
         return iMeshPoint.Plane;
       }
-      IPlane planeFromObject = section.GetPlaneFromObject();
+      IPlane planeFromObject = PlaneFactory.GetPlaneFromObject(section);
       if (planeFromObject == null)
       {
         if (section is ISketchCurve iSketchCurve)
@@ -128,7 +128,7 @@ namespace OblaLio.Commands
         }
         if (section.GetHasGeometry<IModelerSurface>() != null && section is INominalFace iNominalFace)
         {
-          ICollection<ITrimmedCurve> collection = iNominalFace.Edges.ConvertAll((INominalEdge ne) => ne.ModelerEdge);
+          ICollection<ITrimmedCurve> collection = iNominalFace.Edges.ConvertAll((INominalEdge ne) => (ITrimmedCurve)ne.ModelerEdge);
           IPlane plane2 = null;
           // A face with no edges returns null here instead of asking for a planar fit of an empty
           // set.
@@ -217,14 +217,14 @@ namespace OblaLio.Commands
       }
       if (dictionary.Count == 1 && selectionPoints.Count == 1)
       {
-        KeyValuePair<IDesignFace, Point3D> firstEntry = dictionary.GetFirstEntry();
+        KeyValuePair<IDesignFace, Point3D> firstEntry = DictionaryHelper.GetFirstEntry(dictionary);
         return GetTangentPlane(firstEntry.Key, firstEntry.Value);
       }
       // One axial face plus one pick that gives a centered plane: the result is tangent to the
       // cylinder at the side nearest the pick.
       if (dictionary.Count == 1 && collection.Count == 1)
       {
-        KeyValuePair<IDesignFace, Point3D> firstEntry2 = dictionary.GetFirstEntry();
+        KeyValuePair<IDesignFace, Point3D> firstEntry2 = DictionaryHelper.GetFirstEntry(dictionary);
         ICylinder surface = firstEntry2.Key.ModelerFace.GetSurface<ICylinder>();
         IPlane iPlane = collection.First();
         // The plane normal must be perpendicular to the cylinder axis. Otherwise the four side
@@ -348,7 +348,7 @@ namespace OblaLio.Commands
         case IMeshPoint iMeshPoint:
           return CollectionHelper.Create(iMeshPoint.HitPointCurve);
       }
-      Point3D? pointFromObject = eval.GetPointFromObject();
+      Point3D? pointFromObject = PlaneFactory.GetPointFromObject(eval);
       if (pointFromObject.HasValue)
       {
         IPlane sketchingPlane = context.SketchingPlane;

@@ -1455,7 +1455,7 @@ namespace OblaLio.UserInterface
         private static bool SmtObjectContainsEdgePoint(ISheetMetalObject smtObj, IEdgePoint edgePoint)
         {
             // An edge point counts when any of its adjacent edges lies on the object.
-            foreach (var edge in edgePoint.AdjacentEdges)
+            foreach (var edge in edgePoint.AdjacentEdges.OfType<INominalEdge>())
             {
                 if (SmtObjectContainsEdge(smtObj, edge))
                     return true;

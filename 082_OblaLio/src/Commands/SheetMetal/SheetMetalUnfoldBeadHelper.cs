@@ -140,7 +140,7 @@ namespace OblaLio.Commands.SheetMetal
                 BodyTracker tracker = new BodyTracker(body);
                 ModelerStatus modelerStatus = new ModelerStatus(false);
                 Set<ICollection<INominalFace>> faceGroupSet = new Set<ICollection<INominalFace>>();
-                foreach (ICollection<INominalFace> group in pair.Value.GetConnectedFaceGroups())
+                foreach (ICollection<INominalFace> group in ConnectivityHelper.GetConnectedFaceGroups(pair.Value))
                 {
                     faceGroupSet.Add(group);
                 }
