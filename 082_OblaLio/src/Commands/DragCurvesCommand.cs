@@ -15,7 +15,7 @@ using OblaLio.UserInterface.Snap;
 namespace OblaLio.Commands
 {
     [Command(IsDynamic = true)]
-    public sealed class DragCurvesCommand : ContextCommand, ICommandReplayable, IIgnoreFeatureTrackRecord, IHasCreatedOrModifiedCurves
+    public sealed class DragCurvesCommand : ContextCommand, ICommand, ICommandReplayable, IIgnoreFeatureTrackRecord, IHasCreatedOrModifiedCurves
     {
         DragCurvesCommandInitializer _initializer;
 
@@ -216,7 +216,7 @@ namespace OblaLio.Commands
                 dragHelperEntryPoint = () => SketchDragHelper.DragMultipleCurvesAndPoints(sketchCurves, points, maintainConnectivity, doMirror,
                                                                                           getter, destination, initialOffset, dragContext);
             }
-            currentList.BuildOperations(dragHelperEntryPoint, dragContext, mirrors, Walk.Over(sketchCurves, points));
+            currentList.BuildOperations(dragHelperEntryPoint, dragContext, mirrors, Walk.Over<IEvaluation>(sketchCurves, points));
 
             // Translation boundaries are set only for connected, non-rescale moves with a matrix
             // transform.
@@ -308,6 +308,29 @@ namespace OblaLio.Commands
                 }
                 DCMDragHelper.SyncAllTempHelpPoints(dcmProviderProxy);
             }
+        }
+
+        /// <summary>
+        /// Builds the drag operations for the current connectivity and copy settings, snaps the
+        /// translation when sketch snapping is on, and applies the resulting curve changes as a
+        /// sketch curve modification, whose copy results Complete reads.
+        /// </summary>
+        public void Apply()
+        {
+            bool maintainConnectivity = MaintainConnectivity;
+            ICollection<IEvaluation> mirrors = CurrentContext.BucketSelections[SelectionBucket.SketchMirror];
+            if (!BuildDragOperations(GetCurrentOperationList(maintainConnectivity, doCopy), maintainConnectivity, doCopy, mirrors.Count > 0, mirrors))
+                return;
+            if (doSketchSnap)
+            {
+                Matrix snapped = GetSnap(out SnapHit? _);
+                if (snapped != null)
+                    Transform = snapped;
+            }
+            command = new SketchCurveModificationCommand(Context, Name, SketchCommandType.Other, doCopy, GetModifications());
+            command.Prepare();
+            command.Apply();
+            _curveOriginWithCopyResults = command.CurveCopyResults;
         }
 
         public void Complete()

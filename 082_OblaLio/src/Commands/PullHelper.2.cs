@@ -692,7 +692,7 @@ namespace OblaLio.Commands
                 ISolidBody targetBody = targetNomBody.Form.Body;
                 ISolidBody toolBody = toolNomBody.Form.Body;
                 BodyReplacementModificationAndCreationTracker tracker = new BodyReplacementModificationAndCreationTracker(targetNomBody, nomBodyTracker,
-                    CollectionHelper.Create(toolNomBody));
+                    toolNomBody);
                 bool result = false;
                 try
                 {

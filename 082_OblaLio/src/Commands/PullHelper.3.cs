@@ -190,7 +190,7 @@ namespace OblaLio.Commands
 		{
 			BooleanOptions Options = new BooleanOptions();
 
-			ITracker mergeBodyTracker = null;
+			BodyTracker mergeBodyTracker = null;
 			BooleanOperation op = BooleanOperation.Unite;
 
 			Options.DoBooleanOnlyIfIntersect = mergeOnlyIfIntersect;

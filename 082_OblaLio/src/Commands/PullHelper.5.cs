@@ -205,7 +205,7 @@ namespace OblaLio.Commands
         /// </summary>
         public static IList<ITrimmedCurve> GetCurvesFromSelection(ICollection<ISketchCurve> sketchCurves, ICollection<INominalEdge> nomEdges)
         {
-            return GetCurvesFromSelection(Walk.Over(sketchCurves, nomEdges));
+            return GetCurvesFromSelection(Walk.Over<ISegment>(sketchCurves, nomEdges));
         }
 
         /// <summary>

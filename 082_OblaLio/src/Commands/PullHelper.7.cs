@@ -176,7 +176,7 @@ namespace OblaLio.Commands
                 layoutsToDelete)));
 
             // Update the nominal entities with those changes.
-            Session.Current.UpdateWorldInCommand();
+            Session.Current.UpdateWorldInCommand(null);
 
             // After the edges are deleted, re-assign the deleted layout edge to its surviving edge which
             // is the edge on the solid body
@@ -648,7 +648,7 @@ namespace OblaLio.Commands
                         // A group is reverse only when even its best-aligned face points against
                         // the direction. With normals at dot products of -0.3 and 0.2, the max is
                         // 0.2 and the group is forward.
-                        double dot = FaceGeometry.Normal(nomFace.ModelerFace).Dot(direction.Value);
+                        double dot = Vector.Dot(FaceGeometry.Normal(nomFace.ModelerFace), direction.Value);
                         if (dot > maxDot)
                             maxDot = dot;
                     }
