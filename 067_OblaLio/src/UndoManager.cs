@@ -25,6 +25,9 @@ namespace OblaLio
             preStep = null;
             tempSteps = new List<UndoStep>();
             assertOnUndoAction = false;
+            rolling = new Flag(false);
+            docRelatedUndoables = new LazyList<IUndoable>();
+            docRelatedUndoablesPadlock = new object();
         }
 
         private void OnIncrementalPositionChanged(PositionChangedEventArgs e)

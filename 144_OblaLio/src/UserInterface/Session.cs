@@ -62,12 +62,26 @@ namespace OblaLio.UserInterface
         public AviController AviController { get; } = new AviController();
 
         /// <summary>
-        /// Makes a new empty design in its own document of this session, with no window; the document takes the
-        /// given name (none when null).
+        /// Makes a new empty design (its one empty root part, which callers take at once, named as the document) in
+        /// its own document of this session, with no window; the document takes the given name (none when null).
         /// </summary>
         public IDesign CreateEmptyDesign(string documentName = null)
         {
-            return Document.CreateDesignWithRoot<IDesign>(documentName, Design.Create);
+            return Document.CreateDesignWithRoot<IDesign>(documentName, delegate(IEvalContext context)
+            {
+                IDesign design = Design.Create(context);
+                Part.Create(design, documentName);
+                return design;
+            });
+        }
+
+        /// <summary>
+        /// Saves the context's document, and the documents it refers to that need it, to the path and format of
+        /// the options; false when no path is found.
+        /// </summary>
+        public bool Save(IEvalContext context, SaveOptions options)
+        {
+            return new SaveDocumentWorker(FilePackageDatabase.Instance).Save(context.Document, options);
         }
 
         /// <summary>
