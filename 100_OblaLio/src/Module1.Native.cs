@@ -224,6 +224,7 @@ internal partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void slj(ConnectedMeshInternal* p0, int p1);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void slk(ConnectedMeshInternal* p0, int p1);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void slp(NativeLayouts.Block8Item74* p0, NativeLayouts.Block8Item74 p1, NativeLayouts.Block8Item74 p2, NativeLayouts.ahl p3);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe bool sml(ConnectedMeshInternal* p0, double[] p1, bool p2, bool p3);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe double smm(ConnectedMeshInternal* p0, long p1, int p2);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void snu(NativeLayouts.ain* p0, GaussMapHierarchy.Node** p1);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void soc(KDTree* p0, ulong p1);
