@@ -4,7 +4,7 @@
 /// the spine shapes that Module1.ConvertToSpineType maps to the lattice library's spine types, in
 /// the order it tests them.
 /// </summary>
-internal enum LatticeTypeInternal
+public enum LatticeTypeInternal
 {
 	kUninitializedNode,
 	kRegularCube,

@@ -49,8 +49,8 @@ internal partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool SetRadiusAtVertex(ConnectedLatticeInternal* p0, int p1, double p2);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool SortTriangleIndicesIntoSquareBuckets(ConnectedMeshInternal* p0, int p1, int p2, double p3, double p4, double p5, double p6, ref IList<int>[,] p7);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void StartOpenVDBInternal();
-    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe double Thickness(LatticeTypeInternal p0, float p1, float p2);
-    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe double ThicknessToDensity(LatticeTypeInternal p0, float p1, float p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe double Thickness(LatticeAPI.Spine.Type p0, float p1, float p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe double ThicknessToDensity(LatticeAPI.Spine.Type p0, float p1, float p2);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe double ThicknessToDensityVDBUtils(VDBUtilsAPI.SurfaceType p0, float p1);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void TidyDoubleBuffer(NativeLayouts.DoubleAllocatorKl* p0);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void TidyEdgeWithIndexBuffer(NativeLayouts.EdgeWithIndexBuffer* p0);
