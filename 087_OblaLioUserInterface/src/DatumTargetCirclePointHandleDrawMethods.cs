@@ -4,7 +4,6 @@ using System.Linq.Expressions;
 using System.Windows;
 using DxWrapper;
 using Matrix = OblaLio.Geometry.Matrix;
-using DxWrapper.Graphics;
 using OblaLio;
 using OblaLio.Geometry;
 using OblaLio.Core;
@@ -12,11 +11,7 @@ using OblaLio.Collections;
 using OblaLio.Annotations;
 using OblaLio.Scripting;
 using OblaLio.Controls;
-using OblaLio.Controls.Render;
-using OblaLio.Pcdt.Annotations;
 using OblaLio.Properties;
-using OblaLio.Api.V20.Annotations;
-using OblaLio.Controls.Guides;
 using Color = System.Drawing.Color;
 
 namespace OblaLio.UserInterface

@@ -1,6 +1,5 @@
 using System.Drawing.Printing;
 using OblaLio;
-using OblaLio.Models;
 using Drawing = System.Drawing;
 
 namespace OblaLio.UserInterface

@@ -1,5 +1,4 @@
 using OblaLio.Api.V20;
-using OblaLio.Api.V20.Sketch;
 using OblaLio.Geometry;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;

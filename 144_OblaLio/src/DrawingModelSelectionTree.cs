@@ -4,7 +4,6 @@ using System.Linq;
 using OblaLio.Collections;
 using OblaLio.Drawing;
 using OblaLio.UserInterface;
-using OblaLio.Utilities;
 
 namespace OblaLio
 {

@@ -1,4 +1,3 @@
-using OblaLio.Api.V221.Extensibility;
 
 namespace OblaLio
 {

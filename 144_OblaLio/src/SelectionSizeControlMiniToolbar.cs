@@ -1,11 +1,6 @@
-using OblaLio.Api.V211;
-using OblaLio.Functions;
 using OblaLio.Geometry;
-using OblaLio.Ides.OptionsPanel;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using OblaLio.Utilities.PerformanceMonitoring;
-using OblaLioNominal;
 using BriveVik = OblaLio.ElroNia;
 
 namespace OblaLio

@@ -1,5 +1,4 @@
 using Unity;
-using OblaLio.Api.V171;
 using OblaLio.Collections;
 using OblaLio.SpecialResultsFoundation;
 using OblaLio.UserInterface;

@@ -5,10 +5,8 @@ using System.Linq;
 using System.Windows.Forms;
 
 using OblaLio.Api.V19;
-using OblaLio.Api.V19.Structure;
 using OblaLio.Numeric;
 using OblaLio.Properties;
-using OblaLio.RuleEngine;
 using OblaLio.Tools;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;

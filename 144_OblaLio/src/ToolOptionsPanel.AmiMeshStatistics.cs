@@ -1,14 +1,8 @@
-using Melmedex.ApplicationInterfaces;
-using Melmedex.Utilities;
-using OblaLio.Api.V231.Scripting;
-using OblaLio.Core.Interfaces;
 using OblaLio.Geometry;
 using OblaLio.Properties;
-using OblaLio.Repair;
 using OblaLio.Scripting;
 using OblaLio.Tools;
 using OblaLio.UserInterface;
-using OblaLio.Utilities;
 
 namespace OblaLio
 {

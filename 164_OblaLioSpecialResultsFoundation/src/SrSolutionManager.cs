@@ -1,5 +1,4 @@
 using ApolloSolutionDefinitionManaged;
-using OblaLio.Api.V241;
 
 namespace OblaLio.SpecialResultsFoundation
 {

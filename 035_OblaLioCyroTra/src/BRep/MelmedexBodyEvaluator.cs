@@ -4,11 +4,8 @@ using System.Runtime.CompilerServices;
 using System.Collections;
 using System.Collections.Generic;
 using Melmedex.Common.Interop.MelmedexBRep;
-using Melmedex.Common.Interop.MelmedexGeometry;
-using Melmedex.Common.Interop.MelmedexUtilities;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Api.V23.ModelSetup;
 
 namespace OblaLio.CyroTra.BRep
 {

@@ -1,10 +1,8 @@
 using OblaLio.ElroNia.ComponentReferences;
 using System.Collections.Generic;
-using OblaLio.Api.V231;
 
 using OblaLio.CyroTra.ComponentReferences;
 using OblaLio.CyroTra.ComponentReferences.TopologyLabels;
-using OblaLio.CyroTra.Wrappers;
 using OblaLio.Collections;
 
 namespace OblaLio.CyroTra.ComponentProcessing

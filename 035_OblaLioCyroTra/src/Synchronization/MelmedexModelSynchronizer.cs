@@ -1,10 +1,8 @@
 using OblaLio.Api.V19.Modeler;
-using OblaLio.Api.V19.Place;
 using OblaLio.ElroNia;
 using OblaLio.ElroNia.Synchronization;
 using OblaLio.CyroTra.Utilities;
 using OblaLio.ElroNia.SupplementalDataReferences;
-using OblaLio.MelmedexSessionModelManager;
 
 namespace OblaLio.CyroTra.Synchronization
 {

@@ -1,6 +1,5 @@
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
-using OblaLio.Api.V231.Modeler;
 using System.Drawing;
 
 namespace OblaLio.CyroTra.Utilities

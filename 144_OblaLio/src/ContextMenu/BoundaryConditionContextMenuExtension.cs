@@ -1,9 +1,5 @@
 using System.Windows.Forms;
-using OblaLio.Api.V170;
-using OblaLio.Api.V170.Extensibility;
 using OblaLio.Drawing;
-using OblaLio.EvaluationInterfaces;
-using OblaLio.Resources;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 

@@ -1,4 +1,3 @@
-using OblaLio.Api.V170.Extensibility;
 using OblaLio.UserInterface;
 
 namespace OblaLio.ContextMenu

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using OblaLio.Annotations;
-using OblaLio.Api.V22.Parameters;
 using OblaLio.Collections;
-using OblaLio.Internal;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using OblaLio.Api.V211;
 
 namespace OblaLio.Forms
 {

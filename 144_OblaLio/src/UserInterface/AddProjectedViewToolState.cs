@@ -1,10 +1,4 @@
-using System.Collections.Immutable;
-using OblaLio.Addins;
 using OblaLio.Annotations;
-using OblaLio.Api.V222;
-using OblaLio.Api.V222.Geometry;
-using OblaLio.Api.V222.Annotations;
-using OblaLio.Api.V222.Drawing;
 using OblaLio.Drawing;
 using static OblaLio.UserInterface.AddProjectedViewTool;
 

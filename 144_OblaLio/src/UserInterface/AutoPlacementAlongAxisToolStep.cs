@@ -1,4 +1,3 @@
-using OblaLio.Api.V222;
 using OblaLio.Ribbon;
 
 namespace OblaLio.UserInterface

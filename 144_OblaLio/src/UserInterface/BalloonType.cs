@@ -1,6 +1,3 @@
-using OblaLio.Api.V222;
-using OblaLio.Api.V222.Annotations;
-using OblaLio.Api.V222.Geometry;
 
 namespace OblaLio.UserInterface
 {

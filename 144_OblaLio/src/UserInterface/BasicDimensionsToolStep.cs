@@ -1,14 +1,7 @@
 using OblaLio.Annotations;
-using OblaLio.Api.V222;
-using OblaLio.Api.V222.Annotations;
-using OblaLio.Api.V222.Drawing;
-using OblaLio.Api.V222.Geometry;
-using OblaLio.Cad;
 using OblaLio.Commands;
-using OblaLio.Commands.DatumTargetsCommands;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
-using OblaLio.GraphicsScene;
 using OblaLio.Inference;
 using static OblaLio.UserInterface.FeatureControlFrameTool;
 

@@ -1,14 +1,8 @@
 using OblaLio.Annotations;
-using OblaLio.Api.V222.Annotations;
-using OblaLio.Api.V222.Drawing;
-using OblaLio.Api.V222.Geometry;
 using OblaLio.Drawing;
 using System.Collections.Generic;
 using OblaLio.Geometry;
-using OblaLio.GraphicsScene;
-using OblaLio.Api.V222.Numeric;
 using OblaLio.Numeric;
-using OblaLio.Api.V222.Modeler;
 
 namespace OblaLio.UserInterface
 {

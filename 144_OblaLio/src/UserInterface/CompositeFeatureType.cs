@@ -1,4 +1,3 @@
-using OblaLio.Api.V222.Annotations;
 using OblaLio.Drawing;
 using OblaLio.Inference;
 

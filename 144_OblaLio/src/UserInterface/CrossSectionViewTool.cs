@@ -1,13 +1,7 @@
-using OblaLio.Api.V222;
-using OblaLio.Attributes;
 using OblaLio.Commands;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
-using OblaLio.GraphicsScene;
 using OblaLio.Ribbon.V23;
-using OblaLio.Api.V222.Geometry;
-using OblaLio.Api.V222.Drawing;
-using System.Windows.Interactivity;
 using System.ComponentModel;
 using System.Windows.Media;
 using System.Windows.Controls;

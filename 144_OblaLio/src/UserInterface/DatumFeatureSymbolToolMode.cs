@@ -1,9 +1,4 @@
 using OblaLio.Annotations;
-using OblaLio.Api.V222;
-using OblaLio.Api.V222.Annotations;
-using OblaLio.Api.V222.Drawing;
-using OblaLio.Api.V222.Geometry;
-using OblaLio.Cad;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Inference;

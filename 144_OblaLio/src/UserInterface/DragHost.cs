@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using OblaLio.Commands;
-using OblaLio.GraphicsScene;
 using OblaLio.Geometry;
 using OblaLio.Sketch;
 using OblaLio.UserInterface.Snap;
-using OblaLio.Api.V222.Geometry;
 
 namespace OblaLio.UserInterface
 {

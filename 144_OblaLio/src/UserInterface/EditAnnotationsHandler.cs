@@ -2,9 +2,6 @@ using System;
 using OblaLio.Annotations;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
-using OblaLio.GraphicsScene;
-using OblaLio.Api.V222.Drawing;
-using OblaLio.Api.V222.Geometry;
 
 namespace OblaLio.UserInterface
 {

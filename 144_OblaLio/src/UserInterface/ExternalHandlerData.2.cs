@@ -1,7 +1,4 @@
-using OblaLio.Api.V222;
 using OblaLio.Geometry;
-using OblaLio.GraphicsScene;
-using OblaLio.Api.V222.Geometry;
 
 namespace OblaLio.UserInterface
 {

@@ -1,17 +1,11 @@
-using OblaLio.Api.V222.Annotations;
-using OblaLio.Api.V222.Drawing;
-using OblaLio.Api.V222.Geometry;
 using OblaLio.Annotations;
-using OblaLio.Cad;
 using OblaLio.Commands;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Inference;
 using OblaLio.Numeric;
 using OblaLio.Ribbon.V23;
-using OblaLio.Api.V231.Annotations;
 using OblaLio.Ribbon;
-using OblaLio.UserInterface.Annotations;
 
 namespace OblaLio.UserInterface
 {

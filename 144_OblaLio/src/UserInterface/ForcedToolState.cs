@@ -1,14 +1,6 @@
-using MELMEDEX.Utilities;
-using OblaLio.Cad.Selection;
 using OblaLio.Commands;
-using OblaLio.Commands.Annotations;
 using OblaLio.Geometry;
-using OblaLio.GraphicsScene;
-using OblaLio.Api.V222.Geometry;
-using OblaLio.Api.V222.Drawing;
-using OblaLio.Graphics;
 using OblaLio.Ribbon.V23;
-using OblaLio.Api.V222.Modeler;
 
 namespace OblaLio.UserInterface
 {

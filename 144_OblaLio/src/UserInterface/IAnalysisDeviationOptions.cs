@@ -1,4 +1,3 @@
-using OblaLio.Api.V221;
 using System.Drawing;
 
 namespace OblaLio.UserInterface

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using OblaLio.Api.V222.Annotations;
 
 namespace OblaLio.UserInterface
 {

@@ -1,12 +1,6 @@
-using OblaLio.Addins;
-using OblaLio.Api.V222;
-using OblaLio.Api.V222.Geometry;
-using OblaLio.Cad.Selection;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.GraphicsScene;
 using OblaLio.Inference;
-using OblaLio.Api.V222.Modeler;
 
 namespace OblaLio.UserInterface
 {

@@ -1,8 +1,6 @@
 using System;
-using OblaLio.GraphicsScene;
 using OblaLio.Geometry;
 using OblaLio.Drawing;
-using OblaLio.Api.V222.Geometry;
 
 namespace OblaLio.UserInterface
 {

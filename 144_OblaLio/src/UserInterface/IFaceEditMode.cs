@@ -1,13 +1,6 @@
 using System.Collections.Generic;
-using OblaLio.Api.V222;
-using OblaLio.Api.V222.Annotations;
-using OblaLio.Api.V222.Geometry;
-using OblaLio.Api.V222.Drawing;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
-using OblaLio.GraphicsScene;
-using OblaLio.Api.V222.Modeler;
-using Melmedex.UIToolkit.Docking;
 
 namespace OblaLio.UserInterface
 {

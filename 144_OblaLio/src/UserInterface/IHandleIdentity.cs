@@ -1,7 +1,5 @@
 using System;
 using OblaLio.Geometry;
-using OblaLio.GraphicsScene;
-using OblaLio.Api.V222.Geometry;
 
 namespace OblaLio.UserInterface
 {

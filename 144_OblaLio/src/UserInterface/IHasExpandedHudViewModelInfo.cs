@@ -1,4 +1,3 @@
-using OblaLio.Api.V222.Annotations;
 
 namespace OblaLio.UserInterface
 {

@@ -1,5 +1,4 @@
 using OblaLio.Geometry;
-using OblaLio.Api.V222.Geometry;
 
 namespace OblaLio.UserInterface
 {

@@ -1,4 +1,3 @@
-using OblaLio.Api.V222.Geometry;
 
 namespace OblaLio.UserInterface
 {

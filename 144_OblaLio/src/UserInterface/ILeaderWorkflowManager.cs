@@ -1,10 +1,6 @@
 using OblaLio.Annotations;
-using OblaLio.Api.V222.Annotations;
-using OblaLio.Api.V222.Geometry;
-using OblaLio.Api.V222.Drawing;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
-using OblaLio.Api.V222;
 
 namespace OblaLio.UserInterface
 {

@@ -1,7 +1,4 @@
 using OblaLio.Geometry;
-using OblaLio.Interop;
-using OblaLio.Extensions;
-using OblaLio.Api.V222.Geometry;
 
 namespace OblaLio.UserInterface
 {

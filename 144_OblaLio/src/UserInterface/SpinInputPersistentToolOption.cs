@@ -2,9 +2,7 @@ using System.Windows.Forms;
 
 using OblaLio.Commands;
 using OblaLio.Core.Design;
-using OblaLio.Foundation;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using OblaLio.Modeler;
 using OblaLio.Structure;
 using OblaLio.Tools;

@@ -1,4 +1,3 @@
-using OblaLio.Api.V17.Scripting.Attributes;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {

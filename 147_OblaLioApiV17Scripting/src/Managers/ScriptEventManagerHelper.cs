@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
 using OblaLio.Api.V17.Scripting;
-using OblaLio.Api.V17.Scripting.Collections;
 
 namespace OblaLio.Api.V17.Scripting.Managers
 {

@@ -7,14 +7,7 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Metro;
 using DevComponents.DotNetBar.SuperGrid;
 
-using OblaLio.Api.V19.CustomUI;
-using OblaLio.Helper.NativeMethods;
-using OblaLio.MaterialUI;
-using OblaLio.RibbonMetro;
-using OblaLio.RibbonUI;
 using OblaLio.UICommands;
-using OblaLio.V19;
-using OblaLio.V19.TableViewObjectModel;
 
 using static OblaLio.Ribbon.V19.ItemXml;
 

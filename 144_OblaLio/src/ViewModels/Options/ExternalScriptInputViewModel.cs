@@ -1,5 +1,3 @@
-using OblaLio.Api.V21.Commands;
-using OblaLio.ApplicationModules.SpecialResults;
 using OblaLio.UserInterface;
 
 namespace OblaLio.ViewModels.Options

@@ -1,18 +1,15 @@
 using System;
 using System.Collections.ObjectModel;
-using OblaLio.Api.V192.Geometry;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using System.Threading.Tasks;
 using RalvoLio.ViewModels;
 using OblaLio.Connect;
 using OblaLio.Drawing;
-using OblaLio.Drawing.Overlay;
 using OblaLio.Properties;
 
 namespace OblaLio.ViewModels.Overlay
 {
-	using Api.V192;
 
 	internal class StandardOverlayViewModel : OverlayBaseViewModel, IOblaLioStandardOverlayViewModel
 	{

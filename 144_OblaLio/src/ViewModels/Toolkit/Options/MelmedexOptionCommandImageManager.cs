@@ -1,7 +1,5 @@
 using System;
 using System.Text;
-using Melmedex.Toolkit.Cockpit.ViewModels.Options;
-using OblaLio.Api.V231;
 using OblaLio.UICommands;
 using System.Windows.Controls;
 using Image = System.Windows.Controls.Image;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using OblaLio.Api.V16.Scripting;
-using OblaLio.Api.V16.Scripting.Beams;
 
 namespace OblaLio.Api.V16.Scripting.Commands.CommandResults
 {

@@ -1,5 +1,4 @@
 using OblaLio.Api.V16.Scripting;
-using OblaLio.Api.V16.Scripting.Beams;
 
 namespace OblaLio.Api.V16.Scripting.Commands.CommandResults
 {
