@@ -63,12 +63,15 @@ namespace OblaLio.UserInterface
 
         /// <summary>
         /// Makes a new empty design (its one empty root part, which callers take at once, named as the document) in
-        /// its own document of this session, with no window; the document takes the given name (none when null).
+        /// its own document of this session, with no window; the document takes the given name (none when null) and
+        /// its settings: the user's top view direction and default units, which the new window's units start from.
         /// </summary>
         public IDesign CreateEmptyDesign(string documentName = null)
         {
             return Document.CreateDesignWithRoot<IDesign>(documentName, delegate(IEvalContext context)
             {
+                var settings = new DocumentSettingsDef(context.Document, UserSettings.Default.TopViewDirection);
+                _ = ((DocumentSettings) settings.GetEvaluation(context)).DemandUnitsEval;
                 IDesign design = Design.Create(context);
                 Part.Create(design, documentName);
                 return design;
