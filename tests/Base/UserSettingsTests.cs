@@ -182,6 +182,20 @@ namespace OblaLio.Tests.Base
         }
 
         [Fact]
+        public void ANewDesignTakesTheUsersTopViewDirectionAndDefaultUnits()
+        {
+            settings.TopViewDirection = TopViewDirection.Y;
+            settings.UnitsType = UnitsType.English;
+
+            IDesign design = OblaLio.UserInterface.Session.Current.CreateEmptyDesign("New");
+
+            Assert.Equal(TopViewDirection.Y, DocumentSettings.GetDocumentSettings(design.Context).TopViewDirection);
+            IDocumentUnits units = DocumentUnitHelper.GetDocumentUnits(design.Context);
+            Assert.False(units.Units.IsMetric);
+            Assert.True(units.AlternateUnits.IsMetric);
+        }
+
+        [Fact]
         public void OnlySettingsFileErrorsAreWorthRetrying()
         {
             Assert.True(UserSettings.IsConfigException(new InvalidOperationException("reload", new ConfigurationErrorsException("locked"))));

@@ -2,7 +2,6 @@ using System.IO;
 using System.Linq;
 using OblaLio.DocumentArchive;
 using OblaLio.Geometry;
-using OblaLio.Numeric;
 using OblaLio.UserInterface;
 using Xunit;
 
@@ -14,29 +13,6 @@ namespace OblaLio.Tests.Document
     [Collection("Session")]
     public class SessionDocumentTests
     {
-        [Fact]
-        public void ANewDesignTakesTheUsersTopViewDirectionAndDefaultUnits()
-        {
-            var user = UserSettings.Default;
-            TopViewDirection direction = user.TopViewDirection;
-            UnitsType unitsType = user.UnitsType;
-            user.TopViewDirection = TopViewDirection.Y;
-            user.UnitsType = UnitsType.English;
-            try
-            {
-                IDesign design = Session.Current.CreateEmptyDesign("New");
-                Assert.Equal(TopViewDirection.Y, DocumentSettings.GetDocumentSettings(design.Context).TopViewDirection);
-                IDocumentUnits units = DocumentUnitHelper.GetDocumentUnits(design.Context);
-                Assert.False(units.Units.IsMetric);
-                Assert.True(units.AlternateUnits.IsMetric);
-            }
-            finally
-            {
-                user.TopViewDirection = direction;
-                user.UnitsType = unitsType;
-            }
-        }
-
         [Fact(Skip = "Blocked: the program saves with 144 SaveDesignOptions, whose part manager SaveLoadManager (base of 144 OblaLio.cs's managers) no file declares; the base SaveOptions' manager never completes the package (FilePackageDatabase.CompletePackage), so SaveData.Commit finds no file to move. Under Mono the first scan of the program's types also throws FileNotFoundException (no WPF) in SerializationHelper.FindProxyTypes, which only catches ReflectionTypeLoadException")]
         public void ACoordinateSystemSavedWithItsDesignIsThereWithItsFrameWhenTheFileIsOpened()
         {
