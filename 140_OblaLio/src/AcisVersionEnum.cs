@@ -27,5 +27,7 @@ namespace OblaLio
         V31 = 31,
         V7 = 7,
         V6 = 6,
+        /// <summary>ACIS 36.1, the version the spatial translator writes; the value is its major number.</summary>
+        Version_361 = 36,
     }
 }

@@ -16,5 +16,6 @@ namespace OblaLio {
 		Capri = Stride,
 		OBLALIO = Stride,
 		Legacy = Parasolid,
+		Native = Stride,
 	}
 }

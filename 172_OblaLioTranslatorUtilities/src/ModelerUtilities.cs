@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using OblaLio.Modeler;
-using OblaLio.Modeler.Application;
 
 namespace OblaLio.TranslatorUtilities
 {
@@ -120,7 +119,7 @@ namespace OblaLio.TranslatorUtilities
             // Call journaling and argument checks are switched off after start-up; the journal
             // file path was already passed in args.
             modelerAssembly.Modeler.Settings.JournalCalls = false;
-            modelerAssembly.Modeler.Settings.ModelerInternalChecksLevel = ModelerInternalChecksLevel.None;
+            modelerAssembly.Modeler.Settings.ModelerInternalChecksLevel = (int)ModelerInternalCheckLevels.Off;
             return modelerAssembly;
         }
 

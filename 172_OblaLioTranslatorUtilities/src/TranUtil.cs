@@ -33,7 +33,10 @@ namespace OblaLio.TranslatorUtilities
             ImageJpeg,
             ImagePng,
             ImageTiff,
-            ImageGif
+            ImageGif,
+            // Files the interop translator reads with its visualization executable.
+            CATIAV5GEOM,
+            UGVISEXP
         }
 
         /// <summary>Which way a translation goes; Local is a translation within this program's own formats.</summary>
@@ -54,6 +57,47 @@ namespace OblaLio.TranslatorUtilities
         public static class ImportPhases
         {
             public const int None = 0;
+        }
+
+        /// <summary>The interop translator's visualization executable, in its translator folder.</summary>
+        public const string VisTranslatorExeName = "VisTranslator.exe";
+
+        /// <summary>
+        /// Whether the interop translator reads the PMI of a file of this type with each
+        /// component: STEP files, when the STEP settings ask for PMI.
+        /// </summary>
+        public static bool CanImportIopPmi(FileTypes type)
+        {
+            switch (type)
+            {
+                case FileTypes.STEP:
+                case FileTypes.STEP203:
+                case FileTypes.STEP214:
+                    return UserSettings.Default.FileSettings.Step.ImportPmiData;
+                default:
+                    return false;
+            }
+        }
+
+        /// <summary>As CanImportIopPmi of the type the file's suffix gives.</summary>
+        public static bool CanImportIopPmi(string fileName)
+        {
+            SuffixAndType entry;
+            return CanImportIopPmi(SuffixAndType.FindType(fileName, out entry));
+        }
+
+        /// <summary>
+        /// Makes the part an import goes into in a document of its own (an external component),
+        /// named after the part, with the file it comes from and its component name as the
+        /// document's import data.
+        /// </summary>
+        public static IPart CreateExternalPart(string visibleName, string originalFile, string componentName = "")
+        {
+            IPart part = UserInterface.Session.Current.CreateEmptyDesign(visibleName).RootPart;
+            IDocument document = part.Context.Document;
+            document.ImportData = new ImportData(originalFile, componentName ?? string.Empty);
+            DocManager.Instance.SetDocumentName(document, visibleName);
+            return part;
         }
 
         /// <summary>

@@ -99,7 +99,29 @@ namespace OblaLio.TranslatorUtilities
         MelmedexAnf,
         WelsaZa,
         FMConverter,
-        MelmedexStride
+        MelmedexStride,
+        // Translators no member above is: new numbers in the order the translators name them.
+        ScTranslator,
+        TransmitStride,
+        Parasolid,
+        Reader,
+        DotNet,
+        Inhouse,
+        SolidWorksNET,
+        DDNXE,
+        Paramesh,
+        /// <summary>The file's type is not to be imported (its import is switched off).</summary>
+        NoImport,
+        // Other spellings the translators use for the members above.
+        Sc602Version = SpatialIopV6,
+        Neutral = SpatialIopV6,
+        Sc51Version = SpatialCatiaV5,
+        Catia = SpatialCatiaV5,
+        CATIA = SpatialCatiaV5,
+        MelmedexPartManager = WelsaZa,
+        FastMeshTranslator = FMConverter,
+        Stride = MelmedexStride,
+        Exchange = ScTranslator
     }
 
     /// <summary>
@@ -172,6 +194,23 @@ namespace OblaLio.TranslatorUtilities
         /// Common formats are step, iges, x_t/x_b, jt, ipt.
         /// </summary>
         Brep,
+
+        /// <summary>
+        /// 3D boundary data written for the PMI it carries (PMI export picks its own PDF entry).
+        /// </summary>
+        ForPmi,
+
+        // Other spellings export callers use for the members above.
+        GeometryCAD = Brep,
+        Geometry = Brep,
+        GeometryFile = Brep,
+        Body = Brep,
+        PdfGeometry = Brep,
+        Mesh = Facets,
+        PdfFacets = Facets,
+        DrawingFile = TwoD,
+        PDF = TwoD,
+        Default = Unspecified,
     }
 
 }

@@ -181,6 +181,8 @@ public enum eImportType
     eImportType_Unknown = 0,
     eImportType_Reader = 1,
     eImportType_PlugIn = 2,
+    // The spelling the file filters use for a reader's (geometric modeling) import.
+    eGeometricModeling = eImportType_Reader,
 }
 /// <summary>
 /// The values are a plain numbering of the combinations, not bit flags: Solid_Sheet is 5, not

@@ -6,9 +6,8 @@ using System.IO;
 using System.Text;
 using OblaLio.Modeler;
 using OblaLio.Numeric;
-using OblaLio.SplashScreen;
 using OblaLio.TranslatorUtilities;
-using OblaLio.TranslatorUtilities.TranUtil;
+using static OblaLio.TranslatorUtilities.TranUtil;
 
 namespace OblaLio.Translator
 {

@@ -58,8 +58,8 @@ namespace OblaLio.Translator
                                 + $"{destinationUnits} -mp {numThreads}{fallBackString} -show 1 " + $" -v -log \"{transArgs.LogFile}\"";
             if (TranslationWorker == null)
             {
-                TranslationWorker = new TranslationWorker(TranslatorDirectory, string.Empty, writeLogFile: false,
-                                                          ExeType.Stride, FileType, Interactive, narrowDiagnosticMode: false, isModelerParasolid: IsModelerParasolid());
+                TranslationWorker = new TranslationWorker(TranslatorDirectory, string.Empty, false,
+                                                          ExeType.Stride, FileType, Interactive, false, IsModelerParasolid());
             }
 
             var translatorExitCode = TranslationWorker.RunTranslatorProcess(transArgs, processArgs, false);

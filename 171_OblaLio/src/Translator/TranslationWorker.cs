@@ -195,7 +195,7 @@ namespace OblaLio.Translator
                 // In parallel mode the task comes from transArgs, and in both modes the using
                 // block disposes it at the end of this job.
                 using (var parallelProgressTask = parallel
-                    ? transArgs.ParallelProgressTask
+                    ? (IProgressTrackerTask)transArgs.ParallelProgressTask
                     : new ProgressTrackerTask(progressTitle, 100, ProgressTrackerTask.Options.PopupNoDelay))
                 {
                     bool abort = false;

@@ -1,0 +1,68 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+
+namespace OblaLio.Translator
+{
+    /// <summary>
+    /// The translators' shared file helpers: removing the temporary files and folders a
+    /// translation leaves.
+    /// </summary>
+    public static class TranslatorHelper
+    {
+        /// <summary>
+        /// Deletes the file if it is there. True when the file is gone afterwards (or the name is
+        /// empty), false when it could not be deleted (in use, read-only, no permission).
+        /// </summary>
+        public static bool DeleteFile(string fileName)
+        {
+            if (string.IsNullOrEmpty(fileName))
+            {
+                return true;
+            }
+
+            try
+            {
+                if (File.Exists(fileName))
+                {
+                    File.Delete(fileName);
+                }
+
+                return true;
+            }
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is ArgumentException || e is NotSupportedException)
+            {
+                Trace.WriteLine("Could not delete " + fileName + ": " + e.Message);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Deletes the folder if it is there and empty. True when there is nothing left to do (no
+        /// such folder, or one that still holds files), false when an empty folder could not be
+        /// deleted.
+        /// </summary>
+        public static bool DeleteEmptyDirectory(string directoryPath)
+        {
+            if (string.IsNullOrEmpty(directoryPath))
+            {
+                return true;
+            }
+
+            try
+            {
+                if (Directory.Exists(directoryPath) && Directory.GetFileSystemEntries(directoryPath).Length == 0)
+                {
+                    Directory.Delete(directoryPath);
+                }
+
+                return true;
+            }
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is ArgumentException || e is NotSupportedException)
+            {
+                Trace.WriteLine("Could not delete folder " + directoryPath + ": " + e.Message);
+                return false;
+            }
+        }
+    }
+}
