@@ -62,6 +62,27 @@ namespace OblaLio.UserInterface
         public AviController AviController { get; } = new AviController();
 
         /// <summary>
+        /// Starts Parasolid as the session's modeler, loaded from the program's folder, with its
+        /// kernel and schema in psBinPath; useDLUR gives each document its own undo partition
+        /// (document-level undo and redo).
+        /// </summary>
+        public bool StartParasolid(string exeFolder, string psBinPath, bool useDLUR = false)
+        {
+            var arguments = new global::OblaLio.Modeler.ModelerStartArguments();
+            arguments.ModelerBaseFolder = psBinPath;
+            arguments.UseDocLevelPartitions = useDLUR;
+            var modelerAssembly = global::OblaLio.Modeler.ModelerAssembly.LoadModelerAssembly(ModelerImplementation.Parasolid, exeFolder);
+            return global::OblaLio.Modeler.DefaultModeler.StartPrimaryModeler(modelerAssembly, arguments);
+        }
+
+        /// <summary>Starts ACIS as the session's modeler, loaded from the program's folder.</summary>
+        public bool StartAcis(string exeFolder)
+        {
+            var modelerAssembly = global::OblaLio.Modeler.ModelerAssembly.LoadModelerAssembly(ModelerImplementation.Acis, exeFolder);
+            return global::OblaLio.Modeler.DefaultModeler.StartPrimaryModeler(modelerAssembly, new global::OblaLio.Modeler.ModelerStartArguments());
+        }
+
+        /// <summary>
         /// Makes a new empty design (its one empty root part, which callers take at once, named as the document) in
         /// its own document of this session, with no window; the document takes the given name (none when null).
         /// </summary>

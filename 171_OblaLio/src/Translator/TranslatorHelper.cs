@@ -10,6 +10,12 @@ namespace OblaLio.Translator
     /// </summary>
     public static class TranslatorHelper
     {
+        /// <summary>The folder the translators are installed in (see ModelerUtilities.LocateTranslatorDirectory).</summary>
+        public static string GetTranslatorDirectory()
+        {
+            return TranslatorUtilities.ModelerUtilities.LocateTranslatorDirectory();
+        }
+
         /// <summary>
         /// Deletes the file if it is there. True when the file is gone afterwards (or the name is
         /// empty), false when it could not be deleted (in use, read-only, no permission).
