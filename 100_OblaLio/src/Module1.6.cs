@@ -1459,13 +1459,7 @@ internal partial class Module1
     {
     }
 
-    /// <summary>
-    /// Copies one UTF-16 code unit as a 16-bit word.
-    /// </summary>
-    internal static unsafe void CopyChar(char* _Left, char* _Right)
-    {
-        *(ushort*)(_Left) = *(ushort*)(_Right);
-    }
+    // CopyChar (one UTF-16 code unit copied) is 099_JTOpen's Module1.CopyChar, the same copy; Module1 keeps it once.
 
     /// <summary>
     /// Maps stream open-mode bits to a kind mask. Bit 1 clear sets 4 in the result; bit 2 clear

@@ -73,6 +73,7 @@ internal partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void VisualDebugShowLattice(ConnectedLatticeInternal* p0, VisualBreakpoint p1, System.Drawing.Color p2);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void WriteEdgeFile(ConnectedLatticeInternal* p0, string p1);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void _vcomp_fork(int p0, int p1, void* p2, ConnectedMeshInternal* p3);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void _vcomp_fork(int p0, int p1, void* p2, NativeLayouts.LatticeEdgeListContainer* p3, RandomPointDistribution* p4);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void mpb(NativeLayouts.EtElement* p0, NativeLayouts.EtElement* p1);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void mpx(void* p0);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void mqf(NativeLayouts.TriangleFaceBuffer* p0);
@@ -134,7 +135,7 @@ internal partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void pis(ConnectedMeshInternal* p0, string p1, List<List<int>> p2, List<string> p3);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void pit(ConnectedMeshInternal* p0);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool pje(xj* p0, int p1, int p2);
-    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool pjg(ConnectedMeshInternal* p0, Matrix p1, bool p2, IProgressTrackerTask p3, ref IBodyRendering p4);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ISolidBody pjg(ConnectedMeshInternal* p0, Matrix p1, bool p2, IProgressTrackerTask p3, ref IBodyRendering p4);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool pjj(ConnectedMeshInternal* p0, double p1, ConnectedMeshInternal* p2, bool p3);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ConnectedMeshInternal* pjk(ConnectedMeshInternal* p0, double p1, HashSet<int> p2, bool p3);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ConnectedMeshInternal* pjl(ConnectedMeshInternal* p0, double p1, ConnectedMeshInternal* p2);
@@ -252,4 +253,44 @@ internal partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void ymb(NativeLayouts.EtElement* p0, NativeLayouts.EtElement* p1);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool mxs(OblaLio.MySortClassForClosestPoint* p0, int p1, int p2);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ConnectedMeshInternal* CreateMeshInternal(NativeLayouts.EpHandle* p0, double p1, double p2, int* p3, IProgressTrackerTask p4);
+
+    // ConnectedMesh (OblaLio/ConnectedMesh.cs) and the mesh classes beside it: the counts, the box, the
+    // per-index reads and writes of the native mesh, and the whole-mesh operations they forward to.
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int ConnectedMeshFaceCount(ConnectedMeshInternal* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int ConnectedMeshEdgeCount(ConnectedMeshInternal* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int ConnectedMeshVertexCount(ConnectedMeshInternal* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe Box ConnectedMeshBox(ConnectedMeshInternal* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe Point3D ConnectedMeshVertexPosition(ConnectedMeshInternal* p0, int p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void SetConnectedMeshVertexPosition(ConnectedMeshInternal* p0, int p1, Point3D p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void ConnectedMeshTriangle(ConnectedMeshInternal* p0, int p1, out int p2, out int p3, out int p4);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe FaceVertex ConnectedMeshFacetVertex(ConnectedMeshInternal* p0, int p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe double ConnectedMeshEdgeAngle(ConnectedMeshInternal* p0, int p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int ConnectedMeshEdgeVertex(ConnectedMeshInternal* p0, int p1, int p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int ConnectedMeshFaceEdge(ConnectedMeshInternal* p0, int p1, int p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool ConnectedMeshIsClosed(ConnectedMeshInternal* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe Point3D ConnectedMeshClosestPoint(ConnectedMeshInternal* p0, Point3D p1, bool p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void ConnectedMeshClosestPointAndNormal(ConnectedMeshInternal* p0, MeshPosition* p1, MeshPosition* p2, MeshVector* p3);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe Point3D ConnectedMeshCorrespondingPoint(ConnectedMeshInternal* p0, ConnectedMeshInternal* p1, Point3D p2, bool p3);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe Point3D[] ConnectedMeshCorrespondingEdgePoints(ConnectedMeshInternal* p0, ConnectedMeshInternal* p1, Point3D p2, Point3D p3, Point3D p4);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ConnectedMeshInternal* CreateConnectedMeshFromIndexedTriangles(float[] p0, int[] p1, IProgressTrackerTask p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void MarkConnectedMeshEdges(ConnectedMeshInternal* p0, int[] p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool SelectConnectedMeshBoundaryLoop(ConnectedMeshInternal* p0, int p1, int p2, bool p3, double p4, out int[] p5, out Point3D[] p6);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool DeleteConnectedMeshFaces(ConnectedMeshInternal* p0, ICollection<int> p1, long p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool FindConnectedMeshSpikes(ConnectedMeshInternal* p0, double p1, double p2, int p3, HashSet<int> p4, ref int[] p5, ref int[] p6);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void FindConnectedMeshOverhangs(ConnectedMeshInternal* p0, MeshVector* p1, double p2, bool[] p3);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void OffsetConnectedMesh(ConnectedMeshInternal* p0, double p1, int[] p2, HashSet<int> p3);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void BuildThicknessOctree(ConnectedMeshInternal* p0, int p1, ref NativeLayouts.EpHandle* p2, ref NativeLayouts.EtAllocator* p3, ref NativeLayouts.EpHandle* p4);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void ComputeConnectedMeshThickness(ConnectedMeshInternal* p0, double[] p1, double[] p2, Point3D[] p3, MeshVector* p4, IProgressTrackerTask p5);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool ComputeConnectedMeshThicknessAlong(ConnectedMeshInternal* p0, double[] p1, Point3D[] p2, double[] p3, IProgressTrackerTask p4);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void LaplaceSmoothVertex(ConnectedMeshInternal* p0, ConnectedMeshInternal* p1, NativeLayouts.EpHandle* p2, int p3, double p4, double p5, bool p6, double p7, float* p8);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool FillHoleLoops(ConnectedMeshInternal* p0, ICollection<int[]> p1, NativeLayouts.DoubleAllocatorKl* p2, NativeLayouts.EtElement* p3, bool p4, double p5, IList<ITrimmedCurve> p6, IProgressTrackerTask p7, bool* p8);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ConnectedLatticeInternal* CopyConnectedLattice(ConnectedLatticeInternal* p0, ConnectedLatticeInternal* p1);
+
+    // The OpenMP parallel regions that Module1.8 forks (_vcomp_fork takes their addresses): the mesh's own
+    // native loops, in the form the fork calls them (global and bound thread ids, then the shared arguments).
+    [UnmanagedCallersOnly(CallConvs = new[] { typeof(CallConvCdecl) })] [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void hux(int* p0, int* p1, ConnectedMeshInternal* p2);
+    [UnmanagedCallersOnly(CallConvs = new[] { typeof(CallConvCdecl) })] [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void huy(int* p0, int* p1, ConnectedMeshInternal* p2);
+    [UnmanagedCallersOnly(CallConvs = new[] { typeof(CallConvCdecl) })] [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void huv(int* p0, int* p1, ConnectedMeshInternal* p2);
+    [UnmanagedCallersOnly(CallConvs = new[] { typeof(CallConvCdecl) })] [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void huu(int* p0, int* p1, ConnectedMeshInternal* p2);
+    [UnmanagedCallersOnly(CallConvs = new[] { typeof(CallConvCdecl) })] [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void jmb(int* p0, int* p1, NativeLayouts.LatticeEdgeListContainer* p2, RandomPointDistribution* p3);
 }

@@ -779,9 +779,5 @@ internal unsafe partial class Module1
     // takes for itself is real.
     internal static void* malloc(ulong size) { return (void*)System.Runtime.InteropServices.Marshal.AllocHGlobal((System.IntPtr)(long)size); }
     internal static void free(void* p) { if (p != null) System.Runtime.InteropServices.Marshal.FreeHGlobal((System.IntPtr)p); }
-    // The runtime's exception_ptr copy and release: no native exception is ever held, so there is nothing to copy or free.
-    internal static void __ExceptionPtrCopy(void* target, void* source) { }
-    internal static void __ExceptionPtrDestroy(void* target) { }
-    // The C++ runtime's operator delete: no native object is ever handed out, so there is nothing to free.
-    internal static void delete(void* p, ulong size) { }
+    // The C++ runtime's operator new and delete and the exception_ptr copy and release are in Module1.Runtime.cs.
 }

@@ -33,6 +33,49 @@ namespace OblaLio
 			Destroy();
 		}
 
+		/// <summary>
+		/// Tears down the native lattice's members and frees its 96-byte block (as
+		/// Module1.DeleteConnectedLattice does), then nulls the pointer, so a second call does nothing.
+		/// </summary>
+		private unsafe void Destroy()
+		{
+			ConnectedLatticeInternal* lattice = m_Lattice;
+			if (lattice != null)
+			{
+				Module1.DestroyConnectedLatticeMembers(lattice);
+				Module1.delete((void*)lattice, 96UL);
+				m_Lattice = null;
+			}
+		}
+
+		/// <summary>
+		/// With copyInternal the native lattice is copied into a new 96-byte block, which the copy
+		/// owns; without it the copy wraps the same native lattice. A null lattice gives an empty copy.
+		/// </summary>
+		public unsafe ConnectedLattice CreateCopy([MarshalAs(UnmanagedType.U1)] bool copyInternal)
+		{
+			if (m_Lattice == null)
+			{
+				return new ConnectedLattice();
+			}
+			if (!copyInternal)
+			{
+				return new ConnectedLattice(m_Lattice);
+			}
+			ConnectedLatticeInternal* block = (ConnectedLatticeInternal*)Module1.@new(96UL);
+			ConnectedLatticeInternal* copy;
+			try
+			{
+				copy = Module1.CopyConnectedLattice(block, m_Lattice);
+			}
+			catch
+			{
+				Module1.delete((void*)block, 96UL);
+				throw;
+			}
+			return new ConnectedLattice(copy);
+		}
+
 		public ConnectedLattice Clone([MarshalAs(UnmanagedType.U1)] bool copyInternal)
 		{
 			return CreateCopy(copyInternal);

@@ -612,6 +612,306 @@ namespace OblaLio
       GC.SuppressFinalize((object) this);
     }
 
+    /// <summary>
+    /// Wraps a native mesh with everything derived: box, triangle normals, edge and vertex angles.
+    /// </summary>
+    internal unsafe ConnectedMesh(ConnectedMeshInternal* meshInternal)
+      : this(meshInternal, true)
+    {
+    }
+
+    public Box BoundingBox { get; private set; }
+
+    public Box MeshBox => this.BoundingBox;
+
+    public unsafe int FaceCount() => this.m_ptMesh == null ? 0 : Module1.ConnectedMeshFaceCount(this.m_ptMesh);
+
+    public unsafe int EdgeCount() => this.m_ptMesh == null ? 0 : Module1.ConnectedMeshEdgeCount(this.m_ptMesh);
+
+    public unsafe int VertexCount() => this.m_ptMesh == null ? 0 : Module1.ConnectedMeshVertexCount(this.m_ptMesh);
+
+    public unsafe void ComputeBoundingBox() => this.BoundingBox = this.m_ptMesh == null ? Box.Empty : Module1.ConnectedMeshBox(this.m_ptMesh);
+
+    /// <summary>
+    /// The per-index computations, run for every triangle, edge or vertex at once; each writes only its
+    /// own entry of the native mesh.
+    /// </summary>
+    public void ComputeTriangleNormals() => Parallel.For(0, this.FaceCount(), new Action<int>(this.ComputeNormalForTriangle));
+
+    public void ComputeEdgeAngles() => Parallel.For(0, this.EdgeCount(), new Action<int>(this.ComputeEdgeAngle));
+
+    public void ComputeVertexAngles() => Parallel.For(0, this.VertexCount(), new Action<int>(this.ComputeVertexAngle));
+
+    public static unsafe ConnectedMesh Create(
+      float[] vertices,
+      int[] triangleIndices,
+      IProgressTrackerTask progressTracker,
+      int[] faceRanges)
+    {
+      ConnectedMesh connectedMesh = (ConnectedMesh) null;
+      ConnectedMeshInternal* connectedMeshInternal = Module1.CreateConnectedMeshFromIndexedTriangles(vertices, triangleIndices, progressTracker);
+      if (connectedMeshInternal != null)
+      {
+        connectedMesh = new ConnectedMesh(connectedMeshInternal);
+        connectedMesh.m_FaceRanges = faceRanges;
+      }
+      return connectedMesh;
+    }
+
+    /// <summary>
+    /// edgeTuples holds two vertex indices for each edge to mark; null marks nothing.
+    /// </summary>
+    public unsafe void MarkEdges(int[] edgeTuples)
+    {
+      if (edgeTuples == null)
+        return;
+      Module1.MarkConnectedMeshEdges(this.m_ptMesh, edgeTuples);
+    }
+
+    /// <summary>
+    /// With copyInternal the native mesh is copied (the allocate-then-construct pattern of ExtendSheet),
+    /// and the copy owns it; without it the copy wraps the same native mesh. Face ranges are copied.
+    /// </summary>
+    public virtual unsafe ConnectedMesh CreateCopy(bool copyInternal)
+    {
+      ConnectedMeshInternal* connectedMeshInternal = this.m_ptMesh;
+      if (copyInternal && connectedMeshInternal != null)
+      {
+        ConnectedMeshInternal* block = (ConnectedMeshInternal*) ((byte*) Module1.@new(144UL));
+        bool flag = false;
+        try
+        {
+          connectedMeshInternal = block != null ? Module1.mws(block, this.m_ptMesh) : (ConnectedMeshInternal*) null;
+          flag = true;
+        }
+        finally
+        {
+          if (!flag)
+            Module1.delete((void*) block, 144UL);
+        }
+      }
+      ConnectedMesh connectedMesh = connectedMeshInternal != null ? new ConnectedMesh(connectedMeshInternal, false) : new ConnectedMesh();
+      if (this.m_FaceRanges != null)
+      {
+        connectedMesh.m_FaceRanges = new int[this.m_FaceRanges.Length];
+        Array.Copy((Array) this.m_FaceRanges, (Array) connectedMesh.m_FaceRanges, this.m_FaceRanges.Length);
+      }
+      return connectedMesh;
+    }
+
+    /// <summary>
+    /// The boundary loop through the given edge of the given facet: its edge indices and its points.
+    /// </summary>
+    public unsafe bool SelectBoundaryEdgeLoop(
+      int facetIndex,
+      int edgeIndex,
+      bool limitByAngle,
+      double angleLimit,
+      out Pair<int[], Point3D[]> pair)
+    {
+      pair = new Pair<int[], Point3D[]>();
+      int[] edges;
+      Point3D[] points;
+      if (!Module1.SelectConnectedMeshBoundaryLoop(this.m_ptMesh, facetIndex, edgeIndex, limitByAngle, angleLimit, out edges, out points))
+        return false;
+      pair = new Pair<int[], Point3D[]>(edges, points);
+      return true;
+    }
+
+    /// <summary>
+    /// Topology changes, so on success the derived data is recomputed and the non-manifold set is
+    /// searched again on its next use.
+    /// </summary>
+    private unsafe bool DeleteFacesInternal(ICollection<int> facetsToDelete, long vertexMap)
+    {
+      if (!Module1.DeleteConnectedMeshFaces(this.m_ptMesh, facetsToDelete, vertexMap))
+        return false;
+      this.m_NonmanifoldVertices = (HashSet<int>) null;
+      this.ComputeBoundingBox();
+      this.ComputeTriangleNormals();
+      this.ComputeEdgeAngles();
+      this.ComputeVertexAngles();
+      return true;
+    }
+
+    /// <summary>
+    /// Releases what this wrapper owns: the thickness class, the progress relay and the native mesh
+    /// (members torn down, then its 144-byte block freed, as Module1.DeleteConnectedMesh does).
+    /// </summary>
+    private unsafe void wsm()
+    {
+      this.RemoveThicknessClass();
+      this.RemoveProgressTracker();
+      ConnectedMeshInternal* mPtMesh = this.m_ptMesh;
+      if (mPtMesh == null)
+        return;
+      Module1.DestroyConnectedMeshMembers(mPtMesh);
+      Module1.delete((void*) mPtMesh, 144UL);
+      this.m_ptMesh = (ConnectedMeshInternal*) null;
+    }
+
+    /// <summary>
+    /// Writes the indexed mesh: the vertex count, then x, y and z of each vertex as floats, then the
+    /// triangle count and the three vertex indices of each triangle.
+    /// </summary>
+    public virtual void Write(BinaryStreamWriter binWriter)
+    {
+      int vertexCount = this.VertexCount();
+      binWriter.Write(vertexCount);
+      for (int which = 0; which < vertexCount; ++which)
+      {
+        binWriter.Write((float) this.IndexedMeshX(which));
+        binWriter.Write((float) this.IndexedMeshY(which));
+        binWriter.Write((float) this.IndexedMeshZ(which));
+      }
+      int faceCount = this.FaceCount();
+      binWriter.Write(faceCount);
+      for (int which = 0; which < faceCount; ++which)
+      {
+        int i0, i1, i2;
+        this.IndexedMeshTriangle(which, out i0, out i1, out i2);
+        binWriter.Write(i0);
+        binWriter.Write(i1);
+        binWriter.Write(i2);
+      }
+    }
+
+    // IFaceInfo: one facet vertex for each triangle corner, indexed in order; a mesh has no edge curves.
+    public int FacetsIndicesCount => 3 * this.FaceCount();
+
+    public int FacetsVerticesCount => 3 * this.FaceCount();
+
+    public int EdgesIndicesCount => 0;
+
+    public int EdgesRangesCount => 0;
+
+    public unsafe FacetsIndices GetFacetsIndices() => (FacetsIndices) new ConnectedMesh.FacetsIndicesInternal(this.m_ptMesh, this.FacetsIndicesCount);
+
+    public unsafe FacetsVertices GetFacetsVertices() => (FacetsVertices) new ConnectedMesh.FacetsVerticesInternal(this.m_ptMesh, this.FacetsVerticesCount);
+
+    public EdgesIndices GetEdgesIndices() => (EdgesIndices) null;
+
+    public EdgesRanges GetEdgesRanges() => (EdgesRanges) null;
+
+    // IFacetBody
+    public unsafe Point3D CalculateCorrespondingPoint(IFacetBody facetBodyDeformed, Point3D pt, bool insideFace)
+    {
+      return Module1.ConnectedMeshCorrespondingPoint(this.m_ptMesh, ((ConnectedMesh) facetBodyDeformed).m_ptMesh, pt, insideFace);
+    }
+
+    public unsafe Point3D[] FindCorrespondingEdgePoints(IFacetBody deformedMeshFacetBody, Point3D startPt, Point3D midPt, Point3D endPt)
+    {
+      return Module1.ConnectedMeshCorrespondingEdgePoints(this.m_ptMesh, ((ConnectedMesh) deformedMeshFacetBody).m_ptMesh, startPt, midPt, endPt);
+    }
+
+    /// <summary>
+    /// Replaces this mesh's native data with a mesh built from the points and triangles.
+    /// </summary>
+    public unsafe void SetFromIndexedMesh(Point3D[] points, int[] triangles)
+    {
+      float[] vertices = new float[points.Length * 3];
+      for (int index = 0; index < points.Length; ++index)
+      {
+        vertices[3 * index] = (float) points[index].X;
+        vertices[3 * index + 1] = (float) points[index].Y;
+        vertices[3 * index + 2] = (float) points[index].Z;
+      }
+      ConnectedMeshInternal* connectedMeshInternal = Module1.CreateConnectedMeshFromIndexedTriangles(vertices, triangles, this.progressTracker);
+      ConnectedMeshInternal* mPtMesh = this.m_ptMesh;
+      if (mPtMesh != null)
+      {
+        Module1.DestroyConnectedMeshMembers(mPtMesh);
+        Module1.delete((void*) mPtMesh, 144UL);
+      }
+      this.m_ptMesh = connectedMeshInternal;
+      this.m_NonmanifoldVertices = (HashSet<int>) null;
+      this.m_FaceRanges = (int[]) null;
+      this.ComputeBoundingBox();
+      this.ComputeTriangleNormals();
+      this.ComputeEdgeAngles();
+      this.ComputeVertexAngles();
+    }
+
+    public void IndexedMeshData(out double[] pts, out int[] triangles)
+    {
+      int vertexCount = this.VertexCount();
+      pts = new double[vertexCount * 3];
+      for (int which = 0; which < vertexCount; ++which)
+      {
+        pts[3 * which] = this.IndexedMeshX(which);
+        pts[3 * which + 1] = this.IndexedMeshY(which);
+        pts[3 * which + 2] = this.IndexedMeshZ(which);
+      }
+      int faceCount = this.FaceCount();
+      triangles = new int[faceCount * 3];
+      for (int which = 0; which < faceCount; ++which)
+        this.IndexedMeshTriangle(which, out triangles[3 * which], out triangles[3 * which + 1], out triangles[3 * which + 2]);
+    }
+
+    public unsafe Point3D ClosestPoint(Point3D pt, bool usePNTriangles) => Module1.ConnectedMeshClosestPoint(this.m_ptMesh, pt, usePNTriangles);
+
+    public unsafe bool IndexedMeshTriangle(int which, out int i0, out int i1, out int i2)
+    {
+      i0 = i1 = i2 = -1;
+      if (which < 0 || which >= this.FaceCount())
+        return false;
+      Module1.ConnectedMeshTriangle(this.m_ptMesh, which, out i0, out i1, out i2);
+      return true;
+    }
+
+    public unsafe double IndexedMeshX(int which) => Module1.ConnectedMeshVertexPosition(this.m_ptMesh, which).X;
+
+    public unsafe double IndexedMeshY(int which) => Module1.ConnectedMeshVertexPosition(this.m_ptMesh, which).Y;
+
+    public unsafe double IndexedMeshZ(int which) => Module1.ConnectedMeshVertexPosition(this.m_ptMesh, which).Z;
+
+    public unsafe bool IndexMeshSetX(int vertexIndex, double value)
+    {
+      if (vertexIndex < 0 || vertexIndex >= this.VertexCount())
+        return false;
+      Point3D position = Module1.ConnectedMeshVertexPosition(this.m_ptMesh, vertexIndex);
+      Module1.SetConnectedMeshVertexPosition(this.m_ptMesh, vertexIndex, new Point3D(value, position.Y, position.Z));
+      return true;
+    }
+
+    public unsafe bool IndexMeshSetY(int vertexIndex, double value)
+    {
+      if (vertexIndex < 0 || vertexIndex >= this.VertexCount())
+        return false;
+      Point3D position = Module1.ConnectedMeshVertexPosition(this.m_ptMesh, vertexIndex);
+      Module1.SetConnectedMeshVertexPosition(this.m_ptMesh, vertexIndex, new Point3D(position.X, value, position.Z));
+      return true;
+    }
+
+    public unsafe bool IndexMeshSetZ(int vertexIndex, double value)
+    {
+      if (vertexIndex < 0 || vertexIndex >= this.VertexCount())
+        return false;
+      Point3D position = Module1.ConnectedMeshVertexPosition(this.m_ptMesh, vertexIndex);
+      Module1.SetConnectedMeshVertexPosition(this.m_ptMesh, vertexIndex, new Point3D(position.X, position.Y, value));
+      return true;
+    }
+
+    public unsafe bool Closed() => this.m_ptMesh != null && Module1.ConnectedMeshIsClosed(this.m_ptMesh);
+
+    /// <summary>
+    /// A new mesh from the points and triangles; this one is left as it is.
+    /// </summary>
+    public IFacetBody CreateFacetBody(Point3D[] points, int[] triangles)
+    {
+      ConnectedMesh connectedMesh = new ConnectedMesh();
+      connectedMesh.SetFromIndexedMesh(points, triangles);
+      return (IFacetBody) connectedMesh;
+    }
+
+    public unsafe double FacetBodyEdgeAngle(int edgeIndex) => Module1.ConnectedMeshEdgeAngle(this.m_ptMesh, edgeIndex);
+
+    public unsafe int FacetBodyEdgeStartVertexIndex(int edgeIndex) => Module1.ConnectedMeshEdgeVertex(this.m_ptMesh, edgeIndex, 0);
+
+    public unsafe int FacetBodyEdgeEndVertexIndex(int edgeIndex) => Module1.ConnectedMeshEdgeVertex(this.m_ptMesh, edgeIndex, 1);
+
+    public unsafe int FacetBodyFaceEdge(int faceIndex, int edgeIndexInFace) => Module1.ConnectedMeshFaceEdge(this.m_ptMesh, faceIndex, edgeIndexInFace);
+
     public delegate float CallbackFunc(float x, float y, float z);
 
     private class UniqueVertexFinder
@@ -747,18 +1047,36 @@ namespace OblaLio
     {
       public readonly int Count;
       internal unsafe ConnectedMeshInternal* m_ptMesh;
+
+      internal unsafe FaceList(ConnectedMeshInternal* mesh)
+      {
+        this.m_ptMesh = mesh;
+        this.Count = mesh == null ? 0 : Module1.ConnectedMeshFaceCount(mesh);
+      }
     }
 
     public partial class EdgeList
     {
       public readonly int Count;
       internal unsafe ConnectedMeshInternal* m_ptMesh;
+
+      internal unsafe EdgeList(ConnectedMeshInternal* mesh)
+      {
+        this.m_ptMesh = mesh;
+        this.Count = mesh == null ? 0 : Module1.ConnectedMeshEdgeCount(mesh);
+      }
     }
 
     public partial class VertexList
     {
       public readonly int Count;
       internal unsafe ConnectedMeshInternal* m_ptMesh;
+
+      internal unsafe VertexList(ConnectedMeshInternal* mesh)
+      {
+        this.m_ptMesh = mesh;
+        this.Count = mesh == null ? 0 : Module1.ConnectedMeshVertexCount(mesh);
+      }
     }
 
     private class FacetsIndicesInternal : FacetsIndices
@@ -769,7 +1087,7 @@ namespace OblaLio
       {
         // Face indices are the identity: entry i is face i.
         get => i;
-        protected set => new NotSupportedException();
+        set => throw new NotSupportedException();
       }
 
       internal unsafe FacetsIndicesInternal(ConnectedMeshInternal* ptMesh, int count)
@@ -783,12 +1101,13 @@ namespace OblaLio
     {
       internal unsafe ConnectedMeshInternal* m_ptMesh;
 
-      public override FaceVertex this[int i]
+      /// <summary>
+      /// Vertex i is corner i % 3 of triangle i / 3, read from the native mesh.
+      /// </summary>
+      public override unsafe FaceVertex this[int i]
       {
-        protected set
-        {
-          new NotSupportedException();
-        }
+        get => Module1.ConnectedMeshFacetVertex(this.m_ptMesh, i);
+        set => throw new NotSupportedException();
       }
 
       internal unsafe FacetsVerticesInternal(

@@ -92,6 +92,16 @@ namespace OblaLio
       return result;
     }
 
+    /// <summary>
+    /// One attempt at filling the loops of edgeIndicesArray (capped when capFlag is set), merging loop
+    /// vertices closer than tolerance; the new coordinates go to doubles and the new triangles' indices
+    /// to ints. It stops early when abort is set.
+    /// </summary>
+    private unsafe Boolean FillLow(global::ConnectedMeshInternal* cmi, System.Collections.Generic.ICollection<Int32[]> edgeIndicesArray, NativeLayouts.DoubleAllocatorKl* doubles, NativeLayouts.EtElement* ints, Boolean capFlag, Double tolerance, System.Collections.Generic.IList<ITrimmedCurve> curves, IProgressTrackerTask progressTracker, Boolean* abort)
+    {
+      return global::Module1.FillHoleLoops(cmi, edgeIndicesArray, doubles, ints, capFlag, tolerance, curves, progressTracker, abort);
+    }
+
     // comparison (by X1) function for list sort with _MergeSort
     int CompareSplPts(LoopVertex v1, LoopVertex v2)
     {

@@ -31,9 +31,18 @@ namespace OblaLio
 			// call must write only its own slot.
 			Parallel.For(0, length, Compute);
 		}
+		/// <summary>
+		/// Projects point i onto the thickness class's mesh: its closest point goes to projectedPts[i]
+		/// and the mesh normal there to normals[i].
+		/// </summary>
+		private unsafe void Compute(int i)
+		{
+			Module1.ConnectedMeshClosestPointAndNormal(thicknessClassPtr.GetConnectedMeshInternal(), pts + i, projectedPts + i, normals + i);
+		}
+
 		public unsafe MeshPosition* GetProjectedPts()
 		{
-			return pts;
+			return projectedPts;
 		}
 		/// <summary>
 		/// The array belongs to this instance and is freed by Destroy, so it is invalid after

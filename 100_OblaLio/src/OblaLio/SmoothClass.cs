@@ -38,6 +38,16 @@ namespace OblaLio
 		}
 
 		/// <summary>
+		/// Moves vertex i of newMesh towards the average of its neighbours in the old vertices, by
+		/// lambda of the way, within radius (along the vertex normal when moveAlongVertexNormal and the
+		/// normal is trusted within vertexNormalConfidenceAngle); the move is recorded in vertexMovement.
+		/// </summary>
+		private unsafe void LaplaceSmoothing(int i)
+		{
+			Module1.LaplaceSmoothVertex(m_ptMesh, newMesh, oldVertices, i, lambda, radius, moveAlongVertexNormal, vertexNormalConfidenceAngle, vertexMovement);
+		}
+
+		/// <summary>
 		/// Both paths free only vertexMovement. The mesh pointers and the vertex and element
 		/// buffers are not released here.
 		/// </summary>

@@ -179,10 +179,34 @@ namespace OblaLio
       facetIndices = null;
     }
 
+    /// <summary>
+    /// Moves the mesh's vertices (all of them, or those of vertexIndexArray, limited to facetIndices
+    /// when given) by m_Offset along their normals, in the native mesh itself.
+    /// </summary>
+    public unsafe void Offset()
+    {
+      global::Module1.OffsetConnectedMesh(m_ptMesh, m_Offset, vertexIndexArray, facetIndices);
+    }
+
     double m_Offset;
     unsafe global::ConnectedMeshInternal* m_ptMesh;
     System.Collections.Generic.HashSet<int> boundaryVertices;
     int[] vertexIndexArray;
     System.Collections.Generic.HashSet<int> facetIndices;
+  }
+
+  /// <summary>
+  /// Thickness of a mesh measured along print directions: for each entry, the distance through the
+  /// mesh and the point where it is found.
+  /// </summary>
+  class Thickness
+  {
+    /// <summary>
+    /// printDir holds x, y and z of the direction; the results go to dists and pts.
+    /// </summary>
+    public unsafe bool Compute(global::ConnectedMeshInternal* ptMesh, double[] dists, OblaLio.Geometry.Point3D[] pts, double[] printDir, IProgressTrackerTask progressTracker)
+    {
+      return global::Module1.ComputeConnectedMeshThicknessAlong(ptMesh, dists, pts, printDir, progressTracker);
+    }
   }
 }

@@ -12,6 +12,21 @@ namespace OblaLio
         public readonly Matrix TransformFromMasterSpace;
 
         /// <summary>
+        /// A view of the master's native mesh (not copied, and not freed by this view's Dispose) placed
+        /// in world space by transform; its box is the master-space box through the transform.
+        /// </summary>
+        internal unsafe TriangleIndexMeshTransformed(ConnectedMeshInternal* meshInternal, Matrix transform)
+        {
+            m_ptMesh = meshInternal;
+            TransformFromMasterSpace = transform;
+        }
+
+        public override Box FacetBodyBoundingBox()
+        {
+            return TransformFromMasterSpace * BoundingBox;
+        }
+
+        /// <summary>
         /// Writing is not supported for this mesh type, so serializing it throws
         /// NotSupportedException.
         /// </summary>
@@ -19,13 +34,13 @@ namespace OblaLio
             throw new NotSupportedException();
         }
 
-        protected override void Dispose(bool disposing)
+        protected override unsafe void Dispose(bool disposing)
         {
             try
             {
                 // The native mesh pointer is zeroed before the base class disposes, and the
                 // finally block ensures base cleanup runs even if the reset throws.
-                m_ptMesh = 0L;
+                m_ptMesh = null;
             }
             finally
             {
@@ -48,6 +63,13 @@ namespace OblaLio
             /// reach it.
             /// </summary>
             internal new Matrix m_transform;
+
+            internal unsafe VerticesNormalsTransformed(int count, TriangleVertex* ptData, Matrix transform)
+                : base(count, ptData)
+            {
+                Count = count;
+                m_transform = transform;
+            }
         }
 
         /// <summary> Class to facilitate access to vertex positions in ConnectedMesh without extra copying </summary>
@@ -57,6 +79,12 @@ namespace OblaLio
             /// Hides the base transform the same way as in the normals view.
             /// </summary>
             internal new Matrix m_transform;
+
+            internal unsafe VerticesPositionsTransformed(int count, MeshPosition* ptData, Matrix transform)
+                : base(count, ptData)
+            {
+                m_transform = transform;
+            }
         }
     }
 }

@@ -1,0 +1,22 @@
+// Stand-in for the C and C++ runtime functions that 100's glue calls directly: operator new and delete, scalar and
+// array (new, new[], delete, delete[]), memmove, and the exception_ptr copy and release. Like malloc and free in
+// Module1.cs beside it, new and delete use the process heap (Marshal.AllocHGlobal / FreeHGlobal), so a block the glue
+// takes for itself is real memory; freeing null does nothing. memmove copies for real, overlapping ranges included.
+// No native exception is ever held, so the exception_ptr functions have nothing to copy or free.
+using System;
+using System.Runtime.InteropServices;
+
+internal unsafe partial class Module1
+{
+    internal static void* @new(ulong size) { return (void*)Marshal.AllocHGlobal((IntPtr)(long)size); }
+    internal static void* NewArray(ulong size) { return (void*)Marshal.AllocHGlobal((IntPtr)(long)size); }
+    internal static void delete(void* p, ulong size) { if (p != null) Marshal.FreeHGlobal((IntPtr)p); }
+    internal static void DeleteArray(void* p) { if (p != null) Marshal.FreeHGlobal((IntPtr)p); }
+    internal static void* memmove(void* destination, void* source, ulong count)
+    {
+        Buffer.MemoryCopy(source, destination, count, count);
+        return destination;
+    }
+    internal static void __ExceptionPtrCopy(void* target, void* source) { }
+    internal static void __ExceptionPtrDestroy(void* target) { }
+}
