@@ -261,6 +261,10 @@ internal partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int ConnectedMeshVertexCount(ConnectedMeshInternal* p0);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe Box ConnectedMeshBox(ConnectedMeshInternal* p0);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe Point3D ConnectedMeshVertexPosition(ConnectedMeshInternal* p0, int p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe MeshPosition* ConnectedMeshPositions(ConnectedMeshInternal* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe Direction ConnectedMeshFaceNormal(ConnectedMeshInternal* p0, int p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe Direction ConnectedMeshVertexNormal(ConnectedMeshInternal* p0, int p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int ConnectedMeshEdgeIndex(ConnectedMeshInternal* p0, int p1, int p2);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void SetConnectedMeshVertexPosition(ConnectedMeshInternal* p0, int p1, Point3D p2);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void ConnectedMeshTriangle(ConnectedMeshInternal* p0, int p1, out int p2, out int p3, out int p4);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe FaceVertex ConnectedMeshFacetVertex(ConnectedMeshInternal* p0, int p1);

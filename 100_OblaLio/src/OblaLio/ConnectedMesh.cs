@@ -776,6 +776,72 @@ namespace OblaLio
       }
     }
 
+    /// <summary>
+    /// A view of the native vertex positions, without copying them; it is valid while the mesh is.
+    /// </summary>
+    public unsafe ConnectedMesh.VerticesPositions GetVerticesPositions()
+    {
+      return new ConnectedMesh.VerticesPositions(this.VertexCount(), this.m_ptMesh == null ? (MeshPosition*) null : Module1.ConnectedMeshPositions(this.m_ptMesh));
+    }
+
+    /// <summary>
+    /// A closed mesh: every edge has a triangle on each side.
+    /// </summary>
+    public bool IsSolid => this.Closed();
+
+    /// <summary>
+    /// No vertex is non-manifold (the cached search of HasNonManifoldVertices).
+    /// </summary>
+    public bool IsManifold => !this.HasNonManifoldVertices;
+
+    /// <summary>
+    /// The index of the edge between the two vertices, or -1 when they share none.
+    /// </summary>
+    public unsafe int GetEdgeIndex(int vertex0, int vertex1) => Module1.ConnectedMeshEdgeIndex(this.m_ptMesh, vertex0, vertex1);
+
+    /// <summary>
+    /// A mesh without native data, for the caller to fill (SetFromIndexedMesh).
+    /// </summary>
+    public static ConnectedMesh Create() => new ConnectedMesh();
+
+    public static ConnectedMesh Create(Point3D[] vertices) => ConnectedMesh.Create(vertices, 1.0, (IProgressTrackerTask) null, (int[]) null);
+
+    public static ConnectedMesh Create(Point3D[] vertices, double lengthFactor, IProgressTrackerTask progressTracker)
+    {
+      return ConnectedMesh.Create(vertices, lengthFactor, progressTracker, (int[]) null);
+    }
+
+    /// <summary>
+    /// vertices holds three points for each triangle. Points within length accuracy of each other are
+    /// one vertex (UniqueVertexFinder), numbered in the order of the points that stand for them; the indexed
+    /// mesh is built from those.
+    /// </summary>
+    public static ConnectedMesh Create(Point3D[] vertices, double lengthFactor, IProgressTrackerTask progressTracker, int[] faceIdRanges)
+    {
+      ConnectedMesh.UniqueVertexFinder uniqueVertexFinder = new ConnectedMesh.UniqueVertexFinder(vertices, lengthFactor, progressTracker);
+      uniqueVertexFinder.Sort();
+      uniqueVertexFinder.SyncMates();
+      int length = vertices.Length;
+      int[] numbers = new int[length];
+      List<float> coordinates = new List<float>();
+      int count = 0;
+      for (int index = 0; index < length; ++index)
+      {
+        int first = uniqueVertexFinder.m_index2[index].index;
+        if (first == index)
+        {
+          numbers[index] = count++;
+          coordinates.Add((float) vertices[index].X);
+          coordinates.Add((float) vertices[index].Y);
+          coordinates.Add((float) vertices[index].Z);
+        }
+      }
+      int[] triangleIndices = new int[length - length % 3];
+      for (int index = 0; index < triangleIndices.Length; ++index)
+        triangleIndices[index] = numbers[uniqueVertexFinder.m_index2[index].index];
+      return ConnectedMesh.Create(coordinates.ToArray(), triangleIndices, progressTracker, faceIdRanges);
+    }
+
     // IFaceInfo: one facet vertex for each triangle corner, indexed in order; a mesh has no edge curves.
     public int FacetsIndicesCount => 3 * this.FaceCount();
 
@@ -1017,6 +1083,18 @@ namespace OblaLio
         this.Count = count;
         this.m_ptData = ptData;
       }
+
+      /// <summary>
+      /// Position i, read from the native x, y and z floats.
+      /// </summary>
+      public unsafe Point3D this[int i]
+      {
+        get
+        {
+          float* position = (float*) (this.m_ptData + i);
+          return new Point3D((double) position[0], (double) position[1], (double) position[2]);
+        }
+      }
     }
 
     public class VerticesNormals
@@ -1053,6 +1131,17 @@ namespace OblaLio
         this.m_ptMesh = mesh;
         this.Count = mesh == null ? 0 : Module1.ConnectedMeshFaceCount(mesh);
       }
+
+      public unsafe ConnectedMeshFace this[int i]
+      {
+        get
+        {
+          ConnectedMeshFace connectedMeshFace = new ConnectedMeshFace();
+          Module1.ConnectedMeshTriangle(this.m_ptMesh, i, out connectedMeshFace.V0, out connectedMeshFace.V1, out connectedMeshFace.V2);
+          connectedMeshFace.Normal = Module1.ConnectedMeshFaceNormal(this.m_ptMesh, i);
+          return connectedMeshFace;
+        }
+      }
     }
 
     public partial class EdgeList
@@ -1076,6 +1165,17 @@ namespace OblaLio
       {
         this.m_ptMesh = mesh;
         this.Count = mesh == null ? 0 : Module1.ConnectedMeshVertexCount(mesh);
+      }
+
+      public unsafe ConnectedMeshVertex this[int i]
+      {
+        get
+        {
+          ConnectedMeshVertex connectedMeshVertex = new ConnectedMeshVertex();
+          connectedMeshVertex.Position = Module1.ConnectedMeshVertexPosition(this.m_ptMesh, i);
+          connectedMeshVertex.Normal = Module1.ConnectedMeshVertexNormal(this.m_ptMesh, i);
+          return connectedMeshVertex;
+        }
       }
     }
 
