@@ -289,6 +289,10 @@ internal partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void LaplaceSmoothVertex(ConnectedMeshInternal* p0, ConnectedMeshInternal* p1, NativeLayouts.EpHandle* p2, int p3, double p4, double p5, bool p6, double p7, float* p8);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool FillHoleLoops(ConnectedMeshInternal* p0, ICollection<int[]> p1, NativeLayouts.DoubleAllocatorKl* p2, NativeLayouts.EtElement* p3, bool p4, double p5, IList<ITrimmedCurve> p6, IProgressTrackerTask p7, bool* p8);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ConnectedLatticeInternal* CopyConnectedLattice(ConnectedLatticeInternal* p0, ConnectedLatticeInternal* p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe Point3D[] ConnectedLatticeVertices(ConnectedLatticeInternal* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe OblaLio.Collections.Pair<int, int>[] ConnectedLatticeEdgePairIndices(ConnectedLatticeInternal* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ConnectedLatticeInternal* CreateRegularConnectedLattice(Point3D p0, Point3D p1, double p2, LatticeTypeInternal p3);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ConnectedLatticeInternal* CreateConnectedLatticeFromLineSegments(Point3D[] p0, double p1);
 
     // The OpenMP parallel regions that Module1.8 forks (_vcomp_fork takes their addresses): the mesh's own
     // native loops, in the form the fork calls them (global and bound thread ids, then the shared arguments).

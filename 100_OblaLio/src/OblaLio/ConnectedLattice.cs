@@ -1,6 +1,8 @@
 using System;
 using System.Runtime.InteropServices;
 
+using OblaLio.Collections;
+using OblaLio.Geometry;
 using OblaLio.UserInterface;
 
 
@@ -249,6 +251,55 @@ namespace OblaLio
 
 			return -1;
 		}
+		/// <summary>
+		/// A regular lattice of the given strut type filling the box from low to high, its cells of
+		/// side scale. A type that is no strut lattice, or no native lattice, gives null.
+		/// </summary>
+		public static unsafe ConnectedLattice CreateRegularLattice(Point3D low, Point3D high, double scale, MeshInfillType type)
+		{
+			ConnectedLatticeInternal* lattice = Module1.CreateRegularConnectedLattice(low, high, scale, ToLatticeTypeInternal(type));
+			return lattice != null ? new ConnectedLattice(lattice) : null;
+		}
+
+		/// <summary>
+		/// segments holds a start and an end point for each strut; ends within tolerance of each other
+		/// become one vertex. No native lattice gives null.
+		/// </summary>
+		public static unsafe ConnectedLattice CreateLatticeFromLineSegments(Point3D[] segments, double tolerance)
+		{
+			ConnectedLatticeInternal* lattice = Module1.CreateConnectedLatticeFromLineSegments(segments, tolerance);
+			return lattice != null ? new ConnectedLattice(lattice) : null;
+		}
+
+		public unsafe Point3D[] Vertices()
+		{
+			return Module1.ConnectedLatticeVertices(m_Lattice);
+		}
+
+		/// <summary>
+		/// The two vertex indices of each edge.
+		/// </summary>
+		public unsafe Pair<int, int>[] EdgePairIndices()
+		{
+			return Module1.ConnectedLatticeEdgePairIndices(m_Lattice);
+		}
+
+		/// <summary>
+		/// The start and end points of each edge, one after the other: edge j is points 2j and 2j+1.
+		/// </summary>
+		public Point3D[] EdgePairs()
+		{
+			var vertices = Vertices();
+			var pairs = EdgePairIndices();
+			var points = new Point3D[2 * pairs.Length];
+			for (var j = 0; j < pairs.Length; j++)
+			{
+				points[2 * j] = vertices[pairs[j].First];
+				points[2 * j + 1] = vertices[pairs[j].Second];
+			}
+			return points;
+		}
+
 		public unsafe double VertexCosAngle(int vertexIndex)
 		{
 			return Module1.VertexCosAngle(m_Lattice, vertexIndex);
