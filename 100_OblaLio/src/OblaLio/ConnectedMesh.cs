@@ -669,6 +669,69 @@ namespace OblaLio
     }
 
     /// <summary>
+    /// Whether the given edge (0, 1 or 2) of the facet is one MarkEdges marked.
+    /// </summary>
+    public unsafe bool IsMarkedEdge(int facetIndex, int edgeIndexInFace)
+    {
+      return Module1.IsConnectedMeshEdgeMarked(this.m_ptMesh, this.FacetBodyFaceEdge(facetIndex, edgeIndexInFace));
+    }
+
+    /// <summary>
+    /// The indices of the marked edges, or null when there are none.
+    /// </summary>
+    public unsafe int[] GetMarkedEdges() => this.m_ptMesh == null ? (int[]) null : Module1.ConnectedMeshMarkedEdges(this.m_ptMesh);
+
+    public bool HasMarkedEdges
+    {
+      get
+      {
+        int[] markedEdges = this.GetMarkedEdges();
+        return markedEdges != null && markedEdges.Length > 0;
+      }
+    }
+
+    /// <summary>
+    /// The facets of the region, bounded by marked edges, that holds the given facet.
+    /// </summary>
+    public unsafe int[] GetPolygonFromIndex(int facetIndex) => Module1.ConnectedMeshPolygonFromFacet(this.m_ptMesh, facetIndex);
+
+    /// <summary>
+    /// The smallest and largest angle over the edges that have one (a boundary edge's angle is -1); 0
+    /// when no edge has one.
+    /// </summary>
+    public double MinEdgeAngle
+    {
+      get
+      {
+        double minimum = double.MaxValue;
+        int edgeCount = this.EdgeCount();
+        for (int edgeIndex = 0; edgeIndex < edgeCount; ++edgeIndex)
+        {
+          double angle = this.FacetBodyEdgeAngle(edgeIndex);
+          if (angle != -1.0 && angle < minimum)
+            minimum = angle;
+        }
+        return minimum == double.MaxValue ? 0.0 : minimum;
+      }
+    }
+
+    public double MaxEdgeAngle
+    {
+      get
+      {
+        double maximum = double.MinValue;
+        int edgeCount = this.EdgeCount();
+        for (int edgeIndex = 0; edgeIndex < edgeCount; ++edgeIndex)
+        {
+          double angle = this.FacetBodyEdgeAngle(edgeIndex);
+          if (angle != -1.0 && angle > maximum)
+            maximum = angle;
+        }
+        return maximum == double.MinValue ? 0.0 : maximum;
+      }
+    }
+
+    /// <summary>
     /// With copyInternal the native mesh is copied (the allocate-then-construct pattern of ExtendSheet),
     /// and the copy owns it; without it the copy wraps the same native mesh. Face ranges are copied.
     /// </summary>
