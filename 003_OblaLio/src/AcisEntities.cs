@@ -61,5 +61,6 @@ internal enum PAT_NEXT_TYPE
 
 internal enum SENSE
 {
-    FORWARD
+    FORWARD,
+    REVERSED
 }

@@ -4,9 +4,14 @@ using System.IO;
 using System.Text;
 using System.Runtime.InteropServices;
 using OblaLio;
+using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using AcisBodyWrapper = OblaLio.Modeler.Acis.Body;
+using Loop = OblaLio.Modeler.Acis.Loop;
+using Fin = OblaLio.Modeler.Acis.Fin;
+using Shell = OblaLio.Modeler.Acis.Shell;
+using Model = OblaLio.Modeler.Acis.Model;
 
 public partial class AcisModeler : IDisposable, IModeler, IModelerDebug
 {
@@ -467,6 +472,8 @@ public partial class AcisModeler : IDisposable, IModeler, IModelerDebug
 
             return Partition.Model;
         }
+        // The partition's stream becomes the one changes go to.
+        set { Module1.set_default_stream(GetHistoryStream(value)); }
     }
 
     public virtual bool IsLockedInThisThread 
@@ -672,6 +679,38 @@ public partial class AcisModeler : IDisposable, IModeler, IModelerDebug
         ++m_SaveHistoryIndex;
 
         return SaveHistory(fileName, true);
+    }
+
+    /// <summary>
+    /// Saves the kernel's history (with its states when withStates) to the .sat file; with the kernel a stand-in
+    /// there is no history to save, and nothing is written.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    public static bool SaveHistory(string fileName, bool withStates)
+    {
+        return false;
+    }
+
+    /// <summary>
+    /// Writes the modeler object's ACIS definition: its wrapper type and key (the kernel's own dump needs the
+    /// kernel, which is a stand-in here).
+    /// </summary>
+    public static void DumpEntity(TextWriter writer, ITopology modelerObject)
+    {
+        if (modelerObject == null)
+        {
+            writer.WriteLine(" -- NULL -- ");
+            return;
+        }
+        writer.WriteLine("{0} {1}", modelerObject.GetType().Name, modelerObject.Key);
+    }
+
+    /// <summary>
+    /// Writes the data of the kernel's history streams to the file; with the kernel a stand-in there are none,
+    /// and nothing is written.
+    /// </summary>
+    public static void DumpAcisHistoryData(string fileName)
+    {
     }
 
     /// <summary>
@@ -1022,4 +1061,853 @@ public partial class AcisModeler : IDisposable, IModeler, IModelerDebug
         }
         AcisModeler.DumpAcisHistoryData("c:/temp/acisstreams.txt");
     }
+
+    /// <summary>
+    /// The modeler's linear precision (the one the settings' Precision reports).
+    /// </summary>
+    double IModelerDebug.DebugCurrentLinearPrecision
+    {
+        get { return m_settings.Precision.Linear; }
+    }
+
+    // The interface's out parameters, over the members above that take them by ref.
+    bool IModeler.TryGetClosestSpan(IBoundedSpatialWithExtremePointsAndSpan firstBounded, IBoundedSpatialWithExtremePointsAndSpan secondBounded, out Point3D firstPoint, out Point3D secondPoint, out double distance)
+    {
+        firstPoint = default;
+        secondPoint = default;
+        distance = default;
+        return TryGetClosestSpan(firstBounded, secondBounded, ref firstPoint, ref secondPoint, ref distance);
+    }
+
+    bool IModeler.TryGetClosestSpan(IBoundedSpatialWithExtremePointsAndSpan firstBounded, Matrix firstTrans, IBoundedSpatialWithExtremePointsAndSpan secondBounded, Matrix secondTrans, out Point3D firstPoint, out Point3D secondPoint, out double distance)
+    {
+        firstPoint = default;
+        secondPoint = default;
+        distance = default;
+        return TryGetClosestSpan(firstBounded, firstTrans, secondBounded, secondTrans, ref firstPoint, ref secondPoint, ref distance);
+    }
+
+    ITrimmedCurve ISketchModeler.CreateSplineByFittingPts(IList<Point3D> samplePnts, Vector startTangent, Vector endTangent, double fitTol, bool periodic, out double actTol)
+    {
+        actTol = default;
+        return CreateSplineByFittingPts(samplePnts, startTangent, endTangent, fitTol, periodic, ref actTol);
+    }
+
+    bool IFacetModeler.SolidMeshGap(ISolidBody body, IFacetBody facetBody, out double gap)
+    {
+        gap = default;
+        return SolidMeshGap(body, facetBody, ref gap);
+    }
+
+    bool IFacetModeler.WarpMeshGaps(ISolidBody bodyO, ISolidBody bodyW, IFacetBody facetBodyOriginal, IFacetBody facetBodyWarped, double fitTol, out double gapQ0, out double gapQ1)
+    {
+        gapQ0 = default;
+        gapQ1 = default;
+        return WarpMeshGaps(bodyO, bodyW, facetBodyOriginal, facetBodyWarped, fitTol, ref gapQ0, ref gapQ1);
+    }
+
+    void IModeler.GetBodiesTessellation(ICollection<Tuple<ISolidBody, TessellationInfo, ICollection<KeyValuePair<IFace, TessellationInfo>>>> tessInfo, out ICollection<IBodyRendering> resultbodies)
+    {
+        resultbodies = null;
+        GetBodiesTessellation(tessInfo, ref resultbodies);
+    }
+
+    ICollection<ICurveCurveIntPoint> ISketchModeler.IntersectCurves(IHasCurve curve1, IHasCurve curve2)
+    {
+        return IModeler_IntersectCurves(curve1, curve2);
+    }
+
+    /// <summary>
+    /// The raw intersections of two curves, which the kernel computes; with the kernel a stand-in none are found
+    /// (null, which IModeler_IntersectCurves passes on).
+    /// </summary>
+    public virtual ICollection<IIntersectionGeometry> Intersect(IHasCurve curve1, IHasCurve curve2)
+    {
+        return null;
+    }
+
+    /// <summary>
+    /// Projects the trimmed curve onto the target body within the projection tolerance; the kernel does the
+    /// projection, and with the kernel a stand-in no edges result (an empty collection).
+    /// </summary>
+    public virtual ICollection<IEdge> GetProjectedCurves(ITrimmedCurve trimmedCurve, ISolidBody target, ITracker tracker, double projectionTolerance)
+    {
+        return new List<IEdge>();
+    }
+
+    /// <summary>
+    /// The extended wire rendering: the kernel computes the wire of each body in the scene; with the kernel a
+    /// stand-in nothing is drawn and the quality obtained is the default.
+    /// </summary>
+    public virtual void CreateWire(RenderingMode renderingMode, RenderingModeQualityFlags qualityFlags, Matrix projection,
+                                   bool wantInterval, bool wantEdgeClassification, bool wantInteriorAndExterior,
+                                   Predicate<Visibility> filter, IList<BodyWithTransformation> scene,
+                                   ref RenderingModeQualityFlags obtainedQuality)
+    {
+        obtainedQuality = RenderingModeQualityFlags.Default;
+    }
+
+    void IModeler.CreateWire(RenderingMode renderingMode, RenderingModeQualityFlags qualityFlags, Matrix projection, bool wantInterval, bool wantEdgeClassification, bool wantInteriorAndExterior, Predicate<Visibility> filter, IList<BodyWithTransformation> scene, out RenderingModeQualityFlags obtainedQuality)
+    {
+        obtainedQuality = RenderingModeQualityFlags.Default;
+        CreateWire(renderingMode, qualityFlags, projection, wantInterval, wantEdgeClassification, wantInteriorAndExterior, filter, scene, ref obtainedQuality);
+    }
+
+    /// <summary>
+    /// A B-spline surface from its knots, control points and weights, bounded by the given ranges; the kernel
+    /// builds it, and with the kernel a stand-in no surface results (null).
+    /// </summary>
+    public virtual ISurface CreateBSplineSurface(int KU, int KV, int NU, int NV, bool closedU, bool closedV, bool periodicU, bool periodicV,
+                                                 IList<double> knotsUList, IList<double> knotsVList, IList<double> controlsList, IList<double> weightsList,
+                                                 Interval rangeU, Interval rangeV)
+    {
+        return null;
+    }
+
+    /// <summary>
+    /// The spline on the surface that follows the curve; the kernel builds it, and with the kernel a stand-in
+    /// none results (null, which IModeler_CreateSplineUV answers with an empty collection).
+    /// </summary>
+    public virtual ITrimmedCurve CreateSplineUV(ICurve curve, ISurface surface)
+    {
+        return null;
+    }
+
+    #region Kernel operations the decompile holds no glue for
+    // Each is done by the kernel, which is a stand-in here: each answers that nothing was done (false, null, an
+    // empty collection, 0; out values their defaults).
+
+    ICollection<ISurfaceCurveIntPoint> IModeler.Intersect(ISurface surface, ITrimmedCurve curve)
+    {
+        return new List<ISurfaceCurveIntPoint>();
+    }
+
+    ISurfaceSurfaceIntersection IModeler.Intersect(ISurface surf1, ISurface surf2)
+    {
+        return default;
+    }
+
+    bool IModeler.ContainsCurve(ISurface surface, ITrimmedCurve curve, bool partialOk)
+    {
+        return false;
+    }
+
+    IList<ITrimmedCurve> IModeler.OffsetLoops(ICollection<IEdge> seedEdges, double offset, OffsetCurveGapType offsetGapMode, IFace face)
+    {
+        return new List<ITrimmedCurve>();
+    }
+
+    IList<ITrimmedCurve> IModeler.OffsetCurve(ITrimmedCurve trimmedCurve, double offset, IPlane section)
+    {
+        return new List<ITrimmedCurve>();
+    }
+
+    Point3D[] IModeler.CreateEvenlySpacedPolyline(IList<ITrimmedCurve> trimmedCurves, double dist)
+    {
+        return new Point3D[0];
+    }
+
+    ICollection<ITrimmedCurve> IModeler.OffsetEdgesOnFace(ICollection<IEdge> edges, IFace face, double offset)
+    {
+        return new List<ITrimmedCurve>();
+    }
+
+    IModelerHelixCurve IModeler.CreateHelix(Point3D axisStart, Point3D axisEnd, Point3D startPos, double helixRadius, double helixPitch, double taperAngle, bool rightHanded, double startParam, double endParam)
+    {
+        return default;
+    }
+
+    ITrimmedCurve IModeler.CreateSplineUV(IList<ParamUV> points, ISurface surface)
+    {
+        return default;
+    }
+
+    ITrimmedCurve IModeler.CreateSplineUV(ParamUV startUV, ParamUV endUV, ISurface surface)
+    {
+        return default;
+    }
+
+    bool IModeler.TryGetSplineUVLength(ParamUV startUV, ParamUV endUV, ISurface surface, out double length)
+    {
+        length = default;
+        return false;
+    }
+
+    bool IModeler.TryGetSplineUVLength(ParamUV startUV, ParamUV endUV, IFace face, out double length)
+    {
+        length = default;
+        return false;
+    }
+
+    bool IModeler.TryGetUVFactor(IFace face, out double uFactor, out double vFactor)
+    {
+        uFactor = default;
+        vFactor = default;
+        return false;
+    }
+
+    ISolidBody IModeler.CreateBlock(Point3D origin, Vector dirU, Vector dirV, double dx, double dy, double dz)
+    {
+        return default;
+    }
+
+    ICollection<ITrimmedCurve> IModeler.CreateSplineUV(BSplineData data, ISurface surface)
+    {
+        return new List<ITrimmedCurve>();
+    }
+
+    ISurface IModeler.TrimmedNurbsFromFace(IFace face, ref BoxUV uvBox)
+    {
+        return default;
+    }
+
+    ISurface IModeler.TrimmedNurbsFromFace2(IFace face, ref BoxUV uvBox, ref bool isReversed)
+    {
+        return default;
+    }
+
+    ISurface IModeler.InterpolateBSplineSurface(int nU, int nV, IList<Point3D> dataPts, IList<Knot> knotsU, IList<Knot> knotsV)
+    {
+        return default;
+    }
+
+    ISurface IModeler.FitBSplineSurface(int nU, int nV, Point3D[] dataPts, double tol)
+    {
+        return default;
+    }
+
+    ISurface IModeler.IntpBSplineSurface(int nU, int nV, Point3D[] dataPts, double tol)
+    {
+        return default;
+    }
+
+    ISolidBody IModeler.FitBSplineSurfaceAndCreateBody(int nU, int nV, Point3D[] dataPts, double tol)
+    {
+        return default;
+    }
+
+    IDictionary<IEdge, System.Collections.Generic.HashSet<IFace>> IModeler.FindEdgeFaceInteractions(ICollection<ISolidBody> solidBodies, double tol, IDictionary<ISolidBody, ITracker> trackers, IProgressTrackerTask progressTracker)
+    {
+        return default;
+    }
+
+    bool IModeler.FindContactFacesFPQ(IList<IBody> solidBodies, double tol, IProgressTrackerTask progressTracker, ref bool wasInterrupted, out IList<Pair<IFace, IFace>> contactFaces)
+    {
+        contactFaces = new List<Pair<IFace, IFace>>();
+        return false;
+    }
+
+    bool IModeler.FindCoincidentFacesFPQ(IList<IBody> solidBodies, double tol, IProgressTrackerTask progressTracker, out IList<Pair<IFace, IFace>> concidentFaces)
+    {
+        concidentFaces = new List<Pair<IFace, IFace>>();
+        return false;
+    }
+
+    void IModeler.PerformBodyLevelImprintWithFPQTracker(ICollection<ISolidBody> solidBodies, ITracker bodyTracker, double tol, IProgressTrackerTask progressTracker, out IList<IList<IVertex>> vertexClusters, out IDictionary<IEdge, IList<Point3D>> edgeToSplitPoints, ref bool wasInterrupted)
+    {
+        vertexClusters = new List<IList<IVertex>>();
+        edgeToSplitPoints = default;
+    }
+
+    void IModeler.PerformBodyLevelImprintWithFPQ(ICollection<ISolidBody> solidBodies, double tol, IProgressTrackerTask progressTracker, out IList<IList<IVertex>> vertexClusters, out IDictionary<IEdge, IList<Point3D>> edgeToSplitPoints, ref bool wasInterrupted)
+    {
+        vertexClusters = new List<IList<IVertex>>();
+        edgeToSplitPoints = default;
+    }
+
+    void IModeler.PerformFacetBasedImprint(ICollection<ISolidBody> solidBodies, double tol, IProgressTrackerTask progressTracker, bool imprintXJunctions, ref bool wasInterrupted)
+    {
+    }
+
+    void IModeler.PerformFacetBasedImprintWithFPQTracker(ICollection<ISolidBody> solidBodies, ITracker bodyTracker, double tol, IProgressTrackerTask progressTracker, bool imprintXJunctions, ref bool wasInterrupted)
+    {
+    }
+
+    void IModeler.SetShareTopologyTrackingAttribute(ITopology topo, int value)
+    {
+    }
+
+    int IModeler.GetShareTopologyTrackingAttribute(ITopology topo)
+    {
+        return default;
+    }
+
+    void IModeler.SetShareTopologyNoMergeAttribute(ICollection<IEdge> edges)
+    {
+    }
+
+    bool IModeler.ProjectEdgeFaceInteractions(IDictionary<IEdge, System.Collections.Generic.HashSet<IFace>> edgeFaceDic, double tol, ITracker tracker)
+    {
+        return false;
+    }
+
+    ICollection<ISolidBody> IModeler.ProjectEdgesOntoFaces(ICollection<Pair<ISolidBody, ICollection<IFace>>> data, double tol, ITracker tracker)
+    {
+        return new List<ISolidBody>();
+    }
+
+    ISolidBody IModeler.IntpBSplineSurfaceAndCreateBody(int nU, int nV, Point3D[] dataPts, double tol)
+    {
+        return default;
+    }
+
+    ISolidBody IModeler.IntpBSplineSurfaceAndCreateBody(int nU, int nV, Point3D[] dataPts, Vector[] boundaryDerivs, double tol)
+    {
+        return default;
+    }
+
+    ISurface IModeler.CreateFilletSurface(ISurface surface1, bool reversed1, IEdge edge1, ISurface surface2, bool reversed2, IEdge edge2, double radius, Point3D start, Point3D end)
+    {
+        return default;
+    }
+
+    bool IModeler.CreateCADFromMesh(IFacetBody mesh, bool smoothenCurves, bool smoothenCurvesMore, IProgressTrackerTask progressTracker, string[] messages, Point3D[] boundaryLoopPts, List<List<int>> boundaryLoopIndices, List<int> boundaryLoopVerticesMeshIndex, List<IEdge> boundaryEdges, out ISolidBody[] CADbodies, out int numBadQuad, out int numMissingBsplines, out int numPatches)
+    {
+        CADbodies = new ISolidBody[0];
+        numBadQuad = default;
+        numMissingBsplines = default;
+        numPatches = default;
+        return false;
+    }
+
+    List<List<int>> IModeler.SmoothBoundaryOfMeshWithFaceConstraintsAndSplitCADFaces(IFacetBody mesh, IList<int> vertexIndices, List<IFace> faces, List<List<int>> groups, List<int> bcFaceIndices, out ISolidBody[] splitBodies, List<Point3D> vertices, bool useLooserTolForRemeshing, IProgressTrackerTask progressTracker, string[] messages)
+    {
+        splitBodies = new ISolidBody[0];
+        return new List<List<int>>();
+    }
+
+    bool IModeler.IndexMeshForBody(ISolidBody solidBody, TessellationInfo tessellationInfo, List<Point3D> triangleVertices, List<int> triangleIndices, List<int> faceDelimiters, List<List<int>> edgePolyIndices)
+    {
+        return false;
+    }
+
+    bool IModeler.EstimateFilletRadius(IEdge edge, Point3D pt, Direction normal, bool chamfer, out double radius, out double offset1, out double offset2)
+    {
+        radius = default;
+        offset1 = default;
+        offset2 = default;
+        return false;
+    }
+
+    void IModeler.PrecomputeFilletInfo(IEnumerable<IFace> faces)
+    {
+    }
+
+    ICollection<IEdge> IModeler.GetProjectedCurves(ICollection<ITrimmedCurve> trimmedCurves, Direction direction, ISolidBody target, ImprintOptionsStruct imprintOptions, ITracker tracker)
+    {
+        return new List<IEdge>();
+    }
+
+    void IModeler.GetIntersectionCurves(ISolidBody iBlank, ISolidBody iTool, out ICollection<ITrimmedCurve> oCurves)
+    {
+        oCurves = new List<ITrimmedCurve>();
+    }
+
+    ICollection<IEdge> IModeler.ProjectWireOnBody(ISolidBody inputWireBody, ISolidBody targetBody, ITracker tracker, out IBody projectedWireBody)
+    {
+        projectedWireBody = default;
+        return new List<IEdge>();
+    }
+
+    bool IModeler.ProjectPlanarCurvesOnBody(ICollection<ITrimmedCurve> trimmedCurves, Direction direction, double dist, ISolidBody target, ITracker tracker)
+    {
+        return false;
+    }
+
+    ICollection<IEdge> IModeler.GetWrappedCurves(ICollection<ITrimmedCurve> trimmedCurves, Direction direction, ISolidBody target, ImprintOptionsStruct imprintOptions, ref Point3D startSourcePoint, ref Point3D startTargetPoint, ITracker tracker, ProgressTrackerTask progressTracker)
+    {
+        return new List<IEdge>();
+    }
+
+    ICollection<IEdge> IModeler.WrapSheet(IList<IBody> sourceBodies, Point3D sourcePoint, Direction sourceDir, Direction sourceNormal, IList<IFace> targetFaces, Point3D targetPoint, Direction targetDir, Direction targetNormal, out IBody wrappedBody, ITracker tracker, ProgressTrackerTask progressTracker, IModelerStatus modelerStatus)
+    {
+        wrappedBody = default;
+        return new List<IEdge>();
+    }
+
+    void IModeler.WrapPoints(IList<Point3D> sourcePoints, Point3D sourcePoint, Direction sourceDir, Direction sourceNormal, IList<IFace> targetFaces, Point3D targetPoint, Direction targetDir, Direction targetNormal, out IList<Point3D> wrappedPoints, ITracker tracker, ProgressTrackerTask progressTracker, IModelerStatus modelerStatus)
+    {
+        wrappedPoints = new List<Point3D>();
+    }
+
+    void IModeler.WrapPlanarCurves(IList<ITrimmedCurve> sourceCurves, Point3D sourcePoint, Direction sourceDir, Direction sourceNormal, IList<IFace> targetFaces, Point3D targetPoint, Direction targetDir, Direction targetNormal, out IList<ITrimmedCurve> wrappedCurves, ITracker tracker, ProgressTrackerTask progressTracker, IModelerStatus modelerStatus, bool connected)
+    {
+        wrappedCurves = new List<ITrimmedCurve>();
+    }
+
+    void IModeler.WrapPlanarCurvesOld(IList<ITrimmedCurve> sourceCurves, Point3D sourcePoint, Direction sourceDir, Direction sourceNormal, IList<IFace> targetFaces, Point3D targetPoint, Direction targetDir, Direction targetNormal, out IList<ITrimmedCurve> wrappedCurves, ITracker tracker, ProgressTrackerTask progressTracker, IModelerStatus modelerStatus, bool connected)
+    {
+        wrappedCurves = new List<ITrimmedCurve>();
+    }
+
+    void IModeler.WrapPlanarCurvesParallel(IList<ITrimmedCurve> sourceCurves, Point3D sourcePoint, Direction sourceDir, Direction sourceNormal, IList<IFace> targetFaces, Point3D targetPoint, Direction targetDir, Direction targetNormal, int cores, out IList<ITrimmedCurve> wrappedCurves, ITracker tracker, ProgressTrackerTask progressTracker, IModelerStatus modelerStatus, bool connected)
+    {
+        wrappedCurves = new List<ITrimmedCurve>();
+    }
+
+    void IModeler.WrapPlanarCurvesParallelOld(IList<ITrimmedCurve> trueCurveList, Point3D unwrap, Direction sourceDir, Direction sourceNormal, IList<IFace> toList, Point3D point3D, Direction targetDir, Direction targetNormal, int numThreads, out IList<ITrimmedCurve> wrappedTrimmedCurves, ITracker tracker, ProgressTrackerTask o, IModelerStatus modelerStatus, bool connected)
+    {
+        wrappedTrimmedCurves = new List<ITrimmedCurve>();
+    }
+
+    ICollection<ISolidBody> IModeler.CreateBodiesFromTessFile(string fileName)
+    {
+        return new List<ISolidBody>();
+    }
+
+    ICollection<ICollection<ITopology>> IModeler.FindCoincidentTopology(Pair<ICollection<IFace>, ICollection<IFace>> faces, Pair<ICollection<IEdge>, ICollection<IEdge>> edges, double tol, TessellationInfo tessellationInfo, IProgressTrackerTask progressTracker, bool searchWithInBodyAsWell, out IList<Pair<Point3D, ICollection<ITopology>>> beamVertexConnections)
+    {
+        beamVertexConnections = new List<Pair<Point3D, ICollection<ITopology>>>();
+        return new List<ICollection<ITopology>>();
+    }
+
+    Box IModeler.GetFaceExactCostlyBoundingBox(IFace firstFace, Matrix trans)
+    {
+        return default;
+    }
+
+    IDictionary<ITrimmedCurve, Pair<IList<int>, IList<int>>> IModeler.GetClosestPoints(ICollection<ITrimmedCurve> trimCurves, IDictionary<int, Point3D> indexToPoint, double tol)
+    {
+        return default;
+    }
+
+    void IModeler.HandleIntersections(IBody targetBody, IList<IBody> toolBodies, ITracker bodyToTracker, double tol)
+    {
+    }
+
+    void IModeler.SubtractBodies(IBody targetBody, IBody toolBody, ITracker bodyToTracker, double tol)
+    {
+    }
+
+    void IModeler.HandleEnclosures(IBody targetBody, IList<IBody> toolBodies, ITracker bodyToTracker, double tol)
+    {
+    }
+
+    void IModeler.ShortEdgeRemovalByBodyClash(IList<IBody> bodies, ITracker bodyToTracker, double tol, bool doRemoveScars, IList<IEdge> doNotRemoveEdges)
+    {
+    }
+
+    void IModeler.ImprintOverlappingEdgesOnBodies(IDictionary<IBody, IList<IEdge>> bodyToImprintEdges, IDictionary<IBody, IList<ITopology>> bodyToSelectedEntities, ProgressTrackerTask progressTracker, double tol)
+    {
+    }
+
+    void IModeler.ImprintOverlappingFaces(IList<IFace> faces, ProgressTrackerTask progressTracker, double tol)
+    {
+    }
+
+    void IModeler.SplitWiresUsingConceptSelection(ICollection<IBody> wireBodies, ICollection<ITopology> conceptTopology, double tol)
+    {
+    }
+
+    ICollection<ITrimmedCurve> IModeler.CreateOutline(ICollection<ITrimmedCurve> projectedCurves, IPlane plane, double tolerance)
+    {
+        return new List<ITrimmedCurve>();
+    }
+
+    ICollection<Pair<float[], int[]>> IModeler.CreateCappingFaces(ICollection<Pair<Point3D, Point3D>> edges, Point3D origin, Direction normal, bool capWithInterior)
+    {
+        return new List<Pair<float[], int[]>>();
+    }
+
+    ISolidBody IModeler.ConvertConnectedMeshToSolid(float[] vertices, int[] faceData, int[] edgeData, int[] vertexData, int[] globalEdgeArray, bool mergeFaces, System.Collections.Generic.HashSet<int> doubleSidedFaces, double[] ptAndNormal, bool[] mergeableEdges, int[][] faceLoops, int[] nonManifoldEdges, int[] nonManifoldVertices, int[] badEdges, IProgressTrackerTask progressTracker, out IBodyRendering bodyRendering)
+    {
+        bodyRendering = default;
+        return default;
+    }
+
+    IDictionary<ITrimmedCurve, ITrimmedCurve> IModeler.CopyManyTrimmedCurvesOrEdges(IEnumerable<ITrimmedCurve> trimCurves)
+    {
+        return default;
+    }
+
+    double IModeler.DefaultSplineFitPrecision
+    {
+        get { return default; }
+    }
+
+    bool IModeler.PerformBlend3Faces(IBlend3Faces blend3F, out ISolidBody modifiedBody)
+    {
+        modifiedBody = default;
+        return false;
+    }
+
+    ISolidBody IModeler.CreatePatchSheet(ISurface surface, double uMin, double uMax, double vMin, double vMax)
+    {
+        return default;
+    }
+
+    ISolidBody[] IModeler.CreateSolidFromFacets(Point3D[] vertices, double lengthFactor, bool mergeFaces, IProgressTrackerTask progressTracker, out IBodyRendering[] bodyRendering)
+    {
+        bodyRendering = new IBodyRendering[0];
+        return new ISolidBody[0];
+    }
+
+    ITrimmedCurve IModeler.MergeTrimmedCurvesSmooth(IList<ITrimmedCurve> tCurvesToMerge, double precision, out IList<double> tangencyDiscontinuities)
+    {
+        tangencyDiscontinuities = new List<double>();
+        return default;
+    }
+
+    ITrimmedCurve IModeler.MergeTrimmedCurvesApproximately(IList<ITrimmedCurve> tCurvesToMerge, out double mergePrec)
+    {
+        mergePrec = default;
+        return default;
+    }
+
+    void IModeler.ClearAllFreeLists()
+    {
+    }
+
+    ICollection<ISolidBody> IModeler.CreateCylindersFromPoints(float[] coords, double r)
+    {
+        return new List<ISolidBody>();
+    }
+
+    ICollection<ISolidBody> IModeler.CreateCylindersFromPoints(Point3D[] pts, double r, bool combine, bool unite)
+    {
+        return new List<ISolidBody>();
+    }
+
+    ISolidBody IModeler.CreateLatticeBodyFromStars(Point3D[] verts, Pair<int, int>[] latticeEdges, int[][] stars, int[][] edgeConnections, double cylRadius)
+    {
+        return default;
+    }
+
+    bool IModeler.CreateMeshBodyFromStars(Point3D[] verts, Pair<int, int>[] latticeEdges, int[][] stars, int[][] edgeConnections, double cylRadius, float[] radiusPerStar, out float[] outVertices, out int[] outTriangleIndices)
+    {
+        outVertices = new float[0];
+        outTriangleIndices = new int[0];
+        return false;
+    }
+
+    IFrame[] IModeler.CreateTransformsFor3DSweep(ITrimmedCurve trimmedCurve, int steps)
+    {
+        return new IFrame[0];
+    }
+
+    ISolidBody IModeler.CreateSubDivisionBlock(double sideLength)
+    {
+        return default;
+    }
+
+    ISolidBody IModeler.CreateSubDivisionCrtlCageBody(IFace face)
+    {
+        return default;
+    }
+
+    Point3D[] IModeler.GetSubDivisionControlCage(IFace face)
+    {
+        return new Point3D[0];
+    }
+
+    void IModeler.SubDivisionSurfaceSubDivide(IBody body, ref ICollection<ISolidBody> ccBodies, ITracker tracker)
+    {
+    }
+
+    ICollection<ISolidBody> IModeler.SubDivisionSurfaceUpdateControlPoints(IBody body, ICollection<Pair<int, Point3D>> pts, ITracker tracker)
+    {
+        return new List<ISolidBody>();
+    }
+
+    bool IModeler.IsSubDivisionControlCageBody(IBody body)
+    {
+        return false;
+    }
+
+    ICollection<ISolidBody> IModeler.GetSubDivisonControlCageBodies(ISolidBody body)
+    {
+        return new List<ISolidBody>();
+    }
+
+    ICollection<ISolidBody> IModeler.GetSubDivisionBodyFromControlCage(ISolidBody ccBody)
+    {
+        return new List<ISolidBody>();
+    }
+
+    void IModeler.UpdateControlCageBody(ISolidBody ccBody, ITracker tracker, bool afterSubdivide)
+    {
+    }
+
+    ICollection<ISolidBody> IModeler.SubDivisionSurfaceExtrude(ISolidBody ccBody, ICollection<IFace> faces, ITracker tracker, double dist)
+    {
+        return new List<ISolidBody>();
+    }
+
+    ISolidBody IModeler.SubDivisionSurfaceBridge(ISolidBody ccBody, IFace face1, IFace face2, ITracker tracker)
+    {
+        return default;
+    }
+
+    int IModeler.SubDivisionControlCageVertexIndex(IVertex vertex)
+    {
+        return default;
+    }
+
+    ISolidBody IModeler.CreateSubDivisionFromIndexMesh(Point3D[] verts, int[] faces)
+    {
+        return default;
+    }
+
+    ISolidBody IModeler.MakeSplineFromPoints(ICollection<Point3D> pts, IPlane plane)
+    {
+        return default;
+    }
+
+    bool IModeler.MergeFaces(IBody targetBody, ICollection<IFace> faceCollection, double tol, ITracker tracker)
+    {
+        return false;
+    }
+
+    ISolidBody IModeler.CoverCurves(ICollection<BoundaryConstraint> boundary, ICollection<GuideConstraint> guides, CoverCurvesOptions options)
+    {
+        return default;
+    }
+
+    ISolidBody IModeler.CoverCurvesStitch(IBody targetBody, IBody coveredBody, ICollection<BoundaryConstraint> boundary, ICollection<IEdge> sewingTargetEdges, ITracker tracker)
+    {
+        return default;
+    }
+
+    bool IModeler.PerformCompoundOperation<T1, T2, T3, T4>(ModelerTask<T1, T2, T3, T4> task, T1 arg1, T2 arg2, T3 arg3, ref T4 arg4)
+    {
+        return false;
+    }
+
+    bool IModeler.WalkEdgeBoundingBoxes(IEdgeBoundBoxEnumerator walkEdges)
+    {
+        return false;
+    }
+
+    ICollection<IEdge> IModeler.GetFaceEdges(ICollection<IFace> faces)
+    {
+        return new List<IEdge>();
+    }
+
+    bool IModeler.TryGetCollision(ICollection<IFace> facesA, Matrix transformA, ICollection<IFace> facesB, Matrix transformB, out IFace faceA, out IFace faceB)
+    {
+        faceA = default;
+        faceB = default;
+        return false;
+    }
+
+    void IModeler.OnStartReplayJournal(bool createLog)
+    {
+    }
+
+    void IModeler.OnStartReplayJournalStep(int stepNumber)
+    {
+    }
+
+    void IModeler.OnFinishReplayJournal(bool closeLog)
+    {
+    }
+
+    ICollection<ITrimmedCurve> IModeler.ComputeShadowCurves(ICollection<IFace> faces, Direction referenceDirection, double angle, bool bothDirections)
+    {
+        return new List<ITrimmedCurve>();
+    }
+
+    IList<IList<ISolidBody>> IModeler.DetectAndUnhookCoincidentFaces(IList<Pair<ISolidBody, ITracker>> bodyToTracker, double tol, IMultiValueDictionary<ISolidBody, IFace> newCoinfaceBodyToOldCoinfaceDict)
+    {
+        return new List<IList<ISolidBody>>();
+    }
+
+    void IModeler.ImprintOverlappingBodiesOnEachOther(IDictionary<IBody, IList<IBody>> bodyToToolBodies, ProgressTrackerTask progressTracker, double tol)
+    {
+    }
+
+    void IModeler.SaveImprintedBodies(ICollection<IBody> imprintedBodies)
+    {
+    }
+
+    void IModeler.ImprintBodies(IBody target, IList<IBody> tools, ITracker tracker)
+    {
+    }
+
+    void IModeler.GetBafflesAndExternalShells(IDictionary<ISolidBody, Matrix> solidBodyToTransforms, IDictionary<ISolidBody, Matrix> surfBodyToTransforms, double tolerance, out Dictionary<ISolidBody, IList<ISolidBody>> SolidBaffles, out Dictionary<ISolidBody, IList<ISolidBody>> SolidExternalShells)
+    {
+        SolidBaffles = default;
+        SolidExternalShells = default;
+    }
+
+    void IModeler.ImprintCurvesOnBody(IDictionary<IBody, IList<Pair<ITrimmedCurve, double>>> bodyToTrimmedCurves, IDictionary<IBody, Matrix> bodyToTransform, IDictionary<IBody, ITracker> bodyToTracker, ProgressTrackerTask progressTracker, double tol, bool useFacetedApproach)
+    {
+    }
+
+    void IModeler.ProjectCurvesOnBody(IDictionary<IBody, IList<Pair<ITrimmedCurve, double>>> bodyToTrimmedCurves, IDictionary<IBody, Matrix> bodyToTransform, IDictionary<IBody, ITracker> bodyToTracker, ProgressTrackerTask progressTracker, double tol)
+    {
+    }
+
+    void IModeler.RemoveSliversAndShortEdges(IDictionary<IBody, ITracker> bodyToTracker, double tol, bool removeShortEdges, bool removeSlivers)
+    {
+    }
+
+    void IModeler.RemoveImprintedEdges(IBody body, ICollection<IEdge> edges, ITracker tracker)
+    {
+    }
+
+    void IModeler.RepairBodyVerticesInXYPlane(ISolidBody body, Matrix transform, double cutoffTol)
+    {
+    }
+
+    void IModeler.ImprintCurvesOnWire(IDictionary<IBody, IList<ITrimmedCurve>> bodyToTrimmedCurves, ProgressTrackerTask progressTracker, double tol)
+    {
+    }
+
+    void IModeler.ImprintPointOnBody(IBody body, Matrix bodyTransform, Point3D location, ITracker tracker, double tol)
+    {
+    }
+
+    void IModeler.ImprintPointsOnBodyEdges(IDictionary<IEdge, IList<Point3D>> edgeToPointMap, ITracker tracker, double tol)
+    {
+    }
+
+    bool IModeler.IsEdgeCoincident(ITrimmedCurve edgeCurve, ITrimmedCurve curve, double tol)
+    {
+        return false;
+    }
+
+    bool IModeler.IsPointOnEdge(IEdge edge, Point3D point, double tol)
+    {
+        return false;
+    }
+
+    void IModeler.GetEdgeReferencePoints(IEdge edge, out Point3D firstPoint, out Point3D secondPoint)
+    {
+        firstPoint = default;
+        secondPoint = default;
+    }
+
+    bool IModeler.GetEdgeLengthsQuantile(IList<IBody> bodies, double quantile, out double value)
+    {
+        value = default;
+        return false;
+    }
+
+    List<IBodyRendering> IModeler.GetFacetRendering(IList<ISolidBody> bodies, TessellationInfo tessInfo)
+    {
+        return new List<IBodyRendering>();
+    }
+
+    bool IModeler.DoesBodyHasSelfIntersections(ISolidBody body)
+    {
+        return false;
+    }
+
+    bool IModeler.GetClashGlobalFuzz(IList<IBody> bodies, out double value)
+    {
+        value = default;
+        return false;
+    }
+
+    ISolidBody IModeler.FlattenSheetBody(ISolidBody body, Point3D refPoint)
+    {
+        return default;
+    }
+
+    ISurface IModeler.CreateSurfacePatchFromCurves(ICollection<ITrimmedCurve> boundaryCurves, bool[] fixedBoundaries)
+    {
+        return default;
+    }
+
+    ISolidBody IModeler.CreateSheetBodyFrom4Curves(ICollection<ITrimmedCurve> boundaryCurves, bool[] fixedBoundaries)
+    {
+        return default;
+    }
+
+    ISolidBody IModeler.CreateSheetBodyFromMesh(Point3D[] positions, int nPos, int[] indices, int nInd, Point3D[] corners, int nCorner, int nU, int nV, IEdge[] adjacentEdges, int nAdjEdges)
+    {
+        return default;
+    }
+
+    ISolidBody IModeler.CreateSheetBodyFromUntrimmedMesh(Point3D[] positions, int[] indices, Point3D[] corners, Point3D[] trimPts, int nU, int nV, IEdge[] adjacentEdges, bool[] edgeIsTangent, ITrimmedCurve[] bdyCurves)
+    {
+        return default;
+    }
+
+    ISolidBody IModeler.CreateSheetBodyFromChoppedMesh(IFacetBody facetBody, Point3D[] cornerPts, int[] cornerPtsIndices, int nU, int nV, IEdge[] adjacentEdges, ITrimmedCurve[] bdyCurves)
+    {
+        return default;
+    }
+
+    bool IModeler.ClosestPointsOfTwoCurves(ITrimmedCurve frist, ITrimmedCurve second, out ICurveEvaluation eval1, out ICurveEvaluation eval2)
+    {
+        eval1 = default;
+        eval2 = default;
+        return false;
+    }
+
+    double IModeler.MaxEdgeEdgeGap(ITrimmedCurve first, ITrimmedCurve second)
+    {
+        return default;
+    }
+
+    ITrimmedCurve IModeler.curveEvalfromEB_create(IExpressionBundle equation, double min, double max)
+    {
+        return default;
+    }
+
+    ITrimmedSurface IModeler.surfaceEvalfromEB_create(IExpressionBundle equation, double minX, double maxX, double minY, double maxY)
+    {
+        return default;
+    }
+
+    ISolidBody IModeler.CreateCompositeSweep(ICollection<ITrimmedCurve> profiles, ITrimmedCurve path)
+    {
+        return default;
+    }
+
+    IList<Pair<IFace, IEdge>> IModeler.FindSliverAppendage(ISolidBody body, double maxArea, double distanceCheck)
+    {
+        return new List<Pair<IFace, IEdge>>();
+    }
+
+    IList<ICollection<IIntersectionGeometry>> ISketchModeler.IntersectCurves(IList<ITrimmedCurve> curves, IList<Pair<int, int>> pairs)
+    {
+        return new List<ICollection<IIntersectionGeometry>>();
+    }
+
+    ISpline ISketchModeler.CombineSplines(ISpline firstSpline, ISpline secondSpline, bool simplifyKnot)
+    {
+        return default;
+    }
+
+    ITrimmedCurve ISketchModeler.CreateTrimmedBSplineCurve(int K, int N, IList<double> knotsList, IList<double> controlsList, IList<double> weightsList, double point_tol, double knot_tol)
+    {
+        return default;
+    }
+
+    ISpline ISketchModeler.ConvertToSpline(ITrimmedCurve trimmedCurve, bool cubicC2, double tol)
+    {
+        return default;
+    }
+
+    ISpline ISketchModeler.SnapCurveToPoints(ISpline inputCurve, IList<Point3D> pts)
+    {
+        return default;
+    }
+
+    IList<ITrimmedCurve> ISketchModeler.OffsetCurves(ICollection<ITrimmedCurve> trimmedCurves, double offset, OffsetCurveGapType offsetGapMode, IPlane section, out IMultiValueDictionary<ITrimmedCurve, ITrimmedCurve> trimCurveToOffsetCurves)
+    {
+        trimCurveToOffsetCurves = default;
+        return new List<ITrimmedCurve>();
+    }
+
+    bool IFacetModeler.Warp(ISolidBody body, IFacetBody facetBodyOriginal, IFacetBody facetBodyDeformed, ITracker tracker, IProgressTrackerTask progressTrackerTask)
+    {
+        return false;
+    }
+
+    ICollection<ISolidBody> IFacetModeler.Warp(ISolidBody body, IFacetBody facetBodyOriginal, IFacetBody facetBodyDeformed, bool negateDeformation, double fitTol, out IDictionary<IFace, IFace> faceMap, ITracker tracker, IProgressTrackerTask progressTrackerTask, string[] progressMessages)
+    {
+        faceMap = default;
+        return new List<ISolidBody>();
+    }
+
+    ICollection<ISolidBody> IFacetModeler.Warp(ISolidBody body, IFacetBody facetBodyOriginal, List<Vector> vertexDisplacement, bool negateDeformation, double fitTol, out IDictionary<IFace, IFace> faceMap, ITracker tracker, IProgressTrackerTask progressTrackerTask, string[] progressMessages)
+    {
+        faceMap = default;
+        return new List<ISolidBody>();
+    }
+    #endregion
 }

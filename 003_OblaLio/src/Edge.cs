@@ -63,7 +63,7 @@ internal partial class Edge : IEdge
     }
     public virtual IEdgeGeometry Geometry
     {
-        get { return new EdgeGeometry(this); }
+        get { return new OblaLio.Modeler.Acis.EdgeGeometry(this); }
     }
 
     public virtual ICollection<IFace> Faces
@@ -199,7 +199,7 @@ internal partial class Edge : IEdge
 
     public virtual TCurve GetCurve<TCurve>() where TCurve : class, ICurve
     {
-        return this.GetGeometry<TCurve>();
+        return ((IHasGeometry)this).GetGeometry<TCurve>();
     }
 
     public virtual bool TryFindMaximumCurvature(ref double param)
@@ -270,7 +270,7 @@ internal partial class Edge : IEdge
         return EdgeIsDegenerateNoLock(acisEdge);
     }
 
-    IGeometry IBoundedGeometry.Geometry
+    IGeometry IHasGeometry.Geometry
     {
         get { return Curve; }
     }
@@ -297,4 +297,384 @@ internal partial class Edge : IEdge
 
     private unsafe EDGE* m_acisEdge;
     private int m_key;
+
+    /// <summary>
+    /// The body of the first face the edge bounds; a wire edge has none here.
+    /// </summary>
+    public virtual IBodyWithEdges Body
+    {
+        get
+        {
+            foreach (IFace face in Faces)
+                return ((Face)face).Body;
+            return null;
+        }
+    }
+
+    /// <summary>
+    /// The kernel holds the edge's curve; with the kernel a stand-in there is none, and a curve given is not kept.
+    /// </summary>
+    public virtual ICurve Curve
+    {
+        get { return null; }
+        set { }
+    }
+
+    /// <summary>
+    /// The edge's parameter range on its curve, which the kernel holds; with the kernel a stand-in it is empty.
+    /// </summary>
+    public virtual Interval Interval
+    {
+        get { return Interval.Empty; }
+    }
+
+    public virtual unsafe IVertex Start
+    {
+        get { return Vertex.GetVertex(GetStartVertex(GetAcisEdge())); }
+    }
+
+    public virtual unsafe IVertex End
+    {
+        get { return Vertex.GetVertex(GetEndVertex(GetAcisEdge())); }
+    }
+
+    public virtual Point3D StartVertexPoint
+    {
+        get { return Start == null ? Point3D.Origin : Start.Position; }
+    }
+
+    public virtual Point3D EndVertexPoint
+    {
+        get { return End == null ? Point3D.Origin : End.Position; }
+    }
+
+    /// <summary>
+    /// The edge runs against its curve when its first coedge is reversed.
+    /// </summary>
+    public virtual unsafe bool IsReversed
+    {
+        get
+        {
+            COEDGE* coedge = edge_coedge(GetAcisEdge());
+            return coedge != null && coedge_direction(coedge) == SENSE.REVERSED;
+        }
+    }
+
+    private double m_precision = -1.0;
+
+    /// <summary>
+    /// Whether a precision was set on the edge.
+    /// </summary>
+    public virtual bool HasPrecision
+    {
+        get { return m_precision >= 0.0; }
+    }
+
+    public virtual double Precision
+    {
+        get { return HasPrecision ? m_precision : 0.0; }
+        set { m_precision = value; }
+    }
+
+    // The edge queries of the glue that the decompile does not hold. Each reads the kernel's edge: its type from
+    // its coedges (none: a wire edge; one: laminar; two partners: manifold; more: general), the rest from its
+    // curve and faces, which the stand-in kernel does not give (not degenerate, smooth, no seam, the comparison
+    // not made).
+    internal static unsafe EdgeType GetEdgeType(EDGE* acisEdge)
+    {
+        COEDGE* first = edge_coedge(acisEdge);
+        if (first == null)
+            return EdgeType.Wireframe;
+        int count = 0;
+        COEDGE* coedge = first;
+        do
+        {
+            count++;
+            coedge = coedge_partner(coedge);
+        }
+        while (coedge != null && coedge != first);
+        return count == 1 ? EdgeType.Laminar : count == 2 ? EdgeType.Manifold : EdgeType.General;
+    }
+
+    internal static unsafe EdgeConvexity EdgeComputeConvexity(EDGE* acisEdge)
+    {
+        return EdgeConvexity.Smooth;
+    }
+
+    internal static unsafe bool EdgeComputeSeam(EDGE* acisEdge)
+    {
+        return false;
+    }
+
+    internal static unsafe bool EdgeComputeSmooth(EDGE* acisEdge)
+    {
+        return EdgeComputeConvexity(acisEdge) == EdgeConvexity.Smooth;
+    }
+
+    internal static unsafe bool EdgeIsDegenerate(EDGE* acisEdge)
+    {
+        return EdgeIsDegenerateNoLock(acisEdge);
+    }
+
+    internal static unsafe bool EdgeIsDegenerateNoLock(EDGE* acisEdge)
+    {
+        return false;
+    }
+
+    internal static GeometryComparison CompareEdgeGeometry(Edge edge, IHasCurve other)
+    {
+        return GeometryComparison.Undefined;
+    }
+
+    internal static bool TryGetExtremePoint(Edge edge, Direction dir1, Direction dir2, Direction dir3, ModelerBehavior modelerBehavior, ref Point3D extremePoint)
+    {
+        return false;
+    }
+
+    private static unsafe ICurveEvaluation EvaluateEdgeCurveAtOblalioParameter(EDGE* acisEdge, double oblaLioParam, bool extend)
+    {
+        return null;
+    }
+
+    #region Kernel operations the decompile holds no glue for
+    // Each is done by the kernel, which is a stand-in here: each answers that nothing was done (false, null, an
+    // empty collection, 0; out values their defaults).
+    VertexType IEdge.VertexType
+    {
+        get { return default; }
+    }
+
+    ICollection<IFin> IEdge.Fins
+    {
+        get { return new List<IFin>(); }
+    }
+
+    IFin IEdge.GetNextFin(IFin fin)
+    {
+        return default;
+    }
+
+    int IEdge.RGB
+    {
+        get { return default; }
+        set { }
+    }
+
+    ICollection<IEdge> IEdge.GetEdgesAtVertex(EdgeVertex vertex)
+    {
+        return new List<IEdge>();
+    }
+
+    bool IEdge.IsSmoothAtMidPoint(double tol)
+    {
+        return false;
+    }
+
+    int IEdge.CheckFaults(out string faultsMessage)
+    {
+        faultsMessage = default;
+        return default;
+    }
+
+    void IEdge.AttachCurve(ITrimmedCurve trimmedCurve)
+    {
+    }
+
+    bool IEdge.NonmanifoldSplit(ITracker tracker, out IEdge merge_edge)
+    {
+        merge_edge = default;
+        return false;
+    }
+
+    bool IEdge.OffsetFaceEdge(ITracker tracker, IFace offsetFace, double distance, out IEdge offsetEdge)
+    {
+        offsetEdge = default;
+        return false;
+    }
+
+    IVertex IEdge.Split(Point3D pnt, ITracker tracker)
+    {
+        return default;
+    }
+
+    bool IEdge.ComputeLocation(ICollection<IFace> possibleNearbyFaces, out IFace left, out IFace leftNext, out IFace leftPrev, out IFace right, out IFace rightNext, out IFace rightPrev, out bool isClosedEdge)
+    {
+        left = default;
+        leftNext = default;
+        leftPrev = default;
+        right = default;
+        rightNext = default;
+        rightPrev = default;
+        isClosedEdge = false;
+        return false;
+    }
+
+    bool IEdge.TryOptimizePrecision(ITracker tracker)
+    {
+        return false;
+    }
+
+    bool IEdge.TryMergeEdge(ITracker tracker, bool mergeVertex)
+    {
+        return false;
+    }
+
+    bool IEdge.EdgeCurveMayNeedOptimization
+    {
+        get { return false; }
+    }
+
+    bool IEdge.TryOptimizeCurve(ITracker tracker)
+    {
+        return false;
+    }
+
+    BSplineData IEdge.GetPCurve(IFace face)
+    {
+        return default;
+    }
+
+    bool IEdge.HasCorrectibleErrorsOrWarnings(bool wantWarnings, IList<CheckMessage> messages)
+    {
+        return false;
+    }
+
+    ICollection<IEdge> IEdge.GetTangentEdges()
+    {
+        return new List<IEdge>();
+    }
+
+    Vector IEdge.EvaluateCurvature(double parameter)
+    {
+        return default;
+    }
+
+    Vector[] IEdge.GetAverageNormals(FacetsVertices facetsVertices, EdgesIndices edgesIndices, int start, int count)
+    {
+        return new Vector[0];
+    }
+
+    double ITopologyWithPrecision.ComputePrecision()
+    {
+        return default;
+    }
+
+    ITopologyExtreme ITopology.GetExtreme(IFrame frame)
+    {
+        return default;
+    }
+
+    ICurveEvaluation ITrimmedCurve.ProjectPointToCurve(Point3D point)
+    {
+        return default;
+    }
+
+    double ITrimmedCurve.Length
+    {
+        get { return default; }
+    }
+
+    Point3D[] ITrimmedCurve.GetPolyline(PolylineAccuracy accuracy)
+    {
+        return new Point3D[0];
+    }
+
+    ICurveEvaluation ITrimmedCurve.EvalProportion(double proportion)
+    {
+        return default;
+    }
+
+    Point3D ITrimmedCurve.StartPoint
+    {
+        get { return default; }
+    }
+
+    Point3D ITrimmedCurve.EndPoint
+    {
+        get { return default; }
+    }
+
+    Point3D ITrimmedCurve.MidPoint
+    {
+        get { return default; }
+    }
+
+    ICurve ITrimmedCurve.CurveCreateTransformedCopy(Matrix trans)
+    {
+        return default;
+    }
+
+    bool IHasExtremePoints.TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, out Point3D extremePoint)
+    {
+        extremePoint = default;
+        return TryGetExtremePoint(dir1, dir2, dir3, ref extremePoint);
+    }
+
+    bool IHasExtremePoints.TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, ModelerBehavior modelerBehavior, out Point3D extremePoint)
+    {
+        extremePoint = default;
+        return TryGetExtremePoint(dir1, dir2, dir3, modelerBehavior, ref extremePoint);
+    }
+
+    Box IBounded.GetBoundingBox(Matrix trans)
+    {
+        return default;
+    }
+
+    ICurveEvaluation IHasCurve.Evaluate(double t)
+    {
+        return default;
+    }
+
+    ICurveEvaluation IHasCurve.ProjectPoint(Point3D point)
+    {
+        return default;
+    }
+
+    IParameterization IHasCurve.Parameterization
+    {
+        get { return default; }
+    }
+
+    bool IHasCurve.TryFindMaximumCurvature(out double param)
+    {
+        param = default;
+        return false;
+    }
+
+    TGeometry IHasGeometry.GetGeometry<TGeometry>()
+    {
+        return Curve as TGeometry;
+    }
+
+    bool IHasGeometry.IsGeometry<TGeometry>()
+    {
+        return Curve is TGeometry;
+    }
+
+    Point3D ISpatial.ProjectPoint(Point3D point)
+    {
+        return default;
+    }
+
+    bool ISpatial.ContainsPoint(Point3D point)
+    {
+        return false;
+    }
+
+    bool IHasAttributes.HasAttribute(string attribName)
+    {
+        return false;
+    }
+
+    string IHasAttributes.GetStringAttribute(string attribName, string defaultAttrib)
+    {
+        return default;
+    }
+
+    bool IHasAttributes.SetStringAttribute(string attribName, string value)
+    {
+        return false;
+    }
+    #endregion
 }

@@ -99,17 +99,17 @@ internal partial class Face : IFace
 
     public virtual IFaceGeometry Geometry
     {
-        get { return new FaceGeometry(this); }
+        get { return new OblaLio.Modeler.Acis.FaceGeometry(this); }
     }
 
     public virtual ICollection<ILoop> Loops
     {
-        get { return new FaceLoops(this); }
+        get { return new OblaLio.Modeler.Acis.FaceLoops(this); }
     }
 
     public virtual ICollection<IEdge> Edges
     {
-        get { return new FaceEdges(this); }
+        get { return new OblaLio.Modeler.Acis.FaceEdges(this); }
     }
 
     public virtual bool HasOverlap(Matrix transform, IFace otherface)
@@ -237,7 +237,7 @@ internal partial class Face : IFace
     }
     public virtual TSurface GetSurface<TSurface>() where TSurface : class, ISurface
     {
-        return this.GetGeometry<TSurface>();
+        return ((IHasGeometry)this).GetGeometry<TSurface>();
     }
 
     public virtual ICollection<ISurfaceCurveIntPoint> IntersectCurves(IList<ITrimmedCurve> curves)
@@ -324,7 +324,7 @@ internal partial class Face : IFace
         return CreateBodyFromSurface(isurface, Box.Empty);
     }
 
-    IGeometry IBoundedGeometry.Geometry
+    IGeometry IHasGeometry.Geometry
     {
         get { return Surface; }
     }
@@ -351,4 +351,512 @@ internal partial class Face : IFace
     private unsafe FACE* m_acisFace;
     private int m_key;
     private IFilletInfo m_filletInfo;
+
+    /// <summary>
+    /// The body the face's shell and lump belong to.
+    /// </summary>
+    public virtual unsafe AcisBodyWrapper Body
+    {
+        get
+        {
+            SHELL* shell = Module1.abyv(GetAcisFace());
+            LUMP* lump = shell == null ? null : Module1.abyh(shell);
+            return lump == null ? null : AcisBodyWrapper.GetBody(Module1.abmj(lump));
+        }
+    }
+
+    /// <summary>
+    /// The kernel holds the face's surface; with the kernel a stand-in there is none.
+    /// </summary>
+    public virtual ISurface Surface
+    {
+        get { return null; }
+    }
+
+    // The face queries of the glue that the decompile does not hold. Each reads the kernel's face (its surface,
+    // its mass properties, a body made from it), which the stand-in kernel does not give: no surface type, the
+    // origin as centre with no principal axes, no extreme point, no intersections, the comparison not made, no
+    // face or body made.
+    internal static unsafe string GetSurfaceTypeMessage(FACE* face)
+    {
+        return "unknown";
+    }
+
+    internal static unsafe Point3D CalculateMassProperties(FACE* face, bool wantPrincipal, ref IList<Pair<double, Direction>> principalMomentsAndAxes)
+    {
+        if (wantPrincipal)
+            principalMomentsAndAxes = new List<Pair<double, Direction>>();
+        return Point3D.Origin;
+    }
+
+    internal static bool TryGetExtremePoint(Face face, Direction dir1, Direction dir2, Direction dir3, ModelerBehavior modelerBehavior, ref Point3D extremePoint)
+    {
+        return false;
+    }
+
+    public virtual ICollection<ISurfaceCurveIntPoint> IntersectCurve(ITrimmedCurve curve)
+    {
+        return null;
+    }
+
+    internal static GeometryComparison CompareFaceGeometry(Face face, IHasSurface other)
+    {
+        return GeometryComparison.Undefined;
+    }
+
+    public static unsafe FACE* CreateFaceFromSurface(ISurface isurface, Box box)
+    {
+        return null;
+    }
+
+    public static unsafe BODY* CreateBodyFromSurface(ISurface isurface, Box box)
+    {
+        return null;
+    }
+
+    public static unsafe BODY* CreateBodyFromFace(FACE* face)
+    {
+        return null;
+    }
+
+    #region Kernel operations the decompile holds no glue for
+    // Each is done by the kernel, which is a stand-in here: each answers that nothing was done (false, null, an
+    // empty collection, 0; out values their defaults).
+    IBodyWithFaces IFace.Body
+    {
+        get { return Body; }
+    }
+
+    bool IFace.IsNurbs
+    {
+        get { return false; }
+    }
+
+    bool IFace.IsRotational
+    {
+        get { return false; }
+    }
+
+    bool IFace.IsOffset
+    {
+        get { return false; }
+    }
+
+    bool IFace.IsRuledSurface
+    {
+        get { return false; }
+    }
+
+    /// <summary>
+    /// The face runs against its surface when the kernel's face sense is reversed (1).
+    /// </summary>
+    unsafe bool IFace.IsReversed
+    {
+        get { return Module1.acfo(GetAcisFace()) == 1; }
+    }
+
+    void IFace.CheckVentFace()
+    {
+    }
+
+    bool IFace.IsVentFace()
+    {
+        return false;
+    }
+
+    bool IFace.NativeFillet
+    {
+        get { return false; }
+        set { }
+    }
+
+    int IFace.RGB
+    {
+        get { return default; }
+        set { }
+    }
+
+    double IFace.Transparency
+    {
+        get { return default; }
+        set { }
+    }
+
+    ICollection<IEdge> IFace.GetCommonEdges(IFace anotherFace)
+    {
+        return new List<IEdge>();
+    }
+
+    ICollection<IFace> IFace.AdjacentFaces
+    {
+        get { return new List<IFace>(); }
+    }
+
+    bool IFace.IsAdjacent(IFace anotherFace)
+    {
+        return false;
+    }
+
+    bool IFace.IsDisjoint(IFace anotherFace)
+    {
+        return false;
+    }
+
+    ILoop IFace.GetAdjacentLoop(IEdge edge)
+    {
+        return default;
+    }
+
+    IFace IFace.GetAdjacentFace(IEdge edge)
+    {
+        return default;
+    }
+
+    bool IFace.OneAdjacentFace()
+    {
+        return false;
+    }
+
+    ICollection<ITrimmedCurve> IFace.ProjectCurveToSurface(ITrimmedCurve trimmedCurve, ITracker tracker)
+    {
+        return new List<ITrimmedCurve>();
+    }
+
+    ICollection<ITrimmedCurve> IFace.GetSilhouetteEdges(Direction viewDirection)
+    {
+        return new List<ITrimmedCurve>();
+    }
+
+    bool IFace.ImprintCurve(ITrimmedCurve curve, ITracker tracker)
+    {
+        return false;
+    }
+
+    bool IFace.ImprintConnectedCurves(ICollection<ITrimmedCurve> curves, double precision, ITracker tracker)
+    {
+        return false;
+    }
+
+    bool IFace.ContainsCurve(ITrimmedCurve curve, bool partialOk)
+    {
+        return false;
+    }
+
+    double IFace.Area
+    {
+        get { return default; }
+    }
+
+    void IFace.JournalArea(string journalName)
+    {
+    }
+
+    Point3D IFace.GetCenterOfMass(out IList<Pair<double, Direction>> principalMomentsAndAxes)
+    {
+        principalMomentsAndAxes = null;
+        return GetCenterOfMass(ref principalMomentsAndAxes);
+    }
+
+    bool IFace.TryOptimizeEdgesVerticesPrecision(ICollection<IEdgeGeometry> edgeGeometries, ICollection<IVertexGeometry> vertexGeometries, ITracker tracker)
+    {
+        return false;
+    }
+
+    Point3D[] IFace.CreatePointGrid(int numU, int numV)
+    {
+        return new Point3D[0];
+    }
+
+    int IFace.CheckFaults(out string faultsMessage)
+    {
+        faultsMessage = default;
+        return default;
+    }
+
+    bool IFace.Simplify(ISurface surface)
+    {
+        return false;
+    }
+
+    bool IFace.RemoveInternalLoop(ILoop loop, ITracker tracker)
+    {
+        return false;
+    }
+
+    bool IFace.RemoveInternalLoops(ICollection<ILoop> loops, ITracker tracker, ICollection<ILoop> errorLoops)
+    {
+        return false;
+    }
+
+    ISolidBody IFace.ConvertToSpline()
+    {
+        return default;
+    }
+
+    bool IFace.ConvertToSplineInPlace(ITracker tracker)
+    {
+        return false;
+    }
+
+    void IFace.AddKnot(ParamUV param, UorV uorV, int multiplicity, ITracker tracker)
+    {
+    }
+
+    bool IFace.TrimSurfaceToFace()
+    {
+        return false;
+    }
+
+    public virtual bool Split(Point3D point, bool u_dir, ITracker tracker, bool ignoreSlivers)
+    {
+        return false;
+    }
+
+    OblaLio.Geometry.SurfaceHelper.uvGridRes IFace.GetUVgridCurve(UorV transversalGridDir, out IList<double> curvatures, out ITrimmedCurve gridCurve)
+    {
+        curvatures = new List<double>();
+        gridCurve = default;
+        return default;
+    }
+
+    System.Boolean IFace.ExtractIsoParamCurve(UorV dir, double param, out IList<ITrimmedCurve> isoCurves)
+    {
+        isoCurves = new List<ITrimmedCurve>();
+        return default;
+    }
+
+    GeometryRepairStatus IFace.Repair(double tol, ITracker tracker)
+    {
+        return default;
+    }
+
+    NurbsSurfaceData IFace.GetNurbsData(bool needClamped)
+    {
+        return default;
+    }
+
+    bool IFace.TryGetThreePointsOnCylinderEdge(IEdge cylinderEdge, out Point3D startPoint, out Point3D midPoint, out Point3D endPoint, out bool isClosed)
+    {
+        startPoint = default;
+        midPoint = default;
+        endPoint = default;
+        isClosed = false;
+        return false;
+    }
+
+    bool IFace.IsSliverFace(double tolerance)
+    {
+        return false;
+    }
+
+    bool IFace.GetSingularVertexFilletSupports(Point3D midPoint, out IFace left, out IFace right)
+    {
+        left = default;
+        right = default;
+        return false;
+    }
+
+    IFace IFace.GetSupportFaceForTransition(ICollection<IFace> filletNeighbors)
+    {
+        return default;
+    }
+
+    Containment IFace.GetContainment(Point3D pt)
+    {
+        return default;
+    }
+
+    ITopologyExtreme ITopology.GetExtreme(IFrame frame)
+    {
+        return default;
+    }
+
+    BoxUV ITrimmedSurface.BoxUV
+    {
+        get { return default; }
+    }
+
+    bool ITrimmedSurface.TightenPCurves(double tol)
+    {
+        return false;
+    }
+
+    ITrimmedCurve ITrimmedSurface.SweepPath
+    {
+        get { return default; }
+    }
+
+    ITrimmedCurve ITrimmedSurface.SweepProfile
+    {
+        get { return default; }
+    }
+
+    void ITrimmedSurface.GetUVKnots(out IList<double> uKnots, out IList<double> vKnots)
+    {
+        uKnots = new List<double>();
+        vKnots = new List<double>();
+    }
+
+    bool ITrimmedSurface.ContainsParam(ParamUV param)
+    {
+        return false;
+    }
+
+    ISurfaceEvaluation ITrimmedSurface.EvalProportion(double proportionU, double proportionV)
+    {
+        return default;
+    }
+
+    ICollection<ISurfaceCurveIntPoint> ITrimmedSurface.IntersectCurve(ITrimmedCurve curve)
+    {
+        return new List<ISurfaceCurveIntPoint>();
+    }
+
+    ISurfaceSurfaceIntersection ITrimmedSurface.IntersectSurface(ISurface surface)
+    {
+        return default;
+    }
+
+    bool IHasExtremePoints.TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, out Point3D extremePoint)
+    {
+        extremePoint = default;
+        return TryGetExtremePoint(dir1, dir2, dir3, ref extremePoint);
+    }
+
+    bool IHasExtremePoints.TryGetExtremePoint(Direction dir1, Direction dir2, Direction dir3, ModelerBehavior modelerBehavior, out Point3D extremePoint)
+    {
+        extremePoint = default;
+        return TryGetExtremePoint(dir1, dir2, dir3, modelerBehavior, ref extremePoint);
+    }
+
+    Box IBounded.GetBoundingBox(Matrix trans)
+    {
+        return default;
+    }
+
+    ISurfaceEvaluation IHasSurface.ProjectPoint(Point3D point)
+    {
+        return default;
+    }
+
+    SurfaceType IHasSurface.SurfaceType
+    {
+        get { return default; }
+    }
+
+    bool IHasSurface.IsAnalytic
+    {
+        get { return false; }
+    }
+
+    UV<bool> IHasSurface.IsRuled
+    {
+        get { return default; }
+    }
+
+    UorV IHasSurface.IsDevelopable
+    {
+        get { return default; }
+    }
+
+    int IHasSurface.Priority
+    {
+        get { return default; }
+    }
+
+    IParameterization IHasSurface.ParameterizationU
+    {
+        get { return default; }
+    }
+
+    IParameterization IHasSurface.ParameterizationV
+    {
+        get { return default; }
+    }
+
+    UV<IParameterization> IHasSurface.Parameterization
+    {
+        get { return default; }
+    }
+
+    ICollection<double> IHasSurface.DiscontinuitiesU
+    {
+        get { return new List<double>(); }
+    }
+
+    ICollection<double> IHasSurface.DiscontinuitiesV
+    {
+        get { return new List<double>(); }
+    }
+
+    ITrimmedCurve IHasSurface.GetUParamCurve(double v)
+    {
+        return default;
+    }
+
+    ITrimmedCurve IHasSurface.GetVParamCurve(double u)
+    {
+        return default;
+    }
+
+    ISurfaceEvaluation IHasSurface.Evaluate(ParamUV param)
+    {
+        return default;
+    }
+
+    ISurfaceMathEvaluation IHasSurface.EvaluateMath(ParamUV param)
+    {
+        return default;
+    }
+
+    ISurface IHasSurface.Surface
+    {
+        get { return default; }
+    }
+
+    ISurfaceEvaluation IHasSurface.ProjectPointToSurface(Point3D point)
+    {
+        return default;
+    }
+
+    ISurface IHasSurface.SurfaceCreateTransformedCopy(Matrix trans)
+    {
+        return default;
+    }
+
+    TGeometry IHasGeometry.GetGeometry<TGeometry>()
+    {
+        return Surface as TGeometry;
+    }
+
+    bool IHasGeometry.IsGeometry<TGeometry>()
+    {
+        return Surface is TGeometry;
+    }
+
+    Point3D ISpatial.ProjectPoint(Point3D point)
+    {
+        return default;
+    }
+
+    bool ISpatial.ContainsPoint(Point3D point)
+    {
+        return false;
+    }
+
+    bool IHasAttributes.HasAttribute(string attribName)
+    {
+        return false;
+    }
+
+    string IHasAttributes.GetStringAttribute(string attribName, string defaultAttrib)
+    {
+        return default;
+    }
+
+    bool IHasAttributes.SetStringAttribute(string attribName, string value)
+    {
+        return false;
+    }
+    #endregion
 }

@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using OblaLio;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
+using Fin = OblaLio.Modeler.Acis.Fin;
 
 internal partial class Module1
 {

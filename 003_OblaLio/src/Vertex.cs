@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 using OblaLio;
 using OblaLio.Collections;
@@ -117,7 +118,7 @@ internal partial class Vertex : IVertex
 
     public virtual IBody Body
     {
-        get { return Body; }
+        get { return ((IVertex)this).Body; }
     }
 
     public virtual ITopologyExtreme GetExtreme(IFrame frame)
@@ -186,4 +187,78 @@ internal partial class Vertex : IVertex
 
     private unsafe VERTEX* m_acisVertex;
     private int m_key;
+
+    #region Kernel operations the decompile holds no glue for
+    // Each is done by the kernel, which is a stand-in here: each answers that nothing was done (false, null, an
+    // empty collection, 0; out values their defaults).
+    /// <summary>
+    /// The body of the first edge at the vertex.
+    /// </summary>
+    IBodyWithVertices IVertex.Body
+    {
+        get
+        {
+            foreach (IEdge edge in ((IVertex)this).Edges)
+                return edge.Body as IBodyWithVertices;
+            return null;
+        }
+    }
+
+    Point3D IVertex.Position
+    {
+        get { return GetPosition(); }
+    }
+
+    /// <summary>
+    /// The vertex's point, which the kernel holds (the origin when it gives none).
+    /// </summary>
+    private unsafe Point3D GetPosition()
+    {
+        double* xyz = stackalloc double[3];
+        xyz[0] = xyz[1] = xyz[2] = 0.0;
+        GetVertexPosition(GetAcisVertex(), xyz);
+        return new Point3D(xyz[0], xyz[1], xyz[2]);
+    }
+
+    double IVertex.Precision
+    {
+        get { return default; }
+        set { }
+    }
+
+    ICollection<IEdge> IVertex.Edges
+    {
+        get { return new List<IEdge>(); }
+    }
+
+    ICollection<IFace> IVertex.Faces
+    {
+        get { return new List<IFace>(); }
+    }
+
+    Vector IVertex.GetAverageNormal()
+    {
+        return default;
+    }
+
+    double ITopologyWithPrecision.Precision
+    {
+        get { return default; }
+    }
+
+    double ITopologyWithPrecision.ComputePrecision()
+    {
+        return default;
+    }
+
+    bool ITopologyWithPrecision.HasPrecision
+    {
+        get { return false; }
+    }
+
+    bool ISpatial.ContainsPoint(Point3D point)
+    {
+        return false;
+    }
+    #endregion
 }

@@ -433,7 +433,7 @@ internal partial class Module1
 
       foreach (ITrimmedCurve crease in creases)
       {
-        BODY* body = InternalBody.CreateSketchWireBody(CollectionHelper.Create<ITrimmedCurve>(new ITrimmedCurve[1]
+        BODY* body = OblaLio.Modeler.Acis.InternalBody.CreateSketchWireBody(CollectionHelper.Create<ITrimmedCurve>(new ITrimmedCurve[1]
         {
           crease
         }), null);

@@ -122,12 +122,13 @@ internal unsafe partial class Module1
     internal static int bs3_surface_degree_v(bs3_surf_def* a0) { return default; }
     internal static ATTRIB_ANNOTATION* find_next_attrib(ATTRIB* a0, int a1, int a2, int a3, int a4) { return default; }
     internal static HISTORY_STREAM* get_default_stream(int a0) { return default; }
+    internal static void set_default_stream(HISTORY_STREAM* a0) { }
     internal static void* get_entity_type_string(ENTITY* a0) { return default; }
     internal static int get_major_version() { return default; }
     internal static int get_minor_version() { return default; }
     internal static option_header* get_option_list() { return default; }
     internal static int get_point_version() { return default; }
-    internal static int is_BODY(int a0) { return default; }
+    internal static int is_BODY(ENTITY* a0) { return default; }
     internal static int is_CFACE(ENTITY* a0) { return default; }
     internal static int is_COEDGE(ENTITY* a0) { return default; }
     internal static int is_EDGE(ENTITY* a0) { return default; }
@@ -149,4 +150,34 @@ internal unsafe partial class Module1
     internal static bool tgn(LUMP* a0) { return default; }
     internal static bool uxt(Edge a0, ENTITY_LIST* a1) { return default; }
     internal static int ykq(ENTITY* a0) { return default; }
+    // The kernel's topology walk (a body's lumps, a lump's shells, a shell's faces, a face's loops, a loop's
+    // coedges; an edge's coedges, vertices and wire; the entity list's iteration): with no kernel there is no
+    // topology, so each walk finds nothing (null, 0).
+    internal static LUMP* body_parts(BODY* a0) { return default; }
+    internal static LUMP* lump_parts(LUMP* a0, PAT_NEXT_TYPE a1) { return default; }
+    internal static SHELL* lump_shells(LUMP* a0) { return default; }
+    internal static SHELL* shell_parts(SHELL* a0, PAT_NEXT_TYPE a1) { return default; }
+    internal static FACE* shell_faces(SHELL* a0) { return default; }
+    internal static FACE* face_parts(FACE* a0, PAT_NEXT_TYPE a1) { return default; }
+    internal static LOOP* face_loops(FACE* a0) { return default; }
+    internal static LOOP* loop_parts(LOOP* a0, PAT_NEXT_TYPE a1) { return default; }
+    internal static COEDGE* loop_start(LOOP* a0) { return default; }
+    internal static EDGE* coedge_edge(COEDGE* a0) { return default; }
+    internal static COEDGE* coedge_next_of_loop(COEDGE* a0) { return default; }
+    internal static COEDGE* coedge_partner(COEDGE* a0) { return default; }
+    internal static LOOP* coedge_loop(COEDGE* a0) { return default; }
+    internal static FACE* loop_face(LOOP* a0) { return default; }
+    internal static SENSE coedge_direction(COEDGE* a0) { return default; }
+    internal static COEDGE* edge_coedge(EDGE* a0) { return default; }
+    internal static void* edge_wire_edge(EDGE* a0) { return default; }
+    internal static VERTEX* GetStartVertex(EDGE* a0) { return default; }
+    internal static VERTEX* GetEndVertex(EDGE* a0) { return default; }
+    internal static void ent_list_iterator(ENTITY_LIST* a0) { }
+    internal static ENTITY* ent_list_step(ENTITY_LIST* a0) { return default; }
+    internal static int ent_list_member(ENTITY_LIST* a0, ENTITY* a1) { return -1; }
+    internal static int ent_list_length(ENTITY_LIST* a0) { return default; }
+    internal static void list_add_entity(ENTITY_LIST* a0, ENTITY* a1) { }
+    internal static ENTITY* GetNMVOwnerOf(ENTITY* a0) { return default; }
+    // The vertex's point written as x, y, z: no kernel, nothing written.
+    internal static void GetVertexPosition(VERTEX* a0, double* a1) { }
 }

@@ -11,6 +11,7 @@ using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Xml.Serialization;
+using static global::Module1;
 namespace OblaLio.Modeler;
 // Body's namespace in the decompile, OblaLio.Modeler.Acis, is also the name of the entry class (Acis.cs): C# takes
 // the two together only as a class holding Body, so OblaLio.Modeler.Acis.Body is spelled as before.
@@ -270,7 +271,7 @@ internal partial class Body : ISolidBody, ISerializable
 		throw new NotImplementedException();
 	}
 
-	public virtual Key<ISolidBody> Key => new Key<ISolidBody>(m_key);
+	public virtual Key<ISolidBody> Key => new Key<ISolidBody>(m_key, ModelerImplementation.Acis);
 
 	public virtual bool CoverByAdvanced(IDictionary<IEdge, bool> loopEdgesWithTangEnforcement, bool isTangent, IList<Pair<ITrimmedCurve, bool>> guideCurves, ITracker bodyTracker, out string message)
 	{
@@ -374,7 +375,7 @@ internal partial class Body : ISolidBody, ISerializable
 		// or a right-angled rotation keeps axis-aligned extents aligned, so the ordinary box from
 		// GetBoundingBox is exact for those.
 		Argument.IsNotNull("trans", trans);
-		if (!trans.IsTranslation(useToleranceInDetermination: true) && !trans.IsRightAngledRotation)
+		if (!trans.IsTranslation(true) && !trans.IsRightAngledRotation)
 		{
 			Box box = default(Box);
 			int num = 0;
@@ -480,7 +481,7 @@ internal partial class Body : ISolidBody, ISerializable
 	[SpecialName]
 	public virtual Key<IBody> get_IBody_Key()
 	{
-		return new Key<IBody>(m_key);
+		return new Key<IBody>(m_key, ModelerImplementation.Acis);
 	}
 
 	IBody ITopology.Body => this;
@@ -515,7 +516,7 @@ internal partial class Body : ISolidBody, ISerializable
 	[SpecialName]
 	public virtual Key<ITopology> get_ITopology_Key()
 	{
-		return new Key<ITopology>(m_key);
+		return new Key<ITopology>(m_key, ModelerImplementation.Acis);
 	}
 
 	public virtual Box GetBoundingBox(Matrix trans)
@@ -839,5 +840,1023 @@ internal partial class Body : ISolidBody, ISerializable
 		Dispose(disposing: true);
 		GC.SuppressFinalize(this);
 	}
+
+	// The body's operations that the decompile does not hold. Each is done by the kernel, which is a stand-in
+	// here: each answers that nothing was done (null, false, an empty collection, out values their defaults).
+	/// <summary>
+	/// The body's saved form is the kernel's SAT data (BodySurrogate describes it); with the kernel a stand-in
+	/// there is none, and nothing is written.
+	/// </summary>
+	public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
+	{
+	}
+
+	private unsafe void ReleaseEntity()
+	{
+		m_acisBody = null;
+	}
+
+	private IMultiValueDictionary<IFace, IEdge> DeleteFilletFacesDebug(ICollection<IFace> fillets, RemoveFilletOptions rfo, ITracker tracker, IModelerStatus status, bool genAcisFiles, out ICollection<IEdge> unmanagedEdges, bool doFailSafe, out ICollection<ITopology> failSafeEntities)
+	{
+		unmanagedEdges = new List<IEdge>();
+		failSafeEntities = new List<ITopology>();
+		return null;
+	}
+
+	private ICollection<IImprintFaceResult> ImprintWithNoToolCopy(ICollection<IFace> targetFaces, IBodyWithFaces toolBody, ICollection<IFace> toolFaces, ITracker tracker)
+	{
+		return EmptyCollection<IImprintFaceResult>.Default;
+	}
+
+	private ICollection<IImprintFaceResult> ImprintWithToolCopy(ICollection<IFace> targetFaces, IBodyWithFaces toolBody, ICollection<IFace> toolFaces)
+	{
+		return EmptyCollection<IImprintFaceResult>.Default;
+	}
+
+	private IWireRendering GetWireframeRendering(ICollection<ISolidBody> bodies, RenderingMode renderingMode, Matrix trans)
+	{
+		return null;
+	}
+
+	private ICollection<IBlendedEdge> DoBlendEdges(ICollection<IBlendDetails> details, ITracker tracker, bool chamfer)
+	{
+		return new List<IBlendedEdge>();
+	}
+
+	private bool AcisPatternFaces(IList<IFace> faces, IList<Matrix> transforms, int seedIndex, ITracker tracker, out IList<IList<IFace>> patternedFaces)
+	{
+		patternedFaces = null;
+		return false;
+	}
+
+	/// <summary>
+	/// The box of the body under the transform, from the kernel; with the kernel a stand-in the body has no
+	/// extent (an empty box). within: the box lies within the body's tolerance.
+	/// </summary>
+	public virtual Box GetBoundingBox(Matrix trans, bool within)
+	{
+		return Box.Empty;
+	}
+
+	public unsafe static bool BodyStitchBodies(ENTITY_LIST* inputBodyList, double stitchTolerance, bool mergeStitchedBody, ENTITY_LIST* utputBodyList)
+	{
+		return false;
+	}
+
+	public unsafe static bool BodyTestIntersectBodyBoolean(BODY* acisTarget, BODY* acisTool, bool reverseToolBodyNormals)
+	{
+		return false;
+	}
+
+	public unsafe static bool BodyCheckManifold(BODY* acisBody, ENTITY_LIST* bodyNonEdgeList, ENTITY_LIST* bodyNonVertexList, ENTITY_LIST* bodyNonFaceList)
+	{
+		return true;
+	}
+
+	/// <summary>
+	/// The faces reached from the face through shared vertices, the face itself first.
+	/// </summary>
+	public static ICollection<IFace> FindVertexConnectdFaces(IFace face)
+	{
+		var found = new List<IFace> { face };
+		for (int i = 0; i < found.Count; i++)
+			foreach (IEdge edge in found[i].Edges)
+				foreach (IVertex vertex in new[] { edge.Start, edge.End })
+				{
+					if (vertex == null)
+						continue;
+					foreach (IFace next in vertex.Faces)
+						if (!found.Contains(next))
+							found.Add(next);
+				}
+		return found;
+	}
+
+	/// <summary>
+	/// The laminar edge other than the given one at the vertex; none when the kernel gives no edges there.
+	/// </summary>
+	public unsafe static EDGE* GetNextLaminarEdge(EDGE* edge, VERTEX* vertex)
+	{
+		if (vertex == null)
+			return null;
+		for (int n = 0; ; n++)
+		{
+			EDGE* other = GetNthOfVertex(vertex, n);
+			if (other == null)
+				return null;
+			if (other != edge && global::Edge.GetEdgeType(other) == EdgeType.Laminar)
+				return other;
+		}
+	}
+
+	protected bool ReplaceFaceGeometry(ICollection<IFaceGeometry> faceGeometries, ICollection<IEdgeGeometry> edgeGeometries, ICollection<IVertexGeometry> vertexGeometries, RepairOptions repOptions, ITracker tracker, IModelerStatus status, bool debugOutput)
+	{
+		return false;
+	}
+
+    #region Kernel operations the decompile holds no glue for
+    // Each is done by the kernel, which is a stand-in here: each answers that nothing was done (false, null, an
+    // empty collection, 0; out values their defaults).
+    Key<IBody> IBody.Key
+    {
+        get { return default; }
+    }
+
+    Key<ISolidBodyInternal> ISolidBodyInternal.Key
+    {
+        get { return default; }
+    }
+
+    ISolidBody ISolidBodyInternal.SeparateFaces(ICollection<IFace> faces, ITracker tracker)
+    {
+        return default;
+    }
+
+    bool ISolidBodyInternal.SeparateEachFace(ITracker tracker)
+    {
+        return false;
+    }
+
+    ISolidBody ISolidBodyInternal.CopyFaces(ICollection<IFace> faces, ITracker tracker)
+    {
+        return default;
+    }
+
+    ICollection<ISolidBody> ISolidBodyInternal.CopyFaces2(ICollection<IFace> faces, ITracker tracker)
+    {
+        return new List<ISolidBody>();
+    }
+
+    ISolidBody ISolidBodyInternal.CopyFacesIntoNewBody(ICollection<IFace> faces)
+    {
+        return default;
+    }
+
+    bool ISolidBodyInternal.FormsBaffle(IBody surface, Matrix transform, Matrix surfaceTransform, double tol)
+    {
+        return false;
+    }
+
+    bool ISolidBodyInternal.HasIntersections(IBody surface, double tol)
+    {
+        return false;
+    }
+
+    bool ISolidBodyInternal.UncoverFaces(ICollection<IFace> faces)
+    {
+        return false;
+    }
+
+    bool ISolidBodyInternal.ProjectAndImprintWireBody(IBody wireToProject, out IList<IEdge> newEdges, ITracker tracker)
+    {
+        newEdges = new List<IEdge>();
+        return false;
+    }
+
+    bool ISolidBodyInternal.ProjectAndImprintWireBody(IBody wireToProject, out IList<IEdge> newEdges, ITracker tracker, double tolerance)
+    {
+        newEdges = new List<IEdge>();
+        return false;
+    }
+
+    bool ISolidBodyInternal.Sew(ICollection<ISolidBody> tools, double gapWidth, bool allowNonManifold, ITracker tracker, IProgressTrackerTask progressTask)
+    {
+        return false;
+    }
+
+    bool ISolidBodyInternal.SewNew(ICollection<ISolidBody> tools, double gapWidth, bool allowNonManifold, ITracker tracker, IProgressTrackerTask progressTask)
+    {
+        return false;
+    }
+
+    ISewHandle ISolidBodyInternal.SewInit(ICollection<ISolidBody> tools, double gapWidth, bool allowNonManifold, bool doPreview, ITracker tracker, IProgressTrackerTask progressTask)
+    {
+        return default;
+    }
+
+    bool ISolidBodyInternal.SewApply(ISewHandle handle, bool doClean, ITracker tracker, IProgressTrackerTask progressTask)
+    {
+        return false;
+    }
+
+    bool ISolidBodyInternal.SewNonManifold(ICollection<ISolidBody> tools, double gapWidth, ITracker tracker, IProgressTrackerTask progressTask)
+    {
+        return false;
+    }
+
+    bool ISolidBodyInternal.AssignGhostSurfaces(IMultiValueDictionary<IFace, FilletGhost> allFacesEdgesToOwnedGhosts)
+    {
+        return false;
+    }
+
+    void ISolidBodyInternal.ConvertToSheet()
+    {
+    }
+
+    IList<ISolidBody> ISolidBodyInternal.IcepakSimplify(ITracker bodyTracker, int simplifyLevel, Matrix transform, bool cleanup, bool split, int enforceAxis, int pointsOnArc, double lengthThreshold)
+    {
+        return new List<ISolidBody>();
+    }
+
+    int ISolidBodyInternal.IcepakIdentify(ITracker bodyTracker, bool searchForExtrusionWithCurvedEdges, Matrix transform, bool allowShelledBox)
+    {
+        return default;
+    }
+
+    bool ISolidBodyInternal.IcepakFacets(ITracker tracker, int facetQuality, Matrix transform, out int numNodes, out IList<double> nodes, out int numFacets, out IList<int> facets)
+    {
+        numNodes = default;
+        nodes = new List<double>();
+        numFacets = default;
+        facets = new List<int>();
+        return false;
+    }
+
+    IList<ISolidBody> ISolidBodyInternal.IcepakOpening(ITracker tracker, IFace face, bool createValidIcepakOpenings)
+    {
+        return new List<ISolidBody>();
+    }
+
+    ISolidBody ISolidBodyInternal.IcepakFan(ITracker tracker, IFace face1, IFace face2, Matrix face1BodyTransform, Matrix face2BodyTransform, ISolidBody otherBody, out int errorCode)
+    {
+        errorCode = default;
+        return default;
+    }
+
+    ISolidBody ISolidBodyInternal.IcepakGrilleFromOpenings(ITracker tracker, IList<ISolidBody> openings, int grilleType, out double freeAreaRatio)
+    {
+        freeAreaRatio = default;
+        return default;
+    }
+
+    ISolidBody ISolidBodyInternal.IcepakGrilleFromPolygonalSheet(ITracker tracker, IFace face, out double freeAreaRatio)
+    {
+        freeAreaRatio = default;
+        return default;
+    }
+
+    ISolidBody ISolidBodyInternal.IcepakEnclosure(ITracker tracker, IList<bool> thinOptions, out bool warningNeeded)
+    {
+        warningNeeded = false;
+        return default;
+    }
+
+    bool ISolidBodyInternal.IcepakEnclosureParameters(ITracker tracker, Matrix transform, out IList<bool> openSides, out IList<double> sidesThickness)
+    {
+        openSides = new List<bool>();
+        sidesThickness = new List<double>();
+        return false;
+    }
+
+    IDictionary<IFace, IFace> ISolidBodyInternal.Shell(double offset, ICollection<IFace> pierceFaces, ITracker tracker, IModelerStatus status)
+    {
+        return default;
+    }
+
+    bool ISolidBodyInternal.SelectivelySplit(ICollection<Pair<IFace, IFace>> facePairs, ITracker tracker)
+    {
+        return false;
+    }
+
+    bool ISolidBodyInternal.Check(ModelerCheckLevel level, bool showWarnings, IList<CheckMessage> checkMessages)
+    {
+        return false;
+    }
+
+    bool ISolidBodyInternal.CheckEntities(ICollection<ITopology> entities, ModelerCheckLevel level, bool showWarnings, IList<CheckMessage> checkMessages)
+    {
+        return false;
+    }
+
+    bool ISolidBodyInternal.CheckDiscontinuities(IList<IFace> errorFaces, IList<IEdge> errorEdges)
+    {
+        return false;
+    }
+
+    bool ISolidBodyInternal.Repair(int repairLevel, double repairTolerance, ITracker tracker)
+    {
+        return false;
+    }
+
+    bool ISolidBodyInternal.RemoveTinyEdges(double tolerance, ITracker tracker)
+    {
+        return false;
+    }
+
+    ICollection<IFace> ISolidBodyInternal.DetectSliverFaces(double tolerance)
+    {
+        return new List<IFace>();
+    }
+
+    bool ISolidBodyInternal.Warp(string lawString, ITracker tracker)
+    {
+        return false;
+    }
+
+    bool ISolidBodyInternal.Warp(ISurface surfaceToWarp, ISurface warpLawSurface, ITracker tracker)
+    {
+        return false;
+    }
+
+    bool ISolidBodyInternal.Warp(ICollection<IFace> bendFaceCopies, ICollection<IEdge> fixedEdges, ICollection<IFace> adjFaceCopies, double bendAllowance, double chordLength, ITracker tracker)
+    {
+        return false;
+    }
+
+    ICollection<Quadruple<IFace, Point3D[], int, int>> ISolidBodyInternal.FindFacesToReduce(double complexity, int maxKnotNumber)
+    {
+        return new List<Quadruple<IFace, Point3D[], int, int>>();
+    }
+
+    bool ISolidBodyInternal.ReduceFace(IFace face, ITracker tracker, double shapeValue, bool keepParameterization, int subsubDivisions)
+    {
+        return false;
+    }
+
+    bool ISolidBodyInternal.ReplaceEdgesWithTVertices(ICollection<IEdge> edgesToCollapse, double tolerance, ITracker tracker)
+    {
+        return false;
+    }
+
+    ISolidBody ISolidBodyInternal.ConvertToSpline()
+    {
+        return default;
+    }
+
+    ICollection<ITrimmedCurve> ISolidBodyInternal.IntersectCurve(ITrimmedCurve curve)
+    {
+        return new List<ITrimmedCurve>();
+    }
+
+    ICollection<IFace> ISolidBodyInternal.CheckForGapFaces(double clearance, Box box, Box[] faceBoxes, ProgressTrackerTask progressTask, int stepSize, ref int counter, ref int nextStep)
+    {
+        return new List<IFace>();
+    }
+
+    bool ISolidBodyInternal.CheckForBadFaceting(TessellationInfo tessellationInfo, out ICollection<IFace> badFaces, out ICollection<IEdge> badEdges)
+    {
+        badFaces = new List<IFace>();
+        badEdges = new List<IEdge>();
+        return false;
+    }
+
+    ISolidBody ISolidBodyInternal.SplitBeamAtPoints(Point3D[] splitPts)
+    {
+        return default;
+    }
+
+    ICollection<IShell> IBodyWithFacesInternal.Shells
+    {
+        get { return new List<IShell>(); }
+    }
+
+    ICollection<IFace> IBodyWithFacesInternal.GetFaces(Box box)
+    {
+        return new List<IFace>();
+    }
+
+    ICollection<IFace> IBodyWithFacesInternal.GetNonAdjacentFaces(IFace seedFace, Box box)
+    {
+        return new List<IFace>();
+    }
+
+    bool IBodyWithFacesInternal.DebugBody(DebugBodyOptions options, ITracker tracker)
+    {
+        return false;
+    }
+
+    /// <summary>
+    /// Whether the body's shells enclose a volume, which the kernel tells; with the kernel a stand-in it is open.
+    /// </summary>
+    public virtual bool IsClosedBody
+    {
+        get { return false; }
+    }
+
+    void IBodyWithFacesInternal.Reverse(ITracker tracker)
+    {
+    }
+
+    bool IBodyWithFacesInternal.FixFaceNormals(ITracker tracker)
+    {
+        return false;
+    }
+
+    ICollection<IBodyIntersectionResult> IBodyWithFacesInternal.GetIntersections(Matrix targetTransform, ICollection<IFace> targetFaces, IBodyWithFaces toolBody, Matrix toolTransform, ICollection<IFace> toolFaces, double tolerance)
+    {
+        return new List<IBodyIntersectionResult>();
+    }
+
+    bool IBodyWithFacesInternal.GetSliceIntersections(ISurface slicePlaneOrCyl, out IBodyIntersectionGraph intGraph)
+    {
+        intGraph = default;
+        return false;
+    }
+
+    bool IBodyWithFacesInternal.FinishChop(ICollection<IBodyIntersectionGraph> intersectionGraphs, ICollection<IFace> selectedFaces, ICollection<IEdge> selectedEdges, ITracker tracker)
+    {
+        return false;
+    }
+
+    public virtual CollisionType GetCollisionType(ISolidBody toolBody, Matrix transform, Matrix toolTransform)
+    {
+        return default;
+    }
+
+    bool IBodyWithFacesInternal.ImprintBodies(IBodyWithFaces toolBody, ITracker tracker)
+    {
+        return false;
+    }
+
+    ICollection<IEdgePair> IBodyWithFacesInternal.ImprintFaces(ICollection<IFace> targetFaces, ICollection<IFace> toolFaces, bool imprintOnTool, ITracker tracker)
+    {
+        return new List<IEdgePair>();
+    }
+
+    bool IBodyWithFacesInternal.ImprintWire(ISolidBody tool)
+    {
+        return false;
+    }
+
+    bool IBodyWithFacesInternal.ImprintWire(ISolidBody tool, double tol, ITracker tracker)
+    {
+        return false;
+    }
+
+    IMultiValueDictionary<ITrimmedCurve, IEdge> IBodyWithFacesInternal.ImprintCurves(IEnumerable<ITrimmedCurve> curves)
+    {
+        return default;
+    }
+
+    IMultiValueDictionary<ITrimmedCurve, IEdge> IBodyWithFacesInternal.ImprintCurves(IEnumerable<ITrimmedCurve> curves, ICollection<IFace> facesToUse, ITracker tracker)
+    {
+        return default;
+    }
+
+    IMultiValueDictionary<ITrimmedCurve, IEdge> IBodyWithFacesInternal.ImprintCurves(IEnumerable<ITrimmedCurve> curves, ICollection<IFace> facesToUse, ITracker tracker, IProgressTrackerTask progressTracker)
+    {
+        return default;
+    }
+
+    ICollection<ITrimmedCurve> IBodyWithFacesInternal.GetImprintedCurves(IEnumerable<ITrimmedCurve> curves, ICollection<IFace> facesToUse)
+    {
+        return new List<ITrimmedCurve>();
+    }
+
+    bool IBodyWithFacesInternal.DeleteFaces(ICollection<IFace> faces, ITracker tracker, IModelerStatus status)
+    {
+        return false;
+    }
+
+    ICollection<IFace> IBodyWithFacesInternal.CapOpening(ICollection<IEdge> laminarEdgeLoop, ISolidBody fillSheet, bool tryRemoveLoop, ITracker tracker)
+    {
+        return new List<IFace>();
+    }
+
+    bool IBodyWithFacesInternal.CapOpening(ICollection<IEdge> laminarEdgeLoop, ITracker tracker, Box box)
+    {
+        return false;
+    }
+
+    bool IBodyWithFacesInternal.CapOpening(ICollection<IEdge> laminarEdgeLoop, ITracker tracker, Box box, bool useCoverOnFailure)
+    {
+        return false;
+    }
+
+    bool IBodyWithFacesInternal.TightenEdges(ICollection<IEdge> edges)
+    {
+        return false;
+    }
+
+    void IBodyWithFacesInternal.DeleteMergeableEdges(ICollection<IEdge> edges, ITracker tracker)
+    {
+    }
+
+    IList<ISelectedGeometry> IBodyWithFacesInternal.SelectGeometry(ILine ray, ICollection<IFace> faces, double maxDist, bool needUV)
+    {
+        return new List<ISelectedGeometry>();
+    }
+
+    IList<IList<ISelectedGeometry>> IBodyWithFacesInternal.SelectGeometry(Direction rayDirection, double rayRadius, ICollection<Point3D> rayOrigins, ICollection<IFace> faces, bool tightTolerance, double maxDist, bool needUV)
+    {
+        return new List<IList<ISelectedGeometry>>();
+    }
+
+    bool IBodyWithFacesInternal.IsGeometrySelected(ILine ray, ICollection<IFace> faces, double maxDist)
+    {
+        return false;
+    }
+
+    bool IBodyWithFacesInternal.SewEdges(ICollection<IEdge> edges, double tol, ITracker tracker, bool combineFirst, bool runMultiThreaded, bool removeSplitVertices)
+    {
+        return false;
+    }
+
+    bool IBodyWithFacesInternal.SewEdges(ICollection<KeyValuePair<IEdge, IEdge>> edgepairs, double tol, ITracker tracker, bool combineFirst, bool runMultiThreaded, bool removeSplitVertices)
+    {
+        return false;
+    }
+
+    ICollection<IList<IEdge>> IBodyWithFacesInternal.GetLaminarEdgeChains()
+    {
+        return new List<IList<IEdge>>();
+    }
+
+    ICollection<IEdge> IBodyWithFacesInternal.GetLaminarEdges()
+    {
+        return new List<IEdge>();
+    }
+
+    ICollection<ICollection<IFace>> IBodyWithFacesInternal.GetInnerFaces()
+    {
+        return new List<ICollection<IFace>>();
+    }
+
+    bool IBodyWithFacesInternal.Extend(ICollection<IEdge> edges, double distance, ICollection<IEdge> outEdges, ITracker tracker)
+    {
+        return false;
+    }
+
+    bool IBodyWithFacesInternal.Extend(ICollection<IEdge> edges, double distance, SheetExtendOptions options, ICollection<IEdge> outEdges, ITracker tracker)
+    {
+        return false;
+    }
+
+    bool IBodyWithFacesInternal.ExtendEdgesUpToBox(ICollection<IList<IEdge>> laminarLoops, Box pastBox, ITracker tracker, out ICollection<IFace> newPlanarFaces)
+    {
+        newPlanarFaces = new List<IFace>();
+        return false;
+    }
+
+    bool IBodyWithFacesInternal.ExtendLaminarLoops(ICollection<IList<IEdge>> laminarLoops, double extendDistance, SheetExtendOptions extendOptions, ITracker tracker)
+    {
+        return false;
+    }
+
+    bool IBodyWithFacesInternal.CombineLaminarLoops(IList<IEdge> loopOne, IList<IEdge> loopTwo, ITracker tracker)
+    {
+        return false;
+    }
+
+    bool IBodyWithFacesInternal.SimplifyFaceSurface(IFace targetFace, SimplifySurfaceOptions simpOptions, out SimplifySurfaceResults simpResults)
+    {
+        simpResults = default;
+        return false;
+    }
+
+    bool IBodyWithFacesInternal.ReplaceFaceSurface(IFace targetFace, ReplaceFaceOptions options, ITracker tracker)
+    {
+        return false;
+    }
+
+    bool IBodyWithFacesInternal.SimplifyFaceSurfaceModeler(IFace targetFace, ITracker tracker, double tol)
+    {
+        return false;
+    }
+
+    bool IBodyWithFacesInternal.MakeFaceNormalConsistentWithSurface()
+    {
+        return false;
+    }
+
+    bool IBodyWithFacesInternal.ReplaceFaceGeometry(ICollection<IFaceGeometry> faceGeometries, ICollection<IEdgeGeometry> edgeGeometries, ICollection<IVertexGeometry> vertexGeometries, ReplaceGeometryHints hints, RepairOptions repairOptions, ITracker tracker, IModelerStatus status)
+    {
+        return false;
+    }
+
+    bool IBodyWithFacesInternal.ReplaceEdgeGeometry(ICollection<IEdgeGeometry> edgeGeometries, ITracker tracker)
+    {
+        return false;
+    }
+
+    bool IBodyWithFacesInternal.TransformFaces(ICollection<IFace> facesToTransform, Matrix matrix, RepairOptions transformOptions, ITracker tracker, IModelerStatus status)
+    {
+        return false;
+    }
+
+    bool IBodyWithFacesInternal.ExtendEdgesUptoBody(ICollection<IList<IEdge>> laminarLoops, ICollection<bool> laminarLoopConcavities, ExtendFacesetType extendType, IList<ICollection<IEdge>> resultLaminarLoops, ITracker tracker)
+    {
+        return false;
+    }
+
+    bool IBodyWithFacesInternal.DeleteFaces(ICollection<IFace> faces, HealAction healAction, ITracker tracker, IModelerStatus status)
+    {
+        return false;
+    }
+
+    bool IBodyWithFacesInternal.DeleteSliverFaces(ICollection<IFace> faces, double tolerance, ITracker tracker, IModelerStatus status)
+    {
+        return false;
+    }
+
+    IMultiValueDictionary<IFace, IEdge> IBodyWithFacesInternal.DeleteFilletFaces2(ICollection<IFace> fillets, RemoveFilletOptions rfo, ITracker tracker, IModelerStatus status, IMultiValueDictionary<IFace, IEdge> capInfo)
+    {
+        return default;
+    }
+
+    bool IBodyWithFacesInternal.MakeSolidFromFaces(ICollection<IFace> faceList, ITracker tracker)
+    {
+        return false;
+    }
+
+    BodyVolume IBodyWithFacesInternal.FaceEncloseVolume(IFace seedFace, bool seedForward, bool fixFaceSideUse)
+    {
+        return default;
+    }
+
+    bool IBodyWithFacesInternal.RepairSelfIntersections(ICollection<IFace> faces, ITracker tracker)
+    {
+        return false;
+    }
+
+    void IBodyWithFacesInternal.OffsetByThicken(double distance, ITracker tracker, IModelerStatus status)
+    {
+    }
+
+    bool IBodyWithFacesInternal.Offset(double offset, bool allowNonManifold, ITracker tracker, IModelerStatus status)
+    {
+        return false;
+    }
+
+    bool IBodyWithFacesInternal.OffsetFaces(ICollection<KeyValuePair<IFace, double>> faceOffsets, bool allowNonManifold, bool doRBI, ITracker tracker, IModelerStatus status)
+    {
+        return false;
+    }
+
+    bool IBodyWithFacesInternal.TaperFaces(ICollection<IFace> faces, IPlane partingPlane, double taperAngle, ITracker tracker)
+    {
+        return false;
+    }
+
+    bool IBodyWithFacesInternal.EdgeTaperFaces(ICollection<KeyValuePair<IFace, IEdge>> faceEdges, Direction taperDirection, double taperAngle, ITracker tracker)
+    {
+        return false;
+    }
+
+    bool IBodyWithFacesInternal.ShadowTaperFaces(ICollection<IFace> faces, Direction taperDirection, double taperAngle, ITracker tracker)
+    {
+        return false;
+    }
+
+    bool IBodyWithFacesInternal.Thicken(double distance, bool bothSides, ITracker tracker, IModelerStatus status, bool checkRemoteFaceFaceIntersections, bool checkResult)
+    {
+        return false;
+    }
+
+    bool IBodyWithFacesInternal.Thicken(double distance, ThickenOptions options, ITracker tracker, IModelerStatus status, ThickenErrorInfo errorInfo)
+    {
+        return false;
+    }
+
+    IWireRendering IBodyWithFacesInternal.GetWireRendering(RenderingMode renderingMode, Matrix transform, Visibility? visibility)
+    {
+        return default;
+    }
+
+    IBodyRendering IBodyWithFacesInternal.GetFacetRendering(ICollection<IFace> faces, TessellationInfo tessellationInfo)
+    {
+        return default;
+    }
+
+    IBodyRendering IBodyWithFacesInternal.GetFacetRendering(TessellationInfo bodyTessInfo, IEnumerable<KeyValuePair<IFace, TessellationInfo>> tessellationInfo)
+    {
+        return default;
+    }
+
+    bool IBodyWithFacesInternal.GetGlobalMesh(IFacetBody fb, TessellationInfo tessellationInfo)
+    {
+        return false;
+    }
+
+    bool IBodyWithFacesInternal.RepairFins(ICollection<IFace> faces, ITracker tracker)
+    {
+        return false;
+    }
+
+    bool IBodyWithFacesInternal.SimplifyEdgeCurves(ITracker tracker)
+    {
+        return false;
+    }
+
+    ICollection<IBlendedEdge> IBodyWithFacesInternal.VertexBlendEdges(ICollection<IEdge> edges, double radius, ITracker tracker)
+    {
+        return new List<IBlendedEdge>();
+    }
+
+    ICollection<IFace> IBodyWithFacesInternal.BlendFaces(ICollection<IFace> supports1, ICollection<IFace> supports2, double radius, EdgeConvexity convexity, Point3D? helpPos, ITracker tracker)
+    {
+        return new List<IFace>();
+    }
+
+    ICollection<IFace> IBodyWithFacesInternal.ApplyEntityEntityBlend(ITopology ent1, ITopology ent2, double radius, Point3D? helpPnt, ITracker tracker)
+    {
+        return new List<IFace>();
+    }
+
+    ILoop IBodyWithFacesInternal.EdgeListIsInnerLoop(ICollection<IEdge> edges)
+    {
+        return default;
+    }
+
+    bool IBodyWithFacesInternal.FacesContainPoint(Point3D point, IList<IFace> facesList, IList<int> facesSense)
+    {
+        return false;
+    }
+
+    bool IBodyWithFacesInternal.Tolerize(ITracker tracker)
+    {
+        return false;
+    }
+
+    bool IBodyWithFacesInternal.MoveSeams(ITracker tracker)
+    {
+        return false;
+    }
+
+    bool IBodyWithFacesInternal.SetFaceAttributes(AttributeType type, IDictionary<IFace, string> faceToValue)
+    {
+        return false;
+    }
+
+    ICollection<IEdge> IBodyWithEdgesInternal.GetEdges(Box box)
+    {
+        return new List<IEdge>();
+    }
+
+    bool IBodyWithEdgesInternal.SetEdgeAttributes(AttributeType type, IDictionary<IEdge, string> edgeToValue)
+    {
+        return false;
+    }
+
+    void IBodyWithEdgesInternal.SetEdgesMergeAttribute(ICollection<IEdge> edges, bool merge)
+    {
+    }
+
+    void IBodyWithEdgesInternal.DeleteMergeableVertices(ITracker tracker)
+    {
+    }
+
+    void IBodyWithEdgesInternal.DeleteMergeableVertices(ICollection<IVertex> vertices, ITracker tracker)
+    {
+    }
+
+    void IBodyWithVerticesInternal.SetVerticesMergeAttribute(ICollection<IVertex> vertices, bool merge)
+    {
+    }
+
+    Key<IBodyInternal> IBodyInternal.Key
+    {
+        get { return default; }
+    }
+
+    Point3D IBodyInternal.ProjectPoint(Point3D point, out ITopology topy)
+    {
+        topy = default;
+        return default;
+    }
+
+    void IBodyInternal.Scale(NonUniformScale scale, ITracker tracker)
+    {
+    }
+
+    void IBodyInternal.MirrorInPlace(IPlane plane, ITracker tracker)
+    {
+    }
+
+    void IBodyInternal.DeleteMergeableTopology(ITracker tracker)
+    {
+    }
+
+    bool IBodyInternal.IsEmpty
+    {
+        get { return false; }
+    }
+
+    bool IBodyInternal.IsManifold
+    {
+        get { return false; }
+    }
+
+    int IBodyInternal.RGB
+    {
+        get { return default; }
+        set { }
+    }
+
+    double IBodyInternal.Transparency
+    {
+        get { return default; }
+        set { }
+    }
+
+    IList<Triple<string, string, string>> IBodyInternal.GetMaterialProperties()
+    {
+        return new List<Triple<string, string, string>>();
+    }
+
+    void IBodyInternal.SetMaterialProperties(IList<Triple<string, string, string>> materialProperties)
+    {
+    }
+
+    bool IBodyInternal.QAPreciseFacetCount(out int count)
+    {
+        count = default;
+        return false;
+    }
+
+    bool IBodyInternal.QASurfaceControlPointCount(out int count)
+    {
+        count = default;
+        return false;
+    }
+
+    bool IBodyInternal.QAMedianEdgeTol(out double medianTol, out double maxTol)
+    {
+        medianTol = default;
+        maxTol = default;
+        return false;
+    }
+
+    bool IBodyInternal.QAVertexTolMaxAndMedian(out double maxTol, out double medianTol)
+    {
+        maxTol = default;
+        medianTol = default;
+        return false;
+    }
+
+    bool IBodyInternal.QAMedianEdgeDihedralAngleDeg(out double ang)
+    {
+        ang = default;
+        return false;
+    }
+
+    bool IBodyInternal.QACheckFaces(int level, out ICollection<IFace> badFaces)
+    {
+        badFaces = new List<IFace>();
+        return false;
+    }
+
+    bool IBodyInternal.QueryEdgesWithBigDihedralAngle(double angTolDegrees, out ICollection<IEdge> edges)
+    {
+        edges = new List<IEdge>();
+        return false;
+    }
+
+    bool IBodyInternal.QueryEdgesWithBigGap(double gapTol, out ICollection<IEdge> edges, out IList<double> gaps)
+    {
+        edges = new List<IEdge>();
+        gaps = new List<double>();
+        return false;
+    }
+
+    BodyType IBodyInternal.Type
+    {
+        get { return default; }
+    }
+
+    ITopologyExtreme ITopology.GetExtreme(IFrame frame)
+    {
+        return default;
+    }
+
+    Key<ITopology> ITopology.Key
+    {
+        get { return default; }
+    }
+
+    void ITransformable.Transform(Matrix transform)
+    {
+    }
+
+    Point3D ISpatial.ProjectPoint(Point3D point)
+    {
+        return default;
+    }
+
+    bool ISpatial.ContainsPoint(Point3D point)
+    {
+        return false;
+    }
+
+    string IHasAttributes.GetAttribute(AttributeType type)
+    {
+        return default;
+    }
+
+    bool IHasAttributes.HasAttribute(string attribName)
+    {
+        return false;
+    }
+
+    string IHasAttributes.GetStringAttribute(string attribName, string defaultAttrib)
+    {
+        return default;
+    }
+
+    bool IHasAttributes.SetStringAttribute(string attribName, string value)
+    {
+        return false;
+    }
+
+    ISolidBody IBodyOperations<ISolidBody>.Copy(ITracker tracker)
+    {
+        return default;
+    }
+
+    bool IBodyOperations<ISolidBody>.GetNonManifoldTopology(out ICollection<IEdge> edges, out ICollection<IVertex> vertices)
+    {
+        edges = new List<IEdge>();
+        vertices = new List<IVertex>();
+        return false;
+    }
+
+    bool IBodyOperations<ISolidBody>.PointDistance(IEnumerable<Point3D> pts, int numPts, out IList<double> ditances, out IList<Point3D> outPts, ProgressTrackerTask progressTracker, TessellationInfo ti)
+    {
+        ditances = new List<double>();
+        outPts = new List<Point3D>();
+        return false;
+    }
+
+    ICollection<ISolidBody> IBodyOperations<ISolidBody>.SeparateManifold(SeparateOptions options)
+    {
+        return new List<ISolidBody>();
+    }
+
+    bool IBodyOperations<ISolidBody>.Merge(ICollection<ISolidBody> tools, MergeBodiesOptions mergeOptions, ITracker tracker, IModelerStatus modelerStatus)
+    {
+        return false;
+    }
+
+    bool IBodyOperations<ISolidBody>.Merge(ICollection<ISolidBody> tools, MergeBodiesOptions mergeOptions, ITracker tracker, IModelerStatus modelerStatus, ref BooleanFailureInfo failInfo)
+    {
+        return false;
+    }
+
+    public virtual bool Fuse(ICollection<ISolidBody> tools, bool allowNonManifold, bool allowDisjoint, bool mergeImprinted, ITracker tracker, out bool wouldBeNonManifold, IModelerStatus modelerStatus)
+    {
+        wouldBeNonManifold = false;
+        return false;
+    }
+
+    bool IBodyOperations<ISolidBody>.Boolean(ISolidBody tool, BooleanOperation operation, BooleanOptions options, ITracker tracker, IModelerStatus status)
+    {
+        return false;
+    }
+
+    bool IBodyOperations<ISolidBody>.Boolean(ISolidBody tool, BooleanOperation operation, BooleanOptions options, ITracker tracker, IModelerStatus status, ref BooleanFailureInfo failInfo)
+    {
+        return false;
+    }
+
+    int IBodyOperations<ISolidBody>.PieceCount
+    {
+        get { return default; }
+    }
+
+    bool IBodyOperations<ISolidBody>.DeletePieces(ICollection<IFace> seedFaces, ITracker tracker)
+    {
+        return false;
+    }
+
+    ICollection<ISolidBody> IBodyOperations<ISolidBody>.SeparateDisjoint(bool rearrangeLumps)
+    {
+        return new List<ISolidBody>();
+    }
+
+    bool IBodyOperations<ISolidBody>.CombineDisjoint(ICollection<ISolidBody> tools, bool keepTargetFirst, ITracker tracker)
+    {
+        return false;
+    }
+
+    ISolidBody IBodyOperations<ISolidBody>.Mirror(IPlane plane, ITracker tracker)
+    {
+        return default;
+    }
+
+    bool IBodyOperations<ISolidBody>.Glue(ISolidBody tool, ICollection<IFace> toolFaces, ICollection<IFace> targetFaces, ITracker tracker, IModelerStatus modelerStatus)
+    {
+        return false;
+    }
+
+    bool IBodyOperations<ISolidBody>.AnyRubberTopology(ICollection<ITopology> topology)
+    {
+        return false;
+    }
+
+    bool IDeformableBody.DeformableMovePoint(ICollection<IFace> affectedFaces, IFace pointFace, Point3D point, Point3D targetPoint, ITracker tracker)
+    {
+        return false;
+    }
+
+    bool IDeformableBody.DeformableReplaceEdge(IEdge edge, ITrimmedCurve target, ITracker tracker)
+    {
+        return false;
+    }
+
+    bool IDeformableBody.SnapTangnet(IFace face1, IFace face2, ITracker tracker)
+    {
+        return false;
+    }
+    #endregion
 }
 }

@@ -1,5 +1,6 @@
 namespace OblaLio.Modeler
 {
+    using OblaLio.Collections;
     using OblaLio.Geometry;
     using OblaLio.Modeler;
     using OblaLio.Serialization;
@@ -68,7 +69,32 @@ namespace OblaLio.Modeler
         {
             return new ModelerHelixCurve(h, needToCopy);
         }
+    
+    Interval IModelerHelixCurve.GetInterval()
+    {
+        return GetInterval();
     }
+
+    bool IModelerHelixCurve.GetHelixData(out Point3D axisStart, out Point3D axisEnd, out Point3D startPos, out double helixRadius, out double helixPitch, out double taperAngle, out bool rightHanded, out double startParam, out double endParam)
+    {
+        axisStart = default;
+        axisEnd = default;
+        startPos = default;
+        helixRadius = default;
+        helixPitch = default;
+        taperAngle = default;
+        rightHanded = false;
+        startParam = default;
+        endParam = default;
+        return false;
+    }
+
+    IModelerHelixCurve IModelerHelixCurve.Extend(Interval desiredInterval)
+    {
+        return default;
+    }
+
+}
 
     internal sealed class EdgeGeometry : IEdgeGeometry
     {
@@ -114,7 +140,13 @@ namespace OblaLio.Modeler
                 return 0.0;
             }
         }
+    
+    ICurve IEdgeGeometry.Curve
+    {
+        get { return m_edge.Curve; }
     }
+
+}
 
     internal sealed class FaceEdges : ReadOnlyCollection<IEdge>, ICollection<IEdge>
     {
@@ -137,7 +169,7 @@ namespace OblaLio.Modeler
             return edge.Faces.Contains((IFace) this.m_face);
         }
 
-        public IEnumerator<IEdge> GetEnumerator()
+        public override IEnumerator<IEdge> GetEnumerator()
         {
             return new FaceEdgesEnumerator(this.m_face);
         }
@@ -172,7 +204,7 @@ namespace OblaLio.Modeler
             return (object) loop.Face == (object) this.m_face;
         }
 
-        public IEnumerator<ILoop> GetEnumerator()
+        public override IEnumerator<ILoop> GetEnumerator()
         {
             return new FaceLoopsEnumerator(this.m_face);
         }
@@ -221,6 +253,17 @@ namespace OblaLio.Modeler
             [param: MarshalAs(UnmanagedType.U1)]
             set { this.m_fixEdgesVertices = value; }
         }
+    
+    ISurface IFaceGeometry.Surface
+    {
+        get { return m_face.Surface; }
     }
+
+    bool IFaceGeometry.IsReversed
+    {
+        get { return ((IFace)m_face).IsReversed; }
+    }
+
+}
 }
 }
