@@ -168,9 +168,9 @@ namespace OblaLio.UserInterface
                 {
                     var edge = eitem.Edge;
                     Color clr = BlockEdgeDrawMethods.GetBlockEdgeConnectivityColor(edge);
-                    // Clr1 carries the connectivity colour of the whole edge. Clr0 below is set
+                    // EndColor carries the connectivity colour of the whole edge. StartColor below is set
                     // per segment from its dimension.
-                    ivertex.Clr1 = clr.ToArgb();
+                    ivertex.EndColor = clr.ToArgb();
 
                     // The projected polylines are used only when projected shapes are switched on
                     // and the edge has them. Otherwise the edge curve polyline is used, or the raw
@@ -190,7 +190,7 @@ namespace OblaLio.UserInterface
                             else
                                 clr = Color.Purple;
 
-                            ivertex.Clr0 = clr.ToArgb();
+                            ivertex.StartColor = clr.ToArgb();
 
                             // Consecutive points are chained into segments, so a polyline of n
                             // points gives n-1 instances. A polyline with a single point gives
@@ -227,7 +227,7 @@ namespace OblaLio.UserInterface
                             else
                                 clr = Color.Purple;
 
-                            ivertex.Clr0 = clr.ToArgb();
+                            ivertex.StartColor = clr.ToArgb();
                             ivertex.Pos0 = new DxWrapper.Vector3(cage[i]);
                             ivertex.Pos1 = new DxWrapper.Vector3(cage[i + 1]);
                             D3DHelper.GraphicsBuffer.SetData(ic, ivertex);

@@ -83,6 +83,14 @@ namespace OblaLio.UserInterface
 
         #region Properties (2)
 
+        /// <summary>
+        /// The transformation that places the body in the scene.
+        /// </summary>
+        public Matrix Projection
+        {
+            get { return Transformation; }
+        }
+
         public PersistentId UpdateState
         {
             get { return updateState; }

@@ -15,6 +15,8 @@ using Exception = System.Exception;
 
 namespace OblaLio.UserInterface
 {
+	using DragEventArgs = System.Windows.Forms.DragEventArgs;
+
 	public abstract partial class GraphicsScene : ISpinnable, IHasVisualOverrideProvider, IGraphics, IHasCursorRay, ICustomSelection, WpfInterop, INotifyDisposed, IDisposable
 	{
 		internal void DrawBolts(RenderList renderList, BoltGraphics boltGraphics)

@@ -1,9 +1,5 @@
 using DxWrapper;
 using Microsoft.Win32;
-using ProgramCore;
-using OblaLio.Apps.SessionCoreScripting;
-using OblaLio.CAENominal;
-using OblaLio.ComponentModel;
 using OblaLio.Geometry;
 using OblaLio.Journal;
 using OblaLio.Modeler;
@@ -18,9 +14,7 @@ using System.Windows;
 using System.Windows.Forms;
 using System.Windows.Media;
 using System.Windows.Shapes;
-using Application = OblaLio.Win32.Application;
 using Image = System.Drawing.Image;
-using Vector = DxWrapper.Vector;
 
 namespace OblaLio.UserInterface
 {

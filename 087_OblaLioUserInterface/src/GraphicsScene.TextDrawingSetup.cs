@@ -8,11 +8,8 @@ using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
-using OblaLio.Render;
 using OblaLio.Rasterizer;
 using OblaLio.UserInterface;
-using Rasterizer = OblaLio.Rasterizer.Rasterizer;
-using SurfaceType = OblaLio.Rasterizer.SurfaceType;
 
 namespace OblaLio.UserInterface
 {

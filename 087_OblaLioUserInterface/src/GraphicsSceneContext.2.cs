@@ -7,22 +7,13 @@ using System.IO;
 using System.Windows.Forms;
 using DxWrapper;
 using OblaLio;
-using OblaLio.Analysis;
 using OblaLio.Api;
-using OblaLio.Camera;
 using OblaLio.Collections;
-using OblaLio.Document;
-using OblaLio.Pick;
-using OblaLio.Plugin;
-using OblaLio.Util;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Sketch;
 using OblaLio.SheetMetal;
-using OblaLio.UserInterface.Draw;
-using OblaLio.UserInterface.Shell;
 using Renderer = OblaLio.Renderer;
-using OblaLio.Internal;
 
 namespace OblaLio.UserInterface
 {

@@ -6,7 +6,6 @@ using System.Threading;
 using System.Windows.Forms;
 using DxWrapper;
 using OblaLio.Collections;
-using OblaLio.Configuration;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.SheetMetal;

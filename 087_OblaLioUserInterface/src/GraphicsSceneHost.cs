@@ -6,6 +6,8 @@ using OblaLio;
 
 namespace OblaLio.UserInterface
 {
+  using DragEventArgs = System.Windows.Forms.DragEventArgs;
+
   /// <summary>
   /// Host control that forwards Windows Forms input, focus, paint, drag-and-drop and window
   /// messages to Scene, which calls back into the matching *Internal method to reach the base

@@ -37,6 +37,30 @@ namespace OblaLio.UserInterface
 		}
 
 		/// <summary>
+		/// The master body itself, placed by projection: its body and its update state are the
+		/// master's. With no master, the body is null and the update state empty.
+		/// </summary>
+		public MasterNominalBodyWithTransformation(IComponent[] path, INominalBody masterNominalBody, Matrix projection, int index)
+			: this(path, masterNominalBody,
+				masterNominalBody != null ? masterNominalBody.Form.Body : null,
+				masterNominalBody != null ? masterNominalBody.Definition.Document.GetPersistentId(masterNominalBody.Definition.UpdateState) : PersistentId.Empty,
+				projection, index)
+		{
+		}
+
+		MasterNominalBodyWithTransformation(IComponent[] path, INominalBody masterNominalBody, ISolidBody body, PersistentId updateState, Matrix projection, int index, NominalThreadEdgeDisplay? threadEdgeDisplay, IList<IWireRenderingWrapper> renderingWrappers)
+			: base(body, updateState, projection, index)
+		{
+			this.path = path;
+			this.masterNominalBody = masterNominalBody;
+			this.threadEdgeDisplay = threadEdgeDisplay;
+			// The wrappers are copied, so a copy's chain can grow without changing the original's;
+			// they are linked again on the first read.
+			this.renderingWrappers = renderingWrappers != null ? new LazyList<IWireRenderingWrapper>(renderingWrappers) : new LazyList<IWireRenderingWrapper>(0);
+			this.wrappersInvalid = true;
+		}
+
+		/// <summary>
 		/// Null wrappers and wrappers already in the chain are ignored, so each wrapper appears in
 		/// it at most once.
 		/// </summary>

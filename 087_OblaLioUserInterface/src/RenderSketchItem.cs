@@ -12,7 +12,8 @@ using Box = OblaLio.Geometry.Box;
 
 using Point = System.Drawing.Point;
 using OblaLio.Collections;
-using OblaLio.Document;
+using static OblaLio.Document;
+using Plane = OblaLio.Geometry.Plane;
 
 #endregion
 
@@ -239,6 +240,52 @@ namespace OblaLio.UserInterface
                 DemandSketchDisplay(windowSpaceSketchCurveContainer, ls, lw), lineStyleRenderingKey,
                 masterSpaceSectionalViewPlane, window)
         {
+        }
+
+        private RenderSketchItem(ISketchCurveContainer windowSpaceSketchCurveContainer,
+            MasterSketchRenderingData masterSketchRenderingData, LineStyleRenderingKey lineStyleRenderingKey,
+            IPlane masterSpaceSectionalViewPlane, IHostWindow window)
+        {
+            this.windowSpaceSketchCurveContainer = windowSpaceSketchCurveContainer;
+            this.masterSketchRenderingData = masterSketchRenderingData;
+            this.lineStyleRenderingKey = lineStyleRenderingKey;
+            // A deleted container has no display, and so no line style data either.
+            this.sketchLineStyleRenderingData = masterSketchRenderingData?.DemandLineStyleRenderingData(lineStyleRenderingKey);
+            this.masterSpaceSectionalViewPlane = masterSpaceSectionalViewPlane;
+        }
+
+        /// <summary>
+        /// A new item for the same sketch that takes over the old item's visibility state, and
+        /// rebuilds it only when something it depends on changed since (the old settings are
+        /// compared with the new ones).
+        /// </summary>
+        private RenderSketchItem(RenderSketchItem oldItem, LineStyleRenderingKey lineStyleRenderingKey,
+            IPlane masterSpaceSectionalViewPlane, bool showWindowLayoutCurves, bool componentTransformsMayHaveChanged,
+            IHostWindow window)
+            : this(oldItem.windowSpaceSketchCurveContainer, oldItem.masterSketchRenderingData, lineStyleRenderingKey,
+                masterSpaceSectionalViewPlane, window)
+        {
+            this.curveVisibilityRanges = oldItem.curveVisibilityRanges;
+            this.visibleConstructionCurves = oldItem.visibleConstructionCurves;
+            this.uniformVisibility = oldItem.uniformVisibility;
+            this.gid = oldItem.gid;
+            this.rendering = oldItem.rendering;
+            this.lastMasterSketchRenderingDataUpdateState = oldItem.lastMasterSketchRenderingDataUpdateState;
+            this.lastLineStyleRenderingDataUpdateState = oldItem.lastLineStyleRenderingDataUpdateState;
+            this.lastMasterCurveAttributeTableUpdateState = oldItem.lastMasterCurveAttributeTableUpdateState;
+            this.lastOccAttributeTableUpdateState = oldItem.lastOccAttributeTableUpdateState;
+            try
+            {
+                if (NeedsVisualUpdate(showWindowLayoutCurves, true, oldItem.masterSpaceSectionalViewPlane,
+                    oldItem.lineStyleRenderingKey, componentTransformsMayHaveChanged))
+                {
+                    DoUpdateVisibility();
+                }
+            }
+            catch (EvaluationDeletedException)
+            {
+                uniformVisibility = false;
+            }
         }
 
         public LineStyleRenderingKey LineStyleRenderingKey

@@ -2,14 +2,13 @@ using System;
 using System.Collections.Generic;
 
 using OblaLio.Collections;
-using OblaLio.Common;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Tessellation;
 using OblaLio.UserInterface;
 
 using DxWrapper;
 using Matrix = OblaLio.Geometry.Matrix;
+using VertexFormats = DxWrapper.Direct3D.VertexFormats;
 
 namespace OblaLio.UserInterface
 {

@@ -13,6 +13,8 @@ using Font = System.Drawing.Font;
 
 namespace OblaLio.UserInterface
 {
+	using Mesh = DxWrapper.Mesh;
+
 	/// <summary>
 	/// Holds per-body vertex distances for colouring; Dispose only drops the reference.
 	/// </summary>

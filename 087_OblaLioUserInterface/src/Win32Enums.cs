@@ -10,6 +10,8 @@ namespace OblaLio.UserInterface
     internal enum HandleState
     {
         Undefined = 0,
+        // No handle yet: the state before the first creation.
+        NotCreated = Undefined,
         Created,
         Destroyed
     }

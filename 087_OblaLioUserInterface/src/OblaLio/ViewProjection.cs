@@ -23,6 +23,25 @@ namespace OblaLio {
     private readonly Matrix topViewConversionMatrix;
     public static ViewProjection FixedInstance;
 
+    private ViewProjection(TopViewDirection topViewDirection) {
+      this.topViewDirection = topViewDirection;
+      // The conversion turns the document's top-view axis onto the Z-up layout the fixed views are
+      // made for; an axis that is not matched keeps the Z-up layout.
+      switch (topViewDirection) {
+        case TopViewDirection.Y:
+          this.topViewConversionMatrix = ViewProjection.yTopViewMatrix;
+          break;
+
+        case TopViewDirection.X:
+          this.topViewConversionMatrix = ViewProjection.xTopViewMatrix;
+          break;
+
+        default:
+          this.topViewConversionMatrix = ViewProjection.zTopViewMatrix;
+          break;
+      }
+    }
+
     public static ViewProjection Create(IEvalContext evalContext) {
       IDocumentSettings settings = DocumentSettings.GetDocumentSettings(evalContext);
       if (settings == null) return null;
@@ -43,13 +62,13 @@ namespace OblaLio {
     public IPlane DefaultSectionPlane {
       get {
         switch (this.topViewDirection) {
-          case TopViewDirection.XZ:
+          case TopViewDirection.Y:
             return OblaLio.Geometry.Plane.PlaneZX;
 
-          case TopViewDirection.XY:
+          case TopViewDirection.Z:
             return OblaLio.Geometry.Plane.PlaneXY;
 
-          case TopViewDirection.YZ:
+          case TopViewDirection.X:
             return OblaLio.Geometry.Plane.PlaneYZ;
         }
         return OblaLio.Geometry.Plane.PlaneXY;
@@ -148,7 +167,7 @@ namespace OblaLio {
       ViewProjection.xTopViewMatrix = Matrix.CreateRotationAboutAxis(new Line(Point3D.Origin, Direction.DirY), -1.5707963267948966);
       ViewProjection.zTopViewMatrix = Matrix.Identity;
       // Created last, so that every static matrix it depends on already exists.
-      ViewProjection.FixedInstance = new ViewProjection(TopViewDirection.XY);
+      ViewProjection.FixedInstance = new ViewProjection(TopViewDirection.Z);
     }
   }
 }

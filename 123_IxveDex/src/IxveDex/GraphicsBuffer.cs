@@ -48,6 +48,11 @@ namespace DxWrapper
             Buffer.MemoryCopy(source.m_ptData, m_ptData, size, size);
         }
 
+        public void Write<T>(T[] data) where T : unmanaged
+        {
+            Write(data, data.Length);
+        }
+
         public void Write<T>(T[] data, int count) where T : unmanaged
         {
             fixed (T* source = data)

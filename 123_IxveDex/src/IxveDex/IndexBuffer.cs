@@ -38,6 +38,14 @@ namespace DxWrapper
 		}
 
 		/// <summary>
+		/// Locks the first count indices of type T and gives them as a buffer to write into.
+		/// </summary>
+		public unsafe GraphicsBuffer Lock<T>(int count, LockFlags flags = LockFlags.None) where T : unmanaged
+		{
+			return Lock(count * sizeof(T), flags);
+		}
+
+		/// <summary>
 		/// Locks size bytes from the start (0: the whole buffer) and gives them as a buffer to write into.
 		/// </summary>
 		public unsafe GraphicsBuffer Lock(int size, LockFlags flags)

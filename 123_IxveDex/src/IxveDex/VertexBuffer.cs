@@ -111,6 +111,14 @@ namespace DxWrapper
 			return new GraphicsBuffer(LockNative(), size == 0 ? m_size : size, 0);
 		}
 
+		/// <summary>
+		/// Locks the first count vertices of type T and gives them as a buffer to write into.
+		/// </summary>
+		public unsafe GraphicsBuffer Lock<T>(int count, LockFlags flags = LockFlags.None) where T : unmanaged
+		{
+			return Lock(count * sizeof(T), flags);
+		}
+
 		public unsafe void Unlock()
 		{
 			CNativeVertexBuffer.Unlock((CNativeVertexBuffer*)m_ptNative);

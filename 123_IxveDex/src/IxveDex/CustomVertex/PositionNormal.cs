@@ -1,5 +1,6 @@
 using System.Runtime.InteropServices;
 using OblaLio.Geometry;
+using DxWrapper.Direct3D;
 
 namespace DxWrapper
 {
@@ -37,6 +38,8 @@ namespace DxWrapper
 			: this(point.X, point.Y, point.Z, normal.X, normal.Y, normal.Z)
 		{
 		}
+
+		public static VertexFormats Format = VertexFormats.Position | VertexFormats.Normal;
 
 		public unsafe static int StrideSize = sizeof(PositionNormal);
 	}

@@ -1,4 +1,5 @@
 using System.Runtime.InteropServices;
+using DxWrapper.Direct3D;
 
 namespace DxWrapper
 {
@@ -28,6 +29,9 @@ namespace DxWrapper
 			Nz = (float)nz;
 			Index = index;
 		}
+
+		/// <summary>The index travels as a one-float texture coordinate.</summary>
+		public static VertexFormats Format = VertexFormats.Position | VertexFormats.Normal | VertexFormats.Texture1 | VertexFormats.TextureCoordinateSize1;
 
 		public unsafe static int StrideSize = sizeof(PositionNormalIndexed);
 	}

@@ -11,7 +11,10 @@ namespace DxWrapper
             Position = 0x002,
             Normal = 0x010,
             Diffuse = 0x040,
-            Texture3 = 0x300
+            Texture1 = 0x100,
+            Texture3 = 0x300,
+            /// <summary>The coordinates of texture set 0 are one float (D3DFVF_TEXCOORDSIZE1(0)).</summary>
+            TextureCoordinateSize1 = 0x30000
         };
     }
 }
