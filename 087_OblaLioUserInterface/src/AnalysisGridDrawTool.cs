@@ -8,12 +8,20 @@ namespace OblaLio.UserInterface
         /// Wire draws grid lines; Shading uses a texture whose look is set by the shading option.
         /// </summary>
         Shading,
-        Wire
+        Wire,
+        // Other spellings of the two, as callers name them.
+        AsShading = Shading,
+        Shaded = Shading,
+        ShadedSurface = Shading,
+        AsWireframe = Wire,
+        WireframeSurface = Wire
     }
     public enum AnalysisGridShowFaceGridShadingAs
     {
         Grid,
-        Checker
+        Checker,
+        AsGrid = Grid,
+        AsChecker = Checker
     }
   
   

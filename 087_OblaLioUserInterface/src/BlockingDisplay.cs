@@ -598,6 +598,25 @@ namespace OblaLio.UserInterface
         internal Dictionary<IBeam, SharedBeamInfo> sharedBeams;
         internal Dictionary<ISharedBeamVertexConnection, SharedVertexInfo> sharedVertices;
 
+        private SharedTopoContextInfo(List<INominalFace> sharedFaces,
+                                      List<INominalEdge> sglSharedEdge,
+                                      List<INominalEdge> notSharedEdge,
+                                      List<INominalEdge> dblSharedEdge,
+                                      List<INominalEdge> tplSharedEdge,
+                                      List<INominalEdge> mtlSharedEdge,
+                                      Dictionary<IBeam, SharedBeamInfo> sharedBeams,
+                                      Dictionary<ISharedBeamVertexConnection, SharedVertexInfo> sharedVertices)
+        {
+            this.sharedFaces = sharedFaces;
+            this.sSharedEdge = sglSharedEdge;
+            this.nSharedEdge = notSharedEdge;
+            this.dSharedEdge = dblSharedEdge;
+            this.tSharedEdge = tplSharedEdge;
+            this.mSharedEdge = mtlSharedEdge;
+            this.sharedBeams = sharedBeams;
+            this.sharedVertices = sharedVertices;
+        }
+
         /// <summary>
         /// The sglSharedEdge list becomes sSharedEdge and notSharedEdge becomes nSharedEdge.
         /// </summary>

@@ -805,7 +805,7 @@ namespace OblaLio.UserInterface
 			{
 				DimScene(100);
 			}
-			if (options.ShowFaceGridAs == FaceGridType.Shading)
+			if (options.ShowFaceGridAs == AnalysisGridShowFaceGridAs.Shading)
 			{
 				DrawAnalysisShadingGrid(faces, options);
 				return;
@@ -823,7 +823,7 @@ namespace OblaLio.UserInterface
 			UVGridInfo gridInfo = default(UVGridInfo);
 			gridInfo.ScaleStyle.X = textureScale;
 			gridInfo.ScaleStyle.Y = textureScale;
-			if (options.ShowFaceGridShadingAs == FaceGridShadingType.Checkered)
+			if (options.ShowFaceGridShadingAs == AnalysisGridShowFaceGridShadingAs.Checker)
 			{
 				// Z=1 selects the checkered style. Any other style leaves it at 0 from the default
 				// value.

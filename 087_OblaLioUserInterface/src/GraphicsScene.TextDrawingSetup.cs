@@ -247,6 +247,17 @@ namespace OblaLio.UserInterface
                 int depthState;
 
                 /// <summary>
+                /// Text is blended over what is drawn; with the z-buffer enabled it is tested
+                /// against the model's depth without writing depth, otherwise drawn in front. The
+                /// states it replaces are kept for Restore.
+                /// </summary>
+                private TextDrawingSettings(bool enableZBuffer)
+                {
+                    this.blendState = Gx.Device.SetBlendState(Device.BlendStateDoBlendDoWrite);
+                    this.depthState = Gx.Device.SetDepthState(enableZBuffer ? Device.DepthState2 : Device.DepthState0);
+                }
+
+                /// <summary>
                 /// The instance is meant for a using block: disposing it puts the blend and depth
                 /// states back.
                 /// </summary>

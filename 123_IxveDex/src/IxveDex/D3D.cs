@@ -835,6 +835,28 @@ public partial class D3DHelper : IDisposable
 	}
 
 	/// <summary>
+	/// Copies the page being filled into device buffers: mbd.vc vertices of mbd.strideSize bytes from the shared
+	/// vertex buffer and mbd.ic indices from the shared index buffer. The next page starts empty, and the runs
+	/// opened on it refer to it by its place in the page lists, from offset 0.
+	/// </summary>
+	public static unsafe void AddPage(ref MeshBuildData mbd)
+	{
+		VertexBuffer vertices = Gx.Device.CreateVertexBuffer(mbd.vc * mbd.strideSize, graphicsBuffer.m_ptData);
+		mbd.vbPagesList.Add(vertices);
+		IndexBuffer indices = Gx.Device.CreateIndexBuffer(mbd.ic * sizeof(ushort), Usage.WriteOnly);
+		indices.Lock<ushort>(mbd.ic, LockFlags.None).Write(indexBuffer, mbd.ic);
+		indices.Unlock();
+		mbd.ibPagesList.Add(indices);
+		m_count++;
+
+		mbd.pc = mbd.pc2 = mbd.bpc = mbd.vbPagesList.Count;
+		mbd.vc = mbd.ic = 0;
+		mbd.vo = mbd.io = 0;
+		mbd.vo2 = mbd.io2 = 0;
+		mbd.bvo = mbd.bio = 0;
+	}
+
+	/// <summary>
 	/// Both branches free the native index arrays, so the memory is released whether or not Dispose
 	/// was called.
 	/// </summary>

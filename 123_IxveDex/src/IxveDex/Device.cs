@@ -1185,6 +1185,16 @@ public partial class Device
 		m_clipPlaneCount = planeCount;
 	}
 
+	internal UVGridInfo m_uvGridInfo;
+
+	/// <summary>
+	/// The UV grid shader's parameters for the faces drawn next.
+	/// </summary>
+	public virtual void SetUVGridInfo(UVGridInfo info)
+	{
+		m_uvGridInfo = info;
+	}
+
 	internal int m_blurCount;
 	internal Vector4[] m_blurWeights;
 	internal Vector2 m_blurStep;
