@@ -1,9 +1,5 @@
 using DxWrapper;
 using Microsoft.Win32;
-using ProgramCore;
-using OblaLio.Apps.SessionCoreScripting;
-using OblaLio.CAENominal;
-using OblaLio.ComponentModel;
 using OblaLio.Geometry;
 using OblaLio.Journal;
 using OblaLio.Modeler;
@@ -18,9 +14,7 @@ using System.Windows;
 using System.Windows.Forms;
 using System.Windows.Media;
 using System.Windows.Shapes;
-using Application = OblaLio.Win32.Application;
 using Image = System.Drawing.Image;
-using Vector = DxWrapper.Vector;
 
 namespace OblaLio.UserInterface
 {
@@ -811,7 +805,7 @@ namespace OblaLio.UserInterface
 			{
 				DimScene(100);
 			}
-			if (options.ShowFaceGridAs == FaceGridType.Shading)
+			if (options.ShowFaceGridAs == AnalysisGridShowFaceGridAs.Shading)
 			{
 				DrawAnalysisShadingGrid(faces, options);
 				return;
@@ -829,7 +823,7 @@ namespace OblaLio.UserInterface
 			UVGridInfo gridInfo = default(UVGridInfo);
 			gridInfo.ScaleStyle.X = textureScale;
 			gridInfo.ScaleStyle.Y = textureScale;
-			if (options.ShowFaceGridShadingAs == FaceGridShadingType.Checkered)
+			if (options.ShowFaceGridShadingAs == AnalysisGridShowFaceGridShadingAs.Checker)
 			{
 				// Z=1 selects the checkered style. Any other style leaves it at 0 from the default
 				// value.

@@ -8,11 +8,8 @@ using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
-using OblaLio.Render;
 using OblaLio.Rasterizer;
 using OblaLio.UserInterface;
-using Rasterizer = OblaLio.Rasterizer.Rasterizer;
-using SurfaceType = OblaLio.Rasterizer.SurfaceType;
 
 namespace OblaLio.UserInterface
 {
@@ -248,6 +245,17 @@ namespace OblaLio.UserInterface
             {
                 int blendState;
                 int depthState;
+
+                /// <summary>
+                /// Text is blended over what is drawn; with the z-buffer enabled it is tested
+                /// against the model's depth without writing depth, otherwise drawn in front. The
+                /// states it replaces are kept for Restore.
+                /// </summary>
+                private TextDrawingSettings(bool enableZBuffer)
+                {
+                    this.blendState = Gx.Device.SetBlendState(Device.BlendStateDoBlendDoWrite);
+                    this.depthState = Gx.Device.SetDepthState(enableZBuffer ? Device.DepthState2 : Device.DepthState0);
+                }
 
                 /// <summary>
                 /// The instance is meant for a using block: disposing it puts the blend and depth
