@@ -6,8 +6,6 @@ using Box = OblaLio.Geometry.Box;
 using Matrix = OblaLio.Geometry.Matrix;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.ObjectSystem;
-using OblaLio.ObjectSystem.Graphics;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Display

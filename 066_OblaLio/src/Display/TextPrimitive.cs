@@ -5,8 +5,6 @@ using Box = OblaLio.Geometry.Box;
 using Matrix = OblaLio.Geometry.Matrix;
 using OblaLio.Api.V20.Extensibility;
 using OblaLio.Geometry;
-using OblaLio.ObjectSystem;
-using OblaLio.ObjectSystem.Annotations;
 using OblaLio.UserInterface;
 using CustomVertex = DxWrapper.CustomVertex;
 

@@ -325,7 +325,7 @@ namespace OblaLio.Commands {
             InLine = inline;
         }
         public ScriptParameterAttribute(int[] versions, bool inline = false) {
-            Versions = versions.ToList();
+            Versions = new List<int>(versions);
             InLine = inline;
         }
         /// <summary>
@@ -348,7 +348,7 @@ namespace OblaLio.Commands {
         public ScriptOptionAttribute() {
         }
         public ScriptOptionAttribute(int[] versions) {
-            Versions = versions.ToList();
+            Versions = new List<int>(versions);
         }
         public ScriptOptionAttribute(int startVersion) {
             Version = startVersion;
@@ -706,7 +706,7 @@ namespace OblaLio.Commands {
             // journals only register when the selection before or after the change held a face,
             // edge or leader. This way, moving from an empty selection to another empty one
             // records nothing under old journals.
-            if( JournalVersion.IsCurrent(1.01)) {
+            if( LegacyBehavior.IsCurrent(1.01)) {
                 if( !suspendValidation) {
                     Journal.JournalManager.Instance.JournalValidateClassOnly = this;
                 }
@@ -722,7 +722,7 @@ namespace OblaLio.Commands {
                 if( Journal.JournalManager.Instance.IsJournalRunning) {
                     // While a journal runs under an older version, empty selections are skipped.
                     // Outside a journal, every selection is written, including empty ones.
-                    if( JournalVersion.IsCurrent(1.01) || selectionPoints.Length != 0) {
+                    if( LegacyBehavior.IsCurrent(1.01) || selectionPoints.Length != 0) {
                         // we changed the validation to validate all nonempty selections; the only time
                         // we do not validate is when validating a validation (e.g., the visual selection check).
                         // This was done because it was too difficult to check if, e.g. an extrude to plane command

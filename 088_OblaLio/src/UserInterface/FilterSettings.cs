@@ -88,25 +88,25 @@ namespace OblaLio.UserInterface
     /// Maps a scripting SelectionType onto the filter. Smart mode is turned off, and every kind the
     /// enum has no bit for is cleared, including all annotation and block kinds.
     /// </summary>
-    public void UpdateFrom(SelectionType rhs)
+    public void UpdateFrom(Scripting.SelectionType rhs)
     {
       this.isSmart = false;
       this.annotation = false;
       this.note = false;
       this.dimension = false;
       this.otherAnnotation = false;
-      this.axis = (rhs & SelectionType.Axis) != 0;
-      this.edge = (rhs & SelectionType.Edge) != 0;
-      this.face = (rhs & SelectionType.Face) != 0;
-      this.body = (rhs & SelectionType.Body) != 0;
-      this.plane = (rhs & SelectionType.Datum) != 0;
-      this.sketchCurve = (rhs & SelectionType.Curve) != 0;
-      this.vertex = (rhs & SelectionType.Vertex) != 0;
+      this.axis = (rhs & Scripting.SelectionType.Axis) != 0;
+      this.edge = (rhs & Scripting.SelectionType.Edge) != 0;
+      this.face = (rhs & Scripting.SelectionType.Face) != 0;
+      this.body = (rhs & Scripting.SelectionType.Body) != 0;
+      this.plane = (rhs & Scripting.SelectionType.Datum) != 0;
+      this.sketchCurve = (rhs & Scripting.SelectionType.Curve) != 0;
+      this.vertex = (rhs & Scripting.SelectionType.Vertex) != 0;
       // Point has no bit of its own, so it follows the Vertex bit. Both flags are set from that
       // one bit.
-      this.point = (rhs & SelectionType.Vertex) != 0;
+      this.point = (rhs & Scripting.SelectionType.Vertex) != 0;
       this.image = false;
-      this.mesh = (rhs & SelectionType.Mesh) != 0;
+      this.mesh = (rhs & Scripting.SelectionType.Mesh) != 0;
       this.customObject = false;
       this.blocks = false;
       this.blockVolume = false;

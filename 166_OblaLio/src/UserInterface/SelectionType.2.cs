@@ -19,6 +19,7 @@ namespace OblaLio.UserInterface
         ByParent = 32,
         SkipDraw = 64,
         SketchMirror = 128,
+        Sketch2D = SketchMirror,
         NeighboringEdge = 256,
         PinnedSource = 512,
         Subject = 1024,
