@@ -314,10 +314,10 @@ namespace OblaLio
             }
             return list;
         }
-        public IMoniker<IEditBlendSketch> Moniker { get { return ((IEvaluation)this).GetMoniker<IEditBlendSketch>(this.Context); } }
+        public IMoniker<IEditBlendSketch> Moniker { get { return GetMoniker<IEditBlendSketch>(this.Context); } }
         public IMoniker<IEditBlendSketch> GetTargetMoniker(IEvalContext sourceContext)
         {
-            return ((IEvaluation)this).GetMoniker<IEditBlendSketch>(sourceContext);
+            return GetMoniker<IEditBlendSketch>(sourceContext);
         }
 
         public bool IsDeleted

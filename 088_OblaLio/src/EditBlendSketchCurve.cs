@@ -42,7 +42,7 @@ namespace OblaLio {
             base.InvalidateChildCache();
         }
         protected override IMoniker<TEvaluation> GetMoniker<TEvaluation>(IEvalContext sourceContext) {
-            return new EditBlendSketchCurveMoniker<TEvaluation>(Parent.GetTargetMoniker(sourceContext), ImplicitEvalIndex);
+            return new EditBlendSketchCurveMoniker<TEvaluation>(((IHasMoniker<IEditBlendSketch>)Parent).GetTargetMoniker(sourceContext), ImplicitEvalIndex);
         }
         public override IOccurrence CreateOccurrence(IInstance instance) {
             return new EditBlendSketchCurveOcc((ITransformInstance)instance, this);

@@ -56,7 +56,7 @@ namespace OblaLio.Display
             List<VertexBuffer> bufferList,
             T[] vertexArray,
             ref int vertexIndex,
-            IGraphics render)
+            IGraphics render) where T : unmanaged
         {
             // The run records the buffer about to be filled and the triangle index in it. If
             // vertexIndex is not a multiple of 3, start is rounded down.
@@ -87,7 +87,7 @@ namespace OblaLio.Display
             runList.Add(run);
         }
 
-        private VertexBuffer CreateBuffer<T>(T[] vertexArray, int vertexIndex)
+        private VertexBuffer CreateBuffer<T>(T[] vertexArray, int vertexIndex) where T : unmanaged
         {
             int size = vertexIndex * this.stride;
             VertexBuffer vertexBuffer = Gx.Device.CreateVertexBuffer(size, Usage.WriteOnly);
@@ -105,7 +105,7 @@ namespace OblaLio.Display
             List<Run> runList,
             List<VertexBuffer> bufferList,
             T[] vertexArray,
-            int vertexIndex)
+            int vertexIndex) where T : unmanaged
         {
             if (vertexIndex > 0)
             {

@@ -7,7 +7,7 @@ namespace OblaLio.Display
     using OblaLio.Geometry;
     using System;
     using System.Runtime.Serialization;
-    using Serialization;
+    using OblaLio.Serialization;
 
     /// <summary>
     /// Stores doubles narrowed to floats, which keeps the serialized vertex compact. Values read

@@ -330,7 +330,7 @@ namespace OblaLio.Display
 
         #region Serialization
 
-        internal void SetObjectData(Serialization.MeshPrimitive_v1 data)
+        internal void SetObjectData(OblaLio.Serialization.MeshPrimitive_v1 data)
         {
             box = data.box;
         }
@@ -340,7 +340,7 @@ namespace OblaLio.Display
             // Only the cached bounds are saved; an empty box is saved unchanged and is computed
             // again on first use.
             info.AddValue("box", this.box);
-            Serialization.DeserializationProxy.SetType(info, typeof(Serialization.MeshPrimitive_v1));
+            OblaLio.Serialization.DeserializationProxy.SetType(info, typeof(OblaLio.Serialization.MeshPrimitive_v1));
         }
 
         protected MeshPrimitive()

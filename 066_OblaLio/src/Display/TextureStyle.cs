@@ -54,7 +54,7 @@ namespace OblaLio.Display
 
         #region Serialization
 
-        internal void SetObjectData(Serialization.TextureStyle_v1 data)
+        internal void SetObjectData(OblaLio.Serialization.TextureStyle_v1 data)
         {
             ScaleU = data.scaleU;
             ScaleV = data.scaleV;
@@ -76,7 +76,7 @@ namespace OblaLio.Display
             info.AddValue("wrapV", WrapV);
             info.AddValue("angle", Angle);
             info.AddValue("alpha", Alpha);
-            Serialization.DeserializationProxy.SetType(info, typeof(Serialization.TextureStyle_v1));
+            OblaLio.Serialization.DeserializationProxy.SetType(info, typeof(OblaLio.Serialization.TextureStyle_v1));
         }
 
         #endregion

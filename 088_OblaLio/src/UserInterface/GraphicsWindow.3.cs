@@ -9,6 +9,8 @@ using DxWrapper.Drawing;
 using DxWrapper.WinFormsDrawing;
 using OblaLio.Collections;
 using OblaLio.Geometry;
+using Box = OblaLio.Geometry.Box;
+using Plane = OblaLio.Geometry.Plane;
 using OblaLio.Journal;
 using OblaLio.MiniToolbarValidation;
 using OblaLio.UICommands;

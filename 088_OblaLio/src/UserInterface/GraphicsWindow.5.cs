@@ -5,6 +5,8 @@ using System.Windows.Forms;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using DxWrapper;
+using Box = OblaLio.Geometry.Box;
+using Matrix = OblaLio.Geometry.Matrix;
 
 namespace OblaLio.UserInterface
 {

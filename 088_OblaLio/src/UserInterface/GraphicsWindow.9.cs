@@ -606,6 +606,11 @@ namespace OblaLio.UserInterface
 
         #region Session, UI dimensions and measurements
 
+        /// <summary>
+        /// The session the window was made for.
+        /// </summary>
+        public ISession Session => this.session;
+
         public event EventHandler SessionUpdated;
 
         /// <summary>

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using OblaLio.Geometry;
+using OblaLio.Scripting;
 using OblaLio.Sketch;
 
 namespace OblaLio.UserInterface

@@ -6,7 +6,8 @@ using System.Windows.Forms;
 using OblaLio.Commands;
 using DxWrapper;
 using OblaLio.Geometry;
-using OblaLio.Sounds;
+using Matrix = OblaLio.Geometry.Matrix;
+using static OblaLio.Sounds;
 
 using CustomVertex = DxWrapper.CustomVertex;
 
@@ -140,7 +141,7 @@ namespace OblaLio.UserInterface
 
         private void AddVertex(int x, int y, Color color)
         {
-            Gx.Device.DynamicTransformedColored[vertexCount++] = new CustomVertex.TransformedColored(x, y, 0.0f, 1.0f, color);
+            Gx.Device.DynamicTransformedColored[vertexCount++] = new CustomVertex.TransformedColored(x, y, 0.0f, 1.0f, color.ToArgb());
         }
 
         /// <summary>

@@ -25,5 +25,10 @@ namespace OblaLio.UserInterface
         Subject = 1024,
         Cap = 2048,
         EditSection = 4096,
+        PreSelected = 8192,
+        PreSelectedBody = 16384,
+        ToolPreSelected = 32768,
+        SkipAppearance = 65536,
+        BoundaryRepresentation = 131072,
     }
 }

@@ -1,0 +1,15 @@
+namespace OblaLio.Display
+{
+    /// <summary>
+    /// Which edges of its meshes a graphic draws as lines: none, the junctions between meshes (all, or
+    /// only those that are not smooth), the exterior boundary, or every polygon edge.
+    /// </summary>
+    public enum MeshEdgeDisplay
+    {
+        None,
+        MeshJunctions,
+        MeshJunctionsUnlessSmooth,
+        ExteriorBoundary,
+        Polygons
+    }
+}
