@@ -19,10 +19,16 @@ namespace OblaLio.UserInterface
         ByParent = 32,
         SkipDraw = 64,
         SketchMirror = 128,
+        Sketch2D = SketchMirror,
         NeighboringEdge = 256,
         PinnedSource = 512,
         Subject = 1024,
         Cap = 2048,
         EditSection = 4096,
+        PreSelected = 8192,
+        PreSelectedBody = 16384,
+        ToolPreSelected = 32768,
+        SkipAppearance = 65536,
+        BoundaryRepresentation = 131072,
     }
 }
