@@ -29,9 +29,9 @@ namespace OblaLio.Api.V9
       factory.AddCreator(new MassProperties.Creator());
       factory.AddCreator(new Topology.Creator());
       factory.AddCreator(new Body.Creator());
-      factory.AddCreator(new Face.Creator());
-      factory.AddCreator(new Edge.Creator());
-      factory.AddCreator(new Vertex.Creator());
+      factory.AddCreator(new Modeler.Face.Creator());
+      factory.AddCreator(new Modeler.Edge.Creator());
+      factory.AddCreator(new Modeler.Vertex.Creator());
       factory.AddCreator(new Loop.Creator());
       factory.AddCreator(new Fin.Creator());
       factory.AddCreator(new Shell.Creator());
