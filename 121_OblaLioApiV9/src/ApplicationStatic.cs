@@ -28,7 +28,7 @@ namespace OblaLio.Api.V9
           {
             // Each codec entry maps a FourCC key to text of the form "name\ndescription"; an entry
             // with no newline makes parts[1] throw IndexOutOfRangeException.
-            return Session.Current.AviController.GetInstalledVideoCodecs()
+            return OblaLio.UserInterface.Session.Current.AviController.GetInstalledVideoCodecs()
               .Select(entry =>
               {
                 var parts = entry.Value.Split('\n');
@@ -43,7 +43,7 @@ namespace OblaLio.Api.V9
     {
       Argument.PathIsValid("path", path);
 
-      var controller = Session.Current.AviController;
+      var controller = OblaLio.UserInterface.Session.Current.AviController;
       // Only one recording can be open at a time, so a second start is rejected before any capture
       // setup.
       if (controller.IsOpen) throw new InvalidOperationException(
@@ -164,7 +164,7 @@ namespace OblaLio.Api.V9
 
     public void StopVideo()
     {
-      Session.Current.AviController.CloseAvi();
+      OblaLio.UserInterface.Session.Current.AviController.CloseAvi();
     }
     #endregion
 
@@ -301,12 +301,12 @@ namespace OblaLio.Api.V9
       {
         // Binds to Session.Current at the moment a handler is hooked up; RemoveHandler unhooks
         // from whatever session is current then.
-        Session.Current.Rolled += HandleEvent;
+        OblaLio.UserInterface.Session.Current.Rolled += HandleEvent;
       }
 
       protected override void RemoveHandler()
       {
-        Session.Current.Rolled -= HandleEvent;
+        OblaLio.UserInterface.Session.Current.Rolled -= HandleEvent;
       }
 
       private void HandleEvent(object sender, EventArgs args)
@@ -335,12 +335,12 @@ namespace OblaLio.Api.V9
     {
       protected override void AddHandler()
       {
-        Session.Current.CommandCompleted += HandleEvent;
+        OblaLio.UserInterface.Session.Current.CommandCompleted += HandleEvent;
       }
 
       protected override void RemoveHandler()
       {
-        Session.Current.CommandCompleted -= HandleEvent;
+        OblaLio.UserInterface.Session.Current.CommandCompleted -= HandleEvent;
       }
 
       /// <summary>
@@ -471,7 +471,7 @@ namespace OblaLio.Api.V9
 
     static void CheckNotNested()
     {
-      if (Session.Current.NestingLevel > 0)
+      if (OblaLio.UserInterface.Session.Current.NestingLevel > 0)
         throw new InvalidOperationException("Cannot undo or redo when a command is being executed.");
     }
 

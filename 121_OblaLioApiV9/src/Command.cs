@@ -201,7 +201,7 @@ namespace OblaLio.Api.V9
     #region Execute
     internal static bool IsWriteBlock
     {
-      get { return Session.Current.ApiCommandIsInProgress || NestingLevel > 0; }
+      get { return OblaLio.UserInterface.Session.Current.ApiCommandIsInProgress || NestingLevel > 0; }
     }
 
     internal static T Result<T>(GetValue<T> getResult)

@@ -266,7 +266,7 @@ namespace OblaLio.Api.V9
                 {
                     // A null context means the session could not open the file as a document,
                     // reported the same way as a wrong file type.
-                    IEvalContext context = Session.Current.OpenDocument(path);
+                    IEvalContext context = OblaLio.UserInterface.Session.Current.OpenDocument(path);
                     if (context == null)
                         throw NotOblaLioFile;
                     subject = context.Document;

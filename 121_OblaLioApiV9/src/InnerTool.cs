@@ -210,7 +210,7 @@ namespace OblaLio.Api.V9
 
         public void Apply(string commandText)
         {
-            Session.Current.ApplyCommand(new ToolCommand(tool, this, commandText));
+            OblaLio.UserInterface.Session.Current.ApplyCommand(new ToolCommand(tool, this, commandText));
         }
 
         /// <summary>
@@ -218,12 +218,12 @@ namespace OblaLio.Api.V9
         /// </summary>
         public void Complete( bool addToLastCommand )
         {
-            Session.Current.CompleteCommand( false, addToLastCommand );
+            OblaLio.UserInterface.Session.Current.CompleteCommand( false, addToLastCommand );
         }
 
         public void Cancel()
         {
-            Session.Current.AbortCommand( false, false );
+            OblaLio.UserInterface.Session.Current.AbortCommand( false, false );
         }
 
         public void UpdateRendering()

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using OblaLio.Api.V9;
-using OblaLio.Api.V9.Sketch;
 using System.Xml;
 using OblaLio.Api.V9.Geometry;
 

@@ -58,6 +58,18 @@ namespace OblaLio.Api.V9.Geometry
             get { return subject.Z; }
         }
 
+        /// <summary>True for the zero direction (default(Direction)).</summary>
+        public bool IsZero
+        {
+            get { return subject.IsZero; }
+        }
+
+        /// <summary>True when the two directions are perpendicular, within the kernel's accuracy.</summary>
+        public bool IsPerpendicular(Direction other)
+        {
+            return subject.IsPerpendicularTo(Unwrap("other", other));
+        }
+
         /// <summary>The cross product of two directions; Cross(a, b) is the negation of Cross(b, a).</summary>
         public static Direction Cross(Direction dirA, Direction dirB)
         {

@@ -50,5 +50,11 @@ namespace OblaLio.Api.V9.Geometry
         {
             get { return subject.Z; }
         }
+
+        /// <summary>The vector divided by a scalar.</summary>
+        public static Vector operator /(Vector vec, double divisor)
+        {
+            return Wrap(vec.subject / divisor);
+        }
     }
 }
