@@ -19,5 +19,20 @@ namespace OblaLio.Api.V9.Geometry
 			: base(subject)
 		{
 		}
+
+		/// <summary>Gets the wrapped surface; null passes through as null.</summary>
+		internal static OblaLio.Geometry.ISurface Unwrap(string argName, Surface wrapper)
+		{
+			return (OblaLio.Geometry.ISurface)Geometry.Unwrap(argName, wrapper);
+		}
+
+		/// <summary>
+		/// The evaluation at the point of this surface closest to the given point.
+		/// </summary>
+		public SurfaceEvaluation ProjectPoint(Point point)
+		{
+			return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () =>
+				new SurfaceEvaluation(this, Unwrap("this", this).ProjectPoint(Point.Unwrap("point", point))));
+		}
 	}
 }
