@@ -56,14 +56,14 @@ namespace OblaLio.Api.V9
 		{
 			get
 			{
-				return Api.V9.Moniker<Group>.GetMoniker(Subject);
+				return OblaLio.Api.V9.Moniker<Group>.GetMoniker(Subject);
 			}
 		}
 		Moniker<IGroup> IGroup.Moniker
 		{
 			get
 			{
-				return Api.V9.Moniker<IGroup>.GetMoniker(Subject);
+				return OblaLio.Api.V9.Moniker<IGroup>.GetMoniker(Subject);
 			}
 		}
 		Group IGroup.Master
@@ -290,7 +290,7 @@ namespace OblaLio.Api.V9
 		{
 			get
 			{
-				return Api.V9.Moniker<IInstance>.GetMoniker(Subject);
+				return OblaLio.Api.V9.Moniker<IInstance>.GetMoniker(Subject);
 			}
 		}
 		public new IInstance Original
@@ -394,14 +394,14 @@ namespace OblaLio.Api.V9
 		{
 			get
 			{
-				return Api.V9.Moniker<Instance>.GetMoniker(Subject);
+				return OblaLio.Api.V9.Moniker<Instance>.GetMoniker(Subject);
 			}
 		}
 		Moniker<IInstance> IInstance.Moniker
 		{
 			get
 			{
-				return Api.V9.Moniker<IInstance>.GetMoniker(Subject);
+				return OblaLio.Api.V9.Moniker<IInstance>.GetMoniker(Subject);
 			}
 		}
 		Instance IInstance.Master

@@ -81,7 +81,7 @@ namespace OblaLio.Api.V9
 
         public Moniker<IImage> Moniker
         {
-            get { return Api.V9.Moniker<IImage>.GetMoniker(Subject); }
+            get { return OblaLio.Api.V9.Moniker<IImage>.GetMoniker(Subject); }
         }
 
         new public IImage Original
@@ -243,12 +243,12 @@ namespace OblaLio.Api.V9
         /// </summary>
         public Moniker<Image> Moniker
         {
-            get { return Api.V9.Moniker<Image>.GetMoniker(Subject); }
+            get { return OblaLio.Api.V9.Moniker<Image>.GetMoniker(Subject); }
         }
 
         Moniker<IImage> IImage.Moniker
         {
-            get { return Api.V9.Moniker<IImage>.GetMoniker(Subject); }
+            get { return OblaLio.Api.V9.Moniker<IImage>.GetMoniker(Subject); }
         }
 
         /// <summary>

@@ -36,7 +36,7 @@ namespace OblaLio.Api.V9.Display
       /// </summary>
       public override Base CreateWrapper(object subject)
       {
-        return new Api.V9.Display.CurvePrimitive((OblaLio.Display.CurvePrimitive)subject);
+        return new OblaLio.Api.V9.Display.CurvePrimitive((OblaLio.Display.CurvePrimitive)subject);
       }
     }
 

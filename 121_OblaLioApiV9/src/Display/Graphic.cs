@@ -31,7 +31,7 @@ namespace OblaLio.Api.V9.Display
     {
       public override Base CreateWrapper(object subject)
       {
-        return new Api.V9.Display.Graphic((OblaLio.Display.Graphic)subject);
+        return new OblaLio.Api.V9.Display.Graphic((OblaLio.Display.Graphic)subject);
       }
     }
 

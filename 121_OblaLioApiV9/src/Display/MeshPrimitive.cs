@@ -19,7 +19,7 @@ namespace OblaLio.Api.V9.Display
     {
       public override Base CreateWrapper(object subject)
       {
-        return new Api.V9.Display.MeshPrimitive((OblaLio.Display.MeshPrimitive)subject);
+        return new OblaLio.Api.V9.Display.MeshPrimitive((OblaLio.Display.MeshPrimitive)subject);
       }
     }
 

@@ -31,7 +31,7 @@ namespace OblaLio.Api.V9.Display
     {
       public override Base CreateWrapper(object subject)
       {
-        return new Api.V9.Display.Primitive((OblaLio.Display.Primitive)subject);
+        return new OblaLio.Api.V9.Display.Primitive((OblaLio.Display.Primitive)subject);
       }
     }
 

@@ -18,7 +18,7 @@ namespace OblaLio.Api.V9.Display
     {
       public override Base CreateWrapper(object subject)
       {
-        return new Api.V9.Display.TextPrimitive((OblaLio.Display.TextPrimitive)subject);
+        return new OblaLio.Api.V9.Display.TextPrimitive((OblaLio.Display.TextPrimitive)subject);
       }
     }
 

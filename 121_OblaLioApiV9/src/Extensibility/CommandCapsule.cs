@@ -40,13 +40,13 @@ namespace OblaLio.Api.V9.Extensibility
     public Command Command
     {
       // Looks the command up by name on each access, so it reflects whatever Initialize created.
-      get { return Api.V9.Command.GetCommand(name); }
+      get { return OblaLio.Api.V9.Command.GetCommand(name); }
     }
 
     public void Initialize()
     {
       // Empty or null text and hint, and a null image, leave the command's defaults untouched.
-      Command command = Api.V9.Command.Create(name);
+      Command command = OblaLio.Api.V9.Command.Create(name);
 
       if (image != null)
         command.Image = image;

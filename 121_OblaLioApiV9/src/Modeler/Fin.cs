@@ -151,7 +151,7 @@ namespace OblaLio.Api.V9.Modeler
 		{
 			// The fully qualified name is needed because the Loop property hides the Loop type
 			// inside this class.
-			get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate { return Api.V9.Modeler.Loop.Wrap(Subject.Loop); }); }
+			get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate { return OblaLio.Api.V9.Modeler.Loop.Wrap(Subject.Loop); }); }
 		}
 
 		#endregion

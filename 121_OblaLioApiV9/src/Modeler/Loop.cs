@@ -147,7 +147,7 @@ namespace OblaLio.Api.V9.Modeler
 		{
 			// The qualified name is required because the Face property hides the Face type within
 			// this class.
-			get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate { return Api.V9.Modeler.Face.Wrap(Subject.Face); }); }
+			get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate { return OblaLio.Api.V9.Modeler.Face.Wrap(Subject.Face); }); }
 		}
 
 		/// <summary>

@@ -122,13 +122,13 @@ namespace OblaLio.Api.V9.Modeler
 		/// </summary>
 		public ICollection<Face> Faces
 		{
-			get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate { return Api.V9.Modeler.Face.Wrap(Subject.Faces); }); }
+			get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate { return OblaLio.Api.V9.Modeler.Face.Wrap(Subject.Faces); }); }
 		}
 
 		/// <summary>
 		/// Gets the edges of this shell.
 		/// </summary>
-		public ICollection<Api.V9.Modeler.Edge> Edges
+		public ICollection<OblaLio.Api.V9.Modeler.Edge> Edges
 		{
 			get
 			{
@@ -175,7 +175,7 @@ namespace OblaLio.Api.V9.Modeler
 		}
 
 		/// <summary>Gets the type of this shell</summary>
-		public Api.V9.Modeler.ShellType Type
+		public OblaLio.Api.V9.Modeler.ShellType Type
 		{
 			get
 			{
