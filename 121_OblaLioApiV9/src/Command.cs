@@ -305,13 +305,13 @@ namespace OblaLio.Api.V9
       set { InnerWrapper.DisabledHint = value; }
     }
 
-    public Image Image
+    public System.Drawing.Image Image
     {
       get { return ImageHelper.FromStream(InnerWrapper.Image); }
       set { InnerWrapper.Image = ImageHelper.ToStream(value); }
     }
 
-    public Image HintImage
+    public System.Drawing.Image HintImage
     {
       get { return ImageHelper.FromStream(InnerWrapper.HintImage); }
       set { InnerWrapper.HintImage = ImageHelper.ToStream(value); }

@@ -2,7 +2,6 @@ using System;
 using OblaLio.Api.V9;
 using OblaLio.UserInterface;
 using TranUtil = OblaLio.TranslatorUtilities.TranUtil;
-using OblaLio.BuiltInCommands;
 
 namespace OblaLio.Api.V9
 {
