@@ -198,6 +198,24 @@ namespace OblaLio
     { }
 
     /// <summary>
+    /// A button of the given size whose popup shows the chosen sections; a picked color goes to
+    /// the callback when one is given.
+    /// </summary>
+    public ColorButton(ButtonSize buttonSize, bool showDefaultColors, bool showAlpha, bool showRandomize, bool showMore, bool showTextureTab, ColorPickedCallBack colorPickedCallBack)
+    {
+      this.buttonSize = buttonSize;
+      this.showDefaultColors = showDefaultColors;
+      this.showAlpha = showAlpha;
+      this.showRandomize = showRandomize;
+      this.showMore = showMore;
+      this.showTextureTab = showTextureTab;
+      this.colorPickedCallBack = colorPickedCallBack;
+      InitializeSubItems();
+      PopupOpen += new DotNetBarManager.PopupOpenEventHandler(ColorButton_PopupOpen);
+      PopupClose += new EventHandler(ColorButton_PopupClose);
+    }
+
+    /// <summary>
     /// Builds the sub-items only, without going through the full constructor chain. The parameter
     /// is ignored.
     /// </summary>

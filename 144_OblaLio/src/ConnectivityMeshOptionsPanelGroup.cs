@@ -11,6 +11,11 @@ namespace OblaLio
     /// </summary>
     internal class ConnectivityMeshOptionsPanelGroup : DynamicToolOptionsPanelGroupBuilder
     {
+        public ConnectivityMeshOptionsPanelGroup(IDynamicToolOptionsPanel panel)
+            : base(panel)
+        {
+        }
+
         protected override string HeaderText
         {
             get { return Properties.Resources.DirectMeshOptionsPanelGroupConnectivityOptionLabel; }

@@ -12,7 +12,7 @@ using OblaLio.Foundation;
 namespace OblaLio
 {
     using Component = System.ComponentModel.Component;
-    public class CoreCommandContainer : Component
+    public partial class CoreCommandContainer : Component
     {
         /// <summary>
         /// This is a lazily created singleton without locking, so it is meant for use on the UI

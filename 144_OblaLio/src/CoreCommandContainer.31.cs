@@ -12,28 +12,6 @@ namespace OblaLio
 
     public partial class CoreCommandContainer : Component
     {
-        /// <summary>
-        /// Gets the instance.
-        /// </summary>
-        public static CoreCommandContainer Instance
-        {
-            // The single instance lives in the nested StaticConstructor type. It is created by the
-            // runtime's type initialisation on first access, with no locking code here.
-            get { return StaticConstructor.instance; }
-        }
-
-
-        /// <summary>
-        /// Gets the active window.
-        /// </summary>
-        /// <value>The active window.</value>
-        IInteractionWindow ActiveWindow
-        {
-            // The window is looked up on every access and is not cached. Handlers always see the
-            // application's current active window, which can be null.
-            get { return OblaLioApplication.Instance.ActiveWindow; }
-        }
-
         // Image Manage for shared topo colors
         static private Image sharedFaceColorImage;
         /// <summary>

@@ -19,22 +19,9 @@ namespace OblaLio
 	{
 		#region Fields
 
-		private static CoreCommandContainer instance;
 		private UpdateInfo updateInfo;
 		private IContainer components;
 		#endregion
-
-		/// <summary>
-		/// Gets the singleton instance of this CoreCommandContainer.
-		/// </summary>
-	    public static CoreCommandContainer Instance
-	    {
-	        get
-	        {
-	            // Holds whatever the field was set to, and is null until then.
-	            return instance;
-	        }
-	    }
 
 		#region Command Update
 
@@ -71,11 +58,6 @@ namespace OblaLio
 		#region Design Manager
 
         private readonly DesignManager designManager;
-
-        private IInteractionWindow ActiveWindow
-        {
-            get { return designManager.ActiveWindow; }
-        }
 
         private IInteractionTool ActiveTool
         {

@@ -224,6 +224,20 @@ namespace OblaLio
                 return result;
             }
 
+            /// <summary>
+            /// Removes the entry at the index by moving the last entry into its place, so the
+            /// order is not kept; only the entry from the end moves.
+            /// </summary>
+            private void RemoveQuick(int index)
+            {
+                int last = Count - 1;
+                if (index != last)
+                {
+                    base[index] = base[last];
+                }
+                RemoveAt(last);
+            }
+
             private void Clean()
             {
                 for (int num = Count - 1; num >= 0; num--)

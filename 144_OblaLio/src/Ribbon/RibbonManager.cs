@@ -24,13 +24,10 @@ using OblaLio.Ribbon.V20;
 using OblaLio.Ribbon.V21;
 using OblaLio.Ribbon.V22;
 using OblaLio.Ribbon.V23;
-using OblaLio.Ribbon.V23.Connect;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Session;
 using OblaLio.ViewModels.Ribbon;
 using OblaLio.Commands;
-using OblaLio.WaterfallLib;
 using System.Linq;
 using OblaLio.IoC;
 using Unity;
@@ -1896,11 +1893,11 @@ namespace OblaLio.Ribbon
       // context's default tab. If no default tab name is set, the request does nothing.
       if (IncubatorOptions.ValdanoRibbon && tabCommand == UICommandManager.Instance.GetUICommand("DesignRibbonTab"))
       {
-        if (string.IsNullOrEmpty(ApplicationContext.DefaultTabName))
+        if (string.IsNullOrEmpty(Session.ApplicationContext.DefaultTabName))
         {
           return;
         }
-        tabCommand = UICommandManager.Instance.GetUICommand(ApplicationContext.DefaultTabName);
+        tabCommand = UICommandManager.Instance.GetUICommand(Session.ApplicationContext.DefaultTabName);
       }
 
       UICommand oldRibbonTabCommand = this.GetActiveRibbonTab();

@@ -7,6 +7,11 @@ namespace OblaLio.UserInterface
     /// </summary>
     internal class AutoconstraintToolConstraintOptionsPanelGroup : DynamicToolOptionsPanelGroupBuilder
     {
+        public AutoconstraintToolConstraintOptionsPanelGroup(IDynamicToolOptionsPanel panel, IHasIsActive handler)
+            : base(panel)
+        {
+        }
+
         protected override string HeaderText
         {
             get

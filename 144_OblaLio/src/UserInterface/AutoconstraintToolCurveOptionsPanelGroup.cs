@@ -7,6 +7,11 @@ namespace OblaLio.UserInterface
     /// </summary>
     internal class AutoconstraintToolCurveOptionsPanelGroup : DynamicToolOptionsPanelGroupBuilder
     {
+        public AutoconstraintToolCurveOptionsPanelGroup(IDynamicToolOptionsPanel panel, IHasIsActive handler)
+            : base(panel)
+        {
+        }
+
         protected override string HeaderText
         {
             get

@@ -9,6 +9,11 @@ namespace OblaLio.UserInterface
     /// </summary>
     internal sealed class CaeMidsurfaceCreateOptionsPanelGroup : DynamicToolOptionsPanelGroupBuilder
     {
+        public CaeMidsurfaceCreateOptionsPanelGroup(IDynamicToolOptionsPanel panel)
+            : base(panel)
+        {
+        }
+
         protected override string HeaderText => Resources.MidsurfaceToolCreateOptionsGroup;
 
         protected override Image HeaderImage => ImageResources.OptionsPanelDefault;

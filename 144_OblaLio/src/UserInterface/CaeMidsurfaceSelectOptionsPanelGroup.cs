@@ -20,6 +20,22 @@ namespace OblaLio.UserInterface
         /// Unhooks from the tool so a disposed panel is no longer called from UpdateOptionPanels;
         /// this assumes tool was assigned before disposal.
         /// </summary>
+        /// <summary>
+        /// The inputs follow the tool: the tool's UpdateOptionPanels refreshes them until the
+        /// group is disposed.
+        /// </summary>
+        public CaeMidsurfaceSelectOptionsPanelGroup(IDynamicToolOptionsPanel panel, IHasIsActive handler, IInteractionWindow window, CaeMidsurfaceTool tool)
+            : base(panel)
+        {
+            this.tool = tool;
+            this.window = window;
+            int index = 0;
+            minThicknessInput = CreateTextInput(SubItems, OptionValueType.Length, () => Resources.FindFixMinimumThicknessLabel, handler, index++);
+            maxThicknessInput = CreateTextInput(SubItems, OptionValueType.Length, () => Resources.FindFixMaximumThicknessLabel, handler, index++);
+            thicknessToleranceInput = CreateTextInput(SubItems, OptionValueType.Length, () => Resources.MidsurfaceThicknessToleranceLabel, handler, index++);
+            tool.UpdateOptionPanels += UpdatePanel;
+        }
+
         protected override void Dispose(bool disposing)
         {
             base.Dispose(disposing);

@@ -12,6 +12,12 @@ namespace OblaLio.UserInterface
     {
         private readonly INumericInputOption maxThicknessInput;
 
+        public CaeMidsurfaceSelectVariableOptionsPanelGroup(IDynamicToolOptionsPanel panel, IHasIsActive handler)
+            : base(panel)
+        {
+            maxThicknessInput = CreateTextInput(SubItems, OptionValueType.Length, () => Resources.FindFixMaximumThicknessLabel, handler, 0);
+        }
+
         protected override string HeaderText
         {
             get

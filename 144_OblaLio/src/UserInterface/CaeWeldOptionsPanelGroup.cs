@@ -9,9 +9,15 @@ namespace OblaLio.UserInterface
     internal class CaeWeldOptionsPanelGroup : DynamicToolOptionsPanelGroupBuilder
     {
         /// <summary>
-        /// Exposed for reading by the weld tool; this class never assigns it.
+        /// Exposed for reading by the weld tool.
         /// </summary>
         private readonly INumericInputOption distanceInput;
+
+        public CaeWeldOptionsPanelGroup(IDynamicToolOptionsPanel panel, IHasIsActive handler)
+            : base(panel)
+        {
+            distanceInput = CreateTextInput(SubItems, OptionValueType.Length, () => Resources.FindFixMaximumDistanceLabel, handler, 0);
+        }
 
         protected override string HeaderText
         {

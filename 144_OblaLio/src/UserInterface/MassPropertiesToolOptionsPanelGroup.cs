@@ -20,6 +20,15 @@ namespace OblaLio.UserInterface
               Resources.MassPropertiesOverallDimCheckbox, null, null, null);
         }
 
+        /// <summary>
+        /// Shows the check box of the overall dimensions command the static constructor creates.
+        /// </summary>
+        public MassPropertiesToolOptionsPanelGroup(IDynamicToolOptionsPanel panel, IHasToolOptions tool)
+            : base(panel)
+        {
+            SubItems.Add(CreateCheckBox("MeasureToolDisplayExtents"));
+        }
+
         protected override string HeaderText
         {
             get { return Resources.GeneralOptionsGroup; }

@@ -52,6 +52,14 @@ namespace OblaLio.UserInterface
         readonly INumericInputOption radiusInput;
         readonly INumericInputOption clearanceInput;
 
+        public MfgBlipFixOptionsPanelGroup(IDynamicToolOptionsPanel panel, BaseFixHandler handler)
+            : base(panel)
+        {
+            int index = 0;
+            radiusInput = CreateTextInput(SubItems, OptionValueType.PositiveLength, () => Resources.BlipToolRadiusInputLabel, handler, index++);
+            clearanceInput = CreateTextInput(SubItems, OptionValueType.PositiveLength, () => Resources.BlipToolClearanceInputLabel, handler, index++);
+        }
+
         #endregion
 
         #region DynamicToolOptionsPanelGroup Overrides

@@ -449,6 +449,18 @@ namespace OblaLio.UserInterface
         public static IApplicationContext ApplicationContext { get; set; }
 
         /// <summary>
+        /// What a face colour is applied to (the face, or the body over the face); the colour target
+        /// commands set it.
+        /// </summary>
+        public static FaceColorTarget FaceColorTarget { get; set; }
+
+        /// <summary>
+        /// What an edge colour is applied to (the edge, or the body over the edge); the colour target
+        /// commands set it.
+        /// </summary>
+        public static EdgeColorTarget EdgeColorTarget { get; set; }
+
+        /// <summary>
         /// Completes documents that were loaded incomplete and cannot be completed from their package (the main
         /// window sets it).
         /// </summary>

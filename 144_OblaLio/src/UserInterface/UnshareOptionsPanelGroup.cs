@@ -8,6 +8,11 @@ namespace OblaLio.UserInterface
     /// </summary>
     internal class UnshareOptionsPanelGroup : DynamicToolOptionsPanelGroupBuilder
     {
+        public UnshareOptionsPanelGroup(IDynamicToolOptionsPanel panel)
+            : base(panel)
+        {
+        }
+
         protected override string HeaderText
         {
             get { return Properties.Resources.FindFixToolUnshareOptionsGroup; }

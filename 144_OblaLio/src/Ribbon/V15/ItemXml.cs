@@ -8,6 +8,7 @@ namespace OblaLio.Ribbon.V15
   using DevComponents.DotNetBar;
   using DevComponents.DotNetBar.Controls;
   using OblaLio.UICommands;
+  using OblaLio.Ribbon.V14;
 
   /// <summary>
   /// Base class for the ribbon XML readers and writers. It provides attribute parsing, dispatch of

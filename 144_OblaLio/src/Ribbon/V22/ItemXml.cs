@@ -5,6 +5,7 @@ using DevComponents.DotNetBar;
 using OblaLio.UICommands;
 using System.Drawing;
 using DevComponents.DotNetBar.Controls;
+using OblaLio.Ribbon.V21;
 namespace OblaLio.Ribbon.V22
 {
 	using IComponent = System.ComponentModel.IComponent;
