@@ -139,7 +139,7 @@ namespace OblaLio
             };
             var bgPath = new GraphicsPath();
             bgPath.AddPolygon(bgBoundingPoints);
-            Region = new Region(bgPath);
+            Region = new System.Drawing.Region(bgPath);
 
             // The border traces the same outline one pixel inward, ending at Width - 1 and Height
             // - 1, so the right and bottom strokes fall inside the clipped region.

@@ -10,6 +10,16 @@ namespace OblaLio
         private readonly AppearancePanel panel;
 
         /// <summary>
+        /// The dock item named "appearanceDockItem", holding its panel.
+        /// </summary>
+        public AppearanceDockItem()
+            : base("appearanceDockItem")
+        {
+            panel = new AppearancePanel();
+            Control = panel;
+        }
+
+        /// <summary>
         /// Gets the title.
         /// </summary>
         protected override string TitleText =>

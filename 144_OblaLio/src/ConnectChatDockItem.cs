@@ -9,6 +9,16 @@ namespace OblaLio
     {
         private readonly ConnectChatPanel panel;
 
+        /// <summary>
+        /// The dock item named "connectChatDockItem", holding its panel.
+        /// </summary>
+        public ConnectChatDockItem()
+            : base("connectChatDockItem")
+        {
+            panel = new ConnectChatPanel();
+            Control = panel;
+        }
+
         /// <summary>Gets the title.</summary>
         protected override string TitleText =>
             Resources.DockingBarConnectChatTitle;

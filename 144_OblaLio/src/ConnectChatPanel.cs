@@ -2,7 +2,6 @@ namespace OblaLio
 {
     using Connect;
     using Properties;
-    using OblaLio.UIFoundation;
     using System;
     using System.Diagnostics;
     using System.Drawing;

@@ -9,6 +9,16 @@ namespace OblaLio
     {
         private readonly ConnectInfoPanel panel;
 
+        /// <summary>
+        /// The dock item named "connectDockItem", holding its panel.
+        /// </summary>
+        public ConnectDockItem()
+            : base("connectDockItem")
+        {
+            panel = new ConnectInfoPanel();
+            Control = panel;
+        }
+
         /// <summary>Gets the title.</summary>
         protected override string TitleText =>
             Resources.DockingBarConnectTitle;

@@ -1,7 +1,5 @@
 using DevComponents.DotNetBar;
-using OblaLio.SpecialResults;
 using OblaLio.SpecialResultsFoundation;
-using OblaLio.SpecialResultsFoundation.ServerWrappers;
 using OblaLio.SpecialResultsFoundation.TopologyOptimization;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;

@@ -19,6 +19,16 @@ namespace OblaLio
         public LayerEditorPanel LayerEditorPanel =>
             layerEditorPanel;
 
+        /// <summary>
+        /// The dock item named "layerDockItem", holding its panel.
+        /// </summary>
+        public LayerDockItem()
+            : base("layerDockItem")
+        {
+            layerEditorPanel = new LayerEditorPanel();
+            Control = layerEditorPanel;
+        }
+
         /// <summary>Gets the title.</summary>
         protected override string TitleText =>
             Resources.DockingBarLayerTitle;

@@ -7,7 +7,6 @@ using OblaLio.Geometry;
 using OblaLio.Ribbon;
 using OblaLio.Sketch;
 using OblaLio.UICommands;
-using OblaLio.UIFoundation;
 using OblaLio.UserInterface;
 
 namespace OblaLio

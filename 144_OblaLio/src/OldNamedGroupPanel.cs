@@ -13,9 +13,7 @@ using OblaLio.Journal;
 using OblaLio.SessionCore;
 using OblaLio.Tools;
 using OblaLio.UICommands;
-using OblaLio.UIFoundation;
 using OblaLio.UserInterface;
-using Utility;
 
 namespace OblaLio
 {

@@ -262,7 +262,7 @@ namespace OblaLio
                 }
 
                 Location = location;
-                Region = new Region(path);
+                Region = new System.Drawing.Region(path);
                 // center is in form coordinates; OnPaint uses its X to centre the image.
                 center = new Point(bounds.Width / 2, bounds.Height / 2);
                 return;

@@ -8,7 +8,6 @@ namespace OblaLio
 	using OblaLio.Properties;
 	using OblaLio.SpecialResultsFoundation;
 	using OblaLio.SpecialResultsFoundation.Commands.Calculators;
-	using OblaLio.SpecialResultsFoundation.SpecialResults;
 	using OblaLio.UserInterface;
 
 	using System;

@@ -7,7 +7,6 @@ using DevComponents.DotNetBar;
 
 using OblaLio.Controls;
 using OblaLio.Numeric;
-using OblaLio.UI;
 
 namespace OblaLio
 {

@@ -7,7 +7,6 @@ using OblaLio.Properties;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
 
-using InfoBarContainer;
 
 namespace OblaLio.Commands
 {

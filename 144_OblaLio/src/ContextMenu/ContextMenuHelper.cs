@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using OblaLio.Collections;
-using OblaLio.Markup;
 using OblaLio.UserInterface;
 
 namespace OblaLio.ContextMenu

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using FacetedGeometry;
 
 namespace OblaLio.Disco
 {

@@ -1,4 +1,3 @@
-using FacetedGeometry;
 
 namespace OblaLio.Disco
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Numerics;
 
-using FacetedGeometry;
 
 namespace OblaLio.Disco
 {

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using OblaLio.Journal;
-using OblaLio.UserInterface.Session;
 using JournalReader = OblaLio.UserInterface.Session.JournalReader;
 
 

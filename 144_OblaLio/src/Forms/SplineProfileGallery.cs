@@ -125,7 +125,7 @@ namespace OblaLio.Forms
                     // The gradient runs at 90 degrees across the whole bitmap, from white at the
                     // top to the fill color at the bottom.
                     using (LinearGradientBrush br = new LinearGradientBrush(new Rectangle(0, 0, width, height), Color.White, fillColor, 90.0f))
-                        g.FillRegion(br, new Region(new Rectangle(0, 0, width, height)));
+                        g.FillRegion(br, new System.Drawing.Region(new Rectangle(0, 0, width, height)));
 
                     using (Pen pen = new Pen(Color.Black, 2f))
                         g.DrawCurve(pen, points);

@@ -1,6 +1,5 @@
 namespace OblaLio.UserInterface
 {
-    using DesignWindow;
     using Geometry;
     using OblaLio.Geometry;
     using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RalvoLio.ViewModels.Services;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Journal;

@@ -13,7 +13,6 @@ namespace OblaLio.UserInterface
   using Commands;
   using Geometry;
   using Modeler;
-  using PostProcessing;
   using Properties;
   using SessionCore;
   using Sketch;

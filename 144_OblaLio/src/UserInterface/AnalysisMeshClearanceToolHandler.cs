@@ -3,9 +3,7 @@ namespace OblaLio.UserInterface
     using System.Windows.Forms;
     using Commands;
     using Geometry;
-    using Graphics;
     using UserInterface;
-    using UndoTracker;
 
     /// <summary>
     /// A click runs the clearance tool immediately; box dragging is turned off.

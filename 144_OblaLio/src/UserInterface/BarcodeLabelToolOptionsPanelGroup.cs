@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using OblaLio.Annotations;
 using OblaLio.Geometry;
 using OblaLio.Properties;
-using OblaLio.UI;
 
 #endregion
 

@@ -1,4 +1,3 @@
-using OblaLio.Annotation;
 using OblaLio.Geometry;
 
 namespace OblaLio.UserInterface

@@ -1,6 +1,4 @@
 using Unity;
-using OblaLio.UI;
-using OblaLio.XTab;
 using System.Windows.Forms;
 namespace OblaLio.UserInterface
 {

@@ -1,9 +1,6 @@
 using System.Windows.Forms;
-using OblaLio.GraphicsWindow;
 using OblaLio.Modeler;
 using OblaLio.UICommands;
-using OblaLio.UserContext;
-using OblaLio.UserContext.Native;
 
 namespace OblaLio.UserInterface
 {

@@ -1,11 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using OblaLio.GraphicsWindow;
 using OblaLio.Modeler;
 using OblaLio.UICommands;
-using OblaLio.UserContext;
-using OblaLio.UserContext.Native;
 
 namespace OblaLio.UserInterface
 {

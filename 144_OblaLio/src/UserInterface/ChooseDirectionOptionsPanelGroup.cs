@@ -15,6 +15,18 @@ namespace OblaLio.UserInterface
         public INumericInputOption ZInput { get; private set; }
 
         /// <summary>
+        /// One input an axis; the command name journals their changes.
+        /// </summary>
+        public ChooseDirectionOptionsPanelGroup(IDynamicToolOptionsPanel panel, IHasIsActive handler, string commandName)
+            : base(panel)
+        {
+            int index = 0;
+            XInput = CreateTextInput(SubItems, OptionValueType.Double, () => Resources.ReplayXLabel, handler, index++, 0, false, false, commandName);
+            YInput = CreateTextInput(SubItems, OptionValueType.Double, () => Resources.ReplayYLabel, handler, index++, 0, false, false, commandName);
+            ZInput = CreateTextInput(SubItems, OptionValueType.Double, () => Resources.ReplayZLabel, handler, index++, 0, false, false, commandName);
+        }
+
+        /// <summary>
         /// Each axis is set separately, so value-changed events may fire between the three calls.
         /// </summary>
         public void UpdateValues(double x, double y, double z)

@@ -15,6 +15,18 @@ namespace OblaLio.UserInterface
         public INumericInputOption ZInput { get; private set; }
 
         /// <summary>
+        /// One input an axis; the command name journals their changes.
+        /// </summary>
+        public ChoosePointOptionsPanelGroup(IDynamicToolOptionsPanel panel, IHasIsActive handler, string commandName)
+            : base(panel)
+        {
+            int index = 0;
+            XInput = CreateTextInput(SubItems, OptionValueType.Length, () => Resources.ReplayXLabel, handler, index++, 0, false, false, commandName);
+            YInput = CreateTextInput(SubItems, OptionValueType.Length, () => Resources.ReplayYLabel, handler, index++, 0, false, false, commandName);
+            ZInput = CreateTextInput(SubItems, OptionValueType.Length, () => Resources.ReplayZLabel, handler, index++, 0, false, false, commandName);
+        }
+
+        /// <summary>
         /// Each axis is set in turn, so listeners can see a partly updated point.
         /// </summary>
         public void UpdateValues(double x, double y, double z)

@@ -6,7 +6,6 @@ using OblaLio.DCMSketch;
 using OblaLio.Geometry;
 using OblaLio.Sketch;
 using System.Windows.Forms;
-using OblaLio.Annotation;
 using OblaLio.Commands;
 
 namespace OblaLio.UserInterface

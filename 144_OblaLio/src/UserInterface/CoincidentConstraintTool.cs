@@ -1,5 +1,4 @@
 using System.Drawing;
-using OblaLio.Annotation;
 using OblaLio.Geometry;
 using Color = System.Drawing.Color;
 using OblaLio.DCMSketch;

@@ -5,7 +5,6 @@ using OblaLio.Controls;
 using OblaLio.Geometry;
 using OblaLio.UICommands;
 using OblaLio.Core.Design;
-using OblaLio.Scene;
 
 namespace OblaLio.UserInterface
 {

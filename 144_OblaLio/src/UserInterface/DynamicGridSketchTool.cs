@@ -4,7 +4,6 @@ namespace OblaLio.UserInterface
     using Annotations;
     using Drawing;
 #if !__MELMEDEX__
-    using Documents;
 #endif
     using Sketch;
 

@@ -1,4 +1,3 @@
-using DimensionTool;
 using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Commands;

@@ -7,8 +7,6 @@ using OblaLio.Geometry;
 using OblaLio.Journal;
 using OblaLio.UICommands;
 using OblaLio.Sketch;
-using OblaLio.Design;
-using OblaLio.Extensibility;
 
 namespace OblaLio.UserInterface
 { 

@@ -1,4 +1,3 @@
-using Melmedex.Utilities;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Properties;

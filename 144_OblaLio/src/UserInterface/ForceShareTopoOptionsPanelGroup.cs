@@ -1,5 +1,4 @@
 using System.Drawing;
-using RalvoLio.ViewModels.Immersive;
 using OblaLio.Properties;
 using OblaLio.UserInterface;
 
@@ -9,6 +8,12 @@ namespace OblaLio.UserInterface {
     /// </summary>
     internal class ForceShareTopoOptionsPanelGroup: DynamicToolOptionsPanelGroupBuilder {
         readonly INumericInputOption toleranceInput;
+
+        public ForceShareTopoOptionsPanelGroup(IDynamicToolOptionsPanel panel, IHasIsActive handler)
+            : base(panel)
+        {
+            toleranceInput = CreateTextInput(SubItems, OptionValueType.Length, () => Properties.Resources.ForceShareToleranceLabel, handler, 0);
+        }
         protected override string HeaderText => Properties.Resources.ForceShareOptionsGroup;
         protected override Image HeaderImage => Properties.ImageResources.ToolOptionsHeader16;
         public INumericInputOption ToleranceInput => toleranceInput;

@@ -1,6 +1,5 @@
 using OblaLio;
 using OblaLio.UserInterface;
-using OblaLio.UI.OverlayHelp;
 
 namespace OblaLio.UserInterface
 {

@@ -4,7 +4,6 @@ using OblaLio.Modeler;
 
 namespace OblaLio.UserInterface
 {
-    using OblaLio.Annotation;
     using OblaLio.Commands;
     using OblaLio.Core;
 

@@ -1,10 +1,6 @@
 namespace OblaLio.UserInterface
 {
-    using Melmedex.Forge.Utilities;
-    using Melmedex.Forge.Utilities.Tools;
-    using Melmedex.Forge.Utilities.Tools.ToolGuide;
     using Commands;
-    using Design;
     using Properties;
     using System;
     using System.Collections.Generic;

@@ -3,7 +3,6 @@ namespace OblaLio.UserInterface;
 using System.Collections.Generic;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using RalvoLio.ViewModels.Immersive;
 
 /// <summary>
 /// Dragger for translating a reference image.

@@ -1,6 +1,5 @@
 using System.Drawing;
 using OblaLio.Properties;
-using OblaLio.Ridley;
 using OblaLio.UICommands;
 
 namespace OblaLio.UserInterface
@@ -12,6 +11,12 @@ namespace OblaLio.UserInterface
     internal sealed class SharePrepOptionsPanelGroup : DynamicToolOptionsPanelGroupBuilder
     {
         private readonly INumericInputOption toleranceInput;
+
+        public SharePrepOptionsPanelGroup(IDynamicToolOptionsPanel panel, IHasIsActive handler)
+            : base(panel)
+        {
+            toleranceInput = CreateTextInput(SubItems, OptionValueType.Length, () => Properties.Resources.FindFixToleranceLabel, handler, 0);
+        }
 
         /// <summary>
         /// A null header text and image mean the group shows no header.

@@ -1,5 +1,3 @@
-using OblaLio.Api.V231;
-using OblaLio.Api.V231.UI.Commands;
 using OblaLio.Geometry;
 using OblaLio.Properties;
 

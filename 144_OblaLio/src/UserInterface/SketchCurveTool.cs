@@ -6,7 +6,6 @@ namespace OblaLio.UserInterface
     using Collections;
     using Drawing;
 #if !__MELMEDEX__
-    using Documents;
 #endif
     using Properties;
     using Sketch;

@@ -1,6 +1,5 @@
 using OblaLio.Application.Framework;
 
-using OblaLio.UserInterfaceResources;
 using OblaLio.Properties;
 
 namespace OblaLio.UserInterface

@@ -2,7 +2,6 @@ using System.Drawing;
 
 using OblaLio;
 using OblaLio.UserInterface;
-using OblaLio.ApplicationFramework;
 using OblaLio.Properties;
 namespace OblaLio.UserInterface
 {

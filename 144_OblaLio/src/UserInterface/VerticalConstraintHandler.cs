@@ -5,7 +5,6 @@ namespace OblaLio.UserInterface
     using Collections;
     using DCMSketch;
     using Drawing;
-    using Graphics.Scene;
     using Sketch;
 
     /// <summary>

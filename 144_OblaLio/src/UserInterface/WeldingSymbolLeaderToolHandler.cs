@@ -1,10 +1,6 @@
 namespace OblaLio.UserInterface
 {
-    using RalvoLio.Controls.Immersive;
-    using RalvoLio.ViewModels.Immersive;
-    using DesignWindow;
     using OblaLio.Annotations;
-    using OblaLio.Application;
     using OblaLio.Application.Transformations;
     using OblaLio.Geometry;
     using System.Collections.Generic;

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 
-using Oblalio.Scripting;
 
 using OblaLio.Scripting;
-using OblaLio.Commands.FeatureTracking;
 
 namespace OblaLio.ViewModels.Script
 {

@@ -1,6 +1,5 @@
 using RalvoLio.ViewModels;
 using RalvoLio.ViewModels.Script;
-using ApiFoundation;
 using InterpreterContracts.Interpreter;
 using InterpreterContracts.Results;
 using ScriptEditorContracts.ViewModels;

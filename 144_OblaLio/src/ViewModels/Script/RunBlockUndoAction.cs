@@ -1,4 +1,3 @@
-using OblaLio.Commands.Scripting;
 using OblaLio.Geometry;
 using OblaLio.Scripting.Replay.Commands;
 using OblaLio.UserInterface;

@@ -1,4 +1,3 @@
-using Oblalio.Scripting;
 
 namespace OblaLio.ViewModels.Script
 {

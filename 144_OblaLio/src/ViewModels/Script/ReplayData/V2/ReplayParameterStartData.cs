@@ -1,6 +1,5 @@
 using System.Runtime.Serialization;
 
-using Oblalio.Scripting;
 
 using OblaLio.Scripting;
 using OblaLio.UserInterface;

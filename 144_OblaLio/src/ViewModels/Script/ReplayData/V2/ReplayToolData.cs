@@ -1,6 +1,5 @@
 using System.Runtime.Serialization;
 using RalvoLio.ViewModels.Script;
-using OblaLio.Commands.Scripting;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
 
