@@ -11,6 +11,7 @@ using OblaLio;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
+using OblaLio.Groups;
 using OblaLio.Numeric;
 using OblaLio.SpecialResultsFoundation;
 using OblaLio.SpecialResultsFoundation.TopologyOptimization;

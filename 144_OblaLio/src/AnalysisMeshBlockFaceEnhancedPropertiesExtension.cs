@@ -1,4 +1,6 @@
 using System;
+using RalvoLio.ViewModels.Immersive;
+using RalvoLio.FeatureTrackViewModels.StreamlinedModeling.Attributes.Base;
 using OblaLio.UserInterface;
 
 namespace OblaLio

@@ -1,5 +1,10 @@
+using RalvoLio.Controls.Immersive;
+using OblaLio.Addins.Base.Helpers;
 using OblaLio.UserInterface;
+using OblaLio.Resources;
 using OblaLio.SessionCore;
+using OblaLio.UIFoundation;
+using OblaLio.Utilities;
 using System;
 using System.ComponentModel;
 using System.Collections.Generic;

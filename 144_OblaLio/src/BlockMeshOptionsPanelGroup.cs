@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using OblaLio.UserInterface;
 using OblaLio.Commands;
+using OblaLio.ApplicationSpecific.Block;
 using OblaLio.Properties;
 using OblaLio.Collections;
 using Melmedex.Common.Interop.IcemGateway;

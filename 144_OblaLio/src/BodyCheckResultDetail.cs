@@ -1,4 +1,6 @@
+using Application.UserInterface;
 using OblaLio.Collections;
+using OblaLio.DeleteProvider;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.UserInterface;
@@ -9,6 +11,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using OblaLio.Properties;
+using OblaLio.CommandCapsule;
 
 namespace OblaLio
 {

@@ -3,11 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using DevComponents.DotNetBar;
 using OblaLio.Collections;
+using OblaLio.CommandLine;
 using OblaLio.Modules.SpecialResults;
 using OblaLio.Numeric;
 using OblaLio.SpecialResultsFoundation.Commands;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
+using OblaLioNominal;
 
 namespace OblaLio
 {

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using OblaLio;
 using OblaLio.Collections;
 using OblaLio.Commands;
+using OblaLio.Framework.TreeNodes;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
 using Properties = OblaLio.Properties;
@@ -11,6 +12,7 @@ using OblaLio.SpecialResultsFoundation.Commands;
 using DevComponents.AdvTree;
 using OblaLio.UserInterface;
 using OblaLio.Structure;
+using OblaLio.Structure.UserInterface;
 namespace OblaLio
 {
     #region BoundaryConditionNodes

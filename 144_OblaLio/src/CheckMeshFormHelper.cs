@@ -1,4 +1,7 @@
+using Application.UserInterface;
 using OblaLio.Collections;
+using OblaLio.Consumers.CommandHandler.CommandMethod.MeshCommandMethods;
+using OblaLio.Graphics;
 using OblaLio.Modeler;
 using OblaLio.UserInterface;
 using DevComponents.DotNetBar;
@@ -6,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using OblaLio.Properties;
+using OblaLio.CommandCapsule;
 
 namespace OblaLio
 {

@@ -1,5 +1,7 @@
 namespace OblaLio
 {
+    using Melmedex.Utilities;
+    using RalvoLio.ControlsExtended;
     using OblaLio.Api.V21;
     using OblaLio.Api.V21.Extensibility;
     using System;

@@ -7,7 +7,9 @@ using System.Xml.Serialization;
 using System.ComponentModel;
 using OblaLio.Geometry;
 using OblaLio;
+using OblaLio.SessionConfiguration;
 using OblaLio.Ribbon;
+using OblaLio.UserInterface.Options;
 
 namespace OblaLio
 {

@@ -2,6 +2,7 @@ namespace OblaLio
 {
     using Connect;
     using Properties;
+    using OblaLio.UIFoundation;
     using System;
     using System.Diagnostics;
     using System.Drawing;

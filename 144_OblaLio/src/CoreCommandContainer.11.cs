@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 
+using OblaLio.Foundation;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using OblaLio.Commands;

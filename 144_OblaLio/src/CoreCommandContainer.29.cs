@@ -7,6 +7,7 @@ using OblaLio.Tools;
 using OblaLio.UserInterface;
 using OblaLio.UICommands;
 using OblaLio.Drawing;
+using OblaLio.Foundation;
 
 namespace OblaLio
 {

@@ -7,6 +7,8 @@ using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Commands.SheetMetal;
 using OblaLio.Drawing;
+using OblaLio.Drawing.Dimensions;
+using OblaLio.Flc;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Properties;
@@ -14,6 +16,7 @@ using OblaLio.SheetMetal;
 using OblaLio.Sketch;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
+using OblaLio.Util;
 
 namespace OblaLio
 {

@@ -12,8 +12,10 @@ using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using OblaLio.Drawing;
 using OblaLio.Commands;
+using OblaLio.Annotation;
 using OblaLio.Win32;
 using OblaLio.Properties;
+using OblaLio.Extension.Controls;
 #endregion
 
 namespace OblaLio

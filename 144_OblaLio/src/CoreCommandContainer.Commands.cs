@@ -5,6 +5,7 @@ namespace OblaLio
     using OblaLio.Commands;
     using OblaLio.UICommands;
     using OblaLio.UserInterface;
+    using OblaLio.ImmersiveViewModels.Helper;
     using System.ComponentModel;
     using OblaLio.Properties;
 

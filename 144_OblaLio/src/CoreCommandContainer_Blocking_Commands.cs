@@ -1,3 +1,4 @@
+using Melmedex.OblaLio.Compatibility.Globalization;
 
 namespace OblaLio
 {
@@ -11,7 +12,10 @@ namespace OblaLio
 	using OblaLio.Geometry;
 	using OblaLio.Modeler;
 	using OblaLio.Tools;
+	using OblaLio.Mesh;
+	using OblaLio.Meshing.Tools;
 	using OblaLio.Properties;
+	using OblaLio.ManagedSketch;
 	using OblaLio.Commands;
 	using OblaLio.UserInterface;
 	using OblaLio.Collections;

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 
 using OblaLio.ElroNia;
 using OblaLio.Collections;
+using OblaLio.DeckModels;
 using OblaLio.SpecialResultsFoundation;
 using OblaLio.UserInterface;
 

@@ -1,5 +1,7 @@
 using DevComponents.DotNetBar;
+using OblaLio.SpecialResults;
 using OblaLio.SpecialResultsFoundation;
+using OblaLio.SpecialResultsFoundation.ServerWrappers;
 using OblaLio.SpecialResultsFoundation.TopologyOptimization;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;

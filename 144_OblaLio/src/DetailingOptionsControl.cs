@@ -8,6 +8,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 using DevComponents.DotNetBar;
+using OblaLio.Api.V211;
 using OblaLio.Controls;
 using OblaLio.Drawing;
 

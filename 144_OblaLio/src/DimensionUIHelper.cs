@@ -1,8 +1,10 @@
 using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Commands;
+using OblaLio.core.References;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
+using OblaLio.Model.Hole;
 using OblaLio.Properties;
 using System.Collections.Generic;
 using System.Diagnostics;

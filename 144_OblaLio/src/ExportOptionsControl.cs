@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using OblaLio.Api.V19;
+using OblaLio.RuleEngine;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 

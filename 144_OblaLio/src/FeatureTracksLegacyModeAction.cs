@@ -2,6 +2,7 @@ using OblaLio.Journal;
 using OblaLio.ViewModels;
 using OblaLio.UserInterface;
 using OblaLio.Scripting;
+using OblaLio.Commands.Scripting;
 
 namespace OblaLio
 {

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.AdvTree;
 using OblaLio.UserInterface;
+using OblaLio.Melmedex.StructuralSetup;
 
 using Application = OblaLio.Application;
 

@@ -1,3 +1,4 @@
+using Melmedex.Utilities;
 using OblaLio.UserInterface;
 using System;
 using System.IO;

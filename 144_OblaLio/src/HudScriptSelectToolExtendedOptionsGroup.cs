@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using OblaLio.UserInterface;
+using OblaLio.PanelBuilders;
+using Structure;
 
 namespace OblaLio
 {

@@ -1,4 +1,5 @@
 using System;
+using RalvoLio.Controls.Immersive.Shapes;
 using OblaLio.Commands;
 using OblaLio.Core;
 using OblaLio.UICommands;

@@ -2,8 +2,13 @@ using System;
 using System.Windows.Forms;
 using DevComponents.DotNetBar.Controls;
 using OblaLio.Numeric;
+using Melmedex.Utilities;
 using OblaLio.Controls;
+using OblaLio.FileFormat;
+using OblaLio.Import;
+using JTViz;
 using System.ComponentModel;
+using Tool;
 
 namespace OblaLio
 {

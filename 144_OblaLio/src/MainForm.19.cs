@@ -7,6 +7,7 @@ using OblaLio.Geometry;
 using OblaLio.Ribbon;
 using OblaLio.Sketch;
 using OblaLio.UICommands;
+using OblaLio.UIFoundation;
 using OblaLio.UserInterface;
 
 namespace OblaLio

@@ -14,23 +14,55 @@ using DevComponents.DotNetBar;
 using Unity;
 using Unity.Resolution;
 
+using OblaLio.Addins.Journaling.Apdl;
 using OblaLio.AddIns;
+using OblaLio.AddIns.Journaling;
+using OblaLio.AssemblyXml.Commands;
+using OblaLio.Caching;
 using OblaLio.Core;
+using OblaLio.Core.DesignDocument;
+using OblaLio.Core.Properties;
 using OblaLio.Design.UI.BackstageView.ViewModels;
+using OblaLio.Dialogs;
+using OblaLio.Diff.SpecialResults;
+using OblaLio.Diff.Window;
+using OblaLio.Enums;
 using OblaLio.Geometry;
+using OblaLio.GolemsDialog;
 using OblaLio.IoC;
+using OblaLio.IoC.IoC_Interfaces;
+using OblaLio.IocManager.IocManager.Interfaces;
+using OblaLio.IoX;
+using OblaLio.IoX.GALVONIX;
 using OblaLio.Journal;
+using OblaLio.Journal.Impl;
+using OblaLio.Journal.Telemetry;
+using OblaLio.Journal.UserMetrics;
 using OblaLio.License.Managers;
+using OblaLio.Managers;
+using OblaLio.Messaging;
+using OblaLio.MetricManager;
+using OblaLio.MetricManager.Managers;
+using OblaLio.MetricManager.Managers.LicenseSession;
+using OblaLio.NavigationBar.NavigationBar;
 using OblaLio.Properties;
+using OblaLio.Radial;
 using OblaLio.Ribbon;
 using OblaLio.SpecialResultsFoundation;
+using OblaLio.SpecialResultsFoundation.Application;
 using OblaLio.SpecialResultsFoundation.Commands;
+using OblaLio.SpecialResultsModel;
+using OblaLio.Telemetry;
+using OblaLio.UI;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
+using OblaLio.UserInterface.AddinsBindingSources;
 using OblaLio.UserInterface.Session.SessionsWindow;
 using OblaLio.ViewModels;
 using OblaLio.Views;
+using OblaLio.WpfUtil;
 
+using SpaceWorks.Bridge.ModelAssets;
 
 namespace OblaLio
 {
@@ -609,12 +641,12 @@ namespace OblaLio
             if (!JournalManager.Instance.IsJournalRunning)
             {
                 //Ensure replay switches to the Version 1.5 options
-                if (!ApplicationContext.SuperSketchContext.ShouldRenderSuperSketchAxes)
+                if (!Session.ApplicationContext.SuperSketchContext.ShouldRenderSuperSketchAxes)
                 {
                     JournalManager.Instance.WriteJournalStepLine(string.Empty, "ReplayOverrideSuperSketchOptionsVersion", 1.5f);
                 }
 
-                ApplicationContext.SuperSketchContext.SetCurrentVersionOptions(true);
+                Session.ApplicationContext.SuperSketchContext.SetCurrentVersionOptions(true);
             }
 
             RibbonManager.Instance.InitializeModule(advSketching);
@@ -631,7 +663,7 @@ namespace OblaLio
             // restore it. The line is written only when the axes were actually on and no journal
             // is running.
             if (!JournalManager.Instance.IsJournalRunning &&
-                ApplicationContext.SuperSketchContext.ShouldRenderSuperSketchAxes)
+                Session.ApplicationContext.SuperSketchContext.ShouldRenderSuperSketchAxes)
             {
                 JournalManager.Instance.WriteJournalStepLine(
                     string.Empty,
@@ -639,7 +671,7 @@ namespace OblaLio
                     false);
             }
 
-            ApplicationContext.SuperSketchContext.ShouldRenderSuperSketchAxes = false;
+            Session.ApplicationContext.SuperSketchContext.ShouldRenderSuperSketchAxes = false;
 
             RibbonManager.Instance.SetRibbonTabVisibility(commandContainer.editSketchRibbonTabCommand, false, true);
             RibbonManager.Instance.RibbonControl.Refresh();

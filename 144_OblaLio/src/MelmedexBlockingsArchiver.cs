@@ -6,14 +6,19 @@ using System.Collections.Generic;
 using OblaLio;
 using OblaLio.Collections;
 using OblaLio.Geometry;
+using OblaLio.IncubatorInterfaces;
 using OblaLio.BlockModeler;
+using OblaLio.Persistence;
 
+using OblaLio.LorlaLin;
 
+using OblaLio.Api.Commands;
 using System.Linq;
 
 using OblaLio.Commands;
 using OblaLio.UserInterface;
 using System.Collections.Concurrent;
+using ApplicationUtility;
 using OblaLio.Properties;
 using OblaLio.ElroNia;
 

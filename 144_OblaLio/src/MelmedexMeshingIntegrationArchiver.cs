@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 
+using OblaLio.LorlaLin;
 using OblaLio.ElroNia;
 using OblaLio.Commands;
 

@@ -11,12 +11,15 @@ namespace OblaLio
     using OblaLio.ElroNia.ComponentReferences;
     using OblaLio.ElroNia.BRep;
     using OblaLio.UICommands;
+    using RalvoLio.ViewModels.Immersive;
     using OblaLio.Commands;
     using OblaLio.Collections;
     using Melmedex.Common.Interop.HydraMesh;
     using Melmedex.Common.Interop.AnsMeshingDriver;
     using Melmedex.Common.Interop.idldsgelib;
     using OblaLio.BlockModeler;
+    using OblaLio.LorlaLin;
+    using OblaLio.ElroNia.EntityQueryWrapper.Interfaces;
 
     internal partial class MelmedexMeshingModule : BaseModule, IMelmedexModelingNotifications, ICyroTraUpdateNotifications
     {

@@ -1,6 +1,7 @@
 using OblaLio.ElroNia;
 using OblaLio.Commands;
 using OblaLio.UserInterface;
+using OblaLio.UserInterface.AssemblyTool;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,4 +1,5 @@
 using OblaLio.Core;
+using OblaLio.Graphics.Elements;
 using OblaLio.UserInterface;
 
 namespace OblaLio

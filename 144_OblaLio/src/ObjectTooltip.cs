@@ -1,4 +1,5 @@
 using Melmedex.Toolkit.Wpf.Controls;
+using OblaLio.Interfaces;
 using OblaLio.Win32;
 using System;
 using System.Collections.Generic;

@@ -13,7 +13,9 @@ using OblaLio.Journal;
 using OblaLio.SessionCore;
 using OblaLio.Tools;
 using OblaLio.UICommands;
+using OblaLio.UIFoundation;
 using OblaLio.UserInterface;
+using Utility;
 
 namespace OblaLio
 {

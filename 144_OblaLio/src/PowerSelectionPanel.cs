@@ -7,6 +7,7 @@ using OblaLio.Inference;
 using OblaLio.Journal;
 using OblaLio.Sketch;
 using OblaLio.UICommands;
+using OblaLio.UIFoundation;
 using OblaLio.UserInterface;
 using System;
 using System.Collections.Generic;

@@ -9,6 +9,7 @@ using RalvoLio.ViewModels;
 using InterpreterContracts.Interpreter;
 using TypeDerivationContracts.Namespace;
 using TypeDerivationContracts;
+using TypeDerivation;
 using ScriptEditorContracts.ViewModels;
 
 namespace OblaLio

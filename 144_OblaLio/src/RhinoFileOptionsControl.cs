@@ -4,6 +4,9 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using OblaLio.Controls;
 using OblaLio.Properties;
+using OblaLio.ServiceRegistration;
+using OblaLio.UI.Dialogs;
+using OblaLio.UI.Dialogs.Options;
 
 namespace OblaLio
 {

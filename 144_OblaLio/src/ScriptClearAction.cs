@@ -1,3 +1,4 @@
+using OblaLio.ExtensionInterfaces;
 using OblaLio.Journal;
 using OblaLio.UserInterface;
 using OblaLio.ViewModels;

@@ -1,5 +1,9 @@
 using System;
 using System.Collections.Generic;
+using OblaLio.Api.V191;
+using OblaLio.Api.V191.Extensibility;
+using OblaLio.Persist;
+using OblaLio.Updating;
 using OblaLio.Xml;
 using OblaLio.Serialization;
 

@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using Melmedex.ResourceFoundation;
+using RalvoLio.Controls.Immersive.Shapes;
 using OblaLio.Collections;
+using OblaLio.Nom;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 

@@ -5,6 +5,7 @@ using OblaLio.Core;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Journal;
+using OblaLio.Mesh;
 using OblaLio.Modeler;
 using OblaLio.SheetMetal;
 using OblaLio.UICommands;

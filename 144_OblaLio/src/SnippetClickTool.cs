@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.UserInterface;
+using OblaLio.UserInterface.Snippets;
 
 namespace OblaLio
 {

@@ -1,4 +1,5 @@
 using System;
+using OblaLio.UIFoundation;
 
 namespace OblaLio
 {

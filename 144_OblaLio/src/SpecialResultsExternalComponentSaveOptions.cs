@@ -1,4 +1,7 @@
+using OblaLio.Api.V221;
+using OblaLio.Api.V221.Modeler;
 using OblaLio.UserInterface;
+using OblaLio.Api.V221.Extensibility;
 using System.Windows.Forms;
 
 namespace OblaLio

@@ -8,6 +8,7 @@ namespace OblaLio
 	using OblaLio.Properties;
 	using OblaLio.SpecialResultsFoundation;
 	using OblaLio.SpecialResultsFoundation.Commands.Calculators;
+	using OblaLio.SpecialResultsFoundation.SpecialResults;
 	using OblaLio.UserInterface;
 
 	using System;

@@ -1,4 +1,7 @@
+using OblaLio.Api.V231;
+using OblaLio.Api.V231.Extensibility;
 using OblaLio.UserInterface;
+using OblaLio.Utilities;
 
 namespace OblaLio
 {

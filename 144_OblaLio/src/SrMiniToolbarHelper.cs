@@ -8,6 +8,7 @@ namespace OblaLio
 
     using DevComponents.DotNetBar;
 
+    using OblaLio.Application;
     using OblaLio.Collections;
     using OblaLio.Core;
     using OblaLio.Geometry;

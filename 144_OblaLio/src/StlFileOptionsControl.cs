@@ -7,6 +7,7 @@ using DevComponents.DotNetBar;
 
 using OblaLio.Controls;
 using OblaLio.Numeric;
+using OblaLio.UI;
 
 namespace OblaLio
 {

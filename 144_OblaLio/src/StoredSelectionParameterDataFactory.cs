@@ -1,3 +1,5 @@
+using OblaLio.Api.V231.Scripting;
+using OblaLio.Designer;
 using OblaLio.UserInterface;
 
 namespace OblaLio

@@ -13,6 +13,7 @@ using OblaLio.Modules.Teamcenter;
 using OblaLio.Properties;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
+using OblaLio.Utilities;
 
 namespace OblaLio
 {

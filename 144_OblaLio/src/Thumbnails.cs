@@ -5,6 +5,8 @@ using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.IoC;
 using OblaLio.UserInterface;
+using OblaLio.HostAPI.Preferences;
+using OblaLio.HostAPI;
 using Unity;
 
 namespace OblaLio

@@ -1,8 +1,12 @@
 namespace OblaLio
 {
     using Unity;
+    using NAS.Infrastructure.Presentation.Common.OblaLio.Extensions;
+    using OblaLio.Framework.Components;
     using OblaLio.IoC;
+    using OblaLio.Plugins;
     using OblaLio.Properties;
+    using OblaLio.Telemetry;
     using OblaLio.UserInterface;
     using System;
     using System.Drawing;

@@ -1,6 +1,8 @@
 using System.Drawing;
+using OblaLio.Api.V231.Geometry;
 using OblaLio.Geometry;
 using OblaLio.Properties;
+using OblaLio.Utilities;
 using Color=OblaLio.Api.V231.Color;
 
 namespace OblaLio

@@ -1,4 +1,5 @@
 using System;
+using OblaLio.Framework.TreeNodes;
 using OblaLio.Numeric;
 using OblaLio.SpecialResultsFoundation.TopologyOptimization;
 using OblaLio.UserInterface;

@@ -3,6 +3,7 @@ namespace OblaLio
     #region Imports
 
     using DevComponents.DotNetBar;
+    using OblaLio.Identifiers;
     using OblaLio.Journal;
     using OblaLio.Modeler;
     using OblaLio.Properties;

@@ -4,14 +4,17 @@ namespace OblaLio
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Linq;
+    using RalvoLio.FeatureTrackViewModels;
     using OblaLio.Collections;
     using OblaLio.Commands;
     using OblaLio.Geometry;
     using OblaLio.SessionCore;
     using OblaLio.SpecialResultsFoundation;
     using OblaLio.SpecialResultsFoundation.Commands;
+    using OblaLio.SpecialResultsFoundation.History;
     using OblaLio.UICommands;
     using OblaLio.UserInterface;
+    using SpecialResults.Foundation;
 
     #region BaseBCToolHandler->VectorBCToolHandler
 

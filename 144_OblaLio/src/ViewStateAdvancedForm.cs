@@ -1,11 +1,15 @@
 using System;
 using System.Windows.Forms;
+using OblaLio.Api.V221;
 using OblaLio.UserInterface;
 using OblaLio.Geometry;
 using OblaLio.UICommands;
 using OblaLio.Commands;
 using System.Drawing;
+using OblaLio.Api.V221.Geometry;
 using OblaLio;
+using OblaLio.Api.V221.Modeler;
+using OblaLio.Api.V221.Extensibility;
 
 namespace OblaLio
 {

@@ -2,6 +2,7 @@ namespace OblaLio.Commands
 {
     using System;
     using System.Collections.Generic;
+    using OblaLio.Application;
     using OblaLio.Journal;
     using OblaLio.Modeler;
     using System.Drawing;
@@ -12,6 +13,7 @@ namespace OblaLio.Commands
     using OblaLio.UserInterface;
     using OblaLio.Commands;
     using OblaLio.Collections;
+    using Files;
     using static OblaLio.TranslatorUtilities.TranUtil;
 
     /// <summary>

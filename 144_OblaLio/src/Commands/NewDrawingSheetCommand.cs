@@ -7,6 +7,7 @@ using OblaLio.Properties;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
 
+using InfoBarContainer;
 
 namespace OblaLio.Commands
 {

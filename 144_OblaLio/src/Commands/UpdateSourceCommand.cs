@@ -5,6 +5,7 @@ namespace OblaLio.Commands
     using System.IO;
     using System.Linq;
     using Annotations;
+    using Evaluation;
     using Geometry;
     using Journal;
     using Properties;

@@ -1,5 +1,6 @@
 using System.Drawing;
 using DevComponents.DotNetBar.Metro.ColorTables;
+using OblaLio.Components.Ribbon.Entities;
 
 namespace OblaLio.Components
 {

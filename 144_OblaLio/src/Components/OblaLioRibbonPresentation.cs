@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using OblaLio.Components.Ribbon.Entities;
 
 namespace OblaLio.Components
 {

@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using OblaLio.Api.V170.Extensibility;
 using OblaLio.Commands;
 using OblaLio.UserInterface;
 

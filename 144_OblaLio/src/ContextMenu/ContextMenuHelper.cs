@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using OblaLio.Collections;
+using OblaLio.Markup;
 using OblaLio.UserInterface;
 
 namespace OblaLio.ContextMenu

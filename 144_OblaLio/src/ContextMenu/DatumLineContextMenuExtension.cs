@@ -1,3 +1,4 @@
+using OblaLio.UserInterface.Session;
 
 namespace OblaLio.ContextMenu
 {
@@ -14,7 +15,7 @@ namespace OblaLio.ContextMenu
       e.InsertMenuItem(newIndex++, "PinDatum");
 
       // Mirror toggling only makes sense inside an active super sketch.
-      if (ApplicationContext.SuperSketchContext.IsSuperSketching())
+      if (UserInterface.Session.ApplicationContext.SuperSketchContext.IsSuperSketching())
       {
         e.InsertMenuItem(newIndex++, "ToggleMirror");
       }

@@ -6,6 +6,7 @@ using OblaLio.Commands;
 using OblaLio.Components;
 using OblaLio.Components.Features;
 using OblaLio.IoC;
+using OblaLio.Journal.Components;
 using OblaLio.ViewModels;
 
 namespace OblaLio.Core

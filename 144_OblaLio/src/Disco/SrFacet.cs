@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 
+using FacetedGeometry;
 
 namespace OblaLio.Disco
 {

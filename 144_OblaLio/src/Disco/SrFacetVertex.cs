@@ -1,3 +1,4 @@
+using FacetedGeometry;
 
 namespace OblaLio.Disco
 {

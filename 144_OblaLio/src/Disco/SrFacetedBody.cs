@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Numerics;
 
+using FacetedGeometry;
 
 namespace OblaLio.Disco
 {

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using OblaLio.Journal;
+using OblaLio.UserInterface.Session;
 using JournalReader = OblaLio.UserInterface.Session.JournalReader;
 
 

@@ -1,11 +1,13 @@
 using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
+using RalvoLio.ViewModels.Immersive;
 using System.Windows;
 
 using OblaLio.UserInterface;
 using OblaLio.Win32;
 using Microsoft.Win32;
+using OblaLio.Utilities;
 
 namespace OblaLio.Forms
 {

@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using OblaLio.Collections;
 using OblaLio.Journal;
+using OblaLio.UserInterface.Session;
 using JournalReader = OblaLio.UserInterface.Session.JournalReader;
 
 namespace OblaLio.Forms

@@ -1,4 +1,5 @@
 using DevComponents.DotNetBar;
+using OblaLio.AppFramework;
 using OblaLio.Geometry;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;

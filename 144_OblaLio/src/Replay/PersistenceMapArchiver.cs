@@ -1,7 +1,10 @@
+using OblaLio.Api.V231;
 using OblaLio.UserInterface;
+using OblaLio.Utilities;
 using ScriptingContext.Api;
 using System.IO;
 using System.IO.Packaging;
+using Geometry.Api;
 
 namespace OblaLio.Replay
 {

@@ -5,6 +5,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using OblaLio.Commands;
 using OblaLio.UserInterface;
+using OblaLio.UserInterface.Utilities;
 
 namespace OblaLio.Scripting
 {

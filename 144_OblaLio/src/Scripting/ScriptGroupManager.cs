@@ -5,11 +5,13 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Melmedex.HistoryTracking.Managers;
 using InterpreterContracts.Results;
+using OblaLio.Scripting.Override;
 using OblaLio.UserInterface;
 using OblaLio.ViewModels.Script;
 using OblaLio;
 using OblaLio.Journal;
 using OblaLio.Scripting;
+using OblaLio.UserInterface.Messaging;
 
 namespace OblaLio.Scripting
 {

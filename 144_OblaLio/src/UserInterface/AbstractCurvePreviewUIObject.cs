@@ -1,5 +1,6 @@
 namespace OblaLio.UserInterface
 {
+    using DesignWindow;
     using Geometry;
     using OblaLio.Geometry;
     using System.Collections.Generic;

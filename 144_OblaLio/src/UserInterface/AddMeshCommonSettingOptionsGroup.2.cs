@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using RalvoLio.ViewModels.Services;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Journal;

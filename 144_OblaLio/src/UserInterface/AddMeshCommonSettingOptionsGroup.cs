@@ -6,9 +6,14 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Forms;
 using BriveVik.MeshModeler;
+using OblaLio.AnalysisAutomation;
+using OblaLio.ApplicationLibrary;
 using OblaLio.Commands;
 using OblaLio.Geometry;
+using OblaLio.MeasureTool;
+using OblaLio.UI;
 using OblaLio.UICommands;
+using OblaLio.UserInterface.Controls;
 
 namespace OblaLio.UserInterface
 {

@@ -1,4 +1,5 @@
 using System;
+using OblaLio.Api.V222;
 using OblaLio.Application.Mesher;
 
 namespace OblaLio.UserInterface

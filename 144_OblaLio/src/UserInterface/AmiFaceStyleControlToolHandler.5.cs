@@ -1,4 +1,5 @@
 using BriveVik.MeshModeler;
+using RalvoLio.ViewModels.Immersive;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
@@ -9,9 +10,14 @@ using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Core.Design;
 using OblaLio.Geometry;
+using OblaLio.GraphicsScene;
+using OblaLio.UI.ActiveDocument.Visual;
+using OblaLio.UserInterface.UIActiveDocument;
+using OblaLio.Utilities.XmlSerialization;
 using DocumentSerialization = OblaLio.Utilities.XmlSerialization.DocumentSerialization;
 using static OblaLio.Utilities.XmlSerialization.DocumentSerialization;
 using EvaluationFilter = System.Predicate<OblaLio.IEvaluation>;
+using BriveVik.Bhdm;
 using OblaLio.BlockModeler;
 
 namespace OblaLio.UserInterface

@@ -1,5 +1,7 @@
 using System;
+using Melmedex.Graphics;
 using OblaLio.Geometry;
+using OblaLio.UserInterface.InteractionContexts;
 using OblaLio.UserInterface;
 using Keys = System.Windows.Forms.Keys;
 

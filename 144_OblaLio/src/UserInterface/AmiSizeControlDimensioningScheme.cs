@@ -7,6 +7,7 @@ using OblaLio.Modeler;
 using OblaLio.Numeric;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
+using OblaLio.Utilities;
 
 namespace OblaLio.UserInterface
 {

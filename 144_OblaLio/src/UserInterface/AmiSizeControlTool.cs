@@ -2,9 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BriveVik.MeshModeler;
+using OblaLio.Api.V231;
+using OblaLio.Api.V231.Display;
+using OblaLio.Api.V231.HistoryObjects.Sketch;
 using OblaLio.Commands;
 using OblaLio.Geometry;
+using OblaLio.MiniToolbar;
 using OblaLio.Numeric;
+using OblaLio.UserInterface.Options;
 
 namespace OblaLio.UserInterface
 {

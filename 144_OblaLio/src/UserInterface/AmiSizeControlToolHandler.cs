@@ -13,6 +13,7 @@ namespace OblaLio.UserInterface
   using Commands;
   using Geometry;
   using Modeler;
+  using PostProcessing;
   using Properties;
   using SessionCore;
   using Sketch;

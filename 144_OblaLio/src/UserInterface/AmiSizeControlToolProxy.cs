@@ -8,7 +8,12 @@ using System.Xml.Serialization;
 using OblaLio;
 using OblaLio.Collections;
 using OblaLio.Geometry;
+using OblaLio.UserInterface.Commands;
+using OblaLio.UserInterface.MenuLayout;
+using OblaLio.Graphics;
+using OblaLio.PartData;
 using OblaLio.UserInterface;
+using Melmedex.Graphics;
 using OblaLio.Properties;
 using ContextMenuCommand = Melmedex.ACT.Automation.OblaLio.UserInterface.ContextMenuCommand;
 using KeyboardKey = OblaLio.UserInterface.KeyboardKey;
@@ -19,7 +24,20 @@ using ToolProxyType = OblaLio.ToolProxyType;
 using WindowAlert = OblaLio.UserInterface.WindowAlert;
 using System.Windows.Forms;
 using System.Windows;
+using Melmedex.UI.Toolkit;
 using System.Linq.Expressions;
+using OblaLio.Api.V231.Connect;
+using OblaLio.Api.V231.Modeler;
+using OblaLio.Api.V231.Modeler.Structure;
+using OblaLio.Api.V231;
+using OblaLio.Api.V231.Geometry;
+using OblaLio.UserInterface.Mouse;
+using OblaLio.UserInterface.Views;
+using OblaLio.UserInterface.Wpf;
+using Server;
+using OblaLio.UserInterface.Interaction.ToolMessage;
+using OblaLio.Api.V231.Graphics;
+using OblaLio.UserInterface.Tools;
 
 namespace OblaLio.UserInterface
 {

@@ -1,3 +1,4 @@
+using RalvoLio.ViewModels.Immersive.Base;
 using OblaLio.Geometry;
 
 namespace OblaLio.UserInterface

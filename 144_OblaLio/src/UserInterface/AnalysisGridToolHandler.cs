@@ -1,4 +1,5 @@
 using OblaLio.Geometry;
+using OblaLio.Graphics;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 

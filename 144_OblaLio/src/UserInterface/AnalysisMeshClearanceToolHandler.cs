@@ -3,7 +3,9 @@ namespace OblaLio.UserInterface
     using System.Windows.Forms;
     using Commands;
     using Geometry;
+    using Graphics;
     using UserInterface;
+    using UndoTracker;
 
     /// <summary>
     /// A click runs the clearance tool immediately; box dragging is turned off.

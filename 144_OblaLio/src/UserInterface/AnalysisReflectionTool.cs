@@ -4,8 +4,12 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using OblaLio.Graphics;
 using DxWrapper;
+using OblaLio.DxWindow;
 using OblaLio.UICommands;
+using OblaLio.UserInterface.TaskDialog;
+using OblaLio.UserInterface.Utilities;
 
 namespace OblaLio.UserInterface
 {

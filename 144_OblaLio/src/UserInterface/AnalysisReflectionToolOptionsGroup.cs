@@ -1,4 +1,5 @@
 using System;
+using OblaLio.Graphics;
 using OblaLio.Properties;
 using Color = System.Drawing.Color;
 

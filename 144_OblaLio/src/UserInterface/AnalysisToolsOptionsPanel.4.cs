@@ -1,7 +1,12 @@
 namespace OblaLio.UserInterface
 {
     using DevComponents.DotNetBar;
+    using OblaLio.Api.V190;
+    using OblaLio.Api.V190.Graphics;
+    using OblaLio.Api.V190.Scene;
+    using OblaLio.UI;
     using OblaLio.UICommands;
+    using OblaLio.UserInterface.Native;
     using System;
     using System.Drawing;
     using System.Windows.Forms;

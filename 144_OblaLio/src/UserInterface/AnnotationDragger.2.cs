@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using OblaLio.Annotations;
 using OblaLio.Commands;
 using OblaLio.Geometry;
+using OblaLio.Graphics.Rendering;
 
 namespace OblaLio.UserInterface
 {

@@ -1,3 +1,5 @@
+using OblaLio.MelmedexBackwardsKeyPoints;
+using OblaLio.Configuration;
 using OblaLio.UICommands;
 
 namespace OblaLio.UserInterface

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using OblaLio.Annotations;
 using OblaLio.Geometry;
 using OblaLio.Properties;
+using OblaLio.UI;
 
 #endregion
 

@@ -3,7 +3,10 @@ using OblaLio.Application.Shell.Views.Immersive;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
+using OblaLio.UserInterface.Views;
 using System.Collections.Generic;
+using Design;
+using OblaLio.Scene;
 namespace OblaLio.UserInterface
 {
     /// <summary>

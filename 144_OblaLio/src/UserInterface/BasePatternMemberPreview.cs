@@ -1,4 +1,5 @@
 using OblaLio.Geometry;
+using OblaLio.Graphics.UIModel;
 
 namespace OblaLio.UserInterface
 {

@@ -1,6 +1,7 @@
 namespace OblaLio.UserInterface;
 
 using OblaLio.Commands;
+using RalvoLio.ViewModels.Immersive;
 
 /// <summary>
 /// State object for Blend Options.

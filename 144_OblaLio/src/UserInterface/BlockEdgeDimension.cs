@@ -1,3 +1,4 @@
+using OblaLio.Annotation;
 using OblaLio.Geometry;
 
 namespace OblaLio.UserInterface

@@ -1,4 +1,6 @@
 using Unity;
+using OblaLio.UI;
+using OblaLio.XTab;
 using System.Windows.Forms;
 namespace OblaLio.UserInterface
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using RalvoLio.Controls.Immersive;
 using OblaLio.BlockModeler;
 using OblaLio.Collections;
 using OblaLio.Commands;

@@ -3,6 +3,7 @@ namespace OblaLio.UserInterface
     using BlockModeler;
     using Commands;
     using ElementShapeType = OblaLio.ElementShapeType;
+    using Interaction;
     using System.Linq;
 
     /// <summary>

@@ -1,6 +1,9 @@
 using System.Windows.Forms;
+using OblaLio.GraphicsWindow;
 using OblaLio.Modeler;
 using OblaLio.UICommands;
+using OblaLio.UserContext;
+using OblaLio.UserContext.Native;
 
 namespace OblaLio.UserInterface
 {

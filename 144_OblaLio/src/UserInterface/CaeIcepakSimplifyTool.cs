@@ -1,8 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using OblaLio.GraphicsWindow;
 using OblaLio.Modeler;
 using OblaLio.UICommands;
+using OblaLio.UserContext;
+using OblaLio.UserContext.Native;
 
 namespace OblaLio.UserInterface
 {

@@ -1,6 +1,10 @@
 using System.Collections.Generic;
 
+using OblaLio.MelmedexUIModeler.UIObjects;
+using OblaLio.Modeler.ScriptReferences.Modeling;
 using OblaLio.UICommands;
+using OblaLio.UserContext;
+using OblaLio.UserContext.Native;
 
 namespace OblaLio.UserInterface
 {

@@ -2,6 +2,7 @@ using System;
 
 using OblaLio.Commands;
 using OblaLio.Modeler;
+using OblaLio.Primitives;
 using OblaLio.UICommands;
 
 namespace OblaLio.UserInterface

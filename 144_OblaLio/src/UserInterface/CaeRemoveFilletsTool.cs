@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using OblaLio.UICommands;
+using OblaLio.Utility.Selection;
 using OblaLio.Geometry;
 using OblaLio.Properties;
 using OblaLio.UserInterface;

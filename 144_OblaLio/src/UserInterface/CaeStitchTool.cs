@@ -7,6 +7,7 @@ using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.UICommands;
+using OblaLio.UserInterface.PropertyControls;
 
 namespace OblaLio.UserInterface
 {

@@ -2,9 +2,19 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using Melmedex.Core.Units;
+using Melmedex.OblaLio.Graphics.Infrastructure;
+using RalvoLio.ViewModels.Immersive.Core.Units;
+using RalvoLio.ViewModels.Immersive.ImmersiveControls.Regions;
+using RalvoLio.ViewModels.Immersive.ImmersiveControls.Regions.Interfaces;
+using RalvoLio.ViewModels.Immersive.ImmersiveControls.Specializations;
+using RalvoLio.ViewModels.Immersive.ImmersiveControls.Specializations.Primitives;
+using RalvoLio.ViewModels.Immersive.ImmersiveControls.Widgets;
+using OblaLio.Foundation.Collections;
 using OblaLio.Properties;
 using OblaLio.UICommands;
 using OblaLioHud = RalvoLio.ViewModels.Immersive.ImmersiveControls.Regions.LayoutHud;
+using DesignWindowViewModelLayer;
 using OblaLio;
 
 namespace OblaLio.UserInterface

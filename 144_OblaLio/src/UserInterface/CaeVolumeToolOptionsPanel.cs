@@ -1,5 +1,7 @@
 using System.Drawing;
+using OblaLio.Design;
 using OblaLio.Geometry;
+using OblaLio.InferenceTools;
 
 namespace OblaLio.UserInterface
 {

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 
 using OblaLio.Geometry;
+using OblaLio.Graphics;
 using OblaLio.UICommands;
 using OblaLio.Commands;
 using System.Linq;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using OblaLio.Commands;
+using OblaLio.InfoCenter;
 using OblaLio.UICommands;
 
 namespace OblaLio.UserInterface

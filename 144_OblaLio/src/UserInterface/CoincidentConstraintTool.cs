@@ -1,4 +1,5 @@
 using System.Drawing;
+using OblaLio.Annotation;
 using OblaLio.Geometry;
 using Color = System.Drawing.Color;
 using OblaLio.DCMSketch;

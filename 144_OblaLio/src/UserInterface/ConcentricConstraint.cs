@@ -8,6 +8,8 @@ namespace OblaLio.UserInterface
     using Drawing;
     using DCMSketch;
     using Geometry;
+    using Graphics.Renderer;
+    using Graphics.Scene;
     using Unity;
     using Properties;
     using Sketch;

@@ -1,5 +1,6 @@
 using OblaLio.Commands;
 using OblaLio.Geometry;
+using OblaLio.UserInterface.ViewModels.Immersive;
 using OblaLio.Collections;
 
 namespace OblaLio.UserInterface

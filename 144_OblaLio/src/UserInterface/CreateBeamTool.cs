@@ -7,9 +7,11 @@ using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Sketch;
 using OblaLio.UICommands;
+using OblaLio.Annotation;
 using OblaLio.Commands.Script;
 using LineSegment = OblaLio.Geometry.LineSegment;
 using System.Windows.Forms;
+using OblaLio.Commands.Tools;
 using OblaLio.Collections;
 using OblaLio.Properties;
 

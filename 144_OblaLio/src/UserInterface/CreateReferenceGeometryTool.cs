@@ -5,6 +5,7 @@ using OblaLio.Controls;
 using OblaLio.Geometry;
 using OblaLio.UICommands;
 using OblaLio.Core.Design;
+using OblaLio.Scene;
 
 namespace OblaLio.UserInterface
 {

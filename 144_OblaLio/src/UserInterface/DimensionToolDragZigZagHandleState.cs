@@ -1,6 +1,7 @@
 using OblaLio.Application.Utility;
 using OblaLio.Commands;
 using OblaLio.Geometry;
+using OblaLio.Internal;
 using OblaLio.Properties;
 using MouseEventArgs = System.Windows.Forms.MouseEventArgs;
 

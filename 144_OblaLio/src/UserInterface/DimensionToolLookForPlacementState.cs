@@ -1,4 +1,5 @@
 using OblaLio.Annotations;
+using OblaLio.AppFx.Ribbon.Integration;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Journal;

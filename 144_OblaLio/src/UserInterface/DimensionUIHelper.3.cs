@@ -2,6 +2,8 @@ using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
+using OblaLio.Graphics;
+using OblaLio.Json;
 using OblaLio.Modeler;
 using System;
 using System.Collections.Generic;

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Linq;
 using OblaLio.Geometry;
+using OblaLio.Graphics;
 using OblaLio.Commands;
 using System.Windows.Forms;
 

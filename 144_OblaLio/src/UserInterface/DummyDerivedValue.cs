@@ -3,6 +3,7 @@ using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
+using Structure;
 
 namespace OblaLio.UserInterface
 {

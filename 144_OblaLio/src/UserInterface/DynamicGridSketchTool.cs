@@ -4,6 +4,7 @@ namespace OblaLio.UserInterface
     using Annotations;
     using Drawing;
 #if !__MELMEDEX__
+    using Documents;
 #endif
     using Sketch;
 

@@ -8,6 +8,7 @@ using Melmedex.Common.Interop;
 using DevComponents.AdvTree;
 using DevComponents.DotNetBar;
 using OblaLio.Commands;
+using OblaLio.Diagnostics;
 using OblaLio.Properties;
 using OblaLio.Ribbon;
 

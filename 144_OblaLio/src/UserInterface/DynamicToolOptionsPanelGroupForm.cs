@@ -5,7 +5,10 @@ using DevComponents.DotNetBar;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using DevComponents.DotNetBar.Design;
+using OblaLio.Internal.UI.DotNetBarPanel;
+using OblaLio.Foundation.Application;
 using OblaLio.Core.Design;
+using OblaLio.UserInterface.Frameworks.Immersive;
 using System.Drawing;
 using System.Linq;
 

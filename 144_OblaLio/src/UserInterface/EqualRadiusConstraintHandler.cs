@@ -4,6 +4,7 @@ using OblaLio.Geometry;
 using OblaLio.Collections;
 using OblaLio.DCMSketch;
 using OblaLio.Sketch;
+using OblaLio.UI;
 using OblaLio.Commands;
 using OblaLio.Serialization;
 

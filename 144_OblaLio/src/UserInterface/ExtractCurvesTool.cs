@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using OblaLio.Annotation;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
@@ -7,6 +8,7 @@ using OblaLio.Properties;
 using OblaLio.Sketch;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
+using OblaLio.Utility;
 using System.Linq;
 
 namespace OblaLio.UserInterface

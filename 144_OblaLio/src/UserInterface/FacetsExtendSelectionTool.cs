@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using OblaLio.Commands;
 using OblaLio.Geometry;
+using OblaLio.Graphics;
 using OblaLio.Properties;
 using OblaLio.UICommands;
 

@@ -1,3 +1,4 @@
+using DimensionTool;
 using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Commands;

@@ -7,6 +7,8 @@ using OblaLio.Geometry;
 using OblaLio.Journal;
 using OblaLio.UICommands;
 using OblaLio.Sketch;
+using OblaLio.Design;
+using OblaLio.Extensibility;
 
 namespace OblaLio.UserInterface
 { 

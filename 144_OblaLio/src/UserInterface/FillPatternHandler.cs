@@ -1,3 +1,4 @@
+using Melmedex.Utilities;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Properties;

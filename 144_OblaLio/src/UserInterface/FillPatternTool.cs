@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using OblaLio.UserInterface.Creation.Interaction.Handles;
+using OblaLio.UserInterface.Creation.Tools;
 using OblaLio.Api.V19.Extensibility;
 using OblaLio.UICommands;
 using OblaLio.Geometry;

@@ -8,6 +8,7 @@ using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
 using OblaLio.UICommands;
+using OblaLio.UserInterface.Options;
 
 namespace OblaLio.UserInterface
 {

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Modeler;
+using OblaLio.Utility;
 using OblaLio.UICommands;
 
 namespace OblaLio.UserInterface

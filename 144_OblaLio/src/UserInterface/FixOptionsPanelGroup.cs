@@ -4,6 +4,7 @@ using OblaLio;
 using OblaLio.UserInterface;
 using OblaLio.UICommands;
 using System.Windows.Forms;
+using OblaLio.UI.OverlayHelp;
 
 namespace OblaLio.UserInterface
 {

@@ -3,6 +3,7 @@ using OblaLio.UICommands;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using OblaLio.Scenario;
 using OblaLio.Collections;
 using OblaLio.Modeler;
 using OblaLio.Geometry;

@@ -1,4 +1,5 @@
 using System.Drawing;
+using RalvoLio.ViewModels.Immersive;
 using OblaLio.Properties;
 using OblaLio.UserInterface;
 

@@ -1,3 +1,4 @@
+using OblaLio.Annotation;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
 

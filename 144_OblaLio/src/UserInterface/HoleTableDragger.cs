@@ -4,6 +4,8 @@ using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
+using OblaLio.UserInterface.Drawing.Candidate;
+using OblaLio.UserInterface.Snapping;
 
 namespace OblaLio.UserInterface
 {

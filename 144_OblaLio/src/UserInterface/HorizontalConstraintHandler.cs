@@ -5,6 +5,7 @@ namespace OblaLio.UserInterface
     using Collections;
     using DCMSketch;
     using Drawing;
+    using Graphics.Scene;
     using Sketch;
 
     /// <summary>

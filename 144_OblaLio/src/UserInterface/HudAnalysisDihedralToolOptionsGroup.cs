@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using RalvoLio.ViewModels.Immersive.Base;
 
 namespace OblaLio.UserInterface
 {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using OblaLio.DrawingTools;
 using OblaLio.UICommands;
 
 namespace OblaLio.UserInterface

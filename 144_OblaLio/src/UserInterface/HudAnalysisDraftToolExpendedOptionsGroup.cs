@@ -1,5 +1,8 @@
 using System;
+using OblaLio.DrawingTools;
+using OblaLio.Graphics;
 using OblaLio.Properties;
+using OblaLio.Symbols;
 using OblaLio.UICommands;
 
 namespace OblaLio.UserInterface

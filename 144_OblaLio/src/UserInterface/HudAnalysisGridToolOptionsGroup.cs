@@ -1,5 +1,6 @@
 using System.Collections.ObjectModel;
 using System.Drawing;
+using OblaLio.Graphics;
 using OblaLio.Properties;
 using OblaLio.UICommands;
 

@@ -1,7 +1,9 @@
+using OblaLio.AddInFramework.Options;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Properties;
+using OblaLio.Runtime;
 using OblaLio.UICommands;
 
 namespace OblaLio.UserInterface

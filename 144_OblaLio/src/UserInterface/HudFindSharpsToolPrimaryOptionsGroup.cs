@@ -1,3 +1,4 @@
+using OblaLio.AddInFramework.Options;
 using OblaLio.Properties;
 
 namespace OblaLio.UserInterface

@@ -1,7 +1,9 @@
 using System;
 using OblaLio;
 using OblaLio.UserInterface;
+using OblaLio.UI.OverlayHelp;
 using OblaLio.UICommands;
+using OblaLio.Hud;
 
 namespace OblaLio.UserInterface
 {

@@ -1,5 +1,6 @@
 using OblaLio;
 using OblaLio.UserInterface;
+using OblaLio.UI.OverlayHelp;
 
 namespace OblaLio.UserInterface
 {

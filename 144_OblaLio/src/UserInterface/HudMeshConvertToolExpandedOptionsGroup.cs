@@ -1,4 +1,5 @@
 using OblaLio.Properties;
+using OblaLio.ToolRenderers;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using System;

@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using OblaLio.AddInFramework.Options;
 
 namespace OblaLio.UserInterface
 {

@@ -1,10 +1,22 @@
+using OblaLio.Api.V231;
+using OblaLio.Api.V231.Display;
+using OblaLio.Api.V231.Extensibility;
+using OblaLio.Api.V231.Modeler;
 using OblaLio.Application.OblaLio.Commands.FindFix;
+using OblaLio.Attributes;
 using OblaLio.Commands;
+using OblaLio.Commands.FindFix;
+using OblaLio.Controls.Options;
+using OblaLio.Controls.Options.Inputs;
+using OblaLio.Controls.Options.Sliders;
 using OblaLio.Geometry;
 using OblaLio.Journal;
 using OblaLio.Modeler;
 using OblaLio.UICommands;
+using OblaLio.Utilities.TypeConverters;
+using SpaceMath.Geometry;
 using IProblemArea = OblaLio.Api.V231.Extensibility.IProblemArea;
+using OblaLio.UserInterface.Utilities;
 
 namespace OblaLio.UserInterface
 {

@@ -4,6 +4,7 @@ using System;
 using System.Collections.ObjectModel;
 
 using OblaLio;
+using OblaLio.DynamicTool;
 using OblaLio.UICommands;
 
 #endregion

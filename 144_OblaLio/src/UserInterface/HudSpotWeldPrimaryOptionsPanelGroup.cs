@@ -1,6 +1,7 @@
 #region Using directives
 
 using OblaLio;
+using OblaLio.DynamicTool;
 
 #endregion
 

@@ -1,3 +1,5 @@
+using OblaLio.Drawing.Tools;
+using OblaLio.GraphicsScene;
 using static OblaLio.Drawing.Tools.ControlSelectionTool;
 
 namespace OblaLio.UserInterface

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Drawing;
+using OblaLio.Design;
 using OblaLio.Geometry;
+using OblaLio.InferenceTools;
 using OblaLio.Sketch;
 
 namespace OblaLio.UserInterface

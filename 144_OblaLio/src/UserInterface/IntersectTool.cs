@@ -4,17 +4,26 @@ using System.Drawing;
 using System.Windows.Forms;
 using OblaLio.Application.Shell.Resources;
 using OblaLio.UICommands;
+using OblaLio.DragDrop;
 using System;
 using OblaLio.Properties;
 using OblaLio.Geometry;
+using OblaLio.AddInLibrary.Annotations;
+using OblaLio.Annotation;
 using OblaLio.Application.Shell;
 using OblaLio.Application.Shell.Selection;
 using OblaLio.Application.Shell.ToolHandlers;
 using OblaLio.Application.Shell.Util;
 using OblaLio.Collections;
 using OblaLio.Core;
+using OblaLio.CustomCore;
 using OblaLio.Drawing;
+using OblaLio.GraphicsSystem;
+using OblaLio.GraphicsWindow;
+using OblaLio.HudUserInterface;
+using OblaLio.Overlay.Engine;
 using OblaLio.Sketch;
+using OblaLio.StoredSelection;
 using ToolState = OblaLio.Application.Shell.ToolState;
 
 

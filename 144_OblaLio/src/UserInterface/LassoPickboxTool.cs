@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using OblaLio.Visualization;
 using OblaLio.Properties;
 
 namespace OblaLio.UserInterface

@@ -4,6 +4,7 @@ using OblaLio.Modeler;
 
 namespace OblaLio.UserInterface
 {
+    using OblaLio.Annotation;
     using OblaLio.Commands;
     using OblaLio.Core;
 

@@ -1,4 +1,5 @@
 using OblaLio.Geometry;
+using OblaLio.Journal.CommandCapsules;
 using OblaLio.Numeric;
 using System.Drawing;
 using System.Text;

@@ -14,6 +14,7 @@ using OblaLio.Modeler;
 using OblaLio.Properties;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
+using OblaLio.UserInterface.DockedWindows;
 using OblaLio.UICommands;
 
 namespace OblaLio.UserInterface

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using OblaLio.Commands;
 using OblaLio.Geometry;
+using OblaLio.Graphics;
 using OblaLio.Properties;
 using OblaLio.UICommands;
 using System.Linq;

@@ -4,6 +4,7 @@ using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.UICommands;
+using OblaLio.UserInterface.AdditiveMfgTools;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

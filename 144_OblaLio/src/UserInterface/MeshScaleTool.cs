@@ -1,4 +1,6 @@
+using RalvoLio.Controls.Immersive;
 using OblaLio.Commands;
+using OblaLio.Foundation.Extensions;
 using OblaLio.Geometry;
 using OblaLio.Properties;
 using OblaLio.UICommands;

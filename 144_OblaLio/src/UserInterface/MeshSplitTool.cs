@@ -1,6 +1,11 @@
 using RalvoLio.Controls;
+using RalvoLio.Controls.Native.Immersive;
 using OblaLio.Collections;
 using OblaLio.Drawing;
+using OblaLio.HudControl;
+using OblaLio.IconSupport;
+using OblaLio.StoredSelection;
+using OblaLio.UI;
 using OblaLio.UICommands;
 using System.Collections;
 using System.Collections.Generic;

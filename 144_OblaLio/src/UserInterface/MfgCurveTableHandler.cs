@@ -1,5 +1,6 @@
 using OblaLio.Commands;
 using OblaLio.Geometry;
+using OblaLio.Graphics.Rendering;
 using OblaLio.Properties;
 using OblaLio.Sketch;
 using System;

@@ -5,6 +5,8 @@ using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
+using OblaLio.Graphics;
+using OblaLio.Graphics.Rendering;
 using static OblaLio.Modeler.FitCurveHelper;
 using OblaLio.Numeric;
 using OblaLio.Properties;

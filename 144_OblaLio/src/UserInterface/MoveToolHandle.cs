@@ -6,6 +6,7 @@ using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
+using OblaLio.LineStyles;
 using OblaLio.Sketch;
 
 namespace OblaLio.UserInterface

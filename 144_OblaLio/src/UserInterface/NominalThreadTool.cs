@@ -4,8 +4,11 @@ namespace OblaLio.UserInterface
     using System.Collections.Generic;
     using System.Windows.Forms;
     using Commands;
+    using Annotation;
+    using Settings;
     using UserInterface;
     using Connect;
+    using GeometryApp;
     using Journal;
     using Collections;
     using Geometry;

@@ -1,3 +1,4 @@
+using TalnovoIntegration;
 using OblaLio.Commands;
 using OblaLio.SessionCore;
 using System.Collections.Generic;

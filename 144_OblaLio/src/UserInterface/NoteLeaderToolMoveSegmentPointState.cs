@@ -1,3 +1,4 @@
+using TalnovoIntegration;
 using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Commands;

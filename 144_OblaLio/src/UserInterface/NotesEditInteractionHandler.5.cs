@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using OblaLio.Annotations;
+using OblaLio.Attributes.Persistent;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;

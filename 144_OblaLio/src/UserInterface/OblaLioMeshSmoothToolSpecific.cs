@@ -1,6 +1,10 @@
 namespace OblaLio.UserInterface
 {
+    using Melmedex.Forge.Utilities;
+    using Melmedex.Forge.Utilities.Tools;
+    using Melmedex.Forge.Utilities.Tools.ToolGuide;
     using Commands;
+    using Design;
     using Properties;
     using System;
     using System.Collections.Generic;

@@ -3,9 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
+using OblaLio.Annotation;
+using OblaLio.Graphics;
 using OblaLio.Modeler;
 using OblaLio.Commands;
 using OblaLio.Properties;
+using OblaLio.Scene;
 using OblaLio.Tools;
 using OblaLio.UserInterface;
 

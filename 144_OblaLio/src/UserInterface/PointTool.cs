@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using OblaLio.Commands;
+using OblaLio.DesignWindow;
 using OblaLio.UICommands;
 using OblaLio.Collections;
 

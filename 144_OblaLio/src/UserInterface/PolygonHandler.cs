@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using RalvoLio.FeatureTrackViewModels;
+using RalvoLio.Immersive;
 using OblaLio;
 using OblaLio.Collections;
 using OblaLio.Commands;
@@ -8,6 +10,8 @@ using OblaLio.Geometry;
 using OblaLio.UserInterface.Snap;
 using OblaLio.Properties;
 using OblaLio.Sketch;
+using OblaLio.UI;
+using OblaLio.Topology;
 using OblaLio.Numeric;
 using System.Linq;
 using IDatum = OblaLio.Topology.IDatum;

@@ -4,14 +4,23 @@ namespace OblaLio.UserInterface
 	using System.Collections.Generic;
 	using System.Drawing;
 	using System.Windows.Forms;
+	using Melmedex.Core.Collections.Specialized;
 	using Collections;
+	using DesignWindow;
 	using Geometry;
 	using Numeric;
 	using Properties;
+	using Tool;
 	using Commands;
+	using Evaluations;
+	using Measurement;
 	using Modeler;
 	using SheetMetal;
 	using UICommands;
+	using Utility;
+	using ComponentModel;
+	using RalvoLio.ViewModels.Immersive;
+	using OperationGizmos;
 
 	internal partial class PullTool : MoveableTool, IHasExpandedHudViewModelInfo, IHasHudViewModelInfo, IHasSmtToolPersonality, ICustomBackgroundRender, IHasToolOptions, IHasToolProxy, ITool, IContextMenu, ICustomCursor, IUndoableState<PullTool.HandlerUndoState>, ICustomSelectionType, IHasRulerDimension, IHasToolHints, ICustomSelectionBucket, ISupportToolComplete, ITreeHandler, ICustomSortSelectionPostFilter, ISelectionPostFilter, ICustomRenderAfterSelection, IHasMinimalInfo
 	{

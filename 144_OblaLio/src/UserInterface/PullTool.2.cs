@@ -1,8 +1,20 @@
+using OblaLio.Annotation;
 using OblaLio.Application.Tools;
+using OblaLio.CustomEntities;
 using OblaLio.Geometry;
 using OblaLio.Collections;
 using OblaLio.Journal;
 using OblaLio.Modeler;
+using OblaLio.Util;
+using OblaLio.Wpf.ViewModel;
+using OblaLio.Wpf.ViewModel.ComponentModel;
+using OblaLio.Wpf.ViewModel.Nuke;
+using OblaLio.Wpf.ViewModel.Selection;
+using OblaLio.Wpf.ViewModel.Tools;
+using OblaLio.Wpf.ViewModel.Tools.Axis;
+using OblaLio.Wpf.ViewModel.Tools.Identifiers;
+using OblaLio.Wpf.ViewModel.Tools.ToolBar;
+using OblaLio.Wpf.ViewModel.Tools.Position;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -13,8 +25,13 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Windows.Input;
 using OblaLio.Commands;
+using OblaLio.Extensions;
+using OblaLio.Journal.SessionParser;
+using OblaLio.Mesh;
 using OblaLio.UICommands;
 using ExecutionContext = OblaLio.Wpf.ViewModel.ExecutionContext;
+using OblaLio.Commands.Builders;
+using RalvoLio.ViewModels.Immersive.Hud.HudToolBar;
 using System.Windows;
 
 namespace OblaLio.UserInterface

@@ -1,22 +1,33 @@
 namespace OblaLio.UserInterface
 {
+    using RalvoLio.ViewModels.Immersive;
     using System;
     using System.Collections;
     using System.Collections.Generic;
     using System.Drawing.Drawing2D;
 
     using OblaLio;
+    using OblaLio.Application;
     using OblaLio.Commands;
     using OblaLio.Core;
     using OblaLio.Core.Design;
     using OblaLio.Drawing;
+    using OblaLio.Foundation;
     using OblaLio.Geometry;
+    using OblaLio.Graphics;
     using OblaLio.Journal;
     using OblaLio.Properties;
+    using OblaLio.Transactions;
     using OblaLio.UICommands;
+    using OblaLio.User.Interface;
+    using OblaLio.User.Model;
+    using OblaLio.UserInterface.ExtraElements;
+    using OblaLio.UserInterface.HUD.ViewModel;
+    using OblaLio.User.End;
     using static OblaLio.Commands.MoveableCommand;
     using static OblaLio.Commands.PullCommand;
     using static OblaLio.Collections.CollectionHelper;
+    using RalvoLio.FeatureTrackViewModels;
     using OblaLio.Modeler;
 
     internal partial class PullTool : MoveableTool, IHasExpandedHudViewModelInfo, IHasHudViewModelInfo, IHasSmtToolPersonality, ICustomBackgroundRender, IHasToolOptions, IHasToolProxy, ITool, IContextMenu, ICustomCursor, IUndoableState<PullTool.HandlerUndoState>, ICustomSelectionType, IHasRulerDimension, IHasToolHints, ICustomSelectionBucket, ISupportToolComplete, ITreeHandler, ICustomSortSelectionPostFilter, ISelectionPostFilter, ICustomRenderAfterSelection, IHasMinimalInfo

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using OblaLio.Geometry;
+using OblaLio.Visualization;
 using OblaLio.Properties;
 
 namespace OblaLio.UserInterface

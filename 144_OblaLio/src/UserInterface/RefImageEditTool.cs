@@ -2,6 +2,7 @@ namespace OblaLio.UserInterface;
 
 using System;
 using System.Windows.Forms;
+using RalvoLio.ViewModels.Immersive;
 using OblaLio.Geometry;
 
 /// <summary>

@@ -3,6 +3,7 @@ namespace OblaLio.UserInterface;
 using System.Collections.Generic;
 using OblaLio.Commands;
 using OblaLio.Geometry;
+using RalvoLio.ViewModels.Immersive;
 
 /// <summary>
 /// Dragger for resizing a reference image.

@@ -3,6 +3,8 @@ namespace OblaLio.UserInterface;
 using System.Collections.Generic;
 using OblaLio.Commands;
 using OblaLio.Geometry;
+using OblaLio.Graphics;
+using RalvoLio.ViewModels.Immersive;
 
 /// <summary>
 /// Dragger for rotating a reference image.

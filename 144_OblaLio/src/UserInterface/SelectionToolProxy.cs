@@ -3,6 +3,7 @@ namespace OblaLio.UserInterface
     using System;
     using System.Linq;
     using OblaLio.Collections;
+    using OblaLio.Topology;
     using OblaLio.UserInterface;
 
     /// <summary>

@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
+using OblaLio.DataModel;
 using OblaLio.Geometry;
 using OblaLio.Serialization;
 using OblaLio.Xml.Serialization;
+using OblaLio.Xml.Serialization.Factory.Attributes;
 using OblaLio.Collections;
 
 namespace OblaLio.UserInterface

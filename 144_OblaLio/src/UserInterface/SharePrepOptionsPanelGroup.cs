@@ -1,5 +1,6 @@
 using System.Drawing;
 using OblaLio.Properties;
+using OblaLio.Ridley;
 using OblaLio.UICommands;
 
 namespace OblaLio.UserInterface

@@ -1,3 +1,4 @@
+using OblaLio.Api.V231.UI;
 
 
 namespace OblaLio.UserInterface

@@ -1,3 +1,5 @@
+using OblaLio.Api.V231;
+using OblaLio.Api.V231.UI.Commands;
 using OblaLio.Geometry;
 using OblaLio.Properties;
 

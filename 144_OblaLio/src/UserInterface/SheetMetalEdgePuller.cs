@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using RalvoLio.Controls.Immersive;
 using OblaLio.Commands;
 using OblaLio.Commands.SheetMetal;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
+using OblaLio.OverlayDisplay;
 using OblaLio.SheetMetal;
 
 namespace OblaLio.UserInterface

@@ -1,6 +1,9 @@
 using System;
 using System.Drawing;
+using RalvoLio.FeatureTrackViewModels;
+using RalvoLio.Immersive;
 using OblaLio.Geometry;
+using OblaLio.UserInterface.Rendering;
 
 namespace OblaLio.UserInterface
 {

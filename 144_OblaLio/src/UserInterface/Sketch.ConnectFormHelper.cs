@@ -2,6 +2,9 @@ using System;
 using System.Windows.Forms;
 using OblaLio.Application.SaveFileDialogAddons;
 using OblaLio.Connect;
+using OblaLio.UI;
+using OblaLio.UI.Forms;
+using OblaLio.UserInterface.Platform;
 
 namespace OblaLio.UserInterface
 {

@@ -5,6 +5,9 @@ using OblaLio.Sketch;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using RalvoLio.FeatureTrackViewModels;
+using RalvoLio.Immersive;
+using OblaLio.UserInterface.Sketch;
 using Vector = OblaLio.Geometry.Vector;
 
 namespace OblaLio.UserInterface

@@ -6,6 +6,7 @@ namespace OblaLio.UserInterface
     using Collections;
     using Drawing;
 #if !__MELMEDEX__
+    using Documents;
 #endif
     using Properties;
     using Sketch;

@@ -4,8 +4,11 @@ using System.Windows.Forms;
 using OblaLio.UICommands;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
+using OblaLio.Interop;
 using OblaLio.Sketch;
 using OblaLio.Collections;
+using OblaLio.Graphics;
+using OblaLio.Annotation;
 
 namespace OblaLio.UserInterface
 {

@@ -1,5 +1,6 @@
 using System;
 using OblaLio.Geometry;
+using OblaLio.Evaluation;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using OblaLio.Sketch;

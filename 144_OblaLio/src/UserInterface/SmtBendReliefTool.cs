@@ -1,5 +1,6 @@
 using OblaLio.Application.Framework;
 
+using OblaLio.UserInterfaceResources;
 using OblaLio.Properties;
 
 namespace OblaLio.UserInterface

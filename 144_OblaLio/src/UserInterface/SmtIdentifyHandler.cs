@@ -10,6 +10,7 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.SheetMetal;
 using OblaLio.UICommands;
+using OblaLio.UserInterface.Options;
 
 namespace OblaLio.UserInterface
 {

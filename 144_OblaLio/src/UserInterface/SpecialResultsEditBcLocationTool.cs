@@ -1,6 +1,8 @@
 using System.Linq;
 using OblaLio;
 using OblaLio.SpecialResultsFoundation;
+using OblaLio.SpecialResultsFoundation.NominalBoundaryCondition;
+using OblaLio.UI;
 
 namespace OblaLio.UserInterface
 {

@@ -11,6 +11,7 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.SessionCore;
 using OblaLio.SpecialResultsFoundation.Commands;
+using OblaLio.UI;
 using Unity;
 using OblaLio.UserInterface;
 

@@ -1,4 +1,6 @@
+using OblaLio.Sketch.Primitives;
 using OblaLio.Sketch;
+using SpecialResultsViewModels;
 
 namespace OblaLio.UserInterface
 {

@@ -2,6 +2,7 @@ using System.Drawing;
 
 using OblaLio;
 using OblaLio.UserInterface;
+using OblaLio.ApplicationFramework;
 using OblaLio.Properties;
 namespace OblaLio.UserInterface
 {

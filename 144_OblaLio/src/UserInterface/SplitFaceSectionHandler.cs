@@ -1,6 +1,7 @@
 using System;
 using OblaLio.Commands;
 using OblaLio.Geometry;
+using OblaLio.Graphics;
 using System.Windows.Forms;
 using OblaLio;
 

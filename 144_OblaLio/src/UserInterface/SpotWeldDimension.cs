@@ -3,6 +3,8 @@ using System;
 using System.Collections.Generic;
 using Utils::OblaLio.IronPythonNET;
 using OblaLio;
+using OblaLio.AnalysisData;
+using OblaLio.AnalysisTools;
 using OblaLio.Application.Loads.Core.Implementation;
 using OblaLio.Application.Loads.Core.Value;
 using OblaLio.Application.Loads.Model;
@@ -10,8 +12,14 @@ using OblaLio.Application.Loads.Model.WorkflowHandlers;
 using OblaLio.Application.Loads.NewLoads;
 using OblaLio.Application.Loads.UserInterface.Toolbar.Formatting;
 using OblaLio.Collections;
+using OblaLio.ComponentModel;
 using OblaLio.Commands;
+using OblaLio.DynamicTool;
+using OblaLio.Evaluation;
 using OblaLio.Geometry;
+using OblaLio.GraphicsComposition;
+using OblaLio.GraphicsWindow;
+using OblaLio.ImplicitBoundaries.Implicit;
 using OblaLio.Numeric;
 
 namespace OblaLio.UserInterface

@@ -2,7 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
+using RalvoLio.Controls.Immersive.Enums;
+using OblaLio.AddInCore.Interop.Utilities;
+using OblaLio.ApplicationObjects.WpfServices;
 using OblaLio.Collections;
+using OblaLio.CommandCore;
 using OblaLio.Commands;
 using OblaLio.Commands.SheetMetal;
 using OblaLio.Geometry;
@@ -11,6 +15,8 @@ using OblaLio.Presentation.Measure;
 using OblaLio.SheetMetal;
 using OblaLio.Sketch;
 using OblaLio.UICommands;
+using OblaLio.WpfServices.Ribbon;
+using OblaLio.WpfServices.Ribbon.DisplayStyles;
 
 namespace OblaLio.UserInterface
 {

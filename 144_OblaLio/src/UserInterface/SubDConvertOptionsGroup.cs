@@ -1,6 +1,9 @@
 using System.Drawing;
 using System.Windows;
+using RalvoLio.Controls.Immersive.Options.Controls;
+using RalvoLio.Controls.Immersive.Options.Primitives;
 using OblaLio.Properties;
+using OblaLio.UIObjects;
 namespace OblaLio.UserInterface
 {
     internal sealed class SubDConvertOptionsGroup : DynamicToolOptionsPanelGroupBuilder, IHasIsActive

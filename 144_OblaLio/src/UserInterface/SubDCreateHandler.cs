@@ -5,6 +5,7 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Properties;
 using OblaLio.UICommands;
+using OblaLio.Util;
 
 namespace OblaLio.UserInterface
 {

@@ -1,6 +1,7 @@
 using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Commands;
+using OblaLio.Dimensions;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Properties;

@@ -1,8 +1,11 @@
+using RalvoLioControls;
 using System.ComponentModel.Design;
 using System.ComponentModel.Design.Serialization;
 using System.Drawing.Design;
 using System.Windows;
 using System.Windows.Controls;
+using Melmedex.Client.MelmedexWelcomePage;
+using Server;
 using System.Windows.Forms;
 
 

@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using OblaLio.DesignWindow;
 using Reflection = System.Reflection;
 
 namespace OblaLio.UserInterface

@@ -1,6 +1,9 @@
+using Melmedex.ApplicationInterfaces;
+using OblaLio.Api.V231.Annotations;
 using OblaLio.Annotations;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
+using OblaLio.Utilities;
 using LeaderPoint = OblaLio.Annotations.LeaderPoint;
 
 namespace OblaLio.UserInterface

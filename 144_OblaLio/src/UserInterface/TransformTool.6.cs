@@ -3,14 +3,21 @@ using OblaLio;
 using OblaLio.UserInterface;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
+using OblaLio.GraphicsModeler;
 using OblaLio.UICommands;
 using OblaLio.Commands;
 using OblaLio.Collections;
 using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Threading;
+using Tool;
 using System.ComponentModel;
+using RalvoLio.Controls.Immersive;
+using RalvoLio.ViewModels.Immersive;
 using System.Windows;
+using RalvoLio.FeatureTrackViewModels;
+using Melmedex.Common.HistoryTracking;
+using OblaLio.Events;
 using System.Linq;
 
 namespace OblaLio.UserInterface

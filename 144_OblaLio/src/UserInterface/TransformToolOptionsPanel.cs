@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using OblaLio.Collections;
 using OblaLio.Geometry;
+using OblaLio.Input;
 using OblaLio.UICommands;
 using OblaLio.Properties;
 

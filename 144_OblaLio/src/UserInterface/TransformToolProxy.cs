@@ -2,6 +2,7 @@ namespace OblaLio.UserInterface
 {
     using System;
     using OblaLio.Geometry;
+    using OblaLio.Topology;
     using OblaLio.UserInterface;
 
     /// <summary>

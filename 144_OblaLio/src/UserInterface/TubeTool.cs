@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using OblaLio.DesignWindow;
 using OblaLio.Geometry;
 using OblaLio.Collections;
 

@@ -9,6 +9,7 @@ using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Properties;
+using OblaLio.Scene.Styles;
 using OblaLio.UserInterface;
 using Window = OblaLio.Application.Window;
 

@@ -1,4 +1,5 @@
 using OblaLio.Commands;
+using OblaLio.ObjectModel;
 using OblaLio.Properties;
 
 namespace OblaLio.UserInterface

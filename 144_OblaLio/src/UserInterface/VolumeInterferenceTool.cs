@@ -11,6 +11,8 @@ using OblaLio.Tools;
 using OblaLio.Numeric;
 using System.Runtime.InteropServices;
 using OblaLio.Journal;
+using OblaLio.Attributes;
+using OblaLio.Nominals;
 using OblaLio.Collections;
 
 namespace OblaLio.UserInterface

@@ -1,6 +1,10 @@
 namespace OblaLio.UserInterface
 {
+    using RalvoLio.Controls.Immersive;
+    using RalvoLio.ViewModels.Immersive;
+    using DesignWindow;
     using OblaLio.Annotations;
+    using OblaLio.Application;
     using OblaLio.Application.Transformations;
     using OblaLio.Geometry;
     using System.Collections.Generic;

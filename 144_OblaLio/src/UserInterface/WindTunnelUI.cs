@@ -2,6 +2,7 @@ namespace OblaLio.UserInterface
 {
     using Core.Nom;
     using Geometry;
+    using Immersive;
     using OblaLio;
     using OblaLio.Collections;
     using OblaLio.Numeric;
@@ -12,8 +13,10 @@ namespace OblaLio.UserInterface
     using System.Drawing.Drawing2D;
     using System.Linq;
     using System.Runtime.CompilerServices;
+    using OverlayOptions;
     using OblaLio.SpecialResultsFoundation;
     using OblaLio.Properties;
+    using OblaLio.UI;
     using OblaLio.Modeler;
 
     /// <summary>

@@ -1,11 +1,15 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using RalvoLio.FeatureTrackViewModels;
+using RalvoLio.Immersive;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
 using OblaLio.Properties;
+using OblaLio.UI;
 using OblaLio.UserInterface.Snap;
+using OblaLio.UserInterface.Tools;
 
 namespace OblaLio.UserInterface
 {

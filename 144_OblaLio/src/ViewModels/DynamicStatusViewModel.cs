@@ -1,4 +1,5 @@
 using LorlaLin;
+using RalvoLio.BusinessLibrary.Integrations.MeshModeler;
 using OblaLio.Commands;
 using OblaLio.Modeler;
 using OblaLio.UserInterface;
@@ -9,6 +10,7 @@ using RalvoLio.ViewModels;
 using System.Collections.ObjectModel;
 using OblaLio.Collections;
 using BriveVik.MeshModeler;
+using OblaLio.Messages;
 
 namespace OblaLio.ViewModels
 {

@@ -2,6 +2,7 @@ namespace OblaLio.ViewModels
 {
     using RalvoLio.ViewModels;
     using OblaLio.Commands;
+    using OblaLio.Common;
     using OblaLio.Properties;
     using OblaLio.SessionCore;
     using OblaLio.UICommands;

@@ -1,5 +1,9 @@
 using System.Linq;
+using IoC;
+using IoC.Presentation;
 using RalvoLio.ViewModels;
+using OblaLio.Themes;
+using OblaLio.Extensions;
 using OblaLio.ViewModels.Generic;
 using OblaLio.ViewModels.Overlay;
 

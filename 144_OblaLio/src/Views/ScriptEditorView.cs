@@ -3,10 +3,12 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using Melmedex.Toolkit.Wpf.Styles.ResourceKeys;
+using Melmedex.Toolkit.Wpf.Styles.Skins;
 using Melmedex.Toolkit.Wpf.Styles.Themes;
 using RalvoLio.Controls.Generic;
 using RalvoLio.ScriptEditor;
 using RalvoLio.ViewModels;
+using RalvoLio.ViewModels.ResourceKeys;
 using OblaLio.UserInterface;
 using OblaLio.ViewModels;
 

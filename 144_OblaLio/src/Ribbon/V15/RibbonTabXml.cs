@@ -4,6 +4,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Xml;
 using DevComponents.DotNetBar;
+using OblaLio.Api.V15.UI;
+using OblaLio.Api.V15.UI.Ribbon;
 using OblaLio.UserInterface;
 using OblaLio.UICommands;
 

@@ -5,6 +5,7 @@ using DevComponents.DotNetBar;
 using OblaLio.Application.UserInterface;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
+using Melmedex.OblaLio.Api.V15.RibbonCustomization;
 
 namespace OblaLio.Ribbon.V15
 {

@@ -3,9 +3,12 @@ using System.Xml;
 
 using DevComponents.DotNetBar; // NOTE: resolves ButtonItem
 using OblaLio.Api.V18.Extensibility;
+using OblaLio.AppFramework.UI.UiCommands;
 using OblaLio.UICommands;
+using OblaLio.Ribbon.V18.UserInterface;
 using System;
 using System.Windows.Forms;
+using OblaLio.Interop.UserInterface;
 using System.Drawing;
 #endregion
 

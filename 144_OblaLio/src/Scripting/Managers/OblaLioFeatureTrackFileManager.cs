@@ -1,9 +1,12 @@
 using System.Threading.Tasks;
 
+using RalvoLio.Controls.Immersive;
 using RalvoLio.ViewModels;
+using RalvoLio.ViewModels.Immersive;
 using RalvoLio.ViewModels.Script;
 
 using OblaLio.UserInterface;
+using OblaLio.Utility;
 using Task = System.Threading.Tasks.Task;
 
 namespace OblaLio.Scripting.Managers

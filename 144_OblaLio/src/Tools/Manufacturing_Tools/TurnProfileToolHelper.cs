@@ -4,6 +4,8 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
 using OblaLio.Collections;
+using OblaLio.Core.Design.Queries.NominalGraph;
+using OblaLio.Foundation.InterOp;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.UserInterface;

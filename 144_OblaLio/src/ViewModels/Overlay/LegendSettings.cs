@@ -1,3 +1,4 @@
+using OblaLio.ApplicationModules.SpecialResults;
 using System.Collections.Generic;
 using System;
 using OblaLio.SpecialResultsFoundation;

@@ -1,3 +1,4 @@
+using OblaLio.Api.V212;
 using System;
 using System.Windows.Media;
 

@@ -1,3 +1,4 @@
+using OblaLio.Api.V212;
 using OblaLio.UserInterface;
 using System;
 using System.Collections.Generic;

@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 
+using Oblalio.Scripting;
 
 using OblaLio.Scripting;
+using OblaLio.Commands.FeatureTracking;
 
 namespace OblaLio.ViewModels.Script
 {

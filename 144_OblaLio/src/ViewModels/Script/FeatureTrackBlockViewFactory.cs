@@ -1,5 +1,7 @@
 using System.Linq;
 using RalvoLio.ViewModels.Script;
+using OblaLio.Commands.FeatureTracking;
+using OblaLio.Commands.FeatureTracking.Context;
 using OblaLio.Scripting;
 
 namespace OblaLio.ViewModels.Script

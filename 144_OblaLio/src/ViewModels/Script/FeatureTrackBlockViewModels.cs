@@ -2,12 +2,19 @@ using System;
 using System.Linq;
 using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options;
 using Melmedex.Toolkit.Wpf.ViewModels.Options;
+using Melmedex.Toolkit.Wpf.ViewModels.Primitives;
+using RalvoLio.ViewModels.Immersive.Script;
 using RalvoLio.ViewModels.Script;
+using OblaLio.Commands.FeatureTracking;
+using OblaLio.Commands.FeatureTracking.Script;
+using OblaLio.Commands.FeatureTracking.Serializable;
+using OblaLio.Commands.Scripting;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Numeric;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
+using OblaLio.UserInterface.SpaceNetgraph;
 using OblaLio.ViewModels.Script.ReplayData.V2;
 
 namespace OblaLio.ViewModels.Script

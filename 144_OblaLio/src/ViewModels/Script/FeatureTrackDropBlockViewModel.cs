@@ -8,10 +8,12 @@ using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options;
 using RalvoLio.ViewModels;
 using RalvoLio.ViewModels.Script;
 using OblaLio.Collections;
+using OblaLio.Commands.Scripting;
 using OblaLio.Scripting;
 using OblaLio.Scripting.Replay.Commands;
 using OblaLio.UserInterface;
 using MainForm = OblaLio.UserInterface.MainForm;
+using OblaLio.Scripting.Nodes;
 using OblaLio.Translator;
 using static OblaLio.ViewModels.Script.ReplayData.FeatureTrackBlockHelper;
 

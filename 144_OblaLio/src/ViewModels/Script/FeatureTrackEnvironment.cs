@@ -1,5 +1,6 @@
 using RalvoLio.ViewModels;
 using RalvoLio.ViewModels.Script;
+using ApiFoundation;
 using InterpreterContracts.Interpreter;
 using InterpreterContracts.Results;
 using ScriptEditorContracts.ViewModels;

@@ -5,8 +5,10 @@ namespace OblaLio.ViewModels.Script
     using System.Linq;
     using System.Threading;
     using System.Windows;
+    using OblaLio.Commands.Scripting;
     using OblaLio.Scripting;
     using OblaLio.Scripting.Replay.Commands;
+    using OblaLio.Scripting.Replay.Steps;
     using OblaLio.UserInterface;
     using OblaLio.ViewModels.Script.ReplayData.V2;
 

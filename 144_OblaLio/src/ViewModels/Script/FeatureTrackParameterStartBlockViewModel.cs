@@ -10,6 +10,7 @@ namespace OblaLio.ViewModels.Script
     using System.Collections.ObjectModel;
     using System.Windows;
     using OblaLio.Commands;
+    using OblaLio.Commands.Scripting;
     using OblaLio.Scripting;
     using OblaLio.ViewModels.Script.ReplayData.V2;
 

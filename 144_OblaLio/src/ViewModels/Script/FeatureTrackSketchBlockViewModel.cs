@@ -4,6 +4,7 @@ using System.Linq;
 
 using RalvoLio.ViewModels;
 using RalvoLio.ViewModels.Script;
+using OblaLio.Commands.FeatureTracking;
 using OblaLio.Scripting;
 using OblaLio.Scripting.Replay.Commands;
 using OblaLio.UICommands;

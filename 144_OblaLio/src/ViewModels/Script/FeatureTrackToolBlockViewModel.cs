@@ -2,6 +2,7 @@ namespace OblaLio.ViewModels.Script
 {
     using RalvoLio.ViewModels;
     using RalvoLio.ViewModels.Script;
+    using OblaLio.Commands.FeatureTracking;
     using OblaLio.ViewModels.Script.ReplayData.V2;
 
     #region Using Directives

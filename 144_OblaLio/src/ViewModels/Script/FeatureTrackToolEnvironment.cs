@@ -1,5 +1,7 @@
 using RalvoLio.ViewModels.Script;
 using ScriptEditorContracts.ViewModels;
+using OblaLio.Commands.FeatureTracking.Context;
+using OblaLio.Commands.Scripting;
 using OblaLio.Scripting.Managers;
 using OblaLio.ViewModels.Script;
 using System.Collections.ObjectModel;

@@ -26,6 +26,8 @@ using ScriptFoundation.Services;
 using ScriptFoundation.Source;
 using OblaLio;
 using OblaLio.Commands;
+using OblaLio.Commands.FeatureTracking.Script;
+using OblaLio.Commands.Scripting;
 using OblaLio.Properties;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;

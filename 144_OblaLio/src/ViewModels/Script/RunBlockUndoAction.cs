@@ -1,3 +1,4 @@
+using OblaLio.Commands.Scripting;
 using OblaLio.Geometry;
 using OblaLio.Scripting.Replay.Commands;
 using OblaLio.UserInterface;

@@ -2,6 +2,7 @@ using RalvoLio.ViewModels;
 using RalvoLio.ViewModels.Script;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
+using OblaLio.Commands.FeatureTracking.Context;
 
 
 namespace OblaLio.ViewModels.Script

@@ -12,6 +12,8 @@ using TypeDerivationContracts.Namespace;
 using OblaLio.UserInterface;
 using OblaLio.Scripting;
 using OblaLio.Scripting.Legacy;
+using OblaLio.Commands.ScriptObject.Legacy;
+using OblaLio.Commands.ScriptObject;
 
 namespace OblaLio.ViewModels.Script
 {

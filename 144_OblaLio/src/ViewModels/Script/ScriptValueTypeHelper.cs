@@ -1,3 +1,4 @@
+using Oblalio.Scripting;
 
 namespace OblaLio.ViewModels.Script
 {

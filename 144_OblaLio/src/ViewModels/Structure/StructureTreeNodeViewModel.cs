@@ -9,7 +9,9 @@ using RalvoLio.ViewModels.Structure;
 using OblaLio.Commands;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
+using OblaLio.UserInterface.Journal;
 using OblaLio.Journal;
+using OblaLio.UserInterface.ToolkitAdapter;
 
 namespace OblaLio.ViewModels.Structure
 {

@@ -2,6 +2,7 @@ using RalvoLio.ViewModels.Structure;
 using System;
 using System.Linq;
 using System.Windows.Forms;
+using OblaLio.Api.V212.Themes.Internal.Icons;
 using OblaLio.UserInterface;
 
 namespace OblaLio.ViewModels.Structure

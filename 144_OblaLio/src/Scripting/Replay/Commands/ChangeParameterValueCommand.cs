@@ -1,10 +1,13 @@
 using RalvoLio.ViewModels.Script;
 using RalvoLio.ViewModels;
+using Commands.FeatureTracking.Core;
 using OblaLio.Commands;
+using OblaLio.Commands.FeatureTracking.Script;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
 using Core = OblaLio.Scripting.FeatureTracking.Core;
 using OblaLio.ViewModels.Script;
+using TypeDerivation;
 
 namespace OblaLio.Scripting.Replay.Commands
 {

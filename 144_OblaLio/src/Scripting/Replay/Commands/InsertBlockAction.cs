@@ -4,7 +4,9 @@ using System.Linq;
 using RalvoLio.ViewModels;
 using RalvoLio.ViewModels.Script;
 
+using Oblalio.Scripting;
 
+using OblaLio.Commands.Scripting;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Scripting.Replay.Commands

@@ -1,11 +1,13 @@
 using RalvoLio.ViewModels;
 using RalvoLio.ViewModels.Script;
+using OblaLio.Commands.FeatureTracking;
 using OblaLio.Application.Console;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.UserInterface;
 using OblaLio.ViewModels.Script;
 using ScriptEditorContracts.ViewModels;
+using ScriptEditorContracts.Data;
 using System;
 using System.Collections.Generic;
 using System.Linq;

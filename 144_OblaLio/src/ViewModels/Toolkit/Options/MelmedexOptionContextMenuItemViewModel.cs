@@ -1,4 +1,5 @@
 using System.Windows.Media;
+using Melmedex.Toolkit.Cockpit.ViewModels.Contracts.Options;
 using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options;
 using OblaLio.UserInterface;
 

@@ -1,5 +1,6 @@
 using System.Runtime.Serialization;
 
+using Oblalio.Scripting;
 
 using OblaLio.Scripting;
 using OblaLio.UserInterface;

@@ -1,5 +1,6 @@
 using System.Runtime.Serialization;
 using RalvoLio.ViewModels.Script;
+using OblaLio.Commands.Scripting;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
 
