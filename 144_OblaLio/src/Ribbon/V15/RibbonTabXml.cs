@@ -8,6 +8,7 @@ using OblaLio.Api.V15.UI;
 using OblaLio.Api.V15.UI.Ribbon;
 using OblaLio.UserInterface;
 using OblaLio.UICommands;
+using OblaLio.Ribbon.V14;
 
 namespace OblaLio.Ribbon.V15
 {

@@ -4,6 +4,7 @@ using System.Xml;
 using DevComponents.DotNetBar;
 using OblaLio.Application.UserInterface;
 using OblaLio.UICommands;
+using OblaLio.Ribbon.V14;
 using OblaLio.UserInterface;
 using Melmedex.OblaLio.Api.V15.RibbonCustomization;
 

@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using System.Xml;
+using OblaLio.Ribbon.V21;
 
 namespace OblaLio.Ribbon.V22
 {

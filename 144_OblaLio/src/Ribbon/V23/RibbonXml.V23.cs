@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using System.Xml;
+using OblaLio.Ribbon.V22;
 
 namespace OblaLio.Ribbon.V23
 {
