@@ -641,12 +641,12 @@ namespace OblaLio
             if (!JournalManager.Instance.IsJournalRunning)
             {
                 //Ensure replay switches to the Version 1.5 options
-                if (!ApplicationContext.SuperSketchContext.ShouldRenderSuperSketchAxes)
+                if (!Session.ApplicationContext.SuperSketchContext.ShouldRenderSuperSketchAxes)
                 {
                     JournalManager.Instance.WriteJournalStepLine(string.Empty, "ReplayOverrideSuperSketchOptionsVersion", 1.5f);
                 }
 
-                ApplicationContext.SuperSketchContext.SetCurrentVersionOptions(true);
+                Session.ApplicationContext.SuperSketchContext.SetCurrentVersionOptions(true);
             }
 
             RibbonManager.Instance.InitializeModule(advSketching);
@@ -663,7 +663,7 @@ namespace OblaLio
             // restore it. The line is written only when the axes were actually on and no journal
             // is running.
             if (!JournalManager.Instance.IsJournalRunning &&
-                ApplicationContext.SuperSketchContext.ShouldRenderSuperSketchAxes)
+                Session.ApplicationContext.SuperSketchContext.ShouldRenderSuperSketchAxes)
             {
                 JournalManager.Instance.WriteJournalStepLine(
                     string.Empty,
@@ -671,7 +671,7 @@ namespace OblaLio
                     false);
             }
 
-            ApplicationContext.SuperSketchContext.ShouldRenderSuperSketchAxes = false;
+            Session.ApplicationContext.SuperSketchContext.ShouldRenderSuperSketchAxes = false;
 
             RibbonManager.Instance.SetRibbonTabVisibility(commandContainer.editSketchRibbonTabCommand, false, true);
             RibbonManager.Instance.RibbonControl.Refresh();

@@ -13,6 +13,12 @@ namespace OblaLio.UserInterface
     {
         private readonly INumericInputOption toleranceInput;
 
+        public SharePrepOptionsPanelGroup(IDynamicToolOptionsPanel panel, IHasIsActive handler)
+            : base(panel)
+        {
+            toleranceInput = CreateTextInput(SubItems, OptionValueType.Length, () => Properties.Resources.FindFixToleranceLabel, handler, 0);
+        }
+
         /// <summary>
         /// A null header text and image mean the group shows no header.
         /// </summary>
