@@ -70,7 +70,7 @@ namespace OblaLio.Api.V23
             Modeler.NewBodies.DeleteUnusedBodies();
             NewDocuments.DeleteUnusedDocuments();
             ExecuteAllOnMainThread(
-                () => ((OblaLio.SessionCore.ISessionCore)OblaLio.UserInterface.Session.Current).AbortCommand(forPause: true, forPendingStatus: false));
+                () => ((OblaLio.SessionCore.ISessionCore)OblaLio.UserInterface.Session.Current).AbortCommand(true, false));
         }
 
         /// <exclude/>

@@ -18,6 +18,7 @@ using OblaLio.Modeler;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {

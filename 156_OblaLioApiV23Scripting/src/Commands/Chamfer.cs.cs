@@ -8,6 +8,7 @@ using System.Reflection;
 
 using OblaLio.Api.V23.Geometry;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;
 
 namespace OblaLio.Api.V23.Scripting.Commands

@@ -5,6 +5,7 @@ using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;
 
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {

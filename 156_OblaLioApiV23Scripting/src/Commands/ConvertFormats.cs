@@ -7,6 +7,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
     using OblaLio.Commands.Script;
     using OblaLio.Modeler;
     using OblaLio.Scripting;
+    using SelectionType = OblaLio.Scripting.SelectionType;
     using OblaLio.UserInterface;
     using System;
     using System.Collections.Generic;

@@ -5,6 +5,7 @@ using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Commands

@@ -3,6 +3,7 @@ using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;
 using OblaLio.Commands;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
 using OblaLio.Commands.Script;
 using OblaLio.Api.V23.Scripting.Selection;

@@ -6,6 +6,7 @@ using OblaLio.Api.V23.Scripting.Commands.CommandResults;
 using OblaLio.Api.V23.Scripting.Internal;
 using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.Api.V23.Geometry;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;

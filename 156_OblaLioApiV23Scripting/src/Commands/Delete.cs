@@ -8,6 +8,7 @@ using System.Linq;
 using System.Reflection;
 using OblaLio.Commands;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {

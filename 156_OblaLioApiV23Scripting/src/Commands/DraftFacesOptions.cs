@@ -13,6 +13,7 @@ using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
 using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 using ExtrudeType = OblaLio.Api.V23.Scripting.Commands.CommandOptions.ExtrudeType;

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.Api.V23.Geometry;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;

@@ -11,6 +11,7 @@ using OblaLio.Commands.Script;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;

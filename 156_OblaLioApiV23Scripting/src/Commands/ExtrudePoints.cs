@@ -9,6 +9,7 @@ using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using System.Reflection;
 using OblaLio.Api.V23.Geometry;
 

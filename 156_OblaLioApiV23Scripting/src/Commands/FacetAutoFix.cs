@@ -9,6 +9,7 @@ using OblaLio.Api.V23.Scripting.Internal;
 using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Collections;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Commands

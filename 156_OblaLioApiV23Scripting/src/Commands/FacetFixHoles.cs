@@ -12,6 +12,7 @@ using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Commands

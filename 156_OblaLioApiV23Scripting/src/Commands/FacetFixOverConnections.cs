@@ -8,6 +8,7 @@ using OblaLio.Api.V23.Scripting.Commands.ProblemAreas;
 using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Commands.Script;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {

@@ -7,6 +7,7 @@ using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.Scripting.Helpers;
 using OblaLio.UserInterface;
 using OblaLio.Api.V23.Scripting.Internal;

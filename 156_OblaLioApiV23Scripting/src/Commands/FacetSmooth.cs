@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Api.V23.Unsupported;
 using OblaLio.Api.V23.Scripting.Internal;

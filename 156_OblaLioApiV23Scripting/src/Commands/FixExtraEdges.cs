@@ -1,6 +1,7 @@
 #nullable disable
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.Api.V23.Scripting.Selection;
 using System.Collections.Generic;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;

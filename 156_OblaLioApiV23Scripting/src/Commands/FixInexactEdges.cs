@@ -13,6 +13,7 @@ using OblaLio.Commands.Script;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Commands

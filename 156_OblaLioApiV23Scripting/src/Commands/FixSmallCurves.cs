@@ -12,6 +12,7 @@ using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.Modeler;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
 

@@ -4,6 +4,7 @@ using System.Linq;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.Api.V23.Scripting.Selection;
 using System.Reflection;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;

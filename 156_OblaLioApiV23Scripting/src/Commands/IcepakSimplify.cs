@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
 using OblaLio.Api.V23;
 using OblaLio.Api.V23.Scripting;

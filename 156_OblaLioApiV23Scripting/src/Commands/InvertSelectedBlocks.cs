@@ -5,6 +5,7 @@ using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Commands;
 using OblaLio.UserInterface;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.Commands.Script;
 
 namespace OblaLio.Api.V23.Scripting.Commands

@@ -13,6 +13,7 @@ using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
 using IPlane = OblaLio.Geometry.IPlane;
 

@@ -7,6 +7,7 @@ using OblaLio.BlockModeler;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Commands

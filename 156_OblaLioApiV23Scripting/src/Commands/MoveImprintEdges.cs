@@ -15,6 +15,7 @@ using OblaLio.Commands.Script;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
 using Point = OblaLio.Api.V23.Geometry.Point;
 using Direction = OblaLio.Api.V23.Geometry.Direction;

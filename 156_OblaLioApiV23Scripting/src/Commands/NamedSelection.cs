@@ -9,6 +9,7 @@ using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.Drawing;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
 using System;
 using System.Collections.Generic;

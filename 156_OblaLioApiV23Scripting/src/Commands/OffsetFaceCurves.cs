@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
 using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;

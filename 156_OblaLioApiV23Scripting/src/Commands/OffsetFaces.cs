@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using OblaLio.Commands;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.Geometry;
 using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;

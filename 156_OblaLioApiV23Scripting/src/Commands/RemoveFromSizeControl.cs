@@ -6,6 +6,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
     using OblaLio.Commands;
     using OblaLio.Commands.Script;
     using OblaLio.Scripting;
+    using SelectionType = OblaLio.Scripting.SelectionType;
     using OblaLio.UserInterface;
 
     /// <summary>

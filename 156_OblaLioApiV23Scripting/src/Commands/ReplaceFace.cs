@@ -8,6 +8,7 @@ using OblaLio.Api.V23.Unsupported;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Commands

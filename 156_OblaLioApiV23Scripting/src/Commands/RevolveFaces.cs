@@ -8,6 +8,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
     using OblaLio.Collections;
     using OblaLio.Commands.Script;
     using OblaLio.Scripting;
+    using SelectionType = OblaLio.Scripting.SelectionType;
     using OblaLio.Api.V23.Scripting.Selection;
     using OblaLio.Api.V23.Scripting.Internal;
     using OblaLio.UserInterface;

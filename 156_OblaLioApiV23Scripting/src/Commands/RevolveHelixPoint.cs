@@ -10,6 +10,7 @@ using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.Api.V23.Geometry;
 
 namespace OblaLio.Api.V23.Scripting.Commands

@@ -4,6 +4,7 @@ using OblaLio.Api.V23.Scripting.Internal;
 using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Commands;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
 using System;
 using System.Linq;

@@ -13,6 +13,7 @@ using OblaLio.Sketch;
 using OblaLio.UserInterface;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using Curve = OblaLio.Api.V23.Geometry.Curve;
 using Direction = OblaLio.Api.V23.Geometry.Direction;
 using GeometryPoint = OblaLio.Api.V23.Geometry.Point;

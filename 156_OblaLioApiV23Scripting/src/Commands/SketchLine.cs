@@ -9,6 +9,7 @@ using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
 using Point = OblaLio.Api.V23.Geometry.Point;

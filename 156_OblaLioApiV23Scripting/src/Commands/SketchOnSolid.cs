@@ -4,6 +4,7 @@ using OblaLio.Api.V23;
 using OblaLio.Api.V23.Scripting;
 using System.Collections.Generic;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Api.V23.Scripting.Commands;
 using OblaLio.Api.V23.Scripting.Helpers;

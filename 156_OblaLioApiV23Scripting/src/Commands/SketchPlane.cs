@@ -6,6 +6,7 @@ using OblaLio;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;

@@ -82,7 +82,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 {
                     builder.AppendLine(string.Format("point{0} = {1}",
                                                      pointIndex,
-                                                     ScriptingHelper.GenerateCodeForParameter(item, null)));
+                                                     ScriptingHelper.GenerateCodeForParameter(item, paramName: null)));
                     pointIndex++;
                 }
                 builder.AppendLine("result = SketchRectangle.Create(point1, point2, point3)");

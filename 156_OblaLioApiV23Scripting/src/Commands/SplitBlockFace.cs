@@ -6,6 +6,7 @@ using OblaLio.Commands;
 using OblaLio.UserInterface;
 using OblaLio.Commands.Script;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.Geometry;
 using OblaLio.Api.V23.Scripting.Internal;
 using OblaLio.Commands;

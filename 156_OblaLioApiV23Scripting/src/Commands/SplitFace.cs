@@ -6,6 +6,7 @@ using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Api.V23.Scripting;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using ScriptFoundation.Source;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;
 using OblaLio.Api.V23.Geometry;

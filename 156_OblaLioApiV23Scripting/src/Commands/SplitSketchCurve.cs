@@ -9,6 +9,7 @@ using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
 using OblaLio.Sketch;
 using DrawingMode = OblaLio.Api.V23.Scripting.Commands.CommandOptions.BoxOptions.DrawingMode;

@@ -3,6 +3,7 @@ using OblaLio.Api.V23.Scripting.Commands.CommandResults;
 using OblaLio.Api.V23.Scripting.Commands.ProblemAreas;
 using OblaLio.Api.V23.Scripting.Internal;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using System;
 using System.Collections.Generic;
 using System.Linq;

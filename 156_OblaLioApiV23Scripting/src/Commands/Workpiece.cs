@@ -11,6 +11,7 @@ using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
 using Frame = OblaLio.Api.V23.Geometry.Frame;
 using IWorkpieceCushion = OblaLio.Api.V23.Scripting.Commands.CommandOptions.IWorkpieceCushion;

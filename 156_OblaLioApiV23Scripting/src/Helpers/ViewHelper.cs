@@ -12,6 +12,7 @@ using OblaLio.Commands.Script;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
 using Plane = OblaLio.Api.V23.Geometry.Plane;
 using Matrix = OblaLio.Api.V23.Geometry.Matrix;

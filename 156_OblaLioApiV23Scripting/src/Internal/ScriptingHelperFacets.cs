@@ -16,8 +16,8 @@ namespace OblaLio.Api.V23.Scripting.Internal
 		{
 			return string.Format(
 				"RayFire.Fire({0},{5}{1},{5}{2}, {3})[{4}]", 
-				ScriptingHelper.GenerateCodeForParameter(info.Ray.Origin, null),
-				ScriptingHelper.GenerateCodeForParameter(info.Ray.Direction, null),
+				ScriptingHelper.GenerateCodeForParameter(info.Ray.Origin, paramName: null),
+				ScriptingHelper.GenerateCodeForParameter(info.Ray.Direction, paramName: null),
 			    info.PixelSize,
 				info.HitRadius,
 				index,

@@ -13,6 +13,7 @@ using OblaLio.Api.V23.Scripting.Extensions;
 using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
  namespace OblaLio.Api.V23.Scripting.Internal { 
      using Session = OblaLio.UserInterface.Session;

@@ -62,24 +62,24 @@ namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
                     // With a selection, the block's script name is emitted as the fourth argument
                     // so the seven-argument overload is chosen on replay.
                     return "ReplayInputHelper.CreateBlockSelection(" +
-                           ScriptingHelper.GenerateCodeForParameter(this.IncludePrevious, null) + ", " +
-                           ScriptingHelper.GenerateCodeForParameter(this.IncludeNext, null) + ", " +
-                           ScriptingHelper.GenerateCodeForParameter(this.IncludeSelf, null) + ", " +
+                           ScriptingHelper.GenerateCodeForParameter(this.IncludePrevious, paramName: null) + ", " +
+                           ScriptingHelper.GenerateCodeForParameter(this.IncludeNext, paramName: null) + ", " +
+                           ScriptingHelper.GenerateCodeForParameter(this.IncludeSelf, paramName: null) + ", " +
                            this.SelectedBlock.__ScriptName + ", " +
-                           ScriptingHelper.GenerateCodeForParameter(this.Type, null) + ", " +
-                           ScriptingHelper.GenerateCodeForParameter(this.ExpressionsOnly, null) + ", " +
-                           ScriptingHelper.GenerateCodeForParameter(this.IsTestValue, null) + ")";
+                           ScriptingHelper.GenerateCodeForParameter(this.Type, paramName: null) + ", " +
+                           ScriptingHelper.GenerateCodeForParameter(this.ExpressionsOnly, paramName: null) + ", " +
+                           ScriptingHelper.GenerateCodeForParameter(this.IsTestValue, paramName: null) + ")";
                 }
                 else
                 {
                     // Without a selection, the optional-argument overload is matched by position.
                     return "ReplayInputHelper.CreateBlockSelection(" +
-                           ScriptingHelper.GenerateCodeForParameter(this.IncludePrevious, null) + ", " +
-                           ScriptingHelper.GenerateCodeForParameter(this.IncludeNext, null) + ", " +
-                           ScriptingHelper.GenerateCodeForParameter(this.IncludeSelf, null) + ", " +
-                           ScriptingHelper.GenerateCodeForParameter(this.Type, null) + ", " +
-                           ScriptingHelper.GenerateCodeForParameter(this.ExpressionsOnly, null) + ", " +
-                           ScriptingHelper.GenerateCodeForParameter(this.IsTestValue, null) + ")";
+                           ScriptingHelper.GenerateCodeForParameter(this.IncludePrevious, paramName: null) + ", " +
+                           ScriptingHelper.GenerateCodeForParameter(this.IncludeNext, paramName: null) + ", " +
+                           ScriptingHelper.GenerateCodeForParameter(this.IncludeSelf, paramName: null) + ", " +
+                           ScriptingHelper.GenerateCodeForParameter(this.Type, paramName: null) + ", " +
+                           ScriptingHelper.GenerateCodeForParameter(this.ExpressionsOnly, paramName: null) + ", " +
+                           ScriptingHelper.GenerateCodeForParameter(this.IsTestValue, paramName: null) + ")";
                 }
             }
         }

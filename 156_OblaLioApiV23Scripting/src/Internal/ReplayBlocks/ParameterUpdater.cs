@@ -28,8 +28,8 @@ namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
         public string Code => "ReplayInputHelper.GetCreateParameterUpdater(self, " +
                               (Parameter?.__ScriptName ?? "None") + ", " +
                               (TestBlock?.__ScriptName ?? "None") + "," +
-                              ScriptingHelper.GenerateCodeForParameter(this.LoopCount, null) + ", " +
-                              ScriptingHelper.GenerateCodeForParameter(this.UpdateParam, null) + ", " +
+                              ScriptingHelper.GenerateCodeForParameter(this.LoopCount, paramName: null) + ", " +
+                              ScriptingHelper.GenerateCodeForParameter(this.UpdateParam, paramName: null) + ", " +
                               (RegenerateFrom?.__ScriptName ?? "None") + ")";
 
         public void Update()

@@ -267,7 +267,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
         {
             try
             {
-                return ScriptingHelper.GenerateCodeForParameter(value, null);
+                return ScriptingHelper.GenerateCodeForParameter(value, paramName: null);
             }
             catch (Exception)
             {

@@ -160,7 +160,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
       // default.
       if (Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord || !preserveInstances)
         script.AppendLine(@"options.PreserveInstances = " + ScriptingHelper.GenerateCodeForParameter(
-          preserveInstances, null));
+          preserveInstances, paramName: null));
 
       return script.ToString().Trim();
     }

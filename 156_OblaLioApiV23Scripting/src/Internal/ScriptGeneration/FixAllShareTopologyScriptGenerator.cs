@@ -83,7 +83,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
       if (Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord ||
         !preserveInstances)
         script.AppendLine(@"options.PreserveInstances = " +
-          ScriptingHelper.GenerateCodeForParameter(preserveInstances, null));
+          ScriptingHelper.GenerateCodeForParameter(preserveInstances, paramName: null));
 
       return script.ToString().Trim();
     }

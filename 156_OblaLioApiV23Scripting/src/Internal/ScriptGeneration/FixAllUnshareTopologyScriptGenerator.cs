@@ -83,11 +83,11 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
       script.AppendLine(@"options = FixUnshareOptions()");
       if (Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord || !includeGroups)
         script.AppendLine(@"options.IncludeGroups = " + ScriptingHelper.GenerateCodeForParameter(
-          includeGroups, null));
+          includeGroups, paramName: null));
 
       if (Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord || !unshareLowerTopology)
         script.AppendLine(@"options.UnshareLowerTopology = " + ScriptingHelper.GenerateCodeForParameter(
-          unshareLowerTopology, null));
+          unshareLowerTopology, paramName: null));
 
       return script.ToString().Trim();
     }

@@ -64,11 +64,11 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
       // Each flag is written only if verbose or false.
       if (Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord || !includeGroups)
         script.AppendLine(@"options.IncludeGroups = " + ScriptingHelper.GenerateCodeForParameter(
-          includeGroups, null));
+          includeGroups, paramName: null));
 
       if (Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord || !unshareLowerTopology)
         script.AppendLine(@"options.UnshareLowerTopology = " + ScriptingHelper.GenerateCodeForParameter(
-          unshareLowerTopology, null));
+          unshareLowerTopology, paramName: null));
 
       return script.ToString().Trim();
     }

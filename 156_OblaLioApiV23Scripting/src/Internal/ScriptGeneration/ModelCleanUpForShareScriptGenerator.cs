@@ -37,14 +37,14 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
       // SeparateOverlaps is written from IntersectBodies, and only when false, so true is treated
       // as the default.
       if (!initializer.IntersectBodies || Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
-        script.AppendFormat("sharePrepOptions.SeparateOverlaps = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.IntersectBodies, null));
+        script.AppendFormat("sharePrepOptions.SeparateOverlaps = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.IntersectBodies, paramName: null));
       // These three are written only when true, treating false as the default.
       if (initializer.RemoveShortEdges || Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
-        script.AppendFormat("sharePrepOptions.RemoveShortEdges = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.RemoveShortEdges, null));
+        script.AppendFormat("sharePrepOptions.RemoveShortEdges = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.RemoveShortEdges, paramName: null));
       if (initializer.RemoveSlivers || Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
-        script.AppendFormat("sharePrepOptions.RemoveSlivers = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.RemoveSlivers, null));
+        script.AppendFormat("sharePrepOptions.RemoveSlivers = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.RemoveSlivers, paramName: null));
       if (initializer.StitchBodies || Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
-        script.AppendFormat("sharePrepOptions.StitchBodies = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.StitchBodies, null));
+        script.AppendFormat("sharePrepOptions.StitchBodies = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.StitchBodies, paramName: null));
       // Tolerance counts as default within LengthAccuracy of FitTolerance, so tiny differences are
       // not recorded.
       if ((Math.Abs(initializer.Tolerance - Accuracy.FitTolerance) > Accuracy.LengthAccuracy) || Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)

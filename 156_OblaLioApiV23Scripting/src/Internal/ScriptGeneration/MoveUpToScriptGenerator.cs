@@ -36,21 +36,21 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
             // argument.
             string optionsString = "options = MoveOptions()\n";
             if (transformOptions.PatternOptions.CopyAsPattern || Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
-                optionsString += string.Format("options.CreatePatterns = {0}\n", ScriptingHelper.GenerateCodeForParameter(transformOptions.PatternOptions.CopyAsPattern, null));
+                optionsString += string.Format("options.CreatePatterns = {0}\n", ScriptingHelper.GenerateCodeForParameter(transformOptions.PatternOptions.CopyAsPattern, paramName: null));
             if (transformOptions.MoveProtrusionExperiment || Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
-                optionsString += string.Format("options.DetachFirst = {0}\n", ScriptingHelper.GenerateCodeForParameter(transformOptions.MoveProtrusionExperiment, null));
+                optionsString += string.Format("options.DetachFirst = {0}\n", ScriptingHelper.GenerateCodeForParameter(transformOptions.MoveProtrusionExperiment, paramName: null));
             if (maintainOrientation || Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
-                optionsString += string.Format("options.MaintainOrientation = {0}\n", ScriptingHelper.GenerateCodeForParameter(maintainOrientation, null));
+                optionsString += string.Format("options.MaintainOrientation = {0}\n", ScriptingHelper.GenerateCodeForParameter(maintainOrientation, paramName: null));
             if (!transformOptions.ModificationOptions.MaintainMirrorRelationships || Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
-                optionsString += string.Format("options.MaintainMirrorRelationships = {0}\n", ScriptingHelper.GenerateCodeForParameter(transformOptions.ModificationOptions.MaintainMirrorRelationships, null));
+                optionsString += string.Format("options.MaintainMirrorRelationships = {0}\n", ScriptingHelper.GenerateCodeForParameter(transformOptions.ModificationOptions.MaintainMirrorRelationships, paramName: null));
             if (!transformOptions.ModificationOptions.MaintainConnectivity || Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
-                optionsString += string.Format("options.MaintainConnectivity = {0}\n", ScriptingHelper.GenerateCodeForParameter(transformOptions.ModificationOptions.MaintainConnectivity, null));
+                optionsString += string.Format("options.MaintainConnectivity = {0}\n", ScriptingHelper.GenerateCodeForParameter(transformOptions.ModificationOptions.MaintainConnectivity, paramName: null));
             if (!transformOptions.ModificationOptions.MaintainOffsetRelationships || Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
-                optionsString += string.Format("options.MaintainOffsetRelationships = {0}\n", ScriptingHelper.GenerateCodeForParameter(transformOptions.ModificationOptions.MaintainOffsetRelationships, null));
+                optionsString += string.Format("options.MaintainOffsetRelationships = {0}\n", ScriptingHelper.GenerateCodeForParameter(transformOptions.ModificationOptions.MaintainOffsetRelationships, paramName: null));
             if (transformOptions.Copy || Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
-                optionsString += string.Format("options.Copy = {0}\n", ScriptingHelper.GenerateCodeForParameter(transformOptions.Copy, null));
+                optionsString += string.Format("options.Copy = {0}\n", ScriptingHelper.GenerateCodeForParameter(transformOptions.Copy, paramName: null));
             if (!transformOptions.SnapAssociatedVertices || Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
-                optionsString += string.Format("options.SnapAssociatedVertices = {0}\n", ScriptingHelper.GenerateCodeForParameter(transformOptions.SnapAssociatedVertices, null));
+                optionsString += string.Format("options.SnapAssociatedVertices = {0}\n", ScriptingHelper.GenerateCodeForParameter(transformOptions.SnapAssociatedVertices, paramName: null));
             return optionsString;
         }
 
@@ -104,11 +104,11 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                         else
                         {
                             result += string.Format("anchorPoint = Move.GetAnchorPoint({0})\n", ScriptingHelper.GenerateSelection(CollectionHelper.Collection(initializer.anchor)));
-                            result += string.Format("moveFrame = Frame.Create(anchorPoint, {0}, {1})\n", ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirX, null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirY, null));
+                            result += string.Format("moveFrame = Frame.Create(anchorPoint, {0}, {1})\n", ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirX, paramName: null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirY, paramName: null));
                         }
                     }
                     else
-                        result += string.Format("moveFrame = Frame.Create({0}, {1}, {2})\n", ScriptingHelper.GenerateCodeForParameter(initializer.frame.Origin, null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirX, null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirY, null));
+                        result += string.Format("moveFrame = Frame.Create({0}, {1}, {2})\n", ScriptingHelper.GenerateCodeForParameter(initializer.frame.Origin, paramName: null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirX, paramName: null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirY, paramName: null));
                 }
                 else
                 {
@@ -121,15 +121,15 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                         else
                         {
                             result += "anchorPoint = Move.GetAnchorPoint(selection)\n";
-                            result += string.Format("moveFrame = Frame.Create(anchorPoint, {0}, {1})\n", ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirX, null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirY, null));
+                            result += string.Format("moveFrame = Frame.Create(anchorPoint, {0}, {1})\n", ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirX, paramName: null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirY, paramName: null));
                         }
                     }
                     else
-                        result += string.Format("moveFrame = Frame.Create({0}, {1}, {2})\n", ScriptingHelper.GenerateCodeForParameter(initializer.frame.Origin, null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirX, null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirY, null));
+                        result += string.Format("moveFrame = Frame.Create({0}, {1}, {2})\n", ScriptingHelper.GenerateCodeForParameter(initializer.frame.Origin, paramName: null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirX, paramName: null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirY, paramName: null));
                 }
                 // The integer handle is cast to HandleAxis, so its values must stay in step with
                 // that enum.
-                result += string.Format("axis = {0}\n", ScriptingHelper.GenerateCodeForParameter((global::OblaLio.Api.V23.Scripting.Commands.HandleAxis)initializer.handleInt, null));
+                result += string.Format("axis = {0}\n", ScriptingHelper.GenerateCodeForParameter((global::OblaLio.Api.V23.Scripting.Commands.HandleAxis)initializer.handleInt, paramName: null));
                 result += GenerateOptions(initializer.options, initializer.maintainOrientation);
                 ICommandInfo commandInfo = initializer.CommandInfo;
                 // When command info is present its name is appended as an extra trailing argument;
@@ -150,14 +150,14 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                     if (Accuracy.LengthSquaredIsZero(Point3D.GetDistanceSquaredOfTwoPoints(initializer.frame.Origin, preFrame.Origin)))
                         result += string.Format("anchorPoint = Move.GetAnchorPoint({0})\n", ScriptingHelper.GenerateSelection(CollectionHelper.Collection(initializer.anchor)));
                     else
-                        result += string.Format("anchorPoint = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.frame.Origin, null));
+                        result += string.Format("anchorPoint = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.frame.Origin, paramName: null));
                 }
                 else
                 {
                     if (Accuracy.LengthSquaredIsZero(Point3D.GetDistanceSquaredOfTwoPoints(initializer.frame.Origin, preFrame.Origin)))
                         result += "anchorPoint = Move.GetAnchorPoint(selection)\n";
                     else
-                        result += string.Format("anchorPoint = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.frame.Origin, null));
+                        result += string.Format("anchorPoint = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.frame.Origin, paramName: null));
                 }
                 result += GenerateOptions(initializer.options, initializer.maintainOrientation);
                 ICommandInfo commandInfo = initializer.CommandInfo;
@@ -181,11 +181,11 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                         else
                         {
                             result += string.Format("anchorPoint = Move.GetAnchorPoint({0})\n", ScriptingHelper.GenerateSelection(CollectionHelper.Collection(initializer.anchor)));
-                            result += string.Format("moveFrame = Frame.Create(anchorPoint, {0}, {1})\n", ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirX, null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirY, null));
+                            result += string.Format("moveFrame = Frame.Create(anchorPoint, {0}, {1})\n", ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirX, paramName: null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirY, paramName: null));
                         }
                     }
                     else
-                        result += string.Format("moveFrame = Frame.Create({0}, {1}, {2})\n", ScriptingHelper.GenerateCodeForParameter(initializer.frame.Origin, null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirX, null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirY, null));
+                        result += string.Format("moveFrame = Frame.Create({0}, {1}, {2})\n", ScriptingHelper.GenerateCodeForParameter(initializer.frame.Origin, paramName: null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirX, paramName: null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirY, paramName: null));
                 }
                 else
                 {
@@ -196,13 +196,13 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                         else
                         {
                             result += "anchorPoint = Move.GetAnchorPoint(selection)\n";
-                            result += string.Format("moveFrame = Frame.Create(anchorPoint, {0}, {1})\n", ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirX, null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirY, null));
+                            result += string.Format("moveFrame = Frame.Create(anchorPoint, {0}, {1})\n", ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirX, paramName: null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirY, paramName: null));
                         }
                     }
                     else
-                        result += string.Format("moveFrame = Frame.Create({0}, {1}, {2})\n", ScriptingHelper.GenerateCodeForParameter(initializer.frame.Origin, null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirX, null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirY, null));
+                        result += string.Format("moveFrame = Frame.Create({0}, {1}, {2})\n", ScriptingHelper.GenerateCodeForParameter(initializer.frame.Origin, paramName: null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirX, paramName: null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirY, paramName: null));
                 }
-                result += string.Format("axis = {0}\n", ScriptingHelper.GenerateCodeForParameter((global::OblaLio.Api.V23.Scripting.Commands.HandleAxis)initializer.handleInt, null));
+                result += string.Format("axis = {0}\n", ScriptingHelper.GenerateCodeForParameter((global::OblaLio.Api.V23.Scripting.Commands.HandleAxis)initializer.handleInt, paramName: null));
                 result += GenerateOptions(initializer.options, initializer.maintainOrientation);
                 ICommandInfo commandInfo = initializer.CommandInfo;
                 string bodyTargetName = commandInfo == null ? string.Empty : ", " + commandInfo.Name;
@@ -214,7 +214,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                 string result = selectionString;
                 // For a path move the frame is always written with literal origin and directions;
                 // preFrame is not consulted.
-                result += string.Format("moveFrame = Frame.Create({0}, {1}, {2})\n", ScriptingHelper.GenerateCodeForParameter(initializer.frame.Origin, null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirX, null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirY, null));
+                result += string.Format("moveFrame = Frame.Create({0}, {1}, {2})\n", ScriptingHelper.GenerateCodeForParameter(initializer.frame.Origin, paramName: null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirX, paramName: null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirY, paramName: null));
                 result += GenerateOptions(initializer.options, initializer.maintainOrientation);
                 ICommandInfo commandInfo = initializer.CommandInfo;
                 string bodyTargetName = commandInfo == null ? string.Empty : ", " + commandInfo.Name;
@@ -232,20 +232,20 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                     if (Accuracy.LengthSquaredIsZero(Point3D.GetDistanceSquaredOfTwoPoints(initializer.frame.Origin, preFrame.Origin)))
                     {
                         result += string.Format("anchorPoint = Move.GetAnchorPoint({0})\n", ScriptingHelper.GenerateSelection(CollectionHelper.Collection(initializer.anchor)));
-                        result += string.Format("moveFrame = Frame.Create(anchorPoint, {0}, {1})\n", ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirX, null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirY, null));
+                        result += string.Format("moveFrame = Frame.Create(anchorPoint, {0}, {1})\n", ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirX, paramName: null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirY, paramName: null));
                     }
                     else
-                        result += string.Format("moveFrame = Frame.Create({0}, {1}, {2})\n", ScriptingHelper.GenerateCodeForParameter(initializer.frame.Origin, null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirX, null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirY, null));
+                        result += string.Format("moveFrame = Frame.Create({0}, {1}, {2})\n", ScriptingHelper.GenerateCodeForParameter(initializer.frame.Origin, paramName: null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirX, paramName: null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirY, paramName: null));
                 }
                 else
                 {
                     if (Accuracy.LengthSquaredIsZero(Point3D.GetDistanceSquaredOfTwoPoints(initializer.frame.Origin, preFrame.Origin)))
                     {
                         result += "anchorPoint = Move.GetAnchorPoint(selection)\n";
-                        result += string.Format("moveFrame = Frame.Create(anchorPoint, {0}, {1})\n", ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirX, null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirY, null));
+                        result += string.Format("moveFrame = Frame.Create(anchorPoint, {0}, {1})\n", ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirX, paramName: null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirY, paramName: null));
                     }
                     else
-                        result += string.Format("moveFrame = Frame.Create({0}, {1}, {2})\n", ScriptingHelper.GenerateCodeForParameter(initializer.frame.Origin, null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirX, null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirY, null));
+                        result += string.Format("moveFrame = Frame.Create({0}, {1}, {2})\n", ScriptingHelper.GenerateCodeForParameter(initializer.frame.Origin, paramName: null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirX, paramName: null), ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirY, paramName: null));
                 }
                 result += GenerateOptions(initializer.options, initializer.maintainOrientation);
                 ICommandInfo commandInfo = initializer.CommandInfo;

@@ -1,0 +1,28 @@
+using OblaLio.UserInterface;
+
+namespace OblaLio.Api.V23
+{
+    internal class ApplicationStatic : RemoteStatic
+    {
+        public static ApplicationStatic Instance
+        {
+            get { return instance ?? (instance = SingleCall.Create<ApplicationStatic>()); }
+        }
+        private static ApplicationStatic instance;
+        private static IApplication Subject { get { return ApplicationManager.Application; } }
+
+        public void ReportStatus(string message, StatusMessageType messageType, TaskShim shim)
+        {
+            Execute(
+                Access.PermittedWrite,
+                UseThread.Main,
+                () =>
+                {
+                    // The shim is kept alive because the status message calls shim.Execute later,
+                    // after this call has returned.
+                    Api.KeepAlive(shim, true);
+                    Subject.ReportStatus(message, StatusMessageTypeHelper.GetInternalType(messageType), shim.Execute);
+                });
+        }
+    }
+}
