@@ -20,46 +20,46 @@ namespace OblaLio.Api.V23.Geometry
 		/// </summary>
 		private static CircleStatic factory;
 
-		internal Circle(ICircle subject)
+		internal Circle(OblaLio.Geometry.ICircle subject)
 			: base(subject)
 		{
 		}
 
-		private ICircle Subject
+		private OblaLio.Geometry.ICircle Subject
 		{
 			get { return Unwrap("this", this); }
 		}
 
-		internal static Circle Wrap(ICircle subject)
+		internal static Circle Wrap(OblaLio.Geometry.ICircle subject)
 		{
 			// The cast expects Curve.Wrap to produce a Circle for an ICircle subject, which is
 			// what the Creator below builds.
 			return (Circle) Curve.Wrap(subject);
 		}
 
-		internal static ICollection<Circle> Wrap(ICollection<ICircle> subjects)
+		internal static ICollection<Circle> Wrap(ICollection<OblaLio.Geometry.ICircle> subjects)
 		{
 			return subjects.ToArray(w => Wrap(w));
 		}
 
-		internal static IList<Circle> Wrap(IList<ICircle> subjects)
+		internal static IList<Circle> Wrap(IList<OblaLio.Geometry.ICircle> subjects)
 		{
 			return subjects.ToArray(w => Wrap(w));
 		}
 
-		internal static ICircle Unwrap(string argName, Circle wrapper)
+		internal static OblaLio.Geometry.ICircle Unwrap(string argName, Circle wrapper)
 		{
 			// The cast to Curve selects the Curve overload. Without it, this call would resolve to
 			// this same method and recurse forever.
-			return (ICircle) Curve.Unwrap(argName, (Curve) wrapper);
+			return (OblaLio.Geometry.ICircle) Curve.Unwrap(argName, (Curve) wrapper);
 		}
 
-		internal static ICollection<ICircle> Unwrap(string argName, ICollection<Circle> wrappers)
+		internal static ICollection<OblaLio.Geometry.ICircle> Unwrap(string argName, ICollection<Circle> wrappers)
 		{
 			return wrappers.ToArray(wrapper => Unwrap(argName, wrapper));
 		}
 
-		internal static IList<ICircle> Unwrap(string argName, IList<Circle> wrappers)
+		internal static IList<OblaLio.Geometry.ICircle> Unwrap(string argName, IList<Circle> wrappers)
 		{
 			return wrappers.ToArray(wrapper => Unwrap(argName, wrapper));
 		}
@@ -260,7 +260,7 @@ namespace OblaLio.Api.V23.Geometry
 		/// <summary>
 		/// Private proxy class that helps create the wrapper.
 		/// </summary>
-		[Extension(typeof (ICircle))]
+		[Extension(typeof (OblaLio.Geometry.ICircle))]
 		internal class Creator : WrapperCreator<object, Base>
 		{
 			/// <summary>
@@ -269,7 +269,7 @@ namespace OblaLio.Api.V23.Geometry
 			/// </summary>
 			public override Base CreateWrapper(object subject)
 			{
-				return new Circle((ICircle) subject);
+				return new Circle((OblaLio.Geometry.ICircle) subject);
 			}
 		}
 	}

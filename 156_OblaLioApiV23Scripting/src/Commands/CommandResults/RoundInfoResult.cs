@@ -32,5 +32,12 @@ namespace OblaLio.Api.V23.Scripting.Commands.CommandResults
 			Radius = radius;
 			AlongU = alongU;
 		}
+
+		/// <summary>
+		/// A result with no round: the radius is 0 and AlongU false.
+		/// </summary>
+		public RoundInfoResult(bool success) : this(success, 0.0, false)
+		{
+		}
 	}
 }
