@@ -7,11 +7,11 @@ using OblaLio.Api.V19.Analysis;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Api.V19.Unsupported;
 using OblaLio.Api.V19.Unsupported.Live;
-using Live = OblaLio.Api.V19.Unsupported.Live;
-using OblaLio.Evaluation.Drawing;
 
 namespace OblaLio.Api.V19
 {
+  using Live = OblaLio.Api.V19.Unsupported.Live;
+
   /// <summary>
   /// Registers how each internal object kind is wrapped for add-ins and which kinds may contain it.
   /// It also resolves parents, children, roots, descendants and occurrences of wrapped objects.
