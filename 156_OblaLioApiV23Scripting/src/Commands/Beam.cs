@@ -127,7 +127,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 				throw new ArgumentException("Curve parameter must be a valid Beam path");
 			}
 
-			return Beam.GetProperty(OblaLio.Api.V23.DocObjects.BeamGeneral.Wrap(beam), property);
+			return Beam.GetProperty(OblaLio.Api.V23.BeamGeneral.Wrap(beam), property);
 		}
 
 		/// <summary>
@@ -902,7 +902,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 					OblaLio.IBeam beam = OblaLio.BeamReferenceHelper.GetBeamForSegment(edge);
 					if (beam != null)
 					{
-						beams.Add(OblaLio.Api.V23.DocObjects.BeamGeneral.Wrap(beam));
+						beams.Add(OblaLio.Api.V23.BeamGeneral.Wrap(beam));
 					}
 				}
 
@@ -1215,7 +1215,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 					OblaLio.IBeam beam = OblaLio.BeamReferenceHelper.GetBeamForSegment(edge);
 					if (beam != null)
 					{
-						beams.Add(OblaLio.Api.V23.DocObjects.BeamGeneral.Wrap(beam));
+						beams.Add(OblaLio.Api.V23.BeamGeneral.Wrap(beam));
 					}
 				}
 
@@ -1247,7 +1247,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 					OblaLio.IBeam beam = OblaLio.BeamReferenceHelper.GetBeamForSegment(edge);
 					if (beam != null)
 					{
-						beams.Add(OblaLio.Api.V23.DocObjects.BeamGeneral.Wrap(beam));
+						beams.Add(OblaLio.Api.V23.BeamGeneral.Wrap(beam));
 					}
 				}
 
