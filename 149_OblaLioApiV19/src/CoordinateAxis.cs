@@ -3,7 +3,6 @@ using OblaLio;
 using OblaLio.Collections;
 using OblaLio.Api.V19.Extensibility;
 using OblaLio.Api.V19.Geometry;
-using OblaLio.Environment;
 using OblaLio.Geometry;
 using Line = OblaLio.Api.V19.Geometry.Line;
 

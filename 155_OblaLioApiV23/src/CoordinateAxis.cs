@@ -3,7 +3,6 @@ using OblaLio;
 using OblaLio.Collections;
 using OblaLio.Api.V23.Extensibility;
 using OblaLio.Api.V23.Geometry;
-using OblaLio.Environment;
 using OblaLio.Geometry;
 using Line = OblaLio.Api.V23.Geometry.Line;
 
