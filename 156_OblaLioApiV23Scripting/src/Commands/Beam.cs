@@ -18,6 +18,7 @@ using OblaLio.Modeler;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
@@ -126,7 +127,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 				throw new ArgumentException("Curve parameter must be a valid Beam path");
 			}
 
-			return Beam.GetProperty(OblaLio.Api.V23.DocObjects.BeamGeneral.Wrap(beam), property);
+			return Beam.GetProperty(OblaLio.Api.V23.BeamGeneral.Wrap(beam), property);
 		}
 
 		/// <summary>
@@ -901,7 +902,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 					OblaLio.IBeam beam = OblaLio.BeamReferenceHelper.GetBeamForSegment(edge);
 					if (beam != null)
 					{
-						beams.Add(OblaLio.Api.V23.DocObjects.BeamGeneral.Wrap(beam));
+						beams.Add(OblaLio.Api.V23.BeamGeneral.Wrap(beam));
 					}
 				}
 
@@ -1214,7 +1215,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 					OblaLio.IBeam beam = OblaLio.BeamReferenceHelper.GetBeamForSegment(edge);
 					if (beam != null)
 					{
-						beams.Add(OblaLio.Api.V23.DocObjects.BeamGeneral.Wrap(beam));
+						beams.Add(OblaLio.Api.V23.BeamGeneral.Wrap(beam));
 					}
 				}
 
@@ -1246,7 +1247,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 					OblaLio.IBeam beam = OblaLio.BeamReferenceHelper.GetBeamForSegment(edge);
 					if (beam != null)
 					{
-						beams.Add(OblaLio.Api.V23.DocObjects.BeamGeneral.Wrap(beam));
+						beams.Add(OblaLio.Api.V23.BeamGeneral.Wrap(beam));
 					}
 				}
 
