@@ -480,7 +480,8 @@ namespace OblaLio.Geometry
         DirectionOnly,
         DirectionAndMagnitude,
         CurvatureContinuous,
-        None = Default
+        None = Default,
+        Tangency = DirectionOnly
     }
 
     /// <summary>
