@@ -98,7 +98,32 @@ namespace OblaLio.SessionCore
             /// <summary>
             /// This message does not need to be displayed.
             /// </summary>
-            None
+            None,
+
+            /// <summary>
+            /// A purely informative message: the same as <see cref="Full"/>.
+            /// </summary>
+            Information = Full,
+
+            /// <summary>
+            /// A message shown as a toast: the same as <see cref="Balloon"/>.
+            /// </summary>
+            Toast = Balloon,
+
+            /// <summary>
+            /// A message shown in a fly-out.
+            /// </summary>
+            FlyOuts = 3,
+
+            /// <summary>
+            /// The message of a command that completed.
+            /// </summary>
+            Complete = 4,
+
+            /// <summary>
+            /// The message of a command that was aborted.
+            /// </summary>
+            Aborted = 5
         }
 
         /// <summary>

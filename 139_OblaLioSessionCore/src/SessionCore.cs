@@ -556,6 +556,20 @@ namespace OblaLio.SessionCore
 			this.CurrentCommand = command;
 		}
 
+		/// <summary>
+		/// StartCommand that, with startFeatureCommand, also marks the frame as a feature-tracking
+		/// command; EndCommand or AbortCommand with endFeatureCommand clears the mark.
+		/// </summary>
+		public void StartCommand(string name, bool isCalledFromApi, bool branchCommand, bool startFeatureCommand)
+		{
+			this.StartCommand(name, isCalledFromApi, branchCommand);
+			if (startFeatureCommand)
+			{
+				this.FromFeatureTracking = true;
+				this.CurrentFeatureCommand = this.CurrentCommand;
+			}
+		}
+
 		protected static CommandAttribute GetCommandAttribute(ICommand command)
 		{
 			return Attribute.GetCustomAttribute<CommandAttribute>(command.GetType()) ?? CommandAttribute.Default;
@@ -580,12 +594,22 @@ namespace OblaLio.SessionCore
 			}
 		}
 
+		public void EndCommand(bool addToLastCommand, bool endFeatureCommand)
+		{
+			if (endFeatureCommand)
+			{
+				this.FromFeatureTracking = false;
+				this.CurrentFeatureCommand = null;
+			}
+			this.EndCommand(addToLastCommand);
+		}
+
 		/// <summary>
 		/// Closes a StartCommand frame. At level 0 it commits the undo step and raises
 		/// CommandCompleted and then CommandFinalized. An early return after a failed update leaves
 		/// CurrentCommand set.
 		/// </summary>
-		public void EndCommand(bool addToLastCommand)
+		public void EndCommand(bool addToLastCommand = false)
 		{
 			int nestingLevel = this.NestingLevel;
 			this.NestingLevel = nestingLevel - 1;

@@ -2,6 +2,7 @@ using System;
 using Unity;
 using OblaLio.Commands;
 using OblaLio.SessionCore;
+using CommandStatusEventArgs = OblaLio.SessionCore.CommandStatusEventArgs;
 using OblaLio.UserInterface;
 
 namespace OblaLio

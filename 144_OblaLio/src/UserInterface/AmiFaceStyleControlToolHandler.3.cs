@@ -161,7 +161,7 @@ namespace OblaLio.UserInterface
             var command = (UICommand)sender;
             if (SelectedFaces.Any())
             {
-                Session.Current.StatusQueue.ReportStatus(Resources.MappingOptionsSuccessMessage, StatusMessageType.Information, SelectedFaces.Cast<IEvaluation>().ToList(), CommandStatusEventArgs.NotificationType.Information);
+                Session.Current.StatusQueue.ReportStatus(Resources.MappingOptionsSuccessMessage, StatusMessageType.Information, SelectedFaces.Cast<IEvaluation>().ToList(), global::OblaLio.SessionCore.CommandStatusEventArgs.NotificationType.Information);
                 SelectedFaces.Clear();
             }
             command.Enabled = IsCompleteEnabled;

@@ -1,3 +1,4 @@
+using OblaLio.Avi;
 using OblaLio.Commands;
 using OblaLio.SessionCore;
 
@@ -13,6 +14,12 @@ namespace OblaLio.UserInterface
         StatusQueue StatusQueue { get; }
 
         bool IsJournalRunning { get; }
+
+        AviController AviController { get; }
+
+        bool GraphicsSuspended { get; }
+
+        bool InCommandAndWorldIsOutOfDate { get; }
 
         global::OblaLio.SessionCore.SessionUpdateState CurrentSessionUpdateState { get; }
 

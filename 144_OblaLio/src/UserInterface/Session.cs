@@ -529,6 +529,28 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// Opens a command frame for an API block, as <see cref="SessionCore.StartCommand(string, bool, bool)"/>
+        /// does; command may be null. With ignoreTracking the frame is not a feature-tracking command.
+        /// </summary>
+        public void StartCommand(UICommand command, string commandText, bool isCalledFromApi, bool ignoreTracking, bool branchCommand)
+        {
+            StartCommand(commandText, isCalledFromApi, branchCommand);
+            if (ignoreTracking)
+            {
+                FromFeatureTracking = false;
+                CurrentFeatureCommand = null;
+            }
+        }
+
+        /// <summary>
+        /// Closes a frame opened by <see cref="StartCommand(UICommand, string, bool, bool, bool)"/>; command may be null.
+        /// </summary>
+        public void EndCommand(UICommand command, bool addToLastCommand, bool endFeatureCommand)
+        {
+            EndCommand(addToLastCommand, endFeatureCommand);
+        }
+
+        /// <summary>
         /// True while the commands appended during CommandCompleted run.
         /// </summary>
         public bool RunningDeferredCommands

@@ -5,6 +5,7 @@ namespace OblaLio.ViewModels
     using OblaLio.Common;
     using OblaLio.Properties;
     using OblaLio.SessionCore;
+using CommandStatusEventArgs = OblaLio.SessionCore.CommandStatusEventArgs;
     using OblaLio.UICommands;
     using OblaLio.UserInterface;
     using System;

@@ -1,0 +1,41 @@
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// Records a change of a tool's UI state in the current undo step, so undo and redo bring the
+    /// state back through <see cref="IUndoableState{TState}.RestoreState"/>.
+    /// </summary>
+    public static class UIStateChangeHelper
+    {
+        /// <summary>
+        /// Undo restores oldState on target; its redo restores newState.
+        /// </summary>
+        public static void AddUIStateUndoAction<TState>(IUndoableState<TState> target, TState oldState, TState newState) where TState : IUIState
+        {
+            UndoManagerBase.Instance.AddUndoAction(new UIStateUndoAction<TState>(target, oldState, newState));
+        }
+
+        private sealed class UIStateUndoAction<TState> : IUndoAction where TState : IUIState
+        {
+            private readonly IUndoableState<TState> target;
+            private readonly TState state;
+            private readonly TState redoState;
+
+            public UIStateUndoAction(IUndoableState<TState> target, TState state, TState redoState)
+            {
+                this.target = target;
+                this.state = state;
+                this.redoState = redoState;
+            }
+
+            public IUndoAction GetRedoAction()
+            {
+                return new UIStateUndoAction<TState>(target, redoState, state);
+            }
+
+            public void Apply()
+            {
+                target.RestoreState(state);
+            }
+        }
+    }
+}
