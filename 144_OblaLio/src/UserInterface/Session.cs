@@ -530,16 +530,12 @@ namespace OblaLio.UserInterface
 
         /// <summary>
         /// Opens a command frame for an API block, as <see cref="SessionCore.StartCommand(string, bool, bool)"/>
-        /// does; command may be null. With ignoreTracking the frame is not a feature-tracking command.
+        /// does; command may be null. With ignoreTracking the command is kept out of feature tracking,
+        /// as a branch command is (its <see cref="ICustomCommand.IgnoreFeatureTracking"/>).
         /// </summary>
         public void StartCommand(UICommand command, string commandText, bool isCalledFromApi, bool ignoreTracking, bool branchCommand)
         {
-            StartCommand(commandText, isCalledFromApi, branchCommand);
-            if (ignoreTracking)
-            {
-                FromFeatureTracking = false;
-                CurrentFeatureCommand = null;
-            }
+            StartCommand(commandText, isCalledFromApi, ignoreTracking || branchCommand);
         }
 
         /// <summary>
