@@ -15,6 +15,16 @@ namespace OblaLio
         private readonly IInputOptionWithCheck aspectRatio;
         private readonly IInputOptionWithCheck maxEdgeLength;
 
+        public RefacetBodyToolOptionsGroup(IDynamicToolOptionsPanel panel, IHasIsActive handler)
+            : base(panel)
+        {
+            int index = 0;
+            maxDeviation = CreateTextInput(SubItems, UserInterface.OptionValueType.Length, () => Resources.AdditiveMfgConvertMaxDeviation, handler, index++);
+            maxAngle = CreateTextInput(SubItems, UserInterface.OptionValueType.Angle, () => Resources.AdditiveMfgConvertMaxAngle, handler, index++);
+            aspectRatio = CreateSelfContainedCheckBoxTextInput(SubItems, UserInterface.OptionValueType.Double, handler, index++, "MeshConvertAspectRatio");
+            maxEdgeLength = CreateSelfContainedCheckBoxTextInput(SubItems, UserInterface.OptionValueType.Length, handler, index++, "MeshConvertMaxEdgeLength");
+        }
+
         protected override string HeaderText
         {
             get { return "Refacet"; }

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using OblaLio.Annotations;
 using OblaLio.Geometry;
 using OblaLio.Properties;
-using OblaLio.UI;
 
 #endregion
 
@@ -49,6 +48,20 @@ namespace OblaLio.UserInterface
 
             barcodeCheckDigitMethods = new List<CheckDigitMethod>();
             barcodeCheckDigitMethodNames = new List<string>();
+        }
+
+        public BarcodeLabelToolOptionsPanelGroup(IDynamicToolOptionsPanel panel, IHasIsActive handler)
+            : base(panel)
+        {
+            int index = 0;
+            barcodeTypesCombo = CreateComboInput(SubItems, () => Resources.BarcodeType, barcodeTypeNames, handler, index++);
+            barcodeCheckDigitMethodsCombo = CreateComboInput(SubItems, () => Resources.BarcodeCheckDigitMethod, barcodeCheckDigitMethodNames, handler, index++);
+            barcodeData = CreateStringTextInput(SubItems, () => Resources.BarcodeData, handler, index++);
+            barcodeModuleWidth = CreateTextInput(SubItems, OptionValueType.Length, () => Resources.BarcodeModuleWidth, handler, index++);
+            barcodeWidth = CreateTextInput(SubItems, OptionValueType.Length, () => Resources.BarcodeWidth, handler, index++);
+            barcodeHeight = CreateTextInput(SubItems, OptionValueType.Length, () => Resources.BarcodeHeight, handler, index++);
+            showBarcodeTextCheckBoxItem = CreateCheckBox("ShowBarcodeText");
+            SubItems.Add(showBarcodeTextCheckBoxItem);
         }
 
         public static BarcodeType GetCurrentBarcodeType(

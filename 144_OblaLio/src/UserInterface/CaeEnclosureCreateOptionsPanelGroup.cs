@@ -30,6 +30,25 @@ namespace OblaLio.UserInterface
 
         private CaeEnclosureHandler handler;
 
+        public CaeEnclosureCreateOptionsPanelGroup(IDynamicToolOptionsPanel panel, CaeEnclosureHandler handler)
+            : base(panel)
+        {
+            this.handler = handler;
+            radioLabelItem = CreateLabel(() => Resources.CaeEnclosureOptionsPanelRadioLabel);
+            SubItems.Add(radioLabelItem);
+            makeBoxCheckBoxItem = CreateRadioButton("CaeEnclosureMakeBox");
+            SubItems.Add(makeBoxCheckBoxItem);
+            makeCylinderCheckBoxItem = CreateRadioButton("CaeEnclosureMakeCylinder");
+            SubItems.Add(makeCylinderCheckBoxItem);
+            makeSphereCheckBoxItem = CreateRadioButton("CaeEnclosureMakeSphere");
+            SubItems.Add(makeSphereCheckBoxItem);
+            makeCustomCheckBoxItem = CreateRadioButton("CaeEnclosureMakeCustomShape");
+            SubItems.Add(makeCustomCheckBoxItem);
+            symmetricDimensionsCheckBoxItem = CreateCheckBox("CaeEnclosureShowSymmetricDimensions");
+            SubItems.Add(symmetricDimensionsCheckBoxItem);
+            defaultCushionInput = CreateTextInput(SubItems, OptionValueType.Length, () => Resources.CaeEnclosureCushionLabel, handler, 0);
+        }
+
         public INumericInputOption DefaultCushionInput
         {
             get

@@ -5,13 +5,20 @@ namespace OblaLio.UserInterface
     internal sealed partial class FindMissingFacesOptionsPanelGroup : DynamicToolOptionsPanelGroupBuilder
     {
         /// <summary>
-        /// Initialised outside this file. Exposed as AngleInput.
+        /// Exposed as AngleInput.
         /// </summary>
         private readonly INumericInputOption angleInput;
         /// <summary>
-        /// Initialised outside this file. Exposed as DistanceInput.
+        /// Exposed as DistanceInput.
         /// </summary>
         private readonly INumericInputOption distanceInput;
+
+        public FindMissingFacesOptionsPanelGroup(IDynamicToolOptionsPanel panel, IHasIsActive handler)
+            : base(panel)
+        {
+            angleInput = CreateTextInput(SubItems, OptionValueType.Angle, () => Properties.Resources.FindFixMaximumAngleLabel, handler, 0);
+            distanceInput = CreateTextInput(SubItems, OptionValueType.Length, () => Properties.Resources.FindFixMaximumDistanceLabel, handler, 1);
+        }
 
         protected override string HeaderText
         {

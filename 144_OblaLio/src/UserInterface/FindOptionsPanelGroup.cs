@@ -7,6 +7,15 @@ namespace OblaLio.UserInterface
         private readonly INumericInputOption knotDistanceInput;
         private readonly INumericInputOption knotCountInput;
 
+        public FindOptionsPanelGroup(IDynamicToolOptionsPanel panel, IHasIsActive handler)
+            : base(panel)
+        {
+            knotDistanceInput = CreateTextInput(SubItems, OptionValueType.Length, () => Properties.Resources.FindFixMaximumDistanceLabel, handler, 0);
+            knotDistanceInput.Hint = Properties.Resources.RelaxToolMinimumDistanceHint;
+            knotCountInput = CreateTextInput(SubItems, OptionValueType.PositiveInteger, () => Properties.Resources.RelaxToolMaximumPoints, handler, 1);
+            knotCountInput.Hint = Properties.Resources.RelaxToolMaximumKnotsHint;
+        }
+
         public double MaxKnotDistance
         {
             get { return knotDistanceInput.Value; }

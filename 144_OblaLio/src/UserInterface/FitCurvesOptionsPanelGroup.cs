@@ -24,6 +24,17 @@ namespace OblaLio.UserInterface
         private readonly ISliderOption<int> sliderDropDown;
         public ISliderOption<int> SliderDropDown => sliderDropDown;
 
+        public FitCurvesOptionsPanelGroup(IDynamicToolOptionsPanel panel, IHasIsActive handler)
+            : base(panel)
+        {
+            distanceInput = CreateTextInput(SubItems, OptionValueType.Length, () => Resources.FindFixMaximumDistanceLabel, handler, 0);
+            sliderDropDown = CreateSliderDropdownButton(handler, 0);
+            sliderDropDown.ValueBeforeChange += SliderDropDown_MouseDown;
+            sliderDropDown.ValueChanging += SliderDropDown_OnValueChanging;
+            sliderDropDown.ValueChanged += SliderDropDown_OnValueChanged;
+            SubItems.Add(sliderDropDown);
+        }
+
         private double? initialValue;
 
         private void UpdateValue(int sliderValue)

@@ -4,7 +4,6 @@ using OblaLio;
 using OblaLio.UserInterface;
 using OblaLio.UICommands;
 using System.Windows.Forms;
-using OblaLio.UI.OverlayHelp;
 
 namespace OblaLio.UserInterface
 {
@@ -18,6 +17,27 @@ namespace OblaLio.UserInterface
         public ISliderOption<int> areaSliderItem;
         private ILabelOption sliderLabelItem;
         private IImageOption sliderImage;
+
+        public FixOptionsPanelGroup(IDynamicToolOptionsPanel panel, IHasIsActive handler)
+            : base(panel)
+        {
+            IOptionGroup labelContainer = CreateItemContainer(OptionGroupOrientation.Vertical);
+            sliderLabelItem = CreateLabel(() => Properties.Resources.RelaxPanelSliderTitle);
+            labelContainer.SubItems.Add(sliderLabelItem);
+            labelContainer.SubItems.Add(CreateVerticalSpacer(3));
+
+            IOptionGroup sliderContainer = CreateItemContainer(OptionGroupOrientation.Horizontal);
+            // Starts at 19, in the 10-19 band, so the image starts as Grid3.
+            areaSliderItem = CreateSlider(handler, 0);
+            areaSliderItem.Value = 19;
+            sliderImage = CreateImage(Properties.ImageResources.Grid3);
+            areaSliderItem.ValueChanged += areaSliderItem_ValueChanged;
+
+            sliderContainer.SubItems.Add(sliderImage);
+            sliderContainer.SubItems.Add(areaSliderItem);
+            labelContainer.SubItems.Add(sliderContainer);
+            SubItems.Add(labelContainer);
+        }
 
         /// <summary>
         /// Same bands as the heads-up display icon: below 5, below 10, below 20, below 40, below

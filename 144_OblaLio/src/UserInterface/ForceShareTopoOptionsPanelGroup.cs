@@ -1,5 +1,4 @@
 using System.Drawing;
-using RalvoLio.ViewModels.Immersive;
 using OblaLio.Properties;
 using OblaLio.UserInterface;
 

@@ -1,6 +1,5 @@
 using System.Drawing;
 using OblaLio.Properties;
-using OblaLio.Ridley;
 using OblaLio.UICommands;
 
 namespace OblaLio.UserInterface

@@ -2,7 +2,6 @@ using System.Drawing;
 
 using OblaLio;
 using OblaLio.UserInterface;
-using OblaLio.ApplicationFramework;
 using OblaLio.Properties;
 namespace OblaLio.UserInterface
 {
@@ -14,6 +13,13 @@ namespace OblaLio.UserInterface
     {
         private IInputOptionWithCheck lengthInput;
         private IInputOptionWithCheck angleInput;
+
+        public SplitEdgesOptionsPanelGroup(IDynamicToolOptionsPanel panel, IHasIsActive handler)
+            : base(panel)
+        {
+            lengthInput = CreateSelfContainedCheckBoxTextInput(SubItems, OptionValueType.Length, handler, 0, "CaeFixSplitEdgesMaxLength");
+            angleInput = CreateSelfContainedCheckBoxTextInput(SubItems, OptionValueType.Angle, handler, 1, "CaeFixSplitEdgesMinAngle");
+        }
 
         protected override string HeaderText
         {

@@ -8,6 +8,11 @@ namespace OblaLio.UserInterface
     /// </summary>
     internal sealed class SubDSubdivideOptionsGroup : DynamicToolOptionsPanelGroupBuilder
     {
+        public SubDSubdivideOptionsGroup(IDynamicToolOptionsPanel panel, SubDSubdivideHandler handler)
+            : base(panel)
+        {
+        }
+
         protected override string HeaderText => Resources.SubDSubdivideOptionsGroupHeaderText;
         protected override Image HeaderImage => null;
     }
