@@ -14,6 +14,23 @@ namespace OblaLio.UserInterface
         private readonly INumericInputOption joggleHeightInput;
         private readonly IComboOption<string> veeDieWidthInput;
 
+        /// <summary>
+        /// The vee die list starts empty; the handler fills it from the bend table.
+        /// </summary>
+        public SmtBendUpOptionsGroup(IDynamicToolOptionsPanel panel, SmtBendUpHandler handler)
+            : base(panel)
+        {
+            int index = 0;
+            bendAngleInput = CreateTextInput(SubItems, OptionValueType.Angle, () => Resources.SmtBendAngleLabel, handler, index++);
+            bendRadiusInput = BendRadiusCompositeInput.Create(this, SubItems, handler, index++);
+            veeDieWidthInput = CreateComboInput(SubItems, () => Resources.SmtVeeDieWidthLabel, new System.Collections.Generic.List<string>(), handler, index++);
+            bendAllowanceInput = CreateTextInputWithDefault(SubItems, OptionValueType.Length, () => Resources.SmtBendAllowanceLabel, handler, index++);
+            bendDeductionInput = CreateTextInputWithDefault(SubItems, OptionValueType.Length, () => Resources.SmtBendDeductionLabel, handler, index++);
+            joggleHeightInput = CreateTextInput(SubItems, OptionValueType.Length, () => Resources.SmtJoggleHeightLabel, handler, index++);
+            beadRadiusInput = CreateTextInput(SubItems, OptionValueType.Length, () => Resources.SmtBeadRadiusLabel, handler, index++);
+            beadRoundRadiusInput = CreateTextInput(SubItems, OptionValueType.Length, () => Resources.SmtBeadRoundRadiusLabel, handler, index++);
+        }
+
         protected override string HeaderText => Resources.GeneralOptionsGroup;
 
         protected override Image HeaderImage => ImageResources.SmtBendUp;
