@@ -65,6 +65,10 @@ namespace Melmedex.Toolkit.Wpf.Controls
         public static readonly DependencyProperty IsOpenProperty = DependencyProperty.Register("IsOpen",
             typeof(bool), typeof(MelmedexDropdownSlider), new FrameworkPropertyMetadata((bool) false));
 
+        public static readonly DependencyProperty SlidingProperty = DependencyProperty.Register(
+            nameof(Sliding), typeof(bool), typeof(MelmedexDropdownSlider),
+            new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+
         /// <summary>
         /// Read-only. Its value comes only from the coerce callback, and the changed callback
         /// rebinds the inner slider.
@@ -180,6 +184,15 @@ namespace Melmedex.Toolkit.Wpf.Controls
             get { return (MelmedexDropdownSliderUpdateMode) GetValue(UpdateModeProperty); }
             set { SetValue(UpdateModeProperty, value); }
         }
+        /// <summary>
+        /// True while the thumb is being dragged.
+        /// </summary>
+        public bool Sliding
+        {
+            get { return (bool) GetValue(SlidingProperty); }
+            set { SetValue(SlidingProperty, value); }
+        }
+
         #region Image
 
         public BackgroundAnimation BackgroundAnimation

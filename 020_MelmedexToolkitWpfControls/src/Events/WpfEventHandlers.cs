@@ -148,6 +148,22 @@ namespace Melmedex.Toolkit.Wpf.Extensions.Events
         void RemoveWindowMovedEventHandler(UIElement control, System.Action handler);
 
         /// <summary>
+        /// Registers a mouse move within window event handler.
+        /// </summary>
+        /// <param name="control">The UI element control for which the event handler is going to be
+        /// added.</param>
+        /// <param name="handler">The event handler that will be added to the window.</param>
+        void AddMouseMoveWithinWindowEventHandler(UIElement control, System.Action handler);
+
+        /// <summary>
+        /// Removes a mouse move within window event handler.
+        /// </summary>
+        /// <param name="control">The UI element control for which the event handler is going to be
+        /// removed.</param>
+        /// <param name="handler">The event handler that will be removed from the window.</param>
+        void RemoveMouseMoveWithinWindowEventHandler(UIElement control, System.Action handler);
+
+        /// <summary>
         /// Sets the window owner, based on the window that contains the UI element.
         /// </summary>
         /// <param name="window">The window for which the owner will be set.</param>
@@ -230,6 +246,9 @@ namespace Melmedex.Toolkit.Wpf.Extensions.Events
         private readonly Dictionary<UIElement, EventHandler<EventArgs>>
             _windowMovedEventHandlers;
 
+        private readonly Dictionary<UIElement, MouseEventHandler>
+            _mouseMoveWithinWindowEventHandlers;
+
         /// <summary>
         /// Initializes a new instance of the <see cref="WpfWindowEvents"/> class.
         /// </summary>
@@ -239,6 +258,7 @@ namespace Melmedex.Toolkit.Wpf.Extensions.Events
             _windowActivatedEventHandlers = new Dictionary<UIElement, EventHandler<EventArgs>>();
             _windowDeactivatedEventHandlers = new Dictionary<UIElement, EventHandler<EventArgs>>();
             _windowMovedEventHandlers = new Dictionary<UIElement, EventHandler<EventArgs>>();
+            _mouseMoveWithinWindowEventHandlers = new Dictionary<UIElement, MouseEventHandler>();
             _applicationActivatedEventHandlers =
                 new Dictionary<UIElement, EventHandler<EventArgs>>();
             _applicationDeactivatedEventHandlers =
@@ -409,6 +429,39 @@ namespace Melmedex.Toolkit.Wpf.Extensions.Events
                 nameof(Window.LocationChanged),
                 _windowMovedEventHandlers[control]);
             _windowMovedEventHandlers.Remove(control);
+        }
+
+        /// <inheritdoc />
+        public void AddMouseMoveWithinWindowEventHandler(UIElement control, System.Action handler)
+        {
+            var window = Window.GetWindow(control);
+            if (window is null || _mouseMoveWithinWindowEventHandlers.ContainsKey(control))
+            {
+                return;
+            }
+
+            window.PreviewMouseMove += Handler;
+            _mouseMoveWithinWindowEventHandlers.Add(control, Handler);
+            return;
+
+            void Handler(object sender, MouseEventArgs args) => handler();
+        }
+
+        /// <inheritdoc />
+        public void RemoveMouseMoveWithinWindowEventHandler(UIElement control, System.Action handler)
+        {
+            if (!_mouseMoveWithinWindowEventHandlers.TryGetValue(control, out var registered))
+            {
+                return;
+            }
+
+            var window = Window.GetWindow(control);
+            if (window != null)
+            {
+                window.PreviewMouseMove -= registered;
+            }
+
+            _mouseMoveWithinWindowEventHandlers.Remove(control);
         }
 
         /// <inheritdoc />
