@@ -1041,6 +1041,479 @@ namespace OblaLio
 
     public unsafe int FacetBodyFaceEdge(int faceIndex, int edgeIndexInFace) => Module1.ConnectedMeshFaceEdge(this.m_ptMesh, faceIndex, edgeIndexInFace);
 
+    public bool TryGetMassProperties(double[] mp) => this.TryGetMassProperties(mp, false, false);
+
+    /// <summary>
+    /// Derived data after vertices moved: box, triangle normals, edge angles and, with full, vertex
+    /// angles too.
+    /// </summary>
+    private void RecomputeAfterVertexChange(bool full)
+    {
+      this.ComputeBoundingBox();
+      this.ComputeTriangleNormals();
+      this.ComputeEdgeAngles();
+      if (full)
+        this.ComputeVertexAngles();
+    }
+
+    /// <summary>
+    /// Moves vertex i to positions[i], for every vertex the array reaches, in this mesh.
+    /// </summary>
+    public unsafe void AdjustVerticesInPlace(Point3D[] positions)
+    {
+      int count = Math.Min(positions.Length, this.VertexCount());
+      for (int index = 0; index < count; ++index)
+        Module1.SetConnectedMeshVertexPosition(this.m_ptMesh, index, positions[index]);
+      this.RecomputeAfterVertexChange(true);
+    }
+
+    public ConnectedMesh ReplaceVertices(int[] vertexIndices, Point3D[] positions) => this.ReplaceVertices(vertexIndices, positions, true);
+
+    /// <summary>
+    /// A copy of this mesh with vertex vertexIndices[i] moved to positions[i]; null indices move
+    /// vertex i to positions[i]. Without full the vertex angles of the copy are not recomputed.
+    /// </summary>
+    public unsafe ConnectedMesh ReplaceVertices(int[] vertexIndices, Point3D[] positions, bool full)
+    {
+      ConnectedMesh mesh = this.CreateCopy(true);
+      int count = vertexIndices == null ? Math.Min(positions.Length, mesh.VertexCount()) : vertexIndices.Length;
+      for (int index = 0; index < count; ++index)
+        Module1.SetConnectedMeshVertexPosition(mesh.m_ptMesh, vertexIndices == null ? index : vertexIndices[index], positions[index]);
+      mesh.RecomputeAfterVertexChange(full);
+      return mesh;
+    }
+
+    /// <summary>
+    /// Adds the facets that hold the vertex to facets.
+    /// </summary>
+    public unsafe void GetFacetsFromVertex(int vertexIndex, ref HashSet<int> facets)
+    {
+      if (facets == null)
+        facets = new HashSet<int>();
+      int[] vertexFacets = Module1.ConnectedMeshVertexFacets(this.m_ptMesh, vertexIndex);
+      if (vertexFacets != null)
+        facets.UnionWith((IEnumerable<int>) vertexFacets);
+    }
+
+    /// <summary>
+    /// A facet holding the vertex, the vertex's corner (0, 1 or 2) in it and the vertex position;
+    /// false when no facet holds the vertex.
+    /// </summary>
+    public bool GetFacetAndVertexIndexFromVertexIndex(int vertexIndex, ref int facetIndex, ref int vertexIndexInFacet, ref Point3D position)
+    {
+      HashSet<int> facets = new HashSet<int>();
+      this.GetFacetsFromVertex(vertexIndex, ref facets);
+      foreach (int facet in facets)
+      {
+        for (int corner = 0; corner < 3; ++corner)
+        {
+          if (this.GetVertexIndex(facet, corner) == vertexIndex)
+          {
+            facetIndex = facet;
+            vertexIndexInFacet = corner;
+            position = this.Vertices[vertexIndex].Position;
+            return true;
+          }
+        }
+      }
+      return false;
+    }
+
+    /// <summary>
+    /// The vertex at the given corner (0, 1 or 2) of the facet.
+    /// </summary>
+    public unsafe int GetVertexIndex(int facetIndex, int corner)
+    {
+      int i0, i1, i2;
+      Module1.ConnectedMeshTriangle(this.m_ptMesh, facetIndex, out i0, out i1, out i2);
+      return corner == 0 ? i0 : (corner == 1 ? i1 : i2);
+    }
+
+    public int GetEdgeIndexFromFacetAndFacetEdge(int facetIndex, int edgeIndexInFacet) => this.FacetBodyFaceEdge(facetIndex, edgeIndexInFacet);
+
+    public unsafe int[] FacetsAdjacentToEdge(int edgeIndex, bool includeNonManifold) => Module1.ConnectedMeshFacetsAdjacentToEdge(this.m_ptMesh, edgeIndex, includeNonManifold);
+
+    public Point3D EdgeMidPoint(int edgeIndex)
+    {
+      ConnectedMeshEdge edge = this.Edges[edgeIndex];
+      ConnectedMesh.VertexList vertices = this.Vertices;
+      return Point3D.GetCentroid(new Point3D[] { vertices[edge.Start].Position, vertices[edge.End].Position });
+    }
+
+    public Point3D FacetCentroid(int facetIndex)
+    {
+      ConnectedMeshFace face = this.Faces[facetIndex];
+      ConnectedMesh.VertexList vertices = this.Vertices;
+      return Point3D.GetCentroid(new Point3D[] { vertices[face.V0].Position, vertices[face.V1].Position, vertices[face.V2].Position });
+    }
+
+    /// <summary>
+    /// The length of every edge, into lengths (sized to the edge count).
+    /// </summary>
+    public void ComputeEdgeLengths(double[] lengths, IProgressTrackerTask progressTracker)
+    {
+      ConnectedMesh.EdgeList edges = this.Edges;
+      ConnectedMesh.VertexList vertices = this.Vertices;
+      for (int index = 0; index < edges.Count; ++index)
+      {
+        ConnectedMeshEdge edge = edges[index];
+        lengths[index] = Point3D.GetDistanceOfTwoPoints(vertices[edge.Start].Position, vertices[edge.End].Position);
+      }
+    }
+
+    public unsafe void ComputeEdgeCurvatures(double[] curvatures, IProgressTrackerTask progressTracker) => Module1.ConnectedMeshEdgeCurvatures(this.m_ptMesh, curvatures, progressTracker);
+
+    /// <summary>
+    /// The facets that share a vertex with the selection, together with it.
+    /// </summary>
+    public HashSet<int> ExpandSelection(ICollection<int> facets)
+    {
+      HashSet<int> expanded = new HashSet<int>((IEnumerable<int>) facets);
+      foreach (int facet in facets)
+      {
+        for (int corner = 0; corner < 3; ++corner)
+          this.GetFacetsFromVertex(this.GetVertexIndex(facet, corner), ref expanded);
+      }
+      return expanded;
+    }
+
+    /// <summary>
+    /// The selection without the facets that share a vertex with a facet outside it.
+    /// </summary>
+    public HashSet<int> ShrinkSelection(ICollection<int> facets)
+    {
+      HashSet<int> selection = new HashSet<int>((IEnumerable<int>) facets);
+      HashSet<int> shrunk = new HashSet<int>();
+      foreach (int facet in selection)
+      {
+        HashSet<int> around = new HashSet<int>();
+        for (int corner = 0; corner < 3; ++corner)
+          this.GetFacetsFromVertex(this.GetVertexIndex(facet, corner), ref around);
+        if (selection.IsSupersetOf((IEnumerable<int>) around))
+          shrunk.Add(facet);
+      }
+      return shrunk;
+    }
+
+    /// <summary>
+    /// The selection with its holes: the facets outside it fall into regions joined across edges; the
+    /// largest region is the outside, every other one is enclosed by the selection and added.
+    /// </summary>
+    public HashSet<int> FillHoleInSelection(ICollection<int> facets)
+    {
+      HashSet<int> filled = new HashSet<int>((IEnumerable<int>) facets);
+      int faceCount = this.FaceCount();
+      int[] region = new int[faceCount];
+      List<List<int>> regions = new List<List<int>>();
+      for (int seed = 0; seed < faceCount; ++seed)
+      {
+        if (filled.Contains(seed) || region[seed] != 0)
+          continue;
+        List<int> members = new List<int>();
+        regions.Add(members);
+        Stack<int> stack = new Stack<int>();
+        stack.Push(seed);
+        region[seed] = regions.Count;
+        while (stack.Count > 0)
+        {
+          int facet = stack.Pop();
+          members.Add(facet);
+          for (int edgeInFacet = 0; edgeInFacet < 3; ++edgeInFacet)
+          {
+            int[] neighbours = this.Edges[this.FacetBodyFaceEdge(facet, edgeInFacet)].Faces;
+            if (neighbours == null)
+              continue;
+            foreach (int neighbour in neighbours)
+            {
+              if (!filled.Contains(neighbour) && region[neighbour] == 0)
+              {
+                region[neighbour] = regions.Count;
+                stack.Push(neighbour);
+              }
+            }
+          }
+        }
+      }
+      int outside = -1;
+      for (int index = 0; index < regions.Count; ++index)
+      {
+        if (outside < 0 || regions[index].Count > regions[outside].Count)
+          outside = index;
+      }
+      for (int index = 0; index < regions.Count; ++index)
+      {
+        if (index != outside)
+          filled.UnionWith((IEnumerable<int>) regions[index]);
+      }
+      return filled;
+    }
+
+    /// <summary>
+    /// V - E + F of the facets (their vertices and edges counted once); false for no facets.
+    /// </summary>
+    public bool EulerNumberofSelection(ICollection<int> facets, out int euler)
+    {
+      euler = 0;
+      if (facets == null || facets.Count == 0)
+        return false;
+      HashSet<int> vertices = new HashSet<int>();
+      HashSet<int> edges = new HashSet<int>();
+      foreach (int facet in facets)
+      {
+        for (int corner = 0; corner < 3; ++corner)
+        {
+          vertices.Add(this.GetVertexIndex(facet, corner));
+          edges.Add(this.FacetBodyFaceEdge(facet, corner));
+        }
+      }
+      euler = vertices.Count - edges.Count + facets.Count;
+      return true;
+    }
+
+    /// <summary>
+    /// A new mesh of the given facets only: their vertices, numbered in the order the facets first
+    /// use them.
+    /// </summary>
+    public ConnectedMesh CopyFacets(int[] facets)
+    {
+      Dictionary<int, int> numbers = new Dictionary<int, int>();
+      List<float> coordinates = new List<float>();
+      int[] triangleIndices = new int[facets.Length * 3];
+      for (int index = 0; index < facets.Length; ++index)
+      {
+        for (int corner = 0; corner < 3; ++corner)
+        {
+          int vertex = this.GetVertexIndex(facets[index], corner);
+          int number;
+          if (!numbers.TryGetValue(vertex, out number))
+          {
+            number = numbers.Count;
+            numbers.Add(vertex, number);
+            Point3D position = this.Vertices[vertex].Position;
+            coordinates.Add((float) position.X);
+            coordinates.Add((float) position.Y);
+            coordinates.Add((float) position.Z);
+          }
+          triangleIndices[3 * index + corner] = number;
+        }
+      }
+      return ConnectedMesh.Create(coordinates.ToArray(), triangleIndices, this.progressTracker);
+    }
+
+    /// <summary>
+    /// The loop of edges running on from the given edge while the edge directions agree within
+    /// threshold (a cosine): its edge indices and its points.
+    /// </summary>
+    public unsafe bool SelectIsoEdgeLoop(int edgeIndex, double threshold, out Pair<int[], Point3D[]> pair)
+    {
+      pair = new Pair<int[], Point3D[]>();
+      int[] edges;
+      Point3D[] points;
+      if (!Module1.SelectConnectedMeshIsoEdgeLoop(this.m_ptMesh, edgeIndex, threshold, out edges, out points))
+        return false;
+      pair = new Pair<int[], Point3D[]>(edges, points);
+      return true;
+    }
+
+    /// <summary>
+    /// For each point: its closest point on the mesh, the distance to it and, when facets is given,
+    /// the facet it lies on.
+    /// </summary>
+    public unsafe bool ComputeClosestPointsBVH(Point3D[] pts, Point3D[] closestPts, double[] distances, int[] facets = null)
+    {
+      return Module1.ConnectedMeshClosestPointsBVH(this.m_ptMesh, pts, closestPts, distances, facets);
+    }
+
+    /// <summary>
+    /// As ComputeClosestPointsBVH, the distance negative for a point inside the mesh.
+    /// </summary>
+    public unsafe bool ComputeClosestPointsWithSignedDistances(Point3D[] pts, ref Point3D[] closestPts, ref double[] distances)
+    {
+      return Module1.ConnectedMeshClosestPointsSigned(this.m_ptMesh, pts, closestPts, distances);
+    }
+
+    /// <summary>
+    /// For each point, the closest point of the mesh whose normal agrees with the point's normal.
+    /// </summary>
+    public unsafe bool ComputeClosestSimilarPoint(Point3D[] pts, ref Point3D[] closestPts, Vector[] normals, IProgressTrackerTask progressTracker)
+    {
+      return Module1.ConnectedMeshClosestSimilarPoints(this.m_ptMesh, pts, closestPts, normals, progressTracker);
+    }
+
+    /// <summary>
+    /// The thickness at each vertex into distances, with the thickness class SetThicknessClass made;
+    /// false without one.
+    /// </summary>
+    public unsafe bool CalculateThickness(double maxDistance, ref double[] distances, Direction printDirection, IProgressTrackerTask progressTracker)
+    {
+      if (this.thicknessClass == null)
+        return false;
+      return Module1.ConnectedMeshCalculateThickness(this.m_ptMesh, maxDistance, distances, printDirection, progressTracker);
+    }
+
+    /// <summary>
+    /// Splits the mesh into regions bounded by edges sharper than the angle (radians); one facet list
+    /// a region goes into regions.
+    /// </summary>
+    public unsafe void AutoSegment(double angle, List<List<int>> regions) => Module1.AutoSegmentConnectedMesh(this.m_ptMesh, angle, regions);
+
+    public unsafe int[] GetNonManifoldEdges() => Module1.ConnectedMeshNonManifoldEdges(this.m_ptMesh);
+
+    public unsafe ICollection<int>[] SeparateNonManifoldForApollo() => Module1.SeparateConnectedMeshNonManifold(this.m_ptMesh);
+
+    /// <summary>
+    /// The facets reached from the facet across edges not sharper than the angle (a negative angle
+    /// stops at none), and the edges that bound them.
+    /// </summary>
+    public unsafe void FloodFillFromMeshPoint(int facetIndex, double angle, bool nearestOnly, bool markedEdgesOnly, out int[] facets, out int[] edges)
+    {
+      Module1.FloodFillConnectedMesh(this.m_ptMesh, facetIndex, angle, nearestOnly, markedEdgesOnly, out facets, out edges);
+    }
+
+    /// <summary>
+    /// The shell (connected or, with manifold, manifold) holding the facet, as a new mesh, and its
+    /// facets in this mesh.
+    /// </summary>
+    public unsafe bool ExtractShell(int facetIndex, bool manifold, bool deleteFromThis, IProgressTrackerTask progressTracker, out ConnectedMesh shell, out int[] facets)
+    {
+      shell = (ConnectedMesh) null;
+      ConnectedMeshInternal* shellInternal;
+      if (!Module1.ExtractConnectedMeshShell(this.m_ptMesh, facetIndex, manifold, deleteFromThis, progressTracker, out shellInternal, out facets) || shellInternal == null)
+        return false;
+      shell = new ConnectedMesh(shellInternal);
+      return true;
+    }
+
+    /// <summary>
+    /// A copy with the triangles whose smallest angle is under the threshold (degrees) mended by
+    /// swapping edges.
+    /// </summary>
+    public unsafe ConnectedMesh FixBadTrianglesBySwappingEdges(double thresholdInDegree)
+    {
+      ConnectedMesh mesh = this.CreateCopy(true);
+      if (Module1.SwapConnectedMeshEdgesOfBadTriangles(mesh.m_ptMesh, thresholdInDegree))
+        mesh.RecomputeAfterVertexChange(true);
+      return mesh;
+    }
+
+    public unsafe void RemoveDuplicates()
+    {
+      Module1.RemoveConnectedMeshDuplicates(this.m_ptMesh);
+      this.m_NonmanifoldVertices = (HashSet<int>) null;
+      this.RecomputeAfterVertexChange(true);
+    }
+
+    /// <summary>
+    /// A smoothed copy (guided normal field smoothing), the facets of faceSubset only when given;
+    /// stageNames name the progress stages. Null when the native smoothing gives nothing.
+    /// </summary>
+    public unsafe ConnectedMesh GuidedNormalFieldSmoothing(double maximumGuideRotationPerEdge, ICollection<int> faceSubset, ICollection<int> fixedVertices, IProgressTrackerTask progressTracker, params string[] stageNames)
+    {
+      ConnectedMeshInternal* smoothed = Module1.GuidedNormalFieldSmoothConnectedMesh(this.m_ptMesh, maximumGuideRotationPerEdge, faceSubset, fixedVertices, progressTracker, stageNames);
+      return smoothed != null ? new ConnectedMesh(smoothed) : (ConnectedMesh) null;
+    }
+
+    /// <summary>
+    /// The subdivided mesh (SubDivideClass's settings: interpolating, smoothing edges, angle
+    /// tolerance, edge indices, fixed vertices); triMap takes the new facets of the subdivided ones.
+    /// </summary>
+    public unsafe ConnectedMesh SubDivide(bool interpolating, bool smoothEdges, double angleTolerance, HashSet<int> facets, HashSet<int> edgeIndices, HashSet<int> fixedVertices, HashSet<int> vertexIndices, ref int[] triMap, bool useTriMap, int[] triInMap, IProgressTrackerTask progressTracker)
+    {
+      ConnectedMeshInternal* subdivided = Module1.SubDivideConnectedMesh(this.m_ptMesh, interpolating, smoothEdges, angleTolerance, facets, edgeIndices, fixedVertices, vertexIndices, ref triMap, useTriMap, triInMap, progressTracker);
+      return subdivided != null ? new ConnectedMesh(subdivided) : (ConnectedMesh) null;
+    }
+
+    public unsafe ConnectedMesh SubDivideTrianglesToEdgeLength(double maxEdgeLength, IProgressTrackerTask progressTracker)
+    {
+      ConnectedMeshInternal* subdivided = Module1.SubDivideConnectedMeshToEdgeLength(this.m_ptMesh, maxEdgeLength, progressTracker);
+      return subdivided != null ? new ConnectedMesh(subdivided) : (ConnectedMesh) null;
+    }
+
+    public unsafe ConnectedMesh CreateTetMesh(double size, bool full, ref int inside)
+    {
+      ConnectedMeshInternal* tetMesh = Module1.CreateConnectedMeshTetMesh(this.m_ptMesh, size, full, ref inside);
+      return tetMesh != null ? new ConnectedMesh(tetMesh, false) : (ConnectedMesh) null;
+    }
+
+    /// <summary>
+    /// The mesh of the voxels (of side refVoxelSize, dimX by dimY by dimZ from low) inside this mesh.
+    /// </summary>
+    public unsafe ConnectedMesh CreateVoxelizedVertsion(Point3D low, int dimX, int dimY, int dimZ, double refVoxelSize, IProgressTrackerTask progressTracker)
+    {
+      ConnectedMeshInternal* voxelized = Module1.CreateConnectedMeshVoxelized(this.m_ptMesh, low, dimX, dimY, dimZ, refVoxelSize, progressTracker);
+      return voxelized != null ? new ConnectedMesh(voxelized) : (ConnectedMesh) null;
+    }
+
+    public static unsafe ConnectedMesh CreateLatticeStructure(Point3D start, Point3D end, double curve, double radius, bool full)
+    {
+      ConnectedMeshInternal* lattice = Module1.CreateConnectedMeshLatticeStructure(start, end, curve, radius, full);
+      return lattice != null ? new ConnectedMesh(lattice, full) : (ConnectedMesh) null;
+    }
+
+    /// <summary>
+    /// The points moved by the displacements of the mesh vertices near them (within epsilon), scaled by
+    /// percentage, into warpedPoints.
+    /// </summary>
+    public unsafe void WarpPoints(Vector[] displacements, Point3D[] points, Point3D[] warpedPoints, double percentage, double epsilon)
+    {
+      Module1.WarpPointsByConnectedMesh(this.m_ptMesh, displacements, points, warpedPoints, percentage, epsilon);
+    }
+
+    /// <summary>
+    /// The texture parameters of the listed vertices; every other vertex, or all with null, takes
+    /// defaultParam.
+    /// </summary>
+    public unsafe void UpdateUV(IList<KeyValuePair<int, ParamUV>> vertexParams, ParamUV defaultParam) => Module1.UpdateConnectedMeshUV(this.m_ptMesh, vertexParams, defaultParam);
+
+    public static unsafe ConnectedMesh CreateFromMSH(string fileName, List<string> zoneNames)
+    {
+      ConnectedMeshInternal* mesh = Module1.ReadConnectedMeshMSH(fileName, zoneNames);
+      return mesh != null ? new ConnectedMesh(mesh) : (ConnectedMesh) null;
+    }
+
+    public static unsafe ConnectedMesh CreateFromFMD(string fileName, List<string> zoneNames)
+    {
+      ConnectedMeshInternal* mesh = Module1.ReadConnectedMeshFMD(fileName, zoneNames);
+      return mesh != null ? new ConnectedMesh(mesh) : (ConnectedMesh) null;
+    }
+
+    public static unsafe ConnectedMesh ReadVtkFile(string fileName)
+    {
+      ConnectedMeshInternal* mesh = Module1.ReadConnectedMeshVtk(fileName);
+      return mesh != null ? new ConnectedMesh(mesh) : (ConnectedMesh) null;
+    }
+
+    public static void GetDisplacementsFromTwoStls(List<Point3D[]> first, List<Point3D[]> second, string outputFile)
+    {
+      Module1.WriteDisplacementsFromTwoStls(first, second, outputFile);
+    }
+
+    /// <summary>
+    /// Writes the mesh, placed by transform and scaled by lengthFactor, as a Fluent MSH file: the
+    /// facet and edge groups become face and edge zones under the given names.
+    /// </summary>
+    public unsafe bool SaveMSH(string fileName, string bodyName, List<string> faceZoneNameIds, List<HashSet<int>> facetGroups, List<string> edgeZoneNameIds, List<HashSet<int>> edgeGroups, Matrix transform, double lengthFactor)
+    {
+      return Module1.SaveConnectedMeshMSH(this.m_ptMesh, fileName, bodyName, faceZoneNameIds, facetGroups, edgeZoneNameIds, edgeGroups, transform, lengthFactor);
+    }
+
+    /// <summary>
+    /// Reads what Write writes: the vertex count, the x, y and z floats of each vertex, the triangle
+    /// count and the three vertex indices of each triangle.
+    /// </summary>
+    public static ConnectedMesh Read(BinaryStreamReader binReader)
+    {
+      int vertexCount = binReader.ReadInt32();
+      float[] vertices = new float[vertexCount * 3];
+      for (int index = 0; index < vertices.Length; ++index)
+        vertices[index] = binReader.ReadSingle();
+      int faceCount = binReader.ReadInt32();
+      int[] triangleIndices = new int[faceCount * 3];
+      for (int index = 0; index < triangleIndices.Length; ++index)
+        triangleIndices[index] = binReader.ReadInt32();
+      return ConnectedMesh.Create(vertices, triangleIndices, (IProgressTrackerTask) null);
+    }
+
     public delegate float CallbackFunc(float x, float y, float z);
 
     private class UniqueVertexFinder
@@ -1201,9 +1674,24 @@ namespace OblaLio
         {
           ConnectedMeshFace connectedMeshFace = new ConnectedMeshFace();
           Module1.ConnectedMeshTriangle(this.m_ptMesh, i, out connectedMeshFace.V0, out connectedMeshFace.V1, out connectedMeshFace.V2);
+          connectedMeshFace.E0 = Module1.ConnectedMeshFaceEdge(this.m_ptMesh, i, 0);
+          connectedMeshFace.E1 = Module1.ConnectedMeshFaceEdge(this.m_ptMesh, i, 1);
+          connectedMeshFace.E2 = Module1.ConnectedMeshFaceEdge(this.m_ptMesh, i, 2);
           connectedMeshFace.Normal = Module1.ConnectedMeshFaceNormal(this.m_ptMesh, i);
           return connectedMeshFace;
         }
+      }
+
+      /// <summary>
+      /// The normal at corner i (facet i / 3): the vertex normal with vertexNormals, else the facet's.
+      /// </summary>
+      public unsafe Direction GetNormal(bool vertexNormals, int i)
+      {
+        if (!vertexNormals)
+          return Module1.ConnectedMeshFaceNormal(this.m_ptMesh, i / 3);
+        int i0, i1, i2;
+        Module1.ConnectedMeshTriangle(this.m_ptMesh, i / 3, out i0, out i1, out i2);
+        return Module1.ConnectedMeshVertexNormal(this.m_ptMesh, i % 3 == 0 ? i0 : (i % 3 == 1 ? i1 : i2));
       }
     }
 
@@ -1216,6 +1704,18 @@ namespace OblaLio
       {
         this.m_ptMesh = mesh;
         this.Count = mesh == null ? 0 : Module1.ConnectedMeshEdgeCount(mesh);
+      }
+
+      public unsafe ConnectedMeshEdge this[int i]
+      {
+        get
+        {
+          ConnectedMeshEdge connectedMeshEdge = new ConnectedMeshEdge();
+          connectedMeshEdge.Start = Module1.ConnectedMeshEdgeVertex(this.m_ptMesh, i, 0);
+          connectedMeshEdge.End = Module1.ConnectedMeshEdgeVertex(this.m_ptMesh, i, 1);
+          connectedMeshEdge.Faces = Module1.ConnectedMeshEdgeFaces(this.m_ptMesh, i);
+          return connectedMeshEdge;
+        }
       }
     }
 
