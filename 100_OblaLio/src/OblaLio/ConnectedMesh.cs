@@ -1514,6 +1514,25 @@ namespace OblaLio
       return ConnectedMesh.Create(vertices, triangleIndices, (IProgressTrackerTask) null);
     }
 
+    public unsafe Vector VertexNormal(int vertexIndex) => Module1.ConnectedMeshVertexNormal(this.m_ptMesh, vertexIndex).UnitVector;
+
+    /// <summary>
+    /// The closest point of the mesh to pt and the normal there.
+    /// </summary>
+    public unsafe void ComputeClosestPoint(Point3D pt, ref Point3D closestPt, ref Vector normal)
+    {
+      // Three floats each, as the native position and vector blocks hold them.
+      float* position = stackalloc float[3];
+      float* closest = stackalloc float[3];
+      float* closestNormal = stackalloc float[3];
+      position[0] = (float) pt.X;
+      position[1] = (float) pt.Y;
+      position[2] = (float) pt.Z;
+      Module1.ConnectedMeshClosestPointAndNormal(this.m_ptMesh, (MeshPosition*) position, (MeshPosition*) closest, (MeshVector*) closestNormal);
+      closestPt = new Point3D((double) closest[0], (double) closest[1], (double) closest[2]);
+      normal = new Vector((double) closestNormal[0], (double) closestNormal[1], (double) closestNormal[2]);
+    }
+
     public delegate float CallbackFunc(float x, float y, float z);
 
     private class UniqueVertexFinder
@@ -1714,6 +1733,7 @@ namespace OblaLio
           connectedMeshEdge.Start = Module1.ConnectedMeshEdgeVertex(this.m_ptMesh, i, 0);
           connectedMeshEdge.End = Module1.ConnectedMeshEdgeVertex(this.m_ptMesh, i, 1);
           connectedMeshEdge.Faces = Module1.ConnectedMeshEdgeFaces(this.m_ptMesh, i);
+          connectedMeshEdge.Angle = Module1.ConnectedMeshEdgeAngle(this.m_ptMesh, i);
           return connectedMeshEdge;
         }
       }
@@ -1737,6 +1757,7 @@ namespace OblaLio
           ConnectedMeshVertex connectedMeshVertex = new ConnectedMeshVertex();
           connectedMeshVertex.Position = Module1.ConnectedMeshVertexPosition(this.m_ptMesh, i);
           connectedMeshVertex.Normal = Module1.ConnectedMeshVertexNormal(this.m_ptMesh, i);
+          connectedMeshVertex.Edges = Module1.ConnectedMeshVertexEdges(this.m_ptMesh, i);
           return connectedMeshVertex;
         }
       }
