@@ -321,6 +321,14 @@ internal partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ConnectedMeshInternal* SubDivideConnectedMeshToEdgeLength(ConnectedMeshInternal* p0, double p1, IProgressTrackerTask p2);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void WarpPointsByConnectedMesh(ConnectedMeshInternal* p0, Vector[] p1, Point3D[] p2, Point3D[] p3, double p4, double p5);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void UpdateConnectedMeshUV(ConnectedMeshInternal* p0, IList<KeyValuePair<int, ParamUV>> p1, ParamUV p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ConnectedMeshInternal* ThickenConnectedMesh(ConnectedMeshInternal* p0, double p1, bool p2, bool p3);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ConnectedMeshInternal* FixConnectedMeshSmallGaps(ConnectedMeshInternal* p0, double p1, IProgressTrackerTask p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void DebugDumpConnectedMesh(ConnectedMeshInternal* p0, string p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ConnectedMeshInternal* FixConnectedMeshFolds(ConnectedMeshInternal* p0, double p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe Point3D[] ConnectedMeshShortestLoop(ConnectedMeshInternal* p0, int p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe int[] ConnectedMeshFeatureEdges(ConnectedMeshInternal* p0, double p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ConnectedMeshInternal* SweepConnectedMesh(ConnectedMeshInternal* p0, Matrix[] p1, double p2, IProgressTrackerTask p3);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe Direction ConnectedMeshMinimumOverhangUpDirection(ConnectedMeshInternal* p0, double p1);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ConnectedLatticeInternal* CopyConnectedLattice(ConnectedLatticeInternal* p0, ConnectedLatticeInternal* p1);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe Point3D[] ConnectedLatticeVertices(ConnectedLatticeInternal* p0);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe OblaLio.Collections.Pair<int, int>[] ConnectedLatticeEdgePairIndices(ConnectedLatticeInternal* p0);

@@ -1533,6 +1533,58 @@ namespace OblaLio
       normal = new Vector((double) closestNormal[0], (double) closestNormal[1], (double) closestNormal[2]);
     }
 
+    /// <summary>
+    /// The mesh thickened by thickness along its normals (the other side flipped inward with
+    /// flipInward), closed with side faces when makeSolid.
+    /// </summary>
+    public unsafe ConnectedMesh Thicken(double thickness, bool makeSolid, bool flipInward)
+    {
+      ConnectedMeshInternal* thickened = Module1.ThickenConnectedMesh(this.m_ptMesh, thickness, makeSolid, flipInward);
+      return thickened != null ? new ConnectedMesh(thickened) : (ConnectedMesh) null;
+    }
+
+    /// <summary>
+    /// A copy with the gaps narrower than the tolerance closed; null when the native mending gives
+    /// nothing.
+    /// </summary>
+    public unsafe ConnectedMesh FixSmallGaps(double tolerance, bool full, IProgressTrackerTask progressTracker)
+    {
+      ConnectedMeshInternal* mended = Module1.FixConnectedMeshSmallGaps(this.m_ptMesh, tolerance, progressTracker);
+      return mended != null ? new ConnectedMesh(mended, full) : (ConnectedMesh) null;
+    }
+
+    public unsafe void DebugDump(string filename) => Module1.DebugDumpConnectedMesh(this.m_ptMesh, filename);
+
+    public unsafe ConnectedMesh FindAndFixFolds(double maxAngle)
+    {
+      ConnectedMeshInternal* mended = Module1.FixConnectedMeshFolds(this.m_ptMesh, maxAngle);
+      return mended != null ? new ConnectedMesh(mended) : (ConnectedMesh) null;
+    }
+
+    /// <summary>
+    /// The points of the shortest closed loop of edges through the vertex; null when there is none.
+    /// </summary>
+    public unsafe Point3D[] ShortestLoop(int vertexIndex) => Module1.ConnectedMeshShortestLoop(this.m_ptMesh, vertexIndex);
+
+    /// <summary>
+    /// The edges whose angle is over the tolerance.
+    /// </summary>
+    public unsafe int[] FindFeatureEdges(double tolerance) => Module1.ConnectedMeshFeatureEdges(this.m_ptMesh, tolerance);
+
+    /// <summary>
+    /// The solid the mesh sweeps through, placed by each transform in turn.
+    /// </summary>
+    public unsafe ConnectedMesh Make3DSweep(Matrix[] transforms, double resolution, IProgressTrackerTask progressTracker)
+    {
+      ConnectedMeshInternal* swept = Module1.SweepConnectedMesh(this.m_ptMesh, transforms, resolution, progressTracker);
+      return swept != null ? new ConnectedMesh(swept) : (ConnectedMesh) null;
+    }
+
+    /// <summary>
+    /// The up direction that leaves the fewest triangles overhanging by more than the angle.
+    /// </summary>
+    public unsafe Direction FindMinimumOverhangingTrianglesUpDirection(double maxOverhangingAngle) => Module1.ConnectedMeshMinimumOverhangUpDirection(this.m_ptMesh, maxOverhangingAngle);
+
     public delegate float CallbackFunc(float x, float y, float z);
 
     private class UniqueVertexFinder
