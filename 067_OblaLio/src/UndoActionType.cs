@@ -128,6 +128,26 @@ namespace OblaLio
 		/// <summary>
 		/// Window state (a window's background), as <see cref="Internal"/>.
 		/// </summary>
-		None = Internal
+		None = Internal,
+		/// <summary>
+		/// Window creation recorded for redo, as <see cref="Internal"/>.
+		/// </summary>
+		Do = Internal,
+		/// <summary>
+		/// A window's selection, as <see cref="Internal"/>.
+		/// </summary>
+		Private = Internal,
+		/// <summary>
+		/// Window state (a window's section mode), as <see cref="Internal"/>.
+		/// </summary>
+		AddAction = Internal,
+		/// <summary>
+		/// Window state (the camera of a window's scene), as <see cref="Internal"/>.
+		/// </summary>
+		Match = Internal,
+		/// <summary>
+		/// A change committed by a command (such as a script added to the gallery), as <see cref="Command"/>.
+		/// </summary>
+		Committed = Command
 	};
 }

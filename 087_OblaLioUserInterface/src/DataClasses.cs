@@ -351,6 +351,7 @@ namespace OblaLio.UserInterface
         /// Hold3 is the top bit used here, 0x8000000; any new state needs a higher unused bit.
         /// </summary>
         Hold3 = 0x8000000, // transition state
+        SingleTouch = Down,  // one finger down
     }
 
     /// <summary>

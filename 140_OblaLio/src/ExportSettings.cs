@@ -149,6 +149,7 @@ namespace OblaLio
         STEP214 = 124,
         DRAWING = 125,
         RECEMO = 126,
+        CGXI = 127,
 
         // Other spellings the translators use for the members above.
         Unknown = None,

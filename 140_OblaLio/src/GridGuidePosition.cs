@@ -8,5 +8,7 @@ namespace OblaLio
         Default = 0,
         Corner = 1,
         Bottom = 2,
+        LowerCenter = Bottom,
+        LowerRightCorner = Corner,
     }
 }

@@ -9,5 +9,6 @@ namespace OblaLio
         Default = 1,
         Custom = 2,
         Precise = Default,
+        ThinTransparent = 3,
     }
 }

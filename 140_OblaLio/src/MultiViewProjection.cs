@@ -11,5 +11,6 @@ namespace OblaLio
         Default = 0,
         FirstAngle = 1,
         ThirdAngle = 2,
+        None = Default,
     }
 }

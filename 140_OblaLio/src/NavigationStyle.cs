@@ -15,5 +15,12 @@ namespace OblaLio
         RMBandCtrl = 7,
         F3thenLMB = 8,
         F4thenLMB = 9,
+        ShiftAndLeft = 10,
+        ControlAndLeft = 11,
+        Middle = MMB,
+        Right = RMB,
+        ShiftAndMiddle = MMBandShift,
+        ControlAndMiddle = MMBandCtrl,
+        ControlAndRight = RMBandCtrl,
     }
 }

@@ -10,5 +10,6 @@ namespace OblaLio
         Blue = 0,
         Black = 1,
         Silver = 2,
+        White = 3,
     }
 }

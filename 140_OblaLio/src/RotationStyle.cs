@@ -9,5 +9,6 @@ namespace OblaLio
         /// </summary>
         TurnTable = 0,
         ArcBall = 1,
+        Spin = 2,
     }
 }

@@ -9,5 +9,6 @@ namespace OblaLio
         /// </summary>
         AroundCenter = 0,
         AroundPoint = 1,
+        TurnTable = 2,
     }
 }

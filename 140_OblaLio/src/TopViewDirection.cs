@@ -18,6 +18,9 @@ namespace OblaLio
         /// <summary>
         /// Z Positive with Y positive up.
         /// </summary>
-        X
+        X,
+        Normal = Z,
+        Clockwise = 3,
+        CounterClockwise = 4
     }
 }

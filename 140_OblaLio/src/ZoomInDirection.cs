@@ -8,6 +8,10 @@ namespace OblaLio
         UpWards,
         DownWards,
         Forward = UpWards,
-        Backward = DownWards
+        Backward = DownWards,
+        MouseUp = UpWards,
+        MouseDown = DownWards,
+        MovingMouseAway = Forward,
+        Down = DownWards
     }
 }

@@ -12,6 +12,12 @@ namespace OblaLio
 		V = Y,
 		W = Z,
 		Normal = Z,
-		None = 3
+		None = 3,
+		AxisX = X,
+		AxisY = Y,
+		AxisZ = Z,
+		PosX = X,
+		PosY = Y,
+		PosZ = Z
 	}
 }

@@ -6,5 +6,10 @@ namespace OblaLio {
 		Soft = 3,
 		FlatBendExtent = 4,
 		Other = 15,
+		// Other spellings: bend edges of flattened sheet metal, soft edges, and the last run (non-manifold and other edges).
+		Bend = FlatBendExtent,
+		FlatBend = FlatBendExtent,
+		SoftMillable = Soft,
+		NonManifold = Other,
 	}
 }

@@ -118,7 +118,8 @@ namespace OblaLio
 		/// <summary>
 		/// The renderer of the null device, which renders nothing.
 		/// </summary>
-		Null = Disabled
+		Null = Disabled,
+		SpecialResults = Vulkan + 1
 	}
 
 	/// <summary>
@@ -133,7 +134,10 @@ namespace OblaLio
 		/// <summary>
 		/// Replay mode where the only geometry is solid geometry.
 		/// </summary>
-		Solid
+		Solid,
+		Add,
+		ModifyLastCreated,
+		Design = Solid
 	}
 
 	/// <summary>
@@ -765,7 +769,9 @@ namespace OblaLio
 	public enum WindowsSystem
 	{
 		None,
-		Windows
+		Windows,
+		Any,
+		Standalone = None
 	}
 
 	/// <summary>

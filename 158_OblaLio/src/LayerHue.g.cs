@@ -12,5 +12,11 @@ namespace OblaLio {
 		Violet = 270,
 		Magenta = 300,
 		Rose = 330,
+		// The in-between hues named after their two neighbours.
+		YellowGreen = Olive,
+		GreenCyan = Teal,
+		CyanBlue = Azure,
+		BlueMagenta = Violet,
+		MagentaRed = Rose,
 	}
 }

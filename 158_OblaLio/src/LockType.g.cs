@@ -4,5 +4,6 @@ namespace OblaLio {
 		Write = 1,
 		// The document graph is only read while it is traversed (PartHelper gathers documents, a debug view reads an object).
 		Graph = Read,
+		Traversal = Read,
 	}
 }

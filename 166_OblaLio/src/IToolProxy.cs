@@ -10,7 +10,8 @@ namespace OblaLio
         Dimension,
         HandlePlacement,
         MeshSizing,
-        Blend
+        Blend,
+        Extracted
     }
 
     /// <summary>

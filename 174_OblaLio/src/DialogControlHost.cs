@@ -22,13 +22,21 @@ namespace OblaLio
     {
         Undefined = 0,
         Face = 1,
-        Body = 2
+        Body = 2,
+        SameAsLayer = 3,
+        None = Undefined,
+        SelectedFace = Face,
+        BodyOverFace = Body
     }
 
     public enum EdgeColorTarget
     {
         Undefined = 0,
         Edge = 1,
-        Body = 2
+        Body = 2,
+        SameAsLayer = 3,
+        None = Undefined,
+        SelectedEdge = Edge,
+        BodyOverEdge = Body
     }
 }

@@ -99,7 +99,11 @@ namespace OblaLio.Annotations
         Scale = WidthAndHeightIsotropic,
         BBoxLimitsRectangle = WidthAndHeightIsotropic,
         Stretch = WidthAndHeightAnisotropic,
-        BBoxLimitsRectangleScaleWidthOnly = WidthAndHeightAnisotropic
+        BBoxLimitsRectangleScaleWidthOnly = WidthAndHeightAnisotropic,
+        /// <summary>
+        /// Text fitted to both the width and the height of its box, as Fit.
+        /// </summary>
+        AutoFitBoth = WidthAndHeightIsotropic
     }
 
     /// <summary>

@@ -20,6 +20,7 @@ namespace OblaLio.Annotations
         Standard = ViewSpace,
         SheetSpace = ViewSpace,
         Front = ViewSpace,
+        Screen = ViewSpace,
         Model = ModelSpace,
         World = ModelSpace,
         OnModel = ModelSpace,

@@ -11,6 +11,9 @@ namespace OblaLio.UserInterface
         None = 0,
         Drag = 1,
         Click = ClickClick,
-        ClickClick = 2
+        ClickClick = 2,
+        Translate = 4,
+        Dragging = Drag,
+        Clicking = Click
     }
 }

@@ -36,6 +36,27 @@ namespace OblaLio.UserInterface
         BlockFaces = 1 << 23,
         Notes = 1 << 24,
         Dimensions = 1 << 25,
-        OtherAnnotations = 1 << 26
+        OtherAnnotations = 1 << 26,
+        SketchCurve = 1 << 27,
+
+        // Singular spellings of the kinds above.
+        Curve = Sketches,
+        Face = Faces,
+        Edge = Edges,
+        Point = Points,
+        Plane = Planes,
+        Axis = Axes,
+        Body = Bodies,
+        Image = RefImages,
+        RefImage = RefImages,
+        CustomObject = CustomObjects,
+        BlockVertex = BlockPoints,
+        BlockPoint = BlockPoints,
+        BlockEdge = BlockEdges,
+        BlockVolume = BlockVolumes,
+        BlockFace = BlockFaces,
+        Note = Notes,
+        Dimension = Dimensions,
+        OtherAnnotation = OtherAnnotations
     }
 }

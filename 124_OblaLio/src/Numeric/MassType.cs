@@ -20,5 +20,6 @@ namespace OblaLio.Numeric
         Ounce,
         Ounces = Ounce,
         ozf_sec2_in = Ounce,
+        Mass = Kilogram,
     }
 }

@@ -30,5 +30,10 @@ namespace OblaLio.UserInterface
         ToolPreSelected = 32768,
         SkipAppearance = 65536,
         BoundaryRepresentation = 131072,
+        View = 262144,
+        QuickView = 524288,
+        Near = 1048576,
+        Normal = Primary,
+        PreviewSelectionHighlight = Highlight,
     }
 }
