@@ -63,6 +63,13 @@ namespace OblaLio
         /// <summary>
         /// Show the first radial menu or immediately advance to the second.
         /// </summary>
-        ForceNext
+        ForceNext,
+
+        /// <summary>
+        /// Show the radial menu centred on the given location.
+        /// </summary>
+        CenterMenu,
+        CallbackPrevItem = Previous,
+        CallbackNextItem = ForceNext
     }
 }

@@ -9,6 +9,7 @@ namespace OblaLio.UserInterface
 
         MSH,
 
-        OpenVDB
+        OpenVDB,
+        Binary = STL
     }
 }

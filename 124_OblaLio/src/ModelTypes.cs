@@ -356,7 +356,8 @@ namespace OblaLio
         /// <summary>An imported PMI annotation view's plane (007 PmiAnnotationsHelper).</summary>
         Other = 11,
         /// <summary>The plane that holds imported PMI annotations with no view (007 PmiAnnotationsHelper.3).</summary>
-        Construction = 12
+        Construction = 12,
+        Planar = Reference
     }
 
     public enum DegreeOfFreedom
@@ -508,7 +509,10 @@ namespace OblaLio
         /// The sheet's other face beside a corner (082 FlangeFormHelper looks for the thickness face there): a sheet's faces
         /// look away from each other, as FacePairSearchCriteria's default side.
         /// </summary>
-        NextToCorners = OppositeToNormal
+        NextToCorners = OppositeToNormal,
+        Top = Normal,
+        Flipped = OppositeToNormal,
+        BothFacesOnSameSide = 4
     }
 
     public enum FacePointType

@@ -173,5 +173,8 @@ namespace OblaLio
         /// A part derived from another, which scripts leave alone (156 DocumentHelper).
         /// </summary>
         Derived = 0x14,
+        SheetMetalBend = 0x15,
+        Administrative = 0x16,
+        Substitute = 0x17,
     }
 }

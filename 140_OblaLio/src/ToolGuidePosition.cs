@@ -9,6 +9,15 @@ namespace OblaLio
         Left,
         Top,
         Bottom,
-        NotShown
+        NotShown,
+        TopLeft,
+        BottomLeft,
+        RightMiddle = Right,
+        LeftMiddle = Left,
+        TopRight = Top,
+        BottomRight = Bottom,
+        LeftTop = TopLeft,
+        Hidden = NotShown,
+        Disabled = NotShown
     }
 }

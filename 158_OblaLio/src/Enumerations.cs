@@ -675,7 +675,13 @@ namespace OblaLio
 		Temperature = 21,
 		ThermalHeatGeneration = 22,
 		ThermalHeatTransferCoefficient = 23,
-		TotalPower = 24
+		TotalPower = 24,
+		Integer = 25,
+		Boolean = 26,
+		Selection = 27,
+		Percent = Percentage,
+		Scalar = Double,
+		ModelPhysicalLength = Length
 	}
 
 	/// <summary>

@@ -10,6 +10,7 @@ namespace OblaLio.UserInterface
         /// </summary>
         None,
         Vertical,
-        Horizontal
+        Horizontal,
+        Grid
     }
 }

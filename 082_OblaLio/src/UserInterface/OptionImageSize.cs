@@ -8,6 +8,8 @@ namespace OblaLio.UserInterface
         Small,
         Medium,
         Large,
-        XLarge
+        XLarge,
+        Normal = Medium,
+        ExtraLarge = XLarge
     }
 }

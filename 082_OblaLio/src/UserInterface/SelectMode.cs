@@ -6,6 +6,7 @@ namespace OblaLio.UserInterface
     public enum SelectMode
     {
         Reset,
-        Toggle
+        Toggle,
+        Ctrl = Toggle
     }
 }

@@ -10,5 +10,10 @@ namespace OblaLio.UserInterface
         Undo,
         WindowResume,
         Unspecified,
+        Replace,
+        Update,
+        Removed,
+        Changed,
+        UndoRedo = Undo,
     }
 }

@@ -9,5 +9,7 @@ namespace OblaLio.UserInterface
         SideTwo,
         TangentChain,
         MaxLoopNumber = TangentChain,
+        Extended = 3,
+        Legacy = 4,
     }
 }

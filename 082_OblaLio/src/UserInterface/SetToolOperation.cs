@@ -7,6 +7,8 @@ namespace OblaLio.UserInterface
     {
         Set,
         Push,
-        Pop
+        Pop,
+        Replace = Set,
+        SetByApi = Set
     }
 }

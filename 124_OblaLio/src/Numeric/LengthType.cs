@@ -77,5 +77,7 @@ namespace OblaLio.Numeric
         Unknown = SystemUnits,
         /// <summary>A length shown as one decimal number (007 NearestFractionTextReference).</summary>
         Decimal,
+        English = Foot,
+        USCustomary = Inch,
     }
 }

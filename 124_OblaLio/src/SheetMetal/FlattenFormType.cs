@@ -16,6 +16,7 @@ namespace OblaLio.SheetMetal
         /// <summary>The form is removed and its profile projected onto the flat (082 SheetMetalUnfoldFormHelper offsets the flange form as for Remove).</summary>
         ProfileProjection = 3,
         /// <summary>A bead flattened to its profile (082 SheetMetalUnfoldBeadHelper).</summary>
-        Profile = ProfileProjection
+        Profile = ProfileProjection,
+        Form = 4
     }
 }

@@ -87,6 +87,8 @@ namespace OblaLio.SheetMetal
 		Radius1 = R1,
 		Radius2 = R2,
 		MT_BEND_RADIUS = R,
-		MT_BEND_ALLOWANCE = BendAllowance
+		MT_BEND_ALLOWANCE = BendAllowance,
+		Depth = 0x1000000000000L,
+		TaperAngle = 0x2000000000000L
 	}
 }

@@ -12,5 +12,9 @@ namespace OblaLio.SheetMetal
 		/// clashing.
 		/// </summary>
 		Unknown = 255,
+		Flat = 2,
+		None = Unknown,
+		Engraved = Engrave,
+		Engraving = Engrave,
 	}
 }
