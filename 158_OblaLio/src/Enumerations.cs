@@ -118,7 +118,8 @@ namespace OblaLio
 		/// <summary>
 		/// The renderer of the null device, which renders nothing.
 		/// </summary>
-		Null = Disabled
+		Null = Disabled,
+		SpecialResults = Vulkan + 1
 	}
 
 	/// <summary>
@@ -133,7 +134,10 @@ namespace OblaLio
 		/// <summary>
 		/// Replay mode where the only geometry is solid geometry.
 		/// </summary>
-		Solid
+		Solid,
+		Add,
+		ModifyLastCreated,
+		Design = Solid
 	}
 
 	/// <summary>
@@ -671,7 +675,13 @@ namespace OblaLio
 		Temperature = 21,
 		ThermalHeatGeneration = 22,
 		ThermalHeatTransferCoefficient = 23,
-		TotalPower = 24
+		TotalPower = 24,
+		Integer = 25,
+		Boolean = 26,
+		Selection = 27,
+		Percent = Percentage,
+		Scalar = Double,
+		ModelPhysicalLength = Length
 	}
 
 	/// <summary>
@@ -765,7 +775,9 @@ namespace OblaLio
 	public enum WindowsSystem
 	{
 		None,
-		Windows
+		Windows,
+		Any,
+		Standalone = None
 	}
 
 	/// <summary>
