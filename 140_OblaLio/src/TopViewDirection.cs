@@ -19,8 +19,8 @@ namespace OblaLio
         /// Z Positive with Y positive up.
         /// </summary>
         X,
-        Normal = Z,
-        Clockwise = 3,
-        CounterClockwise = 4
+        Normal = X,
+        Clockwise = Y,
+        CounterClockwise = Z
     }
 }
