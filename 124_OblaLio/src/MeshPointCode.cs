@@ -56,8 +56,17 @@ namespace OblaLio
         /// </summary>
         Interior = 27,
         /// <summary>
+        /// Points on a mesh edge, as 157 ExportHelper groups them for a mesh export: inside the edge, at its
+        /// start or end node, and at its middle (EdgeMid on the edge's virtual face, EdgeMidNode on its one node).
+        /// </summary>
+        EdgeIntermediate = 28,
+        EdgeStart = 29,
+        EdgeEnd = 30,
+        EdgeMid = 31,
+        EdgeMidNode = 32,
+        /// <summary>
         /// Any code: the last, so every pick code lies between None and it (082 ToolPlaneFactory).
         /// </summary>
-        Wildcard = 28,
+        Wildcard = 33,
     }
 }

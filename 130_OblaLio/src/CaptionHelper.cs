@@ -40,7 +40,7 @@ namespace OblaLio
 		/// The caption's name; without a caption the default name when useDefaultName is set, else
 		/// null.
 		/// </summary>
-		public static string GetName(IEvaluation eval, bool useDefaultName = true)
+		public static string GetName(this IEvaluation eval, bool useDefaultName = true)
 		{
 			string name, description;
 			IEvaluation evalWithName;
@@ -49,7 +49,7 @@ namespace OblaLio
 			return null;
 		}
 
-		public static bool TryGetName(IEvaluation eval, out string name)
+		public static bool TryGetName(this IEvaluation eval, out string name)
 		{
 			string description;
 			return TryGetName(eval, out name, out description);

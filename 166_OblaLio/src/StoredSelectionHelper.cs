@@ -28,7 +28,7 @@ namespace OblaLio
         /// <summary>
         /// Never returns null: creates the table on the master when it is missing.
         /// </summary>
-        public static IStoredSelectionTable DemandStoredSelectionTable(IEvalSpace space)
+        public static IStoredSelectionTable DemandStoredSelectionTable(this IEvalSpace space)
         {
             return GetStoredSelectionTable(space) ?? StoredSelectionTable.Create(Occurrence.GetMaster(space));
         }

@@ -47,5 +47,9 @@ namespace OblaLio.Modeler
         OriginSelected = EdgesAndFaces,
         AddDeletedFaces = TrackFaces | DeletedFaces,
         Breadcrumbs = OldEntityParent | NewEntityParent,
+        /// <summary>
+        /// Edges are tracked, with the bodies they come from and go to.
+        /// </summary>
+        BodyAndEdgeParentage = TrackEdges | OldEntityParent | NewEntityParent,
     }
 }

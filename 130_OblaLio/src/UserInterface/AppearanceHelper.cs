@@ -1068,7 +1068,7 @@ namespace OblaLio.UserInterface
         /// <summary>
         /// Gets the fill style of the given evaluation under the overrides of its parent.
         /// </summary>
-        public static FillStyle GetFillStyle(IHasLayer layered)
+        public static FillStyle GetFillStyle(this IHasLayer layered)
         {
             return GetFillStyle(layered, GetEvaluationParentWithOverrides(layered));
         }
@@ -1087,6 +1087,22 @@ namespace OblaLio.UserInterface
         public static void SetVisible(IHasVisibility eval, bool? visible)
         {
             SetVisible(eval, visible, GetEvaluationParentWithOverrides(eval));
+        }
+
+        /// <summary>
+        /// Gets the color override of the given evaluation under the overrides of its parent.
+        /// </summary>
+        public static Color? GetColorOverride(IHasColor layered)
+        {
+            return GetColorOverride(layered, GetEvaluationParentWithOverrides(layered));
+        }
+
+        /// <summary>
+        /// Gets the visibility override of the given evaluation under the overrides of its parent.
+        /// </summary>
+        public static bool? GetVisibleOverride(IHasVisibility eval)
+        {
+            return GetVisibleOverride(eval, GetEvaluationParentWithOverrides(eval));
         }
 
         /// <summary>
@@ -1256,7 +1272,7 @@ namespace OblaLio.UserInterface
         /// </summary>
         /// <param name="layered">Evaluation to check visibility for</param>
         /// <param name="overrider">Visual overrides (optional)</param>
-        public static FillStyle GetFillStyle(IHasLayer layered, IHasVisualOverride overrider)
+        public static FillStyle GetFillStyle(this IHasLayer layered, IHasVisualOverride overrider)
         {
             var fs = GetFillStyleOverride(layered, overrider);
             // FromLayer takes the layer's fill style, as no override does.

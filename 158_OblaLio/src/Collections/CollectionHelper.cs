@@ -29,6 +29,15 @@ namespace OblaLio.Collections
             return ListHelper.Create(items);
         }
 
+        /// <summary>
+        /// A new collection of the items of a collection. Without this overload a collection argument binds
+        /// to the params form (as one item), where callers mean its items.
+        /// </summary>
+        public static ICollection<T> Create<T>(ICollection<T> items)
+        {
+            return ListHelper.Create((IEnumerable<T>)items);
+        }
+
         public static IList<T> CreateNonNull<T>(params T[] items) where T : class
         {
             return ListHelper.CreateNonNull(items);

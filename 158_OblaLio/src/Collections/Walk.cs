@@ -48,6 +48,15 @@ namespace OblaLio.Collections
         }
 
         /// <summary>
+        /// Walks the items of the first collection, then those of the second. Without this overload two
+        /// collections bind to the params form (as two items), where callers mean their items.
+        /// </summary>
+        public static IEnumerable<T> Over<T>(ICollection<T> first, ICollection<T> second)
+        {
+            return Over((IEnumerable<T>)first, (IEnumerable<T>)second);
+        }
+
+        /// <summary>
         /// Walks the items of the first sequence, then those of the second, then those of the third.
         /// </summary>
         public static IEnumerable<T> Over<T>(IEnumerable<T> first, IEnumerable<T> second, IEnumerable<T> third)

@@ -1506,7 +1506,7 @@ namespace OblaLio.Core.Design
             if (weldingSymbol.Note.NoteText == null)
             {
                 foreach (IWeldingSymbolTextElementHandle textHandle in
-                    Walk.Over(weldingSymbol.WeldingSymbolPresentation.WeldDimensionHandles,
+                    Walk.Over<IWeldingSymbolTextElementHandle>(weldingSymbol.WeldingSymbolPresentation.WeldDimensionHandles,
                     weldingSymbol.WeldingSymbolPresentation.TailHandles))
                 {
                     if (textHandle.Text != null)
@@ -1764,12 +1764,12 @@ namespace OblaLio.Core.Design
                 new Dictionary<IDatumFeatureSymbol, PmiAnnotation>();
 
             // Pattern Ids can't be equal for different patterns
-            IDictionary<IPattern, Pattern> patternDictionary = new Dictionary<IPattern, Pattern>();
+            IDictionary<IPattern, Pmi.Pattern> patternDictionary = new Dictionary<IPattern, Pmi.Pattern>();
             foreach (IPattern pattern in masterPart.WalkChildren<IPattern>())
             {
                 if (!patternDictionary.ContainsKey(pattern))
                 {
-                    Pattern patternForExport = PmiAnnotationsExportHelper.CreatePmiPattern(pattern);
+                    Pmi.Pattern patternForExport = PmiAnnotationsExportHelper.CreatePmiPattern(pattern);
                     patternDictionary.Add(pattern, patternForExport);
                 }
             }
