@@ -87,6 +87,48 @@ namespace OblaLio
         }
 
         /// <summary>
+        /// The path that leads from the folder fromFolder to the folder toFolder, by their common part
+        /// ("C:\a\b" to "C:\a\c\d" gives "..\c\d"; to itself gives ""). Folders on different roots
+        /// share no part: toFolder is returned as it is.
+        /// </summary>
+        public static string GetRelativePath(string fromFolder, string toFolder)
+        {
+            char[] separators = { Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar, '\\', '/' };
+            string[] from = Simplify(fromFolder).Split(separators, StringSplitOptions.RemoveEmptyEntries);
+            string[] to = Simplify(toFolder).Split(separators, StringSplitOptions.RemoveEmptyEntries);
+
+            string root = Path.GetPathRoot(fromFolder);
+            if (!string.Equals(root, Path.GetPathRoot(toFolder), StringComparison.OrdinalIgnoreCase))
+                return toFolder;
+
+            int common = 0;
+            while (common < from.Length && common < to.Length &&
+                string.Equals(from[common], to[common], StringComparison.OrdinalIgnoreCase))
+                common++;
+            // A drive written as the first step ("C:") is the root when the system does not see one.
+            if (common == 0 && string.IsNullOrEmpty(root))
+                return toFolder;
+
+            var steps = new System.Collections.Generic.List<string>();
+            for (int i = common; i < from.Length; i++)
+                steps.Add("..");
+            for (int i = common; i < to.Length; i++)
+                steps.Add(to[i]);
+            return string.Join("\\", steps);
+        }
+
+        /// <summary>
+        /// The folder reached from folder by the relative path (as GetRelativePath gives it), its '..'
+        /// steps resolved; a rooted relativePath is returned as it is.
+        /// </summary>
+        public static string ApplyRelativePath(string folder, string relativePath)
+        {
+            if (string.IsNullOrEmpty(relativePath))
+                return folder;
+            return Simplify(Path.Combine(folder, relativePath));
+        }
+
+        /// <summary>
         /// The name with every character that a file name may not hold removed.
         /// </summary>
         public static string GetValidFileName(this string name)

@@ -52,6 +52,31 @@ namespace OblaLio.Commands
         /// </summary>
         public string FilePersistenceId { get; set; }
 
+        /// <summary>
+        /// Empty maps for the file the content is loaded from; ids come with the first import.
+        /// </summary>
+        public ImportFilePersistenceData(string fileName)
+        {
+            dictCompUniqueIdToObjectId = new Dictionary<string, ObjectId>();
+            dictBodyUniqueIdToObjectId = new Dictionary<string, ObjectId>();
+            dictFaceUniqueIdToObjectId = new Dictionary<string, ObjectId>();
+            dictEdgeUniqueIdToObjectId = new Dictionary<string, ObjectId>();
+            FileName = fileName;
+        }
+
+        /// <summary>
+        /// Reads back what GetObjectData stores: the stream format under "thisByte".
+        /// </summary>
+        protected ImportFilePersistenceData(SerializationInfo info, StreamingContext context)
+            : this((string)null)
+        {
+            byte[] data = (byte[])info.GetValue("thisByte", typeof(byte[]));
+            using (MemoryStream stream = new MemoryStream(data))
+            {
+                LoadFromStream(new BinaryReader(stream, System.Text.Encoding.UTF8));
+            }
+        }
+
         public static ImportFilePersistenceData CreatePersistenceData(string fileName)
         {
             return new ImportFilePersistenceData(fileName);

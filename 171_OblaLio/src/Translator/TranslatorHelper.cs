@@ -70,5 +70,23 @@ namespace OblaLio.Translator
                 return false;
             }
         }
+
+        /// <summary>
+        /// True for a placement that mirrors (a left-handed frame), which translators cannot take as
+        /// a component transform; no placement is not one.
+        /// </summary>
+        public static bool IsLeftHandTransform(Geometry.Matrix transform)
+        {
+            return transform != null && transform.IsMirror;
+        }
+
+        /// <summary>
+        /// Tags the body, its faces and its edges with their object ids as PName attributes (see
+        /// AttributeHelper), for the translator of the file type; every type takes the same tags.
+        /// </summary>
+        public static void AttachObjectIdsAsPNameAttributes(INominalBody nomBody, string index, FileTypes fileType)
+        {
+            AttributeHelper.AttachObjectIdsAsPNameAttributes(nomBody, index);
+        }
     }
 }
