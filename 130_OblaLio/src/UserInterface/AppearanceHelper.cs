@@ -1106,6 +1106,14 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// Gets the override color of the given evaluation (a face over its body's color) under the overrides of its parent.
+        /// </summary>
+        public static Color? GetOverrideColor(this IHasParentColorOverride eval)
+        {
+            return eval.GetOverrideColor(GetEvaluationParentWithOverrides(eval));
+        }
+
+        /// <summary>
         /// Gets the effective value by checking an object's <see cref="IHasVisualOverride"/> and its <see cref="ILayer"/> color if overrides
         /// are not available.
         /// </summary>
