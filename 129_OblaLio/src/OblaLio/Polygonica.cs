@@ -52,6 +52,78 @@ namespace OblaLio
 
         //
         // Overview:
+        //     Starts single-threaded Polygonica. The arguments are kept for Restart; when they
+        //     name a journal file (ModelerJournalFile), the engine's journal is opened there.
+        //
+        // Returns:
+        //     true if everything is fine.
+        [return: MarshalAs(UnmanagedType.U1)]
+        public virtual unsafe bool Start(ModelerStartArguments startArgs)
+        {
+            m_startArgs = startArgs;
+            // A status other than zero is the engine's error code: it did not start, and
+            // FatalError stays as it was.
+            if (Module1.PFInitialise(null, null) != 0)
+            {
+                return false;
+            }
+            if (startArgs != null && !string.IsNullOrEmpty(startArgs.ModelerJournalFile))
+            {
+                Journaling = true;
+            }
+            FatalError = false;
+            return true;
+        }
+
+        //
+        // Overview:
+        //     Whether the engine writes a journal: property 5 of entity 0 holds the open journal
+        //     stream. Turning it on opens a new journal file named after the start arguments'
+        //     ModelerJournalFile, numbered by the journals opened so far, so a restart never
+        //     writes over an earlier one; turning it off closes the open one.
+        public virtual bool Journaling
+        {
+            [return: MarshalAs(UnmanagedType.U1)]
+            get
+            {
+                return Module1.PFEntityGetEntityProperty(0ul, 5u) != 0;
+            }
+            [param: MarshalAs(UnmanagedType.U1)]
+            set
+            {
+                if (!value)
+                {
+                    CloseCurrentJournalFile();
+                    return;
+                }
+                if (Journaling || m_startArgs == null || string.IsNullOrEmpty(m_startArgs.ModelerJournalFile))
+                {
+                    return;
+                }
+                OpenJournalFile(m_startArgs.ModelerJournalFile + "_" + (++m_journalCounter) + ".log");
+            }
+        }
+
+        private static unsafe void OpenJournalFile(string fileName)
+        {
+            IntPtr name = Marshal.StringToHGlobalUni(fileName);
+            try
+            {
+                ulong journal = 0;
+                // A journal that cannot be opened leaves journaling off.
+                if (Module1.PFStreamFileOpen(name.ToPointer(), default(PTFileType), null, &journal) == 0 && journal != 0)
+                {
+                    Module1.PFEntitySetEntityProperty(0ul, 5u, journal);
+                }
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(name);
+            }
+        }
+
+        //
+        // Overview:
         //     Restarts single-threaded Polygonica (Stop() - Start()), if it is supposed to be
         //     used elsewhere.
         //
