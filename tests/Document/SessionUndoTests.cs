@@ -11,7 +11,7 @@ namespace OblaLio.Tests.Document
     [Collection("Session")]
     public class SessionUndoTests
     {
-        [Fact(Skip = "Blocked: no modeler is started (144 ModelerStarter.cs and 003 AcisModeler are not built), and every session command needs one: Session.Play's RecoveryPoint.StoreCurrentMarks (101_OblaLio/src/UserInterface/RecoveryPoint.cs:56) walks the null modeler undoable, SessionCore.CallCommand (139_OblaLioSessionCore/src/SessionCore.cs:1221) reads DefaultModeler.Modeler.Settings")]
+        [Fact(Skip = "Blocked: (1) no modeler starts: 157 ModelerStarter waits on 129 Polygonica (129 does not build: Module1.cs, PolyBody, PolygonicaModel), and Session.StartAcis finds its modeler only in a file Acis.dll (101 ModelerAssembly.LoadModelerAssembly), which the one assembly never gives; (2) nothing initializes the undo manager (144 UndoRedoCommandsHelper.InitializeUndo is not built) nor sets its ActiveDocument (the main window does), so UndoManager.ProcessTempSteps discards every step; (3) 101 MixedModeler.MixedModelerUndoMark.RedoMark calls LightweightModeler.RedoMark with no lightweight modeler (NullReferenceException in Undo); (4) Part.GetChildren<ICoordinateSystem> also gives the part's WorldOrigin (IsDefault), so Assert.Single sees two")]
         public void UndoTakesTheCoordinateSystemOfACommandAwayAndRedoBringsItBack()
         {
             var session = Session.Current;
