@@ -44,7 +44,8 @@ namespace OblaLio
     /// </summary>
     public bool SaveAsCopy => SpecifiedPathOtherThanPackagePath ( originalPath );
 
-    private bool HasTempFile => SpecifiedPathOtherThanPackagePath ( tempFile );
+    // A package its manager completed (FilePackageDatabase.CompletePackage) already stands at its path: no temp file is left.
+    private bool HasTempFile => SpecifiedPathOtherThanPackagePath ( tempFile ) && File.Exists ( tempFile );
 
     public void Apply ( IDocPackageDatabase database )
     {
