@@ -13,11 +13,13 @@ namespace OblaLio.Tests.Document
     [Collection("Session")]
     public class SessionDocumentTests
     {
-        [Fact(Skip = "Blocked: the program saves with 144 SaveDesignOptions, whose part manager SaveLoadManager (base of 144 OblaLio.cs's managers) no file declares; the base SaveOptions' manager never completes the package (FilePackageDatabase.CompletePackage), so SaveData.Commit finds no file to move. Under Mono the first scan of the program's types also throws FileNotFoundException (no WPF) in SerializationHelper.FindProxyTypes, which only catches ReflectionTypeLoadException")]
+        [Fact(Skip = "Blocked: (1) saving a new design writes its DocumentUnitsDef, whose 124 Units has no parameterless constructor and whose LengthProperties (and Units) keep auto-property backing fields (<Type>k__BackingField is no XML name) that the field serializer cannot write; (2) the plain DocumentArchive.SaveOptions creates the plain PackagePartArchiverManager, which never completes the package (FilePackageDatabase.CompletePackage), and 054 FilePackage deletes an uncompleted write when it closes, so no file is left (the program's SaveLoadManager completes it and the file is written); (3) opening reads SessionHelper.CommandLineScript, and 144 Session.Helper resolves CommandLine through the root container, which needs the program's Bootstrapper registrations (IHostContainer; Bootstrapper.cs is not built)")]
         public void ACoordinateSystemSavedWithItsDesignIsThereWithItsFrameWhenTheFileIsOpened()
         {
             var folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(folder);
+            // Under Mono the first scan of the program's types throws for the missing WPF assemblies; a second one works.
+            try { typeof(Session).Module.GetTypes(); } catch (FileNotFoundException) { }
             try
             {
                 var session = Session.Current;
