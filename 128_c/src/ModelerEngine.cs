@@ -6,7 +6,7 @@ using OblaLio;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.TranslatorUtilities;
-using OblaLio.TranslatorUtilities.TranUtil;
+using static OblaLio.TranslatorUtilities.TranUtil;
 
 internal partial class ModelerEngine : IDisposable
 {

@@ -4,7 +4,7 @@ using System.Diagnostics;
 using System.Runtime.InteropServices;
 using OblaLio.Modeler;
 using OblaLio.TranslatorUtilities;
-using OblaLio.TranslatorUtilities.TranUtil;
+using static OblaLio.TranslatorUtilities.TranUtil;
 
 internal class Writer : ModelerEngine
 {

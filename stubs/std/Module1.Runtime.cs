@@ -3,16 +3,20 @@
 // Module1.cs beside it, new and delete use the process heap (Marshal.AllocHGlobal / FreeHGlobal), so a block the glue
 // takes for itself is real memory; freeing null does nothing. memmove copies for real, overlapping ranges included.
 // No native exception is ever held, so the exception_ptr functions have nothing to copy or free.
+// 043's Module11s.cs declares new, new[], delete[] and memmove itself (its extern imports of these runtime functions).
+// These stand-ins take one optional parameter more, so they are other overloads and no call is ambiguous: while
+// Module11s.cs is not built every call binds here; once it is, calls bind to 043's declarations (the overload that
+// needs no default argument is the better one) and these four can go.
 using System;
 using System.Runtime.InteropServices;
 
 internal unsafe partial class Module1
 {
-    internal static void* @new(ulong size) { return (void*)Marshal.AllocHGlobal((IntPtr)(long)size); }
-    internal static void* NewArray(ulong size) { return (void*)Marshal.AllocHGlobal((IntPtr)(long)size); }
+    internal static void* @new(ulong size, int notImported = 0) { return (void*)Marshal.AllocHGlobal((IntPtr)(long)size); }
+    internal static void* NewArray(ulong size, int notImported = 0) { return (void*)Marshal.AllocHGlobal((IntPtr)(long)size); }
     internal static void delete(void* p, ulong size) { if (p != null) Marshal.FreeHGlobal((IntPtr)p); }
-    internal static void DeleteArray(void* p) { if (p != null) Marshal.FreeHGlobal((IntPtr)p); }
-    internal static void* memmove(void* destination, void* source, ulong count)
+    internal static void DeleteArray(void* p, int notImported = 0) { if (p != null) Marshal.FreeHGlobal((IntPtr)p); }
+    internal static void* memmove(void* destination, void* source, ulong count, int notImported = 0)
     {
         Buffer.MemoryCopy(source, destination, count, count);
         return destination;

@@ -260,7 +260,7 @@ namespace D11
         {
             // Locking is not supported: callers get a buffer built from zero arguments and must
             // check the false result before using it.
-            buffer = new GraphicsBufferG32R32(0L, 0);
+            buffer = new GraphicsBufferG32R32(null, 0);
             return false;
         }
 
@@ -270,7 +270,7 @@ namespace D11
           LockFlags flags,
           out GraphicsBufferR32 buffer)
         {
-            buffer = new GraphicsBufferR32(0L, 0);
+            buffer = new GraphicsBufferR32(null, 0);
             return false;
         }
 

@@ -160,7 +160,7 @@ public class Device : DxWrapper.Device
 	{
 	}
 
-	public override Surface RenderTarget => m_renderTarget;
+	public override DxWrapper.Surface RenderTarget => m_renderTarget;
 
 	public override Viewport Viewport => m_viewport;
 
@@ -168,9 +168,9 @@ public class Device : DxWrapper.Device
 	/// Disposes the buffer and clears the caller's reference, so a second call on the same
 	/// reference does nothing.
 	/// </summary>
-	public override void DeleteBackBuffer(ref Surface buffer, [MarshalAs(UnmanagedType.U1)] bool hidden)
+	public override void DeleteBackBuffer(ref DxWrapper.Surface buffer, [MarshalAs(UnmanagedType.U1)] bool hidden)
 	{
-		Surface val = buffer;
+		DxWrapper.Surface val = buffer;
 		if (val != null)
 		{
 			((IDisposable)val).Dispose();
@@ -583,11 +583,11 @@ public class Device : DxWrapper.Device
 	/// Copies the render target into a CPU-readable offscreen surface and writes it to the file as
 	/// PNG. If the offscreen surface cannot be created, it returns without writing any file.
 	/// </summary>
-	public override void SaveSurfaceImage(Surface target, string file)
+	public override void SaveSurfaceImage(DxWrapper.Surface target, string file)
 	{
 		int width = target.Width;
 		int height = target.Height;
-		Surface val = CreateOffscreenPlainSurface(width, height, ColorFormat);
+		DxWrapper.Surface val = CreateOffscreenPlainSurface(width, height, ColorFormat);
 		if (val == null)
 		{
 			return;

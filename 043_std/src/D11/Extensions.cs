@@ -16,7 +16,7 @@ namespace D11
   /// </summary>
   public class OcclusionQuery : DxWrapper.OcclusionQuery
   {
-    internal unsafe OcclusionQuery(DxWrapper.Device device, void* ptNative) : base(device)
+    internal unsafe OcclusionQuery(DxWrapper.Device device, void* ptNative) : base(device, ptNative)
     {
       var success = false;
       try
@@ -84,7 +84,7 @@ private unsafe void DisposeFinalize() {
       m_device = null;
       if (ptNative != null)
       {
-        COcclusionQuery_Destructor(ptNative);
+        Destruct(ptNative);
         // The size passed to delete must match the native allocation size for this type, 16 bytes
         // here.
         delete(ptNative, 16UL);
@@ -192,7 +192,7 @@ private void DisposeSafeHandle() {
       var ptNative = (CNativeMesh*)m_ptNative;
       if (ptNative != null)
       {
-        CMesh_Destructor(ptNative);
+        Destruct(ptNative);
         // The native mesh object is 80 bytes; this size has to match its allocation.
         delete(ptNative, 80UL);
 
@@ -248,7 +248,7 @@ private unsafe void
       if (ptr != null)
       {
         ptNative = (CNativeFont*)ptr;
-        CFont_Destructor(ptNative);
+        Destruct(ptNative);
         delete(ptNative, 16UL);
         m_ptNative = null;
       }
@@ -271,7 +271,7 @@ private unsafe void
             ptNative = (CNativeFont*)ptr;
             if (*(long*)ptNative == 0L)
             {
-              CFont_Destructor(ptNative);
+              Destruct(ptNative);
               delete(ptNative, 16UL);
               m_ptNative = null;
               return true;
@@ -513,7 +513,7 @@ private unsafe void
         try {
         if (ptLine != null)
         {
-          nativeObject = CLine_Constructor1(ptLine, ptDevice);
+          nativeObject = InitLine(ptLine, ptDevice);
         }
         else
         {
@@ -573,7 +573,7 @@ private unsafe void
       if (ptr != null)
       {
         ptNative = (CNativeLine*)ptr;
-        CLine_Destructor(ptNative);
+        Destruct(ptNative);
         delete(ptNative, 8UL);
         m_ptNative = null;
       }
@@ -607,7 +607,7 @@ private unsafe void
             ptNative = (CNativeLine*)ptr;
             if (*(long*)ptNative == 0L)
             {
-              CLine_Destructor(ptNative);
+              Destruct(ptNative);
               delete(ptNative, 8UL);
               m_ptNative = null;
               return true;

@@ -1,7 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using OblaLio.TextureRendering;
-using DirectXMath;
 
 namespace D11
 {
@@ -112,11 +110,11 @@ namespace D11
     {
         public DxWrapper.Format Format;
 
-        public DxWrapper.ResourceType Type;
+        public DxWrapper.Direct3D.ResourceType Type;
 
         public DxWrapper.Usage Usage;
 
-        public DxWrapper.Pool MemoryPool;
+        public DxWrapper.Direct3D.Pool MemoryPool;
 
         /// <summary>
         /// Size is a plain int, so it is signed and holds at most about 2 GB.
@@ -288,15 +286,15 @@ namespace D11
     {
         public DxWrapper.Format Format;
 
-        public DxWrapper.ResourceType Type;
+        public DxWrapper.Direct3D.ResourceType Type;
 
         public DxWrapper.Usage Usage;
 
-        public DxWrapper.Pool MemoryPool;
+        public DxWrapper.Direct3D.Pool MemoryPool;
 
         public int Size;
 
-        public DxWrapper.VertexFormats VertexFormat;
+        public DxWrapper.Direct3D.VertexFormats VertexFormat;
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 128)]

@@ -80,13 +80,13 @@ namespace DxWrapper {
     public void End() {
     }
 
-    public void OnLostDevice() {
+    public virtual void OnLostDevice() {
     }
 
-    public void OnResetDevice() {
+    public virtual void OnResetDevice() {
     }
 
-    public bool IsDisposed {
+    public virtual bool IsDisposed {
       get {
         if (m_ptNative != null)
           if (*(void**)m_ptNative == null) {

@@ -108,37 +108,6 @@ internal struct IntBlock12 { private int storage; }
 [System.Runtime.CompilerServices.NativeCppClass]
 internal struct IntBlock84 { private int storage; }
 /// <summary>
-/// 16 bytes matches two 8-byte pointers, so this layout assumes a 64-bit process.
-/// </summary>
-[StructLayout(LayoutKind.Sequential, Size = 16)]
-[System.Runtime.CompilerServices.NativeCppClass]
-internal struct _EXCEPTION_POINTERS { private long storage; }
-/// <summary>
-/// 16 bytes matches a 128-bit GUID. The int field gives 4-byte alignment, matching its first 32-bit
-/// member. __s_GUID below has the same size.
-/// </summary>
-[StructLayout(LayoutKind.Sequential, Size = 16)]
-[System.Runtime.CompilerServices.UnsafeValueType]
-[System.Runtime.CompilerServices.NativeCppClass]
-internal struct _GUID { private int storage; }
-[StructLayout(LayoutKind.Sequential, Size = 16)]
-[System.Runtime.CompilerServices.UnsafeValueType]
-[System.Runtime.CompilerServices.NativeCppClass]
-internal struct __s_GUID { private int storage; }
-/// <summary>
-/// The RTTI descriptor sizes are fixed by the native runtime and must not change.
-/// </summary>
-[StructLayout(LayoutKind.Sequential, Size = 36)]
-[System.Runtime.CompilerServices.NativeCppClass]
-[System.Runtime.CompilerServices.UnsafeValueType]
-internal struct _s__RTTIBaseClassDescriptor { private int storage; }
-[StructLayout(LayoutKind.Sequential, Size = 20)]
-[System.Runtime.CompilerServices.NativeCppClass]
-internal struct _s__RTTIClassHierarchyDescriptor { private int storage; }
-[StructLayout(LayoutKind.Sequential, Size = 36)]
-[System.Runtime.CompilerServices.NativeCppClass]
-internal struct _s__RTTICompleteObjectLocator2 { private int storage; }
-/// <summary>
 /// Exactly one long, so size and alignment are both 8.
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 8)]
