@@ -785,7 +785,7 @@ internal partial class Module1
 
     internal static void RegisterModuleUninitializer(System.EventHandler handler)
     {
-        c.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
+        b.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
     }
 
     [System.Security.SecuritySafeCritical]

@@ -5,7 +5,7 @@ using System.Security;
 namespace c
 {
     [Serializable]
-    internal class ModuleLoadExceptionHandlerException : ModuleLoadException
+    internal class ModuleLoadExceptionHandlerException : b.ModuleLoadException
     {
         private const string formatString = "\n{0}: {1}\n" +
             "--- Start of primary exception ---\n{2}\n" +
