@@ -1,4 +1,3 @@
-using DirectXMath;
 using Ionic.Zip;
 using Ionic.Zlib;
 
