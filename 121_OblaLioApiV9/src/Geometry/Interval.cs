@@ -42,5 +42,11 @@ namespace OblaLio.Api.V9.Geometry
         {
             get { return subject.End; }
         }
+
+        /// <summary>Whether the parameter lies in the interval (its ends included).</summary>
+        public bool Contains(double param)
+        {
+            return subject.Contains(param);
+        }
     }
 }
