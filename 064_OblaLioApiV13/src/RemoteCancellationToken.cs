@@ -18,7 +18,7 @@ namespace OblaLio.Api.V13
         public void Register(TaskShim callback)
         {
             // The callback shim is kept alive because the token may fire long after registration.
-            Api.KeepAlive(callback);
+            Api.KeepAlive(callback, true);
             token.Register(callback.Execute);
         }
     }

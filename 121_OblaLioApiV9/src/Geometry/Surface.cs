@@ -20,6 +20,12 @@ namespace OblaLio.Api.V9.Geometry
 		{
 		}
 
+		/// <summary>The wrapper the registered creator makes for the surface's kind.</summary>
+		internal static Surface Wrap(OblaLio.Geometry.ISurface subject)
+		{
+			return (Surface)Geometry.Wrap(subject);
+		}
+
 		/// <summary>Gets the wrapped surface; null passes through as null.</summary>
 		internal static OblaLio.Geometry.ISurface Unwrap(string argName, Surface wrapper)
 		{
