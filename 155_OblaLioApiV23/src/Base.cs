@@ -52,7 +52,9 @@ namespace OblaLio.Api.V23
             // Geometry
             factory.AddCreator(new Geometry.Surface.Creator());
             factory.AddCreator(new Geometry.Cylinder.Creator());
+            factory.AddCreator(new Geometry.NurbsSurface.Creator());
             factory.AddCreator(new Geometry.Curve.Creator());
+            factory.AddCreator(new Geometry.NurbsCurve.Creator());
             factory.AddCreator(new Geometry.Circle.Creator());
             factory.AddCreator(new Geometry.PointCurve.Creator());
             factory.AddCreator(new Geometry.TrimmedCurve.Creator());

@@ -468,7 +468,7 @@ namespace OblaLio.Api.V23
                     }
 
                     // Location names a file, so its directory is taken as the folder.
-                    return Path.GetDirectoryName(key.ExpandPath("Location"));
+                    return Path.GetDirectoryName(RegistryHelper.ExpandPath(key, "Location"));
                 }
             }
 

@@ -101,6 +101,12 @@ namespace OblaLio.Api.V23.Geometry
             return Vector.Wrap(dir.subject * scale);
         }
 
+        /// <summary>Scaling gives the direction a length, so the result is a Vector.</summary>
+        public static Vector operator *(double scale, Direction dir)
+        {
+            return Vector.Wrap(scale * dir.subject);
+        }
+
         /// <summary>Compares the wrapped directions with the kernel's ==.</summary>
         public static bool operator ==(Direction a, Direction b)
         {

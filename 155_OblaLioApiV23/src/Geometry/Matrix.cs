@@ -128,5 +128,11 @@ namespace OblaLio.Api.V23.Geometry
         {
             return Point.Wrap(Unwrap("matrix", matrix) * Point.Unwrap("point", point));
         }
-    }
+    
+        /// <summary>The direction turned by this matrix.</summary>
+        public static Direction operator *(Matrix matrix, Direction dir)
+        {
+            return Direction.Wrap(Unwrap("matrix", matrix) * Direction.Unwrap("dir", dir));
+        }
+}
 }

@@ -81,5 +81,11 @@ namespace OblaLio.Api.V23.Geometry
         {
             return Vector.Wrap(Unwrap("pointA", pointA) - Unwrap("pointB", pointB));
         }
+
+        /// <summary>The point moved by a vector.</summary>
+        public static Point operator +(Point point, Vector vec)
+        {
+            return Wrap(Unwrap("point", point) + Vector.Unwrap("vec", vec));
+        }
     }
 }

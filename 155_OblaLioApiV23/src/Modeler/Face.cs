@@ -39,7 +39,7 @@ namespace OblaLio.Api.V23.Modeler
             // The UV box starts empty and is passed by reference; whatever the modeller writes
             // back is discarded, and only the spline is returned.
             OblaLio.Geometry.BoxUV boxUV = new OblaLio.Geometry.BoxUV();
-            return NurbsSurface.Wrap(OblaLio.Modeler.DefaultModeler.Modeler.TrimmedNurbsFromFace(Subject, ref boxUV));
+            return NurbsSurface.Wrap((OblaLio.Geometry.INurbsSurface)OblaLio.Modeler.DefaultModeler.Modeler.TrimmedNurbsFromFace(Subject, ref boxUV));
         }
         public NurbsSurface SurfaceAsTrimmedSpline2(out bool isReversed)
         {
@@ -47,7 +47,7 @@ namespace OblaLio.Api.V23.Modeler
             // does not update it.
             isReversed = false;
             OblaLio.Geometry.BoxUV boxUV = new OblaLio.Geometry.BoxUV();
-            return NurbsSurface.Wrap(OblaLio.Modeler.DefaultModeler.Modeler.TrimmedNurbsFromFace2(Subject, ref boxUV, ref isReversed));
+            return NurbsSurface.Wrap((OblaLio.Geometry.INurbsSurface)OblaLio.Modeler.DefaultModeler.Modeler.TrimmedNurbsFromFace2(Subject, ref boxUV, ref isReversed));
         }
 
         // Topological relations:
