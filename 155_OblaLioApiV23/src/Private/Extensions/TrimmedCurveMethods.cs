@@ -13,5 +13,16 @@ namespace OblaLio.Api.V23.Private.Extensions
             double param = segment.IsReversed ? 1.0 - proportion : proportion;
             return segment.Geometry.Evaluate(segment.Bounds[param]);
         }
+
+        /// <summary>
+        /// A copy of the segment on the transformed curve, keeping its bounds and its sense.
+        /// </summary>
+        public static ITrimmedCurve CreateTransformedCopy(this ITrimmedCurve trimmedCurve, Matrix trans)
+        {
+            if (trimmedCurve.IsReversed)
+                return CurveSegment.Create(trimmedCurve.Geometry.CreateTransformedCopy(trans), trimmedCurve.Bounds).CreateReversedCopy();
+            else
+                return CurveSegment.Create(trimmedCurve.Geometry.CreateTransformedCopy(trans), trimmedCurve.Bounds);
+        }
     }
 }
