@@ -1,0 +1,11 @@
+// Stand-in for the Polygonica mesh modeler SDK's type that the decompiled glue names a.br: a point (three doubles), which the glue passes to the engine by pointer. The SDK
+// is not here: the glue reaches it through pointers only and reads no field of it.
+using System.Runtime.InteropServices;
+
+namespace a
+{
+    [StructLayout(LayoutKind.Sequential, Size = 24)]
+    internal struct br
+    {
+    }
+}
