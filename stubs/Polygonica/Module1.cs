@@ -10,6 +10,13 @@ internal unsafe partial class Module1
     internal static uint PFThreadRegister() { return 0u; }
     internal static uint PFThreadUnregister() { return 0u; }
 
+    // No environment, solid or query is made: creation leaves the handle as the caller set it (zero) and answers the
+    // success status; destroying one is nothing to do.
+    internal static uint PFEnvironmentCreate(PTEnvironmentOpts* p0, ulong* p1) { return 0u; }
+    internal static uint PFEnvironmentDestroy(ulong p0) { return 0u; }
+    internal static uint PFSolidDestroy(ulong p0) { return 0u; }
+    internal static uint PFDirectSolidQueryDestroy(ulong p0) { return 0u; }
+
     // No entity is held: properties read as zero, false or null, and a written property is not kept.
     internal static int PFEntityGetBooleanProperty(ulong p0, uint p1) { return 0; }
     internal static double PFEntityGetDoubleProperty(ulong p0, uint p1) { return 0.0; }

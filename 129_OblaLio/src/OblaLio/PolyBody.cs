@@ -89,6 +89,26 @@ namespace OblaLio
         }
 
 
+        //
+        // Overview:
+        //     Destroys the body's query and its native solid. Each handle is cleared before it is
+        //     destroyed, so a second call finds zero and does nothing, and IsDisposed turns true.
+        private void ReleaseSolid()
+        {
+            ulong query = m_query;
+            if (query != 0)
+            {
+                m_query = 0uL;
+                Module1.PFDirectSolidQueryDestroy(query);
+            }
+            ulong solid = m_ptSolid;
+            if (solid != 0)
+            {
+                m_ptSolid = 0uL;
+                Module1.PFSolidDestroy(solid);
+            }
+        }
+
         public ulong GetBody()
         {
             return m_ptSolid;

@@ -109,6 +109,21 @@ namespace OblaLio
 
         //
         // Overview:
+        //     True when the selection holds no index: its vector's first and last pointers (the
+        //     block's first two words) are equal. A selection with no native block holds none.
+        [return: MarshalAs(UnmanagedType.U1)]
+        public virtual unsafe bool Empty()
+        {
+            PolyBodySelectionImpl* p = impl;
+            if (p == null)
+            {
+                return true;
+            }
+            return *(long*)p == *((long*)p + 1);
+        }
+
+        //
+        // Overview:
         //     Using of bool operations with Selection's objects is highly recommended.
         public virtual unsafe IMeshSelection Unite(IMeshSelection other)
         {

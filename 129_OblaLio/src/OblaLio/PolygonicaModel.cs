@@ -48,6 +48,35 @@ namespace OblaLio
         // Summary:
         //     Unique number for mesh bodies which is incremented with every operation.
         private ulong m_TID0;
+
+        //
+        // Overview:
+        //     Creates a model of the given modeler with its own engine environment; selections
+        //     are on until DisableSelections.
+        public unsafe PolygonicaModel(IMeshModeler modeler)
+        {
+            m_modeler = modeler;
+            m_withSelections = true;
+            ulong env = 0uL;
+            // An environment the engine cannot create leaves m_pEnv at zero.
+            Module1.PFEnvironmentCreate(null, &env);
+            m_pEnv = env;
+        }
+
+        //
+        // Overview:
+        //     Destroys the model's engine environment. The handle is cleared first, so a second
+        //     call (Dispose after the finalizer path, or the other way round) finds zero and does
+        //     nothing.
+        private void ReleaseEnvironment()
+        {
+            ulong env = m_pEnv;
+            if (env != 0)
+            {
+                m_pEnv = 0uL;
+                Module1.PFEnvironmentDestroy(env);
+            }
+        }
         //
         // Overview:
         //     Expected to be protected in the destructor of a pure virtual base class, this
