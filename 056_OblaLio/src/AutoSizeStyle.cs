@@ -19,5 +19,12 @@ namespace OblaLio
         /// Indicates the window should dock and fill the entire space in the OblaLio window, including under the header.
         /// </summary>
         FillAll,
+
+        /// <summary>
+        /// API V19's spellings: a page that sizes itself keeps its size; one that does not fills the space below the header.
+        /// </summary>
+        AutoSize = None,
+
+        FillSpace = FillUnderHeader,
     }
 }

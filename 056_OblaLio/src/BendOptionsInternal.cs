@@ -25,6 +25,11 @@ namespace OblaLio
             /// On the default side of the enclosing shape body.
             /// </summary>
             Default,
+
+            /// <summary>
+            /// API V19's spelling: no side asked for, so the default side.
+            /// </summary>
+            Unspecified = Default,
         }
 
         /// <summary>

@@ -13,8 +13,18 @@ namespace OblaLio
         Groups,
         Document,
         NamedViews,
-        BoundaryConditions
+        BoundaryConditions,
 
+        // API V19's spellings: the graphics window, the layers, markup, selection, structure, groups
+        // and views panels, and the document's graphics tab.
+        GraphicsWindow = GraphicsScene,
+        LayersPanel = Layer,
+        MarkupPanel = Redline,
+        SelectionPanel = Selection,
+        StructurePanel = StructureTree,
+        GroupsPanel = Groups,
+        GraphicsTab = Document,
+        ViewsPanel = NamedViews
     }
 
 

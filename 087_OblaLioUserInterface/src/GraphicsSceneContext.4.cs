@@ -417,6 +417,22 @@ namespace OblaLio.UserInterface
             }
             return display;
         }
+
+        /// <summary>
+        /// Sets the colour of the given facets (null clears it) on the mesh's display and gives the
+        /// mesh's whole facet colour table after the change, for IMesh.FacetColor; false when the
+        /// mesh has no display, so nothing changed.
+        /// </summary>
+        public static bool UpdateMeshFacetColor(IMesh mesh, System.Drawing.Color? color, int[] facets, out Pair<int, ColorValue>[] facetColor)
+        {
+            MeshDisplay display = GetMeshDisplay(mesh);
+            if (display == null)
+            {
+                facetColor = null;
+                return false;
+            }
+            return display.UpdateFacetColor(color, facets, out facetColor);
+        }
         
         /// <summary>
         /// Carries a partly loaded mesh display over to a mesh in another document. An existing

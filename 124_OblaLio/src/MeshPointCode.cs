@@ -56,8 +56,27 @@ namespace OblaLio
         /// </summary>
         Interior = 27,
         /// <summary>
+        /// The whole mesh, picked as one (149 DesignMeshItem wraps the point's parent mesh).
+        /// </summary>
+        Mesh = 28,
+        /// <summary>
         /// Any code: the last, so every pick code lies between None and it (082 ToolPlaneFactory).
         /// </summary>
-        Wildcard = 28,
+        Wildcard = 29,
+        /// <summary>
+        /// The API V19 spellings: Unknown is a code this version cannot read (087 ImplicitMeshPointMoniker
+        /// resolves nothing for it), V0-V2 and E0-E2 a facet's corners and sides, FacetArea an area of
+        /// facets (a region, as V17 reads Region) and EdgeArea a run of edges (a loop, as V17 reads
+        /// EdgeCollection).
+        /// </summary>
+        Unknown = Undefined,
+        V0 = Vertex0,
+        V1 = Vertex1,
+        V2 = Vertex2,
+        E0 = Edge0,
+        E1 = Edge1,
+        E2 = Edge2,
+        FacetArea = Region,
+        EdgeArea = EdgeCollection,
     }
 }

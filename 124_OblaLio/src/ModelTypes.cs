@@ -88,7 +88,9 @@ namespace OblaLio
         SketchX = X,
         SketchY = Y,
         /// <summary>A datum line with two handles, none of the axes (082 SubdivideSketchCommand).</summary>
-        TwoHandle = None
+        TwoHandle = None,
+        /// <summary>A datum line the API V19 user creates, none of the axes (V19 DatumLine.Create).</summary>
+        NormalDimension = None
     }
 
     public enum BillOfMaterialsType
@@ -401,7 +403,10 @@ namespace OblaLio
         /// <summary>A planar body (144 MassPropertiesTool).</summary>
         Plane = 7,
         /// <summary>A body of one variable thickness (082 SelectionHit sends it to the front).</summary>
-        SingleVariableThickness = 8
+        SingleVariableThickness = 8,
+        /// <summary>API V19's open bodies: all faces on one plane (a planar body), or not (a surface body).</summary>
+        PlanarSheet = Plane,
+        Profile = Surface
     }
 
     public enum DimensionToleranceType
@@ -457,7 +462,13 @@ namespace OblaLio
         FitAlpha = 18,
         FitSymDeviationAlpha = 19,
         OneOneLimitsMetric = 20,
-        TwoOneLimitsMetric = 21
+        TwoOneLimitsMetric = 21,
+        /// <summary>
+        /// API V19's spellings: the two limits stacked (limits), and the upper and lower deviations
+        /// stacked, a kind of its own beside V19's plus-minus in one switch.
+        /// </summary>
+        StackedLimits = Limits,
+        StackedTolerances = 22
     }
 
     public delegate void DocumentChangedHandler(MeshDef sender, OnDocumentChangedEventArgs e);

@@ -15,7 +15,12 @@ namespace OblaLio.SessionCore
         /// <summary>
         /// CommitRoll event.
         /// </summary>
-        Commit
+        Commit,
+
+        /// <summary>
+        /// API V19's spelling of the commit roll.
+        /// </summary>
+        Committed = Commit
     }
 
     /// <summary>
@@ -36,7 +41,14 @@ namespace OblaLio.SessionCore
         /// <summary>
         /// Roll direction indeterminate. Happens if the roll is not traceable to an undo or redo command.
         /// </summary>
-        Indeterminate
+        Indeterminate,
+
+        /// <summary>
+        /// API V19's spellings: backward is undo, forward redo, none the indeterminate roll.
+        /// </summary>
+        Backward = Undo,
+        Forward = Redo,
+        None = Indeterminate
     }
 
     /// <summary>

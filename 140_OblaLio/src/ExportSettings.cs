@@ -255,6 +255,13 @@ namespace OblaLio
         ConnectedMesh = 0,
         GraphicsOnly = 1,
         Solid = 2,
+        /// <summary>
+        /// API V19's spellings: a connected faceted body (the connected mesh), a simple faceted body
+        /// (graphics only), and a solid or surface.
+        /// </summary>
+        ConnectedFaceted = ConnectedMesh,
+        SimpleFaceted = GraphicsOnly,
+        AsSolidOrSurface = Solid,
     }
 
     public enum JTOpenImportMethod

@@ -8,6 +8,11 @@ namespace OblaLio
         FilePerDesign,
         FilePerComponent,
         FilePerBody,
+        /// <summary>
+        /// API V19's spellings: one file for the design, one file per part (component).
+        /// </summary>
+        SingleFile = FilePerDesign,
+        FilePerPart = FilePerComponent,
     }
 
     public enum StlResolutionType

@@ -21,6 +21,12 @@ namespace OblaLio
         X,
         Normal = X,
         Clockwise = Y,
-        CounterClockwise = Z
+        CounterClockwise = Z,
+        /// <summary>
+        /// API V19's spellings of the three (its WorldOrientation UpIsZ, UpIsY, UpIsX).
+        /// </summary>
+        TopViewZ = Z,
+        TopViewY = Y,
+        TopViewX = X
     }
 }

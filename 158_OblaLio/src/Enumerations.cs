@@ -245,7 +245,23 @@ namespace OblaLio
 		/// <summary>
 		/// Wire rendering of the edges that no face of the clipped body is adjacent to: the edges of the clipping cut.
 		/// </summary>
-		NonAdjacentEdges = 16
+		NonAdjacentEdges = 16,
+		/// <summary>
+		/// Point-cloud modes (API V19's drawing view styles read them as shaded or wireframe): shaded with
+		/// the clouds filled, wireframe with the clouds filled, and the points alone.
+		/// </summary>
+		ShadedWithFilledCloud = 17,
+		WireframeWithFilledCloud = 18,
+		PointCloud = 19,
+		/// <summary>
+		/// Every edge drawn as if the faces were clear, none hidden (API V19 projects wire edges so).
+		/// </summary>
+		Transparent = 20,
+		/// <summary>
+		/// API V19's spellings: hidden edges drawn dashed (the hidden-line mode) or removed.
+		/// </summary>
+		HiddenEdgesDashed = HiddenLine,
+		HiddenEdgesRemoved = HiddenLineRemoved
 	}
 
 	/// <summary>

@@ -55,5 +55,8 @@ namespace OblaLio {
 		Tilt = ANGULARITY,
 		PerpendicularityToBasic = PERPENDICULARITY,
 		ParallelismToBasic = PARALLELISM,
+		/// <summary>API V19's spellings: the profile of a surface, the circular runout.</summary>
+		ProfileOfPlane = PROFILE_OF_A_SURFACE,
+		Runout = CIRCULAR_RUNOUT,
 	}
 }

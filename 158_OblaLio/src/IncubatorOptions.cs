@@ -153,6 +153,7 @@ namespace OblaLio
         private static readonly IncubatorOption noHitTestOnMouseMoveOption = Add(IncubatorCategory.None, "NoHitTestOnMouseMove", IncubatorOptionType.Incubator);
         private static readonly IncubatorOption noInteropHealingOption = Add(IncubatorCategory.None, "NoInteropHealing", IncubatorOptionType.Incubator);
         private static readonly IncubatorOption oldMeshPrimitiveHitTestOption = Add(IncubatorCategory.None, "OldMeshPrimitiveHitTest", IncubatorOptionType.LegacyBehavior);
+        private static readonly IncubatorOption oldWrapPlanarCurvesOption = Add(IncubatorCategory.None, "OldWrapPlanarCurves", IncubatorOptionType.LegacyBehavior);
         private static readonly IncubatorOption parasolidBodyShopCheckerOption = Add(IncubatorCategory.None, "ParasolidBodyShopChecker", IncubatorOptionType.Incubator);
         private static readonly IncubatorOption patternFormsAsObjectsOption = Add(IncubatorCategory.None, "PatternFormsAsObjects", IncubatorOptionType.Incubator);
         private static readonly IncubatorOption preserveTemporaryTranslatorFilesOption = Add(IncubatorCategory.ImportExport, "PreserveTemporaryTranslatorFiles", IncubatorOptionType.DeveloperOption);
@@ -247,7 +248,9 @@ namespace OblaLio
         private static readonly IncubatorOption valdanoProjectionUndoFixOption = Add(IncubatorCategory.Valdano, "ValdanoProjectionUndoFix", IncubatorOptionType.Incubator);
         private static readonly IncubatorOption valdanoPurgeDeletedLwcosOption = Add(IncubatorCategory.Valdano, "ValdanoPurgeDeletedLwcos", IncubatorOptionType.Incubator);
         private static readonly IncubatorOption valdanoRibbonOption = Add(IncubatorCategory.Valdano, "ValdanoRibbon", IncubatorOptionType.Incubator);
+        private static readonly IncubatorOption valdanoRoundEdgesFixOption = Add(IncubatorCategory.Valdano, "ValdanoRoundEdgesFix", IncubatorOptionType.Incubator);
         private static readonly IncubatorOption valdanoSpinFixOption = Add(IncubatorCategory.Valdano, "ValdanoSpinFix", IncubatorOptionType.Incubator);
+        private static readonly IncubatorOption valdanoUndoDeletedObjectFixOption = Add(IncubatorCategory.Valdano, "ValdanoUndoDeletedObjectFix", IncubatorOptionType.Incubator);
         private static readonly IncubatorOption valdanoWrapThreadOverrideOption = Add(IncubatorCategory.Valdano, "ValdanoWrapThreadOverride", IncubatorOptionType.Incubator);
         private static readonly IncubatorOption validateSelectionSortingOption = Add(IncubatorCategory.None, "ValidateSelectionSorting", IncubatorOptionType.DeveloperOption);
         private static readonly IncubatorOption variableMidsurfaceOption = Add(IncubatorCategory.None, "VariableMidsurface", IncubatorOptionType.Incubator);
@@ -459,6 +462,7 @@ namespace OblaLio
         public static bool NoHitTestOnMouseMove { get { return noHitTestOnMouseMoveOption.Checked; } set { noHitTestOnMouseMoveOption.Checked = value; } }
         public static bool NoInteropHealing { get { return noInteropHealingOption.Checked; } set { noInteropHealingOption.Checked = value; } }
         public static bool OldMeshPrimitiveHitTest { get { return oldMeshPrimitiveHitTestOption.Checked; } set { oldMeshPrimitiveHitTestOption.Checked = value; } }
+        public static bool OldWrapPlanarCurves { get { return oldWrapPlanarCurvesOption.Checked; } set { oldWrapPlanarCurvesOption.Checked = value; } }
         public static bool ParasolidBodyShopChecker { get { return parasolidBodyShopCheckerOption.Checked; } set { parasolidBodyShopCheckerOption.Checked = value; } }
         public static bool PatternFormsAsObjects { get { return patternFormsAsObjectsOption.Checked; } set { patternFormsAsObjectsOption.Checked = value; } }
         public static bool PreserveTemporaryTranslatorFiles { get { return preserveTemporaryTranslatorFilesOption.Checked; } set { preserveTemporaryTranslatorFilesOption.Checked = value; } }
@@ -551,7 +555,9 @@ namespace OblaLio
         public static bool ValdanoProjectionUndoFix { get { return valdanoProjectionUndoFixOption.Checked; } set { valdanoProjectionUndoFixOption.Checked = value; } }
         public static bool ValdanoPurgeDeletedLwcos { get { return valdanoPurgeDeletedLwcosOption.Checked; } set { valdanoPurgeDeletedLwcosOption.Checked = value; } }
         public static bool ValdanoRibbon { get { return valdanoRibbonOption.Checked; } set { valdanoRibbonOption.Checked = value; } }
+        public static bool ValdanoRoundEdgesFix { get { return valdanoRoundEdgesFixOption.Checked; } set { valdanoRoundEdgesFixOption.Checked = value; } }
         public static bool ValdanoSpinFix { get { return valdanoSpinFixOption.Checked; } set { valdanoSpinFixOption.Checked = value; } }
+        public static bool ValdanoUndoDeletedObjectFix { get { return valdanoUndoDeletedObjectFixOption.Checked; } set { valdanoUndoDeletedObjectFixOption.Checked = value; } }
         public static bool ValdanoWrapThreadOverride { get { return valdanoWrapThreadOverrideOption.Checked; } set { valdanoWrapThreadOverrideOption.Checked = value; } }
         public static bool ValidateSelectionSorting { get { return validateSelectionSortingOption.Checked; } set { validateSelectionSortingOption.Checked = value; } }
         public static bool VariableMidsurface { get { return variableMidsurfaceOption.Checked; } set { variableMidsurfaceOption.Checked = value; } }

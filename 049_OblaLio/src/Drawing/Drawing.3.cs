@@ -100,7 +100,11 @@ namespace OblaLio.Drawing
     {
         AllSheets,
         CurrentSheet,
-        AllSheetsIfSizesDiffer
+        AllSheetsIfSizesDiffer,
+        /// <summary>
+        /// API V19's spelling: the format is copied onto the one sheet it is set on.
+        /// </summary>
+        Copy = CurrentSheet
     }
 
     public enum StandardSheetOrientation
@@ -158,6 +162,13 @@ namespace OblaLio.Drawing
         /// Linked, as the scale driver sets it: to the sheet.
         /// </summary>
         Linked = LinkedToSheet,
+        /// <summary>
+        /// API V19's spellings: the user's own scale (independent), a scale formed from the other views
+        /// of the sheet (linked to the sheet), and another view's scale (linked to that view).
+        /// </summary>
+        AsSpecifiedByUser = Independent,
+        FormedFromOtherViews = LinkedToSheet,
+        AsOther = LinkedToView,
     }
 
     #endregion // Enumerations

@@ -6,6 +6,10 @@ namespace OblaLio.Drawing
     public enum DrawingViewAlignmentType
     {
         Independent,
-        Aligned
+        Aligned,
+        /// <summary>
+        /// API V19's spelling: not aligned, placed freely.
+        /// </summary>
+        None = Independent
     }
 }

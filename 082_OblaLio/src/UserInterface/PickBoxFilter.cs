@@ -57,6 +57,17 @@ namespace OblaLio.UserInterface
         BlockFace = BlockFaces,
         Note = Notes,
         Dimension = Dimensions,
-        OtherAnnotation = OtherAnnotations
+        OtherAnnotation = OtherAnnotations,
+
+        // API V19's spellings (its custom wrapper's filter): sketch curves, planes, points and vertices
+        // (both picked as top vertices), images, mesh bodies, bodies, dimensions, other annotations.
+        Frame = Sketches,
+        RefPlane = Planes,
+        TopVertex = Points | Vertex,
+        SketchImage = RefImages,
+        MeshBody = Mesh,
+        TopBody = Bodies,
+        Note2 = Dimensions,
+        OtherNote = OtherAnnotations
     }
 }

@@ -30,7 +30,12 @@ namespace OblaLio.UserInterface
         TwoViewHorizontal = TwoHorizontal,
         FourView = Four,
         FourViews = Four,
-        FourWay = Four
+        FourWay = Four,
+        /// <summary>
+        /// API V19's spellings: two panes side by side (split by a vertical line), two panes one above the other.
+        /// </summary>
+        RightTwo = TwoVertical,
+        BottomTwo = TwoHorizontal
     }
 
     /// <summary>

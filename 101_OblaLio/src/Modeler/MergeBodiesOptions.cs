@@ -17,6 +17,12 @@ namespace OblaLio.Modeler
         public bool AllowNonManifold { get; set; }
 
         /// <summary>
+        /// Whether the ST operation may give a non-manifold result too (API V19 and V23 set it with
+        /// <see cref="AllowNonManifold"/> when they merge bodies).
+        /// </summary>
+        public bool AllowNonManifoldSTOperation { get; set; }
+
+        /// <summary>
         /// Whether the bodies are combined as sheets.
         /// </summary>
         public bool CombineAsSheets { get; set; }

@@ -31,6 +31,15 @@ namespace OblaLio.Numeric
         }
 
         /// <summary>
+        /// API V19's form; its callers pass false for the flag, and the expression is read as the
+        /// three-argument form reads it.
+        /// </summary>
+        public Expression Parse(string text, IUnits units, CultureInfo culture, bool flag)
+        {
+            return Parse(text, units, culture);
+        }
+
+        /// <summary>
         /// Also reads [name] or a bare name, whose value <paramref name="variables"/> gives at each
         /// evaluation, and calls of System.Math functions such as Sin([t]) or Pow(2.0, 0.5) and of
         /// step(x); numbers are read in the invariant culture.

@@ -37,6 +37,8 @@ namespace OblaLio.Numeric
         bool DerivedDensity { get; }
         /// <summary>Shown density units per kilogram per cubic metre.</summary>
         double DensityFactor { get; }
+        /// <summary>The symbol of the density units, such as kg/m³.</summary>
+        string DensitySymbol { get; }
         /// <summary>How dimensions show their values.</summary>
         ExtendedDimensionDisplay ExtendedDisplay { get; }
         /// <summary>Whether dimensions show their values in the alternate units too.</summary>

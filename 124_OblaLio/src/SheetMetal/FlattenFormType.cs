@@ -17,6 +17,9 @@ namespace OblaLio.SheetMetal
         ProfileProjection = 3,
         /// <summary>A bead flattened to its profile (082 SheetMetalUnfoldBeadHelper).</summary>
         Profile = ProfileProjection,
-        Form = 4
+        Form = 4,
+        /// <summary>API V19's spellings: the form's outline only, and the form as it is (its original shape).</summary>
+        OutlineOnly = Outline,
+        Original = Form
     }
 }

@@ -6,6 +6,10 @@ namespace OblaLio.SheetMetal
         /// Inside is the zero default.
         /// </summary>
         Inside,
-        Outside
+        Outside,
+        /// <summary>
+        /// One hem along the one edge given (API V19 SheetMetalAspect.CreateHem).
+        /// </summary>
+        SingleEdge
     }
 }

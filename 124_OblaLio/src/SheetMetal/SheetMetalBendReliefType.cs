@@ -29,6 +29,10 @@ namespace OblaLio.SheetMetal
 		[XmlFallbackEnumValue(SheetMetalBendReliefType.SquareNotch)]
 		Closed,
 		[XmlFallbackEnumValue(SheetMetalBendReliefType.RoundedNotch)]
-		MinimalClosed
+		MinimalClosed,
+		/// <summary>
+		/// API V19's spelling: bends made with rips only, no notch.
+		/// </summary>
+		RipsOnly = Rip
 	}
 }

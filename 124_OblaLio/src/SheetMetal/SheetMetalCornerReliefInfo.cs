@@ -21,15 +21,18 @@ namespace OblaLio.SheetMetal
 			Height = other.Height;
 		}
 
-		public SheetMetalCornerReliefInfo(SheetMetalCornerReliefType? reliefType, SheetMetalReliefReferenceType? referenceType, double? offset, double? diameter, double? width, double? l1, double? l2, double? height)
+		/// <summary>
+		/// What is not given stays null: the type alone (API V19's default relief) carries no sizes.
+		/// </summary>
+		public SheetMetalCornerReliefInfo(SheetMetalCornerReliefType? reliefType, SheetMetalReliefReferenceType? referenceType = null, double? offset = null, double? diameter = null, double? width = null, double? length1 = null, double? length2 = null, double? height = null)
 		{
 			this.ReliefType = reliefType;
 			this.ReferenceType = referenceType;
 			this.Offset = offset;
 			this.Diameter = diameter;
 			this.Width = width;
-			this.L1 = l1;
-			this.L2 = l2;
+			this.L1 = length1;
+			this.L2 = length2;
 			this.Height = height;
 		}
 
@@ -94,10 +97,11 @@ namespace OblaLio.SheetMetal
 			ReferenceType = corner.Reference;
 
 			// Copies every parameter kind the corner supplies, including kinds without a property
-			// here; entries are shared rather than cloned.
+			// here; entries are shared rather than cloned. A kind with two names (Length is Width)
+			// comes twice and is set once.
 			foreach (SheetMetalCornerReliefParameterType parameterType in System.Enum.GetValues(typeof(SheetMetalCornerReliefParameterType)))
 				if (corner.Parameters.TryGetValue(parameterType, out ISheetMetalObjectParameterValue parameterValue))
-					parameterMap.Add(parameterType, parameterValue);
+					parameterMap[parameterType] = parameterValue;
 		}
 
 		public SheetMetalCornerReliefType? ReliefType { get; set; }

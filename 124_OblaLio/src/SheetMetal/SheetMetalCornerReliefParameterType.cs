@@ -17,6 +17,12 @@ namespace OblaLio.SheetMetal
 		Height,
 		L1,
 		L2,
-		Radius
+		Radius,
+		/// <summary>
+		/// API V19's spellings: a square or triangular relief's length is its width, a triangular
+		/// relief's depth its height (SheetMetalCornerReliefInfo stores them so).
+		/// </summary>
+		Length = Width,
+		Depth = Height
 	}
 }

@@ -56,7 +56,16 @@ namespace OblaLio.SheetMetal
 		/// <summary>
 		/// Watertight.
 		/// </summary>
-		Watertight
+		Watertight,
+		/// <summary>
+		/// No relief shape: the corner is kept without one (API V19 sets it for a null relief).
+		/// </summary>
+		None,
+		/// <summary>
+		/// API V19's spellings: Simple is its square relief (one width), Remainder its diagonal relief.
+		/// </summary>
+		Simple = Square,
+		Remainder = Diagonal
 
 	}
 }

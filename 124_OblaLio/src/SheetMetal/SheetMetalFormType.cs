@@ -95,7 +95,22 @@ namespace OblaLio.SheetMetal
 		FormGroup = 43,
 		[XmlFallbackEnumValue(SheetMetalFormType.UserDefined)]
 		ThreadTable = 44,
+		/// <summary>
+		/// A cutout cut in the local model, beside the plane cutout (API V19's form wrappers take both).
+		/// </summary>
+		[XmlFallbackEnumValue(SheetMetalFormType.UserDefined)]
+		CutoutLocalModel = 45,
 		Custom = UserDefined,
 		Threadpunch = ThreadPunch,
+		/// <summary>
+		/// API V19's spellings: KnockOut and RaiseCountersink as spelled; a cutout is a plane cutout;
+		/// the dimple is made as a force feature and the rounded louver as a cutout feature (V19
+		/// wraps each form it makes as the form of that kind).
+		/// </summary>
+		KnockOut = Knockout,
+		RaiseCountersink = RaisedCountersink,
+		CutoutLocalPlane = Cutout,
+		StaticForceFeature = Dimple,
+		StaticCutoutFeature = RoundedLouver,
 	}
 }

@@ -12,5 +12,11 @@ namespace OblaLio.SheetMetal
 		Basic = 0,
 		Flat = 1,
 		Cylindrical = 2,
+		/// <summary>
+		/// API V19's spellings: its round gusset is the cylindrical one; a basic gusset, of no style
+		/// V19 names, reads as its unknown gusset.
+		/// </summary>
+		Round = Cylindrical,
+		Unknown = Basic,
 	}
 }

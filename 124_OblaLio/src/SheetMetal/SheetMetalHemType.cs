@@ -13,5 +13,11 @@ namespace OblaLio.SheetMetal
 		UBend = 1,
 		Teardrop = 2,
 		Rolled = 3,
+		/// <summary>
+		/// API V19's spellings: its closed hem (a length only) is the simple hem, its open hem (a length
+		/// and a gap) the U-bend.
+		/// </summary>
+		Closed = Simple,
+		Open = UBend,
 	}
 }

@@ -53,5 +53,10 @@ namespace OblaLio.SheetMetal
 		/// </summary>
 		[XmlFallbackEnumValue(SheetMetalJunctionType.Unknown)]
 		InnerLR = 9,
+		/// <summary>
+		/// A rip: the sheet cut along the edge, with no bend (API V19 SheetMetalAspect.CreateRips).
+		/// </summary>
+		[XmlFallbackEnumValue(SheetMetalJunctionType.Unknown)]
+		Rip = 10,
 	}
 }

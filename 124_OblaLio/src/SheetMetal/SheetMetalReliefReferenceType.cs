@@ -12,5 +12,10 @@ namespace OblaLio.SheetMetal
 		None = 0,
 		Corner = 1,
 		Middle = 2,
+		/// <summary>
+		/// API V19's spellings: the relief placed from the corner or from the middle.
+		/// </summary>
+		FromCorner = Corner,
+		FromMid = Middle,
 	}
 }

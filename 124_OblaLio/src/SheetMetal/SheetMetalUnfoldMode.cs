@@ -30,6 +30,13 @@ namespace OblaLio.SheetMetal
 		/// any of the unfolded shape. The update is therefore faster. This option is used to initialise the unfold 
 		/// when loading old files.
 		/// </summary>
-		Dummy = 3
+		Dummy = 3,
+		/// <summary>
+		/// API V19's spellings: the flat recomputed (a full update), the bend positions recomputed (a
+		/// full update) and the partial bend changes applied (a partial update).
+		/// </summary>
+		Flat = FullUpdate,
+		UpdateBendPositions = FullUpdate,
+		UpdatePartialBendChanges = PartialUpdate
 	}
 }
