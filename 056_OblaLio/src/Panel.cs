@@ -80,6 +80,10 @@ namespace OblaLio
         /// <summary>
         /// Indicates the mesh metrics panel.
         /// </summary>
-        MeshMetrics
+        MeshMetrics,
+        /// <summary>
+        /// API V19's name of the structure panel (the designer's tree).
+        /// </summary>
+        Designer = Structure
     }
 }

@@ -32,6 +32,14 @@ namespace OblaLio
             return (TEvaluation)Occurrence.GetMaster(eval);
         }
 
+        /// <summary>
+        /// The evaluation as an occurrence of its type; null when it is a master.
+        /// </summary>
+        public static IOccurrence<TEvaluation> AsOccurrence<TEvaluation>(this TEvaluation eval) where TEvaluation : class, IEvaluation
+        {
+            return Occurrence.AsOccurrence(eval);
+        }
+
         public static IInstance GetImmediateInstance(this IEvaluation possibleOcc)
         {
             return Occurrence.GetImmediateInstance(possibleOcc);

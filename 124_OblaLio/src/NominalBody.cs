@@ -266,7 +266,7 @@ namespace OblaLio
         {
             return CreateComplete(parent, bodyInMasterSpace, name, layer, color, null, null);
         }
-        public static INominalBody CreateComplete(IPart parent, ISolidBody bodyInMasterSpace, DesignBodyType bodyType, ILayer layer, Color? color)
+        public static INominalBody CreateComplete(IPart parent, ISolidBody bodyInMasterSpace, DesignBodyType bodyType, ILayer layer = null, Color? color = null)
         {
             INominalBody nomBody = Create(parent, bodyInMasterSpace, LabelOptions.LabelAll);
             CreatePresentation(nomBody, bodyType, null, layer, color, null, null);

@@ -255,13 +255,6 @@ namespace OblaLio
         ConnectedMesh = 0,
         GraphicsOnly = 1,
         Solid = 2,
-        /// <summary>
-        /// API V19's spellings: a connected faceted body (the connected mesh), a simple faceted body
-        /// (graphics only), and a solid or surface.
-        /// </summary>
-        ConnectedFaceted = ConnectedMesh,
-        SimpleFaceted = GraphicsOnly,
-        AsSolidOrSurface = Solid,
     }
 
     public enum JTOpenImportMethod
@@ -344,6 +337,13 @@ namespace OblaLio
         ConnectedMesh = 0,
         GraphicsOnly = 1,
         Solid = 2,
+        /// <summary>
+        /// API V19's spellings: a connected faceted body (the connected mesh), a simple faceted body
+        /// (graphics only), and a solid or surface.
+        /// </summary>
+        ConnectedFaceted = ConnectedMesh,
+        SimpleFaceted = GraphicsOnly,
+        AsSolidOrSurface = Solid,
     }
 
     public enum ObjResolutionType

@@ -4,7 +4,6 @@ using OblaLio.Geometry;
 using System;
 using System.Collections.Generic;
 using OblaLio.Commands;
-using OblaLio.Extensibility;
 using OblaLio.UserInterface;
 
 #pragma warning disable 1591

@@ -6,7 +6,6 @@ using OblaLio.Api.V19;
 using OblaLio.Api.V19.Modeler;
 using OblaLio.Api.V20.Scripting;
 using OblaLio.Collections;
-using OblaLio.Extensibility.DesignMesh;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V19

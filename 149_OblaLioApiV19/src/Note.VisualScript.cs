@@ -15,8 +15,6 @@ using OblaLio.UserInterface;
 using Color = System.Drawing.Color;
 using ColorConverter = System.Drawing.ColorConverter;
 using SysMath = System.Math;
-using InternalColor = OblaLio.Drawing.Color;
-using InternalColorConverter = OblaLio.Drawing.ColorConverter;
 using AnnotationHelper = OblaLio.Annotations.AnnotationHelper;
 
 namespace OblaLio.Api.V19

@@ -387,10 +387,10 @@ namespace OblaLio.Api.V19
                 {
                     // The block is created in the presentation that belongs to the document's
                     // context.
-                    Presentation context = Presentation.GetPresentation(DocManager.Instance.GetContext(Document.Unwrap("doc", doc)));
+                    IPresentation context = Presentation.GetPresentation(DocManager.Instance.GetContext(Document.Unwrap("doc", doc)));
                     // New symbols start in ruler cosmetic space and attach by snapping. They have
                     // no parent (null), and the false flag is passed as shown.
-                    return OblaLio.Api.V19.Symbol.Wrap(Block.Create(context, CosmeticSpaceType.Ruler, null, false, AttachmentMethod.Snap));
+                    return OblaLio.Api.V19.Symbol.Wrap(Block.Create(context, OblaLio.Annotations.CosmeticSpaceType.Ruler, null, false, AttachmentMethod.Snap));
                 }
             );
         }

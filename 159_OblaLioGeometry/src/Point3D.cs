@@ -195,6 +195,14 @@ namespace OblaLio.Geometry
         }
 
         /// <summary>
+        /// The average of the points given one by one (API V19: a facet's corners, an edge's ends).
+        /// </summary>
+        public static Point3D GetCentroid(params Point3D[] points)
+        {
+            return GetCentroid((IEnumerable<Point3D>)points);
+        }
+
+        /// <summary>
         /// The average of the points; an empty sequence has no centroid.
         /// </summary>
         public static Point3D GetCentroid(IEnumerable<Point3D> points)

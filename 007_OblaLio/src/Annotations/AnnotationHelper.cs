@@ -100,7 +100,7 @@ namespace OblaLio.Annotations
         /// <param name="annotationCenter">The annotation center.</param>
         /// <param name="snapToRightAngles">If true, snap to right angles.</param>
         public static void RotateAnnotation(IAnnotation annotation, double incrementAngle,
-            bool shiftPressed, Point3D annotationCenter, bool snapToRightAngles)
+            bool shiftPressed, Point3D annotationCenter, bool snapToRightAngles = false)
         {
             IPlane parentPlane;
             DimensionHelper.TryGetParentPlane(annotation, out parentPlane);

@@ -26,6 +26,8 @@ namespace OblaLio.Annotations
         OnModel = ModelSpace,
         Plane = ModelSpace,
         PartSpace = ModelSpace,
-        InfiniteSketchSpace = ModelSpace
+        InfiniteSketchSpace = ModelSpace,
+        /// <summary>API V19's new symbols: sized by the ruler, in the model's lengths.</summary>
+        Ruler = ModelSpace
     }
 }

@@ -30,6 +30,7 @@ namespace OblaLio.Drawing
         Left = LeftProjected,
         Right = RightProjected,
         Front = Projected,
-        Rear = Projected
+        Rear = Projected,
+        Projection = Projected
     }
 }
