@@ -1870,16 +1870,16 @@ namespace OblaLio
             }
 
             /// <summary>
-            /// Builds the redo mark from each modeler's redo mark with the reversed flag inverted.
-            /// The marked flags and wasRoot are copied from the current mark, not from this one.
+            /// Builds the redo mark from each modeler's redo mark with the reversed flag inverted; a
+            /// secondary modeler that is not present gives none, as in the constructor. The marked flags and wasRoot are copied from the current mark, not from this one.
             /// </summary>
             public MixedModelerUndoMark RedoMark()
             {
                 MixedModelerUndoMark currentMark = (MixedModelerUndoMark)modeler.CurrentUndoMark;
 
                 IUndoMark primaryRedoMark = modeler.PrimaryModeler.RedoMark(primaryMark);
-                IUndoMark lightweightRedoMark = modeler.LightweightModeler.RedoMark(lightweightMark);
-                IUndoMark subDivRedoMark = modeler.SubDivModeler.RedoMark(subDivMark);
+                IUndoMark lightweightRedoMark = modeler.LightweightModeler?.RedoMark(lightweightMark);
+                IUndoMark subDivRedoMark = modeler.SubDivModeler?.RedoMark(subDivMark);
 
                 return new MixedModelerUndoMark(modeler, target, !isReversed, primaryRedoMark,
                     lightweightRedoMark, subDivRedoMark,

@@ -131,21 +131,10 @@ namespace OblaLio.Modeler
     {
       while (true)
       {
-        System.Type targetClassType = null;
-        // Exact, case-sensitive match on the full type name; the first matching class wins.
-        foreach (System.Type type in targetAssembly.GetTypes())
-        {
-          if (type.IsClass)
-          {
-            if (string.Equals(type.FullName, targetClassName))
-            {
-              targetClassType = type;
-              break;
-            }
-          }
-        }
-
-        return targetClassType;
+        // Exact, case-sensitive match on the full type name, of a class only. Asked by name, so that the
+        // main assembly's other types (its WPF screens among them) need not load.
+        System.Type targetClassType = targetAssembly.GetType(targetClassName);
+        return targetClassType != null && targetClassType.IsClass ? targetClassType : null;
       }
     }
 
@@ -160,7 +149,9 @@ namespace OblaLio.Modeler
         string kernelName = (modelerType == ModelerImplementation.Parasolid) ? "Parasolid" : "Acis";
         string modelerkernelDll = kernelName + ".dll";
         string modelerClassFullName = "OblaLio.Modeler." + kernelName;
-        System.Reflection.Assembly targetAssembly = LoadModelerAssembly(modelerkernelDll, modelerFolder);
+        // With no kernel file beside it, the kernel's entry class is looked up in the main assembly, which every
+        // part is built into.
+        System.Reflection.Assembly targetAssembly = LoadModelerAssembly(modelerkernelDll, modelerFolder) ?? typeof(ModelerAssembly).Assembly;
         if (targetAssembly == null)
         {
           return null;
