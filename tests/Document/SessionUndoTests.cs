@@ -1,5 +1,7 @@
+using System.IO;
 using System.Linq;
 using OblaLio.Geometry;
+using OblaLio.Modeler;
 using OblaLio.UserInterface;
 using Xunit;
 
@@ -11,29 +13,76 @@ namespace OblaLio.Tests.Document
     [Collection("Session")]
     public class SessionUndoTests
     {
-        [Fact(Skip = "Blocked: (1) no modeler starts: 157 ModelerStarter waits on 129 Polygonica (129 does not build: Module1.cs, PolyBody, PolygonicaModel), and Session.StartAcis finds its modeler only in a file Acis.dll (101 ModelerAssembly.LoadModelerAssembly), which the one assembly never gives; (2) nothing initializes the undo manager (144 UndoRedoCommandsHelper.InitializeUndo is not built) nor sets its ActiveDocument (the main window does), so UndoManager.ProcessTempSteps discards every step; (3) 101 MixedModeler.MixedModelerUndoMark.RedoMark calls LightweightModeler.RedoMark with no lightweight modeler (NullReferenceException in Undo); (4) Part.GetChildren<ICoordinateSystem> also gives the part's WorldOrigin (IsDefault), so Assert.Single sees two")]
+        [Fact]
         public void UndoTakesTheCoordinateSystemOfACommandAwayAndRedoBringsItBack()
         {
             var session = Session.Current;
-            IDesign design = session.CreateEmptyDesign("Undone");
-            IPart part = design.RootPart;
-            var frame = new Frame(new Point3D(0.5, 0, 0), Direction.DirX, Direction.DirY);
-            Assert.True(session.ExecuteCommand("Create Coordinate System", delegate
+            StartModelerAndUndo();
+            // The program makes a new design in its own command (MainForm.CreateEmptyDesignWindow), whose window,
+            // made in that command, holds the document (a document no holder keeps is removed when a command ends)
+            // and becomes the active one: the main window then makes its document the undo manager's. Here the
+            // program's TemporaryDocumentHolder holds it, as it does for the first window's design.
+            IDesign design = null;
+            TemporaryDocumentHolder holder = null;
+            Assert.True(session.ExecuteCommand("New Design", delegate
             {
-                CoordinateSystem.Create(part, frame, "Undone Axes");
+                design = session.CreateEmptyDesign("Undone");
+                holder = new TemporaryDocumentHolder(design.Context.Document);
+                UndoManagerBase.Instance.ActiveDocument = design.Context.Document;
             }));
-            Assert.Single(part.GetChildren<ICoordinateSystem>());
-            Assert.True(design.Context.Document.IsModified);
+            try
+            {
+                IPart part = design.RootPart;
+                // A design made in a command is modified once that command ends (the session marks the documents the
+                // command made); undo brings back that state, whatever it is.
+                bool modifiedBefore = design.Context.Document.IsModified;
+                var frame = new Frame(new Point3D(0.5, 0, 0), Direction.DirX, Direction.DirY);
+                Assert.True(session.ExecuteCommand("Create Coordinate System", delegate
+                {
+                    CoordinateSystem.Create(part, frame, "Undone Axes");
+                }));
+                Assert.Single(CoordinateSystems(part));
+                Assert.True(design.Context.Document.IsModified);
 
-            session.Undo(1);
-            Assert.Empty(part.GetChildren<ICoordinateSystem>());
-            Assert.False(design.Context.Document.IsModified);
+                session.Undo(1);
+                Assert.Empty(CoordinateSystems(part));
+                Assert.Equal(modifiedBefore, design.Context.Document.IsModified);
 
-            session.Redo(1);
-            var system = Assert.Single(part.GetChildren<ICoordinateSystem>());
-            Assert.Equal("Undone Axes", CaptionHelper.GetName(system));
-            Assert.Equal(new Point3D(0.5, 0, 0), system.Frame.Origin);
-            Assert.True(design.Context.Document.IsModified);
+                session.Redo(1);
+                var system = Assert.Single(CoordinateSystems(part));
+                Assert.Equal("Undone Axes", CaptionHelper.GetName(system));
+                Assert.Equal(new Point3D(0.5, 0, 0), system.Frame.Origin);
+                Assert.True(design.Context.Document.IsModified);
+            }
+            finally
+            {
+                holder?.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// The part's own coordinate systems: its default WorldOrigin is left out, as the program leaves it out.
+        /// </summary>
+        private static ICoordinateSystem[] CoordinateSystems(IPart part)
+        {
+            return part.GetChildren<ICoordinateSystem>().Where(system => !system.IsDefault).ToArray();
+        }
+
+        /// <summary>
+        /// What the program's start does before a window opens (ModelerStarter.StartModeler with Acis, then
+        /// UndoRedoCommandsHelper.InitializeUndo), once in the test process; the modeler is looked for in the program's folder.
+        /// </summary>
+        private static void StartModelerAndUndo()
+        {
+            if (DefaultModeler.Modeler != null)
+            {
+                return;
+            }
+            Assert.True(Session.Current.StartAcis(Path.GetDirectoryName(typeof(Session).Assembly.Location)));
+            (DefaultModeler.Modeler as MixedModeler)?.InitializeUndo();
+            // ModelerStarter.GetDLURMode gives document level undo for Acis when the command line says nothing.
+            UndoManagerBase.Instance.DocumentLevelUndoRedo = true;
+            UndoManagerBase.Instance.Initialize(UserSettings.Default.MaxUndoSteps);
         }
     }
 }
