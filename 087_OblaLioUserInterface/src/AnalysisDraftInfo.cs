@@ -7,6 +7,7 @@ namespace OblaLio.UserInterface
     using global::DxWrapper;
     using global::System.Diagnostics;
     using global::System.Collections;
+    using global::OblaLio.Geometry;
 
     public class DrawAnalysisDraftInfo
     {

@@ -5,7 +5,6 @@ using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Connect;
 using OblaLio.Geometry;
-using OblaLio.Gxp;
 using OblaLio.Modeler;
 namespace OblaLio.UserInterface
 {
@@ -730,7 +729,7 @@ namespace OblaLio.UserInterface
 
             // The preselected face or control is drawn translucent only when the preselection type
             // includes bodies.
-            if (preselection != null && (HostWindow.PreselectionSelectionType & SelectionType.Body) != 0)
+            if (preselection != null && (HostWindow.PreselectionSelectionType & SelectionType.PreSelectedBody) != 0)
             {
                 if (preselection is INominalFace)
                 {

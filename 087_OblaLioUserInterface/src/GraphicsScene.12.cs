@@ -185,7 +185,7 @@ namespace OblaLio.UserInterface
             int depthState = Gx.Device.SetDepthState(Device.DepthState0);
             int blendstate = Gx.Device.SetBlendState(Device.BlendStateDoBlendDoWrite);
             Vector2 s = new Vector2(size, size);
-            float[] rgba = this.GetColorQuadColors(color);
+            float[] rgba = GetColorQuadColors(color);
             Texture old = Gx.Device.SetTexture(0, tex);
             EffectHandle effectHandle = Gx.Device.SetProgram(Device.ShaderColorQuad);
             Gx.Device.SetQuadSize(s);
@@ -224,7 +224,7 @@ namespace OblaLio.UserInterface
             int depthState = Gx.Device.SetDepthState(Device.DepthState0);
             int blendstate = Gx.Device.SetBlendState(Device.BlendStateDoBlendDoWrite);
             Vector2 s = new Vector2(size, size);
-            float[] rgba = this.GetColorQuadColors(color);
+            float[] rgba = GetColorQuadColors(color);
             Texture old = Gx.Device.SetTexture(0, tex);
             EffectHandle effectHandle = Gx.Device.SetProgram(Device.ShaderColorQuad);
             Gx.Device.SetQuadSize(s);

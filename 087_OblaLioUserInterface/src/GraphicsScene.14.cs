@@ -4,12 +4,8 @@ namespace OblaLio.UserInterface
 	using System.Collections.Generic;
 	using OblaLio;
 	using OblaLio.Geometry;
-	using OblaLio.Bem;
 	using OblaLio.Collections;
 	using OblaLio.Inference;
-	using OblaLio.Inference.Authoring;
-	using OblaLio.Math;
-	using OblaLio.UserInterface.Properties;
 	using DxWrapper;
 	using System.Drawing;
 
@@ -23,12 +19,9 @@ namespace OblaLio.UserInterface
 	using Vector3 = DxWrapper.Vector3;
 	using Vector4 = DxWrapper.Vector4;
 	using Matrix = OblaLio.Geometry.Matrix;
-	using IObjectProvider = OblaLio.IObjectProvider;
 	using ColorValue = OblaLio.ColorValue;
     using System.Linq;
     using BriveVik.MeshModeler;
-    using OblaLio.CAEH.Conversions;
-    using OblaLio.CAEH.Annotation;
 
     public abstract partial class GraphicsScene
 	{

@@ -3,15 +3,11 @@ using System.Drawing;
 
 using OblaLio;
 using OblaLio.Geometry;
-using Melmedex.Customization.Core.Gui.Menus;
-using BriveVik.AncDotNetUtil;
 using OblaLio.Modeler;
-using Melmedex.Customization.Core.Gui.InteractionController;
 using DxWrapper;
 using Matrix = OblaLio.Geometry.Matrix;
 using OblaLio.BlockModeler;
 using OblaLio.Api.V21.Extensibility;
-using OblaLio.Api.V21.Geometry;
 using BriveVik.MeshModeler;
 using Font = DxWrapper.Font;
 
@@ -511,9 +507,9 @@ namespace OblaLio.UserInterface
 			int blend = Gx.Device.SetBlendState(Device.BlendStateDoBlendDoWrite);
 			int state1 = Gx.Device.SetSamplerState(0, Device.SamplerStateUcVcFlA1);
 			GraphicsBufferTransformedColoredTextured coloredTextured = Gx.Device.DynamicTransformedColoredTextured;
-			// Both Normal and Mirror put the min value at the bottom edge; the other directions
+			// Both Assending and Mirror put the min value at the bottom edge; the other directions
 			// flip the bar so min is at the top.
-			bool mirrored = legendType == LegendDirection.Normal || legendType == LegendDirection.Mirror; //Extension_EnableMirror
+			bool mirrored = legendType == LegendDirection.Assending || legendType == LegendDirection.Mirror; //Extension_EnableMirror
 			Texture texture = (legendType == LegendDirection.Mirror) ? GraphicsSceneContext.AmiQualityTexture2 : GraphicsSceneContext.AmiQualityTexture; //Extension_EnableMirror
 			int white = Color.White.ToArgb();
 			Gx.Device.DynamicSmall.Lock(4, coloredTextured);

@@ -35,13 +35,13 @@ namespace OblaLio.UserInterface
                 {
                     transformSet = true;
                     // A per-item transform is applied only for non-identity items; the base
-                    // transform mTransform is restored when an identity item follows one.
+                    // transform saved by PushTransform is restored when an identity item follows one.
                     SetTransform(item.Transform);
                 }
                 else if (transformSet)
                 {
                     transformSet = false;
-                    SetTransform(mTransform);
+                    SetTransform();
                 }
 
                 // The extension lookup does not depend on the item; it is simply repeated on each
@@ -160,7 +160,7 @@ namespace OblaLio.UserInterface
                 else if (transformSet)
                 {
                     transformSet = false;
-                    SetTransform(mTransform);
+                    SetTransform();
                 }
 
                 IDrawMethods extension = DrawMethods.Manager.GetExtension(typeof(ISrVisualizationToolData));

@@ -15,8 +15,6 @@ using Exception = System.Exception;
 
 namespace OblaLio.UserInterface
 {
-	using DragEventArgs = System.Windows.Forms.DragEventArgs;
-
 	public abstract partial class GraphicsScene : ISpinnable, IHasVisualOverrideProvider, IGraphics, IHasCursorRay, ICustomSelection, WpfInterop, INotifyDisposed, IDisposable
 	{
 		internal void DrawBolts(RenderList renderList, BoltGraphics boltGraphics)
@@ -248,7 +246,7 @@ namespace OblaLio.UserInterface
 					boltColor = GetColor(wireColorCnt);
 					wireColorCnt++;
 
-					bool isSecondarySelection = (((HostWindow.NextSelectionType) & SelectionType.SecondarySelection) != SelectionType.None);
+					bool isSecondarySelection = (((HostWindow.NextSelectionType) & SelectionType.Secondary) != SelectionType.None);
 					// The primary preselection highlight is darker (lightness 0.5) than the
 					// non-primary one (0.6); both use alpha 120 and saturation 0.75.
 					if (selectionStyle.IsHighlight && selectionStyle.IsPrimary && IsPreselectionChanged)
@@ -376,7 +374,7 @@ namespace OblaLio.UserInterface
 				GraphicsSceneDragDrop(this, args);
 		}
 
-		internal void OnDragEnter(DragEventArgs dragEvent)
+		internal void OnDragEnter(System.Windows.Forms.DragEventArgs dragEvent)
 		{
 			if (dragEvent.Data.GetDataPresent(DataFormats.FileDrop))
 			{
@@ -415,7 +413,7 @@ namespace OblaLio.UserInterface
 				}
 			}
 		}
-		internal void OnDragDrop(DragEventArgs dragEvent)
+		internal void OnDragDrop(System.Windows.Forms.DragEventArgs dragEvent)
 		{
 			if (dragEvent.Data.GetData(DataFormats.FileDrop) != null)
 			{
@@ -442,7 +440,7 @@ namespace OblaLio.UserInterface
 			}
 		}
 
-		internal void OnDragOver(DragEventArgs dragEvent)
+		internal void OnDragOver(System.Windows.Forms.DragEventArgs dragEvent)
 		{
 			// Preselection under the cursor is only updated when every dropped file's extension,
 			// lowercased, matches one entry of the semicolon-separated filter; any exception just
@@ -501,7 +499,7 @@ namespace OblaLio.UserInterface
 			}
 		}
 
-		public static string[] HandleOutlookDrop(DragEventArgs dragEvent)
+		public static string[] HandleOutlookDrop(System.Windows.Forms.DragEventArgs dragEvent)
 		{
 			try
 			{

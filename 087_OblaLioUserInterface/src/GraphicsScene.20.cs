@@ -646,7 +646,7 @@ namespace OblaLio.UserInterface
 				IList<IList<OblaLio.Collections.Pair<Point3D, bool>>> points;
 				// A non-positive result leaves no grid. The drawing info is cleared and false is
 				// returned, so that points[0] below is only read when there is data.
-				if (FaceHelper.GetEvaluatedPoints(modelerFace, rendering.uvGridStep, SurfaceHelper.CurveInGridRank.Low, out uClosed, out vClosed, out points) <= 0)
+				if (FaceHelper.GetEvaluatedPoints(modelerFace, rendering.uvGridStep, SurfaceHelper.CurveInGridRank.shortest, out uClosed, out vClosed, out points) <= 0)
 				{
 					rendering.Clear();
 					return false;

@@ -331,7 +331,7 @@ namespace OblaLio.UserInterface
 			{
 				// Without direction info, the arrow is placed where the view-centre ray meets the
 				// plane through the origin facing the viewer.
-				Plane plane = new Plane(Point3D.Origin, Projection.Inverse.DirZ);
+				Geometry.Plane plane = new Geometry.Plane(Point3D.Origin, Projection.Inverse.DirZ);
 				ICursorRay cursorRay = new CursorRay(this, canvasWidth / 2.0, canvasHeight / 2.0, true);
 				plane.TryGetPointInPlane(cursorRay.Ray, out Point3D point);
 				origin = point;

@@ -5,20 +5,13 @@ using System.Collections.Generic;
 using System.Drawing;
 using DxWrapper;
 using Matrix = OblaLio.Geometry.Matrix;
-using OblaLio.Application.Client.Editor;
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.DrawingModeler;
-using OblaLio.Editor;
 using OblaLio.Geometry;
-using OblaLio.UI.Settings;
 using Point=OblaLio.Geometry.Point3D;
-using OblaLio.UI.Settings.Theme;
-using OblaLio.QualityAnalysis;
 using OblaLio.Sketch;
 using OblaLio.Modeler;
 using ImageFormat = System.Drawing.Imaging.ImageFormat;
-using OblaLio.Annotation;
 using ColorHSV = OblaLio.ColorHsv;
 
 #endregion
@@ -147,7 +140,7 @@ namespace OblaLio.UserInterface
         /// </summary>
         internal static void CreateFaceMesh(AnalysisFaceCurvatureDrawInfo di, FaceInfo faceMesh, AnalysisFacesCurvatureDrawInfo drawInfo)
         {
-            VertexFormat vFormat = CustomVertex.PositionNormalIndexed.Format;
+            DxWrapper.Direct3D.VertexFormats vFormat = CustomVertex.PositionNormalIndexed.Format;
             int vertexSize = CustomVertex.PositionNormalIndexed.StrideSize;
 
             int maxIndices = D3DHelper.IndexBuffer.Length;
@@ -161,7 +154,7 @@ namespace OblaLio.UserInterface
 
             int currentVertex = 0, currentIndex = 0;
 
-            GraphicsDevice dxDevice = Gx.Device;
+            DxWrapper.Device dxDevice = Gx.Device;
 
 
             if (faceMesh.FacetsVerticesCount > 0)
@@ -510,7 +503,7 @@ namespace OblaLio.UserInterface
         public void DrawAnalysisNormal(
             Dictionary<INominalBody, IAnalysisNormalFaceDrawInfo> faces, IAnalysisNormalOptions options)
         {
-            if (options.ShowFaceNormalAs == ShowFaceNormalAsEnum.Arrows)
+            if (options.ShowFaceNormalAs == AnalysisNormalShowFaceNormalAs.Arrow)
             {
                 double pixSize = PixelSize;
                 double height = 20 * pixSize;

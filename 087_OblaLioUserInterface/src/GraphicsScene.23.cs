@@ -105,7 +105,7 @@ namespace OblaLio.UserInterface {
 						bodyDisplay.EnsureGraphics();
 						Color color;
 						Color backColor;
-						if (this.HighlightColorScheme == HighlightColorScheme.Original) {
+						if (HighlightColorScheme == HighlightColorScheme.Original) {
 							color = facePrimaryHighlightSelected;
 							backColor = facePrimaryHighlightSelected;
 						} else {
@@ -216,7 +216,7 @@ namespace OblaLio.UserInterface {
 						}
 						Color color;
 						Color backColor;
-						if (this.HighlightColorScheme == HighlightColorScheme.Original) {
+						if (HighlightColorScheme == HighlightColorScheme.Original) {
 							color = GraphicsScene.facePrimaryHighlightColor;
 							backColor = GraphicsScene.facePrimaryHighlightColor;
 						} else {

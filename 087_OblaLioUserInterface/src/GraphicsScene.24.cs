@@ -16,20 +16,11 @@ using System.Windows.Forms;
 using System.Windows.Input;
 
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using OblaLio.Win32;
-using OblaLio.Application;
-using OblaLio.Application.Capabilities.SketchBlockEditing;
 using OblaLio.Collections;
 
-using OblaLio.Application.Settings;
-using ConfigurationSettings = OblaLio.Application.Settings.ConfigurationSettings;
 using UserSettings = OblaLio.UserSettings;
-using OblaLio.DevApp.Foundation;
-using OblaLio.AddOnSupport;
 using OblaLio;
-using OblaLio.DevApp.AddOnSupport;
-using OblaLio.Application.Flags.Instances;
 namespace OblaLio.UserInterface
 {
     public abstract partial class GraphicsScene : ISpinnable, IHasVisualOverrideProvider, IGraphics, IHasCursorRay
@@ -174,7 +165,7 @@ namespace OblaLio.UserInterface
                 // In porcupine mode the deviation mesh is drawn again in flat grey so the coloured
                 // wires stand out against it.
                 prevProgram = Gx.Device.SetProgram(Device.ShaderBodyPhong);
-                SetBodyMaterial(Color.Gray, FinishStyle.PlasticSemiGloss, 100);
+                SetBodyMaterial(Color.Gray, FinishStyle.LowGloss, 100);
                 Gx.Device.SetMaterial(material);
                 Gx.Device.BeginProgram();
                 data.deviationDisplay.DrawMesh();

@@ -130,7 +130,7 @@ namespace OblaLio.UserInterface {
           this.useClipFaceColor = true;
         else {
           this.useClipFaceColor = false;
-          this.SetBodyMaterial(lastColor, FinishStyle.Emission, (lastColor.A));
+          this.SetBodyMaterial(lastColor, FinishStyle.Matte, (lastColor.A));
           Gx.Device.SetMaterial(this.material);
         }
       }

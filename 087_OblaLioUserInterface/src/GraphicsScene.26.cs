@@ -5,7 +5,6 @@ using DxWrapper;
 using Matrix = OblaLio.Geometry.Matrix;
 using OblaLio.Core;
 using OblaLio.Geometry;
-using OblaLio.Scan;
 using GxOpaque = System.Object;
 
 namespace OblaLio.UserInterface

@@ -1,11 +1,6 @@
 using DxWrapper;
 using Box = OblaLio.Geometry.Box;
-using OblaLio.CompiledCommands;
-using OblaLio.DxUtility;
 using OblaLio.Geometry;
-using OblaLio.Platform;
-using OblaLio.RenderEngine;
-using OblaLio.RenderEngine.Sketch;
 using System;
 using System.Drawing;
 using Matrix = OblaLio.Geometry.Matrix;
@@ -466,6 +461,22 @@ namespace OblaLio.UserInterface
         #endregion
 
         #region Cosmetic sphere rendering
+
+        /// <summary>
+        /// A sphere in the main depth buffer.
+        /// </summary>
+        public void DrawSphere(Point3D center, double radius, Color color)
+        {
+            DrawSphere(center, radius, color, DepthBuffer.Main);
+        }
+
+        /// <summary>
+        /// A solid sphere: depth tested and written, blended when the colour is translucent.
+        /// </summary>
+        public void DrawSphere(Point3D center, double radius, Color color, DepthBuffer useDepthBuffer)
+        {
+            DrawSphere(center, radius, color, useDepthBuffer, true, true, color.A < 255);
+        }
 
         /// <summary>
         /// Draws a sphere with a tessellation level chosen from its size on screen. Does nothing

@@ -38,7 +38,7 @@ namespace OblaLio.UserInterface
       {
         System.Drawing.Color backHighlightColor, frontHighlightColor;
 
-        if (this.HighlightColorScheme == HighlightColorScheme.Uniform)
+        if (HighlightColorScheme == HighlightColorScheme.Uniform)
         {
           backHighlightColor = frontHighlightColor = facePrimaryHighlightColor;
         }

@@ -417,6 +417,14 @@ namespace OblaLio.UserInterface
 			DxWrapper.Gx.Device.SetWorldTransform(transWorld.Matrix4(), transWorldInv.Matrix4());
 		}
 
+		/// <summary>
+		/// Restores the transform saved by the last PushTransform, after items drawn with their own.
+		/// </summary>
+		internal void SetTransform()
+		{
+			SetTransform(1);
+		}
+
 		internal void SetTransform(int index)
 		{
 			// The index counts back from the top of the push stack: 1 means the most recent push,

@@ -322,7 +322,7 @@ namespace OblaLio.UserInterface
 									// wins.
 									if (mesh != null && mesh.FacetColor != null)
 									{
-										using (IEnumerator<Pair<int, ColorValue>> enumerator = mesh.FacetColor.GetEnumerator())
+										using (IEnumerator<Pair<int, ColorValue>> enumerator = ((IEnumerable<Pair<int, ColorValue>>)mesh.FacetColor).GetEnumerator())
 										{
 											while (enumerator.MoveNext())
 											{

@@ -677,29 +677,29 @@ namespace OblaLio.UserInterface
                         // and the whole setter then fails partway through.
                         bcDisplayTypeToBcShapeId = new Dictionary<AnnotationDisplayType, BcShapeId>();
 
-                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.BcArrow, BcShapeId.BcArrow);
-                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.BcRotationArrow, BcShapeId.BcRotationArrow);
-                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.BcSupportBall, BcShapeId.BcSupportBall);
-                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.BcSupportCylindrical, BcShapeId.BcSupportCylindrical);
-                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.BcSupportHinged, BcShapeId.BcSupportHinged);
-                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.BcSupportPlanar, BcShapeId.BcSupportPlanar);
-                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.BcArrowFlow, BcShapeId.BcArrowFlow);
-                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.BcArrowFixed, BcShapeId.BcArrowFixed);
-                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.BcArrowFree, BcShapeId.BcArrowFree);
-                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.BcRotationArrowFixed, BcShapeId.BcRotationArrowFixed);
-                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.BcRotationArrowNoAxis, BcShapeId.BcRotationArrowNoAxis);
-                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.BcRotationFreeArrow, BcShapeId.BcRotationFreeArrow);
-                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.BcArrowThin, BcShapeId.BcArrowThin);
-                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.BcArrowAllDirectionalSolid, BcShapeId.BcArrowAllDirectionalSolid);
-                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.BcArrowBiDirectionalSolid, BcShapeId.BcArrowBiDirectionalSolid);
-                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.BcArrowBiDirectionalHollow, BcShapeId.BcArrowBiDirectionalHollow);
-                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.BcArrowQuadDirectionalHollow, BcShapeId.BcArrowQuadDirectionalHollow);
-                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.BcArrowDouble, BcShapeId.BcArrowDouble);
-                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.BcArrowThinDouble, BcShapeId.BcArrowThinDouble);
-                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.BcArrowThinWithPlane, BcShapeId.BcArrowThinWithPlane);
-                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.BcCylRadialArrowSolid, BcShapeId.BcCylRadialArrowSolid);
-                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.BcCylRotationArrowBiDirectionalSolid, BcShapeId.BcCylRotationArrowBiDirectionalSolid);
-                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.BcCylRotationArrowBiDirectionalHollow, BcShapeId.BcCylRotationArrowBiDirectionalHollow);
+                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.DirectionArrow, BcShapeId.BcArrow);
+                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.RotationArrow, BcShapeId.BcRotationArrow);
+                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.SupportBall, BcShapeId.BcSupportBall);
+                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.SupportCylindrical, BcShapeId.BcSupportCylindrical);
+                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.SupportHinged, BcShapeId.BcSupportHinged);
+                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.SupportPlaner, BcShapeId.BcSupportPlanar);
+                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.FlowArrows, BcShapeId.BcArrowFlow);
+                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.DirectionArrowFixed, BcShapeId.BcArrowFixed);
+                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.DirectionArrowFree, BcShapeId.BcArrowFree);
+                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.RotationArrowFixed, BcShapeId.BcRotationArrowFixed);
+                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.RotationArrowNoAxis, BcShapeId.BcRotationArrowNoAxis);
+                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.RotationFreeArrow, BcShapeId.BcRotationFreeArrow);
+                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.DirectionArrowThin, BcShapeId.BcArrowThin);
+                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.ArrowAllDirectionalSolid, BcShapeId.BcArrowAllDirectionalSolid);
+                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.ArrowBiDirectionalSolid, BcShapeId.BcArrowBiDirectionalSolid);
+                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.ArrowBiDirectionalHollow, BcShapeId.BcArrowBiDirectionalHollow);
+                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.ArrowQuadDirectionalHollow, BcShapeId.BcArrowQuadDirectionalHollow);
+                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.DirectionArrowDouble, BcShapeId.BcArrowDouble);
+                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.DirectionArrowThinDouble, BcShapeId.BcArrowThinDouble);
+                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.DirectionArrowThinWithPlane, BcShapeId.BcArrowThinWithPlane);
+                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.CylRadialArrowSolid, BcShapeId.BcCylRadialArrowSolid);
+                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.CylRotationArrowBiDirectionalSolid, BcShapeId.BcCylRotationArrowBiDirectionalSolid);
+                        bcDisplayTypeToBcShapeId.Add(AnnotationDisplayType.CylRotationArrowBiDirectionalHollow, BcShapeId.BcCylRotationArrowBiDirectionalHollow);
                     }
                 }
             }

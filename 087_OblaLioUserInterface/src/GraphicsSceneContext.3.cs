@@ -3,7 +3,6 @@ using Matrix = OblaLio.Geometry.Matrix;
 using Box = OblaLio.Geometry.Box;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Mesh;
 using OblaLio.Modeler;
 using OblaLio.SheetMetal;
 using System;
@@ -578,7 +577,7 @@ namespace OblaLio.UserInterface
                     // same vertex order as pts.
                     for (int i = 0; i < indices.Count; i += 3)
                     {
-                        Point3D centroid = Point3D.GetCentroid(pts[indices[i + 0]], pts[indices[i + 1]], pts[indices[i + 2]]);
+                        Point3D centroid = Point3D.GetCentroid(new[] { pts[indices[i + 0]], pts[indices[i + 1]], pts[indices[i + 2]] });
 
                         bool p1_is_contained = false;
 

@@ -4,28 +4,16 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using DxWrapper;
-using DxWrapper.Color;
 using OblaLio;
 using OblaLio.Collections;
-using OblaLio.Graphics;
-using OblaLio.Iges;
 using OblaLio.SheetMetal;
-using Freeze = OblaLio.SheetMetal.Freeze;
 using System.Windows.Forms;
-using OblaLio.JT;
 using Matrix = OblaLio.Geometry.Matrix;
-using DxWrapper.Drawing;
-using OblaLio.Labels;
-using Size = OblaLio.GraphicsInterop.Size;
 using OblaLio.Geometry;
 using DirectShow;
 using OblaLio.Modeler;
-using OblaLio.GraphicsInterop;
-using OblaLio.Adams;
-using OblaLio.PlotGeometry;
 using OblaLio.UserInterface;
 using OblaLio.Win32;
-using StaticEnvironment.WPF.ViewModels;
 
 namespace OblaLio.UserInterface
 {

@@ -324,7 +324,7 @@ namespace OblaLio.UserInterface
 
                     Point3D[] positions = (body0.WalkPositions(Matrix.Identity, true).ToList()).ToArray();
 
-                    if (option == LoadXamlOption.Mesh)
+                    if (option == LoadXamlOption.ConnectedMesh)
                     {
                         ConnectedMesh connectedMesh = ConnectedMesh.Create(positions, maxEdgeLength, null, null);
                         if (connectedMesh != null)

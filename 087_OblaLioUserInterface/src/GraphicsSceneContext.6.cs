@@ -413,7 +413,7 @@ namespace OblaLio.UserInterface
                 var newBodyInfo = new List<LightWeightBodyInfo>();
                 // The Facets import needs one progress unit; the Mesh and Solids imports need two
                 // because they add connected-mesh or solid building.
-                var correctStepMulti = UserSettings.Default.FileSettings.Stl.ImportType == STLInputOptions.Facets ? 1 : 2;
+                var correctStepMulti = UserSettings.Default.FileSettings.Stl.ImportType == STLInputOptions.GraphicsOnly ? 1 : 2;
                 using (var task = new ProgressTrackerTask(Properties.Resources.LoadStlProgressTracker, correctStepMulti, ProgressTrackerTask.Options.PopupNoDelay))
                 {
                     task.SetMessage(Properties.Resources.LoadObjReadingData);
@@ -425,9 +425,9 @@ namespace OblaLio.UserInterface
                             var vertices = reader.Positions[i];
                             if (vertices is not null)
                             {
-                                if (UserSettings.Default.FileSettings.Stl.ImportType != STLInputOptions.Solids)
+                                if (UserSettings.Default.FileSettings.Stl.ImportType != STLInputOptions.Solid)
                                 {
-                                    if (UserSettings.Default.FileSettings.Stl.ImportType == STLInputOptions.Mesh)
+                                    if (UserSettings.Default.FileSettings.Stl.ImportType == STLInputOptions.ConnectedMesh)
                                     {
                                         using (var subTask = task.CreateSubTask(3))
                                         {
@@ -539,7 +539,7 @@ namespace OblaLio.UserInterface
                 // source's MasterTransform.
                 var facets = new Point3D[display.VertexCount];
                 var index1 = 0;
-                foreach (var v in display.WalkPositions(Matrix.Identity))
+                foreach (var v in display.WalkPositions(Matrix.Identity, false))
                     facets[index1++] = v;
 
                 using (var task = new ProgressTrackerTask(Properties.Resources.LoadStlProgressTracker, 3, ProgressTrackerTask.Options.PopupNoDelay))
@@ -581,11 +581,11 @@ namespace OblaLio.UserInterface
                 int correctStepMulti = 2;
                 int steps;
                 string message = "";
-                if (type == FileTypes.Vrml1)
+                if (type == FileTypes.VRML)
                 {
                     message = Properties.Resources.LoadVrmlProgressTracker;
                 }
-                else if (type == FileTypes.Ply)
+                else if (type == FileTypes.PLY)
                 {
                     message = Properties.Resources.LoadPlyProgressTracker;
                 }

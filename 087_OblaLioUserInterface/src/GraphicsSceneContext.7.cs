@@ -7,6 +7,7 @@ using System.Windows.Media.Media3D;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Numeric;
+using OblaLio.SheetMetal;
 using System.Collections;
 using DxWrapper;
 using Environment = System.Environment;
@@ -292,6 +293,16 @@ namespace OblaLio.UserInterface
 
 			private const int alpha = 140;
 
+			internal XamlWriter(IPart rootPart, GraphicsScene scene, IAbstractView abstractView)
+			{
+				this.rootPart = rootPart;
+				this.scene = scene;
+				this.abstractView = abstractView;
+				bodies = new System.Collections.Generic.Dictionary<IBodyDisplay, ColorTable>();
+				colors = new System.Collections.Generic.Dictionary<System.Drawing.Color, int>();
+				matrices = new System.Collections.Generic.Dictionary<global::OblaLio.Geometry.Matrix, int>();
+			}
+
 			public void Save(string fileName, LengthType lengthType)
 			{
 				// The render list is cleared before and after the export so that building it here
@@ -320,7 +331,7 @@ namespace OblaLio.UserInterface
 								{
 									continue;
 								}
-								INominalBody body = bodyItem.Body;
+								IDesignBody body = bodyItem.Body;
 								System.Collections.Generic.IDictionary<IFace, IColor> faceColors = bodyItem.perFaceColor?.color;
 								// A body display shared by several render items gets its meshes
 								// and index range once. Later items reuse it with their own

@@ -12,7 +12,9 @@ namespace OblaLio.UserInterface
 			Package,
 			Xaml,
 			WebLink,
-			LiveReview
+			LiveReview,
+			PartFacets,
+			V1
 		}
 
 		public delegate void MouseDragEventHandler();

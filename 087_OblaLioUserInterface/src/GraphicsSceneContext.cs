@@ -1022,7 +1022,7 @@ namespace OblaLio.UserInterface
     /// one in dictionary order wins.
     /// </summary>
     public static Func<int, IHostWindow> GetHostWindowFromId =
-      hwid => hostWindows.Keys.FirstOrDefault(hw => hw.hostWindowId == hwid);
+      hwid => hostWindows.Keys.FirstOrDefault(hw => hw.Id == hwid);
 
     #region Caret support
     private static System.Windows.Forms.Timer caretBlinkTimer;
@@ -1131,7 +1131,7 @@ namespace OblaLio.UserInterface
     public static bool IsParallelImporting = false;
 
     // Store data for imported parts, for batch update of graphics
-    public static ParallelImportGraphicsData ParallelImportGraphics = new ParallelImportGraphicsData();
+    public static ParallelImportGraphicsData ParallelImportGraphics = new ParallelImportGraphicsData(null);
     #endregion
 
     #region -  Labels
@@ -1145,20 +1145,20 @@ namespace OblaLio.UserInterface
     #region Melmedex
 
     // Ami used to need Melmedex colors set before initializing Ami, but that's not the case anymore (AmiInitFacetsHasBeenCalled should not be triggered before setting the colors)
-    internal static System.Drawing.Color meshBackFaceColor = UserColors.MeshBackFaceColor;
+    internal static System.Drawing.Color meshBackFaceColor = UserSettings.Default.MeshBackFaceColor;
     internal static System.Drawing.Color MeshBackFaceColor;
 
     /// <summary>
-    /// Components are red, green, blue and alpha in the range 0 to 1; only the deformed mesh face
+    /// Components are alpha, red, green and blue in the range 0 to 1; only the deformed mesh face
     /// colour is half transparent.
     /// </summary>
-    internal static ColorValue amiSectionedMeshFaceColor = new ColorValue(.5, .0, .5, 1);
-    internal static ColorValue amiGoodMeshFaceColor = new ColorValue(.9, .9, .9, 1);
-    internal static ColorValue amiGoodMeshEdgeColor = new ColorValue(.1, .8, .1, 1);
-    internal static ColorValue amiFailedMeshFaceColor = new ColorValue(.9, .9, .9, 1);
-    internal static ColorValue amiFailedMeshEdgeColor = new ColorValue(1, .05, .05, 1);
-    internal static ColorValue amiOldMeshFaceColor = new ColorValue(1.0, 0.82, 0.45, 1);
-    internal static ColorValue amiDefMeshFaceColor = new ColorValue(0.2, 1, 0.2, 0.5);
+    internal static ColorValue amiSectionedMeshFaceColor = new ColorValue(1f, .5f, .0f, .5f);
+    internal static ColorValue amiGoodMeshFaceColor = new ColorValue(1f, .9f, .9f, .9f);
+    internal static ColorValue amiGoodMeshEdgeColor = new ColorValue(1f, .1f, .8f, .1f);
+    internal static ColorValue amiFailedMeshFaceColor = new ColorValue(1f, .9f, .9f, .9f);
+    internal static ColorValue amiFailedMeshEdgeColor = new ColorValue(1f, 1f, .05f, .05f);
+    internal static ColorValue amiOldMeshFaceColor = new ColorValue(1f, 1.0f, 0.82f, 0.45f);
+    internal static ColorValue amiDefMeshFaceColor = new ColorValue(0.5f, 0.2f, 1f, 0.2f);
 
     #endregion
 

@@ -443,6 +443,29 @@ namespace OblaLio.UserInterface
         IList<int> meshFacetIndices;
         IList<Modeler.FaceVertex> meshVertices;
 
+        /// <summary>
+        /// Takes a copy of the face's mesh, its vertices carried by trans into the space the
+        /// other face is intersected in, and the box around them.
+        /// </summary>
+        public IntersectFaceInfo(FaceInfo faceInfo, Geometry.Matrix trans)
+        {
+            Modeler.FacetsIndices indices = faceInfo.GetFacetsIndices();
+            Modeler.FacetsVertices vertices = faceInfo.GetFacetsVertices();
+            this.meshFacetIndices = new List<int>(indices.Count);
+            for (int i = 0; i < indices.Count; i++)
+                this.meshFacetIndices.Add(indices[i]);
+            this.meshVertices = new List<Modeler.FaceVertex>(vertices.Count);
+            var positions = new List<Geometry.Point3D>(vertices.Count);
+            for (int i = 0; i < vertices.Count; i++)
+            {
+                Modeler.FaceVertex v = vertices[i];
+                Geometry.Point3D position = trans * v.Position;
+                this.meshVertices.Add(new Modeler.FaceVertex(position, trans * v.Normal, v.ParamUV));
+                positions.Add(position);
+            }
+            this.meshBox = new Geometry.Box(positions);
+        }
+
         public Geometry.Box MeshBox { get { return this.meshBox; } }
         public ICollection<int> MeshFacetIndices { get { return this.meshFacetIndices; } }
         public ICollection<Modeler.FaceVertex> MeshVertices { get { return this.meshVertices; } }

@@ -8,6 +8,10 @@ namespace OblaLio.UserInterface
     {
         Automatic,
         Visible,
-        Through
+        Through,
+        /// <summary>A box takes every facet it crosses (GraphicsScene mesh paint and box selection).</summary>
+        Crossing,
+        /// <summary>Facets picked from the rendered facet-region texture (GraphicsScene paint selection).</summary>
+        FacetRegion2
     }
 }

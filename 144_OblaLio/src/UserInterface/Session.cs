@@ -529,6 +529,14 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// The two parts of <see cref="InCommandAndWorldIsOutOfDate"/>, for debug traces.
+        /// </summary>
+        public string InCommandAndWorldIsOutOfDateDebugString
+        {
+            get { return string.Format("InCommand={0}, WorldNeedsUpdate={1}", InCommand, WorldNeedsUpdate(false)); }
+        }
+
+        /// <summary>
         /// Opens a command frame for an API block, as <see cref="SessionCore.StartCommand(string, bool, bool)"/>
         /// does; command may be null. With ignoreTracking the command is kept out of feature tracking,
         /// as a branch command is (its <see cref="ICustomCommand.IgnoreFeatureTracking"/>).

@@ -35,5 +35,11 @@ namespace OblaLio.UserInterface
         Near = 1048576,
         Normal = Primary,
         PreviewSelectionHighlight = Highlight,
+        NominalFace = 2097152,
+        NominalEdge = 4194304,
+        /// <summary>The host preselects nominal faces and edges (GraphicsScene highlights block edges then).</summary>
+        NominalLevelEntity = NominalFace | NominalEdge,
+        OverlayFill = 8388608,
+        Preview = 16777216,
     }
 }

@@ -1,0 +1,455 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Threading;
+using System.Windows.Forms;
+using OblaLio.Collections;
+using OblaLio.Geometry;
+using OblaLio.Modeler;
+using OblaLio.SheetMetal;
+using OblaLio.Win32;
+using DxWrapper;
+using Box = OblaLio.Geometry.Box;
+
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// The interfaces GraphicsSceneContext declares and no other piece implements: the sheet
+    /// metal text event, the body faceting proxy and the visual debugger's handler, which fills
+    /// the debug lists that the scenes draw while <see cref="InVisualDebug"/> is set.
+    /// </summary>
+    public partial class GraphicsSceneContext
+    {
+        #region Performance report
+
+        /// <summary>
+        /// Whether the scenes show the performance report; turned off when drawing fails.
+        /// </summary>
+        public static bool ShowPerformanceReport
+        {
+            get { return showPerformanceReport; }
+            set { showPerformanceReport = value; }
+        }
+
+        /// <summary>
+        /// The report is on at start when the debug key of its name is set.
+        /// </summary>
+        static bool GetPerformanceReportState()
+        {
+            return DebugKeys.ContainsKey("ShowPerformanceReport");
+        }
+
+        #endregion
+
+        #region Faceting settings
+
+        /// <summary>
+        /// The faceting settings that can hold one value for every body in the scene.
+        /// </summary>
+        [System.Flags]
+        enum OperationFacetingSettingsGroup
+        {
+            FacetsQualitySetting = 1,
+            SurfaceDeviationSetting = 2,
+            QualityNormalSetting = 4,
+            MaxEdgeLengthSetting = 8
+        }
+
+        static class FacetsQualitySettingsProperty
+        {
+            /// <summary>
+            /// The settings that hold a single value at start, before any body has its own: all.
+            /// </summary>
+            internal const OperationFacetingSettingsGroup SingleValue =
+                OperationFacetingSettingsGroup.FacetsQualitySetting | OperationFacetingSettingsGroup.SurfaceDeviationSetting |
+                OperationFacetingSettingsGroup.QualityNormalSetting | OperationFacetingSettingsGroup.MaxEdgeLengthSetting;
+        }
+
+        #endregion
+
+        #region Analysis mesh update states
+
+        /// <summary>
+        /// The update state a display takes when an analysis mesh is attached to it: no mesh has
+        /// it, so the display's next check builds the mesh's graphics.
+        /// </summary>
+        static class BodyDisplayMelmedexMeshUpdateState
+        {
+            internal const int Create = -1;
+        }
+
+        /// <summary>
+        /// As <see cref="BodyDisplayMelmedexMeshUpdateState"/>, for beam displays.
+        /// </summary>
+        static class BeamDisplayMelmedexMeshUpdateState
+        {
+            internal const int Create = -1;
+        }
+
+        #endregion
+
+        #region Caret support
+
+        /// <summary>The caret's top and bottom, in pixels from <see cref="caretImagePos"/>.</summary>
+        static Point caretLineStart, caretLineEnd;
+
+        /// <summary>The screen point the caret is placed from.</summary>
+        static Point caretImagePos;
+
+        /// <summary>
+        /// Places the text caret for this frame (the scenes call it while they draw the text
+        /// being edited) and starts its blinking.
+        /// </summary>
+        public static void SetCaretPos(Point lineStart, Point lineEnd, Point imagePos)
+        {
+            caretLineStart = lineStart;
+            caretLineEnd = lineEnd;
+            caretImagePos = imagePos;
+            if (caretBlinkTimer == null)
+            {
+                caretBlinkTimer = new System.Windows.Forms.Timer();
+                caretBlinkTimer.Interval = SystemInformation.CaretBlinkTime;
+                caretBlinkTimer.Tick += delegate
+                {
+                    showCaret = !showCaret;
+                    UpdateAllScenes(UpdateSceneType.RedrawEtc, false);
+                };
+            }
+            if (!isCaretActive)
+            {
+                isCaretActive = true;
+                showCaret = true;
+                caretBlinkTimer.Start();
+            }
+        }
+
+        /// <summary>
+        /// Draws the caret placed in this frame while the blink shows it. A frame that places no
+        /// caret ends it.
+        /// </summary>
+        public static void DrawCaret(GraphicsScene scene)
+        {
+            if (!isCaretActive)
+                return;
+            if (caretImagePos.IsEmpty && caretLineStart == caretLineEnd)
+            {
+                isCaretActive = false;
+                caretBlinkTimer.Stop();
+                return;
+            }
+            if (showCaret)
+            {
+                int x = caretImagePos.X + caretLineStart.X;
+                int y = caretImagePos.Y + System.Math.Min(caretLineStart.Y, caretLineEnd.Y);
+                int height = System.Math.Abs(caretLineEnd.Y - caretLineStart.Y);
+                scene.Draw2DRectangle(Color.Black, new Rectangle(x, y, 1, height), true);
+            }
+            caretLineStart = caretLineEnd = caretImagePos = Point.Empty;
+        }
+
+        #endregion
+
+        #region Mesh edge size controls
+
+        /// <summary>
+        /// The marks of a mesh edge size control on one of its edges, rebuilt when the edge, the
+        /// control or the body's mesh has changed since they were built.
+        /// </summary>
+        public static MeshEdgeSizeCtrlDisplay GetMeshEdgeSizeCtrlDisplay(INominalEdge edge, IAnalysisMeshEdgeControl ctrl)
+        {
+            MeshEdgeSizeCtrlDisplay display;
+            if (!meshEdgeSizeCtrlToDisplay.TryGetValue(edge, out display) || display.ctrl != ctrl)
+            {
+                display = new MeshEdgeSizeCtrlDisplay(ctrl);
+                meshEdgeSizeCtrlToDisplay[edge] = display;
+            }
+            IBodyDisplay bodyDisplay = GetBodyDisplay((IDesignBody)edge.Parent);
+            if (display.Validate(edge, bodyDisplay) && !display.pendingTransform && !display.IsUptoDate(edge))
+                display.Update(edge);
+            return display;
+        }
+
+        /// <summary>
+        /// The control's edges by the body that holds them, as the control has them now.
+        /// </summary>
+        public static Dictionary<INominalBody, HashSet<INominalEdge>> GetMeshEdgeSizeCtrlEdges(IAnalysisMeshEdgeControl ctrl)
+        {
+            var edgesByBody = new Dictionary<INominalBody, HashSet<INominalEdge>>();
+            foreach (INominalEdge edge in ctrl.Edges)
+            {
+                HashSet<INominalEdge> edges;
+                if (!edgesByBody.TryGetValue(edge.Parent, out edges))
+                {
+                    edges = new HashSet<INominalEdge>();
+                    edgesByBody.Add(edge.Parent, edges);
+                }
+                edges.Add(edge);
+            }
+            meshEdgeSizeCtrlEdges[ctrl] = edgesByBody;
+            return edgesByBody;
+        }
+
+        /// <summary>
+        /// Whether the body, and so its analysis mesh, shows in the view whose overrides are given.
+        /// </summary>
+        public static bool IsBodyMeshVisible(INominalBody body, IHasVisualOverride visualOverrides)
+        {
+            return AppearanceHelper.IsVisible(body, visualOverrides);
+        }
+
+        #endregion
+
+        #region Boundary condition symbols
+
+        /// <summary>
+        /// Releases the meshes of the boundary condition symbols (plain and highlighted) that
+        /// have been built.
+        /// </summary>
+        static void DisposeConditionsSymbols()
+        {
+            foreach (BcShape bcShape in bcShapes)
+            {
+                if (bcShape.shape != null)
+                {
+                    bcShape.shape.Dispose();
+                    bcShape.shape = null;
+                }
+                if (bcShape.shapeHot != null)
+                {
+                    bcShape.shapeHot.Dispose();
+                    bcShape.shapeHot = null;
+                }
+            }
+        }
+
+        #endregion
+
+        #region Image textures
+
+        /// <summary>
+        /// A texture from an image file's bytes, each colour key made transparent. A video's image
+        /// (its frame) changes, so it gets no mipmaps.
+        /// </summary>
+        public static Texture CreateTexture(byte[] data, int[] colorKeys, bool isVideo)
+        {
+            using (var stream = new System.IO.MemoryStream(data))
+            using (var bitmap = new Bitmap(stream))
+            {
+                if (colorKeys != null)
+                {
+                    foreach (int colorKey in colorKeys)
+                        bitmap.MakeTransparent(Color.FromArgb(colorKey));
+                }
+                return Gx.Device.CreateTexture(bitmap, !isVideo, (Usage)0);
+            }
+        }
+
+        #endregion
+
+        #region ISheetMetalTextEvent
+
+        /// <summary>
+        /// Keeps the changed text once, so that <see cref="IsSheetMetalTextUpdatePending"/> tells
+        /// the scenes that its folded body has notes to update.
+        /// </summary>
+        public void TextChanged(ISheetMetalText sheetMetalText, INominalBody foldedBody)
+        {
+            if (sheetMetalTexts == null)
+                sheetMetalTexts = new Set<ISheetMetalText>();
+            if (!sheetMetalTexts.Contains(sheetMetalText))
+                sheetMetalTexts.Add(sheetMetalText);
+        }
+
+        #endregion
+
+        #region IBodyFacetingProxy
+
+        /// <summary>
+        /// The faceting of the display that draws the body, built if needed; null when the body
+        /// has no display.
+        /// </summary>
+        public IBodyFaceting GetBodyFaceting(INominalBody nomBody)
+        {
+            BodyDisplay bodyDisplay;
+            if (!TryGetActualBodyDisplay((IDesignBody)nomBody, out bodyDisplay))
+                return null;
+            bodyDisplay.EnsureBodyFaceting();
+            return bodyDisplay;
+        }
+
+        #endregion
+
+        #region Mesh facet colours
+
+        /// <summary>
+        /// The mesh's facet colours with the given facets set to color, or cleared when color is
+        /// null; true when that changes them. The caller assigns the result to the mesh.
+        /// </summary>
+        public static bool UpdateMeshFacetColor(IMesh mesh, Color? color, int[] indices, out Pair<int, ColorValue>[] facetColors)
+        {
+            var colors = new SortedDictionary<int, ColorValue>();
+            if (mesh.FacetColor != null)
+            {
+                foreach (Pair<int, ColorValue> pair in mesh.FacetColor)
+                    colors[pair.First] = pair.Second;
+            }
+            bool changed = false;
+            foreach (int index in indices)
+            {
+                ColorValue old;
+                bool had = colors.TryGetValue(index, out old);
+                if (color.HasValue)
+                {
+                    ColorValue value = ColorValue.FromColor(color.Value);
+                    if (!had || old != value)
+                    {
+                        colors[index] = value;
+                        changed = true;
+                    }
+                }
+                else if (had)
+                {
+                    colors.Remove(index);
+                    changed = true;
+                }
+            }
+            facetColors = new Pair<int, ColorValue>[colors.Count];
+            int i = 0;
+            foreach (KeyValuePair<int, ColorValue> entry in colors)
+                facetColors[i++] = new Pair<int, ColorValue>(entry.Key, entry.Value);
+            return changed;
+        }
+
+        /// <summary>
+        /// Gives an imported mesh the colours read for its facets (facet index, colour).
+        /// </summary>
+        static void UpdateMeshFacetColor(IMesh mesh, Pair<int, ColorValue>[] facetColors, bool isFaceColor)
+        {
+            if (isFaceColor)
+                mesh.FacetColor = facetColors;
+        }
+
+        #endregion
+
+        #region IVisualDebug
+
+        public void Clear()
+        {
+            foreach (Quadruple<Vector4f[], VertexBuffer, float, ColorValue> points in debugPointsList)
+            {
+                if (points.Second != null)
+                    points.Second.Dispose();
+            }
+            debugPolyList.Clear();
+            debugPointList.Clear();
+            debugPointsList.Clear();
+            debugFacetsList.Clear();
+            visualDebugSceneBox = Box.Empty;
+        }
+
+        public void AddLine(Point3D p0, Point3D p1, Color color)
+        {
+            AddLine(p0, p1, color, 0);
+        }
+
+        public void AddLine(Point3D p0, Point3D p1, Color color, float width)
+        {
+            AddPolyline(new Point3D[] { p0, p1 }, color, width);
+        }
+
+        public void AddPolyline(IList<Point3D> poly, Color color)
+        {
+            AddPolyline(poly, color, 0);
+        }
+
+        public void AddPolyline(IList<Point3D> poly, Color color, float width)
+        {
+            debugPolyList.Add(new Triple<IList<Point3D>, Color, float>(poly, color, width));
+            IncludeInVisualDebugSceneBox(poly);
+        }
+
+        public void AddCurve(ITrimmedCurve curve, Color color)
+        {
+            AddCurve(curve, color, 0);
+        }
+
+        public void AddCurve(ITrimmedCurve curve, Color color, float width)
+        {
+            AddPolyline(curve.GetPolyline(), color, width);
+        }
+
+        public void AddPoint(Point3D point, double radius, Direction dir, Color color)
+        {
+            debugPointList.Add(new VisualDebugPoint(point, radius, dir, color));
+            visualDebugSceneBox = visualDebugSceneBox + point;
+        }
+
+        /// <summary>
+        /// The vertex buffer is left null: the scene builds it from the points when it first
+        /// draws them.
+        /// </summary>
+        public void AddPoints(Vector4f[] points, double radius, Color color)
+        {
+            debugPointsList.Add(new Quadruple<Vector4f[], VertexBuffer, float, ColorValue>(points, null, (float)radius, ColorValue.FromColor(color)));
+            foreach (Vector4f point in points)
+                visualDebugSceneBox = visualDebugSceneBox + new Point3D(point.X, point.Y, point.Z);
+        }
+
+        public void AddFacets(Vector3f[] vertices, Vector3f[] normals, int[] indices, Color facetColor, Color edgeColor)
+        {
+            var facet = new VisualDebugFacet();
+            facet.vertices = vertices;
+            facet.normals = normals;
+            facet.indices = indices;
+            facet.facetColor = facetColor;
+            facet.edgeColor = edgeColor;
+            debugFacetsList.Add(facet);
+            foreach (Vector3f vertex in vertices)
+                visualDebugSceneBox = visualDebugSceneBox + new Point3D(vertex.X, vertex.Y, vertex.Z);
+        }
+
+        public void AddFacets(object connectedMesh, Color facetColor, Color edgeColor)
+        {
+            var facet = new VisualDebugFacet();
+            facet.connectedMesh = (ConnectedMesh)connectedMesh;
+            facet.facetColor = facetColor;
+            facet.edgeColor = edgeColor;
+            debugFacetsList.Add(facet);
+            visualDebugSceneBox = visualDebugSceneBox + facet.connectedMesh.BoundingBox;
+        }
+
+        /// <summary>
+        /// Shows the debug scene in every view until Esc, F10 or F5 is pressed, as the scene's
+        /// caption says, then leaves visual debug and redraws the model.
+        /// </summary>
+        public void Show()
+        {
+            if (insideGraphicsDebugShow)
+                return;
+            insideGraphicsDebugShow = true;
+            try
+            {
+                InVisualDebug = true;
+                UpdateAllScenes(UpdateSceneType.RedrawAll, false, true);
+                while (!UnsafeNativeMethods.IsKeyDown(Keys.Escape) && !UnsafeNativeMethods.IsKeyDown(Keys.F10) && !UnsafeNativeMethods.IsKeyDown(Keys.F5))
+                {
+                    System.Windows.Forms.Application.DoEvents();
+                    Thread.Sleep(10);
+                }
+            }
+            finally
+            {
+                InVisualDebug = false;
+                insideGraphicsDebugShow = false;
+                UpdateAllScenes(UpdateSceneType.RedrawAll, false, true);
+            }
+        }
+
+        static void IncludeInVisualDebugSceneBox(IEnumerable<Point3D> points)
+        {
+            foreach (Point3D point in points)
+                visualDebugSceneBox = visualDebugSceneBox + point;
+        }
+
+        #endregion
+    }
+}
