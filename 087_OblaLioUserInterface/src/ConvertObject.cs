@@ -5,6 +5,14 @@ namespace OblaLio.UserInterface
 {
 	internal sealed class ConvertObject
 	{
+		/// <summary>
+		/// As the two-argument form, curves tessellated at the default accuracy.
+		/// </summary>
+		public static DxWrapper.Vector3[] ToDirectX(object obj)
+		{
+			return ToDirectX(obj, 0);
+		}
+
 		public static DxWrapper.Vector3[] ToDirectX(object obj, int tessellationQuality)
 		{
 			while (true)

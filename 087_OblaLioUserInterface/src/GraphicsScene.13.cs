@@ -301,7 +301,7 @@ namespace OblaLio.UserInterface
                     double length = blockEdge.Length;
 
                     List<Vector3> poly = new List<Vector3>();
-                    poly.AddRange(blockEdge.EdgePolyline.ArrayToDirectX());
+                    poly.AddRange(ConvertPosition.ArrayToDirectX(blockEdge.EdgePolyline));
                     if (poly.Count > 0)
                     {
                         // newShape is reused for every edge; ToArray below takes a copy, so
@@ -575,7 +575,7 @@ namespace OblaLio.UserInterface
                         {
                             double length = edge.Length;
                             List<Vector3> poly = new List<Vector3>();
-                            poly.AddRange(edge.EdgePolyline.ArrayToDirectX());
+                            poly.AddRange(ConvertPosition.ArrayToDirectX(edge.EdgePolyline));
                             if (poly.Count > 0)
                             {
                                 newShape.Clear();

@@ -587,7 +587,7 @@ namespace OblaLio.UserInterface
                 {
                     // Only hovered or selected entries get icons; other selection flags are
                     // skipped.
-                    if ((sel.Value & (SelectionType.Hovered | SelectionType.Selected)) == 0)
+                    if ((sel.Value & (SelectionType.PreSelected | SelectionType.Selected)) == 0)
                         continue;
 
                     INominalBoundaryCondition master = sel.Key as INominalBoundaryCondition;

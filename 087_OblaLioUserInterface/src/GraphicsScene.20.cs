@@ -777,7 +777,7 @@ namespace OblaLio.UserInterface
 			try
 			{
 				JournalManager.Instance.JournalValidateClass = this;
-				string journalText = JournalManager.Instance.BuildJournalValidateHeader(GetType().Name);
+				string journalText = JournalManager.Instance.BuildJournalValidateHeader(this.GetType().Name);
 				// The method is named by string and its arguments follow its parameter order.
 				// Renaming ValidateUVGridInfo or reordering its parameters breaks this journal
 				// entry.

@@ -592,7 +592,7 @@ namespace OblaLio.UserInterface
 
             // The secondary selection colour replaces the beam colour in the preselection cases
             // when the next selection click is a secondary one.
-            bool useSecondaryColor = (HostWindow.NextSelectionType & SelectionKind.ClickSecondaryMask) != 0;
+            bool useSecondaryColor = (HostWindow.NextSelectionType & SelectionType.Secondary) != 0;
             // Primary preselection uses lightness 0.5 and other preselection uses 0.6. Both go
             // through CustomLine with alpha 120. When the preselection has not changed, the
             // thick-line branch is used instead.

@@ -245,6 +245,65 @@ namespace OblaLio.UserInterface
 
         #endregion
 
+        #region Datum displays
+
+        /// <summary>
+        /// The display of a datum plane, made on first demand and kept until the datum goes.
+        /// </summary>
+        public static DatumPlaneDisplay DemandDatumPlaneDisplay(IDatumPlanarBase datum)
+        {
+            DatumPlaneDisplay display;
+            if (!datumToDisplay.TryGetValue(datum, out display))
+            {
+                display = new DatumPlaneDisplay(datum);
+                datumToDisplay.Add(datum, display);
+            }
+            return display;
+        }
+
+        /// <summary>
+        /// The display of a datum point, made on first demand in the given scene.
+        /// </summary>
+        public static DatumPointDisplay DemandDatumPointDisplay(IDatumPoint datumPoint, GraphicsScene scene)
+        {
+            DatumPointDisplay display;
+            if (!datumPointToDisplay.TryGetValue(datumPoint, out display))
+            {
+                display = new DatumPointDisplay(datumPoint, scene);
+                datumPointToDisplay.Add(datumPoint, display);
+            }
+            return display;
+        }
+
+        /// <summary>
+        /// Drops the displays of datums that are deleted or whose document is gone. With a window,
+        /// the displays left are brought up to date for it.
+        /// </summary>
+        public static void CleanupDatumDisplays(IHostWindow window = null)
+        {
+            CleanupDatumDisplays(datumToDisplay, window);
+            CleanupDatumDisplays(datumLineToDisplay, window);
+            CleanupDatumDisplays(datumPointToDisplay, window);
+        }
+
+        static void CleanupDatumDisplays<TDatum, TDisplay>(Dictionary<TDatum, TDisplay> displays, IHostWindow window)
+            where TDatum : IDatumBase
+            where TDisplay : DatumDisplay
+        {
+            var gone = new List<TDatum>();
+            foreach (KeyValuePair<TDatum, TDisplay> pair in displays)
+            {
+                if (pair.Key.IsDeletedOrDocumentRemoved)
+                    gone.Add(pair.Key);
+                else if (window != null)
+                    pair.Value.Update(window);
+            }
+            foreach (TDatum datum in gone)
+                displays.Remove(datum);
+        }
+
+        #endregion
+
         #region ISheetMetalTextEvent
 
         /// <summary>
