@@ -340,45 +340,6 @@ namespace OblaLio.UserInterface
         #region Mesh facet colours
 
         /// <summary>
-        /// The mesh's facet colours with the given facets set to color, or cleared when color is
-        /// null; true when that changes them. The caller assigns the result to the mesh.
-        /// </summary>
-        public static bool UpdateMeshFacetColor(IMesh mesh, Color? color, int[] indices, out Pair<int, ColorValue>[] facetColors)
-        {
-            var colors = new SortedDictionary<int, ColorValue>();
-            if (mesh.FacetColor != null)
-            {
-                foreach (Pair<int, ColorValue> pair in mesh.FacetColor)
-                    colors[pair.First] = pair.Second;
-            }
-            bool changed = false;
-            foreach (int index in indices)
-            {
-                ColorValue old;
-                bool had = colors.TryGetValue(index, out old);
-                if (color.HasValue)
-                {
-                    ColorValue value = ColorValue.FromColor(color.Value);
-                    if (!had || old != value)
-                    {
-                        colors[index] = value;
-                        changed = true;
-                    }
-                }
-                else if (had)
-                {
-                    colors.Remove(index);
-                    changed = true;
-                }
-            }
-            facetColors = new Pair<int, ColorValue>[colors.Count];
-            int i = 0;
-            foreach (KeyValuePair<int, ColorValue> entry in colors)
-                facetColors[i++] = new Pair<int, ColorValue>(entry.Key, entry.Value);
-            return changed;
-        }
-
-        /// <summary>
         /// Gives an imported mesh the colours read for its facets (facet index, colour).
         /// </summary>
         static void UpdateMeshFacetColor(IMesh mesh, Pair<int, ColorValue>[] facetColors, bool isFaceColor)
