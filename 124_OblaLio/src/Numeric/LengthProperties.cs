@@ -9,18 +9,33 @@ namespace OblaLio.Numeric
     [Serializable]
     public class LengthProperties
     {
-        public LengthType Type { get; set; }
-        public LengthScale LengthScale { get; set; }
-        public int DecimalPlaces { get; set; } = 3;
-        public bool TrailingZeros { get; set; }
-        public int AngularPrecision { get; set; } = 2;
-        public bool AngularTrailingZeros { get; set; }
+        // Fields, not auto-properties: the document serializer writes each field by its name.
+        private LengthType type;
+        private LengthScale lengthScale;
+        private int decimalPlaces = 3;
+        private bool trailingZeros;
+        private int angularPrecision = 2;
+        private bool angularTrailingZeros;
+        private double minorTickInterval;
+        private int minorsInMajor;
+        private int largestDenominator;
+        private bool symbolDisplay = true;
+        private bool annotationSymbolDisplay = true;
+        private string secondSymbol = string.Empty;
+        private string fractionSeparator = " ";
+
+        public LengthType Type { get { return type; } set { type = value; } }
+        public LengthScale LengthScale { get { return lengthScale; } set { lengthScale = value; } }
+        public int DecimalPlaces { get { return decimalPlaces; } set { decimalPlaces = value; } }
+        public bool TrailingZeros { get { return trailingZeros; } set { trailingZeros = value; } }
+        public int AngularPrecision { get { return angularPrecision; } set { angularPrecision = value; } }
+        public bool AngularTrailingZeros { get { return angularTrailingZeros; } set { angularTrailingZeros = value; } }
         /// <summary>The grid spacing, in metres; 0 when none is set.</summary>
-        public double MinorTickInterval { get; set; }
+        public double MinorTickInterval { get { return minorTickInterval; } set { minorTickInterval = value; } }
         /// <summary>The minor grid lines to one major one; 0 when none is set.</summary>
-        public int MinorsInMajor { get; set; }
+        public int MinorsInMajor { get { return minorsInMajor; } set { minorsInMajor = value; } }
         /// <summary>The largest denominator of lengths shown as fractions (1 1/2"); 0 shows decimals.</summary>
-        public int LargestDenominator { get; set; }
+        public int LargestDenominator { get { return largestDenominator; } set { largestDenominator = value; } }
 
         /// <summary>Whether lengths are shown as fractions.</summary>
         public bool IsFractional
@@ -29,9 +44,9 @@ namespace OblaLio.Numeric
         }
 
         /// <summary>Whether values show their unit symbol.</summary>
-        public bool SymbolDisplay { get; set; } = true;
+        public bool SymbolDisplay { get { return symbolDisplay; } set { symbolDisplay = value; } }
         /// <summary>Whether the values of annotations (dimensions, notes) show their unit symbol.</summary>
-        public bool AnnotationSymbolDisplay { get; set; } = true;
+        public bool AnnotationSymbolDisplay { get { return annotationSymbolDisplay; } set { annotationSymbolDisplay = value; } }
 
         /// <summary>Shown units per metre.</summary>
         public double Factor
@@ -52,10 +67,10 @@ namespace OblaLio.Numeric
         }
 
         /// <summary>The symbol of the smaller unit of lengths shown in two units (the inches of feet and inches); empty for none.</summary>
-        public string SecondSymbol { get; set; } = string.Empty;
+        public string SecondSymbol { get { return secondSymbol; } set { secondSymbol = value; } }
 
         /// <summary>What stands between the whole number and the fraction of a length shown as a fraction (1 1/2).</summary>
-        public string FractionSeparator { get; set; } = " ";
+        public string FractionSeparator { get { return fractionSeparator; } set { fractionSeparator = value; } }
 
         /// <summary>The symbol of the length unit raised to <paramref name="power"/>: mm² for 2, mm³ for 3.</summary>
         public string FormatSymbol(int power)

@@ -28,6 +28,25 @@ namespace OblaLio.Numeric
         /// <summary>Whether dimensions showed dual units, as files up to version 280 kept it before <see cref="ExtendedDisplay"/>.</summary>
         private bool dualDimensionDisplay;
 
+        // Fields, not auto-properties: the document serializer writes each field by its name.
+        private UnitsType unitsType;
+        private AngularUnits angularUnits;
+        private MassType massType;
+        private MassType? densityTypeMass;
+        private LengthType? densityTypeLength;
+        private bool derivedDensity;
+        private int nearestFractionLargestDenominator;
+        private bool showNearestFromBothSides;
+        private bool useTightTolerance;
+        private ExtendedDimensionDisplay extendedDisplay;
+        private TextHeightUnits textHeightUnits;
+        private int lengthPower = 1;
+
+        /// <summary>For the document serializer, which sets the fields.</summary>
+        private Units()
+        {
+        }
+
         internal Units(UnitsType unitsType, LengthType lengthType, AngularUnits angularUnits, MassType massType)
         {
             UnitsType = unitsType;
@@ -43,7 +62,7 @@ namespace OblaLio.Numeric
             CopyFrom(other);
         }
 
-        public UnitsType UnitsType { get; set; }
+        public UnitsType UnitsType { get { return unitsType; } set { unitsType = value; } }
 
         public string Name
         {
@@ -60,9 +79,9 @@ namespace OblaLio.Numeric
             get { return lengthProperties; }
         }
 
-        public AngularUnits AngularUnits { get; set; }
+        public AngularUnits AngularUnits { get { return angularUnits; } set { angularUnits = value; } }
 
-        public MassType MassType { get; set; }
+        public MassType MassType { get { return massType; } set { massType = value; } }
 
         /// <summary>Shown length units per metre; for areas and volumes, raised to their power.</summary>
         public double LengthFactor
@@ -71,7 +90,7 @@ namespace OblaLio.Numeric
         }
 
         /// <summary>1 for lengths; 2 for the areas of <see cref="Squared"/>, 3 for the volumes of <see cref="Cubed"/>, or that of <see cref="RaiseToPower"/>.</summary>
-        internal int LengthPower { get; private set; } = 1;
+        internal int LengthPower { get { return lengthPower; } private set { lengthPower = value; } }
 
         /// <summary>These units for areas: the square of the length unit.</summary>
         public Units Squared
@@ -130,11 +149,11 @@ namespace OblaLio.Numeric
             get { return GetMassSymbol(MassType); }
         }
 
-        public MassType? DensityTypeMass { get; set; }
+        public MassType? DensityTypeMass { get { return densityTypeMass; } set { densityTypeMass = value; } }
 
-        public LengthType? DensityTypeLength { get; set; }
+        public LengthType? DensityTypeLength { get { return densityTypeLength; } set { densityTypeLength = value; } }
 
-        public bool DerivedDensity { get; set; }
+        public bool DerivedDensity { get { return derivedDensity; } set { derivedDensity = value; } }
 
         /// <summary>
         /// Shown density units per kilogram per cubic metre: densities are shown in the mass unit
@@ -203,20 +222,20 @@ namespace OblaLio.Numeric
             set { lengthProperties.AnnotationSymbolDisplay = value; }
         }
 
-        public int NearestFractionLargestDenominator { get; set; }
+        public int NearestFractionLargestDenominator { get { return nearestFractionLargestDenominator; } set { nearestFractionLargestDenominator = value; } }
 
-        public bool ShowNearestFromBothSides { get; set; }
+        public bool ShowNearestFromBothSides { get { return showNearestFromBothSides; } set { showNearestFromBothSides = value; } }
 
-        public bool UseTightTolerance { get; set; }
+        public bool UseTightTolerance { get { return useTightTolerance; } set { useTightTolerance = value; } }
 
-        public ExtendedDimensionDisplay ExtendedDisplay { get; set; }
+        public ExtendedDimensionDisplay ExtendedDisplay { get { return extendedDisplay; } set { extendedDisplay = value; } }
 
         public bool DualDimensionDisplay
         {
             get { return ExtendedDisplay == ExtendedDimensionDisplay.DualDimensions; }
         }
 
-        public TextHeightUnits TextHeightUnits { get; set; }
+        public TextHeightUnits TextHeightUnits { get { return textHeightUnits; } set { textHeightUnits = value; } }
 
         /// <summary>Moves the dual display flag of a file up to version 280 into <see cref="ExtendedDisplay"/>.</summary>
         public void UpgradeDualDimensionDisplayToExtendedDisplay()
