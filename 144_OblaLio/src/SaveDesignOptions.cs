@@ -6,7 +6,7 @@ using Microsoft.Win32;
 using Architect.CoreCommands;
 using Invariant = XmlPersist.Invariant;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Session;
+using SaveOptions = OblaLio.UserInterface.Session.SaveOptions;
 using OblaLio.DocumentArchive;
 using OblaLio.Commands;
 using OblaLio.Collections;

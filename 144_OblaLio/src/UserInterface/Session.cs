@@ -103,7 +103,7 @@ namespace OblaLio.UserInterface
         /// Saves the context's document, and the documents it refers to that need it, to the path and format of
         /// the options; false when no path is found.
         /// </summary>
-        public bool Save(IEvalContext context, SaveOptions options)
+        public bool Save(IEvalContext context, DocumentArchive.SaveOptions options)
         {
             return new SaveDocumentWorker(FilePackageDatabase.Instance).Save(context.Document, options);
         }
@@ -899,7 +899,7 @@ namespace OblaLio.UserInterface
 
         protected override SessionCore.SessionCore.SaveLoadManagerBase CreateSaveLoadManagerBase(GeometrySerializationOptions serializationOptions, Document document)
         {
-            return new SaveLoadManagerPartial(serializationOptions, document);
+            return new SaveLoadManager(serializationOptions, document);
         }
 
         /// <summary>
@@ -917,6 +917,38 @@ namespace OblaLio.UserInterface
             return MessageBox.Show(prompt, System.Windows.Forms.Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes
                 ? LoadDocumentWorker.RestorePromptResult.Yes
                 : LoadDocumentWorker.RestorePromptResult.No;
+        }
+
+        /// <summary>
+        /// The program's save options: a document is saved with the geometry options given, through the program's
+        /// save/load manager (which completes the package). The documents saved along with it take options of
+        /// their own from <see cref="GetSaveOptions"/>.
+        /// </summary>
+        public class SaveOptions : DocumentArchive.SaveOptions
+        {
+            protected GeometrySerializationOptions serializationOptions;
+
+            public SaveOptions(GeometrySerializationOptions serializationOptions, IDocument doc)
+                : base(doc)
+            {
+                this.serializationOptions = serializationOptions;
+            }
+
+            public override PackagePartArchiverManager CreatePartManager(Document doc)
+            {
+                return new SaveLoadManager(serializationOptions, doc, FilePath);
+            }
+
+            /// <summary>The options of another document saved along: these geometry options, and SaveAsCopy.</summary>
+            public virtual SaveOptions GetSaveOptions(IDocument doc)
+            {
+                return new SaveOptions(serializationOptions, doc) { SaveAsCopy = SaveAsCopy };
+            }
+
+            public sealed override DocumentArchive.SaveOptions GetOptions(IDocument doc)
+            {
+                return GetSaveOptions(doc);
+            }
         }
 
         /// <summary>
