@@ -1,8 +1,9 @@
 using System.IO;
 using System.Linq;
-using OblaLio.DocumentArchive;
 using OblaLio.Geometry;
+using OblaLio.IoC;
 using OblaLio.UserInterface;
+using Unity;
 using Xunit;
 
 namespace OblaLio.Tests.Document
@@ -13,9 +14,33 @@ namespace OblaLio.Tests.Document
     [Collection("Session")]
     public class SessionDocumentTests
     {
-        [Fact(Skip = "Blocked: (1) saving a new design writes its DocumentUnitsDef, whose 124 Units has no parameterless constructor and whose LengthProperties (and Units) keep auto-property backing fields (<Type>k__BackingField is no XML name) that the field serializer cannot write; (2) the plain DocumentArchive.SaveOptions creates the plain PackagePartArchiverManager, which never completes the package (FilePackageDatabase.CompletePackage), and 054 FilePackage deletes an uncompleted write when it closes, so no file is left (the program's SaveLoadManager completes it and the file is written); (3) opening reads SessionHelper.CommandLineScript, and 144 Session.Helper resolves CommandLine through the root container, which needs the program's Bootstrapper registrations (IHostContainer; Bootstrapper.cs is not built)")]
+        /// <summary>
+        /// The program's command line as a user starts it, with no arguments (the test runner's own arguments are
+        /// not the program's: the program would take the first for a file to open).
+        /// </summary>
+        class NoArguments : ICommandLineArgumentProvider
+        {
+            public string[] Arguments => new[] { typeof(Session).Assembly.Location };
+        }
+
+        /// <summary>
+        /// What Program.Main does before its licence check for the command line that opening a document reads
+        /// (SessionHelper.CommandLineScript): the Bootstrapper's registrations of the command line and its
+        /// arguments in the root container (Bootstrapper itself waits on the main window's types, which are not
+        /// built), the arguments those of a start with none.
+        /// </summary>
+        static void StartAsTheProgramDoes()
+        {
+            IUnityContainer root = ContainerRepository.RootContainer;
+            if (!root.IsRegistered<ICommandLineArgumentProvider>())
+                root.RegisterInstance<ICommandLineArgumentProvider>(new NoArguments());
+            root.RegisterType<CommandLine>();
+        }
+
+        [Fact(Skip = "Blocked under Mono: the design saves (a .scdoc is written through Session.SaveOptions and the program's SaveLoadManager), but opening it reads the MainDocument part, whose type lookup by XML name (158 SerializationHelper.FindAssemblyType) scans the program's types, and 149 OblaLio.Api.V19.Internal.NativeHandle has a field of a System.AddIn.Contract type, an assembly Debian's Mono does not have: the scan's filter throws TypeLoadException (the program catches only ReflectionTypeLoadException) and the load fails (Failed to open document). Needs a stand-in for System.AddIn.Contract beside the program under Mono. Also traced and skipped, not required: the AppProperties part (ExtendedProperties.GetApplicationName reads the entry assembly's attribute; none under the test runner) and the DocThumbnail part (ApplicationHelper resolves IHostContainer: Program's MainFormHostContainer waits on MainForm)")]
         public void ACoordinateSystemSavedWithItsDesignIsThereWithItsFrameWhenTheFileIsOpened()
         {
+            StartAsTheProgramDoes();
             var folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(folder);
             // Under Mono the first scan of the program's types throws for the missing WPF assemblies; a second one works.
@@ -28,13 +53,20 @@ namespace OblaLio.Tests.Document
                 CoordinateSystem.Create(design.RootPart, frame, "Datum Axes");
 
                 var path = Path.Combine(folder, "Saved.scdoc");
-                var options = new SaveOptions(design.Context.Document) { FilePath = path };
+                // The options the Save command makes for a .scdoc file (SaveDesignOptions.CreateSaveOptions, not built yet):
+                // the program's save options with Parasolid 29 geometry, which save through the program's SaveLoadManager.
+                var geometry = new GeometrySerializationOptions(ModelerImplementation.Parasolid, new ModelerVersion(29, 0, 0), SessionCore.SessionCore.ModelerBodyExporter);
+                var options = new Session.SaveOptions(geometry, design.Context.Document) { FilePath = path };
                 Assert.True(session.Save(design.Context, options));
                 Assert.True(File.Exists(path));
 
+                // The design is closed, as when its window closes: a document open at the path is what opening it gives.
+                IDocument saved = design.Context.Document;
+                DocManager.Instance.RemoveDocument(saved, false);
+
                 IEvalContext opened = session.OpenDocument(path);
                 Assert.NotNull(opened);
-                Assert.NotSame(design.Context.Document, opened.Document);
+                Assert.NotSame(saved, opened.Document);
                 var root = Design.GetDesign(opened);
                 var system = Assert.Single(root.RootPart.GetChildren<ICoordinateSystem>());
                 Assert.Equal("Datum Axes", CaptionHelper.GetName(system));
