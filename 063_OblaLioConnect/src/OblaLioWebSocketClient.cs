@@ -433,7 +433,7 @@ namespace OblaLio.Connect
 
             webSocketClient = new WebSocket4Net.WebSocket(parameters, "");
             // Certificates that cannot be validated are rejected.
-            webSocketClient.AllowUnstrustedCertificate = false;
+            webSocketClient.Security.AllowUnstrustedCertificate = false;
             webSocketClient.Error += new EventHandler<SuperSocket.ClientEngine.ErrorEventArgs>(webSocketClient_Error);
             webSocketClient.Opened += new EventHandler(webSocketClient_Opened);
             webSocketClient.Closed += new EventHandler(webSocketClient_Closed);
