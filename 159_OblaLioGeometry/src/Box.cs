@@ -359,6 +359,20 @@ namespace OblaLio.Geometry
         }
 
         /// <summary>
+        /// Intersects each line with the box, adding to <paramref name="results"/> one tuple a line,
+        /// in order: whether it hits the box, and the parameters where it enters and leaves.
+        /// </summary>
+        public void Intersect(List<ILine> lines, IList<Tuple<bool, double, double>> results)
+        {
+            foreach (ILine line in lines)
+            {
+                double low, high;
+                bool hit = Intersect(line, out low, out high);
+                results.Add(Tuple.Create(hit, low, high));
+            }
+        }
+
+        /// <summary>
         /// The range of the corners' parameters on the line.
         /// </summary>
         public void ProjectToLine(ILine line, out double nearParam, out double farParam)
