@@ -19,7 +19,11 @@ namespace OblaLio
 		/// <summary>
 		/// A button that pauses meshing.
 		/// </summary>
-		PauseMesh = 2
+		PauseMesh = 2,
+		/// <summary>
+		/// A button that cancels the operation (the Stop button).
+		/// </summary>
+		Cancel = Stop
 	}
 
 	/// <summary>

@@ -48,6 +48,16 @@ namespace OblaLio.Modeler
     /// </summary>
     TargetConsumed = 19, //only if keepTarget is false
 
+    /// <summary>
+    /// A tool body is left over after the boolean: it did not close against the target.
+    /// </summary>
+    NotClosed = 20,
+
+    /// <summary>
+    /// The target body was consumed by the boolean: it is not a closed result.
+    /// </summary>
+    TargetNotClosed = 21,
+
     None = NoFailure,
 
   }

@@ -16,6 +16,10 @@ namespace OblaLio.Modeler
     Extend = 4,
     Fix = 5,
     Delete = 6,
-    Grow = 7
+    Grow = 7,
+    /// <summary>The surrounding faces grow to close the gap (as Grow).</summary>
+    Continue = Grow,
+    /// <summary>The gap is capped across (as Cap).</summary>
+    Discard = Cap
   }
 }

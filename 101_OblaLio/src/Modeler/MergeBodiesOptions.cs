@@ -17,6 +17,11 @@ namespace OblaLio.Modeler
         public bool AllowNonManifold { get; set; }
 
         /// <summary>
+        /// Whether the non-manifold allowance holds for the ST operation too.
+        /// </summary>
+        public bool AllowNonManifoldSTOperation { get; set; }
+
+        /// <summary>
         /// Whether the bodies are combined as sheets.
         /// </summary>
         public bool CombineAsSheets { get; set; }

@@ -51,5 +51,13 @@ namespace OblaLio.Modeler
         /// Edges are tracked, with the bodies they come from and go to.
         /// </summary>
         BodyAndEdgeParentage = TrackEdges | OldEntityParent | NewEntityParent,
+        /// <summary>
+        /// Internal faces and edges are tracked too.
+        /// </summary>
+        IncludeInternal = 0x20000,
+        /// <summary>
+        /// Links are kept across evaluations.
+        /// </summary>
+        IncludeAccrossEvaluation = 0x40000,
     }
 }
