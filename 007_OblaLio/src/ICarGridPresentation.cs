@@ -9,7 +9,7 @@ namespace OblaLio
     /// The presentation of a <see cref="ICarGrid"/> on an annotation plane or drawing views: its
     /// extents, interval, labels and the chains it renders.
     /// </summary>
-    public interface ICarGridPresentation : IEvaluation, IHasMoniker<ICarGridPresentation>, IHasLayer, IHasMasterColor, IHasDrawingViewReferences, IDeleteParent
+    public interface ICarGridPresentation : IEvaluation, IHasMoniker<ICarGridPresentation>, IHasLayer, IHasMasterColor, IHasModifiableMasterVisibility, IHasDrawingViewReferences, IDeleteParent
     {
         new IMoniker<ICarGridPresentation> GetTargetMoniker(IEvalContext sourceContext);
 

@@ -472,7 +472,7 @@ namespace OblaLio
         {
             get
             {
-                return Definition.CreatedInVersion < PersistenceVersion.R16p1;
+                return Definition.CreatedInVersion < BuildVersion.MajorReleaseVersions.R16_1;
             }
         }
         

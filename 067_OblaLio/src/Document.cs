@@ -4719,6 +4719,13 @@ namespace OblaLio
 
         public class TraversalLock : DisposableReaderWriterLock
         {
+            /// <summary>
+            /// A lock for traversing the documents: they are only read.
+            /// </summary>
+            public TraversalLock()
+                : this(LockType.Traversal)
+            { }
+
             public TraversalLock(LockType lockType)
                 : base(Document.traversalLock, "Document.TraversalLock", lockType)
             { }

@@ -46,6 +46,24 @@ namespace OblaLio
             return caption;
         }
 
+        private static readonly System.Collections.Generic.Dictionary<string, int> uniqueNameCounts = new System.Collections.Generic.Dictionary<string, int>(System.StringComparer.CurrentCultureIgnoreCase);
+
+        /// <summary>
+        /// A new name made of the root name and the next number handed out for it in this session
+        /// (name1, name2, ...), so each call gives a name no earlier call gave.
+        /// </summary>
+        public static string GetUniqueName(string name)
+        {
+            int number;
+            lock (uniqueNameCounts)
+            {
+                uniqueNameCounts.TryGetValue(name, out number);
+                number++;
+                uniqueNameCounts[name] = number;
+            }
+            return Names.FormatUniqueNameFromPostfix(name, number);
+        }
+
         private static Caption GetExisting(IPresentation parent, IEvaluation subject)
         {
             Argument.IsNotNull("parent", parent);

@@ -94,7 +94,7 @@ namespace OblaLio.Annotations
         /// <summary>
         /// selectionEps is nullable, so a frame can be set with or without a tolerance.
         /// </summary>
-        void SetFrame(IFrame frame, double? selectionEps);
+        void SetFrame(IFrame frame, double? selectionEps = null);
 
         IFrame Frame { get; set; }
 

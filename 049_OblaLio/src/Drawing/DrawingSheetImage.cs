@@ -226,7 +226,7 @@ namespace OblaLio.Drawing
 				return EmptyList<DrawingSheetImage>.Default;
 			}
 			LazyList<DrawingSheetImage> imageList = new LazyList<DrawingSheetImage>();
-			using (IDocPackagePart part = package.GetPart(DocPackagePartId.RenderPart))
+			using (IDocPackagePart part = package.GetPart(DocPackagePartId.SheetThumbnail))
 			{
 				if (part != null)
 				{

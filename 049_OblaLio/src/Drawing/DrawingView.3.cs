@@ -86,7 +86,7 @@ namespace OblaLio.Drawing
 						ITrimmedCurve sheetCurve = TrimmedCurve.Create(renderingCurve.Curve, rotation);
 						if (renderingCurve.LineStyleId == SystemLineStyleId.SystemHiddenId)
 							hiddenCurves.Add(new AreaCrossSectionCurve(OblaLio.Modeler.Visibility.Hidden, renderingCurve.Color, sheetCurve));
-						else if (!isThread || threadDisplayStandard == ThreadDisplayStandard.Iso)
+						else if (!isThread || threadDisplayStandard == ThreadDisplayStandard.IsoConventional)
 							visibleThickCurves.Add(new AreaCrossSectionCurve(OblaLio.Modeler.Visibility.Visible, renderingCurve.Color, sheetCurve));
 						else
 							visibleThinCurves.Add(new AreaCrossSectionCurve(OblaLio.Modeler.Visibility.AnyVisibleOrThin, renderingCurve.Color, sheetCurve));

@@ -60,7 +60,7 @@ namespace OblaLio.Drawing
             }
             // Key 7 gives index 7 % 6 = 1, which is -45 degrees. A negative key would give a
             // negative index here.
-            return angles[GetHatchSettingKey(body) % angles.Length].ToRadians();
+            return AngleHelper.ToRadians(angles[GetHatchSettingKey(body) % angles.Length]);
         }
 
         public double GenerateHatchPhase(IDesignBody body)
@@ -254,7 +254,7 @@ namespace OblaLio.Drawing
                 }
                 // Third, generate cosmetic from old algorithm
                 double degrees = angles[currentSectionCount % angles.Length];
-                angle = degrees.ToRadians();
+                angle = AngleHelper.ToRadians(degrees);
                 spacing = 0;
                 phase = (currentSectionCount % phaseMod) / (double)phaseMod;
                 // Version 1 keys the angle and phase on the body, so the result does not depend on
@@ -262,7 +262,7 @@ namespace OblaLio.Drawing
                 if (DefaultHatchAlgorithmVersion == 1)
                 {
                     degrees = angles[GetHatchSettingKey(body) % angles.Length];
-                    angle = degrees.ToRadians();
+                    angle = AngleHelper.ToRadians(degrees);
                     phase = (GetHatchSettingKey(body) % phaseMod) / (double)phaseMod;
                 }
                 ignoreHatchLines = (UserSettings.Default.DefaultHatchFillStyle.IsIgnoreHatchLines());

@@ -84,7 +84,7 @@ namespace OblaLio.Drawing
             var currentXsecPlane = this.CurrentTotalSectionPlane;
             if (this.computeSectionedWireframe)
             {
-                if (!Plane.Equivalent(currentXsecPlane, formerSectionPlane))
+                if (!OblaLio.Geometry.Plane.Equivalent(currentXsecPlane, formerSectionPlane))
                 {
                     return false;
                 }
@@ -98,7 +98,7 @@ namespace OblaLio.Drawing
                 {
 
                     // If the section plane has changed, we need to recompute the wireframe
-                    if (!Plane.Equivalent(currentXsecPlane, formerSectionPlane)) { return false; }
+                    if (!OblaLio.Geometry.Plane.Equivalent(currentXsecPlane, formerSectionPlane)) { return false; }
                 }
             }
 

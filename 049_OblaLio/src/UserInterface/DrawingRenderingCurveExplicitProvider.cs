@@ -73,9 +73,9 @@ namespace OblaLio.UserInterface
 			this.threadThinLineWeight = this.defaultThinLineWeight;
 			this.threadThickLineWeight = this.defaultThickLineWeight;
 			this.threadOverallLineWeight = this.threadThinLineWeight;
-			// Under the AsmeYia thread standard the overall thread curves use the hidden line
+			// Under the AsmeSimplified thread standard the overall thread curves use the hidden line
 			// style. Every other standard uses solid.
-			if (((IUserDetailSettings)this.settings).ThreadDisplayStandard.Value == ThreadDisplayStandard.AsmeYia)
+			if (((IUserDetailSettings)this.settings).ThreadDisplayStandard.Value == ThreadDisplayStandard.AsmeSimplified)
 			{
 				this.threadOverallLineStyleId = SystemLineStyleId.SystemHiddenId;
 			}

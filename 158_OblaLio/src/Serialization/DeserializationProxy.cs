@@ -13,6 +13,12 @@ namespace OblaLio.Serialization
     public class DeserializationProxy : IDeserializationProxy, IHasXmlUnknownData, IXmlUnknownDataEventProvider
     {
         /// <summary>
+        /// The message of the Obsolete mark on deserialization constructors, which only the
+        /// deserializer may call.
+        /// </summary>
+        public const string Message = "This constructor is for deserialization only.";
+
+        /// <summary>
         /// Per thread, so deserializations on different threads each see their own current info.
         /// </summary>
         [ThreadStatic]
