@@ -1,7 +1,7 @@
 namespace ApolloAdapter
 {
     /// <summary>
-    /// None is last, so it is not the default value.
+    /// None is not first, so it is not the default value.
     /// </summary>
     public enum StatisticalOperatorType
     {
@@ -12,6 +12,7 @@ namespace ApolloAdapter
         Integral,
         Histogram,
         None,
+        Vector,
         SummationOperatorTypeMin = Min,
         SummationOperatorTypeMax = Max,
         SummationOperatorTypeAverage = Mean,

@@ -82,7 +82,7 @@ namespace OblaLio
                     return BoundaryConditionType.InitialTemperature;
                 }
 
-                return this.solutionItemWrapper.ItemType;
+                return (BoundaryConditionType)this.solutionItemWrapper.ItemType;
             }
         }
 
@@ -93,7 +93,7 @@ namespace OblaLio
         {
             // The raw wrapper type, so insulated faces report HeatFlux and initial temperatures
             // report Temperature. Use Type to see those cases.
-            get { return this.solutionItemWrapper.ItemType; }
+            get { return (BoundaryConditionType)this.solutionItemWrapper.ItemType; }
         }
 
         /// <summary>
@@ -250,7 +250,7 @@ namespace OblaLio
         /// </summary>
         public static IApolloSolutionItem CreateNewSolutionItem(BoundaryConditionType bcType)
         {
-            var apolloSolutionItemWrapper = SolutionItemWrapperFactory.CreateSolutionItemWrapper(bcType);
+            var apolloSolutionItemWrapper = SolutionItemWrapperFactory.CreateSolutionItemWrapper((SolutionItemType)bcType);
 
             return new ApolloSolutionItem(apolloSolutionItemWrapper);
         }

@@ -13,7 +13,7 @@ namespace OblaLio
         /// <remarks>
         /// The default behavior is to make all vectors the same size. Set
         /// <see cref="VectorToolSizingMode"/> to
-        /// <see cref="VectorToolSizingMode.ScaleByMagnitude"/> to
+        /// <see cref="VectorToolSizingMode.Magnitude"/> to
         /// make vectors sized according to magnitude.
         /// </remarks>
         public VectorToolSizingMode SizingMode { get; set; }
@@ -63,7 +63,7 @@ namespace OblaLio
         /// </summary>
         public static SrVectorToolDataOptions Default = new SrVectorToolDataOptions
         {
-            SizingMode = VectorToolSizingMode.AllTheSame,
+            SizingMode = VectorToolSizingMode.Constant,
             Radius = 0.15,
             CullingMode = VectorToolCullingMode.None,
             MaxCulling = 1.0,

@@ -117,6 +117,11 @@ namespace ApolloSolutionDefinitionManaged
 
     public class JointDataWrapper : IDataDefinition
     {
+        /// <summary>
+        /// Marks a free axis of a joint, which the engine sets itself; as RotationalVelocityDataWrapper.Automatic, NaN
+        /// is no real distance or angle.
+        /// </summary>
+        public const double Automatic = double.NaN;
     }
 
     public class CurrentDensityWrapper : SolutionItemWrapper, ITimeableObjectWrapper
@@ -261,6 +266,13 @@ namespace ApolloSolutionDefinitionManaged
     public class RotatingWallWrapper : SolutionItemWrapper, ITimeableObjectWrapper
     {
         public RotatingWallWrapper() : base(SolutionItemType.RotatingWall) { }
+
+        public RotatingWallWrapper(RotationalSpeed x, RotationalSpeed y, RotationalSpeed z) : this()
+        {
+            X = x;
+            Y = y;
+            Z = z;
+        }
 
         public RotationalSpeed X { get; set; }
         public RotationalSpeed Y { get; set; }
