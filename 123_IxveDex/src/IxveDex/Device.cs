@@ -615,6 +615,19 @@ public partial class Device
 	}
 
 	/// <summary>
+	/// Each pair of consecutive points is one segment: n points give n - 1 segments.
+	/// </summary>
+	public virtual void DrawThickPolyLine(IList<Vector3> points, double weight, Color color)
+	{
+		SetThickLineWidth(weight);
+		int argb = color.ToArgb();
+		for (int i = 0; i < points.Count - 1; i++)
+		{
+			AddThickLineSegment(points[i].X, points[i].Y, points[i].Z, points[i + 1].X, points[i + 1].Y, points[i + 1].Z, argb);
+		}
+	}
+
+	/// <summary>
 	/// At the width of the last weighted call.
 	/// </summary>
 	public virtual void DrawThickPolyLine(IList<Point3D> points, Color color)
