@@ -10,6 +10,8 @@ namespace DxWrapper
 		LineStrip = 3,
 		TriangleList = 4,
 		TriangleStrip = 5,
-		TriangeStrip = TriangleStrip
+		TriangeStrip = TriangleStrip,
+		POINTLIST = PointList,
+		TRIANGLESTRIP = TriangleStrip
 	}
 }

@@ -65,6 +65,7 @@ namespace DxWrapper
 		Wireframe,
 		Xray,
 		ZPrePass,
+		x64,
 
 		/// <summary>
 		/// No particular technique: the value the device starts with (Empty).

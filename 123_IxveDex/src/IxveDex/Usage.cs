@@ -11,6 +11,7 @@ namespace DxWrapper
 		None = 0x0,
 		RenderTarget = 0x1,
 		WriteOnly = 0x8,
-		Dynamic = 0x200
+		Dynamic = 0x200,
+		TEXTUREUSAGE_RENDERTARGET = RenderTarget
 	}
 }

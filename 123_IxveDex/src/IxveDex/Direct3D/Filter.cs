@@ -7,5 +7,7 @@ namespace DxWrapper.Direct3D
     [System.Flags]
     public enum Filter
     {
+        /// <summary>D3DX_DEFAULT: the library's own choice.</summary>
+        Default = -1
     }
 }
