@@ -614,6 +614,26 @@ public class OcclusionQuery : IDisposable
 		Dispose(false);
 	}
 
+	/// <summary>
+	/// Starts counting the pixels that pass the depth test; the stand-in device draws none.
+	/// </summary>
+	public virtual void Begin()
+	{
+	}
+
+	public virtual void End()
+	{
+	}
+
+	/// <summary>
+	/// The number of pixels that passed between Begin and End, waiting for it (flush: send the queued drawing
+	/// first). Nothing is drawn on the stand-in device, so none passed.
+	/// </summary>
+	public virtual int WaitForData(bool flush)
+	{
+		return 0;
+	}
+
 	private unsafe void ReleaseOnDispose()
 	{
 		if (m_ptNative != null)

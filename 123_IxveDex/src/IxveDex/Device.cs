@@ -1166,6 +1166,25 @@ public partial class Device
 	}
 
 	/// <summary>
+	/// A texture from an image file's bytes, at width by height (the image's own size where those are not
+	/// positive); pixels of colorKey become transparent (-1 keys none). The filters and mip levels ask nothing of
+	/// this device; mipmap passes on as CreateTexture(Bitmap, bool, Usage) takes it.
+	/// </summary>
+	public virtual Texture CreateTexture(byte[] image, int width, int height, int colorKey, Usage usage, Format format, DxWrapper.Direct3D.Filter filter, DxWrapper.Direct3D.Filter mipFilter, int mipLevels, bool mipmap)
+	{
+		using (MemoryStream stream = new MemoryStream(image))
+		using (Bitmap source = new Bitmap(stream))
+		using (Bitmap bitmap = new Bitmap(source, width > 0 ? width : source.Width, height > 0 ? height : source.Height))
+		{
+			if (colorKey != -1)
+			{
+				bitmap.MakeTransparent(Color.FromArgb(colorKey));
+			}
+			return CreateTexture(bitmap, mipmap, usage);
+		}
+	}
+
+	/// <summary>
 	/// Copies the pixels of the rectangle from one surface to the same place on the other (the part that lies on
 	/// both surfaces).
 	/// </summary>
@@ -1206,6 +1225,77 @@ public partial class Device
 	public virtual void SetUVGridInfo(UVGridInfo info)
 	{
 		m_uvGridInfo = info;
+	}
+
+	internal Vector4 m_meshSelectionBox;
+	internal int m_meshSelectionSize;
+
+	/// <summary>
+	/// The box-select mesh shader's parameters: the selection box on the screen (X, Y one corner, Z, W the other)
+	/// and the size of the facet texture it marks.
+	/// </summary>
+	public virtual void SetBoxSelectMeshInfo(Vector4 box, int size)
+	{
+		m_meshSelectionBox = box;
+		m_meshSelectionSize = size;
+	}
+
+	/// <summary>
+	/// The box-translate shader's parameters: the brush box on the screen and the size of the facet texture it
+	/// copies into.
+	/// </summary>
+	public virtual void SetBoxTranslateMeshFacetsInfo(Vector4 box, int size)
+	{
+		m_meshSelectionBox = box;
+		m_meshSelectionSize = size;
+	}
+
+	/// <summary>
+	/// The translate-facets shader's parameter: the size of the facet texture.
+	/// </summary>
+	public virtual void SetTranslateMeshFacetsInfo(int size)
+	{
+		m_meshSelectionSize = size;
+	}
+
+	internal int m_paintSelectPreviewWidth;
+
+	/// <summary>
+	/// The paint-select preview shader's parameter: the width of the facet texture it reads.
+	/// </summary>
+	public virtual void SetPaintSelectMeshPreviewInfo(int textureWidth)
+	{
+		m_paintSelectPreviewWidth = textureWidth;
+	}
+
+	internal float m_faceDeviationScale;
+
+	/// <summary>
+	/// The face deviation shader's scale of the deviation to the estimated one.
+	/// </summary>
+	public virtual void SetFaceDeviationInfo(float scale)
+	{
+		m_faceDeviationScale = scale;
+	}
+
+	internal Vector4 m_meshVolumeExtractInfo;
+
+	/// <summary>
+	/// The volume extract shader's parameter: the count packed as A, R, G, B.
+	/// </summary>
+	public virtual void SetMeshVolumeExtractInfo(Vector4 info)
+	{
+		m_meshVolumeExtractInfo = info;
+	}
+
+	internal Vector4 m_periscopeInfo;
+
+	/// <summary>
+	/// The periscope shader's parameter: the centre on the screen (X, Y) and the radius (Z).
+	/// </summary>
+	public virtual void SetPeriscopeInfo(Vector4 info)
+	{
+		m_periscopeInfo = info;
 	}
 
 	internal int m_blurCount;
@@ -1305,6 +1395,214 @@ public partial class Device
 		fixed (CustomVertex.PositionNormalIndexed* data = vertexArray)
 		{
 			mesh.m_vertexBuffer = CreateVertexBuffer(vertexArray.Length * CustomVertex.PositionNormalIndexed.StrideSize, data);
+		}
+		mesh.m_indexBuffer = CreateIndexBuffer(indexArray.Length * sizeof(ushort), Usage.WriteOnly);
+		GraphicsBuffer buffer = mesh.m_indexBuffer.Lock(0, LockFlags.None);
+		fixed (ushort* data = indexArray)
+		{
+			Buffer.MemoryCopy(data, buffer.m_ptData, indexArray.Length * sizeof(ushort), indexArray.Length * sizeof(ushort));
+		}
+		mesh.m_indexBuffer.Unlock();
+		return mesh;
+	}
+
+	/// <summary>
+	/// An occlusion query on this device. The stand-in device runs no queries, so it has no native query.
+	/// </summary>
+	public virtual unsafe OcclusionQuery CreateOcclusionQuery()
+	{
+		return new OcclusionQuery(this, null);
+	}
+
+	/// <summary>
+	/// A box of width (x) by height (y) by depth (z) about the origin, four vertices a face with the face's normal.
+	/// </summary>
+	public virtual Mesh CreateBox(float width, float height, float depth)
+	{
+		List<CustomVertex.PositionNormal> vertices = new List<CustomVertex.PositionNormal>();
+		List<ushort> indices = new List<ushort>();
+		double[] half = { width / 2.0, height / 2.0, depth / 2.0 };
+		for (int axis = 0; axis < 3; axis++)
+		{
+			for (int sign = -1; sign <= 1; sign += 2)
+			{
+				int u = (axis + 1) % 3;
+				int v = (axis + 2) % 3;
+				int first = vertices.Count;
+				for (int k = 0; k < 4; k++)
+				{
+					double[] p = new double[3];
+					double[] n = new double[3];
+					p[axis] = sign * half[axis];
+					p[u] = (k == 1 || k == 2 ? 1 : -1) * half[u];
+					p[v] = (k >= 2 ? 1 : -1) * half[v];
+					n[axis] = sign;
+					vertices.Add(new CustomVertex.PositionNormal(p[0], p[1], p[2], n[0], n[1], n[2]));
+				}
+				if (sign > 0)
+				{
+					indices.AddRange(new[] { (ushort)first, (ushort)(first + 1), (ushort)(first + 2), (ushort)first, (ushort)(first + 2), (ushort)(first + 3) });
+				}
+				else
+				{
+					indices.AddRange(new[] { (ushort)first, (ushort)(first + 2), (ushort)(first + 1), (ushort)first, (ushort)(first + 3), (ushort)(first + 2) });
+				}
+			}
+		}
+		return CreateShapeMesh(vertices, indices);
+	}
+
+	/// <summary>
+	/// A sphere of the radius about the origin, lod slices around the z axis by lod stacks from pole to pole.
+	/// </summary>
+	public virtual Mesh CreateSphere(float radius, int lod)
+	{
+		int slices = Math.Max(lod, 3);
+		int stacks = Math.Max(lod, 2);
+		List<CustomVertex.PositionNormal> vertices = new List<CustomVertex.PositionNormal>();
+		for (int j = 0; j <= stacks; j++)
+		{
+			double theta = Math.PI * j / stacks;
+			for (int i = 0; i <= slices; i++)
+			{
+				double phi = 2.0 * Math.PI * i / slices;
+				double nx = Math.Sin(theta) * Math.Cos(phi);
+				double ny = Math.Sin(theta) * Math.Sin(phi);
+				double nz = Math.Cos(theta);
+				vertices.Add(new CustomVertex.PositionNormal(radius * nx, radius * ny, radius * nz, nx, ny, nz));
+			}
+		}
+		List<ushort> indices = new List<ushort>();
+		AddGridTriangles(indices, 0, slices, stacks, false);
+		return CreateShapeMesh(vertices, indices);
+	}
+
+	/// <summary>
+	/// A cylinder (a cone where the radii differ) along the z axis, length long about the origin: radius1 at its
+	/// start (-z), radius2 at its end (+z), slices sides and stacks rings along it, closed at both ends.
+	/// </summary>
+	public virtual Mesh CreateCylinder(float radius1, float radius2, float length, int slices, int stacks)
+	{
+		List<CustomVertex.PositionNormal> vertices = new List<CustomVertex.PositionNormal>();
+		double slope = (radius1 - radius2) / (double)length;
+		double scale = 1.0 / Math.Sqrt(1.0 + slope * slope);
+		for (int j = 0; j <= stacks; j++)
+		{
+			double t = (double)j / stacks;
+			double r = radius1 + (radius2 - radius1) * t;
+			double z = length * (t - 0.5);
+			for (int i = 0; i <= slices; i++)
+			{
+				double a = 2.0 * Math.PI * i / slices;
+				vertices.Add(new CustomVertex.PositionNormal(r * Math.Cos(a), r * Math.Sin(a), z, Math.Cos(a) * scale, Math.Sin(a) * scale, slope * scale));
+			}
+		}
+		List<ushort> indices = new List<ushort>();
+		AddGridTriangles(indices, 0, slices, stacks, true);
+		for (int end = 0; end <= 1; end++)
+		{
+			double r = end == 0 ? radius1 : radius2;
+			double z = end == 0 ? -length / 2.0 : length / 2.0;
+			double nz = end == 0 ? -1.0 : 1.0;
+			int center = vertices.Count;
+			vertices.Add(new CustomVertex.PositionNormal(0.0, 0.0, z, 0.0, 0.0, nz));
+			for (int i = 0; i < slices; i++)
+			{
+				double a = 2.0 * Math.PI * i / slices;
+				vertices.Add(new CustomVertex.PositionNormal(r * Math.Cos(a), r * Math.Sin(a), z, 0.0, 0.0, nz));
+			}
+			for (int i = 0; i < slices; i++)
+			{
+				int a = center + 1 + i;
+				int b = center + 1 + (i + 1) % slices;
+				indices.AddRange(end == 0 ? new[] { (ushort)center, (ushort)b, (ushort)a } : new[] { (ushort)center, (ushort)a, (ushort)b });
+			}
+		}
+		return CreateShapeMesh(vertices, indices);
+	}
+
+	/// <summary>
+	/// A part of a torus about the z axis: a tube of smallRadius around the circle of bigRadius in the xy plane,
+	/// from startAngle over spanAngle (radians); slices around the tube, stacks along the sweep.
+	/// </summary>
+	public virtual Mesh CreateTorus(float bigRadius, float smallRadius, float startAngle, float spanAngle, int slices, int stacks)
+	{
+		return CreateSweptTube(bigRadius, smallRadius, startAngle, spanAngle, 0.0, slices, stacks, true);
+	}
+
+	/// <summary>
+	/// A part of a helix about the z axis: as CreateTorus, the tube's centre rising from z 0 to height over the
+	/// sweep, turning counter-clockwise when rightHanded and clockwise otherwise.
+	/// </summary>
+	public virtual Mesh CreateHelix(float bigRadius, float smallRadius, float startAngle, float spanAngle, float height, int slices, int stacks, bool rightHanded)
+	{
+		return CreateSweptTube(bigRadius, smallRadius, startAngle, spanAngle, height, slices, stacks, rightHanded);
+	}
+
+	private Mesh CreateSweptTube(double bigRadius, double smallRadius, double startAngle, double spanAngle, double height, int slices, int stacks, bool counterClockwise)
+	{
+		slices = Math.Max(slices, 3);
+		stacks = Math.Max(stacks, 1);
+		double turn = counterClockwise ? 1.0 : -1.0;
+		List<CustomVertex.PositionNormal> vertices = new List<CustomVertex.PositionNormal>();
+		for (int j = 0; j <= stacks; j++)
+		{
+			double t = (double)j / stacks;
+			double a = turn * (startAngle + spanAngle * t);
+			double cx = Math.Cos(a);
+			double cy = Math.Sin(a);
+			double z = height * t;
+			for (int i = 0; i <= slices; i++)
+			{
+				double phi = 2.0 * Math.PI * i / slices;
+				double nx = Math.Cos(phi) * cx;
+				double ny = Math.Cos(phi) * cy;
+				double nz = Math.Sin(phi);
+				vertices.Add(new CustomVertex.PositionNormal(bigRadius * cx + smallRadius * nx, bigRadius * cy + smallRadius * ny, z + smallRadius * nz, nx, ny, nz));
+			}
+		}
+		List<ushort> indices = new List<ushort>();
+		AddGridTriangles(indices, 0, slices, stacks, !counterClockwise);
+		return CreateShapeMesh(vertices, indices);
+	}
+
+	/// <summary>
+	/// Two triangles a cell of a grid of (columns + 1) by (rows + 1) vertices from first, row by row, wound as
+	/// CreateCylinderTemplate's sides (counterClockwise) or the other way.
+	/// </summary>
+	private static void AddGridTriangles(List<ushort> indices, int first, int columns, int rows, bool counterClockwise)
+	{
+		for (int j = 0; j < rows; j++)
+		{
+			for (int i = 0; i < columns; i++)
+			{
+				int a = first + j * (columns + 1) + i;
+				int b = a + 1;
+				int c = b + columns + 1;
+				int d = a + columns + 1;
+				if (counterClockwise)
+				{
+					indices.AddRange(new[] { (ushort)a, (ushort)b, (ushort)c, (ushort)a, (ushort)c, (ushort)d });
+				}
+				else
+				{
+					indices.AddRange(new[] { (ushort)a, (ushort)c, (ushort)b, (ushort)a, (ushort)d, (ushort)c });
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// A mesh of the vertices and triangle indices, in a vertex and an index buffer of this device.
+	/// </summary>
+	private unsafe Mesh CreateShapeMesh(List<CustomVertex.PositionNormal> vertices, List<ushort> indices)
+	{
+		CustomVertex.PositionNormal[] vertexArray = vertices.ToArray();
+		ushort[] indexArray = indices.ToArray();
+		Mesh mesh = new Mesh { m_device = this, m_vertexCount = vertexArray.Length, m_faceCount = indexArray.Length / 3 };
+		fixed (CustomVertex.PositionNormal* data = vertexArray)
+		{
+			mesh.m_vertexBuffer = CreateVertexBuffer(vertexArray.Length * CustomVertex.PositionNormal.StrideSize, data);
 		}
 		mesh.m_indexBuffer = CreateIndexBuffer(indexArray.Length * sizeof(ushort), Usage.WriteOnly);
 		GraphicsBuffer buffer = mesh.m_indexBuffer.Lock(0, LockFlags.None);
