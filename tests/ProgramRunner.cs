@@ -2,6 +2,10 @@ using System;
 using System.IO;
 using System.Reflection;
 
+// One test at a time: the program's settings (UserSettings.Default) are read by tests of several classes, and Mono's
+// settings provider fails when two threads load them at once ("Item has already been added").
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace OblaLio.Tests
 {
     /// <summary>Runs a program of the solution through its entry point, as a user's command line would, with an
