@@ -29,25 +29,5 @@ namespace OblaLio
         V6 = 6,
         /// <summary>ACIS 36.1, the version the spatial translator writes; the value is its major number.</summary>
         Version_361 = 36,
-        // The same versions spelled out (as the V23 API spells them); each is the member of its number.
-        Six = V6,
-        Seven = V7,
-        Fifteen = V15,
-        Sixteen = V16,
-        Seventeen = V17,
-        Eighteen = V18,
-        Nineteen = V19,
-        Twenty = V20,
-        TwentyOne = V21,
-        TwentyTwo = V22,
-        TwentyThree = V23,
-        TwentyFour = V24,
-        TwentyFive = V25,
-        TwentySix = V26,
-        TwentySeven = V27,
-        TwentyEight = V28,
-        TwentyNine = V29,
-        Thirty = V30,
-        ThirtyOne = V31,
     }
 }
