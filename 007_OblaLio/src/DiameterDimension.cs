@@ -129,7 +129,7 @@ namespace OblaLio
 
 		public bool GetPossibleDimensionThreadDesignation(out INominalThread nomThread, out string designation)
 		{
-			return DoGetDimensionThreadDesignation(ThreadDiameterDimensionDesignationTextOption.NoUnits, null, DimensionToleranceType.None, out nomThread, out designation);
+			return DoGetDimensionThreadDesignation(ThreadDiameterDimensionDesignationTextOption.Always, null, DimensionToleranceType.None, out nomThread, out designation);
 		}
 
 		/// <summary>
@@ -140,7 +140,7 @@ namespace OblaLio
 		{
 			try
 			{
-				if (std == ThreadDiameterDimensionDesignationTextOption.None)
+				if (std == ThreadDiameterDimensionDesignationTextOption.Never)
 					return TryGetHelper.Failed(out nomThread, out designation);
 
 				if (!IsValid)
@@ -181,8 +181,8 @@ namespace OblaLio
 
 						// The unit-system check runs only for these two options, and only when
 						// units are given.
-						if (std == ThreadDiameterDimensionDesignationTextOption.UnitsIfDifferent ||
-							std == ThreadDiameterDimensionDesignationTextOption.UnitsOrCallout)
+						if (std == ThreadDiameterDimensionDesignationTextOption.IfUnitsMatch ||
+							std == ThreadDiameterDimensionDesignationTextOption.PerThreadTableIfUnitsMatch)
 						{
 							if (units != null && !units.SameUnitSystemAs(table.Units))
 								return TryGetHelper.Failed(out nomThread, out designation);
@@ -190,8 +190,8 @@ namespace OblaLio
 
 						// These two options also need the table to allow designations in diameter
 						// dimensions. UnitsOrCallout therefore has to pass both checks.
-						if (std == ThreadDiameterDimensionDesignationTextOption.CalloutIfThreadDesignationIsOn ||
-							std == ThreadDiameterDimensionDesignationTextOption.UnitsOrCallout)
+						if (std == ThreadDiameterDimensionDesignationTextOption.PerThreadTable ||
+							std == ThreadDiameterDimensionDesignationTextOption.PerThreadTableIfUnitsMatch)
 						{
 							if (!table.ShowThreadDesignationInDiameterDimension)
 								return TryGetHelper.Failed(out nomThread, out designation);
@@ -220,7 +220,7 @@ namespace OblaLio
 				if (showText == false)
 					return TryGetHelper.Failed(out nomThread, out designation);
 				else if (showText == true)
-					std = ThreadDiameterDimensionDesignationTextOption.NoUnits;
+					std = ThreadDiameterDimensionDesignationTextOption.Always;
 
 				return DoGetDimensionThreadDesignation(std, units, tolType, out nomThread, out designation);
 			}

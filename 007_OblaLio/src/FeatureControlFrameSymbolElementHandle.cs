@@ -387,20 +387,20 @@ namespace OblaLio
         /// </summary>
         static GeometricCharacteristicSymbolHandle()
         {
-            toolTips[GeometricCharacteristicSymbol.Straightness] = Resources.TooltipToleranceOfStraightness;
-            toolTips[GeometricCharacteristicSymbol.Flatness] = Resources.TooltipToleranceOfFlatness;
-            toolTips[GeometricCharacteristicSymbol.Circularity] = Resources.TooltipToleranceOfCircularity;
-            toolTips[GeometricCharacteristicSymbol.Cylindricity] = Resources.TooltipToleranceOfCylindricity;
-            toolTips[GeometricCharacteristicSymbol.ProfileOfALine] = Resources.TooltipToleranceOfProfileOfLine;
-            toolTips[GeometricCharacteristicSymbol.ProfileOfASurface] = Resources.TooltipToleranceOfProfileOfSurface;
-            toolTips[GeometricCharacteristicSymbol.Angularity] = Resources.TooltipToleranceOfAngularity;
-            toolTips[GeometricCharacteristicSymbol.Perpendicularity] = Resources.TooltipToleranceOfPerpendicularity;
-            toolTips[GeometricCharacteristicSymbol.Parallelism] = Resources.TooltipToleranceOfParallelism;
-            toolTips[GeometricCharacteristicSymbol.Position] = Resources.TooltipToleranceOfPosition;
-            toolTips[GeometricCharacteristicSymbol.Concentricity] = Resources.TooltipToleranceOfConcentricity;
-            toolTips[GeometricCharacteristicSymbol.Symmetry] = Resources.TooltipToleranceOfSymmetry;
-            toolTips[GeometricCharacteristicSymbol.CircularRunout] = Resources.TooltipToleranceOfCircularRunout;
-            toolTips[GeometricCharacteristicSymbol.TotalRunout] = Resources.TooltipToleranceOfTotalRunout;
+            toolTips[GeometricCharacteristicSymbol.STRAIGHTNESS] = Resources.TooltipToleranceOfStraightness;
+            toolTips[GeometricCharacteristicSymbol.FLATNESS] = Resources.TooltipToleranceOfFlatness;
+            toolTips[GeometricCharacteristicSymbol.CIRCULARITY] = Resources.TooltipToleranceOfCircularity;
+            toolTips[GeometricCharacteristicSymbol.CYLINDRICITY] = Resources.TooltipToleranceOfCylindricity;
+            toolTips[GeometricCharacteristicSymbol.PROFILE_OF_A_LINE] = Resources.TooltipToleranceOfProfileOfLine;
+            toolTips[GeometricCharacteristicSymbol.PROFILE_OF_A_SURFACE] = Resources.TooltipToleranceOfProfileOfSurface;
+            toolTips[GeometricCharacteristicSymbol.ANGULARITY] = Resources.TooltipToleranceOfAngularity;
+            toolTips[GeometricCharacteristicSymbol.PERPENDICULARITY] = Resources.TooltipToleranceOfPerpendicularity;
+            toolTips[GeometricCharacteristicSymbol.PARALLELISM] = Resources.TooltipToleranceOfParallelism;
+            toolTips[GeometricCharacteristicSymbol.POSITION] = Resources.TooltipToleranceOfPosition;
+            toolTips[GeometricCharacteristicSymbol.CONCENTRICITY] = Resources.TooltipToleranceOfConcentricity;
+            toolTips[GeometricCharacteristicSymbol.SYMMETRY] = Resources.TooltipToleranceOfSymmetry;
+            toolTips[GeometricCharacteristicSymbol.CIRCULAR_RUNOUT] = Resources.TooltipToleranceOfCircularRunout;
+            toolTips[GeometricCharacteristicSymbol.TOTAL_RUNOUT] = Resources.TooltipToleranceOfTotalRunout;
         }
 
         /// <summary>

@@ -64,7 +64,7 @@ namespace OblaLio
             // feature, then a count of several nominal faces.
             if (frame.TryGetDesignatedExtremities(out start, out end))
             {
-                string betweenText = start.Label + GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.Between) + end.Label;
+                string betweenText = start.Label + GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.BETWEEN) + end.Label;
                 // Inserting at index 1 adds the note after the initial content made by MakeText.
                 text.InsertText(1, betweenText);
             }
@@ -74,7 +74,7 @@ namespace OblaLio
                 // A second tolerance value turns the between into a from-to. With no Value2 the
                 // between symbol is used.
                 string betweenText = betweenFeature.FromLabel +
-                    (frame.ToleranceValue.Value2.HasValue ? GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.FromTo) : GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.Between)) + betweenFeature.ToLabel;
+                    (frame.ToleranceValue.Value2.HasValue ? GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.FROM_TO) : GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.BETWEEN)) + betweenFeature.ToLabel;
                 text.InsertText(1, betweenText);
             }
             else if (frame.NominalFaces.Count > 1 && !(frame.Feature is IAllAroundFeature) && !(frame.Feature is IAllOverFeature))
@@ -83,14 +83,14 @@ namespace OblaLio
                 var gcs = frame.GeometricCharacteristicSymbol;
                 // Symmetry gets a count only when it does not pair exactly two faces that share a
                 // median plane. With three faces it shows "3X" followed by the encircled C symbol.
-                if (gcs.IsProfile() || gcs.IsRunout() || (gcs == GeometricCharacteristicSymbol.Symmetry && (nominalFaces.Count != 2 || !nominalFaces[0].HasMedianPlaneWith(nominalFaces[1]))))
+                if (gcs.IsProfile() || gcs.IsRunout() || (gcs == GeometricCharacteristicSymbol.SYMMETRY && (nominalFaces.Count != 2 || !nominalFaces[0].HasMedianPlaneWith(nominalFaces[1]))))
                 {
                     string numText = nominalFaces.Count.ToString() + "X";
-                    if (gcs == GeometricCharacteristicSymbol.Symmetry)
+                    if (gcs == GeometricCharacteristicSymbol.SYMMETRY)
                         numText += GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.CircleEncircledLtrItalicC);
                     text.InsertText(1, numText);
                 }
-                else if (gcs == GeometricCharacteristicSymbol.CoaxialityConcentricity)
+                else if (gcs == GeometricCharacteristicSymbol.CONCENTRICITY)
                 {
                     // The coaxial note appears only when every nominal face is cylindrical.
                     // Otherwise no text is added.

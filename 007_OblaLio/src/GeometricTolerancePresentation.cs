@@ -238,7 +238,7 @@ namespace OblaLio
             if (this.ProjectedToleranceZone != null)
             {
                 formattedString += "\n" + this.ProjectedToleranceZone.Value.Height;
-                formattedString += GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.ProjectedTolerance);
+                formattedString += GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.PROJECTED_TOLERANCE_ZONE);
             }
             return formattedString;
         }
@@ -349,7 +349,7 @@ namespace OblaLio
                         subString = text;
                         text = string.Empty;
                     }
-                    string projectedToleranceSymbol = GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.ProjectedTolerance);
+                    string projectedToleranceSymbol = GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.PROJECTED_TOLERANCE_ZONE);
                     if (subString.Contains(projectedToleranceSymbol))
                     {
                         subString = subString.Replace(projectedToleranceSymbol, "");

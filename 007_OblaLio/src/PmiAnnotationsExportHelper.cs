@@ -879,15 +879,15 @@ namespace OblaLio
                     // never reach the spherical case.
                     if (fcf.Tolerances[0].Contains("S" +
                                                    GDTSymbolUnicodeHelper.GetGDTString(
-                                                       GDTSymbolUnicode.Diameter)))
+                                                       GDTSymbolUnicode.DIAMETER)))
                     {
                         pmiAnnGdt.FeatureControlFrames[frameIndex].DiameterModifier = ToleranceValueType.SphericalSymbol;
                     }
-                    else if (fcf.Tolerances[0].Contains(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.Diameter)))
+                    else if (fcf.Tolerances[0].Contains(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.DIAMETER)))
                     {
                         pmiAnnGdt.FeatureControlFrames[frameIndex].DiameterModifier = ToleranceValueType.FirstValue;
                     }
-                    else if (fcf.Tolerances[0].Contains(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.Square)))
+                    else if (fcf.Tolerances[0].Contains(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.SQUARE)))
                     {
                         pmiAnnGdt.FeatureControlFrames[frameIndex].DiameterModifier = ToleranceValueType.SquareSymbol;
                     }
@@ -912,31 +912,31 @@ namespace OblaLio
 
                     pmiAnnGdt.FeatureControlFrames[frameIndex].Tolerance2 = fcf.Tolerances[1];
 
-                    if (fcf.Tolerances[0].Contains(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.Tangent)))
+                    if (fcf.Tolerances[0].Contains(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.TANGENT_PLANE)))
                     {
                         pmiAnnGdt.TangentPlane[frameIndex] = ToleranceModifier.TangentPlane;
                     }
 
-                    if (fcf.Tolerances[0].Contains(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.FreeState)))
+                    if (fcf.Tolerances[0].Contains(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.FREE_STATE)))
                     {
                         pmiAnnGdt.FreeState[frameIndex] = ToleranceModifier.FreeState;
                     }
 
                     if (fcf.Tolerances[0]
                         .Contains(
-                            GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.CircledM)))
+                            GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.AT_MAXIMUM_MATERIAL_CONDITION)))
                     {
                         pmiAnnGdt.MaterialCondition[frameIndex] = ToleranceModifier.MMC;
                     }
 
                     // The material-condition checks run in order and do not exclude each other. If
                     // several circled letters appear, the last match wins: RMS over LMC over MMC.
-                    if (fcf.Tolerances[0].Contains(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.CircledL)))
+                    if (fcf.Tolerances[0].Contains(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.AT_LEAST_MATERIAL_CONDITION)))
                     {
                         pmiAnnGdt.MaterialCondition[frameIndex] = ToleranceModifier.LMC;
                     }
 
-                    if (fcf.Tolerances[0].Contains(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.CircledS)))
+                    if (fcf.Tolerances[0].Contains(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.REGARDLESS_OF_FEATURE_SIZE)))
                     {
                         pmiAnnGdt.MaterialCondition[frameIndex] = ToleranceModifier.RMS;
                     }
@@ -1029,15 +1029,15 @@ namespace OblaLio
                     // contains the diameter sign.
                     if (fcf.Tolerances[0].Contains("S" +
                                                    GDTSymbolUnicodeHelper.GetGDTString(
-                                                       GDTSymbolUnicode.Diameter)))
+                                                       GDTSymbolUnicode.DIAMETER)))
                     {
                         pmiAnnGdt.FeatureControlFrames[frameIndex].DiameterModifier = ToleranceValueType.SphericalSymbol;
                     }
-                    else if (fcf.Tolerances[0].Contains(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.Diameter)))
+                    else if (fcf.Tolerances[0].Contains(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.DIAMETER)))
                     {
                         pmiAnnGdt.FeatureControlFrames[frameIndex].DiameterModifier = ToleranceValueType.FirstValue;
                     }
-                    else if (fcf.Tolerances[0].Contains(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.Square)))
+                    else if (fcf.Tolerances[0].Contains(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.SQUARE)))
                     {
                         pmiAnnGdt.FeatureControlFrames[frameIndex].DiameterModifier = ToleranceValueType.SquareSymbol;
                     }
@@ -1060,29 +1060,29 @@ namespace OblaLio
 
                     pmiAnnGdt.FeatureControlFrames[frameIndex].Tolerance2 = fcf.Tolerances[1];
 
-                    if (fcf.Tolerances[0].Contains(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.Tangent)))
+                    if (fcf.Tolerances[0].Contains(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.TANGENT_PLANE)))
                     {
                         pmiAnnGdt.TangentPlane[frameIndex] = ToleranceModifier.TangentPlane;
                     }
 
-                    if (fcf.Tolerances[0].Contains(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.FreeState)))
+                    if (fcf.Tolerances[0].Contains(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.FREE_STATE)))
                     {
                         pmiAnnGdt.FreeState[frameIndex] = ToleranceModifier.FreeState;
                     }
 
                     if (fcf.Tolerances[0]
                         .Contains(
-                            GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.CircledM)))
+                            GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.AT_MAXIMUM_MATERIAL_CONDITION)))
                     {
                         pmiAnnGdt.MaterialCondition[frameIndex] = ToleranceModifier.MMC;
                     }
 
-                    if (fcf.Tolerances[0].Contains(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.CircledL)))
+                    if (fcf.Tolerances[0].Contains(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.AT_LEAST_MATERIAL_CONDITION)))
                     {
                         pmiAnnGdt.MaterialCondition[frameIndex] = ToleranceModifier.LMC;
                     }
 
-                    if (fcf.Tolerances[0].Contains(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.CircledS)))
+                    if (fcf.Tolerances[0].Contains(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.REGARDLESS_OF_FEATURE_SIZE)))
                     {
                         pmiAnnGdt.MaterialCondition[frameIndex] = ToleranceModifier.RMS;
                     }
@@ -1444,46 +1444,46 @@ namespace OblaLio
             ToleranceType type = ToleranceType.Position;
             switch (geometricCharacteristicSymbol)
             {
-                case GeometricCharacteristicSymbol.GeometricStraightness:
+                case GeometricCharacteristicSymbol.STRAIGHTNESS:
                     type = ToleranceType.Straightness;
                     break;
-                case GeometricCharacteristicSymbol.GeometricFlatness:
+                case GeometricCharacteristicSymbol.FLATNESS:
                     type = ToleranceType.Flatness;
                     break;
-                case GeometricCharacteristicSymbol.GeometricCircularity:
+                case GeometricCharacteristicSymbol.CIRCULARITY:
                     type = ToleranceType.Circularity;
                     break;
-                case GeometricCharacteristicSymbol.GeometricCylindricity:
+                case GeometricCharacteristicSymbol.CYLINDRICITY:
                     type = ToleranceType.Cylindricity;
                     break;
-                case GeometricCharacteristicSymbol.ProfileAnySurface:
+                case GeometricCharacteristicSymbol.PROFILE_OF_A_SURFACE:
                     type = ToleranceType.ProfileOfAnySurface;
                     break;
-                case GeometricCharacteristicSymbol.ProfileAnyLine:
+                case GeometricCharacteristicSymbol.PROFILE_OF_A_LINE:
                     type = ToleranceType.ProfileOfAnyLine;
                     break;
-                case GeometricCharacteristicSymbol.AngularityAnyLine:
+                case GeometricCharacteristicSymbol.ANGULARITY:
                     type = ToleranceType.Angularity;
                     break;
-                case GeometricCharacteristicSymbol.AnyLine:
+                case GeometricCharacteristicSymbol.PERPENDICULARITY:
                     type = ToleranceType.Perpendicularity;
                     break;
-                case GeometricCharacteristicSymbol.Parallelism:
+                case GeometricCharacteristicSymbol.PARALLELISM:
                     type = ToleranceType.Parallelism;
                     break;
-                case GeometricCharacteristicSymbol.Location:
+                case GeometricCharacteristicSymbol.POSITION:
                     type = ToleranceType.Position;
                     break;
-                case GeometricCharacteristicSymbol.Concentricity:
+                case GeometricCharacteristicSymbol.CONCENTRICITY:
                     type = ToleranceType.Concentricity;
                     break;
-                case GeometricCharacteristicSymbol.Symmetry:
+                case GeometricCharacteristicSymbol.SYMMETRY:
                     type = ToleranceType.Symmetry;
                     break;
-                case GeometricCharacteristicSymbol.CircularRunout:
+                case GeometricCharacteristicSymbol.CIRCULAR_RUNOUT:
                     type = ToleranceType.RunOut;
                     break;
-                case GeometricCharacteristicSymbol.TotalRunout:
+                case GeometricCharacteristicSymbol.TOTAL_RUNOUT:
                     type = ToleranceType.TotalRunOut;
                     break;
             }

@@ -107,55 +107,55 @@ namespace OblaLio
 			switch (tolType)
 			{
 				case ToleranceType.Straightness:
-					gSym = GeometricCharacteristicSymbol.Straightness;
+					gSym = GeometricCharacteristicSymbol.STRAIGHTNESS;
 					break;
 				case ToleranceType.Flatness:
-					gSym = GeometricCharacteristicSymbol.Flatness;
+					gSym = GeometricCharacteristicSymbol.FLATNESS;
 					break;
 				case ToleranceType.Circularity:
-					gSym = GeometricCharacteristicSymbol.Circularity;
+					gSym = GeometricCharacteristicSymbol.CIRCULARITY;
 					break;
 				case ToleranceType.Cylindricity:
-					gSym = GeometricCharacteristicSymbol.Cylindricity;
+					gSym = GeometricCharacteristicSymbol.CYLINDRICITY;
 					break;
 				case ToleranceType.ProfileOfALine:
-					gSym = GeometricCharacteristicSymbol.ProfileOfALine;
+					gSym = GeometricCharacteristicSymbol.PROFILE_OF_A_LINE;
 					break;
 				case ToleranceType.ProfileOfASurface:
-					gSym = GeometricCharacteristicSymbol.ProfileOfASurface;
+					gSym = GeometricCharacteristicSymbol.PROFILE_OF_A_SURFACE;
 					break;
 				case ToleranceType.Angularity:
-					gSym = GeometricCharacteristicSymbol.Tilt;
+					gSym = GeometricCharacteristicSymbol.ANGULARITY;
 					break;
 				case ToleranceType.Perpendicularity:
-					gSym = GeometricCharacteristicSymbol.Perpendicularity;
+					gSym = GeometricCharacteristicSymbol.PERPENDICULARITY;
 					break;
 				case ToleranceType.Parallelism:
-					gSym = GeometricCharacteristicSymbol.Parallelism;
+					gSym = GeometricCharacteristicSymbol.PARALLELISM;
 					break;
 				case ToleranceType.UnknownToleranceType:
 					gSym = GeometricCharacteristicSymbol.None;
 					break;
 				case ToleranceType.Position:
-					gSym = GeometricCharacteristicSymbol.Position;
+					gSym = GeometricCharacteristicSymbol.POSITION;
 					break;
 				case ToleranceType.Coaxiality:
-					gSym = GeometricCharacteristicSymbol.Position;
+					gSym = GeometricCharacteristicSymbol.POSITION;
 					break;
 				case ToleranceType.Symmetry:
-					gSym = GeometricCharacteristicSymbol.Symmetry;
+					gSym = GeometricCharacteristicSymbol.SYMMETRY;
 					break;
 				case ToleranceType.CircularRunout:
-					gSym = GeometricCharacteristicSymbol.CircularRunout;
+					gSym = GeometricCharacteristicSymbol.CIRCULAR_RUNOUT;
 					break;
 				case ToleranceType.TotalRunout:
-					gSym = GeometricCharacteristicSymbol.TotalRunout;
+					gSym = GeometricCharacteristicSymbol.TOTAL_RUNOUT;
 					break;
 				case ToleranceType.LineProfile:
-					gSym = GeometricCharacteristicSymbol.ProfileOfALine;
+					gSym = GeometricCharacteristicSymbol.PROFILE_OF_A_LINE;
 					break;
 				case ToleranceType.SurfaceProfile:
-					gSym = GeometricCharacteristicSymbol.ProfileOfASurface;
+					gSym = GeometricCharacteristicSymbol.PROFILE_OF_A_SURFACE;
 					break;
 			}
 			return gSym;
@@ -232,7 +232,7 @@ namespace OblaLio
 					{
 						case ToleranceValueType.DiamerSymbol:
 							{
-								tolerance = tolerance + GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.DiameterSymbol);
+								tolerance = tolerance + GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.DIAMETER);
 							}
 							break;
 						case ToleranceValueType.SphericalDiamerSymbol:
@@ -242,7 +242,7 @@ namespace OblaLio
 							break;
 						case ToleranceValueType.SpherialRadiusSymbol:
 							{
-								tolerance = tolerance + "S" + GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.DiameterSymbol);
+								tolerance = tolerance + "S" + GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.DIAMETER);
 							}
 							break;
 					}
@@ -275,27 +275,27 @@ namespace OblaLio
 						string createdText = pmiAnnotationGDT.Text;
 						if (createdText.IndexOf("(M)") > -1)
 						{
-							createdText = createdText.Replace("(M)", GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.MaterialConditionModifier));
+							createdText = createdText.Replace("(M)", GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.AT_MAXIMUM_MATERIAL_CONDITION));
 						}
 						if (createdText.IndexOf("(L)") > -1)
 						{
-							createdText = createdText.Replace("(L)", GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.LeastMaterialConditionModifier));
+							createdText = createdText.Replace("(L)", GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.AT_LEAST_MATERIAL_CONDITION));
 						}
 						if (createdText.IndexOf("(U)") > -1)
 						{
-							createdText = createdText.Replace("(U)", GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.UnequallyDisposed));
+							createdText = createdText.Replace("(U)", GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.UNILATERAL));
 						}
 						// The circled and diameter characters from imported text are swapped for
 						// the tool's own symbol strings.
 						string strLeastMC = "Ⓛ";
 						if (createdText.IndexOf(strLeastMC) > -1)
 						{
-							createdText = createdText.Replace(strLeastMC, GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.LeastMaterialConditionModifier));
+							createdText = createdText.Replace(strLeastMC, GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.AT_LEAST_MATERIAL_CONDITION));
 						}
 						string strDiameter = "⌀";
 						if (createdText.IndexOf(strDiameter) > -1)
 						{
-							createdText = createdText.Replace(strDiameter, GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.DiameterSymbol));
+							createdText = createdText.Replace(strDiameter, GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.DIAMETER));
 						}
 						string[] texts = createdText.Split(pmiAnnotationGDT.TextDelimiter);
 						if (texts.Length > 0)
@@ -338,7 +338,7 @@ namespace OblaLio
 						{
 							if (pmiAnnotationGDT.ProjectedToleranceLength != 0.0)
 							{
-								tolerance = tolerance + GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.ProjectedToleranceZone) + Length.Format(pmiAnnotationGDT.ProjectedToleranceLength, unit, false);
+								tolerance = tolerance + GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.PROJECTED_TOLERANCE_ZONE) + Length.Format(pmiAnnotationGDT.ProjectedToleranceLength, unit, false);
 							}
 						}
 					}
@@ -346,10 +346,10 @@ namespace OblaLio
 					switch (pmiAnnotationGDT.MaterialCondition[i])
 					{
 						case ToleranceModifier.AnyPointWithin:
-							tolerance = tolerance + GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.LeastMaterialConditionModifier);
+							tolerance = tolerance + GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.AT_LEAST_MATERIAL_CONDITION);
 							break;
 						case ToleranceModifier.AllOver:
-							tolerance = tolerance + GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.MaterialConditionModifier);
+							tolerance = tolerance + GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.AT_MAXIMUM_MATERIAL_CONDITION);
 							break;
 						case ToleranceModifier.TwistBorder:
 							tolerance = tolerance + GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.TwoTangentPlusSymbol);
@@ -358,11 +358,11 @@ namespace OblaLio
 
 					if (pmiAnnotationGDT.FreeState[i] == ToleranceModifier.FreeState)
 					{
-						tolerance = tolerance + GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.FreeStateSymbol);
+						tolerance = tolerance + GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.FREE_STATE);
 					}
 					if (pmiAnnotationGDT.TangentPlane[i] == ToleranceModifier.Tangent)
 					{
-						tolerance = tolerance + GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.TangentPlaneSymbol);
+						tolerance = tolerance + GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.TANGENT_PLANE);
 					}
 
 					string tolerance2 = pmiAnnotationGDT.FeatureControlFrames[i].Tolerance2;
@@ -376,11 +376,11 @@ namespace OblaLio
 						datumRefs[j] = datumReferenceList[j].Label;
 						if (datumRefs[j].IndexOf("(M)") > -1)
 						{
-							datumRefs[j] = datumRefs[j].Replace("(M)", GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.MaterialConditionModifier));
+							datumRefs[j] = datumRefs[j].Replace("(M)", GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.AT_MAXIMUM_MATERIAL_CONDITION));
 						}
 						if (datumRefs[j].IndexOf("(L)") > -1)
 						{
-							datumRefs[j] = datumRefs[j].Replace("(L)", GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.LeastMaterialConditionModifier));
+							datumRefs[j] = datumRefs[j].Replace("(L)", GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.AT_LEAST_MATERIAL_CONDITION));
 						}
 					}
 
@@ -612,15 +612,15 @@ namespace OblaLio
 					// The substring starts at the character just before the number, so the checks
 					// below look at the symbol in front of it.
 					string preStr1 = text.Substring(match.Index - 1);
-					if (preStr1.StartsWith(strDiameter) || preStr1.StartsWith(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.DiameterSymbol)))
+					if (preStr1.StartsWith(strDiameter) || preStr1.StartsWith(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.DIAMETER)))
 					{
 						value = temp * unitScale;
 					}
-					else if (preStr1.StartsWith(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.ProjectedToleranceZone)))
+					else if (preStr1.StartsWith(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.PROJECTED_TOLERANCE_ZONE)))
 					{
 						minimumProjectedToleranceZoneHeight = temp * unitScale;
 					}
-					else if (preStr1.StartsWith(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.UnequallyDisposed)))
+					else if (preStr1.StartsWith(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.UNILATERAL)))
 					{
 						unequallyDisposedProfileValue = temp * unitScale;
 					}

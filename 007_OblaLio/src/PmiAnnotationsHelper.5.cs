@@ -171,20 +171,20 @@ namespace OblaLio
                     isUnilateral = false;
                 }
 
-                if (diameterValue.HasValue || strToleranceText.IndexOf(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.ProjectedToleranceZone)) > -1)
+                if (diameterValue.HasValue || strToleranceText.IndexOf(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.PROJECTED_TOLERANCE_ZONE)) > -1)
                 {
                     isProjectedZone = true;
                 }
 
-                if (strToleranceText.IndexOf("{F}") > -1 || strToleranceText.IndexOf(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.FreeState)) > -1)
+                if (strToleranceText.IndexOf("{F}") > -1 || strToleranceText.IndexOf(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.FREE_STATE)) > -1)
                 {
                     isFreeState = true;
                 }
-                if (strToleranceText.IndexOf("{T}") > -1 || strToleranceText.IndexOf(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.TangentPlane)) > -1)
+                if (strToleranceText.IndexOf("{T}") > -1 || strToleranceText.IndexOf(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.TANGENT_PLANE)) > -1)
                 {
                     isTangentPlane = true;
                 }
-                if (strToleranceText.IndexOf("{ST}") > -1 || strToleranceText.IndexOf(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.Statistical)) > -1)
+                if (strToleranceText.IndexOf("{ST}") > -1 || strToleranceText.IndexOf(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.STATISTICAL_TOLERANCE)) > -1)
                 {
                     isStatistical = true;
                 }
@@ -194,12 +194,12 @@ namespace OblaLio
                 // Maximum and least material modifiers are each recognised in ASCII form, as the
                 // circled letter character, or as the GDT font glyph. When both appear, the
                 // callout is ambiguous and is rejected.
-                if (strToleranceText.IndexOf("(M)") > -1 || strToleranceText.IndexOf(strMC) > -1 || strToleranceText.IndexOf(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.CircledM)) > -1)
+                if (strToleranceText.IndexOf("(M)") > -1 || strToleranceText.IndexOf(strMC) > -1 || strToleranceText.IndexOf(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.AT_MAXIMUM_MATERIAL_CONDITION)) > -1)
                 {
                     materialConditionModifier = MaterialConditionModifier.MaximumMaterial;
                     mcCount++;
                 }
-                if (strToleranceText.IndexOf("(L)") > -1 || strToleranceText.IndexOf(strLeast) > -1 || strToleranceText.IndexOf(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.CircledL)) > -1)
+                if (strToleranceText.IndexOf("(L)") > -1 || strToleranceText.IndexOf(strLeast) > -1 || strToleranceText.IndexOf(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.AT_LEAST_MATERIAL_CONDITION)) > -1)
                 {
                     materialConditionModifier = MaterialConditionModifier.LeastMaterial;
                     mcCount++;
@@ -275,15 +275,15 @@ namespace OblaLio
                         if (strDatumText.IndexOf(datumFeature3.Label) > -1)
                         {
                             string strDatumModifier = strDatumText.Substring(strDatumText.IndexOf(datumFeature3.Label) + datumFeature3.Label.Length);
-                            if (strDatumModifier.StartsWith("(M)") || strDatumModifier.StartsWith(strMC) || strDatumModifier.StartsWith(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.CircledM)))
+                            if (strDatumModifier.StartsWith("(M)") || strDatumModifier.StartsWith(strMC) || strDatumModifier.StartsWith(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.AT_MAXIMUM_MATERIAL_CONDITION)))
                             {
                                 material = MaterialConditionModifier.MaximumMaterial;
                             }
-                            else if (strDatumModifier.StartsWith("(L)") || strDatumModifier.StartsWith(strLeast) || strDatumModifier.StartsWith(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.CircledL)))
+                            else if (strDatumModifier.StartsWith("(L)") || strDatumModifier.StartsWith(strLeast) || strDatumModifier.StartsWith(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.AT_LEAST_MATERIAL_CONDITION)))
                             {
                                 material = MaterialConditionModifier.LeastMaterial;
                             }
-                            if (strDatumModifier.IndexOf(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.FreeState)) > -1)
+                            if (strDatumModifier.IndexOf(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.FREE_STATE)) > -1)
                             {
                                 isProjectedZoneFor = true;
                             }
@@ -310,7 +310,7 @@ namespace OblaLio
                 // One or two faces are always accepted. More faces are accepted only for profile,
                 // runout and the two to-basic orientation types. Otherwise the callout must come
                 // from a known pattern.
-                if (facesList.Count == 1 || facesList.Count == 2 || (facesList.Count > 0 && (characteristic.IsProfile() || characteristic == GeometricCharacteristicSymbol.PerpendicularityToBasic || characteristic == GeometricCharacteristicSymbol.ParallelismToBasic || characteristic.IsRunout())))
+                if (facesList.Count == 1 || facesList.Count == 2 || (facesList.Count > 0 && (characteristic.IsProfile() || characteristic == GeometricCharacteristicSymbol.PERPENDICULARITY || characteristic == GeometricCharacteristicSymbol.PARALLELISM || characteristic.IsRunout())))
                 {
                     if (!FeatureControlFrameEval.TryCreate(facesList, characteristic, toleranceValue, datumSystem, out featureControlFrame))
                     {

@@ -173,7 +173,7 @@ namespace OblaLio
 
                 // Names must match enum names exactly and are case-sensitive once the prefix is
                 // removed and the name is trimmed.
-                if (string.Compare(name, Enum.GetName(typeof(MaterialPropertyType), MaterialPropertyType.Reference)) == 0)
+                if (string.Compare(name, Enum.GetName(typeof(MaterialPropertyType), MaterialPropertyType.ExternalReference)) == 0)
                 {
                     materialReference = value;
                     continue;

@@ -280,9 +280,9 @@ namespace OblaLio
                 {
                     // Only the circled L and circled M symbols have a tooltip. Any other modifier
                     // value gives null.
-                    if (value == GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.CircleLtrL))
+                    if (value == GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.AT_LEAST_MATERIAL_CONDITION))
                         detailsTextRaw = tooltipLMC;
-                    else if (value == GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.CircleLtrM))
+                    else if (value == GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.AT_MAXIMUM_MATERIAL_CONDITION))
                         detailsTextRaw = tooltipMMC;
                 }
                 else

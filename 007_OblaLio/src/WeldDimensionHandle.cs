@@ -169,13 +169,13 @@ namespace OblaLio
 					var text = note.NoteText.SimpleString;
 					// Plug welds' main dimension must start with the counterbore/spotface sign; it
 					// is prepended once if missing.
-					if (text.Length < 1 || text[0] != (char)GDTSymbolUnicode.CounterboreOrSpotface)
+					if (text.Length < 1 || text[0] != (char)GDTSymbolUnicode.COUNTERBORE)
 						note.NoteText.InsertText(1,
-							GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.CounterboreOrSpotface));
+							GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.COUNTERBORE));
 				}
 				else if (type == WeldDimensionType.Angle)
 				{
-					var angleUnicode = GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.Angular);
+					var angleUnicode = GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.ANGULARITY);
 					var text = note.NoteText.SimpleString;
 					var index = text.IndexOf('°');
 					// A degree sign before the end means the value already has its unit. Any
@@ -202,11 +202,11 @@ namespace OblaLio
 				// A blank dimension shows a single space, or the plug sign for a plug weld's main
 				// dimension, so the text is never empty.
 				var start = type == WeldDimensionType.Main && weld.WeldSymbol == WeldSymbol.Plug
-					? GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.CounterboreOrSpotface)
+					? GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.COUNTERBORE)
 					: " ";
 				if (type == WeldDimensionType.Angle)
 				{
-					var angleUnicode = GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.Angular);
+					var angleUnicode = GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.ANGULARITY);
 					var index = dimension.IndexOf('°');
 					// Removes any existing angular mark before appending one, so repeated building
 					// never doubles it. For example, "45" becomes "45" followed by one mark.

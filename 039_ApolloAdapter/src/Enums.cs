@@ -15,8 +15,6 @@ namespace ApolloAdapter
         Y,
         Z,
         SUM,
-        Magnitude = SUM,
-        VectorMagnitude = SUM,
         None
     }
 

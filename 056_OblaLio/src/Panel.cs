@@ -81,9 +81,5 @@ namespace OblaLio
         /// Indicates the mesh metrics panel.
         /// </summary>
         MeshMetrics,
-        /// <summary>
-        /// API V19's name of the structure panel (the designer's tree).
-        /// </summary>
-        Designer = Structure
     }
 }

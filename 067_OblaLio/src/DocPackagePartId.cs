@@ -174,7 +174,6 @@ namespace OblaLio
         /// </summary>
         DiscoMetaData,
 
-        RenderListData = RenderLists,
 
     }
 }

@@ -95,21 +95,5 @@ namespace OblaLio
 		/// </summary>
 		Version,
 
-		DocumentCategory = Category,
-		DocumentContentStatus = ContentStatus,
-		DocumentContentType = ContentType,
-		DocumentCreated = Created,
-		DocumentCreator = Creator,
-		DocumentDescription = Description,
-		DocumentIdentifier = Identifier,
-		DocumentKeywords = Keywords,
-		DocumentLanguage = Language,
-		DocumentLastModifiedBy = LastModifiedBy,
-		DocumentLastPrinted = LastPrinted,
-		DocumentModified = Modified,
-		DocumentRevision = Revision,
-		DocumentSubject = Subject,
-		DocumentTitle = Title,
-		DocumentVersion = Version
 	}
 }

@@ -79,7 +79,7 @@ namespace OblaLio.UserInterface
 				IMelmedexFaceMesh facemesh;
 				// Faces with no melmedex mesh, or whose state is None, skip this block. They can
 				// still be drawn from the body faceting further down.
-				if (this.melmedexBodyMesh.TryGetMesh(face, out facemesh) && ((IMelmedexMeshState)facemesh).MeshState != MelmedexMeshState.None)
+				if (this.melmedexBodyMesh.TryGetMesh(face, out facemesh) && ((IMelmedexMeshState)facemesh).MeshState != MelmedexMeshState.UnMeshed)
 				{
 					newGfx.Mesh = facemesh;
 					newGfx.Rendering = null;
@@ -90,7 +90,7 @@ namespace OblaLio.UserInterface
 					// handled here goes to the Def group.
 					if (facemesh.SettingSource == MelmedexSettingSource.Reference)
 					{
-						if (((IMelmedexMeshState)facemesh).MeshState == MelmedexMeshState.Outdated)
+						if (((IMelmedexMeshState)facemesh).MeshState == MelmedexMeshState.Dirty)
 						{
 							facesList = faceSpecBodyOldFaceList;
 							edgesRefList = faceSpecBodyOldEdgeSet;
@@ -111,7 +111,7 @@ namespace OblaLio.UserInterface
 							edgesRefList = faceSpecBodyDefEdgeSet;
 						}
 					}
-					else if (((IMelmedexMeshState)facemesh).MeshState == MelmedexMeshState.Outdated)
+					else if (((IMelmedexMeshState)facemesh).MeshState == MelmedexMeshState.Dirty)
 					{
 						facesList = bodySpecBodyOldFaceList;
 						edgesRefList = bodySpecBodyOldEdgeSet;
@@ -133,7 +133,7 @@ namespace OblaLio.UserInterface
 					}
 					// A NotMeshed face has no analysis mesh to build. Only its body faceting is
 					// drawn, and its map entry keeps a null Rendering.
-					if (((IMelmedexMeshState)facemesh).MeshState == MelmedexMeshState.NotMeshed)
+					if (((IMelmedexMeshState)facemesh).MeshState == MelmedexMeshState.UnMeshed)
 					{
 						if (this.perFaceInfo.TryGetValue(face.ModelerFace, out faceInfo))
 						{
@@ -173,7 +173,7 @@ namespace OblaLio.UserInterface
 							{
 								bodyFacesList = faceSpecMeshBadFaceList;
 							}
-							else if (((IMelmedexMeshState)facemesh).MeshState == MelmedexMeshState.Outdated)
+							else if (((IMelmedexMeshState)facemesh).MeshState == MelmedexMeshState.Dirty)
 							{
 								bodyFacesList = faceSpecMeshOldFaceList;
 							}
@@ -186,7 +186,7 @@ namespace OblaLio.UserInterface
 						{
 							bodyFacesList = bodySpecMeshBadFaceList;
 						}
-						else if (((IMelmedexMeshState)facemesh).MeshState == MelmedexMeshState.Outdated)
+						else if (((IMelmedexMeshState)facemesh).MeshState == MelmedexMeshState.Dirty)
 						{
 							bodyFacesList = bodySpecMeshOldFaceList;
 						}
@@ -240,7 +240,7 @@ namespace OblaLio.UserInterface
 								{
 									facesList2 = faceSpecMeshBadFaceList;
 								}
-								else if (((IMelmedexMeshState)facemesh).MeshState == MelmedexMeshState.NotMeshed)
+								else if (((IMelmedexMeshState)facemesh).MeshState == MelmedexMeshState.UnMeshed)
 								{
 									facesList2 = faceSpecBodyDefFaceList;
 								}
@@ -249,7 +249,7 @@ namespace OblaLio.UserInterface
 							{
 								facesList2 = bodySpecMeshBadFaceList;
 							}
-							else if (((IMelmedexMeshState)facemesh).MeshState == MelmedexMeshState.NotMeshed)
+							else if (((IMelmedexMeshState)facemesh).MeshState == MelmedexMeshState.UnMeshed)
 							{
 								facesList2 = bodySpecBodyDefFaceList;
 							}
@@ -364,11 +364,11 @@ namespace OblaLio.UserInterface
 				IMelmedexFaceMesh facemesh3;
 				// This edge pass skips the same faces that the face pass skipped as having no mesh
 				// or a None state.
-				if (!this.melmedexBodyMesh.TryGetMesh(face3, out facemesh3) || ((IMelmedexMeshState)facemesh3).MeshState == MelmedexMeshState.None)
+				if (!this.melmedexBodyMesh.TryGetMesh(face3, out facemesh3) || ((IMelmedexMeshState)facemesh3).MeshState == MelmedexMeshState.UnMeshed)
 				{
 					continue;
 				}
-				if (((IMelmedexMeshState)facemesh3).MeshState == MelmedexMeshState.NotMeshed)
+				if (((IMelmedexMeshState)facemesh3).MeshState == MelmedexMeshState.UnMeshed)
 				{
 					// NotMeshed faces draw their model edges from the per-edge faceting table.
 					// Edges with no entry there are skipped.
@@ -396,7 +396,7 @@ namespace OblaLio.UserInterface
 						List<MeshRenderingRun> targetSegList;
 						if (facemesh3.SettingSource == MelmedexSettingSource.Reference)
 						{
-							if (((IMelmedexMeshState)facemesh3).MeshState == MelmedexMeshState.Outdated)
+							if (((IMelmedexMeshState)facemesh3).MeshState == MelmedexMeshState.Dirty)
 							{
 								targetSegList = faceSpecBodyOldEdgeList;
 							}
@@ -405,7 +405,7 @@ namespace OblaLio.UserInterface
 								targetSegList = faceSpecBodyDefEdgeList;
 							}
 						}
-						else if (((IMelmedexMeshState)facemesh3).MeshState == MelmedexMeshState.Outdated)
+						else if (((IMelmedexMeshState)facemesh3).MeshState == MelmedexMeshState.Dirty)
 						{
 							targetSegList = bodySpecBodyOldEdgeList;
 						}
@@ -438,7 +438,7 @@ namespace OblaLio.UserInterface
 					List<MeshRenderingRun> targetSegList2;
 					if (facemesh3.SettingSource == MelmedexSettingSource.Reference)
 					{
-						if (((IMelmedexMeshState)facemesh3).MeshState == MelmedexMeshState.Outdated)
+						if (((IMelmedexMeshState)facemesh3).MeshState == MelmedexMeshState.Dirty)
 						{
 							targetSegList2 = faceSpecMeshOldEdgeList;
 						}
@@ -455,7 +455,7 @@ namespace OblaLio.UserInterface
 					{
 						targetSegList2 = bodySpecMeshBadEdgeList;
 					}
-					else if (((IMelmedexMeshState)facemesh3).MeshState == MelmedexMeshState.Outdated)
+					else if (((IMelmedexMeshState)facemesh3).MeshState == MelmedexMeshState.Dirty)
 					{
 						targetSegList2 = bodySpecMeshOldEdgeList;
 					}

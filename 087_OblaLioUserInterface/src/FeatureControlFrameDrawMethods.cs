@@ -47,9 +47,9 @@ namespace OblaLio.UserInterface
             }
 
             // Draw median surface plane
-            if ((featureControlFrame.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.Symmetry ||
-                featureControlFrame.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.CoaxialityConcentricity ||
-                featureControlFrame.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.PositionTolerance ||
+            if ((featureControlFrame.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.SYMMETRY ||
+                featureControlFrame.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.CONCENTRICITY ||
+                featureControlFrame.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.POSITION ||
                 featureControlFrame.GeometricCharacteristicSymbol.IsOrientation()) &&
                 visualResponse.Count == 2)
             {

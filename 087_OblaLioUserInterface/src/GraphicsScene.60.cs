@@ -330,7 +330,7 @@ namespace OblaLio.UserInterface
                                                                         meshColor = GraphicsSceneContext.amiFailedMeshFaceColor;
                                                                     }
                                                                 }
-                                                                else if (state.MeshState == MelmedexMeshState.Outdated)
+                                                                else if (state.MeshState == MelmedexMeshState.Dirty)
                                                                 {
                                                                     if (GraphicsSceneContext.AmiShowDirty)
                                                                     {

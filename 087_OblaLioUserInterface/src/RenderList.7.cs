@@ -368,7 +368,7 @@ namespace OblaLio.UserInterface
                                     int cntFaces = 0;
                                     foreach (IDesignFace face in body.Faces)
                                         if (jd.melmedexBodyMesh.TryGetMesh(face, out faceMesh)
-                                            && faceMesh.MeshState != MelmedexMeshState.NotMeshed)
+                                            && faceMesh.MeshState != MelmedexMeshState.UnMeshed)
                                             cntFaces++;
                                     // A body whose ready mesh has no meshed faces writes only a
                                     // zero face count and nothing more.
@@ -392,7 +392,7 @@ namespace OblaLio.UserInterface
                                         var builder = new D3DHelper.MeshBuildInfo(ptr);
                                         foreach (IDesignFace face in body.Faces)
                                             if (jd.melmedexBodyMesh.TryGetMesh(face, out faceMesh)
-                                                && faceMesh.MeshState != MelmedexMeshState.NotMeshed)
+                                                && faceMesh.MeshState != MelmedexMeshState.UnMeshed)
                                             {
                                                 bw.Write(face.Id.VersionIndex);
                                                 bw.Write(face.Id.Value);

@@ -10,7 +10,7 @@ namespace OblaLio.UserInterface
     {
         public RenderListArchiver(PackagePartArchiverManager manager,
             IRenderListSerializer serializer)
-            : base(manager, DocPackagePartId.RenderListData)
+            : base(manager, DocPackagePartId.RenderLists)
         {
             this.serializer = serializer;
         }

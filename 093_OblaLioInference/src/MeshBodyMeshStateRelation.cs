@@ -44,17 +44,17 @@ namespace OblaLio.Inference
             {
                 switch (meshState)
                 {
-                    case MelmedexMeshState.UnMeshedBody:
+                    case MelmedexMeshState.UnMeshed:
                         return Resources.AllUnMeshedBodiesMeshState;
-                    case MelmedexMeshState.MeshedBody:
+                    case MelmedexMeshState.Meshed:
                         return Resources.AllMeshedBodiesMeshState;
-                    case MelmedexMeshState.PartialMeshBody:
+                    case MelmedexMeshState.Partial:
                         return Resources.AllPartialMeshBodiesMeshState;
-                    case MelmedexMeshState.FailedMesh:
+                    case MelmedexMeshState.Failed:
                         return Resources.AllFailedMeshBodiesMeshState;
-                    case MelmedexMeshState.MixedBody:
+                    case MelmedexMeshState.Mixed:
                         return Resources.AllMixedMeshBodiesMeshState;
-                    case MelmedexMeshState.DirtyBody:
+                    case MelmedexMeshState.Dirty:
                         return Resources.AllDirtyMeshBodiesMeshState;
                     case MelmedexMeshState.BlockingMeshed:
                         return Resources.BlockingMeshedMeshState;
@@ -74,17 +74,17 @@ namespace OblaLio.Inference
             {
                 switch (meshState)
                 {
-                    case MelmedexMeshState.UnMeshedBody:
+                    case MelmedexMeshState.UnMeshed:
                         return Resources.UnMeshedBodyMeshState;
-                    case MelmedexMeshState.MeshedBody:
+                    case MelmedexMeshState.Meshed:
                         return Resources.MeshedBodyMeshState;
-                    case MelmedexMeshState.PartialMeshBody:
+                    case MelmedexMeshState.Partial:
                         return Resources.PartialBodyMeshState;
-                    case MelmedexMeshState.FailedMesh:
+                    case MelmedexMeshState.Failed:
                         return Resources.FailedBodyMeshState;
-                    case MelmedexMeshState.MixedBody:
+                    case MelmedexMeshState.Mixed:
                         return Resources.MixedBodyMeshState;
-                    case MelmedexMeshState.DirtyBody:
+                    case MelmedexMeshState.Dirty:
                         return Resources.DirtyBodyMeshState;
                     case MelmedexMeshState.BlockingMeshed:
                         return Resources.BlockingMeshedMeshState;

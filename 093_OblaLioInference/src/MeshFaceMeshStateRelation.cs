@@ -43,7 +43,7 @@ namespace OblaLio.Inference
                 // rather than throwing.
                 switch (this.meshState)
                 {
-                    case MelmedexMeshState.Unmeshed:
+                    case MelmedexMeshState.UnMeshed:
                         return Resources.AllUnMeshedFacesMeshState;
                     case MelmedexMeshState.Meshed:
                         return Resources.AllMeshedFacesMeshState;
@@ -80,7 +80,7 @@ namespace OblaLio.Inference
             {
                 switch (this.meshState)
                 {
-                    case MelmedexMeshState.Unmeshed:
+                    case MelmedexMeshState.UnMeshed:
                         return Resources.UnMeshedFaceMeshState;
                     case MelmedexMeshState.Meshed:
                         return Resources.MeshedFaceMeshState;

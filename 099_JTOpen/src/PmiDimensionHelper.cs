@@ -83,10 +83,10 @@ partial class PmiDimensionHelper
             // These four symbols stay as literal characters in the text, because plus, hyphen and
             // the radius and diameter marks also appear in ordinary dimension text. Restore still
             // converts their tags, so a stored "<Plus>" comes back as the character.
-            if ((gDTSymbol == GDTSymbolUnicode.Plus) ||
-                (gDTSymbol == GDTSymbolUnicode.Radius) ||
-                (gDTSymbol == GDTSymbolUnicode.Hyphen) ||
-                (gDTSymbol == GDTSymbolUnicode.Diameter))
+            if ((gDTSymbol == GDTSymbolUnicode.PLUS) ||
+                (gDTSymbol == GDTSymbolUnicode.RADIUS) ||
+                (gDTSymbol == GDTSymbolUnicode.MINUS) ||
+                (gDTSymbol == GDTSymbolUnicode.DIAMETER))
             {
                 continue;
             }

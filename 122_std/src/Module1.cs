@@ -442,7 +442,7 @@ internal unsafe partial class Module1
 			Trace.WriteLine(ex.ToString());
 			Trace.WriteLine(new StackTrace(fNeedFileInfo: true).ToString());
 			Trace.Flush();
-			translatorExitCode = TranslatorExitCode.OblaLioInternalError;
+			translatorExitCode = TranslatorExitCode.UnexpectedError;
 		}
 		return (int)translatorExitCode;
 	}

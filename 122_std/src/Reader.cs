@@ -33,7 +33,7 @@ partial class Reader : ModelerEngine, IDisposable
 
         // Success is always returned here; a failure inside ReadAssembly or ReadPart must surface
         // as an exception.
-        return OblaLio.TranslatorUtilities.TranslatorExitCode.ConversionSuccessful;
+        return OblaLio.TranslatorUtilities.TranslatorExitCode.Success;
     }
 
     public unsafe int AddInstance(List<TranUtil.DataArray> data, Int32 parentIndex, string nodeName, Int32 nodeColor, bool nodeVisibility, SPAtransf* pModelTransform, double unitScaleFactor)

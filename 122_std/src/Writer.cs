@@ -25,7 +25,7 @@ partial class Writer : ModelerEngine, IDisposable
         {
             CreatePart(inputFile, outputFile);
         }
-        return OblaLio.TranslatorUtilities.TranslatorExitCode.ConversionSuccessful;
+        return OblaLio.TranslatorUtilities.TranslatorExitCode.Success;
     }
 
     public unsafe void SetModelName(asm_model_info* modelInfo, string value)

@@ -1541,7 +1541,7 @@ namespace OblaLio
                     hasAngularityTolerance = false;
                     foreach (IFeatureControlFrame featureControlFrame in FeatureControlFrames)
                     {
-                        if (featureControlFrame.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.Angularity)
+                        if (featureControlFrame.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.ANGULARITY)
                         {
                             hasAngularityTolerance = true;
                             break;

@@ -1148,16 +1148,16 @@ namespace OblaLio
 
             // special characters
 
-            string strHalfDiameter = inAscii == true ? strDiameter : GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.Diameter);
-            string strUnequallyDisposedZone = inAscii == true ? "(U)" : GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.UnequallyDisposedZone);
-            string strLMC = inAscii == true ? "(L)" : GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.LeastMaterialCondition);
-            string strMMC = inAscii == true ? "(M)" : GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.MaximumMaterialCondition);
-            string strFreeResult = inAscii == true ? "(F)" : GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.FreeResult);
-            string strTangentPlane = inAscii == true ? "(T)" : GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.TangentPlane);
-            string strStatisticalTolerance = inAscii == true ? "(ST)" : GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.StatisticalTolerance);
-            string strProjectedTZHeight = inAscii == true ? "(P)" : GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.ProjectedTZHeight);
-            string strMedianWidth = inAscii == true ? "(A)" : GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.MedianWidth);
-            string strSquareUnit = inAscii == true ? strSquare : GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.SimpleSquare);
+            string strHalfDiameter = inAscii == true ? strDiameter : GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.DIAMETER);
+            string strUnequallyDisposedZone = inAscii == true ? "(U)" : GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.UNILATERAL);
+            string strLMC = inAscii == true ? "(L)" : GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.AT_LEAST_MATERIAL_CONDITION);
+            string strMMC = inAscii == true ? "(M)" : GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.AT_MAXIMUM_MATERIAL_CONDITION);
+            string strFreeResult = inAscii == true ? "(F)" : GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.FREE_STATE);
+            string strTangentPlane = inAscii == true ? "(T)" : GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.TANGENT_PLANE);
+            string strStatisticalTolerance = inAscii == true ? "(ST)" : GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.STATISTICAL_TOLERANCE);
+            string strProjectedTZHeight = inAscii == true ? "(P)" : GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.PROJECTED_TOLERANCE_ZONE);
+            string strMedianWidth = inAscii == true ? "(A)" : GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.MEDIAN_FEATURE);
+            string strSquareUnit = inAscii == true ? strSquare : GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.SQUARE);
 
 
             // get the diameter symbol
@@ -1271,7 +1271,7 @@ namespace OblaLio
             {
                 string areaStr = string.Empty;
                 // with consideration of zone per unit area
-                if (featureControlFrame.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.Cylindricity || featureControlFrame.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.Circularity)
+                if (featureControlFrame.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.CYLINDRICITY || featureControlFrame.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.CIRCULARITY)
                 {
                     // Only cylindricity and circularity add an area sign after the slash. Example:
                     // "/□0.5", or with the diameter sign for a circular unit area.
@@ -1352,8 +1352,8 @@ namespace OblaLio
             }
 
             // can add projected tolerance zone and minimum projected tolerance zone height only if it is position and profiles of lines
-            if (featureControlFrame.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.Position ||
-                featureControlFrame.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.ProfileOfALine)
+            if (featureControlFrame.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.POSITION ||
+                featureControlFrame.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.PROFILE_OF_A_LINE)
             {
                 string valueStr = string.Empty;
                 if (toleranceValue.ProjectedToleranceZone)
@@ -1832,22 +1832,22 @@ namespace OblaLio
 
                 if (datumFeatureWithModifier.Modifier == MaterialConditionModifier.LMC)
                 {
-                    s += inAscii == true ? "(L)" : GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.LeastMaterialCondition);
+                    s += inAscii == true ? "(L)" : GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.AT_LEAST_MATERIAL_CONDITION);
                 }
                 else if (datumFeatureWithModifier.Modifier == MaterialConditionModifier.MMC)
                 {
-                    s += inAscii == true ? "(M)" : GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.MaximumMaterialCondition);
+                    s += inAscii == true ? "(M)" : GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.AT_MAXIMUM_MATERIAL_CONDITION);
                 }
 
                 if (datumFeatureWithModifier.TranslationModifier)
                 {
-                    s += inAscii == true ? ">" : GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.DatumTranslationMV);
+                    s += inAscii == true ? ">" : GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.TRANSLATION);
                 }
 
                 // free state can only be applied on secondary and tertiary datum features (not on primary)
                 if (datumFeatureWithModifier.FreeState)
                 {
-                    s += inAscii == true ? "(F)" : GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.FreeResult);
+                    s += inAscii == true ? "(F)" : GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.FREE_STATE);
                 }
             }
 

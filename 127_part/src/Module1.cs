@@ -217,7 +217,7 @@ internal class Module1 {
             DebugOrTrace.WriteLine(ex.ToString());
             DebugOrTrace.WriteLine(new StackTrace(fNeedFileInfo: true).ToString());
             Trace.Flush();
-            exitCode = TranslatorExitCode.TranslatorFailed;
+            exitCode = TranslatorExitCode.Failed;
         }
         finally
         {

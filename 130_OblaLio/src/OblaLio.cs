@@ -1473,8 +1473,6 @@ namespace OblaLio
         /// <summary>External reference type.</summary>
         ExternalReference = 8,
 
-        /// <summary>The material reference.</summary>
-        Reference = ExternalReference,
     }
 
     /// <summary>

@@ -382,46 +382,46 @@ namespace OblaLio.QIF
             {
                 // The form characteristics in these first four cases are created without the datum
                 // reference frame id.
-                case GeometricCharacteristicSymbol.Circularity:
+                case GeometricCharacteristicSymbol.CIRCULARITY:
                     characteristicId = CreateCircularityCharacteristic(parentPart, fcf);
                     break;
-                case GeometricCharacteristicSymbol.Cylindricity:
+                case GeometricCharacteristicSymbol.CYLINDRICITY:
                     characteristicId = CreateCylindricityCharacteristic(parentPart, fcf);
                     break;
-                case GeometricCharacteristicSymbol.Flatness:
+                case GeometricCharacteristicSymbol.FLATNESS:
                     characteristicId = CreateFlatnessCharacteristic(parentPart, fcf);
                     break;
-                case GeometricCharacteristicSymbol.Straightness:
+                case GeometricCharacteristicSymbol.STRAIGHTNESS:
                     characteristicId = CreateStraightnessCharacteristic(parentPart, fcf);
                     break;
-                case GeometricCharacteristicSymbol.Concentricity:
+                case GeometricCharacteristicSymbol.CONCENTRICITY:
                     characteristicId = CreateConcentricityCharacteristic(parentPart, fcf, datumReferenceFrameId);
                     break;
-                case GeometricCharacteristicSymbol.Position:
+                case GeometricCharacteristicSymbol.POSITION:
                     characteristicId = CreatePositionCharacteristic(parentPart, fcf, datumReferenceFrameId);
                     break;
-                case GeometricCharacteristicSymbol.Symmetry:
+                case GeometricCharacteristicSymbol.SYMMETRY:
                     characteristicId = CreateSymmetryCharacteristic(parentPart, fcf, datumReferenceFrameId);
                     break;
-                case GeometricCharacteristicSymbol.Angularity:
+                case GeometricCharacteristicSymbol.ANGULARITY:
                     characteristicId = CreateAngularityCharacteristic(parentPart, fcf, datumReferenceFrameId);
                     break;
-                case GeometricCharacteristicSymbol.Parallelism:
+                case GeometricCharacteristicSymbol.PARALLELISM:
                     characteristicId = CreateParallelismCharacteristic(parentPart, fcf, datumReferenceFrameId);
                     break;
-                case GeometricCharacteristicSymbol.Perpendicularity:
+                case GeometricCharacteristicSymbol.PERPENDICULARITY:
                     characteristicId = CreatePerpendicularityCharacteristic(parentPart, fcf, datumReferenceFrameId);
                     break;
-                case GeometricCharacteristicSymbol.LineProfile:
+                case GeometricCharacteristicSymbol.PROFILE_OF_A_LINE:
                     characteristicId = CreateLineProfileCharacteristic(parentPart, fcf, datumReferenceFrameId);
                     break;
-                case GeometricCharacteristicSymbol.SurfaceProfile:
+                case GeometricCharacteristicSymbol.PROFILE_OF_A_SURFACE:
                     characteristicId = CreateSurfaceProfileCharacteristic(parentPart, fcf, datumReferenceFrameId);
                     break;
-                case GeometricCharacteristicSymbol.CircularRunOut:
+                case GeometricCharacteristicSymbol.CIRCULAR_RUNOUT:
                     characteristicId = CreateCircularRunoutCharacteristic(parentPart, fcf, datumReferenceFrameId);
                     break;
-                case GeometricCharacteristicSymbol.TotalRunOut:
+                case GeometricCharacteristicSymbol.TOTAL_RUNOUT:
                     characteristicId = CreateTotalRunoutCharacteristic(parentPart, fcf, datumReferenceFrameId);
                     break;
             }

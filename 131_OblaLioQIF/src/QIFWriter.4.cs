@@ -243,46 +243,46 @@ namespace OblaLio.QIF
             string result = string.Empty;
             switch (symbol)
             {
-                case GeometricCharacteristicSymbol.Straightness:
+                case GeometricCharacteristicSymbol.STRAIGHTNESS:
                     result = "{STRAIGHTNESS}";
                     break;
-                case GeometricCharacteristicSymbol.Flatness:
+                case GeometricCharacteristicSymbol.FLATNESS:
                     result = "{FLATNESS}";
                     break;
-                case GeometricCharacteristicSymbol.Circularity:
+                case GeometricCharacteristicSymbol.CIRCULARITY:
                     result = "{CIRCULARITY}";
                     break;
-                case GeometricCharacteristicSymbol.Cylindricity:
+                case GeometricCharacteristicSymbol.CYLINDRICITY:
                     result = "{CYLINDRICITY}";
                     break;
-                case GeometricCharacteristicSymbol.ProfileLine:
+                case GeometricCharacteristicSymbol.PROFILE_OF_A_LINE:
                     result = "{PROFILE_LINE}";
                     break;
-                case GeometricCharacteristicSymbol.ProfileSurface:
+                case GeometricCharacteristicSymbol.PROFILE_OF_A_SURFACE:
                     result = "{PROFILE_SURFACE}";
                     break;
-                case GeometricCharacteristicSymbol.Angularitly:
+                case GeometricCharacteristicSymbol.ANGULARITY:
                     result = "{ANGULARITY}";
                     break;
-                case GeometricCharacteristicSymbol.Perpendicularity:
+                case GeometricCharacteristicSymbol.PERPENDICULARITY:
                     result = "{PERPENDICULARITY}";
                     break;
-                case GeometricCharacteristicSymbol.Parallelism:
+                case GeometricCharacteristicSymbol.PARALLELISM:
                     result = "{PARALLELISM}";
                     break;
-                case GeometricCharacteristicSymbol.Position:
+                case GeometricCharacteristicSymbol.POSITION:
                     result = "{POSITION}";
                     break;
-                case GeometricCharacteristicSymbol.Concentricity:
+                case GeometricCharacteristicSymbol.CONCENTRICITY:
                     result = "{CONCENTRICITY}";
                     break;
-                case GeometricCharacteristicSymbol.Symmetry:
+                case GeometricCharacteristicSymbol.SYMMETRY:
                     result = "{SYMMETRY}";
                     break;
-                case GeometricCharacteristicSymbol.CircularRunout:
+                case GeometricCharacteristicSymbol.CIRCULAR_RUNOUT:
                     result = "{RUNOUT_CIRCULAR}";
                     break;
-                case GeometricCharacteristicSymbol.TotalRunout:
+                case GeometricCharacteristicSymbol.TOTAL_RUNOUT:
                     result = "{RUNOUT_TOTAL}";
                     break;
             }

@@ -32,7 +32,5 @@ namespace OblaLio
         Silver = 22,
         Black = 23,
         SyreVexOffice2007Blue = 24,
-        Default = Fluent,
-        Office2007Blue = OfficeBlue2007,
     }
 }

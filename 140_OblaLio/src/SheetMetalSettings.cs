@@ -37,7 +37,6 @@ namespace OblaLio
         {
             Ratio,
             AbsoluteValue,
-            Absolute = AbsoluteValue,
         }
 
         #endregion

@@ -87,7 +87,7 @@ namespace OblaLio
       {
         string name = string.Empty;
         FileTypes fileType = TranUtil.FileFilterToFileType(fileFilter);
-        if (fileType != FileTypes.Unknown)
+        if (fileType != FileTypes.None)
         {
           name = ApplicationOptionsForm.GetCategoryName(fileType);
           // The Workbench page can take over only when the Melmedex license, the aisol folder, the
@@ -153,28 +153,28 @@ namespace OblaLio
           case FileTypes.Thumbnail:
           case FileTypes.ProtectedSCDoc:
             return ApplicationOptionsForm.OptionsFormCategories.GENERAL;
-          case FileTypes.Acis:
+          case FileTypes.ACIS:
             return ApplicationOptionsForm.OptionsFormCategories.ACIS;
-          case FileTypes.AutoCad:
+          case FileTypes.ACAD:
             return ApplicationOptionsForm.OptionsFormCategories.ACAD;
-          case FileTypes.Stl:
+          case FileTypes.STL:
             return ApplicationOptionsForm.OptionsFormCategories.STL;
           case FileTypes.Tgf:
             return ApplicationOptionsForm.OptionsFormCategories.TGF;
           case FileTypes.Fmd:
             return ApplicationOptionsForm.OptionsFormCategories.FMD;
-          case FileTypes.Amf:
+          case FileTypes.AMF:
             return ApplicationOptionsForm.OptionsFormCategories.AMF;
-          case FileTypes.Iges:
+          case FileTypes.IGES:
             return ApplicationOptionsForm.OptionsFormCategories.Iges;
           case FileTypes.Xmt:
             return ApplicationOptionsForm.OptionsFormCategories.Parasolid;
-          case FileTypes.Step:
+          case FileTypes.STEP:
             return ApplicationOptionsForm.OptionsFormCategories.Step;
           case FileTypes.Catproduct:
           case FileTypes.Catpart:
             return ApplicationOptionsForm.OptionsFormCategories.Catia;
-          case FileTypes.Pdf:
+          case FileTypes.Pdf2D:
           case FileTypes.PdfSc:
             return ApplicationOptionsForm.OptionsFormCategories.PDF;
           case FileTypes.PlmXml:
@@ -196,17 +196,17 @@ namespace OblaLio
           case FileTypes.Idw:
           case FileTypes.Jpeg:
             return ApplicationOptionsForm.OptionsFormCategories.GENERAL;
-          case FileTypes.Obj:
+          case FileTypes.OBJ:
             return ApplicationOptionsForm.OptionsFormCategories.OBJ;
           case FileTypes.SketchUp:
             return ApplicationOptionsForm.OptionsFormCategories.SketchUp;
           case FileTypes.Icemcfd:
             return ApplicationOptionsForm.OptionsFormCategories.Icemcfd;
-          case FileTypes.Cgns:
+          case FileTypes.CGNS:
             return ApplicationOptionsForm.OptionsFormCategories.Cgns;
-          case FileTypes.Melmedex:
+          case FileTypes.MELMEDEX:
             return ApplicationOptionsForm.OptionsFormCategories.Melmedex;
-          case FileTypes.Dyna:
+          case FileTypes.DYNA:
             return ApplicationOptionsForm.OptionsFormCategories.Dyna;
           case FileTypes.Fluent:
             return ApplicationOptionsForm.OptionsFormCategories.Fluent;
@@ -229,7 +229,7 @@ namespace OblaLio
             return "Solid Edge";
           case FileTypes.Inventor:
             return "Inventor";
-          case FileTypes.AutoCad:
+          case FileTypes.ACAD:
             return "AutoCAD";
           case FileTypes.Prt:
             return "ProEngineer";
@@ -253,7 +253,7 @@ namespace OblaLio
           tempItemList.Add(new ApplicationOptionsForm.TempItem(ApplicationOptionsForm.OptionsFormCategories.GENERAL, (BaseOptionsPanelControl) new GeneralFileOptionsControl(this)));
           if (!License.Instance.IsGardaTraBase)
           {
-            tempItemList.Add(new ApplicationOptionsForm.TempItem(ApplicationOptionsForm.OptionsFormCategories.ACAD, (BaseOptionsPanelControl) new AutoCadFileOptionsControl(FileTypes.AutoCad)));
+            tempItemList.Add(new ApplicationOptionsForm.TempItem(ApplicationOptionsForm.OptionsFormCategories.ACAD, (BaseOptionsPanelControl) new AutoCadFileOptionsControl(FileTypes.ACAD)));
             tempItemList.Add(new ApplicationOptionsForm.TempItem(ApplicationOptionsForm.OptionsFormCategories.AMF, (BaseOptionsPanelControl) new AmfFileOptionsControl()));
             tempItemList.Add(new ApplicationOptionsForm.TempItem(ApplicationOptionsForm.OptionsFormCategories.SketchUp, (BaseOptionsPanelControl) new SketchUpFileOptionsControl()));
             tempItemList.Add(new ApplicationOptionsForm.TempItem(ApplicationOptionsForm.OptionsFormCategories.Step, (BaseOptionsPanelControl) new StepFileOptionsControl()));
@@ -265,7 +265,7 @@ namespace OblaLio
         else if (License.Instance.IsELMEVIK)
         {
           tempItemList.Add(new ApplicationOptionsForm.TempItem(ApplicationOptionsForm.OptionsFormCategories.GENERAL, (BaseOptionsPanelControl) new GeneralFileOptionsControl(this)));
-          tempItemList.Add(new ApplicationOptionsForm.TempItem(ApplicationOptionsForm.OptionsFormCategories.ACAD, (BaseOptionsPanelControl) new AutoCadFileOptionsControl(FileTypes.AutoCad)));
+          tempItemList.Add(new ApplicationOptionsForm.TempItem(ApplicationOptionsForm.OptionsFormCategories.ACAD, (BaseOptionsPanelControl) new AutoCadFileOptionsControl(FileTypes.ACAD)));
           tempItemList.Add(new ApplicationOptionsForm.TempItem(ApplicationOptionsForm.OptionsFormCategories.PDF, (BaseOptionsPanelControl) new PdfFileOptionsControl()));
         }
         else
@@ -273,7 +273,7 @@ namespace OblaLio
           tempItemList.Add(new ApplicationOptionsForm.TempItem(ApplicationOptionsForm.OptionsFormCategories.GENERAL, (BaseOptionsPanelControl) new GeneralFileOptionsControl(this)));
           tempItemList.Add(new ApplicationOptionsForm.TempItem(ApplicationOptionsForm.OptionsFormCategories.ACIS, (BaseOptionsPanelControl) new AcisFileOptionsControl()));
           tempItemList.Add(new ApplicationOptionsForm.TempItem(ApplicationOptionsForm.OptionsFormCategories.AMF, (BaseOptionsPanelControl) new AmfFileOptionsControl()));
-          tempItemList.Add(new ApplicationOptionsForm.TempItem(ApplicationOptionsForm.OptionsFormCategories.ACAD, (BaseOptionsPanelControl) new AutoCadFileOptionsControl(FileTypes.AutoCad)));
+          tempItemList.Add(new ApplicationOptionsForm.TempItem(ApplicationOptionsForm.OptionsFormCategories.ACAD, (BaseOptionsPanelControl) new AutoCadFileOptionsControl(FileTypes.ACAD)));
           tempItemList.Add(new ApplicationOptionsForm.TempItem(ApplicationOptionsForm.OptionsFormCategories.Catia, (BaseOptionsPanelControl) new CatiaFileOptionsControl()));
           tempItemList.Add(new ApplicationOptionsForm.TempItem(ApplicationOptionsForm.OptionsFormCategories.ProEngineer, (BaseOptionsPanelControl) new ProEngineerFileOptionsControl()));
           tempItemList.Add(new ApplicationOptionsForm.TempItem(ApplicationOptionsForm.OptionsFormCategories.Iges, (BaseOptionsPanelControl) new IgesFileOptionsControl()));

@@ -464,20 +464,20 @@ namespace OblaLio
             }
             // beginGroup values put separators before the profile, orientation, location and
             // runout groups. On rows above 0 a separator also follows the empty entry.
-            AddSymbolButton( subItem, GDTSymbolUnicodeHelper.GetGDTString( GeometricCharacteristicSymbol.Straightness )[ 0 ], "GtolStraightness", index, index > 0 );
-            AddSymbolButton( subItem, GDTSymbolUnicodeHelper.GetGDTString( GeometricCharacteristicSymbol.Flatness )[ 0 ], "GtolFlatness", index, false );
-            AddSymbolButton( subItem, GDTSymbolUnicodeHelper.GetGDTString( GeometricCharacteristicSymbol.Circularity )[ 0 ], "GtolCircularity", index, false );
-            AddSymbolButton( subItem, GDTSymbolUnicodeHelper.GetGDTString( GeometricCharacteristicSymbol.Cylindricity )[ 0 ], "GtolCylindricity", index, false );
-            AddSymbolButton( subItem, GDTSymbolUnicodeHelper.GetGDTString( GeometricCharacteristicSymbol.ProfileOfALineSymbol )[ 0 ], "GtolProfileLine", index, true );
-            AddSymbolButton( subItem, GDTSymbolUnicodeHelper.GetGDTString( GeometricCharacteristicSymbol.ProfileOfASurfaceSymbol )[ 0 ], "GtolProfileSurface", index, false );
-            AddSymbolButton( subItem, GDTSymbolUnicodeHelper.GetGDTString( GeometricCharacteristicSymbol.Angularity )[ 0 ], "GtolAngularity", index, true );
-            AddSymbolButton( subItem, GDTSymbolUnicodeHelper.GetGDTString( GeometricCharacteristicSymbol.Perpendicularity )[ 0 ], "GtolPerpendicularity", index, false );
-            AddSymbolButton( subItem, GDTSymbolUnicodeHelper.GetGDTString( GeometricCharacteristicSymbol.Parallelism )[ 0 ], "GtolParallelism", index, false );
-            AddSymbolButton( subItem, GDTSymbolUnicodeHelper.GetGDTString( GeometricCharacteristicSymbol.Position )[ 0 ], "GtolPosition", index, true );
-            AddSymbolButton( subItem, GDTSymbolUnicodeHelper.GetGDTString( GeometricCharacteristicSymbol.Concentricity )[ 0 ], "GtolConcentricity", index, false );
-            AddSymbolButton( subItem, GDTSymbolUnicodeHelper.GetGDTString( GeometricCharacteristicSymbol.Symmetry )[ 0 ], "GtolSymmetry", index, false );
-            AddSymbolButton( subItem, GDTSymbolUnicodeHelper.GetGDTString( GeometricCharacteristicSymbol.CircularRunout )[ 0 ], "GtolCircularRunout", index, true );
-            AddSymbolButton( subItem, GDTSymbolUnicodeHelper.GetGDTString( GeometricCharacteristicSymbol.TotalRunout )[ 0 ], "GtolTotalRunout", index, false );            
+            AddSymbolButton( subItem, GDTSymbolUnicodeHelper.GetGDTString( GeometricCharacteristicSymbol.STRAIGHTNESS )[ 0 ], "GtolStraightness", index, index > 0 );
+            AddSymbolButton( subItem, GDTSymbolUnicodeHelper.GetGDTString( GeometricCharacteristicSymbol.FLATNESS )[ 0 ], "GtolFlatness", index, false );
+            AddSymbolButton( subItem, GDTSymbolUnicodeHelper.GetGDTString( GeometricCharacteristicSymbol.CIRCULARITY )[ 0 ], "GtolCircularity", index, false );
+            AddSymbolButton( subItem, GDTSymbolUnicodeHelper.GetGDTString( GeometricCharacteristicSymbol.CYLINDRICITY )[ 0 ], "GtolCylindricity", index, false );
+            AddSymbolButton( subItem, GDTSymbolUnicodeHelper.GetGDTString( GeometricCharacteristicSymbol.PROFILE_OF_A_LINE )[ 0 ], "GtolProfileLine", index, true );
+            AddSymbolButton( subItem, GDTSymbolUnicodeHelper.GetGDTString( GeometricCharacteristicSymbol.PROFILE_OF_A_SURFACE )[ 0 ], "GtolProfileSurface", index, false );
+            AddSymbolButton( subItem, GDTSymbolUnicodeHelper.GetGDTString( GeometricCharacteristicSymbol.ANGULARITY )[ 0 ], "GtolAngularity", index, true );
+            AddSymbolButton( subItem, GDTSymbolUnicodeHelper.GetGDTString( GeometricCharacteristicSymbol.PERPENDICULARITY )[ 0 ], "GtolPerpendicularity", index, false );
+            AddSymbolButton( subItem, GDTSymbolUnicodeHelper.GetGDTString( GeometricCharacteristicSymbol.PARALLELISM )[ 0 ], "GtolParallelism", index, false );
+            AddSymbolButton( subItem, GDTSymbolUnicodeHelper.GetGDTString( GeometricCharacteristicSymbol.POSITION )[ 0 ], "GtolPosition", index, true );
+            AddSymbolButton( subItem, GDTSymbolUnicodeHelper.GetGDTString( GeometricCharacteristicSymbol.CONCENTRICITY )[ 0 ], "GtolConcentricity", index, false );
+            AddSymbolButton( subItem, GDTSymbolUnicodeHelper.GetGDTString( GeometricCharacteristicSymbol.SYMMETRY )[ 0 ], "GtolSymmetry", index, false );
+            AddSymbolButton( subItem, GDTSymbolUnicodeHelper.GetGDTString( GeometricCharacteristicSymbol.CIRCULAR_RUNOUT )[ 0 ], "GtolCircularRunout", index, true );
+            AddSymbolButton( subItem, GDTSymbolUnicodeHelper.GetGDTString( GeometricCharacteristicSymbol.TOTAL_RUNOUT )[ 0 ], "GtolTotalRunout", index, false );            
         }
 
         /// <summary>

@@ -1440,12 +1440,12 @@ namespace OblaLio
             // more than one nominal face.
             bool someFeature = featureControlFrame.TryGetPattern(out IPattern _) || featureControlFrame.Feature is ICylindricalSurfaceFeature && featureControlFrame.Feature.NominalFacesCount > 1;
             bool primary = !featureControlFrame.DatumSystem.Primary.IsEmpty;
-            bool isProfileOfASurface = featureControlFrame.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.ProfileOfASurface;
-            bool isPosition = featureControlFrame.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.Position;
+            bool isProfileOfASurface = featureControlFrame.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.PROFILE_OF_A_SURFACE;
+            bool isPosition = featureControlFrame.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.POSITION;
             // flag1 is false only for an ASME frame with a primary datum that is either profile of
             // a surface or position on such a feature.
             bool flag1 = !(featureControlFrame.Standard == GDTStandard.ASME && primary && (isProfileOfASurface || someFeature && isPosition));
-            bool flag2 = featureControlFrame.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.Straightness || featureControlFrame.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.Flatness || featureControlFrame.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.ProfileOfALine || featureControlFrame.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.ProfileOfASurface;
+            bool flag2 = featureControlFrame.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.STRAIGHTNESS || featureControlFrame.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.FLATNESS || featureControlFrame.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.PROFILE_OF_A_LINE || featureControlFrame.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.PROFILE_OF_A_SURFACE;
             // Adding is always allowed while no framework exists. After that, it is blocked for
             // straightness, flatness and the two profiles, except in the ASME case above. For
             // example, a flatness frame with one framework cannot get a second one, while an ASME

@@ -906,7 +906,7 @@ namespace OblaLio
                 BackgroundStyle.Padding = 0;
             }
             else
-                if (newRibbonStyle == RibbonStyle.Office2007Blue)
+                if (newRibbonStyle == RibbonStyle.OfficeBlue2007)
                 {
                     this.BeginGroup = true;
 

@@ -471,7 +471,7 @@ namespace OblaLio
 			// Styles not listed keep the balloon's default border color.
 			switch (_ribbonPresentation.Style)
 			{
-				case RibbonStyle.Default:
+				case RibbonStyle.Fluent:
 				case RibbonStyle.Dark:
 					balloonInfo.BorderColor = colorTable.RibbonControl.OuterBorder.End;
 					break;

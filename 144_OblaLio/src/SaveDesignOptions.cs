@@ -77,7 +77,7 @@ namespace OblaLio
             if (FileHelper.GetExtension(fileName) == ".dsco")
             {
                 IModelerVersion modelerVersion = Modeler.DefaultModeler.Modeler.Version;
-                options = new SaveDesignOptions(new GeometrySerializationOptions(ModelerImplementation.Acis, modelerVersion, SessionCore.SessionCore.ModelerBodyExporter), doc, fileName, FileTypes.Melmedex);
+                options = new SaveDesignOptions(new GeometrySerializationOptions(ModelerImplementation.Acis, modelerVersion, SessionCore.SessionCore.ModelerBodyExporter), doc, fileName, FileTypes.MELMEDEX);
             }
             else if (!LegacyBehavior.IsLegacy(1.34) && FileHelper.GetExtension(fileName) == ".scdoc")
             {

@@ -771,7 +771,7 @@ namespace OblaLio
         {
             public ValueTypeTypeConverter()
             {
-                AddMapping(SheetMetalSettings.ValueType.Absolute, OblaLio.Properties.Resources.SheetMetalSettingsAbsoluteValue);
+                AddMapping(SheetMetalSettings.ValueType.AbsoluteValue, OblaLio.Properties.Resources.SheetMetalSettingsAbsoluteValue);
                 AddMapping(SheetMetalSettings.ValueType.Ratio, OblaLio.Properties.Resources.SheetMetalSettingsThicknessRatio);
             }
         }
@@ -1178,7 +1178,7 @@ namespace OblaLio
         {
             SheetMetalSettings.ValueType valueType = (SheetMetalSettings.ValueType)comboBox.SelectedIndex;
             ratioTextBox.Visible = (valueType == SheetMetalSettings.ValueType.Ratio);
-            absoluteTextBox.Visible = (valueType == SheetMetalSettings.ValueType.Absolute);
+            absoluteTextBox.Visible = (valueType == SheetMetalSettings.ValueType.AbsoluteValue);
         }
 
         // INumericTextBoxInfo interface implementation

@@ -365,7 +365,7 @@ namespace OblaLio
                 // Turning the animation on switches the shown result to deformation magnitude. The
                 // previous values are expected to be restored when it is turned off.
                 if (args.NewValue) //Surf anim was just turned ON
-                    SpecialResultsResultsManager.Instance.SetValue(ResultType.Deformation, null, ComponentType.Magnitude);
+                    SpecialResultsResultsManager.Instance.SetValue(ResultType.Deformation, null, ComponentType.SUM);
             }
 
             private void ToolAfterSetToolVisible(object sender, ToolVisibilityChangeEventArgs args)

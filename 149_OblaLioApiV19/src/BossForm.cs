@@ -151,7 +151,7 @@ namespace OblaLio.Api.V19
                 return Result(
                     Access.Read,
                     UseThread.Any,
-                    delegate { return FormHelper.GetLengthParameter(SheetMetalFormParameterType.Height, Subject); });
+                    delegate { return FormHelper.GetLengthParameter(SheetMetalFormParameterType.H, Subject); });
             }
         }
 

@@ -62,7 +62,7 @@ namespace OblaLio.Api.V19
                 // and 6.
                 SCG::Dictionary<SheetMetalFormParameterType, ISheetMetalObjectParameterValue> localParameters = new SCG::Dictionary<SheetMetalFormParameterType, ISheetMetalObjectParameterValue>()
                 {
-                    {SheetMetalFormParameterType.Height, new SheetMetalObjectLengthParameterValue(height)},
+                    {SheetMetalFormParameterType.H, new SheetMetalObjectLengthParameterValue(height)},
                     {SheetMetalFormParameterType.OuterDiameter, new SheetMetalObjectLengthParameterValue(2 * profile.Radius)},
                     {SheetMetalFormParameterType.InnerDiameter, new SheetMetalObjectLengthParameterValue(2 * innerRadius)}
                 };

@@ -233,7 +233,7 @@ namespace OblaLio.Api.V19
 				// Reads use read access on any thread, unlike creation, which needs the main
 				// thread.
 				return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () =>
-					FormHelper.GetLengthParameter(SheetMetalFormParameterType.Height, this.Subject));
+					FormHelper.GetLengthParameter(SheetMetalFormParameterType.H, this.Subject));
 			}
 		}
 
@@ -343,7 +343,7 @@ namespace OblaLio.Api.V19
 				// the form's Depth, not its Height.
 				var actualParameters = new Dictionary<SheetMetalFormParameterType, ISheetMetalObjectParameterValue>
 				{
-					{ SheetMetalFormParameterType.Height, new SheetMetalObjectLengthParameterValue(height) },
+					{ SheetMetalFormParameterType.H, new SheetMetalObjectLengthParameterValue(height) },
 					{ SheetMetalFormParameterType.Width, new SheetMetalObjectLengthParameterValue(profile.Width) },
 					{ SheetMetalFormParameterType.Depth, new SheetMetalObjectLengthParameterValue(profile.Height) },
 					{ SheetMetalFormParameterType.TaperAngle, new SheetMetalObjectAngleParameterValue(taperAngle) },

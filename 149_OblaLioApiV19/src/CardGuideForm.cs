@@ -417,7 +417,7 @@ namespace OblaLio.Api.V19
 				// The getters read on any thread with read access, whereas creation requires write
 				// access on the main thread.
 				return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () =>
-					FormHelper.GetLengthParameter(SheetMetalFormParameterType.Height, this.Subject));
+					FormHelper.GetLengthParameter(SheetMetalFormParameterType.H, this.Subject));
 			}
 		}
 

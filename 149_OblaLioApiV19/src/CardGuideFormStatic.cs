@@ -77,7 +77,7 @@ namespace OblaLio.Api.V19
                 // These stored values are what the form's length properties read back later.
                 SCG::Dictionary<SheetMetalFormParameterType, ISheetMetalObjectParameterValue> localParameters = new SCG::Dictionary<SheetMetalFormParameterType, ISheetMetalObjectParameterValue>()
                 {
-                    {SheetMetalFormParameterType.Height, new SheetMetalObjectLengthParameterValue(height)},
+                    {SheetMetalFormParameterType.H, new SheetMetalObjectLengthParameterValue(height)},
                     {SheetMetalFormParameterType.Width, new SheetMetalObjectLengthParameterValue(profile.Width)},
                     {SheetMetalFormParameterType.Depth, new SheetMetalObjectLengthParameterValue(offset)},
                     {SheetMetalFormParameterType.Spacing, new SheetMetalObjectLengthParameterValue(spacing)},

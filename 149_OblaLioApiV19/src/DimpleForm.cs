@@ -202,7 +202,7 @@ namespace OblaLio.Api.V19
             {
                 // Height is read back from the stored form parameters, not from the geometry, so
                 // it reports the value given at creation.
-                return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (GetValue<double>) (() => FormHelper.GetLengthParameter(SheetMetalFormParameterType.Height, Subject)));
+                return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (GetValue<double>) (() => FormHelper.GetLengthParameter(SheetMetalFormParameterType.H, Subject)));
             }
         }
 
@@ -257,7 +257,7 @@ namespace OblaLio.Api.V19
                 // a profile of radius 1.5 is stored as 3.0. Readers of this parameter must halve
                 // it to get the radius back.
                 objectParameterList.SetValue(SheetMetalFormParameterType.Radius, new SheetMetalObjectLengthParameterValue(2.0 * profile.Radius));
-                objectParameterList.SetValue(SheetMetalFormParameterType.Height, new SheetMetalObjectLengthParameterValue(height));
+                objectParameterList.SetValue(SheetMetalFormParameterType.H, new SheetMetalObjectLengthParameterValue(height));
                 ICollection<INominalFace> createdFaces;
                 // The dimple geometry is built before the form object is recorded, so a failed
                 // command throws without leaving a form object that points at no faces.

@@ -113,7 +113,7 @@ namespace OblaLio.Api.V19
         #endregion
         #region properties
         /// <inheritdoc/>
-        public double Height { get { return Result<double>(Access.Read, UseThread.Any, delegate { return FormHelper.GetLengthParameter(SheetMetalFormParameterType.Height, Subject); }); } }
+        public double Height { get { return Result<double>(Access.Read, UseThread.Any, delegate { return FormHelper.GetLengthParameter(SheetMetalFormParameterType.H, Subject); }); } }
         #endregion
         #region nested class
         /// <summary>

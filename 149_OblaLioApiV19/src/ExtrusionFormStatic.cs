@@ -30,8 +30,8 @@ namespace OblaLio.Api.V19
                     //Creation of an extrusion requires adding 1 parameter to the current list.
                     SheetMetalObjectParameterList<SheetMetalFormParameterType> parametersList = new SheetMetalObjectParameterList<SheetMetalFormParameterType>();
                     // Stored as a length parameter. The Height getter reads it back as
-                    // SheetMetalFormParameterType.Height.
-                    parametersList.SetValue(SheetMetalFormParameterType.Height, new SheetMetalObjectLengthParameterValue(height));
+                    // SheetMetalFormParameterType.H.
+                    parametersList.SetValue(SheetMetalFormParameterType.H, new SheetMetalObjectLengthParameterValue(height));
 
                     SheetMetalFormShape internalType = FormHelper.GetInternalType(profile);
 

@@ -10,22 +10,22 @@ namespace OblaLio.Api.V19
         {
             switch (symbol)
             {
-                case GeometricCharacteristicSymbol.Straightness: return GeometricCharacteristic.Straightness;
-                case GeometricCharacteristicSymbol.Flatness: return GeometricCharacteristic.Flatness;
-                case GeometricCharacteristicSymbol.Circularity: return GeometricCharacteristic.Circularity;
-                case GeometricCharacteristicSymbol.Cylindricity: return GeometricCharacteristic.Cylindricity;
-                case GeometricCharacteristicSymbol.ProfileOfLine: return GeometricCharacteristic.ProfileOfLine;
-                case GeometricCharacteristicSymbol.ProfileOfPlane: return GeometricCharacteristic.ProfileOfSurface;
-                case GeometricCharacteristicSymbol.Angularity: return GeometricCharacteristic.Angularity;
-                case GeometricCharacteristicSymbol.Perpendicularity: return GeometricCharacteristic.Perpendicularity;
-                case GeometricCharacteristicSymbol.Parallelism: return GeometricCharacteristic.Parallelism;
-                case GeometricCharacteristicSymbol.Position: return GeometricCharacteristic.Position;
+                case GeometricCharacteristicSymbol.STRAIGHTNESS: return GeometricCharacteristic.Straightness;
+                case GeometricCharacteristicSymbol.FLATNESS: return GeometricCharacteristic.Flatness;
+                case GeometricCharacteristicSymbol.CIRCULARITY: return GeometricCharacteristic.Circularity;
+                case GeometricCharacteristicSymbol.CYLINDRICITY: return GeometricCharacteristic.Cylindricity;
+                case GeometricCharacteristicSymbol.PROFILE_OF_A_LINE: return GeometricCharacteristic.ProfileOfLine;
+                case GeometricCharacteristicSymbol.PROFILE_OF_A_SURFACE: return GeometricCharacteristic.ProfileOfSurface;
+                case GeometricCharacteristicSymbol.ANGULARITY: return GeometricCharacteristic.Angularity;
+                case GeometricCharacteristicSymbol.PERPENDICULARITY: return GeometricCharacteristic.Perpendicularity;
+                case GeometricCharacteristicSymbol.PARALLELISM: return GeometricCharacteristic.Parallelism;
+                case GeometricCharacteristicSymbol.POSITION: return GeometricCharacteristic.Position;
                 // Concentricity is reported as Straightness, so the two cannot be told apart
                 // through this mapping.
-                case GeometricCharacteristicSymbol.Concentricity: return GeometricCharacteristic.Straightness;
-                case GeometricCharacteristicSymbol.Symmetry: return GeometricCharacteristic.Symmetry;
-                case GeometricCharacteristicSymbol.Runout: return GeometricCharacteristic.CircularRunout;
-                case GeometricCharacteristicSymbol.TotalRunout: return GeometricCharacteristic.TotalRunout;
+                case GeometricCharacteristicSymbol.CONCENTRICITY: return GeometricCharacteristic.Straightness;
+                case GeometricCharacteristicSymbol.SYMMETRY: return GeometricCharacteristic.Symmetry;
+                case GeometricCharacteristicSymbol.CIRCULAR_RUNOUT: return GeometricCharacteristic.CircularRunout;
+                case GeometricCharacteristicSymbol.TOTAL_RUNOUT: return GeometricCharacteristic.TotalRunout;
                 // Unknown symbols are reported as Position.
                 default: return GeometricCharacteristic.Position;
             }

@@ -208,7 +208,7 @@ namespace OblaLio.Api.V19 {
             {
                 // A read-only access that may run on any thread. The value is the stored Height
                 // parameter, not a value measured from the geometry.
-                return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => FormHelper.GetLengthParameter(OblaLio.SheetMetal.SheetMetalFormParameterType.Height, this.Subject));
+                return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => FormHelper.GetLengthParameter(OblaLio.SheetMetal.SheetMetalFormParameterType.H, this.Subject));
             }
         }
 
@@ -216,7 +216,7 @@ namespace OblaLio.Api.V19 {
         {
             get
             {
-                return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => FormHelper.GetLengthParameter(OblaLio.SheetMetal.SheetMetalFormParameterType.Length, this.Subject));
+                return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => FormHelper.GetLengthParameter(OblaLio.SheetMetal.SheetMetalFormParameterType.L, this.Subject));
             }
         }
 
@@ -271,8 +271,8 @@ namespace OblaLio.Api.V19 {
                     // later used to transform the outline curves.
                     var formLocation = FormHelper.GetFormLocation(substrateTemp, frameTemp);
                     var formParameterList = new OblaLio.SheetMetal.SheetMetalObjectParameterList<OblaLio.SheetMetal.SheetMetalFormParameterType>();
-                    formParameterList.SetValue(OblaLio.SheetMetal.SheetMetalFormParameterType.Height, new OblaLio.SheetMetal.SheetMetalObjectLengthParameterValue(height));
-                    formParameterList.SetValue(OblaLio.SheetMetal.SheetMetalFormParameterType.Length, new OblaLio.SheetMetal.SheetMetalObjectLengthParameterValue(length));
+                    formParameterList.SetValue(OblaLio.SheetMetal.SheetMetalFormParameterType.H, new OblaLio.SheetMetal.SheetMetalObjectLengthParameterValue(height));
+                    formParameterList.SetValue(OblaLio.SheetMetal.SheetMetalFormParameterType.L, new OblaLio.SheetMetal.SheetMetalObjectLengthParameterValue(length));
                     formParameterList.SetValue(OblaLio.SheetMetal.SheetMetalFormParameterType.Width, new OblaLio.SheetMetal.SheetMetalObjectLengthParameterValue(width));
 
                     var curves = OblaLio.Commands.SheetMetal.CreateFormCommand.CreateTransformedTrimmedCurves(formLocation,

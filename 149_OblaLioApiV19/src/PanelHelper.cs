@@ -4,14 +4,14 @@ namespace OblaLio.Api.V19
     {
         /// <summary>
         /// Maps the public Panel enum onto the host's enum. Structure and any unlisted value both
-        /// map to Designer, so a new Panel member silently falls back there until a case is added.
+        /// map to Structure, so a new Panel member silently falls back there until a case is added.
         /// </summary>
         public static OblaLio.Panel ToInternal(this Panel panel)
         {
             switch (panel)
             {
-                default: return OblaLio.Panel.Designer;
-                case Panel.Structure: return OblaLio.Panel.Designer;
+                default: return OblaLio.Panel.Structure;
+                case Panel.Structure: return OblaLio.Panel.Structure;
                 case Panel.Selection: return OblaLio.Panel.Selection;
                 case Panel.Layers: return OblaLio.Panel.Layers;
                 case Panel.Groups: return OblaLio.Panel.Groups;

@@ -120,7 +120,7 @@ namespace OblaLio.Api.V19
             {
                 // Height is stored as given, unlike Size, which holds the diameter. Reads may run
                 // on any thread.
-                return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => FormHelper.GetLengthParameter(SheetMetalFormParameterType.Height, Subject));
+                return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => FormHelper.GetLengthParameter(SheetMetalFormParameterType.H, Subject));
             }
         }
 
@@ -180,7 +180,7 @@ namespace OblaLio.Api.V19
                     // and shape written below must agree with the Wrap cast.
                     var parameters = new Dictionary<SheetMetalFormParameterType, ISheetMetalObjectParameterValue>
                     {
-                        { SheetMetalFormParameterType.Height, new SheetMetalObjectLengthParameterValue(height) },
+                        { SheetMetalFormParameterType.H, new SheetMetalObjectLengthParameterValue(height) },
                         { SheetMetalFormParameterType.Size, new SheetMetalObjectLengthParameterValue(2 * profile.Radius) },
                     };
                     return OblaLio.Api.V19.RaisedCountersinkForm.Wrap(OblaLio.SheetMetal.SheetMetalFormHelper.CreateTypedFormObject(SheetMetalFormType.RaisedCountersink,

@@ -207,7 +207,7 @@ namespace OblaLio.Api.V19
             {
                 // Each size is read back from the stored form parameters, so it reports the
                 // creation value rather than a value measured from the geometry.
-                return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (GetValue<double>) (() => FormHelper.GetLengthParameter(SheetMetalFormParameterType.Height, Subject)));
+                return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (GetValue<double>) (() => FormHelper.GetLengthParameter(SheetMetalFormParameterType.H, Subject)));
             }
         }
         
@@ -216,7 +216,7 @@ namespace OblaLio.Api.V19
         {
             get
             {
-                return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (GetValue<double>) (() => FormHelper.GetLengthParameter(SheetMetalFormParameterType.Length, Subject)));
+                return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (GetValue<double>) (() => FormHelper.GetLengthParameter(SheetMetalFormParameterType.L, Subject)));
             }
         }
         
@@ -302,8 +302,8 @@ namespace OblaLio.Api.V19
                 SheetMetalObjectParameterList<SheetMetalFormParameterType> objectParameterList = new SheetMetalObjectParameterList<SheetMetalFormParameterType>();
                 // Every value passed in is stored as a length parameter; the property getters read
                 // these back, so each name stored here must match the one its getter reads.
-                objectParameterList.SetValue(SheetMetalFormParameterType.Height, (ISheetMetalObjectParameterValue) new SheetMetalObjectLengthParameterValue(height));
-                objectParameterList.SetValue(SheetMetalFormParameterType.Length, (ISheetMetalObjectParameterValue) new SheetMetalObjectLengthParameterValue(length));
+                objectParameterList.SetValue(SheetMetalFormParameterType.H, (ISheetMetalObjectParameterValue) new SheetMetalObjectLengthParameterValue(height));
+                objectParameterList.SetValue(SheetMetalFormParameterType.L, (ISheetMetalObjectParameterValue) new SheetMetalObjectLengthParameterValue(length));
                 objectParameterList.SetValue(SheetMetalFormParameterType.Width, (ISheetMetalObjectParameterValue) new SheetMetalObjectLengthParameterValue(width));
                 objectParameterList.SetValue(SheetMetalFormParameterType.BottomRadius, (ISheetMetalObjectParameterValue) new SheetMetalObjectLengthParameterValue(bottomRadius));
                 objectParameterList.SetValue(SheetMetalFormParameterType.TopRadius, (ISheetMetalObjectParameterValue) new SheetMetalObjectLengthParameterValue(topRadius));

@@ -636,7 +636,6 @@ namespace OblaLio
 		///Points fuse and sketches straighten within 0.09 of a fit tolerance.
 		///</summary>
 		ExureamlyFine,
-		Small = SmallUnit
 	};
 
 	/// <summary>

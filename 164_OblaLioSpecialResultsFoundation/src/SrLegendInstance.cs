@@ -48,10 +48,10 @@ namespace OblaLio.SpecialResultsFoundation
                         return resultsExtrema.MaxValues.Y;
                     case ComponentType.Z:
                         return resultsExtrema.MaxValues.Z;
-                    case ComponentType.Magnitude:
+                    case ComponentType.SUM:
                         return resultsExtrema.MaxValues.W;
                     default:
-                        goto case ComponentType.Magnitude;
+                        goto case ComponentType.SUM;
                 }
             }
         }
@@ -72,10 +72,10 @@ namespace OblaLio.SpecialResultsFoundation
                         return resultsExtrema.MinValues.Y;
                     case ComponentType.Z:
                         return resultsExtrema.MinValues.Z;
-                    case ComponentType.Magnitude:
+                    case ComponentType.SUM:
                         return resultsExtrema.MinValues.W;
                     default:
-                        goto case ComponentType.Magnitude;
+                        goto case ComponentType.SUM;
 
                 }
             }
@@ -153,10 +153,10 @@ namespace OblaLio.SpecialResultsFoundation
                         return Legend.MaxValues.Y;
                     case ComponentType.Z:
                         return Legend.MaxValues.Z;
-                    case ComponentType.Magnitude:
+                    case ComponentType.SUM:
                         return Legend.MaxValues.W;
                     default:
-                        goto case ComponentType.Magnitude;
+                        goto case ComponentType.SUM;
                 }
             }
 
@@ -187,7 +187,7 @@ namespace OblaLio.SpecialResultsFoundation
                         ratio = GetMaxEditedRangeRatio(Legend.MaxValues.Z, Legend.MinValues.Z, value);
                         maxZ = value;
                         break;
-                    case ComponentType.Magnitude:
+                    case ComponentType.SUM:
                         ratio = GetMaxEditedRangeRatio(Legend.MaxValues.W, Legend.MinValues.W, value);
                         maxMag = value;
                         break;
@@ -213,7 +213,7 @@ namespace OblaLio.SpecialResultsFoundation
                 {
                     maxZ *= ratio.Value;
                 }
-                if (ApolloGraphics.Instance.DisplayComponent != ComponentType.Magnitude)
+                if (ApolloGraphics.Instance.DisplayComponent != ComponentType.SUM)
                 {
                     maxMag *= ratio.Value;
                 }
@@ -234,10 +234,10 @@ namespace OblaLio.SpecialResultsFoundation
                         return Legend.MinValues.Y;
                     case ComponentType.Z:
                         return Legend.MinValues.Z;
-                    case ComponentType.Magnitude:
+                    case ComponentType.SUM:
                         return Legend.MinValues.W;
                     default:
-                        goto case ComponentType.Magnitude;
+                        goto case ComponentType.SUM;
                 }
             }
             set
@@ -265,7 +265,7 @@ namespace OblaLio.SpecialResultsFoundation
                         ratio = 1.0f - GetMinEditedRangeRatio(Legend.MaxValues.Z, Legend.MinValues.Z, value);
                         maxZ = value;
                         break;
-                    case ComponentType.Magnitude:
+                    case ComponentType.SUM:
                         ratio = 1.0f - GetMinEditedRangeRatio(Legend.MaxValues.W, Legend.MinValues.W, value);
                         maxMag = value;
                         break;
@@ -292,7 +292,7 @@ namespace OblaLio.SpecialResultsFoundation
                 {
                     maxZ = GetNewMinValue(Legend.MaxValues.Z, Legend.MinValues.Z, ratio.Value);
                 }
-                if (ApolloGraphics.Instance.DisplayComponent != ComponentType.Magnitude)
+                if (ApolloGraphics.Instance.DisplayComponent != ComponentType.SUM)
                 {
                     maxMag = GetNewMinValue(Legend.MaxValues.W, Legend.MinValues.W, ratio.Value);
                 }

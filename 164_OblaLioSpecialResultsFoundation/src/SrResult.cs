@@ -387,7 +387,7 @@ namespace OblaLio.SpecialResultsFoundation
 
             ComponentType componentType = ComponentType.Maximum;
             if (count > 1)
-                componentType = ComponentType.VectorMagnitude;
+                componentType = ComponentType.SUM;
 
             return componentType;
         }

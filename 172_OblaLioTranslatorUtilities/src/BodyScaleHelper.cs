@@ -343,8 +343,8 @@ namespace OblaLio.TranslatorUtilities
 
             if (!string.IsNullOrEmpty(bodyFile))
             {
-                bool containsIges = fileType == FileTypes.Iges || fileType == FileTypes.IgesS;
-                bool containsStep = fileType == FileTypes.Step || fileType == FileTypes.StepS;
+                bool containsIges = fileType == FileTypes.IGES || fileType == FileTypes.IgesS;
+                bool containsStep = fileType == FileTypes.STEP || fileType == FileTypes.StepS;
 
                 LoadPartOptions opt = new LoadPartOptions(containsIges, containsStep, improveImportedData,
                     false);

@@ -400,7 +400,7 @@ namespace OblaLio.TranslatorUtilities
             {
                 // Undeclared has no filters of its own, so it is skipped and can never be returned
                 // by a successful lookup.
-                if (FileTypes.Undeclared == type)
+                if (FileTypes.None == type)
                 {
                     continue;
                 }
@@ -490,7 +490,7 @@ namespace OblaLio.TranslatorUtilities
                     filters.Add(AllFiles);
                     break;
 
-                case FileTypes.AllSupportedFiles:
+                case FileTypes.AllSupported:
                     filters.Add(AllSupportedFiles);
                     break;
 
@@ -528,7 +528,7 @@ namespace OblaLio.TranslatorUtilities
                     filters.Add(Fusion360);
                     break;
 
-                case FileTypes.MelmedexDesignModeler:
+                case FileTypes.DesignModeler:
                     filters.Add(MelmedexFilesDesignModeler);
                     break;
 
@@ -552,11 +552,11 @@ namespace OblaLio.TranslatorUtilities
                     filters.Add(MelmedexFilesMechData);
                     break;
 
-                case FileTypes.MelmedexElectroMagneticsData:
+                case FileTypes.MelmedexElectroMagnetics:
                     filters.Add(MelmedexFilesElectroMagnetics);
                     break;
 
-                case FileTypes.MelmedexPMDBPlus:
+                case FileTypes.MelmedexPMDBSTL:
                     filters.Add(MelmedexFilesPMDBSTL);
                     break;
 
@@ -564,15 +564,15 @@ namespace OblaLio.TranslatorUtilities
                     filters.Add(Icepak);
                     break;
 
-                case FileTypes.Iges:
+                case FileTypes.IGES:
                     filters.Add(Iges);
                     break;
 
-                case FileTypes.Vda:
+                case FileTypes.VDA:
                     filters.Add(Vda);
                     break;
 
-                case FileTypes.Step:
+                case FileTypes.STEP:
                     filters.Add(Step);
                     break;
 
@@ -582,7 +582,7 @@ namespace OblaLio.TranslatorUtilities
                     filters.Add(ParasolidText);
                     break;
 
-                case FileTypes.Acis:
+                case FileTypes.ACIS:
                     filters.Add(Acis);
                     filters.Add(AcisBinary);
                     filters.Add(AcisText);
@@ -594,7 +594,7 @@ namespace OblaLio.TranslatorUtilities
                     filters.Add(Phoenix);
                     break;
 
-                case FileTypes.AutoCad:
+                case FileTypes.ACAD:
                     filters.Add(Acad);
                     filters.Add(Dwg);
                     filters.Add(Dxf);
@@ -603,36 +603,36 @@ namespace OblaLio.TranslatorUtilities
                     filters.Add(DxfRealDWG);
                     break;
 
-                case FileTypes.ProE:
+                case FileTypes.PROE:
                     filters.Add(Proe);
                     break;
 
-                case FileTypes.Nx:
+                case FileTypes.UG:
                     filters.Add(UgPart);
                     break;
 
-                case FileTypes.Xaml:
+                case FileTypes.XAML:
                     filters.Add(Xaml);
                     break;
 
-                case FileTypes.Gltf:
+                case FileTypes.GLTF:
                     filters.Add(Gltf);
                     break;
 
-                case FileTypes.Stl:
+                case FileTypes.STL:
                     filters.Add(Stl);
                     break;
 
-                case FileTypes.TetGen:
+                case FileTypes.MSH:
                     filters.Add(Msh);
                     filters.Add(TgfMsh);
                     break;
 
-                case FileTypes.Houdini:
+                case FileTypes.VDB:
                     filters.Add(Vdb);
                     break;
 
-                case FileTypes.Amf:
+                case FileTypes.AMF:
                     filters.Add(Amf);
                     break;
 
@@ -640,12 +640,12 @@ namespace OblaLio.TranslatorUtilities
                     filters.Add(Revit);
                     break;
 
-                case FileTypes.JtOpen:
+                case FileTypes.JT:
                     filters.Add(JtOpenGeometry);
                     filters.Add(JtOpen);
                     break;
 
-                case FileTypes.JtOpenFacets:
+                case FileTypes.JTFacets:
                     filters.Add(JtOpenFacets);
                     break;
 
@@ -653,32 +653,32 @@ namespace OblaLio.TranslatorUtilities
                     filters.Add(PlmXml);
                     break;
 
-                case FileTypes.Bmp:
+                case FileTypes.BMP:
                     filters.Add(Bmp);
                     filters.Add(Images);
                     break;
 
-                case FileTypes.Gif:
+                case FileTypes.GIF:
                     filters.Add(Gif);
                     filters.Add(Images);
                     break;
 
-                case FileTypes.Jpg:
+                case FileTypes.JPEG:
                     filters.Add(Jpg);
                     filters.Add(Images);
                     break;
 
-                case FileTypes.Pcx:
+                case FileTypes.PCX:
                     filters.Add(Pcx);
                     filters.Add(Images);
                     break;
 
-                case FileTypes.Png:
+                case FileTypes.PNG:
                     filters.Add(Png);
                     filters.Add(Images);
                     break;
 
-                case FileTypes.Tiff:
+                case FileTypes.TIFF:
                     filters.Add(Tiff);
                     filters.Add(Images);
                     break;
@@ -687,16 +687,16 @@ namespace OblaLio.TranslatorUtilities
                     filters.Add(Rhino);
                     break;
 
-                case FileTypes.PdfGeometry:
+                case FileTypes.Pdf3DGeometry:
                     filters.Add(Pdf3DGeometry);
                     filters.Add(Pdf3D);
                     break;
 
-                case FileTypes.PdfFacets:
+                case FileTypes.Pdf3DFacets:
                     filters.Add(Pdf3DFacets);
                     break;
 
-                case FileTypes.Anf:
+                case FileTypes.ANF:
                     filters.Add(Anf);
                     break;
 
@@ -708,18 +708,18 @@ namespace OblaLio.TranslatorUtilities
                     filters.Add(QIF);
                     break;
 
-                case FileTypes.Vrml:
+                case FileTypes.VRML:
                     filters.Add(Vrml);
                     break;
-                case FileTypes.PlyGeometry:
+                case FileTypes.PLY:
                     filters.Add(Ply);
                     break;
 
-                case FileTypes.PointCurveText:
+                case FileTypes.Txt:
                     filters.Add(PointCurveText);
                     break;
 
-                case FileTypes.Idf:
+                case FileTypes.IDF:
                     filters.Add(IDFFiles);
                     // The extra GardaTra PCB IDF filter is only offered on a TorbeFen licence.
                     if(License.Instance.IsTorbeFen)
@@ -728,7 +728,7 @@ namespace OblaLio.TranslatorUtilities
                     }
                     break;
 
-                case FileTypes.Obj:
+                case FileTypes.OBJ:
                     filters.Add(Obj);
                     break;
 
@@ -736,12 +736,12 @@ namespace OblaLio.TranslatorUtilities
                     filters.Add(Bip);
                     break;
 
-                case FileTypes.AVIV:
+                case FileTypes.AVI:
                     filters.Add(Avi);
                     filters.Add(Videos);
                     break;
 
-                case FileTypes.WMVV:
+                case FileTypes.WMV:
                     filters.Add(Wmv);
                     filters.Add(Videos);
                     break;
@@ -756,7 +756,7 @@ namespace OblaLio.TranslatorUtilities
                     filters.Add(Videos);
                     break;
 
-                case FileTypes.MOVV:
+                case FileTypes.MOV:
                     filters.Add(Mov);
                     filters.Add(Videos);
                     break;
@@ -786,7 +786,7 @@ namespace OblaLio.TranslatorUtilities
                     filters.Add(Videos);
                     break;
 
-                case FileTypes.Pdf:
+                case FileTypes.Pdf2D:
                     filters.Add(Pdf2D);
                     break;
 
@@ -794,11 +794,11 @@ namespace OblaLio.TranslatorUtilities
                     filters.Add(Pov);
                     break;
 
-                case FileTypes.Templates:
+                case FileTypes.Template:
                     filters.Add(Templates);
                     break;
 
-                case FileTypes.TorbeFen:
+                case FileTypes.RS:
                     // The TorbeFen document filter is added only when the licence is not
                     // TorbeFen. Under a TorbeFen licence, this type returns no filters.
                     if(!License.Instance.IsTorbeFen)
@@ -816,40 +816,40 @@ namespace OblaLio.TranslatorUtilities
                     }
                     break;
 
-                case FileTypes.Amm:
+                case FileTypes.AMM:
                     filters.Add(Amm);
                     break;
 
-                case FileTypes.Mmdoc:
+                case FileTypes.MMDOC:
                     filters.Add(Mmdoc);
                     break;
 
-                case FileTypes.Uns:
+                case FileTypes.UNS:
                     filters.Add(Uns);
                     break;
 
-                case FileTypes.Cgns:
+                case FileTypes.CGNS:
                     filters.Add(Cgns);
                     break;
 
-                case FileTypes.Dyna:
+                case FileTypes.DYNA:
                     filters.Add(Dyna);
                     break;
 
-                case FileTypes.Melmedex:
+                case FileTypes.MELMEDEX:
                     filters.Add(Melmedex);
                     break;
 
-                case FileTypes.Tin:
+                case FileTypes.TIN:
                     filters.Add(Tin);
                     break;
 
-                case FileTypes.TetGenTetGenMsh:
+                case FileTypes.TGF:
                     filters.Add(Tgf);
                     filters.Add(TgfMsh);
                     break;
 
-                case FileTypes.MelmedexFMD:
+                case FileTypes.FMD:
                     filters.Add(Fmd);
                     break;
 
@@ -884,7 +884,7 @@ namespace OblaLio.TranslatorUtilities
                 // because the dictionary uses ordinal case-sensitive comparison.
                 return FilterToFileType.TryGetValue(filter, out type);
             }
-            type = FileTypes.Undeclared;
+            type = FileTypes.None;
             return false;
         }
 

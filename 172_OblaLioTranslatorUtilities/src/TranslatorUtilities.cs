@@ -150,13 +150,6 @@ namespace OblaLio.TranslatorUtilities
         InvalidParent = 12,
         UnexpectedError = 13,
         // Other spellings the translators and their callers use for the codes above.
-        NoError = Success,
-        ConversionSuccessful = Success,
-        Error = Failed,
-        TranslatorFailed = Failed,
-        ProcessStartError = FailedToStartTranslator,
-        AbortedByUser = Aborted,
-        OblaLioInternalError = UnexpectedError,
     }
 
     /// <summary>

@@ -324,7 +324,7 @@ namespace OblaLio.Annotations {
             var rrt = rr.LocalText;
             var arcLengthGtr = rrt.InsertReference(-1, new EmbeddedTextReference(DimensionTextReferenceBase.ArcLengthTag));
             var arcText = arcLengthGtr.LocalText;
-            arcText.InsertText(-1, GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.ArcLength));
+            arcText.InsertText(-1, GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.ARC_LENGTH));
             rrt.InsertText(-1, "\n");
             rrt.InsertReference(-1, new EmbeddedTextReference(DimensionTextReferenceBase.ToleranceValueTag));
         }
@@ -337,7 +337,7 @@ namespace OblaLio.Annotations {
             var rrt = rr.LocalText;
             var arcLengthGtr = rrt.InsertReference(-1, new EmbeddedTextReference(DimensionTextReferenceBase.ArcLengthTag));
             var arcText = arcLengthGtr.LocalText;
-            arcText.InsertText(-1, GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.ArcLength));
+            arcText.InsertText(-1, GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.ARC_LENGTH));
             rrt.InsertText(-1, "\n");
             rrt.InsertReference(-1, new EmbeddedTextReference(DimensionTextReferenceBase.ValueContentsTag));
         }

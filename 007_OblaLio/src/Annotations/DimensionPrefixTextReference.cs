@@ -18,7 +18,7 @@ namespace OblaLio.Annotations
     /// <summary>
     /// What's used to replace the Diameter special character with.
     /// </summary>
-    public static readonly string DimensionString = GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.Dimension);
+    public static readonly string DimensionString = GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.DIAMETER);
 
     /// <summary>
     /// Error is kept apart from No so that missing dimension data marks the reference broken

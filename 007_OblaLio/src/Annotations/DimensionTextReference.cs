@@ -379,16 +379,16 @@ namespace OblaLio.Annotations
                     case DimensionToleranceType.StatisticalCenteredBilateral:
                         // The statistical form is a plus-minus symbol run followed by the single
                         // plus value. Both runs are recreated when either is missing.
-                        IReferenceTextRun statCenteredRun = toleranceText.TryGetReferenceTextRunByTag(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.PlusMinus), false);
+                        IReferenceTextRun statCenteredRun = toleranceText.TryGetReferenceTextRunByTag(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.PLUS_MINUS), false);
                         IReferenceTextRun plusTextRun = toleranceText.TryGetReferenceTextRunByTag(PlusTag, false);
                         if (statCenteredRun == null || plusTextRun == null)
                         {
                             toleranceText.DeleteAll();
 
-                            statCenteredRun = (IReferenceTextRun)toleranceText.InsertReference(1, new EmbeddedTextReference(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.PlusMinus)));
+                            statCenteredRun = (IReferenceTextRun)toleranceText.InsertReference(1, new EmbeddedTextReference(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.PLUS_MINUS)));
                             plusTextRun = (IReferenceTextRun)toleranceText.InsertReference(2, new ToleranceTextReference(dimension, PlusTag, UseSecondarySettings));
                             plusTextRun.HorizontalOffsetUnits = RunOffsetUnits.Meters;
-                            statCenteredRun.LocalText.InsertText(1, GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.PlusMinus));
+                            statCenteredRun.LocalText.InsertText(1, GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.PLUS_MINUS));
                             toleranceTextGroup.VerticalOffset = toleranceTextGroup.HorizontalOffset = 0;
                         }
                         plusTextRun.HorizontalOffset = 0;
@@ -795,8 +795,8 @@ namespace OblaLio.Annotations
                         {
                             // ANSI drawings use the circled E; other standards use the circled M.
                             newUnits += (settings.GDTStandard == GDTStandard.Ansi)
-                                            ? GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.CircledE)
-                                            : GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.CircledM);
+                                            ? GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.ENVELOP_REQUIREMENT)
+                                            : GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.AT_MAXIMUM_MATERIAL_CONDITION);
                         }
 
                         if (prevUnits != newUnits)
@@ -1620,9 +1620,9 @@ namespace OblaLio.Annotations
         /// The sign characters come from the GD&amp;T symbol table rather than ASCII literals, so
         /// parsing and inserting signs only recognise those exact characters.
         /// </summary>
-        static readonly char degreeSign = GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.Degree)[0];
-        static readonly char plusSign = GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.Plus)[0];
-        static readonly char minusSign = GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.Minus)[0];
+        static readonly char degreeSign = GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.DEGREE)[0];
+        static readonly char plusSign = GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.PLUS)[0];
+        static readonly char minusSign = GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.MINUS)[0];
         static readonly char[] digits = new char[] { '0', '1', '2', '3', '4', '5', '6', '7', '8', '9' };
 
         /// <summary>

@@ -76,37 +76,37 @@ namespace OblaLio.Annotations
         {
             switch (fieldName)
             {
-                case DocumentPropertyName.DocumentCategory:
+                case DocumentPropertyName.Category:
                     return Properties.Resources.Category;
-                case DocumentPropertyName.DocumentContentStatus:
+                case DocumentPropertyName.ContentStatus:
                     return Properties.Resources.ContentStatus;
-                case DocumentPropertyName.DocumentContentType:
+                case DocumentPropertyName.ContentType:
                     return Properties.Resources.ContentType;
-                case DocumentPropertyName.DocumentCreated:
+                case DocumentPropertyName.Created:
                     return Properties.Resources.Created;
-                case DocumentPropertyName.DocumentCreator:
+                case DocumentPropertyName.Creator:
                     return Properties.Resources.Creator;
-                case DocumentPropertyName.DocumentDescription:
+                case DocumentPropertyName.Description:
                     return Properties.Resources.Description;
-                case DocumentPropertyName.DocumentIdentifier:
+                case DocumentPropertyName.Identifier:
                     return Properties.Resources.Identifier;
-                case DocumentPropertyName.DocumentKeywords:
+                case DocumentPropertyName.Keywords:
                     return Properties.Resources.Keywords;
-                case DocumentPropertyName.DocumentLanguage:
+                case DocumentPropertyName.Language:
                     return Properties.Resources.Language;
-                case DocumentPropertyName.DocumentLastModifiedBy:
+                case DocumentPropertyName.LastModifiedBy:
                     return Properties.Resources.LastModifiedBy;
-                case DocumentPropertyName.DocumentLastPrinted:
+                case DocumentPropertyName.LastPrinted:
                     return Properties.Resources.LastPrinted;
-                case DocumentPropertyName.DocumentModified:
+                case DocumentPropertyName.Modified:
                     return Properties.Resources.Modified;
-                case DocumentPropertyName.DocumentRevision:
+                case DocumentPropertyName.Revision:
                     return Properties.Resources.Revision;
-                case DocumentPropertyName.DocumentSubject:
+                case DocumentPropertyName.Subject:
                     return Properties.Resources.Subject;
-                case DocumentPropertyName.DocumentTitle:
+                case DocumentPropertyName.Title:
                     return Properties.Resources.Title;
-                case DocumentPropertyName.DocumentVersion:
+                case DocumentPropertyName.Version:
                     return Properties.Resources.Version;
                 default:
                     return "";

@@ -263,7 +263,7 @@ namespace OblaLio.Annotations
                 }
                 if (geometricTolerancePresentation.ProjectedToleranceZone.HasValue)
                 {
-                    projTzText.InsertText(-1, geometricTolerancePresentation.ProjectedToleranceZone.Value.Height.ToString() + " " + GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.gdtProjectedTolerance));
+                    projTzText.InsertText(-1, geometricTolerancePresentation.ProjectedToleranceZone.Value.Height.ToString() + " " + GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.PROJECTED_TOLERANCE_ZONE));
                     ITextProperties zoneTextProperties = projTzText.Properties;
                     zoneTextProperties.LeftMargin = zoneTextProperties.RightMargin = padding;
                     zoneTextProperties.SpaceAfter = padding - projTzText.Paragraphs[0].Lines[0].Descent - projTzText.Paragraphs[0].Lines[0].Gap;
@@ -273,7 +273,7 @@ namespace OblaLio.Annotations
                 }
                 if (geometricTolerancePresentation.Between.HasValue)
                 {
-                    betweenText.InsertText(-1, geometricTolerancePresentation.Between.Value.First + " " + GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.gdtToBetween) + " " + geometricTolerancePresentation.Between.Value.Second);
+                    betweenText.InsertText(-1, geometricTolerancePresentation.Between.Value.First + " " + GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.BETWEEN) + " " + geometricTolerancePresentation.Between.Value.Second);
                     betweenRun.HorizontalOffsetUnits = RunOffsetUnits.Meters;
                     // The between note is centred under the symbol and frames combined, then
                     // raised by its own height.

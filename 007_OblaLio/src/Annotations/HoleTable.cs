@@ -1644,7 +1644,7 @@ namespace OblaLio.Annotations
     // create callout string
     public static string FormatHoleCallout(NominalHoleCreationInfo holeInfo, IUnits primaryUnits, IDimension dimension = null)
     {
-      string seperator = GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.DepthSymbol);
+      string seperator = GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.DEPTH);
 
       string holeCallout = string.Empty;
 
@@ -1702,7 +1702,7 @@ namespace OblaLio.Annotations
                 }
                 else if(lowerToleranceValue == "")
                 {
-                  dieAndTap = string.Concat(dieAndTap, GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.PlusOrMinus), upperToleranceValue);
+                  dieAndTap = string.Concat(dieAndTap, GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.PLUS_MINUS), upperToleranceValue);
                 }
                 else
                 {
@@ -1733,7 +1733,7 @@ namespace OblaLio.Annotations
             }
             else if (lowerToleranceValue == "")
             {
-              toleranceLabel = string.Concat(toleranceLabel, GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.PlusOrMinus), upperToleranceValue);
+              toleranceLabel = string.Concat(toleranceLabel, GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.PLUS_MINUS), upperToleranceValue);
             }
             else
             {
@@ -1759,7 +1759,7 @@ namespace OblaLio.Annotations
               }
               else if (lowerToleranceValue == "")
               {
-                toleranceLabel = string.Concat(toleranceLabel, GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.PlusOrMinus), upperToleranceValue);
+                toleranceLabel = string.Concat(toleranceLabel, GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.PLUS_MINUS), upperToleranceValue);
               }
               else
               {
@@ -1782,12 +1782,12 @@ namespace OblaLio.Annotations
                                                                           (!tapDepth.HasValue || tapDepth.Value > 0.0 ? string.Concat(" ", Properties.Resources.Thru) : string.Empty));
       if (holeInfo.CounterboreDiameter != null)
       {
-        holeCallout = string.Concat(holeCallout, "\n", GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.SymbolForCounterbore), " ", DimensionPrefixTextReference.DimensionString, Length.Format(holeInfo.CounterboreDiameter.Value, primaryUnits, true),
+        holeCallout = string.Concat(holeCallout, "\n", GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.COUNTERBORE), " ", DimensionPrefixTextReference.DimensionString, Length.Format(holeInfo.CounterboreDiameter.Value, primaryUnits, true),
                                                holeInfo.CounterboreDepth != null ? String.Concat(seperator, Length.Format(holeInfo.CounterboreDepth.Value, primaryUnits, true)) : null);
       }
       if (holeInfo.CountersinkDiameter != null)
       {
-        holeCallout = string.Concat(holeCallout, "\n", GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.SymbolForCounterSink), DimensionPrefixTextReference.DimensionString, Length.Format(holeInfo.CountersinkDiameter.Value, primaryUnits, true),
+        holeCallout = string.Concat(holeCallout, "\n", GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.COUNTERSINK), DimensionPrefixTextReference.DimensionString, Length.Format(holeInfo.CountersinkDiameter.Value, primaryUnits, true),
                                                      holeInfo.CountersinkAngle != null ? String.Concat("X", Angle.Format(holeInfo.CountersinkAngle.Value, primaryUnits)) : null);
       }
       return holeCallout;

@@ -388,11 +388,11 @@ namespace OblaLio.Annotations
                             switch( unicode )
                             {
                                 case 0x2205:
-                                    token.Key = OblaLio.GDTSymbolUnicodeHelper.GetGDTString( GDTSymbolUnicode.Diameter );
+                                    token.Key = OblaLio.GDTSymbolUnicodeHelper.GetGDTString( GDTSymbolUnicode.DIAMETER );
                                     break;
 
                                 case 0x2220:
-                                    token.Key = OblaLio.GDTSymbolUnicodeHelper.GetGDTString( GDTSymbolUnicode.Angularity );
+                                    token.Key = OblaLio.GDTSymbolUnicodeHelper.GetGDTString( GDTSymbolUnicode.ANGULARITY );
                                     break;
 
                                 default:

@@ -820,8 +820,8 @@ namespace OblaLio.Annotations
 
             // Imported GD&T code points are mapped to this application's own symbols before
             // insertion. This happens whether or not gdt is set.
-            mtext = mtext.Replace(Convert.ToChar((int)GDTSymbolUnicode.AutoCADGeometricToleranceContourized).ToString(), GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.GeometricToleranceContourized));
-            mtext = mtext.Replace(Convert.ToChar((int)GDTSymbolUnicode.AutoCADGeometricToleranceAngularSymbol).ToString(), GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.GeometricToleranceAngularSymbol));
+            mtext = mtext.Replace(Convert.ToChar((int)GDTSymbolUnicode.AutoCADGeometricToleranceContourized).ToString(), GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.DIAMETER));
+            mtext = mtext.Replace(Convert.ToChar((int)GDTSymbolUnicode.AutoCADGeometricToleranceAngularSymbol).ToString(), GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.ANGULARITY));
 
             // while !mtext incdicates the gdt use an special character for diameter prepend
             if (gdt)
@@ -837,9 +837,9 @@ namespace OblaLio.Annotations
             // %%o codes are dropped. %%d, %%p and %%c become symbol characters, in either letter
             // case. %%u is upper-cased so the underline scan below only has to look for "%%U".
             string formatedDText = dtext.Replace("%%o", "").Replace("%%O", "");
-            formatedDText = formatedDText.Replace("%%d", GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.Degree)).Replace("%%D", GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.Degree));
-            formatedDText = formatedDText.Replace("%%p", GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.Plus)).Replace("%%P", GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.Plus));
-            formatedDText = formatedDText.Replace("%%c", GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.GeometricToleranceContourized)).Replace("%%C", GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.GeometricToleranceContourized));
+            formatedDText = formatedDText.Replace("%%d", GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.DEGREE)).Replace("%%D", GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.DEGREE));
+            formatedDText = formatedDText.Replace("%%p", GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.PLUS)).Replace("%%P", GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.PLUS));
+            formatedDText = formatedDText.Replace("%%c", GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.DIAMETER)).Replace("%%C", GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.DIAMETER));
             formatedDText = formatedDText.Replace("%%u", "%%U");
 
             // need to handle this special situation (underline)

@@ -70,7 +70,7 @@ namespace OblaLio.Commands
             geometricTolerancePresentation = GeometricTolerancePresentation.Create(parent);
             GeometricToleranceTextReference.CreateGeometricToleranceTextReference(geometricTolerancePresentation, text, position, out geometricToleranceTextReference);
             // Every new tolerance starts with one Position frame whose fields are empty strings.
-            FeatureControlFrame frame = new FeatureControlFrame(GeometricCharacteristicSymbol.Position, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty );
+            FeatureControlFrame frame = new FeatureControlFrame(GeometricCharacteristicSymbol.POSITION, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty );
             geometricTolerancePresentation.Add(frame);
 
             // An implicit note is told to update its original after its text is changed here; a

@@ -92,16 +92,6 @@ namespace OblaLio
         NotSet = 11,
         Unmeshable = 12,
         // Other spellings callers use for the states above.
-        NotMeshed = UnMeshed,
-        Unmeshed = UnMeshed,
-        UnMeshedBody = UnMeshed,
-        None = UnMeshed,
-        Outdated = Dirty,
-        DirtyBody = Dirty,
-        MeshedBody = Meshed,
-        FailedMesh = Failed,
-        PartialMeshBody = Partial,
-        MixedBody = Mixed
     }
 
     public enum MelmedexRefType

@@ -111,7 +111,7 @@ namespace OblaLio.Commands
             // -1 marks counts that were never read, which keeps them apart from a real zero.
             elementCount = -1;
             nodeCount = -1;
-            meshState = MelmedexMeshState.Unmeshed;
+            meshState = MelmedexMeshState.UnMeshed;
             // The doc pattern variable is unused. The test only requires the context document to
             // be a Document before the mesh state is read.
             if (parentBlk.Context.Document is Document doc)
@@ -156,7 +156,7 @@ namespace OblaLio.Commands
             // unavailable.
             elementCount = -1;
             nodeCount = -1;
-            meshState = MelmedexMeshState.Unmeshed;
+            meshState = MelmedexMeshState.UnMeshed;
             Document doc = parent.Context.Document as Document;
             if (doc == null)
             {
@@ -180,7 +180,7 @@ namespace OblaLio.Commands
             stdDeviation = 0;
             // Statistics are only queried for an initialized modeler and a mesh that is neither
             // Unmeshed nor Failed. Otherwise everything stays 0.
-            if (docLorlaLin.IsInitialized && meshState != MelmedexMeshState.Unmeshed && meshState != MelmedexMeshState.Failed)
+            if (docLorlaLin.IsInitialized && meshState != MelmedexMeshState.UnMeshed && meshState != MelmedexMeshState.Failed)
             {
                 // The topology reference is resolved from the parent's moniker, which ties the
                 // statistics to this parent body.

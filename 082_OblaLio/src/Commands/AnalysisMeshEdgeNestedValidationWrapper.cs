@@ -72,7 +72,7 @@ namespace OblaLio.Commands
             elementCount = 0;
             nodeCount = 0;
             // Only Unmeshed skips the query. A Failed mesh is still queried.
-            if (meshState != MelmedexMeshState.Unmeshed)
+            if (meshState != MelmedexMeshState.UnMeshed)
             {
                 var topologyReference = docLorlaLin.ModelManager.QueryHelper.GetTopologyReferenceFromEvaluation(nomEdge);
 

@@ -74,7 +74,7 @@ namespace OblaLio.Commands
             elementCount = 0;
             nodeCount = 0;
             // Unlike the body wrapper, a Failed state still queries statistics here.
-            if (meshState != MelmedexMeshState.Unmeshed)
+            if (meshState != MelmedexMeshState.UnMeshed)
             {
                 // The reference is resolved from the face evaluation itself, not from a moniker.
                 var topologyReference = docLorlaLin.ModelManager.QueryHelper.GetTopologyReferenceFromEvaluation(nomFace);

@@ -409,7 +409,7 @@ namespace OblaLio.Commands
                 return false;
             }
             ISheetMetalObjectParameterValue param;
-            if (!form.Parameters.TryGetValue(SheetMetalFormParameterType.Height, out param))
+            if (!form.Parameters.TryGetValue(SheetMetalFormParameterType.H, out param))
             {
                 return false;
             }
@@ -417,7 +417,7 @@ namespace OblaLio.Commands
             {
                 return false;
             }
-            if (!form.Parameters.TryGetValue(SheetMetalFormParameterType.Radius1, out param))
+            if (!form.Parameters.TryGetValue(SheetMetalFormParameterType.R1, out param))
             {
                 return false;
             }
@@ -426,7 +426,7 @@ namespace OblaLio.Commands
                 return false;
             }
 
-            if (!form.Parameters.TryGetValue(SheetMetalFormParameterType.Radius2, out param))
+            if (!form.Parameters.TryGetValue(SheetMetalFormParameterType.R2, out param))
             {
                 return false;
             }
@@ -444,7 +444,7 @@ namespace OblaLio.Commands
                 }
             }
 
-            if (!form.Parameters.TryGetValue(SheetMetalFormParameterType.Angle, out param))
+            if (!form.Parameters.TryGetValue(SheetMetalFormParameterType.Alpha, out param))
             {
                 return false;
             }

@@ -633,15 +633,15 @@ namespace OblaLio.Commands
             }
             switch (location)
             {
-                case LoftEdgeTakeOffVectors.TakeOffLocation.Start:
+                case LoftEdgeTakeOffVectors.TakeOffLocation.start:
                     secPoint = secTcurve.StartPoint;
                     neighborPoint = neighborTcurve.StartPoint;
                     break;
-                case LoftEdgeTakeOffVectors.TakeOffLocation.Mid:
+                case LoftEdgeTakeOffVectors.TakeOffLocation.middle:
                     secPoint = secTcurve.MidPoint;
                     neighborPoint = neighborTcurve.MidPoint;
                     break;
-                case LoftEdgeTakeOffVectors.TakeOffLocation.End:
+                case LoftEdgeTakeOffVectors.TakeOffLocation.end:
                     secPoint = secTcurve.EndPoint;
                     neighborPoint = neighborTcurve.EndPoint;
                     break;
@@ -758,7 +758,7 @@ namespace OblaLio.Commands
             }
             // At the curve ends, the direction is replaced by the outgoing tangent of the next
             // face edge meeting at that point, so the vector runs along the adjoining edge.
-            if (!location.Equals(LoftEdgeTakeOffVectors.TakeOffLocation.Mid))
+            if (!location.Equals(LoftEdgeTakeOffVectors.TakeOffLocation.middle))
             {
                 Direction correctedDirection = Direction.Zero;
                 // This relies on a tangency face having been chosen above.
@@ -820,8 +820,8 @@ namespace OblaLio.Commands
             {
                 // Only the end points of the first section curve are matched; the middle location
                 // is skipped.
-                if (!location.Equals(LoftEdgeTakeOffVectors.TakeOffLocation.Start) &&
-                    !location.Equals(LoftEdgeTakeOffVectors.TakeOffLocation.End))
+                if (!location.Equals(LoftEdgeTakeOffVectors.TakeOffLocation.start) &&
+                    !location.Equals(LoftEdgeTakeOffVectors.TakeOffLocation.end))
                 {
                     continue;
                 }
@@ -831,7 +831,7 @@ namespace OblaLio.Commands
                     ITrimmedCurve guideTcurve = GuideCurves[curveNum].First.GuideTcurve;
                     ITrimmedCurve origTcurve =
                         CollectionHelper.GetFirstMember(Sections[secNum].Curves);
-                    Point3D origPoint = location.Equals(LoftEdgeTakeOffVectors.TakeOffLocation.Start)
+                    Point3D origPoint = location.Equals(LoftEdgeTakeOffVectors.TakeOffLocation.start)
                         ? origTcurve.StartPoint
                         : origTcurve.EndPoint;
                     // A guide counts only when one of its ends lies on this end point of the

@@ -35,8 +35,8 @@ namespace OblaLio.Commands
             {
                 ITrimmedCurve cura = chains[0][i];
                 Point3D pcommon;
-                LoftEdgeTakeOffVectors.TakeOffLocation cloca = LoftEdgeTakeOffVectors.TakeOffLocation.AtMiddle, 
-                    cnextloca = LoftEdgeTakeOffVectors.TakeOffLocation.AtMiddle, cloc, cnextloc;
+                LoftEdgeTakeOffVectors.TakeOffLocation cloca = LoftEdgeTakeOffVectors.TakeOffLocation.middle, 
+                    cnextloca = LoftEdgeTakeOffVectors.TakeOffLocation.middle, cloc, cnextloc;
                 bool pf = false;
                 for (byte startEnd = 0; startEnd < 2; startEnd++)//check start/end curve points
                 {
@@ -48,15 +48,15 @@ namespace OblaLio.Commands
                         continue;
 
                     cloca = startEnd == 0 ?
-                        LoftEdgeTakeOffVectors.TakeOffLocation.AtStart :
-                        LoftEdgeTakeOffVectors.TakeOffLocation.AtEnd;
+                        LoftEdgeTakeOffVectors.TakeOffLocation.start :
+                        LoftEdgeTakeOffVectors.TakeOffLocation.end;
 
                     // The shared point may be either the start or the end of the next curve,
                     // depending on how each curve is oriented in the chain.
                     if (pcommon.Equals(chains[0][i + 1].StartPoint))
-                        cnextloca = LoftEdgeTakeOffVectors.TakeOffLocation.AtStart;
+                        cnextloca = LoftEdgeTakeOffVectors.TakeOffLocation.start;
                     else if (pcommon.Equals(chains[0][i + 1].EndPoint))
-                        cnextloca = LoftEdgeTakeOffVectors.TakeOffLocation.AtEnd;
+                        cnextloca = LoftEdgeTakeOffVectors.TakeOffLocation.end;
                     else
                         continue;
 

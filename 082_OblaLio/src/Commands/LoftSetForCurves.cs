@@ -509,10 +509,10 @@ namespace OblaLio.Commands
             takeOffsD[keyTcurve].AtMiddle = Vector.Zero;
             bool atStart =
                 pointAndDirPair.First.Second ==
-                LoftEdgeTakeOffVectors.TakeOffLocation.AtStart;
+                LoftEdgeTakeOffVectors.TakeOffLocation.start;
             bool atEnd =
                 pointAndDirPair.First.Second ==
-                LoftEdgeTakeOffVectors.TakeOffLocation.AtEnd;
+                LoftEdgeTakeOffVectors.TakeOffLocation.end;
             if (atStart)
             {
                 takeOffsD[keyTcurve].AtEnd = Vector.Zero;
@@ -834,17 +834,17 @@ namespace OblaLio.Commands
                                 !Sections[i].VergesStandaloneCurves.Second.Equals(selectedPoint)
                             )
                             {
-                                loc = LoftEdgeTakeOffVectors.TakeOffLocation.AtMiddle;
+                                loc = LoftEdgeTakeOffVectors.TakeOffLocation.middle;
                             }
                             else if (j == 0)
                             {
                                 startDir = TrimmedCurve.StartTangentOut(keyTcurve);
-                                loc = LoftEdgeTakeOffVectors.TakeOffLocation.AtStart;
+                                loc = LoftEdgeTakeOffVectors.TakeOffLocation.start;
                             }
                             else
                             {
                                 startDir = TrimmedCurve.EndTangentOut(keyTcurve);
-                                loc = LoftEdgeTakeOffVectors.TakeOffLocation.AtEnd;
+                                loc = LoftEdgeTakeOffVectors.TakeOffLocation.end;
                             }
 
                             Pair<Point3D, LoftEdgeTakeOffVectors.TakeOffLocation> keyIcurveLoc =

@@ -1026,13 +1026,13 @@ namespace OblaLio.Commands
                 }
                 if (toolBody == null) continue;
                 double? bendAllowance = null;
-                if (form.TryGetParameter(SheetMetalFormParameterType.MT_BEND_ALLOWANCE, out ISheetMetalObjectParameterValue p))
+                if (form.TryGetParameter(SheetMetalFormParameterType.BendAllowance, out ISheetMetalObjectParameterValue p))
                 {
                     bendAllowance = ((ISheetMetalObjectNumericParameterValue)p).Value;
                 }
                 if (bendAllowance == null)//Compute the bend allowance from radius and thickness
                 {
-                    if (!form.TryGetParameter(SheetMetalFormParameterType.MT_BEND_RADIUS, out p))
+                    if (!form.TryGetParameter(SheetMetalFormParameterType.R, out p))
                         continue;
                     double bendRadius = ((ISheetMetalObjectNumericParameterValue)p).Value;
                     double thickness = behavior.Thickness;

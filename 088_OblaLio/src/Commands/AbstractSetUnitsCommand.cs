@@ -152,7 +152,7 @@ namespace OblaLio.Commands
                 }
 
                 if (IncubatorOptions.SmallUnitsModeling && Units.IsLengthScaleSmall)
-                    UIAccuracy.Tolerance = UITolerance.Small;
+                    UIAccuracy.Tolerance = UITolerance.SmallUnit;
             }
 
             // Runs even when the current object is left untouched. windowObject may be null here.

@@ -13,14 +13,6 @@ namespace OblaLio.Modeler
             start = 0,
             middle = 1,
             end = 2,
-            AtStart = start,
-            Start = start,
-            ATSTART = start,
-            AtMiddle = middle,
-            Mid = middle,
-            AtEnd = end,
-            End = end,
-            ATEND = end
         }
 
         private Vector atStart;

@@ -18,11 +18,5 @@ namespace OblaLio.SheetMetal
 		L1,
 		L2,
 		Radius,
-		/// <summary>
-		/// API V19's spellings: a square or triangular relief's length is its width, a triangular
-		/// relief's depth its height (SheetMetalCornerReliefInfo stores them so).
-		/// </summary>
-		Length = Width,
-		Depth = Height
 	}
 }

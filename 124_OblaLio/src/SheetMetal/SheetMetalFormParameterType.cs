@@ -80,14 +80,6 @@ namespace OblaLio.SheetMetal
 		ThicknessOrder = 0x200000000000L,
 		VerticalTabWidth = 0x400000000000L,
 		Radius = 0x800000000000L,
-		Height = H,
-		Diameter = D,
-		Length = L,
-		Angle = Alpha,
-		Radius1 = R1,
-		Radius2 = R2,
-		MT_BEND_RADIUS = R,
-		MT_BEND_ALLOWANCE = BendAllowance,
 		Depth = 0x1000000000000L,
 		TaperAngle = 0x2000000000000L
 	}

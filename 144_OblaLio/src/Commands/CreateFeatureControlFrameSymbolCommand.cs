@@ -657,7 +657,7 @@ namespace OblaLio.Commands
                         {
                             // A profile-of-surface frame controls the size itself, so the size
                             // dimension's tolerance is forced to None.
-                            if (selectedDimensionRepresentation == null && geometricCharacteristicSymbol == GeometricCharacteristicSymbol.PROFILE_OF_SURFACE)
+                            if (selectedDimensionRepresentation == null && geometricCharacteristicSymbol == GeometricCharacteristicSymbol.PROFILE_OF_A_SURFACE)
                             {
                                 if (dimensionRepresentation.Tolerance.Type != DimensionToleranceType.None)
                                 {
@@ -806,7 +806,7 @@ namespace OblaLio.Commands
                         // A profile-of-surface frame on a dimensioned datum feature clears that
                         // dimension's tolerance. Its presentation is updated as well so that the
                         // drawing matches.
-                        if (geometricCharacteristicSymbol == GeometricCharacteristicSymbol.PROFILE_OF_SURFACE)
+                        if (geometricCharacteristicSymbol == GeometricCharacteristicSymbol.PROFILE_OF_A_SURFACE)
                         {
                             // If the datum feature had a dimension apply its bounds to the internal dimension representation
 

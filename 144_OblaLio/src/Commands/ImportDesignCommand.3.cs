@@ -74,7 +74,7 @@ namespace OblaLio.Commands
 
 
                     // Only ACIS and DXF copy the Id attribute into a custom text attribute.
-                    bool customId = entry.Type == FileTypes.Acis || entry.Type == FileTypes.DXF;
+                    bool customId = entry.Type == FileTypes.ACIS || entry.Type == FileTypes.DXF;
                     AssignIdAttributes(nomBody, customId);
                 }
                 else
@@ -329,7 +329,7 @@ namespace OblaLio.Commands
         {
             component = null;
 
-            if (fileType == FileTypes.Acis)
+            if (fileType == FileTypes.ACIS)
             {
                 if (UserSettings.Default.FileSettings.Acis.ImportConvertBodiesToComponents)
                 {
@@ -424,7 +424,7 @@ namespace OblaLio.Commands
                 string modelerBodyName = nomBody.Form.Body.GetAttribute(AttributeType.Name);
                 if (!string.IsNullOrEmpty(modelerBodyName) && ImportDesignHelper.IsValidUnicodeString(modelerBodyName))
                 {
-                    if (fileType == FileTypes.Acis
+                    if (fileType == FileTypes.ACIS
                         && UserSettings.Default.FileSettings.Acis.ImportConvertBodiesToComponents
                         && UserSettings.Default.FileSettings.Acis.ImportSplitBodyName)
                     {

@@ -806,7 +806,7 @@ namespace OblaLio.Commands
         {
             // Returning false lets the caller continue with the normal import path for other file
             // types.
-            if (entry.Type != FileTypes.Idf)
+            if (entry.Type != FileTypes.IDF)
                 return false;
 
             // A target part is created only when none was supplied. It is either external or part

@@ -175,7 +175,7 @@ namespace OblaLio.Commands
         case FileTypes.Con3D:
           return true;
 
-        case FileTypes.Melmedex:
+        case FileTypes.MELMEDEX:
           return true;
 
         case FileTypes.ACIS:

@@ -41,10 +41,10 @@ namespace OblaLio.Commands
             // setting, and any format not listed never reads PMI here.
             bool readPmi = (entry.Type == FileTypes.Jt && UserSettings.Default.FileSettings.JT.ImportPmiData)
                         || ((entry.Type == FileTypes.CatiaV4 || entry.Type == FileTypes.CatiaV5) && UserSettings.Default.FileSettings.Catia.ImportPmiData)
-                        || (entry.Type == FileTypes.Pdf && UserSettings.Default.FileSettings.Pdf.ImportPmiData)
-                        || (entry.Type == FileTypes.Acis && UserSettings.Default.FileSettings.Acis.ImportPmiData)
+                        || (entry.Type == FileTypes.Pdf2D && UserSettings.Default.FileSettings.Pdf.ImportPmiData)
+                        || (entry.Type == FileTypes.ACIS && UserSettings.Default.FileSettings.Acis.ImportPmiData)
                         || (entry.Type == FileTypes.GraphicsMod) //Always Read PMI for graphics mod files
-                        || (entry.Type == FileTypes.Step && UserSettings.Default.FileSettings.Step.ImportPmiData)
+                        || (entry.Type == FileTypes.STEP && UserSettings.Default.FileSettings.Step.ImportPmiData)
                         || (entry.Type == FileTypes.PlmXml && UserSettings.Default.FileSettings.PlmXml.ImportPmiData);
             // PMI is read only for a plain import that produced at least one data entry, so
             // opening a document or an empty result skips all of it.

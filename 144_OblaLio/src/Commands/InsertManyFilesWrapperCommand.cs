@@ -250,9 +250,9 @@ namespace OblaLio.Commands
         private static readonly HashSet<FileTypes> mediaTypes = new HashSet<FileTypes>
         {
             FileTypes.Jpeg,
-            FileTypes.Bmp,
-            FileTypes.Gif,
-            FileTypes.Png,
+            FileTypes.BMP,
+            FileTypes.GIF,
+            FileTypes.PNG,
             FileTypes.Tif,
             FileTypes.Wmf
         };

@@ -138,11 +138,11 @@ namespace OblaLio.Commands
                     ExportAcad(window, designContext, entry.Binary);
                     break;
 
-                case FileTypes.Bmp:
+                case FileTypes.BMP:
                 case FileTypes.Jpeg:
-                case FileTypes.Gif:
-                case FileTypes.Png:
-                case FileTypes.Tiff:
+                case FileTypes.GIF:
+                case FileTypes.PNG:
+                case FileTypes.TIFF:
                     {
                         ExportImage(entry);
                         break;
@@ -172,13 +172,13 @@ namespace OblaLio.Commands
                 case FileTypes.OpenVdb:
                     ExportVdb(window);
                     break;
-                case FileTypes.Amf:
+                case FileTypes.AMF:
                     ExportAmf(window);
                     break;
                 case FileTypes.Vrml2:
                     ExportVrml(designContext);
                     break;
-                case FileTypes.Obj:
+                case FileTypes.OBJ:
                     ExportObj(designContext);
                     break;
                 case FileTypes.Ply:

@@ -357,7 +357,7 @@ namespace OblaLio.UserInterface
                 // Only bodies and faces can be reported as unmeshed; other entity types are never
                 // included.
                 return (topo is INominalBody || topo is INominalFace)
-                    && (state == MelmedexMeshState.DataModel || state == MelmedexMeshState.Outdated);
+                    && (state == MelmedexMeshState.DataModel || state == MelmedexMeshState.Dirty);
             });
 
             return notMeshedList.ToList();

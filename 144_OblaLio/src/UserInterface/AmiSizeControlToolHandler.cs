@@ -2359,7 +2359,7 @@ namespace OblaLio.UserInterface
           // the blocking topology of its body is.
           if (dEdge.Faces.Any(face => !AmiMeshHelper.IsTopologyNotMeshed(face)))
             return true;
-          if (dEdge.Faces.Any(face => AmiMeshSettingsHelper.GetBlockingTopologyMeshState(face.Parent) != MelmedexMeshState.NotMeshed))
+          if (dEdge.Faces.Any(face => AmiMeshSettingsHelper.GetBlockingTopologyMeshState(face.Parent) != MelmedexMeshState.UnMeshed))
             return true;
           continue;
         }
@@ -2379,7 +2379,7 @@ namespace OblaLio.UserInterface
           if (meshEdge.Edges.SelectMany(edge => edge.Faces).Any(face => !AmiMeshHelper.IsTopologyNotMeshed(face)))
             return true;
           if (meshEdge.Edges.SelectMany(edge => edge.Faces)
-            .Any(face => AmiMeshSettingsHelper.GetBlockingTopologyMeshState(face.Parent) != MelmedexMeshState.NotMeshed))
+            .Any(face => AmiMeshSettingsHelper.GetBlockingTopologyMeshState(face.Parent) != MelmedexMeshState.UnMeshed))
             return true;
           continue;
         }
@@ -2389,7 +2389,7 @@ namespace OblaLio.UserInterface
           INominalFace dFace = eval as INominalFace;
           if (!AmiMeshHelper.IsTopologyNotMeshed(dFace))
             return true;
-          if (AmiMeshSettingsHelper.GetBlockingTopologyMeshState(dFace.Parent) != MelmedexMeshState.NotMeshed)
+          if (AmiMeshSettingsHelper.GetBlockingTopologyMeshState(dFace.Parent) != MelmedexMeshState.UnMeshed)
             return true;
           continue;
         }
@@ -2399,7 +2399,7 @@ namespace OblaLio.UserInterface
           IAnalysisMeshFaceControl meshFace = eval as IAnalysisMeshFaceControl;
           if (meshFace.Faces.Any(face => !AmiMeshHelper.IsTopologyNotMeshed(face)))
             return true;
-          if (meshFace.Faces.Any(face => AmiMeshSettingsHelper.GetBlockingTopologyMeshState(face.Parent) != MelmedexMeshState.NotMeshed))
+          if (meshFace.Faces.Any(face => AmiMeshSettingsHelper.GetBlockingTopologyMeshState(face.Parent) != MelmedexMeshState.UnMeshed))
             return true;
           continue;
         }
@@ -2407,9 +2407,9 @@ namespace OblaLio.UserInterface
         if (eval is INominalBody)
         {
           INominalBody dBody = eval as INominalBody;
-          if (AmiMeshHelper.GetMeshStateOnBody(dBody) != MelmedexMeshState.NotMeshed)
+          if (AmiMeshHelper.GetMeshStateOnBody(dBody) != MelmedexMeshState.UnMeshed)
             return true;
-          if (AmiMeshSettingsHelper.GetBlockingTopologyMeshState(dBody) != MelmedexMeshState.NotMeshed)
+          if (AmiMeshSettingsHelper.GetBlockingTopologyMeshState(dBody) != MelmedexMeshState.UnMeshed)
             return true;
           continue;
         }
@@ -2417,7 +2417,7 @@ namespace OblaLio.UserInterface
         if (eval is IBeam)
         {
           IBeam beam = eval as IBeam;
-          if (AmiMeshHelper.GetMeshStateOnBeam(beam) != MelmedexMeshState.NotMeshed)
+          if (AmiMeshHelper.GetMeshStateOnBeam(beam) != MelmedexMeshState.UnMeshed)
             return true;
           continue;
         }
@@ -2425,7 +2425,7 @@ namespace OblaLio.UserInterface
         if (eval is IAnalysisMeshBeamSizeControl)
         {
           IAnalysisMeshBeamSizeControl meshBeam = eval as IAnalysisMeshBeamSizeControl;
-          if (meshBeam.Beams.Any(bm => AmiMeshHelper.GetMeshStateOnBeam(bm) != MelmedexMeshState.NotMeshed))
+          if (meshBeam.Beams.Any(bm => AmiMeshHelper.GetMeshStateOnBeam(bm) != MelmedexMeshState.UnMeshed))
             return true;
           continue;
         }

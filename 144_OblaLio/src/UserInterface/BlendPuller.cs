@@ -576,7 +576,7 @@ namespace OblaLio.UserInterface
                     }
                     // Start and end locations allow one more degree of freedom: handleKind rises
                     // by one at those locations.
-                    bool isAtEndPoint = tangentAverager.FirstId.takeOffLocation == LoftEdgeTakeOffVectors.TakeOffLocation.ATSTART || tangentAverager.FirstId.takeOffLocation == LoftEdgeTakeOffVectors.TakeOffLocation.ATEND;
+                    bool isAtEndPoint = tangentAverager.FirstId.takeOffLocation == LoftEdgeTakeOffVectors.TakeOffLocation.start || tangentAverager.FirstId.takeOffLocation == LoftEdgeTakeOffVectors.TakeOffLocation.end;
                     Direction primaryAxis;
                     Direction secondaryAxis;
                     int handleKind;

@@ -133,7 +133,7 @@ namespace OblaLio.UserInterface
 
         public override SheetMetalFormParameterType Parameters
         {
-            get { return SheetMetalFormParameterType.Height; }
+            get { return SheetMetalFormParameterType.H; }
         }
 
         public override string GetHint(SmtFormShapeBase shape)
@@ -146,7 +146,7 @@ namespace OblaLio.UserInterface
         /// </summary>
         public override bool TryGetDefaultParameterValue(SheetMetalFormParameterType parameter, double thickness, out double value)
         {
-            if (parameter == SheetMetalFormParameterType.Height)
+            if (parameter == SheetMetalFormParameterType.H)
             {
                 value = thickness;
                 return true;
@@ -158,7 +158,7 @@ namespace OblaLio.UserInterface
         {
             switch (paramType)
             {
-                case SheetMetalFormParameterType.Height:
+                case SheetMetalFormParameterType.H:
                     if (!FormValidationHelper.ValidateLength(value, FormValidationHelper.LengthCompareType.GreaterThanZero))
                     {
                         return false;
@@ -249,7 +249,7 @@ namespace OblaLio.UserInterface
         public override SheetMetalFormParameterType Parameters
         {
             // These flags are combined bitwise, and each set flag is an editable parameter.
-            get { return SheetMetalFormParameterType.Height | SheetMetalFormParameterType.HeightAngle | SheetMetalFormParameterType.RadiusIn | SheetMetalFormParameterType.RadiusOut; }
+            get { return SheetMetalFormParameterType.H | SheetMetalFormParameterType.HeightAngle | SheetMetalFormParameterType.RadiusIn | SheetMetalFormParameterType.RadiusOut; }
         }
 
         public override string GetHint(SmtFormShapeBase shape)
@@ -265,7 +265,7 @@ namespace OblaLio.UserInterface
         {
             switch (parameter)
             {
-                case SheetMetalFormParameterType.Height:
+                case SheetMetalFormParameterType.H:
                     value = thickness*2;
                     return true;
                 case SheetMetalFormParameterType.HeightAngle:
@@ -289,7 +289,7 @@ namespace OblaLio.UserInterface
         {
             switch (paramType)
             {
-                case SheetMetalFormParameterType.Height:
+                case SheetMetalFormParameterType.H:
                     if (!FormValidationHelper.ValidateLength(value, FormValidationHelper.LengthCompareType.GreaterThanZero))
                     {
                         return false;
@@ -333,7 +333,7 @@ namespace OblaLio.UserInterface
 
         public override SheetMetalFormParameterType Parameters
         {
-            get { return SheetMetalFormParameterType.Height | SheetMetalFormParameterType.RadiusIn | SheetMetalFormParameterType.RadiusOut; }
+            get { return SheetMetalFormParameterType.H | SheetMetalFormParameterType.RadiusIn | SheetMetalFormParameterType.RadiusOut; }
         }
 
         public override string GetHint(SmtFormShapeBase shape)
@@ -348,7 +348,7 @@ namespace OblaLio.UserInterface
         {
             switch (parameter)
             {
-                case SheetMetalFormParameterType.Height:
+                case SheetMetalFormParameterType.H:
                     value = thickness * 2;
                     return true;
                 case SheetMetalFormParameterType.RadiusIn:
@@ -367,7 +367,7 @@ namespace OblaLio.UserInterface
         {
             switch (paramType)
             {
-                case SheetMetalFormParameterType.Height:
+                case SheetMetalFormParameterType.H:
                     if (!FormValidationHelper.ValidateLength(value, FormValidationHelper.LengthCompareType.GreaterThanZero))
                     {
                         return false;
@@ -399,7 +399,7 @@ namespace OblaLio.UserInterface
 
         public override SheetMetalFormParameterType Parameters
         {
-            get { return SheetMetalFormParameterType.Height; }
+            get { return SheetMetalFormParameterType.H; }
         }
 
         /// <summary>
@@ -420,7 +420,7 @@ namespace OblaLio.UserInterface
         /// </summary>
         public override bool TryGetDefaultParameterValue(SheetMetalFormParameterType parameter, double thickness, out double value)
         {
-            if (parameter == SheetMetalFormParameterType.Height)
+            if (parameter == SheetMetalFormParameterType.H)
             {
                 value = thickness * 2;
                 return true;
@@ -435,7 +435,7 @@ namespace OblaLio.UserInterface
         {
             switch (paramType)
             {
-                case SheetMetalFormParameterType.Height:
+                case SheetMetalFormParameterType.H:
                     if (!FormValidationHelper.ValidateLength(value, FormValidationHelper.LengthCompareType.GreaterThanZero))
                     {
                         return false;
@@ -460,7 +460,7 @@ namespace OblaLio.UserInterface
 
         public override SheetMetalFormParameterType Parameters
         {
-            get { return SheetMetalFormParameterType.Height; }
+            get { return SheetMetalFormParameterType.H; }
         }
 
         public override string GetHint(SmtFormShapeBase shape)
@@ -473,7 +473,7 @@ namespace OblaLio.UserInterface
         /// </summary>
         public override bool TryGetDefaultParameterValue(SheetMetalFormParameterType parameter, double thickness, out double value)
         {
-            if (parameter == SheetMetalFormParameterType.Height)
+            if (parameter == SheetMetalFormParameterType.H)
             {
                 value = thickness * 2;
                 return true;
@@ -489,7 +489,7 @@ namespace OblaLio.UserInterface
         {
             switch (paramType)
             {
-                case SheetMetalFormParameterType.Height:
+                case SheetMetalFormParameterType.H:
                     if (!FormValidationHelper.ValidateLength(value, FormValidationHelper.LengthCompareType.GreaterThanZero))
                     {
                         return false;
@@ -509,7 +509,7 @@ namespace OblaLio.UserInterface
 
         public override SheetMetalFormParameterType Parameters
         {
-            get { return SheetMetalFormParameterType.Height | SheetMetalFormParameterType.RadiusIn | SheetMetalFormParameterType.RadiusOut; }
+            get { return SheetMetalFormParameterType.H | SheetMetalFormParameterType.RadiusIn | SheetMetalFormParameterType.RadiusOut; }
         }
 
 		public override string GetHint(SmtFormShapeBase shape)
@@ -526,7 +526,7 @@ namespace OblaLio.UserInterface
         {
             switch (parameter)
             {
-                case SheetMetalFormParameterType.Height:
+                case SheetMetalFormParameterType.H:
                     value = thickness * 2;
                     return true;
                 case SheetMetalFormParameterType.RadiusIn:
@@ -547,7 +547,7 @@ namespace OblaLio.UserInterface
         {
             switch (paramType)
             {
-                case SheetMetalFormParameterType.Height:
+                case SheetMetalFormParameterType.H:
                     if (!FormValidationHelper.ValidateLength(value, FormValidationHelper.LengthCompareType.GreaterThanZero))
                     {
                         return false;
@@ -586,7 +586,7 @@ namespace OblaLio.UserInterface
                         throw new FormatException(
                             string.Format(Properties.Resources.SmtFormParameterValueMustBeGreaterThanOrEqualToHeight,
                             SheetMetalFormEnumHelper.ConvertToString(paramType),
-                            SheetMetalFormEnumHelper.ConvertToString(SheetMetalFormParameterType.Height)));
+                            SheetMetalFormEnumHelper.ConvertToString(SheetMetalFormParameterType.H)));
                     }
                     break;
             }
@@ -600,7 +600,7 @@ namespace OblaLio.UserInterface
         bool IsLessThanHeight(double value, SheetMetalObjectParameterList<SheetMetalFormParameterType> allValues)
         {
             double height;
-            if (!OblaLio.Commands.SheetMetal.FormShapeFactory.TryGetNumericParameterValue(allValues, SheetMetalFormParameterType.Height, out height))
+            if (!OblaLio.Commands.SheetMetal.FormShapeFactory.TryGetNumericParameterValue(allValues, SheetMetalFormParameterType.H, out height))
             {
                 return true;
             }
@@ -635,7 +635,7 @@ namespace OblaLio.UserInterface
         {
             // Height and Diameter are edited together. Their validity depends on each other and on
             // the thickness.
-            get { return SheetMetalFormParameterType.Height | SheetMetalFormParameterType.Diameter; }
+            get { return SheetMetalFormParameterType.H | SheetMetalFormParameterType.D; }
         }
 
 		public override string GetHint(SmtFormShapeBase shape)
@@ -653,10 +653,10 @@ namespace OblaLio.UserInterface
         {
             switch (parameter)
             {
-                case SheetMetalFormParameterType.Height:
+                case SheetMetalFormParameterType.H:
                     value = thickness * 0.5;
                     return true;
-                case SheetMetalFormParameterType.Diameter:
+                case SheetMetalFormParameterType.D:
                     value = thickness * 5;
                     return true;
                 default:
@@ -671,7 +671,7 @@ namespace OblaLio.UserInterface
         /// </summary>
         public override bool Validate(SheetMetalFormParameterType paramType, double value, SheetMetalObjectParameterList<SheetMetalFormParameterType> allValues, double thickness)
         {
-            if (paramType == SheetMetalFormParameterType.Height)
+            if (paramType == SheetMetalFormParameterType.H)
             {
                 if (!FormValidationHelper.ValidateLength(value, FormValidationHelper.LengthCompareType.GreaterThanZero))
                 {
@@ -683,7 +683,7 @@ namespace OblaLio.UserInterface
                         string.Format(Properties.Resources.SmtFormDimpleParameterHInvalid));
                 }
             }
-            if (paramType == SheetMetalFormParameterType.Diameter)
+            if (paramType == SheetMetalFormParameterType.D)
             {
                 if (!FormValidationHelper.ValidateLength(value, FormValidationHelper.LengthCompareType.GreaterThanZero))
                 {
@@ -708,7 +708,7 @@ namespace OblaLio.UserInterface
         bool IsValidDiameter(double value, SheetMetalObjectParameterList<SheetMetalFormParameterType> allValues, double thickness)
         {
             double height;
-            if (!OblaLio.Commands.SheetMetal.FormShapeFactory.TryGetNumericParameterValue(allValues, SheetMetalFormParameterType.Height, out height))
+            if (!OblaLio.Commands.SheetMetal.FormShapeFactory.TryGetNumericParameterValue(allValues, SheetMetalFormParameterType.H, out height))
             {
                 return true;
             }

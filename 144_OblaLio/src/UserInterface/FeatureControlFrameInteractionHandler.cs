@@ -690,13 +690,13 @@ namespace OblaLio.UserInterface
                             }
                             Faces.Add(face);
 
-                            if (geometricCharacteristicSymbol == GeometricCharacteristicSymbol.Flatness)
+                            if (geometricCharacteristicSymbol == GeometricCharacteristicSymbol.FLATNESS)
                             {
                                 forceControlPressed = IsControlPressed;
                             }
                             // Position and symmetry on a planar face stay in SelectFeature so the
                             // opposed face can be picked.
-                            if (geometricCharacteristicSymbol == GeometricCharacteristicSymbol.PositionFCF || geometricCharacteristicSymbol == GeometricCharacteristicSymbol.Symmetry)
+                            if (geometricCharacteristicSymbol == GeometricCharacteristicSymbol.POSITION || geometricCharacteristicSymbol == GeometricCharacteristicSymbol.SYMMETRY)
                             {
                                 if (currentPlane == null && !forceControlPressed)
                                 {
@@ -725,7 +725,7 @@ namespace OblaLio.UserInterface
                             {
                                 Geometry.ILine axis1, axis2;
                                 bool coincident = face.TryGetAxis(out axis1) && Faces[0].TryGetAxis(out axis2) && Line.Coincident(axis1, axis2);
-                                if (geometricCharacteristicSymbol.IsProfile() || geometricCharacteristicSymbol == GeometricCharacteristicSymbol.Flatness)
+                                if (geometricCharacteristicSymbol.IsProfile() || geometricCharacteristicSymbol == GeometricCharacteristicSymbol.FLATNESS)
                                 {
                                     Faces.Add(face);
                                 }
@@ -919,7 +919,7 @@ namespace OblaLio.UserInterface
 
                             // Symmetry and concentricity take only a primary datum.
                             // Perpendicularity, parallelism and runout stop after the secondary.
-                            if (geometricCharacteristicSymbol == GeometricCharacteristicSymbol.Symmetry || geometricCharacteristicSymbol == GeometricCharacteristicSymbol.Concentricity)
+                            if (geometricCharacteristicSymbol == GeometricCharacteristicSymbol.SYMMETRY || geometricCharacteristicSymbol == GeometricCharacteristicSymbol.CONCENTRICITY)
                             {
                                 Step = FeatureControlFrameToolStep.PlaceAnnotationPlane;
                             }
@@ -935,7 +935,7 @@ namespace OblaLio.UserInterface
 
                             secondaryReference.Add(datumFeature);
 
-                            if (geometricCharacteristicSymbol == GeometricCharacteristicSymbol.Perpendicularity || geometricCharacteristicSymbol == GeometricCharacteristicSymbol.Parallelism || geometricCharacteristicSymbol.IsRunout())
+                            if (geometricCharacteristicSymbol == GeometricCharacteristicSymbol.PERPENDICULARITY || geometricCharacteristicSymbol == GeometricCharacteristicSymbol.PARALLELISM || geometricCharacteristicSymbol.IsRunout())
                             {
                                 Step = FeatureControlFrameToolStep.PlaceAnnotationPlane;
                             }
@@ -978,7 +978,7 @@ namespace OblaLio.UserInterface
                             annotationPlaneSet = true;
                             if (firstPlanarFaceSelectionPoint != null)
                             {
-                                if (geometricCharacteristicSymbol.IsProfile() || geometricCharacteristicSymbol == GeometricCharacteristicSymbol.Flatness)
+                                if (geometricCharacteristicSymbol.IsProfile() || geometricCharacteristicSymbol == GeometricCharacteristicSymbol.FLATNESS)
                                 {
                                     TryGetLeaderEndPointGeometry(Faces[0], firstPlanarFaceSelectionPoint, previousAnnotationPlane, cursorRay.Ray, out leaderEndPointGeometry, false);
                                     return;
@@ -1269,7 +1269,7 @@ namespace OblaLio.UserInterface
                         if (controlPressed)
                         {
                             // HACK: for position FCF based on symmetrical non-planar faces, we use the first ctrl for both the second and third/final face!
-                            if (geometricCharacteristicSymbol == GeometricCharacteristicSymbol.PositionFCF && Step == FeatureControlFrameToolStep.SelectPrimaryReference && Faces.Count == 2 && Faces[0].HasMedianPlaneWith(Faces[1]))
+                            if (geometricCharacteristicSymbol == GeometricCharacteristicSymbol.POSITION && Step == FeatureControlFrameToolStep.SelectPrimaryReference && Faces.Count == 2 && Faces[0].HasMedianPlaneWith(Faces[1]))
                             {
                                 return true;
                             }
@@ -1313,7 +1313,7 @@ namespace OblaLio.UserInterface
                                     // and restarted from SelectFeature, so more coplanar faces can
                                     // be added. The abort clears the selection and the leader
                                     // geometry, so both are restored by hand afterwards.
-                                    if (geometricCharacteristicSymbol == GeometricCharacteristicSymbol.Flatness && Faces[0].GetGeometry<Geometry.IPlane>() != null)
+                                    if (geometricCharacteristicSymbol == GeometricCharacteristicSymbol.FLATNESS && Faces[0].GetGeometry<Geometry.IPlane>() != null)
                                     {
                                         IDerivedPointGeometry currentLeaderEndPointGeometry = leaderEndPointGeometry;
                                         AbortCreateFeatureControlFrameSymbolCommand();
@@ -1338,7 +1338,7 @@ namespace OblaLio.UserInterface
                         {
                             // On Ctrl release, flatness has no datum steps, so it skips straight
                             // to the annotation plane.
-                            if (geometricCharacteristicSymbol == GeometricCharacteristicSymbol.Flatness)
+                            if (geometricCharacteristicSymbol == GeometricCharacteristicSymbol.FLATNESS)
                             {
                                 Step = FeatureControlFrameToolStep.PlaceAnnotationPlane;
                             }
@@ -1474,7 +1474,7 @@ namespace OblaLio.UserInterface
             {
                 if (Step == FeatureControlFrameToolStep.SelectFeature)
                 {
-                    if (geometricCharacteristicSymbol == GeometricCharacteristicSymbol.PositionFCF || geometricCharacteristicSymbol == GeometricCharacteristicSymbol.Symmetry)
+                    if (geometricCharacteristicSymbol == GeometricCharacteristicSymbol.POSITION || geometricCharacteristicSymbol == GeometricCharacteristicSymbol.SYMMETRY)
                     {
                         if (Faces.Count == 1 && Faces[0].GetGeometry<IPlane>() != null)
                         {
@@ -1701,7 +1701,7 @@ namespace OblaLio.UserInterface
                     {
                         if (Faces.Count > 1)
                         {
-                            if (geometricCharacteristicSymbol.IsProfile() || geometricCharacteristicSymbol == GeometricCharacteristicSymbol.Flatness)
+                            if (geometricCharacteristicSymbol.IsProfile() || geometricCharacteristicSymbol == GeometricCharacteristicSymbol.FLATNESS)
                             {
                                 return Faces.Contains(target as INominalFace);
                             }
@@ -2144,11 +2144,11 @@ namespace OblaLio.UserInterface
 
                 switch (geometricCharacteristicSymbol)
                 {
-                    case GeometricCharacteristicSymbol.Straightness:
+                    case GeometricCharacteristicSymbol.STRAIGHTNESS:
                         return face.GetGeometry<Geometry.IPlane>() != null || face.GetGeometry<Geometry.ICylinder>() != null || face.GetGeometry<Geometry.ICone>() != null;
-                    case GeometricCharacteristicSymbol.Flatness:
+                    case GeometricCharacteristicSymbol.FLATNESS:
                         return face.GetGeometry<Geometry.IPlane>() != null;
-                    case GeometricCharacteristicSymbol.Circularity:
+                    case GeometricCharacteristicSymbol.CIRCULARITY:
                         // A circularity face with no axis and no sphere is still accepted when it
                         // is bounded by exactly two circular edges.
                         if (face.GetGeometry<IHasAxisGeometry>() == null && face.GetGeometry<ISphere>() == null)
@@ -2160,11 +2160,11 @@ namespace OblaLio.UserInterface
                             return false;
                         }
                         return true;
-                    case GeometricCharacteristicSymbol.Cylindricity:
+                    case GeometricCharacteristicSymbol.CYLINDRICITY:
                         return face.GetGeometry<Geometry.ICylinder>() != null;
-                    case GeometricCharacteristicSymbol.Concentricity:
+                    case GeometricCharacteristicSymbol.CONCENTRICITY:
                         return face.GetGeometry<IHasAxisGeometry>() != null || face.GetGeometry<Geometry.ISphere>() != null;
-                    case GeometricCharacteristicSymbol.Symmetry:
+                    case GeometricCharacteristicSymbol.SYMMETRY:
                         return face.GetGeometry<Geometry.IPlane>() != null;
                     default:
                         return !geometricCharacteristicSymbol.IsRunout() || face.HasAxis();
@@ -2193,7 +2193,7 @@ namespace OblaLio.UserInterface
                 {
                     return true;
                 }
-                else if (geometricCharacteristicSymbol == GeometricCharacteristicSymbol.Flatness)
+                else if (geometricCharacteristicSymbol == GeometricCharacteristicSymbol.FLATNESS)
                 {
                     if (face.GetGeometry<Geometry.IPlane>() != null && Faces[0].GetGeometry<Geometry.IPlane>() != null)
                     {
@@ -2247,16 +2247,16 @@ namespace OblaLio.UserInterface
 
                 switch (geometricCharacteristicSymbol)
                 {
-                    case GeometricCharacteristicSymbol.Straightness:
-                    case GeometricCharacteristicSymbol.Flatness:
-                    case GeometricCharacteristicSymbol.Circularity:
-                    case GeometricCharacteristicSymbol.Cylindricity:
+                    case GeometricCharacteristicSymbol.STRAIGHTNESS:
+                    case GeometricCharacteristicSymbol.FLATNESS:
+                    case GeometricCharacteristicSymbol.CIRCULARITY:
+                    case GeometricCharacteristicSymbol.CYLINDRICITY:
                         return false;
-                    case GeometricCharacteristicSymbol.ProfileLine:
-                    case GeometricCharacteristicSymbol.ProfileSurface:
+                    case GeometricCharacteristicSymbol.PROFILE_OF_A_LINE:
+                    case GeometricCharacteristicSymbol.PROFILE_OF_A_SURFACE:
                         return true;
-                    case GeometricCharacteristicSymbol.Angularity:
-                    case GeometricCharacteristicSymbol.Perpendicularity:
+                    case GeometricCharacteristicSymbol.ANGULARITY:
+                    case GeometricCharacteristicSymbol.PERPENDICULARITY:
                         {
                             Geometry.ILine axis;
                             Geometry.IPlane plane;
@@ -2272,7 +2272,7 @@ namespace OblaLio.UserInterface
                                 axis = null;
                             }
 
-                            if (geometricCharacteristicSymbol == GeometricCharacteristicSymbol.Angularity)
+                            if (geometricCharacteristicSymbol == GeometricCharacteristicSymbol.ANGULARITY)
                             {
                                 return true;
                             }
@@ -2301,11 +2301,11 @@ namespace OblaLio.UserInterface
                             }
                             return false;
                         }
-                    case GeometricCharacteristicSymbol.Parallelism:
+                    case GeometricCharacteristicSymbol.PARALLELISM:
                         return datumFeature.IsParallelTo(Faces[0]);
-                    case GeometricCharacteristicSymbol.PositionFCF:
+                    case GeometricCharacteristicSymbol.POSITION:
                         return true;
-                    case GeometricCharacteristicSymbol.Concentricity:
+                    case GeometricCharacteristicSymbol.CONCENTRICITY:
                         {
                             Geometry.ILine datumFeatureAxis;
                             Geometry.ILine firstFaceAxis;
@@ -2334,7 +2334,7 @@ namespace OblaLio.UserInterface
 
                             return false;
                         }
-                    case GeometricCharacteristicSymbol.Symmetry:
+                    case GeometricCharacteristicSymbol.SYMMETRY:
                         {
                             Geometry.IPlane planeDatum;
                             // Symmetry needs exactly two picked faces that share a median plane.
@@ -2356,8 +2356,8 @@ namespace OblaLio.UserInterface
 
                             return datumFeature.IsPerpendicularTo(planeDatum.Direction) && planeDatum.ContainsPoint(datumPlane.Origin);
                         }
-                    case GeometricCharacteristicSymbol.CircularRunout:
-                    case GeometricCharacteristicSymbol.TotalRunout:
+                    case GeometricCharacteristicSymbol.CIRCULAR_RUNOUT:
+                    case GeometricCharacteristicSymbol.TOTAL_RUNOUT:
                         {
                             Geometry.ILine datumFeatureAxis;
                             Geometry.ILine firstFaceAxis;
@@ -2398,21 +2398,21 @@ namespace OblaLio.UserInterface
 
                     switch (geometricCharacteristicSymbol)
                     {
-                        case GeometricCharacteristicSymbol.Straightness:
+                        case GeometricCharacteristicSymbol.STRAIGHTNESS:
                             return true;
-                        case GeometricCharacteristicSymbol.Flatness:
+                        case GeometricCharacteristicSymbol.FLATNESS:
                             return false;
-                        case GeometricCharacteristicSymbol.Circularity:
+                        case GeometricCharacteristicSymbol.CIRCULARITY:
                             return true;
-                        case GeometricCharacteristicSymbol.Cylindricity:
+                        case GeometricCharacteristicSymbol.CYLINDRICITY:
                             return true;
-                        case GeometricCharacteristicSymbol.PositionFCF:
+                        case GeometricCharacteristicSymbol.POSITION:
                             return true;
-                        case GeometricCharacteristicSymbol.Concentricity:
-                        case GeometricCharacteristicSymbol.Symmetry:
+                        case GeometricCharacteristicSymbol.CONCENTRICITY:
+                        case GeometricCharacteristicSymbol.SYMMETRY:
                             return false;
-                        case GeometricCharacteristicSymbol.CircularRunout:
-                        case GeometricCharacteristicSymbol.TotalRunout:
+                        case GeometricCharacteristicSymbol.CIRCULAR_RUNOUT:
+                        case GeometricCharacteristicSymbol.TOTAL_RUNOUT:
                             return false;
                         default:
                             return false;
@@ -2437,11 +2437,11 @@ namespace OblaLio.UserInterface
 
                 switch (geometricCharacteristicSymbol)
                 {
-                    case GeometricCharacteristicSymbol.Straightness:
+                    case GeometricCharacteristicSymbol.STRAIGHTNESS:
                         {
                             return determinants.Count == 1 && (determinant.GetGeometry<Geometry.IPlane>() != null || determinant.GetGeometry<Geometry.ICylinder>() != null || determinant.GetGeometry<Geometry.ICone>() != null);
                         }
-                    case GeometricCharacteristicSymbol.Flatness:
+                    case GeometricCharacteristicSymbol.FLATNESS:
                         {
                             if (determinants.Count == 2 && determinants[0].HasMedianPlaneWith(determinants[1]))
                             {
@@ -2449,21 +2449,21 @@ namespace OblaLio.UserInterface
                             }
                             return NominalFaceHelper.IsPlanarSet(determinants);
                         }
-                    case GeometricCharacteristicSymbol.Circularity:
+                    case GeometricCharacteristicSymbol.CIRCULARITY:
                         return determinants.Count == 1 && (determinant.GetGeometry<IHasAxisGeometry>() != null || determinant.GetGeometry<Geometry.ISphere>() != null);
-                    case GeometricCharacteristicSymbol.Cylindricity:
+                    case GeometricCharacteristicSymbol.CYLINDRICITY:
                         return determinants.Count == 1 && determinant.GetGeometry<Geometry.ICylinder>() != null;
-                    case GeometricCharacteristicSymbol.PositionFCF:
+                    case GeometricCharacteristicSymbol.POSITION:
                         return !(datumFeature is IPlanarSurfaceDatumFeature);
-                    case GeometricCharacteristicSymbol.ProfileLine:
-                    case GeometricCharacteristicSymbol.ProfileSurface:
+                    case GeometricCharacteristicSymbol.PROFILE_OF_A_LINE:
+                    case GeometricCharacteristicSymbol.PROFILE_OF_A_SURFACE:
                         return true;
-                    case GeometricCharacteristicSymbol.Concentricity:
+                    case GeometricCharacteristicSymbol.CONCENTRICITY:
                         return determinant.GetGeometry<IHasAxisGeometry>() != null;
-                    case GeometricCharacteristicSymbol.Symmetry:
+                    case GeometricCharacteristicSymbol.SYMMETRY:
                         return datumFeature is IWidthDatumFeature;
-                    case GeometricCharacteristicSymbol.CircularRunout:
-                    case GeometricCharacteristicSymbol.TotalRunout:
+                    case GeometricCharacteristicSymbol.CIRCULAR_RUNOUT:
+                    case GeometricCharacteristicSymbol.TOTAL_RUNOUT:
                         return datumFeature is ICylindricalSurfaceDatumFeature;
                     default:
                         return false;
@@ -2503,21 +2503,21 @@ namespace OblaLio.UserInterface
 
                 switch (geometricCharacteristicSymbol)
                 {
-                    case GeometricCharacteristicSymbol.Straightness:
+                    case GeometricCharacteristicSymbol.STRAIGHTNESS:
                         return true;
-                    case GeometricCharacteristicSymbol.Flatness:
+                    case GeometricCharacteristicSymbol.FLATNESS:
                         return false;
-                    case GeometricCharacteristicSymbol.Circularity:
+                    case GeometricCharacteristicSymbol.CIRCULARITY:
                         return true;
-                    case GeometricCharacteristicSymbol.Cylindricity:
+                    case GeometricCharacteristicSymbol.CYLINDRICITY:
                         return true;
-                    case GeometricCharacteristicSymbol.PositionFCF:
+                    case GeometricCharacteristicSymbol.POSITION:
                         return !(featureControlFrame.Feature is IPlanarSurfaceFeature);
-                    case GeometricCharacteristicSymbol.Concentricity:
-                    case GeometricCharacteristicSymbol.Symmetry:
+                    case GeometricCharacteristicSymbol.CONCENTRICITY:
+                    case GeometricCharacteristicSymbol.SYMMETRY:
                         return false;
-                    case GeometricCharacteristicSymbol.CircularRunout:
-                    case GeometricCharacteristicSymbol.TotalRunout:
+                    case GeometricCharacteristicSymbol.CIRCULAR_RUNOUT:
+                    case GeometricCharacteristicSymbol.TOTAL_RUNOUT:
                         return false;
                     default:
                         return false;
@@ -2557,11 +2557,11 @@ namespace OblaLio.UserInterface
 
             switch (geometricCharacteristicSymbol)
             {
-                case GeometricCharacteristicSymbol.Straightness:
+                case GeometricCharacteristicSymbol.STRAIGHTNESS:
                     {
                         return determinants.Count == 1 && (determinant.GetGeometry<Geometry.IPlane>() != null || determinant.GetGeometry<Geometry.ICylinder>() != null || determinant.GetGeometry<Geometry.ICone>() != null);
                     }
-                case GeometricCharacteristicSymbol.Flatness:
+                case GeometricCharacteristicSymbol.FLATNESS:
                     {
                         if (determinants.Count == 2 && determinants[0].HasMedianPlaneWith(determinants[1]))
                         {
@@ -2569,15 +2569,15 @@ namespace OblaLio.UserInterface
                         }
                         return NominalFaceHelper.IsPlanarSet(determinants);
                     }
-                case GeometricCharacteristicSymbol.Circularity:
+                case GeometricCharacteristicSymbol.CIRCULARITY:
                     return determinants.Count == 1 && (determinant.GetGeometry<IHasAxisGeometry>() != null || determinant.GetGeometry<Geometry.ISphere>() != null);
-                case GeometricCharacteristicSymbol.Cylindricity:
+                case GeometricCharacteristicSymbol.CYLINDRICITY:
                     return determinants.Count == 1 && determinant.GetGeometry<Geometry.ICylinder>() != null;
-                case GeometricCharacteristicSymbol.PositionFCF:
+                case GeometricCharacteristicSymbol.POSITION:
                     return !(featureControlFrame.Feature is IPlanarSurfaceFeature);
-                case GeometricCharacteristicSymbol.Concentricity:
+                case GeometricCharacteristicSymbol.CONCENTRICITY:
                     return determinant.GetGeometry<IHasAxisGeometry>() != null;
-                case GeometricCharacteristicSymbol.Symmetry:
+                case GeometricCharacteristicSymbol.SYMMETRY:
                     return featureControlFrame.HasMedianPlane();
                 default:
                     return false;
@@ -2613,24 +2613,24 @@ namespace OblaLio.UserInterface
 
                 switch (geometricCharacteristicSymbol)
                 {
-                    case GeometricCharacteristicSymbol.Straightness:
+                    case GeometricCharacteristicSymbol.STRAIGHTNESS:
                         return true;
-                    case GeometricCharacteristicSymbol.Flatness:
+                    case GeometricCharacteristicSymbol.FLATNESS:
                         return false;
-                    case GeometricCharacteristicSymbol.Circularity:
+                    case GeometricCharacteristicSymbol.CIRCULARITY:
                         // A feature with no nominal faces is accepted only when it belongs to a
                         // pattern and has an axis. The result then depends only on the
                         // characteristic.
                         return true;
-                    case GeometricCharacteristicSymbol.Cylindricity:
+                    case GeometricCharacteristicSymbol.CYLINDRICITY:
                         return true;
-                    case GeometricCharacteristicSymbol.PositionFCF:
+                    case GeometricCharacteristicSymbol.POSITION:
                         return true;
-                    case GeometricCharacteristicSymbol.Concentricity:
-                    case GeometricCharacteristicSymbol.Symmetry:
+                    case GeometricCharacteristicSymbol.CONCENTRICITY:
+                    case GeometricCharacteristicSymbol.SYMMETRY:
                         return false;
-                    case GeometricCharacteristicSymbol.CircularRunout:
-                    case GeometricCharacteristicSymbol.TotalRunout:
+                    case GeometricCharacteristicSymbol.CIRCULAR_RUNOUT:
+                    case GeometricCharacteristicSymbol.TOTAL_RUNOUT:
                         return false;
                     default:
                         return false;
@@ -2660,11 +2660,11 @@ namespace OblaLio.UserInterface
 
             switch (geometricCharacteristicSymbol)
             {
-                case GeometricCharacteristicSymbol.Straightness:
+                case GeometricCharacteristicSymbol.STRAIGHTNESS:
                     {
                         return determinants.Count == 1 && (determinant.GetGeometry<Geometry.IPlane>() != null || determinant.GetGeometry<Geometry.ICylinder>() != null || determinant.GetGeometry<Geometry.ICone>() != null);
                     }
-                case GeometricCharacteristicSymbol.Flatness:
+                case GeometricCharacteristicSymbol.FLATNESS:
                     {
                         if (determinants.Count == 2 && determinants[0].HasMedianPlaneWith(determinants[1]))
                         {
@@ -2672,15 +2672,15 @@ namespace OblaLio.UserInterface
                         }
                         return NominalFaceHelper.IsPlanarSet(determinants);
                     }
-                case GeometricCharacteristicSymbol.Circularity:
+                case GeometricCharacteristicSymbol.CIRCULARITY:
                     return determinants.Count == 1 && (determinant.GetGeometry<IHasAxisGeometry>() != null || determinant.GetGeometry<Geometry.ISphere>() != null);
-                case GeometricCharacteristicSymbol.Cylindricity:
+                case GeometricCharacteristicSymbol.CYLINDRICITY:
                     return determinants.Count == 1 && determinant.GetGeometry<Geometry.ICylinder>() != null;
-                case GeometricCharacteristicSymbol.PositionFCF:
+                case GeometricCharacteristicSymbol.POSITION:
                     return true;
-                case GeometricCharacteristicSymbol.Concentricity:
+                case GeometricCharacteristicSymbol.CONCENTRICITY:
                     return determinant.GetGeometry<IHasAxisGeometry>() != null;
-                case GeometricCharacteristicSymbol.Symmetry:
+                case GeometricCharacteristicSymbol.SYMMETRY:
                     return feature.HasMedianPlane();
                 default:
                     return false;
@@ -2719,14 +2719,14 @@ namespace OblaLio.UserInterface
                 // Parallelism, symmetry and concentricity accept a primary datum only, so a frame
                 // with a secondary is rejected. Perpendicularity and runout allow at most primary
                 // and secondary.
-                if (geometricCharacteristicSymbol == GeometricCharacteristicSymbol.Parallelism
-                    || geometricCharacteristicSymbol == GeometricCharacteristicSymbol.Symmetry
-                    || geometricCharacteristicSymbol == GeometricCharacteristicSymbol.Concentricity)
+                if (geometricCharacteristicSymbol == GeometricCharacteristicSymbol.PARALLELISM
+                    || geometricCharacteristicSymbol == GeometricCharacteristicSymbol.SYMMETRY
+                    || geometricCharacteristicSymbol == GeometricCharacteristicSymbol.CONCENTRICITY)
                 {
                     if (secondaryFeatures.Count > 0)
                         return false;
                 }
-                else if (geometricCharacteristicSymbol == GeometricCharacteristicSymbol.Perpendicularity || geometricCharacteristicSymbol.IsRunout())
+                else if (geometricCharacteristicSymbol == GeometricCharacteristicSymbol.PERPENDICULARITY || geometricCharacteristicSymbol.IsRunout())
                 {
                     if (tertiaryFeatures.Count > 0)
                         return false;
@@ -2794,7 +2794,7 @@ namespace OblaLio.UserInterface
                     return true;
 
                 // Symmetrical non-planar positional FCF
-                if (this.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.PositionFCF
+                if (this.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.POSITION
                     && Step == FeatureControlFrameToolStep.SelectPrimaryReference
                     && Faces.Count > 1)
                 {

@@ -266,36 +266,36 @@ namespace OblaLio.UserInterface
 
         static readonly UICommand[] formTolerances = new[]
         {
-            SetGeometricCharacteristicCommand(GeometricCharacteristicSymbol.Straightness, "GtolStraightness"),
-            SetGeometricCharacteristicCommand(GeometricCharacteristicSymbol.Flatness, "GtolFlatness"),
-            SetGeometricCharacteristicCommand(GeometricCharacteristicSymbol.Circularity, "GtolCircularity"),
-            SetGeometricCharacteristicCommand(GeometricCharacteristicSymbol.Cylindricity, "GtolCylindricity")
+            SetGeometricCharacteristicCommand(GeometricCharacteristicSymbol.STRAIGHTNESS, "GtolStraightness"),
+            SetGeometricCharacteristicCommand(GeometricCharacteristicSymbol.FLATNESS, "GtolFlatness"),
+            SetGeometricCharacteristicCommand(GeometricCharacteristicSymbol.CIRCULARITY, "GtolCircularity"),
+            SetGeometricCharacteristicCommand(GeometricCharacteristicSymbol.CYLINDRICITY, "GtolCylindricity")
         };
 
         static readonly UICommand[] profileTolerances = new[]
         {
-            SetGeometricCharacteristicCommand(GeometricCharacteristicSymbol.ProfileOfALine, "GtolProfileLine"),
-            SetGeometricCharacteristicCommand(GeometricCharacteristicSymbol.ProfileOfASurface, "GtolProfileSurface")
+            SetGeometricCharacteristicCommand(GeometricCharacteristicSymbol.PROFILE_OF_A_LINE, "GtolProfileLine"),
+            SetGeometricCharacteristicCommand(GeometricCharacteristicSymbol.PROFILE_OF_A_SURFACE, "GtolProfileSurface")
         };
 
         static readonly UICommand[] orientationTolerances = new[]
         {
-            SetGeometricCharacteristicCommand(GeometricCharacteristicSymbol.Angularity, "GtolAngularity"),
-            SetGeometricCharacteristicCommand(GeometricCharacteristicSymbol.Perpendicularity, "GtolPerpendicularity"),
-            SetGeometricCharacteristicCommand(GeometricCharacteristicSymbol.Parallelism, "GtolParallelism")
+            SetGeometricCharacteristicCommand(GeometricCharacteristicSymbol.ANGULARITY, "GtolAngularity"),
+            SetGeometricCharacteristicCommand(GeometricCharacteristicSymbol.PERPENDICULARITY, "GtolPerpendicularity"),
+            SetGeometricCharacteristicCommand(GeometricCharacteristicSymbol.PARALLELISM, "GtolParallelism")
         };
 
         static readonly UICommand[] locationTolerances = new[]
         {
-            SetGeometricCharacteristicCommand(GeometricCharacteristicSymbol.Position, "GtolPosition"),
-            SetGeometricCharacteristicCommand(GeometricCharacteristicSymbol.Concentricity, "GtolConcentricity"),
-            SetGeometricCharacteristicCommand(GeometricCharacteristicSymbol.Symmetry, "GtolSymmetry")
+            SetGeometricCharacteristicCommand(GeometricCharacteristicSymbol.POSITION, "GtolPosition"),
+            SetGeometricCharacteristicCommand(GeometricCharacteristicSymbol.CONCENTRICITY, "GtolConcentricity"),
+            SetGeometricCharacteristicCommand(GeometricCharacteristicSymbol.SYMMETRY, "GtolSymmetry")
         };
 
         static readonly UICommand[] runoutTolerances = new[]
         {
-            SetGeometricCharacteristicCommand(GeometricCharacteristicSymbol.CircularRunout, "GtolCircularRunout"),
-            SetGeometricCharacteristicCommand(GeometricCharacteristicSymbol.TotalRunout, "GtolTotalRunout"),
+            SetGeometricCharacteristicCommand(GeometricCharacteristicSymbol.CIRCULAR_RUNOUT, "GtolCircularRunout"),
+            SetGeometricCharacteristicCommand(GeometricCharacteristicSymbol.TOTAL_RUNOUT, "GtolTotalRunout"),
         };
 
         static UICommand SetGeometricCharacteristicCommand(GeometricCharacteristicSymbol geometricCharacteristicSymbol, string nonSemanticCommandName)
@@ -598,8 +598,8 @@ namespace OblaLio.UserInterface
                 // Concentricity and symmetry allow a primary datum but no secondary or tertiary
                 // datum.
                 if (GeometricCharacteristicSymbol.IsForm() ||
-                    GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.Concentricity ||
-                    GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.Symmetry)
+                    GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.CONCENTRICITY ||
+                    GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.SYMMETRY)
                 {
                     command.Enabled = false;
                     command.Checked = false;
@@ -616,10 +616,10 @@ namespace OblaLio.UserInterface
                 // tertiary step is disabled for them along with form, concentricity and symmetry.
                 if (GeometricCharacteristicSymbol.IsForm() ||
                     GeometricCharacteristicSymbol.IsRunout() ||
-                    GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.Perpendicularity ||
-                    GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.Parallelism ||
-                    GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.Concentricity ||
-                    GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.Symmetry)
+                    GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.PERPENDICULARITY ||
+                    GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.PARALLELISM ||
+                    GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.CONCENTRICITY ||
+                    GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.SYMMETRY)
                 {
                     command.Enabled = false;
                     command.Checked = false;

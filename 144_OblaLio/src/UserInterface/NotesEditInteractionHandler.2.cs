@@ -452,12 +452,12 @@ namespace OblaLio.UserInterface
                 }
                 else if (toleranceMinus == null)
                 {
-                    IReferenceTextRun plusMinus = toleranceText.TryGetReferenceTextRunByTag(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.GDT_PlusMinus), false);
+                    IReferenceTextRun plusMinus = toleranceText.TryGetReferenceTextRunByTag(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.PLUS_MINUS), false);
                     string s1 = (string.Empty);
 
                     if (plusMinus != null)
                     {
-                        s1 = GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.GDT_PlusMinus);
+                        s1 = GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.PLUS_MINUS);
                     }
                     s1 = s1 + tolerancePlus.LocalTextString;
                     text.InsertText(refRunPos, s1);
@@ -551,12 +551,12 @@ namespace OblaLio.UserInterface
                     }
                     else if (toleranceMinus == null)
                     {
-                        IReferenceTextRun plusMinus = toleranceText.TryGetReferenceTextRunByTag(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.GDT_PlusMinus), false);
+                        IReferenceTextRun plusMinus = toleranceText.TryGetReferenceTextRunByTag(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.PLUS_MINUS), false);
                         string s1 = (string.Empty);
 
                         if (plusMinus != null)
                         {
-                            s1 = GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.GDT_PlusMinus);
+                            s1 = GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.PLUS_MINUS);
                         }
                         s1 = s1 + tolerancePlus.LocalTextString;
                         text.InsertText(refRunPos, s1);
@@ -606,12 +606,12 @@ namespace OblaLio.UserInterface
                 }
                 else if (toleranceMinus == null)
                 {
-                    IReferenceTextRun plusMinus = toleranceText.TryGetReferenceTextRunByTag(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.GDT_PlusMinus), false);
+                    IReferenceTextRun plusMinus = toleranceText.TryGetReferenceTextRunByTag(GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.PLUS_MINUS), false);
                     string s1 = (string.Empty);
 
                     if (plusMinus != null)
                     {
-                        s1 = GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.GDT_PlusMinus);
+                        s1 = GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.PLUS_MINUS);
                     }
                     s1 = s1 + tolerancePlus.LocalTextString;
                     text.InsertText(refRunPos, s1);

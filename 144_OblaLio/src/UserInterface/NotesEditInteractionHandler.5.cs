@@ -904,7 +904,7 @@ namespace OblaLio.UserInterface
 					this.modelScale = curModelScale;
 					string text;
 					if (this.ToolMode == NotesEditToolMode.CreateAndEditGTOL)
-						text = GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.Flatness);
+						text = GDTSymbolUnicodeHelper.GetGDTString(GDTSymbolUnicode.FLATNESS);
 					else if (this.ToolMode == NotesEditToolMode.CreateAndEditDatumSymbol)
 						text = "A";
 					else

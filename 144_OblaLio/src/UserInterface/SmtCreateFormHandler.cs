@@ -967,7 +967,7 @@ namespace OblaLio.UserInterface
                 OptionValueType? numericInputUnitType = null;
                 switch (parameterType)
                 {
-                    case OblaLio.SheetMetal.SheetMetalFormParameterType.Height:
+                    case OblaLio.SheetMetal.SheetMetalFormParameterType.H:
                     case OblaLio.SheetMetal.SheetMetalFormParameterType.Width:
                     case OblaLio.SheetMetal.SheetMetalFormParameterType.PunchDepth:
                     case OblaLio.SheetMetal.SheetMetalFormParameterType.VerticalTabWidth:
@@ -979,7 +979,7 @@ namespace OblaLio.UserInterface
                         numericInputUnitType = OptionValueType.Length;
                         break;
 
-                    case OblaLio.SheetMetal.SheetMetalFormParameterType.Angle:
+                    case OblaLio.SheetMetal.SheetMetalFormParameterType.Alpha:
                         numericInputUnitType = OptionValueType.Angle;
                         break;
 

@@ -33,11 +33,11 @@ namespace OblaLio.Api.V23.Unsupported
                 case FileType.CatiaV5:
                     return FileTypes.CatiaV5R6;
                 case FileType.Step:
-                    return FileTypes.Step;
+                    return FileTypes.STEP;
                 case FileType.Iges:
-                    return FileTypes.Iges;
+                    return FileTypes.IGES;
                 case FileType.Creo:
-                    return FileTypes.ProE;
+                    return FileTypes.PROE;
                 case FileType.SolidWorks:
                     return FileTypes.SolidWorks;
                 case FileType.Inventor:
@@ -47,7 +47,7 @@ namespace OblaLio.Api.V23.Unsupported
                 case FileType.Rhino:
                     return FileTypes.Rhino;
                 default:
-                    return FileTypes.Unknown;
+                    return FileTypes.None;
             }
         }
     }

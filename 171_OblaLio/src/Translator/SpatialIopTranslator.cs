@@ -598,7 +598,7 @@ namespace OblaLio.Translator
             bool exportParasolid = false;
 
             // This is taken from the incoming format before it can be rewritten to "EBOM" below.
-            bool solidWorksMate = StringsEqual(inputFormat, FileTypes.SOLIDWORKS.ToString());
+            bool solidWorksMate = StringsEqual(inputFormat, FileTypes.SolidWorks.ToString());
             if (StringsEqual(inputFileExt, ".xml"))
             {
                 importXML = true;
@@ -1258,7 +1258,7 @@ namespace OblaLio.Translator
                 case FileTypes.PROE:
                 case FileTypes.STEP203:
                 case FileTypes.STEP214:
-                case FileTypes.SOLIDWORKS:
+                case FileTypes.SolidWorks:
                 case FileTypes.UG:
                 case FileTypes.DRAWING:
                     return true;

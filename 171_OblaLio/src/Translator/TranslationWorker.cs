@@ -166,7 +166,7 @@ namespace OblaLio.Translator
         public TranslatorExitCode RunTranslatorProcess(TranslatorArguments transArgs, string runArguments, bool importMissingComponents)
         {
             bool success = true;
-            TranslatorExitCode exitCode = TranslatorExitCode.NoError;
+            TranslatorExitCode exitCode = TranslatorExitCode.Success;
 
             try
             {
@@ -177,7 +177,7 @@ namespace OblaLio.Translator
 
                 if (!this.StartTranslation(transArgs, runArguments))
                 {
-                    return TranslatorExitCode.ProcessStartError;
+                    return TranslatorExitCode.FailedToStartTranslator;
                 }
 
                 // Create progress messages and context for Parallel translation
@@ -253,7 +253,7 @@ namespace OblaLio.Translator
                     if (abort)
                     {
                         Trace.WriteLine("Translation process aborted by user");
-                        exitCode = TranslatorExitCode.AbortedByUser;
+                        exitCode = TranslatorExitCode.Aborted;
                     }
                     else
                     {
@@ -265,7 +265,7 @@ namespace OblaLio.Translator
                         }
                         else
                         {
-                            exitCode = TranslatorExitCode.NoError;
+                            exitCode = TranslatorExitCode.Success;
                         }
 
                         // Output .log file to the Trace streams.
@@ -311,7 +311,7 @@ namespace OblaLio.Translator
 
             if (!success)
             {
-                return TranslatorExitCode.Error;
+                return TranslatorExitCode.Failed;
             }
 
             return exitCode;
@@ -372,7 +372,7 @@ namespace OblaLio.Translator
             }
 
             Trace.WriteLine("Translator process: " + (this.translationProcess == null ? "null" : this.translationProcess.Id.ToString(CultureInfo.InvariantCulture)) + " Unexpected exit code:" + processExitCode);
-            return TranslatorExitCode.Error;
+            return TranslatorExitCode.Failed;
         }
 
         /// <summary>
@@ -451,7 +451,7 @@ namespace OblaLio.Translator
                     {
                         // Check for messages pertaining to unsupported curve and surface type errors.
                         // Report to the user only if exitCode != 0 (Success return code)
-                        if (exitCode != TranslatorExitCode.NoError)
+                        if (exitCode != TranslatorExitCode.Success)
                         {
                             if (IsUnsupportedCurveTypeError(line))
                             {

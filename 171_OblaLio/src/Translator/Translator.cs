@@ -162,7 +162,7 @@ namespace OblaLio.Translator
 
                     // Only STL imports with a mesh produce per-body facet files; Item1 of each
                     // entry holds the file path.
-                    if (entry.Type == FileTypes.Stl || entry.Type == FileTypes.StlBinary)
+                    if (entry.Type == FileTypes.STL || entry.Type == FileTypes.StlBinary)
                     {
                         if (data[i].HasMesh)
                         {
@@ -313,10 +313,10 @@ namespace OblaLio.Translator
                     return scTranslatorFolder + @"\Parasolid";
                 case FileTypes.Rhino:
                     return scTranslatorFolder + @"\Rhino";
-                case FileTypes.Pdf:
-                case FileTypes.Pdf3D:
+                case FileTypes.Pdf2D:
+                case FileTypes.Pdf3DGeometry:
                     return scTranslatorFolder + @"\PDF3D";
-                case FileTypes.SKP:
+                case FileTypes.SketchUp:
                     return scTranslatorFolder + @"\SketchUP";
                 case FileTypes.StrideCommand:
                     // An empty Stride version falls back to the unversioned Stride folder.

@@ -45,7 +45,7 @@ namespace OblaLio.Translator
 
         public virtual TranslatorExitCode Run(TranslatorArguments transArgs)
         {
-            return TranslatorExitCode.Error;
+            return TranslatorExitCode.Failed;
         }
 
         /// <summary>

@@ -116,10 +116,10 @@ namespace OblaLio.ViewModels.Generic
 				case FileTypes.TGF:
 					control = new TGFFileOptionsControl();
 					break;
-				case FileTypes.Vrml:
+				case FileTypes.VRML:
 					control = new VrmlFileOptionsControl();
 					break;
-				case FileTypes.Pdf:
+				case FileTypes.Pdf2D:
 					control = new PdfFileOptionsControl();
 					break;
 				// ProEngineer is for import only so there is no UI for this

@@ -31,10 +31,10 @@ namespace OblaLio.Core.Design
             AssemblyExportMappingTable table = new AssemblyExportMappingTable(
                                                     rootPart,
                                                     type != FileTypes.OblaLio &&
-                                                    type != FileTypes.ProE &&
-                                                    type != FileTypes.SOLIDWORKS &&
-                                                    type != FileTypes.Siemens &&
-                                                    type != FileTypes.IGS);
+                                                    type != FileTypes.PROE &&
+                                                    type != FileTypes.SolidWorks &&
+                                                    type != FileTypes.UG &&
+                                                    type != FileTypes.IGES);
             table.PreprocessAssembly(type);
             return table;
         }
@@ -219,9 +219,9 @@ namespace OblaLio.Core.Design
                                     // sketch curve's moniker Id. This assumes the moniker is a
                                     // BasicMoniker; any other type makes the cast yield null and
                                     // the call throw.
-                                    if (fileType == FileTypes.ProE ||
-                                        fileType == FileTypes.SOLIDWORKS ||
-                                        fileType == FileTypes.Siemens)
+                                    if (fileType == FileTypes.PROE ||
+                                        fileType == FileTypes.SolidWorks ||
+                                        fileType == FileTypes.UG)
                                     {
                                         newBody.Definition.RawFormTemplate.Body.SetAttribute(AttributeType.MelmedexCurve, (sketchCurve.Moniker as BasicMoniker).Id.ToString());
                                     }

@@ -104,7 +104,7 @@ namespace OblaLio.Core.Design
             switch (exportDataType)
             {
                 case ExportDataType.GeometryCAD:
-                    if (entry.Type == FileTypes.Pdf && !ApplicationManager.Application.IsLicensedForExport(FileTypes.Pdf))
+                    if (entry.Type == FileTypes.Pdf2D && !ApplicationManager.Application.IsLicensedForExport(FileTypes.Pdf2D))
                     {
                         // With no PDF license, geometry export falls back to the PdfPreferred
                         // entry when one exists. Otherwise the PDF entry is kept.
@@ -115,7 +115,7 @@ namespace OblaLio.Core.Design
                     break;
                 case ExportDataType.ForPmi:
                     // PMI export always uses the PdfPreferred entry for PDF, licensed or not.
-                    if (entry.Type == FileTypes.Pdf)
+                    if (entry.Type == FileTypes.Pdf2D)
                     {
                         var preferPdfEntries = TranUtil.SuffixAndType.FindTypes(FileTypes.PdfPreferred);
                         if (preferPdfEntries.Count > 0)
@@ -123,16 +123,16 @@ namespace OblaLio.Core.Design
                     }
                     break;
                 case ExportDataType.Mesh:
-                    if (entry.Type == FileTypes.Pdf && !ApplicationManager.Application.IsLicensedForExport(FileTypes.Pdf))                    
+                    if (entry.Type == FileTypes.Pdf2D && !ApplicationManager.Application.IsLicensedForExport(FileTypes.Pdf2D))                    
                         throw CommandException.Create(string.Format(Resources.NotLicensedExport + ": " + filePath));                    
                     break;
             }
 
             switch (entry.Type)
             {
-                case FileTypes.Unknown:
+                case FileTypes.None:
                     throw Error.UnexpectedCaseException("Unknown file type.");
-                case FileTypes.AutoCad:
+                case FileTypes.ACAD:
                 case FileTypes.Pictures:
                 case FileTypes.WingZTool:
                 case FileTypes.WindTunnelModel:
@@ -199,21 +199,21 @@ namespace OblaLio.Core.Design
             // For some formats we create an assembly even if there are no sub-components. This is performed when we need to export some identifier attributes
             // for individual assembly objects.
             if ((fileType == FileTypes.QIF || fileType == FileTypes.JT ||
-                (fileType == FileTypes.Acis && UserSettings.Default.FileSettings.Acis.ExportPmiData)) && partToExport.Components.Count > 0
-                || (fileType == FileTypes.Nastran || fileType == FileTypes.Abaqus || fileType == FileTypes.Ideas2000))
+                (fileType == FileTypes.ACIS && UserSettings.Default.FileSettings.Acis.ExportPmiData)) && partToExport.Components.Count > 0
+                || (fileType == FileTypes.Nastran || fileType == FileTypes.Abaqus || fileType == FileTypes.IdeasUnivDataset))
             {
                 // Mesh formats always get a root assembly element, even with no sub-components.
                 // QIF, JT and ACIS get one only when there are components.
                 buffer = new TranUtil.DataArray { Part = partToExport, Name = partNames.GetName(partToExport), Visibility = true, NomBodies = new List<INominalBody>() };
                 exportData.Add(buffer);
-                if (fileType == FileTypes.Nastran || fileType == FileTypes.Abaqus || fileType == FileTypes.Ideas2000)
+                if (fileType == FileTypes.Nastran || fileType == FileTypes.Abaqus || fileType == FileTypes.IdeasUnivDataset)
                 {
                     buffer.OriginalName = partNames.GetOriginalName(partToExport);
                 }
                 int bodies = partToExport.Bodies.Count;
                 //Collect the root elememts geometry and the root element transform if there is any geometry on the root element
                 //or if it is a mesh file and the root has mesh geometry.
-                if (bodies > 0 || ((fileType == FileTypes.Nastran || fileType == FileTypes.Abaqus || fileType == FileTypes.Ideas2000)
+                if (bodies > 0 || ((fileType == FileTypes.Nastran || fileType == FileTypes.Abaqus || fileType == FileTypes.IdeasUnivDataset)
                     && partToExport.Meshes.Count > 0))
                 {
                     bodyCount = bodies;
@@ -225,7 +225,7 @@ namespace OblaLio.Core.Design
                         Visibility = partToExport.Bodies.Any(body => body.IsVisible()),
                         NomBodies = new List<INominalBody>()
                     };
-                    if (fileType == FileTypes.Nastran || fileType == FileTypes.Abaqus || fileType == FileTypes.Ideas2000)
+                    if (fileType == FileTypes.Nastran || fileType == FileTypes.Abaqus || fileType == FileTypes.IdeasUnivDataset)
                     {
                         element.OriginalName = partNames.GetOriginalName(partToExport);
                     }
@@ -260,7 +260,7 @@ namespace OblaLio.Core.Design
             else
             {
                 int bodies = partToExport.Bodies.Count;
-                if (bodies > 0 || ((fileType == FileTypes.PdfPreferred || fileType == FileTypes.Stl) && partToExport.Meshes.Count > 0))
+                if (bodies > 0 || ((fileType == FileTypes.PdfPreferred || fileType == FileTypes.STL) && partToExport.Meshes.Count > 0))
                 {
                     buffer = new TranUtil.DataArray { Part = partToExport, Name = partNames.GetName(partToExport), Visibility = partToExport.Bodies.Any(body => body.IsVisible()) };
 
@@ -316,7 +316,7 @@ namespace OblaLio.Core.Design
 
             bool exportIdAttributes =
                 fileType == FileTypes.Rhino || UserSettings.Default.FileSettings.ExportProcessing.ExportObjectNames;
-            bool exportBodyNameAttributes = fileType == FileTypes.Nastran || fileType == FileTypes.Abaqus || fileType == FileTypes.Ideas2000;
+            bool exportBodyNameAttributes = fileType == FileTypes.Nastran || fileType == FileTypes.Abaqus || fileType == FileTypes.IdeasUnivDataset;
 
             UpdateDataArray(exportData, data, CanExportIdentifiers(fileType), exportIdAttributes,
                 exportBodyNameAttributes);
@@ -346,26 +346,26 @@ namespace OblaLio.Core.Design
             string exportUnits = null;
             switch (entryBuffer.Type)
             {
-                case FileTypes.Pdf:
+                case FileTypes.Pdf2D:
                     if (UserSettings.Default.FileSettings.Pdf.OverrideUnits) exportUnits = UserSettings.Default.FileSettings.Pdf.NewUnits.ToString();
                     break;
                 case FileTypes.Rhino:
                     if (UserSettings.Default.FileSettings.Rhino.OverrideUnits) exportUnits = UserSettings.Default.FileSettings.Rhino.NewUnits.ToString();
                     break;
-                case FileTypes.Step:
+                case FileTypes.STEP:
                     if (UserSettings.Default.FileSettings.Step.OverrideUnits) exportUnits = UserSettings.Default.FileSettings.Step.NewUnits.ToString();
                     break;
                 case FileTypes.JT:
                     if (UserSettings.Default.FileSettings.JT.OverrideUnits) exportUnits = UserSettings.Default.FileSettings.JT.NewUnits.ToString();
                     break;
-                case FileTypes.Iges:
+                case FileTypes.IGES:
                     // For Iges, default to meters if Override Units is not selected
                     if (UserSettings.Default.FileSettings.IGES.OverrideUnits)
                         exportUnits = UserSettings.Default.FileSettings.IGES.NewUnits.ToString();
                     else
                         exportUnits = LengthType.Meter.ToString();
                     break;
-                case FileTypes.Acis:
+                case FileTypes.ACIS:
                     if (UserSettings.Default.FileSettings.Acis.OverrideUnits) exportUnits = UserSettings.Default.FileSettings.Acis.NewUnits.ToString();
                     break;
                 case FileTypes.QIF:
@@ -376,10 +376,10 @@ namespace OblaLio.Core.Design
             string modelerVersion = null;
             switch (entryBuffer.Type)
             {
-                case FileTypes.Catia4:
+                case FileTypes.CATIAV4:
                     modelerVersion = "CATIAV5R" + (int)UserSettings.Default.FileSettings.Catia.ExportVersion;
                     break;
-                case FileTypes.Step:
+                case FileTypes.STEP:
                     modelerVersion = "STEP AP" + (int)UserSettings.Default.FileSettings.Step.ExportVersion;
                     break;
                 case FileTypes.Parasolid:
@@ -401,7 +401,7 @@ namespace OblaLio.Core.Design
                     RhinoVersionEnum rhinoVersion = UserSettings.Default.FileSettings.Rhino.ExportVersion;
                     modelerVersion = rhinoVersion.ToString();
                     break;
-                case FileTypes.Acis:
+                case FileTypes.ACIS:
                     AcisVersionEnum acisVersion = UserSettings.Default.FileSettings.Acis.ExportVersion;
                     modelerVersion = acisVersion.ToString();
                     break;
@@ -415,7 +415,7 @@ namespace OblaLio.Core.Design
                 // for Acis, if we do not write PMI from the CAD data, the Acis translator outputs assembly tree data into the .sat file.
                 // To prevent this, we wrap up all the components into one mega component. Only do this in the absence of PMI data as that should preserve the
                 // heirarchy and the / data of individual components.
-                if ((fileType == FileTypes.Acis || fileType == FileTypes.Sgeo) &&
+                if ((fileType == FileTypes.ACIS || fileType == FileTypes.Sgeo) &&
                     entryBuffer.Class != TranUtil.FileClass.Assemble
                     && !UserSettings.Default.FileSettings.Acis.ExportPmiData)
                 {
@@ -426,7 +426,7 @@ namespace OblaLio.Core.Design
 
                     UpdateDataArray(exportData, data, false, false, false);
 
-                    if (fileType == FileTypes.Acis && UserSettings.Default.FileSettings.Acis.ExportMaterialInformation)
+                    if (fileType == FileTypes.ACIS && UserSettings.Default.FileSettings.Acis.ExportMaterialInformation)
                     {
                         SaveNomBodyMaterialToMaterial(exportData);
                     }
@@ -478,7 +478,7 @@ namespace OblaLio.Core.Design
                                 {
                                     ((IBodyForm)nomBody.Form).Body.SetAttribute(AttributeType.Layer, layerName);
 
-                                    if (fileType == FileTypes.Iges)
+                                    if (fileType == FileTypes.IGES)
                                     {
                                         int buffInt = 0;
                                         if (layerID.TryGetValue(layerName, out buffInt))
@@ -501,7 +501,7 @@ namespace OblaLio.Core.Design
                             {
                                 if (occurrenceBody.IsSuppressed())
                                 {
-                                    if (fileType == FileTypes.Ideas2000 || fileType == FileTypes.Nastran ||
+                                    if (fileType == FileTypes.IdeasUnivDataset || fileType == FileTypes.Nastran ||
                                         fileType == FileTypes.Abaqus)
                                     {
                                         suppressedBodyList.Add(nomBody);
@@ -574,14 +574,14 @@ namespace OblaLio.Core.Design
 
                     RhinoMetaDataWriter.Create(tempFileMeta).WriteLayerAndMaterial(layerList, materialList);
                 }
-                else if ((fileType == FileTypes.Acis && UserSettings.Default.FileSettings.Acis.ExportMaterialInformation || fileType == FileTypes.Parasolid && UserSettings.Default.FileSettings.Parasolid.ExportMaterialInformation))
+                else if ((fileType == FileTypes.ACIS && UserSettings.Default.FileSettings.Acis.ExportMaterialInformation || fileType == FileTypes.Parasolid && UserSettings.Default.FileSettings.Parasolid.ExportMaterialInformation))
                 {
                     SaveNomBodyMaterialToMaterial(exportData);
                 }
 
                 if ((fileType == FileTypes.JT && UserSettings.Default.FileSettings.JT.ExportPmiData) ||
-                     (fileType == FileTypes.Acis && UserSettings.Default.FileSettings.Acis.ExportPmiData) ||
-                     (fileType == FileTypes.Pdf && UserSettings.Default.FileSettings.Pdf.ExportPmiData) ||
+                     (fileType == FileTypes.ACIS && UserSettings.Default.FileSettings.Acis.ExportPmiData) ||
+                     (fileType == FileTypes.Pdf2D && UserSettings.Default.FileSettings.Pdf.ExportPmiData) ||
                      (fileType == FileTypes.PlmXml && UserSettings.Default.FileSettings.PlmXml.ExportPmiData))
                 {
                     ExportPMI(filePath, translator, exportData, exportUnits, partNames, partToExport);
@@ -592,7 +592,7 @@ namespace OblaLio.Core.Design
                     return TranslatorHelper.ExportToIcepakModelFile(filePath);
                 }
 
-                if(fileType == FileTypes.Nastran || fileType == FileTypes.Abaqus || fileType == FileTypes.Ideas2000)
+                if(fileType == FileTypes.Nastran || fileType == FileTypes.Abaqus || fileType == FileTypes.IdeasUnivDataset)
                 {
                     if (mshExportInfoCollection != null && mshExportInfoCollection.Count > 0)
                     {
@@ -1083,17 +1083,17 @@ namespace OblaLio.Core.Design
         {
             switch (fileType)
             {
-                case FileTypes.Acis:
+                case FileTypes.ACIS:
                     return true;
                 case FileTypes.Parasolid:
                     return true;
-                case FileTypes.Step:
+                case FileTypes.STEP:
                     return UserSettings.Default.FileSettings.Step.ExportFaceAndEdgeObjectIds;
                 case FileTypes.Nastran:
                     return true;
                 case FileTypes.Abaqus:
                     return true;
-                case FileTypes.Ideas2000:
+                case FileTypes.IdeasUnivDataset:
                     return true;
                 default:
                     return false;
@@ -2367,7 +2367,7 @@ namespace OblaLio.Core.Design
                         AttachCustomAttributesToModelerBody(nomBody, ReservedAttributeName.Id);
                         if (exportPNameAttributes)
                         {
-                            TranslatorHelper.AttachObjectIdsAsPNameAttributes(nomBody, "", FileTypes.Ideas2000);
+                            TranslatorHelper.AttachObjectIdsAsPNameAttributes(nomBody, "", FileTypes.IdeasUnivDataset);
                         }
                         else
                         {
@@ -2424,9 +2424,9 @@ namespace OblaLio.Core.Design
         {
             switch (type)
             {
-                case FileTypes.Acis:
+                case FileTypes.ACIS:
                     return false;
-                case FileTypes.Pdf:
+                case FileTypes.Pdf2D:
                     return true;
                 default:
                     return IncubatorOptions.ExportUniqueAssemblyGeometryPartNames;
@@ -2475,7 +2475,7 @@ namespace OblaLio.Core.Design
             }
 
             // AutoCAD gets sheet-metal text as sketch curves; other formats get it as geometry.
-            if (fileType == FileTypes.AutoCad)
+            if (fileType == FileTypes.ACAD)
             {
                 ConvertSheetMetalLightWeightTextToSketchCurves(part);
             }
@@ -3103,7 +3103,7 @@ namespace OblaLio.Core.Design
                 switch (type)
                 {
                     case FileTypes.Nastran:
-                    case FileTypes.Ideas2000:
+                    case FileTypes.IdeasUnivDataset:
                     case FileTypes.Abaqus:
                         if (part.Type == PartType.Substitute)
                             continue;
@@ -3122,7 +3122,7 @@ namespace OblaLio.Core.Design
                     if (parentTransform != null)
                         element.Placement = parentTransform * element.Placement;
 
-                    if (type == FileTypes.Nastran || type == FileTypes.Abaqus || type == FileTypes.Ideas2000)
+                    if (type == FileTypes.Nastran || type == FileTypes.Abaqus || type == FileTypes.IdeasUnivDataset)
                     {
                         element.OriginalName = partNames.GetOriginalName(part);
                         element.InstanceSuffix = GetInstanceSuffix(subComp);
@@ -3173,7 +3173,7 @@ namespace OblaLio.Core.Design
                     element.Visibility = visible;
                     element.Suppressed = false;
 
-                    if (type == FileTypes.Nastran || type == FileTypes.Abaqus || type == FileTypes.Ideas2000)
+                    if (type == FileTypes.Nastran || type == FileTypes.Abaqus || type == FileTypes.IdeasUnivDataset)
                     {
                         // Leaf component: suppressed only when all its bodies are. A leaf with no
                         // bodies counts as not suppressed.
