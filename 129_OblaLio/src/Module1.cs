@@ -1,23 +1,4 @@
 internal partial class Module1 {
-    [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static int uninitialized;
-    [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static b.Progress vtablesProgress;
-    [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static b.Progress nativeProgress;
-    [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static int initialized;
-    [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static bool isDefaultDomain;
-    [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static b.Progress perProcessProgress;
-    [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static b.Progress perAppDomainProgress;
-    [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static unsafe void* lockHandle;
-    [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static int lockRefCount;
-
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void UnmanagedFpreset();
@@ -36,23 +17,7 @@ internal partial class Module1 {
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFSolidGetMesh(ulong p0, PTMeshType p1, PTGetMeshOpts* p2);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFSolidSetPrecision(ulong p0, uint p1, PTSolidSetPrecisionOpts* p2);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void PFEntityGetBoundsProperty(ulong p0, uint p1, double* p2);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern uint PFEntityListDestroy(ulong p0, uint p1);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFSolidGetFoldovers(ulong p0, PTSolidGetFoldoversOpts* p1, ulong* p2);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -64,10 +29,6 @@ internal partial class Module1 {
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFSolidClashesWithSolid(ulong p0, ulong p1, PTClashOpts* p2, PTClashResult* p3);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe uint PFSolidMergeVertices(ulong p0, PTSolidMergeVerticesOpts* p1);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
@@ -76,59 +37,7 @@ internal partial class Module1 {
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFSolidSection(ulong p0, double* p1, double* p2, PTSolidSectionOpts* p3);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFEntityGroupCreate(ulong p0, ulong* p1);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe uint PFPositionCreate(ulong p0, double* p1, double* p2, double* p3, ulong* p4);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFSolidOffset(ulong p0, double p1, double p2, PTSolidOffsetOpts* p3);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFSolidConcatenate(ulong p0, ulong p1, int p2, PTSolidConcatenateOpts* p3);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFSolidSubtract(ulong p0, ulong p1, PTSolidBooleanOpts* p2);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFSolidUnion(ulong p0, ulong p1, PTSolidBooleanOpts* p2);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFSolidGlue(ulong p0, ulong p1, double p2, PTSolidGlueOpts* p3);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFSolidIntersect(ulong p0, ulong p1, PTSolidBooleanOpts* p2);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFSolidCopy(ulong p0, PTSolidCopyOpts* p1, ulong* p2);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFSolidRemoveFoldovers(ulong p0, PTSolidRemoveFoldoversOpts* p1);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFSolidFixOrientation(ulong p0, PTSolidFixOrientationOpts* p1);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFSolidReverseOrientation(ulong p0, PTSolidReverseOpts* p1);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFSolidSimplify(ulong p0, PTSolidSimplifyOpts* p1);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -136,67 +45,7 @@ internal partial class Module1 {
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFSolidRemesh(ulong p0, PTSolidRemeshOpts* p1);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern uint PFEntityGroupDestroy(ulong p0);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern uint PFCurveDestroy(ulong p0);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFEntityGroupDestroyEntities(ulong p0, PTDestroyEntitiesOpts* p1);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe uint PFSolidEmboss(ulong p0, double p1, PTEmbossOpts* p2);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFCurveCreateImprintCurve(ulong p0, ulong p1, PTCurveCreateImprintOpts* p2, ulong* p3);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern uint PFCurveEndLoop(ulong p0);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFCurveAddLine(ulong p0, double* p1, PTCurveEdgeOpts* p2);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFCurveBeginLoop(ulong p0, double* p1);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFCurveCreate(ulong p0, PTCurveCreateOpts* p1, ulong* p2);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFSolidPurgeInsignificantShells(ulong p0, PTSolidPurgeShellsOpts* p1);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFSolidClose(ulong p0, PTSolidCloseOpts* p1);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFSolidGetSelfIntersections(ulong p0, PTSolidGetSelfIntsOpts* p1, ulong* p2);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern ulong PFEntityListGetNext(ulong p0, ulong p1);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern ulong PFEntityListGetFirst(ulong p0);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFEntityCreateEntityList(ulong p0, PTEntityType p1, PTCreateEntityListOpts* p2, ulong* p3);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -208,119 +57,15 @@ internal partial class Module1 {
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFSolidFixSelfIntersections(ulong p0, PTSolidFixSelfIntsOpts* p1);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFSolidFixTopology(ulong p0, uint p1, PTSolidFixTopologyOpts* p2);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFSolidQueryTopologyProperties(ulong p0, uint p1, uint* p2);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFSolidCreateEnd(ulong p0, PTEndSolidOpts* p1);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFSolidCreateFromPointCloud(ulong p0, PTPointCloudSolidOpts* p1, ulong* p2);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFPointSetAddPoints(ulong p0, uint p1, void* p2, PTPointSetOpts* p3);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFPointSetCreate(ulong p0, a.ll* p1, PTCreatePointSetOpts* p2, ulong* p3);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFPointCloudCreate(ulong p0, PTCreatePointCloudOpts* p1, ulong* p2);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern ulong PFCurveEdgeGetFinishVertex(ulong p0);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern ulong PFCurveEdgeGetNextEdge(ulong p0);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void PFEntityGetPointProperty(ulong p0, uint p1, double* p2);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern ulong PFCurveEdgeGetStartVertex(ulong p0);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern ulong PFCurveLoopGetFirstEdge(ulong p0);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern ulong PFCurveLoopGetNextLoop(ulong p0);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern ulong PFCurveGetFirstLoop(ulong p0);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFSolidGetShortestPaths(ulong p0, PTShortestPathType p1, PTShortestPathQueryType p2, uint p3, a.br* p4, PTSolidShortestPathsOpts* p5, PTSolidShortestPathsResult* p6);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern uint PFLatticeDestroy(ulong p0);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFLatticeQueryDirectIndexed(ulong p0, PTLatticeQueryType p1, PTDataType p2, void* p3, uint p4, uint p5);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFSolidCreateClippedLattice(ulong p0, ulong p1, PTSolidCreateLatticeOpts* p2, ulong* p3);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFSolidCreateTriangle(ulong p0, void* p1, PTTriangleFaceOpts* p2);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe uint PFEntityGroupCreateFromCategory(ulong p0, ulong p1, ulong* p2);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe uint PFCategoryCreate(ulong p0, PTCriterion p1, PTCategoryOpts* p2, ulong* p3);
 
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern uint PFPointCloudDestroy(ulong p0);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFPointCloudRegister(ulong p0, ulong p1, PTPointsRegisterOpts* p2);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFSolidWrite(ulong p0, PTSolidDataFormat p1, ulong p2, PTSolidWriteOpts* p3);
-
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int strncpy_s(sbyte* p0, ulong p1, sbyte* p2, ulong p3);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFSolidCreateBegin(ulong p0, PTSolidCreateType p1, PTBeginSolidOpts* p2, ulong* p3);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern void PFEntitySetBooleanProperty(ulong p0, uint p1, int p2);
-
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint PFSolidCreateFromMesh(ulong p0, uint p1, uint* p2, uint* p3, uint* p4, void* p5, PTMeshSolidOpts* p6, ulong* p7);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -371,13 +116,6 @@ internal partial class Module1 {
         if (_Parent != null) {
             *(long*)self = *(long*)_Parent;
         }
-    }
-
-    internal static unsafe std._Fake_proxy_ptr_impl* CreateFakeProxy(std._Fake_proxy_ptr_impl* self, std._Fake_allocator* allocator, std._Container_base0* container) {
-        return self;
-    }
-
-    internal static unsafe void ReleaseFakeProxy(std._Fake_proxy_ptr_impl* self) {
     }
 
     internal static unsafe std.bp* InitPlaceholder(std.bp* self) {
@@ -989,19 +727,6 @@ internal partial class Module1 {
         return bytes;
     }
 
-    internal static unsafe void* AllocateBlock(ulong _Bytes) {
-        // Blocks of 4096 bytes or more go to bvg, and smaller ones go to plain new. A size of 0
-        // gives null and allocates nothing. Memory must be freed through the path that matches how
-        // it was allocated.
-        if (_Bytes >= 4096ul) {
-            return bvg(_Bytes);
-        }
-        if (_Bytes != 0ul) {
-            return @new(_Bytes);
-        }
-        return null;
-    }
-
     internal static ulong U64BytesForCount(ulong _Count) {
         // Same cap for 8-byte elements: any count above ulong.MaxValue/8 gives MaxValue.
         ulong bytes = _Count * 8ul;
@@ -1458,10 +1183,6 @@ internal partial class Module1 {
         OblaLio.PolygonicaModel.SetProgressTracker(null);
     }
 
-    internal static unsafe void AssignChar(sbyte* _Left, sbyte* _Right) {
-        *_Left = *_Right;
-    }
-
     /// <summary>
     /// Runs as the engine's progress callback. It returns 0 to let the operation go on. When no
     /// tracker is set it returns 0 at once, so it never reads the progress entity. In that case the
@@ -1498,6 +1219,18 @@ internal partial class Module1 {
 
     internal static unsafe int EdgeCategoryCallback(ulong category, ulong edge) {
         return cbr(0L, category, edge);
+    }
+
+    /// <summary>
+    /// The shared routine behind the category callbacks: a face or an edge is in the category of
+    /// the marked region when the engine holds it marked (PolyBody.MarkAllFaces, MarkFaces).
+    /// </summary>
+    internal static int cbn(long self, ulong category, ulong face) {
+        return PFEntityGetBooleanProperty(face, OblaLio.PolyBody.FaceMarkedProperty);
+    }
+
+    internal static int cbr(long self, ulong category, ulong edge) {
+        return PFEntityGetBooleanProperty(edge, OblaLio.PolyBody.FaceMarkedProperty);
     }
 
     internal static unsafe void DestroyTableBuckets(std.gs* self) {
@@ -2714,6 +2447,106 @@ internal partial class Module1 {
     }
 
     /// <summary>
+    /// The key of a facet in a selection: the id of the body (its m_tid0) in the high word and the
+    /// facet's index in the low one. Index -1 gives the key of the whole body.
+    /// </summary>
+    internal static ulong SelectionKey(ulong tid, int facet) {
+        return (tid << 32) | (uint)facet;
+    }
+
+    /// <summary>
+    /// The keys a selection holds, in its vector's order (sorted, each once). A selection with no
+    /// native block holds none.
+    /// </summary>
+    internal static unsafe ulong[] SelectionKeys(OblaLio.PolyBodySelectionImpl* self) {
+        if (self == null) {
+            return new ulong[0];
+        }
+        ulong* first = *(ulong**)self;
+        ulong* last = *((ulong**)self + 1);
+        ulong[] keys = new ulong[last - first];
+        for (long i = 0; i < keys.Length; i++) {
+            keys[i] = first[i];
+        }
+        return keys;
+    }
+
+    /// <summary>
+    /// Fills the selection's vector (first, last and end pointers, as the 24-byte block holds them)
+    /// with the keys, in storage of its own; no keys leave all three pointers null.
+    /// </summary>
+    internal static unsafe OblaLio.PolyBodySelectionImpl* SetSelectionKeys(OblaLio.PolyBodySelectionImpl* self, ulong[] keys) {
+        ulong* first = null;
+        if (keys.Length != 0) {
+            first = (ulong*)@new((ulong)keys.Length * 8ul);
+            for (int i = 0; i < keys.Length; i++) {
+                first[i] = keys[i];
+            }
+        }
+        *(ulong**)self = first;
+        *((ulong**)self + 1) = first + keys.Length;
+        *((ulong**)self + 2) = first + keys.Length;
+        return self;
+    }
+
+    /// <summary>
+    /// Builds the selection of a body: the keys of the given facets, sorted and each once, or, with
+    /// no indices, the key of the whole body.
+    /// </summary>
+    internal static unsafe OblaLio.PolyBodySelectionImpl* ConstructSelection(OblaLio.PolyBodySelectionImpl* self, ulong tid, int[] indices) {
+        System.Collections.Generic.SortedSet<ulong> keys = new System.Collections.Generic.SortedSet<ulong>();
+        if (indices == null) {
+            keys.Add(SelectionKey(tid, -1));
+        } else {
+            foreach (int facet in indices) {
+                keys.Add(SelectionKey(tid, facet));
+            }
+        }
+        return SetSelectionKeys(self, System.Linq.Enumerable.ToArray(keys));
+    }
+
+    /// <summary>
+    /// A new selection block holding the keys of the set operation on two selections: the union,
+    /// the keys of the first not in the second, or the keys in both.
+    /// </summary>
+    internal static unsafe OblaLio.PolyBodySelectionImpl* UniteSelections(OblaLio.PolyBodySelectionImpl* first, OblaLio.PolyBodySelectionImpl* second) {
+        System.Collections.Generic.SortedSet<ulong> keys = new System.Collections.Generic.SortedSet<ulong>(SelectionKeys(first));
+        keys.UnionWith(SelectionKeys(second));
+        return NewSelection(keys);
+    }
+
+    internal static unsafe OblaLio.PolyBodySelectionImpl* SubtractSelections(OblaLio.PolyBodySelectionImpl* first, OblaLio.PolyBodySelectionImpl* second) {
+        System.Collections.Generic.SortedSet<ulong> keys = new System.Collections.Generic.SortedSet<ulong>(SelectionKeys(first));
+        keys.ExceptWith(SelectionKeys(second));
+        return NewSelection(keys);
+    }
+
+    internal static unsafe OblaLio.PolyBodySelectionImpl* IntersectSelections(OblaLio.PolyBodySelectionImpl* first, OblaLio.PolyBodySelectionImpl* second) {
+        System.Collections.Generic.SortedSet<ulong> keys = new System.Collections.Generic.SortedSet<ulong>(SelectionKeys(first));
+        keys.IntersectWith(SelectionKeys(second));
+        return NewSelection(keys);
+    }
+
+    internal static unsafe OblaLio.PolyBodySelectionImpl* NewSelection(System.Collections.Generic.SortedSet<ulong> keys) {
+        OblaLio.PolyBodySelectionImpl* self = (OblaLio.PolyBodySelectionImpl*)@new(24ul);
+        return SetSelectionKeys(self, System.Linq.Enumerable.ToArray(keys));
+    }
+
+    /// <summary>
+    /// Frees the storage of the selection's index vector and leaves its three pointers null; the
+    /// block itself stays for its owner to free.
+    /// </summary>
+    internal static unsafe void DestroyIndexVector(std.IndexVector* self) {
+        ulong* first = *(ulong**)self;
+        if (first != null) {
+            delete(first, (ulong)((byte*)*((ulong**)self + 2) - (byte*)first));
+        }
+        *(ulong**)self = null;
+        *((ulong**)self + 1) = null;
+        *((ulong**)self + 2) = null;
+    }
+
+    /// <summary>
     /// Releases only the vector storage held inside the selection and leaves the object's own
     /// memory alone.
     /// </summary>
@@ -2867,296 +2700,5 @@ internal partial class Module1 {
 
     internal static uint TickCount() {
         return GetTickCount();
-    }
-
-    internal static void ThrowNestedModuleLoadException(System.Exception innerException, System.Exception nestedException) {
-        // Wraps both exceptions, so a failure during cleanup does not hide the load failure that
-        // caused it.
-        throw new b.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
-    }
-
-    internal static void RegisterModuleUninitializer(System.EventHandler handler) {
-        b.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
-    }
-
-    [System.Security.SecuritySafeCritical]
-    internal static unsafe int DoNothing(void* cookie) {
-        // Keeps a call in the body and always returns 0. It is meant as a callback that does no
-        // work.
-        System.GC.KeepAlive(int.MaxValue);
-        return 0;
-    }
-
-    [System.Security.SecuritySafeCritical]
-    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool IsInitializationNeeded() {
-        int result;
-        // Initialization is needed when either start-up path reports it is pending and its own
-        // flag is still clear. For the second path the native start-up state must also still be
-        // uninitialized. && binds tighter than ||, so the state test belongs to the second clause
-        // only.
-        if (cxw() && !bhp || cxx() && !bhv && __scrt_current_native_startup_state == __scrt_native_startup_state.uninitialized) {
-            result = 1;
-        } else {
-            result = 0;
-        }
-        return (byte)result != 0;
-    }
-
-    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool IsNativeInitialized() {
-        return bhn;
-    }
-
-    internal static void ResetInitialized() {
-        initialized = 0;
-    }
-
-    internal static void ResetUninitialized() {
-        uninitialized = 0;
-    }
-
-    internal static void ResetIsDefaultDomain() {
-        isDefaultDomain = false;
-    }
-
-    internal static void ResetPerProcessProgress() {
-        perProcessProgress = b.Progress.NotStarted;
-    }
-
-    internal static void ResetVtablesProgress() {
-        vtablesProgress = b.Progress.NotStarted;
-    }
-
-    internal static void ResetPerAppDomainProgress() {
-        perAppDomainProgress = b.Progress.NotStarted;
-    }
-
-    internal static void ResetNativeProgress() {
-        nativeProgress = b.Progress.NotStarted;
-    }
-
-    [System.Security.SecuritySafeCritical]
-    internal static unsafe void InitializeDefaultAppDomain(b.LanguageSupport* self) {
-        // Sets the failure text before the work, so that any exception thrown by cya is reported
-        // with this stage's message.
-        SetHandleString((mo*)self, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-        cya();
-    }
-
-    [System.Diagnostics.DebuggerStepThrough]
-    [System.Security.SecurityCritical]
-    internal static unsafe void RegisterUnloadEvents(b.LanguageSupport* self) {
-        // Sets the failure text before registering, for the same reason as the default-domain
-        // step.
-        SetHandleString((mo*)self, "The C++ module failed to load during registration for the unload events.\n");
-        RegisterModuleUninitializer(new System.EventHandler(DomainUnload));
-    }
-
-    [System.Security.SecurityCritical]
-    internal static unsafe int ExitDefaultDomain(void* cookie) {
-        // Runs the exit callbacks first, then clears the flags. The native runtime is shut down
-        // only if bhs shows this domain started it, and the start-up state is reset so a later
-        // load can start it again.
-        _exit_callback();
-        bhp = false;
-        if (bhs) {
-            _cexit();
-            __scrt_current_native_startup_state = __scrt_native_startup_state.uninitialized;
-            bhs = false;
-        }
-        bhv = false;
-        return 0;
-    }
-
-    [System.Runtime.ConstrainedExecution.PrePrepareMethod]
-    [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
-    [System.Security.SecurityCritical]
-    internal static void DomainUnload(object sender, System.EventArgs e) {
-        // DomainUnload can be raised more than once. The exchange on uninitialized makes sure the
-        // teardown below runs at most once per domain, and only after initialization finished.
-        if (initialized != 0 && System.Threading.Interlocked.Exchange(ref uninitialized, 1) == 0) {
-            // The decrement result is taken before the app-exit callbacks run. The domain that
-            // brings the count to zero then runs the process-wide cleanup after its own callbacks.
-            bool last = System.Threading.Interlocked.Decrement(ref bhq) == 0;
-            RunAppExitCallbacks();
-            if (last) {
-                cyr();
-            }
-        }
-    }
-
-    [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
-    [System.Diagnostics.DebuggerStepThrough]
-    [System.Security.SecurityCritical]
-    internal static unsafe void Cleanup(b.LanguageSupport* self, System.Exception innerException) {
-        try {
-            // Same ordering as DomainUnload: decide whether this is the last reference first, then
-            // run the domain's exit callbacks, then the shared cleanup.
-            bool last = System.Threading.Interlocked.Decrement(ref bhq) == 0;
-            RunAppExitCallbacks();
-            if (last) {
-                cyr();
-            }
-        } catch (System.Exception nested) {
-            ThrowNestedModuleLoadException(innerException, nested);
-        }
-    }
-
-    [System.Security.SecurityCritical]
-    internal static unsafe b.LanguageSupport* InitLanguageSupport(b.LanguageSupport* self) {
-        AllocStringHandle((mo*)self);
-        return self;
-    }
-
-    [System.Security.SecurityCritical]
-    internal static unsafe void DestroyLanguageSupport(b.LanguageSupport* self) {
-        FreeStringHandle((mo*)self);
-    }
-
-    [System.Diagnostics.DebuggerStepThrough]
-    [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
-    [System.Security.SecurityCritical]
-    internal static unsafe void InitializeLanguageSupport(b.LanguageSupport* self) {
-        bool registered = false;
-        // The empty try with its work inside finally makes the increment and the flag set happen
-        // together even if a thread abort arrives. Without this, Cleanup could decrement a count
-        // that was never raised, or skip one that was.
-        System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
-        try {
-            SetHandleString((mo*)self, "The C++ module failed to load.\n");
-            System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
-            try {
-            } finally {
-                System.Threading.Interlocked.Increment(ref bhq);
-                registered = true;
-            }
-            cyo(self);
-        } catch (System.Exception exception) {
-            // Cleanup runs only when the reference was added. Calling it without that increment
-            // would push the shared counter below its real value.
-            if (registered) {
-                Cleanup(self, exception);
-            }
-            // The message comes from the handle string, which each start-up stage overwrites with
-            // its own text. The exception therefore names the last stage that began.
-            ThrowModuleLoadException(GetHandleString((mo*)self), exception);
-        }
-    }
-
-    [System.Security.SecuritySafeCritical]
-    internal static unsafe string GetHandleString(mo* self) {
-        nint handlePointer = new System.IntPtr(*(long*)self);
-        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePointer;
-        return (string)handle.Target;
-    }
-
-    [System.Security.SecurityCritical]
-    [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe mo* SetHandleString(mo* self, string text) {
-        nint handlePointer = new System.IntPtr(*(long*)self);
-        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePointer;
-        handle.Target = text;
-        return self;
-    }
-
-    [System.Diagnostics.DebuggerStepThrough]
-    [System.Security.SecurityCritical]
-    internal static unsafe void FreeStringHandle(mo* self) {
-        nint handlePointer = new System.IntPtr(*(long*)self);
-        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePointer;
-        // Zeroing after Free guards against a second free of the same handle.
-        handle.Free();
-        *(long*)self = 0L;
-    }
-
-    [System.Security.SecuritySafeCritical]
-    [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe mo* AllocStringHandle(mo* self) {
-        // The handle starts empty, and each start-up stage stores its failure text into it.
-        System.IntPtr handlePointer = (nint)System.Runtime.InteropServices.GCHandle.Alloc(null);
-        *(long*)self = (long)handlePointer.ToPointer();
-        return self;
-    }
-
-    [System.Diagnostics.DebuggerStepThrough]
-    [System.Security.SecurityCritical]
-    internal static unsafe System.ValueType GetLockHandle() {
-        // Returns the handle boxed when one is stored, and null when none is.
-        if (lockHandle != null) {
-            nint handlePointer = new System.IntPtr(lockHandle);
-            return System.Runtime.InteropServices.GCHandle.FromIntPtr(handlePointer);
-        }
-        return null;
-    }
-
-    [System.Diagnostics.DebuggerStepThrough]
-    [System.Security.SecurityCritical]
-    internal static unsafe void SetLockHandle(object value) {
-        // Clears the stored handle before cze installs the new object.
-        lockHandle = null;
-        cze(value);
-    }
-
-    [System.Diagnostics.DebuggerStepThrough]
-    [System.Security.SecurityCritical]
-    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool IsLockInitialized() {
-        int result;
-        if (czf() == null) {
-            result = 0;
-        } else {
-            result = 1;
-        }
-        return (byte)result != 0;
-    }
-
-    [System.Diagnostics.DebuggerStepThrough]
-    [System.Security.SecurityCritical]
-    internal static void AddLockReference() {
-        // The first reference creates the lock object and resets the count, so the count starts at
-        // 1.
-        if (!IsLockInitialized()) {
-            SetLockHandle(new object());
-            lockRefCount = 0;
-        }
-        lockRefCount = lockRefCount + 1;
-    }
-
-    [System.Diagnostics.DebuggerStepThrough]
-    [System.Security.SecurityCritical]
-    internal static void RemoveLockReference() {
-        // Not interlocked. Callers must serialize it against AddLockReference. When the count
-        // reaches zero, czg releases the lock object.
-        lockRefCount = lockRefCount - 1;
-        if (lockRefCount == 0) {
-            czg();
-        }
-    }
-
-    [System.Diagnostics.DebuggerStepThrough]
-    [System.Security.SecurityCritical]
-    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool InitializeLock() {
-        // Adds a reference, then reports whether the lock exists afterwards.
-        AddLockReference();
-        return IsLockInitialized();
-    }
-
-    [System.Diagnostics.DebuggerStepThrough]
-    [System.Security.SecurityCritical]
-    internal static void ReleaseLock() {
-        RemoveLockReference();
-    }
-
-    [System.Diagnostics.DebuggerStepThrough]
-    [System.Security.SecurityCritical]
-    internal static unsafe delegate*<void*> ResolveMethodPointer(delegate*<void*> methodToken) {
-        System.ModuleHandle module = GetThisModuleHandle();
-        // The delegate value carries a metadata token, not a code address. It is resolved against
-        // this module, and the result is the real entry point.
-        System.RuntimeMethodHandle method = module.ResolveMethodHandle((int)(long)(void*)methodToken);
-        System.IntPtr pointer = method.GetFunctionPointer();
-        return (delegate*<void*>)pointer.ToPointer();
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the Polygonica mesh modeler SDK's type PTSolidShortestPathsResult. The SDK is not here: the glue reaches it through
-// pointers only and reads no field of it.
+// pointers only and reads its first word, the path, a curve handle; the engine writes nothing here, so it reads zero.
 using System.Runtime.InteropServices;
 
 [StructLayout(LayoutKind.Sequential, Size = 8)]

@@ -1,5 +1,7 @@
+using OblaLio.Geometry;
 using OblaLio.Modeler;
 using System;
+using System.Collections.Generic;
 using System.Threading;
 using System.Timers;
 using System.Windows.Forms;
@@ -133,6 +135,162 @@ namespace OblaLio
         private void ReleaseManaged()
         {
             ReleaseEnvironment();
+        }
+
+        //
+        // Overview:
+        //     A new body of the model's environment; with selections on it takes the model's next
+        //     id, which its selections carry.
+        private PolyBody NewBody(ulong solid)
+        {
+            PolyBody body = new PolyBody(solid);
+            body.m_pEnv = m_pEnv;
+            if (m_withSelections)
+            {
+                body.m_tid0 = ++m_TID0;
+            }
+            return body;
+        }
+
+        //
+        // Overview:
+        //     Begins a body that is built triangle by triangle (IMeshBody.AddTriangle, EndTriangles).
+        public virtual unsafe IMeshBody CreateSolid()
+        {
+            ulong solid = 0uL;
+            Module1.PFSolidCreateBegin(m_pEnv, default(PTSolidCreateType), null, &solid);
+            return NewBody(solid);
+        }
+
+        public virtual IMeshBody CreateSolidFromIndexMesh(int[] indices, float[] verts)
+        {
+            return CreateSolidFromIndexMesh(indices, verts, null);
+        }
+
+        //
+        // Overview:
+        //     A body of the indexed triangles (three vertex indices a facet, three floats a vertex):
+        //     each facet is one face of one loop of three vertices. selection, when given, lists the
+        //     facets to mark (the region that the operations with useSelection work on).
+        public virtual unsafe IMeshBody CreateSolidFromIndexMesh(int[] indices, float[] verts, int[] selection)
+        {
+            uint faceCount = (uint)(indices.Length / 3);
+            uint[] loopsPerFace = new uint[faceCount];
+            uint[] verticesPerLoop = new uint[faceCount];
+            for (int i = 0; i < faceCount; i++)
+            {
+                loopsPerFace[i] = 1u;
+                verticesPerLoop[i] = 3u;
+            }
+            uint[] vertexIndices = new uint[faceCount * 3];
+            for (int i = 0; i < vertexIndices.Length; i++)
+            {
+                vertexIndices[i] = (uint)indices[i];
+            }
+            double[] points = new double[verts.Length];
+            for (int i = 0; i < verts.Length; i++)
+            {
+                points[i] = verts[i];
+            }
+            ulong solid = 0uL;
+            fixed (uint* loops = loopsPerFace)
+            fixed (uint* perLoop = verticesPerLoop)
+            fixed (uint* vertices = vertexIndices)
+            fixed (double* p = points)
+            {
+                Module1.PFSolidCreateFromMesh(m_pEnv, faceCount, loops, perLoop, vertices, p, null, &solid);
+            }
+            PolyBody body = NewBody(solid);
+            if (selection != null)
+            {
+                body.MarkFaces(selection);
+            }
+            return body;
+        }
+
+        //
+        // Overview:
+        //     Writes the bodies to one STL file (ascii or binary), in the dictionary's order. The
+        //     names the dictionary gives are not written: the engine's STL writer names no solid.
+        public virtual unsafe IMeshModelerError WriteStl(string fileName, IDictionary<IMeshBody, string> meshBodies, [MarshalAs(UnmanagedType.U1)] bool ascii, IProgressTrackerTask progressTracker)
+        {
+            IntPtr name = Marshal.StringToHGlobalUni(fileName);
+            ulong stream = 0uL;
+            uint status;
+            try
+            {
+                status = Module1.PFStreamFileOpen(name.ToPointer(), default(PTFileType), null, &stream);
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(name);
+            }
+            if (status != 0)
+            {
+                return new MeshModelerError(MeshModelerErrorType.Unknown);
+            }
+            ProgressTrackerWrapper tracker;
+            Module1.InitProgressTracker(&tracker, progressTracker);
+            try
+            {
+                PTSolidDataFormat format = ascii ? PTSolidDataFormat.StlAscii : PTSolidDataFormat.StlBinary;
+                foreach (IMeshBody meshBody in meshBodies.Keys)
+                {
+                    status = Module1.PFSolidWrite(((PolyBody)meshBody).m_ptSolid, format, stream, null);
+                    if (status != 0)
+                    {
+                        MeshModelerError error = new MeshModelerError(PolygonicaModel.GetPolygonicaInterrupted() ? MeshModelerErrorType.Interrupt : MeshModelerErrorType.Unknown);
+                        PolygonicaModel.SetPolygonicaInterrupted(false);
+                        error.AddLocation(meshBody, null);
+                        return error;
+                    }
+                }
+                return new MeshModelerError(MeshModelerErrorType.None);
+            }
+            finally
+            {
+                Module1.ReleaseProgressTracker(&tracker);
+                Module1.PFStreamClose(stream);
+            }
+        }
+
+        //
+        // Overview:
+        //     Registers the source points against the target points: both sets go into point clouds
+        //     of the model's environment and the engine registers the source cloud onto the target
+        //     one. The transform stays as given unless the engine reports the registration in it.
+        public virtual unsafe IMeshModelerError RegisterPtsAgainstPts(Point3D[] targetMatch, Point3D[] srcMatch, Point3D[] targetPts, Direction[] targetNormals, Point3D[] srcPts, Direction[] srcNormals, ref Matrix transform)
+        {
+            ulong env = m_pEnv;
+            ulong target = 0uL;
+            ulong source = 0uL;
+            try
+            {
+                if (Module1.PFPointCloudCreate(env, null, &target) != 0 || Module1.PFPointCloudCreate(env, null, &source) != 0)
+                {
+                    return new MeshModelerError(MeshModelerErrorType.Unknown);
+                }
+                if (!Module1.FillPointCloud(&target, &env, targetPts) || !Module1.FillPointCloud(&source, &env, srcPts))
+                {
+                    return new MeshModelerError(MeshModelerErrorType.Unknown);
+                }
+                if (Module1.PFPointCloudRegister(source, target, null) != 0)
+                {
+                    return new MeshModelerError(PolygonicaModel.GetPolygonicaInterrupted() ? MeshModelerErrorType.Interrupt : MeshModelerErrorType.Unknown);
+                }
+                return new MeshModelerError(MeshModelerErrorType.None);
+            }
+            finally
+            {
+                if (source != 0)
+                {
+                    Module1.PFPointCloudDestroy(source);
+                }
+                if (target != 0)
+                {
+                    Module1.PFPointCloudDestroy(target);
+                }
+            }
         }
 
         //
