@@ -856,7 +856,7 @@ namespace OblaLio
                 // publish this info to the registry.
                 License.Initialize(@ApplicationHelper.Instance.ExeDirectory,
                     false,
-                    !CommandLine.Instance.TakeMelnevex,
+                    !CommandLine.Instance.TakeAlgoryx,
                     CommandLine.Instance.TakeAdditivePrep);
 
                 if (CommandLine.Instance.ShowBetaOptions)
