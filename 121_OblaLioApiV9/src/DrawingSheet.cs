@@ -109,8 +109,8 @@ namespace OblaLio.Api.V9
         }
         public double Scale
         {
-            get { return RemoteObject.Result<double>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => ((OblaLio.Drawing.IHasModifiableViewScale)Subject).Scale)); }
-            set { RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Main, new Task(() => ((OblaLio.Drawing.IHasModifiableViewScale)Subject).Scale = value)); }
+            get { return RemoteObject.Result<double>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => ((OblaLio.IHasModifiableViewScale)Subject).Scale)); }
+            set { RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Main, new Task(() => ((OblaLio.IHasModifiableViewScale)Subject).Scale = value)); }
         }
         public DrawingViewStyle Style
         {
@@ -157,11 +157,11 @@ namespace OblaLio.Api.V9
             }
         }
         public ICollection<Note> Notes { get { return RemoteObject.Result<ICollection<Note>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => Note.Wrap(Subject.GetChildren<OblaLio.Annotations.INote>()))); } }
-        public ICollection<SymbolInsert> SymbolInserts{get { return RemoteObject.Result<ICollection<SymbolInsert>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => SymbolInsert.Wrap(Subject.GetChildren<OblaLio.Sketch.IBlockInstance>()))); }}
+        public ICollection<SymbolInsert> SymbolInserts{get { return RemoteObject.Result<ICollection<SymbolInsert>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => SymbolInsert.Wrap(Subject.GetChildren<OblaLio.IBlockInstance>()))); }}
 
         IAnnotationParentMaster IAnnotationParent.Master{get { return this; }}
         ICollection<INote> IAnnotationParent.Notes { get { return RemoteObject.Result<ICollection<INote>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => NoteGeneral.Wrap(Subject.GetChildren<OblaLio.Annotations.INote>()))); } }
-        ICollection<ISymbolInsert> IAnnotationParent.SymbolInserts { get { return RemoteObject.Result<ICollection<ISymbolInsert>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => SymbolInsertGeneral.Wrap(Subject.GetChildren<OblaLio.Sketch.IBlockInstance>()))); } }
+        ICollection<ISymbolInsert> IAnnotationParent.SymbolInserts { get { return RemoteObject.Result<ICollection<ISymbolInsert>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => SymbolInsertGeneral.Wrap(Subject.GetChildren<OblaLio.IBlockInstance>()))); } }
         /// <summary>
         /// Sheet content lies in the XY plane, with the sheet's corner at the origin.
         /// </summary>
@@ -171,9 +171,9 @@ namespace OblaLio.Api.V9
         IDesignCurveParentMaster IDesignCurveParent.Master { get { return this; } }
         ICollection<IDesignCurve> IDesignCurveParent.Curves{ get { return RemoteObject.Result<ICollection<IDesignCurve>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => DesignCurveGeneral.Wrap(((OblaLio.Sketch.ISketchCurveContainer)Subject).SketchCurves))); } }
 
-        public ICollection<Image> Images { get { return RemoteObject.Result<IList<Image>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => Image.Wrap(Subject.GetChildren<OblaLio.Drawing.IRefImage>()))); } }
+        public ICollection<Image> Images { get { return RemoteObject.Result<IList<Image>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => Image.Wrap(Subject.GetChildren<OblaLio.IRefImage>()))); } }
         IImageParentMaster IImageParent.Master{ get { return this; } }
-        ICollection<IImage> IImageParent.Images { get { return RemoteObject.Result<IList<IImage>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => ImageGeneral.Wrap(Subject.GetChildren<OblaLio.Drawing.IRefImage>()))); } }
+        ICollection<IImage> IImageParent.Images { get { return RemoteObject.Result<IList<IImage>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => ImageGeneral.Wrap(Subject.GetChildren<OblaLio.IRefImage>()))); } }
 
         public ITrimmedSurface<Plane> Shape
         {

@@ -225,7 +225,7 @@ namespace OblaLio.Api.V9
                 return null;
             }
  
-            var p = subject as OblaLio.Drawing.ICarGridPresentation;
+            var p = subject as OblaLio.ICarGridPresentation;
             if(p != null)
             {
                 // A grid presentation is reported as belonging to its first view.
@@ -250,7 +250,7 @@ namespace OblaLio.Api.V9
                 parent = parent.Parent;
  
             // Objects inside a dimension presentation or a table are reported one level higher.
-            if(parent is OblaLio.Drawing.IDimensionPresentation ||
+            if(parent is OblaLio.IDimensionPresentation ||
                 parent is OblaLio.Annotations.ITable)
                 parent = parent.Parent;
  
@@ -277,7 +277,7 @@ namespace OblaLio.Api.V9
 
         private static bool IsDummyObject(OblaLio.IEvaluation obj)
         {
-            var namedview = obj as OblaLio.Drawing.INamedView;
+            var namedview = obj as OblaLio.INamedView;
             return namedview != null && PartHelper.IsDummyObject(namedview);
         }
         

@@ -8,7 +8,7 @@ namespace OblaLio.Api.V9
   /// </summary>
   public class LayoutGrid : DocObject, ILayoutGrid, IKeepAliveObject
   {
-    internal LayoutGrid(OblaLio.Drawing.ICarGridPresentation subject) : 
+    internal LayoutGrid(OblaLio.ICarGridPresentation subject) : 
             base(subject)
     {
     }
@@ -16,7 +16,7 @@ namespace OblaLio.Api.V9
     /// <summary>
     /// Every read goes through Unwrap, so the wrapper's validity is checked on each access.
     /// </summary>
-    private new OblaLio.Drawing.ICarGridPresentation Subject
+    private new OblaLio.ICarGridPresentation Subject
     {
       get
       {
@@ -24,33 +24,33 @@ namespace OblaLio.Api.V9
       }
     }
 
-    internal new static LayoutGrid Wrap(OblaLio.Drawing.ICarGridPresentation subject)
+    internal new static LayoutGrid Wrap(OblaLio.ICarGridPresentation subject)
     {
       return ((LayoutGrid)(DocObject.Wrap(subject)));
     }
 
-    internal static System.Collections.Generic.ICollection<LayoutGrid> Wrap(System.Collections.Generic.ICollection<OblaLio.Drawing.ICarGridPresentation> subjects)
+    internal static System.Collections.Generic.ICollection<LayoutGrid> Wrap(System.Collections.Generic.ICollection<OblaLio.ICarGridPresentation> subjects)
     {
-      return OblaLio.Collections.CollectionHelper.ToArray(subjects, (OblaLio.Drawing.ICarGridPresentation subject) =>
+      return OblaLio.Collections.CollectionHelper.ToArray(subjects, (OblaLio.ICarGridPresentation subject) =>
       {
         return Wrap(subject);
       });
     }
 
-    internal new static System.Collections.Generic.IList<LayoutGrid> Wrap(System.Collections.Generic.IList<OblaLio.Drawing.ICarGridPresentation> subjects)
+    internal new static System.Collections.Generic.IList<LayoutGrid> Wrap(System.Collections.Generic.IList<OblaLio.ICarGridPresentation> subjects)
     {
-      return OblaLio.Collections.CollectionHelper.ToArray<OblaLio.Drawing.ICarGridPresentation, LayoutGrid>(subjects, (OblaLio.Drawing.ICarGridPresentation subject) =>
+      return OblaLio.Collections.CollectionHelper.ToArray<OblaLio.ICarGridPresentation, LayoutGrid>(subjects, (OblaLio.ICarGridPresentation subject) =>
       {
         return Wrap(subject);
       });
     }
 
-    internal new static OblaLio.Drawing.ICarGridPresentation Unwrap(string argName, LayoutGrid wrapper)
+    internal new static OblaLio.ICarGridPresentation Unwrap(string argName, LayoutGrid wrapper)
     {
-      return ((OblaLio.Drawing.ICarGridPresentation)(DocObject.Unwrap(argName, wrapper)));
+      return ((OblaLio.ICarGridPresentation)(DocObject.Unwrap(argName, wrapper)));
     }
 
-    internal static System.Collections.Generic.ICollection<OblaLio.Drawing.ICarGridPresentation> Unwrap(string argName, System.Collections.Generic.ICollection<LayoutGrid> wrappers)
+    internal static System.Collections.Generic.ICollection<OblaLio.ICarGridPresentation> Unwrap(string argName, System.Collections.Generic.ICollection<LayoutGrid> wrappers)
     {
       return OblaLio.Collections.CollectionHelper.ToArray(wrappers, (LayoutGrid wrapper) =>
       {
@@ -58,7 +58,7 @@ namespace OblaLio.Api.V9
       });
     }
 
-    internal static System.Collections.Generic.IList<OblaLio.Drawing.ICarGridPresentation> Unwrap(string argName, System.Collections.Generic.IList<LayoutGrid> wrappers)
+    internal static System.Collections.Generic.IList<OblaLio.ICarGridPresentation> Unwrap(string argName, System.Collections.Generic.IList<LayoutGrid> wrappers)
     {
       return OblaLio.Collections.CollectionHelper.ToArray(wrappers, (LayoutGrid wrapper) =>
       {
@@ -233,7 +233,7 @@ namespace OblaLio.Api.V9
       {
         return Result(Access.Read, UseThread.Any, () =>
         {
-          OblaLio.Drawing.ICarGridPresentation subject = Subject;
+          OblaLio.ICarGridPresentation subject = Subject;
           OblaLio.Geometry.IPlane planeXY = OblaLio.Geometry.Plane.PlaneXY;
           // Returns null when the geometry is missing or invalid, as the documented value states.
           OblaLio.Drawing.ICarGridGeometry geom = subject.GetGeometry(planeXY);
@@ -243,7 +243,7 @@ namespace OblaLio.Api.V9
           }
           // Only the first view transform is used. The display plane is mapped back by its
           // inverse, so the result is relative to the owning drawing view.
-          OblaLio.Geometry.Matrix viewTransform = ((OblaLio.Drawing.IHasDrawingViewReferences)(subject)).ViewTransforms[0];
+          OblaLio.Geometry.Matrix viewTransform = ((OblaLio.IHasDrawingViewReferences)(subject)).ViewTransforms[0];
           return OblaLio.Api.V9.Geometry.Plane.Wrap(geom.DisplayPlane.CreateTransformedCopy(viewTransform.Inverse));
         });
       }
@@ -258,9 +258,9 @@ namespace OblaLio.Api.V9
       {
         return Result(Access.Read, UseThread.Any, () =>
         {
-          OblaLio.Drawing.ICarGridPresentation subject = Subject;
+          OblaLio.ICarGridPresentation subject = Subject;
           OblaLio.Geometry.BoxUV displayExtents = subject.DisplayExtents;
-          OblaLio.Geometry.Matrix viewTransform = ((OblaLio.Drawing.IHasDrawingViewReferences)(subject)).ViewTransforms[0];
+          OblaLio.Geometry.Matrix viewTransform = ((OblaLio.IHasDrawingViewReferences)(subject)).ViewTransforms[0];
           // The display extents are divided by the view scale. For example, with a scale of 2,
           // stored extents of 0..10 are reported as 0..5.
           double unscale = viewTransform.Scale;
@@ -271,9 +271,9 @@ namespace OblaLio.Api.V9
       {
         Execute(Access.Write, UseThread.Any, () =>
         {
-          OblaLio.Drawing.ICarGridPresentation subject = Subject;
+          OblaLio.ICarGridPresentation subject = Subject;
           OblaLio.Geometry.BoxUV argInternal = OblaLio.Api.V9.Geometry.BoxUV.Unwrap("value", value);
-          OblaLio.Geometry.Matrix viewTransform = ((OblaLio.Drawing.IHasDrawingViewReferences)(subject)).ViewTransforms[0];
+          OblaLio.Geometry.Matrix viewTransform = ((OblaLio.IHasDrawingViewReferences)(subject)).ViewTransforms[0];
           // The setter multiplies by the same scale the getter divides by, so a set followed by a
           // get returns the value unchanged, apart from floating-point error.
           double scale = viewTransform.Scale;
@@ -351,7 +351,7 @@ namespace OblaLio.Api.V9
     /// <summary>
     /// Only the two axis names are used; TryGetLabelStrings requires all the other out arguments.
     /// </summary>
-    private static bool TryGetAxisNames(OblaLio.Drawing.ICarGridPresentation subject, out string nameU, out string nameV)
+    private static bool TryGetAxisNames(OblaLio.ICarGridPresentation subject, out string nameU, out string nameV)
     {
       string valueXStr;
       string valueYStr;
@@ -457,12 +457,12 @@ namespace OblaLio.Api.V9
     /// Registers this creator for ICarGridPresentation, so wrapping such a subject produces a
     /// LayoutGrid.
     /// </summary>
-    [Extension(typeof(OblaLio.Drawing.ICarGridPresentation))]
+    [Extension(typeof(OblaLio.ICarGridPresentation))]
     internal class Creator : WrapperCreator<IEvaluation, IDocObject>
     {
       public override IDocObject CreateWrapper(IEvaluation subject)
       {
-        return new LayoutGrid(((OblaLio.Drawing.ICarGridPresentation)(subject)));
+        return new LayoutGrid(((OblaLio.ICarGridPresentation)(subject)));
       }
     }
   }

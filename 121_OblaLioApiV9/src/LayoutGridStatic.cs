@@ -29,7 +29,7 @@ namespace OblaLio.Api.V9
         {
           throw new System.InvalidOperationException("The drawing view already has a layout grid.");
         }
-        OblaLio.Drawing.ICarGridPresentation artifactOutputInternal;
+        OblaLio.ICarGridPresentation artifactOutputInternal;
         // The false argument is passed through unchanged. A failed creation throws instead of
         // returning null.
         if ((!CarGridHelper.TryCreateCarGridPresentation(false, argInternal, out artifactOutputInternal)))
@@ -51,7 +51,7 @@ namespace OblaLio.Api.V9
       Argument.ObjectIsNotNull("grid", grid);
       return Result(Access.Read, UseThread.Any, () =>
       {
-        OblaLio.Drawing.ICarGridPresentation subjectInternal = LayoutGrid.Unwrap("grid", grid);
+        OblaLio.ICarGridPresentation subjectInternal = LayoutGrid.Unwrap("grid", grid);
         OblaLio.Geometry.IFrame carGridFrame = subjectInternal.CarGrid.Frame;
         return new OblaLio.Api.V9.Unsupported.LayoutGridExtension(OblaLio.Api.V9.Geometry.Point.Wrap(carGridFrame.Origin), OblaLio.Api.V9.Geometry.Direction.Wrap(carGridFrame.DirX), OblaLio.Api.V9.Geometry.Direction.Wrap(carGridFrame.DirY), OblaLio.Api.V9.Geometry.Direction.Wrap(carGridFrame.DirZ), ((subjectInternal.GetAxisName(AxisId.U))), ((subjectInternal.GetAxisName(AxisId.V))), ((subjectInternal.GetAxisName(AxisId.Z))));
       });

@@ -108,12 +108,13 @@ namespace OblaLio.Api.V9
         #region Creator
 
         static readonly WrapperCreator<OblaLio.IEvaluation, IDocObject> cylindricalCreator = new CylindricalBend.Creator();
+        static readonly WrapperCreator<OblaLio.IEvaluation, IDocObject> conicalCreator = new ConicalBend.Creator();
         static readonly WrapperCreator<OblaLio.IEvaluation, IDocObject> joggleCreator = new JoggleBend.Creator();
+        static readonly WrapperCreator<OblaLio.IEvaluation, IDocObject> hemCreator = new HemBend.Creator();
 
         /// <summary>
-        /// Design-side creator registered for ISheetMetalBase. Bends and joggles go to their
-        /// typed wrappers (V9 has no conical or hem wrapper of its own: a conical bend is a
-        /// cylindrical bend here, a hem a plain feature); any other sheet-metal subject becomes a
+        /// Design-side creator registered for ISheetMetalBase. Bends (conical or cylindrical),
+        /// joggles and hems go to their typed wrappers; any other sheet-metal subject becomes a
         /// plain SheetMetalFeature.
         /// </summary>
         [Extension(typeof(OblaLio.SheetMetal.ISheetMetalBase))]
@@ -123,10 +124,18 @@ namespace OblaLio.Api.V9
             {
                 var junc = subject as OblaLio.SheetMetal.ISheetMetalJunction;
                 if (junc != null && junc.Type == OblaLio.SheetMetal.SheetMetalJunctionType.Bend)
+                {
+                    // A conical bend is also a cylindrical one, so the conical test comes first.
+                    if (OblaLio.Commands.SheetMetal.SheetMetalBendHelper.IsConical(junc))
+                        return conicalCreator.CreateWrapper(subject);
                     return cylindricalCreator.CreateWrapper(subject);
+                }
                 var joggle = subject as OblaLio.SheetMetal.ISheetMetalJoggle;
                 if (joggle != null)
                     return joggleCreator.CreateWrapper(joggle);
+                var hem = subject as OblaLio.SheetMetal.ISheetMetalHem;
+                if (hem != null)
+                    return hemCreator.CreateWrapper(hem);
                 return new SheetMetalFeature((OblaLio.SheetMetal.ISheetMetalBase)subject);
             }
         }

@@ -85,12 +85,13 @@ namespace OblaLio.Api.V9
         #region Creator
 
         /// <summary>
-        /// Creators are built once and shared: bends and joggles get their typed occurrence
-        /// wrappers (V9 has no conical or hem wrapper of its own: a conical bend is a cylindrical
-        /// bend here, a hem a plain feature).
+        /// Creators are built once and shared: bends (conical or cylindrical), joggles and hems
+        /// get their typed occurrence wrappers.
         /// </summary>
         static readonly WrapperCreator<IEvaluation, IDocObject> cylindricalCreator = new CylindricalBendGeneral.Creator();
+        static readonly WrapperCreator<IEvaluation, IDocObject> conicalCreator = new ConicalBendGeneral.Creator();
         static readonly WrapperCreator<IEvaluation, IDocObject> joggleCreator = new JoggleBendGeneral.Creator();
+        static readonly WrapperCreator<IEvaluation, IDocObject> hemCreator = new HemBendGeneral.Creator();
 
         [Extension(typeof(OblaLio.SheetMetal.ISheetMetalBaseOcc))]
         internal class Creator : WrapperCreator<IEvaluation, IDocObject>
@@ -99,10 +100,21 @@ namespace OblaLio.Api.V9
             {
                 var junc = subject as OblaLio.SheetMetal.ISheetMetalJunction;
                 if (junc != null && junc.Type == OblaLio.SheetMetal.SheetMetalJunctionType.Bend)
+                {
+                    // Being conical is a property of the design bend, shared by its occurrences:
+                    // the master is asked. The conical test comes first, as a conical bend is
+                    // also a cylindrical one.
+                    if (OblaLio.Commands.SheetMetal.SheetMetalBendHelper.IsConical(
+                            Occurrence.GetMaster<OblaLio.SheetMetal.ISheetMetalJunction>(junc)))
+                        return conicalCreator.CreateWrapper(subject);
                     return cylindricalCreator.CreateWrapper(subject);
+                }
                 var joggle = subject as OblaLio.SheetMetal.ISheetMetalJoggle;
                 if (joggle != null)
                     return joggleCreator.CreateWrapper(joggle);
+                var hem = subject as OblaLio.SheetMetal.ISheetMetalHem;
+                if (hem != null)
+                    return hemCreator.CreateWrapper(hem);
                 // The generic fallback; the registration guarantees an ISheetMetalBaseOcc.
                 return new SheetMetalFeatureGeneral((OblaLio.SheetMetal.ISheetMetalBaseOcc)subject);
             }
