@@ -4,7 +4,7 @@ using OblaLio.Api.V9.Geometry;
 
 namespace OblaLio.Api.V9
 {
-    public class DrawingSheet : DocObject, IDrawingSheet, IAnnotationParent, IDesignCurveParent, IImageParent, IHasTrimmedSurface<Plane>, IHasUnits
+    public class DrawingSheet : DocObject, IDrawingSheet, IAnnotationParentMaster, IDesignCurveParentMaster, IImageParentMaster, IHasTrimmedSurface<Plane>, IHasUnits
     {
         ITrimmedSurface<Plane> shape;
 
@@ -116,14 +116,14 @@ namespace OblaLio.Api.V9
         {
             // A sheet with no rendering mode reports the style mapped from the default rendering
             // mode.
-            get { return RemoteObject.Result<DrawingViewStyle>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => DrawingViewStyleHelper.ToExternal(Subject.RenderingMode ?? default(OblaLio.Drawing.RenderingMode)))); }
+            get { return RemoteObject.Result<DrawingViewStyle>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => DrawingViewStyleHelper.ToExternal(Subject.RenderingMode ?? default(OblaLio.RenderingMode)))); }
             set { RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Main, new Task(() => Subject.RenderingMode = DrawingViewStyleHelper.ToInternal(value))); }
         }
         public bool IsThirdAngle
         {
             // True only when the detail settings default to third-angle projection. This property
             // is read-only.
-            get { return RemoteObject.Result<bool>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => ((OblaLio.Settings.IUserDetailSettings)Subject.DetailSettings).DefaultViewProjection == OblaLio.Drawing.MultiViewProjection.ThirdAngle)); }
+            get { return RemoteObject.Result<bool>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => ((OblaLio.Settings.IUserDetailSettings)Subject.DetailSettings).DefaultViewProjection == OblaLio.MultiViewProjection.ThirdAngle)); }
         }
         public ICollection<DrawingView> Views { get { return RemoteObject.Result<ICollection<DrawingView>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => DrawingView.Wrap(Subject.GetChildren<OblaLio.Drawing.IDrawingView>()))); } }
         ICollection<IDrawingView> IDrawingSheet.Views { get { return RemoteObject.Result<ICollection<IDrawingView>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => OblaLio.Collections.CollectionHelper.ConvertAll<DrawingView, IDrawingView>(DrawingView.Wrap(Subject.GetChildren<OblaLio.Drawing.IDrawingView>())))); } }

@@ -36,13 +36,13 @@ namespace OblaLio.Api.V9
     /// </summary>
     public static Color? GetColor(OblaLio.IHasColor hasColor, IAppearanceContext context)
     {
-      OblaLio.UserInterface.IHasVisualOverride overrideSubject = (OblaLio.UserInterface.IHasVisualOverride) DocObject.Unwrap("context", (DocObject) context);
+      OblaLio.IHasVisualOverride overrideSubject = (OblaLio.IHasVisualOverride) DocObject.Unwrap("context", (DocObject) context);
       return OblaLio.UserInterface.AppearanceHelper.GetColorOverride(hasColor, overrideSubject);
     }
 
     public static void SetColor(OblaLio.IHasColor hasColor, IAppearanceContext context, Color? color)
     {
-      OblaLio.UserInterface.IHasVisualOverride overrideSubject = (OblaLio.UserInterface.IHasVisualOverride) DocObject.Unwrap("context", (DocObject) context);
+      OblaLio.IHasVisualOverride overrideSubject = (OblaLio.IHasVisualOverride) DocObject.Unwrap("context", (DocObject) context);
       OblaLio.UserInterface.AppearanceHelper.SetColor(hasColor, color, overrideSubject);
     }
   }
