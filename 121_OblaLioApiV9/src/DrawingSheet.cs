@@ -4,7 +4,7 @@ using OblaLio.Api.V9.Geometry;
 
 namespace OblaLio.Api.V9
 {
-    public class DrawingSheet : DocObject, IDrawingSheet, IAnnotationParent, IDesignCurveParent, IImageParent, IHasTrimmedSurface<Plane>, IHasUnits
+    public class DrawingSheet : DocObject, IDrawingSheet, IAnnotationParentMaster, IDesignCurveParentMaster, IImageParentMaster, IHasTrimmedSurface<Plane>, IHasUnits
     {
         ITrimmedSurface<Plane> shape;
 
@@ -109,21 +109,21 @@ namespace OblaLio.Api.V9
         }
         public double Scale
         {
-            get { return RemoteObject.Result<double>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => ((OblaLio.Drawing.IHasModifiableViewScale)Subject).Scale)); }
-            set { RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Main, new Task(() => ((OblaLio.Drawing.IHasModifiableViewScale)Subject).Scale = value)); }
+            get { return RemoteObject.Result<double>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => ((OblaLio.IHasModifiableViewScale)Subject).Scale)); }
+            set { RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Main, new Task(() => ((OblaLio.IHasModifiableViewScale)Subject).Scale = value)); }
         }
         public DrawingViewStyle Style
         {
             // A sheet with no rendering mode reports the style mapped from the default rendering
             // mode.
-            get { return RemoteObject.Result<DrawingViewStyle>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => DrawingViewStyleHelper.ToExternal(Subject.RenderingMode ?? default(OblaLio.Drawing.RenderingMode)))); }
+            get { return RemoteObject.Result<DrawingViewStyle>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => DrawingViewStyleHelper.ToExternal(Subject.RenderingMode ?? default(OblaLio.RenderingMode)))); }
             set { RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Main, new Task(() => Subject.RenderingMode = DrawingViewStyleHelper.ToInternal(value))); }
         }
         public bool IsThirdAngle
         {
             // True only when the detail settings default to third-angle projection. This property
             // is read-only.
-            get { return RemoteObject.Result<bool>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => ((OblaLio.Settings.IUserDetailSettings)Subject.DetailSettings).DefaultViewProjection == OblaLio.Drawing.MultiViewProjection.ThirdAngle)); }
+            get { return RemoteObject.Result<bool>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => ((OblaLio.Settings.IUserDetailSettings)Subject.DetailSettings).DefaultViewProjection == OblaLio.MultiViewProjection.ThirdAngle)); }
         }
         public ICollection<DrawingView> Views { get { return RemoteObject.Result<ICollection<DrawingView>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => DrawingView.Wrap(Subject.GetChildren<OblaLio.Drawing.IDrawingView>()))); } }
         ICollection<IDrawingView> IDrawingSheet.Views { get { return RemoteObject.Result<ICollection<IDrawingView>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => OblaLio.Collections.CollectionHelper.ConvertAll<DrawingView, IDrawingView>(DrawingView.Wrap(Subject.GetChildren<OblaLio.Drawing.IDrawingView>())))); } }
@@ -157,11 +157,11 @@ namespace OblaLio.Api.V9
             }
         }
         public ICollection<Note> Notes { get { return RemoteObject.Result<ICollection<Note>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => Note.Wrap(Subject.GetChildren<OblaLio.Annotations.INote>()))); } }
-        public ICollection<SymbolInsert> SymbolInserts{get { return RemoteObject.Result<ICollection<SymbolInsert>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => SymbolInsert.Wrap(Subject.GetChildren<OblaLio.Sketch.IBlockInstance>()))); }}
+        public ICollection<SymbolInsert> SymbolInserts{get { return RemoteObject.Result<ICollection<SymbolInsert>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => SymbolInsert.Wrap(Subject.GetChildren<OblaLio.IBlockInstance>()))); }}
 
         IAnnotationParentMaster IAnnotationParent.Master{get { return this; }}
         ICollection<INote> IAnnotationParent.Notes { get { return RemoteObject.Result<ICollection<INote>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => NoteGeneral.Wrap(Subject.GetChildren<OblaLio.Annotations.INote>()))); } }
-        ICollection<ISymbolInsert> IAnnotationParent.SymbolInserts { get { return RemoteObject.Result<ICollection<ISymbolInsert>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => SymbolInsertGeneral.Wrap(Subject.GetChildren<OblaLio.Sketch.IBlockInstance>()))); } }
+        ICollection<ISymbolInsert> IAnnotationParent.SymbolInserts { get { return RemoteObject.Result<ICollection<ISymbolInsert>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => SymbolInsertGeneral.Wrap(Subject.GetChildren<OblaLio.IBlockInstance>()))); } }
         /// <summary>
         /// Sheet content lies in the XY plane, with the sheet's corner at the origin.
         /// </summary>
@@ -171,9 +171,9 @@ namespace OblaLio.Api.V9
         IDesignCurveParentMaster IDesignCurveParent.Master { get { return this; } }
         ICollection<IDesignCurve> IDesignCurveParent.Curves{ get { return RemoteObject.Result<ICollection<IDesignCurve>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => DesignCurveGeneral.Wrap(((OblaLio.Sketch.ISketchCurveContainer)Subject).SketchCurves))); } }
 
-        public ICollection<Image> Images { get { return RemoteObject.Result<IList<Image>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => Image.Wrap(Subject.GetChildren<OblaLio.Drawing.IRefImage>()))); } }
+        public ICollection<Image> Images { get { return RemoteObject.Result<IList<Image>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => Image.Wrap(Subject.GetChildren<OblaLio.IRefImage>()))); } }
         IImageParentMaster IImageParent.Master{ get { return this; } }
-        ICollection<IImage> IImageParent.Images { get { return RemoteObject.Result<IList<IImage>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => ImageGeneral.Wrap(Subject.GetChildren<OblaLio.Drawing.IRefImage>()))); } }
+        ICollection<IImage> IImageParent.Images { get { return RemoteObject.Result<IList<IImage>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => ImageGeneral.Wrap(Subject.GetChildren<OblaLio.IRefImage>()))); } }
 
         public ITrimmedSurface<Plane> Shape
         {
