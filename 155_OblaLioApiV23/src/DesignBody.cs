@@ -691,18 +691,18 @@ namespace OblaLio.Api.V23
                         // Opaque writes Shaded, so Hatched does not survive a read and write.
                         switch (OblaLio.UserInterface.AppearanceHelper.GetFillStyle(this.Subject, null))
                         {
-                            case OblaLio.UserInterface.FillStyle.Shaded:
-                            case OblaLio.UserInterface.FillStyle.Hatched:
+                            case OblaLio.FillStyle.Shaded:
+                            case OblaLio.FillStyle.Hatched:
                             default:
                                 return BodyStyle.Opaque;
 
-                            case OblaLio.UserInterface.FillStyle.Transparent:
+                            case OblaLio.FillStyle.Transparent:
                                 return BodyStyle.Transparent;
 
-                            case OblaLio.UserInterface.FillStyle.Metal:
+                            case OblaLio.FillStyle.Metal:
                                 return BodyStyle.Metal;
 
-                            case OblaLio.UserInterface.FillStyle.Default:
+                            case OblaLio.FillStyle.Default:
                                 return BodyStyle.Default;
                         }
                     }));
@@ -711,22 +711,22 @@ namespace OblaLio.Api.V23
             {
                 RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, (Task)(() =>
                 {
-                    OblaLio.UserInterface.FillStyle fillStyle;
+                    OblaLio.FillStyle fillStyle;
                     switch (value)
                     {
                         case BodyStyle.Transparent:
-                            fillStyle = OblaLio.UserInterface.FillStyle.Transparent;
+                            fillStyle = OblaLio.FillStyle.Transparent;
                             break;
                         case BodyStyle.Metal:
-                            fillStyle = OblaLio.UserInterface.FillStyle.Metal;
+                            fillStyle = OblaLio.FillStyle.Metal;
                             break;
                         case BodyStyle.Default:
-                            fillStyle = OblaLio.UserInterface.FillStyle.Default;
+                            fillStyle = OblaLio.FillStyle.Default;
                             break;
                         case BodyStyle.Opaque:
                         // Any unlisted style value maps to Shaded, the same as Opaque.
                         default:
-                            fillStyle = OblaLio.UserInterface.FillStyle.Shaded;
+                            fillStyle = OblaLio.FillStyle.Shaded;
                             break;
                     }
 
@@ -750,7 +750,7 @@ namespace OblaLio.Api.V23
                     INominalBody subject = Subject;
                     // The material is checked against this body's context before it is assigned as
                     // the override.
-                    OblaLio.Modeler.IMaterial modelerMaterial = DocumentMaterial.Unwrap("value", (DocumentMaterial)value);
+                    OblaLio.IMaterial modelerMaterial = DocumentMaterial.Unwrap("value", (DocumentMaterial)value);
                     MaterialHelper.CheckContext(subject, modelerMaterial, "value");
                     subject.OverrideMaterial = modelerMaterial;
                 }));
@@ -809,7 +809,7 @@ namespace OblaLio.Api.V23
 
         #region IHasTrimmedSpace Members
 
-        ITrimmedSpace Geometry.IHasTrimmedSpace.Shape
+        Geometry.ITrimmedSpace Geometry.IHasTrimmedSpace.Shape
         {
             get { return this.Shape; }
         }
@@ -817,7 +817,7 @@ namespace OblaLio.Api.V23
 
         #region IHasTrimmedGeometry Members
 
-        ITrimmedGeometry Geometry.IHasTrimmedGeometry.Shape
+        Geometry.ITrimmedGeometry Geometry.IHasTrimmedGeometry.Shape
         {
             get { return this.Shape; }
         }
@@ -831,7 +831,7 @@ namespace OblaLio.Api.V23
             {
                 return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (GetValue<SurfaceMaterial>)(() =>
                 {
-                    OblaLio.UserInterface.IColorMaterial colorMaterial;
+                    OblaLio.IColorMaterial colorMaterial;
                     // Null when the body has no surface colour material.
                     if (!SurfaceColor.TryGetSurfaceColorMaterial(Subject, out colorMaterial))
                         return null;
@@ -869,7 +869,7 @@ namespace OblaLio.Api.V23
                 {
                     // A null result from TryCreate gives null mass properties. Otherwise only the
                     // volume or area properties are exposed.
-                    OblaLio.MassProperties? internalMassProps = NominalMassProperties.TryCreate(Subject, true);
+                    OblaLio.MassProperties? internalMassProps = NominalMassProperties.TryCreate(Subject, true, null);
                     return internalMassProps != null
                         ? MassProperties.Wrap(internalMassProps.Value.VolumeOrAreaProperties)
                         : null;

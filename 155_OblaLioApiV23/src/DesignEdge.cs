@@ -115,10 +115,10 @@ namespace OblaLio.Api.V23
             get { return Result<ICollection<IDesignFace>>(Access.Read, UseThread.Any, () => DesignFaceGeneral.Wrap(this.Subject.Faces)); }
         }
 
-        public Edge Shape
+        public Modeler.Edge Shape
         {
             // A master's geometry is in its own space, so the concrete Edge type can be exposed.
-            get { return Result<Edge>(Access.Read, UseThread.Any, () => Edge.Wrap(Subject.ModelerEdge)); }
+            get { return Result<Modeler.Edge>(Access.Read, UseThread.Any, () => Modeler.Edge.Wrap(Subject.ModelerEdge)); }
         }
 
         ITrimmedCurve IHasTrimmedCurve.Shape

@@ -398,7 +398,7 @@ internal static class MainThread
     public const OblaLio.Api.V23.RemoteObject.UseThread NoteText = OblaLio.Api.V23.RemoteObject.UseThread.Main;
 }
 
-internal delegate TEvaluation Mapper<TEvaluation>(TEvaluation obj, OblaLio.Api.V23.IEvaluation root);
+internal delegate TEvaluation Mapper<TEvaluation>(TEvaluation obj, OblaLio.IEvaluation root);
 
 public enum MaterialCondition : int
 {

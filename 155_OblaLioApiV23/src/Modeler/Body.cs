@@ -308,7 +308,7 @@ namespace OblaLio.Api.V23.Modeler
 					List<OblaLio.Modeler.ISolidBody> pieces = new List<OblaLio.Modeler.ISolidBody>((IEnumerable<OblaLio.Modeler.ISolidBody>)((IBodyOperations<OblaLio.Modeler.ISolidBody>)inner).SeparateDisjoint(false));
 					// The new pieces are registered as new bodies; the original remains this body
 					// and is listed last.
-					this.NewBodies.AddRange(pieces);
+					NewBodies.AddRange(pieces);
 					pieces.Add(inner);
 					return Body.Wrap((IList<OblaLio.Modeler.ISolidBody>)pieces);
 				}));
@@ -335,7 +335,7 @@ namespace OblaLio.Api.V23.Modeler
 						throw new InvalidOperationException("SeparateNonManifold cannot be used on a modeler body that belongs to a design body.");
 					SeparateOptions options = new SeparateOptions();
 					List<OblaLio.Modeler.ISolidBody> pieces = new List<OblaLio.Modeler.ISolidBody>((IEnumerable<OblaLio.Modeler.ISolidBody>)((IBodyOperations<OblaLio.Modeler.ISolidBody>)inner).SeparateManifold(options));
-					this.NewBodies.AddRange(pieces);
+					NewBodies.AddRange(pieces);
 					// The original body may be consumed by the split and is included only if it
 					// still exists.
 					if (!inner.IsDeleted)
@@ -2224,7 +2224,7 @@ namespace OblaLio.Api.V23.Modeler
 			=> RemoteObject.Result(
 				RemoteObject.Access.Read,
 				RemoteObject.UseThread.Any,
-				new GetValue<Point>(() => SpatialHelper.ProjectPoint((object)this.Subject, point)));
+				new GetValue<Point>(() => SpatialHelper.ProjectPoint(this.Subject, point)));
 
 		/// <summary>
 		/// Determines whether a point lies within this geometry.
@@ -2251,7 +2251,7 @@ namespace OblaLio.Api.V23.Modeler
 						// contains it.
 						return ((IBodyWithFacesInternal)this.Subject).Faces.Any<OblaLio.Modeler.IFace>((Func<OblaLio.Modeler.IFace, bool>)(face => ((OblaLio.Geometry.ISpatial)face).ContainsPoint(p)));
 					}
-					return SpatialHelper.ContainsPoint((object)this.Subject, point);
+					return SpatialHelper.ContainsPoint(this.Subject, point);
 				}));
 
 		/// <summary>
@@ -2807,7 +2807,7 @@ namespace OblaLio.Api.V23.Modeler
 				new GetValue<Body>(delegate()
 				{
 					OblaLio.Modeler.ISolidBody result = ((IBodyOperations<OblaLio.Modeler.ISolidBody>)this.Subject).Copy((OblaLio.Modeler.ITracker)null);
-					this.NewBodies.Add(result);
+					NewBodies.Add(result);
 					return Body.Wrap(result);
 				}));
 
@@ -2856,7 +2856,7 @@ namespace OblaLio.Api.V23.Modeler
 				new GetValue<Body>(delegate()
 				{
 					OblaLio.Modeler.ISolidBody body = ((ISolidBodyInternal)inner).CopyFaces(internalFaces, (OblaLio.Modeler.ITracker)null);
-					this.NewBodies.Add(body);
+					NewBodies.Add(body);
 					return Body.Wrap(body);
 				}));
 		}
@@ -2940,7 +2940,7 @@ namespace OblaLio.Api.V23.Modeler
 						edgeTable.Add(Edge.Wrap(tracker.GetOldEdge(edge)), Edge.Wrap(edge));
 					}
 					
-					this.NewBodies.Add(body);
+					NewBodies.Add(body);
 					return Body.Wrap(body);
 				}));
 			// The tables are filled inside the delegate and handed out only after it returns.

@@ -4,6 +4,9 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using System.Collections.Generic;
 using ISurface = OblaLio.Geometry.ISurface;
+using SurfaceEvaluation = OblaLio.Api.V23.Geometry.SurfaceEvaluation;
+using CurveEvaluation = OblaLio.Api.V23.Geometry.CurveEvaluation;
+using TrimmedCurve = OblaLio.Geometry.TrimmedCurve;
 
 namespace OblaLio.Api.V23.Modeler
 {

@@ -273,7 +273,7 @@ namespace OblaLio.Api.V23.Modeler
                     // Guide curves are joined into smooth composite curves using the library's
                     // squared length accuracy and angular threshold before being handed to the
                     // loft.
-                    IList<OblaLio.Modeler.CompositeCurve> curves = OblaLio.Modeler.SmoothCompositeCurveHelper.Create(guideCol, squaredLengthAccuracy, angularThreshold).ToList();
+                    IList<OblaLio.Modeler.CompositeCurve> curves = OblaLio.Modeler.SmoothCompositeCurveHelper.Create(guideCol, squaredLengthAccuracy, angularThreshold).ToList<OblaLio.Modeler.CompositeCurve>();
                     // Have the guide curves use exact conditions at faces, so C2
                     op.AddGuideCurves(curves, false);
                 }
@@ -399,7 +399,7 @@ namespace OblaLio.Api.V23.Modeler
             Argument.ObjectIsNotNull("face", face);
             return RemoteObject.Result<Body>(RemoteObject.Access.Write, RemoteObject.UseThread.Any, () =>
             {
-                var result = OblaLio.Api.V23.Face.Unwrap("face", face).ConvertToSpline();
+                var result = Face.Unwrap("face", face).ConvertToSpline();
                 // A null conversion result falls back to copying the face as it is, so the
                 // original body is never altered.
                 if (result != null)
@@ -615,7 +615,7 @@ namespace OblaLio.Api.V23.Modeler
             }
             // Only vertices where three or more edges meet are of interest here, because a vertex
             // with two edges lies on a single boundary curve.
-            var verticesWithMoreThanOneFace = result.GetVertices().Where(vertex => vertex.Edges.Count > 2);
+            var verticesWithMoreThanOneFace = BodyHelper.GetVertices(result).Where(vertex => vertex.Edges.Count > 2);
             // Unless non-manifold output is allowed, a junction vertex that touches more than one
             // face would leave the sheet non-manifold, so the body is disposed of and the profile
             // is rejected.
