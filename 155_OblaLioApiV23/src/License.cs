@@ -40,7 +40,7 @@ namespace OblaLio.Api.V23
 
       TranUtil.SuffixAndType typeAndExeType;
       FileTypes type = TranUtil.SuffixAndType.FindType(path, out typeAndExeType);
-      if (type == FileTypes.Unknown)
+      if (type == FileTypes.None)
         throw UnrecognizedFormat;
 
       // This file type and exe type pair is let through before the import licence check.
@@ -72,7 +72,7 @@ namespace OblaLio.Api.V23
 
       FileTypes type = TranUtil.SuffixAndType.FindType(path, exportDataType);
 
-      if (type == FileTypes.Unknown)
+      if (type == FileTypes.None)
         throw UnrecognizedFormat;
 
       if (!ApplicationManager.Application.IsLicensedForExport(type))
