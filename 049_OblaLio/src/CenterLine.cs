@@ -544,7 +544,7 @@ namespace OblaLio
                 }
 
                 // Get effective line weight. Drawing is done in paper space.
-                LineWeight lineWeight = LineStyleHelper.GetEffectiveLineWeightByObjectType(
+                LineStyleHelper.GetEffectiveLineWeightByObjectType(
                     this, UserDetailSettings.CenterLinesType, LineWeight.Thin, 0.00035, out double effectiveLineWeightInMeters, out double? effectiveExplicitLineWeightInMeters, out double lineWeightDimension);
 
                 // Handle center lines that are not lines (we'll use a zigzag pattern).

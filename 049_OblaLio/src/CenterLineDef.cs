@@ -180,7 +180,7 @@ namespace OblaLio
 
         #region Serialization
 #pragma warning disable 628
-        [Obsolete(DeserializationProxy.Message, true)]
+        [Obsolete(DeserializationProxy.Message)]
         protected internal CenterLineDef(IDeserializationProxy proxy)
             : base(proxy)
         {

@@ -248,8 +248,8 @@ namespace OblaLio
     {
       // If the scene is not a DrawingScene the cast passes null to RenderSprite.
       SnapAnnotation.RenderSprite(graphicsScene as DrawingScene,
-        bitmapName: "OblaLio.Resources.BallLargeColoredHighlit.png",
-        location: Location
+        imageResource: "OblaLio.Resources.BallLargeColoredHighlit.png",
+        modelPt: Location
         );
     }
 

@@ -70,7 +70,7 @@ namespace OblaLio
             if (parent == null)
                 return null;
             DefinitionIdMapping mapping;
-            IDefinition def = this.Import(parent.Definition, null, out mapping);
+            IDefinition def = this.Import((IDefinitionParent)parent.Definition, null, out mapping);
             if (def == null)
                 return null;
             ITable table = parent.Context.GetEvaluation(def) as ITable;
@@ -123,7 +123,7 @@ namespace OblaLio
             {
                 return TryGetHelper.Failed(out context, out parent, out tableDef);
             }
-            tableDef = base.Import(parent.Definition);
+            tableDef = base.Import((IDefinitionParent)parent.Definition);
             // The out values are filled only on success. On failure they are cleared through the
             // helper and the result is false.
             return tableDef != null || TryGetHelper.Failed(out context, out parent, out tableDef);

@@ -80,7 +80,7 @@ namespace OblaLio.Drawing
         /// </summary>
         /// <param name="eval"></param>
         /// <returns></returns>
-        public static IDrawingView TryGetViewOfOccurrence(IEvaluation eval, bool allowTheViewItself)
+        public static IDrawingView TryGetViewOfOccurrence(this IEvaluation eval, bool allowTheViewItself)
         {
             // When allowTheViewItself is false, a view passed in directly is not returned; only a
             // view that owns an occurrence is.
@@ -114,7 +114,7 @@ namespace OblaLio.Drawing
         /// <param name="eval"></param>
         /// <param name="sheet"></param>
         /// <returns></returns>
-        public static bool TryGetSheet(IEvaluation eval, out IDrawingSheet sheet)
+        public static bool TryGetSheet(this IEvaluation eval, out IDrawingSheet sheet)
         {
             if (eval == null)
             {

@@ -422,7 +422,7 @@ namespace OblaLio.Drawing
 					return true;
 				}
 				// Unclipped renderings never need the section and clipping tests.
-				if (!selection.RenderingIsClipped())
+				if (!DrawMethods.RenderingIsClipped(selection))
 				{
 					return false;
 				}

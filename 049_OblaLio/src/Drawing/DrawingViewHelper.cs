@@ -1151,7 +1151,7 @@ namespace OblaLio.Drawing
                     return false;
                 }
 
-                if (compositeHandle.Type != ArrowHandleType.BreakLine)
+                if (compositeHandle.Type != CompositeSegmentType.BreakLine)
                 {
                     return false;
                 }
@@ -1652,11 +1652,11 @@ namespace OblaLio.Drawing
             //in special case of dimension, no need for other presentations
             if (modelPresentation.Dimension.Items.Count == 1)
             {
-                dimPresentation = DimensionPresentation.Create(parent, modelPresentation.Dimension, drawingView.Moniker, null);
+                dimPresentation = DimensionPresentation.Create(parent, modelPresentation.Dimension, ((IHasMoniker<IAnnotationView>)drawingView).Moniker, null);
             }
             else
             {
-                dimPresentation = DimensionPresentation.Create(parent, modelPresentation.Dimension, drawingView.Moniker, drawingView.Moniker);
+                dimPresentation = DimensionPresentation.Create(parent, modelPresentation.Dimension, ((IHasMoniker<IAnnotationView>)drawingView).Moniker, ((IHasMoniker<IAnnotationView>)drawingView).Moniker);
             }
 
             //didn't create a valid representation with these inputs
@@ -2412,9 +2412,9 @@ namespace OblaLio.Drawing
                 // with the boundary geometry.
                 beforeTextWidth = textNote.NoteText.IntrinsicWidth * scale;
                 double? textHeight = textNote.NoteText.Height * scale;
-                leftPoint = scaleMatrix * textNote.NoteText.GetLeftConnectPoint(termSide);
-                rightPoint = scaleMatrix * textNote.NoteText.GetRightConnectPoint(termSide);
-                positionOfGap = textNote.NoteText.GetTextTopToDimensionLineDistance(notesOnArrow, textNote, leftPoint.Value, DimensionTolerance.None, useTextDimForClosure);
+                leftPoint = scaleMatrix * PlanarDimensionDisplayHelper.GetLeftConnectPoint(textNote.NoteText, termSide);
+                rightPoint = scaleMatrix * PlanarDimensionDisplayHelper.GetRightConnectPoint(textNote.NoteText, termSide);
+                positionOfGap = PlanarDimensionDisplayHelper.GetTextTopToDimensionLineDistance(notesOnArrow, textNote, leftPoint.Value, DimensionTolerance.None, useTextDimForClosure);
             }
 
             Point3D? drawToHere = null;
@@ -3098,7 +3098,7 @@ namespace OblaLio.Drawing
             return rootPart != null;
         }
 
-        public static TEvaluation ConvertToModelSpace<TEvaluation>(TEvaluation obj)
+        public static TEvaluation ConvertToModelSpace<TEvaluation>(this TEvaluation obj)
             where TEvaluation : class, IEvaluation
         {
             IList<IInstance> path;

@@ -1044,7 +1044,7 @@ namespace OblaLio.UserInterface
         {
           // Use same presentation plane as parent sheet is using
           carGridPresentTemp = CarGridPresentation.Create(parent, extents, carGrid.Moniker,
-            view.Moniker, UserSettings.Default.CarGridSettings, allowLinear);
+            ((IHasMoniker<IAnnotationView>)view).Moniker, UserSettings.Default.CarGridSettings, allowLinear);
         }
       }
 
