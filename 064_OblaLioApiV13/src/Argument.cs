@@ -49,12 +49,58 @@ namespace OblaLio.Api.V13
         }
 
         [DebuggerStepThrough]
+        public static void PathIsValid(string argName, string path)
+        {
+            StringIsNotEmpty(argName, path);
+            if (path.IndexOfAny(System.IO.Path.GetInvalidPathChars()) >= 0)
+            {
+                throw new ArgumentException("The path contains invalid characters.", argName);
+            }
+        }
+
+        /// <summary>
+        /// File.Exists returns false, never throws, for a path it cannot access, so such a path is
+        /// reported as missing.
+        /// </summary>
+        [DebuggerStepThrough]
+        public static void FileExists(string argName, string path)
+        {
+            StringIsNotEmpty(argName, path);
+            if (!System.IO.File.Exists(path))
+            {
+                throw new ArgumentException("The file does not exist.", argName);
+            }
+        }
+
+        [DebuggerStepThrough]
         public static void LengthIsPositive(string argName, double length)
         {
             // Uses Accuracy's length tolerance, so a length treated as zero fails.
             if (!Accuracy.LengthIsPositive(length))
             {
                 throw new ArgumentException("The length is not positive.", argName);
+            }
+        }
+
+        [DebuggerStepThrough]
+        public static void DirectionIsNotZero(string argName, Geometry.Direction dir)
+        {
+            if (dir.IsZero)
+            {
+                throw new ArgumentException("The direction is zero.", argName);
+            }
+        }
+
+        /// <summary>
+        /// Both names go into ParamName as "a and b" because the fault belongs to the pair, not to
+        /// either argument alone.
+        /// </summary>
+        [DebuggerStepThrough]
+        public static void DirectionsArePerpendicular(string argNameA, Geometry.Direction dirA, string argNameB, Geometry.Direction dirB)
+        {
+            if (!dirA.IsPerpendicular(dirB))
+            {
+                throw new ArgumentException("The directions are not perpendicular.", string.Format("{0} and {1}", argNameA, argNameB));
             }
         }
 

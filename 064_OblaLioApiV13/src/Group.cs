@@ -4,9 +4,7 @@ using OblaLio.Api.V13.Geometry;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
-using OblaLio.RemoteProcessor;
 using OblaLio.Api.V13.Modeler;
-using OblaLio.Api.V13.Scripting;
 
 namespace OblaLio.Api.V13
 {
@@ -270,7 +268,7 @@ namespace OblaLio.Api.V13
     public static GroupStatic Instance
     {
       // Created on first access through SingleCall and reused afterwards.
-      get { return instance ?? (instance = RemoteStatic.SingleCall.Create<GroupStatic>()); }
+      get { return instance ?? (instance = SingleCall.Create<GroupStatic>()); }
     }
 
     public Group Create(Part parent, string name, System.Collections.Generic.ICollection<IDocObject> members)

@@ -3,8 +3,6 @@ using OblaLio.Api.V13.Geometry;
 using OblaLio.Collections;
 using Diag = System.Diagnostics;
 using OblaLio.Api.V13.Modeler;
-using OblaLio.Api.V13.Scripting;
-using OblaLio.RemoteProcessor;
 
 namespace OblaLio.Api.V13
 {

@@ -5,7 +5,6 @@ using OblaLio.Api.V13.Modeler;
 using OblaLio.Collections;
 using UI = OblaLio.UserInterface;
 using OblaLio.UserInterface;
-using OblaLio.RemoteProcessor;
 
 
 namespace OblaLio.Api.V13
@@ -50,7 +49,7 @@ namespace OblaLio.Api.V13
       {
         // Created on first use through SingleCall and reused afterwards.
         if (factory == null)
-          factory = RemoteStatic.SingleCall.Create<LayerStatic>();
+          factory = SingleCall.Create<LayerStatic>();
         return factory;
       }
     }

@@ -1,0 +1,40 @@
+using OblaLio.Geometry;
+
+namespace OblaLio.Api.V13.Geometry
+{
+	/// <summary>
+	/// The evaluation of a surface at a parameter: the parameter, the point there and the normal.
+	/// </summary>
+	public class SurfaceEvaluation : RemoteObject
+	{
+		readonly Surface surface;
+		readonly ISurfaceEvaluation subject;
+
+		/// <summary>
+		/// The evaluation keeps the surface it was made on.
+		/// </summary>
+		internal SurfaceEvaluation(Surface surface, ISurfaceEvaluation subject)
+		{
+			this.surface = surface;
+			this.subject = subject;
+		}
+
+		/// <summary>The parameter of the evaluation.</summary>
+		public PointUV Param
+		{
+			get { return PointUV.Wrap(subject.Param); }
+		}
+
+		/// <summary>The point of the surface at the parameter.</summary>
+		public Point Point
+		{
+			get { return Point.Wrap(subject.Point); }
+		}
+
+		/// <summary>The normal of the surface at the parameter.</summary>
+		public Direction Normal
+		{
+			get { return Direction.Wrap(subject.Normal); }
+		}
+	}
+}

@@ -1,0 +1,44 @@
+using System;
+using System.AddIn.Contract;
+using System.AddIn.Pipeline;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Diagnostics.CodeAnalysis;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Ipc;
+using System.Runtime.Remoting.Channels.Tcp;
+using System.Runtime.Remoting.Lifetime;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Security;
+using System.Security.Cryptography;
+using System.Security.Permissions;
+using System.Security.Policy;
+using System.Security.Principal;
+using System.Windows.Forms;
+using System.Windows.Forms.Integration;
+using OblaLio.Collections;
+using OblaLio.Api.V13;
+using OblaLio.Api.V13.Extensibility;
+using OblaLio.Api.V13.Geometry;
+using OblaLio.Api.V13.Internal;
+
+namespace OblaLio.Api.V13.Internal
+{
+	internal class RemoteHolder<T> : MarshalByRefObject
+	{
+		public T Value {get; set;}
+		
+		public RemoteHolder(T value)
+		{
+			Value = value;
+		}
+	}
+}
