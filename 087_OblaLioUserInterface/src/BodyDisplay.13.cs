@@ -110,6 +110,150 @@ namespace OblaLio.UserInterface
 					return false;
 			}
 		}
+
+		/// <summary>
+		/// Reads a body back from what a XAML facets file holds for it: the info string that
+		/// WriteBodyInfo(XmlWriter) writes, and the Positions, Normals and TriangleIndices of its
+		/// MeshGeometry3D as WriteBodyMesh or WriteMeshMesh writes them (positions in millimetres,
+		/// triangle indices counted over the whole body, face after face). Returns false if any read
+		/// or check fails, yet isFacetingReady is set either way.
+		/// </summary>
+		public bool ReadFacets(string facetsString, string positions, string normals, string indices)
+		{
+			bool hasError = true;
+
+			try
+			{
+				StringReader info = new StringReader(facetsString, ',');
+				string[] positionValues = positions.Split(' ');
+				string[] normalValues = normals.Split(' ');
+				StringReader indexReader = new StringReader(indices, ' ');
+				double metersPerMillimeter = OblaLio.Numeric.Units.MetersPer(OblaLio.Numeric.LengthType.Millimeter);
+
+				updateState = new ObjectId(info.ReadInt32(), info.ReadInt32());
+				// The bounding box is taken again from the vertices read below.
+				for (int i = 0; i < 6; i++)
+					info.ReadDouble();
+				tessellationQuality = info.ReadInt32();
+				// The body's vertex and facet counts are summed again from its faces.
+				info.ReadInt32();
+				info.ReadInt32();
+				info.ReadInt32();
+				info.ReadInt32();
+				info.ReadInt32();
+				info.ReadBoolean();
+
+				meshVertexCount = 0;
+				meshFacetCount = 0;
+				int faceCount = info.ReadInt32();
+				perFaceInfoIncomplete = new Dictionary<ObjectId, IFaceInfo>(ObjectIdComparer.Instance);
+
+				// Positions and indices of faces without vertices are not written, so the offset
+				// only grows by the faces that have them.
+				int vertexOffset = 0;
+				for (int i = 0; i < faceCount; i++)
+				{
+					FaceInfo faceInfo = new FaceInfo();
+					ObjectId faceId = new ObjectId(info.ReadInt32(), info.ReadInt32());
+					perFaceInfoIncomplete[faceId] = faceInfo;
+					int stateVersionIndex = info.ReadInt32();
+					int stateValue = info.ReadInt32();
+					faceInfo.updateState = stateValue == 0 ? ObjectId.Empty : new ObjectId(stateVersionIndex, stateValue);
+
+					int faceVertexCount = info.ReadInt32();
+					info.ReadInt32();
+					int faceTriangleCount = info.ReadInt32();
+					for (int j = 0; j < 7; j++)
+						info.ReadInt32();
+
+					if (faceVertexCount > 0)
+					{
+						if (vertexOffset + faceVertexCount > positionValues.Length || vertexOffset + faceVertexCount > normalValues.Length)
+							throw new InvalidDataException("Invalid vertex count.");
+
+						faceInfo.CreateFacetsVertices(faceVertexCount);
+						FacetsVertices facetsVertices = faceInfo.GetFacetsVertices();
+						Box faceBox = Box.Empty;
+						for (int j = 0; j < faceVertexCount; j++)
+						{
+							Position position = new Position(ReadTriple(positionValues[vertexOffset + j]));
+							Normal normal = new Normal(ReadTriple(normalValues[vertexOffset + j]));
+							FaceVertex vertex = new FaceVertex();
+							vertex.P.X = (float)(position.x * metersPerMillimeter);
+							vertex.P.Y = (float)(position.y * metersPerMillimeter);
+							vertex.P.Z = (float)(position.z * metersPerMillimeter);
+							vertex.N.X = (float)normal.x;
+							vertex.N.Y = (float)normal.y;
+							vertex.N.Z = (float)normal.z;
+							facetsVertices[j] = vertex;
+							faceBox += vertex.Position;
+						}
+						faceInfo.SetMeshBox(ref faceBox);
+						meshBox += faceBox;
+
+						faceInfo.CreateFacetsIndices(faceTriangleCount * 3, faceVertexCount);
+						FacetsIndices facetsIndices = faceInfo.GetFacetsIndices();
+						for (int j = 0; j < faceTriangleCount * 3; j++)
+						{
+							int vertexIndex = indexReader.ReadInt32() - vertexOffset;
+							if (vertexIndex < 0 || vertexIndex >= faceVertexCount)
+								throw new InvalidDataException("Invalid vertex index.");
+							facetsIndices[j] = vertexIndex;
+						}
+
+						vertexOffset += faceVertexCount;
+						meshVertexCount += faceVertexCount;
+						meshFacetCount += faceTriangleCount;
+					}
+
+					int edgeIndexCount = info.ReadInt32();
+					if (edgeIndexCount > 0)
+					{
+						faceInfo.CreateEdgesIndices(edgeIndexCount, faceVertexCount);
+						EdgesIndices edgesIndices = faceInfo.GetEdgesIndices();
+						for (int j = 0; j < edgeIndexCount; j++)
+							edgesIndices[j] = info.ReadInt32();
+					}
+
+					// The file holds each edge range's start and count, not its edge key.
+					int edgeRangeCount = info.ReadInt32();
+					if (edgeRangeCount > 0)
+					{
+						faceInfo.CreateEdgesRanges(edgeRangeCount);
+						EdgesRanges edgesRanges = faceInfo.GetEdgesRanges();
+						for (int j = 0; j < edgeRangeCount; j++)
+						{
+							int start = info.ReadInt32();
+							int count = info.ReadInt32();
+							edgesRanges[j] = new EdgeRange(0, start, count);
+						}
+					}
+
+					if (i % 1000 == 0) Pinger.Ping();
+				}
+
+				hasError = false;
+			}
+			catch (Exception e)
+			{
+				DebugOrTrace.WriteLine(Debug.FormatExceptionDebugOutput(e));
+			}
+			finally
+			{
+				isFacetingReady = true;
+			}
+
+			return (!hasError);
+		}
+
+		/// <summary>
+		/// The three numbers of one "x,y,z" entry of a Positions or Normals attribute.
+		/// </summary>
+		static double[] ReadTriple(string value)
+		{
+			string[] values = value.Split(',');
+			return new double[] { XmlConvert.ToDouble(values[0]), XmlConvert.ToDouble(values[1]), XmlConvert.ToDouble(values[2]) };
+		}
 		#endregion
 
 		/// <summary>

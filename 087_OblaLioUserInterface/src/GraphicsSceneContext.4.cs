@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using DxWrapper;
+using Filter = DxWrapper.Direct3D.Filter;
 using OblaLio;
 using OblaLio.Collections;
 using OblaLio.SheetMetal;
@@ -469,25 +470,23 @@ namespace OblaLio.UserInterface
         {
             get
             {
-                return from document in Documents
-                       where document != DocManager.Instance.StandInDocument
-                       let design = document.Design
+                return from design in Design.Designs
                        where design != null
                        select design;
             }
         }
 
         /// <summary>
-        /// Passing null matches only designs whose Document is null, not every design.
+        /// With a document, only that document's designs are walked; with null, every design.
         /// </summary>
         internal static IEnumerable<IRefImage> WalkRefImages(IDocument document)
         {
             foreach (IDesign design in AllDesigns)
             {
-                if (design.Document != document)
+                if (document != null && design.Definition.Document != document)
                     continue;
 
-                foreach (IPart part in design.Content.WalkReachableContent(PartTraits.Instance))
+                foreach (IPart part in design.Parts)
                     foreach (IRefImage refImage in part.RefImages)
                         yield return refImage;
             }
