@@ -160,6 +160,18 @@ namespace OblaLio.UserInterface
 
         #endregion
 
+        #region Render lists
+
+        /// <summary>
+        /// The serializer of the views' render lists the program gave at start.
+        /// </summary>
+        public static IRenderListSerializer RenderListSerializer
+        {
+            get { return renderListSerializer; }
+        }
+
+        #endregion
+
         #region Connect
 
         /// <summary>
