@@ -53,7 +53,7 @@ namespace OblaLio.SpecialResultsFoundation
         {
             LoadMaterialRepository();
 
-            return ApolloInputManager.Instance.GetMaterialsForPhysicsType(solutionType)
+            return ApolloInputManager.Instance.GetMaterialsForPhysicsType((SolutionType)solutionType)
                 .Select(m => new ApolloMaterial(m));
         }
 
@@ -103,7 +103,7 @@ namespace OblaLio.SpecialResultsFoundation
 
         public static void CheckSolutionMaterialsForMissingElectricalProperties(ISpecialResultsSolution solution)
         {
-            var solTyp = solution.SolutionWrapper.SolutionType;
+            var solTyp = (SolutionType)solution.SolutionWrapper.SolutionType;
             // The electrical check matters only for EM and EMI simulations, steady or transient.
             if ((solTyp == SolutionType.Em || solTyp == SolutionType.EmTransient || solTyp == SolutionType.Emi ||
                 solTyp == SolutionType.EmiTransient) && AnyMaterialsMissingElectricalProperties(solution))

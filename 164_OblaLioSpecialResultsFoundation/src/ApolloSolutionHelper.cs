@@ -71,7 +71,7 @@ namespace OblaLio.SpecialResultsFoundation
     /// </summary>
     public static SolutionWrapper CreateSolution(SrSolutionType type, SrTimeIntegrationType behavior, string name)
     {
-      var solution = ApolloDocumentHelper.CurrentDocument.CreateSolution(type, behavior);
+      var solution = ApolloDocumentHelper.CurrentDocument.CreateSolution((SolutionType)type, (SolutionBehavior)behavior);
       solution.Name = name;
       return solution;
     }

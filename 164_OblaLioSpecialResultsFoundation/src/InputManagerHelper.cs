@@ -70,7 +70,7 @@ namespace OblaLio.SpecialResultsFoundation
     {
       if (lastQueriedCreatableTypes == null || !queriedSolutionType.HasValue || queriedSolutionType.Value != solutionType)
       {
-        var types = ApolloInputManager.GetCreatableTypes(solutionType);
+        var types = ApolloInputManager.GetCreatableTypes((ApolloSolutionDefinitionManaged.SolutionType)solutionType);
         // Cast is lazy, so the cached sequence re-reads the underlying collection on each
         // enumeration instead of holding a snapshot.
         lastQueriedCreatableTypes = types.Cast<BoundaryConditionType>();

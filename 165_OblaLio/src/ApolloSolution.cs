@@ -34,11 +34,11 @@ namespace OblaLio
         {
             get
             {
-                return solutionWrapper.SolutionType;
+                return (SrSolutionType)solutionWrapper.SolutionType;
             }
             set
             {
-                solutionWrapper.SolutionType =value;
+                solutionWrapper.SolutionType =(SolutionType)value;
             }
         }
 
@@ -47,11 +47,11 @@ namespace OblaLio
         {
             get
             {
-                return solutionWrapper.SolutionBehavior;
+                return (SrTimeIntegrationType)solutionWrapper.SolutionBehavior;
             }
             set
             {
-                solutionWrapper.SolutionBehavior =value;
+                solutionWrapper.SolutionBehavior =(SolutionBehavior)value;
             }
         }
 

@@ -621,16 +621,16 @@ namespace OblaLio
         public static SrResultsDataOptions DefaultStructural = new SrResultsDataOptions
         {
             ResultType = (int)SrResultType.Structural,
-            RenderMethod = ResultsRenderMethod.Fringe,
-            Component = ScComponentType.Scalar,
+            RenderMethod = ResultsRenderMethod.Surface,
+            Component = ScComponentType.SUM,
             ModalSet = defaultModalSet
         };
 
         public static SrResultsDataOptions DefaultThermal = new SrResultsDataOptions
         {
             ResultType = (int)SrResultType.Thermal,
-            RenderMethod = ResultsRenderMethod.Fringe,
-            Component = ScComponentType.Magnitude,
+            RenderMethod = ResultsRenderMethod.Surface,
+            Component = ScComponentType.SUM,
             ModalSet = defaultModalSet
         };
 
@@ -641,24 +641,24 @@ namespace OblaLio
         {
             ResultType = (int)SrResultType.Velocity,
             CutPlaneOn = true,
-            RenderMethod = ResultsRenderMethod.Fringe,
-            Component = ScComponentType.Scalar,
+            RenderMethod = ResultsRenderMethod.Surface,
+            Component = ScComponentType.SUM,
             ModalSet = defaultModalSet
         };
 
         public static SrResultsDataOptions DefaultInternalFluid = new SrResultsDataOptions
         {
             ResultType = (int)SrResultType.Velocity,
-            RenderMethod = ResultsRenderMethod.Contour,
-            Component = ScComponentType.Scalar,
+            RenderMethod = ResultsRenderMethod.IsoSurface,
+            Component = ScComponentType.SUM,
             ModalSet = defaultModalSet
         };
 
         public static SrResultsDataOptions DefaultElectrical = new SrResultsDataOptions
         {
             ResultType = (int)SrResultType.Voltage,
-            RenderMethod = ResultsRenderMethod.Fringe,
-            Component = ScComponentType.Magnitude,
+            RenderMethod = ResultsRenderMethod.Surface,
+            Component = ScComponentType.SUM,
             ModalSet = defaultModalSet
         };
 

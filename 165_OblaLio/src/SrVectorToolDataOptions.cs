@@ -34,7 +34,7 @@ namespace OblaLio
         /// This value turns off vector symbols that are smaller than a
         /// proportion of the total scale. A value of 0.5, for example,
         /// removes all vector symbols that are less than half as long as the
-        /// longest vector symbol. Default is <see cref="VectorToolCullingMode.None"/>.
+        /// longest vector symbol. Default is <see cref="VectorToolCullingMode.Magnitude"/> over the whole range (0 to 1), which removes none.
         /// </remarks>
         public VectorToolCullingMode CullingMode { get; set; }
 
@@ -65,7 +65,7 @@ namespace OblaLio
         {
             SizingMode = VectorToolSizingMode.Constant,
             Radius = 0.15,
-            CullingMode = VectorToolCullingMode.None,
+            CullingMode = VectorToolCullingMode.Magnitude,
             MaxCulling = 1.0,
             MinCulling = 0.0,
             SymbolCount = 1600,

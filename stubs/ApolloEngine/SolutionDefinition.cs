@@ -8,23 +8,29 @@ using System.Linq;
 
 namespace ApolloSolutionDefinitionManaged
 {
-    /// <summary>The physics of a solution, as the program's solution-type mapping names them.</summary>
+    /// <summary>
+    /// The physics of a solution, as the program's solution-type mapping names them, numbered as the program's own
+    /// SrSolutionType (165) numbers them, so that the program casts between the two: a single physics is its bit, a
+    /// coupling the bits it couples (as 039 MultiPhysics combines them), and the kinds that list lacks take the free
+    /// bits after it.
+    /// </summary>
     public enum SolutionType
     {
-        Cfd,
-        Structural,
-        Thermal,
-        ThermalStress,
-        HarmonicResponse,
-        ElectricConduction,
-        ElectroThermal,
-        ElectroThermalStress,
-        Em,
-        EmTransient,
-        Emi,
-        EmiTransient
+        Cfd = 0x08,
+        Structural = 0x01,
+        Thermal = 0x02,
+        ThermalStress = Structural | Thermal,
+        HarmonicResponse = 0x10,
+        ElectricConduction = 0x80,
+        ElectroThermal = ElectricConduction | Thermal,
+        ElectroThermalStress = ElectricConduction | Thermal | Structural,
+        Em = 0x8000,
+        EmTransient = 0x10000,
+        Emi = 0x20000,
+        EmiTransient = 0x40000
     }
 
+    /// <summary>How a solution runs in time, numbered as the program's own SrTimeIntegrationType (165).</summary>
     public enum SolutionBehavior
     {
     }
@@ -251,13 +257,130 @@ namespace ApolloSolutionDefinitionManaged
         }
     }
 
-    public class Material
+    /// <summary>The state of matter of a material.</summary>
+    public enum MaterialState
     {
+        Unknown = 0,
+        Solid = 1,
+        Liquid = 2,
+        Gas = 3,
     }
 
+    /// <summary>A material of a library: a name and a state.</summary>
+    public class MaterialBase
+    {
+        public string Name { get; set; }
+
+        public MaterialState State { get; set; }
+    }
+
+    /// <summary>
+    /// A material with its blocks of properties. A new material has every block, with no values set; a copy has the
+    /// name, the state and a copy of each block of the original (a null original gives a new material).
+    /// </summary>
+    public class Material : MaterialBase
+    {
+        public Material()
+        {
+        }
+
+        public Material(Material other)
+        {
+            if (other == null)
+                return;
+            Name = other.Name;
+            State = other.State;
+            ElectromagneticMaterialProps = other.ElectromagneticMaterialProps?.Copy();
+            ThermalMaterialProps = other.ThermalMaterialProps?.Copy();
+            MechanicalMaterialProps = other.MechanicalMaterialProps?.Copy();
+            PhysicalMaterialProps = other.PhysicalMaterialProps?.Copy();
+        }
+
+        public ElectromagneticMaterialProperties ElectromagneticMaterialProps { get; private set; } = new ElectromagneticMaterialProperties();
+
+        public ThermalMaterialProperties ThermalMaterialProps { get; private set; } = new ThermalMaterialProperties();
+
+        public MechanicalMaterialProperties MechanicalMaterialProps { get; private set; } = new MechanicalMaterialProperties();
+
+        public PhysicalMaterialProperties PhysicalMaterialProps { get; private set; } = new PhysicalMaterialProperties();
+    }
+
+    public class ElectromagneticMaterialProperties
+    {
+        public UnitsNet.ElectricConductivity Conductivity { get; set; }
+
+        public double RelativePermittivity { get; set; }
+
+        internal ElectromagneticMaterialProperties Copy() => (ElectromagneticMaterialProperties)MemberwiseClone();
+    }
+
+    public class ThermalMaterialProperties
+    {
+        public UnitsNet.CoefficientOfThermalExpansion CoefficientOfThermalExpansion { get; set; }
+
+        public UnitsNet.SpecificEntropy SpecificHeat { get; set; }
+
+        public UnitsNet.ThermalConductivity ThermalConductivity { get; set; }
+
+        internal ThermalMaterialProperties Copy() => (ThermalMaterialProperties)MemberwiseClone();
+    }
+
+    public class MechanicalMaterialProperties
+    {
+        public double PoissonsRatio { get; set; }
+
+        public UnitsNet.Pressure YoungsModulus { get; set; }
+
+        internal MechanicalMaterialProperties Copy() => (MechanicalMaterialProperties)MemberwiseClone();
+    }
+
+    public class PhysicalMaterialProperties
+    {
+        public UnitsNet.DynamicViscosity Viscosity { get; set; }
+
+        public UnitsNet.Density Density { get; set; }
+
+        internal PhysicalMaterialProperties Copy() => (PhysicalMaterialProperties)MemberwiseClone();
+    }
+
+    /// <summary>
+    /// The materials of a library or of a solution. Add, Update and Remove are kept until Commit, which applies them
+    /// in order: Update puts the material in place of the one of the same name (or adds it). A null material is
+    /// passed over.
+    /// </summary>
     public class MaterialRepository
     {
+        readonly List<Action> pending = new List<Action>();
+
         internal List<Material> Materials { get; } = new List<Material>();
+
+        public IEnumerable<MaterialBase> GetAllMaterials() => Materials.ToList();
+
+        public void Add(Material material) => pending.Add(() =>
+        {
+            if (material != null && !Materials.Contains(material))
+                Materials.Add(material);
+        });
+
+        public void Update(Material material) => pending.Add(() =>
+        {
+            if (material == null)
+                return;
+            int index = Materials.FindIndex(m => m == material || m.Name == material.Name);
+            if (index < 0)
+                Materials.Add(material);
+            else
+                Materials[index] = material;
+        });
+
+        public void Remove(Material material) => pending.Add(() => Materials.Remove(material));
+
+        public void Commit()
+        {
+            foreach (var change in pending)
+                change();
+            pending.Clear();
+        }
     }
 
     /// <summary>The solutions of one document, each with an id given in the order they are added (from 1).</summary>

@@ -604,6 +604,12 @@ namespace ApolloSolutionDefinitionManaged
     {
         public TemperatureWrapper() : base(SolutionItemType.Temperature) { }
 
+        /// <summary>A temperature item holding the given value (an initial temperature is made this way).</summary>
+        public TemperatureWrapper(Temperature value) : this()
+        {
+            Value = value;
+        }
+
         public Temperature Value { get; set; }
     }
 

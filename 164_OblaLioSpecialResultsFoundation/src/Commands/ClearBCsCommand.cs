@@ -4,7 +4,6 @@ using System.Linq;
 
 using OblaLio.Commands;
 
-using ApolloSolutionDefinitionManaged = BrixtonPluginSolutionDefinition.ApolloSolutionDefinitionManaged;
 
 namespace OblaLio.SpecialResultsFoundation.Commands
 {
@@ -16,7 +15,7 @@ namespace OblaLio.SpecialResultsFoundation.Commands
         private readonly ApolloSolutionDefinitionManaged.SolutionWrapper solution;
         private readonly ISpecialResultsSolution solutionEval;
 
-        public ClearBCsCommand(UserInterface.IInteractionWindow window, ISpecialResultsSolution solutionEval) : base(window)
+        public ClearBCsCommand(OblaLio.UserInterface.IInteractionWindow window, ISpecialResultsSolution solutionEval) : base(window)
         {
             this.solutionEval = solutionEval;
             this.solution = solutionEval.SolutionWrapper.GetInternalType<ApolloSolutionDefinitionManaged.SolutionWrapper>();

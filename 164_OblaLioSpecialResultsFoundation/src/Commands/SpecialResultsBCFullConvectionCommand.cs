@@ -5,7 +5,6 @@ using JetBrains.Annotations;
 
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.Properties;
 using OblaLio.SpecialResultsFoundation.Properties;
 using OblaLio.UserInterface;
 

@@ -6,7 +6,6 @@ using JetBrains.Annotations;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.Properties;
 using OblaLio.SpecialResultsFoundation.Properties;
 using OblaLio.UserInterface;
 

@@ -1,5 +1,3 @@
-using ApolloSolutionDefinitionManaged = BrixtonPluginSolutionDefinition.ApolloSolutionDefinitionManaged;
-
 namespace OblaLio.SpecialResultsFoundation.Materials
 {
     /// <summary>
@@ -64,11 +62,11 @@ namespace OblaLio.SpecialResultsFoundation.Materials
         public ApolloMaterialState State
         {
             get { 
-                return material.State; 
+                return (ApolloMaterialState)material.State; 
             }
             set
             {
-                material.State = value;
+                material.State = (ApolloSolutionDefinitionManaged.MaterialState)value;
             }
         }
 

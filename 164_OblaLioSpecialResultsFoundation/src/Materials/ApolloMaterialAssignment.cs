@@ -1,17 +1,22 @@
 using System;
 using System.Diagnostics;
 
-using ApolloSolutionDefinitionManaged = BrixtonPluginSolutionDefinition.ApolloSolutionDefinitionManaged;
 
 namespace OblaLio.SpecialResultsFoundation.Materials
 {
     /// <summary>
     /// Equality and hashing go through the wrapped solution item, so two wrapper instances over the
-    /// same item compare equal and land in the same hash bucket. A null wrapped item throws.
+    /// same item compare equal and land in the same hash bucket. A null wrapped item throws. The item is a solution
+    /// item of the program's (OblaLio.ApolloSolutionItem) over the same wrapper.
     /// </summary>
-    public class ApolloSolutionItem : IApolloSolutionItem
+    public class ApolloSolutionItem : global::OblaLio.ApolloSolutionItem
     {
         protected ApolloSolutionDefinitionManaged.SolutionItemWrapper solutionItem;
+
+        protected ApolloSolutionItem(ApolloSolutionDefinitionManaged.SolutionItemWrapper solutionItem)
+            : base(solutionItem)
+        {
+        }
 
         internal ApolloSolutionDefinitionManaged.SolutionItemWrapper SolutionItemWrapper
         {
@@ -41,6 +46,7 @@ namespace OblaLio.SpecialResultsFoundation.Materials
     {
 
         internal ApolloMaterialAssignment(ApolloSolutionDefinitionManaged.MaterialAssignmentWrapper materialAssignmentWrapper)
+            : base(materialAssignmentWrapper)
         {
             solutionItem = materialAssignmentWrapper;
         }

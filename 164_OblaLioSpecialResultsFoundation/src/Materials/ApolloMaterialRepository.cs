@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ApolloAdapter;
 
-using ApolloSolutionDefinitionManaged = BrixtonPluginSolutionDefinition.ApolloSolutionDefinitionManaged;
 
 namespace OblaLio.SpecialResultsFoundation.Materials
 {

@@ -50,15 +50,6 @@ namespace OblaLio
         None,
     }
     /// <summary>
-    /// Chart has value 0 and is the default. A type with the same name is also referenced as
-    /// ApolloAdapter.CalculatorDisplayType, so qualify it where both namespaces are imported.
-    /// </summary>
-    public enum CalculatorDisplayType
-    {
-        Chart,
-        Probe,
-    }
-    /// <summary>
     /// Members take implicit values from 0 in declaration order, so inserting one in the middle
     /// shifts every later value. Add new members at the end if the values are stored.
     /// </summary>

@@ -304,7 +304,8 @@ namespace OblaLio
 	/// used. ElectricCharge is 36 and ElectricVolumeChargeDensity follows as 37. RemoteForce then
 	/// goes back to 34, with TopologyOptimizationScope following as 35. InsulatedFace is 100 and
 	/// InitialTemperature follows as 101. Inserting or moving a member before one of these anchors
-	/// shifts every implicit value after it up to the next anchor.
+	/// shifts every implicit value after it up to the next anchor. ModalDynamicLoad and
+	/// ModalDynamicResponse take the first numbers no other member uses, 38 and 39.
 	/// </summary>
 	public enum BoundaryConditionType
 	{
@@ -346,7 +347,9 @@ namespace OblaLio
 		RemoteForce = 0x22,
 		TopologyOptimizationScope,
 		InsulatedFace = 100,
-		InitialTemperature
+		InitialTemperature,
+		ModalDynamicLoad = 0x26,
+		ModalDynamicResponse
 	}
 	/// <summary>
 	/// Kinds of region a calculation can act on. Undefined is last, so it has the highest value
