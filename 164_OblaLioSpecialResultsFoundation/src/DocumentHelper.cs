@@ -108,7 +108,7 @@ namespace OblaLio.SpecialResultsFoundation
         public static bool IsTransientSolver()
         {
             // Reads Solver, and so the current document, twice.
-            return (Solver != null && Solver is ApolloTransientSolver);
+            return (Solver != null && Solver is IApolloTransientSolver);
         }
     }
 
