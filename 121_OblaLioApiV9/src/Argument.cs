@@ -146,6 +146,20 @@ namespace OblaLio.Api.V9
     }
 
     /// <summary>
+    /// Both bounds are inclusive.
+    /// </summary>
+    [DebuggerStepThrough]
+    public static void ValueIsInRange(string argName, int value, int min, int max)
+    {
+      if (value < min || value > max)
+        throw ValueIsInRangeViolation(argName);
+    }
+    static Exception ValueIsInRangeViolation(string argName)
+    {
+      return new ArgumentOutOfRangeException(argName, "The argument is out of range.");
+    }
+
+    /// <summary>
     /// Both 0 and 1 pass. NaN passes too, since every comparison with NaN is false.
     /// </summary>
     [DebuggerStepThrough]

@@ -69,7 +69,7 @@ namespace OblaLio.Api.V9
 
         public new Moniker<FrameCondition> Moniker
         {
-            get { return Moniker<FrameCondition>.GetMoniker((object) this.Subject); }
+            get { return Moniker<FrameCondition>.GetMoniker(this.Subject); }
         }
 
         /// <summary>
@@ -78,7 +78,7 @@ namespace OblaLio.Api.V9
         /// </summary>
         Moniker<IFrameCondition> IFrameCondition.Moniker
         {
-            get { return Moniker<IFrameCondition>.GetMoniker((object) this.Subject); }
+            get { return Moniker<IFrameCondition>.GetMoniker(this.Subject); }
         }
 
         /// <summary>

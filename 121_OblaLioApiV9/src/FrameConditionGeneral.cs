@@ -74,7 +74,7 @@ namespace OblaLio.Api.V9
 
         public Moniker<IFrameCondition> Moniker
         {
-            get { return Moniker<IFrameCondition>.GetMoniker((object) this.Subject); }
+            get { return Moniker<IFrameCondition>.GetMoniker(this.Subject); }
         }
 
         /// <summary>

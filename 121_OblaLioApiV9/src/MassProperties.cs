@@ -8,6 +8,11 @@ namespace OblaLio.Api.V9
     {
         internal MassProperties(OblaLio.MassProperties.Properties subject) : base(subject) {}
 
+        internal static MassProperties Wrap(OblaLio.MassProperties.Properties subject)
+        {
+            return (MassProperties)Base.CreateWrapper(subject);
+        }
+
         [Extension(typeof(OblaLio.MassProperties.Properties))]
         internal class Creator : WrapperCreator<object, Base>
         {
