@@ -31,6 +31,16 @@ namespace OblaLio.Api.V9.Geometry
 			return (OblaLio.Geometry.ILine)Geometry.Unwrap(argName, wrapper);
 		}
 
+		/// <summary>
+		/// A transformed copy of the line; a null line gives null.
+		/// </summary>
+		public static Line operator *(Matrix trans, Line line)
+		{
+			if ((Base)line == (Base)null)
+				return null;
+			return Wrap((OblaLio.Geometry.ILine)Unwrap("line", line).CreateTransformedCopy(Matrix.Unwrap("trans", trans)));
+		}
+
 		/// <summary>Creates the line through the origin along the direction.</summary>
 		public static Line Create(Point origin, Direction dir)
 		{

@@ -39,6 +39,16 @@ namespace OblaLio.Api.V9.Geometry
 			return (OblaLio.Geometry.IPlane)Geometry.Unwrap(argName, wrapper);
 		}
 
+		/// <summary>
+		/// A transformed copy of the plane; a null plane gives null.
+		/// </summary>
+		public static Plane operator *(Matrix trans, Plane plane)
+		{
+			if ((Base)plane == (Base)null)
+				return null;
+			return Wrap((OblaLio.Geometry.IPlane)Unwrap("plane", plane).CreateTransformedCopy(Matrix.Unwrap("trans", trans)));
+		}
+
 		/// <summary>Creates the plane through the frame's origin spanned by its X and Y directions.</summary>
 		public static Plane Create(Frame frame)
 		{
