@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Runtime.InteropServices;
 
@@ -21,6 +22,63 @@ internal unsafe partial class Module1
 	/// Releases what the query holds on the device; the stand-in device runs no queries, so it holds nothing.
 	/// </summary>
 	internal static void brx(CNativeOcclusionQuery* query)
+	{
+	}
+
+	/// <summary>
+	/// Builds the native line of DxWrapper.Line4 in its 8-byte block: the one word is the device it draws on.
+	/// </summary>
+	internal static CNativeLine* InitLine(CNativeLine* line, CNativeDevice* ptDevice)
+	{
+		*(CNativeDevice**)line = ptDevice;
+		return line;
+	}
+
+	/// <summary>
+	/// The native line's destructor: it holds nothing but the device pointer, which it does not own.
+	/// </summary>
+	internal static void Destruct(CNativeLine* line)
+	{
+	}
+
+	/// <summary>
+	/// Tears the native device down before its block is freed: the Direct3D 9 device it holds is let go.
+	/// </summary>
+	internal static void brb(CNativeDevice* device)
+	{
+		if (device->m_device != IntPtr.Zero)
+		{
+			GCHandle.FromIntPtr(device->m_device).Free();
+			device->m_device = IntPtr.Zero;
+		}
+	}
+
+	/// <summary>
+	/// The destructors of the native vertex and index buffer: each lets its Direct3D 9 buffer go.
+	/// </summary>
+	internal static void bsj(CNativeVertexBuffer* buffer) => CNativeVertexBuffer.Release(buffer);
+
+	internal static void bsm(CNativeIndexBuffer* buffer) => CNativeIndexBuffer.Release(buffer);
+
+	/// <summary>
+	/// The destructor of the native mesh; the stand-in mesh holds no buffers of its own.
+	/// </summary>
+	internal static void bsp(CNativeMesh* mesh)
+	{
+	}
+
+	/// <summary>
+	/// The destructor of a native shader; the stand-in device compiles no shaders, so a shader holds nothing.
+	/// </summary>
+	internal static void btb(CNativeShader* shader)
+	{
+	}
+
+	/// <summary>
+	/// The constructor of the material constants that InitMaterialBuffer sets up; the block is opaque and
+	/// nothing in it is read here.
+	/// </summary>
+	internal static void bmn(D11.MaterialData* material)
 	{
 	}
 

@@ -182,37 +182,37 @@ internal unsafe partial class Module1
         return mesh;
     }
 
-    internal static IndicesLongInternal* InitIndicesLong(IndicesLongInternal* indices, int** ptData)
+    internal static OblaLio.IndicesLongInternal* InitIndicesLong(OblaLio.IndicesLongInternal* indices, int** ptData)
     {
         *(long*)indices = (long)ptData;
         return indices;
     }
 
-    internal static FacetsVerticesLongInternal* InitFacetsVerticesLong(FacetsVerticesLongInternal* vertices, Vertex** ptData)
+    internal static OblaLio.FacetsVerticesLongInternal* InitFacetsVerticesLong(OblaLio.FacetsVerticesLongInternal* vertices, Vertex** ptData)
     {
         *(long*)vertices = (long)ptData;
         return vertices;
     }
 
-    internal static EdgesRangesLongInternal* InitEdgesRangesLong(EdgesRangesLongInternal* ranges, EdgeRange** ptData)
+    internal static OblaLio.EdgesRangesLongInternal* InitEdgesRangesLong(OblaLio.EdgesRangesLongInternal* ranges, OblaLio.Modeler.EdgeRange** ptData)
     {
         *(long*)ranges = (long)ptData;
         return ranges;
     }
 
-    internal static PositionData* InitPositionData(PositionData* data, CustomVertex.PositionOnly* ptData)
+    internal static OblaLio.PositionData* InitPositionData(OblaLio.PositionData* data, CustomVertex.PositionOnly* ptData)
     {
         *(long*)data = (long)ptData;
         return data;
     }
 
-    internal static PositionNormalData* InitPositionNormalData(PositionNormalData* data, CustomVertex.PositionNormal* ptData)
+    internal static OblaLio.PositionNormalData* InitPositionNormalData(OblaLio.PositionNormalData* data, CustomVertex.PositionNormal* ptData)
     {
         *(long*)data = (long)ptData;
         return data;
     }
 
-    internal static PositionNormalTexturedData* InitPositionNormalTexturedData(PositionNormalTexturedData* data,
+    internal static OblaLio.PositionNormalTexturedData* InitPositionNormalTexturedData(OblaLio.PositionNormalTexturedData* data,
                                                                                 CustomVertex.PositionNormalTextured* ptData)
     {
         *(long*)data = (long)ptData;
@@ -505,18 +505,18 @@ internal unsafe partial class Module1
         return device;
     }
 
-    internal static WorldMatrixBuffer* InitWorldMatrixBuffer(WorldMatrixBuffer* buffer)
+    internal static D11.WorldMatrixBuffer* InitWorldMatrixBuffer(D11.WorldMatrixBuffer* buffer)
     {
         return buffer;
     }
 
-    internal static ViewProjMatrixBuffer* InitViewProjMatrixBuffer(ViewProjMatrixBuffer* buffer)
+    internal static D11.ViewProjMatrixBuffer* InitViewProjMatrixBuffer(D11.ViewProjMatrixBuffer* buffer)
     {
         return buffer;
     }
 
     internal static Device CreateDevice(nint handle,
-                                        Renderer type,
+                                        OblaLio.Renderer type,
                                         int width,
                                         int height,
                                         int quality)
@@ -524,13 +524,13 @@ internal unsafe partial class Module1
         return Device.Create(handle, type, width, height, quality);
     }
 
-    internal static MaterialBuffer* InitMaterialBuffer(MaterialBuffer* buffer)
+    internal static D11.MaterialBuffer* InitMaterialBuffer(D11.MaterialBuffer* buffer)
     {
-        bmn((MaterialData*)buffer);
+        bmn((D11.MaterialData*)buffer);
         return buffer;
     }
 
-    internal static ScreenMatrixBuffer* InitScreenMatrixBuffer(ScreenMatrixBuffer* buffer)
+    internal static D11.ScreenMatrixBuffer* InitScreenMatrixBuffer(D11.ScreenMatrixBuffer* buffer)
     {
         return buffer;
     }
@@ -707,12 +707,12 @@ internal unsafe partial class Module1
         return pointer;
     }
 
-    internal static MATRIX* InitMatrix(MATRIX* matrix)
+    internal static D11.MATRIX* InitMatrix(D11.MATRIX* matrix)
     {
         return matrix;
     }
 
-    internal static float* GetVectorComponents(VECTOR4* vector)
+    internal static float* GetVectorComponents(D11.VECTOR4* vector)
     {
         return (float*)vector;
     }
@@ -774,22 +774,22 @@ internal unsafe partial class Module1
     {
     }
 
-    internal static void PrepareVoidShader(CNativeVoidShader* shader, CNativeDevice* ptDevice)
+    internal static void PrepareVoidShader(D11.CNativeVoidShader* shader, CNativeDevice* ptDevice)
     {
     }
 
-    internal static void ApplyVoidShader(CNativeVoidShader* shader, CNativeDevice* ptDevice)
+    internal static void ApplyVoidShader(D11.CNativeVoidShader* shader, CNativeDevice* ptDevice)
     {
     }
 
-    internal static void SetVoidShaderResource(CNativeVoidShader* shader,
+    internal static void SetVoidShaderResource(D11.CNativeVoidShader* shader,
                                                CNativeDevice* ptDevice,
                                                int slot,
                                                ID3D11ShaderResourceView* ptView)
     {
     }
 
-    internal static void ResetVoidShader(CNativeVoidShader* shader)
+    internal static void ResetVoidShader(D11.CNativeVoidShader* shader)
     {
     }
 
@@ -818,7 +818,7 @@ internal unsafe partial class Module1
         return null;
     }
 
-    internal static VECTOR3* InitVector3(VECTOR3* vector)
+    internal static D11.VECTOR3* InitVector3(D11.VECTOR3* vector)
     {
         return vector;
     }
@@ -1824,24 +1824,24 @@ internal unsafe partial class Module1
 
     internal static void ThrowNestedException(Exception innerException, Exception nestedException)
     {
-        throw new l.ModuleLoadExceptionHandlerException(
+        throw new b.ModuleLoadExceptionHandlerException(
             "A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n",
             innerException, nestedException);
     }
 
     internal static void ThrowLoadError(string errorMessage)
     {
-        throw new l.ModuleLoadException(errorMessage);
+        throw new b.ModuleLoadException(errorMessage);
     }
 
     internal static void ThrowLoadError(string errorMessage, Exception innerException)
     {
-        throw new l.ModuleLoadException(errorMessage, innerException);
+        throw new b.ModuleLoadException(errorMessage, innerException);
     }
 
     internal static void AddUnloadHandler(EventHandler handler)
     {
-        l.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
+        b.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
     }
 
     [SecuritySafeCritical]

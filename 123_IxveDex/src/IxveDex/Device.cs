@@ -1227,6 +1227,66 @@ public partial class Device
 		m_uvGridInfo = info;
 	}
 
+	internal TexturedInfo m_texInfo = TexturedInfo.Default;
+
+	/// <summary>
+	/// The textured shaders' mapping of the texture set next: scale, offset, rotation and alpha.
+	/// </summary>
+	public virtual void SetTexInfo(ref TexturedInfo info)
+	{
+		m_texInfo = info;
+	}
+
+	internal WrappedInfo m_wrapInfo;
+
+	/// <summary>
+	/// The wrapped image shader's placement of the image on the faces drawn next.
+	/// </summary>
+	public virtual void SetWrapInfo(ref WrappedInfo info)
+	{
+		m_wrapInfo = info;
+	}
+
+	internal DraftInfo m_draftInfo;
+
+	/// <summary>
+	/// The draft analysis shader's direction, threshold and colours for the faces drawn next.
+	/// </summary>
+	public virtual void SetDraftInfo(DraftInfo info)
+	{
+		m_draftInfo = info;
+	}
+
+	internal ZebraInfo m_zebraInfo;
+
+	/// <summary>
+	/// The zebra shader's screen axes and eye point for the faces drawn next.
+	/// </summary>
+	public virtual void SetZebraInfo(ZebraInfo info)
+	{
+		m_zebraInfo = info;
+	}
+
+	internal GyroidInfo m_gyroidInfo;
+
+	/// <summary>
+	/// The lattice infill shaders' cell for the bodies drawn next.
+	/// </summary>
+	public virtual void SetGyroidInfo(GyroidInfo info)
+	{
+		m_gyroidInfo = info;
+	}
+
+	internal GradientInfo m_gradientInfo;
+
+	/// <summary>
+	/// The background gradient shader's colours, centre, scale and grain.
+	/// </summary>
+	public virtual void SetGradientInfo(ref GradientInfo info)
+	{
+		m_gradientInfo = info;
+	}
+
 	internal Vector4 m_meshSelectionBox;
 	internal int m_meshSelectionSize;
 

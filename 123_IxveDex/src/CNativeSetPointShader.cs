@@ -1,0 +1,10 @@
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// A compiled set-point shader of the native device, a CNativeShader of 32 bytes; it is used only by pointer.
+/// </summary>
+[StructLayout(LayoutKind.Sequential, Size = 32)]
+internal struct CNativeSetPointShader
+{
+	long alignment;
+}

@@ -1,0 +1,10 @@
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// Stands in for the Direct3D 11 debug message queue (COM interface ID3D11InfoQueue), which the native device code holds by pointer. Opaque 8-byte block; it is used only by pointer.
+/// </summary>
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+internal unsafe struct ID3D11InfoQueue
+{
+    long alignment;
+}

@@ -1,0 +1,10 @@
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// Stands in for the DXGI factory (COM interface IDXGIFactory), which the native device code holds by pointer. Opaque 8-byte block; it is used only by pointer.
+/// </summary>
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+internal unsafe struct IDXGIFactory
+{
+    long alignment;
+}
