@@ -27,8 +27,11 @@ internal unsafe partial class Module1
 
 	/// <summary>
 	/// Builds the native line of DxWrapper.Line4 in its 8-byte block: the one word is the device it draws on.
+	/// 043's Module11s.cs declares InitLine and Destruct(CNativeLine*) alike; these two take one optional parameter
+	/// more, so no call is ambiguous: while Module11s.cs is not built Line4's calls bind here, once it is they bind
+	/// there and these two can go.
 	/// </summary>
-	internal static CNativeLine* InitLine(CNativeLine* line, CNativeDevice* ptDevice)
+	internal static CNativeLine* InitLine(CNativeLine* line, CNativeDevice* ptDevice, int notImported = 0)
 	{
 		*(CNativeDevice**)line = ptDevice;
 		return line;
@@ -37,7 +40,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// The native line's destructor: it holds nothing but the device pointer, which it does not own.
 	/// </summary>
-	internal static void Destruct(CNativeLine* line)
+	internal static void Destruct(CNativeLine* line, int notImported = 0)
 	{
 	}
 
