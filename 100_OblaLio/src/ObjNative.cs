@@ -19,4 +19,16 @@ internal struct ObjNative
 	{
 		internal sbyte* name;
 	}
+
+	/// <summary>
+	/// A point or direction of the OBJ model: three floats, 12 bytes; the code only passes its address.
+	/// </summary>
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 12)]
+	internal struct Vector3
+	{
+		private float x;
+		private float y;
+		private float z;
+	}
 }
