@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using System.Threading;
 
 /// <summary>
 /// The start-up and shutdown state of this module that Module1's start-up glue reads by its native names. The
@@ -88,5 +89,27 @@ internal unsafe partial class Module1
     /// </summary>
     internal static void bxm(ATL.gs* entry)
     {
+    }
+
+    /// <summary>Whether the module's unload handlers are registered (cleared by ResetUnregistered).</summary>
+    internal static int UnloadRegistered;
+
+    /// <summary>How many acquires of the module's lock object are outstanding (IncrementLockDepth, DecrementLockDepth).</summary>
+    internal static int LockDepth;
+
+    /// <summary>Whether the lock object is stored (StoredHandle, set by cjm and freed by cjo).</summary>
+    internal static bool HasLockObject()
+    {
+        return GetStoredValue() != null;
+    }
+
+    internal static void EnterLock()
+    {
+        Monitor.Enter(((GCHandle)GetStoredValue()).Target);
+    }
+
+    internal static void ExitLock()
+    {
+        Monitor.Exit(((GCHandle)GetStoredValue()).Target);
     }
 }

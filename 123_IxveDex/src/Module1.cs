@@ -173,7 +173,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static void* DisposeConnectedMesh(ConnectedMeshInternal* mesh, uint flags)
     {
-        bil(mesh);
+        DestroyConnectedMeshMembers(mesh);
         if ((flags & 1u) != 0)
         {
             delete(mesh, 104UL);
