@@ -10,7 +10,6 @@ using OblaLio.CyroTra.SupplementalData;
 using OblaLio.CyroTra.Utilities;
 using OblaLio.Collections;
 using OblaLio.Sketch;
-using OblaLio.Sketch.CurveFolder;
 using CyroTra.Properties;
 
 namespace OblaLio.CyroTra.SupplementalDataProcessing
