@@ -180,7 +180,13 @@ namespace ApolloAdapter
         public enum DispType
         {
             LINE,
-            BAR
+            BAR,
+            Regular,
+            Vector,
+            Value,
+            MinMax,
+            PointwiseMinMax,
+            AverageMinMax
         }
 
         public bool IsChartControl()

@@ -148,6 +148,19 @@ namespace OblaLio
 		/// <summary>
 		/// A change committed by a command (such as a script added to the gallery), as <see cref="Command"/>.
 		/// </summary>
-		Committed = Command
+		Committed = Command,
+		/// <summary>
+		/// An action of a state-changing command that its undo reverses (such as a deleted boundary condition
+		/// or a switched solution), as <see cref="Command"/>.
+		/// </summary>
+		Undo = Command,
+		/// <summary>
+		/// An edit made through the API (such as a boundary condition's value), as <see cref="Command"/>.
+		/// </summary>
+		ApiEdit = Command,
+		/// <summary>
+		/// A creation made by a command (such as a pasted boundary condition), as <see cref="Command"/>.
+		/// </summary>
+		Create = Command
 	};
 }
