@@ -3,7 +3,6 @@ using ApolloAdapter;
 using OblaLio.Geometry;
 using System.Numerics;
 using OblaLio.SpecialResultsFoundation.Properties;
-using OblaLio.SpecialResultsFoundation.Utils;
 using System.Linq;
 
 namespace OblaLio.SpecialResultsFoundation.Commands.Calculators
@@ -73,6 +72,14 @@ namespace OblaLio.SpecialResultsFoundation.Commands.Calculators
 				return CreateCalculatorCommandBase.SupportNoneStatOperatorDomainTypes.Contains(domainType) &&
 					CreateCalculatorCommandBase.SupportNoneStatOperatorDomainTypes.Contains(diffDomainType);
 			}
+		}
+
+		/// <summary>
+		/// The first of the two domains; CreateCalculator builds both itself.
+		/// </summary>
+		protected override IApolloCalculatorDomain CreateDomain()
+		{
+			return SpecialResultsCalculationDef.GetNewCalcDomain(parent.Context, evals, location, this.domainType);
 		}
 
 		protected override IApolloCalculator CreateCalculator()
