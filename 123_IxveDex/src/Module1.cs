@@ -1866,11 +1866,6 @@ internal unsafe partial class Module1
         return bdq;
     }
 
-    internal static void ResetInitialized()
-    {
-        ModuleInitialized = 0;
-    }
-
     internal static void ResetExitGuard()
     {
         ExitGuard = 0;

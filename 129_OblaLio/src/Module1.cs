@@ -1,4 +1,23 @@
 internal partial class Module1 {
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static int uninitialized;
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static b.Progress vtablesProgress;
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static b.Progress nativeProgress;
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static int initialized;
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static bool isDefaultDomain;
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static b.Progress perProcessProgress;
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static b.Progress perAppDomainProgress;
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static unsafe void* lockHandle;
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static int lockRefCount;
+
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     internal static extern void UnmanagedFpreset();
@@ -116,6 +135,13 @@ internal partial class Module1 {
         if (_Parent != null) {
             *(long*)self = *(long*)_Parent;
         }
+    }
+
+    internal static unsafe std._Fake_proxy_ptr_impl* CreateFakeProxy(std._Fake_proxy_ptr_impl* self, std._Fake_allocator* allocator, std._Container_base0* container) {
+        return self;
+    }
+
+    internal static unsafe void ReleaseFakeProxy(std._Fake_proxy_ptr_impl* self) {
     }
 
     internal static unsafe std.bp* InitPlaceholder(std.bp* self) {
@@ -727,6 +753,19 @@ internal partial class Module1 {
         return bytes;
     }
 
+    internal static unsafe void* AllocateBlock(ulong _Bytes) {
+        // Blocks of 4096 bytes or more go to bvg, and smaller ones go to plain new. A size of 0
+        // gives null and allocates nothing. Memory must be freed through the path that matches how
+        // it was allocated.
+        if (_Bytes >= 4096ul) {
+            return bvg(_Bytes);
+        }
+        if (_Bytes != 0ul) {
+            return @new(_Bytes);
+        }
+        return null;
+    }
+
     internal static ulong U64BytesForCount(ulong _Count) {
         // Same cap for 8-byte elements: any count above ulong.MaxValue/8 gives MaxValue.
         ulong bytes = _Count * 8ul;
@@ -1181,6 +1220,10 @@ internal partial class Module1 {
     /// </summary>
     internal static unsafe void ReleaseProgressTracker(ProgressTrackerWrapper* self) {
         OblaLio.PolygonicaModel.SetProgressTracker(null);
+    }
+
+    internal static unsafe void AssignChar(sbyte* _Left, sbyte* _Right) {
+        *_Left = *_Right;
     }
 
     /// <summary>
@@ -2700,5 +2743,314 @@ internal partial class Module1 {
 
     internal static uint TickCount() {
         return GetTickCount();
+    }
+
+    internal static void ThrowNestedModuleLoadException(System.Exception innerException, System.Exception nestedException) {
+        // Wraps both exceptions, so a failure during cleanup does not hide the load failure that
+        // caused it.
+        throw new b.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
+    }
+
+    internal static void ThrowModuleLoadException(string errorMessage) {
+        throw new b.ModuleLoadException(errorMessage);
+    }
+
+    internal static void ThrowModuleLoadException(string errorMessage, System.Exception innerException) {
+        throw new b.ModuleLoadException(errorMessage, innerException);
+    }
+
+    internal static void RegisterModuleUninitializer(System.EventHandler handler) {
+        b.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
+    }
+
+    [System.Security.SecuritySafeCritical]
+    internal static unsafe int DoNothing(void* cookie) {
+        // Keeps a call in the body and always returns 0. It is meant as a callback that does no
+        // work.
+        System.GC.KeepAlive(int.MaxValue);
+        return 0;
+    }
+
+    [System.Security.SecuritySafeCritical]
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool IsInitializationNeeded() {
+        int result;
+        // Initialization is needed when either start-up path reports it is pending and its own
+        // flag is still clear. For the second path the native start-up state must also still be
+        // uninitialized. && binds tighter than ||, so the state test belongs to the second clause
+        // only.
+        if (cxw() && !bhp || cxx() && !bhv && __scrt_current_native_startup_state == __scrt_native_startup_state.uninitialized) {
+            result = 1;
+        } else {
+            result = 0;
+        }
+        return (byte)result != 0;
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool IsNativeInitialized() {
+        return bhn;
+    }
+
+    internal static void ResetInitialized() {
+        initialized = 0;
+    }
+
+    internal static void ResetUninitialized() {
+        uninitialized = 0;
+    }
+
+    internal static void ResetIsDefaultDomain() {
+        isDefaultDomain = false;
+    }
+
+    internal static void ResetPerProcessProgress() {
+        perProcessProgress = b.Progress.NotStarted;
+    }
+
+    internal static void ResetVtablesProgress() {
+        vtablesProgress = b.Progress.NotStarted;
+    }
+
+    internal static void ResetPerAppDomainProgress() {
+        perAppDomainProgress = b.Progress.NotStarted;
+    }
+
+    internal static void ResetNativeProgress() {
+        nativeProgress = b.Progress.NotStarted;
+    }
+
+    [System.Security.SecuritySafeCritical]
+    internal static unsafe void InitializeDefaultAppDomain(b.LanguageSupport* self) {
+        // Sets the failure text before the work, so that any exception thrown by cya is reported
+        // with this stage's message.
+        SetHandleString((mo*)self, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+        cya();
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    [System.Security.SecurityCritical]
+    internal static unsafe void RegisterUnloadEvents(b.LanguageSupport* self) {
+        // Sets the failure text before registering, for the same reason as the default-domain
+        // step.
+        SetHandleString((mo*)self, "The C++ module failed to load during registration for the unload events.\n");
+        RegisterModuleUninitializer(new System.EventHandler(DomainUnload));
+    }
+
+    [System.Security.SecurityCritical]
+    internal static void RunAppExitCallbacks() {
+        _app_exit_callback();
+    }
+
+    [System.Security.SecurityCritical]
+    internal static unsafe int ExitDefaultDomain(void* cookie) {
+        // Runs the exit callbacks first, then clears the flags. The native runtime is shut down
+        // only if bhs shows this domain started it, and the start-up state is reset so a later
+        // load can start it again.
+        _exit_callback();
+        bhp = false;
+        if (bhs) {
+            _cexit();
+            __scrt_current_native_startup_state = __scrt_native_startup_state.uninitialized;
+            bhs = false;
+        }
+        bhv = false;
+        return 0;
+    }
+
+    [System.Runtime.ConstrainedExecution.PrePrepareMethod]
+    [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
+    [System.Security.SecurityCritical]
+    internal static void DomainUnload(object sender, System.EventArgs e) {
+        // DomainUnload can be raised more than once. The exchange on uninitialized makes sure the
+        // teardown below runs at most once per domain, and only after initialization finished.
+        if (initialized != 0 && System.Threading.Interlocked.Exchange(ref uninitialized, 1) == 0) {
+            // The decrement result is taken before the app-exit callbacks run. The domain that
+            // brings the count to zero then runs the process-wide cleanup after its own callbacks.
+            bool last = System.Threading.Interlocked.Decrement(ref bhq) == 0;
+            RunAppExitCallbacks();
+            if (last) {
+                cyr();
+            }
+        }
+    }
+
+    [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
+    [System.Diagnostics.DebuggerStepThrough]
+    [System.Security.SecurityCritical]
+    internal static unsafe void Cleanup(b.LanguageSupport* self, System.Exception innerException) {
+        try {
+            // Same ordering as DomainUnload: decide whether this is the last reference first, then
+            // run the domain's exit callbacks, then the shared cleanup.
+            bool last = System.Threading.Interlocked.Decrement(ref bhq) == 0;
+            RunAppExitCallbacks();
+            if (last) {
+                cyr();
+            }
+        } catch (System.Exception nested) {
+            ThrowNestedModuleLoadException(innerException, nested);
+        }
+    }
+
+    [System.Security.SecurityCritical]
+    internal static unsafe b.LanguageSupport* InitLanguageSupport(b.LanguageSupport* self) {
+        AllocStringHandle((mo*)self);
+        return self;
+    }
+
+    [System.Security.SecurityCritical]
+    internal static unsafe void DestroyLanguageSupport(b.LanguageSupport* self) {
+        FreeStringHandle((mo*)self);
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
+    [System.Security.SecurityCritical]
+    internal static unsafe void InitializeLanguageSupport(b.LanguageSupport* self) {
+        bool registered = false;
+        // The empty try with its work inside finally makes the increment and the flag set happen
+        // together even if a thread abort arrives. Without this, Cleanup could decrement a count
+        // that was never raised, or skip one that was.
+        System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
+        try {
+            SetHandleString((mo*)self, "The C++ module failed to load.\n");
+            System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
+            try {
+            } finally {
+                System.Threading.Interlocked.Increment(ref bhq);
+                registered = true;
+            }
+            cyo(self);
+        } catch (System.Exception exception) {
+            // Cleanup runs only when the reference was added. Calling it without that increment
+            // would push the shared counter below its real value.
+            if (registered) {
+                Cleanup(self, exception);
+            }
+            // The message comes from the handle string, which each start-up stage overwrites with
+            // its own text. The exception therefore names the last stage that began.
+            ThrowModuleLoadException(GetHandleString((mo*)self), exception);
+        }
+    }
+
+    [System.Security.SecuritySafeCritical]
+    internal static unsafe string GetHandleString(mo* self) {
+        nint handlePointer = new System.IntPtr(*(long*)self);
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePointer;
+        return (string)handle.Target;
+    }
+
+    [System.Security.SecurityCritical]
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe mo* SetHandleString(mo* self, string text) {
+        nint handlePointer = new System.IntPtr(*(long*)self);
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePointer;
+        handle.Target = text;
+        return self;
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    [System.Security.SecurityCritical]
+    internal static unsafe void FreeStringHandle(mo* self) {
+        nint handlePointer = new System.IntPtr(*(long*)self);
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePointer;
+        // Zeroing after Free guards against a second free of the same handle.
+        handle.Free();
+        *(long*)self = 0L;
+    }
+
+    [System.Security.SecuritySafeCritical]
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe mo* AllocStringHandle(mo* self) {
+        // The handle starts empty, and each start-up stage stores its failure text into it.
+        System.IntPtr handlePointer = (nint)System.Runtime.InteropServices.GCHandle.Alloc(null);
+        *(long*)self = (long)handlePointer.ToPointer();
+        return self;
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    [System.Security.SecurityCritical]
+    internal static unsafe System.ValueType GetLockHandle() {
+        // Returns the handle boxed when one is stored, and null when none is.
+        if (lockHandle != null) {
+            nint handlePointer = new System.IntPtr(lockHandle);
+            return System.Runtime.InteropServices.GCHandle.FromIntPtr(handlePointer);
+        }
+        return null;
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    [System.Security.SecurityCritical]
+    internal static unsafe void SetLockHandle(object value) {
+        // Clears the stored handle before cze installs the new object.
+        lockHandle = null;
+        cze(value);
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    [System.Security.SecurityCritical]
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool IsLockInitialized() {
+        int result;
+        if (czf() == null) {
+            result = 0;
+        } else {
+            result = 1;
+        }
+        return (byte)result != 0;
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    [System.Security.SecurityCritical]
+    internal static void AddLockReference() {
+        // The first reference creates the lock object and resets the count, so the count starts at
+        // 1.
+        if (!IsLockInitialized()) {
+            SetLockHandle(new object());
+            lockRefCount = 0;
+        }
+        lockRefCount = lockRefCount + 1;
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    [System.Security.SecurityCritical]
+    internal static void RemoveLockReference() {
+        // Not interlocked. Callers must serialize it against AddLockReference. When the count
+        // reaches zero, czg releases the lock object.
+        lockRefCount = lockRefCount - 1;
+        if (lockRefCount == 0) {
+            czg();
+        }
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    [System.Security.SecurityCritical]
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool InitializeLock() {
+        // Adds a reference, then reports whether the lock exists afterwards.
+        AddLockReference();
+        return IsLockInitialized();
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    [System.Security.SecurityCritical]
+    internal static void ReleaseLock() {
+        RemoveLockReference();
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static System.ModuleHandle GetThisModuleHandle() {
+        return typeof(b.ThisModule).Module.ModuleHandle;
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    [System.Security.SecurityCritical]
+    internal static unsafe delegate*<void*> ResolveMethodPointer(delegate*<void*> methodToken) {
+        System.ModuleHandle module = GetThisModuleHandle();
+        // The delegate value carries a metadata token, not a code address. It is resolved against
+        // this module, and the result is the real entry point.
+        System.RuntimeMethodHandle method = module.ResolveMethodHandle((int)(long)(void*)methodToken);
+        System.IntPtr pointer = method.GetFunctionPointer();
+        return (delegate*<void*>)pointer.ToPointer();
     }
 }
