@@ -40,7 +40,7 @@ namespace OblaLio.Drawing
             DimView = false;
             BackgroundColor = UserSettings.Default.DrawingBackGroundColor;
             Session.Current.HandleUpdated(this, new OblaLio.SessionCore.UpdatedEventHandler(DrawingScene_SessionUpdated));
-            Document.HandleDocumentCompleted(this, new EventHandler<SubjectEventArgs<IDocument>>(HandleDocumentCompleted));
+            OblaLio.Document.HandleDocumentCompleted(this, new EventHandler<SubjectEventArgs<IDocument>>(HandleDocumentCompleted));
         }
 
         public override IPlane GetHiddenLinePlane(IAbstractView view)
@@ -2324,6 +2324,82 @@ namespace OblaLio.Drawing
                     sectionPlane = sectionPlane.CreateTransformedCopy(transToMaster);
             }
             return sketchItem.UpdateHit(this, masterHit, masterRay, sectionPlane, (ICustomSelection)this);
+        }
+
+        /// <summary>
+        /// Picks on the sheet: its reference images and paper space sketch, then each visible view
+        /// (its frame and section hits, and the model it shows, picked in model space and turned
+        /// into sheet hits), the way Render draws them. Hits the window does not accept are removed.
+        /// </summary>
+        protected override SelectionHitList GetSelectionHitListCore(ICursorRay cursorRay, SelectionHitListParams param)
+        {
+            using (new Document.TraversalLock(OblaLio.LockType.Read))
+            {
+                if (!IsComplete)
+                    return new SelectionHitList();
+
+                // The list starts with SelectionHit.Empty, the same convention SelectPart uses.
+                SelectionHitList hitList = SelectionHitList.CreateWithEmptyHit();
+
+                hitList.AddRange(SelectSheetRefImages(cursorRay));
+
+                // Paper space sketch curves, with the window section plane only when not sketching
+                // on a part, as RenderPaperSpaceSketchCurves draws them.
+                RenderSketchItem paperSketchItem;
+                if (drawingWindow.TryGetDrawingSpecificSketchItem(sheet, out paperSketchItem))
+                {
+                    bool showConstructionOffPlane = ((IUserDetailSettings)DetailSettingsHelper.GetSettings((IEvaluation)drawingWindow.Object)).ShowConstructionCurvesOffPlane;
+                    IPlane paperSectionPlane = !drawingWindow.SketchingOnPart && drawingWindow.ShowSection ? drawingWindow.SectionPlane : null;
+                    hitList.AddRange(paperSketchItem.Select(cursorRay, true, showConstructionOffPlane, this, paperSectionPlane, false, GetCrossSize()));
+                }
+
+                // The sketch section plane is used only while sketching on a part with the section
+                // shown, and only in the view of the active root part.
+                IPlane sketchPlane = drawingWindow.SketchingOnPart && drawingWindow.ShowSection ? drawingWindow.SectionPlaneInSectionSpace : null;
+                foreach (IDrawingView view in sheet.VisibleViews)
+                {
+                    ISelectable selectableView = view as ISelectable;
+                    if (selectableView != null)
+                    {
+                        SelectionHitList viewHits = selectableView.GetHitListOrNull(this, cursorRay);
+                        if (viewHits != null)
+                            hitList.AddRange(viewHits);
+                    }
+
+                    // Views without a model, and aligned-section sub-views whose composite cross
+                    // section is not valid, show no model to pick.
+                    if (view.RootPartMaster == null)
+                        continue;
+                    if (view.IsAlignedSectionSubView && !view.IsCompositeCrossSectionValid)
+                        continue;
+
+                    bool isActive = (object)drawingWindow.ActiveContext.Object == (object)view.RootPart;
+                    IPlane viewSketchPlane = isActive ? sketchPlane : null;
+                    IPlane sectionalViewPlane;
+                    bool drawLayoutDatumSketches;
+                    bool drawLayoutAnnotations;
+                    bool isSectionalView = GetDrawingSectionalViewSketchRendingParameters(view, out sectionalViewPlane, out drawLayoutDatumSketches, out drawLayoutAnnotations);
+
+                    ICursorRay modelRay = cursorRay.CreateTransformedCopy(view.TransformToModel);
+                    IInstance[] viewPath = new IInstance[] { view };
+                    if (IsDrawingViewModelGeometrySelectable(view))
+                    {
+                        RenderList renderList = ((IAbstractView)view).GetRenderList(new RenderListBuildData(view, (IHostWindow)drawingWindow));
+                        SelectionHitList modelHits = GetModelHitList(renderList, view.TransformToSheet, modelRay, isSectionalView ? sectionalViewPlane : null, viewSketchPlane, param);
+                        ConvertToPaperHits(hitList, modelHits, viewPath, view.TransformToSheet, cursorRay);
+                    }
+                    else if (isSectionalView)
+                    {
+                        // Without model geometry, the sketch curves on the section plane of a
+                        // sectional view can still be picked.
+                        SelectionHitList sketchHits = GetModelSketchCurveHitList(view, modelRay, sectionalViewPlane.CreateTransformedCopy(view.TransformToSheet), viewSketchPlane);
+                        ConvertToPaperHits(hitList, sketchHits, viewPath, view.TransformToSheet, cursorRay);
+                    }
+                }
+
+                ApplyWindowSelectionFilter(hitList);
+                return hitList;
+            }
         }
 
         private SelectionHitList GetModelHitList(RenderList renderList, Matrix rootPartToWindowTransform, ICursorRay cursorRay, IPlane sectionalViewPlane, IPlane windowSketchPlane, SelectionHitListParams param)
