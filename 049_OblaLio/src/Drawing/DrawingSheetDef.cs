@@ -22,7 +22,7 @@ namespace OblaLio.Drawing
   [FamilyHead]
   [Lightweight]
   [Serializable]
-  public class DrawingSheetDef : DefinitionWithUpdate, ISerializable, IDeserializationCallback, IDrawingSheetDef
+  public class DrawingSheetDef : DefinitionWithUpdate, ISerializable, IDeserializationCallback, IDrawingSheetDef, ISketchDef
   {
     /// <summary>
     /// Upgrade step for older files. A sheet whose width or height is still 0 takes that value from
