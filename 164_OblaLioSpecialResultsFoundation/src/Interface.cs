@@ -178,7 +178,7 @@ namespace OblaLio.SpecialResultsFoundation
         /// The members below apply to volume results, in addition to the slice-plane settings
         /// above.
         /// </summary>
-        VisualizationTool.ScComponentType Component { get; set; }
+        ScComponentType Component { get; set; }
         bool ShowMaxMin { get; set; }
         double CompositeBandwidth { get; set; }
         double CompositeCenter { get; set; }

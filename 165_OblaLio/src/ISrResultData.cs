@@ -10,8 +10,8 @@ namespace OblaLio
     {
         int ResultType { get; set; }
         bool CutPlaneOn { get; set; }
-        new ResultsRenderMethod RenderMethod { get; set; }
-        new ScComponentType Component { get; set; }
+        new VisualizationTool.ResultsRenderMethod RenderMethod { get; set; }
+        new VisualizationTool.ScComponentType Component { get; set; }
         bool ShowMaxMin { get; set; }
         new double CompositeBandwidth { get; set; }
         new double CompositeCenter { get; set; }

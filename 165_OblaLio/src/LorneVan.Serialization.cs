@@ -621,16 +621,16 @@ namespace OblaLio
         public static SrResultsDataOptions DefaultStructural = new SrResultsDataOptions
         {
             ResultType = (int)SrResultType.Structural,
-            RenderMethod = ResultsRenderMethod.Surface,
-            Component = ScComponentType.SUM,
+            RenderMethod = VisualizationTool.ResultsRenderMethod.Surface,
+            Component = VisualizationTool.ScComponentType.SUM,
             ModalSet = defaultModalSet
         };
 
         public static SrResultsDataOptions DefaultThermal = new SrResultsDataOptions
         {
             ResultType = (int)SrResultType.Thermal,
-            RenderMethod = ResultsRenderMethod.Surface,
-            Component = ScComponentType.SUM,
+            RenderMethod = VisualizationTool.ResultsRenderMethod.Surface,
+            Component = VisualizationTool.ScComponentType.SUM,
             ModalSet = defaultModalSet
         };
 
@@ -641,31 +641,31 @@ namespace OblaLio
         {
             ResultType = (int)SrResultType.Velocity,
             CutPlaneOn = true,
-            RenderMethod = ResultsRenderMethod.Surface,
-            Component = ScComponentType.SUM,
+            RenderMethod = VisualizationTool.ResultsRenderMethod.Surface,
+            Component = VisualizationTool.ScComponentType.SUM,
             ModalSet = defaultModalSet
         };
 
         public static SrResultsDataOptions DefaultInternalFluid = new SrResultsDataOptions
         {
             ResultType = (int)SrResultType.Velocity,
-            RenderMethod = ResultsRenderMethod.IsoSurface,
-            Component = ScComponentType.SUM,
+            RenderMethod = VisualizationTool.ResultsRenderMethod.IsoSurface,
+            Component = VisualizationTool.ScComponentType.SUM,
             ModalSet = defaultModalSet
         };
 
         public static SrResultsDataOptions DefaultElectrical = new SrResultsDataOptions
         {
             ResultType = (int)SrResultType.Voltage,
-            RenderMethod = ResultsRenderMethod.Surface,
-            Component = ScComponentType.SUM,
+            RenderMethod = VisualizationTool.ResultsRenderMethod.Surface,
+            Component = VisualizationTool.ScComponentType.SUM,
             ModalSet = defaultModalSet
         };
 
         public int ResultType { get; set; }
         public bool CutPlaneOn { get; set; }
-        public ResultsRenderMethod RenderMethod { get; set; }
-        public ScComponentType Component { get; set; }
+        public VisualizationTool.ResultsRenderMethod RenderMethod { get; set; }
+        public VisualizationTool.ScComponentType Component { get; set; }
         public bool ShowMaxMin { get; set; }
         public int ModalSet { get; set; }
     }
@@ -735,16 +735,16 @@ namespace OblaLio
             get { return Definition.CutPlaneOn; }
             set { Definition.CutPlaneOn = value; }
         }
-        public ResultsRenderMethod RenderMethod
+        public VisualizationTool.ResultsRenderMethod RenderMethod
         {
             // The definition holds ExtensibleEnum values, and these casts turn them back into the
             // plain enums.
-            get { return (ResultsRenderMethod)Definition.RenderMethod; }
+            get { return (VisualizationTool.ResultsRenderMethod)Definition.RenderMethod; }
             set { Definition.RenderMethod = value; }
         }
-        public ScComponentType Component
+        public VisualizationTool.ScComponentType Component
         {
-            get { return (ScComponentType)Definition.Component; }
+            get { return (VisualizationTool.ScComponentType)Definition.Component; }
             set { Definition.Component = value; }
         }
         public bool ShowMaxMin
@@ -856,8 +856,8 @@ namespace OblaLio
 
         private int resultType;
         private bool cutPlaneOn;
-        private ExtensibleEnum<ResultsRenderMethod> renderMethod;
-        private ExtensibleEnum<ScComponentType> component;
+        private ExtensibleEnum<VisualizationTool.ResultsRenderMethod> renderMethod;
+        private ExtensibleEnum<VisualizationTool.ScComponentType> component;
         private bool showMaxMin;
         private int modalSet;
 
@@ -894,7 +894,7 @@ namespace OblaLio
                 cutPlaneOn = value;
             }
         }
-        public ExtensibleEnum<ResultsRenderMethod> RenderMethod
+        public ExtensibleEnum<VisualizationTool.ResultsRenderMethod> RenderMethod
         {
             get { return renderMethod; }
             set
@@ -905,7 +905,7 @@ namespace OblaLio
                 renderMethod = value;
             }
         }
-        public ExtensibleEnum<ScComponentType> Component
+        public ExtensibleEnum<VisualizationTool.ScComponentType> Component
         {
             get { return component; }
             set

@@ -30,6 +30,37 @@ namespace OblaLio
         IDictionary<int, StoredLegendSettings> LegendSettings { get; }
     }
 
+    /// <summary>
+    /// Values 0..2 match axis order X, Y, Z; SUM is 3 and sits outside that range.
+    /// </summary>
+    public enum ScComponentType
+    {
+        X = 0,
+        Y = 1,
+        Z = 2,
+        SUM = 3
+    }
+
+    // Do not change this order.
+    [Serializable()]
+    public enum ResultsRenderMethod
+    {
+        Surface = 0,
+        IsoSurface,
+        Composite,
+        CompositeSurface,
+        IsoSurfSurf,
+        MIP,
+        SphereCut,
+        PlaneCut,
+        InverseSurface,
+        Compare,
+        Morph,
+        None,
+        PlaneOnly,
+        Minip,
+    };
+
     [Flags]
     public enum SrSolutionType
     {
