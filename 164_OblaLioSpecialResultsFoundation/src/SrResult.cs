@@ -204,8 +204,8 @@ namespace OblaLio.SpecialResultsFoundation
 
         public ScComponentType Component
         {
-            get { return Graphics.DisplayComponent; }
-            set { Graphics.DisplayComponent = value; }
+            get { return (ScComponentType)Graphics.DisplayComponent; }
+            set { Graphics.DisplayComponent = (ComponentType)value; }
         }
 
         public bool ShowMaxMin 

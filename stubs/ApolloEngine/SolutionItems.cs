@@ -389,10 +389,21 @@ namespace ApolloSolutionDefinitionManaged
         public Length X { get; set; }
         public Length Y { get; set; }
         public Length Z { get; set; }
+
+        /// <summary>An axis is free when its displacement is DisplacementDataWrapper.Free.</summary>
+        public bool IsXFree() => X.Meters.Equals(DisplacementDataWrapper.Free.Meters);
+        public bool IsYFree() => Y.Meters.Equals(DisplacementDataWrapper.Free.Meters);
+        public bool IsZFree() => Z.Meters.Equals(DisplacementDataWrapper.Free.Meters);
     }
 
     public class DisplacementDataWrapper : IDataDefinition
     {
+        /// <summary>
+        /// The displacement that leaves an axis unconstrained. No real distance: the largest double, in meters
+        /// (UnitsNet takes no NaN, the Automatic mark of the other items).
+        /// </summary>
+        public static Length Free => Length.FromMeters(double.MaxValue);
+
         public DisplacementDataWrapper(Length x, Length y, Length z)
         {
             X = x;

@@ -3,16 +3,15 @@ using System.Collections.Generic;
 using System.Linq;
 using Apollo.Engine.TopologyOptimization;
 using ApolloSolutionDefinition = ApolloSolutionDefinitionManaged;
-using ApolloTopologyOptimization = ApolloSolutionDefinitionManaged.TopologyOptimizationScopeWrapper;
-using ApolloSolution = ApolloSolutionDefinitionManaged.SolutionWrapper;
 using ApolloSolutionItem = ApolloSolutionDefinitionManaged.SolutionItemWrapper;
 using ApolloLocationBase = ApolloSolutionDefinitionManaged.LocationBase;
-using ApolloFaceLocation = ApolloSolutionDefinitionManaged.FaceLocationWrapper;
-using ApolloPartLocation = ApolloSolutionDefinitionManaged.PartLocationWrapper;
 using ApolloSolutionDefinitionManaged;
 
 namespace OblaLio.SpecialResultsFoundation.TopologyOptimization
 {
+    using ApolloSolution = ApolloSolutionDefinitionManaged.SolutionWrapper;
+    using ApolloPartLocation = ApolloSolutionDefinitionManaged.PartLocationWrapper;
+
     public static class ApolloTopologyOptimizationHelper
     {
         /// <summary>
@@ -38,10 +37,10 @@ namespace OblaLio.SpecialResultsFoundation.TopologyOptimization
                 foreach (var solutionPair in topoOptData.SolutionSettings)
                 {
                     var solution = solutionPair.Key.SolutionWrapper.GetInternalType<ApolloSolution>();
-                    var topOptScoup = ApolloSolutionDefinitionContextHelper.GetSolutionItems(solution).OfType<ApolloTopologyOptimization>().FirstOrDefault();
+                    var topOptScoup = ApolloSolutionDefinitionContextHelper.GetSolutionItems(solution).OfType<TopologyOptimizationScopeWrapper>().FirstOrDefault();
                     if (topOptScoup == null)
                     {
-                        topOptScoup = new ApolloTopologyOptimization
+                        topOptScoup = new TopologyOptimizationScopeWrapper
                         {
                             ScopeType = TopologyOptimizationScopeType.InExclude
                         };
@@ -83,7 +82,7 @@ namespace OblaLio.SpecialResultsFoundation.TopologyOptimization
             {
                 var solution = solutionPair.Key.SolutionWrapper.GetInternalType<ApolloSolution>();
                 // ToList snapshots the items, because scopes may be removed while looping.
-                var topOptScoups = ApolloSolutionDefinitionContextHelper.GetSolutionItems(solution).OfType<ApolloTopologyOptimization>().ToList();
+                var topOptScoups = ApolloSolutionDefinitionContextHelper.GetSolutionItems(solution).OfType<TopologyOptimizationScopeWrapper>().ToList();
                 foreach(var scoup in topOptScoups)
                 {
                     var locations = new HashSet<ApolloLocationBase>();
@@ -119,7 +118,7 @@ namespace OblaLio.SpecialResultsFoundation.TopologyOptimization
                 var solution = solutionPair.Key.SolutionWrapper.GetInternalType<ApolloSolution>();
                 // Snapshot taken before removal so the loop does not enumerate a changing
                 // collection.
-                var topOptScoups = ApolloSolutionDefinitionContextHelper.GetSolutionItems(solution).OfType<ApolloTopologyOptimization>().ToList();
+                var topOptScoups = ApolloSolutionDefinitionContextHelper.GetSolutionItems(solution).OfType<TopologyOptimizationScopeWrapper>().ToList();
                 foreach (var scoup in topOptScoups)
                 {
                     ApolloSolutionDefinitionContextHelper.RemoveSolutionItemFromSolution(scoup, solution);

@@ -5,10 +5,11 @@ using System.Linq;
 using UnitsNet;
 using Apollo.Engine.TopologyOptimization.Constraints;
 using ApolloGeometry = Apollo.Engine.TopologyOptimization.Constraints.Geometry;
-using ApolloSolution = Apollo.Engine.TopologyOptimization.Constraints.Solution;
 
 namespace OblaLio.SpecialResultsFoundation.TopologyOptimization
 {
+    using ApolloSolution = Apollo.Engine.TopologyOptimization.Constraints.Solution;
+
     /// <summary>
     /// Base wrapper around one solver constraint. The solver object is either supplied on
     /// construction or built lazily by CreateConstraint on first request.
