@@ -56,6 +56,7 @@ namespace ApolloEngineManaged
         void SetTestingResolution();
         IEnumerable<Material> GetMaterialsForPhysicsType(SolutionType solutionType);
         MaterialRepository MaterialLibrary { get; }
+        TopologyOptimizerWrapper TopologyOptimizationPlugin { get; }
         void CopyMaterialLibrary(string filePath);
         MaterialRepository SetMaterialLibraryPath(string filePath);
         IEnumerable<ResultMetadataWrapper> GetAvailableResults();
@@ -81,6 +82,8 @@ namespace ApolloEngineManaged
         public event EventHandler<DocumentChangeEventArgs> DocumentChanged;
 
         public DocumentWrapper CurrentDocument { get; private set; }
+
+        public TopologyOptimizerWrapper TopologyOptimizationPlugin { get; } = new TopologyOptimizerWrapper();
 
         public bool BetaOptionsEnabled { get; set; }
         public float Fidelity { get; set; }

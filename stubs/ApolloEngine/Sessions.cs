@@ -1,7 +1,8 @@
 // Stand-in for the simulation engine's sessions (Apollo.Engine.Sessions.ISession and SolveExitedEventArgs;
-// ApolloEngineManaged.SolveSession, OptimizationSessionWrapper, SolverWrapperAbstract, SolverChangeEventArgs), a native
-// solver reached through a managed wrapper that no registry serves. No solver stands behind them: a session keeps the
-// state it is put in (started, paused, reset), but never runs, converges or reports an update.
+// ApolloEngineManaged.SolveSession, OptimizationSessionWrapper, TopologyOptimizerWrapper, SolverWrapperAbstract,
+// SolverChangeEventArgs), a native solver reached through a managed wrapper that no registry serves. No solver stands
+// behind them: a session keeps the state it is put in (started, paused, reset) and the settings it is given, but never
+// runs, converges, optimizes or reports an update.
 using System;
 using ApolloAdapter;
 using ApolloEngineManaged;
@@ -89,12 +90,71 @@ namespace ApolloEngineManaged
         public SolverWrapperAbstract Solver => null;
     }
 
-    public class OptimizationSessionWrapper : SessionBase
+    /// <summary>
+    /// A topology optimization session (the engine's OptimizationSession, which raises OptimizationFinished) that is
+    /// also a session of the document; it keeps its objective, constraints and solutions, and never iterates.
+    /// </summary>
+    public class OptimizationSessionWrapper : Apollo.Engine.TopologyOptimization.OptimizationSession, ISession
     {
-        public event EventHandler OptimizationFinished;
+        readonly ISession state = new SessionState();
+
+        public OptimizationSessionWrapper(TopologyOptimizerWrapper optimizer)
+        {
+        }
+
         public event EventHandler SolverChanging;
         public event EventHandler SolverChanged;
 
         public SolverWrapperAbstract CurrentSolver => null;
+
+        public override uint MaxNumberOfIterations { get; set; }
+
+        /// <summary>No optimizer runs, so no iteration is ever reached.</summary>
+        public override uint CurrentIteration => 0;
+
+        public override Apollo.Engine.TopologyOptimization.ObjectiveType ObjectiveType { get; set; }
+
+        public override Apollo.Engine.TopologyOptimization.Constraints.ConstraintCollection<Apollo.Engine.TopologyOptimization.Constraints.Geometry.GeometryConstraint> Constraints { get; } =
+            new Apollo.Engine.TopologyOptimization.Constraints.ConstraintCollection<Apollo.Engine.TopologyOptimization.Constraints.Geometry.GeometryConstraint>();
+
+        public override System.Collections.ObjectModel.ObservableCollection<Apollo.Engine.TopologyOptimization.SolutionSettings> SolutionSettings { get; } =
+            new System.Collections.ObjectModel.ObservableCollection<Apollo.Engine.TopologyOptimization.SolutionSettings>();
+
+        public SolverState GetSessionState() => state.GetSessionState();
+
+        public void Start() => state.Start();
+
+        public void StartAsync() => state.StartAsync();
+
+        public void Pause() => state.Pause();
+
+        public void Unpause() => state.Unpause();
+
+        public void Reset() => state.Reset();
+
+        /// <summary>The state kept as every other session keeps it.</summary>
+        class SessionState : SessionBase
+        {
+        }
+    }
+
+    /// <summary>
+    /// The engine's topology optimizer plug-in. No optimizer library stands behind it: it keeps its settings and makes
+    /// sessions that never run.
+    /// </summary>
+    public class TopologyOptimizerWrapper : Apollo.Engine.TopologyOptimization.TopologyOptimizationPlugin
+    {
+        public override UnitsNet.Length BCInflationSize { get; set; }
+
+        public override bool IsThreaded { get; set; }
+
+        /// <summary>No optimizer library is loaded.</summary>
+        public override bool IsLoaded => false;
+
+        public override Apollo.Engine.TopologyOptimization.OptimizationSession CreateSession()
+        {
+            OptimizationSession = new OptimizationSessionWrapper(this);
+            return OptimizationSession;
+        }
     }
 }

@@ -77,7 +77,7 @@ namespace OblaLio.SpecialResultsFoundation.TopologyOptimization
                 var inputManager = ApolloInputManager.GetInputManager(null);
                 if (inputManager == null || ApolloInputManager.Instance.IsDisposed) return;
                 if (inputManager.CurrentDocument == null) return;
-                inputManager.CurrentDocument.ActiveSession = value;
+                inputManager.CurrentDocument.ActiveSession = (Apollo.Engine.Sessions.ISession)value;
             }
         }
 
@@ -199,7 +199,7 @@ namespace OblaLio.SpecialResultsFoundation.TopologyOptimization
 
         private void SetSessionProperties(OptimizationSession session, ITopologyOptimizationData topoOpt)
         {
-            session.ObjectiveType = topoOpt.ObjectiveType;
+            session.ObjectiveType = (Apollo.Engine.TopologyOptimization.ObjectiveType)topoOpt.ObjectiveType;
 
             // Clearing first makes the session hold exactly the data's geometry constraints.
             // Entries whose Create result is not a geometry constraint are skipped.
@@ -350,12 +350,12 @@ namespace OblaLio.SpecialResultsFoundation.TopologyOptimization
             {
                 if (Session != null)
                 {
-                    return Session.ObjectiveType;
+                    return (ObjectiveType)Session.ObjectiveType;
                 }
 
                 throw new Exception("Reference Session to check Objective Type");
             }
-            set => Session.ObjectiveType = value;
+            set => Session.ObjectiveType = (Apollo.Engine.TopologyOptimization.ObjectiveType)value;
         }
 
         #endregion
@@ -380,7 +380,7 @@ namespace OblaLio.SpecialResultsFoundation.TopologyOptimization
 
                     if (Session.Constraints.Any(c => c is PercentVolumeReduction))
                     {
-                        return GeometryConstraintType.PercentReduction;
+                        return GeometryConstraintType.PercentVolumeReduction;
                     }
 
                     if (Session.Constraints.Any(c => c is MaximumThickness))
@@ -389,7 +389,7 @@ namespace OblaLio.SpecialResultsFoundation.TopologyOptimization
                     }
                 }
 
-                return GeometryConstraintType.PercentReduction;
+                return GeometryConstraintType.PercentVolumeReduction;
             }
             set
             {
@@ -403,7 +403,7 @@ namespace OblaLio.SpecialResultsFoundation.TopologyOptimization
                     case GeometryConstraintType.TargetVolume:
                         newConstraint = new TargetVolume(cachedTargetVolume ?? Volume.Zero);
                         break;
-                    case GeometryConstraintType.PercentReduction:
+                    case GeometryConstraintType.PercentVolumeReduction:
                         newConstraint = new PercentVolumeReduction(cachedPercentVolReduction ?? 0.6);
                         break;
                     case GeometryConstraintType.MaximumThickness:
