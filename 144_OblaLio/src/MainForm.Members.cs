@@ -108,5 +108,29 @@ namespace OblaLio
                 title += " - " + window.DisplayName;
             Text = title;
         }
+
+        /// <summary>
+        /// Turns the incubator options on and off that the command line names (/Incubator and /NoIncubator, each a
+        /// comma-separated list of option names), before anything reads them.
+        /// </summary>
+        internal static void SetIncubatorOptions()
+        {
+            IncubatorOptions.Default.SetOptionsFromString(CommandLine.Instance.EnabledIncubatorOptions, true);
+            IncubatorOptions.Default.SetOptionsFromString(CommandLine.Instance.DisabledIncubatorOptions, false);
+        }
+
+        /// <summary>
+        /// Records, when the main window has closed, the edition this version ran as (the edition string of the
+        /// settings folder Application.SaveConfigFile saves to), under the key the next start reads to tell whether
+        /// the settings file it finds is this edition's. Only where that start reads it: a Melmedex licence with the
+        /// settings swapped by edition.
+        /// </summary>
+        public void SaveDiscoveryEdition()
+        {
+            if (!License.Instance.IsMelmedex || !CommandLine.Instance.SwapConfig)
+                return;
+            License.SaveStringToRegistry(@"Software\OblaLio\DiscoveryEdition" + BuildVersion.Instance.MelmedexVersionString, "Edition",
+                Application.GetDiscoveryEditionString(false));
+        }
     }
 }

@@ -458,6 +458,17 @@ namespace OblaLio
             return true;
         }
 
+        /// <summary>
+        /// A RapidCAM installation runs on a RapidCAM licence only: the licence check runs as for any installation
+        /// and must then have found a RapidCAM licence.
+        /// </summary>
+        private static bool CheckRapidCAMLicense()
+        {
+            bool valid = CheckLicense() && License.Instance.IsRapidCAM;
+            Trace.WriteLine("RapidCAM license check returned " + valid);
+            return valid;
+        }
+
         #region Flow Licensing
 
         /// <summary>

@@ -51,6 +51,16 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// The outcome the program ends with (a licence that fails, a journal that fails): the process's exit code,
+        /// since the start's Main returns nothing.
+        /// </summary>
+        public static ReplayOutcome ExitCode
+        {
+            get { return (ReplayOutcome)Environment.ExitCode; }
+            set { Environment.ExitCode = (int)value; }
+        }
+
+        /// <summary>
         /// The main program's scripting context (the main window sets it when it sets up scripting): the script
         /// environments, the feature track and the solve and regenerate states that decide whether a UI command may run.
         /// </summary>
