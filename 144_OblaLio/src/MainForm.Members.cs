@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Drawing;
 using System.Linq;
 using OblaLio.Commands;
@@ -131,6 +133,36 @@ namespace OblaLio
                 return;
             License.SaveStringToRegistry(@"Software\OblaLio\DiscoveryEdition" + BuildVersion.Instance.MelmedexVersionString, "Edition",
                 Application.GetDiscoveryEditionString(false));
+        }
+
+        /// <summary>
+        /// Whether the command line names a file to open (then the welcome screen is not shown).
+        /// </summary>
+        internal bool IsFilePathInCommandLine
+        {
+            get { return !string.IsNullOrEmpty(CommandLine.Instance.OpenFileName); }
+        }
+
+        /// <summary>
+        /// Whether the support help file is installed on this machine (the file the start copies the edition's help
+        /// file over, in the culture's name where there is one).
+        /// </summary>
+        public bool LocalChmFileExists()
+        {
+            string helpFile = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\OblaLio\Help\OblaLioSupport.chm";
+            return File.Exists(helpFile) || ShouldLocalizeName(helpFile);
+        }
+
+        /// <summary>
+        /// Builds the options dialog once the main window has first painted (the timer started then), so that the
+        /// first time the user opens the options it is ready.
+        /// </summary>
+        private void InitializeOptionsForm(object sender, EventArgs e)
+        {
+            optionsTimer.Stop();
+            optionsTimer.Dispose();
+            optionsTimer = null;
+            CreateOptionsForm(string.Empty);
         }
     }
 }
