@@ -218,7 +218,7 @@ namespace OblaLio
                     // The message loop is started only inside this branch. If the popup setting is
                     // off at startup, the interrupt form is created but no Application.Run is
                     // reached here, and the thread ends after Worker returns.
-                    Application.Run(); // start up message pump, so the progress form can create progress bar on this thread
+                    System.Windows.Forms.Application.Run(); // start up message pump, so the progress form can create progress bar on this thread
                 }
                 break;
             }

@@ -151,7 +151,7 @@ namespace OblaLio
             {
                 // Ampersands are escaped so the tab text shows them literally instead of as
                 // mnemonic markers.
-                string windowName = window.DisplayName.EscapeAmpersands();
+                string windowName = StringHelper.EscapeAmpersands(window.DisplayName);
 
                 if (differentiateNames)
                 {
@@ -530,7 +530,7 @@ namespace OblaLio
 
                     ButtonItem button = CreateButton("mru_", buttonCount);
                     string commandName = "Mru" + buttonCount;
-                    string name =  Path.GetFileName(file).EscapeAmpersands();
+                    string name =  StringHelper.EscapeAmpersands(Path.GetFileName(file));
                     ComponentResourceManager resources = new ComponentResourceManager(typeof(MainForm));
                     command = this.uiCommandManager1.GetUICommand(commandName);
                     if (command is null)

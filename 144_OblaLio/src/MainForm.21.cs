@@ -644,7 +644,7 @@ namespace OblaLio
         {
             // this has to be on the main thread because the sender of the event doesn't have direct access to MainForm.Instance
             InvokeHelper.ExecuteOnMainThread(
-                new System.Threading.Tasks.Task(delegate { Instance.SetStatusText(null); })
+                new Task(delegate { Instance.SetStatusText(null); })
             );
         }
 
