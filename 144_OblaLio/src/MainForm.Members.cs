@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Drawing;
 using System.Linq;
 using OblaLio.Commands;
@@ -107,6 +109,60 @@ namespace OblaLio
             if (window != null && !string.IsNullOrEmpty(window.DisplayName))
                 title += " - " + window.DisplayName;
             Text = title;
+        }
+
+        /// <summary>
+        /// Turns the incubator options on and off that the command line names (/Incubator and /NoIncubator, each a
+        /// comma-separated list of option names), before anything reads them.
+        /// </summary>
+        internal static void SetIncubatorOptions()
+        {
+            IncubatorOptions.Default.SetOptionsFromString(CommandLine.Instance.EnabledIncubatorOptions, true);
+            IncubatorOptions.Default.SetOptionsFromString(CommandLine.Instance.DisabledIncubatorOptions, false);
+        }
+
+        /// <summary>
+        /// Records, when the main window has closed, the edition this version ran as (the edition string of the
+        /// settings folder Application.SaveConfigFile saves to), under the key the next start reads to tell whether
+        /// the settings file it finds is this edition's. Only where that start reads it: a Melmedex licence with the
+        /// settings swapped by edition.
+        /// </summary>
+        public void SaveDiscoveryEdition()
+        {
+            if (!License.Instance.IsMelmedex || !CommandLine.Instance.SwapConfig)
+                return;
+            License.SaveStringToRegistry(@"Software\OblaLio\DiscoveryEdition" + BuildVersion.Instance.MelmedexVersionString, "Edition",
+                Application.GetDiscoveryEditionString(false));
+        }
+
+        /// <summary>
+        /// Whether the command line names a file to open (then the welcome screen is not shown).
+        /// </summary>
+        internal bool IsFilePathInCommandLine
+        {
+            get { return !string.IsNullOrEmpty(CommandLine.Instance.OpenFileName); }
+        }
+
+        /// <summary>
+        /// Whether the support help file is installed on this machine (the file the start copies the edition's help
+        /// file over, in the culture's name where there is one).
+        /// </summary>
+        public bool LocalChmFileExists()
+        {
+            string helpFile = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\OblaLio\Help\OblaLioSupport.chm";
+            return File.Exists(helpFile) || ShouldLocalizeName(helpFile);
+        }
+
+        /// <summary>
+        /// Builds the options dialog once the main window has first painted (the timer started then), so that the
+        /// first time the user opens the options it is ready.
+        /// </summary>
+        private void InitializeOptionsForm(object sender, EventArgs e)
+        {
+            optionsTimer.Stop();
+            optionsTimer.Dispose();
+            optionsTimer = null;
+            CreateOptionsForm(string.Empty);
         }
     }
 }
