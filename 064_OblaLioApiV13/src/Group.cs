@@ -167,9 +167,9 @@ namespace OblaLio.Api.V13
       }
     }
     /// <summary>
-    /// Maps the internal type pair onto the public DimensionType. Linear and LinearPlane both
-    /// become Linear, and Count and Mul both become Count. An unrecognised length subtype falls
-    /// back to Linear, and an unrecognised value type falls back to Count.
+    /// Maps the internal type pair onto the public DimensionType. Count and Unitless both become
+    /// Count. An unrecognised length subtype falls back to Linear, and an unrecognised value type
+    /// falls back to Count.
     /// </summary>
     private static DimensionType GetDimensionType(OblaLio.Geometry.DimensionType type, OblaLio.Geometry.DimensionValueType valueType)
     {
@@ -179,14 +179,13 @@ namespace OblaLio.Api.V13
           switch (type)
           {
             case OblaLio.Geometry.DimensionType.Linear: return DimensionType.Linear;
-            case OblaLio.Geometry.DimensionType.LinearPlane: return DimensionType.Linear;
             case OblaLio.Geometry.DimensionType.Diameter: return DimensionType.Diametric;
             case OblaLio.Geometry.DimensionType.Radius: return DimensionType.Radial;
             default: return DimensionType.Linear;
           }
         case OblaLio.Geometry.DimensionValueType.Angle:  return DimensionType.Angular;
         case OblaLio.Geometry.DimensionValueType.Count:  return DimensionType.Count;
-        case OblaLio.Geometry.DimensionValueType.Mul:  return DimensionType.Count;
+        case OblaLio.Geometry.DimensionValueType.Unitless:  return DimensionType.Count;
         case OblaLio.Geometry.DimensionValueType.Area:  return DimensionType.Area;
         case OblaLio.Geometry.DimensionValueType.Volume:  return DimensionType.Volume;
         case OblaLio.Geometry.DimensionValueType.Mass: return DimensionType.Mass;

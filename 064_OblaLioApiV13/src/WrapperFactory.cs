@@ -30,7 +30,7 @@ namespace OblaLio.Api.V13
             if( TryCreateWrapper( subject, out tmp ) )
                 return tmp;
             // Throws when no creator is registered or the creator returned null.
-            throw new OblaLio.Geometry.InternalErrorException();
+            throw new InternalErrorException();
         }
 
         public bool TryCreateWrapper(TSubject subject, out TWrapper wrapper)

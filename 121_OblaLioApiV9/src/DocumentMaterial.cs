@@ -98,7 +98,7 @@ namespace OblaLio.Api.V9
         {
             get
             {
-                return materialModel ?? (materialModel = new global::OblaLio.MaterialProperty("General.Model", "Material Model", null, "Standard", isEditable: false));
+                return materialModel ?? (materialModel = new global::OblaLio.MaterialProperty("General.Model", "Material Model", null, "Standard", false));
             }
         }
 
@@ -249,7 +249,7 @@ namespace OblaLio.Api.V9
                                              var convertedValue = value * Numeric.Units.Default.DensityFactor;
                                              SetProperty(new global::OblaLio.MaterialProperty(mp.Prop, mp.Name,
                                                  Numeric.Units.Default.DensitySymbol, convertedValue.ToString(),
-                                                 isEditable: true));
+                                                 true));
                                          }
                                      });
             }
@@ -298,7 +298,7 @@ namespace OblaLio.Api.V9
                                                                                                  Subject.Density = value;
                                                                                              }
 
-                                                                                             SetProperty(new global::OblaLio.MaterialProperty(property.Id, property.DisplayName, property.Units, property.Value.ToString(), isEditable: true));
+                                                                                             SetProperty(new global::OblaLio.MaterialProperty(property.Id, property.DisplayName, property.Units, property.Value.ToString(), true));
                                                                                          });
         }
 

@@ -37,7 +37,7 @@ namespace OblaLio.Api.V9
             TranUtil.SuffixAndType suffix;
             // The file type comes only from the path's suffix; the file contents are not read.
             FileTypes type = TranUtil.SuffixAndType.FindType(path, out suffix);
-            if (type == FileTypes.UnknownType)
+            if (type == FileTypes.None)
             {
                 // An unknown type gives a format error rather than a licence error.
                 throw UnrecognizedFormat;
@@ -71,7 +71,7 @@ namespace OblaLio.Api.V9
 
             TranUtil.SuffixAndType suffix;
             FileTypes type = TranUtil.SuffixAndType.FindType(path, out suffix);
-            if (type == FileTypes.UnknownType)
+            if (type == FileTypes.None)
             {
                 throw UnrecognizedFormat;
             }

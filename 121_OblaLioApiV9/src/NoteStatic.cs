@@ -1,6 +1,5 @@
 using OblaLio.Annotations;
 using OblaLio.Api.V9.Geometry;
-using OblaLio.Base;
 using OblaLio.Collections;
 
 namespace OblaLio.Api.V9

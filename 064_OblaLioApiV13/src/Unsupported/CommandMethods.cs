@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Threading.Tasks;
-using App = OblaLio.Application.Framework;
 
 namespace OblaLio.Api.V13.Unsupported
 {

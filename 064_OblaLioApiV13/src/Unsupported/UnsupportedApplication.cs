@@ -4,7 +4,6 @@ using OblaLio.Api.V13.Modeler;
 using OblaLio.Api.V13.Unsupported;
 using OblaLio.UserInterface;
 using SC = OblaLio.Api.V13;
-using OblaLio.Application.Framework.ContentServices;
 
 namespace OblaLio.Api.V13.Unsupported
 {

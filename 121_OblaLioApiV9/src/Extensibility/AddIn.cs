@@ -23,7 +23,6 @@ using System.Threading;
 using System.Windows.Forms;
 using OblaLio.Collections;
 using OblaLio.Api.V9;
-using OblaLio.Api.V9.Events;
 using OblaLio.Api.V9.Extensibility;
 using OblaLio.Api.V9.Geometry;
 using OblaLio.Api.V9.Internal;

@@ -12,7 +12,7 @@ namespace OblaLio.Api.V9.Extensibility
     private readonly string name;
     private readonly string text;
     private readonly string hint;
-    private readonly Image image;
+    private readonly System.Drawing.Image image;
 
     public CommandCapsule(string name)
       : this(name, null, null, null)
@@ -26,7 +26,7 @@ namespace OblaLio.Api.V9.Extensibility
     /// The name must be non-empty and have no leading or trailing white space; text, image and hint
     /// may be null.
     /// </summary>
-    public CommandCapsule(string name, string text, Image image, string hint)
+    public CommandCapsule(string name, string text, System.Drawing.Image image, string hint)
     {
       Argument.StringIsNotEmpty("name", name);
       Argument.StringIsNotTrimmable("name", name);
