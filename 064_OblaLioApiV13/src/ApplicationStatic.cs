@@ -192,7 +192,7 @@ namespace OblaLio.Api.V13
         {
             // A null handler is replaced by an empty task, so the status message always receives a
             // task.
-            Static.ReportStatus(message, messageType, new TaskShim(messageHandler ?? new Task(EmptyTask.Default)));
+            Static.ReportStatus(message, messageType, new TaskShim(messageHandler ?? new Task(OblaLio.SessionCore.EmptyTask.Default)));
         }
 
         public static bool CheckLicense(string name)

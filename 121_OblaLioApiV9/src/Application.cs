@@ -236,7 +236,7 @@ namespace OblaLio.Api.V9
     {
       // A null handler is replaced with an empty task, so the static side always receives a task
       // to invoke.
-      Static.ReportStatus(message, messageType, new TaskShim(messageHandler ?? new Task(EmptyTask.Default)));
+      Static.ReportStatus(message, messageType, new TaskShim(messageHandler ?? new Task(OblaLio.SessionCore.EmptyTask.Default)));
     }
 
     /// <summary>
