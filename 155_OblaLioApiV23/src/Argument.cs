@@ -276,5 +276,22 @@ namespace OblaLio.Api.V23
         {
             return new ArgumentException("The collection is empty.", argName);
         }
+
+        [DebuggerStepThrough]
+        public static void ValueIsInRange(string argName, int value, int min, int max)
+        {
+            // Both bounds are inclusive; min is not checked against max.
+            if (value < min || value > max)
+            {
+                throw ValueIsInRangeViolation(argName);
+            }
+        }
+
+        static Exception ValueIsInRangeViolation(string argName)
+        {
+            // ArgumentOutOfRangeException takes (paramName, message), the reverse of
+            // ArgumentException's (message, paramName).
+            return new ArgumentOutOfRangeException(argName, "The argument is out of range.");
+        }
     }
 }

@@ -37,10 +37,16 @@ namespace OblaLio.Api.V23
 
             // Each supported internal type needs a creator here; a type not listed cannot be
             // wrapped. These are the wrapped types this version holds.
+            factory.AddCreator(new InnerDocument.Creator());
+            factory.AddCreator(new InnerCommand.Creator());
 
             // Scripting
             factory.AddCreator(new InnerUndoAction.Creator());
             factory.AddCreator(new Unsupported.InnerScriptEnvironment.Creator());
+
+            // Model
+            factory.AddCreator(new DocumentMaterial.Creator());
+            factory.AddCreator(new MassProperties.Creator());
 
             // Modeler
             factory.AddCreator(new Modeler.Topology.Creator());
@@ -48,15 +54,23 @@ namespace OblaLio.Api.V23
             factory.AddCreator(new Face.Creator());
             factory.AddCreator(new Edge.Creator());
             factory.AddCreator(new Loop.Creator());
+            factory.AddCreator(new Fin.Creator());
+            factory.AddCreator(new Shell.Creator());
 
             // Geometry
             factory.AddCreator(new Geometry.Surface.Creator());
+            factory.AddCreator(new Geometry.Plane.Creator());
             factory.AddCreator(new Geometry.Cylinder.Creator());
+            factory.AddCreator(new Geometry.Cone.Creator());
+            factory.AddCreator(new Geometry.Sphere.Creator());
+            factory.AddCreator(new Geometry.Torus.Creator());
             factory.AddCreator(new Geometry.NurbsSurface.Creator());
             factory.AddCreator(new Geometry.Curve.Creator());
+            factory.AddCreator(new Geometry.Line.Creator());
             factory.AddCreator(new Geometry.NurbsCurve.Creator());
             factory.AddCreator(new Geometry.Circle.Creator());
             factory.AddCreator(new Geometry.PointCurve.Creator());
+            factory.AddCreator(new Geometry.Helix.Creator());
             factory.AddCreator(new Geometry.TrimmedCurve.Creator());
 
             // Display

@@ -1,0 +1,170 @@
+using System;
+using System.Collections.Generic;
+using OblaLio.Collections;
+using OblaLio.Api.V23.Geometry;
+
+namespace OblaLio.Api.V23 {
+  public partial class Beam {
+
+    /// <summary>
+    /// Setting this flips the direction reported by Shape, which is built through GetCorrectedPath.
+    /// </summary>
+    public bool IsReversed {
+      get {
+        return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate {
+          return Subject.IsPathReversed;
+        });
+      }
+      set {
+        RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, delegate {
+          Subject.IsPathReversed = value;
+        });
+      }
+    }
+
+    public new Part Parent {
+      get { return (Part)base.Parent; }
+    }
+
+    IPart IBeam.Parent {
+      get { return Parent; }
+    }
+
+    /// <summary>
+    /// This casts PathSource to IHasDeterminants and throws if it does not implement it.
+    /// </summary>
+    public ICollection<IDocObject> ShapeSource {
+      get {
+        return RemoteObject.Result<ICollection<IDocObject>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate {
+          var beam = Subject;
+          return DocObjectGeneral.Wrap(((IHasDeterminants)beam.PathSource).Determinants(((IEvaluation)beam).Context));
+        });
+      }
+    }
+
+    public Frame SectionFrame {
+      get {
+        return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate {
+          return Frame.Wrap(Subject.SectionFrame);
+        });
+      }
+    }
+
+    /// <summary>
+    /// Kinds the conversion does not know fall back to Beam in both directions.
+    /// </summary>
+    public BeamType Type {
+      get {
+        return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate {
+          return Subject.BeamType.ToExternal();
+        });
+      }
+      set {
+        RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, delegate {
+          Subject.BeamType = value.ToInternal();
+        });
+      }
+    }
+
+    /// <summary>
+    /// This is null when the path cannot be obtained, and it is already reversed when
+    /// IsPathReversed is set.
+    /// </summary>
+    public ITrimmedCurve Shape {
+      get {
+        return RemoteObject.Result<ITrimmedCurve>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate {
+          return TrimmedCurve.Wrap(Subject.GetCorrectedPath());
+        });
+      }
+    }
+
+    ITrimmedGeometry IHasTrimmedGeometry.Shape {
+      get { return Shape; }
+    }
+
+    IHasLayer IHasVisibility.Master {
+      get { return this; }
+    }
+
+    public bool? GetVisibility(IAppearanceContext context) {
+      return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate {
+        return VisibilityHelper.GetVisible(Subject, context);
+      });
+    }
+
+    public void SetVisibility(IAppearanceContext context, bool? visible) {
+      RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, delegate {
+        VisibilityHelper.SetVisible(Subject, context, visible);
+      });
+    }
+
+    public bool IsVisible(IAppearanceContext context) {
+      return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate {
+        return VisibilityHelper.IsVisible(Subject, context);
+      });
+    }
+
+    public Layer Layer {
+      get {
+        return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate {
+          return LayerHelper.GetLayer(Subject);
+        });
+      }
+      set {
+        RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, delegate {
+          LayerHelper.SetLayer(Subject, value);
+        });
+      }
+    }
+
+    /// <summary>
+    /// A beam declares no default visibility.
+    /// </summary>
+    public bool? DefaultVisibility {
+      get { return null; }
+    }
+
+    public string Name {
+      get {
+        return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate {
+          return NameHelper.GetName(Subject);
+        });
+      }
+      set {
+        RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, delegate {
+          NameHelper.SetName(Subject, value);
+        });
+      }
+    }
+
+    IShape IHasShape.Shape {
+      get { return Shape; }
+    }
+
+    ICurveShape IHasCurveShape.Shape {
+      get { return Shape; }
+    }
+
+    public bool CanSuppress {
+      get {
+        return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate {
+          return SuppressHelper.CanSuppress(Subject);
+        });
+      }
+    }
+
+    public bool IsSuppressed {
+      get {
+        return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate {
+          return SuppressHelper.GetIsSuppressed(Subject);
+        });
+      }
+      set {
+        // The write here is run under Read access.
+        RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate {
+          SuppressHelper.SetIsSuppressed(Subject, value);
+        });
+      }
+    }
+  }
+}
