@@ -259,17 +259,6 @@ namespace OblaLio.Api.V23
                     });
             }
         }
-
-        [Extension(typeof(ISheetMetalJunction))]
-        internal new class Creator : WrapperCreator<IEvaluation, IDocObject>
-        {
-            public override IDocObject CreateWrapper(IEvaluation subject)
-            {
-                // Registered for ISheetMetalJunction, so every junction evaluation is wrapped as
-                // an AxialBend.
-                return new AxialBend((OblaLio.SheetMetal.ISheetMetalJunction)subject);
-            }
-        }
     }
 
     /// <summary>

@@ -7,84 +7,6 @@ using OblaLio.SheetMetal;
 
 namespace OblaLio.Api.V23
 {
-    /// <summary>
-    /// Occurrence-side bend wrapper; it reads and writes allowance values through Master, so an
-    /// occurrence never holds its own copy.
-    /// </summary>
-    internal abstract class BendGeneral : SheetMetalFeatureGeneral, IBend
-    {
-        internal BendGeneral(ISheetMetalBaseOcc subject)
-            : base(subject)
-        { }
-
-        private ISheetMetalBaseOcc Subject
-        {
-            // Unwrap returns the base interface type, so the cast relies on this wrapper always
-            // having been built over an occurrence subject.
-            get { return (ISheetMetalBaseOcc) Unwrap("this", this); }
-        }
-
-        internal new static ISheetMetalBase Unwrap(string argName, IBend wrapper)
-        {
-            return SheetMetalFeatureGeneral.Unwrap(argName, wrapper);
-        }
-
-        [Extension(typeof(ISheetMetalBaseOcc))]
-        internal new class Creator : WrapperCreator<IEvaluation, IDocObject>
-        {
-            public override IDocObject CreateWrapper(IEvaluation subject)
-            {
-                // Bends are only ever concrete subtypes; reaching this creator means no more
-                // specific creator matched the subject.
-                throw new NotImplementedException("abstract class");
-            }
-        }
-
-        public Moniker<IBend> Moniker
-        {
-            get { return Moniker<IBend>.GetMoniker(this.Subject); }
-        }
-        public new IBend Original
-        {
-            get { return (IBend) base.Original; }
-        }
-        public new Bend Master
-        {
-            get { return (Bend) base.Master; }
-        }
-        public new IBend GetOccurrence(IList<Instance> instancePath)
-        {
-            return (IBend) base.GetOccurrence(instancePath);
-        }
-
-        public new IBend GetOccurrence(Instance instance)
-        {
-            return (IBend) base.GetOccurrence(instance);
-        }
-
-        public new IBend GetOccurrence(IDocObject companionOcc)
-        {
-            return (IBend) base.GetOccurrence(companionOcc);
-        }
-
-
-        /// <summary>
-        /// Allowance is defined on the master bend, so every occurrence of the same bend reports
-        /// the same value.
-        /// </summary>
-        public double BendAllowance
-        {
-            get { return Master.BendAllowance; }
-        }
-
-        public double? BendAllowanceOverride
-        {
-            get { return Master.BendAllowanceOverride; }
-            // Setting this on an occurrence changes the master, which affects every other
-            // occurrence too; null means no override.
-            set { Master.BendAllowanceOverride = value; }
-        }
-    }
 
     /// <summary>
     /// Master-side bend wrapper; it is its own Master and has no Original.
@@ -195,15 +117,6 @@ namespace OblaLio.Api.V23
         public abstract double BendAllowance { get; }
 
         public abstract double? BendAllowanceOverride { get; set; }
-
-        [Extension(typeof(ISheetMetalBase))]
-        internal new class Creator : WrapperCreator<IEvaluation, IDocObject>
-        {
-            public override IDocObject CreateWrapper(IEvaluation subject)
-            {
-                throw new NotImplementedException("abstract class");
-            }
-        }
     }
 
 }

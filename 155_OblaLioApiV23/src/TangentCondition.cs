@@ -94,21 +94,7 @@ namespace OblaLio.Api.V23
         }
 
         #endregion for ITangentCondition
-
         #region Creator
-
-        /// <summary>
-        /// Registers this creator for IMatingCondition subjects; the occurrence type is handled by
-        /// TangentConditionGeneral's creator.
-        /// </summary>
-        [Extension(typeof(OblaLio.IMatingCondition))]
-        internal class Creator : WrapperCreator<IEvaluation, IDocObject>
-        {
-            public override IDocObject CreateWrapper(IEvaluation subject)
-            {
-                return new TangentCondition((OblaLio.IMatingCondition) subject);
-            }
-        }
 
         #endregion for Creator
     }
