@@ -11,6 +11,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
         Error,
         ItalicizedHeader,
         ItalicizedContent,
-        ItalicizedNonEmphasis
+        ItalicizedNonEmphasis,
+        PanelHeader
     }
 }

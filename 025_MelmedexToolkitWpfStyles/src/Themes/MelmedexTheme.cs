@@ -107,7 +107,7 @@ namespace Melmedex.Toolkit.Wpf.Styles.Themes
             // Runs after the field initializers, so _keys is already filled when GetThemes reads
             // it. _xmlThemes must be set before _themes because GetThemes walks it. ToDictionary
             // throws ArgumentException if two embedded themes resolve to the same key.
-            _xmlThemes = EmbeddedResources.Themes.ToDictionary(t => GetThemeKey(t), t => t);
+            _xmlThemes = EmbeddedThemes.Themes.ToDictionary(t => GetThemeKey(t), t => t);
             _themes = GetThemes();
         }
 

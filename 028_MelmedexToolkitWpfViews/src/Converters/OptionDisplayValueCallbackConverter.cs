@@ -28,5 +28,32 @@ namespace Melmedex.Toolkit.Wpf.Views.Converters {
 		{
 			_callbacks = callbacks;
 		}
+
+		/// <summary>
+		/// Converts a number to its display text with the user's callback, else with the <see cref="DisplayUnitConverter"/>.
+		/// The parameter, when it is a format provider, formats the text; else the culture does.
+		/// </summary>
+		public object Convert(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
+		{
+			if (_callbacks.ToDisplayString != null && value is double number)
+			{
+				return _callbacks.ToDisplayString(number, parameter as System.IFormatProvider ?? culture);
+			}
+
+			return _fallback.Convert(value, targetType, parameter, culture);
+		}
+
+		/// <summary>
+		/// Converts display text back to a number with the user's callback, else with the <see cref="DisplayUnitConverter"/>.
+		/// </summary>
+		public object ConvertBack(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
+		{
+			if (_callbacks.FromDisplayString != null && value is string text)
+			{
+				return _callbacks.FromDisplayString(text, parameter as System.IFormatProvider ?? culture);
+			}
+
+			return _fallback.ConvertBack(value, targetType, parameter, culture);
+		}
 	}
 }

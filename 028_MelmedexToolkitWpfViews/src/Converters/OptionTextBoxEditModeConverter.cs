@@ -17,10 +17,10 @@ namespace Melmedex.Toolkit.Wpf.Views.Converters
             {
                 return optionMode switch
                 {
-                    OptionTextBoxEditMode.Disabled => Controls.MelmedexTextBoxEditMode.Disabled,
-                    OptionTextBoxEditMode.Enabled => Controls.MelmedexTextBoxEditMode.Enabled,
-                    OptionTextBoxEditMode.Drop => Controls.MelmedexTextBoxEditMode.Drop,
-                    OptionTextBoxEditMode.Undefined => Controls.MelmedexTextBoxEditMode.Undefined,
+                    OptionTextBoxEditMode.Disabled => Wpf.Controls.MelmedexTextBoxEditMode.Disabled,
+                    OptionTextBoxEditMode.Enabled => Wpf.Controls.MelmedexTextBoxEditMode.Enabled,
+                    OptionTextBoxEditMode.Drop => Wpf.Controls.MelmedexTextBoxEditMode.Drop,
+                    OptionTextBoxEditMode.Undefined => Wpf.Controls.MelmedexTextBoxEditMode.Undefined,
                     _ => throw new NotImplementedException(),
                 };
             }
@@ -33,14 +33,14 @@ namespace Melmedex.Toolkit.Wpf.Views.Converters
         /// <inheritdoc />
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            if (value is Controls.MelmedexTextBoxEditMode optionMode)
+            if (value is Wpf.Controls.MelmedexTextBoxEditMode optionMode)
             {
                 return optionMode switch
                 {
-                    Controls.MelmedexTextBoxEditMode.Disabled => OptionTextBoxEditMode.Disabled,
-                    Controls.MelmedexTextBoxEditMode.Enabled => OptionTextBoxEditMode.Enabled,
-                    Controls.MelmedexTextBoxEditMode.Drop => OptionTextBoxEditMode.Drop,
-                    Controls.MelmedexTextBoxEditMode.Undefined => OptionTextBoxEditMode.Undefined,
+                    Wpf.Controls.MelmedexTextBoxEditMode.Disabled => OptionTextBoxEditMode.Disabled,
+                    Wpf.Controls.MelmedexTextBoxEditMode.Enabled => OptionTextBoxEditMode.Enabled,
+                    Wpf.Controls.MelmedexTextBoxEditMode.Drop => OptionTextBoxEditMode.Drop,
+                    Wpf.Controls.MelmedexTextBoxEditMode.Undefined => OptionTextBoxEditMode.Undefined,
                     _ => throw new NotImplementedException(),
                 };
             }

@@ -17,8 +17,8 @@ namespace Melmedex.Toolkit.Wpf.Views.Converters
             {
                 return optionMode switch
                 {
-                    OptionTextBoxMode.Normal => Controls.MelmedexTextBoxMode.Normal,
-                    OptionTextBoxMode.Multiline => Controls.MelmedexTextBoxMode.Multiline,
+                    OptionTextBoxMode.Normal => Wpf.Controls.MelmedexTextBoxMode.Normal,
+                    OptionTextBoxMode.Multiline => Wpf.Controls.MelmedexTextBoxMode.Multiline,
                     _ => throw new NotImplementedException(),
                 };
             }
@@ -31,12 +31,12 @@ namespace Melmedex.Toolkit.Wpf.Views.Converters
         /// <inheritdoc />
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            if (value is Controls.MelmedexTextBoxMode optionMode)
+            if (value is Wpf.Controls.MelmedexTextBoxMode optionMode)
             {
                 return optionMode switch
                 {
-                    Controls.MelmedexTextBoxMode.Normal => OptionTextBoxMode.Normal,
-                    Controls.MelmedexTextBoxMode.Multiline => OptionTextBoxMode.Multiline,
+                    Wpf.Controls.MelmedexTextBoxMode.Normal => OptionTextBoxMode.Normal,
+                    Wpf.Controls.MelmedexTextBoxMode.Multiline => OptionTextBoxMode.Multiline,
                     _ => throw new NotImplementedException(),
                 };
             }

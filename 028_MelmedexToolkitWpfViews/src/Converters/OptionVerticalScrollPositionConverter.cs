@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Windows.Data;
+using Melmedex.Toolkit.Wpf.Controls;
 using Melmedex.Toolkit.Wpf.Controls.Primitives;
 using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options;
 

@@ -52,7 +52,7 @@ namespace Melmedex.Toolkit.Common.Extensions.VectorGraphics.Extensions
 
             // A transform is copied only in Absolute mapping mode. In relative mode any Transform
             // or transform group is ignored.
-            if (self.MappingModeSpecified && self.MappingMode == BrushMappingModeType.Absolute)
+            if (self.MappingModeSpecified && self.MappingMode == XamlGradientMappingMode.Absolute)
             {
                 /* If MappingMode = Absolute the gradientUnits must be 'userSpaceOnUse' */
                 gradient.gradientUnitsSpecified = true;

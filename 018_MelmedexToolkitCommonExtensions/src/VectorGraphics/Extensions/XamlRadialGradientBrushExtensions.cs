@@ -62,7 +62,7 @@ namespace Melmedex.Toolkit.Common.Extensions.VectorGraphics.Extensions
             }
 
             // As with the linear brush, a transform is kept only in Absolute mapping mode.
-            if (self.MappingModeSpecified && self.MappingMode == BrushMappingModeType.Absolute)
+            if (self.MappingModeSpecified && self.MappingMode == XamlGradientMappingMode.Absolute)
             {
                 /* If MappingMode = Absolute the gradientUnits must be 'userSpaceOnUse' */
                 gradient.gradientUnitsSpecified = true;
