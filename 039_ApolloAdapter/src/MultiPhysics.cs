@@ -10,9 +10,9 @@ namespace ApolloAdapter
     /// </summary>
     public class MultiPhysics
     {
-        public static readonly MultiPhysics ThermalStress = new MultiPhysics(SrSolutionType.Thermal, SrSolutionType.Structural);
-        public static readonly MultiPhysics ElectroThermal = new MultiPhysics(SrSolutionType.ElectricalConduction, SrSolutionType.Thermal);
-        public static readonly MultiPhysics ElectroThermalStress = new MultiPhysics(SrSolutionType.ElectricalConduction, SrSolutionType.Thermal, SrSolutionType.Structural);
+        public static readonly MultiPhysics ThermalStress = new MultiPhysics(SrSolutionType.ThermalSolutionType, SrSolutionType.StructuralSolutionType);
+        public static readonly MultiPhysics ElectroThermal = new MultiPhysics(SrSolutionType.ElectricSolutionType, SrSolutionType.ThermalSolutionType);
+        public static readonly MultiPhysics ElectroThermalStress = new MultiPhysics(SrSolutionType.ElectricSolutionType, SrSolutionType.ThermalSolutionType, SrSolutionType.StructuralSolutionType);
 
         static readonly MultiPhysics[] all = { ThermalStress, ElectroThermal, ElectroThermalStress };
 

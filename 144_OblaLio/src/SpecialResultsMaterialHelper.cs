@@ -68,7 +68,7 @@ namespace OblaLio
         /// <returns>Default material name</returns>
         public static string DefaultMaterialName(SrSolutionType solutionType)
         {
-            return solutionType == SrSolutionType.Cfd ? DefaultFluidMaterialName : DefaultSolidMaterialName;
+            return solutionType == SrSolutionType.FluidSolutionType ? DefaultFluidMaterialName : DefaultSolidMaterialName;
         }
 
         /// <summary>
@@ -78,7 +78,7 @@ namespace OblaLio
         {
             get
             {
-                List<string> materials = AvailableMaterials(SrSolutionType.Cfd).Select(m => m.Name).ToList();
+                List<string> materials = AvailableMaterials(SrSolutionType.FluidSolutionType).Select(m => m.Name).ToList();
                 
                 // Force default to Air at 20C 
                 string air = "Air (20C)";

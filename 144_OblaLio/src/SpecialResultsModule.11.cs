@@ -77,15 +77,15 @@ namespace OblaLio
 
             var compatibleSolutionTypes = MultiPhysicsHelper.GetSolutionTypes(currentMultiPhysics);
             var hintToSolutionTypes = new Dictionary<string, SrSolutionType>();
-            if (compatibleSolutionTypes.Contains(SrSolutionType.Thermal))
+            if (compatibleSolutionTypes.Contains(SrSolutionType.ThermalSolutionType))
                 hintToSolutionTypes.Add(OblaLio.Properties.Resources.SrNewSolutionFormHintThermal,
-                    SrSolutionType.Thermal);
-            if (compatibleSolutionTypes.Contains(SrSolutionType.Structural))
+                    SrSolutionType.ThermalSolutionType);
+            if (compatibleSolutionTypes.Contains(SrSolutionType.StructuralSolutionType))
                 hintToSolutionTypes.Add(OblaLio.Properties.Resources.SrNewSolutionFormHintStructural,
-                    SrSolutionType.Structural);
-            if (compatibleSolutionTypes.Contains(SrSolutionType.ElectricalConduction))
+                    SrSolutionType.StructuralSolutionType);
+            if (compatibleSolutionTypes.Contains(SrSolutionType.ElectricSolutionType))
                 hintToSolutionTypes.Add(OblaLio.Properties.Resources.SrNewSolutionFormHintElectricalConduction,
-                    SrSolutionType.ElectricalConduction);
+                    SrSolutionType.ElectricSolutionType);
 
             // Throw a popup with the options.
             var form = new ObjectHyperlinkForm(hintToSolutionTypes.Keys.First(),
@@ -155,7 +155,7 @@ namespace OblaLio
         {
             // Each physics flyout ends with the Back command so the user can return to the
             // top-level tool list.
-            var cmds = GetSrToolFlyoutCommandViewModels(SrSolutionType.ElectricalConduction).ToList();
+            var cmds = GetSrToolFlyoutCommandViewModels(SrSolutionType.ElectricSolutionType).ToList();
             cmds.Add(BackCommandVm);
             srToolsFlyoutGroup.Group = new ObservableCollection<RalvoLio.ViewModels.ICommandViewModel>(cmds);
         }
@@ -178,7 +178,7 @@ namespace OblaLio
 
         private void srThermalConditionsGroupCommand_Execute(object sender, UICommands.UICommandEventArgs e)
         {
-            var cmds = GetSrToolFlyoutCommandViewModels(SrSolutionType.Thermal).ToList();
+            var cmds = GetSrToolFlyoutCommandViewModels(SrSolutionType.ThermalSolutionType).ToList();
             cmds.Add(BackCommandVm);
             srToolsFlyoutGroup.Group = new ObservableCollection<RalvoLio.ViewModels.ICommandViewModel>(cmds);
         }
@@ -199,7 +199,7 @@ namespace OblaLio
 
         private void srStructuralConditionsGroupCommand_Execute(object sender, UICommands.UICommandEventArgs e)
         {
-            var cmds = GetSrToolFlyoutCommandViewModels(SrSolutionType.Structural).ToList();
+            var cmds = GetSrToolFlyoutCommandViewModels(SrSolutionType.StructuralSolutionType).ToList();
             cmds.Add(BackCommandVm);
             srToolsFlyoutGroup.Group = new ObservableCollection<RalvoLio.ViewModels.ICommandViewModel>(cmds);
         }
@@ -317,15 +317,15 @@ namespace OblaLio
                     {
                         continue;
                     }
-                    if (solveType == SrSolutionType.Thermal)
+                    if (solveType == SrSolutionType.ThermalSolutionType)
                     {
                         srToolFlyoutGroup.Add(ViewModels.CommandViewModel.Create(CommandContainer.srThermalConditionsGroupCommand, false));
                     }
-                    if (solveType == SrSolutionType.Structural)
+                    if (solveType == SrSolutionType.StructuralSolutionType)
                     {
                         srToolFlyoutGroup.Add(ViewModels.CommandViewModel.Create(CommandContainer.srStructuralConditionsGroupCommand, false));
                     }
-                    if (solveType == SrSolutionType.ElectricalConduction)
+                    if (solveType == SrSolutionType.ElectricSolutionType)
                     {
                         srToolFlyoutGroup.Add(ViewModels.CommandViewModel.Create(CommandContainer.srElectricalConditionsGroupCommand, false));
                     }
@@ -358,15 +358,15 @@ namespace OblaLio
             {
                 // Additive optimization uses the structural boundary-condition list.
                 case SrSolutionType.AdditiveOptimization:
-                case SrSolutionType.Structural:
-                    creatableTypes = GetCreatableTypeGrouping()[SrSolutionType.Structural];
+                case SrSolutionType.StructuralSolutionType:
+                    creatableTypes = GetCreatableTypeGrouping()[SrSolutionType.StructuralSolutionType];
                     structuralCommandVms = new ObservableCollection<RalvoLio.ViewModels.ICommandViewModel>(GetBcCommandVms().Where(
                         b => creatableTypes.Contains((BoundaryConditionType)b.Tag)));
                     return structuralCommandVms;
 
 
-                case SrSolutionType.Thermal:
-                    creatableTypes = GetCreatableTypeGrouping()[SrSolutionType.Thermal];
+                case SrSolutionType.ThermalSolutionType:
+                    creatableTypes = GetCreatableTypeGrouping()[SrSolutionType.ThermalSolutionType];
                     thermalCommandVms = new ObservableCollection<RalvoLio.ViewModels.ICommandViewModel>(GetBcCommandVms().Where(
                         b => creatableTypes.Contains((BoundaryConditionType)b.Tag)));
                     // Body temperature is appended after the filtered thermal list; if the thermal
@@ -378,7 +378,7 @@ namespace OblaLio
 
                 case SrSolutionType.NonLinearThermal:
                     creatableTypes = GetCreatableTypeGrouping()[SrSolutionType.NonLinearThermal];
-                    var creatableTypes2 = GetCreatableTypeGrouping()[SrSolutionType.Thermal];
+                    var creatableTypes2 = GetCreatableTypeGrouping()[SrSolutionType.ThermalSolutionType];
                     // The fluid list starts with enclosure and volume, then adds only those types
                     // allowed for nonlinear thermal but not for plain thermal, without body
                     // temperature, so thermal-only conditions stay under the thermal group.
@@ -394,7 +394,7 @@ namespace OblaLio
                     }
                     return fluidCommandVms;
 
-                case SrSolutionType.ElectricalConduction:
+                case SrSolutionType.ElectricSolutionType:
                     creatableTypes = GetCreatableTypeGrouping()[solutionType];
                     electricalCommandVms = new ObservableCollection<RalvoLio.ViewModels.ICommandViewModel>(GetBcCommandVms().Where(
                         b => creatableTypes.Contains((BoundaryConditionType)b.Tag)));

@@ -479,7 +479,7 @@ namespace OblaLio
 
 		public static string GetPressureCommandText(SrSolutionType solutionType, bool isEdit)
 		{
-			if (solutionType == SrSolutionType.Fluid)
+			if (solutionType == SrSolutionType.FluidSolutionType)
             {
 				return isEdit ? Properties.Resources.SrBcMinitoolbarOutletPressure :
 					Properties.Resources.SrBcMinitoolbarNewOutletPressure;
@@ -629,7 +629,7 @@ namespace OblaLio
 			var cmd = (UICommand)sender;
 		    var bcType = BoundaryConditionType.Fixed;
             // The single fixed-support command is shown only for structural solutions.
-            var solutionType = SrSolutionType.Structural;
+            var solutionType = SrSolutionType.StructuralSolutionType;
 
 
             cmd.Visible = SolutionManager.CurrentSolution != null &&

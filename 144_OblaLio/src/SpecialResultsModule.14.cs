@@ -284,17 +284,17 @@ namespace OblaLio
         // leaves results null, so no solution is created.
         int aim = FullEmbedding.GetSolutionTypeFromAim();
         if (aim == 2)
-          results = SpecialResultsNewSolutionForm.ShowForm(MainForm, true, SrSolutionType.Structural);
+          results = SpecialResultsNewSolutionForm.ShowForm(MainForm, true, SrSolutionType.StructuralSolutionType);
 
         if (aim == 0)
-          results = SpecialResultsNewSolutionForm.ShowForm(MainForm, true, SrSolutionType.Thermal);
+          results = SpecialResultsNewSolutionForm.ShowForm(MainForm, true, SrSolutionType.ThermalSolutionType);
 
         if (aim == 1)
-          results = SpecialResultsNewSolutionForm.ShowForm(MainForm, true, SrSolutionType.Fluid);
+          results = SpecialResultsNewSolutionForm.ShowForm(MainForm, true, SrSolutionType.FluidSolutionType);
       }
       else
       {
-        results = SpecialResultsNewSolutionForm.ShowForm(MainForm, true, SrSolutionType.Thermal);
+        results = SpecialResultsNewSolutionForm.ShowForm(MainForm, true, SrSolutionType.ThermalSolutionType);
       }
 
       // A null result from the form means it was cancelled or never shown.
@@ -434,7 +434,7 @@ namespace OblaLio
             hint = Properties.Resources.SrCalcPresetForceOnFacesXHint;
           }
 
-          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.Fluid);
+          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.FluidSolutionType);
           break;
 
         case QuickCalcType.ForceAtYAxis:
@@ -449,7 +449,7 @@ namespace OblaLio
             hint = Properties.Resources.SrCalcPresetForceOnFacesYHint;
           }
 
-          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.Fluid);
+          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.FluidSolutionType);
           break;
 
         case QuickCalcType.ForceAtZAxis:
@@ -464,49 +464,49 @@ namespace OblaLio
             hint = Properties.Resources.SrCalcPresetForceOnFacesZHint;
           }
 
-          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.Fluid);
+          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.FluidSolutionType);
           break;
 
         case QuickCalcType.CfdMaxVelocity:
           text = Properties.Resources.SrCalcPresetMaxVelocityInVolumeText;
           hint = Properties.Resources.SrCalcPresetMaxVelocityHint;
-          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.Fluid);
+          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.FluidSolutionType);
           break;
 
         case QuickCalcType.CfdMaxPressure:
           text = Properties.Resources.SrCalcPresetMaxPressureInVolumeText;
           hint = Properties.Resources.SrCalcPresetMaxPressureHint;
-          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.Fluid);
+          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.FluidSolutionType);
           break;
 
         case QuickCalcType.CfdMinPressure:
           text = Properties.Resources.SrCalcPresetMinPressureInVolumeText;
           hint = Properties.Resources.SrCalcPresetMinPressureHint;
-          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.Fluid);
+          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.FluidSolutionType);
           break;
 
         case QuickCalcType.CfdVolumeFlowRate:
           text = Properties.Resources.SrCalcPresetVolumeFlowRateText;
           hint = Properties.Resources.SrCalcPresetVolumeFlowRateHint;
-          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.Fluid);
+          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.FluidSolutionType);
           break;
 
         case QuickCalcType.CfdPressureDrop:
           text = Properties.Resources.SrCalcPresetPressureDropText;
           hint = Properties.Resources.SrCalcPresetPressureDropHint;
-          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.Fluid);
+          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.FluidSolutionType);
           break;
 
         case QuickCalcType.CfdMaxTemperature:
           text = Properties.Resources.SrCalcPresetMaxTemperatureInVolumeText;
           hint = Properties.Resources.SrCalcPresetMaxTemperatureHint;
-          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.Fluid);
+          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.FluidSolutionType);
           break;
 
         case QuickCalcType.CfdMinTemperature:
           text = Properties.Resources.SrCalcPresetMinTemperatureInVolumeText;
           hint = Properties.Resources.SrCalcPresetMinTemperatureHint;
-          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.Fluid);
+          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.FluidSolutionType);
           break;
 
         case QuickCalcType.CfdMeanTemperature:
@@ -529,7 +529,7 @@ namespace OblaLio
             hint = Properties.Resources.SrCalcPresetMeanTemperatureOnFacesHint;
           }
 
-          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.Thermal);
+          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.ThermalSolutionType);
           break;
 
         case QuickCalcType.CfdMaxFaceTemperature:
@@ -549,7 +549,7 @@ namespace OblaLio
             hint = Properties.Resources.SrCalcPresetMaxTemperatureOnFacesHint;
           }
 
-          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.Thermal);
+          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.ThermalSolutionType);
           break;
 
         case QuickCalcType.CfdMinFaceTemperature:
@@ -569,13 +569,13 @@ namespace OblaLio
             hint = Properties.Resources.SrCalcPresetMinTemperatureOnFacesHint;
           }
 
-          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.Thermal);
+          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.ThermalSolutionType);
           break;
 
         case QuickCalcType.CfdHeatTransferOnFace:
           text = Properties.Resources.SrCalcPresetHeatTransferOnFaceText;
           hint = Properties.Resources.SrCalcPresetHeatTransferOnFaceHint;
-          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.Thermal);
+          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.ThermalSolutionType);
           break;
 
         case QuickCalcType.StressSafety:
@@ -595,8 +595,8 @@ namespace OblaLio
             hint = Properties.Resources.SrCalcPresetMaxStressOnFacesHint;
           }
 
-          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.Structural);
-          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.Modal);
+          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.StructuralSolutionType);
+          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.ModalSolutionType);
           break;
 
         case QuickCalcType.Deformation:
@@ -616,8 +616,8 @@ namespace OblaLio
             hint = Properties.Resources.SrCalcPresetMaxDeformationOnFacesHint;
           }
 
-          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.Structural);
-          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.Modal);
+          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.StructuralSolutionType);
+          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.ModalSolutionType);
           break;
 
         case QuickCalcType.Volume:
@@ -632,17 +632,17 @@ namespace OblaLio
             hint = Properties.Resources.SrCalcPresetTotalVolumeHint;
           }
 
-          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.Thermal);
-          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.Fluid);
-          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.Structural);
-          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.Modal);
+          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.ThermalSolutionType);
+          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.FluidSolutionType);
+          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.StructuralSolutionType);
+          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.ModalSolutionType);
           CollectionHelper.AddUnique(solutionTypes, SrSolutionType.EMag);
           break;
 
         case QuickCalcType.ModeFrequencies:
           text = Properties.Resources.SrCalcPresetFrequencyText;
           hint = Properties.Resources.SrCalcPresetFrequencyHint;
-          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.Modal);
+          CollectionHelper.AddUnique(solutionTypes, SrSolutionType.ModalSolutionType);
           break;
 
         case QuickCalcType.Voltage:

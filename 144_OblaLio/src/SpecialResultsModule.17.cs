@@ -203,10 +203,10 @@ namespace OblaLio
             // checking for a key.
             MiniToolbarCalcCommands = new Dictionary<SrSolutionType, ICollection<UICommand>>()
             {
-                {SrSolutionType.ModalBase, new List<UICommand>()},
+                {SrSolutionType.ModalSolutionType, new List<UICommand>()},
                 {SrSolutionType.TopologyOptimizationVolumeOnly, new List<UICommand>()},
-                {SrSolutionType.Structural, new List<UICommand>()},
-                {SrSolutionType.ThermalSteadyState, new List<UICommand>()},
+                {SrSolutionType.StructuralSolutionType, new List<UICommand>()},
+                {SrSolutionType.ThermalSolutionType, new List<UICommand>()},
                 {SrSolutionType.TopologyOptimization, new List<UICommand>()},
             };
         }

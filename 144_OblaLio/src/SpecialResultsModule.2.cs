@@ -559,7 +559,7 @@ namespace OblaLio
                         {
                             // Modal solutions get the modal animation defaults; every other
                             // solution type gets the structural defaults.
-                            var opts = parentSolution.SolutionType == SrSolutionType.Modal ?
+                            var opts = parentSolution.SolutionType == SrSolutionType.ModalSolutionType ?
                                       SrSurfaceAnimationToolDataOptions.ModalDefault :
                                       SrSurfaceAnimationToolDataOptions.StructuralDefault;
                             toolData = SrSurfaceAnimationToolData.Create

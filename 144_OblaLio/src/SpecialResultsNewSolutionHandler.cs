@@ -41,7 +41,7 @@ namespace OblaLio
                 base.IsEnabled = value;
 
                 SetCommandHandlers(value);
-                if (results.PhysicsType == SrSolutionType.Thermal)
+                if (results.PhysicsType == SrSolutionType.ThermalSolutionType)
                 {
                     // Activate enclosure selection
                     if (value)

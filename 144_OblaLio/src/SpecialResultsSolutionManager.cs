@@ -671,7 +671,7 @@ namespace OblaLio
             if (solution is null) { return false; }
 
             // Only fluid and thermal solutions can switch between steady and transient.
-            return (solution.SolutionType == SrSolutionType.Fluid) || (solution.SolutionType == SrSolutionType.Thermal);
+            return (solution.SolutionType == SrSolutionType.FluidSolutionType) || (solution.SolutionType == SrSolutionType.ThermalSolutionType);
         }
 
         public bool CreateSolution(INewSolutionFormResults results)
@@ -824,31 +824,31 @@ namespace OblaLio
                 string solutionName = GetNewSolutionName(physicsType);
                 switch (physicsType)
                 {
-                    case SrSolutionType.Thermal:
+                    case SrSolutionType.ThermalSolutionType:
                     {
                         AddThermalSolution(solutionName, materialString, bodies, setActive);
                         return true;
                     }
 
-                    case SrSolutionType.Fluid:
+                    case SrSolutionType.FluidSolutionType:
                     {
                         AddFluidSolution(solutionName, materialString, bodies, setActive);
                         return true;
                     }
 
-                    case SrSolutionType.Structural:
+                    case SrSolutionType.StructuralSolutionType:
                     {
                         AddStructuralSolution(solutionName, materialString, bodies, setActive);
                         return true;
                     }
 
-                    case SrSolutionType.Modal:
+                    case SrSolutionType.ModalSolutionType:
                     {
                         AddModalSolution(solutionName, materialString, bodies, setActive);
                         return true;
                     }
 
-                    case SrSolutionType.ElectricalConduction:
+                    case SrSolutionType.ElectricSolutionType:
                     {
                         AddElectricalConductionSolution(solutionName, materialString, bodies, setActive);
                         return true;
@@ -1078,8 +1078,8 @@ namespace OblaLio
                     Box.Empty);
 
                 // Create Mode Shape Proxy on Structural and Modal result create
-                if (solutionEval.SolutionType == SrSolutionType.Structural
-                    || solutionEval.SolutionType == SrSolutionType.Modal)
+                if (solutionEval.SolutionType == SrSolutionType.StructuralSolutionType
+                    || solutionEval.SolutionType == SrSolutionType.ModalSolutionType)
                 {
                     SpecialResults.CreateToolDataEval(solutionEval, null, Box.Empty, VisualizationToolType.ModeShape);
                 }
@@ -1095,7 +1095,7 @@ namespace OblaLio
                                                          ICollection<IEvaluation> bodies, bool setActive = true)
         {
             return AddNewSolution(
-                SrSolutionType.Fluid,
+                SrSolutionType.FluidSolutionType,
                 SrTimeIntegrationType.Transient,
                 name,
                 material,
@@ -1107,7 +1107,7 @@ namespace OblaLio
                                                            ICollection<IEvaluation> bodies, bool setActive = true)
         {
             return AddNewSolution(
-                SrSolutionType.Thermal,
+                SrSolutionType.ThermalSolutionType,
                 SrTimeIntegrationType.Steady,
                 name,
                 material,
@@ -1119,7 +1119,7 @@ namespace OblaLio
                                                               ICollection<IEvaluation> bodies, bool setActive = true)
         {
             return AddNewSolution(
-                SrSolutionType.Structural,
+                SrSolutionType.StructuralSolutionType,
                 SrTimeIntegrationType.Steady,
                 name,
                 material,
@@ -1131,7 +1131,7 @@ namespace OblaLio
                                                          ICollection<IEvaluation> bodies, bool setActive = true)
         {
             return AddNewSolution(
-                SrSolutionType.Modal,
+                SrSolutionType.ModalSolutionType,
                 SrTimeIntegrationType.Steady,
                 name,
                 material,
@@ -1144,7 +1144,7 @@ namespace OblaLio
                                                                         bool setActive = true)
         {
             return AddNewSolution(
-                SrSolutionType.ElectricalConduction,
+                SrSolutionType.ElectricSolutionType,
                 SrTimeIntegrationType.Steady,
                 name,
                 material,
@@ -1162,31 +1162,31 @@ namespace OblaLio
 
             switch (type)
             {
-                case SrSolutionType.Thermal:
+                case SrSolutionType.ThermalSolutionType:
                 {
                     typeName = Resources.SrSolutionNodeThermal;
                     break;
                 }
 
-                case SrSolutionType.Fluid:
+                case SrSolutionType.FluidSolutionType:
                 {
                     typeName = Resources.SrSolutionNodeFluid;
                     break;
                 }
 
-                case SrSolutionType.Structural:
+                case SrSolutionType.StructuralSolutionType:
                 {
                     typeName = Resources.SrSolutionNodeStructural;
                     break;
                 }
 
-                case SrSolutionType.Modal:
+                case SrSolutionType.ModalSolutionType:
                 {
                     typeName = Resources.SrSolutionNodeModal;
                     break;
                 }
 
-                case SrSolutionType.ElectricalConduction:
+                case SrSolutionType.ElectricSolutionType:
                 {
                     typeName = Resources.SrSolutionNodeElectricalConduction;
                     break;
@@ -1713,7 +1713,7 @@ namespace OblaLio
 
         public bool IsFluidSolution(SrSolutionType solutionType)
         {
-            return solutionType == SrSolutionType.Fluid;
+            return solutionType == SrSolutionType.FluidSolutionType;
         }
 
         public bool IsThermalSolution()
@@ -1728,7 +1728,7 @@ namespace OblaLio
 
         public bool IsThermalSolution(SrSolutionType solutionType)
         {
-            return solutionType == SrSolutionType.Thermal ||
+            return solutionType == SrSolutionType.ThermalSolutionType ||
                    solutionType == SpecialResultsFoundation.Commands.MultiPhysicsHelper.GetSolutionType(
                        ThermalStress) ||
                    solutionType == SpecialResultsFoundation.Commands.MultiPhysicsHelper.GetSolutionType(
@@ -1749,7 +1749,7 @@ namespace OblaLio
 
         public bool IsStructuralSolution(SrSolutionType solutionType)
         {
-            return solutionType == SrSolutionType.Structural ||
+            return solutionType == SrSolutionType.StructuralSolutionType ||
                    solutionType == SpecialResultsFoundation.Commands.MultiPhysicsHelper.GetSolutionType(
                        ThermalStress) ||
                    solutionType == SpecialResultsFoundation.Commands.MultiPhysicsHelper.GetSolutionType(
@@ -1768,7 +1768,7 @@ namespace OblaLio
 
         public bool IsModalSolution(SrSolutionType solutionType)
         {
-            return solutionType == SrSolutionType.Modal;
+            return solutionType == SrSolutionType.ModalSolutionType;
         }
 
         public bool IsElectricalConductionSolution()
@@ -1783,7 +1783,7 @@ namespace OblaLio
 
         public bool IsElectricalConductionSolution(SrSolutionType solutionType)
         {
-            return solutionType == SrSolutionType.ElectricalConduction ||
+            return solutionType == SrSolutionType.ElectricSolutionType ||
                    solutionType == SpecialResultsFoundation.Commands.MultiPhysicsHelper.GetSolutionType(
                        ElectroThermalStress) ||
                    solutionType == SpecialResultsFoundation.Commands.MultiPhysicsHelper.GetSolutionType(

@@ -128,7 +128,7 @@ namespace OblaLio
             var timeIntegrationString = string.Empty;
             // A steady fluid solution is called steady state, while other steady solutions are
             // called static.
-            var isSteadyStateFluid = solution.SolutionType == SrSolutionType.Fluid;
+            var isSteadyStateFluid = solution.SolutionType == SrSolutionType.FluidSolutionType;
 
             // The time integration text is shown only where the type can be changed; otherwise the
             // label is empty.
@@ -197,19 +197,19 @@ namespace OblaLio
             var formatString = string.Empty;
             switch (type)
             {
-                case SrSolutionType.Thermal:
+                case SrSolutionType.ThermalSolutionType:
                     formatString = OblaLio.Properties.Resources.SrSolutionNodeThermal;
                     break;
-                case SrSolutionType.Fluid:
+                case SrSolutionType.FluidSolutionType:
                     formatString = OblaLio.Properties.Resources.SrSolutionNodeFluid;
                     break;
-                case SrSolutionType.Structural:
+                case SrSolutionType.StructuralSolutionType:
                     formatString = OblaLio.Properties.Resources.SrSolutionNodeStructural;
                     break;
-                case SrSolutionType.Modal:
+                case SrSolutionType.ModalSolutionType:
                     formatString = OblaLio.Properties.Resources.SrSolutionNodeModal;
                     break;
-                case SrSolutionType.Electrical:
+                case SrSolutionType.ElectricSolutionType:
                     formatString = OblaLio.Properties.Resources.SrSolutionNodeElectricalConduction;
                     break;
                 // The multiphysics types are not constants, so they are checked in order at run
@@ -244,15 +244,15 @@ namespace OblaLio
             var type = solution.SolutionType;
             switch (type)
             {
-                case SrSolutionType.Thermal:
+                case SrSolutionType.ThermalSolutionType:
                     return solution.IsActive ? SpecialResultsModule.ThermalActiveSolutionIcon : SpecialResultsModule.ThermalSolutionIcon;
-                case SrSolutionType.Fluid:
+                case SrSolutionType.FluidSolutionType:
                     return solution.IsActive ? SpecialResultsModule.FluidActiveSolutionIcon : SpecialResultsModule.FluidSolutionIcon;
-                case SrSolutionType.Structural:
+                case SrSolutionType.StructuralSolutionType:
                     return solution.IsActive ? SpecialResultsModule.StructuralActiveSolutionIcon : SpecialResultsModule.StructuralSolutionIcon;
-                case SrSolutionType.Modal:
+                case SrSolutionType.ModalSolutionType:
                     return solution.IsActive ? SpecialResultsModule.ModalActiveSolutionIcon : SpecialResultsModule.ModalSolutionIcon;
-                case SrSolutionType.Electrical:
+                case SrSolutionType.ElectricSolutionType:
                     return solution.IsActive ? SpecialResultsModule.ElectricalActiveSolutionIcon : SpecialResultsModule.ElectricalSolutionIcon;
                 default:
                     if (type == MultiPhysicsHelper.GetSolutionType(SpecialResultsSolutionManager.ThermalStress))

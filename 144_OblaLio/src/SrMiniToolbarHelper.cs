@@ -90,7 +90,7 @@ namespace OblaLio
             if (sr.SolutionManager.IsFluidSolution())
             {
                 calcButtonItem = DynamicControlHelper.CreateButton((sr.MiniToolbar.PrevMiniToolBarFluidCalc != null) ? sr.MiniToolbar.PrevMiniToolBarFluidCalc.CommandName :
-                        SpecialResultsModule.MiniToolbarCalcCommands[SrSolutionType.Fluid].First().CommandName,
+                        SpecialResultsModule.MiniToolbarCalcCommands[SrSolutionType.FluidSolutionType].First().CommandName,
                     eButtonStyle.Default);
                 calcButtonItem.Orientation = eOrientation.Horizontal;
                 var isInletOrOutlet = CreateCalculatorCommandHelper.IsInletOrOulet(eval);
@@ -113,7 +113,7 @@ namespace OblaLio
                     }
                 }
 
-                foreach (var cmd in SpecialResultsModule.MiniToolbarCalcCommands[SrSolutionType.Fluid])
+                foreach (var cmd in SpecialResultsModule.MiniToolbarCalcCommands[SrSolutionType.FluidSolutionType])
                 {
                     var calcTag = (Pair<QuickCalcType, CalculationDomainType>)cmd.Tag;
                     var quickCalcType = calcTag.First;
@@ -135,11 +135,11 @@ namespace OblaLio
             else if (sr.SolutionManager.IsThermalSolution())
             {
                 calcButtonItem = DynamicControlHelper.CreateButton((sr.MiniToolbar.PrevMiniToolBarThermalCalc != null) ? sr.MiniToolbar.PrevMiniToolBarThermalCalc.CommandName :
-                        SpecialResultsModule.MiniToolbarCalcCommands[SrSolutionType.ThermalSteadyState].First().CommandName,
+                        SpecialResultsModule.MiniToolbarCalcCommands[SrSolutionType.ThermalSolutionType].First().CommandName,
                     eButtonStyle.Default);
                 calcButtonItem.Orientation = eOrientation.Horizontal;
 
-                foreach (var cmd in SpecialResultsModule.MiniToolbarCalcCommands[SrSolutionType.ThermalSteadyState])
+                foreach (var cmd in SpecialResultsModule.MiniToolbarCalcCommands[SrSolutionType.ThermalSolutionType])
                 {
                     var calcTag = (Pair<QuickCalcType, CalculationDomainType>)cmd.Tag;
                     if (isValidCalcDomain(calcTag.Second))
@@ -151,11 +151,11 @@ namespace OblaLio
             else if (sr.SolutionManager.IsStructuralSolution())
             {
                 calcButtonItem = DynamicControlHelper.CreateButton((sr.MiniToolbar.PrevMiniToolBarStructuralCalc != null) ? sr.MiniToolbar.PrevMiniToolBarStructuralCalc.CommandName :
-                        SpecialResultsModule.MiniToolbarCalcCommands[SrSolutionType.Structural].First().CommandName,
+                        SpecialResultsModule.MiniToolbarCalcCommands[SrSolutionType.StructuralSolutionType].First().CommandName,
                     eButtonStyle.Default);
                 calcButtonItem.Orientation = eOrientation.Horizontal;
 
-                foreach (var cmd in SpecialResultsModule.MiniToolbarCalcCommands[SrSolutionType.Structural])
+                foreach (var cmd in SpecialResultsModule.MiniToolbarCalcCommands[SrSolutionType.StructuralSolutionType])
                 {
                     var calcTag = (Pair<QuickCalcType, CalculationDomainType>)cmd.Tag;
                     if (isValidCalcDomain(calcTag.Second))
@@ -167,11 +167,11 @@ namespace OblaLio
             else if (sr.SolutionManager.IsModalSolution())
             {
                 calcButtonItem = DynamicControlHelper.CreateButton((sr.MiniToolbar.PrevMiniToolBarStructuralCalc != null) ? sr.MiniToolbar.PrevMiniToolBarStructuralCalc.CommandName :
-                        SpecialResultsModule.MiniToolbarCalcCommands[SrSolutionType.Modal].First().CommandName,
+                        SpecialResultsModule.MiniToolbarCalcCommands[SrSolutionType.ModalSolutionType].First().CommandName,
                     eButtonStyle.Default);
                 calcButtonItem.Orientation = eOrientation.Horizontal;
 
-                foreach (var cmd in SpecialResultsModule.MiniToolbarCalcCommands[SrSolutionType.Modal])
+                foreach (var cmd in SpecialResultsModule.MiniToolbarCalcCommands[SrSolutionType.ModalSolutionType])
                 {
                     var calcTag = (Pair<QuickCalcType, CalculationDomainType>)cmd.Tag;
                     if (isValidCalcDomain(calcTag.Second))
@@ -184,11 +184,11 @@ namespace OblaLio
             {
                 calcButtonItem = DynamicControlHelper.CreateButton(
                     sr.MiniToolbar.PrevMiniToolBarElectricalConductionCalc != null ? sr.MiniToolbar.PrevMiniToolBarElectricalConductionCalc.CommandName :
-                        SpecialResultsModule.MiniToolbarCalcCommands[SrSolutionType.ElectricalConduction].First().CommandName,
+                        SpecialResultsModule.MiniToolbarCalcCommands[SrSolutionType.ElectricSolutionType].First().CommandName,
                     eButtonStyle.Default);
                 calcButtonItem.Orientation = eOrientation.Horizontal;
 
-                foreach (var cmd in SpecialResultsModule.MiniToolbarCalcCommands[SrSolutionType.ElectricalConduction])
+                foreach (var cmd in SpecialResultsModule.MiniToolbarCalcCommands[SrSolutionType.ElectricSolutionType])
                 {
                     var calcTag = (Pair<QuickCalcType, CalculationDomainType>)cmd.Tag;
                     if (isValidCalcDomain(calcTag.Second))

@@ -143,8 +143,8 @@ namespace OblaLio
             bool IsModal = false;
             foreach (var kvp in settings.SolutionSettings)
             {
-                if (kvp.Key.SolutionType == SrSolutionType.Structural) IsStructural = true;
-                if (kvp.Key.SolutionType == SrSolutionType.Modal) IsModal = true;
+                if (kvp.Key.SolutionType == SrSolutionType.StructuralSolutionType) IsStructural = true;
+                if (kvp.Key.SolutionType == SrSolutionType.ModalSolutionType) IsModal = true;
                 if (IsStructural && IsModal) return true;
             }
             return false;

@@ -331,7 +331,7 @@ namespace OblaLio.SpecialResultsFoundation
         public static IList<IApolloResultMetadata> GetOrderedAvailableResults( SrSolutionType? solutionType = null, bool prioritizeTop = true )
         {
             // Place on displacement results if primary display result type. Benefits Structural FEA
-            if (solutionType != null && ( solutionType == SrSolutionType.LinearStatic || solutionType == SrSolutionType.Nonlinear ))
+            if (solutionType != null && ( solutionType == SrSolutionType.StructuralSolutionType || solutionType == SrSolutionType.NonLinearStructural ))
             {
                 List<IApolloResultMetadata> results = new List<IApolloResultMetadata>();
                 List<IApolloResultMetadata> displacementResults = new List<IApolloResultMetadata>();

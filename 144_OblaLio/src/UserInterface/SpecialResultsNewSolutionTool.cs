@@ -97,13 +97,13 @@ namespace OblaLio.UserInterface {
         public string CommandName {
             get {
                 // Reads results on every call, so this throws if results has not been assigned.
-                if (results.PhysicsType == SrSolutionType.Thermal)
+                if (results.PhysicsType == SrSolutionType.ThermalSolutionType)
                     return "SrThermalSolutionTool";
-                if (results.PhysicsType == SrSolutionType.Fluid)
+                if (results.PhysicsType == SrSolutionType.FluidSolutionType)
                     return "SrFluidSolutionTool";
-                if (results.PhysicsType == SrSolutionType.Structural)
+                if (results.PhysicsType == SrSolutionType.StructuralSolutionType)
                     return "SrStructuralSolutionTool";
-                if (results.PhysicsType == SrSolutionType.Modal)
+                if (results.PhysicsType == SrSolutionType.ModalSolutionType)
                     return "SrModalSolutionTool";
                 return "SpecialResultsToolBarCreateNewSolution";
             }

@@ -143,7 +143,7 @@ namespace OblaLio.SpecialResultsFoundation.Commands {
 				case BoundaryConditionType.SrFixedSupport:
 					return Properties.Resources.CreateFixedSupportCommandName;
 				case BoundaryConditionType.SrPressure:
-					if ( solutionEval.SolutionType == SrSolutionType.CAE_INCOMPRESSIBLE_FLUID ) {
+					if ( solutionEval.SolutionType == SrSolutionType.FluidSolutionType ) {
 						return IsEdit ? Properties.Resources.EditOutletPressureCommandName : Properties.Resources.CreateOutletPressureCommandName;
 					} else {
 						return IsEdit ? Properties.Resources.EditPressureCommandName : Properties.Resources.CreatePressureCommandName;

@@ -564,14 +564,14 @@ namespace OblaLio.SpecialResultsFoundation.TopologyOptimization
                 return new Tuple<ObjectiveType, IList<GeometryConstraintData>, IList<TopoOptSolutionSettingsData>>
                      (ObjectiveType.MaximizeStiffness, solutionConstraints.Item1, solutionConstraints.Item2);
             }
-            if (solTypes.All(s => s == SrSolutionType.Vibration))
+            if (solTypes.All(s => s == SrSolutionType.ModalSolutionType))
             {
                 var solutionConstraints = GetDefaultConstraintForObjectiveType(solutions, ObjectiveType.MaximizeFrequency);
 
                 return new Tuple<ObjectiveType, IList<GeometryConstraintData>, IList<TopoOptSolutionSettingsData>>
                      (ObjectiveType.MaximizeFrequency, solutionConstraints.Item1, solutionConstraints.Item2);
             }
-            if (solTypes.All(s => IsStructural(s) || s == SrSolutionType.Vibration))
+            if (solTypes.All(s => IsStructural(s) || s == SrSolutionType.ModalSolutionType))
             {
                 var solutionConstraints = GetDefaultConstraintForObjectiveType(solutions, ObjectiveType.MaximizeStiffness);
                 return new Tuple<ObjectiveType, IList<GeometryConstraintData>, IList<TopoOptSolutionSettingsData>>
@@ -607,7 +607,7 @@ namespace OblaLio.SpecialResultsFoundation.TopologyOptimization
                             if (compIncrease == null) compIncrease = PercentComplianceIncreaseConstraintData.Create();
                             topoSolutions.Add(TopoOptSolutionSettingsData.Create(sol, new List<SolutionConstraintData>() { compIncrease }));
                         }
-                        else if (sol.SolutionType == SrSolutionType.Vibration)
+                        else if (sol.SolutionType == SrSolutionType.ModalSolutionType)
                         {
                             if (vibrationTargetFreq == null) vibrationTargetFreq = TargetFrequencyConstraintData.Create();
                             topoSolutions.Add(TopoOptSolutionSettingsData.Create(sol, new List<SolutionConstraintData>() { vibrationTargetFreq }));
@@ -635,7 +635,7 @@ namespace OblaLio.SpecialResultsFoundation.TopologyOptimization
 
         private bool IsStructural(SrSolutionType solType)
         {
-            return solType == SrSolutionType.Structural ||
+            return solType == SrSolutionType.StructuralSolutionType ||
                     solType == SrSolutionType.NonLinearStructural;
         }
 
@@ -656,7 +656,7 @@ namespace OblaLio.SpecialResultsFoundation.TopologyOptimization
                 {
                     hasStructural = true;
                 }
-                else if (solutionType == SrSolutionType.Vibration)
+                else if (solutionType == SrSolutionType.ModalSolutionType)
                 {
                     hasVibration = true;
                 }
@@ -775,7 +775,7 @@ namespace OblaLio.SpecialResultsFoundation.TopologyOptimization
                 {
                     return true;
                 }
-                if (solutionType == SrSolutionType.Vibration && solutionConstraintType == SolutionConstraintType.TargetFrequency)
+                if (solutionType == SrSolutionType.ModalSolutionType && solutionConstraintType == SolutionConstraintType.TargetFrequency)
                 {
                     return true;
                 }
@@ -992,6 +992,6 @@ namespace OblaLio.SpecialResultsFoundation.TopologyOptimization
         /// The analysis types that the objective and constraint rules handle: the two structural
         /// types and vibration.
         /// </summary>
-        public static ICollection<SrSolutionType> SupportedSolutionTypes = new Set<SrSolutionType>() { SrSolutionType.Structural, SrSolutionType.NonLinearStructural, SrSolutionType.Vibration };
+        public static ICollection<SrSolutionType> SupportedSolutionTypes = new Set<SrSolutionType>() { SrSolutionType.StructuralSolutionType, SrSolutionType.NonLinearStructural, SrSolutionType.ModalSolutionType };
     }
 }

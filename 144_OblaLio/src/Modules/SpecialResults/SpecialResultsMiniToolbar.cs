@@ -282,25 +282,25 @@ namespace OblaLio.Modules.SpecialResults
             // tool.
             if (GetAllowableCreateCommands(solutionType).Contains(realSender))
             {
-                if (solutionType == SrSolutionType.Thermal)
+                if (solutionType == SrSolutionType.ThermalSolutionType)
                 {
                     prevMiniToolBarThermalBcTool = realSender;
                 }
-                else if (solutionType == SrSolutionType.Fluid)
+                else if (solutionType == SrSolutionType.FluidSolutionType)
                 {
                     prevMiniToolBarFluidBcTool = realSender;
                 }
-                else if (solutionType == SrSolutionType.Structural)
+                else if (solutionType == SrSolutionType.StructuralSolutionType)
                 {
                     if (realSender != createRotationalVelocityCommand)
                         prevMiniToolBarStructuralBcTool = realSender;
                 }
-                else if (solutionType == SrSolutionType.Modal)
+                else if (solutionType == SrSolutionType.ModalSolutionType)
                 {
                     if (realSender != createRotationalVelocityCommand)
                         prevMiniToolBarModalBcTool = realSender;
                 }
-                else if (solutionType == SrSolutionType.ElectricalConduction)
+                else if (solutionType == SrSolutionType.ElectricSolutionType)
                 {
                     prevMiniToolBarElectricalConductionBcTool = realSender;
                 }
@@ -309,19 +309,19 @@ namespace OblaLio.Modules.SpecialResults
             // Calc commands are recorded separately from creates; structural and modal share one
             // slot.
             var calcCommands = SpecialResultsModule.MiniToolbarCalcCommands;
-            if (calcCommands[SrSolutionType.Fluid].Contains(realSender))
+            if (calcCommands[SrSolutionType.FluidSolutionType].Contains(realSender))
             {
                 prevMiniToolBarFluidCalc = realSender;
             }
-            else if (calcCommands[SrSolutionType.Thermal].Contains(realSender))
+            else if (calcCommands[SrSolutionType.ThermalSolutionType].Contains(realSender))
             {
                 prevMiniToolBarThermalCalc = realSender;
             }
-            else if (calcCommands[SrSolutionType.Structural].Contains(realSender) || calcCommands[SrSolutionType.Modal].Contains(realSender))
+            else if (calcCommands[SrSolutionType.StructuralSolutionType].Contains(realSender) || calcCommands[SrSolutionType.ModalSolutionType].Contains(realSender))
             {
                 prevMiniToolBarStructuralCalc = realSender;
             }
-            else if (calcCommands[SrSolutionType.ElectricalConduction].Contains(realSender))
+            else if (calcCommands[SrSolutionType.ElectricSolutionType].Contains(realSender))
             {
                 prevMiniToolBarElectricalConductionCalc = realSender;
             }

@@ -409,13 +409,13 @@ namespace OblaLio.Api.V19.Unsupported.Live
             {
                 case SrSolutionType.Undefined:
                     return SolutionType.Undefined;
-                case SrSolutionType.Structural:
+                case SrSolutionType.StructuralSolutionType:
                     return SolutionType.Structural;
-                case SrSolutionType.Thermal:
+                case SrSolutionType.ThermalSolutionType:
                     return SolutionType.Thermal;
-                case SrSolutionType.Fluid:
+                case SrSolutionType.FluidSolutionType:
                     return SolutionType.Fluid;
-                case SrSolutionType.Modal:
+                case SrSolutionType.ModalSolutionType:
                     return SolutionType.Modal;
                 default:
                     return SolutionType.ElectricConduction;
@@ -430,15 +430,15 @@ namespace OblaLio.Api.V19.Unsupported.Live
             switch (solutionType)
             {
                 case SolutionType.Structural:
-                    return SrSolutionType.Structural;
+                    return SrSolutionType.StructuralSolutionType;
                 case SolutionType.Thermal:
-                    return SrSolutionType.Thermal;
+                    return SrSolutionType.ThermalSolutionType;
                 case SolutionType.Fluid:
-                    return SrSolutionType.Fluid;
+                    return SrSolutionType.FluidSolutionType;
                 case SolutionType.Modal:
-                    return SrSolutionType.Modal;
+                    return SrSolutionType.ModalSolutionType;
                 case SolutionType.ElectricConduction:
-                    return SrSolutionType.ElectricConduction;
+                    return SrSolutionType.ElectricSolutionType;
                 default:
                     return SrSolutionType.Undefined;
             }
