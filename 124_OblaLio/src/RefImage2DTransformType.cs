@@ -26,6 +26,10 @@ namespace OblaLio
         RotationSW,
         RotationW,
         RotationNW,
-        Rotation
+        Rotation,
+        /// <summary>
+        /// Every handle: the compass and rotation handles together.
+        /// </summary>
+        All
     }
 }

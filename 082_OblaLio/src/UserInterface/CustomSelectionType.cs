@@ -91,5 +91,10 @@ namespace OblaLio.UserInterface
         LineCurveFaceMask,
 
         Face3d,
+
+        /// <summary>
+        /// Drawing views whose outline is an irregular shape.
+        /// </summary>
+        IrregularViewShape,
     }
 }

@@ -12,6 +12,7 @@ namespace OblaLio.UserInterface
         Plane = Section,
         Section = 1 << 1,
         Solid = ThreeD,
-        ThreeD = 1 << 2
+        ThreeD = 1 << 2,
+        Drawing = 1 << 3
   };
 }

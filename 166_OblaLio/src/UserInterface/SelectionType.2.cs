@@ -41,5 +41,9 @@ namespace OblaLio.UserInterface
         NominalLevelEntity = NominalFace | NominalEdge,
         OverlayFill = 8388608,
         Preview = 16777216,
+        /// <summary>A hint overlay (drawing views hinted under the cursor); its own bit, above the low three.</summary>
+        Hint = 33554432,
+        HintUnselected = Hint,
+        HintSelected = Hint | Primary,
     }
 }
