@@ -201,7 +201,7 @@ namespace OblaLio.UserInterface
     private int rigtPaneWidth;
     private int topPaneHeight;
     private int botPaneHeight;
-    private Panel[] panels;
+    private System.Windows.Forms.Panel[] panels;
     private Rectangle[] viewHostBox;
     private bool[] viewHostVisible;
     private int vScrollWidth;
@@ -220,10 +220,10 @@ namespace OblaLio.UserInterface
     private bool manyMouseButtonsDown;
     private MouseButtons firstMouseButtonDown;
 
-    private Panel panel1;
-    private Panel panel2;
-    private Panel panel3;
-    private Panel panel4;
+    private System.Windows.Forms.Panel panel1;
+    private System.Windows.Forms.Panel panel2;
+    private System.Windows.Forms.Panel panel3;
+    private System.Windows.Forms.Panel panel4;
     private HScrollBar hScrollBarLeft;
     private HScrollBar hScrollBarRight;
     private VScrollBar vScrollBarTop;

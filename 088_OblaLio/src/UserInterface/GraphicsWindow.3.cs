@@ -5,8 +5,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using DxWrapper;
-using DxWrapper.Drawing;
-using DxWrapper.WinFormsDrawing;
+using System.Configuration;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using Box = OblaLio.Geometry.Box;
@@ -19,12 +18,6 @@ namespace OblaLio.UserInterface
 {
 	public abstract partial class GraphicsWindow : AbstractControl, IAnalysisFaceCurvatureOptions, IAnalysisGridOptions, IAnalysisEdgeCurvatureOptions, IInteractionWindow, IHasSectionSite, IHasSectionSiteReadOnly, IEditBlend, IInternalRound, IHasBeamProfileManager, IHasBlockManager, IHasSheetMetalManager, IHostWindow, IImplicitCustomObjectContainer, INotifyDisposed, IHasSelectionPostFilters, IHasVisualOverrideProvider, IHasRootContext, IDocHolder, ICustomRender, IPersistComponentSettings, ICloneable<GraphicsWindow>
 	{
-		#region BoundingBox
-
-		public abstract IEnumerable<IDesignBody> WalkVisibleBodies( IPart rootPart );
-
-		#endregion BoundingBox
-
 		#region SectionPlane
 
 		[Browsable( false )]
@@ -629,7 +622,7 @@ namespace OblaLio.UserInterface
 					this.ActiveView.AddEmbeddedWindowMessageFilter( miniToolbarForm.MessageFilter );
 				}
 			} else {
-				Application.AddMessageFilter( miniToolbarForm.MessageFilter );
+				System.Windows.Forms.Application.AddMessageFilter( miniToolbarForm.MessageFilter );
 			}
 		}
 
@@ -645,7 +638,7 @@ namespace OblaLio.UserInterface
 							this.ActiveView.RemoveEmbeddedMiniToolbarMessageFilter( filter );
 						}
 					} else {
-						Application.RemoveMessageFilter( filter );
+						System.Windows.Forms.Application.RemoveMessageFilter( filter );
 					}
 				}
 			}

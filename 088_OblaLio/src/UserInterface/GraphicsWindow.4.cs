@@ -614,7 +614,7 @@ namespace OblaLio.UserInterface
 			this.vScrollBarBottom.Scroll += new ScrollEventHandler(this.ScrollVertical);
 			// The four panels, visibility flags and boxes share indices 0 to 3. These are the same
 			// scene indices used when painting.
-			panels = new Panel[] { panel1, panel2, panel3, panel4 };
+			panels = new System.Windows.Forms.Panel[] { panel1, panel2, panel3, panel4 };
 			viewHostVisible = new bool[4];
 			viewHostBox = new Rectangle[4];
 		}

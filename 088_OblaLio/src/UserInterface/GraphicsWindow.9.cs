@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using OblaLio.Collections;
@@ -652,6 +653,1024 @@ namespace OblaLio.UserInterface
         public void OnUIMeasurementsChanged(EventArgs e)
         {
             UIMeasurementsChanged?.Invoke(this, e);
+        }
+
+        #endregion
+
+        #region Construction
+
+        /// <summary>
+        /// The window of one evaluation space of a session. useSplitButtons shows the splitter
+        /// buttons that divide the window into up to four views; visible sets the control's
+        /// visibility.
+        /// </summary>
+        protected GraphicsWindow(ISession session, IEvalContext context, IToolContext toolContext, PersistentId? pid, bool useSplitButtons, bool visible)
+        {
+            this.session = session;
+            this.context = context;
+            this.toolContext = toolContext;
+            this.id = ++nextId;
+            this.persistentId = pid ?? new PersistentId(Guid.NewGuid(), this.id);
+            this.windowContext = new WindowContext(this);
+            this.editBlend = new OblaLio.EditBlend();
+            this.internalRound = new OblaLio.InternalRound();
+            this.loopSelectionState = new LoopSelectionState();
+            windows.Add(this);
+            InitializeComponent();
+            InitializeLayout(useSplitButtons, useSplitButtons);
+            this.Visible = visible;
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new Container();
+            this.panel1 = new System.Windows.Forms.Panel();
+            this.panel2 = new System.Windows.Forms.Panel();
+            this.panel3 = new System.Windows.Forms.Panel();
+            this.panel4 = new System.Windows.Forms.Panel();
+            this.hScrollBarLeft = new HScrollBar();
+            this.hScrollBarRight = new HScrollBar();
+            this.vScrollBarTop = new VScrollBar();
+            this.vScrollBarBottom = new VScrollBar();
+            this.SuspendLayout();
+            this.Controls.Add(this.panel1);
+            this.Controls.Add(this.panel2);
+            this.Controls.Add(this.panel3);
+            this.Controls.Add(this.panel4);
+            this.Controls.Add(this.hScrollBarLeft);
+            this.Controls.Add(this.hScrollBarRight);
+            this.Controls.Add(this.vScrollBarTop);
+            this.Controls.Add(this.vScrollBarBottom);
+            this.ResumeLayout(false);
+        }
+
+        /// <summary>
+        /// Sets up the window after construction: the hatching and section display it opens with.
+        /// incGraphics is false for a window that draws nothing of its own (a dummy window).
+        /// </summary>
+        public virtual void Initialize(bool incGraphics, bool showHatching, bool showSection)
+        {
+            this.showHatching = showHatching;
+            this.isDummyWindow = !incGraphics;
+            if (showSection)
+                this.ShowSection = true;
+            this.initDone = true;
+        }
+
+        /// <summary>
+        /// Throws once the window is disposed.
+        /// </summary>
+        protected void CheckDisposed()
+        {
+            if (IsDisposed)
+                throw new ObjectDisposedException(GetType().Name);
+        }
+
+        protected bool Deleting
+        {
+            get { return deleting; }
+        }
+
+        private int smallChange = 1;
+
+        // Documents older than the per-window filter settings share one set.
+        private static readonly FilterSettings globalLegacyFilterSettings = new FilterSettings();
+
+        private ICustomSelection customSelection;
+        private readonly OblaLio.EditBlend editBlend;
+        private readonly OblaLio.InternalRound internalRound;
+        private readonly LoopSelectionState loopSelectionState;
+        private bool isDummyWindow;
+
+        #endregion
+
+        #region Session, document, identity
+
+        public IEvalContext EvalContext
+        {
+            get { return context; }
+        }
+
+        public IDocument Document
+        {
+            get { return context == null ? null : context.Document; }
+        }
+
+        public ICollection<IDocument> Documents
+        {
+            get
+            {
+                IDocument document = Document;
+                return document == null ? new IDocument[0] : new[] { document };
+            }
+        }
+
+        public PersistentId PersistentId
+        {
+            get { return persistentId; }
+        }
+
+        /// <summary>
+        /// The window's place among the open windows, in order of creation.
+        /// </summary>
+        public int Index
+        {
+            get { return windows.IndexOf(this); }
+        }
+
+        public ViewProjection ViewProjection
+        {
+            get { return viewProjection; }
+        }
+
+        public OblaLio.Display.SceneGraph Rendering
+        {
+            get { return rendering; }
+            set { rendering = value; }
+        }
+
+        public bool IsDummyWindow
+        {
+            get { return isDummyWindow; }
+        }
+
+        public bool IsViewProjectionLocked
+        {
+            get { return isViewProjectionLockeed; }
+            set { isViewProjectionLockeed = value; }
+        }
+
+        public bool ContainsRefImage
+        {
+            get { return containsRefImage; }
+        }
+
+        #endregion
+
+        #region Section
+
+        /// <summary>
+        /// Whether the section tool cuts the model at SectionPlane. Changing it updates the body
+        /// sections and raises ShowSectionChanged.
+        /// </summary>
+        public bool ShowSection
+        {
+            get { return showSection; }
+            set
+            {
+                if (showSection == value)
+                    return;
+                showSection = value;
+                UpdateBodySections();
+                OnShowSectionChanged(EventArgs.Empty);
+                UpdateScenes(UpdateSceneType.All, false, false);
+            }
+        }
+
+        /// <summary>
+        /// The section plane in scene coordinates: SectionPlaneInSectionSpace carried by the
+        /// section site's transform where the site has one.
+        /// </summary>
+        public IPlane SectionPlane
+        {
+            get
+            {
+                IPlane plane = SectionPlaneInSectionSpace;
+                if (plane == null || !HasSectionSiteToSceneTransform)
+                    return plane;
+                return plane.CreateTransformedCopy(SectionSiteToSceneTransform);
+            }
+        }
+
+        public double MinorGridSizeInUserUnits
+        {
+            get { return minorGridSize; }
+        }
+
+        public int MinorsInMajor
+        {
+            get { return minorsInMajor; }
+        }
+
+        /// <summary>
+        /// How far the grid reaches when there is nothing to fit it to: one major grid cell.
+        /// </summary>
+        public virtual double GetEmptyGridExtent()
+        {
+            return minorGridSize * minorsInMajor;
+        }
+
+        public IDesignSection[] BodySections
+        {
+            get { return BodySectionsCore; }
+        }
+
+        public IDesignSection DesignSection
+        {
+            get { return DesignSectionCore; }
+        }
+
+        public void UpdateBodySections()
+        {
+            isBodySectionUpdatePending = false;
+            DoUpdateBodySectionsCore();
+        }
+
+        /// <summary>
+        /// The sections of desBody: in the explicit (cross-section) designs when isExplicit,
+        /// else in the window's own design section.
+        /// </summary>
+        public bool TryGetBodySection(bool isExplicit, IDesignBody desBody, out IBodySection[] bodySections)
+        {
+            var found = new List<IBodySection>();
+            IDesignSection[] sections = isExplicit ? BodySectionsCore : new[] { DesignSectionCore };
+            if (sections != null)
+            {
+                foreach (IDesignSection section in sections)
+                {
+                    IBodySection bodySection;
+                    if (section != null && section.TryGetBodySection(desBody, out bodySection))
+                        found.Add(bodySection);
+                }
+            }
+            bodySections = found.ToArray();
+            return found.Count > 0;
+        }
+
+        public Flag DisableSubdivideSketch { get; set; } = new Flag();
+
+        #endregion
+
+        #region Scroll bars
+
+        /// <summary>
+        /// Documents older than the scroll bar setting always show them.
+        /// </summary>
+        private static bool ShowScrollBars
+        {
+            get { return LegacyBehavior.IsLegacy(LegacyBehavior.ShowScrollBars) || UserSettings.Default.ShowScrollBars; }
+        }
+
+        public void UpdateShowScrollBars()
+        {
+            bool show = ShowScrollBars;
+            if (show == showScrollBars)
+                return;
+            showScrollBars = show;
+            UpdateLayout(false);
+            Invalidate();
+        }
+
+        #endregion
+
+        #region Preselection
+
+        public virtual void SetPreselection(SelectionHit selectionHit)
+        {
+            CurrentHit = selectionHit ?? SelectionHit.Empty;
+            PreselectionHit = selectionHit;
+        }
+
+        public void OnPreselectionHitListChanged(PreselectionHitListEventArgs e)
+        {
+            PreselectionHitListChanged?.Invoke(this, e);
+        }
+
+        public SelectionHit CurrentHitOnMouseLeave
+        {
+            get { return currentHitOnMouseLeave; }
+        }
+
+        public SelectionHit HandleHit
+        {
+            get { return handleHit; }
+        }
+
+        public bool StickySelectionAlt { get; set; }
+
+        #endregion
+
+        #region Analysis options
+
+        private bool isDefaultFaceCurvMinColor = true;
+        private Color defaultFaceCurvMinColor = Color.Blue;
+        private Color faceCurvMinColor = Color.Blue;
+        private bool isDefaultFaceCurvMaxColor = true;
+        private Color defaultFaceCurvMaxColor = Color.Red;
+        private Color faceCurvMaxColor = Color.Red;
+        private AnalysisGridShowFaceGridAs showFaceGridAs;
+        private AnalysisGridShowFaceGridShadingAs showFaceGridShadingAs;
+        private bool isDefaultGridColor = true;
+        private float faceGridShadingTextureScale = 1f;
+        private bool isDefaultEdgeCurvatureColor = true;
+        private Color edgeCurvatureColor = Color.Red;
+        private double edgeCurvatureScale = 1.0;
+        private int edgeCurvatureDensity = 1;
+
+        public IAnalysisFaceCurvatureOptions AnalysisFaceCurvatureOptions
+        {
+            get { return this; }
+        }
+
+        public IAnalysisGridOptions AnalysisGridOptions
+        {
+            get { return this; }
+        }
+
+        public IAnalysisEdgeCurvatureOptions AnalysisEdgeCurvatureOptions
+        {
+            get { return this; }
+        }
+
+        public bool ShowFaceCurvature
+        {
+            get { return showCurvature; }
+            set { showCurvature = value; }
+        }
+
+        public bool IsDefaultFaceCurvMinColor
+        {
+            get { return isDefaultFaceCurvMinColor; }
+            set { isDefaultFaceCurvMinColor = value; }
+        }
+
+        public Color DefaultFaceCurvMinColor
+        {
+            get { return defaultFaceCurvMinColor; }
+            set { defaultFaceCurvMinColor = value; }
+        }
+
+        /// <summary>
+        /// The default colour while IsDefaultFaceCurvMinColor, else the one set.
+        /// </summary>
+        public Color FaceCurvMinColor
+        {
+            get { return isDefaultFaceCurvMinColor ? defaultFaceCurvMinColor : faceCurvMinColor; }
+            set { faceCurvMinColor = value; }
+        }
+
+        public bool IsDefaultFaceCurvMaxColor
+        {
+            get { return isDefaultFaceCurvMaxColor; }
+            set { isDefaultFaceCurvMaxColor = value; }
+        }
+
+        public Color DefaultFaceCurvMaxColor
+        {
+            get { return defaultFaceCurvMaxColor; }
+            set { defaultFaceCurvMaxColor = value; }
+        }
+
+        public Color FaceCurvMaxColor
+        {
+            get { return isDefaultFaceCurvMaxColor ? defaultFaceCurvMaxColor : faceCurvMaxColor; }
+            set { faceCurvMaxColor = value; }
+        }
+
+        public bool TryGetAnalysisCurvature(out AnalysisFacesCurvatureDrawInfo analysisCurvature)
+        {
+            analysisCurvature = this.analysisCurvature;
+            return showCurvature && analysisCurvature != null;
+        }
+
+        public bool ShowGrid
+        {
+            get { return showGrid; }
+            set { showGrid = value; }
+        }
+
+        public AnalysisGridShowFaceGridAs ShowFaceGridAs
+        {
+            get { return showFaceGridAs; }
+            set { showFaceGridAs = value; }
+        }
+
+        public AnalysisGridShowFaceGridShadingAs ShowFaceGridShadingAs
+        {
+            get { return showFaceGridShadingAs; }
+            set { showFaceGridShadingAs = value; }
+        }
+
+        public bool IsDefaultGridColor
+        {
+            get { return isDefaultGridColor; }
+            set { isDefaultGridColor = value; }
+        }
+
+        public Color GridColor
+        {
+            get { return gridColor; }
+            set { gridColor = value; }
+        }
+
+        public float FaceGridShadingTextureScale
+        {
+            get { return faceGridShadingTextureScale; }
+            set { faceGridShadingTextureScale = value; }
+        }
+
+        public bool TryGetAnalysisGrid(out Dictionary<IDesignBody, Dictionary<IDesignFace, AnalysisGridFaceDrawInfo>> faces)
+        {
+            faces = this.faces;
+            return showGrid && faces != null && faces.Count > 0;
+        }
+
+        public bool ShowEdgeCurvature
+        {
+            get { return showEdgeCurvature; }
+            set { showEdgeCurvature = value; }
+        }
+
+        public bool IsDefaultEdgeCurvatureColor
+        {
+            get { return isDefaultEdgeCurvatureColor; }
+            set { isDefaultEdgeCurvatureColor = value; }
+        }
+
+        public Color EdgeCurvatureColor
+        {
+            get { return edgeCurvatureColor; }
+            set { edgeCurvatureColor = value; }
+        }
+
+        public double EdgeCurvatureScale
+        {
+            get { return edgeCurvatureScale; }
+            set { edgeCurvatureScale = value; }
+        }
+
+        public int EdgeCurvatureDensity
+        {
+            get { return edgeCurvatureDensity; }
+            set { edgeCurvatureDensity = value; }
+        }
+
+        #endregion
+
+        #region Shared topology display
+
+        private bool shareTopoEdgeDisplay;
+        private bool shareTopoShowSingleBeamConnectivity;
+        private bool shareTopoShowOnePointBeamConnectivity;
+        private bool shareTopoShowTwoPointBeamConnectivity;
+        private bool shareTopoShowDoubleSharedEdgeConnectivity;
+        private bool shareTopoShowTripleSharedEdgeConnectivity;
+        private bool shareTopoShowMultipleSharedEdgeConnectivity;
+        private bool shareTopoShowSingleFreeEdgeConnectivity;
+        private bool shareTopoShowDoubleFreeEdgeConnectivity;
+        private bool shareTopoShowFailedShareFaceConnectivity;
+
+        public SharedTopoWindowInfo SharedTopoWindowInfo
+        {
+            get { return sharedTopoWindowInfo; }
+        }
+
+        // Sets one display flag; the scenes are updated only when it changed and asked for.
+        private void SetDisplayFlag(ref bool flag, bool value, bool updateScenes)
+        {
+            if (flag == value)
+                return;
+            flag = value;
+            if (updateScenes)
+                UpdateScenes(UpdateSceneType.All, false, false);
+        }
+
+        public bool ShareTopoShowConnectivity
+        {
+            get { return shareTopoShowConnectivity; }
+        }
+
+        public void SetShareTopoShowConnectivity(bool show, bool updateScenes)
+        {
+            SetDisplayFlag(ref shareTopoShowConnectivity, show, updateScenes);
+        }
+
+        public bool ShareTopoEdgeDisplay
+        {
+            get { return shareTopoEdgeDisplay; }
+        }
+
+        /// <summary>
+        /// Sets both the edge and the obscured edge display.
+        /// </summary>
+        public void SetShareTopoEdgeDisplay(bool shareTopoEdgeDisplay, bool updateScenes)
+        {
+            this.shareTopoObscuredEdgeDisplay = shareTopoEdgeDisplay;
+            SetDisplayFlag(ref this.shareTopoEdgeDisplay, shareTopoEdgeDisplay, updateScenes);
+        }
+
+        public bool ShareTopoObscuredEdgeDisplay
+        {
+            get { return shareTopoObscuredEdgeDisplay; }
+        }
+
+        public void SetShareTopoObscuredEdgeDisplay(bool shareTopoEdgeDisplay, bool updateScenes)
+        {
+            SetDisplayFlag(ref shareTopoObscuredEdgeDisplay, shareTopoEdgeDisplay, updateScenes);
+        }
+
+        public bool ShareTopoFaceDisplay
+        {
+            get { return shareTopoFaceDisplay; }
+        }
+
+        public void SetShareTopoFaceDisplay(bool shareTopoFaceDisplay, bool updateScenes)
+        {
+            SetDisplayFlag(ref this.shareTopoFaceDisplay, shareTopoFaceDisplay, updateScenes);
+        }
+
+        public bool ShareTopoVertexDisplay
+        {
+            get { return shareTopoVertexDisplay; }
+        }
+
+        /// <summary>
+        /// Vertices are shown while connectivity is shown with the vertex display on.
+        /// </summary>
+        public bool ShareTopoShowVertex
+        {
+            get { return shareTopoShowConnectivity && shareTopoVertexDisplay; }
+        }
+
+        public void SetShareTopoVertexDisplay(bool shareTopoVertexDisplay, bool updateScenes)
+        {
+            SetDisplayFlag(ref this.shareTopoVertexDisplay, shareTopoVertexDisplay, updateScenes);
+        }
+
+        /// <summary>
+        /// How many of the single, one-point and two-point beam flags are on (0 to 3); the setter
+        /// sets all three.
+        /// </summary>
+        public int ShareTopoShowFreeBeamConnectivity
+        {
+            get
+            {
+                return (shareTopoShowSingleBeamConnectivity ? 1 : 0) + (shareTopoShowOnePointBeamConnectivity ? 1 : 0) +
+                       (shareTopoShowTwoPointBeamConnectivity ? 1 : 0);
+            }
+        }
+
+        public void SetShareTopoShowFreeBeamConnectivity(bool show, bool updateScenes)
+        {
+            shareTopoShowSingleBeamConnectivity = show;
+            shareTopoShowOnePointBeamConnectivity = show;
+            shareTopoShowTwoPointBeamConnectivity = show;
+            if (updateScenes)
+                UpdateScenes(UpdateSceneType.All, false, false);
+        }
+
+        public bool ShareTopoShowSingleBeamConnectivity
+        {
+            get { return shareTopoShowSingleBeamConnectivity; }
+        }
+
+        public void SetShareTopoShowSingleBeamConnectivity(bool show, bool updateScenes)
+        {
+            SetDisplayFlag(ref shareTopoShowSingleBeamConnectivity, show, updateScenes);
+        }
+
+        public bool ShareTopoShowOnePointBeamConnectivity
+        {
+            get { return shareTopoShowOnePointBeamConnectivity; }
+        }
+
+        public void SetShareTopoShowOnePointBeamConnectivity(bool show, bool updateScenes)
+        {
+            SetDisplayFlag(ref shareTopoShowOnePointBeamConnectivity, show, updateScenes);
+        }
+
+        public bool ShareTopoShowTwoPointBeamConnectivity
+        {
+            get { return shareTopoShowTwoPointBeamConnectivity; }
+        }
+
+        public void SetShareTopoShowTwoPointBeamConnectivity(bool show, bool updateScenes)
+        {
+            SetDisplayFlag(ref shareTopoShowTwoPointBeamConnectivity, show, updateScenes);
+        }
+
+        /// <summary>
+        /// How many of the double, triple and multiple shared edge flags are on (0 to 3); the
+        /// setter sets all three.
+        /// </summary>
+        public int ShareTopoShowSharedEdgeConnectivity
+        {
+            get
+            {
+                return (shareTopoShowDoubleSharedEdgeConnectivity ? 1 : 0) + (shareTopoShowTripleSharedEdgeConnectivity ? 1 : 0) +
+                       (shareTopoShowMultipleSharedEdgeConnectivity ? 1 : 0);
+            }
+        }
+
+        public void SetShareTopoShowSharedEdgeConnectivity(bool show, bool updateScenes)
+        {
+            shareTopoShowDoubleSharedEdgeConnectivity = show;
+            shareTopoShowTripleSharedEdgeConnectivity = show;
+            shareTopoShowMultipleSharedEdgeConnectivity = show;
+            if (updateScenes)
+                UpdateScenes(UpdateSceneType.All, false, false);
+        }
+
+        public bool ShareTopoDimShaded
+        {
+            get { return shareTopoDimShaded; }
+        }
+
+        public void SetShareTopoDimShaded(bool dim, bool updateScenes)
+        {
+            SetDisplayFlag(ref shareTopoDimShaded, dim, updateScenes);
+        }
+
+        public bool ShareTopoShowDoubleSharedEdgeConnectivity
+        {
+            get { return shareTopoShowDoubleSharedEdgeConnectivity; }
+        }
+
+        public void SetShareTopoShowDoubleSharedEdgeConnectivity(bool show, bool updateScenes)
+        {
+            SetDisplayFlag(ref shareTopoShowDoubleSharedEdgeConnectivity, show, updateScenes);
+        }
+
+        public bool ShareTopoShowTripleSharedEdgeConnectivity
+        {
+            get { return shareTopoShowTripleSharedEdgeConnectivity; }
+        }
+
+        public void SetShareTopoShowTripleSharedEdgeConnectivity(bool show, bool updateScenes)
+        {
+            SetDisplayFlag(ref shareTopoShowTripleSharedEdgeConnectivity, show, updateScenes);
+        }
+
+        public bool ShareTopoShowMultipleSharedEdgeConnectivity
+        {
+            get { return shareTopoShowMultipleSharedEdgeConnectivity; }
+        }
+
+        public void SetShareTopoShowMultipleSharedEdgeConnectivity(bool show, bool updateScenes)
+        {
+            SetDisplayFlag(ref shareTopoShowMultipleSharedEdgeConnectivity, show, updateScenes);
+        }
+
+        /// <summary>
+        /// How many of the single and double free edge flags are on (0 to 2); the setter sets both.
+        /// </summary>
+        public int ShareTopoShowFreeEdgeConnectivity
+        {
+            get { return (shareTopoShowSingleFreeEdgeConnectivity ? 1 : 0) + (shareTopoShowDoubleFreeEdgeConnectivity ? 1 : 0); }
+        }
+
+        public void SetShareTopoShowFreeEdgeConnectivity(bool show, bool updateScenes)
+        {
+            shareTopoShowSingleFreeEdgeConnectivity = show;
+            shareTopoShowDoubleFreeEdgeConnectivity = show;
+            if (updateScenes)
+                UpdateScenes(UpdateSceneType.All, false, false);
+        }
+
+        public bool ShareTopoShowSingleFreeEdgeConnectivity
+        {
+            get { return shareTopoShowSingleFreeEdgeConnectivity; }
+        }
+
+        public void SetShareTopoShowSingleFreeEdgeConnectivity(bool show, bool updateScenes)
+        {
+            SetDisplayFlag(ref shareTopoShowSingleFreeEdgeConnectivity, show, updateScenes);
+        }
+
+        public bool ShareTopoShowDoubleFreeEdgeConnectivity
+        {
+            get { return shareTopoShowDoubleFreeEdgeConnectivity; }
+        }
+
+        public void SetShareTopoShowDoubleFreeEdgeConnectivity(bool show, bool updateScenes)
+        {
+            SetDisplayFlag(ref shareTopoShowDoubleFreeEdgeConnectivity, show, updateScenes);
+        }
+
+        public bool ShareTopoShowFailedShareFaceConnectivity
+        {
+            get { return shareTopoShowFailedShareFaceConnectivity; }
+        }
+
+        public void SetShareTopoShowFailedShareFaceConnectivity(bool show, bool updateScenes)
+        {
+            SetDisplayFlag(ref shareTopoShowFailedShareFaceConnectivity, show, updateScenes);
+        }
+
+        #endregion
+
+        #region Display flags
+
+        private bool showLightweight;
+        private int lightweightOpacity = 128;
+        private bool showSketchConstraintColors;
+        private bool showPhysicsConditionsBadges = true;
+        private bool showActiveContactsMarkers;
+
+        public bool ShowVertices
+        {
+            get { return showVertices; }
+        }
+
+        public void SetShowVertices(bool show, bool updateScenes)
+        {
+            SetDisplayFlag(ref showVertices, show, updateScenes);
+        }
+
+        public bool ShowPeriscope
+        {
+            get { return showPeriscope; }
+        }
+
+        public void SetShowPeriscope(bool show, bool update)
+        {
+            SetDisplayFlag(ref showPeriscope, show, update);
+        }
+
+        public bool ShowLightweight
+        {
+            get { return showLightweight; }
+        }
+
+        public void SetShowLightweight(bool show, bool updateScenes)
+        {
+            SetDisplayFlag(ref showLightweight, show, updateScenes);
+        }
+
+        public int LightweightOpacity
+        {
+            get { return lightweightOpacity; }
+        }
+
+        public void SetLightweightOpacity(int opacity, bool updateScenes)
+        {
+            if (lightweightOpacity == opacity)
+                return;
+            lightweightOpacity = opacity;
+            if (updateScenes)
+                UpdateScenes(UpdateSceneType.All, false, false);
+        }
+
+        public bool ShowZoomLegend
+        {
+            get { return showZoomLegend; }
+        }
+
+        /// <summary>
+        /// Returns whether the setting changed.
+        /// </summary>
+        public bool SetShowZoomLegend(bool show, bool updateScenes)
+        {
+            if (showZoomLegend == show)
+                return false;
+            SetDisplayFlag(ref showZoomLegend, show, updateScenes);
+            return true;
+        }
+
+        public bool ShowSketchConstraintTips
+        {
+            get { return showSketchConstraintTips; }
+        }
+
+        public bool SetShowSketchConstraintTips(bool show, bool updateScenes)
+        {
+            if (showSketchConstraintTips == show)
+                return false;
+            SetDisplayFlag(ref showSketchConstraintTips, show, updateScenes);
+            return true;
+        }
+
+        public bool ShowSketchConstraintColors
+        {
+            get { return showSketchConstraintColors; }
+        }
+
+        public bool SetShowSketchConstraintColors(bool show, bool updateScenes)
+        {
+            if (showSketchConstraintColors == show)
+                return false;
+            SetDisplayFlag(ref showSketchConstraintColors, show, updateScenes);
+            return true;
+        }
+
+        #endregion
+
+        #region Physics and special results
+
+        public IPhysicsOperation ActivePhysicsOperation
+        {
+            get { return activePhysicsOperation; }
+        }
+
+        public PhysicsRootItem PhysicsRootItem
+        {
+            get { return physicsRootItem; }
+        }
+
+        public bool IsDiscoSetupAutomaticContact
+        {
+            get { return isDiscoSetupAutomaticContact; }
+        }
+
+        public bool IsDiscoSetupConditions
+        {
+            get { return isDiscoSetupConditions; }
+        }
+
+        public bool IsDiscoSetupMaterial
+        {
+            get { return isDiscoSetupMaterial; }
+        }
+
+        public bool IsDiscoSharedTopoReviewOperation
+        {
+            get { return isDiscosSharedTopoReviewOperation; }
+        }
+
+        public bool IsDiscoShareTopoTool
+        {
+            get { return isDiscoSharedTopoTool; }
+        }
+
+        public bool IsDiscoUnshareTopoTool
+        {
+            get { return isDiscoUnhareTopoTool; }
+        }
+
+        public bool IsDiscoQuickScope
+        {
+            get { return isDiscoQuickScope; }
+        }
+
+        public bool ShowPhysicsConditionsArrows
+        {
+            get { return showPhysicsConditionsArrows; }
+        }
+
+        public void SetShowPhysicsConditionsArrows(bool show, bool updateScenes)
+        {
+            SetDisplayFlag(ref showPhysicsConditionsArrows, show, updateScenes);
+        }
+
+        public bool ShowPhysicsConditionsAnchors
+        {
+            get { return showPhysicsConditionsAnchors; }
+        }
+
+        public void SetShowPhysicsConditionsAnchors(bool show, bool updateScenes)
+        {
+            SetDisplayFlag(ref showPhysicsConditionsAnchors, show, updateScenes);
+        }
+
+        public bool ShowPhysicsConditionsBadges
+        {
+            get { return showPhysicsConditionsBadges; }
+        }
+
+        public void SetShowPhysicsConditionsBadges(bool show, bool updateScenes)
+        {
+            SetDisplayFlag(ref showPhysicsConditionsBadges, show, updateScenes);
+        }
+
+        public bool ShowActiveContactsMarkers
+        {
+            get { return showActiveContactsMarkers; }
+        }
+
+        public void SetShowActiveContactsMarkers(bool show, bool updateScenes)
+        {
+            SetDisplayFlag(ref showActiveContactsMarkers, show, updateScenes);
+        }
+
+        public bool ShowPhysicsMinMaxMarkers
+        {
+            get { return showPhysicsMinMaxMarkers; }
+        }
+
+        public bool SetShowPhysicsMinMaxMarkers(bool show, bool updateScenes)
+        {
+            if (showPhysicsMinMaxMarkers == show)
+                return false;
+            SetDisplayFlag(ref showPhysicsMinMaxMarkers, show, updateScenes);
+            return true;
+        }
+
+        public PhysicsMinMax PhysicsMinMaxInternal
+        {
+            get { return physicsMinMaxInternal; }
+        }
+
+        public bool IsMinimumFeatureSizeVisible
+        {
+            get { return isMinimumFeatureSizeVisible; }
+        }
+
+        public void ShowMinimumFeatureSize(bool show, bool updateScenes)
+        {
+            SetDisplayFlag(ref isMinimumFeatureSizeVisible, show, updateScenes);
+        }
+
+        public double MinimumFeatureSize
+        {
+            get { return minimumFeatureSize; }
+        }
+
+        public void SetMinimumFeatureSize(double size, bool updateScenes)
+        {
+            if (minimumFeatureSize == size)
+                return;
+            minimumFeatureSize = size;
+            if (updateScenes)
+                UpdateScenes(UpdateSceneType.All, false, false);
+        }
+
+        public Dictionary<IEvaluation, TopOptPreviewItem> TopoOptPreview
+        {
+            get { return topoOptPreview; }
+        }
+
+        public void SetTopoOptPreview(Dictionary<IEvaluation, TopOptPreviewItem> preview, bool updateScenes)
+        {
+            topoOptPreview = preview;
+            if (updateScenes)
+                UpdateScenes(UpdateSceneType.All, false, false);
+        }
+
+        public bool AllowSpecialResultsEnclosureSelection
+        {
+            get { return allowSpecialResultsEnclosureSelection; }
+            set { allowSpecialResultsEnclosureSelection = value; }
+        }
+
+        public bool SrSelectionToolActive { get; set; }
+        public bool DrawBoundaryConditions { get; set; }
+        public bool OverrideTransparency { get; set; }
+        public bool EnableFlashlight { get; set; }
+        public bool ToolSupportsFlashlight { get; set; }
+        public bool TemporarilyDisableResults { get; set; }
+        public bool HideSrResultsWhileDragging { get; set; }
+
+        /// <summary>
+        /// Special results graphics show while the results are active and not turned off for now.
+        /// </summary>
+        public bool SrGraphicsShown
+        {
+            get { return GraphicsSceneContext.SpecialResultsActive && !TemporarilyDisableResults; }
+        }
+
+        #endregion
+
+        #region Markup
+
+        public bool MouseInPoi { get; set; }
+
+        public ConnectMarkupPoi ConnectEditingPoi
+        {
+            get { return editingPoi; }
+            set { editingPoi = value; }
+        }
+
+        public bool ConnectOverTextingFrame
+        {
+            get { return connectOverTextingFrame; }
+        }
+
+        public bool ConnectTexting
+        {
+            get { return connectTexting; }
+        }
+
+        public bool ConnectPoiTexting
+        {
+            get { return connectPoiTexting; }
+        }
+
+        public Point3D ConnectTextAnchor
+        {
+            get { return connectTextAnchor; }
+        }
+
+        #endregion
+
+        #region Selection state
+
+        /// <summary>
+        /// The kind the next click selects: secondary while Alt selects, else primary.
+        /// </summary>
+        public SelectionType NextSelectionType
+        {
+            get { return NextSelectionAlt ? SelectionType.Secondary : SelectionType.Primary; }
+        }
+
+        public bool IsSelected(IEvaluation eval)
+        {
+            IRootContext root = RootContext;
+            return eval != null && root != null && root.Selection.Contains(eval);
+        }
+
+        public IDatum SuperSketchDatum
+        {
+            get { return _implicitSuperSketchDatum; }
         }
 
         #endregion
