@@ -1674,5 +1674,25 @@ namespace OblaLio.UserInterface
         }
 
         #endregion
+
+        #region Navigation styles
+
+        // The mouse and key combinations that pan, zoom and spin, as the user set them.
+        private static NavigationStyle PanStyle
+        {
+            get { return UserSettings.Default.PanStyle; }
+        }
+
+        private static NavigationStyle ZoomStyle
+        {
+            get { return UserSettings.Default.ZoomStyle; }
+        }
+
+        private static NavigationStyle SpinStyle
+        {
+            get { return UserSettings.Default.SpinStyle; }
+        }
+
+        #endregion
     }
 }
