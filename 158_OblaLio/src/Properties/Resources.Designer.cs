@@ -2803,20 +2803,22 @@ namespace OblaLio.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Ring.
+        ///   Looks up a localized resource of type System.Byte[].
         /// </summary>
-        internal static string ring {
+        internal static byte[] ring {
             get {
-                return ResourceManager.GetString("ring", resourceCulture);
+                object obj = ResourceManager.GetObject("ring", resourceCulture);
+                return ((byte[])(obj));
             }
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Spring.
+        ///   Looks up a localized resource of type System.Byte[].
         /// </summary>
-        internal static string spring {
+        internal static byte[] spring {
             get {
-                return ResourceManager.GetString("spring", resourceCulture);
+                object obj = ResourceManager.GetObject("spring", resourceCulture);
+                return ((byte[])(obj));
             }
         }
         
