@@ -433,6 +433,15 @@ namespace OblaLio.UserInterface
     {
         Line = 0,
         Disk = 1,
+        /// <summary>Draws the gizmo's axis lines (GraphicsScene.DrawMoveGizmo).</summary>
+        Axis = 2,
+        /// <summary>The translate handles' gizmo: the arrow of Line.</summary>
+        Translate = Line,
+        Translating = Line,
+        /// <summary>The rotate handles' gizmo: the disk of Disk.</summary>
+        Selected = Disk,
+        Pressed = Disk,
+        XAxis = Disk,
     }
 
     public enum MarkupObjType

@@ -17,6 +17,18 @@ namespace OblaLio.UserInterface
         internal Int32 laminarCount;
         internal Int32 nonmanifoldCount;
 
+        internal EdgeAngleDisplay(ConnectedMesh indexMesh, Vector3[] edges, Int32 regularCount, Int32 nonmanifoldCount, Int32 laminarCount, Double[] angles, Double minAngle, Double maxAngle)
+        {
+            this.indexMesh = indexMesh;
+            this.edges = edges;
+            this.regularCount = regularCount;
+            this.nonmanifoldCount = nonmanifoldCount;
+            this.laminarCount = laminarCount;
+            this.angles = angles;
+            this.MinAngle = minAngle;
+            this.MaxAngle = maxAngle;
+        }
+
         public void Dispose()
         {
             this.edges = null;

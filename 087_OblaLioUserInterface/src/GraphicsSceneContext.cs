@@ -519,6 +519,15 @@ namespace OblaLio.UserInterface
     #region 3d design view preview settings
 
     private static ShadedQuality shadedQuality;
+
+    /// <summary>
+    /// The shaded quality of the 3d design view preview; until one is set, the default quality
+    /// (dpi 0, IsDefault).
+    /// </summary>
+    public static ShadedQuality ShadedQuality
+    {
+      get { return shadedQuality ?? (shadedQuality = new ShadedQuality(0)); }
+    }
     #endregion
 
     private static GraphicsSceneContext graphicsSceneContext;

@@ -205,7 +205,7 @@ namespace OblaLio.UserInterface
 			// highlighted too. A grouped icon draws only the icon.
 			if (sketchConstraintTip2.RefId > 0)
 			{
-				for (int i = 0; i < sketchConstraintTip2.Item.Constraint.DimensionSelections.Length; i++)
+				for (int i = 0; i < sketchConstraintTip2.Item.Constraint.DimensionSelections.Count; i++)
 				{
 					SketchSelection sketchSelection = sketchConstraintTip2.Item.Constraint.DimensionSelections[i];
 					IEvaluation curveEval = sketchSelection.CurveEval;

@@ -190,6 +190,19 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// The visible bodies cut by a section, with their section, for the pass; a section whose
+        /// body is excluded from hatching is left out unless includeExcluded.
+        /// </summary>
+        public IEnumerable<Pair<RenderBodyItem, IBodySection>> WalkVisibleBodySectionItems(IDesignSection designSection, RenderPasses pass, bool includeExcluded)
+        {
+            foreach (Pair<RenderBodyItem, IBodySection> pair in GetVisibleBodySectionItems(designSection, pass))
+            {
+                if (includeExcluded || !pair.Second.ExcludeBodyFromHatching)
+                    yield return pair;
+            }
+        }
+
+        /// <summary>
         /// Reuses the old list's section items for the pass when they still hold (see
         /// VisibleBodySectionItemsCache.TryShare), so they are not searched again.
         /// </summary>

@@ -107,6 +107,16 @@ namespace OblaLio.UserInterface
             this.docPackage = docPackage;
         }
 
+        /// <summary>
+        /// A list for document and docPackage that takes the cached list's items and bound box.
+        /// </summary>
+        private RenderListIncomplete(IDocument document, IDocPackage docPackage, RenderListIncomplete cached)
+            : this(document, docPackage)
+        {
+            this.items = cached.items;
+            this.box = cached.box;
+        }
+
         // This is for Unchanged only
         public void BuildRenderList(IPart part, IList<IInstance> path, bool visible, IList<LightWeightBodyInfo> bodyDisplayList)
         {
