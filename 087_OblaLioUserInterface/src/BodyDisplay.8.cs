@@ -202,7 +202,7 @@ namespace OblaLio.UserInterface
         {
             // Writes the fill facets in ASCII STL form. Invariant culture keeps decimal points in
             // the numbers no matter what the machine locale is.
-            using (StreamWriter sw = new StreamWriter(@"c:/temp/test.stl"))
+            using (System.IO.StreamWriter sw = new System.IO.StreamWriter(@"c:/temp/test.stl"))
             {
                 sw.WriteLine(String.Format(CultureInfo.InvariantCulture, "solid \"{0}\"", "test"));
                 foreach (var faceRendering in bodyRendering.FaceRendering)

@@ -42,7 +42,7 @@ namespace OblaLio.UserInterface
             if (GraphicsSceneContext.IsMultiTouchEnabled)
             {
                 if (keyData == (Keys.F2 | Keys.Shift | Keys.Control))
-                    GraphicsSceneContext.ResetMultiTouch();
+                    ResetMultiTouch();
                 else if (keyData == (Keys.K | Keys.Shift | Keys.Control) && GraphicsSceneContext.IsScreenKeysAvailable)
                 {
                     if (GraphicsSceneContext.IsScreenKeysVisible)

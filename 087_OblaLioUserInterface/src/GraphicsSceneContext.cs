@@ -279,6 +279,42 @@ namespace OblaLio.UserInterface
       set { outlinePrintableArea = value; }
     }
 
+    public static System.Drawing.Printing.PrintDocument PrintDocument
+    {
+      get { return printDocument; }
+    }
+
+    public static System.Drawing.Printing.PrinterSettings PrinterSettings
+    {
+      get { return printerSettings; }
+    }
+
+    public static string CurrentPrinterName
+    {
+      get { return currentPrinterName; }
+    }
+
+    /// <summary>
+    /// The paper size used when printing.
+    /// </summary>
+    public static System.Drawing.Printing.PaperSize PaperSize
+    {
+      get { return defaultPaperSize; }
+      set { defaultPaperSize = value; }
+    }
+
+    public static PrintDrawingSheetRange PrintDrawingSheetRange
+    {
+      get { return printDrawingSheetRange; }
+      set { printDrawingSheetRange = value; }
+    }
+
+    public static PrintToPdf PrintToPdf
+    {
+      get { return printToPdf; }
+      set { printToPdf = value; }
+    }
+
     #endregion
 
     #region State accessors
@@ -697,10 +733,101 @@ namespace OblaLio.UserInterface
     #region - Skybox texture and shape data
     static CubeTexture designEnvironmentTexture;
     static string designEnvironmentPath;
-    static Dictionary<string, OblaLio.Collections.Pair<int, CubeTexture>> environmentTextures;
+    static Dictionary<string, OblaLio.Collections.Pair<int, CubeTexture>> environmentTextures = new Dictionary<string, OblaLio.Collections.Pair<int, CubeTexture>>();
 
     // indices for m_environmentBoxMesh, same for all m_environmentTextures
     static IndexBuffer boxIndices;
+
+    /// <summary>
+    /// The full form of an environment image's path, the form the windows keep; true when the
+    /// device can read the file as a cube texture.
+    /// </summary>
+    public static bool VerifyDesignEnvironment(string path, out string nativePath)
+    {
+      if (string.IsNullOrEmpty(path))
+      {
+        nativePath = string.Empty;
+        return false;
+      }
+      nativePath = System.IO.Path.GetFullPath(path);
+      return System.IO.File.Exists(nativePath) && Gx.Device != null && Gx.Device.IsCubeTextureValidFormat(nativePath);
+    }
+
+    /// <summary>
+    /// The environment image of design windows that have no environment of their own.
+    /// </summary>
+    public static string GetDesignEnvironmentPath()
+    {
+      return designEnvironmentPath ?? string.Empty;
+    }
+
+    /// <summary>
+    /// Changes the design environment; its texture is read again when next asked for.
+    /// </summary>
+    public static void SetDesignEnvironment(string path)
+    {
+      if (designEnvironmentPath == path)
+        return;
+      designEnvironmentPath = path;
+      if (designEnvironmentTexture != null)
+      {
+        designEnvironmentTexture.Dispose();
+        designEnvironmentTexture = null;
+      }
+    }
+
+    /// <summary>
+    /// The texture of a window's environment, added with AddEnvironment; with no environment of
+    /// its own, the design environment's. Null when there is none or the device could not read it.
+    /// </summary>
+    public static CubeTexture GetDesignEnvironmentTexture(string environment)
+    {
+      OblaLio.Collections.Pair<int, CubeTexture> entry;
+      if (!string.IsNullOrEmpty(environment) && environmentTextures.TryGetValue(environment, out entry))
+        return entry.Second;
+      if (designEnvironmentTexture == null && !string.IsNullOrEmpty(designEnvironmentPath) && System.IO.File.Exists(designEnvironmentPath))
+        designEnvironmentTexture = Gx.Device.CreateCubeTexture(designEnvironmentPath);
+      return designEnvironmentTexture;
+    }
+
+    /// <summary>
+    /// Takes a reference to a window's environment, reading its texture on the first one; false
+    /// when the texture cannot be read.
+    /// </summary>
+    public static bool AddEnvironment(string environment)
+    {
+      OblaLio.Collections.Pair<int, CubeTexture> entry;
+      if (environmentTextures.TryGetValue(environment, out entry))
+      {
+        environmentTextures[environment] = new OblaLio.Collections.Pair<int, CubeTexture>(entry.First + 1, entry.Second);
+        return true;
+      }
+      if (!System.IO.File.Exists(environment))
+        return false;
+      CubeTexture texture = Gx.Device.CreateCubeTexture(environment);
+      if (texture == null)
+        return false;
+      environmentTextures.Add(environment, new OblaLio.Collections.Pair<int, CubeTexture>(1, texture));
+      return true;
+    }
+
+    /// <summary>
+    /// Lets go of a reference that AddEnvironment took; the last one disposes the texture.
+    /// </summary>
+    public static void RemoveEnvironment(string environment)
+    {
+      OblaLio.Collections.Pair<int, CubeTexture> entry;
+      if (string.IsNullOrEmpty(environment) || !environmentTextures.TryGetValue(environment, out entry))
+        return;
+      if (entry.First > 1)
+      {
+        environmentTextures[environment] = new OblaLio.Collections.Pair<int, CubeTexture>(entry.First - 1, entry.Second);
+        return;
+      }
+      environmentTextures.Remove(environment);
+      if (entry.Second != null)
+        entry.Second.Dispose();
+    }
     #endregion
 
     /// <summary>

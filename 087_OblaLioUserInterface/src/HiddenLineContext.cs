@@ -1021,10 +1021,10 @@ namespace OblaLio.UserInterface
                             if (item.visibleThinRegular == null)
                             {
                                 item.visibleThinRegular = new WireRenderingSet(Visibility.VisibleThinRegular);
-                                start[WireRenderingRunType.VisibleThinRegular].set = item.visibleThinRegular;
+                                start[WireRenderingRunType.VisibleRegularThin].set = item.visibleThinRegular;
                                 ++setCnt;
                             }
-                            CountWire(start, WireRenderingRunType.VisibleThinRegular, vCnt, iCnt, hasCurve);
+                            CountWire(start, WireRenderingRunType.VisibleRegularThin, vCnt, iCnt, hasCurve);
                             break;
                         case Visibility.VisibleRegular:
                             if (item.visibleRegular == null)
@@ -1039,10 +1039,10 @@ namespace OblaLio.UserInterface
                             if (item.visibleThinLaminar == null)
                             {
                                 item.visibleThinLaminar = new WireRenderingSet(Visibility.VisibleThinLaminar);
-                                start[WireRenderingRunType.VisibleThinLaminar].set = item.visibleThinLaminar;
+                                start[WireRenderingRunType.VisibleLaminarThin].set = item.visibleThinLaminar;
                                 ++setCnt;
                             }
-                            CountWire(start, WireRenderingRunType.VisibleThinLaminar, vCnt, iCnt, hasCurve);
+                            CountWire(start, WireRenderingRunType.VisibleLaminarThin, vCnt, iCnt, hasCurve);
                             break;
                         case Visibility.VisibleLaminar:
                             if (item.visibleLaminar == null)
@@ -1057,11 +1057,11 @@ namespace OblaLio.UserInterface
                             if (item.visibleThinSilhouette == null)
                             {
                                 item.visibleThinSilhouette = new WireRenderingSet(Visibility.VisibleThinSilhouette);
-                                start[WireRenderingRunType.VisibleThinSilhouette].set =
+                                start[WireRenderingRunType.VisibleSilhouetteThin].set =
                                     item.visibleThinSilhouette;
                                 ++setCnt;
                             }
-                            CountWire(start, WireRenderingRunType.VisibleThinSilhouette, vCnt, iCnt, hasCurve);
+                            CountWire(start, WireRenderingRunType.VisibleSilhouetteThin, vCnt, iCnt, hasCurve);
                             break;
                         case Visibility.VisibleSilhouette:
                             if (item.visibleSilhouette == null)
@@ -1077,10 +1077,10 @@ namespace OblaLio.UserInterface
                             if (item.visibleThinTangent == null)
                             {
                                 item.visibleThinTangent = new WireRenderingSet(Visibility.VisibleThinTangent);
-                                start[WireRenderingRunType.VisibleThinTangent].set = item.visibleThinTangent;
+                                start[WireRenderingRunType.VisibleTangentThin].set = item.visibleThinTangent;
                                 ++setCnt;
                             }
-                            CountWire(start, WireRenderingRunType.VisibleThinTangent, vCnt, iCnt, hasCurve);
+                            CountWire(start, WireRenderingRunType.VisibleTangentThin, vCnt, iCnt, hasCurve);
                             break;
                         case Visibility.VisibleTangent:
                             if (item.visibleTangent == null)
@@ -1095,10 +1095,10 @@ namespace OblaLio.UserInterface
                             if (item.visibleThinFlatBend == null)
                             {
                                 item.visibleThinFlatBend = new WireRenderingSet(Visibility.VisibleThinFlatBend);
-                                start[WireRenderingRunType.VisibleThinFlatBend].set = item.visibleThinFlatBend;
+                                start[WireRenderingRunType.VisibleFlatBendThin].set = item.visibleThinFlatBend;
                                 ++setCnt;
                             }
-                            CountWire(start, WireRenderingRunType.VisibleThinFlatBend, vCnt, iCnt, hasCurve);
+                            CountWire(start, WireRenderingRunType.VisibleFlatBendThin, vCnt, iCnt, hasCurve);
                             break;
                         case Visibility.VisibleFlatBend:
                             if (item.visibleFlatBend == null)
@@ -1267,7 +1267,7 @@ namespace OblaLio.UserInterface
                                 break;
                             case Visibility.VisibleThinRegular:
                                 AddWire(Visibility.VisibleThinRegular, bodyAndTrans.curve[jj],
-                                    bodyAndTrans.poly[jj], item, start, item.visibleThinRegular, WireRenderingRunType.VisibleThinRegular,
+                                    bodyAndTrans.poly[jj], item, start, item.visibleThinRegular, WireRenderingRunType.VisibleRegularThin,
                                     ref curveCnt, ref polyCnt, this.curveList, this.polyList, layer);
                                 break;
                             case Visibility.VisibleRegular:
@@ -1277,7 +1277,7 @@ namespace OblaLio.UserInterface
                                 break;
                             case Visibility.VisibleThinLaminar:
                                 AddWire(Visibility.VisibleThinLaminar, bodyAndTrans.curve[jj],
-                                    bodyAndTrans.poly[jj], item, start, item.visibleThinLaminar, WireRenderingRunType.VisibleThinLaminar,
+                                    bodyAndTrans.poly[jj], item, start, item.visibleThinLaminar, WireRenderingRunType.VisibleLaminarThin,
                                     ref curveCnt, ref polyCnt, this.curveList, this.polyList, layer);
                                 break;
                             case Visibility.VisibleLaminar:
@@ -1288,7 +1288,7 @@ namespace OblaLio.UserInterface
                             case Visibility.VisibleThinSilhouette:
                                 AddWire(Visibility.VisibleThinSilhouette, bodyAndTrans.curve[jj],
                                     bodyAndTrans.poly[jj], item, start, item.visibleThinSilhouette,
-                                    WireRenderingRunType.VisibleThinSilhouette,
+                                    WireRenderingRunType.VisibleSilhouetteThin,
                                     ref curveCnt, ref polyCnt, this.curveList, this.polyList, layer);
                                 break;
                             case Visibility.VisibleSilhouette:
@@ -1299,7 +1299,7 @@ namespace OblaLio.UserInterface
                                 break;
                             case Visibility.VisibleThinTangent:
                                 AddWire(Visibility.VisibleThinTangent, bodyAndTrans.curve[jj],
-                                    bodyAndTrans.poly[jj], item, start, item.visibleThinTangent, WireRenderingRunType.VisibleThinTangent,
+                                    bodyAndTrans.poly[jj], item, start, item.visibleThinTangent, WireRenderingRunType.VisibleTangentThin,
                                     ref curveCnt, ref polyCnt, this.curveList, this.polyList, layer);
                                 break;
                             case Visibility.VisibleTangent:
@@ -1310,7 +1310,7 @@ namespace OblaLio.UserInterface
                             case Visibility.VisibleThinFlatBend:
                                 AddWire(Visibility.VisibleThinFlatBend, bodyAndTrans.curve[jj],
                                     bodyAndTrans.poly[jj], item, start, item.visibleThinFlatBend,
-                                    WireRenderingRunType.VisibleThinFlatBend,
+                                    WireRenderingRunType.VisibleFlatBendThin,
                                     ref curveCnt, ref polyCnt, this.curveList, this.polyList, layer);
                                 break;
                             case Visibility.VisibleFlatBend:

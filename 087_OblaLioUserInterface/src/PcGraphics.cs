@@ -24,5 +24,20 @@ namespace OblaLio.UserInterface
 		internal int ghostAll;
 
 		internal VertexBuffer lines;
+
+		/// <summary>
+		/// The runs of the contact faces and edges in the physics root item's contact buffers: a
+		/// for the parts drawn over other geometry, v for the parts hidden behind it.
+		/// </summary>
+		internal RenderingRun aContactFaces;
+
+		internal RenderingRun vContactFaces;
+
+		internal RenderingRun aContactEdges;
+
+		internal RenderingRun vContactEdges;
+
+		/// <summary>The faces of the condition that glow when it is drawn; built once, then kept.</summary>
+		internal SelectedFacePartItem[] faces;
 	}
 }

@@ -11,6 +11,8 @@ namespace OblaLio.UserInterface
     public enum PrintContent
     {
         Scene,
-        Extents
+        Extents,
+        /// <summary>What the user sees: the current view (GraphicsScene's printing).</summary>
+        Visible = Scene
     }
 }

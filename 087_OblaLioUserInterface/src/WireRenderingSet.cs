@@ -11,6 +11,13 @@ namespace OblaLio.UserInterface
 	/// </summary>
 	internal class WireRenderingSet : IDebugToString
 	{
+		/// <summary>The visibility bits of a set's visible, hidden and detail-view-clipped edges.</summary>
+		internal const int VisibleMask = (int)Visibility.Visible;
+
+		internal const int HiddenMask = (int)Visibility.Hidden;
+
+		internal const int DetailViewMask = (int)Visibility.DetailViewClippedEdges;
+
 		internal Visibility visibility;
 
 		internal int vertexStart;
