@@ -6,6 +6,7 @@ namespace OblaLio.UserInterface
         /// Empty means nothing in the dialog was hit.
         /// </summary>
         Empty = 0,
+        None = Empty,
         Inside,
         Rotate,
         Box,

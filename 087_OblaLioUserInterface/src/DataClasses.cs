@@ -277,6 +277,8 @@ namespace OblaLio.UserInterface
         Inactive,
         Updating,
         Paused,
+        /// <summary>The mesher is not running (GraphicsScene draws no mesher button then).</summary>
+        Off = Inactive,
     };
 
     /// <summary>
@@ -351,6 +353,11 @@ namespace OblaLio.UserInterface
         /// Hold3 is the top bit used here, 0x8000000; any new state needs a higher unused bit.
         /// </summary>
         Hold3 = 0x8000000, // transition state
+        /// <summary>
+        /// A loupe's double or triple click has made its selection: the gesture is over (the next
+        /// unused bit).
+        /// </summary>
+        Done = 0x10000000,
         SingleTouch = Down,  // one finger down
     }
 

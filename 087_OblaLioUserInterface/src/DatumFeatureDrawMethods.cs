@@ -11,6 +11,13 @@ namespace OblaLio.UserInterface
 	[Extension(typeof(IDatumFeature))]
 	public class DatumFeatureDrawMethods : IDrawMethods
 	{
+		/// <summary>
+		/// Nothing: the feature's symbols draw it.
+		/// </summary>
+		public void Draw(DrawMethodsParams data)
+		{
+		}
+
 		public SelectionHit GetSelectionHit(IEvaluation subject, ICursorRay cursorRay)
 		{
 			return null;

@@ -31,6 +31,21 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// The frame draws its visual response while selected or highlighted, as a feature does;
+        /// an occurrence's frame is the one drawn.
+        /// </summary>
+        public void Draw(DrawMethodsParams data)
+        {
+            var featureControlFrame = data.Master as OblaLio.IFeatureControlFrame;
+            if (!featureControlFrame.IsAlive())
+                return;
+            if (data.Occurrence is IOccurrence)
+                featureControlFrame = data.Occurrence as OblaLio.IFeatureControlFrame;
+            if (data.SelectionStyle.IsPrimary || data.SelectionStyle.IsHighlight)
+                DrawVisualResponse(data, featureControlFrame);
+        }
+
+        /// <summary>
         /// Shows the toleranced faces, the median plane and the datums. With expectsMasters the
         /// master faces and part are drawn; otherwise the occurrence faces are drawn, and datum
         /// geometry is moved by data.Occurrence's TransformFromMaster.

@@ -479,6 +479,14 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// Depth test and write as given, blended when the colour is translucent.
+        /// </summary>
+        public void DrawSphere(Point3D center, double radius, Color color, DepthBuffer useDepthBuffer, bool enableZBuffer, bool enableZBufferWrite)
+        {
+            DrawSphere(center, radius, color, useDepthBuffer, enableZBuffer, enableZBufferWrite, color.A < 255);
+        }
+
+        /// <summary>
         /// Draws a sphere with a tessellation level chosen from its size on screen. Does nothing
         /// when the radius is zero or negative.
         /// </summary>

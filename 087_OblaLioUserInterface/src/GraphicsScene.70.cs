@@ -846,6 +846,14 @@ namespace OblaLio.UserInterface
                 TextDrawingSetup.AddNote(note, selectionStyle, noteColor, blockInstanceScale);
         }
 
+        /// <summary>
+        /// The text run without its box.
+        /// </summary>
+        public void DrawRegularTextRun(IRegularTextRun run, Point3D origin, Matrix transform)
+        {
+            DrawRegularTextRun(run, origin, transform, false);
+        }
+
         public void DrawRegularTextRun(IRegularTextRun run, Point3D origin, Matrix transform, bool drawBox, Boolean? enableZBuffer = null)
         {
             using (TextDrawingSetup.TextDrawingSettings.Create(enableZBuffer == null ? HideAnnotationsBehindModel : (Boolean)enableZBuffer))

@@ -276,6 +276,39 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// Disposes and forgets every cached display, as OnException does after a device failure
+        /// (the device itself stays): the scenes build them again on demand.
+        /// </summary>
+        public static void DestroyDisplays()
+        {
+            foreach (IBodyDisplay display in nominalBodyToDisplay.Values)
+                display.Dispose();
+            nominalBodyToDisplay.Clear();
+            foreach (BodyDisplay display in IncompleteBodyDisplays.Values)
+                display.Dispose();
+            IncompleteBodyDisplays = new IncompleteBodyToDisplay();
+            foreach (IBodyDisplay display in bodyToAlternativeDisplay.Values)
+                display.Dispose();
+            bodyToAlternativeDisplay.Clear();
+            foreach (MeshDisplay display in meshToDisplay.Values)
+                display.Dispose();
+            meshToDisplay.Clear();
+            annotationDisplays.Clear();
+            viewToIncompleteHiddenLine.Clear();
+            viewToHiddenLine.Clear();
+            viewToPostProcessing.Clear();
+            viewToWireFrame.Clear();
+            refImageToDisplay.Clear();
+            beamToDisplay.Clear();
+            colorMaterialToTexture.Clear();
+            previewBeams.Clear();
+            partDisplays.Clear();
+            datumToDisplay.Clear();
+            datumLineToDisplay.Clear();
+            datumPointToDisplay.Clear();
+        }
+
+        /// <summary>
         /// Drops the displays of datums that are deleted or whose document is gone. With a window,
         /// the displays left are brought up to date for it.
         /// </summary>

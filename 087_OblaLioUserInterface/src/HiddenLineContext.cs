@@ -12,6 +12,7 @@ using OblaLio.Modeler;
 using OblaLio.Sketch;
 using FillMode = DxWrapper.FillMode;
 using Matrix = OblaLio.Geometry.Matrix;
+using Plane = OblaLio.Geometry.Plane;
 
 namespace OblaLio.UserInterface
 {

@@ -19,6 +19,31 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// The key of drafting line styles drawn at a scale (a block or annotation's accumulated
+        /// transform): as the view form, with the scale given.
+        /// </summary>
+        public LineStyleRenderingKey(double scale, IEvaluation context, IEvaluation evalForDetailSettings, IHasVisualOverride visualOverride)
+            : this(scale, context, evalForDetailSettings, visualOverride, 1.0)
+        {
+        }
+
+        /// <summary>
+        /// The scale is scale times instanceScale, so line styles inside nested blocks keep their size.
+        /// </summary>
+        public LineStyleRenderingKey(double scale, IEvaluation context, IEvaluation evalForDetailSettings, IHasVisualOverride visualOverride, double instanceScale)
+            : this(scale, context, evalForDetailSettings, visualOverride, instanceScale, PersistentId.Empty)
+        {
+        }
+
+        public LineStyleRenderingKey(double scale, IEvaluation context, IEvaluation evalForDetailSettings, IHasVisualOverride visualOverride, double instanceScale, PersistentId viewId)
+        {
+            this.detailSettingsKey = DetailSettingsKey.DemandDetailSettingsKey(DetailSettingsHelper.GetSettings(evalForDetailSettings ?? context));
+            this.viewScaleKey = ViewScaleKey.DemandViewScaleKey(scale * instanceScale);
+            this.viewIdKey = viewId;
+            this.visualOverride = visualOverride;
+        }
+
+        /// <summary>
         /// This copies every component except the scale, which is swapped for the shared cached key
         /// for the new value.
         /// </summary>

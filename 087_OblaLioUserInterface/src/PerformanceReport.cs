@@ -519,7 +519,7 @@ namespace OblaLio.UserInterface
                 return TypeDescriptor.GetEvents(this, true);
             }
 
-            public EventDescriptorCollection GetEvents(Attribute[] attributes)
+            public EventDescriptorCollection GetEvents(System.Attribute[] attributes)
             {
                 return TypeDescriptor.GetEvents(this, attributes, true);
             }
@@ -541,7 +541,7 @@ namespace OblaLio.UserInterface
             /// Descriptors are built on the first call and then reused. Rows added afterwards are
             /// not shown, and the attributes from that first call apply to all later calls.
             /// </summary>
-            public PropertyDescriptorCollection GetProperties(Attribute[] attributes)
+            public PropertyDescriptorCollection GetProperties(System.Attribute[] attributes)
             {
                 if (propertyDescriptors == null)
                 {
@@ -564,7 +564,7 @@ namespace OblaLio.UserInterface
             public class ReportPropertyDescriptor : PropertyDescriptor
             {
                 private ReportProperty property;
-                public ReportPropertyDescriptor(ReportProperty property, Attribute[] attributes)
+                public ReportPropertyDescriptor(ReportProperty property, System.Attribute[] attributes)
                     : base(property.Name, attributes)
                 {
                     this.property = property;

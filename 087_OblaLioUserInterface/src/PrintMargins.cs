@@ -43,7 +43,7 @@ namespace OblaLio.UserInterface
         /// <summary>
         /// Sub-rows come from the public properties of MarginsProxy: All, Top, Left, Bottom, Right.
         /// </summary>
-        public override PropertyDescriptorCollection GetProperties(ITypeDescriptorContext context, Object value, Attribute[] attributes)
+        public override PropertyDescriptorCollection GetProperties(ITypeDescriptorContext context, Object value, System.Attribute[] attributes)
         {
             return base.GetProperties(context, value, attributes);
         }

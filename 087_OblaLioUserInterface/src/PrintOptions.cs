@@ -624,7 +624,7 @@ namespace OblaLio.UserInterface
             return TypeDescriptor.GetEvents(this, true);
         }
 
-        public EventDescriptorCollection GetEvents(Attribute[] attributes)
+        public EventDescriptorCollection GetEvents(System.Attribute[] attributes)
         {
             return TypeDescriptor.GetEvents(this, attributes, true);
         }
@@ -643,7 +643,7 @@ namespace OblaLio.UserInterface
         /// Descriptors are built once on first call and reused; the attributes of that first call
         /// are kept for all later calls, and properties added afterwards are not picked up.
         /// </summary>
-        public PropertyDescriptorCollection GetProperties(Attribute[] attributes)
+        public PropertyDescriptorCollection GetProperties(System.Attribute[] attributes)
         {
             if (propertyDescriptors == null)
             {
@@ -667,7 +667,7 @@ namespace OblaLio.UserInterface
         {
             private readonly OptionProperty property;
 
-            public PrintPropertyDescriptor(OptionProperty property, Attribute[] attributes)
+            public PrintPropertyDescriptor(OptionProperty property, System.Attribute[] attributes)
                 : base(property.Name, attributes)
             {
                 this.property = property;

@@ -149,6 +149,14 @@ namespace OblaLio.UserInterface
             get { return visibleMeshItems.Length; }
         }
 
+        /// <summary>
+        /// The visible bodies of the list, in build order.
+        /// </summary>
+        public IList<RenderBodyItem> VisibleBodyItems
+        {
+            get { return visibleBodyItems; }
+        }
+
         public RenderBodyItem this[int index]
         {
             get { return visibleMeshItems[index]; }

@@ -2,10 +2,8 @@ using System;
 using OblaLio;
 using System.Collections.Generic;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using DxWrapper;
 using Matrix = OblaLio.Geometry.Matrix;
-using GxDevice = DxWrapper.Gx.Device;
 
 namespace OblaLio.UserInterface
 {
@@ -42,10 +40,10 @@ namespace OblaLio.UserInterface
 
 			// Colour displayed when a face is selected
 			Vector4 color = Vector4.FromColor(ColorValue.FromColor(120, ColorValue.FromColor(GraphicsScene.facePrimarySelectColor)));
-			set = GxDevice.SetProgram(set);
-			GxDevice.SetHighlightParams(color, color);
-			GxDevice.BeginProgram();
-			GxDevice.BeginDrawTriangleList();
+			set = Gx.Device.SetProgram(set);
+			Gx.Device.SetHighlightParams(color, color);
+			Gx.Device.BeginProgram();
+			Gx.Device.BeginDrawTriangleList();
 			// transform allows at most one pending display transform to be added after each
 			// part-transform change.
 			bool transform = true;
@@ -84,10 +82,10 @@ namespace OblaLio.UserInterface
 					display.DrawMesh();
 				}
 			}
-			GxDevice.EndDrawPrimitives();
-			GxDevice.EndProgram();
+			Gx.Device.EndDrawPrimitives();
+			Gx.Device.EndProgram();
 			
-			GxDevice.SetProgram(set);
+			Gx.Device.SetProgram(set);
 			scene.PopTransform();
 		}
 

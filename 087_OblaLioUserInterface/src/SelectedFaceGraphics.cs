@@ -2,10 +2,8 @@ using System;
 using OblaLio;
 using System.Collections.Generic;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using DxWrapper;
 using Matrix = OblaLio.Geometry.Matrix;
-using GxDevice = DxWrapper.Gx.Device;
 
 namespace OblaLio.UserInterface
 {
@@ -13,6 +11,8 @@ namespace OblaLio.UserInterface
 	{
 		internal BodyDisplay display;
 		internal List<MeshRenderingRun> facets;
+		/// <summary>The rendering runs of the edges of the selected faces.</summary>
+		internal List<RenderingRun> edges;
 	}
 
 	class SelectedFacePartItem
@@ -53,10 +53,10 @@ namespace OblaLio.UserInterface
 			// Colour displayed when a face is selected
 			Vector4 color = Vector4.FromColor( ColorValue.FromColor(120, ColorValue.FromColor(GraphicsScene.facePrimarySelectColor)) );
 			// SetProgram returns the previous program, which is restored after drawing.
-			set = GxDevice.SetProgram(set);
-			GxDevice.SetHighlightParams(color, color);
-			GxDevice.BeginProgram();
-			GxDevice.BeginDrawTriangleList();
+			set = Gx.Device.SetProgram(set);
+			Gx.Device.SetHighlightParams(color, color);
+			Gx.Device.BeginProgram();
+			Gx.Device.BeginDrawTriangleList();
 
 			bool isTransform = false;
 			// A part with no transform resets to identity only if the part before it set a
@@ -76,13 +76,13 @@ namespace OblaLio.UserInterface
 				foreach (var item in pair.Value.items)
 				{
 					MeshRenderingSet meshSet = item.display.partDisplay.dxFaces;
-					GxDevice.DrawFacets(ref meshSet, item.facets, item.display.strideSize);
+					Gx.Device.DrawFacets(ref meshSet, item.facets, item.display.strideSize);
 				}
 			}
-			GxDevice.EndDrawPrimitives();
-			GxDevice.EndProgram();
+			Gx.Device.EndDrawPrimitives();
+			Gx.Device.EndProgram();
 			
-			GxDevice.SetProgram(set);
+			Gx.Device.SetProgram(set);
 			scene.PopTransform(isTransform);
 		}
 

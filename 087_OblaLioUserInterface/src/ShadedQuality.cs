@@ -39,7 +39,7 @@ namespace OblaLio.UserInterface
             return base.CanConvertFrom(context, sourceType);
         }
 
-        public override PropertyDescriptorCollection GetProperties(ITypeDescriptorContext context, Object value, Attribute[] attributes)
+        public override PropertyDescriptorCollection GetProperties(ITypeDescriptorContext context, Object value, System.Attribute[] attributes)
         {
             return base.GetProperties(context, value, attributes);
         }

@@ -69,6 +69,17 @@ namespace OblaLio.UserInterface
 		ICollection<ExtendedWireRendering> alternateExtendedRendering;
 
 		/// <summary>
+		/// The base rendering is set when the wrapper is pushed on the body (BaseRendering).
+		/// </summary>
+		internal ThreadedBodyWireRenderingWrapper(MasterNominalBodyWithTransformation bodyAndTrans, ICollection<INominalThreadMaster> nomThreads, Matrix rootViewTransform, ThreadDisplayStandard threadStd)
+		{
+			this.bodyAndTrans = bodyAndTrans;
+			this.nomThreads = nomThreads;
+			this.rootViewTransform = rootViewTransform;
+			this.threadStd = threadStd;
+		}
+
+		/// <summary>
 		/// Iso rendering is never used with the Simplified standard. Otherwise it needs a nominal
 		/// thread body or at least one thread master.
 		/// </summary>
