@@ -276,6 +276,59 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// A mesh in the part made of the connected mesh, whose display holds its triangles until
+        /// the mesh is first drawn (as a loaded document's meshes are).
+        /// </summary>
+        public static IMesh CreateMesh(IPart parent, ConnectedMesh connectedMesh)
+        {
+            return CreateMesh(parent, connectedMesh, null);
+        }
+
+        /// <summary>
+        /// As CreateMesh(parent, connectedMesh); the new mesh takes the material of source when
+        /// one is given.
+        /// </summary>
+        public static IMesh CreateMesh(IPart parent, ConnectedMesh connectedMesh, IMesh source)
+        {
+            IMesh mesh = global::OblaLio.Mesh.Create(parent, OblaLio.Geometry.Matrix.Identity, source);
+            TargetId<ObjectId> meshTargetId = new TargetId<ObjectId>(mesh.Context.Document, mesh.Id);
+            IncompleteBodyDisplays[meshTargetId] = BodyDisplay.CreateBodyDisplay(mesh, connectedMesh);
+            return mesh;
+        }
+
+        /// <summary>
+        /// Whether the body shows under the visual overrides (its visibility and its overrides').
+        /// </summary>
+        public static bool IsBodyVisible(INominalBody body, IHasVisualOverride visualOverride)
+        {
+            return AppearanceHelper.IsVisible(body, visualOverride);
+        }
+
+        /// <summary>
+        /// The hidden lines of the views of the window's documents are built again when next drawn
+        /// (a visibility or the current part changed).
+        /// </summary>
+        public static void InvalidateHiddenLines(IHostWindow window)
+        {
+            ICollection<IDocument> documents = window.Documents;
+            foreach (KeyValuePair<TargetId<PersistentId>, HiddenLineContext> pair in viewToHiddenLine)
+            {
+                if (documents.Contains(pair.Key.Document))
+                    pair.Value.Invalidate(true);
+            }
+        }
+
+        /// <summary>
+        /// Every hidden line context lets go of its render list; each is checked again when next
+        /// drawn.
+        /// </summary>
+        public static void UpdateHiddenLines()
+        {
+            foreach (HiddenLineContext context in viewToHiddenLine.Values)
+                context.Invalidate(false);
+        }
+
+        /// <summary>
         /// Disposes and forgets every cached display, as OnException does after a device failure
         /// (the device itself stays): the scenes build them again on demand.
         /// </summary>
