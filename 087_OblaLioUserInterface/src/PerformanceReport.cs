@@ -25,6 +25,21 @@ namespace OblaLio.UserInterface
         internal static Icon readyIcon;
         internal static Icon busyIcon;
 
+        /// <summary>
+        /// The report of the scene's rendering, shown as a grid of read-mostly rows; it is shown
+        /// modal on the first ShowReport.
+        /// </summary>
+        internal PerformanceReport(GraphicsScene scene)
+        {
+            InitializeComponent();
+            this.scene = scene;
+            this.process = Process.GetCurrentProcess();
+            this.showDialog = true;
+            this.report = new Report(this);
+            this.report.Initialize(scene);
+            this.propertyGrid.SelectedObject = this.report;
+        }
+
         protected override void OnShown(EventArgs e)
         {
             Text = "Performance report";
@@ -309,6 +324,14 @@ namespace OblaLio.UserInterface
             internal object GetModeler()
             {
                 return Modeler.DefaultModeler.Type.ToString();
+            }
+
+            /// <summary>
+            /// The device's renderer, as the grid's RendererProxy of the same number.
+            /// </summary>
+            internal object GetRenderer()
+            {
+                return (RendererProxy)(int)DxWrapper.Gx.Device.Renderer;
             }
 
             internal void SetRenderer(object renderer)
@@ -658,6 +681,23 @@ namespace OblaLio.UserInterface
                 public SetObject setObject;
                 public ShouldSerialize shouldSerialize;
                 public GetIsReadOnly getIsReadOnly;
+
+                /// <summary>
+                /// A report row: name and description, the value's getter and setter, serializing
+                /// as a delegate or a flag, the value's type, and read-only as a delegate or a flag.
+                /// </summary>
+                public ReportProperty(string name, string description, GetObject getObject, SetObject setObject, ShouldSerialize shouldSerialize, bool serialize, Type type, GetIsReadOnly getIsReadOnly, bool readOnly)
+                {
+                    this.name = name;
+                    this.description = description;
+                    this.getObject = getObject;
+                    this.setObject = setObject;
+                    this.shouldSerialize = shouldSerialize;
+                    this.serialize = serialize;
+                    this.type = type;
+                    this.getIsReadOnly = getIsReadOnly;
+                    this.readOnly = readOnly;
+                }
 
                 public Type Type
                 {

@@ -762,6 +762,23 @@ namespace OblaLio.UserInterface
 
             public GetIsReadOnly getIsReadOnly;
 
+            /// <summary>
+            /// A grid row: its name and description, the delegates that read, write and tell
+            /// whether to serialize its value, the value's type, and read-only as a delegate or a
+            /// flag.
+            /// </summary>
+            public OptionProperty(string name, string description, GetObject getObject, SetObject setObject, ShouldSerialize shouldSerialize, Type type, GetIsReadOnly getIsReadOnly, bool readOnly)
+            {
+                this.name = name;
+                this.description = description;
+                this.getObject = getObject;
+                this.setObject = setObject;
+                this.shouldSerialize = shouldSerialize;
+                this.type = type;
+                this.getIsReadOnly = getIsReadOnly;
+                this.readOnly = readOnly;
+            }
+
             public Type Type
             {
                 get { return type; }
