@@ -32,7 +32,7 @@ namespace OblaLio.UserInterface
             {
                 // The mesh display is looked up through the master's parent body, not through the
                 // mesh point itself.
-                IDesignBody dBody = Occurrence.GetMaster<IMeshPoint>(meshPoint).Parent;
+                IMesh dBody = Occurrence.GetMaster<IMeshPoint>(meshPoint).Parent;
                 MeshDisplay meshDisplay = GraphicsSceneContext.GetMeshDisplay(dBody);
                 Matrix transform = null;
                 ITransformOcc transformOcc = meshPoint as ITransformOcc;
