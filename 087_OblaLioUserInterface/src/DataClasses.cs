@@ -277,6 +277,8 @@ namespace OblaLio.UserInterface
         Inactive,
         Updating,
         Paused,
+        /// <summary>The mesher is not running (GraphicsScene draws no mesher button then).</summary>
+        Off = Inactive,
     };
 
     /// <summary>
@@ -351,6 +353,11 @@ namespace OblaLio.UserInterface
         /// Hold3 is the top bit used here, 0x8000000; any new state needs a higher unused bit.
         /// </summary>
         Hold3 = 0x8000000, // transition state
+        /// <summary>
+        /// A loupe's double or triple click has made its selection: the gesture is over (the next
+        /// unused bit).
+        /// </summary>
+        Done = 0x10000000,
         SingleTouch = Down,  // one finger down
     }
 
@@ -433,6 +440,15 @@ namespace OblaLio.UserInterface
     {
         Line = 0,
         Disk = 1,
+        /// <summary>Draws the gizmo's axis lines (GraphicsScene.DrawMoveGizmo).</summary>
+        Axis = 2,
+        /// <summary>The translate handles' gizmo: the arrow of Line.</summary>
+        Translate = Line,
+        Translating = Line,
+        /// <summary>The rotate handles' gizmo: the disk of Disk.</summary>
+        Selected = Disk,
+        Pressed = Disk,
+        XAxis = Disk,
     }
 
     public enum MarkupObjType

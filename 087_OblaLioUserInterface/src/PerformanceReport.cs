@@ -25,6 +25,21 @@ namespace OblaLio.UserInterface
         internal static Icon readyIcon;
         internal static Icon busyIcon;
 
+        /// <summary>
+        /// The report of the scene's rendering, shown as a grid of read-mostly rows; it is shown
+        /// modal on the first ShowReport.
+        /// </summary>
+        internal PerformanceReport(GraphicsScene scene)
+        {
+            InitializeComponent();
+            this.scene = scene;
+            this.process = Process.GetCurrentProcess();
+            this.showDialog = true;
+            this.report = new Report(this);
+            this.report.Initialize(scene);
+            this.propertyGrid.SelectedObject = this.report;
+        }
+
         protected override void OnShown(EventArgs e)
         {
             Text = "Performance report";
@@ -311,6 +326,14 @@ namespace OblaLio.UserInterface
                 return Modeler.DefaultModeler.Type.ToString();
             }
 
+            /// <summary>
+            /// The device's renderer, as the grid's RendererProxy of the same number.
+            /// </summary>
+            internal object GetRenderer()
+            {
+                return (RendererProxy)(int)DxWrapper.Gx.Device.Renderer;
+            }
+
             internal void SetRenderer(object renderer)
             {
                 // The last rate belongs to the previous device, so it is cleared until the
@@ -519,7 +542,7 @@ namespace OblaLio.UserInterface
                 return TypeDescriptor.GetEvents(this, true);
             }
 
-            public EventDescriptorCollection GetEvents(Attribute[] attributes)
+            public EventDescriptorCollection GetEvents(System.Attribute[] attributes)
             {
                 return TypeDescriptor.GetEvents(this, attributes, true);
             }
@@ -541,7 +564,7 @@ namespace OblaLio.UserInterface
             /// Descriptors are built on the first call and then reused. Rows added afterwards are
             /// not shown, and the attributes from that first call apply to all later calls.
             /// </summary>
-            public PropertyDescriptorCollection GetProperties(Attribute[] attributes)
+            public PropertyDescriptorCollection GetProperties(System.Attribute[] attributes)
             {
                 if (propertyDescriptors == null)
                 {
@@ -564,7 +587,7 @@ namespace OblaLio.UserInterface
             public class ReportPropertyDescriptor : PropertyDescriptor
             {
                 private ReportProperty property;
-                public ReportPropertyDescriptor(ReportProperty property, Attribute[] attributes)
+                public ReportPropertyDescriptor(ReportProperty property, System.Attribute[] attributes)
                     : base(property.Name, attributes)
                 {
                     this.property = property;
@@ -658,6 +681,23 @@ namespace OblaLio.UserInterface
                 public SetObject setObject;
                 public ShouldSerialize shouldSerialize;
                 public GetIsReadOnly getIsReadOnly;
+
+                /// <summary>
+                /// A report row: name and description, the value's getter and setter, serializing
+                /// as a delegate or a flag, the value's type, and read-only as a delegate or a flag.
+                /// </summary>
+                public ReportProperty(string name, string description, GetObject getObject, SetObject setObject, ShouldSerialize shouldSerialize, bool serialize, Type type, GetIsReadOnly getIsReadOnly, bool readOnly)
+                {
+                    this.name = name;
+                    this.description = description;
+                    this.getObject = getObject;
+                    this.setObject = setObject;
+                    this.shouldSerialize = shouldSerialize;
+                    this.serialize = serialize;
+                    this.type = type;
+                    this.getIsReadOnly = getIsReadOnly;
+                    this.readOnly = readOnly;
+                }
 
                 public Type Type
                 {

@@ -149,6 +149,14 @@ namespace OblaLio.UserInterface
             get { return visibleMeshItems.Length; }
         }
 
+        /// <summary>
+        /// The visible bodies of the list, in build order.
+        /// </summary>
+        public IList<RenderBodyItem> VisibleBodyItems
+        {
+            get { return visibleBodyItems; }
+        }
+
         public RenderBodyItem this[int index]
         {
             get { return visibleMeshItems[index]; }
@@ -187,6 +195,19 @@ namespace OblaLio.UserInterface
             Pair<RenderBodyItem, IBodySection>[] items = cache.GetVisibleBodySectionItems(visibleBodyItems, designSection);
             visibleBodySectionCaches[pass] = cache;
             return items;
+        }
+
+        /// <summary>
+        /// The visible bodies cut by a section, with their section, for the pass; a section whose
+        /// body is excluded from hatching is left out unless includeExcluded.
+        /// </summary>
+        public IEnumerable<Pair<RenderBodyItem, IBodySection>> WalkVisibleBodySectionItems(IDesignSection designSection, RenderPasses pass, bool includeExcluded)
+        {
+            foreach (Pair<RenderBodyItem, IBodySection> pair in GetVisibleBodySectionItems(designSection, pass))
+            {
+                if (includeExcluded || !pair.Second.ExcludeBodyFromHatching)
+                    yield return pair;
+            }
         }
 
         /// <summary>
