@@ -131,7 +131,7 @@ namespace OblaLio.UserInterface
 						Box printableSceneBox;
 						double width, height;
 						{
-							if (GraphicsSceneContext.PrintContent == PrintContent.Visible)
+							if (GraphicsSceneContext.PrintContent == PrintContent.Scene)
 							{
 								// Print what the user sees.
 								Transform4 itrans = WorldToScreen(Projection.ScaleElement);
@@ -180,7 +180,7 @@ namespace OblaLio.UserInterface
 							imageWidth = (canvasWidth < canvasHeight) ? 1 : ((double)canvasWidth / canvasHeight);
 							imageHeight = (canvasHeight < canvasWidth) ? 1 : ((double)canvasHeight / canvasWidth);
 
-							if (GraphicsSceneContext.PrintContent == PrintContent.Visible)
+							if (GraphicsSceneContext.PrintContent == PrintContent.Scene)
 							{
 								// Scales the view to fit within the page.
 								SetZoom(zoom * AdjustZoom(normalizedWidth, normalizedHeight, imageWidth, imageHeight));
@@ -252,7 +252,7 @@ namespace OblaLio.UserInterface
 								canvasOffsetX = viewOffset.X * 0.5;
 								canvasOffsetY = viewOffset.Y * 0.5;
 
-								if (GraphicsSceneContext.PrintContent == PrintContent.Visible)
+								if (GraphicsSceneContext.PrintContent == PrintContent.Scene)
 								{
 									// The camera offset is expressed as a fraction of the canvas.
 									// Y is negated because page Y grows downward and view Y grows
@@ -290,7 +290,7 @@ namespace OblaLio.UserInterface
 								SetupCameraInternal(viewOffset);
 
 								// crop to visible area
-								if (GraphicsSceneContext.PrintContent == PrintContent.Visible)
+								if (GraphicsSceneContext.PrintContent == PrintContent.Scene)
 								{
 									Project(ref pt); // Get the visible area
 									Project(ref pb);
@@ -343,7 +343,7 @@ namespace OblaLio.UserInterface
 									SetProjection(trans);
 									SetupCameraInternal(Vector.Zero);
 								}
-                                if (GraphicsSceneContext.PrintContent == PrintContent.Visible)
+                                if (GraphicsSceneContext.PrintContent == PrintContent.Scene)
                                 {
                                     // Restore the desired clip that was necessary before.
                                     clip = new RectangleF(xstart_scale, ystart_scale, xend_scale - xstart_scale, yend_scale - ystart_scale);

@@ -11,8 +11,6 @@ namespace OblaLio.UserInterface
     public enum PrintContent
     {
         Scene,
-        Extents,
-        /// <summary>What the user sees: the current view (GraphicsScene's printing).</summary>
-        Visible = Scene
+        Extents
     }
 }
