@@ -118,10 +118,10 @@ namespace ApolloSolutionDefinitionManaged
     public class JointDataWrapper : IDataDefinition
     {
         /// <summary>
-        /// Marks a free axis of a joint, which the engine sets itself; as RotationalVelocityDataWrapper.Automatic, NaN
-        /// is no real distance or angle.
+        /// Marks a free axis of a joint, which the engine sets itself: no real distance or angle, the largest double, as
+        /// DisplacementDataWrapper.Free (165 makes a Length and an Angle of it, and UnitsNet takes no NaN).
         /// </summary>
-        public const double Automatic = double.NaN;
+        public const double Automatic = double.MaxValue;
     }
 
     public class CurrentDensityWrapper : SolutionItemWrapper, ITimeableObjectWrapper
