@@ -75,7 +75,7 @@ namespace OblaLio.UserInterface
                 sheetMetalJunctionMode = LegacyBehavior.IsCurrent(1.141) ? SheetMetalJunctionType.BothFlange : SheetMetalJunctionType.BendOverFlange;
                 sheetMetalBendReliefType = SheetMetalCommandHelper.DefaultBendReliefType;
                 sheetMetalMiterType = SheetMetalMiterType.None;
-                sheetMetalSheetSide = SheetMetalSheetSide.Above;
+                sheetMetalSheetSide = SheetMetalSheetSide.Automatic;
                 sheetMetalPullEdgeOption = LegacyBehavior.IsCurrent(1.296) ? SheetMetalPullEdgeOption.None : SheetMetalPullEdgeOption.AddFillet;
                 sheetMetalJoggleCreationOption = SheetMetalJoggleCreationOption.BendOverFlange;
                 MaintainThin = false;

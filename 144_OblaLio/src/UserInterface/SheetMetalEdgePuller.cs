@@ -474,13 +474,13 @@ namespace OblaLio.UserInterface
                                     this.sheetSide = Properties.Resources.SheetMetalPullSideAutomatic;
                                 }
                                 break;
-                            case SheetMetalSheetSide.Inside:
+                            case SheetMetalSheetSide.FromInside:
                                 this.sheetSide = Properties.Resources.SheetMetalPullSideInside;
                                 break;
-                            case SheetMetalSheetSide.Outside:
+                            case SheetMetalSheetSide.FromOutside:
                                 this.sheetSide = Properties.Resources.SheetMetalPullSideOutside;
                                 break;
-                            case SheetMetalSheetSide.Offset:
+                            case SheetMetalSheetSide.SheetOffset:
                                 this.sheetSide = Properties.Resources.SheetMetalPullSideOffset;
                                 break;
                             default:
