@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using System.Threading;
 
 /// <summary>
 /// The start-up and shutdown state of this module that Module1's start-up glue reads by its native names. The
@@ -101,15 +100,5 @@ internal unsafe partial class Module1
     internal static bool HasLockObject()
     {
         return GetStoredValue() != null;
-    }
-
-    internal static void EnterLock()
-    {
-        Monitor.Enter(((GCHandle)GetStoredValue()).Target);
-    }
-
-    internal static void ExitLock()
-    {
-        Monitor.Exit(((GCHandle)GetStoredValue()).Target);
     }
 }
