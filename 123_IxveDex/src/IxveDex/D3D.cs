@@ -127,6 +127,7 @@ public partial class Device : IDisposable
 		DynamicPositionColoredIndexed;
 	public readonly GraphicsBufferTransformedTextured
 		DynamicTransformedTextured;
+	public readonly GraphicsBufferPosDixDiyClrFlipSize DynamicPositionNormalColorColorFlipSize;
 	internal unsafe void* m_ptNative;
 	internal int m_width;
 	internal int m_height;
@@ -229,6 +230,7 @@ public partial class Device : IDisposable
 			new GraphicsBufferTransformedColored();
 		DynamicTransformedColoredTextured =
 			new GraphicsBufferTransformedColoredTextured();
+		DynamicPositionNormalColorColorFlipSize = new GraphicsBufferPosDixDiyClrFlipSize();
 		DynamicPositionColoredIndexed = new GraphicsBufferPositionColoredIndexed();
 		DynamicTransformedTextured =
 			new GraphicsBufferTransformedTextured();

@@ -1821,4 +1821,349 @@ public partial class Device
 		m_cameraPosition = position;
 		m_eye = eye;
 	}
+
+	internal Matrix4 m_viewProjInverse = Matrix4.Identity;
+
+	/// <summary>
+	/// Sets the view-projection transform and its inverse (with which the shaders take points back from the view).
+	/// </summary>
+	public virtual void SetViewProjTransform(Matrix4 viewProj, Matrix4 viewProjInverse)
+	{
+		m_viewProj = viewProj;
+		m_viewProjInverse = viewProjInverse;
+	}
+
+	/// <summary>
+	/// Binds a cube texture (the environment the metal and cubed shaders reflect) to the unit; returns the cube
+	/// texture bound there before (null where none, or a flat texture, was).
+	/// </summary>
+	public virtual CubeTexture SetCubeTexture(int unit, CubeTexture texture)
+	{
+		return SetTexture(unit, texture) as CubeTexture;
+	}
+
+	internal LightInfo[] m_lights = new LightInfo[0];
+
+	/// <summary>
+	/// The directional lights the lighting shaders light with: the first count of lights.
+	/// </summary>
+	public virtual void SetLight(LightInfo[] lights, int count)
+	{
+		LightInfo[] copy = new LightInfo[Math.Min(count, lights.Length)];
+		Array.Copy(lights, copy, copy.Length);
+		m_lights = copy;
+	}
+
+	/// <summary>
+	/// Starts drawing curves (DrawCurves): the line shader's round caps as asked; clip: the curves are cut by the
+	/// clip planes (0 given to SkipPlaneClip), or else drawn whole.
+	/// </summary>
+	public virtual unsafe void BeginDrawCurves(bool roundCap, bool clip)
+	{
+		SetThickLineRoundCap(roundCap);
+		SkipPlaneClip(clip ? 0f : 1f);
+	}
+
+	internal Vector4[] m_outlineMtx;
+
+	/// <summary>
+	/// The nine offsets (x, y in pixels, z the weight) the outline shaders sample about each pixel.
+	/// </summary>
+	public virtual void SetOutlineMtx(Vector4[] offsets)
+	{
+		m_outlineMtx = offsets;
+	}
+
+	/// <summary>
+	/// Each point as a point of the weight (DrawThickPoint).
+	/// </summary>
+	public virtual void DrawThickPoints(IList<Vector3> points, double weight, Color color)
+	{
+		if (points == null)
+		{
+			return;
+		}
+		SetThickLineWidth(weight);
+		int argb = color.ToArgb();
+		foreach (Vector3 p in points)
+		{
+			AddThickLineSegment(p.X, p.Y, p.Z, p.X, p.Y, p.Z, argb);
+		}
+	}
+
+	public virtual void DrawFacets(ref MeshRenderingSet set, List<MeshRenderingRun> runs, int stride)
+	{
+		DrawFacets(ref set, runs?.ToArray(), stride);
+	}
+
+	public virtual void DrawLines(ref MeshRenderingSet set, List<RenderingRun> runs, int stride)
+	{
+		DrawLines(ref set, runs?.ToArray(), stride);
+	}
+
+	/// <summary>
+	/// Draws a run of triangles as a triangle list (three vertices a triangle): entryCount vertices from
+	/// startIndex on in the vertex buffer of its block (stride bytes a vertex).
+	/// </summary>
+	public virtual void DrawFacets(RenderingRun run, VertexBuffer[] vertices, int stride)
+	{
+		if (vertices == null || run.entryCount <= 0)
+		{
+			return;
+		}
+		SetVertexBuffer(0, vertices[run.blockIndex], 0, stride);
+		DrawPrimitives(PrimitiveType.TriangleList, run.startIndex, run.entryCount);
+	}
+
+	/// <summary>
+	/// Each run of curve vertices, as DrawCurves draws one.
+	/// </summary>
+	public virtual void DrawCurves(IList<RenderingRun> runs, VertexBuffer[] vertices, int stride)
+	{
+		if (runs == null)
+		{
+			return;
+		}
+		foreach (RenderingRun run in runs)
+		{
+			DrawCurves(run, vertices, stride);
+		}
+	}
+
+	/// <summary>
+	/// Draws a mesh's triangles (its vertex buffer, its 16-bit index buffer).
+	/// </summary>
+	public virtual void DrawFacets(Mesh mesh)
+	{
+		if (mesh == null || mesh.IsDisposed || mesh.VertexCount == 0)
+		{
+			return;
+		}
+		SetVertexBuffer(0, mesh.VertexBuffer, 0, mesh.VertexBuffer.Size / mesh.VertexCount);
+		SetIndexBuffer(mesh.IndexBuffer);
+		DrawIndexedTriangleList(mesh.VertexCount, 0, mesh.FaceCount);
+	}
+
+	/// <summary>
+	/// Draws a mesh's triangles as their edges: the fill mode is wireframe while it draws.
+	/// </summary>
+	public virtual void DrawEdges(Mesh mesh)
+	{
+		FillMode old = SetFillMode(FillMode.Wireframe);
+		DrawFacets(mesh);
+		SetFillMode(old);
+	}
+
+	/// <summary>
+	/// Draws the indexed lines once for instanceCount instances, as DrawIndexedTriangleListInstanced draws triangles.
+	/// </summary>
+	public virtual void DrawIndexedLineListInstanced(int vertexCount, int startIndex, int primitiveCount, int instanceCount)
+	{
+		if (instanceCount > 0)
+		{
+			DrawIndexedLineList(vertexCount, startIndex, primitiveCount);
+		}
+	}
+
+	/// <summary>
+	/// A right-handed orthographic projection of a width by height view between the near and far planes.
+	/// </summary>
+	public virtual Transform4 OrthoRH(double width, double height, double near, double far)
+	{
+		return Transform4.OrthoRH(width, height, near, far);
+	}
+
+	/// <summary>
+	/// A right-handed perspective projection whose near plane is width by height.
+	/// </summary>
+	public virtual Transform4 PerspectiveRH(double width, double height, double near, double far)
+	{
+		return Transform4.PerspectiveRH(width, height, near, far);
+	}
+
+	/// <summary>
+	/// Copies the rect of one depth buffer into another. Nothing is rendered on this device, so there is no depth
+	/// to copy.
+	/// </summary>
+	public virtual void CopyDepthBuffer(Surface source, Surface destination, Rectangle rect)
+	{
+	}
+
+	/// <summary>
+	/// The buffer the clip planes' quads are written into (six PositionNormal vertices a plane).
+	/// </summary>
+	public virtual VertexBuffer ClipPlaneBuffer => m_clipPlaneBuffer;
+
+	/// <summary>
+	/// What the device says of its adapter.
+	/// </summary>
+	public virtual DeviceInfo DeviceInfo => m_info;
+
+	internal float m_texSize;
+	internal Vector4 m_hitPoint;
+	internal Vector2 m_maskOffset;
+	internal Vector4 m_meshBackFaceColor;
+	internal Vector4 m_aoKernelParam;
+	internal Vector4 m_aoScale;
+	internal Vector4[] m_aoKernel;
+	internal Vector4 m_paintSelectSegment;
+	internal int m_paintSelectTextureWidth;
+	internal float m_paintSelectRadius;
+
+	/// <summary>
+	/// The scale of the texture the textured shaders sample.
+	/// </summary>
+	public virtual void SetTexSize(float size)
+	{
+		m_texSize = size;
+	}
+
+	/// <summary>
+	/// The point the hit-point shader marks (x, y, z) and its size in pixels (w).
+	/// </summary>
+	public virtual void SetHitPoint(Vector4 hitPoint)
+	{
+		m_hitPoint = hitPoint;
+	}
+
+	/// <summary>
+	/// The offset, in texels, of the mask the outline shaders sample.
+	/// </summary>
+	public virtual void SetMaskOffset(Vector2 offset)
+	{
+		m_maskOffset = offset;
+	}
+
+	/// <summary>
+	/// The colour the mesh shaders give back faces.
+	/// </summary>
+	public virtual void SetMeshBackFaceColor(Vector4 color)
+	{
+		m_meshBackFaceColor = color;
+	}
+
+	/// <summary>
+	/// The second ambient-occlusion pass's parameters: the kernel's size and radii, the scale from the view to the
+	/// normal map, and the kernel's samples.
+	/// </summary>
+	public virtual void SetAmbientOcclusion2(Vector4 kernelParam, Vector4 scale, Vector4[] kernel)
+	{
+		m_aoKernelParam = kernelParam;
+		m_aoScale = scale;
+		m_aoKernel = kernel;
+	}
+
+	/// <summary>
+	/// The paint-select shader's brush: the segment (x0, y0, x1, y1 in pixels) it sweeps, the side of the texture
+	/// its facets are addressed in, and its radius in pixels.
+	/// </summary>
+	public virtual void SetPaintSelectMeshInfo(Vector4 segment, int textureWidth, float radius)
+	{
+		m_paintSelectSegment = segment;
+		m_paintSelectTextureWidth = textureWidth;
+		m_paintSelectRadius = radius;
+	}
+
+	/// <summary>
+	/// Writes the facet colours into the facet colour texture, one texel a facet (row by row, the texture's width a
+	/// row); the facets not listed are left clear. colorMap is the caller's scratch of at least the texture's size.
+	/// </summary>
+	public virtual unsafe void UpdateFacetColorMap(Texture texture, int[] colorMap, OblaLio.Collections.Pair<int, ColorValue>[] facetColor)
+	{
+		int size = texture.Width * texture.Height;
+		Array.Clear(colorMap, 0, size);
+		if (facetColor != null)
+		{
+			foreach (OblaLio.Collections.Pair<int, ColorValue> pair in facetColor)
+			{
+				if (pair.First >= 0 && pair.First < size)
+				{
+					colorMap[pair.First] = pair.Second.Value;
+				}
+			}
+		}
+		if (texture.m_ptNative != null)
+		{
+			System.Runtime.InteropServices.Marshal.Copy(colorMap, 0, new IntPtr(texture.m_ptNative), size);
+		}
+	}
+
+	/// <summary>
+	/// Gives the facets the colour (an empty colour takes theirs away) over the facet colours there are, and
+	/// writes them into the texture. outColors: the facet colours after, sorted by facet; null where no facet is
+	/// coloured. newTexture: the texture is new, so every texel is written (each update writes them all here).
+	/// </summary>
+	public virtual void UpdateFacetColorMap(Texture texture, int[] colorMap, OblaLio.Collections.Pair<int, ColorValue>[] facetColor, ColorValue color, ICollection<int> facets, bool newTexture, out OblaLio.Collections.Pair<int, ColorValue>[] outColors)
+	{
+		SortedDictionary<int, ColorValue> colors = FacetColors(facetColor);
+		if (facets != null)
+		{
+			foreach (int facet in facets)
+			{
+				if (color.IsEmpty)
+				{
+					colors.Remove(facet);
+				}
+				else
+				{
+					colors[facet] = color;
+				}
+			}
+		}
+		outColors = FacetColors(colors);
+		UpdateFacetColorMap(texture, colorMap, outColors);
+	}
+
+	/// <summary>
+	/// Sets the facets' colours of inColors (an empty colour takes a facet's away) over the facet colours there are,
+	/// or, with reset, in their place; writes them into the texture. outColors as the overload above gives them.
+	/// </summary>
+	public virtual void UpdateFacetColorMap(Texture texture, int[] colorMap, OblaLio.Collections.Pair<int, ColorValue>[] facetColor, OblaLio.Collections.Pair<int, ColorValue>[] inColors, bool reset, out OblaLio.Collections.Pair<int, ColorValue>[] outColors)
+	{
+		SortedDictionary<int, ColorValue> colors = FacetColors(reset ? null : facetColor);
+		if (inColors != null)
+		{
+			foreach (OblaLio.Collections.Pair<int, ColorValue> pair in inColors)
+			{
+				if (pair.Second.IsEmpty)
+				{
+					colors.Remove(pair.First);
+				}
+				else
+				{
+					colors[pair.First] = pair.Second;
+				}
+			}
+		}
+		outColors = FacetColors(colors);
+		UpdateFacetColorMap(texture, colorMap, outColors);
+	}
+
+	private static SortedDictionary<int, ColorValue> FacetColors(OblaLio.Collections.Pair<int, ColorValue>[] facetColor)
+	{
+		SortedDictionary<int, ColorValue> colors = new SortedDictionary<int, ColorValue>();
+		if (facetColor != null)
+		{
+			foreach (OblaLio.Collections.Pair<int, ColorValue> pair in facetColor)
+			{
+				colors[pair.First] = pair.Second;
+			}
+		}
+		return colors;
+	}
+
+	private static OblaLio.Collections.Pair<int, ColorValue>[] FacetColors(SortedDictionary<int, ColorValue> colors)
+	{
+		if (colors.Count == 0)
+		{
+			return null;
+		}
+		OblaLio.Collections.Pair<int, ColorValue>[] result = new OblaLio.Collections.Pair<int, ColorValue>[colors.Count];
+		int i = 0;
+		foreach (KeyValuePair<int, ColorValue> entry in colors)
+		{
+			result[i++] = new OblaLio.Collections.Pair<int, ColorValue>(entry.Key, entry.Value);
+		}
+		return result;
+	}
 }

@@ -196,6 +196,16 @@ namespace DxWrapper
             set { m_ptData[index] = value; }
         }
     }
+    public unsafe class GraphicsBufferPosDixDiyClrFlipSize
+    {
+        public CustomVertex.PosDixDiyClrFlipSize* m_ptData;
+
+        public CustomVertex.PosDixDiyClrFlipSize this[int index]
+        {
+            get { return m_ptData[index]; }
+            set { m_ptData[index] = value; }
+        }
+    }
     /// <summary>
     /// The pitch is the row length in bytes as reported when the surface is locked, and it can
     /// exceed width times element size because of padding.

@@ -3,8 +3,6 @@ using System.Linq;
 
 namespace DxWrapper
 {
-    namespace Direct3D
-    {
         /// <summary>
         /// Hit data for a single face; U and V together locate the point inside that face.
         /// </summary>
@@ -31,5 +29,4 @@ namespace DxWrapper
             /// </summary>
             public float V;
         }
-    }
 }

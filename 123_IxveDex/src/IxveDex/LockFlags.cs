@@ -19,5 +19,7 @@ namespace DxWrapper
             DoNotWait = 0x4000,  // if we cannot lock now, return an error, do not block.
             NoDirtyUpdate = 0x8000,  // do not add a dirty region for this lock.
             DISCARD = Discard,
+            FastNoDirty = NoSystemLock | NoDirtyUpdate,    // a quick read lock: no system-wide critical section, no dirty region.
+            FastGeometryHint = NoSystemLock | Discard,    // geometry written anew each time: no critical section, the old contents discarded.
         }
 }

@@ -103,6 +103,11 @@ namespace DxWrapper
 			buffer.m_ptData = (CustomVertex.TransformedTextured*)LockNative();
 		}
 
+		public unsafe void Lock(int count, GraphicsBufferPosDixDiyClrFlipSize buffer)
+		{
+			buffer.m_ptData = (CustomVertex.PosDixDiyClrFlipSize*)LockNative();
+		}
+
 		/// <summary>
 		/// Locks size bytes from the start (0: the whole buffer) and gives them as a buffer to write into.
 		/// </summary>

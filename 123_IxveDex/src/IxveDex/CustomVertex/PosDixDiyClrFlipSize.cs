@@ -15,8 +15,8 @@ namespace DxWrapper
     public struct PosDixDiyClrFlipSize
     {
         public Vector3 Pos;
-        public Vector3 DirectionX;
-        public Vector3 DirectionY;
+        public Vector3 DiX;
+        public Vector3 DiY;
         public int    Argb;
         public float  Flip;
         public float  Size;
