@@ -1710,6 +1710,14 @@ public partial class Device
 	internal float m_envScale;
 
 	/// <summary>
+	/// The fill colour as a colour (SetFillColor(Vector4)).
+	/// </summary>
+	public virtual void SetFillColor(Color color)
+	{
+		SetFillColor(Vector4.FromColor(color));
+	}
+
+	/// <summary>
 	/// The colour the fill shaders draw with.
 	/// </summary>
 	public virtual void SetFillColor(Vector4 color)

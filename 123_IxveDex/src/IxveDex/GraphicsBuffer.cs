@@ -48,6 +48,17 @@ namespace DxWrapper
             Buffer.MemoryCopy(source.m_ptData, m_ptData, size, size);
         }
 
+        /// <summary>
+        /// Copies size bytes from the start of this buffer into data (no more than data holds).
+        /// </summary>
+        public void Read<T>(T[] data, int size) where T : unmanaged
+        {
+            fixed (T* target = data)
+            {
+                Buffer.MemoryCopy(m_ptData, target, data.Length * sizeof(T), Math.Min(size, data.Length * sizeof(T)));
+            }
+        }
+
         public void Write<T>(T[] data) where T : unmanaged
         {
             Write(data, data.Length);
@@ -84,6 +95,17 @@ namespace DxWrapper
         {
             get { return m_ptData[index]; }
             set { m_ptData[index] = value; }
+        }
+
+        /// <summary>
+        /// Copies the vertices to the start of the locked buffer.
+        /// </summary>
+        public void Write(CustomVertex.PositionOnly[] data)
+        {
+            for (int i = 0; i < data.Length; i++)
+            {
+                m_ptData[i] = data[i];
+            }
         }
     }
     public unsafe class GraphicsBufferPositionNormal
@@ -125,6 +147,17 @@ namespace DxWrapper
             get { return m_ptData[index]; }
             set { m_ptData[index] = value; }
         }
+
+        /// <summary>
+        /// Copies the vertices to the start of the locked buffer.
+        /// </summary>
+        public void Write(CustomVertex.PositionTextured[] data)
+        {
+            for (int i = 0; i < data.Length; i++)
+            {
+                m_ptData[i] = data[i];
+            }
+        }
     }
     public unsafe class GraphicsBufferPositionTextured4
     {
@@ -144,6 +177,17 @@ namespace DxWrapper
         {
             get { return m_ptData[index]; }
             set { m_ptData[index] = value; }
+        }
+
+        /// <summary>
+        /// Copies the vertices to the start of the locked buffer.
+        /// </summary>
+        public void Write(CustomVertex.PositionColored[] data)
+        {
+            for (int i = 0; i < data.Length; i++)
+            {
+                m_ptData[i] = data[i];
+            }
         }
     }
     public unsafe class GraphicsBufferPositionIndexed
@@ -165,6 +209,17 @@ namespace DxWrapper
             get { return m_ptData[index]; }
             set { m_ptData[index] = value; }
         }
+
+        /// <summary>
+        /// Copies the vertices to the start of the locked buffer.
+        /// </summary>
+        public void Write(CustomVertex.TransformedColored[] data)
+        {
+            for (int i = 0; i < data.Length; i++)
+            {
+                m_ptData[i] = data[i];
+            }
+        }
     }
     public unsafe class GraphicsBufferTransformedColoredTextured
     {
@@ -184,6 +239,17 @@ namespace DxWrapper
         {
             get { return m_ptData[index]; }
             set { m_ptData[index] = value; }
+        }
+
+        /// <summary>
+        /// Copies the vertices to the start of the locked buffer.
+        /// </summary>
+        public void Write(CustomVertex.PositionColoredIndexed[] data)
+        {
+            for (int i = 0; i < data.Length; i++)
+            {
+                m_ptData[i] = data[i];
+            }
         }
     }
     public unsafe class GraphicsBufferTransformedTextured
@@ -222,6 +288,15 @@ namespace DxWrapper
         {
             m_ptData = ptData; Pitch = pitch;
         }
+
+        /// <summary>
+        /// The index-th texel from the start (a row is Pitch bytes).
+        /// </summary>
+        public Int16 this[int index]
+        {
+            get { return m_ptData[index]; }
+            set { m_ptData[index] = value; }
+        }
     }
     public unsafe struct GraphicsBufferR32
     {
@@ -231,6 +306,15 @@ namespace DxWrapper
         public GraphicsBufferR32(Single* ptData, int pitch)
         {
             m_ptData = ptData; Pitch = pitch;
+        }
+
+        /// <summary>
+        /// The index-th texel from the start (a row is Pitch bytes).
+        /// </summary>
+        public Single this[int index]
+        {
+            get { return m_ptData[index]; }
+            set { m_ptData[index] = value; }
         }
     }
     /// <summary>
@@ -258,6 +342,15 @@ namespace DxWrapper
         {
             m_ptData = ptData; Pitch = pitch;
         }
+
+        /// <summary>
+        /// The index-th texel from the start (a row is Pitch bytes).
+        /// </summary>
+        public GreenRedPair this[int index]
+        {
+            get { return m_ptData[index]; }
+            set { m_ptData[index] = value; }
+        }
     }
     /// <summary>
     /// Byte order in memory is red, green, blue, alpha, so it must match the locked surface format.
@@ -282,6 +375,15 @@ namespace DxWrapper
         public GraphicsBufferRGBA(RGBA* ptData, int pitch)
         {
             m_ptData = ptData; Pitch = pitch;
+        }
+
+        /// <summary>
+        /// The index-th texel from the start (a row is Pitch bytes).
+        /// </summary>
+        public RGBA this[int index]
+        {
+            get { return m_ptData[index]; }
+            set { m_ptData[index] = value; }
         }
 
         /// <summary>

@@ -26,6 +26,11 @@ namespace DxWrapper
 			Color = color;
 		}
 
+		public PositionColored(Vector3 position, int color)
+			: this(position.X, position.Y, position.Z, color)
+		{
+		}
+
 		public PositionColored(Point3D point, int color)
 			: this(point.X, point.Y, point.Z, color)
 		{
