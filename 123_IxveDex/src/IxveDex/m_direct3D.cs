@@ -22,6 +22,14 @@ namespace DxWrapper
             this.Plane = plane;
             this.Op = op;
         }
+
+        /// <summary>
+        /// The plane given as its coefficients (x, y, z, w: a, b, c, d).
+        /// </summary>
+        public ClipPlane(Vector4 plane, float op)
+            : this(new Plane { A = plane.X, B = plane.Y, C = plane.Z, D = plane.W }, op)
+        {
+        }
     }
 
     /// <summary>
