@@ -31,6 +31,15 @@ namespace OblaLio
 {
     public partial class CoreCommandContainer : System.ComponentModel.Component
     {
+        /// <summary>
+        /// Sets up the handlers of the journaling commands and of the commands the main form runs.
+        /// </summary>
+        internal void InitializeUICommandHandlers()
+        {
+            InitializeJournalingCommandHandlers();
+            InitializeMainFormUiCommandHandlers();
+        }
+
         private void InitializeJournalingCommandHandlers()
         {
             journalBreakAtCommand.Execute += MainForm.ExecuteJournalBreakAt;

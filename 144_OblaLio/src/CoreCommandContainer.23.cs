@@ -52,7 +52,6 @@ namespace OblaLio
     {
         #region Fields
 
-        internal OblaLio.UICommands.UICommand showDebugMenuCommand;
 
         #endregion
 

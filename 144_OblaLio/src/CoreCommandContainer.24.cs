@@ -25,7 +25,6 @@ namespace OblaLio
   using Component = System.ComponentModel.Component;
   public partial class CoreCommandContainer : Component
   {
-    internal UICommand showDebugMenuCommand;
     /// <summary>
     /// These validation commands are always enabled and never shown checked.
     /// </summary>

@@ -18,7 +18,6 @@ namespace OblaLio
         /// applied without animation and every later one animates. Nothing shown sets it back to
         /// false.
         /// </summary>
-        private bool animateViewChange;
         /// <summary>
         /// The 48-pixel images are read from resources once per type and shared by every instance.
         /// Update handlers compare against these same references, so reusing them lets

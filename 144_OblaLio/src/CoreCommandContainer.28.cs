@@ -18,7 +18,6 @@ namespace OblaLio
     #region Plan View
 
     bool enableViewOntoSection = false;
-    bool checkEnableViewOntoSection = false;
 
     /// <summary>
     /// Enables the view-onto-section command. The plane lookup runs only when
@@ -573,7 +572,6 @@ namespace OblaLio
     #endregion
 
     #region Graphics mode
-    private RenderingMode renderingMode;
     private bool isShadedEnhanced;
 
     /// <summary>

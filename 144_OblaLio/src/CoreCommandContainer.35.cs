@@ -12,7 +12,6 @@ namespace OblaLio
 {
 	public partial class CoreCommandContainer : System.ComponentModel.Component
     {
-		private UpdateInfo updateInfo;
 
 		/// <summary>
 		/// Enabled only with an active window, a section-plane selection available, no edit blend

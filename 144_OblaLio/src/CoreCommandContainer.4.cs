@@ -45,11 +45,6 @@ namespace OblaLio {
    public partial class CoreCommandContainer : System.ComponentModel.Component {
       private bool guestSharing = false;
       private ColorButton markupColorButton;
-      private ComboBoxItem markupFontComboBox;
-      private ComboBoxItem markupFontSizeComboBox;
-      private ColorButton markupFontColorButton;
-      private string sessionId;
-      private ProgressTrackerTask connectProgress;
 
       /// <summary>
       /// Safe to call repeatedly; the field is cleared after disposal so a second call does

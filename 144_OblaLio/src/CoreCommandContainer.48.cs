@@ -21,7 +21,7 @@ using OblaLio.UserInterface;
 namespace OblaLio
 {
 	using Component = System.ComponentModel.Component;
-	public class CoreCommandContainer : Component
+	public partial class CoreCommandContainer : Component
 	{
 		public class Point3DComparer : IComparer
 		{

@@ -662,7 +662,6 @@ namespace OblaLio
 			uICommand.Checked = (this.ActiveTool is CaeSplitBodyTool);
 		}
 
-		internal UICommand blockInsertCommand;
 
 		internal UICommand blockEditRibbonTabCommand;
 
@@ -672,7 +671,6 @@ namespace OblaLio
 
 		private JournalExecutableAction insertSymbolLibraryAction;
 
-		private JournalExecutableAction selectSymbolLibraryAction;
 
 		private CachedRibbonItemUsingCommand<RibbonBar> caeBeamsRibbonBar;
 	}

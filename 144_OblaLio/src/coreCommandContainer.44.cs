@@ -28,10 +28,6 @@ namespace OblaLio
     public partial class CoreCommandContainer : System.ComponentModel.Component
     {
         internal UICommand pageFormatCommand;
-        private readonly Flag disableScaleCommandExecute = new Flag();
-        private Flag inScaleCommandEdit;
-        private string lastScaleText;
-        private ScaleValuePair[] lastRecentScaleValuePairs;
 
         private void scaleCommand_Update(object sender, EventArgs e)
         {
