@@ -161,6 +161,10 @@ namespace OblaLio
 		/// <summary>
 		/// A creation made by a command (such as a pasted boundary condition), as <see cref="Command"/>.
 		/// </summary>
-		Create = Command
+		Create = Command,
+		/// <summary>
+		/// Panel state added to the running step (the replay panel's feature tracking turned on), as <see cref="Internal"/>.
+		/// </summary>
+		Incremental = Internal
 	};
 }

@@ -70,6 +70,10 @@ namespace OblaLio
         /// </summary>
         CenterMenu,
         CallbackPrevItem = Previous,
-        CallbackNextItem = ForceNext
+        CallbackNextItem = ForceNext,
+
+        // The rocker gesture's spelling: show the first radial menu at the cursor, or the next
+        // one if it is already showing.
+        AutoFit = ShowOrNext
     }
 }

@@ -87,5 +87,15 @@ namespace OblaLio
         E2 = Edge2,
         FacetArea = Region,
         EdgeArea = EdgeCollection,
+        /// <summary>
+        /// A facet's centroid, which merges with vertices when rebuilt from its facet index (164
+        /// SpecialResultsBCCommandHelper). After Wildcard, so outside the range of pick codes.
+        /// </summary>
+        Centroid = 35,
+        /// <summary>
+        /// The whole mesh body, picked as one: its facets hold every corner and edge point of the body
+        /// (088 GraphicsWindow preselection). After Wildcard, so outside the range of pick codes.
+        /// </summary>
+        EntireBody = 36,
     }
 }

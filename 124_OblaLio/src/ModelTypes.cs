@@ -359,7 +359,15 @@ namespace OblaLio
         Other = 11,
         /// <summary>The plane that holds imported PMI annotations with no view (007 PmiAnnotationsHelper.3).</summary>
         Construction = 12,
-        Planar = Reference
+        Planar = Reference,
+        /// <summary>A plane made on a face (087 DatumHelper draws it fainter than a reference plane).</summary>
+        Face = 13,
+        /// <summary>A boundary plane (087 DatumHelper).</summary>
+        Boundary = 14,
+        /// <summary>A split plane (087 DatumHelper).</summary>
+        Split = 15,
+        /// <summary>A plane drawn without bounds (087 DatumHelper).</summary>
+        UnboundedPlane = 16
     }
 
     public enum DegreeOfFreedom

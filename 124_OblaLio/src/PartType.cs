@@ -176,5 +176,13 @@ namespace OblaLio
         SheetMetalBend = 0x15,
         Administrative = 0x16,
         Substitute = 0x17,
+        /// <summary>
+        /// A guide part: it carries only datums, no annotations, bodies or meshes (087 RenderList).
+        /// </summary>
+        Guide = 0x18,
+        /// <summary>
+        /// The part of an occurrence, drawn as a component's is (087 RenderList).
+        /// </summary>
+        Occurrence = 0x19,
     }
 }

@@ -1591,6 +1591,8 @@ namespace OblaLio
         Value = 33,
         /// <summary>ReferencePlane name.</summary>
         ReferencePlane = 34,
+        /// <summary>NamedSelection name.</summary>
+        NamedSelection = 35,
     }
 
     /// <summary>
@@ -1622,7 +1624,12 @@ namespace OblaLio
         /// <summary>
         /// Every override that sets the appearance in a context, view-independent and view-specific.
         /// </summary>
-        Appearance = All
+        Appearance = All,
+        /// <summary>
+        /// The overrides an interaction context sets (API V9's spelling; V19 and V23 ask for Appearance
+        /// at the same place).
+        /// </summary>
+        Interaction = All
     }
 
     /// <summary>

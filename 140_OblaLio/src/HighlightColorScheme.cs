@@ -10,5 +10,11 @@ namespace OblaLio
         Custom = 2,
         Precise = Default,
         ThinTransparent = 3,
+        /// <summary>
+        /// The drawing code's spellings of the classic scheme: one fixed highlight colour, front
+        /// and back, instead of a tint of the face or layer colour.
+        /// </summary>
+        Original = Classic,
+        Uniform = Classic,
     }
 }

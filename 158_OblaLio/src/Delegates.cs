@@ -140,7 +140,15 @@ namespace OblaLio.Collections
 		/// <summary>
 		/// Named by the cross-section intersection table; no rule of its own: compaction only on Compact() or Purge.
 		/// </summary>
-		Instance = FromGets + 1
+		Instance = FromGets + 1,
+		/// <summary>
+		/// The API wrapper tables' spellings: V13's and V17's subject-to-wrapper tables (Live, Aggressive) are kept
+		/// compact as FromGets, as V19's copy of the same table is; V13's custom wrapper table (Lazy) as Absolute, the
+		/// default V19's copy takes.
+		/// </summary>
+		Live = FromGets,
+		Aggressive = FromGets,
+		Lazy = Absolute
 	};
 
 	/// <summary>

@@ -265,7 +265,11 @@ namespace OblaLio
 		/// API V19's spellings: hidden edges drawn dashed (the hidden-line mode) or removed.
 		/// </summary>
 		HiddenEdgesDashed = HiddenLine,
-		HiddenEdgesRemoved = HiddenLineRemoved
+		HiddenEdgesRemoved = HiddenLineRemoved,
+		/// <summary>
+		/// The solid bodies' edges alone, drawn as wires (hidden-line drawing then leaves out the blended hidden edges and the hidden line weights).
+		/// </summary>
+		SolidOnlyWireframe = 21
 	}
 
 	/// <summary>
@@ -796,7 +800,11 @@ namespace OblaLio
 		None,
 		Windows,
 		Any,
-		Standalone = None
+		Standalone = None,
+		/// <summary>
+		/// A Mac host (144 MainForm tells it apart from Windows).
+		/// </summary>
+		Mac = 3
 	}
 
 	/// <summary>

@@ -5,5 +5,7 @@ namespace OblaLio {
 		// The document graph is only read while it is traversed (PartHelper gathers documents, a debug view reads an object).
 		Graph = Read,
 		Traversal = Read,
+		// A soft update only reads the geometry (MainForm's hint text), under a timeout.
+		SoftUpdate = Read,
 	}
 }

@@ -28,6 +28,8 @@ namespace OblaLio.Annotations
         PartSpace = ModelSpace,
         InfiniteSketchSpace = ModelSpace,
         /// <summary>API V19's new symbols: sized by the ruler, in the model's lengths.</summary>
-        Ruler = ModelSpace
+        Ruler = ModelSpace,
+        /// <summary>Placed in no cosmetic space (087 TableDrawMethods picks an occurrence's table only then).</summary>
+        NoSpace = 2
     }
 }

@@ -96,5 +96,16 @@ namespace OblaLio.UserInterface
         /// Drawing views whose outline is an irregular shape.
         /// </summary>
         IrregularViewShape,
+
+        /// <summary>
+        /// Model edges (a tool that picks edges only).
+        /// </summary>
+        Edges,
+
+        // Spellings of the drawing code: a model tree feature, datum axes, a sketch spline's
+        // control points.
+        Feature = Features,
+        Axes = ImplicitDatumAxes,
+        SketchSpline = SplineControlPoints,
     }
 }

@@ -28,6 +28,14 @@ namespace OblaLio.UserInterface
         /// <summary>
         /// Translate handle symmetry
         /// </summary>
-        TranslateHandleSymmetry
+        TranslateHandleSymmetry,
+
+        // The move gizmo's spellings (GraphicsScene.HitTestMoveGizmo): its arrow, up-to, ruler and
+        // mirror lines.
+        None = Empty,
+        Translate = TranslateHandleAxis,
+        Orient = TranslateHandleUpTo,
+        Offset = TranslateHandleRuler,
+        MoveToOtherAxis = TranslateHandleSymmetry
     }
 }

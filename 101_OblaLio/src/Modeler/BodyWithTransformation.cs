@@ -26,6 +26,6 @@ namespace OblaLio.Modeler
         /// <summary>
         /// The wires created for the body, or null until they are created.
         /// </summary>
-        public IWireRendering WireRendering { get; set; }
+        public virtual IWireRendering WireRendering { get; set; }
     }
 }

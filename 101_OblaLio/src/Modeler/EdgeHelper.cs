@@ -473,6 +473,42 @@ namespace OblaLio.Modeler
         }
 
         /// <summary>
+        /// Samples a curve's curvature every <paramref name="step"/> of its length, both ends included, for a
+        /// curvature comb: each sample is the point on the curve and its curvature vector (the curvature times
+        /// the unit normal, pointing away from the centre of curvature; zero where the curve is straight).
+        /// <paramref name="minimum"/> and <paramref name="maximum"/> are the least and greatest curvature sampled.
+        /// False, with no samples, when there is no curve, it has no length or the step is not positive.
+        /// </summary>
+        public static bool TryGetCurvatures(ITrimmedCurve curve, double step, out IList<Pair<Point3D, Vector>> curvatures, out double minimum, out double maximum)
+        {
+            curvatures = null;
+            minimum = 0.0;
+            maximum = 0.0;
+            if (curve == null || !(step > 0.0))
+                return false;
+            double length = curve.Length;
+            if (Accuracy.LengthIsZero(length))
+                return false;
+
+            int count = Math.Max(1, (int)Math.Ceiling(length / step));
+            var samples = new List<Pair<Point3D, Vector>>(count + 1);
+            minimum = double.MaxValue;
+            for (int i = 0; i <= count; i++)
+            {
+                ICurveEvaluation eval = curve.EvalProportion((double)i / count);
+                double curvature = Math.Abs(eval.Curvature);
+                Vector tangent = (Vector)eval.Tangent;
+                Vector normal = eval.Derivative2 - tangent * Vector.Dot(eval.Derivative2, tangent);
+                Vector comb = normal.IsZero ? Vector.Zero : -((Vector)normal.Direction * curvature);
+                samples.Add(new Pair<Point3D, Vector>(eval.Point, comb));
+                minimum = Math.Min(minimum, curvature);
+                maximum = Math.Max(maximum, curvature);
+            }
+            curvatures = samples;
+            return true;
+        }
+
+        /// <summary>
         /// Each curve with its precision: an edge's widened to its vertices, else the length accuracy.
         /// </summary>
         public static IList<Pair<ITrimmedCurve, double>> GetEdgesWithPrec(IEnumerable<ITrimmedCurve> curves)

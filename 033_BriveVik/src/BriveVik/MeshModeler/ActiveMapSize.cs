@@ -81,6 +81,8 @@ namespace BriveVik.MeshModeler
 		BiasFactor = 0,
 		SmoothTransition,
 		GrowthLaw,
+		// The drawing code's spelling of the bias set by the left and right heights and growth ratios.
+		Advanced = SmoothTransition,
 	}
 
 	public enum ExplodeType
