@@ -1838,7 +1838,7 @@ namespace OblaLio.Drawing
 
                     // Independent scales are kept. Any other scale is linked to the host sheet and
                     // reported by hasAutoScaleViews.
-                    if (sourceView.Scaling.ScaleOption == ScaleOption.Independent)
+                    if (sourceView.Scaling.ScaleOption == ViewScaleOptions.Independent)
                         copyView.Scaling.SetIndependent(sourceView.Scaling.Scale);
                     else
                     {
