@@ -6,6 +6,10 @@ namespace OblaLio
     public enum Panel
     {
         /// <summary>
+        /// No panel.
+        /// </summary>
+        None = -1,
+        /// <summary>
         /// Indicates the structure panel.
         /// </summary>
         Structure = 0,
@@ -81,5 +85,37 @@ namespace OblaLio
         /// Indicates the mesh metrics panel.
         /// </summary>
         MeshMetrics,
+        /// <summary>
+        /// Indicates the script output panel.
+        /// </summary>
+        ScriptOutput,
+        /// <summary>
+        /// The layers panel, as the main window names it.
+        /// </summary>
+        Layer = Layers,
+        /// <summary>
+        /// The groups panel, as the main window names it.
+        /// </summary>
+        NamedGroup = Groups,
+        /// <summary>
+        /// The views panel, as the main window names it.
+        /// </summary>
+        NamedViews = Views,
+        /// <summary>
+        /// The options panel, as the main window names it.
+        /// </summary>
+        ToolOptions = Options,
+        /// <summary>
+        /// The mesh display panel, as the main window names it.
+        /// </summary>
+        MeshVisibilityOptions = MeshDisplay,
+        /// <summary>
+        /// The mesh metrics panel, as the main window names it.
+        /// </summary>
+        MeshMetricOptions = MeshMetrics,
+        /// <summary>
+        /// The camera display panel, as the main window names it.
+        /// </summary>
+        CameraOptions = CameraDisplay,
     }
 }

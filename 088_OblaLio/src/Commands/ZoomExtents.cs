@@ -22,7 +22,10 @@ namespace OblaLio.Commands
         private readonly bool useSelection;
         private readonly bool animate;
 
-        public static bool Execute(IInteractionWindow window, bool allViews, bool useSelection, bool animate)
+        /// <summary>
+        /// By default the active view zooms, animated, to fit the selection.
+        /// </summary>
+        public static bool Execute(IInteractionWindow window, bool allViews = false, bool useSelection = true, bool animate = true)
         {
             return UserInterface.Session.Current.ExecuteCommand(new ZoomExtents(window, allViews, useSelection, animate));
         }

@@ -879,6 +879,8 @@ namespace OblaLio.UserInterface
 
 		public void DoOnMouseDown(MouseEventArgs e)
 		{
+			if (e.Button == MouseButtons.Left)
+				leftMouseDownScreenPos = Control.PointToScreen(e.Location);
 			OnJournalStepMouseDown(e.Button, e.Clicks, e.X, e.Y, e.Delta);
 		}
     }

@@ -155,6 +155,90 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// Takes the name afresh from the window's object (after the document or part was renamed) and gives it
+        /// to the window's control.
+        /// </summary>
+        public void UpdateDisplayName()
+        {
+            displayName = null;
+            Control.Text = DisplayName;
+        }
+
+        /// <summary>
+        /// The window with the given id as the scenes' host, or null if none is open.
+        /// </summary>
+        public static IHostWindow GetHostWindowFromId(int id)
+        {
+            return FromId(id);
+        }
+
+        /// <summary>
+        /// The part the window shows (its object), or null when it shows no part.
+        /// </summary>
+        public IPart RootPart
+        {
+            get { return Object as IPart; }
+        }
+
+        /// <summary>
+        /// The add-in's handler of a window embedded in its own form, or null for a window in the main window's
+        /// tabs.
+        /// </summary>
+        public ICustomEmbeddedWindowHandler EmbeddedWindowHandler { get; set; }
+
+        /// <summary>
+        /// While set, activating a window does not write its size to the journal.
+        /// </summary>
+        public static Flag IgnoreJournalResize = new Flag(false);
+
+        // Where the left button last went down in the window, in screen coordinates.
+        private Point leftMouseDownScreenPos;
+
+        /// <summary>
+        /// Where the left button last went down in the window, in screen coordinates.
+        /// </summary>
+        public Point LeftMouseDownScreenPos
+        {
+            get { return leftMouseDownScreenPos; }
+        }
+
+        /// <summary>
+        /// Raised when a window has been made, with the window as subject.
+        /// </summary>
+        public static event EventHandler<SubjectEventArgs<GraphicsWindow>> WindowAdded;
+
+        /// <summary>
+        /// Raised when a window has been closed (disposed), with the window as subject.
+        /// </summary>
+        public static event EventHandler<SubjectEventArgs<GraphicsWindow>> WindowRemoved;
+
+        /// <summary>
+        /// Raised after the last window of a document was closed, with that window as subject.
+        /// </summary>
+        public static event EventHandler<SubjectEventArgs<GraphicsWindow>> AfterLastWindowRemoved;
+
+        private static void OnWindowAdded(GraphicsWindow window)
+        {
+            WindowAdded?.Invoke(window, new SubjectEventArgs<GraphicsWindow>(window));
+        }
+
+        /// <summary>
+        /// The window leaves the open windows; WindowRemoved is raised, and AfterLastWindowRemoved when no open
+        /// window shows its document any more.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            deleting = true;
+            base.Dispose(disposing);
+            if (!windows.Remove(this))
+                return;
+            WindowRemoved?.Invoke(this, new SubjectEventArgs<GraphicsWindow>(this));
+            IDocument document = Document;
+            if (!windows.Exists(w => w.Document == document))
+                AfterLastWindowRemoved?.Invoke(this, new SubjectEventArgs<GraphicsWindow>(this));
+        }
+
+        /// <summary>
         /// Marks window creation while it lasts; blocks nest.
         /// </summary>
         public sealed class WindowCreationUndoBlock : SetFlag

@@ -679,6 +679,7 @@ namespace OblaLio.UserInterface
             InitializeComponent();
             InitializeLayout(useSplitButtons, useSplitButtons);
             this.Visible = visible;
+            OnWindowAdded(this);
         }
 
         private void InitializeComponent()

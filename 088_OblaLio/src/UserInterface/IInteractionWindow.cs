@@ -220,6 +220,11 @@ namespace OblaLio.UserInterface
 
         Image Image { get; }
         string DisplayName { get; }
+
+        /// <summary>
+        /// The part the window shows, or null when it shows no part.
+        /// </summary>
+        IPart RootPart { get; }
         string MelmedexSystemName { get; set; }
 
         /// <summary>

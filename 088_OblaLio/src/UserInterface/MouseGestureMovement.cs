@@ -27,6 +27,19 @@ namespace OblaLio.UserInterface
         NE = NorthEast,
         NW = NorthWest,
         SE = SouthEast,
-        SW = SouthWest
+        SW = SouthWest,
+
+        // The screen-direction names the main window's gesture strings use ("L", "R", "U", "D", the keypad
+        // diagonals, "+" and "-"): the forwards circle zooms in, the backwards circle zooms out.
+        Left = West,
+        Right = East,
+        Up = North,
+        Down = South,
+        UpLeft = NorthWest,
+        UpRight = NorthEast,
+        DownLeft = SouthWest,
+        DownRight = SouthEast,
+        ZoomIn = ForwardsCircle,
+        ZoomOut = BackwardsCircle
     }
 }

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Diagnostics;
+using System.Text;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 
@@ -34,6 +36,181 @@ namespace OblaLio.UICommands
             if (instance == null)
             {
                 instance = this;
+                System.Windows.Forms.Application.Idle += ApplicationIdle;
+                idleHooked = true;
+            }
+        }
+
+        bool idleHooked;
+        bool idleTakenAway;
+        int idlePasses;
+        long idleTotalMilliseconds;
+        long idleLongestMilliseconds;
+
+        void ApplicationIdle(object sender, EventArgs e)
+        {
+            DoOnIdle(false, false);
+        }
+
+        /// <summary>
+        /// The idle pass: every registered command is refreshed through the active updaters, so the controls bound
+        /// to it show its current state. updateQuickAccess is set when the quick access toolbar must show the new
+        /// state at once (its items are controls of the commands and are refreshed with them); an unattended pass,
+        /// made by code rather than by the message loop going idle, is left out of the idle statistics. After
+        /// TakeAwayIdle nothing is done.
+        /// </summary>
+        public void DoOnIdle(bool updateQuickAccess, bool unattended = false)
+        {
+            if (idleTakenAway)
+            {
+                return;
+            }
+            Stopwatch watch = Stopwatch.StartNew();
+            OnBeginUpdate();
+            try
+            {
+                UICommandOnUpdateEventArgs e = UICommandOnUpdateEventArgs.CreateFromAllUpdaters();
+                foreach (UICommand command in new List<UICommand>(uiCommands))
+                {
+                    if (!command.IsDisposed)
+                    {
+                        command.OnUpdate(this, e);
+                    }
+                }
+            }
+            finally
+            {
+                OnEndUpdate();
+            }
+            watch.Stop();
+            if (!unattended)
+            {
+                idlePasses++;
+                idleTotalMilliseconds += watch.ElapsedMilliseconds;
+                idleLongestMilliseconds = Math.Max(idleLongestMilliseconds, watch.ElapsedMilliseconds);
+            }
+        }
+
+        /// <summary>
+        /// Stops the idle passes for good (the session is ending): the manager no longer listens to the message
+        /// loop going idle and DoOnIdle does nothing.
+        /// </summary>
+        public void TakeAwayIdle()
+        {
+            idleTakenAway = true;
+            if (idleHooked)
+            {
+                System.Windows.Forms.Application.Idle -= ApplicationIdle;
+                idleHooked = false;
+            }
+        }
+
+        /// <summary>
+        /// How many idle passes ran and how long they took, one line each; empty before the first pass.
+        /// </summary>
+        public string CreateOnidleStatisticsReport()
+        {
+            if (idlePasses == 0)
+            {
+                return string.Empty;
+            }
+            StringBuilder report = new StringBuilder();
+            report.AppendLine(string.Format("Idle passes: {0}", idlePasses));
+            report.AppendLine(string.Format("Total time: {0}ms", idleTotalMilliseconds));
+            report.AppendLine(string.Format("Average time: {0}ms", idleTotalMilliseconds / idlePasses));
+            report.AppendLine(string.Format("Longest time: {0}ms", idleLongestMilliseconds));
+            return report.ToString();
+        }
+
+        /// <summary>
+        /// Runs the command whose mnemonic is the character (either case) when it is enabled and visible; true if
+        /// it ran.
+        /// </summary>
+        public bool ProcessMnemonic(char charCode)
+        {
+            UICommand command;
+            if (charCode == '\0'
+                || !(shortcutMnemonicCommands.TryGetValue(charCode, out command)
+                     || shortcutMnemonicCommands.TryGetValue(char.ToUpperInvariant(charCode), out command)
+                     || shortcutMnemonicCommands.TryGetValue(char.ToLowerInvariant(charCode), out command)))
+            {
+                return false;
+            }
+            if (!command.Enabled || !command.Visible)
+            {
+                return false;
+            }
+            command.OnExecute();
+            return true;
+        }
+
+        /// <summary>
+        /// A key pressed without Control or Alt runs the command whose mnemonic is its character; true if it ran.
+        /// </summary>
+        public bool ProcessMnemonic(Keys keys)
+        {
+            if ((keys & (Keys.Control | Keys.Alt)) != Keys.None)
+            {
+                return false;
+            }
+            return ProcessMnemonic(ConvertKeyToChar(keys));
+        }
+
+        /// <summary>
+        /// The character a key types: a letter (capital with Shift), a digit of the top row or the number pad,
+        /// the number pad's operators, space, enter, tab, backspace and escape; '\0' for any other key.
+        /// </summary>
+        public char ConvertKeyToChar(Keys keys)
+        {
+            Keys key = keys & Keys.KeyCode;
+            bool shift = (keys & Keys.Shift) == Keys.Shift;
+            if (key >= Keys.A && key <= Keys.Z)
+            {
+                char letter = (char)('a' + (key - Keys.A));
+                return shift ? char.ToUpperInvariant(letter) : letter;
+            }
+            if (key >= Keys.D0 && key <= Keys.D9 && !shift)
+            {
+                return (char)('0' + (key - Keys.D0));
+            }
+            if (key >= Keys.NumPad0 && key <= Keys.NumPad9)
+            {
+                return (char)('0' + (key - Keys.NumPad0));
+            }
+            switch (key)
+            {
+                case Keys.Space: return ' ';
+                case Keys.Return: return '\r';
+                case Keys.Tab: return '\t';
+                case Keys.Back: return '\b';
+                case Keys.Escape: return (char)27;
+                case Keys.Add: return '+';
+                case Keys.Subtract: return '-';
+                case Keys.Multiply: return '*';
+                case Keys.Divide: return '/';
+                case Keys.Decimal: return '.';
+            }
+            return '\0';
+        }
+
+        /// <summary>
+        /// After the program's language changed: the commands whose keys the user changed announce their state
+        /// again, so the texts and tooltips rebuilt in the new language show the user's keys, and the ribbon is laid
+        /// out anew for the new texts.
+        /// </summary>
+        public void UpdateCustomShortcutsForLanguageChange(RibbonControl ribbon)
+        {
+            foreach (string commandName in new List<string>(originalShortcuts.Keys))
+            {
+                UICommand command = GetUICommand(commandName);
+                if (command != null)
+                {
+                    OnCommandUpdated(command);
+                }
+            }
+            if (ribbon != null)
+            {
+                ribbon.RecalcLayout();
             }
         }
 
