@@ -89,33 +89,5 @@ namespace OblaLio
         /// Indicates the script output panel.
         /// </summary>
         ScriptOutput,
-        /// <summary>
-        /// The layers panel, as the main window names it.
-        /// </summary>
-        Layer = Layers,
-        /// <summary>
-        /// The groups panel, as the main window names it.
-        /// </summary>
-        NamedGroup = Groups,
-        /// <summary>
-        /// The views panel, as the main window names it.
-        /// </summary>
-        NamedViews = Views,
-        /// <summary>
-        /// The options panel, as the main window names it.
-        /// </summary>
-        ToolOptions = Options,
-        /// <summary>
-        /// The mesh display panel, as the main window names it.
-        /// </summary>
-        MeshVisibilityOptions = MeshDisplay,
-        /// <summary>
-        /// The mesh metrics panel, as the main window names it.
-        /// </summary>
-        MeshMetricOptions = MeshMetrics,
-        /// <summary>
-        /// The camera display panel, as the main window names it.
-        /// </summary>
-        CameraOptions = CameraDisplay,
     }
 }

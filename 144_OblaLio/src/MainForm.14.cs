@@ -168,13 +168,13 @@ namespace OblaLio
                     return structureDockItem;
                 case Panel.Selection:
                     return selectionDockItem;
-                case Panel.Layer:
+                case Panel.Layers:
                     return layerDockItem;
-                case Panel.NamedGroup:
+                case Panel.Groups:
                     return namedGroupDockItem;
-                case Panel.NamedViews:
+                case Panel.Views:
                     return namedViewsDockItem;
-                case Panel.ToolOptions:
+                case Panel.Options:
                     return toolOptionsDockItem;
                 case Panel.Properties:
                     return propertiesDockItem;
@@ -184,11 +184,11 @@ namespace OblaLio
                     return connectDockItem;
                 case Panel.ConnectChat:
                     return connectChatDockItem;
-                case Panel.MeshVisibilityOptions:
+                case Panel.MeshDisplay:
                     return meshVisibilityDockItem;
-                case Panel.MeshMetricOptions:
+                case Panel.MeshMetrics:
                     return meshMetricOptionsDockItem;
-                case Panel.CameraOptions:
+                case Panel.CameraDisplay:
                     return cameraOptionsDockItem;
                 case Panel.ReplayEditor:
                     return replayEditorDockItem;
@@ -351,8 +351,8 @@ namespace OblaLio
                 {
                     // These items must already exist by now. GetPanelItem returns null for an item
                     // that was never created, and setting Visible on it would then throw.
-                    GetPanelItem(Panel.Layer).Visible = false;
-                    GetPanelItem(Panel.NamedGroup).Visible = false;
+                    GetPanelItem(Panel.Layers).Visible = false;
+                    GetPanelItem(Panel.Groups).Visible = false;
                     GetPanelItem(Panel.Appearance).Visible = false;
                     GetPanelItem(Panel.Connect).Visible = false;
                     GetPanelItem(Panel.ConnectChat).Visible = false;
@@ -361,7 +361,7 @@ namespace OblaLio
                 // disable access to panels for ReducedELMEVIK MELMEDEX licenses as well
                 if (License.Instance.IsReducedELMEVIK)
                 {
-                    GetPanelItem(Panel.NamedViews).Visible = false;
+                    GetPanelItem(Panel.Views).Visible = false;
                     GetPanelItem(Panel.Appearance).Visible = false;
                 }
 
