@@ -1,5 +1,3 @@
-using System;
-using System.Reflection;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Commands
@@ -8,13 +6,7 @@ namespace OblaLio.Commands
 	/// A command whose <see cref="ICommand.Apply"/>
 	/// method applies changes to a physical model in a window.
 	/// </summary>
-	/// <remarks>
-	/// A derived command declares Name, Prepare, Apply, Complete and Finally as plain public members. One that
-	/// lists <see cref="ICommand"/> itself runs through them directly; for one that does not, the session's calls
-	/// through <see cref="ICommand"/> are passed on here to the members of that name the most derived class
-	/// declares (a step it does not declare does nothing).
-	/// </remarks>
-	public class WindowCommand : ICommand
+	public class WindowCommand
 	{
 		/// <summary>
 		/// Set at construction to a non-null window, but the public setter can replace it later.
@@ -61,61 +53,6 @@ namespace OblaLio.Commands
 		{
 			// Aborting only sets the flag; nothing here undoes changes already made.
 			aborted = true;
-		}
-
-		string ICommand.Name
-		{
-			get
-			{
-				MethodInfo getter = FindDeclared("get_Name", Type.EmptyTypes);
-				return getter == null ? null : ((Func<string>)Delegate.CreateDelegate(typeof(Func<string>), this, getter))();
-			}
-		}
-
-		void ICommand.Prepare()
-		{
-			RunDeclared("Prepare");
-		}
-
-		void ICommand.Apply()
-		{
-			RunDeclared("Apply");
-		}
-
-		void ICommand.Complete()
-		{
-			RunDeclared("Complete");
-		}
-
-		void ICommand.Finally(bool succeeded)
-		{
-			MethodInfo method = FindDeclared("Finally", new[] { typeof(bool) });
-			if (method != null)
-				((Action<bool>)Delegate.CreateDelegate(typeof(Action<bool>), this, method))(succeeded);
-		}
-
-		// Through a delegate, so what the step throws (a CommandException...) reaches the session as it is.
-		void RunDeclared(string name)
-		{
-			MethodInfo method = FindDeclared(name, Type.EmptyTypes);
-			if (method != null)
-				((Action)Delegate.CreateDelegate(typeof(Action), this, method))();
-		}
-
-		/// <summary>
-		/// The public instance method of that name and those parameters the most derived class below WindowCommand
-		/// declares, or null.
-		/// </summary>
-		MethodInfo FindDeclared(string name, Type[] parameterTypes)
-		{
-			for (Type type = GetType(); type != null && type != typeof(WindowCommand); type = type.BaseType)
-			{
-				MethodInfo method = type.GetMethod(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly,
-					null, parameterTypes, null);
-				if (method != null)
-					return method;
-			}
-			return null;
 		}
 
 		/// <summary>
