@@ -21,4 +21,13 @@ internal partial class Module1
 
   // Starting a polygon of size points: no tessellator stands behind it, so no polygon is started.
   internal static unsafe bool anx(PolygonTessellatorNative* tess, int size) { return false; }
+
+  // The native block that D3DHelper frees on unloading: only the native code fills it, so it stays null here.
+  internal static unsafe void* pd;
+
+  // The thread count that D3DHelper.InitThreadCount records.
+  internal static int pe;
+
+  // Gives a native block back to its pool: no native pool stands behind it, so there is nothing to release.
+  internal static unsafe void ReleaseBlock(void* block) { }
 }

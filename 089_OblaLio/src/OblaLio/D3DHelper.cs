@@ -68,6 +68,85 @@ public class D3DHelper : IDisposable {
     m_count++;
   }
 
+  /// <summary>
+  /// Copies the page being filled into device buffers: mbd.vc vertices of mbd.strideSize bytes from the
+  /// shared vertex buffer and mbd.ic indices from the shared index buffer. The next page starts empty.
+  /// </summary>
+  static unsafe public void AddPage(ref MeshBuildData mbd)
+  {
+    var vertices = DxWrapper.Gx.Device.CreateVertexBuffer(mbd.vc * mbd.strideSize, graphicsBuffer.Data);
+    mbd.vbPagesList.Add(vertices);
+    var indices = DxWrapper.Gx.Device.CreateIndexBuffer(mbd.ic * sizeof(ushort), DxWrapper.Usage.WriteOnly);
+    indices.Lock<ushort>(mbd.ic, DxWrapper.LockFlags.None).Write(indexBuffer, mbd.ic);
+    indices.Unlock();
+    mbd.ibPagesList.Add(indices);
+    m_count++;
+
+    mbd.pc = mbd.pc2 = mbd.bpc = mbd.vbPagesList.Count;
+    mbd.vc = mbd.ic = 0;
+    mbd.vo = mbd.io = 0;
+    mbd.vo2 = mbd.io2 = 0;
+    mbd.bvo = mbd.bio = 0;
+  }
+
+  /// <summary>
+  /// Writes the triangles of indices (three a triangle, into vertices) to the shared buffers at the
+  /// PositionNormal stride, one vertex a corner. A page that would overflow the reserve in
+  /// tmpPositionBufferSize / tmpIndexBufferSize is closed into a body run and flushed by AddPage. The
+  /// run of the last page is recorded too (bio then equals ic), which the caller flushes.
+  /// </summary>
+  static unsafe public void BuildFacesRendering(DxWrapper.CustomVertex.PositionNormal[] vertices, int[] indices, ref MeshBuildData mbd)
+  {
+    if (vertices == null || indices == null)
+      return;
+    for (int i = 0; i + 2 < indices.Length; i += 3)
+    {
+      if (mbd.vc + 3 > mbd.tmpPositionBufferSize || mbd.ic + 3 > mbd.tmpIndexBufferSize)
+      {
+        if (mbd.ic > mbd.bio)
+          mbd.bodyDxRenderingList.Add(new DxWrapper.MeshRenderingRun(mbd.bpc, mbd.bio, (mbd.ic - mbd.bio) / 3));
+        AddPage(ref mbd);
+      }
+      for (int k = 0; k < 3; k++)
+      {
+        graphicsBuffer.SetData(mbd.vc, vertices[indices[i + k]]);
+        indexBuffer[mbd.ic++] = (ushort)mbd.vc++;
+      }
+    }
+    if (mbd.ic > mbd.bio)
+    {
+      mbd.bodyDxRenderingList.Add(new DxWrapper.MeshRenderingRun(mbd.bpc, mbd.bio, (mbd.ic - mbd.bio) / 3));
+      mbd.bio = mbd.ic;
+    }
+  }
+
+  /// <summary>
+  /// Writes the segments of indices (two a segment, into vertices) to the shared buffers at the
+  /// PositionOnly stride. A page that would overflow the reserve is closed into an edges run and
+  /// flushed by AddPage; the caller records the run of the last page (from pc2, io2). A null array
+  /// builds nothing.
+  /// </summary>
+  static unsafe public void BuildEdgesRendering(DxWrapper.CustomVertex.PositionNormal[] vertices, int[] indices, ref MeshBuildData mbd)
+  {
+    if (vertices == null || indices == null)
+      return;
+    for (int i = 0; i + 1 < indices.Length; i += 2)
+    {
+      if (mbd.vc + 2 > mbd.tmpPositionBufferSize || mbd.ic + 2 > mbd.tmpIndexBufferSize)
+      {
+        if (mbd.ic > mbd.io2)
+          mbd.edgesDxRenderingList.Add(new DxWrapper.MeshRenderingRun(mbd.pc2, mbd.io2, (mbd.ic - mbd.io2) / 2));
+        AddPage(ref mbd);
+      }
+      for (int k = 0; k < 2; k++)
+      {
+        var v = vertices[indices[i + k]];
+        graphicsBuffer.SetData(mbd.vc, new DxWrapper.CustomVertex.PositionOnly(v.X, v.Y, v.Z));
+        indexBuffer[mbd.ic++] = (ushort)mbd.vc++;
+      }
+    }
+  }
+
   public static OblaLio.Modeler.IEdge GetModelerEdge(int key)
   {
     var edge = StrideEdge.Resolve(key);
@@ -113,7 +192,20 @@ public class D3DHelper : IDisposable {
   {
     public int displayState;
     public int coloringMode;
-    internal unsafe IRegionMeshDisplay* pRegDisplay;
+    internal IntPtr pRegDisplay;
+
+    public MeshBuildInfo()
+    {
+    }
+
+    /// <summary>
+    /// pRegDisplay is the region mesh display's IUnknown; the caller holds its COM reference for
+    /// the whole build and releases it.
+    /// </summary>
+    public MeshBuildInfo(IntPtr pRegDisplay)
+    {
+      this.pRegDisplay = pRegDisplay;
+    }
 
     public struct FaceInfoWithTransform
     {
