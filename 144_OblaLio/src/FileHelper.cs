@@ -1,0 +1,226 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Windows.Forms;
+using OblaLio.TranslatorUtilities;
+
+namespace OblaLio
+{
+    /// <summary>
+    /// Shows the program's open and save dialogs. The folder a dialog starts in is the one last
+    /// browsed to (FileOpenDialogInitialDirectory or FileSaveDialogInitialDirectory); a setup
+    /// action that sets its own folder wins, and the folder the user ends in is stored back.
+    /// </summary>
+    internal static class FileHelper
+    {
+        /// <summary>
+        /// Which file types an open dialog lists.
+        /// </summary>
+        public enum FileOpenType
+        {
+            Normal,
+            Image,
+            Video,
+            RsIDF
+        }
+
+        /// <summary>
+        /// Which file type a save dialog writes: the program's documents, or one export type.
+        /// </summary>
+        public enum FileSaveType
+        {
+            Normal,
+            Image,
+            RsStl,
+            RsDxf,
+            RsIGES,
+            RsStep,
+            RsPDFFacets
+        }
+
+        /// <summary>
+        /// Lower case with a leading dot: "TXT" and ".Txt" both give ".txt".
+        /// </summary>
+        public static string GetDotExtension(string ext)
+        {
+            string lc = ext.ToLower(CultureInfo.InvariantCulture);
+            return lc.StartsWith(".") ? lc : "." + lc;
+        }
+
+        /// <summary>
+        /// The extension of a file name, lower case with its dot ("Part.SCDOC" gives ".scdoc"); a
+        /// name without one gives an empty string.
+        /// </summary>
+        public static string GetExtension(string fileName)
+        {
+            string ext = Path.GetExtension(fileName);
+            return string.IsNullOrEmpty(ext) ? string.Empty : GetDotExtension(ext);
+        }
+
+        /// <summary>
+        /// The filter entries an open dialog of this type lists, "Name (patterns)|patterns"
+        /// pairs joined by '|'.
+        /// </summary>
+        static string GetOpenFilter(FileOpenType fileOpenType)
+        {
+            switch (fileOpenType)
+            {
+                case FileOpenType.Image:
+                    return FileFilters.Images + "|" + FileFilters.AllFiles;
+                case FileOpenType.Video:
+                    return FileFilters.Videos + "|" + FileFilters.AllFiles;
+                case FileOpenType.RsIDF:
+                    return FileFilters.IDFFiles;
+                default:
+                    return FileFilters.AllSupportedFiles + "|" + FileFilters.AllFiles;
+            }
+        }
+
+        /// <summary>
+        /// The filter a save dialog of this type offers; Normal is the program's own document.
+        /// </summary>
+        static string GetSaveFilter(FileSaveType fileSaveType)
+        {
+            switch (fileSaveType)
+            {
+                case FileSaveType.Image:
+                    return FileFilters.Images;
+                case FileSaveType.RsStl:
+                    return FileFilters.Stl;
+                case FileSaveType.RsDxf:
+                    return FileFilters.Dxf;
+                case FileSaveType.RsIGES:
+                    return FileFilters.Iges;
+                case FileSaveType.RsStep:
+                    return FileFilters.Step;
+                case FileSaveType.RsPDFFacets:
+                    return FileFilters.Pdf3DFacets;
+                default:
+                    return FileFilters.MakeFilterString(Properties.Resources.DocumentFileFilterName, FileExtensions.OblaLio);
+            }
+        }
+
+        /// <summary>
+        /// Shows an open dialog that the setup action fills in (title, filter, folder). Returns the
+        /// chosen file, or null when the user cancels.
+        /// </summary>
+        public static string GetOpenFileNameFromUser(Action<OpenFileDialogEx> setup)
+        {
+            string[] fileNames = InvokeOpenFileDialog<OpenFileDialogEx>(
+                dialog =>
+                {
+                    dialog.Multiselect = false;
+                    if (setup != null)
+                        setup(dialog);
+                },
+                null, true, out string _, out IDictionary<string, string> _, FileOpenType.Normal, false);
+            return fileNames.Length == 0 ? null : fileNames[0];
+        }
+
+        /// <summary>
+        /// Builds an open dialog of type T over the file types of fileOpenType, lets setup and then
+        /// prefill change it, and, when showDialog is set, shows it. filter gives the dialog's
+        /// filter string as it stood, options the configuration chosen for each file. Returns the
+        /// chosen files, none when the dialog is cancelled or not shown.
+        /// </summary>
+        public static string[] InvokeOpenFileDialog<T>(Action<T> setup, Action<T> prefill, bool showDialog,
+            out string filter, out IDictionary<string, string> options, FileOpenType fileOpenType, bool pickFolders)
+            where T : OpenFileDialogEx, new()
+        {
+            using (T dialog = new T())
+            {
+                dialog.Filter = GetOpenFilter(fileOpenType);
+                dialog.PickFolders = pickFolders;
+                FileDialogHelper.SetInitialDirectory(dialog, UserSettings.Default.FileOpenDialogInitialDirectory);
+                if (setup != null)
+                    setup(dialog);
+                if (prefill != null)
+                    prefill(dialog);
+
+                filter = dialog.Filter;
+                options = new Dictionary<string, string>();
+                if (!showDialog || dialog.ShowDialog() != DialogResult.OK)
+                    return new string[0];
+
+                string dir;
+                if (FileDialogHelper.TryGetDirectory(dialog, out dir))
+                    UserSettings.Default.FileOpenDialogInitialDirectory = dir;
+                if (dialog.FileNameToConfig != null)
+                    options = dialog.FileNameToConfig;
+                return dialog.FileNames;
+            }
+        }
+
+        /// <summary>
+        /// Shows a save dialog of type T, starting at fileName, over the file type of fileSaveType;
+        /// setup may change it. When showDialog is not set, only filter is filled in. Returns the
+        /// chosen path, or null when the dialog is cancelled or not shown.
+        /// </summary>
+        public static string InvokeSaveFileDialog<T>(string fileName, Action<T> setup, bool showDialog,
+            out string filter, FileSaveType fileSaveType)
+            where T : SaveFileDialogEx, new()
+        {
+            using (T dialog = new T())
+            {
+                dialog.Filter = GetSaveFilter(fileSaveType);
+                dialog.FileName = fileName;
+                FileDialogHelper.SetInitialDirectory(dialog, UserSettings.Default.FileSaveDialogInitialDirectory);
+                if (setup != null)
+                    setup(dialog);
+
+                filter = dialog.Filter;
+                if (!showDialog || dialog.ShowDialog() != DialogResult.OK)
+                    return null;
+
+                string dir;
+                if (FileDialogHelper.TryGetDirectory(dialog, out dir))
+                    UserSettings.Default.FileSaveDialogInitialDirectory = dir;
+                return dialog.FileName;
+            }
+        }
+
+        /// <summary>
+        /// Shows the program's save dialog (with its panels) that setup fills in; returns the chosen
+        /// path, or null when the user cancels.
+        /// </summary>
+        public static string GetSaveFileNameFromUserEx(string fileName, Action<SaveFileDialogEx> setup)
+        {
+            return InvokeSaveFileDialog(fileName, setup, true, out string _, FileSaveType.Normal);
+        }
+
+        /// <summary>
+        /// Shows a plain save dialog that setup fills in; returns the chosen path, or null when the
+        /// user cancels.
+        /// </summary>
+        public static string GetSaveFileNameFromUser(string fileName, Action<SaveFileDialog> setup)
+        {
+            using (SaveFileDialog dialog = new SaveFileDialog())
+            {
+                dialog.Filter = GetSaveFilter(FileSaveType.Normal);
+                dialog.FileName = fileName;
+                FileDialogHelper.SetInitialDirectory(dialog, UserSettings.Default.FileSaveDialogInitialDirectory);
+                if (setup != null)
+                    setup(dialog);
+
+                if (dialog.ShowDialog() != DialogResult.OK)
+                    return null;
+
+                string dir;
+                if (FileDialogHelper.TryGetDirectory(dialog, out dir))
+                    UserSettings.Default.FileSaveDialogInitialDirectory = dir;
+                return dialog.FileName;
+            }
+        }
+
+        /// <summary>
+        /// Asks for the path to save a document under, starting at fileName, as one of the
+        /// program's own documents. False when the user cancels.
+        /// </summary>
+        public static bool TryGetSaveFileNameFromUser(string fileName, out string path)
+        {
+            path = InvokeSaveFileDialog<SaveFileDialogEx>(fileName, null, true, out string _, FileSaveType.Normal);
+            return !string.IsNullOrEmpty(path);
+        }
+    }
+}
