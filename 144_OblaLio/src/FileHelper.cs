@@ -4,6 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 using OblaLio.TranslatorUtilities;
+using OblaLio.UserInterface;
 
 namespace OblaLio
 {
@@ -37,6 +38,64 @@ namespace OblaLio
             RsIGES,
             RsStep,
             RsPDFFacets
+        }
+
+        /// <summary>
+        /// What a save-as dialog needs to know of the document being saved.
+        /// </summary>
+        public class SaveAsInfo
+        {
+            public SaveAsInfo(IDesignContext designContext, IEvalContext evalContext)
+            {
+                DesignContext = designContext;
+                EvalContext = evalContext;
+            }
+
+            public IDesignContext DesignContext { get; private set; }
+
+            public IEvalContext EvalContext { get; private set; }
+
+            /// <summary>
+            /// Set when the document is saved as an archive of itself and its references.
+            /// </summary>
+            public bool IsArchiving { get; set; }
+        }
+
+        /// <summary>
+        /// The save-as information of the active design and the window's document; either may be
+        /// null.
+        /// </summary>
+        public static SaveAsInfo CreateSaveAsInfo(IDesignContext designContext, IEvalContext evalContext)
+        {
+            return new SaveAsInfo(designContext, evalContext);
+        }
+
+        /// <summary>
+        /// The name half of a filter entry: "STEP (*.stp)|*.stp" gives "STEP (*.stp)"; a string
+        /// without a '|' is returned whole.
+        /// </summary>
+        public static string GetFilterName(string filter)
+        {
+            if (filter == null)
+                return null;
+            int separator = filter.IndexOf('|');
+            return separator < 0 ? filter : filter.Substring(0, separator);
+        }
+
+        /// <summary>
+        /// The filter entry of an add-in's save handler: its filter name over its one extension.
+        /// </summary>
+        public static string GetCustomFilter(ICustomFileSaveHandler handler)
+        {
+            return FileFilters.MakeFilterString(handler.FilterName, handler.FileExtension);
+        }
+
+        /// <summary>
+        /// Raised when a file is to be written in a type the program does not know.
+        /// </summary>
+        public static void UnexpectedFileTypeError(string path)
+        {
+            throw new ArgumentException(string.Format("{0}: {1}", Properties.Resources.UnknownFileType, path), "path");
         }
 
         /// <summary>
