@@ -16,5 +16,8 @@ namespace OblaLio
         TopRight,
         BottomLeft,
         BottomRight,
+        TwoViewBottomLeft,
+        FourView,
+        ThreeView,
     }
 }

@@ -11,6 +11,11 @@ namespace OblaLio
         Default = 0,
         FirstAngle = 1,
         ThirdAngle = 2,
+        /// <summary>
+        /// The projected views walk the cycle of orientations the other way round (an extra view on
+        /// the left).
+        /// </summary>
+        ExtraLeft = 3,
         None = Default,
     }
 }

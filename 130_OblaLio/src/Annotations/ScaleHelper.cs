@@ -35,7 +35,10 @@ namespace OblaLio.Annotations
             ClosestSmaller,
             ClosestLargerOrEqual,
             ClosestLarger,
-          
+            /// <summary>Rounds down: the closest standard scale no larger than the value.</summary>
+            Down = ClosestEqualOrSmaller,
+            /// <summary>Snaps to the nearest standard scale.</summary>
+            Auto = Closest,
         }
         public const Int32 MaxNearbyScales = 2;
         public const Int32 MaxRecentScales = 5;
