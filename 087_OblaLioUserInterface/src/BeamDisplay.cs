@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 using DxWrapper;
 using Matrix = OblaLio.Geometry.Matrix;
 using Box = OblaLio.Geometry.Box;
+using Plane = OblaLio.Geometry.Plane;
 using OblaLio.Modeler;
 using OblaLio.Rasterizer;
 using OblaLio;

@@ -794,6 +794,41 @@ public class D3DHelper : IDisposable {
     }
 
     /// <summary>
+    /// Writes the connected mesh's facets to the shared buffers at the PositionNormal stride (any
+    /// other stride trips the assert and builds nothing), one vertex a corner with the mesh's vertex
+    /// normals. A page that would overflow the reserve closes the body run (bpc, bio) and is flushed
+    /// by AddPage; the caller closes the run of the last page.
+    /// </summary>
+    public virtual void BuildMesh(ConnectedMesh mesh, ref MeshBuildData mbd)
+    {
+      if (mbd.strideSize != DxWrapper.CustomVertex.PositionNormal.StrideSize)
+      {
+        System.Diagnostics.Debug.Assert(false, "strideSize");
+        return;
+      }
+      if (mesh == null)
+        return;
+      ConnectedMesh.FaceList faces = mesh.Faces;
+      ConnectedMesh.VertexList vertices = mesh.Vertices;
+      for (int f = 0; f < faces.Count; f++)
+      {
+        if (mbd.vc + 3 > mbd.tmpPositionBufferSize || mbd.ic + 3 > mbd.tmpIndexBufferSize)
+        {
+          if (mbd.ic > mbd.bio)
+            mbd.bodyDxRenderingList.Add(new DxWrapper.MeshRenderingRun(mbd.bpc, mbd.bio, (mbd.ic - mbd.bio) / 3));
+          AddPage(ref mbd);
+        }
+        ConnectedMeshFace face = faces[f];
+        foreach (int v in new[] { face.V0, face.V1, face.V2 })
+        {
+          ConnectedMeshVertex vertex = vertices[v];
+          graphicsBuffer.SetData(mbd.vc, new DxWrapper.CustomVertex.PositionNormal(vertex.Position, vertex.Normal));
+          indexBuffer[mbd.ic++] = (ushort)mbd.vc++;
+        }
+      }
+    }
+
+    /// <summary>
     /// Builds the facets of the faces (each taken through its transform, when it has one) as
     /// PositionOnly triangles, flushes the last page and records in faceRun the triangles from the
     /// start of the first page, the entry count being their vertices (three a triangle).
