@@ -89,7 +89,7 @@ namespace OblaLio.UserInterface
           }
           if (!flag)
             collection = ConnectivityHelper.GetTangentChain(nomFace);
-          selectionState.AdvanceCurrentSelectionLoop();
+          selectionState.AdvanceCurrentSelectionLoop(LoopSelectionState.AdvanceOrder.Normal);
         }
         // The collection can come back null from one of the helpers above, which would throw here.
         if (collection.Count > 0)

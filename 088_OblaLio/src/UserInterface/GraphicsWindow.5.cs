@@ -735,7 +735,7 @@ namespace OblaLio.UserInterface
         /// Retrieves the selection point of the given context with the given selection type, removing a hit mesh point's
         /// parent from the mesh hit table.
         /// </summary>
-        private SelectionPoint GetSelectionPoint(IInteractionContext context, object selectionType)
+        private SelectionPoint GetSelectionPoint(IInteractionContext context, ISelectionInfo selectionType)
         {
             SelectionPoint point = context.PreselectionPoint;
 
@@ -769,6 +769,131 @@ namespace OblaLio.UserInterface
             HandleSelection(selection);
             NextSelectionAlt = false;
             ControlSelection = false;
+        }
+
+        /// <summary>
+        /// A click's selection in the given context: the preselected object replaces the selection, or with
+        /// Ctrl is added to it or taken from it; with Alt the secondary selection is changed instead. A click
+        /// in whitespace clears the selection.
+        /// </summary>
+        public void HandleSelection(IInteractionContext selection)
+        {
+            HandleClickSelection(selection, ClickType.Single);
+        }
+
+        public void HandleDoubleClickSelection()
+        {
+            HandleDoubleClickSelection(RootContext);
+        }
+
+        /// <summary>
+        /// A double click selects the loop of the preselected object: the tangent chain or loop of a face,
+        /// the loop of an edge.
+        /// </summary>
+        public void HandleDoubleClickSelection(IInteractionContext selection)
+        {
+            HandleClickSelection(selection, ClickType.Double);
+        }
+
+        public void HandleDoubleClickSelection(IInteractionContext selection, bool ctrl, bool alt)
+        {
+            NextSelectionAlt = alt;
+            ControlSelection = ctrl;
+            HandleDoubleClickSelection(selection);
+            NextSelectionAlt = false;
+            ControlSelection = false;
+        }
+
+        public void HandleTripleClickSelection()
+        {
+            HandleTripleClickSelection(RootContext);
+        }
+
+        /// <summary>
+        /// A triple click selects what the preselected object belongs to: the body of a face, the mesh of a
+        /// mesh point, the volumes of a block face.
+        /// </summary>
+        public void HandleTripleClickSelection(IInteractionContext selection)
+        {
+            HandleClickSelection(selection, ClickType.Triple);
+        }
+
+        public void HandleTripleClickSelection(IInteractionContext selection, bool ctrl, bool alt)
+        {
+            NextSelectionAlt = alt;
+            ControlSelection = ctrl;
+            HandleTripleClickSelection(selection);
+            NextSelectionAlt = false;
+            ControlSelection = false;
+        }
+
+        private void HandleClickSelection(IInteractionContext context, ClickType clickType)
+        {
+            if (context == null)
+                return;
+            bool toggle = ControlSelection || ModifierKeyHelper.IsPressed(Keys.Control);
+            bool secondary = NextSelectionAlt || StickySelectionAlt;
+            ICollection<SelectionPoint> current = secondary ? context.SecondarySelectionPoints : context.SelectionPoints;
+            SelectionPoint preselectionPoint = context.PreselectionPoint;
+
+            ICollection<SelectionPoint> result;
+            bool isReplace;
+            if (preselectionPoint.IsEmpty)
+            {
+                // Whitespace: a plain click clears the selection, unless (with the option on) the cursor is over
+                // an object that the filter hides.
+                if (toggle || IsOverObject())
+                    return;
+                result = new SelectionPointSet();
+                isReplace = true;
+            }
+            else
+            {
+                ISelectionInfo info = preselectionPoint.SelectionInfo;
+                if (info != null)
+                {
+                    info = info.CopyRayInfo();
+                    info.ClickType = clickType;
+                }
+                SelectionPoint point = GetSelectionPoint(context, info);
+                SelectMode selectMode = toggle ? SelectMode.Toggle : SelectMode.Reset;
+                isReplace = !toggle;
+                switch (clickType)
+                {
+                    case ClickType.Double:
+                        if (point.Target is INominalFace)
+                            result = FaceSelectionHelper.HandleFaceLoopSelection(loopSelectionState, this, current, selectMode, point.Target, info);
+                        else if (point.Target is INominalEdge)
+                            result = SelectionHelper.HandleEdgeLoopSelection(loopSelectionState, current, null, selectMode, point.Target, info);
+                        else
+                            result = SelectionHelper.IncrementSelection(current, toggle, out isReplace, point);
+                        break;
+                    case ClickType.Triple:
+                        if (point.Target is IMeshPoint)
+                            result = SelectionHelper.HandleMeshSelection(current, point, info);
+                        else if (point.Target is IBlockFace)
+                            result = SelectionHelper.HandleTripleClickBlockSelection(current, point, info);
+                        else
+                            result = SelectionHelper.HandleBodySelection(current, point, info);
+                        break;
+                    default:
+                        loopSelectionState.Reset(point);
+                        result = SelectionHelper.IncrementSelection(current, toggle, out isReplace, point);
+                        loopSelectionState.CurrentSingleClickSelection = result;
+                        break;
+                }
+            }
+
+            UserInputSelectionMethod method = clickType == ClickType.Single ? UserInputSelectionMethod.SingleClick : UserInputSelectionMethod.DoubleClick;
+            SelectionChangingEventArgs e = new SelectionChangingEventArgs(SelectionAction.UserInput, method,
+                new SelectionPointSet(result), new SelectionPointSet(current), isReplace);
+            if (OnSelectingChanged(e) && e.Cancel)
+                return;
+
+            if (secondary)
+                context.SecondarySelectionPoints = result;
+            else
+                context.SelectionPoints = result;
         }
     }   
 }

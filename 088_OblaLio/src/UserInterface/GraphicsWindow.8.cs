@@ -317,5 +317,85 @@ namespace OblaLio.UserInterface
         {
             PreselectionHitChanged?.Invoke(this, e);
         }
+            #region Visited objects
+
+        /// <summary>
+        /// Objects met under the cursor, each kept with what the window shows for it (a dynamic datum axis, a
+        /// curve's center, a face's point) until the visits are cleared.
+        /// </summary>
+        private class VisitedCache<T> where T : class, IEvaluation
+        {
+            private readonly Dictionary<IEvaluation, T> byObject = new Dictionary<IEvaluation, T>();
+            private readonly List<T> inVisitOrder = new List<T>();
+
+            /// <summary>
+            /// What is shown for the visited objects, in the order they were met, leaving out the deleted.
+            /// </summary>
+            public IEnumerable<T> Visited
+            {
+                get
+                {
+                    foreach (T item in inVisitOrder)
+                    {
+                        if (!item.IsDeleted)
+                            yield return item;
+                    }
+                }
+            }
+
+            /// <summary>
+            /// Everything kept, as older documents walked it (deleted entries included).
+            /// </summary>
+            public IEnumerable<T> LegacyVisited
+            {
+                get { return inVisitOrder; }
+            }
+
+            public void ClearVisited()
+            {
+                byObject.Clear();
+                inVisitOrder.Clear();
+            }
+
+            /// <summary>
+            /// Drops what is kept for the given objects (or that is one of them), so it is made afresh when
+            /// they are visited again.
+            /// </summary>
+            public void Reset(IEnumerable<IEvaluation> objects)
+            {
+                if (objects == null)
+                    return;
+                foreach (IEvaluation obj in objects)
+                {
+                    T item;
+                    if (byObject.TryGetValue(obj, out item))
+                    {
+                        byObject.Remove(obj);
+                        inVisitOrder.Remove(item);
+                    }
+                    else if (obj is T)
+                    {
+                        inVisitOrder.Remove((T)obj);
+                    }
+                }
+            }
+        }
+
+        /// <summary>The dynamic datum axes of the visited cylinders and cones.</summary>
+        private sealed class DatumAxisCache : VisitedCache<IDatumAxis>
+        {
+        }
+
+        /// <summary>The visited curves whose centers are shown.</summary>
+        private sealed class CenterPointCache : VisitedCache<ISegment>
+        {
+        }
+
+        /// <summary>The visited faces whose points (apex, center) are shown.</summary>
+        private sealed class FacePointCache : VisitedCache<INominalFace>
+        {
+        }
+
+        #endregion
     }
 }

@@ -675,6 +675,9 @@ namespace OblaLio.UserInterface
             this.editBlend = new OblaLio.EditBlend();
             this.internalRound = new OblaLio.InternalRound();
             this.loopSelectionState = new LoopSelectionState();
+            this.datumAxisCache = new DatumAxisCache();
+            this.centerPointCache = new CenterPointCache();
+            this.facePointCache = new FacePointCache();
             windows.Add(this);
             InitializeComponent();
             InitializeLayout(useSplitButtons, useSplitButtons);
@@ -1692,6 +1695,302 @@ namespace OblaLio.UserInterface
         private static NavigationStyle SpinStyle
         {
             get { return UserSettings.Default.SpinStyle; }
+        }
+
+        #endregion
+            #region Layout of the views, splitters and scroll bars
+
+        /// <summary>
+        /// Where a left press on the window (outside the views) began a drag.
+        /// </summary>
+        private enum MouseDownState
+        {
+            None,
+            VSplitter,
+            HSplitter,
+            Splitter
+        }
+
+        // The width of the stripe between two panes, and of a splitter button across its scroll bar.
+        private const int SplitterWidth = 4;
+
+        // The share of the width the left panes take (hSplit is the share of the height the top panes take).
+        private float vSplit = 0.5f;
+
+        /// <summary>
+        /// Shows the views of the arrangement, the left ones taking vSplit of the width and the top ones hSplit
+        /// of the height (each between 0 and 1), and lays them out.
+        /// </summary>
+        public void Split(ViewArrangement arrangement, float hSplit, float vSplit)
+        {
+            this.hSplit = Math.Max(0f, Math.Min(1f, hSplit));
+            this.vSplit = Math.Max(0f, Math.Min(1f, vSplit));
+            // Scene 0 is at the top left, 1 top right, 2 bottom right, 3 bottom left.
+            bool[] show = new bool[4];
+            show[0] = true;
+            switch (arrangement)
+            {
+                case ViewArrangement.TwoVertical:
+                    show[1] = true;
+                    break;
+                case ViewArrangement.TwoHorizontal:
+                    show[3] = true;
+                    break;
+                case ViewArrangement.Four:
+                    show[1] = show[2] = show[3] = true;
+                    break;
+            }
+            for (int i = 0; i < scenes.Count && i < show.Length; i++)
+                scenes[i].Visible = show[i];
+            if (selectedScene == null || !selectedScene.Visible)
+            {
+                if (scenes.Count > 0)
+                    SetSelectedView(scenes[0]);
+            }
+            UpdateLayout(true);
+            Invalidate();
+        }
+
+        /// <summary>
+        /// Places the panes of the visible views, the stripes between them, the scroll bars and the splitter
+        /// buttons in the window's client area. splitPossiblyChanged: the panes' sizes may have changed, so the
+        /// scroll bars are set again at the next paint.
+        /// </summary>
+        public void UpdateLayout(bool splitPossiblyChanged)
+        {
+            if (panels == null)
+                return;
+            Size client = ClientSize;
+            clientWidth = client.Width;
+            clientHeight = client.Height;
+            vScrollWidth = SystemInformation.VerticalScrollBarWidth;
+            hScrollHeight = SystemInformation.HorizontalScrollBarHeight;
+
+            visibleCnt = 0;
+            for (int i = 0; i < viewHostVisible.Length; i++)
+            {
+                viewHostVisible[i] = i < scenes.Count && scenes[i].Visible;
+                if (viewHostVisible[i])
+                    visibleCnt++;
+            }
+            // A window without views shows its first pane.
+            if (visibleCnt == 0)
+            {
+                viewHostVisible[0] = true;
+                visibleCnt = 1;
+            }
+
+            visibleTop = viewHostVisible[0] || viewHostVisible[1];
+            visibleBot = viewHostVisible[2] || viewHostVisible[3];
+            visibleLeft = viewHostVisible[0] || viewHostVisible[3];
+            visibleRigt = viewHostVisible[1] || viewHostVisible[2];
+
+            Size inner = GetChildViewSize(clientWidth, clientHeight);
+            int left = frameThickness;
+            int top = frameThickness;
+            int gap = SplitterWidth + 2 * frameThickness;
+
+            // Column widths and row heights, split by the stripes where both sides show.
+            SplitLength(inner.Width, gap, vSplit, visibleLeft, visibleRigt, out leftPaneWidth, out rigtPaneWidth);
+            SplitLength(inner.Height, gap, hSplit, visibleTop, visibleBot, out topPaneHeight, out botPaneHeight);
+
+            // A pane whose row (column) partner is hidden takes the whole row (column).
+            int w0, w1, w2, w3, h0, h1, h2, h3;
+            SplitLength(inner.Width, gap, vSplit, viewHostVisible[0], viewHostVisible[1], out w0, out w1);
+            SplitLength(inner.Width, gap, vSplit, viewHostVisible[3], viewHostVisible[2], out w3, out w2);
+            SplitLength(inner.Height, gap, hSplit, viewHostVisible[0], viewHostVisible[3], out h0, out h3);
+            SplitLength(inner.Height, gap, hSplit, viewHostVisible[1], viewHostVisible[2], out h1, out h2);
+
+            viewHostBox[0] = new Rectangle(left, top, w0, h0);
+            viewHostBox[1] = new Rectangle(viewHostVisible[0] ? left + w0 + gap : left, top, w1, h1);
+            viewHostBox[3] = new Rectangle(left, viewHostVisible[0] ? top + h0 + gap : top, w3, h3);
+            viewHostBox[2] = new Rectangle(viewHostVisible[3] ? left + w3 + gap : left, viewHostVisible[1] ? top + h1 + gap : top, w2, h2);
+
+            for (int i = 0; i < panels.Length; i++)
+            {
+                panels[i].Bounds = viewHostBox[i];
+                panels[i].Visible = viewHostVisible[i];
+            }
+
+            // The stripes between the panes: a negative start means the stripe is absent.
+            bool vStripeShown = visibleLeft && visibleRigt;
+            bool hStripeShown = visibleTop && visibleBot;
+            vSplitterStripeTop = vStripeShown ? top : -1;
+            hSplitterStripeLeft = hStripeShown ? left : -1;
+            vSplitterStripe = vStripeShown ? new Rectangle(left + leftPaneWidth + frameThickness, top, SplitterWidth, inner.Height) : Rectangle.Empty;
+            hSplitterStripe = hStripeShown ? new Rectangle(left, top + topPaneHeight + frameThickness, inner.Width, SplitterWidth) : Rectangle.Empty;
+            vStripe = vSplitterStripe;
+            hStripe = hSplitterStripe;
+            checkSplitter = vStripeShown && hStripeShown;
+            splitterBox = checkSplitter ? Rectangle.Intersect(vSplitterStripe, hSplitterStripe) : Rectangle.Empty;
+
+            // The scroll bars run beside the panes on the right and at the bottom; the top and left ones serve
+            // the whole height (width) when there is one row (column).
+            int barLeft = clientWidth - frameThickness - vScrollWidth;
+            int barTop = clientHeight - frameThickness - hScrollHeight;
+            vOffset = top;
+            vOffset2 = hStripeShown ? top + topPaneHeight + gap : top;
+            hOffset = left;
+            hOffset2 = vStripeShown ? left + leftPaneWidth + gap : left;
+
+            // The splitter buttons sit at the start of a scroll bar while its direction is not split.
+            showHSplitterButton = showSplitButtons && showScrollBars && !hStripeShown;
+            showVSplitterButton = showSplitButtons && showScrollBars && !vStripeShown;
+            int vButton = showHSplitterButton ? SplitterWidth : 0;
+            int hButton = showVSplitterButton ? SplitterWidth : 0;
+            hSplitterButtonBox = showHSplitterButton ? new Rectangle(barLeft, top, vScrollWidth, SplitterWidth) : Rectangle.Empty;
+            vSplitterButtonBox = showVSplitterButton ? new Rectangle(left, barTop, SplitterWidth, hScrollHeight) : Rectangle.Empty;
+
+            vScrollBarTop.Bounds = new Rectangle(barLeft, vOffset + vButton, vScrollWidth, Math.Max(0, (hStripeShown ? topPaneHeight : inner.Height) - vButton));
+            vScrollBarBottom.Bounds = new Rectangle(barLeft, vOffset2, vScrollWidth, botPaneHeight);
+            hScrollBarLeft.Bounds = new Rectangle(hOffset + hButton, barTop, Math.Max(0, (vStripeShown ? leftPaneWidth : inner.Width) - hButton), hScrollHeight);
+            hScrollBarRight.Bounds = new Rectangle(hOffset2, barTop, rigtPaneWidth, hScrollHeight);
+            vScrollBarTop.Visible = showScrollBars;
+            vScrollBarBottom.Visible = showScrollBars && hStripeShown;
+            hScrollBarLeft.Visible = showScrollBars;
+            hScrollBarRight.Visible = showScrollBars && vStripeShown;
+
+            if (splitPossiblyChanged)
+                updateScrollBars = true;
+        }
+
+        /// <summary>
+        /// Splits a length between two sides at the share given to the first, leaving the gap between them
+        /// when both show; a side alone takes the whole length, a hidden side none.
+        /// </summary>
+        private static void SplitLength(int length, int gap, float share, bool first, bool second, out int firstLength, out int secondLength)
+        {
+            if (first && second)
+            {
+                int free = Math.Max(0, length - gap);
+                firstLength = (int)Math.Round(free * share);
+                secondLength = free - firstLength;
+            }
+            else
+            {
+                firstLength = first ? length : 0;
+                secondLength = second ? length : 0;
+            }
+        }
+
+        /// <summary>
+        /// A press on the window outside the views: a left press on a stripe or splitter button starts dragging
+        /// the split.
+        /// </summary>
+        protected void OnJournalStepMouseDown(MouseButtons button, int clicks, int x, int y, int delta)
+        {
+            mouseDownState = MouseDownState.None;
+            if (button != MouseButtons.Left || !enableSplitButtons)
+                return;
+            Point pt = new Point(x, y);
+            if (checkSplitter && splitterBox.Contains(pt))
+                mouseDownState = MouseDownState.Splitter;
+            else if ((vSplitterStripeTop >= 0 && vSplitterStripe.Contains(pt)) || (showVSplitterButton && vSplitterButtonBox.Contains(pt)))
+                mouseDownState = MouseDownState.VSplitter;
+            else if ((hSplitterStripeLeft >= 0 && hSplitterStripe.Contains(pt)) || (showHSplitterButton && hSplitterButtonBox.Contains(pt)))
+                mouseDownState = MouseDownState.HSplitter;
+            if (mouseDownState != MouseDownState.None)
+            {
+                mouseDownPoint = pt;
+                Control.Capture = true;
+            }
+        }
+
+        public void DoOnMouseMove(MouseEventArgs e)
+        {
+            if (mouseDownState == MouseDownState.None)
+                return;
+            Size inner = GetChildViewSize(ClientSize.Width, ClientSize.Height);
+            Rectangle stripe;
+            if (mouseDownState == MouseDownState.VSplitter || mouseDownState == MouseDownState.Splitter)
+            {
+                stripe = new Rectangle(Math.Max(frameThickness, Math.Min(e.X, frameThickness + inner.Width)), frameThickness, SplitterWidth, inner.Height);
+                DrawStrip(vStrip, stripe);
+            }
+            if (mouseDownState == MouseDownState.HSplitter || mouseDownState == MouseDownState.Splitter)
+            {
+                stripe = new Rectangle(frameThickness, Math.Max(frameThickness, Math.Min(e.Y, frameThickness + inner.Height)), inner.Width, SplitterWidth);
+                DrawStrip(hStrip, stripe);
+            }
+        }
+
+        /// <summary>
+        /// Ends a split drag: the split moves to where the mouse was let go. A view dragged out past the
+        /// window's edge is hidden; dragging a splitter button in shows the views on the other side.
+        /// </summary>
+        public void DoOnMouseUp(MouseEventArgs e)
+        {
+            MouseDownState state = mouseDownState;
+            EndSplitDrag();
+            if (state == MouseDownState.None)
+                return;
+            Size inner = GetChildViewSize(ClientSize.Width, ClientSize.Height);
+            float newVSplit = vSplit;
+            float newHSplit = hSplit;
+            if ((state == MouseDownState.VSplitter || state == MouseDownState.Splitter) && inner.Width > 0)
+                newVSplit = (float)(e.X - frameThickness) / inner.Width;
+            if ((state == MouseDownState.HSplitter || state == MouseDownState.Splitter) && inner.Height > 0)
+                newHSplit = (float)(e.Y - frameThickness) / inner.Height;
+            bool columns = newVSplit > 0f && newVSplit < 1f;
+            bool rows = newHSplit > 0f && newHSplit < 1f;
+            ViewArrangement arrangement = columns && rows ? ViewArrangement.Four : columns ? ViewArrangement.TwoVertical : rows ? ViewArrangement.TwoHorizontal : ViewArrangement.One;
+            if (arrangement != ViewArrangement)
+                ViewArrangement = arrangement;
+            Split(arrangement, newHSplit, newVSplit);
+        }
+
+        public void DoOnMouseCaptureChanged(EventArgs e)
+        {
+            // Losing the mouse ends a split drag where it stands.
+            if (!Control.Capture)
+                EndSplitDrag();
+        }
+
+        private void EndSplitDrag()
+        {
+            if (mouseDownState == MouseDownState.None)
+                return;
+            mouseDownState = MouseDownState.None;
+            HideStrip(vStrip);
+            HideStrip(hStrip);
+            Control.Capture = false;
+        }
+
+        public void DoOnLoad(EventArgs e)
+        {
+            UpdateLayout(true);
+        }
+
+        public void DoOnTextChanged(EventArgs e)
+        {
+            // The window's text is its display name, which its host shows; the window's own drawing does not
+            // depend on it.
+        }
+
+        public void DoOnVisibleChanged(EventArgs e)
+        {
+            if (Visible)
+            {
+                UpdateLayout(true);
+                Invalidate();
+            }
+        }
+
+        /// <summary>
+        /// The messages the window's control passes on (a left double click): a double click on a stripe
+        /// evens the split.
+        /// </summary>
+        public void DoWndProc(ref Message m)
+        {
+            const int WM_LBUTTONDBLCLK = 0x0203;
+            if (m.Msg != WM_LBUTTONDBLCLK)
+                return;
+            long lParam = m.LParam.ToInt64();
+            Point pt = new Point((short)(lParam & 0xFFFF), (short)((lParam >> 16) & 0xFFFF));
+            bool onV = vSplitterStripeTop >= 0 && vSplitterStripe.Contains(pt);
+            bool onH = hSplitterStripeLeft >= 0 && hSplitterStripe.Contains(pt);
+            if (onV || onH)
+                Split(ViewArrangement, onH ? 0.5f : hSplit, onV ? 0.5f : vSplit);
         }
 
         #endregion
