@@ -159,7 +159,7 @@ namespace OblaLio.UserInterface
     /// </summary>
     private ComponentsFacesColors faceColors;
     private WaterMark waterMark;
-    private GraphicsScene selectedScene = new GraphicsScene(0);
+    private GraphicsScene selectedScene;
     private bool skipUpdateVScroll;
     private bool skipUpdateHScroll;
     private bool scrolling;
@@ -308,7 +308,7 @@ namespace OblaLio.UserInterface
     protected bool showAmbientOcclusionOnly;
     protected bool preferShadedEnhanced;
     protected bool isShadedEnhanced;
-    protected ExtensibleEnum<RenderingMode> renderingMode = new ExtensibleEnum<RenderingMode>(RenderingMode.Default);
+    protected ExtensibleEnum<RenderingMode> renderingMode = OblaLio.RenderingMode.Default;
     private BeamGraphics beamGraphics;
     private ShellGraphics shellGraphics;
     private SnapManager snapManager;

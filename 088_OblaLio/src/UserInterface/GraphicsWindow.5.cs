@@ -835,6 +835,7 @@ namespace OblaLio.UserInterface
             bool secondary = NextSelectionAlt || StickySelectionAlt;
             ICollection<SelectionPoint> current = secondary ? context.SecondarySelectionPoints : context.SelectionPoints;
             SelectionPoint preselectionPoint = context.PreselectionPoint;
+            lastPreselection = preselectionPoint;
 
             ICollection<SelectionPoint> result;
             bool isReplace;

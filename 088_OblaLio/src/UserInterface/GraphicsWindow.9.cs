@@ -96,6 +96,14 @@ namespace OblaLio.UserInterface
             set { mesherState = value; }
         }
 
+        /// <summary>
+        /// The mesher's state shown in the given view: the window's own (its views share one mesher).
+        /// </summary>
+        public MesherState GetMesherState(GraphicsScene scene)
+        {
+            return mesherState;
+        }
+
         public MeshMetricsLegendDialog MeshMetricsLegend
         {
             get { return meshMetricsLegendDialog; }
@@ -1742,11 +1750,12 @@ namespace OblaLio.UserInterface
             }
             for (int i = 0; i < scenes.Count && i < show.Length; i++)
                 scenes[i].Visible = show[i];
-            if (selectedScene == null || !selectedScene.Visible)
-            {
-                if (scenes.Count > 0)
-                    SetSelectedView(scenes[0]);
-            }
+            // The first view is taken when none is selected yet (there are no scroll positions to carry
+            // over) or the selected one is no longer shown.
+            if (selectedScene == null && scenes.Count > 0)
+                selectedScene = scenes[0];
+            else if (selectedScene != null && !selectedScene.Visible)
+                SetSelectedView(scenes[0]);
             UpdateLayout(true);
             Invalidate();
         }
@@ -1994,5 +2003,81 @@ namespace OblaLio.UserInterface
         }
 
         #endregion
+            #region Selection state the scenes and handlers read
+
+        /// <summary>
+        /// What was preselected when the last click was handled (empty after a click in whitespace).
+        /// </summary>
+        public SelectionPoint PreviousClickPreselection
+        {
+            get { return lastPreselection; }
+        }
+
+        /// <summary>
+        /// The first hit, under the window's post filter and tool, along the given ray in the given view.
+        /// </summary>
+        public SelectionHit GetPreselectionHit(GraphicsScene scene, ICursorRay cursorRay)
+        {
+            if (scene == null || cursorRay == null)
+                return SelectionHit.Empty;
+            SelectionHitList hits = scene.GetSelectionHitList(cursorRay, scene.GetDefaultSelectionHitListParams());
+            return hits.GetFirstHit(CurrentSelectionPostFilter, ActiveTool);
+        }
+
+        /// <summary>
+        /// Hit-tests the given view at its cursor at once and takes the first hit as preselection.
+        /// </summary>
+        public void ForcePreselectionHit(GraphicsScene view)
+        {
+            if (view == null || view.CursorRay == null)
+                return;
+            currentHitList = view.GetSelectionHitList(view.CursorRay, view.GetDefaultSelectionHitListParams());
+            PreselectionHitListChanged?.Invoke(this, new PreselectionHitListEventArgs(currentHitList));
+            ReSortPreselection();
+        }
+
+        /// <summary>
+        /// Clears the primary and secondary selection (and raises SelectionReset when anything was selected).
+        /// </summary>
+        public void ResetSelection()
+        {
+            CancelSelection();
+        }
+
+        /// <summary>
+        /// Makes the view the one that takes the window's input and shows its scroll bars.
+        /// </summary>
+        public void SetActiveView(GraphicsScene view)
+        {
+            ActiveView = view;
+            if (view != null)
+                SetSelectedView(view);
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Applies a whole set of shared-topology visibility settings, with one scene update at the end.
+        /// </summary>
+        public void SetShareTopoVisibilitySettings(ShareTopoVisibilitySettings shareTopoVisibilitySettings, bool updateScenes)
+        {
+            ShareTopoVisibilitySettings s = shareTopoVisibilitySettings;
+            shareTopoShowConnectivity = s.ShowConnectivity;
+            shareTopoEdgeDisplay = s.ShowEdges;
+            shareTopoObscuredEdgeDisplay = s.ShowObscured;
+            shareTopoDimShaded = s.DimShading;
+            shareTopoFaceDisplay = s.ShowFaces;
+            shareTopoVertexDisplay = s.ShowVerts;
+            shareTopoShowDoubleSharedEdgeConnectivity = s.ShowDoubleSharedEdges;
+            shareTopoShowTripleSharedEdgeConnectivity = s.ShowTripleSharedEdges;
+            shareTopoShowMultipleSharedEdgeConnectivity = s.ShowMultipleSharedEdges;
+            shareTopoShowSingleBeamConnectivity = s.ShowSingleBeams;
+            shareTopoShowOnePointBeamConnectivity = s.ShowOnePointBeams;
+            shareTopoShowTwoPointBeamConnectivity = s.ShowTwoPointBeams;
+            shareTopoShowSingleFreeEdgeConnectivity = s.ShowSingleFreeEdges;
+            shareTopoShowDoubleFreeEdgeConnectivity = s.ShowDoubleFreeEdges;
+            if (updateScenes)
+                UpdateScenes(UpdateSceneType.All, false, false);
+        }
     }
 }
