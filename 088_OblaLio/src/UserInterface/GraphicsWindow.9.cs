@@ -1474,9 +1474,63 @@ namespace OblaLio.UserInterface
             get { return activePhysicsOperation; }
         }
 
+        /// <summary>
+        /// The render items of the active physics root's conditions and contacts, built on first read after
+        /// they were invalidated.
+        /// </summary>
         public PhysicsRootItem PhysicsRootItem
         {
-            get { return physicsRootItem; }
+            get
+            {
+                if (physicsRootItem == null)
+                    physicsRootItem = GraphicsScene.GetPhysicsConditionsRenderItems(this);
+                return physicsRootItem;
+            }
+        }
+
+        public IPhysicsRoot ActivePhysicsRoot
+        {
+            get { return activePhysicsRoot; }
+        }
+
+        private IPhysicsRoot activePhysicsRoot;
+
+        /// <summary>
+        /// Shows the given physics root's conditions in the window; clearRenderList drops the cached render
+        /// data so it is drawn from scratch.
+        /// </summary>
+        public void SetActivePhysicsRoot(IPhysicsRoot physicsRoot, bool clearRenderList)
+        {
+            if (activePhysicsRoot == physicsRoot)
+                return;
+            activePhysicsRoot = physicsRoot;
+            InvalidatePhysicsRootItem();
+            UpdateScenes(UpdateSceneType.All, clearRenderList, false);
+        }
+
+        /// <summary>
+        /// Drops the physics render items, so they are built again from the active root when next read.
+        /// </summary>
+        public void InvalidatePhysicsRootItem()
+        {
+            ClearPhysicsRootItem();
+        }
+
+        private void ClearPhysicsRootItem()
+        {
+            if (physicsRootItem != null && !physicsRootItem.IsEmpty)
+                physicsRootItem.Dispose();
+            physicsRootItem = null;
+        }
+
+        /// <summary>
+        /// Places the minimum and maximum markers (SetShowPhysicsMinMaxMarkers shows them).
+        /// </summary>
+        public void SetPhysicsMinMaxMarkerPosition(Point3D minMarker, Point3D maxMarker, bool updateScenes)
+        {
+            physicsMinMaxInternal = new PhysicsMinMax(minMarker, maxMarker);
+            if (updateScenes)
+                UpdateScenes(UpdateSceneType.All, false, false);
         }
 
         public bool IsDiscoSetupAutomaticContact
