@@ -8,6 +8,11 @@ namespace OblaLio.UserInterface
         private readonly IList<IInstance> path;
 
         /// <summary>
+        /// No hit: no target and an empty path (a window's handle hit before any handle was hit).
+        /// </summary>
+        public static readonly SelectionHitWithPath None = new SelectionHitWithPath(Empty, new IInstance[0]);
+
+        /// <summary>
         /// Null or empty hits give Empty and never gain a path. Handle hits keep their handle type,
         /// so code that checks for HandleSelectionHit still finds the hit test.
         /// </summary>
