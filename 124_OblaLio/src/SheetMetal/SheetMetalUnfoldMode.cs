@@ -37,6 +37,14 @@ namespace OblaLio.SheetMetal
 		/// </summary>
 		Flat = FullUpdate,
 		UpdateBendPositions = FullUpdate,
-		UpdatePartialBendChanges = PartialUpdate
+		UpdatePartialBendChanges = PartialUpdate,
+		/// <summary>
+		/// API V9's spellings, at the same places: the unfold redone (a full update), the partial
+		/// bend changes applied (a partial update), and the unfold of a bend whose steps changed,
+		/// redone as it was made (a full update, as V19's Flat there).
+		/// </summary>
+		Unfold = FullUpdate,
+		PartialUnfold = PartialUpdate,
+		Remembered = FullUpdate
 	}
 }
