@@ -347,3 +347,48 @@ namespace OblaLio.Api.V13
         }
     }
 }
+
+namespace OblaLio.Api.V13
+{
+    /// <summary>
+    /// The remote side of the add-in Application class; its members run through RemoteObject
+    /// under the stated access and thread rules.
+    /// </summary>
+    internal class ApplicationStatic : RemoteStatic
+    {
+        static ApplicationStatic instance;
+
+        public static ApplicationStatic Instance
+        {
+            // Created through SingleCall on first use and cached for later calls.
+            get { return instance ?? (instance = SingleCall.Create<ApplicationStatic>()); }
+        }
+
+        static IApplication Subject
+        {
+            get { return ApplicationManager.Application; }
+        }
+
+        public Options CreateOptions()
+        {
+            return RemoteObject.Result(RemoteObject.Access.PermittedWrite, RemoteObject.UseThread.Any, delegate { return new Options(); });
+        }
+
+        public ImportOptions CreateImportOptions()
+        {
+            return RemoteObject.Result(RemoteObject.Access.PermittedWrite, RemoteObject.UseThread.Any, delegate { return new ImportOptions(); });
+        }
+
+        public void ReportStatus(string message, StatusMessageType messageType, TaskShim shim)
+        {
+            RemoteObject.Execute(RemoteObject.Access.PermittedWrite, RemoteObject.UseThread.Main,
+                delegate
+                {
+                    // The shim is kept alive so the status task can still call back into it after
+                    // this call returns.
+                    Api.KeepAlive(shim, true);
+                    Subject.ReportStatus(message, messageType.GetInternalType(), new OblaLio.Task(shim.Execute));
+                });
+        }
+    }
+}

@@ -27,8 +27,11 @@ namespace OblaLio.Api.V13
       factory.AddCreator(new Surface.Creator());
       factory.AddCreator(new Plane.Creator());
       factory.AddCreator(new Curve.Creator());
+      factory.AddCreator(new PointCurve.Creator());
       factory.AddCreator(new Line.Creator());
       factory.AddCreator(new TrimmedCurve.Creator());
+      factory.AddCreator(new OblaLio.Api.V13.Modeler.Face.Creator());
+      factory.AddCreator(new OblaLio.Api.V13.Modeler.Edge.Creator());
     }
 
     internal static Base CreateWrapper(object subject)

@@ -70,6 +70,7 @@ namespace OblaLio.Api.V13
             SetParentTypes<DocObject>(typeof(DocObject));
             factory.AddCreator(new Instance.Creator());
             SetParentTypes<IDrawingSheet>();
+            factory.AddCreator(new DrawingSheet.Creator());
             factory.AddCreator(new Layer.Creator());
             SetParentTypes<ILayer>();
             factory.AddCreator(new Group.Creator());

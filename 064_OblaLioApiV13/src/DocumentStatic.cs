@@ -227,7 +227,7 @@ namespace OblaLio.Api.V13
                 using (new ApplyOptions(options))
                 using (new SetFlag(PackagePartArchiverManager.DisableBackgroundLoading, true, true))
                 {
-                    ICollection<IInteractionWindow> subjects = ApplicationManager.Application.OpenDocument(path, false, null);
+                    ICollection<IInteractionWindow> subjects = ApplicationManager.Application.OpenDocumentReturningWindows(path, false, null);
                     // A null result from the application is reported as a failed operation rather
                     // than as an empty collection.
                     if (subjects == null)

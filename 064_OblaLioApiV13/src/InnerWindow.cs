@@ -341,7 +341,7 @@ namespace OblaLio.Api.V13
 				// Execute wrapper rather than before it.
 				Argument.LengthIsPositive("viewSize", viewSize);
 
-				OblaLio.Geometry.Frame actualFrame = Frame.Unwrap("viewPlane", viewPlane);
+				OblaLio.Geometry.IFrame actualFrame = Frame.Unwrap("viewPlane", viewPlane);
 				OblaLio.Geometry.Matrix t1 = OblaLio.Geometry.Matrix.CreateTransformToFrame(actualFrame);
 				// Maps the view frame into local coordinates and then scales by 1/viewSize. For
 				// example, a viewSize of 0.5 gives a scale of 2, so half a system unit fills one
