@@ -369,6 +369,92 @@ namespace OblaLio.Api.V13
             get { return ApplicationManager.Application; }
         }
 
+        public bool AllowRemoteAccess
+        {
+            // Remote access counts as enabled exactly when a server channel is registered.
+            get { return TcpHelper.GetServerChannel() != null; }
+            set
+            {
+                var channel = TcpHelper.GetServerChannel();
+                if (value)
+                {
+                    // Enabling twice does nothing; the channel and session manager are started
+                    // only once.
+                    if (channel == null)
+                    {
+                        TcpHelper.RegisterServerChannel();
+                        Internal.SessionManager.StartSessionManager();
+                    }
+                }
+                else
+                {
+                    // Disabling unregisters the channel but leaves the session manager started.
+                    if (channel != null)
+                        System.Runtime.Remoting.Channels.ChannelServices.UnregisterChannel(channel);
+                }
+            }
+        }
+
+        public int TcpPort
+        {
+            get
+            {
+                var channel = TcpHelper.GetServerChannel();
+                // Returns 0 as the port when remote access is off.
+                if (channel == null)
+                    return 0;
+                return TcpHelper.GetPortNumber(channel);
+            }
+        }
+
+        public IList<string> UndoSteps
+        {
+            get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate { return UndoManagerBase.Instance.UndoSteps; }); }
+        }
+
+        public IList<string> RedoSteps
+        {
+            get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate { return UndoManagerBase.Instance.RedoSteps; }); }
+        }
+
+        public Options UserOptions
+        {
+            get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate { return new Options(UserSettings.Default); }); }
+            set
+            {
+                Argument.ObjectIsNotNull("value", value);
+                RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Main, delegate { value.Apply(UserSettings.Default); });
+            }
+        }
+
+        public string TitleBarPrefix
+        {
+            get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Main, delegate { return Subject.AppTitlePrefix; }); }
+            set { RemoteObject.Execute(RemoteObject.Access.PermittedWrite, RemoteObject.UseThread.Main, delegate { Subject.AppTitlePrefix = value; }); }
+        }
+
+        public string TitleBarSuffix
+        {
+            get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Main, delegate { return Subject.AppTitleSuffix; }); }
+            set { RemoteObject.Execute(RemoteObject.Access.PermittedWrite, RemoteObject.UseThread.Main, delegate { Subject.AppTitleSuffix = value; }); }
+        }
+
+        public void BringToFront()
+        {
+            RemoteObject.Execute(RemoteObject.Access.PermittedWrite, RemoteObject.UseThread.Main, delegate { Subject.BringToFront(); });
+        }
+
+        public bool IsVisible
+        {
+            get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Main, delegate { return Subject.IsVisible; }); }
+            set { RemoteObject.Execute(RemoteObject.Access.PermittedWrite, RemoteObject.UseThread.Main, delegate { Subject.IsVisible = value; }); }
+        }
+
+        public bool CheckLicense(string name)
+        {
+            return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate { return Subject.CheckLicense(name); });
+        }
+
         public Options CreateOptions()
         {
             return RemoteObject.Result(RemoteObject.Access.PermittedWrite, RemoteObject.UseThread.Any, delegate { return new Options(); });
