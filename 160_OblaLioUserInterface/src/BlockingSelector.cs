@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using OblaLio.BlockModeler;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Graphics.Rendering.Commands;
 
 namespace OblaLio.UserInterface
 {

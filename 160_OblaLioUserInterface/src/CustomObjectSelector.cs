@@ -4,7 +4,6 @@ using OblaLio.Collections;
 using OblaLio.Display;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 
 namespace OblaLio.UserInterface
 {

@@ -5,7 +5,7 @@ using OblaLio.Collections;
 using OblaLio.Display;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
+using Box = OblaLio.Geometry.Box;
 using OblaLio.Sketch;
 
 namespace OblaLio.UserInterface

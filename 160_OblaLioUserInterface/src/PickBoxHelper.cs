@@ -6,6 +6,9 @@ using DxWrapper;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
+using Box = OblaLio.Geometry.Box;
+using Matrix = OblaLio.Geometry.Matrix;
+using Plane = OblaLio.Geometry.Plane;
 using OblaLio.Modeler;
 using OblaLio.Sketch;
 

@@ -10,7 +10,6 @@ using OblaLio.Geometry;
 using OblaLio.Journal;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.PickboxGesture;
 using OblaLio.UserInterface.Snap;
 
 namespace OblaLio.UserInterface

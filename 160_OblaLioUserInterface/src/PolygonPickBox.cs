@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using OblaLio.Collections;
 using OblaLio.Geometry;
+using Box = OblaLio.Geometry.Box;
 using DxWrapper;
 using Vector2 = DxWrapper.Vector2;
 

@@ -1,5 +1,8 @@
 using System;
 using OblaLio.Geometry;
+using Box = OblaLio.Geometry.Box;
+using Matrix = OblaLio.Geometry.Matrix;
+using Plane = OblaLio.Geometry.Plane;
 using DxWrapper;
 using Vector2 = DxWrapper.Vector2;
 

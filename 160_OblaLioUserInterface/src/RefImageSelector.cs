@@ -4,6 +4,9 @@ using DxWrapper;
 using OblaLio.Collections;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
+using Box = OblaLio.Geometry.Box;
+using Matrix = OblaLio.Geometry.Matrix;
+using Plane = OblaLio.Geometry.Plane;
 using OblaLio.Modeler;
 
 namespace OblaLio.UserInterface

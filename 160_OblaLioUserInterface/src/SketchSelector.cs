@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using OblaLio.Annotation;
 using OblaLio.Collections;
 using OblaLio.Drawing;
 using OblaLio.Geometry;

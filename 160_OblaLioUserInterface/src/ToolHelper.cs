@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
 using OblaLio.Collections;
-using OblaLio.CustomObject.NominalSpecial;
 using OblaLio.Modeler;
 using OblaLio.Numeric;
 using OblaLio.Commands;

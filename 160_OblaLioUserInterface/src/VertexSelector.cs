@@ -2,10 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DxWrapper;
-using OblaLio.Annotation;
 using OblaLio.Collections;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
+using Box = OblaLio.Geometry.Box;
+using Matrix = OblaLio.Geometry.Matrix;
 using OblaLio.Modeler;
 using OblaLio.Sketch;
 

@@ -72,8 +72,8 @@ namespace OblaLio.UserInterface
 			// both solutions; without one they are the planes normal to the tangent there.
 			if (sketchPlane != null)
 			{
-				var line0 = new Line(eval0.Point, eval0.Tangent.Cross(sketchPlane.DirZ).Direction);
-				var line1 = new Line(eval1.Point, eval1.Tangent.Cross(sketchPlane.DirZ).Direction);
+				var line0 = new Line(eval0.Point, Vector.Cross(eval0.Tangent, sketchPlane.DirZ).Direction);
+				var line1 = new Line(eval1.Point, Vector.Cross(eval1.Tangent, sketchPlane.DirZ).Direction);
 				return CollectionHelper.Create<IHasGeometry>(line0, line1);
 			}
 
@@ -126,12 +126,12 @@ namespace OblaLio.UserInterface
 
 			public ILine GetEndAnchorLine(Direction dirZ)
 			{
-				return new Line(projection.Point, projection.Tangent.Cross(dirZ).Direction);
+				return new Line(projection.Point, Vector.Cross(projection.Tangent, dirZ).Direction);
 			}
 
 			public ILine GetStartAnchorLine(Direction dirZ)
 			{
-				return new Line(start.Point, start.Tangent.Cross(dirZ).Direction);
+				return new Line(start.Point, Vector.Cross(start.Tangent, dirZ).Direction);
 			}
 
 			public Point3D StartPoint => start.Point;

@@ -199,7 +199,7 @@ namespace OblaLio.UserInterface
 		/// gives none. Planes and lines take priority over points, and a line object overrides a
 		/// plane object.
 		/// </summary>
-		public static Point3D? TryGetProjectedBasePoint(IEvaluation eval, ICircle circle, Point3D? selectionPoint)
+		public static Point3D? TryGetProjectedBasePoint(IEvaluation eval, ICircle circle, Point3D? selectionPoint = null)
 		{
 			Line line = null;
 
@@ -214,7 +214,7 @@ namespace OblaLio.UserInterface
 				line = new Line(circle.Origin, Vector.Cross(plane.DirZ, circle.DirZ).Direction);
 			}
 
-			var lineObject = eval.GetLineFromObject();
+			var lineObject = LineFactory.GetLineFromObject(eval);
 			if (lineObject != null)
 			{
 				// A line parallel to the axis meets the circle plane at a single point, and that
@@ -233,7 +233,7 @@ namespace OblaLio.UserInterface
 				return circle.ProjectPoint(line.Evaluate(1.0).Point).Point;
 			}
 
-			var pointObject = eval.GetPointFromObject();
+			var pointObject = PlaneFactory.GetPointFromObject(eval);
 			if (pointObject != null)
 				return circle.ProjectPoint(pointObject.Value).Point;
 

@@ -102,7 +102,7 @@ namespace OblaLio.UserInterface
         public static Point3D? TryGetProjectedBasePoint(
           IEvaluation eval,
           ILine axis,
-          Point3D? pickePoint)
+          Point3D? pickePoint = null)
         {
             Point3D localOrigin = default(Point3D);
             // Side effect: the evaluated object is stored in the shared command cache before

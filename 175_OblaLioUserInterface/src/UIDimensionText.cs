@@ -2,16 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
-using OblaLio.UserInterface.Resources;
-using OblaLio.UserInterface.Properties;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using OblaLio.Journal;
 using OblaLio.Numeric;
-using OblaLio.Graphics.UserInterface;
-using OblaLio.Settings.Preferences.Settings;
-using OblaLio.Settings.Preferences.PreferenceTypes;
-using OblaLio.Graphics.Rendering;
 
 namespace OblaLio.UserInterface
 {
@@ -70,7 +63,7 @@ namespace OblaLio.UserInterface
         {
             // A multi-field parent gets one field per ValueInfo, in ValueInfos order. An empty
             // ValueInfos leaves the text with no fields. Any other parent gets exactly one field.
-            MultiFieldUIDimension multiParent = parent as MultiFieldUIDimension;
+            MultiFieldUIDimension multiParent = Parent as MultiFieldUIDimension;
             if (multiParent == null)
             {
                 AddField(new UIDimensionTextField(this));

@@ -2,7 +2,7 @@ using System;
 using System.Globalization;
 using System.Windows.Forms;
 
-using OblaLio.Animator;
+using static OblaLio.Animator;
 using OblaLio.Collections;
 using OblaLio.Numeric;
 using OblaLio.Win32;
@@ -64,9 +64,9 @@ namespace OblaLio.UserInterface
 
         public override string FormatValue(object value)
         {
-            // Only real dimensions format a value; UIDimensionType.None returns null rather than
+            // Only real dimensions format a value; UIDimensionTypes.Unknown returns null rather than
             // an empty string.
-            if (Dimension.DimensionType != UIDimensionType.None)
+            if (Dimension.DimensionType != UIDimension.UIDimensionTypes.Unknown)
             {
 
                 if (value == null)

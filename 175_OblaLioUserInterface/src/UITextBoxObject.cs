@@ -74,12 +74,12 @@ namespace OblaLio.UserInterface
             get
             {
                 List<UITextField> visibleFields = new List<UITextField>();
-                foreach (UITextField field in fields)
+                foreach (UITextField @field in fields)
                 {
                     // Each field is followed by its own visible sub-fields, so the list index here
                     // is the row index used by the text layout and button placement.
-                    visibleFields.Add(field);
-                    visibleFields.AddRange(field.VisibleFields);
+                    visibleFields.Add(@field);
+                    visibleFields.AddRange(@field.VisibleFields);
                 }
                 return visibleFields;
             }

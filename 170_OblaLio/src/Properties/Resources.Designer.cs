@@ -288,6 +288,13 @@ namespace OblaLio.Properties {
             }
         }
         
+        internal static System.Drawing.Bitmap BarcodeImage {
+            get {
+                object obj = ResourceManager.GetObject("BarcodeImage", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         internal static string BarCodes {
             get {
                 return ResourceManager.GetString("BarCodes", resourceCulture);
@@ -439,6 +446,13 @@ namespace OblaLio.Properties {
             }
         }
         
+        internal static System.Drawing.Bitmap BoreImage {
+            get {
+                object obj = ResourceManager.GetObject("BoreImage", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         internal static string CenterAxesMate {
             get {
                 return ResourceManager.GetString("CenterAxesMate", resourceCulture);
@@ -514,6 +528,13 @@ namespace OblaLio.Properties {
             }
         }
         
+        internal static System.Drawing.Bitmap ConicalSurfaceImage {
+            get {
+                object obj = ResourceManager.GetObject("ConicalSurfaceImage", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         internal static System.Drawing.Bitmap CoordinateSystemImage {
             get {
                 object obj = ResourceManager.GetObject("CoordinateSystemImage", resourceCulture);
@@ -538,6 +559,20 @@ namespace OblaLio.Properties {
         internal static string CurveSubFolderTooltip {
             get {
                 return ResourceManager.GetString("CurveSubFolderTooltip", resourceCulture);
+            }
+        }
+        
+        internal static System.Drawing.Bitmap CylindricalSurfaceImage {
+            get {
+                object obj = ResourceManager.GetObject("CylindricalSurfaceImage", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap DatumPointImage {
+            get {
+                object obj = ResourceManager.GetObject("DatumPointImage", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -575,6 +610,20 @@ namespace OblaLio.Properties {
             }
         }
         
+        internal static System.Drawing.Bitmap DiameterImage {
+            get {
+                object obj = ResourceManager.GetObject("DiameterImage", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap DimensionImage {
+            get {
+                object obj = ResourceManager.GetObject("DimensionImage", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         internal static System.Drawing.Bitmap Drawing {
             get {
                 object obj = ResourceManager.GetObject("Drawing", resourceCulture);
@@ -585,6 +634,13 @@ namespace OblaLio.Properties {
         internal static System.Drawing.Bitmap DrawingSheet {
             get {
                 object obj = ResourceManager.GetObject("DrawingSheet", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap DrawingViewImage {
+            get {
+                object obj = ResourceManager.GetObject("DrawingViewImage", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -685,6 +741,13 @@ namespace OblaLio.Properties {
         internal static System.Drawing.Bitmap ExternalSharedComponentIcon {
             get {
                 object obj = ResourceManager.GetObject("ExternalSharedComponentIcon", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap FeatureImage {
+            get {
+                object obj = ResourceManager.GetObject("FeatureImage", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -1019,9 +1082,23 @@ namespace OblaLio.Properties {
             }
         }
         
+        internal static System.Drawing.Bitmap PatternImage {
+            get {
+                object obj = ResourceManager.GetObject("PatternImage", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         internal static string PatternLabel {
             get {
                 return ResourceManager.GetString("PatternLabel", resourceCulture);
+            }
+        }
+        
+        internal static System.Drawing.Bitmap PatternOfFeaturesImage {
+            get {
+                object obj = ResourceManager.GetObject("PatternOfFeaturesImage", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -1042,6 +1119,13 @@ namespace OblaLio.Properties {
         internal static System.Drawing.Bitmap Placeholder16 {
             get {
                 object obj = ResourceManager.GetObject("Placeholder16", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap PlanarSurfaceImage {
+            get {
+                object obj = ResourceManager.GetObject("PlanarSurfaceImage", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -1174,6 +1258,13 @@ namespace OblaLio.Properties {
             }
         }
         
+        internal static System.Drawing.Bitmap ShaftImage {
+            get {
+                object obj = ResourceManager.GetObject("ShaftImage", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         internal static System.Drawing.Bitmap SharedComponentImage {
             get {
                 object obj = ResourceManager.GetObject("SharedComponentImage", resourceCulture);
@@ -1284,6 +1375,20 @@ namespace OblaLio.Properties {
             }
         }
         
+        internal static System.Drawing.Bitmap SlabImage {
+            get {
+                object obj = ResourceManager.GetObject("SlabImage", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap SlotImage {
+            get {
+                object obj = ResourceManager.GetObject("SlotImage", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         internal static System.Drawing.Bitmap SourceQuiltImage {
             get {
                 object obj = ResourceManager.GetObject("SourceQuiltImage", resourceCulture);
@@ -1294,6 +1399,20 @@ namespace OblaLio.Properties {
         internal static System.Drawing.Bitmap OblaLio16 {
             get {
                 object obj = ResourceManager.GetObject("OblaLio16", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap SphericalDiameterImage {
+            get {
+                object obj = ResourceManager.GetObject("SphericalDiameterImage", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap SphericalSurfaceImage {
+            get {
+                object obj = ResourceManager.GetObject("SphericalSurfaceImage", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }

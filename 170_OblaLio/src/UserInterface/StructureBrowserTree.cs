@@ -43,7 +43,7 @@ namespace OblaLio.UserInterface
     }
   }
 
-  public class DeleteSelectedStructureItemsCommand : WindowCommand, ICommandReplayable, IJournalCommand
+  public class DeleteSelectedStructureItemsCommand : WindowCommand, ICommand, ICommandReplayable, IJournalCommand
   {
     private readonly StructureViewPanel structureView;
 

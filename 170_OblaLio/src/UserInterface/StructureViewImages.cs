@@ -384,7 +384,7 @@ namespace OblaLio.UserInterface
 			// The by-layer variant uses the same dimming, then draws NotVisibleByLayerOverlay on
 			// top at full opacity, because the overlay is drawn after the alpha scaling.
 			AxisDimmedByLayer = AddImage(CreateDimmedImage(Axis, dimPercentage, global::OblaLio.Properties.Resources.NotVisibleByLayerOverlay));
-			BarCode = AddImage(global::OblaLio.Properties.Resources.Barcode);
+			BarCode = AddImage(global::OblaLio.Properties.Resources.BarcodeImage);
 			BarCodeDimmed = AddImage(CreateDimmedImage(BarCode, dimPercentage));
 			BarCodeDimmedByLayer = AddImage(CreateDimmedImage(BarCode, dimPercentage, global::OblaLio.Properties.Resources.NotVisibleByLayerOverlay));
 			Beam = AddImage(global::OblaLio.Properties.Resources.Beam);
@@ -408,7 +408,7 @@ namespace OblaLio.UserInterface
 			BodyWithHiddenFaces = AddImage(global::OblaLio.Properties.Resources.BodyWithHiddenFacesImage);
 			BodyWithHiddenFacesDimmed = AddImage(CreateDimmedImage(BodyWithHiddenFaces, dimPercentage));
 			BodyWithHiddenFacesDimmedByLayer = AddImage(CreateDimmedImage(BodyWithHiddenFaces, dimPercentage, global::OblaLio.Properties.Resources.NotVisibleByLayerOverlay));
-			Bore = AddImage(global::OblaLio.Properties.Resources.Bore);
+			Bore = AddImage(global::OblaLio.Properties.Resources.BoreImage);
 			Claim = AddImage(global::OblaLio.Properties.Resources.ClaimImage);
 			ClipPlane = AddImage(global::OblaLio.Properties.Resources.ClipPlaneImage);
 			ClipPlaneDimmed = AddImage(CreateDimmedImage(ClipPlane, dimPercentage));
@@ -423,7 +423,7 @@ namespace OblaLio.UserInterface
 			ComponentMirror = AddImage(global::OblaLio.Properties.Resources.ComponentMirrorImage);
 			ComponentMirrorDimmed = AddImage(CreateDimmedImage(ComponentMirror, dimPercentage));
 			ComponentMirrorDimmedByLayer = AddImage(CreateDimmedImage(ComponentMirror, dimPercentage, global::OblaLio.Properties.Resources.NotVisibleByLayerOverlay));
-			ConicalSurface = AddImage(global::OblaLio.Properties.Resources.ConicalSurface);
+			ConicalSurface = AddImage(global::OblaLio.Properties.Resources.ConicalSurfaceImage);
 			CoordinateSystem = AddImage(global::OblaLio.Properties.Resources.CoordinateSystemImage);
 			CoordinateSystemDimmed = AddImage(CreateDimmedImage(CoordinateSystem, dimPercentage));
 			CoordinateSystemDimmedByLayer = AddImage(CreateDimmedImage(CoordinateSystem, dimPercentage, global::OblaLio.Properties.Resources.NotVisibleByLayerOverlay));
@@ -433,9 +433,9 @@ namespace OblaLio.UserInterface
 			CurveFolder = AddImage(global::OblaLio.Properties.Resources.CurveGroupIcon);
 			CurveFolderDimmed = AddImage(CreateDimmedImage(CurveFolder, dimPercentage));
 			CurveFolderDimmedByLayer = AddImage(CreateDimmedImage(CurveFolder, dimPercentage, global::OblaLio.Properties.Resources.NotVisibleByLayerOverlay));
-			CylindricalSurface = AddImage(global::OblaLio.Properties.Resources.CylindricalSurface);
+			CylindricalSurface = AddImage(global::OblaLio.Properties.Resources.CylindricalSurfaceImage);
 			DatumFeature = AddImage(global::OblaLio.Properties.Resources.DatumSymbol);
-			DatumPoint = AddImage(global::OblaLio.Properties.Resources.DatumPoint);
+			DatumPoint = AddImage(global::OblaLio.Properties.Resources.DatumPointImage);
 			DatumPointDimmed = AddImage(CreateDimmedImage(DatumPoint, dimPercentage));
 			DatumPointDimmedByLayer = AddImage(CreateDimmedImage(DatumPoint, dimPercentage, global::OblaLio.Properties.Resources.NotVisibleByLayerOverlay));
 			DatumTarget = AddImage(global::OblaLio.Properties.Resources.DatumTarget);
@@ -445,11 +445,11 @@ namespace OblaLio.UserInterface
 			Design = AddImage(minimal ? global::OblaLio.Properties.Resources.x_DesignIcon : global::OblaLio.Properties.Resources.DesignImage);
 			DesignDimmed = AddImage(CreateDimmedImage(Design, dimPercentage));
 			DesignDimmedByLayer = AddImage(CreateDimmedImage(Design, dimPercentage, global::OblaLio.Properties.Resources.NotVisibleByLayerOverlay));
-			Diameter = AddImage(global::OblaLio.Properties.Resources.Diameter);
-			Dimension = AddImage(global::OblaLio.Properties.Resources.Dimension);
+			Diameter = AddImage(global::OblaLio.Properties.Resources.DiameterImage);
+			Dimension = AddImage(global::OblaLio.Properties.Resources.DimensionImage);
 			Drawing = AddImage(global::OblaLio.Properties.Resources.Drawing);
 			DrawingSheet = AddImage(global::OblaLio.Properties.Resources.DrawingSheet);
-			DrawingView = AddImage(global::OblaLio.Properties.Resources.DrawingView);
+			DrawingView = AddImage(global::OblaLio.Properties.Resources.DrawingViewImage);
 			DrawingViewDimmed = AddImage(CreateDimmedImage(DrawingView, dimPercentage));
 			DrawingViewDimmedByLayer = AddImage(CreateDimmedImage(DrawingView, dimPercentage, global::OblaLio.Properties.Resources.NotVisibleByLayerOverlay));
 
@@ -489,7 +489,7 @@ namespace OblaLio.UserInterface
 			ExternalSharedComponentDimmed = AddImage(CreateDimmedImage(ExternalSharedComponent, dimPercentage));
 			ExternalComponentMirror = AddImage(global::OblaLio.Properties.Resources.ExternalComponentMirrorIcon);
 			ExternalComponentMirrorDimmed = AddImage(CreateDimmedImage(ExternalComponentMirror, dimPercentage));
-			Feature = AddImage(global::OblaLio.Properties.Resources.Feature);
+			Feature = AddImage(global::OblaLio.Properties.Resources.FeatureImage);
 			FolderClosed = AddImage(global::OblaLio.Properties.Resources.FolderClosedImage);
 			// Two dimming levels are built from the same base: mixedPercentage at 60 is the
 			// lighter fade, and dimPercentage at 40 is the stronger one.
@@ -540,14 +540,14 @@ namespace OblaLio.UserInterface
 			Note = AddImage(global::OblaLio.Properties.Resources.NoteImage);
 			NoteDimmed = AddImage(CreateDimmedImage(Note, dimPercentage));
 			NoteDimmedByLayer = AddImage(CreateDimmedImage(Note, dimPercentage, global::OblaLio.Properties.Resources.NotVisibleByLayerOverlay));
-			Pattern = AddImage(global::OblaLio.Properties.Resources.Pattern);
+			Pattern = AddImage(global::OblaLio.Properties.Resources.PatternImage);
 			PatternDimmed = AddImage(CreateDimmedImage(Pattern, dimPercentage));
 			PatternDimmedByLayer = AddImage(CreateDimmedImage(Pattern, dimPercentage, global::OblaLio.Properties.Resources.NotVisibleByLayerOverlay));
-			PatternOfFeatures = AddImage(global::OblaLio.Properties.Resources.PatternOfFeatures);
+			PatternOfFeatures = AddImage(global::OblaLio.Properties.Resources.PatternOfFeaturesImage);
 			Plane = AddImage(global::OblaLio.Properties.Resources.PlaneImage);
 			PlaneDimmed = AddImage(CreateDimmedImage(Plane, dimPercentage));
 			PlaneDimmedByLayer = AddImage(CreateDimmedImage(Plane, dimPercentage, global::OblaLio.Properties.Resources.NotVisibleByLayerOverlay));
-			PlanarSurface = AddImage(global::OblaLio.Properties.Resources.PlanarSurface);
+			PlanarSurface = AddImage(global::OblaLio.Properties.Resources.PlanarSurfaceImage);
 			PinnedPlane = AddImage(global::OblaLio.Properties.Resources.PinnedPlaneImage);
 			PinnedPlaneDimmed = AddImage(CreateDimmedImage(PinnedPlane, dimPercentage));
 			PinnedPlaneDimmedByLayer = AddImage(CreateDimmedImage(PinnedPlane, dimPercentage, global::OblaLio.Properties.Resources.NotVisibleByLayerOverlay));
@@ -571,7 +571,7 @@ namespace OblaLio.UserInterface
 			RefImageWrappedDimmedByLayer = AddImage(CreateDimmedImage(RefImageWrapped, dimPercentage, global::OblaLio.Properties.Resources.NotVisibleByLayerOverlay));
 			SectionPlane = AddImage(global::OblaLio.Properties.Resources.SectionPlane);
 			SectionPlaneDisabled = AddImage(global::OblaLio.Properties.Resources.SectionPlaneDisabled);
-			Shaft = AddImage(global::OblaLio.Properties.Resources.Shaft);
+			Shaft = AddImage(global::OblaLio.Properties.Resources.ShaftImage);
 			SharedComponent = AddImage(global::OblaLio.Properties.Resources.SharedComponentImage);
 			SharedComponentDimmed = AddImage(CreateDimmedImage(SharedComponent, dimPercentage));
 			SharedComponentDimmedByLayer = AddImage(CreateDimmedImage(SharedComponent, dimPercentage, global::OblaLio.Properties.Resources.NotVisibleByLayerOverlay));
@@ -593,10 +593,10 @@ namespace OblaLio.UserInterface
 
 			SheetMetalSuspendedComponentIcon = AddImage(Resources.SheetMetalSuspendedComponentIcon);
 			SheetMetalExternalSuspendedComponentIcon = AddImage(Resources.SheetMetalExternalSuspendedComponentIcon);
-			Slab = AddImage(global::OblaLio.Properties.Resources.Slab);
-			Slot = AddImage(global::OblaLio.Properties.Resources.Slot);
-			SphericalDiameter = AddImage(global::OblaLio.Properties.Resources.SphericalDiameter);
-			SphericalSurface = AddImage(global::OblaLio.Properties.Resources.SphericalSurface);
+			Slab = AddImage(global::OblaLio.Properties.Resources.SlabImage);
+			Slot = AddImage(global::OblaLio.Properties.Resources.SlotImage);
+			SphericalDiameter = AddImage(global::OblaLio.Properties.Resources.SphericalDiameterImage);
+			SphericalSurface = AddImage(global::OblaLio.Properties.Resources.SphericalSurfaceImage);
 			SpotWeld = AddImage(global::OblaLio.Properties.Resources.SpotWeld);
 			SpotWeldDimmed = AddImage(CreateDimmedImage(SpotWeld, dimPercentage));
 			SpotWeldDimmedByLayer = AddImage(CreateDimmedImage(SpotWeld, dimPercentage, global::OblaLio.Properties.Resources.NotVisibleByLayerOverlay));
