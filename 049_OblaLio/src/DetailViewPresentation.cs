@@ -309,7 +309,7 @@ namespace OblaLio
 				// does not read it back.
 				foreach (INote note in Note.GetNotesReferencingThis(this, Parent))
 				{
-					note.SetVisible(value, Parent);
+					AppearanceHelper.SetVisible(note, value, Parent);
 				}
 			}
 		}
@@ -329,18 +329,18 @@ namespace OblaLio
 		{
 			get
 			{
-				return DetailView.GetLayer();
+				return AppearanceHelper.GetLayer(DetailView);
 			}
 			set
 			{
 				// The presentation has no layer of its own. It reads and writes the detail view's
 				// layer and keeps referencing notes on the same layer.
-				DetailView.SetLayer(value);
+				AppearanceHelper.SetLayer(DetailView, value);
 
 				// also change the layer of any notes to the same as the drawingview
 				foreach (INote note in Note.GetNotesReferencingThis(this, Parent))
 				{
-					note.SetLayer(value);
+					AppearanceHelper.SetLayer(note, value);
 				}
 			}
 		}

@@ -17,5 +17,9 @@ namespace OblaLio
         /// </summary>
         ExtraLeft = 3,
         None = Default,
+        /// <summary>
+        /// A window of a single view (a drawing sheet) has no projection standard.
+        /// </summary>
+        Single = Default,
     }
 }

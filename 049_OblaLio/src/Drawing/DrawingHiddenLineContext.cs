@@ -335,7 +335,7 @@ namespace OblaLio.Drawing
         /// <param name="clippingCurvesResult">
         /// Receives the clipping curves, including the extensions at their ends.
         /// </param>
-        public static void ProcessDetailViewClippedEdges(double extent, int quality,
+        public static void ProcessDetailViewClippedEdges(double extent, PolylineAccuracy quality,
                                   IPlane plane,
                                   IDictionary<ITrimmedCurve, ISurface> detailViewClippingSurface,
                                   Matrix viewOrientTrans,

@@ -112,7 +112,7 @@ namespace OblaLio.Drawing
 		{
 			get
 			{
-				Presentation presentation = Presentation.GetPresentation(view);
+				IPresentation presentation = Presentation.GetPresentation(view);
 				return presentation.DefaultLayer;
 			}
 		}
@@ -578,7 +578,7 @@ namespace OblaLio.Drawing
 					IPlane viewPlane = Geometry.Plane.PlaneXY.CreateTransformedCopy(view.TransformToModel);
 					if (detailSurfaces.Count > 0)
 					{
-						const PolylineAccuracy edgeLineDefaultAccuracy = PolylineAccuracy.Highest;
+						PolylineAccuracy edgeLineDefaultAccuracy = PolylineAccuracy.Highest;
 						// The extent is given in sheet units and converted to model units. For
 						// example, an extent of 5 at view scale 2 gives 2.5. Without broken view
 						// cuts the extent is 0.
@@ -595,7 +595,7 @@ namespace OblaLio.Drawing
 					//broken out clipping
 					if (trimSurfaces.Count > 0)
 					{
-						const PolylineAccuracy edgeLineDefaultAccuracy = PolylineAccuracy.Highest;
+						PolylineAccuracy edgeLineDefaultAccuracy = PolylineAccuracy.Highest;
 						// Broken-out edges are grouped by their clipping plane, so each plane's
 						// outline is processed on its own.
 						var existingEdgeMap = new MultiValueDictionary<IPlane, KeyValuePair<ITrimmedCurve, ISurface>>();
@@ -795,7 +795,7 @@ namespace OblaLio.Drawing
 						{
 							// Dashes are laid out against the view direction in model space, which
 							// is the inverse model transform applied to the Z direction.
-							var result = LineStyle.GetLineChainsBasic(this.modelTransform.Inverse * Direction.DirZ, detailViewClippedEdgesLineStyle, edges, true, finalDetailViewClippingLineWidth, DashedLineEndType.Auto);
+							var result = LineStyle.GetLineChainsBasic(this.modelTransform.Inverse * Direction.DirZ, detailViewClippedEdgesLineStyle, edges, true, finalDetailViewClippingLineWidth, DashedLineEndType.Auto, null);
 							clippingResults.Add(result);
 						}
 					}

@@ -176,7 +176,7 @@ namespace OblaLio.Drawing
         {
             get
             {
-                return Master;
+                return (DrawingSheetContext)Master;
             }
         }
 

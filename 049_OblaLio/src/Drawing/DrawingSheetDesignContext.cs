@@ -81,7 +81,7 @@ namespace OblaLio.Drawing
             // The instance path is filled here and then used to place the model space root into
             // the same view, so the paper space root matches the current view.
             modelSpaceCurrentPart = DrawingViewHelper.ConvertToModelSpace(paperSpaceCurrentPart, out currentPartInstancePath);
-            paperSpaceRootPart = Occurrence.GetEquivalentOccurrence<IPart>(currentPartInstancePath, modelSpaceRootPart);
+            paperSpaceRootPart = Occurrence.GetEquivalentOccurrence<IPart, IInstance>(currentPartInstancePath, modelSpaceRootPart);
             isInitialized = true;
         }
 
@@ -366,7 +366,7 @@ namespace OblaLio.Drawing
                 {
                     // The root occurrence is derived from the same path, so it carries the view's
                     // placement even for parts deep in the view.
-                    IPart newRoot = Occurrence.GetEquivalentOccurrence<IPart>(path, modelSpaceRootPart); //This part has the same orientation/location as root part in model space when element is deep in the paper view. (not same as old implementation)
+                    IPart newRoot = Occurrence.GetEquivalentOccurrence<IPart, IInstance>(path, modelSpaceRootPart); //This part has the same orientation/location as root part in model space when element is deep in the paper view. (not same as old implementation)
 
                     SetCurrentPartData(newPaperSpaceCurrentPart, modelSpacePart, newRoot, path);
                 }
@@ -404,7 +404,7 @@ namespace OblaLio.Drawing
             }
             if (sectionPathView.RootPartMaster == modelSpaceRootPart)
             {
-                IPart newCurrentOccurrence = Occurrence.GetEquivalentOccurrence<IPart>(value, modelSpaceCurrentPart);
+                IPart newCurrentOccurrence = Occurrence.GetEquivalentOccurrence<IPart, IInstance>(value, modelSpaceCurrentPart);
                 CurrentPart = newCurrentOccurrence;
             }
         }
@@ -471,7 +471,7 @@ namespace OblaLio.Drawing
             // into this method.
             if (!UndoManagerBase.Instance.IsRolling && !settingUpUndo) //Undo/redo
             {
-                using (new SetFlag(settingUpUndo, true, keepDependentSavedState: true))
+                using (new SetFlag(settingUpUndo, true))
                 {
                     Session.Current.AddUndoAction(new UndoCurrentPart(Window.Id, Sheet, modelSpaceRootPart,
                       paperSpaceCurrentPart, modelSpaceCurrentPart, paperSpaceRootPart, currentPartInstancePath, currentPart,

@@ -746,6 +746,19 @@ namespace OblaLio.Drawing
             }
         }
 
+        /// <summary>
+        /// The view is placed in the sheet by its orientation element; a view without one stands at
+        /// the sheet's origin.
+        /// </summary>
+        Matrix IComponentDef.Transform
+        {
+            get
+            {
+                IOrientationElementDef orientationDef = OrientationDef;
+                return orientationDef != null ? orientationDef.Transformation : Matrix.Identity;
+            }
+        }
+
         private bool useSourceViewCrossHatchCosmetics;
         public bool UseSourceViewCrossHatchCosmetics
         {

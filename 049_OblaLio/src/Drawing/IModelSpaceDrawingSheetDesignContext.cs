@@ -4,7 +4,7 @@ namespace OblaLio.Drawing
     /// The design context of a sheet seen in the model space of one of its views (its current part
     /// instance path starts at the view).
     /// </summary>
-    public interface IModelSpaceDrawingSheetDesignContext : IDrawingSheetDesignContext
+    public interface IModelSpaceDrawingSheetDesignContext : IDrawingSheetDesignContext, OblaLio.UserInterface.IModelSpaceDesignContext
     {
     }
 }

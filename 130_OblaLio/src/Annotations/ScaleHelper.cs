@@ -39,6 +39,10 @@ namespace OblaLio.Annotations
             Down = ClosestEqualOrSmaller,
             /// <summary>Snaps to the nearest standard scale.</summary>
             Auto = Closest,
+            /// <summary>Snaps down to the closest standard scale no larger than the value.</summary>
+            Lower = ClosestEqualOrSmaller,
+            /// <summary>Snaps up to the closest standard scale no smaller than the value.</summary>
+            Upper = ClosestLargerOrEqual,
         }
         public const Int32 MaxNearbyScales = 2;
         public const Int32 MaxRecentScales = 5;
