@@ -19,7 +19,8 @@ namespace OblaLio.Drawing
 {
     internal sealed class DrawingSheetContext :
         DrawingSheetContextBase,
-        IDrawingSheetContext
+        IDrawingSheetContext,
+        IRootContext
     {
         private Dictionary<IPart, DrawingSheetDesignContext> designContexts;
         private readonly Flag inUpdate;
