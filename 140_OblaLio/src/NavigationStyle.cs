@@ -17,6 +17,8 @@ namespace OblaLio
         F4thenLMB = 9,
         ShiftAndLeft = 10,
         ControlAndLeft = 11,
+        DragLeftButton = 12,
+        MiddleButtonSpin = 13,
         Middle = MMB,
         Right = RMB,
         ShiftAndMiddle = MMBandShift,

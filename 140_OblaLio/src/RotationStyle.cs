@@ -10,5 +10,6 @@ namespace OblaLio
         TurnTable = 0,
         ArcBall = 1,
         Spin = 2,
+        LocalY = 3,
     }
 }

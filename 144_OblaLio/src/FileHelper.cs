@@ -13,7 +13,7 @@ namespace OblaLio
     /// browsed to (FileOpenDialogInitialDirectory or FileSaveDialogInitialDirectory); a setup
     /// action that sets its own folder wins, and the folder the user ends in is stored back.
     /// </summary>
-    internal static class FileHelper
+    internal static partial class FileHelper
     {
         /// <summary>
         /// Which file types an open dialog lists.

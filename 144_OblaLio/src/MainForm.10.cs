@@ -12,16 +12,12 @@ using System.Diagnostics;
 using OblaLio.Properties;
 using Microsoft.Win32;
 using OblaLio.Geometry;
-using OblaLio.Forms.Range;
-using Melmedex.OblaLio.Identity.Licensing.Client;
 using DevComponents.DotNetBar;
 using System.Drawing;
-using OblaLio.TranslatorUtilities.Importers;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using OblaLio.Commands;
 using OblaLio.Journal;
-using Melmedex.OblaLio.Controls;
 
 #endregion
 

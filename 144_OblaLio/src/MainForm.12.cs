@@ -8,40 +8,19 @@ using System.Reflection;
 using System.Threading;
 using System.Globalization;
 
-using OblaLio.DesignWindow;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using OblaLio.GraphicsWindow;
 
-using OblaLio.UI.Foundation;
-using OblaLio.User;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Annotation;
-using OblaLio.IO;
 using OblaLio.Journal;
-using OblaLio.SpaceScript;
-using OblaLio.Builder;
 using OblaLio.SessionCore;
-using OblaLio.UserInterface.Controls;
 
-using OblaLio.WPF;
-using OblaLio.WPF.Hosting;
-using OblaLio.WPF.FeatureTrack;
-using OblaLio.WPF.Shapes3D;
-using RalvoLio.Controls.Immersive;
-using Melmedex.ImmersiveAEC.ViewModels;
 
 using Melmedex.HistoryTracking;
-using OblaLio.StartPageWpf.ViewModels;
-using OblaLio.Visualization;
 using OblaLio.Win32;
-using OblaLio.SrResults;
 using OblaLio.Core;
-using Melmedex.Common.Framework.Interfaces;
-using RalvoLio.ViewModels.Immersive;
-using OblaLio.CAD.JT;
 using DevComponents.DotNetBar.Metro;
 using System.Diagnostics;
 using System.Xml.Linq;

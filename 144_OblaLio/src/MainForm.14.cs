@@ -5,38 +5,21 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
-using OblaLio.Addins.Countermeasures;
-using OblaLio.Api.V21.Structure;
-using OblaLio.Services.Customizations;
 using OblaLio.UICommands;
-using OblaLio.UserData;
 using OblaLio.UserInterface;
 using BriveVik;
 using ElroNia;
 using Melmedex.HistoryTracking;
 using Unity;
-using OblaLio.Addins;
 using OblaLio.Api;
 using OblaLio.Api.V21;
-using OblaLio.Api.V21.Application;
-using OblaLio.Api.V21.Structure.Actions;
-using OblaLio.Application.Customizations;
 using OblaLio.Commands;
 using OblaLio.Configurations;
 using OblaLio.Core;
 using OblaLio.Scripting;
 using OblaLio.ViewModels.Script;
-using DataStoreMgr = Melmedex.AIX.Common.ExtAPIDataStoreConnectionManager;
 using OblaLio.ViewModels;
 using OblaLio.ViewModels.Structure;
-using Feat = Melmedex.Core.Feat;
-using Help = OblaLio.Core.Help;
-using OblaLio.Addins.SpecialResults.Api;
-using OblaLio.Addins.SpecialResults.Dependency;
-using OblaLio.Commands.Staging.Job;
-using OblaLio.Engine;
-using OblaLio.UI.Ribbon.Views;
-using ToolBar = OblaLio.UserInterface.ToolBar;
 
 
 namespace OblaLio

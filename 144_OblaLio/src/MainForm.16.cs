@@ -9,23 +9,18 @@ using OblaLio;
 using OblaLio.UserInterface;
 using OblaLio.Commands;
 using OblaLio.Collections;
-using OblaLio.Internal;
 using OblaLio.Journal;
 using OblaLio.Forms;
 using OblaLio.Xml;
 using OblaLio.Drawing;
-using OblaLio.Nom;
 using OblaLio.Numeric;
 using OblaLio.Xml.Schema;
 using OblaLio.Geometry;
-using OblaLio.Api.V231;
-using OblaLio.Api.V231.Scripting.CodeAccess;
 using OblaLio.Modeler;
 using Microsoft.Win32;
 
 using DevComponents.DotNetBar;
 
-using Settings = OblaLio.UserInterface.Settings;
 using System.Linq;
 
 namespace OblaLio

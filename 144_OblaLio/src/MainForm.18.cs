@@ -10,28 +10,14 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Rendering;
-using DesignWindow;
 using Microsoft.Win32;
 using OblaLio.Components;
-using OblaLio.DisplayStyles;
-using OblaLio.Gizmos.LinearFeatures;
-using OblaLio.Gizmos.Rotation;
 using OblaLio.Geometry;
-using OblaLio.Grips.Hotkeys;
-using OblaLio.IO;
-using OblaLio.IO.SCDocument;
 using OblaLio.Journal;
-using OblaLio.Plug_In_Engine;
 using OblaLio.Ribbon;
-using OblaLio.Tools.Dimensioning;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using OblaLio.Rendering;
-using OblaLio.UserInterface.Annotation.LineFormat;
-using OblaLio.Utility;
 using OblaLio.Commands;
-using OblaLio.Annotation;
-using OblaLio.SpecialResults;
 
 namespace OblaLio
 {

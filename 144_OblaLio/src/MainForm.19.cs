@@ -7,7 +7,6 @@ using OblaLio.Geometry;
 using OblaLio.Ribbon;
 using OblaLio.Sketch;
 using OblaLio.UICommands;
-using OblaLio.UIFoundation;
 using OblaLio.UserInterface;
 
 namespace OblaLio
@@ -497,7 +496,7 @@ namespace OblaLio
             IInteractionWindow window = ActiveWindow;
             if (window == null)
             {
-                profile = SplineProfileGallery.DefaultProfile;
+                profile = OblaLio.Forms.SplineProfileGallery.DefaultProfile;
                 numPoints = 0;
                 return;
             }
@@ -513,7 +512,7 @@ namespace OblaLio
                     numPoints = profileOptions.ProfileWidthInV;
                     break;
                 default:
-                    profile = SplineProfileGallery.DefaultProfile;
+                    profile = OblaLio.Forms.SplineProfileGallery.DefaultProfile;
                     numPoints = 0;
                     break;
             }

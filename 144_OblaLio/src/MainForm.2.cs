@@ -719,19 +719,19 @@ namespace OblaLio
 		static Image GetRendererIcon(Renderer type)
 		{
 			Image image = null;
-			if (type == Renderer.D3d)
+			if (type == Renderer.Direct3D11)
 			{
 				image = directx11Image;
 			}
-			else if (type == Renderer.OpenGl)
+			else if (type == Renderer.OpenGL)
 			{
 				image = openGlImage;
 			}
-			else if (type == Renderer.Warp)
+			else if (type == Renderer.WARP)
 			{
 				image = warpImage;
 			}
-			else if (type == Renderer.None)
+			else if (type == Renderer.Null)
 			{
 				image = noRendererImage;
 			}
@@ -745,7 +745,7 @@ namespace OblaLio
 			rendererButtonItem.PopupOpen += new DotNetBarManager.PopupOpenEventHandler(rendererButtonItem_PopupOpen);
 
 			//Create a button for each supported renderer.
-			Renderer[] rendererValues = new Renderer[] { Renderer.D3d, Renderer.Warp, Renderer.OpenGl };
+			Renderer[] rendererValues = new Renderer[] { Renderer.Direct3D11, Renderer.WARP, Renderer.OpenGL };
 			foreach (Renderer type in rendererValues)
 			{
 				Image image = GetRendererIcon(type);

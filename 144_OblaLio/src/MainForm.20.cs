@@ -16,42 +16,17 @@ namespace OblaLio
 	using System.Linq;
 
 	using OblaLio.AddInLibrary;
-	using OblaLio.Analytics;
-	using OblaLio.Melmedex;
 	using OblaLio.Api;
-	using OblaLio.Api.V232;
-	using OblaLio.Api.V232.Extensibility;
-	using OblaLio.Api.V232.Geometry;
-	using OblaLio.Api.V232.Modeler;
-	using OblaLio.Api.V232.Sketch;
 	using OblaLio.Collections;
-	using OblaLio.Configuration;
-	using OblaLio.CoreServices;
 	using OblaLio.Drawing;
-	using OblaLio.Editor;
-	using OblaLio.FacetedGeometry;
-	using OblaLio.Graphics;
-	using OblaLio.Ledger;
-	using OblaLio.NatUpdater;
-	using OblaLio.Notifications;
-	using OblaLio.OrientationHelper;
 	using OblaLio.UICommands;
 	using OblaLio.UserInterface;
-	using OblaLio.UserInterface.Explorer;
-	using OblaLio.Utilities;
-	using OblaLio.UIWorkspace;
 	using UnhandledExceptionEventArgs = System.UnhandledExceptionEventArgs;
-	using SpecialResultsFoundation.Pictures;
-    using OblaLio.Interop;
 
 	using Environment = System.Environment;
-	using OblaLio.Internal.GpcApi;
 	using JournalManager = OblaLio.Journal.JournalManager;
-	using AmiCommon;
     using System.Runtime.CompilerServices;
     using Point = System.Drawing.Point;
-    using OblaLio.Annotation.Ribbon;
-    using OblaLio.Annotation;
 
     /// <summary>
     /// The main form of the application
@@ -707,7 +682,7 @@ namespace OblaLio
 				// Clipboard failures are ignored, so copying never interrupts the user.
 				try
 				{
-					JournalClipboard.SetText(builder.ToString());
+					OblaLio.Journal.JournalClipboard.SetText(builder.ToString());
 				}
 				catch (Exception)
 				{

@@ -14,55 +14,20 @@ using DevComponents.DotNetBar;
 using Unity;
 using Unity.Resolution;
 
-using OblaLio.Addins.Journaling.Apdl;
 using OblaLio.AddIns;
-using OblaLio.AddIns.Journaling;
-using OblaLio.AssemblyXml.Commands;
-using OblaLio.Caching;
 using OblaLio.Core;
-using OblaLio.Core.DesignDocument;
-using OblaLio.Core.Properties;
-using OblaLio.Design.UI.BackstageView.ViewModels;
-using OblaLio.Dialogs;
-using OblaLio.Diff.SpecialResults;
-using OblaLio.Diff.Window;
-using OblaLio.Enums;
 using OblaLio.Geometry;
-using OblaLio.GolemsDialog;
 using OblaLio.IoC;
-using OblaLio.IoC.IoC_Interfaces;
-using OblaLio.IocManager.IocManager.Interfaces;
-using OblaLio.IoX;
-using OblaLio.IoX.GALVONIX;
 using OblaLio.Journal;
-using OblaLio.Journal.Impl;
-using OblaLio.Journal.Telemetry;
-using OblaLio.Journal.UserMetrics;
-using OblaLio.License.Managers;
-using OblaLio.Managers;
-using OblaLio.Messaging;
-using OblaLio.MetricManager;
-using OblaLio.MetricManager.Managers;
-using OblaLio.MetricManager.Managers.LicenseSession;
-using OblaLio.NavigationBar.NavigationBar;
 using OblaLio.Properties;
-using OblaLio.Radial;
 using OblaLio.Ribbon;
 using OblaLio.SpecialResultsFoundation;
-using OblaLio.SpecialResultsFoundation.Application;
 using OblaLio.SpecialResultsFoundation.Commands;
-using OblaLio.SpecialResultsModel;
-using OblaLio.Telemetry;
-using OblaLio.UI;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.AddinsBindingSources;
-using OblaLio.UserInterface.Session.SessionsWindow;
 using OblaLio.ViewModels;
 using OblaLio.Views;
-using OblaLio.WpfUtil;
 
-using SpaceWorks.Bridge.ModelAssets;
 
 namespace OblaLio
 {

@@ -6,7 +6,6 @@ using Microsoft.Win32;
 using OblaLio;
 using OblaLio.AddIns;
 using OblaLio.Api.V14.Internal;
-using OblaLio.Api.V15.Internal;
 using OblaLio.Api.V16.Internal;
 using OblaLio.Api.V17.Internal;
 using OblaLio.Api.V18.Internal;
@@ -16,22 +15,11 @@ using OblaLio.Api.V21.Internal;
 using OblaLio.Api.V22.Internal;
 using OblaLio.Api.V23.Internal;
 using OblaLio.Commands;
-using OblaLio.Commands.Application;
-using OblaLio.Commands.Install;
-using OblaLio.Commands.Reliability;
 using OblaLio.Core;
-using OblaLio.Cui;
-using OblaLio.Foundation;
 using OblaLio.Geometry;
-using OblaLio.Graphics.Direct3D;
-using OblaLio.GraphicsComposition;
-using OblaLio.GraphicsScene;
-using OblaLio.GraphicsWindow;
 using OblaLio.Nominal;
 using OblaLio.Numeric;
-using OblaLio.Scene;
 using OblaLio.UserInterface;
-using OblaLio.WindowsFormsIntegration;
 using System;
 using System.Configuration;
 using System.Diagnostics;
@@ -62,8 +50,8 @@ namespace OblaLio
                     // Melmedex mouse control
                     UserSettings.Default.MouseWheelZoom = MouseWheelZoom.Zooms;
                     UserSettings.Default.SpinStyle = NavigationStyle.DragLeftButton;
-                    UserSettings.Default.PanStyle = NavigationStyle.ShiftDragMiddleButton;
-                    UserSettings.Default.ZoomStyle = NavigationStyle.DragRightButton;  // So all buttons produce something.
+                    UserSettings.Default.PanStyle = NavigationStyle.MMBandShift;
+                    UserSettings.Default.ZoomStyle = NavigationStyle.RMB;  // So all buttons produce something.
                     UserSettings.Default.ZoomInDirection = ZoomInDirection.Forward;
                     UserSettings.Default.ZoomInWheelDirection = ZoomInDirection.Forward;
                     UserSettings.Default.TopViewDirection = TopViewDirection.Bottom;
@@ -87,11 +75,11 @@ namespace OblaLio
             if (License.Instance.IsPELSAREX && UserSettings.Default.AdjustOEMSettings)
             {
                 UserSettings.Default.MouseWheelZoom = MouseWheelZoom.Zooms;
-                UserSettings.Default.SpinStyle = NavigationStyle.DragMiddleButton;
-                UserSettings.Default.PanStyle = NavigationStyle.ShiftDragLeftButton;
+                UserSettings.Default.SpinStyle = NavigationStyle.MMB;
+                UserSettings.Default.PanStyle = NavigationStyle.ShiftAndLeft;
                 UserSettings.Default.ZoomStyle = NavigationStyle.MiddleButtonSpin;
                 UserSettings.Default.ZoomInDirection = ZoomInDirection.Backward;
-                UserSettings.Default.RotationStyle = RotationStyle.Arcball;
+                UserSettings.Default.RotationStyle = RotationStyle.ArcBall;
                 UserSettings.Default.RotateAboutPreselected = true;
                 UserSettings.Default.ShowSpinCenter = false;
 
@@ -125,9 +113,9 @@ namespace OblaLio
             // if GALVONIX licensed and appropriate, change some settings.
             if (License.Instance.IsGALVONIX && UserSettings.Default.AdjustOEMSettings)
             {
-                UserSettings.Default.SpinStyle = NavigationStyle.DragMiddleButton;
+                UserSettings.Default.SpinStyle = NavigationStyle.MMB;
                 UserSettings.Default.PanStyle = NavigationStyle.DragLeftButton;
-                UserSettings.Default.ZoomStyle = NavigationStyle.ShiftDragMiddleButton;
+                UserSettings.Default.ZoomStyle = NavigationStyle.MMBandShift;
                 UserSettings.Default.ZoomInDirection = ZoomInDirection.Backward;
                 UserSettings.Default.ZoomInWheelDirection = ZoomInDirection.Backward;
                 UserSettings.Default.MouseWheelZoom = MouseWheelZoom.Zooms;

@@ -19,15 +19,10 @@ using OblaLio.AddIns;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Drawing;
-using OblaLio.Encryption;
-using OblaLio.Graphics;
 using OblaLio.Journal;
 using OblaLio.UserInterface;
 using OblaLio.Win32;
 using System.Threading.Tasks;
-using RalvoLio.WorkspaceContracts;
-using RalvoLio.WorkspaceContracts.Repositories;
-using Melmedex.Common.Localization;
 
 namespace OblaLio
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using OblaLio.GraphicsWindow;
+using OblaLio.UserInterface;
 using OblaLio.Modeler;
 using OblaLio.UICommands;
 using OblaLio.UserContext;

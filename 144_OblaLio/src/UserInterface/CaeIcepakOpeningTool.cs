@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using OblaLio.GraphicsWindow;
+using OblaLio.UserInterface;
 using OblaLio.Modeler;
 using OblaLio.UICommands;
 using OblaLio.UserContext;

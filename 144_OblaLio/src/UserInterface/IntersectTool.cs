@@ -19,7 +19,7 @@ using OblaLio.Core;
 using OblaLio.CustomCore;
 using OblaLio.Drawing;
 using OblaLio.GraphicsSystem;
-using OblaLio.GraphicsWindow;
+using OblaLio.UserInterface;
 using OblaLio.HudUserInterface;
 using OblaLio.Overlay.Engine;
 using OblaLio.Sketch;

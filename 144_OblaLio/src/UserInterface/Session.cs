@@ -61,6 +61,38 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// The main window's way of asking for the path to save a document under (given the name proposed): during
+        /// a replay the journal's next answer, otherwise the user's choice; empty when none is chosen.
+        /// </summary>
+        public static Func<string, string> GetSaveFileName { get; set; }
+
+        /// <summary>
+        /// The main window's way of asking the user for a file to open: the setup fills the dialog in (title,
+        /// filter, folder); null when the user cancels.
+        /// </summary>
+        public static GetOpenFileName GetOpenFileName { get; set; }
+
+        /// <summary>
+        /// Gives the name a journal step records for the window it acts on: a step that names no window acts on
+        /// the main window, so an empty name becomes the main window's journal name.
+        /// </summary>
+        public static void ChangeWindowName(ref string windowName)
+        {
+            if (String.IsNullOrEmpty(windowName))
+                windowName = JournalScenes.MainForm;
+        }
+
+        /// <summary>
+        /// Sets the session up for the main window, before its command events are subscribed to: the replay
+        /// values start as they do for a new journal, and the session takes a new update state.
+        /// </summary>
+        public void Initialize()
+        {
+            SetInitialJournalValues();
+            CreateSessionUpdateState();
+        }
+
+        /// <summary>
         /// The main program's scripting context (the main window sets it when it sets up scripting): the script
         /// environments, the feature track and the solve and regenerate states that decide whether a UI command may run.
         /// </summary>

@@ -18,7 +18,7 @@ using OblaLio.DynamicTool;
 using OblaLio.Evaluation;
 using OblaLio.Geometry;
 using OblaLio.GraphicsComposition;
-using OblaLio.GraphicsWindow;
+using OblaLio.UserInterface;
 using OblaLio.ImplicitBoundaries.Implicit;
 using OblaLio.Numeric;
 

@@ -8,7 +8,7 @@ using OblaLio.Commands;
 using OblaLio.Evaluation;
 using OblaLio.Geometry;
 using OblaLio.GraphicsComposition;
-using OblaLio.GraphicsWindow;
+using OblaLio.UserInterface;
 using OblaLio.ImplicitBoundaries.Implicit;
 using OblaLio.Numeric;
 
