@@ -1,3 +1,4 @@
+using OblaLio.Modules.SpecialResults;
 using OblaLio.UICommands;
 
 namespace OblaLio
@@ -426,6 +427,33 @@ namespace OblaLio
         /// The profile command the beam profile gallery showed last; null until the gallery is first updated.
         /// </summary>
         private UICommand prevProfileGalleryCommand;
+
+        // The boundary-condition commands carry the condition type they set (the special results module's
+        // boundary-condition palette reads it from them).
+        internal BoundaryConditionUICommand specialResultsFullConvectionRadiationCommand = new BoundaryConditionUICommand(BoundaryConditionType.FullConvectionRadiation) { CommandName = "SpecialResultsFullConvectionRadiation" };
+        internal BoundaryConditionUICommand specialResultsSetBcConvectionCommand = new BoundaryConditionUICommand(BoundaryConditionType.Convection) { CommandName = "SpecialResultsSetBcConvection" };
+        internal BoundaryConditionUICommand specialResultsSetBcCurrentDensityCommand = new BoundaryConditionUICommand(BoundaryConditionType.CurrentDensity) { CommandName = "SpecialResultsSetBcCurrentDensity" };
+        internal BoundaryConditionUICommand specialResultsSetBcDisplacementCommand = new BoundaryConditionUICommand(BoundaryConditionType.Displacement) { CommandName = "SpecialResultsSetBcDisplacement" };
+        internal BoundaryConditionUICommand specialResultsSetBcElectricCurrentCommand = new BoundaryConditionUICommand(BoundaryConditionType.ElectricCurrent) { CommandName = "SpecialResultsSetBcElectricCurrent" };
+        internal BoundaryConditionUICommand specialResultsSetBcElectricPotentialCommand = new BoundaryConditionUICommand(BoundaryConditionType.ElectricPotential) { CommandName = "SpecialResultsSetBcElectricPotential" };
+        internal BoundaryConditionUICommand specialResultsSetBcForceCommand = new BoundaryConditionUICommand(BoundaryConditionType.Force) { CommandName = "SpecialResultsSetBcForce" };
+        internal BoundaryConditionUICommand specialResultsSetBcFrictionlessSupportCommand = new BoundaryConditionUICommand(BoundaryConditionType.FrictionlessSupport) { CommandName = "SpecialResultsSetBcFrictionlessSupport" };
+        internal BoundaryConditionUICommand specialResultsSetBcFullConvectionCommand = new BoundaryConditionUICommand(BoundaryConditionType.FullConvection) { CommandName = "SpecialResultsSetBcFullConvection" };
+        internal BoundaryConditionUICommand specialResultsSetBcHeatFlowCommand = new BoundaryConditionUICommand(BoundaryConditionType.HeatFlow) { CommandName = "SpecialResultsSetBcHeatFlow" };
+        internal BoundaryConditionUICommand specialResultsSetBcHeatFluxCommand = new BoundaryConditionUICommand(BoundaryConditionType.HeatFlux) { CommandName = "SpecialResultsSetBcHeatFlux" };
+        internal BoundaryConditionUICommand specialResultsSetBcInitialTemperatureCommand = new BoundaryConditionUICommand(BoundaryConditionType.InitialTemperature) { CommandName = "SpecialResultsSetBcInitialTemperature" };
+        internal BoundaryConditionUICommand specialResultsSetBcInsulatedFaceCommand = new BoundaryConditionUICommand(BoundaryConditionType.InsulatedFace) { CommandName = "SpecialResultsSetBcInsulatedFace" };
+        internal BoundaryConditionUICommand specialResultsSetBcMassCommand = new BoundaryConditionUICommand(BoundaryConditionType.Mass) { CommandName = "SpecialResultsSetBcMass" };
+        internal BoundaryConditionUICommand specialResultsSetBcMassFlowCommand = new BoundaryConditionUICommand(BoundaryConditionType.MassFlow) { CommandName = "SpecialResultsSetBcMassFlow" };
+        internal BoundaryConditionUICommand specialResultsSetBcMomentCommand = new BoundaryConditionUICommand(BoundaryConditionType.Moment) { CommandName = "SpecialResultsSetBcMoment" };
+        internal BoundaryConditionUICommand specialResultsSetBcPressureCommand = new BoundaryConditionUICommand(BoundaryConditionType.Pressure) { CommandName = "SpecialResultsSetBcPressure" };
+        internal BoundaryConditionUICommand specialResultsSetBcRemoteForceCommand = new BoundaryConditionUICommand(BoundaryConditionType.RemoteForce) { CommandName = "SpecialResultsSetBcRemoteForce" };
+        internal BoundaryConditionUICommand specialResultsSetBcRotatingWallCommand = new BoundaryConditionUICommand(BoundaryConditionType.RotatingWall) { CommandName = "SpecialResultsSetBcRotatingWall" };
+        internal BoundaryConditionUICommand specialResultsSetBcRotationalVelocityCommand = new BoundaryConditionUICommand(BoundaryConditionType.RotationalVelocity) { CommandName = "SpecialResultsSetBcRotationalVelocity" };
+        internal BoundaryConditionUICommand specialResultsSetBcSwirlInletCommand = new BoundaryConditionUICommand(BoundaryConditionType.SwirlInlet) { CommandName = "SpecialResultsSetBcSwirlInlet" };
+        internal BoundaryConditionUICommand specialResultsSetBcSymmetryCommand = new BoundaryConditionUICommand(BoundaryConditionType.Symmetry) { CommandName = "SpecialResultsSetBcSymmetry" };
+        internal BoundaryConditionUICommand specialResultsSetBcTemperatureCommand = new BoundaryConditionUICommand(BoundaryConditionType.Temperature) { CommandName = "SpecialResultsSetBcTemperature" };
+        internal BoundaryConditionUICommand specialResultsSetBcTotalPressureCommand = new BoundaryConditionUICommand(BoundaryConditionType.TotalPressure) { CommandName = "SpecialResultsSetBcTotalPressure" };
 
         #endregion
     }
