@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using Panel = System.Windows.Forms.Panel;
 using OblaLio.UICommands;
 
 namespace OblaLio
@@ -16,7 +15,7 @@ namespace OblaLio
   internal class BaseOptionsForm : Form
   {
     private readonly TreeView categoryTree;
-    private readonly Panel pagePanel;
+    private readonly System.Windows.Forms.Panel pagePanel;
     private readonly Dictionary<TreeNode, BaseOptionsPanelControl> pages = new Dictionary<TreeNode, BaseOptionsPanelControl>();
     private readonly Dictionary<UICommand, TreeNode> nodes = new Dictionary<UICommand, TreeNode>();
     private readonly List<BaseOptionsPanelControl> shownPages = new List<BaseOptionsPanelControl>();
@@ -26,13 +25,13 @@ namespace OblaLio
       categoryTree = new TreeView { Dock = DockStyle.Left, Width = 220, HideSelection = false, ShowLines = false, FullRowSelect = true };
       categoryTree.BeforeSelect += CategoryTree_BeforeSelect;
       categoryTree.AfterSelect += CategoryTree_AfterSelect;
-      pagePanel = new Panel { Dock = DockStyle.Fill, AutoScroll = true };
+      pagePanel = new System.Windows.Forms.Panel { Dock = DockStyle.Fill, AutoScroll = true };
 
       Button okButton = new Button { Text = "OK", Anchor = AnchorStyles.Right | AnchorStyles.Bottom };
       okButton.Click += OkButton_Click;
       Button cancelButton = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Anchor = AnchorStyles.Right | AnchorStyles.Bottom };
       cancelButton.Click += CancelButton_Click;
-      Panel buttonPanel = new Panel { Dock = DockStyle.Bottom, Height = okButton.Height + 16 };
+      System.Windows.Forms.Panel buttonPanel = new System.Windows.Forms.Panel { Dock = DockStyle.Bottom, Height = okButton.Height + 16 };
       cancelButton.Location = new Point(buttonPanel.Width - cancelButton.Width - 8, 8);
       okButton.Location = new Point(cancelButton.Left - okButton.Width - 8, 8);
       buttonPanel.Controls.Add(okButton);
