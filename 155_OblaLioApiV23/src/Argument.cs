@@ -287,6 +287,17 @@ namespace OblaLio.Api.V23
             }
         }
 
+        [DebuggerStepThrough]
+        public static void ValueIsInRange(string argName, double value, double min, double max)
+        {
+            // Both bounds are inclusive with Accuracy tolerance, so values just outside min or max
+            // that compare as equal are accepted.
+            if (Accuracy.CompareDoubles(value, min) < 0 || Accuracy.CompareDoubles(value, max) > 0)
+            {
+                throw ValueIsInRangeViolation(argName);
+            }
+        }
+
         static Exception ValueIsInRangeViolation(string argName)
         {
             // ArgumentOutOfRangeException takes (paramName, message), the reverse of

@@ -7,6 +7,55 @@ using OblaLio.SheetMetal;
 
 namespace OblaLio.Api.V23
 {
+    /// <summary>
+    /// Occurrence-side bend wrapper, the base of the axial bends' occurrence wrappers.
+    /// </summary>
+    internal abstract class BendGeneral : SheetMetalFeatureGeneral, IBend
+    {
+        internal BendGeneral(ISheetMetalBaseOcc subject)
+            : base(subject)
+        { }
+
+        private ISheetMetalBaseOcc Subject
+        {
+            // Unwrap returns the base interface type, so the cast relies on this wrapper always
+            // having been built over an occurrence subject.
+            get { return (ISheetMetalBaseOcc) Unwrap("this", this); }
+        }
+
+        internal new static ISheetMetalBase Unwrap(string argName, IBend wrapper)
+        {
+            return SheetMetalFeatureGeneral.Unwrap(argName, wrapper);
+        }
+
+        public Moniker<IBend> Moniker
+        {
+            get { return Moniker<IBend>.GetMoniker(this.Subject); }
+        }
+        public new IBend Original
+        {
+            get { return (IBend) base.Original; }
+        }
+        public new Bend Master
+        {
+            get { return (Bend) base.Master; }
+        }
+        public new IBend GetOccurrence(IList<Instance> instancePath)
+        {
+            return (IBend) base.GetOccurrence(instancePath);
+        }
+
+        public new IBend GetOccurrence(Instance instance)
+        {
+            return (IBend) base.GetOccurrence(instance);
+        }
+
+        public new IBend GetOccurrence(IDocObject companionOcc)
+        {
+            return (IBend) base.GetOccurrence(companionOcc);
+        }
+    }
+
 
     /// <summary>
     /// Master-side bend wrapper; it is its own Master and has no Original.

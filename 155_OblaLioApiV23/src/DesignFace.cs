@@ -230,7 +230,7 @@ namespace OblaLio.Api.V23
 		/// <summary>
 		/// Returns the collection of geometric shape properties applicable for this face.
 		/// </summary>
-		public Face Shape
+		public Modeler.Face Shape
 		{
 			get
 			{
@@ -243,7 +243,7 @@ namespace OblaLio.Api.V23
 		/// <summary>
 		/// Returns the collection of geometric shape properties applicable for the owner.
 		/// </summary>
-		ITrimmedSurface IHasTrimmedSurface.Shape
+		Geometry.ITrimmedSurface IHasTrimmedSurface.Shape
 		{
 			get
 			{

@@ -12,7 +12,6 @@ namespace OblaLio.Api.V23
     using OblaLio.Api.V23.Extensibility;
 
     using GraphicsMesh = OblaLio.Api.V23.Modeler.Mesh;
-    using SurfaceMaterial = OblaLio.Api.V23.Graphics.SurfaceMaterial;
 
     /// <summary>
     /// Represents a mesh in the design data structure.

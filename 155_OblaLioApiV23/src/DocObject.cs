@@ -15,11 +15,6 @@ namespace OblaLio.Api.V23
 	public class DocObject : RemoteObject, IDocObjectWrapper, IDocObject
 	{
 		/// <summary>
-		/// Gets the current remoting lifetime lease on the object (V23's RemoteObject is no KeepAliveObject).
-		/// </summary>
-		public System.Runtime.Remoting.Lifetime.ILease LifetimeLease { get { return LeaseHelper.GetLease(this); } }
-
-		/// <summary>
 		/// Kept after the subject is deleted. Only Unwrap applies the deletion check, so RawSubject
 		/// users still work on deleted objects.
 		/// </summary>

@@ -10,11 +10,6 @@ namespace OblaLio.Api.V23
     /// </summary>
     internal class DocObjectGeneral : RemoteObject, IDocObjectWrapper
     {
-        /// <summary>
-        /// Gets the current remoting lifetime lease on the object (V23's RemoteObject is no KeepAliveObject).
-        /// </summary>
-        public System.Runtime.Remoting.Lifetime.ILease LifetimeLease { get { return LeaseHelper.GetLease(this); } }
-
         private readonly IOccurrence rawSubject;
 
         /// <summary>

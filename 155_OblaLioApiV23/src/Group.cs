@@ -382,7 +382,7 @@ namespace OblaLio.Api.V23
         case OblaLio.Geometry.DimensionValueType.Length:
           switch (type)
           {
-            case OblaLio.Geometry.DimensionType.Dimension:
+            case OblaLio.Geometry.DimensionType.Linear:
               return DimensionType.Linear;
             case OblaLio.Geometry.DimensionType.Diameter:
               return DimensionType.Diametric;

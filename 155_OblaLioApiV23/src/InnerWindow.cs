@@ -15,7 +15,6 @@ using OblaLio.Annotations;
 
 namespace OblaLio.Api.V23
 {
-    using Session = OblaLio.UserInterface.Session;
     // This is the actual Window class
     internal class InnerWindow : RemoteObject, IEquatable<InnerWindow>, IHasUnits, IDeletable
     {
@@ -789,7 +788,7 @@ namespace OblaLio.Api.V23
 						LazyList<IStoredSelection> groups = default(LazyList<IStoredSelection>);
 						// Only selected groups that are stored selections are kept; other selected
 						// evaluations are dropped.
-						foreach (IEvaluation selectedGroup in Session.ApplicationContext.SelectedGroups) {
+						foreach (IEvaluation selectedGroup in OblaLio.UserInterface.Session.ApplicationContext.SelectedGroups) {
 							IStoredSelection group = (selectedGroup as IStoredSelection);
 							if ((group != null)) {
 								groups.Add(group);
@@ -801,7 +800,7 @@ namespace OblaLio.Api.V23
 			}
 			set {
 				var iGroups = Group.Unwrap("test", value);
-				Session.ApplicationContext.SelectedGroups = iGroups.Cast<IEvaluation>().ToList();
+				OblaLio.UserInterface.Session.ApplicationContext.SelectedGroups = iGroups.Cast<IEvaluation>().ToList();
 			}
 		}
 		public ICollection<Group> Groups {

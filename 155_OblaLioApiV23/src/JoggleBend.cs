@@ -96,7 +96,7 @@ namespace OblaLio.Api.V23
         {
             get
             {
-                return RemoteObject.Result(
+                return RemoteObject.Result<double?>(
                     RemoteObject.Access.Read,
                     RemoteObject.UseThread.Any,
                     delegate

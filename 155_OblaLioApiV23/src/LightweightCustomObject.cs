@@ -9,6 +9,7 @@ using OblaLio.Geometry;
 using OblaLio.UserInterface;
 using OblaLio.Api.V23.Display;
 using OblaLio.Api.V23.Modeler;
+using Graphic = OblaLio.Api.V23.Display.Graphic;
 
 namespace OblaLio.Api.V23
 {

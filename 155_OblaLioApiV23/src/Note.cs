@@ -80,9 +80,9 @@ namespace OblaLio.Api.V23
     static NoteStatic factory;
     static NoteStatic Static { get { return factory ?? (factory = SingleCall.Create<NoteStatic>()); } }
     [ExtensionAttribute(typeof(OblaLio.Annotations.INote))]
-    internal class Creator : WrapperCreator<OblaLio.Core.IEvaluation, IDocObject>
+    internal class Creator : WrapperCreator<OblaLio.IEvaluation, IDocObject>
     {
-      public override IDocObject CreateWrapper(OblaLio.Core.IEvaluation subject)
+      public override IDocObject CreateWrapper(OblaLio.IEvaluation subject)
       {
         return new Note((OblaLio.Annotations.INote)subject);
       }

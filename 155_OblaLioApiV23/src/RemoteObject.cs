@@ -13,7 +13,7 @@ namespace OblaLio.Api.V23
    /// <remarks>
    /// Derived classes cannot themselves be <see cref="SerializableAttribute">serializable</see>.
    /// </remarks>
-   public abstract class RemoteObject : MarshalByRefObject
+   public abstract class RemoteObject : KeepAliveObject
    {
       /// <summary>
       /// This lock is shared by every API call of this version. Recursion is allowed so that
@@ -73,6 +73,15 @@ namespace OblaLio.Api.V23
             mainForm.Invoke(task);
          else
             task();
+      }
+
+      /// <summary>
+      /// Runs a command through the session; a command that does not complete throws.
+      /// </summary>
+      protected void ExecuteCommand(OblaLio.Commands.ICommand command)
+      {
+         if (!OblaLio.UserInterface.Session.Current.ExecuteCommand(command))
+            throw new InvalidOperationException("It was not possible to complete the operation.");
       }
 
       private static void DoExecute(Access access, Task task)

@@ -168,7 +168,7 @@ namespace OblaLio.Api.V23
             }
 
             // don't start the session just yet if it's not running
-            return manager.GetTcpPort(this, startup: false);
+            return manager.GetTcpPort(this, forceRemoteAccess: false);
         }
 
         internal void SetTcpPort(int portNumber)

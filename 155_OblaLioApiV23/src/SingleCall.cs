@@ -7,7 +7,7 @@ namespace OblaLio.Api.V23
   /// Creates the service objects of this API version (SingleCall.Create).
   /// </summary>
   [EditorBrowsable(EditorBrowsableState.Never)]
-  public class SingleCall : MarshalByRefObject
+  public partial class SingleCall : MarshalByRefObject
   {
     /// <summary>
     /// Creates an instance of a remote type. In the program's main domain, where this version is

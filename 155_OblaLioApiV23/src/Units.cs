@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using OblaLio.AddInOptions;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Numeric;

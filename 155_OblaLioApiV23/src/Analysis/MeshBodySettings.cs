@@ -209,15 +209,16 @@ namespace OblaLio.Api.V23.Analysis
                     // derived again in that case. Setting the same tolerance never resets a mode
                     // that was changed through MeshBasedDefeaturing.
                     if (object.Equals(Subject.DefeaturingTolerance, value)) return;
-                    // The sign of the tolerance picks the defeaturing mode: -1 gives OFF, 0 gives
-                    // DEFAULT and 0.5 gives ON. A null value fails both lifted comparisons, so it
-                    // falls through to ON. The mode is written before the tolerance is stored.
+                    // The sign of the tolerance picks the defeaturing mode: -1 gives Off, 0 gives
+                    // AutomaticallyDetermined and 0.5 gives UserDefined. A null value fails both
+                    // lifted comparisons, so it falls through to UserDefined. The mode is written
+                    // before the tolerance is stored.
                     if (value < 0)
-                        Subject.MeshBasedDefeaturing = MeshBasedDefeaturingType.OFF;
+                        Subject.MeshBasedDefeaturing = MeshBasedDefeaturingType.Off;
                     else if (value == 0)
-                        Subject.MeshBasedDefeaturing = MeshBasedDefeaturingType.DEFAULT;
+                        Subject.MeshBasedDefeaturing = MeshBasedDefeaturingType.AutomaticallyDetermined;
                     else
-                        Subject.MeshBasedDefeaturing = MeshBasedDefeaturingType.ON;
+                        Subject.MeshBasedDefeaturing = MeshBasedDefeaturingType.UserDefined;
 
                     Subject.DefeaturingTolerance = value;
                     this.Apply();

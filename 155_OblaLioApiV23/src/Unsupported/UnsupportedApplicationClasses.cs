@@ -122,14 +122,13 @@ namespace OblaLio.Api.V23.Unsupported
         {
             get                
             {
-                // Default, Test and any unlisted environment all report OblaLio; only Discovery
-                // reports Discovery.
+                // The desktop program and any other environment report OblaLio; only the Disco
+                // environment reports Discovery.
                 switch (RuntimeHelper.Current)
                 {
-                    case RuntimeEnvironment.Default:
-                    case RuntimeEnvironment.Test:
+                    case RuntimeEnvironment.OblaLio:
                         return HostApplication.OblaLio;
-                    case RuntimeEnvironment.Discovery:
+                    case RuntimeEnvironment.Disco:
                         return HostApplication.Discovery;
                     default:
                         return HostApplication.OblaLio;

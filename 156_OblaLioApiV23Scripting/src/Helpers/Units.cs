@@ -351,7 +351,7 @@ namespace OblaLio.Api.V23.Scripting.Helpers
 
 		#region GENERIC
 
-		[ScriptValueType(ScriptValueType.GenericPercent)]
+		[ScriptValueType(ScriptValueType.Percentage)]
 		public static double PERCENT(double invalue)
 		{
 			// Percent to fraction: 50 becomes 0.5. The divisor is an int but the dividend is

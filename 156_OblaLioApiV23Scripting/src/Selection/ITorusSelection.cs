@@ -13,7 +13,7 @@ namespace OblaLio.Api.V23.Scripting.Selection
 		ITorusSelection FilterMaxRadius();
 
 		[ScriptIntellisenseCustomUsage("Filter")]
-		[ValueParameter("distance", ScriptValueType.Real, Name = "ScriptDistance")]
+		[ValueParameter("distance", ScriptValueType.Real, double.MinValue, double.MaxValue, true, "ScriptDistance")]
 		ITorusSelection FilterByCenterDistance(OblaLio.Api.V23.Geometry.Point center, double distance);
 
 		[ScriptIntellisenseCustomUsage("Filter")]

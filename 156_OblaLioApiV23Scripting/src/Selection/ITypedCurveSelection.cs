@@ -11,13 +11,13 @@ namespace OblaLio.Api.V23.Scripting.Selection
 	/// </summary>
 	public interface ITypedCurveSelection<TItem, TList> : ITypedSelection<TItem, TList>, ITypedSelection, ISelection, OblaLio.Api.V23.Unsupported.IScriptSelection, IScriptSelectionBase, System.Collections.Generic.IEnumerator<TItem>, IDisposable, System.Collections.IEnumerator where TItem : ICurveItem where TList : ITypedCurveSelection<TItem, TList>
 	{
-		[ValueParameter("distance", ScriptValueType.Real, Name = "ScriptDistance")]
+		[ValueParameter("distance", ScriptValueType.Real, double.MinValue, double.MaxValue, true, "ScriptDistance")]
 		[ScriptIntellisenseCustomUsage("Filter")]
 		ICurveSelection FilterByEndPointDistance(Point point, double distance);
 
 		[ScriptIntellisenseCustomUsage("Filter")]
-		[ValueParameter("min", ScriptValueType.Real, Name = "ScriptMin")]
-		[ValueParameter("max", ScriptValueType.Real, Name = "ScriptMax")]
+		[ValueParameter("min", ScriptValueType.Real, double.MinValue, double.MaxValue, true, "ScriptMin")]
+		[ValueParameter("max", ScriptValueType.Real, double.MinValue, double.MaxValue, true, "ScriptMax")]
 		ICurveSelection FilterByLength(double min, double? max);
 		/// <summary>
 		/// This filter carries no script Filter usage attribute, unlike its neighbours.
