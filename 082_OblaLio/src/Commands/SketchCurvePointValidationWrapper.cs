@@ -69,9 +69,9 @@ namespace OblaLio.Commands
 					IDatum datum = sketchCurvePoint?.Parent.Parent.Parent as IDatum;
 					if (datum != null)
 					{
-						IList<ConstraintType> associatedConstraintTypes = datum.GetAssociatedConstraintTypes(sketchCurvePoint);
+						IList<ConstraintType> associatedConstraintTypes = DCMConstraintHelper.GetAssociatedConstraintTypes(datum, sketchCurvePoint);
 						constraintTypes = new HashSet<ConstraintType>(associatedConstraintTypes);
-                        nodeStatus = datum.GetDCMGeometryFromSelection(sketchCurvePoint).GetStatus();
+                        nodeStatus = DCMSketchCurveProxyHelper.GetDCMGeometryFromSelection(datum, sketchCurvePoint).GetStatus();
                     }
 				}
 			}
