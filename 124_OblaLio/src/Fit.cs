@@ -3,7 +3,7 @@ namespace OblaLio {
 
   // Description of an ISO fit between a hole and a shaft.
 	[Serializable]
-  public struct Fit
+  public partial struct Fit
 	{
 		/// <summary>
 		/// An undefined fit. 
