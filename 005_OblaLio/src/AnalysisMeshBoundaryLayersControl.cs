@@ -13,7 +13,7 @@ namespace OblaLio
 {
     public class AnalysisMeshBoundaryLayersControl : ObjectWithFlexibleParameters<AnalysisMeshBoundaryLayersControlParameterType>, IAnalysisMeshBoundaryLayersControl, IMelmedexMeshBoundaryLayersControlParameters
     {
-        private CachedDataState cachedDataState = null;
+        private CachedDataState cachedDataState;
 
         protected internal AnalysisMeshBoundaryLayersControl(IEvalContext context, IAnalysisMeshBoundaryLayersControlDef def)
             : base(context, def)

@@ -1057,7 +1057,7 @@ namespace OblaLio
         {
             get
             {
-                int? ret = GetIntegerValue(AnalysisMeshSettingsParameterType.ProcessorLimit);
+                int? ret = this.GetIntegerValue(AnalysisMeshSettingsParameterType.ProcessorLimit);
 
                 if (!ret.HasValue)
                 {

@@ -965,6 +965,10 @@ public ICollection<IPart> Parts
 	{
 		return EvalContext.GetEvaluations(Context, this.Definition.Parts).CreateNonNull();
 	}
+	set
+	{
+		throw new NotSupportedException();
+	}
 }
 /// <summary>
 /// Reads and writes straight through to the definition. Create stores 0.0 here when no diagonal is

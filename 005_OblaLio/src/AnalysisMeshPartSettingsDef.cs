@@ -211,9 +211,9 @@ namespace OblaLio
                 if (parameterContainer.Key.Serialize() == "SolidElementShape")
                 {
                     var flexibleElementShape = (FlexibleIntegerParameterValue)parameterContainer.Value;
-                    if (flexibleElementShape.Value != (int)ElementShapeGenerationType.Hexahedron)
+                    if (flexibleElementShape.Value != (int)ElementShapeType.Hexahedral)
                     {
-                        FlexibleIntegerParameterValue overriddenValue = new FlexibleIntegerParameterValue((int)ElementShapeGenerationType.Hexahedron);
+                        FlexibleIntegerParameterValue overriddenValue = new FlexibleIntegerParameterValue((int)ElementShapeType.Hexahedral);
                         defaultMapUpdateList.Add(new Tuple<int, KeyValuePair<ExtensibleEnum<AnalysisMeshSettingsParameterType>, IFlexibleParameterValue>>(counter,
                             new KeyValuePair<ExtensibleEnum<AnalysisMeshSettingsParameterType>, IFlexibleParameterValue>(
                                 AnalysisMeshSettingsParameterType.SolidElementShape, overriddenValue)));

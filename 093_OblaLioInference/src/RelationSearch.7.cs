@@ -5,7 +5,6 @@ using System.Linq;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Structure;
 using OblaLio.Nominal;
 
 namespace OblaLio.Inference

@@ -69,7 +69,28 @@ namespace OblaLio
         SplitAngle = 47,
         CharacteristicLength = 48,
         ElementQuality = 49,
-        RemoveLoopTolerance = 50
+        RemoveLoopTolerance = 50,
+        // Other spellings callers use for the parameters above (the settings' properties of those
+        // names are stored under them).
+        PhysicsType = Physics,
+        SizeFunctionType = SizeFunction,
+        ElementShapeType = ElementShape,
+        SolidElementShapeType = SolidElementShape,
+        InitialSize = MinimumSize,
+        ProximitySizeFunction = ProximitySizeFunctionSources,
+        BoundingBoxDirection = ProximityDirection,
+        InflationGrowthRate = GrowthRate,
+        InflationMaximumThicknessHt = GrowthHeight,
+        RefinementFactor = NumberOfCellsAcrossGap,
+        MidSideNodesForSolid = MidsideNodes,
+        MidSideNodesForSheet = SheetMidsideNodes,
+        DefeatureTolerance = DefeaturingTolerance,
+        CreateOGrid = CreateOGridInflation,
+        ConnectionTolerance = ConnectTolerance,
+        EdgesAreNormalProjections = NormalProjection,
+        DiagonalsOfChildrenOfPinnedVertex = CharacteristicLength,
+        QualityOfResultingTetrahedra = ElementQuality,
+        GeometryLoopRemovalTolerance = RemoveLoopTolerance
     }
 
     /// <summary>
@@ -193,7 +214,9 @@ namespace OblaLio
         Solid = 1,
         Surface = 2,
         Edge = 3,
-        Vertex = 4
+        Vertex = 4,
+        // Other spelling callers use for the context above.
+        AutoDetect = Automatic
     }
 
     public enum MeshMethod

@@ -20,7 +20,9 @@ namespace BriveVik.MeshModeler
     public enum MapMeshType
     {
         Mapped = 0,
-        Free = 1
+        Free = 1,
+        // A free mesh of quadrilaterals; no corner vertices are picked for it.
+        Quad = 2
     }
 
     public enum MatchTransformationOptions
