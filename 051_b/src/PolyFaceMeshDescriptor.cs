@@ -42,4 +42,25 @@ internal class PolyFaceMeshDescriptor : OblaLio.TranslatorUtilities.IPolyFaceMes
     {
         return this.numVertices;
     }
+
+    /// <summary>
+    /// The four corner indices of face idx, as the native face row holds them (1-based, a negative
+    /// index marks an invisible edge, 0 an unused corner).
+    /// </summary>
+    public virtual unsafe void GetFaceDef(int idx, out int id0, out int id1, out int id2, out int id3)
+    {
+        int* face = this.faces[idx];
+        id0 = face[0];
+        id1 = face[1];
+        id2 = face[2];
+        id3 = face[3];
+    }
+
+    public virtual unsafe void GetVertexDef(int idx, out double v0, out double v1, out double v2)
+    {
+        double* vertex = this.vertices[idx];
+        v0 = vertex[0];
+        v1 = vertex[1];
+        v2 = vertex[2];
+    }
 }

@@ -1,6 +1,6 @@
 /// <summary>
 /// Empty type declared only so the native modeler class can be referenced by name.
 /// </summary>
-internal class ModelerEngine
+internal partial class ModelerEngine
 {
 }

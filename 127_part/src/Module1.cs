@@ -12,7 +12,7 @@ using OblaLio.TranslatorUtilities;
 /// Entry point for the Parasolid translator process: resolves host assemblies, parses the command
 /// line, chooses import or export and maps the outcome to a process exit code.
 /// </summary>
-internal class Module1 {
+internal partial class Module1 {
     /// <summary>
     /// Loads a requested assembly from two folders above this executable's base directory. Returns
     /// null on any failure so the runtime reports the original load error.

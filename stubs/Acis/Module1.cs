@@ -7,6 +7,9 @@ internal unsafe partial class Module1
     // ENTITY_LIST's assignment (appends the source's entries) and destructor: the list is opaque and keeps nothing.
     internal static void AppendEntityList(ENTITY_LIST* a0, ENTITY_LIST* a1) { }
     internal static void ClearEntityList(ENTITY_LIST* a0) { }
+    // outcome's assignment (merges the source's error info into the target) and destructor: the outcome is opaque.
+    internal static void MergeOutcomes(outcome* a0, outcome* a1) { }
+    internal static void ClearOutcome(outcome* a0) { }
     internal static void AddCap(COEDGE* a0, SHELL* a1, double a2) { }
     internal static curve* CreateCurveFromBs3Curve(bs3_curve_def* a0, bool a1) { return default; }
     internal static bool EmbedFaceLoop(BODY* a0, ENTITY_LIST* a1, LOOP* a2) { return default; }

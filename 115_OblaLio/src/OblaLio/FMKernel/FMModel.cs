@@ -11,6 +11,16 @@ namespace OblaLio.FMKernel
         private unsafe Model* m_model;
         private unsafe Mesh* m_mesh;
 
+        /// <summary>
+        /// Lets go of the native model and mesh: the handles are cleared, so a second dispose
+        /// finds nothing to release.
+        /// </summary>
+        private unsafe void OnDispose()
+        {
+            this.m_mesh = null;
+            this.m_model = null;
+        }
+
         private void OnFinalize()
         {
         }

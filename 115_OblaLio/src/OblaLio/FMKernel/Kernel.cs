@@ -24,6 +24,13 @@ namespace OblaLio.FMKernel
 
         // Methods
         [return: MarshalAs(UnmanagedType.U1)]
+        public static bool Start([MarshalAs(UnmanagedType.U1)] bool option)
+        {
+            // Passes the flag to the native start routine and returns its result unchanged.
+            return global::Module1.StartKernel(option);
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
         public static bool Stop()
         {
             // Passes true to the native stop routine and returns its result unchanged.

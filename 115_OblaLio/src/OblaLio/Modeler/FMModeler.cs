@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
 namespace OblaLio.Modeler
@@ -52,6 +53,39 @@ namespace OblaLio.Modeler
         //
         public FMModeler()
         {
+        }
+
+        //
+        // Methods: each hands its arguments to the native kernel and returns its answer.
+        //
+        public bool LoadFmd(string filename, out int[] faceRanges, out float[] vertexPositions, IList<string> objectNames)
+        {
+            return global::Module1.FMLoadFmd(filename, out faceRanges, out vertexPositions, objectNames);
+        }
+
+        public bool LoadMsh(string filename, out int[] faceRanges, out float[] vertexPositions, IList<string> zoneNames)
+        {
+            return global::Module1.FMLoadMsh(filename, out faceRanges, out vertexPositions, zoneNames);
+        }
+
+        public bool SaveMsh(string filename, IFacetBody cm, string objectName, IList<string> faceZoneNames, IList<HashSet<int>> facetIndicesList, IList<string> edgeZoneNames, IList<HashSet<int>> edgeIndicesList)
+        {
+            return global::Module1.FMSaveMsh(filename, cm, objectName, faceZoneNames, facetIndicesList, edgeZoneNames, edgeIndicesList);
+        }
+
+        public bool ShrinkwrapInternal(IFacetBody cm, ICollection<int> selectedFacets, ICollection<int> selectedFeatureEdges, double min, double max, double secondarySelectionGapSize, bool useFeatureAngle, double featureAngle, double maxFeatureAngle, double curvatureAngle, List<int[]> zoneFacets, IProgressTrackerTask progressTracker, out float[] vertexPositions)
+        {
+            return global::Module1.FMShrinkwrap(cm, selectedFacets, selectedFeatureEdges, min, max, secondarySelectionGapSize, useFeatureAngle, featureAngle, maxFeatureAngle, curvatureAngle, zoneFacets, progressTracker, out vertexPositions);
+        }
+
+        public bool CreateTetMeshInternal(IFacetBody cm, double size, bool internalOnly, out float[] vertexPositions, out int boundaryRange)
+        {
+            return global::Module1.FMCreateTetMesh(cm, size, internalOnly, out vertexPositions, out boundaryRange);
+        }
+
+        public bool CreateLatticeTetLatticeInternal(IFacetBody cm, double size, bool internalOnly, out int boundaryRange, out float[] uniqueVertices, out int[] edgeIndices)
+        {
+            return global::Module1.FMCreateLatticeTetLattice(cm, size, internalOnly, out boundaryRange, out uniqueVertices, out edgeIndices);
         }
 
         //
