@@ -6,6 +6,7 @@ using OblaLio.Api.V23.Modeler;
 using OblaLio.Geometry;
 using OblaLio.Hatching;
 using Curve = OblaLio.Api.V23.Geometry.Curve;
+using Face = OblaLio.Api.V23.Modeler.Face;
 using Point = OblaLio.Api.V23.Geometry.Point;
 using Plane = OblaLio.Api.V23.Geometry.Plane;
 using Direction = OblaLio.Hatching.Direction;
@@ -166,9 +167,9 @@ namespace OblaLio.Api.V23
             spacingY = Math.Abs(spacingY);
             ICollection<Polyline> result = null;
             if (pattern == HatchPattern.Rectangular)
-                result = this.boundary.HatchRectangular(new Symbol(polylines), matrix, (float)spacingX, (float)spacingY);
+                result = this.boundary.HatchRectangular(new OblaLio.Hatching.Symbol(polylines), matrix, (float)spacingX, (float)spacingY);
             else
-                result = this.boundary.HatchTriangular(new Symbol(polylines), matrix, (float)spacingX, (float)spacingY);
+                result = this.boundary.HatchTriangular(new OblaLio.Hatching.Symbol(polylines), matrix, (float)spacingX, (float)spacingY);
             return result.Select(poly => HatchingHelper.To3D(poly.Points, this.plane)).Select(Point.Wrap).ToList();
         }
 

@@ -5,6 +5,8 @@ namespace OblaLio.Api.V23
     /// </summary>
     public interface IDatumPoint : IDocObject, IKeepAliveObject, IHasDocument, IDeletable, ITransformable
     {
+        Moniker<IDatumPoint> Moniker { get; }
+        DatumPoint Master { get; }
         IPart Parent { get; }
         OblaLio.Api.V23.Geometry.Point Position { get; }
     }

@@ -5,5 +5,8 @@ namespace OblaLio.Api.V23
     /// </summary>
     public interface IDesignMeshItem : IDocObject
     {
+        Moniker<IDesignMeshItem> Moniker { get; }
+        DesignMeshItem Master { get; }
+        IDesignMesh Parent { get; }
     }
 }

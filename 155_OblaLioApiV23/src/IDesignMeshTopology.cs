@@ -5,5 +5,7 @@ namespace OblaLio.Api.V23
     /// </summary>
     public interface IDesignMeshTopology : IDesignMeshItem
     {
+        Moniker<IDesignMeshTopology> Moniker { get; }
+        DesignMeshTopology Master { get; }
     }
 }

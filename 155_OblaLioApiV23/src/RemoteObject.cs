@@ -32,6 +32,14 @@ namespace OblaLio.Api.V23
       }
 
       /// <summary>
+      /// Result for the calls that name no thread: they run on any thread, the Execute default.
+      /// </summary>
+      internal static T Result<T>(Access access, GetValue<T> getResult)
+      {
+         return Result(access, UseThread.Any, getResult);
+      }
+
+      /// <summary>
       /// Executes the specified <paramref name="task"/> in a protected mode.
       /// </summary>
       internal static void Execute(Access access, UseThread useThread, Task task)
