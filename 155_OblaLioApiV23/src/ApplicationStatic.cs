@@ -24,5 +24,15 @@ namespace OblaLio.Api.V23
                     Subject.ReportStatus(message, StatusMessageTypeHelper.GetInternalType(messageType), shim.Execute);
                 });
         }
+
+        /// <summary>
+        /// Undo history is not changed while a command is running, that is while the session's
+        /// nesting level is above zero.
+        /// </summary>
+        internal static void CheckNotNested()
+        {
+            if (OblaLio.UserInterface.Session.Current.NestingLevel > 0)
+                throw new System.InvalidOperationException("Cannot undo or redo when a command is being executed.");
+        }
     }
 }
