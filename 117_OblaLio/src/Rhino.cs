@@ -5,6 +5,7 @@ using System.IO;
 using OblaLio;
 using OblaLio.Modeler;
 using OblaLio.TranslatorUtilities;
+using Application = System.Windows.Forms.Application;
 
 /// <summary>
 /// The modeler assembly is static and shared, so constructing an instance drops any earlier one;

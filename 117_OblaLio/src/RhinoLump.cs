@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using OblaLio.Modeler;
+using OblaLio.Collections;
 
 /// <summary>
 /// Each lump owns exactly one shell, created in the constructor; the shells collection cannot be
@@ -24,6 +25,7 @@ internal class RhinoLump : IForeignLump
     }
    public virtual ICollection<IForeignShell> Shells
    {
+      get => CollectionHelper.ConvertAll<RhinoShell, IForeignShell>(m_shells);
       set
       {
          throw new NotImplementedException("Not implemented");

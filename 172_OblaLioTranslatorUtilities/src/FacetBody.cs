@@ -100,6 +100,42 @@ namespace OblaLio.TranslatorUtilities
         }
 
         /// <summary>
+        /// Adds a face's mesh as one group of triangles, three indices a facet, as CreateGroup
+        /// does for a face's rendering. A colour that is not empty is given to every facet of the
+        /// group (facet index to the colour's ARGB value).
+        /// </summary>
+        public void CreateGroup(IFaceInfo faceInfo, Color color)
+        {
+            FacetsIndices indices = faceInfo.GetFacetsIndices();
+            FacetsVertices vertices = faceInfo.GetFacetsVertices();
+            IList<double> vertexList = new List<double>();
+            IList<double> normalList = new List<double>();
+            for (int i = 0; i + 2 < indices.Count; i += 3)
+            {
+                for (int corner = 0; corner < 3; corner++)
+                {
+                    FaceVertex vertex = vertices[indices[i + corner]];
+                    vertexList.Add(vertex.P.X);
+                    vertexList.Add(vertex.P.Y);
+                    vertexList.Add(vertex.P.Z);
+                    normalList.Add(vertex.N.X);
+                    normalList.Add(vertex.N.Y);
+                    normalList.Add(vertex.N.Z);
+                }
+            }
+
+            FacetGroup group = new FacetGroup(vertexList, normalList);
+            if (color != Color.Empty)
+            {
+                for (int facet = 0; facet < group.FacetCount; facet++)
+                {
+                    group.ColorDict[facet] = color.ToArgb();
+                }
+            }
+            Add(group);
+        }
+
+        /// <summary>
         /// A vertex's coordinate over the whole body: index counts the vertices of the groups in
         /// order (0 to VertexCount - 1); components and component are read as FacetGroup reads them.
         /// </summary>

@@ -4,6 +4,7 @@ using System.Text;
 using Idf.Reader;
 using Idf30;
 using OblaLio;
+using FileHelper = Idf30.FileHelper;
 
 namespace Idf.Writer
 {

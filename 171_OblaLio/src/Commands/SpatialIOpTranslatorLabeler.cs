@@ -29,7 +29,7 @@ namespace OblaLio.Commands
         int compLocalIdCounter;
         int componentPathIdCounter;
 
-        public TranslatorLabelerType LabelerType => TranslatorLabelerType.Labeler;
+        public OblaLio.TranslatorLabelerType LabelerType => OblaLio.TranslatorLabelerType.Labeler;
 
         public bool HasData { get; private set; }
 

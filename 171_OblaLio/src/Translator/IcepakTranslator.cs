@@ -10,7 +10,7 @@ namespace OblaLio.Translator
     using Geometry;
     using UserInterface;
     using Tools;
-    using Translator.Properties;
+    using OblaLio.Translator.Properties;
 
     using Point3D = Geometry.Point3D;
     using Direction = Geometry.Direction;
