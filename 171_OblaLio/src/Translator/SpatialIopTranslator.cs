@@ -399,11 +399,11 @@ namespace OblaLio.Translator
             return tranExitCode;
         }
 
-        public override ITranslatorLabeler CreateAndSetTranslatorLabeler() => translatorLabeler = new SpatialIOpTranslatorLabeler();
+        public override OblaLio.ITranslatorLabeler CreateAndSetTranslatorLabeler() => translatorLabeler = new SpatialIOpTranslatorLabeler();
 
-        public override ITranslatorLabeler GetTranslatorLabeler() => translatorLabeler;
+        public override OblaLio.ITranslatorLabeler GetTranslatorLabeler() => translatorLabeler;
 
-        public override void SetTranslatorLabeler(ITranslatorLabeler labeler) => translatorLabeler = labeler as SpatialIOpTranslatorLabeler;
+        public override void SetTranslatorLabeler(OblaLio.ITranslatorLabeler labeler) => translatorLabeler = labeler as SpatialIOpTranslatorLabeler;
 
         public bool SomeGeometryIsLyingOutsideParasolidRange => someGeometryIsLyingOutsideParasolidRange;
 

@@ -54,7 +54,7 @@ namespace OblaLio.Translator
         /// <returns>
         /// The labeler.
         /// </returns>
-        public virtual ITranslatorLabeler CreateAndSetTranslatorLabeler()
+        public virtual OblaLio.ITranslatorLabeler CreateAndSetTranslatorLabeler()
         {
             return null;
         }
@@ -65,7 +65,7 @@ namespace OblaLio.Translator
         /// <returns>
         /// The translator labeler.
         /// </returns>
-        public virtual ITranslatorLabeler GetTranslatorLabeler()
+        public virtual OblaLio.ITranslatorLabeler GetTranslatorLabeler()
         {
             return null;
         }
@@ -76,7 +76,7 @@ namespace OblaLio.Translator
         /// <param name="labeler">
         /// The label.
         /// </param>
-        public virtual void SetTranslatorLabeler(ITranslatorLabeler labeler)
+        public virtual void SetTranslatorLabeler(OblaLio.ITranslatorLabeler labeler)
         {
             // Optional to implement.
         }

@@ -63,6 +63,23 @@ namespace OblaLio.Translator
       importTypes[fileType] = importType;
     }
   }
+  public interface ITranslatorLabeler
+  {
+    TranslatorLabelerType LabelerType { get; }
+
+    /// <summary>
+    /// Parameter is a binary writer, not a file path; whatever this writes, LoadFromStream must
+    /// read back in the same order.
+    /// </summary>
+    void SaveToStream(BinaryWriter path);
+    void LoadFromStream(BinaryReader path);
+
+    void LabelEntities(IList<TranUtil.DataArray> datas, bool appendPartName);
+
+    string GetBodyUniqueName(ISolidBody body);
+    string GetFaceUniqueName(IFace face);
+    string GetEdgeUniqueName(IEdge edge);
+  }
   public enum TranslatorLabelerType
   {
     /// <summary>
