@@ -33,6 +33,18 @@ public class InfillStructurePreview : IDisposable
         }
     }
 
+    /// <summary>
+    /// The infill cells of type over the box from low to high (cells of sideLength, struts or walls of
+    /// thickness) as the lattice library builds them: strut edges for the lattice kinds, facets for the
+    /// cell shapes, fillingPercentage the share of the box they fill. The lattice library is not here
+    /// (stubs/Lattice holds only its types): it builds no cells, so there is no structure and the
+    /// percentage is left as given.
+    /// </summary>
+    public static InfillStructurePreview CreateInfillStructure(OblaLio.Geometry.Point3D low, OblaLio.Geometry.Point3D high, double sideLength, double thickness, OblaLio.UserInterface.MeshInfillType type, ref double fillingPercentage)
+    {
+        return null;
+    }
+
     private void Release()
     {
         Destroy();

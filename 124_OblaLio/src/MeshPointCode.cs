@@ -79,6 +79,10 @@ namespace OblaLio
         /// EdgeCollection).
         /// </summary>
         Unknown = Undefined,
+        /// <summary>
+        /// 087 GraphicsScene's spelling of Undefined: no hit code yet.
+        /// </summary>
+        Invalid = Undefined,
         V0 = Vertex0,
         V1 = Vertex1,
         V2 = Vertex2,
@@ -97,5 +101,18 @@ namespace OblaLio
         /// (088 GraphicsWindow preselection). After Wildcard, so outside the range of pick codes.
         /// </summary>
         EntireBody = 36,
+        /// <summary>
+        /// The body display's facet hit spellings (087 BodyDisplay): CenterPoint a hit inside the facet,
+        /// CenterPoint1-3 a hit on side 0-2 (it checks that side only), EdgePoint12/23/31 a hit on the corner
+        /// where two sides meet (EdgePoint12 checks sides 0 and 2, which meet at V0; 23 sides 0 and 1 at V1;
+        /// 31 sides 1 and 2 at V2).
+        /// </summary>
+        CenterPoint = Facet,
+        CenterPoint1 = Edge0,
+        CenterPoint2 = Edge1,
+        CenterPoint3 = Edge2,
+        EdgePoint12 = Vertex0,
+        EdgePoint23 = Vertex1,
+        EdgePoint31 = Vertex2,
     }
 }

@@ -105,7 +105,9 @@ namespace OblaLio
     {
         Body = 0,
         Face = 1,
-        Mixed = 2
+        Mixed = 2,
+        // The face's own (referenced) settings: the spelling the body display uses for Face.
+        Reference = Face
     }
 
     public enum BlockMaterialOptionType

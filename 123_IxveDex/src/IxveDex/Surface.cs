@@ -115,6 +115,16 @@ namespace DxWrapper
             return m_ptNative != null;
         }
 
+        /// <summary>
+        /// The surface's pixels as 16-bit texels; rows of Width * 4 bytes as the memory holds them, valid until Unlock.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe virtual bool Lock(Rectangle? rect, LockFlags flags, out GraphicsBufferR16 buffer)
+        {
+            buffer = new GraphicsBufferR16((short*)m_ptNative, Width * 4);
+            return m_ptNative != null;
+        }
+
         public virtual void Unlock()
         {
         }

@@ -53,6 +53,19 @@ namespace BriveVik.MeshModeler
 		Out,
 		In,
 		Edge = 5,
+		// The block edge bunching laws 087 GraphicsScene draws: no bias is uniform spacing; the others new, in the
+		// order it lists them.
+		Uniform = None,
+		Rightweight = 6,
+		Bigeometric2 = 7,
+		Geometric2 = 8,
+		Geometric1 = 9,
+		// The spacing ratio kinds 087 GraphicsScene.CalculateBiasLocations maps onto a signed ratio, new, in its order.
+		START_SPACING_SMALLER = 10,
+		INI_SPACE_RATIO = 11,
+		RATIO_SPACE_RATIO = 12,
+		START_SPACING_LARGER = 13,
+		SPACE_RATIO = 14,
 	}
 
 	public enum AnalysisSizeControlBehavior
