@@ -22,6 +22,12 @@ namespace OblaLio.UserInterface
 		{
 			partial class FacetStrip : IFacetStrip
 			{
+				public ICollection<int> GetStrip(FacetStripType type)
+				{
+					// The one facet's vertices 0, 1 and 2, as GetFacets gives them.
+					return new int[] { 0, 1, 2 };
+				}
+
 				public ICollection<Facet> GetFacets(FacetStripType type)
 				{
 					// Always a single facet over vertices 0, 1 and 2, whatever type is asked for.

@@ -1,12 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Core.Nom;
-using Core.Utility;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using OblaLio.Modeler;
-using OblaLio.Nom;
-using GraphicsCore.Draw;
 
 namespace OblaLio.UserInterface
 {
@@ -49,7 +44,7 @@ namespace OblaLio.UserInterface
                         // bpc, bvo and bio mark where this body starts in the paged buffers, page
                         // count and vertex and index counts, so its runs can be cut from the
                         // shared pages.
-                        buildData.bpc = (uint)buildData.ibPagesList.Count;
+                        buildData.bpc = (int)buildData.ibPagesList.Count;
                         buildData.bvo = buildData.vc;
                         buildData.bio = buildData.ic;
                         buildData.perfaceInfo = display.perFaceInfo;
@@ -73,7 +68,7 @@ namespace OblaLio.UserInterface
                             else
                                 finfos = display.perFaceInfoIncomplete.Values;
                             buildData.bodyDxRenderingList.Clear();
-                            buildData.bpc = (uint)buildData.ibPagesList.Count;
+                            buildData.bpc = (int)buildData.ibPagesList.Count;
                             buildData.bvo = buildData.vc;
                             buildData.bio = buildData.ic;
                             // Faces with no facet vertices are skipped, and their FaceRendering is
@@ -141,7 +136,7 @@ namespace OblaLio.UserInterface
                     {
                         buildData.tmpIndexBufferSize = D3DHelper.IndexBuffer.Length - 2;
                         buildData.tmpPositionBufferSize = ((int)D3DHelper.GraphicsBuffer.Size / buildData.strideSize) - 2;
-                        buildData.pc2 = (uint)buildData.ibPagesList.Count;
+                        buildData.pc2 = (int)buildData.ibPagesList.Count;
                         buildData.io2 = buildData.ic;
                         buildData.edgesDxRenderingList.Clear();
                         // process edges of the body...
@@ -181,7 +176,7 @@ namespace OblaLio.UserInterface
                                     display.regularEdgesRange = buildData.edgesDxRenderingList.ToArray();
                                     if (!display.ConnectedMesh.IsSolid)
                                     {
-                                        buildData.pc2 = (uint)buildData.ibPagesList.Count;
+                                        buildData.pc2 = (int)buildData.ibPagesList.Count;
                                         buildData.vo2 = buildData.vc;
                                         buildData.io2 = buildData.ic;
                                         buildData.edgesDxRenderingList.Clear();
@@ -198,7 +193,7 @@ namespace OblaLio.UserInterface
                                     // was produced, so an earlier value is kept otherwise.
                                     if (!display.ConnectedMesh.IsManifold)
                                     {
-                                        buildData.pc2 = (uint)buildData.ibPagesList.Count;
+                                        buildData.pc2 = (int)buildData.ibPagesList.Count;
                                         buildData.vo2 = buildData.vc;
                                         buildData.io2 = buildData.ic;
                                         buildData.edgesDxRenderingList.Clear();
@@ -232,7 +227,7 @@ namespace OblaLio.UserInterface
                             buildData.tmpIndexBufferSize = D3DHelper.IndexBuffer.Length - 2;
                             buildData.tmpPositionBufferSize = ((int)D3DHelper.GraphicsBuffer.Size / buildData.strideSize) - 2;
                             int n = display.perEdgeInfo.Count;
-                            buildData.pc2 = (uint)buildData.ibPagesList.Count;
+                            buildData.pc2 = (int)buildData.ibPagesList.Count;
                             buildData.vo2 = buildData.vc;
                             buildData.io2 = buildData.ic;
                             perEdgeInfoArray.Reset(n);
@@ -296,7 +291,7 @@ namespace OblaLio.UserInterface
                                     // The next type's run starts at the current page and index
                                     // counts. Any page flush inside BuildEdgeRendering is taken up
                                     // by reading ibPagesList.Count here.
-                                    buildData.pc2 = (uint)buildData.ibPagesList.Count;
+                                    buildData.pc2 = (int)buildData.ibPagesList.Count;
                                     buildData.vo2 = buildData.vc;
                                     buildData.io2 = buildData.ic;
                                 }

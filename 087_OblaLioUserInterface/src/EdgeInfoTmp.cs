@@ -7,6 +7,14 @@ namespace OblaLio.UserInterface
         internal int faceEdgeTableIndex;
         internal OblaLio.EdgeByType type;
 
+        internal EdgeInfoTmp(int modelerEdge, OblaLio.FaceInfo faceInfo, int faceEdgeTableIndex, OblaLio.EdgeByType type)
+        {
+            this.modelerEdge = modelerEdge;
+            this.faceInfo = faceInfo;
+            this.faceEdgeTableIndex = faceEdgeTableIndex;
+            this.type = type;
+        }
+
         /// <summary>
         /// Copies the face, table index and kind from edgeInfo but takes the edge id from the
         /// caller rather than from edgeInfo.

@@ -210,7 +210,7 @@ namespace OblaLio.UserInterface
                                     {
                                         Gx.Device.GetRenderTargetData(paintSelectData.Surface, facetData);
 
-                                        if (facetData.Lock(null, LockFlags.ReadOnly, out var lockedData))
+                                        if (facetData.Lock(null, LockFlags.ReadOnly, out GraphicsBufferR16 lockedData))
                                         {
                                             // Pitch is in bytes and R16F texels are two bytes
                                             // each, so dividing by 2 gives the row stride in
@@ -481,13 +481,13 @@ namespace OblaLio.UserInterface
                                     if (facetData != null)
                                     {
                                         Gx.Device.GetRenderTargetData(s, facetData);
-                                        if (facetData.Lock(null, LockFlags.ReadOnly, out var lockedData))
+                                        if (facetData.Lock(null, LockFlags.ReadOnly, out GraphicsBufferRGBA lockedData))
                                         {
                                             for (int i = 0; i < rt.Width * rt.Height; i++)
                                             {
                                                 RGBA data = lockedData[i];
 
-                                                if (data.A != 0)
+                                                if (data.Alpha != 0)
                                                 {
                                                     Trace.WriteLine($"{data.ToString()}");
                                                     break;
@@ -565,7 +565,7 @@ namespace OblaLio.UserInterface
 
                         Gx.Device.GetRenderTargetData(paintSelectData.Surface, facetData);
 
-                        if (facetData.Lock(null, LockFlags.ReadOnly, out var lockedData))
+                        if (facetData.Lock(null, LockFlags.ReadOnly, out GraphicsBufferR16 lockedData))
                         {
                             int p = lockedData.Pitch / 2;
                             for (int y = 0; y < textWidth; y++)

@@ -535,7 +535,7 @@ namespace OblaLio.UserInterface
                                         if(surface.Lock(null, LockFlags.DISCARD, out buffer)) {
                                             for(int i = 0; i < hitZTexture.Width * hitZTexture.Height; i++) {
                                                 RGBA buf = buffer[i];
-                                                if(buf.A != 0) {
+                                                if(buf.Alpha != 0) {
                                                     Trace.WriteLine(string.Format("{0}", buf.ToString()));
                                                     break;
                                                 }

@@ -18,6 +18,14 @@ namespace OblaLio.UserInterface
     {
 
         /// <summary>
+        /// A solid cone: depth tested and written, blended when the colour is translucent (as DrawSphere).
+        /// </summary>
+        public void DrawCone(Point start, Point end, double startRadius, double endRadius, Color color, DepthBuffer useDepthBuffer)
+        {
+            DrawCone(start, end, startRadius, endRadius, color, useDepthBuffer, true, true, color.A < 255);
+        }
+
+        /// <summary>
         /// Draws a cone defined by two points along its main axis
         /// </summary>
         /// <param name="start">starting point along cone axis</param>

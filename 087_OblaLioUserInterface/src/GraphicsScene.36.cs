@@ -14,8 +14,8 @@ using OblaLio.UserInterface;
 using OblaLio.Win32;
 
 using Matrix = OblaLio.Geometry.Matrix;
-using ScratchIndexBuffer = OblaLio.D3DHelper.IndexBuffer;
-using ScratchGraphicsBuffer = OblaLio.D3DHelper.GraphicsBuffer;
+using ScratchIndexBuffer = ushort[];
+using ScratchGraphicsBuffer = DxWrapper.GraphicsBuffer;
 
 namespace OblaLio.UserInterface
 {
@@ -448,8 +448,8 @@ namespace OblaLio.UserInterface
                         data.edgesDxRenderingList = new System.Collections.Generic.List<MeshRenderingRun>(32);
                         // Subtracting 3 leaves room for one whole triangle, so a page is never
                         // overfilled mid-triangle.
-                        data.tmpIndexBufferSize = ScratchIndexBuffer.Length - 3;
-                        data.tmpPositionBufferSize = ScratchGraphicsBuffer.Size / data.strideSize - 3;
+                        data.tmpIndexBufferSize = D3DHelper.IndexBuffer.Length - 3;
+                        data.tmpPositionBufferSize = D3DHelper.GraphicsBuffer.Size / data.strideSize - 3;
 
                         // Loose vertex, normal and index arrays are used when no connected mesh is
                         // attached.

@@ -9,7 +9,6 @@ using Point = System.Drawing.Point;
 using OblaLio;
 using OblaLio.Win32;
 
-using OblaLio.UserInterface.Windows;
 
 namespace OblaLio.UserInterface
 {

@@ -8,7 +8,6 @@ using Matrix = OblaLio.Geometry.Matrix;
 using OblaLio.Geometry;
 using OblaLio.Properties;
 using OblaLio.Sketch;
-using OblaLio.Utility;
 
 namespace OblaLio.UserInterface
 {

@@ -7,7 +7,6 @@ using OblaLio.Modeler;
 using OblaLio.Sketch;
 using Matrix = OblaLio.Geometry.Matrix;
 using Box = OblaLio.Geometry.Box;
-using OblaLio.Tool;
 
 namespace OblaLio.UserInterface
 {

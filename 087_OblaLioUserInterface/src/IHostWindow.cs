@@ -444,6 +444,10 @@ namespace OblaLio.UserInterface
     List<Vector2> GestureMouseTrailToDraw { get; }
 
     bool IsMiniToolBarVisible { get; }
+    /// <summary>
+    /// Whether the window shows the parts' blocking (the render list refreshes and draws blocking displays only then).
+    /// </summary>
+    bool IsBlockingVisible { get; }
     bool MiniToolBarContains( System.Drawing.Point screenPoint );
     IntPtr MiniToolBarHandle { get; }
 

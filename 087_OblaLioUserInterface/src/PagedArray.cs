@@ -20,6 +20,14 @@ namespace OblaLio.UserInterface
             get { return length; }
         }
 
+        /// <summary>
+        /// Empty, with pages of at most maxPageSize bytes; Reset sizes it.
+        /// </summary>
+        public PagedArray(int maxPageSize)
+        {
+            Initialize(0, maxPageSize);
+        }
+
         public PagedArray(int count, int pageSizeInBytes)
         {
             Initialize(count, pageSizeInBytes);

@@ -829,6 +829,39 @@ public class D3DHelper : IDisposable {
     }
 
     /// <summary>
+    /// Writes loose facets (three indices into vertices a triangle, normals a vertex each) to the
+    /// shared buffers as BuildMesh(ConnectedMesh) writes a connected mesh: PositionNormal stride, one
+    /// vertex a corner, a page that would overflow closing the body run and flushed by AddPage; the
+    /// caller closes the run of the last page.
+    /// </summary>
+    public virtual void BuildMesh(Vector3f[] vertices, Vector3f[] normals, int[] indices, ref MeshBuildData mbd)
+    {
+      if (mbd.strideSize != DxWrapper.CustomVertex.PositionNormal.StrideSize)
+      {
+        System.Diagnostics.Debug.Assert(false, "strideSize");
+        return;
+      }
+      if (vertices == null || indices == null)
+        return;
+      for (int i = 0; i + 2 < indices.Length; i += 3)
+      {
+        if (mbd.vc + 3 > mbd.tmpPositionBufferSize || mbd.ic + 3 > mbd.tmpIndexBufferSize)
+        {
+          if (mbd.ic > mbd.bio)
+            mbd.bodyDxRenderingList.Add(new DxWrapper.MeshRenderingRun(mbd.bpc, mbd.bio, (mbd.ic - mbd.bio) / 3));
+          AddPage(ref mbd);
+        }
+        for (int k = 0; k < 3; k++)
+        {
+          Vector3f p = vertices[indices[i + k]];
+          Vector3f n = normals[indices[i + k]];
+          graphicsBuffer.SetData(mbd.vc, new DxWrapper.CustomVertex.PositionNormal(p.X, p.Y, p.Z, n.X, n.Y, n.Z));
+          indexBuffer[mbd.ic++] = (ushort)mbd.vc++;
+        }
+      }
+    }
+
+    /// <summary>
     /// Builds the facets of the faces (each taken through its transform, when it has one) as
     /// PositionOnly triangles, flushes the last page and records in faceRun the triangles from the
     /// start of the first page, the entry count being their vertices (three a triangle).

@@ -119,6 +119,14 @@ namespace OblaLio {
     }
 
     /// <summary>
+    /// Whether the vertex block is shared with another face info (so that it must be copied before it is changed in
+    /// place). Every face info owns its blocks (CloneInternal copies them), so none is shared.
+    /// </summary>
+    public bool IsShared {
+      get { return false; }
+    }
+
+    /// <summary>
     /// Run on a memberwise clone, which still shares this object's blocks: each block is copied, so that the clone
     /// and the original free their own. No block is shared, so copyModifiableArrays copies the same blocks.
     /// </summary>
