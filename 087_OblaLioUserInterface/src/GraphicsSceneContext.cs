@@ -72,6 +72,23 @@ namespace OblaLio.UserInterface
     private static GraphicsScene selectedScene;
 
     /// <summary>
+    /// The selected view of the active window. Setting another scene raises
+    /// OnSelectedSceneChanged with the old and the new scene.
+    /// </summary>
+    public static GraphicsScene SelectedScene
+    {
+      get { return selectedScene; }
+      set
+      {
+        if (selectedScene == value)
+          return;
+        GraphicsScene oldScene = selectedScene;
+        selectedScene = value;
+        OnSelectedSceneChanged?.Invoke(oldScene, value);
+      }
+    }
+
+    /// <summary>
     /// GraphicsScene currently being previewed, or null if no preview
     /// </summary>
     public static GraphicsScene ViewProjPreview;

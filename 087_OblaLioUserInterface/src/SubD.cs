@@ -68,6 +68,16 @@ namespace OblaLio.UserInterface
 		internal double waterMarkHeight;
 		internal Transform4 transform;
 
+		/// <summary>
+		/// A watermark of the given text in the default watermark font (Arial); its mesh is built
+		/// when it is first drawn.
+		/// </summary>
+		public WaterMark(string text)
+		{
+			this.text = text;
+			this.fontName = "Arial";
+		}
+
 		public string Text
 		{
 			get

@@ -29,5 +29,11 @@ namespace OblaLio
         /// it gives none.
         /// </summary>
         System.Collections.Generic.IDictionary<string, object> ValidationData { get; }
+
+        /// <summary>
+        /// The pick box filters the object shows up under, as a bit mask of PickBoxFilter values;
+        /// -1 when the add-in gives none.
+        /// </summary>
+        int PickboxFilter { get; }
     }
 }

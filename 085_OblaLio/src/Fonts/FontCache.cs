@@ -13,6 +13,20 @@ namespace OblaLio.Fonts
 {
 	public partial class FontCache
 	{
+		/// <summary>
+		/// Registers the font file held in memory (length bytes at fontData) with GDI for this
+		/// process, so that fonts of its face name can be made; false when GDI refuses it.
+		/// </summary>
+		public static bool TryAddFont(IntPtr fontData, int length)
+		{
+			uint fontCount = 0;
+			IntPtr handle = AddFontMemResourceEx(fontData, (uint)length, IntPtr.Zero, ref fontCount);
+			return handle != IntPtr.Zero && fontCount > 0;
+		}
+
+		[DllImport("gdi32.dll")]
+		private static extern IntPtr AddFontMemResourceEx(IntPtr pbFont, uint cbFont, IntPtr pdv, [In] ref uint pcFonts);
+
 		internal partial class Glyph : IGlyph
 		{
 			private const uint GGO_NATIVE = 0x0002;

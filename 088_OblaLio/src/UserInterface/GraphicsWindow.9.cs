@@ -2133,5 +2133,65 @@ namespace OblaLio.UserInterface
             if (updateScenes)
                 UpdateScenes(UpdateSceneType.All, false, false);
         }
+
+        /// <summary>
+        /// Lays out the tool guides and toolbars of every view again from the active tool, as a
+        /// tool does when its mode changes the buttons it offers.
+        /// </summary>
+        public void RebuildToolGuides()
+        {
+            foreach (GraphicsScene scene in scenes)
+            {
+                foreach (Dialog dialog in new List<Dialog>(DialogResourceManager.Instance.GetDialogs(scene)))
+                {
+                    ToolGuideDialog toolGuideDialog = dialog as ToolGuideDialog;
+                    if (toolGuideDialog != null)
+                        toolGuideDialog.Rebuild();
+                    ToolBarDialog toolBarDialog = dialog as ToolBarDialog;
+                    if (toolBarDialog != null)
+                        toolBarDialog.Rebuild();
+                }
+            }
+        }
+
+        /// <summary>
+        /// The faces related through composite relationships to the selected faces. The display
+        /// that finds them is made on first use and follows the selection and preselection from
+        /// then on.
+        /// </summary>
+        public Set<INominalFace> GetCompositeRelationshipFaces()
+        {
+            if (compositeRelationshipDisplay == null)
+            {
+                compositeRelationshipDisplay = new CompositeRelationshipDisplay(this);
+                SelectionChanged += (sender, e) => compositeRelationshipDisplay.UpdateDueToSelectionChanged();
+                PreselectionChanged += (sender, e) => compositeRelationshipDisplay.UpdateDueToPreselectionChanged();
+                compositeRelationshipDisplay.UpdateRelationshipFaces();
+            }
+            return compositeRelationshipDisplay.RelationshipFaces;
+        }
+
+        /// <summary>
+        /// What the mouse is doing with the selected handle of the active tool; None without one.
+        /// </summary>
+        public MouseOperation MouseOperation
+        {
+            get
+            {
+                IInteractionHandler handle = SelectedHandle;
+                return handle == null ? MouseOperation.None : handle.MouseOperation;
+            }
+        }
+
+        /// <summary>
+        /// Clears the pen and text markup of the connect session from this window and redraws.
+        /// </summary>
+        public void ClearMarkup()
+        {
+            if (connectMarkup != null)
+                connectMarkup.Reset();
+            UpdateScenes();
+            Invalidate();
+        }
     }
 }

@@ -1728,10 +1728,24 @@ namespace OblaLio
       }
     }
 
-    public partial class FaceList
+    public partial class FaceList : IEnumerable<ConnectedMeshFace>
     {
       public readonly int Count;
       internal unsafe ConnectedMeshInternal* m_ptMesh;
+
+      /// <summary>
+      /// The faces in index order.
+      /// </summary>
+      public IEnumerator<ConnectedMeshFace> GetEnumerator()
+      {
+        for (int i = 0; i < this.Count; i++)
+          yield return this[i];
+      }
+
+      System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+      {
+        return this.GetEnumerator();
+      }
 
       internal unsafe FaceList(ConnectedMeshInternal* mesh)
       {

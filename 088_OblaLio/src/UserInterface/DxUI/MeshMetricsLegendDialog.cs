@@ -2,13 +2,10 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Resources;
 using DxWrapper;
-using OblaLio.Api.V202;
+using OblaLio.Api.V20;
 using OblaLio.Connect;
-using OblaLio.Foundation;
 using OblaLio.Geometry;
 using OblaLio.UICommands;
-using OblaLio.Util;
-using WindowsInput;
 
 namespace OblaLio.UserInterface.DxUI
 {
