@@ -507,7 +507,7 @@ namespace OblaLio.Api.V9
 
     public IWin32Window MainWindow
     {
-      get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Main, delegate { return new Internal.Win32Window(Subject.MainWindow); }); }
+      get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Main, delegate { return new Win32Window(Subject.MainWindow); }); }
     }
 
     public void BringToFront()

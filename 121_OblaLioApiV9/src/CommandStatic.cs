@@ -10,13 +10,6 @@ using OblaLio.Api.V9;
 using OblaLio.Api.V9.Extensibility;
 using OblaLio.Api.V9.Geometry;
 using OblaLio.Api.V9.Modeler;
-using OblaLio.Api.V9.Light;
-using OblaLio.Api.V9.Scene;
-using OblaLio.Api.V9.Sketch;
-using OblaLio.Api.V9.UI;
-using OblaLio.Api.V9.UI.Forms;
-using OblaLio.Api.V9.Clients;
-using OblaLio.Api.V9.Clients.Extensibility;
 
 namespace OblaLio.Api.V9
 {

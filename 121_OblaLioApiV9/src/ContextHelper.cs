@@ -35,6 +35,21 @@ namespace OblaLio.Api.V9
         }
 
         /// <summary>
+        /// The occurrence of obj that corresponds to root, compared against root's master; null when
+        /// obj is outside that master.
+        /// </summary>
+        public static TEvaluation ToScene<TEvaluation>(this TEvaluation obj, IEvaluation root)
+            where TEvaluation : class, IEvaluation
+        {
+            if (obj == null)
+                return default(TEvaluation);
+            var occ = obj.AsOccurrence<TEvaluation>();
+            if (IsSameContext(root.GetMaster(), obj, occ))
+                return root.GetEquivalentOccurrence(obj);
+            return default(TEvaluation);
+        }
+
+        /// <summary>
         /// For an occurrence the comparison uses its root instance instead of the object itself; a
         /// target equal to root counts as inside.
         /// </summary>

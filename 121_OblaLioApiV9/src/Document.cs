@@ -2,7 +2,6 @@ using System;
 using OblaLio;
 using OblaLio.Api.V9.Modeler;
 using OblaLio.Api.V9.Geometry;
-using OblaLio.Api.V9.Scene;
 using System.Collections.Generic;
 using OblaLio.Collections;
 using OblaLio.Drawing;
@@ -12,10 +11,7 @@ using System.Runtime.Remoting;
 using System.Security.Permissions;
 using OblaLio.UserInterface;
 using OblaLio.Api.V9.Extensibility;
-using OblaLio.Api.V9.Journal;
 using OblaLio.Journal;
-using OblaLio.Api.V9.Journal.Records;
-using OblaLio.Api.V9.Journal.Descriptors;
 
 namespace OblaLio.Api.V9
 {

@@ -3,24 +3,18 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Collections;
 using System.Collections.Generic;
-using OblaLio.Scene;
 using OblaLio.Drawing;
 using OblaLio;
-using OblaLio.Math;
 using System.Collections;
 using OblaLio.Api.V9;
 using OblaLio.Api.V9.Modeler;
 using OblaLio.Api.V9.Geometry;
-using OblaLio.Api.V9.Scene;
 using System.IO;
 using OblaLio.Commands;
-using OblaLio.Math.Numeric;
 using System.Linq;
 using OblaLio.UserInterface;
-using OblaLio.Api.V9.Drawing;
 using OblaLio.Journal;
 using System.ComponentModel;
-using OblaLio.Identity;
 using OblaLio.Serialization;
 using System.Security.Permissions;
 using System.Runtime.Remoting.Lifetime;
@@ -233,7 +227,7 @@ namespace OblaLio.Api.V9
                 using (new ApplyOptions(options))
                 using (new SetFlag(PackagePartArchiverManager.DisableBackgroundLoading, true, true))
                 {
-                    ICollection<IInteractionWindow> subjects = ApplicationManager.Application.OpenDocument(path, false, null);
+                    ICollection<IInteractionWindow> subjects = ApplicationManager.Application.OpenDocumentReturningWindows(path, false, null);
                     // A null result from the application is reported as a failed operation rather
                     // than as an empty collection.
                     if (subjects == null)

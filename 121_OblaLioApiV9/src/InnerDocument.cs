@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using OblaLio.AddInFramework;
-using OblaLio.Annotation;
-using OblaLio.Attributes;
 using OblaLio.Collections;
 using OblaLio.Drawing;
 using OblaLio.Numeric;
@@ -31,7 +28,7 @@ namespace OblaLio.Api.V9
     ApplicationManager.Application.DocumentCloseAgreed -= HandleEvent;
    }
 
-   private void HandleEvent(object sender, SubjectEventArgs<IDocument> e)
+   private void HandleEvent(object sender, OblaLio.SubjectEventArgs<IDocument> e)
    {
     // Each forwarder instance belongs to one document, but the application event fires for every
     // document, so others are filtered out by reference.
@@ -52,7 +49,7 @@ namespace OblaLio.Api.V9
     DocManager.DocumentRemoved -= HandleEvent;
    }
 
-   private void HandleEvent(object sender, SubjectEventArgs<IDocument> e)
+   private void HandleEvent(object sender, OblaLio.SubjectEventArgs<IDocument> e)
    {
     if (e.Subject == Subject)
      ForwardEvent(Document.Wrap(Subject), EventArgs.Empty);
@@ -108,7 +105,7 @@ namespace OblaLio.Api.V9
   }
   #endregion
 
-  [WrapperCreator(typeof(IDocument))]
+  [Extension(typeof(IDocument))]
   internal class Creator : WrapperCreator<object, Base>
   {
    public override Base CreateWrapper(object subject)
@@ -401,7 +398,7 @@ namespace OblaLio.Api.V9
       LazyList<DrawingSheet> list = new LazyList<DrawingSheet>();
       foreach (IDrawing drawing in Design.GetDesign(Context).GetChildren<IDrawing>())
       {
-       foreach (IDrawingSheet sheet in drawing.Sheets)
+       foreach (OblaLio.Drawing.IDrawingSheet sheet in drawing.Sheets)
         list.Add(DrawingSheet.Wrap(sheet));
       }
       return list.List;
@@ -425,7 +422,7 @@ namespace OblaLio.Api.V9
     delegate
     {
      IPresentation pres = Presentation.GetPresentation(Context);
-     foreach (ILayer layer in pres.Layers)
+     foreach (OblaLio.ILayer layer in pres.Layers)
      {
       if (layer.Name == name)
        return Layer.Wrap(layer);

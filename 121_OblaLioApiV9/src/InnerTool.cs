@@ -6,15 +6,12 @@ using OblaLio.Api.V9.Display;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.Settings.UserInterface;
 using OblaLio.UserInterface;
-using Application = OblaLio.UserInterface.Application;
 using Curve = OblaLio.Api.V9.Geometry.Curve;
 using Direction = OblaLio.Api.V9.Geometry.Direction;
 using Frame = OblaLio.Api.V9.Geometry.Frame;
 using Matrix = OblaLio.Api.V9.Geometry.Matrix;
 using Point = OblaLio.Api.V9.Geometry.Point;
-using StandardView = OblaLio.UserInterface.StandardView;
 using Thread = System.Threading.Thread;
 
 namespace OblaLio.Api.V9

@@ -5,9 +5,6 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Windows.Forms;
 using OblaLio.Api.V9.Geometry;
-using OblaLio.Api.V9.UICommands;
-using OblaLio.Api.V9.UserInterface;
-using OblaLio.ApplicationServices;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Numeric;
@@ -156,7 +153,7 @@ namespace OblaLio.Api.V9
 				GraphicsWindow.WindowRemoved -= HandleEvent;
 			}
 
-			private void HandleEvent(object sender, SubjectEventArgs<GraphicsWindow> e)
+			private void HandleEvent(object sender, OblaLio.SubjectEventArgs<GraphicsWindow> e)
 			{
 				// Every forwarder sees every window removal; only the one for this window may
 				// forward it.
@@ -344,7 +341,7 @@ namespace OblaLio.Api.V9
 				// Execute wrapper rather than before it.
 				Argument.LengthIsPositive("viewSize", viewSize);
 
-				OblaLio.Geometry.Frame actualFrame = Frame.Unwrap("viewPlane", viewPlane);
+				OblaLio.Geometry.IFrame actualFrame = Frame.Unwrap("viewPlane", viewPlane);
 				OblaLio.Geometry.Matrix t1 = OblaLio.Geometry.Matrix.CreateTransformToFrame(actualFrame);
 				// Maps the view frame into local coordinates and then scales by 1/viewSize. For
 				// example, a viewSize of 0.5 gives a scale of 2, so half a system unit fills one

@@ -1,4 +1,3 @@
-using OblaLio.Localization;
 using System;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;

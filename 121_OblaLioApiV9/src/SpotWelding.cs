@@ -6,7 +6,6 @@ using OblaLio.Api.V9.Geometry;
 using OblaLio.Collections;
 using geom = OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.VisualQuickie;
 
 namespace OblaLio.Api.V9
 {

@@ -1,6 +1,5 @@
 using OblaLio.Api.V9.Geometry;
 using OblaLio.UserInterface;
-using Application = OblaLio.UserInterface.Application;
 using Point = OblaLio.Api.V9.Geometry.Point;
 
 namespace OblaLio.Api.V9

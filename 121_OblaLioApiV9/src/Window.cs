@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using OblaLio.Api.V9.Geometry;
-using OblaLio.ComponentModel;
-using OblaLio.Dynamic;
 using OblaLio.Collections;
 using OblaLio.UserInterface;
 

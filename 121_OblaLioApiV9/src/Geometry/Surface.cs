@@ -33,6 +33,15 @@ namespace OblaLio.Api.V9.Geometry
 		}
 
 		/// <summary>
+		/// The evaluation of this surface at the given parameter.
+		/// </summary>
+		public SurfaceEvaluation Evaluate(PointUV param)
+		{
+			return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () =>
+				new SurfaceEvaluation(this, Unwrap("this", this).Evaluate(PointUV.Unwrap("param", param))));
+		}
+
+		/// <summary>
 		/// The evaluation at the point of this surface closest to the given point.
 		/// </summary>
 		public SurfaceEvaluation ProjectPoint(Point point)

@@ -36,5 +36,19 @@ namespace OblaLio.Api.V9.Geometry
 		{
 			get { return Direction.Wrap(subject.Normal); }
 		}
+
+		/// <summary>
+		/// The direction along the surface at this point for the given direction in parameter space:
+		/// the surface's U and V derivatives there, weighted by its components.
+		/// </summary>
+		public Direction GetTangent(DirectionUV dir)
+		{
+			return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () =>
+			{
+				ISurfaceMathEvaluation math = Surface.Unwrap("surface", surface).EvaluateMath(subject.Param);
+				var tangent = math.UDerivative * dir.U + math.VDerivative * dir.V;
+				return Direction.Wrap(tangent.Direction);
+			});
+		}
 	}
 }
