@@ -20,9 +20,8 @@ namespace OblaLio.Api.V19
         }
         public void OnCreate(GraphicsWindow window)
         {
-            // The graphics window is itself the hosted control, so it is cast and packed into a
-            // caddy.
-            handler.OnCreate(Window.Wrap(window), ControlCaddy.FromControl((Control)window));
+            // The graphics window's control is the hosted control, packed into a caddy.
+            handler.OnCreate(Window.Wrap(window), ControlCaddy.FromControl(window.Control));
         }
         public void OnDelete(GraphicsWindow window)
         {

@@ -152,7 +152,7 @@ namespace OblaLio.Api.V19
         {
             get
             {
-                return RemoteObject.Result(
+                return RemoteObject.Result<double?>(
                     RemoteObject.Access.Read,
                     RemoteObject.UseThread.Any,
                     delegate
