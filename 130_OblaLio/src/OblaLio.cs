@@ -1629,7 +1629,15 @@ namespace OblaLio
         /// The overrides an interaction context sets (API V9's spelling; V19 and V23 ask for Appearance
         /// at the same place).
         /// </summary>
-        Interaction = All
+        Interaction = All,
+        /// <summary>
+        /// View-specific and view-independent overrides together (the structure tree's view-specific mode).
+        /// </summary>
+        Mixed = All,
+        /// <summary>
+        /// The view-independent visibility overrides only (the structure tree's plain mode).
+        /// </summary>
+        Visibility = ViewIndependent
     }
 
     /// <summary>
@@ -1829,7 +1837,15 @@ namespace OblaLio
         /// <summary>Object is forced visible</summary>
         ForceVisible = 1 << 2,
         /// <summary>All override states</summary>
-        All = NotOverridden | Blanked | ForceVisible
+        All = NotOverridden | Blanked | ForceVisible,
+        /// <summary>No view-specific overrides (the same as None)</summary>
+        Undefined = None,
+        /// <summary>The views agree: not overridden in any (the same as NotOverridden)</summary>
+        Same = NotOverridden,
+        /// <summary>Blanked in some views (the Blanked bit)</summary>
+        FalseInSomeViews = Blanked,
+        /// <summary>Forced visible in some views (the ForceVisible bit)</summary>
+        TrueInSomeViews = ForceVisible
     }
 
     /// <summary>
