@@ -4,10 +4,11 @@ namespace OblaLio.UserInterface
 {
     /// <summary>
     /// One bit per pickable kind; for example Faces | Edges equals 192. A new kind needs the next
-    /// unused shift.
+    /// unused shift (long: the kinds the pick box's selectors ask for need more than 32 bits; a custom
+    /// object's int filter covers the low bits).
     /// </summary>
     [Flags]
-    public enum PickBoxFilter
+    public enum PickBoxFilter : long
     {
         None = 0,
         Sketches = 1,
@@ -68,6 +69,40 @@ namespace OblaLio.UserInterface
         MeshBody = Mesh,
         TopBody = Bodies,
         Note2 = Dimensions,
-        OtherNote = OtherAnnotations
+        OtherNote = OtherAnnotations,
+
+        // The kinds the pick box and its selectors (160) ask for, each its own bit.
+        SketchLine = 1L << 28,
+        SketchArc = 1L << 29,
+        SmartElement = 1L << 30,
+        ExtendedSmartElement = 1L << 31,
+        PlanarSmartElement = 1L << 32,
+        ExtendedFace = 1L << 33,
+        ExtendedEdge = 1L << 34,
+        Cone = 1L << 35,
+        Cylinder = 1L << 36,
+        VGroove = 1L << 37,
+        AnyObject = 1L << 38,
+        OnlyFaces = 1L << 39,
+        NominalOnlyFaces = 1L << 40,
+        DimensionNote = 1L << 41,
+        GeometricTolerance = 1L << 42,
+        Stroke = 1L << 43,
+        Two_D = 1L << 44,
+        ImplicitCustomObject = 1L << 45,
+        EverythingSelectable = 1L << 46,
+        BodyForwardToOcc = 1L << 47,
+        Datum = 1L << 48,
+        MeshFacet = 1L << 49,
+
+        // The selectors' other spellings of kinds above.
+        Arcs = SketchArc,
+        SketchCurves = SketchCurve,
+        Vertices = Vertex,
+        CurveControlPoint = CurveControlPoints,
+        Section = SectionCurves,
+        LayoutCurve = LayoutSketches,
+        Datums = Datum,
+        Customization = CustomObjects
     }
 }
