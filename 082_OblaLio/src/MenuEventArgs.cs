@@ -24,7 +24,11 @@ namespace OblaLio
         StructurePanel = StructureTree,
         GroupsPanel = Groups,
         GraphicsTab = Document,
-        ViewsPanel = NamedViews
+        ViewsPanel = NamedViews,
+        // The main form's and API V9's spellings: the layers and views panels, the graphics tab.
+        Layers = Layer,
+        Views = NamedViews,
+        Tab = Document
     }
 
 

@@ -107,5 +107,11 @@ namespace OblaLio.UserInterface
         Feature = Features,
         Axes = ImplicitDatumAxes,
         SketchSpline = SplineControlPoints,
+
+        // No particular selection (a tool's plain question), a nominal face while sketching, a second
+        // object picked to pair with a dimension.
+        None = 21,
+        NominalFace = 22,
+        AddDimensionPartner = 23
     }
 }

@@ -6,6 +6,9 @@ namespace OblaLio.UserInterface
     public enum SelectionTraversalDirection
     {
         Up,
-        Down
+        Down,
+        // The window context's spellings: In goes to the selection's parents (Up), Out back down the path.
+        In = Up,
+        Out = Down
     }
 }
