@@ -3,7 +3,7 @@ using System;
 namespace OblaLio.UserInterface
 {
   /// <summary>
-  /// Flags with no zero member, so an empty combination has no name.
+  /// Flags; None (0) is the empty combination.
   /// </summary>
   [Flags]
   public enum SectionMode
@@ -22,6 +22,21 @@ namespace OblaLio.UserInterface
         Surface = 1 << 4,
         SurfaceHatching = 1 << 5,
         Closed = 1 << 6,
-        Sections = 1 << 7
+        Sections = 1 << 7,
+
+        // Callers' spellings: None is no mode; ThreeDimensional and Solidify (a sketch solidified back to
+        // 3D) are ThreeD; SectionPlane is Section. The sketch modes Add, Source and Canvas, the plugin's
+        // Automatic start mode, the sketch plane's Hide and Show, and a hole's Creator take the next bits.
+        None = 0,
+        ThreeDimensional = ThreeD,
+        Solidify = ThreeD,
+        SectionPlane = Section,
+        Add = 1 << 8,
+        Source = 1 << 9,
+        Canvas = 1 << 10,
+        Automatic = 1 << 11,
+        Hide = 1 << 12,
+        Show = 1 << 13,
+        Creator = 1 << 14
   };
 }
