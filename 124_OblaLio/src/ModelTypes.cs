@@ -191,7 +191,14 @@ namespace OblaLio
     {
         Single,
         Double,
-        Triple
+        Triple,
+        // The selection's kinds beside the click counts: a mouse move, a pick along a ray, a region
+        // select, an unspecified pick (the next values); a point select is a single click.
+        Move = 3,
+        Ray = 4,
+        RegionSelect = 5,
+        Unspecified = 6,
+        PointSelect = Single
     }
 
     public enum CompositeSegmentType

@@ -184,5 +184,8 @@ namespace OblaLio
         /// The part of an occurrence, drawn as a component's is (087 RenderList).
         /// </summary>
         Occurrence = 0x19,
+        // A design part is the normal part; a structural member is a beam.
+        Design = Normal,
+        StructuralMember = Beam
     }
 }

@@ -81,6 +81,9 @@ namespace OblaLio.SheetMetal
 		VerticalTabWidth = 0x400000000000L,
 		Radius = 0x800000000000L,
 		Depth = 0x1000000000000L,
-		TaperAngle = 0x2000000000000L
+		TaperAngle = 0x2000000000000L,
+		// The forms' spellings: Height is H; a boss's outer diameter takes the next bit.
+		Height = H,
+		OuterDiameter = 0x4000000000000L
 	}
 }
