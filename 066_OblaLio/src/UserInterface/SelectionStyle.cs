@@ -19,6 +19,12 @@ namespace OblaLio.UserInterface
         public static SelectionStyle None = new SelectionStyle();
 
         /// <summary>
+        /// No style: a style override left at Default is no override (null), so the scene draws with
+        /// its own style, as when a handler resets the override to null.
+        /// </summary>
+        public static readonly SelectionStyle Default = null;
+
+        /// <summary>
         /// The selection style(s) to apply
         /// </summary>
         public SelectionType Type;
