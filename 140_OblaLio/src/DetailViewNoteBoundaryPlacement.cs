@@ -16,5 +16,9 @@ namespace OblaLio
         /// Callers handle Inside as OnBoundary: the note keeps only its proportion along the boundary.
         /// </summary>
         Inside = OnBoundary,
+        /// <summary>
+        /// The note sits inside the detail view: the boundary is drawn whole, with no gap or arrows (the next value).
+        /// </summary>
+        NotePlacedInDetailView = 5
     }
 }

@@ -283,6 +283,8 @@ namespace OblaLio
         ConnectedFaceted = ConnectedMesh,
         SimpleFaceted = GraphicsOnly,
         AsSolidOrSurface = Solid,
+        // A solid reconstructed from the mesh: Solid.
+        ReconstructedSolid = Solid
     }
 
     public enum ObjResolutionType
@@ -324,6 +326,7 @@ namespace OblaLio
         V34 = 34,
         // The spelling the translators use for the member above.
         Parasolid_32_0 = V32,
+        Version24 = V24
     }
 
     /// <summary>

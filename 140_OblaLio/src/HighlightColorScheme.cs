@@ -16,5 +16,9 @@ namespace OblaLio
         /// </summary>
         Original = Classic,
         Uniform = Classic,
+        /// <summary>
+        /// Highlights in the primary selection colours (the next value).
+        /// </summary>
+        Primary = 4
     }
 }

@@ -59,6 +59,8 @@ namespace OblaLio
 
         ArrowLines = 14,
 
-        Tick = 15
+        Tick = 15,
+        // A full-bladed arrowhead is the plain arrow.
+        FullBladed = Arrow
     }
 }

@@ -9,5 +9,9 @@ namespace OblaLio
         /// </summary>
         Fine = 0,
         Coarse = 1,
+        /// <summary>
+        /// Whole meshes are picked: Coarse.
+        /// </summary>
+        Meshes = Coarse
     }
 }

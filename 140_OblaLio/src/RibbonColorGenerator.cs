@@ -13,5 +13,10 @@ namespace OblaLio
         DarkGrey = 3,
         Charcoal = 4,
         Custom = 5,
+        /// <summary>
+        /// The generator used when the stored colours cannot be read; the options list enumerates this
+        /// enum, so it takes the next value rather than an alias.
+        /// </summary>
+        Default = 6
     }
 }

@@ -13,6 +13,10 @@ namespace OblaLio
         /// </summary>
         SingleFile = FilePerDesign,
         FilePerPart = FilePerComponent,
+        /// <summary>
+        /// Objects with multi-solid bodies kept together (the next value).
+        /// </summary>
+        ObjectsAndMultiSolids = 3
     }
 
     public enum StlResolutionType
@@ -21,6 +25,8 @@ namespace OblaLio
         Coarse,
         Medium,
         Fine,
-        Custom
+        Custom,
+        // The resolution set by the user's angle and deviation: Custom.
+        Deviation = Custom
     }
 }

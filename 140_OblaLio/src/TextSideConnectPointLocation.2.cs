@@ -67,5 +67,8 @@ namespace OblaLio
         Inside_Right = 32,
         Straddle_Left = 33,
         Straddle_Right = 34,
+        // A note above or below the detail view's arrow (the next values).
+        AboveArrow = 35,
+        BelowArrow = 36
     }
 }

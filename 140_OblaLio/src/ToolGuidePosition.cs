@@ -18,6 +18,9 @@ namespace OblaLio
         BottomRight = Bottom,
         LeftTop = TopLeft,
         Hidden = NotShown,
-        Disabled = NotShown
+        Disabled = NotShown,
+        // The main form's spellings: the lower left corner, the first (default) position.
+        LowerLeftCorner = BottomLeft,
+        Position1 = Right
     }
 }

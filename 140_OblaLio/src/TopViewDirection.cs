@@ -27,6 +27,11 @@ namespace OblaLio
         /// </summary>
         TopViewZ = Z,
         TopViewY = Y,
-        TopViewX = X
+        TopViewX = X,
+        // API V13's spellings: up is Z positive (Z), up is Y negative (Y).
+        UpIsZPositive = Z,
+        UpIsYNegative = Y,
+        // The top view looked at from below (the next value).
+        Bottom = 3
     }
 }
