@@ -349,7 +349,15 @@ namespace OblaLio
 		InsulatedFace = 100,
 		InitialTemperature,
 		ModalDynamicLoad = 0x26,
-		ModalDynamicResponse
+		ModalDynamicResponse,
+		/// <summary>
+		/// Callers' kinds with no value above (values are saved, so each takes the next free one after 39):
+		/// a flow inlet, a flow outlet, gravity, a constraint.
+		/// </summary>
+		Inlet = 40,
+		Outlet = 41,
+		Gravity = 42,
+		Constraint = 43
 	}
 	/// <summary>
 	/// Kinds of region a calculation can act on. Undefined is last, so it has the highest value
