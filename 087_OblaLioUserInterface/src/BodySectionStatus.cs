@@ -13,6 +13,10 @@ namespace OblaLio.UserInterface
         /// <summary>
         /// Nominal body is just alive.
         /// </summary>
-        Alive
+        Alive,
+        /// <summary>
+        /// Out of date because its view is deleted: DeadDeleted.
+        /// </summary>
+        NotUpToDate = DeadDeleted
     }
 }

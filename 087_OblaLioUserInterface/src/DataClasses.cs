@@ -427,6 +427,13 @@ namespace OblaLio.UserInterface
         Cancel,
         Next,
         Click,
+        // Callers' spellings: Okay is OK, OKNext is Next, Escape is Cancel; a re-anchoring accept and an
+        // accept by the mouse entering the field take the next values.
+        Okay = OK,
+        OKNext = Next,
+        Escape = Cancel,
+        Reanchor = 4,
+        OKMouseEnter = 5
     }
 
     public enum ZoomLegendDlgHitTest
@@ -470,6 +477,7 @@ namespace OblaLio.UserInterface
         All = 0x0,
         NoDetailClippedEdges = 0x1,   // Filter out any render items with this flag
         DetailClippedEdgesOnly = 0x2,  // Filter out any render items without this flag
+        ModelAndPaper = 0x4,  // Model and paper space drawn together (the next bit)
     };
 
     public struct UndoDeleteMeshFacetInfo

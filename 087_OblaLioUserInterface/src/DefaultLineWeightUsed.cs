@@ -18,6 +18,10 @@ namespace OblaLio.UserInterface
         /// <summary>
         /// default thick 
         /// </summary>
-        Thick
+        Thick,
+        /// <summary>
+        /// No default line weight used yet (the next value).
+        /// </summary>
+        None = 3
     }
 }

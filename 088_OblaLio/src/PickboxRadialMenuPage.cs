@@ -29,6 +29,12 @@ namespace OblaLio
             Paint,
             Partial,
             Lasso,
+            // The pick box's spellings of the sectors above.
+            None = Unknown,
+            BoxSelectFull = Full,
+            BoxSelectPartial = Partial,
+            PaintSelect = Paint,
+            LassoSelect = Lasso
         }
 
         private static IList<UICommand> GetCommands()
