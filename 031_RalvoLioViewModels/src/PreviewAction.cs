@@ -13,5 +13,9 @@ namespace RalvoLio.ViewModels
         /// Clear the preview
         /// </summary>
         Exit,
+        /// <summary>
+        /// The main form's spelling of entering the preview.
+        /// </summary>
+        Preview = Enter
     }
 }

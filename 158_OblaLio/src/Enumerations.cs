@@ -559,7 +559,8 @@ namespace OblaLio
 		error = Error,
 		Failure = Error,
 		warning = Warning,
-		Progress = Information
+		Progress = Information,
+		Ready = Information
 	}
 
 	/// <summary>

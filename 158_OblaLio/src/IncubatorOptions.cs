@@ -155,6 +155,7 @@ namespace OblaLio
         private static readonly IncubatorOption oldMeshPrimitiveHitTestOption = Add(IncubatorCategory.None, "OldMeshPrimitiveHitTest", IncubatorOptionType.LegacyBehavior);
         private static readonly IncubatorOption oldWrapPlanarCurvesOption = Add(IncubatorCategory.None, "OldWrapPlanarCurves", IncubatorOptionType.LegacyBehavior);
         private static readonly IncubatorOption parasolidBodyShopCheckerOption = Add(IncubatorCategory.None, "ParasolidBodyShopChecker", IncubatorOptionType.Incubator);
+        private static readonly IncubatorOption partialUnfoldOption = Add(IncubatorCategory.None, "PartialUnfold", IncubatorOptionType.Incubator);
         private static readonly IncubatorOption patternFormsAsObjectsOption = Add(IncubatorCategory.None, "PatternFormsAsObjects", IncubatorOptionType.Incubator);
         private static readonly IncubatorOption preserveTemporaryTranslatorFilesOption = Add(IncubatorCategory.ImportExport, "PreserveTemporaryTranslatorFiles", IncubatorOptionType.DeveloperOption);
         private static readonly IncubatorOption preserveTextAppearanceWhenChanging3DViewScaleOption = Add(IncubatorCategory.None, "PreserveTextAppearanceWhenChanging3DViewScale", IncubatorOptionType.Incubator);
@@ -464,6 +465,7 @@ namespace OblaLio
         public static bool OldMeshPrimitiveHitTest { get { return oldMeshPrimitiveHitTestOption.Checked; } set { oldMeshPrimitiveHitTestOption.Checked = value; } }
         public static bool OldWrapPlanarCurves { get { return oldWrapPlanarCurvesOption.Checked; } set { oldWrapPlanarCurvesOption.Checked = value; } }
         public static bool ParasolidBodyShopChecker { get { return parasolidBodyShopCheckerOption.Checked; } set { parasolidBodyShopCheckerOption.Checked = value; } }
+        public static bool PartialUnfold { get { return partialUnfoldOption.Checked; } set { partialUnfoldOption.Checked = value; } }
         public static bool PatternFormsAsObjects { get { return patternFormsAsObjectsOption.Checked; } set { patternFormsAsObjectsOption.Checked = value; } }
         public static bool PreserveTemporaryTranslatorFiles { get { return preserveTemporaryTranslatorFilesOption.Checked; } set { preserveTemporaryTranslatorFilesOption.Checked = value; } }
         public static bool PreserveZDepth { get { return preserveZDepthOption.Checked; } set { preserveZDepthOption.Checked = value; } }

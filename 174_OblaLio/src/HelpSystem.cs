@@ -10,7 +10,11 @@ namespace OblaLio
 	{
 		Full,
 		LightweightView,
-		None
+		None,
+		/// <summary>
+		/// Hosted by the additive manufacturing program (the next value).
+		/// </summary>
+		DiscoveryAdditive = 3
 	}
 	/// <summary>
 	/// The setup callback configures the dialog before it opens; the return value is a file name

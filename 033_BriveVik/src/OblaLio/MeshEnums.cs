@@ -105,7 +105,9 @@ namespace OblaLio
     {
         Body = 0,
         Face = 1,
-        Mixed = 2
+        Mixed = 2,
+        // The setting comes from the referenced object (the next value).
+        Reference = 3
     }
 
     public enum BlockMaterialOptionType

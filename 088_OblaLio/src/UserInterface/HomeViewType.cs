@@ -18,6 +18,10 @@ namespace OblaLio.UserInterface
         /// The custom home view type has the home view set to the current view.  
         /// The setting does not change if the model changes or the window changes.
         /// </summary>
-        Custom
+        Custom,
+        /// <summary>
+        /// The drawing window's spelling of Default.
+        /// </summary>
+        DefaultView = Default
     }
 }

@@ -24,5 +24,9 @@ namespace OblaLio.Modeler
         DefaultRenderingOptions = NumericalSilhouettesAsPolylines,
         None = PreciseRendering,
         Default = DefaultRenderingOptions,
+        /// <summary>
+        /// A fixed number of passes for 2D (drawing) rendering (the next bit).
+        /// </summary>
+        FixedPassCount2D = 0x000008
     }
 }

@@ -53,6 +53,9 @@ namespace BriveVik.MeshModeler
 		Out,
 		In,
 		Edge = 5,
+		// Callers' bias laws with no value above (the next free values).
+		Exponential = 6,
+		BellCurve = 7
 	}
 
 	public enum AnalysisSizeControlBehavior
