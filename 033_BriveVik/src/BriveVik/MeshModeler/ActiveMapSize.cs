@@ -66,6 +66,9 @@ namespace BriveVik.MeshModeler
 		RATIO_SPACE_RATIO = 12,
 		START_SPACING_LARGER = 13,
 		SPACE_RATIO = 14,
+		// Callers' bias laws with no value above (the next free values).
+		Exponential = 15,
+		BellCurve = 16
 	}
 
 	public enum AnalysisSizeControlBehavior
