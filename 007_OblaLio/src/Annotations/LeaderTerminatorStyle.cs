@@ -68,6 +68,11 @@ namespace OblaLio.Annotations
         public static LeaderTerminatorStyle None = new LeaderTerminatorStyle(LeaderTerminatorShape.None, LeaderTerminatorFillStyle.Empty);
 
         /// <summary>
+        /// A leader terminator style with an open arrowhead, as an IDF file's leaders end.
+        /// </summary>
+        public static LeaderTerminatorStyle Arrow = new LeaderTerminatorStyle(LeaderTerminatorShape.Arrow, LeaderTerminatorFillStyle.Empty);
+
+        /// <summary>
         /// A leader terminator style with a diagonal stroke (the oblique tick), as a welding
         /// symbol's leaders end.
         /// </summary>
