@@ -1,10 +1,9 @@
-using OblaLio.Api.V231.Geometry;
 
 namespace OblaLio.ElroNia
 {
     public static class SCObjectIdUtilities
     {
-        public static SCObjectId ToSCObjectId(this Melmedex.Common.Interop.ObjectId objId)
+        public static SCObjectId ToSCObjectId(this ObjectId objId)
         {
             // Copies the version index and value field for field, so the two id types stay
             // interchangeable only while both keep this pair as their whole identity.
