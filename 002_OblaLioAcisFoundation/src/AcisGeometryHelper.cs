@@ -113,7 +113,7 @@ namespace OblaLio.AcisFoundation
             {
                 // Of several intersection curves, for example the inner and outer circles, the
                 // first one that matches the edge along its length is used.
-                ICircle circle = intersectionCurve.Geometry.GetGeometry<ICircle>();
+                ICircle circle = intersectionCurve.Curve.GetGeometry<ICircle>();
                 if (circle != null)
                 {
                     bool reversed;

@@ -187,6 +187,26 @@ namespace OblaLio.Modeler
         }
 
         /// <summary>
+        /// The faces on the two sides of a regular edge, one that has exactly two fins (the same face on both sides
+        /// for a seam). False for an open or non-manifold edge.
+        /// </summary>
+        public static bool GetRegularEdgeSideFaces(IEdge edge, out IFace face1, out IFace face2)
+        {
+            face1 = face2 = null;
+            if (edge.Fins.Count != 2)
+                return false;
+
+            foreach (IFin fin in edge.Fins)
+            {
+                if (face1 == null)
+                    face1 = fin.Face;
+                else
+                    face2 = fin.Face;
+            }
+            return true;
+        }
+
+        /// <summary>
         /// The faces that every one of the edges bounds.
         /// </summary>
         public static Set<IFace> GetCommonFaces(IEnumerable<IEdge> edges)
