@@ -1862,9 +1862,16 @@ public partial class AcisModeler : IDisposable, IModeler, IModelerDebug
         return new List<Pair<IFace, IEdge>>();
     }
 
+    /// <summary>
+    /// The intersections of each pair of curves, one collection a pair in the pairs' order; the kernel computes them,
+    /// and with the kernel a stand-in each pair's is empty.
+    /// </summary>
     IList<ICollection<IIntersectionGeometry>> ISketchModeler.IntersectCurves(IList<ITrimmedCurve> curves, IList<Pair<int, int>> pairs)
     {
-        return new List<ICollection<IIntersectionGeometry>>();
+        var intersections = new List<ICollection<IIntersectionGeometry>>();
+        foreach (Pair<int, int> pair in pairs)
+            intersections.Add(new List<IIntersectionGeometry>());
+        return intersections;
     }
 
     ISpline ISketchModeler.CombineSplines(ISpline firstSpline, ISpline secondSpline, bool simplifyKnot)
