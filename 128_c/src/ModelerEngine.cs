@@ -35,7 +35,7 @@ internal partial class ModelerEngine : IDisposable
         // The argument values here are passed through unchanged. The version text is copied into a
         // managed string before it is logged.
         Module1.vh(1224085U);
-        Module1.vg((JtkEntityFactory.parasolidOption)1, (JtkEntityFactory.environmentOption)0, 0L);
+        Module1.vg((JtkEntityFactory.parasolidOption)1, (JtkEntityFactory.environmentOption)0, null);
         Module1.vf((JtkEnvironment.Options)12, 63);
         string str = new string(Module1.ve());
         Trace.WriteLine("JT toolkit version: " + str);
@@ -82,6 +82,14 @@ internal partial class ModelerEngine : IDisposable
     }
 
     public JtBrepConversionMethod ConversionMethod() => this.m_conversionMethod;
+
+    /// <summary>
+    /// Writes a line of the translator's log (the trace, which the translator's log file listens to).
+    /// </summary>
+    public static void Log(string message)
+    {
+        Trace.WriteLine(message);
+    }
 
     /// <summary>
     /// Multiplying by the result gives metres. For example, unit 7 returns 0.0254, so a length of

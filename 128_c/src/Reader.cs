@@ -93,6 +93,33 @@ internal partial class Reader : ModelerEngine
     }
 
     /// <summary>
+    /// Reads the PLM XML file into the assembly data and writes it out. The document is opened and walked by the
+    /// translator's native code over the PLM XML SDK, which is not here: nothing is read and Run answers Failed.
+    /// </summary>
+    public TranslatorExitCode Run(string inputFile, string outputFile)
+    {
+        this.Directory(Path.GetDirectoryName(outputFile));
+        ModelerEngine.Log("Cannot read " + inputFile + ": the PLM XML SDK is not here");
+        return TranslatorExitCode.Failed;
+    }
+
+    /// <summary>
+    /// Walks an instance and the graph below it into the assembly data: the translator's native code over the PLM
+    /// XML SDK, which is not here; it adds nothing.
+    /// </summary>
+    protected unsafe void traverseGraph(plmxml60.Instance* node, int depth, int parentIndex, double scale)
+    {
+    }
+
+    /// <summary>
+    /// Walks a product revision view and the graph below it into the assembly data, placed by transform: the
+    /// translator's native code over the PLM XML SDK, which is not here; it adds nothing.
+    /// </summary>
+    protected unsafe void traverseGraph(plmxml60.ProductRevisionView* node, int depth, int parentIndex, double scale, Matrix transform, string name)
+    {
+    }
+
+    /// <summary>
     /// The attribute lets this method's finally block run base disposal even when native release
     /// raises a corrupted-state exception.
     /// </summary>

@@ -56,6 +56,16 @@ internal class Writer : ModelerEngine
     public ITranslationProgressReporter ProgressReporter() => this.m_translationMonitor;
 
     /// <summary>
+    /// Writes the document's assembly as PLM XML with its parts: the translator's native code over the PLM XML SDK,
+    /// which is not here; nothing is written and Run answers Failed.
+    /// </summary>
+    public TranslatorExitCode Run(string inputFile, string outputFile)
+    {
+        ModelerEngine.Log("Cannot write " + outputFile + ": the PLM XML SDK is not here");
+        return TranslatorExitCode.Failed;
+    }
+
+    /// <summary>
     /// True only when every entry after the first is deeper than the first. For example, depths
     /// 0,1,2,1 give true, while 0,1,0 gives false. A single entry gives false. An empty list gives
     /// true, because the loop never runs.
