@@ -83,7 +83,7 @@ namespace OblaLio.Commands
 		public override MatchResult Compare(ValidationWrapper otherWrapper, CompareTolerance tolerance)
 		{
 			CustomObjectValidationWrapper otherCustomObjectWrapper = otherWrapper as CustomObjectValidationWrapper;
-			if (otherWrapper == null)
+			if (otherCustomObjectWrapper == null)
 			{
 				throw new NotPossibleException();
 			}
@@ -130,7 +130,7 @@ namespace OblaLio.Commands
 					ICustomObject thisObject = Subject as ICustomObject;
 					if(Subject != null)
 					{
-						if (thisField.Validate(thisObject, otherField))
+						if (!thisField.Validate(thisObject, otherField))
 						{
 							result.AddDifference(thisField.Name, PropertyDifference.Type.Secondary);
 						}
