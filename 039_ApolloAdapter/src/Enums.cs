@@ -56,6 +56,9 @@ namespace ApolloAdapter
         UpdateAnimated3D = 1 << 2,
         UpdateUI = 1 << 3,
         UpdateCamera = 1 << 4,
-        UpdateLight = 1 << 5
+        UpdateLight = 1 << 5,
+        // What 164 asks the scene to draw: the outline of the solution's bodies, and the legend.
+        kDrawSolutionOutline = 1 << 6,
+        Legend = 1 << 7
     }
 }

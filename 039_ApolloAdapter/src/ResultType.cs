@@ -73,5 +73,7 @@ namespace ApolloAdapter
         OverhangArea,
         // Joule heat given by the current density and the potential gradient; the engine gives it no unit.
         ElectricCurrentDensityGradientJouleHeat,
+        // The frequency of a mode of a modal solution, which 164's modal frequency calculator reads.
+        ModalFrequency,
     }
 }

@@ -13,6 +13,8 @@ namespace ApolloAdapter
         Histogram,
         None,
         Vector,
+        // The statistical (pointwise) minimum and maximum, which a monitor shows by its own method.
+        StatisticalMinMax,
         SummationOperatorTypeMin = Min,
         SummationOperatorTypeMax = Max,
         SummationOperatorTypeAverage = Mean,

@@ -83,7 +83,7 @@ namespace OblaLio.SpecialResultsFoundation
                 case DataDefinitionTypes.GaussianPulse:
                     // Only Value is read from the two quantities, so their units are ignored. For
                     // example, 5 and 0.5 of any unit become T0 = 5 and Spread = 0.5.
-                    return new GaussianPulseDataWrapper() { T0 = quantities[0].Value, Spread = quantities[1].Value };
+                    return new GaussianPulseDataWrapper() { T0 = (double)quantities[0].Value, Spread = (double)quantities[1].Value };
                 case DataDefinitionTypes.MassFlow:
                     return new MassFlowDataWrapper((UnitsNet.MassFlow)quantities[0]);
                 case DataDefinitionTypes.MovingWall:
@@ -113,7 +113,7 @@ namespace OblaLio.SpecialResultsFoundation
                     // the wrapper takes the origin first, so the order differs between the array
                     // and the constructor call. Only the raw Value of each origin entry is kept,
                     // so any unit carried by those entries is dropped.
-                    return new RemoteForceDataWrapper(new[] { quantities[3].Value, quantities[4].Value, quantities[5].Value }, (UnitsNet.Force)quantities[0], (UnitsNet.Force)quantities[1], (UnitsNet.Force)quantities[2]);
+                    return new RemoteForceDataWrapper(new[] { (double)quantities[3].Value, (double)quantities[4].Value, (double)quantities[5].Value }, (UnitsNet.Force)quantities[0], (UnitsNet.Force)quantities[1], (UnitsNet.Force)quantities[2]);
                 /* Thermal BCs */
                 case DataDefinitionTypes.Convection:
                     return new ConvectionDataWrapper((UnitsNet.HeatTransferCoefficient)quantities[0]);
@@ -127,7 +127,7 @@ namespace OblaLio.SpecialResultsFoundation
                     // Index 2 is taken as a bare number for Emissivity, so it may be any
                     // IQuantity. Indices 0, 1 and 3 must be the exact UnitsNet types named in the
                     // casts.
-                    return new FullConvectionRadiationDataWrapper() { FilmCoefficient = (UnitsNet.HeatTransferCoefficient)quantities[0], Temperature = (UnitsNet.Temperature)quantities[1], Emissivity = quantities[2].Value, FarfieldTemperature = (UnitsNet.Temperature)quantities[3] };
+                    return new FullConvectionRadiationDataWrapper() { FilmCoefficient = (UnitsNet.HeatTransferCoefficient)quantities[0], Temperature = (UnitsNet.Temperature)quantities[1], Emissivity = (double)quantities[2].Value, FarfieldTemperature = (UnitsNet.Temperature)quantities[3] };
                 case DataDefinitionTypes.HeatFlow:
                     return new HeatFlowDataWrapper((UnitsNet.Power)quantities[0]);
                 case DataDefinitionTypes.HeatFlux:
@@ -191,7 +191,7 @@ namespace OblaLio.SpecialResultsFoundation
                         BcQuantityHelper.CreateSystemUnitQuantity(BoundaryConditionType.SwirlInlet, BcProperty.Value, systemValues[0]),
                         BcQuantityHelper.CreateSystemUnitQuantity(BoundaryConditionType.SwirlInlet, BcProperty.Value, systemValues[1]),
                         BcQuantityHelper.CreateSystemUnitQuantity(BoundaryConditionType.SwirlInlet, BcProperty.Value, systemValues[2]),
-                        BcQuantityHelper.CreateSystemUnitQuantity(BoundaryConditionType.SwirlInlet, BcProperty.AxialVelocity, systemValues[3])
+                        BcQuantityHelper.CreateSystemUnitQuantity(BoundaryConditionType.SwirlInlet, BcProperty.SwirlInletVelocity, systemValues[3])
                         };
                     break;
                 case DataDefinitionTypes.TotalPressure:
@@ -255,15 +255,15 @@ namespace OblaLio.SpecialResultsFoundation
                 case DataDefinitionTypes.FullConvection:
                     q = new UnitsNet.IQuantity[] {
                         BcQuantityHelper.CreateSystemUnitQuantity(BoundaryConditionType.FullConvection, BcProperty.Value, systemValues[0]),
-                        BcQuantityHelper.CreateSystemUnitQuantity(BoundaryConditionType.FullConvection, BcProperty.Temperature, systemValues[1])
+                        BcQuantityHelper.CreateSystemUnitQuantity(BoundaryConditionType.FullConvection, BcProperty.FullConvectionAmbientTemp, systemValues[1])
                         };
                     break;
                 case DataDefinitionTypes.FullConvectionRadiation:
                     q = new UnitsNet.IQuantity[] {
                         BcQuantityHelper.CreateSystemUnitQuantity(BoundaryConditionType.FullConvectionRadiation, BcProperty.Value, systemValues[0]),
-                        BcQuantityHelper.CreateSystemUnitQuantity(BoundaryConditionType.FullConvectionRadiation, BcProperty.Temperature, systemValues[1]),
+                        BcQuantityHelper.CreateSystemUnitQuantity(BoundaryConditionType.FullConvectionRadiation, BcProperty.FullConvectionAmbientTemp, systemValues[1]),
                         DimensionlessQuantity.Create(systemValues[2]),
-                        BcQuantityHelper.CreateSystemUnitQuantity(BoundaryConditionType.FullConvectionRadiation, BcProperty.FarfieldTemperature, systemValues[3])
+                        BcQuantityHelper.CreateSystemUnitQuantity(BoundaryConditionType.FullConvectionRadiation, BcProperty.FarfieldTemp, systemValues[3])
                         };
                     break;
                 case DataDefinitionTypes.HeatFlow:

@@ -114,7 +114,7 @@ namespace OblaLio.SpecialResultsFoundation
 
             // A support is pasted onto at most one selected entity: the first whose frame allows
             // the copied support type. The loop stops there.
-            if (bcType == BoundaryConditionType.Support)
+            if (bcType == BoundaryConditionType.Joint)
             {
                 bool foundSupportBC = false;
                 if (this.copyBcProxy is CopySupportBcProxy supportBcProxy)

@@ -23,7 +23,7 @@ namespace OblaLio.SpecialResultsFoundation
             // A fixed support is looked up as a force load, so both share one set of solution
             // types.
             if (bcType == BoundaryConditionType.FixedSupport)
-                bcType = BoundaryConditionType.ForceLoad;
+                bcType = BoundaryConditionType.Force;
 
             // A type missing after the rebuild runs the rebuild again on each lookup; rebuilding
             // adds to existing sets, and HashSet ignores duplicates.
@@ -38,7 +38,7 @@ namespace OblaLio.SpecialResultsFoundation
             // create.
             foreach (SolutionType solutionType in Enum.GetValues(typeof(SolutionType)))
             {
-                foreach (var bcType in ApolloSolutionHelper.GetCreatableTypes(solutionType))
+                foreach (var bcType in ApolloSolutionHelper.GetCreatableTypes((SrSolutionType)solutionType))
                 {
                     ICollection<SolutionType> solutions;
                     if (!BcTypeToSolutionType.TryGetValue(bcType, out solutions))
@@ -56,7 +56,7 @@ namespace OblaLio.SpecialResultsFoundation
         {
             // Same fixed support to force load mapping as the lookup above, so both agree.
             if (newBcType == BoundaryConditionType.FixedSupport)
-                newBcType = BoundaryConditionType.ForceLoad;
+                newBcType = BoundaryConditionType.Force;
 
                         var allowableCoupling = ApolloAdapter.MultiPhysics.GetAllowableCoupling(currentSolutionType);
             // Null means the current type has no allowed coupling, so no multiphysics can result.
@@ -72,11 +72,11 @@ namespace OblaLio.SpecialResultsFoundation
                     // Skips types already part of the current multiphysics, the current type
                     // itself, and types it may not couple with.
                     if (currMpIsValid &&
-                        currentMultiPhysics.SolutionTypes.Contains(newToCoupleSolutionType))
-                        continue;                     if ((currentSolutionType == newToCoupleSolutionType) ||
-                        !allowableCoupling.Contains(newToCoupleSolutionType))
+                        currentMultiPhysics.SolutionTypes.Contains((SrSolutionType)newToCoupleSolutionType))
+                        continue;                     if ((currentSolutionType == (SrSolutionType)newToCoupleSolutionType) ||
+                        !allowableCoupling.Contains((SrSolutionType)newToCoupleSolutionType))
                         continue;
-                    var multiPhysics = ApolloAdapter.MultiPhysics.GetMultiPhysics(currentSolutionType, newToCoupleSolutionType);
+                    var multiPhysics = ApolloAdapter.MultiPhysics.GetMultiPhysics(currentSolutionType, (SrSolutionType)newToCoupleSolutionType);
                     // Returns the first match in set order; null if no candidate yields a
                     // multiphysics.
                     if (multiPhysics != null)

@@ -6,11 +6,7 @@ namespace OblaLio.SpecialResultsFoundation
   using System.Diagnostics;
   using System.Linq;
   using ApolloAdapter;
-  using ApolloInterfaceManaged;
-  using ApolloMeshingInterfaceManaged;
   using ApolloSolutionDefinitionManaged;
-  using NominalApolloSolutionDefinitionManaged;
-  using SilSolutionManaged;
   using OblaLio.Collections;
   using OblaLio.Geometry;
 
@@ -205,7 +201,7 @@ namespace OblaLio.SpecialResultsFoundation
                     // their original asserted locations.  This is complicated by multiple convection
                     // conditions targeting the same exact locations, even though they should not.  For these,
                     // we can only assert media Solution Items selected by part, when they also have all surfaces attached.
-                    if (NominalBoundaryConditionDef.UsePartLocationWrapper(solutionItemWrapper.ItemType, solutionWrapper.SolutionType) && locationPair.Second == SurfaceLocationWrapper.AllSurfaces)
+                    if (NominalBoundaryConditionDef.UsePartLocationWrapper((BoundaryConditionType)solutionItemWrapper.ItemType, (SrSolutionType)solutionWrapper.SolutionType) && locationPair.Second == SurfaceLocationWrapper.AllSurfaces)
                     {
                       bcLocations.Add(new PartLocationWrapper(locationPair.First));
                     }

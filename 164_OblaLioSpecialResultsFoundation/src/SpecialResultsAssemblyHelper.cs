@@ -1,7 +1,6 @@
 namespace OblaLio.SpecialResultsFoundation
 {
 	using Collections;
-	using Foundation;
 	using Geometry;
 	using OblaLio.UserInterface;
 	using System;
@@ -119,7 +118,7 @@ namespace OblaLio.SpecialResultsFoundation
 
 		public static void DeleteBody(uint bodyId)
 		{
-			ApolloAdapter.ApolloAssemblyManager assemblyManager = ApolloAdapter.ApolloInputManager.Instance.AssemblyManager();
+			ApolloAdapter.IApolloAssemblyManager assemblyManager = ApolloAdapter.ApolloInputManager.Instance.AssemblyManager();
 			assemblyManager.RemovePartGeometry(bodyId);
 		}
 

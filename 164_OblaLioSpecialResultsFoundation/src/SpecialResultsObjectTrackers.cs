@@ -1,15 +1,13 @@
-using OblaLio.Api.V241;
-using OblaLio.Api.V241.Modeler;
-using OblaLio.Api.V241.StoredSelection;
 using System;
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
 using System.Linq;
 using OblaLio.Collections;
 using ApolloAdapter;
 
 namespace OblaLio.SpecialResultsFoundation
 {
+    using System.Collections.ObjectModel;
+
     /// <summary>
     /// tracker factory
     /// </summary>

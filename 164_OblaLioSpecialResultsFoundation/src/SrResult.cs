@@ -338,8 +338,8 @@ namespace OblaLio.SpecialResultsFoundation
 
                 foreach (var result in ApolloResultMetadata.GetAvailableResults())
                 {
-                    // Match Translation or Displacement results
-                    if (result.Type == ApolloAdapter.ResultType.Translation|| result.Type == ApolloAdapter.ResultType.Displacement)
+                    // Match the deformation (displacement) results
+                    if (result.Type == ApolloAdapter.ResultType.Deformation)
                     {
                         displacementResults.Add(result);
                     }
@@ -378,14 +378,14 @@ namespace OblaLio.SpecialResultsFoundation
         }
 
         /// <summary>
-        /// Any count of 1 or less, including -1 for an unknown type, gives Maximum. Counts above 1
-        /// give VectorMagnitude.
+        /// Any count of 1 or less, including -1 for an unknown type, gives the single component X. Counts above 1
+        /// give the vector magnitude SUM.
         /// </summary>
         public static ComponentType GetDefaultComponent(ResultType resultType)
         {
             int count = SrResult.GetComponentCount(resultType);
 
-            ComponentType componentType = ComponentType.Maximum;
+            ComponentType componentType = ComponentType.X;
             if (count > 1)
                 componentType = ComponentType.SUM;
 

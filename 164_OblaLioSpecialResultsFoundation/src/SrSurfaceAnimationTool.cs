@@ -52,7 +52,7 @@ namespace OblaLio.SpecialResultsFoundation
             get
             {
                 ApolloAdapter.IApolloResultMetadata uiResult = ApolloGraphics.Instance.UiResult;
-                return uiResult != null && uiResult.Type == ApolloAdapter.ResultType.Deformation2;
+                return uiResult != null && uiResult.Type == ApolloAdapter.ResultType.Deformation;
             }
         }
 

@@ -26,7 +26,9 @@ namespace OblaLio
                 case BoundaryConditionType.FullConvection:
                     switch (bcProperty)
                     {
-                        // Both spellings of the film coefficient property map to the same unit.
+                        // Both spellings of the film coefficient property, and Value (its first value, as
+                        // ApolloDataDefinition asks for it), map to the same unit.
+                        case BcProperty.Value:
                         case BcProperty.FilmCoeffiecent:
                         case BcProperty.FilmCoefficient: en = HeatTransferCoefficientUnit.WattPerSquareMeterKelvin; break;
                         case BcProperty.FullConvectionAmbientTemp: en = TemperatureUnit.DegreeCelsius; break;

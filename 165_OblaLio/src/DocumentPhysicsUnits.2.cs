@@ -25,15 +25,15 @@ namespace OblaLio
         /// <summary>
         /// These setters pick UnitsNet units for display. They do not change stored values.
         /// </summary>
-        SpeedUnit SpeedUnit { get; set; }
+        UnitsNet.Units.SpeedUnit SpeedUnit { get; set; }
 
-        ForceUnit ForceUnit { get; set; }
+        UnitsNet.Units.ForceUnit ForceUnit { get; set; }
 
-        PressureUnit PressureUnit { get; set; }
+        UnitsNet.Units.PressureUnit PressureUnit { get; set; }
 
-        TemperatureUnit TemperatureUnit { get; set; }
+        UnitsNet.Units.TemperatureUnit TemperatureUnit { get; set; }
 
-        HeatFluxUnit HeatFluxUnit { get; set; }
+        UnitsNet.Units.HeatFluxUnit HeatFluxUnit { get; set; }
     }
 
     /// <summary>

@@ -56,6 +56,15 @@ namespace OblaLio
         {
         }
 
+        /// <summary>
+        /// The same unit in the other enumeration, by name: the definition stores the physics units' own codes,
+        /// which differ from UnitsNet's numbers for force and pressure.
+        /// </summary>
+        internal static TUnit ByName<TUnit>(System.Enum unit) where TUnit : struct
+        {
+            return (TUnit)System.Enum.Parse(typeof(TUnit), unit.ToString());
+        }
+
         public new IPart Parent
         {
             get => (IPart)base.Parent;
@@ -76,46 +85,46 @@ namespace OblaLio
         /// <summary>
         /// Gets or sets the type of the speedUnit unit.
         /// </summary>
-        public SpeedUnit SpeedUnit
+        public UnitsNet.Units.SpeedUnit SpeedUnit
         {
-            get => Definition.SpeedUnit;
-            set => Definition.SpeedUnit = value;
+            get => ByName<UnitsNet.Units.SpeedUnit>(Definition.SpeedUnit);
+            set => Definition.SpeedUnit = ByName<SpeedUnit>(value);
         }
 
         /// <summary>
         /// Gets or sets the type of the unit for Force.
         /// </summary>
-        public ForceUnit ForceUnit
+        public UnitsNet.Units.ForceUnit ForceUnit
         {
-            get => Definition.ForceUnit;
-            set => Definition.ForceUnit = value;
+            get => ByName<UnitsNet.Units.ForceUnit>(Definition.ForceUnit);
+            set => Definition.ForceUnit = ByName<ForceUnit>(value);
         }
 
         /// <summary>
         /// Gets or sets the type of the unit for Pressure.
         /// </summary>
-        public PressureUnit PressureUnit
+        public UnitsNet.Units.PressureUnit PressureUnit
         {
-            get => Definition.PressureUnit;
-            set => Definition.PressureUnit = value;
+            get => ByName<UnitsNet.Units.PressureUnit>(Definition.PressureUnit);
+            set => Definition.PressureUnit = ByName<PressureUnit>(value);
         }
 
         /// <summary>
         /// Gets or sets the units to be used for temperature.
         /// </summary>
-        public TemperatureUnit TemperatureUnit
+        public UnitsNet.Units.TemperatureUnit TemperatureUnit
         {
-            get => Definition.TemperatureUnit;
-            set => Definition.TemperatureUnit = value;
+            get => ByName<UnitsNet.Units.TemperatureUnit>(Definition.TemperatureUnit);
+            set => Definition.TemperatureUnit = ByName<TemperatureUnit>(value);
         }
 
         /// <summary>
         /// Gets or sets the type of the unit for Heat Flux (Watts over Length^2).
         /// </summary>
-        public HeatFluxUnit HeatFluxUnit
+        public UnitsNet.Units.HeatFluxUnit HeatFluxUnit
         {
-            get => Definition.HeatFluxUnit;
-            set => Definition.HeatFluxUnit = value;
+            get => ByName<UnitsNet.Units.HeatFluxUnit>(Definition.HeatFluxUnit);
+            set => Definition.HeatFluxUnit = ByName<HeatFluxUnit>(value);
         }
     }
 }

@@ -25,11 +25,11 @@ namespace OblaLio
                 (UserSettings.Default.PhysicsUnitsSettings ?? PhysicsUnitsSettings.DefaultMetric) :
                 (UserSettings.Default.PhysicsImperialUnitsSettings ?? PhysicsUnitsSettings.DefaultImperial);
 
-            speedUnit = (SpeedUnit)settings.Velocity;
-            forceUnit = (ForceUnit)settings.Force;
-            pressureUnit = (PressureUnit)settings.Pressure;
-            temperatureUnit = (TemperatureUnit)settings.Temperature;
-            heatFluxUnit = (HeatFluxUnit)settings.HeatFlux;
+            speedUnit = DocumentPhysicsUnits.ByName<SpeedUnit>(settings.Velocity);
+            forceUnit = DocumentPhysicsUnits.ByName<ForceUnit>(settings.Force);
+            pressureUnit = DocumentPhysicsUnits.ByName<PressureUnit>(settings.Pressure);
+            temperatureUnit = DocumentPhysicsUnits.ByName<TemperatureUnit>(settings.Temperature);
+            heatFluxUnit = DocumentPhysicsUnits.ByName<HeatFluxUnit>(settings.HeatFlux);
         }
 
         /// <summary>

@@ -58,6 +58,15 @@ namespace OblaLio
 			return hashSet;
 		}
 
+		/// <summary>
+		/// A full convection with the given film coefficient to surroundings at 20 degrees Celsius, the ambient
+		/// temperature 164's type change gives a new radiation condition.
+		/// </summary>
+		public static ICollection<INominalBoundaryCondition> CreateFullConvection(IPart parent, ISpecialResultsSolution solutionEval, ICollection<IEvaluation> evals, double filmCoefficient)
+		{
+			return CreateFullConvection(parent, solutionEval, evals, filmCoefficient, 20.0);
+		}
+
 		public static ICollection<INominalBoundaryCondition> CreateFullConvectionRadiation(IPart parent, ISpecialResultsSolution solutionEval, ICollection<IEvaluation> evals, double coefficient, double temperature, double emissivity, double farFieldTemperature)
 		{
 			Argument.IsNotNull("parent", parent);
@@ -65,6 +74,15 @@ namespace OblaLio
 			HashSet<INominalBoundaryCondition> hashSet = new HashSet<INominalBoundaryCondition>();
 			hashSet.Add(new FullConvectionRadiationConditionDef(parent.Definition, solutionEval, evals2, coefficient, temperature, emissivity, farFieldTemperature).GetEvaluation(parent.Context));
 			return hashSet;
+		}
+
+		/// <summary>
+		/// A full convection and radiation whose surface radiates as a black body (emissivity 1) to a far field at
+		/// the ambient temperature; the user sets both afterwards.
+		/// </summary>
+		public static ICollection<INominalBoundaryCondition> CreateFullConvectionRadiation(IPart parent, ISpecialResultsSolution solutionEval, ICollection<IEvaluation> evals, double coefficient, double temperature)
+		{
+			return CreateFullConvectionRadiation(parent, solutionEval, evals, coefficient, temperature, 1.0, temperature);
 		}
 
 		public static ICollection<INominalBoundaryCondition> CreateRotatingWall(IPart parent, ISpecialResultsSolution solutionEval, ICollection<IEvaluation> evals, double x, double y, double z, IEvaluation originReference, Point3D? origin, bool keepOriginUpdated)
@@ -97,6 +115,14 @@ namespace OblaLio
 			return hashSet;
 		}
 
+		/// <summary>
+		/// A remote force whose origin follows its reference, as the remote force command makes it unless told not to.
+		/// </summary>
+		public static ICollection<INominalBoundaryCondition> CreateRemoteForce(IPart parent, ISpecialResultsSolution solutionEval, ICollection<IEvaluation> evals, IEvaluation originReference, Point3D origin, Vector vector)
+		{
+			return CreateRemoteForce(parent, solutionEval, evals, originReference, origin, vector, true);
+		}
+
 		public static ICollection<INominalBoundaryCondition> CreateMass(IPart parent, ISpecialResultsSolution solutionEval, ICollection<IEvaluation> evals, IEvaluation originReference, Point3D? origin, double mass, bool keepOriginUpdated)
 		{
 			Argument.IsNotNull("parent", parent);
@@ -105,6 +131,15 @@ namespace OblaLio
 			HashSet<INominalBoundaryCondition> hashSet = new HashSet<INominalBoundaryCondition>();
 			hashSet.Add(new MassConditionDef(parent.Definition, solutionEval, evals2, evals3, origin, mass, keepOriginUpdated).GetEvaluation(parent.Context));
 			return hashSet;
+		}
+
+		/// <summary>
+		/// A mass with no origin reference or origin of its own; its origin is kept updated, as the mass command makes it
+		/// unless told not to.
+		/// </summary>
+		public static ICollection<INominalBoundaryCondition> CreateMass(IPart parent, ISpecialResultsSolution solutionEval, ICollection<IEvaluation> evals, double mass)
+		{
+			return CreateMass(parent, solutionEval, evals, null, null, mass, true);
 		}
 
 		public static ICollection<INominalBoundaryCondition> CreateInsulatedFace(IPart parent, ISpecialResultsSolution solution, ICollection<IEvaluation> evals)

@@ -81,6 +81,7 @@ namespace ApolloEngineManaged
             { ResultType.LandingRadius, QuantityType.Length },
             { ResultType.OverhangArea, QuantityType.Area },
             { ResultType.ElectricCurrentDensityGradientJouleHeat, QuantityType.Undefined },
+            { ResultType.ModalFrequency, QuantityType.Frequency },
         };
 
         /// <summary>The unit the engine gives each quantity's results in.</summary>

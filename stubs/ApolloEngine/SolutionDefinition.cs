@@ -149,6 +149,12 @@ namespace ApolloSolutionDefinitionManaged
             context.LocationRepo.Set(this, solution, locations);
         }
 
+        /// <summary>Puts this item of a solution at the given locations in place of the ones it had.</summary>
+        public void SetLocation(SolutionWrapper solution, IEnumerable<LocationBase> locations)
+        {
+            solution.Context.LocationRepo.Set(this, solution, locations);
+        }
+
         public void RemoveSolutionItemFromSolution(SolutionWrapper solution)
         {
             var context = solution.Context;

@@ -13,7 +13,7 @@ namespace OblaLio.SpecialResultsFoundation.Commands
     /// Creates topology optimization data for the given solutions, fills in default objective,
     /// constraints and settings, and makes it active for the root part.
     /// </summary>
-    public class CreateTopologyOptimizationCommand : OblaLio.Commands.DesignCommand
+    public class CreateTopologyOptimizationCommand : OblaLio.Commands.DesignCommand, OblaLio.Commands.ICommand
     {
         ICollection<ISpecialResultsSolution> targetSolutions;
         IPart rootPart;
@@ -96,7 +96,7 @@ namespace OblaLio.SpecialResultsFoundation.Commands
     /// <summary>
     /// Deletes the given topology optimization data as one command.
     /// </summary>
-    public class RemoveTopologyOptimizationCommand : OblaLio.Commands.DesignCommand
+    public class RemoveTopologyOptimizationCommand : OblaLio.Commands.DesignCommand, OblaLio.Commands.ICommand
     {
         ITopologyOptimizationData topoOpt;
 
@@ -334,15 +334,15 @@ namespace OblaLio.SpecialResultsFoundation.Commands
     public class SolutionTypeChangeUndoAction : IUndoAction
     {
         ISpecialResultsSolution solution;
-        ApolloSolutionDefinitionManaged.SolutionType solutionType;
-        ApolloSolutionDefinitionManaged.SolutionType oldSolutionType;
+        SrSolutionType solutionType;
+        SrSolutionType oldSolutionType;
 
-        public static void AddUndoAction(ISpecialResultsSolution solution, ApolloSolutionDefinitionManaged.SolutionType solutionType, ApolloSolutionDefinitionManaged.SolutionType oldSolutionType, UndoActionType type = UndoActionType.Undo)
+        public static void AddUndoAction(ISpecialResultsSolution solution, SrSolutionType solutionType, SrSolutionType oldSolutionType, UndoActionType type = UndoActionType.Undo)
         {
             UndoManagerBase.Instance.AddUndoAction(new SolutionTypeChangeUndoAction(solution, solutionType, oldSolutionType), type);
         }
 
-        internal SolutionTypeChangeUndoAction(ISpecialResultsSolution solution, ApolloSolutionDefinitionManaged.SolutionType solutionType, ApolloSolutionDefinitionManaged.SolutionType oldSolutionType)
+        internal SolutionTypeChangeUndoAction(ISpecialResultsSolution solution, SrSolutionType solutionType, SrSolutionType oldSolutionType)
         {
             this.solution = solution;
             this.solutionType = solutionType;

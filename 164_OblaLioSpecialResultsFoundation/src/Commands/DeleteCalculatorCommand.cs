@@ -8,7 +8,7 @@ namespace OblaLio.SpecialResultsFoundation.Commands
     /// <summary>
     /// Deletes a calculator as an undoable command.
     /// </summary>
-    public class DeleteCalculatorCommand : DesignCommand
+    public class DeleteCalculatorCommand : DesignCommand, OblaLio.Commands.ICommand
     {
         public static bool Execute(IInteractionWindow window, ISpecialResultsCalculation calculator)
         {

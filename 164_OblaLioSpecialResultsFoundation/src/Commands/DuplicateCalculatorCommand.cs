@@ -3,11 +3,9 @@ using System.Numerics;
 using ApolloAdapter;
 using ApolloEngineManaged;
 using ApolloSolutionDefinitionManaged;
-using GraphicsWindow;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.NumberFormatting;
 using OblaLio.SpecialResultsFoundation.Commands.Calculators;
 using OblaLio.SpecialResultsFoundation.Properties;
 using OblaLio.UserInterface;
@@ -19,7 +17,7 @@ namespace OblaLio.SpecialResultsFoundation.Commands
     /// <summary>
     /// Duplicates a result calculator without having to go through the command helper dialog.
     /// </summary>
-    public class DuplicateCalculatorCommand : DesignCommand
+    public class DuplicateCalculatorCommand : DesignCommand, OblaLio.Commands.ICommand
     {
         private ISpecialResultsSolution parentSolution;
         private ISpecialResultsCalculation originalCalculator;

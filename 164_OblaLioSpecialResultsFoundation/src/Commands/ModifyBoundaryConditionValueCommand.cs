@@ -26,7 +26,7 @@ namespace OblaLio.SpecialResultsFoundation.Commands
         /// <param name="value">The value.</param>
         /// <param name="property">The boundary condition property.</param>
         /// <param name="journaled">Journaling indicator.</param>
-        public ModifyBoundaryConditionValueCommand(ICollection<INominalBoundaryCondition> items, double value, BcProperty property = BcProperty.NONE, bool journaled = false)
+        public ModifyBoundaryConditionValueCommand(ICollection<INominalBoundaryCondition> items, double value, BcProperty property = BcProperty.NotApplicable, bool journaled = false)
         {
             this.items = items;
             this.value = value;
@@ -39,6 +39,33 @@ namespace OblaLio.SpecialResultsFoundation.Commands
         /// </summary>
         public void Prepare()
         {}
+
+        /// <summary>
+        /// Sets the value on every condition in one transaction: the property names which of a condition's values
+        /// it is (the ambient temperature of a convection, the emissivity or far-field temperature of a radiation,
+        /// the axial velocity of a swirl inlet); any other property is the condition's main value.
+        /// </summary>
+        public void Apply()
+        {
+            using (var transaction = new Transaction())
+            {
+                foreach (INominalBoundaryCondition bc in this.items)
+                {
+                    if (this.property == BcProperty.FullConvectionAmbientTemp && bc is IFullConvectionCondition convection)
+                        convection.FullConvectionTemperature = this.value;
+                    else if (this.property == BcProperty.Emissivity && bc is IFullConvectionRadiationCondition radiation)
+                        radiation.Emissivity = this.value;
+                    else if (this.property == BcProperty.FarfieldTemp && bc is IFullConvectionRadiationCondition farfield)
+                        farfield.FarfieldTemperature = this.value;
+                    else if (this.property == BcProperty.SwirlInletVelocity && bc is ISwirlInletCondition swirl)
+                        swirl.Velocity = this.value;
+                    else
+                        bc.Value = this.value;
+                }
+
+                transaction.Commit();
+            }
+        }
 
         /// <summary>
         /// Completes this instance.
@@ -82,7 +109,7 @@ namespace OblaLio.SpecialResultsFoundation.Commands
         /// <param name="property">The boundary condition properpty.</param>
         /// <param name="journaled">Journaling indicator.</param>
         /// <returns></returns>
-        public static bool Execute(ICollection<INominalBoundaryCondition> item, double value, BcProperty property = BcProperty.NONE, bool journaled = false)
+        public static bool Execute(ICollection<INominalBoundaryCondition> item, double value, BcProperty property = BcProperty.NotApplicable, bool journaled = false)
         {
             var command = new ModifyBoundaryConditionValueCommand(item, value, property, journaled);
             return Session.Current.ExecuteCommand(command);
@@ -96,7 +123,7 @@ namespace OblaLio.SpecialResultsFoundation.Commands
         /// <param name="property">The boundary condition properpty.</param>
         /// <param name="journaled">Journaling indicator.</param>
         /// <returns></returns>
-        public static bool Execute(IInteractionWindow window, double value, BcProperty property = BcProperty.NONE, bool journaled = false)
+        public static bool Execute(IInteractionWindow window, double value, BcProperty property = BcProperty.NotApplicable, bool journaled = false)
         {
             IDesignContext designContext = window.GetActiveContext<IDesignContext>();
 

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using OblaLio.Api.V211;
-using OblaLio.Api.V211.Modeler;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
@@ -77,13 +75,13 @@ namespace OblaLio.SpecialResultsFoundation.Commands {
 
 		public static bool Execute( ICollection<INominalBoundaryCondition> items, Vector value, bool journaled = false ) {
 			var command = new ModifyBoundaryConditionVectorValueCommand( items, value, journaled );
-			var session = UserInterface.Session.Current;
+			var session = OblaLio.UserInterface.Session.Current;
 			return session.ExecuteCommand( command );
 		}
 
 		public static bool Execute( ICollection<INominalBoundaryCondition> items, double magnitude, bool journaled = false ) {
 			var command = new ModifyBoundaryConditionVectorValueCommand( items, magnitude, journaled );
-			var session = UserInterface.Session.Current;
+			var session = OblaLio.UserInterface.Session.Current;
 			return session.ExecuteCommand( command );
 		}
 

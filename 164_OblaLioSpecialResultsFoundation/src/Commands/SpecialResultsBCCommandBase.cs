@@ -1,12 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
-using OblaLio.Api.V211;
-using OblaLio.Api.V211.Extensibility;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.UserInterface;
 using ApolloAdapter;
-using OblaLio.Api.V211.Modeler;
 using ApolloSolutionDefinitionManaged;
 
 namespace OblaLio.SpecialResultsFoundation.Commands {
@@ -14,7 +11,7 @@ namespace OblaLio.SpecialResultsFoundation.Commands {
 	/// Shared state for commands that create or edit boundary conditions. A non-empty editBcs means
 	/// edit mode; otherwise the command creates new conditions from the selection.
 	/// </summary>
-	public abstract class SpecialResultsBCCommandBase : DesignCommand {
+	public abstract class SpecialResultsBCCommandBase : DesignCommand, OblaLio.Commands.ICommand {
 
 		protected ICollection<INominalBoundaryCondition> resultBcs = new HashSet<INominalBoundaryCondition>();
 		protected ICollection<IEvaluation> selectedRefsWithoutBc = new HashSet<IEvaluation>();

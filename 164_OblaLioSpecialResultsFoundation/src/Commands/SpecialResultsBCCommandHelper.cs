@@ -39,7 +39,7 @@ namespace OblaLio.SpecialResultsFoundation.Commands
                 {
                     // When a merge fails, the point built so far is kept and the new point is
                     // dropped.
-                    if (MeshPoint.Merge(mergedPoint, correctCodePoint, MeshPoint.MergeType.Cluster, out var clusterPoint))
+                    if (MeshPoint.Merge(mergedPoint, correctCodePoint, MeshPoint.MergeType.Add, out var clusterPoint))
                         mergedPoint = clusterPoint;
                 }
             }

@@ -1,19 +1,12 @@
 using System.Collections.Generic;
 using System.Linq;
-using OblaLio.Api.V211;
-using OblaLio.Api.V211.Extensibility;
-using OblaLio.Api.V211.Rendering;
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.DesignUtils;
 using OblaLio.Geometry;
-using OblaLio.GraphicsWindow;
 using OblaLio.UserInterface;
 using System;
-using OblaLio.DetailUtilities;
 using ApolloSolutionDefinitionManaged;
 using ApolloAdapter;
-using OblaLio.Api.V211.Modeler;
 
 namespace OblaLio.SpecialResultsFoundation.Commands {
 	/// <summary>
@@ -23,12 +16,12 @@ namespace OblaLio.SpecialResultsFoundation.Commands {
 
 		public static bool Execute( IInteractionWindow window, ISpecialResultsSolution solutionEval ) {
 			var command = new SpecialResultsSetGravityCommand( window, solutionEval );
-			var session = UserInterface.Session.Current;
+			var session = OblaLio.UserInterface.Session.Current;
 			return session.ExecuteCommand( command );
 		}
 
 		private SpecialResultsSetGravityCommand( IInteractionWindow window, ISpecialResultsSolution solutionEval )
-			: base( window, solutionEval, EmptyCollection<INominalBoundaryCondition>.Default, EmptyCollection<IEvaluation>.Default, BoundaryConditionType.SrGravity) {
+			: base( window, solutionEval, EmptyCollection<INominalBoundaryCondition>.Default, EmptyCollection<IEvaluation>.Default, BoundaryConditionType.Gravity) {
 		}
 
 		public override void Apply() {
@@ -56,7 +49,7 @@ namespace OblaLio.SpecialResultsFoundation.Commands {
 		public static bool Execute( IInteractionWindow window, ISpecialResultsSolution solutionEval, ICollection<INominalBoundaryCondition> editBcs, ICollection<IEvaluation> selection,
 				BoundaryConditionType bcType, double bcValue ) {
 			var command = new SpecialResultsBCCommand( window, solutionEval, editBcs, selection, bcType, bcValue );
-			var session = UserInterface.Session.Current;
+			var session = OblaLio.UserInterface.Session.Current;
 			return session.ExecuteCommand( command );
 		}
 
@@ -115,7 +108,7 @@ namespace OblaLio.SpecialResultsFoundation.Commands {
 
 		protected virtual ICollection<INominalBoundaryCondition> CreateNewBc( IPart rootPart, ISpecialResultsSolution solutionEval, ICollection<IEvaluation> references, BoundaryConditionType bcType, double bcValue  ) {
 			// Insulated faces take no value, so bcValue is not passed.
-			if ( bcType == BoundaryConditionType.SrInsulatedFace ) {
+			if ( bcType == BoundaryConditionType.InsulatedFace ) {
 				return NominalBoundaryCondition.CreateInsulatedFace( rootPart, solutionEval, references );
 			} else {
 				return NominalBoundaryCondition.Create( rootPart, solutionEval, references, bcType, bcValue );
@@ -127,30 +120,30 @@ namespace OblaLio.SpecialResultsFoundation.Commands {
 				switch ( bcType ) {
 				default:
 					return IsEdit ? Properties.Resources.EditBoundaryConditionCommandName : Properties.Resources.CreateBoundaryConditionCommandName;
-				case BoundaryConditionType.SrHeatConvection:
+				case BoundaryConditionType.Convection:
 					return IsEdit ? Properties.Resources.EditConvectionCommandName : Properties.Resources.CreateConvectionCommandName;
-				case BoundaryConditionType.SrHeatFlow:
+				case BoundaryConditionType.HeatFlow:
 					return IsEdit ? Properties.Resources.EditHeatFlowCommandName : Properties.Resources.CreateHeatFlowCommandName;
-				case BoundaryConditionType.SrHeatTemperature:
+				case BoundaryConditionType.Temperature:
 					return IsEdit ? Properties.Resources.EditTemperatureCommandName : Properties.Resources.CreateTemperatureCommandName;
-				case BoundaryConditionType.SrInitialTemperature:
+				case BoundaryConditionType.InitialTemperature:
 					return IsEdit ? Properties.Resources.EditInitTemperatureCommandName : Properties.Resources.CreateInitTemperatureCommandName;
-				case BoundaryConditionType.SrHeatFlux:
+				case BoundaryConditionType.HeatFlux:
 					return IsEdit ? Properties.Resources.EditHeatFluxCommandName : Properties.Resources.CreateHeatFluxCommandName;
-				case BoundaryConditionType.SrFrictionlessOutflow:
+				case BoundaryConditionType.Outflow:
 					return IsEdit ? Properties.Resources.EditOutflowCommandName : Properties.Resources.CreateOutflowCommandName;
 				// Fixed support and symmetry have no edit name and always show the create name.
-				case BoundaryConditionType.SrFixedSupport:
+				case BoundaryConditionType.FixedSupport:
 					return Properties.Resources.CreateFixedSupportCommandName;
-				case BoundaryConditionType.SrPressure:
+				case BoundaryConditionType.Pressure:
 					if ( solutionEval.SolutionType == SrSolutionType.FluidSolutionType ) {
 						return IsEdit ? Properties.Resources.EditOutletPressureCommandName : Properties.Resources.CreateOutletPressureCommandName;
 					} else {
 						return IsEdit ? Properties.Resources.EditPressureCommandName : Properties.Resources.CreatePressureCommandName;
 					}
-				case BoundaryConditionType.SrInletTotalPressure:
+				case BoundaryConditionType.TotalPressure:
 					return IsEdit ? Properties.Resources.EditTotalPressureCommandName : Properties.Resources.CreateTotalPressureCommandName;
-				case BoundaryConditionType.SrSymmetry:
+				case BoundaryConditionType.Symmetry:
 					return Properties.Resources.CreateSymmetryCommandName;
 				}
 			}
@@ -169,7 +162,7 @@ namespace OblaLio.SpecialResultsFoundation.Commands {
 		/// </summary>
 		public static ICollection<INominalBoundaryCondition> Execute( IInteractionWindow window, ISpecialResultsSolution solutionEval, SolutionItemWrapper solutionItemWrapper ) {
 			var command = new SpecialResultsCreateDefaultBCCommand( window, solutionEval, solutionItemWrapper );
-			var session = UserInterface.Session.Current;
+			var session = OblaLio.UserInterface.Session.Current;
 			if ( !session.ExecuteCommand( command ) ) {
 				return EmptyCollection<INominalBoundaryCondition>.Default;
 			}
@@ -177,7 +170,7 @@ namespace OblaLio.SpecialResultsFoundation.Commands {
 		}
 
 		private SpecialResultsCreateDefaultBCCommand( IInteractionWindow window, ISpecialResultsSolution solutionEval, SolutionItemWrapper solutionItemWrapper )
-			: base( window, solutionEval, EmptyCollection<INominalBoundaryCondition>.Default, EmptyCollection<IEvaluation>.Default, solutionItemWrapper.ItemType ) {
+			: base( window, solutionEval, EmptyCollection<INominalBoundaryCondition>.Default, EmptyCollection<IEvaluation>.Default, (BoundaryConditionType)solutionItemWrapper.ItemType ) {
 			this.solutionItemWrapper = solutionItemWrapper;
 		}
 
@@ -205,7 +198,7 @@ namespace OblaLio.SpecialResultsFoundation.Commands {
 		public static ICollection<INominalBoundaryCondition> Execute( IInteractionWindow window, ISpecialResultsSolution solutionEval, ICollection<IEvaluation> selection,
 		                                                               SupportType supportType ) {
 			var command = new SpecialResultsSupportBCCommand( window, solutionEval, selection, supportType );
-			var session = UserInterface.Session.Current;
+			var session = OblaLio.UserInterface.Session.Current;
 			if (!session.ExecuteCommand( command )) {
 				return EmptyCollection<INominalBoundaryCondition>.Default;
 			}
@@ -213,7 +206,7 @@ namespace OblaLio.SpecialResultsFoundation.Commands {
 		}
 
 		private SpecialResultsSupportBCCommand( IInteractionWindow window, ISpecialResultsSolution solutionEval, ICollection<IEvaluation> selection, SupportType supportType )
-			: base( window, solutionEval, EmptyCollection<INominalBoundaryCondition>.Default, selection, BoundaryConditionType.SrSupport ) {
+			: base( window, solutionEval, EmptyCollection<INominalBoundaryCondition>.Default, selection, BoundaryConditionType.Joint ) {
 			this.supportType = supportType;
 		}
 
@@ -262,7 +255,7 @@ namespace OblaLio.SpecialResultsFoundation.Commands {
 
 		public SpecialResultsMassBCCommand(IInteractionWindow window, ISpecialResultsSolution solutionEval, ICollection<INominalBoundaryCondition> editBcs,
 				ICollection<IEvaluation> selection, IEvaluation originReference, Point3D? origin, double bcValue, bool unsetKeepOriginUpdated ) 
-			: base( window, solutionEval, editBcs, selection, BoundaryConditionType.SrMassCondition, bcValue ) {
+			: base( window, solutionEval, editBcs, selection, BoundaryConditionType.Mass, bcValue ) {
 			this.bcValue = bcValue;
 			this.originReference = originReference;
 			this.origin = origin;

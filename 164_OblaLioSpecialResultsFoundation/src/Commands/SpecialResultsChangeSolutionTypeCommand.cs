@@ -2,7 +2,6 @@ using ApolloAdapter;
 using ApolloSolutionDefinitionManaged;
 using OblaLio.Commands;
 using OblaLio.UserInterface;
-using SRNominal;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,7 +12,7 @@ namespace OblaLio.SpecialResultsFoundation.Commands
     /// Changes a simulation's physics type, adds default loads, removes incompatible boundary
     /// conditions and result calculations, and reports the change.
     /// </summary>
-    public class SpecialResultsChangeSolutionTypeCommand : DesignCommand
+    public class SpecialResultsChangeSolutionTypeCommand : DesignCommand, OblaLio.Commands.ICommand
     {
         public static bool Execute(IInteractionWindow window, ISpecialResultsSolution targetSolution, SrSolutionType newSolutionType)
         {
@@ -31,11 +30,11 @@ namespace OblaLio.SpecialResultsFoundation.Commands
             this.newSolutionType = newSolutionType;
         }
 
-        public override void Prepare()
+        public void Prepare()
         {
         }
 
-        public override void Apply()
+        public void Apply()
         {
             IApolloSolution solution = targetSolution.SolutionWrapper;
             using (var defaultEvaluationMode = new Transaction())
@@ -49,13 +48,13 @@ namespace OblaLio.SpecialResultsFoundation.Commands
                 // items below are chosen from this adjusted behavior.
                 if (multiPhysics && solution.SolutionBehavior == SrTimeIntegrationType.Transient)
                 {
-                    solution.SolutionBehavior = SrTimeIntegrationType.Steady;
+                    solution.SolutionBehavior = SrTimeIntegrationType.Static;
                 }
                 var internalSolution = solution.GetInternalType<SolutionWrapper>();
                                 // Defaults are fetched for the new type and behavior; items of a
                                 // type the user already created are skipped so nothing is
                                 // duplicated.
-                                var buildItems = ApolloDocumentHelper.CurrentDocument.GetDefaultSolutionItems(newSolutionType, solution.SolutionBehavior);
+                                var buildItems = ApolloDocumentHelper.CurrentDocument.GetDefaultSolutionItems((SolutionType)newSolutionType, (SolutionBehavior)solution.SolutionBehavior);
                                 var currentItems = ApolloSolutionDefinitionContextHelper.GetSolutionItems(internalSolution)
                     .Where(s => s.Creator == SolutionItemCreator.UserCreated).Select(i => i.ItemType);
                 foreach (var item in buildItems)
@@ -79,11 +78,11 @@ namespace OblaLio.SpecialResultsFoundation.Commands
                         // A boundary condition with no entry in the compatibility table is kept.
                         if (bc.Solution.Equals(solution) &&
                             MultiPhysicsHelper.TryGetCompatibleSolutionTypesFromBcType(bc.Type, out bcSolutionTypes) &&
-                            !bcSolutionTypes.Contains(solution.SolutionType))
+                            !bcSolutionTypes.Contains((SolutionType)solution.SolutionType))
                         {
                             // The undo step is recorded before the delete, while the boundary
                             // condition still exists.
-                            SolutionItemDeleteUndoAction.AddUndoAction(bc, UndoActionType.Execute);
+                            SolutionItemDeleteUndoAction.AddUndoAction(bc, UndoActionType.Command);
                             bc.Delete();
                         }
                     }
@@ -110,7 +109,7 @@ namespace OblaLio.SpecialResultsFoundation.Commands
             }
             // Reporting, the material check and the session reset run after the commit, outside
             // the transaction.
-            string physicsType = GetSimulationString(solution.SolutionType);
+            string physicsType = GetSimulationString((SolutionType)solution.SolutionType);
             Session.Current.StatusQueue.ReportStatus(string.Format(Properties.Resources.PhysicsTypeChangeMessage, physicsType), StatusMessageType.Information);
             //check to see that the body materials are properly defined for the new phsyics
             ApolloMaterialHelper.CheckSolutionMaterialsForMissingElectricalProperties(targetSolution);
@@ -135,19 +134,19 @@ namespace OblaLio.SpecialResultsFoundation.Commands
             return "UNKNOWN";
         }
 
-        public override void Complete()
+        public void Complete()
         {
             // Undo records the new type read from the solution together with the type captured at
             // construction.
-            SolutionTypeChangeUndoAction.AddUndoAction(targetSolution, targetSolution.SolutionWrapper.SolutionType, oldSolutionType, UndoActionType.Execute);
+            SolutionTypeChangeUndoAction.AddUndoAction(targetSolution, targetSolution.SolutionWrapper.SolutionType, oldSolutionType, UndoActionType.Command);
             SpecialResultsUtilities.SolutionTypeOrBehaviorChanged = true;
         }
 
-        public override void Finally(bool succeeded)
+        public void Finally(bool succeeded)
         {
         }
 
-        public override string Name
+        public string Name
         {
             get { return Properties.Resources.PhysicsTypeChangeCommandName; }
         }

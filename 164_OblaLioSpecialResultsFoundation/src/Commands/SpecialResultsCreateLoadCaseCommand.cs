@@ -1,7 +1,6 @@
 #region Using directives
 using OblaLio.Commands;
 using OblaLio.UserInterface;
-using SRNominal;
 using OblaLio.SpecialResultsFoundation.TopologyOptimization;
 
 #endregion
@@ -10,7 +9,7 @@ namespace OblaLio.SpecialResultsFoundation.Commands
     /// <summary>
     /// Creates a load case by duplicating a solution and linking it into a load case family.
     /// </summary>
-    public class SpecialResultsCreateLoadCaseCommand : OblaLio.Commands.DesignCommand
+    public class SpecialResultsCreateLoadCaseCommand : OblaLio.Commands.DesignCommand, OblaLio.Commands.ICommand
     {
         public static ISpecialResultsLoadCase Execute(IInteractionWindow window, ISpecialResultsSolution sourceSolution, string name, bool addNumber=true)
         {
@@ -33,11 +32,11 @@ namespace OblaLio.SpecialResultsFoundation.Commands
             get { return newLoadCase; }
         }
 
-        public override void Prepare()
+        public void Prepare()
         {
         }
 
-        public override void Apply()
+        public void Apply()
         {
             // The duplicate is made first, before the source is resolved, because both branches
             // rename it.
@@ -69,15 +68,15 @@ namespace OblaLio.SpecialResultsFoundation.Commands
                 SrSolutionManager.Manager.ExecuteSetCurrentSolutionCommand(copiedSolution);
         }
 
-        public override void Complete()
+        public void Complete()
         {
         }
 
-        public override void Finally(bool succeeded)
+        public void Finally(bool succeeded)
         {
         }
 
-        public override string Name
+        public string Name
         {
             get { return Properties.Resources.SrCreateSolutionCommandName; }
         }

@@ -3,7 +3,6 @@ using ApolloSolutionDefinitionManaged;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.UserInterface;
-using SRNominal;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -13,7 +12,7 @@ namespace OblaLio.SpecialResultsFoundation.Commands
     /// Creates a simulation of a given physics type and behavior under the root part, with its
     /// default loads.
     /// </summary>
-    public class SpecialResultsCreateSolutionCommand : DesignCommand
+    public class SpecialResultsCreateSolutionCommand : DesignCommand, OblaLio.Commands.ICommand
     {
         public static ISpecialResultsSolution Execute(IInteractionWindow window, SrSolutionType type, SrTimeIntegrationType solutionBehavior, string name, ICollection<IEvaluation> bodies, bool setActive = true)
         {
@@ -38,11 +37,11 @@ namespace OblaLio.SpecialResultsFoundation.Commands
             get { return newSolution; }
         }
 
-        public override void Prepare()
+        public void Prepare()
         {
         }
 
-        public override void Apply()
+        public void Apply()
         {
             IPart rootPart = CurrentPartHelper.GetRootPart(Window);
             // The body and face tables are demanded before the solution is created.
@@ -75,20 +74,20 @@ namespace OblaLio.SpecialResultsFoundation.Commands
 
 
             // The undo step is recorded after the boundary conditions exist and before activation.
-            SolutionCreateUndoAction.AddUndoAction(newSolution, newSolution.SolutionWrapper.GetInternalType<SolutionWrapper>(), UndoActionType.Execute);
+            SolutionCreateUndoAction.AddUndoAction(newSolution, newSolution.SolutionWrapper.GetInternalType<SolutionWrapper>(), UndoActionType.Command);
             if (setActive)
                 SrSolutionManager.Manager.ExecuteSetCurrentSolutionCommand(newSolution);
         }
 
-        public override void Complete()
+        public void Complete()
         {
         }
 
-        public override void Finally(bool succeeded)
+        public void Finally(bool succeeded)
         {
         }
 
-        public override string Name
+        public string Name
         {
             get { return Properties.Resources.SrCreateSolutionCommandName; }
         }

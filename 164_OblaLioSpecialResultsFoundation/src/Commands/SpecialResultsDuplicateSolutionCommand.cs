@@ -10,7 +10,7 @@ namespace OblaLio.SpecialResultsFoundation.Commands
     /// Copies a solution together with its boundary conditions, its result views and, optionally,
     /// its calculations, as one undoable command.
     /// </summary>
-    public class SpecialResultsDuplicateSolutionCommand : OblaLio.Commands.DesignCommand
+    public class SpecialResultsDuplicateSolutionCommand : OblaLio.Commands.DesignCommand, OblaLio.Commands.ICommand
     {
         private bool setActive;
         private bool duplicateCalcs;
@@ -50,7 +50,7 @@ namespace OblaLio.SpecialResultsFoundation.Commands
 
         public void Apply()
         {
-            var rt = Window.GetRootPart();
+            var rt = CurrentPartHelper.GetRootPart(Window);
             var originalSolutionWrapper = originalSolution.SolutionWrapper.GetInternalType<ApolloSolutionDefinitionManaged.SolutionWrapper>();
 
             // duplicate the original solution
@@ -69,7 +69,7 @@ namespace OblaLio.SpecialResultsFoundation.Commands
 
             // Only boundary conditions whose solution wraps the same definition as the original
             // are candidates for copying.
-            var sourceBcs = InteractionWindow.ActiveWindow.GetRootPart().GetChildren<INominalBoundaryCondition>().Where(b => originalSolutionWrapper.Equals(b.Solution.GetInternalType<ApolloSolutionDefinitionManaged.SolutionWrapper>())).ToList();
+            var sourceBcs = CurrentPartHelper.GetRootPart(InteractionWindow.ActiveWindow).GetChildren<INominalBoundaryCondition>().Where(b => originalSolutionWrapper.Equals(b.Solution.GetInternalType<ApolloSolutionDefinitionManaged.SolutionWrapper>())).ToList();
 
             foreach (var item in duplicateSolutionWrapper.GetSolutionItems())
             {
@@ -87,7 +87,7 @@ namespace OblaLio.SpecialResultsFoundation.Commands
                 foreach (var bc in sourceBcs)
                 {
                     // for boundary conitions, create duplicate boundary condition, using the location of the item it refers to
-                    if (bc.SolutionItem.ItemType == item.ItemType)
+                    if (bc.SolutionItem.ItemType == (BoundaryConditionType)item.ItemType)
                     {
                         var bcLocations = bc.SolutionItem.GetInternalType<ApolloSolutionDefinitionManaged.SolutionItemWrapper>().GetSolutionItemLocations(originalSolutionWrapper).ToList();
                         // A different number of locations can never match, so the costlier
@@ -110,7 +110,7 @@ namespace OblaLio.SpecialResultsFoundation.Commands
                             else if (!CollectionHelper.Equals<ApolloSolutionDefinitionManaged.LocationBase>(itemLocations, bcLocations))
                                 continue;
 
-                            NominalBoundaryCondition.CreateCopy(bc.Context, bc.Definition, newSolution, item.Create());
+                            NominalBoundaryCondition.CreateCopy(bc.Context, bc.Definition, newSolution, ApolloSolutionItemFactory.Create(item));
                             break;
                         }
                     }

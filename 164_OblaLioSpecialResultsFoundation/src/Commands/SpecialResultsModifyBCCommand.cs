@@ -13,7 +13,7 @@ namespace OblaLio.SpecialResultsFoundation.Commands
     /// Changes the type of each given boundary condition inside one transaction and records undo
     /// actions so the change can be reverted as a unit.
     /// </summary>
-    public class SpecialResultsModifyBCCommand : DesignCommand
+    public class SpecialResultsModifyBCCommand : DesignCommand, OblaLio.Commands.ICommand
     {
         /// <summary>
         /// Holds the conditions that exist after Apply, so callers can select or refresh them; a
@@ -57,7 +57,7 @@ namespace OblaLio.SpecialResultsFoundation.Commands
                         // deleted and create/delete undo actions are recorded for the swap.
                         bool addSrEditUndoActions = false;
                         ICollection<INominalBoundaryCondition> newBcs = null;
-                        if (newBcType == BoundaryConditionType.FullConvection || newBcType == BoundaryConditionType.FullRadiationAndConvection)
+                        if (newBcType == BoundaryConditionType.FullConvection || newBcType == BoundaryConditionType.FullConvectionRadiation)
                         {
                             // Avoid edge case where SR may attempt to automatically refresh a mixed solution item
                             nomBc.Definition.UpdateSolutionItemLocations(null);
@@ -74,7 +74,7 @@ namespace OblaLio.SpecialResultsFoundation.Commands
                             {
                                 newBcs = NominalBoundaryCondition.CreateFullConvection(nomBc.Parent, nomBc.ParentSolution, nomBc.Evals, convectionCoefficient);
                             }
-                            else if (newBcType == BoundaryConditionType.FullRadiationAndConvection)
+                            else if (newBcType == BoundaryConditionType.FullConvectionRadiation)
                             {
                                 // The radiation variant gets a fixed 20.0 as its extra argument,
                                 // next to the carried-over coefficient.

@@ -66,7 +66,7 @@ namespace OblaLio
                     // the domain to Volume.
                     command = SpecialResultsCalculatorCommandHelper.GetCalculatorCommand(
                         parent, name, domainType,
-                        ResultType.ResultTypeApplied, IntegrantType.IntegrantTypeBoth, ComponentType.ComponentTypeScalar, direction,
+                        ResultType.Pressure, IntegrantType.fND, ComponentType.X, direction,
                         DiscreteOperatorType.DiscreteOperatorTypeNone, StatisticalOperatorType.SummationOperatorTypeSummation, dispType, selection, null);
                     break;
 
@@ -75,7 +75,7 @@ namespace OblaLio
                     // component rather than a scalar.
                     command = SpecialResultsCalculatorCommandHelper.GetCalculatorCommand(
                         parent, name, CalculationDomainType.Volume,
-                        ResultType.ResultTypeVelocity, IntegrantType.IntegrantTypeIntegral, ComponentType.ComponentTypeVector, Vector3.UnitX,
+                        ResultType.Velocity, IntegrantType.f, ComponentType.SUM, Vector3.UnitX,
                         DiscreteOperatorType.DiscreteOperatorTypeNone, StatisticalOperatorType.SummationOperatorTypeMax, dispType, selection, null);
                     break;
 
@@ -85,7 +85,7 @@ namespace OblaLio
                     // for MaxPressure and Min otherwise.
                     command = SpecialResultsCalculatorCommandHelper.GetCalculatorCommand(
                         parent, name, CalculationDomainType.Volume,
-                        ResultType.ResultTypeApplied, IntegrantType.IntegrantTypeIntegral, ComponentType.ComponentTypeScalar, Vector3.UnitX,
+                        ResultType.Pressure, IntegrantType.f, ComponentType.X, Vector3.UnitX,
                         DiscreteOperatorType.DiscreteOperatorTypeNone, quickCalcType == QuickCalcType.MaxPressure ? StatisticalOperatorType.SummationOperatorTypeMax : StatisticalOperatorType.SummationOperatorTypeMin, dispType, selection, null);
                     break;
 
@@ -107,7 +107,7 @@ namespace OblaLio
                         // Flux of velocity summed over the faces gives the flow rate through them.
                         command = SpecialResultsCalculatorCommandHelper.GetCalculatorCommand(
                             parent, name, actualDomainType,
-                            ResultType.ResultTypeVelocity, IntegrantType.IntegrantTypeFlux, ComponentType.ComponentTypeScalar, Vector3.UnitX,
+                            ResultType.Velocity, IntegrantType.fN, ComponentType.X, Vector3.UnitX,
                             DiscreteOperatorType.DiscreteOperatorTypeNone, StatisticalOperatorType.SummationOperatorTypeSummation, dispType, faces, null);
                     }
                     break;
@@ -174,7 +174,7 @@ namespace OblaLio
                         //Assumes pressure calculation
                         command = SpecialResultsCalculatorCommandHelper.GetDiffCalculatorCommand(
                             parent, name, actualDomainType, actualDomainType,
-                            ResultType.ResultTypeApplied, IntegrantType.IntegrantTypeIntegral, ComponentType.ComponentTypeScalar, Vector3.UnitX,
+                            ResultType.Pressure, IntegrantType.f, ComponentType.X, Vector3.UnitX,
                             DiscreteOperatorType.DiscreteOperatorTypeNone, StatisticalOperatorType.SummationOperatorTypeAverage, dispType, faces, firstBcCalc, null, null);
                     }
                     // The pressure drop compares the average pressure over the first side with the
@@ -184,7 +184,7 @@ namespace OblaLio
                 case QuickCalcType.MinFluidTemperature:
                     command = SpecialResultsCalculatorCommandHelper.GetCalculatorCommand(
                         parent, name, CalculationDomainType.Volume,
-                        ResultType.ResultTypeTemperature, IntegrantType.IntegrantTypeIntegral, ComponentType.ComponentTypeScalar, Vector3.UnitX,
+                        ResultType.Temperature, IntegrantType.f, ComponentType.X, Vector3.UnitX,
                         DiscreteOperatorType.DiscreteOperatorTypeNone, quickCalcType == QuickCalcType.MaxFluidTemperature ? StatisticalOperatorType.SummationOperatorTypeMax : StatisticalOperatorType.SummationOperatorTypeMin,
                         dispType, selection, null);
                     break;
@@ -219,7 +219,7 @@ namespace OblaLio
                             // caller here.
                             command = SpecialResultsCalculatorCommandHelper.GetCalculatorCommand(
                                 parent, name, domainType,
-                                ResultType.ResultTypeTemperature, IntegrantType.IntegrantTypeIntegral, ComponentType.ComponentTypeScalar, Vector3.UnitX,
+                                ResultType.Temperature, IntegrantType.f, ComponentType.X, Vector3.UnitX,
                                 DiscreteOperatorType.DiscreteOperatorTypeNone, statType, dispType, selection, null);
                             break;
                     }
@@ -228,14 +228,14 @@ namespace OblaLio
                 case QuickCalcType.HeatTransferOnFace:
                     command = SpecialResultsCalculatorCommandHelper.GetCalculatorCommand(
                         parent, name, CalculationDomainType.Surface,
-                        ResultType.ResultTypeHeatTransfer, IntegrantType.IntegrantTypeFlux, ComponentType.ComponentTypeScalar, Vector3.UnitX,
+                        ResultType.HeatFlux, IntegrantType.fN, ComponentType.X, Vector3.UnitX,
                         DiscreteOperatorType.DiscreteOperatorTypeNone, StatisticalOperatorType.SummationOperatorTypeSummation, dispType, selection, null);
                     break;
 
                 case QuickCalcType.MaxStress:
                     // Only Surface, Body and Volume domains give a stress calculator; any other
                     // domain returns null.
-                    var actType = ResultType.ResultTypeStressNorm;
+                    var actType = ResultType.VonMisesStress;
                     var statOpType = StatisticalOperatorType.SummationOperatorTypeMax;
 
                     switch (domainType)
@@ -246,7 +246,7 @@ namespace OblaLio
 
                             command = SpecialResultsCalculatorCommandHelper.GetCalculatorCommand(
                                 parent, name, domainType,
-                                actType, IntegrantType.IntegrantTypeIntegral, ComponentType.ComponentTypeScalar, Vector3.UnitX,
+                                actType, IntegrantType.f, ComponentType.X, Vector3.UnitX,
                                 DiscreteOperatorType.DiscreteOperatorTypeNone, statOpType, dispType, selection, null);
                             break;
                     }
@@ -255,8 +255,8 @@ namespace OblaLio
                 case QuickCalcType.MaxDeformation:
                     // Deformation is taken as a vector component, so the maximum follows the
                     // vector result rather than a scalar.
-                    var actType2 = ResultType.ResultTypeTranslationDeformation;
-                    var compType = ComponentType.ComponentTypeVector;
+                    var actType2 = ResultType.Deformation;
+                    var compType = ComponentType.SUM;
                     var statOpType2 = StatisticalOperatorType.SummationOperatorTypeMax;
 
                     switch (domainType)
@@ -267,17 +267,17 @@ namespace OblaLio
 
                             command = SpecialResultsCalculatorCommandHelper.GetCalculatorCommand(
                                 parent, name, domainType,
-                                actType2, IntegrantType.IntegrantTypeIntegral, compType, Vector3.UnitX,
+                                actType2, IntegrantType.f, compType, Vector3.UnitX,
                                 DiscreteOperatorType.DiscreteOperatorTypeNone, statOpType2, dispType, selection, null);
                             break;
                     }
                     break;
 
                 case QuickCalcType.TotalVolume:
-                    var actType3 = ResultType.ResultTypeMassJacobian;
-                    var intType = IntegrantType.IntegrantTypeIntegral;
-                    var compType2 = ComponentType.ComponentTypeScalar;
-                    var discOpType = DiscreteOperatorType.DiscreteOperatorTypeVolume;
+                    var actType3 = ResultType.Mass;
+                    var intType = IntegrantType.f;
+                    var compType2 = ComponentType.X;
+                    var discOpType = DiscreteOperatorType.Unity;
                     var statOpType3 = StatisticalOperatorType.SummationOperatorTypeSummation;
 
                     // Volume is only summed over bodies or volumes; a surface or any other domain
@@ -298,14 +298,14 @@ namespace OblaLio
                         frequencyIndex);
                     break;
                 case QuickCalcType.MaxVoltage:
-                    var actType4 = ResultType.ResultTypeVoltage;
-                    var compType4 = ComponentType.ComponentTypeScalar;
+                    var actType4 = ResultType.ElectricPotential;
+                    var compType4 = ComponentType.X;
                     var statOpType4 = StatisticalOperatorType.SummationOperatorTypeMax;
 
                     // Voltage always uses a Volume domain, whatever domain the caller passed.
                     command = SpecialResultsCalculatorCommandHelper.GetCalculatorCommand(
                         parent, name, CalculationDomainType.Volume,
-                        actType4, IntegrantType.IntegrantTypeIntegral, compType4, Vector3.UnitX,
+                        actType4, IntegrantType.f, compType4, Vector3.UnitX,
                         DiscreteOperatorType.DiscreteOperatorTypeNone, statOpType4, dispType, selection, null);
                     break;
             }
@@ -319,14 +319,14 @@ namespace OblaLio
             ScIntegrantType integrantType, ScComponentType componentType, Vector3 direction, ScDiscreteOperatorType discreteType,
             ScStatisticalOperatorType statisticalType, CalculatorDisplayType displayType, ICollection<IEvaluation> locations, Point3D point)
         {
-            // The Sc-typed arguments are assigned to the calculator's own types, relying on
-            // conversions between them.
-            ResultType type = resultType;
-            IntegrantType type1 = integrantType;
-            ComponentType componentType1 = componentType;
+            // The Sc-typed arguments are cast to the calculator's own types, which number their
+            // members alike.
+            ResultType type = (ResultType)resultType;
+            IntegrantType type1 = (IntegrantType)integrantType;
+            ComponentType componentType1 = (ComponentType)componentType;
             Vector3 aDirection = direction;
-            DiscreteOperatorType discreteOperatorType = discreteType;
-            StatisticalOperatorType statisticalOperatorType = statisticalType;
+            DiscreteOperatorType discreteOperatorType = (DiscreteOperatorType)discreteType;
+            StatisticalOperatorType statisticalOperatorType = (StatisticalOperatorType)statisticalType;
             CalculatorDisplayType calculatorDisplayType = displayType;
             // Passing a null point falls back to the origin in the overload that is called.
             return SpecialResultsCalculatorCommandHelper.GetCalculatorCommand(solution, name, domainType, type, type1, componentType1, aDirection, discreteOperatorType,

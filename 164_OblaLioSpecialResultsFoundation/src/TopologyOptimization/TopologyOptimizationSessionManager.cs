@@ -1,14 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using OblaLio.AddIn.Api;
 using OblaLio.Api.V19.Modeler;
-using OblaLio.Api.V19.UI;
 using OblaLio.Collections;
-using OblaLio.Context.V201;
 using OblaLio.Geometry;
-using OblaLio.Helpers.V201;
-using OblaLio.Session.V201;
 using OblaLio.SpecialResultsFoundation.Commands;
 using OblaLio.UserInterface;
 
@@ -593,10 +588,10 @@ namespace OblaLio.SpecialResultsFoundation.TopologyOptimization
                     return new Tuple<IList<GeometryConstraintData>, IList<TopoOptSolutionSettingsData>>(
                             new List<GeometryConstraintData>() { PercentReductionConstraintData.Create() },
                             solutions.Select(s => TopoOptSolutionSettingsData.Create(s)).ToList());
-                // One ComplianceIncrease instance is shared by every structural analysis and one
+                // One PercentComplianceIncrease instance is shared by every structural analysis and one
                 // TargetFrequency instance by every vibration analysis. Analyses of any other type
                 // are left out of the result, and no geometry constraint is set.
-                case ObjectiveType.LightestWithStiffness:
+                case ObjectiveType.MinimizeVolume:
                     List<TopoOptSolutionSettingsData> topoSolutions = new List<TopoOptSolutionSettingsData>();
                     SolutionConstraintData compIncrease = null;
                     SolutionConstraintData vibrationTargetFreq = null;
@@ -664,13 +659,13 @@ namespace OblaLio.SpecialResultsFoundation.TopologyOptimization
             }
 
             // Mixed structural and vibration analyses allow only MaximizeStiffness or
-            // LightestWithStiffness. Structural only rejects MaximizeFrequency, and vibration only
+            // MinimizeVolume. Structural only rejects MaximizeFrequency, and vibration only
             // rejects MaximizeStiffness. With neither kind present, for example an empty set,
             // every objective is accepted.
             if (hasStructural && hasVibration)
             {
                 return objectiveType == ObjectiveType.MaximizeStiffness ||
-                       objectiveType == ObjectiveType.LightestWithStiffness;
+                       objectiveType == ObjectiveType.MinimizeVolume;
             }
             else if (hasStructural && !hasVibration)
             {
@@ -705,7 +700,7 @@ namespace OblaLio.SpecialResultsFoundation.TopologyOptimization
         /// <returns></returns>
         public bool IsCompatibleConstraint(ITopologyOptimizationData topoOptSettings, GeometryConstraintType geometryConstraintType)
         {
-            // Under LightestWithStiffness only the mass and thickness bounds are allowed, so
+            // Under MinimizeVolume only the mass and thickness bounds are allowed, so
             // percent-reduction and target-volume constraints are dropped for that objective.
             if (topoOptSettings.ObjectiveType == ObjectiveType.MaximizeStiffness ||
                 topoOptSettings.ObjectiveType == ObjectiveType.MaximizeFrequency)
@@ -715,7 +710,7 @@ namespace OblaLio.SpecialResultsFoundation.TopologyOptimization
             }
 
             if (geometryConstraintType == GeometryConstraintType.BoundMaxMass ||
-                geometryConstraintType == GeometryConstraintType.BoundMaxThickness ||
+                geometryConstraintType == GeometryConstraintType.MaximumThickness ||
                 geometryConstraintType == GeometryConstraintType.BoundMinThickness
                 )
             {
@@ -766,12 +761,12 @@ namespace OblaLio.SpecialResultsFoundation.TopologyOptimization
         /// <returns></returns>
         public bool IsCompatibleConstraint(ITopologyOptimizationData topoOptSettings, SrSolutionType solutionType, SolutionConstraintType solutionConstraintType)
         {
-            // Solution constraints exist only for LightestWithStiffness. ComplianceIncrease
+            // Solution constraints exist only for MinimizeVolume. PercentComplianceIncrease
             // applies to structural analyses and TargetFrequency to vibration analyses. Every
             // other pairing or objective is rejected.
-            if (topoOptSettings.ObjectiveType == ObjectiveType.LightestWithStiffness)
+            if (topoOptSettings.ObjectiveType == ObjectiveType.MinimizeVolume)
             {
-                if (IsStructural(solutionType) && solutionConstraintType == SolutionConstraintType.ComplianceIncrease)
+                if (IsStructural(solutionType) && solutionConstraintType == SolutionConstraintType.PercentComplianceIncrease)
                 {
                     return true;
                 }

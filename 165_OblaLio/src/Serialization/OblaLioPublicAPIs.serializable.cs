@@ -360,8 +360,8 @@ namespace OblaLio
 		Constraint = 43
 	}
 	/// <summary>
-	/// Kinds of region a calculation can act on. Undefined is last, so it has the highest value
-	/// rather than zero.
+	/// Kinds of region a calculation can act on. Undefined is 12 rather than zero; the kinds after it
+	/// were appended.
 	/// </summary>
 	public enum CalculationDomainType
 	{
@@ -377,7 +377,29 @@ namespace OblaLio
 		Plane,
 		Volume,
 		Region,
-		Undefined
+		Undefined,
+		/// <summary>
+		/// Kinds 164's calculator commands name, appended after Undefined so that no stored value moves: a
+		/// polyline, a group of polygons on a face, a group of surfaces, a planar face, a point stress probe, a
+		/// volume without a mesh, an inlet or outlet face of a flow, cap groups (and their detection), the inlet
+		/// and outlet group, every bounded region of a type, and the calculators that take no geometry (flow,
+		/// modal frequency, fluid volume, dispersion volume).
+		/// </summary>
+		PolyLine = 13,
+		PolygonGroup,
+		SurfaceGroup,
+		PlanarSurface,
+		StressPoint,
+		MeshlessVolume,
+		FluidSurface,
+		CapGroup,
+		CapDetectionGroup,
+		InletOutletGroup,
+		AllBoundedRegionsByType,
+		Flow,
+		Modal,
+		FluidVolume,
+		DispersionVolume
 	}
 	/// <summary>
 	/// Kinds of geometry constraint for topology optimisation. PercentVolumeReduction is zero, so
@@ -389,7 +411,13 @@ namespace OblaLio
 		TargetVolume,
 		MaximumThickness,
 		PullDirection,
-		OneSidedPullDirection
+		OneSidedPullDirection,
+		/// <summary>
+		/// The bounds 164's session manager allows for the lightest design: an upper bound on the mass and a lower
+		/// bound on the thickness (its upper bound is MaximumThickness). Appended, so no stored value moves.
+		/// </summary>
+		BoundMaxMass,
+		BoundMinThickness
 	}
 	/// <summary>
 	/// Solution item that carries acceleration as three UnitsNet Acceleration components, one per
