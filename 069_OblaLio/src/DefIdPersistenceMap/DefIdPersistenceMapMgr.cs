@@ -23,7 +23,7 @@ namespace OblaLio.DefIdPersistenceMap
 
         public unsafe DefIdPersistenceMap()
         {
-            persistenceMap = M_DefIdPersistenceMap.M_DefIdPersistenceMap();
+            persistenceMap = M_DefIdPersistenceMap.M_Create();
 
             m_monikerToIntMap = new Dictionary<IMonikerHolder, UInt32>();
             m_IntToMonikerMap = new Dictionary<UInt32, IMonikerHolder>();
@@ -107,6 +107,9 @@ namespace OblaLio.DefIdPersistenceMap
             // holds an entry with the same key throws on Dictionary.Add.
             LoadMonikerToIntMap(path);
             LoadIntToMonikerMap(path);
+            // New ids continue after the loaded ones.
+            foreach (UInt32 key in m_IntToMonikerMap.Keys)
+                m_EntityIdCounter = Math.Max(m_EntityIdCounter, key);
         }
 
         // Each time we call initialize or addcharacteristic map, we need to convert from IMonikerHolder to UInt32.
@@ -121,8 +124,7 @@ namespace OblaLio.DefIdPersistenceMap
                 return id;
             }
 
-            // The counter is not restored by LoadFromStream, so after loading, new ids start again
-            // from 1 and can hit keys already loaded, making Add throw.
+            // LoadFromStream sets the counter past the loaded ids, so a new id is never one of them.
             id = ++m_EntityIdCounter;
             m_monikerToIntMap.Add(entityId, id);
             m_IntToMonikerMap.Add(id, entityId);
