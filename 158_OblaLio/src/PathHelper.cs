@@ -129,6 +129,15 @@ namespace OblaLio
         }
 
         /// <summary>
+        /// A new file name in the user's temporary folder with the modeler's text extension (".sat"); the file is
+        /// not created.
+        /// </summary>
+        public static string GetTempAcisFileName()
+        {
+            return Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".sat");
+        }
+
+        /// <summary>
         /// The name with every character that a file name may not hold removed.
         /// </summary>
         public static string GetValidFileName(this string name)

@@ -20,6 +20,14 @@ namespace OblaLio.Geometry
             this.scale = scale;
         }
 
+        /// <summary>
+        /// The same factor along every axis of the world frame.
+        /// </summary>
+        public NonUniformScale(double scale)
+            : this(Geometry.Frame.World, new Vector(scale, scale, scale))
+        {
+        }
+
         public IFrame Frame
         {
             get { return frame; }
@@ -73,6 +81,14 @@ namespace OblaLio.Geometry
             }
             uniformScale = Matrix.CreateScaleAboutPoint(factor, frame.Origin);
             return true;
+        }
+
+        /// <summary>
+        /// The scale about the same frame with each factor multiplied by the given one.
+        /// </summary>
+        public static NonUniformScale operator *(NonUniformScale nonUniformScale, double scale)
+        {
+            return new NonUniformScale(nonUniformScale.frame, scale * nonUniformScale.scale);
         }
 
         public static Vector operator *(NonUniformScale nonUniformScale, Vector vector)

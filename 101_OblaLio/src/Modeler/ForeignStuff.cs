@@ -364,6 +364,14 @@ namespace OblaLio.Modeler
         private bool isReversed;
         private ITrimmedCurve trimmed2dCurve;
 
+        /// <summary>
+        /// A fin of the loop; the caller adds it to the loop's fins.
+        /// </summary>
+        public ForeignFin(IForeignLoop foreignLoop)
+        {
+            loop = foreignLoop;
+        }
+
         public IForeignBody Body
         {
             get

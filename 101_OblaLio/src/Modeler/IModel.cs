@@ -172,7 +172,7 @@ namespace OblaLio.Modeler
                       bool binary,
                       LoadPartOptions lbo,
                       out GeometryContainer lbr,
-                      LoadProgressTracker progressTracker);
+                      LoadProgressTracker progressTracker = null);
 
 
         /// <summary>

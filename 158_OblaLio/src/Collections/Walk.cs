@@ -139,6 +139,16 @@ namespace OblaLio.Collections
         }
 
         /// <summary>
+        /// Walks the collection from its last item to its first, in the order it enumerates them.
+        /// </summary>
+        public static IEnumerable<T> InReverse<T>(this ICollection<T> items)
+        {
+            var list = new List<T>(items);
+            for (int i = list.Count - 1; i >= 0; i--)
+                yield return list[i];
+        }
+
+        /// <summary>
         /// Walks the two sequences side by side, pairing their items in order, and stops at the end
         /// of the shorter one.
         /// </summary>

@@ -14,7 +14,7 @@ namespace OblaLio.Commands
     using OblaLio.Translator;
     using OblaLio.TranslatorUtilities;
 
-    public class SpatialIOpTranslatorLabeler : ITranslatorLabeler, IParameterTracker, ICommandBinaryData, IHasWorkbenchSettings
+    public class SpatialIOpTranslatorLabeler : OblaLio.ITranslatorLabeler, IParameterTracker, ICommandBinaryData, IHasWorkbenchSettings
     {
         IDictionary<string, int> dictBodyUniqueIdToObjectId = new Dictionary<string, int>();
         IDictionary<string, int> dictFaceUniqueIdToObjectId = new Dictionary<string, int>();

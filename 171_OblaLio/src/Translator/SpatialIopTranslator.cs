@@ -6,26 +6,15 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using Melmedex;
-using Melmedex.Common.Numerics;
-using OblaLio.Commands.Tools;
 using OblaLio.Core;
-using OblaLio.Core.UndoRecorder;
-using OblaLio.Document;
 using OblaLio.Geometry;
-using OblaLio.Model;
-using OblaLio.Moniker;
 using OblaLio.Translator.Properties;
 using OblaLio.TranslatorUtilities;
 using static OblaLio.TranslatorUtilities.TranUtil;
 using System.Reflection;
 using OblaLio.Modeler;
-using OblaLio.Util;
-using OblaLio.Attributes;
 using OblaLio.Commands;
 using Math = System.Math;
-using OblaLio.Tagged;
-using OblaLio.Transaction;
-using OblaLio.Exchange;
 
 namespace OblaLio.Translator
 {
@@ -543,7 +532,7 @@ namespace OblaLio.Translator
             {
                 optWriter.WriteLine("Flavor = 0");
 
-                if (UserSettings.Default.FileSettings.IGES.ExportBodyType == IgesExportBodyType.SolidBody)
+                if (UserSettings.Default.FileSettings.IGES.ExportBodyType == IgesExportBodyType.MSBO)
                 {
                     optWriter.WriteLine("TranslateSolidAsSheets = false");
                     optWriter.WriteLine("TranslateSolidSurfsAsParametricSurf = true");
@@ -552,7 +541,7 @@ namespace OblaLio.Translator
                 {
                     optWriter.WriteLine("TranslateSolidAsSheets = true");
 
-                    if (UserSettings.Default.FileSettings.IGES.ExportBodyType == IgesExportBodyType.Surfaces)
+                    if (UserSettings.Default.FileSettings.IGES.ExportBodyType == IgesExportBodyType.TrimmedSurfaces144)
                         optWriter.WriteLine("TranslateSheetsAsBoundedSurface = false");
                     else
                     {
@@ -846,8 +835,8 @@ namespace OblaLio.Translator
                     var stepImportOption = UserSettings.Default.FileSettings.Step.ImportStepMethod;
                     var igesImportOption = UserSettings.Default.FileSettings.IGES.ImportIgesMethod;
 
-                    if ((StringsEqual(inputFormat, "STEP") && stepImportOption == ImportMethod.SinglePrecision)
-                        || (StringsEqual(inputFormat, "IGES") && igesImportOption == ImportMethod.SinglePrecision))
+                    if ((StringsEqual(inputFormat, "STEP") && stepImportOption == ImportMethod.ImportFacesIndependently)
+                        || (StringsEqual(inputFormat, "IGES") && igesImportOption == ImportMethod.ImportFacesIndependently))
                     {
                         optWriter.WriteLine("TranslateSolidAsSheets = true");
                     }
@@ -1141,15 +1130,15 @@ namespace OblaLio.Translator
             switch (stepAPVersion)
             {
                 default:
-                case StepVersion.AP214:
+                case StepVersion.V214:
                     optWriter.WriteLine("SaveVersion = AP214");
                     break;
-                case StepVersion.AP203:
+                case StepVersion.V203:
                     optWriter.WriteLine("SaveVersion = AP203");
                     // Write or not to write out metadata. Default is write.
                     optWriter.WriteLine("Step.TranslateAttributes = false");
                     break;
-                case StepVersion.AP242:
+                case StepVersion.V242:
                     optWriter.WriteLine("SaveVersion = AP242");
                     break;
             }

@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using OblaLio.TranslatorUtilities;
+using TranUtil = OblaLio.TranslatorUtilities.TranUtil;
 
 namespace OblaLio.Translator
 {
@@ -14,6 +16,30 @@ namespace OblaLio.Translator
         public static string GetTranslatorDirectory()
         {
             return TranslatorUtilities.ModelerUtilities.LocateTranslatorDirectory();
+        }
+
+        /// <summary>
+        /// The translator for a file type's entry, by the kind of executable the entry names: the
+        /// Spatial InterOp translators, the fast mesh converter, Stride, the program's own
+        /// translators; any other kind runs through the plain translator of the entry. Made for the
+        /// program's commands, so it may ask the user (interactive).
+        /// </summary>
+        public static Translator CreateTranslator(TranUtil.SuffixAndType entry, ModelerImplementation modeler, string translatorDirectory)
+        {
+            switch (entry.ExeType)
+            {
+                case ExeType.SpatialIopV6:
+                case ExeType.SpatialCatiaV5:
+                    return new SpatialIopTranslator(entry, modeler, translatorDirectory, true);
+                case ExeType.FMConverter:
+                    return new FMTranslator(entry, modeler, translatorDirectory, true);
+                case ExeType.MelmedexStride:
+                    return new MelmedexStrideTranslator(entry, modeler, translatorDirectory, true);
+                case ExeType.OblaLio:
+                    return new OblaLioTranslator(entry, modeler, translatorDirectory, true);
+                default:
+                    return new Translator(entry, modeler, translatorDirectory, true);
+            }
         }
 
         /// <summary>
