@@ -3,7 +3,6 @@ using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Journal;
 using OblaLio.Scripting;
-using OblaLio.UI;
 using OblaLio.UserInterface;
 using System;
 using Melmedex.HistoryTracking.ViewModels;

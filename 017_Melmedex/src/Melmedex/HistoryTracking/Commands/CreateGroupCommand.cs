@@ -5,7 +5,6 @@ using Melmedex.HistoryTracking.ViewModels;
 using Melmedex.Tracking.Managers;
 using RalvoLio.ViewModels.Script;
 using OblaLio;
-using OblaLio.Api.V18.Geometry;
 using OblaLio.Commands;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;

@@ -2,7 +2,6 @@ using Melmedex.HistoryTracking.ViewModels;
 using RalvoLio.ViewModels.Script;
 using OblaLio;
 using OblaLio.Commands;
-using OblaLio.EventManager;
 using OblaLio.UserInterface;
 using OblaLio.Scripting;
 using System.Linq;

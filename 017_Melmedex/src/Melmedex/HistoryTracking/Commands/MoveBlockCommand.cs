@@ -134,7 +134,7 @@ namespace Melmedex.HistoryTracking.Commands
                 return;
             }
 
-            List<IOblaLioFeatureTrackToolBlockViewModel> toolBlocks = blocks.OfType<IOblaLioFeatureTrackToolBlockViewModel>().Where(b => b.FromToolbox).Reverse().ToList();
+            List<OblaLio.IOblaLioFeatureTrackToolBlockViewModel> toolBlocks = blocks.OfType<OblaLio.IOblaLioFeatureTrackToolBlockViewModel>().Where(b => b.FromToolbox).Reverse().ToList();
 
             // Kept so the view orientation can be restored after replaying the move.
             Matrix viewOrientation = InteractionWindow.ActiveWindow.ActiveView.Projection;

@@ -39,8 +39,10 @@ namespace Melmedex.HistoryTracking.Commands
             }
 
             // Every entry goes directly after _prev with prepend false.
-            foreach ((IFeatureTrackBlockViewBase view, IBlockBase block) in _context.Clipboard)
+            foreach (var entry in _context.Clipboard)
             {
+                IFeatureTrackBlockViewBase view = entry.Item1;
+                IBlockBase block = entry.Item2;
                 IOblaLioFeatureTrackBlockViewModel blockViewBase = view as IOblaLioFeatureTrackBlockViewModel;
                 InsertBlockCommand.UndoThenExecuteCommand(blockViewBase, block, _prev, false, _manager, true);
             }

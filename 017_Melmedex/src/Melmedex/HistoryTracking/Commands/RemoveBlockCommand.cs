@@ -74,7 +74,7 @@ namespace Melmedex.HistoryTracking.Commands
             // Walks the history forward from the first given block, so a block that sits before it
             // can never be found and the result is false. Suppressed blocks count, task blocks
             // stay collapsed. First throws on an empty list.
-            var sortedBlocks = blocks.First().GetForwardFlattened(isExpandTaskBlocks: false, includeSecondary: false, canIncludeSuppressed: true).ToArray();
+            var sortedBlocks = blocks.First().GetForwardFlattened(false, false, true).ToArray();
             var sortedIndex = 0;
             foreach (var block in blocks)
             {
@@ -135,7 +135,7 @@ namespace Melmedex.HistoryTracking.Commands
         {
             // Captured before any removal, so every ResetState call in the loop sees the same
             // first block that needs regeneration.
-            var regenBlock = _manager.StartBlock.GetForwardFlattened(isExpandTaskBlocks: true, includeSecondary: false, canIncludeSuppressed: true).FirstOrDefault(b => b.State == UndoState.ModelState && b.RegenerateRequired);
+            var regenBlock = _manager.StartBlock.GetForwardFlattened(true, false, true).FirstOrDefault(b => b.State == UndoState.ModelState && b.RegenerateRequired);
             // Reverse order removes later blocks first, so each removal still finds the earlier
             // blocks it depends on.
             foreach (var blockView in _blocks.Reverse())

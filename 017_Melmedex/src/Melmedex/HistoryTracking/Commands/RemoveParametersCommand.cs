@@ -75,7 +75,7 @@ namespace Melmedex.HistoryTracking.Commands
                     parameterBlocks.Add(block);
             }
 
-            foreach (var block in manager.StartBlock.GetForwardFlattened(isExpandTaskBlocks: false, includeSecondary: false, canIncludeSuppressed: false))
+            foreach (var block in manager.StartBlock.GetForwardFlattened(false, false, false))
             {
                 if (!(block is IFeatureTrackUpdateable updatable))
                     continue;

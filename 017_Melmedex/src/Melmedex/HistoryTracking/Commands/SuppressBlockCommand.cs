@@ -1,7 +1,6 @@
 using RalvoLio.ViewModels.Script;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.UI;
 using OblaLio.UserInterface;
 using System;
 using System.Collections.Generic;
@@ -72,7 +71,7 @@ namespace Melmedex.HistoryTracking.Commands
 
             // Blocks are assumed to be in history order; only the first one decides where the
             // rollback stops.
-            var oldest = blocks.First()?.GetPreviousBlockFlattened(isStructureAware: true, resume: false);
+            var oldest = blocks.First()?.GetPreviousBlockFlattened(true, false);
             if (oldest == null) //nothing more to do
             {
                 return;

@@ -1,5 +1,4 @@
 using OblaLio.Commands;
-using OblaLio.UI;
 using OblaLio.UserInterface;
 using System;
 

@@ -2,7 +2,6 @@ using RalvoLio.ViewModels.Script;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
-using OblaLio.UI;
 using OblaLio.UserInterface;
 using System.Collections.Generic;
 using System.Linq;

@@ -207,7 +207,7 @@ namespace Melmedex.HistoryTracking.Managers
         }
         public bool LoadImages(Stream stream)
         {
-            var dictionary = StartBlock.GetForwardFlattened(inclusive: false).ToDictionary(b => (b as IFeatureTrackUpdateable)?.Moniker, b => b);
+            var dictionary = StartBlock.GetForwardFlattened(includeSelf: false).ToDictionary(b => (b as IFeatureTrackUpdateable)?.Moniker, b => b);
             var binaryFormatter = new BinaryFormatter();
             var dictionary2 = binaryFormatter.Deserialize(stream) as Dictionary<IFeatureTrackBlockViewMoniker, byte[]>;
             if (dictionary2 == null)
@@ -378,7 +378,7 @@ namespace Melmedex.HistoryTracking.Managers
         public bool SaveImages(Stream stream)
         {
             var dictionary = new Dictionary<IFeatureTrackBlockViewMoniker, byte[]>();
-            foreach (var item in StartBlock.GetForwardFlattened(inclusive: false))
+            foreach (var item in StartBlock.GetForwardFlattened(includeSelf: false))
             {
                 if (item.Bitmap == null)
                 {

@@ -14,6 +14,7 @@ using OblaLio;
 using OblaLio.UserInterface;
 using TypeDerivationContracts.Namespace;
 using TypeDerivationContracts.Types;
+using IDocument = ScriptFoundation.Document.IDocument;
 
 namespace Melmedex.HistoryTracking.Managers
 {

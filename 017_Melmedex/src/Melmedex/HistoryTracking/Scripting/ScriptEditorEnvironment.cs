@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Melmedex.HistoryTracking.Managers;
-using ScriptEditorContracts.Services;
 using ScriptEditorContracts.ViewModels;
 using ScriptingContext.Api;
 using OblaLio.Journal;
@@ -140,13 +139,13 @@ namespace Melmedex.HistoryTracking.Scripting
         /// <inheritdoc/>
         public override void InformationMessage(string message)
         {
-            ConsoleViewModel?.WriteMessage(message, ScriptEditorMessageType.Info);
+            ConsoleViewModel?.WriteMessage(message, ScriptEditorMessageType.Information);
         }
 
         /// <inheritdoc/>
         public override void OnEscape()
         {
-            DocumentViewModel?.RunCommand("Stop");
+            DocumentViewModel?.RunCommand("Stop", null);
         }
 
         /// <inheritdoc/>
@@ -166,7 +165,7 @@ namespace Melmedex.HistoryTracking.Scripting
             try
             {
                 DocumentViewModel?.RunCommand("TextChange", new ScriptFoundation.Commands.AppendText(str, ScriptFoundation.Commands.InsertTextType.EnsureNewLine));
-                DocumentViewModel?.RunCommand("ScrollToDocumentEnd");
+                DocumentViewModel?.RunCommand("ScrollToDocumentEnd", null);
             }
             finally
             {

@@ -15,9 +15,10 @@ namespace Melmedex.HistoryTracking.ViewModels
 {
   /// <summary>
   /// Block view model whose links to parent, children, previous and next blocks are held as
-  /// monikers rather than as references.
+  /// monikers rather than as references. It is an updateable block of the tree (its script block,
+  /// run state and undo state), as the commands that insert, move and rerun blocks use it.
   /// </summary>
-  public interface IOblaLioFeatureTrackBlockViewModel : IFeatureTrackBlockViewModel
+  public interface IOblaLioFeatureTrackBlockViewModel : IFeatureTrackBlockViewModel, IFeatureTrackUpdateable
   {
     IList<IFeatureTrackBlockViewMoniker> ChildrenIds { get; set; }
     IFeatureTrackBlockViewMoniker NextBlockId { get; set; }

@@ -12,6 +12,7 @@ using OblaLio.Numeric;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
 using TypeDerivationContracts.Expressions;
+using OptionValueType = OblaLio.OptionValueType;
 
 namespace Melmedex.Tracking.Managers
 {

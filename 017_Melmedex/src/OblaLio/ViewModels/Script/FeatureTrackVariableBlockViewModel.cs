@@ -171,7 +171,7 @@ namespace OblaLio.ViewModels.Script
 
             // A composite value gets one editor per sub-parameter. Any other value gets a single
             // editor labelled with the BlockValue resource text.
-            if (info.Parameter.Parameter.Value is OblaLio.Commands.FeatureTracking.Script.ICompositeValue compositeVal)
+            if (info.Parameter.Parameter.Value is OblaLio.Scripting.ICompositeValue compositeVal)
             {
                 foreach (IScriptParameter param in compositeVal.Parameters)
                 {

@@ -1,0 +1,10 @@
+namespace Melmedex.HistoryTracking.ViewModels
+{
+  /// <summary>
+  /// Method block of the history (FeatureTrackMethodBlockViewModel): a recorded block whose
+  /// script block is a method block, made by the view model factory's CreateMethodBlockViewModel.
+  /// </summary>
+  public interface IFeatureTrackBlockMethodViewModel : IOblaLioFeatureTrackBlockViewModel
+  {
+  }
+}

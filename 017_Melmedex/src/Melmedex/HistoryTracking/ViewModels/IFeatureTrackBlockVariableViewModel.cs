@@ -1,0 +1,10 @@
+namespace Melmedex.HistoryTracking.ViewModels
+{
+  /// <summary>
+  /// Variable block of the history (FeatureTrackVariableBlockViewModel): a block whose script
+  /// block is an expression that later blocks read by name.
+  /// </summary>
+  public interface IFeatureTrackBlockVariableViewModel : IOblaLioFeatureTrackBlockViewModel
+  {
+  }
+}
