@@ -31,6 +31,12 @@ namespace OblaLio
         System.Collections.Generic.IDictionary<string, object> ValidationData { get; }
 
         /// <summary>
+        /// Whether the add-in that declares the object's type accepts the value recorded under the
+        /// name for the object (the custom object forwarder's Validate); false when no add-in does.
+        /// </summary>
+        bool Validate(string name, object value);
+
+        /// <summary>
         /// The pick box filters the object shows up under, as a bit mask of PickBoxFilter values;
         /// -1 when the add-in gives none.
         /// </summary>
