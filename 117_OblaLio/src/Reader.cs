@@ -256,7 +256,7 @@ unsafe partial class Reader : IDisposable
         return m_directoryName;
     }
 
-    public void TransformMesh(ONX_Model* model, ON_ModelGeometryComponent* modelObj, string name, ON_Mesh* mesh, List<Triple<ScTransFacetBody, Matrix, Color>> facetBodyInfoList)
+    public void TransformMesh(ONX_Model* model, ON_ModelGeometryComponent* modelObj, string name, ON_Mesh* mesh, List<Triple<FacetBody, Matrix, Color>> facetBodyInfoList)
     {
         if (modelObj == null) return;
         IntPtr ptr = new IntPtr(modelObj);
@@ -265,13 +265,13 @@ unsafe partial class Reader : IDisposable
         if (!AlreadyProcessedGeometry(ptr))
         {
             RhinoColor rhinoColor = GetColor(modelObj);
-            ScTransFacetBody facetBody = ProcessMesh(model, mesh);
+            FacetBody facetBody = ProcessMesh(model, mesh);
             if (facetBody != null && !facetBody.IsEmpty)
             {
                 // Meshes without a colour come in gray.
                 Color col = Color.Gray;
                 if (rhinoColor != null) col = Color.FromArgb(rhinoColor.ARGB);
-                Triple<ScTransFacetBody, Matrix, Color> facetInfo = new Triple<ScTransFacetBody, Matrix, Color>(facetBody, Matrix.Identity, col);
+                Triple<FacetBody, Matrix, Color> facetInfo = new Triple<FacetBody, Matrix, Color>(facetBody, Matrix.Identity, col);
                 facetBodyInfoList.Add(facetInfo);
             }
             IntPtr ptr2 = new IntPtr(modelObj);

@@ -7,11 +7,11 @@ internal partial class Module1 {
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
 
-    internal static CrtImplementationDetails.Progress nativeProgress;
+    internal static b.Progress nativeProgress;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
 
-    internal static CrtImplementationDetails.Progress perAppDomainProgress;
+    internal static b.Progress perAppDomainProgress;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
 
@@ -23,11 +23,11 @@ internal partial class Module1 {
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
 
-    internal static CrtImplementationDetails.Progress vtablesProgress;
+    internal static b.Progress vtablesProgress;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
 
-    internal static CrtImplementationDetails.Progress perProcessProgress;
+    internal static b.Progress perProcessProgress;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
 
@@ -64,15 +64,15 @@ internal partial class Module1 {
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe _Cvtvec* GetCvtvec(std._Locinfo* p0, _Cvtvec* p1);
+    internal static extern unsafe _Cvtvec* GetCvtvec(NativeLayouts._Locinfo* p0, _Cvtvec* p1);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe ushort* GetWideDays(std._Locinfo* p0);
+    internal static extern unsafe ushort* GetWideDays(NativeLayouts._Locinfo* p0);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe ushort* GetWideMonths(std._Locinfo* p0);
+    internal static extern unsafe ushort* GetWideMonths(NativeLayouts._Locinfo* p0);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -624,43 +624,43 @@ internal partial class Module1 {
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe int StreamBufferPutChar(std.StreamBuffer* p0, sbyte p1);
+    internal static extern unsafe int StreamBufferPutChar(std.h* p0, sbyte p1);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe std.OutputStream* OutputStreamFlush(std.OutputStream* p0);
+    internal static extern unsafe std.g* OutputStreamFlush(std.g* p0);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe std.OutputStream* OutputStreamPut(std.OutputStream* p0, sbyte p1);
+    internal static extern unsafe std.g* OutputStreamPut(std.g* p0, sbyte p1);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe long StreamBufferPutN(std.StreamBuffer* p0, sbyte* p1, long p2);
+    internal static extern unsafe long StreamBufferPutN(std.h* p0, sbyte* p1, long p2);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe sbyte IosWiden(std.BasicIos* p0, sbyte p1);
+    internal static extern unsafe sbyte IosWiden(std.j* p0, sbyte p1);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe sbyte IosFill(std.BasicIos* p0);
+    internal static extern unsafe sbyte IosFill(std.j* p0);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe std.StreamBuffer* IosRdbuf(std.BasicIos* p0);
+    internal static extern unsafe std.h* IosRdbuf(std.j* p0);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void IosSetState(std.BasicIos* p0, int p1, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p2);
+    internal static extern unsafe void IosSetState(std.j* p0, int p1, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool p2);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void OutputStreamOsfx(std.OutputStream* p0);
+    internal static extern unsafe void OutputStreamOsfx(std.g* p0);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe std.OutputStream* IosTie(std.BasicIos* p0);
+    internal static extern unsafe std.g* IosTie(std.j* p0);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -1328,19 +1328,19 @@ internal partial class Module1 {
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining | System.Runtime.CompilerServices.MethodImplOptions.NoOptimization)]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool SaveFacetBodyFile(string facetBodyFileName, OblaLio.TranslatorUtilities.ScTransFacetBody facetBody) {
+    internal static bool SaveFacetBodyFile(string facetBodyFileName, OblaLio.TranslatorUtilities.FacetBody facetBody) {
         // The save call takes a list, so the single body is wrapped in a one-element array.
-        OblaLio.TranslatorUtilities.ScTransFacetBody[] bodies = new OblaLio.TranslatorUtilities.ScTransFacetBody[1];
+        OblaLio.TranslatorUtilities.FacetBody[] bodies = new OblaLio.TranslatorUtilities.FacetBody[1];
         bodies[0] = facetBody;
-        return OblaLio.TranslatorUtilities.ScTransFacetBody.Save(facetBodyFileName, OblaLio.Collections.ListHelper.Create<OblaLio.TranslatorUtilities.ScTransFacetBody>(bodies));
+        return OblaLio.TranslatorUtilities.FacetBody.Save(facetBodyFileName, OblaLio.Collections.ListHelper.Create<OblaLio.TranslatorUtilities.FacetBody>(bodies));
     }
 
     internal static void ThrowNestedModuleLoadException(System.Exception innerException, System.Exception nestedException) {
-        throw new CrtImplementationDetails.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
+        throw new b.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
     }
 
     internal static void RegisterModuleUninitializer(System.EventHandler handler) {
-        CrtImplementationDetails.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
+        b.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
     }
 
     [System.Security.SecuritySafeCritical]
@@ -1374,17 +1374,17 @@ internal partial class Module1 {
 
     internal static void ResetInitializedPerProcess() => initializedPerProcess = false;
 
-    internal static void ResetVtablesProgress() => vtablesProgress = CrtImplementationDetails.Progress.NotStarted;
+    internal static void ResetVtablesProgress() => vtablesProgress = b.Progress.NotStarted;
 
-    internal static void ResetNativeProgress() => nativeProgress = CrtImplementationDetails.Progress.NotStarted;
+    internal static void ResetNativeProgress() => nativeProgress = b.Progress.NotStarted;
 
-    internal static void ResetPerProcessProgress() => perProcessProgress = CrtImplementationDetails.Progress.NotStarted;
+    internal static void ResetPerProcessProgress() => perProcessProgress = b.Progress.NotStarted;
 
-    internal static void ResetPerAppDomainProgress() => perAppDomainProgress = CrtImplementationDetails.Progress.NotStarted;
+    internal static void ResetPerAppDomainProgress() => perAppDomainProgress = b.Progress.NotStarted;
 
     [System.Security.SecuritySafeCritical]
 
-    internal static unsafe void InitializeDefaultAppDomain(CrtImplementationDetails.LanguageSupport* self) {
+    internal static unsafe void InitializeDefaultAppDomain(b.LanguageSupport* self) {
         SetHandleString((GcRootHandle*)self, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
         InitializeDefaultAppDomainCore();
     }
@@ -1394,7 +1394,7 @@ internal partial class Module1 {
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
 
-    internal static unsafe void RegisterUnloadEvents(CrtImplementationDetails.LanguageSupport* self) {
+    internal static unsafe void RegisterUnloadEvents(b.LanguageSupport* self) {
         SetHandleString((GcRootHandle*)self, "The C++ module failed to load during registration for the unload events.\n");
         RegisterModuleUninitializer(new System.EventHandler(DomainUnload));
     }
@@ -1443,7 +1443,7 @@ internal partial class Module1 {
     [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
     [System.Diagnostics.DebuggerStepThrough]
 
-    internal static unsafe void Cleanup(CrtImplementationDetails.LanguageSupport* self, System.Exception innerException) {
+    internal static unsafe void Cleanup(b.LanguageSupport* self, System.Exception innerException) {
 
         // A failure during cleanup is rethrown wrapping both the original load error and the new
         // one, so the first cause is not lost.
@@ -1468,7 +1468,7 @@ internal partial class Module1 {
 
     [System.Security.SecurityCritical]
 
-    internal static unsafe CrtImplementationDetails.LanguageSupport* ConstructLanguageSupport(CrtImplementationDetails.LanguageSupport* self) {
+    internal static unsafe b.LanguageSupport* ConstructLanguageSupport(b.LanguageSupport* self) {
         AllocHandle((GcRootHandle*)self);
         return self;
     }
@@ -1476,7 +1476,7 @@ internal partial class Module1 {
 
     [System.Security.SecurityCritical]
 
-    internal static unsafe void DestroyLanguageSupport(CrtImplementationDetails.LanguageSupport* self) {
+    internal static unsafe void DestroyLanguageSupport(b.LanguageSupport* self) {
 
         FreeHandle((GcRootHandle*)self);
     }
@@ -1486,7 +1486,7 @@ internal partial class Module1 {
     [System.Diagnostics.DebuggerStepThrough]
     [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
 
-    internal static unsafe void Initialize(CrtImplementationDetails.LanguageSupport* self) {
+    internal static unsafe void Initialize(b.LanguageSupport* self) {
         // Tracks whether moduleCount was raised, so that Cleanup only undoes an increment that
         // really happened.
         bool countIncremented = false;
