@@ -14,7 +14,9 @@ namespace OblaLio.UserInterface
         {
             Inside,
             Border,
-            Close
+            Close,
+            /// <summary>The close icon of the connected button ends the connection.</summary>
+            Disconnect = Close
         }
         private void DrawConnectedButton()
         {
@@ -134,7 +136,9 @@ namespace OblaLio.UserInterface
         {
             Inside,
             Border,
-            Close
+            Close,
+            /// <summary>The icon of the mesher button starts the mesh update.</summary>
+            Play = Close
         }
         private void DrawMesherButton(MesherState mesherState)
         {
@@ -250,7 +254,10 @@ namespace OblaLio.UserInterface
         {
             Inside,
             Border,
-            Close
+            Close,
+            /// <summary>On the button (Connected) or on its check icon (Disconnect).</summary>
+            Connected = Border,
+            Disconnect = Close
         }
         private void DrawEditGeometryButton()
         {

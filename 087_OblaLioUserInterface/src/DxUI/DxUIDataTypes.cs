@@ -13,6 +13,10 @@ namespace OblaLio.UserInterface.DxUI
         /// arrays.
         /// </summary>
         LastState,
+        // Callers' spellings: a checked button is drawn in the pressed state, as ToolBarButton
+        // draws it; Focused is Focus.
+        Checked = Pressed,
+        Focused = Focus,
     }
 
     public enum ControlType
@@ -27,6 +31,14 @@ namespace OblaLio.UserInterface.DxUI
         EditBox,
         Scrollbar,
         Custom,
+        // The graphics window's own controls (088 DxUI), after the stock ones; None marks a
+        // control of no type (CoordSysDialog's widget).
+        None,
+        Image,
+        ToolBarButton,
+        ToolBarButtonGroup,
+        ToolGuideButtonGroup,
+        OptionsButton,
     }
 
     public struct ElementHolder

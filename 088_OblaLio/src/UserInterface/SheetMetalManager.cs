@@ -3,13 +3,9 @@ using System.Runtime.Serialization.Formatters;
 using System.Windows.Forms;
 
 using OblaLio.Collections;
-using OblaLio.ComponentModel;
 using OblaLio.Geometry;
 using OblaLio.Inference;
-using OblaLio.Inference.SnapTypes;
-using OblaLio.Options;
 using OblaLio.SheetMetal;
-using OblaLio.UI;
 
 namespace OblaLio.UserInterface
 {    

@@ -80,7 +80,7 @@ namespace OblaLio.UserInterface.DxUI
             public XYZButton(Dialog parent)
                 : base(parent)
             {
-                controlType = DxWrapper.ControlType.None;
+                controlType = ControlType.None;
             }
 
             protected override void Dispose(bool disposing)
@@ -149,9 +149,9 @@ namespace OblaLio.UserInterface.DxUI
             {
                 var dialog = Dialog;
                 GraphicsScene scene = Scene;
-                // Only regions above Center start a press; None and Center are ignored and return
+                // Only regions above Inside start a press; None and Inside are ignored and return
                 // false so the click falls through.
-                if (scene.HitTestCoordSysDlg(pt, out dialog.hitTest) && (int)dialog.hitTest > (int)CoordSysDlgHitTest.Center)
+                if (scene.HitTestCoordSysDlg(pt, out dialog.hitTest) && (int)dialog.hitTest > (int)CoordSysDlgHitTest.Inside)
                 {
                     IInteractionWindow win = scene.HostWindow as IInteractionWindow;
 
@@ -323,9 +323,9 @@ namespace OblaLio.UserInterface.DxUI
                         if (dialog.hitTest == CoordSysDlgHitTest.Rotate)
                         {
                             if (ModifierKeyHelper.IsPressed(Keys.Shift))
-                                best = scene.GetRotateViewProjection(center, ViewRotateMode.RotateRight90);
+                                best = scene.GetRotateViewProjection(center, ViewRotateMode.Clockwise90);
                             else
-                                best = scene.GetRotateViewProjection(center, ViewRotateMode.RotateLeft90);
+                                best = scene.GetRotateViewProjection(center, ViewRotateMode.CounterClockwise90);
                         }
                         else
                         {
@@ -334,7 +334,7 @@ namespace OblaLio.UserInterface.DxUI
                             // named view.
                             Direction viewDir = proj.Inverse.DirZ;
                             IDocumentSettings ds = DocumentSettings.GetDocumentSettings(win.EvalContext);
-                            if (dialog.hitTest == CoordSysDlgHitTest.Left)
+                            if (dialog.hitTest == CoordSysDlgHitTest.NegativeAxisX)
                             {
                                 if (viewDir != -Direction.DirX)
                                 {
@@ -355,7 +355,7 @@ namespace OblaLio.UserInterface.DxUI
                                         best = AdjustViewProjection(best, center, proj);
                                 }
                             }
-                            else if (dialog.hitTest == CoordSysDlgHitTest.Back)
+                            else if (dialog.hitTest == CoordSysDlgHitTest.NegativeAxisY)
                             {
                                 if (viewDir != -Direction.DirY)
                                 {
@@ -388,7 +388,7 @@ namespace OblaLio.UserInterface.DxUI
                                         best = AdjustViewProjection(best, center, proj);
                                 }
                             }
-                            else if (dialog.hitTest == CoordSysDlgHitTest.Bottom)
+                            else if (dialog.hitTest == CoordSysDlgHitTest.NegativeAxisZ)
                             {
                                 if (viewDir != -Direction.DirZ)
                                 {
@@ -419,7 +419,7 @@ namespace OblaLio.UserInterface.DxUI
                                         best = AdjustViewProjection(best, center, proj);
                                 }
                             }
-                            else if (dialog.hitTest == CoordSysDlgHitTest.Right)
+                            else if (dialog.hitTest == CoordSysDlgHitTest.PositiveAxisX)
                             {
                                 if (viewDir != Direction.DirX)
                                 {
@@ -435,7 +435,7 @@ namespace OblaLio.UserInterface.DxUI
                                         best = AdjustViewProjection(best, center, proj);
                                 }
                             }
-                            else if (dialog.hitTest == CoordSysDlgHitTest.Front)
+                            else if (dialog.hitTest == CoordSysDlgHitTest.PositiveAxisY)
                             {
                                 if (viewDir != Direction.DirY)
                                 {
@@ -460,7 +460,7 @@ namespace OblaLio.UserInterface.DxUI
                                         best = AdjustViewProjection(best, center, proj);
                                 }
                             }
-                            else if (dialog.hitTest == CoordSysDlgHitTest.Top)
+                            else if (dialog.hitTest == CoordSysDlgHitTest.PositiveAxisZ)
                             {
                                 if (viewDir != Direction.DirZ)
                                 {

@@ -1,6 +1,6 @@
 using System;
 
-using OblaLio.Api.V202;
+using OblaLio.Api.V20;
 using OblaLio.Connect;
 using OblaLio.Geometry;
 using OblaLio.UICommands;

@@ -2,10 +2,10 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Resources;
 using DxWrapper;
-using OblaLio.Api.V202;
+using OblaLio.Api.V20;
 using OblaLio.Geometry;
-using OblaLio.Util;
 using Point = System.Drawing.Point;
+using Matrix = OblaLio.Geometry.Matrix;
 #if WIN32
 using pspoint = System.Drawing.Point;
 using pssize  = System.Drawing.Size;

@@ -3,11 +3,9 @@ using System.Drawing.Imaging;
 using System.Resources;
 using System.Windows.Forms;
 using DxWrapper;
-using OblaLio.Api.V202;
+using OblaLio.Api.V20;
 using OblaLio.Geometry;
 using OblaLio.UICommands;
-using OblaLio.Util;
-using WindowsInput;
 
 namespace OblaLio.UserInterface.DxUI
 {
@@ -46,7 +44,7 @@ namespace OblaLio.UserInterface.DxUI
         : base(parent)
       {
         controlType = ControlType.Image;
-        var p1 = new OblaLio.Api.V202.Element();
+        var p1 = new Element();
         boundingBox = new Rectangle(0, 0, Width, Height);
         var uiCommand = UICommandManager.Instance.GetUICommand("Disconnect");
         Command = uiCommand;

@@ -4,11 +4,9 @@ using System.Drawing.Imaging;
 using System.Resources;
 using System.Windows.Forms;
 using DxWrapper;
-using OblaLio.Api.V202;
+using OblaLio.Api.V20;
 using OblaLio.Geometry;
 using OblaLio.UICommands;
-using OblaLio.Util;
-using WindowsInput;
 
 namespace OblaLio.UserInterface.DxUI
 {
@@ -63,7 +61,7 @@ namespace OblaLio.UserInterface.DxUI
         : base(parent)
       {
         controlType = ControlType.Image;
-        var p1 = new OblaLio.Api.V202.Element();
+        var p1 = new Element();
         boundingBox = new Rectangle(0, 0, Width, Height);
         // The button is bound to the "ReturnToAimButton" command, while a click runs "ReturnToAim"
         // instead.

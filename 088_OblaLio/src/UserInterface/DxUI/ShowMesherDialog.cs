@@ -3,11 +3,9 @@ using System.Drawing.Imaging;
 using System.Resources;
 using System.Windows.Forms;
 using DxWrapper;
-using OblaLio.Api.V202;
+using OblaLio.Api.V20;
 using OblaLio.Geometry;
 using OblaLio.UICommands;
-using OblaLio.Util;
-using WindowsInput;
 
 namespace OblaLio.UserInterface.DxUI
 {
@@ -46,7 +44,7 @@ namespace OblaLio.UserInterface.DxUI
         : base(parent)
       {
         controlType = ControlType.Image;
-        var p1 = new OblaLio.Api.V202.Element();
+        var p1 = new Element();
         boundingBox = new Rectangle(0, 0, Width, Height);
         // The button is bound to "Ami.MesherButton", while a click on the play area runs
         // "Ami.UpdateMeshTool".
@@ -89,14 +87,14 @@ namespace OblaLio.UserInterface.DxUI
 
       /// <summary>
       /// The button is shown whenever the host window reports any mesher state other than
-      /// NotInMesher.
+      /// Off.
       /// </summary>
       public override bool Visible
       {
         get
         {
           var scene = Scene;
-          return (scene.HostWindow.GetMesherState(scene)) != MesherState.NotInMesher;
+          return (scene.HostWindow.GetMesherState(scene)) != MesherState.Off;
         }
         set { }
       }

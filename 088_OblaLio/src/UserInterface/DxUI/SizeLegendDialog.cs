@@ -62,7 +62,7 @@ namespace OblaLio.UserInterface.DxUI
     protected override void OnMouseLeave()
     {
       base.OnMouseLeave();
-      lastTest = SizeLegendDlgHitTest.Nothing;
+      lastTest = SizeLegendDlgHitTest.Empty;
     }
 
     public override void Render(double elapsedTime)
@@ -131,7 +131,7 @@ namespace OblaLio.UserInterface.DxUI
         if (Scene.IsAnyMouseButtonDown)
           return false;
         Scene.HitTestSizeLegendDlg(pt, out dlg.hitTest);
-        return (dlg.hitTest > SizeLegendDlgHitTest.Nothing);
+        return (dlg.hitTest > SizeLegendDlgHitTest.Empty);
       }
 
       public override bool OnLeftButtonDown(Point pt)
@@ -139,7 +139,7 @@ namespace OblaLio.UserInterface.DxUI
         var dlg = Dialog;
         var scene = Scene;
         Scene.HitTestSizeLegendDlg(pt, out dlg.hitTest);
-        if (dlg.hitTest > SizeLegendDlgHitTest.Nothing)
+        if (dlg.hitTest > SizeLegendDlgHitTest.Empty)
         {
           dlg.moving = false;
           dlg.buttonDown = this;

@@ -1,7 +1,6 @@
 using System.Drawing;
 
 using OblaLio.Geometry;
-using OblaLio.UI;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using DxWrapper;

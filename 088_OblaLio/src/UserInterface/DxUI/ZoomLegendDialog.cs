@@ -2,8 +2,6 @@ using System.Drawing;
 
 using DxWrapper;
 
-using OblaLio.UI;
-using OblaLio.NativeUI;
 using OblaLio.UserInterface;
 
 namespace OblaLio.UserInterface.DxUI
@@ -70,7 +68,7 @@ namespace OblaLio.UserInterface.DxUI
         {
             base.OnMouseLeave();
             // Resets the last hit so the next hover counts as a change and triggers a redraw.
-            lastTest = OblaLio.UserInterface.ZoomLegendDlgHitTest.None;
+            lastTest = OblaLio.UserInterface.ZoomLegendDlgHitTest.Empty;
         }
 
         public override void Render(double elapsedTime)
@@ -167,7 +165,7 @@ namespace OblaLio.UserInterface.DxUI
                 if (Scene.IsAnyMouseButtonDown) return false;
 
                 Scene.HitTestZoomLegendDlg(pt, out dialog.hitTest);
-                return dialog.hitTest != ZoomLegendDlgHitTest.None;
+                return dialog.hitTest != ZoomLegendDlgHitTest.Empty;
             }
 
             public override bool OnLeftButtonDown(Point pt)
@@ -178,7 +176,7 @@ namespace OblaLio.UserInterface.DxUI
 
                 // Presses outside the legend start no drag and are passed straight to the base
                 // class.
-                if (dialog.hitTest != ZoomLegendDlgHitTest.None)
+                if (dialog.hitTest != ZoomLegendDlgHitTest.Empty)
                 {
                     dialog.moving = false;
                     dialog.buttonDown = this;
