@@ -2,15 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using OblaLio.Geometry;
-using OblaLio.Graphics.Meshes;
-using OblaLio.Graphics.Utilities;
-using OblaLio.Graphics.Viewport;
 using OblaLio.Modeler;
-using OblaLio.VisualStyles;
 using DxWrapper;
 using Box = OblaLio.Geometry.Box;
-using OblaLio.Reports;
-using OblaLio.Telemetry;
 using OblaLio.SheetMetal;
 
 namespace OblaLio.UserInterface

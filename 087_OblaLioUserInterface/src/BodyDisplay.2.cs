@@ -423,6 +423,165 @@ namespace OblaLio.UserInterface
         }
         #endregion
 
+        /// <summary>
+        /// The edges a scene clips the body with, drawn with its wire (ClippedBodyDisplay gives the
+        /// clip edges of its view); a plain body display has none.
+        /// </summary>
+        protected virtual ICollection<IEdge> SceneSpecificClippingEdges
+        {
+            get { return null; }
+        }
+
+        /// <summary>
+        /// The body's wire as the scene sees it under transform: every edge of the body, with its
+        /// polyline, curve and visibility, as the modeler gives it. ClippedBodyDisplay gives the wire
+        /// of its clipped body instead when it has one.
+        /// </summary>
+        public virtual ICollection<ExtendedWireRendering> GetSceneSpecificWireFrameRendering(OblaLio.Geometry.Matrix transform)
+        {
+            ISolidBody solidBody = SolidBody;
+            if (solidBody != null && !solidBody.IsDeleted)
+            {
+                IWireRendering wireRendering = ((IBodyWithFacesInternal)solidBody).GetWireRendering(RenderingMode.All, transform, null);
+                if (wireRendering != null)
+                    return wireRendering.ExtendedWireRenderings;
+            }
+            return OblaLio.Collections.EmptyCollection<ExtendedWireRendering>.Default;
+        }
+
+        /// <summary>
+        /// The visible sets of a body's wire, in the order renderingSet holds them.
+        /// </summary>
+        static readonly Visibility[] bodyWireSets =
+        {
+            Visibility.VisibleRegular, Visibility.VisibleThinRegular, Visibility.VisibleLaminar, Visibility.VisibleThinLaminar,
+            Visibility.VisibleTangent, Visibility.VisibleThinTangent, Visibility.VisibleFlatBend, Visibility.VisibleThinFlatBend
+        };
+
+        /// <summary>
+        /// Builds the body's wire from the modeler's wire rendering of the body and the scene's
+        /// clipping edges (drawn as regular edges). Each wire goes to the visible set the modeler
+        /// gives it, or else the set of its edge's type (laminar, tangent and soft, flat bend, the
+        /// rest regular), thin where the modeler marks it thin. vertex and vertexIndex hold the
+        /// polylines as segments, curve the wires that have a curve and poly the others (the items
+        /// WalkCurve and WalkPoly give), renderingSet the sets DrawWire builds its runs from.
+        /// </summary>
+        protected void BuildBodyWireFrame(ICollection<IEdge> clippingEdges)
+        {
+            ResetWire();
+            DisposeBodyWire();
+            List<ExtendedWireRendering>[] wires = new List<ExtendedWireRendering>[bodyWireSets.Length];
+            for (int i = 0; i < wires.Length; i++)
+                wires[i] = new List<ExtendedWireRendering>();
+            List<ExtendedWireRendering> all = new List<ExtendedWireRendering>();
+            ISolidBody solidBody = SolidBody;
+            if (solidBody != null && !solidBody.IsDeleted)
+            {
+                IWireRendering wireRendering = ((IBodyWithFacesInternal)solidBody).GetWireRendering(RenderingMode.Wireframe, OblaLio.Geometry.Matrix.Identity, null);
+                if (wireRendering != null)
+                    all.AddRange(wireRendering.ExtendedWireRenderings);
+            }
+            if (clippingEdges != null)
+            {
+                foreach (IEdge edge in clippingEdges)
+                {
+                    OblaLio.Geometry.ITrimmedCurve edgeCurve = (OblaLio.Geometry.ITrimmedCurve)edge;
+                    all.Add(new ExtendedWireRendering { Topology = edge, Segment = edgeCurve, Polyline = edgeCurve.GetPolyline(OblaLio.Geometry.PolylineAccuracy.Default), Visibility = Visibility.VisibleRegular });
+                }
+            }
+            int vertexCount = 0, indexCount = 0, polyCount = 0, curveCount = 0;
+            foreach (ExtendedWireRendering wire in all)
+            {
+                if (wire.Polyline == null || wire.Polyline.Length == 0)
+                    continue;
+                wires[Array.IndexOf(bodyWireSets, GetBodyWireVisibility(wire))].Add(wire);
+                vertexCount += wire.Polyline.Length;
+                indexCount += 2 * (wire.Polyline.Length - 1);
+                if (wire.Segment != null)
+                    curveCount++;
+                else
+                    polyCount++;
+            }
+            vertex = new OblaLio.Geometry.Point3D[vertexCount];
+            vertexIndex = new int[indexCount];
+            poly = new IRenderingPoly[polyCount];
+            curve = new IRenderingCurve[curveCount];
+            ILayer layer = (body as IHasLayer)?.Layer;
+            List<WireRenderingSet> sets = new List<WireRenderingSet>();
+            int v = 0, n = 0, p = 0, c = 0;
+            for (int i = 0; i < bodyWireSets.Length; i++)
+            {
+                if (wires[i].Count == 0)
+                    continue;
+                WireRenderingSet set = new WireRenderingSet(bodyWireSets[i]);
+                set.vertexStart = v;
+                set.indexStart = n;
+                set.polyStart = p;
+                set.curveStart = c;
+                set.dxRenderingStart = sets.Count;
+                foreach (ExtendedWireRendering wire in wires[i])
+                {
+                    if (wire.Segment != null)
+                        curve[c++] = new HiddenLineCurve(bodyWireSets[i], 0, wire.Segment, layer);
+                    else
+                        poly[p++] = new HiddenLinePoly(bodyWireSets[i], 0, wire.Polyline, layer);
+                    int first = v;
+                    foreach (OblaLio.Geometry.Point3D point in wire.Polyline)
+                        vertex[v++] = point;
+                    for (int j = first; j < v - 1; j++)
+                    {
+                        vertexIndex[n++] = j;
+                        vertexIndex[n++] = j + 1;
+                    }
+                }
+                set.vertexCount = v - set.vertexStart;
+                set.indexCount = n - set.indexStart;
+                set.polyCount = p - set.polyStart;
+                set.curveCount = c - set.curveStart;
+                sets.Add(set);
+                switch (bodyWireSets[i])
+                {
+                    case Visibility.VisibleRegular: visibleRegular = set; break;
+                    case Visibility.VisibleThinRegular: visibleThinRegular = set; break;
+                    case Visibility.VisibleLaminar: visibleLaminar = set; break;
+                    case Visibility.VisibleThinLaminar: visibleThinLaminar = set; break;
+                    case Visibility.VisibleTangent: visibleTangent = set; break;
+                    case Visibility.VisibleThinTangent: visibleThinTangent = set; break;
+                    case Visibility.VisibleFlatBend: visibleFlatBend = set; break;
+                    case Visibility.VisibleThinFlatBend: visibleThinFlatBend = set; break;
+                }
+            }
+            renderingSet = sets.ToArray();
+            // DrawWire draws nothing while vertex is null: a body without edges has none.
+            if (vertexCount == 0)
+                vertex = null;
+            isBuildBodyWireReady = true;
+        }
+
+        /// <summary>
+        /// The visible set a wire of the body belongs to (see BuildBodyWireFrame).
+        /// </summary>
+        Visibility GetBodyWireVisibility(ExtendedWireRendering wire)
+        {
+            Visibility visibility = wire.Visibility & (Visibility.VisibleRegular | Visibility.VisibleLaminar | Visibility.VisibleTangent | Visibility.VisibleFlatBend);
+            if (visibility != Visibility.VisibleRegular && visibility != Visibility.VisibleLaminar && visibility != Visibility.VisibleTangent && visibility != Visibility.VisibleFlatBend)
+            {
+                visibility = Visibility.VisibleRegular;
+                IEdge edge = wire.Topology as IEdge;
+                if (edge != null)
+                {
+                    switch (GetBodyDisplayEdgeType(edge))
+                    {
+                        case EdgeByType.Laminar: visibility = Visibility.VisibleLaminar; break;
+                        case EdgeByType.Tangent:
+                        case EdgeByType.Soft: visibility = Visibility.VisibleTangent; break;
+                        case EdgeByType.Bend: visibility = Visibility.VisibleFlatBend; break;
+                    }
+                }
+            }
+            return (wire.Visibility & Visibility.Thin) != 0 ? visibility | Visibility.Thin : visibility;
+        }
+
         protected static IList<BodyDisplay> BodyDisplays(BodyDisplay display)
         {
             return new BodyDisplay[] { display };

@@ -8,19 +8,14 @@ using System.Linq;
 using DxWrapper;
 using Matrix = OblaLio.Geometry.Matrix;
 using Box = OblaLio.Geometry.Box;
-using OblaLio.Annotation;
-using OblaLio.Basics;
 using OblaLio.Collections;
-using OblaLio.Extensions;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using OblaLio.Inference;
 using OblaLio.Journal;
 using OblaLio.Modeler;
 using OblaLio.Nominal;
 using OblaLio.Properties;
 using OblaLio.SheetMetal;
-using OblaLio.Utilities;
 
 #endregion
 

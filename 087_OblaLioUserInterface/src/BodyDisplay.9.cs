@@ -442,6 +442,54 @@ namespace OblaLio.UserInterface
         {
             return GetEdgeType(edge);
         }
+
+        /// <summary>
+        /// Fills faceInfo with the face's facets from its rendering: the vertices (UVs scaled by the
+        /// rendering's UVFactor), the triangles of its strips and its mesh box, which is added to
+        /// meshBox. reverse turns every triangle round (the punch walls, drawn with negated normals).
+        /// </summary>
+        internal static void BuildFaceRendering(IFace face, IFaceRendering faceRendering, FaceInfo faceInfo, ref Box meshBox, bool reverse)
+        {
+            List<int> indices = new List<int>(faceRendering.FacetCount * 3);
+            foreach (IFacetStrip strip in faceRendering.FacetStrips)
+            {
+                foreach (Facet facet in strip.GetFacets(FacetStripType.Triangles))
+                {
+                    indices.Add(facet.Vertex0);
+                    indices.Add(reverse ? facet.Vertex2 : facet.Vertex1);
+                    indices.Add(reverse ? facet.Vertex1 : facet.Vertex2);
+                }
+            }
+            IList<FacetVertex> vertices = faceRendering.Vertices;
+            faceInfo.CreateFacetsIndices(indices.Count, vertices.Count);
+            FacetsIndices facetsIndices = faceInfo.GetFacetsIndices();
+            for (int i = 0; i < indices.Count; i++)
+                facetsIndices[i] = indices[i];
+
+            faceInfo.CreateFacetsVertices(vertices.Count);
+            FacetsVertices facetsVertices = faceInfo.GetFacetsVertices();
+            ParamUV uvFactor = faceRendering.UVFactor;
+            Box faceBox = Box.Empty;
+            for (int i = 0; i < vertices.Count; i++)
+            {
+                FacetVertex vertex = vertices[i];
+                faceBox += vertex.Position;
+                facetsVertices[i] = new FaceVertex(vertex.Position, vertex.Normal, vertex.UV.U * uvFactor.U, vertex.UV.V * uvFactor.V);
+            }
+            faceInfo.IsUVReady = true;
+            faceInfo.SetMeshBox(ref faceBox);
+            meshBox += faceBox;
+        }
+
+        /// <summary>
+        /// A face carrying sheet-metal text: its rendering comes from the body's rendering with the
+        /// text (SheetMetalTextDisplay), which already holds the text cut into the face, so it is
+        /// built as any other face.
+        /// </summary>
+        internal static void BuildFaceRendering2(IFace face, IFaceRendering faceRendering, IList<IList<ISolidBody>> metalText, FaceInfo faceInfo, TessellationInfo tessellationInfo, ref Box meshBox)
+        {
+            BuildFaceRendering(face, faceRendering, faceInfo, ref meshBox, false);
+        }
         internal void BuildFaceEdgesRendering(IDictionary<IEdge, IEdgeRendering> edgeRenderings, FaceInfo faceInfo, Dictionary<int, EdgeInfo> perEdgeInfoTmp, SheetMetal.ISheetMetalUnfoldInfo unfoldInfo, INominalForm form)
         {
             int ii = 0;

@@ -342,6 +342,11 @@ namespace OblaLio.UserInterface
             return PointHelper.SelectPoint(location, cursorRay.Ray, cursorRay.HitRadiusSquared);
         }
 
+        public bool IsSelectPoint(Point3D location)
+        {
+            return IsSelectPoint(this, location);
+        }
+
         /// <summary>
         /// Special tests for nodes and fixes
         /// </summary>

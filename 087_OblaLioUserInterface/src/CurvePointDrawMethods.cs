@@ -211,6 +211,16 @@ namespace OblaLio.UserInterface
 			}
 			return null;
 		}
+		/// <summary>
+		/// The points of the edge that can be picked at the curve point origin: the edge's own point
+		/// there, when it has one that is not deleted.
+		/// </summary>
+		internal System.Collections.Generic.IEnumerable<OblaLio.IEdgePoint> GetSelectablePoints(IGraphics renderer, OblaLio.IDesignEdge edge, ITrimmedCurveEvaluation origin, bool? perpendicular)
+		{
+			OblaLio.IEdgePoint point = edge.GetCurvePoint(origin);
+			if (point != null && !point.IsDeleted)
+				yield return point;
+		}
 		public bool QuickRejectChildren(OblaLio.IEvaluation subject, ICursorRay cursorRay)
 		{
 			return false;

@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using OblaLio.Services;
 using System.Runtime.CompilerServices;
 using OblaLio.Geometry;
-using OblaLio.InteropServices;
 using OblaLio.Modeler;
-using OblaLio.Move.UI;
 
 namespace OblaLio.UserInterface
 {

@@ -236,9 +236,10 @@ namespace OblaLio
   public enum FillStyle : byte { Translucent = 13, Empty = 0, Opaque = 1, OpaqueMetal = 2, Transparent = 3, Default = 4, Hollow = 5, FromLayer = 6, Normal = Default, Preview = 7, Shaded = Opaque, Clip = 8, Shrinkwrap = 9, NoShading = 10, Faceted = 11, Smooth = 12, Wireframe = Hollow, SurfaceColor = OpaqueMetal, Inherit = FromLayer, Solid = Opaque, FilledUnconditional = Opaque, ThinPatterned = Transparent, HiddenWireframe = 14 }
 
   /// <summary>
-  /// Byte backed with Empty as the zero value, like FillStyle.
+  /// Byte backed with Empty as the zero value, like FillStyle. The members stand in this order so that
+  /// a value's name (ExtensibleEnum and settings write Enum.ToString) stays the first commit's under Mono.
   /// </summary>
-  public enum FinishStyle : byte { Empty, Matte, LowGloss, MediumGloss, HighGloss, Default, Transparent, Undefined = Empty, NotSet = Empty, Medium = MediumGloss, None = Empty, Flat = Matte, Lighten = Matte, Plastic = MediumGloss, Metal = HighGloss, Gloss = HighGloss, Glossy = HighGloss }
+  public enum FinishStyle : byte { Undefined = 0, NotSet = 0, Empty = 0, Medium = 3, Matte = 1, None = 0, Flat = 1, Lighten = 1, Plastic = 3, Metal = 4, Gloss = 4, Glossy = 4, Body = 0, LowGloss = 2, MediumGloss = 3, HighGloss = 4, Default = 5, Transparent = 6, Wire = 1, MatteWithHighlight = 2, Shiny = 4, MattePlastic = 2, FRF_NORM = 5 }
 
   public interface IHasMutableName : IHasName
   {

@@ -20,6 +20,10 @@ namespace OblaLio.UserInterface
         bool QuickReject(Geometry.Box box);
         bool QuickReject(Geometry.Box box, out bool inside);
         /// <summary>
+        /// Whether the point lies within the hit radius of the ray.
+        /// </summary>
+        bool IsSelectPoint(Geometry.Point3D location);
+        /// <summary>
         /// Returns a new ray under trans, leaving this one unchanged.
         /// </summary>
         ICursorRay CreateTransformedCopy(Geometry.Matrix trans);

@@ -1074,6 +1074,40 @@ public class D3DHelper : IDisposable {
       BuildFaceMesh(faceInfo, null, ref mbd);
     }
 
+    /// <summary>
+    /// Writes the faces of a Stride body: the facets its display made (mbd.perfaceInfo, which the
+    /// caller sets to the display's faces), each face as BuildMesh(FaceInfoInternal) writes it, with
+    /// its runs kept in the face's FaceRendering. Faces without facets are skipped.
+    /// </summary>
+    public virtual void BuildMesh(OblaLio.Modeler.IStrideBody body, ref MeshBuildData mbd)
+    {
+      if (mbd.perfaceInfo == null)
+        return;
+      foreach (OblaLio.Modeler.IFaceInfo info in mbd.perfaceInfo.Values)
+      {
+        FaceInfoInternal faceInfo = (FaceInfoInternal)info;
+        if (faceInfo.FacetsVerticesCount > 0)
+        {
+          BuildMesh(faceInfo, ref mbd);
+          faceInfo.FaceRendering = mbd.faceDxRenderingList.ToArray();
+        }
+      }
+    }
+
+    /// <summary>
+    /// Writes the edges of a Stride body, as the Stride kernel gives them: each edge's polyline a
+    /// segment at a time (PositionOnly). The caller closes the run of the last page.
+    /// </summary>
+    public void BuildWire(OblaLio.Modeler.IStrideBody body, ref MeshBuildData mbd)
+    {
+      foreach (OblaLio.Modeler.IEdge edge in ((OblaLio.Modeler.IBodyWithEdgesInternal)body).Edges)
+      {
+        OblaLio.Geometry.Point3D[] polyline = edge.GetPolyline();
+        for (int i = 0; i + 1 < polyline.Length; i++)
+          AddSegment(ref mbd, polyline[i], polyline[i + 1]);
+      }
+    }
+
     public struct FaceInfoWithTransform
     {
       public FaceInfoInternal faceInfo;

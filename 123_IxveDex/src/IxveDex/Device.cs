@@ -1006,6 +1006,29 @@ public partial class Device
 	}
 
 	/// <summary>
+	/// Draws count curve vertices from start on in the vertex buffer block of buffers as a line list, as the run form
+	/// does.
+	/// </summary>
+	public virtual void DrawCurves(int block, int start, int count, VertexBuffer[] buffers, int stride)
+	{
+		DrawCurves(new RenderingRun(block, start, count), buffers, stride);
+	}
+
+	/// <summary>
+	/// Draws count point vertices from start on in the vertex buffer block of buffers (stride bytes a vertex) as a
+	/// point list.
+	/// </summary>
+	public virtual void DrawPoints(int block, int start, int count, VertexBuffer[] buffers, int stride)
+	{
+		if (buffers == null || count <= 0)
+		{
+			return;
+		}
+		SetVertexBuffer(0, buffers[block], 0, stride);
+		DrawPrimitives(PrimitiveType.PointList, start, count);
+	}
+
+	/// <summary>
 	/// Draws a mesh's edges: each run's lines (primitiveCount index pairs from its start index on), with the vertex
 	/// and index buffers of its buffer index in the set, as DrawFacets draws the facets.
 	/// </summary>
@@ -1136,6 +1159,15 @@ public partial class Device
 	}
 
 	/// <summary>
+	/// The mesh of a text in a font (the watermark), deviation and extrusion in the font's units, as D3DXCreateText
+	/// makes it. D3DX is not in the Direct3D 9 stand-in: the mesh has no vertices and no faces.
+	/// </summary>
+	public virtual Mesh CreateTextFromFont(System.Drawing.Font font, string text, float deviation, float extrusion)
+	{
+		return new Mesh { m_device = this };
+	}
+
+	/// <summary>
 	/// Clears the buffers of the flags in the viewport: the target to the colour (ARGB), the depth buffer to z, the
 	/// stencil buffer to stencil. Nothing is drawn on this device, as Clear() draws nothing.
 	/// </summary>
@@ -1163,6 +1195,18 @@ public partial class Device
 			texels[i] = 0;
 		}
 		return new Texture(this, texels, width, height);
+	}
+
+	/// <summary>
+	/// A texture from an image file read from stream (a graphic's texture bytes, the program's texture resources),
+	/// mipmapped when asked, as CreateTexture(Bitmap, bool, Usage) makes it.
+	/// </summary>
+	public virtual Texture CreateTexture(Stream stream, bool mipmap = false)
+	{
+		using (Bitmap bitmap = new Bitmap(stream))
+		{
+			return CreateTexture(bitmap, mipmap, Usage.None);
+		}
 	}
 
 	/// <summary>

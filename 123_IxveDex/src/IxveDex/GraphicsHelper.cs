@@ -81,6 +81,18 @@ namespace DxWrapper
 		{
 			return (blend ? 1 : 0) * 2 + 1; // always colorWrite
 		}
+		/// <summary>
+		/// The sampler state of a material texture addressed as u and v: linear filtering, anisotropy 8, each of u and v
+		/// wrapped or held at the border (the device's SamplerStateU?V?FlA8 states; any other mode wraps).
+		/// </summary>
+		public static Int32 SamplerState(TextureAddress u, TextureAddress v)
+		{
+			bool uBorder = u == TextureAddress.BorderOne;
+			bool vBorder = v == TextureAddress.BorderOne;
+			if (uBorder)
+				return vBorder ? DxWrapper.Device.SamplerStateUbVbFlA8 : DxWrapper.Device.SamplerStateUbVwFlA8;
+			return vBorder ? DxWrapper.Device.SamplerStateUwVbFlA8 : DxWrapper.Device.SamplerStateUwVwFlA8;
+		}
 		public static void Delete<T>(T[] disposable) where T : IDisposable // allow null element
 		{
 			if (disposable != null)

@@ -88,6 +88,22 @@ namespace DxWrapper
 			return closest;
 		}
 
+		/// <summary>
+		/// The positions of the mesh's vertices, read from its vertex buffer now.
+		/// </summary>
+		public MeshVertices GetVertices()
+		{
+			return new MeshVertices(this);
+		}
+
+		/// <summary>
+		/// The mesh's triangle list (three 16-bit indices a face), read from its index buffer now.
+		/// </summary>
+		public MeshIndices GetIndices()
+		{
+			return new MeshIndices(this);
+		}
+
 		protected virtual void Dispose(bool disposing)
 		{
 			if (disposing)

@@ -80,6 +80,15 @@ namespace DxWrapper
 		/// <summary>
 		/// The float copy the device takes (A(i)(j) goes to M(i+1)(j+1)).
 		/// </summary>
+		/// <summary>
+		/// The geometry matrix of this transform (the layout Transform4(Matrix) takes, turned back), made
+		/// well formed: a view's projection scales, and the callers read its frame (directions).
+		/// </summary>
+		public OblaLio.Geometry.Matrix Matrix()
+		{
+			return OblaLio.Geometry.Matrix.CreateWellFormed(A00, A10, A20, A30, A01, A11, A21, A31, A02, A12, A22, A32, A03, A13, A23, A33);
+		}
+
 		public Matrix4 Matrix4()
 		{
 			return new Matrix4

@@ -44,6 +44,14 @@ namespace DxWrapper
 		}
 
 		/// <summary>
+		/// The position of a face mesh vertex.
+		/// </summary>
+		public Vector3(OblaLio.Modeler.FaceVertex vertex)
+			: this(vertex.P.X, vertex.P.Y, vertex.P.Z)
+		{
+		}
+
+		/// <summary>
 		/// Scales to length 1 in place; a zero vector stays zero.
 		/// </summary>
 		public void Normalize()

@@ -73,9 +73,13 @@ namespace DxWrapper
 			buffer.m_ptData = (CustomVertex.PositionTextured4*)LockNative();
 		}
 
-		public unsafe void Lock(int count, GraphicsBufferPositionColored buffer)
+		/// <summary>
+		/// Points buffer at the locked vertices and gives it back.
+		/// </summary>
+		public unsafe GraphicsBufferPositionColored Lock(int count, GraphicsBufferPositionColored buffer)
 		{
 			buffer.m_ptData = (CustomVertex.PositionColored*)LockNative();
+			return buffer;
 		}
 
 		public unsafe void Lock(int count, GraphicsBufferPositionIndexed buffer)
@@ -114,6 +118,14 @@ namespace DxWrapper
 		public unsafe GraphicsBuffer Lock(int size, LockFlags flags)
 		{
 			return new GraphicsBuffer(LockNative(), size == 0 ? m_size : size, 0);
+		}
+
+		/// <summary>
+		/// Locks size bytes from the start (0: the whole buffer), with no lock flags.
+		/// </summary>
+		public GraphicsBuffer Lock(int size)
+		{
+			return Lock(size, LockFlags.None);
 		}
 
 		/// <summary>
