@@ -130,7 +130,7 @@ namespace Melmedex.HistoryTracking.Commands
                             if (child is OblaLio.UserInterface.IFeatureTrackUpdateable child_updateable)
                             {
                                 added.Add(child_updateable.Block);
-                                if (child_updateable.Block is OblaLio.Commands.FeatureTracking.IReadonlyScriptBlock child_readonlyScriptBlock)
+                                if (child_updateable.Block is OblaLio.Scripting.IReadonlyScriptBlock child_readonlyScriptBlock)
                                 {
                                     // Smart variables whose master command belongs to one of these
                                     // ids come from a block being grouped. They stay internal and
@@ -235,13 +235,13 @@ namespace Melmedex.HistoryTracking.Commands
                         }
                     }
 
-                    if (featureTrackUpdateable.Block is OblaLio.Commands.FeatureTracking.IReadonlyScriptBlock readonlyScriptBlock)
+                    if (featureTrackUpdateable.Block is OblaLio.Scripting.IReadonlyScriptBlock readonlyScriptBlock)
                     {
                         expressionCommandId.Add(readonlyScriptBlock.__CommandInfo.Id);
                     }
 
                     // For DelimitedFormat expressions
-                    if (featureTrackUpdateable.Block is OblaLio.Commands.FeatureTracking.IExpressionBlock expressionBlock && expressionBlock is not OblaLio.Commands.FeatureTracking.IMethodBlock && !context.BlockDependencyTracker.GetChildrenBlocks(featureTrackUpdateable.Block.__ScriptMoniker, context).Any())
+                    if (featureTrackUpdateable.Block is OblaLio.Commands.FeatureTracking.IExpressionBlock expressionBlock && expressionBlock is not OblaLio.Scripting.IMethodBlock && !context.BlockDependencyTracker.GetChildrenBlocks(featureTrackUpdateable.Block.__ScriptMoniker, context).Any())
                     {
                         string baseName = expressionBlock.__Name;
                         string name = baseName;

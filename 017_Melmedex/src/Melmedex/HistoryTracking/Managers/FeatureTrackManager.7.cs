@@ -492,7 +492,7 @@ namespace Melmedex.HistoryTracking.Managers
 
                     if (_currentScripter is IIgnoreIdTracking)
                     {
-                        if (block is OblaLio.Commands.FeatureTracking.IReadonlyScriptBlock rsb)
+                        if (block is OblaLio.Scripting.IReadonlyScriptBlock rsb)
                             rsb.__TrackingEnabled = false;
                     }
 

@@ -11,6 +11,12 @@ namespace Melmedex.HistoryTracking.Managers {
     }
 
     /// <summary>
+    /// A file opened without an imported-id mapping.
+    /// </summary>
+    public FeatureTrackOpenCommandInitializer(string fileName) : this(fileName, null) {
+    }
+
+    /// <summary>
     /// Always returns null, so this initializer supplies no command to run when a file is opened.
     /// </summary>
     public override ICommand GetCommand() {

@@ -650,6 +650,51 @@ namespace Melmedex.HistoryTracking.ViewModels
         // Always reports itself as loaded.
         return true;
       }
+      set
+      {
+      }
+    }
+
+    /// <summary>
+    /// A slot has no script, so it is neither suppressed nor restored (no-op).
+    /// </summary>
+    public void Suppress()
+    {
+    }
+
+    /// <summary>
+    /// A slot has no script, so it is neither suppressed nor restored (no-op).
+    /// </summary>
+    public void UnSuppress()
+    {
+    }
+
+    /// <summary>
+    /// A slot keeps no state of its own, so a loaded state is not taken (no-op).
+    /// </summary>
+    public void OnDeserialize(UndoState state)
+    {
+    }
+
+    /// <summary>
+    /// A slot has no children whose state it shows (no-op).
+    /// </summary>
+    public void OnChildStateChange()
+    {
+    }
+
+    /// <summary>
+    /// A slot always reports the same state, so there is no change to show or pass on (no-op).
+    /// </summary>
+    public void OnStateChange(bool signalNext)
+    {
+    }
+
+    /// <summary>
+    /// A slot has nothing in the model to highlight (no-op).
+    /// </summary>
+    public void HighLight()
+    {
     }
 
     /// <summary>

@@ -59,7 +59,7 @@ namespace Melmedex.HistoryTracking.ViewModels
       , bool legacyCounter = false
       )
     {
-      return new FeatureTrackRecordedBlockViewModel(
+      return new OblaLio.ViewModels.Script.FeatureTrackRecordedBlockViewModel(
         manager
         , moniker
         , legacyCounter
@@ -159,7 +159,7 @@ namespace Melmedex.HistoryTracking.ViewModels
       , IFeatureTrackBlockViewMoniker moniker
       )
     {
-      return new FeatureTrackSketchBlockViewModel( manager, moniker );
+      return new OblaLio.ViewModels.Script.FeatureTrackSketchBlockViewModel( manager, moniker );
     }
   }
 }

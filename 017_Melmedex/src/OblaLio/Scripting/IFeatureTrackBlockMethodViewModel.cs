@@ -1,0 +1,12 @@
+using Melmedex.HistoryTracking.ViewModels;
+
+namespace OblaLio.Scripting
+{
+    /// <summary>
+    /// Method block of the history (FeatureTrackMethodBlockViewModel): a recorded block whose
+    /// script block is a method block, made by the view model factory's CreateMethodBlockViewModel.
+    /// </summary>
+    public interface IFeatureTrackBlockMethodViewModel : IOblaLioFeatureTrackBlockViewModel
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using Melmedex.HistoryTracking.ViewModels;
+
+namespace OblaLio.Scripting
+{
+    /// <summary>
+    /// Parameter block of the parameter list (FeatureTrackParameterBlockViewModel): a variable the
+    /// user can set from outside the history; it is disabled when the imported parameter it stands
+    /// for is.
+    /// </summary>
+    public interface IFeatureTrackBlockParameterViewModel : IFeatureTrackBlockVariableViewModel
+    {
+        bool IsEnabled { get; }
+    }
+}

@@ -1,0 +1,26 @@
+namespace OblaLio.Scripting
+{
+    /// <summary>
+    /// Finds the script block an object of a feature track belongs to from its moniker.
+    /// </summary>
+    public static class ScriptBlockHelper
+    {
+        /// <summary>
+        /// The block the moniker names, or the block that holds what it names: a parameter's moniker leads through
+        /// its parents (IHasParentMoniker) up to its block. Null when there is no context or no block is found.
+        /// </summary>
+        public static IBlockBase GetBlock(this IFeatureTrackMoniker moniker, IFeatureTrackBlockContext context)
+        {
+            if (context == null)
+                return null;
+            for (IFeatureTrackMoniker current = moniker; current != null; current = (current as IHasParentMoniker)?.Parent)
+            {
+                if (context.BlockTracker.TryGetBlock(current, out IBlockBase block) && block != null)
+                    return block;
+                if (current.TryResolve(context, out IFeatureTrackObject resolved) && resolved is IBlockBase resolvedBlock)
+                    return resolvedBlock;
+            }
+            return null;
+        }
+    }
+}
