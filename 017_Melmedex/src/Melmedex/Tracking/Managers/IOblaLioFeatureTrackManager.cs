@@ -38,6 +38,26 @@ namespace Melmedex.Tracking.Managers
     void OpenParameter(IFeatureTrackBlockViewModel item, IScriptParameter parameter);
     void OpenSelectionTool(IScriptParameter parameter, IBlockBase block);
     void OnSketchEnding();
+
+    /// <summary>
+    /// Set when a tester drives the track; the file manager then copies no initial file.
+    /// </summary>
+    bool FromTester { get; }
+
+    /// <summary>
+    /// Whether a sketch of the track is being edited.
+    /// </summary>
+    bool IsSketching { get; }
+
+    void OnInitDocLoaded();
+
+    /// <summary>
+    /// Redraws the track's blocks; forceOnRolling redraws them also while the track rolls.
+    /// </summary>
+    void Refresh(bool forceOnRolling = false);
+
+    IOptimizationControl GetOptimizationControl(IBlockBase block);
+    IOptimizationState GetCurrentState();
     /// <summary>
     /// Collects blocks of a given type around startBlock. The three include flags choose the
     /// previous blocks, startBlock itself and the following blocks.
