@@ -1,0 +1,13 @@
+// Stand-in for a C++ standard library type that 169's decompiled glue names std.eu (a template instance the decompiler
+// gave a short name). No native std code is here: the glue holds it by pointer, and reads no field of it.
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace std
+{
+    [StructLayout(LayoutKind.Sequential, Size = 8)]
+    [NativeCppClass]
+    internal struct eu
+    {
+    }
+}
