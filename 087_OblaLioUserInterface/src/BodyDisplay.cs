@@ -514,7 +514,7 @@ namespace OblaLio.UserInterface
 					ITrimmedCurveEvaluation origin = enumerator.Current;
 					// Perpendicular is true when the origin coincides with the ray's start point;
 					// legacy behaviour passes null and leaves that choice to the draw methods.
-					bool? perpendicular = new bool?(OblaLio.Geometry.Accuracy.LengthIsZero(((ICurveEvaluation)origin).Point.DistanceTo(cursorRay.Ray.StartPoint)));
+					bool? perpendicular = new bool?(OblaLio.Geometry.Accuracy.LengthIsZero(((ICurveEvaluation)origin).Point.DistanceTo(cursorRay.Ray.StartPoint())));
 					if (LegacyBehavior.IsLegacy(1.175))
 					{
 						perpendicular = null;

@@ -439,6 +439,23 @@ namespace OblaLio
       return trans * boundBox;
     }
 
+    /// <summary>
+    /// Moves the point to a new hit: its parent mesh, hit info and hit point curve (kept in the definition, which
+    /// backs up its state first), as MeshPoint.Update does.
+    /// </summary>
+    public void Update(IEvaluation parent, MeshHitInfoInternal info, ITrimmedCurve hitPoint)
+    {
+      base.Parent = parent;
+      ((PersistentMeshPointDef)Definition).SetHitInfo(info);
+      ((PersistentMeshPointDef)Definition).SetHitPointCurve(hitPoint);
+      boundBox = Box.Empty;
+    }
+
+    public IMeshPoint ConvertToAreaMeshPoint()
+    {
+      return MeshPoint.CreateAreaMeshPoint(this);
+    }
+
     public IPersistentMeshPoint CreatePersistentMeshPoint()
     {
       return this;

@@ -60,6 +60,12 @@ namespace OblaLio
             hitInfo = MeshHitInfoInternal.CreateAreaHitInfo(hitInfo.HitPoint, 0, newFacets.ToArray());
         }
 
+        internal void SetHitInfo(MeshHitInfoInternal newHitInfo)
+        {
+            Backup();
+            hitInfo = newHitInfo;
+        }
+
         internal void SetFacetIndex(int newFacetIndex)
         {
             Backup();
@@ -162,7 +168,7 @@ namespace OblaLio
             // Empty poly, facets or edges arrays read back as null, matching the writer, which
             // omits them when empty, so a saved and reloaded hit info keeps null rather than empty
             // collections.
-            hitInfo = new MeshHitInfoInternal(data.hitPoint, data.facetIndex, data.p0, data.p1, data.p2, data.n0, data.n1, data.n2, (MeshPointCode)data.code, data.distance, ((data.poly == null || data.poly.Length == 0) ? (Vector2D[])null : data.poly), data.facets == null || data.facets.Length == 0 ? null : new HashSet<int>((IEnumerable<int>)data.facets), data.edges == null || data.edges.Length == 0 ? null : data.edges);
+            hitInfo = new MeshHitInfoInternal(data.hitPoint, data.facetIndex, data.p0, data.p1, data.p2, data.n0, data.n1, data.n2, (MeshPointCode)data.code, data.distance, ((data.poly == null || data.poly.Length == 0) ? (Point3D[])null : data.poly), data.facets == null || data.facets.Length == 0 ? null : new HashSet<int>((IEnumerable<int>)data.facets), data.edges == null || data.edges.Length == 0 ? null : data.edges);
         }
         #endregion
     }

@@ -185,6 +185,11 @@ namespace OblaLio
         public bool TryGetFacetsCenter(bool getNormal, out Point3D center, out Vector normal) => 
             MeshPoint.TryGetFacetsCenter(this, getNormal, out center, out normal);
 
+        public IMeshPoint ConvertToAreaMeshPoint()
+        {
+            return MeshPoint.CreateAreaMeshPoint(this);
+        }
+
         public void Update(IEvaluation parent, MeshHitInfoInternal info, ITrimmedCurve hitPoint)
         {
             ((IMeshPoint) this.Master).Update(parent, info, hitPoint);

@@ -2061,6 +2061,56 @@ public partial class Device
 	internal Vector4 m_paintSelectSegment;
 	internal int m_paintSelectTextureWidth;
 	internal float m_paintSelectRadius;
+	internal Vector4 m_threadUVBox;
+	internal Vector2 m_threadUVScale;
+	internal ColorValue m_threadColor;
+	internal Vector2 m_cursor;
+	internal ClipViewInfo m_clipViewInfo;
+	internal MeshDeviationInfo m_meshDeviationInfo;
+	internal MeshThicknessInfo m_meshThicknessInfo;
+
+	/// <summary>
+	/// The thread shaders' overlay of a face: its UV bounds (u0, v0, u1, v1), the scale of the thread texture on u
+	/// and v, and the colour.
+	/// </summary>
+	public virtual void SetThreadInfo(Vector4 uvBox, Vector2 uvScale, ColorValue color)
+	{
+		m_threadUVBox = uvBox;
+		m_threadUVScale = uvScale;
+		m_threadColor = color;
+	}
+
+	/// <summary>
+	/// The cursor in pixels the closest-point shaders search around ((-1, -1): no cursor).
+	/// </summary>
+	public virtual void SetCursor(Vector2 cursor)
+	{
+		m_cursor = cursor;
+	}
+
+	/// <summary>
+	/// The clip-view shaders' clip: a sphere (Center, radius in w) or a box of six planes.
+	/// </summary>
+	public virtual void SetClipViewInfo(ClipViewInfo info)
+	{
+		m_clipViewInfo = info;
+	}
+
+	/// <summary>
+	/// The mesh deviation shader's colours (negative, equal, positive) and tolerance range.
+	/// </summary>
+	public virtual void SetMeshDeviationInfo(MeshDeviationInfo info)
+	{
+		m_meshDeviationInfo = info;
+	}
+
+	/// <summary>
+	/// The mesh thickness shader's colours and its normalised threshold (Min.X).
+	/// </summary>
+	public virtual void SetMeshThicknessInfo(MeshThicknessInfo info)
+	{
+		m_meshThicknessInfo = info;
+	}
 
 	/// <summary>
 	/// The scale of the texture the textured shaders sample.

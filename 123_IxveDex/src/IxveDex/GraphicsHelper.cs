@@ -9,6 +9,11 @@ namespace DxWrapper
 	public class Gx
 	{
 		public static Device Device;
+		/// <summary>
+		/// The scene's SetTransform(index) for the world transform last pushed (1: the top of the push stack), to go
+		/// back to after drawing items under their own transform.
+		/// </summary>
+		public const int TransformWorld = 1;
 		public static Stopwatch Stopwatch;
 		static Gx()
 		{

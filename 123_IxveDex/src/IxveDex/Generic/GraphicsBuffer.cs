@@ -16,7 +16,7 @@ namespace DxWrapper.Generic
     /// Releases the native data when disposed, but only when the base marks it as owned through
     /// m_free.
     /// </summary>
-    public unsafe class GraphicsBuffer<T> : DxWrapper.GraphicsBuffer
+    public unsafe partial class GraphicsBuffer<T> : DxWrapper.GraphicsBuffer
         where T : struct //必须一个结构
     {
         void DisposeManaged() { FreeData(); }

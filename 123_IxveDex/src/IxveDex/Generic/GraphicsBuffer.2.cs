@@ -1,0 +1,31 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace DxWrapper.Generic
+{
+    public unsafe partial class GraphicsBuffer<T>
+    {
+        /// <summary>
+        /// The element Write puts its value at next.
+        /// </summary>
+        int m_position;
+
+        /// <summary>
+        /// A buffer of count elements of T over locked memory (VertexBuffer.Lock&lt;T&gt;); the memory stays the
+        /// buffer's owner's.
+        /// </summary>
+        internal GraphicsBuffer(void* data, int count)
+            : base(data, count * Marshal.SizeOf(typeof(T)), 0)
+        {
+        }
+
+        /// <summary>
+        /// Writes value at the write position and moves past it.
+        /// </summary>
+        public void Write(T value)
+        {
+            Marshal.StructureToPtr(value, new IntPtr((byte*)m_ptData + m_position * Marshal.SizeOf(typeof(T))), false);
+            m_position++;
+        }
+    }
+}
