@@ -18,8 +18,9 @@ using OblaLio;
 using OblaLio.Api.V18;
 using OblaLio.Commands;
 using OblaLio.Scripting;
-using OblaLio.IronPythonScriptingContext;
 using OblaLio.UserInterface;
+using FeatureTrackManager = Melmedex.HistoryTracking.Managers.FeatureTrackManager;
+using ReplayBlockManager = Melmedex.HistoryTracking.Managers.ReplayBlockManager;
 
 namespace Melmedex.HistoryTracking.ViewModels
 {

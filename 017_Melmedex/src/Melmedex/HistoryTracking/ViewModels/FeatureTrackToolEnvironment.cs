@@ -6,6 +6,7 @@ using ScriptEditorContracts.ViewModels;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
 using OblaLio.ViewModels.Script;
+using ScriptEditorDocument = Melmedex.HistoryTracking.Scripting.ScriptEditorDocument;
 
 namespace Melmedex.HistoryTracking.ViewModels
 {
