@@ -410,6 +410,48 @@ namespace OblaLio.SpecialResultsFoundation
       }
     }
 
+    /// <summary>
+    /// A condition saved before its kind had a definition class of its own is a plain NominalBoundaryConditionDef. Its
+    /// item picks the class (a full convection, rotational velocity, rotating wall or mass; an acceleration with no
+    /// face is the gravity), whose upgrading constructor takes over the old condition's part, references and solution;
+    /// the old condition is deleted. Null when the condition already has its class or its kind has none.
+    /// </summary>
+    static INominalBoundaryConditionDef ConvertOldBcsToDerivedTypes(INominalBoundaryConditionDef boundaryCondition,
+      SolutionItemWrapper solutionItemWrapper, SolutionWrapper solutionWrapper, ICollection<LocationBase> solutionLocations)
+    {
+      if (boundaryCondition.GetType() != typeof(NominalBoundaryConditionDef))
+      {
+        return null;
+      }
+
+      IApolloSolution solution = ApolloSolutionUtility.Create(solutionWrapper);
+      IApolloSolutionItem solutionItem = ApolloSolutionItemFactory.Create(solutionItemWrapper);
+      INominalBoundaryConditionDef derivedBc;
+      switch (solutionItemWrapper)
+      {
+        case FullConvectionWrapper _:
+          derivedBc = new FullConvectionConditionDef(boundaryCondition, solution, solutionItem);
+          break;
+        case RotationalVelocityWrapper _:
+          derivedBc = new RotationalVelocityConditionDef(boundaryCondition, solution, solutionItem);
+          break;
+        case RotatingWallWrapper _:
+          derivedBc = new RotatingWallConditionDef(boundaryCondition, solution, solutionItem);
+          break;
+        case MassWrapper _:
+          derivedBc = new MassConditionDef(boundaryCondition, solution, solutionItem);
+          break;
+        case AccelerationWrapper _ when boundaryCondition.Faces.Count == 0:
+          derivedBc = new GravityConditionDef(boundaryCondition, solution, solutionItem);
+          break;
+        default:
+          return null;
+      }
+
+      boundaryCondition.Delete();
+      return derivedBc;
+    }
+
     internal static uint GetSolutionItemId(SolutionItemWrapper solutionItemWrapper)
     {
       return ApolloInputManager.Instance.CurrentDocument.SolutionDefinitionContext.SolutionItemRepo.GetId(solutionItemWrapper);
