@@ -11,7 +11,7 @@ namespace OblaLio.Tests.Modeler
         /// one vertex each, numbered in the order the points first stand for them, and the selection walk
         /// (ExpandSelection) and the Euler count of a selection (EulerNumberofSelection) go over the indexed mesh.
         /// </summary>
-        [Fact(Skip = "Blocked: no mesh can be made here. Every ConnectedMesh is built and read by the program's native mesh code (100 Module1.Native.cs: CreateConnectedMeshFromIndexedTriangles, ConnectedMeshTriangle, ConnectedMeshVertexPosition...), which is not here; the computations 100 does in managed code (UniqueVertexFinder, NormalizeTriple, the KD tree and boxification glue) are private or internal, and 144_OblaLio's assembly gives the tests no InternalsVisibleTo")]
+        [Fact(Skip = "Blocked: no mesh can be made here. Every ConnectedMesh is built and read by the program's native mesh code (100 Module1.Native.cs: CreateConnectedMeshFromIndexedTriangles, ConnectedMeshTriangle, ConnectedMeshVertexPosition...), which is not here: under Mono ConnectedMesh.Create of these points throws BadImageFormatException (Method has zero rva) once the glue calls it; the computations 100 does in managed code (UniqueVertexFinder, NormalizeTriple, the KD tree and boxification glue) are private or internal, and 144_OblaLio's assembly gives the tests no InternalsVisibleTo")]
         public void TwoTrianglesOfASquareShareTheirDiagonal()
         {
             var a = new Point3D(0, 0, 0);
