@@ -69,6 +69,9 @@ namespace OblaLio
         Straddle_Right = 34,
         // A note above or below the detail view's arrow (the next values).
         AboveArrow = 35,
-        BelowArrow = 36
+        BelowArrow = 36,
+        // A dimension's text above or below its dimension line (126's drawing export tells these from text on the line).
+        AboveDimensionLine = 37,
+        BelowDimensionLine = 38
     }
 }

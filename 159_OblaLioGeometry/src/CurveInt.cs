@@ -886,6 +886,7 @@ namespace OblaLio.Geometry
         Default = Current,
         General = Current,
         BestFull = Current,
-        ComputeExpensive = Current
+        ComputeExpensive = Current,
+        Precise = Current
     }
 }
