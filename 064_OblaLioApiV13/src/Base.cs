@@ -32,6 +32,8 @@ namespace OblaLio.Api.V13
       factory.AddCreator(new TrimmedCurve.Creator());
       factory.AddCreator(new OblaLio.Api.V13.Modeler.Face.Creator());
       factory.AddCreator(new OblaLio.Api.V13.Modeler.Edge.Creator());
+      factory.AddCreator(new OblaLio.Api.V13.Modeler.Body.Creator());
+      factory.AddCreator(new MassProperties.Creator());
     }
 
     internal static Base CreateWrapper(object subject)

@@ -29,6 +29,8 @@ namespace OblaLio.Api.V13
             factory.AddCreator(new DocObjectGeneral.Creator());
             SetParentTypes<IDocObject>(typeof(IDocObject));
             factory.AddCreator(new InstanceGeneral.Creator());
+            factory.AddCreator(new DesignFaceGeneral.Creator());
+            factory.AddCreator(new DesignEdgeGeneral.Creator());
             SetParentTypes<IInstance>(typeof(IPart), typeof(IDrawingSheet));
             SetParentTypes<IComponent>(typeof(IPart));
             SetParentTypes<ISymbolInsert>(typeof(IDatumPlane), typeof(IDrawingSheet));
@@ -69,6 +71,11 @@ namespace OblaLio.Api.V13
             factory.AddCreator(new DocObject.Creator());
             SetParentTypes<DocObject>(typeof(DocObject));
             factory.AddCreator(new Instance.Creator());
+            factory.AddCreator(new Part.Creator());
+            factory.AddCreator(new DesignBody.Creator());
+            factory.AddCreator(new DesignFace.Creator());
+            factory.AddCreator(new DesignEdge.Creator());
+            factory.AddCreator(new CustomObject.Creator());
             SetParentTypes<IDrawingSheet>();
             factory.AddCreator(new DrawingSheet.Creator());
             factory.AddCreator(new Layer.Creator());
