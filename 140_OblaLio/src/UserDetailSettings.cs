@@ -2099,7 +2099,7 @@ namespace OblaLio
         [NonSerialized]
         private GdtStandard defaultGtolFontGdtStandard;
 
-        private double extensionLineGap;
+        private double extensionLineGap = 0.0015; // 1.5 mm between what a dimension measures and its extension line (a new dimension's extension stubs are a tenth of it)
         private double extensionLineExtend;
 
         private double dimensionLineExtend;
