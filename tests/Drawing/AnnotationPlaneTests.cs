@@ -11,51 +11,16 @@ using Xunit;
 namespace OblaLio.Tests.Drawing
 {
     /// <summary>
-    /// Detailing on an annotation plane of a design in the program's session, behind its licence check: a note, a
-    /// linear dimension between two points and a GD&amp;T feature-control frame, through the program's own commands
-    /// where they are built (007 CreateNoteCommand, CreateGeometricToleranceCommand's calls) and else through the calls
-    /// the command makes, run in a command of the session (the dimension tool and its commands, 144 DimensionTool,
-    /// CreateBasicDimensionCommand, and 082 CreatePlanarDimensionCommand, are not built yet). No note can be laid out
-    /// under Mono (see the skipped test), so the dimension and the frame are read where the program reads them for
-    /// their text, not from a note.
+    /// Detailing on an annotation plane of a design in the program's session, behind its licence check: a linear
+    /// dimension between two points and a GD&amp;T feature-control frame, through the calls the program's commands make
+    /// (CreateGeometricToleranceCommand's; the dimension tool and its commands, 144 DimensionTool,
+    /// CreateBasicDimensionCommand, and 082 CreatePlanarDimensionCommand, are not built yet), run in a command of the
+    /// session. No note can be laid out under Mono (085 FontCache's gdi32 CreateFont is not in libgdiplus), so the
+    /// dimension and the frame are read where the program reads them for their text, not from a note.
     /// </summary>
     [Collection("Session")]
     public class AnnotationPlaneTests
     {
-        /// <summary>
-        /// CreateNoteCommand on an annotation plane. Blocked under Mono: a note's text is laid out with the program's
-        /// font cache (085 OblaLio.Fonts.FontCache.FontAndStyle.FontParams.CreateFont -> UnsafeNativeMethods.CreateFont,
-        /// gdi32.dll), which Mono maps to libgdiplus, where there is no CreateFont: Note.Create -> PostProcessCreatedNote
-        /// -> Note.NoteText -> Note.Update -> Text.UpdateLayout -> TextRunProperties.Font throws
-        /// EntryPointNotFoundException, and the command fails. Every note is made so: a dimension's text
-        /// (DimensionTextHelper.CreateDimensionTextNote) and the note a GD&amp;T frame stands in too.
-        /// </summary>
-        [Fact(Skip = "Blocked under Mono: a note's text layout needs 085 FontCache's gdi32 CreateFont (EntryPointNotFoundException: Mono maps gdi32 to libgdiplus, which has no CreateFont), so CreateNoteCommand fails in Note.Create")]
-        public void ANoteCreatedOnAnAnnotationPlaneStandsThereAtThePointWithItsText()
-        {
-            TemporaryDocumentHolder holder;
-            IDesign design = NewDesign("Noted", out holder);
-            try
-            {
-                IDatum plane = AnnotationPlane(design.RootPart);
-                var at = new Point3D(0.01, 0.02, 0);
-
-                INote note;
-                Assert.True(CreateNoteCommand.Execute(plane, at, null, out note));
-
-                Assert.NotNull(note);
-                Assert.Same(plane, note.Parent);
-                Assert.Same(note, Assert.Single(plane.GetChildren<INote>()));
-                Assert.Equal(at, note.Frame.Origin);
-                // The placeholder the command gives a new note, so that it is never empty.
-                Assert.Equal("abc", note.NoteText.String);
-            }
-            finally
-            {
-                holder.Dispose();
-            }
-        }
-
         /// <summary>
         /// What the program does for a linear dimension picked between two points on an annotation plane (the
         /// program's helper the PMI import places one with, DimensionCreationHelper.CreateLinearDimension), in a
