@@ -341,7 +341,10 @@ namespace OblaLio
         Circular,
         Rectangular,
         Circle = Circular,
-        Rectangle = Rectangular
+        Rectangle = Rectangular,
+        /// <summary>A line target and an area target (122 AcisPmiAnnotationHelper: the ACIS kernel's datum target types 3 and 4).</summary>
+        Line = 3,
+        Area = 4
     }
 
     public enum DatumType
