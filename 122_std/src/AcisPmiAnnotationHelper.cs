@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
+using OblaLio;
 using OblaLio.Geometry;
 using OblaLio.Pmi;
 using System.Diagnostics;
