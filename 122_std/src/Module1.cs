@@ -131,11 +131,11 @@ internal unsafe partial class Module1
 		return result;
 	}
 
-	internal static unsafe void DestroyStringPair(StringPair* pair)
+	internal static unsafe void DestroyStringPair(NarrowStringPair* pair)
 	{
 	}
 
-	internal static unsafe void DestroyStringValue(StringValue* value)
+	internal static unsafe void DestroyStringValue(NarrowStringVal* value)
 	{
 	}
 
@@ -146,7 +146,7 @@ internal unsafe partial class Module1
 		return result;
 	}
 
-	internal static unsafe void DestroyBuffer(StringValue._Bxty* buffer)
+	internal static unsafe void DestroyBuffer(NarrowStringVal._Bxty* buffer)
 	{
 	}
 
@@ -156,14 +156,14 @@ internal unsafe partial class Module1
 		return result;
 	}
 
-	internal static unsafe StringValue* GetData(NarrowString* str)
+	internal static unsafe NarrowStringVal* GetData(NarrowString* str)
 	{
-		return (StringValue*)(str);
+		return (NarrowStringVal*)(str);
 	}
 
-	internal static unsafe StringValue* GetDataConst(NarrowString* str)
+	internal static unsafe NarrowStringVal* GetDataConst(NarrowString* str)
 	{
-		return (StringValue*)(str);
+		return (NarrowStringVal*)(str);
 	}
 
 	internal static unsafe CharAllocator* GetAllocator(NarrowString* str)
@@ -199,22 +199,22 @@ internal unsafe partial class Module1
 		return ((_Count >= 4096L) ? ((sbyte*)AllocateAligned(_Count)) : ((_Count != 0L) ? ((sbyte*)AllocateRaw(_Count)) : ((sbyte*)null)));
 	}
 
-	internal static unsafe StringValue* GetData(StringPair* pair)
+	internal static unsafe NarrowStringVal* GetData(NarrowStringPair* pair)
 	{
-		return (StringValue*)(pair);
+		return (NarrowStringVal*)(pair);
 	}
 
-	internal static unsafe StringValue* GetDataConst(StringPair* pair)
+	internal static unsafe NarrowStringVal* GetDataConst(NarrowStringPair* pair)
 	{
-		return (StringValue*)(pair);
+		return (NarrowStringVal*)(pair);
 	}
 
-	internal static unsafe CharAllocator* GetAllocator(StringPair* pair)
+	internal static unsafe CharAllocator* GetAllocator(NarrowStringPair* pair)
 	{
 		return (CharAllocator*)(pair);
 	}
 
-	internal static unsafe CharAllocator* GetAllocatorConst(StringPair* pair)
+	internal static unsafe CharAllocator* GetAllocatorConst(NarrowStringPair* pair)
 	{
 		return (CharAllocator*)(pair);
 	}
@@ -259,7 +259,7 @@ internal unsafe partial class Module1
 		return null;
 	}
 
-	internal static unsafe StringValue._Bxty* Forward(StringValue._Bxty* buffer)
+	internal static unsafe NarrowStringVal._Bxty* Forward(NarrowStringVal._Bxty* buffer)
 	{
 		return buffer;
 	}
