@@ -48,6 +48,11 @@ namespace OblaLio
 		INominalBodyMaster GetMaster(out Matrix trans);
 
 		/// <summary>
+		/// The transform by which the body has moved since the given change state.
+		/// </summary>
+		bool TryGetTransformChange(ChangeState sinceState, out Matrix trans);
+
+		/// <summary>
 		/// Returns false when the volume cannot be computed.
 		/// </summary>
 		bool TryGetVolume(out double volume);

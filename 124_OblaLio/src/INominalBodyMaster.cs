@@ -10,8 +10,6 @@ namespace OblaLio
 	/// </summary>
 	public interface INominalBodyMaster : INominalBody, IHasLayer, IEvaluation, IDeleteStateProvider, IHasMoniker<IEvaluation>, IHasVisibility, IHasColor, IHasOccurrenceVisibility, IUsesVisualOverrides, IHasFillStyle, IHasMaterial, IHasMasterColor, ISkipClip, IClip, IHasSuppressState, IDesignBody, IHasMoniker<IDesignBody>, IBoundedGeometric, IHasMoniker<IBoundedGeometric>, IBoundedSpatial, IBounded, ISpatial, IHasExtremePoints, IHasMoniker<INominalBody>, ITransformable, IScalable, IHasModificationLock
 	{
-		bool TryGetTransformChange(ChangeState sinceState, out Matrix trans);
-
 		/// <summary>
 		/// The two maps relate source faces and edges to this body's faces and edges.
 		/// </summary>

@@ -102,6 +102,12 @@ namespace OblaLio
         /// </summary>
         EntireBody = 36,
         /// <summary>
+        /// A pick gathered from the facets along picked edges: it carries the facet set and no facet index
+        /// of its own (087 MeshPoint.AddFacetsWithUniqueCheck, 144 FacetsExtendSelectionTool). After
+        /// Wildcard, so outside the range of pick codes.
+        /// </summary>
+        Edges = 37,
+        /// <summary>
         /// The body display's facet hit spellings (087 BodyDisplay): CenterPoint a hit inside the facet,
         /// CenterPoint1-3 a hit on side 0-2 (it checks that side only), EdgePoint12/23/31 a hit on the corner
         /// where two sides meet (EdgePoint12 checks sides 0 and 2, which meet at V0; 23 sides 0 and 1 at V1;

@@ -171,6 +171,13 @@ namespace OblaLio
             trans = TransformFromMaster;
             return (INominalBodyMaster)Master;
         }
+        public bool TryGetTransformChange(ChangeState sinceState, out Matrix trans)
+        {
+            // The master's change, seen through this copy's transform.
+            bool result = Master.TryGetTransformChange(sinceState, out Matrix masterTrans);
+            trans = TransformFromMaster * masterTrans * TransformFromMaster.Inverse;
+            return result;
+        }
         public bool TryGetVolume(out double volume)
         {
             if (Master.TryGetVolume(out volume))

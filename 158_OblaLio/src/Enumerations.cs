@@ -269,7 +269,31 @@ namespace OblaLio
 		/// <summary>
 		/// The solid bodies' edges alone, drawn as wires (hidden-line drawing then leaves out the blended hidden edges and the hidden line weights).
 		/// </summary>
-		SolidOnlyWireframe = 21
+		SolidOnlyWireframe = 21,
+		/// <summary>
+		/// The facet mesh drawn over the faces; drawn with the hardware hidden-line pass, as HiddenLine is (087 GraphicsScene).
+		/// </summary>
+		Mesh = 22,
+		/// <summary>
+		/// Wire rendering of the edges of a cross section (087 GraphicsScene asks the modeler for these wires).
+		/// </summary>
+		CrossSection = 23,
+		/// <summary>
+		/// Wires with the hidden edges drawn too, through the hardware hidden-line pass (087 GraphicsScene).
+		/// </summary>
+		HiddenWire = 24,
+		/// <summary>
+		/// The display while a rubber band is dragged: the scene's box follows the rubber band (087 GraphicsScene).
+		/// </summary>
+		RubberBanding = 25,
+		/// <summary>
+		/// Shaded with only part of the bodies visible; anti-aliased as Shaded is (087 GraphicsScene).
+		/// </summary>
+		PartialVisibility = 26,
+		/// <summary>
+		/// Nothing drawn. The last mode: the modes below it draw body vertices (087 GraphicsScene).
+		/// </summary>
+		Blank = 27
 	}
 
 	/// <summary>
@@ -305,6 +329,10 @@ namespace OblaLio
 		/// A console program without a main form, so nothing is marshalled to a user interface thread.
 		/// </summary>
 		Console = 6,
+		/// <summary>
+		/// The desktop program of the exchange product: special-results trackers start only when asked.
+		/// </summary>
+		ExchangeDesktop = 7,
 		Headless = Service,
 		StandaloneAutomation = AutomationAPI
 	}

@@ -116,6 +116,16 @@ namespace OblaLio
         }
 
         /// <summary>
+        /// How far a body's bounding box is grown before the mesh box is checked against it.
+        /// </summary>
+        [UserScopedSetting, DefaultSettingValue("0")]
+        public double CheckMeshBoxTolerance
+        {
+            get { return (double)this["CheckMeshBoxTolerance"]; }
+            set { this["CheckMeshBoxTolerance"] = value; }
+        }
+
+        /// <summary>
         /// Draws the bounding boxes of the bodies.
         /// </summary>
         [UserScopedSetting, DefaultSettingValue("False")]

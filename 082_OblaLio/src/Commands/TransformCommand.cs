@@ -6,7 +6,7 @@ namespace OblaLio.Commands
     /// <summary>
     /// Moves, rotates or copies objects by a transform.
     /// </summary>
-    public partial class TransformCommand
+    public partial class TransformCommand : ITransformCommand
     {
         /// <summary>
         /// A pattern generator over a given list of member transforms, in no regular arrangement:

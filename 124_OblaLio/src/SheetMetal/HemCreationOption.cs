@@ -10,6 +10,11 @@ namespace OblaLio.SheetMetal
         /// <summary>
         /// One hem along the one edge given (API V19 SheetMetalAspect.CreateHem).
         /// </summary>
-        SingleEdge
+        SingleEdge,
+        /// <summary>
+        /// The hem adds material to the sheet (088 SheetMetalManager's default). It has no
+        /// counterpart among the saved tool options, which convert by name.
+        /// </summary>
+        AddMaterial
     }
 }

@@ -62,6 +62,28 @@ namespace OblaLio.SheetMetal
 		/// </summary>
 		None,
 		/// <summary>
+		/// Reliefs shown whatever the laser and punch flags say (088 SheetMetalManager.IsCornerReliefShown):
+		/// a center punch, a relief one material thickness wide, and a user-defined shape.
+		/// </summary>
+		CenterPunch,
+		OneMaterialThickness,
+		Custom,
+		/// <summary>
+		/// Punch reliefs, hidden when punch reliefs are not shown (088 SheetMetalManager.IsCornerReliefShown).
+		/// </summary>
+		ReliefHole,
+		RoundedReliefHole,
+		Cornet,
+		Jog,
+		Notch,
+		NotchAndSweep,
+		ReliefWithChamfer,
+		/// <summary>
+		/// Laser reliefs, hidden when laser reliefs are not shown (088 SheetMetalManager.IsCornerReliefShown).
+		/// </summary>
+		Round,
+		Truncate,
+		/// <summary>
 		/// API V19's spellings: Simple is its square relief (one width), Remainder its diagonal relief.
 		/// </summary>
 		Simple = Square,

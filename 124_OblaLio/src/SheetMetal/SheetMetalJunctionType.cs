@@ -58,5 +58,10 @@ namespace OblaLio.SheetMetal
 		/// </summary>
 		[XmlFallbackEnumValue(SheetMetalJunctionType.Unknown)]
 		Rip = 10,
+		/// <summary>
+		/// A rounded junction: the faces meet in a fillet (088 SheetMetalManager's default junction).
+		/// </summary>
+		[XmlFallbackEnumValue(SheetMetalJunctionType.Unknown)]
+		Fillet = 11,
 	}
 }

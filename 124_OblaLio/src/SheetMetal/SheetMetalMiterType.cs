@@ -11,5 +11,9 @@ namespace OblaLio.SheetMetal
 	{
 		Bisector = 0,
 		Perpendicular = 1,
+		/// <summary>
+		/// No miter (the pull tool's and 088 SheetMetalManager's default).
+		/// </summary>
+		None = 2,
 	}
 }

@@ -14,5 +14,9 @@ namespace OblaLio.SheetMetal
 		SymmetricBevel = 2,
 		AsymmetricBevel = 3,
 		Radius = 4,
+		/// <summary>
+		/// No notch shape chosen (088 SheetMetalManager's default).
+		/// </summary>
+		None = 5,
 	}
 }

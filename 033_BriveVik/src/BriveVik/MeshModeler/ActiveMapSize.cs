@@ -29,6 +29,11 @@ namespace BriveVik.MeshModeler
 	{
 		ElementSize = 0,
 		Division,
+		/// <summary>
+		/// 087 IDisplay's spellings of the two modes.
+		/// </summary>
+		BySize = ElementSize,
+		ByDivision = Division,
 	}
 
 	public enum AnalysisFaceStyleControlParameterType
