@@ -371,7 +371,7 @@ namespace OblaLio.UserInterface
                                 useWireFrame = useHardwareHiddenLine = true;
                             }
                         }
-                        else if (renderingMode >= RenderingMode.WireFrame)
+                        else if (renderingMode >= RenderingMode.Wireframe)
                         {
                             renderingContext = GetWireFrameContext(view, renderList);
                             if (!renderingContext.IsValid())

@@ -16,7 +16,7 @@ namespace OblaLio.SpecialResultsFoundation
     /// </summary>
     public class SpecialResultsArchiver : PackagePartArchiver
     {
-        public SpecialResultsArchiver(PackagePartArchiverManager manager) : base(manager, DocPackagePartId.ApolloArchive)
+        public SpecialResultsArchiver(PackagePartArchiverManager manager) : base(manager, DocPackagePartId.SpecialResults)
         {
         }
 

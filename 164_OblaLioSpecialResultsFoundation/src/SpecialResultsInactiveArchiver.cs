@@ -31,7 +31,7 @@ namespace OblaLio.SpecialResultsFoundation
             DocumentToInactivePackage.Remove(e.Subject.Id);
         }
         
-        public SpecialResultsInactiveArchiver(PackagePartArchiverManager manager) : base(manager, DocPackagePartId.ApolloArchive)
+        public SpecialResultsInactiveArchiver(PackagePartArchiverManager manager) : base(manager, DocPackagePartId.SpecialResults)
         {
         }
 
