@@ -4,7 +4,6 @@ using System.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Collections;
 using System.Threading;
-using OblaLio.Annotation;
 using DxWrapper;
 using Matrix = OblaLio.Geometry.Matrix;
 using OblaLio.UserInterface.Tools;

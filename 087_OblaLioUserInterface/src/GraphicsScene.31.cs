@@ -4,6 +4,7 @@ using static DxWrapper.CustomVertex;
 using System.Windows.Forms;
 using DxWrapper;
 using Matrix = OblaLio.Geometry.Matrix;
+using Plane = OblaLio.Geometry.Plane;
 using OblaLio.Geometry;
 
 namespace OblaLio.UserInterface
@@ -296,7 +297,7 @@ namespace OblaLio.UserInterface
                     // write-only vertex buffer; the scratch buffer is reused straight after for
                     // the circle outlines.
                     coordSysDlgDiscs = device.CreateVertexBuffer(count * PositionOnly.StrideSize, Usage.WriteOnly);
-                    DataStream dataStream = coordSysDlgDiscs.Lock(count * PositionOnly.StrideSize, LockFlags.None);
+                    GraphicsBuffer dataStream = coordSysDlgDiscs.Lock(count * PositionOnly.StrideSize, LockFlags.None);
                     dataStream.Write(buffer, count * PositionOnly.StrideSize);
                     coordSysDlgDiscs.Unlock();
 

@@ -1,7 +1,6 @@
 using DxWrapper;
 using Matrix = OblaLio.Geometry.Matrix;
 using OblaLio;
-using OblaLio.Foundation;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using System;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using DxWrapper;
 using Matrix = OblaLio.Geometry.Matrix;
 using OblaLio.Geometry;
-using OblaLio.InternalHooks;
 using OblaLio.Modeler;
 using OblaLio.UserInterface.DisplayTypes;
 using OblaLio.UserInterface.Properties;

@@ -2,7 +2,6 @@ using System;
 
 using System.Runtime.CompilerServices;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 
 using System.Drawing;
 using System.Windows.Forms;

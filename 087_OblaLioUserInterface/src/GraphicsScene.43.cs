@@ -1,6 +1,5 @@
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.GraphicsCore;
 using OblaLio.UICommands;
 using OblaLio.Win32;
 using System;

@@ -20,7 +20,6 @@ using OblaLio.Constraints;
 using OblaLio.Internal;
 using OblaLio.Internal.Display.DrawMethods;
 using OblaLio.Application;
-using OblaLio.Graphics;
 using Application = OblaLio.Application.Application;
 using Encoder = System.Drawing.Imaging.Encoder;
 using Matrix = OblaLio.Geometry.Matrix;

@@ -5,7 +5,6 @@ using System.Diagnostics;
 using Annotation;
 using DxWrapper;
 using OblaLio;
-using OblaLio.Annotation;
 using OblaLio.Dynamic;
 using OblaLio.Geometry;
 

@@ -12,7 +12,6 @@ using Matrix=OblaLio.Geometry.Matrix;
 using Point=OblaLio.Geometry.Point3D;
 using VertexBuffer=DxWrapper.VertexBuffer;
 using Viewport=DxWrapper.Viewport;
-using VertexDeclaration=DxWrapper.VertexDeclaration;
 using System.Windows;
 
 namespace OblaLio.UserInterface

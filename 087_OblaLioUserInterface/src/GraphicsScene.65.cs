@@ -4,7 +4,6 @@ using System.Threading;
 using System.Windows.Forms;
 using OblaLio.Geometry;
 using OblaLio;
-using OblaLio.Graphics;
 using DxWrapper;
 using System.Drawing;
 using System.Xml.Serialization;

@@ -149,7 +149,7 @@ namespace OblaLio.UserInterface
                         for (int i = 0, j = firstIndex * countDiv; i < countDiv; ++i, ++j)
                         {
                             ref PcArrow anchorArrow = ref gx.arrows[j];
-                            int arrowId = anchorArrow.ShapeId;
+                            BcShapeId arrowId = anchorArrow.ShapeId;
                             DxWrapper.Mesh mesh = GraphicsSceneContext.GetBcShape(arrowId, customColors);
                             if (mesh != null)
                             {

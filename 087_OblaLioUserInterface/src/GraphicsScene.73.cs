@@ -797,10 +797,10 @@ namespace OblaLio.UserInterface
         public void ChangeDesignBackground(SceneBackground designBackground, bool updateScene)
         {
             {
-                // UserSettingsSetting defers to the saved setting. Any other value than ShinyFloor
-                // or BackgroundGradiant turns both the reflection and the gradient off.
-                showReflection = designBackground == SceneBackground.ShinyFloor || (designBackground == SceneBackground.UserSettingsSetting && UserSettings.Default.DesignBackground == SceneBackground.ShinyFloor);
-                clearGradient = (designBackground == SceneBackground.BackgroundGradiant || (designBackground == SceneBackground.UserSettingsSetting && UserSettings.Default.DesignBackground == SceneBackground.BackgroundGradiant));
+                // Automatic defers to the saved setting. Any other value than Environment (the
+                // shiny floor) or Gradient turns both the reflection and the gradient off.
+                showReflection = designBackground == SceneBackground.Environment || (designBackground == SceneBackground.Automatic && UserSettings.Default.DesignBackground == SceneBackground.Environment);
+                clearGradient = (designBackground == SceneBackground.Gradient || (designBackground == SceneBackground.Automatic && UserSettings.Default.DesignBackground == SceneBackground.Gradient));
                 if (updateScene)
                 {
                     UpdateScene(UpdateSceneType.RedrawAll, false, false);

@@ -125,7 +125,7 @@ namespace OblaLio.UserInterface
 			NormalizeViewSize(this.Width, this.Height);
 			SetCamera(false, false, true);
 
-			showReflection = UserSettings.Default.DesignBackground == SceneBackground.ReflectedGradient;
+			showReflection = UserSettings.Default.DesignBackground == SceneBackground.Environment;
 			clearGradient = UserSettings.Default.DesignBackground == SceneBackground.Gradient;
 
 			tripleClickTimer = new Timer();

@@ -37,7 +37,6 @@ using OblaLio.Api.V231.View;
 using OblaLio.Api.V231;
 using OblaLio.Api.V231.Input.Events;
 using OblaLio.UI;
-using OblaLio.Annotation;
 
 namespace OblaLio.UserInterface
 {

@@ -46,7 +46,6 @@ using Annotations = OblaLio.Annotations;
 using StringValueDimension = OblaLio.Annotations.StringValueDimension;
 using BarcodeLabel = OblaLio.Annotations.BarcodeLabel;
 using BarcodeForegroundMethodSelector = OblaLio.Annotations.BarcodeForegroundMethodSelector;
-using OblaLio.Graphics;
 using System.IO;
 using Color = System.Drawing.Color;
 using System.Runtime.InteropServices;

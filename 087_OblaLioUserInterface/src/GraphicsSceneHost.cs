@@ -6,7 +6,6 @@ using OblaLio;
 
 namespace OblaLio.UserInterface
 {
-  using DragEventArgs = System.Windows.Forms.DragEventArgs;
 
   /// <summary>
   /// Host control that forwards Windows Forms input, focus, paint, drag-and-drop and window
@@ -238,7 +237,7 @@ namespace OblaLio.UserInterface
     /// When the scene disallows drag-and-drop, neither the scene nor the DragEnter event sees the
     /// drag.
     /// </summary>
-    protected override void OnDragEnter(DragEventArgs drgevent)
+    protected override void OnDragEnter(System.Windows.Forms.DragEventArgs drgevent)
     {
       if (Scene.AllowDragDrop)
       {
@@ -247,7 +246,7 @@ namespace OblaLio.UserInterface
       }
     }
 
-    protected override void OnDragOver(DragEventArgs drgevent)
+    protected override void OnDragOver(System.Windows.Forms.DragEventArgs drgevent)
     {
       if (Scene.AllowDragDrop)
       {
@@ -256,7 +255,7 @@ namespace OblaLio.UserInterface
       }
     }
 
-    protected override void OnDragDrop(DragEventArgs drgevent)
+    protected override void OnDragDrop(System.Windows.Forms.DragEventArgs drgevent)
     {
       if (Scene.AllowDragDrop)
       {
@@ -268,7 +267,7 @@ namespace OblaLio.UserInterface
     /// <summary>
     /// Lets the scene raise the DragDrop event without running the scene handler again.
     /// </summary>
-    internal void OnDragDropInternal(DragEventArgs drgevent)
+    internal void OnDragDropInternal(System.Windows.Forms.DragEventArgs drgevent)
     {
       // just calls the user control version of OnDragDrop
       base.OnDragDrop(drgevent);

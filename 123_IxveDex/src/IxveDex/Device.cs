@@ -830,6 +830,16 @@ public partial class Device
 	}
 
 	/// <summary>
+	/// Sets the world transform given as the device's matrix; its inverse is computed here, as for a Transform4.
+	/// </summary>
+	public virtual void SetWorldTransform(Matrix4 world)
+	{
+		Transform4 transform = new Transform4(world.M11, world.M12, world.M13, world.M14, world.M21, world.M22, world.M23,
+			world.M24, world.M31, world.M32, world.M33, world.M34, world.M41, world.M42, world.M43, world.M44);
+		SetWorldTransform(ref transform);
+	}
+
+	/// <summary>
 	/// Sets the view-projection transform the shaders project with.
 	/// </summary>
 	public virtual void SetViewProjTransform(Matrix4 viewProj)
@@ -1065,6 +1075,15 @@ public partial class Device
 	public virtual void EndScene()
 	{
 		FlushDrawPrimitives();
+	}
+
+	/// <summary>
+	/// Shows the frame drawn in rect: on the window of handle, or in the scene's WPF image when it is hosted in a
+	/// WPF window; noGraphicsMessage is what the window says when there is no frame. The Direct3D 9 stand-in keeps
+	/// no back buffer to show, so nothing is shown.
+	/// </summary>
+	public virtual void Present(IntPtr handle, global::WpfImage image, Rectangle rect, string noGraphicsMessage)
+	{
 	}
 
 	internal float[] m_quadColors;
@@ -1946,6 +1965,35 @@ public partial class Device
 	public virtual void DrawFacets(ref MeshRenderingSet set, List<MeshRenderingRun> runs, int stride)
 	{
 		DrawFacets(ref set, runs?.ToArray(), stride);
+	}
+
+	/// <summary>
+	/// Draws a run of triangles that goes on over the pages of a set: entryCount indices (three a triangle) from
+	/// the run's block and start on, each page with its own vertex and index buffers (one index a vertex, as
+	/// D3DHelper's flat meshes build them), until the run is drawn.
+	/// </summary>
+	public virtual void DrawFacets(ref MeshRenderingSet set, ref RenderingRun run, int stride)
+	{
+		if (set.Vertices == null || set.Indices == null)
+		{
+			return;
+		}
+		int remaining = run.entryCount;
+		int start = run.startIndex;
+		for (int block = run.blockIndex; remaining > 0 && block < set.Vertices.Length && block < set.Indices.Length; block++)
+		{
+			VertexBuffer vertices = set.Vertices[block];
+			int vertexCount = vertices.Size / stride;
+			int count = Math.Min(remaining, vertexCount - start);
+			if (count > 0)
+			{
+				SetVertexBuffer(0, vertices, 0, stride);
+				SetIndexBuffer(set.Indices[block]);
+				DrawIndexedTriangleList(vertexCount, start, count / 3);
+				remaining -= count;
+			}
+			start = 0;
+		}
 	}
 
 	public virtual void DrawLines(ref MeshRenderingSet set, List<RenderingRun> runs, int stride)

@@ -7,6 +7,10 @@ namespace DxWrapper
 	{
 		Point = 1,
 		Wireframe = 2,
-		Solid = 3
+		Solid = 3,
+		/// <summary>
+		/// Filled, shaded smoothly across each triangle: Direct3D's solid fill (the shading mode sets the smoothness).
+		/// </summary>
+		FilledSmooth = Solid
 	}
 }

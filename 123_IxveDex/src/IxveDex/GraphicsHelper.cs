@@ -14,6 +14,14 @@ namespace DxWrapper
 		/// back to after drawing items under their own transform.
 		/// </summary>
 		public const int TransformWorld = 1;
+		/// <summary>
+		/// The coordinate systems a scene's SetTransform(index) goes back to: Device, the transform last pushed
+		/// before items were drawn under their own transforms (as TransformWorld).
+		/// </summary>
+		public static class CoordinateSystem
+		{
+			public const int Device = TransformWorld;
+		}
 		public static Stopwatch Stopwatch;
 		static Gx()
 		{

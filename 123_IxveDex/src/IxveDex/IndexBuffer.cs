@@ -40,9 +40,9 @@ namespace DxWrapper
 		/// <summary>
 		/// Locks the first count indices of type T and gives them as a buffer to write into.
 		/// </summary>
-		public unsafe GraphicsBuffer Lock<T>(int count, LockFlags flags = LockFlags.None) where T : unmanaged
+		public unsafe Generic.GraphicsBuffer<T> Lock<T>(int count, LockFlags flags = LockFlags.None) where T : unmanaged
 		{
-			return Lock(count * sizeof(T), flags);
+			return new Generic.GraphicsBuffer<T>(CNativeIndexBuffer.Lock((CNativeIndexBuffer*)m_ptNative, 0), count);
 		}
 
 		/// <summary>

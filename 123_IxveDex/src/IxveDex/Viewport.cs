@@ -20,6 +20,19 @@ namespace DxWrapper
 		{
 		}
 
+		/// <summary>
+		/// The viewport at x, y of the size, depth minZ to maxZ.
+		/// </summary>
+		public Viewport(int x, int y, int width, int height, float minZ, float maxZ)
+		{
+			X = x;
+			Y = y;
+			Width = width;
+			Height = height;
+			MinZ = minZ;
+			MaxZ = maxZ;
+		}
+
 		public Viewport(int width, int height)
 		{
 			X = 0;

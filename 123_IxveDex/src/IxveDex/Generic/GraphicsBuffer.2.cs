@@ -20,6 +20,26 @@ namespace DxWrapper.Generic
         }
 
         /// <summary>
+        /// The element at index (counted in elements of T from the start).
+        /// </summary>
+        public T this[int index]
+        {
+            get { return (T)Marshal.PtrToStructure(new IntPtr((byte*)m_ptData + index * Marshal.SizeOf(typeof(T))), typeof(T)); }
+            set { Marshal.StructureToPtr(value, new IntPtr((byte*)m_ptData + index * Marshal.SizeOf(typeof(T))), false); }
+        }
+
+        /// <summary>
+        /// Writes the values one after another from the write position and moves past them.
+        /// </summary>
+        public void Write(T[] values)
+        {
+            foreach (T value in values)
+            {
+                Write(value);
+            }
+        }
+
+        /// <summary>
         /// Writes value at the write position and moves past it.
         /// </summary>
         public void Write(T value)
