@@ -378,7 +378,7 @@ namespace OblaLio.UserInterface
 			}
 		}
 
-		private void UpdateSharedEdgesGraphics(SharedTopoContextInfo info)
+		private unsafe void UpdateSharedEdgesGraphics(SharedTopoContextInfo info)
 		{
 			var sw = GraphicsScene.Stopwatch.ElapsedMilliseconds;
 
@@ -722,7 +722,7 @@ namespace OblaLio.UserInterface
 				{
 					if (iten.graphics.arrows != null)
 					{
-						DxWrapper.Mesh m = this.GraphicsSceneContext.GetBcShape(iten.graphics.ShapeId, false);
+						DxWrapper.Mesh m = GraphicsSceneContext.GetBcShape(iten.graphics.ShapeId, false);
 						if (m != null)
 						{
 							// Instances are batched per mesh, so the pending batch is drawn with
