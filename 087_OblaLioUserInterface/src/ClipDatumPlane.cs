@@ -24,7 +24,7 @@ namespace OblaLio.UserInterface
 
         public bool Autoflip { get; }
 
-        public bool Inverse { get; }
+        public bool Inverse { get; set; }
 
         public bool Union { get; }
 

@@ -741,7 +741,7 @@ namespace OblaLio.UserInterface
         /// <param name="dir">direction of arrow</param>
         /// <param name="scale">amount to scale arrow by</param>
         /// <param name="flags">pull or rotate flags</param>
-        public void DrawPullDirection(Point location, Direction dir, double scale, CursorHintFlags flags, Color? color)
+        public void DrawPullDirection(Point location, Direction dir, double scale, CursorHintFlags flags, Color? color = null)
         {
             // Pull hints take priority. When the flags contain both pull and rotate, only the pull
             // hint is drawn. If neither is set, nothing is drawn.

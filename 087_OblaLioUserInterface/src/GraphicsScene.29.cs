@@ -6,9 +6,7 @@ using OblaLio.Collections;
 using System.Threading;
 using DxWrapper;
 using Matrix = OblaLio.Geometry.Matrix;
-using OblaLio.UserInterface.Tools;
 using OblaLio.Drawing;
-using OblaLio.ViewHelpers;
 
 namespace OblaLio.UserInterface
 {

@@ -33,6 +33,104 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// The curve polylines of one part item, visible (v) and hidden (h), gathered before they
+        /// are written into the shared line buffer.
+        /// </summary>
+        class PartCurves
+        {
+            public List<ICollection<ICollection<Point3D[]>>> vPoly;
+            public List<ICollection<ICollection<Point3D[]>>> hPoly;
+        }
+
+        /// <summary>
+        /// Makes t.item the item of t.part, creating and listing it the first time the part is
+        /// seen. The renderings are the master's, so an item carries the part occurrence's
+        /// transform from its master, left null when it is the identity.
+        /// </summary>
+        static void ProcEvalPart(ref EvalState t)
+        {
+            if (!t.parts.TryGetValue(t.part, out t.item))
+            {
+                t.item = new PhysicsGxItem();
+                OblaLio.Geometry.Matrix trans = (t.part as ITransformOcc)?.TransformFromMaster;
+                if (trans != null && !trans.IsIdentity)
+                    t.item.trans = trans;
+                t.parts.Add(t.part, t.item);
+                t.itemList.Add(t.item);
+            }
+        }
+
+        /// <summary>
+        /// Adds the polyline of the master curve (it is drawn under the part item's transform).
+        /// </summary>
+        static void ProcEvalCurve(ISketchCurve curve, List<ICollection<ICollection<Point3D[]>>> polys, ref EvalState t)
+        {
+            ITrimmedCurve shape = Occurrence.GetMaster(curve).TrimmedCurve;
+            if (shape != null)
+                ProcEvalChains(new Point3D[][] { shape.GetPolyline(GraphicsSceneContext.TessellationQuality) }, polys, ref t);
+        }
+
+        /// <summary>
+        /// Adds the master bolt's axis, from head to tail, and the curves of its head and tail
+        /// edge loops.
+        /// </summary>
+        static void ProcEvalBolt(IBolt bolt, List<ICollection<ICollection<Point3D[]>>> polys, ref EvalState t)
+        {
+            IBolt master = Occurrence.GetMaster(bolt);
+            var chains = new List<Point3D[]> { new Point3D[] { master.Head, master.Tail } };
+            foreach (var loop in new[] { master.HeadEdgeLoop, master.TailEdgeLoop })
+            {
+                if (loop == null)
+                    continue;
+                foreach (ISegment segment in loop)
+                {
+                    if (segment.TryGetTrimmedCurve(out ITrimmedCurve trimmedCurve))
+                        chains.Add(trimmedCurve.GetPolyline(GraphicsSceneContext.TessellationQuality));
+                }
+            }
+            ProcEvalChains(chains, polys, ref t);
+        }
+
+        /// <summary>
+        /// Adds one evaluation's chains and counts their vertices in t.lineCnt: the line buffer
+        /// is a line list, two vertices a segment. Chains of fewer than two points add nothing.
+        /// </summary>
+        static void ProcEvalChains(ICollection<Point3D[]> chains, List<ICollection<ICollection<Point3D[]>>> polys, ref EvalState t)
+        {
+            int count = 0;
+            foreach (Point3D[] chain in chains)
+            {
+                if (chain != null && chain.Length > 1)
+                    count += 2 * (chain.Length - 1);
+            }
+            if (count == 0)
+                return;
+            polys.Add(new ICollection<Point3D[]>[] { chains });
+            t.lineCnt += count;
+        }
+
+        /// <summary>
+        /// Writes the chains of one evaluation into tmp as line-list vertices from t.lineCnt on,
+        /// moving t.lineCnt past them.
+        /// </summary>
+        static void ProcEvalCurveLines(ICollection<ICollection<Point3D[]>> p, ref EvalState t, ref CustomVertex.PositionOnly[] tmp)
+        {
+            foreach (ICollection<Point3D[]> chains in p)
+            {
+                foreach (Point3D[] chain in chains)
+                {
+                    if (chain == null)
+                        continue;
+                    for (int i = 1; i < chain.Length; i++)
+                    {
+                        tmp[t.lineCnt++] = new CustomVertex.PositionOnly(chain[i - 1]);
+                        tmp[t.lineCnt++] = new CustomVertex.PositionOnly(chain[i]);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
         /// Sorts each evaluation into its part's PhysicsGxItem as visible or hidden faces, edges,
         /// curves and datum planes, and sets the matching state flags. Items are created through
         /// ProcEvalPart and are keyed by part.
@@ -301,29 +399,12 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
-        /// Walks the body's children recursively. Components are expanded into their extracted
-        /// body, and sub-bodies of type B_SUBTRACT are left out.
+        /// Every face of the body.
         /// </summary>
         static IEnumerable<INominalFace> GetFaces(INominalBody nomBody)
         {
-            foreach (var child in nomBody.Children)
-            {
-                if (child is INominalFace face)
-                    yield return face;
-                else if (child is INominalComponent comp)
-                {
-                    foreach (var f in GetFaces((INominalBody)comp.Extract()))
-                        yield return f;
-                }
-                else if (child is INominalBody b)
-                {
-                    if (b.PartProperties.Type != BodyShareType.B_SUBTRACT)
-                    {
-                        foreach (var f in GetFaces(b))
-                            yield return f;
-                    }
-                }
-            }
+            foreach (var face in nomBody.Faces)
+                yield return face;
         }
 
         /// <summary>

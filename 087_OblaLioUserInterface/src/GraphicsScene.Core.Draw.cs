@@ -5,15 +5,9 @@ namespace OblaLio.UserInterface {
 	using System.Drawing;
 
 
-	using OblaLio.Compat;
 	using OblaLio.Geometry;
-	using OblaLio.Mesh;
 	using OblaLio.Modeler;
-	using OblaLio.Nom;
 	using OblaLio.Sketch;
-	using OblaLio.SpaceTable;
-	using OblaLio.Tool;
-	using OblaLio.UserInterface.RibbonControls;
 	using OblaLio.Win32;
 
 	using DxWrapper;
@@ -126,7 +120,7 @@ namespace OblaLio.UserInterface {
 
 					// The transform is switched only when an item's transform changes, so
 					// consecutive items that share a transform cost one SetTransform. Identity
-					// items go back to mIdentity.
+					// items go back to Matrix.Identity.
 					foreach (var item in subds1) {
 						if (!item.Item.transformIsIdentity) {
 							if (transform != item.Item.Transform) {
@@ -135,7 +129,7 @@ namespace OblaLio.UserInterface {
 							}
 						} else if (transform != item.Item.Transform) {
 							transform = null;
-							SetTransform(mIdentity);
+							SetTransform(Matrix.Identity);
 						}
 						DrawBody(item);
 					}
@@ -168,7 +162,7 @@ namespace OblaLio.UserInterface {
 					SetCutPlanes(SceneBox, cutPlanes, false);
 
 					// #25525 - Viewport disappear after moving the subdiv selection body for mirror drawing
-					SetTransform(mIdentity);
+					SetTransform(Matrix.Identity);
 					transform = null;
 					#endregion
 
@@ -181,7 +175,7 @@ namespace OblaLio.UserInterface {
 							}
 						} else if (transform != item.Item.Transform) {
 							transform = null;
-							SetTransform(mIdentity);
+							SetTransform(Matrix.Identity);
 						}
 						// The body color is mixed 60% toward the highlight color. Each body is
 						// drawn twice, with opposite cull modes, so both front and back faces get
@@ -755,7 +749,7 @@ namespace OblaLio.UserInterface {
 					? GetSketchDarkColor(RubberBandColor, AdjustSketchColor)
 					: appear.Color;
 
-				line.Draw(points.ArrayToDirectX(), color);
+				line.Draw(ConvertPosition.ArrayToDirectX(points), color);
 			}
 
 			Gx.Device.SetBlendState(prevBlendState);

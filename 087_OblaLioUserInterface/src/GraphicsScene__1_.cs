@@ -395,7 +395,7 @@ namespace OblaLio.UserInterface
 
         // The depth buffer used depends on device quality. The caller's depth target is saved and
         // restored at the end.
-        Surface drawDepth = Gx.Device.Quality > 0 ? this.hitTestZBuffer : this.tempDepthBuffer;
+        Surface drawDepth = Gx.Device.Quality > 0 ? hitTestZBuffer : this.tempDepthBuffer;
 
         {
           // blank the image

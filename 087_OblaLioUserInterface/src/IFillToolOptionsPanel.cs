@@ -3,6 +3,10 @@ using System.Drawing;
 
 namespace OblaLio.UserInterface
 {
+    /// <summary>
+    /// Exposes the UV scale and the deviation state to the fill tool. Deviation is meaningful only
+    /// while UseEstimatedDeviation is false.
+    /// </summary>
     public interface IFillToolOptionsPanel
     {
         Color DeviationColor { get; }

@@ -48,6 +48,12 @@ namespace OblaLio
         /// <summary>
         /// ModePort is last, so new kinds go after it.
         /// </summary>
-        ModePort
+        ModePort,
+        SectionPlane,
+        /// <summary>
+        /// Spellings of the two contact kinds: the automatic one and the one set by hand.
+        /// </summary>
+        AutomaticContact = AutoContact,
+        Manual = Contact
     }
 }

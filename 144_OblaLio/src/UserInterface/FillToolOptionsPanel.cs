@@ -611,28 +611,4 @@ namespace OblaLio.UserInterface
         LabelItem estimatedDeviationLabelItem;
         #endregion
     }
-
-    /// <summary>
-    /// Exposes the UV scale and the deviation state to the fill tool. Deviation is meaningful only
-    /// while UseEstimatedDeviation is false.
-    /// </summary>
-    interface IFillToolOptionsPanel
-    {
-        float UVscale
-        {
-            get;
-            set;
-        }
-
-        double Deviation { get; }
-
-        void UpdateDeviationGui(bool enabled, bool show);
-        void CleanUpDeviationGui();
-
-        bool UseEstimatedDeviation { get; }
-
-        double EstimatedDeviation { get; set; }
-
-        System.Drawing.Color DeviationColor { get; }
-    }
 }

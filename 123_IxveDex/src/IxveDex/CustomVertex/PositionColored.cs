@@ -26,6 +26,11 @@ namespace DxWrapper
 			Color = color;
 		}
 
+		public PositionColored(double x, double y, double z, System.Drawing.Color color)
+			: this(x, y, z, color.ToArgb())
+		{
+		}
+
 		public PositionColored(Vector3 position, int color)
 			: this(position.X, position.Y, position.Z, color)
 		{
