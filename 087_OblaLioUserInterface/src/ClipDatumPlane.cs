@@ -30,6 +30,12 @@ namespace OblaLio.UserInterface
 
         public bool ShowCap { get; }
 
+        /// <summary>
+        /// A section cut: one that shows its cap (the scene draws the blocking meshes without it
+        /// when it is the last plane).
+        /// </summary>
+        public bool IsSection => ShowCap;
+
         public Color Color { get; }
     }
 }

@@ -439,6 +439,8 @@ namespace OblaLio.UserInterface
     public enum ZoomLegendDlgHitTest
     {
         Empty,
+        /// <summary>The scene's spelling of Empty: nothing of the legend under the cursor.</summary>
+        None = Empty,
         Bar,
         Text
     }

@@ -394,9 +394,9 @@ namespace OblaLio.UserInterface
                 name += ".glb";
             else
                 name += ".gltf";
-            Gltf gltf = new Gltf("MELMEDEX VelteTo", gltfPretty, gltfAaddEdges);
-            using (FileStream stream = new FileStream(name, FileMode.Create))
-                gltf.WriteScene(this, stream);
+            // The scene's glTF writer takes the view's render list from its root part.
+            IAbstractView view = this as IAbstractView;
+            new GltfWriter(HostWindow.GetRenderListRootPart(view), this, view, null, false).Save(name);
 
         }
 
@@ -675,7 +675,7 @@ namespace OblaLio.UserInterface
 
             bool prevSkipCut = false;
             // draw regular bodies
-            var antiAlias = HostWindow.RenderingMode is RenderingMode.Shaded or RenderingMode.PartialVisibility && !drawCrossSection;
+            var antiAlias = (RenderingMode)HostWindow.RenderingMode is RenderingMode.Shaded or RenderingMode.PartialVisibility && !drawCrossSection;
             PushTransform();
             for (i2 = range.Start; i2 < range.Start + range.Count; ++i2)
             {

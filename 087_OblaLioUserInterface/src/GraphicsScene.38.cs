@@ -7,8 +7,6 @@ using DxWrapper;
 using Matrix = OblaLio.Geometry.Matrix;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.UserInterface.DisplayTypes;
-using OblaLio.UserInterface.Properties;
 using WindowsColor = System.Windows.Media.Color;
 using WindowsColors = System.Windows.Media.Colors;
 using WindowsPoint = System.Windows.Point;
@@ -552,7 +550,7 @@ namespace OblaLio.UserInterface
             Gx.Device.SetBlendState(lastBlendState);
             // The scene-wide highlight shader scheme is restored, because the mesh scheme was
             // applied at the start.
-            GraphicsDevice.UpdateHighLightShader(this.HighlightColorScheme);
+            GraphicsDevice.UpdateHighLightShader(HighlightColorScheme);
         }
 
         public void RenderMeshCurvature(IMesh mesh, int start, bool showVertexCurvature)

@@ -368,7 +368,7 @@ namespace OblaLio.UserInterface
           // The default render state must be restored after each such draw.
           if (solid)
             Gx.Device.SetRenderState(Device.RenderStateBias64Slope5Cullnone);
-          SetDepthBuffer(3);
+          SetDepthBuffer(DepthBuffer.Temp);
           ClearDepthBuffer();
           // Colour writes are off, so this pass only fills depth for the passes that follow.
           int oldBlendState = Gx.Device.SetBlendState(Device.BlendStateDoBlendNoWrite);
@@ -429,7 +429,7 @@ namespace OblaLio.UserInterface
           // Depth buffer 1 is cleared before the second translucent pass, so this pass is not
           // depth-tested against the first.
           ClearDepthBuffer();
-          SetDepthBuffer(1);
+          SetDepthBuffer(DepthBuffer.Main);
           frontColor.W = 0.6f; backColor.W = 0.6f;
           Gx.Device.SetHighlightParams(frontColor, backColor);
           Gx.Device.BeginProgram();
@@ -477,7 +477,7 @@ namespace OblaLio.UserInterface
           int oldDepthState = Gx.Device.SetDepthState(Device.DepthState3);
           if (solid)
             Gx.Device.SetRenderState(Device.RenderStateBias64Slope5Cullnone);
-          SetDepthBuffer(3);
+          SetDepthBuffer(DepthBuffer.Temp);
           ClearDepthBuffer();
           int oldBlendState = Gx.Device.SetBlendState(Device.BlendStateNoBlendNoWrite);
           Gx.Device.BeginProgram();
@@ -525,7 +525,7 @@ namespace OblaLio.UserInterface
             Gx.Device.SetRenderState(Device.RenderStateDefault);
 
           ClearDepthBuffer();
-          SetDepthBuffer(1);
+          SetDepthBuffer(DepthBuffer.Main);
           backColor.W = 0.3f; frontColor.W = 0.3f;
           Gx.Device.SetHighlightParams(frontColor, backColor);
           Gx.Device.BeginProgram();
@@ -574,7 +574,7 @@ namespace OblaLio.UserInterface
           int oldDepthState = Gx.Device.SetDepthState(Device.DepthState3);
           if (solid)
             Gx.Device.SetRenderState(Device.RenderStateBias64Slope5Cullnone);
-          SetDepthBuffer(3);
+          SetDepthBuffer(DepthBuffer.Temp);
           ClearDepthBuffer();
           int oldBlendState = Gx.Device.SetBlendState(Device.BlendStateNoBlendNoWrite);
           Gx.Device.BeginProgram();
@@ -625,7 +625,7 @@ namespace OblaLio.UserInterface
             Gx.Device.SetRenderState(Device.RenderStateDefault);
 
           ClearDepthBuffer();
-          SetDepthBuffer(1);
+          SetDepthBuffer(DepthBuffer.Main);
           frontColor.W = 0.2f; backColor.W = 0.2f;
           Gx.Device.SetHighlightParams(frontColor, backColor);
           Gx.Device.BeginProgram();
@@ -653,7 +653,7 @@ namespace OblaLio.UserInterface
       if (transFormed)
         PopTransform();
       // The scene's own scheme is restored after the mesh scheme set at the start.
-      GraphicsDevice.UpdateHighLightShader(this.HighlightColorScheme);
+      GraphicsDevice.UpdateHighLightShader(HighlightColorScheme);
     }
 
     /// <summary>
@@ -691,7 +691,7 @@ namespace OblaLio.UserInterface
       for (int i = 0; i < renderList.Count; i++)
       {
         var renderBody = renderList[i];
-        if (renderBody.actualBody.Part == part)
+        if (renderBody.Item.Part == part)
           yield return renderBody;
       }
     }

@@ -6,9 +6,7 @@ using OblaLio.Geometry;
 using System.Drawing;
 using System.Windows.Forms;
 using OblaLio.Commands;
-using OblaLio.GraphicsSystem;
 using OblaLio.Rasterizer;
-using OblaLio.RuntimeAnnotation;
 using OblaLio.UICommands;
 using OblaLio.Win32;
 

@@ -109,7 +109,7 @@ namespace OblaLio.UserInterface
                     newTouchState = ((touchesDown.Count != 1) ? TouchState.None : TouchState.Mouse);
                     // Re-applies the current projection without zoom-to-fit once a pan, zoom or
                     // rotate ends.
-                    SetViewProjectionCommand.Execute(this, Projection, zoomToFit: false);
+                    SetViewProjectionCommand.Execute(this, Projection, false);
                     oldTouchState = newTouchState;
                 }
                 else if (oldTouchState == TouchState.None)
@@ -289,7 +289,7 @@ namespace OblaLio.UserInterface
                         }
                         else if (touchesUp.Count == 3 && secondarySelection)
                         {
-                            ModifierKeyHelper.SetAlt(alt: false);
+                            ModifierKeyHelper.SetAlt(false);
                             secondarySelection = false;
                         }
                         oldTouchState = newTouchState;
@@ -353,7 +353,7 @@ namespace OblaLio.UserInterface
                     // Leaving Down3 or Hover3 always releases secondary selection Alt and redraws.
                     if (secondarySelection)
                     {
-                        ModifierKeyHelper.SetAlt(alt: false);
+                        ModifierKeyHelper.SetAlt(false);
                         secondarySelection = false;
                         UpdateScene(UpdateSceneType.RedrawMsc, false, false);
                     }
@@ -396,10 +396,10 @@ namespace OblaLio.UserInterface
                         // adds to the selection rather than replacing it.
                         if (HostWindow.RootContext.Selection.Count > 0)
                         {
-                            ModifierKeyHelper.SetCtrl(ctrl: true);
+                            ModifierKeyHelper.SetCtrl(true);
                             MtMouseDown(new TouchEventArgs(MouseButtons.Left, 0, point3.X, point3.Y, 0));
                             MtMouseUp(new TouchEventArgs(MouseButtons.Left, 0, point3.X, point3.Y, 0));
-                            ModifierKeyHelper.SetCtrl(ctrl: false);
+                            ModifierKeyHelper.SetCtrl(false);
                         }
                         else
                         {
@@ -624,9 +624,9 @@ namespace OblaLio.UserInterface
             MtMouseUp(new TouchEventArgs(MouseButtons.Left, 0, ptDown.X, ptDown.Y, 0));
             MtMouseMove(new TouchEventArgs(MouseButtons.None, 0, ptUp.X, ptUp.Y, 0));
             HostWindow.MultiTouchIgnoreHandleSelection = false;
-            ModifierKeyHelper.SetCtrl(ctrl: true);
+            ModifierKeyHelper.SetCtrl(true);
             HostWindow.HandleSelection();
-            ModifierKeyHelper.SetCtrl(ctrl: false);
+            ModifierKeyHelper.SetCtrl(false);
             // Move and down are posted, so the drag is re-opened at ptDown only after the current
             // touch handling finishes.
             InvokeMove(ptDown);
@@ -693,7 +693,7 @@ namespace OblaLio.UserInterface
                 TouchCursorOld.Hide(1);
                 TouchCursorOld.Hide(2);
             }
-            ModifierKeyHelper.SetAlt(alt: false);
+            ModifierKeyHelper.SetAlt(false);
         }
 
         /// <summary>

@@ -14,7 +14,6 @@ using IDesignScene = OblaLio.UserInterface.IDesignScene;
 using ISpline = OblaLio.Geometry.ISpline;
 using Image = System.Drawing.Image;
 using Point = System.Drawing.Point;
-using PdfGraphics = OblaLio.Graphics.PdfGraphics;
 
 namespace OblaLio.UserInterface
 {
@@ -914,7 +913,9 @@ namespace OblaLio.UserInterface
 		{
 			for (int i = 0; i < poly.Length; i++)
 			{
-				yield return Project(poly[i]);
+				Point3D point = poly[i];
+				Project(ref point);
+				yield return point;
 			}
 		}
 

@@ -202,7 +202,7 @@ namespace OblaLio.UserInterface
             {
                 foreach (ITrimmedCurve curve in curves)
                 {
-                    HiddenLineContext.PrintCurve(forceToBeLine: false, null, this, lineStyle, lineWeight, info, curve, pen);
+                    HiddenLineContext.PrintCurve(false, null, this, lineStyle, lineWeight, info, curve, pen);
                 }
             }
         }
@@ -253,7 +253,7 @@ namespace OblaLio.UserInterface
             {
                 // The wrapped image is drawn on the body mesh. The mesh is validated with the
                 // textured vertex stride first so that it carries texture coordinates.
-                BodyDisplay display = GraphicsSceneContext.GetBodyDisplay(info.wrapData.Body);
+                BodyDisplay display = (BodyDisplay)GraphicsSceneContext.GetBodyDisplay(info.wrapData.Body);
                 display.ValidateBodyMesh(DxWrapper.CustomVertex.PositionNormalTextured.StrideSize);
             }
             // The first pass draws at one fifth of the transparency value without depth testing,

@@ -558,8 +558,8 @@ namespace OblaLio.UserInterface
 
             bool scheduleRedraw = true;
 
-            int width = source.Width;
-            int height = source.Height;
+            int width = (int)source.Width;
+            int height = (int)source.Height;
             // A size change raises the resize path, which redraws by itself, so an extra redraw is
             // scheduled only when the size is unchanged.
             if (sceneWidth != width || sceneHeight != height)
@@ -773,7 +773,7 @@ namespace OblaLio.UserInterface
                 GraphicsBufferTransformedTextured dynamicTransformedTextured = Gx.Device.DynamicTransformedTextured;
                 GradientInfo gradient = new GradientInfo();
                 Gx.Device.DynamicSmall.Lock(4, dynamicTransformedTextured);
-                if (type == GradientType.Parallel)
+                if (type == GradientType.Lienar)
                 {
                     gradient.Color1 = c1;
                     gradient.Color2 = c2;

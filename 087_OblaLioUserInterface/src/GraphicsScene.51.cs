@@ -7,40 +7,14 @@ using System.Windows;
 using System.Windows.Interop;
 using System.Windows.Media;
 using DxWrapper;
-using OblaLio.Persistence;
 using OblaLio.Threading;
 using OblaLio.Geometry;
 using OblaLio.Display;
 using OblaLio.Modeler;
-using OblaLio.SubD;
-using OblaLio.SubD.Shaping;
-using OblaLio.Mathematics;
-using OblaLio.Mathematics.Computational;
-using OblaLio.Constraints;
-using OblaLio.Internal;
-using OblaLio.Internal.Display.DrawMethods;
-using OblaLio.Application;
-using Application = OblaLio.Application.Application;
 using Encoder = System.Drawing.Imaging.Encoder;
 using Matrix = OblaLio.Geometry.Matrix;
-using Platform = OblaLio.Application.Platform;
 using PointF = System.Drawing.PointF;
-using OblaLio.ModelerSupport;
-using OblaLio.Modeler.Constraints;
-using OblaLio.MelmedexNominal;
-using OblaLio.Messaging;
-using OblaLio.BriveVik;
-using OblaLio.Modeler.Meshing;
-using OblaLio.Meshing;
-using OblaLio.Threading.UI;
-using OblaLio.MelmedexBuilders;
-using OblaLio.OverlayInterfaces;
 
-using OverlayPage = OblaLio.AddInLibrary.OverlayPage;
-using OverlayData = OblaLio.AddInLibrary.OverlayData;
-using OblaLio.Analysis;
-using OblaLio.Discovery;
-using OblaLio.Vizlib.Query;
 
 namespace OblaLio.UserInterface
 {

@@ -9,32 +9,14 @@ using System.Windows.Forms;
 using DxWrapper;
 using Matrix = OblaLio.Geometry.Matrix;
 using OblaLio;
-using OblaLio.Analysis;
-using OblaLio.Attributes;
 using OblaLio.BlockModeler;
 using OblaLio.Collections;
-using OblaLio.ConfigFile;
 using OblaLio.Display;
-using OblaLio.Extensions;
-using OblaLio.Extraction;
 using OblaLio.Geometry;
-using OblaLio.GeometryInternal;
-using OblaLio.Implementation;
 using OblaLio.Inference;
-using OblaLio.ModelReview;
-using OblaLio.Moveable;
 using OblaLio.Nominal;
-using OblaLio.Plugins;
-using OblaLio.Rendering;
-using OblaLio.RoutingModeler;
 using OblaLio.Sketch;
-using OblaLio.Spinnables;
-using OblaLio.Support;
-using OblaLio.Table;
-using OblaLio.Templates;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Views;
-using OblaLio.Visual;
 
 namespace OblaLio.UserInterface
 {
@@ -107,7 +89,7 @@ namespace OblaLio.UserInterface
       setCutPlanes = HostWindow.GetCutPlanes((HostWindow.ShowSection && !ShowFullBody), out datumPlanes);
       if (setCutPlanes)
       {
-        SetCutPlanes(SceneBox, datumPlanes);
+        SetCutPlanes(SceneBox, datumPlanes, false);
       }
       PushTransform();
       // The world transform is switched only when a part's transform differs from identity. This
@@ -351,7 +333,7 @@ namespace OblaLio.UserInterface
           setCutPlanes = HostWindow.GetCutPlanes((HostWindow.ShowSection && !ShowFullBody), out datumPlanes);
           if (setCutPlanes)
           {
-            SetCutPlanes(SceneBox, datumPlanes);
+            SetCutPlanes(SceneBox, datumPlanes, false);
           }
         }
       PushTransform();
@@ -611,7 +593,7 @@ namespace OblaLio.UserInterface
         setCutPlanes = HostWindow.GetCutPlanes((HostWindow.ShowSection && !ShowFullBody), out datumPlanes);
         if (setCutPlanes)
         {
-          SetCutPlanes(SceneBox, datumPlanes);
+          SetCutPlanes(SceneBox, datumPlanes, false);
         }
       }
 

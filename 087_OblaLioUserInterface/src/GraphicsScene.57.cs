@@ -198,10 +198,10 @@ public abstract partial class GraphicsScene : ISpinnable, IHasVisualOverrideProv
               var savedOrigin = origin;
               double adjustedRoundelRadius = 0.5 * adjustedSpacing;
 
-              ((IHasSectionSiteReadOnly)HostWindow).SectionSiteToSceneTransform.TryGetRotation(out var axis, out var angle);
+              ((IHasSectionSiteReadOnly)HostWindow).SectionSiteToSceneTransform.TryGetRotation(out Direction axis, out var angle);
               var matrix00 = Matrix.CreateRotationAboutAxis(new Line(savedOrigin, axis), angle);
               var circleOriginal = new Circle(savedOrigin, plane.DirZ, adjustedRoundelRadius);
-              var circle0 = circleOriginal.CreateTransformedCopy(matrix00);
+              var circle0 = (ICircle)circleOriginal.CreateTransformedCopy(matrix00);
               var capollis = circle0.GetPolyline(new Interval(0, 2 * Math.PI),
                                   new PolylineAccuracy(Math.PI / 80, 10, 10));
               DrawRoundelPart(circle0, 0 * Math.PI, 0.5 * Math.PI, color1);

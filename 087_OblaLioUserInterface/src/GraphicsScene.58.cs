@@ -2,10 +2,8 @@ using System;
 using System.Drawing;
 using System.Collections.Generic;
 using System.Diagnostics;
-using Annotation;
 using DxWrapper;
 using OblaLio;
-using OblaLio.Dynamic;
 using OblaLio.Geometry;
 
 namespace OblaLio.UserInterface
@@ -112,7 +110,7 @@ namespace OblaLio.UserInterface
                     // zero width when a highlight is drawn.
                     if (lineWeight <= 0) lineWeight = 1.0;
                     DimensionPresentationDrawMethods.DrawDimensionArrow(this, highlightedColor, plane, lineWeight, isLineWeightEnabled, arrowHeadDisplay, 1.4);
-                    DimensionPresentationDrawMethods.DrawDimensionArrow(this, leaderColor, plane, lineWeight, isLineWeightEnabled, arrowHeadDisplay);
+                    DimensionPresentationDrawMethods.DrawDimensionArrow(this, leaderColor, plane, lineWeight, isLineWeightEnabled, arrowHeadDisplay, null);
                     return;
                 }
 
@@ -134,7 +132,7 @@ namespace OblaLio.UserInterface
                     Debug.Assert(lineWeight > 0);
                     if (lineWeight <= 0) lineWeight = 1.0;
                     DimensionPresentationDrawMethods.DrawDimensionArrow(this, highlightedColor, plane, lineWeight, isLineWeightEnabled, arrowHeadDisplay, 1.4);
-                    DimensionPresentationDrawMethods.DrawDimensionArrow(this, leaderColor, plane, lineWeight, isLineWeightEnabled, arrowHeadDisplay);
+                    DimensionPresentationDrawMethods.DrawDimensionArrow(this, leaderColor, plane, lineWeight, isLineWeightEnabled, arrowHeadDisplay, null);
                     return;
                 }
 
@@ -159,9 +157,9 @@ namespace OblaLio.UserInterface
                 {
                     var selectedColor = Color.FromArgb(255, effectiveColor);
                     DimensionPresentationDrawMethods.DrawDimensionArrow(this, selectedColor, plane, lineWeight, isLineWeightEnabled, arrowHeadDisplay, 1.4);
-                    DimensionPresentationDrawMethods.DrawDimensionArrow(this, selectedColor, plane, lineWeight, isLineWeightEnabled, arrowHeadDisplay);
+                    DimensionPresentationDrawMethods.DrawDimensionArrow(this, selectedColor, plane, lineWeight, isLineWeightEnabled, arrowHeadDisplay, null);
                 }
-                DimensionPresentationDrawMethods.DrawDimensionArrow(this, leaderColor, plane, lineWeight, isLineWeightEnabled, arrowHeadDisplay);
+                DimensionPresentationDrawMethods.DrawDimensionArrow(this, leaderColor, plane, lineWeight, isLineWeightEnabled, arrowHeadDisplay, null);
             }
             finally
             {
@@ -173,7 +171,7 @@ namespace OblaLio.UserInterface
         public void DrawRoundelPart(ICircle circle, double startInterval, double endInterval, Color color)
         {
             // The polyline accuracy bounds the angular step at pi/80 (2.25 degrees) per segment.
-            Point3D[] points = circle.GetPolyline(new Interval(startInterval, endInterval), new PolylineAccuracy(Math.PI / 80, 10));
+            Point3D[] points = circle.GetPolyline(new Interval(startInterval, endInterval), new PolylineAccuracy(Math.PI / 80, 10, 0));
             FillCircle(circle.Origin, points, color);
         }
 

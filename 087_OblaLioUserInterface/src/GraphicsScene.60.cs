@@ -4,7 +4,7 @@ using System.Drawing;
 using DxWrapper;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.AnalysisMesh;
+using static OblaLio.UserInterface.AnalysisMesh;
 
 namespace OblaLio.UserInterface
 {

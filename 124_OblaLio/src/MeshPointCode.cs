@@ -83,6 +83,15 @@ namespace OblaLio
         /// 087 GraphicsScene's spelling of Undefined: no hit code yet.
         /// </summary>
         Invalid = Undefined,
+        /// <summary>
+        /// 087 GraphicsScene's mesh highlight spellings: Zero the facet itself (its outline is drawn),
+        /// Side to Space the range of a facet's sides (Edge0 to Edge2), Segment a mesh edge (its walked
+        /// positions are drawn as one polyline).
+        /// </summary>
+        Zero = Facet,
+        Side = Edge0,
+        Space = Edge2,
+        Segment = Edge,
         V0 = Vertex0,
         V1 = Vertex1,
         V2 = Vertex2,

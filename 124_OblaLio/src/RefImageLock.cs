@@ -14,6 +14,14 @@ namespace OblaLio
         Size,
         Location,
 
-        All
+        All,
+        /// <summary>
+        /// The scene's handle code spells the size lock as the rectangle (rotate, scale and skew)
+        /// lock and the location lock as the anchor (position) lock.
+        /// </summary>
+        Rectangle = Size,
+        RotateScaleSkew = Size,
+        Anchor = Location,
+        Position = Location
     }
 }

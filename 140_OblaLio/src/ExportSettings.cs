@@ -284,7 +284,9 @@ namespace OblaLio
         SimpleFaceted = GraphicsOnly,
         AsSolidOrSurface = Solid,
         // A solid reconstructed from the mesh: Solid.
-        ReconstructedSolid = Solid
+        ReconstructedSolid = Solid,
+        // A mesh imported as a mesh (the connected mesh).
+        MeshToMesh = ConnectedMesh
     }
 
     public enum ObjResolutionType

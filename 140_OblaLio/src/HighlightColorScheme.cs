@@ -17,6 +17,12 @@ namespace OblaLio
         Original = Classic,
         Uniform = Classic,
         /// <summary>
+        /// The mesh highlight's spellings of the classic scheme: fixed highlight colour fields
+        /// instead of a tint of the mesh's own colour.
+        /// </summary>
+        Theme = Classic,
+        SelectGlow = Classic,
+        /// <summary>
         /// Highlights in the primary selection colours (the next value).
         /// </summary>
         Primary = 4

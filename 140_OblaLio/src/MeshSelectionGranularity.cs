@@ -12,6 +12,10 @@ namespace OblaLio
         /// <summary>
         /// Whole meshes are picked: Coarse.
         /// </summary>
-        Meshes = Coarse
+        Meshes = Coarse,
+        /// <summary>
+        /// Only faces are picked, with no point marker at the hit (the next value).
+        /// </summary>
+        FacesOnly = 2
     }
 }

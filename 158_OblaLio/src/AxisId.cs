@@ -18,6 +18,8 @@ namespace OblaLio
 		AxisZ = Z,
 		PosX = X,
 		PosY = Y,
-		PosZ = Z
+		PosZ = Z,
+		AXIS_X = X,
+		AXIS_Y = Y
 	}
 }

@@ -116,6 +116,11 @@ namespace OblaLio
 		/// </summary>
 		Dx9 = Direct3D9,
 		/// <summary>
+		/// The Direct3D9 renderer drawing for a WPF image (the frame is presented flipped); after
+		/// gsC's OpenGLES (9).
+		/// </summary>
+		Nitrous = 10,
+		/// <summary>
 		/// The Direct3D11 renderer, as the options and the command line name it.
 		/// </summary>
 		DirectX11 = Direct3D11,
@@ -538,7 +543,12 @@ namespace OblaLio
 		/// <summary>
 		/// Thick line
 		/// </summary>
-		Thick
+		Thick,
+
+		/// <summary>
+		/// The scene's spelling of Thick.
+		/// </summary>
+		ThickShell = Thick
 	}
 
 	/// <summary>

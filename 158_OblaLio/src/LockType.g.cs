@@ -7,5 +7,7 @@ namespace OblaLio {
 		Traversal = Read,
 		// A soft update only reads the geometry (MainForm's hint text), under a timeout.
 		SoftUpdate = Read,
+		// An evaluation traversal only reads (the scene's grid extents).
+		Evaluation = Read,
 	}
 }

@@ -581,7 +581,9 @@ namespace OblaLio.Geometry
         Sweep,
         Blend,
         SurfaceOfExtrusion,
-        Unrecognized = Unknown
+        Unrecognized = Unknown,
+        /// <summary>A face whose surface could not be had (a new value after SurfaceOfExtrusion).</summary>
+        Invalid = 16
     }
 
     public interface ISurface : IGeometry, IHasGeometry, ISpatial, ICloneable, IHasSurface

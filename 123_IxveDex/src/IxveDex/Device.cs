@@ -2100,6 +2100,8 @@ public partial class Device
 	public virtual DeviceInfo DeviceInfo => m_info;
 
 	internal float m_texSize;
+
+	internal Vector2 m_texSize2D;
 	internal Vector4 m_hitPoint;
 	internal Vector2 m_maskOffset;
 	internal Vector4 m_meshBackFaceColor;
@@ -2166,6 +2168,16 @@ public partial class Device
 	public virtual void SetTexSize(float size)
 	{
 		m_texSize = size;
+	}
+
+	/// <summary>
+	/// The scale of the texture the textured shaders sample, one value an axis (X is the one the
+	/// single-value form sets).
+	/// </summary>
+	public virtual void SetTexSize(Vector2 size)
+	{
+		m_texSize = size.X;
+		m_texSize2D = size;
 	}
 
 	/// <summary>

@@ -79,5 +79,10 @@ namespace OblaLio.Numeric
         Decimal,
         English = Foot,
         USCustomary = Inch,
+        /// <summary>
+        /// Millimetres, with the larger steps shown in centimetres (the zoom legend's metric scale);
+        /// the next value after Decimal.
+        /// </summary>
+        MillimeterCentimeter = 15,
     }
 }

@@ -45,5 +45,9 @@ namespace OblaLio.UserInterface
         Hint = 33554432,
         HintUnselected = Hint,
         HintSelected = Hint | Primary,
+        /// <summary>A face drawn in a caller's own color (its own bit, after Hint).</summary>
+        Face = 67108864,
+        /// <summary>Drawn as a selected item's parent: the same bit as ByParent.</summary>
+        Parent = ByParent,
     }
 }

@@ -25,6 +25,11 @@ namespace DxWrapper
 			Color = color;
 		}
 
+		public TransformedColored(double x, double y, double z, double rhw, System.Drawing.Color color)
+			: this(x, y, z, rhw, color.ToArgb())
+		{
+		}
+
 		public unsafe static int StrideSize = sizeof(TransformedColored);
 	}
 }
