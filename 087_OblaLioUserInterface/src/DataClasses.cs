@@ -289,6 +289,8 @@ namespace OblaLio.UserInterface
         NeedsUpdate,
         Updating,
         Updated,
+        /// <summary>087 GraphicsScene's spelling of NeedsUpdate (the grid extent is rebuilt).</summary>
+        NotUpdated = NeedsUpdate,
     };
 
     internal class CachedPlaneItem

@@ -27,6 +27,26 @@ namespace OblaLio.UserInterface
     private readonly Color lightPinned;
     private readonly Color darkPinned;
 
+    /// <summary>
+    /// The display of datumLine in scene: a white base under a dashed grey core (black when pinned), the X
+    /// and Y axes of a sketch plane in red and green, a selection drawn as a datum point's halo.
+    /// </summary>
+    public DatumLineDisplay(IDatumLine datumLine, GraphicsScene scene) {
+      Argument.IsNotNull("datumLine", datumLine);
+      Argument.IsNotNull("scene", scene);
+
+      this.datumLine = datumLine;
+      this.light = Color.White;
+      this.lightPinned = Color.White;
+      this.dark = Color.Gray;
+      this.darkPinned = Color.Black;
+      this.red = Color.Red;
+      this.green = Color.Green;
+      this.selectionColor = Color.FromArgb(80, Color.Green);
+
+      Update(scene.HostWindow);
+    }
+
     public override SelectionHit UpdateHit(
       GraphicsScene renderer,
       SelectionHit currentHit,

@@ -1,12 +1,8 @@
 using DxWrapper;
 using Matrix = OblaLio.Geometry.Matrix;
 using OblaLio;
-using OblaLio.Advanced.Sketching;
-using OblaLio.Api.V241.Utilities;
-using OblaLio.AttributeTypes;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Graphics.VisualOverride;
 using OblaLio.Modeler;
 using OblaLio.SheetMetal;
 using OblaLio.UserInterface;
@@ -371,7 +367,7 @@ namespace OblaLio.UserInterface
                     {
                         // Second pass draws the cut face. Culling is adjusted for mirrored parts,
                         // then depth state, blend state and render state are all restored.
-                        int renderState = Gx.Device.SetRenderState(this.GetRenderState(Gx.Device.RenderState, renderPartItem.isMirrored));
+                        int renderState = Gx.Device.SetRenderState(GetRenderState(Gx.Device.RenderState, renderPartItem.isMirrored));
                         Gx.Device.SetDepthState(Device.DepthState2);
                         Gx.Device.SetBlendState(@int);
                         this.DrawBodyItemInternal(RenderBodyItem, false, false, technique, false, false, this.useClipFaceColor);
@@ -433,7 +429,7 @@ namespace OblaLio.UserInterface
                             IPart part = equivalentOccurrence.GetParent<IPart>();
                             // The layer colour is used only for an unfolded part whose marker has
                             // a layer. Otherwise color stays null and the default is used.
-                            if (part != null && part.GetUnfoldInfo() != null && equivalentOccurrence.Layer != null)
+                            if (part != null && SheetMetalUnfoldInfo.GetUnfoldInfo(part) != null && equivalentOccurrence.Layer != null)
                             {
                                 color = new Color?(equivalentOccurrence.Layer.Color);
                             }

@@ -921,7 +921,7 @@ namespace OblaLio.UserInterface
 
             // Faces drawn here are sorted by depth. The face colour override is suppressed unless
             // the caller passes false.
-            this.DrawDesignFace(nomFace, selectionStyle, suppressFaceColorOverride, enableZSort: true);
+            this.DrawDesignFace(nomFace, selectionStyle, suppressFaceColorOverride, true);
 
             Gx.Device.SetDepthState(depthState);
             Gx.Device.SetBlendState(blendState);

@@ -1,4 +1,3 @@
-#if UIFOUND
 using System;
 using System.Threading;
 using System.Windows.Forms;
@@ -7,7 +6,6 @@ using OblaLio;
 using DxWrapper;
 using System.Drawing;
 using System.Xml.Serialization;
-using OblaLio.Weakly;
 using System.Drawing.Imaging;
 using System.Windows.Interop;
 using OblaLio.UserInterface;
@@ -698,4 +696,3 @@ namespace OblaLio.UserInterface
 		#endregion
 	}
 }
-#endif

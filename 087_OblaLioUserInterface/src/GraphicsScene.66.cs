@@ -502,8 +502,8 @@ namespace OblaLio.UserInterface
                 useLineWeight = false;
             }
 
-            this.DrawAnnotationLines(SystemLineStyleId.SystemSolidId, contours, isHatchLines: false, useLineWeight: useLineWeight, lineWeight: lineWeight,
-                viewScale: null, color: Color.Black, style: selectionStyle);
+            this.DrawAnnotationLines(SystemLineStyleId.SystemSolidId, contours, false, useLineWeight, lineWeight,
+                null, Color.Black, selectionStyle);
         }
 
         public void DrawDatumTargetPointHandle(Point3D location, bool useLineWeight, double lineWeight, double crossHairSize,
@@ -588,8 +588,8 @@ namespace OblaLio.UserInterface
                     if (contourRendering != null)
                     {
                         ICollection<ICollection<Point3D[]>> contours = contourRendering.GetRendering(!IsLineWeightEnabled);        
-                        this.DrawAnnotationLines(contourLineStyle, contours, isHatchLines: false, useLineWeight: useLineWeight,
-                            lineWeight: lineWeight, viewScale: null, color: color, style: style);
+                        this.DrawAnnotationLines(contourLineStyle, contours, false, useLineWeight,
+                            lineWeight, null, color, style);
                     }
 
                     // Anything other than a point or circle type is treated as a rectangle here.
@@ -602,8 +602,8 @@ namespace OblaLio.UserInterface
 
                         if (hatchLines != null)
                         {
-                            this.DrawAnnotationLines(contourLineStyle, Collections.Walk.Over(hatchLines), isHatchLines: false,
-                                useLineWeight: useLineWeight, lineWeight: lineWeight, viewScale: null, color: color, style: style);
+                            this.DrawAnnotationLines(contourLineStyle, Collections.Walk.Over(hatchLines), false,
+                                useLineWeight, lineWeight, null, color, style);
                         }
 
                         // a rectangle without width or height is drawn as crosshairs
@@ -632,8 +632,8 @@ namespace OblaLio.UserInterface
 
                     if (hatchLines != null)
                     {
-                        this.DrawAnnotationLines(contourLineStyle, Collections.Walk.Over(hatchLines), isHatchLines: false,
-                            useLineWeight: useLineWeight, lineWeight: lineWeight, viewScale: null, color: color, style: style);
+                        this.DrawAnnotationLines(contourLineStyle, Collections.Walk.Over(hatchLines), false,
+                            useLineWeight, lineWeight, null, color, style);
                     }
 
                     return;
@@ -646,8 +646,8 @@ namespace OblaLio.UserInterface
                     if (contourRendering != null)
                     {
                         ICollection<ICollection<Point3D[]>> contours = contourRendering.GetRendering(!IsLineWeightEnabled);
-                        this.DrawAnnotationLines(contourLineStyle, contours, isHatchLines: false, useLineWeight: useLineWeight,
-                            lineWeight: lineWeight, viewScale: null, color: color, style: style);
+                        this.DrawAnnotationLines(contourLineStyle, contours, false, useLineWeight,
+                            lineWeight, null, color, style);
                     }
 
                     double pointSize = circle.PointSize;
@@ -685,8 +685,8 @@ namespace OblaLio.UserInterface
                     if (contourRendering != null)
                     {
                         ICollection<ICollection<Point3D[]>> contours = contourRendering.GetRendering(!IsLineWeightEnabled);
-                        this.DrawAnnotationLines(contourLineStyle, contours, isHatchLines: false, useLineWeight: useLineWeight,
-                            lineWeight: lineWeight, viewScale: null, color: color, style: style);
+                        this.DrawAnnotationLines(contourLineStyle, contours, false, useLineWeight,
+                            lineWeight, null, color, style);
                     }
 
                     double pointSize = line.PointSize;

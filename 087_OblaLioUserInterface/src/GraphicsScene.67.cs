@@ -20,6 +20,23 @@ namespace OblaLio.UserInterface
         #region Coordinate System
 
         /// <summary>
+        /// A solid cylinder on the main depth buffer: depth tested and written, blended when the colour
+        /// is translucent (as DrawSphere(center, radius, color)).
+        /// </summary>
+        public void DrawCylinder(Point start, Point end, double radius, Color color)
+        {
+            DrawCylinder(start, end, radius, color, DepthBuffer.Main, true, true, color.A < 255);
+        }
+
+        /// <summary>
+        /// A solid cone on the main depth buffer, as DrawCone(start, end, startRadius, endRadius, color, useDepthBuffer).
+        /// </summary>
+        public void DrawCone(Point start, Point end, double startRadius, double endRadius, Color color)
+        {
+            DrawCone(start, end, startRadius, endRadius, color, DepthBuffer.Main);
+        }
+
+        /// <summary>
         /// Draws the world X, Y and Z axes as red, green and blue arrows at the origin.
         /// </summary>
         private void DrawCoordinateAxes()
@@ -186,7 +203,7 @@ namespace OblaLio.UserInterface
             float alphaScale2 = selectionStyle.AlphaScale;
             // HintColors is treated as the white theme; many colour choices below switch on this
             // flag.
-            bool onWhiteTheme = this.HighlightColorScheme == HighlightColorScheme.HintColors;
+            bool onWhiteTheme = HighlightColorScheme == HighlightColorScheme.HintColors;
 
 
 
@@ -229,7 +246,7 @@ namespace OblaLio.UserInterface
                     }
                     else
                     {
-                        if (this.HighlightColorScheme == HighlightColorScheme.BodyColors)
+                        if (HighlightColorScheme == HighlightColorScheme.BodyColors)
                         {
                             // This somewhat odd code is to try to comprehensively work out if the body is opaque or not - it can be transparent just by virtue of its folder.
                             alphaScale2 = 0.7f * alphaScale2;
@@ -331,9 +348,9 @@ namespace OblaLio.UserInterface
             {
                 master = designFaceOcc.Master;
                 // An identity transform is left as null so no transform is pushed for it.
-                if (!designFaceOcc.TransformFromMaster.IsIdentity)
+                if (!((ITransformOcc)designFaceOcc).TransformFromMaster.IsIdentity)
                 {
-                    transformFromMaster = designFaceOcc.TransformFromMaster;
+                    transformFromMaster = ((ITransformOcc)designFaceOcc).TransformFromMaster;
                 }
 
             } else

@@ -11,14 +11,10 @@ using DxWrapper;
 using Matrix = OblaLio.Geometry.Matrix;
 
 using OblaLio;
-using OblaLio.Analysis;
 using OblaLio.Api.V20;
-using OblaLio.Controls.DirectInput;
 using OblaLio.Geometry;
-using OblaLio.Math;
 using OblaLio.Modeler;
 #if !NCWIN32
-using static OblaLio.AppBase.SessionAppBase;
 #endif
 
 #endregion

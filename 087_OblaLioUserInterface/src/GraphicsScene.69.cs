@@ -6,23 +6,11 @@ using System.IO;
 using System.Windows.Forms;
 using DxWrapper;
 using OblaLio;
-using OblaLio.Api.V231;
-using OblaLio.Api.V231.Geometry;
-using OblaLio.Api.V231.Modeler;
-using OblaLio.Api.V231.Monikers;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.Hops.Drafting;
-using OblaLio.JournalExecution;
 using OblaLio.Modeler;
 using OblaLio.Sketch;
-using OblaLio.Sketch.Mesh;
-using OblaLio.UI;
-using OblaLio.UI.Contacts.Editors;
-using OblaLio.UserInterface.FringeWork;
-using OblaLio.UserInterface.Handles;
-using OblaLio.UserInterface.Highlight;
 using Array = System.Array;
 using Control = System.Windows.Forms.Control;
 using Matrix = OblaLio.Geometry.Matrix;
@@ -157,7 +145,7 @@ namespace OblaLio.UserInterface
                 // Otherwise the outline is black with orange on top. In each pair the -5 line is
                 // drawn first and the narrower-offset line after it, so the later line sits on
                 // top.
-                if ((HostWindow.NextSelectionType & SelectionMode.Secondary) != 0)
+                if ((HostWindow.NextSelectionType & SelectionType.Secondary) != 0)
                 {
                     Color secondaryColor = System.Drawing.Color.FromArgb(0, 148, 255);
                     Gx.Device.BeginThickLine();
@@ -248,7 +236,7 @@ namespace OblaLio.UserInterface
                 // so the outline is not lost in the surface it lies on.
                 int oldState = Gx.Device.SetRenderState(Device.RenderStateBiasN4096Slope0Cullnone);
 
-                if ((HostWindow.NextSelectionType & SelectionMode.Secondary) != 0)
+                if ((HostWindow.NextSelectionType & SelectionType.Secondary) != 0)
                 {
                     Color secondaryColor = System.Drawing.Color.FromArgb(0, 148, 255);
                     Gx.Device.BeginThickLine();
@@ -283,7 +271,7 @@ namespace OblaLio.UserInterface
             {
                 // The secondary look depends on the window's next selection mode, not on the
                 // style's own IsSecondary flag.
-                var isSecondary = ((HostWindow.NextSelectionType & SelectionMode.Secondary) > 0);
+                var isSecondary = ((HostWindow.NextSelectionType & SelectionType.Secondary) > 0);
                 var savedBlendState = Gx.Device.SetBlendState(DxWrapper.Device.BlendStateDoBlendDoWrite);
                 //main highlight
                 if (selectionStyle.IsHighlight &&
@@ -730,7 +718,7 @@ namespace OblaLio.UserInterface
                     sectionPlane = sectionPlane.CreateTransformedCopy(transform.Inverse);
             }
 
-            Color interiorColor = datum.GetSelectedDatumInteriorColor(selectionStyle);
+            Color interiorColor = DatumHelper.GetSelectedDatumInteriorColor(datum, selectionStyle);
             // The inflation is derived from the pixel size and is used for the fill, the boundary
             // and the outline polygon alike.
             double inflation = this.CalculateDatumInflation(this.PixelSize);
@@ -778,7 +766,7 @@ namespace OblaLio.UserInterface
             {
                 // The secondary colors apply only to highlight styles. A plain secondary selection
                 // gets its own select color below.
-                bool isSecondary = (this.HostWindow.NextSelectionType & SelectionMode.Secondary) != 0 && selectionStyle.IsHighlightOrCustomHighlight;
+                bool isSecondary = (this.HostWindow.NextSelectionType & SelectionType.Secondary) != 0 && selectionStyle.IsHighlightOrCustomHighlight;
                 // The default offset is -6. Highlighting something that is also selected uses -7
                 // so the outline differs.
                 float offset = -6f;

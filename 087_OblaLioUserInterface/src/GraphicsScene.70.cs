@@ -23,7 +23,7 @@ namespace OblaLio.UserInterface
             TransientGeometryBase transient = datum as TransientGeometryBase;
             // Transient geometry computes its own cross section through its draw extension.
             if (transient != null)
-                return DrawMethods.Manager.GetExtension(transient).GetCrossSectionCurves(datum, HostWindow.SectionPlane);
+                return ((TransientGeometryDrawMethodsBase)DrawMethods.Manager.GetExtension(transient)).GetCrossSectionCurves(datum, HostWindow.SectionPlane);
 
             DatumDisplay datumDisplay = DemandDatumDisplay(datum);
             if (datumDisplay == null)

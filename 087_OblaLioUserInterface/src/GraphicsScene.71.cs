@@ -107,20 +107,20 @@ namespace OblaLio.UserInterface
 			// to.
 			if (startExtensionDirection.IsSameAs((startExtension.StartPoint - startExtension.EndPoint).Direction))
 			{
-				GraphicsScene.DrawArrow(startExtension.EndPoint, startExtension.StartPoint, this.PixelSize * 4.0, color, true, false);
+				this.DrawArrow(startExtension.EndPoint, startExtension.StartPoint, this.PixelSize * 4.0, color, true, false);
 			}
 			else
 			{
-				GraphicsScene.DrawArrow(startExtension.StartPoint, startExtension.EndPoint, this.PixelSize * 4.0, color, true, false);
+				this.DrawArrow(startExtension.StartPoint, startExtension.EndPoint, this.PixelSize * 4.0, color, true, false);
 			}
 			Direction endExtensionDirection = display.EndExtensionDirection;
 			if (endExtensionDirection.IsSameAs((endExtension.StartPoint - endExtension.EndPoint).Direction))
 			{
-				GraphicsScene.DrawArrow(endExtension.EndPoint, endExtension.StartPoint, this.PixelSize * 4.0, color, true, false);
+				this.DrawArrow(endExtension.EndPoint, endExtension.StartPoint, this.PixelSize * 4.0, color, true, false);
 			}
 			else
 			{
-				GraphicsScene.DrawArrow(endExtension.StartPoint, endExtension.EndPoint, this.PixelSize * 4.0, color, true, false);
+				this.DrawArrow(endExtension.StartPoint, endExtension.EndPoint, this.PixelSize * 4.0, color, true, false);
 			}
 			this.DrawAnnotationLines<Point3D[][]>(SystemLineStyleId.SystemSolidId, throughPointChains, false, useLw, lineweight, null, color, SelectionStyle.Primary);
 			// The extension line origins are drawn in purple so they stand out from the
@@ -177,7 +177,7 @@ namespace OblaLio.UserInterface
 					{
 						foreach (TPoint3DArrayCollection points in lineChains)
 						{
-							GraphicsScene.DrawLines(points, (float)preselectWidth, color);
+							this.DrawLines(points, (float)preselectWidth, color);
 						}
 					}
 					// The line drawn over the preselection halo is 3 times the weight, or 3 when
@@ -192,7 +192,7 @@ namespace OblaLio.UserInterface
 					{
 						foreach (TPoint3DArrayCollection collection in lineChains)
 						{
-							GraphicsScene.DrawLines(collection, (float)preselectWidth, graphicsBufferDest, alpha, curveColor);
+							this.DrawLines(collection, (float)preselectWidth, graphicsBufferDest, alpha, curveColor);
 						}
 					}
 				}
@@ -219,7 +219,7 @@ namespace OblaLio.UserInterface
 					{
 						foreach (TPoint3DArrayCollection highlightPoints in lineChains)
 						{
-							GraphicsScene.DrawLines(highlightPoints, (float)highlightWidth, highlightBufferDest, highlightAlpha, highlightColor);
+							this.DrawLines(highlightPoints, (float)highlightWidth, highlightBufferDest, highlightAlpha, highlightColor);
 						}
 					}
 					// A weight of zero or less is drawn 1 wide here, so the line on top never
@@ -234,7 +234,7 @@ namespace OblaLio.UserInterface
 					{
 						foreach (TPoint3DArrayCollection curvePoints in lineChains)
 						{
-							GraphicsScene.DrawLines(curvePoints, (float)highlightWidth, curveBufferDest, highlightAlpha, curveColor);
+							this.DrawLines(curvePoints, (float)highlightWidth, curveBufferDest, highlightAlpha, curveColor);
 						}
 					}
 				}
@@ -274,7 +274,7 @@ namespace OblaLio.UserInterface
 						{
 							foreach (TPoint3DArrayCollection selectPoints in lineChains)
 							{
-								GraphicsScene.DrawLines(selectPoints, (float)selectWidth, selectBufferDest, selectAlpha, selectColor);
+								this.DrawLines(selectPoints, (float)selectWidth, selectBufferDest, selectAlpha, selectColor);
 							}
 						}
 					}
@@ -299,7 +299,7 @@ namespace OblaLio.UserInterface
 						}
 						foreach (TPoint3DArrayCollection linePoints in lineChains)
 						{
-							GraphicsScene.DrawLines(linePoints, (float)lineWeight, curveColor);
+							this.DrawLines(linePoints, (float)lineWeight, curveColor);
 						}
 					}
 				}
@@ -407,7 +407,7 @@ namespace OblaLio.UserInterface
 				}, false, false, (float)lineWeight, new float?((float)lineWeight), 1f, color, true);
 				return;
 			}
-			GraphicsScene.DrawLines(lines, (float)lineWeight, color);
+			this.DrawLines(lines, (float)lineWeight, color);
 		}
 
 		public void DrawObliqueLine(Color color, double size, Point3D center, bool useLineWeight, double lineWeight, Direction lineweightPlaneNormal, Direction dirX, Direction dirY, SelectionStyle style)
@@ -450,7 +450,7 @@ namespace OblaLio.UserInterface
 				}, false, false, (float)lineWeight, new float?((float)lineWeight), 1f, color, true);
 				return;
 			}
-			GraphicsScene.DrawLines(lines, (float)lineWeight, color);
+			this.DrawLines(lines, (float)lineWeight, color);
 		}
 
 		public void DrawFilledCircle(Color color, double radius, Point3D location, Direction dirZ)
@@ -506,7 +506,7 @@ namespace OblaLio.UserInterface
 				}, true, true, (float)lineWeight, new float?((float)lineWeight), 1f, color, true);
 				return;
 			}
-			GraphicsScene.DrawLines(new Point3D[][]
+			this.DrawLines(new Point3D[][]
 			{
 				points
 			}, (float)lineWeight, color);
@@ -569,7 +569,7 @@ namespace OblaLio.UserInterface
 					}, false, false, (float)lineWeight, new float?((float)lineWeight), 1f, color, true);
 					return;
 				}
-				GraphicsScene.DrawLines(annotationArrowPoints, (float)lineWeight, color);
+				this.DrawLines(annotationArrowPoints, (float)lineWeight, color);
 				return;
 			case LeaderTerminatorFillStyle.FilledTriangle:
 				// The fill is drawn before the outline, so the outline stays on top.
@@ -582,7 +582,7 @@ namespace OblaLio.UserInterface
 					}, false, false, (float)lineWeight, new float?((float)lineWeight), 1f, color, true);
 					return;
 				}
-				GraphicsScene.DrawLines(annotationArrowPoints, (float)lineWeight, color);
+				this.DrawLines(annotationArrowPoints, (float)lineWeight, color);
 				return;
 			case LeaderTerminatorFillStyle.LineCornerFilled:
 				// Line-corner style keeps only the first two chains and leaves out the base.
@@ -599,7 +599,7 @@ namespace OblaLio.UserInterface
 					}, false, false, (float)lineWeight, new float?((float)lineWeight), 1f, color, true);
 					return;
 				}
-				GraphicsScene.DrawLines(annotationArrowPoints, (float)lineWeight, color);
+				this.DrawLines(annotationArrowPoints, (float)lineWeight, color);
 				break;
 			case LeaderTerminatorFillStyle.Line:
 				break;

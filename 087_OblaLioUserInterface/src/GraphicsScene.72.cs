@@ -17,7 +17,6 @@ using DxVector3 = DxWrapper.Vector3;
 using DxVector4 = DxWrapper.Vector4;
 
 using DxMesh = DxWrapper.Mesh;
-using OblaLio.UserInterface.ExtendedDisplay.Manipulators;
 
 #endregion
 
@@ -603,7 +602,7 @@ namespace OblaLio.UserInterface
                     if (nomFaceOcc != null)
                     {
                         // Face transform.
-                        if (!nomFaceOcc.TransformFromMaster.IsIdentity)
+                        if (!((ITransformOcc)nomFaceOcc).TransformFromMaster.IsIdentity)
                         {
                             if (!pushed)
                             {
@@ -611,7 +610,7 @@ namespace OblaLio.UserInterface
                                 pushed = true;
                             }
 
-                            AddTransform(nomFaceOcc.TransformFromMaster);
+                            AddTransform(((ITransformOcc)nomFaceOcc).TransformFromMaster);
                         }
 
                         face = nomFaceOcc.Master;

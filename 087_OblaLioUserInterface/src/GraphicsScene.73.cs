@@ -1,8 +1,7 @@
 using DxWrapper;
 using Matrix = OblaLio.Geometry.Matrix;
-using DxWrapper.CustomVersions;
+using Plane = OblaLio.Geometry.Plane;
 using OblaLio.Annotations;
-using OblaLio.Bodies;
 using OblaLio.Geometry;
 using System;
 using System.Collections;
@@ -23,7 +22,7 @@ namespace OblaLio.UserInterface
 
         public void DrawTable(ITable table, SelectionStyle selectionStyle, Color tableColor)
         {
-            using (this.GraphicsTextSetup())
+            using (this.GraphicsTextSetup)
             {
                 TextDrawingSetup.AddTable(table, selectionStyle, tableColor);
             }
@@ -31,7 +30,7 @@ namespace OblaLio.UserInterface
 
         public void DrawHoleTable(IHoleTable holeTable, SelectionStyle selectionStyle, Color holeTableColor)
         {
-            using (GraphicsTextSetup())
+            using (GraphicsTextSetup)
             {
                 TextDrawingSetup.AddHoleTable(holeTable, selectionStyle, holeTableColor);
             }
@@ -42,7 +41,7 @@ namespace OblaLio.UserInterface
         /// </summary>
         public void DrawBarcodeLabel(IBarcodeLabel barcodeLabel, SelectionStyle selectionStyle, Color barcodeLabelColor)
         {
-            using (GraphicsTextSetup())
+            using (GraphicsTextSetup)
             {
                 TextDrawingSetup.AddBarcodeLabel(barcodeLabel, selectionStyle, barcodeLabelColor);
             }

@@ -368,7 +368,7 @@ namespace OblaLio.UserInterface {
                         return new SelectionHitList();
                     }
                 }
-                if (HostWindow.GetMesherState(this) != MesherButtonDialogState.Hidden) {
+                if (HostWindow.GetMesherState(this) != MesherState.Off) {
                     MesherButtonDialogHitTest mdBtn;
                     if (HitTestMesherButton(cursorRay.CursorPoint, out mdBtn)) {
                         return new SelectionHitList();
@@ -616,9 +616,9 @@ namespace OblaLio.UserInterface {
             INominalEdge master = edge.GetMaster();
             var tangentChain = ConnectivityHelper.GetTangentChain(master);
             bool isLoop0;
-            var loop0 = master.GetLoopEdges(0, out isLoop0);
+            var loop0 = ConnectivityHelper.GetLoopEdges(master, 0, out isLoop0);
             bool isLoop1;
-            var loop1 = master.GetLoopEdges(1, out isLoop1);
+            var loop1 = ConnectivityHelper.GetLoopEdges(master, 1, out isLoop1);
             // When both sides form loops, loop 1 is dropped so only one loop is offered.
             if (isLoop1 && isLoop0) {
                 loop1.Clear();

@@ -184,11 +184,11 @@ namespace OblaLio.UserInterface
 					// Glyphs are built lazily the first time they are hit-tested, and only if
 					// WrapText succeeds. If it fails, FoldedGlyphsSheet may stay null and the text
 					// is skipped.
-					if (child.FoldedGlyphs == null && new SheetMetalTextHelper().WrapText(parent, child, includeGraphe: true, out var data))
+					if (child.FoldedGlyphs == null && new SheetMetalTextHelper().WrapText(parent, child, true, out var data))
 					{
 						child.SetGlyphs(data.FoldedNoteSheet, data.FoldedGlyphs, data.FlatGlyphs);
 					}
-					IReadOnlyDictionary<IEvaluation, ISolidBody> foldedGlyphsSheet=child.FoldedGlyphsSheet;
+					IDictionary<IEvaluation, ISolidBody> foldedGlyphsSheet=child.FoldedGlyphsSheet;
 					if (foldedGlyphsSheet == null)
 					{
 						continue;
@@ -199,7 +199,7 @@ namespace OblaLio.UserInterface
 						{
 							continue;
 						}
-						IList<ISelectedGeometry> list=((IBodyWithFacesInternal)item.Value).SelectGeometry(cursorRay3.Ray, null, cursorRay.HitRadius, isHitFirstOnly: false);
+						IList<ISelectedGeometry> list=((IBodyWithFacesInternal)item.Value).SelectGeometry(cursorRay3.Ray, null, cursorRay.HitRadius, false);
 						if (list.Count <= 0)
 						{
 							continue;
@@ -329,7 +329,7 @@ namespace OblaLio.UserInterface
 					}
 					RenderBodyItem renderBodyItem=part.bodies[i];
 					BodyDisplay body=renderBodyItem.actualBodyDisplay;
-					if (body != null && !cursorRay3.QuickReject(body.BoundingBox) && body.TryGetMeshIntersection(cursorRay3.Ray, cursorRay3.HitRadius, hitTestClipInfo, part.transform, getPolyData: true, useShellTessellation: true, out var hitInfo))
+					if (body != null && !cursorRay3.QuickReject(body.BoundingBox) && body.TryGetMeshIntersection(cursorRay3.Ray, cursorRay3.HitRadius, hitTestClipInfo, part.transform, true, true, out var hitInfo))
 					{
 						// Hits on occurrences are moved into part space. Hits on masters are left
 						// in master space.
@@ -400,7 +400,7 @@ namespace OblaLio.UserInterface
 						matrix3 *= matrix4;
 					}
 					BodyDisplay body=renderBodyItem.actualBodyDisplay;
-					if (body == null || cursorRay4.QuickReject(body.BoundingBox) || !body.TryGetMeshIntersection(cursorRay4.Ray, cursorRay4.HitRadius, hitTestClipInfo, matrix3, getPolyData: true, hitsoft, out var hitInfo))
+					if (body == null || cursorRay4.QuickReject(body.BoundingBox) || !body.TryGetMeshIntersection(cursorRay4.Ray, cursorRay4.HitRadius, hitTestClipInfo, matrix3, true, hitsoft, out var hitInfo))
 					{
 						continue;
 					}
@@ -586,7 +586,7 @@ namespace OblaLio.UserInterface
 						continue;
 					}
 					RenderBodyItem item=part.meshes[i];
-					if (meshSectionManager.TryGetMeshSectionDisplay(item.eval.eval, out var display) && display.TryGetMeshIntersection(cursorRay2.Ray, cursorRay2.HitRadius, getPolyData: true, out var hitInfo))
+					if (meshSectionManager.TryGetMeshSectionDisplay(item.eval.eval, out var display) && display.TryGetMeshIntersection(cursorRay2.Ray, cursorRay2.HitRadius, true, out var hitInfo))
 					{
 						Point3D hitPoint=hitInfo.HitPoint;
 						if (!part.TransformIsIdentity)
@@ -664,7 +664,7 @@ namespace OblaLio.UserInterface
 						continue;
 					}
 					RenderBodyItem item=part.meshes[i];
-					if (!meshSectionManager.TryGetMeshSectionDisplay(item.eval.eval, out var display) || !display.TryGetFitCurveIntersection(cursorRay2, cursorRay2.HitRadius, getPolyData: true, out var hitCurve, out var whichPoint, out var hitPoint, out var param))
+					if (!meshSectionManager.TryGetMeshSectionDisplay(item.eval.eval, out var display) || !display.TryGetFitCurveIntersection(cursorRay2, cursorRay2.HitRadius, true, out var hitCurve, out var whichPoint, out var hitPoint, out var param))
 					{
 						continue;
 					}
@@ -749,7 +749,7 @@ namespace OblaLio.UserInterface
 						matrix2 *= renderBodyItem.transform;
 					}
 					BodyDisplay body=renderBodyItem.actualBodyDisplay;
-					if (body == null || cursorRay4.QuickReject(body.BoundingBox) || !body.TryGetMeshIntersection(cursorRay4.Ray, cursorRay4.HitRadius, hitTestClipInfo, matrix2, getPolyData: true, useShellTessellation: true, out var hitInfo))
+					if (body == null || cursorRay4.QuickReject(body.BoundingBox) || !body.TryGetMeshIntersection(cursorRay4.Ray, cursorRay4.HitRadius, hitTestClipInfo, matrix2, true, true, out var hitInfo))
 					{
 						continue;
 					}

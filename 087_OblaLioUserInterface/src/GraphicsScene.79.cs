@@ -8,21 +8,18 @@ using OblaLio.Annotations;
 using OblaLio.Collections;
 using DxWrapper;
 using OblaLio.Geometry;
-using OblaLio.Internal.SpecialResults;
-using OblaLio.InternalServices;
 using OblaLio.Modeler;
-using OblaLio.Ordinate;
 using OblaLio.Sketch;
-using ModelerAPI;
 using Frame = OblaLio.Geometry.Frame;
 using Interval = OblaLio.Geometry.Interval;
 using Matrix = OblaLio.Geometry.Matrix;
+using Plane = OblaLio.Geometry.Plane;
 using Point3D = OblaLio.Geometry.Point3D;
 using Vector = OblaLio.Geometry.Vector;
 
 namespace OblaLio.UserInterface
 {
-    public abstract partial class GraphicsScene : OblaLio.ISpinnable, IHasVisualOverrideProvider,
+    public abstract partial class GraphicsScene : ISpinnable, IHasVisualOverrideProvider,
       ICustomSelection
     {
 
@@ -47,7 +44,7 @@ namespace OblaLio.UserInterface
                 {
                     // For the moment we only do this for layers, but it could be done more generally.
                     IDatumPlanarBase datum = (IDatumPlanarBase)masterHit.TargetEvaluation;
-                    IDatumDisplay layerDisplay = DemandDatumDisplay(datum);
+                    DatumDisplay layerDisplay = DemandDatumDisplay(datum);
                     // The datum display expects the inverse transform (master to current space),
                     // not transToMaster itself.
                     return layerDisplay.UpdateHit(this, currentHit, masterHit, masterRay, transToMaster.Inverse);

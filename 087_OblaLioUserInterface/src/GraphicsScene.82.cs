@@ -858,7 +858,7 @@ namespace OblaLio.UserInterface
             }
             catch (Exception)
             {
-                return GetType().Name + " sceneIndex " + SceneIndex;
+                return this.GetType().Name + " sceneIndex " + SceneIndex;
             }
         }
 
@@ -875,7 +875,7 @@ namespace OblaLio.UserInterface
                 }
                 catch (Exception)
                 {
-                    return GetType().Name;
+                    return this.GetType().Name;
                 }
             }
         }

@@ -378,6 +378,11 @@ namespace OblaLio.UserInterface
 			}
 		}
 
+		/// <summary>
+		/// The window message that asks for the background to be erased (Win32 WM_ERASEBKGND).
+		/// </summary>
+		const int WM_ERASEBKGND = 0x0014;
+
 		public virtual void WndProc(ref Message m)
 		{
 			while (true)

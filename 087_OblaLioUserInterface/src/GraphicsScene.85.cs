@@ -3,7 +3,6 @@
 using DxWrapper;
 using Box = OblaLio.Geometry.Box;
 using OblaLio.Commands;
-using OblaLio.Document;
 using OblaLio.Geometry;
 using OblaLio.Journal;
 using OblaLio.Sketch;
@@ -232,7 +231,7 @@ namespace OblaLio.UserInterface
 
                 // The cleanup runs under the traversal lock, so no other traversal sees displays
                 // that are half cleaned up.
-                using (new TraversalLock())
+                using (new OblaLio.Document.TraversalLock())
                 {
                     try
                     {
@@ -528,7 +527,7 @@ namespace OblaLio.UserInterface
 
         public Box GetSceneBox(Matrix trans, RenderListBoundingBoxCache cache)
         {
-            using (new TraversalLock())
+            using (new OblaLio.Document.TraversalLock())
             {
                 // The lookup has no effect beyond the call itself.
                 DebugKeys.ContainsKey("GraphicsScene.GetSceneBox");
@@ -544,7 +543,7 @@ namespace OblaLio.UserInterface
 
         public Box GetSceneBox(Matrix trans)
         {
-            using (new TraversalLock())
+            using (new OblaLio.Document.TraversalLock())
             {
                 return GetSceneBoxCore(trans);
             }

@@ -1,22 +1,10 @@
 #pragma warning disable 1591
 using DxWrapper;
 using Matrix = OblaLio.Geometry.Matrix;
-using OblaLio.Api.V231.Input.SelectionFilters;
-using OblaLio.Api.V231.Scene;
-using OblaLio.Application.Core;
 using OblaLio.Connect;
 using OblaLio.Drawing;
-using OblaLio.GraphicsInternal;
 using OblaLio.Geometry;
-using OblaLio.Text;
 using OblaLio.UICommands;
-using OblaLio.UserInterface.DrawHelpers;
-using OblaLio.UserInterface.ZoomFit;
-using OblaLio.Utilities;
-using OblaLio.Utilities.ShownOrDocked;
-using OblaLio.Utilities.Threading;
-using OblaLio.DirectModel.Tools.Annotations;
-using OblaLio.Math;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -26,17 +14,6 @@ using System.Drawing.Text;
 using System.Linq;
 using System.Windows.Forms;
 using System.Threading;
-using OblaLio.Api.V231.Interfaces.Input;
-using OblaLio.Api.V231.Interfaces.Scene;
-using OblaLio.Api.V231.Interfaces.UI;
-using OblaLio.Application;
-using OblaLio.Application.InternalAPI;
-using OblaLio.Api.V231.Geometry;
-using OblaLio.Api.V231.UI;
-using OblaLio.Api.V231.View;
-using OblaLio.Api.V231;
-using OblaLio.Api.V231.Input.Events;
-using OblaLio.UI;
 
 namespace OblaLio.UserInterface
 {

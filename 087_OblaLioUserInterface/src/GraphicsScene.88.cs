@@ -9,9 +9,7 @@ using Box = OblaLio.Geometry.Box;
 using OblaLio;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Mesh;
 using OblaLio.Sketch;
-using OblaLio.Foundation.Session;
 
 namespace OblaLio.UserInterface
 {

@@ -7,33 +7,18 @@ using System.Windows.Media;
 
 using OblaLio;
 using OblaLio.Api;
-using OblaLio.Api.V222;
-using OblaLio.Api.V221;
 using OblaLio.Api.V20;
 using OblaLio.Api.V19;
 using OblaLio.Api.V18;
 using OblaLio.Api.V17;
 using OblaLio.Api.V16;
-using OblaLio.Api.V15;
 using OblaLio.Api.V14;
 using OblaLio.Api.V13;
-using OblaLio.Api.V12;
 using OblaLio.Api.V11;
-using OblaLio.Api.V10;
 using OblaLio.Api.V9;
-using OblaLio.Api.V8;
-using OblaLio.Api.V7;
-using OblaLio.Api.V6;
-using OblaLio.Api.V5;
-using OblaLio.Api.V4;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.SCEnums;
-using OblaLio.UserInterface.CustomToolUI;
-using OblaLio.UserInterface.Properties;
-using OblaLio.Utilities;
-using OblaLio.EditorWpfInterop;
 
 using Point = System.Drawing.Point;
 using Rectangle = System.Drawing.Rectangle;
@@ -43,9 +28,7 @@ using Interval = OblaLio.Geometry.Interval;
 using Disposable = OblaLio.Disposable;
 using DxWrapper;
 using Annotations = OblaLio.Annotations;
-using StringValueDimension = OblaLio.Annotations.StringValueDimension;
 using BarcodeLabel = OblaLio.Annotations.BarcodeLabel;
-using BarcodeForegroundMethodSelector = OblaLio.Annotations.BarcodeForegroundMethodSelector;
 using System.IO;
 using Color = System.Drawing.Color;
 using System.Runtime.InteropServices;
@@ -525,7 +508,7 @@ namespace OblaLio.UserInterface
                                         if (!isAnnotationTool && selectedNotes != null && selectedNotes.TryGetValue(note, out selected)
                                             && !note.ReferenceEditingOnly && !(note is Annotations.ITableNote))
                                         {
-                                            NoteDrawMethods.DrawSelectionControlFrame(master, scene, true);
+                                            NoteDrawMethods.DrawSelectionControlFrame(master, scene, true, null);
                                             selectionStyle = SelectionStyle.Primary;
                                         }
 
@@ -542,7 +525,7 @@ namespace OblaLio.UserInterface
 
                                         if (!isAnnotationTool && selectedNotes != null && selectedNotes.ContainsKey(table))
                                         {
-                                            TableDrawMethods.DrawSelectionControlFrame(table, scene, true);
+                                            TableDrawMethods.DrawSelectionControlFrame(table, scene, true, null);
                                         }
                                         DrawTable(scene, drawTableData.Table, drawTableData.SelectionStyle, drawTableData.TableColor);
                                     }

@@ -20,7 +20,7 @@ namespace OblaLio.UserInterface
         /// <summary>
         /// The displays of occurrences drawn apart from their master's primary display.
         /// </summary>
-        static Dictionary<IDesignBody, IBodyDisplay> AlternativeBodyDisplays
+        internal static Dictionary<IDesignBody, IBodyDisplay> AlternativeBodyDisplays
         {
             get { return bodyToAlternativeDisplay; }
         }

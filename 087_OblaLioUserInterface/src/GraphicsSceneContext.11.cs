@@ -262,6 +262,20 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// The display of a datum line, made on first demand in the given scene.
+        /// </summary>
+        public static DatumLineDisplay DemandDatumLineDisplay(IDatumLine datumLine, GraphicsScene scene)
+        {
+            DatumLineDisplay display;
+            if (!datumLineToDisplay.TryGetValue(datumLine, out display))
+            {
+                display = new DatumLineDisplay(datumLine, scene);
+                datumLineToDisplay.Add(datumLine, display);
+            }
+            return display;
+        }
+
+        /// <summary>
         /// The display of a datum point, made on first demand in the given scene.
         /// </summary>
         public static DatumPointDisplay DemandDatumPointDisplay(IDatumPoint datumPoint, GraphicsScene scene)

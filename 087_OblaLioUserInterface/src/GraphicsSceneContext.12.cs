@@ -185,6 +185,11 @@ namespace OblaLio.UserInterface
 
         #endregion
 
+        /// <summary>
+        /// True while the meshing preview shows: the scenes draw no selection then.
+        /// </summary>
+        public static bool MelmedexMeshingPreview { get; set; }
+
         #region On-screen keys and radial menu
 
         /// <summary>

@@ -100,6 +100,8 @@ namespace OblaLio.UserInterface
         Thumbnail = 1,
         Snapshot = 2,
         Print = 4,
+        /// <summary>Painting on screen: no flag set (GraphicsScene.IsPrintingOrThumbnail).</summary>
+        Interactive = Default,
     }
 
     /// <summary>

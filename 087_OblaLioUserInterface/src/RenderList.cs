@@ -18,7 +18,7 @@ namespace OblaLio.UserInterface
         /// The list this one is built from; dropped once the build has reused its state.
         /// </summary>
         internal RenderList oldList;
-        internal readonly List<RenderPartItem> parts = new List<RenderPartItem>();
+        internal List<RenderPartItem> parts = new List<RenderPartItem>();
         internal readonly Dictionary<IPart, RenderPartItem> partToItem = new Dictionary<IPart, RenderPartItem>();
         internal readonly Dictionary<IEvaluation, RenderBodyItem> bodyToItem = new Dictionary<IEvaluation, RenderBodyItem>();
         internal readonly Dictionary<ISketchCurveContainer, RenderSketchItem> sketchToSketchItem = new Dictionary<ISketchCurveContainer, RenderSketchItem>();

@@ -120,5 +120,10 @@ namespace OblaLio
         EdgePoint12 = Vertex0,
         EdgePoint23 = Vertex1,
         EdgePoint31 = Vertex2,
+        /// <summary>
+        /// A hit on a polygon of the mesh, told apart by the first edge of the hit (087 GraphicsScene
+        /// matches persistent points on it by that edge). After Edges.
+        /// </summary>
+        Polygon = 38,
     }
 }

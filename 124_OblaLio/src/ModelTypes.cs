@@ -377,7 +377,14 @@ namespace OblaLio
         /// <summary>A split plane (087 DatumHelper).</summary>
         Split = 15,
         /// <summary>A plane drawn without bounds (087 DatumHelper).</summary>
-        UnboundedPlane = 16
+        UnboundedPlane = 16,
+        /// <summary>A work plane, a reference conical surface, a reference axis, a contour slice
+        /// (never drawn as a datum) and a clipping plane (087 GraphicsScene fills each its own way).</summary>
+        WorkPlane = 17,
+        ReferenceConicalSurface = 18,
+        ReferenceAxis = 19,
+        ContourSlice = 20,
+        ClipPlane = 21
     }
 
     public enum DegreeOfFreedom

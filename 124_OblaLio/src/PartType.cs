@@ -186,6 +186,10 @@ namespace OblaLio
         Occurrence = 0x19,
         // A design part is the normal part; a structural member is a beam.
         Design = Normal,
-        StructuralMember = Beam
+        StructuralMember = Beam,
+        /// <summary>
+        /// The root part of a modelling scene (087 GraphicsScene skips its sheet metal texts).
+        /// </summary>
+        ModelingScene = 0x1A
     }
 }

@@ -19,6 +19,19 @@ namespace OblaLio
         /// <summary>
         /// Highlights in the primary selection colours (the next value).
         /// </summary>
-        Primary = 4
+        Primary = 4,
+        /// <summary>
+        /// 087 GraphicsScene's spellings: VisualStudio and OldColor the classic scheme (one fixed
+        /// highlight colour for both tones; the old edge drawing), BodyColors the default tint of the
+        /// body's colour, Preselect the primary highlight colours.
+        /// </summary>
+        VisualStudio = Classic,
+        OldColor = Classic,
+        BodyColors = Default,
+        Preselect = Primary,
+        /// <summary>
+        /// The white theme: fixed hint colours at half the alpha, no per-face colour overrides.
+        /// </summary>
+        HintColors = 5
     }
 }

@@ -48,6 +48,19 @@ namespace OblaLio
         Opaque = Filled,
 
         Smart = Default,
+
+        /// <summary>
+        /// The arrow styles 087 GraphicsScene.DrawArrow draws: Hollow the outline only (as Open),
+        /// FilledTriangle a filled head under its outline, LineCornerFilled the two sides without the
+        /// base, Line nothing of a head.
+        /// </summary>
+        Hollow = Open,
+
+        FilledTriangle = 6,
+
+        LineCornerFilled = 7,
+
+        Line = 8,
     }
 
 }

@@ -10,5 +10,9 @@ namespace OblaLio
         Classic = 0,
         Default = 1,
         Custom = 2,
+        /// <summary>
+        /// Body colours used as given, with no clamp of their value (087 GraphicsScene.SetBodyMaterial).
+        /// </summary>
+        SolidWorksTriad = 3,
     }
 }

@@ -10,6 +10,10 @@ namespace OblaLio
         Fine = 0,
         Coarse = 1,
         /// <summary>
+        /// Soft picking: 087 GraphicsScene's mesh hit test takes soft hits.
+        /// </summary>
+        Soft = 3,
+        /// <summary>
         /// Whole meshes are picked: Coarse.
         /// </summary>
         Meshes = Coarse

@@ -14,5 +14,11 @@ namespace OblaLio
         OnlyWhenOrbitingPanningOrZooming = ZoomInSpinPanZoom,
         Always = ZoomAlways,
         Zooms = ZoomAlways,
+        /// <summary>
+        /// 087 GraphicsScene's spellings: the wheel zooms in orbit and select too (ZoomInSpinPanZoom),
+        /// or whenever Control is not held (ZoomAlways).
+        /// </summary>
+        ZoomWhenNotOrbiting = ZoomInSpinPanZoom,
+        ZoomWhenRollerOnly = ZoomAlways,
     }
 }

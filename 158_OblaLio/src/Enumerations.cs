@@ -123,7 +123,16 @@ namespace OblaLio
 		/// The renderer of the null device, which renders nothing.
 		/// </summary>
 		Null = Disabled,
-		SpecialResults = Vulkan + 1
+		SpecialResults = Vulkan + 1,
+		/// <summary>
+		/// The Direct3D11 and Direct3D12 renderers, as the scene names them.
+		/// </summary>
+		Dx11 = Direct3D11,
+		Dx12 = DirectX12,
+		/// <summary>
+		/// The OpenGL ES renderer (the scene deletes its device surface as on OpenGL).
+		/// </summary>
+		OpenGLES = SpecialResults + 1
 	}
 
 	/// <summary>

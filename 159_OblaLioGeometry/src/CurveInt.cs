@@ -864,7 +864,15 @@ namespace OblaLio.Geometry
         Max = LeftCenter,
         MaxMax = RightCenter,
         Min = BottomCenter,
-        MinMax = TopCenter
+        MinMax = TopCenter,
+
+        /// <summary>
+        /// The corners as 087 GraphicsScene names them (upper is high V, left is low U).
+        /// </summary>
+        UpperLeft = TopLeft,
+        UpperRight = TopRight,
+        LowerLeft = BottomLeft,
+        LowerRight = BottomRight
     }
 
     /// <summary>

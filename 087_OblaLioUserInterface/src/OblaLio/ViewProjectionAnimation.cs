@@ -23,6 +23,19 @@ namespace OblaLio {
     private long stepTime = 0;
     private long stepThreshold = 200; 
 
+    /// <summary>
+    /// Spins thingToSpin from startMatrix to endMatrix about center (autoscaled at the end when asked);
+    /// the steps are worked out when it starts.
+    /// </summary>
+    public ViewProjectionAnimation(ISpinnable thingToSpin, Matrix startMatrix, Matrix endMatrix, Point3D center, bool autoscale) {
+      this.thingToSpin = thingToSpin;
+      this.startMatrix = startMatrix;
+      this.currentMatrix = startMatrix;
+      this.endMatrix = endMatrix;
+      this.center = center;
+      this.autoscale = autoscale;
+    }
+
     #region IDisposable Members
 
     protected override void Dispose(bool disposing) {

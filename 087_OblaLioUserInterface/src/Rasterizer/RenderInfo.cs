@@ -14,10 +14,10 @@ namespace OblaLio.Rasterizer
         internal readonly double curveDeviation;
         internal readonly double angleDeviation;
         internal readonly Device device;
-        internal readonly Graphics graphics;
+        internal readonly IGraphics2D graphics;
         internal readonly Color selectionColor;
 
-        public RenderInfo(Device device, Graphics graphics, Color selectionColor)
+        public RenderInfo(Device device, IGraphics2D graphics, Color selectionColor)
         {
             this.device = device;
             this.graphics = graphics;

@@ -1217,6 +1217,25 @@ public partial class Device
 	}
 
 	/// <summary>
+	/// A texture of width by height texels of T (levels mip levels) in the format, its texels copied from data
+	/// (as many as width by height, in rows).
+	/// </summary>
+	public virtual unsafe Texture CreateTexture<T>(int width, int height, int levels, Format format, T[] data) where T : unmanaged
+	{
+		int size = Math.Max(width * height * sizeof(T), 1);
+		byte* texels = (byte*)System.Runtime.InteropServices.Marshal.AllocHGlobal(size);
+		for (int i = 0; i < size; i++)
+		{
+			texels[i] = 0;
+		}
+		fixed (T* source = data)
+		{
+			Buffer.MemoryCopy(source, texels, size, Math.Min(size, data.Length * sizeof(T)));
+		}
+		return new Texture(this, texels, width, height);
+	}
+
+	/// <summary>
 	/// A texture from an image file read from stream (a graphic's texture bytes, the program's texture resources),
 	/// mipmapped when asked, as CreateTexture(Bitmap, bool, Usage) makes it.
 	/// </summary>

@@ -86,6 +86,13 @@ namespace DxWrapper
 		{
 			return (depthTest ? 1 : 0) * 2 + (depthWrite ? 1 : 0);
 		}
+		/// <summary>
+		/// The depth buffer on or off as a whole: test and write both follow depthTest.
+		/// </summary>
+		public static Int32 DepthState(bool depthTest)
+		{
+			return DepthState(depthTest, depthTest);
+		}
 		public static Int32 BlendState(bool blend, bool colorWrite)
 		{
 			return (blend ? 1 : 0) * 2 + (colorWrite ? 1 : 0);

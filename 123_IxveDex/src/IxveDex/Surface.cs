@@ -16,6 +16,11 @@ namespace DxWrapper
         internal unsafe void* m_ptNative;
 
         /// <summary>
+        /// True when the surface holds no native surface (as Texture.IsDisposed).
+        /// </summary>
+        public unsafe bool IsDisposed => m_ptNative == null;
+
+        /// <summary>
         /// The null check keeps DeleteNative from running when the surface has no native object.
         /// </summary>
         private unsafe void DisposeManaged()

@@ -10,9 +10,13 @@ namespace OblaLio.UserInterface
     public enum SelectionType
     {
         None = 0,
+        /// <summary>087 GraphicsScene's spelling of None: a note not selected.</summary>
+        Unselected = None,
         Selected = Primary,
         Primary = 1,
         Secondary = 2,
+        /// <summary>087 GraphicsScene's spelling of Secondary: the active (secondary) face.</summary>
+        SecondaryFace = Secondary,
         Highlight = 4,
         CustomHighlight = 8,
         Custom = 16,

@@ -13,6 +13,18 @@ namespace OblaLio.Commands {
     private bool animation;
     private Point3D? center;
 
+    /// <summary>
+    /// Sets view's projection, turned about center (the scene's centre when null), autoscaled and
+    /// animated when asked.
+    /// </summary>
+    public SetViewProjectionCommand(GraphicsScene view, Matrix projection, Point3D? center, bool autoscale, bool animation) {
+      this.view = view;
+      this.projection = projection;
+      this.center = center;
+      this.autoscale = autoscale;
+      this.animation = animation;
+    }
+
     public static bool Execute(GraphicsScene view, Matrix projection, bool autoscale) {
       // By default the change animates.
       return Execute(view, projection, autoscale, true);

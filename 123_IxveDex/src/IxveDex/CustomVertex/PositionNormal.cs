@@ -39,6 +39,12 @@ namespace DxWrapper
 		{
 		}
 
+		/// <summary>A face tessellation's vertex: its position and normal.</summary>
+		public PositionNormal(OblaLio.Modeler.FacetVertex vertex)
+			: this(vertex.Position, vertex.Normal)
+		{
+		}
+
 		public static VertexFormats Format = VertexFormats.Position | VertexFormats.Normal;
 
 		public unsafe static int StrideSize = sizeof(PositionNormal);

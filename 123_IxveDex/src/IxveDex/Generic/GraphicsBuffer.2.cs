@@ -20,6 +20,20 @@ namespace DxWrapper.Generic
         }
 
         /// <summary>
+        /// True when the memory is the buffer's own, from the base's AllocHGlobal (freed with FreeHGlobal).
+        /// </summary>
+        bool m_ownHGlobal;
+
+        /// <summary>
+        /// A buffer of count elements of T in memory of its own, freed when disposed.
+        /// </summary>
+        public GraphicsBuffer(int count)
+            : base(count * Marshal.SizeOf(typeof(T)))
+        {
+            m_ownHGlobal = true;
+        }
+
+        /// <summary>
         /// The element at index (counted in elements of T from the start).
         /// </summary>
         public T this[int index]

@@ -24,7 +24,11 @@ namespace DxWrapper.Generic
         {
             if (m_ptData != null)
             {
-                if (m_free)
+                if (m_ownHGlobal)
+                {
+                    Marshal.FreeHGlobal(new System.IntPtr(m_ptData));
+                }
+                else if (m_free)
                 {
                     GraphicsBufferNative.free(m_ptData);
                 }
