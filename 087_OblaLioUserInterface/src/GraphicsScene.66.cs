@@ -602,7 +602,7 @@ namespace OblaLio.UserInterface
 
                         if (hatchLines != null)
                         {
-                            this.DrawAnnotationLines(contourLineStyle, Collections.Walk.Over(hatchLines), false,
+                            this.DrawAnnotationLines(contourLineStyle, Collections.Walk.Over<ICollection<Point3D[]>>(hatchLines), false,
                                 useLineWeight, lineWeight, null, color, style);
                         }
 
@@ -632,7 +632,7 @@ namespace OblaLio.UserInterface
 
                     if (hatchLines != null)
                     {
-                        this.DrawAnnotationLines(contourLineStyle, Collections.Walk.Over(hatchLines), false,
+                        this.DrawAnnotationLines(contourLineStyle, Collections.Walk.Over<ICollection<Point3D[]>>(hatchLines), false,
                             useLineWeight, lineWeight, null, color, style);
                     }
 

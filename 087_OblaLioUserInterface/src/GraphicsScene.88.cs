@@ -378,6 +378,37 @@ namespace OblaLio.UserInterface
 
 		#region DeviceVisualOverrideProvider Members
 
+		/// <summary>
+		/// The two colours of a physics condition's line: its body and its head.
+		/// </summary>
+		private struct bd
+		{
+			internal Color color;
+			internal Color headColor;
+		}
+
+		/// <summary>
+		/// A physics graphics build: the scene, one item a part (itemList in the order they are made), the
+		/// part and item at hand, and the line vertices counted so far.
+		/// </summary>
+		private struct bo
+		{
+			internal GraphicsScene scene;
+			internal Dictionary<IPart, PhysicsGxItem> parts;
+			internal List<PhysicsGxItem> itemList;
+			internal IPart part;
+			internal PhysicsGxItem item;
+			internal int lineCnt;
+		}
+
+		/// <summary>
+		/// The line vertices of a physics graphics build, two a segment.
+		/// </summary>
+		private struct bp
+		{
+			internal CustomVertex.PositionOnly[] tmp;
+		}
+
 		private static Color GetLineColor(int c, ref bd style)
 		{
 			// Index zero or below uses the body colour; any positive index uses the head colour.

@@ -23,12 +23,13 @@ namespace OblaLio
         /// <summary>
         /// 087 GraphicsScene's spellings: VisualStudio and OldColor the classic scheme (one fixed
         /// highlight colour for both tones; the old edge drawing), BodyColors the default tint of the
-        /// body's colour, Preselect the primary highlight colours.
+        /// body's colour, Preselect and Alternative the primary highlight colours.
         /// </summary>
         VisualStudio = Classic,
         OldColor = Classic,
         BodyColors = Default,
         Preselect = Primary,
+        Alternative = Primary,
         /// <summary>
         /// The white theme: fixed hint colours at half the alpha, no per-face colour overrides.
         /// </summary>

@@ -6,7 +6,7 @@ namespace OblaLio.Commands {
   /// Sets the projection of window.
   /// </summary>
   [Command(ModifiesDocument = false)]
-  public sealed partial class SetViewProjectionCommand : OblaLio.ICommand {
+  public sealed partial class SetViewProjectionCommand : ICommand {
     private GraphicsScene view;
     private Matrix projection;
     private bool autoscale;
