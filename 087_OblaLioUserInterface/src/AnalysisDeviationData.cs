@@ -373,7 +373,7 @@ namespace OblaLio.UserInterface
                 // This sequence is enumerated twice: once by the distance query and again when the
                 // lines are built. Both passes must yield the same order for the index i to pair
                 // each point with its distance.
-                IEnumerable<Point> positions = sourceDisplay.WalkPositions(toTargetSpace);
+                IEnumerable<Point> positions = sourceDisplay.WalkPositions(toTargetSpace, true);
                 Box sourceBoundingBoxSourceGlobalSpace = toTargetSpace * sourceDisplay.BoundingBox;
 
                 long start = GraphicsScene.Stopwatch.ElapsedMilliseconds;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using OblaLio.Hints;
 using OblaLio.Geometry;
 using OblaLio.Annotations;
 

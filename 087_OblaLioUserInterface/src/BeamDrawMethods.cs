@@ -1,11 +1,8 @@
 #region Using directives
 
 using System.Drawing;
-using OblaLio.DrawMethods;
-using OblaLio.Extensions;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Services.Rendering;
 using OblaLio.Sketch;
 
 #endregion

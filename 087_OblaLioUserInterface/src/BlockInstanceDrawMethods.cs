@@ -3,13 +3,8 @@
 using System;
 using System.Drawing;
 using System.Linq;
-using OblaLio.DrawMethods;
-using OblaLio.Extensions;
 using OblaLio.Geometry;
-using OblaLio.Services.Rendering;
 using OblaLio.Annotations;
-using OblaLio.Persistence;
-using OblaLio.Renderer;
 using System.Diagnostics;
 
 #endregion

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Web.Script.Serialization;
 using OblaLio.Geometry;
 using GDIMatrix = System.Drawing.Drawing2D.Matrix;
-using OblaLio.Nominal.Construction;
 
 namespace OblaLio.UserInterface
 {

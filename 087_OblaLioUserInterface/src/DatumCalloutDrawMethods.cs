@@ -6,8 +6,6 @@ using System.Drawing.Drawing2D;
 using DxWrapper;
 using OblaLio.Annotations;
 using OblaLio.Geometry;
-using OblaLio.Controls.Render;
-using OblaLio.Pcdt.Annotations;
 using OblaLio.Properties;
 using Color = System.Drawing.Color;
 

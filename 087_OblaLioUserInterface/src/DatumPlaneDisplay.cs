@@ -146,7 +146,7 @@ namespace OblaLio.UserInterface
                 SelectionHitList hits = new SelectionHitList();
 
                 // working coordinate datums are not hit-tested
-                if (datum.Type == DatumType.WORKING_COORD)
+                if (datum.Type == DatumType.WorkingCoordinate)
                     return hits;
 
                 CheckUpdateExtentsAndContentsBox(scene);
@@ -184,7 +184,7 @@ namespace OblaLio.UserInterface
         static bool NeedDrawDatumIntersection(GraphicsScene view, OblaLio.IDatumPlanarBase datum)
         {
             // Working planes never show a cut line with the section.
-            return (view.HostWindow.ShowSection && datum.Type != DatumType.WORKING_PLANE);
+            return (view.HostWindow.ShowSection && datum.Type != DatumType.WorkPlane);
         }
 
         /// <summary>
@@ -304,10 +304,10 @@ namespace OblaLio.UserInterface
 
                 // Only the two opposite corners are evaluated; this is enough for a box because
                 // the plane maps the UV rectangle affinely.
-                Vertex v1 = datum.Plane.Evaluate(extent[0, 1]);
+                ISurfaceEvaluation v1 = datum.Plane.Evaluate(extent[0, 1]);
                 Point3D corner1 = v1.Point;
 
-                Vertex v2 = datum.Plane.Evaluate(extent[1, 0]);
+                ISurfaceEvaluation v2 = datum.Plane.Evaluate(extent[1, 0]);
                 Point3D corner2 = v2.Point;
 
                 Box box = new Box(new Point3D[] { corner1, corner2 });
@@ -359,7 +359,7 @@ namespace OblaLio.UserInterface
         {
             while (true)
             {
-                if ((datum.Type == DatumType.PLANAR) || (datum.Type == DatumType.WORKING_PLANE) || (datum.Type == DatumType.FACE) || (datum.Type == DatumType.SKETCH))
+                if ((datum.Type == DatumType.Planar) || (datum.Type == DatumType.WorkPlane) || (datum.Type == DatumType.Face) || (datum.Type == DatumType.Sketch))
                 {
                     if (datum.GetChildren<OblaLio.Sketch.IDCMSketchCurveContainer>().Any())
                     {
@@ -407,7 +407,7 @@ namespace OblaLio.UserInterface
                           GetUnboundedExtent(scene, datum.Plane) :
                           extent;
                 }
-                else if (datum.Type == DatumType.MIRROR)
+                else if (datum.Type == DatumType.Mirror)
                 {
                     ICollection<INominalBody> firstBodies, secondBodies;
                     GetBodiesForDatum(datum, out firstBodies, out secondBodies);
@@ -474,7 +474,7 @@ namespace OblaLio.UserInterface
                     return BoxUV.Empty;
                 }
                 OblaLio.Sketch.ISketch datumSketch = OblaLio.Sketch.SketchHelper.GetSketch(datum);
-                if (datumSketch == null || (((IDatumPlanarBase)datum).Type != DatumType.PLANAR && ((IDatumPlanarBase)datum).Type != DatumType.SKETCH))
+                if (datumSketch == null || (((IDatumPlanarBase)datum).Type != DatumType.Planar && ((IDatumPlanarBase)datum).Type != DatumType.Sketch))
                 {
                     newContentsBox = Box.Empty;
                     return BoxUV.Empty;
@@ -859,7 +859,7 @@ namespace OblaLio.UserInterface
                 {
                     // Each edge is extended to an unbounded line, so crossings beyond an edge's
                     // ends are collected as well as those on it.
-                    IList<ICurveCurveIntPoint> dirs = TrimHelper.IntersectCurves(planePlaneIntersection, new Line(vertices[i], (vertices[i + 1] - vertices[i]).Direction));
+                    ICollection<ICurveCurveIntPoint> dirs = TrimHelper.IntersectCurves(planePlaneIntersection, new Line(vertices[i], (vertices[i + 1] - vertices[i]).Direction));
                     foreach (ICurveCurveIntPoint intPoint in dirs)
                     {
                         paramList.Add(intPoint.First.Param);

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using OblaLio;
 using OblaLio.Geometry;
-using OblaLio.UserInterface.Attachments;
 
 namespace OblaLio.UserInterface
 {

@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using OblaLio.Annotations;
-using OblaLio.AddIn;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
-using OblaLio.Visualize;
 using DxWrapper;
 using Matrix = OblaLio.Geometry.Matrix;
 using Color = System.Drawing.Color;

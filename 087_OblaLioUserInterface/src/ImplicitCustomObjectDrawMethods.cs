@@ -1,5 +1,4 @@
 using System;
-using OblaLio.ImplicitCustomObjectLib;
 
 namespace OblaLio.UserInterface
 {

@@ -3,7 +3,6 @@ using OblaLio.Annotations;
 using OblaLio.Geometry;
 using Line = OblaLio.Geometry.Line;
 using DrawSurface = OblaLio.UserInterface.IDrawSurface;
-using OblaLio.Rendering.SlConversions;
 
 namespace OblaLio.UserInterface
 {

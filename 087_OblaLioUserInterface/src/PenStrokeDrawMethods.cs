@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using DxWrapper;
 using Matrix = OblaLio.Geometry.Matrix;
-using Gx;
-using OblaLio.PartCreation;
 using OblaLio.Sketch;
 using OblaLio.Geometry;
 using OblaLio.Collections;

@@ -4,7 +4,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 
-using OblaLio.Annotation;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing.Printing;
 using OblaLio;
-using OblaLio.Application.Graphics;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
 using OblaLio.Properties;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using OblaLio.Annotations;
-using OblaLio.AnyDraw;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 

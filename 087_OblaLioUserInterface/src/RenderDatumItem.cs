@@ -260,7 +260,7 @@ namespace OblaLio.UserInterface
                     return;
             }
 
-            DatumDisplay display = scene.DemandDatumDisplay(datumLine);
+            DatumLineDisplay display = scene.DemandDatumDisplay(datumLine);
             display.Draw(scene, masterSketchPlane.MasterPlane, SelectionStyle.None);
         }
 
@@ -283,7 +283,7 @@ namespace OblaLio.UserInterface
                     return;
             }
 
-            DatumDisplay display = scene.DemandDatumDisplay(datumPoint);
+            DatumPointDisplay display = scene.DemandDatumDisplay(datumPoint);
             display.Draw(scene, masterSketchPlane.MasterPlane, SelectionStyle.None);
         }
 

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using OblaLio.Collections;
-using OblaLio.Diagnostics;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using OblaLio.SheetMetal;
 using OblaLio.Sketch;
 namespace OblaLio.UserInterface

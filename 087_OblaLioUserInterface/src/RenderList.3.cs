@@ -1,25 +1,11 @@
 using System;
 using System.Windows.Forms;
 using OblaLio;
-using OblaLio.AddIn;
-using OblaLio.Controls.Interop;
-using OblaLio.Document;
 using OblaLio.Drawing;
-using OblaLio.Frames;
 using OblaLio.Modeler;
-using OblaLio.GraphicsDevice;
 using OblaLio.Geometry;
-using OblaLio.DirectModeling;
 using OblaLio.Forms;
-using OblaLio.Forms.Generic;
-using OblaLio.Mesh;
-using OblaLio.Mesh.Geometry;
-using OblaLio.Mesh.Serialization;
-using OblaLio.Document.Attributes.PartSettings;
 using System.ComponentModel;
-using OblaLio.DimensionalAnalysis;
-using OblaLio.DirectModeling.Tools;
-using OblaLio.SimulationTools;
 using System.Linq;
 
 #pragma warning disable 1591

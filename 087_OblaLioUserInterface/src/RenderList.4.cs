@@ -188,7 +188,7 @@ namespace OblaLio.UserInterface
 				INominalBody nominalBody = designBody as INominalBody;
 				if (nominalBody == null)
 				{
-					renderBodyItem.renderingStyle = RenderingStyle.SolidModel;
+					renderBodyItem.renderingStyle = RenderingStyle.Default;
 					renderBodyItem.finishStyle = FinishStyle.None;
 				}
 				else
@@ -321,14 +321,14 @@ namespace OblaLio.UserInterface
 						if (!renderBodyItem.actualBodyDisplay.melmedexMesh.pendingTransform)
 						{
 							IList<IAnalysisMeshAspect> meshAspects = ((IEvaluation)occurrenceBody).GetChildren<IAnalysisMeshAspect>();
-							if (GraphicsSceneContext.amiPreviewClip == AmiMeshPreviewClip.All)
+							if ((AmiMeshPreviewClip)GraphicsSceneContext.amiPreviewClip == AmiMeshPreviewClip.All)
 							{
 								if (meshAspects.Count > 0)
 								{
 									renderBodyItem.showAmiMesh = AppearanceHelper.IsVisible(meshAspects[0], data.overrides);
 								}
 							}
-							else if (GraphicsSceneContext.amiPreviewClip == AmiMeshPreviewClip.Selected && meshAspects.Count > 0 && !GraphicsSceneContext.amiPreviewBodyClip.Contains(renderBodyItem.actualBodyDisplay))
+							else if ((AmiMeshPreviewClip)GraphicsSceneContext.amiPreviewClip == AmiMeshPreviewClip.Selected && meshAspects.Count > 0 && !GraphicsSceneContext.amiPreviewBodyClip.Contains(renderBodyItem.actualBodyDisplay))
 							{
 								renderBodyItem.showAmiMesh = AppearanceHelper.IsVisible(meshAspects[0], data.overrides);
 							}
@@ -550,7 +550,7 @@ namespace OblaLio.UserInterface
 					}
 					// A mesh shown alongside the body or in advanced coloring always turns
 					// per-face drawing off, even if an earlier step turned it on.
-					if (GraphicsSceneContext.AmiIntegration && renderBodyItem.actualBodyDisplay != null && renderBodyItem.actualBodyDisplay.melmedexMesh != null && (renderBodyItem.actualBodyDisplay.melmedexMesh.displayState == MeshDisplayState.ShowingBothMeshes || renderBodyItem.actualBodyDisplay.melmedexMesh.coloringMode != MeshColoringAdvancedColoringMode.None))
+					if (GraphicsSceneContext.AmiIntegration && renderBodyItem.actualBodyDisplay != null && renderBodyItem.actualBodyDisplay.melmedexMesh != null && (renderBodyItem.actualBodyDisplay.melmedexMesh.displayState == 3 || renderBodyItem.actualBodyDisplay.melmedexMesh.coloringMode != 0))
 					{
 						renderBodyItem.perface = false;
 					}
@@ -832,7 +832,7 @@ namespace OblaLio.UserInterface
 			}
 			// A mesh shown alongside the body is also counted as a ghost, so the same item can be
 			// counted twice.
-			if (bodyItem.actualBodyDisplay != null && bodyItem.actualBodyDisplay.melmedexMesh != null && bodyItem.actualBodyDisplay.melmedexMesh.displayState == MeshDisplayState.ShowingBothMeshes)
+			if (bodyItem.actualBodyDisplay != null && bodyItem.actualBodyDisplay.melmedexMesh != null && bodyItem.actualBodyDisplay.melmedexMesh.displayState == 3)
 			{
 				if (bodyItem.bodyColor.A < byte.MaxValue)
 				{

@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
 using OblaLio.Geometry;
-using OblaLio.Graphics.Materials;
 using OblaLio.Modeler;
-using OblaLio.Graphics;
 using OblaLio.Collections;
 using System.Drawing;
 using System.Diagnostics;
-using OblaLio.Annotation;
 
 namespace OblaLio.UserInterface
 {
@@ -744,12 +741,12 @@ namespace OblaLio.UserInterface
                             isUnusableForTraversalInRebuild = true;
                             RenderListIncomplete childListIncomplete;
                             if (GraphicsSceneContext.RenderListsIncomplete.TryGetValue(childID, out childListIncomplete))
-                                TraverseIncompleteList(childPart, rootPart, childDocument, childContext, childListIncomplete, path.Append(child), path.Length + 1, transFromMaster * child.Transform, data, true);
+                                TraverseIncompleteList(childPart, rootPart, childDocument, childContext, childListIncomplete, ArrayHelper.Append(path, child), path.Length + 1, transFromMaster * child.Transform, data, true);
                             else
                                 Trace.WriteLine(string.Format("ash: Missing RenderListsIncomplete {0}", childID));
                         }
                         else
-                            TraverseIncompleteList(childPart, rootPart, document, context, listIncomplete, path.Append(child), offset, transFromMaster * child.Transform, data, true);
+                            TraverseIncompleteList(childPart, rootPart, document, context, listIncomplete, ArrayHelper.Append(path, child), offset, transFromMaster * child.Transform, data, true);
                     }
                 }
 

@@ -47,6 +47,10 @@ namespace OblaLio.UserInterface
         internal bool isComplete = true;
         internal bool isUnusableForTraversalInRebuild;
         internal bool hasAmiMeshing;
+        /// <summary>
+        /// Set once any part in the build has mesh items.
+        /// </summary>
+        internal bool hasFacets;
         internal bool meshEdgeControlGraphicsReady;
         internal bool meshFaceControlGraphicsReady;
         internal bool meshFaceStyleControlGraphicsReady;
@@ -120,6 +124,14 @@ namespace OblaLio.UserInterface
         /// True when the list no longer shows the model and has to be built again.
         /// </summary>
         public bool NeedUpdate { get; set; }
+
+        /// <summary>
+        /// True when a part in the list has mesh items (the mesh paint options show only then).
+        /// </summary>
+        public bool HasFacets
+        {
+            get { return hasFacets; }
+        }
 
         public RenderListBuildData BuildData
         {
@@ -665,14 +677,14 @@ namespace OblaLio.UserInterface
                                     // For opaque bodies, texture is checked before style, so a
                                     // textured metallic body goes to textured. Bodies without an
                                     // eval go to the L group of their style. The others are split
-                                    // by whether bodyType is at least LineWeight.
+                                    // by whether bodyType is at least OpenForm (a sheet body).
                                     if (renderBodyItem.texture != null)
                                     {
-                                        if (renderBodyItem.bodyType >= BodyDisplayType.LineWeight)
+                                        if (renderBodyItem.bodyType >= DesignBodyType.OpenForm)
                                         {
-                                            // Line-weight textured bodies fill the textured range
-                                            // from its end backwards, so within one range normal
-                                            // bodies come first and line-weight bodies last.
+                                            // Textured sheet bodies fill the textured range
+                                            // from its end backwards, so within one range solid
+                                            // bodies come first and sheet bodies last.
                                             // texturedEnd starts at the range's end, and the two
                                             // cursors must never cross, which holds as long as the
                                             // range size matches textured.Count.
@@ -689,7 +701,7 @@ namespace OblaLio.UserInterface
                                         {
                                             this.visibleBodyItemsSorted[metallicLIndex++] = renderBodyItem;
                                         }
-                                        else if (renderBodyItem.bodyType >= BodyDisplayType.LineWeight)
+                                        else if (renderBodyItem.bodyType >= DesignBodyType.OpenForm)
                                         {
                                             this.visibleBodyItemsSorted[--metallicEnd] = renderBodyItem;
                                         }
@@ -704,7 +716,7 @@ namespace OblaLio.UserInterface
                                         {
                                             this.visibleBodyItemsSorted[sketchLIndex++] = renderBodyItem;
                                         }
-                                        else if (renderBodyItem.bodyType >= BodyDisplayType.LineWeight)
+                                        else if (renderBodyItem.bodyType >= DesignBodyType.OpenForm)
                                         {
                                             this.visibleBodyItemsSorted[--sketchEnd] = renderBodyItem;
                                         }
@@ -719,7 +731,7 @@ namespace OblaLio.UserInterface
                                         {
                                             this.visibleBodyItemsSorted[hatchLIndex++] = renderBodyItem;
                                         }
-                                        else if (renderBodyItem.bodyType >= BodyDisplayType.LineWeight)
+                                        else if (renderBodyItem.bodyType >= DesignBodyType.OpenForm)
                                         {
                                             this.visibleBodyItemsSorted[--hatchEnd] = renderBodyItem;
                                         }
@@ -732,7 +744,7 @@ namespace OblaLio.UserInterface
                                     {
                                         this.visibleBodyItemsSorted[plasticLIndex++] = renderBodyItem;
                                     }
-                                    else if (renderBodyItem.bodyType >= BodyDisplayType.LineWeight)
+                                    else if (renderBodyItem.bodyType >= DesignBodyType.OpenForm)
                                     {
                                         this.visibleBodyItemsSorted[--plasticEnd] = renderBodyItem;
                                     }

@@ -2,13 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
-using Melmedex.Mechanical.DataModel.Interfaces;
-using OblaLio.BriveVik.SR;
 using OblaLio.BlockModeler;
 using OblaLio.Geometry;
-using OblaLio.GraphicsDevice.DescriptionStructures;
-using OblaLio.GraphicsEngine.PassData;
-using OblaLio.Settings.Resources;
 using Matrix = OblaLio.Geometry.Matrix;
 namespace OblaLio.UserInterface
 {
@@ -636,7 +631,7 @@ namespace OblaLio.UserInterface
 							{
 								if ( !body.IsDeleted && GraphicsSceneContext.GetBodyDisplay( ( IDesignBody )body ).TryGetActualBodyDisplay( out BodyDisplay display ) )
 								{
-                                    if ( display.melmedexMesh != null && display.melmedexMesh.coloringMode != ColorMode.Color )
+                                    if ( display.melmedexMesh != null && display.melmedexMesh.coloringMode != 0 )
                                     {
 										blockingItem.showQuality = true;
                                     }

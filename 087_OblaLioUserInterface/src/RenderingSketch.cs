@@ -171,7 +171,7 @@ namespace OblaLio.UserInterface
 				{
 					// Curves must share a bit with the requested visibility and carry no clip bit;
 					// clip curves come only from the partial clipping list.
-					if ((renderingCurve.Visibility & visibility) != 0 && (renderingCurve.Visibility & Visibility.Clip) == 0)
+					if ((renderingCurve.Visibility & visibility) != 0 && (renderingCurve.Visibility & Visibility.Clipped) == 0)
 					{
 						ITrimmedCurve tcurve = ProjectTrimmedCurve(renderingCurve.Curve, context.Plane);
 						// Curves that cannot be projected are dropped, not drawn unprojected.
@@ -188,7 +188,7 @@ namespace OblaLio.UserInterface
 						}
 					}
 				}
-				if ((visibility & Visibility.Clip) != 0)
+				if ((visibility & Visibility.Clipped) != 0)
 				{
 					foreach (ITrimmedCurve partialClippingCurve in context.PartialClippingCurves)
 					{
@@ -209,14 +209,14 @@ namespace OblaLio.UserInterface
 				}
 				foreach (IRenderingPoly polyline in context.Polylines)
 				{
-					if ((polyline.Visibility & visibility) == 0 || (polyline.Visibility & Visibility.Clip) != 0)
+					if ((polyline.Visibility & visibility) == 0 || (polyline.Visibility & Visibility.Clipped) != 0)
 					{
 						continue;
 					}
 					IPlane plane = context.Plane;
 					// Polyline points are projected one by one onto the plane before fitting.
 					Point3D[] points = Array.ConvertAll(polyline.Poly, (Point3D point) => plane.ProjectPoint(point).Point);
-					if ((polyline.Visibility & Visibility.Clip) == 0)
+					if ((polyline.Visibility & Visibility.Clipped) == 0)
 					{
 						// A cubic interpolant through the points is preferred; separate line
 						// segments are used only when interpolation returns null.

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using OblaLio.Collections;
-using OblaLio.Document;
 using OblaLio.Geometry;
 using OblaLio.Section;
 using OblaLio.SessionCore;

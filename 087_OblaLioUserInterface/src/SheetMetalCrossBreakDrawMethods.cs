@@ -2,10 +2,8 @@ using System.Drawing;
 using OblaLio.SheetMetal;
 using OblaLio.Geometry;
 using OblaLio.Collections;
-using Gx;
 using DxWrapper;
 using Matrix = OblaLio.Geometry.Matrix;
-using OblaLio.SketchWorks;
 
 namespace OblaLio.UserInterface
 {

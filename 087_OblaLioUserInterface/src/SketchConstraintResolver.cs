@@ -1,8 +1,5 @@
 using System;
 using OblaLio.Geometry;
-using OblaLio.Mesh;
-using OblaLio.Mesh.Sketching;
-using OblaLio.Nom;
 using OblaLio.Sketch;
 
 namespace OblaLio.UserInterface

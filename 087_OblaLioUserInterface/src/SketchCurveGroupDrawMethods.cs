@@ -1,6 +1,5 @@
 using System.Linq;
 using OblaLio.Geometry;
-using OblaLio.Rendering;
 using OblaLio.Annotations;
 using OblaLio.Sketch;
 using OblaLio.Modeler;

@@ -168,6 +168,19 @@ namespace OblaLio.UserInterface
         /// <returns>The typed moniker.</returns>
         IMoniker<IPlanarEvaluation> IPlanarEvaluation.GetTargetMoniker(IEvalContext sourceContext) { throw new NotImplementedException(); }
 
+        /// <summary>
+        /// The frame of the plane; none while there is no plane.
+        /// </summary>
+        IFrame IFramedEvaluation.Frame => Plane?.Frame;
+
+        IMoniker<IFramedEvaluation> IFramedEvaluation.Moniker => throw new NotImplementedException();
+
+        IMoniker<IFramedEvaluation> IFramedEvaluation.GetTargetMoniker(IEvalContext sourceContext) { throw new NotImplementedException(); }
+
+        IMoniker<IFramedEvaluation> IHasMoniker<IFramedEvaluation>.Moniker => throw new NotImplementedException();
+
+        IMoniker<IFramedEvaluation> IHasMoniker<IFramedEvaluation>.GetTargetMoniker(IEvalContext sourceContext) { throw new NotImplementedException(); }
+
         #endregion
 
         #region ITransformable Members

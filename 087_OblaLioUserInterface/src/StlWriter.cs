@@ -85,7 +85,7 @@ namespace OblaLio.UserInterface
         int totalFacetCount = 0;
         foreach (IMesh mesh in meshes)
         {
-          ConnectedMeshDisplay cmDisplay = GraphicsSceneContext.GetMeshDisplay(mesh);
+          BodyDisplay cmDisplay = GraphicsSceneContext.GetMeshDisplay(mesh);
           ConnectedMesh cm = cmDisplay.ConnectedMesh;
           if (cm is null)
           {
@@ -100,7 +100,7 @@ namespace OblaLio.UserInterface
 
         foreach (IMesh mesh in meshes)
         {
-          ConnectedMeshDisplay cmDisplay = GraphicsSceneContext.GetMeshDisplay(mesh);
+          BodyDisplay cmDisplay = GraphicsSceneContext.GetMeshDisplay(mesh);
           ConnectedMesh cm = cmDisplay.ConnectedMesh;
 
           // An occurrence's placement is its transform from master applied after the master
@@ -273,7 +273,7 @@ namespace OblaLio.UserInterface
                   else
                     fileName = fileFullName;
 
-                  WriteFacets(subItem, fsw, facetsStlWriter, fileName, header, stlSettings.OutputOption == StlOutputOption.SeparateBodyFile, isBinary, ref currentFacetCount);
+                  WriteFacets(subItem, fsw, facetsStlWriter, fileName, header, stlSettings.OutputOption == StlOutputOption.FilePerBody, isBinary, ref currentFacetCount);
                 }
                 
                 // This undoes the in-place mirror transform so the scene is left as it was found.
@@ -306,7 +306,7 @@ namespace OblaLio.UserInterface
                     else
                       fileName = fileFullName;
 
-                    WriteFacets(item, fsw, facetsStlWriter, fileName, header, stlSettings.OutputOption == StlOutputOption.SeparateBodyFile, isBinary, ref currentFacetCount);
+                    WriteFacets(item, fsw, facetsStlWriter, fileName, header, stlSettings.OutputOption == StlOutputOption.FilePerBody, isBinary, ref currentFacetCount);
                   }
                 }
               }
@@ -314,7 +314,7 @@ namespace OblaLio.UserInterface
 
             // In per-part mode, facets gathered for a part's bodies and meshes are flushed to one
             // file per part. A part with no facets writes no file and does not use up a number.
-            if (stlSettings.OutputOption == StlOutputOption.SeparatePartsFile)
+            if (stlSettings.OutputOption == StlOutputOption.FilePerComponent)
             {
               if (currentFacetCount > 0)
               {

@@ -3,8 +3,6 @@ using System.Drawing;
 using Geometry = OblaLio.Geometry;
 using DxWrapper;
 using OblaLio.Geometry;
-using OblaLio.Application;
-using OblaLio.WinFormsUI.Control;
 using DrawSurface = OblaLio.UserInterface.IDrawSurface;
 
 namespace OblaLio.UserInterface

@@ -2,17 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Linq;
-using OblaLio.IO;
 using OblaLio.Collections;
 using OblaLio.Numeric;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.IO;
 using OblaLio.Geometry;
-using OblaLio.Topology;
-using OblaLio.CAE;
-using OblaLio.DesignerModeler;
-using OblaLio.DesignerModeler.Reporting;
 using Matrix=OblaLio.Geometry.Matrix;
 
 namespace OblaLio.UserInterface

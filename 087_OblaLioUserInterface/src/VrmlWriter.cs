@@ -10,16 +10,10 @@ using System.IO;
 
 using OblaLio;
 using OblaLio.Collections;
-using OblaLio.Diagnostics;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
-using OblaLio.Globalization;
-using OblaLio.Internal;
-using OblaLio.Internal.Drawing;
-using OblaLio.Internal.Drawing.Rendering;
 using OblaLio.Modeler;
 using OblaLio.Numeric;
-using OblaLio.UI.Mappable;
 
 #endregion
 namespace OblaLio.UserInterface

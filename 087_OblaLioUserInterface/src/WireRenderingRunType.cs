@@ -41,7 +41,7 @@ namespace OblaLio.UserInterface
 		internal const int HiddenSilhouette = 14;
 
 		/// <summary>
-		/// Index 15 maps to Visibility.Clip, not to a hidden type.
+		/// Index 15 maps to Visibility.Clipped, not to a hidden type.
 		/// </summary>
 		internal const int DetailViewClippedEdges = 15;
 
@@ -51,22 +51,22 @@ namespace OblaLio.UserInterface
 			// together.
 			Visibility = new Visibility[16]
 			{
-				Visibility.VisibleRegular,
-				Visibility.VisibleLaminar,
-				Visibility.VisibleTangent,
-				Visibility.VisibleFlatBend,
-				Visibility.VisibleSilhouette,
-				Visibility.VisibleRegularThin,
-				Visibility.VisibleLaminarThin,
-				Visibility.VisibleTangentThin,
-				Visibility.VisibleFlatBendThin,
-				Visibility.VisibleSilhouetteThin,
-				Visibility.HiddenRegular,
-				Visibility.HiddenLaminar,
-				Visibility.HiddenTangent,
-				Visibility.HiddenFlatBend,
-				Visibility.HiddenSilhouette,
-				Visibility.Clip
+				OblaLio.Modeler.Visibility.VisibleRegular,
+				OblaLio.Modeler.Visibility.VisibleLaminar,
+				OblaLio.Modeler.Visibility.VisibleTangent,
+				OblaLio.Modeler.Visibility.VisibleFlatBend,
+				OblaLio.Modeler.Visibility.VisibleSilhouette,
+				OblaLio.Modeler.Visibility.VisibleThinRegular,
+				OblaLio.Modeler.Visibility.VisibleThinLaminar,
+				OblaLio.Modeler.Visibility.VisibleThinTangent,
+				OblaLio.Modeler.Visibility.VisibleThinFlatBend,
+				OblaLio.Modeler.Visibility.VisibleThinSilhouette,
+				OblaLio.Modeler.Visibility.HiddenRegular,
+				OblaLio.Modeler.Visibility.HiddenLaminar,
+				OblaLio.Modeler.Visibility.HiddenTangent,
+				OblaLio.Modeler.Visibility.HiddenFlatBend,
+				OblaLio.Modeler.Visibility.HiddenSilhouette,
+				OblaLio.Modeler.Visibility.Clipped
 			};
 		}
 	}

@@ -356,6 +356,11 @@ namespace OblaLio
         Analysis,
         Dispose,
         Sketch,
+        /// <summary>The datum of a working coordinate system (087 DatumPlaneDisplay does not hit-test it); numbered after gsC's 17-21.</summary>
+        WorkingCoordinate = 22,
+        /// <summary>An offset plane and a mid plane (087 RenderDatumItem boxes them as planes).</summary>
+        Offset = 23,
+        MidPlane = 24,
         DesignPerimeter = 7,
         DesignFull = 8,
         ImplicitSection = 9,

@@ -1,9 +1,6 @@
 using System;
-using OblaLio.Api.V252;
 using DxWrapper;
 using OblaLio;
-using OblaLio.Graphics;
-using PicBasic;
 using OblaLio.Geometry;
 using Matrix = DxWrapper.Matrix;
 using ColorHls = OblaLio.ColorHls;

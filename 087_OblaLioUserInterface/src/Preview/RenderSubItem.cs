@@ -1,4 +1,3 @@
-using OblaLio.Foundation;
 using OblaLio.Geometry;
 
 namespace Preview

@@ -101,5 +101,9 @@ namespace OblaLio.Modeler
         Selected = 1 << 18,
         Highlight = 1 << 19,
         Hoverselect = 1 << 20,
+        /// <summary>
+        /// Above every flag: a value ordered below it can be shown (087 AreaCrossSectionCurve.IsVisible).
+        /// </summary>
+        NeverVisible = 1 << 21,
     };
 }

@@ -110,6 +110,7 @@ namespace OblaLio.BlockModeler
         UnStructured1DSweep = 10, // An unstructured face of a 1D sweep strip
         UEdgeBlock = 11,        // An edge block of a ublock
         Deleted = 12,           // A block that was deleted
+        Periodic = 13,          // A face matched to another by a periodic condition (the scene gives it no render item)
         // Other spellings callers use for the types above.
         Structured = SuperBlock,
         Unstructured = UnstructBlock,

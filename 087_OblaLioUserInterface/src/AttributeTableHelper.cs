@@ -1,0 +1,22 @@
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// Attribute table calls made on behalf of the scene.
+    /// </summary>
+    public static class AttributeTableHelper
+    {
+        /// <summary>
+        /// Set while a render list is built (RenderList.BuildRenderList turns it on at the start and
+        /// off in its finally block); one build runs at a time on the UI thread.
+        /// </summary>
+        private static bool attributePathBypass;
+
+        /// <summary>
+        /// Turns the attribute path bypass on for the span of a render list build and off again.
+        /// </summary>
+        public static void EnableAttributePathBypass(bool enable)
+        {
+            attributePathBypass = enable;
+        }
+    }
+}
