@@ -56,7 +56,7 @@ namespace OblaLio.UserInterface
         {
             foreach (IPart scanPart in RootParts)
             {
-                foreach (IDimensionPresentation dimensionPresentation in AnnotationHelper.WalkDimensionPresentations(scanPart))
+                foreach (IDimensionPresentation dimensionPresentation in OblaLio.Annotations.AnnotationHelper.WalkDimensionPresentations(scanPart))
                 {
                     // Presentations with no registered draw extension are skipped silently.
                     IDrawMethods drawMethods = DrawMethods.Manager.GetExtension(dimensionPresentation);
@@ -78,7 +78,7 @@ namespace OblaLio.UserInterface
                 // roots are skipped.
                 if (scanPart != part)
                     continue;
-                foreach (IDimensionPresentation dimensionPresentation in AnnotationHelper.WalkDimensionPresentations(scanPart))
+                foreach (IDimensionPresentation dimensionPresentation in OblaLio.Annotations.AnnotationHelper.WalkDimensionPresentations(scanPart))
                 {
                     IDrawMethods drawMethod = DrawMethods.Manager.GetExtension(dimensionPresentation);
                     if (drawMethod != null)

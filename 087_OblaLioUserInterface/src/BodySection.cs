@@ -1449,7 +1449,7 @@ namespace OblaLio.UserInterface
                     if (hatchSettings.ShowEdgeIntersections)
                     {
                         LazyList<Point3D> points = new LazyList<Point3D>();
-                        INominalBodyDefinition nomBodyDefinition = Occurrence.GetMaster(nomBody).Definition;
+                        INominalBodyDef nomBodyDefinition = Occurrence.GetMaster(nomBody).Definition;
                         IRawFormTemplate rawFormTemplate = nomBodyDefinition.RawFormTemplate;
                         foreach (KeyValuePair<ObjectId<INominalEdgeDef>, EdgeCut> keyValue in section.WalkEdgeCuts())
                         {

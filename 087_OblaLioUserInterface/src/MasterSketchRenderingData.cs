@@ -5,6 +5,7 @@ using System.Drawing;
 using DxWrapper;
 using Matrix = OblaLio.Geometry.Matrix;
 using Box = OblaLio.Geometry.Box;
+using Plane = OblaLio.Geometry.Plane;
 using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Geometry;

@@ -154,7 +154,7 @@ namespace OblaLio.UserInterface
               writer.WriteLine(string.Format(CultureInfo.InvariantCulture, "illum {0}", 2));
               writer.WriteLine(string.Format(CultureInfo.InvariantCulture, "Ns {0}", 40));
               // Any alpha below 255 is written as a fixed half opacity, matching the alpha of 128
-              // set for SolidTransparency.
+              // set for Transparent.
               if (colorValue.A < 255)
                 writer.WriteLine(string.Format(CultureInfo.InvariantCulture, "d {0}", 0.5));
               i = 1;
@@ -239,7 +239,7 @@ namespace OblaLio.UserInterface
       Color color;
       // Transparent fill is encoded as alpha 128 in the ARGB key. The same colour with and without
       // transparency therefore becomes two separate materials.
-      if (subItem.FillStyle == FillStyle.SolidTransparency)
+      if (subItem.FillStyle == FillStyle.Transparent)
         color = Color.FromArgb(128, subItem.bodyColor.Color);
       else
         color = Color.FromArgb(255, subItem.bodyColor.Color);
@@ -524,7 +524,7 @@ namespace OblaLio.UserInterface
             IColor faceColor;
             if (TryGetFaceColor(item.Key, subItem, out faceColor))
             {
-              if (subItem.FillStyle == FillStyle.SolidTransparency)
+              if (subItem.FillStyle == FillStyle.Transparent)
                 color = Color.FromArgb(128, faceColor.Color);
               else
                 color = Color.FromArgb(255, faceColor.Color);
@@ -650,7 +650,7 @@ namespace OblaLio.UserInterface
           IColor faceColor;
           if (TryGetFaceColor(item.Key, subItem, out faceColor))
           {
-            if (subItem.FillStyle == FillStyle.SolidTransparency)
+            if (subItem.FillStyle == FillStyle.Transparent)
               color = Color.FromArgb(128, faceColor.Color);
             else
               color = Color.FromArgb(255, faceColor.Color);

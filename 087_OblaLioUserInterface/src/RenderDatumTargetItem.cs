@@ -107,8 +107,8 @@ namespace OblaLio.UserInterface
 									selectionHitList.Add(new SelectionHit(equivalentOccurrence, renderPartItem.Transform * pt, renderPartItem.Transform * t));
 								}
 								// Handles are tested whether or not the target itself was hit.
-								IDatumTargetRectangleSideHandle[] sideHandles = datumTarget.GetChildren<IDatumTargetRectangleSideHandle>();
-								for (int i = 0; i < sideHandles.Length; i++)
+								IList<IDatumTargetRectangleSideHandle> sideHandles = datumTarget.GetChildren<IDatumTargetRectangleSideHandle>();
+								for (int i = 0; i < sideHandles.Count; i++)
 								{
 									IDatumTargetRectangleSideHandle datumTargetRectangleSideHandle = sideHandles[i];
 									if (DatumTargetDrawMethods.TrySelectDatumTargetRectangleReference(datumTargetRectangleSideHandle, masterRay, true, Matrix.Identity, out pt, out t))
@@ -120,8 +120,8 @@ namespace OblaLio.UserInterface
 										selectionHitList.Add(new SelectionHit(sideHandleOccurrence, renderPartItem.Transform * pt, renderPartItem.Transform * t));
 									}
 								}
-								IDatumTargetLinePointHandle[] linePointHandles = datumTarget.GetChildren<IDatumTargetLinePointHandle>();
-								for (int j = 0; j < linePointHandles.Length; j++)
+								IList<IDatumTargetLinePointHandle> linePointHandles = datumTarget.GetChildren<IDatumTargetLinePointHandle>();
+								for (int j = 0; j < linePointHandles.Count; j++)
 								{
 									IDatumTargetLinePointHandle datumTargetLinePointHandle = linePointHandles[j];
 									if (DatumTargetDrawMethods.TrySelectDatumTargetLinePointReference(datumTargetLinePointHandle, masterRay, true, Matrix.Identity, out pt, out t))
@@ -130,8 +130,8 @@ namespace OblaLio.UserInterface
 										selectionHitList.Add(new SelectionHit(linePointHandleOccurrence, renderPartItem.Transform * pt, renderPartItem.Transform * t));
 									}
 								}
-								IDatumTargetCirclePointHandle[] circlePointHandles = datumTarget.GetChildren<IDatumTargetCirclePointHandle>();
-								for (int k = 0; k < circlePointHandles.Length; k++)
+								IList<IDatumTargetCirclePointHandle> circlePointHandles = datumTarget.GetChildren<IDatumTargetCirclePointHandle>();
+								for (int k = 0; k < circlePointHandles.Count; k++)
 								{
 									IDatumTargetCirclePointHandle datumTargetCirclePointHandle = circlePointHandles[k];
 									if (DatumTargetDrawMethods.TrySelectDatumTargetCirclePointReference(datumTargetCirclePointHandle, masterRay, true, Matrix.Identity, out pt, out t))
@@ -154,12 +154,12 @@ namespace OblaLio.UserInterface
 		internal static RenderDatumTargetItem[] GetDatumTargetItems(IEvaluation settingsEval, IPart part, IComponent[] path, IHasVisualOverride overrides, LineStyleRenderingKey lineStyleRenderingKey)
 		{
 			List<IDatumTarget> list = new List<IDatumTarget>(part.GetChildren<IDatumTarget>());
-			IDatumTargetSetFeature[] datumTargetSets = part.GetChildren<IDatumTargetSetFeature>();
-			for (int i = 0; i < datumTargetSets.Length; i++)
+			IList<IDatumTargetSetFeature> datumTargetSets = part.GetChildren<IDatumTargetSetFeature>();
+			for (int i = 0; i < datumTargetSets.Count; i++)
 			{
 				IDatumTargetSetFeature datumTargetSetFeature = datumTargetSets[i];
-				IDatumTarget[] setTargets = datumTargetSetFeature.GetChildren<IDatumTarget>();
-				for (int j = 0; j < setTargets.Length; j++)
+				IList<IDatumTarget> setTargets = datumTargetSetFeature.GetChildren<IDatumTarget>();
+				for (int j = 0; j < setTargets.Count; j++)
 				{
 					IDatumTarget item = setTargets[j];
 					list.Add(item);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using OblaLio.Annotations;
 using OblaLio.Geometry;
 using Color = System.Drawing.Color;

@@ -1,5 +1,6 @@
 using DxWrapper;
 using Box = OblaLio.Geometry.Box;
+using Plane = OblaLio.Geometry.Plane;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Sketch;

@@ -701,7 +701,7 @@ namespace OblaLio.UserInterface
                     || meshPoint.Code == MeshPointCode.Edge1
                     || meshPoint.Code == MeshPointCode.Edge2
                     || meshPoint.Code == MeshPointCode.Face
-                    || meshPoint.Code == MeshPointCode.KnownEdges)
+                    || meshPoint.Code == MeshPointCode.Edges)
                   {
                     // This only goes one level deep in the sel tree,
                     // until deeper sel trees are populated within mshexportinfo
@@ -781,7 +781,7 @@ namespace OblaLio.UserInterface
                         groupInfo.FacetIndices.Add(index);
                       }
                     }
-                    else if (meshPoint.Code == MeshPointCode.KnownEdges)
+                    else if (meshPoint.Code == MeshPointCode.Edges)
                     {
                       if (groupInfo.EdgeIndices == null)
                       {

@@ -46,16 +46,16 @@ namespace OblaLio.UserInterface
 			try
 			{
 				lineNum = 0;
-				if (fileType == FileTypes.VRMLImportType)
+				if (fileType == FileTypes.VRML)
 					ReadVrml(progressTask );
-				else if (fileType == FileTypes.PLYImportType)
+				else if (fileType == FileTypes.PLY)
 				{
 					if (ReadHeaderPLY(progressTask ))
 						ReadBodyPLY();
 				}
 				// VRML coordinates always use metres. PLY uses the caller's length type when one
 				// is given.
-				if (fileType != FileTypes.VRMLImportType && lengthType.HasValue)
+				if (fileType != FileTypes.VRML && lengthType.HasValue)
 					LengthFactor = 1.0/UnitsHelper.GetModelerLengthFactor(lengthType.Value, LengthScale.Base);
 				else
 					LengthFactor = 1.0 / UnitsHelper.GetModelerLengthFactor(LengthType.Meters, LengthScale.Base);

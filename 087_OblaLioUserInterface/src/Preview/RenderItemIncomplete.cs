@@ -1,3 +1,5 @@
+using OblaLio;
+
 namespace Preview
 {
     /// <summary>

@@ -65,6 +65,22 @@ namespace DxWrapper {
       float scale, bool screen, Transform4 worldToScreen) {
     }
 
+    /// <summary>
+    /// The line width in pixels and the least width it is drawn at.
+    /// </summary>
+    public void SetWidth(float width, float minWidth) {
+      m_width = width;
+      m_minWidth = minWidth;
+    }
+
+    /// <summary>
+    /// The dash pattern and its scale.
+    /// </summary>
+    public void SetPattern(int pattern, float scale) {
+      m_pattern = pattern;
+      m_scale = scale;
+    }
+
     public void Draw(Vector2[] vertexList, Color color) {
     }
 

@@ -6,12 +6,20 @@ namespace OblaLio.Commands {
   /// Sets the projection of window.
   /// </summary>
   [Command(ModifiesDocument = false)]
-  public sealed partial class SetViewProjectionCommand : OblaLio.ICommand {
+  public sealed partial class SetViewProjectionCommand : ICommand {
     private GraphicsScene view;
     private Matrix projection;
     private bool autoscale;
     private bool animation;
     private Point3D? center;
+
+    internal SetViewProjectionCommand(GraphicsScene view, Matrix projection, Point3D? center, bool autoscale, bool animation) {
+      this.view = view;
+      this.projection = projection;
+      this.center = center;
+      this.autoscale = autoscale;
+      this.animation = animation;
+    }
 
     public static bool Execute(GraphicsScene view, Matrix projection, bool autoscale) {
       // By default the change animates.
