@@ -97,7 +97,7 @@ namespace OblaLio.Api.V23
 				return new CountCallout(patternCountTextReference, editor, textRun, startOfLine);
 			}
 			IEvaluation reference = textReference.Reference;
-			IDimension dimension = reference as IDimension;
+			OblaLio.IDimension dimension = reference as OblaLio.IDimension;
 			if (dimension != null)
             {
 				return new DimensionCallout(dimension, editor, textRun, startOfLine);

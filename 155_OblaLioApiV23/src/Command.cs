@@ -396,7 +396,7 @@ namespace OblaLio.Api.V23
         /// <summary>
         /// Gets or sets the command's image.
         /// </summary>
-        public Image Image
+        public System.Drawing.Image Image
         {
             get { return ImageHelper.FromStream(InnerWrapper.Image); }
             set { InnerWrapper.Image = ImageHelper.ToStream(value); }
@@ -405,7 +405,7 @@ namespace OblaLio.Api.V23
         /// <summary>
         /// Gets or sets the command's hint image.
         /// </summary>
-        public Image HintImage
+        public System.Drawing.Image HintImage
         {
             get { return ImageHelper.FromStream(InnerWrapper.HintImage); }
             set { InnerWrapper.HintImage = ImageHelper.ToStream(value); }

@@ -71,9 +71,9 @@ namespace OblaLio.Api.V23
         /// <summary>
         /// Gets a list of embedded images within this wrapper to serve as the icon for each <see cref="DisplayImage"/> enumeration value.
         /// </summary>
-        public static Image[] ImageList
+        public static System.Drawing.Image[] ImageList
         {
-            get { return EmptyArray<Image>.Default; }
+            get { return EmptyArray<System.Drawing.Image>.Default; }
         }
 
         /// <summary>

@@ -563,9 +563,9 @@ namespace OblaLio.Api.V23
             {
                 RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, (Task)(() =>
                 {
-                    // Setting true applies LockAndRecord and false clears the lock. IsLocked reads
+                    // Setting true locks the definition and false clears the lock. IsLocked reads
                     // the lock back through NominalHelper rather than this property.
-                    Subject.ModificationLock = value ? ModificationLockType.LockAndRecord : ModificationLockType.None;
+                    Subject.ModificationLock = value ? ModificationLockType.Locked : ModificationLockType.None;
                 }));
             }
         }
@@ -687,19 +687,18 @@ namespace OblaLio.Api.V23
                 return RemoteObject.Result<BodyStyle>(RemoteObject.Access.Read, RemoteObject.UseThread.Any,
                     (GetValue<BodyStyle>)(() =>
                     {
-                        // Shaded, Hatched and any unknown fill style all read as Opaque. Setting
-                        // Opaque writes Shaded, so Hatched does not survive a read and write.
+                        // Shaded and any unknown fill style read as Opaque. Setting Opaque writes
+                        // Shaded, so another fill style does not survive a read and write.
                         switch (OblaLio.UserInterface.AppearanceHelper.GetFillStyle(this.Subject, null))
                         {
                             case OblaLio.FillStyle.Shaded:
-                            case OblaLio.FillStyle.Hatched:
                             default:
                                 return BodyStyle.Opaque;
 
                             case OblaLio.FillStyle.Transparent:
                                 return BodyStyle.Transparent;
 
-                            case OblaLio.FillStyle.Metal:
+                            case OblaLio.FillStyle.OpaqueMetal:
                                 return BodyStyle.Metal;
 
                             case OblaLio.FillStyle.Default:
@@ -718,7 +717,7 @@ namespace OblaLio.Api.V23
                             fillStyle = OblaLio.FillStyle.Transparent;
                             break;
                         case BodyStyle.Metal:
-                            fillStyle = OblaLio.FillStyle.Metal;
+                            fillStyle = OblaLio.FillStyle.OpaqueMetal;
                             break;
                         case BodyStyle.Default:
                             fillStyle = OblaLio.FillStyle.Default;

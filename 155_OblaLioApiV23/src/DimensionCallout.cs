@@ -5,10 +5,10 @@ namespace OblaLio.Api.V23
     /// </summary>
     public class DimensionCallout : Callout
     {
-        private readonly IDimension subject;
+        private readonly OblaLio.IDimension subject;
 
         internal DimensionCallout(
-            IDimension subject,
+            OblaLio.IDimension subject,
             TextEditor editor,
             Annotations.IRegularTextRun textRun,
             bool startOfLine)

@@ -882,8 +882,8 @@ namespace OblaLio.Api.V23
         /// </summary>
         private static bool IsDummyObject(IEvaluation obj)
         {
-            return obj is OblaLio.Model.Display.INamedView &&
-                global::OblaLio.Api.V23.PartHelper.IsDummyObject((OblaLio.Model.Display.INamedView)obj);
+            return obj is OblaLio.INamedView &&
+                global::OblaLio.Api.V23.PartHelper.IsDummyObject((OblaLio.INamedView)obj);
         }
 
         /// <summary>

@@ -830,6 +830,7 @@ public enum ToolOperation : int
     Set = 0,
     Push = 1,
     Pop = 2,
+    Toggle = 3,
 }
 
 internal enum UnitType : int

@@ -1,4 +1,4 @@
-namespace OblaLio.Api.V23
+namespace OblaLio.Api.V23.Unsupported
 {
 	using System.Collections.Generic;
 	using System.Drawing;

@@ -1,5 +1,4 @@
 using OblaLio.Api.V23.Private;
-using SkColor = OblaLio.Api.V23.Color;
 using System;
 using System.Drawing;
 using OblaLio.Api.V23.Geometry;

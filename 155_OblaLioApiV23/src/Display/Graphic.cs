@@ -114,7 +114,7 @@ namespace OblaLio.Api.V23.Display
             Matrix transform = default(Matrix), MeshEdgeDisplay edgeDisplay = MeshEdgeDisplay.None, ShowWhen showWhen = ShowWhen.None,
             bool? pixelSpace = null, bool? flatOn = null, bool? selectable = null,
             Color? lineColor = null, Color? textColor = null, Color? fillColor = null, float? lineWidth = null,
-            bool? depthBuffer = null, bool? culling = null, Image texture = null, TextureStyle textureStyle = null)
+            bool? depthBuffer = null, bool? culling = null, System.Drawing.Image texture = null, TextureStyle textureStyle = null)
         {
             // Every style setting left null stays unset in the style rather than being forced to a
             // value.
@@ -303,7 +303,7 @@ namespace OblaLio.Api.V23.Display
             }
         }
 
-        public Image TextureImage
+        public System.Drawing.Image TextureImage
         {
             get
             {
@@ -314,7 +314,7 @@ namespace OblaLio.Api.V23.Display
                         return null;
                     // The stream is disposed right after decoding the image.
                     using (MemoryStream stream = new MemoryStream(texture))
-                        return Image.FromStream(stream);
+                        return System.Drawing.Image.FromStream(stream);
                 });
             }
         }

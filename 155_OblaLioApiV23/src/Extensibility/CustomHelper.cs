@@ -175,7 +175,7 @@ namespace OblaLio.Api.V23.Extensibility
 			property = type.GetProperty("GroupName");
 			string groupName = property != null ? (string) property.GetValue(null, null) : CustomWrapper.GroupName;
 			property = type.GetProperty("ImageList");
-			Image[] imageList = property != null ? (Image[]) property.GetValue(null, null) : CustomWrapper.ImageList;
+			System.Drawing.Image[] imageList = property != null ? (System.Drawing.Image[]) property.GetValue(null, null) : CustomWrapper.ImageList;
 			return new Decoration(defaultDisplayName, groupName, imageList);
 		}
 	}

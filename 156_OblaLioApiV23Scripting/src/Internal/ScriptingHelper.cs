@@ -3943,13 +3943,13 @@ namespace OblaLio.Api.V23.Scripting.Internal
 
         private static string IndexForBolt(IEvaluation value)
         {
-            var bolt = value as IBolt;
+            var bolt = value as OblaLio.IBolt;
 
             if (bolt == null) return string.Empty;
 
             int index = 0;
 
-            foreach (var c in ((IEvaluation)bolt).Parent.GetChildren<IBolt>())
+            foreach (var c in ((IEvaluation)bolt).Parent.GetChildren<OblaLio.IBolt>())
             {
                 if (value.Parent is PartOcc)
                 {
@@ -4396,7 +4396,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
 
                     value = value.Parent;
                 }
-                else if (value is IBolt)
+                else if (value is OblaLio.IBolt)
                 {
                     name = IndexForBolt(value);
 

@@ -9,7 +9,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
         public override string GenerateScript(ChangeDiaRadDimensionTypeCommandInitializer initializer)
         {
             StringBuilder script = new StringBuilder();
-            IDimension dimension = initializer.CreatedDimPresent.Dimension;
+            OblaLio.IDimension dimension = initializer.CreatedDimPresent.Dimension;
             script.AppendLine("selDimension = " + ScriptingHelper.GenerateSelection(new List<IEvaluation>() {dimension}));
             // The type is read from the dimension after the change, so a dimension that is now
             // radial is replayed as ToRadial, and a diameter dimension as ToDiameter.

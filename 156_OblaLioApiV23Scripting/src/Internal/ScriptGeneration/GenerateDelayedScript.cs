@@ -349,7 +349,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration {
         /// <param name="count">The count.</param>
         /// <param name="unit">The type of unit.</param>
         /// <returns>The generated script.</returns>
-        public string GenerateScriptForSetDimension(IDimension dimension, string value, int count, OptionValueType? unit) {
+        public string GenerateScriptForSetDimension(OblaLio.IDimension dimension, string value, int count, OptionValueType? unit) {
             StringBuilder builder = new StringBuilder();
             // For track version 5 and below, the parameter variable is named "dim" plus count, for
             // example dim3. Later versions use the dimension label.
@@ -379,7 +379,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration {
         /// <param name="value">The value.</param>
         /// <param name="count">The count.</param>
         /// <returns>The generated script.</returns>
-        public string GenerateScriptForSetDimension(IDimension dimension, double value, int count) {
+        public string GenerateScriptForSetDimension(OblaLio.IDimension dimension, double value, int count) {
             // Angle dimensions are formatted as angles and all others as lengths. A null dimension
             // is formatted as a length.
             return GenerateScriptForSetDimension(dimension, (dimension != null && dimension.SuperSketchDimensionProxy.ConstraintType == ConstraintType.Angle) ? ScriptingHelper.GenerateCodeForAngle(value) : ScriptingHelper.GenerateCodeForLength(value), count, null);
@@ -388,7 +388,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration {
         /// <inheritdoc />
         public string GenerateScriptForDimension(IDimensionPresentation dimPresent, IDatum selDatum, bool withValue) {
             StringBuilder builder = new StringBuilder();
-            IDimension dimension = dimPresent.Dimension;
+            OblaLio.IDimension dimension = dimPresent.Dimension;
             double value = dimension.Value;
             Point3D? pick1, pick2, dimLinePosition, dimTextPosition;
             // If the points cannot be read, or either pick is missing, an empty string is returned
@@ -924,7 +924,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration {
         /// <param name="dimension"> angle dimension</param>
         /// <returns>Script command text.</returns>
         private static StringBuilder GenerateScriptForAngleDimension(
-            IDatum selDatum, List<IEvaluation> evaluations1, List<IEvaluation> evaluations2, IDimension dimension) {
+            IDatum selDatum, List<IEvaluation> evaluations1, List<IEvaluation> evaluations2, OblaLio.IDimension dimension) {
 
             StringBuilder builder = new StringBuilder();
             builder.AppendLine("# Create Angle Dimension");
@@ -966,7 +966,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration {
         /// dimension's parent, and the selections are built without pick points, so only the line
         /// directions matter.
         /// </summary>
-        private static bool GenerateScriptForAngleFlip(IList<IEvaluation> evaluations1, IList<IEvaluation> evaluations2, IDimension dimension, StringBuilder command) {
+        private static bool GenerateScriptForAngleFlip(IList<IEvaluation> evaluations1, IList<IEvaluation> evaluations2, OblaLio.IDimension dimension, StringBuilder command) {
             Argument.IsNotNull("Dimension cannot be null", dimension);
             if (!(dimension is IAngularDimension)) {
                 return false;
@@ -1002,7 +1002,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration {
         /// Writes the alignment for length and two-pick linear dimensions only. Any constraint type
         /// other than Horizontal or Vertical maps to Aligned.
         /// </summary>
-        private static bool GenerateScriptForAlignment(IDimension dimension, StringBuilder command) {
+        private static bool GenerateScriptForAlignment(OblaLio.IDimension dimension, StringBuilder command) {
             Argument.IsNotNull("Dimension is null", dimension);
             if (!(dimension is ILengthDimension) && !(dimension is ITwoPickLinearDimension)) {
                 return false;
@@ -1026,7 +1026,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration {
         /// because the chirality case depends on which side of each selection was picked.
         /// </summary>
         private static bool GenerateScriptForChirality(
-            IDimension dimension, IList<IEvaluation> selection1, IList<IEvaluation> selection2,
+            OblaLio.IDimension dimension, IList<IEvaluation> selection1, IList<IEvaluation> selection2,
             Point3D? pick1, Point3D? pick2, StringBuilder command) {
             Argument.IsNotNull("Dimension is null", dimension);
             if (!(dimension is ITwoPickLinearDimension) || pick1 == null || pick2 == null) {
@@ -1079,7 +1079,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration {
         /// Writes the header comment and acts as the gate for supported types. An Unknown or
         /// unlisted type returns false, and then no script is generated for the dimension.
         /// </summary>
-        private static bool GenerateScriptHeaderForDimension(IDimension dimension, StringBuilder command) {
+        private static bool GenerateScriptHeaderForDimension(OblaLio.IDimension dimension, StringBuilder command) {
             switch (dimension.DimensionConstraintType) {
                 case DimensionConstraintType.Angle:
                     command.AppendLine("# Create Angle Dimension");
@@ -1120,7 +1120,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration {
         /// with one item and selectionIdx 1 fails the "Count &lt; selectionIdx + 1" test, because 1
         /// &lt; 2.
         /// </summary>
-        private static bool GetEvaluations(IDimension dimension, out IList<IEvaluation> evaluations, int selectionIdx = 0,
+        private static bool GetEvaluations(OblaLio.IDimension dimension, out IList<IEvaluation> evaluations, int selectionIdx = 0,
             bool allowPointSelection = false) {
             Argument.IsNotNull("Dimension cannot be null", dimension);
             IOccurrence occ = dimension as IOccurrence;
@@ -1171,7 +1171,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration {
         /// Horizontal/Vertical dimensions need both selections, at Items indexes 0 and 1.
         /// Length-like types need only index 0.
         /// </summary>
-        private static bool GenerateScriptForDimensionSelections(IDimension dimension, StringBuilder command, out IList<IEvaluation> selections1, out IList<IEvaluation> selections2) {
+        private static bool GenerateScriptForDimensionSelections(OblaLio.IDimension dimension, StringBuilder command, out IList<IEvaluation> selections1, out IList<IEvaluation> selections2) {
             selections1 = new List<IEvaluation>();
             selections2 = new List<IEvaluation>();
             switch (dimension.DimensionConstraintType) {
@@ -1229,7 +1229,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration {
             return true;
         }
 
-        private static bool GenerateScriptForDimensionCreation(IDimension dimension, StringBuilder command) {
+        private static bool GenerateScriptForDimensionCreation(OblaLio.IDimension dimension, StringBuilder command) {
             switch (dimension.DimensionConstraintType) {
                 case DimensionConstraintType.Length:
                     command.AppendLine("result = Dimension.CreateLength(dimTarget, alignment)\n");
@@ -1267,7 +1267,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration {
         /// not part of the dimension script built there. The label and expression are placed inside
         /// double quotes without escaping.
         /// </summary>
-        private static bool GenerateScriptForDimensionNameAndExpression(IDimension dimension, StringBuilder command) {
+        private static bool GenerateScriptForDimensionNameAndExpression(OblaLio.IDimension dimension, StringBuilder command) {
             Argument.IsNotNull("Dimension cannot be null", dimension);
             command.AppendLine("name = \"" + dimension.Label + "\"\n");
             command.AppendLine("expression = \"" + dimension.Expression + "\"\n");
@@ -1277,7 +1277,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration {
         /// <summary>
         /// Generate the script for dimension.
         /// </summary>
-        private static StringBuilder GenerateScriptForDimension(IDimension dimension, Point3D? pick1, Point3D? pick2) {
+        private static StringBuilder GenerateScriptForDimension(OblaLio.IDimension dimension, Point3D? pick1, Point3D? pick2) {
             StringBuilder command = new StringBuilder();
             // The steps run in a fixed order, and later steps read script variables that earlier
             // steps defined. The header and selections must succeed first, because the selections
