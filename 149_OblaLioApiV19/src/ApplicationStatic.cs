@@ -532,7 +532,7 @@ namespace OblaLio.Api.V19
                 // Order matters: for instance when purging all steps, we want any pending updates of displays to be cleared
                 // first, so that any entities holding references to undo step parts, and thereby keeping them alive,
                 // are released.
-                GraphicsSceneContext.UpdateDisplays(eraseOnly: true, updateHidden: true);
+                GraphicsSceneContext.UpdateDisplays(true, true);
                 GraphicsSceneContext.UpdateHiddenLines();
                 RenderSketchItem.CleanupSketchDisplays(false);
                 GraphicsSceneContext.CleanupDatumDisplays();
@@ -892,7 +892,7 @@ namespace OblaLio.Api.V19
 
                     // When the script returns no value, a variable named "result" is read from the
                     // interpreter's local scope instead.
-                    result = runResult?.Value ?? UserInterface.Session.Current.ScriptingContext?.StandAloneEnvironment?.Interpreter?.GetValue("result", global: false);
+                    result = runResult?.Value ?? UserInterface.Session.Current.ScriptingContext?.StandAloneEnvironment?.Interpreter?.GetValue("result", false);
 
                     return runResult != null && !runResult.HasError;
                 }
@@ -919,7 +919,7 @@ namespace OblaLio.Api.V19
             // ExecuteOnMainThread is expected to finish before returning.
             RemoteObject.ExecuteOnMainThread(new Task(() =>
             {
-                result = window.ActiveView.TestPerformance(_measureFirstFrame: false, _numRotations: numRotations, _showReport: showReport);
+                result = window.ActiveView.TestPerformance(false, numRotations, showReport);
             }));
 
             return result;

@@ -6,6 +6,7 @@ using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
+using OblaLio.Api.V19.Unsupported.RuledCutting;
 using ITrimmedCurve = OblaLio.Api.V19.Geometry.ITrimmedCurve;
 using Plane = OblaLio.Api.V19.Geometry.Plane;
 using Point = OblaLio.Api.V19.Geometry.Point;
@@ -252,7 +253,7 @@ namespace OblaLio.Api.V19
                     // The properties are immutable copies, so changing one flag means copying both
                     // the properties and the barcode.
                     if (value != barcode.Properties.ShowText)
-                        subject.Barcode = barcode.Copy(properties: barcode.Properties.Copy(showText: value));
+                        subject.Barcode = barcode.Copy(barcodeProperties: barcode.Properties.Copy(showText: value));
                 });
             }
         }
@@ -472,7 +473,7 @@ namespace OblaLio.Api.V19
                     // As with the other properties, the barcode is replaced only when the check
                     // digit method differs.
                     if (newValue != barcode.Properties.CheckDigitMethod)
-                        subject.Barcode = barcode.Copy(properties: barcode.Properties.Copy(checkDigitMethod: newValue));
+                        subject.Barcode = barcode.Copy(barcodeProperties: barcode.Properties.Copy(checkDigitMethod: newValue));
                 });
             }
         }

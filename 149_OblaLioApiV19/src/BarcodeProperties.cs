@@ -126,7 +126,7 @@ namespace OblaLio.Api.V19
                     }
                     // The barcode value is replaced as a whole. A modified copy of the properties
                     // is assigned back rather than edited in place.
-                    this.Subject.Barcode = this.Subject.Barcode.Copy(properties: properties.Copy(errorCorrectionLevel: value.ToInternal()));
+                    this.Subject.Barcode = this.Subject.Barcode.Copy(barcodeProperties: properties.Copy(ecLevel: value.ToInternal()));
                     // The new barcode is checked only after it has been assigned. If it is
                     // invalid, the exception is thrown but the new value stays assigned.
                     if (this.Subject.Barcode.Error != ErrorCode.None)
@@ -163,7 +163,7 @@ namespace OblaLio.Api.V19
                     }
                     // Same copy-then-assign pattern as for error correction, with only the
                     // encoding changed.
-                    this.Subject.Barcode = this.Subject.Barcode.Copy(properties: properties.Copy(encoding: value.ToInternal()));
+                    this.Subject.Barcode = this.Subject.Barcode.Copy(barcodeProperties: properties.Copy(codePage: value.ToInternal()));
                     if (this.Subject.Barcode.Error != ErrorCode.None)
                     {
                         throw new InvalidOperationException("An error occurred while asetting the Size property");
@@ -213,7 +213,7 @@ namespace OblaLio.Api.V19
                     var rectangular = value == DataMatrixBarcodeSize.AutomaticRectangular;
                     // Size and the rectangular flag are written in one copy so they cannot get out
                     // of step.
-                    this.Subject.Barcode = this.Subject.Barcode.Copy(properties: properties.Copy(size: DataMatrixSymbolSizeHelper.ToInternal(value), rectangular: rectangular));
+                    this.Subject.Barcode = this.Subject.Barcode.Copy(barcodeProperties: properties.Copy(size: DataMatrixSymbolSizeHelper.ToInternal(value), rectangular: rectangular));
                     // As with the QR setters, an invalid result stays assigned after the exception
                     // is thrown.
                     if (this.Subject.Barcode.Error != ErrorCode.None)

@@ -6,7 +6,6 @@ using OblaLio.Api.V19.Geometry;
 using OblaLio.Api.V19.Modeler;
 using OblaLio.Collections;
 using OblaLio.Commands.SheetMetal;
-using OblaLio.Annotations.Components;
 using OblaLio.SheetMetal;
 
 namespace OblaLio.Api.V19

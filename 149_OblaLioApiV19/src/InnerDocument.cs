@@ -3,8 +3,6 @@ namespace OblaLio.Api.V19
 	using OblaLio.Collections;
 	using OblaLio.Geometry;
 	using OblaLio.Modeler;
-	using OblaLio.ModelData;
-	using OblaLio.ModelData.Evaluator;
 	using OblaLio.UserInterface;
 	using System;
 	using System.Collections.Generic;

@@ -6,7 +6,6 @@ using OblaLio.Collections;
 using OblaLio.Display;
 using DxWrapper;
 using OblaLio.Geometry;
-using OblaLio.NominalCore;
 using OblaLio.UserInterface;
 using OblaLio.Api.V19.Display;
 using Graphic = OblaLio.Api.V19.Display.Graphic;

@@ -5,10 +5,7 @@ using OblaLio.Annotations;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.Graphics;
 using OblaLio.Modeler;
-using OblaLio.Selection;
-using OblaLio.Undo;
 using Plane = OblaLio.Api.V19.Geometry.Plane;
 using Point = OblaLio.Api.V19.Geometry.Point;
 

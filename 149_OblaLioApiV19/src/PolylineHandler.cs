@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using OblaLio.Annotations;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Geometry;
-using OblaLio.Graphics.Styles;
 using Point = OblaLio.Api.V19.Geometry.Point;
 
 namespace OblaLio.Api.V19

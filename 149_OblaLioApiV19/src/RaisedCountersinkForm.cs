@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Geometry;
-using OblaLio.Modeler.Adaption;
 using OblaLio.Commands.SheetMetal;
-using NominalEssence;
 using OblaLio.SheetMetal;
 using OblaLio.UserInterface;
 using Frame = OblaLio.Api.V19.Geometry.Frame;

@@ -1,7 +1,5 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
-using OblaLio.Commands.FeatureTracking;
-using OblaLio.Commands.FeatureTracking.Script;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;

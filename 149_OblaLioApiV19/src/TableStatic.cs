@@ -1,6 +1,5 @@
 using System;
 
-using System.ApplicationModel;
 using OblaLio.Annotations;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Scripting;

@@ -345,7 +345,7 @@ namespace OblaLio.Api.V19
 			{
 				// The internal enum has four states and the public one has three, so Dependent and
 				// Both both read back as All.
-				switch (settings.FileSettings.WorkbenchSettings.Parameters)
+				switch ((UserSettings.ParameterImportType)settings.FileSettings.WorkbenchSettings.Parameters)
 				{
 					case UserSettings.ParameterImportType.None:
 						return CADImportParameterType.None;
@@ -366,20 +366,20 @@ namespace OblaLio.Api.V19
 				switch (value)
 				{
 					case CADImportParameterType.None:
-						settings.FileSettings.WorkbenchSettings.Parameters = UserSettings.ParameterImportType.None;
+						settings.FileSettings.WorkbenchSettings.Parameters = (int)UserSettings.ParameterImportType.None;
 						break;
 					case CADImportParameterType.Independent:
-						settings.FileSettings.WorkbenchSettings.Parameters = UserSettings.ParameterImportType.Independent;
+						settings.FileSettings.WorkbenchSettings.Parameters = (int)UserSettings.ParameterImportType.Independent;
 						break;
 					// All is always written back as Dependent, so the mapping is lossy: a stored
 					// Both becomes Dependent after one read and apply.
 					case CADImportParameterType.All:
-						settings.FileSettings.WorkbenchSettings.Parameters = UserSettings.ParameterImportType.Dependent;
+						settings.FileSettings.WorkbenchSettings.Parameters = (int)UserSettings.ParameterImportType.Dependent;
 						break;
 					// An undefined public value is stored as Independent, matching the read
 					// fallback.
 					default:
-						settings.FileSettings.WorkbenchSettings.Parameters = UserSettings.ParameterImportType.Independent;
+						settings.FileSettings.WorkbenchSettings.Parameters = (int)UserSettings.ParameterImportType.Independent;
 						break;
 				}
 			}
@@ -451,7 +451,7 @@ namespace OblaLio.Api.V19
 
 			public static AnalysisType GetValue(UserSettings settings)
 			{
-				switch (settings.FileSettings.WorkbenchSettings.AnalysisType)
+				switch ((UserSettings.AnalysisTypeType)settings.FileSettings.WorkbenchSettings.AnalysisType)
 				{
 					case UserSettings.AnalysisTypeType.Analysis2D:
 						return AnalysisType.Analysis2D;
@@ -469,14 +469,14 @@ namespace OblaLio.Api.V19
 				switch (value)
 				{
 					case AnalysisType.Analysis2D:
-						settings.FileSettings.WorkbenchSettings.AnalysisType = UserSettings.AnalysisTypeType.Analysis2D;
+						settings.FileSettings.WorkbenchSettings.AnalysisType = (int)UserSettings.AnalysisTypeType.Analysis2D;
 						break;
 					case AnalysisType.Analysis3D:
-						settings.FileSettings.WorkbenchSettings.AnalysisType = UserSettings.AnalysisTypeType.Analysis3D;
+						settings.FileSettings.WorkbenchSettings.AnalysisType = (int)UserSettings.AnalysisTypeType.Analysis3D;
 						break;
 					// An undefined public value is stored as Analysis3D.
 					default:
-						settings.FileSettings.WorkbenchSettings.AnalysisType = UserSettings.AnalysisTypeType.Analysis3D;
+						settings.FileSettings.WorkbenchSettings.AnalysisType = (int)UserSettings.AnalysisTypeType.Analysis3D;
 						break;
 				}
 			}
@@ -625,7 +625,7 @@ namespace OblaLio.Api.V19
 			{
 				// Each case maps to the value of the same name, except AllGeometry, which pairs
 				// with SolidsSurfacesAndLines in both directions.
-				switch (settings.FileSettings.WorkbenchSettings.MixedImportResolution)
+				switch ((UserSettings.NoneSelect)settings.FileSettings.WorkbenchSettings.MixedImportResolution)
 				{
 					case UserSettings.NoneSelect.None:
 						return MixedImportResolution.None;
@@ -654,34 +654,34 @@ namespace OblaLio.Api.V19
 				switch (value)
 				{
 					case MixedImportResolution.None:
-						settings.FileSettings.WorkbenchSettings.MixedImportResolution = UserSettings.NoneSelect.None;
+						settings.FileSettings.WorkbenchSettings.MixedImportResolution = (int)UserSettings.NoneSelect.None;
 						break;
 					case MixedImportResolution.Solids:
-						settings.FileSettings.WorkbenchSettings.MixedImportResolution = UserSettings.NoneSelect.Solids;
+						settings.FileSettings.WorkbenchSettings.MixedImportResolution = (int)UserSettings.NoneSelect.Solids;
 						break;
 					case MixedImportResolution.Surfaces:
-						settings.FileSettings.WorkbenchSettings.MixedImportResolution = UserSettings.NoneSelect.Surfaces;
+						settings.FileSettings.WorkbenchSettings.MixedImportResolution = (int)UserSettings.NoneSelect.Surfaces;
 						break;
 					case MixedImportResolution.Lines:
-						settings.FileSettings.WorkbenchSettings.MixedImportResolution = UserSettings.NoneSelect.Lines;
+						settings.FileSettings.WorkbenchSettings.MixedImportResolution = (int)UserSettings.NoneSelect.Lines;
 						break;
 					case MixedImportResolution.SolidsAndSurfaces:
-						settings.FileSettings.WorkbenchSettings.MixedImportResolution = UserSettings.NoneSelect.SolidsAndSurfaces;
+						settings.FileSettings.WorkbenchSettings.MixedImportResolution = (int)UserSettings.NoneSelect.SolidsAndSurfaces;
 						break;
 					case MixedImportResolution.SolidsAndLines:
-						settings.FileSettings.WorkbenchSettings.MixedImportResolution = UserSettings.NoneSelect.SolidsAndLines;
+						settings.FileSettings.WorkbenchSettings.MixedImportResolution = (int)UserSettings.NoneSelect.SolidsAndLines;
 						break;
 					case MixedImportResolution.SurfacesAndLines:
-						settings.FileSettings.WorkbenchSettings.MixedImportResolution = UserSettings.NoneSelect.SurfacesAndLines;
+						settings.FileSettings.WorkbenchSettings.MixedImportResolution = (int)UserSettings.NoneSelect.SurfacesAndLines;
 						break;
 					// SolidsSurfacesAndLines is stored as AllGeometry, the only mapping whose
 					// names differ.
 					case MixedImportResolution.SolidsSurfacesAndLines:
-						settings.FileSettings.WorkbenchSettings.MixedImportResolution = UserSettings.NoneSelect.AllGeometry;
+						settings.FileSettings.WorkbenchSettings.MixedImportResolution = (int)UserSettings.NoneSelect.AllGeometry;
 						break;
 					// An undefined public value is stored as None.
 					default:
-						settings.FileSettings.WorkbenchSettings.MixedImportResolution = UserSettings.NoneSelect.None;
+						settings.FileSettings.WorkbenchSettings.MixedImportResolution = (int)UserSettings.NoneSelect.None;
 						break;
 				}
 			}

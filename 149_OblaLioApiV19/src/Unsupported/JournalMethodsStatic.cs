@@ -1,5 +1,4 @@
 using OblaLio.Journal;
-using OblaLio.Disk;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V19.Unsupported

@@ -9,7 +9,6 @@ using OblaLio.SessionCore;
 using OblaLio.Commands;
 using OblaLio.Annotations;
 using OblaLio.Collections;
-using OblaLio.Appearance;
 
 namespace OblaLio.Api.V19.Unsupported.CurveGroups
 {

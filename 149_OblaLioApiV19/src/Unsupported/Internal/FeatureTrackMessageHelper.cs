@@ -5,7 +5,6 @@ using OblaLio.Api.V19.Geometry;
 namespace OblaLio.Api.V19.Unsupported.Internal
 {
     using System;
-    using OblaLio.Commands.Scripting.Helpers;
 
     internal static class FeatureTrackMessageHelper
     {

@@ -5,7 +5,6 @@ namespace OblaLio.Api.V19.Unsupported.Internal
     using OblaLio.Api.V19;
     using OblaLio.Api.V19.Extensibility;
     using OblaLio.Api.V20.Scripting;
-    using OblaLio.Fluids.Modeling.Blocking;
 
     /// <summary>
     /// A class containing some static IcemBlocking functions.

@@ -5,8 +5,6 @@ namespace OblaLio.Api.V19.Unsupported.Live
     using Geometry;
     using OblaLio.Api.V19.Modeler;
     using SpecialResultsFoundation.Commands;
-    using SpecialResultsFoundation.Commands.BoundaryConditions;
-    using SpecialResultsFoundation.Serialization;
     using UserInterface;
 
     /// <summary>
