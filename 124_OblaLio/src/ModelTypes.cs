@@ -369,6 +369,8 @@ namespace OblaLio
         Other = 11,
         /// <summary>The plane that holds imported PMI annotations with no view (007 PmiAnnotationsHelper.3).</summary>
         Construction = 12,
+        /// <summary>The datum that holds a part's PMI notes, an annotation plane (131 QIF export writes the notes of such datums).</summary>
+        DatumFeature = Construction,
         Planar = Reference,
         /// <summary>A plane made on a face (087 DatumHelper draws it fainter than a reference plane).</summary>
         Face = 13,

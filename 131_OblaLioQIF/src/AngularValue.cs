@@ -10,7 +10,7 @@ namespace OblaLio.QIF
         private int ? decimalPlaces;
         private int ? significantFigures;
 
-        public AngularValue( double value, int ? decimalPlaces, int ? significantFigures )
+        public AngularValue( double value, int ? decimalPlaces = null, int ? significantFigures = null )
         {
             this.value = value;
             this.decimalPlaces = decimalPlaces;

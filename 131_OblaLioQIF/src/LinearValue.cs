@@ -10,7 +10,7 @@ namespace OblaLio.QIF
         private int ? decimalPlaces;
         private int ? significantFigures;
 
-        public LinearValue( double value, int ? decimalPlaces, int ? significantFigures )
+        public LinearValue( double value, int ? decimalPlaces = null, int ? significantFigures = null )
         {
             this.value = value;
             this.decimalPlaces = decimalPlaces;

@@ -4,13 +4,10 @@ using System.IO;
 using System.Linq;
 using System.Xml;
 
-using OblaLio.Annotation;
-using OblaLio.Application.Interface;
 using OblaLio.Collections;
 using OblaLio.Core;
 using OblaLio.Geometry;
 using OblaLio.Pmi;
-using OblaLio.Presentation;
 using OblaLio.Tools;
 using OblaLio.TranslatorUtilities;
 

@@ -1,5 +1,3 @@
-using OblaLio.Api.V20.Conversion;
-using OblaLio.Api.V20.Geometry;
 using System.IO.Compression;
 using System.Xml;
 

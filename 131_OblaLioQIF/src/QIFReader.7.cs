@@ -7,6 +7,7 @@ namespace OblaLio.QIF
     using System.Collections.Generic;
     using Pmi;
     using Collections;
+    using DimensionType = OblaLio.Pmi.DimensionType;
 
     public partial class QIFReader
     {

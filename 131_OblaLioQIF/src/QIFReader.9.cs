@@ -1,9 +1,6 @@
-using QIF.OblaLio.AddIn.APIConversions;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Pmi;
-using OblaLio.Api.V241.Geometry;
-using OblaLio.Threads;
 using System.Collections.Generic;
 using System.Xml;
 
@@ -258,7 +255,7 @@ namespace OblaLio.QIF
 
             // A circular zone adds the diameter sign. For any other zone shape DiameterModifier is
             // left untouched, never cleared.
-            if(definition.ZoneShape == ZoneShapeEnumType.CIRCULAR)
+            if(definition.ZoneShape == OrientationZoneShape.DiametricalZone)
             {
                 annGDT.FeatureControlFrames[0].DiameterModifier = ToleranceValueType.Diameter;
             }
@@ -333,7 +330,7 @@ namespace OblaLio.QIF
 
             annGDT.FeatureControlFrames[0].ToleranceType = ToleranceType.Parallelism;
 
-            if (definition.ZoneShape == ZoneShapeEnumType.CIRCULAR)
+            if (definition.ZoneShape == OrientationZoneShape.DiametricalZone)
             {
                 annGDT.FeatureControlFrames[0].DiameterModifier = ToleranceValueType.Diameter;
             }
@@ -404,7 +401,7 @@ namespace OblaLio.QIF
 
             annGDT.FeatureControlFrames[0].ToleranceType = ToleranceType.Perpendicularity;
 
-            if (definition.ZoneShape == ZoneShapeEnumType.CIRCULAR)
+            if (definition.ZoneShape == OrientationZoneShape.DiametricalZone)
             {
                 annGDT.FeatureControlFrames[0].DiameterModifier = ToleranceValueType.Diameter;
             }
@@ -574,7 +571,7 @@ namespace OblaLio.QIF
 
             annGDT.FeatureControlFrames[0].ToleranceType = ToleranceType.Straightness;
 
-            if (definition.ZoneShape == ZoneShapeEnumType.CIRCULAR)
+            if (definition.ZoneShape == StraightnessZoneShape.DiametricalZone)
             {
                 annGDT.FeatureControlFrames[0].DiameterModifier = ToleranceValueType.Diameter;
             }
@@ -638,7 +635,7 @@ namespace OblaLio.QIF
 
             // Each leader is stored as two points, end point first and start point second.
             // Swapping them would reverse the leader's direction.
-            foreach (block.Public.Schema.NestedTypes.Leader leader in pmiDisplay.Leaders)
+            foreach (Leader leader in pmiDisplay.Leaders)
             {
                 PmiLeader ld = new PmiLeader();
 
@@ -688,7 +685,7 @@ namespace OblaLio.QIF
         {
             datumFeatureSymbol.Label = datumDef.DatumLabel;
 
-            foreach (block.Public.Schema.NestedTypes.Leader leader in pmiDisplay.Leaders)
+            foreach (Leader leader in pmiDisplay.Leaders)
             {
                 PmiLeader leader2 = new PmiLeader();
 

@@ -5,7 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Xml;
-using Smart3DPMI;
+using OblaLio.Modeler;
 
 namespace OblaLio.QIF
 {
@@ -78,7 +78,7 @@ namespace OblaLio.QIF
 		private IDictionary<int, NoteType> noteDict = new Dictionary<int, NoteType>();
 
 		//fontdictionary
-		private IDictionary<int, Annotation.Font> fontDict = new Dictionary<int, Annotation.Font>();
+		private IDictionary<int, Font> fontDict = new Dictionary<int, Font>();
 
 		//pmidisplay dictionary
 		private IDictionary<int, PMIDisplay> pmiDisplayDict = new Dictionary<int, PMIDisplay>();

@@ -7,7 +7,6 @@ using System.Xml.Serialization;
 using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Utilities;
 
 namespace OblaLio.QIF
 {
@@ -91,8 +90,8 @@ namespace OblaLio.QIF
             DatumReferenceFrame datumReferenceFrame;
             // Pairs each slot of the datum system with its precedence in order, so the primary,
             // secondary and tertiary slots map to PRIMARY, SECONDARY and TERTIARY respectively.
-            foreach (var data in CollectionHelper.Create(datumSystem.Primary, datumSystem.Secondary, datumSystem.Tertiary).
-                InParallel(CollectionHelper.Create(Precedence.PRIMARY, Precedence.SECONDARY, Precedence.TERTIARY)))
+            foreach (var data in Walk.InParallel(CollectionHelper.Create(datumSystem.Primary, datumSystem.Secondary, datumSystem.Tertiary),
+                CollectionHelper.Create(Precedence.PRIMARY, Precedence.SECONDARY, Precedence.TERTIARY)))
             {
                 // Empty slots are skipped, so a frame with only a primary and a tertiary datum
                 // keeps TERTIARY on the second entry instead of renumbering it.

@@ -4,7 +4,6 @@ using System.Linq;
 using OblaLio.Annotations;
 using OblaLio.Geometry;
 using OblaLio.Collections;
-using OblaLio.Foundation.Uom;
 using OblaLio.Modeler;
 
 namespace OblaLio.QIF
@@ -99,12 +98,12 @@ namespace OblaLio.QIF
                 dtp.TryGetAttachmentPoint(out Point3D attach);
                 switch (dtp.DatumTargetPointType)
                 {
-                    case DatumTargetPointType.POINT:
+                    case DatumTargetPointType.Point:
                         var spt = new DatumTargetPointDefinition(parentPart, GetNextId(), datumLetter.NoteText.SimpleString, complexPropertyId, attach);
                         datumTargetSet.Add(callout, spt);
                         datumTargetId = spt.Id;
                         break;
-                    case DatumTargetPointType.CIRCLE:
+                    case DatumTargetPointType.Circle:
                         // The circle's normal is taken from the face normal, so the circle lies on
                         // the target face.
                         var cir = new Circle(attach, FaceGeometry.Normal(dtp.Face.ModelerFace), dtp.Radius);
@@ -112,7 +111,7 @@ namespace OblaLio.QIF
                         datumTargetSet.Add(callout, carea);
                         datumTargetId = carea.Id;
                         break;
-                    case DatumTargetPointType.RECTANGLE:
+                    case DatumTargetPointType.Rectangle:
                         DatumTargetRectangularAreaDefinition rarea = new DatumTargetRectangularAreaDefinition(parentPart, GetNextId(), datumLetter.NoteText.SimpleString, complexPropertyId, dtp.Height, attach, dtp.Width, dtp.Frame.DirY, dtp.Frame.DirX);
                         datumTargetSet.Add(callout, rarea);
                         datumTargetId = rarea.Id;
@@ -272,7 +271,7 @@ namespace OblaLio.QIF
             var part1 = dimPresentation.DimensionCurve.EndPoint;
             var part2 = dimPresentation.DimensionCurve.StartPoint;
             var dimensionLine = Line.Create(part1, (part2 - part1).Direction);
-            var frameLine = Line.Create(textLocation, -1.0 * textNote.Frame.DirX);
+            var frameLine = Line.Create(textLocation, -textNote.Frame.DirX);
             // Intersects the infinite dimension line with a line through the text location along
             // the text's negative X direction. projectPoint holds a meaningful value only when the
             // result is LineIntersection.OK.

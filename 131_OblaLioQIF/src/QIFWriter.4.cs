@@ -13,7 +13,6 @@ using OblaLio.Scripting;
 using AttributeParameters = OblaLio.TranslatorUtilities.TranUtil;
 using System.Xml;
 using OblaLio.TranslatorUtilities;
-using OblaLio.Graphics;
 using OblaLio.Annotations;
 
 #endregion

@@ -623,7 +623,7 @@ namespace OblaLio.QIF
             if ( fin.IsReversed != fin.Face.IsReversed )
             {
                 // Reverse the curve.
-                var curve = SplineCurve.Create( bsplineData ).Reverse as SplineCurve;
+                var curve = ((ICurve)SplineCurve.Create( bsplineData )).Reverse as SplineCurve;
                 if ( curve != null )
                 {
                     bsplineData = curve.GetBSplineData();
@@ -756,7 +756,7 @@ namespace OblaLio.QIF
                 case CurveType.Ellipse:
                     WriteEllipse( writer, trCurve, id );
                     break;
-                case CurveType.BSpline:
+                case CurveType.B_spline:
                     WriteNurbs13( writer, trCurve, id );
                     break;
                 // Curve types without a dedicated writer fall back to a NURBS representation.
@@ -835,7 +835,7 @@ namespace OblaLio.QIF
             BSplineData bsplineData = null;
             // When no spline representation can be obtained, no curve element is written for this
             // id.
-            if ( trCurve.GetSplineCurveAndData( out bsplineData ) == null )
+            if ( GeometryUtilities.GetSplineCurveAndData( trCurve, out bsplineData ) == null )
             {
                 return;
             }

@@ -165,7 +165,7 @@ namespace OblaLio.QIF
             NurbsSurfaceData nurbsData = null;
             if (!face.IsNurbs)
             {
-                using (ISolidBody copy = face.Body.CopyFaces(CollectionHelper.Collection(face), null))
+                using (ISolidBody copy = ((ISolidBody)face.Body).CopyFaces(CollectionHelper.Collection(face), null))
                 {
                     // If the conversion returns false, nurbsData stays null and the element writes
                     // below dereference it, so this path expects every face reaching it to be

@@ -1,7 +1,6 @@
 using OblaLio.QIF;
 using System;
 using System.Xml;
-using Modeler = OblaLio.Api.V20.Modeler;
 using SC = OblaLio.Api.V20;
 
 

@@ -1,21 +1,14 @@
-using OblaLio.Addin;
 using OblaLio.Annotations;
-using OblaLio.Arm;
 using OblaLio.Collections;
 using OblaLio.Core;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using OblaLio.Modeler;
 using OblaLio.TranslatorUtilities;
-using OblaLio.TranslatorUtilities.Analysis;
-using OblaLio.Ui.Forms.Settings.Pages;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
 using static OblaLio.TranslatorUtilities.TranUtil;
-using OblaLio.Measurement;
-using OblaLio.Modeler.Tools;
 
 namespace OblaLio.QIF
 {
@@ -27,9 +20,6 @@ namespace OblaLio.QIF
 
         // GDTStandard
         private GDTStandard formalGDTStandard;
-
-        // Use for tracking id distribution.
-        private static int id;
 
         #region Write Basic Element
 
@@ -605,7 +595,7 @@ namespace OblaLio.QIF
 			IList<int> ids = new List<int>();
 			foreach (ILeader leader in annotation.GetChildren<ILeader>())
 			{
-				foreach (OblaLio.Core.IEvaluation eval in leader.EndTerminator.Determinants)
+				foreach (IEvaluation eval in leader.EndTerminator.Determinants)
 				{
 					// Datum targets are left out here because they are converted separately from
 					// leader references.

@@ -10,6 +10,9 @@ namespace OblaLio
 
         Closed = 2,
 
+        /// <summary>A closed head drawn in outline only (131 QIF export: ARROW_UNFILLED).</summary>
+        Outline = Closed,
+
         Filled = 3,
 
         /// <summary>

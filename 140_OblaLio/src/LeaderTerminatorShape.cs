@@ -33,6 +33,9 @@ namespace OblaLio
 
         Ball = Circle,
 
+        /// <summary>A dot head (131 QIF export writes it as DOT_FILLED).</summary>
+        Points = Circle,
+
         ArrowClosed = Arrow,
 
         FilledArrow = Arrow,

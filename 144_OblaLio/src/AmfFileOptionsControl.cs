@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using OblaLio.Numeric;
-using OblaLio.Structure;
 using DevComponents.DotNetBar.Controls;
 
 namespace OblaLio

@@ -21,6 +21,11 @@ namespace Idf.Reader
         //
         // Summary:
         //     (ECAD) Only ECAD determines that part's placement
-        ECAD
+        ECAD,
+
+        //
+        // Summary:
+        //     A component an update adds; it stands placed (as a status the reader does not know is read)
+        New = PLACED
     }
 }

@@ -92,7 +92,7 @@ namespace OblaLio.Commands
         /// <returns>The command name.</returns>
         public static string GetCommandName(string filePath)
         {
-            return string.Format(Properties.Resources.UpdateIdfFileCommandName, filePath);
+            return string.Format(OblaLio.Properties.Resources.UpdateIdfFileCommandName, filePath);
         }
 
         /// <summary>
@@ -128,7 +128,7 @@ namespace OblaLio.Commands
             this.DoUpdateIdfFile();
             double end = SwissClock.SecondsTick;
             double duration = end - begin;
-            Trace.WriteLine(string.Format("UpdateIdfFileCommand: updated in in {0:F3} s.\n", duration));
+            System.Diagnostics.Trace.WriteLine(string.Format("UpdateIdfFileCommand: updated in in {0:F3} s.\n", duration));
         }
 
         /// <summary>
@@ -155,7 +155,7 @@ namespace OblaLio.Commands
                     throw CommandException.Create("Cannot create updated IDF file. No IDF file was associated with this part.");
                 }
 
-                throw CommandException.Create("Cannot create updated IDF file. Required source IDF file \"{0}\" not found.", fileName);
+                throw CommandException.Create(string.Format("Cannot create updated IDF file. Required source IDF file \"{0}\" not found.", fileName));
             }
 
             IPart idfRootPart = this.GetIdfRootPart(this.idfFace);
@@ -359,7 +359,7 @@ namespace OblaLio.Commands
                         double holeDistance = double.MaxValue;
                         // Each model hole takes plating, type and owner from the nearest file hole
                         // by position. Two model holes can draw from the same file hole.
-                        foreach (Hole idfHole in idfReader.GetBoard().Features.HoleList)
+                        foreach (Hole idfHole in idfReader.GetBoard(0).Features.HoleList)
                         {
                             Point3D p1 = new Point3D(idfHole.XYLoc[0] * scale, idfHole.XYLoc[1] * scale, 0);
                             Point3D p2 = new Point3D(curve.Frame.Origin.X, curve.Frame.Origin.Y, 0);
@@ -397,7 +397,7 @@ namespace OblaLio.Commands
             }
 
             // The hole list is replaced, so file holes with no matching model loop are removed.
-            idfReader.GetBoard().Features.HoleList = holeList;
+            idfReader.GetBoard(0).Features.HoleList = holeList;
         }
 
         /// <summary>
@@ -590,7 +590,7 @@ namespace OblaLio.Commands
                 boardOutlinePointList.AddRange(innerList);
             }
 
-            ((Idf_Entity)idfReader.GetBoard().Shape.Extrusion.Outline.PolycurveArea).PointStructList = boardOutlinePointList;
+            ((Idf_Entity)idfReader.GetBoard(0).Shape.Extrusion.Outline.PolycurveArea).PointStructList = boardOutlinePointList;
             return true;
         }
 
@@ -663,7 +663,7 @@ namespace OblaLio.Commands
                 double scale = idfReader.Header.Scale;
 
                 // Verify existence of drilled hole.
-                foreach (Hole hole in idfReader.GetBoard().Features.HoleList)
+                foreach (Hole hole in idfReader.GetBoard(0).Features.HoleList)
                 {
                     if (Accuracy.EqualLengths(circle.Radius, hole.Outline.Circle.Radius * scale))
                     {
@@ -753,7 +753,7 @@ namespace OblaLio.Commands
             {
                 string statusMessage = string.Format(Core.Design.Properties.Resources.FailedToExportException, exportFileName);
 
-                Trace.WriteLine(statusMessage);
+                System.Diagnostics.Trace.WriteLine(statusMessage);
                 Session.Current.StatusQueue.ReportStatus(statusMessage, StatusMessageType.Error);
 
                 return false;
@@ -943,7 +943,7 @@ namespace OblaLio.Commands
             locationX = locationY = mountingOffset = rotationAngle = 0;
             // Default before any check so every early false return leaves all out values defined;
             // callers ignore them on failure.
-            boardSide = BoardSide.Top;
+            boardSide = BoardSide.TOP;
 
             // Get the rotation part of the occurrence transform.
             Matrix rotation = transform.RotationElement;
@@ -959,7 +959,7 @@ namespace OblaLio.Commands
             // from -X, so a part mirrored onto the bottom with no extra turn reads 0 degrees.
             if (Direction.DirZ.IsOppositeTo(rotation.DirZ))
             {
-                boardSide = BoardSide.Bottom;
+                boardSide = BoardSide.BOTTOM;
 
                 if (!Vector.TryGetAngleClockwiseViewedInDir(-Direction.DirX, rotation.DirX, rotation.DirZ, out angle))
                 {
@@ -968,7 +968,7 @@ namespace OblaLio.Commands
             }
             else
             {
-                boardSide = BoardSide.Top;
+                boardSide = BoardSide.TOP;
 
                 if (!Vector.TryGetAngleClockwiseViewedInDir(Direction.DirX, rotation.DirX, rotation.DirZ, out angle))
                 {
@@ -986,7 +986,7 @@ namespace OblaLio.Commands
             double z = transform.Translation.Z * lengthFactor;
             // Top-side offsets are measured from the board top plane, for example z 12 with the
             // plane at Z 10 and factor 1 gives offset 2. Bottom-side offsets keep the raw z.
-            mountingOffset = boardSide == BoardSide.Top ? z - boardTopPlane.Origin.Z * lengthFactor : z;
+            mountingOffset = boardSide == BoardSide.TOP ? z - boardTopPlane.Origin.Z * lengthFactor : z;
 
             return true;
         }
@@ -1188,7 +1188,7 @@ namespace OblaLio.Commands
             }
 
             // Only a planar face with exactly one outer loop is accepted as a board face.
-            if (master.ModelerFace.Loops.WalkOuterLoops().ToList<ILoop>().Count != 1)
+            if (LoopHelper.WalkOuterLoops(master.ModelerFace.Loops).ToList<ILoop>().Count != 1)
             {
                 return TryGetHelper.Failed(out nomFace, out version);
             }
