@@ -339,9 +339,10 @@ namespace OblaLio.UserInterface
 
         var actualColor = color;
         var actualBoundaryColor = boundaryColor;
-        // Layered passes, repeated in all three branches: a depth-only pass into a freshly cleared
-        // depth buffer 3, edges, a translucent pass with DepthState2, then depth buffer 1 is
-        // cleared and a second translucent pass is drawn, followed by edges again. The branches
+        // Layered passes, repeated in all three branches: a depth-only pass into the freshly
+        // cleared temporary depth buffer, edges, a translucent pass with DepthState2, then the
+        // temporary buffer is cleared, the main one set back, and a second translucent pass is
+        // drawn, followed by edges again. The branches
         // differ only in shader, texture, edge lightness and pass alphas.
         if (selectionStyle.IsHighlight && selectionStyle.IsPrimaryOrSecondary)
         {
@@ -426,8 +427,8 @@ namespace OblaLio.UserInterface
           if (solid)
             Gx.Device.SetRenderState(Device.RenderStateDefault);
 
-          // Depth buffer 1 is cleared before the second translucent pass, so this pass is not
-          // depth-tested against the first.
+          // The temporary depth buffer is cleared and the main one set back before the second
+          // translucent pass, so this pass is not depth-tested against the first.
           ClearDepthBuffer();
           SetDepthBuffer(DepthBuffer.Main);
           frontColor.W = 0.6f; backColor.W = 0.6f;
