@@ -80,6 +80,34 @@ unsafe struct PolygonTessellatorNative
       }
       return Module1.anx(m_ptTess, size);
     }
+
+    /// <summary>
+    /// Adds a corner of the polygon StartPolygon began; index is the corner's number in the caller's list.
+    /// </summary>
+    public void AddVertex(double x, double y, double z, int index)
+    {
+      Module1.AddTessVertex(m_ptTess, x, y, z, index);
+    }
+
+    /// <summary>
+    /// Triangulates the polygon: polygons gets the triangles' vertex indices (an index of the corner count or more
+    /// is a point the tessellator added, in newVertices); both stay null when nothing was tessellated.
+    /// </summary>
+    public void Tessellate(ref int[] polygons, ref Vector2[] newVertices)
+    {
+      int indexCount = Module1.TessIndexCount(m_ptTess);
+      if (indexCount <= 0)
+      {
+        return;
+      }
+      polygons = new int[indexCount];
+      newVertices = new Vector2[Module1.TessAddedVertexCount(m_ptTess)];
+      fixed (int* indices = polygons)
+      fixed (Vector2* added = newVertices)
+      {
+        Module1.TessCopyResult(m_ptTess, indices, added);
+      }
+    }
 #region IDisposable Members
     [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
     protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
