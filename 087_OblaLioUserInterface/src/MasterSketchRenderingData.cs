@@ -97,7 +97,7 @@ namespace OblaLio.UserInterface
 
             // This check comes after the item's own hit has been added. A filtered-out annotation
             // can therefore still be hit itself; only its children are skipped.
-            if (eval is IAnnotation && filter != null && filter.IsSelectionAllowed(CustomSelectionType.Annotation) != true)
+            if (eval is IAnnotation && filter != null && filter.IsSelectionAllowed(CustomSelectionType.AnnotationElements) != true)
                 return;
 
             // When the draw methods can reject the whole subtree for this ray, the children are
@@ -604,7 +604,7 @@ namespace OblaLio.UserInterface
                     newLayerTable = new LittleDictionary<ILayer, IUpdateState>();
                 else
                 {
-                    LittleDictionary<ILayer, IUpdateState> presentationLayerTable = AppearanceHelper.GetPresentation(parent.Context).Layers;
+                    ICollection<ILayer> presentationLayerTable = AppearanceHelper.GetPresentation(parent.Context).Layers;
                     if (presentationLayerTable.Count > 8)
                         newLayerTable = new Dictionary<ILayer, IUpdateState>();
                     else

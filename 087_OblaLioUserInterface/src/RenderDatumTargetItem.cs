@@ -213,7 +213,7 @@ namespace OblaLio.UserInterface
 						renderDatumTargetItem.contourRendering = LineStyleHelper.GetLineChainsByLineType(current.Plane.DirZ, new Point3D[][]
 						{
 							points
-						}, weight, defaultLTScale, null, detailSettings, lineType, DashedLineEndType.Dash, null);
+						}, weight, defaultLTScale, null, detailSettings, lineType, DashedLineEndType.StartsAndEndsWithLineDash, null);
 					}
 					IDatumTargetPoint datumTargetPoint = current as IDatumTargetPoint;
 					IFrame frame = current.Frame;

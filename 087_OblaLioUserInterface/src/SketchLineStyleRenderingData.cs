@@ -257,7 +257,7 @@ namespace OblaLio.UserInterface
                         // Keeps the curve's RGB and replaces its alpha with 40 out of 255, so a
                         // curve that is about to be redrawn from the pending data fades out but
                         // stays in place. For example, 0xFF3366CC becomes 0x283366CC.
-                        ptr[ptrIndex++].Color = (color & ~0xFF000000) | 40 << 24;
+                        ptr[ptrIndex++].Color = (int)((color & ~0xFF000000) | 40 << 24);
                         if (--entryCount == 0)
                             break;
                         // A run can start near the end of one vertex buffer and continue in the
@@ -591,7 +591,7 @@ namespace OblaLio.UserInterface
                 Gx.Device.BeginThickLine(false, scene.IsClipping, false);
                 // WalkRanges visits only the entries the item's visibility ranges allow, or all
                 // entries when no ranges are given.
-                foreach (KeyValuePair<ISketchCurve, ObjectLineStyleData> entry in curveLineStyleData.WalkRanges(curveVisibilityRanges))
+                foreach (KeyValuePair<ISketchCurve, ObjectLineStyleData> entry in MasterSketchRenderingData.WalkRanges(curveLineStyleData, curveVisibilityRanges))
                 {
                     ISketchCurve curve = entry.Key;
                     ObjectLineStyleData data = entry.Value;
@@ -679,7 +679,7 @@ namespace OblaLio.UserInterface
             else if (this.curveLineStyleData.Count > 0)
             {
                 // Printing with PolyLine width, required for dragging.
-                foreach (KeyValuePair<ISketchCurve, ObjectLineStyleData> entry in curveLineStyleData.WalkRanges(curveVisibilityRanges))
+                foreach (KeyValuePair<ISketchCurve, ObjectLineStyleData> entry in MasterSketchRenderingData.WalkRanges(curveLineStyleData, curveVisibilityRanges))
                 {
                     ISketchCurve curve = entry.Key;
                     ObjectLineStyleData data = entry.Value;
@@ -977,7 +977,7 @@ namespace OblaLio.UserInterface
             bool bPrinting = scene.IsPrinting;
             if(bPrinting)
             {
-                foreach (KeyValuePair<ISketchCurve, ObjectLineStyleData> entry in curveLineStyleData.WalkRanges(curveVisibilityRanges))
+                foreach (KeyValuePair<ISketchCurve, ObjectLineStyleData> entry in MasterSketchRenderingData.WalkRanges(curveLineStyleData, curveVisibilityRanges))
                 {
                     ISketchCurve curve = entry.Key;
                     ObjectLineStyleData data = entry.Value;
@@ -1016,7 +1016,7 @@ namespace OblaLio.UserInterface
                 device.BeginThickLine(false, scene.IsClipping, scene.HostWindow.IsClipViewSet);
 
                 Color color = Color.Empty;
-                foreach (KeyValuePair<ISketchCurve, ObjectLineStyleData> entry in curveLineStyleData.WalkRanges(curveVisibilityRanges))
+                foreach (KeyValuePair<ISketchCurve, ObjectLineStyleData> entry in MasterSketchRenderingData.WalkRanges(curveLineStyleData, curveVisibilityRanges))
                 {
                     ISketchCurve curve = entry.Key;
                     ObjectLineStyleData data = entry.Value;
@@ -1041,7 +1041,7 @@ namespace OblaLio.UserInterface
                             if (ssDatumIsCurrent)
                             {
                                 int index;
-                                c = datum.GetConstraintColor(curve, out index);
+                                c = DCMSketchCurveProxyHelper.GetConstraintColor(datum, curve, out index);
                             }
                             device.DrawThickPoint(entry.Value.ObjectPolylineData.Center.Value, -7.6f, Color.FromArgb(255 / i, c));
                         }
@@ -1078,7 +1078,7 @@ namespace OblaLio.UserInterface
                             else
                             {
                                 int index;
-                                c = datum.GetConstraintColor(curve, out index);
+                                c = DCMSketchCurveProxyHelper.GetConstraintColor(datum, curve, out index);
                             }
 
                             if (isDimmed)
@@ -1122,7 +1122,7 @@ namespace OblaLio.UserInterface
                     // Five buckets, one per constraint order. GetConstraintColor must return an
                     // order from 0 to 4, or AddPoint fails on the index.
                     List<List<Pair<Point3D, Color>>> ssDimcgList = new List<List<Pair<Point3D, Color>>>(5) { null, null, null, null, null };
-                    foreach (KeyValuePair<ISketchCurve, ObjectLineStyleData> entry in curveLineStyleData.WalkRanges(curveVisibilityRanges))
+                    foreach (KeyValuePair<ISketchCurve, ObjectLineStyleData> entry in MasterSketchRenderingData.WalkRanges(curveLineStyleData, curveVisibilityRanges))
                     {
                         ISketchCurve curve = entry.Key;
                         IObjectPolylineData cdata = entry.Value.ObjectPolylineData;
@@ -1137,7 +1137,7 @@ namespace OblaLio.UserInterface
                                 if (center != null)
                                 {
                                     int order;
-                                    color = datum.GetConstraintColor(center, out order);
+                                    color = DCMSketchCurveProxyHelper.GetConstraintColor(datum, center, out order);
                                     AddPoint(ref ssDimcgList, order, center.Point, color);
                                 }
                                 // addition current position points(extreme points) since they could been pick by DCM
@@ -1147,7 +1147,7 @@ namespace OblaLio.UserInterface
                                     if (point == null || !curve.TrimmedCurve.ContainsPoint(point.Point))
                                         continue;
                                     int order;
-                                    color = datum.GetConstraintColor(point, out order);
+                                    color = DCMSketchCurveProxyHelper.GetConstraintColor(datum, point, out order);
                                     AddPoint(ref ssDimcgList, order, extremePoint, color);
                                 }
                                 // ATTENTION begin and end might be EQUAL
@@ -1158,7 +1158,7 @@ namespace OblaLio.UserInterface
                                     if(begin != null)
                                     {
                                         int order;
-                                        color = datum.GetConstraintColor(begin, out order);
+                                        color = DCMSketchCurveProxyHelper.GetConstraintColor(datum, begin, out order);
                                         AddPoint(ref ssDimcgList, order, begin.Point, color);
                                     }
                                     // end 
@@ -1168,7 +1168,7 @@ namespace OblaLio.UserInterface
                                     if (end != null && end != begin)
                                     {
                                         int order;
-                                        color = datum.GetConstraintColor(end, out order);
+                                        color = DCMSketchCurveProxyHelper.GetConstraintColor(datum, end, out order);
                                         AddPoint(ref ssDimcgList, order, end.Point, color);
                                     }
                                     // Only open ellipses are checked for a dimension extension.
@@ -1187,7 +1187,7 @@ namespace OblaLio.UserInterface
                                     if(center != null)
                                     {
                                         int order;
-                                        color = datum.GetConstraintColor(center, out order);
+                                        color = DCMSketchCurveProxyHelper.GetConstraintColor(datum, center, out order);
                                         AddPoint(ref ssDimcgList, order, center.Point, color);
                                     }
                                 }
@@ -1196,7 +1196,7 @@ namespace OblaLio.UserInterface
                                 if (begin != null)
                                 {
                                     int order;
-                                    color = datum.GetConstraintColor(begin, out order);
+                                    color = DCMSketchCurveProxyHelper.GetConstraintColor(datum, begin, out order);
                                     AddPoint(ref ssDimcgList, order, begin.Point, color);
                                 }
                                 // end
@@ -1204,7 +1204,7 @@ namespace OblaLio.UserInterface
                                 if(end != null && end != begin)
                                 {
                                     int order;
-                                    color = datum.GetConstraintColor(end, out order);
+                                    color = DCMSketchCurveProxyHelper.GetConstraintColor(datum, end, out order);
                                     AddPoint(ref ssDimcgList, order, end.Point, color);
                                     // For circles an extension is considered only when the end
                                     // point is a separate point.
@@ -1252,7 +1252,7 @@ namespace OblaLio.UserInterface
                     Gx.Device.SetLineWidth((float)vertexSize);
                     Gx.Device.BeginProgram();
                     int n = 0;
-                    foreach (KeyValuePair<ISketchCurve, ObjectLineStyleData> entry in curveLineStyleData.WalkRanges(curveVisibilityRanges))
+                    foreach (KeyValuePair<ISketchCurve, ObjectLineStyleData> entry in MasterSketchRenderingData.WalkRanges(curveLineStyleData, curveVisibilityRanges))
                     {
                         ISketchCurve curve = entry.Key;
                         ObjectLineStyleData data = entry.Value;
@@ -1328,7 +1328,7 @@ namespace OblaLio.UserInterface
                             else
                             {
                                 int key;
-                                ssCColor = datum.GetConstraintColor(entry.Key, out key);
+                                ssCColor = DCMSketchCurveProxyHelper.GetConstraintColor(datum, entry.Key, out key);
                             }
 
                             if (isDimmed)

@@ -12,6 +12,7 @@ using OblaLio;
 using OblaLio.Collections;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
+using Matrix = OblaLio.Geometry.Matrix;
 using OblaLio.Modeler;
 using OblaLio.Numeric;
 

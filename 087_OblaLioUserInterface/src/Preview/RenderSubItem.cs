@@ -1,3 +1,4 @@
+using OblaLio;
 using OblaLio.Geometry;
 
 namespace Preview
