@@ -29,7 +29,7 @@ namespace OblaLio
           foreach (FaceInfo fInfo in display.PerFaceInfoIncomplete.Values)
           {
             OblaLio.Modeler.FacetsVertices fVertices = ((FaceInfoInternal)fInfo).GetFacetsVertices();
-            List<int> fIndices = ((FaceInfoInternal)fInfo).GetFacetsIndices();
+            OblaLio.Modeler.FacetsIndices fIndices = ((FaceInfoInternal)fInfo).GetFacetsIndices();
             if (transformFromMaster)
             {
               foreach (int index in meshPoint.Facets)
@@ -82,9 +82,9 @@ namespace OblaLio
       }
       else
       {
-        // Node0 stands for the whole hit facet and yields all three of its corners. Node1 to Node3
-        // each yield a single corner.
-        if (meshPoint.Code == MeshPointCode.Node0)
+        // Facet stands for the whole hit facet and yields all three of its corners. Vertex0 to
+        // Vertex2 each yield a single corner.
+        if (meshPoint.Code == MeshPointCode.Facet)
         {
           if (transformFromMaster)
           {
@@ -100,7 +100,7 @@ namespace OblaLio
           }
         }
         else
-          if (meshPoint.Code == MeshPointCode.Node1)
+          if (meshPoint.Code == MeshPointCode.Vertex0)
           {
             if (transformFromMaster)
               yield return localToGlobal * info.P0;
@@ -108,7 +108,7 @@ namespace OblaLio
               yield return info.P0;
           }
           else
-            if (meshPoint.Code == MeshPointCode.Node2)
+            if (meshPoint.Code == MeshPointCode.Vertex1)
             {
               if (transformFromMaster)
                 yield return localToGlobal * info.P1; // in a facet, the order of the nodes may not match
@@ -116,7 +116,7 @@ namespace OblaLio
                 yield return info.P1;
             }
             else
-              if (meshPoint.Code == MeshPointCode.Node3)
+              if (meshPoint.Code == MeshPointCode.Vertex2)
               {
                 if (transformFromMaster)
                   yield return localToGlobal * info.P2; // in a facet, the order of the nodes may not match
@@ -190,7 +190,7 @@ namespace OblaLio
                     yield return p1;
                 }
                 else
-                  if (meshPoint.Code == MeshPointCode.Arbitrary || meshPoint.Code == MeshPointCode.Polygonal)
+                  if (meshPoint.Code == MeshPointCode.Arbitrary || meshPoint.Code == MeshPointCode.Polygon)
                   {
                     // Arbitrary and polygonal picks carry their own outline points in Poly, which
                     // are yielded in stored order. Any other code yields nothing.
@@ -229,7 +229,7 @@ namespace OblaLio
           foreach (FaceInfo fInfo in display.PerFaceInfoIncomplete.Values)
           {
             OblaLio.Modeler.FacetsVertices fVertices = ((FaceInfoInternal)fInfo).GetFacetsVertices();
-            List<int> fIndices = ((FaceInfoInternal)fInfo).GetFacetsIndices();
+            OblaLio.Modeler.FacetsIndices fIndices = ((FaceInfoInternal)fInfo).GetFacetsIndices();
             if (transformFromMaster)
             {
               foreach (var index in meshPoint.Facets)
