@@ -95,6 +95,41 @@ namespace OblaLio.Api.V23
         }
 
         [DebuggerStepThrough]
+        public static void FileExists(string argName, string path)
+        {
+            // Runs the empty check first so that null and "" give the "empty" message instead of
+            // "does not exist".
+            StringIsNotEmpty(argName, path);
+            // File.Exists returns false for directories and for paths the process cannot access,
+            // so both are reported as missing.
+            if (!File.Exists(path))
+            {
+                throw FileExistsViolation(argName);
+            }
+        }
+
+        static Exception FileExistsViolation(string argName)
+        {
+            return new ArgumentException("The file does not exist.", argName);
+        }
+
+        [DebuggerStepThrough]
+        public static void ProportionIsValid(string argName, double proportion)
+        {
+            // An exact comparison with inclusive 0 and 1 and no tolerance. NaN passes, because
+            // both comparisons are false for NaN.
+            if (proportion < 0 || proportion > 1)
+            {
+                throw ProportionIsValidViolation(argName);
+            }
+        }
+
+        static Exception ProportionIsValidViolation(string argName)
+        {
+            return new ArgumentOutOfRangeException(argName, "The proportion is out of range.");
+        }
+
+        [DebuggerStepThrough]
         public static void DirectionIsNotZero(string argName, Direction dir)
         {
             if (dir.IsZero)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using OblaLio.Annotations;
+using OblaLio.Api.V23.Unsupported.RuledCutting;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
@@ -196,7 +197,7 @@ namespace OblaLio.Api.V23
                     // The properties are immutable copies, so changing one flag means copying both
                     // the properties and the barcode.
                     if (value != barcode.Properties.ShowText)
-                        subject.Barcode = barcode.Copy(properties: barcode.Properties.Copy(showText: value));
+                        subject.Barcode = barcode.Copy(barcodeProperties: barcode.Properties.Copy(showText: value));
                 });
             }
         }
@@ -416,7 +417,7 @@ namespace OblaLio.Api.V23
                     // As with the other properties, the barcode is replaced only when the check
                     // digit method differs.
                     if (newValue != barcode.Properties.CheckDigitMethod)
-                        subject.Barcode = barcode.Copy(properties: barcode.Properties.Copy(checkDigitMethod: newValue));
+                        subject.Barcode = barcode.Copy(barcodeProperties: barcode.Properties.Copy(checkDigitMethod: newValue));
                 });
             }
         }

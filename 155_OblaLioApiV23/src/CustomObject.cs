@@ -9,7 +9,7 @@ using System.Xml;
 
 namespace OblaLio.Api.V23
 {
-    public partial class CustomObject : DocObject, ICustomObject
+    public partial class CustomObject : DocObject, ICustomObject, IHasLayer
     {
         internal static new CustomObject Wrap(OblaLio.ICustomObject subject)
         {

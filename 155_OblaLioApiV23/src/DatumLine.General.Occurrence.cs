@@ -104,6 +104,27 @@ namespace OblaLio.Api.V23
 		/// than this occurrence.
 		/// </summary>
 		IHasLayer IHasVisibility.Master { get { return Master; } }
+		public bool? GetVisibility(IAppearanceContext context)
+		{
+			return RemoteObject.Result<bool?>(RemoteObject.Access.Read, delegate()
+			{
+				return VisibilityHelper.GetVisible(Subject, context);
+			});
+		}
+		public void SetVisibility(IAppearanceContext context, bool? visible)
+		{
+			RemoteObject.Execute(RemoteObject.Access.Write, delegate()
+			{
+				VisibilityHelper.SetVisible(Subject, context, visible);
+			});
+		}
+		public bool IsVisible(IAppearanceContext context)
+		{
+			return RemoteObject.Result(RemoteObject.Access.Read, delegate()
+			{
+				return VisibilityHelper.IsVisible(Subject, context);
+			});
+		}
 		#endregion
 		#region IHasShape Members
 		public Geometry.ICurveShape<Geometry.Line> Shape

@@ -147,6 +147,27 @@ namespace OblaLio.Api.V23
 		/// A master line acts as its own layer holder.
 		/// </summary>
 		IHasLayer IHasVisibility.Master { get { return this; } }
+		public bool? GetVisibility(IAppearanceContext context)
+		{
+			return RemoteObject.Result<bool?>(RemoteObject.Access.Read, delegate()
+			{
+				return VisibilityHelper.GetVisible(Subject, context);
+			});
+		}
+		public void SetVisibility(IAppearanceContext context, bool? visible)
+		{
+			RemoteObject.Execute(RemoteObject.Access.Write, delegate()
+			{
+				VisibilityHelper.SetVisible(Subject, context, visible);
+			});
+		}
+		public bool IsVisible(IAppearanceContext context)
+		{
+			return RemoteObject.Result(RemoteObject.Access.Read, delegate()
+			{
+				return VisibilityHelper.IsVisible(Subject, context);
+			});
+		}
 		#endregion
 		#region IHasName Members
 		/// <summary>

@@ -228,7 +228,7 @@ namespace OblaLio.Api.V23
 			get { return Shape; }
 		}
 
-		private class TrimmedSpace : RemoteObject, ITrimmedSpace
+		private class TrimmedSpace : RemoteObject, ITrimmedSpace, IHasCollisionData, IHasSeparationData
 		{
 			private readonly DesignBodyGeneral wrapper;
 

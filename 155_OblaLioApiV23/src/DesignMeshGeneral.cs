@@ -3,6 +3,7 @@ namespace OblaLio.Api.V23
     using System;
     using System.Collections.Generic;
     using System.Linq;
+    using OblaLio.Collections;
     using OblaLio.Geometry;
     using OblaLio.Api.V23.Modeler;
     using OblaLio.Api.V23.Geometry;

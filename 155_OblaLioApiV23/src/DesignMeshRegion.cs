@@ -21,6 +21,15 @@ namespace OblaLio.Api.V23
 		}
 
 		/// <summary>
+		/// Returns the occurrence of this mesh region in the
+		/// specified context.
+		/// </summary>
+		public new IDesignMeshRegion GetOccurrence(IDocObject companionOcc)
+		{
+			return (IDesignMeshRegion) base.GetOccurrence(companionOcc);
+		}
+
+		/// <summary>
 		/// Registers this creator for IMeshPoint subjects, the master counterpart of the General
 		/// creator.
 		/// </summary>

@@ -46,10 +46,10 @@ namespace OblaLio.Api.V23
         RemoteObject.UseThread.Main,
         () =>
         {
-          IDrawingView unwrappedSourceView = DrawingView.Unwrap("sourceView", sourceView);
+          OblaLio.Drawing.IDrawingView unwrappedSourceView = DrawingView.Unwrap("sourceView", sourceView);
           // The projected view may not be creatable from this source. In that case null is
           // returned to the caller, not an exception.
-          IDrawingView wrappedResult = DrawingViewFactory.TryCreateProjectedView(
+          OblaLio.Drawing.IDrawingView wrappedResult = DrawingViewFactory.TryCreateProjectedView(
             unwrappedSourceView.Parent, unwrappedSourceView,new OblaLio.Geometry.Point3D(location.U, location.V, 0));
 
           if (wrappedResult == null)
@@ -69,10 +69,10 @@ namespace OblaLio.Api.V23
         RemoteObject.UseThread.Main,
         () =>
         {
-          IDrawingView unwrappedSourceView = DrawingView.Unwrap("sourceView", sourceView);
+          OblaLio.Drawing.IDrawingView unwrappedSourceView = DrawingView.Unwrap("sourceView", sourceView);
           OblaLio.Geometry.Point3D locationWrapped = new OblaLio.Geometry.Point3D(location.U, location.V, 0);
           // The detail view is created in the source view's sheet at the source view's scale.
-          IDrawingView wrappedResult = DrawingViewFactory.CreateDetailView(
+          OblaLio.Drawing.IDrawingView wrappedResult = DrawingViewFactory.CreateDetailView(
             unwrappedSourceView.Parent, unwrappedSourceView, locationWrapped, unwrappedSourceView.Scale);
 
           // The region has to point back at the source view before Update, because the geometry

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 using System.Linq;
+using OblaLio.Collections;
 using OblaLio.Api.V23;
 using OblaLio.Api.V23.Geometry;
 using OblaLio.Geometry;

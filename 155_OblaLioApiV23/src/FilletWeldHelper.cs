@@ -4,6 +4,9 @@ using System.Collections.Generic;
 
 namespace OblaLio.Api.V23
 {
+    using ITrimmedCurve = OblaLio.Api.V23.Geometry.ITrimmedCurve;
+    using TrimmedCurve = OblaLio.Api.V23.Geometry.TrimmedCurve;
+
     internal static class FilletWeldHelper
     {
         /// <summary>

@@ -6,7 +6,6 @@ using OblaLio.Api.V23.Modeler;
 using OblaLio.Geometry;
 using OblaLio.Hatching;
 using Curve = OblaLio.Api.V23.Geometry.Curve;
-using Face = OblaLio.Api.V23.Modeler.Face;
 using Point = OblaLio.Api.V23.Geometry.Point;
 using Plane = OblaLio.Api.V23.Geometry.Plane;
 using Direction = OblaLio.Hatching.Direction;
@@ -16,6 +15,8 @@ using Polyline = OblaLio.Hatching.Polyline;
 
 namespace OblaLio.Api.V23
 {
+    using Face = OblaLio.Api.V23.Modeler.Face;
+
     /// <summary>
     /// A planar hatch region kept as 2D loops in a plane's coordinates. Every result is mapped back
     /// to 3D through that same plane.

@@ -1,10 +1,10 @@
 namespace OblaLio.Api.V23
 {
     /// <summary>
-    /// A design body occurrence; V19's interface without the visibility, mass-property and style
-    /// members, whose types V23 does not hold.
+    /// A design body occurrence; V19's interface without the style members, whose types V23 does
+    /// not hold.
     /// </summary>
-    public interface IDesignBody : IDocObject, IKeepAliveObject, IHasDocument, IDeletable, ITransformable, IScalable, OblaLio.Api.V23.Geometry.IHasTrimmedSpace, OblaLio.Api.V23.Geometry.IHasTrimmedGeometry, IHasShape, IHasSuppressState
+    public interface IDesignBody : IHasVisibility, IDocObject, IKeepAliveObject, IHasDocument, IDeletable, ITransformable, IScalable, OblaLio.Api.V23.Geometry.IHasTrimmedSpace, OblaLio.Api.V23.Geometry.IHasTrimmedGeometry, IHasShape, IHasMassProperties, IHasSuppressState
     {
         Moniker<IDesignBody> Moniker { get; }
         DesignBody Master { get; }

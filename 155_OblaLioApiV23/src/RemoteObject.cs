@@ -40,6 +40,14 @@ namespace OblaLio.Api.V23
       }
 
       /// <summary>
+      /// Execute for the calls that name no thread: they run on any thread.
+      /// </summary>
+      internal static void Execute(Access access, Task task)
+      {
+         Execute(access, UseThread.Any, task);
+      }
+
+      /// <summary>
       /// Executes the specified <paramref name="task"/> in a protected mode.
       /// </summary>
       internal static void Execute(Access access, UseThread useThread, Task task)

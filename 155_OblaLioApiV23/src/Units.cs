@@ -146,7 +146,7 @@ namespace OblaLio.Api.V23
 
                                                       // Passing the active copy first and the alternate
                                                       // copy second leaves the active system unchanged.
-                                                      UserSetUnitsCommand.Execute(units, metricUnits, imperialUnits);
+                                                      UserSetUnitsCommand.Execute(units.Parent, metricUnits, imperialUnits, false, true, null);
                                                   }));
             }
         }
@@ -205,7 +205,7 @@ namespace OblaLio.Api.V23
 
                                                       // The argument order matches the MetricUnits setter,
                                                       // so the active system is unchanged.
-                                                      UserSetUnitsCommand.Execute(units, metricUnits, imperialUnits);
+                                                      UserSetUnitsCommand.Execute(units.Parent, metricUnits, imperialUnits, false, true, null);
                                                   }));
             }
         }
@@ -246,7 +246,7 @@ namespace OblaLio.Api.V23
                                                       // becomes the alternate. For example, with metric
                                                       // active, imperial becomes active and metric is kept
                                                       // as the alternate.
-                                                      UserSetUnitsCommand.Execute(units, imperialUnits, metricUnits);
+                                                      UserSetUnitsCommand.Execute(units.Parent, imperialUnits, metricUnits, false, true, null);
                                                   }));
             }
         }
@@ -283,7 +283,7 @@ namespace OblaLio.Api.V23
                                                       // Only a copy of the active set is edited. Null is
                                                       // passed where the other setters pass the alternate
                                                       // set.
-                                                      UserSetUnitsCommand.Execute(units, copy, null);
+                                                      UserSetUnitsCommand.Execute(units.Parent, copy, null, false, true, null);
                                                   }));
             }
         }

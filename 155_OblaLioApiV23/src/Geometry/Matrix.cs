@@ -134,5 +134,11 @@ namespace OblaLio.Api.V23.Geometry
         {
             return Direction.Wrap(Unwrap("matrix", matrix) * Direction.Unwrap("dir", dir));
         }
+
+        /// <summary>The frame moved by this matrix: its origin and axes transformed together.</summary>
+        public static Frame operator *(Matrix matrix, Frame frame)
+        {
+            return Frame.Wrap(new global::OblaLio.Geometry.Frame(Frame.Unwrap("frame", frame), Unwrap("matrix", matrix)));
+        }
 }
 }

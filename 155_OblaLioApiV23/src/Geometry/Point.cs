@@ -76,6 +76,14 @@ namespace OblaLio.Api.V23.Geometry
             get { return subject.Z; }
         }
 
+        /// <summary>
+        /// The position as a vector from the origin: the point (1, 2, 3) gives the vector (1, 2, 3).
+        /// </summary>
+        public Vector Vector
+        {
+            get { return Vector.Wrap(subject - OblaLio.Geometry.Point3D.Origin); }
+        }
+
         /// <summary>The vector from pointB to pointA.</summary>
         public static Vector operator -(Point pointA, Point pointB)
         {

@@ -13,5 +13,11 @@ namespace OblaLio.Api.V23.Geometry
         {
             return PointUV.Create(point.X, point.Y);
         }
+
+        /// <summary>The point of the XY plane at these UV coordinates (Z is 0).</summary>
+        public static Point To3D(this PointUV point)
+        {
+            return Point.Create(point.U, point.V, 0);
+        }
     }
 }

@@ -7,6 +7,9 @@ using OblaLio.Modeler;
 
 namespace OblaLio.Api.V23.Unsupported
 {
+  using Face = OblaLio.Api.V23.Modeler.Face;
+  using SurfaceEvaluation = OblaLio.Geometry.SurfaceEvaluation;
+
   /// <summary>
   /// EXPERIMENTAL - USAGE NOT SUPPORTED
   /// No runtime or source compatibility guaranteed

@@ -4,7 +4,6 @@ using OblaLio.Api.V23.Geometry;
 using OblaLio.Api.V23.Unsupported;
 using OblaLio.UserInterface;
 using OblaLio.Annotations;
-using OblaLio.Application;
 using OblaLio.Geometry;
 
 namespace OblaLio.Api.V23.Unsupported
@@ -87,7 +86,7 @@ namespace OblaLio.Api.V23.Unsupported
         RemoteObject.Access.Read, RemoteObject.UseThread.Main,
         delegate()
         {
-          return OblaLio.Api.V23.Geometry.BoxUV.Wrap(AnnotationHelper.GetPlaneBox(Occurrence.GetMaster<OblaLio.Annotations.INote>(NoteGeneral.Unwrap("note", note))));
+          return OblaLio.Api.V23.Geometry.BoxUV.Wrap(OblaLio.Annotations.AnnotationHelper.GetPlaneBox(Occurrence.GetMaster<OblaLio.Annotations.INote>(NoteGeneral.Unwrap("note", note))));
         });
     }
 

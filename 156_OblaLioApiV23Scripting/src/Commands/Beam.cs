@@ -19,6 +19,7 @@ using OblaLio.Sketch;
 using OblaLio.UserInterface;
 using OblaLio.Scripting;
 using SelectionType = OblaLio.Scripting.SelectionType;
+using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {

@@ -7,6 +7,8 @@ using OblaLio.Api.V23.Modeler;
 using OblaLio.Api.V23.Unsupported.Internal;
 namespace OblaLio.Api.V23.Unsupported.Internal
 {
+    using Face = OblaLio.Api.V23.Modeler.Face;
+
         /// <summary>
         /// Runs client code inside a command block on the session. Each entry point checks the
         /// command text, opens a block, runs the code and always closes the block, even when the
@@ -163,6 +165,8 @@ namespace OblaLio.Api.V23.Unsupported.Internal
 }
 namespace OblaLio.Api.V23.Unsupported.Internal
 {
+    using Face = OblaLio.Api.V23.Modeler.Face;
+
     /// <summary>
     /// An attribute used to flag a Stride face selection.
     /// </summary>

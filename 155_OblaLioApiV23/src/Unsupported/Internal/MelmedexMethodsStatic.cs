@@ -13,6 +13,9 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Unsupported.Internal
 {
+	using Edge = OblaLio.Api.V23.Modeler.Edge;
+	using Face = OblaLio.Api.V23.Modeler.Face;
+
     using Session = OblaLio.UserInterface.Session;
     internal class MelmedexMethodsStatic : RemoteStatic
     {

@@ -133,7 +133,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
                 case 2:
                     var commandName = splitName[0].Trim();
                     IReplayCommand command;
-                    if (!info.TryGetNamedLine(commandName, out command))
+                    if (!info.TryGetNamedLine<IReplayCommand>(commandName, out command))
                     {
                         // An unknown command name is not an error here. The caller gets a null
                         // parameter.

@@ -335,7 +335,7 @@ namespace OblaLio.Api.V23.Unsupported.Internal.Test.Analysis
                 Window.Unwrap("window", Window.ActiveWindow)).Document;
             if (internalDoc == null)
             {
-                statusQueue.ReportStatus("internalDoc == null", StatusMessageType.Error);
+                statusQueue.ReportStatus("internalDoc == null", OblaLio.StatusMessageType.Error);
                 return;
             }
 
@@ -344,7 +344,7 @@ namespace OblaLio.Api.V23.Unsupported.Internal.Test.Analysis
             if (MelmedexSessionModelManager.Instance.GetDocMeshModeler(internalDoc) == null)
             {
                 statusQueue.ReportStatus("meshModeler == null",
-                    StatusMessageType.Error);
+                    OblaLio.StatusMessageType.Error);
                 return;
             }
 
@@ -379,19 +379,19 @@ namespace OblaLio.Api.V23.Unsupported.Internal.Test.Analysis
                     if (failedCount == 1)
                     {
                         statusQueue.ReportStatus("1 test failed.",
-                            StatusMessageType.Error);
+                            OblaLio.StatusMessageType.Error);
                         return;
                     }
 
                     if (failedCount > 1)
                     {
                         statusQueue.ReportStatus(failedCount + " tests failed.",
-                            StatusMessageType.Error);
+                            OblaLio.StatusMessageType.Error);
                         return;
                     }
 
                     statusQueue.ReportStatus("All tests passed.",
-                        StatusMessageType.Information);
+                        OblaLio.StatusMessageType.Information);
                     return;
                 }
 
@@ -401,17 +401,17 @@ namespace OblaLio.Api.V23.Unsupported.Internal.Test.Analysis
                     false, false, true))
                 {
                     statusQueue.ReportStatus("\"" + name + "\" failed.",
-                        StatusMessageType.Error);
+                        OblaLio.StatusMessageType.Error);
                     return;
                 }
 
                 statusQueue.ReportStatus("\"" + name + "\" passed.",
-                    StatusMessageType.Information);
+                    OblaLio.StatusMessageType.Information);
                 return;
             }
 
             statusQueue.ReportStatus("Unknown test!",
-                StatusMessageType.Error);
+                OblaLio.StatusMessageType.Error);
         }
 
 
@@ -469,7 +469,7 @@ namespace OblaLio.Api.V23.Unsupported.Internal.Test.Analysis
             // The tag wrapper matches the validation messages, so log readers can pick out status
             // lines the same way.
             string message = "<ValidationStatus>" + s + "</ValidationStatus>";
-            statusQueue.ReportStatus(message, StatusMessageType.Information);
+            statusQueue.ReportStatus(message, OblaLio.StatusMessageType.Information);
             WriteLine(message);
         }
 
@@ -483,14 +483,14 @@ namespace OblaLio.Api.V23.Unsupported.Internal.Test.Analysis
             {
                 string message =
                     "<ValidationError>" + mes + " (" + i + " != " + i0 + ")" + "</ValidationError>";
-                statusQueue.ReportStatus(message, StatusMessageType.Error);
+                statusQueue.ReportStatus(message, OblaLio.StatusMessageType.Error);
                 WriteLine(message);
             }
             else
             {
                 string message =
                     "<ValidationStatus>" + mes + " (" + i + ")" + "</ValidationStatus>";
-                statusQueue.ReportStatus(message, StatusMessageType.Information);
+                statusQueue.ReportStatus(message, OblaLio.StatusMessageType.Information);
                 WriteLine(message);
             }
         }
@@ -513,7 +513,7 @@ namespace OblaLio.Api.V23.Unsupported.Internal.Test.Analysis
                 string message =
                     "<ValidationError>" + name + "File Size (" + size + " != " + size2 + ")"
                     + "</ValidationError>";
-                statusQueue.ReportStatus(message, StatusMessageType.Error);
+                statusQueue.ReportStatus(message, OblaLio.StatusMessageType.Error);
                 WriteLine(message);
             }
             else
@@ -521,7 +521,7 @@ namespace OblaLio.Api.V23.Unsupported.Internal.Test.Analysis
                 string message =
                     "<ValidationStatus>" + name + "File Size (" + size + ")"
                     + "</ValidationStatus>";
-                statusQueue.ReportStatus(message, StatusMessageType.Information);
+                statusQueue.ReportStatus(message, OblaLio.StatusMessageType.Information);
                 WriteLine(message);
             }
         }
@@ -566,14 +566,14 @@ namespace OblaLio.Api.V23.Unsupported.Internal.Test.Analysis
                 string message =
                     "<ValidationError>Free Blocks (" + freeCount + " != " + free + ")"
                     + "</ValidationError>";
-                statusQueue.ReportStatus(message, StatusMessageType.Error);
+                statusQueue.ReportStatus(message, OblaLio.StatusMessageType.Error);
                 WriteLine(message);
             }
             else
             {
                 string message =
                     "<ValidationStatus>Free Blocks (" + freeCount + ")" + "</ValidationStatus>";
-                statusQueue.ReportStatus(message, StatusMessageType.Information);
+                statusQueue.ReportStatus(message, OblaLio.StatusMessageType.Information);
                 WriteLine(message);
             }
 
@@ -587,7 +587,7 @@ namespace OblaLio.Api.V23.Unsupported.Internal.Test.Analysis
                     string message =
                         "<ValidationError>Swept Blocks (" + sweptCount + " != " + swept + ")"
                         + "</ValidationError>";
-                    statusQueue.ReportStatus(message, StatusMessageType.Error);
+                    statusQueue.ReportStatus(message, OblaLio.StatusMessageType.Error);
                     WriteLine(message);
                 }
                 else
@@ -595,7 +595,7 @@ namespace OblaLio.Api.V23.Unsupported.Internal.Test.Analysis
                     string message =
                         "<ValidationStatus>Swept Blocks (" + sweptCount + ")"
                         + "</ValidationStatus>";
-                    statusQueue.ReportStatus(message, StatusMessageType.Information);
+                    statusQueue.ReportStatus(message, OblaLio.StatusMessageType.Information);
                     WriteLine(message);
                 }
             }
@@ -606,14 +606,14 @@ namespace OblaLio.Api.V23.Unsupported.Internal.Test.Analysis
                 string message =
                     "<ValidationError>Mapped Blocks (" + mappedCount + " != " + mapped + ")"
                     + "</ValidationError>";
-                statusQueue.ReportStatus(message, StatusMessageType.Error);
+                statusQueue.ReportStatus(message, OblaLio.StatusMessageType.Error);
                 WriteLine(message);
             }
             else
             {
                 string message =
                     "<ValidationStatus>Mapped Blocks (" + mappedCount + ")" + "</ValidationStatus>";
-                statusQueue.ReportStatus(message, StatusMessageType.Information);
+                statusQueue.ReportStatus(message, OblaLio.StatusMessageType.Information);
                 WriteLine(message);
             }
         }
@@ -656,7 +656,7 @@ namespace OblaLio.Api.V23.Unsupported.Internal.Test.Analysis
                 string message =
                     "<ValidationError>Minimum Quality (" + minQuality + " < " + quality + ")"
                     + "</ValidationError>";
-                statusQueue.ReportStatus(message, StatusMessageType.Error);
+                statusQueue.ReportStatus(message, OblaLio.StatusMessageType.Error);
                 WriteLine(message);
             }
             else
@@ -664,7 +664,7 @@ namespace OblaLio.Api.V23.Unsupported.Internal.Test.Analysis
                 string message =
                     "<ValidationStatus>Minimum Quality (" + minQuality.ToString("0.00") + ")"
                     + "</ValidationStatus>";
-                statusQueue.ReportStatus(message, StatusMessageType.Information);
+                statusQueue.ReportStatus(message, OblaLio.StatusMessageType.Information);
                 WriteLine(message);
             }
         }
@@ -813,7 +813,7 @@ namespace OblaLio.Api.V23.Unsupported.Internal.Test.Analysis
                     "<ValidationError>Nodes (" + nodeCount + " < "
                     + lowNodeCount.ToString("0.0") + ")"
                     + "</ValidationError>";
-                statusQueue.ReportStatus(message, StatusMessageType.Error);
+                statusQueue.ReportStatus(message, OblaLio.StatusMessageType.Error);
                 WriteLine(message);
             }
             else if (nodeCount > highNodeCount)
@@ -822,7 +822,7 @@ namespace OblaLio.Api.V23.Unsupported.Internal.Test.Analysis
                     "<ValidationError>Nodes (" + nodeCount + " > "
                     + highNodeCount.ToString("0.0") + ")"
                     + "</ValidationError>";
-                statusQueue.ReportStatus(message, StatusMessageType.Error);
+                statusQueue.ReportStatus(message, OblaLio.StatusMessageType.Error);
                 WriteLine(message);
             }
             else
@@ -830,7 +830,7 @@ namespace OblaLio.Api.V23.Unsupported.Internal.Test.Analysis
                 string message =
                     "<ValidationStatus>Nodes (" + nodeCount + ")"
                     + "</ValidationStatus>";
-                statusQueue.ReportStatus(message, StatusMessageType.Information);
+                statusQueue.ReportStatus(message, OblaLio.StatusMessageType.Information);
                 WriteLine(message);
             }
         }
@@ -869,7 +869,7 @@ namespace OblaLio.Api.V23.Unsupported.Internal.Test.Analysis
                     "<ValidationError>Elements (" + elementCount + " < "
                     + lowElementCount.ToString("0.0") + ")"
                     + "</ValidationError>";
-                statusQueue.ReportStatus(message, StatusMessageType.Error);
+                statusQueue.ReportStatus(message, OblaLio.StatusMessageType.Error);
                 WriteLine(message);
             }
             else if (elementCount > highElementCount)
@@ -878,7 +878,7 @@ namespace OblaLio.Api.V23.Unsupported.Internal.Test.Analysis
                     "<ValidationError>Elements (" + elementCount + " > "
                     + highElementCount.ToString("0.0") + ")"
                     + "</ValidationError>";
-                statusQueue.ReportStatus(message, StatusMessageType.Error);
+                statusQueue.ReportStatus(message, OblaLio.StatusMessageType.Error);
                 WriteLine(message);
             }
             else
@@ -886,7 +886,7 @@ namespace OblaLio.Api.V23.Unsupported.Internal.Test.Analysis
                 string message =
                     "<ValidationStatus>Elements (" + elementCount + ")"
                     + "</ValidationStatus>";
-                statusQueue.ReportStatus(message, StatusMessageType.Information);
+                statusQueue.ReportStatus(message, OblaLio.StatusMessageType.Information);
                 WriteLine(message);
             }
         }
