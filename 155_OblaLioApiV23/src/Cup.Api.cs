@@ -171,7 +171,7 @@ namespace OblaLio.Api.V23
                 // Reads go through the remote result helper with read access on any thread; the
                 // same pattern serves all four parameter getters.
                 return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any,
-                    () => FormHelper.GetLengthParameter(SheetMetalFormParameterType.Length, Subject));
+                    () => FormHelper.GetLengthParameter(SheetMetalFormParameterType.L, Subject));
             }
         }
 
@@ -185,7 +185,7 @@ namespace OblaLio.Api.V23
             {
                 // The taper is stored under the generic Angle slot, not a named taper slot.
                 return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any,
-                    () => FormHelper.GetAngleParameter(SheetMetalFormParameterType.Angle, Subject));
+                    () => FormHelper.GetAngleParameter(SheetMetalFormParameterType.Alpha, Subject));
             }
         }
 
@@ -270,8 +270,8 @@ namespace OblaLio.Api.V23
                 // All four parameters are set in every case, so both creation paths receive the
                 // same options.
                 var options = new SheetMetalObjectParameterList<SheetMetalFormParameterType>();
-                options.SetValue(SheetMetalFormParameterType.Length, new SheetMetalObjectLengthParameterValue(height));
-                options.SetValue(SheetMetalFormParameterType.Angle, new SheetMetalObjectAngleParameterValue(taperAngle));
+                options.SetValue(SheetMetalFormParameterType.L, new SheetMetalObjectLengthParameterValue(height));
+                options.SetValue(SheetMetalFormParameterType.Alpha, new SheetMetalObjectAngleParameterValue(taperAngle));
                 options.SetValue(SheetMetalFormParameterType.TopRadius, new SheetMetalObjectLengthParameterValue(topRadius));
                 options.SetValue(SheetMetalFormParameterType.BottomRadius, new SheetMetalObjectLengthParameterValue(bottomRadius));
                 // A pattern template profile cannot go through the plain create call. It is

@@ -174,7 +174,7 @@ namespace OblaLio.Api.V23 {
         {
             get
             {
-                return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => FormHelper.GetLengthParameter(OblaLio.SheetMetal.SheetMetalFormParameterType.Length, this.Subject));
+                return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => FormHelper.GetLengthParameter(OblaLio.SheetMetal.SheetMetalFormParameterType.L, this.Subject));
             }
         }
 
@@ -230,7 +230,7 @@ namespace OblaLio.Api.V23 {
                     var formLocation = FormHelper.GetFormLocation(substrateTemp, frameTemp);
                     var formParameterList = new OblaLio.SheetMetal.SheetMetalObjectParameterList<OblaLio.SheetMetal.SheetMetalFormParameterType>();
                     formParameterList.SetValue(OblaLio.SheetMetal.SheetMetalFormParameterType.Height, new OblaLio.SheetMetal.SheetMetalObjectLengthParameterValue(height));
-                    formParameterList.SetValue(OblaLio.SheetMetal.SheetMetalFormParameterType.Length, new OblaLio.SheetMetal.SheetMetalObjectLengthParameterValue(length));
+                    formParameterList.SetValue(OblaLio.SheetMetal.SheetMetalFormParameterType.L, new OblaLio.SheetMetal.SheetMetalObjectLengthParameterValue(length));
                     formParameterList.SetValue(OblaLio.SheetMetal.SheetMetalFormParameterType.Width, new OblaLio.SheetMetal.SheetMetalObjectLengthParameterValue(width));
 
                     var curves = OblaLio.Commands.SheetMetal.CreateFormCommand.CreateTransformedTrimmedCurves(formLocation,

@@ -14,11 +14,11 @@ namespace OblaLio.Api.V23.Analysis
             {
                 switch (elementType)
                 {
-                    case ElementShapeType.Mapped: return ElementShape.AllQuad;
-                    case ElementShapeType.Free: return ElementShape.QuadDominant;
-                    case ElementShapeType.FreeTriangles: return ElementShape.Triangle;
-                    case ElementShapeType.FreeTetrahedrons: return ElementShape.Tetrahedral;
-                    case ElementShapeType.MappedHexa: return ElementShape.Hexahedral;
+                    case ElementShapeType.AllQuad: return ElementShape.AllQuad;
+                    case ElementShapeType.QuadDominant: return ElementShape.QuadDominant;
+                    case ElementShapeType.Triangle: return ElementShape.Triangle;
+                    case ElementShapeType.Tetrahedral: return ElementShape.Tetrahedral;
+                    case ElementShapeType.Hexahedral: return ElementShape.Hexahedral;
                 }
             }
             // Also reached by any shape type outside the five listed, so unmapped types read as
@@ -31,17 +31,17 @@ namespace OblaLio.Api.V23.Analysis
         /// <returns>New ElementShapeType with the same value.</returns>
         public static ElementShapeType? ToInternal(this ElementShape? elementShape)
         {
-            // Exact inverse of ToExternal for the five shapes, e.g. AllQuad goes to Mapped and
-            // Hexahedral to MappedHexa.
+            // Exact inverse of ToExternal for the five shapes, each to the internal member of the
+            // same name.
             if (elementShape != null)
             {
                 switch (elementShape)
                 {
-                    case ElementShape.AllQuad: return ElementShapeType.Mapped;
-                    case ElementShape.QuadDominant: return ElementShapeType.Free;
-                    case ElementShape.Triangle: return ElementShapeType.FreeTriangles;
-                    case ElementShape.Tetrahedral: return ElementShapeType.FreeTetrahedrons;
-                    case ElementShape.Hexahedral: return ElementShapeType.MappedHexa;
+                    case ElementShape.AllQuad: return ElementShapeType.AllQuad;
+                    case ElementShape.QuadDominant: return ElementShapeType.QuadDominant;
+                    case ElementShape.Triangle: return ElementShapeType.Triangle;
+                    case ElementShape.Tetrahedral: return ElementShapeType.Tetrahedral;
+                    case ElementShape.Hexahedral: return ElementShapeType.Hexahedral;
                 }
             }
             // Unlisted shapes convert to null, the same as a null input.

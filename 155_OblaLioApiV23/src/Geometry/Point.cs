@@ -84,6 +84,19 @@ namespace OblaLio.Api.V23.Geometry
             get { return Vector.Wrap(subject - OblaLio.Geometry.Point3D.Origin); }
         }
 
+        /// <summary>Compares two points as equivalent.</summary>
+        public static bool operator ==(Point a, Point b)
+        {
+            // Equality is whatever Point3D's == decides.
+            return a.subject == b.subject;
+        }
+
+        /// <summary>Compares two Points as not equivalent.</summary>
+        public static bool operator !=(Point a, Point b)
+        {
+            return !(a == b);
+        }
+
         /// <summary>The vector from pointB to pointA.</summary>
         public static Vector operator -(Point pointA, Point pointB)
         {

@@ -7,6 +7,7 @@ using OblaLio.Api.V23.Modeler;
 using OblaLio.Api.V23.Unsupported.Internal;
 namespace OblaLio.Api.V23.Unsupported.Internal
 {
+    using Edge = OblaLio.Api.V23.Modeler.Edge;
     using Face = OblaLio.Api.V23.Modeler.Face;
 
         /// <summary>
@@ -165,6 +166,7 @@ namespace OblaLio.Api.V23.Unsupported.Internal
 }
 namespace OblaLio.Api.V23.Unsupported.Internal
 {
+    using Edge = OblaLio.Api.V23.Modeler.Edge;
     using Face = OblaLio.Api.V23.Modeler.Face;
 
     /// <summary>
