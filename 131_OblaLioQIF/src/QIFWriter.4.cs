@@ -679,7 +679,7 @@ namespace OblaLio.QIF
                 // Only master datums of the DatumFeature type are processed, so occurrence copies
                 // do not produce duplicate output.
                 if (Occurrence.GetMaster(datum) == datum
-                    && ((IDatumPlanarBase)datum).Type == DatumType.DatumFeature)
+                    && ((IDatumPlanarBase)datum).Type == OblaLio.DatumType.DatumFeature)
                 {
                     // Get and create note
                     foreach (INote note in ((IEvaluation)datum).GetChildren<INote>())
