@@ -1,6 +1,5 @@
 using DxWrapper;
 using OblaLio.Geometry;
-using OblaLio.Mesh;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -9,7 +8,6 @@ using System.Drawing.Drawing2D;
 using System.Linq;
 using Point = System.Drawing.Point;
 using System.Drawing.Imaging;
-using OblaLio.Utility;
 using Size = System.Drawing.Size;
 
 namespace OblaLio
@@ -650,38 +648,17 @@ namespace OblaLio
 			}
 
 			public IEnumerable<IEvaluation> GetSelectionHitList( Point3D modelSpacePoint ) {
-				Point3D[] array = GetRay( modelSpacePoint );
-				if ( array != null && array.Length != 0 ) {
-					SelectionHitListParams defaultSelectionHitListParams = GetDefaultSelectionHitListParams();
-					System.Collections.Generic.List<IEvaluation> selectionHitList = GetSelectionHitList(array.ToRay(), defaultSelectionHitListParams);
-					EdgeSelectionMode edgeSelectionMode = HostWindow.EdgeSelectionMode;
-					// In body-toggle mode the hit list is queried again with body-first
-					// parameters, and only hits whose shape has a face set are kept. A null result
-					// becomes an empty list.
-					if (edgeSelectionMode == EdgeSelectionMode.ToggleBodySelection)
-					{
-						SelectionHitListParams parameters = default(SelectionHitListParams);
-						parameters.DesiredDistance = defaultSelectionHitListParams.DesiredDistance;
-						parameters.FirstConstruction = EvaluationType.None;
-						parameters.FirstBody = EvaluationType.Body;
-						parameters.AllowBackFacing = defaultSelectionHitListParams.AllowBackFacing;
-						selectionHitList = (GetSelectionHitList( array.ToRay(), parameters ) ?? new List<IEvaluation>());
-						return (from e in selectionHitList
-							where ((IShape) e.Shape).FaceSet != null
-							select e).ToList<IEvaluation>();
-					}
-					// Any other mode that is not None returns every hit, edges included. None
-					// keeps only hits that have a face set.
-					if (edgeSelectionMode != EdgeSelectionMode.None)
-					{
-						return selectionHitList;
-					}
-					return (from e in selectionHitList
-						where ((IShape) e.Shape).FaceSet != null
-						select e).ToList<IEvaluation>();
+				// The hits of the scene's own hit test for a cursor at the point's place on the
+				// screen, with the default parameters. A null list gives an empty array.
+				Point3D screenPoint = modelSpacePoint;
+				Project( ref screenPoint );
+				SelectionHitList selectionHitList = GetSelectionHitList( new CursorRay( this, screenPoint.X, screenPoint.Y, true ), GetDefaultSelectionHitListParams() );
+				if ( selectionHitList == null ) {
+					return new IEvaluation[0];
 				}
-				// When no ray can be built, an empty array is returned instead of null.
-				return new ValueEvaluation[0];
+				return (from hit in selectionHitList
+					where hit.TargetEvaluation != null
+					select hit.TargetEvaluation).ToList<IEvaluation>();
 			}
 
 			#region IGraphics
@@ -723,7 +700,7 @@ namespace OblaLio
 						// Printing and the image print pass always use line weights. On screen,
 						// weights apply only when the host enables them and the view is not
 						// wireframe.
-						return IsPrinting || printPass == PrintPass.Image || HostWindow.IsLineWeightEnabled && HostWindow.RenderingMode != ((OblaLio.ExtensibleEnum<RenderingMode>)RenderingMode.WireFrame);
+						return IsPrinting || printPass == PrintPass.Image || HostWindow.IsLineWeightEnabled && HostWindow.RenderingMode != ((OblaLio.ExtensibleEnum<RenderingMode>)RenderingMode.Wireframe);
 					}
 				}
 			}

@@ -640,6 +640,18 @@ public partial class Device
 	}
 
 	/// <summary>
+	/// At the width of the last weighted call.
+	/// </summary>
+	public virtual void DrawThickPolyLine(IList<Vector3> points, Color color)
+	{
+		int argb = color.ToArgb();
+		for (int i = 0; i < points.Count - 1; i++)
+		{
+			AddThickLineSegment(points[i].X, points[i].Y, points[i].Z, points[i + 1].X, points[i + 1].Y, points[i + 1].Z, argb);
+		}
+	}
+
+	/// <summary>
 	/// The segments in runs of step, the runs alternating between color and alternateColor (the first run in
 	/// color), so a polyline drawn twice with the colours swapped shows alternating segments.
 	/// </summary>

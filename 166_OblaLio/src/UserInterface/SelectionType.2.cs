@@ -10,12 +10,18 @@ namespace OblaLio.UserInterface
     public enum SelectionType
     {
         None = 0,
+        /// <summary>087 GraphicsScene's spelling of None: a note not selected.</summary>
+        Unselected = None,
         Selected = Primary,
         Primary = 1,
         Secondary = 2,
+        /// <summary>087 GraphicsScene's spelling of Secondary: the active (secondary) face.</summary>
+        SecondaryFace = Secondary,
         Highlight = 4,
         CustomHighlight = 8,
         Custom = 16,
+        /// <summary>The first custom bucket: drawn in the style's own color, as Custom.</summary>
+        CustomSelect1 = Custom,
         ByParent = 32,
         SkipDraw = 64,
         SketchMirror = 128,
@@ -45,5 +51,9 @@ namespace OblaLio.UserInterface
         Hint = 33554432,
         HintUnselected = Hint,
         HintSelected = Hint | Primary,
+        /// <summary>A face drawn in a caller's own color (its own bit, after Hint).</summary>
+        Face = 67108864,
+        /// <summary>Drawn as a selected item's parent: the same bit as ByParent.</summary>
+        Parent = ByParent,
     }
 }
