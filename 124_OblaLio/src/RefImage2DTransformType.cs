@@ -26,6 +26,30 @@ namespace OblaLio
         RotationSW,
         RotationW,
         RotationNW,
+        /// <summary>
+        /// The image pieces of the scene also name the handles by what a drag does: the resize
+        /// handles are the compass handles (top is N), the corner rotate handles the rotation
+        /// handles at those corners, the free rotate handle is Rotation; the span, the anchor and
+        /// the center rotations and the plain scale are handles of their own, numbered after All
+        /// (18). The last of these is RotationNW, so Rotation still follows it as 17.
+        /// </summary>
+        ResizeTop = N,
+        ResizeTopRight = NE,
+        ResizeRight = E,
+        ResizeBottomRight = SE,
+        ResizeBottom = S,
+        ResizeBottomLeft = SW,
+        ResizeLeft = W,
+        ResizeTopLeft = NW,
+        Span = 19,
+        RotateAnchor = 20,
+        RotateCenter = 21,
+        Scale = 22,
+        RotateFree = Rotation,
+        RotateTopRight = RotationNE,
+        RotateBottomRight = RotationSE,
+        RotateBottomLeft = RotationSW,
+        RotateTopLeft = RotationNW,
         Rotation,
         /// <summary>
         /// Every handle: the compass and rotation handles together.

@@ -20,6 +20,8 @@ namespace OblaLio.UserInterface
         Highlight = 4,
         CustomHighlight = 8,
         Custom = 16,
+        /// <summary>The first custom bucket: drawn in the style's own color, as Custom.</summary>
+        CustomSelect1 = Custom,
         ByParent = 32,
         SkipDraw = 64,
         SketchMirror = 128,
