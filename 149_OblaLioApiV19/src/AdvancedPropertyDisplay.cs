@@ -62,9 +62,9 @@ namespace OblaLio.Api.V19
         /// Used across remoting: the control is passed as a native handle, since a Control cannot
         /// be marshalled.
         /// </summary>
-        NativeHandle IAdvancedPropertyDisplay.GetRemoteControl(IPropertyEditorContext context)
+        Internal.NativeHandle IAdvancedPropertyDisplay.GetRemoteControl(IPropertyEditorContext context)
         {
-            return NativeHandle.FromControl(((IAdvancedPropertyDisplay)this).GetLocalControl(context));
+            return Internal.NativeHandle.FromControl(((IAdvancedPropertyDisplay)this).GetLocalControl(context));
         }
 
         /// <summary>

@@ -107,7 +107,7 @@ namespace OblaLio.Api.V19
                 return maybeRemoted.GetLocalControl(newContext);
             }
 
-            NativeHandle nativeHandle = maybeRemoted.GetRemoteControl(newContext);
+            Internal.NativeHandle nativeHandle = maybeRemoted.GetRemoteControl(newContext);
             if (nativeHandle == null)
                 return null;
 

@@ -266,7 +266,7 @@ namespace OblaLio.Api.V19
                 // The form object is typed as a force feature of the louver-dimple shape and keeps
                 // a read-only view of the same parameter list, which is where Height is later read
                 // back from.
-                ISheetMetalForm malFormObject = SheetMetalFormHelper.CreateTypedFormObject(SheetMetalFormType.StaticForceFeature, SheetMetalFormShape.LouverDimple, objectParameterList.AsReadOnlyDictionary, frame, createdFaces);
+                OblaLio.SheetMetal.ISheetMetalForm malFormObject = SheetMetalFormHelper.CreateTypedFormObject(SheetMetalFormType.StaticForceFeature, SheetMetalFormShape.LouverDimple, objectParameterList.AsReadOnlyDictionary, frame, createdFaces);
                 return DimpleForm.Wrap(malFormObject);
             }));
         }

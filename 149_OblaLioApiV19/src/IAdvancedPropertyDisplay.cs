@@ -11,7 +11,7 @@ namespace OblaLio.Api.V19
     {
         Control GetLocalControl(IPropertyEditorContext context);
 
-        NativeHandle GetRemoteControl(IPropertyEditorContext context);
+        Internal.NativeHandle GetRemoteControl(IPropertyEditorContext context);
 
         void Delete();
     }

@@ -929,7 +929,7 @@ namespace OblaLio.Api.V19
 						{
 							// With a part root, only bodies under that part are listed; any other
 							// kind of root lists every qualifying design context.
-							if (oblaLioPart == null || rootPart.IsChildOfPart(oblaLioPart))
+							if (oblaLioPart == null || OblaLio.Part.IsChildOfPart(oblaLioPart, rootPart))
 							{
 								var sceneBodies = window.WalkVisibleBodies(rootPart).Filter<OblaLio.IDesignBody, INominalBody>();
 								bodies.Add(DesignBodyGeneral.Wrap(ContextHelper.ToContext(sceneBodies, part)));
@@ -1066,7 +1066,7 @@ namespace OblaLio.Api.V19
 				// of the active part.
 				return contextPart != null
 					&& activePart != null
-					&& activePart.IsChildOfPart(contextPart);
+					&& OblaLio.Part.IsChildOfPart(contextPart, activePart);
 			}
 		}
 

@@ -110,7 +110,7 @@ namespace OblaLio.Api.V19
     {
       var densityProperty = Subject.MaterialProperties.GetProperty("General.Density.Mass");
       if (densityProperty != null)
-        return OblaLio.Material.TryParseDensity(densityProperty.Value, densityProperty.UnitString, out density);
+        return TryParseDensity(densityProperty.Value, densityProperty.UnitString, out density);
       else
         return TryGetHelper.Failed(out density);
     }

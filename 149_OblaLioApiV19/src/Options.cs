@@ -679,11 +679,11 @@ namespace OblaLio.Api.V19
                 settings.BetaOptions = value;
                 // Turning beta options on or off also switches SuperSketch axis rendering and
                 // shows or hides the beta UI immediately.
-                ApplicationContext.SuperSketchContext.ShouldRenderSuperSketchAxes = value;
+                ApplicationContext.Instance.SuperSketchContext.ShouldRenderSuperSketchAxes = value;
                 if (!value)
-                    ApplicationContext.HideBetaOptions();
+                    ApplicationContext.Instance.HideBetaOptions();
                 else
-                    ApplicationContext.ShowBetaOptions();
+                    ApplicationContext.Instance.ShowBetaOptions();
             }
         }
 

@@ -6,7 +6,6 @@ using OblaLio.Api.V19.Extensibility;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Collections;
 using SC = OblaLio.Api.V19;
-using SCCC = OblaLio.Commands.CompoundCommands;
 using SCCS = OblaLio.Commands.SheetMetal;
 using SCExtensibility = OblaLio.Api.V19.Extensibility;
 using SCG = OblaLio.Geometry;

@@ -319,7 +319,7 @@ namespace OblaLio.Api.V19
                 // Unlike the dimple, this form is typed as a cutout feature of the lanced shape,
                 // and it stores the unwrapped frame as given rather than one derived from a
                 // profile.
-                ISheetMetalForm malFormObject = SheetMetalFormHelper.CreateTypedFormObject(SheetMetalFormType.StaticCutoutFeature, SheetMetalFormShape.Lanced, objectParameterList.AsReadOnlyDictionary, formFrame, createdFaces);
+                OblaLio.SheetMetal.ISheetMetalForm malFormObject = SheetMetalFormHelper.CreateTypedFormObject(SheetMetalFormType.StaticCutoutFeature, SheetMetalFormShape.Lanced, objectParameterList.AsReadOnlyDictionary, formFrame, createdFaces);
                 return RoundedLouverForm.Wrap(malFormObject);
             }));
         }

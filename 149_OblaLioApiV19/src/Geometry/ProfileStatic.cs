@@ -35,7 +35,7 @@ namespace OblaLio.Api.V19.Geometry
                 var matrix = Matrix.Unwrap("trans", trans);
                 foreach (OblaLio.Geometry.ITrimmedCurve item in TrimmedCurve.Unwrap("boundary", profile.Boundary))
                 {
-                    box += item.GetBoundingBox(matrix, tight);
+                    box += BoundedHelper.GetBoundingBox(item, matrix, tight);
                 }
                 return Box.Wrap(box);
             });

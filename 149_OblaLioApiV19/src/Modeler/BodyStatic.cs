@@ -127,7 +127,7 @@ namespace OblaLio.Api.V19.Modeler
                         // Guide curves are joined into smooth composite chains before validation;
                         // the squared length accuracy and the UI angular threshold are the joining
                         // tolerances.
-                        var oblaLioSmoothGuides = SmoothCompositeCurveHelper.Create(oblaLioGuides!, lengthEps, angleEps).ToList();
+                        var oblaLioSmoothGuides = SmoothCompositeCurveHelper.Create(oblaLioGuides!, lengthEps, angleEps).ToList<OblaLio.Modeler.CompositeCurve>();
                         // Guides are only validated here; DoLoft receives no guides directly and
                         // relies on the unit after this check.
                         if (!tempUnit.CheckGuideCurves(oblaLioSmoothGuides!, out loftError, false))

@@ -106,7 +106,7 @@ namespace OblaLio.Api.V19.Unsupported
 				{
 					UserInterface.Session.Current.ScriptingContext.ScriptTestingManager.AddScenario("Replay Test");
 				}
-				bool flag = UserInterface.Session.Current.ScriptingContext.FeatureTrackEnvironment.FeatureTrackManager.LoadAndRun(stepMode: false);
+				bool flag = UserInterface.Session.Current.ScriptingContext.FeatureTrackEnvironment.FeatureTrackManager.LoadAndRun(false);
 				if (!string.IsNullOrEmpty(logFile))
 				{
 					// The run's result must be recorded before WriteToFile, or the log would lack

@@ -70,7 +70,7 @@ namespace OblaLio.Api.V19.Unsupported
         {
             // Called only for its null check on the argument. The scenes actually updated are
             // those of the active window, not the one passed in.
-            window.Unwrap("window");
+            Window.Unwrap("window", window);
 
             try
             {
@@ -79,7 +79,7 @@ namespace OblaLio.Api.V19.Unsupported
                 foreach (KeyValuePair<IDesignBody, Matrix> desBodyTransform in desBodyTransforms)
                 {
                     OblaLio.INominalBody nomBody = desBodyTransform.Key.Unwrap("desBody");
-                    OblaLio.Geometry.Matrix geomTrans = desBodyTransform.Value.Unwrap("trans");
+                    OblaLio.Geometry.Matrix geomTrans = Matrix.Unwrap("trans", desBodyTransform.Value);
 
                    
                     ((BodyDisplay)GraphicsSceneContext.GetBodyDisplay(nomBody)).SetOverrideTransform(geomTrans);
@@ -96,7 +96,7 @@ namespace OblaLio.Api.V19.Unsupported
 
         public void ResetTemporaryDesignBodyTransform(Window window, ICollection<IDesignBody> desBodies)
         {
-            window.Unwrap("window");
+            Window.Unwrap("window", window);
 
             try
             {

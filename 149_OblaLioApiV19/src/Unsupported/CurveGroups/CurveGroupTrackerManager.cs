@@ -71,7 +71,7 @@ namespace OblaLio.Api.V19.Unsupported.CurveGroups
 
         void Application_SessionChanged(object sender, SessionChangedEventArgs e)
         {
-            ulong functionTime = SwissClock.SecondsTick;
+            double functionTime = SwissClock.SecondsTick;
 
             bool editedNote = false;
             List<INote> changedNotes = new List<INote>();
@@ -233,7 +233,7 @@ namespace OblaLio.Api.V19.Unsupported.CurveGroups
             else
             {
                 // We want to remove any curves that are in groups from the changed list, and only measure the group itself as modified
-                List<IDocObject> changedObjectsNoCurves = changedObjects.ToList();
+                List<IDocObject> changedObjectsNoCurves = new List<IDocObject>(changedObjects);
                 foreach (IDocObject obj in changedObjects.Where(obj => obj is IDesignCurve))
                 {
                     IDesignCurve modCurve = (IDesignCurve)obj;
