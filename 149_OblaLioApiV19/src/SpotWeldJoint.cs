@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 using OblaLio.Api.V19;
-using SC = OblaLio.DocumentStructure;
+using SC = OblaLio;
 using OblaLio.Collections;
 using OblaLio.Core;
 using OblaLio.Geometry;

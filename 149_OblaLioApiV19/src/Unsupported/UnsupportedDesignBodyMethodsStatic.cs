@@ -56,7 +56,7 @@ namespace OblaLio.Api.V19.Unsupported
                 return false;
             }
 
-            if (distance.LengthIsPositive() == false)
+            if (Accuracy.LengthIsPositive(distance) == false)
             {
                 return false;
             }
