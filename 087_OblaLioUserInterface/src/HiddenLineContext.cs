@@ -1786,7 +1786,7 @@ namespace OblaLio.UserInterface
             for (; ii < newArray.Count; ++ii)
             {
                 ICollection<Point3D[]> newSet = LineStyle.GetLineChainsBasic(dirZ, lineStyleId, newArray[ii],
-                    true, lineWeightInfo.GetLineWeight(currentLineWeight), DashedLineEndType.None);
+                    true, lineWeightInfo.GetLineWeight(currentLineWeight), DashedLineEndType.None, null);
                 foreach (Point3D[] poly in newSet)
                 {
                     cnt += poly.Length;
@@ -2939,7 +2939,7 @@ namespace OblaLio.UserInterface
                     points[ii] = plane.ProjectPoint(points[ii]).Point;
                 }
             }
-            foreach (var po in LineStyle.GetLineChainsBasic(Direction.DirZ, linestyleId, points, true, lineWeightInfo.GetLineWeight(usedLineWeight), DashedLineEndType.None))
+            foreach (var po in LineStyle.GetLineChainsBasic(Direction.DirZ, linestyleId, points, true, lineWeightInfo.GetLineWeight(usedLineWeight), DashedLineEndType.None, null))
             {
                 PrintPolyLine(view, po, curve, periodic, pen);
             }

@@ -35,6 +35,13 @@ namespace OblaLio.UserInterface
             this.FillStyle = OblaLio.FillStyle.Transparent;
         }
 
+        /// <summary>
+        /// Overlay with no alpha and no fill style, for the color overrides set on it afterwards.
+        /// </summary>
+        public OverlayAppearance()
+        {
+        }
+
 
 
         /// <summary>

@@ -156,7 +156,7 @@ namespace OblaLio
 			RemoveSpecificWindowHandlers();
 
 			// The lock is held while the current part is read and handler runs.
-			using (new Document.TraversalLock(Document.LockType.Skeleton))
+			using (new Document.TraversalLock(LockType.Skeleton))
 			{
 				IPart part = CurrentPartHelper.GetCurrentPart(InteractionWindow.ActiveWindow);
 				if ((CurrentPart != part) || (currentWindow != InteractionWindow.ActiveWindow))

@@ -35,7 +35,7 @@ namespace OblaLio
             // Sheet metal text contributes its note, not the text object itself.
             if (part.Type == PartType.SheetMetal)
             {
-                foreach (var text in part.GetSheetMetalText())
+                foreach (ISheetMetalText text in SheetMetalText.GetSheetMetalText(part))
                 {
                     evals.Add(text.Note);
                 }
@@ -123,7 +123,7 @@ namespace OblaLio
             }
             if (part.Type == PartType.SheetMetal)
             {
-                foreach (var text in part.GetSheetMetalText())
+                foreach (ISheetMetalText text in SheetMetalText.GetSheetMetalText(part))
                 {
                     yield return text.Note;
                 }

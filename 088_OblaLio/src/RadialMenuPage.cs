@@ -6,7 +6,6 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Session;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using DevComponents.DotNetBar;
@@ -14,7 +13,6 @@ using DevComponents.DotNetBar.Rendering;
 using OblaLio.Win32;
 using HorizontalAlign = System.Drawing.StringAlignment;
 using VerticalAlign = System.Drawing.StringAlignment;
-using DraftingUI;
 using System.Drawing.Text;
 
 namespace OblaLio
@@ -151,7 +149,7 @@ namespace OblaLio
             // is disposed once it is replaced.
             GraphicsPath path = new GraphicsPath();
             path.AddEllipse(0, 0, radius*2, radius*2);
-            this.Region = new Region(path);
+            this.Region = new System.Drawing.Region(path);
             if (currentClipPath != null)
                 currentClipPath.Dispose();
             currentClipPath = path;
@@ -499,7 +497,7 @@ namespace OblaLio
             {
                 // The text is drawn as a 12-unit path instead of with DrawString. The measurement
                 // above uses the 8.25 pt font, so the centring is approximate.
-                path.AddString(text, font.FontFamily, (int)FontStyle.Regular, 12, origin, StringFormat.GenericDefault);
+                path.AddString(text, font.FontFamily, (int)FontStyle.Regular, 12, origin, System.Drawing.StringFormat.GenericDefault);
 
                 using (Brush textBrush = new SolidBrush(color))
                 {

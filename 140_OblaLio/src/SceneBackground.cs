@@ -14,5 +14,9 @@ namespace OblaLio
         Environment = 2,
         Automatic = 3,
         Solid = Color,
+        /// <summary>
+        /// The light background (the display code tests for it by name); stored by name, so it has its own value.
+        /// </summary>
+        Light = 4,
     }
 }

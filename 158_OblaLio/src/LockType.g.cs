@@ -7,5 +7,7 @@ namespace OblaLio {
 		Traversal = Read,
 		// A soft update only reads the geometry (MainForm's hint text), under a timeout.
 		SoftUpdate = Read,
+		// The part structure (the skeleton) is only read while the current part is looked up (AddinWatchDog).
+		Skeleton = Read,
 	}
 }

@@ -12,6 +12,8 @@ namespace OblaLio {
 		OpenCascade = 8,
 		SubDimensional = SubD,
 		Nemo = SubD,
+		// A hybrid body's faceted (subdivision) faces come from this modeler; its CAD faces from the others.
+		FacetModeler = SubD,
 		HybridModeler = Hybrid,
 		Capri = Stride,
 		OBLALIO = Stride,

@@ -306,7 +306,7 @@ namespace OblaLio.Commands
 			// Scenes and the structure tree are refreshed last, after all mode and selection
 			// changes.
 			window.UpdateScenes(UpdateSceneType.ModelView);
-			ApplicationHelper.Instance.IMainForm.IStructureView?.InvalidateTree(false);
+			ApplicationHelper.Instance.IMainForm.IStructureView?.InvalidateTree(false, true);
 		}
 
 		/// <summary>

@@ -163,7 +163,7 @@ namespace OblaLio.Commands
                 foreach (var newFace in newFaces)
                 {
                     ICollection<INominalBody> newBodies;
-                    var result = newFace.Key.GetMaster().ReplaceFaceGeometry(newFace.Value, true,
+                    var result = FaceRelationship.ReplaceFaceGeometry(newFace.Key.GetMaster(), newFace.Value, true,
                         Window.RootContext.ModificationOptions, out newBodies);
                     // The failure message is added before reporting, so the user sees it even
                     // though a CommandException follows.
@@ -206,7 +206,7 @@ namespace OblaLio.Commands
                 {
                     ICurveEvaluation eval = oldCurves[i].ProjectPoint(oldPoint);
                     Point3D oldPointInCurves = eval.Point;
-                    bool useOldPoint = newCurves[i].AreCoincident(oldCurves[i]);
+                    bool useOldPoint = TrimmedCurve.AreCoincident(newCurves[i], oldCurves[i]);
                     if (oldPointInCurves == oldPoint)
                     {
                         // The point is kept if the curve did not move or the new curve still
@@ -218,7 +218,7 @@ namespace OblaLio.Commands
                     Point3D point = newCurves[i].Evaluate(eval.Param).Point;
                     points.Add(point);
                 }
-                var result = SplineCurve.InterpolateCubic(points, null, null);
+                var result = SplineCurve.InterpolateCubic(points, null, null, false);
                 // If the spline cannot be built, the point is left unchanged.
                 if (result == null)
                     return oldPoint;

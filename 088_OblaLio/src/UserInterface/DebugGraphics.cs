@@ -469,7 +469,7 @@ namespace OblaLio.UserInterface
         public static void AddFrame(Color color, IFrame frame)
         {
             IInteractionWindow window = InteractionWindow.ActiveWindow;
-            View view = window.ActiveView;
+            GraphicsScene view = window.ActiveView;
             double pixelSize = view.PixelSize;
         }
 
@@ -562,7 +562,7 @@ namespace OblaLio.UserInterface
         {
             // Each render tessellates again at the scene's current quality, so the drawing follows
             // quality changes.
-            render.DrawPolyline(trimmedCurve.GetPolyline((PolylineAccuracy)GraphicsSceneContext.TessellationQuality), false, Color);
+            render.DrawPolyline(trimmedCurve.GetPolyline((PolylineAccuracy)GraphicsSceneContext.TessellationQuality), false, Color, 1f);
             return true;
         }
     }
@@ -581,7 +581,7 @@ namespace OblaLio.UserInterface
 
         public override bool Render(IGraphics render, double pixelSize, bool highLight)
         {
-            render.DrawText(text, point);
+            render.DrawText(text, point, Vector.Zero, Color);
             return true;
         }
     }
@@ -598,7 +598,7 @@ namespace OblaLio.UserInterface
 
         public override bool Render(IGraphics render, double pixelSize, bool highLight)
         {
-            Point3D[] points = ArrayHelper.Create(box.EdgePolyline);
+            Point3D[] points = ArrayHelper.Create<Point3D>(box.EdgePolyline);
             render.DrawPolyline(points, false, Color, (float)0.5);
             return true;
         }

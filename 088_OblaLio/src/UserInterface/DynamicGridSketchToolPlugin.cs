@@ -11,6 +11,7 @@ using OblaLio.Sketch;
 using IDatum = OblaLio.IDatum;
 using MouseButtons = System.Windows.Forms.MouseButtons;
 using MouseEventArgs = System.Windows.Forms.MouseEventArgs;
+using ModeSet = OblaLio.UserInterface.SectionMode;
 
 namespace OblaLio.UserInterface
 {

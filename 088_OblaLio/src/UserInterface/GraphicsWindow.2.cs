@@ -311,7 +311,7 @@ namespace OblaLio.UserInterface
     protected ExtensibleEnum<RenderingMode> renderingMode = OblaLio.RenderingMode.Default;
     private BeamGraphics beamGraphics;
     private ShellGraphics shellGraphics;
-    private SnapManager snapManager;
+    private ISnapManager snapManager;
     protected RenderList renderList;
     private readonly CommandLine _commandLine;
     private bool deleting;

@@ -473,7 +473,7 @@ namespace OblaLio.UserInterface
             // On WindowsSystem.Any no watermark is created or removed.
             if (RuntimeHelper.WindowsSystem == WindowsSystem.Any) return;
 
-            string watermark = Document.GetWatermarkForDocument(this.Document);
+            string watermark = OblaLio.Document.GetWatermarkForDocument(this.Document);
             if (!string.IsNullOrEmpty(watermark))
             {
                 // A watermark is rebuilt only when its text changes. The old one is disposed
@@ -774,7 +774,7 @@ namespace OblaLio.UserInterface
         public virtual void ClearRenderList()
         {
             this.ClearPhysicsRootItem();
-            this.GraphicsSceneContext.ClearPhysicsConditionGraphics();
+            GraphicsSceneContext.ClearPhysicsConditionGraphics();
         }
 
         public MeshSectionManager MeshSectionManager

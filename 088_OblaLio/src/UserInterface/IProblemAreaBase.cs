@@ -6,7 +6,7 @@ namespace OblaLio.UserInterface
     /// <summary>
     /// Component marking a problem area: the evaluations involved plus selection points.
     /// </summary>
-    public interface IProblemAreaBase : IComponent
+    public interface IProblemAreaBase : System.ComponentModel.IComponent
     {
         ICollection<IEvaluation> Evals { get; }
 

@@ -28,6 +28,12 @@ namespace OblaLio.UserInterface
         public bool Selected
         { get; set; }
 
+        /// <summary>
+        /// The site of the area as a component (IComponent); an area is sited in no container.
+        /// </summary>
+        public System.ComponentModel.ISite Site
+        { get; set; }
+
         public ICollection<IEvaluation> Evals
         {
             get

@@ -4,7 +4,6 @@ using System.Linq;
 
 using OblaLio.SessionCore;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using OblaLio.UICommands;
 using OblaLio.Inference;
 
@@ -104,7 +103,7 @@ namespace OblaLio.UserInterface
             this.Update();
         }
 
-        void session_Updated(object sender, UpdatedEventArgs e)
+        void session_Updated(object sender, SessionCore.UpdatedEventArgs e)
         {
             Update();
         }
@@ -167,7 +166,7 @@ namespace OblaLio.UserInterface
                             foreach (IEvaluation blockBodyEval in rootPart.WalkChildren<IEvaluation>()
                               .Where(b => (b is INominalBody || b is IMesh) 
                                   && b.IsAlive() 
-                                  && ((INominalBody)bodyEval).GetBoundingBox(Matrix.Identity).Overlaps(GetBoundingBox(b))))
+                                  && !Box.Intersect(((INominalBody)bodyEval).GetBoundingBox(Matrix.Identity), GetBoundingBox(b)).IsEmpty))
                             {
                                 if (blockBodyEval.IsAlive())
                                 {

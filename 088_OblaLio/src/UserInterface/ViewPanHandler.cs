@@ -155,7 +155,7 @@ namespace OblaLio.UserInterface
             var scene = ActiveView;
             // Only the final projection is recorded as a command; the moves before it set the
             // projection directly.
-            SetViewProjectionCommand.Execute(scene, scene.Projection);
+            SetViewProjectionCommand.Execute(scene, scene.Projection, false);
         }
 
         public override void OnRender(IGraphics graphics)

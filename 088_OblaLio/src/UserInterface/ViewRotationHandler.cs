@@ -219,7 +219,7 @@ namespace OblaLio.UserInterface
                             // A preselected hit is in the occurrence's local space, so it is moved
                             // into world space through its instance path.
                             if (withPath!= null)
-                                rotationCenter = withPath.Path.GetInstancePathTransform()*rotationCenter;
+                                rotationCenter = TransformInstance.GetInstancePathTransform(withPath.Path)*rotationCenter;
                         }
                         if (target.TargetEvaluation != null && !target.TargetEvaluation.IsDeleted)
                         {

@@ -6,6 +6,7 @@ using System.Linq;
 
 using System.Windows.Forms;
 using OblaLio.Collections;
+using SelectionBucketType = OblaLio.UserInterface.SelectionType;
 
 namespace OblaLio.UserInterface
 {

@@ -26,6 +26,8 @@ namespace OblaLio.UserInterface
         Cap = 2048,
         EditSection = 4096,
         PreSelected = 8192,
+        /// <summary>088 WindowContext's spelling of PreSelected: the preselection bucket.</summary>
+        Preselection = PreSelected,
         PreSelectedBody = 16384,
         ToolPreSelected = 32768,
         SkipAppearance = 65536,
