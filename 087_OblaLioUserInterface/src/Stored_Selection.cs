@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Sketch;
@@ -178,7 +179,10 @@ namespace OblaLio.UserInterface
                 perFaceInfo = formInfo.perfaceInfo;
                 meshVertexCount = formInfo.vertxCnt;
                 meshFacetCount = formInfo.facetCnt;
-                perEdgeInfo = formInfo.perEdgeInfo;
+                // The faceting hands its edge table in the OblaLio form of the edge info; the display keeps
+                // the same fields in its own form.
+                perEdgeInfo = formInfo.perEdgeInfo == null ? null : formInfo.perEdgeInfo.ToDictionary(p => p.Key,
+                    p => new EdgeInfo(p.Value.faceInfo, p.Value.type, p.Value.faceEdgeTableIndex) { renderingRun = p.Value.renderingRun });
                 // Only the regular edge count comes from the faceting result; the other edge
                 // counts stay 0.
                 regularEdgesCount = formInfo.regularEdgesCnt;

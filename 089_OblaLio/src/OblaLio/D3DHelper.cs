@@ -13,7 +13,7 @@ namespace OblaLio
 /// All buffers and counters are static, so disposing any instance frees memory shared by every user
 /// of this class.
 /// </summary>
-public class D3DHelper : IDisposable {
+public partial class D3DHelper : IDisposable {
   static public long MemSize = 0;
 
   static internal DxWrapper.GraphicsBuffer graphicsBuffer;
