@@ -28,7 +28,9 @@ namespace OblaLio
         // The main form's and API V9's spellings: the layers and views panels, the graphics tab.
         Layers = Layer,
         Views = NamedViews,
-        Tab = Document
+        Tab = Document,
+        // No menu: none is registered under it, so GetMenu gives null.
+        None = -1
     }
 
 

@@ -681,7 +681,7 @@ namespace OblaLio.UserInterface
 
                             // Geometry selection runs over the whole body, so the results are
                             // filtered below down to the edges this control applies to.
-                            var selection = ((IBodyWithFacesInternal)((IBodyForm)form).Body).SelectGeometry(masterRay.Ray, null, masterRay.HitRadius, false);
+                            var selection = ((Modeler.IBodyWithFacesInternal)((IBodyForm)form).Body).SelectGeometry(masterRay.Ray, null, masterRay.HitRadius, false);
                             foreach (Modeler.ISelectedGeometry selected in selection)
                             {
                                 Modeler.IEdge edge = selected.Target as Modeler.IEdge;

@@ -273,7 +273,7 @@ namespace OblaLio.UserInterface
 								}
 							}
 						}
-						else if (eval is CustomObject customObject)
+						else if (eval is ICustomObject customObject && !(eval is ICustomObjectOcc))
 						{
 							SceneGraph rendering = customObject.Rendering;
 							if (rendering != null)
@@ -281,12 +281,12 @@ namespace OblaLio.UserInterface
 								box = Box.Unite(box, rendering.GetBoundingBox(trans));
 							}
 						}
-						else if (eval is CustomObjectOcc customOcc)
+						else if (eval is ICustomObjectOcc customOcc)
 						{
 							SceneGraph rendering = customOcc.Master.Rendering;
 							if (rendering != null)
 							{
-								box = Box.Unite(box, rendering.GetBoundingBox(trans*customOcc.TransformFromMaster));
+								box = Box.Unite(box, rendering.GetBoundingBox(trans*((ITransformOcc)customOcc).TransformFromMaster));
 							}
 						}
 						else if (eval is IImplicitCustomObject implicitCustomObject)

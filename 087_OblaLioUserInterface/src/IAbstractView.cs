@@ -74,5 +74,11 @@ namespace OblaLio.UserInterface
         /// </summary>
         /// <value><c>true</c> if <see cref="RenderViewSpaceAnnotations"/> this view, otherwise <c>false</c>.</value>
         bool RenderViewSpaceAnnotations {get;}
+
+        /// <summary>
+        /// The transform that places the view's content in its parent (a drawing view's instance
+        /// transform, a scene's world transform).
+        /// </summary>
+        Matrix Transform { get; }
     }
 }

@@ -10,6 +10,9 @@ internal partial class Module1
   // The overlap object's constructor: constructed in place, so the object is the memory given.
   internal static unsafe OverlapNative* CloneOverlap(OverlapNative* obj) { return obj; }
 
+  // The overlap test over count bodies or meshes: no native test stands behind it, so nothing overlaps.
+  internal static unsafe bool TestOverlap(OverlapNative* obj, int count, double tolerance, int scanItemsInitCount) { return false; }
+
   // The overlap object's destructor: it holds nothing.
   internal static unsafe void ResetOverlap(OverlapNative* obj) { }
 

@@ -6,7 +6,7 @@ namespace OblaLio
     /// A custom object of an add-in in a document: an evaluation whose behaviour the add-in that
     /// declares its type supplies (through the custom object forwarder).
     /// </summary>
-    public interface ICustomObject : IEvaluation
+    public partial interface ICustomObject : IEvaluation
     {
         /// <summary>
         /// The custom type: the full name of the add-in's wrapper class.

@@ -7,7 +7,7 @@ namespace OblaLio
     /// answered for by the add-in that declares its type (through the implicit custom object
     /// forwarder).
     /// </summary>
-    public interface IImplicitCustomObject : IEvaluation
+    public partial interface IImplicitCustomObject : IEvaluation
     {
         /// <summary>
         /// The lightweight custom type: the full name of the add-in's wrapper class.

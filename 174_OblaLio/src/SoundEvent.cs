@@ -43,6 +43,16 @@ namespace OblaLio
         /// <summary>
         /// Dragging ends in the main view.
         /// </summary>
-        DragEnd
+        DragEnd,
+
+        /// <summary>
+        /// Starting a command's animated view change in the main view.
+        /// </summary>
+        CommandStart,
+
+        /// <summary>
+        /// Ending a command's animated view change in the main view.
+        /// </summary>
+        CommandEnd
     }
 }

@@ -55,6 +55,15 @@ namespace OblaLio.Drawing {
     public void OnStopAnimateProjection() {}
     
 
+    /// <summary>
+    /// The view is placed in no parent: its transform is the identity.
+    /// </summary>
+    public Matrix Transform {
+      get {
+        return Matrix.Identity;
+      }
+    }
+
     public PersistentId PersistentId {
       get {
         return PersistentId.Empty;

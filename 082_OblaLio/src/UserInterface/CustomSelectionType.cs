@@ -112,6 +112,11 @@ namespace OblaLio.UserInterface
         // object picked to pair with a dimension.
         None = 21,
         NominalFace = 22,
-        AddDimensionPartner = 23
+        AddDimensionPartner = 23,
+
+        // The scene's spellings: a curve's control points (the spline control points), a body's face
+        // points and edge midpoints.
+        CurveControlPoints = SplineControlPoints,
+        SelectFaceEdgePoints = FacePointsAndEdgeCenters
     }
 }

@@ -37,6 +37,8 @@ namespace OblaLio.UserInterface
         Automatic = 1 << 11,
         Hide = 1 << 12,
         Show = 1 << 13,
-        Creator = 1 << 14
+        Creator = 1 << 14,
+        // The scene's spelling of the 3D mode (no section shown).
+        Site3dGraphics = ThreeD
   };
 }

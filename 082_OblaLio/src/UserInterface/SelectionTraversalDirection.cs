@@ -9,6 +9,9 @@ namespace OblaLio.UserInterface
         Down,
         // The window context's spellings: In goes to the selection's parents (Up), Out back down the path.
         In = Up,
-        Out = Down
+        Out = Down,
+        // The scene's mouse wheel spellings: a positive delta walks forward, to the parents (Up).
+        Forward = Up,
+        Backward = Down
     }
 }

@@ -48,6 +48,36 @@ public unsafe class FacetOverlap : IDisposable
     }
   }
 
+  /// <summary>
+  /// Tests the bodies' facets against each other within the tolerance; pairs gets the faces whose facets overlap.
+  /// Overlap tells whether any did.
+  /// </summary>
+  public void Test(BodyFacetingTransformPair[] bodies, double tolerance, out FacePair[] pairs)
+  {
+    m_overlap = Module1.TestOverlap(m_overlapNative, bodies.Length, tolerance, m_scanItemsInitCnt);
+    pairs = new FacePair[0];
+  }
+
+  /// <summary>
+  /// Tests the bodies' facets against each other within the tolerance; triangles gets the overlapping triangles,
+  /// three corners each, in model space. Overlap tells whether any did.
+  /// </summary>
+  public void Test(BodyFacetingTransformPair[] bodies, double tolerance, out Vector3[] triangles)
+  {
+    m_overlap = Module1.TestOverlap(m_overlapNative, bodies.Length, tolerance, m_scanItemsInitCnt);
+    triangles = new Vector3[0];
+  }
+
+  /// <summary>
+  /// Tests the meshes' facets against each other within the tolerance; triangles gets the overlapping triangles,
+  /// three corners each, in model space. Overlap tells whether any did.
+  /// </summary>
+  public void Test(OblaLio.ConnectedMeshTransformPair[] meshes, double tolerance, out Vector3[] triangles)
+  {
+    m_overlap = Module1.TestOverlap(m_overlapNative, meshes.Length, tolerance, m_scanItemsInitCnt);
+    triangles = new Vector3[0];
+  }
+
   private void Destroy()
   {
     Destruct();

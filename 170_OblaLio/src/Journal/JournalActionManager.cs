@@ -33,6 +33,15 @@ namespace OblaLio.Journal
         }
 
         /// <summary>
+        /// Takes out whatever action is registered under the name.
+        /// </summary>
+        public void Remove(string name)
+        {
+            if (name != null)
+                actions.Remove(name);
+        }
+
+        /// <summary>
         /// The action registered under the name, or null.
         /// </summary>
         public JournalAction FindName(string name)

@@ -122,14 +122,25 @@ namespace OblaLio.UICommands
             return report.ToString();
         }
 
+        bool altKeyDown;
+
+        /// <summary>
+        /// Alt went down (up false) or was released (up true). While Alt is held the keys belong to the ribbon's
+        /// key tips, so the single-key mnemonics are blocked; they are unblocked when Alt is released.
+        /// </summary>
+        public void ProcessAltKeyUpDown(bool up)
+        {
+            altKeyDown = !up;
+        }
+
         /// <summary>
         /// Runs the command whose mnemonic is the character (either case) when it is enabled and visible; true if
-        /// it ran.
+        /// it ran. Nothing runs while Alt is held.
         /// </summary>
         public bool ProcessMnemonic(char charCode)
         {
             UICommand command;
-            if (charCode == '\0'
+            if (altKeyDown || charCode == '\0'
                 || !(shortcutMnemonicCommands.TryGetValue(charCode, out command)
                      || shortcutMnemonicCommands.TryGetValue(char.ToUpperInvariant(charCode), out command)
                      || shortcutMnemonicCommands.TryGetValue(char.ToLowerInvariant(charCode), out command)))

@@ -124,7 +124,11 @@ namespace OblaLio.BlockModeler
         // above, in the same order.
         Full = SuperBlock,
         ToMesh = SweptBlock,
-        FromMesh = UnstructBlock
+        FromMesh = UnstructBlock,
+        // The scene's colouring spellings: an all-hexahedral mapped block, and a block of mixed
+        // elements (a block with TGrid constrained faces).
+        Hexa = SuperBlock,
+        Mixed = UBlock
     }
 
     public enum HexaEdgeCurveType
