@@ -71,6 +71,19 @@ namespace OblaLio.UserInterface
     }
 
     /// <summary>
+    /// Recolours the zebra stripes of the reflection analysis (light and dark bands) and redraws every
+    /// window with them.
+    /// </summary>
+    public static void UpdateZebra(Color light, Color dark)
+    {
+      if (graphicsDevice == null)
+        return;
+      graphicsDevice.UpdateZebra(light, dark);
+      foreach (IHostWindow hostWindow in hostWindows.Keys)
+        hostWindow.UpdateScenes(UpdateSceneType.RedrawAll, true, true);
+    }
+
+    /// <summary>
     /// The longest a transform gizmo's handle may be, in model units: a fifth of the view's smaller
     /// side, and never less than 90 pixels (the handle bounds of TransformToolHelper), in pixels of
     /// the given size.
