@@ -674,8 +674,21 @@ namespace OblaLio.UserInterface
       // whether the part is a sub-part.
       if (!GetVisible(part, basePath, view, part != rootPart, trans))
         yield break;
-      foreach (var renderBody in DesignBodyWalking.Walk2(part, false, view, true, basePath))
+      // The view's render list for the base path holds its visible meshes in the order they are drawn.
+      RenderList renderList = view.GetRenderList(new RenderListBuildData(view, rootPart, basePath, trans, HostWindow));
+      foreach (var renderBody in WalkVisibleMeshes(part, renderList))
         yield return renderBody;
+    }
+
+    /// <summary>
+    /// Whether the part shows in the view: the whole scene (no part) and the root part always do, a
+    /// sub-part when it is visible with the view's overrides.
+    /// </summary>
+    bool GetVisible(IPart part, IComponent[] basePath, IAbstractView view, bool isSubPart, Matrix trans)
+    {
+      if (part == null || !isSubPart)
+        return true;
+      return AppearanceHelper.IsVisible(part, view.VisualOverrides);
     }
 
     /// <summary>
@@ -688,11 +701,11 @@ namespace OblaLio.UserInterface
       RenderList renderList)
     {
       // Keeps renderList order and yields only the bodies whose part is exactly this part, so
-      // child parts' bodies are not included.
+      // child parts' bodies are not included; no part (the whole scene) yields every body.
       for (int i = 0; i < renderList.Count; i++)
       {
         var renderBody = renderList[i];
-        if (renderBody.Item.Part == part)
+        if (part == null || renderBody.Item.Part == part)
           yield return renderBody;
       }
     }

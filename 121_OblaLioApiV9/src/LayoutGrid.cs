@@ -236,7 +236,7 @@ namespace OblaLio.Api.V9
           OblaLio.ICarGridPresentation subject = Subject;
           OblaLio.Geometry.IPlane planeXY = OblaLio.Geometry.Plane.PlaneXY;
           // Returns null when the geometry is missing or invalid, as the documented value states.
-          OblaLio.Drawing.ICarGridGeometry geom = subject.GetGeometry(planeXY);
+          OblaLio.ICarGridGeometry geom = subject.GetGeometry(planeXY);
           if (((geom == null) || (!geom.IsValid)))
           {
             return null;

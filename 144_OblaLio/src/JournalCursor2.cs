@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace OblaLio
@@ -36,6 +37,20 @@ namespace OblaLio
             }
             Cursor.Show();
             isVisible = true;
+        }
+
+        /// <summary>
+        /// Moves the shown pointer to where a replayed mouse event happens in the control: to screenPoint when
+        /// the caller gives the point on the screen, else to the event's point in the control. A hidden pointer
+        /// is not moved.
+        /// </summary>
+        public static void Update(Control control, MouseEventArgs e, Point? screenPoint)
+        {
+            if (!isVisible)
+            {
+                return;
+            }
+            Cursor.Position = screenPoint ?? control.PointToScreen(e.Location);
         }
 
         public static void Hide()

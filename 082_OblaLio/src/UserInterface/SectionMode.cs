@@ -24,6 +24,13 @@ namespace OblaLio.UserInterface
         Closed = 1 << 6,
         Sections = 1 << 7,
 
+        // The scene's spellings: Section2D is the section (2D) mode; RootUcs, the mode in which the
+        // sketch axes would lie on the cross-section line, is the section mode too; Outline, in which
+        // mesh cross sections are drawn partly transparent, takes the next free bit.
+        Section2D = Section,
+        RootUcs = Section,
+        Outline = 1 << 15,
+
         // Callers' spellings: None is no mode; ThreeDimensional and Solidify (a sketch solidified back to
         // 3D) are ThreeD; SectionPlane is Section. The sketch modes Add, Source and Canvas, the plugin's
         // Automatic start mode, the sketch plane's Hide and Show, and a hole's Creator take the next bits.

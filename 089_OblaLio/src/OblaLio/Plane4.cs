@@ -24,6 +24,17 @@ public struct Plane4 {
   public double Offset;
 
   /// <summary>
+  /// The plane through origin with the given normal: (normal, -normal . origin), so points in front of
+  /// the plane (on the normal's side) give a positive value.
+  /// </summary>
+  public Plane4(OblaLio.Geometry.Point3D origin, OblaLio.Geometry.Direction normal) {
+    NormalX = normal.X;
+    NormalY = normal.Y;
+    NormalZ = normal.Z;
+    Offset = -(normal.X * origin.X + normal.Y * origin.Y + normal.Z * origin.Z);
+  }
+
+  /// <summary>
   /// Normalize the plane by dividing all four coefficients by the length of (NormalX, NormalY, NormalZ).
   /// A zero-length normal sets all coefficients to zero.
   /// </summary>

@@ -27,6 +27,11 @@ namespace OblaLio.Modeler
         /// <summary>
         /// A fixed number of passes for 2D (drawing) rendering (the next bit).
         /// </summary>
-        FixedPassCount2D = 0x000008
+        FixedPassCount2D = 0x000008,
+        /// <summary>
+        /// The quality a scene's hidden-line and post-processing contexts are brought up to before it
+        /// draws from them (the next bit).
+        /// </summary>
+        Touch = 0x000010
     }
 }

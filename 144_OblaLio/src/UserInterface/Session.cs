@@ -371,6 +371,21 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// Starts recording the replayed journal into the video named for it (<see cref="AVIName"/>, set when the
+        /// replay was asked to make a video): the application window, at one frame a second (the recording
+        /// dialog's default rate), 24 bits a pixel. Nothing is started when no video was named or a recording is
+        /// already open; the replay closes the video when the journal ends.
+        /// </summary>
+        public void StartAVI()
+        {
+            if (!AVINameSpecified || string.IsNullOrEmpty(AVIName) || AviController.IsOpen)
+            {
+                return;
+            }
+            AviController.OpenAvi(AVIName, true, Record.App, null, 1, 24);
+        }
+
+        /// <summary>
         /// How a replay places recorded mouse positions: JournalKeys.Pixel or JournalKeys.Percentage (of the
         /// view), kept in the user settings the mouse replay reads.
         /// </summary>
@@ -431,6 +446,17 @@ namespace OblaLio.UserInterface
         public static void WriteKeyPress(int key, string nameToJournal)
         {
             WriteJournalStep(nameToJournal, "KeyPressMethod", key.ToString(System.Globalization.CultureInfo.InvariantCulture));
+        }
+
+        /// <summary>
+        /// Records a modifier key (keys 18, 17 and 16: Alt, Control and Shift) going down (isDown) or up as the
+        /// view saw it when its window was activated: <c>S=n,WC=view,DC=KeyDownMethod|KeyUpMethod,key,True</c>.
+        /// The view replays the step with fromActivate set, so the modifier state is set again and the step is
+        /// not written a second time.
+        /// </summary>
+        public static void WriteModifierFromActivate(bool isDown, int key, string nameToJournal)
+        {
+            WriteJournalStep(nameToJournal, isDown ? "KeyDownMethod" : "KeyUpMethod", key.ToString(System.Globalization.CultureInfo.InvariantCulture) + ",True");
         }
 
         private static void WriteJournalStep(string nameToJournal, string method, string arguments)
