@@ -133,13 +133,13 @@ namespace OblaLio.Api.V9
             {
                 task();
             }
-            catch (global::OblaLio.LockedException ex)
+            catch (LockedException ex)
             {
                 string message = ex.OriginalMessage;
                 if (!string.IsNullOrEmpty(message))
                     global::OblaLio.UserInterface.Session.Current.StatusQueue.ReportStatus(message);
             }
-            catch (global::OblaLio.CommandException ex)
+            catch (CommandException ex)
             {
                 string message = ex.Message;
                 if (!string.IsNullOrEmpty(message))

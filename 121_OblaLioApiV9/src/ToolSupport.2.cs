@@ -6,6 +6,7 @@ using OblaLio.Commands;
 using OblaLio.Display;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
+using DragEventHandler = OblaLio.UserInterface.DragEventHandler;
 
 namespace OblaLio.Api.V9
 {
@@ -144,7 +145,7 @@ namespace OblaLio.Api.V9
         {
             get
             {
-                return CommandException.Create( "Tool failed." );
+                return OblaLio.CommandException.Create( "Tool failed." );
             }
         }
 
