@@ -583,7 +583,11 @@ namespace OblaLio.Geometry
         SurfaceOfExtrusion,
         Unrecognized = Unknown,
         /// <summary>A face whose surface could not be had (a new value after SurfaceOfExtrusion).</summary>
-        Invalid = 16
+        Invalid = 16,
+        /// <summary>A surface swept along a straight line, read with the plane's parameter scales.</summary>
+        ExtrudedPlane = SurfaceOfExtrusion,
+        /// <summary>A surface of no analytic kind, written as a NURBS surface.</summary>
+        General = Modeler,
     }
 
     public interface ISurface : IGeometry, IHasGeometry, ISpatial, ICloneable, IHasSurface

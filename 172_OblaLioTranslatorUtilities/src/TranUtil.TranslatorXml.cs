@@ -237,6 +237,24 @@ namespace OblaLio.TranslatorUtilities
                 return files;
             }
 
+            /// <summary>
+            /// Sets the parent of the node at index from the depths of a list in depth-first order:
+            /// the nearest node before it that lies one level higher, or -1 for a node at the top.
+            /// </summary>
+            public static void SetParentId(IList<DataArray> data, int index)
+            {
+                DataArray node = data[index];
+                node.ParentId = -1;
+                for (int i = index - 1; i >= 0; i--)
+                {
+                    if (data[i].Depth < node.Depth)
+                    {
+                        node.ParentId = i;
+                        break;
+                    }
+                }
+            }
+
             private static XmlElement Load(string xmlFile)
             {
                 if (string.IsNullOrEmpty(xmlFile) || !File.Exists(xmlFile))

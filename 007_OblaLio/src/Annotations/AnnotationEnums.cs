@@ -974,6 +974,22 @@ namespace OblaLio.Annotations
         /// </summary>
         LeftOblong = 19,
         NoFlagnote = None,
+        /// <summary>
+        /// Flag flagnote, written with a circular frame when its outline is a circle
+        /// </summary>
+        Flag = 20,
+        /// <summary>
+        /// Datum target flagnote
+        /// </summary>
+        DatumTarget = 21,
+        /// <summary>
+        /// Datum target flagnote of a part
+        /// </summary>
+        PartDatumTarget = 22,
+        /// <summary>
+        /// Datum target flagnote of a drawing
+        /// </summary>
+        DraftDatumTarget = 23,
     }
 
     /// <summary>

@@ -25,5 +25,8 @@ namespace OblaLio.Pmi
         BlockInstance,
         BLEU,
         FreeLeader,
+        Flag = FlagNote,
+        Text = Note,
+        FeatureControlFrame = GDT,
     }
 }

@@ -20,9 +20,13 @@ namespace OblaLio.Pmi
         CurveLength,
         BasicDimension,
         ApproximateDimension,
+        /// <summary>A length measured along a curve and placed like an angle, on a circular leader (a new value after ApproximateDimension).</summary>
+        AngularForm,
         Linear = LinearDimension,
         Angular = AngularDimension,
         Radius = RadialDimension,
         Diameter = DiameterDimension,
+        None = DtUnknown,
+        Distance = LinearStraighttoStraight,
     }
 }

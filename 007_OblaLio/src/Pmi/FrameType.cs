@@ -45,5 +45,8 @@ namespace OblaLio.Pmi
         PentagonLeader,
         Hexagon,
         HexagonLeader,
+        CircularCrossed = Circle,
+        Rectangular = Rectangle,
+        RectangularRight = RightFlag,
     }
 }

@@ -22,5 +22,12 @@ namespace OblaLio.Pmi
         TangentPlane,
         T = TangentPlane,
         Tangent = TangentPlane,
+        NONE = None,
+        NoModifier = None,
+        NotFree = None,
+        Free = FreeState,
+        LeastMaterial = LMC,
+        MaximumMaterial = MMC,
+        RegardlessOfFeatureSize = RMS,
     }
 }

@@ -9,6 +9,7 @@ namespace OblaLio.Pmi
         NumericalValue,
         DiamerSymbol,
         FirstValue = DiamerSymbol,
+        Diameter = DiamerSymbol,
         SphericalDiamerSymbol,
         SpherialRadiusSymbol,
         SphericalSymbol = SpherialRadiusSymbol,
