@@ -6,6 +6,7 @@ using System.Text.RegularExpressions;
 using OblaLio;
 using OblaLio.Geometry;
 using OblaLio.Pmi;
+using DimensionType = OblaLio.Pmi.DimensionType;
 using System.Diagnostics;
 
 internal partial class AcisPmiAnnotationHelper

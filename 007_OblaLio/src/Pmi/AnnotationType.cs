@@ -25,6 +25,8 @@ namespace OblaLio.Pmi
         BlockInstance,
         BLEU,
         FreeLeader,
+        DatumTargetArea,
+        DatumTargetSetDatumFeature,
         Flag = FlagNote,
         Text = Note,
         FeatureControlFrame = GDT,

@@ -20,6 +20,14 @@ namespace OblaLio.Pmi
         FreeState,
         F = FreeState,
         TangentPlane,
+        ProjectedTolerance,
+        Unit,
+        Restrained,
+        Virtual,
+        Round,
+        NonRound,
+        SpatiallyDependent,
+        Statistical,
         T = TangentPlane,
         Tangent = TangentPlane,
         NONE = None,
@@ -29,5 +37,7 @@ namespace OblaLio.Pmi
         LeastMaterial = LMC,
         MaximumMaterial = MMC,
         RegardlessOfFeatureSize = RMS,
+        Least = LMC,
+        Maximum = MMC,
     }
 }

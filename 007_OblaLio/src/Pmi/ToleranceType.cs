@@ -37,5 +37,10 @@ namespace OblaLio.Pmi
         TotalRunOut = TotalRunout,
         LineProfile,
         SurfaceProfile,
+        Linear,
+        Angular,
+        Plane,
+        Contour = ProfileOfALine,
+        Surface = ProfileOfASurface,
     }
 }

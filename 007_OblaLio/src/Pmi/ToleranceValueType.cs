@@ -14,5 +14,8 @@ namespace OblaLio.Pmi
         SpherialRadiusSymbol,
         SphericalSymbol = SpherialRadiusSymbol,
         SquareSymbol,
+        None = NumericalValue,
+        SphericalDiameter = SphericalDiamerSymbol,
+        SphericalRadius = SpherialRadiusSymbol,
     }
 }
