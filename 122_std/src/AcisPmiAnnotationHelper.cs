@@ -171,7 +171,7 @@ internal partial class AcisPmiAnnotationHelper
     switch (roughnessObtentionType)
     {
       case RoughnessObtentionType.Undefined:
-        return (roughness_obtention_type) -1;
+        return (roughness_obtention_type) (-1);
       case RoughnessObtentionType.Denial:
         return (roughness_obtention_type) 0;
       case RoughnessObtentionType.Permit:
@@ -179,7 +179,7 @@ internal partial class AcisPmiAnnotationHelper
       case RoughnessObtentionType.Require:
         return (roughness_obtention_type) 2;
       default:
-        return (roughness_obtention_type) -1;
+        return (roughness_obtention_type) (-1);
     }
   }
 
@@ -190,7 +190,7 @@ internal partial class AcisPmiAnnotationHelper
     roughness_obtention_type type)
   {
     RoughnessObtentionType roughnessObtentionType = RoughnessObtentionType.Undefined;
-    if (type != (roughness_obtention_type) -1)
+    if (type != (roughness_obtention_type) (-1))
     {
       switch (type)
       {
@@ -220,7 +220,7 @@ internal partial class AcisPmiAnnotationHelper
     switch (roughnessApplicabilityType)
     {
       case RoughnessApplicabilityType.Undefined:
-        return (roughness_applicability_type) -1;
+        return (roughness_applicability_type) (-1);
       case RoughnessApplicabilityType.Denial:
         return (roughness_applicability_type) 0;
       case RoughnessApplicabilityType.Permit:
@@ -228,7 +228,7 @@ internal partial class AcisPmiAnnotationHelper
       case RoughnessApplicabilityType.Require:
         return (roughness_applicability_type) 2;
       default:
-        return (roughness_applicability_type) -1;
+        return (roughness_applicability_type) (-1);
     }
   }
 
@@ -239,7 +239,7 @@ internal partial class AcisPmiAnnotationHelper
     roughness_applicability_type type)
   {
     RoughnessApplicabilityType applicabilityType = RoughnessApplicabilityType.Undefined;
-    if (type != (roughness_applicability_type) -1)
+    if (type != (roughness_applicability_type) (-1))
     {
       switch (type)
       {
