@@ -25,5 +25,10 @@ namespace OblaLio.Pmi
         BlockInstance,
         BLEU,
         FreeLeader,
+        DatumTargetArea,
+        DatumTargetSetDatumFeature,
+        Flag = FlagNote,
+        Text = Note,
+        FeatureControlFrame = GDT,
     }
 }

@@ -9,9 +9,13 @@ namespace OblaLio.Pmi
         NumericalValue,
         DiamerSymbol,
         FirstValue = DiamerSymbol,
+        Diameter = DiamerSymbol,
         SphericalDiamerSymbol,
         SpherialRadiusSymbol,
         SphericalSymbol = SpherialRadiusSymbol,
         SquareSymbol,
+        None = NumericalValue,
+        SphericalDiameter = SphericalDiamerSymbol,
+        SphericalRadius = SpherialRadiusSymbol,
     }
 }
