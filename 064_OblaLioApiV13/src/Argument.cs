@@ -112,5 +112,24 @@ namespace OblaLio.Api.V13
                 throw new ArgumentException("The collection is empty.", argName);
             }
         }
+
+        [DebuggerStepThrough]
+        public static void ValueIsNotNegative(string argName, int value)
+        {
+            if (value < 0)
+            {
+                throw new ArgumentException("The value is negative.", argName);
+            }
+        }
+
+        [DebuggerStepThrough]
+        public static void ValueIsInRange(string argName, int value, int min, int max)
+        {
+            // Both bounds are inclusive.
+            if (value < min || value > max)
+            {
+                throw new ArgumentOutOfRangeException(argName, "The argument is out of range.");
+            }
+        }
     }
 }

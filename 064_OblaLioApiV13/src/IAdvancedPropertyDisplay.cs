@@ -10,7 +10,7 @@ internal interface IAdvancedPropertyDisplay
 {
 	Control GetLocalControl(IPropertyEditorContext context);
 
-	NativeHandle GetRemoteControl(IPropertyEditorContext context);
+	Internal.NativeHandle GetRemoteControl(IPropertyEditorContext context);
 
 	void Delete();
 }

@@ -76,7 +76,19 @@ namespace OblaLio.UserInterface
         public Image Image
         {
             get { return image; }
+            set
+            {
+                if (image == value)
+                    return;
+                image = value;
+                ImageChanged?.Invoke(this, EventArgs.Empty);
+            }
         }
+
+        /// <summary>
+        /// Raised when the window's own image (shown by its host in place of the default) changes.
+        /// </summary>
+        public event EventHandler ImageChanged;
 
         public string MelmedexSystemName
         {
