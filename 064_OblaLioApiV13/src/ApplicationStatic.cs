@@ -815,7 +815,7 @@ namespace OblaLio.Api.V13
                 ((OblaLio.SessionCore.ISessionCore)OblaLio.UserInterface.Session.Current).CommandCompleted -= HandleEvent;
             }
 
-            private void HandleEvent(object sender, OblaLio.SessionCore.CommandCommittedEventArgs args)
+            private void HandleEvent(object sender, OblaLio.CommandCommittedEventArgs args)
             {
                 // Only successful commands count as session changes.
                 if (!args.Succeeded)

@@ -42,5 +42,19 @@ namespace OblaLio.Api.V13.Geometry
         {
             get { return plane; }
         }
+
+        /// <summary>
+        /// A copy of the profile mapped from its plane's frame into the given frame: the inverse of the
+        /// source mapping first, then the destination mapping; the plane and each boundary segment are
+        /// moved by it.
+        /// </summary>
+        internal Profile TransformToFrame(Frame frame)
+        {
+            OblaLio.Geometry.IPlane subjectPlane = Plane.Unwrap("plane", plane);
+            OblaLio.Geometry.Matrix trans = OblaLio.Geometry.Matrix.CreateTransformToFrame(Frame.Unwrap("frame", frame))
+                * OblaLio.Geometry.Matrix.CreateTransformToFrame(subjectPlane.Frame).Inverse;
+            return new Profile(Plane.Wrap(subjectPlane.CreateTransformedCopy(trans)),
+                boundary.Select(segment => TrimmedCurve.Wrap(OblaLio.Geometry.TrimmedCurve.Create(TrimmedCurve.Unwrap("boundary", segment), trans))).ToList());
+        }
     }
 }
