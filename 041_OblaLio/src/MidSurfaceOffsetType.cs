@@ -14,5 +14,12 @@ namespace OblaLio
         Bottom = 2,
         Variable = 3,
         Custom = 4,
+        // The mid-surface preview's spellings (087 ConnectedMeshHelper, ConnectedMeshHelepr): Midway is the
+        // middle (thickened to both sides); Backward and Inward the top, the material lying against the plus
+        // direction (the thickness is negated); Outward the bottom, the material on the plus side.
+        Midway = Middle,
+        Backward = Top,
+        Inward = Top,
+        Outward = Bottom,
     }
 }

@@ -36,6 +36,47 @@ namespace OblaLio.UserInterface
     {
     }
 
+    /// <summary>
+    /// The colour given marks the curve's colour overridden; Color.Empty leaves it to the subject (its
+    /// override, else its layer's). A null weight or style is the subject's own (override, else layer).
+    /// The weight is resolved by the key's detail settings when the key is a drafting one, else by the
+    /// subject's; Scale is the key's view scale.
+    /// </summary>
+    public ObjectLineStyleData(IHasLayer subject, IObjectPolylineData objectPolylineData,
+      LineStyleRenderingKey lineStyleRenderingKey, Color color, LineWeight? lw = null, ILineStyle ls = null)
+    {
+      this.objectPolylineData = objectPolylineData;
+      IHasVisualOverride overrides = lineStyleRenderingKey.VisualOverride;
+      IHasColor hasColor = subject as IHasColor;
+      if (!color.IsEmpty)
+      {
+        this.color = color;
+        this.isColorOverriden = true;
+      }
+      else if (hasColor != null)
+      {
+        this.color = AppearanceHelper.GetColor(hasColor, overrides);
+        this.isColorOverriden = AppearanceHelper.GetColorOverride(hasColor, overrides) != null;
+      }
+
+      this.lineStyle = ls ?? AppearanceHelper.GetLineStyle(subject, overrides);
+      this.lineFontIsContinuous = this.lineStyle == null || this.lineStyle.IsContinuous;
+      this.Scale = lineStyleRenderingKey.ViewScale;
+
+      LineWeight weight = lw ?? AppearanceHelper.GetLineWeight(subject, overrides, true);
+      if (lineStyleRenderingKey.IsDrafting)
+      {
+        OblaLio.LineWeight.TryGetEffectiveLineWeight(weight, lineStyleRenderingKey.DefaultMediumWeight, lineStyleRenderingKey.DefaultThickWeight,
+          lineStyleRenderingKey.DefaultThinWeight, out this.lineWeight, out this.secondaryLineWeight);
+        this.trimBack = this.secondaryLineWeight.HasValue ? lineStyleRenderingKey.DefaultTrimBack : 0.0;
+      }
+      else
+      {
+        LineStyleHelper.GetEffectiveLineWeightWithFallBack(DetailSettingsHelper.GetSettings(subject), weight, OblaLio.LineWeight.Thin,
+          out this.lineWeight, out this.secondaryLineWeight, out this.trimBack);
+      }
+    }
+
     public IObjectPolylineData ObjectPolylineData
     {
       get { return objectPolylineData; }
@@ -423,7 +464,7 @@ namespace OblaLio.UserInterface
             {
                 // Any override colour is treated as overridden, even when IsColorOverriden is
                 // false.
-                drawColor = GraphicsScene.GetSketchColor(overrideColor.IsEmpty ? Color : overrideColor, IsColorOverriden || !overrideColor.IsEmpty, adjustColor);
+                drawColor = GraphicsScene.GetSketchColor(overrideColor.IsEmpty ? Color : overrideColor, IsColorOverriden || !overrideColor.IsEmpty, adjustColor, false);
                 
                 hsl = (ColorHls)drawColor;
 

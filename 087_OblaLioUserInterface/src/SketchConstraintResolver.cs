@@ -1,6 +1,7 @@
 using System;
 using OblaLio.Geometry;
 using OblaLio.Sketch;
+using ISketchConstraintType = OblaLio.Sketch.ConstraintType;
 
 namespace OblaLio.UserInterface
 {

@@ -134,5 +134,10 @@ namespace OblaLio
         /// matches persistent points on it by that edge). After Edges.
         /// </summary>
         Polygon = 38,
+        /// <summary>
+        /// A pick of an arbitrary outline on the mesh, carrying its own outline points in Poly as a polygon
+        /// pick does (087 MeshPointHelper yields them). After Polygon.
+        /// </summary>
+        Arbitrary = 39,
     }
 }

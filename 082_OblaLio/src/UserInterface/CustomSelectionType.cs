@@ -102,6 +102,14 @@ namespace OblaLio.UserInterface
         /// </summary>
         Edges,
 
+        // The sketch and note display's kinds, each its own (after AddDimensionPartner = 23): curves lying in
+        // the sketching plane (off-plane curves are pickable only when a tool allows these), a note as a
+        // whole, a note leader's shoulder, the text items inside a note.
+        InPlaneCurves = 24,
+        NoteElement = 25,
+        Shoulder = 26,
+        NoteText = 27,
+
         // Spellings of the drawing code: a model tree feature, datum axes, a sketch spline's
         // control points.
         Feature = Features,

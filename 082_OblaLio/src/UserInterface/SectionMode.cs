@@ -14,6 +14,8 @@ namespace OblaLio.UserInterface
         Solid = ThreeD,
         ThreeD = 1 << 2,
         Drawing = 1 << 3,
+        // The datum render item's spelling: the section mode of the current section plane.
+        CurrentSection = Section,
 
         // The window's section display: Off is the 3D mode (no section shown), the one a tool
         // falls back to; Surface and SurfaceHatching show the section plain or hatched; Closed

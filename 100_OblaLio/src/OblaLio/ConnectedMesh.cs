@@ -469,6 +469,18 @@ namespace OblaLio
       return mesh;
     }
 
+    /// <summary>
+    /// This mesh with each of the others stitched on in turn (087 ConnectedMeshHelper joins the
+    /// thickened face groups so); this mesh itself when there are none.
+    /// </summary>
+    public ConnectedMesh Stitch(IList<ConnectedMesh> others)
+    {
+      ConnectedMesh mesh = this;
+      foreach (ConnectedMesh other in others)
+        mesh = mesh.Stitch(other, false);
+      return mesh;
+    }
+
     public unsafe ConnectedMesh CreateSideFaces(double offset, ConnectedMesh other)
     {
       ConnectedMesh connectedMesh = (ConnectedMesh) null;

@@ -59,5 +59,10 @@ namespace OblaLio.Modeler
         /// Links are kept across evaluations.
         /// </summary>
         IncludeAccrossEvaluation = 0x40000,
+        /// <summary>
+        /// Faces and edges are tracked, internal ones included (087 BodySection maps a copied sheet's faces
+        /// and edges to the new ones).
+        /// </summary>
+        Interior = EdgesAndFaces | IncludeInternal,
     }
 }

@@ -116,6 +116,10 @@ namespace OblaLio.Sketch
 		CoincidentPair,
 		EqualDistance2,
 		EqualSpacing,
+		// The sketch display's perimeter dimension, its own kind after the last (87), and its spelling of the
+		// area dimension (Area).
+		DimensionPerimeter = 87,
+		DimensionArea = Area,
 		// Other spellings callers use for the kinds above.
 		Unknown = constraintUnknown,
 		None = constraintUnknown,

@@ -357,7 +357,45 @@ namespace OblaLio
 		Inlet = 40,
 		Outlet = 41,
 		Gravity = 42,
-		Constraint = 43
+		Constraint = 43,
+		/// <summary>
+		/// 087 BoundaryConditionRenderItem's spellings. The kinds held above keep their values under these names:
+		/// Structural* the structural kinds (BodyInteraction is the joint, a support condition), Thermal* the
+		/// thermal ones (Insulated the insulated face), Electrical* the electric ones (Voltage the potential).
+		/// The type is stored by name (ExtensibleEnum), so the aliases read either spelling.
+		/// </summary>
+		StructuralDisplacement = Displacement,
+		StructuralFixedSupport = FixedSupport,
+		StructuralFrictionlessSupport = FrictionlessSupport,
+		StructuralForce = Force,
+		StructuralMoment = Moment,
+		StructuralAcceleration = Acceleration,
+		StructuralGravityV192 = Gravity,
+		StructuralRotationalVelocity = RotationalVelocity,
+		StructuralBodyInteraction = Joint,
+		StructuralMass = Mass,
+		ThermalTemperature = Temperature,
+		ThermalHeatFlow = HeatFlow,
+		ThermalHeatFlux = HeatFlux,
+		ThermalConvection = Convection,
+		ThermalInsulated = InsulatedFace,
+		ThermalSymmetry = Symmetry,
+		ElectricalVoltage = ElectricPotential,
+		ElectricalCurrent = ElectricCurrent,
+		ElectricalCurrentDensity = CurrentDensity,
+		/// <summary>
+		/// Kinds the render item draws apart from every kind above, each its own (the next free values after
+		/// Constraint): a fixed (zero) displacement, the moment and the standard earth gravity of the V192
+		/// kinds, a remote displacement, a support and an elastic support, radiation and surface radiation.
+		/// </summary>
+		StructuralFixedDisplacement = 44,
+		StructuralMomentV192 = 45,
+		StructuralStandardEarthGravityV192 = 46,
+		StructuralRemoteDisplacement = 47,
+		StructuralSupport = 48,
+		StructuralElasticSupport = 49,
+		ThermalRadiation = 50,
+		ThermalRadiationSurface = 51
 	}
 	/// <summary>
 	/// Kinds of region a calculation can act on. Undefined is 12 rather than zero; the kinds after it
