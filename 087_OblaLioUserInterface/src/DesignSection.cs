@@ -149,9 +149,10 @@ namespace OblaLio.UserInterface
 
         /// <summary>
         /// The common start of every constructor: an empty body-to-section map, and sections made
-        /// by the shared body section factory unless a constructor gives another.
+        /// by the shared body section factory unless a constructor gives another. Alone it is the
+        /// null section DesignSectionFactory.CreateNull hands out.
         /// </summary>
-        private DesignSection()
+        internal DesignSection()
         {
             this.bodyToSection = new Dictionary<IDesignBody, IBodySection>();
             this.bodySectionFactory = BodySectionFactory.Instance;
