@@ -107,6 +107,10 @@ namespace OblaLio.UserInterface
         Feature = Features,
         Axes = ImplicitDatumAxes,
         SketchSpline = SplineControlPoints,
+        // A plane-picking tool's kinds, each its own (after r2's 24-27): faces, curves, points, edges and
+        // bodies as one kind; blocks and assemblies as one kind.
+        FaceCurvePointEdgeBody = 28,
+        BlockOrAssembly = 29,
 
         // No particular selection (a tool's plain question), a nominal face while sketching, a second
         // object picked to pair with a dimension.

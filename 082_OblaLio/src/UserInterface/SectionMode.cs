@@ -33,6 +33,14 @@ namespace OblaLio.UserInterface
         SectionPlane = Section,
         Add = 1 << 8,
         Source = 1 << 9,
+        // Callers' spellings, each its own bit: EscapePlaneSelect, a tool's supported mode that lets it
+        // leave plane selection; Always, a tool's start mode that keeps the plane it has; Patch, the
+        // section mode whose hit test includes deleted designs; NonDefeaturedSpecial, the results mode in
+        // which other bodies are shown transparent around a volume body.
+        EscapePlaneSelect = 1 << 16,
+        Always = 1 << 17,
+        Patch = 1 << 18,
+        NonDefeaturedSpecial = 1 << 19,
         Canvas = 1 << 10,
         Automatic = 1 << 11,
         Hide = 1 << 12,

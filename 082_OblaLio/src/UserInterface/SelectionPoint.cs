@@ -54,6 +54,14 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// The hit's target, picked at the hit's approximate point.
+        /// </summary>
+        public SelectionPoint(SelectionHit hit, ISelectionInfo selectionInfo)
+            : this(hit.TargetEvaluation, (Point3D?)hit.ApproximatePoint, selectionInfo)
+        {
+        }
+
+        /// <summary>
         /// A copy of the other selection point (target and saved point) with another selection
         /// info.
         /// </summary>

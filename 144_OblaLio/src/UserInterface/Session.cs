@@ -828,6 +828,14 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// Writes a command to the journal through the session helper (by name, while a journal is recorded).
+        /// </summary>
+        public void JournalCommand(ICommand command)
+        {
+            SessionHelper.DoJournalCommand(command);
+        }
+
+        /// <summary>
         /// Reports an error to the user through the status queue.
         /// </summary>
         public void ReportError(string message)

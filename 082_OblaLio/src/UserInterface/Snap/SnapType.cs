@@ -17,6 +17,17 @@ namespace OblaLio.UserInterface.Snap
         FaceGeometry,
         FilletRadius,
         SphereCenter,
-        EdgeOnChamerFace
+        EdgeOnChamerFace,
+
+        // The journalled snap kinds of the face and edge snaps: an entity, an edge, a parallel or
+        // horizontal face, a bullet icon (matched back to a face on replay); an entity's line or point
+        // (matched back to an edge).
+        SnapEntity,
+        SnapEdge,
+        SnapFaceParallel,
+        SnapFaceHorizontal,
+        SnapBulletIcon,
+        SnapEntityLine,
+        SnapEntityPoint
     }
 }
