@@ -290,18 +290,6 @@ namespace OblaLio.Scripting
             return generator.GenerateScriptSelection(points, null, true);
         }
 
-        /// <summary>
-        /// As GenerateSelection over the points; without wrapEvaluations the picked evaluations are not
-        /// attached to the result as its Value, so only the script text is kept.
-        /// </summary>
-        public IScriptSelectionObject GenerateSelection(System.Collections.Generic.IList<ISelectionPoint> points, bool wrapEvaluations, int? apiVersion = null, bool ignoreRunning = false)
-        {
-            var selection = GenerateSelection(points, apiVersion, ignoreRunning);
-            if (selection != null && !wrapEvaluations)
-                selection.Value = null;
-            return selection;
-        }
-
         public IFeatureTrackTypeManager GetFeatureTrackTypeGenerator(int? apiVersion)
         {
             var version = apiVersion ?? ((IScriptEnvironmentBase)Session.Current.ScriptingContext.ActiveEnvironment).ApiVersion;

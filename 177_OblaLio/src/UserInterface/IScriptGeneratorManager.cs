@@ -21,7 +21,10 @@ namespace OblaLio.UserInterface
         /// </summary>
         Api.Scripting.IScriptSelectionObject GenerateSelection(IList<IEvaluation> evals, int? apiVersion = null, bool ignoreRunning = false);
 
-        Api.Scripting.IScriptSelectionObject GenerateSelection(IList<ISelectionPoint> points, int? apiVersion = null, bool ignoreRunning = false);
+        /// <summary>
+        /// Without wrapEvaluations the picked evaluations are not attached to the result as its Value.
+        /// </summary>
+        Api.Scripting.IScriptSelectionObject GenerateSelection(IList<ISelectionPoint> points, int? apiVersion = null, bool ignoreRunning = false, bool wrapEvaluations = true);
 
         Api.Scripting.IScriptSelectionObject GenerateSelection(string selection, int? apiVersion = null);
 

@@ -455,7 +455,7 @@ namespace Melmedex.HistoryTracking.Managers
             return selectionGenerator.GenerateCodeForScriptParameter(obj, type, name);
         }
 
-        public IScriptSelectionObject GenerateSelection(IList<ISelectionPoint> points, int? apiVersion = null, bool ignoreRunning = false)
+        public IScriptSelectionObject GenerateSelection(IList<ISelectionPoint> points, int? apiVersion = null, bool ignoreRunning = false, bool wrapEvaluations = true)
         {
             // Returns null while a script is running unless ignoreRunning is set.
             if (!ignoreRunning && OblaLio.UserInterface.ScriptHelper.IsScriptRunning)
@@ -475,7 +475,11 @@ namespace Melmedex.HistoryTracking.Managers
                 }
             }
 
-            return selectionGenerator.GenerateScriptSelection(points, null, true);
+            var selection = selectionGenerator.GenerateScriptSelection(points, null, true);
+            // Without wrapEvaluations only the script text is kept, not the picked evaluations.
+            if (selection != null && !wrapEvaluations)
+                selection.Value = null;
+            return selection;
         }
 
         public IFeatureTrackTypeManager GetFeatureTrackTypeGenerator(int? apiVersion)
