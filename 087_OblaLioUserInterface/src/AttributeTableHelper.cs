@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace OblaLio.UserInterface
 {
     /// <summary>
@@ -17,6 +19,19 @@ namespace OblaLio.UserInterface
         public static void EnableAttributePathBypass(bool enable)
         {
             attributePathBypass = enable;
+        }
+
+        /// <summary>
+        /// Adds the face colours the context's presentation stores for the instance path to the
+        /// dictionary; a face already in the dictionary takes the stored colour.
+        /// </summary>
+        public static void AddAllColorOverrides(IEvalContext context, IInstance[] path, IDictionary<INominalFace, System.Drawing.Color> colors)
+        {
+            IAttributeTable table = AppearanceHelper.GetPresentation(context).AttributeTable;
+            if (table == null)
+                return;
+            foreach (var pair in table.GetAttributesForPath<INominalFace, ColorAttribute>(path))
+                colors[pair.Key] = pair.Value.Color;
         }
     }
 }
