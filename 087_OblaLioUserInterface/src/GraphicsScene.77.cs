@@ -65,27 +65,14 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
-        /// Yields datum axes that pass the visibility check for each active dependent design. If a
-        /// design's document has errors, the error visual overrides are applied as well.
+        /// Yields the datum axes of the window's active context that pass the visibility check.
         /// </summary>
         IEnumerable<IDatumAxis> WalkSelectableAxisOccs()
         {
-            foreach (var design in hostWindow.ActiveContext.Dependents())
+            foreach (IDatumAxis child in hostWindow.RootContext.ActiveContext.Object.GetChildren<IDatumAxis>())
             {
-                if (!design.IsActive)
-                    continue;
-                var doc = design.Document;
-                bool isDocErrorState = !doc.Errors.IsEmpty;
-                // The axes come from the application's active context, not from the design being
-                // iterated. Each active design only decides whether that set is walked again and
-                // which error overrides apply.
-                foreach (IDatumAxis child in Application.ActiveContext.Context.DatumAxes)
-                {
-                    if (VisibilityHelper.GetVisibility(child,
-                        hostWindow.VisualOverrides,
-                        isDocErrorState ? Application.ErrorVisualOverrides : null))
-                        yield return child;
-                }
+                if (AppearanceHelper.IsVisible(child, hostWindow.VisualOverrides))
+                    yield return child;
             }
         }
 

@@ -336,6 +336,11 @@ namespace OblaLio.UserInterface
     /// When pinCamPosition is true, the position stays fixed while only the target moves.
     /// </summary>
     void TransformCameraTarget( GraphicsScene scene, Matrix transform, bool pinCamPosition );
+    /// <summary>
+    /// Puts the active view at oldProjection, then moves it to newProjection, with animation when
+    /// animate is true.
+    /// </summary>
+    void SetMatrices( Matrix oldProjection, Matrix newProjection, bool animate );
 
     bool IsCutPlanesListEmpty( bool addSectionPlane );
     /// <summary>

@@ -459,6 +459,23 @@ namespace OblaLio
 				}
 
 			}
+
+			/// <summary>
+			/// The form the line-style drawing calls with named weights: alpha scales the colour's alpha,
+			/// widths are not scaled for print, and the caps are round.
+			/// </summary>
+			public void DrawLinesWithWeight<TPoint3DArrayCollection>(
+				IEnumerable<TPoint3DArrayCollection> lineChains,
+				bool isCurve = false,
+				bool isPeriodic = false,
+				float lineWeight = 1f,
+				float? secondaryLineWeight = null,
+				float alpha = 1f,
+				Color color = default(Color)
+			) where TPoint3DArrayCollection : ICollection<Point3D[]> {
+				Color drawColor = Color.FromArgb( (int)( color.A * alpha ), color );
+				DrawLinesWithWeight( lineChains, isCurve, isPeriodic, lineWeight, secondaryLineWeight, 1f, drawColor, true );
+			}
 			#endregion
 
 			public void HighLightLine(IList<Point3D> points, Color baseColor, RenderingType renderingType) {
