@@ -487,47 +487,23 @@ namespace OblaLio.UserInterface
 		#endregion
 
 		#region WalkVisibleBodies
-		// Withiut renderlist override, we will assume rendering options based on RenderOption.ForScene
+		// Visibility follows the render list's visual overrides, as the scene renders them
 		public static IEnumerable<IDesignBody> WalkVisibleBodies( IPart part, RenderList renderList )
 		{
 			var designBodies = part.DesignBodies;
 			if( designBodies != null ) {
 				foreach( var designBody in designBodies ) {
-					if( RenderOption.ForScene( renderList, designBody ).Visible )
+					if( AppearanceHelper.IsVisible( designBody, renderList.BuildData.overrides ) )
 						yield return designBody;
 				}
 			}
-			var noBorderBodies = DesignBodyCloak.GetNoBorderBodies( part );
-			if( noBorderBodies != null ) {
-				foreach( var noBorderBody in noBorderBodies ) {
-					if( RenderOption.ForScene( renderList, noBorderBody ).Visible )
-						yield return noBorderBody;
-				}
-			}
-			var sketchBodies = part.SketchBodies;
-			if( sketchBodies != null ) {
-				foreach( var sketchBody in sketchBodies ) {
-					if( RenderOption.ForScene( renderList, sketchBody ).Visible )
-						yield return sketchBody;
-				}
-			}
-			var consumedBodies = part.ConsumedBodies;
-			if( consumedBodies != null ) {
-				foreach( var consumedBody in consumedBodies ) {
-					if( RenderOption.ForScene( renderList, consumedBody ).Visible )
-						yield return consumedBody;
-				}
-			}
-			// Sub-parts are entered only when their render option shows what lies below them;
-			// their bodies are checked recursively with the same render list.
-			var childrenNotPattern = part.ChildrenNotPattern;
-			if( childrenNotPattern != null ) {
-				foreach( var subPart in childrenNotPattern ) {
-					if( RenderOption.ForScene( renderList, subPart ).ShowBelow ) {
-						var vbsp = WalkVisibleBodies( subPart, renderList );
-						foreach( var b in vbsp ) {
-							yield return b;
-						}
+			// Components other than pattern members are entered; their bodies are checked
+			// recursively with the same render list.
+			foreach( var component in part.Components ) {
+				if( !( component is IComponentPatternMember ) ) {
+					var vbsp = WalkVisibleBodies( component.SourceOccurrence, renderList );
+					foreach( var b in vbsp ) {
+						yield return b;
 					}
 				}
 			}
