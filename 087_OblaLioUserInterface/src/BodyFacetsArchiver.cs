@@ -55,6 +55,17 @@ namespace OblaLio.UserInterface
 
         ICollection<KeyValuePair<TargetId<ObjectId>, IBodyDisplay>> lightweightBodyDisplays;
 
+        // The bodies and meshes the save-load manager serializes with the document.
+        IList<INominalBodyDef> SerializedBodies
+        {
+            get { return ((SessionCore.SessionCore.SaveLoadManagerBase)Manager).SerializedBodies; }
+        }
+
+        IList<IMeshDef> SerializedMeshes
+        {
+            get { return ((SessionCore.SessionCore.SaveLoadManagerBase)Manager).SerializedMeshes; }
+        }
+
         ICollection<IDesignBody> GetSerializedBodyEvals()
         {
             IDocument document = Manager.Document;

@@ -897,7 +897,7 @@ namespace OblaLio.UserInterface
                                             if (AppearanceHelper.IsVisible((OblaLio.IHasVisibility)equivOcc, cachedList.buildData.overrides))
                                             {
                                                 var lineStyleData = sketch.SketchLineStyleRenderingData.CurveLineStyleData[curveData.Key];
-                                                Color strokeColor = scene.GetSketchColor(lineStyleData.Color,
+                                                Color strokeColor = GraphicsScene.GetSketchColor(lineStyleData.Color,
                                                     lineStyleData.IsColorOverriden, scene.AdjustSketchColor, false);
 
                                                 // Sketch curves get a gloss material in the resolved

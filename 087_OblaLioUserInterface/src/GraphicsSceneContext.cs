@@ -138,7 +138,7 @@ namespace OblaLio.UserInterface
     /// <summary>
     /// Default margins to use when printing
     /// </summary>
-    private static PrintMargins currentDefaultMargins;
+    private static PrintMargins currentDefaultMargins = new PrintMargins(0, 0, 0, 0);
 
     /// <summary>
     /// Whether to show print margins in a GraphicsScene
@@ -172,12 +172,12 @@ namespace OblaLio.UserInterface
     /// <summary>
     /// margins used when printing - for design
     /// </summary>
-    private static PrintMargins designPrintMargins;
+    private static PrintMargins designPrintMargins = new PrintMargins(0, 0, 0, 0);
 
     /// <summary>
     /// margins used when printing - for drawing
     /// </summary>
-    private static PrintMargins drawingPrintMargins;
+    private static PrintMargins drawingPrintMargins = new PrintMargins(0, 0, 0, 0);
 
     /// <summary>
     /// the design component of this print content

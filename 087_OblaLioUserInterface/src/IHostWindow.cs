@@ -90,6 +90,7 @@ namespace OblaLio.UserInterface
 
     MultiValueDictionary<RenderSketchItem, IEvaluation> DemandSweepSketchDisplays();
     ICollection<INominalFace> DemandFaceControlPoints( GraphicsScene scene );
+    MultiValueDictionary<FaceControlPointDisplay, IEvaluation> DemandFaceControlPointDisplays();
     bool IsFaceBeingTweaked(INominalFace nomFace, out bool isAnyFaceBeingTweaked);
     ISectionSketchList SectionSketches { get; }
     void DrawHandlers( IGraphics graphics, bool showUiGuide );

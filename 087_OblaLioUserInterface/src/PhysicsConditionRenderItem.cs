@@ -160,7 +160,7 @@ namespace OblaLio.UserInterface
                     // The inner sphere keeps the RGB of the outer one but is fully opaque. It is
                     // drawn only on the emphasised anchor and tests against the depth buffer.
                     sphereColor = Color.FromArgb(255, sphereColor);
-                    sphereRadius = screenSize * (GraphicsScene.DebugPcRadius + .5);
+                    sphereRadius = screenSize * (GraphicsScene.PcRadius + .5);
                     foreach (PcSphere sm in graphics.spheres)
                     {
                         if (highlightOrSelectedAnchor.IsSet && highlightOrSelectedAnchor == sm.Anchor)
@@ -180,7 +180,7 @@ namespace OblaLio.UserInterface
                     if (scene.screenPhysicsConditions.TryGetValue(pc, out anchorLoc))
                     {
                         sphereColor = Color.FromArgb(255, sphereColor);
-                        sphereRadius = screenSize * (GraphicsScene.DebugPcRadius + .5);
+                        sphereRadius = screenSize * (GraphicsScene.PcRadius + .5);
                         scene.DrawSphere(anchorLoc.anchor,
                             sphereRadius, sphereColor,
                             DepthBuffer.On,
@@ -616,7 +616,7 @@ namespace OblaLio.UserInterface
                 true,
                 false, true);
             sphereColor = Color.FromArgb(255, sphereColor);
-            sphereRadius = screenSize * (GraphicsScene.DebugPcRadius + .5);
+            sphereRadius = screenSize * (GraphicsScene.PcRadius + .5);
             scene.DrawSphere(mc.Anchor,
                 sphereRadius, sphereColor,
                 DepthBuffer.On,

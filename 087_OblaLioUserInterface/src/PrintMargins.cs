@@ -204,7 +204,7 @@ namespace OblaLio.UserInterface
     /// <summary>
     /// The four print margins, in meters, given left, top, right, bottom.
     /// </summary>
-    public struct PrintMargins
+    public class PrintMargins
     {
         public double Left;
         public double Top;

@@ -19,7 +19,7 @@ namespace OblaLio.UserInterface
         internal PaperSizeProxy paperSizeProxy;
         internal PaperSizeProxy initialPaperSizeProxy;
         internal PrintScale printScale;
-        internal PrintMargins printMargins;
+        internal PrintMargins printMargins = new PrintMargins(0, 0, 0, 0);
         internal ShadedQuality shadedQuality;
         internal bool overlayEdges;
         internal bool printToFile;

@@ -26,6 +26,7 @@ namespace OblaLio.UserInterface
         SelectionHitTypePriority? typePriority = null;
         bool inPlaneSelection = false;
         LazyList<SelectionHit> children;
+        LazyList<IEvaluation> parents;
 
         /// <summary> This callback is called before the default comparison between SelectionHits </summary>
         public static PreCompareHitsHandler PreCompareHits;
@@ -121,6 +122,15 @@ namespace OblaLio.UserInterface
             }
         }
 
+
+        /// <summary>
+        /// Records the evaluations the hit was found under (a display's parents, such as the face
+        /// of a face control point).
+        /// </summary>
+        internal void AddParents(IEnumerable<IEvaluation> parents)
+        {
+            this.parents.AddRange(parents);
+        }
 
         internal void ClearChildren()
         {
