@@ -51,8 +51,8 @@ namespace OblaLio.UserInterface
 
             foreach (var keyValue in ((IBodyFaceting)subItem.BodyDisplay).PerFaceInfo)
             {
-                if ((subItem.colorOverride == null || !subItem.colorOverride.ContainsKey(keyValue.Key)) &&
-                    (subItem.textureOverride == null || !subItem.textureOverride.ContainsKey(keyValue.Key)))
+                if ((subItem.perFaceColor?.color == null || !subItem.perFaceColor.color.ContainsKey(keyValue.Key)) &&
+                    (subItem.perFaceColor?.image == null || !subItem.perFaceColor.image.ContainsKey(keyValue.Key)))
 
                     yield return keyValue.Key;
             }
@@ -418,9 +418,9 @@ namespace OblaLio.UserInterface
         {
             Dictionary<ColorTexture, List<OblaLio.Modeler.IFace>> colorFaceCollectTable = new Dictionary<ColorTexture, List<OblaLio.Modeler.IFace>>();
 
-            if (subItem.colorOverride != null)
+            if (subItem.perFaceColor?.color != null)
             {
-                foreach (var keyValue in subItem.colorOverride)
+                foreach (var keyValue in subItem.perFaceColor.color)
                 {
                     ColorTexture colorTexture = new ColorTexture() { color = keyValue.Value.Color };
                     if (!colorFaceCollectTable.ContainsKey(colorTexture))
@@ -436,9 +436,9 @@ namespace OblaLio.UserInterface
             }
 
             // Now do textures
-            if (subItem.textureOverride != null)
+            if (subItem.perFaceColor?.image != null)
             {
-                foreach (var keyValue in subItem.textureOverride)
+                foreach (var keyValue in subItem.perFaceColor.image)
                 {
                     if (!colorFaceCollectTable.ContainsKey(keyValue.Value))
                     {
@@ -460,8 +460,8 @@ namespace OblaLio.UserInterface
         /// </summary>
         static int NumbFacesWithOverride(RenderBodyItem subItem)
         {
-            return (subItem.colorOverride == null ? 0 : subItem.colorOverride.Count) +
-                    (subItem.textureOverride == null ? 0 : subItem.textureOverride.Count);
+            return (subItem.perFaceColor?.color == null ? 0 : subItem.perFaceColor.color.Count) +
+                    (subItem.perFaceColor?.image == null ? 0 : subItem.perFaceColor.image.Count);
         }
 
         /// <summary>

@@ -693,7 +693,7 @@ namespace OblaLio.UserInterface
           IFaceRendering faceRendering = item.Value;
           foreach (IFacetStrip strip in faceRendering.FacetStrips)
           {
-            foreach (Facet facet in strip.GetFacets(FacetStripType.List))
+            foreach (Facet facet in strip.GetFacets(FacetStripType.Triangles))
             {
               // For rendered faces, positions, normals and UVs are emitted one per vertex in the
               // same order. The same local index plus offset therefore addresses all three.
@@ -736,14 +736,14 @@ namespace OblaLio.UserInterface
     /// by the angle converted from degrees, then scale. For example, a base scale of 1 with a
     /// texture scale of 2 gives 0.5. The scale step is skipped when both factors are exactly 1.
     /// </summary>
-    static Transform4 GetColorMaterialUVTransform(IColorMaterial cm)
+    internal static Transform4 GetColorMaterialUVTransform(IColorMaterial cm)
     {
       double scaleU = GraphicsSceneContext.TextureBaseScale.X / cm.TextureScaleX;
       double scaleV = GraphicsSceneContext.TextureBaseScale.Y / cm.TextureScaleY;
 
       Transform4 texToUV = new Transform4(-cm.TextureOffsetX, -cm.TextureOffsetY, 0.0d);
       if (cm.TextureAngle != 0)
-        texToUV *= Matrix.CreateRotationAboutAxis(new Line(Point3D.Origin, Direction.DirZ), cm.TextureAngle / 180 * Math.PI);
+        texToUV *= new Transform4(Matrix.CreateRotationAboutAxis(new Line(Point3D.Origin, Direction.DirZ), cm.TextureAngle / 180 * Math.PI));
       if (scaleU != 1 || scaleV != 1)
         texToUV *= Transform4.Scale(scaleU, scaleV, 1.0);
       return texToUV;

@@ -3,6 +3,7 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -211,7 +212,7 @@ namespace OblaLio.UserInterface
             TryGetFullName(subItem, out name);
             ICollection<IFaceInfo> perFaceInfo = null;
             if (bodyDisplay.Body != null) {
-                Body body = bodyDisplay.Body;
+                IDesignBody body = bodyDisplay.Body;
                 // Faceting must exist before PerFaceInfo is read on the next line.
                 bodyDisplay.EnsureBodyFaceting(); // don't use RenderList.EnsureFacetedData because we need the facet indices
                 perFaceInfo = bodyDisplay.PerFaceInfo.Values;

@@ -1708,7 +1708,12 @@ namespace OblaLio
         /// <summary>Outline styles: only the outline is drawn.</summary>
         Outline = 6,
         /// <summary>Outline styles over a transparent fill.</summary>
-        Outline_Transparent = 7
+        Outline_Transparent = 7,
+
+        /// <summary>Lit styles: the default shaded look, lit by the scene lights.</summary>
+        Lit = Default,
+        /// <summary>Flat styles: faces drawn without lighting.</summary>
+        Flat = 8
     }
 
     /// <summary>

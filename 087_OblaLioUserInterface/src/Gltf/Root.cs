@@ -42,6 +42,23 @@ namespace Gltf
 		// total length of the merged buffer
 		private int BufferLength;
 
+		public Root()
+		{
+			Asset = new Asset();
+			Scenes = new List<Scene>();
+			Nodes = new List<Node>();
+			Cameras = new List<Camera>();
+			Buffers = new List<Buffer>();
+			BufferViews = new List<BufferView>();
+			Meshes = new List<Mesh>();
+			Accessors = new List<Accessor>();
+			Animations = new List<Animation>();
+			Samplers = new List<TextureSampler>();
+			Textures = new List<Texture>();
+			Materials = new Dictionary<MaterialKey, Material>();
+			Images = new Dictionary<string, Image>();
+		}
+
 		public Scene CreateScene()
 		{
 			// Add new scene to the data model
@@ -137,16 +154,16 @@ namespace Gltf
 			return texCoordBuffer;
 		}
 
-		public IndexBuffer CreateIndexBuffer(IBodyDisplay bodyDisplay, IEnumerable<IFaceInfo> faceInfos, bool isFromEdges)
+		public IndexBuffer CreateIndexBuffer(IBodyDisplay bodyDisplay, IEnumerable<IFaceInfo> faceInfos, bool drawInLinesMode = false)
 		{
-			var indexBuffer = new IndexBuffer(Buffers.Count, bodyDisplay, faceInfos, isFromEdges);
+			var indexBuffer = new IndexBuffer(Buffers.Count, bodyDisplay, faceInfos, drawInLinesMode);
 			Buffers.Add(indexBuffer);
 			return indexBuffer;
 		}
 
-		public IndexBuffer CreateIndexBuffer(BodyDisplay bodyDisplay, ConnectedMesh connectedMesh, int[] faceIds, bool isFromEdges)
+		public IndexBuffer CreateIndexBuffer(BodyDisplay bodyDisplay, ConnectedMesh connectedMesh, int[] faceIds, bool drawInLinesMode = false)
 		{
-			var indexBuffer = new IndexBuffer(Buffers.Count, bodyDisplay, connectedMesh, faceIds, isFromEdges);
+			var indexBuffer = new IndexBuffer(Buffers.Count, bodyDisplay, connectedMesh, faceIds, drawInLinesMode);
 			Buffers.Add(indexBuffer);
 			return indexBuffer;
 		}
@@ -165,21 +182,21 @@ namespace Gltf
 			return textureBuffer;
 		}
 
-		public BufferView CreateBufferView(Buffer buffer, int byteOffset, int byteLength, int? byteStride, int? target)
+		public BufferView CreateBufferView(Buffer buffer, int byteOffset, int byteLength, int? byteStride = null, int? target = null)
 		{
 			var newBufferView = new BufferView(BufferViews.Count(), buffer, byteOffset, byteLength, byteStride, target);
 			BufferViews.Add(newBufferView);
 			return newBufferView;
 		}
 
-		public Mesh CreateMesh(List<MeshPrimitive> primitives, string name)
+		public Mesh CreateMesh(List<MeshPrimitive> primitives, string name = null)
 		{
 			var mesh = new Mesh(Meshes.Count(), primitives, name);
 			Meshes.Add(mesh);
 			return mesh;
 		}
 
-		public Accessor CreateAccessor(BufferView bufferView, int byteOffset, Accessor.ComponentDataType componentType, int count, Accessor.ValueType valueType, bool? normalized, double[] max, double[] min)
+		public Accessor CreateAccessor(BufferView bufferView, int byteOffset, Accessor.ComponentDataType componentType, int count, Accessor.ValueType valueType, bool? normalized = null, double[] max = null, double[] min = null)
 		{
 			var accesor = new Accessor(Accessors.Count(), bufferView, byteOffset, componentType, count, valueType, normalized, max, min);
 			Accessors.Add(accesor);
