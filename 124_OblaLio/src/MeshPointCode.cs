@@ -139,5 +139,10 @@ namespace OblaLio
         /// pick does (087 MeshPointHelper yields them). After Polygon.
         /// </summary>
         Arbitrary = 39,
+        /// <summary>
+        /// 087 NamedSelectionHelper's spelling of Area: a set of facets, as a facet selection makes it
+        /// (MeshHitInfoInternal.CreateAreaHitInfo).
+        /// </summary>
+        Selection = Area,
     }
 }

@@ -66,6 +66,18 @@ namespace OblaLio
         /// <summary>
         /// Circular boundary edge of the thread
         /// </summary>
-        ThreadCircleBoundary
+        ThreadCircleBoundary,
+
+        /// <summary>
+        /// A thread display that shows no thread edges at all (087 ThreadedBodyWireRenderingWrapper
+        /// draws no wires for it). After ThreadCircleBoundary.
+        /// </summary>
+        None = 12,
+
+        /// <summary>
+        /// A thread display that keeps the default edges and cuts no iso arcs (087
+        /// ThreadedBodyWireRenderingWrapper). After None.
+        /// </summary>
+        Default = 13
     }
 }

@@ -24,6 +24,11 @@ namespace OblaLio
         ModelTree = 5,
         Isometric = 6,
         ConceptsExternalThreadOptions = 7,
-        ConceptsInternalThreadOptions = 8
+        ConceptsInternalThreadOptions = 8,
+        /// <summary>
+        /// 087 ThreadedBodyWireRenderingWrapper's spelling of AsmeSimplified: the simplified display,
+        /// which draws no iso thread arcs.
+        /// </summary>
+        Simplified = AsmeSimplified
     }
 }

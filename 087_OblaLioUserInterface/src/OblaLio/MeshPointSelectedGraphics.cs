@@ -12,6 +12,12 @@ namespace OblaLio {
     private Dictionary<IEvaluation, SelectionType> meshPoints;
     private Dictionary<IMeshPoint, MeshPointDisplay> displays = new Dictionary<IMeshPoint, MeshPointDisplay>(new HashObject.IdentityEqualityComparer<IMeshPoint>());
 
+    /// <summary>
+    /// Keeps the selected evaluations with their selection types; Draw picks the mesh points among them.
+    /// </summary>
+    public MeshPointSelectedGraphics(Dictionary<IEvaluation, SelectionType> evals) {
+      meshPoints = evals;
+    }
 
     /// <summary>
     /// Mesh point rendering does not currently need to be updated.

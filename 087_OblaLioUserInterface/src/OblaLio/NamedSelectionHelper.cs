@@ -161,7 +161,7 @@ namespace OblaLio
                                                 // face's range start.
                                                 faces[i] = newFaceRanges[faceIndexInOriginalBodyMaster] + i;
                                             }
-                                            IPersistentMeshPoint persMeshPoint = PersistentMeshPoint.Create(MeshPoint.Create(replacementMesh, faces, null));
+                                            IPersistentMeshPoint persMeshPoint = PersistentMeshPoint.Create(MeshPoint.Create(replacementMesh, faces));
                                             doc.AddReplacement(face.Moniker, persMeshPoint.Moniker);
                                         }
                                     }
@@ -375,7 +375,7 @@ namespace OblaLio
         public static void UpdatePersistentMeshPoint(IPersistentMeshPoint pmp, IMesh newMaster, int[] newSelections)
         {
             // Note that newSelections are based on mesh points which are zero-based, but the Mesh Editor uses a 1-based model where the index is subtracted when used internally so need to add one to the face index values before calling this
-            IMeshPoint newMeshPoint = MeshPoint.Create(newMaster, newSelections, null);
+            IMeshPoint newMeshPoint = MeshPoint.Create(newMaster, newSelections);
             // Changes are applied to the master, so every occurrence of the point follows.
             IPersistentMeshPoint masterPersistentMeshPoint = Occurrence.GetMaster(pmp);
             if (masterPersistentMeshPoint.Definition != null)
@@ -388,7 +388,7 @@ namespace OblaLio
         public static IPersistentMeshPoint CreatePersistentMeshPoint(IMesh master, int[] selections)
         {
             // Note that newSelections are based on mesh points which are zero-based, but the Mesh Editor uses a 1-based model where the index is subtracted when used internally so need to add one to the face index values before calling this
-            IMeshPoint newMeshPoint = MeshPoint.Create(master, selections, null);
+            IMeshPoint newMeshPoint = MeshPoint.Create(master, selections);
             IPersistentMeshPoint newPersistentMeshPoint = PersistentMeshPoint.Create(newMeshPoint);
             // The new point is reparented and given its facets through its master, mirroring
             // UpdatePersistentMeshPoint.
@@ -587,7 +587,7 @@ namespace OblaLio
 
                                 if (facetsContained.Count > 0)
                                 {
-                                    IMeshPoint candMeshPoint = MeshPoint.Create(meshNew, CollectionHelper.ToArray(facetsContained), null);
+                                    IMeshPoint candMeshPoint = MeshPoint.Create(meshNew, CollectionHelper.ToArray(facetsContained));
                                     if (meshNew is IMeshOcc meshOccNew2)
                                     {
                                         // For occurrences, the mesh point is converted to the
@@ -798,7 +798,7 @@ namespace OblaLio
                                 ICollection<int> facetsContained = FindSelectedFacesForCAD(cmCand, meshTransNew, faceBoxUnchanged, face, tol2);
                                 if (facetsContained.Count > 0)
                                 {
-                                    IMeshPoint candMeshPoint = MeshPoint.Create(meshNew, CollectionHelper.ToArray(facetsContained), null);
+                                    IMeshPoint candMeshPoint = MeshPoint.Create(meshNew, CollectionHelper.ToArray(facetsContained));
                                     if (meshNew is IMeshOcc meshNewOcc2)
                                     {
                                         candMeshPoint = Occurrence.GetEquivalentOccurrence(meshNew, candMeshPoint);
@@ -1145,7 +1145,7 @@ namespace OblaLio
                             {
                                 facetGroup[i] = i;
                             }
-                            IMeshPoint meshPointFromMesh = MeshPoint.Create(meshMO, facetGroup, null);
+                            IMeshPoint meshPointFromMesh = MeshPoint.Create(meshMO, facetGroup);
                             // For an occurrence, the mesh point is converted to the occurrence so
                             // that its transform is taken into account when matching.
                             if (meshMO is IMeshOcc)

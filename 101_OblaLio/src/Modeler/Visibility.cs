@@ -105,5 +105,12 @@ namespace OblaLio.Modeler
         /// Above every flag: a value ordered below it can be shown (087 AreaCrossSectionCurve.IsVisible).
         /// </summary>
         NeverVisible = 1 << 21,
+        /// <summary>
+        /// Runtime bits of an edge's wire rendering (087 ThreadedBodyWireRenderingWrapper): RuntimeCutMask marks
+        /// an edge that a thread display may cut at runtime, RuntimeMask makes it visible at runtime. Above
+        /// NeverVisible; they are set on wire renderings only, never on area cross-section curves.
+        /// </summary>
+        RuntimeMask = 1 << 22,
+        RuntimeCutMask = 1 << 23,
     };
 }

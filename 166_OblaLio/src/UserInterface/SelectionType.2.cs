@@ -57,5 +57,8 @@ namespace OblaLio.UserInterface
         Face = 67108864,
         /// <summary>Drawn as a selected item's parent: the same bit as ByParent.</summary>
         Parent = ByParent,
+
+        /// <summary>087 MeshPointSelectedGraphics's spelling of SkipDraw: a hidden item, not drawn.</summary>
+        hidden = SkipDraw,
     }
 }
