@@ -272,6 +272,20 @@ namespace OblaLio.Geometry
         }
 
         /// <summary>
+        /// True when the boxes overlap (touching counts, within the length accuracy); an empty box
+        /// overlaps nothing.
+        /// </summary>
+        public bool Overlaps(Box other)
+        {
+            if (IsEmpty || other.IsEmpty)
+                return false;
+            double tol = Accuracy.LengthAccuracy;
+            return other.minimum.X <= maximum.X + tol && other.maximum.X >= minimum.X - tol
+                && other.minimum.Y <= maximum.Y + tol && other.maximum.Y >= minimum.Y - tol
+                && other.minimum.Z <= maximum.Z + tol && other.maximum.Z >= minimum.Z - tol;
+        }
+
+        /// <summary>
         /// True when the other box lies in this one seen along Z: only X and Y are tested.
         /// </summary>
         public bool Contains2D(Box other)
