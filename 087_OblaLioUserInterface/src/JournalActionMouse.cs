@@ -221,7 +221,7 @@ namespace OblaLio.UserInterface
         /// <summary>
         /// Do Journal In
         /// </summary>
-        public override bool DoJournalIn(params Object[] parameters)
+        public virtual bool DoJournalIn(params Object[] parameters)
         {
             try
             {

@@ -8,8 +8,6 @@ using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using Modeler = OblaLio.Modeler;
-using BCShape = DxWrapper.IShape;
-using OblaLio.Foundation;
 
 namespace OblaLio.UserInterface
 {
@@ -17,7 +15,7 @@ namespace OblaLio.UserInterface
 
     internal partial class PhysicsConditionsRenderItem
     {
-        static internal Type type = typeof(PhysicsConditionStubType);
+        static internal Type type = typeof(StubType);
         internal PcGraphics graphics;
         public IPhysicsConditionDisplay Display;
 
@@ -26,7 +24,7 @@ namespace OblaLio.UserInterface
             this.Display = display;
             // The static type is taken from the first display ever passed in and then never
             // changes. Every later instance shares that first type.
-            if (type == typeof(PhysicsConditionStubType)) type = Display.GetType();
+            if (type == typeof(StubType)) type = Display.GetType();
         }
 
         static internal void DrawFaces(IPhysicsConditionDisplay pc, SelectionStyle selectionStyle, GraphicsScene scene)
@@ -38,7 +36,7 @@ namespace OblaLio.UserInterface
             bool isDrawn = selectionStyle.IsHighlightOrCustomHighlight;
             if (isDrawn || pc.EditMode == EditMode.Modifying)
             {
-                List<AssociatedPair> locationPairs = pc.LocationPairs;
+                IList<AssociatedPair> locationPairs = pc.LocationPairs;
                 if (locationPairs?.Count > 0)
                 {
                     SelectionStyle selectionStyle1 = new SelectionStyle(SelectionType.CustomHighlight1, Color.FromArgb(100, Color.Aquamarine));
@@ -212,11 +210,11 @@ namespace OblaLio.UserInterface
             int bufferIndex = 0; //stores lock index of current buffer, counts each arrow in buffer
             DxWrapper.Mesh mesh = null;
             //store count of arrows that can appear at a time, so don't have to loop array
-            int gridPointsCount = graphics.spheres.Count;
+            int gridPointsCount = graphics.spheres.Length;
             // Arrows are assumed to be stored in equal-sized groups, one group per sphere and in
             // sphere order. For example, 6 arrows over 3 spheres gives 2 arrows per grid point,
             // and sphere i owns arrows 2*i and 2*i+1. Integer division drops any remainder.
-            int arrowsCountPerGridPoint = graphics.arrows.Count / gridPointsCount;
+            int arrowsCountPerGridPoint = graphics.arrows.Length / gridPointsCount;
             if (showPcAnchor)
             {
                 for (int i = gridPointsCount - 1; i >= 0; i--)
@@ -255,7 +253,7 @@ namespace OblaLio.UserInterface
                             vertexInfo.Pos = new Vector3(arrow.Anchor);
                             vertexInfo.DiX = new Vector3(arrow.DirX);
                             vertexInfo.DiY = new Vector3(arrow.DirY);
-                            vertexInfo.Argb = arrow.Color.ToArgb();
+                            vertexInfo.Argb = (arrow.IsSuppressed ? arrow.SuppressedColor : arrow.ActiveColor).Value;
                             vertexInfo.Flip = arrow.Flip;
                             buffer[bufferIndex++] = vertexInfo;
                         }
@@ -294,7 +292,7 @@ namespace OblaLio.UserInterface
                             vertexInfo.Pos = new Vector3(arrow.Anchor);
                             vertexInfo.DiX = new Vector3(arrow.DirX);
                             vertexInfo.DiY = new Vector3(arrow.DirY);
-                            vertexInfo.Argb = arrow.Color.ToArgb();
+                            vertexInfo.Argb = (arrow.IsSuppressed ? arrow.SuppressedColor : arrow.ActiveColor).Value;
                             vertexInfo.Flip = arrow.Flip;
                             buffer[bufferIndex++] = vertexInfo;
                         }
@@ -347,7 +345,7 @@ namespace OblaLio.UserInterface
                         spheres.Add(new PcSphere(pc.Anchor));
                         if (pc.Direction.IsZero == false)
                         {
-                            arrows.Add(new PcArrow(pc.Anchor, pc.Direction, pc.DisplayType, pc.AnnotationColor, false));
+                            arrows.Add(new PcArrow(pc.Anchor, pc.Direction, pc.DisplayType, pc.AnnotationColor, pc.IsSuppressed, false));
                         }
                     }
                     foreach (AnnotationLocation loc in pc.Locations)
@@ -365,13 +363,13 @@ namespace OblaLio.UserInterface
                                 // A shape location without its own anchor falls back to the anchor
                                 // of its location.
                                 Point3D anchor = shapeLoc.Anchor.IsSet ? shapeLoc.Anchor : loc.Anchor;
-                                arrows.Add(new PcArrow(anchor, direction, displayType, arrowColor, shapeLoc.IsArrowFlipped));
+                                arrows.Add(new PcArrow(anchor, direction, displayType, arrowColor, pc.IsSuppressed, shapeLoc.IsArrowFlipped));
                             }
                         }
                     }
                     // Empty lists are stored as null, never as empty lists. Callers test for null.
-                    if (spheres.Count > 0) gx.spheres = spheres;
-                    if (arrows.Count > 0) gx.arrows = arrows;
+                    if (spheres.Count > 0) gx.spheres = spheres.ToArray();
+                    if (arrows.Count > 0) gx.arrows = arrows.ToArray();
                     GraphicsSceneContext.physicsConditionGraphics.Add(pc, gx);
                 }
             }
@@ -502,14 +500,14 @@ namespace OblaLio.UserInterface
             if (checkArrow && graphics.arrows != null)
             {
                 CursorRay pickRay = (CursorRay)cursorRay;
-                int arrowEnd = graphics.arrows.Count;
+                int arrowEnd = graphics.arrows.Length;
                 int arrowBegin = 0;
                 // A non-negative index limits the test to one anchor's arrow group, using the same
                 // per-grid-point layout as drawing. A negative index tests every arrow.
                 if (index >= 0)
                 {
                     //previous check ensures that spheres.Count > 0
-                    arrowEnd = arrowEnd / graphics.spheres.Count;
+                    arrowEnd = arrowEnd / graphics.spheres.Length;
                     //convert index to begin and end for arrows
                     arrowBegin = index * arrowEnd;
                     arrowEnd = arrowBegin + arrowEnd;
@@ -560,7 +558,7 @@ namespace OblaLio.UserInterface
         /// <summary>
         /// As with physics conditions, the static type is set from the first display and then kept.
         /// </summary>
-        static internal Type type = typeof(MarkerCollectionsStubType);
+        static internal Type type = typeof(StubType);
         internal readonly Point3D Anchor;
         internal readonly IMarkerCollectionDisplay Display;
 
@@ -568,7 +566,7 @@ namespace OblaLio.UserInterface
         {
             this.Display = display;
             this.Anchor = display.Anchor;
-            if (type == typeof(MarkerCollectionsStubType)) type = Display.GetType();
+            if (type == typeof(StubType)) type = Display.GetType();
         }
 
         static internal SelectionHit GetSelectionHit(IMarkerCollectionDisplay mc, GraphicsScene scene, ICursorRay cursorRay)
@@ -651,6 +649,23 @@ namespace OblaLio.UserInterface
         //end edges graphics
         internal Dictionary<IBeam, SharedBeamInfo> sharedBeams;
         internal Dictionary<ISharedBeamVertexConnection, SharedVertexInfo> sharedVertices;
+
+        /// <summary>
+        /// The sglSharedEdge list becomes sSharedEdge and notSharedEdge becomes nSharedEdge; the graphics
+        /// start empty and are built on first use.
+        /// </summary>
+        private SharedContextInfo(List<INominalFace> sharedFaces, List<INominalEdge> sglSharedEdge, List<INominalEdge> notSharedEdge, List<INominalEdge> dblSharedEdge,
+            List<INominalEdge> tplSharedEdge, List<INominalEdge> mtlSharedEdge, Dictionary<IBeam, SharedBeamInfo> sharedBeams, Dictionary<ISharedBeamVertexConnection, SharedVertexInfo> sharedVertices)
+        {
+            this.sharedFaces = sharedFaces;
+            this.sSharedEdge = sglSharedEdge;
+            this.nSharedEdge = notSharedEdge;
+            this.dSharedEdge = dblSharedEdge;
+            this.tSharedEdge = tplSharedEdge;
+            this.mSharedEdge = mtlSharedEdge;
+            this.sharedBeams = sharedBeams;
+            this.sharedVertices = sharedVertices;
+        }
 
         //call constructor
         internal static SharedContextInfo Create(List<INominalFace> sharedFaces, List<INominalEdge> sglSharedEdge, List<INominalEdge> notSharedEdge, List<INominalEdge> dblSharedEdge,

@@ -170,8 +170,8 @@ namespace OblaLio.UserInterface
                     foreach(var pVert in polygons)
                     {
                         // Second flags the polygon as red, otherwise it is blue.
-                        var color = pVert.Second ? Color.Red : Color.Blue; 
-                        data.Scene.DrawPolyline(pVert.First, false, color, (float)data.Scene.PixelSize);
+                        var polygonColor = pVert.Second ? Color.Red : Color.Blue; 
+                        data.Scene.DrawPolyline(pVert.First, false, polygonColor, (float)data.Scene.PixelSize);
                         var n = 0;
                         // The green channel rises along the polygon to show vertex order, e.g. 10
                         // vertices give a step of 25, so green goes 0, 25, ... 225. Integer
@@ -180,7 +180,7 @@ namespace OblaLio.UserInterface
                         var s = 255 / pVert.First.Length;
                         foreach (var point in pVert.First)
                         {
-                            var spriteColor = Color.FromArgb(255, color.R, n, color.B);
+                            var spriteColor = Color.FromArgb(255, polygonColor.R, n, polygonColor.B);
                             n = (int)(n + s);
                             // Clamped so Color.FromArgb never receives a channel above 255.
                             if(n > 255) n = 255;

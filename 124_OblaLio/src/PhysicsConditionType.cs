@@ -54,6 +54,11 @@ namespace OblaLio
         /// Spellings of the two contact kinds: the automatic one and the one set by hand.
         /// </summary>
         AutomaticContact = AutoContact,
-        Manual = Contact
+        Manual = Contact,
+        /// <summary>
+        /// 087's pick code's spelling of the two-anchor kind that is drawn and picked as the segment
+        /// between its two ends (hsDiam wide): the spring.
+        /// </summary>
+        EmBc = Spring
     }
 }

@@ -10,6 +10,15 @@ namespace OblaLio
         SecondSegmentLength,
         SecondToLastSegmentLength,
         LastSegmentLength,
-        LastSegmentExtremePoint
+        LastSegmentExtremePoint,
+        /// <summary>
+        /// 087's trace-line draw code's spellings of the same handles.
+        /// </summary>
+        Start = FirstSegmentExtremePoint,
+        FirstLength = FirstSegmentLength,
+        SecondLength = SecondSegmentLength,
+        SecondToLastLength = SecondToLastSegmentLength,
+        LastLength = LastSegmentLength,
+        End = LastSegmentExtremePoint
     }
 }

@@ -552,6 +552,28 @@ namespace OblaLio
       return new Thickness().Compute(this.m_ptMesh, dists1, pts1, printDir, progressTracker);
     }
 
+    /// <summary>
+    /// The distance from each vertex of this mesh (placed by transform) to the target mesh (placed by
+    /// targetTransform), and the nearest point found on it, in dists1 and pts1; the same from the target's
+    /// vertices back to this mesh in dists2 and pts2. clearanceData gets the least distance (slot 0) with
+    /// its point on this mesh (slots 1-3) and on the target (slots 4-6); with isMeshClearance the distance
+    /// is the clearance between the two meshes.
+    /// </summary>
+    public unsafe bool DistanceCompute(
+      Matrix transform,
+      ConnectedMesh target,
+      Matrix targetTransform,
+      double[] dists1,
+      Point3D[] pts1,
+      double[] dists2,
+      Point3D[] pts2,
+      IProgressTrackerTask progressTracker,
+      double[] clearanceData,
+      bool isMeshClearance)
+    {
+      return Module1.ComputeConnectedMeshDistance(this.m_ptMesh, transform, target.m_ptMesh, targetTransform, dists1, pts1, dists2, pts2, progressTracker, clearanceData, isMeshClearance);
+    }
+
     public unsafe double AverageEdgeLength()
     {
       // -1 is returned when there is no native mesh.

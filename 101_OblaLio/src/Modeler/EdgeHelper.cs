@@ -480,6 +480,57 @@ namespace OblaLio.Modeler
         }
 
         /// <summary>
+        /// Samples an edge's dihedral angle every <paramref name="step"/> of its length, both ends included,
+        /// for a dihedral comb: each sample is the point on the edge and the bisector of its two faces'
+        /// normals there times the angle between those normals (radians; with signed, negative where the
+        /// faces meet concave, so the comb turns the other way). <paramref name="minimum"/> and
+        /// <paramref name="maximum"/> are the least and greatest angle sampled. False, with no samples,
+        /// unless the edge has two faces and a length and the step is positive.
+        /// </summary>
+        public static bool TryGetDihedralBisectors(IEdge edge, double step, bool signed, out IList<Pair<Point3D, Vector>> bisectors, out double minimum, out double maximum)
+        {
+            bisectors = null;
+            minimum = 0.0;
+            maximum = 0.0;
+            if (edge == null || !(step > 0.0))
+                return false;
+            List<IFace> faces = new List<IFace>(edge.Faces);
+            if (faces.Count != 2)
+                return false;
+            double length = edge.Length;
+            if (Accuracy.LengthIsZero(length))
+                return false;
+
+            int count = System.Math.Max(1, (int)System.Math.Ceiling(length / step));
+            var samples = new List<Pair<Point3D, Vector>>(count + 1);
+            double least = double.MaxValue, greatest = double.MinValue;
+            for (int i = 0; i <= count; i++)
+            {
+                ICurveEvaluation eval = edge.EvalProportion((double)i / count);
+                if (eval == null)
+                    continue;
+                Point3D point = eval.Point;
+                Direction normal0 = FaceGeometry.Normal(faces[0], point), normal1 = FaceGeometry.Normal(faces[1], point);
+                double angle;
+                if (normal0.IsZero || normal1.IsZero || !Vector.TryGetAngleBetween(normal0, normal1, out angle))
+                    continue;
+                if (signed && Vector.Dot(normal1, OutwardNormal(faces[0], edge, point)) < 0)
+                    angle = -angle;
+                Vector bisector = normal0.UnitVector + normal1.UnitVector;
+                Vector comb = bisector.IsZero ? Vector.Zero : (Vector)bisector.Direction * angle;
+                samples.Add(new Pair<Point3D, Vector>(point, comb));
+                least = System.Math.Min(least, angle);
+                greatest = System.Math.Max(greatest, angle);
+            }
+            if (samples.Count == 0)
+                return false;
+            bisectors = samples;
+            minimum = least;
+            maximum = greatest;
+            return true;
+        }
+
+        /// <summary>
         /// The angle in radians between face1 and face2 through the body at the given proportion
         /// of the edge they share: below pi where they meet convex, above where concave, pi where
         /// smooth.

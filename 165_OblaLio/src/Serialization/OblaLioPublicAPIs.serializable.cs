@@ -437,7 +437,16 @@ namespace OblaLio
 		Flow,
 		Modal,
 		FluidVolume,
-		DispersionVolume
+		DispersionVolume,
+		/// <summary>
+		/// 087's special-results draw code's spellings: Face is the face domain (Surface) and Line the curve
+		/// domain with its start location (Curve); a calculation on picked elements (faces, bodies, mesh
+		/// points) and one on picked edges are new kinds, appended.
+		/// </summary>
+		Face = Surface,
+		Line = Curve,
+		SelectedElements = 28,
+		Edge = 29
 	}
 	/// <summary>
 	/// Kinds of geometry constraint for topology optimisation. PercentVolumeReduction is zero, so

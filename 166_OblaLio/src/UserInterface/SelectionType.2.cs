@@ -22,6 +22,8 @@ namespace OblaLio.UserInterface
         Custom = 16,
         /// <summary>The first custom bucket: drawn in the style's own color, as Custom.</summary>
         CustomSelect1 = Custom,
+        /// <summary>The first custom highlight bucket: the same bit as CustomHighlight.</summary>
+        CustomHighlight1 = CustomHighlight,
         ByParent = 32,
         SkipDraw = 64,
         SketchMirror = 128,

@@ -197,6 +197,31 @@ namespace OblaLio.UICommands
         }
 
         /// <summary>
+        /// The name of the command that replaced a retired command name, for journals recorded before the
+        /// rename. No command of this version was retired under another name, so every name comes back as
+        /// it stands.
+        /// </summary>
+        public static string GetSupersededUICommand(string commandName)
+        {
+            return commandName;
+        }
+
+        /// <summary>
+        /// A file menu command as a journal may name it: the application button's id ("FileSave",
+        /// "FileOpen") stands for the command without the "File" prefix ("Save", "Open"). Any other name
+        /// comes back as it stands.
+        /// </summary>
+        public static string FixupCommandName(string commandName)
+        {
+            const string filePrefix = "File";
+            if (commandName != null && commandName.Length > filePrefix.Length && commandName.StartsWith(filePrefix, StringComparison.Ordinal))
+            {
+                return commandName.Substring(filePrefix.Length);
+            }
+            return commandName;
+        }
+
+        /// <summary>
         /// Makes a command made in code (a tool guide button, a gesture hint, a ribbon tab or group added at run
         /// time) and registers it with the manager under the name, so controls and handlers find it by name.
         /// A command registered under the name before stays in the list, but the name now finds the new one.
