@@ -173,7 +173,7 @@ namespace OblaLio
                 var pointPrimitive = primitive as PointPrimitive;
                 if (pointPrimitive != null)
                 {
-                    allTrimmedCurves.Add(TrimmedCurve.Create(new PointGeometryCurve(pointPrimitive.Position)));
+                    allTrimmedCurves.Add(TrimmedCurve.Create(new PointGeometryCurve(pointPrimitive.point)));
                     continue;
                 }
 

@@ -159,7 +159,7 @@ namespace OblaLio.UserInterface
       deviceWidth = 1;
       deviceHeight = 1;
       isShut = false;
-      bool result = DxWrapper.Gxf.CreateDevice(renderer, topLevelControl.Handle, deviceWidth, deviceHeight, antiAliasing, out device);
+      bool result = DxWrapper.Gx.CreateDevice(renderer, topLevelControl.Handle, deviceWidth, deviceHeight, antiAliasing, out device);
       // Taken from the device rather than the argument, so it reflects the renderer actually
       // created, whether or not creation succeeded.
       ActiveRenderer = device.Renderer;

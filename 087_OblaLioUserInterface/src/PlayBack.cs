@@ -9,7 +9,7 @@ namespace OblaLio.UserInterface
     /// Streams video frames from DirectShow into the texture of a reference image's display and
     /// redraws the host window.
     /// </summary>
-    class PlayBack : DirectShow.PlayBack
+    class PlayBack : global::DirectShow.PlayBack
     {
         internal IRefImage refImageToPlay;
         internal IHostWindow hostWindow;

@@ -15,5 +15,13 @@ namespace OblaLio.UserInterface
         public const int WM_MOUSELEAVE = 0x02A3;
         public const int WM_TOUCH = 0x0240;
         public const int WM_TABLET_QUERYSYSTEMGESTURESTATUS = 0x02CC;
+
+        // The other mouse buttons and the wheel, as the scene's dialog message filter passes them on.
+        public const int WM_RBUTTONDOWN = 0x0204;
+        public const int WM_RBUTTONUP = 0x0205;
+        public const int WM_MBUTTONDOWN = 0x0207;
+        public const int WM_MBUTTONUP = 0x0208;
+        public const int WM_MBUTTONDBLCLK = 0x0209;
+        public const int WM_MOUSEWHEEL = 0x020A;
     }
 }

@@ -121,6 +121,16 @@ namespace OblaLio
 		/// </summary>
 		Nitrous = 10,
 		/// <summary>
+		/// The Direct3D9 renderer of the 3D graphics window, as the graphics device names it.
+		/// </summary>
+		Graphics3D = Direct3D9,
+		/// <summary>
+		/// The renderers that draw an image at its exact size: a high-resolution image, and a
+		/// transparent one (after Nitrous).
+		/// </summary>
+		ImageHD = 11,
+		Transparency = 12,
+		/// <summary>
 		/// The Direct3D11 renderer, as the options and the command line name it.
 		/// </summary>
 		DirectX11 = Direct3D11,

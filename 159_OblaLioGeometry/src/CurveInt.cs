@@ -572,6 +572,8 @@ namespace OblaLio.Geometry
         NurbsSurface = Modeler,
         /// <summary>A surface of none of the analytic kinds, as a loft makes it.</summary>
         Null = Modeler,
+        /// <summary>A modeler face's surface of no analytic kind, as the snap code names it.</summary>
+        ModelerSurface = Modeler,
         Revolve = Revolution,
         SurfaceOfRevolution = Revolution,
         ClosedSurface,

@@ -590,8 +590,8 @@ namespace OblaLio.Commands
 							IList<DCMSketch.IDCMConstraint> snapArcDCMConstraintCollection = ((OblaLio.Sketch.ISketchCurveProxy)modifiedCurve.First.CurveProxy(datum)).DCMHelper.GetCurveProxy.GetConstraints();
 							foreach (OblaLio.DCMSketch.IDCMConstraint sketchArcConstraint in sketchArcDCMConstraintCollection) { //inner for over static curve constraints
 								foreach (OblaLio.DCMSketch.IDCMConstraint snapArcConstraint in snapArcDCMConstraintCollection) { //inner for over snap curve constraints
-									if (sketchArcConstraint.Identify() == DCMSketch.DCMGeometryType.DCMGeomType_Arc || sketchArcConstraint.Identify() == DCMSketch.DCMGeometryType.DCMGeomType_Line) {
-										if (snapArcConstraint.Identify() == DCMSketch.DCMGeometryType.DCMGeomType_Arc || snapArcConstraint.Identify() == DCMSketch.DCMGeometryType.DCMGeomType_Line) {
+									if (BindsArcOrLine(sketchArcConstraint)) {
+										if (BindsArcOrLine(snapArcConstraint)) {
 											excludedFlagFound = true;
 										}
 									}
@@ -617,6 +617,20 @@ namespace OblaLio.Commands
 				} //sketchCurve not null
 			} //foreach modifiedCurve
 		} //method CreateParallelSnapInstancesOnDrag
+
+		/// <summary>
+		/// Whether the constraint is of arc or line type: one of the geometries it binds is an arc (a circle to the
+		/// solver) or a line.
+		/// </summary>
+		private static bool BindsArcOrLine(OblaLio.DCMSketch.IDCMConstraint constraint) {
+			for (int i = 0; i < constraint.GetNumGeoms(); i++) {
+				OblaLio.DCMSketch.IDCMGeometry geometry = constraint.GetGeom(i);
+				if (geometry.Identify() == DCMSketch.DCMGeometryType.DCMGeomType_Arc || geometry.Identify() == DCMSketch.DCMGeometryType.DCMGeomType_Line) {
+					return true;
+				}
+			}
+			return false;
+		}
 
 		//----------------------------------------------------------------------------------------------------
 		private void CreateTangentSnapInstancesOnDrag(OblaLio.Geometry.Direction tangentDirection) {

@@ -2,6 +2,8 @@ using OblaLio.Modeler;
 
 namespace OblaLio.UserInterface.DxUI
 {
+    using WM = OblaLio.UserInterface.WindowsMessages;
+
     /// <summary>
     /// Dlg message translator class
     /// </summary>

@@ -412,7 +412,7 @@ namespace OblaLio.UserInterface
             Point3D? closestPoint = null;
             IEnumerable<SceneGraph> renderings = Window.ImplicitCustomObjects.Select(c => c.Rendering);
             IEnumerable<SceneGraph> partRenderings = CurrentPartHelper.GetCurrentPart(Window)
-                ?.GetChildren<ICustomObject>().Where(c => c.IsVisible()).Select(
+                ?.GetChildren<ICustomObject>().Where(c => ((IHasVisibility)c).IsVisible()).Select(
                     c => c.Rendering) ?? Enumerable.Empty<SceneGraph>();
             // ReSharper disable PossibleMultipleEnumeration
             foreach (var rendering in renderings.Concat(partRenderings))

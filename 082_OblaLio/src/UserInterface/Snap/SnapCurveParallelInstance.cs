@@ -23,7 +23,7 @@ namespace OblaLio.UserInterface.Snap
 		public override void Render( IGraphics render, RenderMode renderMode )
 		{
 			SnapAnnotation.RenderSprite( render, "OblaLio.Resources.SnapCrosshairs.bmp", this.SnapPoint );
-			render.HighLightLine( originalLine, Color.Green );
+			render.HighLightLine( originalLine, Color.Green, RenderingType.Selected );
 		}
 
 		public override Geometry.IHasCurve IntersectionTrack
