@@ -1533,6 +1533,10 @@ namespace OblaLio
         Plane = 4,
         /// <summary>SketchingPlane name.</summary>
         SketchingPlane = 5,
+        /// <summary>The sketching plane's name as the sketch commands spell it. It stands right after
+        /// SketchingPlane: in this place Mono's Enum.ToString, which GetName looks the resource up by,
+        /// still gives every value its own name.</summary>
+        Tag = SketchingPlane,
         /// <summary>Sketch name.</summary>
         Sketch = 6,
         /// <summary>Axis name.</summary>

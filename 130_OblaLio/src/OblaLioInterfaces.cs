@@ -233,7 +233,11 @@ namespace OblaLio
   /// <summary>
   /// Byte backed; Empty is the zero value, so an unset field reads as Empty.
   /// </summary>
-  public enum FillStyle : byte { Translucent = 13, Empty = 0, Opaque = 1, OpaqueMetal = 2, Transparent = 3, Default = 4, Hollow = 5, FromLayer = 6, Normal = Default, Preview = 7, Shaded = Opaque, Clip = 8, Shrinkwrap = 9, NoShading = 10, Faceted = 11, Smooth = 12, Wireframe = Hollow, SurfaceColor = OpaqueMetal, Inherit = FromLayer, Solid = Opaque, FilledUnconditional = Opaque, ThinPatterned = Transparent, HiddenWireframe = 14, Ambient = 15, Surfaces = Opaque }
+  public enum FillStyle : byte { Translucent = 13, Empty = 0, Opaque = 1, OpaqueMetal = 2, Transparent = 3, Default = 4, Hollow = 5, FromLayer = 6, Normal = Default, Preview = 7, Shaded = Opaque, Clip = 8, Shrinkwrap = 9, NoShading = 10, Faceted = 11, Smooth = 12, Wireframe = Hollow, SurfaceColor = OpaqueMetal, Inherit = FromLayer, Solid = Opaque, FilledUnconditional = Opaque, ThinPatterned = Transparent, HiddenWireframe = 14, Ambient = 15, Surfaces = Opaque,
+    // The creation fill style that applies none, as the unset value.
+    Unfilled = Empty,
+    // A force-cut tool body kept as a preview, drawn transparent (the pull code's transparent temp body).
+    Feature = Transparent }
 
   /// <summary>
   /// Byte backed with Empty as the zero value, like FillStyle. The members stand in this order so that

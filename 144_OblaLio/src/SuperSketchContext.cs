@@ -733,6 +733,77 @@ namespace OblaLio
         }
 
         /// <summary>
+        /// Makes a sketch active on the window's section plane (same window resolution as above).
+        /// Unless forceNew, the best datum is taken: the sketching datum already active on that
+        /// plane, else a datum of the current part on that plane that holds a constrained sketch,
+        /// whose active sketch (or first one) is activated. Otherwise a sketching-plane datum is
+        /// created on the section plane with a new sketch, a layout sketch when isLayout. The datum
+        /// becomes the window's active datum and sketching datum. Null when there is no window,
+        /// section plane or current part.
+        /// </summary>
+        public IDatum SetNewOrBestSuperSketch(bool isLayout, bool forceNew, Object overrideWindowOrScene = null)
+        {
+            IInteractionWindow window = null;
+
+            if (overrideWindowOrScene is GraphicsScene scene)
+            {
+                window = scene.HostWindow as IInteractionWindow;
+            }
+
+            window = window ?? overrideWindowOrScene as IInteractionWindow ?? InteractionWindow.ActiveWindow;
+
+            IPlane sectionPlane = window?.SectionPlane;
+            if (sectionPlane == null)
+            {
+                return null;
+            }
+
+            IPart part = CurrentPartHelper.GetCurrentPart(window);
+            IDatum datum = null;
+            if (!forceNew)
+            {
+                datum = window.ActiveDatumForSketching;
+                if (datum != null && (datum.IsDeleted || !Geometry.Plane.Coincident(((IPlanarEvaluation)datum).Plane, sectionPlane)))
+                {
+                    datum = null;
+                }
+                if (datum == null && part != null)
+                {
+                    datum = part.GetChildren<IDatum>().FirstOrDefault(p => !p.IsDeleted && p.GetChildren<IDCMSketchCurveContainer>().Any() &&
+                                                                           Geometry.Plane.Coincident(((IPlanarEvaluation)p).Plane, sectionPlane));
+                }
+            }
+
+            if (datum != null)
+            {
+                IList<IDCMSketchCurveContainer> sketches = datum.GetChildren<IDCMSketchCurveContainer>();
+                IDCMSketchCurveContainer sketch = sketches.FirstOrDefault(p => p.ActiveSketch) ?? sketches.FirstOrDefault();
+                if (sketch == null)
+                {
+                    DCMSketchCurveContainer.Create(datum, null, isLayout, true);
+                }
+                else if (!sketch.ActiveSketch)
+                {
+                    sketch.Activate();
+                }
+            }
+            else
+            {
+                if (part == null)
+                {
+                    return null;
+                }
+                datum = Datum.CreateComplete(part, sectionPlane, DatumType.Sketch, PresentationHelper.GetLayer(window.RootContext),
+                    ObjectNameFactory.Instance.GetName(ObjectNameType.SketchingPlane));
+                DCMSketchCurveContainer.Create(datum, null, isLayout, true);
+            }
+
+            window.ActiveDatum = datum;
+            window.ActiveDatumForSketching = datum;
+            return datum;
+        }
+
+        /// <summary>
         /// Same window resolution as above, but no null check: a missing window throws.
         /// </summary>
         public IPlane GetSketchPlane(Object overrideWindowOrScene = null)

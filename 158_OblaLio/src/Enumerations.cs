@@ -607,7 +607,11 @@ namespace OblaLio
 		Failure = Error,
 		warning = Warning,
 		Progress = Information,
-		Ready = Information
+		Ready = Information,
+		/// <summary>
+		/// A message that reports a success, shown as information.
+		/// </summary>
+		Positive = Information
 	}
 
 	/// <summary>

@@ -588,6 +588,8 @@ namespace OblaLio.Geometry
         ExtrudedPlane = SurfaceOfExtrusion,
         /// <summary>A surface of no analytic kind, written as a NURBS surface.</summary>
         General = Modeler,
+        /// <summary>A surface swept by a straight line along a curve, as the pull code names it (a new value after Invalid).</summary>
+        RuledSurface = 17,
     }
 
     public interface ISurface : IGeometry, IHasGeometry, ISpatial, ICloneable, IHasSurface

@@ -103,7 +103,7 @@ namespace OblaLio.Commands
             // An empty selection fails the command at prepare time, before any model change.
             if (SelectedEvaluations.IsEmpty())
             {
-                throw CommandException.Create("No selections to create dimension".Format());
+                throw CommandException.Create("No selections to create dimension");
             }
 
             // The settings are read only for the side effect of demanding them, so they exist
@@ -196,7 +196,7 @@ namespace OblaLio.Commands
 
             // Identity matrices mean the curve is measured in its own coordinates on the datum
             // plane, without extra transforms.
-            var linearDimensionGeometry = DimensionCreationHelper.CreatePlanarLengthDimensionGeometry(curve, Matrix.Identity, Matrix.Identity, DatumPlane.Plane, null, DatumPlane.Context);
+            var linearDimensionGeometry = DimensionCreationHelper.CreatePlanarLengthDimensionGeometry(curve, Matrix.Identity, Matrix.Identity, DatumPlane.Plane, null, DatumPlane.Context, false);
 
             DimensionCreationHelper.CreatePlanarLengthDimension(
                 DatumPlane,
@@ -223,7 +223,7 @@ namespace OblaLio.Commands
                 DimensionTextPosition = dimensionPresentation.DimensionCurve.MidPoint;
             }
 
-            return DimensionCreationHelper.CreateLinearDimensionText(createdDimension, DimensionTextPosition, dimensionPresentation) != null;
+            return DimensionCreationHelper.CreateLinearDimensionText(createdDimension, DimensionTextPosition, dimensionPresentation, null) != null;
         }
 
         private bool CreateArcLengthDimension()
@@ -243,7 +243,7 @@ namespace OblaLio.Commands
 
             var curve = CurveOfSegment.TryCreate(evaluation);
 
-            var arclengthDimensionGeometry = DimensionCreationHelper.CreateArcLengthDimensionGeometry(DimensionCalculationFlags.HorizontalArcSupported, curve, Matrix.Identity, Matrix.Identity, DatumPlane.Plane, DatumPlane.Context);
+            var arclengthDimensionGeometry = DimensionCreationHelper.CreateArcLengthDimensionGeometry(DimensionCalculationFlags.HorizontalArcSupported, curve, Matrix.Identity, Matrix.Identity, DatumPlane.Plane, DatumPlane.Context, false);
 
             DimensionCreationHelper.CreatePlanarArcLengthDimension(
                 DatumPlane,
@@ -303,7 +303,7 @@ namespace OblaLio.Commands
 
             var curve = CurveOfSegment.TryCreate(evaluation);
 
-            var dimensionGeometry = DimensionCreationHelper.CreatePlanarRadialDimensionGeometry(curve, Matrix.Identity, Matrix.Identity, DatumPlane.Plane, DatumPlane.Context);
+            var dimensionGeometry = DimensionCreationHelper.CreatePlanarRadialDimensionGeometry(curve, Matrix.Identity, Matrix.Identity, DatumPlane.Plane, DatumPlane.Context, false);
             DimensionCreationHelper.CreatePlanarRadialDimension(
                 DatumPlane,
                 curve,
@@ -359,7 +359,7 @@ namespace OblaLio.Commands
                 return false;
             }
 
-            var dimensionGeometry = DimensionCreationHelper.CreatePlanarDiameterDimensionGeometry(curve, Matrix.Identity, Matrix.Identity, DatumPlane.Plane, DatumPlane.Context);
+            var dimensionGeometry = DimensionCreationHelper.CreatePlanarDiameterDimensionGeometry(curve, Matrix.Identity, Matrix.Identity, DatumPlane.Plane, DatumPlane.Context, false);
             DimensionCreationHelper.CreatePlanarDiameterDimension(
                 DatumPlane,
                 curve,

@@ -569,8 +569,8 @@ namespace OblaLio.Commands
                     // The retry lengthens the trajectory by 10% of its length at each end, so a
                     // 2-unit segment becomes 2.4 units. This can help where the first cut fails,
                     // as with curved faces.
-                    Point3D p1 = trajectory.StartPoint + 0.1 * length * trajectory.StartTangentOut();
-                    Point3D p2 = trajectory.EndPoint + 0.1 * length * trajectory.EndTangentOut();
+                    Point3D p1 = trajectory.StartPoint + 0.1 * length * TrimmedCurve.StartTangentOut(trajectory);
+                    Point3D p2 = trajectory.EndPoint + 0.1 * length * TrimmedCurve.EndTangentOut(trajectory);
 
                     ITrimmedCurve line = new LineSegment(p1, p2);
                     if (!CutFlangeForm(nomBody, nomFaces, profile, line))

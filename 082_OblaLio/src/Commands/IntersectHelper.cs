@@ -1450,7 +1450,7 @@ namespace OblaLio.Commands
                                                                     bool foundMatch = false;
                                                                     foreach (IEdge edge2 in targetThreadArea.Edges)
                                                                     {
-                                                                        if (Geometry.TrimmedCurve.AreNearlyCoincident(edge, edge2, Accuracy.LengthAccuracy))
+                                                                        if (Geometry.TrimmedCurve.AreCoincident(edge, edge2))
                                                                         {
                                                                             foundMatch = true;
                                                                             break;

@@ -261,7 +261,7 @@ namespace OblaLio.Commands
                     while (spline != null)
                     {
                         Interval interval = spline.GetInterval();
-                        IList<CurveSelfIntPoint> selfIntPointsList = spline.FindSelfIntersections(interval);
+                        ICollection<double> selfIntPointsList = spline.FindSelfIntersections(interval);
                         if (selfIntPointsList.Count == 0)
                             break;
                         selfIntersectingGuides.Add(obj);

@@ -293,7 +293,7 @@ namespace OblaLio.Commands
 
         private static bool CanMergeLayoutSurface(INominalBody nomBody)
         {
-            return nomBody.IsSurface();
+            return NominalBody.IsSurface(nomBody);
         }
 
         public static bool SheetSubtractSheet(INominalBody targetNomBody, INominalBody toolNomBody,

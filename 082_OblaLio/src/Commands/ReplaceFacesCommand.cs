@@ -11,7 +11,7 @@ using Line = OblaLio.Geometry.Line;
 using CollectionHelper = OblaLio.Collections.CollectionHelper;
 namespace OblaLio.Commands
 {
-	public sealed class ReplaceFacesCommand : ContextCommand, OblaLio.ICommand, OblaLio.ICommandBase
+	public sealed class ReplaceFacesCommand : ContextCommand, ICommand, OblaLio.ICommandBase
 	{
 		public ReplaceFacesCommand(IRootContext context, ICollection<INominalFace> targetNomFaces, ICollection<IEvaluation> replacementSurfaceEvals) : base(context)
 		{
@@ -246,7 +246,7 @@ namespace OblaLio.Commands
 					needReserveSetbacks = true;
 				}
 			}
-			OblaLio.Geometry.IGeometry targetGeometry = targetFace.Geometry;
+			IFaceGeometry targetGeometry = targetFace.Geometry;
 			// The replacement is reversed when the sampled replacement normal points against the
 			// target face normal. The target's own IsReversed flag is XORed in because the face
 			// normal already includes that flip, while the underlying geometry does not.
@@ -626,7 +626,8 @@ namespace OblaLio.Commands
 							}
 						}
 					}
-					if (replacementSheetBodies.Count > 0 && !CombineMultipleBodies.NonManifoldCombine(refSheetBody, replacementSheetBodies, null, null, true))
+					BooleanFailureInfo booleanFailureInfo = new BooleanFailureInfo();
+					if (replacementSheetBodies.Count > 0 && !CombineMultipleBodies.NonManifoldCombine(refSheetBody, replacementSheetBodies, null, null, ref booleanFailureInfo, true))
 					{
 						return false;
 					}

@@ -51,7 +51,7 @@ namespace OblaLio.Commands
             if (modelerBody == null)
                 return false;
             // On failure the body copy is discarded, so the document is unchanged.
-            if (!((IBodyWithFacesInternal)modelerBody).Thicken(dimension, false))
+            if (!((IBodyWithFacesInternal)modelerBody).Thicken(dimension, false, null, null))
             {
                 if (!modelerBody.IsDeleted)
                     modelerBody.Dispose();
@@ -1150,7 +1150,7 @@ namespace OblaLio.Commands
                             continue;
                         // Thickening by minus the thickness builds the solid on the opposite side
                         // of the sheet face.
-                        if (!((IBodyWithFacesInternal)copySheet2).Thicken(-behavior.Thickness, false))
+                        if (!((IBodyWithFacesInternal)copySheet2).Thicken(-behavior.Thickness, false, null, null))
                             continue;
                         INominalBody body = NominalBody.CreateComplete(toolBody.Parent, copySheet2, apps);
                         unfoldInfo.SetUnfoldPath(body, path);
@@ -1182,7 +1182,7 @@ namespace OblaLio.Commands
                         // All per-face sheets are sewn onto the first; one face alone is not sewn
                         // and the form is skipped.
                         if (!((ISolidBodyInternal)splitBodyResult).Sew(splitterBodies, 0.0001, false, null, null)) continue;
-                        if (!((IBodyWithFacesInternal)splitBodyResult).Thicken(-behavior.Thickness, false))
+                        if (!((IBodyWithFacesInternal)splitBodyResult).Thicken(-behavior.Thickness, false, null, null))
                             continue;
                         INominalBody body = NominalBody.CreateComplete(toolBody.Parent, splitBodyResult, apps);
                         unfoldInfo.SetUnfoldPath(body, path);

@@ -636,6 +636,66 @@ namespace OblaLio.Modeler
         }
 
         /// <summary>
+        /// As the generic form, for curves that come with their precision (GetEdgesWithPrec): two
+        /// ends meet where they lie within the larger precision of their curves (at least the
+        /// length accuracy).
+        /// </summary>
+        public static bool TryAssortByChains(IEnumerable<Pair<ITrimmedCurve, double>> curvesWithPrecision, out IList<IList<ITrimmedCurve>> chains,
+            out IList<Pair<Point3D, Point3D>> chainEnds)
+        {
+            chains = new List<IList<ITrimmedCurve>>();
+            chainEnds = new List<Pair<Point3D, Point3D>>();
+            List<Pair<ITrimmedCurve, double>> all = new List<Pair<ITrimmedCurve, double>>(curvesWithPrecision);
+            if (all.Count == 0)
+                return false;
+
+            Func<Point3D, Point3D, double, bool> meet = (a, b, precision) =>
+                (a - b).Magnitude <= Math.Max(precision, Accuracy.LengthAccuracy);
+            Func<Pair<ITrimmedCurve, double>, Point3D, double, bool> touches = (c, point, precision) =>
+                meet(c.First.StartPoint, point, Math.Max(c.Second, precision)) || meet(c.First.EndPoint, point, Math.Max(c.Second, precision));
+            Func<Point3D, double, int> endsMeetingAt = (point, precision) =>
+                all.Count(c => meet(c.First.StartPoint, point, Math.Max(c.Second, precision))) +
+                all.Count(c => meet(c.First.EndPoint, point, Math.Max(c.Second, precision)));
+
+            List<Pair<ITrimmedCurve, double>> remaining = new List<Pair<ITrimmedCurve, double>>(all);
+            while (remaining.Count > 0)
+            {
+                Pair<ITrimmedCurve, double> first = remaining[0];
+                remaining.RemoveAt(0);
+                List<ITrimmedCurve> chain = new List<ITrimmedCurve> { first.First };
+                Point3D start = first.First.StartPoint;
+                Point3D end = first.First.EndPoint;
+                double startPrecision = first.Second, endPrecision = first.Second;
+
+                // Forward from the end, then backward from the start, until the chain closes or
+                // its free end is not met by exactly one other curve.
+                int next;
+                while (!meet(start, end, Math.Max(startPrecision, endPrecision)) && endsMeetingAt(end, endPrecision) == 2 &&
+                       (next = remaining.FindIndex(c => touches(c, end, endPrecision))) >= 0)
+                {
+                    Pair<ITrimmedCurve, double> curve = remaining[next];
+                    remaining.RemoveAt(next);
+                    chain.Add(curve.First);
+                    end = meet(curve.First.StartPoint, end, Math.Max(curve.Second, endPrecision)) ? curve.First.EndPoint : curve.First.StartPoint;
+                    endPrecision = curve.Second;
+                }
+                while (!meet(start, end, Math.Max(startPrecision, endPrecision)) && endsMeetingAt(start, startPrecision) == 2 &&
+                       (next = remaining.FindIndex(c => touches(c, start, startPrecision))) >= 0)
+                {
+                    Pair<ITrimmedCurve, double> curve = remaining[next];
+                    remaining.RemoveAt(next);
+                    chain.Insert(0, curve.First);
+                    start = meet(curve.First.EndPoint, start, Math.Max(curve.Second, startPrecision)) ? curve.First.StartPoint : curve.First.EndPoint;
+                    startPrecision = curve.Second;
+                }
+
+                chains.Add(chain);
+                chainEnds.Add(new Pair<Point3D, Point3D>(start, end));
+            }
+            return true;
+        }
+
+        /// <summary>
         /// Sorts the edges into closed loops, each ordered around the loop; the edges of open chains
         /// go to otherEdges. Fails when there are no edges.
         /// </summary>

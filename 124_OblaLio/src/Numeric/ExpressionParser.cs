@@ -17,6 +17,10 @@ namespace OblaLio.Numeric
         private IUnits units;
         private CultureInfo culture;
         private Func<string, double> variables;
+        // The power of length of the term read last (1 for a length, 2 for an area); null for a
+        // plain number, which takes the units of what it is added to.
+        private int? lengthPower;
+        private bool inconsistentUnits;
 
         /// <summary>Reads plain numbers in the current culture.</summary>
         public Expression Parse(string text)
@@ -58,24 +62,33 @@ namespace OblaLio.Numeric
             this.units = units;
             this.culture = culture ?? CultureInfo.CurrentCulture;
             this.variables = variables;
+            this.lengthPower = null;
+            this.inconsistentUnits = false;
             Func<double> result = ParseSum();
             SkipSpaces();
             if (position < text.Length)
                 throw Error();
-            return new Expression(result);
+            return new Expression(result, inconsistentUnits);
         }
 
         private Func<double> ParseSum()
         {
             Func<double> left = ParseProduct();
+            int? power = lengthPower;
             while (true)
             {
                 SkipSpaces();
                 char op = Peek();
                 if (op != '+' && op != '-')
+                {
+                    lengthPower = power;
                     return left;
+                }
                 position++;
                 Func<double> a = left, b = ParseProduct();
+                if (power.HasValue && lengthPower.HasValue && power != lengthPower)
+                    inconsistentUnits = true;
+                power = power ?? lengthPower;
                 left = op == '+' ? (Func<double>)(() => a() + b()) : () => a() - b();
             }
         }
@@ -83,14 +96,20 @@ namespace OblaLio.Numeric
         private Func<double> ParseProduct()
         {
             Func<double> left = ParseUnary();
+            int? power = lengthPower;
             while (true)
             {
                 SkipSpaces();
                 char op = Peek();
                 if (op != '*' && op != '/')
+                {
+                    lengthPower = power;
                     return left;
+                }
                 position++;
                 Func<double> a = left, b = ParseUnary();
+                if (power.HasValue || lengthPower.HasValue)
+                    power = (power ?? 0) + (op == '*' ? 1 : -1) * (lengthPower ?? 0);
                 left = op == '*' ? (Func<double>)(() => a() * b()) : () => a() / b();
             }
         }
@@ -111,11 +130,24 @@ namespace OblaLio.Numeric
         private Func<double> ParsePower()
         {
             Func<double> basis = ParseAtom();
+            int? power = lengthPower;
             SkipSpaces();
             if (Peek() != '^')
                 return basis;
             position++;
             Func<double> exponent = ParseUnary();
+            if (lengthPower.HasValue)
+                inconsistentUnits = true;
+            else if (power.HasValue)
+            {
+                // A length to a whole power is that power of length; a fractional power of a length has no units to give.
+                double times = variables == null ? exponent() : double.NaN;
+                if (times == Math.Round(times))
+                    power = power * (int)times;
+                else
+                    inconsistentUnits = true;
+            }
+            lengthPower = power;
             return () => Math.Pow(basis(), exponent());
         }
 
@@ -132,9 +164,11 @@ namespace OblaLio.Numeric
                 position++;
                 return inner;
             }
+            lengthPower = null;
             if (variables != null)
             {
                 Func<double> named = ParseNamed();
+                lengthPower = null;
                 if (named != null)
                     return named;
             }
@@ -172,6 +206,7 @@ namespace OblaLio.Numeric
                 throw Error();
             }
             double metres = number * Units.MetersPer(type);
+            lengthPower = 1;
             return () => metres;
         }
 

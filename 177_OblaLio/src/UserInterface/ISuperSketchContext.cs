@@ -96,5 +96,10 @@ namespace OblaLio.UserInterface
     
         // API Assembly - bool indicating if we should remove interior faces on sketch exit
         bool RemoveInteriorFacesOnSketchExit { get; set; }
+
+        // UI Assembly - makes a sketch active on the window's section plane: the best datum there, or
+        // a new one (a layout sketch when isLayout). Returns the sketching datum, or null when there is
+        // no section plane or current part.
+        IDatum SetNewOrBestSuperSketch(bool isLayout, bool forceNew, object overrideWindowOrScene = null);
     }
 }

@@ -228,12 +228,12 @@ namespace OblaLio.Commands.SheetMetal
             // This distance is the offset for the closed path and the cap radius for open chain
             // ends.
             double chordLength = (interPnt - Point3D.Origin).Magnitude;
-            List<CurveChain> chains = OffsetHelper.GetChainsForOffset(trimmedCurves);
+            ICollection<CurveChain> chains = OffsetHelper.GetChainsForOffset(trimmedCurves);
             foreach (CurveChain chain in chains)
             {
                 // 1. offset chain
                 ICollection<ITrimmedCurve> offsetChains = OffsetHelper.OffsetChains(chordLength, Point3D.Origin,
-                    forward: true, OffsetCurveGapType.Natural, CollectionHelper.Collection(chain), plane);
+                    bothWays: true, OffsetCurveGapType.Natural, CollectionHelper.Collection(chain), plane);
                 extentLines.AddRange(offsetChains);
                 // 2. find start point and end point extents then combine 
                 if (!chain.IsClosed)
@@ -355,10 +355,10 @@ namespace OblaLio.Commands.SheetMetal
                                 ILine line = copyPath.GetCurve<ILine>();
                                 if (line == null) continue;
                                 INominalFace trimFace = null;
-                                if (flatFace.ModelerFace.ContainsCurve(copyPath, includeBoundary: true)) trimFace = flatFace;
+                                if (flatFace.ModelerFace.ContainsCurve(copyPath, true)) trimFace = flatFace;
                                 else
                                 {
-                                    if (offsetFlatFace.ModelerFace.ContainsCurve(copyPath, includeBoundary: true)) trimFace = offsetFlatFace;
+                                    if (offsetFlatFace.ModelerFace.ContainsCurve(copyPath, true)) trimFace = offsetFlatFace;
                                 }
                                 if (trimFace != null)
                                 {
@@ -493,14 +493,14 @@ namespace OblaLio.Commands.SheetMetal
             foreach (ISheetMetalBead bead in foldedPart.GetChildren<ISheetMetalBead>())
             {
                 if (!IsPartialBead(bead)) continue;
-                if (!CollectionHelper.Collection(bead).TryGetCommonNominalBody(out INominalBody body)) continue;
+                if (!NominalHelper.TryGetCommonNominalBody(CollectionHelper.Collection(bead), out INominalBody body)) continue;
                 if (body != foldedBody || !CheckFlattenType(unfoldInfo, bead, defaultFlattenFormType, FlattenFormType.Profile)) continue;
                 using (Transaction transaction = new Transaction())
                 {
                     // find bead faces
                     ICollection<INominalFace> beadFacesInFlat = FindBeadFacesInUnfoldedPart(unfoldInfo, bead);
                     // transform
-                    if (!beadFacesInFlat.TryGetCommonParent(out INominalBody entityBody)) return;
+                    if (!NominalHelper.TryGetCommonParent(beadFacesInFlat, out INominalBody entityBody)) return;
                     Matrix matrix = unfoldInfo.GetTransform(entityBody);
                     if (matrix == null) continue;
 
