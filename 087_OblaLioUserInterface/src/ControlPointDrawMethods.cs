@@ -44,9 +44,9 @@ namespace OblaLio.UserInterface
             ICurveControlPoint curvePoint = origCurvePntRef == null ? null : (ICurveControlPoint)data.Occurrence ?? origCurvePntRef;
 
             Color color;
-            // While a revolve-axis pick is pending, control points take the secondary selection
-            // colour whatever their own style.
-            if (((scene.HostWindow.NextSelectionType & Part.EditOperationTypes.RevolveAxis) != 0) || selectionStyle.IsSecondary)
+            // While the next pick is a secondary (Alt) one, such as a revolve axis, control points
+            // take the secondary selection colour whatever their own style.
+            if (((scene.HostWindow.NextSelectionType & SelectionType.Secondary) != 0) || selectionStyle.IsSecondary)
                 color = GraphicsScene.SecondarySelectionColor;
             else if (origCurvePntRef != null)
                 color = AppearanceHelper.GetColor((IHasColor)curvePoint.Parent, data.Scene.VisualOverrides);

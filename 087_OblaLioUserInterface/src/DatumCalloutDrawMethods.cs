@@ -63,7 +63,7 @@ namespace OblaLio.UserInterface
                 if (note.TryGetLines(out localLines))
                     foreach (var local in localLines)
                     {
-                        polylines.Add(local.GetPolyline());
+                        polylines.Add(local.GetPolyline(PolylineAccuracy.Default));
                     }
 
                 // The filled marker is drawn only for an above-text note with evaluation index
@@ -102,7 +102,7 @@ namespace OblaLio.UserInterface
             if (datum.TryGetLines(out drawnLocalLines))
                 foreach (var l in drawnLocalLines)
                 {
-                    polylines.Add(l.GetPolyline());
+                    polylines.Add(l.GetPolyline(PolylineAccuracy.Default));
                 }
 
             LineStyleId leaderStyle;

@@ -74,7 +74,7 @@ namespace OblaLio.UserInterface
                 LineStyleHelper.TryGetLineStyleFromObjectType(detail, lineType, out lineStyleId);
                 // Without a rendering polyline, lineStyleRenderItem stays null and DrawDatumTarget
                 // gets null.
-                lineStyleRenderItem = LineStyleHelper.GetLineChainsByLineType(masterDatumTarget.Plane.DirZ, new Point3D[][] { renderingPolyline }, lineWeight, weightTotalLengthMultiplier, null, detail, lineType,DashedLineEndType.Room,null);
+                lineStyleRenderItem = LineStyleHelper.GetLineChainsByLineType(masterDatumTarget.Plane.DirZ, new Point3D[][] { renderingPolyline }, lineWeight, weightTotalLengthMultiplier, null, detail, lineType,DashedLineEndType.Auto,null);
             }
 
             var drawPlane = scene.ScreenPlane;

@@ -348,6 +348,21 @@ namespace OblaLio.UserInterface
             return false;
         }
 
+        /// <summary>
+        /// A member is drawn as a point sprite at its master's position, highlighted when the
+        /// style is; members that cannot be hit (no curve) are not drawn.
+        /// </summary>
+        public void Draw(DrawMethodsParams data)
+        {
+            IPointPatternMember point = data.Master as IPointPatternMember;
+            if (point == null || DontDraw(point) || point.Curve == null)
+                return;
+
+            SnapAnnotation.RenderSprite(data.Scene,
+                data.SelectionStyle.IsHighlight ? CurvePointDrawMethods.HighlitPointSpriteName : CurvePointDrawMethods.PointSpriteName,
+                point.Position);
+        }
+
         public SelectionHit GetSelectionHit(IEvaluation subject, ICursorRay cursorRay)
         {
             // Any exception while resolving the master or its position is treated as no hit.
@@ -678,7 +693,7 @@ namespace OblaLio.UserInterface
         {
             var scene = ((CursorRay)cursorRay).View;
             // Line handles can only be picked while the scene allows car-grid line selection.
-            if (scene.IsSelectionAllowed(OblaLioConstants.CarGridLineSelectionType) != true)
+            if (scene.IsSelectionAllowed(CustomSelectionType.CarGridLines) != true)
                 return null;
 
             var lineHandle = (ICarGridPresentationLineHandle)subject;

@@ -42,7 +42,7 @@ namespace OblaLio.UserInterface
             // Unlike Draw, this loop does not skip dead faces.
             foreach (var face in faceStyle.Faces)
             {
-                if (face.HitTest(cursorRay.Ray, cursorRay.HitRadius, out point))
+                if (NominalHelper.HitTest(face, cursorRay.Ray, cursorRay.HitRadius, out point))
                 {
                     var t = cursorRay.Ray.ProjectPoint(point).Param;
                     return new SelectionHit(faceStyle, point, t);
@@ -104,7 +104,7 @@ namespace OblaLio.UserInterface
             Point3D point;
             foreach (var face in bdyLayersStyle.Faces)
             {
-                if (face.HitTest(cursorRay.Ray, cursorRay.HitRadius, out point))
+                if (NominalHelper.HitTest(face, cursorRay.Ray, cursorRay.HitRadius, out point))
                 {
                     var t = cursorRay.Ray.ProjectPoint(point).Param;
                     return new SelectionHit(bdyLayersStyle, point, t);
@@ -113,7 +113,7 @@ namespace OblaLio.UserInterface
 
             foreach (var edge in bdyLayersStyle.Edges)
             {
-                if (edge.HitTest(cursorRay.Ray, cursorRay.HitRadius, out point))
+                if (NominalHelper.HitTest(edge, cursorRay.Ray, cursorRay.HitRadius, out point))
                 {
                     var t = cursorRay.Ray.ProjectPoint(point).Param;
                     return new SelectionHit(bdyLayersStyle, point, t);
@@ -182,7 +182,7 @@ namespace OblaLio.UserInterface
             Point3D point;
             foreach (var face in matchControl.Faces)
             {
-                if (face.HitTest(cursorRay.Ray, cursorRay.HitRadius, out point))
+                if (NominalHelper.HitTest(face, cursorRay.Ray, cursorRay.HitRadius, out point))
                 {
                     var t = cursorRay.Ray.ProjectPoint(point).Param;
                     return new SelectionHit(matchControl, point, t);

@@ -277,8 +277,8 @@ namespace OblaLio.UserInterface
 			Point3D[] handlePoints;
 			Point3D[] borderPoints;
 			Point3D[] rotationPoints;
-			AnnotationHelper.GetSelectionHandlePoints(note, scene.PixelSize, out handlePoints, out borderPoints, out rotationPoints);
-			Point3D anchorPoint3D = AnnotationHelper.GetAnchorPoint3D(note, handlePoints);
+			OblaLio.Annotations.AnnotationHelper.GetSelectionHandlePoints(note, scene.PixelSize, out handlePoints, out borderPoints, out rotationPoints);
+			Point3D anchorPoint3D = OblaLio.Annotations.AnnotationHelper.GetAnchorPoint3D(note, handlePoints);
 			LineAppearance lineAppearance;
 			if (dragMode)
 			{
@@ -369,7 +369,7 @@ namespace OblaLio.UserInterface
 			scene.DrawLine(horizontalLine, 0f, Color.Gray, false);
 			scene.DrawLine(verticalLine, 0f, Color.Gray, false);
 			Circle circle = new Circle(note.TransformToModel * center, note.TransformToModel * Direction.DirX, note.TransformToModel * Direction.DirY, note.TransformToModelScale * circularTextProperties.Radius);
-			Point3D[] polyline = circle.GetPolyline(new Interval(0.0, 2.0 * Math.PI), PolylineAccuracy.FineCurve);
+			Point3D[] polyline = circle.GetPolyline(new Interval(0.0, 2.0 * Math.PI), PolylineAccuracy.Fine);
 			scene.DrawLine(polyline, 0f, Color.Gray, false);
 		}
 
@@ -421,8 +421,8 @@ namespace OblaLio.UserInterface
 			Point3D[] handlePoints;
 			Point3D[] borderPoints;
 			Point3D[] rotationPoints;
-			AnnotationHelper.GetSelectionHandlePoints(iNote, scene.PixelSize, out handlePoints, out borderPoints, out rotationPoints);
-			Point3D anchorPoint3D = AnnotationHelper.GetAnchorPoint3D(iNote, handlePoints);
+			OblaLio.Annotations.AnnotationHelper.GetSelectionHandlePoints(iNote, scene.PixelSize, out handlePoints, out borderPoints, out rotationPoints);
+			Point3D anchorPoint3D = OblaLio.Annotations.AnnotationHelper.GetAnchorPoint3D(iNote, handlePoints);
 			AnnotationSelectionHandle annotationSelectionHandle = new AnnotationSelectionHandle(AnnotationSelectionHandleType.None, iNote);
 			ICircularTextProperties circularTextProperties = iNote.NoteText.Properties.CircularTextProperties;
 			if (circularTextProperties.Type == CircularTextType.None || circularTextProperties.Flat)

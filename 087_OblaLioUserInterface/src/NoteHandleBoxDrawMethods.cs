@@ -2,7 +2,6 @@ using System.Drawing.Drawing2D;
 using OblaLio.Annotations;
 using OblaLio.Geometry;
 using Line = OblaLio.Geometry.Line;
-using DrawSurface = OblaLio.UserInterface.IDrawSurface;
 
 namespace OblaLio.UserInterface
 {

@@ -91,7 +91,7 @@ namespace OblaLio.UserInterface
                 }
                 // An occurrence placed in a cosmetic space is never hit here, so only masters and
                 // occurrences with NoSpace can be picked through this test.
-                if (table is IOccurrence && table.CosmeticSpace != CosmeticSpaceType.NoSpace)
+                if (table is IOccurrence && table.CosmeticSpace != OblaLio.Annotations.CosmeticSpaceType.NoSpace)
                 {
                     hitPoint = OblaLio.Geometry.Point3D.Origin;
                     return false;

@@ -8,6 +8,20 @@ using OblaLio.Geometry;
 namespace OblaLio.UserInterface {
 	public sealed class RenderBlockInstanceSubItem : RenderAnnotationItem<IBlockInstance> {
 		private readonly RenderSketchItem sketchItem;
+
+		/// <summary>
+		/// The block instance's contents are drawn and picked through a sketch item of its block
+		/// occurrence; the old item's sketch item, if any, is carried over so its cached state is reused.
+		/// </summary>
+		public RenderBlockInstanceSubItem(IBlockInstance blockInstance, IHasLayer hasLayer, LineStyleRenderingKey lineStyleRenderingKey,
+		                                  IComponent[] path, RenderBlockInstanceSubItem oldSubItem, IHostWindow window)
+			: base(blockInstance, hasLayer, lineStyleRenderingKey.VisualOverride) {
+			var oldSketchItems = oldSubItem != null && oldSubItem.sketchItem != null
+				? new RenderSketchItem[] { oldSubItem.sketchItem }
+				: EmptyArray<RenderSketchItem>.Default;
+			sketchItem = RenderSketchItem.GetSketchItem(blockInstance.BlockOccurrence, lineStyleRenderingKey, null, true, false,
+			                                           oldSketchItems, window);
+		}
 		/// <summary>
 		/// Throws when nothing is being edited, since the occurrence helper then returns null.
 		/// </summary>
@@ -124,12 +138,14 @@ namespace OblaLio.UserInterface {
 				var editedBlock = GetEditedBlockInstance(scene.HostWindow.RootContext);
 				var rootBlockInstance = partItem.GetItemInRootPartSpace(Item);
 
-				// When a section plane exists and the instance frame compares as more than
-				// NoDirection against it, the instance is not pickable.
+				// When a section plane exists and the instance frame does not lie in it (the
+				// frames are neither equal nor in the same plane, facing either way), the instance
+				// is not pickable, as for notes.
 				if (masterSectionalPlane != null &&
-				    rootBlockInstance.Frame != null &&
-				    FrameBase.CompareFrames(masterSectionalPlane, rootBlockInstance.Frame) > FrameComparison.NoDirection) {
-					yield break;
+				    rootBlockInstance.Frame != null) {
+					var rel = FrameBase.CompareFrames(masterSectionalPlane, rootBlockInstance.Frame);
+					if (rel != GeometryComparison.Equal && rel != GeometryComparison.SameForm && rel != GeometryComparison.OppositeForm)
+						yield break;
 				}
 
 				// Whole-instance picking applies unless this instance is the one being edited;

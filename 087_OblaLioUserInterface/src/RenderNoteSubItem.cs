@@ -68,11 +68,11 @@ namespace OblaLio.UserInterface
                     // With a section plane active, a note whose frame is not identical, parallel
                     // or anti-parallel to the plane yields no hits. A note without a frame is not
                     // filtered here.
-                    FrameRelationship rel =
+                    GeometryComparison rel =
                       FrameBase.CompareFrames(masterSectionalPlane, otherFrame);
-                    if (rel != FrameRelationship.Identity &&
-                      rel != FrameRelationship.Parallel &&
-                      rel != FrameRelationship.AntiParallel)
+                    if (rel != GeometryComparison.Equal &&
+                      rel != GeometryComparison.SameForm &&
+                      rel != GeometryComparison.OppositeForm)
                         yield break;
                 }
             }

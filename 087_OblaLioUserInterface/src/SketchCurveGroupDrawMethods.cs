@@ -32,7 +32,7 @@ namespace OblaLio.UserInterface
                 // Each curve is passed with its master and the curve as the occurrence, and the
                 // style is forced to primary.
                 sketchCurveDrawMethods.Draw(new DrawMethodsParams(Occurrence.GetMaster(sketchCurve), sketchCurve,
-                    data.Scene, SelectionStyle.Primary));
+                    data.Scene, SelectionStyle.Primary, null));
             }
         }
 

@@ -190,6 +190,10 @@ namespace OblaLio
         /// <summary>
         /// The root part of a modelling scene (087 GraphicsScene skips its sheet metal texts).
         /// </summary>
-        ModelingScene = 0x1A
+        ModelingScene = 0x1A,
+        /// <summary>
+        /// The part that shows a virtual sharp's body (087 RenderNoteSubItem draws its notes faint).
+        /// </summary>
+        VirtualSharpBody = 0x1B
     }
 }

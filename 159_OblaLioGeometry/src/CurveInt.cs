@@ -449,6 +449,8 @@ namespace OblaLio.Geometry
     {
         Open,
         Closed,
+        /// <summary>Closed with tangent continuity at the seam: the value between Closed and Periodic.</summary>
+        Tangent = 2,
         Periodic = 3,
         NotPeriodic = Open,
         ClosedControlPoints = Closed

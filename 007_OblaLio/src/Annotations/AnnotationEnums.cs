@@ -748,7 +748,11 @@ namespace OblaLio.Annotations
         /// <summary>
         /// Text will be placed outside the box
         /// </summary>
-        Outside
+        Outside,
+        /// <summary>
+        /// Outside text stands above and beside the circle (087 DatumCalloutDrawMethods' name).
+        /// </summary>
+        Above = Outside
     }
     
     /// <summary>

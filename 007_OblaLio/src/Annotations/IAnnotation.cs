@@ -50,6 +50,11 @@ namespace OblaLio.Annotations
         /// </summary>
         MiddleCenter = Center,
         /// <summary>
+        /// No anchor position set (087 NoteDrawMethods shows the anchor sprite for any other): a
+        /// value of its own after Center, which no annotation is given by default.
+        /// </summary>
+        None = 9,
+        /// <summary>
         /// LeftTop, the north-west corner
         /// </summary>
         NW = LeftTop,

@@ -41,6 +41,15 @@ namespace OblaLio.UserInterface
         View = 262144,
         QuickView = 524288,
         Near = 1048576,
+        /// <summary>
+        /// The next selection picks constraints: the Alt (secondary) selection, as the sketch curves
+        /// read bit 2 of NextSelectionType (087 PenStrokeDrawMethods).
+        /// </summary>
+        Constraint = Secondary,
+        /// <summary>The bits of the manipulator buckets (Rotate, Direction, Sweep: Secondary | Custom).</summary>
+        ManipularSelectionTypes = Secondary | Custom,
+        /// <summary>A visibility pass (087 ControlPointDrawMethods skips the spline outline in it): its own bit, after Face.</summary>
+        Visibility = 134217728,
         Normal = Primary,
         PreviewSelectionHighlight = Highlight,
         NominalFace = 2097152,
