@@ -45,9 +45,9 @@ namespace OblaLio.UserInterface
 				return;
 			}
 			style = leader.EndStyleAsRendered;
-			// Only open triangles, masked datums and leaders with a datum triangle direction need
+			// Only arrows, datum triangles and leaders with a datum triangle direction need
 			// a direction here; other shapes get a zero direction.
-			if (style.Shape != OblaLio.LeaderTerminatorShape.OpenTriangle && style.Shape != OblaLio.LeaderTerminatorShape.MaskedDatum && !leader.DatumSymbolTriangleDirection.HasValue)
+			if (style.Shape != OblaLio.LeaderTerminatorShape.Arrow && style.Shape != OblaLio.LeaderTerminatorShape.DatumTriangle && !leader.DatumSymbolTriangleDirection.HasValue)
 			{
 				arrowDir = OblaLio.Geometry.Direction.Zero;
 				return;
@@ -110,7 +110,7 @@ namespace OblaLio.UserInterface
 			varendPoint = varpolyline[varendCount - 1];
 			varnewPolyline = new OblaLio.Geometry.Point3D[varendCount];
 			varisUpdated = false;
-			if (varendLeaderTerminatorShape == OblaLio.LeaderTerminatorShape.Datum)
+			if (varendLeaderTerminatorShape == OblaLio.LeaderTerminatorShape.Circle)
 			{
 				double varterminatorSize = leader.EndTerminatorEffectiveSize;
 				// The previous point is projected onto the plane through the end point normal to
@@ -134,7 +134,7 @@ namespace OblaLio.UserInterface
 				}
 				return varpolyline;
 			}
-			if (varendLeaderTerminatorShape != OblaLio.LeaderTerminatorShape.OpenTriangle)
+			if (varendLeaderTerminatorShape != OblaLio.LeaderTerminatorShape.Arrow)
 			{
 				return varpolyline;
 			}
@@ -390,9 +390,9 @@ namespace OblaLio.UserInterface
 					// there is no weight. Example: weight 0.5 gives a halo weight of 1.5.
 					varleaderOffset2 = ((varlineWeight <= 0.0) ? 3.0 : (varlineWeight * 3.0));
 					OblaLio.LeaderTerminatorFillStyle fillStyle = varleaderArrowStyle.FillStyle;
-					if (fillStyle != OblaLio.LeaderTerminatorFillStyle.Closed && fillStyle != OblaLio.LeaderTerminatorFillStyle.Open && fillStyle != OblaLio.LeaderTerminatorFillStyle.UpdatedLine)
+					if (fillStyle != OblaLio.LeaderTerminatorFillStyle.Closed && fillStyle != OblaLio.LeaderTerminatorFillStyle.Open && fillStyle != OblaLio.LeaderTerminatorFillStyle.Line)
 					{
-						// Shapes not drawn with a closed, open or updated-line fill only grow
+						// Shapes not drawn with a closed, open or line-only fill only grow
 						// their end size by 30 percent.
 						varnoteText = varterminatorSize * 1.3;
 					}
@@ -401,7 +401,7 @@ namespace OblaLio.UserInterface
 				{
 					varleaderOffset2 = 8.0;
 					OblaLio.LeaderTerminatorFillStyle fillStyle2 = varleaderArrowStyle.FillStyle;
-					if (fillStyle2 != OblaLio.LeaderTerminatorFillStyle.Closed && fillStyle2 != OblaLio.LeaderTerminatorFillStyle.Open && fillStyle2 != OblaLio.LeaderTerminatorFillStyle.UpdatedLine)
+					if (fillStyle2 != OblaLio.LeaderTerminatorFillStyle.Closed && fillStyle2 != OblaLio.LeaderTerminatorFillStyle.Open && fillStyle2 != OblaLio.LeaderTerminatorFillStyle.Line)
 					{
 						// Without line weight, such shapes are grown by 30 percent and moved back
 						// a quarter of the arrow length against the arrow direction, which keeps
@@ -436,7 +436,7 @@ namespace OblaLio.UserInterface
 				{
 					varleaderOffset2 = ((varlineWeight <= 0.0) ? 3.0 : (varlineWeight * 3.0));
 					OblaLio.LeaderTerminatorFillStyle fillStyle3 = varleaderArrowStyle.FillStyle;
-					if (fillStyle3 != OblaLio.LeaderTerminatorFillStyle.Closed && fillStyle3 != OblaLio.LeaderTerminatorFillStyle.Open && fillStyle3 != OblaLio.LeaderTerminatorFillStyle.UpdatedLine)
+					if (fillStyle3 != OblaLio.LeaderTerminatorFillStyle.Closed && fillStyle3 != OblaLio.LeaderTerminatorFillStyle.Open && fillStyle3 != OblaLio.LeaderTerminatorFillStyle.Line)
 					{
 						varnoteText = varterminatorSize * 1.3;
 					}
@@ -445,7 +445,7 @@ namespace OblaLio.UserInterface
 				{
 					varleaderOffset2 = 8.0;
 					OblaLio.LeaderTerminatorFillStyle fillStyle4 = varleaderArrowStyle.FillStyle;
-					if (fillStyle4 != OblaLio.LeaderTerminatorFillStyle.Closed && fillStyle4 != OblaLio.LeaderTerminatorFillStyle.Open && fillStyle4 != OblaLio.LeaderTerminatorFillStyle.UpdatedLine)
+					if (fillStyle4 != OblaLio.LeaderTerminatorFillStyle.Closed && fillStyle4 != OblaLio.LeaderTerminatorFillStyle.Open && fillStyle4 != OblaLio.LeaderTerminatorFillStyle.Line)
 					{
 						varperpendicularOffset2 = -varleaderArrowDir * (varlength * 0.2500000000);
 						varlineThickness2 = varlength * 1.3;
@@ -485,7 +485,7 @@ namespace OblaLio.UserInterface
 				{
 					varleaderOffset2 = ((varlineWeight <= 0.0) ? 3.0 : (varlineWeight * 3.0));
 					OblaLio.LeaderTerminatorFillStyle fillStyle5 = varleaderArrowStyle.FillStyle;
-					if (fillStyle5 != OblaLio.LeaderTerminatorFillStyle.Closed && fillStyle5 != OblaLio.LeaderTerminatorFillStyle.Open && fillStyle5 != OblaLio.LeaderTerminatorFillStyle.UpdatedLine)
+					if (fillStyle5 != OblaLio.LeaderTerminatorFillStyle.Closed && fillStyle5 != OblaLio.LeaderTerminatorFillStyle.Open && fillStyle5 != OblaLio.LeaderTerminatorFillStyle.Line)
 					{
 						varnoteText = varterminatorSize * 1.3;
 					}
@@ -494,7 +494,7 @@ namespace OblaLio.UserInterface
 				{
 					varleaderOffset2 = 8.0;
 					OblaLio.LeaderTerminatorFillStyle fillStyle6 = varleaderArrowStyle.FillStyle;
-					if (fillStyle6 != OblaLio.LeaderTerminatorFillStyle.Closed && fillStyle6 != OblaLio.LeaderTerminatorFillStyle.Open && fillStyle6 != OblaLio.LeaderTerminatorFillStyle.UpdatedLine)
+					if (fillStyle6 != OblaLio.LeaderTerminatorFillStyle.Closed && fillStyle6 != OblaLio.LeaderTerminatorFillStyle.Open && fillStyle6 != OblaLio.LeaderTerminatorFillStyle.Line)
 					{
 						varperpendicularOffset2 = -varleaderArrowDir * (varlength * 0.2500000000);
 						varlineThickness2 = varlength * 1.3;
@@ -534,7 +534,7 @@ namespace OblaLio.UserInterface
 			// face's normal, so the mark lies in the face and is not hidden by it.
 			if (view.HideAnnotationsBehindModel && leader.Points.Count > 0)
 			{
-				if (arrowStyle.Shape == OblaLio.LeaderTerminatorShape.Datum || arrowStyle.Shape == OblaLio.LeaderTerminatorShape.MaskedDatum)
+				if (arrowStyle.Shape == OblaLio.LeaderTerminatorShape.Circle || arrowStyle.Shape == OblaLio.LeaderTerminatorShape.DatumTriangle)
 				{
 					OblaLio.Annotations.IExternalTerminalLeaderPoint varExternalTerminalLeaderPoint = leader.Points[leader.Points.Count - 1] as OblaLio.Annotations.IExternalTerminalLeaderPoint;
 					if (varExternalTerminalLeaderPoint != null)
@@ -553,7 +553,7 @@ namespace OblaLio.UserInterface
 			}
 			switch (arrowStyle.Shape)
 			{
-				case OblaLio.LeaderTerminatorShape.Datum:
+				case OblaLio.LeaderTerminatorShape.Circle:
 					{
 						OblaLio.Geometry.Direction? varDatumSymbolTriangleDirection = leader.DatumSymbolTriangleDirection;
 						if (varDatumSymbolTriangleDirection.HasValue)
@@ -570,12 +570,12 @@ namespace OblaLio.UserInterface
 							// the triangle is equilateral. Example: length 3 gives a width of
 							// about 1.732.
 							leaderArrowWidth = leaderArrowLength / 1.73205;
-							view.DrawArrow(leaderColor, varEndPoint, arrowDir, varDir, leaderArrowLength, leaderArrowWidth, OblaLio.LeaderTerminatorFillStyle.Triangle, lineWeightEnabled, lineWeight, dirZ);
+							view.DrawArrow(leaderColor, varEndPoint, arrowDir, varDir, leaderArrowLength, leaderArrowWidth, OblaLio.LeaderTerminatorFillStyle.Filled, lineWeightEnabled, lineWeight, dirZ);
 						}
-						else if (defaultFillStyle == OblaLio.LeaderTerminatorFillStyle.Triangle)
+						else if (defaultFillStyle == OblaLio.LeaderTerminatorFillStyle.Filled)
 						{
 							// A datum with no triangle direction is drawn as a dot, filled only
-							// for the triangle fill style. Its size is the terminator size.
+							// for the filled style. Its size is the terminator size.
 							view.DrawFilledCircle(leaderColor, leaderCircleSize, polyline[polyline.Length - 1], projectionDirZ);
 						}
 						else
@@ -584,7 +584,7 @@ namespace OblaLio.UserInterface
 						}
 						break;
 					}
-				case OblaLio.LeaderTerminatorShape.MaskedDatum:
+				case OblaLio.LeaderTerminatorShape.DatumTriangle:
 					{
 						OblaLio.Geometry.Direction? varDatumSymbolTriangleDirection = leader.DatumSymbolTriangleDirection;
 						if (varDatumSymbolTriangleDirection.HasValue)
@@ -600,7 +600,7 @@ namespace OblaLio.UserInterface
 						else
 						{
 							OblaLio.Geometry.Direction varDir = LengthDimensionHelper.GetNormalDirection(arrowDir.UnitVector, projectionDirZ);
-							// A masked datum with no triangle direction draws a slash mark at the
+							// A datum triangle with no triangle direction draws a slash mark at the
 							// end, at right angles to the arrow in the view plane.
 							view.DrawObliqueLine(leaderColor, leaderArrowLength, polyline[polyline.Length - 1], lineWeightEnabled, lineWeight, dirZ, arrowDir, varDir);
 						}

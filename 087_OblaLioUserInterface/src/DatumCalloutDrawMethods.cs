@@ -69,7 +69,7 @@ namespace OblaLio.UserInterface
                 // The filled marker is drawn only for an above-text note with evaluation index
                 // first 0 and second true, and only when both the text midpoint and the circle can
                 // be resolved.
-                if (note.EffectivePosition == DatumCalloutTextPosition.Above)
+                if (note.EffectivePosition == DatumCalloutTextPosition.Outside)
                 {
                     if (note.ImplicitEvalIndex.First == 0)
                     {

@@ -36,7 +36,7 @@ namespace OblaLio.UserInterface
 
             // Highlighting is on whenever the next selection type includes any manipulator
             // selection type.
-            bool highlight = (hostWindow.NextSelectionType & SelectionType.ManipularSelectionTypes) != 0;
+            bool highlight = (hostWindow.NextSelectionType & (SelectionType.Secondary | SelectionType.Custom)) != 0;
 
             double pixelSize;
             Point3D center = Origin;

@@ -89,7 +89,7 @@ namespace OblaLio.UserInterface
 				{
 					iNote = implicitReferenceNote.OriginalNote;
 				}
-				bool datumSymbolAttachmentFace = DetailSettingsHelper.GetSettings(master).DatumSymbolAttachment == DatumSymbolAttachment.Face;
+				bool datumSymbolAttachmentFace = DetailSettingsHelper.GetSettings(master).DatumSymbolAttachment == DatumSymbolAttachment.OffsetLine;
 				foreach (ILeader child in iNote.GetChildren<ILeader>())
 				{
 					if (child != skip)

@@ -66,7 +66,7 @@ namespace OblaLio.UserInterface
             }
 
             bool isDraft = penStroke.Parent is ISketch && penStroke.Parent.IsDraftingSketch;
-            rendering.DrawRendering(scene, null, data.SelectionStyle, scene.HostWindow.NextSelectionType == SelectionType.Constraint, isDraft,
+            rendering.DrawRendering(scene, null, data.SelectionStyle, scene.HostWindow.NextSelectionType == SelectionType.Secondary, isDraft,
                 Color.Empty, scene.AdjustSketchColor, out _, out _);
 
             // End balls mark a selected construction stroke, and also a two-point stroke whose

@@ -84,7 +84,7 @@ namespace OblaLio.UserInterface
                 // A weld handle is drawn only when the weld lies on its own side and has no weld
                 // symbol specified.
                 if (arrowSideWeld.Location == JointReference.ArrowSide &&
-                    arrowSideWeld.WeldSymbol == WeldSymbol.NotSpecified)
+                    arrowSideWeld.WeldSymbol == WeldSymbol.GrooveWeldSizeJointGeometryNotSpecified)
                 {
                     IWeldHandle arrowSideWeldHandle;
                     // A side with no weld handle is skipped silently.
@@ -93,7 +93,7 @@ namespace OblaLio.UserInterface
                 }
                 IWeld otherSideWeld = referenceLineHandle.ReferenceLine.OtherSide;
                 if (otherSideWeld.Location == JointReference.OtherSide &&
-                    otherSideWeld.WeldSymbol == WeldSymbol.NotSpecified)
+                    otherSideWeld.WeldSymbol == WeldSymbol.GrooveWeldSizeJointGeometryNotSpecified)
                 {
                     IWeldHandle otherSideWeldHandle;
                     if (weldingSymbol.WeldingSymbolPresentation.TryGetWeldHandle(otherSideWeld, out otherSideWeldHandle))

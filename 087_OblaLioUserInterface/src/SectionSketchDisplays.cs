@@ -106,7 +106,7 @@ namespace OblaLio.UserInterface
       // until the next session update sets the flag again.
       needUpdateSectionSketchDisplays = false;
 
-      using (new Document.TraversalLock(LockType.Occurrence))
+      using (new Document.TraversalLock(LockType.Read))
       {
         visibleNonEmptyOccs.Clear();
         var occToSketch = window.SectionSketches.BodyOccToSketchOcc;

@@ -106,7 +106,7 @@ namespace OblaLio.UserInterface
                         endLineWeight = lineWeight * 3;
                         // Closed, open and line-only heads get their halo from the thicker line;
                         // every other style grows by 1.3 times (as AnnotationLeaderDrawMethods).
-                        if (endStyle.FillStyle != LeaderTerminatorFillStyle.Closed && endStyle.FillStyle != LeaderTerminatorFillStyle.Open && endStyle.FillStyle != LeaderTerminatorFillStyle.UpdatedLine)
+                        if (endStyle.FillStyle != LeaderTerminatorFillStyle.Closed && endStyle.FillStyle != LeaderTerminatorFillStyle.Open && endStyle.FillStyle != LeaderTerminatorFillStyle.Line)
                         {
                             effectiveTerminatorSize = terminatorSize * 1.3;
                         }
@@ -116,7 +116,7 @@ namespace OblaLio.UserInterface
                         // Without line weights, a fixed weight of 8 makes the halo visible around
                         // thin lines.
                         endLineWeight = 8;
-                        if (endStyle.FillStyle != LeaderTerminatorFillStyle.Closed && endStyle.FillStyle != LeaderTerminatorFillStyle.Open && endStyle.FillStyle != LeaderTerminatorFillStyle.UpdatedLine)
+                        if (endStyle.FillStyle != LeaderTerminatorFillStyle.Closed && endStyle.FillStyle != LeaderTerminatorFillStyle.Open && endStyle.FillStyle != LeaderTerminatorFillStyle.Line)
                         {
                             // The halo arrow is enlarged 1.3 times and shifted back by a quarter
                             // of the arrow length, e.g. length 4 moves it 1 unit along d, so the
@@ -149,7 +149,7 @@ namespace OblaLio.UserInterface
                     if (visualLineWeightOverride)
                     {
                         endLineWeight = lineWeight * 3;
-                        if (endStyle.FillStyle != LeaderTerminatorFillStyle.Closed && endStyle.FillStyle != LeaderTerminatorFillStyle.Open && endStyle.FillStyle != LeaderTerminatorFillStyle.UpdatedLine)
+                        if (endStyle.FillStyle != LeaderTerminatorFillStyle.Closed && endStyle.FillStyle != LeaderTerminatorFillStyle.Open && endStyle.FillStyle != LeaderTerminatorFillStyle.Line)
                         {
                             effectiveTerminatorSize = terminatorSize * 1.3;
                         }
@@ -157,7 +157,7 @@ namespace OblaLio.UserInterface
                     else
                     {
                         endLineWeight = 8;
-                        if (endStyle.FillStyle != LeaderTerminatorFillStyle.Closed && endStyle.FillStyle != LeaderTerminatorFillStyle.Open && endStyle.FillStyle != LeaderTerminatorFillStyle.UpdatedLine)
+                        if (endStyle.FillStyle != LeaderTerminatorFillStyle.Closed && endStyle.FillStyle != LeaderTerminatorFillStyle.Open && endStyle.FillStyle != LeaderTerminatorFillStyle.Line)
                         {
                             endNormalOffset = -d * (arrowLength * 0.25);
                             effectiveArrowLength = arrowLength * 1.3;
@@ -196,7 +196,7 @@ namespace OblaLio.UserInterface
                         if (visualLineWeightOverride)
                         {
                             endLineWeight = lineWeight * 3;
-                            if (endStyle.FillStyle != LeaderTerminatorFillStyle.Closed && endStyle.FillStyle != LeaderTerminatorFillStyle.Open && endStyle.FillStyle != LeaderTerminatorFillStyle.UpdatedLine)
+                            if (endStyle.FillStyle != LeaderTerminatorFillStyle.Closed && endStyle.FillStyle != LeaderTerminatorFillStyle.Open && endStyle.FillStyle != LeaderTerminatorFillStyle.Line)
                             {
                                 effectiveTerminatorSize = terminatorSize * 1.3;
                             }
@@ -204,7 +204,7 @@ namespace OblaLio.UserInterface
                         else
                         {
                             endLineWeight = 8;
-                            if (endStyle.FillStyle != LeaderTerminatorFillStyle.Closed && endStyle.FillStyle != LeaderTerminatorFillStyle.Open && endStyle.FillStyle != LeaderTerminatorFillStyle.UpdatedLine)
+                            if (endStyle.FillStyle != LeaderTerminatorFillStyle.Closed && endStyle.FillStyle != LeaderTerminatorFillStyle.Open && endStyle.FillStyle != LeaderTerminatorFillStyle.Line)
                             {
                                 endNormalOffset = -d * (arrowLength * 0.25);
                                 effectiveArrowLength = arrowLength * 1.3;

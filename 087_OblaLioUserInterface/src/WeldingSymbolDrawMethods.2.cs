@@ -10,6 +10,14 @@ namespace OblaLio.UserInterface
 	public class WeldHandleDrawMethods : BaseWeldingSymbolDrawMethods
 	{
 		/// <summary>
+		/// The ground finish symbol these methods draw as a pickable area: no weld symbol of this
+		/// program is one (WeldSymbol holds no such member; a new member would change the names
+		/// Mono's Enum.ToString gives its other values, which the documents store), so it is the
+		/// value after WeldAll, which nothing sets.
+		/// </summary>
+		private const WeldSymbol GroundFinish = (WeldSymbol)10027;
+
+		/// <summary>
 		/// Draws one weld handle's symbol, its method and removable texts, then every weld
 		/// dimension handle that belongs to the same weld.
 		/// </summary>
@@ -56,7 +64,7 @@ namespace OblaLio.UserInterface
 			}
 			// A bevel symbol gets only a translucent quad over its bounding box, and only when it
 			// is selected or highlighted; its lines are not drawn.
-			if ((asMaster.Weld.WeldSymbol == WeldSymbol.Bevel) && !selStyle.IsEmpty)
+			if ((asMaster.Weld.WeldSymbol == WeldSymbol.GrooveBevel) && !selStyle.IsEmpty)
 			{
 				var bbox = asMaster.Symbol.BoundingBox;
 				var size = bbox.Size;
@@ -75,7 +83,7 @@ namespace OblaLio.UserInterface
 				};
 				scene.DrawTriangleFan(Color.FromArgb(40, Color.Blue), points);
 			}
-			else if (asMaster.Weld.WeldSymbol == WeldSymbol.GroundFinish)
+			else if (asMaster.Weld.WeldSymbol == GroundFinish)
 			{
 				// A ground finish symbol draws nothing when it is not selected.
 				if (!selStyle.IsEmpty)
@@ -148,7 +156,7 @@ namespace OblaLio.UserInterface
 			if (Accuracy.LengthIsZero(lineWeight))
 				lineWeightEnabled = false;
 
-			if (weldHandle.Weld.WeldSymbol == WeldSymbol.Bevel)
+			if (weldHandle.Weld.WeldSymbol == WeldSymbol.GrooveBevel)
 			{
 				if (plane.TryGetPointInPlane((ILine)cursorRay.Ray, out var hit))
 				{
@@ -160,7 +168,7 @@ namespace OblaLio.UserInterface
 					}
 				}
 			}
-			else if (weldHandle.Weld.WeldSymbol == WeldSymbol.GroundFinish)
+			else if (weldHandle.Weld.WeldSymbol == GroundFinish)
 			{
 				if (plane.TryGetPointInPlane((ILine)cursorRay.Ray, out var hit))
 				{

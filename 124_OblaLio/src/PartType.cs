@@ -57,10 +57,9 @@ namespace OblaLio
         /// </summary>
         Component = 0x9,
         /// <summary>
-        /// A part kept inside the document for another object, such as a beam's cross section:
-        /// the same part as <see cref="BeamProfile"/>.
+        /// A part that mixes sheet metal and other bodies: the composite sheet part (082 PullHelper keeps its junction faces).
         /// </summary>
-        Internal = BeamProfile,
+        MixedSheetMetal = Composite,
         /// <summary>
         /// A part whose design bodies give a beam its section: the same part as <see cref="BeamProfile"/>.
         /// </summary>
@@ -129,6 +128,11 @@ namespace OblaLio
         /// </summary>
         FlexibleComponent = 0x10,
         /// <summary>
+        /// A part kept inside the document for another object, such as a beam's cross section:
+        /// the same part as <see cref="BeamProfile"/>.
+        /// </summary>
+        Internal = BeamProfile,
+        /// <summary>
         /// A context part whose bodies the embedding does not count (144 FullEmbedding).
         /// </summary>
         Context = 0x11,
@@ -142,10 +146,6 @@ namespace OblaLio
         /// </summary>
         Sheet = SheetMetalFolded,
         Sheet1 = SheetMetalFolded,
-        /// <summary>
-        /// A part that mixes sheet metal and other bodies: the composite sheet part (082 PullHelper keeps its junction faces).
-        /// </summary>
-        MixedSheetMetal = Composite,
         /// <summary>
         /// The folded and unfolded sheet metal parts as the API helpers spell them (149 Folded beside FlatPattern,
         /// 149/155 Part's FlatSheetMetal).
@@ -193,6 +193,9 @@ namespace OblaLio
         ModelingScene = 0x1A,
         /// <summary>
         /// The part that shows a virtual sharp's body (087 RenderNoteSubItem draws its notes faint).
+        /// With it, MixedSheetMetal stands after Component and Internal after FlexibleComponent, so
+        /// that under Mono every value keeps the name Enum.ToString gave it before (ExtensibleEnum
+        /// writes that name).
         /// </summary>
         VirtualSharpBody = 0x1B
     }

@@ -16,7 +16,5 @@ namespace OblaLio
         BelowDimensionLine = OffsetLine,
         Feature = OpenDatumLine,
         Edge = OpenDatumLine,
-        // Attached on the face: the leader ends in an offset line as wide as the symbol (087 NoteDrawMethods).
-        Face = OffsetLine,
     }
 }

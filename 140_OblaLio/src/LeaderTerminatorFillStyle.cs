@@ -64,15 +64,6 @@ namespace OblaLio
         LineCornerFilled = 7,
 
         Line = 8,
-
-        /// <summary>
-        /// 087 AnnotationLeaderDrawMethods' names: Triangle the solid fill (the datum triangle and a
-        /// filled datum dot are drawn with it, as 007 PmiAnnotationsExportHelper draws them Solid);
-        /// UpdatedLine the line-only head, which, as Open and Closed, gets its halo from a thicker line.
-        /// </summary>
-        Triangle = Filled,
-
-        UpdatedLine = Line,
     }
 
 }

@@ -64,17 +64,6 @@ namespace OblaLio
 
         Tick = 15,
         // A full-bladed arrowhead is the plain arrow.
-        FullBladed = Arrow,
-
-        /// <summary>
-        /// 087 AnnotationLeaderDrawMethods' names, as 007 PmiAnnotationsExportHelper draws the same
-        /// ends: Datum the dot (Ball), MaskedDatum the datum triangle or slash, OpenTriangle the arrow
-        /// whose line is cut back to its outline.
-        /// </summary>
-        Datum = Circle,
-
-        MaskedDatum = DatumTriangle,
-
-        OpenTriangle = Arrow
+        FullBladed = Arrow
     }
 }

@@ -11,7 +11,5 @@ namespace OblaLio {
 		SoftUpdate = Read,
 		// The part structure (the skeleton) is only read while the current part is looked up (AddinWatchDog).
 		Skeleton = Read,
-		// The section sketch occurrences are only read while their displays are rebuilt (087 SectionSketchDisplays).
-		Occurrence = Read,
 	}
 }

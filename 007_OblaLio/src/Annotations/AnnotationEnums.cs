@@ -748,11 +748,7 @@ namespace OblaLio.Annotations
         /// <summary>
         /// Text will be placed outside the box
         /// </summary>
-        Outside,
-        /// <summary>
-        /// Outside text stands above and beside the circle (087 DatumCalloutDrawMethods' name).
-        /// </summary>
-        Above = Outside
+        Outside
     }
     
     /// <summary>

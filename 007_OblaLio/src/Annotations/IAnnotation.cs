@@ -46,14 +46,16 @@ namespace OblaLio.Annotations
         /// </summary>
         Center = 8,
         /// <summary>
+        /// No anchor position set (087 NoteDrawMethods shows the anchor sprite for any other): a
+        /// value of its own after Center, which no annotation is given by default. It stands here,
+        /// and Bottom below BottomLeft, so that under Mono every value keeps the name
+        /// Enum.ToString gave it before (ExtensibleEnum writes that name).
+        /// </summary>
+        None = 9,
+        /// <summary>
         /// Center, as the spellings that name the middle of both sides call it
         /// </summary>
         MiddleCenter = Center,
-        /// <summary>
-        /// No anchor position set (087 NoteDrawMethods shows the anchor sprite for any other): a
-        /// value of its own after Center, which no annotation is given by default.
-        /// </summary>
-        None = 9,
         /// <summary>
         /// LeftTop, the north-west corner
         /// </summary>
@@ -65,10 +67,10 @@ namespace OblaLio.Annotations
         Left = LeftCenter,
         Top = TopCenter,
         Right = RightCenter,
-        Bottom = BottomCenter,
         TopLeft = LeftTop,
         TopRight = RightTop,
         BottomLeft = LeftBottom,
+        Bottom = BottomCenter,
         BottomRight = RightBottom,
         MiddleLeft = LeftCenter,
         MiddleRight = RightCenter,

@@ -38,15 +38,7 @@ namespace OblaLio.Annotations
         Backing = 10024,
         FieldWeld = 10025,
         WeldAll = 10026,
-        /// <summary>
-        /// A ground finish (a supplementary AWS designation, after WeldAll): its weld handle is only
-        /// an area to pick (087 WeldHandleDrawMethods).
-        /// </summary>
-        GroundFinish = 10027,
         Unspecified = None,
-        /// <summary>087 weld handle draw methods' names: the bevel groove and the groove whose joint geometry is not specified.</summary>
-        Bevel = GrooveBevel,
-        NotSpecified = GrooveWeldSizeJointGeometryNotSpecified,
         Back = BackOrBacking,
         Melting = MeltThrough,
         GrooveWithSecondaryFilletSquare = GrooveSquareWithSecondaryFillet,

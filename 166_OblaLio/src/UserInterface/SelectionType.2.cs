@@ -30,6 +30,12 @@ namespace OblaLio.UserInterface
         PinnedSource = 512,
         Subject = 1024,
         Cap = 2048,
+        /// <summary>
+        /// A visibility pass (087 ControlPointDrawMethods skips the spline outline in it): a bit of
+        /// its own, after Face's. It stands here so that Mono's Enum.ToString names the other values
+        /// as before (with the aliases other helpers add after CustomSelect1 and Parent as well).
+        /// </summary>
+        Visibility = 134217728,
         EditSection = 4096,
         PreSelected = 8192,
         /// <summary>088 WindowContext's spelling of PreSelected: the preselection bucket.</summary>
@@ -41,15 +47,6 @@ namespace OblaLio.UserInterface
         View = 262144,
         QuickView = 524288,
         Near = 1048576,
-        /// <summary>
-        /// The next selection picks constraints: the Alt (secondary) selection, as the sketch curves
-        /// read bit 2 of NextSelectionType (087 PenStrokeDrawMethods).
-        /// </summary>
-        Constraint = Secondary,
-        /// <summary>The bits of the manipulator buckets (Rotate, Direction, Sweep: Secondary | Custom).</summary>
-        ManipularSelectionTypes = Secondary | Custom,
-        /// <summary>A visibility pass (087 ControlPointDrawMethods skips the spline outline in it): its own bit, after Face.</summary>
-        Visibility = 134217728,
         Normal = Primary,
         PreviewSelectionHighlight = Highlight,
         NominalFace = 2097152,
