@@ -35,7 +35,7 @@ namespace OblaLio.UserInterface
             CoordinateSystemDrawMethodsParams parameters = GetParameters(data);
 
             // Highlighting is on whenever the next selection type includes any manipulator
-            // selection type.
+            // selection type (the Secondary | Custom bits of the Rotate, Direction and Sweep buckets).
             bool highlight = (hostWindow.NextSelectionType & (SelectionType.Secondary | SelectionType.Custom)) != 0;
 
             double pixelSize;
