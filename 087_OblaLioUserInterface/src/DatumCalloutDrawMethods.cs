@@ -63,13 +63,13 @@ namespace OblaLio.UserInterface
                 if (note.TryGetLines(out localLines))
                     foreach (var local in localLines)
                     {
-                        polylines.Add(local.GetPolyline());
+                        polylines.Add(local.GetPolyline(PolylineAccuracy.Default));
                     }
 
                 // The filled marker is drawn only for an above-text note with evaluation index
                 // first 0 and second true, and only when both the text midpoint and the circle can
                 // be resolved.
-                if (note.EffectivePosition == DatumCalloutTextPosition.Above)
+                if (note.EffectivePosition == DatumCalloutTextPosition.Outside)
                 {
                     if (note.ImplicitEvalIndex.First == 0)
                     {
@@ -102,7 +102,7 @@ namespace OblaLio.UserInterface
             if (datum.TryGetLines(out drawnLocalLines))
                 foreach (var l in drawnLocalLines)
                 {
-                    polylines.Add(l.GetPolyline());
+                    polylines.Add(l.GetPolyline(PolylineAccuracy.Default));
                 }
 
             LineStyleId leaderStyle;

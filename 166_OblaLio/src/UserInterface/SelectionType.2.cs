@@ -32,6 +32,12 @@ namespace OblaLio.UserInterface
         PinnedSource = 512,
         Subject = 1024,
         Cap = 2048,
+        /// <summary>
+        /// A visibility pass (087 ControlPointDrawMethods skips the spline outline in it): a bit of
+        /// its own, after Face's. It stands here so that Mono's Enum.ToString names the other values
+        /// as before (with the aliases other helpers add after CustomSelect1 and Parent as well).
+        /// </summary>
+        Visibility = 134217728,
         EditSection = 4096,
         PreSelected = 8192,
         /// <summary>088 WindowContext's spelling of PreSelected: the preselection bucket.</summary>
