@@ -39,8 +39,8 @@ namespace OblaLio.UserInterface
                 IList<AssociatedPair> locationPairs = pc.LocationPairs;
                 if (locationPairs?.Count > 0)
                 {
-                    SelectionStyle selectionStyle1 = new SelectionStyle(SelectionType.CustomHighlight1, Color.FromArgb(100, Color.Aquamarine));
-                    SelectionStyle selectionStyle2 = new SelectionStyle(SelectionType.CustomHighlight1, Color.FromArgb(100, Color.Fuchsia));
+                    SelectionStyle selectionStyle1 = new SelectionStyle(SelectionType.CustomHighlight, Color.FromArgb(100, Color.Aquamarine));
+                    SelectionStyle selectionStyle2 = new SelectionStyle(SelectionType.CustomHighlight, Color.FromArgb(100, Color.Fuchsia));
                     IHostWindow window = scene.HostWindow; SelectionHit hit = window.RootContext.PreselectionHit;
                     // With no preselection, or with anchors hidden, every location pair is drawn.
                     // Otherwise only the pair whose anchor matches the hovered point is drawn.

@@ -37,7 +37,7 @@ namespace OblaLio {
         IMeshPoint mp = eval as IMeshPoint;
         // The preselected mesh point is skipped here, and so is anything that is not a mesh point.
         if (mp != null && !ReferenceEquals(preselection, mp)) {
-          if (((SelectionType)pair.Value & SelectionType.hidden) == 0) {
+          if (((SelectionType)pair.Value & SelectionType.SkipDraw) == 0) {
             // Occurrences are drawn in the frame of their master, and anything else uses no
             // transform.
             Matrix matrix = (occ == null) ? Matrix.Identity : occ.TransformFromMaster;

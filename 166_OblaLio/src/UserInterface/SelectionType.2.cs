@@ -22,8 +22,6 @@ namespace OblaLio.UserInterface
         Custom = 16,
         /// <summary>The first custom bucket: drawn in the style's own color, as Custom.</summary>
         CustomSelect1 = Custom,
-        /// <summary>The first custom highlight bucket: the same bit as CustomHighlight.</summary>
-        CustomHighlight1 = CustomHighlight,
         ByParent = 32,
         SkipDraw = 64,
         SketchMirror = 128,
@@ -35,7 +33,7 @@ namespace OblaLio.UserInterface
         /// <summary>
         /// A visibility pass (087 ControlPointDrawMethods skips the spline outline in it): a bit of
         /// its own, after Face's. It stands here so that Mono's Enum.ToString names the other values
-        /// as before (with the aliases other helpers add after CustomSelect1 and Parent as well).
+        /// as before.
         /// </summary>
         Visibility = 134217728,
         EditSection = 4096,
@@ -65,8 +63,5 @@ namespace OblaLio.UserInterface
         Face = 67108864,
         /// <summary>Drawn as a selected item's parent: the same bit as ByParent.</summary>
         Parent = ByParent,
-
-        /// <summary>087 MeshPointSelectedGraphics's spelling of SkipDraw: a hidden item, not drawn.</summary>
-        hidden = SkipDraw,
     }
 }
