@@ -50,6 +50,19 @@ namespace DirectShow
 			}
 		}
 
+		public unsafe void Destroy()
+		{
+			DirectShowNative* ptr = m_ptNative;
+			if (ptr != null)
+			{
+				// As PlayBack.Destroy: native teardown, then the memory is freed and the field cleared,
+				// so the finalizer after Dispose does nothing.
+				DirectShowNative.Destroy(ptr);
+				DirectShowNative.Delete(ptr);
+				m_ptNative = null;
+			}
+		}
+
 		public void Dispose()
 		{
 			Dispose(true);
