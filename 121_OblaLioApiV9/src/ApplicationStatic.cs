@@ -96,7 +96,7 @@ namespace OblaLio.Api.V9
       // The TSCC codec takes the shorter OpenAvi overload with no codec or compression options.
       if (codec == (int)AviController.FourCC.TSCC)
       {
-        success = controller.OpenAvi(path, true, capturePart, captureScene?.Host, 10, bitDepth);
+        success = controller.OpenAvi(path, true, capturePart, captureScene?.Host.Control, 10, bitDepth);
       }
       else
       {
@@ -133,7 +133,7 @@ namespace OblaLio.Api.V9
 
         // The options block is freed straight after OpenAvi returns, so it is only valid for the
         // duration of this call.
-        success = controller.OpenAvi(path, true, capturePart, captureScene?.Host, 10, 1.0, bitDepth, codec, options);
+        success = controller.OpenAvi(path, true, capturePart, captureScene?.Host.Control, 10, 1.0, bitDepth, codec, options);
         Marshal.FreeHGlobal(options);
       }
 

@@ -917,14 +917,14 @@ namespace OblaLio.Api.V9
         {
             switch (anchor)
             {
-                case TextAnchor.Left: return TextPoint.LeftSide;
-                case TextAnchor.Top: return TextPoint.TopSide;
-                case TextAnchor.Right: return TextPoint.RightSide;
-                case TextAnchor.Bottom: return TextPoint.BottomSide;
-                case TextAnchor.NorthWest: return TextPoint.TopLeftCorner;
-                case TextAnchor.NorthEast: return TextPoint.TopRightCorner;
-                case TextAnchor.SouthWest: return TextPoint.BottomLeftCorner;
-                case TextAnchor.SouthEast: return TextPoint.BottomRightCorner;
+                case TextAnchor.LeftSide: return TextPoint.LeftSide;
+                case TextAnchor.TopSide: return TextPoint.TopSide;
+                case TextAnchor.RightSide: return TextPoint.RightSide;
+                case TextAnchor.BottomSide: return TextPoint.BottomSide;
+                case TextAnchor.TopLeftCorner: return TextPoint.TopLeftCorner;
+                case TextAnchor.TopRightCorner: return TextPoint.TopRightCorner;
+                case TextAnchor.BottomLeftCorner: return TextPoint.BottomLeftCorner;
+                case TextAnchor.BottomRightCorner: return TextPoint.BottomRightCorner;
                 case TextAnchor.Center: return TextPoint.Center;
                 default: return TextPoint.Center;
             }
@@ -951,14 +951,14 @@ namespace OblaLio.Api.V9
         {
             switch (point)
             {
-                case TextPoint.LeftSide: return TextAnchor.Left;
-                case TextPoint.TopSide: return TextAnchor.Top;
-                case TextPoint.RightSide: return TextAnchor.Right;
-                case TextPoint.BottomSide: return TextAnchor.Bottom;
-                case TextPoint.TopLeftCorner: return TextAnchor.NorthWest;
-                case TextPoint.TopRightCorner: return TextAnchor.NorthEast;
-                case TextPoint.BottomLeftCorner: return TextAnchor.SouthWest;
-                case TextPoint.BottomRightCorner: return TextAnchor.SouthEast;
+                case TextPoint.LeftSide: return TextAnchor.LeftSide;
+                case TextPoint.TopSide: return TextAnchor.TopSide;
+                case TextPoint.RightSide: return TextAnchor.RightSide;
+                case TextPoint.BottomSide: return TextAnchor.BottomSide;
+                case TextPoint.TopLeftCorner: return TextAnchor.TopLeftCorner;
+                case TextPoint.TopRightCorner: return TextAnchor.TopRightCorner;
+                case TextPoint.BottomLeftCorner: return TextAnchor.BottomLeftCorner;
+                case TextPoint.BottomRightCorner: return TextAnchor.BottomRightCorner;
                 case TextPoint.Center: return TextAnchor.Center;
                 default: return TextAnchor.Center;
             }

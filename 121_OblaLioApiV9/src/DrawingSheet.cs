@@ -123,7 +123,7 @@ namespace OblaLio.Api.V9
         {
             // True only when the detail settings default to third-angle projection. This property
             // is read-only.
-            get { return RemoteObject.Result<bool>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => ((OblaLio.Settings.IUserDetailSettings)Subject.DetailSettings).DefaultViewProjection == OblaLio.MultiViewProjection.ThirdAngle)); }
+            get { return RemoteObject.Result<bool>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => ((OblaLio.IUserDetailSettings)Subject.DetailSettings).DefaultViewProjection == OblaLio.MultiViewProjection.ThirdAngle)); }
         }
         public ICollection<DrawingView> Views { get { return RemoteObject.Result<ICollection<DrawingView>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => DrawingView.Wrap(Subject.GetChildren<OblaLio.Drawing.IDrawingView>()))); } }
         ICollection<IDrawingView> IDrawingSheet.Views { get { return RemoteObject.Result<ICollection<IDrawingView>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (() => OblaLio.Collections.CollectionHelper.ConvertAll<DrawingView, IDrawingView>(DrawingView.Wrap(Subject.GetChildren<OblaLio.Drawing.IDrawingView>())))); } }

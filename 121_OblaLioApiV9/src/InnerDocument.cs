@@ -529,7 +529,7 @@ namespace OblaLio.Api.V9
     return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any,
      delegate
      {
-      ILengthProperties documentLengthProperties =
+      LengthProperties documentLengthProperties =
        DocumentUnitHelper.GetDocumentUnits(Context).Units.LengthProperties;
 
       return GridSettings.CreateFromMinorSize

@@ -142,6 +142,10 @@ namespace OblaLio.Collections
 		/// </summary>
 		Instance = FromGets + 1,
 		/// <summary>
+		/// V9's custom wrapper table's spelling: as Absolute, like V13's Lazy, the default V19's copy takes.
+		/// </summary>
+		Sensitive = Absolute,
+		/// <summary>
 		/// The API wrapper tables' spellings: V13's and V17's subject-to-wrapper tables (Live, Aggressive) are kept
 		/// compact as FromGets, as V19's copy of the same table is; V13's custom wrapper table (Lazy) as Absolute, the
 		/// default V19's copy takes.

@@ -25,8 +25,8 @@ namespace OblaLio.Api.V9.Display
       return RemoteObject.Result(RemoteObject.Access.ImmutableValue, RemoteObject.UseThread.Any, delegate ()
       {
         // ImmutableValue access is used because the new graphic does not depend on any existing
-        // state. Edge display is always the host default, and the style may be null.
-        return Display.Graphic.Wrap(new OblaLio.Display.Graphic(style.ToInternal(), Primitive.Unwrap("primitives", primitives), Graphic.Unwrap("graphics", graphics), Matrix.Unwrap("transform", transform), OblaLio.Display.MeshEdgeDisplay.Default));
+        // state. Edge display is always the default (None, as the Graphic constructor takes it), and the style may be null.
+        return Display.Graphic.Wrap(new OblaLio.Display.Graphic(style.ToInternal(), Primitive.Unwrap("primitives", primitives), Graphic.Unwrap("graphics", graphics), Matrix.Unwrap("transform", transform), OblaLio.Display.MeshEdgeDisplay.None));
       });
     }
   }

@@ -49,5 +49,34 @@ namespace OblaLio.Api.V9.Geometry
 			return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () =>
 				new SurfaceEvaluation(this, Unwrap("this", this).ProjectPoint(Point.Unwrap("point", point))));
 		}
+
+		/// <summary>
+		/// Whether the point lies on this surface.
+		/// </summary>
+		public bool ContainsPoint(Point point)
+		{
+			return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any,
+				delegate { return SpatialHelper.ContainsPoint(Unwrap("this", this), point); });
+		}
+
+		/// <summary>
+		/// The intersections of this surface with the curve, each with its evaluation on this
+		/// surface and on the curve; the reported point is the curve side's.
+		/// </summary>
+		public System.Collections.Generic.ICollection<IntPoint<SurfaceEvaluation, CurveEvaluation>> IntersectCurve(Curve curve)
+		{
+			Argument.ObjectIsNotNull("curve", curve);
+			return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate
+			{
+				var intersections = OblaLio.Modeler.DefaultModeler.Modeler.Intersect(Unwrap("this", this), OblaLio.Geometry.TrimmedCurve.Create(Curve.Unwrap("curve", curve)));
+				if (intersections.Count == 0)
+					return OblaLio.Collections.EmptyCollection<IntPoint<SurfaceEvaluation, CurveEvaluation>>.Default;
+				return OblaLio.Collections.CollectionHelper.ConvertAll(intersections, intersection =>
+					new IntPoint<SurfaceEvaluation, CurveEvaluation>(
+						new SurfaceEvaluation(this, intersection.First),
+						new CurveEvaluation(intersection.Second),
+						Point.Wrap(intersection.Second.Point)));
+			});
+		}
 	}
 }
