@@ -165,6 +165,10 @@ namespace OblaLio
 		/// <summary>
 		/// Panel state added to the running step (the replay panel's feature tracking turned on), as <see cref="Internal"/>.
 		/// </summary>
-		Incremental = Internal
+		Incremental = Internal,
+		/// <summary>
+		/// Window state (a design window's current part), as <see cref="Internal"/>.
+		/// </summary>
+		Undoable = Internal
 	};
 }

@@ -15,6 +15,18 @@ namespace OblaLio.UserInterface
 
         // used to check for when a new result is supposed to be given back
         private SessionUpdateState previousSessionUpdateState;
+
+        /// <summary>
+        /// A section of rootPart by crossSection; the result is built on first use and rebuilt when
+        /// the section's plane changes.
+        /// </summary>
+        public CrossSectionDesignSection(IPart rootPart, ICrossSection crossSection, IHatchSettings settings, IBodySectionFactory bodySectionFactory)
+        {
+            this.rootPart = rootPart;
+            this.crossSection = crossSection;
+            this.settings = settings;
+            this.bodySectionFactory = bodySectionFactory;
+        }
         
         /// <summary>
         /// Every public query that needs current data goes through this getter, which may replace

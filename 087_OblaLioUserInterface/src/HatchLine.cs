@@ -25,5 +25,21 @@ namespace OblaLio.UserInterface
         {
             get { return end; }
         }
+
+        /// <summary>
+        /// True when the point lies on the stroke, between Start and End, within the length
+        /// accuracy.
+        /// </summary>
+        public bool ContainsPoint(Point3D point)
+        {
+            Vector along = end - start;
+            Vector toPoint = point - start;
+            double t = Accuracy.LengthIsZero(along.Magnitude) ? 0 : Vector.Dot(toPoint, along) / along.MagnitudeSquared;
+            if (t < 0)
+                t = 0;
+            else if (t > 1)
+                t = 1;
+            return Accuracy.LengthIsZero((toPoint - t * along).Magnitude);
+        }
     }
 }

@@ -226,7 +226,7 @@ namespace OblaLio.UserInterface
         /// Reuses the old list's section items for the pass when they still hold (see
         /// VisibleBodySectionItemsCache.TryShare), so they are not searched again.
         /// </summary>
-        private bool TryShareVisibleBodySectionList(RenderList oldList, IDesignSection designSection, RenderPasses pass)
+        internal bool TryShareVisibleBodySectionList(RenderList oldList, IDesignSection designSection, RenderPasses pass)
         {
             VisibleBodySectionItemsCache old;
             if (oldList == null || !oldList.visibleBodySectionCaches.TryGetValue(pass, out old))

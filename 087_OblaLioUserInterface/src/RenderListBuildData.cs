@@ -123,6 +123,14 @@ namespace OblaLio.UserInterface
             get { return part; }
         }
 
+        /// <summary>
+        /// The components the root part occurrence is reached through.
+        /// </summary>
+        public IComponent[] Path
+        {
+            get { return path; }
+        }
+
         public Matrix TransFromMaster
         {
             get { return transFromMaster; }

@@ -8,6 +8,10 @@ namespace OblaLio
         ThreadFace,
         EndFace,
         RunoutFace,
-        Neutral
+        Neutral,
+        /// <summary>
+        /// The face the thread is cut in, which for an inner thread lies on its minor diameter.
+        /// </summary>
+        MinorDiameter = ThreadFace
     }
 }

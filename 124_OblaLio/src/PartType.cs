@@ -84,6 +84,8 @@ namespace OblaLio
         Sheetmetal = SheetMetalFolded,
         FoldedSheetMetal = SheetMetalFolded,
         SheetMetalPart = SheetMetalFolded,
+        // The folded part of extruded sheet metal, whose flat bend extents the hidden-line pass drops (046).
+        ExtrudedSheetMetal = SheetMetalFolded,
         /// <summary>
         /// An unfolded sheet metal part, as callers spell it (144 SmtBendUpHandler's Unfold beside
         /// SheetMetal, 087's SheetMetalFlat and Flat, 066's SheetMetalUnfoldedView).

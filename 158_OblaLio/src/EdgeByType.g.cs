@@ -11,5 +11,7 @@ namespace OblaLio {
 		FlatBend = FlatBendExtent,
 		SoftMillable = Soft,
 		NonManifold = Other,
+		// The edges a detail view's boundary clips into a body go with the other edges too.
+		DetailedCurvature = Other,
 	}
 }

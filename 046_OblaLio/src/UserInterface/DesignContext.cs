@@ -48,7 +48,7 @@ namespace OblaLio.UserInterface
                 UpdateCurrentPart(this, EventArgs.Empty);
         }
         public DesignContext(DesignWindow window, OblaLio.IPart rootPart)
-            : base(Presentation.GetPresentation(rootPart))
+            : base(OblaLio.Presentation.GetPresentation(rootPart))
         {
             this.window = window;
             this.rootPart = rootPart;

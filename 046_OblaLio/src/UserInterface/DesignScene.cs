@@ -6,7 +6,7 @@ namespace OblaLio.UserInterface
   using System.Drawing;
   using OblaLio.Collections;
   using OblaLio.Display;
-  using OblaLio.Document;
+  using static OblaLio.Document;
   using OblaLio.Geometry;
   using OblaLio.Journal;
   using OblaLio.Modeler;
@@ -95,7 +95,7 @@ namespace OblaLio.UserInterface
       return this.DesignWindow.GetRenderList(data);
     }
 
-    protected override RenderList GetRenderList()
+    protected internal override RenderList GetRenderList()
     {
       return GetRenderList(new RenderListBuildData(this, HostWindow));
     }
@@ -214,7 +214,7 @@ namespace OblaLio.UserInterface
       get { return this.rootPart; }
     }
 
-    protected override bool IsComplete
+    protected internal override bool IsComplete
     {
       get { return this.rootPart != null; }
     }
@@ -242,7 +242,7 @@ namespace OblaLio.UserInterface
       if (this.currentPart != part)
       {
         this.currentPart = part;
-        UpdateScene();
+        UpdateScene(UpdateSceneType.RedrawAll);
       }
       return oldCurrentPart;
     }
@@ -1303,7 +1303,7 @@ namespace OblaLio.UserInterface
       return box;
     }
 
-    protected override bool TryGetSketchItem(ISketchCurveContainer parent, out RenderSketchItem sketchItem)
+    protected internal override bool TryGetSketchItem(ISketchCurveContainer parent, out RenderSketchItem sketchItem)
     {
       RenderList renderList = GetRenderList(new RenderListBuildData(this, HostWindow));
       sketchItem = renderList.GetSketchItem(parent);

@@ -73,7 +73,7 @@ namespace OblaLio.UserInterface
     /// ref fields, so the call can change designSection and cachedExplicitSections as a side
     /// effect.
     /// </summary>
-    protected override IDesignSection[] BodySectionsCore
+    protected internal override IDesignSection[] BodySectionsCore
     {
       get
       {
@@ -86,7 +86,7 @@ namespace OblaLio.UserInterface
     /// Refreshes designSection through the ref argument before returning it, so the return value
     /// reflects the current section plane.
     /// </summary>
-    protected override IDesignSection DesignSectionCore
+    protected internal override IDesignSection DesignSectionCore
     {
       get
       {

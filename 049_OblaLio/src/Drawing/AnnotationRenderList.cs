@@ -211,7 +211,7 @@ namespace OblaLio.Drawing
       foreach (ICustomObject customObject in sheet.GetChildren<ICustomObject>())
       {
         // Custom objects always take black, not the colour from the appearance lookup.
-        AnnotationRenderItem item = new AnnotationRenderItem {visible = AppearanceHelper.IsVisible(customObject, visual), color = Color.Black, annotation = customObject};
+        AnnotationRenderItem item = new AnnotationRenderItem {visible = AppearanceHelper.IsVisible(customObject as IHasLayer, visual), color = Color.Black, annotation = customObject};
         items.Add(item);
       } 
       // Datum Feature Symbol

@@ -3285,7 +3285,7 @@ namespace OblaLio.Drawing
 
                 foreach (Pair<IDrawingView, Matrix> viewXformPair in modifiedTransforms)
                 {
-                    viewXformPair.First.Transform = viewXformPair.Second;
+                    ((ITransformInstance)viewXformPair.First).Transform = viewXformPair.Second;
                 }
             }
         }

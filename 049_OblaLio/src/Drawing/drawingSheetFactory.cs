@@ -450,7 +450,7 @@ namespace OblaLio.Drawing
                 {
                     if (v.RootPartMaster == anchorPart)
                     {
-                        IPlane plane = masterAnchor.Plane.CreateTransformedCopy(v.Transform);
+                        IPlane plane = masterAnchor.Plane.CreateTransformedCopy(((ITransformInstance)v).Transform);
                         // Only views whose plane, once transformed, faces the sheet can show the
                         // bend dimensions flat.
                         if (plane.DirZ.IsParallelTo(sheet.Plane.DirZ))

@@ -1134,7 +1134,7 @@ namespace OblaLio.UserInterface
       if (view.IsCompositeAlignedCrossSectionView)
         return false;
 
-      Matrix viewTrans = view.Transform;
+      Matrix viewTrans = ((ITransformInstance)view).Transform;
 
       // The grid frame is moved into view space so that its perpendicularity is tested against the
       // sheet plane.

@@ -326,7 +326,7 @@ namespace OblaLio.UserInterface
 			ISolidBody clipBody, Geometry.Matrix transform)
 		{
 			IWireRendering wireRendering = ((IBodyWithFacesInternal) clipBody).GetWireRendering(
-				renderingMode, transform);
+				renderingMode, transform, null);
 
 			if (wireRendering != null)
 				return wireRendering.ExtendedWireRenderings;

@@ -252,6 +252,19 @@ namespace OblaLio.UserInterface
             return this.WalkRendering(color, ref provider);
         }
 
+        /// <summary>
+        /// The section curves with the provider's weight and style: a thread's curves go with the
+        /// faces they lie on, any other body's curves all take the regular border rendering.
+        /// </summary>
+        IEnumerable<RenderingCurveExplicit> WalkRendering<TBodySectionRenderingCurveExplicitProvider>(Color color, ref TBodySectionRenderingCurveExplicitProvider provider)
+            where TBodySectionRenderingCurveExplicitProvider : IBodySectionRenderingCurveExplicitProvider
+        {
+            INominalThread nomThread = Body as INominalThread;
+            if (nomThread != null)
+                return provider.WalkThreadRendering(nomThread, WalkTrimCurvesAndFaces(), color);
+            return provider.WalkRegularRendering(Body, WalkTrimCurvesAndFaces().Select(pair => pair.Value), color);
+        }
+
         protected override IBodySectionRenderingCurveExplicitProvider DefaultRenderingProvider
         {
             get { return new DrawingRenderingCurveExplicitProvider(view); }

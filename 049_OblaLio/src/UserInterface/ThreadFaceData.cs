@@ -35,7 +35,7 @@ namespace OblaLio.UserInterface
         /// </summary>
         public static bool TryGetThreadOverlay(IDesignBody bodyOcc, bool checkVisibility, out ICollection<ThreadFaceData> threadPerfaceMaterial)
         {
-            if (!BodyDisplay.TryGetThreadOverlay(bodyOcc, checkVisibility, out var threadPerfaceInfo, forceDrawInAllViews: true, out var visibilityEvalForStoredMaterialIndex))
+            if (!BodyDisplay.TryGetThreadOverlay(bodyOcc, checkVisibility, out var threadPerfaceInfo, wantEvalsForVisibilityCheck: true, out var visibilityEvalForStoredMaterialIndex))
             {
                 threadPerfaceMaterial = null;
                 return false;

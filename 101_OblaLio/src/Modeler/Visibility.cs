@@ -112,5 +112,15 @@ namespace OblaLio.Modeler
         /// </summary>
         RuntimeMask = 1 << 22,
         RuntimeCutMask = 1 << 23,
+        /// <summary>
+        /// The hidden-line pass's spellings (046 DesignHiddenLineContext): Hint is the lowest hidden
+        /// bit, so a value at or above it is a hidden rendering; the flat bend extent edges of sheet
+        /// metal are kept apart as the logical visible and hidden renderings (the flat bend bits);
+        /// BadSurface marks a rendering of a surface the pass could not handle, which is left out.
+        /// </summary>
+        Hint = HiddenRegular,
+        LogicalVisible = VisibleFlatBend,
+        LogicalHint = HiddenFlatBend,
+        BadSurface = 1 << 24,
     };
 }
