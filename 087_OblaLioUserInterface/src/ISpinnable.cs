@@ -88,6 +88,8 @@ namespace OblaLio.UserInterface
         // cache keys of the visible section items of drawing views
         BackgroundSections = 1048576,
         RenderSections = 2097152,
+        // the design scene's pass of physics markers and sketch constraint tips, drawn over the scene
+        Rulers = Foreground,
     }
 
     /// <summary>

@@ -21,5 +21,10 @@ namespace OblaLio
         /// A window of a single view (a drawing sheet) has no projection standard.
         /// </summary>
         Single = Default,
+        /// <summary>
+        /// First-angle projection with parametric view icons; it takes the first-angle views
+        /// (046 DesignWindow).
+        /// </summary>
+        FirstAngleWithParametricIcons = 4,
     }
 }

@@ -237,6 +237,12 @@ namespace OblaLio
 		SilhouetteEdges = Silhouette,
 		Wire = WireframeNoSilhouette,
 		/// <summary>
+		/// The design scene's spellings: None is the plain shaded mode, Polygonal the wires drawn over it when a shaded
+		/// mesh is printed.
+		/// </summary>
+		None = Shaded,
+		Polygonal = WireframeNoSilhouette,
+		/// <summary>
 		/// Shaded faces with their edges drawn (drawing views render it apart from Shaded).
 		/// </summary>
 		ShadedWithEdges = 10,

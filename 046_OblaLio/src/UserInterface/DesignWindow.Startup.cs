@@ -21,7 +21,7 @@ namespace OblaLio.UserInterface
     /// Complete, leaving the window incomplete and RootPart null.
     /// </summary>
     public DesignWindow(IMoniker<IPart> rootPartMoniker, IEvalContext context, IToolContext toolContext, PersistentId? pid, bool visible)
-      : base(Session.Current, context, toolContext, pid, true, visible)
+      : base(OblaLio.UserInterface.Session.Current, context, toolContext, pid, true, visible)
     {
       this.rootPartMoniker = rootPartMoniker;
       sectionSketches = new DesignSectionSketchList(this);
@@ -32,7 +32,7 @@ namespace OblaLio.UserInterface
       // Both fields take the same value, true only when the stored preference is explicitly true;
       // a null setting counts as false.
       isShadedEnhanced = (preferShadedEnhanced = (UserSettings.Default.PreferShadedEnhanced == true));
-      GraphicsSceneContext.UpdateDisplays(updateWhats: true, includeShellToBase: false);
+      GraphicsSceneContext.UpdateDisplays(true, false);
       IPart part = rootPartMoniker.Resolve(base.EvalContext);
       if (part == null)
       {
@@ -179,7 +179,7 @@ namespace OblaLio.UserInterface
       // defaults used by ResetHomeProjection.
       foreach (Matrix start in array)
       {
-        firstAngleViews[num] = new Projection(start, autoAdjust: true);
+        firstAngleViews[num] = new Projection(start, autoScale: true);
         num++;
       }
       num = 0;
@@ -187,7 +187,7 @@ namespace OblaLio.UserInterface
       Matrix[] array2 = thirdAngleProjection;
       foreach (Matrix start2 in array2)
       {
-        thirdAngleViews[num] = new Projection(start2, autoAdjust: true);
+        thirdAngleViews[num] = new Projection(start2, autoScale: true);
         num++;
       }
       // If Complete already ran before initialisation, scene completion was skipped there and is
@@ -376,7 +376,7 @@ namespace OblaLio.UserInterface
     }
 
     /// <summary>
-    /// A user-set home view is stored with autoAdjust false, so the exact matrix is kept rather
+    /// A user-set home view is stored with autoScale false, so the exact matrix is kept rather
     /// than being fitted to the model.
     /// </summary>
     public override void SetHomeProjection(GraphicsScene view, Matrix projection)
@@ -385,23 +385,23 @@ namespace OblaLio.UserInterface
       switch (multiViewProjection)
       {
         case MultiViewProjection.FirstAngle:
-          firstAngleViews[sceneIndex] = new Projection(projection, autoAdjust: false);
+          firstAngleViews[sceneIndex] = new Projection(projection, autoScale: false);
           break;
         case MultiViewProjection.FirstAngleWithParametricIcons:
-          firstAngleViews[sceneIndex] = new Projection(projection, autoAdjust: false);
+          firstAngleViews[sceneIndex] = new Projection(projection, autoScale: false);
           break;
         case MultiViewProjection.ThirdAngle:
-          thirdAngleViews[sceneIndex] = new Projection(projection, autoAdjust: false);
+          thirdAngleViews[sceneIndex] = new Projection(projection, autoScale: false);
           break;
         default:
-          firstAngleViews[sceneIndex] = new Projection(projection, autoAdjust: false);
+          firstAngleViews[sceneIndex] = new Projection(projection, autoScale: false);
           break;
       }
     }
 
     /// <summary>
     /// The animation uses the matrix of the active standard; both standards' home views at this
-    /// index are then restored to their defaults with autoAdjust on.
+    /// index are then restored to their defaults with autoScale on.
     /// </summary>
     public override void ResetHomeProjection(GraphicsScene view)
     {
@@ -413,9 +413,9 @@ namespace OblaLio.UserInterface
         MultiViewProjection.ThirdAngle => thirdAngleProjection[sceneIndex],
         _ => firstAngleProjection[sceneIndex],
       };
-      view.StartViewProjectionAnimation(projection, fitToView: true);
-      firstAngleViews[sceneIndex] = new Projection(firstAngleProjection[sceneIndex], autoAdjust: true);
-      thirdAngleViews[sceneIndex] = new Projection(thirdAngleProjection[sceneIndex], autoAdjust: true);
+      view.StartViewProjectionAnimation(projection, autoscale: true);
+      firstAngleViews[sceneIndex] = new Projection(firstAngleProjection[sceneIndex], autoScale: true);
+      thirdAngleViews[sceneIndex] = new Projection(thirdAngleProjection[sceneIndex], autoScale: true);
     }
 
     /// <summary>
@@ -714,7 +714,7 @@ namespace OblaLio.UserInterface
       List<Pair<ISketchCurveContainer, IEnumerable<ISketchCurve>>> sketches = new List<Pair<ISketchCurveContainer, IEnumerable<ISketchCurve>>>();
       bool showLayoutCurves = base.ShowLayoutCurves;
       IPlane showSectionPlane = (ShowSection ? base.SectionPlane : null);
-      GraphicsScene.VisitVisibleSketchDisplays(this, GetRenderList(cachedRenderData), onlyVisible: true, includeTessellation: true, justPart: false, justPlane: null, showSectionPlane, delegate (RenderPartItem item, RenderSketchItem sketchItem, Matrix lastTransformToMaster, IPlane masterSectionalViewPlane, IPlane masterSketchPlane)
+      GraphicsScene.VisitVisibleSketchDisplays(this, GetRenderList(cachedRenderData), true, true, false, null, showSectionPlane, delegate (RenderPartItem item, RenderSketchItem sketchItem, Matrix lastTransformToMaster, IPlane masterSectionalViewPlane, IPlane masterSketchPlane)
       {
         sketches.Add(new Pair<ISketchCurveContainer, IEnumerable<ISketchCurve>>(sketchItem.SketchCurveContainer, sketchItem.WalkVisibleSketchCurves(item.Path, showLayoutCurves, includeBorders: true, masterSketchPlane, considerRenderingMode: false)));
       });
@@ -904,7 +904,7 @@ namespace OblaLio.UserInterface
     public override void ChangeBackgroundColor(Color backgroundColor, bool updateScenes)
     {
       this.backgroundColor = backgroundColor;
-      foreach (GraphicsScene scene in scenes)
+      foreach (GraphicsScene scene in Scenes)
       {
         scene.BackgroundColor = backgroundColor;
       }
@@ -918,7 +918,7 @@ namespace OblaLio.UserInterface
     {
       // Reapplies the per-window colour; when it is Color.Empty, scenes get the empty colour and
       // resolve the setting themselves.
-      foreach (GraphicsScene scene in scenes)
+      foreach (GraphicsScene scene in Scenes)
       {
         scene.BackgroundColor = backgroundColor;
       }

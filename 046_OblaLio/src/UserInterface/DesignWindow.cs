@@ -219,7 +219,7 @@ namespace OblaLio.UserInterface
         {
           rootPart.ConfigurableRoot = rootPart;
         }
-        return designContext;
+        return (IRootContext)designContext;
       }
     }
 

@@ -3,7 +3,7 @@ namespace OblaLio.UserInterface
     /// <summary>
     /// RedlineContext handles additional behavior for Redline context
     /// </summary>
-    internal class RedlineContext : DesignContext, IModelSpaceRedlineContext
+    internal class RedlineContext : DesignContext, IRedlineContext
     {
         public RedlineContext(DesignWindow window, IRedlinePart rootPart) : base(window, rootPart)
         {

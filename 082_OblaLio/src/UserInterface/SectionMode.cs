@@ -56,6 +56,8 @@ namespace OblaLio.UserInterface
         Show = 1 << 13,
         Creator = 1 << 14,
         // The scene's spelling of the 3D mode (no section shown).
-        Site3dGraphics = ThreeD
+        Site3dGraphics = ThreeD,
+        // The area section view, which draws the clippings instead of running the closest visible point.
+        Area = 1 << 20
   };
 }

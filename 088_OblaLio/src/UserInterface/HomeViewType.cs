@@ -22,6 +22,10 @@ namespace OblaLio.UserInterface
         /// <summary>
         /// The drawing window's spelling of Default.
         /// </summary>
-        DefaultView = Default
+        DefaultView = Default,
+        /// <summary>
+        /// The design window's spelling of Default: the home views are the window's initial projections.
+        /// </summary>
+        Initial = Default
     }
 }

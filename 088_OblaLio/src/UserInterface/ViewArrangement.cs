@@ -35,7 +35,12 @@ namespace OblaLio.UserInterface
         /// API V19's spellings: two panes side by side (split by a vertical line), two panes one above the other.
         /// </summary>
         RightTwo = TwoVertical,
-        BottomTwo = TwoHorizontal
+        BottomTwo = TwoHorizontal,
+        /// <summary>
+        /// The design window's spellings of the two-view splits: one above the other, side by side.
+        /// </summary>
+        TopAndBottom = TwoHorizontal,
+        LeftAndRight = TwoVertical
     }
 
     /// <summary>
