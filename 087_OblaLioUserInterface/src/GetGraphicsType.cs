@@ -19,6 +19,10 @@ namespace OblaLio.UserInterface
         /// <summary>
         /// Return the IGraphics instances from RenderList.
         /// </summary>
-        RenderList = 1 << 2
+        RenderList = 1 << 2,
+        /// <summary>
+        /// Everything, for the first graphics a live review session is set up with.
+        /// </summary>
+        SetupLiveReview = BodyDisplays | CurveDisplays | RenderList
     }
 }

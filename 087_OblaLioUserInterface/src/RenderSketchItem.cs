@@ -259,7 +259,7 @@ namespace OblaLio.UserInterface
         /// rebuilds it only when something it depends on changed since (the old settings are
         /// compared with the new ones).
         /// </summary>
-        private RenderSketchItem(RenderSketchItem oldItem, LineStyleRenderingKey lineStyleRenderingKey,
+        internal RenderSketchItem(RenderSketchItem oldItem, LineStyleRenderingKey lineStyleRenderingKey,
             IPlane masterSpaceSectionalViewPlane, bool showWindowLayoutCurves, bool componentTransformsMayHaveChanged,
             IHostWindow window)
             : this(oldItem.windowSpaceSketchCurveContainer, oldItem.masterSketchRenderingData, lineStyleRenderingKey,

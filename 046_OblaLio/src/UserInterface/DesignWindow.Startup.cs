@@ -72,7 +72,7 @@ namespace OblaLio.UserInterface
     /// The first broadcast for a window sends a full scene without back-face data. Later broadcasts
     /// for the same active window set the repeat flag and include back-face data.
     /// </summary>
-    protected override void BroadcastGraphics(GetGraphicsType type)
+    private void BroadcastGraphics(GetGraphicsType type)
     {
       IPart rootPart = designContext.RootPart;
       if (!rootPart.Context.Document.IsComplete)
@@ -98,13 +98,13 @@ namespace OblaLio.UserInterface
         // Scene box and matrices are brought up to date before the graphics are serialised, so the
         // streamed data matches the current view.
         activeView.EnsureSceneBoxAndMatrices();
-        data = renderList.GetLiveReviewGraphics(activeView, type, new_scene: true, noBackFaceData, flag);
+        data = renderList.GetLiveReviewGraphics(activeView, type, true, noBackFaceData, flag);
         OblaLioWebSocketClient instance = OblaLioWebSocketClient.GetInstance();
         instance?.BroadcastSceneUpdate(data);
       }
     }
 
-    protected override void BroadcastRenderingMode(RenderingMode mode, bool addProj)
+    private void BroadcastRenderingMode(RenderingMode mode, bool addProj)
     {
       OblaLioWebSocketClient instance = OblaLioWebSocketClient.GetInstance();
       if (instance != null)
@@ -118,7 +118,7 @@ namespace OblaLio.UserInterface
       }
     }
 
-    protected override void BroadcastShowSection()
+    private void BroadcastShowSection()
     {
       IPlane section = null;
       // A section plane goes to the live review only when the section is shown and scene clipping
@@ -131,19 +131,19 @@ namespace OblaLio.UserInterface
       instance?.BroadcastShowSection(section, (int)base.SectionMode);
     }
 
-    protected override void BroadcastMouseDown(string code, string param)
+    private void BroadcastMouseDown(string code, string param)
     {
       OblaLioWebSocketClient instance = OblaLioWebSocketClient.GetInstance();
       instance?.BroadcastMouseDown(code, param);
     }
 
-    protected override void BroadcastMouseMove(string code, string param, bool share)
+    private void BroadcastMouseMove(string code, string param, bool share)
     {
       OblaLioWebSocketClient instance = OblaLioWebSocketClient.GetInstance();
       instance?.BroadcastMouseMove(code, param, share);
     }
 
-    protected override void BroadcastMouseUp()
+    private void BroadcastMouseUp()
     {
       OblaLioWebSocketClient instance = OblaLioWebSocketClient.GetInstance();
       instance?.BroadcastMouseUp("");
@@ -662,7 +662,7 @@ namespace OblaLio.UserInterface
       {
         previousSectionPlanes.Add(new Pair<ISectionPlane, bool>(sectionSite, !base.DeferSection));
       }
-      OnSectionPlaneChanged(new ValueChangedEventArgs<IPlane>(sectionPlane2, arg));
+      // Setting SectionPlaneInSectionSpace above raised SectionPlaneChanged (from sectionPlane2 to arg).
     }
 
     public override ISectionPlane GetSectionSite()
@@ -716,7 +716,7 @@ namespace OblaLio.UserInterface
       IPlane showSectionPlane = (ShowSection ? base.SectionPlane : null);
       GraphicsScene.VisitVisibleSketchDisplays(this, GetRenderList(cachedRenderData), true, true, false, null, showSectionPlane, delegate (RenderPartItem item, RenderSketchItem sketchItem, Matrix lastTransformToMaster, IPlane masterSectionalViewPlane, IPlane masterSketchPlane)
       {
-        sketches.Add(new Pair<ISketchCurveContainer, IEnumerable<ISketchCurve>>(sketchItem.SketchCurveContainer, sketchItem.WalkVisibleSketchCurves(item.Path, showLayoutCurves, includeBorders: true, masterSketchPlane, considerRenderingMode: false)));
+        sketches.Add(new Pair<ISketchCurveContainer, IEnumerable<ISketchCurve>>(sketchItem.SketchCurveContainer, sketchItem.WalkVisibleSketchCurves(item.Path, showLayoutCurves, true, masterSketchPlane, false)));
       });
       return sketches;
     }

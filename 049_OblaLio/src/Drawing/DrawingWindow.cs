@@ -1440,6 +1440,23 @@ namespace OblaLio.Drawing
             return OblaLio.UserInterface.SectionPlane.Create(contextSpace, this.SectionPlane);
         }
 
+        /// <summary>
+        /// A site's plane is in scene (sheet) space, as GetSectionSite gives it; while sketching on
+        /// a part it is carried into the part's space. No site leaves sketch-on-part mode.
+        /// </summary>
+        public override void SetSectionSite(ISectionPlane sectionPlane)
+        {
+            if (sectionPlane == null)
+            {
+                this.SketchingOnPart = false;
+                return;
+            }
+            IPlane plane = sectionPlane.Plane;
+            if (plane != null && this.HasSectionSiteToSceneTransform)
+                plane = plane.CreateTransformedCopy(this.SectionSiteToSceneTransform.Inverse);
+            this.SectionPlaneInSectionSpace = plane;
+        }
+
         public override Matrix SectionSiteToSceneTransform
         {
             get { return TransformInstance.GetInstancePathTransform(this.CurrentPartInstancePath); }
@@ -2530,7 +2547,7 @@ namespace OblaLio.Drawing
                 {
                     if (curve is IRefImageCurve)
                     {
-                        var curveBB = curve.GetBoundingBox();
+                        var curveBB = curve.GetBoundingBox(Matrix.Identity);
                         boundBoxDiagDim = curveBB.Max.DistanceTo(curveBB.Min);
                         count++;
                     }

@@ -862,11 +862,8 @@ namespace OblaLio.UserInterface
                 switch (clickType)
                 {
                     case ClickType.Double:
-                        if (point.Target is INominalFace)
-                            result = FaceSelectionHelper.HandleFaceLoopSelection(loopSelectionState, this, current, selectMode, point.Target, info);
-                        else if (point.Target is INominalEdge)
-                            result = SelectionHelper.HandleEdgeLoopSelection(loopSelectionState, current, null, selectMode, point.Target, info);
-                        else
+                        result = HandleDoubleClickSelection(context, selectMode, point, point.Target, new List<SelectionPoint>(current));
+                        if (result == null)
                             result = SelectionHelper.IncrementSelection(current, toggle, out isReplace, point);
                         break;
                     case ClickType.Triple:

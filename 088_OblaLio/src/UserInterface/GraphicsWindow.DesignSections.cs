@@ -49,6 +49,21 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// A double click's selection: the loop of the preselected face or edge; null when the
+        /// preselection is neither, and the click then steps the selection as a single click does.
+        /// A window adds its own double click selections over it.
+        /// </summary>
+        protected virtual ICollection<SelectionPoint> HandleDoubleClickSelection(IInteractionContext selection, SelectMode mode, SelectionPoint preselectionPoint, IEvaluation preselection, List<SelectionPoint> selectionPoints)
+        {
+            ISelectionInfo info = preselectionPoint.SelectionInfo;
+            if (preselection is INominalFace)
+                return FaceSelectionHelper.HandleFaceLoopSelection(loopSelectionState, this, selectionPoints, mode, preselection, info);
+            if (preselection is INominalEdge)
+                return SelectionHelper.HandleEdgeLoopSelection(loopSelectionState, selectionPoints, null, mode, preselection, info);
+            return null;
+        }
+
+        /// <summary>
         /// The last step of completion, once the window knows the object it shows: its control
         /// takes the object's name and the scenes are drawn anew.
         /// </summary>
