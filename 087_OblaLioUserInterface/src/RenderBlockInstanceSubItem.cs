@@ -8,6 +8,22 @@ using OblaLio.Geometry;
 namespace OblaLio.UserInterface {
 	public sealed class RenderBlockInstanceSubItem : RenderAnnotationItem<IBlockInstance> {
 		private readonly RenderSketchItem sketchItem;
+
+		/// <summary>
+		/// The item of a block instance: the sketch of its block occurrence, drawn with the
+		/// instance's own line weight and style where it overrides them; the old item's sketch
+		/// item is carried over when it still fits.
+		/// </summary>
+		public RenderBlockInstanceSubItem(IBlockInstance blockInstance, IHasLayer hasLayer, LineStyleRenderingKey lineStyleRenderingKey,
+		                                  IList<IInstance> path, RenderBlockInstanceSubItem oldItem, IHostWindow window)
+			: base(blockInstance, hasLayer, lineStyleRenderingKey.VisualOverride) {
+			RenderSketchItem[] oldSketchItems = oldItem == null || oldItem.sketchItem == null
+				? EmptyArray<RenderSketchItem>.Default
+				: new[] { oldItem.sketchItem };
+			sketchItem = RenderSketchItem.GetCustomizedBlockInstanceSketchItem(blockInstance.BlockOccurrence,
+				blockInstance.OverrideLineWeight, blockInstance.OverrideLineStyle, lineStyleRenderingKey, null,
+				true, true, oldSketchItems, window);
+		}
 		/// <summary>
 		/// Throws when nothing is being edited, since the occurrence helper then returns null.
 		/// </summary>

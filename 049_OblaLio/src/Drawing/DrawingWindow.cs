@@ -2529,28 +2529,26 @@ namespace OblaLio.Drawing
         }
 
         /// <summary>
-        /// With a reference image, a single image whose last bounding-box diagonal is over 3000
-        /// resets home instead of zooming. Only the diagonal of the last image curve seen is kept.
+        /// With a reference image, a single visible image of the sheet whose last bounding-box
+        /// diagonal is over 3000 resets home instead of zooming. Only the diagonal of the last
+        /// image seen is kept.
         /// </summary>
-        public override void ZoomExtents(bool growOnly, bool animate)
+        public override void ZoomExtents(bool animate = false, bool useSelection = false, bool record = false)
         {
             if (!this.containsRefImage)
             {
-                base.ZoomExtents(growOnly, animate);
+                base.ZoomExtents(animate, useSelection, record);
                 return;
             }
             int count = 0;
             double boundBoxDiagDim = 0;
-            foreach (var pair in this.WalkVisibleSketchCurves())
+            foreach (IRefImage image in this.Sheet.GetChildren<IRefImage>())
             {
-                foreach (var curve in pair.Second)
+                if (!image.IsDeleted && AppearanceHelper.IsVisible(image))
                 {
-                    if (curve is IRefImageCurve)
-                    {
-                        var curveBB = curve.GetBoundingBox(Matrix.Identity);
-                        boundBoxDiagDim = curveBB.Max.DistanceTo(curveBB.Min);
-                        count++;
-                    }
+                    var imageBB = image.GetBoundingBox(Matrix.Identity);
+                    boundBoxDiagDim = imageBB.Max.DistanceTo(imageBB.Min);
+                    count++;
                 }
             }
             if(boundBoxDiagDim > 3000 && count == 1)
@@ -2560,7 +2558,7 @@ namespace OblaLio.Drawing
             }
             else
             {
-                base.ZoomExtents(growOnly, animate);
+                base.ZoomExtents(animate, useSelection, record);
                 return;
             }
 

@@ -584,7 +584,7 @@ namespace OblaLio.UserInterface
         /// <summary>
         ///     Zooms the view to show the defined extents.
         /// </summary>
-        public void ZoomExtents(bool animate = false, bool useSelection = false, bool record = false)
+        public virtual void ZoomExtents(bool animate = false, bool useSelection = false, bool record = false)
         {
             // Each scene's new projection is recorded in its history after the zoom. This happens
             // even when record is false, which only reaches ZoomExtents.

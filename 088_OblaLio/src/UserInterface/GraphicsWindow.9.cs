@@ -2012,6 +2012,7 @@ namespace OblaLio.UserInterface
             if (arrangement != ViewArrangement)
                 ViewArrangement = arrangement;
             Split(arrangement, newHSplit, newVSplit);
+            OnViewSplitChanged();
         }
 
         public void DoOnMouseCaptureChanged(EventArgs e)
