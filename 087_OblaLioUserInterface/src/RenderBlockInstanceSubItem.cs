@@ -10,17 +10,19 @@ namespace OblaLio.UserInterface {
 		private readonly RenderSketchItem sketchItem;
 
 		/// <summary>
-		/// The block instance's contents are drawn and picked through a sketch item of its block
-		/// occurrence; the old item's sketch item, if any, is carried over so its cached state is reused.
+		/// The item of a block instance: the sketch of its block occurrence, drawn with the
+		/// instance's own line weight and style where it overrides them; the old item's sketch
+		/// item is carried over when it still fits.
 		/// </summary>
 		public RenderBlockInstanceSubItem(IBlockInstance blockInstance, IHasLayer hasLayer, LineStyleRenderingKey lineStyleRenderingKey,
-		                                  IComponent[] path, RenderBlockInstanceSubItem oldSubItem, IHostWindow window)
+		                                  IList<IInstance> path, RenderBlockInstanceSubItem oldItem, IHostWindow window)
 			: base(blockInstance, hasLayer, lineStyleRenderingKey.VisualOverride) {
-			var oldSketchItems = oldSubItem != null && oldSubItem.sketchItem != null
-				? new RenderSketchItem[] { oldSubItem.sketchItem }
-				: EmptyArray<RenderSketchItem>.Default;
-			sketchItem = RenderSketchItem.GetSketchItem(blockInstance.BlockOccurrence, lineStyleRenderingKey, null, true, false,
-			                                           oldSketchItems, window);
+			RenderSketchItem[] oldSketchItems = oldItem == null || oldItem.sketchItem == null
+				? EmptyArray<RenderSketchItem>.Default
+				: new[] { oldItem.sketchItem };
+			sketchItem = RenderSketchItem.GetCustomizedBlockInstanceSketchItem(blockInstance.BlockOccurrence,
+				blockInstance.OverrideLineWeight, blockInstance.OverrideLineStyle, lineStyleRenderingKey, null,
+				true, true, oldSketchItems, window);
 		}
 		/// <summary>
 		/// Throws when nothing is being edited, since the occurrence helper then returns null.
@@ -138,14 +140,12 @@ namespace OblaLio.UserInterface {
 				var editedBlock = GetEditedBlockInstance(scene.HostWindow.RootContext);
 				var rootBlockInstance = partItem.GetItemInRootPartSpace(Item);
 
-				// When a section plane exists and the instance frame does not lie in it (the
-				// frames are neither equal nor in the same plane, facing either way), the instance
-				// is not pickable, as for notes.
+				// When a section plane exists and the instance frame compares as more than
+				// NoDirection against it, the instance is not pickable.
 				if (masterSectionalPlane != null &&
-				    rootBlockInstance.Frame != null) {
-					var rel = FrameBase.CompareFrames(masterSectionalPlane, rootBlockInstance.Frame);
-					if (rel != GeometryComparison.Equal && rel != GeometryComparison.SameForm && rel != GeometryComparison.OppositeForm)
-						yield break;
+				    rootBlockInstance.Frame != null &&
+				    FrameBase.CompareFrames(masterSectionalPlane, rootBlockInstance.Frame) > FrameComparison.NoDirection) {
+					yield break;
 				}
 
 				// Whole-instance picking applies unless this instance is the one being edited;

@@ -21,7 +21,7 @@ namespace OblaLio.UserInterface
     /// Complete, leaving the window incomplete and RootPart null.
     /// </summary>
     public DesignWindow(IMoniker<IPart> rootPartMoniker, IEvalContext context, IToolContext toolContext, PersistentId? pid, bool visible)
-      : base(Session.Current, context, toolContext, pid, true, visible)
+      : base(OblaLio.UserInterface.Session.Current, context, toolContext, pid, true, visible)
     {
       this.rootPartMoniker = rootPartMoniker;
       sectionSketches = new DesignSectionSketchList(this);
@@ -32,7 +32,7 @@ namespace OblaLio.UserInterface
       // Both fields take the same value, true only when the stored preference is explicitly true;
       // a null setting counts as false.
       isShadedEnhanced = (preferShadedEnhanced = (UserSettings.Default.PreferShadedEnhanced == true));
-      GraphicsSceneContext.UpdateDisplays(updateWhats: true, includeShellToBase: false);
+      GraphicsSceneContext.UpdateDisplays(true, false);
       IPart part = rootPartMoniker.Resolve(base.EvalContext);
       if (part == null)
       {
@@ -72,7 +72,7 @@ namespace OblaLio.UserInterface
     /// The first broadcast for a window sends a full scene without back-face data. Later broadcasts
     /// for the same active window set the repeat flag and include back-face data.
     /// </summary>
-    protected override void BroadcastGraphics(GetGraphicsType type)
+    private void BroadcastGraphics(GetGraphicsType type)
     {
       IPart rootPart = designContext.RootPart;
       if (!rootPart.Context.Document.IsComplete)
@@ -98,13 +98,13 @@ namespace OblaLio.UserInterface
         // Scene box and matrices are brought up to date before the graphics are serialised, so the
         // streamed data matches the current view.
         activeView.EnsureSceneBoxAndMatrices();
-        data = renderList.GetLiveReviewGraphics(activeView, type, new_scene: true, noBackFaceData, flag);
+        data = renderList.GetLiveReviewGraphics(activeView, type, true, noBackFaceData, flag);
         OblaLioWebSocketClient instance = OblaLioWebSocketClient.GetInstance();
         instance?.BroadcastSceneUpdate(data);
       }
     }
 
-    protected override void BroadcastRenderingMode(RenderingMode mode, bool addProj)
+    private void BroadcastRenderingMode(RenderingMode mode, bool addProj)
     {
       OblaLioWebSocketClient instance = OblaLioWebSocketClient.GetInstance();
       if (instance != null)
@@ -118,7 +118,7 @@ namespace OblaLio.UserInterface
       }
     }
 
-    protected override void BroadcastShowSection()
+    private void BroadcastShowSection()
     {
       IPlane section = null;
       // A section plane goes to the live review only when the section is shown and scene clipping
@@ -131,19 +131,19 @@ namespace OblaLio.UserInterface
       instance?.BroadcastShowSection(section, (int)base.SectionMode);
     }
 
-    protected override void BroadcastMouseDown(string code, string param)
+    private void BroadcastMouseDown(string code, string param)
     {
       OblaLioWebSocketClient instance = OblaLioWebSocketClient.GetInstance();
       instance?.BroadcastMouseDown(code, param);
     }
 
-    protected override void BroadcastMouseMove(string code, string param, bool share)
+    private void BroadcastMouseMove(string code, string param, bool share)
     {
       OblaLioWebSocketClient instance = OblaLioWebSocketClient.GetInstance();
       instance?.BroadcastMouseMove(code, param, share);
     }
 
-    protected override void BroadcastMouseUp()
+    private void BroadcastMouseUp()
     {
       OblaLioWebSocketClient instance = OblaLioWebSocketClient.GetInstance();
       instance?.BroadcastMouseUp("");
@@ -179,7 +179,7 @@ namespace OblaLio.UserInterface
       // defaults used by ResetHomeProjection.
       foreach (Matrix start in array)
       {
-        firstAngleViews[num] = new Projection(start, autoAdjust: true);
+        firstAngleViews[num] = new Projection(start, autoScale: true);
         num++;
       }
       num = 0;
@@ -187,7 +187,7 @@ namespace OblaLio.UserInterface
       Matrix[] array2 = thirdAngleProjection;
       foreach (Matrix start2 in array2)
       {
-        thirdAngleViews[num] = new Projection(start2, autoAdjust: true);
+        thirdAngleViews[num] = new Projection(start2, autoScale: true);
         num++;
       }
       // If Complete already ran before initialisation, scene completion was skipped there and is
@@ -376,7 +376,7 @@ namespace OblaLio.UserInterface
     }
 
     /// <summary>
-    /// A user-set home view is stored with autoAdjust false, so the exact matrix is kept rather
+    /// A user-set home view is stored with autoScale false, so the exact matrix is kept rather
     /// than being fitted to the model.
     /// </summary>
     public override void SetHomeProjection(GraphicsScene view, Matrix projection)
@@ -385,23 +385,23 @@ namespace OblaLio.UserInterface
       switch (multiViewProjection)
       {
         case MultiViewProjection.FirstAngle:
-          firstAngleViews[sceneIndex] = new Projection(projection, autoAdjust: false);
+          firstAngleViews[sceneIndex] = new Projection(projection, autoScale: false);
           break;
         case MultiViewProjection.FirstAngleWithParametricIcons:
-          firstAngleViews[sceneIndex] = new Projection(projection, autoAdjust: false);
+          firstAngleViews[sceneIndex] = new Projection(projection, autoScale: false);
           break;
         case MultiViewProjection.ThirdAngle:
-          thirdAngleViews[sceneIndex] = new Projection(projection, autoAdjust: false);
+          thirdAngleViews[sceneIndex] = new Projection(projection, autoScale: false);
           break;
         default:
-          firstAngleViews[sceneIndex] = new Projection(projection, autoAdjust: false);
+          firstAngleViews[sceneIndex] = new Projection(projection, autoScale: false);
           break;
       }
     }
 
     /// <summary>
     /// The animation uses the matrix of the active standard; both standards' home views at this
-    /// index are then restored to their defaults with autoAdjust on.
+    /// index are then restored to their defaults with autoScale on.
     /// </summary>
     public override void ResetHomeProjection(GraphicsScene view)
     {
@@ -413,9 +413,9 @@ namespace OblaLio.UserInterface
         MultiViewProjection.ThirdAngle => thirdAngleProjection[sceneIndex],
         _ => firstAngleProjection[sceneIndex],
       };
-      view.StartViewProjectionAnimation(projection, fitToView: true);
-      firstAngleViews[sceneIndex] = new Projection(firstAngleProjection[sceneIndex], autoAdjust: true);
-      thirdAngleViews[sceneIndex] = new Projection(thirdAngleProjection[sceneIndex], autoAdjust: true);
+      view.StartViewProjectionAnimation(projection, autoscale: true);
+      firstAngleViews[sceneIndex] = new Projection(firstAngleProjection[sceneIndex], autoScale: true);
+      thirdAngleViews[sceneIndex] = new Projection(thirdAngleProjection[sceneIndex], autoScale: true);
     }
 
     /// <summary>
@@ -662,7 +662,7 @@ namespace OblaLio.UserInterface
       {
         previousSectionPlanes.Add(new Pair<ISectionPlane, bool>(sectionSite, !base.DeferSection));
       }
-      OnSectionPlaneChanged(new ValueChangedEventArgs<IPlane>(sectionPlane2, arg));
+      // Setting SectionPlaneInSectionSpace above raised SectionPlaneChanged (from sectionPlane2 to arg).
     }
 
     public override ISectionPlane GetSectionSite()
@@ -714,9 +714,9 @@ namespace OblaLio.UserInterface
       List<Pair<ISketchCurveContainer, IEnumerable<ISketchCurve>>> sketches = new List<Pair<ISketchCurveContainer, IEnumerable<ISketchCurve>>>();
       bool showLayoutCurves = base.ShowLayoutCurves;
       IPlane showSectionPlane = (ShowSection ? base.SectionPlane : null);
-      GraphicsScene.VisitVisibleSketchDisplays(this, GetRenderList(cachedRenderData), onlyVisible: true, includeTessellation: true, justPart: false, justPlane: null, showSectionPlane, delegate (RenderPartItem item, RenderSketchItem sketchItem, Matrix lastTransformToMaster, IPlane masterSectionalViewPlane, IPlane masterSketchPlane)
+      GraphicsScene.VisitVisibleSketchDisplays(this, GetRenderList(cachedRenderData), true, true, false, null, showSectionPlane, delegate (RenderPartItem item, RenderSketchItem sketchItem, Matrix lastTransformToMaster, IPlane masterSectionalViewPlane, IPlane masterSketchPlane)
       {
-        sketches.Add(new Pair<ISketchCurveContainer, IEnumerable<ISketchCurve>>(sketchItem.SketchCurveContainer, sketchItem.WalkVisibleSketchCurves(item.Path, showLayoutCurves, includeBorders: true, masterSketchPlane, considerRenderingMode: false)));
+        sketches.Add(new Pair<ISketchCurveContainer, IEnumerable<ISketchCurve>>(sketchItem.SketchCurveContainer, sketchItem.WalkVisibleSketchCurves(item.Path, showLayoutCurves, true, masterSketchPlane, false)));
       });
       return sketches;
     }
@@ -904,7 +904,7 @@ namespace OblaLio.UserInterface
     public override void ChangeBackgroundColor(Color backgroundColor, bool updateScenes)
     {
       this.backgroundColor = backgroundColor;
-      foreach (GraphicsScene scene in scenes)
+      foreach (GraphicsScene scene in Scenes)
       {
         scene.BackgroundColor = backgroundColor;
       }
@@ -918,7 +918,7 @@ namespace OblaLio.UserInterface
     {
       // Reapplies the per-window colour; when it is Color.Empty, scenes get the empty colour and
       // resolve the setting themselves.
-      foreach (GraphicsScene scene in scenes)
+      foreach (GraphicsScene scene in Scenes)
       {
         scene.BackgroundColor = backgroundColor;
       }
