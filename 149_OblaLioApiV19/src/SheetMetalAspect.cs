@@ -390,7 +390,7 @@ namespace OblaLio.Api.V19
             return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any,
                 delegate
                 {
-                    var face = UnwrapChild("desFace", desFace);
+                    var face = (INominalFace)UnwrapChild("desFace", desFace);
 
                     // The opposite face is searched at an offset of the current thickness, so it
                     // follows whatever thickness is set when the call is made.
@@ -633,7 +633,7 @@ namespace OblaLio.Api.V19
             return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any,
                 delegate
                 {
-                    var body = UnwrapChild("desBody", desBody);
+                    var body = (INominalBody)UnwrapChild("desBody", desBody);
                     // The body must be a direct child of this part; bodies from other parts are
                     // rejected even if they are sheet metal.
                     if (body.Parent != Subject)
@@ -731,7 +731,7 @@ namespace OblaLio.Api.V19
         /// </summary>
         INominalFace UnwrapSubstrateFace(string argName, DesignFace substrate)
         {
-            var face = UnwrapChild(argName, substrate);
+            var face = (INominalFace)UnwrapChild(argName, substrate);
             if (!SheetMetalHelper.IsSheetFace(face))
                 throw new ArgumentException("Unsuitable substract face.", argName);
             return face;
@@ -768,7 +768,7 @@ namespace OblaLio.Api.V19
             return RemoteObject.Result(RemoteObject.Access.Write, RemoteObject.UseThread.Any,
                 delegate
                 {
-                    var targetFace = UnwrapChild("face", face);
+                    var targetFace = (INominalFace)UnwrapChild("face", face);
                     // Markers are placed by UV location, so the face must be a planar sheet face.
                     if (!SheetMetalHelper.IsSheetFace(targetFace)
                         || !targetFace.ModelerFace.IsGeometry<IPlane>())

@@ -65,9 +65,9 @@ namespace OblaLio.Api.V19.Unsupported
 		{
 			RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Main, delegate
 			{
-				// The file is saved with eraseHistory set, so the recorded history is cleared as
-				// part of the save.
-				UserInterface.Session.Current.ScriptingContext.ScriptFileManager.SaveFile(fileName, null, eraseHistory: true);
+				// The file is saved with the flag set (the manager's force, as V23's test helper
+				// passes it).
+				UserInterface.Session.Current.ScriptingContext.ScriptFileManager.SaveFile(fileName, null, true);
 			});
 		}
 

@@ -25,7 +25,7 @@ namespace OblaLio.Api.V19.Unsupported
 
         public bool ShowDebugMenu
         {
-            get { return Session.ShowDebugOptions; }
+            get { return global::OblaLio.UserInterface.Session.ShowDebugOptions; }
         }
 
         public bool DebugSuspendIdleProcessing

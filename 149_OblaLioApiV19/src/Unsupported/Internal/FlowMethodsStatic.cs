@@ -286,7 +286,7 @@ namespace OblaLio.Api.V19.Unsupported.Internal {
         // The face list is copied on each pass because imprinting splits faces and changes the
         // collection being enumerated.
         foreach (IFace modelerFace in geomBody.Faces.Copy<IFace>())
-          modelerFace.ImprintCurve(trimmedCurve);
+          modelerFace.ImprintCurve(trimmedCurve, null);
       }
 
       IFace face1 = edge.Faces.GetSingleMember<IFace>();
@@ -359,7 +359,7 @@ namespace OblaLio.Api.V19.Unsupported.Internal {
           // is imprinted on a single-face copy so the original face is never split.
           OblaLio.Geometry.Plane section = new OblaLio.Geometry.Plane(currentPoint, toExtreme);
           using (ISolidBody plane = model.CreateSheet(section)) {
-            modelerBody1.ImprintFaces(modelerBody1.Faces, plane);
+            modelerBody1.ImprintFaces(modelerBody1.Faces, plane, null, null);
             if (modelerBody1.Faces.Count > 1) {
               Set<IFace> faces = new Set<IFace>();
               foreach (IFace modelerFace in modelerBody1.Faces) {
@@ -372,7 +372,7 @@ namespace OblaLio.Api.V19.Unsupported.Internal {
                   faces.Add(modelerFace);
               }
 
-              modelerBody1.SeparateFaces(faces).Dispose();
+              modelerBody1.SeparateFaces(faces, null).Dispose();
             }
           }
           // March at most 10 steps. Each step takes the extreme point of the trimmed copy, then

@@ -339,7 +339,7 @@ namespace OblaLio.Api.V19.Unsupported.Internal
             }
 
             // Tessellate and build face points
-            body.BuildBodyFaceting(true, renderQuality.Quality);
+            body.BuildBodyFaceting(true, renderQuality.Quality, 0, null);
 
             // The same IsCustom test as above guarantees the saved values are non-null here.
             if (renderQuality.IsCustom)
@@ -842,7 +842,7 @@ namespace OblaLio.Api.V19.Unsupported.Internal
             {
                 return
                     SplitOpenTarget.Split(Body.Unwrap("b", targetBody), Body.Unwrap("t", toolBodies),
-                        global::OblaLio.Api.V19.Geometry.Plane.Unwrap("p", toolPlanes), extendIntersections);
+                        global::OblaLio.Api.V19.Geometry.Plane.Unwrap("p", toolPlanes), extendIntersections, null);
             });
         }
         #region Insert

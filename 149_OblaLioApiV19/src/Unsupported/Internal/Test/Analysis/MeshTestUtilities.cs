@@ -507,7 +507,7 @@ namespace OblaLio.Api.V19.Unsupported.Internal.Test.Analysis
         {
             // Only needed when meshing integration is delayed-loaded; otherwise it is assumed to
             // be loaded already.
-            if (!IncubatorOptions.MelmedexMeshingIntegrationDelayedLoad)
+            if (!OblaLio.IncubatorOptions.MelmedexMeshingIntegrationDelayedLoad)
             {
                 return;
             }
