@@ -729,8 +729,8 @@ namespace OblaLio.Api.V19
             {
                 settings.FileSettings.Stl.Deviation = value.SurfaceDeviation;
                 settings.FileSettings.Stl.Angle = OblaLio.Numeric.Angle.ToDegrees(value.AngleDeviation);
-                settings.FileSettings.Stl.AspectRatio = value.MaximumAspectRatio == 0 ? OblaLio.Settings.StlFileSettings.Medium.AspectRatio : (int)value.MaximumAspectRatio;
-                settings.FileSettings.Stl.MaxEdgeLength = value.MaximumEdgeLength == 0 ? OblaLio.Settings.StlFileSettings.Medium.MaxEdgeLength : value.MaximumEdgeLength;
+                settings.FileSettings.Stl.AspectRatio = value.MaximumAspectRatio == 0 ? global::OblaLio.StlFileSettings.Medium.AspectRatio : (int)value.MaximumAspectRatio;
+                settings.FileSettings.Stl.MaxEdgeLength = value.MaximumEdgeLength == 0 ? global::OblaLio.StlFileSettings.Medium.MaxEdgeLength : value.MaximumEdgeLength;
             }
         }
         #endregion
@@ -805,8 +805,8 @@ namespace OblaLio.Api.V19
             {
                 settings.FileSettings.Obj.Deviation = value.SurfaceDeviation;
                 settings.FileSettings.Obj.Angle = OblaLio.Numeric.Angle.ToDegrees(value.AngleDeviation);
-                settings.FileSettings.Obj.AspectRatio = value.MaximumAspectRatio == 0 ? OblaLio.Settings.ObjFileSettings.Medium.AspectRatio : (int)value.MaximumAspectRatio;
-                settings.FileSettings.Obj.MaxEdgeLength = value.MaximumEdgeLength == 0 ? OblaLio.Settings.ObjFileSettings.Medium.MaxEdgeLength : value.MaximumEdgeLength;
+                settings.FileSettings.Obj.AspectRatio = value.MaximumAspectRatio == 0 ? global::OblaLio.ObjFileSettings.Medium.AspectRatio : (int)value.MaximumAspectRatio;
+                settings.FileSettings.Obj.MaxEdgeLength = value.MaximumEdgeLength == 0 ? global::OblaLio.ObjFileSettings.Medium.MaxEdgeLength : value.MaximumEdgeLength;
             }
         }
         #endregion

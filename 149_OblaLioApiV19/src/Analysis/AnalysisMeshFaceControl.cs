@@ -279,7 +279,7 @@ namespace OblaLio.Api.V19.Analysis
         var parameters = new Dictionary<AnalysisMeshFaceControlParameterType, IFlexibleParameterValue>();
         if (calculatedElementSize.HasValue)
         {
-          parameters.Add(AnalysisMeshFaceControlParameterType.ElementSizeParameter, new FlexibleLengthParameterValue(calculatedElementSize.Value));
+          parameters.Add(AnalysisMeshFaceControlParameterType.ElementSize, new FlexibleLengthParameterValue(calculatedElementSize.Value));
         }
         // Priority is always set to 0 for controls created here, whether or not a size was
         // computed.

@@ -194,7 +194,7 @@ namespace OblaLio.Api.V19.Analysis
                         // null > 0 is false in C#, so null, zero or a negative size is stored
                         // without switching SizeMode. A value of 2.5 first switches SizeMode to
                         // Size and then stores 2.5.
-                        if (value > 0) Subject.SizeMode = AnalysisEdgeControlSizeMode.Size;
+                        if (value > 0) Subject.SizeMode = AnalysisEdgeControlSizeMode.ElementSize;
                         Subject.ElementSize = value;
                     });
             }
@@ -226,7 +226,7 @@ namespace OblaLio.Api.V19.Analysis
                         if (Subject.EdgeDivision.Equals(value)) return;
                         // Same rule as ElementSize: only a positive count such as 10 moves
                         // SizeMode to EdgeCount. Null or 0 leaves the mode as it was.
-                        if (value > 0) Subject.SizeMode = AnalysisEdgeControlSizeMode.EdgeCount;
+                        if (value > 0) Subject.SizeMode = AnalysisEdgeControlSizeMode.Division;
                         Subject.EdgeDivision = value;
                     });
             }

@@ -22,7 +22,7 @@ namespace OblaLio.Api.V19.Analysis
                     // The control is created on the parent of the edge's body.
                     var melmedexBody = subject.GetParentOrSelf<OblaLio.INominalBody>();
                     var sizeParameters = new Dictionary<OblaLio.AnalysisMeshEdgeControlParameterType, OblaLio.IFlexibleParameterValue>();
-                    sizeParameters.Add(OblaLio.AnalysisMeshEdgeControlParameterType.SizeMode, new OblaLio.FlexibleIntegerParameterValue((int)BriveVik.MeshModeler.AnalysisEdgeControlSizeMode.EdgeCount));
+                    sizeParameters.Add(OblaLio.AnalysisMeshEdgeControlParameterType.SizeMode, new OblaLio.FlexibleIntegerParameterValue((int)BriveVik.MeshModeler.AnalysisEdgeControlSizeMode.Division));
                     sizeParameters.Add(OblaLio.AnalysisMeshEdgeControlParameterType.EdgeDivision, new OblaLio.FlexibleIntegerParameterValue(edgeDivision));
                     // Size starts at 0. A script that later sets a positive ElementSize also
                     // switches SizeMode to Size.

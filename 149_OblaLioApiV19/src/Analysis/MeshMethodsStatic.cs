@@ -119,7 +119,7 @@ namespace OblaLio.Api.V19.Analysis
         /// </summary>
         public HexaBlocking GetHexaBlocking(IDocObject obj)
         {
-            var firstBlocking = DocObjectGeneral.Unwrap("obj", obj).GetChildren<IBlocking>().FirstOrDefault();
+            var firstBlocking = DocObjectGeneral.Unwrap("obj", obj).GetChildren<OblaLio.IBlocking>().FirstOrDefault();
             if (firstBlocking is null)
                 return null;
 
@@ -134,7 +134,7 @@ namespace OblaLio.Api.V19.Analysis
         /// </summary>
         public void UpdateBlocking(IDocObject obj)
         {
-            var firstBlocking = DocObjectGeneral.Unwrap("obj", obj).GetChildren<IBlocking>().FirstOrDefault();
+            var firstBlocking = DocObjectGeneral.Unwrap("obj", obj).GetChildren<OblaLio.IBlocking>().FirstOrDefault();
             if (firstBlocking is null)
                 return;
 
@@ -174,19 +174,19 @@ namespace OblaLio.Api.V19.Analysis
 
             // Each topology type has its own element info collection, but all three yield node ids
             // through IdList.
-            if(topologyReference.TopologyType == eTopologyType.BODY)
+            if(topologyReference.TopologyType == eTopologyType.TopoBody)
             {
                 IVolElemInfoColl pVolElemInfoColl;
 
                 regionMesh.GetVolElemInfoCollByRef(topologyReference.ReferenceId, ElementInfoEnum.AnsElemInfoNodeNums, out pVolElemInfoColl);
                 pVolElemInfoColl.IdList(out SrcColl);
             }
-            else if(topologyReference.TopologyType == eTopologyType.FACE)
+            else if(topologyReference.TopologyType == eTopologyType.TopoFace)
             {
                 var regionMeshFaceCollectionInfo = regionMesh.GetFaceElemInfoCollByRef(topologyReference.ReferenceId, ElementInfoEnum.AnsElemInfoNodeNums);
                 regionMeshFaceCollectionInfo.IdList(out SrcColl);
             }
-            else if (topologyReference.TopologyType == eTopologyType.EDGE)
+            else if (topologyReference.TopologyType == eTopologyType.TopoEdge)
             {
                 IEdgeElemInfoColl pEdgeElemInfoColl;
 

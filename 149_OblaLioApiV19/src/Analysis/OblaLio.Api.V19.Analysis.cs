@@ -213,11 +213,11 @@ namespace OblaLio.Api.V19.Analysis
                     // DEFAULT and 0.5 gives ON. A null value fails both lifted comparisons, so it
                     // falls through to ON. The mode is written before the tolerance is stored.
                     if (value < 0)
-                        Subject.MeshBasedDefeaturing = MeshBasedDefeaturingType.OFF;
+                        Subject.MeshBasedDefeaturing = MeshBasedDefeaturingType.Off;
                     else if (value == 0)
-                        Subject.MeshBasedDefeaturing = MeshBasedDefeaturingType.DEFAULT;
+                        Subject.MeshBasedDefeaturing = MeshBasedDefeaturingType.AutomaticallyDetermined;
                     else
-                        Subject.MeshBasedDefeaturing = MeshBasedDefeaturingType.ON;
+                        Subject.MeshBasedDefeaturing = MeshBasedDefeaturingType.UserDefined;
 
                     Subject.DefeaturingTolerance = value;
                     this.Apply();

@@ -35,7 +35,7 @@ namespace OblaLio.Api.V19.Unsupported.Internal
         {
             var parent = DocObjectGeneral.Unwrap("obj", obj);
             // Only the first IBlocking child is used. Returns null when there is none.
-            var blocking = parent.GetChildren<IBlocking>().FirstOrDefault();
+            var blocking = parent.GetChildren<OblaLio.IBlocking>().FirstOrDefault();
 
             if (blocking == null)
             {

@@ -5,7 +5,6 @@ using OblaLio.Api.V20.Scripting;
 using OblaLio.UserInterface;
 
 using Core = OblaLio.Core;
-using ISender = OblaLio.Core.ISender;
 
 namespace OblaLio.Api.V19.Unsupported.Internal
 {

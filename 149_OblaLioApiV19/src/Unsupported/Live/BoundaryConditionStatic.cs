@@ -36,7 +36,7 @@ namespace OblaLio.Api.V19.Unsupported.Live
                 // Every location must be a DocObject; the Cast throws InvalidCastException for any
                 // other IDocObject before the unwrap runs.
                 IList<IEvaluation> internalLocations = DocObject.Unwrap("locations", locations.Cast<DocObject>().ToList());
-                OblaLio.IPart currentPart = window.GetRootPart();
+                OblaLio.IPart currentPart = OblaLio.CurrentPartHelper.GetRootPart(window);
                 if (currentPart != null)
                 {
                     ICollection<INominalBoundaryCondition> boundaries;

@@ -32,13 +32,13 @@ namespace OblaLio.Api.V19.Unsupported.Live
         case ScDisplayMode.CompositeSurface:
           return DisplayMode.CompositeSurface;
 
-        case ScDisplayMode.InverseSurface:
+        case ScDisplayMode.InverseSurf:
           return DisplayMode.InverseSurface;
 
-        case ScDisplayMode.Isosurface:
+        case ScDisplayMode.IsoSurface:
           return DisplayMode.IsoSurface;
 
-        case ScDisplayMode.IsosurfaceSurface:
+        case ScDisplayMode.IsoSurfSurf:
           return DisplayMode.IsoSurfaceSurface;
 
         case ScDisplayMode.Minip:
@@ -88,13 +88,13 @@ namespace OblaLio.Api.V19.Unsupported.Live
           return ScDisplayMode.CompositeSurface;
 
         case DisplayMode.InverseSurface:
-          return ScDisplayMode.InverseSurface;
+          return ScDisplayMode.InverseSurf;
 
         case DisplayMode.IsoSurface:
-          return ScDisplayMode.Isosurface;
+          return ScDisplayMode.IsoSurface;
 
         case DisplayMode.IsoSurfaceSurface:
-          return ScDisplayMode.IsosurfaceSurface;
+          return ScDisplayMode.IsoSurfSurf;
 
         case DisplayMode.Minip:
           return ScDisplayMode.Minip;

@@ -26,7 +26,7 @@ namespace OblaLio.Api.V19.Unsupported.Live
         case ScComponentType.Z:
           return ComponentType.Z;
 
-        case ScComponentType.Resultant:
+        case ScComponentType.SUM:
           return ComponentType.Sum;
 
         default:
@@ -48,7 +48,7 @@ namespace OblaLio.Api.V19.Unsupported.Live
           return ScComponentType.Z;
 
         case ComponentType.Sum:
-          return ScComponentType.Resultant;
+          return ScComponentType.SUM;
 
         default:
           return ScComponentType.X;

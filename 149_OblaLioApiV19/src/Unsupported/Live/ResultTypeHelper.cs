@@ -34,14 +34,13 @@ namespace OblaLio.Api.V19.Unsupported.Live
         case ScResultType.ElectricField:
           return ResultType.ElectricField;
 
-        case ScResultType.ElectricVoltage:
+        case ScResultType.ElectricPotential:
           return ResultType.ElectricVoltage;
 
         case ScResultType.HeatFlux:
           return ResultType.HeatFlux;
 
-        // The public name reverses the word order of the internal one.
-        case ScResultType.LocalForceReaction:
+        case ScResultType.LocalReactionForce:
           return ResultType.LocalReactionForce;
 
         case ScResultType.MagneticField:
@@ -53,39 +52,34 @@ namespace OblaLio.Api.V19.Unsupported.Live
         case ScResultType.MaterialConductivity:
           return ResultType.MaterialConductivity;
 
-        // The public member is spelled MaterialPermitivity and the internal one
-        // MaterialPermittivity. Renaming either one would break the mapping in both directions.
-        case ScResultType.MaterialPermittivity:
+        case ScResultType.MaterialPermitivity:
           return ResultType.MaterialPermitivity;
 
         case ScResultType.MaxDeformedShape:
           return ResultType.MaxDeformedShape;
 
-        // Principal1, Principal2 and Principal3 map to the maximum, middle and minimum principal
-        // stresses, in that order.
-        case ScResultType.Principal1:
+        case ScResultType.MaximumPrincipalStress:
           return ResultType.MaximumPrincipalStress;
 
-        case ScResultType.Principal2:
+        case ScResultType.MiddlePrincipalStress:
           return ResultType.MiddlePrincipalStress;
 
-        case ScResultType.Principal3:
+        case ScResultType.MinimumPrincipalStress:
           return ResultType.MinimumPrincipalStress;
 
-        // The nodal thermal gradient members are shortened to Node_TG names on the public side.
-        case ScResultType.NodalThermalGradient_Comp:
+        case ScResultType.Node_TG_Comp:
           return ResultType.Node_TG_Comp;
 
-        case ScResultType.NodalThermalGradient_Sum:
+        case ScResultType.Node_TG_Sum:
           return ResultType.Node_TG_Sum;
 
-        case ScResultType.NodalThermalGradient_X:
+        case ScResultType.Node_TGX:
           return ResultType.Node_TGX;
 
-        case ScResultType.NodalThermalGradient_Y:
+        case ScResultType.Node_TGY:
           return ResultType.Node_TGY;
 
-        case ScResultType.NodalThermalGradient_Z:
+        case ScResultType.Node_TGZ:
           return ResultType.Node_TGZ;
 
         case ScResultType.NormalStressX:
@@ -130,8 +124,7 @@ namespace OblaLio.Api.V19.Unsupported.Live
         case ScResultType.VonMisesStress:
           return ResultType.VonMisesStress;
 
-        // Vorticity is exposed publicly as VorticesLambda2.
-        case ScResultType.Vorticity:
+        case ScResultType.VorticesLambda2:
           return ResultType.VorticesLambda2;
 
         // Undefined is mapped on its own so that it is not folded into the Deformation fallback.
@@ -161,13 +154,13 @@ namespace OblaLio.Api.V19.Unsupported.Live
           return ScResultType.ElectricField;
 
         case ResultType.ElectricVoltage:
-          return ScResultType.ElectricVoltage;
+          return ScResultType.ElectricPotential;
 
         case ResultType.HeatFlux:
           return ScResultType.HeatFlux;
 
         case ResultType.LocalReactionForce:
-          return ScResultType.LocalForceReaction;
+          return ScResultType.LocalReactionForce;
 
         case ResultType.MagneticField:
           return ScResultType.MagneticField;
@@ -179,34 +172,34 @@ namespace OblaLio.Api.V19.Unsupported.Live
           return ScResultType.MaterialConductivity;
 
         case ResultType.MaterialPermitivity:
-          return ScResultType.MaterialPermittivity;
+          return ScResultType.MaterialPermitivity;
 
         case ResultType.MaxDeformedShape:
           return ScResultType.MaxDeformedShape;
 
         case ResultType.MaximumPrincipalStress:
-          return ScResultType.Principal1;
+          return ScResultType.MaximumPrincipalStress;
 
         case ResultType.MiddlePrincipalStress:
-          return ScResultType.Principal2;
+          return ScResultType.MiddlePrincipalStress;
 
         case ResultType.MinimumPrincipalStress:
-          return ScResultType.Principal3;
+          return ScResultType.MinimumPrincipalStress;
 
         case ResultType.Node_TG_Comp:
-          return ScResultType.NodalThermalGradient_Comp;
+          return ScResultType.Node_TG_Comp;
 
         case ResultType.Node_TG_Sum:
-          return ScResultType.NodalThermalGradient_Sum;
+          return ScResultType.Node_TG_Sum;
 
         case ResultType.Node_TGX:
-          return ScResultType.NodalThermalGradient_X;
+          return ScResultType.Node_TGX;
 
         case ResultType.Node_TGY:
-          return ScResultType.NodalThermalGradient_Y;
+          return ScResultType.Node_TGY;
 
         case ResultType.Node_TGZ:
-          return ScResultType.NodalThermalGradient_Z;
+          return ScResultType.Node_TGZ;
 
         case ResultType.NormalStressX:
           return ScResultType.NormalStressX;
@@ -251,7 +244,7 @@ namespace OblaLio.Api.V19.Unsupported.Live
           return ScResultType.VonMisesStress;
 
         case ResultType.VorticesLambda2:
-          return ScResultType.Vorticity;
+          return ScResultType.VorticesLambda2;
 
         case ResultType.Undefined:
           return ScResultType.Undefined;

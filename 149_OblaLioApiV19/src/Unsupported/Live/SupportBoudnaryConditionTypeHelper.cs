@@ -1,8 +1,7 @@
 namespace OblaLio.Api.V19.Unsupported.Live
 {
   /// <summary>
-  /// Converts support types. The internal Fixed is exposed publicly as Hinged, and this mapping
-  /// holds in both directions.
+  /// Converts support types between the internal and the public enum, member by member.
   /// </summary>
   internal static class SupportBoudnaryConditionTypeHelper
   {
@@ -21,7 +20,7 @@ namespace OblaLio.Api.V19.Unsupported.Live
         case OblaLio.SupportType.Unknown:
           return SupportType.Unknown;
 
-        case OblaLio.SupportType.Fixed:
+        case OblaLio.SupportType.Hinged:
           return SupportType.Hinged;
 
         case OblaLio.SupportType.Cylindrical:
@@ -49,7 +48,7 @@ namespace OblaLio.Api.V19.Unsupported.Live
           return OblaLio.SupportType.Unknown;
 
         case SupportType.Hinged:
-          return OblaLio.SupportType.Fixed;
+          return OblaLio.SupportType.Hinged;
 
         case SupportType.Cylindrical:
           return OblaLio.SupportType.Cylindrical;
