@@ -5,7 +5,7 @@ namespace OblaLio.Api.V19.Unsupported.Live
         /// <summary>
         /// Null and any unlisted internal display type both map to Chart.
         /// </summary>
-        public static CalculatorDisplayType ToExternal(this OblaLio.CalculatorDisplayType? internaCalculationDisplayType)
+        public static CalculatorDisplayType ToExternal(this global::ApolloAdapter.CalculatorDisplayType? internaCalculationDisplayType)
         {
             if (!internaCalculationDisplayType.HasValue)
             {
@@ -16,9 +16,9 @@ namespace OblaLio.Api.V19.Unsupported.Live
             {
                 switch (internaCalculationDisplayType.GetValueOrDefault())
                 {
-                    case OblaLio.CalculatorDisplayType.Chart:
+                    case global::ApolloAdapter.CalculatorDisplayType.Chart:
                         return CalculatorDisplayType.Chart;
-                    case OblaLio.CalculatorDisplayType.Probe:
+                    case global::ApolloAdapter.CalculatorDisplayType.Probe:
                         return CalculatorDisplayType.Probe;
                 }
             }
@@ -29,17 +29,17 @@ namespace OblaLio.Api.V19.Unsupported.Live
         /// <summary>
         /// Only Chart and Probe are mapped. Anything else becomes Chart.
         /// </summary>
-        public static OblaLio.CalculatorDisplayType ToInternal(this CalculatorDisplayType calculatorDisplayType)
+        public static global::ApolloAdapter.CalculatorDisplayType ToInternal(this CalculatorDisplayType calculatorDisplayType)
         {
             switch (calculatorDisplayType)
             {
                 case CalculatorDisplayType.Chart:
-                    return OblaLio.CalculatorDisplayType.Chart;
+                    return global::ApolloAdapter.CalculatorDisplayType.Chart;
                 case CalculatorDisplayType.Probe:
-                    return OblaLio.CalculatorDisplayType.Probe;
+                    return global::ApolloAdapter.CalculatorDisplayType.Probe;
             }
 
-            return OblaLio.CalculatorDisplayType.Chart;
+            return global::ApolloAdapter.CalculatorDisplayType.Chart;
         }
     }
 }
