@@ -247,7 +247,7 @@ namespace OblaLio.Api.V23
             return RemoteObject.Result(
                 RemoteObject.Access.Read,
                 RemoteObject.UseThread.Any,
-                () => OblaLio.VisibilityHelper.GetVisible(Subject, context));
+                () => VisibilityHelper.GetVisible(Subject, context));
         }
         /// <param name="context">[not null]</param>
         /// 
@@ -256,7 +256,7 @@ namespace OblaLio.Api.V23
             RemoteObject.Execute(
                 RemoteObject.Access.Write,
                 RemoteObject.UseThread.Any,
-                () => OblaLio.VisibilityHelper.SetVisible(Subject, context, visible));
+                () => VisibilityHelper.SetVisible(Subject, context, visible));
         }
         /// <param name="context">[not null]</param>
         /// 
@@ -265,7 +265,7 @@ namespace OblaLio.Api.V23
             return RemoteObject.Result(
                 RemoteObject.Access.Read,
                 RemoteObject.UseThread.Any,
-                () => OblaLio.VisibilityHelper.IsVisible(Subject, context));
+                () => VisibilityHelper.IsVisible(Subject, context));
         }
 
         /// <summary>
@@ -288,14 +288,14 @@ namespace OblaLio.Api.V23
                 return RemoteObject.Result(
                     RemoteObject.Access.Read,
                     RemoteObject.UseThread.Any,
-                    () => OblaLio.LayerHelper.GetLayer(Subject));
+                    () => LayerHelper.GetLayer(Subject));
             }
             set
             {
                 RemoteObject.Execute(
                     RemoteObject.Access.Write,
                     RemoteObject.UseThread.Any,
-                    () => OblaLio.LayerHelper.SetLayer(Subject, value));
+                    () => LayerHelper.SetLayer(Subject, value));
             }
         }
         /// <summary>

@@ -69,19 +69,19 @@ namespace OblaLio.Api.V23
             // Visibility is read and written on the occurrence itself, so it can differ between
             // occurrences.
             return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any,
-                () => OblaLio.VisibilityHelper.GetVisible(Subject, context));
+                () => VisibilityHelper.GetVisible(Subject, context));
         }
 
         public void SetVisibility(IAppearanceContext context, bool? visible)
         {
             RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any,
-                () => OblaLio.VisibilityHelper.SetVisible(Subject, context, visible));
+                () => VisibilityHelper.SetVisible(Subject, context, visible));
         }
 
         public bool IsVisible(IAppearanceContext context)
         {
             return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any,
-                () => OblaLio.VisibilityHelper.IsVisible(Subject, context));
+                () => VisibilityHelper.IsVisible(Subject, context));
         }
 
         public Layer Layer

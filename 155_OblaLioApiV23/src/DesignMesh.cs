@@ -63,7 +63,7 @@ namespace OblaLio.Api.V23
         {
             return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () =>
             {
-                return OblaLio.UserInterface.VisibilityHelper.GetVisible(this.Subject, context);
+                return VisibilityHelper.GetVisible(this.Subject, context);
             });
         }
 
@@ -72,7 +72,7 @@ namespace OblaLio.Api.V23
         {
             RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, () =>
             {
-                OblaLio.UserInterface.VisibilityHelper.SetVisible(this.Subject, context, visible);
+                VisibilityHelper.SetVisible(this.Subject, context, visible);
             });
         }
 
@@ -81,7 +81,7 @@ namespace OblaLio.Api.V23
         {
             return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () =>
             {
-                return OblaLio.UserInterface.VisibilityHelper.IsVisible(this.Subject, context);
+                return VisibilityHelper.IsVisible(this.Subject, context);
             });
         }
         #endregion IHasVisibility Members
@@ -688,12 +688,12 @@ namespace OblaLio.Api.V23
         {
             get
             {
-                return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => OblaLio.UserInterface.SuppressHelper.GetIsSuppressed(this.Subject));
+                return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => SuppressHelper.GetIsSuppressed(this.Subject));
             }
             set
             {
                 RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any,
-                    () => OblaLio.UserInterface.SuppressHelper.SetIsSuppressed(this.Subject, value));
+                    () => SuppressHelper.SetIsSuppressed(this.Subject, value));
             }
         }
         #endregion IHasSuppressState Members

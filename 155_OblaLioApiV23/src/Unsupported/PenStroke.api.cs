@@ -92,7 +92,7 @@ namespace OblaLio.Api.V23.Unsupported
       return RemoteObject.Result<bool?>(RemoteObject.Access.Read, RemoteObject.UseThread.Any,
         delegate()
         {
-          return OblaLio.UserInterface.VisibilityHelper.GetVisible(Subject, context);
+          return VisibilityHelper.GetVisible(Subject, context);
         });
     }
 
@@ -104,7 +104,7 @@ namespace OblaLio.Api.V23.Unsupported
       RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any,
         delegate()
         {
-          OblaLio.UserInterface.VisibilityHelper.SetVisible(Subject, context, visible);
+          VisibilityHelper.SetVisible(Subject, context, visible);
         });
     }
 
@@ -117,7 +117,7 @@ namespace OblaLio.Api.V23.Unsupported
       return RemoteObject.Result<bool>(RemoteObject.Access.Read, RemoteObject.UseThread.Any,
         delegate()
         {
-          return OblaLio.UserInterface.VisibilityHelper.IsVisible(Subject, context);
+          return VisibilityHelper.IsVisible(Subject, context);
         });
     }
     #endregion

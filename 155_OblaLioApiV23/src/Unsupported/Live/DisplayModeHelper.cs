@@ -19,9 +19,9 @@ namespace OblaLio.Api.V23.Unsupported.Live
                 case ScDisplayMode.Compare: return DisplayMode.Compare;
                 case ScDisplayMode.Composite: return DisplayMode.Composite;
                 case ScDisplayMode.CompositeSurface: return DisplayMode.CompositeSurface;
-                case ScDisplayMode.InverseSurface: return DisplayMode.InverseSurface;
+                case ScDisplayMode.InverseSurf: return DisplayMode.InverseSurface;
                 case ScDisplayMode.IsoSurface: return DisplayMode.IsoSurface;
-                case ScDisplayMode.IsoSurfaceSurface: return DisplayMode.IsoSurfaceSurface;
+                case ScDisplayMode.IsoSurfSurf: return DisplayMode.IsoSurfaceSurface;
                 case ScDisplayMode.Minip: return DisplayMode.Minip;
                 case ScDisplayMode.Mip: return DisplayMode.Mip;
                 case ScDisplayMode.Morph: return DisplayMode.Morph;
@@ -42,9 +42,9 @@ namespace OblaLio.Api.V23.Unsupported.Live
                 case DisplayMode.Compare: return ScDisplayMode.Compare;
                 case DisplayMode.Composite: return ScDisplayMode.Composite;
                 case DisplayMode.CompositeSurface: return ScDisplayMode.CompositeSurface;
-                case DisplayMode.InverseSurface: return ScDisplayMode.InverseSurface;
+                case DisplayMode.InverseSurface: return ScDisplayMode.InverseSurf;
                 case DisplayMode.IsoSurface: return ScDisplayMode.IsoSurface;
-                case DisplayMode.IsoSurfaceSurface: return ScDisplayMode.IsoSurfaceSurface;
+                case DisplayMode.IsoSurfaceSurface: return ScDisplayMode.IsoSurfSurf;
                 case DisplayMode.Minip: return ScDisplayMode.Minip;
                 case DisplayMode.Mip: return ScDisplayMode.Mip;
                 case DisplayMode.Morph: return ScDisplayMode.Morph;

@@ -19,7 +19,7 @@ namespace OblaLio.Api.V23.Unsupported.Live
                 case ScComponentType.X: return ComponentType.X;
                 case ScComponentType.Y: return ComponentType.Y;
                 case ScComponentType.Z: return ComponentType.Z;
-                case ScComponentType.Sum: return ComponentType.Sum;
+                case ScComponentType.SUM: return ComponentType.Sum;
             }
             return ComponentType.X;
         }
@@ -31,7 +31,7 @@ namespace OblaLio.Api.V23.Unsupported.Live
                 case ComponentType.X: return ScComponentType.X;
                 case ComponentType.Y: return ScComponentType.Y;
                 case ComponentType.Z: return ScComponentType.Z;
-                case ComponentType.Sum: return ScComponentType.Sum;
+                case ComponentType.Sum: return ScComponentType.SUM;
             }
             // An interface value outside X, Y, Z and Sum is sent to the engine as X, with no
             // exception.

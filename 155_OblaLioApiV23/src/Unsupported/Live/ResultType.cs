@@ -2,7 +2,8 @@
 namespace OblaLio.Api.V23.Unsupported.Live
 {
     /// <summary>
-    /// Undefined is last at 34, so a default ResultType is Deformation, not Undefined.
+    /// Undefined is 34, so a default ResultType is Deformation, not Undefined; the results added
+    /// after it (CurrentDensity to TotalPressure) follow in the engine's order from 35.
     /// </summary>
     public enum ResultType
     {
@@ -40,6 +41,22 @@ namespace OblaLio.Api.V23.Unsupported.Live
         Velocity = 31,
         VonMisesStress = 32,
         VorticesLambda2 = 33,
-        Undefined = 34
+        Undefined = 34,
+        CurrentDensity = 35,
+        JouleHeat = 36,
+        ContactNormalPenetration = 37,
+        ElectricDisplacementField = 38,
+        NormalElasticStrain = 39,
+        ShearElasticStrainXY = 40,
+        ShearElasticStrainYZ = 41,
+        ShearElasticStrainXZ = 42,
+        MaximumPrincipalElasticStrain = 43,
+        MiddlePrincipalElasticStrain = 44,
+        MinimumPrincipalElasticStrain = 45,
+        ElasticStrainIntensity = 46,
+        VonMisesElasticStrain = 47,
+        AccelerationLoad = 48,
+        DynamicPressure = 49,
+        TotalPressure = 50
     }
 }

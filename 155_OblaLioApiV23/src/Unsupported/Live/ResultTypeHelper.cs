@@ -38,19 +38,19 @@ namespace OblaLio.Api.V23.Unsupported.Live
                 case ScResultType.MinimumPrincipalStress: return ResultType.MinimumPrincipalStress;
                 case ScResultType.StressIntensity: return ResultType.StressIntensity;
                 case ScResultType.VonMisesStress: return ResultType.VonMisesStress;
-                // The NODE_TG names are kept exactly as the engine spells them, so that both enums
+                // The Node_TG names are kept exactly as the engine spells them, so that both enums
                 // can be matched case by case.
-                case ScResultType.NODE_TGX: return ResultType.NODE_TGX;
-                case ScResultType.NODE_TGY: return ResultType.NODE_TGY;
-                case ScResultType.NODE_TGZ: return ResultType.NODE_TGZ;
-                case ScResultType.NODE_TG_SUM: return ResultType.NODE_TG_SUM;
-                case ScResultType.NODE_TG_COMP: return ResultType.NODE_TG_COMP;
+                case ScResultType.Node_TGX: return ResultType.Node_TGX;
+                case ScResultType.Node_TGY: return ResultType.Node_TGY;
+                case ScResultType.Node_TGZ: return ResultType.Node_TGZ;
+                case ScResultType.Node_TG_Sum: return ResultType.Node_TG_Sum;
+                case ScResultType.Node_TG_Comp: return ResultType.Node_TG_Comp;
                 case ScResultType.HeatFlux: return ResultType.HeatFlux;
                 case ScResultType.Pressure: return ResultType.Pressure;
                 case ScResultType.Velocity: return ResultType.Velocity;
                 case ScResultType.VorticesLambda2: return ResultType.VorticesLambda2;
                 case ScResultType.Mass: return ResultType.Mass;
-                case ScResultType.ElectricVoltage: return ResultType.ElectricVoltage;
+                case ScResultType.ElectricPotential: return ResultType.ElectricVoltage;
                 // Undefined is passed through as Undefined. Only a null input or an unlisted value
                 // falls back to Deformation.
                 case ScResultType.Undefined: return ResultType.Undefined;
@@ -109,17 +109,17 @@ namespace OblaLio.Api.V23.Unsupported.Live
                 case ResultType.MinimumPrincipalStress: return ScResultType.MinimumPrincipalStress;
                 case ResultType.StressIntensity: return ScResultType.StressIntensity;
                 case ResultType.VonMisesStress: return ScResultType.VonMisesStress;
-                case ResultType.NODE_TGX: return ScResultType.NODE_TGX;
-                case ResultType.NODE_TGY: return ScResultType.NODE_TGY;
-                case ResultType.NODE_TGZ: return ScResultType.NODE_TGZ;
-                case ResultType.NODE_TG_SUM: return ScResultType.NODE_TG_SUM;
-                case ResultType.NODE_TG_COMP: return ScResultType.NODE_TG_COMP;
+                case ResultType.Node_TGX: return ScResultType.Node_TGX;
+                case ResultType.Node_TGY: return ScResultType.Node_TGY;
+                case ResultType.Node_TGZ: return ScResultType.Node_TGZ;
+                case ResultType.Node_TG_Sum: return ScResultType.Node_TG_Sum;
+                case ResultType.Node_TG_Comp: return ScResultType.Node_TG_Comp;
                 case ResultType.HeatFlux: return ScResultType.HeatFlux;
                 case ResultType.Pressure: return ScResultType.Pressure;
                 case ResultType.Velocity: return ScResultType.Velocity;
                 case ResultType.VorticesLambda2: return ScResultType.VorticesLambda2;
                 case ResultType.Mass: return ScResultType.Mass;
-                case ResultType.ElectricVoltage: return ScResultType.ElectricVoltage;
+                case ResultType.ElectricVoltage: return ScResultType.ElectricPotential;
                 case ResultType.Undefined: return ScResultType.Undefined;
                 case ResultType.LocalReactionForce: return ScResultType.LocalReactionForce;
                 case ResultType.ReactionResultant: return ScResultType.ReactionResultant;
