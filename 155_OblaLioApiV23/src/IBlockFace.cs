@@ -7,7 +7,6 @@ namespace OblaLio.Api.V23
     {
         Moniker<IBlockFace> Moniker { get; }
         BlockFace Master { get; }
-        IBlockFace Original { get; }
         IBlockFace GetOccurrence(System.Collections.Generic.IList<Instance> pathToMaster);
         IBlockFace GetOccurrence(Instance instance);
         IBlockFace GetOccurrence(IDocObject companionOcc);

@@ -7,7 +7,6 @@ namespace OblaLio.Api.V23
     {
         Moniker<IBlockVertex> Moniker { get; }
         BlockVertex Master { get; }
-        IBlockVertex Original { get; }
         IBlockVertex GetOccurrence(System.Collections.Generic.IList<Instance> pathToMaster);
         IBlockVertex GetOccurrence(Instance instance);
         IBlockVertex GetOccurrence(IDocObject companionOcc);

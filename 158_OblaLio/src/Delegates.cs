@@ -130,6 +130,10 @@ namespace OblaLio.Collections
 		/// </summary>
 		Eager = FromGets,
 		/// <summary>
+		/// V23's custom wrapper table keeps the compaction of V19's copy of the same table (its default, Absolute).
+		/// </summary>
+		Conditional = Absolute,
+		/// <summary>
 		/// Compaction occurs every threshold operations (as Absolute).
 		/// </summary>
 		Periodic = Absolute,

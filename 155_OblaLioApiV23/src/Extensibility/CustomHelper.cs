@@ -93,7 +93,7 @@ namespace OblaLio.Api.V23.Extensibility
 
 		public static void UpdateAsync(AddIn addIn, OblaLio.ICustomObject custom, CancellationToken token)
 		{
-			GetCustomWrapper(addIn, custom).CallUpdateAsync(token);
+			GetCustomWrapper(addIn, custom).CallUpdateAsync(new RemoteCancellationToken(token));
 		}
 
 		public static void UpdateWrapperData(AddIn addIn, OblaLio.ICustomObject custom)
