@@ -178,7 +178,7 @@ namespace OblaLio.Api.V23
             OblaLio.Api.V23.Argument.ObjectIsNotNull("message", message);
             OblaLio.Api.V23.Argument.ObjectIsNotNull("animator", animator);
             OblaLio.Api.V23.Argument.ObjectIsNotNull("allowedCommands", allowedCommands);
-            OblaLio.Api.V23.ApplicationHelper.Instance.MainForm.BeginInvoke(new OblaLio.Api.V23.Task(() => 
+            OblaLio.ApplicationHelper.Instance.MainForm.BeginInvoke(new OblaLio.Api.V23.Task(() => 
             {
                 // allowedCommands is unwrapped when the queued call runs, so changes to the
                 // collection before then take effect.
@@ -222,7 +222,7 @@ namespace OblaLio.Api.V23
                     SU.Animation.IsPaused = true;
                     return;
                 }
-                OblaLio.Api.V23.ApplicationHelper.Instance.MainForm.BeginInvoke(new OblaLio.Api.V23.Task(() => 
+                OblaLio.ApplicationHelper.Instance.MainForm.BeginInvoke(new OblaLio.Api.V23.Task(() => 
                 {
                     SU.Animation.IsPaused = false;
                 }));

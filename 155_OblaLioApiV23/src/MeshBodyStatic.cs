@@ -48,7 +48,7 @@ namespace OblaLio.Api.V23
           indices[j + 1] = facet.Vertex1;
           indices[j + 2] = facet.Vertex2;
         }
-        var connectedMesh = ConnectedMesh.Create(arrayVertices, indices);
+        var connectedMesh = ConnectedMesh.Create(arrayVertices, indices, null);
         var mesh = UserInterface.GraphicsSceneContext.CreateMesh(Part.Unwrap("parent", parent), connectedMesh);
         // Naming happens after creation, so the mesh exists in the part before its name is set.
         SetName(mesh, name, false, true);
@@ -85,7 +85,7 @@ namespace OblaLio.Api.V23
           indices[j + 1] = facet.Vertex1;
           indices[j + 2] = facet.Vertex2;
         }
-        var connectedMesh = ConnectedMesh.Create(arrayVertices, indices);
+        var connectedMesh = ConnectedMesh.Create(arrayVertices, indices, null);
         var mesh = UserInterface.GraphicsSceneContext.CreateMesh(Part.Unwrap("parent", parent), connectedMesh);
         SetName(mesh, name, false, true);
         return DesignMesh.Wrap(mesh); });
@@ -108,7 +108,7 @@ namespace OblaLio.Api.V23
         throw ArrayLengthNotDivisibleByThree("facets");
       return RemoteObject.Result<DesignMesh>(RemoteObject.Access.Write, RemoteObject.UseThread.Any, () => {
         // The caller's arrays are passed on directly, with no copy made here.
-        var connectedMesh = ConnectedMesh.Create(vertices, facets);
+        var connectedMesh = ConnectedMesh.Create(vertices, facets, null);
         var mesh = UserInterface.GraphicsSceneContext.CreateMesh(Part.Unwrap("parent", parent), connectedMesh);
         SetName(mesh, name, false, true);
         return DesignMesh.Wrap(mesh); });

@@ -3,7 +3,7 @@
 using System.Collections.Generic;
 using System.Linq;
 
-using SC = OblaLio.DocumentStructure;
+using SC = OblaLio;
 using OblaLio.Collections;
 using OblaLio.Core;
 using OblaLio.Geometry;

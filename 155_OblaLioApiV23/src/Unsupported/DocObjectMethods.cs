@@ -40,12 +40,12 @@ namespace OblaLio.Api.V23.Unsupported
   {
     public string ToPath(IDocObject docObject)
     {
-      return OblaLio.Api.V23.Unsupported.NominalPathHelper.ToIdPath(OblaLio.UserInterface.DocObjectGeneral.Unwrap("docObject", docObject));
+      return OblaLio.NominalPathHelper.ToIdPath(DocObjectGeneral.Unwrap("docObject", docObject));
     }
     public IDocObject FromPath(Document doc, string path)
     {
       IDocument unwrappedDocument = Document.Unwrap("doc", doc);
-      return OblaLio.UserInterface.DocObjectGeneral.Wrap(OblaLio.Api.V23.Unsupported.NominalPathHelper.FromIdPath(DocManager.Instance.GetContext(unwrappedDocument), path));
+      return DocObjectGeneral.Wrap(OblaLio.NominalPathHelper.FromIdPath(DocManager.Instance.GetContext(unwrappedDocument), path));
     }
   }
 }

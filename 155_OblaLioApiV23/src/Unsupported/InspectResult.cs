@@ -6,6 +6,9 @@ using OblaLio.Api.V23.Geometry;
 
 namespace OblaLio.Api.V23.Unsupported
 {
+	// The program's OblaLio.CheckMessage would hide the API's own; an issue here is the API's.
+	using CheckMessage = OblaLio.Api.V23.Modeler.CheckMessage;
+
 	/// <summary>
 	/// Add-in view of a geometry check result, with issues grouped by message ID.
 	/// </summary>
@@ -131,7 +134,7 @@ namespace OblaLio.Api.V23.Unsupported
 			OblaLio.InspectResult scResult = new OblaLio.InspectResult();
 			foreach (CheckMessage entry in result.Issues)
 			{
-				OblaLio.Modeler.CheckMessage msg = new OblaLio.Modeler.CheckMessage(Topology.Unwrap("entities", entry.ModelerEntities),
+				OblaLio.CheckMessage msg = new OblaLio.CheckMessage(Topology.Unwrap("entities", entry.ModelerEntities),
 																						   CheckMessageTypeHelper.GetInternal(entry.Type),
 																						   CheckMessageTypeHelper.GetInternal(entry.MessageId),
 																						   entry.ModelerMessage);
@@ -143,7 +146,7 @@ namespace OblaLio.Api.V23.Unsupported
 		internal static InspectResult Wrap(OblaLio.InspectResult scresult)
 		{
 			InspectResult result = new InspectResult();
-			foreach (OblaLio.Modeler.CheckMessage msg in scresult.Issues)
+			foreach (OblaLio.CheckMessage msg in scresult.Issues)
 			{
 				CheckMessage checkMessage = new CheckMessage(CheckMessageTypeHelper.GetExternal(msg.MessageType),
 															 CheckMessageTypeHelper.GetExternal(msg.MessageID),
