@@ -16,6 +16,8 @@ namespace OblaLio
         SolidEdge = 4,
         CATIAV4 = 5,
         CATIAV5 = 6,
+        // The main window's spelling of CATIA V5 (a V5 file opens in top view with a section).
+        Catia5 = CATIAV5,
         CATIAV6 = 7,
         OSDM = 8,
         Fusion360 = 9,

@@ -22,11 +22,12 @@ using Microsoft.Win32;
 using DevComponents.DotNetBar;
 
 using System.Linq;
+using Debug = System.Diagnostics.Debug;
 
 namespace OblaLio
 {
     public partial class MainForm : Office2007RibbonForm, IMainFormManager, IJournalAdapter, IHelpSystem, IStatusText, INotifyDisposed, OblaLio.UserInterface.ILoupe, OblaLio.UserInterface.IScreenKeys, IRadialMenu,
-        Api.V231.IMainForm
+        IMainForm
     {
         #region Windows
 
@@ -63,7 +64,7 @@ namespace OblaLio
             {
                 // The list of removable documents is read once for each call. A window closed
                 // during this pass does not refresh it.
-                Collections.SafeReadOnlyCollection<IRemovableDocumentInternal> removableDocuments = DocManager.Instance.GetRemovableDocuments(null);
+                HashSet<IDocument> removableDocuments = DocManager.Instance.GetRemovableDocuments(null);
                 // ToArray takes a snapshot of the matching windows before any are closed, because
                 // CloseWindow changes InteractionWindows while the loop runs.
                 foreach (GraphicsWindow window in InteractionWindows.Cast<GraphicsWindow>().Where(graphicsWindow =>
@@ -71,17 +72,9 @@ namespace OblaLio
                     Debug.Print("\t" + graphicsWindow.Name + (graphicsWindow.Visible ? " visible" : " not visible"));
 
                     if (graphicsWindow.Document == null) { return false; }
-                    IPart partForMain = null;
-                    IDesign designForMain = graphicsWindow.Document.MainPart.Design;
-                    if (designForMain != null)
-                    {
-                        partForMain = designForMain.DesignData as IPart;
-                    }
-
-                    // Only windows that are already hidden are closed, and only when the document
-                    // that owns the main part can be removed. Visible windows are never closed
-                    // here.
-                    if ((partForMain != null && !graphicsWindow.Visible && removableDocuments.Any(d => d.IsPartOwner(partForMain))))
+                    // Only windows that are already hidden are closed, and only when the window's
+                    // document can be removed. Visible windows are never closed here.
+                    if (!graphicsWindow.Visible && removableDocuments.Contains(graphicsWindow.Document))
                     {
                         return true;
                     }

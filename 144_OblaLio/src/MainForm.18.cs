@@ -771,6 +771,13 @@ namespace OblaLio
             SetThemedCommandImages(style);
         }
 
+        private void SetProgressBarColorScheme()
+        {
+            // The status bar's progress bar takes its colours from the renderer's colour table, so
+            // it is repainted once the new style's table is in place.
+            ProgressBar.Refresh();
+        }
+
         private void SetLayerComboBoxRibbonStyle(RibbonStyle ribbonStyle)
         {
             // layerComboBox may not be created yet when the style first changes.

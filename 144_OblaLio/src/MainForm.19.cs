@@ -8,6 +8,7 @@ using OblaLio.Ribbon;
 using OblaLio.Sketch;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
+using OblaLio.UIFoundation;
 
 namespace OblaLio
 {

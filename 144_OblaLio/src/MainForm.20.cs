@@ -548,7 +548,7 @@ namespace OblaLio
 			// Zoom, if ctrl is pressed.
 			ListViewItemData item = (ListViewItemData) statusListView.SelectedItems[0];
 			if (item == null || InteractionWindow.ActiveWindow == null) return;
-			if (item.Status is not CommandStatusEventArgs args || args.StatusObjects.IsNullOrEmpty()) return;
+			if (item.Status is not CommandStatusEventArgs args || args.StatusObjects == null || args.StatusObjects.Count == 0) return;
             
             //Check if all objects are not deleted before selecting
 			bool areObjectsValid = args.StatusObjects.All(s => !(s == null || s.IsDeleted));

@@ -333,7 +333,7 @@ namespace OblaLio
             // in green.
             var color = commandData.Type == StatusMessageType.Error ? System.Drawing.Color.Red : System.Drawing.Color.Green;
             UserInterface.GraphicsScene.HighlightColor = e.FlashOn ? color : System.Drawing.Color.Empty;
-            var context = UserInterface.NativeContextHelper.GetContext(InteractionWindow.ActiveWindow.RootContext, commandData.StatusObjects);
+            var context = UserInterface.NativeContextHelper.GetContext<IInteractionContext, IEvaluation>(InteractionWindow.ActiveWindow.RootContext, commandData.StatusObjects);
             if (context != null)
             {
                 context.Highlight = e.FlashOn ? commandData.StatusObjects : Collections.EmptyCollection<IEvaluation>.Default;
@@ -669,7 +669,7 @@ namespace OblaLio
             else
             {
                 // Set the Hint text for the TreeGrid Cockpit
-                if (UserInterface.IncubatorOptions.ShowCockpit && this.ViewModels.Cockpit != null)
+                if (IncubatorOptions.ShowCockpit && this.ViewModels.Cockpit != null)
                 {
                     if (this.toolWithHudInfo != null)
                     {

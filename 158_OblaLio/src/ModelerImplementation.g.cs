@@ -19,5 +19,8 @@ namespace OblaLio {
 		OBLALIO = Stride,
 		Legacy = Parasolid,
 		Native = Stride,
+		// The main window's spellings of the two solid modeler kernels its title names.
+		SMB_Parasolid = Parasolid,
+		SMB_Acis = Acis,
 	}
 }
