@@ -21,6 +21,20 @@ namespace OblaLio
         private CheckBox goAwayCheckbox;
         private Label currentLabel;
 
+        /// <summary>
+        /// Offers a shorter autosave interval after a slow open: the message names the initial and
+        /// the last full load time (whole seconds), and the interval starts at the current setting.
+        /// </summary>
+        public BigDesignForm(int initialLoadTime, int fullLoadTime)
+        {
+            this.initialLoadTime = initialLoadTime;
+            this.fullLoadTime = fullLoadTime;
+            InitializeComponent();
+            LoadLabel.Text = string.Format(LoadLabel.Text, initialLoadTime, fullLoadTime);
+            currentLabel.Text = string.Format(currentLabel.Text, UserSettings.Default.AutosaveInterval);
+            autoSaveUpDown.Value = Math.Max(autoSaveUpDown.Minimum, Math.Min(autoSaveUpDown.Maximum, UserSettings.Default.AutosaveInterval));
+        }
+
         // Methods
         #region Methods
 

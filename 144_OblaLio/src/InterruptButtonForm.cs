@@ -43,6 +43,19 @@ namespace OblaLio
             }
         }
 
+        /// <summary>
+        /// Builds the hidden button form at the given place; its button tells what it does with the
+        /// interrupt command's text and hint.
+        /// </summary>
+        public InterruptButtonForm(UICommand interruptCommand, Point location, Size size)
+        {
+            InitializeComponent();
+            Location = location;
+            Size = size;
+            superTooltip = new SuperTooltip();
+            superTooltip.SetSuperTooltip(buttonItem, new SuperTooltipInfo { HeaderText = interruptCommand.Text, BodyText = interruptCommand.Hint, FooterVisible = false });
+        }
+
         public void ShowButton(Point location, Size size, Color color1, Color color2)
         {
             while (true)

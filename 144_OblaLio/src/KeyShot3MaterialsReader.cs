@@ -33,6 +33,16 @@ namespace OblaLio
         private Image[] defaultCategoryImages;
 
         /// <summary>
+        /// A reader of the built-in materials: each category's name and material resource, with its
+        /// icon at the same index (see ReadDefaults).
+        /// </summary>
+        public KeyShot3MaterialsReader(Pair<string, string>[] defaultCategories, Image[] defaultCategoryImages)
+        {
+            this.defaultCategories = defaultCategories;
+            this.defaultCategoryImages = defaultCategoryImages;
+        }
+
+        /// <summary>
         /// Rebuilds both dictionaries from embedded resources. defaultCategories and
         /// defaultCategoryImages are read by the same index, so they must match in length and
         /// order.

@@ -22,7 +22,6 @@ using Microsoft.Win32;
 using DevComponents.DotNetBar;
 
 using System.Linq;
-using Debug = System.Diagnostics.Debug;
 
 namespace OblaLio
 {
@@ -69,7 +68,7 @@ namespace OblaLio
                 // CloseWindow changes InteractionWindows while the loop runs.
                 foreach (GraphicsWindow window in InteractionWindows.Cast<GraphicsWindow>().Where(graphicsWindow =>
                 {
-                    Debug.Print("\t" + graphicsWindow.Name + (graphicsWindow.Visible ? " visible" : " not visible"));
+                    System.Diagnostics.Debug.Print("\t" + graphicsWindow.Name + (graphicsWindow.Visible ? " visible" : " not visible"));
 
                     if (graphicsWindow.Document == null) { return false; }
                     // Only windows that are already hidden are closed, and only when the window's

@@ -720,6 +720,15 @@ namespace OblaLio
             base.OnFormClosing(e);
         }
 
+        /// <summary>
+        /// A switch of the Windows session (lock, unlock, remote connect...) is written to the trace
+        /// log, beside the open and close lines. Closing the form unhooks it.
+        /// </summary>
+        private void SystemEvents_SessionSwitch(object sender, SessionSwitchEventArgs e)
+        {
+            Trace.WriteLine("######### OblaLio Session switch (" + e.Reason + ") - " + DateTime.Now);
+        }
+
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
             IsClosing = true;

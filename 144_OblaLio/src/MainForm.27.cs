@@ -386,7 +386,7 @@ namespace OblaLio
 						if (mainForm.ActiveWindow != null && ((IHostWindow)mainForm.ActiveWindow).ActiveView != null)
 						{
 							KeyEventArgs keyEventArgs = new KeyEventArgs(keys);
-							(mainForm.ActiveWindow as IHostWindow).ActiveView.OnKeyDownImpl(keyEventArgs, honorControlMask: false);
+							(mainForm.ActiveWindow as IHostWindow).ActiveView.OnKeyDownImpl(keyEventArgs, false);
 							// The key down is journalled before the Handled check, so replay sees
 							// it whether or not the view took it.
 							Session.WriteKeyUpKeyDown(withKeyDown: true, m.WParam.ToInt32(), (mainForm.ActiveWindow as IHostWindow).ActiveView.NameToJournal);
@@ -412,7 +412,7 @@ namespace OblaLio
 						if (mainForm.ActiveWindow != null && ((IHostWindow)mainForm.ActiveWindow).ActiveView != null)
 						{
 							KeyEventArgs keyEventArgs2 = new KeyEventArgs(keyData);
-							(mainForm.ActiveWindow as IHostWindow).ActiveView.OnKeyUpImpl(keyEventArgs2, honorControlMask: false);
+							(mainForm.ActiveWindow as IHostWindow).ActiveView.OnKeyUpImpl(keyEventArgs2, false);
 							Session.WriteKeyUpKeyDown(withKeyDown: false, m.WParam.ToInt32(), (mainForm.ActiveWindow as IHostWindow).ActiveView.NameToJournal);
 							return keyEventArgs2.Handled;
 						}
@@ -1006,7 +1006,7 @@ namespace OblaLio
 
 			public void HandleUndoFailure()
 			{
-				bool closed = ((Evaluation)(object)rootPart).Closed;
+				bool closed = ((Evaluation)(object)rootPart).IsDeletedOrDocumentRemoved;
 			}
 		}
 

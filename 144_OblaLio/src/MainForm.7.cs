@@ -450,7 +450,7 @@ namespace OblaLio
                         // The download link depends on whether this process runs 64-bit. The
                         // status message is reported only for the download command.
                         url = (ApplicationHelper.Is64Bit ? Properties.Resources.KeyshotDownload64RedirectUrl : Properties.Resources.KeyshotDownload32RedirectUrl);
-                        ApplicationManager.Application.ReportStatus(Properties.Resources.KeyShotRestartOblaLioMessage);
+                        ApplicationManager.Application.ReportStatus(Properties.Resources.KeyShotRestartOblaLioMessage, StatusMessageType.Information, null);
                     }
                 }
             }

@@ -679,7 +679,7 @@ namespace OblaLio
 			{
 				foreach (var pn in AlliedPartNumberStrings)
 				{
-					if (BillOfMaterials.TryGetPropertyValueByName(p, pn, out var alliedpn))
+					if (BillOfMaterials.TryGetPropertyValueByName(p, pn, out string alliedpn))
 					{
 						searchString = alliedpn;
 						break;
@@ -692,7 +692,7 @@ namespace OblaLio
 			{
 				foreach (var pn in RSPartNumberStrings)
 				{
-					if (BillOfMaterials.TryGetPropertyValueByName( p, pn, out var rspn ))
+					if (BillOfMaterials.TryGetPropertyValueByName( p, pn, out string rspn ))
 					{
 						searchString = rspn;
 						break;

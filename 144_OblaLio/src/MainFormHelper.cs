@@ -275,7 +275,7 @@ namespace OblaLio
                         if (!UserSettings.Default.NotSetPullToolOn3DMode)
                         {
                             //Object does not support 3D selection mode, switch to the pull mode
-                            SetToolCommand.Execute(window, new PullTool(window), UICommandHelper.SelectCommand.Text, SetToolOperation.Replace);
+                            SetToolCommand.Execute(window, new PullTool(window, false), UICommandHelper.SelectCommand.Text, SetToolOperation.Replace);
                         }
                         else
                         {

@@ -42,6 +42,36 @@ namespace OblaLio
         IContainer components;
 
         /// <summary>
+        /// The popup takes the ribbon panel's colours of the current style from the renderer's
+        /// colour table, as the status balloon does: Fluent and Dark outline it with the border's
+        /// end colour, the other styles with its start colour.
+        /// </summary>
+        public RibbonPopupForm(RibbonStyle style)
+        {
+            InitializeComponent();
+            font = new Font(SystemFonts.MessageBoxFont, FontStyle.Regular);
+            backgroundColor1 = SystemColors.ControlLightLight;
+            backgroundColor2 = SystemColors.Control;
+            outlineColor = SystemColors.ControlDark;
+
+            var renderer = DevComponents.DotNetBar.Rendering.GlobalManager.Renderer as DevComponents.DotNetBar.Rendering.Office2007Renderer;
+            var colorTable = renderer?.ColorTable;
+            if (colorTable == null)
+                return;
+            if (colorTable.RibbonControl.PanelTopBackground != null)
+            {
+                backgroundColor1 = colorTable.RibbonControl.PanelTopBackground.Start;
+                backgroundColor2 = colorTable.RibbonControl.PanelTopBackground.End;
+            }
+            if (colorTable.RibbonControl.OuterBorder != null)
+            {
+                outlineColor = style == RibbonStyle.Fluent || style == RibbonStyle.Dark
+                    ? colorTable.RibbonControl.OuterBorder.End
+                    : colorTable.RibbonControl.OuterBorder.Start;
+            }
+        }
+
+        /// <summary>
         /// heightReduction is taken first from the upper box's spare margin, then from the tab,
         /// then from the upper box height. Example: a 16x16 image gives a 32x32 box with margin 8.
         /// A reduction of 10 removes 6 from the box (margin drops to 5), then 4 from the tab

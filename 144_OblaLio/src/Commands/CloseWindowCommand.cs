@@ -21,6 +21,43 @@ namespace OblaLio.Commands
 		private bool promptSave;
 		private List<string> saveFileNames;
 
+		/// <summary>
+		/// Closes the window, offering its modified documents for saving first.
+		/// </summary>
+		public CloseWindowCommand(IInteractionWindow window)
+			: this(window, true)
+		{
+		}
+
+		/// <summary>
+		/// Closes the window; with saveModifiedFiles the modified documents only it uses are offered
+		/// for saving first, and so are the documents left unused once it is closed.
+		/// </summary>
+		public CloseWindowCommand(IInteractionWindow window, bool saveModifiedFiles)
+			: this(window, saveModifiedFiles, saveModifiedFiles)
+		{
+		}
+
+		/// <summary>
+		/// Closes the window; promptSave says whether the documents left unused once it is closed
+		/// go through the save handler when they are retired. The window is kept by id, and its
+		/// journal name and place among the open windows are taken now for the journal line.
+		/// </summary>
+		public CloseWindowCommand(IInteractionWindow window, bool saveModifiedFiles, bool promptSave)
+		{
+			this.windowId = InteractionWindow.GetWindowId(window);
+			this.windowName = window.NameToJournal;
+			this.windowIndex = 0;
+			foreach (IInteractionWindow openWindow in MainForm.InteractionWindows)
+			{
+				if (openWindow == window)
+					break;
+				this.windowIndex++;
+			}
+			this.saveModifiedFiles = saveModifiedFiles;
+			this.promptSave = promptSave;
+		}
+
 		private IInteractionWindow Window
 		{
 			get { return InteractionWindow.FindWindow(this.windowId); }

@@ -31,6 +31,28 @@ namespace OblaLio.Forms
         }
 
         /// <summary>
+        /// Lists the modified documents, then the modified scripts (by file path), one a row in a
+        /// single column as wide as the form.
+        /// </summary>
+        public SaveModifiedForm(System.Collections.Generic.ICollection<IDocument> modified,
+            System.Collections.Generic.ICollection<ScriptEditorContracts.ViewModels.IDocumentEditorViewModel> scripts)
+            : this()
+        {
+            columnHeader = new ColumnHeader { Width = Width - 40 };
+            listView.View = System.Windows.Forms.View.Details;
+            listView.HeaderStyle = ColumnHeaderStyle.None;
+            listView.Columns.Add(columnHeader);
+            foreach (IDocument document in modified)
+                listView.Items.Add(document.ToString());
+            // Scripts may be null: then only documents are listed.
+            if (scripts != null)
+            {
+                foreach (ScriptEditorContracts.ViewModels.IDocumentEditorViewModel script in scripts)
+                    listView.Items.Add(script.Path);
+            }
+        }
+
+        /// <summary>
         /// Resizes the "Document Changed" column when the form is resized.
         /// </summary>
         /// <param name="e">
