@@ -139,6 +139,21 @@ namespace OblaLio
 			}
 		}
 
+		/// <summary>
+		/// Handles a WM_3DMOUSE message sent to the window: when the window holds the device, the
+		/// event is handed to the OnThreeDConnexionEvent handlers. The message counts as handled
+		/// (zero) either way.
+		/// </summary>
+		public static IntPtr ProcessEvent(IntPtr hwnd, IntPtr wParam, IntPtr lParam)
+		{
+			ThreeDConnexionHandle threeDConnexionHandle;
+			if (ThreeDConnexion.m_handles != null && ThreeDConnexion.m_handles.TryGetValue(hwnd, out threeDConnexionHandle) && threeDConnexionHandle.m_processEvent)
+			{
+				ThreeDConnexion.raise_OnThreeDConnexionEvent(ref ThreeDConnexion.m_data);
+			}
+			return IntPtr.Zero;
+		}
+
 		public static void Destroy()
 		{
 			if (ThreeDConnexion.m_handles != null)

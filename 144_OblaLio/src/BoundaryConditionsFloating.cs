@@ -14,6 +14,16 @@ namespace OblaLio
     /// </summary>
     class BoundaryConditionsFloating : Floating
     {
+        /// <summary>
+        /// The window is moved by dragging its body, so the mouse shows the pan (move) cursor over it.
+        /// </summary>
+        public BoundaryConditionsFloating(MainForm mainForm)
+            : base(mainForm, false)
+        {
+            this.mainForm = mainForm;
+            this.moveCursor = new ColorCursor(System.Reflection.Assembly.GetExecutingAssembly(), "OblaLio.Resources.PanCursor.cur");
+        }
+
         #region Floating
 
         /// <summary>

@@ -547,7 +547,7 @@ namespace OblaLio
 			this.ribbonControl1.RecalcLayout();
 			foreach (OblaLio.UserInterface.IInteractionWindow item in InteractionWindows)
 			{
-				item.UpdateScenes(UpdateSceneType.Clear, false, false);
+				item.UpdateScenes(OblaLio.UserInterface.UpdateSceneType.Clear, false, false);
 			}
 		}
 

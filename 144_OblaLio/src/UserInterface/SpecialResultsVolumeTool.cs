@@ -30,6 +30,20 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// The tool picks through its volume handler; completeCommandName names the command that
+        /// completes it (empty: none), and template mode marks a tool run for a template.
+        /// </summary>
+        public SpecialResultsVolumeTool(IInteractionWindow window, string completeCommandName, bool isTemplateMode)
+            : base(window)
+        {
+            this.completeCommandName = completeCommandName;
+            this.isTemplateMode = isTemplateMode;
+            creatingSelectionFilter = new Flag();
+            contextFactory = new DesignContextFactoryWithDefiningEvaluationsSelectionsAndFallback(this, false);
+            handler = new SpecialResultsVolumeHandler(this);
+        }
+
+        /// <summary>
         /// Subclasses can change which modifier key selects capping faces; the hints show whatever
         /// key is returned here.
         /// </summary>

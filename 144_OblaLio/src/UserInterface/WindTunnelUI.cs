@@ -426,6 +426,20 @@ namespace OblaLio.UserInterface
         private bool exitWhenDone;
         private bool isEdit;
 
+        /// <summary>
+        /// The handler is chosen from the options' boundary condition type; options that name a
+        /// boundary condition edit it. The flip handle's cursor is loaded once for every tool.
+        /// </summary>
+        public SpecialResultsBCTool(IInteractionWindow window, MainForm mainForm, SpecialResultsBCToolOptions options)
+            : base(window)
+        {
+            if (flipCursor == null)
+                flipCursor = new ColorCursor(System.Reflection.Assembly.GetExecutingAssembly(), "OblaLio.Resources.FlipCursor.cur");
+            this.exitWhenDone = options.ExitWhenDone;
+            this.isEdit = options.EditBc != null;
+            Handler = GetHandler(options.BcType, this, window, mainForm, options);
+        }
+
         public BoundaryConditionType BcType => Handler.BcType;
 
         // type is based on geometry selection
