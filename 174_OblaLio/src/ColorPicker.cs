@@ -445,6 +445,32 @@ namespace OblaLio
         }
         #endregion
 
+        /// <summary>
+        /// Opens at the given colour (a, r, g, b: 0..255) with the hue strip. summaryPage shows the
+        /// texture page, filled from colorMaterial; without allowTransparency the colour has no
+        /// alpha (NoAlpha) and the transparency controls are hidden.
+        /// </summary>
+        public ColorPicker(int a, int r, int g, int b, IColorMaterial colorMaterial, bool summaryPage, bool allowTransparency)
+        {
+            InitializeComponent();
+            xyz = XYZ.FromColor(Color.FromArgb(r, g, b));
+            hsv = HSV.FromXYZ(xyz);
+            alpha = allowTransparency ? a / 255.0 : -1;
+            InitializeCustomColors();
+            InitializeTexturetab(colorMaterial);
+            if (!summaryPage)
+                colorTabControl.TabPages.Remove(textureTabPage);
+            transparencyLabel.Visible = alphaLabel.Visible = aNumericUpDown.Visible = alphaStrip.Visible = allowTransparency;
+
+            strip = Strip.H;
+            UpdateStrip();
+            ChangeStrip();
+            SetAlpha(allowTransparency ? a : -1);
+            colorPreview.Color = Color.FromArgb(Alpha, xyz.ToColor());
+            UpdateControlValue(null);
+            ColorChanged();
+        }
+
         void InitializeTexturetab(IColorMaterial colorMaterial)
         {
             // Index 0 means no texture and index 1 means textured. ColorTexturedInfo and the image
