@@ -11,7 +11,7 @@ using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using OblaLio.Commands;
 using DevComponents.DotNetBar;
-using Shortcut = OblaLio.Commands.Shortcut;
+using Shortcut = OblaLio.UICommands.Shortcut;
 using OblaLio.Properties;
 
 
