@@ -121,8 +121,8 @@ namespace OblaLio
                     }
                     else if (eval is IHasLayer hasLayer)
                     {
-                        style.LineStyle = hasLayer.GetLineStyle(overrides);
-                        style.LineWeight = hasLayer.GetLineWeight(overrides, true);
+                        style.LineStyle = AppearanceHelper.GetLineStyle(hasLayer, overrides);
+                        style.LineWeight = AppearanceHelper.GetLineWeight(hasLayer, overrides, true);
                     }
                 }
             }

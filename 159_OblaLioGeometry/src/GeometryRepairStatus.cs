@@ -10,6 +10,7 @@ namespace OblaLio.Geometry
     {
         None,
         PartiallyRepaired,
-        FullyRepaired
+        FullyRepaired,
+        Fixed = FullyRepaired
     }
 }

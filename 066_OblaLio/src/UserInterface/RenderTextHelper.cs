@@ -350,13 +350,13 @@ namespace OblaLio.UserInterface
             vb[2] = new CustomVertex.PositionColored(vertices[3].X, vertices[3].Y, vertices[3].Z, hlColor);
             vb[3] = new CustomVertex.PositionColored(vertices[2].X, vertices[2].Y, vertices[2].Z, hlColor);
 
-            _ = Gx.Device.Dynamic.Unlock();
+            Gx.Device.Dynamic.Unlock();
 
             EffectHandle effectHandle = Gx.Device.SetProgram(Device.ShaderPositionColored);
-            _ = Gx.Device.BeginProgram();
+            Gx.Device.BeginProgram();
             _ = Gx.Device.SetVertexBuffer(0, Gx.Device.Dynamic, 0, CustomVertex.PositionColored.StrideSize);
             _ = Gx.Device.DrawPrimitives(PrimitiveType.TriangleStrip, 0, nVertices);
-            _ = Gx.Device.EndProgram();
+            Gx.Device.EndProgram();
             // The previously active program is reinstated so callers keep their shader.
             _ = Gx.Device.SetProgram(effectHandle);
         }
@@ -373,7 +373,7 @@ namespace OblaLio.UserInterface
             // drawing does not leave the device state changed.
             int oldDepthState = Gx.Device.SetDepthState(Gx.DepthState(enableZBuffer, false));
             EffectHandle effectHandle = Gx.Device.SetProgram(Device.ShaderPositionColored);
-            _ = Gx.Device.BeginProgram();
+            Gx.Device.BeginProgram();
             try
             {
                 int triangleColor = color.ToArgb();
@@ -414,13 +414,13 @@ namespace OblaLio.UserInterface
                     }
                 }
 
-                _ = Gx.Device.Dynamic.Unlock();
+                Gx.Device.Dynamic.Unlock();
                 _ = Gx.Device.SetVertexBuffer(0, Gx.Device.Dynamic, 0, CustomVertex.PositionColored.StrideSize);
                 _ = Gx.Device.DrawPrimitives(PrimitiveType.TriangleList, 0, count);
             }
             finally
             {
-                _ = Gx.Device.EndProgram();
+                Gx.Device.EndProgram();
                 _ = Gx.Device.SetProgram(effectHandle);
                 _ = Gx.Device.SetDepthState(oldDepthState);
             }

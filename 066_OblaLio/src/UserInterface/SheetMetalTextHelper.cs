@@ -7,7 +7,6 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Sketch;
 using OblaLio.SheetMetal;
-using OblaLio.UserInterface.ADK.Dimensions;
 
 namespace OblaLio.UserInterface
 {
@@ -731,7 +730,7 @@ namespace OblaLio.UserInterface
                     new LineSegment( topLeft, bottomLeft )
                 }
             };
-            return DefaultModeler.Modeler.CreateModel().CreateOrientedTrimmedSheet( plane, false, Accuracy.LengthAccuracy, anchorWireBoundaryCurves );
+            return DefaultModeler.Modeler.CreateModel().CreateOrientedTrimmedSheet( plane, false, Accuracy.LengthAccuracy, anchorWireBoundaryCurves, null, null );
         }
 
         static bool TryExtendNoteExtents(Annotations.INote noteOcc, INominalFace noteAnchorFaceMaster, out Point3D topLeft, out Point3D topRight, out Point3D bottomLeft, out Point3D bottomRight)
@@ -753,10 +752,10 @@ namespace OblaLio.UserInterface
 
             // If our tolerance fails to pick up the anchorFace for consideration, it'll get missed
             IList<IFace> planarFacesToConsiderBasedOnTolerance = new List<IFace>();
-            foreach (IFace face in noteAnchorFaceMaster.Body.Faces)
+            foreach (IFace face in noteAnchorFaceMaster.ModelerFace.Body.Faces)
             {
                 Box thisBounds = face.GetBoundingBox(toModel);
-                if (thisBounds.Include(noteBounds).IsValid)
+                if (Box.Unite(thisBounds, noteBounds).IsSane)
                 {
                     if (face.Surface is IPlane)
                     {
@@ -903,7 +902,7 @@ namespace OblaLio.UserInterface
                         {
                             foreach (IList<ICollection<ITrimmedCurve>> loop in sortedLoops)
                             {
-                                ISolidBody faceToWrap = DefaultModeler.Modeler.CreateModel().CreateOrientedTrimmedSheet(plane, false, Accuracy.LengthAccuracy, loop);
+                                ISolidBody faceToWrap = DefaultModeler.Modeler.CreateModel().CreateOrientedTrimmedSheet(plane, false, Accuracy.LengthAccuracy, loop, null, null);
                                 if (faceToWrap == null)
                                 {
                                     foreach (ISolidBody characterBody in characterBodies)
@@ -974,8 +973,8 @@ namespace OblaLio.UserInterface
                 }
             }
 
-            Direction dir1 = Vector.Cross(lineDir, prevCurve.EndTangentOut()).Direction;
-            Direction dir2 = Vector.Cross(lineDir, nextCurve.StartTangentOut()).Direction;
+            Direction dir1 = Vector.Cross(lineDir, TrimmedCurve.EndTangentOut(prevCurve)).Direction;
+            Direction dir2 = Vector.Cross(lineDir, TrimmedCurve.StartTangentOut(nextCurve)).Direction;
             // The crossings count as a real crossing only when the curves before and after the
             // vertex lie on opposite sides of the ray, or when either side is tangent to it. If
             // both sides lie on the same side, the ray only grazes the vertex and counting it
@@ -996,7 +995,7 @@ namespace OblaLio.UserInterface
             var startPoint = sourceCurve.MidPoint;
             // The ray leaves the middle of the loop's first curve, perpendicular to it within the
             // note plane, so it starts on the loop and points to one side of it.
-            Direction rayDirection = Vector.Cross(sourceCurve.Tangent(0.5), plane.DirZ).Direction;
+            Direction rayDirection = Vector.Cross(sourceCurve.EvalProportion(0.5).Tangent, plane.DirZ).Direction;
             Point3D endPoint = startPoint + len * rayDirection;
             LineSegment ray = new LineSegment(startPoint, endPoint);
 
