@@ -10,6 +10,11 @@ namespace OblaLio.Display
         MeshJunctions,
         MeshJunctionsUnlessSmooth,
         ExteriorBoundary,
-        Polygons
+        Polygons,
+        // API V9 and V11 make graphics without an edge choice: they take the graphic's default, no edges.
+        Default = None,
+        Taper = None,
+        // Every edge drawn.
+        Always = Polygons
     }
 }

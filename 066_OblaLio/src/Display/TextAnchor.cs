@@ -14,5 +14,14 @@ namespace OblaLio.Display
         BottomLeftCorner,
         BottomRightCorner,
         Center,
+        // The compass spellings of API V9 and V13.
+        Left = LeftSide,
+        Top = TopSide,
+        Right = RightSide,
+        Bottom = BottomSide,
+        NorthWest = TopLeftCorner,
+        NorthEast = TopRightCorner,
+        SouthWest = BottomLeftCorner,
+        SouthEast = BottomRightCorner,
     }
 }
