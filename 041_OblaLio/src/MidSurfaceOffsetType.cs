@@ -9,11 +9,6 @@ namespace OblaLio
     [XmlImmutableNotExtensibleEnumeration]
     public enum MidSurfaceOffsetType
     {
-        Middle = 0,
-        Top = 1,
-        Bottom = 2,
-        Variable = 3,
-        Custom = 4,
         // The mid-surface preview's spellings (087 ConnectedMeshHelper, ConnectedMeshHelepr): Midway is the
         // middle (thickened to both sides); Backward and Inward the top, the material lying against the plus
         // direction (the thickness is negated); Outward the bottom, the material on the plus side.
@@ -21,5 +16,10 @@ namespace OblaLio
         Backward = Top,
         Inward = Top,
         Outward = Bottom,
+        Middle = 0,
+        Top = 1,
+        Bottom = 2,
+        Variable = 3,
+        Custom = 4,
     }
 }

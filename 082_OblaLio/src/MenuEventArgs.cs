@@ -18,17 +18,17 @@ namespace OblaLio
         // API V19's spellings: the graphics window, the layers, markup, selection, structure, groups
         // and views panels, and the document's graphics tab.
         GraphicsWindow = GraphicsScene,
-        LayersPanel = Layer,
-        MarkupPanel = Redline,
-        SelectionPanel = Selection,
         StructurePanel = StructureTree,
         GroupsPanel = Groups,
         GraphicsTab = Document,
-        ViewsPanel = NamedViews,
-        // The main form's and API V9's spellings: the layers and views panels, the graphics tab.
-        Layers = Layer,
         Views = NamedViews,
         Tab = Document,
+        LayersPanel = Layer,
+        MarkupPanel = Redline,
+        SelectionPanel = Selection,
+        // The main form's and API V9's spellings: the layers and views panels, the graphics tab.
+        Layers = Layer,
+        ViewsPanel = NamedViews,
         // No menu: none is registered under it, so GetMenu gives null.
         None = -1
     }

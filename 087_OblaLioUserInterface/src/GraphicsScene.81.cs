@@ -1020,7 +1020,7 @@ namespace OblaLio.UserInterface
 				{
 					IInteractionContext rootContext = ((IHasRootContext)HostWindow).RootContext;
 					if (rootContext != null)
-						((IHasSelection)rootContext).TraverseSelection(e.Delta > 0 ? SelectionTraversalDirection.Forward : SelectionTraversalDirection.Backward);
+						((IHasSelection)rootContext).TraverseSelection(e.Delta > 0 ? SelectionTraversalDirection.Up : SelectionTraversalDirection.Backward);
 				}
                 else if (!HostWindow.HandleMouseWheel(e))
 				{

@@ -95,7 +95,7 @@ namespace OblaLio.Api.V9
             set {
                 // Applies the format with the change-size option, so setting a format can also
                 // change Width and Height.
-                RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Main, new Task(() => Subject.SetFormat((OblaLio.IPart)null, Unwrap("value", value), OblaLio.Drawing.SetFormatOption.ChangeSize, true, true, false)));
+                RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Main, new Task(() => Subject.SetFormat((OblaLio.IPart)null, Unwrap("value", value), OblaLio.Drawing.SetFormatOption.CurrentSheet, true, true, false)));
             }
         }
 

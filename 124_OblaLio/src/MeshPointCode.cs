@@ -2,6 +2,7 @@ namespace OblaLio
 {
     public enum MeshPointCode
     {
+        AreaMeshPoint = Area,
         /// <summary>
         /// Undefined is -1, so the zero default means Facet, not undefined.
         /// </summary>
@@ -14,42 +15,78 @@ namespace OblaLio
         Vertex0 = 1,
         Vertex1 = 2,
         Vertex2 = 3,
+        /// <summary>
+        /// The whole mesh body, picked as one: its facets hold every corner and edge point of the body
+        /// (088 GraphicsWindow preselection). After Wildcard, so outside the range of pick codes.
+        /// </summary>
+        EntireBody = 36,
+        EdgeStart = 29,
+        /// <summary>
+        /// The API V19 spellings: Unknown is a code this version cannot read (087 ImplicitMeshPointMoniker
+        /// resolves nothing for it), V0-V2 and E0-E2 a facet's corners and sides, FacetArea an area of
+        /// facets (a region, as V17 reads Region) and EdgeArea a run of edges (a loop, as V17 reads
+        /// EdgeCollection).
+        /// </summary>
+        Unknown = Undefined,
         Edge0 = 4,
+        /// <summary>
+        /// A pick of an arbitrary outline on the mesh, carrying its own outline points in Poly as a polygon
+        /// pick does (087 MeshPointHelper yields them). After Polygon.
+        /// </summary>
+        Arbitrary = 39,
         Edge1 = 5,
         Edge2 = 6,
+        Side = Edge0,
+        EdgeMidNode = 32,
         Section = 7,
+        MeshFace = 17,
+        Edge = 21,
+        EdgeVertex1 = 23,
         Area = 8,
         Loop = 9,
-        None = 10,
+        EdgeCollection = 19,
+        V2 = Vertex2,
+        E1 = Edge1,
+        E0 = Edge0,
+        EdgePoint31 = Vertex2,
+        EdgeMid = 31,
+        /// <summary>
+        /// 087 NamedSelectionHelper's spelling of Area: a set of facets, as a facet selection makes it
+        /// (MeshHitInfoInternal.CreateAreaHitInfo).
+        /// </summary>
+        Selection = Area,
+        /// <summary>
+        /// 087 GraphicsScene's mesh highlight spellings: Zero the facet itself (its outline is drawn),
+        /// Side to Space the range of a facet's sides (Edge0 to Edge2), Segment a mesh edge (its walked
+        /// positions are drawn as one polyline).
+        /// </summary>
+        Zero = Facet,
+        /// <summary>
+        /// The whole mesh, picked as one (149 DesignMeshItem wraps the point's parent mesh).
+        /// </summary>
+        Mesh = 33,
+        /// <summary>
+        /// A pick gathered from the facets along picked edges: it carries the facet set and no facet index
+        /// of its own (087 MeshPoint.AddFacetsWithUniqueCheck, 144 FacetsExtendSelectionTool). After
+        /// Wildcard, so outside the range of pick codes.
+        /// </summary>
+        Edges = 37,
+        TriPt = 13,
+        EdgeSkeletonEdge = 25,
+        CenterPoint1 = Edge0,
         EdgePt0 = 11,
         EdgePt1 = 12,
-        TriPt = 13,
-        Region = 14,
-        DesignRegion = 15,
-        SheetRegion = 16,
-        MeshFace = 17,
-        MeshVertex = 18,
-        EdgeCollection = 19,
-        Vertex = 20,
-        Edge = 21,
-        EdgeVertex0 = 22,
-        EdgeVertex1 = 23,
-        EdgeSkeletonVertex = 24,
-        EdgeSkeletonEdge = 25,
         /// <summary>
-        /// A face pick, distinct from Facet (149 MeshPointHelper switches on both).
+        /// The body display's facet hit spellings (087 BodyDisplay): CenterPoint a hit inside the facet,
+        /// CenterPoint1-3 a hit on side 0-2 (it checks that side only), EdgePoint12/23/31 a hit on the corner
+        /// where two sides meet (EdgePoint12 checks sides 0 and 2, which meet at V0; 23 sides 0 and 1 at V1;
+        /// 31 sides 1 and 2 at V2).
         /// </summary>
-        Face = 26,
-        AreaMeshPoint = Area,
-        /// <summary>
-        /// A facet's corners and sides as 082 MinDistanceBeweenObjectsDerivedValue names them: FaceP0 is corner P0,
-        /// FaceP01 the side from P0 to P1 (Edge0 starts at V0, as 144 CoreCommandContainer reads it).
-        /// </summary>
-        FaceP0 = Vertex0,
-        FaceP1 = Vertex1,
+        CenterPoint = Facet,
+        EdgeEnd = 30,
+        V1 = Vertex1,
         FaceP2 = Vertex2,
-        FaceP01 = Edge0,
-        FaceP12 = Edge1,
+        EdgePoint23 = Vertex1,
         FaceP20 = Edge2,
         /// <summary>
         /// A point inside the mesh, on several facets (082 ToolPlaneFactory fits a plane to them).
@@ -60,89 +97,52 @@ namespace OblaLio
         /// start or end node, and at its middle (EdgeMid on the edge's virtual face, EdgeMidNode on its one node).
         /// </summary>
         EdgeIntermediate = 28,
-        EdgeStart = 29,
-        EdgeEnd = 30,
-        EdgeMid = 31,
-        EdgeMidNode = 32,
-        /// <summary>
-        /// The whole mesh, picked as one (149 DesignMeshItem wraps the point's parent mesh).
-        /// </summary>
-        Mesh = 33,
-        /// <summary>
-        /// Any code: the last, so every pick code lies between None and it (082 ToolPlaneFactory).
-        /// </summary>
-        Wildcard = 34,
-        /// <summary>
-        /// The API V19 spellings: Unknown is a code this version cannot read (087 ImplicitMeshPointMoniker
-        /// resolves nothing for it), V0-V2 and E0-E2 a facet's corners and sides, FacetArea an area of
-        /// facets (a region, as V17 reads Region) and EdgeArea a run of edges (a loop, as V17 reads
-        /// EdgeCollection).
-        /// </summary>
-        Unknown = Undefined,
+        V0 = Vertex0,
         /// <summary>
         /// 087 GraphicsScene's spelling of Undefined: no hit code yet.
         /// </summary>
         Invalid = Undefined,
+        None = 10,
         /// <summary>
-        /// 087 GraphicsScene's mesh highlight spellings: Zero the facet itself (its outline is drawn),
-        /// Side to Space the range of a facet's sides (Edge0 to Edge2), Segment a mesh edge (its walked
-        /// positions are drawn as one polyline).
+        /// A facet's corners and sides as 082 MinDistanceBeweenObjectsDerivedValue names them: FaceP0 is corner P0,
+        /// FaceP01 the side from P0 to P1 (Edge0 starts at V0, as 144 CoreCommandContainer reads it).
         /// </summary>
-        Zero = Facet,
-        Side = Edge0,
-        Space = Edge2,
-        Segment = Edge,
-        V0 = Vertex0,
-        V1 = Vertex1,
-        V2 = Vertex2,
-        E0 = Edge0,
-        E1 = Edge1,
-        E2 = Edge2,
-        FacetArea = Region,
-        EdgeArea = EdgeCollection,
+        FaceP0 = Vertex0,
+        FaceP1 = Vertex1,
+        MeshVertex = 18,
         /// <summary>
         /// A facet's centroid, which merges with vertices when rebuilt from its facet index (164
         /// SpecialResultsBCCommandHelper). After Wildcard, so outside the range of pick codes.
         /// </summary>
         Centroid = 35,
+        EdgeArea = EdgeCollection,
+        EdgeVertex0 = 22,
         /// <summary>
-        /// The whole mesh body, picked as one: its facets hold every corner and edge point of the body
-        /// (088 GraphicsWindow preselection). After Wildcard, so outside the range of pick codes.
+        /// Any code: the last, so every pick code lies between None and it (082 ToolPlaneFactory).
         /// </summary>
-        EntireBody = 36,
-        /// <summary>
-        /// A pick gathered from the facets along picked edges: it carries the facet set and no facet index
-        /// of its own (087 MeshPoint.AddFacetsWithUniqueCheck, 144 FacetsExtendSelectionTool). After
-        /// Wildcard, so outside the range of pick codes.
-        /// </summary>
-        Edges = 37,
-        /// <summary>
-        /// The body display's facet hit spellings (087 BodyDisplay): CenterPoint a hit inside the facet,
-        /// CenterPoint1-3 a hit on side 0-2 (it checks that side only), EdgePoint12/23/31 a hit on the corner
-        /// where two sides meet (EdgePoint12 checks sides 0 and 2, which meet at V0; 23 sides 0 and 1 at V1;
-        /// 31 sides 1 and 2 at V2).
-        /// </summary>
-        CenterPoint = Facet,
-        CenterPoint1 = Edge0,
-        CenterPoint2 = Edge1,
-        CenterPoint3 = Edge2,
-        EdgePoint12 = Vertex0,
-        EdgePoint23 = Vertex1,
-        EdgePoint31 = Vertex2,
+        Wildcard = 34,
         /// <summary>
         /// A hit on a polygon of the mesh, told apart by the first edge of the hit (087 GraphicsScene
         /// matches persistent points on it by that edge). After Edges.
         /// </summary>
         Polygon = 38,
+        E2 = Edge2,
+        FaceP01 = Edge0,
+        FaceP12 = Edge1,
+        EdgeSkeletonVertex = 24,
+        Segment = Edge,
         /// <summary>
-        /// A pick of an arbitrary outline on the mesh, carrying its own outline points in Poly as a polygon
-        /// pick does (087 MeshPointHelper yields them). After Polygon.
+        /// A face pick, distinct from Facet (149 MeshPointHelper switches on both).
         /// </summary>
-        Arbitrary = 39,
-        /// <summary>
-        /// 087 NamedSelectionHelper's spelling of Area: a set of facets, as a facet selection makes it
-        /// (MeshHitInfoInternal.CreateAreaHitInfo).
-        /// </summary>
-        Selection = Area,
+        Face = 26,
+        SheetRegion = 16,
+        EdgePoint12 = Vertex0,
+        Region = 14,
+        DesignRegion = 15,
+        CenterPoint2 = Edge1,
+        CenterPoint3 = Edge2,
+        Vertex = 20,
+        FacetArea = Region,
+        Space = Edge2,
     }
 }

@@ -50,11 +50,11 @@ namespace OblaLio
         /// </summary>
         ModePort,
         SectionPlane,
+        Manual = Contact,
         /// <summary>
         /// Spellings of the two contact kinds: the automatic one and the one set by hand.
         /// </summary>
         AutomaticContact = AutoContact,
-        Manual = Contact,
         /// <summary>
         /// 087's pick code's spelling of the two-anchor kind that is drawn and picked as the segment
         /// between its two ends (hsDiam wide): the spring.

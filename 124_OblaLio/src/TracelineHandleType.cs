@@ -2,6 +2,7 @@ namespace OblaLio
 {
     public enum TracelineHandleType
     {
+        SecondLength = SecondSegmentLength,
         /// <summary>
         /// Starts explicitly at 0x0; the later handles count up in order to 5.
         /// </summary>
@@ -16,7 +17,6 @@ namespace OblaLio
         /// </summary>
         Start = FirstSegmentExtremePoint,
         FirstLength = FirstSegmentLength,
-        SecondLength = SecondSegmentLength,
         SecondToLastLength = SecondToLastSegmentLength,
         LastLength = LastSegmentLength,
         End = LastSegmentExtremePoint

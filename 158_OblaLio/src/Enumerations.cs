@@ -84,6 +84,11 @@ namespace OblaLio
 		/// </summary>
 		Direct3D9,
 		/// <summary>
+		/// The Direct3D9 renderer drawing for a WPF image (the frame is presented flipped); after
+		/// gsC's OpenGLES (9).
+		/// </summary>
+		Nitrous = 10,
+		/// <summary>
 		/// An enumeration for selecting the Direct3D9 renderer.
 		/// </summary>
 		DirectX = 2,
@@ -115,11 +120,6 @@ namespace OblaLio
 		/// The Direct3D9 renderer, as the options name it.
 		/// </summary>
 		Dx9 = Direct3D9,
-		/// <summary>
-		/// The Direct3D9 renderer drawing for a WPF image (the frame is presented flipped); after
-		/// gsC's OpenGLES (9).
-		/// </summary>
-		Nitrous = 10,
 		/// <summary>
 		/// The Direct3D9 renderer of the 3D graphics window, as the graphics device names it.
 		/// </summary>

@@ -1,15 +1,15 @@
 namespace OblaLio {
 	public enum LockType {
+		Traversal = Read,
+		// A soft update only reads the geometry (MainForm's hint text), under a timeout.
+		SoftUpdate = Read,
+		// The part structure (the skeleton) is only read while the current part is looked up (AddinWatchDog).
+		Skeleton = Read,
 		Read = 0,
 		Write = 1,
 		// An evaluation traversal only reads (the scene's grid extents).
 		Evaluation = Read,
 		// The document graph is only read while it is traversed (PartHelper gathers documents, a debug view reads an object).
 		Graph = Read,
-		Traversal = Read,
-		// A soft update only reads the geometry (MainForm's hint text), under a timeout.
-		SoftUpdate = Read,
-		// The part structure (the skeleton) is only read while the current part is looked up (AddinWatchDog).
-		Skeleton = Read,
 	}
 }

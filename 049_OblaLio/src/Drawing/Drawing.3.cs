@@ -104,11 +104,7 @@ namespace OblaLio.Drawing
         /// <summary>
         /// API V19's spelling: the format is copied onto the one sheet it is set on.
         /// </summary>
-        Copy = CurrentSheet,
-        /// <summary>
-        /// API V9's spelling: the format is set on the one sheet, whose size changes to the format's.
-        /// </summary>
-        ChangeSize = CurrentSheet
+        Copy = CurrentSheet
     }
 
     public enum StandardSheetOrientation

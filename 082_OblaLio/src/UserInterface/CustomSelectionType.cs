@@ -108,12 +108,12 @@ namespace OblaLio.UserInterface
         InPlaneCurves = 24,
         NoteElement = 25,
         Shoulder = 26,
+        Axes = ImplicitDatumAxes,
         NoteText = 27,
 
         // Spellings of the drawing code: a model tree feature, datum axes, a sketch spline's
         // control points.
         Feature = Features,
-        Axes = ImplicitDatumAxes,
         SketchSpline = SplineControlPoints,
         // A plane-picking tool's kinds, each its own (after r2's 24-27): faces, curves, points, edges and
         // bodies as one kind; blocks and assemblies as one kind.

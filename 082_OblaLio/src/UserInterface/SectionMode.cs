@@ -9,13 +9,13 @@ namespace OblaLio.UserInterface
   public enum SectionMode
   {
         Sketch = 1,
-        Plane = Section,
         Section = 1 << 1,
         Solid = ThreeD,
         ThreeD = 1 << 2,
         Drawing = 1 << 3,
         // The datum render item's spelling: the section mode of the current section plane.
         CurrentSection = Section,
+        Closed = 1 << 6,
 
         // The window's section display: Off is the 3D mode (no section shown), the one a tool
         // falls back to; Surface and SurfaceHatching show the section plain or hatched; Closed
@@ -23,7 +23,6 @@ namespace OblaLio.UserInterface
         Off = ThreeD,
         Surface = 1 << 4,
         SurfaceHatching = 1 << 5,
-        Closed = 1 << 6,
         Sections = 1 << 7,
 
         // The scene's spellings: Section2D is the section (2D) mode; RootUcs, the mode in which the
@@ -32,6 +31,8 @@ namespace OblaLio.UserInterface
         Section2D = Section,
         RootUcs = Section,
         Outline = 1 << 15,
+        SectionPlane = Section,
+        Plane = Section,
 
         // Callers' spellings: None is no mode; ThreeDimensional and Solidify (a sketch solidified back to
         // 3D) are ThreeD; SectionPlane is Section. The sketch modes Add, Source and Canvas, the plugin's
@@ -39,7 +40,6 @@ namespace OblaLio.UserInterface
         None = 0,
         ThreeDimensional = ThreeD,
         Solidify = ThreeD,
-        SectionPlane = Section,
         Add = 1 << 8,
         Source = 1 << 9,
         // Callers' spellings, each its own bit: EscapePlaneSelect, a tool's supported mode that lets it

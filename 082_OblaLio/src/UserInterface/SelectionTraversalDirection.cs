@@ -7,11 +7,10 @@ namespace OblaLio.UserInterface
     {
         Up,
         Down,
-        // The window context's spellings: In goes to the selection's parents (Up), Out back down the path.
-        In = Up,
+        // The window context's spelling: Out goes back down the path (its In is Up, the selection's parents).
         Out = Down,
-        // The scene's mouse wheel spellings: a positive delta walks forward, to the parents (Up).
-        Forward = Up,
+        // The scene's mouse wheel spelling: a negative delta walks backward, down the path (a positive one
+        // walks Up, to the parents).
         Backward = Down
     }
 }

@@ -791,7 +791,7 @@ namespace OblaLio.UserInterface
         {
             switch (dir)
             {
-                case SelectionTraversalDirection.In:
+                case SelectionTraversalDirection.Up:
                     ICollection<IEvaluation> parents;
                     return TryGetSelectableParents(this.Selection, out parents);
                 case SelectionTraversalDirection.Out:
@@ -805,7 +805,7 @@ namespace OblaLio.UserInterface
         {
             switch (dir)
             {
-                case SelectionTraversalDirection.In:
+                case SelectionTraversalDirection.Up:
                     ICollection<IEvaluation> parents;
                     if (TryGetSelectableParents(this.Selection, out parents))
                     {

@@ -9,6 +9,7 @@ namespace OblaLio.Modeler
         /// Zero, so HasFlag(Unknown) is true for every value; compare with equality instead.
         /// </summary>
         Unknown = 0,
+        OutlineRegions_Hidden = HiddenRegular,
         VisibleRegular = 1 << 0,
         VisibleLaminar = 1 << 1,
         VisibleSilhouette = 1 << 2,
@@ -25,14 +26,21 @@ namespace OblaLio.Modeler
         DetailViewClippedEdges = 1 << 6,
         HiddenRegular = 1 << 7,
         HiddenLaminar = 1 << 8,
+        Bit5 = Thin,
+        DetailViewClippedEdge = DetailViewClippedEdges,
+        Regular = VisibleRegular,
         HiddenSilhouette = 1 << 9,
+        Tangent_Hidden = HiddenTangent,
         HiddenTangent = 1 << 10,
         HiddenFlatBend = 1 << 11,
         /// <summary>
         /// Bits 7 to 11, value 0xF80; bit 12 is left unnamed.
         /// </summary>
         Hidden = HiddenRegular | HiddenLaminar | HiddenSilhouette | HiddenTangent | HiddenFlatBend,
+        Silhouette_Visible = VisibleSilhouette,
+        Tangent_Visible = VisibleTangent,
         Interior = 1 << 13,
+        Silhouette_Hidden = HiddenSilhouette,
         Exterior = 1 << 14,
         /// <summary>
         /// Omits Thin, DetailViewClippedEdges, Interior and Exterior.
@@ -41,51 +49,31 @@ namespace OblaLio.Modeler
         AllStates = Interior | Exterior,
         AllVisibilitiesAndThicknesses = AllVisibilities | Thin | DetailViewClippedEdges,
         AnySilhouette = VisibleSilhouette | HiddenSilhouette,
+        FlatBend = VisibleFlatBend,
         /// <summary>
         /// Sets every bit, including the unnamed bit 12 and everything above bit 14.
         /// </summary>
         All = -1,
-        Bit5 = Thin,
-        DetailViewClippedEdge = DetailViewClippedEdges,
-        Laminar_Visible = VisibleLaminar,
-        Silhouette_Visible = VisibleSilhouette,
-        Tangent_Visible = VisibleTangent,
-        Fold_Visible = VisibleFlatBend,
-        Laminar_Hidden = HiddenLaminar,
-        Silhouette_Hidden = HiddenSilhouette,
-        Tangent_Hidden = HiddenTangent,
         Fold_Hidden = HiddenFlatBend,
         TangentHidden = HiddenTangent,
+        Fold_Visible = VisibleFlatBend,
+        AnyVisible = Visible,
+        Laminar_Visible = VisibleLaminar,
         OutlineRegions_Visible = VisibleRegular,
-        OutlineRegions_Hidden = HiddenRegular,
-        Regular = VisibleRegular,
-        Laminar = VisibleLaminar,
         Tangent = VisibleTangent,
-        FlatBend = VisibleFlatBend,
+        Selected = 1 << 18,
         VisibleThinRegular = VisibleRegular | Thin,
-        VisibleThinLaminar = VisibleLaminar | Thin,
+        Laminar = VisibleLaminar,
         VisibleThinSilhouette = VisibleSilhouette | Thin,
         VisibleThinTangent = VisibleTangent | Thin,
-        VisibleThinFlatBend = VisibleFlatBend | Thin,
+        VisibleThinLaminar = VisibleLaminar | Thin,
+        None = Unknown,
         VisibleThin = Visible | Thin,
-        AllVisible = Visible,
-        AnyVisible = Visible,
         VisibleMask = Visible,
         AllHidden = Hidden,
         AnyHidden = Hidden,
         VisibleAndHidden = AllVisibilities,
-        None = Unknown,
-        /// <summary>
-        /// Every bit, so any visibility bit set in a value shows through a mask with it.
-        /// </summary>
-        Any = All,
-        AnyVisibleOrThin = VisibleThin,
-        GraphicallyVisible = Visible,
-        /// <summary>
-        /// The clipped edges (of a detail view's clipping).
-        /// </summary>
-        Clipped = DetailViewClippedEdges,
-        ModelClipped = DetailViewClippedEdges,
+        Laminar_Hidden = HiddenLaminar,
         /// <summary>
         /// Scene-specific edges: the edges of a clipping cut.
         /// </summary>
@@ -95,12 +83,25 @@ namespace OblaLio.Modeler
         /// </summary>
         Surface = 1 << 16,
         /// <summary>
+        /// Every bit, so any visibility bit set in a value shows through a mask with it.
+        /// </summary>
+        Any = All,
+        AnyVisibleOrThin = VisibleThin,
+        GraphicallyVisible = Visible,
+        Hoverselect = 1 << 20,
+        VisibleThinFlatBend = VisibleFlatBend | Thin,
+        /// <summary>
+        /// The clipped edges (of a detail view's clipping).
+        /// </summary>
+        Clipped = DetailViewClippedEdges,
+        ModelClipped = DetailViewClippedEdges,
+        RuntimeCutMask = 1 << 23,
+        Highlight = 1 << 19,
+        AllVisible = Visible,
+        /// <summary>
         /// Interaction states an edge rendering can carry.
         /// </summary>
         Selectable = 1 << 17,
-        Selected = 1 << 18,
-        Highlight = 1 << 19,
-        Hoverselect = 1 << 20,
         /// <summary>
         /// Above every flag: a value ordered below it can be shown (087 AreaCrossSectionCurve.IsVisible).
         /// </summary>
@@ -111,6 +112,5 @@ namespace OblaLio.Modeler
         /// NeverVisible; they are set on wire renderings only, never on area cross-section curves.
         /// </summary>
         RuntimeMask = 1 << 22,
-        RuntimeCutMask = 1 << 23,
     };
 }

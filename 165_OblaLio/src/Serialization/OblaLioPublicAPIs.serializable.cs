@@ -350,38 +350,19 @@ namespace OblaLio
 		InitialTemperature,
 		ModalDynamicLoad = 0x26,
 		ModalDynamicResponse,
-		/// <summary>
-		/// Callers' kinds with no value above (values are saved, so each takes the next free one after 39):
-		/// a flow inlet, a flow outlet, gravity, a constraint.
-		/// </summary>
-		Inlet = 40,
-		Outlet = 41,
-		Gravity = 42,
-		Constraint = 43,
-		/// <summary>
-		/// 087 BoundaryConditionRenderItem's spellings. The kinds held above keep their values under these names:
-		/// Structural* the structural kinds (BodyInteraction is the joint, a support condition), Thermal* the
-		/// thermal ones (Insulated the insulated face), Electrical* the electric ones (Voltage the potential).
-		/// The type is stored by name (ExtensibleEnum), so the aliases read either spelling.
-		/// </summary>
-		StructuralDisplacement = Displacement,
-		StructuralFixedSupport = FixedSupport,
-		StructuralFrictionlessSupport = FrictionlessSupport,
-		StructuralForce = Force,
-		StructuralMoment = Moment,
-		StructuralAcceleration = Acceleration,
-		StructuralGravityV192 = Gravity,
 		StructuralRotationalVelocity = RotationalVelocity,
 		StructuralBodyInteraction = Joint,
 		StructuralMass = Mass,
 		ThermalTemperature = Temperature,
+		Gravity = 42,
+		Constraint = 43,
+		ThermalRadiation = 50,
+		ThermalRadiationSurface = 51,
+		ElectricalCurrent = ElectricCurrent,
+		StructuralAcceleration = Acceleration,
+		StructuralGravityV192 = Gravity,
 		ThermalHeatFlow = HeatFlow,
 		ThermalHeatFlux = HeatFlux,
-		ThermalConvection = Convection,
-		ThermalInsulated = InsulatedFace,
-		ThermalSymmetry = Symmetry,
-		ElectricalVoltage = ElectricPotential,
-		ElectricalCurrent = ElectricCurrent,
 		ElectricalCurrentDensity = CurrentDensity,
 		/// <summary>
 		/// Kinds the render item draws apart from every kind above, each its own (the next free values after
@@ -394,8 +375,27 @@ namespace OblaLio
 		StructuralRemoteDisplacement = 47,
 		StructuralSupport = 48,
 		StructuralElasticSupport = 49,
-		ThermalRadiation = 50,
-		ThermalRadiationSurface = 51
+		StructuralForce = Force,
+		/// <summary>
+		/// Callers' kinds with no value above (values are saved, so each takes the next free one after 39):
+		/// a flow inlet, a flow outlet, gravity, a constraint.
+		/// </summary>
+		Inlet = 40,
+		Outlet = 41,
+		ThermalSymmetry = Symmetry,
+		/// <summary>
+		/// 087 BoundaryConditionRenderItem's spellings. The kinds held above keep their values under these names:
+		/// Structural* the structural kinds (BodyInteraction is the joint, a support condition), Thermal* the
+		/// thermal ones (Insulated the insulated face), Electrical* the electric ones (Voltage the potential).
+		/// The type is stored by name (ExtensibleEnum), so the aliases read either spelling.
+		/// </summary>
+		StructuralDisplacement = Displacement,
+		StructuralFixedSupport = FixedSupport,
+		StructuralFrictionlessSupport = FrictionlessSupport,
+		ElectricalVoltage = ElectricPotential,
+		StructuralMoment = Moment,
+		ThermalConvection = Convection,
+		ThermalInsulated = InsulatedFace,
 	}
 	/// <summary>
 	/// Kinds of region a calculation can act on. Undefined is 12 rather than zero; the kinds after it

@@ -97,6 +97,11 @@ namespace OblaLio.BlockModeler
     /// </summary>
     public enum HexaBlockType
     {
+        FromMesh = UnstructBlock,
+        // The scene's colouring spellings: an all-hexahedral mapped block, and a block of mixed
+        // elements (a block with TGrid constrained faces).
+        Hexa = SuperBlock,
+        Mixed = UBlock,
         Unknown = 0,			// Unknown block type
         SuperBlock = 1,         // A mapped / multizone block
         SweptBlock = 2,         // A 3D swept block in multizone
@@ -105,17 +110,17 @@ namespace OblaLio.BlockModeler
         UBlockSweptFace = 5,    // A virtual face block in a swept block
         SuperFace = 6,          // A 2D face block in an Unstructured mesh
         UBlock = 7,             // A block with TGrid constrained faces (ublock)
+        UBlockSuper = UBlockSuperFace,
+        // Other spellings callers use for the types above.
+        Structured = SuperBlock,
+        Unstructured = UnstructBlock,
+        UnStructured = UnstructBlock,
         StructuredCore = 8,     // A structured face outside any 1D sweep
         Structured1DSweep = 9,  // A structured face of a 1D sweep strip
         UnStructured1DSweep = 10, // An unstructured face of a 1D sweep strip
         UEdgeBlock = 11,        // An edge block of a ublock
         Deleted = 12,           // A block that was deleted
-        Periodic = 13,          // A face matched to another by a periodic condition (the scene gives it no render item)
-        // Other spellings callers use for the types above.
-        Structured = SuperBlock,
-        Unstructured = UnstructBlock,
-        UnStructured = UnstructBlock,
-        UBlockSuper = UBlockSuperFace,
+        ToMesh = SweptBlock,
         UBlockSweep = UBlockSweptFace,
         Mapped = SuperBlock,
         Swept = SweptBlock,
@@ -123,12 +128,7 @@ namespace OblaLio.BlockModeler
         // The relation search's three kinds of block volume, named by the relation as the three
         // above, in the same order.
         Full = SuperBlock,
-        ToMesh = SweptBlock,
-        FromMesh = UnstructBlock,
-        // The scene's colouring spellings: an all-hexahedral mapped block, and a block of mixed
-        // elements (a block with TGrid constrained faces).
-        Hexa = SuperBlock,
-        Mixed = UBlock
+        Periodic = 13,          // A face matched to another by a periodic condition (the scene gives it no render item)
     }
 
     public enum HexaEdgeCurveType
