@@ -79,7 +79,7 @@ extension2.Draw(new DrawMethodsParams(curvePoint, scene, selectionStyle, false))
 }
 // Spline control points are only shown for a primary selection and only when sketch spline
 // selection is allowed.
-if (selectionStyle.IsPrimary && scene.IsSelectionAllowed(CustomSelectionType.SketchSpline) == true)
+if (selectionStyle.IsPrimary && scene.IsSelectionAllowed(CustomSelectionType.SplineControlPoints) == true)
 {
 ControlPointDrawMethods.Instance.DrawControlPointPolylineAndPointsWithExceptions(scene, ((OblaLio.Geometry.IHasGeometry)curve.TrimmedCurve).GetGeometry<OblaLio.Geometry.ISpline>(), AppearanceHelper.GetColor((OblaLio.IHasColor)curve, data.Scene.VisualOverrides), OblaLio.Collections.EmptyList<int>.Default);
 }

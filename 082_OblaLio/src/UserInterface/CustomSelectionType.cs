@@ -106,15 +106,13 @@ namespace OblaLio.UserInterface
         // the sketching plane (off-plane curves are pickable only when a tool allows these), a note as a
         // whole, a note leader's shoulder, the text items inside a note.
         InPlaneCurves = 24,
-        NoteElement = 25,
         Shoulder = 26,
         Axes = ImplicitDatumAxes,
+        NoteElement = 25,
         NoteText = 27,
 
-        // Spellings of the drawing code: a model tree feature, datum axes, a sketch spline's
-        // control points.
+        // Spellings of the drawing code: a model tree feature, datum axes.
         Feature = Features,
-        SketchSpline = SplineControlPoints,
         // A plane-picking tool's kinds, each its own (after r2's 24-27): faces, curves, points, edges and
         // bodies as one kind; blocks and assemblies as one kind.
         FaceCurvePointEdgeBody = 28,
