@@ -133,7 +133,7 @@ namespace OblaLio.Drawing
                         // A clipped edge with none of the visible or interactive flags set is
                         // dropped. Any other clipped edge has its visibility replaced entirely by
                         // ModelClipped, which clears flags such as Selected.
-                        if ((v & (Visibility.GraphicallyVisible | Visibility.Selectable | Visibility.Selected | Visibility.Highlight | Visibility.Hoverselect)) == Visibility.None)
+                        if ((v & (Visibility.GraphicallyVisible | Visibility.Selectable | Visibility.Selected | Visibility.Highlight | Visibility.Hoverselect)) == Visibility.Unknown)
                         {
                             continue;
                         }

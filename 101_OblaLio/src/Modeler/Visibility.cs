@@ -5,20 +5,29 @@ namespace OblaLio.Modeler
     [Flags]
     public enum Visibility
     {
+        Regular = VisibleRegular,
         /// <summary>
         /// Zero, so HasFlag(Unknown) is true for every value; compare with equality instead.
         /// </summary>
         Unknown = 0,
-        OutlineRegions_Hidden = HiddenRegular,
+        Tangent = VisibleTangent,
+        Fold_Visible = VisibleFlatBend,
         VisibleRegular = 1 << 0,
+        VisibleThinSilhouette = VisibleSilhouette | Thin,
         VisibleLaminar = 1 << 1,
+        VisibleAndHidden = AllVisibilities,
+        Laminar_Hidden = HiddenLaminar,
+        Tangent_Visible = VisibleTangent,
         VisibleSilhouette = 1 << 2,
+        OutlineRegions_Hidden = HiddenRegular,
         VisibleTangent = 1 << 3,
         VisibleFlatBend = 1 << 4,
         /// <summary>
         /// Bits 0 to 4, value 31 (0x1F).
         /// </summary>
         Visible = VisibleRegular | VisibleLaminar | VisibleSilhouette | VisibleTangent | VisibleFlatBend,
+        Bit5 = Thin,
+        AllHidden = Hidden,
         /// <summary>
         /// Thin and DetailViewClippedEdges are outside both Visible and Hidden.
         /// </summary>
@@ -26,21 +35,24 @@ namespace OblaLio.Modeler
         DetailViewClippedEdges = 1 << 6,
         HiddenRegular = 1 << 7,
         HiddenLaminar = 1 << 8,
-        Bit5 = Thin,
-        DetailViewClippedEdge = DetailViewClippedEdges,
-        Regular = VisibleRegular,
         HiddenSilhouette = 1 << 9,
-        Tangent_Hidden = HiddenTangent,
         HiddenTangent = 1 << 10,
+        Tangent_Hidden = HiddenTangent,
         HiddenFlatBend = 1 << 11,
+        AnyVisibleOrThin = VisibleThin,
+        Silhouette_Hidden = HiddenSilhouette,
+        AnyHidden = Hidden,
         /// <summary>
         /// Bits 7 to 11, value 0xF80; bit 12 is left unnamed.
         /// </summary>
         Hidden = HiddenRegular | HiddenLaminar | HiddenSilhouette | HiddenTangent | HiddenFlatBend,
         Silhouette_Visible = VisibleSilhouette,
-        Tangent_Visible = VisibleTangent,
+        Laminar = VisibleLaminar,
+        /// <summary>
+        /// Scene-specific edges: the edges of a clipping cut.
+        /// </summary>
+        Scene = 1 << 15,
         Interior = 1 << 13,
-        Silhouette_Hidden = HiddenSilhouette,
         Exterior = 1 << 14,
         /// <summary>
         /// Omits Thin, DetailViewClippedEdges, Interior and Exterior.
@@ -48,36 +60,35 @@ namespace OblaLio.Modeler
         AllVisibilities = Visible | Hidden,
         AllStates = Interior | Exterior,
         AllVisibilitiesAndThicknesses = AllVisibilities | Thin | DetailViewClippedEdges,
-        AnySilhouette = VisibleSilhouette | HiddenSilhouette,
+        RuntimeCutMask = 1 << 23,
         FlatBend = VisibleFlatBend,
+        AnySilhouette = VisibleSilhouette | HiddenSilhouette,
+        GraphicallyVisible = Visible,
         /// <summary>
         /// Sets every bit, including the unnamed bit 12 and everything above bit 14.
         /// </summary>
         All = -1,
         Fold_Hidden = HiddenFlatBend,
         TangentHidden = HiddenTangent,
-        Fold_Visible = VisibleFlatBend,
+        AllVisible = Visible,
+        OutlineRegions_Visible = VisibleRegular,
+        VisibleThinRegular = VisibleRegular | Thin,
         AnyVisible = Visible,
         Laminar_Visible = VisibleLaminar,
-        OutlineRegions_Visible = VisibleRegular,
-        Tangent = VisibleTangent,
+        /// <summary>
+        /// The clipped edges (of a detail view's clipping).
+        /// </summary>
+        Clipped = DetailViewClippedEdges,
+        ModelClipped = DetailViewClippedEdges,
         Selected = 1 << 18,
-        VisibleThinRegular = VisibleRegular | Thin,
-        Laminar = VisibleLaminar,
-        VisibleThinSilhouette = VisibleSilhouette | Thin,
         VisibleThinTangent = VisibleTangent | Thin,
         VisibleThinLaminar = VisibleLaminar | Thin,
-        None = Unknown,
         VisibleThin = Visible | Thin,
         VisibleMask = Visible,
-        AllHidden = Hidden,
-        AnyHidden = Hidden,
-        VisibleAndHidden = AllVisibilities,
-        Laminar_Hidden = HiddenLaminar,
-        /// <summary>
-        /// Scene-specific edges: the edges of a clipping cut.
-        /// </summary>
-        Scene = 1 << 15,
+        Highlight = 1 << 19,
+        DetailViewClippedEdge = DetailViewClippedEdges,
+        Hoverselect = 1 << 20,
+        VisibleThinFlatBend = VisibleFlatBend | Thin,
         /// <summary>
         /// Markings of a clipping surface.
         /// </summary>
@@ -86,18 +97,6 @@ namespace OblaLio.Modeler
         /// Every bit, so any visibility bit set in a value shows through a mask with it.
         /// </summary>
         Any = All,
-        AnyVisibleOrThin = VisibleThin,
-        GraphicallyVisible = Visible,
-        Hoverselect = 1 << 20,
-        VisibleThinFlatBend = VisibleFlatBend | Thin,
-        /// <summary>
-        /// The clipped edges (of a detail view's clipping).
-        /// </summary>
-        Clipped = DetailViewClippedEdges,
-        ModelClipped = DetailViewClippedEdges,
-        RuntimeCutMask = 1 << 23,
-        Highlight = 1 << 19,
-        AllVisible = Visible,
         /// <summary>
         /// Interaction states an edge rendering can carry.
         /// </summary>
