@@ -100,13 +100,13 @@ namespace OblaLio.UserInterface
                             // Flat bend extent edges keep their hint or visible class but are
                             // moved to the logical variants. This keeps them out of the simplified
                             // model-space line rendering while the same edge stays in the output.
-                            if (visibility >= Visibility.Hint)
+                            if (visibility >= Visibility.HiddenRegular)
                             {
-                                visibility = Visibility.LogicalHint;
+                                visibility = Visibility.HiddenFlatBend;
                             }
                             else
                             {
-                                visibility = Visibility.LogicalVisible;
+                                visibility = Visibility.VisibleFlatBend;
                             }
                         }
                     }
@@ -207,13 +207,13 @@ namespace OblaLio.UserInterface
                                 var edge = extendedWireRendering.Topology as IEdge;
                                 if (edge != null && BodyDisplay.IsEdgeFlatBendExtent(edge, nominalForm, unfoldInfo))
                                 {
-                                    if (visibility >= Visibility.Hint)
+                                    if (visibility >= Visibility.HiddenRegular)
                                     {
-                                        visibility = Visibility.LogicalHint;
+                                        visibility = Visibility.HiddenFlatBend;
                                     }
                                     else
                                     {
-                                        visibility = Visibility.LogicalVisible;
+                                        visibility = Visibility.VisibleFlatBend;
                                     }
                                 }
                             }
