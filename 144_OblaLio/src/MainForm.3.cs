@@ -143,7 +143,7 @@ namespace OblaLio
                     // Activate the root part of the active window so it is shown in replay
                     IPart editingPart = OblaLio.UserInterface.InteractionWindow.ActiveWindow.GetActiveContext<OblaLio.UserInterface.IDesignContext>().RootPart;
                     Session.Current.ExecuteCommand(new OblaLio.Commands.ActivatePartCommand(OblaLio.UserInterface.InteractionWindow.ActiveWindow.GetActiveContext<OblaLio.UserInterface.IRootContext>(), editingPart));
-                    Commands.ShowSectionCommand.Execute(UserInterface.InteractionWindow.ActiveWindow, UserInterface.SectionMode.BackSketch, null);
+                    Commands.ShowSectionCommand.Execute(UserInterface.InteractionWindow.ActiveWindow, UserInterface.SectionMode.ThreeD, null);
                 }
 
                 // The first call builds the replay panel, starts feature tracking and adds an

@@ -264,14 +264,14 @@ namespace OblaLio
             {
                 switch (mode)
                 {
-                    case SectionMode.PlaneX:
-                    case SectionMode.PlaneY:
+                    case SectionMode.Section:
+                    case SectionMode.Sketch:
 
                         //Object does not support 2D selection mode, switch to the selection tool
                         SetToolCommand.Execute(window, new SelectionTool(window, SelectionToolMode.Normal), UICommandHelper.SelectCommand.Text, SetToolOperation.Replace);
                         break;
 
-                    case SectionMode.NoSection:
+                    case SectionMode.ThreeD:
                         if (!UserSettings.Default.NotSetPullToolOn3DMode)
                         {
                             //Object does not support 3D selection mode, switch to the pull mode

@@ -21,13 +21,6 @@ namespace OblaLio.UserInterface
         // falls back to; Surface and SurfaceHatching show the section plain or hatched; Closed
         // changes nothing in the window; Sections shows cross sections.
         Off = ThreeD,
-        // The main window's spellings: PlaneX and PlaneY are its two 2D modes (the section plane and
-        // the sketch plane), NoSection is the 3D mode, and BackSketch, the mode a replay opens in to
-        // show the whole design, is the 3D mode too.
-        PlaneX = Section,
-        PlaneY = Sketch,
-        NoSection = ThreeD,
-        BackSketch = ThreeD,
         Surface = 1 << 4,
         SurfaceHatching = 1 << 5,
         Sections = 1 << 7,
