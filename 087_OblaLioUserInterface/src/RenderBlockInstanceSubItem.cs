@@ -140,11 +140,11 @@ namespace OblaLio.UserInterface {
 				var editedBlock = GetEditedBlockInstance(scene.HostWindow.RootContext);
 				var rootBlockInstance = partItem.GetItemInRootPartSpace(Item);
 
-				// When a section plane exists and the instance frame compares as more than
-				// NoDirection against it, the instance is not pickable.
+				// When a section plane exists and the instance frame lies in its plane (compares as
+				// more than DifferentForm against it), the instance is not pickable.
 				if (masterSectionalPlane != null &&
 				    rootBlockInstance.Frame != null &&
-				    FrameBase.CompareFrames(masterSectionalPlane, rootBlockInstance.Frame) > FrameComparison.NoDirection) {
+				    FrameBase.CompareFrames(masterSectionalPlane, rootBlockInstance.Frame) > GeometryComparison.DifferentForm) {
 					yield break;
 				}
 
