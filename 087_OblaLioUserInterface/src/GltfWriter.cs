@@ -21,6 +21,7 @@ namespace OblaLio.UserInterface
         bool textureAsExternal;
         Dictionary<string, Matrix> stdProjections;
         bool includeEdges;
+        bool includeCamera = true;
 
         public GltfWriter(OblaLio.IPart rootPart, GraphicsScene scene, IAbstractView abstractView,
             Dictionary<string, Matrix> projections, bool textureAsExternal)
@@ -30,6 +31,24 @@ namespace OblaLio.UserInterface
             this.abstractView = abstractView;
             this.stdProjections = projections;
             this.textureAsExternal = textureAsExternal;
+        }
+
+        /// <summary>
+        /// Whether the faces' edges are written too (off unless set).
+        /// </summary>
+        public bool IncludeEdges
+        {
+            get { return includeEdges; }
+            set { includeEdges = value; }
+        }
+
+        /// <summary>
+        /// Whether the scene's camera and the standard views' cameras are written (on unless set).
+        /// </summary>
+        public bool IncludeCamera
+        {
+            get { return includeCamera; }
+            set { includeCamera = value; }
         }
 
         private static OblaLio.Geometry.Box ComputeBoundingBox(IEnumerable<OblaLio.Modeler.IFaceInfo> faceInfos)
@@ -468,10 +487,11 @@ namespace OblaLio.UserInterface
         /// Writes the whole scene to one glTF file. Bodies go first, then mesh bodies, then sketch
         /// curves, then cameras. Any exception is shown to the user instead of being thrown. The
         /// render list is cleared before and after, so the export builds its own list and leaves
-        /// none behind.
+        /// none behind. True when the file was written.
         /// </summary>
-        public void Save(string fileName)
+        public bool Save(string fileName)
         {
+            bool saved = false;
             Gltf.Root root = new Gltf.Root();
             root.FileName = fileName;
             root.TextureAsExternal = this.textureAsExternal;
@@ -918,8 +938,10 @@ namespace OblaLio.UserInterface
                         }
                     }
                     // Cameras are added last, after the geometry, just before the file is written.
-                    AddCameraNode(root, scene);
+                    if (includeCamera)
+                        AddCameraNode(root, scene);
                     root.Serialize();
+                    saved = true;
                 }
             }
             catch (Exception ex)
@@ -932,6 +954,7 @@ namespace OblaLio.UserInterface
                 // in the view.
                 abstractView.ClearRenderList();
             }
+            return saved;
         }
 
        

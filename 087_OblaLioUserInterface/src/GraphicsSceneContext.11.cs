@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Threading;
@@ -240,6 +242,66 @@ namespace OblaLio.UserInterface
                         bitmap.MakeTransparent(Color.FromArgb(colorKey));
                 }
                 return Gx.Device.CreateTexture(bitmap, !isVideo, (Usage)0);
+            }
+        }
+
+        /// <summary>
+        /// The texture of an image about to be placed, made from its picture unless it has one; a
+        /// video, whose picture comes from playback, gets none.
+        /// </summary>
+        public static void CreateTexture(CreateImageCommandInfo info)
+        {
+            if (info.image != null && (info.texture == null || info.texture.IsDisposed))
+            {
+                info.texture = CreateTexture(info.image, info.colorKeys, info.isVideo);
+            }
+        }
+
+        #endregion
+
+        #region Saving a scene as glTF
+
+        /// <summary>
+        /// A view can be saved as glTF when it is a view of a window's render list (a design view).
+        /// </summary>
+        public static bool CanSaveSceneAsGlb(GraphicsScene scene)
+        {
+            return scene is IAbstractView && scene.HostWindow != null;
+        }
+
+        /// <summary>
+        /// Writes the view's scene as a binary glTF to the stream: with the faces' edges when asked,
+        /// the textures in the file or beside it, a camera for each named view and, when asked, the
+        /// view's own camera. The writer works on a file, so the scene goes to a temporary file first.
+        /// False when the view cannot be saved or nothing was written.
+        /// </summary>
+        public static bool SaveSceneAsGlb(Stream stream, GraphicsScene scene, bool addEdges, bool embedTextures, IEnumerable<Pair<string, OblaLio.Geometry.Matrix>> namedProjectionViews, bool addCamera)
+        {
+            if (!CanSaveSceneAsGlb(scene))
+                return false;
+            IAbstractView view = (IAbstractView)scene;
+            Dictionary<string, OblaLio.Geometry.Matrix> projections = new Dictionary<string, OblaLio.Geometry.Matrix>();
+            if (namedProjectionViews != null)
+            {
+                foreach (Pair<string, OblaLio.Geometry.Matrix> namedView in namedProjectionViews)
+                    projections[namedView.First] = namedView.Second;
+            }
+            GltfWriter writer = new GltfWriter(scene.HostWindow.GetRenderListRootPart(view), scene, view, projections, !embedTextures);
+            writer.IncludeEdges = addEdges;
+            writer.IncludeCamera = addCamera;
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".glb");
+            try
+            {
+                if (!writer.Save(path) || !File.Exists(path))
+                    return false;
+                using (FileStream file = File.OpenRead(path))
+                    file.CopyTo(stream);
+                return true;
+            }
+            finally
+            {
+                if (File.Exists(path))
+                    File.Delete(path);
             }
         }
 

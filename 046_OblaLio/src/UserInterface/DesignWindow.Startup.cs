@@ -568,6 +568,18 @@ namespace OblaLio.UserInterface
 
     public override ViewArrangement DefaultViewArrangement => OblaLio.Settings.Default.ViewArrangement;
 
+    /// <summary>
+    /// In Discovery the results graphics follow the active view's camera; a new arrangement resizes
+    /// the views (and may change the active one), so the results proxy is given the camera again.
+    /// </summary>
+    private void OnDiscoveryArrangementChanged()
+    {
+      if (GraphicsSceneContext.SpecialResultsProxy != null && ActiveView != null)
+      {
+        GraphicsSceneContext.SpecialResultsProxy.OnCameraChanged(ActiveView);
+      }
+    }
+
     protected override void AddViewContextMenuItems(MenuEventArgs e)
     {
       base.AddViewContextMenuItems(e);

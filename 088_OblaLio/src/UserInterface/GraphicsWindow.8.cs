@@ -208,6 +208,36 @@ namespace OblaLio.UserInterface
         public static event EventHandler<SubjectEventArgs<GraphicsWindow>> WindowAdded;
 
         /// <summary>
+        /// Raised as the first window of a document is made, before it joins the open windows, with the
+        /// window as subject.
+        /// </summary>
+        public static event EventHandler<SubjectEventArgs<GraphicsWindow>> BeforeFirstWindowAdded;
+
+        /// <summary>
+        /// After a purge lets go of the ids handed out so far, window ids count on from the highest id of the
+        /// windows still open (from 1 when none is).
+        /// </summary>
+        public static void ResetNextId()
+        {
+            nextId = 0;
+            foreach (GraphicsWindow window in windows)
+                nextId = Math.Max(nextId, window.id);
+        }
+
+        /// <summary>
+        /// Whether things can be dragged and dropped onto the window's views; set on each view.
+        /// </summary>
+        public bool AllowDragDrop
+        {
+            get { return Views.Count > 0 && Views[0].AllowDragDrop; }
+            set
+            {
+                foreach (GraphicsScene view in Views)
+                    view.AllowDragDrop = value;
+            }
+        }
+
+        /// <summary>
         /// Raised when a window has been closed (disposed), with the window as subject.
         /// </summary>
         public static event EventHandler<SubjectEventArgs<GraphicsWindow>> WindowRemoved;

@@ -698,6 +698,9 @@ namespace OblaLio.UserInterface
             this.datumAxisCache = new DatumAxisCache();
             this.centerPointCache = new CenterPointCache();
             this.facePointCache = new FacePointCache();
+            IDocument document = Document;
+            if (!windows.Exists(w => w.Document == document))
+                BeforeFirstWindowAdded?.Invoke(this, new SubjectEventArgs<GraphicsWindow>(this));
             windows.Add(this);
             InitializeComponent();
             InitializeLayout(useSplitButtons, useSplitButtons);
@@ -1792,13 +1795,13 @@ namespace OblaLio.UserInterface
         private float vSplit = 0.5f;
 
         /// <summary>
-        /// Shows the views of the arrangement, the left ones taking vSplit of the width and the top ones hSplit
-        /// of the height (each between 0 and 1), and lays them out.
+        /// Shows the views of the arrangement, the left ones taking leftShare of the width and the top ones
+        /// topShare of the height (each between 0 and 1; HSplit and VSplit read them back), and lays them out.
         /// </summary>
-        public void Split(ViewArrangement arrangement, float hSplit, float vSplit)
+        public void Split(ViewArrangement arrangement, float leftShare, float topShare)
         {
-            this.hSplit = Math.Max(0f, Math.Min(1f, hSplit));
-            this.vSplit = Math.Max(0f, Math.Min(1f, vSplit));
+            this.vSplit = Math.Max(0f, Math.Min(1f, leftShare));
+            this.hSplit = Math.Max(0f, Math.Min(1f, topShare));
             // Scene 0 is at the top left, 1 top right, 2 bottom right, 3 bottom left.
             bool[] show = new bool[4];
             show[0] = true;
@@ -2011,7 +2014,7 @@ namespace OblaLio.UserInterface
             ViewArrangement arrangement = columns && rows ? ViewArrangement.Four : columns ? ViewArrangement.TwoVertical : rows ? ViewArrangement.TwoHorizontal : ViewArrangement.One;
             if (arrangement != ViewArrangement)
                 ViewArrangement = arrangement;
-            Split(arrangement, newHSplit, newVSplit);
+            Split(arrangement, newVSplit, newHSplit);
             OnViewSplitChanged();
         }
 
@@ -2066,7 +2069,16 @@ namespace OblaLio.UserInterface
             bool onV = vSplitterStripeTop >= 0 && vSplitterStripe.Contains(pt);
             bool onH = hSplitterStripeLeft >= 0 && hSplitterStripe.Contains(pt);
             if (onV || onH)
-                Split(ViewArrangement, onH ? 0.5f : hSplit, onV ? 0.5f : vSplit);
+                Split(ViewArrangement, onV ? 0.5f : vSplit, onH ? 0.5f : hSplit);
+        }
+
+        /// <summary>
+        /// Moves the splitters of the present arrangement: the left views take leftShare of the width, the
+        /// top ones topShare of the height.
+        /// </summary>
+        public void SetSplitter(float leftShare, float topShare)
+        {
+            Split(ViewArrangement, leftShare, topShare);
         }
 
         #endregion

@@ -42,7 +42,7 @@ namespace OblaLio.UserInterface
         /// <summary>
         /// The split of the rows: the share of the height the top panes take.
         /// </summary>
-        protected float VSplit
+        public float VSplit
         {
             get { return hSplit; }
         }
@@ -50,7 +50,7 @@ namespace OblaLio.UserInterface
         /// <summary>
         /// The split of the columns: the share of the width the left panes take.
         /// </summary>
-        protected float HSplit
+        public float HSplit
         {
             get { return vSplit; }
         }
