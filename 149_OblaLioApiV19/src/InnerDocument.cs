@@ -350,7 +350,7 @@ namespace OblaLio.Api.V19
 					{
 						var cleared = MetaData.GetStringMetaData(rootPart, "Name");
 						if (cleared == null)
-							MetaData.SetStringMetaData(rootPart, "Name", rootPart.Name);
+							MetaData.SetStringMetaData(rootPart, "Name", OblaLio.Part.GetPartName(rootPart));
 					}
 				});
 			}

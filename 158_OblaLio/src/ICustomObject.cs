@@ -6,7 +6,7 @@ namespace OblaLio
     /// A custom object of an add-in in a document: an evaluation whose behaviour the add-in that
     /// declares its type supplies (through the custom object forwarder).
     /// </summary>
-    public partial interface ICustomObject : IEvaluation
+    public partial interface ICustomObject : IEvaluation, IHasLayer
     {
         /// <summary>
         /// The custom type: the full name of the add-in's wrapper class.
@@ -41,5 +41,17 @@ namespace OblaLio
         /// -1 when the add-in gives none.
         /// </summary>
         int PickboxFilter { get; }
+
+        /// <summary>
+        /// The index, in the images of the type's decoration, of the image the design tree shows
+        /// while the object is visible.
+        /// </summary>
+        int ImageWhenVisible { get; set; }
+
+        /// <summary>
+        /// The index, in the images of the type's decoration, of the image the design tree shows
+        /// while the object is hidden.
+        /// </summary>
+        int ImageWhenHidden { get; set; }
     }
 }

@@ -8,6 +8,6 @@ namespace OblaLio
         /// The scene graph the add-in gives for drawing the object, in world space; null when it
         /// gives none.
         /// </summary>
-        SceneGraph Rendering { get; }
+        SceneGraph Rendering { get; set; }
     }
 }

@@ -29,5 +29,31 @@ namespace OblaLio
         /// How hits on the object rank in selection.
         /// </summary>
         CustomObjectSelectionOrder SelectionOrder { get; set; }
+
+        /// <summary>
+        /// The add-in's data stored on the object, by field name; the API's lightweight wrappers
+        /// read and write it.
+        /// </summary>
+        System.Collections.Generic.IDictionary<string, object> Fields { get; set; }
+
+        /// <summary>
+        /// The fields stored under the named value of the object, by field name.
+        /// </summary>
+        System.Collections.Generic.IDictionary<string, object> GetValueFields(string valueName);
+
+        /// <summary>
+        /// Replaces the fields stored under the named value of the object.
+        /// </summary>
+        void SetValueFields(string valueName, System.Collections.Generic.IDictionary<string, object> fields);
+
+        /// <summary>
+        /// Deletes the object from its window, whatever holds it there.
+        /// </summary>
+        void ForceDelete();
+
+        /// <summary>
+        /// Brings a deleted object back into its window.
+        /// </summary>
+        void Restore();
     }
 }
