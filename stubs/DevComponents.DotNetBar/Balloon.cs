@@ -43,6 +43,23 @@ namespace DevComponents.DotNetBar
         /// <summary>Seconds before an auto-closing balloon closes; 0 keeps it open.</summary>
         public int AutoCloseTimeOut { get; set; } = 5;
 
+        private bool showFocused = true;
+
+        protected override bool ShowWithoutActivation => !showFocused;
+
+        /// <summary>Shows the balloon just above the item on the control that displays it; the balloon takes the focus
+        /// only if balloonFocus is set.</summary>
+        public void Show(BaseItem item, bool balloonFocus)
+        {
+            if (item?.ContainerControl is Control owner)
+            {
+                Point p = owner.PointToScreen(item.Bounds.Location);
+                Location = new Point(p.X, p.Y - Height);
+            }
+            showFocused = balloonFocus;
+            Show();
+        }
+
         protected override void OnShown(EventArgs e)
         {
             base.OnShown(e);

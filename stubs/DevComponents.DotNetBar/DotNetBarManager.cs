@@ -11,6 +11,8 @@ namespace DevComponents.DotNetBar
     {
         public delegate void PopupOpenEventHandler(object sender, PopupOpenEventArgs e);
 
+        public delegate void LocalizeStringEventHandler(object sender, LocalizeEventArgs e);
+
         public DotNetBarManager()
         {
             Bars = new Bars(this);

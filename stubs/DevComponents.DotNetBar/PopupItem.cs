@@ -25,6 +25,23 @@ namespace DevComponents.DotNetBar
 
         public Point PopupLocation { get; set; }
 
+        /// <summary>The size the popup takes: PopupWidth (or the widest visible sub-item) by the visible sub-items' heights.</summary>
+        public Size PopupSize
+        {
+            get
+            {
+                int width = PopupWidth, height = 0;
+                foreach (BaseItem item in SubItems)
+                {
+                    if (!item.Visible) continue;
+                    item.RecalcSize();
+                    if (PopupWidth <= 0) width = Math.Max(width, item.Width);
+                    height += item.Height;
+                }
+                return new Size(width, height);
+            }
+        }
+
         internal bool PopupOpened { get; private set; }
 
         /// <summary>Opens the sub-items' popup unless a PopupOpen handler cancels it.</summary>

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using OblaLio.Collections;
-using OblaLio.Markup;
 using OblaLio.UserInterface;
 
 namespace OblaLio.ContextMenu
@@ -58,7 +57,7 @@ namespace OblaLio.ContextMenu
       IPart part = null;
       if (eval is INominalFace nominalFace)
       {
-        INominalBody master = Occurrence.GetMaster<INominalBody>((IEvaluation) nominalFace.Parent);
+        INominalBody master = Occurrence.GetMaster<INominalBody>((INominalBody) nominalFace.Parent);
         IBlocking blocking = Blocking.GetBlocking(master);
         if (blocking != null)
         {
@@ -89,7 +88,7 @@ namespace OblaLio.ContextMenu
         if (blocking != null)
         {
           addBlockingBlockVolume = true;
-          if (blocking.GetBlockMaterial(Occurrence.GetMaster<INominalBody>((IEvaluation) nominalBody)) != null)
+          if (blocking.GetBlockMaterial(Occurrence.GetMaster<INominalBody>(nominalBody)) != null)
             addBodyBlockVolume = true;
           if (blocking.BlockMaterials.Count > 1)
           {

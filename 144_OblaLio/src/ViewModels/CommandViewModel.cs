@@ -41,7 +41,7 @@ namespace OblaLio.ViewModels
         private bool _HasHelpTopic;
         private bool _HasHelpVideo;
         private string _Mneumonic;
-        private Decoration? _Decoration;
+        private RalvoLio.ViewModels.Decoration? _Decoration;
         private ClickGesture _ClickGesture;
 
         private string _ImageKey;
@@ -102,6 +102,20 @@ namespace OblaLio.ViewModels
         /// One view-model per UICommand. Create reuses it until it is disposed.
         /// </summary>
         private static readonly Dictionary<OblaLio.UICommands.UICommand, ICommandViewModel> Instances = new Dictionary<OblaLio.UICommands.UICommand, ICommandViewModel>();
+
+        /// <summary>
+        /// Follows the command (its Updated and Execute events) and the ShowTooltips setting, and
+        /// takes the command's values now.
+        /// </summary>
+        private CommandViewModel(UICommand uiCommand)
+        {
+            command = uiCommand;
+            command.Updated += Update;
+            command.Execute += ExecuteCommand;
+            HintEnabled = UserSettings.Default.ShowTooltips;
+            UserSettings.Default.PropertyChanged += Default_PropertyChanged;
+            Update();
+        }
 
         public static ICommandViewModel Create(Image image)
         {
@@ -186,15 +200,15 @@ namespace OblaLio.ViewModels
             this.HasHelpVideo = ApplicationHelper.Instance.HelpSystem.CommandHasHelpVideo(command.CommandName);
             this.ImageKey = command.ImageResource;
             this.Mneumonic = command.ShortcutText;
-            if (command.Tag is Decoration)
+            if (command.Tag is RalvoLio.ViewModels.Decoration)
             {
-                this.Decoration = (Decoration)command.Tag;
+                this.Decoration = (RalvoLio.ViewModels.Decoration)command.Tag;
             }
             else
             {
                 this.Decoration = null;
             }
-            this.ClickGesture = command.ClickGesture;
+            this.ClickGesture = (ClickGesture)command.ClickGesture;
 
             if (command.LargeImage != null)
             {
@@ -503,7 +517,7 @@ namespace OblaLio.ViewModels
         {
             if (OnPreview != null)
             {
-                OnPreview(this, (Previewing ? PreviewAction.Start : PreviewAction.Stop));
+                OnPreview(this, (Previewing ? PreviewAction.Enter : PreviewAction.Exit));
             }
         }
 
@@ -574,7 +588,7 @@ namespace OblaLio.ViewModels
             }
         }
 
-        public Decoration? Decoration
+        public RalvoLio.ViewModels.Decoration? Decoration
         {
             get { return _Decoration; }
             private set
