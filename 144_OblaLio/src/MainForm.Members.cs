@@ -69,6 +69,15 @@ namespace OblaLio
         {
             return helpVideoManager.HasVideo(uiCommandName);
         }
+
+        /// <summary>
+        /// Maps the help videos again once the UI commands exist, so each video file is keyed by
+        /// the command its name finds.
+        /// </summary>
+        private void InitializeHelpVideos()
+        {
+            helpVideoManager = new HelpVideoManager();
+        }
         private string appTitlePrefix;
         private string appTitleSuffix;
 
