@@ -70,6 +70,73 @@ namespace OblaLio
             return helpVideoManager.HasVideo(uiCommandName);
         }
 
+        private static string helpFileName;
+
+        /// <summary>
+        /// The support help file: OblaLioSupport.chm in the common application data's help folder,
+        /// in the UI culture's name where that file exists. Kept until InvalidateHelpFileName.
+        /// </summary>
+        private static string HelpFileName
+        {
+            get
+            {
+                if (helpFileName == null)
+                {
+                    string helpFile = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\OblaLio\Help\OblaLioSupport.chm";
+                    helpFileName = ShouldLocalizeName(helpFile) ? helpFile.Replace(".chm", "." + Application.Instance.UICultureName + ".chm") : helpFile;
+                }
+                return helpFileName;
+            }
+        }
+
+        /// <summary>
+        /// Forgets the help file's name (the UI culture changed), so the next help shown opens the
+        /// new culture's file.
+        /// </summary>
+        private static void InvalidateHelpFileName()
+        {
+            helpFileName = null;
+        }
+
+        /// <summary>
+        /// Shows the help page of the help id (the page "helpId.htm" of the support help file).
+        /// </summary>
+        public static void ShowHelp(string helpId)
+        {
+            System.Windows.Forms.Help.ShowHelp(Instance, HelpFileName, System.Windows.Forms.HelpNavigator.Topic, helpId + ".htm");
+        }
+
+        /// <summary>
+        /// Shows the command's help page, or the contents when the command has no help id.
+        /// </summary>
+        public static void ShowHelp(UICommand command)
+        {
+            if (string.IsNullOrEmpty(command.HelpId))
+                ShowHelpToc();
+            else
+                ShowHelp(command.HelpId);
+        }
+
+        /// <summary>
+        /// Shows the support help file at its table of contents.
+        /// </summary>
+        public static void ShowHelpToc()
+        {
+            System.Windows.Forms.Help.ShowHelp(Instance, HelpFileName, System.Windows.Forms.HelpNavigator.TableOfContents);
+        }
+
+        /// <summary>
+        /// The Help command: the help of the command whose tooltip shows, else the contents.
+        /// </summary>
+        internal void helpCommand_Execute(object sender, UICommandEventArgs e)
+        {
+            UICommand command = GetUICommandFromSuperTooltip();
+            if (command != null)
+                ShowHelp(command);
+            else
+                ShowHelpToc();
+        }
+
         /// <summary>
         /// Maps the help videos again once the UI commands exist, so each video file is keyed by
         /// the command its name finds.
