@@ -2,18 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Remoting;
-using OblaLio.Api.V211;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.Utilities.DataContainers;
 using OblaLioNominal;
 using BriveVik = OblaLio.ElroNia;
 using BlockInterfaces;
-using OblaLio.Data;
 using PolyCells;
-using OblaLio.AVI;
-using OblaLio.Performance;
 
 namespace OblaLio
 {

@@ -1,22 +1,10 @@
 using System;
-using OblaLio.Api.V232.Extensibility;
-using OblaLio.Application.Extensions.MelmedexMechanicalMenu;
-using OblaLio.Application.Mechanical;
-using OblaLio.Application.Mechanical.AMIWrapper;
-using OblaLio.Dimensionals;
 using OblaLio.Geometry;
-using OblaLio.Math;
 using OblaLio.Modeler;
 using OblaLio.Numeric;
 using OblaLio.UserInterface;
-using OblaLio.Utilities;
-using Melmedex.ResourceToolkit.WorkbenchExperienceLibrary.Maintain;
-using OblaLio.Api.V232;
 using SpcFeatTrackControlsWpf;
-using OblaLio.Annotation;
-using OblaLio.DirectModeler;
-using OblaLio.Topology;
-using Melmedex.Mechanical.Application;
+using OblaLio.Annotations;
 
 namespace OblaLio
 {

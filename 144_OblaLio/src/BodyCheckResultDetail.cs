@@ -1,6 +1,5 @@
 using Application.UserInterface;
 using OblaLio.Collections;
-using OblaLio.DeleteProvider;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.UserInterface;
@@ -11,7 +10,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using OblaLio.Properties;
-using OblaLio.CommandCapsule;
 
 namespace OblaLio
 {

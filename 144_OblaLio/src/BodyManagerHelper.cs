@@ -1,11 +1,9 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using OblaLio.Camera;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using OblaLio.SessionCore;
 using OblaLio.SpecialResultsFoundation;
 using OblaLio.UserInterface;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using DevComponents.DotNetBar;
 using OblaLio.Collections;
-using OblaLio.CommandLine;
 using OblaLio.Modules.SpecialResults;
 using OblaLio.Numeric;
 using OblaLio.SpecialResultsFoundation.Commands;

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using OblaLio;
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.Framework.TreeNodes;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
 using Properties = OblaLio.Properties;
@@ -12,7 +11,6 @@ using OblaLio.SpecialResultsFoundation.Commands;
 using DevComponents.AdvTree;
 using OblaLio.UserInterface;
 using OblaLio.Structure;
-using OblaLio.Structure.UserInterface;
 namespace OblaLio
 {
     #region BoundaryConditionNodes

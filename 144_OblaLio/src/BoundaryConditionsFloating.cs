@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using OblaLio.Graphics;
 using DevComponents.AdvTree;
 using System.Drawing;
 using OblaLio.UserInterface;
-using OblaLio.Topology;
 
 namespace OblaLio
 {

@@ -1,7 +1,5 @@
 using Application.UserInterface;
 using OblaLio.Collections;
-using OblaLio.Consumers.CommandHandler.CommandMethod.MeshCommandMethods;
-using OblaLio.Graphics;
 using OblaLio.Modeler;
 using OblaLio.UserInterface;
 using DevComponents.DotNetBar;
@@ -9,7 +7,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using OblaLio.Properties;
-using OblaLio.CommandCapsule;
 
 namespace OblaLio
 {

@@ -7,9 +7,7 @@ using System.Xml.Serialization;
 using System.ComponentModel;
 using OblaLio.Geometry;
 using OblaLio;
-using OblaLio.SessionConfiguration;
 using OblaLio.Ribbon;
-using OblaLio.UserInterface.Options;
 
 namespace OblaLio
 {

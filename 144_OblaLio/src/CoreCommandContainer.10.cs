@@ -3,29 +3,18 @@ namespace OblaLio
 	using Component = System.ComponentModel.Component;
 	using System;
 	using System.Collections.Generic;
-	using OblaLio.Api.V241.Geometry;
-	using OblaLio.Api.V241.PartData;
-	using OblaLio.Api.V241.Modeler;
-	using OblaLio.UictrlDevComponents;
 	using OblaLio.UICommands;
-	using OblaLio.Api.V241;
-	using OblaLio.Modeler.Beams;
 	using OblaLio.UserInterface;
-	using OblaLio.Commands.View;
 	using Ans.WPF.Controls.Core;
 	using System.Windows.Forms;
 	using System.Resources;
 	using DevComponents.DotNetBar;
 	using System.IO;
 	using System.ComponentModel;
-	using OblaLio.Commands.CAE.Beams;
 	using System.Linq;
 	using System.Collections;
-	using OblaLio.Api.V241.Modeler_ReadOnly;
 	using OblaLio.Commands;
-	using OblaLio.Commands.CAE;
 	using UIObjects;
-	using OblaLio.Api.V241.Geometry_ReadOnly;
 	using Ex.Utility;
 
 	public partial class CoreCommandContainer : Component

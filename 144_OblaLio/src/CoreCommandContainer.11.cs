@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 
-using OblaLio.Foundation;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using OblaLio.Commands;

@@ -1,30 +1,14 @@
 using System;
 using System.Windows;
-using Melmedex.OblaLio.Wpf.Views.UI.ImmersiveUI.Modules.EntryPoint;
-using Melmedex.OblaLio.Wpf.Views.UI.ImmersiveUI.ViewModels.Modules;
 using OblaLio.Annotations;
 using OblaLio.Drawing;
-using OblaLio.Imaging;
-using OblaLio.Layouts;
 using AppCore.Commands;
-using OblaLio.Api.V231.Edit;
 using OblaLio.Commands;
-using OblaLio.DesignWindow;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
-using OblaLio.HTML;
-using OblaLio.Nom;
 using OblaLio.Properties;
-using OblaLio.Services.FeatureTrackerApp;
-using OblaLio.Tools.Core;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using Win32 = OblaLio.HTML.Win32;
-using Melmedex.OblaLio.Wpf.Views.Delegates;
-using Melmedex.OblaLio.Wpf.Views.UI.ImmersiveUI.Utilities;
-using OblaLio.Application.EngineConfig;
-using OblaLio.Application.EngineConfig.LayerSections;
-using Melmedex.OblaLio.Wpf.Views.UI.ImmersiveUI.ViewModels.History;
 using PathType = OblaLio.Literals.Api.Enums.PathType;
 
 namespace OblaLio

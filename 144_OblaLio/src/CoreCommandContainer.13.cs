@@ -15,22 +15,15 @@ using OblaLio.UserInterface;
 using DxWrapper;
 using OblaLio.Commands;
 using OblaLio.Collections;
-using OblaLio.Analysis;
 using OblaLio.Inference;
 using OblaLio.Ribbon;
 using OblaLio.Tools;
-using Melmedex.Inference;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Rendering;
 using DevComponents.Editors;
 using System.Windows.Forms;
 using OblaLio.Journal;
-using OblaLio.CommonAddIn.Analysis.UserInterface;
 using OblaLio.Annotations;
-using OblaLio.CommonAddIn.Analysis;
-using OblaLio.CAEObjects;
-using OblaLio.ComponentModel;
-using OblaLio.WorkSheet;
 using DevComponents.DotNetBar.Ribbon;
 
 #endregion

@@ -12,11 +12,9 @@ using OblaLio.Controls;
 using OblaLio.Drawing;
 using OblaLio.DocumentArchive;
 using OblaLio.Geometry;
-using OblaLio.GraphicsScene;
 using OblaLio.Scripting;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using OblaLio.Services;
 using ElroNia;
 using MelmedexCommonInteropInterfaces;
 

@@ -3,16 +3,12 @@ using System.Linq;
 using System.Collections.Generic;
 using Melmedex.HistoryTracking;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Session;
 using OblaLio.Geometry;
-using OblaLio.UserInterface.Guides.Tools;
 using OblaLio.Modeler;
 using OblaLio.Commands;
 using Tool;
 using OblaLio.Sketch;
 using System.Drawing;
-using OblaLio.Core.CurveFit;
-using OblaLio.Infer;
 using DTO;
 
 

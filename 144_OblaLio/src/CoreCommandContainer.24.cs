@@ -16,7 +16,6 @@ using OblaLio.Geometry;
 using OblaLio.Journal;
 using OblaLio.Modeler;
 using OblaLio.Numeric;
-using OblaLio.Tools.Common.Commands;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 

@@ -7,7 +7,6 @@ using OblaLio.Tools;
 using OblaLio.UserInterface;
 using OblaLio.UICommands;
 using OblaLio.Drawing;
-using OblaLio.Foundation;
 
 namespace OblaLio
 {

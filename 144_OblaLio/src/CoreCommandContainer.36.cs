@@ -7,8 +7,6 @@ using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Commands.SheetMetal;
 using OblaLio.Drawing;
-using OblaLio.Drawing.Dimensions;
-using OblaLio.Flc;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Properties;
@@ -16,7 +14,6 @@ using OblaLio.SheetMetal;
 using OblaLio.Sketch;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using OblaLio.Util;
 
 namespace OblaLio
 {

@@ -4,13 +4,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using RalvoLio.FeatureTrackViewModels;
-using Melmedex.Common.Interop._231.DCM;
 
 using OblaLio.Annotations;
-using OblaLio.MelmedexExtensions.Infrastructure.AppearanceAssignment.UI;
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.Designer.Visualization;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
 using OblaLio.Sketch;

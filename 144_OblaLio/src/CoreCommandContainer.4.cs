@@ -11,11 +11,9 @@ using OblaLio.UICommands;
 using OblaLio.Properties;
 using System.ComponentModel;
 using OblaLio.Geometry;
-using OblaLio.Utility;
 using System.Windows.Input;
 using System.Collections.Generic;
 using OblaLio.Ribbon;
-using OblaLio.Plugins;
 using DevComponents.DotNetBar;
 using OblaLio.Commands;
 using OblaLio.Connect;
@@ -23,23 +21,9 @@ using OblaLio.Collections;
 using Commands.ActivityStatement.ConnectedClient;
 using System.Diagnostics;
 using MethodInvoker = System.Windows.Forms.MethodInvoker;
-using Melmedex.Nominal;
-using Melmedex.Nominal.Proxies;
-using Melmedex.Nominal.Proxies.Impl;
-using Melmedex.SCDesign.Client.UserInterface;
-using Melmedex.SCDesign.Client.UICommands;
-using Melmedex.Nominal.Interop;
-using Melmedex.SC.Client.NominalTranslation;
-using Melmedex.SCDesign.Client;
-using Melmedex.SC.Client.UICommands;
 using DevComponents.DotNetBar;
 using Commands.ActivityStatement.ConnectedClient;
-using Melmedex.SCDesign.Client.Ribbon;
 using OblaLio.Geometry;
-using Melmedex.Nominal.Impl;
-using Melmedex.SCDesign.Client.Commands;
-using Melmedex.Nominal.Proxies;
-using Melmedex.SC.Client.NominalTranslation;
 
 namespace OblaLio {
    public partial class CoreCommandContainer : System.ComponentModel.Component {

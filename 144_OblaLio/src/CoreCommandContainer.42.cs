@@ -5,18 +5,14 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-using OblaLio.Annotation;
+using OblaLio.Annotations;
 using OblaLio.Commands;
-using OblaLio.Custom;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Journal;
-using OblaLio.Journal.Proxies;
-using OblaLio.Stats;
 using OblaLio.TranslatorUtilities;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using OblaLio.View;
 
 using Constants = OblaLio.Journal.Constants;
 using Dimension = OblaLio.Drawing.Dimension;

@@ -3,20 +3,13 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using OblaLio.Annotations;
 using OblaLio.Drawing;
-using OblaLio.Common;
 using OblaLio.Geometry;
-using OblaLio.Modeler.Graphics;
-using OblaLio.Nominal.AVGeneral;
 using OblaLio.UserInterface;
 using OblaLio.UICommands;
 using OblaLio.Commands;
-using OblaLio.Annotations.CarGrid;
 
 using OblaLio.Ribbon;
 using OblaLio.Collections;
-using OblaLio.Drawing.Graphics;
-using OblaLio.Commands.Redocument;
-using OblaLio.Commands.Automation;
 
 namespace OblaLio
 {

@@ -12,10 +12,9 @@ using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using OblaLio.Drawing;
 using OblaLio.Commands;
-using OblaLio.Annotation;
+using OblaLio.Annotations;
 using OblaLio.Win32;
 using OblaLio.Properties;
-using OblaLio.Extension.Controls;
 #endregion
 
 namespace OblaLio

@@ -2,9 +2,7 @@
 
 using System;
 using System.ComponentModel;
-using OblaLio.Documentation;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using DL = OblaLio.DocumentationResources;
@@ -12,13 +10,9 @@ using PR = OblaLio.Properties;
 using PL = OblaLio.Properties.Resources;
 
 using Camera = OblaLio.Graphics.Camera;
-using OblaLio.Shapes;
 using System.Windows.Forms;
 using CD = OblaLio.Conditions;
-using OblaLio.Api.V221.RevisionTable;
-using OblaLio.RevisionTable;
 using System.Linq;
-using OblaLio.Api.V221.Annotations;
 using System.Drawing;
 using AnnotationNote = OblaLio.Annotations.Note;
 using TextNote = OblaLio.Api.V221.Annotations.Note;

@@ -11,7 +11,6 @@ using DevComponents.DotNetBar;
 using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.Commands.Scripting.Helpers;
 using OblaLio.Core.Design;
 using OblaLio.Drawing;
 using OblaLio.Geometry;

@@ -1,8 +1,6 @@
 using DevComponents.DotNetBar;
-using OblaLio.Annotation.Design;
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.Core.Private.OblaLio.Datum;
 using OblaLio.Geometry;
 using OblaLio.Journal;
 using OblaLio.Properties;

@@ -5,7 +5,6 @@ namespace OblaLio
     using OblaLio.Commands;
     using OblaLio.UICommands;
     using OblaLio.UserInterface;
-    using OblaLio.ImmersiveViewModels.Helper;
     using System.ComponentModel;
     using OblaLio.Properties;
 

@@ -5,27 +5,16 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using OblaLio.Api.V231.Commands;
 using OblaLio.Collections;
-using OblaLio.Commands.CAE.Beams;
 using OblaLio.Core.Design;
-using OblaLio.Core.Primitives;
-using OblaLio.Core.Services;
 using OblaLio.Geometry;
-using OblaLio.Math.Vector;
 using OblaLio.Properties;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using OblaLio.Utilities;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
 using OblaLio.Commands;
-using OblaLio.Commands.CAE;
-using OblaLio.Commands.CAE.Beams.Editor;
-using OblaLio.Api.V231; 
-using OblaLio.Api.V231.Geometry;             
 using System.Linq;  
-using OblaLio.UserInterface.Selection;
 using OblaLio.Core;
 
 namespace OblaLio

@@ -9,11 +9,8 @@ namespace OblaLio
 	using OblaLio.Commands;
 	using OblaLio.Core;
 	using OblaLio.Geometry;
-	using OblaLio.Mesh;
-	using OblaLio.ModelIntegration.Interfaces;
 	using OblaLio.UICommands;
 	using OblaLio.UserInterface;
-	using OblaLio.Visualization.Document;
 
 	public partial class CoreCommandContainer : Component
 	{

@@ -1,4 +1,3 @@
-using Melmedex.OblaLio.Compatibility.Globalization;
 
 namespace OblaLio
 {
@@ -12,10 +11,7 @@ namespace OblaLio
 	using OblaLio.Geometry;
 	using OblaLio.Modeler;
 	using OblaLio.Tools;
-	using OblaLio.Mesh;
-	using OblaLio.Meshing.Tools;
 	using OblaLio.Properties;
-	using OblaLio.ManagedSketch;
 	using OblaLio.Commands;
 	using OblaLio.UserInterface;
 	using OblaLio.Collections;

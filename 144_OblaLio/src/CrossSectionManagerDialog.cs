@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Text;
 using System.Windows.Forms;
-using OblaLio.Commands.CAE.Beams;
 using System.Linq;
 using System.Resources;
 using System.ComponentModel;

@@ -1,10 +1,8 @@
 using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.core.References;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
-using OblaLio.Model.Hole;
 using OblaLio.Properties;
 using System.Collections.Generic;
 using System.Diagnostics;

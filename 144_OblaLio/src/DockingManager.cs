@@ -9,12 +9,10 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using OblaLio.Collections;
 using OblaLio.Connect;
-using OblaLio.Incubator;
 using OblaLio.Properties;
 using OblaLio.SessionCore;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Home;
 using OblaLio.Win32;
 using Application = System.Windows.Forms.Application;
 

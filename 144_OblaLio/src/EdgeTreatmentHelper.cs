@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
 using OblaLio.Commands;
-using OblaLio.ComponentSystem;
-using OblaLio.ContactSystem;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Numeric;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using OblaLio.VisualizationData.Shapes;
 
 namespace OblaLio
 {

@@ -1,19 +1,12 @@
 using System;
 using System.Collections.Generic;
-using OblaLio.Annotation;
+using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.Compile;
-using OblaLio.Customization.Rich;
 using OblaLio.Geometry;
-using OblaLio.MathParser;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using OblaLio.Utility;
-using OblaLio.Eval;
 using OblaLio.Properties;
-using OblaLio.UserInterface.HUD;
-using OblaLio.Views.View2D;
 using LiteralValue = OblaLio.MathParser.LiteralValue;
 using System.Linq;
 

@@ -11,7 +11,6 @@ namespace OblaLio
     using OblaLio.SheetMetal;
     using OblaLio.UICommands;
     using OblaLio.UserInterface;
-    using OblaLio.UserInterfaceResources;
 
     /// <summary>
     /// For a 3D selection this mini-toolbar allows the fillet/chamfer radii to be controlled.

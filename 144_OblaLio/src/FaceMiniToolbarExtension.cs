@@ -1,9 +1,7 @@
 using System.Windows.Forms;
 using OblaLio.Core;
 using OblaLio.Geometry;
-using OblaLio.Scene;
 using OblaLio.SessionCore;
-using OblaLio.SessionCore.Hosts;
 using OblaLio.UserInterface;
 using Command = OblaLio.Core.Command;
 

@@ -2,7 +2,6 @@ using OblaLio.Journal;
 using OblaLio.ViewModels;
 using OblaLio.UserInterface;
 using OblaLio.Scripting;
-using OblaLio.Commands.Scripting;
 
 namespace OblaLio
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.AdvTree;
 using OblaLio.UserInterface;
-using OblaLio.Melmedex.StructuralSetup;
 
 using Application = OblaLio.Application;
 

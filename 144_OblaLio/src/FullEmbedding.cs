@@ -25,7 +25,6 @@ using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Journal;
 using OblaLio.Modeler;
-using OblaLio.Multibody;
 using OblaLio.Properties;
 using OblaLio.Ribbon;
 using OblaLio.Sketch;

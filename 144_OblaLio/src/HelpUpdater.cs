@@ -1,4 +1,3 @@
-using Melmedex.Utilities;
 using OblaLio.UserInterface;
 using System;
 using System.IO;

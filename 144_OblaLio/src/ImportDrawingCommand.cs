@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Globalization;
 using OblaLio.Geometry;
-using OblaLio.Design;
 using OblaLio.TranslatorUtilities;
-using OblaLio.TranslatorUtilities.TranUtil;
 using OblaLio.UserInterface;
 using System.IO;
 

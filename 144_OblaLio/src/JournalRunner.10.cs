@@ -8,22 +8,15 @@ using OblaLio.Journal;
 using OblaLio.Numeric;
 using System.Diagnostics;
 using System.Drawing;
-using OblaLio.Content;
 using OblaLio.Xml;
 using OblaLio.Xml.Serialization;
 using OblaLio.UserInterface;
 using OblaLio.SpecialResultsFoundation;
 using OblaLio.SpecialResultsFoundation.Commands;
-using OblaLio.SpecialResultsFoundation.Nodes;
 using OblaLio.Annotations;
 using OblaLio.Commands;
-using OblaLio.Setup.Targets;
 using OblaLio.Api.V19.Internal;
 using System.Windows.Interop;
-using OblaLio.Extensibility;
-using OblaLio.Setup.Steps;
-using OblaLio.AddIn;
-using OblaLio.Services;
 using OblaLio.Api.V21;
 
 namespace OblaLio

@@ -7,24 +7,13 @@ using System.IO;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
-using OblaLio.AddIn;
 using OblaLio.Commands;
 using OblaLio.Core;
 using OblaLio.Geometry;
-using OblaLio.Internal.Validation;
 using OblaLio.Journal;
-using OblaLio.Journal.InternalOperations;
-using OblaLio.Logs;
-using OblaLio.Math;
-using OblaLio.Modeler.Explorer.Journal;
 using OblaLio.SessionCore;
-using OblaLio.Storage;
-using OblaLio.Storage.OPC;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.DockPane;
-using OblaLio.UserInterface.Help;
 using OblaLio.Win32;
-using OblaLio.Win32.Windows.Input;
 
 namespace OblaLio
 {

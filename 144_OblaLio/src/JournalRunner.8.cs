@@ -2,7 +2,6 @@ namespace OblaLio
 {
     #region Using directives
 
-    using Melmedex.Utilities;
     using DevComponents.AdvTree;
     using DevComponents.DotNetBar;
     using Reflection;
@@ -16,8 +15,6 @@ namespace OblaLio
     using System.Linq;
     using System.Windows;
     using System.Windows.Forms;
-    using Melmedex.Common.Info;
-    using Melmedex.Common.Security;
     using Commands;
     using ComponentModel;
     using Core;
@@ -44,8 +41,6 @@ namespace OblaLio
     using Properties;
     using QueryWindow.FrontEnd.SelectionListV2;
     using Redistributable;
-    using OblaLio.Assemblies;
-    using OblaLio.Serialization.SpaceXml.Parts;
     using TranslatorUtilities;
     using UserInterface;
     using Visualization.Graphics;

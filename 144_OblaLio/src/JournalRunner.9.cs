@@ -10,15 +10,11 @@ using OblaLio.Commands;
 using OblaLio.Controls;
 using OblaLio.Core;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using OblaLio.Journal;
 using OblaLio.Numeric;
-using OblaLio.Sketchpad;
 using OblaLio.UserInterface;
 using Point = OblaLio.Geometry.Point3D;
-using OblaLio.Direct;
 using System.Linq;
-using Melmedex.Common.Interop.DSSheetEng;
 
 namespace OblaLio
 {

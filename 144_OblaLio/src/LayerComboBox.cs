@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using OblaLio.Base.Services;
 using OblaLio.Collections;
 
 namespace OblaLio

@@ -8,18 +8,14 @@ using DevComponents.DotNetBar;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Drawing;
-using OblaLio.Drawing.CAE;
 using OblaLio.Geometry;
 using OblaLio.Journal;
 using OblaLio.Properties;
 using OblaLio.Serialization;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using OblaLio.Visualization;
 using OblaLio.Core.Design;
-using OblaLio.Evaluation;
-using OblaLio.Annotation;
-using OblaLio.UserModel;
+using OblaLio.Annotations;
 
 namespace OblaLio
 {

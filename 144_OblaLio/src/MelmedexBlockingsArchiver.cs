@@ -6,13 +6,9 @@ using System.Collections.Generic;
 using OblaLio;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.IncubatorInterfaces;
 using OblaLio.BlockModeler;
-using OblaLio.Persistence;
 
-using OblaLio.LorlaLin;
 
-using OblaLio.Api.Commands;
 using System.Linq;
 
 using OblaLio.Commands;

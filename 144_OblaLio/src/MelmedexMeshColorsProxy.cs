@@ -1,7 +1,6 @@
 namespace OblaLio
 {
     using DevComponents.DotNetBar;
-    using Melmedex.EngineeringData.Core;
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 
-using OblaLio.LorlaLin;
 using OblaLio.ElroNia;
 using OblaLio.Commands;
 

@@ -18,8 +18,6 @@ namespace OblaLio
     using Melmedex.Common.Interop.AnsMeshingDriver;
     using Melmedex.Common.Interop.idldsgelib;
     using OblaLio.BlockModeler;
-    using OblaLio.LorlaLin;
-    using OblaLio.ElroNia.EntityQueryWrapper.Interfaces;
 
     internal partial class MelmedexMeshingModule : BaseModule, IMelmedexModelingNotifications, ICyroTraUpdateNotifications
     {

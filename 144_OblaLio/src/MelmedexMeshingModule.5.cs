@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
-using OblaLio.LorlaLin;
 using OblaLio.ElroNia;
 using OblaLio.BlockModeler;
 using OblaLio.Collections;

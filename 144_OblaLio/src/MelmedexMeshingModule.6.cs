@@ -4,23 +4,15 @@ using System.Windows;
 using System.Windows.Forms.Design;
 using Unity;
 using OblaLio;
-using OblaLio.Analysis;
 using OblaLio.ElroNia;
-using OblaLio.Api.V19.Extended;
-using OblaLio.Api.V19.Extended.Geometry;
-using OblaLio.AssemblyModeler;
 using OblaLio.Commands;
 using OblaLio.Core;
-using OblaLio.Guid;
-using OblaLio.OleDocumentProperties;
 using OblaLio.SessionCore;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using OblaLio.Ribbon;
-using OblaLio.MeshingUI;
 using System.IO;
 using LorlaLin;
-using OblaLio.AssemblyModeler.Geometry;
 using OblaLio.Properties;
 
 namespace OblaLio

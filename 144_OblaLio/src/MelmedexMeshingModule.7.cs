@@ -1,20 +1,10 @@
 using OblaLio.ElroNia;
 using OblaLio.ElroNia.ComponentReferences;
-using OblaLio.ElroNia.Geometry;
-using OblaLio.ElroNia.Infrastructure;
-using OblaLio.ElroNia.MeshingInterfaces;
-using OblaLio.Api.V241;
-using OblaLio.Api.V241.Geometry;
 using OblaLio.Commands;
-using OblaLio.Commands.Meshing.MeshControls;
 using OblaLio.Core;
-using OblaLio.Core.Collections;
 using OblaLio.Geometry;
-using OblaLio.Job;
-using OblaLio.NominalGeometry.Modeler;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Mechanical.StaticStructural;
 using Point = OblaLio.Geometry.Point3D;
 using System.Linq;
 

@@ -8,15 +8,11 @@ using DevComponents.DotNetBar;
 using GuiComponents;
 
 using OblaLio.UICommands;
-using OblaLio.Selections;
 using OblaLio.Properties;
 using System.Windows.Forms;
 using OblaLio.Commands;
 using OblaLio.UserInterface;
-using OblaLio.Options;
 using DocumentType = OblaLio.ElroNia.DocumentTypeEnum;
-using OblaLio.Extensibility;
-using OblaLio.DocumentBuilder2.Blocking;
 using DistanceAndGapLicensing;
 using OblaLio.Modeler;
 

@@ -1,7 +1,6 @@
 using OblaLio.ElroNia;
 using OblaLio.Commands;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.AssemblyTool;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,5 +1,4 @@
 using OblaLio.Core;
-using OblaLio.Graphics.Elements;
 using OblaLio.UserInterface;
 
 namespace OblaLio

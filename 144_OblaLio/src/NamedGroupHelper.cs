@@ -3,15 +3,9 @@ namespace OblaLio
     using OblaLio.Annotations;
     using OblaLio.Collections;
     using OblaLio.Commands;
-    using OblaLio.Documents;
-    using OblaLio.DrawingSheets.Views;
-    using OblaLio.Evaluation.FreeForm.CADTriggers;
     using OblaLio.Geometry;
-    using OblaLio.Icons;
-    using OblaLio.MModel;
     using OblaLio.Numeric;
     using OblaLio.Properties;
-    using OblaLio.Query;
     using OblaLio.UICommands;
     using OblaLio.UserInterface;
     using System;

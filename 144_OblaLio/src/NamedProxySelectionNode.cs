@@ -11,9 +11,7 @@ using OblaLio.Numeric;
 using OblaLio.Commands;
 using OblaLio.UserInterface;
 using OblaLio.Collections;
-using OblaLio.Eventing;
 using OblaLio.Properties;
-using OblaLio.Selection;
 
 namespace OblaLio
 {

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using DevComponents.AdvTree;
-using OblaLio.UserInterface.View.NamedView;
 using Keys = System.Windows.Forms.Keys;
 using OblaLio.Commands;
 

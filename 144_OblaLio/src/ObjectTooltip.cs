@@ -1,5 +1,4 @@
 using Melmedex.Toolkit.Wpf.Controls;
-using OblaLio.Interfaces;
 using OblaLio.Win32;
 using System;
 using System.Collections.Generic;

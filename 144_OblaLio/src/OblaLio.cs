@@ -10,19 +10,13 @@ using System.Windows.Interop;
 using om = OblaLio.ObjectModel;
 using attr = OblaLio.ObjectModel.Attributes;
 using OblaLio.Drawing;
-using OblaLio.Drawing.Drawing2D;
-using OblaLio.Drawing.Text;
 using Geom = OblaLio.Geometry;
-using OblaLio.UI.SplashScreen.Forms;
-using OblaLio.UI.SplashScreen.Wpf;
 using RalvoLio.Localization;
 using RalvoLio.ViewModels.Immersive;
 using RalvoLio.ViewModels.Immersive.VmInterfaces;
 using Melmedex.HistoryTracking;
 using RalvoLio.OblaLio.Integration.Authentication;
-using OblaLio.Wpf;
 using OblaLio.SpecialResultsFoundation;
-using OblaLio.UserInterface.Session;
 
 namespace OblaLio
 {

@@ -3,25 +3,11 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using OblaLio.Annotations;
-using OblaLio.Api.V191;
-using OblaLio.Api.V191.Extensibility;
-using OblaLio.Appearances;
-using OblaLio.Bodies;
 using OblaLio.Collections;
-using OblaLio.Curves;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
-using OblaLio.Monikers;
-using OblaLio.Persist;
-using OblaLio.Persist.Files;
-using OblaLio.Persist.Files.Interop;
-using OblaLio.Persist.Interop;
 
 using OblaLio.Xml;
-using OblaLio.UserInterface.Xml;
-using OblaLio.UserInterface.Docking;
-using OblaLio.UserInterface.Flyouts;
 
 namespace OblaLio
 {

@@ -1,11 +1,9 @@
 using System;
-using OblaLio.Api.V231.SpaceTab;
 using OblaLio.UserInterface;
 using DevComponents.DotNetBar;
 using OblaLio;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
-using OblaLio.SubObjects;
 using OblaLio.Tools;
 
 namespace OblaLio

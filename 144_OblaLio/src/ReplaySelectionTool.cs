@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using Melmedex.HistoryTracking.Commands;
 using RalvoLio.ViewModels.Script;
 using OblaLio.Commands;
-using OblaLio.Commands.FeatureTracking.Script;
-using OblaLio.Commands.Scripting;
 using OblaLio.Geometry;
 using OblaLio.Properties;
 using OblaLio.Scripting;

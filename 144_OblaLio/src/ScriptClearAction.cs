@@ -1,4 +1,3 @@
-using OblaLio.ExtensionInterfaces;
 using OblaLio.Journal;
 using OblaLio.UserInterface;
 using OblaLio.ViewModels;

@@ -1,4 +1,3 @@
-using Melmedex.Common.Initialization.HostApplication;
 using RalvoLio.ViewModels;
 using GalaSoft.MvvmLight.Command;
 using GxIL;
@@ -11,8 +10,6 @@ using ScriptFoundation.Language;
 using OblaLio.Journal;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.OblaLioIRoadApplication;
-using OblaLio.UserInterface.Wpf;
 using OblaLio.ViewModels;
 using System;
 using System.Collections.Generic;

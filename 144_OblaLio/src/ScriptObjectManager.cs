@@ -4,8 +4,6 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Commands.Script;
-using OblaLio.Commands.ScriptObject;
-using OblaLio.Commands.ScriptObject.V1;
 using OblaLio.UserInterface;
 
 namespace OblaLio

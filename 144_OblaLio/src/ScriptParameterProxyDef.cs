@@ -1,9 +1,5 @@
 using System;
 using System.Collections.Generic;
-using OblaLio.Api.V191;
-using OblaLio.Api.V191.Extensibility;
-using OblaLio.Persist;
-using OblaLio.Updating;
 using OblaLio.Xml;
 using OblaLio.Serialization;
 

@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Melmedex.ResourceFoundation;
 using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options;
 using RalvoLio.Controls.Immersive.Shapes;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Core;
-using OblaLio.Nom;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 

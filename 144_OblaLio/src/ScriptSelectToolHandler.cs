@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using InterpreterContracts.Results;
 using OblaLio.Collections;
-using OblaLio.Commands.ScriptObject;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
 using OblaLio.Sketch;

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Melmedex.ResourceFoundation;
 using RalvoLio.Controls.Immersive.Shapes;
 using OblaLio.Collections;
-using OblaLio.Nom;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 

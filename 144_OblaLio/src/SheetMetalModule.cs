@@ -5,7 +5,6 @@ using OblaLio.Core;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Journal;
-using OblaLio.Mesh;
 using OblaLio.Modeler;
 using OblaLio.SheetMetal;
 using OblaLio.UICommands;

@@ -6,7 +6,6 @@ using OblaLio.Core;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.UserInterface;
-using OblaLio.Graphics;
 using OblaLio.Scripting;
 using OblaLio.Sketch;
 using OblaLio.Core.Design;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Snippets;
 
 namespace OblaLio
 {

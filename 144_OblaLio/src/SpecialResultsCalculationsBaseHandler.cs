@@ -5,7 +5,6 @@ using OblaLio.Geometry;
 using OblaLio.SpecialResultsFoundation;
 using OblaLio.SpecialResultsFoundation.Commands;
 using OblaLio.SpecialResultsFoundation.Commands.Calculators;
-using OblaLio.SpecialResultsFoundation.Display;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 

@@ -2,11 +2,8 @@ namespace OblaLio
 {
     #region Using directives
     using ApolloAdapter;
-    using OblaLio.Analysis.Application;
-    using OblaLio.Analysis.Nominal;
     using OblaLio.Collections;
     using OblaLio.Commands;
-    using OblaLio.Common;
     using OblaLio.Geometry;
     using OblaLio.Journal;
     using OblaLio.Nominal;

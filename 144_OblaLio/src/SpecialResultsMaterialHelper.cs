@@ -7,7 +7,6 @@ namespace OblaLio
     using OblaLio.Collections;
     using OblaLio.Commands;
     using OblaLio.Journal;
-    using OblaLio.Journal.Readers;
     using OblaLio.SpecialResultsFoundation;
     using OblaLio.SpecialResultsFoundation.Commands;
     using OblaLio.SpecialResultsFoundation.Materials;

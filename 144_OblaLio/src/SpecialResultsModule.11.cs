@@ -13,24 +13,10 @@ using System.Media;
 using DevComponents.DotNetBar;
 using DevComponents.AdvTree;
 
-using OblaLio.BuildHistory;
-using OblaLio.BuildHistory.Commands;
 using OblaLio.UserInterface;
 using OblaLio.Tools;
-using OblaLio.Utilities;
-using OblaLio.Foundation;
-using OblaLio.Foundation.Documents;
-using OblaLio.GraphicsContext;
-using OblaLio.GraphicsSystem;
-using OblaLio.Math;
 using OblaLio.Geometry;
 using OblaLio.Journal;
-using OblaLio.Journal.Commands;
-using OblaLio.Interop.OblaLio;
-using OblaLio.Modelers;
-using OblaLio.NominalInterop;
-using OblaLio.NominalInterop.Commands;
-using OblaLio.SectionViews;
 using OblaLio.Modules.SpecialResults;
 
 using ViewModels = RalvoLio.ViewModels;
@@ -43,9 +29,6 @@ using OblaLio.SpecialResultsFoundation.Commands;
 using OblaLio.SpecialResultsFoundation.TopologyOptimization;
 using OblaLio.VisualizationTool;
 using SpecialResultsFoundation.BoundaryCondition;
-using OblaLio.UserInterface.FloatingPanels;
-using OblaLio.SpecialResultsFoundation.Markup;
-using OblaLio.SpecialResultsFoundation.GraphicsContext;
 
 namespace OblaLio
 {

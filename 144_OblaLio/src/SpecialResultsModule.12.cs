@@ -8,7 +8,6 @@ using WinForms = System.Windows.Forms;
 
 using OblaLio.Core;
 using OblaLio.Core.Design;
-using OblaLio.Foundation;
 using OblaLio.Geometry;
 using OblaLio.Modules;
 using OblaLio.Modules.SpecialResults;
@@ -19,23 +18,16 @@ using OblaLio.Tools;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using OblaLio.VisualizationTool;
-using OblaLio.Toolbars;
 
 using RalvoLio.ViewModels;
 using RalvoLio.ViewModels.SpecialResults;
 
 using Melmedex.Toolkit.Wpf.ViewModels.Options;
 
-using Melmedex.Common.Interop.DSReporting;
 
 using ApolloAdapter;
 using OblaLio.SpecialResultsFoundation.TopologyOptimization;
 using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options;
-using OblaLio.Modules.Meshing;
-using OblaLio.Scene.MeshingShape;
-using OblaLio.Scene;
-using Melmedex.Toolkit.Wpf.ViewModels.ProgressCenter;
-using Melmedex.Toolkit.Wpf.ViewModels.Contracts.ProgressCenter;
 using static OblaLio.Modules.Meshing.ModularMeshingModule;
 using WpfMessageBoxButtons = System.Windows.MessageBoxButton;
 using WpfMessageBoxImage = System.Windows.MessageBoxImage;

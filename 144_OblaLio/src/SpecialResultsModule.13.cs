@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using Melmedex.OblaLio.UtilityServices.Foundation;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;

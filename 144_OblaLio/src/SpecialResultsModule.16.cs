@@ -4,14 +4,10 @@ using System.Linq;
 using System.IO;
 using System.Windows.Forms;
 
-using Melmedex.Utilities;
 
-using Melmedex.ConfigurationManagement;
-using Melmedex.Common.Interop.DSApp;
 
 using OblaLio.UserInterface;
 using OblaLio.SpecialResultsFoundation;
-using OblaLio.SpecialResultsFoundation.Estimates;
 using OblaLio.SpecialResultsFoundation.TopologyOptimization;
 using OblaLio.SpecialResultsFoundation.Commands;
 
@@ -19,13 +15,9 @@ using OblaLio.Geometry;
 using OblaLio.Commands;
 using Point3d = OblaLio.Geometry.Point3D;
 
-using OblaLio.Graphics.Scene;
 using OblaLio.UICommands;
 using OblaLio.Collections;
-using OblaLio.Application.Settings.Implementation.Resources;
-using OblaLio.HistoryTracking;
 using OblaLio.Properties;
-using OblaLio.StoredSelection;
 
 namespace OblaLio
 {

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using ApolloAdapter;
 using RalvoLio.Unity;
 using Unity;
-using OblaLio.Features;
 using OblaLio.Geometry;
 using OblaLio.Live.Handles;
 using OblaLio.Properties;

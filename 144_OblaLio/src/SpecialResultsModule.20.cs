@@ -3,13 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Geometry;
 using IMeshPoint = OblaLio.Meshing.IMeshPoint;
-using OblaLio.Meshing;
 using OblaLio.SpecialResultsFoundation;
 using OblaLio.UserInterface;
 using OblaLio.VisualizationTool;
 using SF = OblaLio.SpecialResultsFoundation;
-using OblaLio.Application.Immersive;
-using OblaLio.MelmedexWindow;
 
 namespace OblaLio
 {

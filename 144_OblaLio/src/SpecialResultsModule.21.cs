@@ -1,15 +1,8 @@
-using Melmedex.Common.CloudVisualization;
-using Melmedex.Common.Varioptimize;
-using Melmedex.IcingApp.ComponentDesigner;
 using Unity;
-using OblaLio.Annotation;
-using OblaLio.Api.V221.Extensibility;
+using OblaLio.Annotations;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
-using OblaLio.MeshMetaData;
 using OblaLio.SpecialResultsFoundation;
-using OblaLio.SpecialResultsFoundation.Interfaces;
-using OblaLio.Tools.HistoryTrack.CommandViewModels;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using OblaLio.VisualizationTool;

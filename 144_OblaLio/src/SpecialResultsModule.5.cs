@@ -1,15 +1,9 @@
 using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options;
 using Melmedex.Toolkit.Wpf.ViewModels.Options;
-using OblaLio.AddInLibrary.UICommands;
-using OblaLio.Core.Enumerations;
-using OblaLio.DirectModeler.Colors;
-using OblaLio.DirectModeler.DirectInstances;
 using OblaLio.Geometry;
-using OblaLio.InferenceContracts.PrimaryIntuitionContracts.SelectionsAndFilters;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using OblaLio.VisualizationTool;
-using OblaLio.VisualizationToolInterfaces;
 using OblaLio.ViewModels.Toolkit.Options;
 using System;
 using System.Collections.Generic;

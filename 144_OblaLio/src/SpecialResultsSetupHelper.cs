@@ -5,9 +5,7 @@ namespace OblaLio
     using System.Collections.Generic;
     using System.Linq;
     using System.Windows.Forms;
-    using OblaLio.Customize;
     using OblaLio.Modeler;
-    using OblaLio.OverlayOptions;
     using OblaLio.Properties;
     using OblaLio.SpecialResultsFoundation;
     using OblaLio.UserInterface;

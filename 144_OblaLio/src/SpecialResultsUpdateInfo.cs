@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using OblaLio.Core;
-using OblaLio.Core.Utilities;
-using OblaLio.Scripting.StandardConventions;
 using OblaLio.SessionCore;
 using OblaLio.SpecialResultsFoundation;
 using OblaLio.UserInterface;

@@ -6,7 +6,6 @@ namespace OblaLio
     using System.Linq;
     using System.Windows.Forms;
 
-    using OblaLio.Api.V211;
     using OblaLio.Collections;
     using OblaLio.Commands;
     using OblaLio.Geometry;

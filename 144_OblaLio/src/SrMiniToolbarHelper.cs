@@ -8,7 +8,6 @@ namespace OblaLio
 
     using DevComponents.DotNetBar;
 
-    using OblaLio.Application;
     using OblaLio.Collections;
     using OblaLio.Core;
     using OblaLio.Geometry;

@@ -1,5 +1,3 @@
-using OblaLio.Api.V231.Scripting;
-using OblaLio.Designer;
 using OblaLio.UserInterface;
 
 namespace OblaLio

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Shapes;
-using Melmedex.Common.Sherlock.Core;
 using Nom;
 using OblaLio.Api.V20.Extensibility;
 using OblaLio.Annotations;
@@ -12,10 +11,6 @@ using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Templates;
-using OblaLio.UserInterface.UIObjectModel;
-using OblaLio.UserInterface.UIObjectModel.Commands;
-using OblaLio.UserInterface.UIObjectModel.Sketch;
 
 namespace OblaLio
 {

@@ -13,7 +13,6 @@ using OblaLio.Modules.Teamcenter;
 using OblaLio.Properties;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using OblaLio.Utilities;
 
 namespace OblaLio
 {

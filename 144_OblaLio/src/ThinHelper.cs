@@ -1,11 +1,9 @@
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.Icons;
 using OblaLio.Modeler;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using OblaLio.Windows;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -5,8 +5,6 @@ using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.IoC;
 using OblaLio.UserInterface;
-using OblaLio.HostAPI.Preferences;
-using OblaLio.HostAPI;
 using Unity;
 
 namespace OblaLio

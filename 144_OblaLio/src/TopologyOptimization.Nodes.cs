@@ -1,5 +1,4 @@
 using System;
-using OblaLio.Framework.TreeNodes;
 using OblaLio.Numeric;
 using OblaLio.SpecialResultsFoundation.TopologyOptimization;
 using OblaLio.UserInterface;

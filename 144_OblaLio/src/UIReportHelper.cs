@@ -6,12 +6,9 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using OblaLio.Api.V221.Modeler;
-using OblaLio.Api.V221;
 using OblaLio.Properties;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using OblaLio.Api.V221.Extensibility;
 
 namespace OblaLio
 {

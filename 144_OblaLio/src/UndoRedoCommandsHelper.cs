@@ -3,7 +3,6 @@ namespace OblaLio
     #region Imports
 
     using DevComponents.DotNetBar;
-    using OblaLio.Identifiers;
     using OblaLio.Journal;
     using OblaLio.Modeler;
     using OblaLio.Properties;

@@ -58,9 +58,41 @@ namespace OblaLio
 
         public UpdateInfo()
         {
-            // Both snapshots are taken at construction and not read again in this class.
+            // Both snapshots are taken at construction; the next pass compares them (UpdateInfo(previous)).
             this.updateStateOfAllDocuments = Document.UpdateStateOfAllDocuments;
             this.sessionUpdateState = Session.Current.CurrentSessionUpdateState;
+        }
+
+        /// <summary>
+        /// A new pass that keeps what <paramref name="previous"/> found of the window's documents
+        /// (emptiness, the kinds of objects held, the part types) when it was taken of the same
+        /// window and neither the documents nor the session have been updated since; what depends
+        /// on the active context or the selection is found again.
+        /// </summary>
+        public UpdateInfo(UpdateInfo previous)
+            : this()
+        {
+            if (previous == null || previous.activeWindow == null || previous.activeWindow != InteractionWindow.ActiveWindow
+                || !previous.updateStateOfAllDocuments.Equals(this.updateStateOfAllDocuments)
+                || previous.sessionUpdateState != this.sessionUpdateState)
+            {
+                return;
+            }
+
+            this.isSketchEmpty = previous.isSketchEmpty;
+            this.isGeometryEmpty = previous.isGeometryEmpty;
+            this.hasMeshes = previous.hasMeshes;
+            this.hasSubD = previous.hasSubD;
+            this.hasSolid = previous.hasSolid;
+            this.hasDatum = previous.hasDatum;
+            this.hasNomBodies = previous.hasNomBodies;
+            this.hasClosedNomBodies = previous.hasClosedNomBodies;
+            this.hasClosedNomBodiesExcludeBeamProfiles = previous.hasClosedNomBodiesExcludeBeamProfiles;
+            this.hasCustomObjects = previous.hasCustomObjects;
+            this.hasLightweightCustomObjects = previous.hasLightweightCustomObjects;
+            this.hasBlocking = previous.hasBlocking;
+            this.hasRefImages = previous.hasRefImages;
+            this.allPartTypes = previous.allPartTypes;
         }
 
         public IInteractionWindow ActiveWindow

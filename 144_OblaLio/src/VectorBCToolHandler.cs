@@ -11,7 +11,6 @@ namespace OblaLio
     using OblaLio.SessionCore;
     using OblaLio.SpecialResultsFoundation;
     using OblaLio.SpecialResultsFoundation.Commands;
-    using OblaLio.SpecialResultsFoundation.History;
     using OblaLio.UICommands;
     using OblaLio.UserInterface;
     using SpecialResults.Foundation;

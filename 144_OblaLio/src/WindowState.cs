@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Services;
 using OblaLio.UserInterface;
-using OblaLio.Writer.SCSX;
-using OblaLio.Api.V211.Writer.SCSX;
 
 namespace OblaLio
 {

@@ -1,16 +1,12 @@
 using OblaLio.Annotations;
-using OblaLio.Assertions;
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.DataAccess;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Journal;
 using OblaLio.Numeric;
-using OblaLio.Services;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using OblaLio.Utility;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

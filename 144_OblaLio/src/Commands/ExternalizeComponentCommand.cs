@@ -321,7 +321,7 @@ namespace OblaLio.Commands
 
                             SaveDesignOptions saveOptions;
                             if (ApplicationHelper.Instance.SpecialResultsActive)
-                                saveOptions = SrExternalizeComponentSaveDesignOptions.CreateExternalizeComponentSaveOptions(new GeometrySerializationOptions(), window.Document, fullFileName, FileTypes.NODE);
+                                saveOptions = SrExternalizeComponentSaveDesignOptions.CreateExternalizeComponentSaveOptions(new GeometrySerializationOptions(), window.Document, fullFileName, FileTypes.OblaLio);
                             else
                                 saveOptions = SaveDesignOptions.CreateSaveOptions(window.Document, fullFileName);
 

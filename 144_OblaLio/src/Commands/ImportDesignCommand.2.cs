@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using OblaLio.Commands.CAE.Beams;
 using System.Windows.Forms;
 using OblaLio.Geometry;
 using OblaLio.Modeler;

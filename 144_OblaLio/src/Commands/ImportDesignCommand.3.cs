@@ -2,7 +2,6 @@ namespace OblaLio.Commands
 {
     using System;
     using System.Collections.Generic;
-    using OblaLio.Application;
     using OblaLio.Journal;
     using OblaLio.Modeler;
     using System.Drawing;

@@ -11,7 +11,6 @@ using OblaLio.Numeric;
 using OblaLio.QIF;
 using OblaLio.Translator;
 using OblaLio.TranslatorUtilities;
-using OblaLio.UndoManager;
 using OblaLio.UserInterface;
 using OblaLio.Validation;
 

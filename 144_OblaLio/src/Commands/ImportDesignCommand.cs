@@ -463,7 +463,7 @@ namespace OblaLio.Commands
             string layerName = defaultLayerName;
             // VDA-FS bodies use the color attribute as the layer name. An empty value there ends
             // up on the default layer.
-            if (fileType == FileTypes.VdaFsFormat)
+            if (fileType == FileTypes.VDA)
             {
                 layerName = body.GetAttribute(AttributeType.SPAATTRIB_COLOR);
             }
@@ -481,7 +481,7 @@ namespace OblaLio.Commands
                     {
                         layerName = colorName;
                     }
-                    if (fileType == FileTypes.UnigraphicsSyncFormat || fileType == FileTypes.UnigraphicsSyncFormat20x)
+                    if (fileType == FileTypes.UG)
                     {
                         if (colorName == "1023")// A color of -1 is mapped to 1023 there is no way around this for the time being because of the structures used by the transulator
                         {
@@ -559,7 +559,7 @@ namespace OblaLio.Commands
 
                 // Non-Rhino formats use the ordinary body-layer rules. Only Rhino curves are
                 // looked up in the Rhino layer lists.
-                if (entry.Type != FileTypes.RhinoOutputFormat)
+                if (entry.Type != FileTypes.Rhino)
                 {
                     string layerName = GetBodyLayerName(wireBody, entry.Type, this.layerName);
                     layer = GetLayer(defaultLayers, otherLayers, part.Context, layerName);

@@ -416,5 +416,25 @@ namespace OblaLio.Commands
                     component.UpdateError = value;
             }
         }
+
+        public bool ForceUpdate
+        {
+            get => (TranslatorLabeler as IParameterTracker)?.ForceUpdate ?? false;
+            set
+            {
+                if (TranslatorLabeler is IParameterTracker component)
+                    component.ForceUpdate = value;
+            }
+        }
+
+        public WorkbenchSettings Settings
+        {
+            get => (TranslatorLabeler as IHasWorkbenchSettings)?.Settings;
+            set
+            {
+                if (TranslatorLabeler is IHasWorkbenchSettings component)
+                    component.Settings = value;
+            }
+        }
     }
 }

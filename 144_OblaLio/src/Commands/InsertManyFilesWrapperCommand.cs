@@ -21,8 +21,20 @@ namespace OblaLio.Commands
     internal class InsertManyFilesWrapperCommand : WindowCommand, IJournalCommand, IOverrideStlLengthType, IAutoUpdateMesh, ICommandReplayable
     {
         public InsertManyFilesWrapperCommand(GraphicsSceneDragDropEventArgs args)
+            : base(args.Window as IInteractionWindow)
         {
             this.args = args;
+        }
+
+        /// <summary>
+        /// Inserts <paramref name="fileNames"/> into the active window, each with the persistence
+        /// data given; <paramref name="internalizeAll"/> internalizes each external component inserted.
+        /// </summary>
+        public InsertManyFilesWrapperCommand(string[] fileNames, bool autocadOptions, ImportFilePersistenceData melmedexIdToObjectId, bool internalizeAll)
+            : this(new GraphicsSceneDragDropEventArgs(fileNames, autocadOptions) { Window = InteractionWindow.ActiveWindow as IHostWindow })
+        {
+            this.melmedexIdToObjectId = melmedexIdToObjectId;
+            this.internalizeAll = internalizeAll;
         }
 
         /// <summary>
@@ -107,7 +119,7 @@ namespace OblaLio.Commands
                             // With a drawing sheet active and the options allowing it, an Autocad
                             // file goes onto the sheet. Other valid drawing files open as a new
                             // document only when the sheet has no views.
-                            if (source == FileTypes.Autocad)
+                            if (source == FileTypes.ACAD)
                             {
                                 Session.Current.ExecuteCommand(new InsertDrawingFromFileCommand(window, fileName));
                                 continue;
@@ -158,8 +170,8 @@ namespace OblaLio.Commands
 
                                 SetToolCommand.Execute(this.Window, new TransformTool(this.Window, TransformToolMode.Objects), UICommandManager.Instance.GetUICommand("Transform").Text, SetToolOperation.Set);
 
-                                // This flag is never set in the code shown, so it stays false and
-                                // internalizing is skipped.
+                                // Set by the constructor that takes file names (the callers pass
+                                // false), so internalizing is skipped unless asked for.
                                 if (this.internalizeAll)
                                 {
                                     IComponent occ = insertCommand.Selection.Value as IComponent;
@@ -245,15 +257,15 @@ namespace OblaLio.Commands
 
         private bool internalizeAll;
 
-        private ICollection<IComponent> newComponents;
+        private ICollection<IComponent> newComponents = new List<IComponent>();
 
         private static readonly HashSet<FileTypes> mediaTypes = new HashSet<FileTypes>
         {
-            FileTypes.Jpeg,
+            FileTypes.JPEG,
             FileTypes.BMP,
             FileTypes.GIF,
             FileTypes.PNG,
-            FileTypes.Tif,
+            FileTypes.TIFF,
             FileTypes.Wmf
         };
 

@@ -1,6 +1,5 @@
 using System.Drawing;
 using DevComponents.DotNetBar.Metro.ColorTables;
-using OblaLio.Components.Ribbon.Entities;
 
 namespace OblaLio.Components
 {

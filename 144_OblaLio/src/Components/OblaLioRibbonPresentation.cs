@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using OblaLio.Components.Ribbon.Entities;
 
 namespace OblaLio.Components
 {

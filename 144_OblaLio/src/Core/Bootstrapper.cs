@@ -6,7 +6,6 @@ using OblaLio.Commands;
 using OblaLio.Components;
 using OblaLio.Components.Features;
 using OblaLio.IoC;
-using OblaLio.Journal.Components;
 using OblaLio.ViewModels;
 
 namespace OblaLio.Core

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using Melmedex.Core.Units;
 using FacetedGeometry;
-using OblaLio.Api.V231.Vizis;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.SpecialResultsFoundation;

@@ -7,7 +7,6 @@ using System.Windows;
 using OblaLio.UserInterface;
 using OblaLio.Win32;
 using Microsoft.Win32;
-using OblaLio.Utilities;
 
 namespace OblaLio.Forms
 {

@@ -1,5 +1,4 @@
 using DevComponents.DotNetBar;
-using OblaLio.AppFramework;
 using OblaLio.Geometry;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;

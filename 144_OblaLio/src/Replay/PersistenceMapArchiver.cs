@@ -1,6 +1,4 @@
-using OblaLio.Api.V231;
 using OblaLio.UserInterface;
-using OblaLio.Utilities;
 using ScriptingContext.Api;
 using System.IO;
 using System.IO.Packaging;

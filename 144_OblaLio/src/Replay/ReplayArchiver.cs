@@ -1,7 +1,4 @@
-using OblaLio.Api.V231;
-using OblaLio.Api.V231.UserInterface;
 using OblaLio.UserInterface;
-using OblaLio.Utilities;
 using OblaLio.ViewModels.Script;
 using System.IO;
 using System.IO.Packaging;

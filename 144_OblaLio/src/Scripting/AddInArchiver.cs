@@ -3,7 +3,6 @@ using System.IO;
 using System.IO.Packaging;
 
 using OblaLio.UserInterface;
-using OblaLio.Api.V231;
 using public_api = OblaLio.Api.V231.UserInterface;
 using OblaLio.UserInterface;
 

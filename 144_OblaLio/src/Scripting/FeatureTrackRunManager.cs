@@ -1,13 +1,9 @@
-using Melmedex.Common.Interop.ElroNia;
-using Melmedex.Common.Interop.UIObjects;
 using RalvoLio.ViewModels;
 using RalvoLio.ViewModels.Script;
 using RalvoLio.ViewModels.Script.Blocks;
 using InterpreterContracts;
 using InterpreterContracts.Results;
 using OblaLio;
-using OblaLio.Commands.FeatureTracking;
-using OblaLio.Commands.Scripting;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
 using OblaLio.ViewModels;

@@ -6,8 +6,6 @@ using System.Reflection;
 using System.Text;
 using Unity;
 using ScriptFoundation.Source;
-using OblaLio.Commands.FeatureTracking;
-using OblaLio.Commands.FeatureTracking.Script;
 using OblaLio.IoC;
 using OblaLio.Properties;
 using OblaLio.ViewModels;

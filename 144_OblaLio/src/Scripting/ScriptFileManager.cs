@@ -2,10 +2,8 @@
 
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
-using OblaLio.Commands.ScriptObject.V2;
 using OblaLio.Core;
 using OblaLio.Drawing;
-using OblaLio.IO;
 using OblaLio.Journal;
 using OblaLio.PersistenceMapInterfaces;
 using OblaLio.Scripting.Legacy;
@@ -33,11 +31,6 @@ using Melmedex.Tracking.Managers;
 using RalvoLio.ViewModels.Script;
 using Ionic.Zip;
 using OblaLio.Collections;
-using OblaLio.Commands.FeatureTracking;
-using OblaLio.Commands.Scripting;
-using OblaLio.Commands.ScriptObject;
-using OblaLio.Commands.ScriptObject.Legacy;
-using OblaLio.UndoRedo;
 using DR = OblaLio.Drawing;
 #endregion
 

@@ -5,7 +5,6 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using OblaLio.Commands;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Utilities;
 
 namespace OblaLio.Scripting
 {

@@ -5,13 +5,11 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Melmedex.HistoryTracking.Managers;
 using InterpreterContracts.Results;
-using OblaLio.Scripting.Override;
 using OblaLio.UserInterface;
 using OblaLio.ViewModels.Script;
 using OblaLio;
 using OblaLio.Journal;
 using OblaLio.Scripting;
-using OblaLio.UserInterface.Messaging;
 
 namespace OblaLio.Scripting
 {

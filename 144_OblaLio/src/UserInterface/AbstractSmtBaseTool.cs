@@ -1,7 +1,6 @@
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Collections;
-using OblaLio.Headless;
 using OblaLio.Properties;
 using OblaLio.Commands;
 using OblaLio.Tools;

@@ -4,14 +4,11 @@ using System.Windows.Forms;
 using OblaLio.Core;
 using OblaLio.Geometry;
 using OblaLio.SessionCore;
-using OblaLio.Sounds;
 using OblaLio.Annotations;
 using OblaLio.Drawing;
-using OblaLio.Drawing.Data;
 using OblaLio.Properties;
 using OblaLio.Sketch;
 using OblaLio.Commands;
-using OblaLio.Annotations.Data;
 using OblaLio.Collections;
 using OblaLio;
 

@@ -3,15 +3,12 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 
 using OblaLio.Drawing;
-using OblaLio.Drawing.Handlers;
-using OblaLio.TaskLists;
 using DevComponents.DotNetBar;
 using InfoBarContainer;
 
 using Command = OblaLio.UICommands.UICommand;
 using OblaLio.UICommands;
 using OblaLio.Collections;
-using OblaLio.OrientationViewDef;
 
 namespace OblaLio.UserInterface
 {

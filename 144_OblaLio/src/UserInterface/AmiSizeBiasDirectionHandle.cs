@@ -1,7 +1,5 @@
 using System;
-using Melmedex.Graphics;
 using OblaLio.Geometry;
-using OblaLio.UserInterface.InteractionContexts;
 using OblaLio.UserInterface;
 using Keys = System.Windows.Forms.Keys;
 

@@ -1,5 +1,4 @@
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 

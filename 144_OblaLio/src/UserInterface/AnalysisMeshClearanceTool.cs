@@ -5,21 +5,12 @@ using RalvoLio.Controls.Immersive;
 using OblaLio;
 using OblaLio.Commands;
 using OblaLio.Drawing;
-using OblaLio.Drawing.UI;
 using OblaLio.Geometry;
-using OblaLio.Interaction;
 using OblaLio.Journal;
-using OblaLio.Journal.Internal;
-using OblaLio.Modeler.Internal;
-using OblaLio.Modeler.UI;
 using OblaLio.Nominal;
 using OblaLio.Numeric;
-using OblaLio.Scene;
 using OblaLio.SessionCore;
-using OblaLio.SpecialResults;
 using OblaLio.Tools;
-using OblaLio.UserInterface.Internal;
-using OblaLio.Visualization;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -27,7 +18,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Meshing_Tool3;
 using Mesh_Editing;
-using OblaLio.Mesh;
 
 namespace OblaLio.UserInterface
 {

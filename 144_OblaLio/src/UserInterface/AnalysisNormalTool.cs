@@ -9,7 +9,6 @@ using OblaLio.Collections;
 using OblaLio.Modeler;
 using OblaLio.UICommands;
 
-using OblaLio.UserInterface.Gui;
 
 using Point3D = OblaLio.Geometry.Point3D;
 using Direction = OblaLio.Geometry.Direction;

@@ -4,12 +4,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using OblaLio.Graphics;
 using DxWrapper;
-using OblaLio.DxWindow;
 using OblaLio.UICommands;
-using OblaLio.UserInterface.TaskDialog;
-using OblaLio.UserInterface.Utilities;
 
 namespace OblaLio.UserInterface
 {

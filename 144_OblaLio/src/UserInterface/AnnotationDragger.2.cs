@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using OblaLio.Annotations;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.Graphics.Rendering;
 
 namespace OblaLio.UserInterface
 {

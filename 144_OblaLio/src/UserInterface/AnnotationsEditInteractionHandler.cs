@@ -3,7 +3,6 @@ using OblaLio;
 using OblaLio.Annotations;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Drawing.Candidate;
 
 namespace OblaLio.UserInterface
 {

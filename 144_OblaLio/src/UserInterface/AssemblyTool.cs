@@ -1,7 +1,6 @@
 using Unity;
 using OblaLio.ComponentConstraintSolver;
 using OblaLio.Geometry;
-using OblaLio.SketchStyle;
 using OblaLio.UICommands;
 using OblaLio.Commands;
 using OblaLio.ConstraintSolver;

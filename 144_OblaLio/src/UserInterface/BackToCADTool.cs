@@ -1,5 +1,3 @@
-using OblaLio.MelmedexBackwardsKeyPoints;
-using OblaLio.Configuration;
 using OblaLio.UICommands;
 
 namespace OblaLio.UserInterface

@@ -1,18 +1,13 @@
 using System;
 using System.Collections.Generic;
-using Melmedex.OblaLio.Bdl;
 using System.Drawing;
 using OblaLio.Commands;
-using OblaLio.DesignWindow;
-using OblaLio.DesignWindow.Commands;
 using OblaLio.Geometry;
 using System.Linq;
 using OblaLio.Annotations;
 using System.Windows.Forms;
 using OblaLio.Collections;
 using OblaLio.Properties;
-using OblaLio.UserCommands;
-using OblaLio.View;
 
 namespace OblaLio.UserInterface
 {

@@ -3,14 +3,9 @@
 using System;
 using Unity;
 using System.Windows.Forms;
-using OblaLio.UI;
-using OblaLio.UI.Commands;
 using OblaLio.UICommands;
 using OblaLio.Core;
-using OblaLio.UI.XTab;
 using Formulas = OblaLio.Internal.Formulas;
-using OblaLio.UI.Drawings;
-using OblaLio.UI.Settings;
 using ControlPlotEditor = OblaLio.UI.ControlPlotEditor;
 using TextEditCtrl = OblaLio.UI.TextEditCtrl;
 using ChangeMaterialOverrideBehavior = OblaLio.UI.ChangeMaterialOverrideBehavior;

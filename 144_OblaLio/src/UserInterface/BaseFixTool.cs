@@ -2,15 +2,9 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Helix.Facet;
-using OblaLio.Camera;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
-using OblaLio.GraphicsInterface;
-using OblaLio.Layer;
-using OblaLio.Query;
 using OblaLio.Serialization;
 using OblaLio.SpecialResultsFoundation;
 using OblaLio.UICommands;
@@ -90,7 +84,7 @@ namespace OblaLio.UserInterface
 
         public override SectionMode SupportedModes
         {
-            get { return SectionMode.Cutaway; }
+            get { return SectionMode.ThreeD; }
         }
 
         public override bool CancelInteraction()

@@ -15,6 +15,13 @@ namespace OblaLio.UserInterface
         private readonly IProblemAreaHandler handler;
         private readonly List<IProblemArea> originalSelection;
 
+        public BaseFixToolPickboxPlugin(IWindowTool tool, IProblemAreaHandler handler, PickBoxFilter pickBoxFilter)
+            : base(tool, pickBoxFilter)
+        {
+            this.handler = handler;
+            this.originalSelection = new List<IProblemArea>();
+        }
+
         protected override IPickBox GetPickBox(ICursorRay cursorRay, Point3D startVertex, Point3D snappedStartVertex, Point3D endVertex, IPlane plane, GraphicsScene view, PickBox.MatchMethod matchMethod)
         {
             // Face selection paints problem areas. Feeding it both the start and end vertex sets

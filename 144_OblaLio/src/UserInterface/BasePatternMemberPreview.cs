@@ -1,5 +1,4 @@
 using OblaLio.Geometry;
-using OblaLio.Graphics.UIModel;
 
 namespace OblaLio.UserInterface
 {

@@ -4,7 +4,6 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Inference;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -1,22 +1,12 @@
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.Graphics.Renderers;
-using OblaLio.Scene;
-using OblaLio.Scene.Draw;
-using OblaLio.ServiceSupport;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Preselection;
-using OblaLio.UserInterface.Resources;
 using OblaLio.UserInterface.Snap;
-using OblaLio.Visual.Data.Controls;
-using OblaLio.Visual.Data.Controls.Objects;
 using System;
 using System.Collections.Generic;
 using OblaLio.SessionCore;
-using OblaLio.SessionUtility;
-using OblaLio.ToolsCore;
 
 namespace OblaLio.UserInterface
 {

@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using OblaLio.BlockModeler;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.UI;
-using OblaLio.UserInterface.Properties;
 
 namespace OblaLio.UserInterface
 {

@@ -7,13 +7,9 @@ using OblaLio.Geometry;
 using Points = OblaLio.UserInterface.Drawing.PointsAndCurvesSetting;
 using Rectangles = OblaLio.UserInterface.Drawing.PolygonSetting;
 using OblaLio.Drawing;
-using OblaLio.Drawing.Primitives;
 using OblaLio.Modeler;
-using OblaLio.Modeler.Nom;
-using OblaLio.Symbols.Nom;
 using OblaLio.UserInterface;
 using static OblaLio.UserInterface.Drawing.Candidate.CandidateFactory;
-using OblaLio.UserInterface.Drawing.Candidate;
 
 namespace OblaLio.UserInterface
 {

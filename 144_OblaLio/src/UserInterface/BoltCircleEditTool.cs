@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.DatumMethods;
 using OblaLio.Geometry;
 
 namespace OblaLio.UserInterface

@@ -6,7 +6,6 @@ using OblaLio.Collections;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Modeler.Nom;
 using OblaLio.UserInterface;
 
 using Point = OblaLio.Geometry.Point3D;

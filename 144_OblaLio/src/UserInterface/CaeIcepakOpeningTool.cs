@@ -2,8 +2,6 @@ using System.Windows.Forms;
 using OblaLio.UserInterface;
 using OblaLio.Modeler;
 using OblaLio.UICommands;
-using OblaLio.UserContext;
-using OblaLio.UserContext.Native;
 
 namespace OblaLio.UserInterface
 {

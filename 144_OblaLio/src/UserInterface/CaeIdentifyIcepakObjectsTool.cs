@@ -1,10 +1,6 @@
 using System.Collections.Generic;
 
-using OblaLio.MelmedexUIModeler.UIObjects;
-using OblaLio.Modeler.ScriptReferences.Modeling;
 using OblaLio.UICommands;
-using OblaLio.UserContext;
-using OblaLio.UserContext.Native;
 
 namespace OblaLio.UserInterface
 {

@@ -5,16 +5,12 @@ using System.Collections.ObjectModel;
 using System.Windows.Forms;
 
 using OblaLio;
-using OblaLio.PropertySheets;
 using OblaLio.UICommands;
-using OblaLio.UserInterface.Overlay;
 
 
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.Primitives;
 using OblaLio.Collections;
-using OblaLio.Graphics;
 
 namespace OblaLio.UserInterface
 {

@@ -2,7 +2,6 @@ using System;
 
 using OblaLio.Commands;
 using OblaLio.Modeler;
-using OblaLio.Primitives;
 using OblaLio.UICommands;
 
 namespace OblaLio.UserInterface

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using OblaLio.UICommands;
-using OblaLio.Utility.Selection;
 using OblaLio.Geometry;
 using OblaLio.Properties;
 using OblaLio.UserInterface;

@@ -11,9 +11,6 @@ using OblaLio.Geometry;
 using OblaLio.Journal;
 using OblaLio.Properties;
 using OblaLio.UICommands;
-using OblaLio.UserInterface.Tools.Cae.SpotWeld;
-using OblaLio.UserInterface.Tools.Options.Cae.SpotWeld;
-using OblaLio.UserInterface.UI.Strings;
 
 #endregion
 

@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Primitives;
-using OblaLio.UserInterface.Overlay;
 using OblaLio;
 using OblaLio.UICommands;
 using OblaLio.Collections;

@@ -7,7 +7,6 @@ using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.UICommands;
-using OblaLio.UserInterface.PropertyControls;
 
 namespace OblaLio.UserInterface
 {

@@ -10,7 +10,6 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Properties;
 using OblaLio.UICommands;
-using OblaLio.UserInterface.WorkingFrame;
 using Line = OblaLio.Geometry.Line;
 using Matrix = OblaLio.Geometry.Matrix;
 using Point = OblaLio.Geometry.Point3D;

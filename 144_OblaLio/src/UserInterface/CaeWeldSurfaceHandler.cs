@@ -1,16 +1,8 @@
-using OblaLio.Api.V231;
-using OblaLio.Api.V231.Display;
-using OblaLio.Api.V231.Extensibility;
-using OblaLio.Api.V231.Modeler;
 using OblaLio.Commands;
-using OblaLio.Controls.Options;
-using OblaLio.Controls.Options.Inputs;
-using OblaLio.Controls.Options.Sliders;
 using OblaLio.Geometry;
 using OblaLio.Journal;
 using OblaLio.Modeler;
 using OblaLio.UICommands;
-using OblaLio.Utilities.TypeConverters;
 using OblaLio.Collections;
 using SpaceMath;
 using SpaceMath.Geometry;
@@ -19,10 +11,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using OblaLio.Api.V231.Business;
 using IProblemArea = OblaLio.Api.V231.Extensibility.IProblemArea;
-using OblaLio.Commands.FindFix;
-using OblaLio.UserInterface.Utilities;
 using TypeConverter = OblaLio.Utilities.TypeConverters.TypeConverter;
 
 namespace OblaLio.UserInterface

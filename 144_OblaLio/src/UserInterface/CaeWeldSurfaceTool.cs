@@ -2,7 +2,6 @@ using OblaLio.Collections;
 using OblaLio.Numeric;
 using OblaLio.Properties;
 using OblaLio.UICommands;
-using OblaLio.UICommands.Categories;
 using System.Collections.Generic;
 using System.Windows.Controls.WpfPropertyGrid.Attributes;
 

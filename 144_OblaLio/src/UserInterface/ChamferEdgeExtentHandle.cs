@@ -1,12 +1,10 @@
 using System;
 using System.Drawing;
 using OblaLio;
-using OblaLio.Annotation;
+using OblaLio.Annotations;
 using OblaLio.Commands;
-using OblaLio.Commands.Selection;
 using OblaLio.Core.Design;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using OblaLio.Modeler;
 using OblaLio.Tools;
 using OblaLio.UserInterface;

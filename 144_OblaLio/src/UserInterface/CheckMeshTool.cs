@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using OblaLio.UICommands;
 using OblaLio.Commands;
 using System.Linq;

@@ -6,7 +6,6 @@ namespace OblaLio.UserInterface
     using OblaLio.Geometry;
     using OblaLio.Modeler;
     using OblaLio.UICommands;
-    using OblaLio.Models;
 
     using Resource = OblaLio.Properties.Resources;
 

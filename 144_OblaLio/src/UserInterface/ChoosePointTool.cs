@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using OblaLio.Geometry;
-using OblaLio.InfoCenter;
-using OblaLio.Modes.Structure.Quilting;
 using OblaLio.Properties;
 using OblaLio.UICommands;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using OblaLio.Commands;
-using OblaLio.InfoCenter;
 using OblaLio.UICommands;
 
 namespace OblaLio.UserInterface

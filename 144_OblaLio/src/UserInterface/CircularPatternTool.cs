@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using OblaLio.UserInterface.Creation.Interaction.Handles;
-using OblaLio.UserInterface.Creation.Tools;
 using OblaLio.Api.V19.Extensibility;
 using OblaLio.UICommands;
 using OblaLio.Geometry;
@@ -10,7 +8,6 @@ using OblaLio.Api.V18;
 using OblaLio.Api.V19.Display;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Api.V19.Modeler;
-using OblaLio.Api.V19.Controls;
 
 
 namespace OblaLio.UserInterface

@@ -6,7 +6,7 @@ using OblaLio.DCMSketch;
 using OblaLio.Geometry;
 using OblaLio.Sketch;
 using System.Windows.Forms;
-using OblaLio.Annotation;
+using OblaLio.Annotations;
 using OblaLio.Commands;
 
 namespace OblaLio.UserInterface

@@ -1,5 +1,5 @@
 using System.Drawing;
-using OblaLio.Annotation;
+using OblaLio.Annotations;
 using OblaLio.Geometry;
 using Color = System.Drawing.Color;
 using OblaLio.DCMSketch;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using OblaLio.Annotation;
+using OblaLio.Annotations;
 using OblaLio.Commands;
 using OblaLio.DCMSketch;
 using OblaLio.Geometry;

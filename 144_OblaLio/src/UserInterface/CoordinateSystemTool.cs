@@ -1,6 +1,5 @@
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.UserInterface.ViewModels.Immersive;
 using OblaLio.Collections;
 
 namespace OblaLio.UserInterface

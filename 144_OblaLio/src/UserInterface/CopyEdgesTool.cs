@@ -1,17 +1,6 @@
-using OblaLio.Addins;
-using OblaLio.Api.V222;
-using OblaLio.Api.V222.Geometry;
-using OblaLio.Cad.Geometry;
 using OblaLio.Commands;
-using OblaLio.DividedSurfaces;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
-using OblaLio.GraphicsScene;
 using OblaLio.Inference;
-using OblaLio.Internal.Cad;
-using OblaLio.Interop;
-using OblaLio.Visualization;
-using OblaLio.Hardware;
 
 namespace OblaLio.UserInterface
 {

@@ -7,11 +7,10 @@ using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Sketch;
 using OblaLio.UICommands;
-using OblaLio.Annotation;
+using OblaLio.Annotations;
 using OblaLio.Commands.Script;
 using LineSegment = OblaLio.Geometry.LineSegment;
 using System.Windows.Forms;
-using OblaLio.Commands.Tools;
 using OblaLio.Collections;
 using OblaLio.Properties;
 
@@ -93,7 +92,7 @@ namespace OblaLio.UserInterface
 
         public override SectionMode SupportedModes
         {
-            get { return SectionMode.NonSection; }
+            get { return SectionMode.ThreeD; }
         }
 
         public override bool CancelInteraction()

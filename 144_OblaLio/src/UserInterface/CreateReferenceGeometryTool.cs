@@ -1,11 +1,7 @@
-using OblaLio.Application.Backstage.Views;
-using OblaLio.Application.Shell.Views;
-using OblaLio.Application.Shell.Views.Immersive;
 using OblaLio.Controls;
 using OblaLio.Geometry;
 using OblaLio.UICommands;
 using OblaLio.Core.Design;
-using OblaLio.Scene;
 
 namespace OblaLio.UserInterface
 {

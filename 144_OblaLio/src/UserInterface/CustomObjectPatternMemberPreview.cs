@@ -1,7 +1,6 @@
 using OblaLio;
 using OblaLio.Display;
 using OblaLio.Geometry;
-using OblaLio.GeometryImplementation;
 using IGraphics = OblaLio.IGraphics;
 
 namespace OblaLio.UserInterface

@@ -3,10 +3,8 @@ using System.Linq;
 using System.Reflection;
 using OblaLio.Commands;
 using OblaLio.Drawing;
-using OblaLio.GraphicsSystem;
-using OblaLio.Annotation;
+using OblaLio.Annotations;
 using OblaLio.Sketch;
-using OblaLio.Graphics.Rendering;
 
 namespace OblaLio.UserInterface
 {

@@ -1,7 +1,5 @@
 namespace OblaLio.UserInterface
 {
-    using Melmedex.Common.Diagnostics;
-    using Melmedex.CS.Foundation.Licensing;
     using ExtPl.File.Structured;
     using ExtPl.System;
     using ExtPl.UI;
@@ -14,28 +12,15 @@ namespace OblaLio.UserInterface
     using SKM.Tolerances;
     using OblaLio;
     using OblaLio.Annotations;
-    using OblaLio.Attributes;
-    using OblaLio.Audit.User;
     using OblaLio.Collections;
-    using OblaLio.CustomDetail;
-    using OblaLio.DetailEditor.Properties;
     using OblaLio.Drawing;
     using OblaLio.Geometry;
-    using OblaLio.GlobalUndo;
-    using OblaLio.Gui;
-    using OblaLio.Images;
     using OblaLio.Journal;
-    using OblaLio.Journal.Actions.Commands;
     using OblaLio.Modeler;
-    using OblaLio.MultiBodyModeler;
     using OblaLio.Properties;
-    using OblaLio.Selection;
     using OblaLio.Tools;
     using OblaLio.UICommands;
     using OblaLio.UserInterface;
-    using OblaLio.UserInterface.Automation;
-    using OblaLio.UserInterface.Help;
-    using OblaLio.Utility;
     using SPI.Colors;
     using System;
     using System.Collections.Generic;

@@ -2,14 +2,12 @@ using System;
 using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Forms;
-using OblaLio.Configuration;
 using Control = System.Windows.Controls.Control;
 using Binding = System.Windows.Data.Binding;
 using MenuItem = System.Windows.Controls.MenuItem;
 using System.Windows.Input;
 using RalvoLio.Controls.Generic;
 using RalvoLio.ViewModels;
-using OblaLio.CodeHelpers.DesignWindow;
 
 namespace OblaLio.UserInterface
 {

@@ -6,30 +6,13 @@ namespace OblaLio.UserInterface
     using System.Windows.Forms;
     using OblaLio;
     using OblaLio.Annotations;
-    using OblaLio.Annotations.Scripting;
-    using OblaLio.Base.Commands.Dimension;
-    using OblaLio.Base.UndoAtomicOperations;
     using OblaLio.Collections;
     using OblaLio.Commands;
-    using OblaLio.Content;
     using OblaLio.Geometry;
-    using OblaLio.Hud;
-    using OblaLio.Internal.Expressions;
-    using OblaLio.Invariants;
-    using OblaLio.IO.Parasolid;
-    using OblaLio.ItemProperties;
     using OblaLio.Journal;
-    using OblaLio.Mesh;
     using OblaLio.Properties;
-    using OblaLio.Selection;
-    using OblaLio.Selection.SelectionFilters;
     using OblaLio.SessionCore;
     using OblaLio.Tools;
-    using OblaLio.UI.Actions;
-    using OblaLio.UI.Actions.Parameters;
-    using OblaLio.UI.DotNetBarControls;
-    using OblaLio.UI.Persistence;
-    using OblaLio.Visuals;
 
     public partial class DimensionTool : DynamicDatumTool, IHasExpandedHudViewModelInfo, IHasHudViewModelInfo, IHasToolOptions, IMiniToolbar, IJournalValidateClassProvider, ICustomSelection, IHasToolProperties, ITool, IToolGuide, IHasToolHints
     {

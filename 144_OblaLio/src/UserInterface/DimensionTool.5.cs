@@ -5,19 +5,12 @@ using System.Windows.Controls;
 using System.Windows.Media.Media3D;
 using System.Windows.Threading;
 using OblaLio.Annotations;
-using OblaLio.Api.V222;
-using OblaLio.Api.V222.Annotations;
-using OblaLio.Api.V222.Geometry;
-using OblaLio.Cad;
-using OblaLio.Cad.Selection;
 using OblaLio.Commands;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Inference;
 using OblaLio.Numeric;
 using OblaLio.Ribbon.V23;
-using OblaLio.Settings.Legacy;
-using OblaLio.Settings.OptionPage;
 using int64 = System.Int64;
 
 namespace OblaLio.UserInterface

@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using OblaLio.Geometry;
 using OblaLio.Collections;
 using OblaLio.Annotations;
-using OblaLio.UserInterface.Dimensions;
-using OblaLio.Settings.Infrastructure;
-using OblaLio.Extensions;
 
 namespace OblaLio.UserInterface
 {

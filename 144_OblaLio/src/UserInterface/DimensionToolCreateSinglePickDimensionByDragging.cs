@@ -1,7 +1,4 @@
-using Melmedex.Framework.EventAggregation.Interfaces;
-using Melmedex.Framework.EventAggregation.PubSub;
 using OblaLio.Annotations;
-using OblaLio.AppFx.Ribbon.Integration;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Journal;

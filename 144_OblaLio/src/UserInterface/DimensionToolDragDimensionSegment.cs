@@ -1,10 +1,6 @@
-using Melmedex.Framework.EventAggregation.Interfaces;
-using Melmedex.Framework.EventAggregation.PubSub;
-using Melmedex.Metaphase.Aggregation.Common.BaseClasses;
 using OblaLio.Annotations;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.MathExtensions;
 using OblaLio.SessionCore;
 using OblaLio.Sketch;
 using System;

@@ -1,9 +1,7 @@
 using System;
 using OblaLio.Annotations;
-using OblaLio.Application.Utility;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.Internal;
 using MouseEventArgs = System.Windows.Forms.MouseEventArgs;
 
 namespace OblaLio.UserInterface

@@ -1,7 +1,5 @@
-using OblaLio.Application.Utility;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.Internal;
 using OblaLio.Properties;
 using MouseEventArgs = System.Windows.Forms.MouseEventArgs;
 

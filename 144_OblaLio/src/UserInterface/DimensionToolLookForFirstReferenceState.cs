@@ -1,11 +1,6 @@
-using Melmedex.Framework.EventAggregation.Interfaces;
-using Melmedex.Framework.EventAggregation.PubSub;
-using Melmedex.Metaphase.SimDataDefinition;
 using OblaLio.Annotations;
-using OblaLio.AppFx.Ribbon.Integration;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.Imaging;
 using OblaLio.SessionCore;
 using OblaLio.Sketch;
 using System;

@@ -1,5 +1,4 @@
 using OblaLio.Annotations;
-using OblaLio.AppFx.Ribbon.Integration;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Journal;

@@ -1,12 +1,6 @@
-using Melmedex.Framework.EventAggregation.Interfaces;
-using Melmedex.Framework.EventAggregation.PubSub;
-using Melmedex.Metaphase.Aggregation.Common.BaseClasses;
-using Melmedex.Metaphase.SimDataDefinition;
 using OblaLio.Annotations;
-using OblaLio.AppFx.Ribbon.Integration;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.MathExtensions;
 using OblaLio.SessionCore;
 using System;
 using System.Collections.Generic;

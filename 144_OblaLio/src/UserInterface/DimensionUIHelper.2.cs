@@ -3,7 +3,6 @@ namespace OblaLio.UserInterface
     using System;
     using System.Collections.Generic;
     using OblaLio.Annotations;
-    using OblaLio.BuildVersion;
     using OblaLio.Collections;
     using OblaLio.Drawing;
     using OblaLio.Geometry;

@@ -2,8 +2,6 @@ using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
-using OblaLio.Json;
 using OblaLio.Modeler;
 using System;
 using System.Collections.Generic;

@@ -6,19 +6,10 @@ using System.Windows.Forms;
 using System.Windows.Forms.Integration;
 
 using OblaLio.Annotations;
-using OblaLio.Annotations.Info;
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.Document;
-using OblaLio.Framework.Themes;
 using OblaLio.Geometry;
-using OblaLio.Parameters;
-using OblaLio.Services.Presentation;
-using OblaLio.UIObjects;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Drawing;
-using OblaLio.UserInterface.Themes;
-using OblaLio.UserInterface.Utilities;
 using DevComponents.DotNetBar;
 
 #endregion

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Linq;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using OblaLio.Commands;
 using System.Windows.Forms;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.ModelTree;
 using OblaLio.SessionCore;
 using OblaLio.UserInterface.Snap;
 

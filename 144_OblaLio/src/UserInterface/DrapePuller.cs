@@ -2,7 +2,6 @@ using System;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.Model.Interaction;
 using OblaLio.Modeler;
 
 namespace OblaLio.UserInterface

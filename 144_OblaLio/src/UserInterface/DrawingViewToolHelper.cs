@@ -4,8 +4,6 @@ using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Tools;
-using OblaLio.UserInterface.WindowSettings;
 using Color = System.Drawing.Color;
 using Document = OblaLio.Document;
 

@@ -27,7 +27,7 @@ namespace OblaLio.UserInterface
             // SnapObject is set so that SearchDynamicMidPointSnapProvider can tell this curve's
             // own provider apart and skip intersecting a curve with itself.
             if (snapProvider is SketchMultiDragger.SnapOriginalCurveShape)
-                ((snapProvider as SketchMultiDragger.SnapOriginalCurveShape).SnapObject = sketchCurve);
+                (snapProvider as SketchMultiDragger.SnapOriginalCurveShape).SnapObject = sketchCurve;
             return snapProvider;
         }
 

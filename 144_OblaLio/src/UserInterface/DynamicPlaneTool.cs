@@ -7,7 +7,6 @@ using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Drawing;
-using Melmedex.Utilities;
 using OblaLio.Geometry;
 using OblaLio.Sketch;
 using OblaLio.UICommands;

@@ -4,11 +4,9 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.UserInterface.Options;
 using OblaLio.UserInterface.Snap;
 using OblaLio.Commands;
 using OblaLio.Sketch;
-using OblaLio.UserInterface.Options.ForeignPageProviders;
 
 namespace OblaLio.UserInterface
 {

@@ -3,7 +3,6 @@ using OblaLio.Collections;
 using OblaLio.DCMSketch;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
-using OblaLio.HostInterop;
 using OblaLio.Sketch;
 using System.Linq;
 

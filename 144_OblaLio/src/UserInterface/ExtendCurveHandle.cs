@@ -6,7 +6,6 @@ namespace OblaLio.UserInterface
     using OblaLio.Geometry;
     using OblaLio.Modeler;
     using OblaLio.UICommands;
-    using OblaLio.Models;
 
     /// <summary>
     /// Drag handle that extends a curve, following either the curve itself or a straight line when

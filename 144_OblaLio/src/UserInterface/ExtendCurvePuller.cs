@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.Model.Interaction;
 using OblaLio.Modeler;
 using OblaLio.Properties;
 using OblaLio.Sketch;

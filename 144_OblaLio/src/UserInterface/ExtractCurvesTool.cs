@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using OblaLio.Annotation;
+using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
@@ -8,7 +8,6 @@ using OblaLio.Properties;
 using OblaLio.Sketch;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using OblaLio.Utility;
 using System.Linq;
 
 namespace OblaLio.UserInterface

@@ -5,7 +5,6 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Properties;
 using OblaLio.Sketch;
-using OblaLio.Model.Interaction;
 
 namespace OblaLio.UserInterface
 {

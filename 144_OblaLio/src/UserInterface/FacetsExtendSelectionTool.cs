@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using OblaLio.Properties;
 using OblaLio.UICommands;
 

@@ -2,21 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using OblaLio.Bpm;
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.DisplayStyle;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
-using OblaLio.Hud;
 using OblaLio.Journal;
 using OblaLio.Modeler;
 using OblaLio.Nominal;
-using OblaLio.PrimaryTransaction;
 using OblaLio.Properties;
 using OblaLio.SheetMetal;
 using OblaLio.Sketch;
-using OblaLio.Topology;
 using OblaLio.UICommands;
 
 namespace OblaLio.UserInterface

@@ -1,10 +1,8 @@
-using Melmedex.Utilities;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Properties;
 using OblaLio.UICommands;
 using System.Collections.Generic;
-using OblaLio.Application.Utilities;
 
 namespace OblaLio.UserInterface
 {

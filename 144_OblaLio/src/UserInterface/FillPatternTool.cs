@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using OblaLio.UserInterface.Creation.Interaction.Handles;
-using OblaLio.UserInterface.Creation.Tools;
 using OblaLio.Api.V19.Extensibility;
 using OblaLio.UICommands;
 using OblaLio.Geometry;

@@ -7,20 +7,10 @@ using OblaLio.Commands;
 using OblaLio.Commands.SheetMetal;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
-using OblaLio.Internal.Drawing;
-using OblaLio.Internal.Graphics;
-using OblaLio.Internal.UserInterface;
-using OblaLio.Interop.Base;
-using OblaLio.Math;
-using OblaLio.Messages;
 using OblaLio.Modeler;
-using OblaLio.Mt;
-using OblaLio.Native;
 using OblaLio.Numeric;
 using OblaLio.Properties;
 using OblaLio.SheetMetal;
-using OblaLio.SpaceUIWindows.Tools.Hud;
 using OblaLio.Tools;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
@@ -32,7 +22,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using OblaLio.Services;
 
 namespace OblaLio.UserInterface
 {

@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using System.Drawing;
-using OblaLio.Tools.UI;
 using OblaLio.Geometry;
 using OblaLio.SheetMetal;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.DragHandles;
 
 
 namespace OblaLio.UserInterface {

@@ -8,7 +8,6 @@ using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
 using OblaLio.UICommands;
-using OblaLio.UserInterface.Options;
 
 namespace OblaLio.UserInterface
 {

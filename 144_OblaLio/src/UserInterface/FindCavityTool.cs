@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using OblaLio.Properties;
 using OblaLio.UICommands;
 using System.Linq;

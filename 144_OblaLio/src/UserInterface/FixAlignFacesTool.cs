@@ -1,7 +1,6 @@
 using OblaLio.Collections;
 using OblaLio.Numeric;
 using OblaLio.UICommands;
-using OblaLio.UICommands.Categories;
 using System;
 using System.Collections.Generic;
 using System.Windows.Controls.WpfPropertyGrid.Attributes;

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Modeler;
-using OblaLio.Utility;
 using OblaLio.UICommands;
 
 namespace OblaLio.UserInterface

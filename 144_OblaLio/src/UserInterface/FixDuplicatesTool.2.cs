@@ -1,11 +1,7 @@
 using OblaLio.Commands;
-using OblaLio.Customization;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
-using OblaLio.MeshData;
 using OblaLio.Modeler;
 using OblaLio.UICommands;
-using OblaLio.Utility;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

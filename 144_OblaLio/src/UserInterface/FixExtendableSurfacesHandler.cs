@@ -6,9 +6,7 @@ using OblaLio.Core;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Sketch;
-using OblaLio.UserInterface.Statistics;
 using OblaLio.UICommands;
-using OblaLio.UserInterface.Prompts;
 using Resources = OblaLio.Properties.Resources;
 using HintResources = OblaLio.Properties.HintResources;
 

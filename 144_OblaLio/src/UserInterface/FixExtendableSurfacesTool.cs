@@ -1,6 +1,5 @@
 using OblaLio.Collections;
 using OblaLio.UICommands;
-using OblaLio.UICommands.Categories;
 using System.Collections.Generic;
 using System.Windows.Controls.WpfPropertyGrid.Attributes;
 

@@ -5,13 +5,10 @@ using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Modeler.Implementation;
 using OblaLio.Sketch;
-using OblaLio.UserInterface.Statistics;
 using OblaLio.Properties;
 using OblaLio.Connect;
 using OblaLio.Journal;
-using OblaLio.Messages.Validation;
 
 using Resources = OblaLio.Properties.Resources;
 using HintResources = OblaLio.Properties.HintResources;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Modeler;
-using OblaLio.Utility;
 using System.Windows.Forms;
 
 namespace OblaLio.UserInterface

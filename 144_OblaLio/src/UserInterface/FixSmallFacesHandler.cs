@@ -3,7 +3,6 @@ using OblaLio.UICommands;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using OblaLio.Scenario;
 using OblaLio.Collections;
 using OblaLio.Modeler;
 using OblaLio.Geometry;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Melmedex.Core.Units;
 using RalvoLio.ViewModels.Immersive.ImmersiveControls.Regions;
 using RalvoLio.ViewModels.Immersive.ImmersiveControls.Specializations.Composites;
 using RalvoLio.ViewModels.Immersive.ImmersiveControls.Specializations.Primitives;

@@ -1,4 +1,4 @@
-using OblaLio.Annotation;
+using OblaLio.Annotations;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
 

@@ -1,27 +1,9 @@
 #region OblaLio Namespaces
-using OblaLio.AddinFramework.Services;
-using OblaLio.Application.Science.Utility;
-using OblaLio.Application.Science.Utility.CAE;
-using OblaLio.Client.GraphicsUI.Utilities;
 using OblaLio.Core;
 using OblaLio.Drawing;
-using OblaLio.Foundation.Numeric;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
-using OblaLio.Grid;
-using OblaLio.Internal.Interface;
-using OblaLio.Math;
-using OblaLio.Math.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Nominal;
-using OblaLio.User.Model;
-using OblaLio.User.Nominal;
-using OblaLio.User.Nominal.Geometry;
-using OblaLio.User.Nominal.Math.Geometry;
-using OblaLio.User.Nominal.Modeler;
-using OblaLio.UserInterface.Geometry;
-using OblaLio.UserInterface.SelectionFilter;
-using OblaLio.Utilities;
 using OblaLioPreferences.Customization;
 #endregion
 using System;

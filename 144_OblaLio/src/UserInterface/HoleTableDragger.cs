@@ -4,8 +4,6 @@ using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.UserInterface.Drawing.Candidate;
-using OblaLio.UserInterface.Snapping;
 
 namespace OblaLio.UserInterface
 {

@@ -2,7 +2,6 @@ using OblaLio.Collections;
 using OblaLio.DCMSketch;
 using OblaLio.Sketch;
 using OblaLio.Geometry;
-using OblaLio.UI;
 using OblaLio.Commands;
 using OblaLio.Serialization;
 

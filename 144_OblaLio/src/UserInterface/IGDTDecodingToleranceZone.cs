@@ -1,18 +1,9 @@
-using OblaLio.Api.V222.Annotations;
-using OblaLio.Api.V222.Drawing;
-using OblaLio.Api.V222.Geometry;
-using OblaLio.Cad;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Inference;
 using OblaLio.Numeric;
-using OblaLio.Api.V231.Annotations;
-using OblaLio.Api.V231.Modeler;
-using OblaLio.Commands.Sketches;
 using OblaLio.Commands;
-using OblaLio.Api.V231.Sketch;
 using FeatureType = OblaLio.Api.V231.Annotations.FeatureType;
-using OblaLio.Api.V231.Evaluators.Geometry;
 
 namespace OblaLio.UserInterface
 {

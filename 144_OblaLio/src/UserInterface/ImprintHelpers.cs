@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
-using OblaLio.Design;
 using OblaLio.Geometry;
-using OblaLio.InferenceTools;
 using OblaLio.Sketch;
 
 namespace OblaLio.UserInterface

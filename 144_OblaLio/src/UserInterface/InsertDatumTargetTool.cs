@@ -1,14 +1,11 @@
-using Melmedex.Core.Units;
 using OblaLio.Annotations;
 using OblaLio.Commands;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Modeler.Serialization;
 using OblaLio.Properties;
 using OblaLio.SessionCore;
 using OblaLio.UICommands;
-using OblaLio.UserInterface.Handles;
 using System;
 using System.Windows.Forms;
 

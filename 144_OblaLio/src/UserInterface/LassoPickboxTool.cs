@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using OblaLio.Visualization;
 using OblaLio.Properties;
 
 namespace OblaLio.UserInterface

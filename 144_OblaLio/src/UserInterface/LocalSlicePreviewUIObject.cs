@@ -1,11 +1,8 @@
 using System.Collections.Generic;
 using System.Drawing;
 using OblaLio.Collections;
-using OblaLio.Extensions;
-using OblaLio.Extensions.Utilities;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.SimpleAppearance;
 using OblaLio.Sketch;
 
 namespace OblaLio.UserInterface

@@ -4,7 +4,7 @@ using OblaLio.Modeler;
 
 namespace OblaLio.UserInterface
 {
-    using OblaLio.Annotation;
+    using OblaLio.Annotations;
     using OblaLio.Commands;
     using OblaLio.Core;
 

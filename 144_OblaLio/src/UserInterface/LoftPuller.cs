@@ -2,12 +2,7 @@ using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Properties;
-using OblaLio.UserInterface.Highlight;
-using OblaLio.UserInterface.Jet;
-using OblaLio.UserInterface.Jet.Toast;
-using OblaLio.UserInterface.Jet.Windows;
 using OblaLio.UserInterface.Snap;
-using OblaLio.Utility;
 
 namespace OblaLio.UserInterface
 {

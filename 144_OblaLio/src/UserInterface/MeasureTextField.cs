@@ -1,5 +1,4 @@
 using OblaLio.Geometry;
-using OblaLio.Journal.CommandCapsules;
 using OblaLio.Numeric;
 using System.Drawing;
 using System.Text;

@@ -7,9 +7,7 @@ using System.Collections.Generic;
 using OblaLio;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.IncubatorInterfaces;
 using OblaLio.BlockModeler;
-using OblaLio.Analytics;
 
 namespace OblaLio.UserInterface
 {

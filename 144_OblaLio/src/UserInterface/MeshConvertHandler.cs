@@ -6,7 +6,6 @@ using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
 using OblaLio.UICommands;
-using OblaLio.UserInterface.Options;
 
 namespace OblaLio.UserInterface
 {

@@ -6,7 +6,6 @@ using System.Linq;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.UICommands;
-using OblaLio.UserInterface.Options;
 
 namespace OblaLio.UserInterface
 {

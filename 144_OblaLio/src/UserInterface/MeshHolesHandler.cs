@@ -14,7 +14,6 @@ using OblaLio.Modeler;
 using OblaLio.Properties;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.DockedWindows;
 using OblaLio.UICommands;
 
 namespace OblaLio.UserInterface

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using OblaLio.Properties;
 using OblaLio.UICommands;
 using System.Linq;

@@ -1,10 +1,7 @@
-using OblaLio.Application.Design;
-using OblaLio.Application.Design.UI.Interaction;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.UICommands;
-using OblaLio.UserInterface.AdditiveMfgTools;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,6 +1,5 @@
 using RalvoLio.Controls.Immersive;
 using OblaLio.Commands;
-using OblaLio.Foundation.Extensions;
 using OblaLio.Geometry;
 using OblaLio.Properties;
 using OblaLio.UICommands;

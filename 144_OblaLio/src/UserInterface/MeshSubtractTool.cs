@@ -1,10 +1,7 @@
 using RalvoLio.Controls;
 using RalvoLio.Controls.Native.Immersive;
 using OblaLio.Collections;
-using OblaLio.StoredSelection;
-using OblaLio.UI;
 using OblaLio.UICommands;
-using OblaLio.UserInterface.Customization;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

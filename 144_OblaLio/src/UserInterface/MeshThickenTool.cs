@@ -1,7 +1,6 @@
 using RalvoLio.Controls;
 using RalvoLio.Controls.Native.Immersive;
 using OblaLio.Collections;
-using OblaLio.UI;
 using OblaLio.UICommands;
 using System.Collections;
 using System.Collections.Generic;

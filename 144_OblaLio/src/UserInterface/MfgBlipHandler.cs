@@ -6,7 +6,6 @@ using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Utility;
 using OblaLio.UICommands;
 
 namespace OblaLio.UserInterface

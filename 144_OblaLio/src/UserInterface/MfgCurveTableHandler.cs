@@ -1,6 +1,6 @@
+using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.Graphics.Rendering;
 using OblaLio.Properties;
 using OblaLio.Sketch;
 using System;
@@ -139,7 +139,7 @@ namespace OblaLio.UserInterface
     public override void OnMouseMove(MouseHandlerEventArgs eventArgs, ICursorRay csrRay)
     {
 
-      if (((IHostWindow)Window).ViewManipulation != OblaLio.ViewManipulation.None)
+      if (((IHostWindow)Window).ViewManipulation != ViewManipulation.None)
         return;
       // Only the first ray is kept in the field; later moves pass their own ray straight to
       // MouseMoved.

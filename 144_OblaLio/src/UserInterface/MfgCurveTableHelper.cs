@@ -5,8 +5,6 @@ using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
-using OblaLio.Graphics.Rendering;
 using static OblaLio.Modeler.FitCurveHelper;
 using OblaLio.Numeric;
 using OblaLio.Properties;

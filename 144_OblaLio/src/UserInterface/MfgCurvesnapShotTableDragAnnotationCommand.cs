@@ -3,7 +3,6 @@ using OblaLio.Annotations;
 using OblaLio.Commands;
 using OblaLio.Controls;
 using OblaLio.SessionCore;
-using OblaLio.UIResources.Display.AnnotationUVs.BallonLabels;
 
 namespace OblaLio.UserInterface
 {

@@ -10,13 +10,8 @@ using OblaLio.Commands;
 using OblaLio.Sketch;
 using OblaLio.UICommands;
 using OblaLio.Drawing;
-using OblaLio.MultiBody;
 using OblaLio.Properties;
 using OblaLio.UserInterface;
-using OblaLio.Rendering;
-using OblaLio.Ribbons;
-using OblaLio.Rendering.Scene;
-using OblaLio.Resx;
 using Image = System.Drawing.Image;
 using OblaLio.Structure;
 

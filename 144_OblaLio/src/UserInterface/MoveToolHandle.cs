@@ -6,7 +6,6 @@ using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.LineStyles;
 using OblaLio.Sketch;
 
 namespace OblaLio.UserInterface

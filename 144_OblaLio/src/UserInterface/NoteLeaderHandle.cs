@@ -8,11 +8,7 @@ using OblaLio.Annotations;
 using Design = OblaLio.Core.Design;
 using ICursor = OblaLio.UI.ICursor;
 using Graphics = OblaLio.Graphics.Graphics;
-using OblaLio.Graphics;
 using System.Drawing;
-using OblaLio.Scene;
-using OblaLio.GraphicsInternal;
-using OblaLio.MathInternal;
 #endregion
 
 #pragma warning disable 0108

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using OblaLio.Annotations;
-using OblaLio.Annotations.Structures;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using OblaLio.SessionCore;
 namespace OblaLio.UserInterface
 {

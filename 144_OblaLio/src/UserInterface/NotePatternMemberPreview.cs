@@ -3,7 +3,6 @@ using OblaLio;
 using OblaLio.Annotations;
 using OblaLio.Display;
 using OblaLio.Geometry;
-using OblaLio.GeometryImplementation;
 using IGraphics = OblaLio.IGraphics;
 
 namespace OblaLio.UserInterface

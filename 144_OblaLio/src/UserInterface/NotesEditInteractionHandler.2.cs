@@ -4,16 +4,10 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using OblaLio.Annotations;
-using OblaLio.Api.V231.Views;
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.Controls.ImmersiveWpf.Interop;
 using OblaLio.Geometry;
-using OblaLio.Persistence;
-using OblaLio.Presentations;
-using OblaLio.Util.CoreService.CoreProxy.Kernel.Modeler;
 using Point = System.Drawing.Point;
-using OblaLio.Application.Framework;
 using ITextView = OblaLio.Annotations.ITextView;
 
 namespace OblaLio.UserInterface

@@ -11,7 +11,7 @@ using OblaLio;
 using Cursor = System.Windows.Forms.Cursor;
 using Cursors = System.Windows.Forms.Cursors;
 using MouseButtons = System.Windows.Forms.MouseButtons;
-using ViewManipulation = OblaLio.ViewManipulation;
+using ViewManipulation = OblaLio.UserInterface.ViewManipulation;
 
 namespace OblaLio.UserInterface
 {

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using OblaLio.Annotations;
-using OblaLio.Attributes.Persistent;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;

@@ -1,25 +1,13 @@
-using Melmedex.Utilities;
 using OblaLio.Annotations;
 using OblaLio.Api.V22;
-using OblaLio.Colors;
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.Controllers;
-using OblaLio.Customization.Licensing;
-using OblaLio.Customization.LibraryContributions;
-using OblaLio.Evaluation;
-using OblaLio.ExcelIntegration.Trackers;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
-using OblaLio.GraphicsComposition;
-using OblaLio.GraphicsScene;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Windows.Forms;
-using OblaLio.Utilities.Journaling;
 using OblaLio.Win32;
-using OblaLio.Win32.ThirdParty.Windows;
 
 namespace OblaLio.UserInterface
 {

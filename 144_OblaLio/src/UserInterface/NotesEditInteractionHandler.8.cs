@@ -6,7 +6,6 @@ using OblaLio.UserInterface;
 using OblaLio.UICommands;
 using OblaLio.Structure;
 using OblaLio.Annotations;
-using OblaLio.Internal;
 using OblaLio.Numeric;
 
 using Point = System.Drawing.Point;

@@ -1,8 +1,5 @@
 namespace OblaLio.UserInterface
 {
-    using Melmedex.Forge.Utilities;
-    using Melmedex.Forge.Utilities.Tools;
-    using Melmedex.Forge.Utilities.Tools.ToolGuide;
     using Commands;
     using Design;
     using Properties;

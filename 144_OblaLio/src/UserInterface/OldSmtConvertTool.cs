@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using OblaLio.Modeler;
-using OblaLio.Modeler.Lite;
 using OblaLio.UserInterface;
 
 namespace OblaLio.UserInterface

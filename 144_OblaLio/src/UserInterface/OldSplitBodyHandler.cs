@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.Commands.Intersect;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Modeler.Intersections;
 using OblaLio.Properties;
 using OblaLio.UICommands;
 

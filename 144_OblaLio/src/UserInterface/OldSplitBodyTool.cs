@@ -1,10 +1,6 @@
 using System.Collections.Generic;
 using OblaLio.Core;
-using OblaLio.HudUserInterface;
 using OblaLio.UICommands;
-using OblaLio.Application.Shell;
-using OblaLio.Application.Shell.Dynamics;
-using OblaLio.Application.Shell.ToolHandlers;
 
 namespace OblaLio.UserInterface
 {

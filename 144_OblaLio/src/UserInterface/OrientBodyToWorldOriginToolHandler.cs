@@ -1,18 +1,11 @@
-using OblaLio.ActionBar;
-using OblaLio.Application.Extensions;
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.Customization;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
-using OblaLio.Graphics.Primitives;
 using OblaLio.UICommands;
-using OblaLio.Utility;
 using System;
 
 namespace OblaLio.UserInterface
 {
-    using OblaLio.UserInterface.Coordinate;
 
     partial class OrientBodyToWorldOriginToolHandler : BaseToolHandler
     {

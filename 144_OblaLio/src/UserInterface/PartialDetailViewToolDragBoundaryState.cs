@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
-using OblaLio.Annotation;
-using OblaLio.Graphics;
+using OblaLio.Annotations;
 using OblaLio.Modeler;
 using OblaLio.Commands;
 using OblaLio.Properties;
-using OblaLio.Scene;
 using OblaLio.Tools;
 using OblaLio.UserInterface;
 

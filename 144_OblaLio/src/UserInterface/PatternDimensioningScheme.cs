@@ -1,15 +1,11 @@
 using System;
 using System.Collections.Generic;
-using OblaLio.Annotation.Dimensions;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
-using OblaLio.Pattern.CommandBuilders;
-using OblaLio.UserInterface.View.Dimension;
-using OblaLio.Annotation;
+using OblaLio.Annotations;
 using Matrix = OblaLio.Geometry.Matrix;
-using OblaLio.Pattern;
 using OblaLio.Sketch;
 
 namespace OblaLio.UserInterface

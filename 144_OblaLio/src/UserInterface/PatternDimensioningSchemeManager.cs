@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using OblaLio.Properties;
 
 namespace OblaLio.UserInterface

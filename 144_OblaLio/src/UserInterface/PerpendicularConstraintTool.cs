@@ -2,7 +2,6 @@ using OblaLio.Geometry;
 using OblaLio.Collections;
 using OblaLio.DCMSketch;
 using OblaLio.Sketch;
-using OblaLio.UI;
 using OblaLio.Commands;
 using OblaLio.Serialization;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using OblaLio.Commands;
-using OblaLio.DesignWindow;
 using OblaLio.UICommands;
 using OblaLio.Collections;
 

@@ -10,8 +10,6 @@ using OblaLio.Geometry;
 using OblaLio.UserInterface.Snap;
 using OblaLio.Properties;
 using OblaLio.Sketch;
-using OblaLio.UI;
-using OblaLio.Topology;
 using OblaLio.Numeric;
 using System.Linq;
 using IDatum = OblaLio.Topology.IDatum;

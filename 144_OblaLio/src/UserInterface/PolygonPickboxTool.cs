@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Visualization;
 using OblaLio.Properties;
 
 namespace OblaLio.UserInterface

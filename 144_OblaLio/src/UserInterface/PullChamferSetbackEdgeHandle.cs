@@ -1,9 +1,7 @@
 using System.Linq;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Rulers;
 using OblaLio.SheetMetal;
-using OblaLio.Modeler.UI;
 
 namespace OblaLio.UserInterface
 {

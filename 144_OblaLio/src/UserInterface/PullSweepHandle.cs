@@ -4,7 +4,6 @@ using System.Drawing;
 
 using OblaLio.Geometry;
 using OblaLio.Collections;
-using OblaLio.Attributes;
 using OblaLio.Sketch;
 using OblaLio.UserInterface.Snap;
 using OblaLio.Commands;

@@ -4,7 +4,6 @@ namespace OblaLio.UserInterface
 	using System.Collections.Generic;
 	using System.Drawing;
 	using System.Windows.Forms;
-	using Melmedex.Core.Collections.Specialized;
 	using Collections;
 	using DesignWindow;
 	using Geometry;

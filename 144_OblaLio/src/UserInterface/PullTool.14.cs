@@ -2,21 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Application.UserInterface;
-using OblaLio.Action;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Commands;
-using OblaLio.Drawing.Gizmo;
-using OblaLio.Graphics;
 using OblaLio.Modeler;
-using OblaLio.Tools.MathExpressions;
 using EndPoint=OblaLio.Geometry.EndPoint;
 using OblaLio.SheetMetal;
 using OblaLio.UserInterface;
 using Application.Editing;
 using OblaLio.Properties;
-using OblaLio.CommandCapsule;
-using OblaLio.Graphics.Decals;
 
 namespace OblaLio.UserInterface
 {

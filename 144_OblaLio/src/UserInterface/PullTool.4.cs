@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Model;
 using OblaLio.UICommands;
 using OblaLio.Commands;
 using OblaLio.Tools;

@@ -7,23 +7,14 @@ namespace OblaLio.UserInterface
     using System.Drawing.Drawing2D;
 
     using OblaLio;
-    using OblaLio.Application;
     using OblaLio.Commands;
     using OblaLio.Core;
     using OblaLio.Core.Design;
     using OblaLio.Drawing;
-    using OblaLio.Foundation;
     using OblaLio.Geometry;
-    using OblaLio.Graphics;
     using OblaLio.Journal;
     using OblaLio.Properties;
-    using OblaLio.Transactions;
     using OblaLio.UICommands;
-    using OblaLio.User.Interface;
-    using OblaLio.User.Model;
-    using OblaLio.UserInterface.ExtraElements;
-    using OblaLio.UserInterface.HUD.ViewModel;
-    using OblaLio.User.End;
     using static OblaLio.Commands.MoveableCommand;
     using static OblaLio.Commands.PullCommand;
     using static OblaLio.Collections.CollectionHelper;

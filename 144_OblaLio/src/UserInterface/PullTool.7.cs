@@ -1,10 +1,8 @@
 namespace OblaLio.UserInterface
 {
     using OblaLio.Commands;
-    using OblaLio.Customization;
     using OblaLio.Geometry;
     using OblaLio.UICommands;
-    using OblaLio.UserInterface.Profiling;
     using System;
     using System.Linq;
     using System.Windows.Forms;

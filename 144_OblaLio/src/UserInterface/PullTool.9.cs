@@ -10,21 +10,11 @@ using System.Windows.Forms.Integration;
 using OblaLio.Commands;
 using OblaLio.Commands.SheetMetal;
 using OblaLio.Geometry;
-using OblaLio.Icons;
 using OblaLio.Modeler;
-using OblaLio.Scene;
 using OblaLio.Sketch;
-using OblaLio.UndoRedo;
-using OblaLio.UserInterface.Snapping;
-using OblaLio.UserInterface.ToolGuide;
 using Point = OblaLio.Geometry.Point3D;
 using OblaLio.Collections;
 using OblaLio.Drawing;
-using OblaLio.Graphics;
-using OblaLio.Gxi;
-using OblaLio.UserInterface.ContextualToolbar;
-using OblaLio.UserInterface.Wpf.Controls;
-using OblaLio.UserInterface.Wpf;
 using Point3D = OblaLio.Geometry.Point3D;
 
 #endregion

@@ -1,15 +1,9 @@
-using Melmedex.OblaLio.Hosting.ProgressiveDisclosure;
-using Melmedex.OblaLio.UI.Commands;
-using Melmedex.OblaLio.Wpf;
-using Melmedex.OblaLio.Wpf.Controls;
 using RalvoLio.ViewModels.Immersive;
 using Unity;
 using OblaLio.Commands;
 using OblaLio.Controls;
-using OblaLio.Hosting;
 using OblaLio.Journal;
 using OblaLio.UICommands;
-using OblaLio.UserInterface.CommandHandlers;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,22 +1,14 @@
 using System;
 using System.Windows.Forms;
-using Melmedex.OblaLio.AddIn.SMTObserverSheetMetalSupport;
-using OblaLio.AddIn.Prism;
 using OblaLio.Api.V20.Modeler;
-using OblaLio.CAEModel;
 using OblaLio.Commands;
 using OblaLio.Commands.SheetMetal;
 using OblaLio.Collections;
-using OblaLio.ContextMenus;
 using OblaLio.Geometry;
 using OblaLio.Journal;
-using OblaLio.ObjectModel;
-using OblaLio.Session;
 using OblaLio.SheetMetal;
-using OblaLio.SpatialPartitioning;
 using OblaLio.UICommands;
 using OblaLio.UserInterface.Snap;
-using OblaLio.UserSettings;
 
 namespace OblaLio.UserInterface
 {

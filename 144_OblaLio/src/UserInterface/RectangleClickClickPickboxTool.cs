@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using OblaLio.Geometry;
-using OblaLio.Visualization;
 using OblaLio.Properties;
 
 namespace OblaLio.UserInterface

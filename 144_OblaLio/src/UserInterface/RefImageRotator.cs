@@ -3,7 +3,6 @@ namespace OblaLio.UserInterface;
 using System.Collections.Generic;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using RalvoLio.ViewModels.Immersive;
 
 /// <summary>

@@ -5,11 +5,9 @@ using OblaLio.Api.V19.Geometry;
 using OblaLio.UICommands;
 using OblaLio.Api.V19;
 using OblaLio.Commands;
-using OblaLio.Ui.Options;
 using OblaLio.Api.V19.Modeler;
 using OblaLio.Api.V19.Display;
 using OblaLio.Api.V19.Extensibility;
-using OblaLio.UserInterface.Creation.Tools;
 using ColorWPF = System.Windows.Media.Color;
 using ColorDisplay = OblaLio.Api.V19.Display.Color;
 

@@ -7,7 +7,6 @@ namespace OblaLio.UserInterface
     using System.Windows.Forms;
     using OblaLio.Collections;
     using OblaLio.Commands;
-    using OblaLio.Commands.Pull3D;
     using OblaLio.Commands.SheetMetal;
     using OblaLio.Geometry;
     using OblaLio.Properties;

@@ -3,10 +3,7 @@ using System.Windows.Forms;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Numeric;
-using OblaLio.PropertyUpdate;
-using OblaLio.Drawing.Primitives;
 using DrawingPrimitives = OblaLio.Drawing.Primitives;
-using OblaLio.UserInterface.Properties;
 using OblaLio.UserInterface.Snap;
 using System.Drawing;
 namespace OblaLio.UserInterface

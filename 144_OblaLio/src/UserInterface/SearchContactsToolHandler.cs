@@ -3,10 +3,8 @@ using System.Drawing;
 using System.Linq;
 
 using OblaLio;
-using OblaLio.MelmedexWindow.Docking;
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.Commands.Mixtool;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Properties;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using OblaLio.Geometry;
-using OblaLio.Visualization;
 using OblaLio.Core;
 using OblaLio.UICommands;
 using OblaLio.Properties;

@@ -5,12 +5,9 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using OblaLio.Annotations;
 using OblaLio.Commands;
-using OblaLio.DesignWindow;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Sketch;
-using OblaLio.UserInterface.Controls;
-using OblaLio.UserInterface.Handlers;
 using OblaLio.UserInterface.Snap;
 
 namespace OblaLio.UserInterface

@@ -16,7 +16,6 @@ using OblaLio.Numeric;
 using OblaLio.UICommands;
 using Cursor = System.Windows.Forms.Cursor;
 using Cursors = System.Windows.Forms.Cursors;
-using SheetMetalFlange = OblaLio.SheetMetal.SheetMetalFlange;
 using Point = OblaLio.Geometry.Point3D;
 using System.Drawing;
 using System.Drawing.Drawing2D;
@@ -1684,7 +1683,7 @@ namespace OblaLio.UserInterface
             if (LegacyHelper.NewSectionModes)
                 selectionOptionsPanel.UpdateFromSectionMode(Window.SectionMode, toolMode);
             else
-                selectionOptionsPanel.UpdateFromSectionMode(SectionMode.Annotation, toolMode);
+                selectionOptionsPanel.UpdateFromSectionMode(SectionMode.Sketch, toolMode);
             return selectionOptionsPanel;
         }
 
@@ -1879,7 +1878,7 @@ namespace OblaLio.UserInterface
                 // isPull2D equal to 1 limits the tool to Section mode.
                 if (isPull2D == 1)
                     return SectionMode.Section;
-                return SectionMode.Design | SectionMode.Annotation | SectionMode.Section;
+                return SectionMode.ThreeD | SectionMode.Sketch | SectionMode.Section;
             }
         }
 
@@ -1962,7 +1961,7 @@ namespace OblaLio.UserInterface
         /// </summary>
         public override void OnMouseDown(MouseHandlerEventArgs eventArgs, ICursorRay cursorRay)
         {
-            bool sketchMode = Window.SectionMode == SectionMode.Design;
+            bool sketchMode = Window.SectionMode == SectionMode.ThreeD;
 
             if (eventArgs.Button == MouseButtons.Left)
             {
@@ -2352,7 +2351,7 @@ namespace OblaLio.UserInterface
                 if (Window.SectionMode == SectionMode.Section)
                     text1 = Properties.HintResources.SelectSection;
 
-                if (Window.SectionMode == SectionMode.Annotation)
+                if (Window.SectionMode == SectionMode.Sketch)
                     text1 = Properties.HintResources.SelectSketch;
 
                 // The hint is chosen with this priority, lowest first: Shift with a selection,
@@ -2369,7 +2368,7 @@ namespace OblaLio.UserInterface
                 if (ModifierKeyHelper.IsPressed(Keys.Alt))
                     text1 = Properties.HintResources.SelectAlt;
 
-                if (Window.SectionMode == SectionMode.Annotation && ModifierKeyHelper.IsPressed(Keys.Alt))
+                if (Window.SectionMode == SectionMode.Sketch && ModifierKeyHelper.IsPressed(Keys.Alt))
                     return Properties.HintResources.SelectSketchAlt;
 
                 if (Window.PreselectionHit.Target is INominalEdge)

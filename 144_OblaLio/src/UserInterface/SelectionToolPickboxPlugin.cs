@@ -1,16 +1,8 @@
 using System.Linq.Expressions;
-using OblaLio.Business.Mouse;
-using OblaLio.ClientRules;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.Hex;
-using OblaLio.ModelTree;
 using OblaLio.Modeler;
-using OblaLio.DocObjectModel.Statistics;
-using OblaLio.FacetedGeometry;
-using OblaLio.Mesh;
 using OblaLio.Drawing;
-using OblaLio.DocObjectModel;
 using OblaLio.UserInterface.Snap;
 
 namespace OblaLio.UserInterface

@@ -3,7 +3,6 @@ namespace OblaLio.UserInterface
     using System;
     using System.Linq;
     using OblaLio.Collections;
-    using OblaLio.Topology;
     using OblaLio.UserInterface;
 
     /// <summary>

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using OblaLio.DataModel;
 using OblaLio.Geometry;
 using OblaLio.Serialization;
 using OblaLio.Xml.Serialization;
-using OblaLio.Xml.Serialization.Factory.Attributes;
 using OblaLio.Collections;
 
 namespace OblaLio.UserInterface

@@ -1,7 +1,6 @@
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Ridley;
 using OblaLio.UICommands;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using OblaLio.Api.V231.UI;
 
 
 namespace OblaLio.UserInterface

@@ -4,7 +4,6 @@ using OblaLio.Numeric;
 using OblaLio.UICommands;
 using OblaLio.Properties;
 using OblaLio.Geometry;
-using OblaLio.UICommands.Categories;
 using System.Collections.Generic;
 
 namespace OblaLio.UserInterface

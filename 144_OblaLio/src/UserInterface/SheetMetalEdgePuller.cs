@@ -7,7 +7,6 @@ using OblaLio.Commands.SheetMetal;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.OverlayDisplay;
 using OblaLio.SheetMetal;
 
 namespace OblaLio.UserInterface

@@ -3,7 +3,6 @@ using System.Drawing;
 using RalvoLio.FeatureTrackViewModels;
 using RalvoLio.Immersive;
 using OblaLio.Geometry;
-using OblaLio.UserInterface.Rendering;
 
 namespace OblaLio.UserInterface
 {

@@ -1,10 +1,6 @@
 using System;
 using System.Windows.Forms;
-using OblaLio.Application.SaveFileDialogAddons;
 using OblaLio.Connect;
-using OblaLio.UI;
-using OblaLio.UI.Forms;
-using OblaLio.UserInterface.Platform;
 
 namespace OblaLio.UserInterface
 {

@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Linq;
 using RalvoLio.FeatureTrackViewModels;
 using RalvoLio.Immersive;
-using OblaLio.UserInterface.Sketch;
 using Vector = OblaLio.Geometry.Vector;
 
 namespace OblaLio.UserInterface

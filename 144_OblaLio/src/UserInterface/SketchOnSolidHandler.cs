@@ -9,10 +9,8 @@ using OblaLio.UICommands;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Commands.SheetMetal;
-using OblaLio.CommandProcess;
 using OblaLio.Modeler;
 using OblaLio.SheetMetal;
-using OblaLio.Utilities;
 
 namespace OblaLio.UserInterface
 {

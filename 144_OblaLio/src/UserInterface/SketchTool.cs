@@ -4,11 +4,9 @@ using System.Windows.Forms;
 using OblaLio.UICommands;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
-using OblaLio.Interop;
 using OblaLio.Sketch;
 using OblaLio.Collections;
-using OblaLio.Graphics;
-using OblaLio.Annotation;
+using OblaLio.Annotations;
 
 namespace OblaLio.UserInterface
 {

@@ -7,7 +7,6 @@ using OblaLio.Geometry;
 using OblaLio.Drawing;
 using OblaLio.Numeric;
 using OblaLio.Sketch;
-using OblaLio.UserInterface.Properties;
 using Direction = OblaLio.Geometry.Direction;
 using OblaLio.Collections;
 

@@ -5,7 +5,6 @@ using System.Linq;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
-using OblaLio.Util;
 
 namespace OblaLio.UserInterface
 {

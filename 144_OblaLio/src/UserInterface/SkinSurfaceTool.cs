@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using OblaLio.MelmedexBackwardsKeyPoints;
 using OblaLio.Geometry;
-using OblaLio.Grips;
-using OblaLio.Math;
 using OblaLio.Numeric;
 using OblaLio.UICommands;
 

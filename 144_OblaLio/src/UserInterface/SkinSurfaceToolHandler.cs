@@ -6,11 +6,8 @@ using System.Windows.Forms;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.Loose;
 using OblaLio.Properties;
-using OblaLio.Tools.InteractionHandling;
 using OblaLio.UICommands;
-using OblaLio.Utilities;
 
 namespace OblaLio.UserInterface
 {

@@ -1,6 +1,5 @@
 using System;
 using OblaLio.Geometry;
-using OblaLio.Evaluation;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using OblaLio.Sketch;

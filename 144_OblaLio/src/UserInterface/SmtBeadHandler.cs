@@ -3,7 +3,6 @@ namespace OblaLio.UserInterface
     using System;
     using System.Collections.Generic;
     using System.Drawing;
-    using OblaLio.AdditionalModelData;
     using OblaLio.Collections;
     using OblaLio.Commands.SheetMetal;
     using OblaLio.Core;
@@ -13,7 +12,6 @@ namespace OblaLio.UserInterface
     using OblaLio.SessionCore;
     using OblaLio.Sketch;
     using OblaLio.UICommands;
-    using OblaLio.InteractionTypes;
     /// <summary>  
     /// A tool which lets users add beads on sheet metal.  
     /// </summary>  

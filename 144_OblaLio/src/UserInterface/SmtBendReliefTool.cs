@@ -1,6 +1,4 @@
-using OblaLio.Application.Framework;
 
-using OblaLio.UserInterfaceResources;
 using OblaLio.Properties;
 
 namespace OblaLio.UserInterface

@@ -5,19 +5,15 @@ using System.Drawing;
 using System.Linq;
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.Commands.FaceSplitter;
 using OblaLio.Commands.SheetMetal;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Modeler.Conversions;
-using OblaLio.Modeler.Geometry;
 using OblaLio.Numeric;
 using OblaLio.Properties;
 using OblaLio.SessionCore;
 using OblaLio.Sketch;
 using OblaLio.SheetMetal;
 using OblaLio.UICommands;
-using OblaLio.UserInterface.Sketching;
 
 namespace OblaLio.UserInterface
 {

@@ -1,7 +1,6 @@
 namespace OblaLio.UserInterface
 {
 	using System.Collections.Generic;
-	using OblaLio.AdditionalModelData;
 	using OblaLio.Collections;
 	using OblaLio.Commands.SheetMetal;
 	using OblaLio.Core;

@@ -1,14 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using OblaLio.Debug;
-using OblaLio.SolidModeling;
-using OblaLio.SolidModeling.Data;
-using OblaLio.UIFoundation.Toolbars.ToolbarClasses;
-using OblaLio.UIFoundation.Toolbars.Toolbars.NamedInterfaces;
-using OblaLio.UserInterface.InKernelCommands;
-using OblaLio.UserInterface.WindowSettings;
-using OblaLio.GX;
-using OblaLio.UserInterface.InKernelCommands.SheetMetal;
 
 namespace OblaLio.UserInterface
 {

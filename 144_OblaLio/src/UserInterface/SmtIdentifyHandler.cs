@@ -10,7 +10,6 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.SheetMetal;
 using OblaLio.UICommands;
-using OblaLio.UserInterface.Options;
 
 namespace OblaLio.UserInterface
 {

@@ -2,16 +2,13 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 
-using OblaLio.Annotation;
+using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Commands.SheetMetal;
-using OblaLio.ModelData;
 using OblaLio.Ribbon;
-using OblaLio.Sheet;
 using OblaLio.SheetMetal;
 using OblaLio.UICommands;
-using OblaLio.UndoRedo;
 
 using Session = OblaLio.Application.Session;
 

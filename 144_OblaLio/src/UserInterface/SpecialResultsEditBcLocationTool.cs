@@ -1,8 +1,6 @@
 using System.Linq;
 using OblaLio;
 using OblaLio.SpecialResultsFoundation;
-using OblaLio.SpecialResultsFoundation.NominalBoundaryCondition;
-using OblaLio.UI;
 
 namespace OblaLio.UserInterface
 {

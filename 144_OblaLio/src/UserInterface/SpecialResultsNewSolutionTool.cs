@@ -5,7 +5,6 @@ using OblaLio.SpecialResultsFoundation;
 using OblaLio.UICommands;
 using OblaLio.Collections;
 using System.Windows;
-using OblaLio.UIObjects;
 
 namespace OblaLio.UserInterface {
     /// <summary>

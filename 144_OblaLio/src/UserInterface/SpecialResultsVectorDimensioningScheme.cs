@@ -7,9 +7,6 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.UICommands;
 using System.Windows;
-using Melmedex.OblaLio.Brep.Set;
-using OblaLio.BooleanSolver.SetRepresentationExtensions;
-using Melmedex.OblaLio.Brep;
 
 namespace OblaLio.UserInterface
 {

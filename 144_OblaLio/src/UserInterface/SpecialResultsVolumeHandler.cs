@@ -11,7 +11,6 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.SessionCore;
 using OblaLio.SpecialResultsFoundation.Commands;
-using OblaLio.UI;
 using Unity;
 using OblaLio.UserInterface;
 

@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Commands;
-using OblaLio.Customization.Services.SelectionPostFilter;
 using OblaLio.Geometry;
 using OblaLio.Properties;
 using OblaLio.UICommands;
-using OblaLio.UserInterface.HUD;
 
 namespace OblaLio.UserInterface
 {

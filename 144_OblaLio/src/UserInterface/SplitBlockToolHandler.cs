@@ -11,7 +11,6 @@ using System.Windows.Forms;
 using OblaLio.UICommands;
 using OblaLio.Commands;
 using OblaLio.BlockModeler;
-using OblaLio.UI.Panels.ToolGuide;
 using Point = OblaLio.Geometry.Point3D;
 
 namespace OblaLio.UserInterface

@@ -6,20 +6,14 @@ using System.Linq;
 using System.Windows.Forms;
 using OblaLio;
 using OblaLio.Collections;
-using OblaLio.ComponentModel;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.UICommands;
 using OblaLio.SessionCore;
 using OblaLio.Commands;
-using OblaLio.Commands.Intersect;
 using Point = OblaLio.Geometry.Point3D;
 using Interval = OblaLio.Geometry.Interval;
-using OblaLio.UI;
-using OblaLio.Util;
-using OblaLio.Preferences;
 using OblaLio.UserInterface;
-using OblaLio.Selection;
 
 namespace OblaLio.UserInterface
 {

@@ -1,7 +1,6 @@
 using System;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using System.Windows.Forms;
 using OblaLio;
 

@@ -1,15 +1,11 @@
 using OblaLio.Api.V19;
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.Facets;
-using OblaLio.FeatureSolidTracking;
 using OblaLio.Geometry;
-using OblaLio.PackagedCommands;
 using OblaLio.Properties;
 using OblaLio.SessionCore;
 using OblaLio.UICommands;
 using OblaLio.UserInterface.DxUI;
-using OblaLio.UserInterface.Wpf;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

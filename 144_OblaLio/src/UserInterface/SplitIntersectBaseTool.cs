@@ -5,9 +5,7 @@ using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 using OblaLio;
-using OblaLio.InterfaceDesign;
 using OblaLio.Numeric;
-using OblaLio.OptionSets;
 using OblaLio.Properties;
 
 namespace OblaLio.UserInterface

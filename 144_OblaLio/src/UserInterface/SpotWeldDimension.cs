@@ -3,23 +3,10 @@ using System;
 using System.Collections.Generic;
 using Utils::OblaLio.IronPythonNET;
 using OblaLio;
-using OblaLio.AnalysisData;
-using OblaLio.AnalysisTools;
-using OblaLio.Application.Loads.Core.Implementation;
-using OblaLio.Application.Loads.Core.Value;
-using OblaLio.Application.Loads.Model;
-using OblaLio.Application.Loads.Model.WorkflowHandlers;
-using OblaLio.Application.Loads.NewLoads;
-using OblaLio.Application.Loads.UserInterface.Toolbar.Formatting;
 using OblaLio.Collections;
-using OblaLio.ComponentModel;
 using OblaLio.Commands;
-using OblaLio.DynamicTool;
-using OblaLio.Evaluation;
 using OblaLio.Geometry;
-using OblaLio.GraphicsComposition;
 using OblaLio.UserInterface;
-using OblaLio.ImplicitBoundaries.Implicit;
 using OblaLio.Numeric;
 
 namespace OblaLio.UserInterface

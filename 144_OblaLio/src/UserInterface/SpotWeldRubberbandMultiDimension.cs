@@ -1,15 +1,10 @@
 using System;
 using System.Collections.Generic;
 using OblaLio;
-using OblaLio.AnalysisData;
-using OblaLio.AnalysisTools;
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.Evaluation;
 using OblaLio.Geometry;
-using OblaLio.GraphicsComposition;
 using OblaLio.UserInterface;
-using OblaLio.ImplicitBoundaries.Implicit;
 using OblaLio.Numeric;
 
 

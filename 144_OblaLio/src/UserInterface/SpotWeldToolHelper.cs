@@ -5,9 +5,7 @@ using System.Linq;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.UserInterface.Helpers;
 using OblaLio.Properties;
-using OblaLio.UserInterface.UIWorkers.Utilities;
 using OblaLio.Drawing;
 using OblaLio.SheetMetal;
 

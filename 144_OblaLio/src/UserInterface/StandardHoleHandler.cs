@@ -3,20 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using RalvoLio.Controls.Immersive.Enums;
-using OblaLio.AddInCore.Interop.Utilities;
-using OblaLio.ApplicationObjects.WpfServices;
 using OblaLio.Collections;
-using OblaLio.CommandCore;
 using OblaLio.Commands;
 using OblaLio.Commands.SheetMetal;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Presentation.Measure;
 using OblaLio.SheetMetal;
 using OblaLio.Sketch;
 using OblaLio.UICommands;
-using OblaLio.WpfServices.Ribbon;
-using OblaLio.WpfServices.Ribbon.DisplayStyles;
 
 namespace OblaLio.UserInterface
 {

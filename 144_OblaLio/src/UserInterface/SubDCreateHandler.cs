@@ -5,7 +5,6 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Properties;
 using OblaLio.UICommands;
-using OblaLio.Util;
 
 namespace OblaLio.UserInterface
 {

@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.UserInterface.Options;
 using OblaLio.UserInterface.Snap;
 using OblaLio.Commands;
 using OblaLio.Sketch;

@@ -1,7 +1,6 @@
 using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.Dimensions;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Properties;

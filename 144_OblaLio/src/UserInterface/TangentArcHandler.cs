@@ -5,7 +5,7 @@ namespace OblaLio.UserInterface
     using System.Collections.ObjectModel;
     using System.ComponentModel;
     using System.Windows.Forms;
-    using OblaLio.Annotation;
+    using OblaLio.Annotations;
     using OblaLio.Collections;
     using OblaLio.Commands;
     using OblaLio.Geometry;

@@ -4,7 +4,6 @@ using System.ComponentModel.Design.Serialization;
 using System.Drawing.Design;
 using System.Windows;
 using System.Windows.Controls;
-using Melmedex.Client.MelmedexWelcomePage;
 using Server;
 using System.Windows.Forms;
 

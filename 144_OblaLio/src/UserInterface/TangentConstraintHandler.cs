@@ -4,8 +4,6 @@ using OblaLio.Commands;
 using OblaLio.DCMSketch;
 using OblaLio.Sketch;
 using System.Windows.Forms;
-using OblaLio.GraphicsSystem;
-using OblaLio.ObjectModel;
 using OblaLio.Properties;
 using System.Reflection;
 

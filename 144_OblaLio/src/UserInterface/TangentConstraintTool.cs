@@ -1,5 +1,4 @@
 using OblaLio.Commands;
-using OblaLio.ObjectModel;
 using OblaLio.Properties;
 
 namespace OblaLio.UserInterface

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.ApplicationFramework;
 using OblaLio.Commands;
 using OblaLio.Properties;
 using OblaLio.Collections;

@@ -1,12 +1,8 @@
-using OblaLio.Application.Shell.Views;
-using OblaLio.Application.Shell.Views.Immersive;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.UserInterface.Views;
 using System.Collections.Generic;
 using Design;
-using OblaLio.Scene;
 using OblaLio.UserInterface;
 using System;
 

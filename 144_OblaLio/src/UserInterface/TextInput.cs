@@ -5,8 +5,6 @@ using System.Linq;
 using OblaLio.ViewModels.Options;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
-using OblaLio.Numeric.Length;
-using OblaLio.Nom;
 using OblaLio.Properties;
 using System.Windows.Forms;
 using OblaLio.Win32;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.GeometryImplementation;
 using OblaLio.Numeric;
 
 namespace OblaLio.UserInterface

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using OblaLio.DesignWindow;
 using Reflection = System.Reflection;
 
 namespace OblaLio.UserInterface

@@ -6,7 +6,6 @@ using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Sketch;
 using OblaLio.UserInterface.Snap;
-using OblaLio.UserInterface.Inference.SnapEngine.SnapProviders;
 using Line = OblaLio.Geometry.Line;
 
 namespace OblaLio.UserInterface

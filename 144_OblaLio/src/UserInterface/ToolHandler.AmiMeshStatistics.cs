@@ -1,14 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Melmedex.ApplicationInterfaces;
-using Melmedex.Utilities;
-using OblaLio.Api.V231.Scripting;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.Interoperability.Attributes;
 using OblaLio.UserInterface;
-using OblaLio.Utilities;
 
 namespace OblaLio.UserInterface
 {

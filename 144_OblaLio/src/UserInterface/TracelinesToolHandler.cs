@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using OblaLio.Commands;
 using OblaLio.Drawing;
-using OblaLio.Exceptions;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.SessionCore;

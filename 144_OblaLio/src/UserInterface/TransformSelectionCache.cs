@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Collections;
 using OblaLio.Drawing;
-using OblaLio.Novel;
 using OblaLio.Sketch;
 using OblaLio.SheetMetal;
 

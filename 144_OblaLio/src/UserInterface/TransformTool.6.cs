@@ -3,7 +3,6 @@ using OblaLio;
 using OblaLio.UserInterface;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.GraphicsModeler;
 using OblaLio.UICommands;
 using OblaLio.Commands;
 using OblaLio.Collections;
@@ -16,8 +15,6 @@ using RalvoLio.Controls.Immersive;
 using RalvoLio.ViewModels.Immersive;
 using System.Windows;
 using RalvoLio.FeatureTrackViewModels;
-using Melmedex.Common.HistoryTracking;
-using OblaLio.Events;
 using System.Linq;
 
 namespace OblaLio.UserInterface

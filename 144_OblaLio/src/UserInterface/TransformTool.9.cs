@@ -8,7 +8,6 @@ using OblaLio.Commands;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Journal;
-using OblaLio.RadialMoveHelper;
 using OblaLio.SessionCore;
 using OblaLio.Sketch;
 using OblaLio.UICommands;

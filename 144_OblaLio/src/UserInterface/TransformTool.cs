@@ -5,12 +5,10 @@ using System.Windows.Forms;
 using OblaLio.Commands;
 using OblaLio.Commands.SheetMetal;
 using OblaLio.Collections;
-using OblaLio.ComponentModel;
 using OblaLio.Geometry;
 using OblaLio.Properties;
 using OblaLio.UICommands;
 using OblaLio.UserInterface.DxUI;
-using OblaLio.Customization;
 using System.Windows.Input;
 
 namespace OblaLio.UserInterface

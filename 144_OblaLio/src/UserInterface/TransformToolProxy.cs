@@ -2,7 +2,6 @@ namespace OblaLio.UserInterface
 {
     using System;
     using OblaLio.Geometry;
-    using OblaLio.Topology;
     using OblaLio.UserInterface;
 
     /// <summary>

@@ -7,7 +7,6 @@ using OblaLioPoint = OblaLio.Geometry.Point3D;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Linq;
-using OblaLio.Graphics;
 using DxWrapper;
 
 namespace OblaLio.UserInterface

@@ -4,7 +4,6 @@ using Microsoft.Scripting.Utils;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
 using OblaLio.Sketch;
 
 namespace OblaLio.UserInterface

@@ -5,17 +5,11 @@ using System.Drawing;
 using System.Windows.Forms;
 using RalvoLio.ViewModels.Immersive.ToolWindow.ToolOptions.Tools;
 using RalvoLio.FeatureTrackViewModels.Immersive.ToolWindow.ToolOptions.Tools.MelmedexDimensionOptions.UpstreamReferenceOptions;
-using OblaLio.Api.V251.Extensibility.DynamicOptions;
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.CustomCursor;
 using OblaLio.Geometry;
-using OblaLio.GraphicsScene;
-using OblaLio.Math;
-using OblaLio.Rendering;
 using OblaLio.Sketch;
 using OblaLio.UICommands;
-using OblaLio.UserInterface.CustomOptions;
 
 using Cursor = System.Windows.Forms.Cursor;
 using Nominal = OblaLio.Nominal;

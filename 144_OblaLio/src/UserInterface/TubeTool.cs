@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using OblaLio.DesignWindow;
 using OblaLio.Geometry;
 using OblaLio.Collections;
 

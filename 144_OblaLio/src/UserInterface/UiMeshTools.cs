@@ -4,24 +4,18 @@ using System;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.UICommands;
-using OblaLio.UICommands.ToolOptions;
 using System.Drawing;
 using AdditiveMfg;
 using AdditiveMfg.Commands;
-using Melmedex.Common.WinForms.Arguments;
 using DesignerCommon.Documents;
-using Melmedex.Common.Application.Arguments;
 using AdditiveMfg.Settings;
 using AdditiveMfg.Commands.Implementation;
 using OblaLio.Commands;
 using System.Collections.Generic;
 using WeightScene;
 using System.Windows.Forms;
-using Melmedex.Common.WinForms;
-using Melmedex.Common.WinForms.Controls.Dropdown;
 using WeightScene.Commands;
 using AdditiveMfg.Properties;
-using Melmedex.Utilities;
 using DevComponents.DotNetBar;
 
 #endregion

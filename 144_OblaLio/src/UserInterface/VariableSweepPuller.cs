@@ -9,7 +9,6 @@ using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Properties;
-using OblaLio.Scene.Styles;
 using OblaLio.UserInterface;
 using Window = OblaLio.Application.Window;
 

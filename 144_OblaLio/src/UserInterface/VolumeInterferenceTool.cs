@@ -11,8 +11,6 @@ using OblaLio.Tools;
 using OblaLio.Numeric;
 using System.Runtime.InteropServices;
 using OblaLio.Journal;
-using OblaLio.Attributes;
-using OblaLio.Nominals;
 using OblaLio.Collections;
 
 namespace OblaLio.UserInterface

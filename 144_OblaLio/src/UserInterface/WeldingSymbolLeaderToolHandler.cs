@@ -4,8 +4,6 @@ namespace OblaLio.UserInterface
     using RalvoLio.ViewModels.Immersive;
     using DesignWindow;
     using OblaLio.Annotations;
-    using OblaLio.Application;
-    using OblaLio.Application.Transformations;
     using OblaLio.Geometry;
     using System.Collections.Generic;
     using System.Linq;

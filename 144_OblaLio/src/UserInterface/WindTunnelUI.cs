@@ -16,7 +16,6 @@ namespace OblaLio.UserInterface
     using OverlayOptions;
     using OblaLio.SpecialResultsFoundation;
     using OblaLio.Properties;
-    using OblaLio.UI;
     using OblaLio.Modeler;
 
     /// <summary>

@@ -11,7 +11,6 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Properties;
 using OblaLio.Inference;
-using OblaLio.Inference.Results;
 using OblaLio.UserInterface;
 using OblaLio.UICommands;
 using UICommand = OblaLio.UICommands.UICommand;

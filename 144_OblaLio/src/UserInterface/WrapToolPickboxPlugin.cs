@@ -7,9 +7,7 @@ using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
 using OblaLio.Properties;
-using OblaLio.UI;
 using OblaLio.UserInterface.Snap;
-using OblaLio.UserInterface.Tools;
 
 namespace OblaLio.UserInterface
 {

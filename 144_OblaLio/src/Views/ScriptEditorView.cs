@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using Melmedex.Toolkit.Wpf.Styles.ResourceKeys;
-using Melmedex.Toolkit.Wpf.Styles.Skins;
 using Melmedex.Toolkit.Wpf.Styles.Themes;
 using RalvoLio.Controls.Generic;
 using RalvoLio.ScriptEditor;

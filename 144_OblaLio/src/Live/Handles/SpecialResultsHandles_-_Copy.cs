@@ -7,7 +7,6 @@ using OblaLio.Geometry;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using OblaLio.VisualizationTool;
-using OblaLio.Integration;
 using ArrowOptions = OblaLio.UserInterface.ArrowOptions;
 using CoreColors = OblaLio.UserInterface.Colors;
 using GraphicsFontStyle = OblaLio.UserInterface.GraphicsFontStyle;

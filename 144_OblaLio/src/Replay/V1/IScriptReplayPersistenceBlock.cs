@@ -7,7 +7,6 @@ using System.Runtime.Serialization;
 using RalvoLio.ViewModels;
 using RalvoLio.ViewModels.Script;
 using OblaLio.Commands;
-using OblaLio.Commands.Scripting;
 using OblaLio.Scripting_Legacy;
 using OblaLio.ViewModels.Script;
 

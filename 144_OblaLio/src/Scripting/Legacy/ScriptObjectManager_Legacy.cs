@@ -4,7 +4,6 @@ using System.CodeDom;
 using System.Linq;
 using System.Text.RegularExpressions;
 using OblaLio.Collections;
-using OblaLio.Commands.ScriptObject.Legacy;
 using OblaLio.UserInterface;
 using Tool;
 using Match = System.Text.RegularExpressions.Match;

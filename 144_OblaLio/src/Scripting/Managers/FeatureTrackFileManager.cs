@@ -15,9 +15,7 @@ namespace OblaLio.Scripting.Managers
     using OblaLio;
     using OblaLio.Collections;
     using OblaLio.Commands;
-    using OblaLio.Commands.FeatureTracking;
     using OblaLio.Commands.Script;
-    using OblaLio.Commands.Scripting;
     using OblaLio.Journal;
     using OblaLio.Replay.V1;
     using OblaLio.Scripting.Replay.Commands;

@@ -7,8 +7,6 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Xml;
 using InterpreterContracts.Results;
-using OblaLio.Commands.FeatureTracking.Context;
-using OblaLio.Commands.Scripting;
 using OblaLio.UserInterface;
 using OblaLio.ViewModels;
 using OblaLio.ViewModels.Script;

@@ -6,7 +6,6 @@ using RalvoLio.ViewModels.Immersive;
 using RalvoLio.ViewModels.Script;
 
 using OblaLio.UserInterface;
-using OblaLio.Utility;
 using Task = System.Threading.Tasks.Task;
 
 namespace OblaLio.Scripting.Managers

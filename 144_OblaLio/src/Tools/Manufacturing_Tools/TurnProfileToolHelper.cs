@@ -4,8 +4,6 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
 using OblaLio.Collections;
-using OblaLio.Core.Design.Queries.NominalGraph;
-using OblaLio.Foundation.InterOp;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.UserInterface;

@@ -5,14 +5,10 @@ namespace OblaLio.Scripting.Replay.Commands
     using System.Text.RegularExpressions;
     using System.Threading;
     using OblaLio.Commands;
-    using OblaLio.Commands.FeatureTracking.Script;
     using OblaLio.UserInterface;
     using OblaLio.ViewModels.Script;
-    using OblaLio.Wpf.ViewModels.FeatureTracking.Script;
     using RalvoLio.ViewModels;
     using RalvoLio.ViewModels.Script;
-    using OblaLio.Commands.FeatureTracking;
-    using OblaLio.UserInterface.Panels;
     using TypeDerivationContracts.Expressions;
 
     public partial class AddAndSetParameterCommand : ICommand, ICommandBase, IReplayCommand

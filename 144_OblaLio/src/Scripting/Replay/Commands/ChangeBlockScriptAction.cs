@@ -1,6 +1,5 @@
 using RalvoLio.ViewModels;
 using RalvoLio.ViewModels.Script;
-using OblaLio.Commands.Export;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Scripting.Replay.Commands

@@ -2,7 +2,6 @@ using RalvoLio.ViewModels.Script;
 using RalvoLio.ViewModels;
 using Commands.FeatureTracking.Core;
 using OblaLio.Commands;
-using OblaLio.Commands.FeatureTracking.Script;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
 using Core = OblaLio.Scripting.FeatureTracking.Core;

@@ -4,7 +4,6 @@ using System.Linq;
 using RalvoLio.ViewModels;
 using RalvoLio.ViewModels.Script;
 using OblaLio.Commands;
-using OblaLio.Commands.Scripting;
 using OblaLio.UserInterface;
 using OblaLio.ViewModels.Script;
 using IOblaLioFeatureTrackBlockViewModel = OblaLio.ViewModels.Script.IOblaLioFeatureTrackBlockViewModel;

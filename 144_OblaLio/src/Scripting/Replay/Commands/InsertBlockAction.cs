@@ -6,7 +6,6 @@ using RalvoLio.ViewModels.Script;
 
 using Oblalio.Scripting;
 
-using OblaLio.Commands.Scripting;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Scripting.Replay.Commands

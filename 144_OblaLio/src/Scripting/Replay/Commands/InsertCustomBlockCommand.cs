@@ -5,7 +5,6 @@ using RalvoLio.ViewModels;
 using RalvoLio.ViewModels.Script;
 using OblaLio;
 using OblaLio.Commands;
-using OblaLio.Commands.FeatureTracking;
 using OblaLio.UserInterface;
 using OblaLio.ViewModels.Script;
 

@@ -1,7 +1,5 @@
 using RalvoLio.ViewModels;
 using RalvoLio.ViewModels.Script;
-using OblaLio.Commands.FeatureTracking;
-using OblaLio.Application.Console;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.UserInterface;

@@ -1,6 +1,5 @@
 using RalvoLio.ViewModels;
 using RalvoLio.ViewModels.Script;
-using OblaLio.Commands.Scripting;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Scripting.Replay.Commands
