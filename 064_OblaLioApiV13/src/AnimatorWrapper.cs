@@ -22,7 +22,7 @@ namespace OblaLio.Api.V13
             return animator.Advance(frame);
         }
 
-        public void Complete(AnimationResult result)
+        public void Complete(UserInterface.AnimationResult result)
         {
             // The internal result is converted with AnimationResultHelper before it reaches the
             // add-in's OnCompleted.

@@ -12,32 +12,14 @@ namespace OblaLio.Api.V13 {
 	using System.Threading.Tasks;
 	using System.Windows.Forms;
 	using System.Windows.Forms.Integration;
-	using OblaLio.Api.V13.Annotations;
 	using OblaLio.Api.V13.Display;
 	using OblaLio.Api.V13.Extensibility;
 	using OblaLio.Api.V13.Geometry;
-	using OblaLio.Api.V13.Journaling;
-	using OblaLio.Application.Shared.ObjectModel;
-	using OblaLio.Application.Shared.RealView.Effects;
-	using OblaLio.AttributeModels;
-	using OblaLio.AttributeModels.Framework;
 	using OblaLio.Collections;
 	using OblaLio.Commands;
-	using OblaLio.CubeSketch.Contracts;
-	using OblaLio.DataStructures;
-	using OblaLio.DesignTaskPane;
 	using OblaLio.Display;
-	using OblaLio.Display.Geometry;
 	using OblaLio.Geometry;
-	using OblaLio.Interop.Gxi;
-	using OblaLio.Math;
 	using OblaLio.Modeler;
-	using OblaLio.Model.Acis;
-	using OblaLio.Services;
-	using OblaLio.Services.Internal;
-	using OblaLio.UI;
-	using OblaLio.UI.Wpf;
-	using OblaLio.Utility;
 	
 	internal class CustomObjectStatic :
 	RemoteStatic {

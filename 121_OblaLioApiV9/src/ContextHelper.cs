@@ -4,7 +4,7 @@ namespace OblaLio.Api.V9
     /// Maps evaluation objects into the context of a root object; a mapping yields null rather
     /// than throwing when the object cannot be placed there.
     /// </summary>
-    internal static class ContextHelper
+    internal static partial class ContextHelper
     {
         /// <summary>
         /// Returns null when obj lives in a different context from root or sits outside root's

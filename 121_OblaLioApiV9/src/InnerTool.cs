@@ -46,7 +46,7 @@ namespace OblaLio.Api.V9
             IInteractionWindow win = Window.Unwrap("window", window);
             // The Tool is handed to the mouse and interaction handlers, so input reaches its
             // overrides.
-            addInTool = ApplicationManager.Application.CreateTool(win, String.Empty, Array.ConvertAll(modes, GetSectionMode), this, new MouseHandler(tool, this), new InteractionHandler(tool,this,win),optionsXml,RibbonVersion.RIBBON_2);
+            addInTool = ApplicationManager.Application.CreateTool(win, String.Empty, Array.ConvertAll(modes, GetSectionMode), this, new MouseHandler(tool, this), new InteractionHandler(tool,this,win),optionsXml,RibbonVersion.V14);
             // Starts with the window's active context; selection mapping depends on it.
             InteractionContext = window.ActiveContext;
         }
@@ -58,8 +58,9 @@ namespace OblaLio.Api.V9
                 case InteractionMode.Sketch:
                     return SectionMode.Sketch;
                 case InteractionMode.Section:
-                    // Section maps to Custom; Solid and any unknown mode map to Solid.
-                    return SectionMode.Custom;
+                    // Section maps to Section (as V19's InteractionModeHelper); Solid and any
+                    // unknown mode map to Solid.
+                    return SectionMode.Section;
                 case InteractionMode.Solid:
                 default:
                     return SectionMode.Solid;

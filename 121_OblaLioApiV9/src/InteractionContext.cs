@@ -92,6 +92,17 @@ namespace OblaLio.Api.V9
 		}
 
 		/// <summary>
+		/// Inverse of the scene transform: a point in the scene goes through this to land in the
+		/// context, and TransToScene takes it back.
+		/// </summary>
+		internal OblaLio.Geometry.Matrix TransToContext => TransToScene.Inverse;
+
+		/// <summary>
+		/// Master-to-occurrence transform of the current root, as V19's InteractionContext gives it.
+		/// </summary>
+		internal OblaLio.Geometry.Matrix TransToScene => TransformOcc.GetTransformFromMaster(ContextRoot);
+
+		/// <summary>
 		/// The occurrence of the part the window is editing (the tail of its current part instance
 		/// path), else the window's own object.
 		/// </summary>

@@ -262,7 +262,7 @@ namespace OblaLio.Api.V9.Modeler
                 // during the loop.
                 foreach (var face in section.Faces.Copy())
                 {
-                    face.ImprintCurve(curve);
+                    face.ImprintCurve(curve, null);
                 }
             }
 
@@ -270,7 +270,7 @@ namespace OblaLio.Api.V9.Modeler
             // means curves cross or branch. Either case is rejected, and the sheet is disposed
             // first so it does not leak.
             if (section.Faces.Count == 1 ||
-                section.GetVertices().Any(vertex => vertex.Edges.Count > 2))
+                section.Vertices.Any(vertex => vertex.Edges.Count > 2))
             {
                 section.Dispose();
                 throw InvalidProfile;
@@ -279,7 +279,7 @@ namespace OblaLio.Api.V9.Modeler
             IFace outerFace = edge.Faces.GetSingleMember();
             section.DeleteFaces(GetFacesToDelete(outerFace));
             // Merges edges and faces left split by the imprint once the unwanted faces are gone.
-            section.DeleteMergeableTopology();
+            section.DeleteMergeableTopology(null);
             return section;
         }
 
@@ -371,11 +371,11 @@ namespace OblaLio.Api.V9.Modeler
                 return new BodyWithTransformation(Body.Unwrap("Body", transBody.Body), Matrix.Unwrap("Transform", transBody.Transform));
             });
             OblaLio.Geometry.Matrix projection = GetProjectionFromViewDir(Direction.Unwrap("viewDir", viewDir));
-            RenderingModeQualityFlags qualityFlags = RenderingModeQualityFlags.NonViewIndependent | RenderingModeQualityFlags.ViewIndependent;
+            RenderingModeQualityFlags qualityFlags = RenderingModeQualityFlags.None;
             // Renders every body in one call so hidden lines are worked out across all bodies
             // together. The results are attached to each BodyWithTransformation in toRender, which
             // is read back below. qualityFlags is passed in and then overwritten by the out value.
-            DefaultModeler.Modeler.CreateWire(RenderingMode.HiddenLines, qualityFlags, projection, true, false, false, null, toRender, out qualityFlags);
+            DefaultModeler.Modeler.CreateWire(RenderingMode.Transparent, qualityFlags, projection, true, false, false, null, toRender, out qualityFlags);
 
             var result = new Dictionary<TransformedBody, BodyRendering>(count);
             for (int i = 0; i < count; i++)
@@ -384,7 +384,7 @@ namespace OblaLio.Api.V9.Modeler
                 // Face polylines come back in the transformed render space. Multiplying by the
                 // inverse of the body's matrix maps each point back into the master body's own
                 // coordinates.
-                OblaLio.Geometry.Matrix transToMaster = bodyWithTrans.Projection.Inverse;
+                OblaLio.Geometry.Matrix transToMaster = bodyWithTrans.Transformation.Inverse;
                 Dictionary<OblaLio.Modeler.IEdge, List<EdgeRendering>> edgeToRenders =
                     new Dictionary<OblaLio.Modeler.IEdge, List<EdgeRendering>>(bodyWithTrans.Body.Edges.Count);
                 Dictionary<OblaLio.Modeler.IFace, List<FaceRendering>> faceToRenders = new Dictionary<OblaLio.Modeler.IFace, List<FaceRendering>>();
