@@ -651,21 +651,21 @@ namespace OblaLio.Api.V13 {
 		
 		public static LocationPoint ToExternal(this global::OblaLio.Display.TextAnchor anchor) {
 			switch (anchor) {
-			case global::OblaLio.Display.TextAnchor.Left:
+			case global::OblaLio.Display.TextAnchor.LeftSide:
 				return LocationPoint.LeftSide;
-			case global::OblaLio.Display.TextAnchor.Top:
+			case global::OblaLio.Display.TextAnchor.TopSide:
 				return LocationPoint.TopSide;
-			case global::OblaLio.Display.TextAnchor.Right:
+			case global::OblaLio.Display.TextAnchor.RightSide:
 				return LocationPoint.RightSide;
-			case global::OblaLio.Display.TextAnchor.Bottom:
+			case global::OblaLio.Display.TextAnchor.BottomSide:
 				return LocationPoint.BottomSide;
-			case global::OblaLio.Display.TextAnchor.TopLeft:
+			case global::OblaLio.Display.TextAnchor.TopLeftCorner:
 				return LocationPoint.TopLeftCorner;
-			case global::OblaLio.Display.TextAnchor.TopRight:
+			case global::OblaLio.Display.TextAnchor.TopRightCorner:
 				return LocationPoint.TopRightCorner;
-			case global::OblaLio.Display.TextAnchor.BottomLeft:
+			case global::OblaLio.Display.TextAnchor.BottomLeftCorner:
 				return LocationPoint.BottomLeftCorner;
-			case global::OblaLio.Display.TextAnchor.BottomRight:
+			case global::OblaLio.Display.TextAnchor.BottomRightCorner:
 				return LocationPoint.BottomRightCorner;
 			}
 			// Center, and any value not listed above, falls through to Center.
@@ -697,21 +697,21 @@ namespace OblaLio.Api.V13 {
 		public static global::OblaLio.Display.TextAnchor ToDisplayAnchor(this LocationPoint point) {
 			switch (point) {
 			case LocationPoint.LeftSide:
-				return global::OblaLio.Display.TextAnchor.Left;
+				return global::OblaLio.Display.TextAnchor.LeftSide;
 			case LocationPoint.TopSide:
-				return global::OblaLio.Display.TextAnchor.Top;
+				return global::OblaLio.Display.TextAnchor.TopSide;
 			case LocationPoint.RightSide:
-				return global::OblaLio.Display.TextAnchor.Right;
+				return global::OblaLio.Display.TextAnchor.RightSide;
 			case LocationPoint.BottomSide:
-				return global::OblaLio.Display.TextAnchor.Bottom;
+				return global::OblaLio.Display.TextAnchor.BottomSide;
 			case LocationPoint.TopLeftCorner:
-				return global::OblaLio.Display.TextAnchor.TopLeft;
+				return global::OblaLio.Display.TextAnchor.TopLeftCorner;
 			case LocationPoint.TopRightCorner:
-				return global::OblaLio.Display.TextAnchor.TopRight;
+				return global::OblaLio.Display.TextAnchor.TopRightCorner;
 			case LocationPoint.BottomLeftCorner:
-				return global::OblaLio.Display.TextAnchor.BottomLeft;
+				return global::OblaLio.Display.TextAnchor.BottomLeftCorner;
 			case LocationPoint.BottomRightCorner:
-				return global::OblaLio.Display.TextAnchor.BottomRight;
+				return global::OblaLio.Display.TextAnchor.BottomRightCorner;
 			}
 			return global::OblaLio.Display.TextAnchor.Center;
 		}
@@ -802,25 +802,25 @@ namespace OblaLio.Api.V13 {
 		
 		public static AcisVersion ToExternal(this AcisVersionEnum version) {
 			switch (version) {
-			case AcisVersionEnum.Acis15:
+			case AcisVersionEnum.V15:
 				return AcisVersion.V15;
-			case AcisVersionEnum.Acis16:
+			case AcisVersionEnum.V16:
 				return AcisVersion.V16;
-			case AcisVersionEnum.Acis17:
+			case AcisVersionEnum.V17:
 				return AcisVersion.V17;
-			case AcisVersionEnum.Acis18:
+			case AcisVersionEnum.V18:
 				return AcisVersion.V18;
-			case AcisVersionEnum.Acis19:
+			case AcisVersionEnum.V19:
 				return AcisVersion.V19;
-			case AcisVersionEnum.Acis20:
+			case AcisVersionEnum.V20:
 				return AcisVersion.V20;
-			case AcisVersionEnum.Acis21:
+			case AcisVersionEnum.V21:
 				return AcisVersion.V21;
-			case AcisVersionEnum.Acis22:
+			case AcisVersionEnum.V22:
 				return AcisVersion.V22;
-			case AcisVersionEnum.Acis6:
+			case AcisVersionEnum.V6:
 				return AcisVersion.V6;
-			case AcisVersionEnum.Acis7:
+			case AcisVersionEnum.V7:
 				return AcisVersion.V7;
 			}
 			// Versions that are not listed fall back to V22, the newest one here.
@@ -830,27 +830,27 @@ namespace OblaLio.Api.V13 {
 		public static AcisVersionEnum ToInternal(this AcisVersion version) {
 			switch (version) {
 			case AcisVersion.V15:
-				return AcisVersionEnum.Acis15;
+				return AcisVersionEnum.V15;
 			case AcisVersion.V16:
-				return AcisVersionEnum.Acis16;
+				return AcisVersionEnum.V16;
 			case AcisVersion.V17:
-				return AcisVersionEnum.Acis17;
+				return AcisVersionEnum.V17;
 			case AcisVersion.V18:
-				return AcisVersionEnum.Acis18;
+				return AcisVersionEnum.V18;
 			case AcisVersion.V19:
-				return AcisVersionEnum.Acis19;
+				return AcisVersionEnum.V19;
 			case AcisVersion.V20:
-				return AcisVersionEnum.Acis20;
+				return AcisVersionEnum.V20;
 			case AcisVersion.V21:
-				return AcisVersionEnum.Acis21;
+				return AcisVersionEnum.V21;
 			case AcisVersion.V22:
-				return AcisVersionEnum.Acis22;
+				return AcisVersionEnum.V22;
 			case AcisVersion.V6:
-				return AcisVersionEnum.Acis6;
+				return AcisVersionEnum.V6;
 			case AcisVersion.V7:
-				return AcisVersionEnum.Acis7;
+				return AcisVersionEnum.V7;
 			}
-			return AcisVersionEnum.Acis22;
+			return AcisVersionEnum.V22;
 		}
 	}
 }

@@ -153,7 +153,7 @@ namespace OblaLio.Api.V9.Modeler
 
                 OblaLio.Modeler.ISolidBody importedBody =
                     OblaLio.Modeler.DefaultModeler.Modeler.CreateModel().
-                    ImportBody(foreignBody.Wrap(), null, options);
+                    ImportBody(foreignBody, null, options);
                 
             
                 mapIdToFace = new Dictionary<string, Face>(options.FaceTable.Count);
