@@ -71,6 +71,25 @@ namespace OblaLio.ViewModels
         /// </summary>
         private static readonly List<SkinDefinition> all = new List<SkinDefinition>();
 
+        /// <summary>A skin of a ribbon style in one of its color schemes.</summary>
+        private SkinDefinition(AppearanceSkinKey id, RibbonStyle style, RibbonColorScheme scheme)
+        {
+            Id = id;
+            Style = style;
+            this.scheme = scheme;
+            all.Add(this);
+        }
+
+        /// <summary>A skin of a ribbon style with a color generator, and the toolkit theme its WPF views take.</summary>
+        private SkinDefinition(AppearanceSkinKey id, RibbonStyle? style, RibbonColorGenerator? color, System.Windows.ComponentResourceKey toolkitStyle)
+        {
+            Id = id;
+            Style = style;
+            Color = color;
+            this.toolkitStyle = toolkitStyle;
+            all.Add(this);
+        }
+
         public static readonly SkinDefinition OblaLio2007Silver = new SkinDefinition(AppearanceSkinKey.OblaLio2007Silver, RibbonStyle.Office2007, RibbonColorScheme.Silver);
         public static readonly SkinDefinition OblaLio2007Blue = new SkinDefinition(AppearanceSkinKey.OblaLio2007Blue, RibbonStyle.Office2007, RibbonColorScheme.Blue);
         public static readonly SkinDefinition OblaLio2007Black = new SkinDefinition(AppearanceSkinKey.OblaLio2007Black, RibbonStyle.Office2007, RibbonColorScheme.Black);
@@ -79,23 +98,23 @@ namespace OblaLio.ViewModels
         public static readonly SkinDefinition OblaLio2012Blue = new SkinDefinition(AppearanceSkinKey.OblaLio2012Blue, RibbonStyle.Office2010, RibbonColorScheme.Blue);
         public static readonly SkinDefinition OblaLio2012Black = new SkinDefinition(AppearanceSkinKey.OblaLio2012Black, RibbonStyle.Office2010, RibbonColorScheme.Black);
 
-        public static readonly SkinDefinition OblaLio2015Blue = new SkinDefinition(AppearanceSkinKey.OblaLio2015Blue, RibbonStyle.OblaLio2013, RibbonColorGenerator.Blue, null);
-        public static readonly SkinDefinition OblaLio2015Purple = new SkinDefinition(AppearanceSkinKey.OblaLio2015Purple, RibbonStyle.OblaLio2013, RibbonColorGenerator.Purple, null);
-        public static readonly SkinDefinition OblaLio2015DarkGray = new SkinDefinition(AppearanceSkinKey.OblaLio2015DarkGray, RibbonStyle.OblaLio2013, RibbonColorGenerator.Green, null);
-        public static readonly SkinDefinition OblaLio2015Charcoal = new SkinDefinition(AppearanceSkinKey.OblaLio2015Charcoal, RibbonStyle.OblaLio2013, RibbonColorGenerator.Orange, null);
-        public static readonly SkinDefinition OblaLio2015FadedBlue = new SkinDefinition(AppearanceSkinKey.OblaLio2015FadedBlue, RibbonStyle.OblaLio2013, RibbonColorGenerator.Red, null);
+        public static readonly SkinDefinition OblaLio2015Blue = new SkinDefinition(AppearanceSkinKey.OblaLio2015Blue, RibbonStyle.Office2013, RibbonColorGenerator.OblaLioBlue, null);
+        public static readonly SkinDefinition OblaLio2015Purple = new SkinDefinition(AppearanceSkinKey.OblaLio2015Purple, RibbonStyle.Office2013, RibbonColorGenerator.OblaLioPurple, null);
+        public static readonly SkinDefinition OblaLio2015DarkGray = new SkinDefinition(AppearanceSkinKey.OblaLio2015DarkGray, RibbonStyle.Office2013, RibbonColorGenerator.DarkGrey, null);
+        public static readonly SkinDefinition OblaLio2015Charcoal = new SkinDefinition(AppearanceSkinKey.OblaLio2015Charcoal, RibbonStyle.Office2013, RibbonColorGenerator.Charcoal, null);
+        public static readonly SkinDefinition OblaLio2015FadedBlue = new SkinDefinition(AppearanceSkinKey.OblaLio2015FadedBlue, RibbonStyle.Office2013, RibbonColorGenerator.FadedBlue, null);
 
-        public static readonly SkinDefinition OblaLio2016Blue = new SkinDefinition(AppearanceSkinKey.OblaLio2016Blue, RibbonStyle.OblaLio2015, RibbonColorGenerator.Blue, null);
-        public static readonly SkinDefinition OblaLio2016Purple = new SkinDefinition(AppearanceSkinKey.OblaLio2016Purple, RibbonStyle.OblaLio2015, RibbonColorGenerator.Purple, null);
-        public static readonly SkinDefinition OblaLio2016DarkGray = new SkinDefinition(AppearanceSkinKey.OblaLio2016DarkGray, RibbonStyle.OblaLio2015, RibbonColorGenerator.Green, null);
-        public static readonly SkinDefinition OblaLio2016Charcoal = new SkinDefinition(AppearanceSkinKey.OblaLio2016Charcoal, RibbonStyle.OblaLio2015, RibbonColorGenerator.Orange, null);
-        public static readonly SkinDefinition OblaLio2016FadedBlue = new SkinDefinition(AppearanceSkinKey.OblaLio2016FadedBlue, RibbonStyle.OblaLio2015, RibbonColorGenerator.Red, null);
+        public static readonly SkinDefinition OblaLio2016Blue = new SkinDefinition(AppearanceSkinKey.OblaLio2016Blue, RibbonStyle.Office2016, RibbonColorGenerator.OblaLioBlue, null);
+        public static readonly SkinDefinition OblaLio2016Purple = new SkinDefinition(AppearanceSkinKey.OblaLio2016Purple, RibbonStyle.Office2016, RibbonColorGenerator.OblaLioPurple, null);
+        public static readonly SkinDefinition OblaLio2016DarkGray = new SkinDefinition(AppearanceSkinKey.OblaLio2016DarkGray, RibbonStyle.Office2016, RibbonColorGenerator.DarkGrey, null);
+        public static readonly SkinDefinition OblaLio2016Charcoal = new SkinDefinition(AppearanceSkinKey.OblaLio2016Charcoal, RibbonStyle.Office2016, RibbonColorGenerator.Charcoal, null);
+        public static readonly SkinDefinition OblaLio2016FadedBlue = new SkinDefinition(AppearanceSkinKey.OblaLio2016FadedBlue, RibbonStyle.Office2016, RibbonColorGenerator.FadedBlue, null);
 
-        public static readonly SkinDefinition OblaLio2018Blue = new SkinDefinition(AppearanceSkinKey.OblaLio2018Blue, RibbonStyle.Melmedex2018R1, RibbonColorGenerator.Blue, ThemeKeys.MelmedexDarkTheme);
-        public static readonly SkinDefinition OblaLio2018Purple = new SkinDefinition(AppearanceSkinKey.OblaLio2018Purple, RibbonStyle.Melmedex2018R1, RibbonColorGenerator.Purple, ThemeKeys.MelmedexMediumTheme);
-        public static readonly SkinDefinition OblaLio2018DarkGray = new SkinDefinition(AppearanceSkinKey.OblaLio2018DarkGray, RibbonStyle.Melmedex2018R1, RibbonColorGenerator.Green, ThemeKeys.MelmedexMediumTheme);
-        public static readonly SkinDefinition OblaLio2018Charcoal = new SkinDefinition(AppearanceSkinKey.OblaLio2018Charcoal, RibbonStyle.Melmedex2018R1, RibbonColorGenerator.Orange, ThemeKeys.MelmedexMediumTheme);
-        public static readonly SkinDefinition OblaLio2018FadedBlue = new SkinDefinition(AppearanceSkinKey.OblaLio2018FadedBlue, RibbonStyle.Melmedex2018R1, RibbonColorGenerator.Red, ThemeKeys.MelmedexLightTheme);
+        public static readonly SkinDefinition OblaLio2018Blue = new SkinDefinition(AppearanceSkinKey.OblaLio2018Blue, RibbonStyle.OblaLio2018, RibbonColorGenerator.OblaLioBlue, ThemeKeys.MelmedexDarkTheme);
+        public static readonly SkinDefinition OblaLio2018Purple = new SkinDefinition(AppearanceSkinKey.OblaLio2018Purple, RibbonStyle.OblaLio2018, RibbonColorGenerator.OblaLioPurple, ThemeKeys.MelmedexMediumTheme);
+        public static readonly SkinDefinition OblaLio2018DarkGray = new SkinDefinition(AppearanceSkinKey.OblaLio2018DarkGray, RibbonStyle.OblaLio2018, RibbonColorGenerator.DarkGrey, ThemeKeys.MelmedexMediumTheme);
+        public static readonly SkinDefinition OblaLio2018Charcoal = new SkinDefinition(AppearanceSkinKey.OblaLio2018Charcoal, RibbonStyle.OblaLio2018, RibbonColorGenerator.Charcoal, ThemeKeys.MelmedexMediumTheme);
+        public static readonly SkinDefinition OblaLio2018FadedBlue = new SkinDefinition(AppearanceSkinKey.OblaLio2018FadedBlue, RibbonStyle.OblaLio2018, RibbonColorGenerator.FadedBlue, ThemeKeys.MelmedexLightTheme);
 
         public static readonly SkinDefinition MinimalGlass = new SkinDefinition(AppearanceSkinKey.MinimalGlass, null, null, null);
         public static readonly SkinDefinition SpecialResults = new SkinDefinition(AppearanceSkinKey.SpecialResults,null,null,ThemeKeys.MelmedexMediumTheme);

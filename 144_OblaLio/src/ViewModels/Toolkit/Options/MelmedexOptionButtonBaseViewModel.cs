@@ -30,6 +30,21 @@ namespace OblaLio.ViewModels.Toolkit.Options
         private OptionTextTrimming _textTrimming;
 
         /// <summary>
+        /// A button running the command of that name, showing its text and/or image; a command
+        /// image that is a bitmap becomes a toolkit image resource. Takes the command's state again
+        /// once the fields it reads are set.
+        /// </summary>
+        protected MelmedexOptionButtonBaseViewModel(string commandName, bool showText, bool showImage, bool hideOnDisabled)
+            : base(commandName, hideOnDisabled)
+        {
+            _showText = showText;
+            _showImage = showImage;
+            _imageManager = new MelmedexOptionCommandImageManager(UICommand, false);
+            Command = this;
+            Update();
+        }
+
+        /// <summary>
         /// Copies command state into the button; with _showText false, text appears only as a
         /// fallback when there is no image.
         /// </summary>

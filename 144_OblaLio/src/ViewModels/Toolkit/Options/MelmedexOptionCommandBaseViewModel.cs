@@ -52,6 +52,20 @@ namespace OblaLio.ViewModels.Toolkit.Options
             get { return _command; }
         }
 
+        /// <summary>
+        /// Wraps the UI command of that name and takes its state now; its Updated and Execute
+        /// events are followed weakly, so the command does not keep this view model alive.
+        /// </summary>
+        protected MelmedexOptionCommandBaseViewModel(string commandName, bool hideOnDisabled)
+        {
+            _commandName = commandName;
+            _hideOnDisabled = hideOnDisabled;
+            _command = UICommandManager.Instance.GetUICommand(commandName);
+            WeakEventManager<UICommand, EventArgs>.AddHandler(_command, "Updated", CommandUpdated);
+            WeakEventManager<UICommand, EventArgs>.AddHandler(_command, "Execute", CommandExecute);
+            Update();
+        }
+
         private void CommandUpdated(object sender, EventArgs e)
         {
             Update();

@@ -17,6 +17,19 @@ namespace OblaLio.ViewModels.Toolkit.Options
 
         public UICommand Command { get; private set; }
        
+        /// <summary>
+        /// Keeps the command's (large or small) bitmap as a toolkit image resource under a key of
+        /// its own, from now on and whenever the command's image changes.
+        /// </summary>
+        public MelmedexOptionCommandImageManager(UICommand command, bool largeBitmaps)
+        {
+            Command = command;
+            _largeBitmaps = largeBitmaps;
+            ResourceKey = command.CommandName + (largeBitmaps ? ".LargeImage" : ".Image");
+            Command.ImageChanged += OnImageChanged;
+            Update();
+        }
+
         private void OnImageChanged(object sender, EventArgs e)
         {
             Update();
