@@ -94,9 +94,6 @@ namespace OblaLio
         /// </remarks>
         public static MainForm Instance { get { return instance; } }
 
-        /// <summary>The main window as the manager of its windows, docking and title.</summary>
-        public static IMainFormManager MainFormManager => instance;
-
         public IStatusHistoryViewModel StatusHistory { get { return ViewModels.Status.StatusHistory; } }
 
         internal static PropertiesDockItem PropertiesDockItem { get { return propertiesDockItem; } }
