@@ -104,6 +104,9 @@ namespace DevComponents.DotNetBar
 
         public bool AntiAlias { get; set; } = true;
 
+        /// <summary>The item at a point of the control, or null over empty space.</summary>
+        public BaseItem HitTest(int x, int y) => ItemPainter.HitTest(Root.SubItems, new System.Drawing.Point(x, y));
+
         public virtual void RecalcLayout()
         {
             if (updating > 0) return;

@@ -1,4 +1,3 @@
-using OblaLio.UserInterface.Session;
 
 namespace OblaLio.ContextMenu
 {

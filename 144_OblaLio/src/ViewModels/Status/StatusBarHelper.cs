@@ -103,7 +103,7 @@ namespace OblaLio.ViewModels.Status
                 {
                     // If the view lock can't be taken within 100, the update is dropped and the
                     // next idle tick tries again.
-                    using (new Document.TraversalLock(LockType.View, 100))
+                    using (new Document.TraversalLock(LockType.Read, 100))
                     {
                         // An empty hint is passed as null.
                         ApplicationHelper.Instance.IMainForm.SetStatusText(string.IsNullOrEmpty(hintText) ? null : hintText, true);
