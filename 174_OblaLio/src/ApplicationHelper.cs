@@ -1,5 +1,6 @@
 namespace OblaLio
 {
+    using System.Drawing;
     using System.Globalization;
     using Unity;
     using Microsoft.Win32;
@@ -14,8 +15,7 @@ namespace OblaLio
     using System;
     using System.Collections.Generic;
     using System.Diagnostics;
-    using System.Drawing;
-    using System.IO;
+        using System.IO;
     using System.Security.Principal;
     using System.Text.RegularExpressions;
     using System.Windows.Forms;
@@ -522,6 +522,19 @@ namespace OblaLio
         {
             // This truncates toward zero, e.g. 15 at 1.25 gives 18, not 19.
             return (int)(value * DpiScale);
+        }
+
+        /// <summary>The font of the program's panels and dialogs: the system's message-box font.</summary>
+        public Font NormalFont
+        {
+            get { return SystemFonts.MessageBoxFont; }
+        }
+
+        /// <summary>A new bold font of the normal font's family, <paramref name="size"/> pixels at 96 DPI scaled
+        /// to the display; the caller owns it.</summary>
+        public Font GetDpiScaledNormalBoldFont(float size)
+        {
+            return new Font(NormalFont.FontFamily, size * DpiScale, FontStyle.Bold, GraphicsUnit.Pixel);
         }
 
         public static void SetUICulture(string uiCulture)
