@@ -246,6 +246,7 @@ namespace OblaLio
         private static readonly IncubatorOption valdanoCustomObjectRenderingPerformanceOption = Add(IncubatorCategory.Valdano, "ValdanoCustomObjectRenderingPerformance", IncubatorOptionType.Incubator);
         private static readonly IncubatorOption valdanoDebugOption = Add(IncubatorCategory.Valdano, "ValdanoDebug", IncubatorOptionType.Incubator);
         private static readonly IncubatorOption valdanoDefaultNoteToolActivateOption = Add(IncubatorCategory.Valdano, "ValdanoDefaultNoteToolActivate", IncubatorOptionType.Incubator);
+        private static readonly IncubatorOption valdanoOldGroupTrackerOption = Add(IncubatorCategory.Valdano, "ValdanoOldGroupTracker", IncubatorOptionType.Incubator);
         private static readonly IncubatorOption valdanoProjectionUndoFixOption = Add(IncubatorCategory.Valdano, "ValdanoProjectionUndoFix", IncubatorOptionType.Incubator);
         private static readonly IncubatorOption valdanoPurgeDeletedLwcosOption = Add(IncubatorCategory.Valdano, "ValdanoPurgeDeletedLwcos", IncubatorOptionType.Incubator);
         private static readonly IncubatorOption valdanoRibbonOption = Add(IncubatorCategory.Valdano, "ValdanoRibbon", IncubatorOptionType.Incubator);
@@ -554,6 +555,7 @@ namespace OblaLio
         public static bool ValdanoDebug { get { return valdanoDebugOption.Checked; } set { valdanoDebugOption.Checked = value; } }
         public static bool ValdanoDefaultNoteToolActivate { get { return valdanoDefaultNoteToolActivateOption.Checked; } set { valdanoDefaultNoteToolActivateOption.Checked = value; } }
         public static bool ValdanoMark { get { return valdanoMarkOption.Checked; } set { valdanoMarkOption.Checked = value; } }
+        public static bool ValdanoOldGroupTracker { get { return valdanoOldGroupTrackerOption.Checked; } set { valdanoOldGroupTrackerOption.Checked = value; } }
         public static bool ValdanoProjectionUndoFix { get { return valdanoProjectionUndoFixOption.Checked; } set { valdanoProjectionUndoFixOption.Checked = value; } }
         public static bool ValdanoPurgeDeletedLwcos { get { return valdanoPurgeDeletedLwcosOption.Checked; } set { valdanoPurgeDeletedLwcosOption.Checked = value; } }
         public static bool ValdanoRibbon { get { return valdanoRibbonOption.Checked; } set { valdanoRibbonOption.Checked = value; } }

@@ -178,7 +178,7 @@ namespace OblaLio.Api.V19.Unsupported.CurveGroups
             }
             // The new path finds groups through each changed curve's parent; the other branch
             // searches the parent's children for the group that holds the curve.
-            if (!IncubatorOptions.ValdanoOldGroupTracker)
+            if (!OblaLio.IncubatorOptions.ValdanoOldGroupTracker)
             {
                 //Check for curve changes
                 HashSet<IDesignCurve> changedCurves = new HashSet<IDesignCurve>(changedObjects.OfType<IDesignCurve>());
