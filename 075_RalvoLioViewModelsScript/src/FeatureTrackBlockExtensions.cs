@@ -23,7 +23,7 @@ namespace RalvoLio.ViewModels.Script
         /// The block before this one in pre-order: the deepest last descendant of the previous
         /// sibling, or the parent when there is no previous sibling.
         /// </summary>
-        public static IFeatureTrackBlockViewModel GetPreviousBlockFlattened(this IFeatureTrackBlockViewModel block, bool ignoreSuppressed, bool onlyVisible = false)
+        public static IFeatureTrackBlockViewModel GetPreviousBlockFlattened(this IFeatureTrackBlockViewModel block, bool ignoreSuppressed = false, bool onlyVisible = false)
         {
             if (block == null) return null;
             var previous = block.PreviousBlock;
@@ -78,7 +78,7 @@ namespace RalvoLio.ViewModels.Script
         /// The block after this one in pre-order: first child, else next sibling, else the next
         /// sibling of the nearest ancestor that has one.
         /// </summary>
-        public static IFeatureTrackBlockViewModel GetNextBlockFlattened(this IFeatureTrackBlockViewModel block, bool ignoreSuppressed, bool onlyVisible = false)
+        public static IFeatureTrackBlockViewModel GetNextBlockFlattened(this IFeatureTrackBlockViewModel block, bool ignoreSuppressed = false, bool onlyVisible = false)
         {
             if (block == null) return null;
             var next = block.NextBlock;

@@ -1,8 +1,10 @@
 namespace RalvoLio.ViewModels.Script
 {
     /// <summary>
-    /// Undo and Redo record a block's place in the undo history; Suppressed excludes it and is the
-    /// only state the tree walks check.
+    /// Undo and Redo record a block's place in the undo history: Undo a block that is undone (rolled
+    /// back, or not run yet), Redo a block that is applied to the model; Suppressed excludes it and is
+    /// the only state the tree walks check. Error marks a block whose run failed, RegenerationRequired
+    /// an applied block that must run again before later blocks can use it.
     /// </summary>
     public enum UndoState
     {
@@ -12,6 +14,8 @@ namespace RalvoLio.ViewModels.Script
         Normal,
         Valid,
         NoModelState,
-        ModelState
+        ModelState,
+        Error,
+        RegenerationRequired
     }
 }

@@ -119,7 +119,7 @@ namespace Melmedex.HistoryTracking.Commands
                 execBlock.Refresh(false);
                 // Model state is updated only if the variable block ended up as the primary undo
                 // state.
-                if (execBlock.State != RalvoLio.ViewModels.Script.UndoState.Primary)
+                if (execBlock.State != RalvoLio.ViewModels.Script.UndoState.Valid)
                 {
                     return;
                 }

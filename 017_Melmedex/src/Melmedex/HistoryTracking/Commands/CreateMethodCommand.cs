@@ -53,7 +53,7 @@ namespace Melmedex.HistoryTracking.Commands
 
         private bool ValidSmartVar(OblaLio.IScriptSmartVariable smartVariable)
         {
-            switch (smartVariable.TypeName[..1].ToUpper() + smartVariable.TypeName[1..])
+            switch (smartVariable.TypeName.Substring(0, 1).ToUpper() + smartVariable.TypeName.Substring(1))
             {
                 case "Edge" or "Body" or "Curve" or "Face" or "DatumPlane" or "DatumLine" or "DatumPoint" or "Mesh" or "MeshPoint" or "CurvePoint" or "EdgePoint" or "BeamPoint" or "FacePoint" or "Component" or "Beam" or "Part" or "Design" or "CoordinateSystem" or "Barcode" or "Axis" or "EdgeLoop" or "FaceRegion":
                     return true;
@@ -106,7 +106,7 @@ namespace Melmedex.HistoryTracking.Commands
             OblaLio.Scripting.IFeatureTrackBlockContext context = sManager.Context;
 
             // First block after the last up-to-date block
-            IFeatureTrackBlockViewModel? nextBlockToUpdate = this._blocks.FirstOrDefault().GetForwardFlattened(true, false, false).LastOrDefault(b => b.State == UndoState.Done && !b.RegenerateRequired)?.NextBlock;
+            IFeatureTrackBlockViewModel? nextBlockToUpdate = this._blocks.FirstOrDefault().GetForwardFlattened(true, false, false).LastOrDefault(b => b.State == UndoState.Redo && !b.RegenerateRequired)?.NextBlock;
 
             // Start blocks
             List<OblaLio.UserInterface.IFeatureTrackUpdateable> scripts = new();
@@ -167,7 +167,7 @@ namespace Melmedex.HistoryTracking.Commands
                                                             // The parameter name is the variable name with its
                                                             // first letter capitalised, e.g. "face1" becomes
                                                             // "Face1". An empty name would throw here.
-                                                            string name = variable.Name[..1].ToUpper() + variable.Name[1..];
+                                                            string name = variable.Name.Substring(0, 1).ToUpper() + variable.Name.Substring(1);
                                                             // The set holds the whole "Name = var" line, so one
                                                             // variable used by several blocks yields a single
                                                             // parameter line and a single rename entry.
@@ -275,7 +275,7 @@ namespace Melmedex.HistoryTracking.Commands
                                         // Set within the created custom method
                                         if (featureTrackUpdateable.Block.__Script.Contains(varName))
                                         {
-                                            string name = variable.Name[..1].ToUpper() + variable.Name[1..];
+                                            string name = variable.Name.Substring(0, 1).ToUpper() + variable.Name.Substring(1);
                                             if (preSketchParameters.Add(name + " = " + variable.Name)) // avoid duplicates
                                             {
                                                 originalVarAndNewVar[variable.Name] = "self.__Parent." + name;
@@ -393,12 +393,12 @@ namespace Melmedex.HistoryTracking.Commands
 
                 RemoveBlockAction removeAction = new(block, dimensionBlock, this._manager, sManager.Context, false, false);
                 removeAction.Apply();
-                OblaLio.UndoManagerBase.Instance.AddUndoAction(removeAction.GetRedoAction(), OblaLio.UndoActionType.Manager);
+                OblaLio.UndoManagerBase.Instance.AddUndoAction(removeAction.GetRedoAction(), OblaLio.UndoActionType.Command);
             }
 
             InsertBlockAction insertGroupBlock = new(groupFeatureBlock, groupVMBlock, firstBlockParent, false, this._manager, sManager.Context, false, false);
             insertGroupBlock.Apply();
-            OblaLio.UndoManagerBase.Instance.AddUndoAction(insertGroupBlock.GetRedoAction(), OblaLio.UndoActionType.Manager);
+            OblaLio.UndoManagerBase.Instance.AddUndoAction(insertGroupBlock.GetRedoAction(), OblaLio.UndoActionType.Command);
 
             // Mark the group as run when the block before it is up to date
             OblaLio.Scripting.IFeatureTrackUndoStep? parentModelStep = (firstBlockParent as OblaLio.UserInterface.IFeatureTrackUpdateable)?.GetUndoState()?.ModelStep;
@@ -417,7 +417,7 @@ namespace Melmedex.HistoryTracking.Commands
 
                 insertGroupBlock = new(block, dimensionBlock, groupFeatureBlock, true, this._manager, sManager.Context, false, false);
                 insertGroupBlock.Apply();
-                OblaLio.UndoManagerBase.Instance.AddUndoAction(insertGroupBlock.GetRedoAction(), OblaLio.UndoActionType.Manager);
+                OblaLio.UndoManagerBase.Instance.AddUndoAction(insertGroupBlock.GetRedoAction(), OblaLio.UndoActionType.Command);
             }
 
             // Apply the rewritten scripts
@@ -430,7 +430,7 @@ namespace Melmedex.HistoryTracking.Commands
             }
 
             // Check if model is suppressed
-            if (this._blocks.FirstOrDefault().State == UndoState.Done)
+            if (this._blocks.FirstOrDefault().State == UndoState.Redo)
             {
                 AddAndSetParameterCommand.UpdateModelState(groupFeatureBlock, nextBlockToUpdate);
             }

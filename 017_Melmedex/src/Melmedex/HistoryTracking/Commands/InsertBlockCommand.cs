@@ -133,7 +133,7 @@ namespace Melmedex.HistoryTracking.Commands
             // A completed block has already changed the model. Its own undo state would sit after
             // it, so the previous flattened block is used instead. If there is no previous block,
             // nothing is undone.
-            if (root.State == UndoState.StateComplete)
+            if (root.State == UndoState.Redo)
             {
                 root = root.GetPreviousBlockFlattened(true, false);
                 if (root == null)

@@ -138,7 +138,7 @@ namespace Melmedex.HistoryTracking.Commands
             Session.Current.ExecuteCommand(command);
             // With runTo, if prev has not run yet, the next block is activated so the history runs
             // up to it.
-            if(runTo && prev.State == UndoState.NotStarted)
+            if(runTo && prev.State == UndoState.Undo)
             {
                 manager.ActivateBlock(prev.NextBlock);
             }

@@ -18,7 +18,6 @@ using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
 using Melmedex.Tracking.Managers;
-using RalvoLio.FeatureTrackViewModels.FeatureTracker;
 
 namespace Melmedex.HistoryTracking.Managers
 {
@@ -86,15 +85,15 @@ namespace Melmedex.HistoryTracking.Managers
                 var block = model as IOblaLioFeatureTrackBlockViewModel;
                 if (block == null)
                 {
-                    ApplicationManager.Application.ReportStatus("Unable to load feature track blocks");
+                    ApplicationManager.Application.ReportStatus("Unable to load feature track blocks", StatusMessageType.Information, null);
                     continue;
                 }
 
-                block.Loaded = block.State != UndoState.None;
+                block.Loaded = block.State != UndoState.Normal;
             }
 
-            ((models.FirstOrDefault() as IOblaLioFeatureTrackBlockViewModel))?.OnStateChange(updateManager: true);
-            var last = models.OfType<IOblaLioFeatureTrackBlockViewModel>().LastOrDefault(m => m.State == UndoState.None);
+            ((models.FirstOrDefault() as IOblaLioFeatureTrackBlockViewModel))?.OnStateChange(signalNext: true);
+            var last = models.OfType<IOblaLioFeatureTrackBlockViewModel>().LastOrDefault(m => m.State == UndoState.Normal);
             Document.WhenCompleted(d =>
             {
                 if (last != null)
@@ -121,7 +120,7 @@ namespace Melmedex.HistoryTracking.Managers
             }
 
             block.Loaded = true;
-            _manager.CompleteDeserialization(block);
+            _manager.CompleteDeserialization(block, false);
             return true;
         }
 
@@ -456,7 +455,7 @@ namespace Melmedex.HistoryTracking.Managers
                     var file = new FileInfo(fileName);
                     if (!file.Exists)
                     {
-                        ApplicationManager.Application.ReportStatus("Unable to save feature track initial file, feature tracking may not function properly");
+                        ApplicationManager.Application.ReportStatus("Unable to save feature track initial file, feature tracking may not function properly", StatusMessageType.Information, null);
                         return;
                     }
                     Session.Current.ScriptingContext.LogFeatureTrackFile(file.FullName);
@@ -468,7 +467,7 @@ namespace Melmedex.HistoryTracking.Managers
             Session.Current.ScriptingContext.ScriptRecordManager.GenerateScript(openCommandInitializer, ScriptOptions.Flags.None);
             StartBlock.Block.__TrySetScript(openCommandInitializer.Script, includeBlockNumbers: true, runGC: true, context: _manager.Context);
             StartBlock.ShowOptions = true;
-            StartBlock.OnRunComplete(new EmptyFeatureTrackUndoStep(), new EmptyFeatureTrackUndoStep());
+            StartBlock.OnRunComplete(new EmptyFeatureTrackUndoStep(true), new EmptyFeatureTrackUndoStep(true));
         }
 
         public bool Serialize(Stream stream, IOblaLioFeatureTrackBlockViewModel startBlock, bool onlySelected = false, bool includeStart = true)
@@ -545,14 +544,14 @@ namespace Melmedex.HistoryTracking.Managers
                 IBlockBase model;
                 if (!_manager.Context.BlockFactory.TryCreateScriptBlock(script, data.Description, out viewBase,  out model))
                 {
-                    ApplicationManager.Application.ReportStatus("Error migrating feature track block.  Feature Tracks may not replay correctly");
+                    ApplicationManager.Application.ReportStatus("Error migrating feature track block.  Feature Tracks may not replay correctly", StatusMessageType.Information, null);
                     continue;
                 }
 
                 blockModel = viewBase as IOblaLioFeatureTrackBlockViewModel;
                 if (blockModel == null)
                 {
-                    ApplicationManager.Application.ReportStatus("Error migrating feature track block.  Feature Tracks may not replay correctly");
+                    ApplicationManager.Application.ReportStatus("Error migrating feature track block.  Feature Tracks may not replay correctly", StatusMessageType.Information, null);
                     continue;
                 }
 

@@ -56,9 +56,9 @@ namespace Melmedex.HistoryTracking.Managers
             // message is shown, and the model stays at the rolled-back step.
             if (!selectionBlock.IsVariableBlock)
             {
-                if (selectionBlock.State != UndoState.Undone || startBlock.RegenerateRequired || startBlock.State != UndoState.Done)
+                if (selectionBlock.State != UndoState.Undo || startBlock.RegenerateRequired || startBlock.State != UndoState.Redo)
                 {
-                    ApplicationManager.Application.ReportStatus("Unable to edit block in current state");
+                    ApplicationManager.Application.ReportStatus("Unable to edit block in current state", StatusMessageType.Error, null);
                     return;
                 }
             }
@@ -72,7 +72,7 @@ namespace Melmedex.HistoryTracking.Managers
                 v.Selected = false;
             }
 
-            Select(selectionBlock);
+            Select(selectionBlock, false, false);
         }
 
         /// <summary>
@@ -382,7 +382,7 @@ namespace Melmedex.HistoryTracking.Managers
                         list.Add(Session.Current.ScriptingContext.ScriptUiAdapter.CreateContextMenuItem(_updateFromCAD));
                     }
                 }
-                else if (first.State == UndoState.Done)
+                else if (first.State == UndoState.Redo)
                 {
                     list.Add(Session.Current.ScriptingContext.ScriptUiAdapter.CreateContextMenuItem(_regenerateCommand));
                 }

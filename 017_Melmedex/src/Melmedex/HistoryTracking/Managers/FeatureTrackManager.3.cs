@@ -552,7 +552,7 @@ namespace Melmedex.HistoryTracking.Managers
             {
                 // Blocks that deserialized in a bad state are marked as loaded before they are
                 // completed.
-                if (bl.State == UndoState.Bad)
+                if (bl.State == UndoState.Error)
                 {
                     bl.Loaded = true;
                 }

@@ -29,10 +29,10 @@ namespace Melmedex.HistoryTracking.Managers
                     // Applied updateable blocks, other than the start block, are marked RolledBack
                     // and their model state is cleared, so the script-style run replays them from
                     // scratch.
-                    if (item.State == UndoState.Applied && !(item is IStartBlockViewModel) &&
+                    if (item.State == UndoState.Redo && !(item is IStartBlockViewModel) &&
                         item is IFeatureTrackUpdateable writable)
                     {
-                        item.State = UndoState.RolledBack;
+                        item.State = UndoState.Undo;
                         writable.GetUndoState().ClearModelState(true);
                     }
                 }
@@ -69,7 +69,7 @@ namespace Melmedex.HistoryTracking.Managers
                     // The result is true when no block after the start is left unapplied. A
                     // missing start or next block also gives true, because the comparison is with
                     // false.
-                    return StartBlock?.NextBlock?.GetForwardFlattened(true, false, false).Any(b => b.State != UndoState.Applied) !=
+                    return StartBlock?.NextBlock?.GetForwardFlattened(true, false, false).Any(b => b.State != UndoState.Redo) !=
                            false;
                 }
 
@@ -255,7 +255,7 @@ namespace Melmedex.HistoryTracking.Managers
 
                     // Success needs no start error and, when blocks exist, the last block both
                     // Applied and Loaded. && binds tighter than ||.
-                    return !StartBlock.HasError && (last is null || last.State == UndoState.Applied && last.Loaded);
+                    return !StartBlock.HasError && (last is null || last.State == UndoState.Redo && last.Loaded);
                 }
                 finally
                 {
@@ -458,7 +458,7 @@ namespace Melmedex.HistoryTracking.Managers
                     foreach (var item in StartBlock.GetForwardFlattened(false, false, true))
                     {
                         item.Refresh(false);
-                        regenerateRequired = regenerateRequired || item.State == UndoState.RolledBack || item.RegenerateRequired;
+                        regenerateRequired = regenerateRequired || item.State == UndoState.Undo || item.RegenerateRequired;
                     }
 
                     var hashSet = new HashSet<string>();

@@ -214,7 +214,7 @@ namespace Melmedex.HistoryTracking.Managers
                 block1.HasError = false;
             }
 
-            if (block == null || block.State == UndoState.NotCreated ||
+            if (block == null || block.State == UndoState.Undo ||
                 !(block is IOblaLioFeatureTrackBlockViewModel oblaLioBlock) ||
                 !(oblaLioBlock.Block is IScriptBlock scriptBlock))
             {
@@ -236,7 +236,7 @@ namespace Melmedex.HistoryTracking.Managers
             if (!success)
             {
                 OblaLio.ApplicationManager.Application.ReportStatus(
-                    "Unable to debug script: Interpreter is locked");
+                    "Unable to debug script: Interpreter is locked", StatusMessageType.Error, null);
                 return false;
             }
 
@@ -260,7 +260,7 @@ namespace Melmedex.HistoryTracking.Managers
 
             previousBlockFlattened.Refresh(false);
 
-            if (block.State != UndoState.Executed || previousBlockFlattened.State != UndoState.Active ||
+            if (block.State != UndoState.Undo || previousBlockFlattened.State != UndoState.Redo ||
                 previousBlockFlattened.RegenerateRequired)
             {
                 _runManager.Regenerate(previousBlockFlattened as IFeatureTrackUpdateable, true, false, true);
@@ -268,7 +268,7 @@ namespace Melmedex.HistoryTracking.Managers
 
             // The same test is repeated after regeneration. If the model still could not reach the
             // right state, debugging is not started.
-            if (block.State != UndoState.Executed || previousBlockFlattened.State != UndoState.Active ||
+            if (block.State != UndoState.Undo || previousBlockFlattened.State != UndoState.Redo ||
                 previousBlockFlattened.RegenerateRequired)
             {
                 return false;
@@ -586,7 +586,7 @@ namespace Melmedex.HistoryTracking.Managers
         {
             // The last selected block that exists in the model is loaded. A selection of only
             // not-created blocks does nothing.
-            var block = SelectedBlocks.LastOrDefault(b => b.State != UndoState.NotCreated);
+            var block = SelectedBlocks.LastOrDefault(b => b.State != UndoState.Undo);
             if (block == null)
             {
                 return;
@@ -680,7 +680,7 @@ namespace Melmedex.HistoryTracking.Managers
         {
             // Not-created blocks are skipped, and the first selected existing block is
             // regenerated.
-            var block = SelectedBlocks.FirstOrDefault(b => b.State != UndoState.NotCreated);
+            var block = SelectedBlocks.FirstOrDefault(b => b.State != UndoState.Undo);
             ForceRegenerate(block, true);
         }
     }

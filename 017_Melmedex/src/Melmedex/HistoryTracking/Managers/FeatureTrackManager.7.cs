@@ -159,7 +159,7 @@ namespace Melmedex.HistoryTracking.Managers
             // While the start block is not waiting for an update, any pending work is treated as a
             // failed initial import. It is rolled back, and the user is offered an update from the
             // source CAD.
-            if (StartBlock.State != RalvoLio.ViewModels.Script.UndoState.UpdateNeeded)
+            if (StartBlock.State != RalvoLio.ViewModels.Script.UndoState.RegenerationRequired)
             {
                 if (_tempScripter != null || _currentStep != null || _currentScripter != null)
                 {
@@ -411,7 +411,7 @@ namespace Melmedex.HistoryTracking.Managers
                                     InsertBlockCommand.UndoThenExecuteCommand(stepViewModel, scriptBlock,
                                         activeBlock, false, this,
                                         activeBlock.GetForwardFlattened(false).Any(
-                                            b => !(b is IFeatureTrackSimulationBlockViewModel) && (b.Parent == null || b.State != RalvoLio.ViewModels.Script.UndoState.UpdateNeeded)),
+                                            b => !(b is IFeatureTrackSimulationBlockViewModel) && (b.Parent == null || b.State != RalvoLio.ViewModels.Script.UndoState.RegenerationRequired)),
                                         out IFeatureTrackUpdateable simulationUpdateable);
                                     // The new block takes ownership of the recorded temp and step,
                                     // so undo and update can roll past it.
@@ -442,7 +442,7 @@ namespace Melmedex.HistoryTracking.Managers
                                         InsertBlockCommand.UndoThenExecuteCommand(stepViewModel, scriptBlock,
                                             activeBlock, false, this,
                                             activeBlock.GetForwardFlattened(false).Any(
-                                                b => !(b is IFeatureTrackSimulationBlockViewModel) && (b.Parent == null || b.State != RalvoLio.ViewModels.Script.UndoState.UpdateNeeded)),
+                                                b => !(b is IFeatureTrackSimulationBlockViewModel) && (b.Parent == null || b.State != RalvoLio.ViewModels.Script.UndoState.RegenerationRequired)),
                                             out IFeatureTrackUpdateable simulationBlock);
                                         stepViewModel.OnRunComplete(new EmptyFeatureTrackUndoStep(true), new EmptyFeatureTrackUndoStep(true), true);
                                     }
@@ -501,7 +501,7 @@ namespace Melmedex.HistoryTracking.Managers
                     IFeatureTrackUndoStep currentStep = _currentStep;
                     IFeatureTrackUndoStep currentTemp = _currentTemp;
                     IScripter currentScripter = _currentScripter;
-                    InsertBlockCommand.UndoThenExecuteCommand(featureTrackBlockViewModel, block, activeBlock, false, this, activeBlock.GetForwardFlattened(false).Any(b => !(b is IFeatureTrackSimulationBlockViewModel) && (b.Parent == null || b.State != RalvoLio.ViewModels.Script.UndoState.UpdateNeeded)), out IFeatureTrackUpdateable featureTrackSimulationBlockViewModel);
+                    InsertBlockCommand.UndoThenExecuteCommand(featureTrackBlockViewModel, block, activeBlock, false, this, activeBlock.GetForwardFlattened(false).Any(b => !(b is IFeatureTrackSimulationBlockViewModel) && (b.Parent == null || b.State != RalvoLio.ViewModels.Script.UndoState.RegenerationRequired)), out IFeatureTrackUpdateable featureTrackSimulationBlockViewModel);
                     featureTrackBlockViewModel.OnRunComplete(currentTemp, currentStep, true);
                     if (featureTrackSimulationBlockViewModel != null)
                     {

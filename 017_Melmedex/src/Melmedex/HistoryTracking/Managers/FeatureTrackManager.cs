@@ -396,7 +396,7 @@ namespace Melmedex.HistoryTracking.Managers
         /// <summary>
         /// Gets the last applied block, or the start block if none is applied.
         /// </summary>
-        public IFeatureTrackBlockViewModel LatestAppliedBlock => BlockViews.LastOrDefault(b => (b.State == UndoState.Success || b.State == UndoState.RegenerationRequired) && !(b is IFeatureTrackDropZoneBlockViewModel)) ?? StartBlock;
+        public IFeatureTrackBlockViewModel LatestAppliedBlock => BlockViews.LastOrDefault(b => (b.State == UndoState.Redo || b.State == UndoState.RegenerationRequired) && !(b is IFeatureTrackDropZoneBlockViewModel)) ?? StartBlock;
 
         public bool IsDebugging()
         {
@@ -429,10 +429,10 @@ namespace Melmedex.HistoryTracking.Managers
                     if (block.HasError)
                         return FeatureTrackState.Error;
                     if (block.RegenerateRequired)
-                        return FeatureTrackState.RegenerationRequired;
+                        return FeatureTrackState.UpdateRequired;
                 }
 
-                return FeatureTrackState.Valid;
+                return FeatureTrackState.UpToDate;
             }
         }
 
@@ -519,7 +519,7 @@ namespace Melmedex.HistoryTracking.Managers
                     if (forceLoad)
                     {
                         LoadStart();
-                        if (StartBlock.State != UndoState.Success)
+                        if (StartBlock.State != UndoState.Redo)
                         {
                             // When loading fails and the history holds a simulation block, the
                             // saved location state is restored with the regenerating flag raised,
@@ -574,7 +574,7 @@ namespace Melmedex.HistoryTracking.Managers
                 // by the state of that last block afterwards.
                 ActivateBlock(latestAppliedBlock);
 
-                var result = latestAppliedBlock.State == UndoState.Success;
+                var result = latestAppliedBlock.State == UndoState.Redo;
 
                 if (result)
                 {

@@ -220,7 +220,7 @@ namespace Melmedex.HistoryTracking.Managers
                     var prev = undoState.ModelTemp;
                     var red = undoState.ModelStep;
                     undoState.ClearModelState(true);
-                    activedBlock.OnRunComplete(prev ?? new EmptyFeatureTrackUndoStep(), red ?? new EmptyFeatureTrackUndoStep(), true);
+                    activedBlock.OnRunComplete(prev ?? new EmptyFeatureTrackUndoStep(true), red ?? new EmptyFeatureTrackUndoStep(true), true);
                 }
 
                 if (block is IFeatureTrackBlockViewModel block1)
@@ -338,7 +338,7 @@ namespace Melmedex.HistoryTracking.Managers
                     // the start failed, the debugger is not in the Normal state, or the start
                     // block was itself the target.
                     if (startResult == null || startResult.HasError
-                        || State != FeatureTrackDebuggerState.Normal
+                        || State != FeatureTrackDebuggerState.Continue
                         || block == _manager.StartBlock)
                     {
                         _manager.Refresh(false);
@@ -437,7 +437,7 @@ namespace Melmedex.HistoryTracking.Managers
                     }
                 }
 
-                State = FeatureTrackDebuggerState.Normal;
+                State = FeatureTrackDebuggerState.Continue;
 
                 //remove temp state
                 var state1 = firstState.NextBlock?.GetUndoState();
@@ -773,7 +773,7 @@ namespace Melmedex.HistoryTracking.Managers
             // command, so the script-style run leaves no per-block undo history.
             Session.Current.ExecuteCommand("Update Feature Tracking", new Task(() =>
             {
-                (current as IFeatureTrackUpdateable)?.OnRunComplete(new EmptyFeatureTrackUndoStep(), new EmptyFeatureTrackUndoStep(), false);
+                (current as IFeatureTrackUpdateable)?.OnRunComplete(new EmptyFeatureTrackUndoStep(true), new EmptyFeatureTrackUndoStep(true), false);
                 current?.Refresh(false);
             }));
 
@@ -812,7 +812,7 @@ namespace Melmedex.HistoryTracking.Managers
                 {
                     var result = expressionBlock.__Run();
                     if (result == null || !result.Success || next.HasError
-                        || State != FeatureTrackDebuggerState.Normal
+                        || State != FeatureTrackDebuggerState.Continue
                         || next == _runToBlock)
                     {
                         return true;
@@ -821,7 +821,7 @@ namespace Melmedex.HistoryTracking.Managers
                 else
                 {
                     var result = Session.Current.ScriptingContext.FeatureTrackEnvironment.RunBlock(moveNext, GetRunScript(moveNext.Block), next.Title);
-                    if (result == null || result.HasError || next.HasError || State != FeatureTrackDebuggerState.Normal
+                    if (result == null || result.HasError || next.HasError || State != FeatureTrackDebuggerState.Continue
                         || next == _runToBlock)
                     {
                         return true;
@@ -874,15 +874,15 @@ namespace Melmedex.HistoryTracking.Managers
                 else if (_updateToolBlock.__ScriptMoniker.GetBlockMoniker().Resolve(_manager.Context) is IOblaLioGroupBlockViewModel next)
                 {
                     // Merge Tools Undo or Temp states
-                    var merge = new EmptyFeatureTrackUndoStep() as IFeatureTrackUndoStep;
+                    var merge = new EmptyFeatureTrackUndoStep(true) as IFeatureTrackUndoStep;
                     List<IOblaLioFeatureTrackBlockViewModel> backends = new List<IOblaLioFeatureTrackBlockViewModel>();
-                    foreach (var moveNext in next.GetForwardFlattened().OfType<IOblaLioGroupBlockViewModel>())
+                    foreach (var groupBlock in next.GetForwardFlattened().OfType<IOblaLioGroupBlockViewModel>())
                     {
-                        if (moveNext == next.NextBlock)
+                        if (groupBlock == next.NextBlock)
                         {
                             break;
                         }
-                        backends.Add(moveNext);
+                        backends.Add(groupBlock);
                     }
                     // The walk collects group blocks in forward order; reversing makes the merge
                     // start from the last block, so each earlier step's Merge wraps what follows
@@ -901,7 +901,7 @@ namespace Melmedex.HistoryTracking.Managers
                         }
                         // Each merged child is marked Undone because its undo data now lives in
                         // the group's combined step.
-                        loaded.State = UndoState.Undone;
+                        loaded.State = UndoState.Undo;
                     }
 
                     // Drop Locked(Creation) Undos
@@ -916,7 +916,7 @@ namespace Melmedex.HistoryTracking.Managers
                         child.GetUndoState().ClearModelState(true);
                     }
                     create.ClearModelState(true);
-                    next.OnRunComplete(createTemp ?? new EmptyFeatureTrackUndoStep(), createMove, true);
+                    next.OnRunComplete(createTemp ?? new EmptyFeatureTrackUndoStep(true), createMove, true);
 
                     foreach (var blockViewModel in backends)
                     {
@@ -969,7 +969,7 @@ namespace Melmedex.HistoryTracking.Managers
                     // Stopping on the run-to block is skipped while it sits under the tool block
                     // being updated, so the run continues into the tool's loop.
                     if (result == null || !result.Success || nextExBlock.HasError
-                        || State != FeatureTrackDebuggerState.Normal
+                        || State != FeatureTrackDebuggerState.Continue
                         || (nextExBlock == _runToBlock
                         && (_updateToolBlock == null
                         || (_runToBlock.Parent as IFeatureTrackUpdateable)?.Block != _updateToolBlock)))
@@ -999,7 +999,7 @@ namespace Melmedex.HistoryTracking.Managers
                     // An empty group ends on the group itself; otherwise the last child is
                     // compared with the run-to block.
                     var bottom = blocks.LastOrDefault() ?? top;
-                    if (bottom == _runToBlock || State != FeatureTrackDebuggerState.Normal)
+                    if (bottom == _runToBlock || State != FeatureTrackDebuggerState.Continue)
                     {
                         return;
                     }
@@ -1017,13 +1017,13 @@ namespace Melmedex.HistoryTracking.Managers
                         // to empty steps so it holds no separate undo entry.
                         prev.GetUndoState().MergeToLast(state.ModelTemp, state.ModelStep);
                         state.ClearModelState(true);
-                        tool.OnRunComplete(new EmptyFeatureTrackUndoStep(), new EmptyFeatureTrackUndoStep(), false);
+                        tool.OnRunComplete(new EmptyFeatureTrackUndoStep(true), new EmptyFeatureTrackUndoStep(true), false);
 
                         UndoManagerBase.Instance.FeatureTrackPurgeUndoManger();
                     }
 
                     if (result == null || result.HasError || nextExBlock.HasError
-                        || State != FeatureTrackDebuggerState.Normal
+                        || State != FeatureTrackDebuggerState.Continue
                         || (nextExBlock == _runToBlock
                         && (_updateToolBlock == null
                         || (_runToBlock.Parent as IFeatureTrackUpdateable)?.Block != _updateToolBlock)))
@@ -1072,7 +1072,7 @@ namespace Melmedex.HistoryTracking.Managers
                 .FirstOrDefault(b =>
                 {
                     b.Refresh(false);
-                    return b.State == UndoState.Undone;
+                    return b.State == UndoState.Undo;
                 }) as IFeatureTrackUpdateable)?.GetUndoState();
 
             while (state != null

@@ -16,7 +16,7 @@ namespace Melmedex.HistoryTracking.Managers
     /// <summary>
     /// Class that manages the initialization of the toolbox.
     /// </summary>
-    public class FeatureTrackToolManager : IFeatureTrackToolManager, IOblaLioFeatureTrackManager
+    public class FeatureTrackToolManager : IFeatureTrackToolManager, IOblaLioFeatureTrackManager, OblaLio.UserInterface.IFeatureTrackCommandManager
     {
 
 
@@ -125,7 +125,7 @@ namespace Melmedex.HistoryTracking.Managers
 
             foreach (var tempMethod in temps)
             {
-                group.AddChild(tempMethod);
+                group.AddChild(tempMethod, false);
             }
             group.ImageKey = "FileOpenIcon";
             // The old first block must be read before _startTool.NextBlock is overwritten, or the
@@ -274,7 +274,7 @@ namespace Melmedex.HistoryTracking.Managers
 
             foreach (var node in nodes)
             {
-                group.AddChild(node);
+                group.AddChild(node, false);
             }
             group.ImageKey = "FileOpenIcon";
 
@@ -300,7 +300,7 @@ namespace Melmedex.HistoryTracking.Managers
 
             if (!IsValidScript(script))
             {
-                OblaLio.ApplicationManager.Application.ReportStatus("Invalid script");
+                OblaLio.ApplicationManager.Application.ReportStatus("Invalid script", OblaLio.StatusMessageType.Error, null);
                 return null;
             }
 
@@ -458,7 +458,7 @@ namespace Melmedex.HistoryTracking.Managers
             }
             if (!IsValidScript(expression))
             {
-                OblaLio.ApplicationManager.Application.ReportStatus("Invalid script");
+                OblaLio.ApplicationManager.Application.ReportStatus("Invalid script", OblaLio.StatusMessageType.Error, null);
                 return null;
             }
 
@@ -651,7 +651,7 @@ namespace Melmedex.HistoryTracking.Managers
             {
                 return;
             }
-            OblaLio.UserInterface.Session.Current.ScriptingContext.FeatureTrackViewModel.AcceptChange();
+            OblaLio.UserInterface.Session.Current.ScriptingContext.FeatureTrackViewModel.AcceptChange(false);
         }
 
         /// <inheritdoc/>
@@ -742,7 +742,7 @@ namespace Melmedex.HistoryTracking.Managers
         public ICollection<IBlockBase> WritableReplayParameters => OblaLio.UserInterface.Session.Current.ScriptingContext.FeatureTrackEnvironment?.FeatureTrackManager?.WritableReplayParameters;
 
         /// <inheritdoc/>
-        public FeatureTrackState State => FeatureTrackState.None;
+        public FeatureTrackState State => FeatureTrackState.UpToDate;
 
         /// <inheritdoc/>
         public void OnDocOpened()
@@ -932,9 +932,9 @@ namespace Melmedex.HistoryTracking.Managers
         /// Passes through to the active history manager, or returns null when that manager is not a
         /// OblaLio one.
         /// </summary>
-        IList<IBlockBase> OblaLio.UserInterface.IFeatureTrackCommandManager.Blocks => (OblaLio.UserInterface.Session.Current.ScriptingContext.FeatureTrackEnvironment.FeatureTrackManager as IOblaLioFeatureTrackManager)?.Blocks;
+        IList<IBlockBase> OblaLio.UserInterface.IFeatureTrackCommandManager.Blocks => (OblaLio.UserInterface.Session.Current.ScriptingContext.FeatureTrackEnvironment.FeatureTrackManager as OblaLio.UserInterface.IFeatureTrackCommandManager)?.Blocks;
 
-        IList<IBlockBase> OblaLio.UserInterface.IFeatureTrackCommandManager.Parameters => (OblaLio.UserInterface.Session.Current.ScriptingContext.FeatureTrackEnvironment.FeatureTrackManager as IOblaLioFeatureTrackManager)?.Parameters;
+        IList<IBlockBase> OblaLio.UserInterface.IFeatureTrackCommandManager.Parameters => (OblaLio.UserInterface.Session.Current.ScriptingContext.FeatureTrackEnvironment.FeatureTrackManager as OblaLio.UserInterface.IFeatureTrackCommandManager)?.Parameters;
 
         public ObservableCollection<IFeatureTrackBlockViewModel> BlockViews => (OblaLio.UserInterface.Session.Current.ScriptingContext.FeatureTrackEnvironment.FeatureTrackManager as IOblaLioFeatureTrackManager)?.BlockViews;
 

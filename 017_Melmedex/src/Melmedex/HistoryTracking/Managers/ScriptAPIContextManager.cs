@@ -26,6 +26,7 @@ using Snippets = ScriptingContext.Snippets;
 using IronPythonScriptingContext.Snippets;
 using PythonDerivationContracts.Types;
 using CodeSnippet = IronPythonScriptingContext.Snippets.CodeSnippet;
+using ApiVersion = ScriptingContext.Api.ApiVersion;
 using IronPythonScriptingContext.Intellisense;
 using IronPythonScriptingContext.Intellisense.Member;
 using ScriptingContext.Intellisense;
@@ -76,9 +77,9 @@ namespace Melmedex.HistoryTracking.Managers
                 /// the loop body.
                 /// </summary>
                 public ForSnippet() : base("For", "python", "for $name$ in $selected$.Items:\n    $end$",
-                    "Surround this expression in an for loop.", Snippets.SnippetSurroundType.SurroundsSelection)
+                    "Surround this expression in an for loop.", Snippets.SnippetSurroundType.SurroundsSelection, null)
                 {
-                    Declarations.Add(new SnippetDeclaration("item", "name"));
+                    Declarations.Add(new SnippetDeclaration("item", "name", null, null));
                 }
 
                 public override void OnCancel()
@@ -292,7 +293,7 @@ namespace Melmedex.HistoryTracking.Managers
             private class ToSelection : CodeSnippet
             {
                 public ToSelection() : base("ToSelection", "python", "Selection.Create($selected$)",
-                    "Create Selection from selection.", Snippets.SnippetSurroundType.Expansion)
+                    "Create Selection from selection.", Snippets.SnippetSurroundType.Expansion, null)
                 {
                 }
 

@@ -285,7 +285,7 @@ namespace Melmedex.HistoryTracking.Scripting
                     // has finished, from the continuation's thread.
                     if (forceUndo)
                     {
-                        UndoManagerBase.Instance.AddUndoAction(new OblaLio.Scripting.EmptyAction(), UndoActionType.Designer);
+                        UndoManagerBase.Instance.AddUndoAction(new OblaLio.Scripting.EmptyAction(), UndoActionType.Command);
                     }
                     if (t.Result.HasError && startCommand)
                     {
@@ -600,7 +600,7 @@ namespace Melmedex.HistoryTracking.Scripting
                 {
                     // The empty designer undo action guarantees the command leaves an undo step
                     // even when the script changes nothing.
-                    UndoManagerBase.Instance.AddUndoAction(new OblaLio.Scripting.EmptyAction(), UndoActionType.Designer);
+                    UndoManagerBase.Instance.AddUndoAction(new OblaLio.Scripting.EmptyAction(), UndoActionType.Command);
                 }
                 result = action();
                 // An exception from action() leaves result null. The catch below then aborts, and

@@ -257,9 +257,9 @@ namespace Melmedex.HistoryTracking.ViewModels
     {
       get
       {
-        // A slot always reports UndoState.Same, and assigned values are discarded. DisplayState
+        // A slot always reports UndoState.Normal, and assigned values are discarded. DisplayState
         // follows this value.
-        return UndoState.Same;
+        return UndoState.Normal;
       }
       set
       {

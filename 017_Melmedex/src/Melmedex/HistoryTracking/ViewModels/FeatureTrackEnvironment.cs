@@ -191,7 +191,7 @@ namespace Melmedex.HistoryTracking.ViewModels
             var doc = (FeatureTrackManager as IOblaLioFeatureTrackManager)?.Document;
             if (doc != null)
                 doc.IsFeatureTrackRegenerating = true;
-            var results = this.Interpreter.RunBlock(script, commandName);
+            var results = this.Interpreter.RunBlock(script, commandName, false);
             if (doc != null)
                 doc.IsFeatureTrackRegenerating = false;
             // A block that already holds an error keeps that message. A new failure only writes to
@@ -202,7 +202,7 @@ namespace Melmedex.HistoryTracking.ViewModels
                 viewBase.Block.__Error = results.Error?.Message ?? Properties.Resources.BlockUnableToComplete;
             else if (!string.IsNullOrEmpty(viewBase?.Block?.__Error))
             {
-                results = new ScriptResult(results.Code, new ScriptError(new ScriptException(viewBase.Block.__Error)), results.Value);
+                results = new ScriptResult(results.Code, new ScriptError(new ScriptException(viewBase.Block.__Error, null, null)), results.Value);
             }
 
             // A failed start block in Disco mode resets the project and reloads the active window.

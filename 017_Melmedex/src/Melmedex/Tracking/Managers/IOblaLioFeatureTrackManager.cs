@@ -14,9 +14,9 @@ namespace Melmedex.Tracking.Managers
 {
   /// <summary>
   /// Feature-track manager that adds OblaLio document, sketch and block-collection access to
-  /// IFeatureTrackManager.
+  /// IFeatureTrackManager; it is also the block manager that undo and the persisted blocks are given.
   /// </summary>
-  public interface IOblaLioFeatureTrackManager : IFeatureTrackManager
+  public interface IOblaLioFeatureTrackManager : IFeatureTrackManager, IFeatureTrackBlockManager
   {
     bool OpeningSketch { get; set; }
     IFeatureTrackBlockContext Context { get; }

@@ -50,7 +50,7 @@ namespace OblaLio.ViewModels.Script
 		public string __Name { get; }
 		public string __ScriptName { get { return __Name; } }
 		public string __Script { get { return "pass"; } }
-		public Namespace.IScope __Scope { get { return null; } }
+		public TypeDerivationContracts.Namespace.IScope __Scope { get { return null; } }
 		public IScriptInfo __ScriptInfo { get { return null; } }
 		/// <summary>
 		/// A fresh empty list on every read, so callers that add to it change nothing here.
@@ -63,6 +63,49 @@ namespace OblaLio.ViewModels.Script
 		public IBlockBase __Parent { get { return null; } }
 
 		public void __ClearCommandData()
+		{
+		}
+
+		/// <summary>
+		/// No smart variables are bound, so there is nothing to release.
+		/// </summary>
+		public void __UnbindSmartVariables()
+		{
+		}
+
+		/// <summary>
+		/// The script is fixed to "pass", so a new one is never accepted.
+		/// </summary>
+		public bool __TrySetScript(string script, bool isRecord, bool validate, IFeatureTrackBlockContext context)
+		{
+			return false;
+		}
+
+		/// <summary>
+		/// There are no parameters to find.
+		/// </summary>
+		public bool __TryGetParameter(string name, out IFeatureTrackObject parameter)
+		{
+			parameter = null;
+			return false;
+		}
+
+		public void __OnParameterChanged(IScriptBlockParameterObject subject, ParameterValueChangedArgs args, IFeatureTrackBlockContext context)
+		{
+		}
+
+		public void __OnParameterChanging(IScriptBlockParameterObject subject, ParameterValueChangingArgs args, IFeatureTrackBlockContext context)
+		{
+		}
+
+		/// <summary>
+		/// Only the moniker and name are stored, so nothing is rewired on reading back.
+		/// </summary>
+		public void __OnDeserializing(IFeatureTrackBlockContext context, Dictionary<string, string> renames, Dictionary<IFeatureTrackScriptMoniker, IFeatureTrackScriptMoniker> idMap, Dictionary<Guid, Guid> guidMap)
+		{
+		}
+
+		public void __OnDeserialized(IFeatureTrackBlockContext context)
 		{
 		}
 

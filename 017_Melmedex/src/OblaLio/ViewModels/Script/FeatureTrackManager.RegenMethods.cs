@@ -236,7 +236,7 @@ namespace OblaLio.ViewModels.Script
         /// <summary>
         /// Always displayed as past, so the start block never shows as undone.
         /// </summary>
-        public UndoState DisplayState => UndoState.Past;
+        public UndoState DisplayState => UndoState.Redo;
 
         /// <inheritdoc />
         public IFeatureTrackBlockViewModel LinkedMethod { get; set; }

@@ -156,7 +156,7 @@ namespace OblaLio.ViewModels.Script
         public override UndoState DisplayState
         {
             // Toolbox entries always display as past regardless of their own undo state.
-            get => FromToolbox ? UndoState.Past : base.DisplayState;   
+            get => FromToolbox ? UndoState.Redo : base.DisplayState;   
         }
 
 

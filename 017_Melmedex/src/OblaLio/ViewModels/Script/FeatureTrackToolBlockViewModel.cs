@@ -63,7 +63,7 @@ namespace OblaLio.ViewModels.Script
             get
             {
                 if(FromToolbox)
-                    return UndoState.SourceInactive;
+                    return UndoState.Normal;
 
                 return base.DisplayState;
             }
@@ -92,7 +92,7 @@ namespace OblaLio.ViewModels.Script
             get
             {
                 if (FromToolbox)
-                    return UndoState.SourceInactive;
+                    return UndoState.Normal;
 
                 return base.State;
             }
@@ -108,7 +108,7 @@ namespace OblaLio.ViewModels.Script
             get
             {
                 if (FromToolbox)
-                    return UndoState.SourceInactive;
+                    return UndoState.Normal;
 
                 return base.DisplayState;
             }

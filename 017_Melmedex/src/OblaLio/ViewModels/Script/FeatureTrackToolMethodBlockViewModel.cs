@@ -49,7 +49,7 @@ namespace OblaLio.ViewModels.Script
             get
             {
                 if (FromToolbox)
-                    return UndoState.SourceInactive;
+                    return UndoState.Normal;
 
                 return base.State;
             }

@@ -19,7 +19,7 @@ namespace OblaLio.ViewModels.Script
         {
             return false;
         }
-        public override UndoState DisplayState => UndoState.Unchanged;
+        public override UndoState DisplayState => UndoState.Normal;
         public override void OnScriptChanged(ScriptChangedArgs args)
         {
         }
