@@ -46,7 +46,7 @@ namespace RalvoLio.ViewModels.Script
         /// Follows last children down to the deepest one; returns null when the block has no
         /// qualifying child, never the block itself.
         /// </summary>
-        public static IFeatureTrackBlockViewModel GetLastDescendant(this IFeatureTrackBlockViewModel block, bool ignoreSuppressed, bool onlyVisible = false)
+        public static IFeatureTrackBlockViewModel GetLastDescendant(this IFeatureTrackBlockViewModel block, bool ignoreSuppressed = false, bool onlyVisible = false)
         {
             var last = block.GetLastChild(ignoreSuppressed, onlyVisible);
             IFeatureTrackBlockViewModel next = null;

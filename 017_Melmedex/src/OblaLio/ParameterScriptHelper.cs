@@ -61,7 +61,7 @@ namespace OblaLio
                 {
                     // FastLoad is turned off before the environment is created, on first use only.
                     LoadManager.Instance.FastLoad = false;
-                    _parameterEnvironment = new ParameterScriptEnvironment(ScriptAPIContextManager.GetContext(ScriptHelper.MaxApiVersion));
+                    _parameterEnvironment = new ParameterScriptEnvironment(Melmedex.HistoryTracking.Managers.ScriptAPIContextManager.GetContext(ScriptHelper.MaxApiVersion));
                     _parameterEnvironment.RecordEnabled = true;
                     _parameterEnvironment.CurrentParameterDocument = null;
                 }

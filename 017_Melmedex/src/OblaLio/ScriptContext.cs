@@ -409,7 +409,7 @@ namespace OblaLio
         /// <summary>
         /// Gets the feature track file manager.
         /// </summary>
-        public abstract IOblaLioFeatureTrackFileManager OblaLioFeatureTrackFileManager { get; }
+        public abstract OblaLio.UserInterface.IOblaLioFeatureTrackFileManager OblaLioFeatureTrackFileManager { get; }
 
         /// <summary>
         /// Selects all items related to the seed.

@@ -172,7 +172,7 @@ namespace Melmedex.HistoryTracking.Commands
             //if the parameter cannot be evaluated roll the model back
             if (!regenerateWasRequired && type == OverrideType.RuntimeParameter && !CanEvaluate(parameter))
             {
-                (manager.RunManager as IOblaLioReplayRunManager)?.Undo(view as IFeatureTrackUpdateable, false);
+                (manager.RunManager as Melmedex.Tracking.Managers.IOblaLioReplayRunManager)?.Undo(view as IFeatureTrackUpdateable, false);
             }
 
             var add = new AddAndSetParameterCommand(parameter, view, previousParameterBlock, manager, context, type);
@@ -183,7 +183,7 @@ namespace Melmedex.HistoryTracking.Commands
                 return;
             }
 
-            (manager.RunManager as IOblaLioReplayRunManager)?.Redo(currentBlock as IFeatureTrackUpdateable);
+            (manager.RunManager as Melmedex.Tracking.Managers.IOblaLioReplayRunManager)?.Redo(currentBlock as IFeatureTrackUpdateable);
         }
 
         public void Complete()

@@ -464,10 +464,10 @@ namespace Melmedex.HistoryTracking.Managers
 
             }
 
-            Session.Current.ScriptingContext.ScriptRecordManager.GenerateScript(openCommandInitializer, ScriptOptions.Flags.None);
-            StartBlock.Block.__TrySetScript(openCommandInitializer.Script, includeBlockNumbers: true, runGC: true, context: _manager.Context);
+            Session.Current.ScriptingContext.ScriptRecordManager.GenerateScript(openCommandInitializer);
+            StartBlock.Block.__TrySetScript(openCommandInitializer.Script, true, true, _manager.Context);
             StartBlock.ShowOptions = true;
-            StartBlock.OnRunComplete(new EmptyFeatureTrackUndoStep(true), new EmptyFeatureTrackUndoStep(true));
+            StartBlock.OnRunComplete(new EmptyFeatureTrackUndoStep(true), new EmptyFeatureTrackUndoStep(true), false);
         }
 
         public bool Serialize(Stream stream, IOblaLioFeatureTrackBlockViewModel startBlock, bool onlySelected = false, bool includeStart = true)

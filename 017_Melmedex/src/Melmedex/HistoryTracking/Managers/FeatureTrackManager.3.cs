@@ -154,7 +154,7 @@ namespace Melmedex.HistoryTracking.Managers
             }
             if (recordJournal)
             {
-                ReplayInsertScriptAction.Instance.Record(script, last.JournalId);
+                Actions.ReplayInsertScriptAction.Instance.Record(script, last.JournalId);
             }
             // Refresh can move the view, so the projection is saved and put back afterwards.
             var projection = OblaLio.UserInterface.InteractionWindow.ActiveWindow.ActiveView.Projection;

@@ -52,7 +52,7 @@ namespace Melmedex.HistoryTracking.Managers
                 // selection first, and records the clear so it can be undone.
                 if (selection?.__Value is IScriptSelectionBase)
                 {
-                    SelectionClearAction.Instance.Record();
+                    Actions.SelectionClearAction.Instance.Record();
                     InteractionWindow.ActiveWindow.ResetSelection();
                 }
 
@@ -491,7 +491,7 @@ namespace Melmedex.HistoryTracking.Managers
 
             // With no active sketch block, a new sketch block on the XY plane is created and
             // inserted.
-            var planeGenerator = new PlaneSelectorGenerator(Plane.PlaneXY);
+            var planeGenerator = new PlaneSelectorGenerator(Plane.PlaneXY, null, 0);
             Session.Current.ScriptingContext.ScriptRecordManager.GenerateScript(planeGenerator);
             if (!Context.BlockFactory.TryCreateSketchBlock(planeGenerator.Script, out var block,
                     out var scriptBlock))
@@ -564,7 +564,7 @@ namespace Melmedex.HistoryTracking.Managers
             // Removing blocks can reset the view, so the projection is saved and restored
             // afterwards.
             var view = InteractionWindow.ActiveWindow.ActiveView.Projection;
-            if (type == ReplayPanelType.ParameterSet)
+            if (type == ReplayPanelType.Parameter)
             {
                 RemoveBlockCommand.UndoThenExecuteCommand(SelectedParameters, this, null);
             }

@@ -408,7 +408,7 @@ namespace Melmedex.HistoryTracking.Managers
                                     // The last argument tells the insert whether any block after
                                     // the insertion point is real, meaning not a simulation block
                                     // and either top-level or not waiting for an update.
-                                    InsertBlockCommand.UndoThenExecuteCommand(stepViewModel, scriptBlock,
+                                    Commands.InsertBlockCommand.UndoThenExecuteCommand(stepViewModel, scriptBlock,
                                         activeBlock, false, this,
                                         activeBlock.GetForwardFlattened(false).Any(
                                             b => !(b is IFeatureTrackSimulationBlockViewModel) && (b.Parent == null || b.State != RalvoLio.ViewModels.Script.UndoState.RegenerationRequired)),
@@ -439,7 +439,7 @@ namespace Melmedex.HistoryTracking.Managers
                                         {
                                             return;
                                         }
-                                        InsertBlockCommand.UndoThenExecuteCommand(stepViewModel, scriptBlock,
+                                        Commands.InsertBlockCommand.UndoThenExecuteCommand(stepViewModel, scriptBlock,
                                             activeBlock, false, this,
                                             activeBlock.GetForwardFlattened(false).Any(
                                                 b => !(b is IFeatureTrackSimulationBlockViewModel) && (b.Parent == null || b.State != RalvoLio.ViewModels.Script.UndoState.RegenerationRequired)),
@@ -501,7 +501,7 @@ namespace Melmedex.HistoryTracking.Managers
                     IFeatureTrackUndoStep currentStep = _currentStep;
                     IFeatureTrackUndoStep currentTemp = _currentTemp;
                     IScripter currentScripter = _currentScripter;
-                    InsertBlockCommand.UndoThenExecuteCommand(featureTrackBlockViewModel, block, activeBlock, false, this, activeBlock.GetForwardFlattened(false).Any(b => !(b is IFeatureTrackSimulationBlockViewModel) && (b.Parent == null || b.State != RalvoLio.ViewModels.Script.UndoState.RegenerationRequired)), out IFeatureTrackUpdateable featureTrackSimulationBlockViewModel);
+                    Commands.InsertBlockCommand.UndoThenExecuteCommand(featureTrackBlockViewModel, block, activeBlock, false, this, activeBlock.GetForwardFlattened(false).Any(b => !(b is IFeatureTrackSimulationBlockViewModel) && (b.Parent == null || b.State != RalvoLio.ViewModels.Script.UndoState.RegenerationRequired)), out IFeatureTrackUpdateable featureTrackSimulationBlockViewModel);
                     featureTrackBlockViewModel.OnRunComplete(currentTemp, currentStep, true);
                     if (featureTrackSimulationBlockViewModel != null)
                     {

@@ -160,7 +160,7 @@ namespace Melmedex.HistoryTracking.Managers
         /// <summary>
         /// The run manager.
         /// </summary>
-        private IOblaLioReplayRunManager _runManager;
+        private Tracking.Managers.IOblaLioReplayRunManager _runManager;
 
         /// <summary>
         /// Sketch data.

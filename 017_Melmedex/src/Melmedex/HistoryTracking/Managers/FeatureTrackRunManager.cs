@@ -23,7 +23,7 @@ namespace Melmedex.HistoryTracking.Managers
     /// regeneration up to a chosen block, step undo/redo through UndoManagerBase, and merging of
     /// locked group tool steps into one undo step.
     /// </summary>
-    public class FeatureTrackRunManager : IOblaLioReplayRunManager
+    public class FeatureTrackRunManager : Tracking.Managers.IOblaLioReplayRunManager
     {
         private readonly IOblaLioFeatureTrackManager _manager;
 

@@ -575,7 +575,7 @@ namespace Melmedex.HistoryTracking.Scripting
             // journal exception recorded meanwhile is rethrown to the playback caller.
             while (!_journalAutoResetEvent.WaitOne(5))
             {
-                Application.DoEvents();
+                System.Windows.Forms.Application.DoEvents();
             }
             if (JournalException != null)
                 throw JournalException;
@@ -655,7 +655,7 @@ namespace Melmedex.HistoryTracking.Scripting
         {
             while (!_initializeResetEvent.WaitOne(10))
             {
-                Application.DoEvents();
+                System.Windows.Forms.Application.DoEvents();
             }
         }
     }
