@@ -10,5 +10,10 @@ namespace OblaLio.Scripting
     public interface IFeatureTrackBlockParameterViewModel : IFeatureTrackBlockVariableViewModel
     {
         bool IsEnabled { get; }
+        /// <summary>
+        /// Set for a parameter the user made; the manager never removes such a parameter as
+        /// unused.
+        /// </summary>
+        bool UserDefined { get; }
     }
 }

@@ -510,8 +510,8 @@ namespace Melmedex.HistoryTracking.Managers
                     if (!selected.Contains(seed))
                     { selected.Insert(0, seed); }
                     return selected;
-                case FeatureTrackBlockHelper.BlockType.InternalUpdatable:
-                case FeatureTrackBlockHelper.BlockType.PhysicsModule:
+                case FeatureTrackBlockHelper.BlockType.ExecutableBlock:
+                case FeatureTrackBlockHelper.BlockType.NonExecutableBlock:
                     selected = StartBlock.GetForwardFlattened(false, false, false).Where(b => b.Selected || b == seed)
                         .ToList();
                     if (!selected.Contains(seed))

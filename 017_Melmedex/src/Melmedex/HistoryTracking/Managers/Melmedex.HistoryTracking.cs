@@ -224,7 +224,7 @@ namespace Melmedex.HistoryTracking.Managers
             {
                 foreach (var smartVariable in smartVariables)
                 {
-                    if (smartVariable.State(accCriteria) == SmartVariableState.Lost)
+                    if (smartVariable.State(accCriteria) == SmartVariableState.BoundDeleted)
                         smartVariable.Unbind();
                 }
             }
@@ -929,7 +929,7 @@ namespace Melmedex.HistoryTracking.Managers
             if (!_masterToOccurrenceMap.TryGetValue(old.Id, out var map)) return;
             foreach (var item in map)
             {
-                if (item.State(new InternalAcceptanceCriteria()) == SmartVariableState.Alive)
+                if (item.State(new InternalAcceptanceCriteria()) == SmartVariableState.Bound)
                 {
                     var match = item.GetLastMatch(out _);
                     if (match.Object != null && match.IsAlive)

@@ -23,7 +23,7 @@ using Task = OblaLio.Task;
 
 namespace Melmedex.HistoryTracking.Scripting
 {
-    public class OblaLioInterpreter : Interpreter, IOblaLioInterpreter
+    public class OblaLioInterpreter : IronPythonInterpreter.Interpreter.Interpreter, IOblaLioInterpreter
     {
         /// <summary>
         /// Gets the environment for the interpreter.
