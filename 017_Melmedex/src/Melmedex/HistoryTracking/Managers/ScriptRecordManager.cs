@@ -522,14 +522,14 @@ namespace Melmedex.HistoryTracking.Managers
         #region IScriptRecordManager Members
 
         /// <summary>
-        /// Gets the Selection Mode.  If ScriptSelectionMode.Default is set and no meta data
+        /// Gets the Selection Mode.  If ScriptSelectionMode.ByObject is set and no meta data
         /// is recorded, the ByIndex selection mode is used, otherwise the set mode is returned.
         /// </summary>
         public ScriptSelectionMode GetSelectionMode(bool recordMetaData)
         {
             // A Default mode without recorded metadata falls back to ByIndex; any explicit mode is
             // returned unchanged.
-            if (_selectionMode == ScriptSelectionMode.Default && !recordMetaData)
+            if (_selectionMode == ScriptSelectionMode.ByObject && !recordMetaData)
             {
                 return ScriptSelectionMode.ByIndex;
             }
@@ -584,7 +584,7 @@ namespace Melmedex.HistoryTracking.Managers
             {
                 var environment = GetActiveEnvironment();
                 // Default becomes ByIndex when the active environment cannot use metadata.
-                return _selectionMode == ScriptSelectionMode.Default && !environment.CanUseMetaData ? ScriptSelectionMode.ByIndex : _selectionMode;
+                return _selectionMode == ScriptSelectionMode.ByObject && !environment.CanUseMetaData ? ScriptSelectionMode.ByIndex : _selectionMode;
             }
             set => _selectionMode = value;
         }
@@ -986,7 +986,7 @@ namespace Melmedex.HistoryTracking.Managers
             if (window != null)
             {
                 var plan = window.RootContext.SelectionPoints;
-                var insertSelection = new InsertSelectionScripter(ScriptSelectionMode.Default, plan.Cast<ISelectionPoint>().ToList()) as IScripter;
+                var insertSelection = new InsertSelectionScripter(ScriptSelectionMode.ByObject, plan.Cast<ISelectionPoint>().ToList()) as IScripter;
                 GenerateScript(insertSelection);
 
                 return insertSelection.Script;
@@ -1000,7 +1000,7 @@ namespace Melmedex.HistoryTracking.Managers
             if (window != null)
             {
                 var plan = window.RootContext.SelectionPoints;
-                var insertSelection = new InsertSelectionScripter(ScriptSelectionMode.RayIntersection, plan.Cast<ISelectionPoint>().ToList()) as IScripter;
+                var insertSelection = new InsertSelectionScripter(ScriptSelectionMode.ByRay, plan.Cast<ISelectionPoint>().ToList()) as IScripter;
                 GenerateScript(insertSelection);
 
                 return insertSelection.Script;
@@ -1010,16 +1010,16 @@ namespace Melmedex.HistoryTracking.Managers
 
         public string GetSelectionActive()
         {
-            // UserSelection and ContextSelection snippets take no selection points, so they work
+            // Interactive and active-context snippets take no selection points, so they work
             // without an active window.
-            var insertSelection = new InsertSelectionScripter(ScriptSelectionMode.UserSelection, new List<ISelectionPoint>()) as IScripter;
+            var insertSelection = new InsertSelectionScripter(ScriptSelectionMode.ByPrimaryInteractiveSelection, new List<ISelectionPoint>()) as IScripter;
             GenerateScript(insertSelection);
             return insertSelection.Script;
         }
 
         public string GetSelectionInteractive()
         {
-            var insertSelection = new InsertSelectionScripter(ScriptSelectionMode.ContextSelection, new List<ISelectionPoint>()) as IScripter;
+            var insertSelection = new InsertSelectionScripter(ScriptSelectionMode.ByActiveContext, new List<ISelectionPoint>()) as IScripter;
             GenerateScript(insertSelection);
             return insertSelection.Script;
         }
