@@ -18,7 +18,7 @@ using OblaLio.ViewModels.Script.ReplayData.V2;
 
 namespace Melmedex.HistoryTracking.ViewModels
 {
-    internal class FeatureTrackGroupBlockViewModel : FeatureTrackRecordedBlockViewModel, IOblaLioGroupBlockViewModel
+    internal class FeatureTrackGroupBlockViewModel : OblaLio.ViewModels.Script.FeatureTrackRecordedBlockViewModel, IOblaLioGroupBlockViewModel
     {
         public FeatureTrackGroupBlockViewModel(IFeatureTrackManager manager, IFeatureTrackBlockViewMoniker moniker, bool legacyCounter = false) : base(manager, moniker, legacyCounter)
         {

@@ -9,7 +9,7 @@ using Melmedex.HistoryTracking.Properties;
 
 namespace OblaLio.ViewModels.Script
 {
-    class FeatureTrackVariableBlockViewModel : Melmedex.HistoryTracking.ViewModels.FeatureTrackBlockViewModel, IFeatureTrackBlockVariableViewModel, IScriptBlockViewModel
+    class FeatureTrackVariableBlockViewModel : FeatureTrackBlockViewModel, IFeatureTrackBlockVariableViewModel, IScriptBlockViewModel
     {
         public FeatureTrackVariableBlockViewModel(IFeatureTrackManager manager, IFeatureTrackBlockViewMoniker moniker)
             : base(manager, moniker, false)
