@@ -154,7 +154,7 @@ namespace Melmedex.HistoryTracking.Managers
             }
             if (recordJournal)
             {
-                ReplayInsertScriptAction.Instance.Record(script, last.JournalId);
+                Actions.ReplayInsertScriptAction.Instance.Record(script, last.JournalId);
             }
             // Refresh can move the view, so the projection is saved and put back afterwards.
             var projection = OblaLio.UserInterface.InteractionWindow.ActiveWindow.ActiveView.Projection;
@@ -510,8 +510,8 @@ namespace Melmedex.HistoryTracking.Managers
                     if (!selected.Contains(seed))
                     { selected.Insert(0, seed); }
                     return selected;
-                case FeatureTrackBlockHelper.BlockType.InternalUpdatable:
-                case FeatureTrackBlockHelper.BlockType.PhysicsModule:
+                case FeatureTrackBlockHelper.BlockType.ExecutableBlock:
+                case FeatureTrackBlockHelper.BlockType.NonExecutableBlock:
                     selected = StartBlock.GetForwardFlattened(false, false, false).Where(b => b.Selected || b == seed)
                         .ToList();
                     if (!selected.Contains(seed))
@@ -552,7 +552,7 @@ namespace Melmedex.HistoryTracking.Managers
             {
                 // Blocks that deserialized in a bad state are marked as loaded before they are
                 // completed.
-                if (bl.State == UndoState.Bad)
+                if (bl.State == UndoState.Error)
                 {
                     bl.Loaded = true;
                 }

@@ -23,7 +23,7 @@ using Task = OblaLio.Task;
 
 namespace Melmedex.HistoryTracking.Scripting
 {
-    public class OblaLioInterpreter : Interpreter, IOblaLioInterpreter
+    public class OblaLioInterpreter : IronPythonInterpreter.Interpreter.Interpreter, IOblaLioInterpreter
     {
         /// <summary>
         /// Gets the environment for the interpreter.
@@ -285,7 +285,7 @@ namespace Melmedex.HistoryTracking.Scripting
                     // has finished, from the continuation's thread.
                     if (forceUndo)
                     {
-                        UndoManagerBase.Instance.AddUndoAction(new OblaLio.Scripting.EmptyAction(), UndoActionType.Designer);
+                        UndoManagerBase.Instance.AddUndoAction(new OblaLio.Scripting.EmptyAction(), UndoActionType.Command);
                     }
                     if (t.Result.HasError && startCommand)
                     {
@@ -575,7 +575,7 @@ namespace Melmedex.HistoryTracking.Scripting
             // journal exception recorded meanwhile is rethrown to the playback caller.
             while (!_journalAutoResetEvent.WaitOne(5))
             {
-                Application.DoEvents();
+                System.Windows.Forms.Application.DoEvents();
             }
             if (JournalException != null)
                 throw JournalException;
@@ -600,7 +600,7 @@ namespace Melmedex.HistoryTracking.Scripting
                 {
                     // The empty designer undo action guarantees the command leaves an undo step
                     // even when the script changes nothing.
-                    UndoManagerBase.Instance.AddUndoAction(new OblaLio.Scripting.EmptyAction(), UndoActionType.Designer);
+                    UndoManagerBase.Instance.AddUndoAction(new OblaLio.Scripting.EmptyAction(), UndoActionType.Command);
                 }
                 result = action();
                 // An exception from action() leaves result null. The catch below then aborts, and
@@ -655,7 +655,7 @@ namespace Melmedex.HistoryTracking.Scripting
         {
             while (!_initializeResetEvent.WaitOne(10))
             {
-                Application.DoEvents();
+                System.Windows.Forms.Application.DoEvents();
             }
         }
     }
