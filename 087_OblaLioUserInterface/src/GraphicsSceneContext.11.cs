@@ -307,6 +307,86 @@ namespace OblaLio.UserInterface
 
         #endregion
 
+        #region Saving sheets as PDF
+
+        /// <summary>
+        /// Writes the sheets to a PDF file, one page a sheet in the order given, each page the size of
+        /// its sheet (width and height in metres) and showing the sheet's view as a picture, drawn at
+        /// 150 dots an inch (at most 4096 pixels a side). False when a view gives no picture.
+        /// </summary>
+        public static bool SaveAsPdf(string path, IEnumerable<Pair<GraphicsScene, Pair<double, double>>> sheets)
+        {
+            const double pointsPerMetre = 72.0 / 0.0254;
+            const double pixelsPerMetre = 150.0 / 0.0254;
+            List<byte[]> pictures = new List<byte[]>();
+            List<Size> pixelSizes = new List<Size>();
+            List<SizeF> pageSizes = new List<SizeF>();
+            foreach (Pair<GraphicsScene, Pair<double, double>> sheet in sheets)
+            {
+                double width = sheet.Second.First, height = sheet.Second.Second;
+                double pixelScale = Math.Min(pixelsPerMetre, 4096.0 / Math.Max(width, height));
+                Size size = new Size(Math.Max(1, (int)(width * pixelScale)), Math.Max(1, (int)(height * pixelScale)));
+                using (Bitmap picture = sheet.First.CreateSnapshot(false, false, false, false, size, null, 150f, false, false))
+                {
+                    if (picture == null)
+                        return false;
+                    using (MemoryStream jpeg = new MemoryStream())
+                    {
+                        picture.Save(jpeg, System.Drawing.Imaging.ImageFormat.Jpeg);
+                        pictures.Add(jpeg.ToArray());
+                    }
+                    pixelSizes.Add(picture.Size);
+                }
+                pageSizes.Add(new SizeF((float)(width * pointsPerMetre), (float)(height * pointsPerMetre)));
+            }
+            if (pictures.Count == 0)
+                return false;
+
+            // Objects: 1 the catalog, 2 the page tree, then for each page its page, contents and picture.
+            using (FileStream file = new FileStream(path, FileMode.Create, FileAccess.Write))
+            {
+                List<long> offsets = new List<long>();
+                System.Globalization.CultureInfo invariant = System.Globalization.CultureInfo.InvariantCulture;
+                Action<string> write = text =>
+                {
+                    byte[] bytes = System.Text.Encoding.ASCII.GetBytes(text);
+                    file.Write(bytes, 0, bytes.Length);
+                };
+                write("%PDF-1.4\n");
+                offsets.Add(file.Position);
+                write("1 0 obj\n<< /Type /Catalog /Pages 2 0 R >>\nendobj\n");
+                offsets.Add(file.Position);
+                System.Text.StringBuilder kids = new System.Text.StringBuilder();
+                for (int i = 0; i < pictures.Count; i++)
+                    kids.Append(3 + 3 * i).Append(" 0 R ");
+                write("2 0 obj\n<< /Type /Pages /Kids [" + kids + "] /Count " + pictures.Count + " >>\nendobj\n");
+                for (int i = 0; i < pictures.Count; i++)
+                {
+                    int page = 3 + 3 * i;
+                    string w = pageSizes[i].Width.ToString("0.###", invariant), h = pageSizes[i].Height.ToString("0.###", invariant);
+                    string contents = "q " + w + " 0 0 " + h + " 0 0 cm /Im0 Do Q\n";
+                    offsets.Add(file.Position);
+                    write(page + " 0 obj\n<< /Type /Page /Parent 2 0 R /MediaBox [0 0 " + w + " " + h + "] /Resources << /XObject << /Im0 " + (page + 2) + " 0 R >> >> /Contents " + (page + 1) + " 0 R >>\nendobj\n");
+                    offsets.Add(file.Position);
+                    write((page + 1) + " 0 obj\n<< /Length " + contents.Length + " >>\nstream\n" + contents + "endstream\nendobj\n");
+                    offsets.Add(file.Position);
+                    write((page + 2) + " 0 obj\n<< /Type /XObject /Subtype /Image /Width " + pixelSizes[i].Width + " /Height " + pixelSizes[i].Height + " /ColorSpace /DeviceRGB /BitsPerComponent 8 /Filter /DCTDecode /Length " + pictures[i].Length + " >>\nstream\n");
+                    file.Write(pictures[i], 0, pictures[i].Length);
+                    write("\nendstream\nendobj\n");
+                }
+                long xref = file.Position;
+                System.Text.StringBuilder table = new System.Text.StringBuilder();
+                table.Append("xref\n0 ").Append(offsets.Count + 1).Append("\n0000000000 65535 f \n");
+                foreach (long offset in offsets)
+                    table.Append(offset.ToString("0000000000", invariant)).Append(" 00000 n \n");
+                table.Append("trailer\n<< /Size ").Append(offsets.Count + 1).Append(" /Root 1 0 R >>\nstartxref\n").Append(xref).Append("\n%%EOF\n");
+                write(table.ToString());
+            }
+            return true;
+        }
+
+        #endregion
+
         #region Datum displays
 
         /// <summary>
