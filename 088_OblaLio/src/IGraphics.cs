@@ -131,9 +131,9 @@ namespace OblaLio
 
         void DrawSpot(Point3D point, float radiusInPixels, Color color);
 
-        void DrawArrow(Color color, Point3D point, Direction arrowDir, Direction arrowPerpendicularDir, double arrowLength, double arrowWidth, LeaderTerminatorFillStyle style, bool useLineWeight, double lineWeight, Direction lineweightPlaneNormal);
+        void DrawArrow(Color color, Point3D point, Direction arrowDir, Direction arrowPerpendicularDir, double arrowLength, double arrowWidth, LeaderTerminatorFillStyle style, bool useLineWeight, double lineWeight = 0, Direction lineweightPlaneNormal = default(Direction));
 
-        void DrawArrow(Point3D start, Point3D end, double radius, Color color, bool ghost, bool enableAlpha = false);
+        void DrawArrow(Point3D start, Point3D end, double radius, Color color, bool ghost = false, bool enableAlpha = false);
 
         bool GetArrowIntersection(Point3D start, Point3D end, double radius, ILine ray, out double distance);
 
