@@ -197,7 +197,7 @@ namespace OblaLio.Api.V23
                                            {
                                                // Unlike the master Shape, the triangle mesh is not
                                                // checked for null before the Mesh is built.
-                                               return new OblaLio.Api.V23.Modeler.Mesh(GraphicsSceneContext.GetTriangleIndexMesh(Subject), OblaLio.Api.V23.Geometry.Matrix.Unwrap("m", this.MasterTransform));
+                                               return new OblaLio.Api.V23.Modeler.Mesh(OblaLio.UserInterface.GraphicsSceneContext.GetTriangleIndexMesh(Subject), OblaLio.Api.V23.Geometry.Matrix.Unwrap("m", this.MasterTransform));
                                            });
             }
         }

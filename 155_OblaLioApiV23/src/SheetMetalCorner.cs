@@ -136,6 +136,19 @@ namespace OblaLio.Api.V23
             }
         }
 
+        /// <summary>Whether the corner relief is made as a 2D corner; an unset flag reads as false.</summary>
+        public bool Is2D
+        {
+            get
+            {
+                return RemoteObject.Result<bool>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => this.Subject.Is2DCorner == true);
+            }
+            set
+            {
+                RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, () => this.Subject.Is2DCorner = value);
+            }
+        }
+
         public Moniker<SheetMetalCorner> Moniker =>
             Moniker<SheetMetalCorner>.GetMoniker(this.Subject);
 

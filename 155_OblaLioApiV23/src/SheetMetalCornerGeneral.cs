@@ -72,6 +72,16 @@ namespace OblaLio.Api.V23
             }
         }
 
+        public bool Is2D
+        {
+            get => 
+                this.Master.Is2D;
+            set
+            {
+                this.Master.Is2D = value;
+            }
+        }
+
         [Extension(typeof(OblaLio.SheetMetal.ISheetMetalCornerReliefOcc))]
         internal class Creator : WrapperCreator<OblaLio.IEvaluation, IDocObject>
         {

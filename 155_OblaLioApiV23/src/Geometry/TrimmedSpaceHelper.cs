@@ -4,7 +4,7 @@ using OblaLio.Modeler;
 
 namespace OblaLio.Api.V23.Geometry
 {
-    internal static class TrimmedSpaceHelper
+    internal static partial class TrimmedSpaceHelper
     {
         /// <summary>
         /// Both spaces must expose collision data; any other combination throws

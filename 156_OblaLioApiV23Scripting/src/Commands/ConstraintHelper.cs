@@ -191,7 +191,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             {
               // Any status other than UnderDefined, Fixed or WellDefined counts as over defined.
               // The first such geometry ends the search.
-              if (geometry.GetStatus() != DCMNodeStatus.UnderDefined && geometry.GetStatus() != DCMNodeStatus.Fixed && geometry.GetStatus() != DCMNodeStatus.WellDefined)
+              if (geometry.GetStatus() != DCMNodeStatus.dcmNodeStatusUnderDefined && geometry.GetStatus() != DCMNodeStatus.dcmNodeStatusFixed && geometry.GetStatus() != DCMNodeStatus.dcmNodeStatusWellDefined)
                 return true;
             }
           }
@@ -227,7 +227,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             {
               // A single under-defined geometry makes the whole sketch not well defined. A sketch
               // with no curves returns true.
-              if (geometry.GetStatus() != DCMNodeStatus.Fixed && geometry.GetStatus() != DCMNodeStatus.WellDefined)
+              if (geometry.GetStatus() != DCMNodeStatus.dcmNodeStatusFixed && geometry.GetStatus() != DCMNodeStatus.dcmNodeStatusWellDefined)
                 return false;
             }
           }

@@ -211,7 +211,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <summary>
         /// Finds the problem areas in the model.
         /// </summary>
-        [ScriptFixMethod(FixMethod.FindProblemAreas)]
+        [ScriptFixMethod(FixMethod.FindProblemArea)]
         public abstract IList<ProblemArea> FindProblemAreas();
 
         /// <summary>
@@ -225,7 +225,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// Excludes the given object from the list of problem areas, so it will not be fixed
         /// by fix method.
         /// </summary>
-        [ScriptFixMethod(FixMethod.ExcludeProblemArea)]
+        [ScriptFixMethod(FixMethod.ExcludeProblemAreas)]
         public virtual void ExcludeProblemArea(ISelection excluded)
         {
             var evals = excluded.GetEvaluations();

@@ -1,3 +1,4 @@
+using OblaLio.Commands.Script;
 using System;
 using OblaLio.Scripting;
 using OblaLio.Geometry;

@@ -1,3 +1,4 @@
+using OblaLio.Commands.Script;
 using OblaLio.Scripting;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;

@@ -475,7 +475,7 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
             /// </summary>
             public static RelationType MidsurfaceFaceThickness
             {
-                get { return new RelationType(MidsurfaceBodyInferredRelation.RelationType.MidsurfaceFaceThickness, MidsurfaceBodyInferredRelation.ResolveCategory(MidsurfaceBodyInferredRelation.RelationType.MidsurfaceFaceThickness)); }
+                get { return new RelationType(MidsurfaceBodyInferredRelation.RelationType.MidsurfaceBodyCommonThickness, MidsurfaceBodyInferredRelation.ResolveCategory(MidsurfaceBodyInferredRelation.RelationType.MidsurfaceBodyCommonThickness)); }
             }
         }
 

@@ -43,7 +43,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
             if (method == null || expression.Next != null) return false;
             this.MethodName = method.Name;
             // Type is the return type obtained by calling the resolved method.
-            this.Type = TypeHelper.GetDotNetType(method.ResolveType(scope.DocumentNamespace)?.Call());
+            this.Type = IronPythonTypeDerivationEngine.HelperTypes.TypeHelper.GetDotNetType(method.ResolveType(scope.DocumentNamespace)?.Call());
             return true;
         }
     }

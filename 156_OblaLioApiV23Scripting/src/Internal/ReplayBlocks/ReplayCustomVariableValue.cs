@@ -31,7 +31,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
             if (scope == null || scope.GetErrors()?.Count > 0) return false;
             // The type is derived from the first parsed expression; it becomes null when that
             // expression yields no type.
-            this.Type = TypeHelper.GetDotNetType((scope.GetExpression(1) as TypeDerivationContracts.Expressions.IExpression)?.GetType(scope.DocumentNamespace)?.Assign());
+            this.Type = IronPythonTypeDerivationEngine.HelperTypes.TypeHelper.GetDotNetType((scope.GetExpression(1) as TypeDerivationContracts.Expressions.IExpression)?.GetType(scope.DocumentNamespace)?.Assign());
             return true;
         }
     }

@@ -51,7 +51,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
             var initialExpression = expression;
             // scope must not be null here. The string overload falls back to the parsed scope, but
             // direct callers must supply one.
-            var returnType = TypeHelper.GetDotNetType(expression.GetType(scope.DocumentNamespace));
+            var returnType = IronPythonTypeDerivationEngine.HelperTypes.TypeHelper.GetDotNetType(expression.GetType(scope.DocumentNamespace));
             if (returnType == null) // Python types will likely return NULL.
             {
                 // 对于任何里面没有脚本对象的表达式，我们能确定返回类型为“null”，我们可以确信我们要找的是自定义的脚本参数。
