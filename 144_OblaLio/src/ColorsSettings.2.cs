@@ -88,7 +88,7 @@ namespace OblaLio
         {
             switch (scheme)
             {
-                case GradientType.Linear:
+                case GradientType.Lienar:
                     return Properties.Resources.GradientLinear;
                 case GradientType.Radial:
                     return Properties.Resources.GradientRadial;

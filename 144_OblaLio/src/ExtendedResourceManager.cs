@@ -52,9 +52,9 @@ namespace OblaLio
 
             switch (mockResourcesType)
             {
-                case DebugMockResourcesType.Dash:
+                case DebugMockResourcesType.Dashed:
                     return ReplaceWithDashes(text);
-                case DebugMockResourcesType.Flip:
+                case DebugMockResourcesType.Flipped:
                     return ReplaceWithFlippedText(text);
                 default:
                     return text;

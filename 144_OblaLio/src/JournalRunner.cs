@@ -248,7 +248,7 @@ namespace OblaLio
 			JournalManager.Instance.JournalMassPropertiesValidateClass = null;
 			
 			ApplicationSettings.Default.DragThreshold = 10;
-			UserSettings.Default.ToolGuidePosition = ToolGuidePosition.None;
+			UserSettings.Default.ToolGuidePosition = ToolGuidePosition.NotShown;
 			
 			// Legacy journals replay with solid snapping derived from sketch snapping and a 1
 			// degree angle step.

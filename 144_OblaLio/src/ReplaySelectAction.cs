@@ -1,4 +1,5 @@
 using RalvoLio.ViewModels;
+using RalvoLio.ViewModels.Script;
 using OblaLio.Journal;
 using OblaLio.UserInterface;
 using System;

@@ -152,7 +152,7 @@ namespace OblaLio
                 }
             }
             var mnemonic = string.Empty;
-            if (command.ShortcutMnemonic != Keys.None)
+            if (command.ShortcutMnemonic != '\0')
             {
                 mnemonic = command.ShortcutMnemonic.ToString();
             }

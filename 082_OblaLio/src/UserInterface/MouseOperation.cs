@@ -13,6 +13,9 @@ namespace OblaLio.UserInterface
         Click = ClickClick,
         ClickClick = 2,
         Translate = 4,
+        // The mouse moves over the scene with no button held and the handler follows it (a hover
+        // preview, or a handler that holds the mouse while it shows one); its own bit.
+        Hover = 8,
         Dragging = Drag,
         Clicking = Click
     }

@@ -67,7 +67,7 @@ namespace OblaLio.Commands
                 // Notes with circular text, or whose X direction differs from the anchor's, are
                 // dropped. All remaining notes then share one axis, so their projections can be
                 // compared. The anchor passes its own test and stays in the list.
-                notes = notes.Filter(delegate(INote note)
+                notes = new List<INote>(notes.Filter(delegate(INote note)
                 {
                     if (note.CircularTextType != CircularTextType.None)
                         return false;
@@ -75,7 +75,7 @@ namespace OblaLio.Commands
                     if (!anchor.TransformToModel.DirX.IsSameAs(note.TransformToModel.DirX))
                         return false;
                     return true;
-                });
+                }));
                 // Filtering can leave a single note, which gives nothing to align against.
                 if (notes.Count < 2)
                     return;

@@ -133,7 +133,7 @@ namespace OblaLio.Commands
 
             bool refitViews;
             bool changedScale;
-            Drawing.SetFormatOption option = this.applyToAllSheets ? Drawing.SetFormatOption.All : Drawing.SetFormatOption.ThisSheet;
+            Drawing.SetFormatOption option = this.applyToAllSheets ? Drawing.SetFormatOption.AllSheets : Drawing.SetFormatOption.CurrentSheet;
 
             //// Apply this as normal.
             IPart formatBodyCache;

@@ -239,9 +239,9 @@ namespace OblaLio.Commands
                 objectIdReserver(lastDocumentObjectId);
             }
 
-            // Labeling must happen before the lookups below, because the Get*UniqueName calls rely
+            // Labeling (edges too) must happen before the lookups below, because the Get*UniqueName calls rely
             // on the labels it sets.
-            TranslatorLabeler.LabelEntities(datas, appendPartNameForPName);
+            TranslatorLabeler.LabelEntities(datas, true, appendPartNameForPName);
 
             // A set, so a body shared by several data entries is visited only once.
             var modelerBodies = new Collections.Set<ISolidBody>();

@@ -18,7 +18,7 @@ namespace OblaLio.Commands
     /// Wraps a multi-file drop as one journaled command, so replaying a journal re-runs the whole
     /// drop instead of each inner insert.
     /// </summary>
-    internal class InsertManyFilesWrapperCommand : WindowCommand, IJournalCommand, IOverrideStlLengthType, IAutoUpdateMesh, ICommandReplayable
+    internal class InsertManyFilesWrapperCommand : WindowCommand, ICommand, IJournalCommand, IOverrideStlLengthType, IAutoUpdateMesh, ICommandReplayable
     {
         public InsertManyFilesWrapperCommand(GraphicsSceneDragDropEventArgs args)
             : base(args.Window as IInteractionWindow)

@@ -54,7 +54,7 @@ namespace OblaLio.Commands
             // Passing null for both format arguments clears the format. With the all-sheets flag
             // the clearing is applied from this sheet to every sheet; otherwise only this sheet
             // changes.
-            sheet.SetFormat(null, null, applyToAllSheets ? SetFormatOption.FromThisSheetToAll : SetFormatOption.ThisSheetOnly, false, false, false);
+            sheet.SetFormat(null, null, applyToAllSheets ? SetFormatOption.AllSheets : SetFormatOption.CurrentSheet, false, false, false);
         }
 
         /// <summary>

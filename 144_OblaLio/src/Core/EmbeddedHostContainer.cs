@@ -16,7 +16,7 @@ namespace OblaLio.Core
 
         public bool IsEmbedded { get { return true; } }
 
-        public EmbeddingType EmbeddingType { get { return EmbeddingType.Embedded; } }
+        public EmbeddingType EmbeddingType { get { return EmbeddingType.Full; } }
 
         public bool DebugToolsEnabled { get { return debugToolsEnabled; } }
 
@@ -56,7 +56,7 @@ namespace OblaLio.Core
                 {
                     return null;
                 }
-                return Properties.ImageResources.OblaLio;
+                return Properties.Resources.OblaLio;
             }
         }
 

@@ -82,7 +82,7 @@ namespace OblaLio.Core
 
         public void OpenNewHeadlessReplayEditor() => throw new NotImplementedException();
 
-        public void ExecuteCustomColorPicked(int a, int r, int g, int b, FaceColorTarget faceColorTarget = FaceColorTarget.DefinedBy, EdgeColorTarget edgeColorTarget = EdgeColorTarget.DefinedBy) => throw new NotImplementedException();
+        public void ExecuteCustomColorPicked(int a, int r, int g, int b, FaceColorTarget faceColorTarget = FaceColorTarget.Undefined, EdgeColorTarget edgeColorTarget = EdgeColorTarget.Undefined) => throw new NotImplementedException();
 
         public void ExecuteChangeVisibility(IEnumerable<IEvaluation> evals, bool? visible) => throw new NotImplementedException();
 

@@ -1099,6 +1099,12 @@ namespace OblaLio.Properties {
             }
         }
         
+        internal static string Error {
+            get {
+                return ResourceManager.GetString("Error", resourceCulture);
+            }
+        }
+        
         internal static string ErrorGeometryRibbon {
             get {
                 return ResourceManager.GetString("ErrorGeometryRibbon", resourceCulture);

@@ -10,7 +10,7 @@ namespace OblaLio.Tools
         {
             this.Handler = new MeshJoinPiecesHandler(window);
             // The pick box accepts meshes only, so a drag picks whole meshes to join.
-            RegisterPlugin(new MeshJoinPiecesToolPickboxPlugin(this, PickBoxFilter.AllowMesh));
+            RegisterPlugin(new MeshJoinPiecesToolPickboxPlugin(this, PickBoxFilter.Mesh));
         }
 
         private class MeshJoinPiecesToolPickboxPlugin : PickboxPlugin

@@ -42,7 +42,7 @@ namespace OblaLio.UserInterface
 		{
 			get
 			{
-				return SectionMode.SheetMetal;
+				return SectionMode.ThreeD;
 			}
 		}
 

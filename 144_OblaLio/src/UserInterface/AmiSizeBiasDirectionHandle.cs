@@ -135,7 +135,7 @@ namespace OblaLio.UserInterface
 		/// Only highlights on hover; the mouse handlers below do nothing, so the handle is never
 		/// dragged.
 		/// </summary>
-		public override MouseOperation MouseOperation => MouseOperation.Highlight;
+		public override MouseOperation MouseOperation => MouseOperation.Hover;
 
 		public override void MouseDown(ILine cursorRay)
 		{

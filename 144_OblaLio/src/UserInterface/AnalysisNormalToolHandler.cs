@@ -30,7 +30,7 @@ namespace OblaLio.UserInterface
 			get
 			{
 				// A drag-or-click is reported as a plain click, so this tool never starts a drag.
-				if (base.MouseOperation == MouseOperation.DragOrClick)
+				if (base.MouseOperation == (MouseOperation.Drag | MouseOperation.ClickClick))
 					return MouseOperation.Click;
 
 				return base.MouseOperation;

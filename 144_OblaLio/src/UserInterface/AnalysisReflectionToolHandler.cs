@@ -29,7 +29,7 @@ namespace OblaLio.UserInterface
 			get
 			{
 				// A drag-or-click becomes a plain click, so the tool never starts a drag.
-				if (base.MouseOperation == MouseOperation.DragOrClick)
+				if (base.MouseOperation == (MouseOperation.Drag | MouseOperation.ClickClick))
 					return MouseOperation.Click;
 
 				return base.MouseOperation;

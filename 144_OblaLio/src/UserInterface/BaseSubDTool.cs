@@ -20,7 +20,7 @@ namespace OblaLio.UserInterface
 		{
 			get
 			{
-				return SectionMode.FreeMove;
+				return SectionMode.ThreeD;
 			}
 		}
 

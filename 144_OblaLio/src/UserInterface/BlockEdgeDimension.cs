@@ -8,6 +8,17 @@ namespace OblaLio.UserInterface
         private int offset;
         protected IBlockEdge edge;
 
+        /// <summary>
+        /// Not initialized here: the subclasses' Create methods call Initialize once the dimension
+        /// is built. <paramref name="targetPoint"/> is for the subclasses, which measure to it.
+        /// </summary>
+        protected BlockEdgeDimension(UIObject parent, IUIDimensionGeometry dimensionGeometry, IBlockEdge edge, Point3D targetPoint, int offset)
+            : base(parent, dimensionGeometry, false)
+        {
+            this.edge = edge;
+            this.offset = offset;
+        }
+
         public IBlockEdge Edge
         {
             get { return edge; }

@@ -24,5 +24,16 @@ namespace OblaLio.UserInterface
         }
         private int offset;
         protected IBlockEdge edge;
+
+        /// <summary>
+        /// Not initialized here: the subclasses' Create methods call Initialize once the dimension
+        /// is built. <paramref name="targetPoint"/> is for the subclasses, which measure to it.
+        /// </summary>
+        protected BlockingEdgeDimension(UIObject parent, IUIDimensionGeometry dimensionGeometry, IBlockEdge edge, Point3D targetPoint, int offset)
+            : base(parent, dimensionGeometry, false)
+        {
+            this.edge = edge;
+            this.offset = offset;
+        }
     }
 }

@@ -82,7 +82,7 @@ namespace OblaLio.UserInterface
         {
             get
             {
-                return SectionMode.Active;
+                return SectionMode.ThreeD;
             }
         }
 

@@ -13,7 +13,7 @@ namespace OblaLio.UserInterface
 			Handler = new CheckMeshHandler(window);
 			// Box picks are routed to the handler's mesh check instead of going into the normal
 			// selection.
-			RegisterPlugin(new MeshCheckToolPickboxPlugin(this, PickBoxFilter.Pickboxes3D));
+			RegisterPlugin(new MeshCheckToolPickboxPlugin(this, PickBoxFilter.Mesh));
 		}
 
 		class MeshCheckToolPickboxPlugin : PickboxPlugin

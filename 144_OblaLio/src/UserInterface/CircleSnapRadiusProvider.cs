@@ -40,7 +40,7 @@ namespace OblaLio.UserInterface
             // operation is active; equal points would give zero radius.
             if (this.handler.Vertices.Count == 0 || 
                 cursorPoint == this.handler.StartVertex ||
-                this.handler.MouseOperation == MouseOperation.Undefined)
+                this.handler.MouseOperation == MouseOperation.None)
                 return null;
             IPlane plane = this.handler.SectionPlane;
             if (plane == null)

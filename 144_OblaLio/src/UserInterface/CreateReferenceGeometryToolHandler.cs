@@ -26,7 +26,7 @@ namespace OblaLio.UserInterface
             get
             {
                 // Drag-drop is reported as a click, so a drag still ends as a click interaction.
-                if (base.MouseOperation == MouseOperation.DragDrop)
+                if (base.MouseOperation == MouseOperation.Drag)
                     return MouseOperation.Click;
                 return base.MouseOperation;
             }

@@ -244,7 +244,7 @@ namespace OblaLio.UserInterface
 			}
 			// Created with zero dimensions, then sized from the face area so a new point is
 			// visible at a scale suited to the face.
-			datumPoint = DatumTargetPoint.Create(databaseFace, paramUV, 0.0, 0.0, 0.0, DatumTargetPointType.Standard, false);
+			datumPoint = DatumTargetPoint.Create(databaseFace, paramUV, 0.0, 0.0, 0.0, DatumTargetPointType.Point, false);
 			datumPoint.Height = initialPointSize;
 			datumPoint.Width = initialPointSize;
 			datumPoint.Radius = initialPointSize;

@@ -26,7 +26,7 @@ namespace OblaLio.UserInterface
 
             // The same translucent navy as the midplane highlight, drawn through the finished
             // highlighter style.
-            SelectionStyle style = new SelectionStyle(SelectionType.FinnishedHighlighterTool, selectionColor);
+            SelectionStyle style = new SelectionStyle(SelectionType.Custom, selectionColor);
             render.DrawFace(nomFace, style, false, true);
             render.DrawFaceSection(nomFace, style);
 

@@ -22,7 +22,7 @@ namespace OblaLio.UserInterface
             get
             {
                 // All section modes are allowed.
-                return SectionMode.All;
+                return SectionMode.ThreeD | SectionMode.Section | SectionMode.Sketch;
             }
         }
     }

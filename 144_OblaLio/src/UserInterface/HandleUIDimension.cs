@@ -145,7 +145,7 @@ namespace OblaLio.UserInterface
 				double value = base.Value;
 
 				// Special case for setback dragging while using asymmetric chamfer
-				var pullChamferHandle = parent as PullChamferSetbackEdgeHandle;
+				var pullChamferHandle = Parent as PullChamferSetbackEdgeHandle;
 				if ( pullChamferHandle != null )
 				{
 					var pullFilletHandle = pullChamferHandle.BigBrother;

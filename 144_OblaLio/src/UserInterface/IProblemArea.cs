@@ -7,8 +7,13 @@ namespace OblaLio.UserInterface
     /// A problem area that can be zoomed to, box selected, excluded from meshing and merged with
     /// others.
     /// </summary>
-    public interface IProblemArea : IProblemAreaBase
+    public interface IProblemArea : IProblemAreaBase, System.ICloneable
     {
+        /// <summary>
+        /// A copy of this problem area (the fix handlers restore their undo states from copies).
+        /// </summary>
+        new IProblemArea Clone();
+
         /// <summary>
         /// For visuals, this returns the derived geometry of this problem area, that is, the 
         /// geometry our zoom system should include in its calculation of what's important to

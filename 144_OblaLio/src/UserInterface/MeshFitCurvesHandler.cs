@@ -26,7 +26,7 @@ namespace OblaLio.UserInterface
 			{
 				// A left drag is reported as no operation, so this tool reacts to clicks only and
 				// the base operation is kept for every other case.
-				if (base.MouseOperation != MouseOperation.LeftDrag)
+				if (base.MouseOperation != MouseOperation.Drag)
 					return base.MouseOperation;
 				return MouseOperation.None;
 			}

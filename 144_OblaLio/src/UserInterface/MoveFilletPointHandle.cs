@@ -19,6 +19,19 @@ namespace OblaLio.UserInterface
         private double radius;
 
         /// <summary>
+        /// A handle at <paramref name="location"/> on the track of the fillet face, at
+        /// <paramref name="proportion"/> along it; <paramref name="end"/> for the handle of the far end.
+        /// </summary>
+        public MoveFilletPointHandle(IInteractionWindow window, INominalFace filletNomFace, ITrimmedCurve track, Point3D location, double proportion, bool end)
+            : base(window, location)
+        {
+            this.filletNomFace = filletNomFace;
+            this.proportion = proportion;
+            this.end = end;
+            this.SetTrack(track, true);
+        }
+
+        /// <summary>
         /// Returning false means holding Control never unlocks this handle from its track.
         /// </summary>
         protected override bool UnlockOnControlKey

@@ -52,7 +52,7 @@ namespace OblaLio.UserInterface
         {
             get
             {
-                return MouseOperation.MouseMove;
+                return MouseOperation.Drag;
             }
         }
 

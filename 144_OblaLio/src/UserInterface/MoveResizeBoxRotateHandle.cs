@@ -47,7 +47,7 @@ namespace OblaLio.UserInterface
 
         protected override MouseOperation SupportedMouseOperations
         {
-            get { return MouseOperation.MouseMove; }
+            get { return MouseOperation.Drag; }
         }
 
         protected override void Move(Point3D startPoint, Point3D dragPoint, bool complete)

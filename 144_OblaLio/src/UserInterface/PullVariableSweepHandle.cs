@@ -11,6 +11,15 @@ namespace OblaLio.UserInterface
     /// </summary>
     internal class PullVariableSweepHandle : TrackTransformHandle
     {
+        /// <summary>
+        /// A handle at the start of the sweep's trajectory, dragged along it.
+        /// </summary>
+        public PullVariableSweepHandle(IInteractionWindow window, ITrimmedCurve trajectory)
+            : base(window, trajectory.StartPoint)
+        {
+            this.SetTrack(trajectory, true);
+        }
+
         public override bool Render(IGraphics render, double pixelSize, bool highLight)
         {
             base.Render(render, pixelSize, highLight);

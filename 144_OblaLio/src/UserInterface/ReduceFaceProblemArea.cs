@@ -66,7 +66,7 @@ namespace OblaLio.UserInterface
                         firstNomFace = nomFace;
                     }
 
-                    SelectionStyle style = new SelectionStyle(SelectionType.Edge, color);
+                    SelectionStyle style = new SelectionStyle(SelectionType.Custom, color);
 
                     foreach (INominalEdge nomEdge in nomFace.Edges)
                     {

@@ -44,7 +44,7 @@ namespace OblaLio.UserInterface
 
         public override MouseOperation MouseOperation
         {
-            get { return MouseOperation.NoTarget; }
+            get { return MouseOperation.None; }
         }
 
         public override void MouseDown(ILine cursorRay)

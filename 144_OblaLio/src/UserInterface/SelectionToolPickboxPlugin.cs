@@ -24,7 +24,7 @@ namespace OblaLio.UserInterface
             get
             {
                 if(tool.ToolMode == SelectionToolMode.SelectComponents)
-                    return UpselectMode.Components;
+                    return UpselectMode.BodiesToComponents;
                 return base.NeedUpselectMode;
             }
         }

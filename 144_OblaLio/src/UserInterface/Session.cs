@@ -72,6 +72,28 @@ namespace OblaLio.UserInterface
         /// </summary>
         public static GetOpenFileName GetOpenFileName { get; set; }
 
+        private static Type powerPointType;
+
+        /// <summary>
+        /// PowerPoint's automation class (the redline export starts it through late binding); null where
+        /// PowerPoint is not installed. Looked up until it is found.
+        /// </summary>
+        public static Type PowerPointType
+        {
+            get { return powerPointType ?? (powerPointType = Type.GetTypeFromProgID("PowerPoint.Application")); }
+        }
+
+        /// <summary>
+        /// The name proposed when <paramref name="doc"/> is first saved in the program's own format: the
+        /// name of the file it was read from, else its document name, with the native extension.
+        /// </summary>
+        public static string GetDefaultFileName(IDocument doc)
+        {
+            string path = DocManager.Instance.GetDocumentPath(doc);
+            string name = string.IsNullOrEmpty(path) ? DocManager.Instance.GetDocumentName(doc) : Path.GetFileNameWithoutExtension(path);
+            return name + FileName.OblaLioFileExtension;
+        }
+
         /// <summary>
         /// Gives the name a journal step records for the window it acts on: a step that names no window acts on
         /// the main window, so an empty name becomes the main window's journal name.

@@ -58,11 +58,11 @@ namespace OblaLio.UserInterface
         {
             get
             {
-                // Reporting Undefined instead of Drag keeps dragging from starting with this
+                // Reporting None instead of Drag keeps dragging from starting with this
                 // handler.
                 return base.MouseOperation != MouseOperation.Drag
                     ? base.MouseOperation
-                    : MouseOperation.Undefined;
+                    : MouseOperation.None;
             }
         }
 

@@ -11,6 +11,20 @@ namespace OblaLio.UserInterface
     /// </summary>
     internal class SketchCurveReferenceDimension : UIDimension
     {
+        /// <summary>
+        /// The length of a line, the angle of an arc, or (<paramref name="isDiameter"/>) the radius
+        /// of a circle or arc, laid out from the curve now and again at each view projection change.
+        /// </summary>
+        public SketchCurveReferenceDimension(UIObject parent, ISketchCurve curve, bool isDiameter)
+            : base(parent, new ShortestDistanceUIDimensionGeometry(curve.TrimmedCurve.StartPoint), false)
+        {
+            this.curve = curve;
+            this.isDiameter = isDiameter;
+            OnSessionUpdated(this, EventArgs.Empty);
+            Initialize();
+            this.Window.ActiveViewProjectionChanged += this.OnSessionUpdated;
+        }
+
         #region Private Methods (1) 
 
         /// <summary>

@@ -4,7 +4,7 @@ namespace OblaLio.UserInterface {
   /// </summary>
   internal class SmtBeadTool : AbstractSmtBaseTool, IHasToolHints {
     public SmtBeadTool(IInteractionWindow window) : base(window) {
-      this.PickboxPlugin.RegisterStandardPickboxPlugin(this, PickBoxFilter.Edge);
+      PickboxPlugin.RegisterStandardPickboxPlugin(this, PickBoxFilter.Edge);
       this.Handler = new SmtBeadHandler(window);
     }
     protected override string CompleteCommandNameInternal {

@@ -8,7 +8,7 @@ internal class SmtEmbossTool : AbstractSmtBaseTool, ICustomSelectionBucket, IHas
     public SmtEmbossTool(IInteractionWindow window) : base(window) {
       // The handler is also kept as a typed field, so it can be read without casting.
       this.Handler = this.embossHandler = new SmtEmbossHandler(window);
-      this.PickboxPlugin.RegisterStandardPickboxPlugin((WindowTool)this, PickBoxFilter.Face);
+      PickboxPlugin.RegisterStandardPickboxPlugin((WindowTool)this, PickBoxFilter.Face);
     }
     protected override string CompleteCommandNameInternal {
       get { return "ToolGuideSmtEmbossComplete"; }

@@ -11,7 +11,7 @@ namespace OblaLio.UserInterface {
       this.Handler = new SmtIdentifyHandler(window, mode);
       this.initialMode = mode;
       // Pickbox picks faces only, and face selection inside the box is overridden to area-based.
-      this.PickboxPlugin.RegisterStandardPickboxPlugin(this, PickBoxFilter.Face).OverrideFaceSelectionMethod = PickboxFaceSelectionMethod.Area;
+      PickboxPlugin.RegisterStandardPickboxPlugin(this, PickBoxFilter.Face).OverrideFaceSelectionMethod = PickboxFaceSelectionMethod.Area;
     }
 
     public SmtIdentifyHandler.ToolMode InitialMode {

@@ -17,7 +17,7 @@ namespace OblaLio.UserInterface {
     /// </summary>
     public override SectionMode GetInitialMode(SectionMode sectionMode, ToolChangeInfo changeInfo) {
       if (LegacyBehavior.IsLegacy(1.267))
-        return SectionMode.Place;
+        return SectionMode.ThreeD;
       else
         return base.GetInitialMode(sectionMode, changeInfo);
     }

@@ -5,7 +5,7 @@ namespace OblaLio.UserInterface {
     public SmtPunchTool(IInteractionWindow window) : base(window) {
       this.Handler = new SmtPunchHandler(window);
       // Punch placement picks faces through the pickbox.
-      this.PickboxPlugin.RegisterStandardPickboxPlugin(this, PickBoxFilter.Face);
+      PickboxPlugin.RegisterStandardPickboxPlugin(this, PickBoxFilter.Face);
     }
     protected override string CompleteCommandNameInternal {
       get { return "ToolGuideSmtPunchComplete"; }

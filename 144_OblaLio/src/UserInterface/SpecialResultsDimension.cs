@@ -9,6 +9,14 @@ namespace OblaLio.UserInterface
 		private readonly double value;
 		private readonly BoundaryConditionType bcType;
 
+		public SpecialResultsDimension(UIObject parent, IUIDimensionGeometry geometry, BoundaryConditionType bcType, double value)
+			: base(parent, geometry, false)
+		{
+			this.bcType = bcType;
+			this.value = value;
+			Initialize();
+		}
+
 		public override bool DrawDimensionLine => false;
 		public override bool AllowReanchoring => false;
 		public override double Value => value;

@@ -146,7 +146,7 @@ namespace OblaLio.UserInterface
 
         public override SectionMode SupportedModes
         {
-            get { return SectionMode.Flow; }
+            get { return SectionMode.ThreeD; }
         }
 
         public override bool CancelInteraction()

@@ -205,7 +205,7 @@ namespace OblaLio.UserInterface
             System.Drawing.Color color = this.Selected || highlight
                 ? this.SelectedProblemColor
                 : this.ProblemColor;
-            SelectionStyle style = new SelectionStyle(SelectionType.Circle, color);
+            SelectionStyle style = new SelectionStyle(SelectionType.Custom, color);
 
             // Deleted evaluations are skipped so no stale geometry is drawn.
             foreach (IEvaluation eval in this.Evals)

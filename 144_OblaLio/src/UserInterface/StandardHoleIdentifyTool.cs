@@ -29,7 +29,7 @@ namespace OblaLio.UserInterface
 			this.Handler = new StandardHoleIdentifyHandler(window);
 			// Registered after the handler is assigned so the pickbox plugin sees a tool with a
 			// handler.
-			PickboxPlugin.RegisterStandardPickboxPlugin(this, PickBoxFilter.DatumCylinder);
+			PickboxPlugin.RegisterStandardPickboxPlugin(this, PickBoxFilter.Cylinder);
 		}
 
 		bool ITreeHandler.TreeClicked(IEvaluation obj)

@@ -45,7 +45,7 @@ namespace OblaLio.UserInterface
                 return true;
 
             // Drawn in translucent green, at alpha 50 of 255, so it reads as information.
-            SelectionStyle style = new SelectionStyle(SelectionType.EdgeInfo, System.Drawing.Color.FromArgb(50, System.Drawing.Color.Green));
+            SelectionStyle style = new SelectionStyle(SelectionType.Custom, System.Drawing.Color.FromArgb(50, System.Drawing.Color.Green));
             render.DrawEdge(this.nomEdge, style);
 
             return true;

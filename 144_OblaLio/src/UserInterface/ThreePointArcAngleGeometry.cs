@@ -101,8 +101,8 @@ namespace OblaLio.UserInterface
 				get
 				{
 					// The value is the parameter span of the arc, so it is only read as an angle
-					// when the parameterization is uniform; otherwise it is NaN.
-					if (this.arc == null || this.arc.Parameterization.Type != ParamType.Uniform)
+					// when the parameterization is circular; otherwise it is NaN.
+					if (this.arc == null || this.arc.Parameterization.Type != ParamType.Circular)
 						return double.NaN;
 					return this.arc.Interval.Span;
 				}

@@ -13,7 +13,7 @@ namespace OblaLio.UserInterface
 {
     abstract class TrackTransformHandle : TransformHandle, ITrackTransformHandle, ILockableHandle, INudgeable, IPreviewRender
     {
-        ParamType paramType = ParamType.Arclength;
+        ParamType paramType = ParamType.Linear;
         double startValue;
         double absoluteDragValue;
         double unSnappedDragValue;
@@ -555,7 +555,7 @@ namespace OblaLio.UserInterface
 
             // Revolution tracks only, once a drag sign is known: snappedTwoPI records whether the
             // drag has crossed a full turn, so that a drag of exactly 2π is not reported as 0.
-            if (paramType == ParamType.RevolutionAngle && initialDragSign != 0)
+            if (paramType == ParamType.Circular && initialDragSign != 0)
             {
                 // UIDimensionHelper.CheckClockwiseChanged gets the previous and current offsets
                 // from the start. A true result is mapped to sign +1 and a false result to -1.
@@ -1003,10 +1003,10 @@ namespace OblaLio.UserInterface
         {
             switch (direction)
             {
-                case NudgeDirection.Forward:
+                case NudgeDirection.Up:
                     GoToRelativeValue(delta);
                     break;
-                case NudgeDirection.Back:
+                case NudgeDirection.Down:
                     GoToRelativeValue(-delta);
                     break;
             }

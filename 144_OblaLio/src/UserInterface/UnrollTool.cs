@@ -9,8 +9,8 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
-        /// Unroll is offered only in the flipped section mode.
+        /// Unroll is offered only in the 3D mode.
         /// </summary>
-        public override SectionMode SupportedModes { get { return SectionMode.Flipped; } }
+        public override SectionMode SupportedModes { get { return SectionMode.ThreeD; } }
     }
 }

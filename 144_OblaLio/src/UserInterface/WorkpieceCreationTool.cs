@@ -48,7 +48,7 @@ namespace OblaLio.UserInterface
         {
             get
             {
-                return SectionMode.Interactive;
+                return SectionMode.ThreeD;
             }
         }
 

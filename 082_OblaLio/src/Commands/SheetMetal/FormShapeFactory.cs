@@ -26,6 +26,15 @@ namespace OblaLio.Commands.SheetMetal
         }
 
         /// <summary>
+        /// As the plain form; with <paramref name="mustBePositive"/> a value that is not a positive
+        /// length counts as missing.
+        /// </summary>
+        public static bool TryGetNumericParameterValue(SheetMetalObjectParameterList<SheetMetalFormParameterType> parameters, SheetMetalFormParameterType type, bool mustBePositive, out double value)
+        {
+            return TryGetNumericParameterValue(parameters, type, out value) && (!mustBePositive || Accuracy.LengthIsPositive(value));
+        }
+
+        /// <summary>
         /// The diameter (D) of a round form; false when the parameters give none.
         /// </summary>
         public static bool TryGetCircleDimensions(SheetMetalObjectParameterList<SheetMetalFormParameterType> parameters, out double diameter)

@@ -65,7 +65,7 @@ namespace OblaLio.Live.Handles
                 // an options hint. The auxiliary and option flags stay false.
                 return new SpecialResultsMoveHandleGroupConfig()
                 {
-                    Type = VisualizationToolType.Streamlines,
+                    Type = VisualizationToolType.Streamline,
                     DirXOn = true,
                     DirYOn = true,
                     DirZOn = true,
@@ -91,7 +91,7 @@ namespace OblaLio.Live.Handles
                 // Particles leaves all rotation handles off. Moves, planes and scale are on.
                 return new SpecialResultsMoveHandleGroupConfig()
                 {
-                    Type = VisualizationToolType.Particles,
+                    Type = VisualizationToolType.Particle,
                     DirXOn = true,
                     DirYOn = true,
                     DirZOn = true,

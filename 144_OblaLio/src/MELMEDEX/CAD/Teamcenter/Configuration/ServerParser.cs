@@ -306,14 +306,14 @@ namespace MELMEDEX.CAD.Teamcenter.Configuration
         {
 			// Always uses Constants.INSTALL_ROOT. A directory set through
 			// Installation.InstallDirectory does not change where the script is looked for.
-			string workingDir = Path.Combine(Constants.INSTALL_ROOT, "tctpservers");
+			string workingDir = System.IO.Path.Combine(Constants.INSTALL_ROOT, "tctpservers");
 			if (! Directory.Exists(workingDir))
 			{
 				return;
 			}
 
 			System.Diagnostics.Process cProcess = new System.Diagnostics.Process();
-			cProcess.StartInfo.FileName = Path.Combine(workingDir, "starttcserver.bat");
+			cProcess.StartInfo.FileName = System.IO.Path.Combine(workingDir, "starttcserver.bat");
 			// The three values are joined with single spaces and not quoted, so a value containing
 			// spaces reaches the script as several arguments.
 			cProcess.StartInfo.Arguments = MELMEDEX.CAD.Teamcenter.Utilities.Constants.INSTALL_ROOT + " " + this._Path + " " + this.CharEncoding;
