@@ -140,7 +140,7 @@ namespace OblaLio
 		{
 			get
 			{
-				return this.Mode == ToolMode.SketchCurve ? SectionMode.All : SectionMode.None;
+				return this.Mode == ToolMode.SketchCurve ? (SectionMode.ThreeD | SectionMode.Section | SectionMode.Sketch) : SectionMode.None;
 			}
 		}
 
@@ -148,14 +148,14 @@ namespace OblaLio
 		{
 			if ((Mode == ToolMode.SketchCurve))
 			{
-				// With no plane or no preview curves, sketching starts on a section site; if any
+				// With no plane or no preview curves, sketching starts in the sketch mode; if any
 				// preview curve lies off the current plane, section mode is turned off so those
 				// curves are not hidden.
 				if (Window.SectionPlane == null || !Handler.PreviewCurves.Any())
-				return SectionMode.Site;
+				return SectionMode.Sketch;
 				if (Handler.PreviewCurves.Any(c => !Window.SectionPlane.ContainsCurve(c)))
 					return SectionMode.None;
-				return SectionMode.Site;
+				return SectionMode.Sketch;
 			}
 			return SectionMode.None;
 		}

@@ -215,7 +215,7 @@ namespace OblaLio.UserInterface
                 var uiGroup = extended.CreateGroup(true);
                 var toolbarGroup = uiGroup.CreateItemContainer(OptionGroupOrientation.Horizontal);
                 var keep = uiGroup.CreateButton("AssemblyToolKeepConditions", OptionButtonStyle.Text);
-                var showAll = uiGroup.CreateButton("AssemblyToolShowAllConditions", OptionButtonStyle.ImageOnly);
+                var showAll = uiGroup.CreateButton("AssemblyToolShowAllConditions", OptionButtonStyle.ImageOnlyAlways);
                 toolbarGroup.SubItems.Add(keep);
                 toolbarGroup.SubItems.Add(showAll);
                 uiGroup.SubItems.Add(toolbarGroup);

@@ -156,7 +156,7 @@ namespace OblaLio.UserInterface
         {
             get
             {
-                return SectionMode.Sketch2D; // this is the only supported mode at the moment.
+                return SectionMode.Sketch; // this is the only supported mode at the moment.
             }
         }
 

@@ -78,7 +78,7 @@ namespace OblaLio.UserInterface
 
         public override SectionMode SupportedModes
         {
-            get { return SectionMode.Supports3D | SectionMode.Supports2D | SectionMode.SupportsOn3D; }
+            get { return SectionMode.ThreeD | SectionMode.Sketch | SectionMode.Section; }
         }
 
         public override bool SupportsLightweightFaces

@@ -10,5 +10,15 @@ namespace OblaLio.UserInterface
     internal class CopyEdgesTool : BaseTool
     {
         private readonly PickboxPlugin pickboxPlugin;
+
+        /// <summary>
+        /// The copy-edges handler, with a pickbox that picks bodies (the handler copies their edges).
+        /// </summary>
+        public CopyEdgesTool(IInteractionWindow window)
+            : base(window)
+        {
+            Handler = new CopyEdgesHandler(window);
+            pickboxPlugin = PickboxPlugin.RegisterStandardPickboxPlugin(this, PickBoxFilter.Bodies);
+        }
     }
 }

@@ -217,7 +217,7 @@ namespace OblaLio.UserInterface
 
         public override SectionMode SupportedModes
         {
-            get { return SectionMode.Supports2D; }
+            get { return SectionMode.Sketch; }
         }
 
         /// <summary>Gets the create layout state.</summary>

@@ -45,7 +45,7 @@ namespace OblaLio.UserInterface
             UICommand command = (UICommand)sender;
             Fillet2DHandler h = handler as Fillet2DHandler;
             // No-trim can be turned on only in plain 2D section mode.
-            command.Enabled = h != null && Window.SectionMode == SectionMode.Supports2D;
+            command.Enabled = h != null && Window.SectionMode == SectionMode.Sketch;
             // After relabelling the option as "trim", the checkbox shows the inverse of NoTrim so
             // the label and state agree.
             if (reverseNoTrimOption)
@@ -71,21 +71,21 @@ namespace OblaLio.UserInterface
 
         public override SectionMode SupportedModes
         {
-            get { return SectionMode.Supports3D | SectionMode.Supports2D | SectionMode.SupportsOn3D; }
+            get { return SectionMode.ThreeD | SectionMode.Sketch | SectionMode.Section; }
         }
 
         bool ISelectionPostFilter.IsValid(IEvaluation eval, bool preselection)
         {
             // Curves under this container can be picked only in 2D section mode.
             if (eval?.GetParent<IDCMSketchCurveContainer>() != null)
-                return Window.SectionMode == SectionMode.Supports2D;
+                return Window.SectionMode == SectionMode.Sketch;
             
             ISketchCurve curve = eval as ISketchCurve;
             if (curve == null)
                 return true;
 
             // 2D sketching and a generated curve
-            return Window.SectionMode != SectionMode.Supports2D || !curve.IsGeneratedCurve;
+            return Window.SectionMode != SectionMode.Sketch || !curve.IsGeneratedCurve;
         }
 
         public override bool? IsSelectionAllowed(CustomSelectionType customSelectionType)

@@ -26,7 +26,7 @@ namespace OblaLio.UserInterface
         {
             get
             {
-                return SectionMode.All;
+                return SectionMode.ThreeD | SectionMode.Section | SectionMode.Sketch;
             }
         }
 

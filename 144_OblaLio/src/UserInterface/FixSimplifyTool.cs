@@ -23,7 +23,7 @@ namespace OblaLio.UserInterface
       {
         // We support surfaces and solids in Active mode and support surfaces in
         // 2D modes.
-        return SectionMode.All;
+        return SectionMode.ThreeD | SectionMode.Section | SectionMode.Sketch;
       }
     }
   }

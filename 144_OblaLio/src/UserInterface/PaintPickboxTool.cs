@@ -13,7 +13,7 @@ namespace OblaLio.UserInterface
 		#region Interface
 
 		public PaintPickboxTool(IInteractionWindow window)
-			: base(window, PickboxSelectionMode.Paint, PickBox.MatchMethod.Inclusive)
+			: base(window, PickboxSelectionMode.Paint, PickBox.MatchMethod.Partial)
 		{
 		}
 

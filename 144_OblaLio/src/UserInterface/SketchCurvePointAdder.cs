@@ -70,7 +70,7 @@ namespace OblaLio.UserInterface
                 var command = UICommandHelper.GetValidatedUICommand("AddSplinePoint");
                 SketchCurveModificationCommand.DoModification(window.RootContext, context,
                     command.Text,
-                    SketchCommandType.Modification,
+                    SketchCommandType.Other,
                     curves, null);
                 this.evaluation = null;
                  

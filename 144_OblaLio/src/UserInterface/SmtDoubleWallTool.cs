@@ -16,7 +16,7 @@ namespace OblaLio.UserInterface {
     /// </summary>
     SelectionBucket ICustomSelectionBucket.NextSelectionBucket {
       get {
-        if (((SmtDoubleWallHandler)this.Handler).Mode != SmtDoubleWallHandler.ToolMode.SelectEdge) {
+        if (((SmtDoubleWallHandler)this.Handler).Mode != SmtDoubleWallHandler.ToolMode.SelectEdges) {
           return SelectionBucket.Secondary;
         }
         return SelectionBucket.Primary;

@@ -103,7 +103,7 @@ namespace OblaLio.UserInterface
                     }
                     else
                     {
-                        foreach (INominalEdge nomEdge in this.Evals.Filter<INominalEdge>())
+                        foreach (INominalEdge nomEdge in OblaLio.Collections.Walk.Filter<INominalEdge>(this.Evals))
                         {
                             this.polylines.Add(
                                 nomEdge.ModelerEdge.GetPolyline(

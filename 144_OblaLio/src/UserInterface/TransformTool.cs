@@ -205,7 +205,7 @@ namespace OblaLio.UserInterface
                 IButtonOption useObjectOrientation = expandedGroup.CreateButton("MoveToolUseObjectOrientation");
                 IButtonOption storeOrientation = expandedGroup.CreateButton("MoveToolStoreOrientation", OptionButtonStyle.ContainsImage);
                 UICommand orientationCommand = UICommandManager.Instance.GetUICommand("TransformOptionsOrientation");
-                IDropdownButtonOption orientationDropdown = expandedGroup.CreateDropdownButton(orientationCommand.CommandName, OptionButtonStyle.ImageOnly);
+                IDropdownButtonOption orientationDropdown = expandedGroup.CreateDropdownButton(orientationCommand.CommandName, OptionButtonStyle.ImageOnlyAlways);
                 orientationDropdown.AutoExpandOnClick = true;
                 orientationDropdown.SubItems.Add(useDefaultOrientation);
                 orientationDropdown.SubItems.Add(useStoredOrientation);

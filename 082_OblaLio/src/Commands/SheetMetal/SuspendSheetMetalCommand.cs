@@ -25,7 +25,7 @@ namespace OblaLio.Commands.SheetMetal
         /// </summary>
         public static bool TryGetArguments(IInteractionWindow window, out IPart part)
         {
-            part = window == null ? null : CurrentPartHelper.GetMasterPart(window);
+            part = window == null ? null : CurrentPartHelper.GetMasterPart((IHostWindow)window);
             return part != null && (part.Type == PartType.SheetMetal || part.Type == PartType.SheetMetalSuspended);
         }
 

@@ -47,6 +47,16 @@ namespace MELMEDEX.CAD.Teamcenter.Configuration
         }
 
         /// <summary>
+        /// A configuration of the given name and id, with no servers yet.
+        /// </summary>
+        public Configuration(string name, string id)
+            : this()
+        {
+            _Name = name;
+            _ID = id;
+        }
+
+        /// <summary>
         /// Get a dictionary of configuration IDs and server names.
         /// </summary>
         /// <param name="serverNames"></param>

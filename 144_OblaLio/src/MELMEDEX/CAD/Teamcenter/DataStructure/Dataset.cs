@@ -16,6 +16,15 @@ namespace MELMEDEX.CAD.Teamcenter.DataStructure
 
         public List<NamedReference> NamedReferences;
 
+        public Dataset(string Name, string Description, string Type, string ToolUsed, List<NamedReference> NamedRefs)
+        {
+            this.Name = Name;
+            this.Description = Description;
+            this.Type = Type;
+            this.ToolUsed = ToolUsed;
+            this.NamedReferences = NamedRefs;
+        }
+
         /// <summary>
         /// Type and ToolUsed stay empty here, whereas the other constructors fill in DefaultType
         /// and DefaultToolUsed.

@@ -95,6 +95,17 @@ namespace MELMEDEX.CAD.Teamcenter.DataStructure
         }
 
 
+        /// <summary>
+        /// The reference to the file at <paramref name="FullPath"/> (none when empty), of the given type.
+        /// </summary>
+        public NamedReference(string FullPath, string Type, bool IsText, bool AllowReplace)
+        {
+            this.FullPath = FullPath;
+            this.Type = Type;
+            this.IsText = IsText;
+            this.AllowReplace = AllowReplace;
+        }
+
         public NamedReference()
             : this(String.Empty, String.Empty, false, false)
         {
