@@ -563,7 +563,7 @@ namespace OblaLio
             var solverState = srModule.CurrentSolverUIState;
             return (solverState == SpecialResultsModule.UISolverState.Running && SweepRunning)
                 || ((solverState == SpecialResultsModule.UISolverState.Paused ||
-                     solverState == SpecialResultsModule.UISolverState.NotStarted) && !SweepRunning);
+                     solverState == SpecialResultsModule.UISolverState.Stopped) && !SweepRunning);
         }
 
         public bool SweepStarted

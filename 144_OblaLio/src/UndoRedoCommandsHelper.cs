@@ -27,7 +27,7 @@ namespace OblaLio
         public static void InitializeUndo()
         {
             // SAL-124
-            var isAcis = ModelerStarter.GetDLURMode(DefaultModeler.IsAcis ? ModelerImplementation.Acis : ModelerImplementation.Default);
+            var isAcis = ModelerStarter.GetDLURMode(DefaultModeler.IsAcis ? ModelerImplementation.Acis : DefaultModeler.Type);
             // Must be set before Initialize, so that history is set up in the chosen mode.
             UndoManagerBase.Instance.DocumentLevelUndoRedo = isAcis;
             UndoManagerBase.Instance.Initialize(UserSettings.Default.MaxUndoSteps);
