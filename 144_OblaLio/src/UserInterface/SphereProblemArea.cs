@@ -103,7 +103,7 @@ namespace OblaLio.UserInterface
                     }
                     else
                     {
-                        foreach (INominalEdge nomEdge in this.Evals.Filter<INominalEdge>())
+                        foreach (INominalEdge nomEdge in OblaLio.Collections.Walk.Filter<INominalEdge>(this.Evals))
                         {
                             this.polylines.Add(
                                 nomEdge.ModelerEdge.GetPolyline(
@@ -205,7 +205,7 @@ namespace OblaLio.UserInterface
             System.Drawing.Color color = this.Selected || highlight
                 ? this.SelectedProblemColor
                 : this.ProblemColor;
-            SelectionStyle style = new SelectionStyle(SelectionType.Circle, color);
+            SelectionStyle style = new SelectionStyle(SelectionType.Custom, color);
 
             // Deleted evaluations are skipped so no stale geometry is drawn.
             foreach (IEvaluation eval in this.Evals)
