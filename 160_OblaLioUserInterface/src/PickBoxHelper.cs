@@ -46,7 +46,7 @@ namespace OblaLio.UserInterface
             // layout surface call throws, the option is not restored.
             Options.Default.DebugShowIntermediateSurfaces = false; // Currently getting an exception tranisiting to active sketch with this on
 
-            long timestamp = OblaLio.SwissClock.SecondsTick;
+            double timestamp = OblaLio.SwissClock.SecondsTick;
             Box boundingBox = Box.Empty;
 
             var curves = new List<ITrimmedCurve>();

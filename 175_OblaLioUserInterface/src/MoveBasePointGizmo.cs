@@ -278,7 +278,7 @@ namespace OblaLio.UserInterface
             }
 
             Point3D point;
-            if (cursorRay.IsSelectPolyline(pts, out point))
+            if (CursorRay.IsSelectPolyline(cursorRay, pts, out point))
             {
                 return new SelectionHit(this, point, cursorRay.Ray.ProjectPoint(point).Param);
             }

@@ -1031,7 +1031,7 @@ namespace OblaLio.UserInterface
 			{
 				foreach (var edge in face.Edges)
 				{
-					render.DrawLine(edge.TrimmedCurve.GetPolyline(), -1, Color.Black);
+					render.DrawLine(edge.TrimmedCurve.GetPolyline(), -1, Color.Black, false);
 				}
 			}
 		}

@@ -238,7 +238,7 @@ namespace OblaLio.UserInterface
             IEnumerable<Point3D[]> walker;
             if (TryGetInvertedDimensionLine(render, pixelSize, dimensionLine, out ITrimmedCurve startLine, out ITrimmedCurve endLine))
             {
-                walker = Walk.Over(startLine.GetPolyline(), endLine.GetPolyline());
+                walker = Walk.Over<Point3D[]>(startLine.GetPolyline(), endLine.GetPolyline());
                 // Both stubs take the start-arrow form, and each arrow points along its own stub,
                 // back toward the anchor it leaves from. DrawStartArrow is ignored in this layout.
                 DrawArrow(render, true, startLine, dimensionPlane);
@@ -256,19 +256,19 @@ namespace OblaLio.UserInterface
                     // begins at the anchor.
                     if (arc.Origin != startLineTest.Origin)
                     {
-                        walker = Walk.Over(
+                        walker = Walk.Over<Point3D[]>(
                             dimensionLine.GetPolyline(),
                             new Point3D[] { arc.Origin, arc.StartPoint },
                             new Point3D[] { arc.Origin, arc.EndPoint });
                     }
                     else
                     {
-                        walker = Walk.Over(dimensionLine.GetPolyline());
+                        walker = Walk.Over<Point3D[]>(dimensionLine.GetPolyline());
                     }
                 }
                 else
                 {
-                    walker = Walk.Over(dimensionLine.GetPolyline());
+                    walker = Walk.Over<Point3D[]>(dimensionLine.GetPolyline());
                 }
                 if (DrawStartArrow)
                 {
